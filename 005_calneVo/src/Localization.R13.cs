@@ -2,7 +2,7 @@
 // so the texts are empty; only the members called.
 namespace calneVo
 {
-    public static class Localization
+    public static partial class Localization
     {
         public static string Workspaces => "";
         public static string Workspace => "";

@@ -24,7 +24,7 @@ namespace App.Ribbon
 
 			internal void ApplyCrosshairState(object sender, System.EventArgs e)
 			{
-				IxroLio.UI.AbstractPartControl control = this.Owner.GetStrategyControl();
+				IxroLio.UI.AbstractPartControl control = this.Owner.GetStrategy();
 				// The type test returns early when the active part is not a ctlStrategy, including
 				// when it is null.
 				if (!(control is IxroLio.Strategy.Controls.ctlStrategy))

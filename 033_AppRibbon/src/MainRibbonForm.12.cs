@@ -27,7 +27,7 @@ namespace App.Ribbon
             {
                 return;
             }
-            ctlSidebarExpert.AddPortfolioChangedHandler<IxroLio.Portfolio.ctlIxroLioPortfolio, EventHandler>((IxroLio.Portfolio.ctlIxroLioPortfolio)abstractPartControl1, new EventHandler(this.RefreshActivePortfolio), 'Ʀ', 452);
+            ctlSidebarExpert.AddPortfolioChangedHandler<IxroLio.Portfolio.ctlIxroLioPortfolio, EventHandler>((IxroLio.Portfolio.ctlIxroLioPortfolio)abstractPartControl1, new EventHandler(RefreshActivePortfolio), 'Ʀ', 452);
             ((IxroLio.Portfolio.ctlIxroLioPortfolio)abstractPartControl1).OnOpenPortfolioFile += new EventHandler<string>(this.OnPortfolioNameChanged);
             ((IxroLio.Portfolio.ctlIxroLioPortfolio)abstractPartControl1).OnOpenPortfolioObject += new EventHandler<PortfolioData>(this.OnPortfolioDataChanged);
             this.CreateDockContainer((IxroLio.Portfolio.ctlIxroLioPortfolio)abstractPartControl1, RibbonIcebergPortfolio.GetPortfolioCaption(), PanelKind.Portfolio, Guid.NewGuid());
@@ -120,7 +120,7 @@ namespace App.Ribbon
                 var cPortfolio = new IxroLio.Portfolio.ctlIxroLioPortfolio(scope.Portfolio);
                 cPortfolio.Dock = DockStyle.Fill;
                 ctlIxroLioPortfolio p1 = cPortfolio;
-                ctlSidebarExpert.AddPortfolioChangedHandler<ctlIxroLioPortfolio, EventHandler>(p1, new EventHandler(this.RefreshActivePortfolio), 'Ʋ', 464);
+                ctlSidebarExpert.AddPortfolioChangedHandler<ctlIxroLioPortfolio, EventHandler>(p1, new EventHandler(RefreshActivePortfolio), 'Ʋ', 464);
                 p1.OnOpenPortfolioFile += new EventHandler<string>(scope.OnFileOpened);
                 p1.OnOpenPortfolioObject += new EventHandler<PortfolioData>(scope.OnPortfolioOpened);
                 String sName = RibbonIcebergPortfolio.GetPortfolioTitle<ctlIxroLioPortfolio>(p1, 625, 573);

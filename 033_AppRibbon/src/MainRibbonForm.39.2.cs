@@ -38,7 +38,7 @@ namespace App.Ribbon
 
             // This adds a bar to skewTab through a shared builder, so it appears before the expiry
             // bar added below.
-            BuildRibbonBar(this, skewTab, baseDirectory, true, false, false);
+            CreateRibbonBar(this, skewTab, baseDirectory, true, false, false);
 
             RibbonBar expiryBar = new RibbonBar();
             expiryBar.LicenseKey = frmStrategySettings.DecodeString(7, 5, 182111299, null);

@@ -123,27 +123,27 @@ namespace App.Ribbon
         /// </summary>
         private void OnShowView0Click(object sender, EventArgs e)
         {
-            this.RouteViewAction(TCointergationView.Empty, Guid.Empty);
+            this.RouteViewAction(TCointergationView.VIEW_TECHNICAL, Guid.Empty);
         }
 
         private void OnShowView1Click(object sender, EventArgs e)
         {
-            this.RouteViewAction(TCointergationView.DynamicPairSelectionOnMonitor, Guid.Empty);
+            this.RouteViewAction(TCointergationView.VIEW_STATISTICAL, Guid.Empty);
         }
 
         private void OnShowView4Click(object sender, EventArgs e)
         {
-            this.RouteViewAction(TCointergationView.Pairs, Guid.Empty);
+            this.RouteViewAction(TCointergationView.VIEW_ASSETS_ZSCORE, Guid.Empty);
         }
 
         private void OnShowView3Click(object sender, EventArgs e)
         {
-            this.RouteViewAction(TCointergationView.PairsSymmetryStatistics, Guid.Empty);
+            this.RouteViewAction(TCointergationView.VIEW_ZSCORE, Guid.Empty);
         }
 
         private void OnShowView2Click(object sender, EventArgs e)
         {
-            this.RouteViewAction(TCointergationView.PairsSpreadOverlap, Guid.Empty);
+            this.RouteViewAction(TCointergationView.VIEW_COMPLETE, Guid.Empty);
         }
 
         /// <summary>

@@ -202,7 +202,7 @@ namespace App.Ribbon
             button.AutoExpandOnClick = value;
         }
 
-        internal static bool IsSuspended<T0>(T0 context, char key1, int key2) where T0 : galdaLio.StrategyContext
+        internal static bool IsSuspended<T0>(T0 context, char key1, int key2) where T0 : galdaLio.Strategies.StrategyContext
         {
             return context.Suspended;
         }

@@ -5,6 +5,9 @@
 // the member it touches (named beside each); the trailing arguments are obfuscation and are ignored, except in the
 // key-switched one (the pair picks the member by key XOR salt; only the keys a call pins). The one marked "Not pinned" is
 // not pinned by any caller: it does the least.
+// R17: since R16 set MainRibbonForm.90.3.cs apart as another build's piece, its four wrappers (ctlWelcome.ReleaseEngine,
+// RibbonIcebergStrategyVolatilityCone.IsControlClosing, RibbonIcebergStrategyFinder.GetErrorCaption and GetResultsLabel) have no
+// caller in the start's closure: only left-out pieces outside it call them (89.3.cs, 90.3.cs, 17.3.cs, 115.cs).
 using System.Security;
 
 namespace brameDor.Resources.Forms.Ribbon

@@ -8,7 +8,7 @@ using DevComponents.Editors;
 
 namespace StrategyPanels
 {
-    internal sealed class StrategyParametersForm : DevComponents.DotNetBar.Metro.MetroForm
+    internal sealed partial class StrategyParametersForm : DevComponents.DotNetBar.Metro.MetroForm
     {
         private System.ComponentModel.IContainer components;
         private DevComponents.DotNetBar.PanelEx PanelEx1;

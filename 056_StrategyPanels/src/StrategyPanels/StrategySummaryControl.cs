@@ -9,7 +9,7 @@ using IxroLio.Strategy.Forms.Strategy;
 
 namespace StrategyPanels
 {
-    internal sealed class StrategySummaryControl : System.Windows.Forms.UserControl
+    internal sealed partial class StrategySummaryControl : System.Windows.Forms.UserControl
     {
         protected galdaLio.Strategies.StrategyContext Context;
 

@@ -17,6 +17,9 @@ using zalneBex;
 using calneVo;
 using IxroLio.UI;
 using OptionEvaluatorInput = galdaLio.Analysis.OptionEvaluatorInput;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
+using InputParameterType = galdaLio.Analysis.InputParameterType;
 using IxroLio.Tools.Forms;
 using IxroLio.Tools.LongShortPremiumIntelligence;
 
@@ -116,32 +119,32 @@ namespace PremiumIntelligenceUi
             // applied next, so if both axes name the same parameter, the Y value wins.
             switch (xDataType)
             {
-                case InputParameterType.Stoch1:
+                case InputParameterType.UnderlyingPrice:
                     newX = x;
                     break;
-                case InputParameterType.Stoch2:
+                case InputParameterType.AnalisysDate:
                     newY = x;
                     break;
-                case InputParameterType.Stoch3:
+                case InputParameterType.Volatility:
                     volatility = x;
                     break;
-                case InputParameterType.Stoch4:
+                case InputParameterType.RiskFreeRate:
                     riskFreeRate = x;
                     break;
             }
 
             switch (yDataType)
             {
-                case InputParameterType.Stoch1:
+                case InputParameterType.UnderlyingPrice:
                     newX = y;
                     break;
-                case InputParameterType.Stoch2:
+                case InputParameterType.AnalisysDate:
                     newY = y;
                     break;
-                case InputParameterType.Stoch3:
+                case InputParameterType.Volatility:
                     volatility = y;
                     break;
-                case InputParameterType.Stoch4:
+                case InputParameterType.RiskFreeRate:
                     riskFreeRate = y;
                     break;
             }
@@ -208,17 +211,17 @@ namespace PremiumIntelligenceUi
 
             switch (secondInputParam)
             {
-                case InputParameterType.Stoch1:
+                case InputParameterType.UnderlyingPrice:
                 default:
                     caption = SymbolGridControl.DecodeString(151283998, 8, 2);
                     break;
-                case InputParameterType.Stoch2:
+                case InputParameterType.AnalisysDate:
                     caption = SymbolGridControl.DecodeString(151284037, 8, 13);
                     break;
-                case InputParameterType.Stoch3:
+                case InputParameterType.Volatility:
                     caption = PremiumIntelligenceData.LookupString(8, 2, 2000926671);
                     break;
-                case InputParameterType.Stoch4:
+                case InputParameterType.RiskFreeRate:
                     caption = ProbabilityMapCalculator.DecodeString(438895873, null, 4, null);
                     break;
             }
@@ -242,7 +245,7 @@ namespace PremiumIntelligenceUi
                 curveColumn.SortMode = ColumnSortMode.None;
                 curveColumn.AllowSelection = true;
 
-                if (secondInputParam == InputParameterType.Stoch2)
+                if (secondInputParam == InputParameterType.AnalisysDate)
                 {
                     // For this parameter the range values are OLE Automation dates, and the header
                     // is replaced with the date and the days remaining.

@@ -42,7 +42,7 @@ namespace PremiumIntelligenceUi
             string exportFile = FrmExportSettings.ShowSaveDialog<string, string, string>(
                 PiSymbols.DecodeString(8, null, 235150771),
                 Global.exportFolder,
-                SerializationSupport.JoinStrings<string, string>(DpdChartControl.GetStrategyName<StrategyContext>(strategy, 693, '˳'), PiSymbols.DecodeString(4, null, 235150761), 927, 907),
+                IxroLio.Tools.SerializationSupport.JoinStrings<string, string>(DpdChartControl.GetStrategyName<StrategyContext>(strategy, 693, '˳'), PiSymbols.DecodeString(4, null, 235150761), 927, 907),
                 '˃', 658);
             if (ProbabilityMapCalculator.IsEmptyValue<string>(exportFile, 'ˑ', 666))
                 return;
@@ -77,13 +77,13 @@ namespace PremiumIntelligenceUi
             string title = String.Empty;
             switch (premiumControl.FirstInput.InputParameter)
             {
-                case InputParameterType.Time:
+                case InputParameterType.AnalisysDate:
                     title = ctlMontecarlo.GetCachedString(8, 26, 300328347);
                     break;
-                case InputParameterType.ImpliedVolatility:
+                case InputParameterType.Volatility:
                     title = ctlMontecarlo.GetCachedString(8, 24, 300329798);
                     break;
-                case InputParameterType.InterestsRate:
+                case InputParameterType.RiskFreeRate:
                     title = PiSymbols.DecodeString(5, null, 235150743);
                     break;
                 default:
@@ -94,15 +94,15 @@ namespace PremiumIntelligenceUi
             string title1 = String.Empty;
             switch (premiumControl.SecondInput.InputParameter)
             {
-                case InputParameterType.Time:
+                case InputParameterType.AnalisysDate:
                     valueFormat = ProbabilityMapCalculator.DecodeString(438896038, null, 2, null);
                     title1 = ctlMontecarlo.GetCachedString(1, 21, 300328338);
                     break;
-                case InputParameterType.ImpliedVolatility:
+                case InputParameterType.Volatility:
                     valueFormat = ctlMontecarlo.GetCachedString(6, 25, 300329760);
                     title1 = SymbolGridControl.DecodeString(151284187, 4, 10);
                     break;
-                case InputParameterType.InterestsRate:
+                case InputParameterType.RiskFreeRate:
                     valueFormat = ctlMontecarlo.GetCachedString(7, 25, 300329761);
                     title1 = PiSymbols.DecodeString(7, null, 235150729);
                     break;
@@ -124,7 +124,7 @@ namespace PremiumIntelligenceUi
                     valueFormat,
                     xDue.ToString(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(ExportFormatResources), 6, 518043650), (IFormatProvider)ctlOptionEvaluatorChart2D.GetInvariantCulture(370, 360)),
                     994, 'υ');
-                if (premiumControl.SecondInput.InputParameter == InputParameterType.Time)
+                if (premiumControl.SecondInput.InputParameter == InputParameterType.AnalisysDate)
                 {
                     // Time values are held as tick counts, so the double is cast back to ticks to
                     // build the date shown in the header.
@@ -148,7 +148,7 @@ namespace PremiumIntelligenceUi
                 {
                     string measureName = ctlMontecarlo.GetMeasureLabel(am, 321, 369);
                     string xUnoAsString = xUno.ToString(CultureInfo.InvariantCulture);
-                    if (premiumControl.FirstInput.InputParameter == InputParameterType.Time)
+                    if (premiumControl.FirstInput.InputParameter == InputParameterType.AnalisysDate)
                     {
                         // Row labels for time use the same tick conversion as the header, while
                         // other parameters are written with the invariant culture so the decimal

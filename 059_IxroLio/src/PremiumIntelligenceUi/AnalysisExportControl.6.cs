@@ -83,7 +83,7 @@ namespace PremiumIntelligenceUi
                 series.Values.Clear();
                 series.ZValues.Clear();
 
-                SerializationSupport.RefreshControl(this, 145, 162);
+                IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.RefreshControl(this, 145, 162);
                 PremiumEntryList.UpdateControl(this, 'Ă', 353);
 
                 // Starting at the opposite infinities lets the first point set both bounds. With
@@ -109,19 +109,19 @@ namespace PremiumIntelligenceUi
                     // value lists uneven.
                     switch (firstInput.InputParameter)
                     {
-                        case InputParameterType.ParameterUnderlyingPrice:
+                        case InputParameterType.UnderlyingPrice:
                             series.XValues.Add(ctlOptionEvaluatorChart2D.GetPointValue(p, 11, 69));
                             break;
 
-                        case InputParameterType.ParameterStrikePrice:
+                        case InputParameterType.AnalisysDate:
                             series.XValues.Add(ctlOptionEvaluatorChart2D.GetPointValue(p, 813, 866));
                             break;
 
-                        case InputParameterType.ParameterDaysToExpiration:
-                            series.XValues.Add(SerializationSupport.GetAnalysisValue(p, 'ȁ', 531));
+                        case InputParameterType.Volatility:
+                            series.XValues.Add(IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue(p, 'ȁ', 531));
                             break;
 
-                        case InputParameterType.ParameterRiskFreeRate:
+                        case InputParameterType.RiskFreeRate:
                             series.XValues.Add(p.RiskFreeRate);
                             break;
                     }
@@ -129,19 +129,19 @@ namespace PremiumIntelligenceUi
                     // As with X, an unlisted parameter adds no Z value.
                     switch (secondInput.InputParameter)
                     {
-                        case InputParameterType.ParameterUnderlyingPrice:
+                        case InputParameterType.UnderlyingPrice:
                             series.ZValues.Add(ctlOptionEvaluatorChart2D.GetPointValue(p, 586, 516));
                             break;
 
-                        case InputParameterType.ParameterStrikePrice:
+                        case InputParameterType.AnalisysDate:
                             series.ZValues.Add(ctlOptionEvaluatorChart2D.GetPointValue(p, 517, 586));
                             break;
 
-                        case InputParameterType.ParameterDaysToExpiration:
-                            series.ZValues.Add(SerializationSupport.GetAnalysisValue(p, 'ű', 355));
+                        case InputParameterType.Volatility:
+                            series.ZValues.Add(IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue(p, 'ű', 355));
                             break;
 
-                        case InputParameterType.ParameterRiskFreeRate:
+                        case InputParameterType.RiskFreeRate:
                             series.ZValues.Add(p.RiskFreeRate);
                             break;
                     }

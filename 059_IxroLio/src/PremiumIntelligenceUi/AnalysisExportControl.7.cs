@@ -45,7 +45,7 @@ namespace PremiumIntelligenceUi
                     axis.ScaleConfigurator.Title.Text = IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(ctlOptionEvaluatorChart3D.SeriesCapture), 3, 518044601);
                     axis.ScaleConfigurator.Invert = false;
                     break;
-                case InputParameterType.Date:
+                case InputParameterType.AnalisysDate:
                     // Only the Date parameter gets a date-time scale. Every other parameter uses a
                     // linear scale.
                     axis.ScaleConfigurator = new NDateTimeScaleConfigurator();
@@ -59,7 +59,7 @@ namespace PremiumIntelligenceUi
                     axis.ScaleConfigurator.Title.Text = SymbolGridControl.DecodeString(151284147, 0, 4);
                     axis.ScaleConfigurator.Invert = false;
                     break;
-                case  InputParameterType.InterestRate:
+                case  InputParameterType.RiskFreeRate:
                     axis.ScaleConfigurator = new NLinearScaleConfigurator();
                     ConfigureScaleFont(axis.ScaleConfigurator, fontData);
                     axis.ScaleConfigurator.Title.Text =  SymbolDefinitionList.DecodeString(3, null, 235150733);

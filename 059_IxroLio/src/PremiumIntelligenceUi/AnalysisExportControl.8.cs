@@ -116,7 +116,7 @@ namespace PremiumIntelligenceUi {
         /// Carries everything the background payoff run needs and the results it reports back. The
         /// instance is shared between the worker and its continuation.
         /// </summary>
-        private sealed class ExportFormatResources {
+        internal sealed class ExportFormatResources {
             public AnalysisExportControl Owner;
             public List<AnalysisPointData> Points;
             public Action<int, int> Notify;
@@ -207,7 +207,7 @@ namespace PremiumIntelligenceUi {
             }
         }
 
-        private sealed class CutoffFilter {
+        internal sealed class CutoffFilter {
             public DateTime cutoff;
             public CutoffFilter() { }
             /// <summary>

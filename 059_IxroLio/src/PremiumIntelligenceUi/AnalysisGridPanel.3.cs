@@ -68,7 +68,7 @@ namespace PremiumIntelligenceUi
               IxroLio.Tools.Resources.ctlMarketStrategy.SetCellValue<GridCell, object>(cell, SelectionDialog.GetDelta<AnalysisPointData>(point, 27, '\u0018'), 134, 157);
               break;
             case ColumnId.Theta:
-              IxroLio.Tools.Resources.ctlMarketStrategy.SetCellValue<GridCell, object>(cell, SerializationSupport.GetAnalysisValue<AnalysisPointData>(point, 'Ǫ', 504), 826, 801);
+              IxroLio.Tools.Resources.ctlMarketStrategy.SetCellValue<GridCell, object>(cell, IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue<AnalysisPointData>(point, 'Ǫ', 504), 826, 801);
               break;
             case ColumnId.Vega:
               IxroLio.Tools.Resources.ctlMarketStrategy.SetCellValue<GridCell, object>(cell, IxroLio.Tools.Resources.ctlMontecarlo.GetRiskFreePayoff<AnalysisPointData>(point, 'Ȁ', 'ɕ'), 737, 762);

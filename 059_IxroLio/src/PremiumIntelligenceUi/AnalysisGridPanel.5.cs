@@ -22,7 +22,6 @@ namespace PremiumIntelligenceUi
         }
 
         [System.Security.SecuritySafeCritical]
-        [System.Security.SecuritySafeCritical]
         internal static void ApplyTitleForeColor<TTitle>(TTitle title, System.Drawing.Color color, char key1, short key2) where TTitle : System.Windows.Forms.DataVisualization.Charting.Title
         {
             title.ForeColor = color;
@@ -190,7 +189,7 @@ namespace PremiumIntelligenceUi
                 {
                     // The payoff is computed on a copy made by CreateAnalysisCopy, so the strategy
                     // the panel holds is not touched while the calculation runs.
-                    Strategy = SerializationSupport.CreateAnalysisCopy<CancellationTokenSource, StrategyContext>(Owner.strategy, Owner.calcState.TokenSource, -1, 334, 376);
+                    Strategy = IxroLio.Tools.SerializationSupport.CreateAnalysisCopy<CancellationTokenSource, StrategyContext>(Owner.strategy, Owner.calcState.TokenSource, -1, 334, 376);
                     // A null copy leaves PayoffPoints unset, so callers cannot tell this case from
                     // an evaluation that was never run.
                     if (Strategy != null)

@@ -53,7 +53,7 @@ namespace PremiumIntelligenceUi
 			}
 		}
 
-		private sealed class PointDataHolder
+		internal sealed class PointDataHolder
 		{
 			public List<AnalysisPointData> Points;
 

@@ -4,6 +4,10 @@ namespace PremiumIntelligenceUi
     using galdaLio;
     using galdaLio.Analysis;
     using galdaLio.Strategies;
+    using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+    using PayoffRange = galdaLio.Analysis.PayoffRange;
+    using InputParameterType = galdaLio.Analysis.InputParameterType;
+    using OptionEvaluatorInput = galdaLio.Analysis.OptionEvaluatorInput;
     using beeUI;
     using DataFeed;
     using DevComponents.DotNetBar.SuperGrid;

@@ -10,6 +10,10 @@ using DataFeed;
 using galdaLio;
 using galdaLio.Strategies;
 using galdaLio.Analysis;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
+using InputParameterType = galdaLio.Analysis.InputParameterType;
+using OptionEvaluatorInput = galdaLio.Analysis.OptionEvaluatorInput;
 
 namespace PremiumIntelligenceUi
 {
@@ -36,8 +40,8 @@ namespace PremiumIntelligenceUi
             // Defaults set before the try so the job has defined axes even if the run stops early.
             job.Range = null;
             job.SecondaryRange = null;
-            job.InputType = InputParameterType.Price;
-            job.SecondaryInputType = InputParameterType.Date;
+            job.InputType = InputParameterType.UnderlyingPrice;
+            job.SecondaryInputType = InputParameterType.AnalisysDate;
 
             try
             {
@@ -113,14 +117,14 @@ namespace PremiumIntelligenceUi
 
                 switch (job.InputType)
                 {
-                    case InputParameterType.Price:
+                    case InputParameterType.UnderlyingPrice:
                         premiumControl.FirstRange.MinValue = min;
                         premiumControl.FirstRange.MaxValue = max;
                         premiumControl.FirstRange.NumSteps = steps;
                         job.Range = premiumControl.FirstRange;
                         break;
 
-                    case InputParameterType.Date:
+                    case InputParameterType.AnalisysDate:
                         premiumControl.SecondRange.MinValue = min;
                         premiumControl.SecondRange.MaxValue = max;
                         premiumControl.SecondRange.NumSteps = steps;
@@ -134,7 +138,7 @@ namespace PremiumIntelligenceUi
                         job.Range = premiumControl.ThirdRange;
                         break;
 
-                    case InputParameterType.InterestRate:
+                    case InputParameterType.RiskFreeRate:
                         payoffRange.MinValue = min;
                         payoffRange.MaxValue = max;
                         payoffRange.NumSteps = steps;
@@ -144,14 +148,14 @@ namespace PremiumIntelligenceUi
 
                 switch (job.SecondaryInputType)
                 {
-                    case InputParameterType.Price:
+                    case InputParameterType.UnderlyingPrice:
                         premiumControl.FirstRange.MinValue = secondaryMin;
                         premiumControl.FirstRange.MaxValue = secondaryMax;
                         premiumControl.FirstRange.NumSteps = secondarySteps;
                         job.SecondaryRange = premiumControl.FirstRange;
                         break;
 
-                    case InputParameterType.Date:
+                    case InputParameterType.AnalisysDate:
                         premiumControl.SecondRange.MinValue = secondaryMin;
                         premiumControl.SecondRange.MaxValue = secondaryMax;
                         premiumControl.SecondRange.NumSteps = secondarySteps;
@@ -165,7 +169,7 @@ namespace PremiumIntelligenceUi
                         job.SecondaryRange = premiumControl.ThirdRange;
                         break;
 
-                    case InputParameterType.InterestRate:
+                    case InputParameterType.RiskFreeRate:
                         payoffRange.MinValue = secondaryMin;
                         payoffRange.MaxValue = secondaryMax;
                         payoffRange.NumSteps = secondarySteps;

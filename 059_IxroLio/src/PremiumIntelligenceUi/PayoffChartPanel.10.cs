@@ -38,7 +38,7 @@ namespace PremiumIntelligenceUi
                     this.SetDifferenceText(this.analysisSource.ValueLabel13, value, 0d, 3);
                     this.analysisSource.StatusLabel9.Text = Math.Round(value, 3).ToString(frmVolatilityCalculator.LookupString(typeof(SelectorCache), 1, 518044540), CultureInfo.InvariantCulture);
                     break;
-                case InputParameterType.Time:
+                case InputParameterType.AnalisysDate:
                     // The value is an OLE Automation date, so the difference is counted in whole
                     // days, with 0 decimals.
                     this.SetDifferenceText(this.analysisSource.ValueLabel13, value, ctlOptionEvaluatorChart2D.GetPointValue(this.analysisSource.analysisPoint, 853, 794), 0);
@@ -49,7 +49,7 @@ namespace PremiumIntelligenceUi
                     this.analysisSource.StatusLabel9.Text = date.ToString(frmVolatilityCalculator.LookupString(typeof(AnalysisExportControl), 7, 518045367));
                     break;
                 case InputParameterType.Volatility:
-                    this.SetDifferenceText(this.analysisSource.ValueLabel13, value, SerializationSupport.GetAnalysisValue(this.analysisSource.analysisPoint, 'ɂ', 592), 3);
+                    this.SetDifferenceText(this.analysisSource.ValueLabel13, value, IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue(this.analysisSource.analysisPoint, 'ɂ', 592), 3);
                     this.analysisSource.StatusLabel9.Text = Math.Round(value, 3).ToString(frmVolatilityCalculator.LookupString(typeof(frmAnalysisChartSettings.Ⴗ), 2, 518045532), CultureInfo.InvariantCulture);
                     break;
                 case InputParameterType.RiskFreeRate:

@@ -18,11 +18,11 @@ namespace PremiumIntelligenceUi
         public void EvaluatePayoff(double firstValue, double secondValue)
         {
             // A NaN or infinite coordinate ends the call quietly, leaving every display as it was.
-            if (DpdChartControl.IsNaNValue(firstValue, 152, 200) || SerializationSupport.IsInfiniteValue(firstValue, 198, '\u0097'))
+            if (DpdChartControl.IsNaNValue(firstValue, 152, 200) || IxroLio.Tools.SerializationSupport.IsInfiniteValue(firstValue, 198, '\u0097'))
             {
                 return;
             }
-            if (DpdChartControl.IsNaNValue(secondValue, 895, 815) || SerializationSupport.IsInfiniteValue(secondValue, 177, '\u00E0'))
+            if (DpdChartControl.IsNaNValue(secondValue, 895, 815) || IxroLio.Tools.SerializationSupport.IsInfiniteValue(secondValue, 177, '\u00E0'))
             {
                 return;
             }
@@ -37,23 +37,23 @@ namespace PremiumIntelligenceUi
 
             // Start from the current field values so the two parameters not chosen as inputs keep
             // their values during evaluation.
-            double underlyingValue = SerializationSupport.GetDefaultValue(ႥႷ, '\u0376', 884);
-            double volatilityValue = SerializationSupport.GetDefaultValue(ႥႭ, '\u0254', 598);
-            double daysValue = SerializationSupport.GetDefaultValue(ႥႳ, '\u01A6', 420);
-            double rateValue = SerializationSupport.GetDefaultValue(bp.payoffRange, '\u00B7', 901);
+            double underlyingValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(ႥႷ, '\u0376', 884);
+            double volatilityValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(ႥႭ, '\u0254', 598);
+            double daysValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(ႥႳ, '\u01A6', 420);
+            double rateValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(bp.payoffRange, '\u00B7', 901);
 
             switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(EvaluatorInput, 300, '\u0109'))
             {
-                case InputParameterType.Underlying:
+                case InputParameterType.UnderlyingPrice:
                     underlyingValue = firstValue;
                     break;
                 case InputParameterType.Volatility:
                     volatilityValue = firstValue;
                     break;
-                case InputParameterType.DaysToExpiration:
+                case InputParameterType.AnalisysDate:
                     daysValue = firstValue;
                     break;
-                case InputParameterType.InterestRate:
+                case InputParameterType.RiskFreeRate:
                     rateValue = firstValue;
                     break;
             }
@@ -62,16 +62,16 @@ namespace PremiumIntelligenceUi
             // secondValue wins and firstValue is dropped.
             switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(SecondEvaluatorInput, 824, '\u031D'))
             {
-                case InputParameterType.Underlying:
+                case InputParameterType.UnderlyingPrice:
                     underlyingValue = secondValue;
                     break;
                 case InputParameterType.Volatility:
                     volatilityValue = secondValue;
                     break;
-                case InputParameterType.DaysToExpiration:
+                case InputParameterType.AnalisysDate:
                     daysValue = secondValue;
                     break;
-                case InputParameterType.InterestRate:
+                case InputParameterType.RiskFreeRate:
                     rateValue = secondValue;
                     break;
             }
@@ -86,32 +86,32 @@ namespace PremiumIntelligenceUi
             // was.
             switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(EvaluatorInput, 341, '\u0170'))
             {
-                case InputParameterType.Underlying:
+                case InputParameterType.UnderlyingPrice:
                     UpdateRiskFreeDisplay(underlyingValue);
                     break;
                 case InputParameterType.Volatility:
                     UpdateRiskFreeDisplay(volatilityValue);
                     break;
-                case InputParameterType.DaysToExpiration:
+                case InputParameterType.AnalisysDate:
                     UpdateRiskFreeDisplay(daysValue);
                     break;
-                case InputParameterType.InterestRate:
+                case InputParameterType.RiskFreeRate:
                     UpdateRiskFreeDisplay(rateValue);
                     break;
             }
 
             switch (SecondEvaluatorInput.InputParameter)
             {
-                case InputParameterType.Underlying:
+                case InputParameterType.UnderlyingPrice:
                     RenderValues(underlyingValue);
                     break;
                 case InputParameterType.Volatility:
                     RenderValues(volatilityValue);
                     break;
-                case InputParameterType.DaysToExpiration:
+                case InputParameterType.AnalisysDate:
                     RenderValues(daysValue);
                     break;
-                case InputParameterType.InterestRate:
+                case InputParameterType.RiskFreeRate:
                     RenderValues(rateValue);
                     break;
             }
@@ -157,7 +157,7 @@ namespace PremiumIntelligenceUi
         [SecuritySafeCritical]
         internal static DataFeed.SymbolSelection ReadSymbolSelection<T0>(T0 reader, bool flag, int check1, char check2) where T0 : BinaryReader
         {
-            return DataFeed.SerializationSupport.ReadSymbolSelection(reader, flag);
+            return reader.ReadSymbolSelection(flag);
         }
 
         [SecuritySafeCritical]

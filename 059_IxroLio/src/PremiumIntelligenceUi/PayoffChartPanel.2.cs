@@ -5,6 +5,10 @@ using System.Windows.Forms;
 using galdaLio;
 using galdaLio.Analysis;
 using galdaLio.Strategies;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
+using InputParameterType = galdaLio.Analysis.InputParameterType;
+using OptionEvaluatorInput = galdaLio.Analysis.OptionEvaluatorInput;
 
 using DevComponents.DotNetBar.Metro.ColorTables;
 
@@ -191,7 +195,7 @@ namespace PremiumIntelligenceUi
                         '\u0351', 817);
                     break;
 
-                case InputParameterType.Time:
+                case InputParameterType.AnalisysDate:
 
                     IxroLio.Tools.Properties.Resources.SetControlText<Control, string>(statLabel30, IxroLio.Tools.ctlMontecarlo.GetCachedString(0, 16, 300328339), '\u02B5', 725);
                     PremiumEntryList.SetScaleConfigurator<NScaleConfigurator, NAxisBase>(axis, new NDateTimeScaleConfigurator(), '\u038D', 938);

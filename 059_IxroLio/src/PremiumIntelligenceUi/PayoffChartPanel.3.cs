@@ -50,7 +50,7 @@ internal sealed partial class PayoffChartPanel : AbstractPartControl
         // reapplied after that, because they belong to the configurator just created.
         switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(SecondEvaluatorInput, 581, 'ɠ'))
         {
-            case InputParameterType.Price:
+            case InputParameterType.UnderlyingPrice:
                 {
                     analysisSource.StatusLabel8.Text = IxroLio.Tools.SerializationSupport.GetIsPercent(SecondEvaluatorInput, 733, 753)
                         ? frmVolatilityCalculator.LookupString(typeof(SkewCalculator.StrikeUpdateContext), 6, 518043825)
@@ -86,7 +86,7 @@ internal sealed partial class PayoffChartPanel : AbstractPartControl
                     ResultLabel.Text = value.ToString(ProbabilityMapCalculator.DecodeString(438896263, null, 8, null) + decimals.ToString(), CultureInfo.InvariantCulture);
                     return;
                 }
-            case InputParameterType.Date:
+            case InputParameterType.AnalisysDate:
                 {
                     analysisSource.StatusLabel8.Text = ctlMontecarlo.GetCachedString(4, 6, 300328343);
                     axis.ScaleConfigurator = new NDateTimeScaleConfigurator();
@@ -120,7 +120,7 @@ internal sealed partial class PayoffChartPanel : AbstractPartControl
                     ResultLabel.Text = analysisSource.analysisPoint.Volatility.ToString(SymbolGridControl.DecodeString(151283932, 5, 7), CultureInfo.InvariantCulture);
                     return;
                 }
-            case InputParameterType.Interest:
+            case InputParameterType.RiskFreeRate:
                 {
                     analysisSource.StatusLabel8.Text = IxroLio.Tools.LongShortPremiumIntelligence.SymbolDefinitionList.DecodeString(4, null, 235150730);
                     axis.ScaleConfigurator = new NLinearScaleConfigurator();

@@ -156,17 +156,17 @@ namespace PremiumIntelligenceUi
                         // This matches the progress bar maximum below.
                         firstPayoffRange.NumSteps = 75;
                         break;
-                    case InputParameterType.Date:
+                    case InputParameterType.AnalisysDate:
                         payoffRangeSecond.MinValue = firstMin;
                         payoffRangeSecond.MaxValue = firstMax;
                         payoffRangeSecond.NumSteps = 75;
                         break;
-                    case InputParameterType.ImpliedVolatility:
+                    case InputParameterType.Volatility:
                         PayoffRange.MinValue = firstMin;
                         PayoffRange.MaxValue = firstMax;
                         PayoffRange.NumSteps = 75;
                         break;
-                    case InputParameterType.InterestRate:
+                    case InputParameterType.RiskFreeRate:
                         analysisSource.payoffRange.MinValue = firstMin;
                         analysisSource.payoffRange.MaxValue = firstMax;
                         analysisSource.payoffRange.NumSteps = 75;
@@ -180,17 +180,17 @@ namespace PremiumIntelligenceUi
                         firstPayoffRange.MaxValue = secondMax;
                         firstPayoffRange.NumSteps = 75;
                         break;
-                    case InputParameterType.Date:
+                    case InputParameterType.AnalisysDate:
                         payoffRangeSecond.MinValue = secondMin;
                         payoffRangeSecond.MaxValue = secondMax;
                         payoffRangeSecond.NumSteps = 75;
                         break;
-                    case InputParameterType.ImpliedVolatility:
+                    case InputParameterType.Volatility:
                         PayoffRange.MinValue = secondMin;
                         PayoffRange.MaxValue = secondMax;
                         PayoffRange.NumSteps = 75;
                         break;
-                    case InputParameterType.InterestRate:
+                    case InputParameterType.RiskFreeRate:
                         analysisSource.payoffRange.MinValue = secondMin;
                         analysisSource.payoffRange.MaxValue = secondMax;
                         analysisSource.payoffRange.NumSteps = 75;

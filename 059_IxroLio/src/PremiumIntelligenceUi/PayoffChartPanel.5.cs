@@ -53,17 +53,17 @@ namespace PremiumIntelligenceUi
 						// lengths can differ.
 						switch (xParameter)
 						{
-						case InputParameterType.SpotPrice:
+						case InputParameterType.UnderlyingPrice:
 						{
 							IxroLio.Tools.ctlMarketStrategy.AddValue<NDataSeriesDouble>(IxroLio.Tools.Resources.ctlMarketStrategy.GetSurfaceDataSeries<NTriangulatedSurfaceSeries>(surface, 758, '˰'), IxroLio.Tools.ctlOptionEvaluatorChart2D.GetPointValue<AnalysisPointData>(point, 477, 403), 'ɀ', 599);
 							break;
 						}
-						case InputParameterType.DaysLeft:
+						case InputParameterType.AnalisysDate:
 						{
 							IxroLio.Tools.ctlMarketStrategy.AddValue<NDataSeriesDouble>(IxroLio.Tools.Resources.ctlMarketStrategy.GetSurfaceDataSeries<NTriangulatedSurfaceSeries>(surface, 380, 'ź'), IxroLio.Tools.ctlOptionEvaluatorChart2D.GetPointValue<AnalysisPointData>(point, 194, 141), 'ù', 238);
 							break;
 						}
-						case InputParameterType.ImpliedVolatility:
+						case InputParameterType.Volatility:
 						{
 							IxroLio.Tools.ctlMarketStrategy.AddValue<NDataSeriesDouble>(IxroLio.Tools.Resources.ctlMarketStrategy.GetSurfaceDataSeries<NTriangulatedSurfaceSeries>(surface, 838, '̀'), IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue<AnalysisPointData>(point, 'ƨ', 442), 'κ', 941);
 							break;
@@ -80,17 +80,17 @@ namespace PremiumIntelligenceUi
 						}
 						switch (zParameter)
 						{
-						case InputParameterType.SpotPrice:
+						case InputParameterType.UnderlyingPrice:
 						{
 							IxroLio.Tools.ctlMarketStrategy.AddValue<NDataSeriesDouble>(IxroLio.Tools.ProbabilityMapCalculator.GetZValues<NTriangulatedSurfaceSeries>(surface, 23, 104), IxroLio.Tools.ctlOptionEvaluatorChart2D.GetPointValue<AnalysisPointData>(point, 266, 324), '(', 63);
 							break;
 						}
-						case InputParameterType.DaysLeft:
+						case InputParameterType.AnalisysDate:
 						{
 							IxroLio.Tools.ctlMarketStrategy.AddValue<NDataSeriesDouble>(IxroLio.Tools.ProbabilityMapCalculator.GetZValues<NTriangulatedSurfaceSeries>(surface, 732, 675), IxroLio.Tools.ctlOptionEvaluatorChart2D.GetPointValue<AnalysisPointData>(point, 999, 936), 'Ê', 221);
 							break;
 						}
-						case InputParameterType.ImpliedVolatility:
+						case InputParameterType.Volatility:
 						{
 							IxroLio.Tools.ctlMarketStrategy.AddValue<NDataSeriesDouble>(IxroLio.Tools.ProbabilityMapCalculator.GetZValues<NTriangulatedSurfaceSeries>(surface, 858, 805), IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue<AnalysisPointData>(point, 'Ʌ', 599), '̺', 813);
 							break;

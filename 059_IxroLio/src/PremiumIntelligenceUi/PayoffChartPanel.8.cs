@@ -79,13 +79,13 @@ namespace PremiumIntelligenceUi
                     builder.ThirdY = SurfaceValue(surfaceArea1.DataPointIndex3);
                     e12 = AverageOf(builder.FirstY, builder.SecondY, builder.ThirdY);
                     break;
-                case InputParameterType.DaysToExpiry:
+                case InputParameterType.AnalisysDate:
                     builder.FirstZ = SurfaceValue(surfaceArea1.DataPointIndex1);
                     builder.SecondZ = SurfaceValue(surfaceArea1.DataPointIndex2);
                     builder.ThirdZ = SurfaceValue(surfaceArea1.DataPointIndex3);
                     e12 = AverageOf(builder.FirstZ, builder.SecondZ, builder.ThirdZ);
                     break;
-                case InputParameterType.InterestRate:
+                case InputParameterType.RiskFreeRate:
                     builder.FirstW = SurfaceValue(surfaceArea1.DataPointIndex1);
                     builder.SecondW = SurfaceValue(surfaceArea1.DataPointIndex2);
                     builder.ThirdW = SurfaceValue(surfaceArea1.DataPointIndex3);
@@ -110,13 +110,13 @@ namespace PremiumIntelligenceUi
                     builder.ThirdY = ZValue(surfaceArea1.DataPointIndex3);
                     e13 = AverageOf(builder.FirstY, builder.SecondY, builder.ThirdY);
                     break;
-                case InputParameterType.DaysToExpiry:
+                case InputParameterType.AnalisysDate:
                     builder.FirstZ = ZValue(surfaceArea1.DataPointIndex1);
                     builder.SecondZ = ZValue(surfaceArea1.DataPointIndex2);
                     builder.ThirdZ = ZValue(surfaceArea1.DataPointIndex3);
                     e13 = AverageOf(builder.FirstZ, builder.SecondZ, builder.ThirdZ);
                     break;
-                case InputParameterType.InterestRate:
+                case InputParameterType.RiskFreeRate:
                     builder.FirstW = ZValue(surfaceArea1.DataPointIndex1);
                     builder.SecondW = ZValue(surfaceArea1.DataPointIndex2);
                     builder.ThirdW = ZValue(surfaceArea1.DataPointIndex3);

@@ -185,7 +185,7 @@ namespace PremiumIntelligenceUi
                     // the same precision as the value label.
                     switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(EvaluatorInput, 377, 'Ŝ'))
                     {
-                        case InputParameterType.Price:
+                        case InputParameterType.UnderlyingPrice:
                             // The price case passes zero as the reference, so the change label
                             // shows the raw value rather than a difference from the reference
                             // point; the other three cases subtract a value read from the
@@ -194,7 +194,7 @@ namespace PremiumIntelligenceUi
                             ႰႥ.Text = IxroLio.Tools.ctlOptionEvaluatorChart2D.RoundValue(value, 3, 196, 171).ToString(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(AnalysisExportControl), 5, 518044536), IxroLio.Tools.ctlOptionEvaluatorChart2D.GetInvariantCulture(455, 477));
 
                             break;
-                        case InputParameterType.ExpirationDate:
+                        case InputParameterType.AnalisysDate:
                             // The date is held as an OLE Automation number, so the difference with
                             // zero decimals reads as whole days, and the text is formatted after
                             // conversion to a DateTime.
@@ -204,7 +204,7 @@ namespace PremiumIntelligenceUi
                             ႰႥ.Text = IxroLio.Tools.Forms.frmAnalysisChartSettings.FormatDate(ref date, IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(IxroLio.Tools.ctlOptionEvaluatorChart3D.SurfaceComputeState), 1, 518045361), 335, 374);
 
                             break;
-                        case InputParameterType.ImpliedVolatility:
+                        case InputParameterType.Volatility:
                             SetNumericDifference(ႥႥႣ, value, IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue(bp.analysisPoint, 'ı', 291), 3);
                             ႰႥ.Text = IxroLio.Tools.ctlOptionEvaluatorChart2D.RoundValue(value, 3, 177, 222).ToString(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(SymbolGridControl.ExpirySelectionCache), 2, 518045532), IxroLio.Tools.ctlOptionEvaluatorChart2D.GetInvariantCulture(305, 299));
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using static calneVo.BaseItem;
 using IxroLio.Tools.LongShortPremiumIntelligence;
 using galdaLio;
 using System.Linq;

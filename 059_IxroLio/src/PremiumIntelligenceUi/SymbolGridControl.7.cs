@@ -87,7 +87,7 @@ namespace PremiumIntelligenceUi
             #endregion
         }
 
-        private sealed class DoubleClickColorPicker
+        internal sealed class DoubleClickColorPicker
         {
             #region Fields
 
@@ -142,7 +142,7 @@ namespace PremiumIntelligenceUi
             #endregion
         }
 
-        private sealed class OptionChainLoadClosure
+        internal sealed class OptionChainLoadClosure
         {
             #region Fields
 
@@ -210,7 +210,7 @@ namespace PremiumIntelligenceUi
             #endregion
         }
 
-        private sealed class ChainDisplayClosure
+        internal sealed class ChainDisplayClosure
         {
             #region Fields
 

@@ -27,12 +27,12 @@ namespace VolatilityCharts
 				// ChartArea and InnerPlotPosition are percentages (0-100), so each is scaled by
 				// the client size and divided by 100. Example: a 50% tall area in a 400 px chart
 				// is 200 px.
-				float areaLength = ctlImpliedCompare.GetPositionValue<ElementPosition>(area.Position, 'ϣ', 972) * CtlRealTimeImpliedVolatility.GetSizeDimension(ref clientSize, 631, 621) / 100f;
+				float areaLength = ctlImpliedCompare.GetPositionValue(area.Position, 'ϣ', 972) * CtlRealTimeImpliedVolatility.GetSizeDimension(ref clientSize, 631, 621) / 100f;
 				float areaWidth = IxroLio.Volatility.Forms.FrmTriggerLevels.GetElementWidth<ElementPosition>(area.Position, 451, 'ǐ') * CtlRealTimeImpliedVolatility.GetSizeDimension(ref clientSize, 546, 568) / 100f;
 
 				// InnerPlotPosition is a percentage of the chart area, not of the chart, so it is
 				// scaled by areaWidth and areaLength rather than by clientSize.
-				float x = ctlImpliedCompare.GetPositionValue<ElementPosition>(area.InnerPlotPosition, 'ɖ', 633) * areaWidth / 100f;
+				float x = ctlImpliedCompare.GetPositionValue(area.InnerPlotPosition, 'ɖ', 633) * areaWidth / 100f;
 				float width = area.InnerPlotPosition.Width * areaWidth / 100f;
 				float y = area.InnerPlotPosition.Y * areaLength / 100f;
 				float height = area.InnerPlotPosition.Height * areaLength / 100f;
@@ -136,7 +136,7 @@ namespace VolatilityCharts
 					QuantityGridCell quantityCell = cell as QuantityGridCell;
 					if (quantityCell != null)
 					{
-						if (propertyType == Security.Properties.Position && IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetTradeList<Security>(security, 978, 906) != null)
+						if (propertyType == Security.Properties.Quantity && IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetTradeList<Security>(security, 978, 906) != null)
 						{
 							bool pending = IVCompareDataSerializationSupport.CheckPendingTrades(IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetTradeList<Security>(security, 690, 746), 'Q', 7);
 							// DisplayPending is assigned only when it differs from the current

@@ -7,7 +7,7 @@ namespace VolatilityCharts {
                 var row = element as DevComponents.DotNetBar.SuperGrid.GridRow;
                 if (row == null) continue;
                 if (!(row.Tag is galdaLio.Security security)) continue;
-                UpdateSecurityRow(row, security);
+                UpdateDataGridLastValues(row, security);
             }
             beeUI.GridStyle.AutoSizeColumns(superGrid.PrimaryGrid, this.Font);
         }
@@ -38,7 +38,7 @@ namespace VolatilityCharts {
                 var row = element as DevComponents.DotNetBar.SuperGrid.GridRow;
                 if (row == null) continue;
                 if (!(row.Tag is galdaLio.Security security)) continue;
-                UpdateSecurityRow(row, security);
+                UpdateDataGridLastValues(row, security);
             }
         }
         private void PaintChartBackground(object sender, System.Windows.Forms.PaintEventArgs e) {

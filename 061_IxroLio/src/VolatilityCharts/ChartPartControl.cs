@@ -36,7 +36,7 @@ namespace VolatilityCharts
         /// <summary>
         /// The default time frame is one minute, used until ActivePeriodicity is assigned.
         /// </summary>
-        private DataFeed.PeriodicityPair periodicity = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutes, 1);
+        private DataFeed.PeriodicityPair periodicity = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 1);
 
         bool isLoaded = true;
 
@@ -115,11 +115,11 @@ namespace VolatilityCharts
 
             // Chart event handlers are attached only after the chart is fully initialised, so none
             // of them fires against a half-configured chart.
-            IxroLio.Volatility.Forms.FrmTriggerLevels.AddChartEventHandler(this.chart, new EventHandler(this.FocusChartIfNeeded), 880, '̒');
-            IxroLio.Volatility.Forms.FrmTriggerLevels.AddChartEventHandler(this.chart, new EventHandler(this.OnChartCursorMoved), 792, 'ͻ');
+            IxroLio.Volatility.Forms.FrmTriggerLevels.AttachEventHandler(this.chart, new EventHandler(this.FocusChartIfNeeded), 880, '̒');
+            IxroLio.Volatility.Forms.FrmTriggerLevels.AttachEventHandler(this.chart, new EventHandler(this.OnChartCursorMoved), 792, 'ͻ');
             IxroLio.Volatility.Controls.Views.CtlPriceLevelsView.AddMouseWheelHandler(this.chart, new MouseEventHandler(this.OnMouseWheelZoom), 229, 'â');
             IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility.AddMouseMoveHandler(this.chart, new MouseEventHandler(this.OnChartMouseMove), 'ŉ', 330);
-            SerializationExtensions.AttachPaintHandler(this.chart, new PaintEventHandler(this.OnChartPaint), 883, '̄');
+            SerializationExtensions.AttachPaintHandler(this.chart, new PaintEventHandler(this.Chart_PostPaint), 883, '̄');
 
             MetroColorGeneratorParameters metroParameters = ImpliedVolatilityChart.GetMetroParameters(411, 452);
             // A luminance above 127 on the 0 to 255 scale is taken as a light theme. Every colour
@@ -134,7 +134,7 @@ namespace VolatilityCharts
             // passed by ref to each lookup, so a value left over from the previous call is never
             // reused.
             metroParameters = ImpliedVolatilityChart.GetMetroParameters(872, 823);
-            IxroLio.Volatility.Controls.Comparison.CtlHistoricalImpliedComparison.ApplyBackColor(this.compareData.ChartPanel, IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetCanvasColor(ref metroParameters, 903, 927), 546, 552);
+            IxroLio.Volatility.Controls.Comparison.CtlHistoricalImpliedComparison.ApplyBackColor(this.compareData.MainPanel, IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetCanvasColor(ref metroParameters, 903, 927), 546, 552);
 
             metroParameters = ImpliedVolatilityChart.GetMetroParameters(131, 220);
             IxroLio.Volatility.Controls.Comparison.CtlHistoricalImpliedComparison.ApplyBackColor(this.bottomPanel, IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetCanvasColor(ref metroParameters, 706, 730), 720, 730);

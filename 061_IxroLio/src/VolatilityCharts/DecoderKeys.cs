@@ -2,11 +2,10 @@
 // classes): no file holds them, or they stand in pieces that are still left out. The table and these types' members are not in the source.
 namespace IxroLio.Volatility.Controls.Charts
 {
-    public partial class CtlRealTimeImpliedVolatility { internal sealed class DateFilter { } }
     public partial class CtlSkewness { internal sealed class RangeFilter { } internal sealed class SkewnessBucket { } }
-    public partial class ctlHistoryProbability { }
+    public partial class ctlHistoryProbability { internal sealed class ExpiryFilter { } internal sealed class IdentitySelectors { } }
     public partial class ctlVolatilityCone { internal sealed partial class CalculationContext { } }
-    public partial class ctlImpliedCompare { internal sealed partial class ChartUpdateContext { } }
+    public partial class ctlImpliedCompare { internal sealed partial class ChartUpdateContext { } internal sealed class ChartLoader { } }
 }
 
 namespace IxroLio.Volatility.Controls.Views
@@ -22,7 +21,7 @@ namespace IxroLio.Volatility.Controls
 
 namespace IxroLio.Volatility.Resources
 {
-    internal sealed class ctlStockVolatility2 { }
+    internal sealed partial class ctlStockVolatility2 { }
 }
 
 namespace VolatilityCharts
@@ -34,14 +33,17 @@ namespace VolatilityCharts
         internal sealed class RangeFilter { }
         internal sealed class DateSetUpdater { }
         internal sealed class FixedValueProvider { }
+        internal sealed class MarketDateCollector { }
     }
 
-    // ImpliedVolatilityChart.11.cs (left out) holds the members of LoadState.
-    internal sealed partial class ImpliedVolatilityChart { internal sealed partial class LoadState { } }
 
     internal sealed partial class RealTimeVolatilityPanel { internal sealed class AxisRangeState { } internal sealed class CurveTransforms { } }
 
     internal sealed class StringTableAnchor { }
+
+    // The skew-by-strike view the volatility view hosts (ctlVolatility's ImpliedVolatilityPanel, named here by the real-time
+    // view's designer .9.cs as a key): no file holds it.
+    internal sealed class ImpliedVolatilityPanel { }
 
     internal sealed class LookupAnchor { }
 

@@ -21,7 +21,7 @@ namespace VolatilityCharts
 {
     internal sealed partial class ImpliedVolatilityChart : AbstractPartControl
     {
-        private sealed partial class LoadState
+        internal sealed partial class LoadState
         {
             /// <summary>
             /// 数据计算
@@ -42,7 +42,7 @@ namespace VolatilityCharts
                     , 271);
 
                 TaSdkField m_dt = new TaSdkField(m_dates);
-                var
+                TaSdkField
                     m_high = new TaSdkField(m_highs),
                     m_low = new TaSdkField(m_lows),
                     m_close = new TaSdkField(m_closes);
@@ -58,19 +58,19 @@ namespace VolatilityCharts
 
                 // Historical volatility over 30 bars, annualised with 365; the later calls differ
                 // only in the 50, 75, 100 and 150 bar windows.
-                TaSdkField m_hv30 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility<TaSdkField>(m_close, 30, 365, 1d, 'ɂ', 583) as TaSdkField;
+                TaSdkField m_hv30 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 30, 365, 1d, 'ɂ', 583) as TaSdkField;
                 if (!HasAllPoints(m_hv30)) return;
 
-                TaSdkField m_hv50 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility<TaSdkField>(m_close, 50, 365, 1d, 'ɀ', 581) as TaSdkField;
+                TaSdkField m_hv50 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 50, 365, 1d, 'ɀ', 581) as TaSdkField;
                 if (!HasAllPoints(m_hv50)) return;
 
-                TaSdkField m_hv75 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility<TaSdkField>(m_close, 75, 365, 1d, '\u034F', 842) as TaSdkField;
+                TaSdkField m_hv75 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 75, 365, 1d, '\u034F', 842) as TaSdkField;
                 if (!HasAllPoints(m_hv75)) return;
 
-                TaSdkField m_hv100 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility<TaSdkField>(m_close, 100, 365, 1d, 'ɟ', 602) as TaSdkField;
+                TaSdkField m_hv100 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 100, 365, 1d, 'ɟ', 602) as TaSdkField;
                 if (!HasAllPoints(m_hv100)) return;
 
-                TaSdkField m_hv150 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility<TaSdkField>(m_close, 150, 365, 1d, 'Ǘ', 466) as TaSdkField;
+                TaSdkField m_hv150 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 150, 365, 1d, 'Ǘ', 466) as TaSdkField;
                 if (!HasAllPoints(m_hv150)) return;
 
                 TaSdkField m_index = ChartPartControl.ComputeIndicator(
@@ -143,7 +143,7 @@ namespace VolatilityCharts
                         : double.NaN
                         ;
 
-                    _ic.Reference = Owner.chartModel.CurrentReference;
+                    _ic.Reference = Owner.chartModel.VolatilityReference;
 
                     Entries.Add(_ic);
                 }

@@ -44,7 +44,7 @@ namespace VolatilityCharts
 			switch ((uint)d.Msg)
 			{
 				case 1025:
-					CtlSkewness.InitializeChart(chart, 866, 890);
+					IxroLio.Volatility.Resources.CtlSkewness.InitializeChart(chart, 866, 890);
 					break;
 				case 1026:
 					// Set(null) takes the pending snapshot and clears it, so a repeated message

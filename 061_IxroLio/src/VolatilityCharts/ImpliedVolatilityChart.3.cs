@@ -98,9 +98,9 @@ namespace VolatilityCharts
 			}
 			finally
 			{
-				if (strategy != null && strategy.Underlying != null)
+				if (strategy != null && strategy.MainUnderlying != null)
 				{
-					chart.Titles[1].Text = IxroLio.Volatility.Controls.VolatilityViewSettings.GetSecurityName(strategy.Underlying, '϶', 'ϭ');
+					chart.Titles[1].Text = IxroLio.Volatility.Controls.VolatilityViewSettings.GetSecurityName(strategy.MainUnderlying, '϶', 'ϭ');
 				}
 				ResumeSeriesUpdates();
 				if (!isDirty)

@@ -49,14 +49,14 @@ namespace VolatilityCharts
             this.chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
             this.layoutPanel = new beeUI.beeTableLayoutPanel();
             this.titleLabel = new System.Windows.Forms.Label();
-            this.chartModel.labelR0C2 = new System.Windows.Forms.Label();
+            this.chartModel.ImpliedLabel = new System.Windows.Forms.Label();
             this.impliedLabel = new System.Windows.Forms.Label();
             this.dateLabel = new System.Windows.Forms.Label();
-            this.chartModel.labelR0C8 = new System.Windows.Forms.Label();
-            this.chartModel.labelR0C10 = new System.Windows.Forms.Label();
-            this.chartModel.labelR0C12 = new System.Windows.Forms.Label();
+            this.chartModel.HistoricalLabel = new System.Windows.Forms.Label();
+            this.chartModel.UpperLabel = new System.Windows.Forms.Label();
+            this.chartModel.LowerLabel = new System.Windows.Forms.Label();
             this.hv50Label = new System.Windows.Forms.Label();
-            this.chartModel.labelR1C2 = new System.Windows.Forms.Label();
+            this.chartModel.SpreadLabel = new System.Windows.Forms.Label();
             this.footerLabel = new System.Windows.Forms.Label();
             this.hv75Label = new System.Windows.Forms.Label();
             this.spotLabel = new System.Windows.Forms.Label();
@@ -65,27 +65,27 @@ namespace VolatilityCharts
             this.bandLabel = new System.Windows.Forms.Label();
             this.impliedLabelA = new System.Windows.Forms.Label();
             this.historicalLabel = new System.Windows.Forms.Label();
-            this.chartModel.labelR0C3 = new System.Windows.Forms.Label();
-            this.chartModel.labelR0C5 = new System.Windows.Forms.Label();
+            this.chartModel.AverageLabel = new System.Windows.Forms.Label();
+            this.chartModel.ReferenceLabel = new System.Windows.Forms.Label();
             this.dateLabel2 = new System.Windows.Forms.Label();
             this.footerLabel2 = new System.Windows.Forms.Label();
-            this.chartModel.labelR0C11 = new System.Windows.Forms.Label();
-            this.chartModel.labelR0C13 = new System.Windows.Forms.Label();
+            this.chartModel.TitleLabel = new System.Windows.Forms.Label();
+            this.chartModel.DateLabel = new System.Windows.Forms.Label();
             this.axisLabelX = new System.Windows.Forms.Label();
-            this.chartModel.labelR1C5 = new System.Windows.Forms.Label();
-            this.chartModel.labelR1C11 = new System.Windows.Forms.Label();
+            this.chartModel.ValueLabel = new System.Windows.Forms.Label();
+            this.chartModel.ChangeLabel = new System.Windows.Forms.Label();
             this.axisLabelY = new System.Windows.Forms.Label();
-            this.chartModel.labelR2C7 = new System.Windows.Forms.Label();
+            this.chartModel.RangeLabel = new System.Windows.Forms.Label();
             this.legendLabel = new System.Windows.Forms.Label();
             this.deltaLabel = new System.Windows.Forms.Label();
-            this.chartModel.labelR2C13 = new System.Windows.Forms.Label();
-            this.chartModel.labelR2C15 = new System.Windows.Forms.Label();
+            this.chartModel.NoteLabel = new System.Windows.Forms.Label();
+            this.chartModel.FooterLabel = new System.Windows.Forms.Label();
             this.rangeSlider = new Nevron.UI.WinForm.Controls.NHRangeSlider();
             this.chartModel.refreshTimer = new System.Windows.Forms.Timer(this.chartModel.components);
-            this.chartModel.mainPanel = new DevComponents.DotNetBar.PanelEx();
+            this.chartModel.HeaderPanel = new DevComponents.DotNetBar.PanelEx();
             ((System.ComponentModel.ISupportInitialize)(this.chart)).BeginInit();
             this.layoutPanel.SuspendLayout();
-            this.chartModel.mainPanel.SuspendLayout();
+            this.chartModel.HeaderPanel.SuspendLayout();
             this.SuspendLayout();
             // 
             // chart
@@ -95,7 +95,7 @@ namespace VolatilityCharts
             this.chart.BackSecondaryColor = ComparisonResources.GetNamedColor('\u034F', 878);
             chartArea1.AxisX.LabelStyle.Enabled = false;
             chartArea1.AxisX.LineColor = ComparisonResources.GetNamedColor('\u0131', 273);
-            chartArea1.AxisX.MajorGrid.LineColor = this.ColorForCode('\u0296', 715);
+            chartArea1.AxisX.MajorGrid.LineColor = ColorForCode('\u0296', 715);
             chartArea1.AxisX.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
             chartArea1.AxisX.MajorTickMark.LineColor = ComparisonResources.GetNamedColor('\u017B', 347);
             UiPropertyHelpers.SetStripLineColor(stripLine1, ComparisonResources.GetNamedColor('\u0314', 820), 246, 146);
@@ -107,7 +107,7 @@ namespace VolatilityCharts
             chartArea1.AxisY.LabelStyle.ForeColor = ComparisonResources.GetNamedColor('\u00CD', 237);
             chartArea1.AxisY.LineColor = ComparisonResources.GetNamedColor('\u02BB', 667);
             chartArea1.AxisY.MajorGrid.Enabled = false;
-            chartArea1.AxisY.MajorGrid.LineColor = this.ColorForCode('\u00D0', 141);
+            chartArea1.AxisY.MajorGrid.LineColor = ColorForCode('\u00D0', 141);
             chartArea1.AxisY.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
             chartArea1.AxisY.MajorTickMark.LineColor = ComparisonResources.GetNamedColor('\u0319', 825);
             chartArea1.AxisY.Title = ComparisonResources.DecodeString(null, 5, 1604671740);
@@ -119,16 +119,16 @@ namespace VolatilityCharts
             chartArea1.AxisY2.LabelStyle.ForeColor = ComparisonResources.GetNamedColor('\u00AD', 141);
             chartArea1.AxisY2.LabelStyle.Format = StringTable.LookupString(5L, 4, 1668618783, null);
             chartArea1.AxisY2.LineColor = ComparisonResources.GetNamedColor('\u007F', 95);
-            chartArea1.AxisY2.MajorGrid.LineColor = this.ColorForCode('\u01C7', 410);
+            chartArea1.AxisY2.MajorGrid.LineColor = ColorForCode('\u01C7', 410);
             chartArea1.AxisY2.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
             chartArea1.AxisY2.MajorTickMark.LineColor = ComparisonResources.GetNamedColor('\u00D6', 246);
             chartArea1.AxisY2.TextOrientation = System.Windows.Forms.DataVisualization.Charting.TextOrientation.Rotated270;
             chartArea1.AxisY2.Title = RealTimeResources.BuildText(289763294, 5, 1);
             chartArea1.AxisY2.TitleFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             chartArea1.AxisY2.TitleForeColor = ComparisonResources.GetNamedColor('\u01E6', 454);
-            chartArea1.BackColor = this.ColorForCode('\u0389', 982);
+            chartArea1.BackColor = ColorForCode('\u0389', 982);
             chartArea1.BackGradientStyle = System.Windows.Forms.DataVisualization.Charting.GradientStyle.TopBottom;
-            chartArea1.BackSecondaryColor = this.ColorForCode('\u02EE', 689);
+            chartArea1.BackSecondaryColor = ColorForCode('\u02EE', 689);
             chartArea1.Name = "Default";
             chartArea2.AlignWithChartArea = "Default";
             ImpliedVolatilityChart2.ConfigureAxisFlags(chartArea2.AxisX, false, 255, '\u00A7');
@@ -136,7 +136,7 @@ namespace VolatilityCharts
             chartArea2.AxisX.LabelStyle.ForeColor = ComparisonResources.GetNamedColor('\u0152', 370);
             chartArea2.AxisX.LabelStyle.Format = AppResources.LookupString(4, null, 684263610, typeof(IxroLio.Volatility.Controls.Charts.ctlImpliedCompare));
             chartArea2.AxisX.LineColor = ComparisonResources.GetNamedColor('D', 100);
-            chartArea2.AxisX.MajorGrid.LineColor = this.ColorForCode('\u00A4', 249);
+            chartArea2.AxisX.MajorGrid.LineColor = ColorForCode('\u00A4', 249);
             chartArea2.AxisX.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
             chartArea2.AxisX.MajorTickMark.LineColor = ComparisonResources.GetNamedColor('\u039E', 958);
             UiPropertyHelpers.SetStripLineColor(stripLine2, ComparisonResources.GetNamedColor('\u0164', 324), 149, 241);
@@ -148,7 +148,7 @@ namespace VolatilityCharts
             chartArea2.AxisY2.LabelStyle.ForeColor = ComparisonResources.GetNamedColor('\u0092', 178);
             chartArea2.AxisY2.LabelStyle.Format = StringTable.LookupString(11L, 7, 1668618780, null);
             chartArea2.AxisY2.LineColor = ComparisonResources.GetNamedColor('\u0344', 868);
-            chartArea2.AxisY2.MajorGrid.LineColor = this.ColorForCode('\u012A', 375);
+            chartArea2.AxisY2.MajorGrid.LineColor = ColorForCode('\u012A', 375);
             chartArea2.AxisY2.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
             chartArea2.AxisY2.MajorTickMark.LineColor = ComparisonResources.GetNamedColor('2', 18);
             UiPropertyHelpers.SetStripLineColor(stripLine3, ComparisonResources.GetNamedColor('I', 109), 903, 995);
@@ -165,26 +165,26 @@ namespace VolatilityCharts
             chartArea2.AxisY2.Title = ComparisonResources.DecodeString(null, 8, 1604672689);
             chartArea2.AxisY2.TitleFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             chartArea2.AxisY2.TitleForeColor = ComparisonResources.GetNamedColor('\u00DE', 254);
-            chartArea2.BackColor = this.ColorForCode('\u022E', 625);
+            chartArea2.BackColor = ColorForCode('\u022E', 625);
             chartArea2.BackGradientStyle = System.Windows.Forms.DataVisualization.Charting.GradientStyle.TopBottom;
-            chartArea2.BackSecondaryColor = this.ColorForCode('\u03D6', 905);
+            chartArea2.BackSecondaryColor = ColorForCode('\u03D6', 905);
             chartArea2.Name = "ChartArea1";
             this.chart.ChartAreas.Add(chartArea1);
             this.chart.ChartAreas.Add(chartArea2);
             resources.ApplyResources(this.chart, StringTable.LookupString(2L, 3, 1668618411, null));
             legend1.Alignment = System.Drawing.StringAlignment.Center;
-            legend1.BackColor = this.ColorForCode('\u0122', 381);
+            legend1.BackColor = ColorForCode('\u0122', 381);
             legend1.Docking = System.Windows.Forms.DataVisualization.Charting.Docking.Top;
             legend1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.StyleLegend(legend1, ComparisonResources.GetNamedColor('\u02EB', 715), '\u023E', 614);
+            StyleLegend(legend1, ComparisonResources.GetNamedColor('\u02EB', 715), '\u023E', 614);
             SkewnessResources.SetLegendState(legend1, false, 401, 409);
             legend1.Name = "Live Scenario";
             legend2.Alignment = System.Drawing.StringAlignment.Center;
-            legend2.BackColor = this.ColorForCode('\u02E0', 703);
+            legend2.BackColor = ColorForCode('\u02E0', 703);
             legend2.Docking = System.Windows.Forms.DataVisualization.Charting.Docking.Bottom;
             SkewnessResources.SetLegendState(legend2, false, 185, 176);
             legend2.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.StyleLegend(legend2, ComparisonResources.GetNamedColor('\u01D2', 498), '\u0206', 606);
+            StyleLegend(legend2, ComparisonResources.GetNamedColor('\u01D2', 498), '\u0206', 606);
             SkewnessResources.SetLegendState(legend2, false, 699, 691);
             legend2.Name = "Default";
             this.chart.Legends.Add(legend1);
@@ -351,12 +351,12 @@ namespace VolatilityCharts
             series16.Name = ComparisonResources.DecodeString(null, 5, 1604671639);
             series16.XValueType = System.Windows.Forms.DataVisualization.Charting.ChartValueType.DateTime;
             series16.YAxisType = System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary;
-            series17.BorderColor = this.PickNamedColor('\u022E', 631);
+            series17.BorderColor = PickNamedColor('\u022E', 631);
             series17.BorderDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
             series17.BorderWidth = 2;
             series17.ChartArea = "ChartArea1";
             series17.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line;
-            series17.Color = this.PickNamedColor('\u0165', 316);
+            series17.Color = PickNamedColor('\u0165', 316);
             series17.IsXValueIndexed = true;
             series17.Legend = "Default";
             series17.Name = StringTable.LookupString(4L, 5, 1668619904, null);
@@ -422,14 +422,14 @@ namespace VolatilityCharts
             this.layoutPanel.BackColor = System.Drawing.Color.Transparent;
             resources.ApplyResources(this.layoutPanel, ComparisonResources.DecodeString(null, 7, 1604672793));
             this.layoutPanel.Controls.Add(this.titleLabel, 0, 0);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR0C2, 2, 0);
+            this.layoutPanel.Controls.Add(this.chartModel.ImpliedLabel, 2, 0);
             this.layoutPanel.Controls.Add(this.impliedLabel, 4, 0);
             this.layoutPanel.Controls.Add(this.dateLabel, 6, 0);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR0C8, 8, 0);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR0C10, 10, 0);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR0C12, 12, 0);
+            this.layoutPanel.Controls.Add(this.chartModel.HistoricalLabel, 8, 0);
+            this.layoutPanel.Controls.Add(this.chartModel.UpperLabel, 10, 0);
+            this.layoutPanel.Controls.Add(this.chartModel.LowerLabel, 12, 0);
             this.layoutPanel.Controls.Add(this.hv50Label, 14, 0);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR1C2, 2, 1);
+            this.layoutPanel.Controls.Add(this.chartModel.SpreadLabel, 2, 1);
             this.layoutPanel.Controls.Add(this.footerLabel, 8, 1);
             this.layoutPanel.Controls.Add(this.hv75Label, 3, 2);
             this.layoutPanel.Controls.Add(this.spotLabel, 6, 2);
@@ -438,21 +438,21 @@ namespace VolatilityCharts
             this.layoutPanel.Controls.Add(this.bandLabel, 12, 2);
             this.layoutPanel.Controls.Add(this.impliedLabelA, 14, 2);
             this.layoutPanel.Controls.Add(this.historicalLabel, 1, 0);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR0C3, 3, 0);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR0C5, 5, 0);
+            this.layoutPanel.Controls.Add(this.chartModel.AverageLabel, 3, 0);
+            this.layoutPanel.Controls.Add(this.chartModel.ReferenceLabel, 5, 0);
             this.layoutPanel.Controls.Add(this.dateLabel2, 7, 0);
             this.layoutPanel.Controls.Add(this.footerLabel2, 9, 0);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR0C11, 11, 0);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR0C13, 13, 0);
+            this.layoutPanel.Controls.Add(this.chartModel.TitleLabel, 11, 0);
+            this.layoutPanel.Controls.Add(this.chartModel.DateLabel, 13, 0);
             this.layoutPanel.Controls.Add(this.axisLabelX, 15, 0);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR1C5, 5, 1);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR1C11, 11, 1);
+            this.layoutPanel.Controls.Add(this.chartModel.ValueLabel, 5, 1);
+            this.layoutPanel.Controls.Add(this.chartModel.ChangeLabel, 11, 1);
             this.layoutPanel.Controls.Add(this.axisLabelY, 5, 2);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR2C7, 7, 2);
+            this.layoutPanel.Controls.Add(this.chartModel.RangeLabel, 7, 2);
             this.layoutPanel.Controls.Add(this.legendLabel, 9, 2);
             this.layoutPanel.Controls.Add(this.deltaLabel, 11, 2);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR2C13, 13, 2);
-            this.layoutPanel.Controls.Add(this.chartModel.labelR2C15, 15, 2);
+            this.layoutPanel.Controls.Add(this.chartModel.NoteLabel, 13, 2);
+            this.layoutPanel.Controls.Add(this.chartModel.FooterLabel, 15, 2);
             this.layoutPanel.Name = ComparisonResources.DecodeString(null, 2, 1604672796);
             // 
             // titleLabel
@@ -462,8 +462,8 @@ namespace VolatilityCharts
             // 
             // labelR0C2
             // 
-            resources.ApplyResources(this.chartModel.labelR0C2, StringTable.LookupString(1L, 3, 1668618296, null));
-            this.chartModel.labelR0C2.Name = StringTable.LookupString(2L, 7, 1668618300, null);
+            resources.ApplyResources(this.chartModel.ImpliedLabel, StringTable.LookupString(1L, 3, 1668618296, null));
+            this.chartModel.ImpliedLabel.Name = StringTable.LookupString(2L, 7, 1668618300, null);
             // 
             // impliedLabel
             // 
@@ -477,18 +477,18 @@ namespace VolatilityCharts
             // 
             // labelR0C8
             // 
-            resources.ApplyResources(this.chartModel.labelR0C8, RealTimeResources.BuildText(289763043, 3, 2));
-            this.chartModel.labelR0C8.Name = RealTimeResources.BuildText(289763043, 3, 8);
+            resources.ApplyResources(this.chartModel.HistoricalLabel, RealTimeResources.BuildText(289763043, 3, 2));
+            this.chartModel.HistoricalLabel.Name = RealTimeResources.BuildText(289763043, 3, 8);
             // 
             // labelR0C10
             // 
-            resources.ApplyResources(this.chartModel.labelR0C10, StringTable.LookupString(7L, 5, 1668618717, null));
-            this.chartModel.labelR0C10.Name = StringTable.LookupString(14L, 5, 1668618717, null);
+            resources.ApplyResources(this.chartModel.UpperLabel, StringTable.LookupString(7L, 5, 1668618717, null));
+            this.chartModel.UpperLabel.Name = StringTable.LookupString(14L, 5, 1668618717, null);
             // 
             // labelR0C12
             // 
-            resources.ApplyResources(this.chartModel.labelR0C12, StringTable.LookupString(12L, 0, 1668618717, null));
-            this.chartModel.labelR0C12.Name = StringTable.LookupString(0L, 6, 1668618715, null);
+            resources.ApplyResources(this.chartModel.LowerLabel, StringTable.LookupString(12L, 0, 1668618717, null));
+            this.chartModel.LowerLabel.Name = StringTable.LookupString(0L, 6, 1668618715, null);
             // 
             // hv50Label
             // 
@@ -497,9 +497,9 @@ namespace VolatilityCharts
             // 
             // labelR1C2
             // 
-            resources.ApplyResources(this.chartModel.labelR1C2, AppResources.LookupString(8, null, 684264359, typeof(ImpliedVolatilityChart2.OffsetTransform)));
-            this.layoutPanel.SetColumnSpan(this.chartModel.labelR1C2, 3);
-            this.chartModel.labelR1C2.Name = AppResources.LookupString(6, null, 684264361, typeof(IxroLio.Volatility.Controls.Charts.ctlVolatilityCone));
+            resources.ApplyResources(this.chartModel.SpreadLabel, AppResources.LookupString(8, null, 684264359, typeof(ImpliedVolatilityChart2.OffsetTransform)));
+            this.layoutPanel.SetColumnSpan(this.chartModel.SpreadLabel, 3);
+            this.chartModel.SpreadLabel.Name = AppResources.LookupString(6, null, 684264361, typeof(IxroLio.Volatility.Controls.Charts.ctlVolatilityCone));
             // 
             // footerLabel
             // 
@@ -545,13 +545,13 @@ namespace VolatilityCharts
             // 
             // labelR0C3
             // 
-            resources.ApplyResources(this.chartModel.labelR0C3, AppResources.LookupString(5, null, 684264189, typeof(IxroLio.Volatility.Controls.ctlVolatility)));
-            this.chartModel.labelR0C3.Name = AppResources.LookupString(1, null, 684264185, typeof(IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility));
+            resources.ApplyResources(this.chartModel.AverageLabel, AppResources.LookupString(5, null, 684264189, typeof(IxroLio.Volatility.Controls.ctlVolatility)));
+            this.chartModel.AverageLabel.Name = AppResources.LookupString(1, null, 684264185, typeof(IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility));
             // 
             // labelR0C5
             // 
-            resources.ApplyResources(this.chartModel.labelR0C5, RealTimeResources.BuildText(289761734, 6, 1));
-            this.chartModel.labelR0C5.Name = RealTimeResources.BuildText(289761735, 7, 2);
+            resources.ApplyResources(this.chartModel.ReferenceLabel, RealTimeResources.BuildText(289761734, 6, 1));
+            this.chartModel.ReferenceLabel.Name = RealTimeResources.BuildText(289761735, 7, 2);
             // 
             // dateLabel2
             // 
@@ -565,13 +565,13 @@ namespace VolatilityCharts
             // 
             // labelR0C11
             // 
-            resources.ApplyResources(this.chartModel.labelR0C11, StringTable.LookupString(2L, 5, 1668618901, null));
-            this.chartModel.labelR0C11.Name = StringTable.LookupString(3L, 2, 1668618898, null);
+            resources.ApplyResources(this.chartModel.TitleLabel, StringTable.LookupString(2L, 5, 1668618901, null));
+            this.chartModel.TitleLabel.Name = StringTable.LookupString(3L, 2, 1668618898, null);
             // 
             // labelR0C13
             // 
-            resources.ApplyResources(this.chartModel.labelR0C13, StringTable.LookupString(9L, 7, 1668618305, null));
-            this.chartModel.labelR0C13.Name = StringTable.LookupString(11L, 5, 1668618307, null);
+            resources.ApplyResources(this.chartModel.DateLabel, StringTable.LookupString(9L, 7, 1668618305, null));
+            this.chartModel.DateLabel.Name = StringTable.LookupString(11L, 5, 1668618307, null);
             // 
             // axisLabelX
             // 
@@ -580,13 +580,13 @@ namespace VolatilityCharts
             // 
             // labelR1C5
             // 
-            resources.ApplyResources(this.chartModel.labelR1C5, StringTable.LookupString(5L, 5, 1668618906, null));
-            this.chartModel.labelR1C5.Name = StringTable.LookupString(7L, 5, 1668618906, null);
+            resources.ApplyResources(this.chartModel.ValueLabel, StringTable.LookupString(5L, 5, 1668618906, null));
+            this.chartModel.ValueLabel.Name = StringTable.LookupString(7L, 5, 1668618906, null);
             // 
             // labelR1C11
             // 
-            resources.ApplyResources(this.chartModel.labelR1C11, StringTable.LookupString(10L, 0, 1668618901, null));
-            this.chartModel.labelR1C11.Name = StringTable.LookupString(8L, 2, 1668618903, null);
+            resources.ApplyResources(this.chartModel.ChangeLabel, StringTable.LookupString(10L, 0, 1668618901, null));
+            this.chartModel.ChangeLabel.Name = StringTable.LookupString(8L, 2, 1668618903, null);
             // 
             // axisLabelY
             // 
@@ -595,8 +595,8 @@ namespace VolatilityCharts
             // 
             // labelR2C7
             // 
-            resources.ApplyResources(this.chartModel.labelR2C7, AppResources.LookupString(0, null, 684263948, typeof(ImpliedVolatilityChart2.SeriesHandlers)));
-            this.chartModel.labelR2C7.Name = AppResources.LookupString(6, null, 684263946, typeof(ComparisonRunner.MarketDateCollector));
+            resources.ApplyResources(this.chartModel.RangeLabel, AppResources.LookupString(0, null, 684263948, typeof(ImpliedVolatilityChart2.SeriesHandlers)));
+            this.chartModel.RangeLabel.Name = AppResources.LookupString(6, null, 684263946, typeof(ComparisonRunner.MarketDateCollector));
             // 
             // legendLabel
             // 
@@ -610,13 +610,13 @@ namespace VolatilityCharts
             // 
             // labelR2C13
             // 
-            resources.ApplyResources(this.chartModel.labelR2C13, StringTable.LookupString(14L, 4, 1668618885, null));
-            this.chartModel.labelR2C13.Name = StringTable.LookupString(15L, 0, 1668618881, null);
+            resources.ApplyResources(this.chartModel.NoteLabel, StringTable.LookupString(14L, 4, 1668618885, null));
+            this.chartModel.NoteLabel.Name = StringTable.LookupString(15L, 0, 1668618881, null);
             // 
             // labelR2C15
             // 
-            resources.ApplyResources(this.chartModel.labelR2C15, RealTimeResources.BuildText(289763137, 4, 8));
-            this.chartModel.labelR2C15.Name = RealTimeResources.BuildText(289763137, 4, 5);
+            resources.ApplyResources(this.chartModel.FooterLabel, RealTimeResources.BuildText(289763137, 4, 8));
+            this.chartModel.FooterLabel.Name = RealTimeResources.BuildText(289763137, 4, 5);
             // 
             // rangeSlider
             // 
@@ -628,7 +628,7 @@ namespace VolatilityCharts
             this.rangeSlider.Range = ((Nevron.GraphicsCore.NRange1DD)(resources.GetObject(StringTable.LookupString(12L, 5, 1668619939, null))));
             this.rangeSlider.SmallChange = 1D;
             this.rangeSlider.Value = 0D;
-            this.rangeSlider.RangeChanged += new Nevron.UI.WinForm.Controls.RangeSliderEventHandler(this.rangeSlider_RangeChanged);
+            this.rangeSlider.RangeChanged += new Nevron.UI.WinForm.Controls.RangeSliderEventHandler(this.OnRangeSliderChanged);
             // 
             // refreshTimer
             // 
@@ -638,31 +638,31 @@ namespace VolatilityCharts
             // 
             // mainPanel
             // 
-            this.chartModel.mainPanel.CanvasColor = System.Drawing.Color.Empty;
-            this.chartModel.mainPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.chartModel.mainPanel.Controls.Add(this.chart);
-            this.chartModel.mainPanel.Controls.Add(this.layoutPanel);
-            this.chartModel.mainPanel.Controls.Add(this.rangeSlider);
-            this.chartModel.mainPanel.DisabledBackColor = System.Drawing.Color.Empty;
-            resources.ApplyResources(this.chartModel.mainPanel, StringTable.LookupString(13L, 7, 1668619948, null));
-            this.chartModel.mainPanel.Name = StringTable.LookupString(3L, 3, 1668619944, null);
-            this.chartModel.mainPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
-            this.chartModel.mainPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-            this.chartModel.mainPanel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
-            this.chartModel.mainPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-            this.chartModel.mainPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-            this.chartModel.mainPanel.Style.GradientAngle = 90;
+            this.chartModel.HeaderPanel.CanvasColor = System.Drawing.Color.Empty;
+            this.chartModel.HeaderPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.chartModel.HeaderPanel.Controls.Add(this.chart);
+            this.chartModel.HeaderPanel.Controls.Add(this.layoutPanel);
+            this.chartModel.HeaderPanel.Controls.Add(this.rangeSlider);
+            this.chartModel.HeaderPanel.DisabledBackColor = System.Drawing.Color.Empty;
+            resources.ApplyResources(this.chartModel.HeaderPanel, StringTable.LookupString(13L, 7, 1668619948, null));
+            this.chartModel.HeaderPanel.Name = StringTable.LookupString(3L, 3, 1668619944, null);
+            this.chartModel.HeaderPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.chartModel.HeaderPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.chartModel.HeaderPanel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.chartModel.HeaderPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.chartModel.HeaderPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.chartModel.HeaderPanel.Style.GradientAngle = 90;
             // 
             // ImpliedVolatilityChart
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.chartModel.mainPanel);
+            this.Controls.Add(this.chartModel.HeaderPanel);
             this.Name = StringTable.LookupString(2L, 2, 1668619945, null);
             ((System.ComponentModel.ISupportInitialize)(this.chart)).EndInit();
             this.layoutPanel.ResumeLayout(false);
             this.layoutPanel.PerformLayout();
-            this.chartModel.mainPanel.ResumeLayout(false);
+            this.chartModel.HeaderPanel.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }

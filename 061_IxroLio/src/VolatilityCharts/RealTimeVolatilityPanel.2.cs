@@ -10,6 +10,7 @@ using IxroLio.UI;
 using IxroLio.Volatility.Controls.Charts;
 using IxroLio.Volatility.Forms;
 using IxroLio.Volatility.Resources;
+using CtlRealTimeImpliedVolatility = IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility;
 
 namespace VolatilityCharts
 {

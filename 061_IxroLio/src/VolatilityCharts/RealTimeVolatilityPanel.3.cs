@@ -1,6 +1,7 @@
 namespace VolatilityCharts
 {
     using IxroLio.UI;
+    using Nevron.UI;
     using Nevron.UI.WinForm.Controls;
     using System;
     using System.Windows.Forms;

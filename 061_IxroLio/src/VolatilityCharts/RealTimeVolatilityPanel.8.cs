@@ -27,11 +27,11 @@ namespace VolatilityCharts
             System.Windows.Forms.DataVisualization.Charting.Title title2 = new System.Windows.Forms.DataVisualization.Charting.Title();
             System.Windows.Forms.DataVisualization.Charting.Title title3 = new System.Windows.Forms.DataVisualization.Charting.Title();
             System.Windows.Forms.DataVisualization.Charting.Title title4 = new System.Windows.Forms.DataVisualization.Charting.Title();
-            this.realTimeView.ႭႥ = new System.Windows.Forms.DataVisualization.Charting.Chart();
+            this.realTimeView.PriceChart = new System.Windows.Forms.DataVisualization.Charting.Chart();
             this.realTimeView.ႭႠ = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.realTimeView.ႭႷ = new System.Windows.Forms.ToolStripMenuItem();
+            this.realTimeView.MenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.layoutPanel = new beeUI.beeTableLayoutPanel();
-            this.realTimeView.ႭႳ = new System.Windows.Forms.Timer(this.components);
+            this.realTimeView.RefreshTimer = new System.Windows.Forms.Timer(this.components);
             this.chartPanel = new DevComponents.DotNetBar.PanelEx();
             this.bottomPanel = new DevComponents.DotNetBar.PanelEx();
             this.chartLayout = new beeUI.beeTableLayoutPanel();
@@ -39,10 +39,10 @@ namespace VolatilityCharts
             this.minLabel = new System.Windows.Forms.Label();
             this.captionLabel = new System.Windows.Forms.Label();
             this.elapsedLabel = new System.Windows.Forms.Label();
-            this.realTimeView.ႭႣ = new DevComponents.DotNetBar.ButtonX();
+            this.realTimeView.ActionButton = new DevComponents.DotNetBar.ButtonX();
             this.progressBar = new DevComponents.DotNetBar.Controls.ProgressBarX();
             this.refreshTimer = new System.Windows.Forms.Timer(this.components);
-            ((System.ComponentModel.ISupportInitialize)(this.realTimeView.ႭႥ)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.realTimeView.PriceChart)).BeginInit();
             this.realTimeView.ႭႠ.SuspendLayout();
             this.chartPanel.SuspendLayout();
             this.bottomPanel.SuspendLayout();
@@ -51,9 +51,9 @@ namespace VolatilityCharts
             // 
             // chart
             // 
-            this.realTimeView.ႭႥ.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(31)))), ((int)(((byte)(50)))), ((int)(((byte)(56)))));
-            this.realTimeView.ႭႥ.BackGradientStyle = System.Windows.Forms.DataVisualization.Charting.GradientStyle.TopBottom;
-            this.realTimeView.ႭႥ.BackSecondaryColor = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetNamedColor('À', 225);
+            this.realTimeView.PriceChart.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(31)))), ((int)(((byte)(50)))), ((int)(((byte)(56)))));
+            this.realTimeView.PriceChart.BackGradientStyle = System.Windows.Forms.DataVisualization.Charting.GradientStyle.TopBottom;
+            this.realTimeView.PriceChart.BackSecondaryColor = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetNamedColor('À', 225);
             ImpliedVolatilityChart2.ConfigureAxisFlags(chartArea1.AxisX, false, 488, 'ư');
             chartArea1.AxisX.LabelStyle.Font = new System.Drawing.Font(IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 0, 1604673224), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             chartArea1.AxisX.LabelStyle.ForeColor = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetNamedColor('ɕ', 629);
@@ -95,9 +95,9 @@ namespace VolatilityCharts
             IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.SetChartAreaColors(chartArea1, ImpliedVolatilityChart.ColorForCode('*', 117), 913, 963);
             IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.SetChartAreaColors(chartArea1, ImpliedVolatilityChart.ColorForCode('Ͽ', 928), 665, 714);
             chartArea1.Name = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 4, 1604673140);
-            this.realTimeView.ႭႥ.ChartAreas.Add(chartArea1);
-            this.realTimeView.ႭႥ.ContextMenuStrip = this.realTimeView.ႭႠ;
-            this.realTimeView.ႭႥ.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.realTimeView.PriceChart.ChartAreas.Add(chartArea1);
+            this.realTimeView.PriceChart.ContextMenuStrip = this.realTimeView.ႭႠ;
+            this.realTimeView.PriceChart.Dock = System.Windows.Forms.DockStyle.Fill;
             legend1.Alignment = System.Drawing.StringAlignment.Center;
             legend1.BackColor = ImpliedVolatilityChart.ColorForCode('ɭ', 562);
             legend1.BorderColor = ImpliedVolatilityChart.ColorForCode('\u03A2', 1021);
@@ -106,9 +106,9 @@ namespace VolatilityCharts
             legend1.ForeColor = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetNamedColor('Ͼ', 990);
             legend1.IsTextAutoFit = false;
             legend1.Name = IxroLio.Volatility.Properties.Resources.LookupString(1, null, 684263636, typeof(IxroLio.Volatility.Controls.Charts.ctlHistoryProbability));
-            this.realTimeView.ႭႥ.Legends.Add(legend1);
-            this.realTimeView.ႭႥ.Location = new System.Drawing.Point(0, 0);
-            this.realTimeView.ႭႥ.Name = StringTable.LookupString(8L, 6, 1668618887, null);
+            this.realTimeView.PriceChart.Legends.Add(legend1);
+            this.realTimeView.PriceChart.Location = new System.Drawing.Point(0, 0);
+            this.realTimeView.PriceChart.Name = StringTable.LookupString(8L, 6, 1668618887, null);
             series1.BorderWidth = 2;
             series1.ChartArea = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 5, 1604673141);
             series1.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Spline;
@@ -121,11 +121,11 @@ namespace VolatilityCharts
             series2.Legend = IxroLio.Volatility.Properties.Resources.LookupString(7, null, 684263634, typeof(IxroLio.Volatility.Controls.Charts.IVCompareData));
             series2.Name = IxroLio.Volatility.Properties.Resources.LookupString(7, null, 684263745, typeof(IxroLio.Volatility.Controls.Charts.ctlHistoryProbability.IdentitySelectors));
             series2.YAxisType = System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary;
-            this.realTimeView.ႭႥ.Series.Add(series1);
-            this.realTimeView.ႭႥ.Series.Add(series2);
-            this.realTimeView.ႭႥ.Size = new System.Drawing.Size(709, 380);
-            this.realTimeView.ႭႥ.TabIndex = 0;
-            this.realTimeView.ႭႥ.Text = "chartHistoricalImpliedComparison";
+            this.realTimeView.PriceChart.Series.Add(series1);
+            this.realTimeView.PriceChart.Series.Add(series2);
+            this.realTimeView.PriceChart.Size = new System.Drawing.Size(709, 380);
+            this.realTimeView.PriceChart.TabIndex = 0;
+            this.realTimeView.PriceChart.Text = "chartHistoricalImpliedComparison";
             title1.Alignment = System.Drawing.ContentAlignment.BottomLeft;
             title1.DockedToChartArea = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 7, 1604673143);
             title1.Docking = System.Windows.Forms.DataVisualization.Charting.Docking.Bottom;
@@ -151,23 +151,23 @@ namespace VolatilityCharts
             title4.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
             title4.Name = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 8, 1604673056);
             title4.Text = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 7, 1604672968);
-            this.realTimeView.ႭႥ.Titles.Add(title1);
-            this.realTimeView.ႭႥ.Titles.Add(title2);
-            this.realTimeView.ႭႥ.Titles.Add(title3);
-            this.realTimeView.ႭႥ.Titles.Add(title4);
+            this.realTimeView.PriceChart.Titles.Add(title1);
+            this.realTimeView.PriceChart.Titles.Add(title2);
+            this.realTimeView.PriceChart.Titles.Add(title3);
+            this.realTimeView.PriceChart.Titles.Add(title4);
             // 
             // contextMenuStrip
             // 
             this.realTimeView.ႭႠ.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.realTimeView.ႭႷ});
+            this.realTimeView.MenuItem});
             this.realTimeView.ႭႠ.Name = StringTable.LookupString(2L, 5, 1668619041, null);
             this.realTimeView.ႭႠ.Size = new System.Drawing.Size(140, 26);
             // 
             // copyToolStripMenuItem
             // 
-            this.realTimeView.ႭႷ.Name = StringTable.LookupString(5L, 4, 1668619047, null);
-            this.realTimeView.ႭႷ.Size = new System.Drawing.Size(139, 22);
-            this.realTimeView.ႭႷ.Text = "Copy";
+            this.realTimeView.MenuItem.Name = StringTable.LookupString(5L, 4, 1668619047, null);
+            this.realTimeView.MenuItem.Size = new System.Drawing.Size(139, 22);
+            this.realTimeView.MenuItem.Text = "Copy";
             // 
             // layoutPanel
             // 
@@ -188,15 +188,15 @@ namespace VolatilityCharts
             // 
             // refresh timer
             // 
-            this.realTimeView.ႭႳ.Enabled = true;
-            this.realTimeView.ႭႳ.Interval = 150;
-            this.realTimeView.ႭႳ.Tick += new System.EventHandler(this.OnRefreshTick);
+            this.realTimeView.RefreshTimer.Enabled = true;
+            this.realTimeView.RefreshTimer.Interval = 150;
+            this.realTimeView.RefreshTimer.Tick += new System.EventHandler(this.OnRefreshTick);
             // 
             // chartPanel
             // 
             this.chartPanel.CanvasColor = System.Drawing.Color.Empty;
             this.chartPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.chartPanel.Controls.Add(this.realTimeView.ႭႥ);
+            this.chartPanel.Controls.Add(this.realTimeView.PriceChart);
             this.chartPanel.Controls.Add(this.layoutPanel);
             this.chartPanel.DisabledBackColor = System.Drawing.Color.Empty;
             this.chartPanel.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -244,7 +244,7 @@ namespace VolatilityCharts
             this.chartLayout.Controls.Add(this.minLabel, 1, 2);
             this.chartLayout.Controls.Add(this.captionLabel, 1, 7);
             this.chartLayout.Controls.Add(this.elapsedLabel, 1, 8);
-            this.chartLayout.Controls.Add(this.realTimeView.ႭႣ, 2, 5);
+            this.chartLayout.Controls.Add(this.realTimeView.ActionButton, 2, 5);
             this.chartLayout.Controls.Add(this.progressBar, 1, 3);
             this.chartLayout.Dock = System.Windows.Forms.DockStyle.Fill;
             this.chartLayout.Location = new System.Drawing.Point(0, 0);
@@ -323,14 +323,14 @@ namespace VolatilityCharts
             // 
             // details button
             // 
-            this.realTimeView.ႭႣ.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.realTimeView.ႭႣ.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.realTimeView.ႭႣ.Location = new System.Drawing.Point(307, 238);
-            this.realTimeView.ႭႣ.Name = "viewStockDetails";
-            this.realTimeView.ႭႣ.Size = new System.Drawing.Size(94, 22);
-            this.realTimeView.ႭႣ.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.realTimeView.ႭႣ.TabIndex = 6;
-            this.realTimeView.ႭႣ.Text = "View Stock Details";
+            this.realTimeView.ActionButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.realTimeView.ActionButton.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.realTimeView.ActionButton.Location = new System.Drawing.Point(307, 238);
+            this.realTimeView.ActionButton.Name = "viewStockDetails";
+            this.realTimeView.ActionButton.Size = new System.Drawing.Size(94, 22);
+            this.realTimeView.ActionButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.realTimeView.ActionButton.TabIndex = 6;
+            this.realTimeView.ActionButton.Text = "View Stock Details";
             // 
             // progressBar
             // 
@@ -357,7 +357,7 @@ namespace VolatilityCharts
             this.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = "ctlImpliedRealTime";
             this.Size = new System.Drawing.Size(709, 446);
-            ((System.ComponentModel.ISupportInitialize)(this.realTimeView.ႭႥ)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.realTimeView.PriceChart)).EndInit();
             this.realTimeView.ႭႠ.ResumeLayout(false);
             this.chartPanel.ResumeLayout(false);
             this.bottomPanel.ResumeLayout(false);

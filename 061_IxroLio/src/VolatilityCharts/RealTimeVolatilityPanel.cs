@@ -148,9 +148,9 @@ namespace VolatilityCharts
 			SerializationExtensions.AttachMouseDownHandler<Control, MouseEventHandler>(realTimeView.PriceChart, new MouseEventHandler(OnChartMouseDown), 'Ř', 288);
 			IxroLio.Volatility.Resources.CtlSkewness.AddMouseUpHandler<MouseEventHandler, Control>(realTimeView.PriceChart, new MouseEventHandler(OnChartMouseDown2), 'ȼ', 565);
 			realTimeView.PriceChart.CustomizeLegend += BuildLegend;
-			IxroLio.Volatility.Controls.Views.CtlPriceLevelsView.AddMouseWheelHandler<MouseEventHandler, Control>(realTimeView.PriceChart, new MouseEventHandler(HandleMouseWheel), 53, '2');
-			IxroLio.Volatility.Forms.FrmTriggerLevels.AddControlEventHandler<EventHandler, Control>(realTimeView.PriceChart, new EventHandler(HandleRefreshTick), 659, '˰');
-			IxroLio.Volatility.Forms.FrmTriggerLevels.AddControlEventHandler<EventHandler, Control>(realTimeView.PriceChart, new EventHandler(RestoreChartFocus), 730, 'ʸ');
+			IxroLio.Volatility.Controls.Views.CtlPriceLevelsView.AddMouseWheelHandler(realTimeView.PriceChart, new MouseEventHandler(HandleMouseWheel), 53, '2');
+			IxroLio.Volatility.Forms.FrmTriggerLevels.AttachEventHandler(realTimeView.PriceChart, new EventHandler(HandleRefreshTick), 659, '˰');
+			IxroLio.Volatility.Forms.FrmTriggerLevels.AttachEventHandler(realTimeView.PriceChart, new EventHandler(RestoreChartFocus), 730, 'ʸ');
 			IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility.AddMouseMoveHandler<Control, MouseEventHandler>(realTimeView.PriceChart, new MouseEventHandler(HandleChartMouse), 'ǁ', 450);
 			realTimeView.PriceChart.PrePaint += OnChartPaint;
 			DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters parameters = ImpliedVolatilityChart.GetMetroParameters(962, 925);

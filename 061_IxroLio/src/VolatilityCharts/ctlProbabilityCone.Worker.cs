@@ -205,7 +205,7 @@ internal sealed partial class ImpliedVolatilityChart2 : AbstractPartControl
 		}
 	}
 
-	private sealed class LevelDistanceCalculator
+	internal sealed class LevelDistanceCalculator
 	{
 		public double Level;
 
@@ -215,7 +215,7 @@ internal sealed partial class ImpliedVolatilityChart2 : AbstractPartControl
 		}
 	}
 
-	private sealed class OffsetTransform
+	internal sealed class OffsetTransform
 	{
 		public double Offset;
 

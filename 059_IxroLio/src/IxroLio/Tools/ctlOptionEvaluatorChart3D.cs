@@ -545,13 +545,13 @@ namespace IxroLio.Tools
                             case InputParameterType.UnderlyingPrice:
                                 SkewCalculator.SetOptionInputs(calc, x, 468, 'Ǽ');
                                 break;
-                            case InputParameterType.Date:
+                            case InputParameterType.AnalisysDate:
                                 LongShortPremiumIntelligence.CtlPremiumIntelligence.SetAnalysisDate(calc, PropertyAccessors.ConvertFromOADate(x, 'u', 9), 104, '\u0018');
                                 break;
                             case InputParameterType.Volatility:
                                 SkewCalculator.SetOptionInputs(calc, x, 503, 'Ǟ');
                                 break;
-                            case InputParameterType.InterestRate:
+                            case InputParameterType.RiskFreeRate:
                                 ProbabilityMapCalculator.SetOptionParameters(calc, x, 593, 'Ȗ');
                                 break;
                         }
@@ -566,13 +566,13 @@ namespace IxroLio.Tools
                                 case InputParameterType.UnderlyingPrice:
                                     SkewCalculator.SetOptionInputs(calc, z, 90, 'r');
                                     break;
-                                case InputParameterType.Date:
+                                case InputParameterType.AnalisysDate:
                                     LongShortPremiumIntelligence.CtlPremiumIntelligence.SetAnalysisDate(calc, PropertyAccessors.ConvertFromOADate(z, 'ȏ', 627), 716, 'ʼ');
                                     break;
                                 case InputParameterType.Volatility:
                                     SkewCalculator.SetOptionInputs(calc, z, 572, 'ȕ');
                                     break;
-                                case InputParameterType.InterestRate:
+                                case InputParameterType.RiskFreeRate:
                                     ProbabilityMapCalculator.SetOptionParameters(calc, z, 968, 'Ώ');
                                     break;
                             }
@@ -808,7 +808,7 @@ namespace IxroLio.Tools
                     DpdCalculator.SetInvert(PayoffChartPanel.GetScaleConfigurator(axis, 845, 839), false, 928, 'Ψ');
                     break;
 
-                case InputParameterType.Date:
+                case InputParameterType.AnalisysDate:
                     PremiumEntryList.SetScaleConfigurator(axis, new NDateTimeScaleConfigurator(), '˾', 729);
                     StyleScale(PayoffChartPanel.GetScaleConfigurator(axis, 51, 57), foreColor, gridColor);
                     axis.ScaleConfigurator.Title.Text = ctlMontecarlo.GetCachedString(6, 6, 300328341);
@@ -822,7 +822,7 @@ namespace IxroLio.Tools
                     axis.ScaleConfigurator.Invert = false;
                     break;
 
-                case InputParameterType.InterestRate:
+                case InputParameterType.RiskFreeRate:
                     axis.ScaleConfigurator = new NLinearScaleConfigurator();
                     StyleScale(axis.ScaleConfigurator, foreColor, gridColor);
                     axis.ScaleConfigurator.Title.Text = LongShortPremiumIntelligence.SymbolDefinitionList.DecodeString(4, null, 235150730);
@@ -861,7 +861,7 @@ namespace IxroLio.Tools
                     DpdCalculator.SetInvert(PayoffChartPanel.GetScaleConfigurator(axis, 870, 876), false, 295, 'į');
                     break;
 
-                case InputParameterType.Date:
+                case InputParameterType.AnalisysDate:
                     PremiumEntryList.SetScaleConfigurator(axis, new NDateTimeScaleConfigurator(), '÷', 208);
                     StyleScale(PayoffChartPanel.GetScaleConfigurator(axis, 193, 203), foreColor, gridColor);
                     axis.ScaleConfigurator.Title.Text = ctlMontecarlo.GetCachedString(2, 25, 300328337);
@@ -875,7 +875,7 @@ namespace IxroLio.Tools
                     axis.ScaleConfigurator.Invert = false;
                     break;
 
-                case InputParameterType.InterestRate:
+                case InputParameterType.RiskFreeRate:
                     axis.ScaleConfigurator = new NLinearScaleConfigurator();
                     StyleScale(axis.ScaleConfigurator, foreColor, gridColor);
                     axis.ScaleConfigurator.Title.Text = LongShortPremiumIntelligence.SymbolDefinitionList.DecodeString(2, null, 235150732);
@@ -1117,13 +1117,13 @@ namespace IxroLio.Tools
 
                 string xText;
                 // Date axes hold OLE Automation dates, so they are converted back for display.
-                if (this.m_Controls.InputA.InputParameter == InputParameterType.Date)
+                if (this.m_Controls.InputA.InputParameter == InputParameterType.AnalisysDate)
                     xText = DateTime.FromOADate(xValue).ToString(frmVolatilityCalculator.LookupString(typeof(ctlMarketStrategy.DelegateCache), 7, 518045367));
                 else
                     xText = xValue.ToString(ctlMontecarlo.GetCachedString(7, 31, 300329500), CultureInfo.InvariantCulture);
 
                 string zText;
-                if (this.m_Controls.InputB.InputParameter == InputParameterType.Date)
+                if (this.m_Controls.InputB.InputParameter == InputParameterType.AnalisysDate)
                     zText = DateTime.FromOADate(zValue).ToString(frmVolatilityCalculator.LookupString(typeof(LongShortPremiumIntelligence.CtlPremiumIntelligence.CalculationState), 0, 518045360));
                 else
                     zText = zValue.ToString(ctlMontecarlo.GetCachedString(2, 3, 300329497), CultureInfo.InvariantCulture);

@@ -377,11 +377,11 @@ namespace IxroLio.Tools
 			// ChartControl or the tab strip.
 			InitializeComponent();
 
-			SerializationSupport.InitializeControl<Control>(this, 496, 'ǥ');
+			LongShortPremiumIntelligence.SerializationSupport.InitializeControl<Control>(this, 496, 'ǥ');
 			// PostMessage needs a valid window handle, so the handle is forced here if it does not
 			// exist yet. Otherwise posts made before the control is shown would have nowhere to
 			// go.
-			if (!PremiumIntelligenceData.FocusIfReady<Control>(this, 293, 'Ķ')) CreateHandle();
+			if (!PremiumIntelligenceData.FocusIfReady(this, 293, 'Ķ')) CreateHandle();
 
 			SimpleGridTabItem.Visible = frmAnalysisChartSettings.HasUserPermission((UserPermissions)82, 489, 'Ǜ');
 
@@ -800,7 +800,7 @@ namespace IxroLio.Tools
 
 			// The font and the dialog are disposed when done; a new FontData is built from the
 			// selected font. Nothing changes unless the user confirms with OK.
-			using (Font _font = (Font)ctlMontecarlo.ResolveFont<FontData>(m_fontData, 463, 471))
+			using (Font _font = (Font)ctlMontecarlo.ResolveFont(m_fontData, 463, 471))
 			{
 				using (frmAnalysisChartSettings _dialog = new frmAnalysisChartSettings(_font, m_axisInput))
 				{

@@ -1,6 +1,7 @@
 // Written (W21): ctlComparison's designer is in no file. Its plainest form: the declared controls created and
 // added, Dock and Name only. The header and footer panels its resize handler sizes (ctlComparison.8) are the
-// chain's panel and the strategies grid's.
+// chain's panel and the strategies grid's. The chain's panel panelEx1 stands beside the wait panel pnlWait (W24: ctlWhatIf's
+// ConfigureStrategyGrid sets both panels' child index on the control, and the reload brings one or the other to the front).
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -66,7 +67,6 @@ namespace IxroLio.Chain.Controls
             contentPanel.Controls.Add(pnlPayoff);
             contentPanel.Controls.Add(grdStrategies);
             contentPanel.Controls.Add(splitter);
-            contentPanel.Controls.Add(panelEx1);
             contentPanel.Dock = DockStyle.Fill;
             contentPanel.Name = "contentPanel";
 
@@ -80,6 +80,7 @@ namespace IxroLio.Chain.Controls
             lblDebug.Name = "lblDebug";
 
             Controls.Add(contentPanel);
+            Controls.Add(panelEx1);
             Controls.Add(pnlWait);
             Controls.Add(lblDebug);
             Name = "ctlComparison";

@@ -250,7 +250,7 @@ namespace IxroLio.Chain.Controls
 
                 if (ctlQuickComparison.GetMainUnderlying<StrategyContext>(this.strategy, 41, '\u0015') != null)
                 {
-                    object impliedVolatilityKeyValuePair = ctlQuickComparison.GetMergedSurface<Underlying>(ctlQuickComparison.GetMainUnderlying<StrategyContext>(this.strategy, 838, 'ͺ'), OptionSeries.Merged, 948, 916);
+                    object impliedVolatilityKeyValuePair = ctlQuickComparison.GetMergedSurface<Underlying>(ctlQuickComparison.GetMainUnderlying<StrategyContext>(this.strategy, 838, 'ͺ'), OptionSeries.CALL, 948, 916); // OptionSeries has no Merged: the merged call and put surfaces carry one name (SetSurfacesName)
                     if (impliedVolatilityKeyValuePair is TheoreticalSurface)
                     {
                         if (!(WhatIfPlannerForm.IsBlankText<string>(frmQuickComparison.GetSurfaceName<TheoreticalSurface>(impliedVolatilityKeyValuePair as TheoreticalSurface, 743, 674), 332, 'Ď')))

@@ -45,8 +45,8 @@ namespace IxroLio.Chain.Controls
                     return;
                 }
 
-                DataFeed.SymbolSelection symbolSelection = strategy?.MainUnderlying?.GetDataSymbol();
-                string symbol = symbolSelection?.GetUpperCaseSymbol();
+                DataFeed.SymbolSelection symbolSelection = strategy?.MainUnderlying?.Symbol;
+                string symbol = symbolSelection?.Identifier;
                 // A missing underlying or symbol yields an empty symbol rather than null, so the
                 // calls below still receive a string.
                 symbol = symbol ?? string.Empty;

@@ -298,11 +298,11 @@ namespace IxroLio.Chain.Controls
 
 			grdStrategies.PrimaryGrid.SelectionGranularity = SelectionGranularity.Row;
 
-			legs.UpperPanelVisible = true;
+			legs.IsLegendVisible = true;
 
 			legs.AutoSize = false;
 
-			legs.OnStrategyChanged += new EventHandler(OnWorkingStrategyChanged);
+			legs.OnSecurityEdited += new EventHandler(OnWorkingStrategyChanged);
 			legs.OnSecurityEnabledDisabled += new EventHandler<Security>(OnSecuritySelected);
 			legs.OnSecurityQuantityChanged += new EventHandler<Security>(OnSecurityUpdated);
 

@@ -140,7 +140,7 @@ namespace IxroLio.Chain.Controls
 
                 // The offset is stored before the Options check, so it is kept even when there are
                 // no options to recalculate.
-                str.MainUnderlying.VolatilityOffset = value;
+                str.MainUnderlying.TheoreticalBaseVolatilityOffset = value;
                 if (str.MainUnderlying.Options == null)
                     return;
 

@@ -49,7 +49,7 @@ namespace IxroLio.Chain.Controls
 
                             // Expired securities and non-Security entries are skipped, so only
                             // live securities are recalculated.
-                            frmQuickComparison.QuickRecalculate(sec, true);
+                            frmQuickComparison.SetWhatIfMode(sec, true, 'ȶ', 604); // keys as ctlWhatIf.6's call
                             var underlying = sec as Underlying;
                             if (underlying == null) continue;
                             // Each underlying copies parity from the matching underlying of the
@@ -62,7 +62,7 @@ namespace IxroLio.Chain.Controls
                 }
 
                 CreateStrategiesRows();
-                WhatIfSettings.ReadWhatIfSettings(payoff, strategy);
+                WhatIfSettings.SetPartStrategy(payoff, strategy);
 
                 payoff.WorkingStrategies = m_workingStrategies;
 
@@ -120,7 +120,7 @@ namespace IxroLio.Chain.Controls
             // screen; other slots just change in the list.
             if (CurrentStrategyIndex == index)
             {
-                WhatIfSettings.ReadWhatIfSettings(legs, newStrategy);
+                WhatIfSettings.SetPartStrategy(legs, newStrategy);
 
                 SetChainStrategy(chain, newStrategy);
 
@@ -178,7 +178,7 @@ namespace IxroLio.Chain.Controls
                 if (Thread.CurrentThread.ManagedThreadId != m_guiThreadID)
                 {
                     pendingTrades.Enqueue(new Tuple<Security, Trade>(security, trade));
-                    Win32Api.PostMessage(HWND, 1124, IntPtr.Zero, IntPtr.Zero);
+                    beeUI.UIExtensions.PostMessage(HWND, 1124, IntPtr.Zero, IntPtr.Zero);
                     return;
                 }
 

@@ -177,7 +177,7 @@ public partial class ctlWhatIf : ctlComparison
 						{
 							if (security != null && !CtlSimpleChain.IsSecurityExpired(security))
 							{
-								frmQuickComparison.SetSecurityActive(security, true);
+								frmQuickComparison.SetWhatIfMode(security, true, 'ȶ', 604); // keys as ctlWhatIf.6's call
 							}
 						}
 					}

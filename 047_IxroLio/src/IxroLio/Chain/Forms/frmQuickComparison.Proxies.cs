@@ -44,9 +44,10 @@ namespace IxroLio.Chain.Forms
             return security.Symbol;
         }
 
-        internal static galdaLio.WhatIf.WhatIfPlan GetWhatIfPlan(galdaLio.Strategies.StrategyContext context)
+        // ctlWhatIf adds and removes WhatIfPlanItemSnapshots: the plan that holds them.
+        internal static galdaLio.WhatIf.WhatIfPlanSnapshots GetWhatIfPlan(galdaLio.Strategies.StrategyContext context)
         {
-            return context.WhatIfPlan;
+            return context.WhatIfPlanWithSnapshots;
         }
 
         internal static OptionSeries GetOptionSeries<T0>(T0 option, int key, char salt) where T0 : Option
@@ -127,14 +128,25 @@ namespace IxroLio.Chain.Forms
             security.WhatIfAnalysis = whatIf;
         }
 
+        // Key-switched (ctlWhatIf.6, its only caller): 98 reads the option's volatility (compared there
+        // with the theoretical volatility ChainHelpers.CalculateOptionVolatility gives), 99 its
+        // underlying price (compared with the strike).
         internal static double GetUnderlyingPrice<T0>(T0 option, char key, char salt) where T0 : Option
         {
-            return option.UnderlyingPrice;
+            switch ((key ^ salt) - 98)
+            {
+                case 0:
+                    return option.Volatility;
+                case 1:
+                    return option.UnderlyingPrice;
+            }
+            return 0d;
         }
 
+        // ctlWhatIf.6 hands it the theoretical volatility it read the option's volatility against.
         internal static void SetUnderlyingPrice<T0>(T0 option, double price, int key, char salt) where T0 : Option
         {
-            option.UnderlyingPrice = price;
+            option.Volatility = price;
         }
 
         internal static void RemoveOptionSetZeroHandler(galdaLio.Strategies.StrategyContext context, galdaLio.Strategies.StrategyContext.OnOptionSetZeroDelegate handler, int key, int salt)

@@ -146,7 +146,7 @@ namespace IxroLio.Strategy.Controls
 
                 // A full redraw mode queues a full refresh and cancels any pending partial one;
                 // any other mode only queues the partial refresh that the timer tick performs.
-                if (IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.GetRedrawMode<StrategyContext>(strategy, 134, 169) == StrategyRedrawMode.Full)
+                if (IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.GetRedrawMode<StrategyContext>(strategy, 134, 169) == StrategyRedrawMode.FULL)
                 {
                     StrategySettingsPanel2.SetThreadSafeValue<ThreadSafeBool>(portfolioForm.IsRefreshing, true, 'Į', 279);
                     StrategySettingsPanel2.SetThreadSafeValue<ThreadSafeBool>(portfolioForm.DownloadActive, false, 'ê', 211);

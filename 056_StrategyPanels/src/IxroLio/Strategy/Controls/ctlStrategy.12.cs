@@ -140,7 +140,7 @@ namespace IxroLio.Strategy.Controls
             // ids collected above are not passed on from here.
             if (portfolioForm.ParentHost == null)
             {
-                BeginInvoke(new MethodInvoker(ShowPendingTradesForm));
+                BeginInvoke(new MethodInvoker(OpenSettingsForm));
                 return;
             }
 
@@ -148,7 +148,7 @@ namespace IxroLio.Strategy.Controls
             // causes no extra UI work.
             if (portfolioForm.ParentHost.AddNewGuids(tradeIds))
             {
-                BeginInvoke(new MethodInvoker(UpdatePendingTradesForm));
+                BeginInvoke(new MethodInvoker(ShowSettingsForm));
             }
         }
         #endregion FastRedraw
@@ -231,7 +231,7 @@ namespace IxroLio.Strategy.Controls
 
             // The handler stays attached when this check is true; only when it is false does it
             // detach.
-            if (frmStrategySettings.IsTradable<Security>(security, 366, 304))
+            if (IxroLio.Strategy.Forms.Settings.frmStrategySettings.IsTradable<Security>(security, 366, 304))
                 return;
 
 
@@ -335,7 +335,7 @@ namespace IxroLio.Strategy.Controls
             Underlying us = strategy?.Underlying;
 
 
-            settingsForm = new frmStrategySettings(strategy);
+            settingsForm = new IxroLio.Strategy.Forms.Settings.frmStrategySettings(strategy);
             // Submitting in the dialog runs the same path as this control's own submit button.
             settingsForm.OnSubmit += delegate
             {

@@ -50,7 +50,7 @@ namespace IxroLio.Strategy.Controls
 				return;
 			}
 			// The stage callback reports import progress; with no host nothing is loaded.
-			strategyHost.LoadOpenPositions(fromChainUpdate, new Action<StrategyPanel.ImportStage>(OnPortfolioImportStage));
+			strategyHost.LoadOpenPositions(fromChainUpdate, new Action<StrategyPanel.ImportStage>(HandleImportStage));
 		}
 
 		public void AddBarrierOption()

@@ -195,7 +195,7 @@ namespace IxroLio.Strategy.Controls
             {
                 triggerLevelsForm = new FrmTriggerLevels(strategy);
                 StrategyPanels.StrategySettingsForm.ShowAndFocus(triggerLevelsForm, 452, 476);
-                triggerLevelsForm.FormClosing += TriggerLevelsView_FormClosing;
+                triggerLevelsForm.FormClosing += OnTriggerLevelsClosing;
             }
             else
             {

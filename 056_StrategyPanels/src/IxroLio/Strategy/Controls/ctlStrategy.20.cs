@@ -111,7 +111,7 @@ namespace IxroLio.Strategy.Controls
             if (portfolioForm.StrategyEvolutionForm == null)
             {
                 portfolioForm.StrategyEvolutionForm = new IxroLio.StrategyEvolution.frmStrategyEvolution(strategy);
-                portfolioForm.StrategyEvolutionForm.FormClosing += OnStrategyEvolutionFormClosing;
+                portfolioForm.StrategyEvolutionForm.FormClosing += OnStrategyEvolutionClosing;
                 portfolioForm.StrategyEvolutionForm.Show();
             }
             else
@@ -156,7 +156,7 @@ namespace IxroLio.Strategy.Controls
             try
             {
                 extendedChainForm = new IxroLio.Chain.Forms.FrmExtendedChain();
-                StrategyPanels.SecurityBasketControl.AddFormClosingHandler<System.Windows.Forms.Form, System.Windows.Forms.FormClosingEventHandler>(extendedChainForm, OnExtendedChainFormClosing, 57, '#');
+                StrategyPanels.SecurityBasketControl.AddFormClosingHandler<System.Windows.Forms.Form, System.Windows.Forms.FormClosingEventHandler>(extendedChainForm, OnExtendedChainClosing, 57, '#');
                 object customExpiries = null;
                 object customStrikes = null;
                 // Defaults of 4 expiries and 17 strikes apply when there is neither a strategy

@@ -23,15 +23,15 @@ public partial class ctlStrategy : AbstractPartControl
         FrmExtendedChain chain = sender as FrmExtendedChain;
         // Only the first extended chain form is tracked. While one is tracked, any other form
         // raising this event is ignored.
-        if (chain == null || ႠႣ != null)
+        if (chain == null || extendedChainForm != null)
             return;
-        ႠႣ = chain;
+        extendedChainForm = chain;
         chain.FormClosing += (s, args) =>
         {
             // The field is cleared only if it still points to this form, so an older form closing
             // never drops a newer tracked one.
-            if (ႠႣ == chain)
-                ႠႣ = null;
+            if (extendedChainForm == chain)
+                extendedChainForm = null;
         };
     }
 
@@ -40,13 +40,13 @@ public partial class ctlStrategy : AbstractPartControl
         FrmExtendedChain chain = sender as FrmExtendedChain;
         // Either the shown or the opened event can register the form first. The null check turns
         // the second registration into a no-op.
-        if (chain == null || ႠႣ != null)
+        if (chain == null || extendedChainForm != null)
             return;
-        ႠႣ = chain;
+        extendedChainForm = chain;
         chain.FormClosing += (s, args) =>
         {
-            if (ႠႣ == chain)
-                ႠႣ = null;
+            if (extendedChainForm == chain)
+                extendedChainForm = null;
         };
     }
 
@@ -88,37 +88,37 @@ public partial class ctlStrategy : AbstractPartControl
             // result has been stored.
             if (asyncResult != null)
                 EndInvoke(asyncResult);
-            ((Control)bd.SummaryPanel).Controls.Add(ႰႰ);
+            ((Control)portfolioForm.SummaryPanel).Controls.Add(gammaScalpingView);
         }));
     }
 
     private void ShowSettingsForm()
     {
-        // This needs bd.ParentHost to be set. OnSettingsFormDisposed resets it to null once the
+        // This needs portfolioForm.ParentHost to be set. OnSettingsFormDisposed resets it to null once the
         // form is disposed.
-        StrategySettingsForm.ShowAndFocus(bd.ParentHost, 512, 536);
-        bd.ParentHost.BringToFront();
+        StrategySettingsForm.ShowAndFocus(portfolioForm.ParentHost, 512, 536);
+        portfolioForm.ParentHost.BringToFront();
     }
 
     private void OpenSettingsForm()
     {
-        bd.ParentHost = new StrategySettingsForm(Strategy);
+        portfolioForm.ParentHost = new StrategySettingsForm(Strategy);
         // The handler is created once and cached in a static field, so every settings form
         // subscribes the same delegate instance.
-        bd.ParentHost.SettingsChanged += DelegateCache.SettingsChangedHandler ?? (DelegateCache.SettingsChangedHandler = new EventHandler<StrategySettingsForm.SettingsChangedArgs>(DelegateCache.ExpirySelector.OnSettingsChanged));
-        bd.ParentHost.Disposed += new EventHandler(OnSettingsFormDisposed);
-        StrategySettingsForm.ShowAndFocus(bd.ParentHost, 417, 441);
-        bd.ParentHost.BringToFront();
+        portfolioForm.ParentHost.SettingsChanged += DelegateCache.SettingsChangedHandler ?? (DelegateCache.SettingsChangedHandler = new EventHandler<StrategySettingsForm.SettingsChangedArgs>(DelegateCache.ExpirySelector.OnSettingsChanged));
+        portfolioForm.ParentHost.Disposed += new EventHandler(OnSettingsFormDisposed);
+        StrategySettingsForm.ShowAndFocus(portfolioForm.ParentHost, 417, 441);
+        portfolioForm.ParentHost.BringToFront();
     }
 
     private void OnSettingsFormDisposed(object sender, EventArgs e)
     {
-        bd.ParentHost = null;
+        portfolioForm.ParentHost = null;
     }
 
     private void OnStrategySettingsClosing(object sender, FormClosingEventArgs e)
     {
-        ႠႠ = null;
+        settingsForm = null;
     }
 
     private void HandleImportStage(StrategyPanel.ImportStage stage)
@@ -131,7 +131,7 @@ public partial class ctlStrategy : AbstractPartControl
             if (AddUnderlying())
                 ChainUpdate(new Action(ReloadFromPortfolioWhenReady));
             else
-                Ⴀ.IsInitialized = true;
+                strategyHost.IsInitialized = true;
         }
         else if (stage == (StrategyPanel.ImportStage)7)
         {
@@ -155,12 +155,12 @@ public partial class ctlStrategy : AbstractPartControl
 
     private void OnTriggerLevelsClosing(object sender, FormClosingEventArgs e)
     {
-        ႠႼ = null;
+        triggerLevelsForm = null;
     }
 
     private void OnStrategyEvolutionClosing(object sender, FormClosingEventArgs e)
     {
-        bd.StrategyEvolutionForm = null;
+        portfolioForm.StrategyEvolutionForm = null;
     }
 
     private void ShowExtendedChain()
@@ -171,13 +171,13 @@ public partial class ctlStrategy : AbstractPartControl
     private void OnExtendedChainClosing(object sender, FormClosingEventArgs e)
     {
         // The handlers are detached before the field is nulled, because they are reached through
-        // ႠႣ.chain. The field must be non-null here.
-        IxroLio.Strategy.Resources.ctlStrategy.RemoveAddOptionHandler(ႠႣ.chain, new ctlChain.OnAddOptionDelegate(Ⴀ.CreateOption), 120, 56);
-        ctlStrategySettingsCurrencySimple.ႠႥ(ႠႣ.chain, new ctlChain.OnSetOptionQuantityDelegate(Ⴀ.AddOptionTrade), 'Ɋ', 632);
-        FrmAccountMismatch.ႤႥ(ႠႣ.chain, new EventHandler(ApplyChainFilters), 389, 464);
+        // extendedChainForm.chain. The field must be non-null here.
+        IxroLio.Strategy.Resources.ctlStrategy.RemoveAddOptionHandler(extendedChainForm.chain, new ctlChain.OnAddOptionDelegate(strategyHost.CreateOption), 120, 56);
+        ctlStrategySettingsCurrencySimple.ႠႥ(extendedChainForm.chain, new ctlChain.OnSetOptionQuantityDelegate(strategyHost.AddOptionTrade), 'Ɋ', 632);
+        FrmAccountMismatch.ႤႥ(extendedChainForm.chain, new EventHandler(ApplyChainFilters), 389, 464);
         // Removal with a new delegate works because delegates compare equal by target and method.
-        ႠႣ.chain.OnLayoutChanged -= new EventHandler(ApplyChainLayout);
-        ႠႣ = null;
+        extendedChainForm.chain.OnLayoutChanged -= new EventHandler(ApplyChainLayout);
+        extendedChainForm = null;
     }
 
     [Serializable]
@@ -233,8 +233,8 @@ public partial class ctlStrategy : AbstractPartControl
 
         internal void OnSettingsChanged(object sender, StrategySettingsForm.SettingsChangedArgs e)
         {
-            // Ⴐ is true only when the args equal 0. The value 2 is also stored as the int 2.
-            ctlStrategy.Ⴐ = e == (StrategySettingsForm.SettingsChangedArgs)0;
+            // isInitialized is true only when the args equal 0. The value 2 is also stored as the int 2.
+            ctlStrategy.isInitialized = e == (StrategySettingsForm.SettingsChangedArgs)0;
             if (e == (StrategySettingsForm.SettingsChangedArgs)2)
                 beeSettings.Iceberg.Strategy.ShowPendingOrdersWarning = (int)e;
         }
@@ -270,7 +270,7 @@ public partial class ctlStrategy : AbstractPartControl
         internal void OnMessageClosing(object sender, FormClosingEventArgs e)
         {
             // Ticking "don't show again" sets IsInitialized to false.
-            Owner.bd.IsInitialized = !MessageForm.DontShowAgain;
+            Owner.portfolioForm.IsInitialized = !MessageForm.DontShowAgain;
         }
     }
 
@@ -312,40 +312,40 @@ public partial class ctlStrategy : AbstractPartControl
 
         internal void ApplyDetachedLayout()
         {
-            if (Tab == Owner.bd.SecondTab)
+            if (Tab == Owner.portfolioForm.SecondTab)
             {
                 Owner.OpenExtendedChain();
-                // OpenExtendedChain may leave ႠႣ null, so the bounds are applied only if a form
+                // OpenExtendedChain may leave extendedChainForm null, so the bounds are applied only if a form
                 // exists.
-                if (Owner.ႠႣ != null)
+                if (Owner.extendedChainForm != null)
                 {
-                    Owner.ႠႣ.Location = Location;
-                    Owner.ႠႣ.Size = Size;
+                    Owner.extendedChainForm.Location = Location;
+                    Owner.extendedChainForm.Size = Size;
                     // The state is set after the bounds, so a maximized or minimized state is
                     // applied on top of them.
-                    Owner.ႠႣ.WindowState = WindowState;
+                    Owner.extendedChainForm.WindowState = WindowState;
                 }
             }
 
             // Each tab is tested on its own, and only the matching branch applies.
-            if (Tab == Owner.ႤႥ && Owner.bd.ComparisonView != null)
+            if (Tab == Owner.chainTab && Owner.portfolioForm.ComparisonView != null)
             {
                 Owner.ComparisonChainDetach();
-                Owner.bd.ComparisonView.DetachedChainLocation = Location;
-                Owner.bd.ComparisonView.DetachedChainSize = Size;
-                Owner.bd.ComparisonView.DetachedChainWindowState = WindowState;
+                Owner.portfolioForm.ComparisonView.DetachedChainLocation = Location;
+                Owner.portfolioForm.ComparisonView.DetachedChainSize = Size;
+                Owner.portfolioForm.ComparisonView.DetachedChainWindowState = WindowState;
                 // The current layout is copied only when both the detached chain and the source
                 // chain control exist.
-                if (Owner.ႠႣ != null && Owner.ႠႣ.chain != null && Owner.Ⴀ != null && Owner.Ⴀ.ChainControl != null)
-                    Owner.ႠႣ.chain.SetLayout(Owner.Ⴀ.ChainControl.GetCurrentChainLayout(), true);
+                if (Owner.extendedChainForm != null && Owner.extendedChainForm.chain != null && Owner.strategyHost != null && Owner.strategyHost.ChainControl != null)
+                    Owner.extendedChainForm.chain.SetLayout(Owner.strategyHost.ChainControl.GetCurrentChainLayout(), true);
             }
 
-            if (Tab == Owner.bd.ExtraTab && Owner.Ⴃ != null)
+            if (Tab == Owner.portfolioForm.ExtraTab && Owner.whatIfControl != null)
             {
                 Owner.WhatIfChainDetach();
-                ((ctlComparison)Owner.Ⴃ).DetachedChainLocation = Location;
-                ((ctlComparison)Owner.Ⴃ).DetachedChainSize = Size;
-                ((ctlComparison)Owner.Ⴃ).DetachedChainWindowState = WindowState;
+                ((ctlComparison)Owner.whatIfControl).DetachedChainLocation = Location;
+                ((ctlComparison)Owner.whatIfControl).DetachedChainSize = Size;
+                ((ctlComparison)Owner.whatIfControl).DetachedChainWindowState = WindowState;
             }
         }
     }

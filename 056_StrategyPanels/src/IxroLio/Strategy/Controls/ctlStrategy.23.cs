@@ -59,8 +59,8 @@ namespace IxroLio.Strategy.Controls
       {
         // The flag is the inverse of the form's DontShowAgain choice, read before the reference is
         // cleared on the next line.
-        owner.isInitialized2 = !owner.portfolioForm.ႳႥ.DontShowAgain;
-        owner.portfolioForm.ႳႥ = null;
+        owner.isInitialized2 = !owner.portfolioForm.OrderNotificationForm.DontShowAgain;
+        owner.portfolioForm.OrderNotificationForm = null;
       }
     }
     private sealed class OverwriteContext
@@ -91,14 +91,14 @@ namespace IxroLio.Strategy.Controls
           // its main underlying is no longer the object captured in this state.
           if(mainUnderlying != underlying)
           {
-            if(owner.strategyHost.Ⴈ != null)
+            if(owner.strategyHost.ChainControl != null)
             {
-              Resources.Forms.frmPendingOrdersWarning.AssignStrategy<AbstractPartControl, StrategyContext>(owner.strategyHost.Ⴈ,
+              Resources.Forms.frmPendingOrdersWarning.AssignStrategy<AbstractPartControl, StrategyContext>(owner.strategyHost.ChainControl,
                 owner.strategy, 942, 963);
             }
-            if(owner.strategyHost.Ⴄ != null)
+            if(owner.strategyHost.SimpleChainControl != null)
             {
-              Resources.Forms.frmPendingOrdersWarning.AssignStrategy<AbstractPartControl, StrategyContext>(owner.strategyHost.Ⴄ,
+              Resources.Forms.frmPendingOrdersWarning.AssignStrategy<AbstractPartControl, StrategyContext>(owner.strategyHost.SimpleChainControl,
                 owner.strategy, 561, 604);
             }
           }
@@ -109,11 +109,11 @@ namespace IxroLio.Strategy.Controls
         }
         // Unlike the host checks above, this dereferences portfolioForm with no null test, so
         // portfolioForm must be set before this handler runs.
-        if(owner.portfolioForm.Ⴓ != null)
+        if(owner.portfolioForm.ComparisonView != null)
         {
-          Resources.Forms.frmPendingOrdersWarning.AssignStrategy<AbstractPartControl, StrategyContext>(owner.portfolioForm.Ⴓ.chain,
+          Resources.Forms.frmPendingOrdersWarning.AssignStrategy<AbstractPartControl, StrategyContext>(owner.portfolioForm.ComparisonView.chain,
             owner.strategy, 901, 1000);
-          Resources.Forms.FrmFutureOptionWarning.SetFullRedrawRequired<AbstractPartControl>(owner.portfolioForm.Ⴓ.legs,
+          Resources.Forms.FrmFutureOptionWarning.SetFullRedrawRequired<AbstractPartControl>(owner.portfolioForm.ComparisonView.legs,
             true, 209, '¨');
         }
         if(owner.whatIfControl != null)
@@ -122,9 +122,9 @@ namespace IxroLio.Strategy.Controls
             owner.strategy, 642, 751);
           ((AbstractPartControl) ((Chain.Controls.ctlComparison) owner.whatIfControl).legs).FullRedrawRequired = true;
         }
-        if(owner.portfolioForm.Ⴗ != null)
+        if(owner.portfolioForm.HedgingView != null)
         {
-          ((AbstractPartControl) owner.portfolioForm.Ⴗ.settings.legs).FullRedrawRequired = true;
+          ((AbstractPartControl) owner.portfolioForm.HedgingView.settings.legs).FullRedrawRequired = true;
         }
       }
     }

@@ -367,13 +367,13 @@ namespace IxroLio.Strategy.Controls
                     if (portfolioForm.IsInitialized)
                     {
                         var state = new WhatIfMessageState();
-                        state.owner = this;
-                        state.messageForm = new frmEnterWhatIfVolatilityMessage(Strategy, this);
+                        state.Owner = this;
+                        state.MessageForm = new frmEnterWhatIfVolatilityMessage(Strategy, this);
                         // The state object holds the owner and the form, so the closing handler
                         // can reach both.
-                        state.messageForm.FormClosing += state.OnFormClosing;
-                        state.messageForm.Show();
-                        state.messageForm.Show();
+                        state.MessageForm.FormClosing += state.OnMessageClosing;
+                        state.MessageForm.Show();
+                        state.MessageForm.Show();
                     }
                     return;
                 case 1064:

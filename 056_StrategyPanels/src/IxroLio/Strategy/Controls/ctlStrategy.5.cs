@@ -81,7 +81,7 @@ namespace IxroLio.Strategy.Controls
                 // handlers.
                 portfolioForm.ComparisonView.OnChainLayoutChanged += new EventHandler(ApplyChainLayout);
                 portfolioForm.ComparisonView.OnChainFiltersChanged += new EventHandler(ApplyChainFilters);
-                portfolioForm.ComparisonView.OnChainDetach += new EventHandler(ctlChain_OnChainDetach);
+                portfolioForm.ComparisonView.OnChainDetach += new EventHandler(OnExtendedChainShown);
                 ((AbstractPartControl)portfolioForm.ComparisonView).ImmediateAutoSize();
 
                 // The pending-redraw flag is cleared before the view is docked into the left
@@ -123,7 +123,7 @@ namespace IxroLio.Strategy.Controls
                     chain.SetCustomFilterStrikes(strategyHost.ChainControl.GetCustomFilterStrikes());
                 }
 
-                ((ctlComparison)whatIfControl).OnChainDetach += new EventHandler(WhatIf_OnChainDetach);
+                ((ctlComparison)whatIfControl).OnChainDetach += new EventHandler(OnExtendedChainOpened);
                 ((AbstractPartControl)whatIfControl).ImmediateAutoSize();
                 portfolioForm.IsClosing = false;
 

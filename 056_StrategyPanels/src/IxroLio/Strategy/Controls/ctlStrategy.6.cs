@@ -74,7 +74,7 @@ namespace IxroLio.Strategy.Controls
                 {
                     var now = DateTime.Now;
                     var expiries = strategy.Expiries
-                        .Select(x => x.ExpirationDate)
+                        .Select(x => x.Expiry)
                         .Where(x => x > now)
                         .ToList();
 

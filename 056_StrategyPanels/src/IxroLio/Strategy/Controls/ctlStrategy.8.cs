@@ -91,7 +91,7 @@ namespace IxroLio.Strategy.Controls {
 				// The workflow check tests isLoaded the other way round from the hedging block.
 				// When isLoaded is false the list is saved without asking, and only when it is
 				// true is the user prompted.
-				if(state.Tab == portfolioForm.WorkflowTab && portfolioForm.WorkflowList != null
+				if(state.Tab == portfolioForm.FirstTab && portfolioForm.WorkflowList != null
 					&& IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.GetEditing<ctlWorkflowList>(portfolioForm.WorkflowList, 'ù', 176)) {
 					if(!isLoaded) {
 						ExposureGridControl.SaveWorkflowList<ctlWorkflowList>(portfolioForm.WorkflowList, 500, 506);
@@ -128,7 +128,7 @@ namespace IxroLio.Strategy.Controls {
 
 				// IsReadyToFinalize is evaluated twice. The outer test gates the whole block, and
 				// the inner one picks between the three-button dialog and the two-button dialog.
-				if(state.Tab == portfolioForm.WhatIfTab && !portfolioForm.IsUpdating && whatIfControl != null
+				if(state.Tab == portfolioForm.ExtraTab && !portfolioForm.IsUpdating.Value && whatIfControl != null
 					&& IxroLio.Strategy.Forms.Settings.frmStrategySettings.IsReadyToFinalize<ctlComparison>(whatIfControl, 'ü', '§')
 					&& !isLoaded) {
 					whatIfHandled = false;
@@ -175,11 +175,11 @@ namespace IxroLio.Strategy.Controls {
 				// The four-button dialog maps 100 to paper trading, 101 to real market and 102 to
 				// leaving without finalizing. Any other result, such as closing the dialog,
 				// cancels the switch.
-				if(state.Tab == chainTab && !redrawPending && portfolioForm.ComparisonControl != null
-					&& IxroLio.Strategy.Forms.Settings.frmStrategySettings.IsReadyToFinalize<ctlComparison>(portfolioForm.ComparisonControl, '\u03A2', 'Ϲ')
+				if(state.Tab == chainTab && !redrawPending && portfolioForm.ComparisonView != null
+					&& IxroLio.Strategy.Forms.Settings.frmStrategySettings.IsReadyToFinalize<ctlComparison>(portfolioForm.ComparisonView, '\u03A2', 'Ϲ')
 					&& !isLoaded) {
 					chainHandled = false;
-					if(IxroLio.Strategy.Forms.Settings.frmStrategySettings.IsReadyToFinalize<ctlComparison>(portfolioForm.ComparisonControl, '̙', '̓')) {
+					if(IxroLio.Strategy.Forms.Settings.frmStrategySettings.IsReadyToFinalize<ctlComparison>(portfolioForm.ComparisonView, '̙', '̓')) {
 						chainResult = IxroLio.Strategy.Controls.Views.ctlPayoff.ShowTaskDialog<string, string, string, string, string, IWin32Window>(
 							Texts.GetLocalizedText16(), Texts.GetLocalizedText13(),
 							new string[] {
@@ -228,7 +228,7 @@ namespace IxroLio.Strategy.Controls {
 
 				// Pending basket trades are sent to paper trading before leaving the basket tab.
 				// This step never blocks the switch.
-				if(state.Tab == portfolioForm.BasketTab && strategy != null
+				if(state.Tab == portfolioForm.SecondTab && strategy != null
 					&& IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetBasketTradesFlag<StrategyContext>(strategy, 788, 785)) {
 					BasketPaperTrading();
 				}
@@ -242,13 +242,13 @@ namespace IxroLio.Strategy.Controls {
 				state.Size = new Size(0, 0);
 				if(IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.GetChainViewMode<StrategySettings>(
 					StrategySummaryControl.GetSettings<StrategyContext>(strategy, 917, 'γ'), 774, 858) != ChainViewMode.Simple) {
-					if(state.Tab == chainTab && portfolioForm.ComparisonControl != null) {
-						hasDetachedWindow = IxroLio.Strategy.Controls.Basket.ctlBasket.HasDetachedChain<ctlComparison>(portfolioForm.ComparisonControl, '\u0018', 73);
-						state.Location = SecuritySelectionForm.GetDetachedLocation<ctlComparison>(portfolioForm.ComparisonControl, 398, 408);
-						state.Size = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.GetDetachedSize<ctlComparison>(portfolioForm.ComparisonControl, 'ɻ', 'ɽ');
-						state.WindowState = IxroLio.Strategy.Classes.ImportPosition.GetDetachedWindowState<ctlComparison>(portfolioForm.ComparisonControl, 880, 775);
+					if(state.Tab == chainTab && portfolioForm.ComparisonView != null) {
+						hasDetachedWindow = IxroLio.Strategy.Controls.Basket.ctlBasket.HasDetachedChain<ctlComparison>(portfolioForm.ComparisonView, '\u0018', 73);
+						state.Location = SecuritySelectionForm.GetDetachedLocation<ctlComparison>(portfolioForm.ComparisonView, 398, 408);
+						state.Size = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.GetDetachedSize<ctlComparison>(portfolioForm.ComparisonView, 'ɻ', 'ɽ');
+						state.WindowState = IxroLio.Strategy.Classes.ImportPosition.GetDetachedWindowState<ctlComparison>(portfolioForm.ComparisonView, 880, 775);
 					}
-					if(state.Tab == portfolioForm.WhatIfTab && whatIfControl != null) {
+					if(state.Tab == portfolioForm.ExtraTab && whatIfControl != null) {
 						hasDetachedWindow = IxroLio.Strategy.Controls.Basket.ctlBasket.HasDetachedChain<ctlComparison>(whatIfControl, 'ʰ', 737);
 						state.Location = SecuritySelectionForm.GetDetachedLocation<ctlComparison>(whatIfControl, 211, 197);
 						state.Size = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.GetDetachedSize<ctlComparison>(whatIfControl, '\u0015', '\u0013');
@@ -257,7 +257,7 @@ namespace IxroLio.Strategy.Controls {
 					// The extended chain form is closed here, after its window state, location and
 					// size have been copied, so that it can be reopened later from the saved
 					// geometry.
-					if(state.Tab == portfolioForm.BasketTab && extendedChainForm != null) {
+					if(state.Tab == portfolioForm.SecondTab && extendedChainForm != null) {
 						hasDetachedWindow = true;
 						state.WindowState = BasketStrategyControl.GetWindowState<RibbonForm>(extendedChainForm, 221, 210);
 						state.Location = SecuritySelectionForm.GetFormLocation<Form>(extendedChainForm, 306, 371);
@@ -285,7 +285,7 @@ namespace IxroLio.Strategy.Controls {
 				// Chain and what-if tabs need either a tradable underlying or at least one future.
 				// Choosing 100 adds a future but still cancels this switch, so the user has to
 				// select the tab again.
-				if((state.Tab == chainTab || state.Tab == portfolioForm.WhatIfTab)
+				if((state.Tab == chainTab || state.Tab == portfolioForm.ExtraTab)
 					&& !IxroLio.Strategy.Forms.Settings.frmStrategySettings.IsTradable<Security>(
 						IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetUnderlying<StrategyContext>(strategy, 'Ⱦ', 'Ƀ'), 513, 606)
 					&& IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetUnderlying<StrategyContext>(strategy, 'Ȣ', 'ɟ').Futures.Count < 1
@@ -308,7 +308,7 @@ namespace IxroLio.Strategy.Controls {
 				// The evaluator needs at least one non-null, non-tradable security whose quantity
 				// is non-zero. An empty or null Securities list counts as having no positions and
 				// blocks the tab.
-				if(state.Tab == portfolioForm.EvaluatorTab) {
+				if(state.Tab == portfolioForm.ExtraTwoTab) {
 					noPositions = true;
 					// strategy itself is not null-checked here. It is dereferenced directly.
 					if(strategy.Securities != null) {
@@ -332,31 +332,31 @@ namespace IxroLio.Strategy.Controls {
 				// Each entered tab gets its own message code, 1025 to 1033. The first six are sent
 				// and the last three are posted, so only the last three return before the view
 				// handles them.
-				if(state.Tab == portfolioForm.PayoffTab) {
+				if(state.Tab == portfolioForm.ThirdTab) {
 					IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.SendWindowMessage(HWND, 1025u, IntPtr.Zero, IntPtr.Zero, 'Ŧ', 330);
 				}
 				if(state.Tab == chainTab) {
 					IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.SendWindowMessage(HWND, 1026u, IntPtr.Zero, IntPtr.Zero, 'Ͻ', 977);
 				}
-				if(state.Tab == portfolioForm.WhatIfTab) {
+				if(state.Tab == portfolioForm.ExtraTab) {
 					IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.SendWindowMessage(HWND, 1027u, IntPtr.Zero, IntPtr.Zero, 'ʄ', 680);
 				}
-				if(state.Tab == portfolioForm.EvaluatorTab) {
+				if(state.Tab == portfolioForm.ExtraTwoTab) {
 					IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.SendWindowMessage(HWND, 1028u, IntPtr.Zero, IntPtr.Zero, 'ĳ', 287);
 				}
 				if(state.Tab == evaluatorTab) {
 					IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.SendWindowMessage(HWND, 1029u, IntPtr.Zero, IntPtr.Zero, '˙', 757);
 				}
-				if(state.Tab == portfolioForm.WorkflowTab) {
+				if(state.Tab == portfolioForm.FirstTab) {
 					IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.SendWindowMessage(HWND, 1030u, IntPtr.Zero, IntPtr.Zero, 'ŏ', 355);
 				}
-				if(state.Tab == portfolioForm.VolatilityTab) {
+				if(state.Tab == portfolioForm.FourthTab) {
 					beeUI.UIExtensions.PostMessage(HWND, 1031u, IntPtr.Zero, IntPtr.Zero);
 				}
 				if(state.Tab == tabItem) {
 					beeUI.UIExtensions.PostMessage(HWND, 1032u, IntPtr.Zero, IntPtr.Zero);
 				}
-				if(state.Tab == portfolioForm.GammaTab) {
+				if(state.Tab == portfolioForm.SummaryTab) {
 					beeUI.UIExtensions.PostMessage(HWND, 1033u, IntPtr.Zero, IntPtr.Zero);
 				}
 
@@ -364,31 +364,31 @@ namespace IxroLio.Strategy.Controls {
 				// passed. A cancelled switch therefore keeps the old tab intact.
 				state.Tab = e.OldValue as SuperTabItem;
 				if(state.Tab != null) {
-					if(state.Tab == portfolioForm.PayoffTab) {
+					if(state.Tab == portfolioForm.ThirdTab) {
 						ClearPayoffView();
 					}
 					if(state.Tab == chainTab) {
 						ClearComparisonView();
 					}
-					if(state.Tab == portfolioForm.WhatIfTab) {
+					if(state.Tab == portfolioForm.ExtraTab) {
 						ClearWhatIfView();
 					}
-					if(state.Tab == portfolioForm.EvaluatorTab) {
+					if(state.Tab == portfolioForm.ExtraTwoTab) {
 						ReleaseEvaluator();
 					}
 					if(state.Tab == evaluatorTab) {
 						ReleaseHedgingView();
 					}
-					if(state.Tab == portfolioForm.WorkflowTab) {
+					if(state.Tab == portfolioForm.FirstTab) {
 						ReleaseWorkflowList();
 					}
-					if(state.Tab == portfolioForm.VolatilityTab) {
+					if(state.Tab == portfolioForm.FourthTab) {
 						ReleaseVolatilityView();
 					}
 					if(state.Tab == tabItem) {
 						ReleaseMontecarlo();
 					}
-					if(state.Tab == portfolioForm.GammaTab) {
+					if(state.Tab == portfolioForm.SummaryTab) {
 						ReleaseGammaView();
 					}
 				}
@@ -402,12 +402,12 @@ namespace IxroLio.Strategy.Controls {
 				// The detached window is reopened after a delay, 2000 ms for the chain tab and 500
 				// ms for the basket tab. The saved geometry travels in state, so the callback does
 				// not depend on this handler's locals.
-				if(hasDetachedWindow && (state.Tab == portfolioForm.BasketTab || state.Tab == chainTab)) {
+				if(hasDetachedWindow && (state.Tab == portfolioForm.SecondTab || state.Tab == chainTab)) {
 					int delay = 500;
 					if(state.Tab == chainTab) {
 						delay = 2000;
 					}
-					calneVo.DelayedActions.AddAction(delay, new Action(state.RestoreDetachedWindow));
+					calneVo.DelayedActions.AddAction(delay, new Action(state.Restore));
 				}
 			}
 			catch(Exception ex) {

@@ -431,7 +431,7 @@ namespace IxroLio.Strategy.Controls
             {
                 // Deletes whatever is selected in the workflow list; no confirmation is asked for
                 // here.
-                portfolioForm.WorkflowList.DeleteSelected();
+                portfolioForm.WorkflowList.DeleteSelectedWorkflow();
             }
         }
         #endregion

@@ -185,14 +185,14 @@ namespace IxroLio.Strategy.Controls
 				// Hedging.
 				if (portfolioForm.MainTabControl.SelectedTab == evaluatorTab)
 				{
-					// Only the HedgingGreeks mode gets its own value; every other hedging mode,
+					// Only the Charts mode gets its own value; every other hedging mode,
 					// and a missing hedging view, report Hedging.
 					if (portfolioForm.HedgingView != null)
 					{
-						ctlViewHedging.ViewMode HedgingView = portfolioForm.HedgingView.CurrentView;
+						ctlViewHedging.ViewMode HedgingView = portfolioForm.HedgingView.CurrentViewMode;
 						return HedgingView switch
 						{
-							ctlViewHedging.ViewMode.HedgingGreeks => StrategyView.HedgingCharts
+							ctlViewHedging.ViewMode.Charts => StrategyView.HedgingCharts
 							,_ => StrategyView.Hedging
 						};	
 					}
@@ -265,13 +265,13 @@ namespace IxroLio.Strategy.Controls
 		{
 			// Reports 0 when there is no comparison view, so index 0 cannot be told apart from
 			// having no view.
-			get { return portfolioForm.ComparisonView == null? 0: portfolioForm.ComparisonView.CurrentStrategy; }
+			get { return portfolioForm.ComparisonView == null? 0: portfolioForm.ComparisonView.CurrentStrategyIndex; }
 			set
 			{
 				// Writes are dropped when the comparison view is absent.
 				ctlComparison x = portfolioForm.ComparisonView;
 				if (x != null)
-					x.CurrentStrategy = value;
+					x.CurrentStrategyIndex = value;
 			}
 		}
 

@@ -162,8 +162,6 @@ namespace IxroLio.Tools.Resources {
         }
         
         [global::System.Security.SecuritySafeCritical]
-        
-        [global::System.Security.SecuritySafeCritical]
         internal static int GetDataLength<T0>(T0 field, short code1, short code2) where T0 : global::PrinoTec.EasyScript.TaSdkField {
             return field.DataLength;
         }

@@ -12,7 +12,6 @@ using beeTheoreticals;
 using IxroLio.Volatility.Controls.Comparison;
 using calneVo;
 using VolatilityCharts;
-using App.Charting;
 
 namespace IxroLio.Volatility.Controls
 {
@@ -697,12 +696,12 @@ namespace IxroLio.Volatility.Controls
     /// <summary>
     /// Occurs when the user wants to zoom to the data inside the chart
     /// </summary>
-    public void ImpliedStandardResetZoomPan() { ImpliedStandard.ResetZoom(); }
+    public void ImpliedStandardResetZoomPan() { ImpliedStandard.ApplyAxisRanges(); }
 
     /// <summary>
     /// Occurs when the user wants to save the chart as image
     /// </summary>
-    public void ImpliedStandardSaveAsImage() { ImpliedStandard.SaveAsImage(); }
+    public void ImpliedStandardSaveAsImage() { ImpliedStandard.SaveChartImage(); }
 
     /// <summary>
     /// Occurs when the user wants to print the chart
@@ -735,11 +734,11 @@ namespace IxroLio.Volatility.Controls
 
       internal bool showLabels;
 
-      internal IContainer componentContainer;
+      internal IContainer components;
 
-      internal DevComponents.DotNetBar.PanelEx chartPanel;
+      internal DevComponents.DotNetBar.PanelEx mainPanel;
 
-      internal beeUI.beeTableLayoutPanel tableLayout;
+      internal beeUI.beeTableLayoutPanel layoutPanel;
 
       internal Nevron.UI.WinForm.Controls.NHRangeSlider rangeSlider;
     }

@@ -9,7 +9,7 @@ namespace IxroLio.Strategy.Resources.Controls {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class ctlStrategySettingsAdditionalPayoff {
+    internal partial class ctlStrategySettingsAdditionalPayoff {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -98,8 +98,8 @@ namespace IxroLio.Volatility.Controls.Charts
                 // Lines are added grouped by series, then expiry, then strike, so legend order is
                 // the same on every redraw whatever order strategy.Options has.
                 foreach (Option option in options
-                    .OrderBy(o => o.OptionSeries)
-                    .ThenBy(o => o.ExpirationDate)
+                    .OrderBy(o => o.Series)
+                    .ThenBy(o => o.ExpiryDate)
                     .ThenBy(o => o.Strike))
                 {
                     if (option == null)

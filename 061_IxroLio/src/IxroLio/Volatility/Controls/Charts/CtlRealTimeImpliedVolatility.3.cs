@@ -81,7 +81,7 @@ namespace IxroLio.Volatility.Controls.Charts
             
             try 
             {
-                foreach (var series in ႳႤ.Series)
+                foreach (var series in volatilityChart.Series)
                 {
                     if (series == null)
                     {
@@ -105,7 +105,7 @@ namespace IxroLio.Volatility.Controls.Charts
 
             try 
             {
-                foreach (var series in ႳႤ.Series)
+                foreach (var series in volatilityChart.Series)
                 {
 
                     if (series == null)
@@ -131,7 +131,7 @@ namespace IxroLio.Volatility.Controls.Charts
         {
             try 
             {
-                if (ax.timeFrame == null)
+                if (viewState.timeFrame == null)
                 {
                     return null;
                 }
@@ -148,7 +148,7 @@ namespace IxroLio.Volatility.Controls.Charts
 
                 // A set, so a date shared by several options and the underlying is kept once.
                 var dates = new HashSet<DateTime>();
-                foreach (var series in ႳႤ.Series)
+                foreach (var series in volatilityChart.Series)
                 {
                     if (series == null)
                     {
@@ -160,7 +160,7 @@ namespace IxroLio.Volatility.Controls.Charts
                         continue;
                     }
 
-                    if (series == ax.series)
+                    if (series == viewState.series)
                     {
                         continue;
                     }
@@ -200,7 +200,7 @@ namespace IxroLio.Volatility.Controls.Charts
 
                 if (IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(strategy, 460, 452).LastPriceHistory != null)
                 {
-                    var prices = IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(strategy, 692, 700).LastPriceHistory.GetDataFromPeriodicity(ax.timeFrame);
+                    var prices = IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(strategy, 692, 700).LastPriceHistory.GetDataFromPeriodicity(viewState.timeFrame);
                     if (prices != null)
                     {
                         if (prices.Count > 0)
@@ -243,8 +243,8 @@ namespace IxroLio.Volatility.Controls.Charts
 
                 // Assumes a first chart area with a strip line and at least two titles; otherwise
                 // the exception is only logged.
-                SetStripLineInterval<StripLine>(ႳႤ.ChartAreas[0].AxisX.StripLines[0], double.NegativeInfinity, 'á', '÷');
-                ႳႤ.Titles[1].Text = IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.GetResourceStringAndMask2();
+                SetStripLineInterval<StripLine>(volatilityChart.ChartAreas[0].AxisX.StripLines[0], double.NegativeInfinity, 'á', '÷');
+                volatilityChart.Titles[1].Text = IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.GetResourceStringAndMask2();
             }
             catch (Exception ex)
             {

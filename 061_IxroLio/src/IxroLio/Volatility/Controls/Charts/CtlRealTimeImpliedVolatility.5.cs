@@ -115,7 +115,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 // colour, so no seam shows on either theme.
                 volatilityChart.BackColor = canvas;
                 volatilityChart.BackSecondaryColor = canvas;
-                viewState.tableLayout.BackColor = canvas;
+                viewState.layoutPanel.BackColor = canvas;
 
                 foreach (Title title in volatilityChart.Titles)
                 {

@@ -137,7 +137,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 List<Control> data = new List<Control>();
                 // The controls are copied to a list first because removing them during enumeration
                 // would change the collection being read.
-                IEnumerator enumerator = viewState.tableLayout.Controls.GetEnumerator();
+                IEnumerator enumerator = viewState.layoutPanel.Controls.GetEnumerator();
                 try
                 {
                     while (enumerator.MoveNext())
@@ -156,7 +156,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 foreach (Control item in data)
                 {
                     // Removed controls are not disposed here.
-                    viewState.tableLayout.Controls.Remove(item);
+                    viewState.layoutPanel.Controls.Remove(item);
                 }
 
                 // The label map and HeaderLabel are reset so later lookups never reach controls
@@ -187,7 +187,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 {
                     ctl.Font = new Font(ctl.Font, bw);
                 }
-                viewState.tableLayout.Controls.Add(ctl, @as, m);
+                viewState.layoutPanel.Controls.Add(ctl, @as, m);
                 val = ctl;
             }
             catch (Exception ex)

@@ -37,19 +37,19 @@ namespace IxroLio.Volatility.Controls.Charts
                 // column.
                 seriesCount++;
                 columnWidth = 100f / seriesCount;
-                viewState.tableLayout.ColumnCount = seriesCount;
-                viewState.tableLayout.ColumnStyles.Clear();
-                viewState.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, columnWidth));
+                viewState.layoutPanel.ColumnCount = seriesCount;
+                viewState.layoutPanel.ColumnStyles.Clear();
+                viewState.layoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, columnWidth));
                 usedWidth = 0f;
                 for (int column = 1; column < seriesCount; column++)
                 {
-                    viewState.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, columnWidth));
+                    viewState.layoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, columnWidth));
                     usedWidth += columnWidth;
                 }
                 // Column 0 takes whatever remains after the others, so the percentages add up to
                 // exactly 100 despite float rounding. With 3 columns, each gets 33.33 and column 0
                 // gets 33.34.
-                viewState.tableLayout.ColumnStyles[0].Width = 100f - usedWidth;
+                viewState.layoutPanel.ColumnStyles[0].Width = 100f - usedWidth;
 
                 CreateLabel(IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.ChartTitleText(), 0, 0, viewState.primaryColor, FontStyle.Regular);
 

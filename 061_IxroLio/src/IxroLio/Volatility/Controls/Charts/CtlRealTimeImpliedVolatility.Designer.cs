@@ -42,13 +42,13 @@ namespace IxroLio.Volatility.Controls.Charts
                     }
                 }
 
-                ClearSeriesPoints();
+                SuspendAndClearSeries();
                 PeriodicityPair timeFrame = viewState.timeFrame;
                 string periodicityText = timeFrame == null ? null : timeFrame.ToString();
                 volatilityChart.Titles[1].Text = VolatilityViewSettings.GetSecurityName(IVCompareDataSerializationSupport.GetMainUnderlying(strategy, 466, 474), 'Ǖ', 'ǎ');
                 volatilityChart.Titles[2].Text = ChartPartControl.FormatMessage<object, string>(VolatilityResources.CtlHistoricalImpliedComparison.DecodeString(null, 3, 1604672616), periodicityText, 'Ǻ', 461);
 
-                var seriesDates = GetSeriesDates(endDate) as List<DateTime>;
+                var seriesDates = CollectHistoryDates(endDate) as List<DateTime>;
                 if (seriesDates == null || seriesDates.Count < 1)
                     return;
 
@@ -73,7 +73,7 @@ namespace IxroLio.Volatility.Controls.Charts
                         double value;
                         if (!history.TryGetValue(pointDate, out value))
                         {
-                            FindOrAddDataPoint(series, index, VolatilityResources.CtlHistoricalImpliedComparison.DecodeString(null, 0, 1604673496), double.NaN, pointDate);
+                            AddHistoryPoint(series, index, VolatilityResources.CtlHistoricalImpliedComparison.DecodeString(null, 0, 1604673496), double.NaN, pointDate);
                         }
                         else
                         {
@@ -82,16 +82,16 @@ namespace IxroLio.Volatility.Controls.Charts
                             {
                                 if (lastValue.HasValue)
                                 {
-                                    FindOrAddDataPoint(series, index, label, lastValue.Value, pointDate);
+                                    AddHistoryPoint(series, index, label, lastValue.Value, pointDate);
                                 }
                                 else
                                 {
-                                    FindOrAddDataPoint(series, index, VolatilityResources.CtlHistoricalImpliedComparison.DecodeString(null, 1, 1604673497), double.NaN, pointDate);
+                                    AddHistoryPoint(series, index, VolatilityResources.CtlHistoricalImpliedComparison.DecodeString(null, 1, 1604673497), double.NaN, pointDate);
                                 }
                             }
                             else
                             {
-                                FindOrAddDataPoint(series, index, label, value, pointDate);
+                                AddHistoryPoint(series, index, label, value, pointDate);
                                 lastValue = value;
                             }
                         }
@@ -113,12 +113,12 @@ namespace IxroLio.Volatility.Controls.Charts
                             double price;
                             if (!underlyingHistory.TryGetValue(pointDate, out price))
                             {
-                                FindOrAddDataPoint(viewState.series, pointIndex, VolatilityResources.CtlHistoricalImpliedComparison.DecodeString(null, 7, 1604673503), double.NaN, pointDate);
+                                AddHistoryPoint(viewState.series, pointIndex, VolatilityResources.CtlHistoricalImpliedComparison.DecodeString(null, 7, 1604673503), double.NaN, pointDate);
                             }
                             else
                             {
                                 string label = ChartPartControl.FormatDate(ref pointDate, LocalizedText, 615, 547) as string;
-                                FindOrAddDataPoint(viewState.series, pointIndex, label, price, pointDate);
+                                AddHistoryPoint(viewState.series, pointIndex, label, price, pointDate);
                             }
 
                             pointIndex++;
@@ -148,7 +148,7 @@ namespace IxroLio.Volatility.Controls.Charts
                     pointIndex++;
                     for (int padded = 0; padded < paddingCount; padded++)
                     {
-                        FindOrAddDataPoint(series, pointIndex, VolatilityResources.CtlHistoricalImpliedComparison.DecodeString(null, 4, 1604673500), double.NaN, DateTime.MaxValue);
+                        AddHistoryPoint(series, pointIndex, VolatilityResources.CtlHistoricalImpliedComparison.DecodeString(null, 4, 1604673500), double.NaN, DateTime.MaxValue);
                         pointIndex++;
                     }
                 }
@@ -160,7 +160,7 @@ namespace IxroLio.Volatility.Controls.Charts
             finally
             {
                 UpdateRangeSlider();
-                ResumeChartUpdates();
+                ResumeSeriesUpdates();
             }
         }
     }

@@ -65,7 +65,7 @@ namespace IxroLio.Volatility.Controls.Charts
 			IxroLio.Volatility.Resources.CtlSkewness.InitializeChart(this.volatilityChart, 873, 894);
 			// The default of one minute is set before the menu is built, because the checked state
 			// of each entry is computed against it.
-			this.viewState.timeFrame = new PeriodicityPair(Periodicity.Minute, 1);
+			this.viewState.timeFrame = new PeriodicityPair(Periodicity.Minutely, 1);
 			PeriodicityPair[] availableTimeFrames = períodos.AvailableTimeFrames;
 			foreach (PeriodicityPair item in availableTimeFrames)
 			{
@@ -88,7 +88,7 @@ namespace IxroLio.Volatility.Controls.Charts
 			this.viewState.stripLine = this.volatilityChart.ChartAreas[0].AxisX.StripLines[0];
 			if (this.viewState.stripLine != null)
 			{
-				this.SetStripLineInterval(this.viewState.stripLine, double.NegativeInfinity, '\u0092', '\u0084');
+				SetStripLineInterval(this.viewState.stripLine, double.NegativeInfinity, '\u0092', '\u0084');
 			}
 			this.viewState.series = this.volatilityChart.Series[0];
 			ColorPickerForm.SetAxisTitle(CtlHistoricalImpliedComparison.GetChartAxis(this.volatilityChart.ChartAreas[0], 112, 120), IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.TooltipText(), 863, 890);
@@ -123,10 +123,10 @@ namespace IxroLio.Volatility.Controls.Charts
 					StopEvent.Close();
 					StopEvent = null;
 				}
-				if (viewState.componentContainer != null)
+				if (viewState.components != null)
 				{
-					viewState.componentContainer.Dispose();
-					viewState.componentContainer = null;
+					viewState.components.Dispose();
+					viewState.components = null;
 				}
 				if (viewState.seriesLabels != null)
 				{

@@ -31,7 +31,7 @@ namespace IxroLio.Volatility.Properties
     internal partial class Resources
     {
         /// <summary>The highest high of the last <paramref name="periods"/> bars at each bar.</summary>
-        internal static object ComputeIndicator<T0>(T0 highs, int periods, int key1, int key2) where T0 : TaSdkField => TechnicalAnalysis.Highest(highs, periods);
+        internal static TaSdkField ComputeIndicator<T0>(T0 highs, int periods, int key1, int key2) where T0 : TaSdkField => TechnicalAnalysis.Highest(highs, periods);
 
         // The two call sites (ctlHistoryProbability's wheel zoom, max(abs(r), 1) * sign(r)) pin the key (key1 ^ key2):
         // 101 is the absolute value, 102 the sign. Other keys are not pinned and give 0.

@@ -194,7 +194,7 @@ namespace IxroLio.Volatility.Controls.Charts
       }
     }
 
-    private sealed partial class ImpliedDataBuilder
+    internal sealed partial class ImpliedDataBuilder
     {
       public ctlImpliedCompare Owner;
       public List<ImpliedPoint> Entries;

@@ -60,7 +60,7 @@ namespace IxroLio.Volatility.Controls.Charts
             OnEnd.Invoke(loader.loadedSeries);
         }
 
-        private sealed partial class ImpliedDataBuilder
+        internal sealed partial class ImpliedDataBuilder
         {
             internal void BuildEntries()
             {

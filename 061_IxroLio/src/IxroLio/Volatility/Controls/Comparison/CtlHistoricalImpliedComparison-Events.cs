@@ -67,7 +67,7 @@ public partial class CtlHistoricalImpliedComparison : UserControl
 		}
 	}
 
-	private sealed class EntryHolder
+	internal sealed class EntryHolder
 	{
 		public ComparisonRunner Value;
 
@@ -90,7 +90,7 @@ public partial class CtlHistoricalImpliedComparison : UserControl
 		}
 	}
 
-	private sealed class ComparisonWorker
+	internal sealed class ComparisonWorker
 	{
 		public List<ComparisonRunner> Items;
 
@@ -210,7 +210,7 @@ public partial class CtlHistoricalImpliedComparison : UserControl
 		}
 	}
 
-	private enum ComparisonColumn
+	internal enum ComparisonColumn
 	{
 		[Display(Name = "Underlying")]
 		Underlying,
