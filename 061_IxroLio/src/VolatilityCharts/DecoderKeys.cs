@@ -13,12 +13,6 @@ namespace IxroLio.Volatility.Controls.Views
     public partial class CtlSkewnessSimplifiedView { internal sealed class SelectionCallbacks { } }
 }
 
-namespace IxroLio.Volatility.Controls
-{
-    // ctlVolatility.cs (left out) holds ViewMode: this key type goes once that file is in.
-    public partial class ctlVolatility { internal enum ViewMode { } }
-}
-
 namespace IxroLio.Volatility.Resources
 {
     internal sealed partial class ctlStockVolatility2 { }
@@ -40,10 +34,6 @@ namespace VolatilityCharts
     internal sealed partial class RealTimeVolatilityPanel { internal sealed class AxisRangeState { } internal sealed class CurveTransforms { } }
 
     internal sealed class StringTableAnchor { }
-
-    // The skew-by-strike view the volatility view hosts (ctlVolatility's ImpliedVolatilityPanel, named here by the real-time
-    // view's designer .9.cs as a key): no file holds it.
-    internal sealed class ImpliedVolatilityPanel { }
 
     internal sealed class LookupAnchor { }
 

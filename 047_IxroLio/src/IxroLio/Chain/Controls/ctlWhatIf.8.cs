@@ -48,7 +48,7 @@ namespace IxroLio.Chain.Controls
                             if (sec.IsExpired) continue;
 
                             // Expired securities and non-Security entries are skipped, so only
-                            // live securities are recalculated.
+                            // live securities are put in what-if mode.
                             frmQuickComparison.SetWhatIfMode(sec, true, 'ȶ', 604); // keys as ctlWhatIf.6's call
                             var underlying = sec as Underlying;
                             if (underlying == null) continue;
