@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DataFeed;
@@ -65,7 +64,10 @@ namespace Tests.StepH7
             Field<List<double>>(calculator, "lastPrices").Add(last);
             typeof(DpdCalculator).GetProperty("ValidData").SetValue(calculator, true);
             var redraw = (DpdCalculator.OnRedrawDelegate)typeof(DpdCalculator).GetField("OnRedraw", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(calculator);
-            Task.Run(() => redraw(calculator)).Wait();
+            // a thread of its own: a task's Wait may run it inline on this, the control's, thread
+            var raiser = new Thread(() => redraw(calculator));
+            raiser.Start();
+            raiser.Join();
         }
 
         private static IEnumerable<Tuple<double, double>> Points(Chart chart)

@@ -15,11 +15,6 @@ namespace OblaRel.Properties
 
 namespace AccountsDetails
 {
-    internal enum MessageTypes
-    {
-        OrderStatus
-    }
-
     internal sealed partial class SymbolSelectionControl
     {
         internal sealed class ControlGroup
@@ -29,8 +24,13 @@ namespace AccountsDetails
 
     internal sealed partial class BalanceGridControl
     {
+        // The progress window's state (ProgressForm.Designer.cs).
         internal sealed class FormState
         {
+            internal bool IsClosed;
+            internal int ProgressCount;
+            internal System.ComponentModel.IContainer formComponents;
+            internal beeUI.beeTableLayoutPanel TableLayoutPanel1;
         }
     }
 }

@@ -1,0 +1,2 @@
+// Lets tests/Tests.csproj reach the internal account views.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
