@@ -129,9 +129,9 @@ namespace StrategyPanels
             // A null strategy, underlying or symbol falls back to the full general panel rather
             // than throwing.
             bool isSimpleExchange = false;
-            if (strategy != null && strategy.Underlying != null && strategy.Underlying.Symbol != null)
+            if (strategy != null && strategy.MainUnderlying != null && strategy.MainUnderlying.Symbol != null)
             {
-                isSimpleExchange = strategy.Underlying.Symbol.IsSimpleExchange;
+                isSimpleExchange = strategy.MainUnderlying.Symbol.IsSimpleExchange;
             }
 
             if (isSimpleExchange)

@@ -33,6 +33,8 @@ namespace IxroLio.Payoff.Controls
             GammaExposureExpiries,
             GammaExposureHistory,
             TermStructure,
+            // Missing member (Q40): 056 ctlStrategy.CurrentChartView reports it when there is no charts panel.
+            None,
         }
     }
 }

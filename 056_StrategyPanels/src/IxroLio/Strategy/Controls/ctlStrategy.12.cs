@@ -332,7 +332,7 @@ namespace IxroLio.Strategy.Controls
                 return;
             }
 
-            Underlying us = strategy?.Underlying;
+            Underlying us = strategy?.MainUnderlying;
 
 
             settingsForm = new IxroLio.Strategy.Forms.Settings.frmStrategySettings(strategy);

@@ -134,13 +134,13 @@ namespace IxroLio.Strategy.Controls
                 // Null means no what-if panel, not empty settings.
                 if (whatIfControl == null)
                     return null;
-                return whatIfControl.StrategyWhatIfSettings;
+                return whatIfControl.CurrentSettings;
             }
             set
             {
                 if (whatIfControl == null)
                     return;
-                whatIfControl.StrategyWhatIfSettings = value;
+                whatIfControl.CurrentSettings = value;
             }
         }
 
@@ -202,7 +202,7 @@ namespace IxroLio.Strategy.Controls
             get
             {
                 // Falls back to None when either the host or its charts panel is missing.
-                return strategyHost?.ChartsPanel?.CurrentChartView ?? ctlChartsCompound.CurrentViewEnum.None;
+                return strategyHost?.ChartsPanel?.CurrentView ?? ctlChartsCompound.CurrentViewEnum.None;
             }
         }
 

@@ -202,11 +202,11 @@ namespace IxroLio.Strategy.Controls
 				
 				if (portfolioForm.MainTabControl.SelectedTab == portfolioForm.FirstTab)
 					return StrategyView.Planning;
-				if (portfolioForm.MainTabControl.SelectedTab == portfolioForm.FourthTab)
+				if (portfolioForm.MainTabControl.SelectedTab == tabItem)
 					return StrategyView.Montecarlo;
 
 				// Volatility.
-				if (portfolioForm.MainTabControl.SelectedTab == tabItem)
+				if (portfolioForm.MainTabControl.SelectedTab == portfolioForm.FourthTab)
 				{
 					// A missing volatility control reports ImpliedHistorical, the same value as
 					// the default arm, so callers cannot tell the two cases apart.

@@ -60,9 +60,9 @@ namespace IxroLio.Strategy.Forms.Settings
             // are all non-null and the symbol reports IsSimpleExchange; a null anywhere falls back
             // to the options panel.
             var isSimpleExchange = false;
-            if (null != strategy && null != strategy.Underlying && null != strategy.Underlying.Symbol)
+            if (null != strategy && null != strategy.MainUnderlying && null != strategy.MainUnderlying.Symbol)
             {
-                isSimpleExchange = strategy.Underlying.Symbol.IsSimpleExchange;
+                isSimpleExchange = strategy.MainUnderlying.Symbol.IsSimpleExchange;
             }
 
             if (isSimpleExchange)
