@@ -11,7 +11,7 @@ using FeedReader;
 
 namespace garraTra
 {
-    public class NewsReader : UserControl
+    public partial class NewsReader : UserControl
     {
         public enum FilterType
         {

@@ -133,6 +133,8 @@ namespace calneVo
         ProbabilityCalculations = 1128,
         WhatIf = 1129,
         Unbundle = 1130,
-        ReportDesigner = 1131
+        ReportDesigner = 1131,
+        // R19: its code is not in the source: a number no licence grants, so 033's volatility comparison (MainRibbonForm.34.cs) stays refused
+        CUSTOM13 = 1132
     }
 }

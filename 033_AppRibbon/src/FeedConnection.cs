@@ -3,7 +3,7 @@ using brameDor.Resources.Forms;
 
 namespace App.Ribbon
 {
-    internal sealed class FeedConnection
+    internal sealed partial class FeedConnection
     {
         private EntryKind source;
         private frmDatafeedConnectionLost.ConnectionLostState state = new frmDatafeedConnectionLost.ConnectionLostState();

@@ -785,7 +785,7 @@ namespace App.Ribbon
             DevComponents.DotNetBar.ButtonItem buttonActionReset = new DevComponents.DotNetBar.ButtonItem();
             // This caption comes from RibbonTools, not RibbonChart, unlike the other captions in
             // this tab.
-            buttonActionReset.Text = brameDor.Resources.Forms.Ribbon.RibbonTools.LocalizedText23();
+            buttonActionReset.Text = brameDor.Resources.Forms.Ribbon.RibbonTools.LocalizedText23;
             buttonActionReset.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
 
             buttonActionA1.Click += OpenBacktestClick;

@@ -29,7 +29,7 @@ namespace App.Ribbon
 
                     if (rows != null)
                     {
-                        int rowsType = (int)rows.InputType;
+                        int rowsType = (int)rows.InputParameter;
 
                         // Only indexes 0 to 3 are applied; any other input type keeps the current
                         // combo selection while the range and step still load.
@@ -76,7 +76,7 @@ namespace App.Ribbon
 
                     if (columns != null)
                     {
-                        int columnsType = (int)columns.InputType;
+                        int columnsType = (int)columns.InputParameter;
 
                         if (columnsType >= 0 && columnsType <= 3)
                             this.ChoiceCombo.SelectedIndex = columnsType;

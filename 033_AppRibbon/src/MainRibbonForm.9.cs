@@ -62,19 +62,19 @@ namespace App.Ribbon
             switch (this.ButtonGroup.FirstComboItem.SelectedIndex)
             {
                 case 0:
-                    xInput.Type = InputParameterType.UnderlyingPrice;
+                    xInput.InputParameter = InputParameterType.UnderlyingPrice;
                     break;
 
                 case 1:
-                    xInput.Type = InputParameterType.AnalisysDate;
+                    xInput.InputParameter = InputParameterType.AnalisysDate;
                     break;
 
                 case 2:
-                    xInput.Type = InputParameterType.Volatility;
+                    xInput.InputParameter = InputParameterType.Volatility;
                     break;
 
                 case 3:
-                    xInput.Type = InputParameterType.RiskFreeRate;
+                    xInput.InputParameter = InputParameterType.RiskFreeRate;
                     break;
             }
 
@@ -109,19 +109,19 @@ namespace App.Ribbon
             switch (this.ButtonGroup.SecondComboItem.SelectedIndex)
             {
                 case 0:
-                    zInput.Type = InputParameterType.UnderlyingPrice;
+                    zInput.InputParameter = InputParameterType.UnderlyingPrice;
                     break;
 
                 case 1:
-                    zInput.Type = InputParameterType.AnalisysDate;
+                    zInput.InputParameter = InputParameterType.AnalisysDate;
                     break;
 
                 case 2:
-                    zInput.Type = InputParameterType.Volatility;
+                    zInput.InputParameter = InputParameterType.Volatility;
                     break;
 
                 case 3:
-                    zInput.Type = InputParameterType.RiskFreeRate;
+                    zInput.InputParameter = InputParameterType.RiskFreeRate;
                     break;
             }
 

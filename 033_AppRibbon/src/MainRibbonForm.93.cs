@@ -157,7 +157,7 @@ namespace App.Ribbon
 				{
 					return;
 				}
-				if (brameDor.frmAccountsDetails.GetZScoreType((lorriTix.ctlSpreadViewControl)@object, 798, '̼') != lorriTix.ctlSpreadViewControl.ZScoreLevelType.ZScoreLevelTypeManual)
+				if (brameDor.frmAccountsDetails.GetZScoreType((lorriTix.ctlSpreadViewControl)@object, 798, '̼') != lorriTix.ctlSpreadViewControl.ZScoreLevelType.MANUAL)
 				{
 					return;
 				}
@@ -171,7 +171,7 @@ namespace App.Ribbon
 				{
 					return;
 				}
-				if (brameDor.frmAccountsDetails.GetZScoreType((lorriTix.ctlSpreadViewControl)@object, 243, 'Ñ') != lorriTix.ctlSpreadViewControl.ZScoreLevelType.ZScoreLevelTypeManual)
+				if (brameDor.frmAccountsDetails.GetZScoreType((lorriTix.ctlSpreadViewControl)@object, 243, 'Ñ') != lorriTix.ctlSpreadViewControl.ZScoreLevelType.MANUAL)
 				{
 					return;
 				}

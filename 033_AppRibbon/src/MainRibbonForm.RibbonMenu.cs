@@ -164,7 +164,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
         ButtonItem accountsItem1 = new ButtonItem { Text = RibbonFile.ResourceStringA04() };
         // Text comes from a different resource source than its siblings, so a language change may
         // need updating in two places.
-        ButtonItem accountsItem2 = new ButtonItem { Text = RibbonTools.LocalizedText01() };
+        ButtonItem accountsItem2 = new ButtonItem { Text = RibbonTools.LocalizedText01 };
         ButtonItem accountsItem3 = new ButtonItem { Text = RibbonFile.ResourceStringA05() };
         accountsMenu.SubItems.AddRange(new BaseItem[] { accountsItem1, accountsItem2, accountsItem3 });
         accountsItem1.Click += new EventHandler(ForwardClickC);

@@ -53,7 +53,7 @@ namespace App.Ribbon {
             RibbonNew.SetImagePosition<ButtonItem>(settingsButton, eImagePosition.Top, 471, 'Ǭ');
 
             accountsButton = new ButtonItem();
-            accountsButton.Text = RibbonTools.LocalizedText01();
+            accountsButton.Text = RibbonTools.LocalizedText01;
             RibbonNew.SetImagePosition<ButtonItem>(accountsButton, eImagePosition.Top, 427, 'Ɛ');
 
             saveButton = new ButtonItem();

@@ -14,7 +14,7 @@ namespace App.Ribbon
     /// Shared state is filled once by StartUpdateCheck and a background fetch; readers go through
     /// the locked properties.
     /// </summary>
-    internal static class UpdateChecker
+    internal static partial class UpdateChecker
     {
         private static readonly object SyncObject;
         private static string _LatestVersion;

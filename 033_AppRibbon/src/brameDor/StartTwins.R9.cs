@@ -259,9 +259,10 @@ namespace brameDor.Resources.Forms
 {
     internal partial class frmDataLogin
     {
-        // as its twin RibbonNewsReader.AddClickHandler (src/brameDor/StartProxies.cs)
+        // as its twin RibbonNewsReader.AddClickHandler (src/brameDor/StartProxies.cs); R19: its type parameters in the order its one
+        // caller, MainRibbonForm.2.Designer.cs, gives them (handler, item)
         [SecuritySafeCritical]
-        internal static void AddClickHandler<T0, T1>(T0 item, T1 handler, int key, int salt) where T0 : BaseItem where T1 : class
+        internal static void AddClickHandler<T0, T1>(T1 item, T0 handler, int key, int salt) where T1 : BaseItem where T0 : class
         {
             item.Click += (EventHandler)(object)handler;
         }
@@ -396,7 +397,8 @@ namespace brameDor.Resources.Forms.Ribbon
     internal partial class RibbonPremiumIntelligence
     {
         // as its twin SuperGridPanel.WriteChartTemplate (src/SuperGridPanel.cs)
-        internal static void WriteChartTemplate<TTemplate, TWriter>(TWriter writer, TTemplate template, int check1, int check2) where TTemplate : beeChart.ChartTemplate where TWriter : BinaryWriter
+        // (R19: its type parameters in the order its one caller, MainWindowWorkspace.cs, gives them: writer, template)
+        internal static void WriteChartTemplate<TWriter, TTemplate>(TWriter writer, TTemplate template, int check1, int check2) where TTemplate : beeChart.ChartTemplate where TWriter : BinaryWriter
         {
           beeChart.SerializationSupport.Write(writer, template);
         }
@@ -408,9 +410,10 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal partial class RibbonStockScanner
     {
-        // as its twin RibbonNewsReader.AddClickHandler (src/brameDor/StartProxies.cs)
+        // as its twin RibbonNewsReader.AddClickHandler (src/brameDor/StartProxies.cs); R19: its type parameters in the order its one
+        // caller, MainRibbonForm.2.Designer.cs, gives them (handler, item)
         [SecuritySafeCritical]
-        internal static void AddClickHandler<T0, T1>(T0 item, T1 handler, int key, int salt) where T0 : BaseItem where T1 : class
+        internal static void AddClickHandler<T0, T1>(T1 item, T0 handler, int key, int salt) where T1 : BaseItem where T0 : class
         {
             item.Click += (EventHandler)(object)handler;
         }

@@ -3,7 +3,7 @@ namespace brameDor.Resources.UserControls.Sidebar
     using System;
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class ctlSidebarStrategy
+    internal sealed partial class ctlSidebarStrategy
     {
         private static global::System.Resources.ResourceManager resourceMan;
 
