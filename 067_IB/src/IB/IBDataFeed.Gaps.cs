@@ -368,7 +368,7 @@ namespace IB.Resources
     }
 
     // Obfuscator proxies named frmCustomFilterExpiries; its string table is not in the source.
-    internal static class frmCustomFilterExpiries
+    internal static partial class frmCustomFilterExpiries
     {
         internal static string LookupCultureName() => "";
         internal static string LookupResourceName() => "";
@@ -385,7 +385,7 @@ namespace OrderEntry
     }
 
     /// <summary>The IB history parameters panel of the chart selection (no parameters beyond the chart's own).</summary>
-    internal sealed class DataFeedSettingsPanel : CtlHistoryParameters
+    internal sealed partial class DataFeedSettingsPanel : CtlHistoryParameters
     {
         internal static string GetOrderStateText(OrderState info, int key1, char key2) => info.InitMarginBefore;
     }

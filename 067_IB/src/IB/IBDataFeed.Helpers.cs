@@ -61,7 +61,7 @@ namespace IB
         }
 
         /// <summary>Keeps the minimum-tick rules of the symbols between sessions, in a file of the settings folder.</summary>
-        private static class TicksCacheStorage
+        internal static partial class TicksCacheStorage
         {
             private static readonly ConcurrentDictionary<string, MinTickData> remote = new ConcurrentDictionary<string, MinTickData>();
 

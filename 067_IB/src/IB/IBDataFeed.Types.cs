@@ -95,7 +95,7 @@ namespace IB
         }
 
         /// <summary>Minimum tick rules of one symbol on one exchange.</summary>
-        private sealed class MinTickData
+        internal sealed class MinTickData
         {
             public string SID;
             public string Exchange;

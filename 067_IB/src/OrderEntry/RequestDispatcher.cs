@@ -155,7 +155,7 @@ namespace OrderEntry
 			}
 		}
 
-		private sealed class MarketDataRequest : Request
+		internal sealed class MarketDataRequest : Request
 		{
 			public Contract Contract;
 
@@ -182,7 +182,7 @@ namespace OrderEntry
 			}
 		}
 
-		private sealed class MarketDepthRequest : Request
+		internal sealed class MarketDepthRequest : Request
 		{
 			public Contract Contract;
 
@@ -294,7 +294,7 @@ namespace OrderEntry
 			}
 		}
 
-		private sealed class ExerciseOptionRequest : Request
+		internal sealed class ExerciseOptionRequest : Request
 		{
 			public Contract Contract;
 

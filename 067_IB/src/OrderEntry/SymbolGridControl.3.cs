@@ -22,7 +22,7 @@ namespace OrderEntry
 
             // With no sort column collection the method returns without applying even the Name
             // fallback.
-            if (gridHost.Grid.PrimaryGrid.SortColumns == null)
+            if (gridHost.GridControl.PrimaryGrid.SortColumns == null)
                 return;
 
             // Stays null until a column has added a key. Each case tests it so that only the first
@@ -32,7 +32,7 @@ namespace OrderEntry
 
             // Sort priority follows the order in which the grid lists its SortColumns. Changing
             // the order of the loop changes which key wins a tie.
-            foreach (var column in gridHost.Grid.PrimaryGrid.SortColumns)
+            foreach (var column in gridHost.GridControl.PrimaryGrid.SortColumns)
             {
                 // Null entries in SortColumns are skipped and add no key.
                 if (column == null)
@@ -56,7 +56,7 @@ namespace OrderEntry
                 {
                     // Category sorts by CategoryName, not CategoryId. CategoryId has its own case
                     // below.
-                    case SecuritiesColumns.Category:
+                    case SecuritiesColumns.CATEGORY:
                         if (orderedEnumerable == null)
                         {
                             // Any direction other than Ascending is sorted descending here. This
@@ -77,7 +77,7 @@ namespace OrderEntry
                         }
                         break;
 
-                    case SecuritiesColumns.CategoryId:
+                    case SecuritiesColumns.CATEGORY_ID:
                         if (orderedEnumerable == null)
                         {
                             // OrderBy and OrderByDescending are stable. Rows with equal keys on
@@ -85,22 +85,22 @@ namespace OrderEntry
                             // before this call, so repeated calls can leave ties in different
                             // orders depending on the prior list.
                             if (gridColumn.SortDirection == SortDirection.Ascending)
-                                orderedEnumerable = displayedSymbols.OrderBy(opt => opt.CategoryId);
+                                orderedEnumerable = displayedSymbols.OrderBy(opt => opt.CategoryID);
                             else
-                                orderedEnumerable = displayedSymbols.OrderByDescending(opt => opt.CategoryId);
+                                orderedEnumerable = displayedSymbols.OrderByDescending(opt => opt.CategoryID);
                         }
                         else
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
-                                orderedEnumerable = orderedEnumerable.ThenBy(opt => opt.CategoryId);
+                                orderedEnumerable = orderedEnumerable.ThenBy(opt => opt.CategoryID);
                             else
-                                orderedEnumerable = orderedEnumerable.ThenByDescending(opt => opt.CategoryId);
+                                orderedEnumerable = orderedEnumerable.ThenByDescending(opt => opt.CategoryID);
                         }
                         break;
 
                     // Currency sorts by CurrencyName. CurrencyId is a separate column with its own
                     // case.
-                    case SecuritiesColumns.Currency:
+                    case SecuritiesColumns.CURRENCY:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -117,24 +117,24 @@ namespace OrderEntry
                         }
                         break;
 
-                    case SecuritiesColumns.CurrencyId:
+                    case SecuritiesColumns.CURRENCY_ID:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
-                                orderedEnumerable = displayedSymbols.OrderBy(opt => opt.CurrencyId);
+                                orderedEnumerable = displayedSymbols.OrderBy(opt => opt.CurrencyID);
                             else
-                                orderedEnumerable = displayedSymbols.OrderByDescending(opt => opt.CurrencyId);
+                                orderedEnumerable = displayedSymbols.OrderByDescending(opt => opt.CurrencyID);
                         }
                         else
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
-                                orderedEnumerable = orderedEnumerable.ThenBy(opt => opt.CurrencyId);
+                                orderedEnumerable = orderedEnumerable.ThenBy(opt => opt.CurrencyID);
                             else
-                                orderedEnumerable = orderedEnumerable.ThenByDescending(opt => opt.CurrencyId);
+                                orderedEnumerable = orderedEnumerable.ThenByDescending(opt => opt.CurrencyID);
                         }
                         break;
 
-                    case SecuritiesColumns.Expiry:
+                    case SecuritiesColumns.EXPIRY:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -153,7 +153,7 @@ namespace OrderEntry
 
                     // For a bool key, ascending puts false before true and descending puts true
                     // first.
-                    case SecuritiesColumns.HasOptions:
+                    case SecuritiesColumns.HAS_OPTIONS:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -170,7 +170,7 @@ namespace OrderEntry
                         }
                         break;
 
-                    case SecuritiesColumns.Isin:
+                    case SecuritiesColumns.ISIN:
                         if (orderedEnumerable == null)
                         {
                             // String keys use the default comparer for string, which is
@@ -190,7 +190,7 @@ namespace OrderEntry
                         }
                         break;
 
-                    case SecuritiesColumns.LotSize:
+                    case SecuritiesColumns.LOT_SIZE:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -209,7 +209,7 @@ namespace OrderEntry
 
                     // Market sorts by MarketName, while MarketId sorts by the numeric or key value
                     // in its own case.
-                    case SecuritiesColumns.Market:
+                    case SecuritiesColumns.MARKET:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -226,26 +226,26 @@ namespace OrderEntry
                         }
                         break;
 
-                    case SecuritiesColumns.MarketId:
+                    case SecuritiesColumns.MARKET_ID:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
-                                orderedEnumerable = displayedSymbols.OrderBy(opt => opt.MarketId);
+                                orderedEnumerable = displayedSymbols.OrderBy(opt => opt.MarketID);
                             else
-                                orderedEnumerable = displayedSymbols.OrderByDescending(opt => opt.MarketId);
+                                orderedEnumerable = displayedSymbols.OrderByDescending(opt => opt.MarketID);
                         }
                         else
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
-                                orderedEnumerable = orderedEnumerable.ThenBy(opt => opt.MarketId);
+                                orderedEnumerable = orderedEnumerable.ThenBy(opt => opt.MarketID);
                             else
-                                orderedEnumerable = orderedEnumerable.ThenByDescending(opt => opt.MarketId);
+                                orderedEnumerable = orderedEnumerable.ThenByDescending(opt => opt.MarketID);
                         }
                         break;
 
                     // Name here is the same key the fallback uses. When Name is the only sorted
                     // column and it is ascending, the result matches the fallback order.
-                    case SecuritiesColumns.Name:
+                    case SecuritiesColumns.NAME:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -262,7 +262,7 @@ namespace OrderEntry
                         }
                         break;
 
-                    case SecuritiesColumns.Owner:
+                    case SecuritiesColumns.OWNER:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -279,7 +279,7 @@ namespace OrderEntry
                         }
                         break;
 
-                    case SecuritiesColumns.PointValue:
+                    case SecuritiesColumns.POINT_VALUE:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -297,7 +297,7 @@ namespace OrderEntry
                         break;
 
                     // Sector sorts by SectorName. SectorId has its own case.
-                    case SecuritiesColumns.Sector:
+                    case SecuritiesColumns.SECTOR:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -314,24 +314,24 @@ namespace OrderEntry
                         }
                         break;
 
-                    case SecuritiesColumns.SectorId:
+                    case SecuritiesColumns.SECTOR_ID:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
-                                orderedEnumerable = displayedSymbols.OrderBy(opt => opt.SectorId);
+                                orderedEnumerable = displayedSymbols.OrderBy(opt => opt.SectorID);
                             else
-                                orderedEnumerable = displayedSymbols.OrderByDescending(opt => opt.SectorId);
+                                orderedEnumerable = displayedSymbols.OrderByDescending(opt => opt.SectorID);
                         }
                         else
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
-                                orderedEnumerable = orderedEnumerable.ThenBy(opt => opt.SectorId);
+                                orderedEnumerable = orderedEnumerable.ThenBy(opt => opt.SectorID);
                             else
-                                orderedEnumerable = orderedEnumerable.ThenByDescending(opt => opt.SectorId);
+                                orderedEnumerable = orderedEnumerable.ThenByDescending(opt => opt.SectorID);
                         }
                         break;
 
-                    case SecuritiesColumns.Symbol:
+                    case SecuritiesColumns.SYMBOL:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -349,7 +349,7 @@ namespace OrderEntry
                         break;
 
                     // Tick sorts by TickName. TickId has its own case.
-                    case SecuritiesColumns.Tick:
+                    case SecuritiesColumns.TICK:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -366,26 +366,26 @@ namespace OrderEntry
                         }
                         break;
 
-                    case SecuritiesColumns.TickId:
+                    case SecuritiesColumns.TICK_ID:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
-                                orderedEnumerable = displayedSymbols.OrderBy(opt => opt.TickId);
+                                orderedEnumerable = displayedSymbols.OrderBy(opt => opt.TickID);
                             else
-                                orderedEnumerable = displayedSymbols.OrderByDescending(opt => opt.TickId);
+                                orderedEnumerable = displayedSymbols.OrderByDescending(opt => opt.TickID);
                         }
                         else
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
-                                orderedEnumerable = orderedEnumerable.ThenBy(opt => opt.TickId);
+                                orderedEnumerable = orderedEnumerable.ThenBy(opt => opt.TickID);
                             else
-                                orderedEnumerable = orderedEnumerable.ThenByDescending(opt => opt.TickId);
+                                orderedEnumerable = orderedEnumerable.ThenByDescending(opt => opt.TickID);
                         }
                         break;
 
                     // UseBidAsk is ordered like HasOptions: in ascending order, rows whose value
                     // is false come first.
-                    case SecuritiesColumns.UseBidAsk:
+                    case SecuritiesColumns.USE_BIDASK:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)
@@ -405,7 +405,7 @@ namespace OrderEntry
                     // TotalReturn is the last case in the switch. A new column needs its own case
                     // with both the OrderBy and the ThenBy branches, or it will silently add no
                     // key.
-                    case SecuritiesColumns.TotalReturn:
+                    case SecuritiesColumns.TOTAL_RETURN:
                         if (orderedEnumerable == null)
                         {
                             if (gridColumn.SortDirection == SortDirection.Ascending)

@@ -75,64 +75,64 @@ namespace OrderEntry
 
                 switch ((SecuritiesColumns)_Column.columnID)
                 {
-                case SecuritiesColumns.SectorID:
+                case SecuritiesColumns.SECTOR_ID:
                     d.Value = _PreloadedSymbol.SectorID;
                     break;
-                case SecuritiesColumns.Symbol:
+                case SecuritiesColumns.SYMBOL:
                     d.Value = _PreloadedSymbol.Symbol;
                     break;
-                case SecuritiesColumns.CurrencyID:
+                case SecuritiesColumns.CURRENCY_ID:
                     d.Value = _PreloadedSymbol.CurrencyID;
                     break;
-                case SecuritiesColumns.MarketID:
+                case SecuritiesColumns.MARKET_ID:
                     d.Value = _PreloadedSymbol.MarketID;
                     break;
-                case SecuritiesColumns.TickID:
+                case SecuritiesColumns.TICK_ID:
                     d.Value = _PreloadedSymbol.TickID;
                     break;
-                case SecuritiesColumns.SectorName:
+                case SecuritiesColumns.SECTOR:
                     d.Value = _PreloadedSymbol.SectorName;
                     break;
-                case SecuritiesColumns.CategoryID:
+                case SecuritiesColumns.CATEGORY_ID:
                     d.Value = _PreloadedSymbol.CategoryID;
                     break;
-                case SecuritiesColumns.CategoryName:
+                case SecuritiesColumns.CATEGORY:
                     d.Value = _PreloadedSymbol.CategoryName;
                     break;
-                case SecuritiesColumns.CurrencyName:
+                case SecuritiesColumns.CURRENCY:
                     d.Value = _PreloadedSymbol.CurrencyName;
                     break;
-                case SecuritiesColumns.MarketName:
+                case SecuritiesColumns.MARKET:
                     d.Value = _PreloadedSymbol.MarketName;
                     break;
-                case SecuritiesColumns.TickName:
+                case SecuritiesColumns.TICK:
                     d.Value = _PreloadedSymbol.TickName;
                     break;
-                case SecuritiesColumns.HasOptions:
+                case SecuritiesColumns.HAS_OPTIONS:
                     d.Value = _PreloadedSymbol.HasOptions;
                     break;
-                case SecuritiesColumns.UseBidAsk:
+                case SecuritiesColumns.USE_BIDASK:
                     d.Value = _PreloadedSymbol.UseBidAsk;
                     break;
-                case SecuritiesColumns.Owner:
+                case SecuritiesColumns.OWNER:
                     d.Value = _PreloadedSymbol.Owner;
                     break;
-                case SecuritiesColumns.Name:
+                case SecuritiesColumns.NAME:
                     d.Value = _PreloadedSymbol.Name;
                     break;
-                case SecuritiesColumns.TotalReturn:
+                case SecuritiesColumns.TOTAL_RETURN:
                     d.Value = _PreloadedSymbol.TotalReturn;
                     break;
-                case SecuritiesColumns.Expiry:
+                case SecuritiesColumns.EXPIRY:
                     d.Value = _PreloadedSymbol.Expiry;
                     break;
-                case SecuritiesColumns.LotSize:
+                case SecuritiesColumns.LOT_SIZE:
                     d.Value = _PreloadedSymbol.LotSize;
                     break;
-                case SecuritiesColumns.PointValue:
+                case SecuritiesColumns.POINT_VALUE:
                     d.Value = _PreloadedSymbol.PointValue;
                     break;
-                case SecuritiesColumns.Isin:
+                case SecuritiesColumns.ISIN:
                     d.Value = _PreloadedSymbol.Isin;
                     break;
                 }

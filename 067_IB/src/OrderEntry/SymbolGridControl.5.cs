@@ -53,7 +53,7 @@ namespace OrderEntry
                     {
                         if (r is not GridRow gridRow) continue;
 
-                        frmSymbolsCreation.SetMessage(gridHost.GridControl.GetCellText(gridRow, UnderlyingGrid.SecuritiesColumns.Symbol));
+                        frmSymbolsCreation.SetMessage(DataHelper.GetCellText(gridHost.GridControl, gridRow, UnderlyingGrid.SecuritiesColumns.SYMBOL, 0, 0));
                         var symbol = ResolveSymbolSelection(gridRow, brokerSettings);
 
                         if (symbol != null)
@@ -70,7 +70,7 @@ namespace OrderEntry
                         addedSymbols++;
 
                         //Прогресс
-                        frmSymbolsCreation.SetProgress(totalSymbols, addedSymbols);
+                        frmSymbolsCreation.NotifyProgress(totalSymbols, addedSymbols);
                     }
 
                     UnderlyingGrid.UpdateLastUseDateForSymbols(existedSecurityIds.ToArray());

@@ -112,7 +112,7 @@ namespace OrderEntry
             buttonPanel.Controls.Add(gridHost.LayoutPanel);
             buttonPanel.DisabledBackColor = Color.Empty;
             resources.ApplyResources(buttonPanel, OptionChainSelectionSnapshot.DecodeTypeString(typeof(AccountDetailsView.AccountPopulateState), 838805393, 'Å', 8));
-            buttonPanel.Name = OptionChainSelectionSnapshot.DecodeTypeString(typeof(IB.IBDataFeed.HistoricalDataRequestParameters), 838805393, '@', 8);
+            buttonPanel.Name = OptionChainSelectionSnapshot.DecodeTypeString(typeof(IB.HistoricalDataRequestParameters), 838805393, '@', 8);
             buttonPanel.Style.Alignment = StringAlignment.Center;
             buttonPanel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
             buttonPanel.Style.Border = eBorderType.SingleLine;

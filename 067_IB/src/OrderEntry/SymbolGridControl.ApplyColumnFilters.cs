@@ -51,64 +51,64 @@ namespace OrderEntry
                 // effect.
                 switch ((SecuritiesColumns)tag.columnID)
                 {
-                    case SecuritiesColumns.Symbol:
+                    case SecuritiesColumns.SYMBOL:
                         symbols = symbols.Where(filter.FilterBySymbol);
                         break;
-                    case SecuritiesColumns.Name:
+                    case SecuritiesColumns.NAME:
                         symbols = symbols.Where(filter.FilterByName);
                         break;
                     case SecuritiesColumns.ISIN:
                         symbols = symbols.Where(filter.FilterByIsin);
                         break;
-                    case SecuritiesColumns.Expiry:
+                    case SecuritiesColumns.EXPIRY:
                         symbols = symbols.Where(filter.FilterByExpiry);
                         break;
-                    case SecuritiesColumns.PointValue:
+                    case SecuritiesColumns.POINT_VALUE:
                         symbols = symbols.Where(filter.FilterByPointValue);
                         break;
-                    case SecuritiesColumns.LotSize:
+                    case SecuritiesColumns.LOT_SIZE:
                         symbols = symbols.Where(filter.FilterByLotSize);
                         break;
-                    case SecuritiesColumns.Category:
+                    case SecuritiesColumns.CATEGORY:
                         symbols = symbols.Where(filter.MatchesCategoryName);
                         break;
-                    case SecuritiesColumns.Market:
+                    case SecuritiesColumns.MARKET:
                         symbols = symbols.Where(filter.FilterByMarketName);
                         break;
-                    case SecuritiesColumns.Sector:
+                    case SecuritiesColumns.SECTOR:
                         symbols = symbols.Where(filter.FilterBySectorName);
                         break;
-                    case SecuritiesColumns.Currency:
+                    case SecuritiesColumns.CURRENCY:
                         symbols = symbols.Where(filter.FilterByCurrencyName);
                         break;
-                    case SecuritiesColumns.Tick:
+                    case SecuritiesColumns.TICK:
                         symbols = symbols.Where(filter.FilterByTickName);
                         break;
-                    case SecuritiesColumns.Owner:
+                    case SecuritiesColumns.OWNER:
                         symbols = symbols.Where(filter.FilterByOwner);
                         break;
-                    case SecuritiesColumns.CategoryID:
+                    case SecuritiesColumns.CATEGORY_ID:
                         symbols = symbols.Where(filter.FilterByCategoryId);
                         break;
-                    case SecuritiesColumns.MarketID:
+                    case SecuritiesColumns.MARKET_ID:
                         symbols = symbols.Where(filter.FilterByMarketId);
                         break;
-                    case SecuritiesColumns.SectorID:
+                    case SecuritiesColumns.SECTOR_ID:
                         symbols = symbols.Where(filter.FilterBySectorId);
                         break;
-                    case SecuritiesColumns.CurrencyID:
+                    case SecuritiesColumns.CURRENCY_ID:
                         symbols = symbols.Where(filter.FilterByCurrencyId);
                         break;
-                    case SecuritiesColumns.TickID:
+                    case SecuritiesColumns.TICK_ID:
                         symbols = symbols.Where(filter.FilterByTickId);
                         break;
-                    case SecuritiesColumns.HasOptions:
+                    case SecuritiesColumns.HAS_OPTIONS:
                         symbols = symbols.Where(filter.FilterByHasOptions);
                         break;
-                    case SecuritiesColumns.UseBidAsk:
+                    case SecuritiesColumns.USE_BIDASK:
                         symbols = symbols.Where(filter.FilterByUseBidAsk);
                         break;
-                    case SecuritiesColumns.TotalReturn:
+                    case SecuritiesColumns.TOTAL_RETURN:
                         symbols = symbols.Where(filter.FilterByTotalReturn);
                         break;
                 }

@@ -85,7 +85,7 @@ namespace OrderEntry
         {
             if (!gridLoaded || b)
             {
-                preloadedSymbols = UnderlyingGrid.GetPreloadedSymbols(IB.ctlBookSettings.Ⴜ(1, 1650086700, null));
+                preloadedSymbols = UnderlyingGrid.GetPreloadedSymbols(IB.ctlBookSettings.DecodeString(1, 1650086700, null));
                 // Displayed list starts as the full preloaded list; filtering and sorting then
                 // narrow and reorder it.
                 displayedSymbols = preloadedSymbols;
@@ -182,15 +182,15 @@ namespace OrderEntry
             gridHost.GridControl.PrimaryGrid.VirtualMode = true;
             gridHost.GridControl.PrimaryGrid.DeactivateFilterPopup();
 
-            gridHost.GridControl.FilterPopupOpening += OnFilterPopupOpening;
-            gridHost.GridControl.FilterPopupLoad += OnFilterPopupLoad;
-            gridHost.GridControl.FilterHelpOpening += OnFilterHelpOpening;
+            gridHost.GridControl.FilterPopupOpening += DelegateCache.Instance.OnFilterPopupOpening;
+            gridHost.GridControl.FilterPopupLoad += DelegateCache.Instance.OnFilterPopupLoad;
+            gridHost.GridControl.FilterHelpOpening += DelegateCache.Instance.OnFilterHelpOpening;
 
             gridHost.GridControl.RefreshFilter += HandleGridRefreshFilter;
             gridHost.GridControl.SortChanged += UpdateVirtualRowCount;
             gridHost.GridControl.LoadVirtualRow += PopulateVirtualRow;
-            gridHost.GridControl.GetCellFormattedValue += OnCellFormattedValue;
-            gridHost.GridControl.GetCellStyle += OnCellStyle;
+            gridHost.GridControl.GetCellFormattedValue += DelegateCache.Instance.OnCellFormattedValue;
+            gridHost.GridControl.GetCellStyle += DelegateCache.Instance.OnCellStyle;
             gridHost.GridControl.RowDoubleClick += HandleRowDoubleClick;
             gridHost.GridControl.Scroll += OnGridScroll;
 
@@ -202,7 +202,7 @@ namespace OrderEntry
             // Change on it.
             refreshTimer = new System.Threading.Timer(AutoSizeGridColumns, null, Timeout.Infinite, Timeout.Infinite);
 
-            gridHost.OkButton.Click += OpenAccountPage;
+            gridHost.OkButton.Click += DelegateCache.Instance.OpenAccountPage;
             okButton.Click += HandleReloadClick;
             actionButton.Click += RaiseChanged;
             gridHost.LogoBox.Click += HandleVisibleChanged;
@@ -234,7 +234,7 @@ namespace OrderEntry
         {
             IB.frmLoginNotice.ႨႭ<Control>(gridHost.GridControl, 'Ψ', 927);
             // Looks up the Symbol column; when none is found no filter editor is opened.
-            GridElement b = IB.Resources.ResourceBatch.Ⴃ<beeSuperGrid, GridPanel, object>(gridHost.GridControl, UnderlyingGrid.SecuritiesColumns.Symbol, null, 577, 'ɶ');
+            GridElement b = IB.Resources.ResourceBatch.Ⴃ<beeSuperGrid, GridPanel, object>(gridHost.GridControl, UnderlyingGrid.SecuritiesColumns.SYMBOL, null, 577, 'ɶ');
 
             if (!ReferenceEquals(b, null))
             {

@@ -17,34 +17,34 @@ namespace OrderEntry
         private void InitializeComponent()
         {
             var resources = new ComponentResourceManager(typeof(SymbolSelectionPanel));
-            controls.Components = new PanelEx();
+            controls.MainPanel = new PanelEx();
             layoutPanel = new beeTableLayoutPanel();
-            controls.SymbolCaption = new System.Windows.Forms.Label();
-            controls.Logo = new ButtonX();
+            controls.TitleLabel = new System.Windows.Forms.Label();
+            controls.OkButton = new ButtonX();
             actionButton = new ButtonX();
             symbolLabel = new System.Windows.Forms.Label();
             exchangeLabel = new System.Windows.Forms.Label();
-            controls.EnableCheckBox = new System.Windows.Forms.Label();
+            controls.SideLabel = new System.Windows.Forms.Label();
             LotSizeLabel = new System.Windows.Forms.Label();
             CurrencyLabel = new System.Windows.Forms.Label();
             ExchangeLabel = new System.Windows.Forms.Label();
-            controls.ValueCaption = new System.Windows.Forms.Label();
+            controls.UnitLabel = new System.Windows.Forms.Label();
             multiplierLabel = new System.Windows.Forms.Label();
             StatusLabel = new System.Windows.Forms.Label();
             StartLabel = new System.Windows.Forms.Label();
             EndLabel = new System.Windows.Forms.Label();
-            controls.BrokerCostsCaption = new System.Windows.Forms.Label();
-            controls.PointValueCaption = new System.Windows.Forms.Label();
+            controls.DescriptionLabel = new System.Windows.Forms.Label();
+            controls.NameLabel = new System.Windows.Forms.Label();
             symbolTextBox = new TextBoxX();
-            controls.CurrencyTextBox = new TextBoxX();
+            controls.InputTextBox = new TextBoxX();
             strikeTextBox = new TextBoxX();
-            controls.SecurityTypeComboBox = new ComboBoxEx();
+            controls.TypeComboBox = new ComboBoxEx();
             defaultItem = new DevComponents.Editors.ComboItem();
-            controls.SecondTypeItem = new DevComponents.Editors.ComboItem();
+            controls.FirstItem = new DevComponents.Editors.ComboItem();
             stockItem = new DevComponents.Editors.ComboItem();
             optionItem = new DevComponents.Editors.ComboItem();
-            controls.FifthTypeItem = new DevComponents.Editors.ComboItem();
-            controls.SixthTypeItem = new DevComponents.Editors.ComboItem();
+            controls.SecondItem = new DevComponents.Editors.ComboItem();
+            controls.ThirdItem = new DevComponents.Editors.ComboItem();
             futureItem = new DevComponents.Editors.ComboItem();
             forexItem = new DevComponents.Editors.ComboItem();
             indexItem = new DevComponents.Editors.ComboItem();
@@ -54,86 +54,86 @@ namespace OrderEntry
             americanItem = new DevComponents.Editors.ComboItem();
             multiplierInput = new beeDoubleInput();
             pointValueInput = new beeDoubleInput();
-            controls.ValueInput = new beeDoubleInput();
-            controls.MultiplierTextBox = new TextBoxX();
-            controls.ExchangeTextBox = new TextBoxX();
-            controls.LotSizeTextBox = new TextBoxX();
+            controls.AmountInput = new beeDoubleInput();
+            controls.PriceTextBox = new TextBoxX();
+            controls.QuantityTextBox = new TextBoxX();
+            controls.StopTextBox = new TextBoxX();
             localSymbolTextBox = new TextBoxX();
-            controls.OptionsComboBox = new ComboBoxEx();
+            controls.SideComboBox = new ComboBoxEx();
             brokerCostsComboBox = new ComboBoxEx();
-            controls.InfoCaption = new System.Windows.Forms.Label();
-            controls.InfoTextBox = new TextBoxX();
-            controls.Components.SuspendLayout();
+            controls.ValueLabel = new System.Windows.Forms.Label();
+            controls.NotesTextBox = new TextBoxX();
+            controls.MainPanel.SuspendLayout();
             layoutPanel.SuspendLayout();
             ((ISupportInitialize)multiplierInput).BeginInit();
             ((ISupportInitialize)pointValueInput).BeginInit();
-            ((ISupportInitialize)controls.ValueInput).BeginInit();
+            ((ISupportInitialize)controls.AmountInput).BeginInit();
             SuspendLayout();
             //
             // Components
             //
-            controls.Components.CanvasColor = PickStateColor(644, 744);
-            controls.Components.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
-            controls.Components.Controls.Add(layoutPanel);
-            controls.Components.DisabledBackColor = Color.Empty;
-            resources.ApplyResources(controls.Components, IB.SerializationSupport.DecodeText(6, null, 1076821418));
-            controls.Components.Name = IB.SerializationSupport.DecodeText(8, null, 1076821412);
-            controls.Components.Style.Alignment = StringAlignment.Center;
-            controls.Components.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
-            controls.Components.Style.Border = eBorderType.SingleLine;
-            controls.Components.Style.BorderColor.ColorSchemePart = eColorSchemePart.PanelBorder;
-            controls.Components.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
-            controls.Components.Style.GradientAngle = 90;
+            controls.MainPanel.CanvasColor = PickStateColor(644, 744);
+            controls.MainPanel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
+            controls.MainPanel.Controls.Add(layoutPanel);
+            controls.MainPanel.DisabledBackColor = Color.Empty;
+            resources.ApplyResources(controls.MainPanel, IB.SerializationSupport.DecodeText(6, null, 1076821418));
+            controls.MainPanel.Name = IB.SerializationSupport.DecodeText(8, null, 1076821412);
+            controls.MainPanel.Style.Alignment = StringAlignment.Center;
+            controls.MainPanel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
+            controls.MainPanel.Style.Border = eBorderType.SingleLine;
+            controls.MainPanel.Style.BorderColor.ColorSchemePart = eColorSchemePart.PanelBorder;
+            controls.MainPanel.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
+            controls.MainPanel.Style.GradientAngle = 90;
             //
             // layoutPanel
             //
             layoutPanel.BackColor = PickStateColor(911, 994);
             resources.ApplyResources(layoutPanel, OptionChainSelectionSnapshot.DecodeTypeString(typeof(IB.IBDataFeed.TextKeySource), 838805392, ']', 2));
-            layoutPanel.Controls.Add(controls.SymbolCaption, 0, 1);
-            layoutPanel.Controls.Add(controls.Logo, 6, 10);
+            layoutPanel.Controls.Add(controls.TitleLabel, 0, 1);
+            layoutPanel.Controls.Add(controls.OkButton, 6, 10);
             layoutPanel.Controls.Add(actionButton, 7, 10);
             layoutPanel.Controls.Add(symbolLabel, 0, 7);
             layoutPanel.Controls.Add(exchangeLabel, 4, 1);
-            layoutPanel.Controls.Add(controls.EnableCheckBox, 4, 5);
+            layoutPanel.Controls.Add(controls.SideLabel, 4, 5);
             layoutPanel.Controls.Add(LotSizeLabel, 4, 6);
             layoutPanel.Controls.Add(CurrencyLabel, 0, 2);
             layoutPanel.Controls.Add(ExchangeLabel, 0, 6);
-            layoutPanel.Controls.Add(controls.ValueCaption, 4, 4);
+            layoutPanel.Controls.Add(controls.UnitLabel, 4, 4);
             layoutPanel.Controls.Add(multiplierLabel, 0, 5);
             layoutPanel.Controls.Add(StatusLabel, 4, 2);
             layoutPanel.Controls.Add(StartLabel, 0, 3);
             layoutPanel.Controls.Add(EndLabel, 4, 3);
-            layoutPanel.Controls.Add(controls.BrokerCostsCaption, 4, 7);
-            layoutPanel.Controls.Add(controls.PointValueCaption, 0, 4);
+            layoutPanel.Controls.Add(controls.DescriptionLabel, 4, 7);
+            layoutPanel.Controls.Add(controls.NameLabel, 0, 4);
             layoutPanel.Controls.Add(symbolTextBox, 1, 1);
-            layoutPanel.Controls.Add(controls.CurrencyTextBox, 1, 2);
+            layoutPanel.Controls.Add(controls.InputTextBox, 1, 2);
             layoutPanel.Controls.Add(strikeTextBox, 1, 3);
-            layoutPanel.Controls.Add(controls.SecurityTypeComboBox, 5, 1);
+            layoutPanel.Controls.Add(controls.TypeComboBox, 5, 1);
             layoutPanel.Controls.Add(rightComboBox, 5, 2);
             layoutPanel.Controls.Add(multiplierInput, 5, 3);
             layoutPanel.Controls.Add(pointValueInput, 1, 4);
-            layoutPanel.Controls.Add(controls.ValueInput, 5, 4);
-            layoutPanel.Controls.Add(controls.MultiplierTextBox, 1, 5);
-            layoutPanel.Controls.Add(controls.ExchangeTextBox, 1, 6);
-            layoutPanel.Controls.Add(controls.LotSizeTextBox, 5, 6);
+            layoutPanel.Controls.Add(controls.AmountInput, 5, 4);
+            layoutPanel.Controls.Add(controls.PriceTextBox, 1, 5);
+            layoutPanel.Controls.Add(controls.QuantityTextBox, 1, 6);
+            layoutPanel.Controls.Add(controls.StopTextBox, 5, 6);
             layoutPanel.Controls.Add(localSymbolTextBox, 1, 7);
-            layoutPanel.Controls.Add(controls.OptionsComboBox, 5, 5);
+            layoutPanel.Controls.Add(controls.SideComboBox, 5, 5);
             layoutPanel.Controls.Add(brokerCostsComboBox, 5, 7);
-            layoutPanel.Controls.Add(controls.InfoCaption, 0, 8);
-            layoutPanel.Controls.Add(controls.InfoTextBox, 1, 8);
+            layoutPanel.Controls.Add(controls.ValueLabel, 0, 8);
+            layoutPanel.Controls.Add(controls.NotesTextBox, 1, 8);
             layoutPanel.Name = OptionChainSelectionSnapshot.DecodeTypeString(typeof(ExpirySelectionForm), 838805395, 'G', 1);
             //
             // SymbolCaption
             //
-            resources.ApplyResources(controls.SymbolCaption, ContractQuote.DecodeCachedString(869979140, 4, 16));
-            controls.SymbolCaption.Name = ContractQuote.DecodeCachedString(869979139, 3, 11);
+            resources.ApplyResources(controls.TitleLabel, ContractQuote.DecodeCachedString(869979140, 4, 16));
+            controls.TitleLabel.Name = ContractQuote.DecodeCachedString(869979139, 3, 11);
             //
             // Logo
             //
-            controls.Logo.AccessibleRole = AccessibleRole.PushButton;
-            resources.ApplyResources(controls.Logo, OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943450, 4));
-            controls.Logo.Name = OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943452, 2);
-            controls.Logo.Style = eDotNetBarStyle.StyleManagerControlled;
+            controls.OkButton.AccessibleRole = AccessibleRole.PushButton;
+            resources.ApplyResources(controls.OkButton, OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943450, 4));
+            controls.OkButton.Name = OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943452, 2);
+            controls.OkButton.Style = eDotNetBarStyle.StyleManagerControlled;
             //
             // actionButton
             //
@@ -155,8 +155,8 @@ namespace OrderEntry
             //
             // EnableCheckBox
             //
-            resources.ApplyResources(controls.EnableCheckBox, ProgressForm.DecodeString(14L, 8, 1883872945));
-            controls.EnableCheckBox.Name = ProgressForm.DecodeString(12L, 4, 1883872957);
+            resources.ApplyResources(controls.SideLabel, ProgressForm.DecodeString(14L, 8, 1883872945));
+            controls.SideLabel.Name = ProgressForm.DecodeString(12L, 4, 1883872957);
             //
             // LotSizeLabel
             //
@@ -175,8 +175,8 @@ namespace OrderEntry
             //
             // ValueCaption
             //
-            resources.ApplyResources(controls.ValueCaption, ItemGridControl.ReadResourceName(7, '?', 2125342311, 6L));
-            controls.ValueCaption.Name = ItemGridControl.ReadResourceName(6, '3', 2125342310, 14L);
+            resources.ApplyResources(controls.UnitLabel, ItemGridControl.ReadResourceName(7, '?', 2125342311, 6L));
+            controls.UnitLabel.Name = ItemGridControl.ReadResourceName(6, '3', 2125342310, 14L);
             //
             // multiplierLabel
             //
@@ -200,13 +200,13 @@ namespace OrderEntry
             //
             // BrokerCostsCaption
             //
-            resources.ApplyResources(controls.BrokerCostsCaption, IB.ctlBookSettings.DecodeText(0, 1650086497, null));
-            controls.BrokerCostsCaption.Name = IB.ctlBookSettings.DecodeText(2, 1650086499, null);
+            resources.ApplyResources(controls.DescriptionLabel, IB.ctlBookSettings.DecodeText(0, 1650086497, null));
+            controls.DescriptionLabel.Name = IB.ctlBookSettings.DecodeText(2, 1650086499, null);
             //
             // PointValueCaption
             //
-            resources.ApplyResources(controls.PointValueCaption, ChartOrderForm.DecodeResourceString(null, 32552707, 1, 12L));
-            controls.PointValueCaption.Name = ChartOrderForm.DecodeResourceString(null, 32552707, 1, 2L);
+            resources.ApplyResources(controls.NameLabel, ChartOrderForm.DecodeResourceString(null, 32552707, 1, 12L));
+            controls.NameLabel.Name = ChartOrderForm.DecodeResourceString(null, 32552707, 1, 2L);
             //
             // symbolTextBox
             //
@@ -219,12 +219,12 @@ namespace OrderEntry
             //
             // CurrencyTextBox
             //
-            controls.CurrencyTextBox.Border.Class = OptionChainSelectionSnapshot.DecodeTypeString(typeof(ExpirySelectionForm.DelegateCache), 838805423, '\u00D6', 1);
-            controls.CurrencyTextBox.Border.CornerType = eCornerType.Square;
-            layoutPanel.SetColumnSpan(controls.CurrencyTextBox, 3);
-            resources.ApplyResources(controls.CurrencyTextBox, ItemGridControl.ReadResourceString(79191420, 12, 7));
-            controls.CurrencyTextBox.Name = ItemGridControl.ReadResourceString(79191411, 0, 8);
-            controls.CurrencyTextBox.PreventEnterBeep = true;
+            controls.InputTextBox.Border.Class = OptionChainSelectionSnapshot.DecodeTypeString(typeof(ExpirySelectionForm.DelegateCache), 838805423, '\u00D6', 1);
+            controls.InputTextBox.Border.CornerType = eCornerType.Square;
+            layoutPanel.SetColumnSpan(controls.InputTextBox, 3);
+            resources.ApplyResources(controls.InputTextBox, ItemGridControl.ReadResourceString(79191420, 12, 7));
+            controls.InputTextBox.Name = ItemGridControl.ReadResourceString(79191411, 0, 8);
+            controls.InputTextBox.PreventEnterBeep = true;
             //
             // strikeTextBox
             //
@@ -237,35 +237,35 @@ namespace OrderEntry
             //
             // SecurityTypeComboBox
             //
-            layoutPanel.SetColumnSpan(controls.SecurityTypeComboBox, 3);
-            controls.SecurityTypeComboBox.DisplayMember = ProgressForm.DecodeString(3L, 4, 1883872952);
-            resources.ApplyResources(controls.SecurityTypeComboBox, ChartOrderForm.DecodeResourceString(null, 32552708, 3, 14L));
-            controls.SecurityTypeComboBox.DrawMode = DrawMode.OwnerDrawFixed;
-            controls.SecurityTypeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            controls.SecurityTypeComboBox.FormattingEnabled = true;
-            controls.SecurityTypeComboBox.Items.AddRange(new object[]
+            layoutPanel.SetColumnSpan(controls.TypeComboBox, 3);
+            controls.TypeComboBox.DisplayMember = ProgressForm.DecodeString(3L, 4, 1883872952);
+            resources.ApplyResources(controls.TypeComboBox, ChartOrderForm.DecodeResourceString(null, 32552708, 3, 14L));
+            controls.TypeComboBox.DrawMode = DrawMode.OwnerDrawFixed;
+            controls.TypeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            controls.TypeComboBox.FormattingEnabled = true;
+            controls.TypeComboBox.Items.AddRange(new object[]
             {
                 defaultItem,
-                controls.SecondTypeItem,
+                controls.FirstItem,
                 stockItem,
                 optionItem,
-                controls.FifthTypeItem,
-                controls.SixthTypeItem,
+                controls.SecondItem,
+                controls.ThirdItem,
                 futureItem,
                 forexItem,
                 indexItem
             });
-            controls.SecurityTypeComboBox.Name = ChartOrderForm.DecodeResourceString(null, 32552708, 3, 3L);
-            controls.SecurityTypeComboBox.Style = eDotNetBarStyle.StyleManagerControlled;
+            controls.TypeComboBox.Name = ChartOrderForm.DecodeResourceString(null, 32552708, 3, 3L);
+            controls.TypeComboBox.Style = eDotNetBarStyle.StyleManagerControlled;
             //
             // security type items
             //
             resources.ApplyResources(defaultItem, ItemGridControl.ReadResourceString(79191374, 1, 8));
-            resources.ApplyResources(controls.SecondTypeItem, ItemGridControl.ReadResourceName(2, '\u00F9', 2125342323, 7L));
+            resources.ApplyResources(controls.FirstItem, ItemGridControl.ReadResourceName(2, '\u00F9', 2125342323, 7L));
             resources.ApplyResources(stockItem, IB.SerializationSupport.DecodeText(4, null, 1076821412));
             resources.ApplyResources(optionItem, ChartOrderForm.DecodeResourceString(null, 32552719, 3, 7L));
-            resources.ApplyResources(controls.FifthTypeItem, OptionChainSelectionSnapshot.DecodeTypeString(typeof(ItemGridControl), 838805438, '\u00CD', 0));
-            resources.ApplyResources(controls.SixthTypeItem, IBAccountParametersPanel.DecodeString(417366430, '@', 3));
+            resources.ApplyResources(controls.SecondItem, OptionChainSelectionSnapshot.DecodeTypeString(typeof(ItemGridControl), 838805438, '\u00CD', 0));
+            resources.ApplyResources(controls.ThirdItem, IBAccountParametersPanel.DecodeString(417366430, '@', 3));
             resources.ApplyResources(futureItem, ProgressForm.DecodeString(3L, 7, 1883872898));
             resources.ApplyResources(forexItem, ItemGridControl.ReadResourceName(6, '`', 2125342330, 10L));
             resources.ApplyResources(indexItem, IB.SerializationSupport.DecodeText(0, null, 1076821415));
@@ -327,46 +327,46 @@ namespace OrderEntry
             //
             // ValueInput
             //
-            controls.ValueInput.AutoSetDisplayFormat = true;
-            controls.ValueInput.AutoSetIncrement = false;
-            controls.ValueInput.BackgroundStyle.Class = ChartOrderForm.DecodeResourceString(null, 32552729, 8, 8L);
-            controls.ValueInput.BackgroundStyle.CornerType = eCornerType.Square;
-            controls.ValueInput.ButtonFreeText.Shortcut = eShortcut.F2;
-            layoutPanel.SetColumnSpan(controls.ValueInput, 3);
-            controls.ValueInput.DisplayFormat = ItemGridControl.ReadResourceString(79191369, 11, 5);
-            resources.ApplyResources(controls.ValueInput, IB.SerializationSupport.DecodeText(1, null, 1076821396));
-            controls.ValueInput.Increment = 1d;
-            controls.ValueInput.Name = IB.SerializationSupport.DecodeText(2, null, 1076821399);
-            controls.ValueInput.ShowUpDown = true;
-            controls.ValueInput.Value = 1d;
-            controls.ValueInput.ValueChangedTrigger = eTriggerType.Update;
+            controls.AmountInput.AutoSetDisplayFormat = true;
+            controls.AmountInput.AutoSetIncrement = false;
+            controls.AmountInput.BackgroundStyle.Class = ChartOrderForm.DecodeResourceString(null, 32552729, 8, 8L);
+            controls.AmountInput.BackgroundStyle.CornerType = eCornerType.Square;
+            controls.AmountInput.ButtonFreeText.Shortcut = eShortcut.F2;
+            layoutPanel.SetColumnSpan(controls.AmountInput, 3);
+            controls.AmountInput.DisplayFormat = ItemGridControl.ReadResourceString(79191369, 11, 5);
+            resources.ApplyResources(controls.AmountInput, IB.SerializationSupport.DecodeText(1, null, 1076821396));
+            controls.AmountInput.Increment = 1d;
+            controls.AmountInput.Name = IB.SerializationSupport.DecodeText(2, null, 1076821399);
+            controls.AmountInput.ShowUpDown = true;
+            controls.AmountInput.Value = 1d;
+            controls.AmountInput.ValueChangedTrigger = eTriggerType.Update;
             //
             // MultiplierTextBox
             //
-            controls.MultiplierTextBox.Border.Class = OptionChainSelectionSnapshot.DecodeTypeString(typeof(RequestDispatcher.MarketDataRequest), 838805420, '\u00DE', 2);
-            controls.MultiplierTextBox.Border.CornerType = eCornerType.Square;
-            layoutPanel.SetColumnSpan(controls.MultiplierTextBox, 3);
-            resources.ApplyResources(controls.MultiplierTextBox, ContractQuote.DecodeCachedString(869979345, 6, 29));
-            controls.MultiplierTextBox.Name = ContractQuote.DecodeCachedString(869979344, 7, 15);
-            controls.MultiplierTextBox.PreventEnterBeep = true;
+            controls.PriceTextBox.Border.Class = OptionChainSelectionSnapshot.DecodeTypeString(typeof(RequestDispatcher.MarketDataRequest), 838805420, '\u00DE', 2);
+            controls.PriceTextBox.Border.CornerType = eCornerType.Square;
+            layoutPanel.SetColumnSpan(controls.PriceTextBox, 3);
+            resources.ApplyResources(controls.PriceTextBox, ContractQuote.DecodeCachedString(869979345, 6, 29));
+            controls.PriceTextBox.Name = ContractQuote.DecodeCachedString(869979344, 7, 15);
+            controls.PriceTextBox.PreventEnterBeep = true;
             //
             // ExchangeTextBox
             //
-            controls.ExchangeTextBox.Border.Class = OptionChainSelectionSnapshot.DecodeTypeString(typeof(IB.IBDataFeed.TextKeyTable), 838805423, '\u0092', 1);
-            controls.ExchangeTextBox.Border.CornerType = eCornerType.Square;
-            layoutPanel.SetColumnSpan(controls.ExchangeTextBox, 3);
-            resources.ApplyResources(controls.ExchangeTextBox, OptionChainSelectionSnapshot.DecodeTypeString(typeof(CellFormatter.CellFormatterItem), 838805406, 'C', 7));
-            controls.ExchangeTextBox.Name = OptionChainSelectionSnapshot.DecodeTypeString(typeof(RequestDispatcher.MarketDepthRequest), 838805401, '\u00E0', 0);
-            controls.ExchangeTextBox.PreventEnterBeep = true;
+            controls.QuantityTextBox.Border.Class = OptionChainSelectionSnapshot.DecodeTypeString(typeof(IB.IBDataFeed.TextKeyTable), 838805423, '\u0092', 1);
+            controls.QuantityTextBox.Border.CornerType = eCornerType.Square;
+            layoutPanel.SetColumnSpan(controls.QuantityTextBox, 3);
+            resources.ApplyResources(controls.QuantityTextBox, OptionChainSelectionSnapshot.DecodeTypeString(typeof(CellFormatter.CellFormatterItem), 838805406, 'C', 7));
+            controls.QuantityTextBox.Name = OptionChainSelectionSnapshot.DecodeTypeString(typeof(RequestDispatcher.MarketDepthRequest), 838805401, '\u00E0', 0);
+            controls.QuantityTextBox.PreventEnterBeep = true;
             //
             // LotSizeTextBox
             //
-            controls.LotSizeTextBox.Border.Class = OptionChainSelectionSnapshot.DecodeTypeString(typeof(ExpirySelectionForm.DelegateCache), 838805414, 'U', 8);
-            controls.LotSizeTextBox.Border.CornerType = eCornerType.Square;
-            layoutPanel.SetColumnSpan(controls.LotSizeTextBox, 3);
-            resources.ApplyResources(controls.LotSizeTextBox, ItemGridControl.ReadResourceName(3, '\u00C4', 2125342297, 6L));
-            controls.LotSizeTextBox.Name = ItemGridControl.ReadResourceName(1, '\u00F4', 2125342299, 2L);
-            controls.LotSizeTextBox.PreventEnterBeep = true;
+            controls.StopTextBox.Border.Class = OptionChainSelectionSnapshot.DecodeTypeString(typeof(ExpirySelectionForm.DelegateCache), 838805414, 'U', 8);
+            controls.StopTextBox.Border.CornerType = eCornerType.Square;
+            layoutPanel.SetColumnSpan(controls.StopTextBox, 3);
+            resources.ApplyResources(controls.StopTextBox, ItemGridControl.ReadResourceName(3, '\u00C4', 2125342297, 6L));
+            controls.StopTextBox.Name = ItemGridControl.ReadResourceName(1, '\u00F4', 2125342299, 2L);
+            controls.StopTextBox.PreventEnterBeep = true;
             //
             // localSymbolTextBox
             //
@@ -379,14 +379,14 @@ namespace OrderEntry
             //
             // OptionsComboBox
             //
-            layoutPanel.SetColumnSpan(controls.OptionsComboBox, 3);
-            controls.OptionsComboBox.DisplayMember = ProgressForm.DecodeString(2L, 1, 1883872957);
-            resources.ApplyResources(controls.OptionsComboBox, IBAccountParametersPanel.DecodeString(417366408, 'Z', 3));
-            controls.OptionsComboBox.DrawMode = DrawMode.OwnerDrawFixed;
-            controls.OptionsComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            controls.OptionsComboBox.FormattingEnabled = true;
-            controls.OptionsComboBox.Name = IBAccountParametersPanel.DecodeString(417366412, ' ', 7);
-            controls.OptionsComboBox.Style = eDotNetBarStyle.StyleManagerControlled;
+            layoutPanel.SetColumnSpan(controls.SideComboBox, 3);
+            controls.SideComboBox.DisplayMember = ProgressForm.DecodeString(2L, 1, 1883872957);
+            resources.ApplyResources(controls.SideComboBox, IBAccountParametersPanel.DecodeString(417366408, 'Z', 3));
+            controls.SideComboBox.DrawMode = DrawMode.OwnerDrawFixed;
+            controls.SideComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            controls.SideComboBox.FormattingEnabled = true;
+            controls.SideComboBox.Name = IBAccountParametersPanel.DecodeString(417366412, ' ', 7);
+            controls.SideComboBox.Style = eDotNetBarStyle.StyleManagerControlled;
             //
             // brokerCostsComboBox
             //
@@ -401,31 +401,31 @@ namespace OrderEntry
             //
             // InfoCaption
             //
-            resources.ApplyResources(controls.InfoCaption, IBAccountParametersPanel.DecodeString(417366426, '<', 2));
-            controls.InfoCaption.Name = IBAccountParametersPanel.DecodeString(417366426, '\u0005', 2);
+            resources.ApplyResources(controls.ValueLabel, IBAccountParametersPanel.DecodeString(417366426, '<', 2));
+            controls.ValueLabel.Name = IBAccountParametersPanel.DecodeString(417366426, '\u0005', 2);
             //
             // InfoTextBox
             //
-            controls.InfoTextBox.Border.Class = OptionChainSelectionSnapshot.DecodeTypeString(typeof(IB.IBDataFeed.ChainRequest), 838805419, '\u0002', 5);
-            controls.InfoTextBox.Border.CornerType = eCornerType.Square;
-            layoutPanel.SetColumnSpan(controls.InfoTextBox, 3);
-            resources.ApplyResources(controls.InfoTextBox, IB.ctlBookSettings.DecodeText(7, 1650086523, null));
-            controls.InfoTextBox.Name = IB.ctlBookSettings.DecodeText(4, 1650086520, null);
-            controls.InfoTextBox.PreventEnterBeep = true;
-            controls.InfoTextBox.ReadOnly = true;
+            controls.NotesTextBox.Border.Class = OptionChainSelectionSnapshot.DecodeTypeString(typeof(IB.IBDataFeed.ChainRequest), 838805419, '\u0002', 5);
+            controls.NotesTextBox.Border.CornerType = eCornerType.Square;
+            layoutPanel.SetColumnSpan(controls.NotesTextBox, 3);
+            resources.ApplyResources(controls.NotesTextBox, IB.ctlBookSettings.DecodeText(7, 1650086523, null));
+            controls.NotesTextBox.Name = IB.ctlBookSettings.DecodeText(4, 1650086520, null);
+            controls.NotesTextBox.PreventEnterBeep = true;
+            controls.NotesTextBox.ReadOnly = true;
             //
             // SymbolSelectionPanel
             //
             resources.ApplyResources(this, OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943447, 7));
             AutoScaleMode = AutoScaleMode.Font;
-            Controls.Add(controls.Components);
+            Controls.Add(controls.MainPanel);
             Name = IB.ctlBookSettings.DecodeText(4, 1650086527, null);
-            controls.Components.ResumeLayout(false);
+            controls.MainPanel.ResumeLayout(false);
             layoutPanel.ResumeLayout(false);
             layoutPanel.PerformLayout();
             ((ISupportInitialize)multiplierInput).EndInit();
             ((ISupportInitialize)pointValueInput).EndInit();
-            ((ISupportInitialize)controls.ValueInput).EndInit();
+            ((ISupportInitialize)controls.AmountInput).EndInit();
             ResumeLayout(false);
         }
     }

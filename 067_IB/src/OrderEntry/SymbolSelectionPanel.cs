@@ -74,7 +74,7 @@ namespace OrderEntry
             this.CreateControl();
             if (!this.IsHandleCreated) this.CreateHandle();
 
-            controls.TypeComboBox.SelectedIndexChanged += type_cbx_updated;
+            controls.TypeComboBox.SelectedIndexChanged += OnTypeChanged;
 
             // The smallest positive double is the floor, so zero and negative multipliers are
             // refused while any positive value stays valid.
@@ -171,7 +171,7 @@ namespace OrderEntry
         {
             if (InvokeRequired)
             {
-                Invoke(new MethodInvoker(ReloadSymbols));
+                Invoke(new MethodInvoker(RefreshComboBoxes));
                 return;
             }
 

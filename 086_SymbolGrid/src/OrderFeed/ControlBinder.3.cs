@@ -25,11 +25,12 @@ namespace OrderFeed
         /// same result.
         /// </summary>
         [SecuritySafeCritical]
-        internal static void InvokeTickHandler<T0, T1>(T1 handler, T0 tick, short key1, short key2) where T0 : Tick where T1 : NewQuoteHandler
+        internal static void InvokeTickHandler<T0, T1>(T1 handler, T0 tick, short key1, short key2) where T0 : Tick
         {
             // The cast to Tick only widens the generic argument and cannot fail, because T0 is
             // constrained to Tick.
-            handler((Tick)tick);
+            // The type is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+            ((NewQuoteHandler)(object)handler)((Tick)tick);
         }
 
         [SecuritySafeCritical]

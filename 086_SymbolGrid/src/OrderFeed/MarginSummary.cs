@@ -497,10 +497,11 @@ namespace OrderFeed
 			parameters.Clear();
 		}
 
-		internal static int AddParameter<T0, T1>(T0 parameters, T1 parameter, int key1, short key2) where T0 : SQLiteParameterCollection where T1 : SQLiteParameter
+		internal static int AddParameter<T0, T1>(T0 parameters, T1 parameter, int key1, short key2)
 		{
 			// Returns the index the parameter received in the collection.
-			return parameters.Add(parameter);
+			// Both types are sealed, which C# refuses as constraints (CS0701): the casts stand in for them.
+			return ((SQLiteParameterCollection)(object)parameters).Add((SQLiteParameter)(object)parameter);
 		}
 
 		internal static TimeSpan GetTimeSpanFromMinutes(double minutes, int key1, short key2)

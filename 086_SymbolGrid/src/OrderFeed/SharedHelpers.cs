@@ -44,10 +44,11 @@ namespace OrderFeed
             return (Assembly)result;
         }
         [SecuritySafeCritical]
-        internal static MySql.Data.MySqlClient.MySqlParameter AddParameter<T0, T1>(T0 parameters, T1 parameter, int unused1, char unused2) where T0 : MySql.Data.MySqlClient.MySqlParameterCollection where T1 : MySql.Data.MySqlClient.MySqlParameter
+        internal static MySql.Data.MySqlClient.MySqlParameter AddParameter<T0, T1>(T0 parameters, T1 parameter, int unused1, char unused2)
         {
             IDbDataParameter result = default;
-            var value = parameters.Add(parameter);
+            // Both types are sealed, which C# refuses as constraints (CS0701): the casts stand in for them.
+            var value = ((MySql.Data.MySqlClient.MySqlParameterCollection)(object)parameters).Add((MySql.Data.MySqlClient.MySqlParameter)(object)parameter);
             result = value;
             return result as MySql.Data.MySqlClient.MySqlParameter;
         }
@@ -223,8 +224,9 @@ namespace OrderFeed
             return result;
         }
         [SecuritySafeCritical]
-        internal static SQLiteTransaction BeginSQLiteTransaction<T0>(T0 connection, char unused1, int unused2) where T0 : SQLiteConnection
+        internal static SQLiteTransaction BeginSQLiteTransaction<T0>(T0 connection, char unused1, int unused2)
         {
+            // SQLiteConnection is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
             // The transaction belongs to the caller, who must commit or roll it back and dispose
             // of it. SQLite allows only one open transaction per connection.
             SQLiteTransactionBase result = default;

@@ -74,20 +74,22 @@ namespace SymbolGrid
 		/// keys, minus the constant in the test, is zero. For example, keys 100 and 18 give 118
 		/// here. A wrong pair quietly skips the step and returns the fallback shown.
 		/// </summary>
-		internal static MySqlParameterCollection GetParameters<T0>(T0 command, int key1, int key2) where T0 : MySqlCommand
+		internal static MySqlParameterCollection GetParameters<T0>(T0 command, int key1, int key2)
 		{
 			if ((key1 ^ key2) - 118 == 0)
 			{
-				return command.Parameters;
+				// The type is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+				return ((MySqlCommand)(object)command).Parameters;
 			}
 			return null;
 		}
 
-		internal static MySqlParameter AddParameter<T0, T1>(T0 collection, T1 parameter, int key1, short key2) where T0 : MySqlParameterCollection where T1 : MySqlParameter
+		internal static MySqlParameter AddParameter<T0, T1>(T0 collection, T1 parameter, int key1, short key2)
 		{
 			if ((key2 ^ key1) - 37 == 0)
 			{
-				return collection.Add(parameter);
+				// Both types are sealed, which C# refuses as constraints (CS0701): the casts stand in for them.
+				return ((MySqlParameterCollection)(object)collection).Add((MySqlParameter)(object)parameter);
 			}
 			return null;
 		}
@@ -357,11 +359,12 @@ namespace SymbolGrid
 			return null;
 		}
 
-		internal static SQLiteParameterCollection GetSqliteParameters<T0>(T0 command, int key1, char key2) where T0 : SQLiteCommand
+		internal static SQLiteParameterCollection GetSqliteParameters<T0>(T0 command, int key1, char key2)
 		{
 			if ((key2 ^ key1) - 105 == 0)
 			{
-				return command.Parameters;
+				// The type is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+				return ((SQLiteCommand)(object)command).Parameters;
 			}
 			return null;
 		}

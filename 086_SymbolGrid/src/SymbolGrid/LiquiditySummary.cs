@@ -6,7 +6,7 @@ namespace SymbolGrid {
     /// the figures are assigned. No value is checked, and negative amounts, such as a loss in f,
     /// flow straight into the sums.
     /// </summary>
-    internal sealed class LiquiditySummary {
+    internal sealed partial class LiquiditySummary {
 
         /// <summary>
         /// The letter after each field matches the letter that opens its property's description.

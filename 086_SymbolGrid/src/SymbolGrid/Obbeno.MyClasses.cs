@@ -41,14 +41,14 @@ namespace SymbolGrid
     }
 
     internal static void PreloadSymbolSecurities<TConnection, TFirst, TSecond, TThird>(TConnection connection, TFirst first, TSecond second, TThird third, int keyA, char keyB)
-      where TConnection : MySqlConnection
       where TFirst : class
       where TSecond : class
       where TThird : class
     {
       // Generic arguments that are not strings reach PreloadSecurities as null through the "as
       // string" casts, not as an error.
-      SymbolManagerConnector.UnderlyingGrid.PreloadSecurities(connection, first as string, second as string, third as string);
+      // MySqlConnection is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+      SymbolManagerConnector.UnderlyingGrid.PreloadSecurities((MySqlConnection)(object)connection, first as string, second as string, third as string);
     }
 
     internal static int GetSymbolManagerId(int keyA, short keyB)

@@ -202,7 +202,7 @@ namespace SymbolGrid
                 // cases.
                 SymbolSelection retVal
                     = controls.SymbolSelection != null
-                    ? (SymbolSelection)controls.SymbolSelection.Clone()
+                    ? (SymbolSelection)controls.SymbolSelection.CreateCopy()
                     : new SymbolSelection() { CurrencyID = 1 };
                 //CurrencyID = 1 - see table 'Curenncy'
                 retVal.SecurityID = -1;
@@ -214,7 +214,7 @@ namespace SymbolGrid
                 retVal.LotSize = controls.AskInput.Value;
                 retVal.TickID = tickID;
                 retVal.BrokerCostsID = brokerCostsID;
-                retVal.DataFeed = typeof(Obbeno.Obbeno.q).Name;
+                retVal.DataFeed = typeof(Obbeno.Obbeno).Name;
 
                 // The provider is optional. If it is unset or returns null, the broker parameters
                 // and order type keep their cloned or default values.

@@ -378,9 +378,10 @@ namespace SymbolGrid
 		}
 
 		[SecuritySafeCritical]
-		internal static void ReadSharedConnectionData<T0>(T0 connection, char key1, int key2) where T0 : MySqlConnection
+		internal static void ReadSharedConnectionData<T0>(T0 connection, char key1, int key2)
 		{
-			SymbolManagerConnector.Connection.ReadSharedData(connection);
+			// MySqlConnection is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+			SymbolManagerConnector.Connection.ReadSharedData((MySqlConnection)(object)connection);
 		}
 
 		[SecuritySafeCritical]
@@ -678,7 +679,7 @@ namespace SymbolGrid
 
 			internal byte[] buffer;
 
-			internal LineSplitter options;
+			internal OrderFeed.LineSplitter options;
 
 			internal ConnectionState()
 			{

@@ -74,7 +74,7 @@ namespace SymbolGrid
         private static void GetFuturesData(MySqlConnection con)
         {
             // Ensure the connection is valid and open
-            if (con == null || con.State != ConnectionState.Open)
+            if (con == null || con.State != System.Data.ConnectionState.Open)
                 return;
             
             // Any failure is logged and swallowed, so a failed query can leave one or both lists
@@ -128,7 +128,7 @@ namespace SymbolGrid
 
         private static void GetMarketIDs(MySqlConnection con)
         {
-            if (con == null || con.State != ConnectionState.Open)
+            if (con == null || con.State != System.Data.ConnectionState.Open)
                 return;
             try
             {
@@ -200,7 +200,7 @@ namespace SymbolGrid
 
         private static void GetCustomFuturesData(MySqlConnection con)
         {
-            if (con == null || con.State != ConnectionState.Open)
+            if (con == null || con.State != System.Data.ConnectionState.Open)
                 return;
             
             try
@@ -262,8 +262,8 @@ namespace SymbolGrid
                             // Every option record is set to European style with Black-Scholes
                             // calculation, whatever the row contains; columns 6, 7 and 11 to 13
                             // are not read.
-                            data.ClassKind = OptionClass.European;
-                            data.CalcMethod = OptionCalcMethod.BlackScholes;
+                            data.ClassKind = OptionClass.EUROPEAN;
+                            data.CalcMethod = OptionCalcMethod.BLACKSCHOLES;
                             data.MarketID = reader2.GetInt32(8);
                             data.ExtraCode = reader2.GetInt32(9);
                             data.TickID = reader2.GetInt32(10);
@@ -605,8 +605,8 @@ namespace SymbolGrid
             public int CategoryID = 4;
             public double PointValue = 1d;
             public double LotSize = 1d;
-            public OptionClass ClassKind = OptionClass.European;
-            public OptionCalcMethod CalcMethod = OptionCalcMethod.BlackScholes;
+            public OptionClass ClassKind = OptionClass.EUROPEAN;
+            public OptionCalcMethod CalcMethod = OptionCalcMethod.BLACKSCHOLES;
             public List<string> T3Underlying = new List<string>();
         }
 

@@ -53,61 +53,61 @@ namespace SymbolGrid
                 // set.
                 switch ((SecuritiesColumns)tag.columnID)
                 {
-                    case SecuritiesColumns.Symbol:
+                    case SecuritiesColumns.SYMBOL:
                         symbols = symbols.Where(filter.MatchesSymbol);
                         break;
-                    case SecuritiesColumns.Name:
+                    case SecuritiesColumns.NAME:
                         symbols = symbols.Where(filter.MatchesName);
                         break;
-                    case SecuritiesColumns.Isin:
+                    case SecuritiesColumns.ISIN:
                         symbols = symbols.Where(filter.MatchesIsin);
                         break;
-                    case SecuritiesColumns.Expiry:
+                    case SecuritiesColumns.EXPIRY:
                         symbols = symbols.Where(filter.MatchesExpiry);
                         break;
-                    case SecuritiesColumns.PointValue:
+                    case SecuritiesColumns.POINT_VALUE:
                         symbols = symbols.Where(filter.MatchesPointValue);
                         break;
-                    case SecuritiesColumns.LotSize:
+                    case SecuritiesColumns.LOT_SIZE:
                         symbols = symbols.Where(filter.MatchesLotSize);
                         break;
-                    case SecuritiesColumns.CategoryName:
+                    case SecuritiesColumns.CATEGORY:
                         symbols = symbols.Where(filter.MatchesCategoryName);
                         break;
-                    case SecuritiesColumns.MarketName:
+                    case SecuritiesColumns.MARKET:
                         symbols = symbols.Where(filter.MatchesMarketName);
                         break;
-                    case SecuritiesColumns.SectorName:
+                    case SecuritiesColumns.SECTOR:
                         symbols = symbols.Where(filter.MatchesSectorName);
                         break;
-                    case SecuritiesColumns.CurrencyName:
+                    case SecuritiesColumns.CURRENCY:
                         symbols = symbols.Where(filter.MatchesCurrencyName);
                         break;
-                    case SecuritiesColumns.TickName:
+                    case SecuritiesColumns.TICK:
                         symbols = symbols.Where(filter.MatchesTickName);
                         break;
-                    case SecuritiesColumns.Owner:
+                    case SecuritiesColumns.OWNER:
                         symbols = symbols.Where(filter.MatchesOwner);
                         break;
-                    case SecuritiesColumns.CategoryId:
+                    case SecuritiesColumns.CATEGORY_ID:
                         symbols = symbols.Where(filter.MatchesCategoryId);
                         break;
-                    case SecuritiesColumns.MarketId:
+                    case SecuritiesColumns.MARKET_ID:
                         symbols = symbols.Where(filter.MatchesMarketId);
                         break;
-                    case SecuritiesColumns.SectorId:
+                    case SecuritiesColumns.SECTOR_ID:
                         symbols = symbols.Where(filter.MatchesSectorId);
                         break;
-                    case SecuritiesColumns.CurrencyId:
+                    case SecuritiesColumns.CURRENCY_ID:
                         symbols = symbols.Where(filter.MatchesCurrencyId);
                         break;
-                    case SecuritiesColumns.TickId:
+                    case SecuritiesColumns.TICK_ID:
                         symbols = symbols.Where(filter.MatchesTickId);
                         break;
-                    case SecuritiesColumns.HasOptions:
+                    case SecuritiesColumns.HAS_OPTIONS:
                         symbols = symbols.Where(filter.MatchesHasOptions);
                         break;
-                    case SecuritiesColumns.UseBidAsk:
+                    case SecuritiesColumns.USE_BIDASK:
                         symbols = symbols.Where(filter.MatchesUseBidAsk);
                         break;
                 }

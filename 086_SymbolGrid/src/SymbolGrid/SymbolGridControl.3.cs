@@ -62,180 +62,180 @@ namespace SymbolGrid
                     // new column needs its own case here or it will never take part in ordering.
                     switch ((SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns)colTag.columnID)
                     {
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.category:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CATEGORY:
                             // Once f is non-null it always holds the result of an OrderBy or
                             // ThenBy call, so the cast for ThenBy always has an ordered sequence
                             // to extend.
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.categoryName)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.categoryName))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.CategoryName)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.CategoryName))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.categoryName)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.categoryName))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.CategoryName)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.CategoryName))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.categoryID:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CATEGORY_ID:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.categoryID)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.categoryID))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.CategoryID)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.CategoryID))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.categoryID)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.categoryID))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.CategoryID)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.CategoryID))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.currency:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CURRENCY:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.currencyName)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.currencyName))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.CurrencyName)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.CurrencyName))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.currencyName)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.currencyName))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.CurrencyName)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.CurrencyName))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.currencyID:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CURRENCY_ID:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.currencyID)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.currencyID))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.CurrencyID)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.CurrencyID))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.currencyID)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.currencyID))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.CurrencyID)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.CurrencyID))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.expiry:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.EXPIRY:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.expiry)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.expiry))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.Expiry)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.Expiry))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.expiry)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.expiry))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.Expiry)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.Expiry))
                                           );
                             break;
                         // Boolean keys use the default comparer, so an ascending sort places false
                         // before true.
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.hasOptions:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.HAS_OPTIONS:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.hasOptions)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.hasOptions))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.HasOptions)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.HasOptions))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.hasOptions)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.hasOptions))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.HasOptions)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.HasOptions))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.isin:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.ISIN:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.isin)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.isin))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.Isin)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.Isin))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.isin)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.isin))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.Isin)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.Isin))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.lotSize:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.LOT_SIZE:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.lotSize)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.lotSize))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.LotSize)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.LotSize))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.lotSize)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.lotSize))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.LotSize)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.LotSize))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.market:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.MARKET:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.marketName)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.marketName))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.MarketName)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.MarketName))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.marketName)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.marketName))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.MarketName)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.MarketName))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.marketID:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.MARKET_ID:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.marketID)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.marketID))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.MarketID)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.MarketID))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.marketID)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.marketID))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.MarketID)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.MarketID))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.name:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.NAME:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.name)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.name))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.Name)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.Name))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.name)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.name))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.Name)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.Name))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.owner:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.OWNER:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.owner)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.owner))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.Owner)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.Owner))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.owner)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.owner))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.Owner)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.Owner))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.pointValue:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.POINT_VALUE:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.pointValue)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.pointValue))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.PointValue)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.PointValue))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.pointValue)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.pointValue))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.PointValue)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.PointValue))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.sector:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SECTOR:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.sectorName)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.sectorName))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.SectorName)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.SectorName))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.sectorName)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.sectorName))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.SectorName)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.SectorName))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.sectorID:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SECTOR_ID:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.sectorID)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.sectorID))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.SectorID)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.SectorID))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.sectorID)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.sectorID))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.SectorID)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.SectorID))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.symbol:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SYMBOL:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.symbol)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.symbol))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.Symbol)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.Symbol))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.symbol)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.symbol))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.Symbol)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.Symbol))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.tick:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TICK:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.tickName)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.tickName))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.TickName)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.TickName))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.tickName)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.tickName))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.TickName)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.TickName))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.tickID:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TICK_ID:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.tickID)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.tickID))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.TickID)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.TickID))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.tickID)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.tickID))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.TickID)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.TickID))
                                           );
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.useBidAsk:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.USE_BIDASK:
                             f = (f == null) ? ((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.useBidAsk)
-                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.useBidAsk))
+                                          ? filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.UseBidAsk)
+                                          : filteredSymbols.OrderByDescending(_PreloadedSymbolData => _PreloadedSymbolData.UseBidAsk))
                                           : (((sd == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
-                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.useBidAsk)
-                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.useBidAsk))
+                                          ? (f as IOrderedEnumerable<PreloadedSymbolData>).ThenBy(_PreloadedSymbolData => _PreloadedSymbolData.UseBidAsk)
+                                          : (f as IOrderedEnumerable<PreloadedSymbolData>).ThenByDescending(_PreloadedSymbolData => _PreloadedSymbolData.UseBidAsk))
                                           );
                             break;
                     }
@@ -244,7 +244,7 @@ namespace SymbolGrid
             // This fallback runs only when no column contributed a key. It then orders by name
             // alone. It does not break ties after a column sort.
             if (f is IOrderedEnumerable<PreloadedSymbolData> == false)
-                f = filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.name);
+                f = filteredSymbols.OrderBy(_PreloadedSymbolData => _PreloadedSymbolData.Name);
             // The ordering is deferred until ToList runs it. OrderBy read filteredSymbols when it
             // was called, so this query runs over the previous sequence, and writing the result
             // back to the same field does not feed the new list into its own sort. Reference-type

@@ -63,61 +63,61 @@ namespace SymbolGrid
 
                 switch (identification)
                 {
-                    case SecuritiesColumns.CategoryName:
+                    case SecuritiesColumns.CATEGORY:
                         cell.Value = (row as PreloadedSymbolData).CategoryName;
                         break;
-                    case SecuritiesColumns.CategoryID:
+                    case SecuritiesColumns.CATEGORY_ID:
                         cell.Value = (row as PreloadedSymbolData).CategoryID;
                         break;
-                    case SecuritiesColumns.CurrencyName:
+                    case SecuritiesColumns.CURRENCY:
                         cell.Value = (row as PreloadedSymbolData).CurrencyName;
                         break;
-                    case SecuritiesColumns.CurrencyID:
+                    case SecuritiesColumns.CURRENCY_ID:
                         cell.Value = (row as PreloadedSymbolData).CurrencyID;
                         break;
-                    case SecuritiesColumns.Expiry:
+                    case SecuritiesColumns.EXPIRY:
                         cell.Value = (row as PreloadedSymbolData).Expiry;
                         break;
-                    case SecuritiesColumns.HasOptions:
+                    case SecuritiesColumns.HAS_OPTIONS:
                         cell.Value = (row as PreloadedSymbolData).HasOptions;
                         break;
-                    case SecuritiesColumns.IsIn:
+                    case SecuritiesColumns.ISIN:
                         cell.Value = (row as PreloadedSymbolData).Isin;
                         break;
-                    case SecuritiesColumns.LotSize:
+                    case SecuritiesColumns.LOT_SIZE:
                         cell.Value = (row as PreloadedSymbolData).LotSize;
                         break;
-                    case SecuritiesColumns.MarketName:
+                    case SecuritiesColumns.MARKET:
                         cell.Value = (row as PreloadedSymbolData).MarketName;
                         break;
-                    case SecuritiesColumns.MarketID:
+                    case SecuritiesColumns.MARKET_ID:
                         cell.Value = (row as PreloadedSymbolData).MarketID;
                         break;
-                    case SecuritiesColumns.Name:
+                    case SecuritiesColumns.NAME:
                         cell.Value = (row as PreloadedSymbolData).Name;
                         break;
-                    case SecuritiesColumns.Owner:
+                    case SecuritiesColumns.OWNER:
                         cell.Value = (row as PreloadedSymbolData).Owner;
                         break;
-                    case SecuritiesColumns.PointValue:
+                    case SecuritiesColumns.POINT_VALUE:
                         cell.Value = (row as PreloadedSymbolData).PointValue;
                         break;
-                    case SecuritiesColumns.SectorName:
+                    case SecuritiesColumns.SECTOR:
                         cell.Value = (row as PreloadedSymbolData).SectorName;
                         break;
-                    case SecuritiesColumns.SectorID:
+                    case SecuritiesColumns.SECTOR_ID:
                         cell.Value = (row as PreloadedSymbolData).SectorID;
                         break;
-                    case SecuritiesColumns.Symbol:
+                    case SecuritiesColumns.SYMBOL:
                         cell.Value = (row as PreloadedSymbolData).Symbol;
                         break;
-                    case SecuritiesColumns.TickName:
+                    case SecuritiesColumns.TICK:
                         cell.Value = (row as PreloadedSymbolData).TickName;
                         break;
-                    case SecuritiesColumns.TickID:
+                    case SecuritiesColumns.TICK_ID:
                         cell.Value = (row as PreloadedSymbolData).TickID;
                         break;
-                    case SecuritiesColumns.UseBidAsk:
+                    case SecuritiesColumns.USE_BIDASK:
                         cell.Value = (row as PreloadedSymbolData).UseBidAsk;
                         break;
                     default:

@@ -44,61 +44,61 @@ namespace SymbolGrid
 				}
 				switch ((SecuritiesColumns)genericColumnTag.columnID)
 				{
-					case SecuritiesColumns.Symbol:
+					case SecuritiesColumns.SYMBOL:
 						enumerable = enumerable.Where(columnFilter.MatchesSymbol);
 						break;
-					case SecuritiesColumns.Name:
+					case SecuritiesColumns.NAME:
 						enumerable = enumerable.Where(columnFilter.MatchesName);
 						break;
-					case SecuritiesColumns.Isin:
+					case SecuritiesColumns.ISIN:
 						enumerable = enumerable.Where(columnFilter.MatchesIsin);
 						break;
-					case SecuritiesColumns.Expiry:
+					case SecuritiesColumns.EXPIRY:
 						enumerable = enumerable.Where(columnFilter.MatchesExpiry);
 						break;
-					case SecuritiesColumns.PointValue:
+					case SecuritiesColumns.POINT_VALUE:
 						enumerable = enumerable.Where(columnFilter.MatchesPointValue);
 						break;
-					case SecuritiesColumns.LotSize:
+					case SecuritiesColumns.LOT_SIZE:
 						enumerable = enumerable.Where(columnFilter.MatchesLotSize);
 						break;
-					case SecuritiesColumns.CategoryName:
+					case SecuritiesColumns.CATEGORY:
 						enumerable = enumerable.Where(columnFilter.MatchesCategoryName);
 						break;
-					case SecuritiesColumns.MarketName:
+					case SecuritiesColumns.MARKET:
 						enumerable = enumerable.Where(columnFilter.MatchesMarketName);
 						break;
-					case SecuritiesColumns.SectorName:
+					case SecuritiesColumns.SECTOR:
 						enumerable = enumerable.Where(columnFilter.MatchesSectorName);
 						break;
-					case SecuritiesColumns.CurrencyName:
+					case SecuritiesColumns.CURRENCY:
 						enumerable = enumerable.Where(columnFilter.MatchesCurrencyName);
 						break;
-					case SecuritiesColumns.TickName:
+					case SecuritiesColumns.TICK:
 						enumerable = enumerable.Where(columnFilter.MatchesTickName);
 						break;
-					case SecuritiesColumns.Owner:
+					case SecuritiesColumns.OWNER:
 						enumerable = enumerable.Where(columnFilter.MatchesOwner);
 						break;
-					case SecuritiesColumns.CategoryId:
+					case SecuritiesColumns.CATEGORY_ID:
 						enumerable = enumerable.Where(columnFilter.MatchesCategoryId);
 						break;
-					case SecuritiesColumns.MarketId:
+					case SecuritiesColumns.MARKET_ID:
 						enumerable = enumerable.Where(columnFilter.MatchesMarketId);
 						break;
-					case SecuritiesColumns.SectorId:
+					case SecuritiesColumns.SECTOR_ID:
 						enumerable = enumerable.Where(columnFilter.MatchesSectorId);
 						break;
-					case SecuritiesColumns.CurrencyId:
+					case SecuritiesColumns.CURRENCY_ID:
 						enumerable = enumerable.Where(columnFilter.MatchesCurrencyId);
 						break;
-					case SecuritiesColumns.TickId:
+					case SecuritiesColumns.TICK_ID:
 						enumerable = enumerable.Where(columnFilter.MatchesTickId);
 						break;
-					case SecuritiesColumns.HasOptions:
+					case SecuritiesColumns.HAS_OPTIONS:
 						enumerable = enumerable.Where(columnFilter.MatchesHasOptions);
 						break;
-					case SecuritiesColumns.UseBidAsk:
+					case SecuritiesColumns.USE_BIDASK:
 						enumerable = enumerable.Where(columnFilter.MatchesUseBidAsk);
 						break;
 				}

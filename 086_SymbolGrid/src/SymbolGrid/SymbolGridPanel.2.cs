@@ -71,16 +71,16 @@ namespace SymbolGrid
                 SecuritiesColumns columnID = (SecuritiesColumns)columnTag.columnID;
                 switch (columnID)
                 {
-                    case SecuritiesColumns.CategoryID:
+                    case SecuritiesColumns.CATEGORY_ID:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).CategoryID;
                         break;
-                    case SecuritiesColumns.CategoryName:
+                    case SecuritiesColumns.CATEGORY:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).CategoryName;
                         break;
-                    case SecuritiesColumns.CurrencyID:
+                    case SecuritiesColumns.CURRENCY_ID:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).CurrencyID;
                         break;
-                    case SecuritiesColumns.CurrencyName:
+                    case SecuritiesColumns.CURRENCY:
                         (cell as GridCell).Value = ((PreloadedSymbolData)record).CurrencyName;
                         break;
                     case SecuritiesColumns.Exchange:
@@ -89,43 +89,43 @@ namespace SymbolGrid
                     case SecuritiesColumns.ExchangeID:
                         (cell as GridCell).Value = ((PreloadedSymbolData)record).MarketID;
                         break;
-                    case SecuritiesColumns.Expiry:
+                    case SecuritiesColumns.EXPIRY:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).Expiry;
                         break;
-                    case SecuritiesColumns.HasOptions:
+                    case SecuritiesColumns.HAS_OPTIONS:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).HasOptions;
                         break;
-                    case SecuritiesColumns.Isin:
+                    case SecuritiesColumns.ISIN:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).Isin;
                         break;
-                    case SecuritiesColumns.LotSize:
+                    case SecuritiesColumns.LOT_SIZE:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).LotSize;
                         break;
-                    case SecuritiesColumns.Name:
+                    case SecuritiesColumns.NAME:
                         (cell as GridCell).Value = ((PreloadedSymbolData)record).Name;
                         break;
-                    case SecuritiesColumns.Owner:
+                    case SecuritiesColumns.OWNER:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).Owner;
                         break;
-                    case SecuritiesColumns.PointValue:
+                    case SecuritiesColumns.POINT_VALUE:
                         (cell as GridCell).Value = ((PreloadedSymbolData)record).PointValue;
                         break;
-                    case SecuritiesColumns.SectorID:
+                    case SecuritiesColumns.SECTOR_ID:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).SectorID;
                         break;
-                    case SecuritiesColumns.SectorName:
+                    case SecuritiesColumns.SECTOR:
                         (cell as GridCell).Value = ((PreloadedSymbolData)record).SectorName;
                         break;
-                    case SecuritiesColumns.Symbol:
+                    case SecuritiesColumns.SYMBOL:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).Symbol;
                         break;
-                    case SecuritiesColumns.TickName:
+                    case SecuritiesColumns.TICK:
                         (cell as GridCell).Value = ((PreloadedSymbolData)record).TickName;
                         break;
-                    case SecuritiesColumns.TickID:
+                    case SecuritiesColumns.TICK_ID:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).TickID;
                         break;
-                    case SecuritiesColumns.UseBidAsk:
+                    case SecuritiesColumns.USE_BIDASK:
                         (cell as GridCell).Value = (record as PreloadedSymbolData).UseBidAsk;
                         break;
 

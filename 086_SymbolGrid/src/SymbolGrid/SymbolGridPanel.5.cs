@@ -31,9 +31,10 @@ namespace SymbolGrid
 		}
 
 		[SecuritySafeCritical]
-		internal static void ApplyImagePadding<T0, T1>(T0 b, T1 f, int k, char p) where T0 : CellVisualStyle where T1 : Padding
+		internal static void ApplyImagePadding<T0, T1>(T0 b, T1 f, int k, char p) where T0 : CellVisualStyle
 		{
-			((CellVisualStyle)b).ImagePadding = (Padding)f;
+			// Padding is a struct, which C# refuses as a constraint (CS0701): the cast stands in for it.
+			((CellVisualStyle)b).ImagePadding = (DevComponents.DotNetBar.SuperGrid.Style.Padding)(object)f;
 		}
 
 		[Serializable]

@@ -66,7 +66,7 @@ namespace SymbolGrid
 			/// Reads the host's item list on every call, so the result follows its current
 			/// contents. Host must be set first.
 			/// </summary>
-			internal bool MatchesHostId(int b) { return Host.controlSet.Items.Contains(b); }
+			internal bool MatchesHostId(int b) { return Host.controlSet.ColumnIds.Contains(b); }
 
 			/// <summary>
 			/// allowedIds must be set before use. Contains on an IList may scan the whole list for

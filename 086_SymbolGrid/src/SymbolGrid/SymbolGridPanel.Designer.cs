@@ -151,7 +151,7 @@ namespace SymbolGrid
 		internal void ActivateColumnFilter()
 		{
 			this.controlSet.Grid.Focus();
-			var gc = this.controlSet.Grid.GetColumn(SecuritiesColumns.symbol, null) as GridColumn;
+			var gc = this.controlSet.Grid.GetColumn(SecuritiesColumns.SYMBOL, null) as GridColumn;
 			if (gc != null)
 				this.controlSet.Grid.PrimaryGrid.Filter.ActivateFilterEdit(gc);
 		}

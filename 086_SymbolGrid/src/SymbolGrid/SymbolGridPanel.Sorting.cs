@@ -52,61 +52,61 @@ namespace SymbolGrid
 
 				switch (securitiesColumns)
 				{
-					case SecuritiesColumns.Symbol:
+					case SecuritiesColumns.SYMBOL:
 						ordered = AddSortKey(ordered, s => s.Symbol, ascending);
 						break;
-					case SecuritiesColumns.Name:
+					case SecuritiesColumns.NAME:
 						ordered = AddSortKey(ordered, s => s.Name, ascending);
 						break;
-					case SecuritiesColumns.Isin:
+					case SecuritiesColumns.ISIN:
 						ordered = AddSortKey(ordered, s => s.Isin, ascending);
 						break;
-					case SecuritiesColumns.LotSize:
+					case SecuritiesColumns.LOT_SIZE:
 						ordered = AddSortKey(ordered, s => s.LotSize, ascending);
 						break;
-					case SecuritiesColumns.PointValue:
+					case SecuritiesColumns.POINT_VALUE:
 						ordered = AddSortKey(ordered, s => s.PointValue, ascending);
 						break;
-					case SecuritiesColumns.CurrencyName:
+					case SecuritiesColumns.CURRENCY:
 						ordered = AddSortKey(ordered, s => s.CurrencyName, ascending);
 						break;
-					case SecuritiesColumns.CategoryName:
+					case SecuritiesColumns.CATEGORY:
 						ordered = AddSortKey(ordered, s => s.CategoryName, ascending);
 						break;
-					case SecuritiesColumns.MarketName:
+					case SecuritiesColumns.MARKET:
 						ordered = AddSortKey(ordered, s => s.MarketName, ascending);
 						break;
-					case SecuritiesColumns.SectorName:
+					case SecuritiesColumns.SECTOR:
 						ordered = AddSortKey(ordered, s => s.SectorName, ascending);
 						break;
-					case SecuritiesColumns.CurrencyId:
+					case SecuritiesColumns.CURRENCY_ID:
 						ordered = AddSortKey(ordered, s => s.CurrencyId, ascending);
 						break;
-					case SecuritiesColumns.CategoryId:
+					case SecuritiesColumns.CATEGORY_ID:
 						ordered = AddSortKey(ordered, s => s.CategoryId, ascending);
 						break;
-					case SecuritiesColumns.Owner:
+					case SecuritiesColumns.OWNER:
 						ordered = AddSortKey(ordered, s => s.OwnerId, ascending);
 						break;
-					case SecuritiesColumns.Expiry:
+					case SecuritiesColumns.EXPIRY:
 						ordered = AddSortKey(ordered, s => s.ExpiryDate, ascending);
 						break;
-					case SecuritiesColumns.MarketId:
+					case SecuritiesColumns.MARKET_ID:
 						ordered = AddSortKey(ordered, s => s.MarketId, ascending);
 						break;
-					case SecuritiesColumns.SectorId:
+					case SecuritiesColumns.SECTOR_ID:
 						ordered = AddSortKey(ordered, s => s.SectorId, ascending);
 						break;
-					case SecuritiesColumns.TickName:
+					case SecuritiesColumns.TICK:
 						ordered = AddSortKey(ordered, s => s.TickName, ascending);
 						break;
-					case SecuritiesColumns.TickId:
+					case SecuritiesColumns.TICK_ID:
 						ordered = AddSortKey(ordered, s => s.TickId, ascending);
 						break;
-					case SecuritiesColumns.HasOptions:
+					case SecuritiesColumns.HAS_OPTIONS:
 						ordered = AddSortKey(ordered, s => s.HasOptions, ascending);
 						break;
-					case SecuritiesColumns.UseBidAsk:
+					case SecuritiesColumns.USE_BIDASK:
 						ordered = AddSortKey(ordered, s => s.UseBidAsk, ascending);
 						break;
 				}

@@ -67,11 +67,12 @@ namespace SymbolGrid
             return result;
         }
 
-        internal static MySqlDataReader RunReader<T0>(T0 b, char f, char k) where T0 : MySqlCommand
+        internal static MySqlDataReader RunReader<T0>(T0 b, char f, char k)
         {
             // The caller owns the returned reader and must dispose it so the connection is
             // released.
-            return b.ExecuteReader();
+            // MySqlCommand is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+            return ((MySqlCommand)(object)b).ExecuteReader();
         }
 
         internal static string ReadStringColumn<T0>(T0 b, int f, char k, char p) where T0 : DbDataReader
@@ -157,10 +158,11 @@ namespace SymbolGrid
             return b.RoundTick(f);
         }
 
-        internal static void RaiseMarketDepthUpdate<T0, T1>(T1 b, T0 f, char k, short p) where T0 : DataFeed.MarketDepth where T1 : DataFeed.UpdateMarketDepthHandler
+        internal static void RaiseMarketDepthUpdate<T0, T1>(T1 b, T0 f, char k, short p) where T0 : DataFeed.MarketDepth
         {
             // The handler runs synchronously on the calling thread.
-            b.Invoke(f);
+            // The delegate type is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+            ((DataFeed.UpdateMarketDepthHandler)(object)b).Invoke(f);
         }
     }
 }

@@ -62,7 +62,7 @@ namespace SymbolGrid
 			if (row != null)
 			{
 				LineSplitter.SetIsSelected(row, true, 236, '©');
-				StringTable.TrySetActiveCell(GetPrimaryGridPanel(grid, 'ƙ', 487), OrderEntryPanel.GetGridCell(grid, groupRow, (object)SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Symbol, 729, 'ʾ'), 740, 662);
+				StringTable.TrySetActiveCell(GetPrimaryGridPanel(grid, 'ƙ', 487), OrderEntryPanel.GetGridCell(grid, groupRow, (object)SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SYMBOL, 729, 'ʾ'), 740, 662);
 				((SuperGridControl)grid).PrimaryGrid.SetActiveRow((GridContainer)groupRow);
 				((GridElement)groupRow).EnsureVisible();
 			}

@@ -140,7 +140,7 @@ namespace SymbolGrid
 
             internal void SetupGrid()
             {
-                CellWriter.SelectRowByValue<beeSuperGrid, GridItemsCollection, object>(Owner.grid, OrderRecord.GetGridRows<GridContainer>(SymbolSelectionForm.GetPrimaryGridPanel<SuperGridControl>(Owner.grid, 'ɶ', 520), 'ä', '°'), RowIndex, UnderlyingGrid.SecuritiesColumns.CategoryId, false, '\u001A', 39);
+                CellWriter.SelectRowByValue<beeSuperGrid, GridItemsCollection, object>(Owner.grid, OrderRecord.GetGridRows<GridContainer>(SymbolSelectionForm.GetPrimaryGridPanel<SuperGridControl>(Owner.grid, 'ɶ', 520), 'ä', '°'), RowIndex, UnderlyingGrid.SecuritiesColumns.CATEGORY_ID, false, '\u001A', 39);
                 // Must follow the selection by category so the visibility check sees the grid
                 // after the match has been applied.
                 Owner.grid.AutoSelectRowIfOnlyVisible(((SuperGridControl)Owner.grid).PrimaryGrid);
@@ -181,7 +181,7 @@ namespace SymbolGrid
                 {
                     CachedPredicate = MatchesItem;
                 }
-                Owner.grid.SearchForGroup(OrderRecord.GetGridRows<GridContainer>(SymbolSelectionForm.GetPrimaryGridPanel<SuperGridControl>(Owner.grid, 'ʘ', 742), 'υ', 'Α'), CachedPredicate, UnderlyingGrid.SecuritiesColumns.CategoryId, false);
+                Owner.grid.SearchForGroup(OrderRecord.GetGridRows<GridContainer>(SymbolSelectionForm.GetPrimaryGridPanel<SuperGridControl>(Owner.grid, 'ʘ', 742), 'υ', 'Α'), CachedPredicate, UnderlyingGrid.SecuritiesColumns.CATEGORY_ID, false);
                 // Runs after filtering because the single-visible-row check depends on which rows
                 // the filter just left visible.
                 Owner.grid.AutoSelectRowIfOnlyVisible(((SuperGridControl)Owner.grid).PrimaryGrid);

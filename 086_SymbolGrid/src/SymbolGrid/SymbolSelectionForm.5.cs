@@ -18,11 +18,11 @@ namespace SymbolGrid
                 }
                 this.Owner.selection = this.Selection;
                 this.Owner.nameTextBox.Text = this.Selection.Symbol;
-                this.Owner.controls.Ⴄ.SelectedIndex = this.Selection.OrderType;
+                this.Owner.controls.TickCombo.SelectedIndex = this.Selection.OrderType;
                 this.Owner.minValueInput.Value = this.Selection.PointValue;
                 this.Owner.maxValueInput.Value = this.Selection.LotSize;
-                OrderEntryPanel.SetComboItems(this.Owner.controls.Ⴀ, this.Selection.TickID, 'r', 11);
-                OrderEntryPanel.SetComboItems(this.Owner.controls.Ⴍ, this.Selection.BrokerCostsID, 'ɇ', 574);
+                OrderEntryPanel.SetComboItems(this.Owner.controls.SymbolCombo, this.Selection.TickID, 'r', 11);
+                OrderEntryPanel.SetComboItems(this.Owner.controls.SessionCombo, this.Selection.BrokerCostsID, 'ɇ', 574);
                 OrderEntryPanel.ApplyDisplayFormat(this.Owner.minValueInput, 204, 249);
                 OrderEntryPanel.ApplyDisplayFormat(this.Owner.maxValueInput, 204, 249);
                 if (!OrderEntryPanel.IsNullOrBlank(this.Selection.ID, 936, 904))
@@ -44,10 +44,10 @@ namespace SymbolGrid
                 }
                 // Same rule as the deposit: an account missing from the combo keeps the existing
                 // selection.
-                int num2 = this.Owner.controls.Ⴈ.Items.IndexOf(this.Selection.BrokerOrderParameters.Account);
+                int num2 = this.Owner.controls.BrokerCombo.Items.IndexOf(this.Selection.BrokerOrderParameters.Account);
                 if (num2 >= 0)
                 {
-                    this.Owner.controls.Ⴈ.SelectedIndex = num2;
+                    this.Owner.controls.BrokerCombo.SelectedIndex = num2;
                 }
             }
         }
@@ -77,23 +77,23 @@ namespace SymbolGrid
                 {
                     // The Contains checks make this idempotent, so applying the same flag twice
                     // never duplicates or fails to remove a tab.
-                    if (!this.Owner.controls.Ⴗ.Tabs.Contains(this.Owner.resultsTab))
+                    if (!this.Owner.controls.TabControl.Tabs.Contains(this.Owner.resultsTab))
                     {
                         // Inserted at index 0 so the results tab returns to the first position
                         // after being removed by the custom-only view.
-                        this.Owner.controls.Ⴗ.Tabs.Insert(0, this.Owner.resultsTab);
+                        this.Owner.controls.TabControl.Tabs.Insert(0, this.Owner.resultsTab);
                     }
                     // The results tab is selected before Ⴃ is removed, so the removed tab is never
                     // the selected one.
-                    this.Owner.controls.Ⴗ.SelectedTab = this.Owner.resultsTab;
-                    if (this.Owner.controls.Ⴗ.Tabs.Contains(this.Owner.controls.Ⴃ))
+                    this.Owner.controls.TabControl.SelectedTab = this.Owner.resultsTab;
+                    if (this.Owner.controls.TabControl.Tabs.Contains(this.Owner.controls.TabItem))
                     {
-                        this.Owner.controls.Ⴗ.Tabs.Remove(this.Owner.controls.Ⴃ);
+                        this.Owner.controls.TabControl.Tabs.Remove(this.Owner.controls.TabItem);
                     }
                 }
-                else if (!this.Owner.controls.Ⴗ.Tabs.Contains(this.Owner.controls.Ⴃ))
+                else if (!this.Owner.controls.TabControl.Tabs.Contains(this.Owner.controls.TabItem))
                 {
-                    this.Owner.controls.Ⴗ.Tabs.Add(this.Owner.controls.Ⴃ);
+                    this.Owner.controls.TabControl.Tabs.Add(this.Owner.controls.TabItem);
                 }
             }
 
@@ -109,21 +109,21 @@ namespace SymbolGrid
                 this.Owner.showOnlyCustom = this.OnlyCustom;
                 if (this.OnlyCustom)
                 {
-                    if (!this.Owner.controls.Ⴗ.Tabs.Contains(this.Owner.controls.Ⴃ))
+                    if (!this.Owner.controls.TabControl.Tabs.Contains(this.Owner.controls.TabItem))
                     {
-                        this.Owner.controls.Ⴗ.Tabs.Add(this.Owner.controls.Ⴃ);
+                        this.Owner.controls.TabControl.Tabs.Add(this.Owner.controls.TabItem);
                     }
                     // Ⴃ is selected before the results tab is removed, for the same reason as in
                     // the options view.
-                    this.Owner.controls.Ⴗ.SelectedTab = this.Owner.controls.Ⴃ;
-                    if (this.Owner.controls.Ⴗ.Tabs.Contains(this.Owner.resultsTab))
+                    this.Owner.controls.TabControl.SelectedTab = this.Owner.controls.TabItem;
+                    if (this.Owner.controls.TabControl.Tabs.Contains(this.Owner.resultsTab))
                     {
-                        this.Owner.controls.Ⴗ.Tabs.Remove(this.Owner.resultsTab);
+                        this.Owner.controls.TabControl.Tabs.Remove(this.Owner.resultsTab);
                     }
                 }
-                else if (!this.Owner.controls.Ⴗ.Tabs.Contains(this.Owner.resultsTab))
+                else if (!this.Owner.controls.TabControl.Tabs.Contains(this.Owner.resultsTab))
                 {
-                    this.Owner.controls.Ⴗ.Tabs.Insert(0, this.Owner.resultsTab);
+                    this.Owner.controls.TabControl.Tabs.Insert(0, this.Owner.resultsTab);
                 }
             }
 
@@ -138,15 +138,15 @@ namespace SymbolGrid
             {
                 if (this.ShowTabs)
                 {
-                    this.Owner.controls.Ⴗ.SelectedTab = this.Owner.resultsTab;
+                    this.Owner.controls.TabControl.SelectedTab = this.Owner.resultsTab;
                     // Unlike the other binders, this removes without checking Contains first.
-                    this.Owner.controls.Ⴗ.Tabs.Remove(this.Owner.controls.Ⴃ);
+                    this.Owner.controls.TabControl.Tabs.Remove(this.Owner.controls.TabItem);
                     return;
                 }
-                if (!this.Owner.controls.Ⴗ.Tabs.Contains(this.Owner.controls.Ⴃ))
+                if (!this.Owner.controls.TabControl.Tabs.Contains(this.Owner.controls.TabItem))
                 {
                     // Inserted at index 1, assuming a tab already occupies index 0.
-                    this.Owner.controls.Ⴗ.Tabs.Insert(1, this.Owner.controls.Ⴃ);
+                    this.Owner.controls.TabControl.Tabs.Insert(1, this.Owner.controls.TabItem);
                 }
             }
 

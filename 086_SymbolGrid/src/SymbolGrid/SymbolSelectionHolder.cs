@@ -172,9 +172,10 @@ namespace SymbolGrid
 			return OptionChain.LoadFromFile(path as string);
 		}
 
-		internal static void NotifyMultiLegCompleted<T0, T1>(T1 callback, T0 symbol, SubscriptionConnectionResult result, int key1, short key2) where T0 : MultiLegSymbol where T1 : OnMultiLegSubscriptionCompletedDelegate
+		internal static void NotifyMultiLegCompleted<T0, T1>(T1 callback, T0 symbol, SubscriptionConnectionResult result, int key1, short key2) where T0 : MultiLegSymbol
 		{
-			callback(symbol, result);
+			// The delegate type is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+			((OnMultiLegSubscriptionCompletedDelegate)(object)callback)(symbol, result);
 		}
 
 		internal static Tick ProcessTickData<T0>(T0 tick, short key1, char key2) where T0 : Tick
@@ -189,9 +190,10 @@ namespace SymbolGrid
 			return stopwatch.ElapsedMilliseconds;
 		}
 
-		internal static int AddParameter<T0, T1>(T0 parameters, T1 parameter, short key1, int key2) where T0 : SQLiteParameterCollection where T1 : SQLiteParameter
+		internal static int AddParameter<T0, T1>(T0 parameters, T1 parameter, short key1, int key2)
 		{
-			return parameters.Add(parameter);
+			// Both types are sealed, which C# refuses as constraints (CS0701): the casts stand in for them.
+			return ((SQLiteParameterCollection)(object)parameters).Add((SQLiteParameter)(object)parameter);
 		}
 
 		internal static void CloseSocket<T0>(T0 socket, int key1, int key2) where T0 : Socket

@@ -1,0 +1,5 @@
+// Namespaces that files of this part name in a using but that hold nothing they call.
+namespace beeHistoricalData { }
+namespace beeHistoricalData.Providers.Database { }
+namespace OptionsCalculator { }
+namespace SymbolManagerConnector2 { }

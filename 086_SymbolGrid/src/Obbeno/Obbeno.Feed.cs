@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using DataFeed;
+using renlaVel;
+using zalneBex;
+
+namespace Obbeno
+{
+    /// <summary>
+    /// The feed's IDataFeed members: no file holds them (the feed's pieces hold only its closures and
+    /// its futures cache writer). Written from the interface and the host's calls: names, events,
+    /// ticks and symbol rules run; the login control, the session and the server calls behind the
+    /// orders, positions and history are in no file, so the feed never connects and those members
+    /// answer as a feed that is not logged in (false or nothing, no error text).
+    /// </summary>
+    public partial class Obbeno : IDataFeed
+    {
+        private static readonly DataFeedConfig M_CONFIG = new DataFeedConfig
+        {
+            Features = DatafeedFeatures.Realtime | DatafeedFeatures.DOM | DatafeedFeatures.HistoricalData | DatafeedFeatures.Trade,
+        };
+
+        private bool m_connected;
+
+        public DataFeedConfig CONFIG => M_CONFIG;
+        public string DataFeedName => nameof(Obbeno);
+        public string ShortDataFeedName => nameof(Obbeno);
+        public IList<string> AllDataFeedNames => new List<string> { DataFeedName };
+
+        public event OnUpdateHistoricalDataDelegate OnUpdateHistoricalData;
+        public event NewQuoteHandler OnNewQuote;
+        public event UpdateMarketDepthHandler OnUpdateMarketDepth;
+        public event OrderStatusNotificationHandler OnOrderStatusNotification;
+        public event PortfolioChangedDelegate OnPortfolioChanged;
+        public event EventHandler OnLogin;
+        public event EventHandler OnLogOut;
+        public event NewMultiLegQuoteHandler OnMultiLegNewQuote;
+        public event UpdateMultiLegMarketDepthHandler OnMultiLegUpdateMarketDepth;
+
+        public void OrderConfirmationDisabled() { }
+        public void ShowDisclaimers() { }
+
+        // The feed's login control is in no file: the base control, which holds no parameters to validate.
+        public LoginControl GetLoginControl() => new LoginControl();
+        public bool ValidateLoginParameters(LoginControl ctl) => true;
+        public bool Login(LoginControl ctl) => m_connected;
+
+        public void LogOut()
+        {
+            bool wasConnected = m_connected;
+            m_connected = false;
+            if (wasConnected)
+                OnLogOut?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool Reconnect() => m_connected;
+        public bool IsConnected() => m_connected;
+        public int GetProtocolVersion() => 0;
+        public Logger GetLoggerInstance() => Logger.DFObbeno;
+
+        public AccountsDetailsControl GetAccountDetailsControl() => null;
+        public void FillInfoFutureBlock(ctlInfoFutureBlock control) { }
+        public UserControl GetOptionInfoControl(SymbolSelection symbol) => null;
+        public ctlBasePortfolio GetPortfolioControl() => null;
+        public ctlBaseOrderManager GetOrderManagerControl() => null;
+        public CtlHistoryParameters GetHistoryParametersControl() => null;
+        public ChartMarketOrderParameters GetChartMarketOrderParametersControl() => null;
+        public ChartOrderParameters GetChartOrderParametersControl() => null;
+        public StrategyOrderParameters GetStrategyOrderParametersControl() => null;
+        public BookSettingsControl GetAdditionalDOMControl(SymbolSelection symbol) => null;
+        public BookSettingsControl GetAdditionalDOMControl(MultiLegSymbol symbol) => null;
+        public CtlBaseBook CreateDOM(SymbolSelection symbol) => null;
+        public FrmBaseDOM CreateDOM(MultiLegSymbol symbol, double last) => null;
+
+        public List<SymbolSelection> GetSymbolsWithOpenPosition() => new List<SymbolSelection>();
+        public OpenPosition GetOpenPositionBySymbol(SymbolSelection Selection) => null;
+        public OpenPosition GetOpenPositionByMultiLegSymbol(MultiLegSymbol Selection) => null;
+
+        public Guid GetSymbolsWithOpenPositionAsync(OnGetSymbolsWithOpenPositionCompletedDelegate onCompleted)
+        {
+            Guid id = Guid.NewGuid();
+            onCompleted?.Invoke(this, id, GetSymbolsWithOpenPosition());
+            return id;
+        }
+
+        public Guid GetOpenPositionBySymbolAsync(SymbolSelection Selection, OnGetOpenPositionBySymbolAsyncCompletedDelegate onCompleted)
+        {
+            Guid id = Guid.NewGuid();
+            onCompleted?.Invoke(this, id, GetOpenPositionBySymbol(Selection));
+            return id;
+        }
+
+        public Guid GetOpenPositionByMultiLegSymbolAsync(MultiLegSymbol Selection, OnGetOpenPositionBySymbolAsyncCompletedDelegate onCompleted)
+        {
+            Guid id = Guid.NewGuid();
+            onCompleted?.Invoke(this, id, GetOpenPositionByMultiLegSymbol(Selection));
+            return id;
+        }
+
+        public Guid GetAllOpenPositionsAsync(OnGetAllOpenPositionsAsyncCompletedDelegate onCompleted)
+        {
+            Guid id = Guid.NewGuid();
+            onCompleted?.Invoke(this, id, new System.Collections.Concurrent.ConcurrentDictionary<SymbolSelection, OpenPosition>());
+            return id;
+        }
+
+        public string GetAccountString(BrokerOrderParameters parameters) => parameters?.Account;
+        public BrokerOrderParameters GetBrokerOrderParametersFromAccountString(string accountString)
+            => accountString == null ? null : new BrokerOrderParameters { Account = accountString };
+        public List<string> GetAccounts(string deposit) => new List<string>();
+        public List<string> GetAllAccountStrings() => new List<string>();
+        public List<BrokerOrderParameters> GetAllAccounts() => new List<BrokerOrderParameters>();
+
+        public List<SymbolSelection> SelectSymbols(SymbolSelectionFlags flags, SymbolSelection previousSymbol = null, List<int> filterCategories = null) => null;
+        public SymbolSelection GetSymbolSelectionFromSymbolManagerID(int symbolManagerID, BrokerOrderParameters bop) => null;
+        public void PreloadSymbolsList() { }
+        public bool EditSymbol(SymbolSelection Selection) => false;
+        public bool IsValidSymbol(MultiLegSymbol Selection) => Selection != null;
+        public string GetSymbolIdentification(SymbolSelection Selection) => Selection?.Identifier;
+
+        public void Subscribe(SymbolSelection Selection, bool withPreciseVolume = true, bool withCache = true, OnSubscriptionCompletedDelegate onComplete = null) { }
+        public void UnSubscribe(SymbolSelection Selection) { }
+        public void SubscribeMarketDepth(SymbolSelection Selection, int numRows, OnSubscriptionCompletedDelegate onComplete = null) { }
+        public void UnSubscribeMarketDepth(SymbolSelection Selection) { }
+        public void RestartSubscription(SymbolSelection Selection) { }
+        public void RestartMarketDepth(SymbolSelection Selection) { }
+        public void QuoteRequest(SymbolSelection Selection) { }
+        public void Subscribe(MultiLegSymbol Selection, bool withPreciseVolume = true, bool withCache = true, OnMultiLegSubscriptionCompletedDelegate onComplete = null) { }
+        public void UnSubscribe(MultiLegSymbol Selection) { }
+        public void SubscribeMarketDepth(MultiLegSymbol Selection, int numRows, OnMultiLegSubscriptionCompletedDelegate onComplete = null) { }
+        public void UnSubscribeMarketDepth(MultiLegSymbol Selection) { }
+        public void RestartSubscription(MultiLegSymbol Selection) { }
+        public void RestartMarketDepth(MultiLegSymbol Selection) { }
+        public void QuoteRequest(MultiLegSymbol Selection) { }
+        public int GetSubscribedCount() => 0;
+        public DateTime GetLastQuoteDateTime() => DateTime.MinValue;
+        public List<ConnectedItemInfo> GetConnectedItems() => new List<ConnectedItemInfo>();
+        public void DisableRealTimeNotifications() { }
+        public void EnableRealTimeNotifications() { }
+
+        // Ticks follow the symbol's own tick table (038 SymbolSelection) and the symbol manager's
+        // stepping (084 Connection), as the part's symbols come from the symbol manager.
+        public double RoundTick(SymbolSelection Selection, double Price) => Selection == null ? Price : Selection.RoundTick(Price);
+        public double GetMinTick(SymbolSelection Selection, double Price) => Selection == null ? 0d : Selection.GetMinTick(Price);
+        public double GetNextTick(SymbolSelection selection, double price) => selection == null ? price : SymbolManagerConnector.Connection.GetNextTick(selection.GetMinTick, price);
+        public double GetPrevTick(SymbolSelection selection, double price) => selection == null ? price : SymbolManagerConnector.Connection.GetPrevTick(selection.GetMinTick, price);
+        public double RoundTick(MultiLegSymbol Selection, double Price) => Price;
+        public double GetMinTick(MultiLegSymbol Selection, double Price) => 0d;
+        public double GetNextTick(MultiLegSymbol selection, double price) => price;
+        public double GetPrevTick(MultiLegSymbol selection, double price) => price;
+
+        // No file holds the feed's rule: its symbols are told apart by feed and identifier.
+        public int CompareRealtimeSymbols(SymbolSelection s1, SymbolSelection s2)
+        {
+            if (s1 == null || s2 == null)
+                return (s1 == null ? 0 : 1) - (s2 == null ? 0 : 1);
+            int compare = string.CompareOrdinal(s1.DataFeed, s2.DataFeed);
+            return compare != 0 ? compare : string.CompareOrdinal(s1.Identifier, s2.Identifier);
+        }
+
+        public int CompareOrderSymbols(SymbolSelection s1, SymbolSelection s2) => CompareRealtimeSymbols(s1, s2);
+
+        public List<Bar> GetHistory(ChartSelection Selection, out string Error, Guid HistoryContextID)
+        {
+            Error = null;
+            return null;
+        }
+
+        public Guid GetHistoryAsync(ChartSelection Selection, Guid HistoryContextID, OnGetHistoryAsyncCompletedDelegate onCompleted)
+        {
+            Guid id = Guid.NewGuid();
+            onCompleted?.Invoke(this, id, GetHistory(Selection, out string error, HistoryContextID), error);
+            return id;
+        }
+
+        public void StopHistory(Guid id) { }
+        public string GetHistoricalDataFilteredWarningMessage() => null;
+
+        public Guid GetImpliedVolatilityHistory(SymbolSelection underlyingSymbol, OnGetImpliedVolatilityHistoryDelegate onComplete)
+        {
+            Guid id = Guid.NewGuid();
+            onComplete?.Invoke(this, id, false, null, null);
+            return id;
+        }
+
+        public OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = default(OptionsChainDownloadFlags), ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null) => null;
+        public IList<SymbolSelection> GetFuturesChain(SymbolSelection selection, bool ignoreCache = false) => null;
+        public Dividends GetDividends(SymbolSelection symbol) => null;
+        public void CreatePredefinedVolatilitySurfaces(SymbolSelection selection) { }
+
+        public bool PlaceOrder(OrderRequest Request, out Guid OrderID, out string Error) { OrderID = Guid.Empty; Error = null; return false; }
+        public bool PlaceOrder(MultiLegOrderRequest Request, out Guid OrderID, out string Error) { OrderID = Guid.Empty; Error = null; return false; }
+        public bool PreviewOrder(OrderRequest Request, out string Error, bool DisplayMessages, ref List<string> Messages) { Error = null; return false; }
+        public bool PreviewOrder(MultiLegOrderRequest Request, out string Error, bool DisplayMessages, ref List<string> Messages) { Error = null; return false; }
+        public bool PrepareOrder(OrderRequest Request, out SingleRealMarketOrder notification, out string Error) { notification = null; Error = null; return false; }
+        public bool PrepareOrder(MultiLegOrderRequest Request, out SingleRealMarketOrder notification, out string Error) { notification = null; Error = null; return false; }
+        public bool SendPreparedOrder(OrderRequest Request, Guid OrderID, out string Error) { Error = null; return false; }
+        public bool SendPreparedOrder(MultiLegOrderRequest Request, Guid OrderID, out string Error) { Error = null; return false; }
+        public bool ModifyOrder(Guid PreviousOrderID, OrderRequest Request, out Guid OrderID, out string Error) { OrderID = Guid.Empty; Error = null; return false; }
+        public bool ModifyOrder(Guid PreviousOrderID, MultiLegOrderRequest Request, out Guid OrderID, out string Error) { OrderID = Guid.Empty; Error = null; return false; }
+
+        public Guid ModifyOrderAsync(Guid PreviousOrderID, OrderRequest Request, OnModifyOrderCompleteDelegate OnComplete)
+        {
+            bool ok = ModifyOrder(PreviousOrderID, Request, out Guid orderId, out string error);
+            OnComplete?.Invoke(PreviousOrderID, ok, orderId, error);
+            return orderId;
+        }
+
+        public bool CancelOrder(Guid OrderID, out string Error) { Error = null; return false; }
+        public bool EditOrder(Guid PreviousOrderID, Action<bool, OrderRequest, Guid, string> OnComplete) => false;
+        public bool EditOrder(Guid PreviousOrderID, Action<bool, OrderRequest, Guid, string> OnComplete, UserControl parentControl, Rectangle parentPosition) => false;
+        public bool EditOrder(Guid PreviousOrderID, Action<bool, MultiLegOrderRequest, Guid, string> OnComplete) => false;
+        public bool EditOrder(Guid PreviousOrderID, Action<bool, MultiLegOrderRequest, Guid, string> OnComplete, UserControl parentControl, Rectangle parentPosition) => false;
+        public bool PlaceTakeProfitStopLoss(OrderRequest tpRequest, OrderRequest slRequest, out Guid tpOrderID, out Guid slOrderID, out string Error) { tpOrderID = slOrderID = Guid.Empty; Error = null; return false; }
+        public bool PlaceTakeProfitStopLoss(MultiLegOrderRequest tpRequest, MultiLegOrderRequest slRequest, out Guid tpOrderID, out Guid slOrderID, out string Error) { tpOrderID = slOrderID = Guid.Empty; Error = null; return false; }
+
+        public void SetOrderPrice(OrderRequest Request, double LastPrice, double OrderPrice, OrderType OrderType) { }
+        public void SetOrderPrice(MultiLegOrderRequest Request, double Price, double OrderPrice, OrderType OrderType) { }
+        public string GetOrderType(OrderRequest Request) => null;
+        public string GetOrderType(Guid OrderID) => null;
+        public string GetOrderType(MultiLegOrderRequest Request) => null;
+        public List<SingleRealMarketOrder> GetPendingOrders(SymbolSelection symbol) => new List<SingleRealMarketOrder>();
+        public List<SingleRealMarketOrder> GetPendingOrders(MultiLegSymbol Selection) => new List<SingleRealMarketOrder>();
+        public SingleRealMarketOrder GetSingleRealMarketOrderFromID(Guid OrderID) => null;
+        public MarginsItem GetMargins(OrderRequest Request) => null;
+        public MarginsItem GetMargins(MultiLegOrderRequest Request) => null;
+        public List<string> GetKIDs(OrderRequest Request) => null;
+        public List<string> GetKIDs(MultiLegOrderRequest Request) => null;
+        public OrderRequest GetDefaultMarketOrder(SymbolSelection Selection, double Quantity) => null;
+        public OrderRequest GetDefaultOrder(SymbolSelection Selection, double Quantity, double LimitOrStopPrice, double currentPrice, OrderType OrderType) => null;
+        public MultiLegOrderRequest GetDefaultMarketOrder(MultiLegSymbol Selection, double Quantity) => null;
+        public MultiLegOrderRequest GetDefaultOrder(MultiLegSymbol Selection, double Quantity, double LimitPrice, double currentPrice, OrderType OrderType) => null;
+    }
+}
