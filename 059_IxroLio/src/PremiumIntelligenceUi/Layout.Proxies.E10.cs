@@ -56,19 +56,6 @@ namespace PremiumIntelligenceUi
 
 namespace IxroLio.Tools
 {
-    public partial class ctlOptionEvaluatorChart3D
-    {
-        internal static TableLayoutColumnStyleCollection GetColumnStyles<T0>(T0 panel, int key1, int key2) where T0 : TableLayoutPanel
-        {
-            return panel.ColumnStyles;
-        }
-
-        internal static void SetControlLocation<T0>(T0 control, Point location, int key1, int key2) where T0 : Control
-        {
-            control.Location = location;
-        }
-    }
-
     public partial class ctlVolatilityCalculator
     {
         internal static TableLayoutControlCollection GetTableControls<T0>(T0 panel, int key1, int key2) where T0 : TableLayoutPanel

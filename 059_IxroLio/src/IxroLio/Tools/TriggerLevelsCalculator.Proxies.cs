@@ -124,19 +124,6 @@ namespace IxroLio.Tools
         }
     }
 
-    public partial class ctlOptionEvaluatorChart3D
-    {
-        internal static object GetTradingClass<T0>(T0 chain, char key1, int key2) where T0 : DataFeed.OptionChain
-        {
-            return chain.GetDefaultTradingClass();
-        }
-
-        internal static double GetMinimumTick(int tickId, double price, int key1, int key2)
-        {
-            return SymbolManagerConnector.Connection.GetMinTick(tickId, price);
-        }
-    }
-
     public partial class ctlMontecarlo
     {
         internal static bool IsEarlierThan(DateTime date, DateTime other, int key1, int key2)

@@ -51,18 +51,6 @@ namespace IxroLio.Tools
         }
     }
 
-    public partial class ctlOptionEvaluatorChart3D
-    {
-        // As ctlOptionEvaluatorChart3D.cs (still out of the build) writes it; this copy goes when that file comes in.
-        internal static Form ShowErrorForm<T0, T1, T2>(T1 text, T0 caption, bool showDetails, T2 owner, char key, char check) where T0 : class where T1 : class where T2 : IWin32Window
-        {
-            if (((check ^ key) - 27) != 0)
-                return null;
-
-            return beeUI.beeDialogs.ShowTaskError((string)(object)text, (string)(object)caption, showDetails, owner) as Form;
-        }
-    }
-
     public partial class FrmExportSettings
     {
         internal static int GetDecimalDigits(double value, int key1, int key2)
@@ -162,7 +150,7 @@ namespace IxroLio.Tools.Resources
         }
     }
 
-    internal sealed class CtlPremiumIntelligence
+    internal sealed partial class CtlPremiumIntelligence
     {
     }
 }

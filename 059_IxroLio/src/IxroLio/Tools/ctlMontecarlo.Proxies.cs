@@ -61,38 +61,9 @@ namespace IxroLio.Tools
 
     public partial class ctlOptionEvaluatorChart3D
     {
-        // SetDoubleInputValue and MakeColor as ctlOptionEvaluatorChart3D.cs (still out of the build) writes them; these
-        // copies go when that file comes in.
-        internal static void SetDoubleInputValue<T0>(T0 input, double value, int key, short check) where T0 : DevComponents.Editors.DoubleInput
-        {
-            if (((check ^ key) - 1) == 0)
-                input.Value = value;
-        }
-
-        internal static Color MakeColor(int alpha, Color color, char key, char check)
-        {
-            if (((key ^ check) - 27) != 0)
-                return default(Color);
-
-            return Color.FromArgb(alpha, color);
-        }
-
-        // As ctlOptionEvaluatorChart3D.cs (still out of the build) writes it; this copy goes when that file comes in.
-        internal static void SetChartColors<T0>(T0 chart, Color color, char key, short check) where T0 : Chart
-        {
-            switch ((key ^ check) - 29)
-            {
-                case 0:
-                    chart.BackSecondaryColor = color;
-                    break;
-                case 1:
-                    chart.BorderlineColor = color;
-                    break;
-            }
-        }
-
-        // ctlMarketStrategy.2.cs calls SetChartColors without keys: which case of the key-switched body above each of
-        // these keyless calls means is not pinned at its call site, so this overload sets nothing.
+        // ctlMarketStrategy.2.cs calls SetChartColors without keys: which case of the key-switched body in
+        // ctlOptionEvaluatorChart3D.cs each of these keyless calls means is not pinned at its call site, so this
+        // overload sets nothing.
         internal static void SetChartColors<T0>(T0 chart, Color color) where T0 : Chart
         {
         }
@@ -300,34 +271,6 @@ namespace IxroLio.Tools.Resources
         internal static string LookupResourceAlternate()
         {
             return string.Empty;
-        }
-    }
-
-    internal sealed partial class ctlStrategyEvaluator
-    {
-        internal static TitleCollection GetChartTitles<T0>(T0 chart, int key1, int key2) where T0 : Chart
-        {
-            return chart.Titles;
-        }
-
-        internal static ComboBox.ObjectCollection GetComboItems(DevComponents.DotNetBar.Controls.ComboBoxEx comboBox, int key1, int key2)
-        {
-            return comboBox.Items;
-        }
-
-        // As ctlStrategyAnalysis.resx.cs (still out of the build) writes it, with GetChartTitles and GetComboItems; these
-        // copies go when that file comes in.
-        internal static void SetLegendColors<T0>(T0 legend, Color color, char code1, char code2) where T0 : Legend
-        {
-            switch ((code2 ^ code1) - 104)
-            {
-                case 0:
-                    legend.ForeColor = color;
-                    break;
-                case 1:
-                    legend.TitleForeColor = color;
-                    break;
-            }
         }
     }
 }

@@ -73,7 +73,7 @@ namespace IxroLio.Tools
             this.m_ThreadSafeSurfaceSeries = new ThreadSafeObject<NTriangulatedSurfaceSeries>(null);
             this.m_ThreadSafeSurfaceData = new ThreadSafeObject<Tuple<List<SurfacePoint>, NTriangulatedSurfaceSeries>>(null);
 
-            this._OutputMeasure = AnalysisMeasureType.Price;
+            this._OutputMeasure = AnalysisMeasureType.AtNow;
             this.m_ChartCursor = new Point(-1, -1);
 
             this.m_Controls.ThreadSafeFlag = new ThreadSafeBool(false);
@@ -456,7 +456,7 @@ namespace IxroLio.Tools
                 if (surface == null)
                     return;
 
-                if (!Resources.ctlStrategyEvaluator.IsControlActive(this, 'Μ', 'Ά'))
+                if (Resources.ctlStrategyEvaluator.IsControlActive(this, 'Μ', 'Ά'))
                     return;
 
                 // The series is handed to the UI thread through a slot and a posted message.
@@ -584,7 +584,7 @@ namespace IxroLio.Tools
                             double result;
                             switch (measure)
                             {
-                                case AnalysisMeasureType.Price:
+                                case AnalysisMeasureType.AtNow:
                                     result = PremiumEntryList.GetOptionValue(calc, 'ș', 626);
                                     break;
                                 case AnalysisMeasureType.Delta:
@@ -895,7 +895,7 @@ namespace IxroLio.Tools
                 return;
 
             string title;
-            if (this._OutputMeasure == AnalysisMeasureType.Price)
+            if (this._OutputMeasure == AnalysisMeasureType.AtNow)
                 title = ctlMontecarlo.GetCachedString(6, 29, 300329560);
             else
                 title = ctlMontecarlo.GetMeasureLabel(this._OutputMeasure, 813, 797);

@@ -711,7 +711,7 @@ namespace IxroLio.Tools
         /// Immutable-by-use snapshot of one calculation's inputs. A new instance is built per
         /// Calculate call and only replaces currentInputs when it differs.
         /// </summary>
-        private sealed class VolatilityInputs
+        internal sealed class VolatilityInputs
         {
             public DateTime expiry;
             public DateTime valuationDate;

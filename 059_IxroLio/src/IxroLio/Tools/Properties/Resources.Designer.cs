@@ -14,7 +14,7 @@ namespace IxroLio.Tools.Properties {
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class Resources {
+    internal sealed partial class Resources {
         private static ResourceManager resourceMan;
         private static global::System.Globalization.CultureInfo resourceCulture;
 
