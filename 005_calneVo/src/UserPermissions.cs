@@ -135,6 +135,8 @@ namespace calneVo
         Unbundle = 1130,
         ReportDesigner = 1131,
         // R19: its code is not in the source: a number no licence grants, so 033's volatility comparison (MainRibbonForm.34.cs) stays refused
-        CUSTOM13 = 1132
+        CUSTOM13 = 1132,
+        // P26: its code is not in the source: a number no licence grants, so the portfolio settings' correlation tab (053 FrmPortfolioSettings) stays hidden
+        LoadStrategy = 1133
     }
 }

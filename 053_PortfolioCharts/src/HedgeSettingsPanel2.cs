@@ -12,7 +12,7 @@ using beeUI;
 
 namespace PortfolioCharts
 {
-    internal sealed class HedgeSettingsPanel2 : UserControl
+    internal sealed partial class HedgeSettingsPanel2 : UserControl
     {
         protected PortfolioData portfolioData;
 
@@ -652,14 +652,6 @@ namespace PortfolioCharts
         internal static System.Windows.Forms.FormWindowState GetWindowState<T0>(T0 form, int key, char check) where T0 : DevComponents.DotNetBar.RibbonForm
         {
             return form.WindowState;
-        }
-
-        [System.Security.SecuritySafeCritical]
-        internal static DevComponents.DotNetBar.SuperGrid.GridColumn GetColumn<T0>(T0 tag, int key, short check) where T0 : beeUI.GenericColumnTag
-        {
-            // Returns null when the tag's column is not a SuperGrid GridColumn, so callers must
-            // check the result.
-            return tag.GetColum() as DevComponents.DotNetBar.SuperGrid.GridColumn;
         }
 
         [System.Security.SecuritySafeCritical]

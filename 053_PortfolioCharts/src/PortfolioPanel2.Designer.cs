@@ -78,10 +78,10 @@ namespace PortfolioCharts
         void InitializeColumns()
         {
             var columnTags = new List<GenericColumnTag>();
-            columnTags.Add(new GenericColumnTag() { Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleLeft, AutoSize = false, columnID = StrategyContext.Properties.COD, HeaderText = "Strategy", ReadOnly = true });
-            columnTags.Add(new GenericColumnTag() { Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, AutoSize = false, columnID = StrategyContext.Properties.LiveMarketRisk2, HeaderText = "Margin", ReadOnly = true });
-            columnTags.Add(new GenericColumnTag() { Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, AutoSize = false, columnID = StrategyContext.Properties.MarginMultiplierCurrency, HeaderText = "Margin amount", ReadOnly = false, EditorType = typeof(beeGridDoubleInputEditControl) });
-            columnTags.Add(new GenericColumnTag() { Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, AutoSize = false, columnID = StrategyContext.Properties.MarginMultiplierPercent, HeaderText = "Margin %", ReadOnly = false, EditorType = typeof(beeGridDoubleInputEditControl) });
+            columnTags.Add(new GenericColumnTag() { Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleLeft, AutoSize = false, columnID = StrategyContext.Properties.Name, HeaderText = "Strategy", ReadOnly = true });
+            columnTags.Add(new GenericColumnTag() { Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, AutoSize = false, columnID = StrategyContext.Properties.MarginBaseline_AssetCurrency, HeaderText = "Margin", ReadOnly = true });
+            columnTags.Add(new GenericColumnTag() { Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, AutoSize = false, columnID = StrategyContext.Properties.MarginAdjusted_AssetCurrency, HeaderText = "Margin amount", ReadOnly = false, EditorType = typeof(beeGridDoubleInputEditControl) });
+            columnTags.Add(new GenericColumnTag() { Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, AutoSize = false, columnID = StrategyContext.Properties.MarginAdjustmentPercent, HeaderText = "Margin %", ReadOnly = false, EditorType = typeof(beeGridDoubleInputEditControl) });
 
             superGrid.PrimaryGrid.Columns.Clear();
 

@@ -16,7 +16,7 @@ namespace PortfolioCharts
         void AutoSizeGridColumns()
         {
             if (IsDisposed) return;
-            AutoSizeColumns(superGrid, Font);
+            AutoSizeColumns(superGrid.PrimaryGrid, Font);
         }
     }
 }

@@ -147,9 +147,10 @@ namespace PortfolioCharts
         /// <summary>
         /// Gets the time frame of a portfolio history chart
         /// </summary>
-        internal static DataFeed.PeriodicityPair ResolvePeriodicity<T0>(T0 chart, short key1, char key2) where T0 : IxroLio.UI.Controls.ctlPortfolioHistoryDataChart
+        internal static DataFeed.PeriodicityPair ResolvePeriodicity<T0>(T0 chart, short key1, char key2) where T0 : class
         {
-            object timeFrame = chart.TimeFrame;
+            // P26: the chart is 060's built CtlPortfolioHistoryDataChart (sealed, so taken as a class and cast).
+            object timeFrame = ((IxroLio.UI.Controls.CtlPortfolioHistoryDataChart)(object)chart).TimeFrame;
             // The "as" conversion yields null when TimeFrame is null or of another type, so
             // callers must check the result before use.
             return timeFrame as DataFeed.PeriodicityPair;

@@ -31,9 +31,9 @@ namespace PortfolioCharts
             // The order of these items must match the index cases in LoadSettings and
             // ApplyVarSettings, which map confidence levels to positions 0 to 3.
             this.formControls.ExpiryCombo.Items.Clear();
-            this.formControls.ExpiryCombo.Items.Add(new beeUI.ComboItem("95.0%", VARConfidenceLevel.x95));
+            this.formControls.ExpiryCombo.Items.Add(new beeUI.ComboItem("95.0%", VARConfidenceLevel.CONFIDENCE_95));
             this.formControls.ExpiryCombo.Items.Add(new beeUI.ComboItem("97.5%", VARConfidenceLevel.x97dot5));
-            this.formControls.ExpiryCombo.Items.Add(new beeUI.ComboItem("99.0%", VARConfidenceLevel.x99));
+            this.formControls.ExpiryCombo.Items.Add(new beeUI.ComboItem("99.0%", VARConfidenceLevel.CONFIDENCE_99));
             this.formControls.ExpiryCombo.Items.Add(new beeUI.ComboItem("99.5%", VARConfidenceLevel.x99dot5));
             // Index 2 preselects 99.0%, the same level ApplyVarSettings falls back to when nothing
             // is selected.
@@ -95,7 +95,7 @@ namespace PortfolioCharts
             var s = this.formControls.Portfolio.ValueAtRiskConfidenceLevel;
             switch (s)
             {
-                case VARConfidenceLevel.x95:
+                case VARConfidenceLevel.CONFIDENCE_95:
                     this.formControls.ExpiryCombo.SelectedIndex = 0;
                     break;
 
@@ -103,7 +103,7 @@ namespace PortfolioCharts
                     this.formControls.ExpiryCombo.SelectedIndex = 1;
                     break;
 
-                case VARConfidenceLevel.x99:
+                case VARConfidenceLevel.CONFIDENCE_99:
                     this.formControls.ExpiryCombo.SelectedIndex = 2;
                     break;
 
@@ -128,12 +128,12 @@ namespace PortfolioCharts
         public void ApplyVarSettings()
         {
             // Used when SelectedIndex matches no case, for example -1 when no item is selected.
-            VARConfidenceLevel v = VARConfidenceLevel.x99;
+            VARConfidenceLevel v = VARConfidenceLevel.CONFIDENCE_99;
 
             switch (this.formControls.ExpiryCombo.SelectedIndex)
             {
                 case 0:
-                    v = VARConfidenceLevel.x95;
+                    v = VARConfidenceLevel.CONFIDENCE_95;
                     break;
 
                 case 1:
@@ -141,7 +141,7 @@ namespace PortfolioCharts
                     break;
 
                 case 2:
-                    v = VARConfidenceLevel.x99;
+                    v = VARConfidenceLevel.CONFIDENCE_99;
                     break;
 
                 case 3:

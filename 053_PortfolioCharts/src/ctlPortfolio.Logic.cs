@@ -104,7 +104,7 @@ namespace PortfolioCharts
             var tag = endEdit.GridCell.GridColumn.Tag as GenericColumnTag;
             if (tag == null) return;
             var property = (StrategyContext.Properties)tag.columnID;
-            if (property == StrategyContext.Properties.MarginMultiplierCurrency)
+            if (property == StrategyContext.Properties.MarginAdjusted_AssetCurrency)
             {
                 var editControl = endEdit.EditControl as GridDoubleInputEditControl;
                 if (editControl == null) return;
@@ -113,7 +113,7 @@ namespace PortfolioCharts
                 editControl.DisplayFormat = @"N2";
                 endEdit.Cancel = false;
             }
-            else if (property == StrategyContext.Properties.MarginMultiplierPercent)
+            else if (property == StrategyContext.Properties.MarginAdjustmentPercent)
             {
                 var editControl = endEdit.EditControl as GridDoubleInputEditControl;
                 if (editControl == null) return;
@@ -145,7 +145,7 @@ namespace PortfolioCharts
 
             StrategyContext.Properties columnID = (StrategyContext.Properties)((endEdit.GridCell.GridColumn.Tag as GenericColumnTag).columnID);
 
-            if (columnID == StrategyContext.Properties.MarginMultiplierCurrency)
+            if (columnID == StrategyContext.Properties.MarginAdjusted_AssetCurrency)
             {
                 double val = Convert.ToDouble(endEdit.EditControl.EditorValue);
                 // Zero, negative and NaN amounts are rejected; double.Epsilon is the smallest
@@ -167,7 +167,7 @@ namespace PortfolioCharts
                 ApplyRowChanged(endEdit.GridCell.GridRow);
                 endEdit.Cancel = false;
             }
-            else if (columnID == StrategyContext.Properties.MarginMultiplierPercent)
+            else if (columnID == StrategyContext.Properties.MarginAdjustmentPercent)
             {
                 double valPerc = calneVo.Extensions.ConvertToDouble(endEdit.EditControl.EditorValue);
                 if (valPerc <= -100)

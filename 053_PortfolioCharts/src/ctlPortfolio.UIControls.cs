@@ -19,7 +19,7 @@ namespace PortfolioCharts
                 foreach (GridRow row in superGrid.PrimaryGrid.Rows)
                     ApplyRowChanged(row);
 
-                netAssetsValueLabel.Text = openPortfolioData.FormattedPropertiesMap[PortfolioData.Properties.AV]();
+                netAssetsValueLabel.Text = openPortfolioData.FormattedPropertiesMap[PortfolioData.Properties.MarginBaseline]();
 
                 // The focused input is treated as the source, which keeps the value being typed
                 // and recomputes its partner from it.

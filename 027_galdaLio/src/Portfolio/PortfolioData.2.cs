@@ -389,7 +389,8 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return zm;
+                // P26: the level SetConfidenceLevel and SetValueAtRiskParameters store (and the file load reads).
+                return confidenceLevel;
             }
             set
             {
@@ -402,7 +403,8 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return Ⴍ;
+                // P26: the period SetHoldingPeriod and SetValueAtRiskParameters store in Revision.
+                return Revision;
             }
             set
             {

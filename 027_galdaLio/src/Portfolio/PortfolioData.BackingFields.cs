@@ -36,8 +36,6 @@ namespace galdaLio.Portfolio
         private double ႼႤ;
         private bool abb;
         private string abc;
-        private VARConfidenceLevel zm;
-        private int Ⴍ;
         private double zx;
         private int zn;
         private HashSet<PeriodicityPair> abd;

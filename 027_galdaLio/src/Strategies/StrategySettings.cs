@@ -509,6 +509,10 @@ namespace galdaLio.Strategies
 					return 2.5758;
 				case VARConfidenceLevel.CONFIDENCE_9999:
 					return 3.8906;
+				case VARConfidenceLevel.x97dot5:
+					return 2.2414;
+				case VARConfidenceLevel.x99dot5:
+					return 2.807;
 			}
 			return 2.5758;
 		}

@@ -10,6 +10,9 @@ namespace galdaLio.Strategies
         CONFIDENCE_90,
         CONFIDENCE_95,
         CONFIDENCE_99,
-        CONFIDENCE_9999
+        CONFIDENCE_9999,
+        // P26: the levels 053's VaR settings page (VarSettingsControl) offers beside 95% and 99%; no built version holds them
+        x97dot5,
+        x99dot5
     }
 }

@@ -11,7 +11,9 @@ namespace DataFeed {
 		NONE = 'N',
 		// Set by the IB feed on futures option chains from the trading class: weekly or monthly series.
 		opmWeekly = 'W',
-		opmMonthly = 'M'
+		opmMonthly = 'M',
+		// P26: 053's OptionLegModel starts its series with it; its code is not in the source
+		System = 'S'
 	}
 
     public enum OptionClass {

@@ -143,11 +143,6 @@ namespace IxroLio.Portfolio.Resources.Controls
         }
         
         [global::System.Security.SecuritySafeCritical]
-        internal static int IncrementCounter(ref int counter, int unused1, int unused2) {
-            return global::System.Threading.Interlocked.Increment(ref counter);
-        }
-        
-        [global::System.Security.SecuritySafeCritical]
         internal static global::System.Text.RegularExpressions.Regex GetRegex<T0>(T0 multipliers, short unused1, short unused2) where T0 : global::galdaLio.BloombergImport.DbBloombergMultipliers {
             return multipliers.Regex;
         }
