@@ -67,7 +67,7 @@ internal sealed partial class ControlHelpers : UserControl
                     // flat, so tiny rounding differences are not shown as a rise or fall. For
                     // example, a start of 50.00 and an end of 50.004 stay flat when the threshold
                     // is 0.01.
-                    if (ExtensionMethods.GetAbsoluteValue(segment.StartPrice - segment.EndPrice, 170, 241) < forwardTestState.Ⴅ)
+                    if (ExtensionMethods.GetAbsoluteValue(segment.StartPrice - segment.EndPrice, 170, 241) < forwardTestState.FlatTolerance)
                     {
                         textColor = brightness > 127
                             ? ctlGeneratorPreview.ႷႠ(113, '@')

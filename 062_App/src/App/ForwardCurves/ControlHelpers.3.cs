@@ -189,8 +189,8 @@ namespace App.ForwardCurves
                     this.dayMenuItem.Checked = false;
                     this.deleteMenuItem.Checked = false;
                     this.exportMenuItem.Checked = false;
-                    this.forwardTestState.FifteenMinuteMenuItem.Checked = false;
-                    this.forwardTestState.TenMinuteMenuItem.Checked = false;
+                    this.forwardTestState.FourthMenuItem.Checked = false;
+                    this.forwardTestState.FifthMenuItem.Checked = false;
                     this.fiveMinuteMenuItem.Checked = false;
 
                     switch (info.TimeFrame.Periodicity)
@@ -203,11 +203,11 @@ namespace App.ForwardCurves
                             }
                             else if (interval == 10)
                             {
-                                this.forwardTestState.TenMinuteMenuItem.Checked = true;
+                                this.forwardTestState.FifthMenuItem.Checked = true;
                             }
                             else if (interval == 15)
                             {
-                                this.forwardTestState.FifteenMinuteMenuItem.Checked = true;
+                                this.forwardTestState.FourthMenuItem.Checked = true;
                             }
                             else if (interval == 30)
                             {
@@ -284,7 +284,7 @@ namespace App.ForwardCurves
 
                 // Sends message 0x401 (WM_USER + 1) to the host window to report that a timeframe
                 // has changed.
-                IxroLio.WhatIf.Resources.frmSimulation.ႷႼ(this.forwardTestState.WindowHandle, 0x401, IntPtr.Zero, IntPtr.Zero, 552, 'Ȱ');
+                IxroLio.WhatIf.Resources.frmSimulation.ႷႼ(this.forwardTestState.Handle, 0x401, IntPtr.Zero, IntPtr.Zero, 552, 'Ȱ');
 
                 GridStyle.AutoSizeColumns(this.superGrid.PrimaryGrid, this.Font);
                 RaiseSelectionChanged();

@@ -7,8 +7,6 @@ namespace App.ForwardCurves
 
     internal sealed partial class ControlHelpers : UserControl
 	{
-		private IxroLio.WhatIf.ForwardCurve forwardCurve;
-		private EventHandler<EventArgs> changeHandler;
 
 		/// <summary>
 		/// Selector is (key XOR salt) minus 86: zero picks Width, one picks Height, any other

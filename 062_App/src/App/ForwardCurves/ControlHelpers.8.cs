@@ -25,7 +25,6 @@ namespace App.ForwardCurves
 {
     sealed partial class ControlHelpers : System.Windows.Forms.UserControl
     {
-        EventHandler<EventArgs> changeHandler;
 
         /// <summary>
         /// The key parameters in the methods below are accepted but unused, except in
@@ -45,7 +44,7 @@ namespace App.ForwardCurves
 
         [System.Security.SecuritySafeCritical]
         internal static void SetEnableHighlight<T0>(T0 legs, bool enable, short key1, short key2) where T0 :
-        ctlStrategyMixedLegs
+        CtlStrategyMixedLegs
         {
             legs.EnableHighlight = enable;
         }

@@ -32,7 +32,7 @@ internal sealed partial class ControlHelpers : UserControl
                     segment.TimeFrame = new PeriodicityPair(Periodicity.Daily, 1);
                 GridRow row = new GridRow();
                 row.Tag = segment;
-                ExtensionMethods.BuildGridRowCells(row, superGrid.PrimaryGrid);
+                ExtensionMethods.BuildGridRowCells(row, superGrid.PrimaryGrid, '\0', '\0');
 
                 GridCell c = superGrid.GetCell(row, ColumnId.StartPrice) as GridCell;
 
@@ -84,13 +84,13 @@ internal sealed partial class ControlHelpers : UserControl
     {
         if (forwardCurve == null)
             return;
-        forwardCurve.Generate(forwardTestState.GeneratorSettings);
+        forwardCurve.Generate(forwardTestState.Context);
     }
     public void DeleteSegmentFromGrid()
     {
         if (forwardCurve == null)
             return;
-        foreach (var item in ExtensionMethods.GetSelectedGridElements(superGrid))
+        foreach (var item in ExtensionMethods.GetSelectedGridElements(superGrid, 0, '\0'))
         {
             if ((item as GridCell) is not GridCell c) continue;
             if (c.GridRow == null) continue;
@@ -114,7 +114,7 @@ internal sealed partial class ControlHelpers : UserControl
             if (prev != null && next != null)
                 next.StartPrice = (prev as ForwardCurveSegment).EndPrice;
 
-            frmSimulation.SendMessage(forwardTestState.OwnerHandle, 1025u, IntPtr.Zero, IntPtr.Zero);
+            frmSimulation.SendMessage(forwardTestState.Handle, 1025u, IntPtr.Zero, IntPtr.Zero);
         }
 
         PopulateGrid();

@@ -80,19 +80,19 @@ namespace App.ForwardCurves
 			// the Tag.
 			this.dayMenuItem.Tag = new PeriodicityPair(Periodicity.Daily, 1);
 			this.deleteMenuItem.Tag = new PeriodicityPair(Periodicity.Hourly, 1);
-			this.exportMenuItem.Tag = new PeriodicityPair(Periodicity.Intraday, 30);
-			this.forwardTestState.mnuPeriodic15min.Tag = new PeriodicityPair(Periodicity.Intraday, 15);
-			this.forwardTestState.mnuPeriodic10min.Tag = new PeriodicityPair(Periodicity.Intraday, 10);
-			this.fiveMinuteMenuItem.Tag = new PeriodicityPair(Periodicity.Intraday, 5);
+			this.exportMenuItem.Tag = new PeriodicityPair(Periodicity.Minutely, 30);
+			this.forwardTestState.FourthMenuItem.Tag = new PeriodicityPair(Periodicity.Minutely, 15);
+			this.forwardTestState.FifthMenuItem.Tag = new PeriodicityPair(Periodicity.Minutely, 10);
+			this.fiveMinuteMenuItem.Tag = new PeriodicityPair(Periodicity.Minutely, 5);
 			
 			// Titles come from the same pairs used in the Tags above, so each caption matches its
 			// stored period.
 			this.dayMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Daily,1);
 			this.deleteMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Hourly,1);
-			this.exportMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Intraday,30);
-			this.forwardTestState.mnuPeriodic15min.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Intraday,15);
-			this.forwardTestState.mnuPeriodic10min.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Intraday,10);
-			this.fiveMinuteMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Intraday,5);
+			this.exportMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minutely,30);
+			this.forwardTestState.FourthMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minutely,15);
+			this.forwardTestState.FifthMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minutely,10);
+			this.fiveMinuteMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minutely,5);
 		}
 
 	#region customize

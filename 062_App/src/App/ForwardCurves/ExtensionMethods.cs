@@ -617,7 +617,7 @@ namespace App.ForwardCurves
 
         internal static TaSdkField CalculateHistoricalVolatilityField<T>(T field, int periods, int barHistory, double factor, char key1, char key2) where T : TaSdkField
         {
-            return (TaSdkField)TASDK.HistoricalVolatility(field, periods, barHistory, factor);
+            return (TaSdkField)TechnicalAnalysis.HistoricalVolatility(field, periods, barHistory, factor);
         }
 
         /// <summary>
@@ -688,12 +688,12 @@ namespace App.ForwardCurves
             strategy.Suspended = suspended;
         }
 
-        internal static void SetStrategyHedgingPlaceMode<T>(T settings, AutoOrdersPlaceMode mode, char key1, short key2) where T : StrategySettings
+        internal static void SetStrategyHedgingPlaceMode<T>(T settings, AutoOrdersPlaceMode mode, char key1, short key2) where T : galdaLio.Strategies.StrategySettings
         {
             settings.HedgingPlaceMode = mode;
         }
 
-        internal static void SetStrategyMarketSessionTimesMode<T>(T settings, StrategyMarketSessionTimesMode mode, char key1, int key2) where T : StrategySettings
+        internal static void SetStrategyMarketSessionTimesMode<T>(T settings, StrategyMarketSessionTimesMode mode, char key1, int key2) where T : galdaLio.Strategies.StrategySettings
         {
             settings.MarketSessionTimesMode = mode;
         }

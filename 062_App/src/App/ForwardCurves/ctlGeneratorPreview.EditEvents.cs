@@ -73,7 +73,7 @@ namespace App.ForwardCurves
                                 }
                             }
                         }
-                        beeUI.UIExtensions.PostMessage(WindowHandles.MainWindow, 1025u, System.IntPtr.Zero, System.IntPtr.Zero);
+                        beeUI.UIExtensions.PostMessage(forwardTestState.Handle, 1025u, System.IntPtr.Zero, System.IntPtr.Zero);
                         break;
                     }
                     case ColumnId.EndPrice:
@@ -121,7 +121,7 @@ namespace App.ForwardCurves
                                 }
                             }
                         }
-                        beeUI.UIExtensions.PostMessage(WindowHandles.MainWindow, 1025u, System.IntPtr.Zero, System.IntPtr.Zero);
+                        beeUI.UIExtensions.PostMessage(forwardTestState.Handle, 1025u, System.IntPtr.Zero, System.IntPtr.Zero);
                         break;
                     }
                     case ColumnId.StartDate:
@@ -169,7 +169,7 @@ namespace App.ForwardCurves
                                 }
                             }
                         }
-                        beeUI.UIExtensions.PostMessage(WindowHandles.MainWindow, 1025u, System.IntPtr.Zero, System.IntPtr.Zero);
+                        beeUI.UIExtensions.PostMessage(forwardTestState.Handle, 1025u, System.IntPtr.Zero, System.IntPtr.Zero);
                         break;
                     }
                     case ColumnId.EndDate:
@@ -214,7 +214,7 @@ namespace App.ForwardCurves
                                 }
                             }
                         }
-                        beeUI.UIExtensions.PostMessage(WindowHandles.MainWindow, 1025u, System.IntPtr.Zero, System.IntPtr.Zero);
+                        beeUI.UIExtensions.PostMessage(forwardTestState.Handle, 1025u, System.IntPtr.Zero, System.IntPtr.Zero);
                         break;
                     }
                 }
@@ -233,7 +233,7 @@ namespace App.ForwardCurves
                 // Message 1026 is posted after every exit path, including the early returns for
                 // unusable cells or values and any logged exception, while 1025 is posted only
                 // after a value was actually stored.
-                beeUI.UIExtensions.PostMessage(WindowHandles.MainWindow, 1026u, System.IntPtr.Zero, System.IntPtr.Zero);
+                beeUI.UIExtensions.PostMessage(forwardTestState.Handle, 1026u, System.IntPtr.Zero, System.IntPtr.Zero);
             }
         }
     }

@@ -8,7 +8,7 @@ using DataFeed;
 
 namespace IxroLio.WhatIf.Resources
 {
-    internal static class ctlForwardTest
+    internal static partial class ctlForwardTest
     {
         internal static void ReadLoadSave<T0, T1>(T0 reader, T1 stream, int key1, int key2) where T0 : BinaryReader where T1 : MemoryStream => calneVo.LoadSave.Read(reader, stream);
 

@@ -9,7 +9,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace IxroLio.WhatIf.Resources
 {
-    internal static class ctlGeneratorPreview
+    internal static partial class ctlGeneratorPreview
     {
         /// <summary>What the generator preview chart shows and where its marker stands.</summary>
         internal sealed class PreviewState
