@@ -141,7 +141,7 @@ namespace App.Ribbon
 			{
 				return;
 			}
-			powerSavings.RefreshSettings();
+			powerSavings.SaveSettings();
 		}
 		
 		/// <summary>

@@ -118,7 +118,7 @@ namespace App.Ribbon
     internal partial class SuperGridView
     {
         // as its twin AssemblyResolver.BeginInvokeOnControl (006_beeBook/src/beeBook/ButtonStyle.8.cs)
-        internal static IAsyncResult BeginInvokeOnControl<T0, T1>(T0 control, T1 method, int dummy1, int dummy2) where T0 : Control where T1 : Delegate
+        internal static IAsyncResult BeginInvokeOnControl<T0, T1>(T1 control, T0 method, int dummy1, int dummy2) where T0 : Delegate where T1 : Control
         {
             // Queues the delegate on the control's UI thread and returns at once. The
             // control's handle must already exist, or BeginInvoke throws.

@@ -14,7 +14,7 @@ using beeUI;
 
 namespace brameDor
 {
-    public class frmDatafeedConnectionLost : MetroForm
+    public partial class frmDatafeedConnectionLost : MetroForm
     {
         #region Static variables
 

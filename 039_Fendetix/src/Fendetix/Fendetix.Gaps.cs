@@ -389,7 +389,7 @@ namespace Fendetix
             return request;
         }
 
-        // no order editor, chart order panels or key information documents for this feed are in the source (as for multi-leg orders)
+        // no order editor or key information documents for this feed are in the source (as for multi-leg orders)
         public bool EditOrder(Guid PreviousOrderID, Action<bool, OrderRequest, Guid, string> OnComplete)
         {
             if (OnComplete != null)
@@ -401,7 +401,7 @@ namespace Fendetix
             => EditOrder(PreviousOrderID, OnComplete);
 
         public ChartMarketOrderParameters GetChartMarketOrderParametersControl() => null;
-        public ChartOrderParameters GetChartOrderParametersControl() => null;
+        public ChartOrderParameters GetChartOrderParametersControl() => new App.Trading.ChartOrderPanel(this);
         public List<string> GetKIDs(OrderRequest Request) => null;
 
         public void ShowDisclaimers() { }

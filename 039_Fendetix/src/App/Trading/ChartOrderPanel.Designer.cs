@@ -38,10 +38,10 @@ namespace App.Trading
       double takeProfit = 0d;
       if (KeyValueGridControl.IsPanelExpanded<DevComponents.DotNetBar.ExpandablePanel>(controls.DetailsPanel, 170, '´'))
       {
-        bracketMode = (ScopeMarkerAttribute.GetSelectedIndex<System.Windows.Forms.ListControl>(BracketModeCombo, 228, '\u008C') == 0) ? DataFeed.BracketMode.Offset : DataFeed.BracketMode.Absolute;
+        bracketMode = (ScopeMarkerAttribute.GetSelectedIndex<System.Windows.Forms.ListControl>(BracketModeCombo, 228, '\u008C') == 0) ? DataFeed.BracketMode.Amount : DataFeed.BracketMode.Price;
         stopLoss = OrderAmountRequest.GetStopLossAmount<DataFeed.ChartOrderParameters>(this, 133, 248);
         takeProfit = OrderAmountRequest.GetTakeProfitAmount<DataFeed.ChartOrderParameters>(this, 395, 438);
-        if (bracketMode == DataFeed.BracketMode.Absolute)
+        if (bracketMode == DataFeed.BracketMode.Price)
         {
           if (SymbolMapper2.AbsoluteValue(stopLoss - takeProfit, 891, 881) < double.Epsilon)
           {
