@@ -169,10 +169,6 @@ namespace lorriTix.Resources.Controls
         internal static string GetStringFive() { return string.Empty; }
     }
 
-    internal partial class ctlSpreadViewTechnical
-    {
-        internal static string LookupText() { return string.Empty; }
-    }
 }
 
 namespace lorriTix.Resources.Classes

@@ -1,3 +1,4 @@
+extern alias DataFeed038;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -56,7 +57,7 @@ namespace App.Grids
             // reaches the writer, so the stream comes out shorter than a reader would expect.
             if ((pp ^ t) - 0x79 == 0)
             {
-                DataFeed.SerializationSupport.Write(T1c, T0e);
+                DataFeed038::DataFeed.SerializationSupport.Write(T1c, T0e);
             }
         }
 

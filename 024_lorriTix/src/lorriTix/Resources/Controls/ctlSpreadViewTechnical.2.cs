@@ -17,9 +17,9 @@ namespace lorriTix.Resources.Controls
   ///   <para>Per aggiungere o rimuovere un membro, modificare il file con estensione ResX, quindi eseguire ResGen con l'opzione /str oppure ricompilare il progetto VS.</para>
   /// </remarks>
   [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class ctlSpreadViewTechnical
+	internal sealed partial class ctlSpreadViewTechnical
 	{
-        internal sealed class ViewControls
+        internal sealed partial class ViewControls
         {
             internal bool initialized;
             internal IContainer components;

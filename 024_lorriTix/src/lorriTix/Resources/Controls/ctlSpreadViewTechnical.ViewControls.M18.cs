@@ -32,18 +32,5 @@ namespace lorriTix.Resources.Controls
             public GridColumn SymbolColumn;
             public bool HasChanges;
         }
-
-        // Copies of proxies in ctlSpreadViewTechnical.2.cs (left out: the resource class of another version, whose own ViewControls
-        // stands beside this one); the symbols dialog (MainRibbonForm.2) and AssetGridPanel name them here. Drop the copies when that
-        // file comes in.
-        internal static System.IO.DirectoryInfo EnsureDirectory<T0>(T0 path, char key1, int key2) where T0 : class
-        {
-            return System.IO.Directory.CreateDirectory(path as string);
-        }
-
-        internal static void ApplyGroupFilterVisibility<T0>(T0 row, ImageVisibility visibility, short key1, int key2) where T0 : GridGroupByRow
-        {
-            row.FilterImageVisibility = visibility;
-        }
     }
 }
