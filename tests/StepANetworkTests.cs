@@ -30,6 +30,9 @@ namespace Tests.StepA
                         var ctx = listener.GetContext();
                         byte[] data = Encoding.UTF8.GetBytes(body);
                         ctx.Response.StatusCode = ctx.Request.Url.AbsolutePath == path ? 200 : 404;
+                        // one request a connection, and the reply in one write with its length (no chunked tail to wait on)
+                        ctx.Response.KeepAlive = false;
+                        ctx.Response.ContentLength64 = data.Length;
                         ctx.Response.OutputStream.Write(data, 0, data.Length);
                         ctx.Response.Close();
                     }

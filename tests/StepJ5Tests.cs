@@ -81,6 +81,9 @@ namespace Tests.StepJ5
                             lock (requests) requests.Add(ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath + " " + body);
                             ctx.Response.StatusCode = ctx.Request.HttpMethod == "POST" ? 201 : 202;
                             byte[] reply = System.Text.Encoding.UTF8.GetBytes("{}");
+                            // one request a connection, and the reply in one write with its length (no chunked tail to wait on)
+                            ctx.Response.KeepAlive = false;
+                            ctx.Response.ContentLength64 = reply.Length;
                             ctx.Response.OutputStream.Write(reply, 0, reply.Length);
                             ctx.Response.Close();
                         }

@@ -149,8 +149,9 @@ namespace Tests.StepJ7
                             lock (requests) requests.Add(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery);
                             byte[] body = System.Text.Encoding.UTF8.GetBytes(reply);
                             ctx.Response.ContentType = "application/json";
-                            // one request a connection, so no request waits on a kept-alive connection of Mono's listener
+                            // one request a connection, and the reply in one write with its length (no chunked tail to wait on)
                             ctx.Response.KeepAlive = false;
+                            ctx.Response.ContentLength64 = body.Length;
                             ctx.Response.OutputStream.Write(body, 0, body.Length);
                             ctx.Response.Close();
                         }

@@ -60,9 +60,11 @@ namespace Tests.StepJ8
                         var ctx = listener.GetContext();
                         string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
                         lock (seen) seen.Add(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery + " " + body);
-                        // one request a connection, so no request waits on a kept-alive connection of Mono's listener
+                        // one request a connection, and the reply in one write with its length: Mono's client stalled
+                        // now and then on the tail of a chunked reply (the chunk's CRLF and the last chunk) until its timeout
                         ctx.Response.KeepAlive = false;
                         byte[] reply = System.Text.Encoding.UTF8.GetBytes(replies.Dequeue());
+                        ctx.Response.ContentLength64 = reply.Length;
                         ctx.Response.OutputStream.Write(reply, 0, reply.Length);
                         ctx.Response.Close();
                     }
