@@ -109,7 +109,7 @@ namespace IxroLio.Search.UI.DesignControls
 
         private void RaiseCancelled(object sender, EventArgs e)
         {
-            EventHandler handler = cancelHandler;
+            EventHandler handler = OnStartChainsUpdate;
             if (handler == null) return;
 
             // Subscribers receive the master strategy as the sender, not this control.
@@ -122,7 +122,7 @@ namespace IxroLio.Search.UI.DesignControls
 	        // the editor open.
 	        if (!PrepareSearch()) return;
 
-	        EventHandler handler = completedHandler;
+	        EventHandler handler = OnStartSearch;
             if (handler == null) return;
 
 	        handler(dataView.MasterStrategy, EventArgs.Empty);

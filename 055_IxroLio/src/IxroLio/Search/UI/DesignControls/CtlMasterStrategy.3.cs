@@ -172,7 +172,7 @@ namespace IxroLio.Search.UI.DesignControls
 
             // Apply and notify
             BindStrategy(search);
-            templatesChanged?.Invoke(this, EventArgs.Empty);
+            OnTitleChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace IxroLio.Search.UI.DesignControls
 
             // Save and notify
             dataView.MasterStrategy.SaveToFile(saveFileDialog.FileName);
-            templatesChanged?.Invoke(this, EventArgs.Empty);
+            OnTitleChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -156,7 +156,7 @@ namespace IxroLio.Search.UI.DesignControls
             }
         }
 
-        private sealed class RenameState
+        internal sealed class RenameState
         {
             public CtlMasterStrategy owner;
             public CtlDesignerRename renameDesigner;

@@ -326,7 +326,7 @@ namespace IxroLio.Search.UI.DesignControls
             this.dataView.resultsTabPanel.Controls.Add(this.tabControl);
             this.dataView.resultsTabPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataView.resultsTabPanel.Location = new System.Drawing.Point(0, 25);
-            this.dataView.resultsTabPanel.Name = StrategyEditorControl2.DecodeStringEntry(1, typeof(Resources), null, 1048178338);
+            this.dataView.resultsTabPanel.Name = StrategyEditorControl2.DecodeStringEntry(1, typeof(IxroLio.Search.UI.Properties.Resources), null, 1048178338);
             this.dataView.resultsTabPanel.Size = new System.Drawing.Size(934, 533);
             this.dataView.resultsTabPanel.TabIndex = 0;
             this.dataView.resultsTabPanel.TabItem = this.thirdTab;

@@ -21,9 +21,9 @@ using IxroLio.Search.UI.Resources;
 
 namespace IxroLio.Search.UI.DesignControls
 {
-    public class CtlPayoffPreview : UserControl
+    public partial class CtlPayoffPreview : UserControl
     {
-        private struct PayoffRequest
+        internal struct PayoffRequest
         {
             public CtlPayoffPreview Owner;
             public SearchStrategy   Strategy;

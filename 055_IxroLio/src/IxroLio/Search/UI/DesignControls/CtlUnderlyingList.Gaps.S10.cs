@@ -130,8 +130,7 @@ namespace SearchPanels
     }
 }
 
-// Classes the decoders take as key types (typeof) only. Copies with bodies stand in left-out files (CtlMasterStrategy.4.cs:
-// RenameState): each copy here goes when its file comes in. The others are in no file.
+// Classes the decoders take as key types (typeof) only. They are in no file.
 namespace SearchPanels
 {
     internal partial class StrategyEditorControl2
@@ -158,13 +157,6 @@ namespace SearchPanels
     internal sealed class SearchListPanel { }
 }
 
-namespace IxroLio.Search.UI.DesignControls
-{
-    public partial class CtlMasterStrategy
-    {
-        internal sealed class RenameState { }
-    }
-}
 
 namespace IxroLio.Search.UI.Resources
 {

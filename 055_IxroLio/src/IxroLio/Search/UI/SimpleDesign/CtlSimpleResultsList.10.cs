@@ -63,7 +63,7 @@ namespace IxroLio.Search.UI.SimpleDesign {
             }
         }
 
-        private sealed class GridEditContext {
+        internal sealed class GridEditContext {
             public CtlSimpleResultsList Owner;
 
             public DevComponents.DotNetBar.SuperGrid.GridRow Row;
