@@ -31,7 +31,7 @@ namespace dalmeRel
 					{
 						SymbolSelection = symbolSelection,
 						BarsCount = dataFeed.CONFIG.HistoryDefaultBarsCount,
-						Periodicity = Periodicity.OneDay,
+						Periodicity = Periodicity.Daily,
 						Interval = 1
 					};
 				return AddSingleSymbol(chartSelection, userNotes) as WatchlistItem;

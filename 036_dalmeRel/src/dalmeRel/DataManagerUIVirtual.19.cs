@@ -46,7 +46,7 @@ namespace dalmeRel
                     return;
                 string commaString = dataFeedNames.StringListJoin(", ");
                 string message = string.Format(Resources.CommonWatchlistScanner.GetResourceString40(), (object)commaString, Resources.ctlChart.GetConnectedFeedNames(827, 815));
-                beeDialogs.Showerror(Resources.CommonWatchlistScanner.GetResourceString41(), message, true, (IWin32Window)null);
+                beeDialogs.ShowTaskError(Resources.CommonWatchlistScanner.GetResourceString41(), message, true, (IWin32Window)null);
             }
             else
             {
@@ -208,7 +208,7 @@ namespace dalmeRel
                     string str = string.Format(Resources.CommonWatchlistScanner.GetResourceString11(), (object)frmDataManagerIndicatorParameters2.DecryptString(10, 1661190058, 5));
                     errorMessage = str;
                     if (showErrors)
-                        beeDialogs.Showerror(Resources.CommonWatchlistScanner.GetResourceString12(), str, true, (IWin32Window)null);
+                        beeDialogs.ShowTaskError(Resources.CommonWatchlistScanner.GetResourceString12(), str, true, (IWin32Window)null);
                     return false;
                 }
                 List<string> dataFeedNames = (List<string>)data.GetDataFeedNames();
@@ -218,7 +218,7 @@ namespace dalmeRel
                     string str = string.Format(Resources.CommonWatchlistScanner.GetResourceString40(), (object)commaString, Resources.ctlChart.GetConnectedFeedNames(345, 333));
                     errorMessage = str;
                     if (showErrors)
-                        beeDialogs.Showerror(Resources.CommonWatchlistScanner.GetResourceString41(), str, true, (IWin32Window)null);
+                        beeDialogs.ShowTaskError(Resources.CommonWatchlistScanner.GetResourceString41(), str, true, (IWin32Window)null);
                     return false;
                 }
                 this.LoadData(data);

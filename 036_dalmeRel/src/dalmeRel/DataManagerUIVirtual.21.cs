@@ -34,10 +34,10 @@ namespace dalmeRel
             if (submitter.Item.ChartSelection.SymbolSelection == null)
                 return;
 
-            if (submitter.Item.SymbolSelection == null)
+            if (submitter.Item.ChartSelection.SymbolSelection == null)
                 return;
 
-            submitter.Feed = submitter.Item.ChartSelection.DataFeed;
+            submitter.Feed = global::DataFeed.AvailableDataFeeds.GetByChartSelection(submitter.Item.ChartSelection);
 
             if (submitter.Feed == null)
                 return;
@@ -49,7 +49,7 @@ namespace dalmeRel
 
             // The chart's symbol selection is cloned so that setting account order parameters on
             // it leaves the chart's own selection untouched.
-            var selection = (SymbolSelection)submitter.Item?.ChartSelection?.SymbolSelection?.Clone();
+            var selection = (SymbolSelection)submitter.Item?.ChartSelection?.SymbolSelection?.CreateCopy();
 
             BrokerOrderParameters p = null;
 
@@ -115,10 +115,10 @@ namespace dalmeRel
             if (context.Item.ChartSelection.SymbolSelection == null)
                 return;
 
-            if (context.Item.SymbolSelection == null)
+            if (context.Item.ChartSelection.SymbolSelection == null)
                 return;
 
-            context.Feed = context.Item.ChartSelection.DataFeed;
+            context.Feed = global::DataFeed.AvailableDataFeeds.GetByChartSelection(context.Item.ChartSelection);
 
             if (context.Feed == null)
                 return;
@@ -128,7 +128,7 @@ namespace dalmeRel
             if (context.Parameters == null)
                 return;
 
-            var selection = (SymbolSelection)context.Item?.ChartSelection?.SymbolSelection?.Clone();
+            var selection = (SymbolSelection)context.Item?.ChartSelection?.SymbolSelection?.CreateCopy();
 
             BrokerOrderParameters p = null;
 

@@ -26,7 +26,7 @@ namespace dalmeRel
             if (context.Item.Symbol == null) return;
             #endregion
             #region "Set up pop-up window"
-            context.DataFeed = context.Item.ChartSelection.DataFeed;
+            context.DataFeed = global::DataFeed.AvailableDataFeeds.GetByChartSelection(context.Item.ChartSelection);
             if (context.DataFeed == null) return;
             context.OrderParameters = context.DataFeed.GetChartOrderParametersControl();
             if (context.OrderParameters == null) return;
@@ -36,7 +36,7 @@ namespace dalmeRel
             double price = context.DataFeed.RoundTick(context.Item.ChartSelection.SymbolSelection, context.Item.Last);
             // The account's broker parameters go on this clone, not on the row's own
             // SymbolSelection.
-            SymbolSelection symbolSelection = context.Item.ChartSelection.SymbolSelection.Clone() as SymbolSelection;
+            SymbolSelection symbolSelection = context.Item.ChartSelection.SymbolSelection.CreateCopy() as SymbolSelection;
             BrokerOrderParameters brokerParameters = null;
             var account = accountComboBox.SelectedItem as AccountBinding;
             if (account != null && account.Feed != null)
@@ -101,13 +101,13 @@ namespace dalmeRel
             if (context.Item.Symbol == null) return;
             #endregion
             #region "Set up pop-up window"
-            context.DataFeed = context.Item.ChartSelection.DataFeed;
+            context.DataFeed = global::DataFeed.AvailableDataFeeds.GetByChartSelection(context.Item.ChartSelection);
             if (context.DataFeed == null) return;
             context.OrderParameters = context.DataFeed.GetChartOrderParametersControl();
             if (context.OrderParameters == null) return;
             ChartOrderParameters ctl = context.OrderParameters;
             double price = context.DataFeed.RoundTick(context.Item.ChartSelection.SymbolSelection, context.Item.Last);
-            SymbolSelection symbolSelection = context.Item.ChartSelection.SymbolSelection.Clone() as SymbolSelection;
+            SymbolSelection symbolSelection = context.Item.ChartSelection.SymbolSelection.CreateCopy() as SymbolSelection;
             BrokerOrderParameters brokerParameters = null;
             var account = accountComboBox.SelectedItem as AccountBinding;
             if (account != null && account.Feed != null)

@@ -48,11 +48,11 @@ namespace dalmeRel
             {
                 if (obj is WatchlistItem)
                 {
-                    if (ChartSelectionForm.AreChartSelectionsEqual<ChartSelection, ChartSelection>(Resources.frmWatchlistMoneyManagement.GetChartSelection<WatchlistItem>(obj as WatchlistItem, 341, 312), null, 'ɥ', 515))
+                    if (ChartSelectionForm.AreChartSelectionsEqual<ChartSelection, ChartSelection>(frmDataManagerIndicatorParameters2.GetChartSelection<WatchlistItem>(obj as WatchlistItem, 341, 312), null, 'ɥ', 515))
                         continue;
-                    if (frmDataManagerIndicatorParameters2.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(Resources.frmWatchlistMoneyManagement.GetChartSelection<WatchlistItem>(obj as WatchlistItem, 226, 143).SymbolSelection, null, '\0', '/'))
+                    if (frmDataManagerIndicatorParameters2.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(frmDataManagerIndicatorParameters2.GetChartSelection<WatchlistItem>(obj as WatchlistItem, 226, 143).SymbolSelection, null, '\0', '/'))
                         continue;
-                    string index = ChartSelectionForm.GetSymbolNameOrSector<SymbolSelection>(Resources.frmWatchlistMoneyManagement.GetChartSelection<WatchlistItem>(obj as WatchlistItem, 203, 166).SymbolSelection, 164, 'ê');
+                    string index = ChartSelectionForm.GetSymbolNameOrSector<SymbolSelection>(frmDataManagerIndicatorParameters2.GetChartSelection<WatchlistItem>(obj as WatchlistItem, 203, 166).SymbolSelection, 164, 'ê');
 
                     // The dictionary is keyed by symbol or sector name, so the first row with a
                     // name wins. A name whose series was too short is not stored, so a later row
@@ -69,7 +69,7 @@ namespace dalmeRel
                         }
                         else
                         {
-                            stringList.Add(ChartSelectionForm.GetSymbolNameOrSector<SymbolSelection>(Resources.frmWatchlistMoneyManagement.GetChartSelection<WatchlistItem>(obj as WatchlistItem, 860, 817).SymbolSelection, 217, '\u0097'));
+                            stringList.Add(ChartSelectionForm.GetSymbolNameOrSector<SymbolSelection>(frmDataManagerIndicatorParameters2.GetChartSelection<WatchlistItem>(obj as WatchlistItem, 860, 817).SymbolSelection, 217, '\u0097'));
                         }
                     }
                 }

@@ -48,7 +48,7 @@ namespace dalmeRel
 
             // Works on a clone so the broker parameters set below do not change the row's own
             // selection.
-            var symbolSelection = object_.ChartSelection.SymbolSelection.Clone();
+            var symbolSelection = object_.ChartSelection.SymbolSelection.CreateCopy();
 
             var instrument = GetDatafeed(symbolSelection);
 

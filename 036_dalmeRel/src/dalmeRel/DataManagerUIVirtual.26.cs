@@ -116,7 +116,7 @@ namespace dalmeRel
                     return;
 
                 double price = Support.ChartSelectionForm.GetCurrentPrice<TextBoxPriceControl>(e, 690, '˻');
-                OrderType type = OrderType.Market;
+                OrderType type = OrderType.MARKET;
                 // With no usable price the order stays a market order. A buy above the reference
                 // price, or a sell below it, becomes a limit order.
                 if (price > double.Epsilon)
@@ -124,12 +124,12 @@ namespace dalmeRel
                     if (frmDataManagerIndicatorParameters2.GetSign(m, '̋', '́') == 1)
                     {
                         if (price > @as)
-                            type = OrderType.Limit;
+                            type = OrderType.LIMIT;
                     }
                     else if (frmDataManagerIndicatorParameters2.GetSign(m, '¢', 'è') == -1 &&
                              price < @as)
                     {
-                        type = OrderType.Limit;
+                        type = OrderType.LIMIT;
                     }
                 }
 
@@ -194,11 +194,11 @@ namespace dalmeRel
                 return;
 
             if (Support.ChartSelectionForm.AreChartSelectionsEqual<ChartSelection, ChartSelection>(
-                    Resources.frmWatchlistMoneyManagement.GetChartSelection<WatchlistItem>(closure.Item, 758, 667), null, '̨', 846))
+                    frmDataManagerIndicatorParameters2.GetChartSelection<WatchlistItem>(closure.Item, 758, 667), null, '̨', 846))
                 return;
 
             if (frmDataManagerIndicatorParameters2.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(
-                    Resources.frmWatchlistMoneyManagement.GetChartSelection<WatchlistItem>(closure.Item, 105, 4).SymbolSelection, null, '̪', '̅'))
+                    frmDataManagerIndicatorParameters2.GetChartSelection<WatchlistItem>(closure.Item, 105, 4).SymbolSelection, null, '̪', '̅'))
                 return;
 
             if (Support.ControlHelpers.GetSelectedItem<ComboBox>(accountComboBox, 'ɴ', 'ɍ') == null)

@@ -127,7 +127,7 @@ namespace dalmeRel
                 }
                 // An item whose chart selection compares equal to null also reports 0 instead of
                 // its own TimeFrame.
-                if (Support.ChartSelectionForm.AreChartSelectionsEqual<ChartSelection, ChartSelection>(dalmeRel.Resources.frmWatchlistMoneyManagement.GetChartSelection(e, 780, 865), null, '\u02EB', 653))
+                if (Support.ChartSelectionForm.AreChartSelectionsEqual<ChartSelection, ChartSelection>(frmDataManagerIndicatorParameters2.GetChartSelection(e, 780, 865), null, '\u02EB', 653))
                 {
                     return 0;
                 }

@@ -106,12 +106,12 @@ namespace dalmeRel
                 // The session filter is set before BeginDataUpdate so the batched update uses it;
                 // EndGridUpdate must follow to close the batch.
                 Owner.gridHost.FilterSessionTimes = Data.FilterSessionTimes;
-                frmDataManagerIndicatorParameters2.GetPrimaryGridPanel<SuperGridControl>(Owner.gridHost.Grid, 'Ř', 272).BeginDataUpdate();
+                frmDataManagerIndicatorParameters2.GetPrimaryGridPanel<SuperGridControl>(Owner.gridHost.MainGrid, 'Ř', 272).BeginDataUpdate();
             }
 
             internal void EndGridUpdate()
             {
-                frmDataManagerIndicatorParameters2.GetPrimaryGridPanel<SuperGridControl>(Owner.gridHost.Grid, 'ā', 329).EndDataUpdate();
+                frmDataManagerIndicatorParameters2.GetPrimaryGridPanel<SuperGridControl>(Owner.gridHost.MainGrid, 'ā', 329).EndDataUpdate();
             }
 
             internal void ApplyWatchlistTitle()
@@ -166,7 +166,7 @@ namespace dalmeRel
                 dalmeRel.Resources.frmWatchlistLoadFromPortfolio.GetControlCollection<Control>(Owner, '˩', 'ʥ').Remove(Parameters);
                 SettingsForm.RefreshControl<Control>(Owner, 'Ļ', 374);
                 ChartSelectionForm.RefreshAndShow<Control>(Owner, 966, 999);
-                e.Side = Side.BUY;
+                e.Side = Side.Buy;
                 e.Quantity = ControlHelpers.GetQuantity<ChartMarketOrderParameters>(Parameters, 118, 72);
 
                 Guid orderId = Guid.Empty;
@@ -216,7 +216,7 @@ namespace dalmeRel
                 dalmeRel.Resources.frmWatchlistLoadFromPortfolio.GetControlCollection<Control>(Owner, ']', '\u0011').Remove(Parameters);
                 SettingsForm.RefreshControl<Control>(Owner, 'ϖ', 923);
                 ChartSelectionForm.RefreshAndShow<Control>(Owner, 176, 145);
-                e.Side = Side.SELL;
+                e.Side = Side.Sell;
                 e.Quantity = ControlHelpers.GetQuantity<ChartMarketOrderParameters>(Parameters, 460, 498);
 
                 if (!frmDataManagerIndicatorParameters2.ConfirmOrder<OrderRequest>(e, 0d, ref Owner.isLoaded2, 'ĵ', 329))

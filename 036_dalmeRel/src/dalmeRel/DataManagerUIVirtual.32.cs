@@ -24,7 +24,7 @@ namespace dalmeRel
                     pi.UpdateProgress(Items.Count, 0);
                     pi.Show();
 
-                    IDataFeed feed = Owner.chartSelection2.DataFeed;
+                    IDataFeed feed = global::DataFeed.AvailableDataFeeds.GetByChartSelection(Owner.chartSelection2);
 
                     if (feed == null)
                         return;

@@ -126,7 +126,7 @@ namespace dalmeRel
             // When no sort column has an ascending or descending direction, items is still null
             // and the list falls back to ordering by symbol name.
             if (!(items is IOrderedEnumerable<WatchlistItem>))
-                items = selectedItems.OrderBy(item => item.SymbolSelection.SymbolName);
+                items = selectedItems.OrderBy(item => item.ChartSelection.SymbolSelection.SymbolName);
             // ToList runs the ordering once, so later reads of items do not sort again.
             this.items = items.ToList();
         }

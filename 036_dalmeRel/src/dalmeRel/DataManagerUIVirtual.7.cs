@@ -106,8 +106,8 @@ namespace dalmeRel
                                 // The price text needs both a chart selection and its symbol
                                 // selection; without either the price is left unformatted.
                                 if ((item is WatchlistItem)
-                                    && (Resources.frmWatchlistMoneyManagement.GetChartSelection(item, 4, 105) != null)
-                                    && (Resources.frmWatchlistMoneyManagement.GetChartSelection(item, 523, 614).SymbolSelection != null))
+                                    && (frmDataManagerIndicatorParameters2.GetChartSelection(item, 4, 105) != null)
+                                    && (frmDataManagerIndicatorParameters2.GetChartSelection(item, 523, 614).SymbolSelection != null))
                                 {
                                     m.FormattedValue = Support.ChartSelectionForm.GetPriceHtml(item, price, 941, 'ν');
                                 }

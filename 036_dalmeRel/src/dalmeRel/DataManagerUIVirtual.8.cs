@@ -130,7 +130,7 @@ namespace dalmeRel
 
         private void OnGridMouseClick(object sender, MouseEventArgs e)
         {
-            object res = gridHost.Grid.PrimaryGrid.GetElementAt(e);
+            object res = gridHost.MainGrid.PrimaryGrid.GetElementAt(e);
 
             // Clicking where there is no grid element closes the preview. Clicks on cells, headers
             // and rows leave it open.
@@ -177,7 +177,7 @@ namespace dalmeRel
                 if (wi.ChartSelection.SymbolSelection == null)
                     return;
 
-                object chart = wi.SymbolSelection.BarSerieAssigned;
+                object chart = wi.ChartSelection.SymbolSelection.BarSerieAssigned;
 
                 if (!(chart is BarSerie))
                     return;
@@ -189,7 +189,7 @@ namespace dalmeRel
                 // bars. Everything after this point works on the shared super tooltip instead.
                 e.Cancel = true;
 
-                SuperTooltipInfo info = tooltip.GetSuperTooltip(gridHost.Grid);
+                SuperTooltipInfo info = tooltip.GetSuperTooltip(gridHost.MainGrid);
 
                 if (!(info is SuperTooltipInfo))
                     return;
@@ -246,10 +246,10 @@ namespace dalmeRel
                 // coordinates, so it opens beside the cell instead of over it.
                 pt.X += rec.Width;
 
-                pt = gridHost.Grid.PointToScreen(pt);
+                pt = gridHost.MainGrid.PointToScreen(pt);
 
                 tooltip.Enabled = true;
-                tooltip.ShowTooltip(gridHost.Grid, pt);
+                tooltip.ShowTooltip(gridHost.MainGrid, pt);
                 ContextItem = wi;
             }
             catch (Exception m)

@@ -12,27 +12,27 @@ namespace dalmeRel
     {
         public DataManagerUIVirtual()
         {
-            this.gridHost._AddRemoveBounceQueue = new System.Collections.Concurrent.ConcurrentQueue<Tuple<GridRow, bool, double>>();
+            this.gridHost.PendingRows = new System.Collections.Concurrent.ConcurrentQueue<Tuple<GridRow, bool, double>>();
             this.SelectedItem = new calneVo.ThreadSafeObject<lorreRia.WatchlistItem>(null);         
             this.virtualData = new calneVo.ThreadSafeObject<lorreRia.DataManagerVirtualData>(null);
             this.pendingVirtualData = new calneVo.ThreadSafeObject<lorreRia.DataManagerVirtualData>(null);
             this.statusText = new calneVo.ThreadSafeObject<string>(null);
-            this.gridHost._charNavigation_LastCharNavSelection = new calneVo.ThreadSafeObject<Tuple<DataFeed.ChartSelectionList, bool>>(null);
+            this.gridHost.SelectionState = new calneVo.ThreadSafeObject<Tuple<DataFeed.ChartSelectionList, bool>>(null);
             this.scriptedIndicators = new calneVo.ThreadSafeObject<System.Collections.Generic.List<lorreRia.DataManagerScriptedIndicator>>(null);
             this.alerts = new calneVo.ThreadSafeObject<System.Collections.Generic.List<lorreRia.DataManagerAlert>>(null);
             this.ScanResults = new calneVo.ThreadSafeObject<List<PortfolioLoadForm.PortfolioItem>>(null);
-            this.gridHost._fastTrading_HotKeyQueue = new System.Collections.Concurrent.ConcurrentQueue<Tuple<lorreRia.WatchlistItem, GridRow>>();
-            this.gridHost._fastTrading_HotKeyItem = new calneVo.ThreadSafeObject<System.Collections.Concurrent.ConcurrentDictionary<lorreRia.WatchlistItem, Vector2>>(null);
+            this.gridHost.PendingItems = new System.Collections.Concurrent.ConcurrentQueue<Tuple<lorreRia.WatchlistItem, GridRow>>();
+            this.gridHost.ItemStates = new calneVo.ThreadSafeObject<System.Collections.Concurrent.ConcurrentDictionary<lorreRia.WatchlistItem, Vector2>>(null);
             this.selectedItems = new HashSet<lorreRia.WatchlistItem>();
-            this.gridHost._AddRemoveBounce_Indicators_ManualRemoved = new System.Collections.Generic.List<lorreRia.DataManagerScriptedIndicator>();
+            this.gridHost.ActiveIndicators = new System.Collections.Generic.List<lorreRia.DataManagerScriptedIndicator>();
             this.alertsById = new System.Collections.Concurrent.ConcurrentDictionary<Guid, lorreRia.DataManagerAlert>();
-            this.gridHost._fastTrading_LastHotKeyFilter = int.MinValue;
-            this.gridHost._AddRemoveBounce_BookReports_DOMUpdate = new System.Collections.Generic.List<DataFeed.FrmBaseDOM>();
+            this.gridHost.RowCount = int.MinValue;
+            this.gridHost.OpenDocuments = new System.Collections.Generic.List<DataFeed.FrmBaseDOM>();
 
             this.isLoaded2 = true;
-            this.gridHost._AddRemoveBounce_Indicators_in_Progress = new calneVo.ThreadSafeBool(false);
-            this.gridHost._fastTrading_IndexToDataOrderEntryItemRow = new System.Collections.Concurrent.ConcurrentDictionary<lorreRia.WatchlistItem, GridRow>();
-            this.gridHost._fastTrading_IndexToDataUpdateQueue = new System.Collections.Concurrent.ConcurrentDictionary<int, Tuple<lorreRia.WatchlistItem, GridRow>>();
+            this.gridHost.CancelFlag = new calneVo.ThreadSafeBool(false);
+            this.gridHost.RowLookup = new System.Collections.Concurrent.ConcurrentDictionary<lorreRia.WatchlistItem, GridRow>();
+            this.gridHost.TaggedRowLookup = new System.Collections.Concurrent.ConcurrentDictionary<int, Tuple<lorreRia.WatchlistItem, GridRow>>();
 
             InitializeComponent();
             SettingsForm.RefreshControl<Control>(this, '\u009C', 215);
@@ -42,7 +42,7 @@ namespace dalmeRel
             if (this.IsHandleCreated == false)
                 CreateHandle();
 
-            this.gridHost._AddRemoveBounce_ChartHwndHandle = new System.Runtime.InteropServices.HandleRef(this, this.Handle);
+            this.gridHost.WindowHandle = new System.Runtime.InteropServices.HandleRef(this, this.Handle);
             
             this.mainThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
             this.InitializeOrderManager();
@@ -52,46 +52,46 @@ namespace dalmeRel
             if (columnTags == null)
                 columnTags = BuildColumns();
 
-            BuildColumns(gridHost.superGridControl1.PrimaryGrid);
+            BuildColumns(gridHost.MainGrid.PrimaryGrid);
 
-            gridHost.superGridControl1.Font = this.Font;
-            dalmeRel.Resources.DataManagerUI2.ConfigureGridPanel<GridPanel>(gridHost.superGridControl1.PrimaryGrid, true, '\u0361', 864);
-            dalmeRel.Resources.frmWatchlistMoneyManagement.ConfigureGridRowHeights<GridPanel>(gridHost.superGridControl1.PrimaryGrid, 28, 165, '\u00F8');
-            ChartSelectionForm.ApplyGridPanelFlags<GridPanel>(gridHost.superGridControl1.PrimaryGrid, true, '\u01DE', 451);
-            ControlHelpers.SetReadOnly<GridContainer>(gridHost.superGridControl1.PrimaryGrid, false, 173, 181);
-            gridHost.superGridControl1.PrimaryGrid.SelectionGranularity = SelectionGranularity.RowWithCellHighlight;
-            ChartSelectionForm.ApplyGridPanelFlags<GridPanel>(gridHost.superGridControl1.PrimaryGrid, false, '\u00B0', 172);
-            gridHost.superGridControl1.PrimaryGrid.Title.RowHeaderVisibility = RowHeaderVisibility.Always;
-            ControlHelpers.SetPanelMetric<GridPanel>(gridHost.superGridControl1.PrimaryGrid, 28, '\u00BC', 213);
-            dalmeRel.Properties.Resources.ApplyGridPanelFlags<GridPanel>(gridHost.superGridControl1.PrimaryGrid, true, 865, 891);
-            dalmeRel.Resources.frmWatchlistMoneyManagement.ConfigureGridRowHeights<GridPanel>(gridHost.superGridControl1.PrimaryGrid, 28, 17, 'O');
-            ControlHelpers.SetPanelMetric<GridPanel>(gridHost.superGridControl1.PrimaryGrid, 28, '\u0117', 381);
-            gridHost.superGridControl1.PrimaryGrid.ColumnHeaderClickBehavior = ColumnHeaderClickBehavior.SortAndReorder;
-            dalmeRel.Properties.Resources.ApplyGridPanelOptions<GridPanel>(gridHost.superGridControl1.PrimaryGrid, false, '\u010F', 287);
-            dalmeRel.Properties.Resources.ApplyGridPanelFlags<GridPanel>(gridHost.superGridControl1.PrimaryGrid, true, 359, 380);
-            ChartSelectionForm.ApplyGridPanelFlags<GridPanel>(gridHost.superGridControl1.PrimaryGrid, true, '\u0239', 537);
-            dalmeRel.Resources.DataManagerUI2.ConfigureGridPanel<GridPanel>(gridHost.superGridControl1.PrimaryGrid, true, '\u03E7', 997);
+            gridHost.MainGrid.Font = this.Font;
+            dalmeRel.Resources.DataManagerUI2.ConfigureGridPanel<GridPanel>(gridHost.MainGrid.PrimaryGrid, true, '\u0361', 864);
+            dalmeRel.Resources.frmWatchlistMoneyManagement.ConfigureGridRowHeights<GridPanel>(gridHost.MainGrid.PrimaryGrid, 28, 165, '\u00F8');
+            ChartSelectionForm.ApplyGridPanelFlags<GridPanel>(gridHost.MainGrid.PrimaryGrid, true, '\u01DE', 451);
+            ControlHelpers.SetReadOnly<GridContainer>(gridHost.MainGrid.PrimaryGrid, false, 173, 181);
+            gridHost.MainGrid.PrimaryGrid.SelectionGranularity = SelectionGranularity.RowWithCellHighlight;
+            ChartSelectionForm.ApplyGridPanelFlags<GridPanel>(gridHost.MainGrid.PrimaryGrid, false, '\u00B0', 172);
+            gridHost.MainGrid.PrimaryGrid.Title.RowHeaderVisibility = RowHeaderVisibility.Always;
+            ControlHelpers.SetPanelMetric<GridPanel>(gridHost.MainGrid.PrimaryGrid, 28, '\u00BC', 213);
+            dalmeRel.Properties.Resources.ApplyGridPanelFlags<GridPanel>(gridHost.MainGrid.PrimaryGrid, true, 865, 891);
+            dalmeRel.Resources.frmWatchlistMoneyManagement.ConfigureGridRowHeights<GridPanel>(gridHost.MainGrid.PrimaryGrid, 28, 17, 'O');
+            ControlHelpers.SetPanelMetric<GridPanel>(gridHost.MainGrid.PrimaryGrid, 28, '\u0117', 381);
+            gridHost.MainGrid.PrimaryGrid.ColumnHeaderClickBehavior = ColumnHeaderClickBehavior.SortAndReorder;
+            dalmeRel.Properties.Resources.ApplyGridPanelOptions<GridPanel>(gridHost.MainGrid.PrimaryGrid, false, '\u010F', 287);
+            dalmeRel.Properties.Resources.ApplyGridPanelFlags<GridPanel>(gridHost.MainGrid.PrimaryGrid, true, 359, 380);
+            ChartSelectionForm.ApplyGridPanelFlags<GridPanel>(gridHost.MainGrid.PrimaryGrid, true, '\u0239', 537);
+            dalmeRel.Resources.DataManagerUI2.ConfigureGridPanel<GridPanel>(gridHost.MainGrid.PrimaryGrid, true, '\u03E7', 997);
 
-            gridHost.superGridControl1.LoadVirtualRow += this.HandleVirtualRow;
-            gridHost.superGridControl1.GetCellValue += this.HandleGetCellValue;
-            gridHost.superGridControl1.GetCellFormattedValue += this.FormatCellValue;
-            gridHost.superGridControl1.GetCellStyle += this.OnGetCellStyle;
-            gridHost.superGridControl1.SortChanged += this.OnGridEventRaised;
-            gridHost.superGridControl1.CellActivating += this.OnGridCellActivating;
-            gridHost.superGridControl1.CellClick += this.OnGridCellClick;
-            gridHost.superGridControl1.CellDoubleClick += this.OnGridCellDoubleClick;
-            gridHost.superGridControl1.CellMouseUp += this.UpdateContextMenuState;
+            gridHost.MainGrid.LoadVirtualRow += this.HandleVirtualRow;
+            gridHost.MainGrid.GetCellValue += this.HandleGetCellValue;
+            gridHost.MainGrid.GetCellFormattedValue += this.FormatCellValue;
+            gridHost.MainGrid.GetCellStyle += this.OnGetCellStyle;
+            gridHost.MainGrid.SortChanged += this.OnGridEventRaised;
+            gridHost.MainGrid.CellActivating += this.OnGridCellActivating;
+            gridHost.MainGrid.CellClick += this.OnGridCellClick;
+            gridHost.MainGrid.CellDoubleClick += this.OnGridCellDoubleClick;
+            gridHost.MainGrid.CellMouseUp += this.UpdateContextMenuState;
             
-            gridHost.superGridControl1.ColumnHeaderClick += this.OnColumnHeaderClick;
-            gridHost.superGridControl1.BeginEdit += this.OnGridBeginEdit;
-            gridHost.superGridControl1.EndEdit += this.OnGridCellEditing;
-            gridHost.superGridControl1.GetColumnHeaderToolTip += this.OnColumnHeaderToolTip;
-            gridHost.superGridControl1.RowActivated += this.OnGridRowActivated;
-            dalmeRel.Resources.frmWatchlistLoadFromPortfolio.AttachRefreshHandler<Control, EventHandler>(gridHost.superGridControl1, new EventHandler(this.OnRefreshRequested), 150, '\u00A7');
-            ProgressForm.AttachGridHandler<Control, EventHandler>(gridHost.superGridControl1, new EventHandler(this.OnGridRefresh), 496, 389);
-            dalmeRel.Properties.Resources.ApplyGridPanelFlags<GridPanel>(gridHost.superGridControl1.PrimaryGrid, true, 186, 160);
-            this.gridHost.superGridControl1.GetCellToolTip += this.OnGetCellToolTip;
-            this.gridHost.superGridControl1.MouseMove += this.OnGridMouseClick;
+            gridHost.MainGrid.ColumnHeaderClick += this.OnColumnHeaderClick;
+            gridHost.MainGrid.BeginEdit += this.OnGridBeginEdit;
+            gridHost.MainGrid.EndEdit += this.OnGridCellEditing;
+            gridHost.MainGrid.GetColumnHeaderToolTip += this.OnColumnHeaderToolTip;
+            gridHost.MainGrid.RowActivated += this.OnGridRowActivated;
+            dalmeRel.Resources.frmWatchlistLoadFromPortfolio.AttachRefreshHandler<Control, EventHandler>(gridHost.MainGrid, new EventHandler(this.OnRefreshRequested), 150, '\u00A7');
+            ProgressForm.AttachGridHandler<Control, EventHandler>(gridHost.MainGrid, new EventHandler(this.OnGridRefresh), 496, 389);
+            dalmeRel.Properties.Resources.ApplyGridPanelFlags<GridPanel>(gridHost.MainGrid.PrimaryGrid, true, 186, 160);
+            this.gridHost.MainGrid.GetCellToolTip += this.OnGetCellToolTip;
+            this.gridHost.MainGrid.MouseMove += this.OnGridMouseClick;
 
             dalmeRel.Resources.DataManagerUI2.ConfigureTooltip<SuperTooltip>(this.tooltip, true, 868, 868);
             this.tooltip.DefaultFont = this.Font;
@@ -103,7 +103,7 @@ namespace dalmeRel
             dalmeRel.Properties.Resources.SetTooltipHeaderFooter<SuperTooltipInfo>(tooltipInfo, false, 581, 568);
             dalmeRel.Properties.Resources.SetTooltipHeaderFooter<SuperTooltipInfo>(tooltipInfo, true, 173, 211);
             SettingsForm.SetTooltipText<string, SuperTooltipInfo>(tooltipInfo, string.Empty, '\u01A0', 412);
-            this.tooltip.SetSuperTooltip(this.gridHost.superGridControl1, tooltipInfo);
+            this.tooltip.SetSuperTooltip(this.gridHost.MainGrid, tooltipInfo);
             dalmeRel.Resources.DataManagerUI2.ConfigureTooltip<SuperTooltip>(this.tooltip, true, 453, 452);
             this.tooltip.ShowTooltipImmediately = false;
             dalmeRel.Resources.DataManagerUI2.ConfigureTooltipState<SuperTooltip>(this.tooltip, true, 836, 854);
@@ -113,25 +113,25 @@ namespace dalmeRel
 
             this.ArrangeGridColumns();
 
-            this.gridHost.OneMinuteMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 1);
-            this.moveUpMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 5);
-            this.moveDownMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 10);
-            this.gridHost.FifteenMinutesMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 15);
-            this.columnShowMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 30);
-            this.columnHideMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hour, 1);
-            this.columnResetMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Day, 1);
-            this.optionsMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Week, 1);
-            this.priceMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Month, 1);
+            this.gridHost.OneMinuteMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 1);
+            this.moveUpMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 5);
+            this.moveDownMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 10);
+            this.gridHost.FifteenMinutesMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 15);
+            this.columnShowMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 30);
+            this.columnHideMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hourly, 1);
+            this.columnResetMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Daily, 1);
+            this.optionsMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Weekly, 1);
+            this.priceMenuItem.Tag = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Monthly, 1);
 
-            this.gridHost.OneMinuteMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Minute, 1, '\u0091', 253);
-            this.moveUpMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Minute, 5, '\u03AA', 966);
-            this.moveDownMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Minute, 10, '5', 89);
-            this.gridHost.FifteenMinutesMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Minute, 15, '\u0017', 123);
-            this.columnShowMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Minute, 30, '\u00C5', 169);
-            this.columnHideMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Hour, 1, '\u0004', 104);
-            this.columnResetMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Day, 1, '\u01F7', 411);
-            this.optionsMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Week, 1, 'X', 52);
-            this.priceMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Month, 1, '\u00A9', 197);
+            this.gridHost.OneMinuteMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Minutely, 1, '\u0091', 253);
+            this.moveUpMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Minutely, 5, '\u03AA', 966);
+            this.moveDownMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Minutely, 10, '5', 89);
+            this.gridHost.FifteenMinutesMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Minutely, 15, '\u0017', 123);
+            this.columnShowMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Minutely, 30, '\u00C5', 169);
+            this.columnHideMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Hourly, 1, '\u0004', 104);
+            this.columnResetMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Daily, 1, '\u01F7', 411);
+            this.optionsMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Weekly, 1, 'X', 52);
+            this.priceMenuItem.Text = dalmeRel.Resources.ctlChart.GetPeriodicityName(DataFeed.Periodicity.Monthly, 1, '\u00A9', 197);
 
             this.optionsSaveMenuItem.Tag = 50;
             this.optionsLoadMenuItem.Tag = 100;
@@ -266,7 +266,7 @@ namespace dalmeRel
             this.submitButton.CheckedChanged += this.ApplyColumnColors;
             this.previewPictureBox.Click += this.RefreshMenuText;
             this.Resize += this.AdjustPanelHeight;
-            beeUI.UIExtensions.PostMessage(this.gridHost._AddRemoveBounce_ChartHwndHandle, 1025u, IntPtr.Zero, IntPtr.Zero);
+            beeUI.UIExtensions.PostMessage(this.gridHost.WindowHandle, 1025u, IntPtr.Zero, IntPtr.Zero);
 
             lock (openInstances)
             {

@@ -102,11 +102,11 @@ namespace dalmeRel
             switch (columnId)
             {
                 case ColumnId.Bid:
-                    UpdateGridCellEditor(m.GridCell, WL.Bid, Side.SELL);
+                    UpdateGridCellEditor(m.GridCell, WL.Bid, Side.Sell);
                     break;
 
                 case ColumnId.Ask:
-                    UpdateGridCellEditor(m.GridCell, WL.Ask, Side.BUY);
+                    UpdateGridCellEditor(m.GridCell, WL.Ask, Side.Buy);
                     break;
 
                 case ColumnId.Sell:

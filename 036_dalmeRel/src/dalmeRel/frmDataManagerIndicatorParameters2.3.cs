@@ -96,9 +96,13 @@ namespace dalmeRel
 			return grid.PrimaryGrid;
 		}
 
-		internal static DataFeed.ChartSelection GetChartSelection<T0>(T0 rowTag, short keyA, short keyB) where T0 : lorreRia.RowTag
+		// The older grid (DataManagerUIVirtual*.cs) passes its lorreRia.WatchlistItem, the newer one a RowTag: the constraint is
+		// dropped and the argument cast (CS0311).
+		internal static DataFeed.ChartSelection GetChartSelection<T0>(T0 rowTag, short keyA, short keyB)
 		{
-			return rowTag.ChartSelection;
+			if ((object)rowTag is lorreRia.WatchlistItem item)
+				return item.ChartSelection;
+			return ((lorreRia.RowTag)(object)rowTag).ChartSelection;
 		}
 
 		internal static double GetThreadSafeDoubleValue<T0>(T0 value, char keyA, short keyB) where T0 : calneVo.ThreadSafeDouble
