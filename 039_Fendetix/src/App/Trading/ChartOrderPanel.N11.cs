@@ -38,7 +38,7 @@ namespace App.Trading
             // Index 0 is the offset mode, 1 the absolute prices (SubmitOrderClick reads them so).
             BracketModeCombo.Items.Add(BracketMode.Amount);
             BracketModeCombo.Items.Add(BracketMode.Price);
-            BracketModeCombo.SelectedIndex = 0;
+            BracketModeCombo.SelectedIndex = 1;
             controls.QuantityInput.Validating += OnValidating;
             SetupDrag(new Control[] { ChartLabel, BlockSizeLabel, controls.StatusLabel, controls.TitleLabel, StopLossLabel, TakeProfitLabel });
         }
