@@ -93,7 +93,7 @@ namespace App.Ribbon
 				return;
 			}
 
-			StrategyContext strategyContext = e.StrategyContext;
+			StrategyContext strategyContext = e.Strategy;
 
 			if (strategyContext == null) return;
 
@@ -114,7 +114,7 @@ namespace App.Ribbon
 					if (!(MainRibbonForm.FindDockContainerControl(tab) is ctlStrategy ctlStrategy))
 						continue;
 
-					if (ReferenceEquals(ctlStrategy.StrategyContext, e.StrategyContext))
+					if (ReferenceEquals(ctlStrategy.StrategyContext, e.Strategy))
 					{
 						name = tab.Text;
 						break;
@@ -218,7 +218,7 @@ namespace App.Ribbon
 					if (!(MainRibbonForm.FindDockContainerControl(tab) is miraFen.ctlChart ctlChart))
 						continue;
 
-					if (ctlChart.idcanale != channel)
+					if (ctlChart.TradingRoomChannel != channel)
 						continue;
 
 					brameDor.Resources.Forms.frmUIPreview.ExecuteRibbonCommand(ctlChart, 'ɢ', 519);

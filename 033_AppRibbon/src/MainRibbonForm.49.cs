@@ -215,7 +215,7 @@ namespace App.Ribbon
             // The icon is replaced only when its file exists; otherwise the current icon is kept.
             if (File.Exists(iconPath))
                 Icon = new Icon(iconPath);
-            ChartGroup.noGroupImageFileName = Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), ctlWelcome.DecodeString(604961891, null, '\u0012', 6));
+            calneVo.ChartGroup.noGroupImageFileName = Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), ctlWelcome.DecodeString(604961891, null, '\u0012', 6));
         }
 
         public void PostToTwitterPanel(string text)

@@ -32,7 +32,7 @@ namespace App.Ribbon
                     {
                         try
                         {
-                            result = this.CreateChartControl(formselect.ChartSelection, brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVegaInOut.GetOrdersSymbol(formselect, '8', 60), System.Guid.Empty);
+                            result = this.CreateChartControl(formselect.Selection, brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVegaInOut.GetOrdersSymbol(formselect, '8', 60), System.Guid.Empty);
                         }
                         catch (Exception ex)
                         {
@@ -75,7 +75,7 @@ namespace App.Ribbon
                         {
                             // The same dialog flow as OpenChartFromSelection, except the chart is
                             // linked to connectId instead of an empty strategy id.
-                            result = this.CreateChartControl(formselect.ChartSelection, brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVegaInOut.GetOrdersSymbol(formselect, 'Ȍ', 520), connectId);
+                            result = this.CreateChartControl(formselect.Selection, brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVegaInOut.GetOrdersSymbol(formselect, 'Ȍ', 520), connectId);
                         }
                         catch (Exception ex)
                         {
@@ -104,7 +104,7 @@ namespace App.Ribbon
                         {
                             // The created control is not returned, so callers of this overload
                             // cannot reach the new chart.
-                            this.CreateChartControl(formselect.ChartSelection, brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVegaInOut.GetOrdersSymbol(formselect, 'ƨ', 428), System.Guid.Empty);
+                            this.CreateChartControl(formselect.Selection, brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVegaInOut.GetOrdersSymbol(formselect, 'ƨ', 428), System.Guid.Empty);
                         }
                         catch (Exception ex)
                         {

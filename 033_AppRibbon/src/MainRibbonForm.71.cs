@@ -203,7 +203,7 @@ namespace App.Ribbon
                 RibbonOverSpreadScanner.ShowTaskDialog<string, string, IWin32Window>(RibbonOverSpreadScanner.LocalizedText20(), RibbonOverSpreadScanner.LocalizedText19(), true, null, '\u000E', ')');
                 return;
             }
-            this.AddPairsToMonitor(rp_collection);
+            AddPairsToMonitor(rp_collection);
         }
 
         private void OnResultsActionClick(object sender, EventArgs e)

@@ -26,7 +26,7 @@ namespace App.Ribbon
 				{
 					// Skips charts that are disposed, closing, or in another group, so only live
 					// charts of the given group receive the symbol.
-					if (chart == null || chart.IsDisposed || chart.Closing.Value || chart.ChartGroup != group)
+					if (chart == null || chart.IsDisposed || chart.Closing.Value || chart.SelectedChartGroup != group)
 					{
 						continue;
 					}
