@@ -1,5 +1,5 @@
-// Copy of one proxy of CointegrationPanel (CointegrationPanel.cs, left out: it needs PairsGridControl.MonitorControls) that
-// PairSettings.cs, in the build, calls (M21); drop this copy when CointegrationPanel.cs comes in.
+// One proxy of CointegrationPanel moved out of CointegrationPanel.cs (left out: it needs PairsGridControl.MonitorControls),
+// because PairSettings.cs, in the build, calls it (M21).
 namespace Cointegration
 {
     sealed partial class CointegrationPanel

@@ -116,11 +116,6 @@ namespace Cointegration
         /// The key and check arguments are ignored. Each helper in this region only forwards to the
         /// single member it wraps.
         /// </summary>
-        internal static double ConvertToDouble<T0>(T0 value, int key, char check)
-        {
-            return calneVo.Extensions.ConvertToDouble(value);
-        }
-
         internal static ElementStyle GetBackgroundStyle<T0>(T0 control, short key, short check) where T0 : BaseItemControl
         {
             return control.BackgroundStyle;

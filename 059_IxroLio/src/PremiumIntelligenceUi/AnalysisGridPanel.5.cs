@@ -92,12 +92,6 @@ namespace PremiumIntelligenceUi
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static Nevron.GraphicsCore.NProjection ReadProjection<TChart>(TChart chart, char key1, char key2) where TChart : Nevron.Chart.NChart
-        {
-            return chart.Projection;
-        }
-
-        [System.Security.SecuritySafeCritical]
         internal static void SetCanvasColor<TPanel>(TPanel panel, System.Drawing.Color color, char key1, char key2) where TPanel : DevComponents.DotNetBar.PanelControl
         {
             panel.CanvasColor = color;

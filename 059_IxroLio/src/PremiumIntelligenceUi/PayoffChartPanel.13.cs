@@ -29,16 +29,6 @@ namespace PremiumIntelligenceUi
             control.TabStop = tabStop;
         }
 
-        internal static void ClearPalette<T0>(T0 palette, short code1, int code2) where T0 : Nevron.Chart.NPalette
-        {
-            palette.Clear();
-        }
-
-        internal static int GetWheelDelta<T0>(T0 args, short code1, int code2) where T0 : MouseEventArgs
-        {
-            return args.Delta;
-        }
-
         #endregion
 
         #endregion

@@ -46,12 +46,6 @@ namespace IxroLio.Tools
 		}
 
 		[SecuritySafeCritical]
-		internal static void SetItemBorder<T0>(T0 d, eBorderType e, int m, char x) where T0 : ItemStyle
-		{
-			d.Border = e;
-		}
-
-		[SecuritySafeCritical]
 		internal static void SetItemName<T0, T1>(T1 d, T0 e, short m, int x) where T0 : class where T1 : BaseItem
 		{
 			// The cast to string throws InvalidCastException when e is neither null nor a string;
@@ -85,12 +79,6 @@ namespace IxroLio.Tools
 		internal static double ComputeSqrtCeiling(double d, char e, char m)
 		{
 			return Math.Sqrt(d);
-		}
-
-		[SecuritySafeCritical]
-		internal static int GetMessageId(ref Message d, char e, short m)
-		{
-			return d.Msg;
 		}
 
 		[SecuritySafeCritical]

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Reflection;
+using System.Security;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -209,16 +210,17 @@ namespace IxroLio.Tools
 
     public partial class DpdChartControl
     {
-        // GetMessageId and SetItemBorder as DpdChartControl.6.cs (still out of the build) writes them; these copies go
-        // when that file comes in.
-        internal static int GetMessageId(ref Message message, char key1, short key2)
+        // GetMessageId and SetItemBorder moved from DpdChartControl.6.cs (still out of the build), which the 3D chart calls.
+        [SecuritySafeCritical]
+        internal static int GetMessageId(ref Message d, char e, short m)
         {
-            return message.Msg;
+            return d.Msg;
         }
 
-        internal static void SetItemBorder<T0>(T0 style, eBorderType border, int key1, char key2) where T0 : ItemStyle
+        [SecuritySafeCritical]
+        internal static void SetItemBorder<T0>(T0 d, eBorderType e, int m, char x) where T0 : ItemStyle
         {
-            style.Border = border;
+            d.Border = e;
         }
 
         // Types the chart's string lookups take as keys (typeof); no file declares them.
@@ -376,8 +378,9 @@ namespace PremiumIntelligenceUi
             control.BackColor = color;
         }
 
-        // As AnalysisGridPanel.5.cs (still out of the build) writes it; this copy goes when that file comes in.
-        internal static NProjection ReadProjection<TChart>(TChart chart, char key1, char key2) where TChart : NChart
+        // Moved from AnalysisGridPanel.5.cs (still out of the build), which the 3D chart calls.
+        [System.Security.SecuritySafeCritical]
+        internal static Nevron.GraphicsCore.NProjection ReadProjection<TChart>(TChart chart, char key1, char key2) where TChart : Nevron.Chart.NChart
         {
             return chart.Projection;
         }
@@ -398,14 +401,14 @@ namespace PremiumIntelligenceUi
             control.Name = name;
         }
 
-        // As PayoffChartPanel.13.cs (still out of the build) writes them, with FilterRange (declared there as private,
-        // which the 3D chart's typeof cannot reach); these go when that file comes in.
-        internal static void ClearPalette<T0>(T0 palette, short key1, int key2) where T0 : NPalette
+        // ClearPalette and GetWheelDelta moved from PayoffChartPanel.13.cs (still out of the build), which the 3D chart calls;
+        // FilterRange is declared there as private, which the 3D chart's typeof cannot reach: an empty key type here.
+        internal static void ClearPalette<T0>(T0 palette, short code1, int code2) where T0 : Nevron.Chart.NPalette
         {
             palette.Clear();
         }
 
-        internal static int GetWheelDelta<T0>(T0 args, short key1, int key2) where T0 : MouseEventArgs
+        internal static int GetWheelDelta<T0>(T0 args, short code1, int code2) where T0 : MouseEventArgs
         {
             return args.Delta;
         }

@@ -192,10 +192,34 @@ namespace IxroLio.Search.UI.DesignControls
 {
     public partial class CtlUnderlyingList
     {
-        // CtlUnderlyingList.6.cs (left out) holds its own copies: these go when that file comes in. Its pinned keys
+        // Moved from CtlUnderlyingList.6.cs (left out), which the master's built pieces call (S12). Its pinned keys
         // (837, 0x307) ask whether the two texts differ.
-        internal static bool CompareAsStrings<T0, T1>(T1 left, T0 right, short key1, char key2) where T0 : class where T1 : class => (string)(object)left != (string)(object)right;
-        internal static SuperTabItem GetTabAtPoint<T0>(T0 tabControl, Point point, short key1, short key2) where T0 : SuperTabControl => tabControl.GetTabFromPoint(point);
+        internal static bool CompareAsStrings<T0, T1>(T1 left, T0 right, short key1, char key2) where T0 : class where T1 : class
+        {
+            // The selector is key1 XOR key2 minus 66: a result of 0 returns true when the two
+            // values differ as strings, 1 returns true when they match, and any other result
+            // returns true without comparing. Both arguments are cast to string, so a non-string
+            // reference throws InvalidCastException; null casts through and compares by string
+            // equality, so two nulls are equal.
+            switch ((key1 ^ key2) - 66)
+            {
+                case 0:
+                    return (string)(object)left != (string)(object)right;
+                case 1:
+                    return (string)(object)left == (string)(object)right;
+                default:
+                    return true;
+            }
+        }
+
+        /// <summary>
+        /// Takes the point as given, without converting coordinates, so callers pass it in the
+        /// space GetTabFromPoint expects.
+        /// </summary>
+        internal static DevComponents.DotNetBar.SuperTabItem GetTabAtPoint<T0>(T0 tabControl, System.Drawing.Point point, short key1, short key2) where T0 : DevComponents.DotNetBar.SuperTabControl
+        {
+            return tabControl.GetTabFromPoint(point);
+        }
     }
 
     // The address of the payoff result updates page is not in the source: it is empty, so the download fails and is logged.

@@ -66,24 +66,6 @@ namespace IxroLio.Search.UI.DesignControls
             return leg.EffectiveQuantity;
         }
 
-        internal static bool CompareAsStrings<T0, T1>(T1 left, T0 right, short key1, char key2) where T0 : class where T1 : class
-        {
-            // The selector is key1 XOR key2 minus 66: a result of 0 returns true when the two
-            // values differ as strings, 1 returns true when they match, and any other result
-            // returns true without comparing. Both arguments are cast to string, so a non-string
-            // reference throws InvalidCastException; null casts through and compares by string
-            // equality, so two nulls are equal.
-            switch ((key1 ^ key2) - 66)
-            {
-                case 0:
-                    return (string)(object)left != (string)(object)right;
-                case 1:
-                    return (string)(object)left == (string)(object)right;
-                default:
-                    return true;
-            }
-        }
-
         /// <summary>
         /// Reads from the reader's current position, so the stream must already be positioned at
         /// the dividend data; the reader stays open and is owned by the caller.
@@ -101,15 +83,6 @@ namespace IxroLio.Search.UI.DesignControls
         internal static void ApplyListViewCheckBoxes<T0>(T0 listView, bool checkBoxes, char key1, int key2) where T0 : System.Windows.Forms.ListView
         {
             listView.CheckBoxes = checkBoxes;
-        }
-
-        /// <summary>
-        /// Takes the point as given, without converting coordinates, so callers pass it in the
-        /// space GetTabFromPoint expects.
-        /// </summary>
-        internal static DevComponents.DotNetBar.SuperTabItem GetTabAtPoint<T0>(T0 tabControl, System.Drawing.Point point, short key1, short key2) where T0 : DevComponents.DotNetBar.SuperTabControl
-        {
-            return tabControl.GetTabFromPoint(point);
         }
 
         internal static System.Windows.Forms.DataVisualization.Charting.ChartAreaCollection GetChartAreas<T0>(T0 chart, int key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.Chart
