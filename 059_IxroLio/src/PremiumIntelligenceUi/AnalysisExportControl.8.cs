@@ -207,20 +207,6 @@ namespace PremiumIntelligenceUi {
             }
         }
 
-        internal sealed class CutoffFilter {
-            public DateTime cutoff;
-            public CutoffFilter() { }
-            /// <summary>
-            /// Compares the value returned for the date against the date part of cutoff, so any
-            /// time on the cutoff day itself counts as not after it.
-            /// </summary>
-            internal bool IsAfterCutoffStart(DateTime date) => 
-                (IxroLio.Tools.ctlOptionEvaluator.ႥႠ(ref date, 184, '\x00b5') > this.cutoff.Date);
-
-            internal bool IsAfterCutoffEnd(DateTime date) => 
-                (IxroLio.Tools.ctlOptionEvaluator.ႥႠ(ref date, 797, '̐') > this.cutoff.Date);
-        }
-
         private sealed class ExportJob {
             public StrategyEvaluatorSimpleGridExportData ExportData;
             public string FilePath;

@@ -219,7 +219,7 @@ namespace PremiumIntelligenceUi
 
     [SecuritySafeCritical]
     internal static void SetMoneynessMode<TSettings>(TSettings settings, StrategyMoneynessMode mode, int key1, short key2)
-      where TSettings : StrategySettings
+      where TSettings : galdaLio.Strategies.StrategySettings
     {
       switch ((key1 ^ key2) - 94)
       {

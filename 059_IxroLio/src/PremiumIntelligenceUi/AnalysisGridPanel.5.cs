@@ -22,12 +22,6 @@ namespace PremiumIntelligenceUi
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void ApplyTitleForeColor<TTitle>(TTitle title, System.Drawing.Color color, char key1, short key2) where TTitle : System.Windows.Forms.DataVisualization.Charting.Title
-        {
-            title.ForeColor = color;
-        }
-
-        [System.Security.SecuritySafeCritical]
         internal static double ReadInputValue<TInput>(TInput input, int key1, int key2) where TInput : DevComponents.Editors.DoubleInput
         {
             return input.Value;
@@ -107,46 +101,6 @@ namespace PremiumIntelligenceUi
         internal static DateTime ReadExpiryDate<TCalc>(TCalc calc, char key1, char key2) where TCalc : elbeRen.OptionCalc
         {
             return calc.ExpiryDate;
-        }
-
-        [Serializable]
-        internal sealed class DelegateCache
-        {
-            public static readonly AnalysisGridPanel.DelegateCache Instance;
-
-            /// <summary>
-            /// ExpiryDateSelector and ResultFilter are plain public static fields that nothing here
-            /// assigns, so they stay null until another member sets them.
-            /// </summary>
-            public static Func<DataFeed.OptionChainTradingClassExpirySelection, DateTime> ExpiryDateSelector;
-
-            public static Func<List<AnalysisPointData>, bool> ResultFilter;
-
-            [System.Security.SecuritySafeCritical]
-            static DelegateCache()
-            {
-                // PremiumEntryList is initialised before Instance is created, so it is ready the
-                // first time any DelegateCache member is used.
-                PremiumEntryList.EnsureInitialized();
-                Instance = new AnalysisGridPanel.DelegateCache();
-            }
-
-            public DelegateCache()
-            {
-            }
-
-            internal DateTime SelectExpiryDate(DataFeed.OptionChainTradingClassExpirySelection selection)
-            {
-                // 818 and 794 are passed to GetExpiry without change and decide nothing in this
-                // method.
-                return PropertyAccessors.GetExpiry<DataFeed.OptionChainTradingClassExpirySelection>(selection, 818, 794);
-            }
-
-            internal bool AcceptAllPoints(List<AnalysisPointData> points)
-            {
-                // This filter accepts every list, including an empty one, so it drops no results.
-                return true;
-            }
         }
 
         private sealed partial class EvaluationState

@@ -53,22 +53,6 @@ namespace PremiumIntelligenceUi
 			}
 		}
 
-		internal sealed class PointDataHolder
-		{
-			public List<AnalysisPointData> Points;
-
-			public PointDataHolder()
-			{
-			}
-
-			internal List<AnalysisPointData> SetPoints(List<AnalysisPointData> d)
-			{
-				Points = d;
-				// Stores the list as given and always returns null, never the previous list.
-				return null;
-			}
-		}
-
 		[StructLayout(LayoutKind.Auto)]
 		internal struct LabelPanelPair
 		{

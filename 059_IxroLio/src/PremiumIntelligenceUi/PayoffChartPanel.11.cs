@@ -149,32 +149,6 @@ namespace PremiumIntelligenceUi
         }
 
         [SecuritySafeCritical]
-        internal static MetroColorGeneratorParameters GetMetroColorParameters(char check1, short check2)
-        {
-            return StyleManager.MetroColorGeneratorParameters;
-        }
-
-        [SecuritySafeCritical]
-        internal static DataFeed.SymbolSelection ReadSymbolSelection<T0>(T0 reader, bool flag, int check1, char check2) where T0 : BinaryReader
-        {
-            return reader.ReadSymbolSelection(flag);
-        }
-
-        [SecuritySafeCritical]
-        internal static string ReadText<T0>(T0 reader, short check1, int check2) where T0 : BinaryReader
-        {
-            // ReadString reads a length-prefixed string and throws EndOfStreamException if the
-            // stream ends first.
-            return reader.ReadString();
-        }
-
-        [SecuritySafeCritical]
-        internal static GridPanel GetPrimaryGrid<T0>(T0 grid, short check1, int check2) where T0 : SuperGridControl
-        {
-            return grid.PrimaryGrid;
-        }
-
-        [SecuritySafeCritical]
         internal static GridColumnCollection GetColumns<T0>(T0 panel, char check1, int check2) where T0 : GridPanel
         {
             return panel.Columns;

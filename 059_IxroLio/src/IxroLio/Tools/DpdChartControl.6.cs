@@ -60,28 +60,6 @@ namespace IxroLio.Tools
 		}
 
 		[SecuritySafeCritical]
-		internal static void WriteOptionChain<T0, T1>(T0 d, T1 e, int m, int x) where T0 : BinaryWriter where T1 : OptionChain
-		{
-			SerializationSupport.Write(d, e);
-		}
-
-		[SecuritySafeCritical]
-		internal static bool IsNaNValue(double d, short e, int m)
-		{
-			return double.IsNaN(d);
-		}
-
-		/// <summary>
-		/// Despite the name, this returns the plain square root with no rounding up; for example,
-		/// 10 gives about 3.162, not 4.
-		/// </summary>
-		[SecuritySafeCritical]
-		internal static double ComputeSqrtCeiling(double d, char e, char m)
-		{
-			return Math.Sqrt(d);
-		}
-
-		[SecuritySafeCritical]
 		internal static void SetFormattedValue<T0, T1>(T0 d, T1 e, int m, char x) where T0 : GridGetCellFormattedValueEventArgs where T1 : class
 		{
 			d.FormattedValue = (string)(object)e;

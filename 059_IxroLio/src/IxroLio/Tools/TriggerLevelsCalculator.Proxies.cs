@@ -116,14 +116,6 @@ namespace IxroLio.Tools
         }
     }
 
-    public partial class ctlOptionEvaluatorChart2D
-    {
-        internal static int GetCount<T0>(T0 bars, char key1, int key2) where T0 : DataFeed.BarSerieInterface
-        {
-            return bars.Count;
-        }
-    }
-
     public partial class ctlMontecarlo
     {
         internal static bool IsEarlierThan(DateTime date, DateTime other, int key1, int key2)

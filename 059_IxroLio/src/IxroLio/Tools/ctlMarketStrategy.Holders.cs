@@ -1,7 +1,6 @@
 // The market strategy panel keeps its calculator, chart and designer controls in SymbolGridControl.ChartPanelControls
-// (its field chartView). That class is declared in SymbolGridControl.7.cs, which is still out of the build (its other
-// classes need the symbol grid of SymbolGridControl.cs); this is the same class, member for member, and goes when that
-// file comes in.
+// (its field chartView). Moved from SymbolGridControl.7.cs (left out: its other classes need the symbol grid of
+// SymbolGridControl.cs).
 namespace PremiumIntelligenceUi
 {
     internal sealed partial class SymbolGridControl

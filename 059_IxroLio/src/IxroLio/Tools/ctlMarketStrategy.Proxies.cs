@@ -2,6 +2,8 @@
 // the calls name, and the types its string lookups take as keys (typeof) that no file in the build declares. The
 // trailing arguments are obfuscation and are ignored, except where the tree's own body switches on them.
 using System;
+using System.Collections.Generic;
+using galdaLio.Analysis;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -45,9 +47,12 @@ namespace IxroLio.Tools
             calneVo.LoadSave.Write(writer, stream);
         }
 
-        // Declared in ctlOptionEvaluator.cs, still out of the build; this goes when that file comes in.
-        public enum OptionEvaluatorViewMode
+        // Moved from ctlOptionEvaluator.cs (left out: its designer half is not in the build), which the market strategy panel names.
+        public enum OptionEvaluatorViewMode : int
         {
+            CHART_2D = 0,
+
+            CHART_3D = 1,
         }
     }
 
@@ -165,19 +170,41 @@ namespace PremiumIntelligenceUi
     {
     }
 
-    // Declared (as private, which the panel's typeof cannot reach) in AnalysisGridPanel.6.cs and AnalysisExportControl.8.cs,
-    // still out of the build; these go when those files come in.
+    // PointDataHolder moved from AnalysisGridPanel.6.cs and CutoffFilter from AnalysisExportControl.8.cs (both left out: they
+    // need their classes' other pieces); the panel's typeof names them.
     internal sealed partial class AnalysisGridPanel
     {
         internal sealed class PointDataHolder
         {
+            public List<AnalysisPointData> Points;
+
+            public PointDataHolder()
+            {
+            }
+
+            internal List<AnalysisPointData> SetPoints(List<AnalysisPointData> d)
+            {
+                Points = d;
+                // Stores the list as given and always returns null, never the previous list.
+                return null;
+            }
         }
     }
 
     internal sealed partial class AnalysisExportControl
     {
-        internal sealed class CutoffFilter
-        {
+        internal sealed class CutoffFilter {
+            public DateTime cutoff;
+            public CutoffFilter() { }
+            /// <summary>
+            /// Compares the value returned for the date against the date part of cutoff, so any
+            /// time on the cutoff day itself counts as not after it.
+            /// </summary>
+            internal bool IsAfterCutoffStart(DateTime date) => 
+                (IxroLio.Tools.ctlOptionEvaluator.ႥႠ(ref date, 184, '\x00b5') > this.cutoff.Date);
+
+            internal bool IsAfterCutoffEnd(DateTime date) => 
+                (IxroLio.Tools.ctlOptionEvaluator.ႥႠ(ref date, 797, '̐') > this.cutoff.Date);
         }
     }
 }

@@ -6,6 +6,7 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
+using System.Security;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar;
@@ -42,20 +43,6 @@ namespace IxroLio.Tools
                     return Math.Max(current, value);
             }
             return current;
-        }
-    }
-
-    // As ctlOptionEvaluatorChart2D.2.Designer.cs (still out of the build) writes them; these copies go when it comes in.
-    public partial class ctlOptionEvaluatorChart2D
-    {
-        internal static CultureInfo GetInvariantCulture(int key1, int key2)
-        {
-            return CultureInfo.InvariantCulture;
-        }
-
-        internal static void SetColors(SuperTabLinearGradientColorTable table, Color[] colors, char key1, char key2)
-        {
-            table.Colors = colors;
         }
     }
 
@@ -130,13 +117,19 @@ namespace IxroLio.Tools
 
     public partial class DpdChartControl
     {
-        // IsNaNValue and ComputeSqrtCeiling as DpdChartControl.6.cs (still out of the build) writes them; these copies go
-        // when that file comes in.
-        internal static bool IsNaNValue(double value, int key1, int key2)
+        // IsNaNValue and ComputeSqrtCeiling moved from DpdChartControl.6.cs (left out: the DPD chart control needs its other
+        // pieces, still out of the build), which the Monte Carlo panel and the premium intelligence entries call.
+        [SecuritySafeCritical]
+        internal static bool IsNaNValue(double d, short e, int m)
         {
-            return double.IsNaN(value);
+            return double.IsNaN(d);
         }
 
+        /// <summary>
+        /// Despite the name, this returns the plain square root with no rounding up; for example,
+        /// 10 gives about 3.162, not 4.
+        /// </summary>
+        [SecuritySafeCritical]
         internal static double ComputeSqrtCeiling(double d, char e, char m)
         {
             return Math.Sqrt(d);
@@ -433,8 +426,9 @@ namespace PremiumIntelligenceUi
 {
     internal sealed partial class AnalysisGridPanel
     {
-        // As AnalysisGridPanel.5.cs (still out of the build) writes it; this copy goes when that file comes in.
-        internal static void ApplyTitleForeColor<T0>(T0 title, Color color, char key1, int key2) where T0 : Title
+        // ApplyTitleForeColor moved from AnalysisGridPanel.5.cs (left out: it needs the analysis grid's other pieces).
+        [System.Security.SecuritySafeCritical]
+        internal static void ApplyTitleForeColor<TTitle>(TTitle title, System.Drawing.Color color, char key1, short key2) where TTitle : System.Windows.Forms.DataVisualization.Charting.Title
         {
             title.ForeColor = color;
         }
@@ -450,15 +444,18 @@ namespace PremiumIntelligenceUi
         }
     }
 
-    // As PayoffChartPanel.11.cs (still out of the build) writes them; these copies go when that file comes in.
+    // GetMetroColorParameters and GetPrimaryGrid moved from PayoffChartPanel.11.cs (left out: it needs the payoff chart's
+    // other pieces).
     internal sealed partial class PayoffChartPanel
     {
-        internal static MetroColorGeneratorParameters GetMetroColorParameters(char key1, int key2)
+        [SecuritySafeCritical]
+        internal static MetroColorGeneratorParameters GetMetroColorParameters(char check1, short check2)
         {
-            return DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
+            return StyleManager.MetroColorGeneratorParameters;
         }
 
-        internal static GridPanel GetPrimaryGrid(SuperGridControl grid, int key1, int key2)
+        [SecuritySafeCritical]
+        internal static GridPanel GetPrimaryGrid<T0>(T0 grid, short check1, int check2) where T0 : SuperGridControl
         {
             return grid.PrimaryGrid;
         }

@@ -21,12 +21,6 @@ namespace IxroLio.Tools
         #endregion
 
         #region ENUM TYPES
-        public enum OptionEvaluatorViewMode : int
-        {
-            CHART_2D = 0,
-
-            CHART_3D = 1,
-        }
         #endregion
 
         #region DATA MEMBERS

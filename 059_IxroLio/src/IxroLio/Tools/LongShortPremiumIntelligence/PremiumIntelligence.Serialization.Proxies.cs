@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Security;
 using DataFeed;
 
 namespace IxroLio.Tools.LongShortPremiumIntelligence
@@ -121,12 +122,15 @@ namespace IxroLio.Tools
         }
     }
 
-    // As DpdChartControl.6.cs (still out of the build) writes it; this copy goes when that file comes in.
+    // Moved from DpdChartControl.6.cs (left out: the DPD chart control needs its other pieces), which SymbolDefinition calls;
+    // its SerializationSupport.Write is DataFeed's option chain writer, called in its extension form (IxroLio.Tools.SerializationSupport
+    // holds none, and two parts hold a DataFeed.SerializationSupport).
     public partial class DpdChartControl
     {
-        internal static void WriteOptionChain(BinaryWriter writer, DataFeed.OptionChain chain, int key1, int key2)
+        [SecuritySafeCritical]
+        internal static void WriteOptionChain<T0, T1>(T0 d, T1 e, int m, int x) where T0 : BinaryWriter where T1 : OptionChain
         {
-            writer.Write(chain);
+            d.Write(e);
         }
     }
 
@@ -218,13 +222,17 @@ namespace PremiumIntelligenceUi
 {
     internal sealed partial class PayoffChartPanel
     {
-        // ReadText and ReadSymbolSelection as PayoffChartPanel.11.cs (still out of the build) writes them; these copies go
-        // when that file comes in.
-        internal static string ReadText(BinaryReader reader, int key1, int key2)
+        // ReadText and ReadSymbolSelection moved from PayoffChartPanel.11.cs (left out: it needs the payoff chart's other
+        // pieces).
+        [SecuritySafeCritical]
+        internal static string ReadText<T0>(T0 reader, short check1, int check2) where T0 : BinaryReader
         {
+            // ReadString reads a length-prefixed string and throws EndOfStreamException if the
+            // stream ends first.
             return reader.ReadString();
         }
 
+        [SecuritySafeCritical]
         internal static DataFeed.SymbolSelection ReadSymbolSelection<T0>(T0 reader, bool flag, int check1, char check2) where T0 : BinaryReader
         {
             return reader.ReadSymbolSelection(flag);
