@@ -74,18 +74,18 @@ namespace SpreadGridViews
                 secondColorPanel.BackColor = Pair.template.symbol1Color;
             }
 
-            if ((Pair.FirstAsset != null) && (Pair.FirstAsset.da != null) && (Pair.FirstAsset.da.SymbolSelection != null))
+            if ((Pair.AssetA != null) && (Pair.AssetA.selection != null) && (Pair.AssetA.selection.SymbolSelection != null))
             {
-                firstSymbolLabel.Text = Pair.FirstAsset.da.SymbolSelection.ToString();
+                firstSymbolLabel.Text = Pair.AssetA.selection.SymbolSelection.ToString();
                 // Under the buy level the rows read "Buy first / Sell second". Under the sell
                 // level they read "Sell first / Buy second".
                 controls.MaximumLabel.Text = "Buy " + firstSymbolLabel.Text;
                 controls.ValueLabel.Text = "Sell " + firstSymbolLabel.Text;
             }
 
-            if ((Pair.SecondAsset != null) && (Pair.SecondAsset.da != null) && (Pair.SecondAsset.da.SymbolSelection != null))
+            if ((Pair.Actions != null) && (Pair.Actions.selection != null) && (Pair.Actions.selection.SymbolSelection != null))
             {
-                controls.TitleLabel.Text = Pair.SecondAsset.da.SymbolSelection.ToString();
+                controls.TitleLabel.Text = Pair.Actions.selection.SymbolSelection.ToString();
                 buySecondSymbolLabel.Text = "Sell " + controls.TitleLabel.Text;
                 controls.DescriptionLabel.Text = "Buy " + controls.TitleLabel.Text;
             }

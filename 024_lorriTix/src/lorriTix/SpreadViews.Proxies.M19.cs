@@ -2,6 +2,7 @@
 // settings dialog (RealMarketSettingsView, CointegrationForm, CointegrationMonitorView2) name on other classes and that no file holds;
 // the trailing key arguments are ignored. Text getters: their tables are not in the source, so each returns "". Key types (typeof in a
 // decoder call) are empty. Comes in with the chain. (M20: the Views text getters M19 wrote here are Views.cs's own, which is in.)
+// (M22: the stand-in form AssetActionsDialog(pair) is dropped: the spread view opens the pair's actions editor SpreadGridViews.PairSettingsForm.)
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -298,17 +299,6 @@ namespace lorriTix
             Parameters = parameters;
             Template = template;
             Name = nameof(SpreadSettingsForm);
-        }
-    }
-
-    internal sealed partial class AssetActionsDialog : System.Windows.Forms.Form
-    {
-        internal CointegrationPair Pair;
-
-        public AssetActionsDialog(CointegrationPair pair)
-        {
-            Pair = pair;
-            Name = nameof(AssetActionsDialog);
         }
     }
 

@@ -1184,7 +1184,7 @@ namespace lorriTix
 
             if (showDialog)
             {
-                using (AssetActionsDialog c = new AssetActionsDialog(Pair))
+                using (SpreadGridViews.PairSettingsForm c = new SpreadGridViews.PairSettingsForm(Pair))
                 {
                     // Cancelling the editor leaves the alerts inactive.
                     if (c.ShowDialog() != DialogResult.OK)
