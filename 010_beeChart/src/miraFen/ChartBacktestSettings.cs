@@ -100,9 +100,9 @@ namespace miraFen
                 // marker and skips the version.
                 bw1.Write(71368031); bw1.Write(1);
                 SaveBinaryWriterBase(bw1);
-                // The record is built in its own buffer and then copied whole into the caller's
-                // stream.
-                ms.WriteTo(bw.BaseStream);
+                // The record is built in its own buffer and then written to the caller's stream as
+                // one length-framed block, which LoadBinaryReader reads back.
+                LoadSave.Write(bw, ms);
             }
             finally
             {
@@ -122,9 +122,9 @@ namespace miraFen
             try
             {
                 ms = new MemoryStream();
-                // Copies everything left in the source stream, so the record has to be the last
-                // thing in it, and the caller's stream ends up at its end.
-                br.BaseStream.CopyTo(ms);
+                // Reads the one length-framed block SaveBinaryWriter wrote (the template writes more
+                // after it).
+                LoadSave.Read(br, ms);
                 ms.Seek(0, SeekOrigin.Begin);
                 br1 = new BinaryReader(ms);
                 // A wrong leading marker yields null rather than an exception, and the copied data

@@ -416,11 +416,6 @@ internal sealed partial class SymbolGridPanel : System.Windows.Forms.UserControl
     return column.SortDirection;
   }
 
-  internal static GridCellCollection GetCells<T0>(T0 row, short key1, short key2) where T0 : GridRow
-  {
-    return row.Cells;
-  }
-
   internal static char GetLegIndex<T0>(T0 leg, short key1, int key2) where T0 : IxroLio.Search.Engine.SearchLeg
   {
     return leg.LegIndex;
@@ -429,16 +424,6 @@ internal sealed partial class SymbolGridPanel : System.Windows.Forms.UserControl
   internal static char GetReferenceLeg<T0>(T0 leg, int key1, int key2) where T0 : IxroLio.Search.Engine.SearchReferenceLeg
   {
     return leg.ReferenceLeg;
-  }
-
-  internal static SplitterPanel GetSecondPanel<T0>(T0 splitContainer, short key1, short key2) where T0 : SplitContainer
-  {
-    return splitContainer.Panel2;
-  }
-
-  internal static void SetMaxExpiryDays<T0>(T0 strategy, double days, int key1, char key2) where T0 : IxroLio.Search.Engine.SearchStrategy
-  {
-    strategy.MaxExpiryDays = days;
   }
 
   internal static int GetRowIndex<T0>(T0 e, int key1, char key2) where T0 : GridRowAddedEventArgs

@@ -32,7 +32,7 @@ namespace ForwardTestUi
 
             if (interactive)
             {
-                forwardTestState.ChartState.MarkerDate = when;
+                forwardTestState.Chart.MarkerDate = when;
             }
 
             ChartStyleHelper.SetStrategyAnalysisDate<StrategyContext>(strategy, when, 25, '#');
@@ -174,7 +174,7 @@ namespace ForwardTestUi
                     // closing trade from Flat is placed as a paper trade.
                     foreach (Security security in expired)
                     {
-                        List<Trade> trades = security.Flat(OrderSource.Manual);
+                        List<Trade> trades = security.Flat(OrderSource.MANUAL);
 
                         if (trades != null && trades.Count > 0)
                         {
@@ -208,7 +208,7 @@ namespace ForwardTestUi
             // told apart from existing ones.
             List<Guid> previousTradeIds = strategy.GetAllTrades().Select<Trade, Guid>(DelegateCache.Instance.TradeGuid).ToList();
 
-            strategy.Calculate(analysisDate, StrategyCalculationMode.Normal);
+            strategy.Calculate(analysisDate, StrategyCalculationMode.CALCULATE_NORMAL);
 
             List<Trade> allTrades = strategy.GetAllTrades();
             List<Trade> pendingTrades = strategy.GetAllNonFinalizedTrades(false);
@@ -250,7 +250,7 @@ namespace ForwardTestUi
             if (changed)
             {
                 strategy.Changed = true;
-                strategy.Calculate(analysisDate, StrategyCalculationMode.Normal);
+                strategy.Calculate(analysisDate, StrategyCalculationMode.CALCULATE_NORMAL);
                 m_fullRedrawRequired = true;
             }
 

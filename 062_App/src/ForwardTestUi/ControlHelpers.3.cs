@@ -38,7 +38,7 @@ namespace ForwardTestUi
             // here.
             int biforw = forwardTestState.Iterations + 1;
             if (biforw >= ctlGeneratorPreview.GetBarCount<DataFeed.BarSerieInterface>(forwardTestState.Curve.Bars, 'Ĭ', 'Ĕ')) return true;
-            ApplierGenerator(biforw);
+            MoveToBar(biforw);
 
             return true;
 
@@ -63,7 +63,7 @@ namespace ForwardTestUi
                 if (forwardTestState.Curve.Segments == null) return;
                 if (forwardTestState.Curve.Segments.Count < 1) return;
                 if (strategy == null) return;
-                if (forwardTestState.LookupHelper == null) return;
+                if (forwardTestState.Chart == null) return;
                 if (refreshTimer == null) return;
 
                 var extension = ChartHelper.FindStrategyExtension<StrategyContext, Type>(strategy, typeof(WorkflowExtension), 160, 199) as WorkflowExtension;
@@ -74,7 +74,7 @@ namespace ForwardTestUi
                 if (forwardTestState.Curve.Bars == null || forwardTestState.Curve.InitialBarIndex < 0)
                 {
                     RefreshStateView();
-                    ctlForwardTest.RefreshControl<Control>(forwardTestState.LookupHelper, 484, 419);
+                    ctlForwardTest.RefreshControl<Control>(forwardTestState.Chart, 484, 419);
                 }
                 if (forwardTestState.Curve.Bars == null)
                     return;

@@ -141,12 +141,12 @@ namespace ForwardTestUi
                 // before Dispose is called on it further down.
                 ChartStyleHelper.ReleaseStrategy<StrategyContext>(Owner.strategy, 735, 700);
 
-                if (Owner.forwardTestState.resetEvent != null)
+                if (Owner.forwardTestState.StopSignal != null)
                 {
-                    IxroLio.WhatIf.Resources.ctlForwardTest.DisposeWaitHandle<WaitHandle>(Owner.forwardTestState.resetEvent, 'ϰ', 1017);
+                    IxroLio.WhatIf.Resources.ctlForwardTest.DisposeWaitHandle<WaitHandle>(Owner.forwardTestState.StopSignal, 'ϰ', 1017);
                     // Clearing the reference stops later code from waiting on or signalling a
                     // handle that has already been disposed.
-                    Owner.forwardTestState.resetEvent = null;
+                    Owner.forwardTestState.StopSignal = null;
                 }
 
                 if (Owner.chartPart != null)
@@ -181,10 +181,10 @@ namespace ForwardTestUi
                     Owner.strategyProperties = null;
                 }
 
-                if (Owner.forwardTestState.chartStyle != null)
+                if (Owner.forwardTestState.Chart != null)
                 {
-                    ChartHelper.DisposeComponent<Component>(Owner.forwardTestState.chartStyle, 602, 605);
-                    Owner.forwardTestState.chartStyle = null;
+                    ChartHelper.DisposeComponent<Component>(Owner.forwardTestState.Chart, 602, 605);
+                    Owner.forwardTestState.Chart = null;
                 }
 
                 if (Owner.forwardTestState.curveEditor != null)

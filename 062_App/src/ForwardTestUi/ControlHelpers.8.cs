@@ -60,20 +60,20 @@ namespace ForwardTestUi
                 // to each step on its own.
                 ControlHelpers.SetSuspended(this.Control.strategy, true, 'ͅ', '̑');
                 ControlHelpers.CopyContextData(this.Control.strategy, this.Context, true, 'ś', 347);
-                StrategySettings settings = ControlHelpers.GetSettings(this.Control.strategy, 298, 350);
+                galdaLio.Strategies.StrategySettings settings = ControlHelpers.GetSettings(this.Control.strategy, 298, 350);
                 if (settings != null)
                 {
                     ChartStyleHelper.SetStrategyFlags(settings, true, 'ʈ', 'ʪ');
                     ChartStyleHelper.SetStrategyFlags(settings, false, 'f', 'E');
                     ChartStyleHelper.SetStrategyFlags(settings, true, '°', '\u0094');
-                    ChartStyleHelper.SetHedgingPlaceMode(settings, AutoOrdersPlaceMode.SimulationTrading, '®', 'ª');
+                    ChartStyleHelper.SetHedgingPlaceMode(settings, AutoOrdersPlaceMode.AUTO_PLACE_PAPERTRADING, '®', 'ª');
                     ChartHelper.ApplyVerificationSettings(settings, false, '͍', 846);
                     ChartHelper.ApplyVerificationSettings(settings, false, 'ȸ', 572);
                     ChartHelper.ApplyVerificationSettings(settings, false, '³', 182);
                     ChartHelper.ApplyVerificationSettings(settings, false, 'Ϋ', 941);
                     ChartStyleHelper.SetStrategyFlags(settings, false, '˰', '˕');
                     ChartHelper.ApplyVerificationSettings(settings, false, 'ρ', 966);
-                    ctlForwardTest.SetMarketSessionTimesMode(settings, StrategyMarketSessionTimesMode.PreMarket, 952, 'Ϣ');
+                    ctlForwardTest.SetMarketSessionTimesMode(settings, StrategyMarketSessionTimesMode.ALWAYS_ON, 952, 'Ϣ');
                 }
                 PayoffChartTemplate template = ctlForwardTest.GetPayoffTemplate(this.Control.strategy, 371, 'ň');
                 if (template != null)
@@ -98,7 +98,7 @@ namespace ForwardTestUi
                             {
                                 continue;
                             }
-                            pair.Value.OrdersPlaceMode = AutoOrdersPlaceMode.SimulationTrading;
+                            pair.Value.OrdersPlaceMode = AutoOrdersPlaceMode.AUTO_PLACE_PAPERTRADING;
                         }
                     }
                 }
@@ -110,7 +110,7 @@ namespace ForwardTestUi
                 this.Control.strategy.Changed = true;
                 // Changed is set first so Calculate recomputes everything. Real-time updates are
                 // stopped afterwards, so the copy keeps its simulated state.
-                this.Control.strategy.Calculate(this.Control.strategy.GetPreferredAnalysisDate(), StrategyCalculationMode.All);
+                this.Control.strategy.Calculate(this.Control.strategy.GetPreferredAnalysisDate(), StrategyCalculationMode.CALCULATE_NORMAL);
                 this.Control.strategy.StopRealTime();
                 if (this.Control.strategy.Securities != null)
                 {
@@ -184,10 +184,10 @@ namespace ForwardTestUi
                         {
                             continue;
                         }
-                        pair.Value.OrdersPlaceMode = AutoOrdersPlaceMode.SimulationTrading;
+                        pair.Value.OrdersPlaceMode = AutoOrdersPlaceMode.AUTO_PLACE_PAPERTRADING;
                     }
                 }
-                this.Parent.Control.chartPart.WorkflowManager = this.Extension.Manager;
+                this.Parent.Control.chartPart.Manager = this.Extension.Manager;
             }
         }
 
@@ -289,7 +289,7 @@ namespace ForwardTestUi
                 {
                     this.CachedAction = new Action(this.RunCompletion);
                 }
-                this.Owner.ExecuteInContext(this.Owner.strategyContext, this.CachedAction);
+                this.Owner.ExecuteInContext(this.Owner.strategy, this.CachedAction);
             }
         }
     }

@@ -12,7 +12,7 @@ namespace ForwardTestUi
 		{
 			internal void RunCompletion()
 			{
-				Owner.MoveToBar(Owner.forwardTestState.Settings.InitialBarIndex);
+				Owner.MoveToBar(Owner.forwardTestState.Curve.InitialBarIndex);
 				global::System.Action action = Callback;
 				if (action != null)
 				{
@@ -33,7 +33,7 @@ namespace ForwardTestUi
 			{
 				// Polls in 100 ms slices until the stop event is set, keeping this task alive only
 				// while the test runs.
-				while (!ctlForwardTest.WaitForHandle(Owner.forwardTestState.StopEvent, 100, 758, '\u02e0'))
+				while (!ctlForwardTest.WaitForHandle(Owner.forwardTestState.StopSignal, 100, 758, '\u02e0'))
 				{
 				}
 			}

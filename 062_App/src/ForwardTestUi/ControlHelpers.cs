@@ -16,11 +16,11 @@ namespace ForwardTestUi
 		{
 			if (p == null) return;
 			forwardTestState.Curve = p;
-			forwardTestState.StringTable.Curve = p; 
-			forwardTestState.LookupHelper.Tolerance = p; 
+			forwardTestState.curveEditor.Curve = p; 
+			forwardTestState.Chart.ForwardCurve = p; 
 			
 			// Data is generated only once per curve. Later calls reuse the bars already built.
-			if (!p.DataGenerated) p.Generate(strategyContext);
+			if (!p.DataGenerated) p.Generate(strategy);
 		}
 
 		private DateTime GetCurrentBarDate()

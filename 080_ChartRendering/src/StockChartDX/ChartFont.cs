@@ -89,10 +89,10 @@ namespace StockChartDX
           ms2.Write(FontSize);
           ms2.Write(FontBold);
           ms2.Write(FontItalic);
+          // The whole font record is written as one length-framed block, so ReadFrom can consume
+          // exactly this block (inside the using: disposing ms2 closes ms, as its siblings do).
+          DateTimeConversions.WriteStream(bw, ms);
         }
-        // The whole font record is written as one length-framed block, so ReadFrom can consume
-        // exactly this block.
-        DateTimeConversions.WriteStream(bw, ms);
       }
     }
 

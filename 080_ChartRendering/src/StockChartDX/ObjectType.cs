@@ -52,6 +52,8 @@ namespace StockChartDX
         CHART_SAR, CHART_SCHIFF, CHART_SCHIFF_MODIFIED, CHART_SPINNING_TOP, CHART_STAR, CHART_SUHINN, CHART_TRANSPARENT_RECTANGLE, CHART_TRIANGLE, CHART_UP_ARROW, CHART_UP_FRACTAL, CHART_WAVE_ELLIOTT, CHART_WAVE_ELLIOTT_EXT,
         // named by 009's chart control (miraFen.ctlChart) and its strategy runner; no ot* member stands for them
         ChartObject, Label, HorizontalRay, OrderLine, PositionLine, EnterLongStop, EnterShortStop, StopLoss, TakeProfit,
+        // named by 009's App.ChartSettings.OptionsDialog (the kind a new instance starts as)
+        Expert,
         // every object kind (the chart control counts all objects under it)
         All = -1
     }

@@ -10,7 +10,7 @@ namespace App.PriceStyles
 		/// <summary>
 		/// Starts with neither side chosen until the setup is given a direction.
 		/// </summary>
-		public BuyOrSell Side = BuyOrSell.BUYORSELL_NONE;
+		public BuyOrSell Side = BuyOrSell.None; // BUYORSELL_NONE: ExpertAdvisor.BuyOrSell names it None
 		public double StopLoss;
 	}
 }

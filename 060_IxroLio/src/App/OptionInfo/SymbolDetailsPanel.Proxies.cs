@@ -2,8 +2,7 @@ using beeUI;
 
 namespace App.OptionInfo
 {
-    // A copy of SymbolDetailsPanel.cs's ShowTaskDialog (the legs grid's .8.2 calls it; SymbolDetailsPanel.cs is left out):
-    // this file goes when SymbolDetailsPanel.cs comes into the build.
+    // ShowTaskDialog moved from SymbolDetailsPanel.cs (left out), which the legs grid's .8.2 calls.
     internal sealed partial class SymbolDetailsPanel
     {
         internal static System.Windows.Forms.Form ShowTaskDialog<TMessage, TOwner, TTitle>(

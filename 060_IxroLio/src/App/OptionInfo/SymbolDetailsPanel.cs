@@ -93,15 +93,6 @@ namespace App.OptionInfo
             return item.DropDownItems;
         }
 
-        internal static System.Windows.Forms.Form ShowTaskDialog<TMessage, TOwner, TTitle>(
-            TTitle title, TMessage message, bool flag, TOwner owner, int code1, char code2)
-            where TMessage : class where TOwner : System.Windows.Forms.IWin32Window where TTitle : class
-        {
-            // The title and message arrive as reference types and are passed on through an "as
-            // string" cast, so any value that is not a string reaches the dialog as null.
-            return beeDialogs.ShowTaskMessage(title as string, message as string, flag, owner) as System.Windows.Forms.Form;
-        }
-
         internal static void ApplyOptionSettings<T>(T option, double rate, int code1, char code2) where T : Option
         {
             option.RiskFreeRate = rate;

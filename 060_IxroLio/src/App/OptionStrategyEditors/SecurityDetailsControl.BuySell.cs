@@ -3,11 +3,13 @@ namespace App.OptionStrategyEditors
 {
     internal sealed partial class SecurityDetailsControl
     {
-        // (same as the one in the left-out SecurityDetailsControl.cs: drop this copy when that file comes in)
+        // Moved from the left-out SecurityDetailsControl.cs.
         internal static string FormatText<T0, T1>(T1 format, T0 value, int key1, int key2) where T1 : class
         {
             if ((key1 ^ key2) != 29)
                 return null;
+            // The value is boxed, so value types are also formatted through the single {0}
+            // placeholder.
             return string.Format((string)(object)format, (object)value);
         }
     }

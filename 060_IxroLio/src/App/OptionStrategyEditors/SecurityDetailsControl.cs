@@ -415,44 +415,10 @@ namespace App.OptionStrategyEditors
             return DataFeed.DataManager.SelectDataFeed((string)(object)name);
         }
 
-        internal static string FormatText<T0, T1>(T1 format, T0 value, int key1, int key2) where T1 : class
-        {
-            if ((key1 ^ key2) != 29)
-                return null;
-            // The value is boxed, so value types are also formatted through the single {0}
-            // placeholder.
-            return string.Format((string)(object)format, (object)value);
-        }
-
         internal static void SetFromPosition<T0>(T0 label, double position, short key1, short key2) where T0 : System.Windows.Forms.DataVisualization.Charting.CustomLabel
         {
             if ((key1 ^ key2) == 121)
                 label.FromPosition = position;
-        }
-
-        internal static double GetHistoryValue<T0>(T0 data, short key1, char key2) where T0 : galdaLio.Portfolio.PortfolioHistoryData
-        {
-            // The differences 0 to 6 pick a history field in the order listed. Any other
-            // difference returns a fixed constant, not a field.
-            switch ((key2 ^ key1) - 111)
-            {
-                case 0:
-                    return data.AtNow;
-                case 1:
-                    return data.MarkToMarket;
-                case 2:
-                    return data.ValueAtRisk_AssetCurrency;
-                case 3:
-                    return data.Commitment_AssetCurrency;
-                case 4:
-                    return data.Gamma;
-                case 5:
-                    return data.Rho;
-                case 6:
-                    return data.Gamma_AssetCurrency;
-                default:
-                    return 0.963269317274466;
-            }
         }
 
         internal static void SetComboStyle<T0>(T0 combo, eDotNetBarStyle style, int key1, char key2) where T0 : ComboBoxEx

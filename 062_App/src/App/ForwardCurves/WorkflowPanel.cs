@@ -50,7 +50,7 @@ namespace App.ForwardCurves
         /// </summary>
         private bool isUpdating;
 
-        private IContainer components;
+        private System.ComponentModel.IContainer components;
         private PanelEx pnl_Container;
         private beeSuperGrid grd_Items;
         private ExpandableSplitter spl_Items;
@@ -82,7 +82,7 @@ namespace App.ForwardCurves
                     if (strategy.FindExtension(typeof(WorkflowExtension)) is WorkflowExtension extension)
                     {
                         // Recupera il manager..
-                        manager = extension.Manager();
+                        manager = extension.Manager;
                     }
                 }
 
@@ -386,16 +386,16 @@ namespace App.ForwardCurves
                 {
                     // A status not listed below leaves the status cell's text and colour as they
                     // were.
-                    case WorkflowItem.ItemStatus.Wait:
-                        determineActive(cell, IxroLio.WhatIf.Resources.ctlGeneratorPreview.Ⴈ(1189044793, null, 5, null), colour);
+                    case WorkflowItem.ItemStatus.Inactive:
+                        determineActive(cell, IxroLio.WhatIf.Resources.ctlGeneratorPreview.DecodeString(1189044793, null, 5, null), colour);
                         break;
-                    case WorkflowItem.ItemStatus.Executing:
+                    case WorkflowItem.ItemStatus.Active:
                         determineActive(cell, ControlHelpers.DecodeString(388993468, null, 2, 4L), colour3);
                         break;
-                    case WorkflowItem.ItemStatus.Error:
-                        determineActive(cell, IxroLio.WhatIf.Resources.ctlGeneratorPreview.Ⴈ(1189044798, null, 8, null), colour4);
+                    case WorkflowItem.ItemStatus.Editing:
+                        determineActive(cell, IxroLio.WhatIf.Resources.ctlGeneratorPreview.DecodeString(1189044798, null, 8, null), colour4);
                         break;
-                    case WorkflowItem.ItemStatus.Done:
+                    case WorkflowItem.ItemStatus.ActionsCompleted:
                         determineActive(cell, ControlHelpers.DecodeString(388993458, null, 6, 11L), colour2);
                         break;
                     default:
@@ -697,10 +697,10 @@ namespace App.ForwardCurves
             // grd_Items
             // 
             this.grd_Items.Dock = System.Windows.Forms.DockStyle.Left;
-            IxroLio.WhatIf.Resources.ctlGeneratorPreview.ႥႷ<DevComponents.DotNetBar.SuperGrid.SuperGridControl>(this.grd_Items, DevComponents.DotNetBar.SuperGrid.ExpandButtonType.None, 'ό', 'μ');
-            IxroLio.WhatIf.Resources.ctlGeneratorPreview.ႥႥ<string, DevComponents.DotNetBar.SuperGrid.SuperGridControl>(this.grd_Items, IxroLio.WhatIf.Resources.ctlGeneratorPreview.Ⴈ(1189044768, null, 3, null), 'ȓ', 592);
+            IxroLio.WhatIf.Resources.ctlGeneratorPreview.SetGridExpandButtonType<DevComponents.DotNetBar.SuperGrid.SuperGridControl>(this.grd_Items, DevComponents.DotNetBar.SuperGrid.ExpandButtonType.None, 'ό', 'μ');
+            IxroLio.WhatIf.Resources.ctlGeneratorPreview.SetGridString<string, DevComponents.DotNetBar.SuperGrid.SuperGridControl>(this.grd_Items, IxroLio.WhatIf.Resources.ctlGeneratorPreview.DecodeString(1189044768, null, 3, null), 'ȓ', 592);
             this.grd_Items.Location = new System.Drawing.Point(0, 0);
-            this.grd_Items.Name = IxroLio.WhatIf.Resources.ctlGeneratorPreview.Ⴈ(1189044746, null, 0, null);
+            this.grd_Items.Name = IxroLio.WhatIf.Resources.ctlGeneratorPreview.DecodeString(1189044746, null, 0, null);
             ExtensionMethods.ApplyGridPanelOptions<DevComponents.DotNetBar.SuperGrid.GridPanel>(this.grd_Items.PrimaryGrid, false, 159, 133);
             ExtensionMethods.ApplyGridPanelOptions<DevComponents.DotNetBar.SuperGrid.GridPanel>(this.grd_Items.PrimaryGrid, true, 442, 417);
             ExtensionMethods.ApplyGridPanelOptions<DevComponents.DotNetBar.SuperGrid.GridPanel>(this.grd_Items.PrimaryGrid, true, 533, 521);
@@ -711,7 +711,7 @@ namespace App.ForwardCurves
             this.grd_Items.PrimaryGrid.Columns.Add(this.col_Active);
             this.grd_Items.PrimaryGrid.ExpandButtonType = DevComponents.DotNetBar.SuperGrid.ExpandButtonType.Square;
             this.grd_Items.PrimaryGrid.FilterLevel = DevComponents.DotNetBar.SuperGrid.FilterLevel.None;
-            this.grd_Items.PrimaryGrid.GroupByRow.WatermarkText = IxroLio.WhatIf.Resources.ctlGeneratorPreview.Ⴈ(1189044854, null, 1, null);
+            this.grd_Items.PrimaryGrid.GroupByRow.WatermarkText = IxroLio.WhatIf.Resources.ctlGeneratorPreview.DecodeString(1189044854, null, 1, null);
             ExtensionMethods.ApplyGridPanelOptions<DevComponents.DotNetBar.SuperGrid.GridPanel>(this.grd_Items.PrimaryGrid, false, 164, 185);
             ExtensionMethods.ApplyGridContainerOptions<DevComponents.DotNetBar.SuperGrid.GridContainer>(this.grd_Items.PrimaryGrid, true, 468, 'ǝ');
             this.grd_Items.PrimaryGrid.RowHeaderIndexOffset = 1;
@@ -719,7 +719,7 @@ namespace App.ForwardCurves
             ExtensionMethods.ApplyGridContainerOptions<DevComponents.DotNetBar.SuperGrid.GridContainer>(this.grd_Items.PrimaryGrid, false, 993, 'ϫ');
             ExtensionMethods.ApplyGridPanelOptions<DevComponents.DotNetBar.SuperGrid.GridPanel>(this.grd_Items.PrimaryGrid, false, 159, 129);
             ExtensionMethods.ApplyGridPanelOptions<DevComponents.DotNetBar.SuperGrid.GridPanel>(this.grd_Items.PrimaryGrid, true, 646, 665);
-            IxroLio.WhatIf.Resources.ctlGeneratorPreview.ႥႠ<DevComponents.DotNetBar.SuperGrid.GridContainer>(this.grd_Items.PrimaryGrid, false, 891, 849);
+            IxroLio.WhatIf.Resources.ctlGeneratorPreview.SetContainerOption<DevComponents.DotNetBar.SuperGrid.GridContainer>(this.grd_Items.PrimaryGrid, false, 891, 849);
             this.grd_Items.Size = new System.Drawing.Size(300, 515);
             this.grd_Items.TabIndex = 0;
             this.grd_Items.Text = ControlHelpers.DecodeString(388993447, null, 4, 10L);
@@ -792,7 +792,7 @@ namespace App.ForwardCurves
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 14F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.pnl_Container);
-            this.Font = new System.Drawing.Font(IxroLio.WhatIf.Resources.ctlGeneratorPreview.Ⴈ(1189044920, null, 3, null), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font(IxroLio.WhatIf.Resources.ctlGeneratorPreview.DecodeString(1189044920, null, 3, null), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = ControlHelpers.DecodeString(388993511, null, 4, 14L);
             this.Size = new System.Drawing.Size(884, 515);
             this.Resize += new System.EventHandler(this.OnResize);

@@ -10,7 +10,7 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 
 namespace IxroLio.WhatIf.Resources
 {
-    internal static class frmSimulation
+    internal static partial class frmSimulation
     {
         internal static bool ႷႼ(HandleRef hwnd, int message, IntPtr wParam, IntPtr lParam, int key1, char key2) => beeUI.UIExtensions.PostMessage(hwnd, (uint)message, wParam, lParam);
 

@@ -8,7 +8,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 {
     public partial class FormSimpleTemplateSelection
     {
-        // Its own copy is in FormSimpleTemplateSelection.cs (left out), taking a Contexts.StrategyCreationContext that no
+        // Its own declaration is in FormSimpleTemplateSelection.cs (left out), taking a Contexts.StrategyCreationContext that no
         // file holds; the form raises it (FormSimpleTemplateSelection.5.cs) and 033's three handlers take it in this form.
         public delegate void OnStartSearchDelegate(object sender, SearchStrategy strategy, SymbolSelection selection, bool pickBestExpiry, double deltaOfT, string targetCurrency);
     }

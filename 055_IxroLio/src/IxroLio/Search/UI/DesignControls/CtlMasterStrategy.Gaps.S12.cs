@@ -243,8 +243,8 @@ namespace SearchPanels
     }
 }
 
-// Classes the decoders take as key types (typeof) only. Copies with bodies stand in left-out files (MainRibbonForm.cs:
-// StrategyBinder): each copy here goes when its file comes in. The others are in no file.
+// Classes the decoders take as key types (typeof) only. One is declared with a body in a left-out file (MainRibbonForm.cs:
+// StrategyBinder): the empty one here goes when that file comes in. The others are in no file.
 namespace SearchPanels
 {
     internal partial class StrategyEditorControl2

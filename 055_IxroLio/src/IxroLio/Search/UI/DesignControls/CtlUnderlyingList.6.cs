@@ -66,15 +66,6 @@ namespace IxroLio.Search.UI.DesignControls
             return leg.EffectiveQuantity;
         }
 
-        /// <summary>
-        /// Reads from the reader's current position, so the stream must already be positioned at
-        /// the dividend data; the reader stays open and is owned by the caller.
-        /// </summary>
-        internal static renlaVel.Dividends LoadDividends<T0>(T0 reader, char key1, short key2) where T0 : System.IO.BinaryReader
-        {
-            return renlaVel.SerializationSupport.ReadDividends(reader);
-        }
-
         internal static string GetSymbolIdentifier<T0>(T0 selection, short key1, char key2) where T0 : DataFeed.SymbolSelection
         {
             return selection.Identifier;

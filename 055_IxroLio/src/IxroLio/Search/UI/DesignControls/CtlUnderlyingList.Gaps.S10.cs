@@ -98,16 +98,6 @@ namespace SearchPanels
         internal static GridHeader GetGridHeader<T0>(T0 panel, int key1, char key2) where T0 : GridPanel => panel.Header;
     }
 
-    internal sealed partial class LegEditorControl3
-    {
-        // Key pairs as the designer's order pins them: the panel's no-rows text, then its null string.
-        internal static void SetGridPanelTexts<T0, T1>(T1 panel, T0 text, int key1, int key2) where T0 : class where T1 : GridPanel
-        {
-            if (key1 == 814) panel.NoRowsText = text as string;
-            else if (key1 == 222) panel.NullString = text as string;
-        }
-    }
-
     internal sealed partial class AutoBriefPanel2
     {
         internal static void SetRowHeaderOffset<T0>(T0 panel, int offset, int key1, int key2) where T0 : GridPanel => panel.RowHeaderIndexOffset = offset;
@@ -130,7 +120,8 @@ namespace SearchPanels
     }
 }
 
-// Classes the decoders take as key types (typeof) only. They are in no file.
+// Classes the decoders take as key types (typeof) only. LegEditorControl3's two are declared with bodies in
+// LegEditorControl3.5.cs (left out): these empty ones go when that file comes in. The others are in no file.
 namespace SearchPanels
 {
     internal partial class StrategyEditorControl2

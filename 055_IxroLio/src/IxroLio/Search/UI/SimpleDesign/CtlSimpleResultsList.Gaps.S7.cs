@@ -201,9 +201,9 @@ namespace SearchPanels
     }
     internal sealed partial class LegEditorControl3 : UserControl
     {
-        // Its own copy is private, in LegEditorControl3.5.cs (left out); this goes when that file comes in.
+        // A key type (typeof) only; its own declaration, with a body, is private in LegEditorControl3.5.cs (left out):
+        // this empty one goes when that file comes in.
         internal sealed class LegIndexFilter { }
-        internal static object InvokeOnControl<T0, T1>(T0 control, T1 method, int key1, int key2) where T0 : Control where T1 : Delegate => control.Invoke(method);
     }
 
     internal partial class TableLayoutHelper
@@ -254,7 +254,11 @@ namespace SearchPanels
 
     internal sealed partial class SymbolGridPanel : UserControl
     {
-        internal static GridCellCollection GetCells<T0>(T0 row, int key1, int key2) where T0 : GridRow => row.Cells;
+        // Moved from SymbolGridPanel.cs (left out), which the simple results list calls.
+        internal static GridCellCollection GetCells<T0>(T0 row, short key1, short key2) where T0 : GridRow
+        {
+          return row.Cells;
+        }
     }
 
     internal partial class ExpiryOptionsPanel

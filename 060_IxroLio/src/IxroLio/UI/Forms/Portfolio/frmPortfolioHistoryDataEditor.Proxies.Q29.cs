@@ -51,7 +51,7 @@ namespace App.OptionStrategyEditors
 {
     internal sealed partial class SecurityDetailsControl
     {
-        // (copied from the left-out SecurityDetailsControl.cs, whose proxy it is: drop this copy when that file comes in)
+        // Moved from the left-out SecurityDetailsControl.cs, whose proxy it is.
         internal static double GetHistoryValue<T0>(T0 data, short key1, char key2) where T0 : galdaLio.Portfolio.PortfolioHistoryData
         {
             // The differences 0 to 6 pick a history field in the order listed. Any other

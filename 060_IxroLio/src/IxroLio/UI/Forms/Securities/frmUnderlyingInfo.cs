@@ -568,14 +568,6 @@ namespace IxroLio.UI.Forms.Securities
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static DevComponents.DotNetBar.SuperGrid.GridColumn GetColumn<T0>(T0 columnTag, char key1, char key2) where T0 : beeUI.GenericColumnTag
-        {
-            // Because of the as cast, this returns null when GetColum yields anything that is not
-            // a GridColumn, so callers must allow for null.
-            return (object)columnTag.GetColum() as DevComponents.DotNetBar.SuperGrid.GridColumn;
-        }
-
-        [System.Security.SecuritySafeCritical]
         internal static void SetColumnSpan2<T0, T1>(T1 tableLayout, T0 control, int span, int key1, short key2)
             where T0 : System.Windows.Forms.Control
             where T1 : System.Windows.Forms.TableLayoutPanel

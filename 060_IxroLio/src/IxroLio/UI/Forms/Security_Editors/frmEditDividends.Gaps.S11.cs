@@ -39,7 +39,14 @@ namespace IxroLio.UI.Forms.Securities
 {
     public partial class frmUnderlyingInfo
     {
-        internal static GridColumn GetColumn(GenericColumnTag tag, char key1, char key2) => tag.GetColum();
+        // Moved from frmUnderlyingInfo.cs (left out), which the dividends editor calls.
+        [System.Security.SecuritySafeCritical]
+        internal static DevComponents.DotNetBar.SuperGrid.GridColumn GetColumn<T0>(T0 columnTag, char key1, char key2) where T0 : beeUI.GenericColumnTag
+        {
+            // Because of the as cast, this returns null when GetColum yields anything that is not
+            // a GridColumn, so callers must allow for null.
+            return (object)columnTag.GetColum() as DevComponents.DotNetBar.SuperGrid.GridColumn;
+        }
     }
 }
 

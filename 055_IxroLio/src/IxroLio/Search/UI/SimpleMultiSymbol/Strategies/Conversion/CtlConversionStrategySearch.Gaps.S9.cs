@@ -56,8 +56,16 @@ namespace SearchPanels
 
     internal sealed partial class SymbolGridPanel
     {
-        internal static SplitterPanel GetSecondPanel<T0>(T0 split, int key1, int key2) where T0 : SplitContainer => split.Panel2;
-        internal static void SetMaxExpiryDays<T0>(T0 strategy, double days, int key1, char key2) where T0 : SearchStrategy => strategy.MaxExpiryDays = days;
+        // Moved from SymbolGridPanel.cs (left out), which the conversion search calls.
+        internal static SplitterPanel GetSecondPanel<T0>(T0 splitContainer, short key1, short key2) where T0 : SplitContainer
+        {
+          return splitContainer.Panel2;
+        }
+
+        internal static void SetMaxExpiryDays<T0>(T0 strategy, double days, int key1, char key2) where T0 : IxroLio.Search.Engine.SearchStrategy
+        {
+          strategy.MaxExpiryDays = days;
+        }
     }
 
     internal partial class TableLayoutHelper
@@ -98,21 +106,6 @@ namespace SearchPanels
     {
         internal static bool IsNullOrEmpty<T0>(T0 text, int key1, int key2) where T0 : class => string.IsNullOrEmpty(text as string);
         internal static void SetTextColorSchemePart<T0>(T0 style, eColorSchemePart part, int key1, char key2) where T0 : ElementStyle => style.TextColorSchemePart = part;
-    }
-
-    internal sealed partial class LegEditorControl3
-    {
-        internal static ElementStyle GetMouseOverStyle<T0>(T0 panel, int key1, int key2) where T0 : PanelControl => panel.StyleMouseOver;
-        internal static void SetAutoAddToPortfolio<T0>(T0 parameters, bool value, int key1, char key2) where T0 : SearchStrategyAdminParameters => parameters.AutoAddToPortfolio = value;
-
-        // Key pairs as the designer's order pins them: the right border, then the top border.
-        internal static void ApplyBorderStyle<T0>(T0 style, eStyleBorderType border, char key1, char key2) where T0 : ElementStyle
-        {
-            if (key1 == 'ʃ' || key1 == '˫') style.BorderRight = border;
-            else if (key1 == 'ˋ' || key1 == 'ǎ') style.BorderTop = border;
-        }
-
-        internal static void ApplyBorderWidth<T0>(T0 style, int width, char key1, int key2) where T0 : ElementStyle => style.BorderRightWidth = width;
     }
 
     internal sealed partial class AutoBriefPanel2
@@ -290,8 +283,15 @@ namespace IxroLio.Search.UI.DesignControls
 
     public partial class CtlUnderlyingList
     {
-        // CtlUnderlyingList.6.cs (left out) holds its own copy (its second key a short): this goes when that file comes in.
-        internal static Dividends LoadDividends<T0>(T0 reader, char key1, int key2) where T0 : BinaryReader => reader.ReadDividends();
+        // Moved from CtlUnderlyingList.6.cs (left out), which the conversion search calls.
+        /// <summary>
+        /// Reads from the reader's current position, so the stream must already be positioned at
+        /// the dividend data; the reader stays open and is owned by the caller.
+        /// </summary>
+        internal static renlaVel.Dividends LoadDividends<T0>(T0 reader, char key1, short key2) where T0 : System.IO.BinaryReader
+        {
+            return renlaVel.SerializationSupport.ReadDividends(reader);
+        }
     }
 }
 
@@ -304,9 +304,9 @@ namespace IxroLio.Search.UI.Properties
     }
 }
 
-// Classes the decoders take as key types (typeof) only. Copies with bodies stand in left-out files (MainRibbonForm.cs:
+// Classes the decoders take as key types (typeof) only. Some are declared with bodies in left-out files (MainRibbonForm.cs:
 // ButtonSetRef, TabItemRef, TabStrategyBinder; LegEditorControl3.5.cs: ActionInvoker; FormSimpleTemplateSelection.8.cs:
-// ChainDisplay): each copy here goes when its file comes in. The others are in no file.
+// ChainDisplay): each empty one here goes when its file comes in. The others are in no file.
 namespace SearchPanels
 {
     internal sealed partial class MainRibbonForm
