@@ -15,7 +15,7 @@ namespace calneVo
         /// <summary>Image shown for a chart that is in no group; set by the main program.</summary>
         public static string noGroupImageFileName;
 
-        public static readonly ChartGroup[] Groups =
+        public static ChartGroup[] Groups =
         {
             new ChartGroup(1, Color.LightGreen), new ChartGroup(2, Color.Green),
             new ChartGroup(3, Color.Yellow), new ChartGroup(4, Color.Orange), new ChartGroup(5, Color.DarkOrange),

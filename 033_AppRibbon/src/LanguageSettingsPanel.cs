@@ -56,7 +56,7 @@ namespace App.Ribbon
             layout.TableLayout = new beeTableLayoutPanel();
             layout.StatusLabel = new Label();
             layout.ComboSelector = new ComboBoxEx();
-            frmAbout.PrepareControl(layout.TableLayout, 149, 175);
+            brameDor.frmAbout.PrepareControl(layout.TableLayout, 149, 175);
             MainWindowWorkspace.HideControl(this, 546, 'ɤ');
             RibbonWatchlist.SetControlBackColor(layout.TableLayout, DataManager.ChooseColor(830, 798), 'Ƒ', 493);
             resources.ApplyResources(layout.TableLayout, ThemeSelectorControl.ResolveText('ø', 17, 387665506, 8));

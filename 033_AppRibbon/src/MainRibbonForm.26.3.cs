@@ -43,8 +43,8 @@ namespace App.Ribbon
             // Both out values are discarded here.
             BuildStrategyRibbonBar(this, ribbonTab, caption, false, false, false, out _, false, out _);
 
-            ribbonControl.ribbonControl.Controls.Add(ribbonTab.Panel);
-            ribbonControl.ribbonControl.Items.Add(ribbonTab);
+            ribbonControl.Controls.Add(ribbonTab.Panel);
+            ribbonControl.Items.Add(ribbonTab);
         }
     }
 }

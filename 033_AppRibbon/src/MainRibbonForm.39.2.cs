@@ -333,8 +333,8 @@ namespace App.Ribbon
 
             // The panel is added to the ribbon's controls before the tab is added to its items.
             // That way the tab's panel is already hosted when the tab is registered.
-            ribbonControl.Ribbon.Controls.Add(skewTab.Panel);
-            ribbonControl.Ribbon.Items.Add(skewTab);
+            ribbonControl.Controls.Add(skewTab.Panel);
+            ribbonControl.Items.Add(skewTab);
         }
     }
 }

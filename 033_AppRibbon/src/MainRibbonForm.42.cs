@@ -67,7 +67,7 @@ namespace App.Ribbon
       container1.Dock = DockStyle.Fill;
       // Result events are wired before docking, so the panel is hooked up by the time it is shown.
       MainRibbonForm.FindExistingInstance().WireResultEvents(container1);
-      ((ctlCointegrationResult) container1).filesToImport = (string[]) null;
+      ((ctlCointegrationResult) container1).filesToImport = null;
       ((ctlCointegrationResult) container1).Title = Title;
       // The monitor is docked as a document panel keyed by its ID, with the same title set on the
       // control.
@@ -115,7 +115,7 @@ namespace App.Ribbon
       ctlCointegrationMonitor container1 = new ctlCointegrationMonitor(-1.0, cointegrationParams.paramNumBars, cointegrationParams.paramScorePeriods);
       container1.Dock = DockStyle.Fill;
       mainRibbonForm1.WireResultEvents(container1);
-      ((ctlCointegrationResult) container1).filesToImport = (string[]) null;
+      ((ctlCointegrationResult) container1).filesToImport = null;
       ((ctlCointegrationResult) container1).Title = Title;
       mainRibbonForm1.CreateDockContainer(container1, Title, PanelKind.Document, ((ctlCointegrationResult) container1).ID);
       return container1;

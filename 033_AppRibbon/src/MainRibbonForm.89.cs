@@ -1,3 +1,5 @@
+extern alias SaxoFeed;
+using SaxoBank = SaxoFeed::SaxoBank;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

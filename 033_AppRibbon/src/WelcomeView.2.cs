@@ -48,7 +48,7 @@ namespace App.Ribbon
             beeSettings.brameDor.AutoSave.Interval = numAutoSaveMinutes.Value;
             // Both settings must be written before this call so the new interval and on/off state
             // take effect right away.
-            MainForm.LoadAutoSaveSettings(null);
+            MainForm.ApplyAutoSaveSettings(null);
         }
 
         private void chkAutoSave_CheckedChanged(object sender, EventArgs e)

@@ -9,7 +9,7 @@ namespace App.Ribbon
     /// Thread-shared registry keyed by normalized codes, so lookups ignore case and short codes
     /// match their padded form.
     /// </summary>
-    internal static class SnapshotCache
+    internal static partial class SnapshotCache
     {
         private static readonly ConcurrentDictionary<string, TitledNotifier> Items = new ConcurrentDictionary<string, TitledNotifier>();
 

@@ -1,3 +1,5 @@
+extern alias SaxoFeed;
+using SaxoBank = SaxoFeed::SaxoBank;
 using System;
 using DevComponents.DotNetBar;
 using galdaLio.Options;

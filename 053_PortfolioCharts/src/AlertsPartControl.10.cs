@@ -22,7 +22,7 @@ namespace PortfolioCharts
             // Without a portfolio no file dialog is shown.
             if (portfolio == null)
                 return;
-            string path = MontecarloSettingsPanel.ShowOpenDialog<string, string, string>(SecurityBuilder.BuildLookupText(998337977, 4, 10), IxroLio.UI.Global.layoutFolder, ctlPortfolio.DecodeString(1494300031, null, 'ò', 3), 867, 774);
+            string path = OptionPanelState.ShowOpenDialog<string, string, string>(SecurityBuilder.BuildLookupText(998337977, 4, 10), IxroLio.UI.Global.layoutFolder, ctlPortfolio.DecodeString(1494300031, null, 'ò', 3), 867, 774);
             if (JsonSerializerAdapter.IsBlankOrShutdown<string>(path, 488, 'ǘ'))
                 return;
             Exception error;
@@ -39,8 +39,8 @@ namespace PortfolioCharts
             // exception itself is logged. Otherwise only the plain message is logged.
             if (error != null)
             {
-                message = frmHedgeSettings.JoinText<string, string, string>(message, PortfolioView2.DecodeString(7, 6, 5, 499293295), BloombergCurrencyForm2.GetExtendedMessage<Exception>(error, -1, 434, 399), 625, 570);
-                ValuePickerForm.LogError<Exception, Logger>(GallalorImportPhysical.GetLogger(545, 556), error, 371, 'Ą');
+                message = ExecutionHelper.JoinText<string, string, string>(message, PortfolioView2.DecodeString(7, 6, 5, 499293295), PayoffChartControl.GetExtendedMessage<Exception>(error, -1, 434, 399), 625, 570);
+                OptionPanelState.LogError<Exception, Logger>(GallalorImportPhysical.GetLogger(545, 556), error, 371, 'Ą');
             }
             else
             {
@@ -102,7 +102,7 @@ namespace PortfolioCharts
                         // Any nonzero absolute value counts as valued because the threshold is
                         // double.Epsilon. A value of 1e-300 still marks the strategy as valued,
                         // and only an exact zero does not.
-                        if (PortfolioSettingsForm.ComputeAbsoluteValue(PortfolioSettingsPanel3.GetSecurityValue<Security>(security, 587, 609), 897, 908) > double.Epsilon)
+                        if (PortfolioSettingsForm.ComputeAbsoluteValue(ChartPartControl.GetSecurityValue<Security>(security, 587, 609), 897, 908) > double.Epsilon)
                         {
                             hasValue = true;
                             break;
@@ -206,7 +206,7 @@ namespace PortfolioCharts
                 SymbolSelection selection = ctlPortfolio.GetChartSelection<Underlying>(HistogramSettingsControl.GetMainUnderlying<StrategyContext>(context, 'œ', 'ſ'), 194, 207);
                 // A second lookup runs when the first one yields no selection.
                 if (FormRenameStrategy.SelectionEquals<SymbolSelection, SymbolSelection>(selection, null, 295, 277))
-                    selection = PortfolioSettingsPanel.GetSymbolSelection<Security>(HistogramSettingsControl.GetMainUnderlying<StrategyContext>(context, '\u0378', '͔'), 341, 296);
+                    selection = StrategyChartPart.GetSymbolSelection<Security>(SimulationSettingsPanel.GetMainUnderlying<StrategyContext>(context, '\u0378', '͔'), 341, 296);
                 if (selection == null)
                     continue;
                 IxroLio.UI.GlobalEvents.FireOpenUnderlyingChart(context.ID, selection);

@@ -59,7 +59,7 @@ namespace PortfolioCharts
                 // A blank portfolio name falls back to a fixed default file name.
                 if (JsonSerializerAdapter.IsBlankOrShutdown<string>(fileName as string, 928, 'ΐ'))
                 {
-                    fileName = ColorReader.DecodeString(typeof(GallalorImportMarker), 11, 4, 1164519027);
+                    fileName = BloombergRateRow.DecodeString(typeof(GallalorImportMarker), 11, 4, 1164519027);
                 }
 
                 DateTime now = CharConverter.GetCurrentTime('̐', 864);

@@ -8,7 +8,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class AlertsPartControl : AbstractPartControl
 	{
-		private sealed partial class AlertGridPanel : GridPanel
+		internal sealed partial class AlertGridPanel : GridPanel
 		{
 			/// <summary>
 			/// Copies an alert's condition, message, repeat count and active flag into the row's

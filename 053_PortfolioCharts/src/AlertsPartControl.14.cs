@@ -14,7 +14,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class AlertsPartControl : AbstractPartControl
 	{
-		private sealed partial class AlertGridPanel : GridPanel
+		internal sealed partial class AlertGridPanel : GridPanel
 		{
 			public void ValidateAlertEdit(object sender, GridEditEventArgs e)
 			{

@@ -13,7 +13,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class AlertsPartControl : AbstractPartControl
     {
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             /// <summary>
             /// Opens an editor only for the first selected grid row whose tag yields both alert

@@ -10,7 +10,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class AlertsPartControl : AbstractPartControl
     {
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             public void RunStrategyAlert(object sender, EventArgs e)
             {

@@ -38,7 +38,7 @@ namespace PortfolioCharts
     {
         #region Option Chain
 
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             public void ApplyOptionAlerts(object sender, EventArgs e)
             {
@@ -63,7 +63,7 @@ namespace PortfolioCharts
                         // example, with strike 105 and last 100, the alert fires once the
                         // underlying's last price rises above 105. A strike equal to the last
                         // price matches neither branch, so at-the-money options get no alert.
-                        if (option.Series == OptionSeries.Call && option.Strike > underlying.Last)
+                        if (option.Series == OptionSeries.CALL && option.Strike > underlying.Last)
                         {
                             WorkflowCondition condition;
                             ExecWorkflowTextAndSound executor;
@@ -89,7 +89,7 @@ namespace PortfolioCharts
                             extension.Manager.QuickAlerts.AddOrUpdate(item.ID, item, (id, existing) => item);
                             added = true;
                         }
-                        else if (option.Series == OptionSeries.Put && option.Strike < underlying.Last)
+                        else if (option.Series == OptionSeries.PUT && option.Strike < underlying.Last)
                         {
                             WorkflowCondition condition;
                             ExecWorkflowTextAndSound executor;

@@ -9,7 +9,7 @@ namespace PortfolioCharts;
 
 internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
 {
-    private sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+    internal sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
     {
         /// <summary>
         /// Adds an active, e-mailing quick alert for each call struck above the underlying's last
@@ -23,7 +23,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
                 return;
             }
 
-            if (HistogramSettingsControl.GetMainUnderlying(contextSource.strategyContext, 'ϊ', 'Ϧ') is not galdaLio.Underlying underlying)
+            if (SimulationSettingsPanel.GetMainUnderlying(contextSource.strategyContext, 'ϊ', 'Ϧ') is not galdaLio.Underlying underlying)
             {
                 return;
             }
@@ -53,7 +53,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
 
                 // With an underlying last of 100, a call struck at 105 gets an alert, a put struck
                 // at 95 goes on to the put branch, and any option struck at 100 gets nothing.
-                if (ValuePickerForm.GetStrike(option, 'ɒ', 600) > BloombergRateRow.GetLastPrice<galdaLio.Security>(underlying, 57, 33))
+                if (ValuePickerForm.GetStrike(option, 'ɒ', 600) > CurrencyRateControl.GetLastPrice<galdaLio.Security>(underlying, 57, 33))
                 {
                     if (HedgeHistoryChartPart.GetOptionSeries(option, 726, 'ʩ') != DataFeed.OptionSeries.C)
                     {
@@ -62,7 +62,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
 
                     // Written as a negated greater-than so that a NaN value is also skipped, since
                     // any comparison with NaN is false.
-                    if (!(PortfolioSettingsPanel3.GetSecurityValue<galdaLio.Security>(option, 480, 458) > -1d))
+                    if (!(ChartPartControl.GetSecurityValue<galdaLio.Security>(option, 480, 458) > -1d))
                     {
                         continue;
                     }
@@ -109,7 +109,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
                     // The negation also skips a NaN strike or price. A put whose strike equals the
                     // underlying's last price lands here and is skipped, so at-the-money options
                     // get no alert.
-                    if (!(ValuePickerForm.GetStrike(option, 'Ø', 210) < BloombergRateRow.GetLastPrice<galdaLio.Security>(underlying, 754, 746)))
+                    if (!(ValuePickerForm.GetStrike(option, 'Ø', 210) < CurrencyRateControl.GetLastPrice<galdaLio.Security>(underlying, 754, 746)))
                     {
                         continue;
                     }
@@ -159,7 +159,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
                 return;
             }
 
-            if (HistogramSettingsControl.GetMainUnderlying(contextSource.strategyContext, '\u0089', '¥') is not galdaLio.Underlying underlying)
+            if (SimulationSettingsPanel.GetMainUnderlying(contextSource.strategyContext, '\u0089', '¥') is not galdaLio.Underlying underlying)
             {
                 return;
             }
@@ -192,7 +192,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
                 }
 
                 // Only an exact zero is skipped here. A NaN value passes this check.
-                if (PortfolioSettingsPanel3.GetSecurityValue<galdaLio.Security>(option, 652, 678) == 0d)
+                if (ChartPartControl.GetSecurityValue<galdaLio.Security>(option, 652, 678) == 0d)
                 {
                     continue;
                 }
@@ -219,7 +219,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
                 WorkflowOperator direction = WorkflowOperator.DownCrossing;
 
                 // on bid (price) crosses above ...
-                if (level > BloombergRateRow.GetLastPrice<galdaLio.Security>(underlying, 923, 899))
+                if (level > CurrencyRateControl.GetLastPrice<galdaLio.Security>(underlying, 923, 899))
                 {
                     // With a last price of 100, a level of 110 gives UpCrossing and 90 gives
                     // DownCrossing. A level equal to the last price keeps DownCrossing.

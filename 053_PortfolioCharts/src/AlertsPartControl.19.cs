@@ -14,7 +14,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
 	{
-        private sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+        internal sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
 		{
             public void ApplyWorkflowAlerts(object sender, System.EventArgs e)
             {
@@ -44,7 +44,7 @@ namespace PortfolioCharts
                     // Options whose InternalCalcIV is below 1 get no alert.
                     if (option.InternalCalcIV < 1d) continue;
 
-				    if (option.GetOptionSeries() == OptionSeries.Call)
+				    if (option.GetOptionSeries() == OptionSeries.CALL)
 				    {
 					    // A call is in the money when its strike is below the underlying's
 					    // valuation price. A strike equal to the price is skipped.
@@ -78,7 +78,7 @@ namespace PortfolioCharts
 
                         alertsAdded = true;
 				    }
-				    else if (option.GetOptionSeries() == OptionSeries.Put)
+				    else if (option.GetOptionSeries() == OptionSeries.PUT)
 				    {
 					    // A put is in the money when its strike is above the underlying's
 					    // valuation price. A strike equal to the price is skipped.

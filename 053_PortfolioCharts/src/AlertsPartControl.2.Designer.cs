@@ -25,7 +25,7 @@ namespace PortfolioCharts
             InactiveColor = Color.Gray;
         }
 
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             private GridContainer gridContainer;
             private PortfolioSettingsForm.StrategyViewState contextSource;
@@ -48,7 +48,7 @@ namespace PortfolioCharts
                 try
                 {
                     this.InitializeColumns();
-                    SuspendedStrategy.SetPanelFont(this, this.contextSource.font, 469, 419);
+                    OptionPanelState.SetPanelFont(this, this.contextSource.font, 469, 419);
                 }
                 catch
                 {
@@ -132,7 +132,7 @@ namespace PortfolioCharts
 
             public void ApplyFont()
             {
-                ctlStrategiesQuickAlerts.SetPanelFont(this, this.contextSource.font, 966, 'Χ');
+                OptionPanelState.SetPanelFont(this, this.contextSource.font, 966, 'Χ');
             }
 
             public void LoadQuickAlerts()
@@ -145,10 +145,10 @@ namespace PortfolioCharts
                     {
                         WorkflowExtension extension = GallalorImport.GetExtension(this.contextSource.strategyContext, typeof(WorkflowExtension), '6', '\x001d') as WorkflowExtension;
                         if (extension != null
-                            && GreeksSettingsControl.GetWorkflowManager(extension, '΄', 'ρ') != null
-                            && GreeksSettingsControl.GetWorkflowManager(extension, 'ȿ', 'ɺ').QuickAlerts != null)
+                            && HedgeSettingsForm.GetWorkflowManager(extension, '΄', 'ρ') != null
+                            && HedgeSettingsForm.GetWorkflowManager(extension, 'ȿ', 'ɺ').QuickAlerts != null)
                         {
-                            foreach (System.Collections.Generic.KeyValuePair<System.Guid, IxroLio.Workflow.WorkflowItem> _et in GreeksSettingsControl.GetWorkflowManager(extension, '˓', 'ʖ').QuickAlerts)
+                            foreach (System.Collections.Generic.KeyValuePair<System.Guid, IxroLio.Workflow.WorkflowItem> _et in HedgeSettingsForm.GetWorkflowManager(extension, '˓', 'ʖ').QuickAlerts)
                             {
                                 if (_et.Value != null)
                                 {

@@ -11,7 +11,7 @@ namespace PortfolioCharts
 	{
 		#region Private Classes
 
-		private sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+		internal sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
 		{
 			/// <summary>
 			/// Adds one email alert per short in-the-money call or put of the strategy.
@@ -41,7 +41,7 @@ namespace PortfolioCharts
 
 					// A short call is in the money when its strike is below the underlying's last
 					// price. Its alert fires once the price falls back to the strike or below.
-					if (option.Series == OptionSeries.Call && option.Strike < security.LastPrice)
+					if (option.Series == OptionSeries.CALL && option.Strike < security.LastPrice)
 					{
 						WorkflowCondition quickAlert;
 						ExecWorkflowTextAndSound action;
@@ -68,7 +68,7 @@ namespace PortfolioCharts
 
 						added = true;
 					}
-					else if (option.Series == OptionSeries.Put && option.Strike > security.LastPrice)
+					else if (option.Series == OptionSeries.PUT && option.Strike > security.LastPrice)
 					{
 						WorkflowCondition quickAlert;
 						ExecWorkflowTextAndSound action;

@@ -10,14 +10,14 @@ namespace PortfolioCharts {
     using galdaLio.Strategies;
 
     internal sealed partial class AlertsPartControl: AbstractPartControl {
-        private sealed partial class AlertGridPanel: GridPanel{
+        internal sealed partial class AlertGridPanel: GridPanel{
             public void ClearQuickAlerts(object sender,EventArgs e){
                 WorkflowExtension workflow=GallalorImport.ႰႰ(contextSource.strategyContext,typeof(WorkflowExtension),'Ó','ø') as WorkflowExtension;
                 // Without a workflow or manager nothing is cleared and no steps run.
                 if(workflow==null){
                     return;
                 }
-                var manager=GreeksSettingsControl.GetWorkflowManager(workflow,'̵','Ͱ');
+                var manager=HedgeSettingsForm.GetWorkflowManager(workflow,'̵','Ͱ');
                 if(manager==null||manager.QuickAlerts==null){
                     return;
                 }
@@ -68,7 +68,7 @@ namespace PortfolioCharts {
                 PortfolioTabView.ConfigureGridPanel(this,false,'̤','̯');
                 ColorReader.ႨႤ(this,false,')',16);
                 ShowRowDirtyMarker=false;
-                PortfolioSettingsPanel2.ApplyGridPanelOptions(this,false,'è','¤');
+                HedgeSummaryPanel.ApplyGridPanelOptions(this,false,'è','¤');
                 SelectionGranularity=SelectionGranularity.Row;
                 Title.Visible=true;
                 Title.RowHeight=22;

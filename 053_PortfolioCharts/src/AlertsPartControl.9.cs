@@ -73,7 +73,7 @@ namespace PortfolioCharts
                         string securityName = JsonSerializerAdapter.GetSecurityName<Security>(underlying, 352, 374);
                         string separator = PortfolioView2.DecodeString(0, 14, 9, 499293492);
                         DateTime now = CharConverter.CurrentTime('\r', 125);
-                        filePath = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Concat<string, string, string>(securityName, separator, JsonSerializerAdapter.FormatDate<string>(ref now, BloombergRateRow.DecodeString(1526011339, null, 3, typeof(SecurityBuilder.BarAccumulator)), 953, 955), 663, 732);
+                        filePath = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Concat<string, string, string>(securityName, separator, PortfolioWorkspaceControl.FormatDate<string>(ref now, BloombergRateRow.DecodeString(1526011339, null, 3, typeof(SecurityBuilder.BarAccumulator)), 953, 955), 663, 732);
                     }
                     else
                     {
@@ -96,7 +96,7 @@ namespace PortfolioCharts
                 while (true)
                 {
                     string candidateName = copyIndex == 1
-                        ? RenameDialog.FormatText<object, string>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.CopyNameFormat(), filePath, 'Ϗ', 'Ϥ')
+                        ? ExecutionHelper.FormatText<object, string>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.CopyNameFormat(), filePath, 'Ϗ', 'Ϥ')
                         : SuspendedStrategy.FormatText<string, object, object>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.NumberedCopyNameFormat(), copyIndex.ToString(), filePath, 502, 429);
                     candidatePath = HedgeHistoryChartPart.CombinePath<string, string>(Global.strategyFolder, candidateName, 935, 'ύ');
                     if (!ctlViewHistoryMesh.FileExists<string>(candidatePath, 521, 599)) break;
@@ -150,7 +150,7 @@ namespace PortfolioCharts
                 while (true)
                 {
                     string candidateName = copyIndex == 1
-                        ? RenameDialog.FormatText<object, string>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.CopyNameFormat(), targetPath, '͚', 'ͱ')
+                        ? ExecutionHelper.FormatText<object, string>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.CopyNameFormat(), targetPath, '͚', 'ͱ')
                         : SuspendedStrategy.FormatText<string, object, object>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.NumberedCopyNameFormat(), copyIndex.ToString(), targetPath, 841, 786);
                     candidatePath = HedgeHistoryChartPart.CombinePath<string, string>(Global.strategyFolder, candidateName, 492, 'Ɔ');
                     if (!ctlViewHistoryMesh.FileExists<string>(candidatePath, 767, 673)) break;
@@ -160,7 +160,7 @@ namespace PortfolioCharts
 
                 IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.LogInfo<Logger, object>(GallalorImportPhysical.GetLogger(770, 783), AlignmentHelper.Concat<string, string>(ResourceLookup.DecodeString('^', 4, typeof(PortfolioHistogramControl), 1188597943), targetPath, 1021, 'Ή'), 814, 873);
 
-                RenameDialog.CopyFile<string, string>(sourcePath, targetPath, true, 382, 350);
+                ChartPartControl2.CopyFile<string, string>(sourcePath, targetPath, true, 382, 350);
                 // The copy is written first and then opened, renamed and given a new ID before
                 // being saved and closed. The source file is never rewritten, and the copy does
                 // not share the original's ID.

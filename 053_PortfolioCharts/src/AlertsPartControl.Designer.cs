@@ -79,11 +79,11 @@ namespace PortfolioCharts
             this.superGrid.BackColor = PortfolioCorrelationPanel.MakeColor(906, 905);
             resources.ApplyResources(this.superGrid, ColorReader.DecodeText(typeof(PieChartSettingsPanel), 1, 0, 1164518847));
             this.superGrid.ExpandButtonType = DevComponents.DotNetBar.SuperGrid.ExpandButtonType.NotSet;
-            this.superGrid.ForeColor = ChartStripLineStyles.MakeColor(397, 'ǻ');
+            this.superGrid.ForeColor = CashFlowSettingsPanel.MakeColor(397, 'ǻ');
             this.superGrid.LicenseKey = PortfolioView2.DecodeString(8, 15, 8, 499294163);
             this.superGrid.Name = ColorReader.DecodeText(typeof(PortfolioSettingsPanel4), 12, 4, 1164518843);
             this.superGrid.PrimaryGrid.AllowEdit = false;
-            PortfolioSettingsPanel2.ApplyGridPanelOptions<DevComponents.DotNetBar.SuperGrid.GridPanel>(this.superGrid.PrimaryGrid, true, 'ũ', 'Ģ');
+            HedgeSummaryPanel.ApplyGridPanelOptions<DevComponents.DotNetBar.SuperGrid.GridPanel>(this.superGrid.PrimaryGrid, true, 'ũ', 'Ģ');
             IxroLio.Portfolio.Properties.Resources.ApplyPanelSetting<DevComponents.DotNetBar.SuperGrid.GridPanel>(this.superGrid.PrimaryGrid, true, 655, 749);
             this.superGrid.PrimaryGrid.ColumnAutoSizeMode = DevComponents.DotNetBar.SuperGrid.ColumnAutoSizeMode.Fill;
             this.superGrid.PrimaryGrid.ColumnHeader.RowHeight = 40;
@@ -171,7 +171,7 @@ namespace PortfolioCharts
             // 
             // exportMenuItem
             // 
-            this.exportMenuItem.Name = ColorReader.DecodeText(typeof(AlertsPartControl.AlertGridPanel.AlertItemContext), 12, 6, 1164519013);
+            this.exportMenuItem.Name = ImportHelper.DecodeText(typeof(AlertsPartControl.AlertGridPanel.AlertItemContext), 12, 6, 1164519013);
             resources.ApplyResources(this.exportMenuItem, SecurityBuilder.BuildLookupText(998338453, 6, 0));
             this.exportMenuItem.Click += new System.EventHandler(this.UpdateRedrawFlag);
             // 
@@ -195,7 +195,7 @@ namespace PortfolioCharts
             // 
             // ColumnsMenuItem
             // 
-            this.ColumnsMenuItem.Name = ColorReader.DecodeText(typeof(AttributeReader.MarkerType), 10, 1, 1164518924);
+            this.ColumnsMenuItem.Name = ImportHelper.DecodeText(typeof(AttributeReader.MarkerType), 10, 1, 1164518924);
             resources.ApplyResources(this.ColumnsMenuItem, ResourceLookup.GetString('Ë', 0, typeof(PortfolioExposureChart.PercentageHolder), 1188599222));
             this.ColumnsMenuItem.Click += new System.EventHandler(this.ExportReport);
             // 
@@ -212,7 +212,7 @@ namespace PortfolioCharts
             // 
             // editMenuItem
             // 
-            this.editMenuItem.Name = AlignmentHelper.DecodeText(typeof(AlertsPartControl.CellEditHandler), 6L, 3, 785070212);
+            this.editMenuItem.Name = ImportHelper.DecodeText(typeof(AlertsPartControl.CellEditHandler), 6L, 3, 785070212);
             resources.ApplyResources(this.editMenuItem, ResourceLookup.GetString('°', 3, typeof(HistogramSettingsControl), 1188599242));
             this.editMenuItem.Click += new System.EventHandler(this.LoadStrategies);
             // 
@@ -259,7 +259,7 @@ namespace PortfolioCharts
             // 
             // addMenuItem
             // 
-            this.addMenuItem.Name = AlignmentHelper.DecodeText(typeof(ChartDashboardControl.ChartState), 8L, 0, 785070263);
+            this.addMenuItem.Name = ImportHelper.DecodeText(typeof(ChartDashboardControl.ChartState), 8L, 0, 785070263);
             resources.ApplyResources(this.addMenuItem, BloombergRateRow.DecodeString(1526011150, null, 8, typeof(SeriesPartControl.ControlContext)));
             this.addMenuItem.Click += new System.EventHandler(this.OnRenameClick);
             // 
@@ -346,7 +346,7 @@ namespace PortfolioCharts
             // 
             // chartItem
             // 
-            this.chartItem.Name = AlignmentHelper.DecodeText(typeof(SecurityBuilder.BarHolder), 3L, 5, 785071947);
+            this.chartItem.Name = ImportHelper.DecodeText(typeof(SecurityBuilder.BarHolder), 3L, 5, 785071947);
             resources.ApplyResources(this.chartItem, ColorReader.DecodeString(512694334, 5L, 10, 1));
             this.chartItem.Click += new System.EventHandler(this.OnRefreshClicked);
             // 
@@ -370,7 +370,7 @@ namespace PortfolioCharts
             // menuSeparatorTwo
             // 
             this.menuSeparatorTwo.Name = BloombergRateRow.DecodeString(1526011640, null, 0, typeof(HedgeHistoryChartPart.LinqCache));
-            resources.ApplyResources(this.menuSeparatorTwo, ColorReader.DecodeText(typeof(AlertsPartControl.LambdaCache), 13, 0, 1164518602));
+            resources.ApplyResources(this.menuSeparatorTwo, ImportHelper.DecodeText(typeof(AlertsPartControl.LambdaCache), 13, 0, 1164518602));
             // 
             // moveDownMenuItem
             // 
@@ -460,8 +460,8 @@ namespace PortfolioCharts
             // 
             // statusLabel2
             // 
-            resources.ApplyResources(this.statusLabel2, AlignmentHelper.DecodeText(typeof(AttributeReader.MarkerStyle), 13L, 5, 785070693));
-            this.statusLabel2.Name = AlignmentHelper.DecodeText(typeof(LookupTables), 11L, 8, 785070696);
+            resources.ApplyResources(this.statusLabel2, ImportHelper.DecodeText(typeof(AttributeReader.MarkerStyle), 13L, 5, 785070693));
+            this.statusLabel2.Name = ImportHelper.DecodeText(typeof(LookupTables), 11L, 8, 785070696);
             // 
             // legendLabel
             // 
@@ -511,7 +511,7 @@ namespace PortfolioCharts
             // 
             // AlertsPartControl
             // 
-            resources.ApplyResources(this, ColorReader.DecodeText(typeof(PortfolioExposureChart.StrategyCurrencyHolder), 10, 6, 1164518495));
+            resources.ApplyResources(this, ImportHelper.DecodeText(typeof(PortfolioExposureChart.StrategyCurrencyHolder), 10, 6, 1164518495));
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.alertsPanel);
             this.Controls.Add(this.ContentPanel);

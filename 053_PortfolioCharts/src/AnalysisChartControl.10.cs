@@ -97,7 +97,7 @@ namespace PortfolioCharts
                     try
                     {
                         strategyContext3 = GridAccessor.CreateAnalysisCopy(i.Value, this.Owner.gridContext.CancellationSource, -1, ';', 838) as StrategyContext;
-                        if (strategyContext3 == null || HistogramSettingsControl.GetMainUnderlying(strategyContext3, 'Ȝ', 'Ȱ') == null)
+                        if (strategyContext3 == null || SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'Ȝ', 'Ȱ') == null)
                         {
                             continue;
                         }
@@ -111,7 +111,7 @@ namespace PortfolioCharts
                         bool scaled = false;
                         if (PortfolioSettingsPanel2.ReadUseBondsDeltaRatio(this.Owner.gridContext.Data, 'ǅ', 416))
                         {
-                            double bondsRatio = PortfolioChartControl2.BondsDeltaRatio(HistogramSettingsControl.GetMainUnderlying(strategyContext3, 'â', 'Î'), 254, 255);
+                            double bondsRatio = PortfolioChartControl2.BondsDeltaRatio(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'â', 'Î'), 254, 255);
                             if (ctlGreeksHistogram.IsValidRatio(bondsRatio, 328, 282))
                             {
                                 range = AnalysisChartControl.ScalePayoffRange(bondsRatio, this.Owner.primaryPayoffRange);
@@ -123,7 +123,7 @@ namespace PortfolioCharts
                         // on, so a negative correlation scales the range with its sign.
                         if (!scaled && PortfolioSettingsPanel4.ShouldUseCorrelation(this.Owner.gridContext.Data, '\u0351', 797))
                         {
-                            double correlation = BloombergCurrencyForm2.GetUnderlyingCorrelation(this.Owner.gridContext.Data, JsonSerializerAdapter.GetSecurityName(HistogramSettingsControl.GetMainUnderlying(strategyContext3, 'Á', 'í'), 313, 303), 239, 160);
+                            double correlation = BloombergCurrencyForm2.GetUnderlyingCorrelation(this.Owner.gridContext.Data, JsonSerializerAdapter.GetSecurityName(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'Á', 'í'), 313, 303), 239, 160);
                             if (ctlGreeksHistogram.IsValidRatio(PortfolioSettingsForm.ComputeAbsoluteValue(correlation, 204, 193), 181, 231))
                             {
                                 range = AnalysisChartControl.ScalePayoffRange(correlation, this.Owner.primaryPayoffRange);
@@ -176,7 +176,7 @@ namespace PortfolioCharts
                         // scaled by the bond ratio, the resulting points are also scaled by it.
                         if (PortfolioSettingsPanel2.ReadUseBondsDeltaRatio(this.Owner.gridContext.Data, 'ε', 976))
                         {
-                            double bondsRatio2 = PortfolioChartControl2.BondsDeltaRatio(HistogramSettingsControl.GetMainUnderlying(strategyContext3, 'ȟ', 'ȳ'), 556, 557);
+                            double bondsRatio2 = PortfolioChartControl2.BondsDeltaRatio(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'ȟ', 'ȳ'), 556, 557);
                             if (ctlGreeksHistogram.IsValidRatio(bondsRatio2, 847, 797))
                             {
                                 AnalysisPointData.ApplyBondRatio(contextPoints, bondsRatio2);

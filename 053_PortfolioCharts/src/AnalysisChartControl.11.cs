@@ -99,7 +99,7 @@ namespace PortfolioCharts
 
                     if (!File.Exists(FilePath))
                     {
-                        Logger.Iceberg.Error(AlignmentHelper.GetText(typeof(PortfolioView3.StrategyKeySelectors), 0L, 2, 785070939));
+                        Logger.Iceberg.Error(ctlGreeksHistogram.GetText(typeof(PortfolioView3.StrategyKeySelectors), 0L, 2, 785070939));
                         beeDialogs.ShowTaskError(ctlStrategiesQuickAlerts.GetDialogTitle(), BloombergRateRow.DecodeString(1526011366, null, 4, typeof(StringHelpers)), true, null);
                         return;
                     }

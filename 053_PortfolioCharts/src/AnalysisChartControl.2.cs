@@ -128,14 +128,14 @@ namespace PortfolioCharts {
                 };
 
                 switch (worker.Results.ParameterKind) {
-                    case InputParameterType.Underlying: {
+                    case InputParameterType.UnderlyingPrice: {
                         this.primaryPayoffRange.MinValue = dblMinX;
                         this.primaryPayoffRange.MaxValue = dblMaxX;
                         this.primaryPayoffRange.NumSteps = intNumStepsX;
                         worker.Results.PayoffRangeLow = this.primaryPayoffRange;
 
                         break; }
-                    case InputParameterType.Date: {
+                    case InputParameterType.AnalisysDate: {
                         this.secondaryPayoffRange.MinValue = dblMinX;
                         this.secondaryPayoffRange.MaxValue = dblMaxX;
                         this.secondaryPayoffRange.NumSteps = intNumStepsX;
@@ -151,7 +151,7 @@ namespace PortfolioCharts {
                         worker.Results.PayoffRangeLow = this.tertiaryPayoffRange;
 
                         break; }
-                    case InputParameterType.InterestRate: {
+                    case InputParameterType.RiskFreeRate: {
                         this.gridContext.ExtraPayoffRange.MinValue = dblMinX;
                         this.gridContext.ExtraPayoffRange.MaxValue = dblMaxX;
                         this.gridContext.ExtraPayoffRange.NumSteps = intNumStepsX;
@@ -160,14 +160,14 @@ namespace PortfolioCharts {
                         break; } }
 
                 switch (worker.Results.DefaultParameterKind) {
-                    case InputParameterType.Underlying: {
+                    case InputParameterType.UnderlyingPrice: {
                         this.primaryPayoffRange.MinValue = dblMinY;
                         this.primaryPayoffRange.MaxValue = dblMaxY;
                         this.primaryPayoffRange.NumSteps = intNumStepsY;
                         worker.Results.PayoffRangeHigh = this.primaryPayoffRange;
 
                         break; }
-                    case InputParameterType.Date: {
+                    case InputParameterType.AnalisysDate: {
                         this.secondaryPayoffRange.MinValue = dblMinY;
                         this.secondaryPayoffRange.MaxValue = dblMaxY;
                         this.secondaryPayoffRange.NumSteps = intNumStepsY;
@@ -183,7 +183,7 @@ namespace PortfolioCharts {
                         worker.Results.PayoffRangeHigh = this.tertiaryPayoffRange;
 
                         break; }
-                    case InputParameterType.InterestRate: {
+                    case InputParameterType.RiskFreeRate: {
                         this.gridContext.ExtraPayoffRange.MinValue = dblMinY;
                         this.gridContext.ExtraPayoffRange.MaxValue = dblMaxY;
                         this.gridContext.ExtraPayoffRange.NumSteps = intNumStepsY;

@@ -110,7 +110,7 @@ namespace PortfolioCharts
                     Math.Abs(SecurityBuilder.GetAnalysisValue(point, 'Ŭ', 258) - time) > 1e-10)
                     continue;
                 if (!double.IsNaN(volatility) &&
-                    Math.Abs(ColorSettingsControl.GetVolatility(point, 413, 481) - volatility) > 1e-10)
+                    Math.Abs(PortfolioAnalysisControl.GetVolatility(point, 413, 481) - volatility) > 1e-10)
                     continue;
                 if (!double.IsNaN(rate) && Math.Abs(point.RiskFreeRate - rate) > 1e-10)
                     continue;
@@ -184,7 +184,7 @@ namespace PortfolioCharts
             switch (parameter)
             {
                 case PinType.StrikePrice:
-                    prefix = AlignmentHelper.DecodeText(typeof(PortfolioChartControl.SortKeys), 5L, 8, 785070910);
+                    prefix = ImportHelper.DecodeText(typeof(PortfolioChartControl.SortKeys), 5L, 8, 785070910);
                     break;
                 case PinType.DaysToExpiry:
                     prefix = PortfolioView2.DecodeString(2, 15, 7, 499294091);
@@ -215,7 +215,7 @@ namespace PortfolioCharts
                 column.EditorType = typeof(GridLabelXEditControl);
                 IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.SetColumnOption(column, true, 'ƃ', 429);
                 PortfolioPartControl.SetColumnAllowEdit(column, false, 'Σ', 955);
-                PortfolioSettingsPanel2.SetColumnSortMode(column, ColumnSortMode.None, 258, 'Ģ');
+                PortfolioChartControl3.SetColumnSortMode(column, ColumnSortMode.None, 258, 'Ģ');
                 IxroLio.Portfolio.Import.GallalorImport.SetElementFlag<GridElement>(column, true, 'Ȧ', 519);
 
                 if (parameter == PinType.DaysToExpiry)

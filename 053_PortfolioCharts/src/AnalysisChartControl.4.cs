@@ -54,7 +54,7 @@ namespace PortfolioCharts
                 {
                     string separatorParameter = currentParameter.ToString(PortfolioChartControl2.DecodeString(1773931824, 6, 'Í', null), ctlStrategiesGrid.GetFormatProvider(923, '΅'));
 
-                    if (input1 == InputParameterType.Date)
+                    if (input1 == InputParameterType.AnalisysDate)
                     {
                         // For date inputs, the scenario value is an OLE Automation date, and its
                         // formatted date replaces the numeric label.
@@ -232,7 +232,7 @@ namespace PortfolioCharts
                     unit = this.gridContext.NegativePrefix;
             }
 
-            return string.Format(ColorReader.GetString(typeof(PortfolioChartControl.SortKeys), 11, 1, 1164518849),
+            return string.Format(ctlGreeksHistogram.GetString(typeof(PortfolioChartControl.SortKeys), 11, 1, 1164518849),
                                  this.analysisTitle, AnalysisPointData.GetAnalysisMeasureString(analysisMeasureItem), unit, analysisMeasureValue.ToCurrencyString(inputName), pdefprefix);
         }
         #endregion

@@ -24,11 +24,11 @@ namespace PortfolioCharts
                     m = new FontData();
 
                 ctlCommitmentPieChart.SetTickLength(RenameDialog.GetInnerTickStyle(j, 'ȹ', 606), new NLength(3f), '\u0093', '¢');
-                PortfolioSettingsPanel4.SetTickVisible(RenameDialog.GetInnerTickStyle(j, '΄', 995), true, 831, 794);
+                SuspendedContextPair.SetTickVisible(RenameDialog.GetInnerTickStyle(j, '΄', 995), true, 831, 794);
                 PortfolioView2.SetStrokeColor(PortfolioPartControl.GetLineStyle(RenameDialog.GetInnerTickStyle(j, 'ń', 291), 913, 982), SecondaryColor, 591, 611);
 
                 ctlCommitmentPieChart.SetTickLength(RenameDialog.GetOuterTickStyle(j, 440, 390), new NLength(3f), 'U', 'd');
-                PortfolioSettingsPanel4.SetTickVisible(RenameDialog.GetOuterTickStyle(j, 949, 907), true, 226, 199);
+                SuspendedContextPair.SetTickVisible(RenameDialog.GetOuterTickStyle(j, 949, 907), true, 226, 199);
                 PortfolioView2.SetStrokeColor(PortfolioPartControl.GetLineStyle(RenameDialog.GetOuterTickStyle(j, 471, 489), 639, 568), SecondaryColor, 994, 974);
 
                 PortfolioCorrelationPanel.SetCapStyle(SeriesAccessor.GetBeginCapStyle(RenameOptions.GetRulerStyle(j, 448, 499), 407, 394), CapStyle.NoCap, 729, 684);
@@ -37,7 +37,7 @@ namespace PortfolioCharts
                 PortfolioView2.SetStrokeColor(ctlGreeksHistogram.GetBorderStyle(RenameOptions.GetRulerStyle(j, 160, 147), 510, 443), SecondaryColor, 137, 165);
                 ctlStrategiesGrid.SetFillStyle<NRulerStyle, NFillStyle>(RenameOptions.GetRulerStyle(j, 13, 62), new NColorFillStyle(SecondaryColor), 480, 394);
 
-                SeriesAccessor.SetVisible(ctlExpositionByExpiryHistogram.GetMinorGridStyle(j, 166, '¾'), false, 720, '˅');
+                PortfolioAnalysisControl.SetVisible(ctlExpositionByExpiryHistogram.GetMinorGridStyle(j, 166, '¾'), false, 720, '˅');
 
                 // The major grid takes FallbackColor while ticks, ruler and text take
                 // SecondaryColor.

@@ -22,21 +22,21 @@ namespace PortfolioCharts
             // Parameter types outside these four cases keep whatever scale the axis already has.
             switch (parameterType)
             {
-                case galdaLio.InputParameterType.Underlying:
+                case galdaLio.InputParameterType.UnderlyingPrice:
                     // The scale configurator is replaced first. The font, title and invert steps
                     // that follow act on the axis's current configurator, so doing them earlier
                     // would lose them when it is replaced.
                     PortfolioHistoryForm.SetScaleConfigurator<Nevron.Chart.NAxisBase, Nevron.Chart.NScaleConfigurator>(axis, new Nevron.Chart.NLinearScaleConfigurator(), 472, 385);
                     ConfigureScale(IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.GetScaleConfigurator<Nevron.Chart.NAxisBase>(axis, 41, 4), fontData);
-                    PortfolioSettingsPanel4.SetTitleText<string, Nevron.Chart.NScaleTitleStyle>(HedgeHistoryChartPart.GetScaleTitleStyle<Nevron.Chart.NScaleConfigurator>(IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.GetScaleConfigurator<Nevron.Chart.NAxisBase>(axis, 575, 530), 'ĳ', 302), AlignmentHelper.GetString(typeof(ConventionKind), 3L, 5, 785071072), 167, 'Ê');
+                    PayloadAttribute.SetTitleText<string, Nevron.Chart.NScaleTitleStyle>(HedgeHistoryChartPart.GetScaleTitleStyle<Nevron.Chart.NScaleConfigurator>(IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.GetScaleConfigurator<Nevron.Chart.NAxisBase>(axis, 575, 530), 'ĳ', 302), AlignmentHelper.GetString(typeof(ConventionKind), 3L, 5, 785071072), 167, 'Ê');
                     ControlExtensions.SetInvert<Nevron.Chart.NScaleConfigurator>(IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.GetScaleConfigurator<Nevron.Chart.NAxisBase>(axis, 740, 713), false, '͵', 800);
                     break;
 
                 // Only Date gets a date-time scale; every other handled type uses a linear scale.
-                case galdaLio.InputParameterType.Date:
+                case galdaLio.InputParameterType.AnalisysDate:
                     PortfolioHistoryForm.SetScaleConfigurator<Nevron.Chart.NAxisBase, Nevron.Chart.NScaleConfigurator>(axis, new Nevron.Chart.NDateTimeScaleConfigurator(), 321, 280);
                     ConfigureScale(IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.GetScaleConfigurator<Nevron.Chart.NAxisBase>(axis, 471, 506), fontData);
-                    PortfolioSettingsPanel4.SetTitleText<string, Nevron.Chart.NScaleTitleStyle>(HedgeHistoryChartPart.GetScaleTitleStyle<Nevron.Chart.NScaleConfigurator>(IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.GetScaleConfigurator<Nevron.Chart.NAxisBase>(axis, 524, 545), 'Ƨ', 442), ColorReader.GetString(512694698, 14L, 21, 8), 124, '\u0011');
+                    PayloadAttribute.SetTitleText<string, Nevron.Chart.NScaleTitleStyle>(HedgeHistoryChartPart.GetScaleTitleStyle<Nevron.Chart.NScaleConfigurator>(IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.GetScaleConfigurator<Nevron.Chart.NAxisBase>(axis, 524, 545), 'Ƨ', 442), ColorReader.GetString(512694698, 14L, 21, 8), 124, '\u0011');
                     ControlExtensions.SetInvert<Nevron.Chart.NScaleConfigurator>(IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.GetScaleConfigurator<Nevron.Chart.NAxisBase>(axis, 267, 294), false, 'ǫ', 446);
                     break;
 
@@ -47,7 +47,7 @@ namespace PortfolioCharts
                     ((Nevron.Chart.NAxisBase)axis).ScaleConfigurator.Invert = false;
                     break;
 
-                case galdaLio.InputParameterType.InterestRate:
+                case galdaLio.InputParameterType.RiskFreeRate:
                     ((Nevron.Chart.NAxisBase)axis).ScaleConfigurator = new Nevron.Chart.NLinearScaleConfigurator();
                     ConfigureScale(((Nevron.Chart.NAxisBase)axis).ScaleConfigurator, fontData);
                     ((Nevron.Chart.NAxisBase)axis).ScaleConfigurator.Title.Text = ColorReader.GetText(typeof(IxroLio.Portfolio.Import.GallalorImport.ImportRecord), 5, 2, 1164518808);

@@ -47,13 +47,13 @@ namespace PortfolioCharts
             {
                 switch (parameter)
                 {
-                    case InputParameterType.Underlying:
+                    case InputParameterType.UnderlyingPrice:
                         return primaryPayoffRange;
-                    case InputParameterType.Time:
+                    case InputParameterType.AnalisysDate:
                         return secondaryPayoffRange;
                     case InputParameterType.Volatility:
                         return tertiaryPayoffRange;
-                    case InputParameterType.InterestRate:
+                    case InputParameterType.RiskFreeRate:
                         return gridContext.RiskFreeRange;
                     default:
                         return null;
@@ -157,11 +157,11 @@ namespace PortfolioCharts
                 PayoffRange lUserDefinedUnderlying = primaryPayoffRange;
 
                 OptionEvaluatorInput lRowsInput;
-                if (lInputRows == InputParameterType.Underlying)
+                if (lInputRows == InputParameterType.UnderlyingPrice)
                 {
                     lRowsInput = new OptionEvaluatorInput
                     {
-                        InputParameter = InputParameterType.Underlying,
+                        InputParameter = InputParameterType.UnderlyingPrice,
                         IsPercent = SelectedOption.IsPercent,
                         Minimum = lUserDefinedUnderlying.MinValue,
                         Maximum = lUserDefinedUnderlying.MaxValue,
@@ -174,11 +174,11 @@ namespace PortfolioCharts
                 }
 
                 OptionEvaluatorInput lColumnsInput;
-                if (lInputColumns == InputParameterType.Underlying)
+                if (lInputColumns == InputParameterType.UnderlyingPrice)
                 {
                     lColumnsInput = new OptionEvaluatorInput
                     {
-                        InputParameter = InputParameterType.Underlying,
+                        InputParameter = InputParameterType.UnderlyingPrice,
                         IsPercent = EvaluatorInput.IsPercent,
                         Minimum = lUserDefinedUnderlying.MinValue,
                         Maximum = lUserDefinedUnderlying.MaxValue,

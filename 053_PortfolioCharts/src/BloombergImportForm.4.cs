@@ -51,7 +51,7 @@ namespace PortfolioCharts
 			{
 				// The resolver is registered before Instance is created, so it is in place before
 				// this class is first used.
-				CorrelationSettingsControl.RegisterResourceResolver();
+				SimulationOptions.RegisterResourceResolver();
 				Instance = new DeserializerFactory();
 			}
 

@@ -49,7 +49,7 @@ namespace PortfolioCharts
             double quantity = sender.LowerBound;
             int lots = 1;
 
-            if (!AxisAccess.IsValidValue(quantity, 583, 611))
+            if (!ctlGreeksHistogram.IsValidValue(quantity, 583, 611))
             {
                 ColorSettingsControl.LogDebugMessage<string, Logger, object>(BloombergImportForm.GetDebugLogger(864, 837),
                     ChartElementHelper.DecodeString(13, 3, typeof(ChartPartControl.ChartCacheContext), 27349768), sender.Label, 158, 151);
@@ -82,7 +82,7 @@ namespace PortfolioCharts
 
             // In MultipleByRate mode the quantity is multiplied by StepSize, but only when
             // StepSize is valid.
-            if (mode == NotionalMode.MultipleByRate && AxisAccess.IsValidValue(sender.StepSize, 322, 358))
+            if (mode == NotionalMode.MultipleByRate && ctlGreeksHistogram.IsValidValue(sender.StepSize, 322, 358))
                 quantity *= sender.StepSize;
 
             // Forcing swaps UpperBound and MinValue. It has to happen before the option and
@@ -105,7 +105,7 @@ namespace PortfolioCharts
                 if (securityType == ctlGreeksHistogram.DecodeString(null, 1713409229, 3, 7)
                     || securityType == ctlGreeksHistogram.DecodeString(26, 7, 456479240))
                 {
-                    if (AxisAccess.IsValidValue(sender.TotalValue, 909, 937))
+                    if (ctlGreeksHistogram.IsValidValue(sender.TotalValue, 909, 937))
                     {
                         // Notional sizing is on unless the first import rule whose regex matches
                         // Category says otherwise. Only the first match counts, because of the
@@ -205,7 +205,7 @@ namespace PortfolioCharts
                     {
                         // The same notional sizing as for an existing security. It runs before
                         // CreateFutureSecurity, which gets true only for these two type names.
-                        if (AxisAccess.IsValidValue(sender.TotalValue, 218, 254))
+                        if (ctlGreeksHistogram.IsValidValue(sender.TotalValue, 218, 254))
                         {
                             bool useNotional = true;
 
@@ -288,7 +288,7 @@ namespace PortfolioCharts
                 return;
             }
 
-            CorrelationSettingsControl.SetNotionalMode(security, mode, 89, 70);
+            BloombergUnderlyingFactory.SetNotionalMode(security, mode, 89, 70);
 
             // The raw import values are stored even when they are NaN or zero, so the symbol shows
             // exactly what the row supplied.
@@ -320,10 +320,10 @@ namespace PortfolioCharts
             // applied only when valid, so an invalid rate keeps what the security already had.
             if (option != null)
             {
-                if (AxisAccess.IsValidValue(sender.UpperBound, 405, 433))
+                if (ctlGreeksHistogram.IsValidValue(sender.UpperBound, 405, 433))
                     PortfolioTabsControl.SetRiskFreeRate(option, sender.UpperBound, 522, '\u0242');
 
-                if (AxisAccess.IsValidValue(sender.MinValue, 780, 808))
+                if (ctlGreeksHistogram.IsValidValue(sender.MinValue, 780, 808))
                     ComponentDisposer.SetDividendYield(option, sender.MinValue, 524, 582);
 
                 if (mode == NotionalMode.MultipleByRate)
@@ -332,14 +332,14 @@ namespace PortfolioCharts
 
             if (forward != null)
             {
-                if (AxisAccess.IsValidValue(sender.UpperBound, 569, 541))
+                if (ctlGreeksHistogram.IsValidValue(sender.UpperBound, 569, 541))
                     ChartPartControl3.SetForwardRiskFreeRate(forward, sender.UpperBound, '\u0313', 787);
 
-                if (AxisAccess.IsValidValue(sender.MinValue, 397, 425))
+                if (ctlGreeksHistogram.IsValidValue(sender.MinValue, 397, 425))
                     PortfolioSettingsPanel.SetForeignRiskFreeRate(forward, sender.MinValue, '\u03A8', '\u03AD');
             }
 
-            if (bond != null && AxisAccess.IsValidValue(sender.Strike, 143, 171))
+            if (bond != null && ctlGreeksHistogram.IsValidValue(sender.Strike, 143, 171))
                 GallalorImport.SetBondValue<Security>(bond, sender.Strike, 458, 435);
 
             // The price factor stays 1 unless a multiplier rule matches Category. It scales both
@@ -363,22 +363,22 @@ namespace PortfolioCharts
 
                     // The first matching rule multiplies PointValue in place. Importing the same
                     // security twice therefore compounds the multiplier.
-                    if (AxisAccess.IsValidValue(GetMultiplier(multiplier, 909, 919), 871, 835))
+                    if (ctlGreeksHistogram.IsValidValue(GetMultiplier(multiplier, 909, 919), 871, 835))
                         security.Symbol.PointValue = security.Symbol.PointValue * GetMultiplier(multiplier, 15, 21);
 
-                    if (AxisAccess.IsValidValue(CorrelationSettingsControl.GetPriceMultiplier(multiplier, '\u01E9', 444), 10, 46))
+                    if (ctlGreeksHistogram.IsValidValue(CorrelationSettingsControl.GetPriceMultiplier(multiplier, '\u01E9', 444), 10, 46))
                         priceFactor = CorrelationSettingsControl.GetPriceMultiplier(multiplier, '\u0244', 529);
 
                     // With the notional flag set, the price is scaled by the ratio of quantity to
                     // notional. A LowerBound of 50 and a TotalValue of 1000 multiply the factor by
                     // 0.05.
                     if (ctlStrategiesQuickAlerts.GetNotionalFlag(multiplier, 940, '\u038C') != 0
-                        && AxisAccess.IsValidValue(sender.LowerBound, 930, 902)
-                        && AxisAccess.IsValidValue(sender.TotalValue, 568, 540))
+                        && ctlGreeksHistogram.IsValidValue(sender.LowerBound, 930, 902)
+                        && ctlGreeksHistogram.IsValidValue(sender.TotalValue, 568, 540))
                     {
                         double ratio = sender.LowerBound / sender.TotalValue;
 
-                        if (AxisAccess.IsValidValue(ratio, 427, 399))
+                        if (ctlGreeksHistogram.IsValidValue(ratio, 427, 399))
                             priceFactor *= ratio;
                     }
 

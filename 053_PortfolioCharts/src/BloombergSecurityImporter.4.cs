@@ -137,14 +137,14 @@ namespace PortfolioCharts
             switch (info.Series)
             {
                 // Call
-                case OptionSeries.Call:
+                case OptionSeries.CALL:
                     optionSymbol = "C" + info.StepSize.ToString(columns, CultureInfo.InvariantCulture) +
                                    info.EndDate.ToString("yyMMdd");
                     option = new OptionBlackScholesCall();
                     break;
 
                 // Put
-                case OptionSeries.Put:
+                case OptionSeries.PUT:
                     optionSymbol = "P" + info.StepSize.ToString(columns, CultureInfo.InvariantCulture) +
                                    info.EndDate.ToString("yyMMdd");
                     option = new OptionBlackScholesPut();

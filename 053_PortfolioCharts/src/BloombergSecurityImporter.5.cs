@@ -70,7 +70,7 @@ namespace PortfolioCharts
 			{
 				return null;
 			}
-			if (entry.Series == DataFeed.OptionSeries.None)
+			if (entry.Series == DataFeed.OptionSeries.NONE)
 			{
 				return null;
 			}
@@ -101,7 +101,7 @@ namespace PortfolioCharts
 			}
 			galdaLio.Options.Option option = null;
 			string name = string.Empty;
-			if (entry.Series == DataFeed.OptionSeries.Call)
+			if (entry.Series == DataFeed.OptionSeries.CALL)
 			{
 				name = PortfolioSettingsPanel3.FormatText<string, object, object>(ctlGreeksHistogram.DecodeText(31, 4, 456482136), entry.StepSize.ToString(format, (IFormatProvider)PortfolioChartControl2.GetInvariantCulture('\u0311', 801)), CollectionHelpers.FormatDate<string>(ref entry.EndDate, TextDecoder.LookupString(1020528886, 10, 3), '\u00b7', 956), 686, 765) as string;
 				option = new galdaLio.WarrantCall();

@@ -97,7 +97,7 @@ namespace PortfolioCharts
                 return null;
             if (settings == null)
                 return null;
-            if (settings.Series == DataFeed.OptionSeries.None)
+            if (settings.Series == DataFeed.OptionSeries.NONE)
                 return null;
 
             DateTime emptyDate = IxroLio.Portfolio.Import.GallalorImport.GetEmptyDate('Ŏ', 269);
@@ -121,7 +121,7 @@ namespace PortfolioCharts
             string name;
             // Only Call is tested explicitly; every other non-None series falls through to the put
             // branch.
-            if (settings.Series == DataFeed.OptionSeries.Call)
+            if (settings.Series == DataFeed.OptionSeries.CALL)
             {
                 name = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.FormatString<string, object, object>(
                     PortfolioChartControl2.DecodeText(4, 975720116, null),
@@ -179,7 +179,7 @@ namespace PortfolioCharts
                 return null;
             if (settings == null)
                 return null;
-            if (settings.Series == DataFeed.OptionSeries.None)
+            if (settings.Series == DataFeed.OptionSeries.NONE)
                 return null;
 
             DateTime emptyDate = IxroLio.Portfolio.Import.GallalorImport.GetEmptyDate('Ϫ', 937);
@@ -211,7 +211,7 @@ namespace PortfolioCharts
 
             // The barrier type only picks the option class inside the Call or Put branch;
             // barrierText holds the label used in the name.
-            if (settings.Series == DataFeed.OptionSeries.Call)
+            if (settings.Series == DataFeed.OptionSeries.CALL)
             {
                 if (IxroLio.Portfolio.Resources.Import.StringEquals<string, string>(barrierType, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetText(1, 205946219, 7), 'ˁ', 758))
                 {
@@ -234,7 +234,7 @@ namespace PortfolioCharts
                     barrierText = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659063, 5, null);
                 }
             }
-            else if (settings.Series == DataFeed.OptionSeries.Put)
+            else if (settings.Series == DataFeed.OptionSeries.PUT)
             {
                 if (IxroLio.Portfolio.Resources.Import.StringEquals<string, string>(barrierType, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetText(8, 205946210, 5), 'Ζ', 929))
                 {
@@ -281,7 +281,7 @@ namespace PortfolioCharts
                 IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetTypedText(1085296166, null, 2, typeof(PortfolioGridControl2.AlertGridPanel.ItemHolderKappa)),
                 new object[]
                 {
-                    settings.Series == DataFeed.OptionSeries.Call
+                    settings.Series == DataFeed.OptionSeries.CALL
                         ? IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196094, 1, 9, 2)
                         : PortfolioTabView2.LookupString(1879562433, typeof(SuspendedStrategyPair), 3, '='),
                     settings.Padding.ToString(strikeFormat, (IFormatProvider)PayoffSettingsPanel.GetCulture('ɶ', 512)),

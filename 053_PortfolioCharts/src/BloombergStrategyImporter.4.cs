@@ -26,21 +26,21 @@ namespace PortfolioCharts
 			{
 				// Ampersands become spaces and one substring is swapped before normalising, so the
 				// comparisons below see a cleaned subtitle.
-				settings.Subtitle = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659047, 4, null), ChartTextHelper.GetText(0, 141280584, 5)), 988, 919), 600, 'ȝ');
+				settings.Subtitle = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659047, 4, null), ctlGreeksHistogram.GetText(0, 141280584, 5)), 988, 919), 600, 'ȝ');
 				string subtitle = settings.Subtitle;
 				// Only these subtitle values switch the series; any other text leaves
 				// settings.Series as it was, which may still be None and end the build below.
 				if (subtitle == ctlGreeksHistogram.GetText(7, 205946221, 12) || subtitle == ctlGreeksHistogram.GetTypedText(1085296155, null, 8, typeof(FormRenameStrategy)))
 				{
-					settings.Series = OptionSeries.Put;
+					settings.Series = OptionSeries.PUT;
 				}
 				else if (subtitle == PortfolioTabView2.LookupString(1879562446, typeof(PortfolioLine), 4, '\u0096') || subtitle == ctlCommitmentPieChart.DecodeString(1864659071, 6, null))
 				{
-					settings.Series = OptionSeries.Call;
+					settings.Series = OptionSeries.CALL;
 				}
 			}
 			// A row with no recognised call or put side cannot become a touch option.
-			bool flag3 = settings.Series == OptionSeries.None;
+			bool flag3 = settings.Series == OptionSeries.NONE;
 			if (flag3)
 			{
 				return null;
@@ -61,7 +61,7 @@ namespace PortfolioCharts
 				// so a strike quoted with 4 decimals prints with up to 5 in the symbol name.
 				text = string.Concat(text, ctlCommitmentPieChart.DecodeString(1864659044, 2, null), new string('#', PortfolioGridControl.GetPriceDecimals(underlying, 111, 123) + 1));
 			}
-			string text2 = string.Format(PortfolioTabView2.LookupString(1879562475, typeof(ctlViewHistoryMesh), 3, 'n'), settings.Series == OptionSeries.Call ? PortfolioChartControl2.DecodeText(4, 975720101, null) : ctlGreeksHistogram.GetTypedText(1085296195, null, 8, typeof(PortfolioAnalysisControl2.StrategyMarginAccumulator)), settings.UpperBound.ToString(text, PayoffSettingsPanel.GetCulture('ϖ', 928)), settings.EndDate.ToString(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 7, 375084177, null)));
+			string text2 = string.Format(PortfolioTabView2.LookupString(1879562475, typeof(ctlViewHistoryMesh), 3, 'n'), settings.Series == OptionSeries.CALL ? PortfolioChartControl2.DecodeText(4, 975720101, null) : ctlGreeksHistogram.GetTypedText(1085296195, null, 8, typeof(PortfolioAnalysisControl2.StrategyMarginAccumulator)), settings.UpperBound.ToString(text, PayoffSettingsPanel.GetCulture('ϖ', 928)), settings.EndDate.ToString(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 7, 375084177, null)));
 			SymbolSelection symbolSelection = new SymbolSelection();
 			symbolSelection.Name = text2;
 			symbolSelection.LotSize = 1.0;
@@ -71,7 +71,7 @@ namespace PortfolioCharts
 			symbolSelection.ImportTicker = settings.Caption;
 			SymbolSelection symbolSelection2 = symbolSelection;
 			Option option = null;
-			bool flag6 = settings.Series == OptionSeries.Call;
+			bool flag6 = settings.Series == OptionSeries.CALL;
 			if (flag6)
 			{
 				option = new FXOptionTouchCall();
@@ -91,7 +91,7 @@ namespace PortfolioCharts
 				option.Strike = settings.UpperBound;
 				// A touch call's barrier is UpperBound and a touch put's barrier is the same value
 				// as lower barrier, so the strike always equals the one barrier that was set.
-				bool flag8 = settings.Series == OptionSeries.Call;
+				bool flag8 = settings.Series == OptionSeries.CALL;
 				if (flag8)
 				{
 					option.UpperBarrier = settings.UpperBound;
@@ -123,7 +123,7 @@ namespace PortfolioCharts
 		{
 			// Unlike the touch builder, the series must already be set here; the subtitle is never
 			// used to infer it.
-			bool flag = underlying == null || PortfolioSettingsControl2.IsInvalidSecurity(underlying, 144, 170) || settings == null || settings.Series == OptionSeries.None;
+			bool flag = underlying == null || PortfolioSettingsControl2.IsInvalidSecurity(underlying, 144, 170) || settings == null || settings.Series == OptionSeries.NONE;
 			if (flag)
 			{
 				return null;
@@ -138,8 +138,8 @@ namespace PortfolioCharts
 			}
 			// Subtitle and Footer are dereferenced without a null check, so both must be present
 			// once validation passes.
-			settings.Subtitle = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659042, 1, null), ChartTextHelper.GetText(17, 141280591, 2)), 160, 235), 418, 'ǧ');
-			settings.Footer = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Footer.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659045, 6, null), ChartTextHelper.GetText(15, 141280581, 8)), 20, 95), 273, 'Ŕ');
+			settings.Subtitle = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659042, 1, null), ctlGreeksHistogram.GetText(17, 141280591, 2)), 160, 235), 418, 'ǧ');
+			settings.Footer = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Footer.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659045, 6, null), ctlGreeksHistogram.GetText(15, 141280581, 8)), 20, 95), 273, 'Ŕ');
 			string a = ctlCommitmentPieChart.DecodeString(1864659059, 1, null);
 			// The two bounds may arrive in either order; taking max and min keeps LowerBarrier at
 			// or below UpperBarrier, e.g. 1.30 and 1.20 give lower 1.20 and upper 1.30.
@@ -170,7 +170,7 @@ namespace PortfolioCharts
 			SymbolSelection symbolSelection = new SymbolSelection();
 			string text2 = string.Format(PortfolioChartControl2.DecodeText(1, 975720287, null), new object[]
 			{
-				settings.Series == OptionSeries.Call ? frmHedgeSettings.GetText(634196090, 5, 11, 14) : PortfolioTabView2.LookupString(1879562439, typeof(CsvImport.ImportRow), 5, 'º'),
+				settings.Series == OptionSeries.CALL ? frmHedgeSettings.GetText(634196090, 5, 11, 14) : PortfolioTabView2.LookupString(1879562439, typeof(CsvImport.ImportRow), 5, 'º'),
 				settings.Padding.ToString(a2, PayoffSettingsPanel.GetCulture('ϴ', 898)),
 				settings.EndDate.ToString(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 4, 375084178, null)),
 				a,
@@ -183,7 +183,7 @@ namespace PortfolioCharts
 			symbolSelection.ImportTicker = settings.Caption;
 			SymbolSelection symbolSelection2 = symbolSelection;
 			Option option = null;
-			bool flag6 = settings.Series == OptionSeries.Call;
+			bool flag6 = settings.Series == OptionSeries.CALL;
 			if (flag6)
 			{
 				option = new FXOptionEuropeanCallBarrierDoubleOut();
@@ -192,7 +192,7 @@ namespace PortfolioCharts
 			{
 				// Any series other than Call or Put leaves option null, and null is returned
 				// without touching the underlying.
-				bool flag7 = settings.Series == OptionSeries.Put;
+				bool flag7 = settings.Series == OptionSeries.PUT;
 				if (flag7)
 				{
 					option = new FXOptionEuropeanPutBarrierDoubleOut();
@@ -234,7 +234,7 @@ namespace PortfolioCharts
 			{
 				return null;
 			}
-			string text = string.Format(ChartTextHelper.GetText(27, 141281139, 0), CsvImport.GetSymbolName(underlying, 612, 625), settings.EndDate.ToString(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 5, 375084179, null)));
+			string text = string.Format(ctlGreeksHistogram.GetText(27, 141281139, 0), CsvImport.GetSymbolName(underlying, 612, 625), settings.EndDate.ToString(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 5, 375084179, null)));
 			DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
 			symbolSelection.Name = text;
 			symbolSelection.LotSize = 1.0;

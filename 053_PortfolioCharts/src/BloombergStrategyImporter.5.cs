@@ -89,15 +89,15 @@ namespace PortfolioCharts
         return null;
       // A row with no series is treated as incomplete. Any series other than Call becomes a put
       // below.
-      if (settings == null || settings.Series == OptionSeries.None)
+      if (settings == null || settings.Series == OptionSeries.NONE)
         return null;
 
       DateTime today = GallalorImport.GetToday('\u0096', 213);
       // Padding is the strike and Baseline the point value. A row is skipped unless both are valid
       // numbers.
-      if (!Import.IsValidNumber(settings.Padding, 451, 'Ƕ'))
+      if (!ctlGreeksHistogram.IsValidNumber(settings.Padding, 451, 'Ƕ'))
         return null;
-      if (!Import.IsValidNumber(settings.Baseline, 149, '\u00A0'))
+      if (!ctlGreeksHistogram.IsValidNumber(settings.Baseline, 149, '\u00A0'))
         return null;
       // Only expiries strictly before today are dropped, so a warrant expiring today is still
       // built.
@@ -112,7 +112,7 @@ namespace PortfolioCharts
 
       Option option;
       string name;
-      if (settings.Series == OptionSeries.Call)
+      if (settings.Series == OptionSeries.CALL)
       {
         // The name is built from the strike text and the expiry formatted with the import date
         // pattern. Symbol and option share it.

@@ -56,7 +56,7 @@ namespace PortfolioCharts
                 // The rejection is both logged and shown to the user before giving up, so the same
                 // text appears in both places.
                 string message = ExecutionHelper.Concat<object, string>(KeyHelpers.GetText(5, 4L, 5, 1133357378), ticker, '\u0099', 237) as string;
-                GallalorImportPhysical.LogError<Logger, object>(RenameDialog.GetLogger('ɧ', 538), message, 899, 916);
+                OptionPanelState.LogError<Logger, object>(RenameDialog.GetLogger('ɧ', 538), message, 899, 916);
                 ctlCashFlowByExpiryHistogram.ShowMessage<IWin32Window, string, string>(IxroLio.Portfolio.Resources.Import.GetOwnerWindow(description, 3, 375084375, null), message, true, null, '̎', 882);
                 return null;
             } // Chiusura if
@@ -126,7 +126,7 @@ namespace PortfolioCharts
                 // The region symbol is set only for currencies found in the map, but the currency
                 // code itself is stored either way.
                 if (RegionNameMap.TryGetRegionName(currency, out string region))
-                    PortfolioSettingsControl3.SetCurrencySymbol<string, SymbolSelection>(ChartTextHelper.GetSymbol<Security>(underlying, 812, 864), region, 106, 14);
+                    PayoffColorPanel.SetCurrencySymbol<string, SymbolSelection>(ChartTextHelper.GetSymbol<Security>(underlying, 812, 864), region, 106, 14);
 
                 ((Security)underlying).Symbol.Currency = currency;
             } // Chiusura if

@@ -140,7 +140,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 
 			var future = new UnderlyingFuture();
 			ChartPartControl2.ApplySecurityName<string, Security>(future, ticker, 706, 695);
-			JsonRestSerializer.SetExpiryDate<Security>(future, expiry, 140, 232);
+			ChartSettingsHelper.SetExpiryDate<Security>(future, expiry, 140, 232);
 			ChartPartControl.ApplyRiskFreeRate<UnderlyingFuture>(future, BloombergStrategyImporter.ComputeRiskAdjustedRate(29, 0), 492, 486);
 			RenameDialog2.SetSymbol<SymbolSelection, Security>(future, symbol, 'ĺ', 292);
 			RenameDialog2.SetUnderlying<Underlying, UnderlyingFuture>(future, AxisHelper.Ⴀ<StrategyContext>(context, 452, 493), 770, '̡');

@@ -80,7 +80,7 @@ namespace PortfolioCharts
         {
             if (underlying == null || PortfolioSettingsControl2.ႨႳ<Security>(underlying, 681, 659) || settings == null)
                 return null;
-            if (settings.Series == DataFeed.OptionSeries.None)
+            if (settings.Series == DataFeed.OptionSeries.NONE)
                 return null;
             DateTime referenceDate = GallalorImport.Ⴀ('϶', 949);
             if (!IxroLio.Portfolio.Resources.Import.Ⴗ(settings.Padding, 573, 'Ȉ'))
@@ -99,7 +99,7 @@ namespace PortfolioCharts
             Option option;
             // Any series other than Call, including a series value that is neither Call nor Put,
             // becomes a put.
-            if (settings.Series == DataFeed.OptionSeries.Call)
+            if (settings.Series == DataFeed.OptionSeries.CALL)
             {
                 text = ctlCashFlowByExpiryHistogram.Ⴍ<string, object, object>(PortfolioChartControl2.DecodeText(1, 975720113, null), settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Á', 183)), CashFlowValueResolver.ႷႣ<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 686, 704), 'î', '\u0090') as string;
                 option = new OptionBlackScholesCall();

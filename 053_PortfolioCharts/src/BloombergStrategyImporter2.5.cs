@@ -47,7 +47,7 @@ namespace PortfolioCharts
             if (underlying == null
                 || PortfolioSettingsControl2.IsInvalid<galdaLio.Security>(underlying, 376, 322)
                 || settings == null
-                || settings.Series == DataFeed.OptionSeries.None)
+                || settings.Series == DataFeed.OptionSeries.NONE)
             {
                 return null;
             }
@@ -79,7 +79,7 @@ namespace PortfolioCharts
             string name;
             // Only Call builds a WarrantCall. Every other non-None series, not just Put, falls
             // through to a WarrantPut with the second name pattern.
-            if (settings.Series == DataFeed.OptionSeries.Call)
+            if (settings.Series == DataFeed.OptionSeries.CALL)
             {
                 name = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.Format<string, object, object>(
                     IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659002, 3, null),

@@ -74,7 +74,7 @@ namespace PortfolioCharts
 			{
 				return null;
 			}
-			if (snapshot.Series == OptionSeries.None)
+			if (snapshot.Series == OptionSeries.NONE)
 			{
 				return null;
 			}
@@ -101,9 +101,9 @@ namespace PortfolioCharts
 
 			// Only Call gives a call warrant. Any other series except None, which returned
 			// earlier, becomes a put.
-			if (snapshot.Series == OptionSeries.Call)
+			if (snapshot.Series == OptionSeries.CALL)
 			{
-				name = SuspendedStrategy.FormatText<string, object, object>(PortfolioView2.DecodeString(8, 8, 14, 499292399), snapshot.Dividend.ToString(format, ctlStrategiesGrid.GetCulture(875, '͵')), JsonSerializerAdapter.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011336, null, 0, typeof(GallalorImport.Helper)), 877, 879), 354, 313);
+				name = SuspendedStrategy.FormatText<string, object, object>(PortfolioView2.DecodeString(8, 8, 14, 499292399), snapshot.Dividend.ToString(format, ctlStrategiesGrid.GetCulture(875, '͵')), PortfolioWorkspaceControl.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011336, null, 0, typeof(GallalorImport.Helper)), 877, 879), 354, 313);
 				option = new WarrantCall();
 			}
 			else

@@ -11,7 +11,7 @@ namespace PortfolioCharts
         private void OnCustomizeLegend(object m, CustomizeLegendEventArgs s)
         {
             MetroColorGeneratorParameters colorParameters = SecurityAdjuster.ResolveColorParameters('Ē', 'ħ');
-            int luminance = PortfolioSettingsPanel.GetColorLuminance(colorParameters.CanvasColor, 997, 969);
+            int luminance = OptionsDialog.GetColorLuminance(colorParameters.CanvasColor, 997, 969);
 
             // The default items are dropped so that each visible series appears exactly once, in
             // chart order.

@@ -94,7 +94,7 @@ namespace PortfolioCharts
                             if (PortfolioSimulationWizard.AreDatesEqual(ChartSettingsHelper.GetExpiryDate<Security>(security, 815, 832), DateTime.MaxValue, 143, 224))
                                 continue;
 
-                            amount = PortfolioChartControl3.GetAverageLoadPrice<Security>(security, '̺', 886)
+                            amount = HedgeHistoryChartPart.GetAverageLoadPrice<Security>(security, '̺', 886)
                                 * PortfolioPanel.ApplyMathFunction(CtlAnalysis.GetQuantity<Security>(security, 'ȣ', 596), 'ǁ', 422)
                                 * PayoffChartForm.GetPositionValue<Security>(security, '·', 1016)
                                 * PayloadAttribute.GetLotSize<Security>(security, 300, 362);
@@ -131,9 +131,9 @@ namespace PortfolioCharts
                             OptionSeries series = HedgeSettingsPanel2.GetOptionSeries<Option>(option, 518, 'ɥ');
                             // Calls and puts take only the short amount. Long options add zero to
                             // these maps, though they still create the date key.
-                            if (series == OptionSeries.Call)
+                            if (series == OptionSeries.CALL)
                                 State.Buckets.AddOrUpdate(date, shortAmount, (key, value) => value + shortAmount);
-                            else if (series == OptionSeries.Put)
+                            else if (series == OptionSeries.PUT)
                                 State.Pending.AddOrUpdate(date, shortAmount, (key, value) => value + shortAmount);
                         }
                     }

@@ -11,7 +11,7 @@ namespace PortfolioCharts
     {
       int start = 0;
       if (!ExecutionHelper.ႠႠ(AxisAccessor.ႳႰ<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.ႣႳ<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 958, 'Λ'))[0], 575, 'ȶ'), 'ʲ', 765), 478, 439))
-        start = (int) PayoffSettingsPanel.RoundValue(AxisAccessor.ႳႰ<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.ႣႳ<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 356, 'Ł'))[0], 845, '\u0344'), 'ŗ', 280), 'ϓ', 932);
+        start = (int) GridAccessor.RoundValue(AxisAccessor.ႳႰ<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.ႣႳ<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 356, 'Ł'))[0], 845, '\u0344'), 'ŗ', 280), 'ϓ', 932);
       int end = 0;
       foreach (System.Windows.Forms.DataVisualization.Charting.Series series in (Collection<System.Windows.Forms.DataVisualization.Charting.Series>) BackgroundHelpers.ႨႠ<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 'Ō', 282))
       {
@@ -23,7 +23,7 @@ namespace PortfolioCharts
       if (end < 1)
         return;
       if (!ExecutionHelper.ႠႠ(GreeksSettingsPanel.GetAxisValue<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.ႣႳ<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 475, 'Ǿ'))[0], 57, '0'), 'ɰ', 'ɞ'), 142, 231))
-        end = (int) PayoffSettingsPanel.RoundValue(GreeksSettingsPanel.GetAxisValue<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.ႣႳ<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 637, 'ɘ'))[0], 850, '͛'), 'ï', 'Á'), 'ż', 267);
+        end = (int) GridAccessor.RoundValue(GreeksSettingsPanel.GetAxisValue<System.Windows.Forms.DataVisualization.Charting.Axis>(HedgeSettingsForm2.ႣႳ<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 637, 'ɘ'))[0], 850, '͛'), 'ï', 'Á'), 'ż', 267);
       start = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.ႠႳ(start, 0, 309, 271);
       // The infinite seeds let FindValueRange widen the range from the first value it sees, and
       // stay infinite if it sees none.

@@ -124,14 +124,14 @@ namespace PortfolioCharts
                             if (option == null)
                                 continue;
 
-                            OptionSeries series = SecurityImporterBase.GetOptionSeries<galdaLio.Option>(option, 787, 790);
+                            OptionSeries series = HedgeHistoryChartPart.GetOptionSeries<galdaLio.Option>(option, 787, 790);
 
                             // Only the short amount is split by option series, Call into
                             // GreekHistory and Put into DeltaHistory; long options and non-options
                             // add nothing here.
-                            if (series == OptionSeries.Call)
+                            if (series == OptionSeries.CALL)
                                 Data.GreekHistory.AddOrUpdate(div_expiration, shortAmount, (time, new_amount) => new_amount + shortAmount);
-                            else if (series == OptionSeries.Put)
+                            else if (series == OptionSeries.PUT)
                                 Data.DeltaHistory.AddOrUpdate(div_expiration, shortAmount, (time, new_amount) => new_amount + shortAmount);
                         }
                     }

@@ -111,8 +111,8 @@ namespace PortfolioCharts
                     }
                     // Filters combine: a long in-the-money call needs the Long, Call and
                     // InTheMoney flags all on.
-                    if (opt.Series == OptionSeries.Call && (!enabledCall)) continue;
-                    if (opt.Series == OptionSeries.Put && (!enabledPut)) continue;
+                    if (opt.Series == OptionSeries.CALL && (!enabledCall)) continue;
+                    if (opt.Series == OptionSeries.PUT && (!enabledPut)) continue;
                     if (opt.Moneyness == OptionMoneyness.InTheMoney && (!enabledITM))
                         continue;
                     if (opt.Moneyness == OptionMoneyness.OutOfTheMoney && (!enabledOTM))

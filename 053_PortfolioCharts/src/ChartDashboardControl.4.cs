@@ -124,10 +124,10 @@ namespace PortfolioCharts
                     if (security == null)
                         continue;
                     // Positions whose value is zero get no curve and no inRange entry.
-                    if (PortfolioSettingsPanel3.GetSecurityValue<Security>(security, 99, 73) == 0d)
+                    if (ChartPartControl.GetSecurityValue<Security>(security, 99, 73) == 0d)
                         continue;
 
-                    var price = BloombergRateRow.GetLastPrice<Security>(security, 47, 55);
+                    var price = CurrencyRateControl.GetLastPrice<Security>(security, 47, 55);
                     var inRange = true;
                     var option = security as Option;
                     // An option without an underlying keeps its own last price and stays in range.
@@ -138,7 +138,7 @@ namespace PortfolioCharts
                             today,
                             SeriesAccessor.GetOptionType<Option>(option, 610, 630),
                             PortfolioChartControl3.GetExpiryDate<Security>(option, 61, 4),
-                            BloombergRateRow.GetLastPrice<Security>(PortfolioChartControl3.GetUnderlying<Option>(option, 17, 'K'), 337, 329),
+                            CurrencyRateControl.GetLastPrice<Security>(PortfolioChartControl3.GetUnderlying<Option>(option, 17, 'K'), 337, 329),
                             201, 172);
                         // Only an out-of-the-money option is marked as not in range.
                         inRange = PortfolioSettingsPanel.GetMoneyness<Option>(option, 226, '\u0099') != OptionMoneyness.OutOfTheMoney;
@@ -157,7 +157,7 @@ namespace PortfolioCharts
                             ColorReader.GetFutureUnderlying<UnderlyingFuture>(future, 940, 946),
                             today,
                             PortfolioChartControl3.GetExpiryDate<Security>(future, 53, 12),
-                            BloombergRateRow.GetLastPrice<Security>(ColorReader.GetFutureUnderlying<UnderlyingFuture>(future, 568, 550), 915, 907),
+                            CurrencyRateControl.GetLastPrice<Security>(ColorReader.GetFutureUnderlying<UnderlyingFuture>(future, 568, 550), 915, 907),
                             534, 612);
                     }
 

@@ -53,10 +53,10 @@ namespace PortfolioCharts
 			chartArea1.AxisX.MajorGrid.LineColor = AlignmentHelper.GetColor('Ǥ', 472);
 			chartArea1.AxisX.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
 			chartArea1.AxisX.MinorGrid.LineColor = SecurityBuilder.PickColor(235, 152);
-			stripLine1.BackColor = PortfolioSettingsPanel2.ChooseColor(350, 358);
-			stripLine1.BorderColor = PortfolioSettingsPanel2.ChooseColor(963, 1019);
+			stripLine1.BackColor = PortfolioWorkspaceControl.ChooseColor(350, 358);
+			stripLine1.BorderColor = PortfolioWorkspaceControl.ChooseColor(963, 1019);
 			stripLine1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			stripLine1.ForeColor = PortfolioSettingsPanel2.ChooseColor(828, 772);
+			stripLine1.ForeColor = PortfolioWorkspaceControl.ChooseColor(828, 772);
 			chartArea1.AxisX.StripLines.Add(stripLine1);
 			chartArea1.AxisX.Title = "Price";
 			chartArea1.AxisX.TitleFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));

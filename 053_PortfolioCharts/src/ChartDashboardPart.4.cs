@@ -138,10 +138,10 @@ namespace PortfolioCharts
 					}
 
 					if (!callCheck &&
-						SecurityImporterBase.GetOptionSeries(securityOption, 163, 166) == OptionSeries.Call)
+						SecurityImporterBase.GetOptionSeries(securityOption, 163, 166) == OptionSeries.CALL)
 						continue;
 					if (!putCheck &&
-						SecurityImporterBase.GetOptionSeries(securityOption, 152, 157) == OptionSeries.Put)
+						SecurityImporterBase.GetOptionSeries(securityOption, 152, 157) == OptionSeries.PUT)
 						continue;
 
 					if (!outOfTheMoneyCheck &&

@@ -129,7 +129,7 @@ namespace PortfolioCharts
             series1.LabelFormat = ControlTextResources.DecodeTypedText(typeof(IxroLio.Portfolio.Import.GallalorImport.RecordCache), 0, 3, 1164518482);
             series1.Legend = ResourceLookup.DecodeKey('\u001E', 6, typeof(AlignmentHelper), 1188599195);
             series1.Name = ControlTextResources.DecodeTypedText(typeof(PortfolioColorSettingsPanel), 2, 0, 1164519203);
-            series2.BorderColor = PortfolioSettingsPanel2.ChooseColor(282, 301);
+            series2.BorderColor = PortfolioWorkspaceControl.ChooseColor(282, 301);
             series2.ChartArea = ControlTextResources.DecodeText(512694758, 1L, 3, 6);
             series2.Color = System.Drawing.Color.FromArgb(196, 135, 206, 250);
             series2.Font = new System.Drawing.Font(PortfolioChartControl2.DecodeString(1773931816, 0, 'ç', null), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));

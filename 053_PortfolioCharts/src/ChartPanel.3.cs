@@ -109,7 +109,7 @@ namespace PortfolioCharts
 			}
 			catch (Exception ex)
 			{
-				ValuePickerForm.LogError(GallalorImportPhysical.DecodeString(764, 753), ex, 32, 'W');
+				OptionPanelState.LogError(GallalorImportPhysical.DecodeString(764, 753), ex, 32, 'W');
 			}
 			finally
 			{

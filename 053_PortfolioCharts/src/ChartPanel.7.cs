@@ -20,7 +20,7 @@ namespace PortfolioCharts
 			}
 			// If the chart view settings are missing, return before touching anything; each mode
 			// branch below fetches them again.
-			if (ColorSettingsControl.GetChartsViewSettings<PortfolioData>(Context.Portfolio, '\u0002', 70) == null)
+			if (PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(Context.Portfolio, '\u0002', 70) == null)
 			{
 				return;
 			}
@@ -29,13 +29,13 @@ namespace PortfolioCharts
 			switch (CurrentMode)
 			{
 				case ChartMode.Unset:
-					settings = ChartAccess.GetGreeksSettings<PortfolioViewSettings>(ColorSettingsControl.GetChartsViewSettings<PortfolioData>(Context.Portfolio, 'Ǝ', 458), 'ɒ', 592);
+					settings = ChartAccess.GetGreeksSettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(Context.Portfolio, 'Ǝ', 458), 'ɒ', 592);
 					break;
 				case ChartMode.Primary:
-					settings = CharConverter.GetPrimaryGreeksSettings<PortfolioViewSettings>(ColorSettingsControl.GetChartsViewSettings<PortfolioData>(Context.Portfolio, 'ŀ', 260), 771, '\u035D');
+					settings = CharConverter.GetPrimaryGreeksSettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(Context.Portfolio, 'ŀ', 260), 771, '\u035D');
 					break;
 				case ChartMode.Secondary:
-					settings = BaseItemHelper.GetSecondaryGreeksSettings<PortfolioViewSettings>(ColorSettingsControl.GetChartsViewSettings<PortfolioData>(Context.Portfolio, '\u008A', 206), 377, 382);
+					settings = BaseItemHelper.GetSecondaryGreeksSettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(Context.Portfolio, '\u008A', 206), 377, 382);
 					break;
 			}
 
@@ -57,7 +57,7 @@ namespace PortfolioCharts
 			HistogramSettingsControl.SetChartBackSecondaryColor<Chart>(chart, BloombergCurrencyForm.GetBackgroundBottomColor<PortfolioViewGreeksSettings>(greeks, 'ƚ', 497), 491, 507);
 			// Only the first legend is recoloured, and the chart must have one or the indexer
 			// throws.
-			PortfolioView.SetLegendForeColor<Legend>(((Collection<Legend>)frmHedgeSettings.GetLegends<Chart>(chart, 'ȫ', 552))[0], IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 752, 679), 72, 22);
+			ChartSettingsHelper.SetLegendForeColor<Legend>(((Collection<Legend>)frmHedgeSettings.GetLegends<Chart>(chart, 'ȫ', 552))[0], IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 752, 679), 72, 22);
 
 			foreach (Title title in (Collection<Title>)PortfolioSettingsPanel3.GetChartTitles<Chart>(chart, 403, 447))
 			{
@@ -66,20 +66,20 @@ namespace PortfolioCharts
 
 			// Area 0 is coloured through its X and Y axes and area 1 through its X and Y2 axes, so
 			// the chart must already hold at least two chart areas before this runs.
-			SuspendedStrategy.ApplyAxisLineColor<Axis>(ResourceLookup.GetAxisX<ChartArea>(((Collection<ChartArea>)BloombergRateRow.GetChartAreas<Chart>(chart, 'θ', 914))[0], 'Ϩ', 966), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 241, 166), 'ȗ', 609);
-			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(ResourceLookup.GetAxisX<ChartArea>(((Collection<ChartArea>)BloombergRateRow.GetChartAreas<Chart>(chart, 'ȇ', 557))[0], 'ΰ', 926), 'ˡ', 693), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 252, 171), 258, 299);
-			GallalorImportPhysical.SetGridLineColor<Grid>(CsvImport.GetMajorGrid<Axis>(ResourceLookup.GetAxisX<ChartArea>(((Collection<ChartArea>)BloombergRateRow.GetChartAreas<Chart>(chart, 'Å', 239))[0], 'ʪ', 644), 922, 954), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 814, 889), 'Ȟ', 560);
+			SuspendedStrategy.ApplyAxisLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'θ', 914))[0], 'Ϩ', 966), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 241, 166), 'ȗ', 609);
+			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'ȇ', 557))[0], 'ΰ', 926), 'ˡ', 693), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 252, 171), 258, 299);
+			GallalorImportPhysical.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'Å', 239))[0], 'ʪ', 644), 922, 954), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 814, 889), 'Ȟ', 560);
 
-			SuspendedStrategy.ApplyAxisLineColor<Axis>(ResourceLookup.GetAxisX<ChartArea>(((Collection<ChartArea>)BloombergRateRow.GetChartAreas<Chart>(chart, 'Ƶ', 415))[1], '·', 937), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 74, 29), 'š', 279);
-			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(ResourceLookup.GetAxisX<ChartArea>(((Collection<ChartArea>)BloombergRateRow.GetChartAreas<Chart>(chart, '.', 4))[1], '¬', 130), '\u0334', 864), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 886, 801), 778, 803);
-			GallalorImportPhysical.SetGridLineColor<Grid>(CsvImport.GetMajorGrid<Axis>(ResourceLookup.GetAxisX<ChartArea>(((Collection<ChartArea>)BloombergRateRow.GetChartAreas<Chart>(chart, 'Ə', 421))[1], '\u032F', 769), 124, 92), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 957, 1002), 'ρ', 1007);
+			SuspendedStrategy.ApplyAxisLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'Ƶ', 415))[1], '·', 937), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 74, 29), 'š', 279);
+			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, '.', 4))[1], '¬', 130), '\u0334', 864), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 886, 801), 778, 803);
+			GallalorImportPhysical.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'Ə', 421))[1], '\u032F', 769), 124, 92), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 957, 1002), 'ρ', 1007);
 
-			SuspendedStrategy.ApplyAxisLineColor<Axis>(JsonSerializerAdapter.GetYAxis<ChartArea>(((Collection<ChartArea>)BloombergRateRow.GetChartAreas<Chart>(chart, 'ƿ', 405))[0], 1019, 999), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 404, 451), 'Ϝ', 938);
-			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(JsonSerializerAdapter.GetYAxis<ChartArea>(((Collection<ChartArea>)BloombergRateRow.GetChartAreas<Chart>(chart, 'Ŋ', 352))[0], 123, 103), 'Ɲ', 457), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 1010, 933), 347, 370);
-			GallalorImportPhysical.SetGridLineColor<Grid>(CsvImport.GetMajorGrid<Axis>(JsonSerializerAdapter.GetYAxis<ChartArea>(((Collection<ChartArea>)BloombergRateRow.GetChartAreas<Chart>(chart, '϶', 988))[0], 500, 488), 977, 1009), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 707, 660), 'Ɍ', 610);
+			SuspendedStrategy.ApplyAxisLineColor<Axis>(JsonSerializerAdapter.GetYAxis<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'ƿ', 405))[0], 1019, 999), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 404, 451), 'Ϝ', 938);
+			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(JsonSerializerAdapter.GetYAxis<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'Ŋ', 352))[0], 123, 103), 'Ɲ', 457), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 1010, 933), 347, 370);
+			GallalorImportPhysical.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(JsonSerializerAdapter.GetYAxis<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, '϶', 988))[0], 500, 488), 977, 1009), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 707, 660), 'Ɍ', 610);
 
-			SuspendedStrategy.ApplyAxisLineColor<Axis>(AxisFinderTwo.GetAxisY2<ChartArea>(((Collection<ChartArea>)BloombergRateRow.GetChartAreas<Chart>(chart, '\u033A', 784))[1], 688, 645), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 1022, 937), '˅', 691);
-			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(AxisFinderTwo.GetAxisY2<ChartArea>(((Collection<ChartArea>)BloombergRateRow.GetChartAreas<Chart>(chart, 'Ŀ', 277))[1], 873, 860), 'K', 31), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 672, 759), 652, 677);
+			SuspendedStrategy.ApplyAxisLineColor<Axis>(AxisFinderTwo.GetAxisY2<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, '\u033A', 784))[1], 688, 645), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 1022, 937), '˅', 691);
+			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(AxisFinderTwo.GetAxisY2<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'Ŀ', 277))[1], 873, 860), 'K', 31), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 672, 759), 652, 677);
 
 			// These direct assignments run after all the helper calls above, so wherever both
 			// touch the same property, these values are the ones left on the chart. The major

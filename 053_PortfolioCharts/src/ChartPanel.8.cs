@@ -18,7 +18,7 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			PortfolioSettingsPanel.SetBorderColor<DataPointCustomProperties>(series, color, 767, 750);
+			ExecutionHelper.SetBorderColor<DataPointCustomProperties>(series, color, 767, 750);
 			PortfolioViewSettingsPanel.SetDataPointColor<DataPointCustomProperties>(series, ExposureSettingsControl.ColorFromArgb(point, color, 402, 442), 957, 'Μ');
 			StringHelpers.ႠႤ<DataPointCustomProperties>(series, otherColor, 304, 277);
 			foreach (DataPointCustomProperties item in (Collection<DataPoint>)ResourceLookup.ႳႠ<Series>(series, 66, '\u001c'))
@@ -62,7 +62,7 @@ namespace PortfolioCharts
 		public void ExportChartImage()
 		{
 			DateTime now = CharConverter.ႤႭ('Ʊ', 449);
-			object obj = ColorFactory.ႰႷ<string, string>("Equity_", JsonSerializerAdapter.FormatDate<string>(ref now, BloombergRateRow.DecodeString(1526011328, null, 8, typeof(PortfolioHistogramControl.KeySelectors)), 1011, 1009), 646, '˲');
+			object obj = ColorFactory.ႰႷ<string, string>("Equity_", PortfolioWorkspaceControl.FormatDate<string>(ref now, BloombergRateRow.DecodeString(1526011328, null, 8, typeof(PortfolioHistogramControl.KeySelectors)), 1011, 1009), 646, '˲');
 			// The portfolio's name replaces the date-based default only when a portfolio is loaded
 			// and the name passes this check.
 			if (Context.Portfolio != null && !JsonSerializerAdapter.IsBlankOrShutdown<string>(BloombergImportApplier.ResolveName<PortfolioData>(Context.Portfolio, 'ͳ', 871), 323, 'ų'))

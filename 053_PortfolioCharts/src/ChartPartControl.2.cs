@@ -55,7 +55,7 @@ namespace PortfolioCharts
 					// With the exclude-zero setting on, a strategy whose value is below
 					// double.Epsilon gets no bar, label or colour.
 					if (PortfolioSimulationWizard.ReadExcludeZeroStrategies<PortfolioViewMarginsHistogramSettings>((PortfolioViewMarginsHistogramSettings)settings, '\u00AC', 168)
-						&& PortfolioSimulationWizard.GetStrategyValue<StrategyContext>(accumulator.Pair.Value, 104, 79) < double.Epsilon)
+						&& ChartPartControl.GetStrategyValue<StrategyContext>(accumulator.Pair.Value, 104, 79) < double.Epsilon)
 						continue;
 
 					// Value, offset and colour all use the same name key, so every key in

@@ -51,8 +51,8 @@ namespace PortfolioCharts
 		{
 			try
 			{
-				int begin = (int)PayoffSettingsPanel.RoundValue(TextBuilder.GetRange<NRangeSlider>(chartHost.RangeSlider, '͌', '̬').Begin, '́', 822);
-				int end = (int)PayoffSettingsPanel.RoundValue(TextBuilder.GetRange<NRangeSlider>(chartHost.RangeSlider, 'Ƣ', 'ǂ').End, 'Ŭ', 283);
+				int begin = (int)GridAccessor.RoundValue(PayoffColorPanel.GetRange<NRangeSlider>(chartHost.RangeSlider, '͌', '̬').Begin, '́', 822);
+				int end = (int)GridAccessor.RoundValue(PayoffColorPanel.GetRange<NRangeSlider>(chartHost.RangeSlider, 'Ƣ', 'ǂ').End, 'Ŭ', 283);
 				if (begin < 0)
 				{
 					begin = 0;
@@ -96,8 +96,8 @@ namespace PortfolioCharts
 			// One wheel notch reports a delta of 120, so one notch gives a step of 1 and a delta
 			// of -240 gives -2; a negative step widens the range.
 			int step = e.Delta / 120;
-			begin = (int)TextBuilder.GetRange<NRangeSlider>(chartHost.RangeSlider, '˂', 'ʢ').Begin;
-			end = (int)TextBuilder.GetRange<NRangeSlider>(chartHost.RangeSlider, 'ȼ', 'ɜ').End;
+			begin = (int)PayoffColorPanel.GetRange<NRangeSlider>(chartHost.RangeSlider, '˂', 'ʢ').Begin;
+			end = (int)PayoffColorPanel.GetRange<NRangeSlider>(chartHost.RangeSlider, 'ȼ', 'ɜ').End;
 			// When the range already reaches the slider maximum, the whole zoom step goes to the
 			// begin edge so the right edge stays pinned; otherwise both edges move inward by one
 			// step each.

@@ -40,7 +40,7 @@ namespace PortfolioCharts
 				// Assumes the chart has at least one legend and one title, and at least two chart
 				// areas. A missing one throws here.
 				ChartSettingsHelper.SetLegendForeColor(this.jx.ChartView.Legends[0], OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, '̩', 830), 66, 3);
-				CashFlowSettingsPanel.SetTitleForeColor(this.jx.ChartView.Titles[0], OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, 'Ǫ', 509), 10, 118);
+				OptionPanelState.SetTitleForeColor(this.jx.ChartView.Titles[0], OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, 'Ǫ', 509), 10, 118);
 
 				PortfolioSimulationWizard.SetAxisLineColor(this.jx.ChartView.ChartAreas[0].AxisX, OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, '̦', 817), 'ô', 'ó');
 				this.jx.ChartView.ChartAreas[0].AxisX.LabelStyle.ForeColor = OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, 'ɕ', 578);

@@ -73,7 +73,7 @@ namespace PortfolioCharts
             /// </summary>
             internal double AccumulateValue(string key, double total)
             {
-                return total + PortfolioSimulationWizard.GetStrategyValue(this.Pair.Value, 465, 502);
+                return total + ChartPartControl.GetStrategyValue(this.Pair.Value, 465, 502);
             }
 
             /// <summary>

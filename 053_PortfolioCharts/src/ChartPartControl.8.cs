@@ -28,7 +28,7 @@ namespace PortfolioCharts
 			{
 				sliderMode = SliderMode.ShowAll;
 			}
-			else if ((int)PayoffSettingsPanel.RoundValue(chartHost.RangeSlider.Range.End, '\u01C6', 433) == primarySeries.Points.Count + 1)
+			else if ((int)GridAccessor.RoundValue(chartHost.RangeSlider.Range.End, '\u01C6', 433) == primarySeries.Points.Count + 1)
 			{
 				sliderMode = SliderMode.FollowEnd;
 			}
@@ -104,7 +104,7 @@ namespace PortfolioCharts
 			}
 			catch (Exception ex)
 			{
-				BackgroundHelpers.LogError(IxroLio.Portfolio.Resources.Controls.Simulation.GetLogger('\u0234', 590), ex, 389, 390);
+				OptionPanelState.LogError(IxroLio.Portfolio.Resources.Controls.Simulation.GetLogger('\u0234', 590), ex, 389, 390);
 			}
 			finally
 			{

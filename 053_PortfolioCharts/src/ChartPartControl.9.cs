@@ -54,7 +54,7 @@ namespace PortfolioCharts
 							}
 							// Only positions whose value is negative go on; zero and positive ones
 							// are skipped.
-							if (PortfolioSettingsPanel3.GetSecurityValue<Security>(option, 444, 406) >= 0d)
+							if (ChartPartControl.GetSecurityValue<Security>(option, 444, 406) >= 0d)
 							{
 								continue;
 							}
@@ -73,13 +73,13 @@ namespace PortfolioCharts
 							}
 
 							sample.Rate = HedgeHistoryChartPart.GetAverageLoadPrice<Security>(option, 356, 344)
-								* PortfolioSettingsForm.ComputeAbsoluteValue(PortfolioSettingsPanel3.GetSecurityValue<Security>(security, 214, 252), 519, 522)
+								* PortfolioSettingsForm.ComputeAbsoluteValue(ChartPartControl.GetSecurityValue<Security>(security, 214, 252), 519, 522)
 								* PortfolioHistogramControl.GetSecurityPrice<Security>(security, 501, 384)
 								* GallalorImport.Ⴃ<Security>(security, 960, 919);
 							Cache.ValuesByDate.AddOrUpdate(date, sample.Rate, sample.AddRate);
 
 							sample.Offset = ValuePickerForm.GetStrike<Option>(option, '\u0336', 828)
-								* PortfolioSettingsForm.ComputeAbsoluteValue(PortfolioSettingsPanel3.GetSecurityValue<Security>(option, 227, 201), 134, 139)
+								* PortfolioSettingsForm.ComputeAbsoluteValue(ChartPartControl.GetSecurityValue<Security>(option, 227, 201), 134, 139)
 								* PortfolioHistogramControl.GetSecurityPrice<Security>(option, 942, 987)
 								* GallalorImport.Ⴃ<Security>(option, 216, 143);
 							// Calls go to PricesByDate and puts to VolumesByDate; an option that

@@ -44,7 +44,7 @@ namespace PortfolioCharts {
 
             chartHost.chart.BackColor = PortfolioPanel.MakeArgbColor(31, 50, 56, 358, 'Ċ');
             chartHost.chart.BackGradientStyle = System.Windows.Forms.DataVisualization.Charting.GradientStyle.TopBottom;
-            chartHost.chart.BackSecondaryColor = ImportHelper.PickColor(876, '͐');
+            chartHost.chart.BackSecondaryColor = PortfolioColorPanel.PickColor(876, '͐');
 
             chartArea1.AlignmentOrientation = System.Windows.Forms.DataVisualization.Charting.AreaAlignmentOrientations.Horizontal;
             chartArea1.AlignmentStyle = System.Windows.Forms.DataVisualization.Charting.AreaAlignmentStyles.PlotPosition;

@@ -21,7 +21,7 @@ namespace PortfolioCharts
 		private ConcurrentDictionary<DateTime, PortfolioHedgeHistoryData> BuildHedgeHistory()
 		{
 			ConcurrentDictionary<DateTime, PortfolioHedgeHistoryData> data = null;
-			switch (PortfolioSettingsPanel.GetPeriodicity(state.Periodicity, 861, '\u0315'))
+			switch (PortfolioLine.GetPeriodicity(state.Periodicity, 861, '\u0315'))
 			{
 				// No per-second history is kept, so second-level charts fall back to one-minute
 				// data.

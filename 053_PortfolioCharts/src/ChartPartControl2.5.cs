@@ -47,7 +47,7 @@ namespace PortfolioCharts
 					// let the loop overwrite the first title's colour.
 					foreach (Title title in this.chart.Titles)
 					{
-						OptionPanelState.SetTitleForeColor<Title>(title, PieChartSettingsPanel.MakeColor(32, HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 81, 57), 862, 811), 830, 804);
+						OptionPanelState.SetTitleForeColor<Title>(title, CashFlowSettingsPanel.MakeColor(32, HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 81, 57), 862, 811), 830, 804);
 					}
 					// Needs at least one title on the chart. With none, indexing the title
 					// collection throws rather than skipping.
@@ -55,10 +55,10 @@ namespace PortfolioCharts
 
 					// The X axis gets its line, labels and two grid colours. The second grid uses
 					// a colour from a different settings accessor than the first.
-					PortfolioColorSettingsControl.SetLineColor<Axis>(PortfolioTabsControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'é', '\u009F'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 587, 547), 678, 748);
-					GallalorImportPhysical.Ⴅ<LabelStyle>(PortfolioSettingsPanel2.GetLabelStyle<Axis>(PortfolioTabsControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'ʂ', '˴'), 168, 'ô'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 234, 130), 403, 'Ǐ');
-					PortfolioTabsControl.SetGridLineColor<Grid>(ctlViewHistoryMesh.ႤႷ<Axis>(PortfolioTabsControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'Ͽ', 'Ή'), 'Ɵ', 396), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 907, 995), 892, '͛');
-					PortfolioTabsControl.SetGridLineColor<Grid>(StyleHelper.Ⴗ<Axis>(PortfolioTabsControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'ˈ', 'ʾ'), 121, 105), ctlStrategiesQuickAlerts.ႭႥ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 452, 493), 267, 'Ĭ');
+					PortfolioColorSettingsControl.SetLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'é', '\u009F'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 587, 547), 678, 748);
+					ctlGreeksHistogram.Ⴅ<LabelStyle>(PortfolioSettingsPanel2.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'ʂ', '˴'), 168, 'ô'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 234, 130), 403, 'Ǐ');
+					PortfolioTabsControl.SetGridLineColor<Grid>(ctlViewHistoryMesh.ႤႷ<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'Ͽ', 'Ή'), 'Ɵ', 396), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 907, 995), 892, '͛');
+					PortfolioTabsControl.SetGridLineColor<Grid>(StyleHelper.Ⴗ<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'ˈ', 'ʾ'), 121, 105), ctlStrategiesQuickAlerts.ႭႥ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 452, 493), 267, 'Ĭ');
 
 					// The same steps are repeated for a second axis, which also gets its title
 					// colour.

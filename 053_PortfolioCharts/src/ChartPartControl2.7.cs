@@ -130,14 +130,14 @@ namespace PortfolioCharts
       this.chart.MouseMove += new MouseEventHandler(this.UpdateHoverIndex);
       this.chart.PrePaint += new EventHandler<ChartPaintEventArgs>(this.PaintMarkers);
       // Each menu item's Tag holds the resolution it selects, from one minute up to weekly.
-      this.state.ZoomInMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minute, 1);
-      this.contextMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minute, 5);
-      this.state.ZoomOutMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minute, 10);
-      this.state.ResetZoomMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minute, 15);
-      this.state.ExportMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minute, 30);
-      this.state.PrintMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Hour, 1);
-      this.state.SettingsMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Hour, 2);
-      this.hideMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Hour, 4);
+      this.state.ZoomInMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minutely, 1);
+      this.contextMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minutely, 5);
+      this.state.ZoomOutMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minutely, 10);
+      this.state.ResetZoomMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minutely, 15);
+      this.state.ExportMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minutely, 30);
+      this.state.PrintMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Hourly, 1);
+      this.state.SettingsMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Hourly, 2);
+      this.hideMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Hourly, 4);
       this.menuDaily.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Daily, 1);
       this.exportMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Weekly, 1);
       // Keeps the menu check in step with the daily default set above.

@@ -33,12 +33,12 @@ namespace PortfolioCharts
                         // price. The payoff therefore depends on that single projected value and
                         // covers all trades.
                         price = SecurityPricer.GetPayoff<Security>(underlying, spot, DateTime.MaxValue, spot, true, TradeSelection.All, 957, 1016);
-                        risk = GallalorImport.FormatCurrency<string>(price, HedgeSettingsForm.GetCurrencySymbol<Security>(underlying, 'ɭ', 637), 161, 236);
+                        risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(underlying, 'ɭ', 637), 161, 236);
                         break;
                     }
                 case ChartMode.ProfitLoss:
                     price = GetSecurityValue<Security>(underlying, 474, 'ǋ');
-                    risk = GallalorImport.FormatCurrency<string>(price, HedgeSettingsForm.GetCurrencySymbol<Security>(underlying, '§', 183), 556, 609);
+                    risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(underlying, '§', 183), 556, 609);
                     break;
                 case ChartMode.ProfitLossPercent:
                     price = StyleHelper.GetPercentValue<Security>(underlying, '\u008D', 'ä');
@@ -91,12 +91,12 @@ namespace PortfolioCharts
                             spot = ctlCashFlowByExpiryHistogram.GetProjectedPrice<Underlying>(future, date, PayoffColorPanel.GetExpiryDate<Security>(future, '̞', '̪'), CurrencyRateControl.GetLastPrice<Security>(future, 'σ', 929), 97, 'I');
                         }
                         price = SecurityPricer.GetPayoff<Security>(future, spot, PayoffColorPanel.GetExpiryDate<Security>(future, '̍', '̹'), spot, true, TradeSelection.All, 201, 140);
-                        risk = GallalorImport.FormatCurrency<string>(price, HedgeSettingsForm.GetCurrencySymbol<Security>(future, '&', 54), 304, 381);
+                        risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(future, '&', 54), 304, 381);
                         break;
                     }
                 case ChartMode.ProfitLoss:
                     price = GetSecurityValue<Security>(future, 12, '\u001D');
-                    risk = GallalorImport.FormatCurrency<string>(price, HedgeSettingsForm.GetCurrencySymbol<Security>(future, 'ì', 252), 929, 1004);
+                    risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(future, 'ì', 252), 929, 1004);
                     break;
                 case ChartMode.ProfitLossPercent:
                     // For futures the percent comes straight from the unrealized percent, rather
@@ -145,12 +145,12 @@ namespace PortfolioCharts
                             spot = ctlCashFlowByExpiryHistogram.GetProjectedPrice<Underlying>(etf, date, DateTime.MaxValue, CurrencyRateControl.GetLastPrice<Security>(etf, '˳', 657), 143, '§');
                         }
                         price = SecurityPricer.GetPayoff<Security>(etf, spot, DateTime.MaxValue, spot, true, TradeSelection.All, 484, 417);
-                        risk = GallalorImport.FormatCurrency<string>(price, HedgeSettingsForm.GetCurrencySymbol<Security>(etf, 'Ζ', 902), 938, 999);
+                        risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(etf, 'Ζ', 902), 938, 999);
                         break;
                     }
                 case ChartMode.ProfitLoss:
                     price = GetSecurityValue<Security>(etf, 955, 'Ϊ');
-                    risk = GallalorImport.FormatCurrency<string>(price, HedgeSettingsForm.GetCurrencySymbol<Security>(etf, 'à', 240), 70, 11);
+                    risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(etf, 'à', 240), 70, 11);
                     break;
                 case ChartMode.ProfitLossPercent:
                     price = StyleHelper.GetPercentValue<Security>(etf, 'a', '\u0008');
@@ -192,9 +192,9 @@ namespace PortfolioCharts
                         // Unlike the other security types, the option spot also takes the trading
                         // class into account. It is projected to the option's own expiry from the
                         // underlying's last price.
-                        double spot = ctlPortfolio.GetUnderlyingPrice<Underlying, string>(ColorSettingsControl.GetOptionUnderlying<Option>(option, 515, 614), date, PortfolioSettingsPanel3.GetTradingClass<Option>(option, 664, 'ʑ'), PayoffColorPanel.GetExpiryDate<Security>(option, 'ϣ', 'ϗ'), CurrencyRateControl.GetLastPrice<Security>(ColorSettingsControl.GetOptionUnderlying<Option>(option, 399, 490), 'Ƹ', 474), 380, 263);
+                        double spot = ctlPortfolio.GetUnderlyingPrice<Underlying, string>(ColorSettingsControl.GetOptionUnderlying<Option>(option, 515, 614), date, ChartPartControl2.GetTradingClass<Option>(option, 664, 'ʑ'), PayoffColorPanel.GetExpiryDate<Security>(option, 'ϣ', 'ϗ'), CurrencyRateControl.GetLastPrice<Security>(ColorSettingsControl.GetOptionUnderlying<Option>(option, 399, 490), 'Ƹ', 474), 380, 263);
                         price = SecurityPricer.GetPayoff<Security>(option, spot, PayoffColorPanel.GetExpiryDate<Security>(option, 'á', 'Õ'), spot, true, TradeSelection.All, 78, 11);
-                        risk = GallalorImport.FormatCurrency<string>(price, HedgeSettingsForm.GetCurrencySymbol<Security>(option, 'Ć', 278), 673, 748);
+                        risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(option, 'Ć', 278), 673, 748);
                         break;
                     }
                 case ChartMode.ProfitLoss:
@@ -213,7 +213,7 @@ namespace PortfolioCharts
                     // position multiplier. For example, a figure of 1.05 with a multiplier of 100
                     // gives (1.05 - 1.0) * 100 = 5, which is then shown as a currency amount.
                     price = (PayoffSettingsPanel.GetStrikeUnderlying<Option>(option, 'Ū', 361) - 1.0) * BloombergImportForm.GetPositionMultiplier<Security>(option, 56, 16);
-                    risk = GallalorImport.FormatCurrency<string>(price, HedgeSettingsForm.GetCurrencySymbol<Security>(option, '̂', 786), 174, 227);
+                    risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(option, '̂', 786), 174, 227);
                     break;
                 case ChartMode.MoneynessPercent:
                     // This uses the same figure as Moneyness but scales it by 100 instead of by

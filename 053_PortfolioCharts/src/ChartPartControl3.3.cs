@@ -50,14 +50,14 @@ namespace PortfolioCharts
 
                 IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.SetBackColor<Control>(chart, IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetBackgroundColor<PortfolioViewLegs>((PortfolioViewLegs)_currentPortfolioSettings, 1, '_'), 'ˮ', 731);
                 HedgeChartControl.SetChartBackColor<Chart>(chart, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>(_currentPortfolioSettings as PortfolioViewLegs, 'Ϟ', 'Γ'), 739, 'ʻ');
-                PortfolioColorSettingsControl.SetLineColor<Axis>(PortfolioTabsControl.GetAxisX<ChartArea>(ChartCollectionHelper.GetChartAreas<Chart>(chart, 62, 93)[0], '̀', '̶'), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>(_currentPortfolioSettings as PortfolioViewLegs, 'Ł', 'ċ'), 483, 425);
-                PortfolioTabsControl.SetGridLineColor<Grid>(IxroLio.Portfolio.Views.ctlViewHistoryMesh.GetMajorGrid<Axis>(PortfolioTabsControl.GetAxisX<ChartArea>(ChartCollectionHelper.GetChartAreas<Chart>(chart, 999, 900)[0], 'Æ', '°'), '\u038D', 926), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>(_currentPortfolioSettings as PortfolioViewLegs, 'Ě', 'Ő'), 979, 'ϴ');
-                IxroLio.Portfolio.Import.GallalorImportPhysical.SetLabelForeColor<LabelStyle>(PortfolioSettingsPanel2.GetLabelStyle<Axis>(PortfolioTabsControl.GetAxisX<ChartArea>(ChartCollectionHelper.GetChartAreas<Chart>(chart, 220, 191)[0], 'Ύ', 'ϸ'), 438, 'Ǫ'), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>(_currentPortfolioSettings as PortfolioViewLegs, '·', 'ý'), 130, 'Þ');
-                PortfolioSettingsPanel2.SetAxisTitleColor<Axis>(PortfolioTabsControl.GetAxisX<ChartArea>(ChartCollectionHelper.GetChartAreas<Chart>(chart, 831, 860)[0], '\u0010', 'f'), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>((PortfolioViewLegs)_currentPortfolioSettings, 'ɴ', 'Ⱦ'), 'ĥ', 367);
-                PortfolioColorSettingsControl.SetLineColor<Axis>(MouseArgsHelper.GetMainAxis<ChartArea>(ChartCollectionHelper.GetChartAreas<Chart>(chart, 524, 623)[0], 162, 236), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>((PortfolioViewLegs)_currentPortfolioSettings, 'ȡ', 'ɫ'), 812, 870);
+                PortfolioColorSettingsControl.SetLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 62, 93)[0], '̀', '̶'), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>(_currentPortfolioSettings as PortfolioViewLegs, 'Ł', 'ċ'), 483, 425);
+                PortfolioTabsControl.SetGridLineColor<Grid>(IxroLio.Portfolio.Views.ctlViewHistoryMesh.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 999, 900)[0], 'Æ', '°'), '\u038D', 926), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>(_currentPortfolioSettings as PortfolioViewLegs, 'Ě', 'Ő'), 979, 'ϴ');
+                IxroLio.Portfolio.Import.GallalorImportPhysical.SetLabelForeColor<LabelStyle>(PortfolioSettingsPanel2.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 220, 191)[0], 'Ύ', 'ϸ'), 438, 'Ǫ'), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>(_currentPortfolioSettings as PortfolioViewLegs, '·', 'ý'), 130, 'Þ');
+                PortfolioSettingsPanel2.SetAxisTitleColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 831, 860)[0], '\u0010', 'f'), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>((PortfolioViewLegs)_currentPortfolioSettings, 'ɴ', 'Ⱦ'), 'ĥ', 367);
+                PortfolioColorSettingsControl.SetLineColor<Axis>(MouseArgsHelper.GetMainAxis<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 524, 623)[0], 162, 236), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>((PortfolioViewLegs)_currentPortfolioSettings, 'ȡ', 'ɫ'), 812, 870);
                 // This assumes the chart has at least one chart area. Index 0 throws if the
                 // collection is empty.
-                ChartCollectionHelper.GetChartAreas<Chart>(chart, 12, 111)[0].AxisY2.MajorTickMark.LineColor = ((PortfolioViewLegs)_currentPortfolioSettings).ForegroundColor;
+                QuickAlertsPanel.GetChartAreas<Chart>(chart, 12, 111)[0].AxisY2.MajorTickMark.LineColor = ((PortfolioViewLegs)_currentPortfolioSettings).ForegroundColor;
                 chart.ChartAreas[0].AxisY2.LabelStyle.ForeColor = (_currentPortfolioSettings as PortfolioViewLegs).ForegroundColor;
                 chart.ChartAreas[0].AxisY2.TitleForeColor = ((PortfolioViewLegs)_currentPortfolioSettings).ForegroundColor;
                 // This assumes AxisY2 already has a strip line at index 0. StripLines[0] throws
@@ -124,15 +124,15 @@ namespace PortfolioCharts
                     // The title is taken from the label's current text at click time. If the label
                     // text changes later, the axis title does not follow until the mode is applied
                     // again.
-                    EventBinder.SetTitle<Axis, string>(MouseArgsHelper.GetMainAxis<ChartArea>(ChartCollectionHelper.GetChartAreas<Chart>(chart, 109, 14)[0], 465, 415), ChartPartControl2.GetControlText<Control>(this.primaryLabel, 'ȸ', 630), 'Ż', 290);
+                    EventBinder.SetTitle<Axis, string>(MouseArgsHelper.GetMainAxis<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 109, 14)[0], 465, 415), ChartPartControl2.GetControlText<Control>(this.primaryLabel, 'ȸ', 630), 'Ż', 290);
                     break;
                 case ChartMode.Expiry1:
                     IxroLio.Portfolio.Resources.Controls.ctlPortfolio.ApplyForeColor<Control>(this.valueLabel, this.foregroundColor, '\u03A2', 905);
-                    EventBinder.SetTitle<Axis, string>(MouseArgsHelper.GetMainAxis<ChartArea>(ChartCollectionHelper.GetChartAreas<Chart>(chart, 838, 805)[0], 931, 1005), ChartPartControl2.GetControlText<Control>(this.valueLabel, '͕', 795), 'α', 1000);
+                    EventBinder.SetTitle<Axis, string>(MouseArgsHelper.GetMainAxis<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 838, 805)[0], 931, 1005), ChartPartControl2.GetControlText<Control>(this.valueLabel, '͕', 795), 'α', 1000);
                     break;
                 case ChartMode.Expiry2:
                     IxroLio.Portfolio.Resources.Controls.ctlPortfolio.ApplyForeColor<Control>(this.percentLabel, this.foregroundColor, 'Ĕ', 319);
-                    MouseArgsHelper.GetMainAxis<ChartArea>(ChartCollectionHelper.GetChartAreas<Chart>(chart, 457, 426)[0], 63, 113).Title = ChartPartControl2.GetControlText<Control>(this.percentLabel, '̦', 872);
+                    MouseArgsHelper.GetMainAxis<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 457, 426)[0], 63, 113).Title = ChartPartControl2.GetControlText<Control>(this.percentLabel, '̦', 872);
                     break;
                 // The last three modes write the AxisY2 title directly, so switching between them
                 // overwrites each other's title text there.

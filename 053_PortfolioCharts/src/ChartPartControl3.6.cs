@@ -54,7 +54,7 @@ namespace PortfolioCharts
             {
                 // Runs before Instance is assigned, so the resolver is registered by the time any
                 // member of this cache is first used.
-                CorrelationSettingsControl.RegisterResourceResolver();
+                SimulationOptions.RegisterResourceResolver();
                 Instance = new DelegateCache();
             }
 

@@ -56,7 +56,7 @@ namespace PortfolioCharts
 					}
 					string name = HedgeSettingsPanel2.GetStrategyName(strategy, 'Ε', 920);
 					double exposure = CtlAnalysis.GetExposure(strategy, 374, 342) + ItemPickerForm.GetRealizedExposure(strategy, 237, '\u0088');
-					double gamma = PortfolioSimulationWizard.GetStrategyValue(strategy, 287, 311) + PayloadAttribute.GetRealizedThetaAssetCurrency(strategy, 'ɉ', 'Ȧ');
+					double gamma = ChartPartControl.GetStrategyValue(strategy, 287, 311) + PayloadAttribute.GetRealizedThetaAssetCurrency(strategy, 'ɉ', 'Ȧ');
 					double vega = HedgeSettingsPanel2.GetRiskValue(strategy, 400, 'Ʊ') + GridFontHelper.GetRealizedRisk(strategy, 'ɏ', 'Ȓ');
 					double hedge = PortfolioExposureSettingsControl.GetValueAtRisk(strategy, 'ǂ', 509) + HedgeSettingsPanel2.GetRiskValue(strategy, 414, 'ƾ');
 					// A strategy whose four figures are all zero adds no bar and no label, so

@@ -141,7 +141,7 @@ namespace PortfolioCharts
             this.chartHost = null;
             // Focus is taken only when the active form is this control's parent form, so hovering
             // over a chart in an inactive window never pulls focus across forms.
-            if (ctlCashFlowByExpiryHistogram.GetActiveForm(779, 'ͼ') != BloombergRateEntry.FindParentForm(this, 'H', 'j'))
+            if (ctlCashFlowByExpiryHistogram.GetActiveForm(779, 'ͼ') != PortfolioSettingsControl4.FindParentForm(this, 'H', 'j'))
             {
                 return;
             }

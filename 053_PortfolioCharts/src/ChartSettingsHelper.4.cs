@@ -78,7 +78,7 @@ namespace PortfolioCharts
 			}
 
 			// Without a call or put series no warrant type can be chosen, so nothing is built.
-			if (leg.Series == OptionSeries.None)
+			if (leg.Series == OptionSeries.NONE)
 			{
 				return null;
 			}
@@ -105,7 +105,7 @@ namespace PortfolioCharts
 			Option optionPosition = null;
 			string value = string.Empty;
 			// Calls become WarrantCall; every other non-None series falls through to WarrantPut.
-			if (leg.Series == OptionSeries.Call)
+			if (leg.Series == OptionSeries.CALL)
 			{
 				value = GallalorImport.FormatString<object, object, string>(
 					HedgeSettingsPanel.DecryptString(1272593492, 4, typeof(OptionLegModel)),
@@ -175,7 +175,7 @@ namespace PortfolioCharts
 
 				// The first header whose pattern matches the ticker is enough; the order of
 				// headers does not matter for the result.
-				if (HedgeSettingsPanel.MatchesPattern<string, Regex>(CsvImport.GetTickerRegex(header, 8, 39), ticker, 'ź', 315))
+				if (BloombergImportApplier.MatchesPattern<string, Regex>(CsvImport.GetTickerRegex(header, 8, 39), ticker, 'ź', 315))
 				{
 					return true;
 				}

@@ -100,9 +100,9 @@ namespace PortfolioCharts
           // puts off, an in-the-money call is still kept.
           if (option != null)
           {
-            if (!showCalls && HedgeSettingsPanel2.GetOptionSeries<galdaLio.Options.Option>(option, 937, '\u03CA') == DataFeed.OptionSeries.Call)
+            if (!showCalls && HedgeSettingsPanel2.GetOptionSeries<galdaLio.Options.Option>(option, 937, '\u03CA') == DataFeed.OptionSeries.CALL)
               continue;
-            if (!showPuts && HedgeSettingsPanel2.GetOptionSeries<galdaLio.Options.Option>(option, 600, '\u023B') == DataFeed.OptionSeries.Put)
+            if (!showPuts && HedgeSettingsPanel2.GetOptionSeries<galdaLio.Options.Option>(option, 600, '\u023B') == DataFeed.OptionSeries.PUT)
               continue;
             if (!showItm && ItemPickerForm.GetMoneyness<galdaLio.Options.Option>(option, '\u0311', 796) == galdaLio.Options.OptionMoneyness.ITM)
               continue;

@@ -105,7 +105,7 @@ namespace PortfolioCharts
                         case InputParameterType.UnderlyingPrice:
                             surfaceSeries.XValues.Add(p.UnderlyingPrice);
                             break;
-                        case InputParameterType.AnalysisDate:
+                        case InputParameterType.AnalisysDate:
                             surfaceSeries.XValues.Add(p.AnalysisDate);
                             break;
                         case InputParameterType.Volatility:
@@ -121,7 +121,7 @@ namespace PortfolioCharts
                         case InputParameterType.UnderlyingPrice:
                             surfaceSeries.ZValues.Add(p.UnderlyingPrice);
                             break;
-                        case InputParameterType.AnalysisDate:
+                        case InputParameterType.AnalisysDate:
                             surfaceSeries.ZValues.Add(p.AnalysisDate);
                             break;
                         case InputParameterType.Volatility:

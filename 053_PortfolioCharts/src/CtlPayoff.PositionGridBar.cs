@@ -14,7 +14,7 @@ namespace PortfolioCharts
 	{
 		#region GridPanel
 
-		private sealed partial class AlertGridPanel : GridPanel
+		internal sealed partial class AlertGridPanel : GridPanel
 		{
 			#region Workflow
 			/// <summary>
@@ -47,7 +47,7 @@ namespace PortfolioCharts
 					// Only short positions pass: any quantity of zero or above is skipped.
 					if (option.Quantity > -1) continue;
 
-					if (option.Series == OptionSeries.Call)
+					if (option.Series == OptionSeries.CALL)
 					{
 						// A short call is kept only when its strike is strictly above the last
 						// price. The alert fires when the price rises past the strike.
@@ -78,7 +78,7 @@ namespace PortfolioCharts
 						extension.Manager.QuickAlerts.AddOrUpdate(alert.ID, alert, (id, existing) => alert);
 						success = true;
 					}
-					else if (option.Series == OptionSeries.Put)
+					else if (option.Series == OptionSeries.PUT)
 					{
 						// A short put is kept only when its strike is strictly below the last
 						// price, and the alert fires on a fall under the strike.

@@ -29,7 +29,7 @@ namespace PortfolioCharts
                 case Periodicity.Tick:
                     data = this.chartControls.Portfolio.HedgeHistoryData.Data_1Minute;
                     break;
-                case Periodicity.Minute:
+                case Periodicity.Minutely:
                     // Minute multipliers other than 1, 5, 10, 15 and 30 fall back to the 1-minute
                     // series.
                     multiplier = global::IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႰႰ<PeriodicityPair>(this.chartControls.Periodicity, 685, 748);
@@ -55,7 +55,7 @@ namespace PortfolioCharts
                             break;
                     }
                     break;
-                case Periodicity.Hour:
+                case Periodicity.Hourly:
                     // Only 1, 2 and 4 hours have their own series. A multiplier of 3 or any other
                     // value reads the 1-hour series.
                     multiplier = global::IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႰႰ<PeriodicityPair>(this.chartControls.Periodicity, 542, 607);
@@ -78,13 +78,13 @@ namespace PortfolioCharts
                             break;
                     }
                     break;
-                case Periodicity.Day:
+                case Periodicity.Daily:
                     data = this.chartControls.Portfolio.HedgeHistoryData.Data_Daily;
                     break;
-                case Periodicity.Week:
+                case Periodicity.Weekly:
                     data = this.chartControls.Portfolio.HedgeHistoryData.Data_Weekly;
                     break;
-                case Periodicity.Month:
+                case Periodicity.Monthly:
                     data = this.chartControls.Portfolio.HedgeHistoryData.Data_Weekly;
                     break;
                 default:

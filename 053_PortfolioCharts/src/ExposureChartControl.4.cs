@@ -16,7 +16,7 @@ namespace PortfolioCharts
 
 
             var cellMargin = DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
-            legendX = PortfolioSettingsPanel.GetColorLuminance(cellMargin.CanvasColor, 124, 80);
+            legendX = OptionsDialog.GetColorLuminance(cellMargin.CanvasColor, 124, 80);
 
             // The chart's default items are dropped so the rebuilt list holds exactly one entry
             // per series shown in the legend.

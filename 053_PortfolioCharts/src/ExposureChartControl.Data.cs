@@ -63,19 +63,19 @@ namespace PortfolioCharts
                                 continue;
 
                             // Without an underlying there is no symbol to key the series by.
-                            if (SuspendedStrategyPair.GetUnderlying(optionSecurity, 420, 'ǆ') == null)
+                            if (PortfolioChartControl3.GetUnderlying(optionSecurity, 420, 'ǆ') == null)
                                 continue;
 
                             // Worked example: factors of 2.0, 0.5, 3 and 100 give a ScaleOffset of
                             // 300.
-                            offsets.ScaleOffset = PortfolioChartControl3.GetAverageLoadPrice<Security>(optionSecurity, 'Đ', 348)
+                            offsets.ScaleOffset = HedgeHistoryChartPart.GetAverageLoadPrice<Security>(optionSecurity, 'Đ', 348)
                                                   * PortfolioPanel.ApplyMathFunction(CtlAnalysis.GetOptionDelta<Security>(security, '\u033A', 845), 'K', 44)
                                                   * PayoffChartForm.GetPositionValue<Security>(security, 'č', 370)
                                                   * PayloadAttribute.GetLotSize<Security>(security, 387, 453);
 
                             // The first position for an underlying adds its value under that
                             // symbol; later ones merge through ApplyScaleOffset.
-                            Snapshot.ValuesByKey.AddOrUpdate(PortfolioHistoryForm.GetSymbol<Security>(SuspendedStrategyPair.GetUnderlying(optionSecurity, 677, 'ˇ'), 830, 792), offsets.ScaleOffset, offsets.ApplyScaleOffset);
+                            Snapshot.ValuesByKey.AddOrUpdate(PortfolioHistoryForm.GetSymbol<Security>(PortfolioChartControl3.GetUnderlying(optionSecurity, 677, 'ˇ'), 830, 792), offsets.ScaleOffset, offsets.ApplyScaleOffset);
 
                             // The same product as above, but built on the strike instead of the
                             // average load price.
@@ -88,11 +88,11 @@ namespace PortfolioCharts
                             // type only reaches ValuesByKey.
                             if (optionSecurity is OptionCall)
                             {
-                                Snapshot.WeightsByKey.AddOrUpdate(PortfolioHistoryForm.GetSymbol<Security>(SuspendedStrategyPair.GetUnderlying(optionSecurity, 641, 'ˣ'), 535, 561), offsets.BaseOffset, offsets.ApplyBaseOffset);
+                                Snapshot.WeightsByKey.AddOrUpdate(PortfolioHistoryForm.GetSymbol<Security>(PortfolioChartControl3.GetUnderlying(optionSecurity, 641, 'ˣ'), 535, 561), offsets.BaseOffset, offsets.ApplyBaseOffset);
                             }
                             else if (optionSecurity is OptionPut)
                             {
-                                Snapshot.LimitsByKey.AddOrUpdate(PortfolioHistoryForm.GetSymbol<Security>(SuspendedStrategyPair.GetUnderlying(optionSecurity, 270, 'Ŭ'), 207, 233), offsets.BaseOffset, offsets.ApplyBaseOffsetAndMask);
+                                Snapshot.LimitsByKey.AddOrUpdate(PortfolioHistoryForm.GetSymbol<Security>(PortfolioChartControl3.GetUnderlying(optionSecurity, 270, 'Ŭ'), 207, 233), offsets.BaseOffset, offsets.ApplyBaseOffsetAndMask);
                             }
                         }
 

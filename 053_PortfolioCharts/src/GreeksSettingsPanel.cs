@@ -125,8 +125,8 @@ namespace PortfolioCharts
             }
             IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႠႠ(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow2, 'Ϯ', 926), 514, 635);
             IxroLio.Portfolio.Import.GallalorImport.ႥႷ(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow3, 'Ͻ', 909), 'Î', 254);
-            PayoffSettingsPanel.SetForegroundColor(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow4, 'X', 40), 'ƶ', 'Ǎ');
-            PortfolioSettingsControl3.SetGridColor(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow5, 'Ý', 173), 253, 225);
+            PortfolioChartControl2.SetForegroundColor(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow4, 'X', 40), 'ƶ', 'Ǎ');
+            PayloadAttribute.SetGridColor(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow5, 'Ý', 173), 253, 225);
             IxroLio.Portfolio.Import.GallalorImportPhysical.ႤႷ(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow6, 'ȇ', 631), 834, 825);
             IxroLio.Portfolio.Import.GallalorImportPhysical.ႤႷ(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow7, '¶', 198), 882, 782);
             IxroLio.Portfolio.Import.GallalorImportPhysical.ႤႷ(greeksSettings, CashFlowValueResolver.ႭႣ(colorPickerRow8, 'Ͱ', 768), 329, 308);

@@ -254,7 +254,7 @@ namespace PortfolioCharts
             this.storageGrid1.LicenseKey = "YOUR_SUPERGRID_LICENSE_KEY";
             this.storageGrid1.Name = "storageGrid1";
             this.storageGrid1.PrimaryGrid.AllowEdit = false;
-            PortfolioSettingsPanel2.ApplyGridPanelOptions(this.storageGrid1.PrimaryGrid, true, 'ʚ', 'ˑ');
+            HedgeSummaryPanel.ApplyGridPanelOptions(this.storageGrid1.PrimaryGrid, true, 'ʚ', 'ˑ');
             this.storageGrid1.PrimaryGrid.AllowRowResize = true;
             this.storageGrid1.PrimaryGrid.ColumnAutoSizeMode = ColumnAutoSizeMode.Fill;
             this.storageGrid1.PrimaryGrid.ColumnHeader.RowHeight = 40;

@@ -14,7 +14,7 @@ namespace PortfolioCharts
 
 	internal sealed partial class GridPartControl : IxroLio.UI.AbstractPartControl
 	{
-		private sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+		internal sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
 		{
 			/// <summary>
 			/// Freed in Dispose only when this panel created it; a font taken from the container's
@@ -59,7 +59,7 @@ namespace PortfolioCharts
 				}
 				// Selection is set to whole rows rather than single cells.
 				ChartHelper.SetContainerOption<GridContainer>(this, false, 639, 'Ȕ');
-				BloombergImportForm.ConfigureGridPanel<GridPanel>(this, true, 342, 'ŧ');
+				ctlStrategiesQuickAlerts.ConfigureGridPanel<GridPanel>(this, true, 342, 'ŧ');
 				HedgeSettingsForm.ApplyGridPanelOptions<GridPanel>(this, true, 935, 916);
 				ctlExpositionByExpiryHistogram.SetPanelOption<GridPanel>(this, false, 'ǘ', 'ƙ');
 				SimulationSettingsPanel.SetGridGranularity<GridPanel>(this, SelectionGranularity.Row, '͕', '̘');

@@ -8,7 +8,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class GridPartControl : AbstractPartControl
     {
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             /// <summary>
             /// Writes the alert's condition and action into each visible cell of the row. Nothing

@@ -16,7 +16,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class GridPartControl : AbstractPartControl
     { 
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
              
             /// <summary>

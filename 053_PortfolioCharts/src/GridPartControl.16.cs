@@ -11,7 +11,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class GridPartControl : AbstractPartControl
     {
-        private sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+        internal sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
             /// <summary>
             /// Opens the editor for the first selected grid row only. Selected elements that are

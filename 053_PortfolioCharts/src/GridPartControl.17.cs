@@ -11,7 +11,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class GridPartControl : AbstractPartControl
     {
-        private sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+        internal sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
             /// <summary>
             /// Adds an active e-mail alert that fires when the strategy's ProfitLoss rises above
@@ -121,10 +121,10 @@ namespace PortfolioCharts
                     // The left operand reads LastPrice from the underlying, while the right
                     // operand reads Strike from the option itself. Both source IDs must be set, or
                     // the properties would not be tied to those securities.
-                    HistoryChartForm.SetSourceSecurityId<WorkflowOperand>(ctlCashFlowByExpiryHistogram.GetLeftOperand<WorkflowCondition>(condition, 444, 427), SimulationAnalysisView.GetSecurityId<Security>((Underlying)underlying, 'ų', 362), 287, 291);
+                    CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(ctlCashFlowByExpiryHistogram.GetLeftOperand<WorkflowCondition>(condition, 444, 427), SimulationAnalysisView.GetSecurityId<Security>((Underlying)underlying, 'ų', 362), 287, 291);
                     StrategyGridForm.SetConditionOperator<WorkflowCondition>(condition, comparison, '\u0095', 225);
                     PortfolioSettingsPanel3.GetOperand<WorkflowCondition>(condition, 158, 186).SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
-                    HistoryChartForm.SetSourceSecurityId<WorkflowOperand>(PortfolioSettingsPanel3.GetOperand<WorkflowCondition>(condition, 130, 166), SimulationAnalysisView.GetSecurityId<Security>(option, '*', 51), 403, 431);
+                    CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(PortfolioSettingsPanel3.GetOperand<WorkflowCondition>(condition, 130, 166), SimulationAnalysisView.GetSecurityId<Security>(option, '*', 51), 403, 431);
                     executor.Text = condition.ToString().Replace(Environment.NewLine, IxroLio.Portfolio.Properties.Resources.DecodeString(3, 1854806493, 5L)).Replace(ChartPartControl2.DecodeString(7, 1813049375, typeof(PortfolioView.SignMode), 15L), IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806486, 0L)).Trim();
                     executor.SendEmail = true;
                     alert.Active = true;

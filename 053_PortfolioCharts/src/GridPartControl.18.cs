@@ -12,7 +12,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class GridPartControl : AbstractPartControl
 	{
-		private sealed partial class AlertGridPanel : GridPanel
+		internal sealed partial class AlertGridPanel : GridPanel
 		{
 			/// <summary>
 			/// Creates an alert for every long in-the-money option on the main underlying. Each
@@ -52,7 +52,7 @@ namespace PortfolioCharts
 					// A call is in the money when its strike is below the last price, so the alert
 					// fires once the price falls to the strike. For example, a strike of 100 with
 					// a last price of 105 fires at 100 or below.
-					if (option.Series == OptionSeries.Call && option.Strike < underlying.LastPrice)
+					if (option.Series == OptionSeries.CALL && option.Strike < underlying.LastPrice)
 					{
 						WorkflowCondition condition;
 						ExecWorkflowTextAndSound executor;
@@ -76,7 +76,7 @@ namespace PortfolioCharts
 					}
 					// A put is in the money when its strike is above the last price, so the alert
 					// fires once the price rises to the strike.
-					if (option.Series == OptionSeries.Put && option.Strike > underlying.LastPrice)
+					if (option.Series == OptionSeries.PUT && option.Strike > underlying.LastPrice)
 					{
 						WorkflowCondition condition;
 						ExecWorkflowTextAndSound executor;

@@ -12,7 +12,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class GridPartControl : AbstractPartControl
 	{
-		private sealed partial class AlertGridPanel : GridPanel
+		internal sealed partial class AlertGridPanel : GridPanel
 		{
 			/// <summary>
 			/// Event handler that adds e-mail alerts for short options. It returns silently when
@@ -54,7 +54,7 @@ namespace PortfolioCharts
 					// A call gets an alert only when its strike is below the underlying's last
 					// price. For example, strike 100 with last 105 qualifies. The put check below
 					// is a separate if, not an else.
-					if (BloombergSecurityImporter.FindOptionSeries(option, 26, 60) == OptionSeries.Call
+					if (BloombergSecurityImporter.FindOptionSeries(option, 26, 60) == OptionSeries.CALL
 						&& option.Strike < CurrencyRateControl.GetLastPrice<Security>(underlying, '\u009C', 254))
 					{
 						WorkflowCondition condition;
@@ -82,7 +82,7 @@ namespace PortfolioCharts
 					}
 					// A put gets an alert only when its strike is above the underlying's last
 					// price. For example, strike 100 with last 95 qualifies.
-					if (BloombergSecurityImporter.FindOptionSeries(option, 654, 680) == OptionSeries.Put
+					if (BloombergSecurityImporter.FindOptionSeries(option, 654, 680) == OptionSeries.PUT
 						&& option.Strike > CurrencyRateControl.GetLastPrice<Security>(underlying, 'ĳ', 337))
 					{
 						WorkflowCondition condition;

@@ -14,7 +14,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class GridPartControl : IxroLio.UI.AbstractPartControl
     {
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             public void RefreshQuickAlerts(object s, EventArgs e)
             {

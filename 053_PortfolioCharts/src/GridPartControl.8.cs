@@ -111,7 +111,7 @@ namespace PortfolioCharts
                 }
 
                 fileName = path;
-                ChartPartControl2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(594, 613), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(8, 7, typeof(SimulationChartPanel2), 27349633), fileName, 'ϫ', 'π'), 'ʳ', 645);
+                HedgeSettingsPanel2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(594, 613), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(8, 7, typeof(SimulationChartPanel2), 27349633), fileName, 'ϫ', 'π'), 'ʳ', 645);
 
                 // The context is renamed and given a fresh ID only for the save, so the file on
                 // disk becomes a distinct strategy under the new file name. Both values are put
@@ -192,12 +192,12 @@ namespace PortfolioCharts
                 }
 
                 fileName = path;
-                ChartPartControl2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(142, 185), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(1, 1, typeof(ArgumentChecker.ႳႳႨ), 27349639), fileName, 'à', 'Ë'), 'Ƴ', 389);
+                HedgeSettingsPanel2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(142, 185), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(1, 1, typeof(ArgumentChecker.ႳႳႨ), 27349639), fileName, 'à', 'Ë'), 'Ƴ', 389);
 
                 // The source file is copied first, and the copy is then opened, renamed, given a
                 // new ID, saved and closed. This keeps the new file from carrying the source
                 // strategy's name and ID.
-                HistoryChartForm.CopyFile<string, string>(m, fileName, true, 'Ϧ', 1002);
+                ChartPartControl2.CopyFile<string, string>(m, fileName, true, 'Ϧ', 1002);
                 object opened = galdaLio.StrategiesManagement.OpenStrategyFile(fileName, false);
                 if (opened is galdaLio.Strategies.StrategyContext)
                 {

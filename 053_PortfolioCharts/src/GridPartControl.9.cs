@@ -153,7 +153,7 @@ namespace PortfolioCharts
                 // strategy, so running this twice on the same strategy adds it twice.
                 PortfolioData portfolio = controls.Portfolio;
                 IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.SetPortfolioValue<PortfolioData>(portfolio,
-                    PortfolioColorSettingsControl2.GetPortfolioValue<PortfolioData>(portfolio, 688, 684) + SecurityPricer.GetRiskMeasure<StrategyContext>(context, 635, 'Ȟ'),
+                    StrategyGridForm.GetPortfolioValue<PortfolioData>(portfolio, 688, 684) + SecurityPricer.GetRiskMeasure<StrategyContext>(context, 635, 'Ȟ'),
                     'ǭ', 393);
                 settledStrategies.Add(pair.Title);
             }
@@ -192,7 +192,7 @@ namespace PortfolioCharts
             string oldName = BloombergImportForm.NormalizeText<string>(TextDecoder.GetStrategyName<StrategyContext>(context, 755, '˪'), 524, 526);
             using (HistoryMeshDialog dlg = new HistoryMeshDialog(oldName))
             {
-                if (ColorSettingsControl.ShowFormDialog<Form>(dlg, '\u0095', '\u0083') != DialogResult.OK)
+                if (PortfolioChartControl2.ShowFormDialog<Form>(dlg, '\u0095', '\u0083') != DialogResult.OK)
                     return;
 
                 string newName = BloombergImportForm.NormalizeText<string>(dlg.GetDisplayText(), 45, 47);

@@ -11,7 +11,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class GridPartControl : IxroLio.UI.AbstractPartControl
     {
-		private sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+		internal sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
 		{
 			public void OnRunAlerts(object sender, EventArgs e)
 			{
@@ -47,7 +47,7 @@ namespace PortfolioCharts
 							continue;
 						// A call counts as out of the money only when its strike is strictly above
 						// the last price. An at-the-money call gets no alert.
-						if(option.Series == OptionSeries.Call && option.Strike > underlying.LastPrice)
+						if(option.Series == OptionSeries.CALL && option.Strike > underlying.LastPrice)
 						{
 							callHolder = new AlertItemHolder();
 							callHolder.HeldItemSix = CreateAlertFromGrid(out callCondition, out callAction);
@@ -74,7 +74,7 @@ namespace PortfolioCharts
 							added = true;
 						}
 						// Mirrors the call case: a put alerts when the price falls to its strike.
-						if(option.Series == OptionSeries.Put && option.Strike < underlying.LastPrice)
+						if(option.Series == OptionSeries.PUT && option.Strike < underlying.LastPrice)
 						{
 							putHolder = new AlertStateHolder();
 							putHolder.HeldItemSeven = CreateAlertFromGrid(out putCondition, out putAction);

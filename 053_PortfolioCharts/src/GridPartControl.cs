@@ -316,7 +316,7 @@ namespace PortfolioCharts
                 SimulationAnalysisView.SetExpandButtonType<GridPanel>(controls.SuperGrid.PrimaryGrid, (DevComponents.DotNetBar.SuperGrid.ExpandButtonType)2, 378, 356);
                 HedgeSettingsForm.ApplyGridPanelOptions<GridPanel>(controls.SuperGrid.PrimaryGrid, true, 582, 616);
                 ChartHelper.SetContainerOption<GridContainer>(controls.SuperGrid.PrimaryGrid, true, 852, '̾');
-                BloombergImportForm.ConfigureGridPanel<GridPanel>(controls.SuperGrid.PrimaryGrid, true, 665, 'ʫ');
+                ctlStrategiesQuickAlerts.ConfigureGridPanel<GridPanel>(controls.SuperGrid.PrimaryGrid, true, 665, 'ʫ');
                 HedgeSettingsForm.ApplyGridPanelOptions<GridPanel>(controls.SuperGrid.PrimaryGrid, true, 72, 125);
                 HedgeSettingsForm.ApplyGridPanelOptions<GridPanel>(controls.SuperGrid.PrimaryGrid, false, 438, 409);
                 ChartHelper.SetContainerOption<GridContainer>(controls.SuperGrid.PrimaryGrid, true, 469, 'Ƽ');

@@ -89,7 +89,7 @@ namespace PortfolioCharts {
 			}
 			// The hedge-history settings are fetched through a second GetViewSettings call, not
 			// from viewSettings; the null check above only gates whether loading happens at all.
-			PortfolioViewHedgeHistoryDataSettings hedgeHistory = CashFlowSettingsControl.GetHedgeHistorySettings(StrategyHedgeForm.GetViewSettings(portfolioData, 914, 930), 366, 'İ');
+			PortfolioViewHedgeHistoryDataSettings hedgeHistory = RenameOptions.GetHedgeHistorySettings(StrategyHedgeForm.GetViewSettings(portfolioData, 914, 930), 366, 'İ');
 			if (hedgeHistory == null) {
 				return;
 			}
@@ -119,7 +119,7 @@ namespace PortfolioCharts {
 			if (StrategyHedgeForm.GetViewSettings(portfolioData, 738, 722) == null) {
 				return;
 			}
-			PortfolioViewHedgeHistoryDataSettings hedgeHistory = CashFlowSettingsControl.GetHedgeHistorySettings(StrategyHedgeForm.GetViewSettings(portfolioData, 463, 511), 50, 'l');
+			PortfolioViewHedgeHistoryDataSettings hedgeHistory = RenameOptions.GetHedgeHistorySettings(StrategyHedgeForm.GetViewSettings(portfolioData, 463, 511), 50, 'l');
 			if (hedgeHistory == null) {
 				return;
 			}

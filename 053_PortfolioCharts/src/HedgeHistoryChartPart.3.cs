@@ -23,9 +23,9 @@ namespace PortfolioCharts
             if (chartControls.Portfolio == null) return;
             // This lookup only acts as a guard: a null result stops the method before anything is
             // recoloured.
-            if (ColorSettingsControl.GetChartsViewSettings<PortfolioData>(chartControls.Portfolio, 'K', 15) == null) return;
+            if (PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartControls.Portfolio, 'K', 15) == null) return;
             PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(
-                ColorSettingsControl.GetChartsViewSettings<PortfolioData>(chartControls.Portfolio, '\u00E1', 165), '\u009C', 180) as PortfolioViewHedgeHistoryDataSettings;
+                PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartControls.Portfolio, '\u00E1', 165), '\u009C', 180) as PortfolioViewHedgeHistoryDataSettings;
             // The "as" cast yields null when the settings are of another type, so that case also
             // leaves the panel untouched.
             if (settings == null) return;

@@ -54,7 +54,7 @@ internal sealed partial class HedgeHistoryChartPart : AbstractPartControl
         {
             // A point is kept only when the result for its first Y value exceeds double.Epsilon,
             // so exact zeros are dropped.
-            return PortfolioSettingsForm.ComputeAbsoluteValue(PortfolioSettingsPanel4.GetYValues(point, 500, 504)[0], 677, 680) > double.Epsilon;
+            return PortfolioSettingsForm.ComputeAbsoluteValue(PortfolioDashboard.GetYValues(point, 500, 504)[0], 677, 680) > double.Epsilon;
         }
     }
 

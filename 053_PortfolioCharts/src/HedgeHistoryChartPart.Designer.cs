@@ -41,7 +41,7 @@ namespace PortfolioCharts
                 {
                     periodicityText = chartControls.Periodicity.ToString();
                 }
-                chart.Titles[2].Text = RenameDialog.FormatText<object, string>(PortfolioChartControl2.DecodeString(1773931779, 5, '\r', null), periodicityText, '̫', '̀');
+                chart.Titles[2].Text = ExecutionHelper.FormatText<object, string>(PortfolioChartControl2.DecodeString(1773931779, 5, '\r', null), periodicityText, '̫', '̀');
                 var history = LoadHedgeHistory() as ConcurrentDictionary<DateTime, PortfolioHedgeHistoryData>;
                 if (history == null || history.Count < 2)
                 {
@@ -61,7 +61,7 @@ namespace PortfolioCharts
                     var text = keyValuePair.Key.ToString(chartControls.Symbol);
                     FormatSeriesPoint(chartControls.PriceSeries, num, text, ctlPortfolio.ႷႠ(keyValuePair.Value, 553, 518));
                     FormatSeriesPoint(chartControls.VolumeSeries, num, text, SeriesAccessor.ႳႼ(keyValuePair.Value, 'Ƒ', 'Ǚ'));
-                    FormatSeriesPoint(chartControls.MovingAverageSeries, num, text, ColorSettingsControl.GetNonHedgeAtNow(keyValuePair.Value, 787, 875));
+                    FormatSeriesPoint(chartControls.MovingAverageSeries, num, text, PayloadAttribute.GetNonHedgeAtNow(keyValuePair.Value, 787, 875));
                     FormatSeriesPoint(primarySeries, num, text, ctlPortfolio.ႷႠ(keyValuePair.Value, 573, 525));
                     FormatSeriesPoint(chartControls.BenchmarkSeries, num, text, PortfolioSettingsPanel3.GetHedgeUnrealized(keyValuePair.Value, 187, 182));
                     FormatSeriesPoint(secondarySeries, num, text, ctlSimulationSummary.ႨႰ(keyValuePair.Value, 'Û', '\u008F'));

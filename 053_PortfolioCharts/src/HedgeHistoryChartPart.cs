@@ -89,7 +89,7 @@ namespace PortfolioCharts
         {
             chartControls = new BloombergRateRow.ChartPanelControls();
 
-            chartControls.Periodicity = new PeriodicityPair(Periodicity.Day, 1);
+            chartControls.Periodicity = new PeriodicityPair(Periodicity.Daily, 1);
             chartControls.Symbol = "SELECT VOLUME FROM <#> WHERE ...";
             chartControls.Period = -1;
 
@@ -124,7 +124,7 @@ namespace PortfolioCharts
 
             chartControls.ReferenceLine = ctlCashFlowByExpiryHistogram.GetStripLines<Axis>(
                 ResourceLookup.GetAxisX<ChartArea>(
-                    BloombergRateRow.GetChartAreas<Chart>(chart, 'Ȟ', 564)[0], 'Ë', 229), 108, 16)[0];
+                    QuickAlertsPanel.GetChartAreas<Chart>(chart, 'Ȟ', 564)[0], 'Ë', 229), 108, 16)[0];
             // The strip line may be missing, so its offset is set only when one was found.
             if (chartControls.ReferenceLine != null)
             {
@@ -145,16 +145,16 @@ namespace PortfolioCharts
             
             // Each menu item's Tag carries its bar period. Together they cover 1, 5, 10, 15 and 30
             // minutes, 1, 2 and 4 hours, 1 day and 1 week.
-            ControlTextResources.SetTag<object, ToolStripItem>(chartControls.ZoomMenuItem, new PeriodicityPair(Periodicity.Minute, 1), 813, '͑');
-            this.contextMenuItem.Tag = new PeriodicityPair(Periodicity.Minute, 5);
-            this.chartControls.ExportMenuItem.Tag = new PeriodicityPair(Periodicity.Minute, 10);
-            this.exportItem.Tag = new PeriodicityPair(Periodicity.Minute, 15);
-            this.copyItem.Tag = new PeriodicityPair(Periodicity.Minute, 30);
-            this.dayItem.Tag = new PeriodicityPair(Periodicity.Hour, 1);
-            this.chartControls.PrintMenuItem.Tag = new PeriodicityPair(Periodicity.Hour, 2);
-            this.fourDayItem.Tag = new PeriodicityPair(Periodicity.Hour, 4);
-            this.chartControls.ResetMenuItem.Tag = new PeriodicityPair(Periodicity.Day, 1);
-            this.customItem.Tag = new PeriodicityPair(Periodicity.Week, 1);
+            ControlTextResources.SetTag<object, ToolStripItem>(chartControls.ZoomMenuItem, new PeriodicityPair(Periodicity.Minutely, 1), 813, '͑');
+            this.contextMenuItem.Tag = new PeriodicityPair(Periodicity.Minutely, 5);
+            this.chartControls.ExportMenuItem.Tag = new PeriodicityPair(Periodicity.Minutely, 10);
+            this.exportItem.Tag = new PeriodicityPair(Periodicity.Minutely, 15);
+            this.copyItem.Tag = new PeriodicityPair(Periodicity.Minutely, 30);
+            this.dayItem.Tag = new PeriodicityPair(Periodicity.Hourly, 1);
+            this.chartControls.PrintMenuItem.Tag = new PeriodicityPair(Periodicity.Hourly, 2);
+            this.fourDayItem.Tag = new PeriodicityPair(Periodicity.Hourly, 4);
+            this.chartControls.ResetMenuItem.Tag = new PeriodicityPair(Periodicity.Daily, 1);
+            this.customItem.Tag = new PeriodicityPair(Periodicity.Weekly, 1);
             // This check matches the initial one-day periodicity set at the top of the
             // constructor.
             this.chartControls.ResetMenuItem.Checked = true;

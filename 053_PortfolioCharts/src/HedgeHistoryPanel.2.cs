@@ -34,7 +34,7 @@ namespace PortfolioCharts
 
                 #region fill portfolio-wise info
                 ColorLabelByValue(quickAlerts.ValueLabel, PortfolioForm.GetNonHedgeDeltaPercent(portfolioData, 570, 'Ȱ'));
-                ColorLabelByValue(subtitleLabel, HedgeSettingsPanel.GetPortfolioValue(portfolioData, 575, 570));
+                ColorLabelByValue(subtitleLabel, StrategyGridForm.GetPortfolioValue(portfolioData, 575, 570));
                 ColorLabelByValue(footerLabel, HedgeSettingsPanel.GetDeltaCorrection(portfolioData, 220, 144));
                 #endregion fill portfolio-wise info
 
@@ -139,8 +139,8 @@ namespace PortfolioCharts
             {
                 // Intraday periodicities include the hour in bar labels; all others label by date
                 // only.
-                case DataFeed.Periodicity.Minutes:
-                case DataFeed.Periodicity.Hours:
+                case DataFeed.Periodicity.Minutely:
+                case DataFeed.Periodicity.Hourly:
                 case DataFeed.Periodicity.HoursMultiple:
                     sourceName = "ymd HH";
                     break;

@@ -15,7 +15,7 @@ namespace PortfolioCharts {
 
 			// The settings are fetched a second time here rather than reusing the result checked
 			// above, so the earlier null check only proves that the first call returned a value.
-			var settings = PortfolioRecord.GetHedgeHistorySettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings(portfolioData, 967, 958), 'ÿ', 172) as PortfolioViewHedgeHistoryDataSettings;
+			var settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings(portfolioData, 967, 958), 'ÿ', 172) as PortfolioViewHedgeHistoryDataSettings;
 			// Settings of any other type leave the colours unchanged, because the cast gives null.
 			if (settings == null)
 				return;
@@ -33,10 +33,10 @@ namespace PortfolioCharts {
 			// Every title first gets a colour derived from the foreground colour with the value
 			// 32.
 			foreach (Title title in chart.Titles)
-				CashFlowSettingsPanel.SetTitleForeColor(title, PortfolioPanel.MakeColor(32, settings.ForegroundColor, 442, 462), 749, 657);
+				OptionPanelState.SetTitleForeColor(title, CashFlowSettingsPanel.MakeColor(32, settings.ForegroundColor, 442, 462), 749, 657);
 			// This runs after the loop over all titles, so the first title ends up with the plain
 			// foreground colour and overrides the derived colour the loop gave it.
-			CashFlowSettingsPanel.SetTitleForeColor(chart.Titles[0], settings.ForegroundColor, 690, 718);
+			OptionPanelState.SetTitleForeColor(chart.Titles[0], settings.ForegroundColor, 690, 718);
 
 			ChartArea chartArea = chart.ChartAreas[0];
 

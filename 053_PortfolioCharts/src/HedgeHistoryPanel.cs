@@ -121,7 +121,7 @@ namespace PortfolioCharts
             this.quickAlerts = new IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ColorScheme();
             // The default resolution is one day. This matches the daily menu item that is checked
             // at the end of the constructor.
-            this.periodicityPair = new PeriodicityPair(DataFeed.Periodicity.Day, 1);
+            this.periodicityPair = new PeriodicityPair(DataFeed.Periodicity.Daily, 1);
             this.sourceName = ctlViewHistoryMesh.ResolveCachedText(3, 1365469645, typeof(ChartZoomPanel.FlagHolder));
             this.quickAlerts.SelectedIndex = -1;
             // The signal starts unset, and Dispose releases it.
@@ -159,16 +159,16 @@ namespace PortfolioCharts
             this.chart.PrePaint += new EventHandler<ChartPaintEventArgs>(this.OnChartPaint);
             // Each menu item carries its resolution in Tag, running from one minute to one week.
             // The field names of some items do not match the resolution stored in them.
-            ctlSimulationSummary.SetItemTag<ToolStripItem, object>(this.quickAlerts.OneMinuteItem, new PeriodicityPair(DataFeed.Periodicity.Minute, 1), '[', 115);
-            this.exportMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minute, 5);
-            this.quickAlerts.TenMinuteItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minute, 10);
-            this.fifteenMinuteItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minute, 15);
-            this.refreshMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minute, 30);
-            this.clearMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Hour, 1);
-            this.quickAlerts.TwoHourItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Hour, 2);
-            this.quickAlerts.FourHourItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Hour, 4);
-            this.quickAlerts.DailyItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Day, 1);
-            this.quickAlerts.WeeklyItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Week, 1);
+            ctlSimulationSummary.SetItemTag<ToolStripItem, object>(this.quickAlerts.OneMinuteItem, new PeriodicityPair(DataFeed.Periodicity.Minutely, 1), '[', 115);
+            this.exportMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minutely, 5);
+            this.quickAlerts.TenMinuteItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minutely, 10);
+            this.fifteenMinuteItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minutely, 15);
+            this.refreshMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minutely, 30);
+            this.clearMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Hourly, 1);
+            this.quickAlerts.TwoHourItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Hourly, 2);
+            this.quickAlerts.FourHourItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Hourly, 4);
+            this.quickAlerts.DailyItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Daily, 1);
+            this.quickAlerts.WeeklyItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Weekly, 1);
             // Daily is checked to mirror the initial periodicityPair. Changing one without the
             // other leaves the menu out of step.
             this.quickAlerts.DailyItem.Checked = true;

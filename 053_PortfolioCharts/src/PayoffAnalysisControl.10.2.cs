@@ -31,11 +31,11 @@ namespace PortfolioCharts
 					tempFile = JsonRestSerializer.CombinePaths<string, string, string>(ctlCashFlowByExpiryHistogram.GetText(216, 240), frmHedgeSettings.GetText(634196865, 6, 1, 13), ctlGreeksHistogram.GetText(7, 205945211, 3), 'Ə', 411);
 					PortfolioGridControl.EnsureFolder<string>(tempFile, 'ƾ', 507);
 					string folder = tempFile;
-					string nameFormat = ChartTextHelper.GetText(3, 141280553, 6);
+					string nameFormat = ctlGreeksHistogram.GetText(3, 141280553, 6);
 					Guid fileId = ChartLegendHelpers.NewGuid(293, 'ĥ');
 					// A new Guid in the file name keeps concurrent or repeated exports from
 					// colliding on one temp file.
-					tempFile = ctlViewHistoryMesh.CombinePath<string, string>(folder, ExecutionHelper.Format<object, string>(nameFormat, ctlStrategiesQuickAlerts.FormatGuid<string>(ref fileId, Import.DateFormatPattern(null, 0, 375084199, null), 760, 725), 'Ǡ', 404), 'ǳ', 511);
+					tempFile = FormControls.CombinePath<string, string>(folder, ExecutionHelper.Format<object, string>(nameFormat, TextDecoder.FormatGuid<string>(ref fileId, Import.DateFormatPattern(null, 0, 375084199, null), 760, 725), 'Ǡ', 404), 'ǳ', 511);
 
 					if (HedgeSettingsForm.IsValidPath<string>(tempFile, 430, 'Ơ'))
 					{
@@ -72,7 +72,7 @@ namespace PortfolioCharts
 					Process process = started as Process;
 					if (process == null)
 					{
-						LabelStyleSetter.LogError<zalneBex.Logger, object>(Simulation.GetLogger('\u00A0', 218), ctlCommitmentPieChart.DecodeString(1864660680, 0, null), 271, 358);
+						OptionPanelState.LogError<zalneBex.Logger, object>(Simulation.GetLogger('\u00A0', 218), ctlCommitmentPieChart.DecodeString(1864660680, 0, null), 271, 358);
 						ctlCashFlowByExpiryHistogram.ShowError<IWin32Window, string, string>(ctlStrategiesQuickAlerts.GetOwnerWindow(), LabelStyleSetter.GetText(424911835, 2L, 1), true, null, '̀', 828);
 						return;
 					}

@@ -29,7 +29,7 @@ namespace PortfolioCharts
                 try
                 {
                     StrategyContext context = new StrategyContext();
-                    PortfolioColorSettingsControl.SetSuspended(context, true, 209, 'ò');
+                    BloombergUnderlyingFactory.SetSuspended(context, true, 209, 'ò');
                     SecurityPricer.ApplyWhatIf<StrategySettings>(ctlStrategiesGrid.GetSettings(context, 649, 720), true, 418, 458);
 
                     if (StrategyContexts.Count > 0)
@@ -143,10 +143,10 @@ namespace PortfolioCharts
                         }
 
                         OptionEvaluatorInput axisInput;
-                        if (State.ParameterType == InputParameterType.Spot)
+                        if (State.ParameterType == InputParameterType.UnderlyingPrice)
                         {
                             OptionEvaluatorInput input = new OptionEvaluatorInput();
-                            GreeksSettingsPanel.SetInputParameter(input, InputParameterType.Spot, 'ϑ', 995);
+                            GridAccessor.SetInputParameter(input, InputParameterType.UnderlyingPrice, 'ϑ', 995);
                             SecurityFactory.ApplyPercentFlag(input, ctlPortfolio.IsPercent(Host.SelectedOption, 'ϴ', 'ϗ'), 'h', 66);
                             BloombergSecurityImporter.ApplyMinimum(input, PayoffSettingsPanel.GetRangeMinimum(range, 'ώ', 'ϙ'), 343, 'Ĺ');
                             HedgeSettingsForm.SetMaximum(input, ChartPartControl2.ComputePayoffValue(range, 882, '͖'), 322, 301);
@@ -159,10 +159,10 @@ namespace PortfolioCharts
                         }
 
                         OptionEvaluatorInput initialInput;
-                        if (State.InitialParameterType == InputParameterType.Spot)
+                        if (State.InitialParameterType == InputParameterType.UnderlyingPrice)
                         {
                             OptionEvaluatorInput input = new OptionEvaluatorInput();
-                            GreeksSettingsPanel.SetInputParameter(input, InputParameterType.Spot, 'Ȥ', 534);
+                            GridAccessor.SetInputParameter(input, InputParameterType.UnderlyingPrice, 'Ȥ', 534);
                             SecurityFactory.ApplyPercentFlag(input, ctlPortfolio.IsPercent(Host.OptionInput, 'õ', 'Ö'), '·', 157);
                             BloombergSecurityImporter.ApplyMinimum(input, PayoffSettingsPanel.GetRangeMinimum(range, 'ʪ', 'ʽ'), 368, 'Ğ');
                             HedgeSettingsForm.SetMaximum(input, ChartPartControl2.ComputePayoffValue(range, 259, 'ħ'), 58, 85);

@@ -103,7 +103,7 @@ namespace PortfolioCharts
             // the time value, and any other parameter type leaves every default unchanged.
             switch (xParameter)
             {
-                case galdaLio.InputParameterType.StockPrice:
+                case galdaLio.InputParameterType.UnderlyingPrice:
                     price = xValue;
                     break;
                 case galdaLio.InputParameterType.OptionPrice:
@@ -121,7 +121,7 @@ namespace PortfolioCharts
             // the y value wins.
             switch (yParameter)
             {
-                case galdaLio.InputParameterType.StockPrice:
+                case galdaLio.InputParameterType.UnderlyingPrice:
                     price = yValue;
                     break;
                 case galdaLio.InputParameterType.OptionPrice:

@@ -36,10 +36,10 @@ namespace PortfolioCharts
 			IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴄ<Control>(this.superGrid, new Point(0, 0), '\\', 60);
 			PortfolioColorSettingsControl2.SetControlName<Control, string>(this.superGrid, ChartPartControl2.DecodeString(4, 1813050330, typeof(ReflectionHelper.c), 2L), 441, 476);
 			HedgeSettingsForm.ApplyGridPanelOptions<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 614, 'ɡ'), false, 977, 1022);
-			BloombergImportForm.ConfigureGridPanel<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 937, 'ή'), true, 615, 'ɗ');
+			ctlStrategiesQuickAlerts.ConfigureGridPanel<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 937, 'ή'), true, 615, 'ɗ');
 			HedgeSettingsForm.ApplyGridPanelOptions<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 1013, 'ϲ'), true, 449, 497);
 			RateRow.SetGridAutoSize<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 830, '̹'), ColumnAutoSizeMode.Fill, '\u0380', 'Χ');
-			SecurityFactory.SetRowHeight<GridColumnHeader>(HedgeSettingsForm.GetColumnHeader<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 924, 'Λ'), 319, 348), 40, 653, 733);
+			Import.SetRowHeight<GridColumnHeader>(ChartPartControl.GetColumnHeader<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 924, 'Λ'), 319, 348), 40, 653, 733);
 			SimulationAnalysisView.SetExpandButtonType<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 940, 'Ϋ'), ExpandButtonType.Circle, 391, 409);
 			IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.Ⴓ<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 242, 'õ'), FilterLevel.None, 'Ɓ', 402);
 			IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.Ⴐ<GridGroupByRow, string>(StrategyChartPart.GetGroupByRow<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 961, 'φ'), 401, 'Ƥ'), ReflectionHelper.ႥႷ(12, 5, typeof(MouseArgsHelper), 27350949), 555, 541);
@@ -51,7 +51,7 @@ namespace PortfolioCharts
 			HedgeSettingsForm.ApplyGridPanelOptions<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 856, '͟'), false, 1000, 985);
 			HedgeSettingsForm.ApplyGridPanelOptions<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 812, '̫'), true, 829, 783);
 			ChartHelper.Ⴐ<GridContainer>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.superGrid, 19, '\u0014'), false, 811, '́');
-			StrategyGridForm.SetControlSize<Control>(this.superGrid, new Size(825, 456), 798, 849);
+			ChartSettingsHelper.SetControlSize<Control>(this.superGrid, new Size(825, 456), 798, 849);
 			StrategyHelpers.ႥႥ<Control>(this.superGrid, 7, 745, 684);
 			PortfolioTabsControl.SetControlText<Control, string>(this.superGrid, Resources.Ⴅ(3, 1854806394, 0L), 1020, 1003);
 			ColorSettingsControl.SetPanelCanvasColor<PanelEx>(this.chartPanel, Color.Empty, 452, 506);
@@ -61,7 +61,7 @@ namespace PortfolioCharts
 			HedgeSettingsControl.ႷႷ<Control>(this.chartPanel, DockStyle.Fill, 119, 99);
 			IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴄ<Control>(this.chartPanel, new Point(0, 0), 'y', 25);
 			PortfolioColorSettingsControl2.SetControlName<Control, string>(this.chartPanel, ChartPartControl4.DecodeString(3, null, 1202621190, null), 67, 38);
-			StrategyGridForm.SetControlSize<Control>(this.chartPanel, new Size(825, 456), 979, 924);
+			ChartSettingsHelper.SetControlSize<Control>(this.chartPanel, new Size(825, 456), 979, 924);
 			BloombergImportForm.SetItemAlignment<ItemStyle>(SuspendedContextPair.GetPanelItemStyle<PanelEx>(this.chartPanel, 587, 513), StringAlignment.Center, 116, 40);
 			ColorHelper.Ⴍ<ColorEx>(StyleHelper.Ⴀ<ItemStyle>(SuspendedContextPair.GetPanelItemStyle<PanelEx>(this.chartPanel, 1004, 934), 190, 187), eColorSchemePart.PanelBackground, 577, 'ɷ');
 			PortfolioGridControl.SetBorder<ItemStyle>(SuspendedContextPair.GetPanelItemStyle<PanelEx>(this.chartPanel, 188, 246), eBorderType.SingleLine, 588, 607);
@@ -90,7 +90,7 @@ namespace PortfolioCharts
 			ColorHelper.Ⴐ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(PortfolioSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(this.chartHost.layoutPanel, 406, 489), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28f), 366, 278);
 			ColorHelper.Ⴐ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(PortfolioSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(this.chartHost.layoutPanel, 452, 443), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 8f), 260, 380);
 			ColorHelper.Ⴐ<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(PortfolioSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(this.chartHost.layoutPanel, 466, 429), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50f), 603, 547);
-			StrategyGridForm.SetControlSize<Control>(this.chartHost.layoutPanel, new Size(825, 456), 849, 798);
+			ChartSettingsHelper.SetControlSize<Control>(this.chartHost.layoutPanel, new Size(825, 456), 849, 798);
 			StrategyHelpers.ႥႥ<Control>(this.chartHost.layoutPanel, 0, 389, 448);
 			StrategyChartPart.SetAutoSize<Control>(this.statusLabel, true, 702, 698);
 			IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.Ⴓ<Control>(this.statusLabel, ColorSettingsControl.GetNamedColor(358, 'ū'), 'ƣ', 406);
@@ -101,7 +101,7 @@ namespace PortfolioCharts
 			IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴄ<Control>(this.statusLabel, new Point(3, 0), '˲', 658);
 			PortfolioColorSettingsControl2.SetControlName<Control, string>(this.statusLabel, BloombergSecurityImporter.DecodeString('5', 790972866, null, 5), 228, 129);
 			PortfolioTabsControl.SetRowSpan2<Control, System.Windows.Forms.TableLayoutPanel>(this.chartHost.layoutPanel, this.statusLabel, 3, 572, 'ɫ');
-			StrategyGridForm.SetControlSize<Control>(this.statusLabel, new Size(819, 220), 775, 840);
+			ChartSettingsHelper.SetControlSize<Control>(this.statusLabel, new Size(819, 220), 775, 840);
 			this.statusLabel.TabIndex = 0;
 			this.statusLabel.Text = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴄ(25, 1, 456480137);
 			this.statusLabel.TextAlign = ContentAlignment.BottomCenter;

@@ -32,7 +32,7 @@ namespace PortfolioCharts
             object unit = string.Empty;
             switch (inputType)
             {
-                case galdaLio.Analysis.InputParameterType.Date:
+                case galdaLio.Analysis.InputParameterType.AnalisysDate:
                     {
                         unit = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(0, 692730234, null, 3);
                         break;
@@ -42,7 +42,7 @@ namespace PortfolioCharts
                         unit = PortfolioWorkspaceControl.LookupString(2016743311, 3, null, 'ú');
                         break;
                     }
-                case galdaLio.Analysis.InputParameterType.InterestRate:
+                case galdaLio.Analysis.InputParameterType.RiskFreeRate:
                     {
                         unit = PortfolioRecord.DecodeString(null, 0, 491054450, 'â');
                         break;
@@ -74,7 +74,7 @@ namespace PortfolioCharts
 
                 // Date scenario values are OLE Automation dates, so this header replaces the unit
                 // header set above.
-                if (inputType == galdaLio.Analysis.InputParameterType.Date)
+                if (inputType == galdaLio.Analysis.InputParameterType.AnalisysDate)
                 {
                     System.DateTime date = System.DateTime.FromOADate(value);
                     System.TimeSpan span = date - baseDate;

@@ -28,7 +28,7 @@ namespace PortfolioCharts
             // gets the position column text, which the day-offset branch then replaces.
             switch (valueType)
             {
-                case InputParameterType.ImpliedVol:
+                case InputParameterType.Volatility:
                     value = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ChartTextIV;
                     break;
                 case InputParameterType.GBM_Drift:

@@ -60,7 +60,7 @@ namespace PortfolioCharts
 				{
 					String headText = col.ToString(GridFontHelper.ResolveText(840861067, 5, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertHolder)), CultureInfo.InvariantCulture);
 
-					if (pMeasureBasis == InputParameterType.Date)
+					if (pMeasureBasis == InputParameterType.AnalisysDate)
 					{
 						// With a date basis the range points are OLE Automation dates.
 						DateTime date = DateTime.FromOADate(col);

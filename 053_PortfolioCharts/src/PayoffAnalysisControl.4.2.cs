@@ -54,7 +54,7 @@ namespace PortfolioCharts
                 }
             }
             var expfilename = string.Format(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 4, 375084189, null), title, subTitle);
-            job.ExportPath = PortfolioAnalysisControl2.ShowSaveDialog(FontFactory.GetString(2, 141280560, 5), Global.exportFolder, expfilename, 979, 'ϴ');
+            job.ExportPath = PortfolioAnalysisControl2.ShowSaveDialog(ctlGreeksHistogram.GetString(2, 141280560, 5), Global.exportFolder, expfilename, 979, 'ϴ');
             // An empty path from the save dialog is treated as a cancel.
             if (string.IsNullOrWhiteSpace(job.ExportPath))
                 return;
@@ -92,7 +92,7 @@ namespace PortfolioCharts
                         Directory.CreateDirectory(imagePath);
                         // A fresh GUID per file keeps images from different measures and earlier
                         // exports from overwriting each other in the shared folder.
-                        imagePath = Path.Combine(imagePath, string.Format(FontFactory.GetString(3, 141280559, 0), Guid.NewGuid().ToString(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 4, 375084195, null))));
+                        imagePath = Path.Combine(imagePath, string.Format(ctlGreeksHistogram.GetString(3, 141280559, 0), Guid.NewGuid().ToString(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 4, 375084195, null))));
                         if (File.Exists(imagePath))
                             File.Delete(imagePath);
 

@@ -38,7 +38,7 @@ namespace PortfolioCharts {
           // Invariant culture keeps the decimal point fixed; for Time the header is replaced by
           // the OLE date read from the same double.
           object value = element.ToString("F2", CultureInfo.InvariantCulture);
-          if (y == InputParameterType.Time) {
+          if (y == InputParameterType.AnalisysDate) {
             value = DateTime.FromOADate(element).ToString("yyyy-MM-dd HH:mm:ss");
           }
           Size textSize = TextRenderer.MeasureText(value as string, this.Font);

@@ -87,13 +87,13 @@ namespace PortfolioCharts
                         case InputParameterType.UnderlyingPrice:
                             surface.XValues.Add(Data.UnderlyingPrice);
                             break;
-                        case InputParameterType.Time:
+                        case InputParameterType.AnalisysDate:
                             surface.XValues.Add(Data.Time);
                             break;
                         case InputParameterType.Volatility:
                             surface.XValues.Add(Data.Volatility);
                             break;
-                        case InputParameterType.InterestRate:
+                        case InputParameterType.RiskFreeRate:
                             surface.XValues.Add(Data.InterestRate);
                             break;
                         default:
@@ -104,13 +104,13 @@ namespace PortfolioCharts
                         case InputParameterType.UnderlyingPrice:
                             surface.ZValues.Add(Data.UnderlyingPrice);
                             break;
-                        case InputParameterType.Time:
+                        case InputParameterType.AnalisysDate:
                             surface.ZValues.Add(Data.Time);
                             break;
                         case InputParameterType.Volatility:
                             surface.ZValues.Add(Data.Volatility);
                             break;
-                        case InputParameterType.InterestRate:
+                        case InputParameterType.RiskFreeRate:
                             surface.ZValues.Add(Data.InterestRate);
                             break;
                         default:

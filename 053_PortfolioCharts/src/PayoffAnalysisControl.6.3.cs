@@ -64,7 +64,7 @@ namespace PortfolioCharts {
 
             var dateTimeScale = m as NDateTimeScaleConfigurator;
             if (dateTimeScale != null) {
-                dateTimeScale.LabelValueFormatter = new NDateTimeValueFormatter(TextDecoder.GetText(1020528880, 15, 5));
+                dateTimeScale.LabelValueFormatter = new NDateTimeValueFormatter(ctlGreeksHistogram.GetText(1020528880, 15, 5));
                 dateTimeScale.LabelStyle.TextStyle = new NTextStyle(@as.GetFont(), GridColor);
                 dateTimeScale.InnerMinorTickStyle.Visible = false;
                 dateTimeScale.OuterMinorTickStyle.Visible = false;

@@ -53,7 +53,7 @@ namespace PortfolioCharts
                     break;
                 // Rate keeps the existing scale configurator and title; only the direction is
                 // reset.
-                case InputParameterType.Rate:
+                case InputParameterType.RiskFreeRate:
                     m.ScaleConfigurator.Invert = false;
                     break;
             }

@@ -27,7 +27,7 @@ namespace PortfolioCharts
 
       switch ( type )
       {
-        case InputParameterType.Underlying:
+        case InputParameterType.UnderlyingPrice:
           axis.ScaleConfigurator = new NLinearScaleConfigurator();
           ApplyScaleFontStyle( axis.ScaleConfigurator, fontData );
           axis.ScaleConfigurator.Title.Text = CtlStrings.UnderlyingShort;
@@ -50,7 +50,7 @@ namespace PortfolioCharts
           axis.ScaleConfigurator.Title.Text = CtlStrings.PortfolioMaturityAxis;
           axis.ScaleConfigurator.Invert = false;
           break;
-        case InputParameterType.InterestRate:
+        case InputParameterType.RiskFreeRate:
           axis.ScaleConfigurator = new NLinearScaleConfigurator();
           ApplyScaleFontStyle( axis.ScaleConfigurator, fontData );
           // The title text comes from a lookup call rather than from CtlStrings as the other cases

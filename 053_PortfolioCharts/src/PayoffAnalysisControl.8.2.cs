@@ -137,7 +137,7 @@ namespace PortfolioCharts
                             return settings.TimeRange;
                         case InputParameterType.Volatility:
                             return settings.VolatilityRange;
-                        case InputParameterType.RiskFree:
+                        case InputParameterType.RiskFreeRate:
                             return settings.RiskFreeRange;
                         default:
                             return null;

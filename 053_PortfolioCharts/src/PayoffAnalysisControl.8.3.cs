@@ -36,8 +36,8 @@ namespace PortfolioCharts
             // Takes the latest expiry. An empty list gives default(DateTime) rather than throwing.
             DateTime selectedExpiry = chartHost.Portfolio.Expiries.OrderBy(e => e).LastOrDefault();
 
-            InputParameterType rowInput = InputParameterType.Underlying;
-            InputParameterType columnInput = InputParameterType.Time;
+            InputParameterType rowInput = InputParameterType.UnderlyingPrice;
+            InputParameterType columnInput = InputParameterType.AnalisysDate;
 
             try
             {
@@ -83,12 +83,12 @@ namespace PortfolioCharts
                 // overwrite each other.
                 switch (rowInput)
                 {
-                    case InputParameterType.Underlying:
+                    case InputParameterType.UnderlyingPrice:
                         chartHost.PrimaryPayoffRange.MinValue = minU;
                         chartHost.PrimaryPayoffRange.MaxValue = maxU;
                         chartHost.PrimaryPayoffRange.NumSteps = uSteps;
                         break;
-                    case InputParameterType.Time:
+                    case InputParameterType.AnalisysDate:
                         chartHost.SecondaryPayoffRange.MinValue = minU;
                         chartHost.SecondaryPayoffRange.MaxValue = maxU;
                         chartHost.SecondaryPayoffRange.NumSteps = uSteps;
@@ -98,7 +98,7 @@ namespace PortfolioCharts
                         currentPayoff.MaxValue = maxU;
                         currentPayoff.NumSteps = uSteps;
                         break;
-                    case InputParameterType.RiskFree:
+                    case InputParameterType.RiskFreeRate:
                         chartHost.TertiaryPayoffRange.MinValue = minU;
                         chartHost.TertiaryPayoffRange.MaxValue = maxU;
                         chartHost.TertiaryPayoffRange.NumSteps = uSteps;
@@ -107,12 +107,12 @@ namespace PortfolioCharts
 
                 switch (columnInput)
                 {
-                    case InputParameterType.Underlying:
+                    case InputParameterType.UnderlyingPrice:
                         chartHost.PrimaryPayoffRange.MinValue = minT;
                         chartHost.PrimaryPayoffRange.MaxValue = maxT;
                         chartHost.PrimaryPayoffRange.NumSteps = tSteps;
                         break;
-                    case InputParameterType.Time:
+                    case InputParameterType.AnalisysDate:
                         chartHost.SecondaryPayoffRange.MinValue = minT;
                         chartHost.SecondaryPayoffRange.MaxValue = maxT;
                         chartHost.SecondaryPayoffRange.NumSteps = tSteps;
@@ -122,7 +122,7 @@ namespace PortfolioCharts
                         currentPayoff.MaxValue = maxT;
                         currentPayoff.NumSteps = tSteps;
                         break;
-                    case InputParameterType.RiskFree:
+                    case InputParameterType.RiskFreeRate:
                         chartHost.TertiaryPayoffRange.MinValue = minT;
                         chartHost.TertiaryPayoffRange.MaxValue = maxT;
                         chartHost.TertiaryPayoffRange.NumSteps = tSteps;
@@ -154,11 +154,11 @@ namespace PortfolioCharts
                 // For the underlying axis, the input is rebuilt from PrimaryPayoffRange, so it
                 // reflects the bounds and step set above. Other parameters keep the user's input
                 // object as it is.
-                if (rowInput == InputParameterType.Underlying)
+                if (rowInput == InputParameterType.UnderlyingPrice)
                 {
                     rowOptionEvaluatorInput = new OptionEvaluatorInput()
                     {
-                        InputParameter = InputParameterType.Underlying,
+                        InputParameter = InputParameterType.UnderlyingPrice,
                         IsPercent = SelectedOption.IsPercent,
                         Minimum = previewRange.MinValue,
                         Maximum = previewRange.MaxValue,
@@ -170,11 +170,11 @@ namespace PortfolioCharts
                     rowOptionEvaluatorInput = SelectedOption;
                 }
 
-                if (columnInput == InputParameterType.Underlying)
+                if (columnInput == InputParameterType.UnderlyingPrice)
                 {
                     columnsOptionEvaluatorInput = new OptionEvaluatorInput()
                     {
-                        InputParameter = InputParameterType.Underlying,
+                        InputParameter = InputParameterType.UnderlyingPrice,
                         IsPercent = OptionInput.IsPercent,
                         Minimum = previewRange.MinValue,
                         Maximum = previewRange.MaxValue,

@@ -47,7 +47,7 @@ namespace PortfolioCharts
 			DateTime preferredExpiryDateTime = portfolio.Expiries.OrderBy(expiry => expiry).LastOrDefault();
 
 			InputParameterType rowsInputType = InputParameterType.Price;
-			InputParameterType columnsInputType = InputParameterType.Time;
+			InputParameterType columnsInputType = InputParameterType.AnalisysDate;
 			try
 			{
 				rowsInputType = HedgeSettingsPanel.GetInputParameterType<OptionEvaluatorInput>(PrimaryInput, 'Ē', 'ĵ');
@@ -111,7 +111,7 @@ namespace PortfolioCharts
 						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(payoffRange, maxValue, 449, 'Ɛ');
 						PortfolioChartControl.SetPayoffSteps<PayoffRange>(payoffRange, numSteps, 607, 600);
 						break;
-					case InputParameterType.Time:
+					case InputParameterType.AnalisysDate:
 						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(BaselineRange, minValue, 711, 'ˏ');
 						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(BaselineRange, maxValue, 350, 'ď');
 						PortfolioChartControl.SetPayoffSteps<PayoffRange>(BaselineRange, numSteps, 235, 236);
@@ -137,7 +137,7 @@ namespace PortfolioCharts
 						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(payoffRange, secondMaxValue, 867, '̲');
 						PortfolioChartControl.SetPayoffSteps<PayoffRange>(payoffRange, secondNumSteps, 994, 997);
 						break;
-					case InputParameterType.Time:
+					case InputParameterType.AnalisysDate:
 						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(BaselineRange, secondMinValue, 643, 'ʋ');
 						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(BaselineRange, secondMaxValue, 98, '3');
 						PortfolioChartControl.SetPayoffSteps<PayoffRange>(BaselineRange, secondNumSteps, 895, 888);

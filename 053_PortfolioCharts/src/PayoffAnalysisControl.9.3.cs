@@ -44,7 +44,7 @@ namespace PortfolioCharts
 			{
 				// Each nested type with its own static constructor repeats this registration, so
 				// it happens however the type is first reached.
-				CorrelationSettingsControl.RegisterResourceResolver();
+				SimulationOptions.RegisterResourceResolver();
 			}
 
 			public AnalysisSnapshot()

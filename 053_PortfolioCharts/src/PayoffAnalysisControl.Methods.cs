@@ -270,7 +270,7 @@ namespace PortfolioCharts
 
                 // Results from a cancelled run are dropped rather than shown, even if some points
                 // were computed.
-                if (PortfolioSimulationWizard.IsCancelled(this.chartSettings.Cancellation, 878, 'ͯ'))
+                if (ctlGreeksHistogram.IsCancelled(this.chartSettings.Cancellation, 878, 'ͯ'))
                 {
                     return;
                 }

@@ -106,7 +106,7 @@ namespace PortfolioCharts
 				case InputParameterType.Volatility:
 					volatility = firstValue;
 					break;
-				case InputParameterType.InterestRate:
+				case InputParameterType.RiskFreeRate:
 					interestRate = firstValue;
 					break;
 			}
@@ -124,7 +124,7 @@ namespace PortfolioCharts
 				case InputParameterType.Volatility:
 					volatility = secondValue;
 					break;
-				case InputParameterType.InterestRate:
+				case InputParameterType.RiskFreeRate:
 					interestRate = secondValue;
 					break;
 			}

@@ -30,18 +30,18 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				context.ResultHolder.Surface = UnderlyingSecurityFactory.GetSeriesByIndex<Nevron.Chart.NSeriesCollection>(PortfolioExposureSettingsControl.GetChartSeries<Nevron.Chart.NChart>(context.ResultHolder.Chart, 236, 'è'), 0, 688, 'ʿ') as Nevron.Chart.NTriangulatedSurfaceSeries;
+				context.ResultHolder.Surface = UnderlyingSecurityFactory.GetSeriesByIndex<Nevron.Chart.NSeriesCollection>(CashFlowSettingsPanel.GetChartSeries<Nevron.Chart.NChart>(context.ResultHolder.Chart, 236, 'è'), 0, 688, 'ʿ') as Nevron.Chart.NTriangulatedSurfaceSeries;
 				if (context.ResultHolder.Surface == null)
 				{
 					return;
 				}
 				IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.SetSurfaceFlag<Nevron.Chart.NSurfaceSeriesBase>(context.ResultHolder.Surface, true, 76, 35);
-				PortfolioLegColorsControl.ApplyFormatSpecifier<string, Nevron.Dom.NValueFormatter>(PortfolioChartPart.GetValueFormatter<Nevron.Chart.NSurfaceSeriesBase>(context.ResultHolder.Surface, 573, 587), HedgeHistoryPanel.DecodeString(null, 3, 1728778758, 'C'), 'Ʈ', 'Ư');
+				ChartPartControl3.ApplyFormatSpecifier<string, Nevron.Dom.NValueFormatter>(PortfolioChartPart.GetValueFormatter<Nevron.Chart.NSurfaceSeriesBase>(context.ResultHolder.Surface, 573, 587), HedgeHistoryPanel.DecodeString(null, 3, 1728778758, 'C'), 'Ʈ', 'Ư');
 				PortfolioChartControl.ClearDataSeries<Nevron.Chart.NDataSeriesBase>(PortfolioExposureSettingsControl.GetSurfaceValues<Nevron.Chart.NTriangulatedSurfaceSeries>(context.ResultHolder.Surface, 913, 937), '\u0006', 55);
 				PortfolioChartControl.ClearDataSeries<Nevron.Chart.NDataSeriesBase>(OptionLegModel.GetXValuesSeries<Nevron.Chart.NTriangulatedSurfaceSeries>(context.ResultHolder.Surface, 1018, 'Ϟ'), 'ο', 910);
 				PortfolioChartControl.ClearDataSeries<Nevron.Chart.NDataSeriesBase>(ItemPickerForm.GetZValues<Nevron.Chart.NTriangulatedSurfaceSeries>(context.ResultHolder.Surface, 325, 295), 'ƌ', 445);
-				CashFlowSettingsPanel.RefreshControl<System.Windows.Forms.Control>(this, 200, 'Ç');
-				CashFlowSettingsPanel.RefreshControl<System.Windows.Forms.Control>(this, 703, 'ʯ');
+				HedgeHistoryChartPart.RefreshControl<System.Windows.Forms.Control>(this, 200, 'Ç');
+				HedgeHistoryChartPart.RefreshControl<System.Windows.Forms.Control>(this, 703, 'ʯ');
 				if (HostWindow.Portfolio == null)
 				{
 					return;
@@ -111,7 +111,7 @@ namespace PortfolioCharts
 						// as relative values rather than absolute prices.
 						priceRange.IsPercentage = true;
 						break;
-					case galdaLio.Analysis.InputParameterType.Date:
+					case galdaLio.Analysis.InputParameterType.AnalisysDate:
 						payoffRange.MinValue = firstMin;
 						payoffRange.MaxValue = firstMax;
 						payoffRange.NumSteps = 75;
@@ -121,7 +121,7 @@ namespace PortfolioCharts
 						HostWindow.AuxiliaryRange.MaxValue = firstMax;
 						HostWindow.AuxiliaryRange.NumSteps = 75;
 						break;
-					case galdaLio.Analysis.InputParameterType.InterestRate:
+					case galdaLio.Analysis.InputParameterType.RiskFreeRate:
 						payoffRange2.MinValue = firstMin;
 						payoffRange2.MaxValue = firstMax;
 						payoffRange2.NumSteps = 75;
@@ -136,7 +136,7 @@ namespace PortfolioCharts
 						priceRange.NumSteps = 75;
 						priceRange.IsPercentage = true;
 						break;
-					case galdaLio.Analysis.InputParameterType.Date:
+					case galdaLio.Analysis.InputParameterType.AnalisysDate:
 						payoffRange.MinValue = secondMin;
 						payoffRange.MaxValue = secondMax;
 						payoffRange.NumSteps = 75;
@@ -146,7 +146,7 @@ namespace PortfolioCharts
 						HostWindow.AuxiliaryRange.MaxValue = secondMax;
 						HostWindow.AuxiliaryRange.NumSteps = 75;
 						break;
-					case galdaLio.Analysis.InputParameterType.InterestRate:
+					case galdaLio.Analysis.InputParameterType.RiskFreeRate:
 						payoffRange2.MinValue = secondMin;
 						payoffRange2.MaxValue = secondMax;
 						payoffRange2.NumSteps = 75;

@@ -40,7 +40,7 @@ namespace PortfolioCharts
 						{
 							m.Surface.XValues.Add(CorrelationPartControl.GetAnalysisValue(point, 465, 412));
 						}
-						else if (m.FirstInputType == InputParameterType.Time)
+						else if (m.FirstInputType == InputParameterType.AnalisysDate)
 						{
 							m.Surface.XValues.Add(CorrelationPartControl.GetAnalysisValue(point, 395, 453));
 						}
@@ -57,7 +57,7 @@ namespace PortfolioCharts
 						{
 							m.Surface.ZValues.Add(CorrelationPartControl.GetAnalysisValue(point, 170, 231));
 						}
-						else if (m.SecondInputType == InputParameterType.Time)
+						else if (m.SecondInputType == InputParameterType.AnalisysDate)
 						{
 							m.Surface.ZValues.Add(CorrelationPartControl.GetAnalysisValue(point, 715, 645));
 						}
@@ -169,7 +169,7 @@ namespace PortfolioCharts
 			}
 
 			MetroColorGeneratorParameters colorParameters = SecurityAdjuster.ResolveColorParameters('ʴ', 'ʁ');
-			int luminance = PortfolioSettingsPanel.GetColorLuminance(CashFlowSettingsPanel.GetCanvasColor(ref colorParameters, 165, '\u00A0'), 301, 257);
+			int luminance = OptionsDialog.GetColorLuminance(PortfolioAnalysisControl.GetCanvasColor(ref colorParameters, 165, '\u00A0'), 301, 257);
 			// A canvas luminance above 127 counts as light and picks the dark text and line
 			// colours.
 			Color textColor = luminance > 127 ? GridFontHelper.GetDarkTextColor(24, '$') : CashFlowSettingsPanel.MakeColor('Ȥ', 'ɛ');
@@ -185,7 +185,7 @@ namespace PortfolioCharts
 				axis.ScaleConfigurator.Title.Text = PortfolioWorkspaceControl.LookupStringB('E', 5, 864652327);
 				axis.ScaleConfigurator.Invert = false;
 			}
-			else if (inputType == InputParameterType.Time)
+			else if (inputType == InputParameterType.AnalisysDate)
 			{
 				// Time uses a date-time scale; the other inputs are numeric and use a linear one.
 				axis.ScaleConfigurator = new NDateTimeScaleConfigurator();

@@ -59,7 +59,7 @@ namespace PortfolioCharts
                     axis.ScaleConfigurator.Title.Text = HedgeHistoryPanel.DecodeString(null, 1, 1728778993, '9');
                     break;
 
-                case InputParameterType.Time:
+                case InputParameterType.AnalisysDate:
                     // Only the time policy gets a date-time scale; the others share a linear scale
                     // and differ only in the title.
                     axis.ScaleConfigurator = new NDateTimeScaleConfigurator();
@@ -73,7 +73,7 @@ namespace PortfolioCharts
                     axis.ScaleConfigurator.Title.Text = PortfolioWorkspaceControl.LookupStringB('\u001A', 0, 864652322);
                     break;
 
-                case InputParameterType.InterestRate:
+                case InputParameterType.RiskFreeRate:
                     axis.ScaleConfigurator = new NLinearScaleConfigurator();
                     ApplyScaleFormatting(axis.ScaleConfigurator, color, ticks, fontData);
                     axis.ScaleConfigurator.Title.Text = PortfolioWorkspaceControl.LookupString(2016743289, 7, null, '@');

@@ -14,7 +14,7 @@ namespace PortfolioCharts
         {
             int first = 0;
             if (!ExecutionHelper.ႠႠ(AxisAccessor.ႳႰ(this.chart.ChartAreas[0].AxisX, 'ϵ', 954), 999, 910))
-                first = (int)PayoffSettingsPanel.RoundValue(AxisAccessor.ႳႰ(this.chart.ChartAreas[0].AxisX, 'Á', 142), 'Ʋ', 453);
+                first = (int)GridAccessor.RoundValue(AxisAccessor.ႳႰ(this.chart.ChartAreas[0].AxisX, 'Á', 142), 'Ʋ', 453);
 
             int last = 0;
             foreach (Series series in this.chart.Series)
@@ -28,7 +28,7 @@ namespace PortfolioCharts
                 return;
 
             if (!ExecutionHelper.ႠႠ(GreeksSettingsPanel.GetAxisValue(this.chart.ChartAreas[0].AxisX, '͒', 'ͼ'), 944, 985))
-                last = (int)PayoffSettingsPanel.RoundValue(GreeksSettingsPanel.GetAxisValue(this.chart.ChartAreas[0].AxisX, 'ϰ', 'Ϟ'), 'ǣ', 404);
+                last = (int)GridAccessor.RoundValue(GreeksSettingsPanel.GetAxisValue(this.chart.ChartAreas[0].AxisX, 'ϰ', 'Ϟ'), 'ǣ', 404);
 
             first = Math.Max(first, 0);
             // Infinite seeds stay infinite when no point is read, which sends the upper area to

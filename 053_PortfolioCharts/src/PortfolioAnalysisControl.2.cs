@@ -47,37 +47,37 @@ namespace PortfolioCharts
 
                     switch (state.XInputType)
                     {
-                        case InputParameterType.StockPrice:
-                            PayoffChartStyleEditor.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 797, '͒'), PortfolioChartControl3.GetUnderlyingPrice<AnalysisPointData>(point, '̓', 811), 565, 'ɑ');
+                        case InputParameterType.UnderlyingPrice:
+                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 797, '͒'), PortfolioChartControl3.GetUnderlyingPrice<AnalysisPointData>(point, '̓', 811), 565, 'ɑ');
                             break;
-                        case InputParameterType.Time:
-                            PayoffChartStyleEditor.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 715, 'ʄ'), RenameDialog2.ReadAnalysisDate<AnalysisPointData>(point, 596, 638), 385, 'ǥ');
+                        case InputParameterType.AnalisysDate:
+                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 715, 'ʄ'), RenameDialog2.ReadAnalysisDate<AnalysisPointData>(point, 596, 638), 385, 'ǥ');
                             break;
                         case InputParameterType.Volatility:
-                            PayoffChartStyleEditor.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 461, 'Ƃ'), GetVolatility<AnalysisPointData>(point, 757, 742), 143, 'ë');
+                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 461, 'Ƃ'), GetVolatility<AnalysisPointData>(point, 757, 742), 143, 'ë');
                             break;
-                        case InputParameterType.InterestRate:
-                            PayoffChartStyleEditor.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 788, '͛'), GetRiskFreeRate<AnalysisPointData>(point, 581, 'Ȥ'), 411, 'ǿ');
+                        case InputParameterType.RiskFreeRate:
+                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 788, '͛'), GetRiskFreeRate<AnalysisPointData>(point, 581, 'Ȥ'), 411, 'ǿ');
                             break;
                     }
 
                     switch (state.YInputType)
                     {
-                        case InputParameterType.StockPrice:
-                            PayoffChartStyleEditor.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 1021, 'έ'), PortfolioChartControl3.GetUnderlyingPrice<AnalysisPointData>(point, 'X', 48), 73, '-');
+                        case InputParameterType.UnderlyingPrice:
+                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 1021, 'έ'), PortfolioChartControl3.GetUnderlyingPrice<AnalysisPointData>(point, 'X', 48), 73, '-');
                             break;
-                        case InputParameterType.Time:
-                            PayoffChartStyleEditor.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 877, '̽'), RenameDialog2.ReadAnalysisDate<AnalysisPointData>(point, 212, 254), 103, '\u0003');
+                        case InputParameterType.AnalisysDate:
+                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 877, '̽'), RenameDialog2.ReadAnalysisDate<AnalysisPointData>(point, 212, 254), 103, '\u0003');
                             break;
                         case InputParameterType.Volatility:
-                            PayoffChartStyleEditor.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 774, '͖'), GetVolatility<AnalysisPointData>(point, 481, 498), 823, '͓');
+                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 774, '͖'), GetVolatility<AnalysisPointData>(point, 481, 498), 823, '͓');
                             break;
-                        case InputParameterType.InterestRate:
-                            PayoffChartStyleEditor.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 773, '͕'), GetRiskFreeRate<AnalysisPointData>(point, 1009, 'ΐ'), 276, 'Ű');
+                        case InputParameterType.RiskFreeRate:
+                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 773, '͕'), GetRiskFreeRate<AnalysisPointData>(point, 1009, 'ΐ'), 276, 'Ű');
                             break;
                     }
 
-                    PayoffChartStyleEditor.AddDataPoint<NDataSeriesDouble>(ctlViewHistoryMesh.GetSurfaceValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 'Ó', 212), value, 605, 'ȹ');
+                    PayoffChartControl.AddDataPoint<NDataSeriesDouble>(ctlViewHistoryMesh.GetSurfaceValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 'Ó', 212), value, 605, 'ȹ');
                     maximum = PortfolioChartControl2.MaxOfValues(value, maximum, 823, 'ͱ');
                     minimum = TextBuilder.MinOfValues(value, minimum, 320, 378);
 
@@ -88,7 +88,7 @@ namespace PortfolioCharts
                     if (count % 100 == 0)
                     {
                         frmHedgeSettings.UpdateControl<Control>(this, 188, 144);
-                        CsvImport.RefreshControl<Control>(this, 581, 'ɸ');
+                        HedgeHistoryChartPart.RefreshControl<Control>(this, 581, 'ɸ');
                     }
                 }
 
@@ -96,7 +96,7 @@ namespace PortfolioCharts
                 // custom levels are added, so a redraw does not mix stale levels with the new
                 // ones.
                 AxisScaleHelper.SetAutomaticPalette<NSurfaceSeriesBase>(state.SurfaceSeries, false, 591, 536);
-                FormRenameStrategy.ClearPalette<NPalette>(ChartAreaPositioner.GetPalette<NSurfaceSeriesBase>(state.SurfaceSeries, 'ʄ', 750), 778, 775);
+                OptionsDialog.ClearPalette<NPalette>(ChartAreaPositioner.GetPalette<NSurfaceSeriesBase>(state.SurfaceSeries, 'ʄ', 750), 778, 775);
 
                 // A flat surface (max equal to min after rounding) would give a zero step and
                 // stack all palette levels on one value, so the range is widened by 5% each way
@@ -170,7 +170,7 @@ namespace PortfolioCharts
             if (viewModel.OptionInput == null || viewModel.ReferenceInput == null)
                 return;
 
-            var chart = PortfolioColorPanel.GetChartAt<NChartCollection>(HistoryChartForm.GetCharts<NChartControl>(viewModel.ChartControl, 172, '\u0082'), 0, 247, 235);
+            var chart = HedgeHistoryChartPart.GetChartAt<NChartCollection>(HistoryChartForm.GetCharts<NChartControl>(viewModel.ChartControl, 172, '\u0082'), 0, 247, 235);
             NChart surfaceChart = chart as NChart;
             if (surfaceChart == null)
                 return;
@@ -189,18 +189,18 @@ namespace PortfolioCharts
 
             switch (inputType)
             {
-                case InputParameterType.StockPrice:
+                case InputParameterType.UnderlyingPrice:
                     // A new scale configurator replaces the old one, so styling, title and
                     // inversion must be applied after this assignment or they would be lost.
                     AxisScaleHelper.SetScaleConfigurator<NAxisBase, NScaleConfigurator>(axis, new NLinearScaleConfigurator(), 412, 509);
-                    ApplyScaleStyle(CsvImport.GetScaleConfigurator<NAxisBase>(axis, 270, 'Ŭ'), primaryColor, secondaryColor, axisFont);
-                    PortfolioAnalysisControl2.SetTitleText<string, NScaleTitleStyle>(CsvImport.GetTitleStyle<NScaleConfigurator>(CsvImport.GetScaleConfigurator<NAxisBase>(axis, 821, '͗'), 957, 980), PortfolioTabView2.LookupString(1879563548, typeof(BloombergStrategyImporter), 4, '\u000E'), 847, 781);
-                    ChartPartControl2.ApplyAxisInversion<NScaleConfigurator>(CsvImport.GetScaleConfigurator<NAxisBase>(axis, 775, 'ͥ'), false, 'ɳ', 583);
+                    ApplyScaleStyle(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis, 270, 'Ŭ'), primaryColor, secondaryColor, axisFont);
+                    PayloadAttribute.SetTitleText<string, NScaleTitleStyle>(CsvImport.GetTitleStyle<NScaleConfigurator>(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis, 821, '͗'), 957, 980), PortfolioTabView2.LookupString(1879563548, typeof(BloombergStrategyImporter), 4, '\u000E'), 847, 781);
+                    ChartPartControl2.ApplyAxisInversion<NScaleConfigurator>(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis, 775, 'ͥ'), false, 'ɳ', 583);
                     break;
-                case InputParameterType.Time:
+                case InputParameterType.AnalisysDate:
                     AxisScaleHelper.SetScaleConfigurator<NAxisBase, NScaleConfigurator>(axis, new NDateTimeScaleConfigurator(), 660, 757);
-                    ApplyScaleStyle(CsvImport.GetScaleConfigurator<NAxisBase>(axis, 83, '1'), primaryColor, secondaryColor, axisFont);
-                    CsvImport.GetScaleConfigurator<NAxisBase>(axis, 906, 'Ϩ').Title.Text = ctlGreeksHistogram.LookupText(1085295221, null, 6, typeof(FrmPortfolioSettings));
+                    ApplyScaleStyle(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis, 83, '1'), primaryColor, secondaryColor, axisFont);
+                    SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis, 906, 'Ϩ').Title.Text = ctlGreeksHistogram.LookupText(1085295221, null, 6, typeof(FrmPortfolioSettings));
                     axis.ScaleConfigurator.Invert = false;
                     break;
                 case InputParameterType.Volatility:
@@ -209,7 +209,7 @@ namespace PortfolioCharts
                     axis.ScaleConfigurator.Title.Text = ctlGreeksHistogram.GetText(5, 205945260, 3);
                     axis.ScaleConfigurator.Invert = false;
                     break;
-                case InputParameterType.InterestRate:
+                case InputParameterType.RiskFreeRate:
                     axis.ScaleConfigurator = new NLinearScaleConfigurator();
                     ApplyScaleStyle(axis.ScaleConfigurator, primaryColor, secondaryColor, axisFont);
                     axis.ScaleConfigurator.Title.Text = TextBuilder.GetText(5, 6L, 8, 1133357782);

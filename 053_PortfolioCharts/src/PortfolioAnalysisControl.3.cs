@@ -20,7 +20,7 @@ internal sealed partial class PortfolioAnalysisControl : UserControl
 		{
 			return;
 		}
-		object chart = PortfolioColorPanel.GetChartAt(HistoryChartForm.GetCharts(viewModel.ChartControl, 234, 'Ä'), 0, 159, 131);
+		object chart = HedgeHistoryChartPart.GetChartAt(HistoryChartForm.GetCharts(viewModel.ChartControl, 234, 'Ä'), 0, 159, 131);
 		if (!(chart is NChart))
 		{
 			return;
@@ -47,11 +47,11 @@ internal sealed partial class PortfolioAnalysisControl : UserControl
 			// are applied to whatever the axis currently holds.
 			AxisScaleHelper.SetScaleConfigurator<NAxisBase, NScaleConfigurator>(axis as NAxis, new NLinearScaleConfigurator(), 786, 883);
 			ApplyScaleStyle(IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>(axis as NAxis, 672, '˂'), textColor, gridColor, axisFont);
-			PortfolioAnalysisControl2.SetTitleText(IxroLio.Portfolio.Import.CsvImport.GetTitle<NScaleConfigurator>(IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>(axis as NAxis, 54, 'T'), 665, 752), PortfolioTabView2.LookupString(1879563550, typeof(PortfolioForm), 6, '¾'), 139, 201);
+			PayloadAttribute.SetTitleText(IxroLio.Portfolio.Import.CsvImport.GetTitle<NScaleConfigurator>(IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>(axis as NAxis, 54, 'T'), 665, 752), PortfolioTabView2.LookupString(1879563550, typeof(PortfolioForm), 6, '¾'), 139, 201);
 			axis.ScaleConfigurator.Invert = false;
 			break;
 		}
-		case InputParameterType.Date:
+		case InputParameterType.AnalisysDate:
 		{
 			AxisScaleHelper.SetScaleConfigurator<NAxisBase, NScaleConfigurator>(axis as NAxis, new NDateTimeScaleConfigurator(), 244, 149);
 			ApplyScaleStyle(IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>(axis as NAxis, 797, 'Ϳ'), textColor, gridColor, axisFont);
@@ -67,7 +67,7 @@ internal sealed partial class PortfolioAnalysisControl : UserControl
 			axis.ScaleConfigurator.Invert = false;
 			break;
 		}
-		case InputParameterType.Rate:
+		case InputParameterType.RiskFreeRate:
 		{
 			axis.ScaleConfigurator = new NLinearScaleConfigurator();
 			ApplyScaleStyle(axis.ScaleConfigurator, textColor, gridColor, axisFont);
@@ -85,13 +85,13 @@ internal sealed partial class PortfolioAnalysisControl : UserControl
 	/// </summary>
 	private void ApplyAxisColors()
 	{
-		object chart = PortfolioColorPanel.GetChartAt(HistoryChartForm.GetCharts(viewModel.ChartControl, 153, '·'), 0, 662, 650);
+		object chart = HedgeHistoryChartPart.GetChartAt(HistoryChartForm.GetCharts(viewModel.ChartControl, 153, '·'), 0, 662, 650);
 		if (chart is NChart)
 		{
 			object axis = PortfolioAnalysisControl2.GetAxis((NChart)chart, StandardAxis.PrimaryY, 479, 409);
 			if (axis is NAxis)
 			{
-				PortfolioAnalysisControl2.SetTitleText(IxroLio.Portfolio.Import.CsvImport.GetTitle<NScaleConfigurator>(IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>((NAxis)axis, 720, 'ʲ'), 692, 733), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetMeasureTitle(measureType, 583, 529), 894, 828);
+				PayloadAttribute.SetTitleText(IxroLio.Portfolio.Import.CsvImport.GetTitle<NScaleConfigurator>(IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>((NAxis)axis, 720, 'ʲ'), 692, 733), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetMeasureTitle(measureType, 583, 529), 894, 828);
 				MetroColorGeneratorParameters colorParameters = IxroLio.Portfolio.Import.CsvImport.GetMetroParameters('a', 34);
 				int luminance = colorParameters.CanvasColor.Luminance();
 				Color textColor = luminance > 127 ? Color.Black : Color.White;

@@ -57,7 +57,7 @@ namespace PortfolioCharts
                 PortfolioLine.ClearSeries(GallalorImportPhysical.GetSurfaceCoordinates(run.RenderState.SurfaceSeries, 1000, 'θ'), 231, 239);
 
                 frmHedgeSettings.PrepareControl(this, 745, 709);
-                CsvImport.RefreshControl(this, 475, 'Ǧ');
+                HedgeHistoryChartPart.RefreshControl(this, 475, 'Ǧ');
 
                 if (viewModel.Portfolio == null)
                     return;
@@ -96,7 +96,7 @@ namespace PortfolioCharts
 
                 switch (run.RenderState.XInputType)
                 {
-                    case InputParameterType.Spot:
+                    case InputParameterType.UnderlyingPrice:
                         payoffRange2.MinValue = xMin;
                         payoffRange2.MaxValue = xMax;
                         // 75 steps per axis gives a 75 x 75 grid of surface points when two ranges
@@ -105,7 +105,7 @@ namespace PortfolioCharts
                         payoffRange2.IsPercentage = true;
                         break;
 
-                    case InputParameterType.Time:
+                    case InputParameterType.AnalisysDate:
                         viewModel.TimeRange.MinValue = xMin;
                         viewModel.TimeRange.MaxValue = xMax;
                         viewModel.TimeRange.NumSteps = 75;
@@ -117,7 +117,7 @@ namespace PortfolioCharts
                         viewModel.VolatilityRange.NumSteps = 75;
                         break;
 
-                    case InputParameterType.Rate:
+                    case InputParameterType.RiskFreeRate:
                         payoffRange.MinValue = xMin;
                         payoffRange.MaxValue = xMax;
                         payoffRange.NumSteps = 75;
@@ -126,14 +126,14 @@ namespace PortfolioCharts
 
                 switch (run.RenderState.YInputType)
                 {
-                    case InputParameterType.Spot:
+                    case InputParameterType.UnderlyingPrice:
                         payoffRange2.MinValue = yMin;
                         payoffRange2.MaxValue = yMax;
                         payoffRange2.NumSteps = 75;
                         payoffRange2.IsPercentage = true;
                         break;
 
-                    case InputParameterType.Time:
+                    case InputParameterType.AnalisysDate:
                         viewModel.TimeRange.MinValue = yMin;
                         viewModel.TimeRange.MaxValue = yMax;
                         viewModel.TimeRange.NumSteps = 75;
@@ -145,7 +145,7 @@ namespace PortfolioCharts
                         viewModel.VolatilityRange.NumSteps = 75;
                         break;
 
-                    case InputParameterType.Rate:
+                    case InputParameterType.RiskFreeRate:
                         payoffRange.MinValue = yMin;
                         payoffRange.MaxValue = yMax;
                         payoffRange.NumSteps = 75;

@@ -181,7 +181,7 @@ namespace PortfolioCharts
             {
                 // If this check succeeds, the chart is neither handed the state nor asked to
                 // redraw.
-                if (PieChartSettingsPanel.TryFocusControl<Control>(Owner, 317, 361))
+                if (PortfolioChartControl3.TryFocusControl<Control>(Owner, 317, 361))
                     return;
 
                 this.Owner.pendingChart.Set(State);

@@ -245,7 +245,7 @@ namespace PortfolioCharts
                         // Besides returning the value, each GetDataFrom... call adds the point and
                         // its hover text to the series. A NaN result adds no point.
                         double value = GetDataByLegs(security, day, strategyName);
-                        if(PortfolioPanel.IsInvalidValue(value, '\u036D', 781))
+                        if(ExecutionHelper.IsInvalidValue(value, '\u036D', 781))
                             continue;
 
                         values.Add(PortfolioPanel.ApplyMathFunction(value, '\u0002', 101));
@@ -269,7 +269,7 @@ namespace PortfolioCharts
 
                         double value = point.YValues[0];
                         // Invalid and zero points keep the series' default colors.
-                        if(PortfolioPanel.IsInvalidValue(value, 'Ɛ', 496) || CsvImport.IsZeroValue(value, 'ə', 539))
+                        if(ExecutionHelper.IsInvalidValue(value, 'Ɛ', 496) || CsvImport.IsZeroValue(value, 'ə', 539))
                             continue;
 
                         // Points under the spread get the label color. Positive points at or above
@@ -354,14 +354,14 @@ namespace PortfolioCharts
                 {
                     // DateTime.MaxValue is passed as the horizon, so the price and payoff are not
                     // tied to an expiry.
-                    double price = underlying.GetNetPrice(day, DateTime.MaxValue, HedgeHistoryPanel.GetSecurityValue(underlying, 136, 165));
+                    double price = underlying.GetNetPrice(day, DateTime.MaxValue, ChartPartControl.GetSecurityValue(underlying, 136, 165));
                     value = PortfolioPanel3.GetPayoff(underlying, price, DateTime.MaxValue, price, true, default(TradeSelection), 'ϝ', 1015);
                     text = calneVo.Extensions.ToCurrencyString(value, ((Security)underlying).CurrencySymbol);
                 }
                 break;
                 case ControlKind.Outcome:
                 {
-                    value = HedgeHistoryPanel.GetSecurityValue(underlying, 505, 471);
+                    value = ChartPartControl.GetSecurityValue(underlying, 505, 471);
                     text = calneVo.Extensions.ToCurrencyString(value, ((Security)underlying).CurrencySymbol);
                 }
                 break;
@@ -402,7 +402,7 @@ namespace PortfolioCharts
                 {
                     // The underlying's price is taken at the analysis day, up to the option's own
                     // expiry, and the payoff is then valued at that expiry.
-                    double price = HistogramSettingsView.ComputeNetPrice(option.Underlying, day, ctlCashFlowByExpiryHistogram.GetSeriesCode(option, 'Ł', 357), ChartSettingsHelper.GetExpiryDate(option, 221, 178), HedgeHistoryPanel.GetSecurityValue(option.Underlying, 198, 235), 'Ǻ', 'ƪ');
+                    double price = HistogramSettingsView.ComputeNetPrice(option.Underlying, day, ctlCashFlowByExpiryHistogram.GetSeriesCode(option, 'Ł', 357), ChartSettingsHelper.GetExpiryDate(option, 221, 178), ChartPartControl.GetSecurityValue(option.Underlying, 198, 235), 'Ǻ', 'ƪ');
                     value = PortfolioPanel3.GetPayoff(option, price, ChartSettingsHelper.GetExpiryDate(option, 181, 218), price, true, default(TradeSelection), '\u032C', 774);
                     text = calneVo.Extensions.ToCurrencyString(value, ((Security)option).CurrencySymbol);
                 }
@@ -421,7 +421,7 @@ namespace PortfolioCharts
                 break;
                 case ControlKind.BreakEven:
                 {
-                    value = JsonNetSerializer.GetBreakEvenPercent(option, '\u0309', 839);
+                    value = PortfolioSettingsControl4.GetBreakEvenPercent(option, '\u0309', 839);
                     text = value.ToString(PortfolioRecord.DecodeString(null, 0, 491054255, 'ã'), CultureInfo.InvariantCulture);
                 }
                 break;
@@ -468,9 +468,9 @@ namespace PortfolioCharts
                     // When a parent underlying exists, the price comes from it, bounded by the
                     // future's expiry. Otherwise the future's own price is used.
                     if(null != uFuture.Underlying)
-                        price = uFuture.Underlying.GetNetPrice(day, ChartSettingsHelper.GetExpiryDate(uFuture, 266, 357), HedgeHistoryPanel.GetSecurityValue(uFuture.Underlying, 732, 753));
+                        price = uFuture.Underlying.GetNetPrice(day, ChartSettingsHelper.GetExpiryDate(uFuture, 266, 357), ChartPartControl.GetSecurityValue(uFuture.Underlying, 732, 753));
                     else
-                        price = uFuture.GetNetPrice(day, ChartSettingsHelper.GetExpiryDate(uFuture, 202, 165), HedgeHistoryPanel.GetSecurityValue(uFuture, 858, 887));
+                        price = uFuture.GetNetPrice(day, ChartSettingsHelper.GetExpiryDate(uFuture, 202, 165), ChartPartControl.GetSecurityValue(uFuture, 858, 887));
 
                     value = PortfolioPanel3.GetPayoff(uFuture, price, ChartSettingsHelper.GetExpiryDate(uFuture, 826, 853), price, true, default(TradeSelection), 'Õ', 255);
                     text = calneVo.Extensions.ToCurrencyString(value, ((Security)uFuture).CurrencySymbol);
@@ -478,7 +478,7 @@ namespace PortfolioCharts
                 break;
                 case ControlKind.Outcome:
                 {
-                    value = HedgeHistoryPanel.GetSecurityValue(uFuture, 441, 407);
+                    value = ChartPartControl.GetSecurityValue(uFuture, 441, 407);
                     text = calneVo.Extensions.ToCurrencyString(value, ((Security)uFuture).CurrencySymbol);
                 }
                 break;
@@ -515,9 +515,9 @@ namespace PortfolioCharts
                     // Only the branch with a parent underlying is bounded by an expiry. Both
                     // branches value the payoff with no expiry limit.
                     if(null != uEtf.Underlying)
-                        price = uEtf.Underlying.GetNetPrice(day, ChartSettingsHelper.GetExpiryDate(uEtf, 388, 491), HedgeHistoryPanel.GetSecurityValue(uEtf.Underlying, 807, 778));
+                        price = uEtf.Underlying.GetNetPrice(day, ChartSettingsHelper.GetExpiryDate(uEtf, 388, 491), ChartPartControl.GetSecurityValue(uEtf.Underlying, 807, 778));
                     else
-                        price = uEtf.GetNetPrice(day, DateTime.MaxValue, HedgeHistoryPanel.GetSecurityValue(uEtf, 965, 1000));
+                        price = uEtf.GetNetPrice(day, DateTime.MaxValue, ChartPartControl.GetSecurityValue(uEtf, 965, 1000));
 
                     value = PortfolioPanel3.GetPayoff(uEtf, price, DateTime.MaxValue, price, true, default(TradeSelection), 'þ', 212);
                     text = calneVo.Extensions.ToCurrencyString(value, ((Security)uEtf).CurrencySymbol);
@@ -525,7 +525,7 @@ namespace PortfolioCharts
                 break;
                 case ControlKind.Outcome:
                 {
-                    value = HedgeHistoryPanel.GetSecurityValue(uEtf, 531, 573);
+                    value = ChartPartControl.GetSecurityValue(uEtf, 531, 573);
                     text = calneVo.Extensions.ToCurrencyString(value, ((Security)uEtf).CurrencySymbol);
                 }
                 break;

@@ -107,7 +107,7 @@ namespace PortfolioCharts {
       internal bool IsNonZeroPoint(DataPoint point){
         // Only the first Y value is tested, and a result at or below double.Epsilon is filtered
         // out.
-        return PortfolioSettingsForm.ComputeAbsoluteValue(PortfolioSettingsPanel4.GetYValues<DataPoint>(point,667,663)[0],505,500) > double.Epsilon;
+        return PortfolioSettingsForm.ComputeAbsoluteValue(PortfolioDashboard.GetYValues<DataPoint>(point,667,663)[0],505,500) > double.Epsilon;
       }
     }
   }

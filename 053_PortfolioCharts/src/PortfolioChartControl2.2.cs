@@ -37,7 +37,7 @@ namespace PortfolioCharts {
                 // Only the call dictionary decides between drawing and the empty state. Non-empty
                 // put, net or open-interest data alone is not plotted.
                 if (state.CallExposureByDate.Count > 0) {
-                    PortfolioWorkspace.SetTitleVisible<Title>(((Collection<Title>)IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetChartTitles<Chart>(chartHost.Chart, 727, 688))[1], false, 'Ț', 636);
+                    PortfolioMarginsSettingsControl.SetTitleVisible<Title>(((Collection<Title>)IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetChartTitles<Chart>(chartHost.Chart, 727, 688))[1], false, 'Ț', 636);
 
                     // Each series is sorted by date. A point's position then follows its date
                     // order, which the axis labels below rely on.
@@ -60,8 +60,8 @@ namespace PortfolioCharts {
                         // Both parts must hold before the cast to DataPoint is used.
                         if (point is DataPoint & isExpiry) {
                             PortfolioHistoryForm.SetPointGradientStyle<DataPointCustomProperties>(point as DataPoint, GradientStyle.TopBottom, 'ɧ', 'ɳ');
-                            ItemPickerForm.SetColors<DataPointCustomProperties>(point as DataPoint, PortfolioPanel.MakeColor(223, PortfolioChartPart.GetPointColor<DataPointCustomProperties>(tertiarySeries, 'ƶ', 483), 772, 880), 833, 854);
-                            ItemPickerForm.SetColors<DataPointCustomProperties>(point as DataPoint, PortfolioPanel.MakeColor(32, PortfolioChartPart.GetPointColor<DataPointCustomProperties>(tertiarySeries, '\u0090', 197), 159, 235), 819, 810);
+                            ItemPickerForm.SetColors<DataPointCustomProperties>(point as DataPoint, CashFlowSettingsPanel.MakeColor(223, PortfolioChartPart.GetPointColor<DataPointCustomProperties>(tertiarySeries, 'ƶ', 483), 772, 880), 833, 854);
+                            ItemPickerForm.SetColors<DataPointCustomProperties>(point as DataPoint, CashFlowSettingsPanel.MakeColor(32, PortfolioChartPart.GetPointColor<DataPointCustomProperties>(tertiarySeries, '\u0090', 197), 159, 235), 819, 810);
                         }
                     }
 
@@ -77,8 +77,8 @@ namespace PortfolioCharts {
                         if (summaryPoint as DataPoint != null) {
                             PortfolioPanel.SetDataPointText<DataPointCustomProperties, string>(summaryPoint as DataPoint, StateCodeAttribute.FormatText<object, string>(HedgeSettingsPanel.DecryptString(1272594342, 6, typeof(IxroLio.Portfolio.Simulation.Views.ctlSimulationSummary)), CsvImport.FormatNumber<string>(state.StepSize, string.Empty, 863, 862), 'ʞ', 'ʰ'), '\u008D', 201);
                             PortfolioHistoryForm.SetPointGradientStyle<DataPointCustomProperties>(summaryPoint as DataPoint, GradientStyle.TopBottom, '¸', '¬');
-                            ItemPickerForm.SetColors<DataPointCustomProperties>(summaryPoint as DataPoint, PortfolioPanel.MakeColor(223, PortfolioChartPart.GetPointColor<DataPointCustomProperties>(chartHost.SummarySeries, 'ľ', 363), 887, 771), 737, 758);
-                            ItemPickerForm.SetColors<DataPointCustomProperties>(summaryPoint as DataPoint, PortfolioPanel.MakeColor(32, PortfolioChartPart.GetPointColor<DataPointCustomProperties>(chartHost.SummarySeries, 'Î', 155), 573, 585), 18, 11);
+                            ItemPickerForm.SetColors<DataPointCustomProperties>(summaryPoint as DataPoint, CashFlowSettingsPanel.MakeColor(223, PortfolioChartPart.GetPointColor<DataPointCustomProperties>(chartHost.SummarySeries, 'ľ', 363), 887, 771), 737, 758);
+                            ItemPickerForm.SetColors<DataPointCustomProperties>(summaryPoint as DataPoint, CashFlowSettingsPanel.MakeColor(32, PortfolioChartPart.GetPointColor<DataPointCustomProperties>(chartHost.SummarySeries, 'Î', 155), 573, 585), 18, 11);
                         }
                     }
 

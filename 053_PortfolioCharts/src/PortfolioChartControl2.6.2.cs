@@ -250,7 +250,7 @@ namespace PortfolioCharts
         // are chosen and the matching item is checked.
         if (!this.ContainsPeriodicityItem(menuItems))
         {
-          this.hb.Periodicity = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Day, 1);
+          this.hb.Periodicity = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Daily, 1);
           this.hb.CopyMenuItem.Checked = true;
         }
       }

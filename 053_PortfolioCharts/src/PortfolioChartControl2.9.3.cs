@@ -1950,7 +1950,7 @@ namespace PortfolioCharts
             // touches.
             BloombergCurrencyForm.EnsureResourceResolver();
             // Joined from the repeat static constructor of PortfolioChartControl2.7.4.cs.
-            CorrelationSettingsControl.RegisterResourceResolver();
+            SimulationOptions.RegisterResourceResolver();
         }
 
         /// <summary>

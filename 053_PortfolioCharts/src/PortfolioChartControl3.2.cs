@@ -660,10 +660,10 @@ namespace PortfolioCharts
 
             CashFlowSettingsControl.SetBackColor<Control>(chart, ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 669, 642), 'ʟ', 'ʯ');
             BloombergStrategyImporter.SetChartSecondaryColor<Chart>(chart, PortfolioTabView.GetSecondaryColor<PortfolioViewLegs>(view, 509, 411), 534, 621);
-            CashFlowSettingsControl.SetAxisLineColor<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 722, '˷')[0], 133, '\u008C'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 998, 1016), 528, 616);
-            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 690, 'ʗ')[0], 212, 'Ý'), 'ˊ', 730), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 1018, 996), 1004, 'ϋ');
-            Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 973, 'Ϩ')[0], 237, 'ä'), 'Ï', 'è'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 32, 62), 182, 140);
-            HistoryChartForm.SetTitleColor<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 739, 'ˆ')[0], 909, '΄'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 20, 10), 881, 811);
+            CashFlowSettingsControl.SetAxisLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 722, '˷')[0], 133, '\u008C'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 998, 1016), 528, 616);
+            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 690, 'ʗ')[0], 212, 'Ý'), 'ˊ', 730), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 1018, 996), 1004, 'ϋ');
+            RenameDialog.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 973, 'Ϩ')[0], 237, 'ä'), 'Ï', 'è'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 32, 62), 182, 140);
+            HistoryChartForm.SetTitleColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 739, 'ˆ')[0], 909, '΄'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 20, 10), 881, 811);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(RenameDialog.GetAxisY2<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 678, 'ʃ')[0], 908, 959), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 271, 273), 886, 782);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(RenameDialog.GetAxisY2<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 515, 'Ȧ')[0], 646, 693), '~', 110), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 161, 191), 679, 'ʀ');
 
@@ -787,16 +787,16 @@ namespace PortfolioCharts
             ExecutionHelper.SetBackGradientStyle<Chart>(chart, GradientStyle.TopBottom, 'ʉ', 'ʮ');
             BloombergStrategyImporter.SetChartSecondaryColor<Chart>(chart, QuickAlertsPanel.GetColorOrDefault('ş', 'ő'), 417, 474);
 
-            ResourceImport.SetAxisMarginVisible<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 536, 'ȑ'), false, 566, 565);
-            OptionPanelState.SetLabelEnabled<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 294, 'į'), '\u0382', 'Υ'), false, 35, '$');
-            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 40, '!'), '«', '\u008C'), new Font(FontFactory.GetFontName(16, 141280514, 2), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 699, 727);
-            Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 827, '̲'), '»', '\u009C'), PortfolioColorPanel.PickColor('Ė', 'Ų'), 472, 482);
-            CashFlowSettingsControl.SetAxisLineColor<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 1012, 'Ͻ'), PortfolioColorPanel.PickColor('Š', 'Ą'), 1021, 901);
-            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 754, '˻'), 440, 437), ctlStrategiesGrid.GetColor(230, 177), 692, 'ʓ');
-            RenameDialog.SetLineDashStyle<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 736, '˩'), 560, 573), ChartDashStyle.Dot, 694, 682);
-            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 28, '\u0015'), '̯', 831), PortfolioColorPanel.PickColor('%', 'A'), 77, 'j');
-            AxisHelper.SetTitleFont<Axis, Font>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 562, 'Ȼ'), new Font(FontFactory.GetFontName(12, 141280520, 8), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 225, '¾');
-            HistoryChartForm.SetTitleColor<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 739, '˪'), PortfolioColorPanel.PickColor('Þ', 'º'), 458, 400);
+            ResourceImport.SetAxisMarginVisible<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 536, 'ȑ'), false, 566, 565);
+            OptionPanelState.SetLabelEnabled<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 294, 'į'), '\u0382', 'Υ'), false, 35, '$');
+            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 40, '!'), '«', '\u008C'), new Font(FontFactory.GetFontName(16, 141280514, 2), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 699, 727);
+            Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 827, '̲'), '»', '\u009C'), PortfolioColorPanel.PickColor('Ė', 'Ų'), 472, 482);
+            CashFlowSettingsControl.SetAxisLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 1012, 'Ͻ'), PortfolioColorPanel.PickColor('Š', 'Ą'), 1021, 901);
+            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 754, '˻'), 440, 437), ctlStrategiesGrid.GetColor(230, 177), 692, 'ʓ');
+            RenameDialog.SetLineDashStyle<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 736, '˩'), 560, 573), ChartDashStyle.Dot, 694, 682);
+            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 28, '\u0015'), '̯', 831), PortfolioColorPanel.PickColor('%', 'A'), 77, 'j');
+            AxisHelper.SetTitleFont<Axis, Font>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 562, 'Ȼ'), new Font(FontFactory.GetFontName(12, 141280520, 8), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 225, '¾');
+            HistoryChartForm.SetTitleColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 739, '˪'), PortfolioColorPanel.PickColor('Þ', 'º'), 458, 400);
 
             ResourceImport.SetAxisMarginVisible<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 1017, 941), false, 659, 656);
             PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 1022, 938), 'ʛ', 'ʼ'), new Font(FontFactory.GetFontName(13, 141280520, 8), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 619, 519);
@@ -818,8 +818,8 @@ namespace PortfolioCharts
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 731, 744), '·', 919), PortfolioColorPanel.PickColor('p', '\u0014'), 1017, 'Ϟ');
             PortfolioTabView2.SetStripLineColors<StripLine>(stripLine, PortfolioColorPanel.PickColor('ɝ', 'ȹ'), '΄', 970);
             PortfolioTabView2.SetStripLineColors<StripLine>(stripLine, PortfolioColorPanel.PickColor('h', '\u000C'), 'Þ', 145);
-            JsonRestSerializer.GetStripLines<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 207, 252), 258, 316).Add(stripLine);
-            PortfolioSettingsControl2.SetTextOrientation<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 377, 330), TextOrientation.Rotated270, 852, '̡');
+            PortfolioSettingsPanel2.GetStripLines<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 207, 252), 258, 316).Add(stripLine);
+            BloombergUnderlyingFactory.SetTextOrientation<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 377, 330), TextOrientation.Rotated270, 852, '̡');
             ChartPartControl2.ApplyAxisTitle<string, Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 221, 238), PortfolioChartControl2.DecodeText(1, 975719578, null), 504, 486);
             AxisHelper.SetTitleFont<Axis, Font>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 265, 314), new Font(FontFactory.GetFontName(29, 141280516, 4), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 499, 'Ƭ');
             HistoryChartForm.SetTitleColor<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 965, 1014), PortfolioColorPanel.PickColor('Ƭ', 'ǈ'), 596, 526);
@@ -837,14 +837,14 @@ namespace PortfolioCharts
             FontFactory.GetLegends<Chart>(chart, 'ϖ', 'ϻ').Add(legend);
             CashFlowValueResolver.SetControlName<string, Control>(chart, ctlGreeksHistogram.DecodeKey(7, 205944924, 10), 'ƀ', 'ǻ');
 
-            BloombergRatesRow.SetChartArea<Series, string>(chartSeries, ctlGreeksHistogram.DecodeName(1085295292, null, 8, typeof(PortfolioChartControl5.LegendCellBinding)), 177, 'À');
+            StrategyChartPart.SetChartArea<Series, string>(chartSeries, ctlGreeksHistogram.DecodeName(1085295292, null, 8, typeof(PortfolioChartControl5.LegendCellBinding)), 177, 'À');
             ResourceImport.SetChartType<Series>(chartSeries, SeriesChartType.Point, 594, 'ɽ');
             BloombergStrategyImporter2.SetXValueIndexed<Series>(chartSeries, true, 'ƫ', 503);
             PortfolioGridControl.SetSeriesLegend<Series, string>(chartSeries, ctlCommitmentPieChart.DecodeString(1864660924, 5, null), 'Γ', 909);
             HedgeSettingsForm2.SetColor<DataPointCustomProperties>(chartSeries, PortfolioColorPanel.PickColor('̙', 'ͽ'), 46, '(');
             PayoffChartStyleEditor.SetMarkerBorderWidth<DataPointCustomProperties>(chartSeries, 3, 1000, 'ϡ');
             ExecutionHelper.SetMarkerBorderColor<DataPointCustomProperties>(chartSeries, PickColor(500, 486), 'ƃ', 'ǆ');
-            CtlAnalysis.SetMarkerSize<DataPointCustomProperties>(chartSeries, 6, '\u0095', 209);
+            OptionLegModel.SetMarkerSize<DataPointCustomProperties>(chartSeries, 6, '\u0095', 209);
             GallalorImportPhysical.SetMarkerStyle<DataPointCustomProperties>(chartSeries, MarkerStyle.Circle, 'ƒ', 'ƀ');
             ExecutionHelper.SetName<ChartNamedElement, string>(chartSeries, PortfolioChartControl2.DecodeText(8, 975719430, null), 'ȕ', 'Ɏ');
             PortfolioLine.SetYAxisType<Series>(chartSeries, AxisType.Secondary, 778, '̆');
@@ -854,7 +854,7 @@ namespace PortfolioCharts
             PayoffChartStyleEditor.SetTitleDockedArea<string, Title>(chartTitle, ctlGreeksHistogram.DecodeName(1085295292, null, 8, typeof(PortfolioGridControl2.ReportSettings)), 'Á', 137);
             HedgeSettingsForm.SetTitleDocking<Title>(chartTitle, Docking.Bottom, '\u008C', '´');
             PortfolioLine.SetTitleFont<Font, Title>(chartTitle, new Font(FontFactory.GetFontName(9, 141280518, 6), 11.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 'ͱ', 865);
-            PayoffSettingsPanel.SetTitleForeColor<Title>(chartTitle, PortfolioColorPanel.PickColor('Ǜ', 'ƿ'), 836, 794);
+            OptionPanelState.SetTitleForeColor<Title>(chartTitle, PortfolioColorPanel.PickColor('Ǜ', 'ƿ'), 836, 794);
             ExecutionHelper.SetName<ChartNamedElement, string>(chartTitle, frmHedgeSettings.DecodeString(634196904, 4, 11, 0), '̺', '͡');
             PortfolioChartControl5.SetTitleText<Title, string>(chartTitle, ctlCommitmentPieChart.DecodeString(1864660912, 3, null), 89, '0');
             FontFactory.GetTitles<Chart>(chart, 683, 761).Add(chartTitle);

@@ -76,7 +76,7 @@ namespace PortfolioCharts
 		/// </summary>
 		public PortfolioChartControl4()
 		{
-			this.chartState.backColor = PortfolioSettingsPanel2.ChooseColor(145, 166);
+			this.chartState.backColor = PortfolioWorkspaceControl.ChooseColor(145, 166);
 			this.chartState.foreColor = ctlGreeksHistogram.Ⴃ('\u010F', 350);
 			this.chartState.gridColor = ctlGreeksHistogram.Ⴃ('\u0305', 855);
 			this.accentColor = ctlGreeksHistogram.Ⴃ('\u01C2', 403);
@@ -162,7 +162,7 @@ namespace PortfolioCharts
 						{
 							if (security == null)
 								continue;
-							double quantity = PortfolioSettingsPanel3.GetSecurityValue<Security>(security, 1013, 991);
+							double quantity = ChartPartControl.GetSecurityValue<Security>(security, 1013, 991);
 							// A zero quantity has no long or short side and adds nothing, so it is
 							// skipped before any price lookup.
 							if (quantity == 0d)
@@ -415,10 +415,10 @@ namespace PortfolioCharts
 			// Otherwise the current colours stay.
 			if (chartState.portfolioData == null)
 				return;
-			if (ColorSettingsControl.GetChartsViewSettings<PortfolioData>(chartState.portfolioData, '\u0307', 835) == null)
+			if (PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartState.portfolioData, '\u0307', 835) == null)
 				return;
 
-			PortfolioViewBreakDownSettings settings = ChartStripLineStyles.ႠႥ<PortfolioViewSettings>(ColorSettingsControl.GetChartsViewSettings<PortfolioData>(chartState.portfolioData, '\u03F2', 950), ']', 23) as PortfolioViewBreakDownSettings;
+			PortfolioViewBreakDownSettings settings = ChartStripLineStyles.ႠႥ<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartState.portfolioData, '\u03F2', 950), ']', 23) as PortfolioViewBreakDownSettings;
 			if (settings == null)
 				return;
 

@@ -47,10 +47,10 @@ namespace PortfolioCharts
                 // Snap the range only when the current range end sits at or beyond the old maximum
                 // minus half a unit, so that a range that reached the top keeps reaching the top
                 // after the maximum changes.
-                if ((previousEnd - KeyHelpers.GetRange<NRangeSlider>(rangeSlider, 'ƀ', 'Ǡ').End) < 0.50d)
+                if ((previousEnd - PayoffColorPanel.GetRange<NRangeSlider>(rangeSlider, 'ƀ', 'Ǡ').End) < 0.50d)
                 {
                     // Keep the current start and stretch the end to the new maximum.
-                    rangeSlider.Range = new NRange1DD(KeyHelpers.GetRange<NRangeSlider>(rangeSlider, '\u0007', 'g').Begin, PortfolioSettingsControl4.GetSliderMaximum<NRangeSlider>(rangeSlider, 638, 'ȑ'));
+                    rangeSlider.Range = new NRange1DD(PayoffColorPanel.GetRange<NRangeSlider>(rangeSlider, '\u0007', 'g').Begin, PortfolioSettingsControl4.GetSliderMaximum<NRangeSlider>(rangeSlider, 638, 'ȑ'));
                 }
             }
             catch (Exception ex)

@@ -44,21 +44,21 @@ namespace PortfolioCharts
                     // Only the first legend and, below, the first title get the full font colour;
                     // every title is first given the colour built by MakeColor, then the first is
                     // overwritten.
-                    GallalorImport.SetLegendForeColor(FontFactory.GetLegends(chart, '/', '\u0002')[0], ctlSimulationSummary.GetFontColor(historyDataSettings, 850, 846), 'ĝ', 293);
+                    ChartSettingsHelper.SetLegendForeColor(FontFactory.GetLegends(chart, '/', '\u0002')[0], ctlSimulationSummary.GetFontColor(historyDataSettings, 850, 846), 'ĝ', 293);
 
                     foreach (var title in FontFactory.GetTitles(chart, 884, 806))
-                        PayoffSettingsPanel.SetTitleForeColor(title, PortfolioSettingsControl3.MakeColor(32, ctlSimulationSummary.GetFontColor(historyDataSettings, 812, 816), 96, ':'), 263, 345);
+                        OptionPanelState.SetTitleForeColor(title, CashFlowSettingsPanel.MakeColor(32, ctlSimulationSummary.GetFontColor(historyDataSettings, 812, 816), 96, ':'), 263, 345);
 
-                    PayoffSettingsPanel.SetTitleForeColor(FontFactory.GetTitles(chart, 1011, 929)[0], ctlSimulationSummary.GetFontColor(historyDataSettings, 909, 913), 374, 296);
+                    OptionPanelState.SetTitleForeColor(FontFactory.GetTitles(chart, 1011, 929)[0], ctlSimulationSummary.GetFontColor(historyDataSettings, 909, 913), 374, 296);
 
                     // Each axis call indexes ChartAreas[0], so the chart must have at least one
                     // chart area or this throws.
-                    CashFlowSettingsControl.SetAxisLineColor(HedgeSettingsForm2.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 681, 'ʌ')[0], 159, '\u0096'), ctlSimulationSummary.GetFontColor(historyDataSettings, 75, 87), 914, 1002);
-                    Simulation.SetLabelForeColor(OptionPanelState.GetLabelStyle(HedgeSettingsForm2.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 179, '\u0096')[0], 959, 'ζ'), '˺', '˝'), ctlSimulationSummary.GetFontColor(historyDataSettings, 177, 173), 973, 1015);
-                    ctlCashFlowByExpiryHistogram.SetGridLineColor(CtlAnalysis.GetMajorTickMark(HedgeSettingsForm2.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 882, '͗')[0], 415, 'Ɩ'), '\u007F', 111), ctlSimulationSummary.GetFontColor(historyDataSettings, 646, 666), 938, '\u038D');
+                    CashFlowSettingsControl.SetAxisLineColor(PortfolioGridControl.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 681, 'ʌ')[0], 159, '\u0096'), ctlSimulationSummary.GetFontColor(historyDataSettings, 75, 87), 914, 1002);
+                    RenameDialog.SetLabelForeColor(OptionPanelState.GetLabelStyle(PortfolioGridControl.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 179, '\u0096')[0], 959, 'ζ'), '˺', '˝'), ctlSimulationSummary.GetFontColor(historyDataSettings, 177, 173), 973, 1015);
+                    ctlCashFlowByExpiryHistogram.SetGridLineColor(CtlAnalysis.GetMajorTickMark(PortfolioGridControl.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 882, '͗')[0], 415, 'Ɩ'), '\u007F', 111), ctlSimulationSummary.GetFontColor(historyDataSettings, 646, 666), 938, '\u038D');
 
                     CashFlowSettingsControl.SetAxisLineColor(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 213, 'ð')[0], 277, 321), ctlSimulationSummary.GetFontColor(historyDataSettings, 515, 543), 234, 146);
-                    Simulation.SetLabelForeColor(OptionPanelState.GetLabelStyle(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 261, 'Ġ')[0], 226, 182), 'Ϙ', 'Ͽ'), ctlSimulationSummary.GetFontColor(historyDataSettings, 341, 329), 308, 270);
+                    RenameDialog.SetLabelForeColor(OptionPanelState.GetLabelStyle(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 261, 'Ġ')[0], 226, 182), 'Ϙ', 'Ͽ'), ctlSimulationSummary.GetFontColor(historyDataSettings, 341, 329), 308, 270);
                     ctlCashFlowByExpiryHistogram.SetGridLineColor(CtlAnalysis.GetMajorTickMark(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 572, 'ș')[0], 466, 390), 'ɡ', 625), ctlSimulationSummary.GetFontColor(historyDataSettings, 504, 484), 513, 'Ȧ');
 
                     CashFlowSettingsControl.SetAxisLineColor(RenameDialog.GetAxisY2(QuickAlertsPanel.GetChartAreas(chart, 684, 'ʉ')[0], 110, 93), ctlSimulationSummary.GetFontColor(historyDataSettings, 491, 503), 583, 575);

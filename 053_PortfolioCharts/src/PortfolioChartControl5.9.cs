@@ -66,8 +66,8 @@ namespace PortfolioCharts
 			int end;
 			int maximum = 0;
 
-			begin = (int)PayoffSettingsPanel.RoundValue(rangeSlider.Range.Begin, '\u0084', 243);
-			end = (int)PayoffSettingsPanel.RoundValue(rangeSlider.Range.End, 'ͩ', 798);
+			begin = (int)GridAccessor.RoundValue(rangeSlider.Range.Begin, '\u0084', 243);
+			end = (int)GridAccessor.RoundValue(rangeSlider.Range.End, 'ͩ', 798);
 
 			if (begin < 0)
 			{

@@ -114,13 +114,13 @@ namespace PortfolioCharts
 		public PortfolioChartControl5()
 		{
 			state                                          = new PortfolioTabView.ViewControls();
-			state.Periodicity                              = new PeriodicityPair(DataFeed.Periodicity.Day, 1);
+			state.Periodicity                              = new PeriodicityPair(DataFeed.Periodicity.Daily, 1);
 			caption                                        = string.Empty;
 			// -1 means no selection.
 			selectedIndex                                  = -1;
 			state.RedrawEvent                              = new ManualResetEvent(initialState: false);
 			accentColor2                                   = PortfolioColorPanel.PickColor('\u0164', '\u0100');
-			downColor                                      = ctlStrategiesGrid.PickColor(477, 394);
+			downColor                                      = PortfolioColorPanel.PickColor(477, 394);
 			accentColor                                    = PortfolioChartControl3.PickColor(938, 953);
 			state.LineColor                                = PortfolioSettingsControl4.ResolveColor('\u0095', '\u008F');
 			legendCells                                    = new ConcurrentDictionary<Series, LegendCell>();
@@ -157,16 +157,16 @@ namespace PortfolioCharts
 			// Drops any series from the designer so that only the per-strategy series built by the
 			// full redraw appear.
 			chart.Series.Clear();
-			state.OneMinuteItem.Tag     = new PeriodicityPair(DataFeed.Periodicity.Minute, 1);
-			state.FiveMinutesItem.Tag   = new PeriodicityPair(DataFeed.Periodicity.Minute, 5);
-			state.TenMinutesItem.Tag    = new PeriodicityPair(DataFeed.Periodicity.Minute, 10);
-			viewMenuItem.Tag            = new PeriodicityPair(DataFeed.Periodicity.Minute, 15);
-			state.ThirtyMinutesItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minute, 30);
-			compactViewMenuItem.Tag     = new PeriodicityPair(DataFeed.Periodicity.Hour,   1);
-			state.TwoHoursItem.Tag      = new PeriodicityPair(DataFeed.Periodicity.Hour,   2);
-			exportMenuItem.Tag          = new PeriodicityPair(DataFeed.Periodicity.Hour,   4);
-			state.OneDayItem.Tag        = new PeriodicityPair(DataFeed.Periodicity.Day,    1);
-			monthItem.Tag               = new PeriodicityPair(DataFeed.Periodicity.Week,   1);
+			state.OneMinuteItem.Tag     = new PeriodicityPair(DataFeed.Periodicity.Minutely, 1);
+			state.FiveMinutesItem.Tag   = new PeriodicityPair(DataFeed.Periodicity.Minutely, 5);
+			state.TenMinutesItem.Tag    = new PeriodicityPair(DataFeed.Periodicity.Minutely, 10);
+			viewMenuItem.Tag            = new PeriodicityPair(DataFeed.Periodicity.Minutely, 15);
+			state.ThirtyMinutesItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minutely, 30);
+			compactViewMenuItem.Tag     = new PeriodicityPair(DataFeed.Periodicity.Hourly,   1);
+			state.TwoHoursItem.Tag      = new PeriodicityPair(DataFeed.Periodicity.Hourly,   2);
+			exportMenuItem.Tag          = new PeriodicityPair(DataFeed.Periodicity.Hourly,   4);
+			state.OneDayItem.Tag        = new PeriodicityPair(DataFeed.Periodicity.Daily,    1);
+			monthItem.Tag               = new PeriodicityPair(DataFeed.Periodicity.Weekly,   1);
 			// Matches the default Day/1 periodicity set above, so the checked menu item agrees
 			// with the initial state.
 			state.OneDayItem.Checked = true;
@@ -209,7 +209,7 @@ namespace PortfolioCharts
 			// procedure.
 			if (m.Msg == 1025)
 			{
-				HistoryChartForm.InvalidateChart(chart, 223, 128);
+				StateCodeAttribute.InvalidateChart(chart, 223, 128);
 				return;
 			}
 			base.WndProc(ref m);

@@ -59,7 +59,7 @@ namespace PortfolioCharts
 
             internal double Accumulate(string key, double current)
             {
-                return current + PortfolioSimulationWizard.GetStrategyValue(entry.Value, 959, 920);
+                return current + ChartPartControl.GetStrategyValue(entry.Value, 959, 920);
             }
         }
 
@@ -333,14 +333,14 @@ namespace PortfolioCharts
                             // negative are left out, which keeps empty or negative slices off the
                             // chart.
                             if (IxroLio.Portfolio.Resources.Controls.CtlAnalysis.ႤႰ(pieSettings, 964, 945) &&
-                                PortfolioSimulationWizard.GetStrategyValue(accumulator.entry.Value, 999, 960) < double.Epsilon)
+                                ChartPartControl.GetStrategyValue(accumulator.entry.Value, 999, 960) < double.Epsilon)
                             {
                                 continue;
                             }
 
                             values.AddOrUpdate(
                                 CorrelationPartControl.GetStrategyName(accumulator.entry.Value, 785, '\u0365'),
-                                PortfolioSimulationWizard.GetStrategyValue(accumulator.entry.Value, 114, 85),
+                                ChartPartControl.GetStrategyValue(accumulator.entry.Value, 114, 85),
                                 accumulator.Accumulate);
                         }
 

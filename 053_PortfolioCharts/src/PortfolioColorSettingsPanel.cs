@@ -113,11 +113,11 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			if (ColorSettingsControl.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, 'Β', 982) == null)
+			if (PortfolioSettingsForm.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, 'Β', 982) == null)
 			{
 				return;
 			}
-			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(ColorSettingsControl.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, 'ǩ', 429), 'Ɗ', 418) as PortfolioViewHedgeHistoryDataSettings;
+			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, 'ǩ', 429), 'Ɗ', 418) as PortfolioViewHedgeHistoryDataSettings;
 			if (settings == null)
 			{
 				return;
@@ -146,11 +146,11 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			if (ColorSettingsControl.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, 'ć', 323) == null)
+			if (PortfolioSettingsForm.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, 'ć', 323) == null)
 			{
 				return;
 			}
-			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(ColorSettingsControl.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, '&', 98), 'ʈ', 672) as PortfolioViewHedgeHistoryDataSettings;
+			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, '&', 98), 'ʈ', 672) as PortfolioViewHedgeHistoryDataSettings;
 			if (settings == null)
 			{
 				return;

@@ -474,7 +474,7 @@ namespace PortfolioCharts
 			MetroColorGeneratorParameters parameters2 = StyleManager.MetroColorGeneratorParameters;
 			// The control box image is black on a light canvas and white on a dark one, split at a
 			// luminance of 127.
-			colorTable2.Image = ((PortfolioSettingsPanel.GetColorLuminance(parameters2.CanvasColor, 769, 813) > 127) ? Color.Black : Color.White);
+			colorTable2.Image = ((OptionsDialog.GetColorLuminance(parameters2.CanvasColor, 769, 813) > 127) ? Color.Black : Color.White);
 			// InitializeComponent selects the second tab, so the chart tab is selected here before
 			// the handler is attached, and this first selection raises no changed event.
 			this.tabControl.SelectedTabIndex = 0;

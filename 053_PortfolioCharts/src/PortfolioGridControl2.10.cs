@@ -138,11 +138,11 @@ namespace PortfolioCharts
 
 						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659795, 5, null), columnWidth, 'W', '\u0006'), 150, 157);
 						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662822, 8, null), 12, '̉', '͘'), 421, 430);
-						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(LabelStyleSetter.Ⴐ(424913717, 14L, 1), 12, 'ħ', 'Ŷ'), 794, 785);
+						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, OptionLegModel.PadText<string>(LabelStyleSetter.Ⴐ(424913717, 14L, 1), 12, 'ħ', 'Ŷ'), 794, 785);
 						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662816, 3, null), 12, 'ɼ', 'Ȯ'), 95, 84);
-						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(LabelStyleSetter.Ⴐ(424913727, 1L, 4), 16, '\u0085', '×'), 172, 167);
+						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, OptionLegModel.PadText<string>(LabelStyleSetter.Ⴐ(424913727, 1L, 4), 16, '\u0085', '×'), 172, 167);
 						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662836, 2, null), 20, '̳', '͡'), 144, 155);
-						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(LabelStyleSetter.Ⴐ(424913697, 0L, 3), 16, 'Ǭ', 'ƾ'), 750, 741);
+						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, OptionLegModel.PadText<string>(LabelStyleSetter.Ⴐ(424913697, 0L, 3), 16, 'Ǭ', 'ƾ'), 750, 741);
 						builder.Append(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662786, 2, null).PadLeft(24));
 						builder.AppendLine();
 

@@ -27,7 +27,7 @@ namespace PortfolioCharts
             HighlightColor = Color.Gray;
         }
 
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             private StrategyContext strategyContext;
 
@@ -52,7 +52,7 @@ namespace PortfolioCharts
                 }
                 else
                 {
-                    layout.LabelFont = new Font(FontFactory.GetString(7, 141280519, 7), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
+                    layout.LabelFont = new Font(ctlGreeksHistogram.GetString(7, 141280519, 7), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
                     layout.IsEnabled = true;
                 }
                 // Failures while building columns or applying the font are swallowed, so the title
@@ -68,7 +68,7 @@ namespace PortfolioCharts
                 // Editing is allowed at panel level so the two editable columns (repeat count and
                 // enabled) accept input. Every other column is marked ReadOnly in
                 // InitializeColumns.
-                QuickAlertsPanel.SetReadOnly<GridContainer>(this, false, 136, 'ø');
+                GridAccessor.SetReadOnly<GridContainer>(this, false, 136, 'ø');
                 BloombergRatesRow.SetAllowEdit<GridPanel>(this, true, 199, 213);
                 ContextResolver.SetPanelOption<GridPanel>(this, true, '\u008A', '\u008C');
                 PortfolioAnalysisControl2.SetGridRowOptions<GridPanel>(this, false, 406, 462);
@@ -76,7 +76,7 @@ namespace PortfolioCharts
                 PortfolioAnalysisControl.GetGridTitle<GridPanel>(this, 81, 'A').Visible = true;
                 (base.Title as GridTextRow).RowHeight = 22;
                 (base.Title as GridTextRow).Text = PortfolioTabView2.LookupString(1879562404, typeof(GreeksSettingsPanel), 7, 'r');
-                base.DefaultVisualStyles.TitleStyles.Default.Font = new Font(FontFactory.GetString(26, 141280513, 1), 10.25f, FontStyle.Bold);
+                base.DefaultVisualStyles.TitleStyles.Default.Font = new Font(ctlGreeksHistogram.GetString(26, 141280513, 1), 10.25f, FontStyle.Bold);
             }
 
             /// <summary>
@@ -129,7 +129,7 @@ namespace PortfolioCharts
                     {
                         Alignment = Alignment.MiddleCenter,
                         columnID = ColumnId.Condition,
-                        HeaderText = FontFactory.GetString(4, 141280591, 2),
+                        HeaderText = ctlGreeksHistogram.GetString(4, 141280591, 2),
                         AutoSize = true,
                         ReadOnly = true
                     },
@@ -145,7 +145,7 @@ namespace PortfolioCharts
                     {
                         Alignment = Alignment.MiddleLeft,
                         columnID = ColumnId.Value,
-                        HeaderText = FontFactory.GetString(7, 141280400, 5),
+                        HeaderText = ctlGreeksHistogram.GetString(7, 141280400, 5),
                         AutoSize = true,
                         ReadOnly = true
                     },
@@ -162,7 +162,7 @@ namespace PortfolioCharts
                     {
                         Alignment = Alignment.MiddleCenter,
                         columnID = ColumnId.Enabled,
-                        HeaderText = FontFactory.GetString(2, 141281094, 4),
+                        HeaderText = ctlGreeksHistogram.GetString(2, 141281094, 4),
                         AutoSize = true,
                         EditorType = typeof(GridCheckBoxXEditControl),
                         RenderType = typeof(GridCheckBoxXEditControl),

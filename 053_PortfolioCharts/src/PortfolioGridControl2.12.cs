@@ -13,7 +13,7 @@ namespace PortfolioCharts
     internal sealed partial class PortfolioGridControl2 : AbstractPartControl
     {
         #region Nested type: AlertGridPanel
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             #region Public methods
 

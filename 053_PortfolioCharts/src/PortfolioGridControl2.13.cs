@@ -12,7 +12,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class PortfolioGridControl2 : AbstractPartControl
     {
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             /// <summary>
             /// Allows editing of the repeat-count column only when the row's tag resolves to both a

@@ -16,7 +16,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class PortfolioGridControl2 : AbstractPartControl
     {
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             /// <summary>
             /// Opens an editor for the first selected row that resolves to both a condition and a
@@ -40,7 +40,7 @@ namespace PortfolioCharts
                     }
                     // The same two references are refilled for each row, so the null check below
                     // judges only this row's result.
-                    PortfolioTabView2.GetWorkflowElements(row.Tag as WorkflowItem, ref condition, ref OK, '\u0383', 991);
+                    StateCodeAttribute.GetWorkflowElements(row.Tag as WorkflowItem, ref condition, ref OK, '\u0383', 991);
                     if (condition == null || OK == null)
                     {
                         // Stops at the first row that does not resolve instead of trying later

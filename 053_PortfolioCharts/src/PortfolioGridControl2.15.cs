@@ -19,7 +19,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class PortfolioGridControl2 : AbstractPartControl
     {
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             /// <summary>
             /// Adds a quick alert that fires when the strategy's Delta value rises above half of

@@ -11,7 +11,7 @@ namespace PortfolioCharts
     {
         #region class AlertGridPanel
 
-        private sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+        internal sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
             public void HandleAlertRequest(object m, EventArgs n)
             {
@@ -46,7 +46,7 @@ namespace PortfolioCharts
 
                     // A call qualifies only when the value from GetOptionValue is above the
                     // underlying's last price, and a put only when it is below it.
-                    if (SecurityImporterBase.GetOptionSeries(mOption, 182, 179) == OptionSeries.Calls &&
+                    if (SecurityImporterBase.GetOptionSeries(mOption, 182, 179) == OptionSeries.CALL &&
                         PortfolioSettingsControl3.GetOptionValue(mOption, 458, 386) > IxroLio.Portfolio.Resources.Import.GetLastPrice(mUnderlying, 858, 876))
                     {
                         WorkflowCondition mWorkflowCondition;
@@ -81,7 +81,7 @@ namespace PortfolioCharts
 
                         mSaveQuickAlert = true;
                     }
-                    else if (SecurityImporterBase.GetOptionSeries(mOption, 418, 423) == OptionSeries.Puts &&
+                    else if (SecurityImporterBase.GetOptionSeries(mOption, 418, 423) == OptionSeries.PUT &&
                         PortfolioSettingsControl3.GetOptionValue(mOption, 402, 474) < IxroLio.Portfolio.Resources.Import.GetLastPrice(mUnderlying, 540, 554))
                     {
                         WorkflowCondition mWorkflowCondition;

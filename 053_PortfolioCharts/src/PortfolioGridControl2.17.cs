@@ -11,7 +11,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class PortfolioGridControl2 : AbstractPartControl
     {
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             /// <summary>
             /// Adds an e-mail quick alert for each out-of-the-money short call or put, firing when
@@ -53,7 +53,7 @@ namespace PortfolioCharts
                     if (option.Quantity > -1d)
                         continue;
 
-                    if (option.OptionSeries == OptionSeries.Call)
+                    if (option.OptionSeries == OptionSeries.CALL)
                     {
                         // Calls must be out of the money, with the strike strictly above the last
                         // price. An equal strike, or a NaN on either side, makes the comparison
@@ -90,7 +90,7 @@ namespace PortfolioCharts
                         ext.Manager.QuickAlerts.AddOrUpdate(qa.ID, qa, (id, _) => qa);
                         created = true;
                     }
-                    else if (option.OptionSeries == OptionSeries.Put)
+                    else if (option.OptionSeries == OptionSeries.PUT)
                     {
                         // Puts must have the strike strictly below the last price. Equal or NaN
                         // values skip the option.

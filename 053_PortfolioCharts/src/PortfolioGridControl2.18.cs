@@ -11,7 +11,7 @@ namespace PortfolioCharts
 
     internal sealed partial class PortfolioGridControl2 : AbstractPartControl
     {
-		private sealed partial class AlertGridPanel : GridPanel
+		internal sealed partial class AlertGridPanel : GridPanel
 		{
 			/// <summary>
 			/// Builds one active e-mail alert per qualifying held option and registers it in the
@@ -55,7 +55,7 @@ namespace PortfolioCharts
 
 					//2 calls below the underlying's level, puts above it
 					WorkflowOperator conditionOperator;
-					if (opt.OptionSeries == OptionSeries.Call)
+					if (opt.OptionSeries == OptionSeries.CALL)
 					{
 						// A call qualifies only when its Delta is strictly below the underlying's
 						// DeltaDelta; an equal value is skipped.
@@ -64,7 +64,7 @@ namespace PortfolioCharts
 
 						conditionOperator = WorkflowOperator.LT;
 					}
-					else if (opt.OptionSeries == OptionSeries.Put)
+					else if (opt.OptionSeries == OptionSeries.PUT)
 					{
 						if (!(opt.Delta() > uld.DeltaDelta()))
 							continue;

@@ -12,7 +12,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class PortfolioGridControl2 : AbstractPartControl
 	{
-		private sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+		internal sealed partial class AlertGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
 		{
 			/// <summary>
 			/// Creates e-mail alerts for short options in the strategy. Every prerequisite
@@ -65,7 +65,7 @@ namespace PortfolioCharts
 						continue;
 					}
 
-					if (SecurityImporterBase.GetOptionSeries<Option>(option, 523, 526) == OptionSeries.Call)
+					if (SecurityImporterBase.GetOptionSeries<Option>(option, 523, 526) == OptionSeries.CALL)
 					{
 						// A short call only gets an alert when its strike is below the
 						// underlying's current price; other short calls are skipped.
@@ -94,7 +94,7 @@ namespace PortfolioCharts
 						HedgeSettingsForm.GetWorkflowManager<WorkflowExtension>(workflowExtension, 'ǽ', 456).QuickAlerts.AddOrUpdate(CurrencyRateEditor.GetWorkflowItemId<WorkflowItem>(callHolder.Item, 'Ϗ', 'Ξ'), callHolder.Item, new Func<Guid, WorkflowItem, WorkflowItem>(callHolder.GetItem));
 						flag = true;
 					}
-					else if (SecurityImporterBase.GetOptionSeries<Option>(option, 324, 321) == OptionSeries.Put)
+					else if (SecurityImporterBase.GetOptionSeries<Option>(option, 324, 321) == OptionSeries.PUT)
 					{
 						// A short put only gets an alert when its strike is above the underlying's
 						// current price.

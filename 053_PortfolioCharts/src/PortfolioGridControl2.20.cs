@@ -11,7 +11,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class PortfolioGridControl2 : IxroLio.UI.AbstractPartControl
     {
-        private sealed partial class AlertGridPanel : GridPanel
+        internal sealed partial class AlertGridPanel : GridPanel
         {
             /// <summary>
             /// Rebuilds the strategy's quick alerts: returns early with nothing changed when there
@@ -440,7 +440,7 @@ namespace PortfolioCharts
 
                 // The panel is configured as a read-only, row-selected list: editing is off and
                 // selection works on whole rows.
-                QuickAlertsPanel.SetReadOnly(this, true, 565, 'Ʌ');
+                GridAccessor.SetReadOnly(this, true, 565, 'Ʌ');
                 BloombergRatesRow.SetAllowEdit(this, false, 934, 948);
                 ContextResolver.SetPanelFlag(this, false, '˽', '˻');
                 PortfolioAnalysisControl2.SetGridRowOptions(this, false, 317, 357);

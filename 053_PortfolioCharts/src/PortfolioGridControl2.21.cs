@@ -33,7 +33,7 @@ namespace PortfolioCharts
 					{
 						dt = DateTime.Today;
 					}
-					int height = BloombergStrategyImporter2.GetGridRowHeight(this, 'ͷ', '͓');
+					int height = ChartPointRangeForm.GetGridRowHeight(this, 'ͷ', '͓');
 					// A non-positive height from the lookup would hide rows; 22 pixels is used as
 					// the fallback.
 					if (height < 1)

@@ -27,7 +27,7 @@ namespace PortfolioCharts
 				// Climbs one nesting level per pass until the row sits in the grid's primary
 				// panel; a row whose parent is not a GridRow ends the climb early, leaving row
 				// null.
-				while ((object)LabelStyleSetter.GetGridPanel<GridElement>(row, 'Ș', 516) != (object)SecurityImporterBase.GetPrimaryGridPanel<SuperGridControl>(strategyGrid, 217, 212))
+				while ((object)LabelStyleSetter.GetGridPanel<GridElement>(row, 'Ș', 516) != (object)ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(strategyGrid, 217, 212))
 				{
 					GridPanel panel = LabelStyleSetter.GetGridPanel<GridElement>(row, '\u0090', 140);
 					GridElement parent = panel != null ? PortfolioAnalysisControl2.GetParentElement<GridElement>(panel, 'ɩ', 544) : null;
@@ -36,7 +36,7 @@ namespace PortfolioCharts
 						break;
 				}
 
-				SuspendedStrategyPair pair = QuickAlertsPanel.GetTag<GridElement>(row, '̓', 'ͮ') as SuspendedStrategyPair;
+				SuspendedStrategyPair pair = PortfolioHistoryControl.GetTag<GridElement>(row, '̓', 'ͮ') as SuspendedStrategyPair;
 				if (pair == null)
 					continue;
 

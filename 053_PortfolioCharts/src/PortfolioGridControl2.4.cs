@@ -83,7 +83,7 @@ namespace PortfolioCharts
                     // condition and action are declared outside the loop and passed by ref. If
                     // GetWorkflowElements leaves one unassigned, the value from the previous alert
                     // stays in it.
-                    PortfolioTabView2.GetWorkflowElements(entry.Value, ref condition, ref action, '̰', 876);
+                    StateCodeAttribute.GetWorkflowElements(entry.Value, ref condition, ref action, '̰', 876);
                     string conditionText = null;
                     if (condition != null)
                     {
@@ -150,7 +150,7 @@ namespace PortfolioCharts
                             quantity.ToString(TextBuilder.GetText(2, 6L, 12, 1133357764), (IFormatProvider)PayoffSettingsPanel.GetCulture('Ϊ', 988)),
                             FontFactory.GetText(25, 141280587, 6), 808, 879);
                     }
-                    text = SecurityImporterBase.ConcatStrings(text, IxroLio.Portfolio.Import.CsvImport.GetSecurityText(security, 90, 79), 440, 511);
+                    text = HedgeSettingsPanel2.ConcatStrings(text, IxroLio.Portfolio.Import.CsvImport.GetSecurityText(security, 90, 79), 440, 511);
                     text = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.CleanText(text, 304, 379);
                     if (BloombergStrategyImporter2.IsBlankText(text, 698, 'ʸ'))
                     {

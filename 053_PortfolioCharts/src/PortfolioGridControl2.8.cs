@@ -215,7 +215,7 @@ namespace PortfolioCharts
 
                     PortfolioSettingsControl2.UpdateCalculation(
                         context,
-                        PortfolioChartControl5.GetAnalysisDate(context, 185, 'Ê'),
+                        ChartPartControl.GetAnalysisDate(context, 185, 'Ê'),
                         default(StrategyCalculationMode),
                         335, 361);
                 }

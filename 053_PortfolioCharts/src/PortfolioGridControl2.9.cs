@@ -33,7 +33,7 @@ namespace PortfolioCharts
                 // used instead.
                 if (BloombergStrategyImporter.AreSymbolsEqual<SymbolSelection, SymbolSelection>(symbol, null, 505, 449))
                 {
-                    symbol = FontFactory.GetSymbolSelection<Security>(ContextResolver.GetUnderlying(context, 116, 93), 941, 993);
+                    symbol = StrategyChartPart.GetSymbolSelection<Security>(ContextResolver.GetUnderlying(context, 116, 93), 941, 993);
                 }
                 if (symbol == null) return;
 
@@ -61,9 +61,9 @@ namespace PortfolioCharts
                     var entry = enumerator.Current;
                     // Entries with no strategy, or with no underlying, add no line.
                     if (entry.Value == null) continue;
-                    if (ContextResolver.GetUnderlying(entry.Value, 1004, 965) == null) continue;
-                    string symbolName = CsvImport.GetSymbolName<Security>(ContextResolver.GetUnderlying(entry.Value, 700, 661), 396, 409) as string;
-                    double price = GallalorImport.GetPrice<Underlying>(ContextResolver.GetUnderlying(entry.Value, 697, 656), 61, 76);
+                    if (PortfolioChartControl3.GetUnderlying(entry.Value, 1004, 965) == null) continue;
+                    string symbolName = CsvImport.GetSymbolName<Security>(PortfolioChartControl3.GetUnderlying(entry.Value, 700, 661), 396, 409) as string;
+                    double price = GallalorImport.GetPrice<Underlying>(PortfolioChartControl3.GetUnderlying(entry.Value, 697, 656), 61, 76);
                     // Each strategy becomes one line, "symbol;price", with the price fixed to two
                     // decimals, so 101.5 is written as 101.50.
                     builder.Append($"{symbolName};{price.ToString("F2", PayoffSettingsPanel.GetCulture('ƻ', 461))}").AppendLine();

@@ -61,13 +61,13 @@ namespace PortfolioCharts
             y = PortfolioGridControl.GetDeltaOrAtNow(val, 915, 914);
             break;
           case SeriesKind.UnderlyingAssetSymbol:
-            y = PortfolioSettingsForm.GetHistoryValue(val, 337, 329);
+            y = PortfolioChartControl3.GetHistoryValue(val, 337, 329);
             break;
           case SeriesKind.UnderlyingAssetCloseLevel:
             y = CorrelationPartControl.GetPortfolioHistoryValue(val, '\u037F', 800);
             break;
           case SeriesKind.UnderlyingAssetHighLevel:
-            y = PortfolioSettingsForm.GetHistoryValue(val, 516, 541);
+            y = PortfolioChartControl3.GetHistoryValue(val, 516, 541);
             break;
           case SeriesKind.UnderlyingAssetLowLevel:
             y = ControlDockHelper.GetHistoryMetric(val, 975, 915);

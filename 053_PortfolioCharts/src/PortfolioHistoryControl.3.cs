@@ -15,7 +15,7 @@ namespace PortfolioCharts
 		{
 			double min = double.PositiveInfinity;
 			double max = double.NegativeInfinity;
-			foreach (Series series in chartHost.Chart.Series)
+			foreach (Series series in chartHost.historyChart.Series)
 			{
 				if (series.Enabled)
 				{
@@ -43,17 +43,17 @@ namespace PortfolioCharts
 				// Five percent padding on each side: data from 100 to 200 gives an axis from 95 to
 				// 210.
 				double num = (max - min) * 0.05;
-				chartHost.Chart.ChartAreas[0].AxisY2.Minimum = min - num;
-				chartHost.Chart.ChartAreas[0].AxisY2.Maximum = max + num;
+				chartHost.historyChart.ChartAreas[0].AxisY2.Minimum = min - num;
+				chartHost.historyChart.ChartAreas[0].AxisY2.Maximum = max + num;
 				double scale = Math.Max(Math.Abs(max), Math.Abs(min));
-				chartHost.Chart.ChartAreas[0].AxisY2.LabelStyle.Format = scale.ScaleString(Simulation.DecodeText(25, 692729911, null, 5), 1);
+				chartHost.historyChart.ChartAreas[0].AxisY2.LabelStyle.Format = scale.ScaleString(Simulation.DecodeText(25, 692729911, null, 5), 1);
 			}
 			else
 			{
 				// NaN hands Minimum and Maximum back to the chart's automatic scaling.
-				chartHost.Chart.ChartAreas[0].AxisY2.Minimum = double.NaN;
-				chartHost.Chart.ChartAreas[0].AxisY2.Maximum = double.NaN;
-				chartHost.Chart.ChartAreas[0].AxisY2.LabelStyle.Format = Simulation.DecodeText(0, 692729904, null, 2);
+				chartHost.historyChart.ChartAreas[0].AxisY2.Minimum = double.NaN;
+				chartHost.historyChart.ChartAreas[0].AxisY2.Maximum = double.NaN;
+				chartHost.historyChart.ChartAreas[0].AxisY2.LabelStyle.Format = Simulation.DecodeText(0, 692729904, null, 2);
 			}
 		}
 

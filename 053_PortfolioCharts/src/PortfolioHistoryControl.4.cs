@@ -14,16 +14,16 @@ namespace PortfolioCharts
         private void ApplyLabelTheme()
         {
             captionLabel.ForeColor = accentColor;
-            chartHost.LabelNote.ForeColor = accentColor;
+            chartHost.detailLabel.ForeColor = accentColor;
             dateLabel.ForeColor = accentColor;
             statusLabel.ForeColor = accentColor;
             dateLabel2.ForeColor = accentColor;
             exposureLabel.ForeColor = accentColor;
             minLabel.ForeColor = accentColor;
-            chartHost.LabelHeader.ForeColor = accentColor;
+            chartHost.headerLabel2.ForeColor = accentColor;
             valueLabel.ForeColor = accentColor;
             rangeLabel.ForeColor = accentColor;
-            chartHost.LabelFooter.ForeColor = accentColor;
+            chartHost.headerLabel5.ForeColor = accentColor;
 
             switch (displayMode)
             {
@@ -31,7 +31,7 @@ namespace PortfolioCharts
                     captionLabel.ForeColor = defaultColor;
                     break;
                 case SeriesKind.Note:
-                    chartHost.LabelNote.ForeColor = defaultColor;
+                    chartHost.detailLabel.ForeColor = defaultColor;
                     break;
                 case SeriesKind.Date:
                     dateLabel.ForeColor = defaultColor;
@@ -49,7 +49,7 @@ namespace PortfolioCharts
                     minLabel.ForeColor = defaultColor;
                     break;
                 case SeriesKind.Header:
-                    chartHost.LabelHeader.ForeColor = defaultColor;
+                    chartHost.headerLabel2.ForeColor = defaultColor;
                     break;
                 case SeriesKind.Value:
                     valueLabel.ForeColor = defaultColor;
@@ -58,7 +58,7 @@ namespace PortfolioCharts
                     rangeLabel.ForeColor = defaultColor;
                     break;
                 case SeriesKind.Footer:
-                    chartHost.LabelFooter.ForeColor = defaultColor;
+                    chartHost.headerLabel5.ForeColor = defaultColor;
                     break;
             }
         }
@@ -97,7 +97,7 @@ namespace PortfolioCharts
 
             e.LegendItems.Add(itemA);
 
-            foreach (Series series in chartHost.Chart.Series)
+            foreach (Series series in chartHost.historyChart.Series)
             {
                 // Series hidden from the legend get no row and no value cell in legendCells.
                 if (!series.IsVisibleInLegend)
@@ -159,7 +159,7 @@ namespace PortfolioCharts
             if (e.Button != MouseButtons.Left)
                 return;
 
-            HitTestResult result = chartHost.Chart.HitTest(e.X, e.Y);
+            HitTestResult result = chartHost.historyChart.HitTest(e.X, e.Y);
 
             if (result == null)
                 return;
@@ -171,7 +171,7 @@ namespace PortfolioCharts
             {
                 // The blank first row has an empty SeriesName, so a lookup for it finds no series
                 // and the click does nothing.
-                Series series = chartHost.Chart.Series.FindByName(legendItem.SeriesName);
+                Series series = chartHost.historyChart.Series.FindByName(legendItem.SeriesName);
 
                 if (series != null)
                     series.Enabled = !series.Enabled;
@@ -203,7 +203,7 @@ namespace PortfolioCharts
 
             // The chart takes focus after the previous focused control is saved, and OnResetState
             // returns focus to that control.
-            chartHost.Chart.Focus();
+            chartHost.historyChart.Focus();
         }
 
         private void OnResetState(object sender, EventArgs e)

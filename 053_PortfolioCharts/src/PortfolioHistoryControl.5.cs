@@ -37,9 +37,9 @@ namespace PortfolioCharts
                 }
                 // The selected index is mapped through the X axis position and rounded, so the
                 // marker line and the point lookup below use the same integer slot.
-                int index = (int)Math.Round(chartHost.Chart.ChartAreas[0].AxisX.GetPosition(selectedIndex));
+                int index = (int)Math.Round(chartHost.historyChart.ChartAreas[0].AxisX.GetPosition(selectedIndex));
                 stripLine.IntervalOffset = index;
-                foreach (Series srs in chartHost.Chart.Series)
+                foreach (Series srs in chartHost.historyChart.Series)
                 {
                     if (null == srs || !srs.Enabled)
                         continue;
@@ -202,7 +202,7 @@ namespace PortfolioCharts
             if (DialogResult.OK != saveDialog.ShowDialog())
                 return;
             // The chart is always written as PNG, whatever extension the user typed.
-            chartHost.Chart.SaveImage(saveDialog.FileName, ImageFormat.Png);
+            chartHost.historyChart.SaveImage(saveDialog.FileName, ImageFormat.Png);
         }
         #endregion
     }

@@ -76,7 +76,7 @@ namespace PortfolioCharts
 				area.Width = (int)(area.Width * ((double)e.Graphics.DpiX / 100));
 				area.Height = (int)(area.Height * ((double)e.Graphics.DpiY / 100));
 			}
-			chartHost.Chart.Printing.PrintPaint(e.Graphics, area);
+			chartHost.historyChart.Printing.PrintPaint(e.Graphics, area);
 		}
 
 		#region Menu
@@ -90,12 +90,12 @@ namespace PortfolioCharts
 			}
 
 			List<ToolStripMenuItem> list = new List<ToolStripMenuItem>();
-			foreach (ToolStripMenuItem c in chartHost.MenuClose.DropDownItems)
+			foreach (ToolStripMenuItem c in chartHost.historyMenuItem.DropDownItems)
 				list.Add(c);
 
 			// Old strategy items are taken out of the menu before disposal so the drop-down never
 			// holds disposed items.
-			chartHost.MenuClose.DropDownItems.Clear();
+			chartHost.historyMenuItem.DropDownItems.Clear();
 
 			foreach (ToolStripMenuItem c in list)
 			{
@@ -132,7 +132,7 @@ namespace PortfolioCharts
 			{
 				if (!(item.Value is ToolStripMenuItem))
 					continue;
-				chartHost.MenuClose.DropDownItems.Add(item.Value as ToolStripMenuItem);
+				chartHost.historyMenuItem.DropDownItems.Add(item.Value as ToolStripMenuItem);
 			}
 		}
 		#endregion
@@ -159,16 +159,16 @@ namespace PortfolioCharts
 				return;
 
 			// Every interval check is cleared first so only the clicked item stays checked.
-			chartHost.MenuExport.Checked = false;
+			chartHost.periodMenuItem1.Checked = false;
 			fiveMinuteMenu.Checked = false;
 			copyMenuItem.Checked = false;
-			chartHost.MenuPrint.Checked = false;
-			chartHost.MenuZoom.Checked = false;
-			chartHost.MenuReset.Checked = false;
-			chartHost.MenuCopy.Checked = false;
+			chartHost.periodMenuItem4.Checked = false;
+			chartHost.periodMenuItem5.Checked = false;
+			chartHost.periodMenuItem6.Checked = false;
+			chartHost.periodMenuItem7.Checked = false;
 			exportMenuItem.Checked = false;
 			resetMenuItem.Checked = false;
-			chartHost.MenuSettings.Checked = false;
+			chartHost.periodMenuItem10.Checked = false;
 
 			menuItem.Checked = true;
 			ApplyPeriodicity(period);

@@ -108,7 +108,7 @@ namespace PortfolioCharts
 
             // The longest series sets the last bar index, so the axis never extends past existing
             // bars.
-            foreach (var series in chartHost.Chart.Series)
+            foreach (var series in chartHost.historyChart.Series)
                 if (series is Series ss)
                     count = Math.Max(count, ss.Points.Count);
 
@@ -117,14 +117,14 @@ namespace PortfolioCharts
 
             if (max > min)
             {
-                chartHost.Chart.ChartAreas[0].AxisX.Minimum = min;
-                chartHost.Chart.ChartAreas[0].AxisX.Maximum = max;
+                chartHost.historyChart.ChartAreas[0].AxisX.Minimum = min;
+                chartHost.historyChart.ChartAreas[0].AxisX.Maximum = max;
             }
             else
             {
                 // NaN returns the axis to automatic scaling.
-                chartHost.Chart.ChartAreas[0].AxisX.Minimum = double.NaN;
-                chartHost.Chart.ChartAreas[0].AxisX.Maximum = double.NaN;
+                chartHost.historyChart.ChartAreas[0].AxisX.Minimum = double.NaN;
+                chartHost.historyChart.ChartAreas[0].AxisX.Maximum = double.NaN;
             }
         }
     }

@@ -39,58 +39,58 @@ namespace PortfolioCharts
             axisColor = PortfolioSettingsControl2.GetHistoryColor(settings, 315, 'Ī');
 
             PortfolioSettingsControl2.SetControlBackColor(chartPanel, ctlGreeksHistogram.GetBackgroundColor(settings, 81, '\u007F'), 699, 743);
-            PortfolioSettingsControl2.SetControlBackColor(chartHost.Chart, ctlGreeksHistogram.GetBackgroundColor(settings, 297, 'ć'), 757, 681);
-            ChartSettingsHelper.SetChartBackColor(chartHost.Chart, GallalorImport.GetHistoryDataColor(settings, 486, 479), '˺', 657);
-            ChartSettingsHelper.SetLegendForeColor(chartHost.Chart.Legends[0], PortfolioLegColorsControl.GetForegroundColor(settings, 910, '·'), 187, 250);
+            PortfolioSettingsControl2.SetControlBackColor(chartHost.historyChart, ctlGreeksHistogram.GetBackgroundColor(settings, 297, 'ć'), 757, 681);
+            ChartSettingsHelper.SetChartBackColor(chartHost.historyChart, GallalorImport.GetHistoryDataColor(settings, 486, 479), '˺', 657);
+            ChartSettingsHelper.SetLegendForeColor(chartHost.historyChart.Legends[0], PortfolioLegColorsControl.GetForegroundColor(settings, 910, '·'), 187, 250);
 
             // Every title first gets a colour built from the foreground colour; the next step then
             // overrides the first title with the plain foreground colour, so this order matters.
-            foreach (Title title in chartHost.Chart.Titles)
+            foreach (Title title in chartHost.historyChart.Titles)
             {
                 CashFlowSettingsPanel.SetTitleForeColor(title,
                     PortfolioPanel.MakeColor(32, PortfolioLegColorsControl.GetForegroundColor(settings, 122, 's'), 513, 629), 535, 619);
             }
-            CashFlowSettingsPanel.SetTitleForeColor(chartHost.Chart.Titles[0], PortfolioLegColorsControl.GetForegroundColor(settings, 762, '˳'), 800, 860);
+            CashFlowSettingsPanel.SetTitleForeColor(chartHost.historyChart.Titles[0], PortfolioLegColorsControl.GetForegroundColor(settings, 762, '˳'), 800, 860);
 
             // Primary X axis
             PortfolioSimulationWizard.SetAxisLineColor(
-                PortfolioGridControl.GetAxisX(SuspendedStrategyPair.GetChartAreas(chartHost.Chart, '˹', 'ʭ')[0], 'Ί', 1022),
+                PortfolioGridControl.GetAxisX(SuspendedStrategyPair.GetChartAreas(chartHost.historyChart, '˹', 'ʭ')[0], 'Ί', 1022),
                 PortfolioLegColorsControl.GetForegroundColor(settings, 807, '̮'), 'ˡ', '˦');
             PortfolioGridControl.SetLabelColor(
-                PortfolioGridControl.GetAxisX(SuspendedStrategyPair.GetChartAreas(chartHost.Chart, 'ʘ', 'ˌ')[0], 'ώ', 954).LabelStyle,
+                PortfolioGridControl.GetAxisX(SuspendedStrategyPair.GetChartAreas(chartHost.historyChart, 'ʘ', 'ˌ')[0], 'ώ', 954).LabelStyle,
                 PortfolioLegColorsControl.GetForegroundColor(settings, 904, '\u0381'), 225, 181);
             PortfolioSettingsForm.SetGridLineColor(
-                PortfolioPanel.GetMajorTickMark(PortfolioGridControl.GetAxisX(SuspendedStrategyPair.GetChartAreas(chartHost.Chart, '˝', 'ʉ')[0], '̔', 864), 753, 644),
+                PortfolioPanel.GetMajorTickMark(PortfolioGridControl.GetAxisX(SuspendedStrategyPair.GetChartAreas(chartHost.historyChart, '˝', 'ʉ')[0], '̔', 864), 753, 644),
                 PortfolioLegColorsControl.GetForegroundColor(settings, 268, 'ą'), 'Ώ', 933);
 
             // Primary Y axis
             PortfolioSimulationWizard.SetAxisLineColor(
-                PayloadAttribute.GetAxisY(SuspendedStrategyPair.GetChartAreas(chartHost.Chart, '*', '~')[0], 569, 'ȷ'),
+                PayloadAttribute.GetAxisY(SuspendedStrategyPair.GetChartAreas(chartHost.historyChart, '*', '~')[0], 569, 'ȷ'),
                 PortfolioLegColorsControl.GetForegroundColor(settings, 646, 'ʏ'), 'ť', 'Ţ');
             PortfolioGridControl.SetLabelColor(
-                PayloadAttribute.GetAxisY(SuspendedStrategyPair.GetChartAreas(chartHost.Chart, 'Ŭ', 'ĸ')[0], 702, 'ʰ').LabelStyle,
+                PayloadAttribute.GetAxisY(SuspendedStrategyPair.GetChartAreas(chartHost.historyChart, 'Ŭ', 'ĸ')[0], 702, 'ʰ').LabelStyle,
                 PortfolioLegColorsControl.GetForegroundColor(settings, 26, '\u0013'), 43, 127);
             PortfolioSettingsForm.SetGridLineColor(
-                PortfolioPanel.GetMajorTickMark(PayloadAttribute.GetAxisY(SuspendedStrategyPair.GetChartAreas(chartHost.Chart, '\u0007', 'S')[0], 978, 'Ϝ'), 536, 621),
+                PortfolioPanel.GetMajorTickMark(PayloadAttribute.GetAxisY(SuspendedStrategyPair.GetChartAreas(chartHost.historyChart, '\u0007', 'S')[0], 978, 'Ϝ'), 536, 621),
                 PortfolioLegColorsControl.GetForegroundColor(settings, 750, '˧'), 'ΰ', 922);
 
             // Secondary Y axis
             PortfolioSimulationWizard.SetAxisLineColor(
-                SimulationOptions.GetSecondaryYAxis(SuspendedStrategyPair.GetChartAreas(chartHost.Chart, 'Ɖ', 'ǝ')[0], 946, 'ϻ'),
+                SimulationOptions.GetSecondaryYAxis(SuspendedStrategyPair.GetChartAreas(chartHost.historyChart, 'Ɖ', 'ǝ')[0], 946, 'ϻ'),
                 PortfolioLegColorsControl.GetForegroundColor(settings, 855, '͞'), 'ϲ', 'ϵ');
             PortfolioGridControl.SetLabelColor(
-                SimulationOptions.GetSecondaryYAxis(SuspendedStrategyPair.GetChartAreas(chartHost.Chart, '͒', '̆')[0], 628, 'Ƚ').LabelStyle,
+                SimulationOptions.GetSecondaryYAxis(SuspendedStrategyPair.GetChartAreas(chartHost.historyChart, '͒', '̆')[0], 628, 'Ƚ').LabelStyle,
                 PortfolioLegColorsControl.GetForegroundColor(settings, 33, '('), 285, 329);
             // The secondary Y axis tick mark and the axis titles take the settings' foreground
             // colour directly, not the helper-derived one.
-            chartHost.Chart.ChartAreas[0].AxisY2.MajorTickMark.LineColor = settings.ForegroundColor;
+            chartHost.historyChart.ChartAreas[0].AxisY2.MajorTickMark.LineColor = settings.ForegroundColor;
 
-            chartHost.Chart.ChartAreas[0].AxisX.MajorGrid.LineColor = settings.GridColor;
-            chartHost.Chart.ChartAreas[0].AxisY.MajorGrid.LineColor = settings.GridColor;
-            chartHost.Chart.ChartAreas[0].AxisY.TitleForeColor = settings.ForegroundColor;
-            chartHost.Chart.ChartAreas[0].AxisY2.TitleForeColor = settings.ForegroundColor;
+            chartHost.historyChart.ChartAreas[0].AxisX.MajorGrid.LineColor = settings.GridColor;
+            chartHost.historyChart.ChartAreas[0].AxisY.MajorGrid.LineColor = settings.GridColor;
+            chartHost.historyChart.ChartAreas[0].AxisY.TitleForeColor = settings.ForegroundColor;
+            chartHost.historyChart.ChartAreas[0].AxisY2.TitleForeColor = settings.ForegroundColor;
 
-            foreach (CustomLabel label in chartHost.Chart.ChartAreas[0].AxisX.CustomLabels)
+            foreach (CustomLabel label in chartHost.historyChart.ChartAreas[0].AxisX.CustomLabels)
             {
                 // Null entries in the custom label collection are skipped so a single empty slot
                 // does not stop the loop.
@@ -99,14 +99,14 @@ namespace PortfolioCharts
             }
 
             // Strip lines on both Y axes take the default colour for fill, border and text.
-            foreach (StripLine line in chartHost.Chart.ChartAreas[0].AxisY.StripLines)
+            foreach (StripLine line in chartHost.historyChart.ChartAreas[0].AxisY.StripLines)
             {
                 line.BackColor = defaultColor;
                 line.BorderColor = defaultColor;
                 line.ForeColor = defaultColor;
             }
 
-            foreach (StripLine line in chartHost.Chart.ChartAreas[0].AxisY2.StripLines)
+            foreach (StripLine line in chartHost.historyChart.ChartAreas[0].AxisY2.StripLines)
             {
                 line.BackColor = defaultColor;
                 line.BorderColor = defaultColor;
@@ -146,7 +146,7 @@ namespace PortfolioCharts
                     ApplyLabelTheme();
                     // The second title works as the subtitle and shows the picked label's text, so
                     // the chart needs at least two titles.
-                    chartHost.Chart.Titles[1].Text = PortfolioSettingsPanel.GetControlText(label, 566, 522);
+                    chartHost.historyChart.Titles[1].Text = PortfolioAnalysisControl.GetControlText(label, 566, 522);
 
                     // A full redraw is flagged only after the mode, theme and subtitle have all
                     // been updated.

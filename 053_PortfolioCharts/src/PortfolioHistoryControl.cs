@@ -51,7 +51,7 @@ namespace PortfolioCharts
                 {
                     return;
                 }
-                foreach (var item in chartHost.Chart.Series)
+                foreach (var item in chartHost.historyChart.Series)
                 {
                     // Updates stay suspended while points are rebuilt and are resumed after the
                     // padding bars are added.
@@ -66,7 +66,7 @@ namespace PortfolioCharts
                 {
                     string dateText = date.ToString(chartHost.Title);
 
-                    foreach (Series chartSeries in chartHost.Chart.Series)
+                    foreach (Series chartSeries in chartHost.historyChart.Series)
                     {
                         try
                         {
@@ -124,7 +124,7 @@ namespace PortfolioCharts
 
                 for (int i = 0; i < paddingBars; i++)
                 {
-                    foreach (Series series in chartHost.Chart.Series)
+                    foreach (Series series in chartHost.historyChart.Series)
                     {
                         if (series is null)
                         {
@@ -142,7 +142,7 @@ namespace PortfolioCharts
                 }
                 numEntries += paddingBars;
 
-                foreach (Series series in chartHost.Chart.Series)
+                foreach (Series series in chartHost.historyChart.Series)
                 {
                     series.Points.ResumeUpdates();
                 }

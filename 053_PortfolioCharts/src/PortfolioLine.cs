@@ -63,8 +63,8 @@ internal sealed partial class PortfolioLine
         // decimals can differ.
         return string.Format(PortfolioChartControl2.DecodeText(7, 975720136, null),
             GetLabel(),
-            GetAmount().ToString(ChartTextHelper.GetText(0, 141280742, 4), PayoffSettingsPanel.GetCulture('N', 56)),
-            GetRatio().ToString(ChartTextHelper.GetText(15, 141280742, 4), PayoffSettingsPanel.GetCulture('ĥ', 339)));
+            GetAmount().ToString(ctlGreeksHistogram.GetText(0, 141280742, 4), PayoffSettingsPanel.GetCulture('N', 56)),
+            GetRatio().ToString(ctlGreeksHistogram.GetText(15, 141280742, 4), PayoffSettingsPanel.GetCulture('ĥ', 339)));
     }
 
     internal static Underlying CopyUnderlying<T0>(T0 underlying, bool flag1, bool flag2, bool flag3, char key, int salt) where T0 : Underlying

@@ -625,7 +625,7 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			string path = MontecarloSettingsPanel.ShowOpenDialog<string, string, string>(BloombergRateRow.DecodeString(1526011604, null, 1, typeof(ResourceLookup.ႠႤႤ)), IxroLio.UI.Global.layoutFolder, ctlPortfolio.DecodeString(1494300027, null, '\u00DE', 7), 766, 667);
+			string path = OptionPanelState.ShowOpenDialog<string, string, string>(BloombergRateRow.DecodeString(1526011604, null, 1, typeof(ResourceLookup.ႠႤႤ)), IxroLio.UI.Global.layoutFolder, ctlPortfolio.DecodeString(1494300027, null, '\u00DE', 7), 766, 667);
 			if (string.IsNullOrEmpty(path))
 			{
 				return;
@@ -641,7 +641,7 @@ namespace PortfolioCharts
 				string message = ctlStrategiesQuickAlerts.ႣႰ();
 				if (error != null)
 				{
-					message = frmHedgeSettings.ႨႠ<string, string, string>(message, PortfolioView2.DecodeString(0, 2, 7, 499293288), BloombergCurrencyForm2.GetExtendedMessage<Exception>(error, -1, 895, 834), 51, 120);
+					message = frmHedgeSettings.ႨႠ<string, string, string>(message, PortfolioView2.DecodeString(0, 2, 7, 499293288), PayoffChartControl.GetExtendedMessage<Exception>(error, -1, 895, 834), 51, 120);
 					Logger.Iceberg.Error(error);
 				}
 				else

@@ -247,7 +247,7 @@ namespace PortfolioCharts
 			this.tabItemColors.GlobalItem = false;
 			this.tabItemColors.Name = ctlPortfolio.DecodeString(1494298862, null, 'f', 1);
 			this.tabItemColors.PredefinedColor = (eTabItemColor)20;
-			resources.ApplyResources(this.tabItemColors, ControlTextResources.DecodeText(typeof(AlertsPartControl.AlertGridPanel.ItemHolder5), 13, 6, 1164518788));
+			resources.ApplyResources(this.tabItemColors, ImportHelper.DecodeText(typeof(AlertsPartControl.AlertGridPanel.ItemHolder5), 13, 6, 1164518788));
 			// 
 			// tabPanelDisplay
 			// 
@@ -309,7 +309,7 @@ namespace PortfolioCharts
 			// 
 			// PortfolioView
 			// 
-			resources.ApplyResources(this, ControlTextResources.DecodeText(typeof(AlertsPartControl.AlertGridPanel.ItemHolder3), 14, 2, 1164518491));
+			resources.ApplyResources(this, ImportHelper.DecodeText(typeof(AlertsPartControl.AlertGridPanel.ItemHolder3), 14, 2, 1164518491));
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.Controls.Add(this.mainPanel);
 			this.Name = PortfolioChartControl2.DecodeString(1773931475, 0, '\u009F', null);

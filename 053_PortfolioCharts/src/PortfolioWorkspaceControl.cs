@@ -135,16 +135,16 @@ namespace PortfolioCharts
             switch (tabControl.SelectedTabIndex)
             {
                 case 0:
-                    FormRenameStrategy.RedrawPart<AbstractPartControl>(chartPartControl, 725, 743);
+                    PortfolioDashboard.RedrawPart<AbstractPartControl>(chartPartControl, 725, 743);
                     break;
                 case 1:
-                    FormRenameStrategy.RedrawPart<AbstractPartControl>(portfolioChartPart, 77, 127);
+                    PortfolioDashboard.RedrawPart<AbstractPartControl>(portfolioChartPart, 77, 127);
                     break;
                 case 2:
-                    FormRenameStrategy.RedrawPart<AbstractPartControl>(cashFlowChart, 640, 690);
+                    PortfolioDashboard.RedrawPart<AbstractPartControl>(cashFlowChart, 640, 690);
                     break;
                 case 3:
-                    FormRenameStrategy.RedrawPart<AbstractPartControl>(portfolioChart2, 321, 371);
+                    PortfolioDashboard.RedrawPart<AbstractPartControl>(portfolioChart2, 321, 371);
                     break;
                 case 4:
                     exposureChart.FastRedraw();

@@ -114,7 +114,7 @@ namespace PortfolioCharts
       // The ticker is copied only on request; by default the row keeps its own ticker and takes
       // just label, description, name and ratio from the record.
       if (copyTicker)
-        this.SetTicker(StrategyHelpers.ႷႤ<DbBloombergRatesData>(data, 871, '̮'));
+        this.SetTicker(PortfolioHistoryForm.ႷႤ<DbBloombergRatesData>(data, 871, '̮'));
       this.SetLabel(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႷႠ<DbBloombergRatesData>(data, 11, 32));
       this.SetDescription(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႷႥ<DbBloombergRatesData>(data, 65, 19));
       this.SetName(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႷႥ<DbBloombergRatesData>(data, 72, 26));

@@ -66,7 +66,7 @@ namespace PortfolioCharts
             InitializeComponent();
             // The icon is applied only if the combined path passes the check, so a missing icon
             // file leaves the default icon and does not throw.
-            string iconPath = JsonRestSerializer.CombinePaths<string, string, string>(PortfolioChartControl5.GetBaseDirectory<AppDomain>(CsvImport.GetCurrentDomain(556, 591), 980, 975), ctlGreeksHistogram.GetString(1, 205945748, 15), frmHedgeSettings.GetString(634196437, 7, 8, 12), 'ĩ', 317);
+            string iconPath = PortfolioSettingsPanel2.CombinePaths<string, string, string>(PortfolioChartControl5.GetBaseDirectory<AppDomain>(BloombergUnderlyingFactory.GetCurrentDomain(556, 591), 980, 975), ctlGreeksHistogram.GetString(1, 205945748, 15), frmHedgeSettings.GetString(634196437, 7, 8, 12), 'ĩ', 317);
             if (HedgeSettingsForm.IsValidPath<string>(iconPath, 935, 'Ω')) JsonRestSerializer.SetIcon(this, new Icon(iconPath), 768, '͗');
             // Starts with None so that closing through the title bar reports no choice until a key
             // or button sets one.
@@ -120,8 +120,8 @@ namespace PortfolioCharts
             nameTextBox = new TextBoxX();
             layout.OkButton = new ButtonX();
             cancelButton = new ButtonX();
-            PortfolioTabView.SuspendControlLayout<Control>(layout.Panel, 'ƺ', 416);
-            PortfolioTabView.SuspendControlLayout<Control>(layout.Table, 'ʓ', 649);
+            StateCodeAttribute.SuspendControlLayout<Control>(layout.Panel, 'ƺ', 416);
+            StateCodeAttribute.SuspendControlLayout<Control>(layout.Table, 'ʓ', 649);
             IxroLio.Portfolio.Resources.Import.SuspendFormLayout<Control>(this, 271, 'ź');
             ExecutionHelper.SetCanvasColor(layout.Panel, Color.Empty, 'ŷ', 291);
             PortfolioChartControl5.SetColorSchemeStyle(layout.Panel, eDotNetBarStyle.StyleManagerControlled, 'ͮ', 'ͅ');
@@ -150,13 +150,13 @@ namespace PortfolioCharts
             HedgeSettingsForm.SetControlLocation<Control>(layout.Table, new Point(0, 0), 25, 31);
             ControlHelper2.SetName(layout.Table, PortfolioTabView2.LookupString(1879564150, typeof(PortfolioSettingsControl), 2, 'm'), 'ɇ', 'ȼ');
             frmHedgeSettings.SetRowCount<TableLayoutPanel>(layout.Table, 3, '+', 94);
-            ctlSimulationSummary.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.Table, 'ɀ', 'ɘ'), new RowStyle(SizeType.Percent, 100f), 510, 460);
-            ctlSimulationSummary.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.Table, '͗', '\u034F'), new RowStyle(SizeType.Absolute, 28f), 479, 493);
-            ctlSimulationSummary.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.Table, 'ί', 'η'), new RowStyle(SizeType.Absolute, 28f), 561, 515);
+            SuspendedStrategy.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.Table, 'ɀ', 'ɘ'), new RowStyle(SizeType.Percent, 100f), 510, 460);
+            SuspendedStrategy.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.Table, '͗', '\u034F'), new RowStyle(SizeType.Absolute, 28f), 479, 493);
+            SuspendedStrategy.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.Table, 'ί', 'η'), new RowStyle(SizeType.Absolute, 28f), 561, 515);
             RenameDialog2.SetControlSize<Control>(layout.Table, new Size(484, 82), 837, '̤');
             ContextResolver.SetTabIndex<Control>(layout.Table, 1, 477, 494);
-            ctlCommitmentPieChart.SetAutoSize<Control>(captionLabel, true, 'Ľ', 'ľ');
-            HistoryChartForm.ApplyColumnSpan(layout.Table, captionLabel, 3, 434, 480);
+            StrategyChartPart.SetAutoSize<Control>(captionLabel, true, 'Ľ', 'ľ');
+            BloombergSecurityImporter.ApplyColumnSpan(layout.Table, captionLabel, 3, 434, 480);
             BackgroundHelpers.SetDock<Control>(captionLabel, DockStyle.Fill, 245, 'Ç');
             ctlGreeksHistogram.SetImeMode(captionLabel, ImeMode.NoControl, 148, '¯');
             HedgeSettingsForm.SetControlLocation<Control>(captionLabel, new Point(3, 0), 23, 17);
@@ -168,7 +168,7 @@ namespace PortfolioCharts
             CashFlowSettingsControl.SetBackColor<Control>(nameTextBox, PortfolioColorPanel.PickColor('Α', 'ϵ'), 'Ƙ', 'ƨ');
             frmHedgeSettings.SetStyleClass(PortfolioGridControl.GetTextBoxBorderStyle(nameTextBox, 932, 956), TextBuilder.GetString(8, 14L, 9, 1133357212), 72, 16);
             PortfolioSettingsControl2.SetCornerType(PortfolioGridControl.GetTextBoxBorderStyle(nameTextBox, 900, 924), eCornerType.Square, 393, 'ƛ');
-            HistoryChartForm.ApplyColumnSpan(layout.Table, nameTextBox, 3, 715, 665);
+            BloombergSecurityImporter.ApplyColumnSpan(layout.Table, nameTextBox, 3, 715, 665);
             PayoffSettingsPanel.SetDisabledBackColor(nameTextBox, PortfolioColorPanel.PickColor('̖', 'Ͳ'), 228, 174);
             BackgroundHelpers.SetDock<Control>(nameTextBox, DockStyle.Fill, 162, '\u0090');
             CtlAnalysis.SetForeColor<Control>(nameTextBox, QuickAlertsPanel.GetColorOrDefault('ɱ', 'ɿ'), 870, '͛');
@@ -200,7 +200,7 @@ namespace PortfolioCharts
             base.ClientSize = new Size(484, 82);
             base.Controls.Add(layout.Panel);
             DoubleBuffered = true;
-            Font = new Font(FontFactory.GetString(31, 141280519, 7), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            Font = new Font(ctlGreeksHistogram.GetString(31, 141280519, 7), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             base.FormBorderStyle = FormBorderStyle.FixedSingle;
             base.Margin = new Padding(4, 3, 4, 3);
             base.MaximizeBox = false;

@@ -77,7 +77,7 @@ namespace PortfolioCharts
 
             // A Delta that is present but fails the number check rejects the row. A NaN Delta
             // passes this check and is handled later.
-            if (!double.IsNaN(row.Delta) && !ComparisonHelper.IsValidNumber(row.Delta, 'ė', 'Ğ'))
+            if (!double.IsNaN(row.Delta) && !ctlGreeksHistogram.IsValidNumber(row.Delta, 'ė', 'Ğ'))
             {
                 ColorSettingsControl.LogDebugMessage(BloombergImportForm.GetDebugLogger(821, 784), ctlGreeksHistogram.DecodeString(8, 3, 456479298), row.Label, 451, 458);
                 return;
@@ -164,7 +164,7 @@ namespace PortfolioCharts
 
             // The notional mode is stored before prices and trades so that later calculations on
             // this security use it.
-            CorrelationSettingsControl.SetNotionalMode(security, notionalMode, 808, 823);
+            BloombergUnderlyingFactory.SetNotionalMode(security, notionalMode, 808, 823);
 
             if (StrategyChartPart.GetSymbolSelection(security, 244, 250) != null)
             {

@@ -100,7 +100,7 @@ namespace PortfolioCharts
 				return null;
 			}
 			// Rows with no series are rejected before any other validation.
-			if (state.Series == DataFeed.OptionSeries.None)
+			if (state.Series == DataFeed.OptionSeries.NONE)
 			{
 				return null;
 			}
@@ -125,7 +125,7 @@ namespace PortfolioCharts
 			galdaLio.Options.Option option = null;
 			string name = string.Empty;
 			// Any series that is not None and not Call falls through to the put branch.
-			if (state.Series == DataFeed.OptionSeries.Call)
+			if (state.Series == DataFeed.OptionSeries.CALL)
 			{
 				name = PortfolioSettingsPanel3.FormatText<string, object, object>(BloombergSecurityImporter.DecodeString('O', 790973045, null, 6), state.StepSize.ToString(format, PortfolioChartControl2.GetInvariantCulture('ƭ', 413)), CollectionHelpers.FormatDate<string>(ref state.EndDate, TextDecoder.LookupString(1020528880, 1, 5), '\u0379', 834), 915, 960);
 				option = new galdaLio.FXOptionEuropeanVanillaCall();
@@ -179,7 +179,7 @@ namespace PortfolioCharts
 			{
 				return null;
 			}
-			if (state.Series == DataFeed.OptionSeries.None)
+			if (state.Series == DataFeed.OptionSeries.NONE)
 			{
 				return null;
 			}
@@ -209,7 +209,7 @@ namespace PortfolioCharts
 			string barrierType = string.Empty;
 			// A series other than Call or Put leaves option null, and the row is rejected below.
 			DataFeed.OptionSeries series = state.Series;
-			if (series == DataFeed.OptionSeries.Call)
+			if (series == DataFeed.OptionSeries.CALL)
 			{
 				string subtitle = state.Subtitle;
 				if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ChartElementHelper.DecodeString(2, 4, typeof(PayoffAnalysisControl.AnalysisSnapshot), 27349120), 118, 27))
@@ -233,7 +233,7 @@ namespace PortfolioCharts
 					barrierType = ctlGreeksHistogram.DecodeString(7, 3, 456479382);
 				}
 			}
-			else if (series == DataFeed.OptionSeries.Put)
+			else if (series == DataFeed.OptionSeries.PUT)
 			{
 				string subtitle = state.Subtitle;
 				if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ChartElementHelper.DecodeString(5, 3, typeof(GridPartControl.ColumnGridPanel), 27349127), 394, 487))
@@ -272,7 +272,7 @@ namespace PortfolioCharts
 			// level. Strike and barrier share one format so both show the same decimals.
 			string name = GreeksSettingsPanel.FormatText<string>(ChartPartControl3.DecodeString(7, typeof(ctlIxroLioPortfolio.PortfolioViewType), typeof(CashFlowChartPart), 1105045486), new object[]
 			{
-				state.Series == DataFeed.OptionSeries.Call ? frmHedgeSettings.DecodeString(8, 1271191986, null, typeof(HistoryChartForm)) : ChartPartControl2.DecodeString(5, 1813050930, typeof(SimulationAnalysisView), 12L),
+				state.Series == DataFeed.OptionSeries.CALL ? frmHedgeSettings.DecodeString(8, 1271191986, null, typeof(HistoryChartForm)) : ChartPartControl2.DecodeString(5, 1813050930, typeof(SimulationAnalysisView), 12L),
 				state.StepSize.ToString(format, PortfolioChartControl2.GetInvariantCulture('˚', 746)),
 				CollectionHelpers.FormatDate<string>(ref state.EndDate, TextDecoder.LookupString(1020528883, 8, 6), 'ǲ', 457),
 				barrierType,

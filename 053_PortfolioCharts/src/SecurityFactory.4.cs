@@ -23,12 +23,12 @@ namespace PortfolioCharts
             {
                 return null;
             }
-            if (state == null || state.Series == OptionSeries.None)
+            if (state == null || state.Series == OptionSeries.NONE)
             {
                 return null;
             }
             DateTime today = PortfolioTabsControl.GetTimestamp(271, 'ģ');
-            if (!AxisAccess.IsValidNumber(state.StepSize, 599, 627) || !AxisAccess.IsValidNumber(state.LowerBound, 365, 329))
+            if (!ctlGreeksHistogram.IsValidNumber(state.StepSize, 599, 627) || !ctlGreeksHistogram.IsValidNumber(state.LowerBound, 365, 329))
             {
                 return null;
             }
@@ -48,7 +48,7 @@ namespace PortfolioCharts
 
             Option option;
             string name;
-            if (state.Series == OptionSeries.Call)
+            if (state.Series == OptionSeries.CALL)
             {
                 name = PortfolioSettingsPanel3.FormatText<string, object, object>(ChartPartControl3.DecodeString(2, typeof(SecurityPricer.BarListHolder), typeof(CsvImport), 1105045491), state.StepSize.ToString(format, PortfolioChartControl2.GetInvariantCulture('~', 78)), CollectionHelpers.FormatDate<string>(ref state.EndDate, TextDecoder.LookupString(1020528885, 9, 0), '\u00AD', 150), 41, 122);
                 option = new FXOptionBinaryCall();
@@ -108,7 +108,7 @@ namespace PortfolioCharts
                 return null;
             }
             DateTime today = PortfolioTabsControl.GetTimestamp(951, 'Λ');
-            if (!AxisAccess.IsValidNumber(state.LowerBound, 42, 14))
+            if (!ctlGreeksHistogram.IsValidNumber(state.LowerBound, 42, 14))
             {
                 return null;
             }
@@ -116,7 +116,7 @@ namespace PortfolioCharts
             {
                 return null;
             }
-            if (!AxisAccess.IsValidNumber(state.Gamma, 159, 187) || !AxisAccess.IsValidNumber(state.Vega, 580, 608))
+            if (!ctlGreeksHistogram.IsValidNumber(state.Gamma, 159, 187) || !ctlGreeksHistogram.IsValidNumber(state.Vega, 580, 608))
             {
                 return null;
             }

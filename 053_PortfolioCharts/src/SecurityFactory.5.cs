@@ -49,17 +49,17 @@ namespace PortfolioCharts
             if (PortfolioTabsControl.AreStringsEqual(optionType, ReflectionHelper.ႥႷ(13, 8, typeof(SimulationChartPanel2.StrategyGreekCapture), 27349132), 216, 181)
                 || PortfolioTabsControl.AreStringsEqual(optionType, ChartPartControl3.DecodeString(4, typeof(SimulationChartPanel.HighlightKey), typeof(HedgeSettingsControl), 1105045016), 761, 660))
             {
-                ex.Series = OptionSeries.Put;
+                ex.Series = OptionSeries.PUT;
             }
             else if (PortfolioTabsControl.AreStringsEqual(optionType, ChartPartControl2.DecodeString(2, 1813050941, typeof(CashFlowChartPart), 15L), 1014, 923)
                 || PortfolioTabsControl.AreStringsEqual(optionType, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴄ(3, 4, 456479384), 896, 1005))
             {
-                ex.Series = OptionSeries.Call;
+                ex.Series = OptionSeries.CALL;
             }
 
             // Series is only assigned on a match above, so an unmatched Subtitle leaves whatever
             // Series the row already carried; only None stops here.
-            if (ex.Series == OptionSeries.None) return null;
+            if (ex.Series == OptionSeries.NONE) return null;
 
             today = PortfolioTabsControl.GetTimestamp(877, '\u0301');
             if (!MouseArgsHelper.ႰႰ(ex.LowerBound, 414, 442)) return null;
@@ -81,7 +81,7 @@ namespace PortfolioCharts
 
             name = PortfolioColorSettingsControl2.FormatString<string, object, object, object>(
                 ChartPartControl2.DecodeString(2, 1813050907, typeof(ChartPartControl4), 15L),
-                ex.Series == OptionSeries.Call
+                ex.Series == OptionSeries.CALL
                     ? BloombergSecurityImporter.DecodeString('\u001D', 790973027, null, 1)
                     : ChartPartControl3.DecodeString(1, typeof(ChartPartControl3.PriceAverage), typeof(IxroLio.Portfolio.ctlIxroLioPortfolio), 1105045445),
                 ex.Gamma.ToString(priceFormat, PortfolioChartControl2.GetInvariantCulture('\u03ED', 989)),
@@ -98,7 +98,7 @@ namespace PortfolioCharts
                 ImportTicker = ex.Label
             };
 
-            if (ex.Series == OptionSeries.Call)
+            if (ex.Series == OptionSeries.CALL)
             {
                 c = new galdaLio.FXOptionTouchCall();
             }
@@ -120,7 +120,7 @@ namespace PortfolioCharts
             // Gamma serves as strike and as the single barrier: upper for a call, lower for a put.
             c.Strike = ex.Gamma;
 
-            if (ex.Series == OptionSeries.Call)
+            if (ex.Series == OptionSeries.CALL)
             {
                 c.UpperBarrier = ex.Gamma;
             }
@@ -180,7 +180,7 @@ namespace PortfolioCharts
             if (ex == null) return null;
             // Unlike the touch path, Series is taken from the row as given and is not derived from
             // Subtitle.
-            if (ex.Series == OptionSeries.None) return null;
+            if (ex.Series == OptionSeries.NONE) return null;
 
             today = PortfolioTabsControl.GetTimestamp(20, '8');
             if (!MouseArgsHelper.ႰႰ(ex.StepSize, 657, 693)) return null;
@@ -241,11 +241,11 @@ namespace PortfolioCharts
                 return null;
             }
 
-            if (ex.Series == OptionSeries.Call)
+            if (ex.Series == OptionSeries.CALL)
             {
                 c = new FXOptionEuropeanCallBarrierDoubleOut();
             }
-            else if (ex.Series == OptionSeries.Put)
+            else if (ex.Series == OptionSeries.PUT)
             {
                 c = new FXOptionEuropeanPutBarrierDoubleOut();
             }
@@ -268,7 +268,7 @@ namespace PortfolioCharts
 
             name = string.Format(
                 BloombergSecurityImporter.DecodeString('\u00B3', 790972946, null, 7),
-                ex.Series == OptionSeries.Call
+                ex.Series == OptionSeries.CALL
                     ? IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(8, 1271191986, null, typeof(CashFlowChartPart.DelegateCache))
                     : ChartPartControl2.DecodeString(1, 1813050934, typeof(JsonSerializerAdapter), 6L),
                 ex.StepSize.ToString(priceFormat, PortfolioChartControl2.GetInvariantCulture('\u03FC', 972)),

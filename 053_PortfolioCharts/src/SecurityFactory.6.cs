@@ -75,7 +75,7 @@ namespace PortfolioCharts
 		{
 			if (parent == null || HedgeChartControl.IsSecurityDisposed(parent))
 				return null;
-			if (selection == null || selection.Series == OptionSeries.None)
+			if (selection == null || selection.Series == OptionSeries.NONE)
 				return null;
 
 			var today = PortfolioTabsControl.GetTimestamp();
@@ -99,7 +99,7 @@ namespace PortfolioCharts
 
 			galdaLio.Options.Option option;
 			string symbol;
-			if (selection.Series == OptionSeries.Call)
+			if (selection.Series == OptionSeries.CALL)
 			{
 				symbol = PortfolioSettingsPanel3.FormatText(ctlGreeksHistogram.DecodeString(14, 2, 456482142),
 					selection.StepSize.ToString(strikeFormat, PortfolioChartControl2.GetInvariantCulture()),

@@ -98,7 +98,7 @@ namespace PortfolioCharts
 				standardDeviation = CurrencyRateControl.GetLastPrice<Security>(underlying, 'ϴ', 918) * 0.05;
 			}
 			IxroLio.Portfolio.Resources.Controls.Simulation.ႰႼ<Underlying>(underlying, 20.0, standardDeviation, 993, 1009);
-			CorrelationSettingsControl.SetNotionalMode<Security>(underlying, notionalMode, 667, 644);
+			BloombergUnderlyingFactory.SetNotionalMode<Security>(underlying, notionalMode, 667, 644);
 			// The tooltip takes priority over the state currency as the display currency. When
 			// both are empty, the symbol's currency is left unchanged.
 			string currency = state.Tooltip;

@@ -225,7 +225,7 @@ namespace PortfolioCharts
 				{
 					continue;
 				}
-				string value = ParseString(ref row, ref headers, ChartTextHelper.GetString(29, 141281079, 5), PortfolioChartControl2.DecodeText(1, 975719434, null));
+				string value = ParseString(ref row, ref headers, ctlGreeksHistogram.GetString(29, 141281079, 5), PortfolioChartControl2.DecodeText(1, 975719434, null));
 				if (string.IsNullOrEmpty(value))
 				{
 					continue;
@@ -326,7 +326,7 @@ namespace PortfolioCharts
 			}
 			OptionPanelState settings = new OptionPanelState();
 			settings.Description = ParseString(ref fields, ref headers, PortfolioChartControl2.DecodeText(1, 975720243, null), KeyHelpers.Decode(5, 12L, 4, 1133358798));
-			settings.LowerBound = PortfolioAnalysisControl2.ApplyRounding(ParseDouble(ref fields, ref headers, ctlGreeksHistogram.DecodeString(1085296281, null, 2, typeof(PayoffAnalysisControl.DelegateCache)), ChartTextHelper.GetString(15, 141281274, 4), false, double.NaN), 320, 'ŏ');
+			settings.LowerBound = PortfolioAnalysisControl2.ApplyRounding(ParseDouble(ref fields, ref headers, ctlGreeksHistogram.DecodeString(1085296281, null, 2, typeof(PayoffAnalysisControl.DelegateCache)), ctlGreeksHistogram.GetString(15, 141281274, 4), false, double.NaN), 320, 'ŏ');
 			settings.UpperBound = ParseDouble(ref fields, ref headers, ctlCommitmentPieChart.DecodeString(1864659403, 3, null), LabelStyleSetter.GetString(424912382, 14L, 1), false, double.NaN);
 			settings.Subtitle = ParseString(ref fields, ref headers, frmHedgeSettings.GetString(634198006, 0, 4, 1), ctlGreeksHistogram.GetString(1, 205945922, 5));
 			settings.StepSize = ParseDouble(ref fields, ref headers, PortfolioTabView2.LookupString(1879562318, typeof(PortfolioGridControl2.Selectors), 7, 'á'), Import.DateFormatPattern(null, 8, 375084657, null), false, double.NaN);
@@ -336,12 +336,12 @@ namespace PortfolioCharts
 			settings.Threshold = ParseDouble(ref fields, ref headers, ctlGreeksHistogram.GetString(5, 205945896, 7), frmHedgeSettings.GetString(634197772, 8, 5, 15), false, double.NaN);
 			settings.ScaleFactor = ParseDouble(ref fields, ref headers, Import.DateFormatPattern(null, 6, 375084616, null), PortfolioChartControl2.DecodeText(3, 975719432, null), false, double.NaN);
 			settings.Margin = ParseDouble(ref fields, ref headers, KeyHelpers.Decode(1, 6L, 0, 1133358762), PortfolioChartControl2.DecodeText(2, 975720406, null), false, double.NaN);
-			settings.StartDate = ParseDate(ref fields, ref headers, ChartTextHelper.GetString(1, 141281264, 5), ctlGreeksHistogram.DecodeString(1085296308, null, 5, typeof(ctlViewHistoryMesh)), ChartTextHelper.GetString(3, 141281231, 7));
+			settings.StartDate = ParseDate(ref fields, ref headers, ctlGreeksHistogram.GetString(1, 141281264, 5), ctlGreeksHistogram.DecodeString(1085296308, null, 5, typeof(ctlViewHistoryMesh)), ctlGreeksHistogram.GetString(3, 141281231, 7));
 			settings.Prefix = ParseString(ref fields, ref headers, Import.DateFormatPattern(null, 5, 375084657, null), PortfolioTabView2.LookupString(1879562331, typeof(ChartDashboardPart.FlagHolder), 7, '\u0099'));
 			settings.Ratio = ParseDouble(ref fields, ref headers, PortfolioTabView2.LookupString(1879564021, typeof(ChartPartControl.SliderMode), 1, '\u0002'), PortfolioChartControl2.DecodeText(5, 975719438, null), false, double.NaN);
 			settings.Suffix = ParseString(ref fields, ref headers, Import.DateFormatPattern(null, 1, 375084631, null), PortfolioTabView2.LookupString(1879562305, typeof(FutureTypeMarker), 4, ']'));
 			settings.Weight = ParseDouble(ref fields, ref headers, KeyHelpers.Decode(4, 3L, 0, 1133358774), PortfolioChartControl2.DecodeText(7, 975719436, null), false, double.NaN);
-			settings.EndDate = ParseDate(ref fields, ref headers, ChartTextHelper.GetString(18, 141281245, 0), ctlGreeksHistogram.DecodeString(1085296320, null, 4, typeof(ctlViewHistoryMesh.MeshState)), ChartTextHelper.GetString(3, 141281216, 8));
+			settings.EndDate = ParseDate(ref fields, ref headers, ctlGreeksHistogram.GetString(18, 141281245, 0), ctlGreeksHistogram.DecodeString(1085296320, null, 4, typeof(ctlViewHistoryMesh.MeshState)), ctlGreeksHistogram.GetString(3, 141281216, 8));
 			settings.Tolerance = ParseDouble(ref fields, ref headers, LabelStyleSetter.GetString(424912272, 0L, 4), ctlCommitmentPieChart.DecodeString(1864659418, 6, null), false, double.NaN);
 			settings.Minimum = ParseDouble(ref fields, ref headers, ctlGreeksHistogram.GetString(2, 205945892, 13), PortfolioChartControl2.DecodeText(5, 975719438, null), false, double.NaN);
 			settings.Maximum = ParseDouble(ref fields, ref headers, Import.DateFormatPattern(null, 8, 375084970, null), PortfolioChartControl2.DecodeText(8, 975719427, null), false, double.NaN);
@@ -351,14 +351,14 @@ namespace PortfolioCharts
 			settings.Tooltip = ParseString(ref fields, ref headers, frmHedgeSettings.GetString(634197773, 6, 6, 11), ctlGreeksHistogram.GetString(8, 205945875, 11));
 			settings.Padding = ParseDouble(ref fields, ref headers, PortfolioTabView2.LookupString(1879562350, typeof(ExportKey), 7, '\\'), PortfolioChartControl2.DecodeText(6, 975719437, null), false, double.NaN);
 			settings.Interval = ParseDouble(ref fields, ref headers, PortfolioChartControl2.DecodeText(7, 975720384, null), PortfolioChartControl2.DecodeText(7, 975719436, null), false, double.NaN);
-			settings.Duration = ParseTimeSpan(ref fields, ref headers, ctlGreeksHistogram.DecodeString(1085296341, null, 1, typeof(ChartDashboardPart.RangeLoadState)), ChartTextHelper.GetString(1, 141280814, 0));
+			settings.Duration = ParseTimeSpan(ref fields, ref headers, ctlGreeksHistogram.DecodeString(1085296341, null, 1, typeof(ChartDashboardPart.RangeLoadState)), ctlGreeksHistogram.GetString(1, 141280814, 0));
 			settings.Note = ParseString(ref fields, ref headers, frmHedgeSettings.GetString(634197979, 5, 12, 2), PortfolioChartControl2.DecodeText(4, 975719439, null));
 			settings.Unit = ParseString(ref fields, ref headers, ctlGreeksHistogram.GetString(3, 205945866, 11), PortfolioChartControl2.DecodeText(8, 975719427, null));
 			settings.Limit = ParseDouble(ref fields, ref headers, Import.DateFormatPattern(null, 8, 375084964, null), PortfolioChartControl2.DecodeText(7, 975719436, null), false, double.NaN);
 			settings.Gap = ParseDouble(ref fields, ref headers, PortfolioTabView2.LookupString(1879563968, typeof(AnalysisPanel.AmountAccumulator), 3, 'D'), PortfolioChartControl2.DecodeText(8, 975719427, null), false, double.NaN);
-			settings.Opacity = ParseDouble(ref fields, ref headers, ChartTextHelper.GetString(9, 141280828, 2), ctlGreeksHistogram.DecodeString(1085296339, null, 8, typeof(ctlStrategiesQuickAlerts)), false, double.NaN);
+			settings.Opacity = ParseDouble(ref fields, ref headers, ctlGreeksHistogram.GetString(9, 141280828, 2), ctlGreeksHistogram.DecodeString(1085296339, null, 8, typeof(ctlStrategiesQuickAlerts)), false, double.NaN);
 
-			string caption = ParseString(ref fields, ref headers, ChartTextHelper.GetString(31, 141281073, 3), PortfolioChartControl2.DecodeText(2, 975719433, null));
+			string caption = ParseString(ref fields, ref headers, ctlGreeksHistogram.GetString(31, 141281073, 3), PortfolioChartControl2.DecodeText(2, 975719433, null));
 			// Caption is only overwritten when the column has a value, so the OptionPanelState
 			// default is kept otherwise.
 			if (!string.IsNullOrEmpty(caption))
@@ -369,7 +369,7 @@ namespace PortfolioCharts
 			// yields no date.
 			if (PortfolioGridControl.AreSameDate(settings.EndDate, DateTime.MinValue, 294, 367))
 			{
-				settings.EndDate = ParseDate(ref fields, ref headers, ctlGreeksHistogram.DecodeString(1085296362, null, 1, typeof(ChartPartControl.LabelStyleSet)), ChartTextHelper.GetString(5, 141280818, 1), ChartTextHelper.GetString(4, 141281226, 2));
+				settings.EndDate = ParseDate(ref fields, ref headers, ctlGreeksHistogram.DecodeString(1085296362, null, 1, typeof(ChartPartControl.LabelStyleSet)), ctlGreeksHistogram.GetString(5, 141280818, 1), ctlGreeksHistogram.GetString(4, 141281226, 2));
 			}
 			// Only a real end date is normalized here: it is cut to its date part, moved forward
 			// one day, then offset back by one. The empty MinValue stays as it is.
@@ -442,7 +442,7 @@ namespace PortfolioCharts
 			}
 			if (decimalComma && CashFlowSettingsControl.IndexOfText<string>(text, ',', 650, 695) >= 0)
 			{
-				text = PortfolioTabView.PortfolioViews<string>(ChartLegendHelpers.ReplaceText<string, string, string>(text, ctlCommitmentPieChart.DecodeString(1864659363, 8, null), string.Empty, 'Φ', 960), ',', '.', 302, 299);
+				text = PortfolioTabView.PortfolioViews<string>(frmHedgeSettings.ReplaceText<string, string, string>(text, ctlCommitmentPieChart.DecodeString(1864659363, 8, null), string.Empty, 'Φ', 960), ',', '.', 302, 299);
 			}
 			double result;
 			if (!double.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out result))
@@ -547,18 +547,18 @@ namespace PortfolioCharts
 			string text = ParseString(ref fields, ref headers, PortfolioChartControl2.DecodeText(2, 975720436, null), PortfolioChartControl2.DecodeText(3, 975719432, null));
 			if (string.IsNullOrEmpty(text))
 			{
-				return OptionSeries.None;
+				return OptionSeries.NONE;
 			}
 			text = text.Trim().ToUpper();
 			if (text == PortfolioChartControl2.DecodeText(4, 975720421, null))
 			{
-				return OptionSeries.Call;
+				return OptionSeries.CALL;
 			}
 			if (text == ctlGreeksHistogram.DecodeString(1085296382, null, 2, typeof(frmHedgeSettings)))
 			{
-				return OptionSeries.Put;
+				return OptionSeries.PUT;
 			}
-			return OptionSeries.None;
+			return OptionSeries.NONE;
 		}
 
 		/// <summary>
@@ -579,11 +579,11 @@ namespace PortfolioCharts
 			Guid fileId = ChartLegendHelpers.NewGuid(909, '\u038D');
 			// The output file name carries a new GUID, so concurrent or repeated runs do not read
 			// each other's output.
-			context.FilePath = ctlViewHistoryMesh.CombinePath<string, string>(context.FilePath, ExecutionHelper.FormatText<object, string>(ChartTextHelper.GetString(14, 141280559, 0), ctlStrategiesQuickAlerts.FormatGuid<string>(ref fileId, Import.DateFormatPattern(null, 8, 375084207, null), 798, 819), 'ǫ', 415), 'Ǣ', 494);
+			context.FilePath = FormControls.CombinePath<string, string>(context.FilePath, OptionLegModel.FormatText<object, string>(ctlGreeksHistogram.GetString(14, 141280559, 0), TextDecoder.FormatGuid<string>(ref fileId, Import.DateFormatPattern(null, 8, 375084207, null), 798, 819), 'ǫ', 415), 'Ǣ', 494);
 			try
 			{
 				ConcurrentDictionary<string, List<Bar>> bars = new ConcurrentDictionary<string, List<Bar>>();
-				string dataFolder = ctlViewHistoryMesh.CombinePath<string, string>(PortfolioForm.GetDataFolder(936, 977), ChartTextHelper.GetString(25, 141280783, 5), '\u001A', 22);
+				string dataFolder = ctlViewHistoryMesh.CombinePath<string, string>(PortfolioForm.GetDataFolder(936, 977), ctlGreeksHistogram.GetString(25, 141280783, 5), '\u001A', 22);
 				PortfolioGridControl.EnsureFolder<string>(dataFolder, '̀', 837);
 				try
 				{
@@ -597,7 +597,7 @@ namespace PortfolioCharts
 				catch
 				{
 				}
-				string downloaderPath = JsonRestSerializer.CombinePaths<string, string, string>(PortfolioColorPanel.GetDirectory<string>(PortfolioSettingsControl2.GetAssemblyLocation<Assembly>(CtlAnalysis.GetAssembly('\u008C', 149), 'ü', 171), '˃', 'ʰ'), ChartTextHelper.GetString(24, 141280504, 6), KeyHelpers.Decode(8, 14L, 10, 1133358721), '͚', 846);
+				string downloaderPath = JsonRestSerializer.CombinePaths<string, string, string>(PortfolioColorPanel.GetDirectory<string>(PayloadAttribute.GetAssemblyLocation<Assembly>(CtlAnalysis.GetAssembly('\u008C', 149), 'ü', 171), '˃', 'ʰ'), ctlGreeksHistogram.GetString(24, 141280504, 6), KeyHelpers.Decode(8, 14L, 10, 1133358721), '͚', 846);
 				if (!HedgeSettingsForm.IsValidPath<string>(downloaderPath, 605, 'ɓ'))
 				{
 					LoggerHelper.LogFormat<Logger, object, string>(Simulation.GetLogger('ͦ', 796), ctlCommitmentPieChart.DecodeString(1864659375, 8, null), downloaderPath, 'Ɲ', 429);
@@ -681,7 +681,7 @@ namespace PortfolioCharts
 						startDate = PortfolioGridControl.AddDaysTo(ref startDate, -1d, 208, 138);
 						arguments.Add(ctlCashFlowByExpiryHistogram.FormatText<string, object, object>(frmHedgeSettings.GetString(634197795, 4, 5, 8), ticker.Trim(), CashFlowValueResolver.FormatDate<string>(ref startDate, Import.DateFormatPattern(null, 1, 375084183, null), 366, 256), 'ǭ', 'Ɠ'));
 					}
-					string argumentLine = string.Join(ChartTextHelper.GetString(17, 141280589, 0), arguments);
+					string argumentLine = string.Join(ctlGreeksHistogram.GetString(17, 141280589, 0), arguments);
 					Process process = ctlGreeksHistogram.StartProcess<string, string>(downloaderPath, argumentLine, 823, 887) as Process;
 					if (process == null)
 					{

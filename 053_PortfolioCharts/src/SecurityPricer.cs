@@ -331,17 +331,17 @@ namespace PortfolioCharts
         {
             string text = ResolveString(ref values, ref headers, BloombergSecurityImporter.DecodeString('°', 790973573, null, 6), IxroLio.Portfolio.Properties.Resources.DecodeString(0, 1854806483, 4L));
             if (string.IsNullOrEmpty(text))
-                return OptionSeries.None;
+                return OptionSeries.NONE;
 
             text = text.Trim().ToUpper();
 
             if (text == BloombergSecurityImporter.DecodeString('\u0084', 790973578, null, 2))
-                return OptionSeries.Call;
+                return OptionSeries.CALL;
 
             if (text == ChartPartControl3.DecodeString(3, typeof(PortfolioChartControl2.DelegateCache), typeof(IxroLio.Portfolio.Import.GallalorImport.ImportRowState), 1105044686))
-                return OptionSeries.Put;
+                return OptionSeries.PUT;
 
-            return OptionSeries.None;
+            return OptionSeries.NONE;
         }
 
         public static bool LoadFxData(ref HashSet<string> symbols, bool loadVolatility, DbBloombergData data)
@@ -393,7 +393,7 @@ namespace PortfolioCharts
                         {
                             // Symbols matching any no-history pattern get no history request and
                             // no stored bars are loaded for them.
-                            DbBloombergNoHistory[] noHistory = StrategyGridForm.GetBloombergNoHistory(data, 238, 255) as DbBloombergNoHistory[];
+                            DbBloombergNoHistory[] noHistory = ChartPartControl2.GetBloombergNoHistory(data, 238, 255) as DbBloombergNoHistory[];
                             if (noHistory != null)
                             {
                                 for (int i = 0; i < noHistory.Length; i++)

@@ -51,7 +51,7 @@ namespace PortfolioCharts
                             }
                             // A security whose holding is effectively zero is skipped entirely,
                             // including its dividends.
-                            if (PortfolioSettingsForm.ComputeAbsoluteValue(PortfolioSettingsPanel3.GetSecurityValue<Security>(security, 813, 775), 9, 4) < double.Epsilon)
+                            if (PortfolioSettingsForm.ComputeAbsoluteValue(ChartPartControl.GetSecurityValue<Security>(security, 813, 775), 9, 4) < double.Epsilon)
                             {
                                 continue;
                             }
@@ -59,10 +59,10 @@ namespace PortfolioCharts
                             double amount = 0.0;
                             Underlying underlying = security as Underlying;
                             if (underlying != null
-                                && ctlStrategiesGrid.GetDividends<Underlying>(underlying, 'ȝ', 552) != null
-                                && ctlStrategiesGrid.GetDividends<Underlying>(underlying, '̰', 773).Items != null)
+                                && PortfolioDashboard.GetDividends<Underlying>(underlying, 'ȝ', 552) != null
+                                && PortfolioDashboard.GetDividends<Underlying>(underlying, '̰', 773).Items != null)
                             {
-                                foreach (KeyValuePair<DateTime, DividendEntry> dividend in ctlStrategiesGrid.GetDividends<Underlying>(underlying, 'ί', 922).Items)
+                                foreach (KeyValuePair<DateTime, DividendEntry> dividend in PortfolioDashboard.GetDividends<Underlying>(underlying, 'ί', 922).Items)
                                 {
                                     date = dividend.Key;
                                     if (ctlCommitmentPieChart.CompareDates(date, now, 465, 'Ǳ'))
@@ -82,7 +82,7 @@ namespace PortfolioCharts
                                     }
                                     // Income uses the signed holding, not its absolute value, so a
                                     // negative holding yields negative dividend income.
-                                    amount = ctlStrategiesQuickAlerts.GetIncome<DividendEntry>(dividend.Value, '@', 109) * PortfolioSettingsPanel3.GetSecurityValue<Security>(security, 829, 791);
+                                    amount = ctlStrategiesQuickAlerts.GetIncome<DividendEntry>(dividend.Value, '@', 109) * ChartPartControl.GetSecurityValue<Security>(security, 829, 791);
                                     // Amounts that land on the same date key are summed. Under
                                     // month grouping, every dividend in a month shares one key.
                                     Data.CumulativeValues.AddOrUpdate(date, amount, (DateTime k, double v) => amount + v);
@@ -103,7 +103,7 @@ namespace PortfolioCharts
                             // The holding's magnitude enters this product and its sign is kept
                             // apart to pick the side below. A holding of -3 multiplies by 3, so
                             // the amount is positive whether the position is long or short.
-                            amount = HedgeHistoryChartPart.GetAverageLoadPrice<Security>(security, 398, 434) * PortfolioSettingsForm.ComputeAbsoluteValue(PortfolioSettingsPanel3.GetSecurityValue<Security>(security, 337, 379), 449, 460) * PortfolioHistogramControl.GetSecurityPrice<Security>(security, 497, 388) * GallalorImport.GetFactor<Security>(security, 712, 671);
+                            amount = HedgeHistoryChartPart.GetAverageLoadPrice<Security>(security, 398, 434) * PortfolioSettingsForm.ComputeAbsoluteValue(ChartPartControl.GetSecurityValue<Security>(security, 337, 379), 449, 460) * PortfolioHistogramControl.GetSecurityPrice<Security>(security, 497, 388) * GallalorImport.GetFactor<Security>(security, 712, 671);
                             DateTime expiry = PortfolioChartControl3.GetExpiryDate<Security>(security, 555, 530);
                             date = ctlViewHistoryMesh.GetDate(ref expiry, 'ƻ', 509);
                             if (ValuePickerForm.GetGroupingPeriod<PortfolioData>(Owner.portfolioData, 332, 'ų') == PortfolioGroupByPeriod.Month)
@@ -116,7 +116,7 @@ namespace PortfolioCharts
                             }
                             // A positive result books the amount as long and a negative one as
                             // short. Zero books it on neither side.
-                            int sign = HedgeHistoryChartPart.GetDecimalPlaces(PortfolioSettingsPanel3.GetSecurityValue<Security>(security, 356, 334), 140, 219);
+                            int sign = HedgeHistoryChartPart.GetDecimalPlaces(ChartPartControl.GetSecurityValue<Security>(security, 356, 334), 140, 219);
                             double longAmount = ((sign > 0) ? amount : 0.0);
                             double shortAmount = ((sign < 0) ? amount : 0.0);
                             // Both sides are written on every pass. The side that gets zero still
@@ -129,12 +129,12 @@ namespace PortfolioCharts
                                 continue;
                             }
                             OptionSeries series = HedgeHistoryChartPart.GetOptionSeries<Option>(option, 749, 'ʒ');
-                            if (series == OptionSeries.Call)
+                            if (series == OptionSeries.CALL)
                             {
                                 // Calls and puts both record only the short-side amount.
                                 Data.WeeklyValues.AddOrUpdate(date, shortAmount, (DateTime k, double v) => shortAmount + v);
                             }
-                            else if (series == OptionSeries.Put)
+                            else if (series == OptionSeries.PUT)
                             {
                                 Data.MonthlyValues.AddOrUpdate(date, shortAmount, (DateTime k, double v) => shortAmount + v);
                             }

@@ -514,7 +514,7 @@ namespace PortfolioCharts
             public galdaLio.Analysis.PayoffRange payoffRange;
             public galdaLio.Analysis.PayoffRange secondaryRange;
             public galdaLio.Analysis.InputParameterType primaryInput;
-            public galdaLio.Analysis.InputParameterType secondaryInput = galdaLio.Analysis.InputParameterType.Date;
+            public galdaLio.Analysis.InputParameterType secondaryInput = galdaLio.Analysis.InputParameterType.AnalisysDate;
             public Dictionary<string, List<galdaLio.Analysis.AnalysisPointData>> pointsBySeries = new Dictionary<string, List<galdaLio.Analysis.AnalysisPointData>>();
         }
     }

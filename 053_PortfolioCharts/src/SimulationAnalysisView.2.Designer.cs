@@ -30,7 +30,7 @@ namespace PortfolioCharts
             OptionPanelState.SuspendAndBringToFront<System.Windows.Forms.Control>(ChartViewModel.MessagePanel, 721, 690);
             OptionPanelState.SuspendAndBringToFront<System.Windows.Forms.Control>(bottomPanel, 264, 363);
             OptionPanelState.SuspendAndBringToFront<System.Windows.Forms.Control>(layoutPanel, 309, 342);
-            ReflectionHelper.SuspendControlLayout<System.Windows.Forms.Control>(this, 960, '\u0380');
+            StateCodeAttribute.SuspendControlLayout<System.Windows.Forms.Control>(this, 960, '\u0380');
             ColorSettingsControl.SetPanelCanvasColor<DevComponents.DotNetBar.PanelEx>(headerPanel, System.Drawing.Color.Empty, 611, 605);
             StyleHelper.SetColorSchemeStyle<DevComponents.DotNetBar.PanelEx>(headerPanel, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 403, 'Ɠ');
             PortfolioSettingsPanel2.GetControlCollection<System.Windows.Forms.Control>(headerPanel, 'ɢ', 532).Add(chartControl);
@@ -39,7 +39,7 @@ namespace PortfolioCharts
             HedgeSettingsControl.SetDock<System.Windows.Forms.Control>(headerPanel, System.Windows.Forms.DockStyle.Fill, 824, 812);
             IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.SetControlLocation<System.Windows.Forms.Control>(headerPanel, new System.Drawing.Point(0, 0), 'Ί', 1002);
             PortfolioColorSettingsControl2.SetControlName<System.Windows.Forms.Control, string>(headerPanel, IxroLio.Portfolio.Properties.Resources.DecodeString(5, 1854806306, 6L), 472, 445);
-            StrategyGridForm.SetControlSize<System.Windows.Forms.Control>(headerPanel, new System.Drawing.Size(808, 470), 917, 986);
+            ChartSettingsHelper.SetControlSize<System.Windows.Forms.Control>(headerPanel, new System.Drawing.Size(808, 470), 917, 986);
             BloombergImportForm.SetItemAlignment<DevComponents.DotNetBar.ItemStyle>(SuspendedContextPair.GetPanelItemStyle<DevComponents.DotNetBar.PanelEx>(headerPanel, 503, 445), System.Drawing.StringAlignment.Center, 1016, 932);
             ColorHelper.SetColorSchemePart<DevComponents.DotNetBar.ColorEx>(StyleHelper.GetBackColor1<DevComponents.DotNetBar.ItemStyle>(SuspendedContextPair.GetPanelItemStyle<DevComponents.DotNetBar.PanelEx>(headerPanel, 432, 506), 315, 318), DevComponents.DotNetBar.eColorSchemePart.PanelBackground, 365, 'ś');
             PortfolioGridControl.SetBorder<DevComponents.DotNetBar.ItemStyle>(SuspendedContextPair.GetPanelItemStyle<DevComponents.DotNetBar.PanelEx>(headerPanel, 812, 870), DevComponents.DotNetBar.eBorderType.SingleLine, 612, 631);
@@ -54,7 +54,7 @@ namespace PortfolioCharts
             PortfolioColorSettingsControl.SetInputKeys<Nevron.Chart.WinForm.NChartControl>(chartControl, new System.Windows.Forms.Keys[0], 240, '\u0084');
             IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.SetControlLocation<System.Windows.Forms.Control>(chartControl, new System.Drawing.Point(0, 24), '±', 209);
             PortfolioColorSettingsControl2.SetControlName<System.Windows.Forms.Control, string>(chartControl, ChartPartControl3.DecodeString(3, typeof(CommitmentPieChartPart.ColorHolder), typeof(CashFlowChartPart.PlotContext), 1105044088), 959, 986);
-            StrategyGridForm.SetControlSize<System.Windows.Forms.Control>(chartControl, new System.Drawing.Size(808, 446), 771, 844);
+            ChartSettingsHelper.SetControlSize<System.Windows.Forms.Control>(chartControl, new System.Drawing.Size(808, 446), 771, 844);
             IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.SetChartState<Nevron.Chart.WinForm.NState, Nevron.Chart.WinForm.NChartControl>(chartControl, (Nevron.Chart.WinForm.NState)IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.GetResourceObject<System.Resources.ResourceManager, string>(componentResourceManager, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.DecodeString(null, 1713409992, 15, 6), 385, 'Ǩ'), 72, 18);
             StrategyHelpers.SetTabIndex<System.Windows.Forms.Control>(chartControl, 7, 53, 112);
             PortfolioTabsControl.SetControlText<System.Windows.Forms.Control, string>(chartControl, ReflectionHelper.DecodeString(14, 0, typeof(ChartPartControl.HedgeChartPanelKey), 27351008), 202, 221);
@@ -63,13 +63,13 @@ namespace PortfolioCharts
             HedgeSettingsControl.SetDock<System.Windows.Forms.Control>(ChartViewModel.MessagePanel, System.Windows.Forms.DockStyle.Top, 120, 108);
             IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.SetControlLocation<System.Windows.Forms.Control>(ChartViewModel.MessagePanel, new System.Drawing.Point(0, 0), 'Ϥ', 900);
             PortfolioColorSettingsControl2.SetControlName<System.Windows.Forms.Control, string>(ChartViewModel.MessagePanel, IxroLio.Portfolio.Properties.Resources.DecodeString(6, 1854806310, 9L), 596, 561);
-            StrategyGridForm.SetControlSize<System.Windows.Forms.Control>(ChartViewModel.MessagePanel, new System.Drawing.Size(808, 24), 27, 84);
+            ChartSettingsHelper.SetControlSize<System.Windows.Forms.Control>(ChartViewModel.MessagePanel, new System.Drawing.Size(808, 24), 27, 84);
             StrategyHelpers.SetTabIndex<System.Windows.Forms.Control>(ChartViewModel.MessagePanel, 6, 203, 142);
             IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.SetControlBackColor<System.Windows.Forms.Control>(ChartViewModel.MessageLabel, ColorSettingsControl.GetNamedColor(290, 'į'), 'ɦ', 595);
             HedgeSettingsControl.SetDock<System.Windows.Forms.Control>(ChartViewModel.MessageLabel, System.Windows.Forms.DockStyle.Fill, 535, 515);
             IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.SetControlLocation<System.Windows.Forms.Control>(ChartViewModel.MessageLabel, new System.Drawing.Point(0, 0), 'ɵ', 533);
             PortfolioColorSettingsControl2.SetControlName<System.Windows.Forms.Control, string>(ChartViewModel.MessageLabel, IxroLio.Portfolio.Properties.Resources.DecodeString(1, 1854806316, 15L), 393, 492);
-            StrategyGridForm.SetControlSize<System.Windows.Forms.Control>(ChartViewModel.MessageLabel, new System.Drawing.Size(808, 24), 503, 440);
+            ChartSettingsHelper.SetControlSize<System.Windows.Forms.Control>(ChartViewModel.MessageLabel, new System.Drawing.Size(808, 24), 503, 440);
             StrategyHelpers.SetTabIndex<System.Windows.Forms.Control>(ChartViewModel.MessageLabel, 0, 1006, 939);
             IxroLio.Portfolio.Properties.Resources.SetTextAlign<System.Windows.Forms.Label>(ChartViewModel.MessageLabel, System.Drawing.ContentAlignment.MiddleCenter, 'ȓ', 'ɶ');
             ColorSettingsControl.SetPanelCanvasColor<DevComponents.DotNetBar.PanelEx>(bottomPanel, System.Drawing.Color.Empty, 469, 491);
@@ -79,7 +79,7 @@ namespace PortfolioCharts
             HedgeSettingsControl.SetDock<System.Windows.Forms.Control>(bottomPanel, System.Windows.Forms.DockStyle.Fill, 618, 638);
             IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.SetControlLocation<System.Windows.Forms.Control>(bottomPanel, new System.Drawing.Point(0, 0), 'ǣ', 387);
             PortfolioColorSettingsControl2.SetControlName<System.Windows.Forms.Control, string>(bottomPanel, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.DecodeString(null, 1713409988, 4, 7), 924, 1017);
-            StrategyGridForm.SetControlSize<System.Windows.Forms.Control>(bottomPanel, new System.Drawing.Size(808, 470), 933, 1002);
+            ChartSettingsHelper.SetControlSize<System.Windows.Forms.Control>(bottomPanel, new System.Drawing.Size(808, 470), 933, 1002);
             BloombergImportForm.SetItemAlignment<DevComponents.DotNetBar.ItemStyle>(SuspendedContextPair.GetPanelItemStyle<DevComponents.DotNetBar.PanelEx>(bottomPanel, 298, 352), System.Drawing.StringAlignment.Center, 286, 322);
             ColorHelper.SetColorSchemePart<DevComponents.DotNetBar.ColorEx>(StyleHelper.GetBackColor1<DevComponents.DotNetBar.ItemStyle>(SuspendedContextPair.GetPanelItemStyle<DevComponents.DotNetBar.PanelEx>(bottomPanel, 163, 233), 599, 594), DevComponents.DotNetBar.eColorSchemePart.PanelBackground, 426, 'Ɯ');
             PortfolioGridControl.SetBorder<DevComponents.DotNetBar.ItemStyle>(SuspendedContextPair.GetPanelItemStyle<DevComponents.DotNetBar.PanelEx>(bottomPanel, 35, 105), DevComponents.DotNetBar.eBorderType.SingleLine, 387, 400);
@@ -99,9 +99,9 @@ namespace PortfolioCharts
             IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.SetControlLocation<System.Windows.Forms.Control>(layoutPanel, new System.Drawing.Point(0, 0), '˙', 697);
             PortfolioColorSettingsControl2.SetControlName<System.Windows.Forms.Control, string>(layoutPanel, IxroLio.Portfolio.Properties.Resources.DecodeString(7, 1854806481, 15L), 415, 506);
             BloombergImportForm.SetRowCount<System.Windows.Forms.TableLayoutPanel>(layoutPanel, 7, 142, 131);
-            ColorHelper.AddRowStyle<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(PortfolioSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(layoutPanel, 719, 688), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50f), 735, 679);
-            ColorHelper.AddRowStyle<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(PortfolioSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(layoutPanel, 757, 650), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28f), 491, 403);
-            ColorHelper.AddRowStyle<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(PortfolioSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(layoutPanel, 259, 380), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26f), 722, 682);
+            SuspendedStrategy.AddRowStyle<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(PortfolioSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(layoutPanel, 719, 688), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50f), 735, 679);
+            SuspendedStrategy.AddRowStyle<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(PortfolioSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(layoutPanel, 757, 650), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28f), 491, 403);
+            SuspendedStrategy.AddRowStyle<System.Windows.Forms.TableLayoutRowStyleCollection, System.Windows.Forms.RowStyle>(PortfolioSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(layoutPanel, 259, 380), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26f), 722, 682);
             PortfolioSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(layoutPanel, 68, 59).Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 8f));
             layoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26f));
             layoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28f));

@@ -79,7 +79,7 @@ namespace PortfolioCharts
                         ChartViewModel.HorizontalRange.NumSteps = 75;
                         ChartViewModel.HorizontalRange.IsPercentage = true;
                         break;
-                    case InputParameterType.Date:
+                    case InputParameterType.AnalisysDate:
                         payoffRange.MinValue = firstMin;
                         payoffRange.MaxValue = firstMax;
                         payoffRange.NumSteps = 75;
@@ -89,7 +89,7 @@ namespace PortfolioCharts
                         alternatePayoffRange.MaxValue = firstMax;
                         alternatePayoffRange.NumSteps = 75;
                         break;
-                    case InputParameterType.Rate:
+                    case InputParameterType.RiskFreeRate:
                         ChartViewModel.VerticalRange.MinValue = firstMin;
                         ChartViewModel.VerticalRange.MaxValue = firstMax;
                         ChartViewModel.VerticalRange.NumSteps = 75;
@@ -104,7 +104,7 @@ namespace PortfolioCharts
                         ChartViewModel.HorizontalRange.NumSteps = 75;
                         ChartViewModel.HorizontalRange.IsPercentage = true;
                         break;
-                    case InputParameterType.Date:
+                    case InputParameterType.AnalisysDate:
                         payoffRange.MinValue = secondMin;
                         payoffRange.MaxValue = secondMax;
                         payoffRange.NumSteps = 75;
@@ -114,7 +114,7 @@ namespace PortfolioCharts
                         alternatePayoffRange.MaxValue = secondMax;
                         alternatePayoffRange.NumSteps = 75;
                         break;
-                    case InputParameterType.Rate:
+                    case InputParameterType.RiskFreeRate:
                         ChartViewModel.VerticalRange.MinValue = secondMin;
                         ChartViewModel.VerticalRange.MaxValue = secondMax;
                         ChartViewModel.VerticalRange.NumSteps = 75;

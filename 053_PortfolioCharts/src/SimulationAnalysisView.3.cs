@@ -64,7 +64,7 @@ namespace PortfolioCharts
                             snapshot.Series.XValues.Add(GetAnalysisDate(point, '\u013F', 337));
                             break;
                         case InputParameterType.Volatility:
-                            snapshot.Series.XValues.Add(PortfolioSettingsPanel4.GetVolatility(point, '\u026B', 575));
+                            snapshot.Series.XValues.Add(PortfolioAnalysisControl.GetVolatility(point, '\u026B', 575));
                             break;
                         case InputParameterType.InterestRate:
                             snapshot.Series.XValues.Add(HistoryMeshDialog.ComputeRiskRate(point, 704, 661));
@@ -79,7 +79,7 @@ namespace PortfolioCharts
                             snapshot.Series.ZValues.Add(GetAnalysisDate(point, 'p', 30));
                             break;
                         case InputParameterType.Volatility:
-                            snapshot.Series.ZValues.Add(PortfolioSettingsPanel4.GetVolatility(point, '\u00AF', 251));
+                            snapshot.Series.ZValues.Add(PortfolioAnalysisControl.GetVolatility(point, '\u00AF', 251));
                             break;
                         case InputParameterType.InterestRate:
                             snapshot.Series.ZValues.Add(HistoryMeshDialog.ComputeRiskRate(point, 406, 451));

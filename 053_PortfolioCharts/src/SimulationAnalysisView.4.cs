@@ -191,7 +191,7 @@ namespace PortfolioCharts
                     string value2 = string.Empty;
                     // A date axis stores OLE Automation dates, which are turned back into DateTime
                     // for display.
-                    if (ChartViewModel.XAxisInput.InputParameter == InputParameterType.Date)
+                    if (ChartViewModel.XAxisInput.InputParameter == InputParameterType.AnalisysDate)
                     {
                         value = DateTime.FromOADate(num3).ToString(TextDecoder.LookupString(1020528883, 3, 6));
                     }
@@ -199,7 +199,7 @@ namespace PortfolioCharts
                     {
                         value = num3.ToString(ctlGreeksHistogram.ႷႷ(null, 1713410015, 3, 8), CultureInfo.InvariantCulture);
                     }
-                    if (ChartViewModel.DepthAxisInput.InputParameter == InputParameterType.Date)
+                    if (ChartViewModel.DepthAxisInput.InputParameter == InputParameterType.AnalisysDate)
                     {
                         value2 = DateTime.FromOADate(num2).ToString(TextDecoder.LookupString(1020528886, 1, 3));
                     }

@@ -21,7 +21,7 @@ namespace PortfolioCharts
         {
             // This runs once, before the type is first used, so the resolver is registered before
             // any instance or static helper runs.
-            CorrelationSettingsControl.RegisterResourceResolver();
+            SimulationOptions.RegisterResourceResolver();
         }
 
         [System.Security.SecuritySafeCritical]

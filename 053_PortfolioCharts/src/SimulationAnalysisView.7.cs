@@ -36,7 +36,7 @@ namespace PortfolioCharts
 				try
 				{
 					StrategyContext strategyContext = new StrategyContext();
-					PortfolioColorSettingsControl.SetSuspended(strategyContext, true, 109, 'N');
+					BloombergUnderlyingFactory.SetSuspended(strategyContext, true, 109, 'N');
 					SecurityPricer.ApplyWhatIf(ctlStrategiesGrid.Ⴃ(strategyContext, 229, 188), true, 852, 828);
 					if (Strategies.Count > 0)
 					{
@@ -44,7 +44,7 @@ namespace PortfolioCharts
 						Underlying underlying = first == null ? null : PortfolioChartControl2.ResolveUserUnderlying(first, 'ȣ', 583);
 						if (underlying != null)
 						{
-							Security security = FormRenameStrategy.Ⴓ(underlying, true, true, true, 115, 73);
+							Security security = frmHedgeSettings.Ⴓ(underlying, true, true, true, 115, 73);
 							if (security != null)
 							{
 								ComparisonHelper.Ⴓ<Security, StrategyContext>(strategyContext, security, '\u0011', 25);

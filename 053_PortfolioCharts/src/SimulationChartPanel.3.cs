@@ -177,11 +177,11 @@ namespace PortfolioCharts
                     // Each switch that is off removes only its own category. An option must pass
                     // every check to be kept, so turning off Calls and Puts together drops all
                     // options.
-                    if (!showCalls && BloombergSecurityImporter.FindOptionSeries<Option>(option, 831, 793) == DataFeed.OptionSeries.Call)
+                    if (!showCalls && BloombergSecurityImporter.FindOptionSeries<Option>(option, 831, 793) == DataFeed.OptionSeries.CALL)
                     {
                         continue;
                     }
-                    if (!showPuts && BloombergSecurityImporter.FindOptionSeries<Option>(option, 775, 801) == DataFeed.OptionSeries.Put)
+                    if (!showPuts && BloombergSecurityImporter.FindOptionSeries<Option>(option, 775, 801) == DataFeed.OptionSeries.PUT)
                     {
                         continue;
                     }

@@ -105,7 +105,7 @@ internal sealed partial class SimulationChartPanel : AbstractPartControl
 
         internal string GetSeriesName(Series series)
         {
-            return ReflectionHelper.GetElementName<ChartNamedElement>(series, 'ͩ', '̎');
+            return ChartPointRangeForm.GetElementName<ChartNamedElement>(series, 'ͩ', '̎');
         }
     }
 
@@ -143,7 +143,7 @@ internal sealed partial class SimulationChartPanel : AbstractPartControl
                     price = ctlPortfolio.GetTheoreticalUnderlyingPrice<Underlying, string>(
                         ColorSettingsControl.GetOptionUnderlying<Option>(option, 284, 377),
                         now,
-                        PortfolioSettingsPanel3.GetTradingClass<Option>(option, 759, '˾'),
+                        ChartPartControl2.GetTradingClass<Option>(option, 759, '˾'),
                         PayoffColorPanel.GetExpiryDate<Security>(option, 'ʍ', 'ʹ'),
                         CurrencyRateControl.GetLastPrice<Security>(ColorSettingsControl.GetOptionUnderlying<Option>(option, 393, 492), 'Ί', 1000),
                         798, 869);

@@ -138,7 +138,7 @@ namespace PortfolioCharts
 					{
 						continue;
 					}
-					HedgeSettingsControl.SetMontecarloDays(item.Value.Settings, controlSet.EnabledCheckBox.Checked ? (-1) : controlSet.CountInput.Value, 'Ƞ', 519);
+					HedgeSettingsForm.SetMontecarloDays(item.Value.Settings, controlSet.EnabledCheckBox.Checked ? (-1) : controlSet.CountInput.Value, 'Ƞ', 519);
 					PortfolioGridControl.SetMonteCarloDeviations(item.Value.Settings, controlSet.ValueInput.Value, ';', 85);
 					item.Value.Settings.MontecarloETFStandardDeviations = controlSet.LimitInput.Value;
 					item.Value.Changed = true;

@@ -65,7 +65,7 @@ namespace PortfolioCharts
                 // otherwise.
                 if (string.IsNullOrEmpty(strategy.Name))
                 {
-                    if (CastHelper.GetMainUnderlying(strategy, 862, 857) is Underlying underlying)
+                    if (SimulationSettingsPanel.GetMainUnderlying(strategy, 862, 857) is Underlying underlying)
                     {
                         string symbol = PortfolioHistoryForm.GetSecuritySymbol(underlying, 240, 214);
                         string separator = PortfolioWorkspaceControl.LookupString(2016743025, 7, null, 'õ');

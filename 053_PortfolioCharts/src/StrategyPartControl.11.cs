@@ -87,7 +87,7 @@ namespace PortfolioCharts
             if (gridHost.Portfolio == null)
                 return;
 
-            string fileName = CastHelper.ShowOpenDialog<string, string, string>(HedgeHistoryPanel.DecodeString(null, 0, 1728781030, 'Ï'), Global.layoutFolder, ItemPickerForm.LookUpString(null, 1379919053, null, 0), 567, 612);
+            string fileName = OptionPanelState.ShowOpenDialog<string, string, string>(HedgeHistoryPanel.DecodeString(null, 0, 1728781030, 'Ï'), Global.layoutFolder, ItemPickerForm.LookUpString(null, 1379919053, null, 0), 567, 612);
             if (CorrelationSettingsControl.IsNullOrEmptyString<string>(fileName, 420, 'ǲ'))
                 return;
 

@@ -96,7 +96,7 @@ namespace PortfolioCharts
 
                 if (ul == null) continue;
 
-                var symbol = (SymbolSelection)PortfolioChartControl3.GetHistoricalSymbol(ul, 871, '\u031D');
+                var symbol = (SymbolSelection)PortfolioDashboard.GetHistoricalSymbol(ul, 871, '\u031D');
 
                 if (symbol == null)
                     symbol = (SymbolSelection)SimulationOptions.GetSecuritySymbol(ul, 572, '\u021E');

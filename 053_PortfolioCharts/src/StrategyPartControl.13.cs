@@ -160,7 +160,7 @@ namespace PortfolioCharts
                     'ȳ', 'Ʉ' );
 
                 ItemPickerForm.AppendText( report, SimulationOptions.PadText( PortfolioRecord.DecodeString( null, 0, 491053452, '¢' ), tickerColumn, 607, 599 ), 'ʷ', 765 );
-                ItemPickerForm.AppendText( report, SimulationOptions.PadText( ImportHelper.DecodeText( 840860182, 4, null, typeof( PayoffTableControl ) ), 12, 337, 345 ), 'ű', 315 );
+                ItemPickerForm.AppendText( report, OptionLegModel.PadText( ImportHelper.DecodeText( 840860182, 4, null, typeof( PayoffTableControl ) ), 12, 337, 345 ), 'ű', 315 );
                 ItemPickerForm.AppendText( report, SimulationOptions.PadText( HedgeHistoryPanel.DecodeString( null, 8, 1728781171, 's' ), 12, 105, 97 ), '\u034C', 774 );
                 ItemPickerForm.AppendText( report, ctlCommitmentPieChart.PadTextLeft( ImportHelper.DecodeText( 840860165, 2, null, typeof( PortfolioHistoryControl.SeriesKind ) ), 12, 'Ȏ', 'ȍ' ), 'õ', 191 );
                 ItemPickerForm.AppendText( report, ctlCommitmentPieChart.PadTextLeft( HedgeHistoryPanel.DecodeString( null, 4, 1728781170, 'M' ), 16, '\u0017', '\u0014' ), '˨', 674 );

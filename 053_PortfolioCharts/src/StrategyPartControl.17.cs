@@ -11,7 +11,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class StrategyPartControl : AbstractPartControl
     {
-        private sealed partial class WorkflowGridPanel : GridPanel
+        internal sealed partial class WorkflowGridPanel : GridPanel
         {
             private void PopulateWorkflowRow(GridRow gridRow)
             {

@@ -16,7 +16,7 @@ namespace PortfolioCharts
 	internal sealed partial class StrategyPartControl
 		: AbstractPartControl
 	{
-		private sealed partial class WorkflowGridPanel
+		internal sealed partial class WorkflowGridPanel
 			: GridPanel
 		{
 			public void EditSelectedAlert(
@@ -300,7 +300,7 @@ namespace PortfolioCharts
 
 				// Reject a non-finite amount, and any amount whose processed value falls below
 				// double.Epsilon, so a zero or missing loss limit adds no alert.
-				if (PortfolioPanel.IsInvalidValue(amount, 'a', 1)
+				if (ExecutionHelper.IsInvalidValue(amount, 'a', 1)
 					|| IxroLio.Portfolio.Import.CsvImport.IsInfiniteValue(amount, '!', 99)
 					|| PortfolioPanel.ApplyMathFunction(amount, '\u0345', 802) < double.Epsilon)
 				{

@@ -15,7 +15,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class StrategyPartControl : AbstractPartControl
 	{
-		private sealed partial class WorkflowGridPanel : GridPanel
+		internal sealed partial class WorkflowGridPanel : GridPanel
 		{
 			/// <summary>
 			/// Adds an e-mail alert that fires when the strategy's profit/loss rises above half the
@@ -39,14 +39,14 @@ namespace PortfolioCharts
 				}
 
 				double value = FormRenameStrategy.GetReferenceValue<StrategyContext>(strategyContext, 507, 453);
-				if (PortfolioPanel.IsInvalidValue(value, 'ʅ', 741)
+				if (ExecutionHelper.IsInvalidValue(value, 'ʅ', 741)
 					|| CsvImport.IsNotNumber(value, 'º', 248)
 					|| PortfolioPanel.ApplyMathFunction(value, '½', 218) < double.Epsilon)
 				{
 					// Falls back to a second reference value when the first is invalid, not a
 					// number or too small; with no usable value, no alert is created.
 					value = FormRenameStrategy.GetReferenceValue<StrategyContext>(strategyContext, 554, 533);
-					if (PortfolioPanel.IsInvalidValue(value, '\u036A', 778)
+					if (ExecutionHelper.IsInvalidValue(value, '\u036A', 778)
 						|| CsvImport.IsNotNumber(value, 'ɣ', 545)
 						|| value < double.Epsilon)
 					{
@@ -98,12 +98,12 @@ namespace PortfolioCharts
 				}
 
 				double value = FormRenameStrategy.GetReferenceValue<StrategyContext>(strategyContext, 1007, 977);
-				if (PortfolioPanel.IsInvalidValue(value, '\u0315', 885)
+				if (ExecutionHelper.IsInvalidValue(value, '\u0315', 885)
 					|| CsvImport.IsNotNumber(value, 'Ʃ', 491)
 					|| PortfolioPanel.ApplyMathFunction(value, 'ώ', 937) < double.Epsilon)
 				{
 					value = FormRenameStrategy.GetReferenceValue<StrategyContext>(strategyContext, 244, 203);
-					if (PortfolioPanel.IsInvalidValue(value, 'Ĝ', 380)
+					if (ExecutionHelper.IsInvalidValue(value, 'Ĝ', 380)
 						|| CsvImport.IsNotNumber(value, 'Ŵ', 310)
 						|| value < double.Epsilon)
 					{
@@ -143,7 +143,7 @@ namespace PortfolioCharts
 					return;
 				}
 
-				Underlying underlying = (Underlying)(object)CastHelper.GetUnderlying<StrategyContext>(strategyContext, 717, 715);
+				Underlying underlying = (Underlying)(object)PortfolioChartControl3.GetUnderlying<StrategyContext>(strategyContext, 717, 715);
 				if (underlying == null)
 				{
 					return;
@@ -172,7 +172,7 @@ namespace PortfolioCharts
 					// If the strike is above the underlying's current value, the alert waits for
 					// the price to rise past it; at or below, for it to fall under it. A strike of
 					// 105 with the underlying at 100 gives GreaterThan.
-					if (GreeksSettingsControl.GetStrike<Option>(option, 343, 359) > HedgeHistoryPanel.GetSecurityValue<Security>(underlying, 297, 260))
+					if (GreeksSettingsControl.GetStrike<Option>(option, 343, 359) > ChartPartControl.GetSecurityValue<Security>(underlying, 297, 260))
 					{
 						comparison = WorkflowOperator.GreaterThan;
 					}
@@ -190,12 +190,12 @@ namespace PortfolioCharts
 					// The left side reads the underlying's last price: the property is set first,
 					// then the source security is pointed at the underlying.
 					ctlStrategiesGrid.SetFromProperty<WorkflowOperandProperty, WorkflowOperand>(GallalorImportPhysical.GetOperand1<WorkflowCondition>(condition, 'Ε', 'Ύ'), new WorkflowOperandProperty(Security.Properties.Last), 890, '\u0316');
-					PortfolioSettingsControl.SetSourceSecurityId<WorkflowOperand>(GallalorImportPhysical.GetOperand1<WorkflowCondition>(condition, '\u0381', 'Κ'), CastHelper.GetSecurityId<Security>(underlying, 120, 39), 'R', 62);
+					CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(GallalorImportPhysical.GetOperand1<WorkflowCondition>(condition, '\u0381', 'Κ'), CastHelper.GetSecurityId<Security>(underlying, 120, 39), 'R', 62);
 					PortfolioRecord.SetOperator<WorkflowCondition>(condition, comparison, 248, 234);
 					// The right side reads the strike from this option leg, so the comparison
 					// follows the leg's own strike.
 					ctlStrategiesGrid.SetFromProperty<WorkflowOperandProperty, WorkflowOperand>(HedgeHistoryPanel.GetOperand2<WorkflowCondition>(condition, 831, '\u0314'), new WorkflowOperandProperty(Security.Properties.Strike), 383, 'ē');
-					PortfolioSettingsControl.SetSourceSecurityId<WorkflowOperand>(HedgeHistoryPanel.GetOperand2<WorkflowCondition>(condition, 604, 'ɷ'), CastHelper.GetSecurityId<Security>(option, 526, 593), '\u032B', 839);
+					CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(HedgeHistoryPanel.GetOperand2<WorkflowCondition>(condition, 604, 'ɷ'), CastHelper.GetSecurityId<Security>(option, 526, 593), '\u032B', 839);
 					// The message is the condition's own text flattened onto one line and trimmed
 					// for the alert body.
 					action.Text = condition.ToString()

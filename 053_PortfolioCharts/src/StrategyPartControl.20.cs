@@ -11,7 +11,7 @@ namespace PortfolioCharts
     internal sealed partial class StrategyPartControl : AbstractPartControl
     {
 
-        private sealed partial class WorkflowGridPanel : GridPanel
+        internal sealed partial class WorkflowGridPanel : GridPanel
         {
             private const string ConditionPrefix = "CONDITION_PREFIX";
 
@@ -60,7 +60,7 @@ namespace PortfolioCharts
 
                     // A call is out of the money while its strike is above the underlying's price;
                     // a call at or below it gets no alert.
-                    if (o.OptionSeries == DataFeed.OptionSeries.Call && o.StrikePrice > u.Price)
+                    if (o.OptionSeries == DataFeed.OptionSeries.CALL && o.StrikePrice > u.Price)
                     {
                         IxroLio.Workflow.WorkflowCondition wfc;
                         IxroLio.Workflow.Executors.ExecWorkflowTextAndSound wfes;
@@ -103,7 +103,7 @@ namespace PortfolioCharts
 
                         modified = true;
                     }
-                    else if (o.OptionSeries == DataFeed.OptionSeries.Put && o.StrikePrice < u.Price)
+                    else if (o.OptionSeries == DataFeed.OptionSeries.PUT && o.StrikePrice < u.Price)
                     {
                         IxroLio.Workflow.WorkflowCondition wfc;
                         IxroLio.Workflow.Executors.ExecWorkflowTextAndSound wfes;

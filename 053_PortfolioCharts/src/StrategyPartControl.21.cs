@@ -12,7 +12,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class StrategyPartControl : global::IxroLio.UI.AbstractPartControl
     {
-        private sealed partial class WorkflowGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+        internal sealed partial class WorkflowGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
             /// <summary>
             /// Adds an e-mail alert for each unexpired option whose strike the underlying's last
@@ -57,7 +57,7 @@ namespace PortfolioCharts
                     string newLineReplacement;
                     string marker;
                     string markerReplacement;
-                    if (option.Series == OptionSeries.Call)
+                    if (option.Series == OptionSeries.CALL)
                     {
                         // A call whose strike is at or below the current last price has already
                         // been crossed, so no alert is made; NaN on either side also fails the
@@ -74,7 +74,7 @@ namespace PortfolioCharts
                         marker = ItemPickerForm.LookUpString(null, 1379918205, null, 8);
                         markerReplacement = HedgeSettingsPanel.DecryptString(1272593950, 0, typeof(StrategyPartControl.WorkflowGridPanel.ItemHolderJ));
                     }
-                    else if (option.Series == OptionSeries.Put)
+                    else if (option.Series == OptionSeries.PUT)
                     {
                         if (!(option.Strike < underlying.Last))
                         {

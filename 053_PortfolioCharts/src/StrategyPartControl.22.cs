@@ -13,7 +13,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class StrategyPartControl : AbstractPartControl
 	{
-		private sealed partial class WorkflowGridPanel : GridPanel
+		internal sealed partial class WorkflowGridPanel : GridPanel
 		{
 			/// <summary>
 			/// Creates an active, e-mailing quick alert for each in-the-money call or put in the
@@ -48,7 +48,7 @@ namespace PortfolioCharts
 
 					// A call is in the money when its strike is below the underlying's last price,
 					// e.g. strike 95 with last 100; the alert then fires once last drops below 95.
-					if (option.Series == OptionSeries.Call && option.Strike < underlying.Last)
+					if (option.Series == OptionSeries.CALL && option.Strike < underlying.Last)
 					{
 						WorkflowCondition condition;
 						ExecWorkflowTextAndSound executor;
@@ -70,7 +70,7 @@ namespace PortfolioCharts
 
 					// A put is handled in a separate check, and its alert fires when last rises
 					// above the strike.
-					if (option.Series == OptionSeries.Put && option.Strike > underlying.Last)
+					if (option.Series == OptionSeries.PUT && option.Strike > underlying.Last)
 					{
 						WorkflowCondition condition;
 						ExecWorkflowTextAndSound executor;

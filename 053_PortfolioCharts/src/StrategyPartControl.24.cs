@@ -15,7 +15,7 @@ namespace PortfolioCharts
 
     internal sealed partial class StrategyPartControl : AbstractPartControl
     {
-        private sealed partial class WorkflowGridPanel : GridPanel
+        internal sealed partial class WorkflowGridPanel : GridPanel
         {
             /// <summary>
             /// Adds up to two price alerts on the strategy's underlying: one for a fall below the
@@ -45,7 +45,7 @@ namespace PortfolioCharts
 
                 bool added = false;
 
-                if (!PortfolioPanel.IsInvalidValue(FormRenameStrategy.GetDownsideValue(strategyContext, 455, 391), 'ͧ', 775)
+                if (!ExecutionHelper.IsInvalidValue(FormRenameStrategy.GetDownsideValue(strategyContext, 455, 391), 'ͧ', 775)
                     && !CsvImport.IsNullDouble(FormRenameStrategy.GetDownsideValue(strategyContext, 275, 339), 'Ϗ', 909)
                     && FormRenameStrategy.GetDownsideValue(strategyContext, 611, 547) > double.Epsilon)
                 {
@@ -77,7 +77,7 @@ namespace PortfolioCharts
 
                 // Validity is checked through GetRiskValue while the threshold test reads
                 // UpsideBreakEven, so the two may not refer to the same value.
-                if (!PortfolioPanel.IsInvalidValue(HedgeSettingsPanel2.GetRiskValue(strategyContext, 69, 'g'), '\u0088', 232)
+                if (!ExecutionHelper.IsInvalidValue(HedgeSettingsPanel2.GetRiskValue(strategyContext, 69, 'g'), '\u0088', 232)
                     && !CsvImport.IsNullDouble(HedgeSettingsPanel2.GetRiskValue(strategyContext, 647, 'ʥ'), 'Ă', 320)
                     && strategyContext.UpsideBreakEven > double.Epsilon)
                 {

@@ -96,7 +96,7 @@ namespace PortfolioCharts
 
             private void InitializeComponents()
             {
-                PortfolioSimulationWizard.InitializeGridColumns<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, null, 'ƭ', 463);
+                ChartPartControl.InitializeGridColumns<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, null, 'ƭ', 463);
             }
 
             /// <summary>

@@ -27,10 +27,10 @@ namespace PortfolioCharts
 				return;
 
 			// Nothing is stored when there is no portfolio or it has no layout.
-			if (this.gridHost.Portfolio == null || SuspendedStrategyPair.GetPortfolioLayout(this.gridHost.Portfolio, 149, '\u0092') == null)
+			if (this.gridHost.Portfolio == null || ChartPointRangeForm.GetPortfolioLayout(this.gridHost.Portfolio, 149, '\u0092') == null)
 				return;
 
-			SuspendedStrategyPair.GetPortfolioLayout(this.gridHost.Portfolio, 581, 'ɂ').StrategiesColumns = props;
+			ChartPointRangeForm.GetPortfolioLayout(this.gridHost.Portfolio, 581, 'ɂ').StrategiesColumns = props;
 		}
 
 		private void HandleGridSelectionChanged(object sender, GridEventArgs e)

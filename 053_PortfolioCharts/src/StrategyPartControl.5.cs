@@ -44,7 +44,7 @@ namespace PortfolioCharts
             if ((object)CurrencyRateControl.GetGridEventPanel<GridEventArgs>(e, 243, 'Ô') != (object)ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 643, 707))
                 return;
 
-            GenericColumnTag columnTag = ImportHelper.GetElementTag<GridElement>(ctlCommitmentPieChart.GetGridColumn<GridCell>(PortfolioSettingsControl.GetGridCell<GridCellEventArgs>(e, 753, 697), 'ʔ', 652), 'Ψ', 969) as GenericColumnTag;
+            GenericColumnTag columnTag = BloombergImportApplier.GetElementTag<GridElement>(ctlCommitmentPieChart.GetGridColumn<GridCell>(GallalorImport.GetGridCell<GridCellEventArgs>(e, 753, 697), 'ʔ', 652), 'Ψ', 969) as GenericColumnTag;
             if (columnTag == null)
                 return;
 
@@ -55,7 +55,7 @@ namespace PortfolioCharts
             StrategyContext context = null;
             if (property == (StrategyContext.Properties)0)
             {
-                pair = ImportHelper.GetElementTag<GridElement>(ImportHelper.GetGridRow<GridCell>(PortfolioSettingsControl.GetGridCell<GridCellEventArgs>(e, 824, 880), 412, 413), 'Ƴ', 466) as SuspendedStrategyPair;
+                pair = BloombergImportApplier.GetElementTag<GridElement>(ImportHelper.GetGridRow<GridCell>(GallalorImport.GetGridCell<GridCellEventArgs>(e, 824, 880), 412, 413), 'Ƴ', 466) as SuspendedStrategyPair;
                 context = pair != null ? pair.GetContext() : null;
             }
 
@@ -141,13 +141,13 @@ namespace PortfolioCharts
                     // The value prefix is written only when the result of the math function
                     // exceeds double.Epsilon. A zero value therefore yields just the security
                     // text.
-                    if (PortfolioPanel.ApplyMathFunction(CtlAnalysis.GetSecurityValue<Security>(security, 'ʕ', 738), 'ʇ', 736) > double.Epsilon)
+                    if (PortfolioPanel.ApplyMathFunction(ChartPartControl.GetSecurityValue<Security>(security, 'ʕ', 738), 'ʇ', 736) > double.Epsilon)
                     {
-                        double value = CtlAnalysis.GetSecurityValue<Security>(security, '¼', 203);
-                        securityText = HedgeSummaryPanel.Concat<string, string>(value.ToString(HedgeHistoryPanel.DecodeString(null, 7, 1728778754, 'Y'), (IFormatProvider)PortfolioHistoryControl.GetInvariantCulture('̐', '̘')), HedgeSettingsPanel.DecryptString(1272593948, 2, typeof(PortfolioViewHost)), 615, 546);
+                        double value = ChartPartControl.GetSecurityValue<Security>(security, '¼', 203);
+                        securityText = AlignmentHelper.Concat<string, string>(value.ToString(HedgeHistoryPanel.DecodeString(null, 7, 1728778754, 'Y'), (IFormatProvider)PortfolioHistoryControl.GetInvariantCulture('̐', '̘')), HedgeSettingsPanel.DecryptString(1272593948, 2, typeof(PortfolioViewHost)), 615, 546);
                     }
 
-                    securityText = HedgeSummaryPanel.Concat<string, string>(securityText, PortfolioHistoryForm.GetSecurityText<Security>(security, 458, 492), 647, 706);
+                    securityText = AlignmentHelper.Concat<string, string>(securityText, PortfolioHistoryForm.GetSecurityText<Security>(security, 458, 492), 647, 706);
                     securityText = PortfolioHistoryForm.TrimText<string>(securityText, 674, 683);
                     // Securities whose trimmed text is empty are skipped, so no blank lines
                     // appear.
@@ -173,7 +173,7 @@ namespace PortfolioCharts
             MetroColorGeneratorParameters colorParameters = SecurityAdjuster.ResolveColorParameters('˘', '˭');
             // The header colour is picked from the canvas luminance on a 0–255 midpoint: values
             // above 127 count as a light background. The header is made visible only in that case.
-            int luminance = PortfolioSettingsPanel.GetColorLuminance(CashFlowSettingsPanel.GetCanvasColor(ref colorParameters, 1002, 'ϯ'), 782, 802);
+            int luminance = OptionsDialog.GetColorLuminance(PortfolioAnalysisControl.GetCanvasColor(ref colorParameters, 1002, 'ϯ'), 782, 802);
             string headerColor = luminance > 127
                 ? HedgeSettingsPanel.DecryptString(1272592788, 5, typeof(CashFlowSettingsPanel))
                 : HedgeSettingsPanel.DecryptString(1272592494, 6, typeof(ctlViewHistoryMesh.MeshSeries));
@@ -224,7 +224,7 @@ namespace PortfolioCharts
             if ((object)CurrencyRateControl.GetGridEventPanel<GridEventArgs>(e, 95, 'x') != (object)ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 245, 181))
                 return;
 
-            IEnumerator enumerator = (IEnumerator)PortfolioPanel.GetCollectionEnumerator<CollectionBase>(Simulation.GetColumns<GridPanel>(ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 230, 166), 82, '/'), '̿', '̊');
+            IEnumerator enumerator = (IEnumerator)PortfolioPanel.GetCollectionEnumerator<CollectionBase>(PortfolioLine.GetColumns<GridPanel>(ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 230, 166), 82, '/'), '̿', '̊');
             try
             {
                 while (enumerator.MoveNext())

@@ -94,7 +94,7 @@ namespace PortfolioCharts
       //Collects the visible columns by display index.
           foreach (GridColumn column in IxroLio.Portfolio.Resources.Controls.Simulation.GetColumns<GridPanel>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 283, 347), 719, '\u02B2'))
           {
-            GenericColumnTag tag = ImportHelper.GetTag<GridElement>(column, 'b', 3) as GenericColumnTag;
+            GenericColumnTag tag = PortfolioHistoryControl.GetTag<GridElement>(column, 'b', 3) as GenericColumnTag;
             if (tag == null)  continue;
 
             // A tag without a column ID would fail this cast, unlike in ApplyColumnsToGrid where
@@ -142,7 +142,7 @@ namespace PortfolioCharts
       //Hides the strategy columns, counts the fixed ones.
           foreach (GridColumn column in IxroLio.Portfolio.Resources.Controls.Simulation.GetColumns<GridPanel>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 146, 210), 453, '\u01B8'))
           {
-            GenericColumnTag tag = ImportHelper.GetTag<GridElement>(column, '\u0371', 784) as GenericColumnTag;
+            GenericColumnTag tag = PortfolioHistoryControl.GetTag<GridElement>(column, '\u0371', 784) as GenericColumnTag;
 
             if (PortfolioHistoryControl.IsColumnFrozen<GridColumn>(column, 806, 888) || tag == null || tag.columnID == null)
             {

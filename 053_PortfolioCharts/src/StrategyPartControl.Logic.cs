@@ -4,7 +4,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class StrategyPartControl : IxroLio.UI.AbstractPartControl
     {
-        private sealed partial class WorkflowGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+        internal sealed partial class WorkflowGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
             public void ValidateGridEdit(object sender, DevComponents.DotNetBar.SuperGrid.GridEditEventArgs e)
             {

@@ -58,7 +58,7 @@ namespace PortfolioCharts {
             // number.
             Cache = new string[98];
             Key = m;
-            CorrelationSettingsControl.RegisterResourceResolver();
+            SimulationOptions.RegisterResourceResolver();
         }
         /// <summary>
         /// This is an assembly resolve handler. It forwards the request with fixed arguments and

@@ -211,7 +211,7 @@ namespace PortfolioCharts
 		{
 			viewModel.CancelButton.Enabled = false;
 			viewModel.CancelButton.Text = Import.DateFormatPattern(null, 6, 375084160, null);
-			HedgeColorSettingsControl.RefreshControl(viewModel.CancelButton, 'ʝ', 'ˌ');
+			HedgeHistoryChartPart.RefreshControl(viewModel.CancelButton, 'ʝ', 'ˌ');
 			viewModel.CancelButton.Update();
 			// Null when no calculation has been started, in which case only the button changes.
 			cancellationSource?.Cancel();

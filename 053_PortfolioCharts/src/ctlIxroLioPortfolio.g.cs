@@ -152,7 +152,7 @@ namespace PortfolioCharts
             chartControl.Location = new global::System.Drawing.Point(0, 0);
             chartControl.Name = "Ⴗ(1316437217, typeof(IxroLio.Portfolio.ႻႷႫ), null, 3)";
             chartControl.Size = new global::System.Drawing.Size(825, 456);
-            chartControl.State = ((global::Nevron.Chart.WinForm.NState)(resources.GetObject(AlignmentHelper.DecodeString(typeof(AlertsPartControl.AlertGridPanel.AlertEditState), 0L, 7, 785070979))));
+            chartControl.State = ((global::Nevron.Chart.WinForm.NState)(resources.GetObject(BloombergRateRow.DecodeString(typeof(AlertsPartControl.AlertGridPanel.AlertEditState), 0L, 7, 785070979))));
             chartControl.TabIndex = 16;
             chartControl.Text = "Resources";
             // 

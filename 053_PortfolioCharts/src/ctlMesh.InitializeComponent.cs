@@ -181,7 +181,7 @@ namespace PortfolioCharts
             series3.Legend = PortfolioWorkspaceControl.LookupStringB('¤', 5, 864652685);
             series3.LegendText = PortfolioRecord.DecodeString(null, 6, 491054290, '×');
             series3.Name = PortfolioWorkspaceControl.LookupString(2016742977, 6, null, '\u001E');
-            series4.BorderColor = JsonNetSerializer.PickColor(558, 576);
+            series4.BorderColor = PortfolioColorPanel.PickColor(558, 576);
             series4.ChartArea = PortfolioRecord.DecodeString(null, 3, 491054141, 'º');
             series4.Color = Color.FromArgb(192, 135, 206, 250);
             series4.Font = new Font(CorrelationPartControl.ResolveText(24, null, 1, 659709415), 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));

@@ -66,12 +66,12 @@ internal sealed partial class PortfolioGridControl2 : AbstractPartControl{
 			}
 			// Only rows whose tag is a suspended-strategy pair are styled. Its context supplies
 			// the strategy state.
-			@as = QuickAlertsPanel.GetTag<GridElement>(CsvImport.GetGridRow<GridCell>(CsvImport.GetGridCell<GridCellEventArgs>(n, 841, 795), 821, 799), 'd', 'I') as SuspendedStrategyPair;
+			@as = PortfolioHistoryControl.GetTag<GridElement>(CsvImport.GetGridRow<GridCell>(CsvImport.GetGridCell<GridCellEventArgs>(n, 841, 795), 821, 799), 'd', 'I') as SuspendedStrategyPair;
 			if (!(@as is SuspendedStrategyPair)){
 				return ;
 			}
 			by = ((SuspendedStrategyPair)@as).GetContext();
-			@do = QuickAlertsPanel.GetTag<GridElement>(CurrencyRateEditor.GetGridColumn<GridCell>(CsvImport.GetGridCell<GridCellEventArgs>(n, 94, 12), 336, 'ċ'), 'ɗ', 'ɺ') as GenericColumnTag;
+			@do = PortfolioHistoryControl.GetTag<GridElement>(CurrencyRateEditor.GetGridColumn<GridCell>(CsvImport.GetGridCell<GridCellEventArgs>(n, 94, 12), 336, 'ċ'), 'ɗ', 'ɺ') as GenericColumnTag;
 			if (!(@do is GenericColumnTag)){
 				return ;
 			}

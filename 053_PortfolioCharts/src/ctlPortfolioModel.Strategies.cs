@@ -22,11 +22,11 @@ namespace PortfolioCharts
             controls.Portfolio = m_pfolio;
             if (m_pfolio != null)
             {
-                if (PortfolioGridControl.GetPortfolioLayout(m_pfolio, 90, 'f') != null)
+                if (ChartPointRangeForm.GetPortfolioLayout(m_pfolio, 90, 'f') != null)
                 {
                     // The layout is looked up twice; only a non-empty saved column list replaces
                     // the current columns, so an empty or missing list leaves them as they are.
-                    List<StrategyContext.Properties> columns = PortfolioGridControl.GetPortfolioLayout(m_pfolio, 230, 'Ú').StrategiesColumns as List<StrategyContext.Properties>;
+                    List<StrategyContext.Properties> columns = ChartPointRangeForm.GetPortfolioLayout(m_pfolio, 230, 'Ú').StrategiesColumns as List<StrategyContext.Properties>;
                     if (columns != null && columns.Count > 0)
                         this.ApplyColumns(columns);
                 }

@@ -37,7 +37,7 @@ namespace PortfolioCharts {
                     System.Guid fileId = HistoryMeshDialog.NewIdentifier(509, 'ǧ');
                     exportPath = PortfolioSettingsPanel2.CombinePaths < string, string > (directory, IxroLio.Portfolio.Import.CsvImport.FormatString < string, object > (fileNameFormat, TextDecoder.FormatGuid < string > (ref fileId, TextDecoder.LookupString(1020528838, 1, 2), 872, 784), 'ϗ', 'Ζ'), 277, 282);
                     if (StrategyChartPart.FileExists < string > (exportPath, '˪', 656)) {
-                        PieChartSettingsPanel.DeleteFile < string > (exportPath, 860, 810);
+                        PortfolioMarginsSettingsControl.DeleteFile < string > (exportPath, 860, 810);
                     }
                     ChartHelper.SaveExportData < string, galdaLio.StrategyEvaluatorSimpleGridExportData > (GridExportData, exportPath, 960, 'Έ');
                     // The converter only starts after this pause and a second existence check, so
@@ -55,7 +55,7 @@ namespace PortfolioCharts {
                     // An old report is removed before conversion, so the existence check after the
                     // converter exits can only see a file that this run produced.
                     if (StrategyChartPart.FileExists < string > (OutputPath, 'υ', 959)) {
-                        PieChartSettingsPanel.DeleteFile < string > (OutputPath, 978, 932);
+                        PortfolioMarginsSettingsControl.DeleteFile < string > (OutputPath, 978, 932);
                     }
                     string arguments = PortfolioSettingsPanel3.FormatText < string, object, object > (ChartPartControl2.DecodeString(8, 1813050164, typeof(PortfolioChartControl2), 2L), exportPath, OutputPath, 209, 130);
                     System.Diagnostics.Process converter = (object)PayoffSettingsPanel.StartProcess < string, string > (converterPath, arguments, 895, 778) as System.Diagnostics.Process;

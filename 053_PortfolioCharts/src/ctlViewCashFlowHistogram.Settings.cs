@@ -27,7 +27,7 @@ partial class CashFlowChartControl
 		chartData.PositiveLabelColor = ctlViewHistoryMesh.GetPositiveValueColor<PortfolioViewCashFlowSettings>(settings, 965, 1006);
 		chartData.NegativeLabelColor = PortfolioPanel3.GetNegativeValueColor<PortfolioViewCashFlowSettings>(settings, 179, '¿');
 
-		positiveColor = SuspendedStrategyPair.GetCashFlowColor<PortfolioViewCashFlowSettings>(settings, 319, 'ĥ');
+		positiveColor = SuspendedContextPair.GetCashFlowColor<PortfolioViewCashFlowSettings>(settings, 319, 'ĥ');
 		negativeColor = ctlViewHistoryMesh.GetPositiveValueColor<PortfolioViewCashFlowSettings>(settings, 189, 145);
 
 		// Фон графиков

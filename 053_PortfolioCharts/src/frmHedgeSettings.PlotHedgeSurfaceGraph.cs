@@ -95,10 +95,10 @@ namespace PortfolioCharts
                     double measureValue = xzy.GetByMeasureType(measure);
                     switch (xAxisTemp.InputParameter)
                     {
-                        case InputParameterType.StockPrice:
+                        case InputParameterType.UnderlyingPrice:
                             series.XValues.Add(xzy.StockPrice);
                             break;
-                        case InputParameterType.ImpliedVolatility:
+                        case InputParameterType.Volatility:
                             series.XValues.Add(xzy.ImpliedVolatility);
                             break;
                         case InputParameterType.Dividend:
@@ -110,10 +110,10 @@ namespace PortfolioCharts
                     }
                     switch (zAxisTemp.InputParameter)
                     {
-                        case InputParameterType.StockPrice:
+                        case InputParameterType.UnderlyingPrice:
                             series.ZValues.Add(xzy.StockPrice);
                             break;
-                        case InputParameterType.ImpliedVolatility:
+                        case InputParameterType.Volatility:
                             series.ZValues.Add(xzy.ImpliedVolatility);
                             break;
                         case InputParameterType.Dividend:

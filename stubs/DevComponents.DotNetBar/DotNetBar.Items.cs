@@ -49,6 +49,8 @@ namespace DevComponents.DotNetBar
         public BaseItem() { SubItems = new SubItemsCollection(this); }
         public BaseItem(string name) : this() { Name = name; }
         public BaseItem(string name, string text) : this(name) { Text = text; }
+        // any item stretches (033's ribbon sets it through a BaseItem wrapper, RibbonChart.Designer.cs)
+        public bool Stretch { get; set; }
         public SubItemsCollection SubItems { get; }
         public bool SuspendLayout { get; set; }
         public BaseItem Parent { get; set; }
@@ -232,7 +234,6 @@ namespace DevComponents.DotNetBar
         public ButtonItem(string name) : this() { Name = name; }
         public ButtonItem(string name, string text) : this(name) { Text = text; }
         public string OptionGroup { get; set; }
-        public bool Stretch { get; set; }
         public bool SplitButton { get; set; }
         public ePopupType PopupType { get; set; }
         public Control PopupControl { get; set; }

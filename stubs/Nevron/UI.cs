@@ -144,7 +144,8 @@ namespace Nevron.UI.WinForm.Controls
     }
     public class NRichTextLabel : NShadowDecorator
     {
-        public NLabelElement Item { get; } = new NLabelElement();
+        // an image-and-text item: 033's main window aligns its content (frmMain_.InitializeComponent.cs, MainRibbonForm.g.cs)
+        public NImageAndTextItem Item { get; } = new NImageAndTextItem();
     }
     public class NRangeSlider : Control
     {
@@ -302,7 +303,8 @@ namespace Nevron.UI.WinForm.Controls
     }
     public class NPopupCombo : NPopupDropDownControl
     {
-        public NLabelElement Label { get; } = new NLabelElement();
+        // an image-and-text item: 033's main window aligns its content (MainRibbonForm.g.cs)
+        public NImageAndTextItem Label { get; } = new NImageAndTextItem();
     }
     public partial class NPopupDropDownControl : NPaletteUIElementHost { }
     public class NItemsControl : Control

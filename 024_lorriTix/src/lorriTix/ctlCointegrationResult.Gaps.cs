@@ -21,7 +21,7 @@ namespace lorriTix
 		}
 
 		// The pair the grid has selected (m_currentlySelectedPair).
-		protected CointegrationPair GetPair()
+		public CointegrationPair GetPair()
 		{
 			return m_currentlySelectedPair;
 		}

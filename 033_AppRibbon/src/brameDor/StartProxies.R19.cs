@@ -371,11 +371,12 @@ namespace brameDor.Resources.Forms.Ribbon
 
     internal static partial class RibbonIcebergPortfolio
     {
-        // Not pinned by any caller: no context.
+        // The portfolio control's data: MainRibbonForm.76.cs reads its expiry dates (R22), as GetPortfolioData
+        // (RibbonIcebergPortfolio.Portfolio.cs) reads it.
         [SecuritySafeCritical]
-        internal static object GetPortfolioContext<T0>(T0 owner, char key, int salt)
+        internal static global::galdaLio.Portfolio.PortfolioData GetPortfolioContext<T0>(T0 owner, char key, int salt) where T0 : global::IxroLio.Portfolio.ctlIxroLioPortfolio
         {
-            return null;
+            return owner.Portfolio;
         }
     }
 

@@ -28,16 +28,6 @@ namespace brameDor.Resources.Forms.Ribbon
 
 namespace brameDor
 {
-    public partial class frmAccountsDetails
-    {
-        // The selection the chart dialog built (the held twin reads a chart's ChartSelection).
-        [SecuritySafeCritical]
-        internal static global::DataFeed.ChartSelection GetChartSelection(global::DataFeed.FrmSelectChart form, int key1, int key2)
-        {
-            return form.Selection;
-        }
-    }
-
     public partial class MainWindowWorkspace
     {
         // The chart source's title, logged as the chart opens (the held twin reads a ctlChart2's Title).

@@ -227,11 +227,12 @@ namespace brameDor
 {
     public partial class frmAccountsDetails
     {
-        // as its twin ctlSidebarStrategy.GetChartSelection (src/brameDor/Resources/UserControls/Sidebar/ctlSidebarStrategy.Designer.cs)
+        // the selection the chart dialog built: its callers (MainRibbonForm.2.cs, 61.cs, 73.2.cs) pass a FrmSelectChart (R22; it
+        // was written after ctlSidebarStrategy.GetChartSelection, which reads a chart's ChartSelection)
         [System.Security.SecuritySafeCritical]
-        internal static DataFeed.ChartSelection GetChartSelection<T0>(T0 chart, int key1, int key2) where T0 : miraFen.ctlChart
+        internal static DataFeed.ChartSelection GetChartSelection<T0>(T0 form, int key1, int key2) where T0 : DataFeed.FrmSelectChart
         {
-            return chart.ChartSelection;
+            return form.Selection;
         }
 
     }
@@ -260,9 +261,9 @@ namespace brameDor.Resources.Forms
     internal partial class frmDataLogin
     {
         // as its twin RibbonNewsReader.AddClickHandler (src/brameDor/StartProxies.cs); R19: its type parameters in the order its one
-        // caller, MainRibbonForm.2.Designer.cs, gives them (handler, item)
+        // caller gives them (handler, item); R22: that caller, MainRibbonForm.g.cs, passes a Control
         [SecuritySafeCritical]
-        internal static void AddClickHandler<T0, T1>(T1 item, T0 handler, int key, int salt) where T1 : BaseItem where T0 : class
+        internal static void AddClickHandler<T0, T1>(T1 item, T0 handler, int key, int salt) where T1 : System.Windows.Forms.Control where T0 : class
         {
             item.Click += (EventHandler)(object)handler;
         }
@@ -274,9 +275,10 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal partial class RibbonApps
     {
-        // as its twin ctlWeb.SetItemStyle (src/brameDor/StartProxies.R8.cs)
+        // as its twin ctlWeb.SetItemStyle (src/brameDor/StartProxies.R8.cs); its one caller (CtlSettingsMessages.cs) passes a
+        // BaseItemControl (R22)
         [SecuritySafeCritical]
-        internal static void SetItemStyle<T0>(T0 item, eDotNetBarStyle style, int key, int salt) where T0 : BaseItem
+        internal static void SetItemStyle<T0>(T0 item, eDotNetBarStyle style, int key, int salt) where T0 : BaseItemControl
         {
             item.Style = style;
         }

@@ -81,7 +81,7 @@ namespace IxroLio.Portfolio
                 SimulationOptions.AssignPortfolio(combinedPayoff, data, 1003, 924);
 
                 //Adiciona as colunas escolhidas pelo cliente.
-                var strategiesColumns = data?.GetPropertyEntryManager()?.StrategiesColumns;
+                var strategiesColumns = data?.PortfolioLayout?.StrategiesColumns;
                 // Only a non-empty List of properties is applied; any other type or an empty list
                 // leaves the grid's columns unchanged.
                 if (strategiesColumns is List<StrategyContext.Properties> && ((List<StrategyContext.Properties>)strategiesColumns).Count > 0)

@@ -164,7 +164,7 @@ namespace IxroLio.Portfolio
             if (quickAlerts.Portfolio == null) return;
 
             // Cloning needs the portfolio to already have a file name.
-            if (string.IsNullOrEmpty(quickAlerts.Portfolio.FileName))
+            if (string.IsNullOrEmpty(quickAlerts.Portfolio.PortfolioFileName))
             {
                 ChartSettingsHelper.ShowErrorForm<string, IWin32Window, string>(
                     PortfolioRecord.DecodeString(null, 4, 491054919, 'Ô'),

@@ -126,13 +126,13 @@ namespace IxroLio.Portfolio
 				{
 					return string.Empty;
 				}
-				return quickAlerts.Portfolio.Title;
+				return quickAlerts.Portfolio.Name;
 			}
 			set
 			{
 				if (quickAlerts.Portfolio != null)
 				{
-					quickAlerts.Portfolio.Title = value;
+					quickAlerts.Portfolio.Name = value;
 				}
 			}
 		}
@@ -220,7 +220,7 @@ namespace IxroLio.Portfolio
 			{
 				if (quickAlerts.Calculator == null)
 				{
-					return AnalysisMeasureType.PL;
+					return AnalysisMeasureType.AtNow;
 				}
 				return quickAlerts.Calculator.ChartMeasureType;
 			}

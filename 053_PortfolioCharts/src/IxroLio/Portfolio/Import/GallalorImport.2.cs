@@ -135,7 +135,7 @@ namespace IxroLio.Portfolio.Import
                     {
                         ChartPartControl.SetExchangeMode<StrategyMonetaryExchangeInfo>(PortfolioSimulationWizard.GetMonetaryExchangeInfo<StrategyContext>(strategy, '̗', 815), StrategyMonetaryExchangeMode.Fixed, 'ǰ', 'ư');
                         SecurityAdjuster.SetIsoCurrencyCode<string, StrategyMonetaryExchangeInfo>(PortfolioSimulationWizard.GetMonetaryExchangeInfo<StrategyContext>(strategy, 'Ͼ', 966), HedgeSettingsPanel.DecryptString(1272593414, 8, typeof(CsvImport.ႰႰႼႭ)), 'Ȧ', 552);
-                        PayoffChartForm.SetFixedRate<StrategyMonetaryExchangeInfo>(PortfolioSimulationWizard.GetMonetaryExchangeInfo<StrategyContext>(strategy, 'ϡ', 985), PortfolioPanel.ApplyMathFunction(row.Context.Quantity, 'x', 31), 161, 225);
+                        ChartPartControl3.SetFixedRate<StrategyMonetaryExchangeInfo>(PortfolioSimulationWizard.GetMonetaryExchangeInfo<StrategyContext>(strategy, 'ϡ', 985), PortfolioPanel.ApplyMathFunction(row.Context.Quantity, 'x', 31), 161, 225);
                         PortfolioSimulationWizard.GetMonetaryExchangeInfo<StrategyContext>(strategy, '\u0096', 174).ReciprocatePrice = true;
                     }
 

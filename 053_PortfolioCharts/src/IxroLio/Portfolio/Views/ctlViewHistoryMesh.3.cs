@@ -39,7 +39,7 @@ namespace IxroLio.Portfolio.Views
 
                 // Only the comparison against 127 below uses this luminance; above it the canvas
                 // counts as light.
-                int canvasLuminance = PortfolioSettingsPanel.GetColorLuminance(DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor, 677, 649);
+                int canvasLuminance = OptionsDialog.GetColorLuminance(DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor, 677, 649);
 
                 // reset the custom legend, we'll here rebuild it!
                 e.LegendItems.Clear();

@@ -59,7 +59,7 @@ namespace IxroLio.Portfolio.Views
             /// </summary>
             internal void RefreshChart()
             {
-                FormRenameStrategy.RedrawPart<AbstractPartControl>(Chart, 941, 927);
+                PortfolioDashboard.RedrawPart<AbstractPartControl>(Chart, 941, 927);
             }
         }
 

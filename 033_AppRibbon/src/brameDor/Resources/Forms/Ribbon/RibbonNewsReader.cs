@@ -316,14 +316,14 @@ internal sealed partial class RibbonNewsReader
     }
 
     [global::System.Security.SecuritySafeCritical]
-    internal static global::Nevron.UI.NLabelElement GetLabelElement<T0>(T0 combo, short key1, char key2)
+    internal static global::Nevron.UI.NImageAndTextItem GetLabelElement<T0>(T0 combo, short key1, char key2)
         where T0 : global::Nevron.UI.WinForm.Controls.NPopupCombo
     {
         if ((key2 ^ key1) - 125 == 0)
         {
-            // This is a hard cast, so a Label that is not an NLabelElement throws instead of
-            // returning null.
-            return (global::Nevron.UI.NLabelElement)combo.Label;
+            // This is a hard cast, so a Label that is not an NImageAndTextItem throws instead of
+            // returning null (MainRibbonForm.g.cs sets its content alignment).
+            return (global::Nevron.UI.NImageAndTextItem)combo.Label;
         }
 
         return null;

@@ -275,11 +275,11 @@ namespace brameDor.Resources.Forms.Ribbon
                 watchlist.OnChangeWatchlistTitle += (dalmeRel.ctlWatchlist.OnChangeWatchlistTitleDelegate)(object)handler;
         }
 
-        internal static Nevron.UI.NLabelElement ReadLabelElement<T0>(T0 label, int guardA, char guardB) where T0 : Nevron.UI.WinForm.Controls.NRichTextLabel
+        internal static Nevron.UI.NImageAndTextItem ReadLabelElement<T0>(T0 label, int guardA, char guardB) where T0 : Nevron.UI.WinForm.Controls.NRichTextLabel
         {
             if ((guardA ^ guardB) - 66 != 0)
                 return null;
-            return (object)label.Item as Nevron.UI.NLabelElement;
+            return (object)label.Item as Nevron.UI.NImageAndTextItem;
         }
 
         internal static void SetImagePaddingHorizontal<T0>(T0 button, int padding, int guardA, short guardB) where T0 : DevComponents.DotNetBar.ButtonItem
