@@ -389,12 +389,12 @@ namespace lorreRia
 
                     //# NOTE: IF YOU ADD NEW STUFF HERE - INCREASE BINARYWRITER_VERSION
 
-                } // end of using BinaryWriter
+                    // The whole payload is built in memory first and then handed to LoadSave.Write as
+                    // one block, before the writer closes the memory stream. ReadBinaryReader mirrors
+                    // this with LoadSave.Read before it parses anything.
+                    LoadSave.Write(bw, binaryMS);
 
-                // The whole payload is built in memory first and then handed to LoadSave.Write as
-                // one block. ReadBinaryReader mirrors this with LoadSave.Read before it parses
-                // anything.
-                LoadSave.Write(bw, binaryMS);
+                } // end of using BinaryWriter
 
             } // end of using MemoryStream
 

@@ -63,7 +63,7 @@ namespace dalmeRel
                 // later.
                 rowsGroup.BackgroundColor = row.CellStyles.Default.Background.Color1;
 
-                // When no group column was passed in, the ASSET column is located once and then
+                // When no group column was passed in, the group-name column (Key) is located once and then
                 // handed down to every nested level.
                 if (activeGroupColumn == null)
                 {
@@ -73,7 +73,7 @@ namespace dalmeRel
                             continue;
 
                         var columnTag = column.Tag as GenericColumnTag;
-                        if (columnTag == null || columnTag.columnID != GenericColumnID.ASSET)
+                        if (columnTag == null || (ColumnId)columnTag.columnID != ColumnId.Key)
                             continue;
 
                         activeGroupColumn = column;
@@ -81,7 +81,7 @@ namespace dalmeRel
                     }
                 }
 
-                // Without an ASSET column the group gets no name and its child rows are not
+                // Without a Key column the group gets no name and its child rows are not
                 // collected.
                 if (activeGroupColumn == null)
                     return;

@@ -51,7 +51,7 @@ namespace dalmeRel
         public event EventHandler<DataFeed.ChartSelection> OnCreateNewChartAskConfirm;
         public event EventHandler<DataFeed.SymbolSelection> OnCreateNewOptionsStrategy;
 
-        public delegate void OnReloadIndicatorButtonDelegate(object sender);
+        public delegate void OnReloadIndicatorButtonDelegate(ButtonItem button, EventHandler handler);
         public static event OnReloadIndicatorButtonDelegate OnReloadIndicatorButton;
 
         public static event EventHandler OnCreateNewWatchlist;
