@@ -61,7 +61,7 @@ namespace Tests.StepM21
                 foreach (var leg in legs) leg.Dispose();
             }
         }
-        // 024_lorriTix: the monitor's pair settings (Cointegration.PairSettings) read a pair's actions and write the edit back
+        // 024_lorriTix: the monitor's pair settings (App.Charting.StrategySnapshot) read a pair's actions and write the edit back
         // by the monitor's mode: in real-market mode enabling real trading forces the pair active and an infinite stop loss is
         // stored as unset; in simulation mode real trading is switched off and the edited active flag stands.
         [Fact]
@@ -75,18 +75,18 @@ namespace Tests.StepM21
             try
             {
                 Assert.NotNull(pair.AssetsActions);
-                var settings = new Cointegration.PairSettings(ref pair);
-                settings.IsActive = false;
+                var settings = new App.Charting.StrategySnapshot(ref pair);
+                settings.Active = false;
                 settings.RealMarketEnabled = true;
                 settings.BuyLevel = -1.5;
                 settings.StopLoss = double.PositiveInfinity;
-                settings.Apply(pair, Cointegration.CointegrationMonitorForm.GridSettings.RealMarket);
+                settings.ApplySettings(pair, App.Charting.CointegrationMonitorForm.MonitorState.RealMarket);
                 Assert.True(pair.RealMarketEnabled);
                 Assert.True(pair.AssetsActions.Active);
                 Assert.Equal(-1.5, pair.AssetsActions.BuyLevel);
                 Assert.True(double.IsNaN(pair.AssetsActions.StopLoss));
 
-                settings.Apply(pair, Cointegration.CointegrationMonitorForm.GridSettings.Simulation);
+                settings.ApplySettings(pair, App.Charting.CointegrationMonitorForm.MonitorState.Simulated);
                 Assert.False(pair.RealMarketEnabled);
                 Assert.False(pair.AssetsActions.Active);
             }

@@ -123,20 +123,6 @@ namespace Cointegration
         }
 
         [SecuritySafeCritical]
-        internal static zalneBex.Logger GetLogger(short c, char e)
-        {
-            // Returns this logger regardless of the arguments.
-            return zalneBex.Logger.Overspread;
-        }
-
-        [SecuritySafeCritical]
-        internal static Color ChooseColor(short c, char e)
-        {
-            // Always returns red, whatever the arguments.
-            return Color.Red;
-        }
-
-        [SecuritySafeCritical]
         internal static void SetRowHeaderVisibility<T0>(T0 c, RowHeaderVisibility e, char p, char t) where T0 : GridTextRow
         {
             c.RowHeaderVisibility = e;
@@ -193,12 +179,6 @@ namespace Cointegration
         internal static void SetDefaultRowHeight<T0>(T0 c, int e, int p, int t) where T0 : GridPanel
         {
             c.DefaultRowHeight = e;
-        }
-
-        [SecuritySafeCritical]
-        internal static void FillBarArrays<T0>(T0 c, int e, ref double[] p, ref double[] t, ref double[] v, ref double[] x, ref double[] y, ref double[] @as, char br, int bw) where T0 : BarSerieInterface
-        {
-            c.GetArrays(e, ref p, ref t, ref v, ref x, ref y, ref @as);
         }
 
         internal sealed class ChartMarkerComponents

@@ -8,6 +8,11 @@ using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using DevComponents.DotNetBar.Rendering;
 using DevComponents.Editors;
+// This version's symbols dialog, legs grid, filter form and monitor tabs are built under App.Charting (M23).
+using MainRibbonForm = App.Charting.MainRibbonForm;
+using CointegrationGridPanel = App.Charting.CointegrationGridPanel;
+using CointegrationResultForm = App.Charting.CointegrationResultForm;
+using CointegrationMonitorPanel = App.Charting.CointegrationMonitorView;
 
 namespace SpreadGridViews
 {
@@ -109,7 +114,7 @@ namespace SpreadGridViews
 			}
 			SuperTabLinearGradientColorTable value = superTabControl.TabStripColor.Background;
 			Color[] array = new Color[1];
-			MetroColorGeneratorParameters colorParameters = SpreadPosition.CreateColorParameters(742, '˰');
+			MetroColorGeneratorParameters colorParameters = lorriTix.ctlSpreadViewStategy.GetMetroColorParameters(742, '˰');
 			array[0] = lorriTix.Resources.Forms.FrmRealMarketSettings.Ⴍ(ref colorParameters, 'ʃ', '˄');
 			value.Colors = array;
 			// The control box glyph is black on a light canvas (luminance above 127) and white

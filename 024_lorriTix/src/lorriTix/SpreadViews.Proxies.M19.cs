@@ -3,6 +3,7 @@
 // the trailing key arguments are ignored. Text getters: their tables are not in the source, so each returns "". Key types (typeof in a
 // decoder call) are empty. Comes in with the chain. (M20: the Views text getters M19 wrote here are Views.cs's own, which is in.)
 // (M22: the stand-in form AssetActionsDialog(pair) is dropped: the spread view opens the pair's actions editor SpreadGridViews.PairSettingsForm.)
+// (M23: the stand-in form SpreadSettingsForm(parameters, template) is dropped: ShowProperties opens the settings dialog SpreadGridViews.SpreadViewForm.)
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -286,22 +287,6 @@ namespace App.Charting
 
 namespace lorriTix
 {
-    // The pair's settings dialog (ctlSpreadViewControl.ShowProperties opens it with the pair's parameters and template) and its
-    // alerts editor (ctlSpreadViewControl opens it with the pair) are forms in no file: the least their callers need, the dialog
-    // holding what it is given; designers in their plainest form.
-    public partial class SpreadSettingsForm : System.Windows.Forms.Form
-    {
-        internal CointegrationParams Parameters;
-        internal SpreadViewTemplate Template;
-
-        public SpreadSettingsForm(CointegrationParams parameters, SpreadViewTemplate template)
-        {
-            Parameters = parameters;
-            Template = template;
-            Name = nameof(SpreadSettingsForm);
-        }
-    }
-
     internal sealed partial class ControlPanelForm
     {
         internal static string FormatCurrency(double value, string format, int key1, int key2)

@@ -529,7 +529,7 @@ namespace lorriTix
                 if (this.pair == null)
                     return false;
 
-                using (SpreadSettingsForm properties = new SpreadSettingsForm(this.pair.parameters, this.pair.template))
+                using (SpreadGridViews.SpreadViewForm properties = new SpreadGridViews.SpreadViewForm(this.pair.parameters, this.pair.template))
                 {
                     // Recalculation happens only when the dialog is accepted. A cancelled dialog
                     // leaves the pair as it was and returns false.

@@ -1,7 +1,7 @@
 namespace lorriTix.Resources.Controls
 {
     [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class ctlSpreadViewControl
+    internal sealed partial class ctlSpreadViewControl
     {
         private static System.Resources.ResourceManager resourceMan;
         private static System.Globalization.CultureInfo resourceCulture;

@@ -10,7 +10,7 @@ namespace lorriTix.Resources.Forms
     
     
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class FrmRealMarketSettings
+    internal sealed partial class FrmRealMarketSettings
     {
         
         private static global::System.Resources.ResourceManager resourceMan;
