@@ -75,16 +75,6 @@ namespace App.Ribbon
             return comboBox.SelectedItem;
         }
 
-        /// <summary>
-        /// Both arguments are cast to string, so this is an ordinal value comparison. Two nulls
-        /// compare equal, and a non-string argument throws InvalidCastException.
-        /// </summary>
-        [System.Security.SecuritySafeCritical]
-        static internal bool AreStringsEqual<T0, T1>(T1 first, T0 second, char key, int salt) where T0 : class where T1 : class
-        {
-            return (string)(object)first == (string)(object)second;
-        }
-
         [System.Security.SecuritySafeCritical]
         static internal void ShowNotification<T0, T1>(T0 title, T1 message, galdaLio.Strategies.NotificationPriority priority, int key, int salt) where T0 : class where T1 : class
         {

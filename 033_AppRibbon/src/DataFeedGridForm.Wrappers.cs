@@ -3,6 +3,7 @@ namespace App.Ribbon
     /// <summary>
     /// String decoder and wrapper that the start and the resource classes call on this form; the
     /// decoder's string table is not in the source, so it returns no text.
+    /// AreStringsEqual is moved here from the left-out piece DataFeedGridForm.5.cs.
     /// </summary>
     internal sealed partial class DataFeedGridForm : DevComponents.DotNetBar.Metro.MetroForm
     {
@@ -11,10 +12,14 @@ namespace App.Ribbon
             return string.Empty;
         }
 
+        /// <summary>
+        /// Both arguments are cast to string, so this is an ordinal value comparison. Two nulls
+        /// compare equal, and a non-string argument throws InvalidCastException.
+        /// </summary>
         [System.Security.SecuritySafeCritical]
-        internal static bool AreStringsEqual<T0, T1>(T0 first, T1 second, char key, int salt) where T0 : class where T1 : class
+        static internal bool AreStringsEqual<T0, T1>(T1 first, T0 second, char key, int salt) where T0 : class where T1 : class
         {
-            return string.Equals(first as string, second as string);
+            return (string)(object)first == (string)(object)second;
         }
     }
 }

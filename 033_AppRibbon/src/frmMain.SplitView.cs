@@ -337,7 +337,7 @@ namespace App.Ribbon
                     // returned early. RemoveAll also clears any duplicate entries.
                     var dockItem = @as.DockContainerItem as beeDockContainerItem;
                     if (dockItem != null)
-                        AppCounters.ActiveDockIds.RemoveAll(id => id == dockItem.ID);
+                        AppCounters.ActiveDockIds.RemoveAll(id => id == dockItem.GUID);
 
                     // The last id in the list becomes the session again, so focus goes back to the
                     // most recently active tab. When the list is empty, nothing is selected.

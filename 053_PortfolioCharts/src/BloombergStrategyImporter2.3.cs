@@ -184,10 +184,10 @@ namespace PortfolioCharts
 
 			security.NotionalMode = notionalMode;
 
-			if (security.SymbolSelection != null)
+			if (security.Symbol != null)
 			{
-				security.SymbolSelection.ImportMultiplier = importMultiplier;
-				security.SymbolSelection.ImportContractSize = importContractSize;
+				security.Symbol.ImportMultiplier = importMultiplier;
+				security.Symbol.ImportContractSize = importContractSize;
 
 				if (!string.IsNullOrWhiteSpace(gallalorRow.Prefix))
 				{
@@ -197,7 +197,7 @@ namespace PortfolioCharts
 					// The guard is needed because FirstOrDefault returns a default pair with a
 					// null Value when no currency has this name.
 					if (currency.Value != null && currency.Value.Name == currencyCode)
-						security.SymbolSelection.CurrencyID = currency.Key;
+						security.Symbol.CurrencyID = currency.Key;
 				}
 			}
 
@@ -248,7 +248,7 @@ namespace PortfolioCharts
 						if (calneVo.Extensions.IsValidPrice(bloombergMultipliers.CalcMultiplier))
 						{
 							calculationMultiplier = bloombergMultipliers.CalcMultiplier;
-							security.SymbolSelection.PointValue = security.SymbolSelection.PointValue * bloombergMultipliers.CalcMultiplier;
+							security.Symbol.PointValue = security.Symbol.PointValue * bloombergMultipliers.CalcMultiplier;
 						}
 
 						if (calneVo.Extensions.IsValidPrice(bloombergMultipliers.PriceMultiplier))
@@ -270,11 +270,11 @@ namespace PortfolioCharts
 					}
 				}
 
-				if (!string.IsNullOrWhiteSpace(security.SymbolSelection.ImportTicker) && bloombergData.BloombergAnalyses != null)
+				if (!string.IsNullOrWhiteSpace(security.Symbol.ImportTicker) && bloombergData.BloombergAnalyses != null)
 				{
 					foreach (DbBloombergAnalysis bloombergAnalysis in bloombergData.BloombergAnalyses)
 					{
-						if (bloombergAnalysis == null || bloombergAnalysis.Regex == null || !Regex.IsMatch(security.SymbolSelection.ImportTicker, bloombergAnalysis.Regex))
+						if (bloombergAnalysis == null || bloombergAnalysis.Regex == null || !Regex.IsMatch(security.Symbol.ImportTicker, bloombergAnalysis.Regex))
 							continue;
 
 						security.AnalysisPricePercent = bloombergAnalysis.IsPercent != 0;

@@ -8,12 +8,6 @@ namespace PortfolioCharts
 {
     internal sealed partial class CashFlowChartPanel : AbstractPartControl
     {
-        /// <summary>
-        /// Static, so every panel instance reads and writes this one value rather than keeping its
-        /// own.
-        /// </summary>
-        private static readonly ThreadSafeObject<double> SharedValue;
-
         #region Private Methods
         /// <summary>
         /// The EventHandler signature lets this be wired straight to an event. It only sets the
@@ -59,13 +53,5 @@ namespace PortfolioCharts
         }
         #endregion
 
-        #region Static CTOR
-        [System.Security.SecuritySafeCritical]
-        static CashFlowChartPanel()
-        {
-            // Runs once, before the first use of the class.
-            SharedValue = new ThreadSafeObject<double>(0d);
-        }
-        #endregion
     }
 }

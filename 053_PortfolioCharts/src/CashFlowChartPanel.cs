@@ -56,7 +56,7 @@ namespace PortfolioCharts
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        public override StrategyContext StrategyContext
+        public override StrategyContext Strategy
         {
             get
             {

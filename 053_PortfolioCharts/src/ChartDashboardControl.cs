@@ -113,20 +113,20 @@ namespace PortfolioCharts
 
             // Each label is tagged with its ItemKind, and the labels are listed below in the same
             // order the flags were set.
-            holdings.ValueLabel.Tag = ItemKind.Strategies;
+            holdings.strategiesLabel.Tag = ItemKind.Strategies;
             this.gammaLabel.Tag = ItemKind.CashFlows;
             this.headerLabel.Tag = ItemKind.Options;
             this.priceLabel.Tag = ItemKind.Spreads;
-            holdings.TitleLabel.Tag = ItemKind.Calls;
+            holdings.hedgesLabel.Tag = ItemKind.Calls;
             this.volumeLabel.Tag = ItemKind.Puts;
             this.footerLabel.Tag = ItemKind.Underlyings;
             this.deltaLabel.Tag = ItemKind.Hedges;
 
-            holdings.Labels.Add(holdings.ValueLabel);
+            holdings.Labels.Add(holdings.strategiesLabel);
             holdings.Labels.Add(gammaLabel);
             holdings.Labels.Add(headerLabel);
             holdings.Labels.Add(priceLabel);
-            holdings.Labels.Add(holdings.TitleLabel);
+            holdings.Labels.Add(holdings.hedgesLabel);
             holdings.Labels.Add(volumeLabel);
             holdings.Labels.Add(footerLabel);
             holdings.Labels.Add(deltaLabel);

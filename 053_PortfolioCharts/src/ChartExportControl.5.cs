@@ -18,33 +18,33 @@ namespace PortfolioCharts
         public void ApplyViewSettings()
         {
             if (this.portfolioData == null) return;
-            if (portfolioData.ViewSettings == null) return;
-            var s = portfolioData.ViewSettings as PortfolioViewExposureSettings;
+            if (portfolioData.ChartsViewSettings == null) return;
+            var s = portfolioData.ChartsViewSettings as PortfolioViewExposureSettings;
             if (s == null) return;
             // This is stored first because the series and custom-label colours below read it, not
             // the settings.
-            this.accentColor = s.TextColor;
+            this.accentColor = s.ForegroundColor;
             this.controlHost.HighlightColor = s.TitleColor;
 
             this.chart.BackColor = s.ChartBackColor;
             this.chart.BackSecondaryColor = s.BackgroundBottomColor;
-            this.chart.Legends[0].ForeColor = s.TextColor;
-            this.chart.Titles[0].ForeColor = s.TextColor;
+            this.chart.Legends[0].ForeColor = s.ForegroundColor;
+            this.chart.Titles[0].ForeColor = s.ForegroundColor;
 
-            this.chart.ChartAreas[0].AxisX.LineColor = s.TextColor;
-            this.chart.ChartAreas[0].AxisX.LabelStyle.ForeColor = s.TextColor;
-            this.chart.ChartAreas[0].AxisX.MajorTickMark.LineColor = s.TextColor;
-            this.chart.ChartAreas[1].AxisX.LineColor = s.TextColor;
-            this.chart.ChartAreas[1].AxisX.LabelStyle.ForeColor = s.TextColor;
-            this.chart.ChartAreas[1].AxisX.MajorTickMark.LineColor = s.TextColor;
-            this.chart.ChartAreas[0].AxisY.LineColor = s.TextColor;
-            this.chart.ChartAreas[0].AxisY.LabelStyle.ForeColor = s.TextColor;
-            this.chart.ChartAreas[0].AxisY.MajorTickMark.LineColor = s.TextColor;
-            this.chart.ChartAreas[0].AxisY.TitleForeColor = s.TextColor;
+            this.chart.ChartAreas[0].AxisX.LineColor = s.ForegroundColor;
+            this.chart.ChartAreas[0].AxisX.LabelStyle.ForeColor = s.ForegroundColor;
+            this.chart.ChartAreas[0].AxisX.MajorTickMark.LineColor = s.ForegroundColor;
+            this.chart.ChartAreas[1].AxisX.LineColor = s.ForegroundColor;
+            this.chart.ChartAreas[1].AxisX.LabelStyle.ForeColor = s.ForegroundColor;
+            this.chart.ChartAreas[1].AxisX.MajorTickMark.LineColor = s.ForegroundColor;
+            this.chart.ChartAreas[0].AxisY.LineColor = s.ForegroundColor;
+            this.chart.ChartAreas[0].AxisY.LabelStyle.ForeColor = s.ForegroundColor;
+            this.chart.ChartAreas[0].AxisY.MajorTickMark.LineColor = s.ForegroundColor;
+            this.chart.ChartAreas[0].AxisY.TitleForeColor = s.ForegroundColor;
             // The second area is styled on its secondary Y axis, not on AxisY.
-            this.chart.ChartAreas[1].AxisY2.LineColor = s.TextColor;
-            this.chart.ChartAreas[1].AxisY2.LabelStyle.ForeColor = s.TextColor;
-            this.chart.ChartAreas[1].AxisY2.MajorTickMark.LineColor = s.TextColor;
+            this.chart.ChartAreas[1].AxisY2.LineColor = s.ForegroundColor;
+            this.chart.ChartAreas[1].AxisY2.LabelStyle.ForeColor = s.ForegroundColor;
+            this.chart.ChartAreas[1].AxisY2.MajorTickMark.LineColor = s.ForegroundColor;
             this.chart.ChartAreas[0].AxisX.MajorGrid.LineColor = s.GridColor;
             this.chart.ChartAreas[0].AxisY.MajorGrid.LineColor = s.GridColor;
             this.chart.ChartAreas[1].AxisX.MajorGrid.LineColor = s.GridColor;

@@ -22,8 +22,8 @@ namespace PortfolioCharts
 				return;
 
 			//
-			chartHost.TextColor = settings.ForeColor;
-			chartHost.LineColor = settings.ForeColor;
+			chartHost.TextColor = settings.ForegroundColor;
+			chartHost.LineColor = settings.ForegroundColor;
 
 			Chart chart = chartHost.Chart;
 			chart.BackColor = settings.BackColor;
@@ -31,29 +31,29 @@ namespace PortfolioCharts
 
 			// Assumes at least one legend, two titles and two chart areas exist, otherwise
 			// indexing throws.
-			chart.Legends[0].ForeColor = settings.ForeColor;
-			chart.Titles[0].ForeColor = settings.ForeColor;
+			chart.Legends[0].ForeColor = settings.ForegroundColor;
+			chart.Titles[0].ForeColor = settings.ForegroundColor;
 
 			//
 			ChartArea mainArea = chart.ChartAreas[0];
 			ChartArea secondArea = chart.ChartAreas[1];
 
-			mainArea.AxisX.LineColor = settings.ForeColor;
-			mainArea.AxisX.LabelStyle.ForeColor = settings.ForeColor;
-			mainArea.AxisX.MajorGrid.LineColor = settings.ForeColor;
+			mainArea.AxisX.LineColor = settings.ForegroundColor;
+			mainArea.AxisX.LabelStyle.ForeColor = settings.ForegroundColor;
+			mainArea.AxisX.MajorGrid.LineColor = settings.ForegroundColor;
 
-			secondArea.AxisX.LineColor = settings.ForeColor;
-			secondArea.AxisX.LabelStyle.ForeColor = settings.ForeColor;
-			secondArea.AxisX.MajorGrid.LineColor = settings.ForeColor;
+			secondArea.AxisX.LineColor = settings.ForegroundColor;
+			secondArea.AxisX.LabelStyle.ForeColor = settings.ForegroundColor;
+			secondArea.AxisX.MajorGrid.LineColor = settings.ForegroundColor;
 
-			mainArea.AxisY.LineColor = settings.ForeColor;
-			mainArea.AxisY.LabelStyle.ForeColor = settings.ForeColor;
-			mainArea.AxisY.MajorGrid.LineColor = settings.ForeColor;
-			mainArea.AxisY.TitleForeColor = settings.ForeColor;
+			mainArea.AxisY.LineColor = settings.ForegroundColor;
+			mainArea.AxisY.LabelStyle.ForeColor = settings.ForegroundColor;
+			mainArea.AxisY.MajorGrid.LineColor = settings.ForegroundColor;
+			mainArea.AxisY.TitleForeColor = settings.ForegroundColor;
 
-			secondArea.AxisY.LineColor = settings.ForeColor;
-			secondArea.AxisY.LabelStyle.ForeColor = settings.ForeColor;
-			secondArea.AxisY.MajorGrid.LineColor = settings.ForeColor;
+			secondArea.AxisY.LineColor = settings.ForegroundColor;
+			secondArea.AxisY.LabelStyle.ForeColor = settings.ForegroundColor;
+			secondArea.AxisY.MajorGrid.LineColor = settings.ForegroundColor;
 
 			// Minor grids get the background colour, so they blend into it and only major grids
 			// show.

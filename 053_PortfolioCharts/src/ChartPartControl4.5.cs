@@ -11,11 +11,11 @@ namespace PortfolioCharts
 		public void ApplyHistogramSettings()
 		{
 			if (chartState.Portfolio == null) return;
-			if (chartState.Portfolio.ViewSettings == null) return;
-			if (!(chartState.Portfolio.ViewSettings.MarginsHistogramSettings is PortfolioViewMarginsHistogramSettings)) return;
+			if (chartState.Portfolio.ChartsViewSettings == null) return;
+			if (!(chartState.Portfolio.ChartsViewSettings.MarginsHistogramSettings is PortfolioViewMarginsHistogramSettings)) return;
 			// The cast cannot fail here because the type test above returns early for any other
 			// settings object, including null.
-			PortfolioViewMarginsHistogramSettings viewSettings = (PortfolioViewMarginsHistogramSettings)chartState.Portfolio.ViewSettings.MarginsHistogramSettings;
+			PortfolioViewMarginsHistogramSettings viewSettings = (PortfolioViewMarginsHistogramSettings)chartState.Portfolio.ChartsViewSettings.MarginsHistogramSettings;
 
 			// The foreground colour is cached in backColor and reused below for every series label
 			// and custom axis label, so labels always follow the foreground rather than the

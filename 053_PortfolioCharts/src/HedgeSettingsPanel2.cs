@@ -86,7 +86,7 @@ namespace PortfolioCharts
             if (portfolioData == null)
                 return;
 
-            var settings = portfolioData.ViewSettings;
+            var settings = portfolioData.ChartsViewSettings;
 
             if (settings == null)
                 return;
@@ -132,7 +132,7 @@ namespace PortfolioCharts
             if (portfolioData == null)
                 return;
 
-            var settings = portfolioData.ViewSettings;
+            var settings = portfolioData.ChartsViewSettings;
 
             if (settings == null)
                 return;

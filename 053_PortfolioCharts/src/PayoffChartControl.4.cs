@@ -51,7 +51,7 @@ namespace PortfolioCharts
             #endregion
 
             // the scale depends on the kind of the input parameter
-            switch (HostWindow.Y.Policy)
+            switch (HostWindow.Y.InputParameter)
             {
                 case InputParameterType.Price:
                     axis.ScaleConfigurator = new NLinearScaleConfigurator();

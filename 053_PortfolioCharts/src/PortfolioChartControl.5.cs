@@ -27,36 +27,36 @@ namespace PortfolioCharts
 
                 // The stored colour is reused below for series labels, custom axis labels and all
                 // titles.
-                accentColor = settings.ForeColor;
-                colorTheme.TextColor = settings.TextColor;
+                accentColor = settings.ForegroundColor;
+                colorTheme.TextColor = settings.ForegroundColor;
 
                 chart.BackColor = settings.BackgroundTopColor;
                 chart.BackSecondaryColor = settings.BackgroundBottomColor;
 
-                chart.Legends[0].ForeColor = settings.ForeColor;
-                chart.Titles[0].ForeColor = settings.ForeColor;
+                chart.Legends[0].ForeColor = settings.ForegroundColor;
+                chart.Titles[0].ForeColor = settings.ForegroundColor;
 
                 // Area a is styled on X and primary Y, area b on X and the secondary Y axis, so
                 // each area's axes are set separately.
                 var a = chart.ChartAreas[0];
                 var b = chart.ChartAreas[1];
 
-                a.AxisX.LineColor = settings.ForeColor;
-                a.AxisX.LabelStyle.ForeColor = settings.ForeColor;
-                a.AxisX.MajorTickMark.LineColor = settings.ForeColor;
+                a.AxisX.LineColor = settings.ForegroundColor;
+                a.AxisX.LabelStyle.ForeColor = settings.ForegroundColor;
+                a.AxisX.MajorTickMark.LineColor = settings.ForegroundColor;
 
-                b.AxisX.LineColor = settings.ForeColor;
-                b.AxisX.LabelStyle.ForeColor = settings.ForeColor;
-                b.AxisX.MajorTickMark.LineColor = settings.ForeColor;
+                b.AxisX.LineColor = settings.ForegroundColor;
+                b.AxisX.LabelStyle.ForeColor = settings.ForegroundColor;
+                b.AxisX.MajorTickMark.LineColor = settings.ForegroundColor;
 
-                a.AxisY.LineColor = settings.ForeColor;
-                a.AxisY.LabelStyle.ForeColor = settings.ForeColor;
-                a.AxisY.MajorTickMark.LineColor = settings.ForeColor;
-                a.AxisY.TitleForeColor = settings.ForeColor;
+                a.AxisY.LineColor = settings.ForegroundColor;
+                a.AxisY.LabelStyle.ForeColor = settings.ForegroundColor;
+                a.AxisY.MajorTickMark.LineColor = settings.ForegroundColor;
+                a.AxisY.TitleForeColor = settings.ForegroundColor;
 
-                b.AxisY2.LineColor = settings.ForeColor;
-                b.AxisY2.LabelStyle.ForeColor = settings.ForeColor;
-                b.AxisY2.MajorTickMark.LineColor = settings.ForeColor;
+                b.AxisY2.LineColor = settings.ForegroundColor;
+                b.AxisY2.LabelStyle.ForeColor = settings.ForegroundColor;
+                b.AxisY2.MajorTickMark.LineColor = settings.ForegroundColor;
 
                 a.AxisX.MajorGrid.LineColor = settings.GridColor;
                 a.AxisY.MajorGrid.LineColor = settings.GridColor;

@@ -53,7 +53,7 @@ namespace PortfolioCharts
                     if (option.Quantity > -1d)
                         continue;
 
-                    if (option.OptionSeries == OptionSeries.CALL)
+                    if (option.Series == OptionSeries.CALL)
                     {
                         // Calls must be out of the money, with the strike strictly above the last
                         // price. An equal strike, or a NaN on either side, makes the comparison
@@ -90,7 +90,7 @@ namespace PortfolioCharts
                         ext.Manager.QuickAlerts.AddOrUpdate(qa.ID, qa, (id, _) => qa);
                         created = true;
                     }
-                    else if (option.OptionSeries == OptionSeries.PUT)
+                    else if (option.Series == OptionSeries.PUT)
                     {
                         // Puts must have the strike strictly below the last price. Equal or NaN
                         // values skip the option.

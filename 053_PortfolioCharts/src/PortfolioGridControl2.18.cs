@@ -55,7 +55,7 @@ namespace PortfolioCharts
 
 					//2 calls below the underlying's level, puts above it
 					WorkflowOperator conditionOperator;
-					if (opt.OptionSeries == OptionSeries.CALL)
+					if (opt.Series == OptionSeries.CALL)
 					{
 						// A call qualifies only when its Delta is strictly below the underlying's
 						// DeltaDelta; an equal value is skipped.
@@ -64,7 +64,7 @@ namespace PortfolioCharts
 
 						conditionOperator = WorkflowOperator.LT;
 					}
-					else if (opt.OptionSeries == OptionSeries.PUT)
+					else if (opt.Series == OptionSeries.PUT)
 					{
 						if (!(opt.Delta() > uld.DeltaDelta()))
 							continue;

@@ -71,8 +71,8 @@ namespace PortfolioCharts
         {
             // Either missing level leaves the controls at their designer defaults rather than
             // failing.
-            if (Portfolio == null || Portfolio.ViewSettings == null) return;
-            object settings = Portfolio.ViewSettings.MarginsPieChart;
+            if (Portfolio == null || Portfolio.ChartsViewSettings == null) return;
+            object settings = Portfolio.ChartsViewSettings.MarginsPieChart;
             // A MarginsPieChart value of any other type, or null, is ignored, so the pickers keep
             // whatever they showed before.
             if (!(settings is PortfolioViewMarginsPieChartSettings)) return;
@@ -92,8 +92,8 @@ namespace PortfolioCharts
         {
             // With no portfolio or no view settings the current picker values are discarded and
             // nothing is written.
-            if (Portfolio == null || Portfolio.ViewSettings == null) return;
-            object settings = Portfolio.ViewSettings.MarginsPieChart;
+            if (Portfolio == null || Portfolio.ChartsViewSettings == null) return;
+            object settings = Portfolio.ChartsViewSettings.MarginsPieChart;
             if ((PortfolioViewMarginsPieChartSettings)settings == null) return;
             ((PortfolioViewMarginsPieChartSettings)settings).BackgroundTopColor = _panelControls.BackColorButton.SelectedColor;
             (settings as PortfolioViewMarginsPieChartSettings).BackgroundBottomColor = _background2.SelectedColor;

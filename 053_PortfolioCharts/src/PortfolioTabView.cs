@@ -28,13 +28,13 @@ namespace PortfolioCharts
             // With no portfolio or no view settings, the panels are still built, with null
             // settings, so all three tabs always have a panel and the disposal and save paths meet
             // no missing tab content.
-            if (m_portfolio != null && m_portfolio.ViewSettings != null)
+            if (m_portfolio != null && m_portfolio.ChartsViewSettings != null)
             {
-                ctlPortfolioTable = new GreeksSettingsPanel(m_portfolio.ViewSettings.GreeksSettings);
+                ctlPortfolioTable = new GreeksSettingsPanel(m_portfolio.ChartsViewSettings.GreeksSettings);
                 ctlPortfolioTable.Dock = DockStyle.Fill;
-                ctlPortfolioHistoryDataChart = new GreeksSettingsPanel(m_portfolio.ViewSettings.GreeksSettings);
+                ctlPortfolioHistoryDataChart = new GreeksSettingsPanel(m_portfolio.ChartsViewSettings.GreeksSettings);
                 ctlPortfolioHistoryDataChart.Dock = DockStyle.Fill;
-                ctlPortfolioTradeTable = new GreeksSettingsPanel(m_portfolio.ViewSettings.GreeksSettings);
+                ctlPortfolioTradeTable = new GreeksSettingsPanel(m_portfolio.ChartsViewSettings.GreeksSettings);
                 ctlPortfolioTradeTable.Dock = DockStyle.Fill;
             }
             else

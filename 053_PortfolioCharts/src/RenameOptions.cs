@@ -183,11 +183,11 @@ namespace PortfolioCharts
             internal bool IsVisible;
             internal double Opacity;
             internal System.Collections.Generic.List<System.Windows.Forms.Label> Labels;
-            internal beeUI.beeTableLayoutPanel Layout;
-            internal System.Windows.Forms.Label TitleLabel;
-            internal System.Windows.Forms.Label ValueLabel;
-            internal System.Windows.Forms.PictureBox Icon;
-            internal System.Windows.Forms.Panel Panel;
+            internal beeUI.beeTableLayoutPanel legendTable;
+            internal System.Windows.Forms.Label hedgesLabel;
+            internal System.Windows.Forms.Label strategiesLabel;
+            internal System.Windows.Forms.PictureBox iconPicture;
+            internal System.Windows.Forms.Panel legendPanel;
         }
 
         /// <summary>

@@ -158,6 +158,21 @@ namespace PortfolioCharts
             get { return this.portfolioData; }
             set { this.portfolioData = value; }
         }
+
+        // P28: what ctlIxroLioPortfolio calls on its portfolio tab's part (its zoom button, ApplyTemplate) and
+        // its designers read for the tab strip's text colour. The shell holds no chart: nothing to zoom or redraw.
+        public void ZoomChartIn()
+        {
+        }
+
+        public void RefreshChart()
+        {
+        }
+
+        internal static System.Drawing.Color GetForeColor(int key1, char key2)
+        {
+            return System.Drawing.SystemColors.ControlText;
+        }
     }
 
     /// <summary>The third part of ctlIxroLioPortfolio (created with Dock and PortfolioData, then AutoSizePart).</summary>
@@ -169,6 +184,16 @@ namespace PortfolioCharts
         {
             get { return this.portfolioData; }
             set { this.portfolioData = value; }
+        }
+
+        // P28: what ctlIxroLioPortfolio calls on its header tab's part (its zoom button, ApplyTemplate). The
+        // shell holds no parts: nothing to update.
+        public void UpdateParts()
+        {
+        }
+
+        public void RefreshParts()
+        {
         }
     }
 
@@ -232,6 +257,13 @@ namespace PortfolioCharts
     /// <summary>The class whose nested holders OptionsDialog and HedgeHistoryChartPart keep.</summary>
     internal sealed partial class BloombergRateRow
     {
+        // P28: the decoder in the other argument order ctlIxroLioPortfolio's designer calls; its table is not in
+        // the source, so it returns no text.
+        internal static string DecodeString(System.Type owner, long key, int length, int index)
+        {
+            return null;
+        }
+
         internal sealed class ButtonPanelControls
         {
             internal System.ComponentModel.IContainer Components;
@@ -388,7 +420,7 @@ namespace PortfolioCharts
             internal galdaLio.Analysis.OptionEvaluatorInput SecondaryEvaluatorInput;
             internal string NegativeSection;
             internal string PositiveSection;
-            internal ProgressBar ProgressBar;
+            internal DevComponents.DotNetBar.Controls.ProgressBarX ProgressBar;
             internal ProgressBar Progress;
             internal Control ContentPanel;
         }
@@ -418,6 +450,11 @@ namespace PortfolioCharts
             internal Timer UpdateTimer;
             internal Timer RedrawTimer;
             internal System.Runtime.InteropServices.HandleRef WindowHandle;
+            // P28: the axis inputs and the second range PayoffChartControl keeps here (.2 fills AuxiliaryRange,
+            // .4 reads X's and Y's bounds and Y's parameter kind).
+            internal galdaLio.Analysis.OptionEvaluatorInput X;
+            internal galdaLio.Analysis.OptionEvaluatorInput Y;
+            internal galdaLio.Analysis.PayoffRange AuxiliaryRange;
         }
     }
 
@@ -689,6 +726,24 @@ namespace PortfolioCharts
             Commissions,
             DaysToExpiry,
             DaysToOptionExpiry
+        }
+    }
+    // P28: nested types the decoders take as keys in ctlIxroLioPortfolio's files (.10 and the designer); no file
+    // holds them, and the decoders whose tables are not in the source ignore the key.
+    internal sealed partial class BloombergImportForm
+    {
+        internal sealed class RatesRefreshState
+        {
+        }
+    }
+
+    internal sealed partial class AlertsPartControl
+    {
+        internal sealed partial class AlertGridPanel
+        {
+            internal sealed class AlertEditState
+            {
+            }
         }
     }
 }

@@ -60,7 +60,7 @@ namespace PortfolioCharts
 
                     // A call is out of the money while its strike is above the underlying's price;
                     // a call at or below it gets no alert.
-                    if (o.OptionSeries == DataFeed.OptionSeries.CALL && o.StrikePrice > u.Price)
+                    if (o.Series == DataFeed.OptionSeries.CALL && o.StrikePrice > u.Price)
                     {
                         IxroLio.Workflow.WorkflowCondition wfc;
                         IxroLio.Workflow.Executors.ExecWorkflowTextAndSound wfes;
@@ -103,7 +103,7 @@ namespace PortfolioCharts
 
                         modified = true;
                     }
-                    else if (o.OptionSeries == DataFeed.OptionSeries.PUT && o.StrikePrice < u.Price)
+                    else if (o.Series == DataFeed.OptionSeries.PUT && o.StrikePrice < u.Price)
                     {
                         IxroLio.Workflow.WorkflowCondition wfc;
                         IxroLio.Workflow.Executors.ExecWorkflowTextAndSound wfes;

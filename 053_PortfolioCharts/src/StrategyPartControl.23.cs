@@ -44,7 +44,7 @@ namespace PortfolioCharts
                             // A short call is in the money when its strike is below the
                             // underlying's last price. The alert fires while the underlying stays
                             // above the strike, e.g. strike 100 with last 105.
-                            if (o.OptionSeries == OptionSeries.CALL && o.Strike < underlying.Last)
+                            if (o.Series == OptionSeries.CALL && o.Strike < underlying.Last)
                             {
                                 WorkflowCondition item;
                                 ExecWorkflowTextAndSound exeTS;
@@ -75,7 +75,7 @@ namespace PortfolioCharts
 
                             // A short put is in the money when its strike is above the last price.
                             // The alert fires while the underlying stays below the strike.
-                            if (o.OptionSeries == OptionSeries.PUT && o.Strike > underlying.Last)
+                            if (o.Series == OptionSeries.PUT && o.Strike > underlying.Last)
                             {
                                 WorkflowCondition item;
                                 ExecWorkflowTextAndSound exeTS;

@@ -143,7 +143,7 @@ namespace PortfolioCharts
             legend1.Name = PortfolioWorkspaceControl.LookupStringB('£', 4, 864652684);
             chartHost.Chart.Legends.Add(legend1);
             chartHost.Chart.Location = new Point(0, 0);
-            chartHost.Chart.Name = ctlViewHistoryMesh.ResolveCachedText(8, 1365469417, typeof(FrmHedgeSettings.ResourceHolder));
+            chartHost.Chart.Name = ctlViewHistoryMesh.ResolveCachedText(8, 1365469417, typeof(IxroLio.Portfolio.Forms.HedgeSettings.FrmHedgeSettings.ResourceHolder));
             // Series one to four carry legend entries, and three of them have explicit colours
             // with alpha 192 to 196 out of 255. The gridlines and gradient background therefore
             // show faintly through the bars.

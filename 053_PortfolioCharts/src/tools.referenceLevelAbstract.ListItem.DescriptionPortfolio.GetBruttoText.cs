@@ -26,35 +26,35 @@ namespace PortfolioCharts
             // below reads them.
             this.chartModel.PositiveColor = settings.PositiveDifferenceColor;
             this.barColor = settings.NegativeDifferenceColor;
-            this.firstLegendColor = settings.ForeColor;
+            this.firstLegendColor = settings.ForegroundColor;
             this.gridColor = settings.GridColor;
 
             this.chart.BackColor = settings.BackColor;
             this.chart.BorderlineColor = settings.BorderColor;
             // This assumes the chart already has at least one title and legend, and two chart
             // areas below. A missing index throws ArgumentOutOfRangeException.
-            this.chart.Titles[0].ForeColor = settings.ForeColor;
-            this.chart.Legends[0].ForeColor = settings.ForeColor;
+            this.chart.Titles[0].ForeColor = settings.ForegroundColor;
+            this.chart.Legends[0].ForeColor = settings.ForegroundColor;
 
             // Only the second area's X axis gets a title colour. The first area's Y axis does the
             // same further down.
-            this.chart.ChartAreas[0].AxisX.LineColor = settings.ForeColor;
-            this.chart.ChartAreas[0].AxisX.LabelStyle.ForeColor = settings.ForeColor;
-            this.chart.ChartAreas[0].AxisX.MajorTickMark.LineColor = settings.ForeColor;
+            this.chart.ChartAreas[0].AxisX.LineColor = settings.ForegroundColor;
+            this.chart.ChartAreas[0].AxisX.LabelStyle.ForeColor = settings.ForegroundColor;
+            this.chart.ChartAreas[0].AxisX.MajorTickMark.LineColor = settings.ForegroundColor;
 
-            this.chart.ChartAreas[1].AxisX.LineColor = settings.ForeColor;
-            this.chart.ChartAreas[1].AxisX.LabelStyle.ForeColor = settings.ForeColor;
-            this.chart.ChartAreas[1].AxisX.MajorTickMark.LineColor = settings.ForeColor;
-            this.chart.ChartAreas[1].AxisX.TitleForeColor = settings.ForeColor;
+            this.chart.ChartAreas[1].AxisX.LineColor = settings.ForegroundColor;
+            this.chart.ChartAreas[1].AxisX.LabelStyle.ForeColor = settings.ForegroundColor;
+            this.chart.ChartAreas[1].AxisX.MajorTickMark.LineColor = settings.ForegroundColor;
+            this.chart.ChartAreas[1].AxisX.TitleForeColor = settings.ForegroundColor;
 
-            this.chart.ChartAreas[0].AxisY.LineColor = settings.ForeColor;
-            this.chart.ChartAreas[0].AxisY.LabelStyle.ForeColor = settings.ForeColor;
-            this.chart.ChartAreas[0].AxisY.MajorTickMark.LineColor = settings.ForeColor;
-            this.chart.ChartAreas[0].AxisY.TitleForeColor = settings.ForeColor;
+            this.chart.ChartAreas[0].AxisY.LineColor = settings.ForegroundColor;
+            this.chart.ChartAreas[0].AxisY.LabelStyle.ForeColor = settings.ForegroundColor;
+            this.chart.ChartAreas[0].AxisY.MajorTickMark.LineColor = settings.ForegroundColor;
+            this.chart.ChartAreas[0].AxisY.TitleForeColor = settings.ForegroundColor;
 
-            this.chart.ChartAreas[1].AxisY.LineColor = settings.ForeColor;
-            this.chart.ChartAreas[1].AxisY.LabelStyle.ForeColor = settings.ForeColor;
-            this.chart.ChartAreas[1].AxisY.MajorTickMark.LineColor = settings.ForeColor;
+            this.chart.ChartAreas[1].AxisY.LineColor = settings.ForegroundColor;
+            this.chart.ChartAreas[1].AxisY.LabelStyle.ForeColor = settings.ForegroundColor;
+            this.chart.ChartAreas[1].AxisY.MajorTickMark.LineColor = settings.ForegroundColor;
 
             // Major grid lines use the background colour, so they blend into the chart and do not
             // show.

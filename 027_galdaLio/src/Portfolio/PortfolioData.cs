@@ -264,7 +264,7 @@ namespace galdaLio.Portfolio
         public MultiTimeframeHistory<PortfolioHistoryData> HistoryData;
 
         [OptionalField(VersionAdded = 7)]
-        private MultiTimeframeHistory<PortfolioHedgeHistoryData> HedgeHistoryData;
+        public MultiTimeframeHistory<PortfolioHedgeHistoryData> HedgeHistoryData;
 
         [NonSerialized]
         private double PeakValue;

@@ -6,7 +6,9 @@ namespace galdaLio.Strategies
     {
         Ask,
         Normal,
-        Simple
+        Simple,
+        // Not in the source: named by 053's portfolio control (ctlIxroLioPortfolio.4, chain downloads; P28).
+        LimitIndividual
     }
 
     /// <summary>

@@ -226,7 +226,10 @@ namespace DataFeed {
 		Background = 4096,
 		QuickDownNoComputation = 8192,
 		Calls = 16384,
-		Puts = 32768
+		Puts = 32768,
+		// Their values are not in the source: the next free bits. Named by 053's portfolio control (ctlIxroLioPortfolio.4; P28).
+		SourceIsInContinuousDownloadRun = 65536,
+		RaiseGuiErrors = 131072
 	}
 
     /// <summary>

@@ -245,7 +245,7 @@ namespace IxroLio.Classes
             {
                 // The source is copied into a seekable memory stream so a gzip stream, which
                 // cannot seek, can still be read from the start.
-                br.CopyStream(ms);
+                LoadSave.Read(br, ms);
                 ms.Seek(0, SeekOrigin.Begin);
 
                 using (BinaryReader mbr = new BinaryReader(ms))
@@ -282,7 +282,7 @@ namespace IxroLio.Classes
                             for (int i = 0; i < count; i++)
                             {
                                 Guid key = new Guid(mbr.ReadBytes(16));
-                                SymbolSelection value = mbr.ReadSymbolSelection();
+                                SymbolSelection value = mbr.ReadSymbolSelection(true);
                                 if (key == Guid.Empty) { continue; }
                                 if (value == null) { continue; }
                                 deserialized.m_DPDs.Add(key, value);
@@ -295,7 +295,7 @@ namespace IxroLio.Classes
                             for (int i = 0; i < count; i++)
                             {
                                 Guid key = new Guid(mbr.ReadBytes(16));
-                                SymbolSelection value = mbr.ReadSymbolSelection();
+                                SymbolSelection value = mbr.ReadSymbolSelection(true);
                                 if (key == Guid.Empty) { continue; }
                                 if (value == null) { continue; }
                                 deserialized.m_SDMs.Add(key, value);

@@ -104,7 +104,7 @@ namespace IxroLio.Portfolio
                 quickAlerts.ActiveContexts.Add(strategy);
                 var settings = strategy.Settings;
                 if (settings != null)
-                    show |= settings.QuickAlertEnabled;
+                    show |= strategy.QuickAlertsEnabled;
 
                 var workflow = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (workflow != null && workflow.Manager != null)

@@ -73,7 +73,7 @@ namespace IxroLio.Portfolio
                 quickAlerts.Portfolio = data;
                 // These three subscriptions are removed again in Dispose; any new subscription
                 // here must be removed there too.
-                quickAlerts.Portfolio.OnReload += new EventHandler(ResetRedrawGuard);
+                quickAlerts.Portfolio.OnAfterCalculate += new EventHandler(ResetRedrawGuard);
                 quickAlerts.Portfolio.OnStrategyAdded += new EventHandler<StrategyContext>(RestartRefreshTimer);
                 quickAlerts.Portfolio.OnDividendPayment += new PortfolioData.OnDividendPaymentDelegate(ShowAlertNotification);
                 portfolioGrid.Portfolio = data;
@@ -96,7 +96,7 @@ namespace IxroLio.Portfolio
                     interval = 2500;
                     bool hasDataFeed = false;
                     foreach (var entry in data.Strategies)
-                        if (entry.Value != null && entry.Value.Security != null && HedgeHistoryPanel.GetSecurityDataFeed(entry.Value.Security, 252, 143) != null)
+                        if (entry.Value != null && entry.Value.MainUnderlying != null && HedgeHistoryPanel.GetSecurityDataFeed(entry.Value.MainUnderlying, 252, 143) != null)
                         {
                             hasDataFeed = true;
                             break;
@@ -125,7 +125,7 @@ namespace IxroLio.Portfolio
             {
                 #region Criar um novo objeto de portfolio e atualiza a referência
                 quickAlerts.Portfolio = new PortfolioData();
-                quickAlerts.Portfolio.OnReload += new EventHandler(ResetRedrawGuard);
+                quickAlerts.Portfolio.OnAfterCalculate += new EventHandler(ResetRedrawGuard);
                 quickAlerts.Portfolio.OnStrategyAdded += new EventHandler<StrategyContext>(RestartRefreshTimer);
                 quickAlerts.Portfolio.OnDividendPayment += new PortfolioData.OnDividendPaymentDelegate(ShowAlertNotification);
                 #endregion
@@ -198,7 +198,7 @@ namespace IxroLio.Portfolio
                     {   //Removendo referência de classes que usam o objeto Portfolio 
 
                         //Libera as janelas abertas
-                        FrmHedgeSettings.CloseByPortfolio(quickAlerts.Portfolio);
+                        Forms.HedgeSettings.FrmHedgeSettings.CloseByPortfolio(quickAlerts.Portfolio);
 
                         FrmPortfolioAllStrategiesQuickAlerts.CloseByPortfolio(quickAlerts.Portfolio);
 
@@ -228,7 +228,7 @@ namespace IxroLio.Portfolio
                             // no reference back to this control.
                             quickAlerts.Portfolio.OnStrategyAdded -= RestartRefreshTimer;
                             quickAlerts.Portfolio.OnDividendPayment -= ShowAlertNotification;
-                            quickAlerts.Portfolio.OnReload -= ResetRedrawGuard;
+                            quickAlerts.Portfolio.OnAfterCalculate -= ResetRedrawGuard;
                             quickAlerts.Portfolio.Dispose();
                             quickAlerts.Portfolio = null;
                         }

@@ -220,9 +220,9 @@ namespace IxroLio.Portfolio
         public void RemoveSelectedStrategies()
         {
             if (quickAlerts.Portfolio == null) return;
-            var selection = strategyPartControl.SelectedStrategies();
+            var selection = strategyPartControl.GetSuspendedStrategies();
             if (selection == null || selection.Count < 1) return;
-            var fileNames = selection.Select(o => o.Name).ToList();
+            var fileNames = selection.Select(o => o.Label).ToList();
             RemoveStrategiesByName(this, fileNames);
         }
 

@@ -35,14 +35,14 @@ namespace IxroLio.Portfolio
                 Underlying mainUnderlying = strategy.Value.MainUnderlying;
                 // Skips chains that are already downloading, so a second download is not started
                 // for the same underlying.
-                if (mainUnderlying == null || mainUnderlying.IsDownloading)
+                if (mainUnderlying == null || mainUnderlying.IsDownloadingData)
                 {
                     continue;
                 }
-                OptionChain chain = mainUnderlying.OptionChain;
+                OptionChain chain = mainUnderlying.OptionsChain;
                 // A chain with at least one expiry counts as loaded. A null chain or zero expiries
                 // triggers a reload.
-                if (chain != null && chain.Expiries.Count >= 1)
+                if (chain != null && chain.ExpiriesCount >= 1)
                 {
                     continue;
                 }
