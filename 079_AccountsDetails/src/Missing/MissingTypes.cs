@@ -10,6 +10,10 @@ namespace OblaRel.Properties
         internal sealed class FeedResourceTable
         {
         }
+
+        internal sealed class ResourceSettings
+        {
+        }
     }
 }
 
@@ -48,13 +52,6 @@ namespace App.Selection
 
 namespace DataImport
 {
-    internal static partial class Resources
-    {
-        internal sealed class ResourceSettings
-        {
-        }
-    }
-
     internal sealed partial class MarketOrderForm
     {
         internal sealed class ControlBag

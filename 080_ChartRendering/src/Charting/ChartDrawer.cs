@@ -238,7 +238,8 @@ namespace Charting
                     }
                     else if (rising)
                     {
-                        VolumeByPriceParameters.BarColoringEnumExtensions.FillRect<D2DGraphics>(g, area, upColor, ';', 805);
+                        // The key is U+037E (the Greek question mark, which text tools turn into ';'): FillRect draws only for its pair.
+                        VolumeByPriceParameters.BarColoringEnumExtensions.FillRect<D2DGraphics>(g, area, upColor, '\u037E', 805);
                         if (parameters.DrawOutlines && OnSeriesMovedEventArgs.AreColorsDifferent(parameters.UpOutlineColor, D2DColor.Transparent, 'ō', 'Ũ'))
                             AreaOpacityEnumExtensions.DrawRectangleStyled<D2DGraphics>(g, area, parameters.UpOutlineColor, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 646, 713);
                         else

@@ -54,7 +54,7 @@ namespace Charting
         internal static double Magnitude(double value, int key, int salt) => Math.Abs(value);
     }
 
-    // The candle-volume price style's renderer (StockChartControl.PriceStyle); its drawing members are not in the tree.
+    // The candle-volume price style's renderer (StockChartControl.PriceStyle); its drawing members are in AreaSeriesRenderer2.cs.
     internal sealed partial class AreaSeriesRenderer2 : SeriesIndicator
     {
         internal static Calendar GetCalendar<T0>(T0 culture, char key, int salt) where T0 : CultureInfo => culture.Calendar;
