@@ -22,6 +22,11 @@ namespace galdaLio.Analysis
         Manual = 11,
         Asset = 12,
         AssetRange = 13,
-        DaysToExpiration = 14
+        DaysToExpiration = 14,
+        // Named by 059's 2D option evaluator chart (the option price quote input, the skewness and kurtosis axes) and held by
+        // no version of this enum (E14).
+        OptionPriceQuote = 15,
+        Skewness = 16,
+        Kurtosis = 17
     }
 }

@@ -256,5 +256,18 @@ namespace PremiumIntelligenceUi
           break;
       }
     }
+
+    // moved from AnalysisGridPanel.5.cs (left out), which the 2D option evaluator chart calls (E14)
+    [System.Security.SecuritySafeCritical]
+    internal static System.Windows.Forms.DataVisualization.Charting.Axis ReadAxisX<TArea>(TArea chartArea, int key1, int key2) where TArea : System.Windows.Forms.DataVisualization.Charting.ChartArea
+    {
+        return chartArea.AxisX;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static DateTime ReadExpiryDate<TCalc>(TCalc calc, char key1, char key2) where TCalc : elbeRen.OptionCalc
+    {
+        return calc.ExpiryDate;
+    }
   }
 }

@@ -16,12 +16,6 @@ namespace PremiumIntelligenceUi
         /// and its key arguments are ignored.
         /// </summary>
         [System.Security.SecuritySafeCritical]
-        internal static System.Windows.Forms.DataVisualization.Charting.Axis ReadAxisX<TArea>(TArea chartArea, int key1, int key2) where TArea : System.Windows.Forms.DataVisualization.Charting.ChartArea
-        {
-            return chartArea.AxisX;
-        }
-
-        [System.Security.SecuritySafeCritical]
         internal static double ReadInputValue<TInput>(TInput input, int key1, int key2) where TInput : DevComponents.Editors.DoubleInput
         {
             return input.Value;
@@ -95,12 +89,6 @@ namespace PremiumIntelligenceUi
         internal static void SetBorderLeft<TStyle>(TStyle style, DevComponents.DotNetBar.eStyleBorderType borderType, char key1, short key2) where TStyle : DevComponents.DotNetBar.ElementStyle
         {
             style.BorderLeft = borderType;
-        }
-
-        [System.Security.SecuritySafeCritical]
-        internal static DateTime ReadExpiryDate<TCalc>(TCalc calc, char key1, char key2) where TCalc : elbeRen.OptionCalc
-        {
-            return calc.ExpiryDate;
         }
 
         private sealed partial class EvaluationState

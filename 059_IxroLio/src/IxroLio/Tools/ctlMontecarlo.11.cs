@@ -156,7 +156,7 @@ namespace IxroLio.Tools
             }
         }
 
-        private sealed class DeviationCalculator
+        internal sealed class DeviationCalculator
         {
             public double Mean;
 

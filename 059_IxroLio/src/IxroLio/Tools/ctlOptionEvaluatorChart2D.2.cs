@@ -19,12 +19,12 @@ public partial class ctlOptionEvaluatorChart2D : UserControl
 	{
 		d = 0.0;
 		e = 0.0;
-		if (chartState.Ⴅ == null)
+		if (chartState.Input == null)
 		{
 			return false;
 		}
-		d = IxroLio.Tools.LongShortPremiumIntelligence.SymbolDefinitionList.GetMinimum<OptionEvaluatorInput>(chartState.Ⴅ, 255, '®');
-		e = IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetMaximumValue<OptionEvaluatorInput>(chartState.Ⴅ, 920, '΄');
+		d = IxroLio.Tools.LongShortPremiumIntelligence.SymbolDefinitionList.GetMinimum<OptionEvaluatorInput>(chartState.Input, 255, '®');
+		e = IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetMaximumValue<OptionEvaluatorInput>(chartState.Input, 920, '΄');
 		if (DpdChartControl.IsNaNValue(d, 983, 903) || DpdChartControl.IsNaNValue(e, 576, 528))
 		{
 			return false;
@@ -38,7 +38,7 @@ public partial class ctlOptionEvaluatorChart2D : UserControl
 		if (d < 0.0)
 		{
 			d = 0.0;
-			IxroLio.Tools.Forms.CtlAnalysisChartSettingsAxis.SetMinimum<OptionEvaluatorInput>(chartState.Ⴅ, 0.0, 504, 'Ƴ');
+			IxroLio.Tools.Forms.CtlAnalysisChartSettingsAxis.SetMinimum<OptionEvaluatorInput>(chartState.Input, 0.0, 504, 'Ƴ');
 		}
 		// Bounds entered in reverse order are swapped and written back, so the step computed by
 		// callers stays non-negative. For example, a minimum of 120 and a maximum of 80 becomes
@@ -48,8 +48,8 @@ public partial class ctlOptionEvaluatorChart2D : UserControl
 			double num = e;
 			e = d;
 			d = num;
-			chartState.Ⴅ.Minimum = d;
-			chartState.Ⴅ.Maximum = e;
+			chartState.Input.Minimum = d;
+			chartState.Input.Maximum = e;
 		}
 		return true;
 	}
@@ -65,7 +65,7 @@ public partial class ctlOptionEvaluatorChart2D : UserControl
 			IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.SetAxisTitle<Axis, string>(global::PremiumIntelligenceUi.AnalysisGridPanel.ReadAxisX<ChartArea>(((Collection<ChartArea>)IxroLio.Tools.LongShortPremiumIntelligence.PIEntry.GetChartAreas<Chart>(chart, 'ģ', 258))[0], 263, 333), IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(TriggerLevelsCalculator.PriceTypeEnum), 8, 518044594), '˾', 'ʲ');
 			IxroLio.Tools.Resources.ctlMontecarlo.ApplyIsReversed<Axis>(global::PremiumIntelligenceUi.AnalysisGridPanel.ReadAxisX<ChartArea>(((Collection<ChartArea>)IxroLio.Tools.LongShortPremiumIntelligence.PIEntry.GetChartAreas<Chart>(chart, '´', 149))[0], 391, 461), false, '|', 114);
 			IxroLio.Tools.Forms.frmVolatilityCalculator.SetSizeType<AxisScaleView>(IxroLio.Tools.Forms.frmVolatilityCalculator.GetScaleView<Axis>(global::PremiumIntelligenceUi.AnalysisGridPanel.ReadAxisX<ChartArea>(((Collection<ChartArea>)IxroLio.Tools.LongShortPremiumIntelligence.PIEntry.GetChartAreas<Chart>(chart, 'Ȯ', 527))[0], 700, 758), 'Ͼ', 1000), DateTimeIntervalType.Auto, 383, 278);
-			string title = ((chartState.ႥႣ > 0) ? SerializationSupport.JoinStrings<string, string>(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(global::PremiumIntelligenceUi.SymbolGridControl.ColumnIdVolatility), 8, 518045603), new string('#', chartState.ႥႣ), 27, 15) : ctlMontecarlo.GetCachedString(8, 15, 300327521));
+			string title = ((chartState.UnderlyingDecimals > 0) ? SerializationSupport.JoinStrings<string, string>(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(global::PremiumIntelligenceUi.SymbolGridControl.ColumnIdVolatility), 8, 518045603), new string('#', chartState.UnderlyingDecimals), 27, 15) : ctlMontecarlo.GetCachedString(8, 15, 300327521));
 			IxroLio.Tools.Forms.frmAnalysisChartSettings.SetLabelFormat<string, LabelStyle>(DpdCalculator.GetLabelStyle<Axis>(global::PremiumIntelligenceUi.AnalysisGridPanel.ReadAxisX<ChartArea>(((Collection<ChartArea>)IxroLio.Tools.LongShortPremiumIntelligence.PIEntry.GetChartAreas<Chart>(chart, 'Ŋ', 363))[0], 123, 49), 168, 202), title, 998, 923);
 			// ResetSeries runs before any early return, so a failed calculation leaves an empty
 			// chart rather than stale curves.

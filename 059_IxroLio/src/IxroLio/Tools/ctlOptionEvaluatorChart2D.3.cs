@@ -133,8 +133,8 @@ namespace IxroLio.Tools
             this.chartState.CursorX = -1;
             // Negative infinity pushes the cursor line off any visible X value until the mouse
             // moves.
-            this.chartState.CursorLine.IntervalOffset = double.NegativeInfinity;
-            this.chartState.CursorPoints.Clear();
+            this.chartState.CursorStripLine.IntervalOffset = double.NegativeInfinity;
+            this.chartState.CrossHair.Clear();
         }
 
         private void OnChartMouseMove(object sender, System.Windows.Forms.MouseEventArgs e)

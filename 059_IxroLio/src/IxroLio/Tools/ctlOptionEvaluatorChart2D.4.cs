@@ -28,7 +28,7 @@ namespace IxroLio.Tools
                 Axis axisX = this.chart.ChartAreas[0].AxisX;
                 // Converts the cursor pixel to an axis value and uses it as the line's offset, so
                 // the line sits at the mouse. The index search below compares against this value.
-                this.chartState.CursorLine.IntervalOffset = axisX.PixelPositionToValue(this.chartState.CursorX);
+                this.chartState.CursorStripLine.IntervalOffset = axisX.PixelPositionToValue(this.chartState.CursorX);
                 if (!axisX.IsReversed)
                 {
                     // Counts the breakeven points whose X is at or left of the cursor value,
@@ -37,7 +37,7 @@ namespace IxroLio.Tools
                     // index 2.
                     foreach (DataPoint dataPoint in this.breakevenSeries.Points)
                     {
-                        if (dataPoint.XValue > this.chartState.CursorLine.IntervalOffset)
+                        if (dataPoint.XValue > this.chartState.CursorStripLine.IntervalOffset)
                             break;
                         ++index;
                     }
@@ -48,7 +48,7 @@ namespace IxroLio.Tools
                     // points whose X is at or above the cursor value.
                     foreach (DataPoint dataPoint in this.breakevenSeries.Points)
                     {
-                        if (dataPoint.XValue < this.chartState.CursorLine.IntervalOffset)
+                        if (dataPoint.XValue < this.chartState.CursorStripLine.IntervalOffset)
                             break;
                         ++index;
                     }
@@ -64,17 +64,17 @@ namespace IxroLio.Tools
                 if (point == null)
                     return;
                 string format;
-                switch (this.chartState.Input.InputParameterType)
+                switch (this.chartState.Input.InputParameter)
                 {
                     case InputParameterType.UnderlyingPrice:
                         // With InputDecimals of 3 the format gets three trailing '#' characters,
                         // so at most three decimals show and trailing zeros are dropped.
-                        format = this.chartState.InputDecimals > 0
-                            ? frmVolatilityCalculator.LookupString(typeof(SymbolGridControl.ColumnIdMain), 2, 518045609) + new string('#', this.chartState.InputDecimals)
+                        format = this.chartState.UnderlyingDecimals > 0
+                            ? frmVolatilityCalculator.LookupString(typeof(SymbolGridControl.ColumnIdMain), 2, 518045609) + new string('#', this.chartState.UnderlyingDecimals)
                             : ctlMontecarlo.GetCachedString(0, 12, 300327529);
                         this.chartState.CrossHair.AddOrUpdate(frmVolatilityCalculator.LookupString(typeof(DpdCalculator.OnErrorDelegate), 2, 518044600), this.accentColor, point.Tension.ToString(format, CultureInfo.InvariantCulture));
                         break;
-                    case InputParameterType.Date:
+                    case InputParameterType.AnalisysDate:
                         // For date inputs, Left holds an OLE Automation date and is converted back
                         // to a DateTime for display.
                         DateTime date = DateTime.FromOADate(point.Left);
@@ -83,7 +83,7 @@ namespace IxroLio.Tools
                     case InputParameterType.Volatility:
                         this.chartState.CrossHair.AddOrUpdate(SymbolDefinitionList.DecodeString(5, null, 235150566), this.accentColor, point.Scale.ToString(frmVolatilityCalculator.LookupString(typeof(ctlMontecarlo.DeviationCalculator), 4, 518044537), CultureInfo.InvariantCulture));
                         break;
-                    case InputParameterType.InterestRate:
+                    case InputParameterType.RiskFreeRate:
                         this.chartState.CrossHair.AddOrUpdate(frmVolatilityCalculator.LookupString(typeof(DataSelectionItem), 6, 518044553), this.accentColor, point.Opacity.ToString(frmVolatilityCalculator.LookupString(typeof(CtlPremiumIntelligence.DateSetPassthrough), 8, 518044533), CultureInfo.InvariantCulture));
                         break;
                 }
@@ -95,16 +95,16 @@ namespace IxroLio.Tools
                 bool hasValues = false;
                 if (this.ChartSeries.Enabled)
                 {
-                    string valueFormat = this.chartState.ValueDecimals > 0
-                        ? frmVolatilityCalculator.LookupString(typeof(SymbolGridControl), 1, 518045610) + new string('#', this.chartState.ValueDecimals)
+                    string valueFormat = this.chartState.OptionDecimals > 0
+                        ? frmVolatilityCalculator.LookupString(typeof(SymbolGridControl), 1, 518045610) + new string('#', this.chartState.OptionDecimals)
                         : ctlMontecarlo.GetCachedString(7, 22, 300327534);
                     this.chartState.CrossHair.AddOrUpdate(this.ChartSeries.LegendText, this.ChartSeries.Color, point.Top.ToString(valueFormat, CultureInfo.InvariantCulture));
                     hasValues = true;
                 }
                 if (this.breakevenSeries.Enabled)
                 {
-                    string valueFormat = this.chartState.ValueDecimals > 0
-                        ? frmVolatilityCalculator.LookupString(typeof(SymbolDefinitionList), 6, 518045613) + new string('#', this.chartState.ValueDecimals)
+                    string valueFormat = this.chartState.OptionDecimals > 0
+                        ? frmVolatilityCalculator.LookupString(typeof(SymbolDefinitionList), 6, 518045613) + new string('#', this.chartState.OptionDecimals)
                         : ctlMontecarlo.GetCachedString(0, 16, 300327529);
                     this.chartState.CrossHair.AddOrUpdate(this.breakevenSeries.LegendText, this.breakevenSeries.Color, point.Right.ToString(valueFormat, CultureInfo.InvariantCulture));
                     hasValues = true;
@@ -114,16 +114,16 @@ namespace IxroLio.Tools
 
                 // Each series below adds a row only while enabled. Each one reads its own field of
                 // the same point, in a fixed order.
-                if (this.chartState.ReferenceSeries.Enabled)
-                    this.chartState.CrossHair.AddOrUpdate(this.chartState.ReferenceSeries.LegendText, this.chartState.ReferenceSeries.Color, point.Bottom.ToString(frmVolatilityCalculator.LookupString(typeof(PropertyAccessors.ExplicitBlock72), 6, 518044006), CultureInfo.InvariantCulture));
+                if (this.chartState.ProfitSeries.Enabled)
+                    this.chartState.CrossHair.AddOrUpdate(this.chartState.ProfitSeries.LegendText, this.chartState.ProfitSeries.Color, point.Bottom.ToString(frmVolatilityCalculator.LookupString(typeof(PropertyAccessors.ExplicitBlock72), 6, 518044006), CultureInfo.InvariantCulture));
                 if (this.thirdSeries.Enabled)
                     this.chartState.CrossHair.AddOrUpdate(this.thirdSeries.LegendText, this.thirdSeries.Color, point.Width.ToString(frmVolatilityCalculator.LookupString(typeof(DpdChartControl.ErrorEventHolder), 2, 518044002), CultureInfo.InvariantCulture));
                 if (this.SecondarySeries.Enabled)
                     this.chartState.CrossHair.AddOrUpdate(this.SecondarySeries.LegendText, this.SecondarySeries.Color, point.Spacing.ToString(frmVolatilityCalculator.LookupString(typeof(AnalysisExportControl.AnalysisState), 7, 518044007), CultureInfo.InvariantCulture));
-                if (this.chartState.ComparisonSeries.Enabled)
-                    this.chartState.CrossHair.AddOrUpdate(this.chartState.ComparisonSeries.LegendText, this.chartState.ComparisonSeries.Color, point.Offset.ToString(frmVolatilityCalculator.LookupString(typeof(SymbolDefinition), 0, 518044000), CultureInfo.InvariantCulture));
-                if (this.chartState.OverlaySeries.Enabled)
-                    this.chartState.CrossHair.AddOrUpdate(this.chartState.OverlaySeries.LegendText, this.chartState.OverlaySeries.Color, point.Height.ToString(frmVolatilityCalculator.LookupString(typeof(ctlOptionEvaluatorChart3D), 8, 518044008), CultureInfo.InvariantCulture));
+                if (this.chartState.ReferenceSeries.Enabled)
+                    this.chartState.CrossHair.AddOrUpdate(this.chartState.ReferenceSeries.LegendText, this.chartState.ReferenceSeries.Color, point.Offset.ToString(frmVolatilityCalculator.LookupString(typeof(SymbolDefinition), 0, 518044000), CultureInfo.InvariantCulture));
+                if (this.chartState.PrimarySeries.Enabled)
+                    this.chartState.CrossHair.AddOrUpdate(this.chartState.PrimarySeries.LegendText, this.chartState.PrimarySeries.Color, point.Height.ToString(frmVolatilityCalculator.LookupString(typeof(ctlOptionEvaluatorChart3D), 8, 518044008), CultureInfo.InvariantCulture));
             }
             catch (System.Exception ex)
             {

@@ -19,7 +19,7 @@ namespace IxroLio.Tools
             {
                 if (IsRendering)
                 {
-                    if (chartState.MouseX >= 0)
+                    if (chartState.CursorX >= 0)
                     {
                         ElementPosition position = chart.ChartAreas[0].Position;
                         ElementPosition innerPlot = chart.ChartAreas[0].InnerPlotPosition;
@@ -44,16 +44,16 @@ namespace IxroLio.Tools
                             (int)Math.Round((double)plotWidth),
                             (int)Math.Round((double)plotHeight));
 
-                        int y = chartState.MouseY;
+                        int y = chartState.CursorY;
                         // A mouse outside the plot area keeps its X, but the crosshair's
                         // horizontal line is pinned to the plot's bottom edge.
-                        if (!ChartPlotAreaRectangle.Contains(chartState.MouseX, y))
+                        if (!ChartPlotAreaRectangle.Contains(chartState.CursorX, y))
                         {
                             y = ChartPlotAreaRectangle.Bottom;
                         }
 
-                        chartState.Crosshair.Paint(
-                            e.Graphics, e.ClipRectangle, Font, ForeColor, chartState.MouseX,
+                        chartState.CrossHair.Paint(
+                            e.Graphics, e.ClipRectangle, Font, ForeColor, chartState.CursorX,
                             y, ChartPlotAreaRectangle);
                     }
                 }
@@ -69,14 +69,14 @@ namespace IxroLio.Tools
         private void OnChartStateChanged(object sender, EventArgs e)
         {
             if (!IsRendering) return;
-            if (chartState.MouseX < 0) return;
+            if (chartState.CursorX < 0) return;
 
             // This skips the repaint when the mouse has not moved since the last paint. lastIndex
             // holds the last painted MouseY.
-            if ((chartState.LastMouseX == chartState.MouseX) && (lastIndex == chartState.MouseY)) return;
+            if ((chartState.LastMouseX == chartState.CursorX) && (lastIndex == chartState.CursorY)) return;
 
-            chartState.LastMouseX = chartState.MouseX;
-            lastIndex = chartState.MouseY;
+            chartState.LastMouseX = chartState.CursorX;
+            lastIndex = chartState.CursorY;
             chart.Invalidate();
         }
 

@@ -11,7 +11,7 @@ namespace IxroLio.Tools
             int b = d;
             // The choice is stored before the early return, so a price-quote input still keeps the
             // user's decimal count.
-            this.chartState.XAxisDecimals = b;
+            this.chartState.UnderlyingDecimals = b;
             if (this.chartState.Input != null)
             {
                 // For a price-quote input the horizontal axis keeps its current label format.
@@ -37,7 +37,7 @@ namespace IxroLio.Tools
         private void UpdateAxisYLabelFormat(int d)
         {
             // The decimal count is always stored, with no early exit as on the horizontal axis.
-            this.chartState.YAxisDecimals = d;
+            this.chartState.OptionDecimals = d;
             frmAnalysisChartSettings.SetLabelFormat<string, LabelStyle>(DpdCalculator.GetLabelStyle<Axis>(ctlMarketStrategy.GetChartAxis<ChartArea>(this.chart.ChartAreas[0], 273, 'ĩ'), 743, 645), d > 0 ? SerializationSupport.JoinStrings<string, string>(frmVolatilityCalculator.LookupString(typeof(CtlPremiumIntelligence.CachedEntryKind), 3, 518045608), new string('0', d), 766, 746) : ctlMontecarlo.GetCachedString(8, 25, 300327521), 820, 841);
             this.chart.ChartAreas[0].AxisY.LabelStyle.Format = frmVolatilityCalculator.LookupString(typeof(CtlPremiumIntelligence.CalculationState), 7, 518044007);
         }

@@ -107,7 +107,7 @@ namespace IxroLio.Tools
             ctlOptionEvaluatorChart3D.SetElementName<ChartNamedElement, string>(legend1, SymbolGridControl.DecodeString(151283504, 1, 15), '©', '\u0094');
             DpdChartControl.GetLegends<Chart>(chart, 777, 893).Add(legend1);
             ctlOptionEvaluatorChart3D.SetControlLocation<Control>(chart, new System.Drawing.Point(0, 0), 218, '\u0092');
-            PayoffChartPanel.SetControlName<string, Control>(chart, frmVolatilityCalculator.LookupString(typeof(PremiumIntelligenceGrid.ColumnId), 0, 518044574), 997, 933);
+            PayoffChartPanel.SetControlName<Control>(chart, frmVolatilityCalculator.LookupString(typeof(PremiumIntelligenceGrid.ColumnId), 0, 518044574), 997, 933);
             ctlVolatilityCalculator.SetBorderColorCustom<DataPointCustomProperties>(series1, frmAnalysisChartSettings.MakeColor(251, 251, 152, 693, '˥'), 'ş', 322);
             AddOptionToStrategyEventArgs.ApplyDataPointProperties<DataPointCustomProperties>(series1, 2, 237, 196);
             DpdChartControl.SetChartArea<string, Series>(series1, ctlMontecarlo.GetCachedString(6, 14, 300328475), '¾', '\u0096');

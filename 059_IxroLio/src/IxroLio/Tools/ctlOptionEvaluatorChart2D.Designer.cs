@@ -28,7 +28,7 @@ namespace IxroLio.Tools
 			chartState.MarkerHeight = 6;
 			InitializeComponent();
 			LongShortPremiumIntelligence.SerializationSupport.InitializeControl<Control>(this, 996, 'ϱ');
-			if (!PremiumIntelligenceData.FocusIfReady<Control>(this, 1019, 'Ϩ')) { this.CreateHandle(); }
+			if (!PremiumIntelligenceData.FocusIfReady(this, 1019, 'Ϩ')) { this.CreateHandle(); }
 			chartState.Handle = new HandleRef(this, base.Handle);
 			frmOptionEvaluator.InitializeChart(chart, 761, 718);
 			chartState.CrossHair = new beeUI.CrossHairHelper();
@@ -51,7 +51,7 @@ namespace IxroLio.Tools
 			Color gridColor = luminance > 127 ? ctlVolatilityCalculator.BuildColor(186, 207) : AddOptionToStrategyEventArgs.ResolveStatusColor(518, 586);
 			chartState.GridColor = gridColor;
 			colorParameters = PayoffChartPanel.GetMetroColorParameters('\u0019', 109);
-			AnalysisGridPanel.SetBackColor<Control>(chartState.ContainerPanel, ctlOptionEvaluator.GetCanvasColor(ref colorParameters, 'Ä', 251), 465, 461);
+			AnalysisGridPanel.SetBackColor<Control>(chartPanel, ctlOptionEvaluator.GetCanvasColor(ref colorParameters, 'Ä', 251), 465, 461);
 			AnalysisGridPanel.SetBackColor<Control>(statusLabel, luminance > 127 ? CtlAnalysisChartSettingsAxis.PickColor('Ä', 130) : frmAnalysisChartSettings.MakeColor(255, 255, 192, 468, 'Ƅ'), 565, 552);
 			colorParameters = PayoffChartPanel.GetMetroColorParameters('͓', 807);
 			AnalysisGridPanel.SetBackColor<Control>(chart, ctlOptionEvaluator.GetCanvasColor(ref colorParameters, 'Ô', 235), 515, 543);
@@ -119,7 +119,7 @@ namespace IxroLio.Tools
 					chartState.Components.Dispose();
 					chartState.Components = null;
 				}
-				chartState.EvaluatorInput = null;
+				chartState.Input = null;
 				points = null;
 				ChartSeries = null;
 				breakevenSeries = null;
@@ -159,12 +159,12 @@ namespace IxroLio.Tools
 
 		private void ProcessInputParameters()
 		{
-			OptionEvaluatorInput input = this.chartState.EvaluatorInput;
+			OptionEvaluatorInput input = this.chartState.Input;
 			if (input == null)
 			{
 				return;
 			}
-			switch (Resources.ctlStrategyEvaluator.GetInputParameterType(this.chartState.EvaluatorInput, 564, 'ȑ'))
+			switch (Resources.ctlStrategyEvaluator.GetInputParameterType(this.chartState.Input, 564, 'ȑ'))
 			{
 				case InputParameterType.UnderlyingPrice:
 					this.BuildPayoffRows();
@@ -172,7 +172,7 @@ namespace IxroLio.Tools
 				case InputParameterType.Volatility:
 					this.BuildGreekRows();
 					break;
-				case InputParameterType.DaysToExpiry:
+				case InputParameterType.DaysToExpiration:
 					this.PopulateGreekCharts();
 					break;
 				case InputParameterType.Strike:

@@ -179,18 +179,18 @@ namespace IxroLio.Tools
 
                 // The X value and its label format follow the selected input parameter. Any other
                 // value leaves X at 0 with the default format.
-                switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(this.chartState.EvaluatorInput, 514, 'ȧ'))
+                switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(this.chartState.Input, 514, 'ȧ'))
                 {
                     case InputParameterType.UnderlyingPrice:
                         _x = _point.Tension;
                         // A positive Decimals adds that many '0' digits to the price format. For
                         // example, 2 appends "00".
-                        if (this.chartState.Decimals > 0)
-                            _format = string.Concat(frmVolatilityCalculator.LookupString(typeof(IxroLio.Tools.LongShortPremiumIntelligence.AddOptionToStrategyEventArgs), 4, 518045615), new string('0', this.chartState.Decimals));
+                        if (this.chartState.UnderlyingDecimals > 0)
+                            _format = string.Concat(frmVolatilityCalculator.LookupString(typeof(IxroLio.Tools.LongShortPremiumIntelligence.AddOptionToStrategyEventArgs), 4, 518045615), new string('0', this.chartState.UnderlyingDecimals));
                         else
                             _format = ctlMontecarlo.GetCachedString(2, 29, 300327531);
                         break;
-                    case InputParameterType.EvaluationDate:
+                    case InputParameterType.AnalisysDate:
                         _x = _point.Left;
                         _format = frmVolatilityCalculator.LookupString(typeof(SkewCalculator.StrikeAboveFilter), 1, 518045361);
                         // Date X values are OLE Automation numbers and are converted to DateTime
@@ -201,7 +201,7 @@ namespace IxroLio.Tools
                         _x = _point.Scale;
                         _format = frmVolatilityCalculator.LookupString(typeof(PremiumIntelligenceUi.PremiumIntelligenceGrid), 5, 518044536);
                         break;
-                    case InputParameterType.InterestRate:
+                    case InputParameterType.RiskFreeRate:
                         _x = _point.Opacity;
                         _format = frmVolatilityCalculator.LookupString(typeof(SkewCalculator.StrikeBelowFilter), 8, 518044533);
                         break;
@@ -211,11 +211,11 @@ namespace IxroLio.Tools
                 // index by index.
                 AddSeriesPoint(this.ChartSeries, _x, _point.Top, _format, _isDate);
                 AddSeriesPoint(this.breakevenSeries, _x, _point.Right, _format, _isDate);
-                AddSeriesPoint(this.chartState.DeltaSeries, _x, _point.Bottom, _format, _isDate);
+                AddSeriesPoint(this.chartState.ProfitSeries, _x, _point.Bottom, _format, _isDate);
                 AddSeriesPoint(this.thirdSeries, _x, _point.Width, _format, _isDate);
                 AddSeriesPoint(this.SecondarySeries, _x, _point.Spacing, _format, _isDate);
-                AddSeriesPoint(this.chartState.VegaSeries, _x, _point.Offset, _format, _isDate);
-                AddSeriesPoint(this.chartState.RhoSeries, _x, _point.Height, _format, _isDate);
+                AddSeriesPoint(this.chartState.ReferenceSeries, _x, _point.Offset, _format, _isDate);
+                AddSeriesPoint(this.chartState.PrimarySeries, _x, _point.Height, _format, _isDate);
             }
             #endregion
         }

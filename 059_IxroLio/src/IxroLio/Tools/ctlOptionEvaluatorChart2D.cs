@@ -53,7 +53,7 @@ namespace IxroLio.Tools
         // format.
         switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(chartState.Input, 615, 'ɂ'))
         {
-          case InputParameterType.None:
+          case InputParameterType.UnderlyingPrice:
             ChartSeries.IsVisibleInLegend = true;
             ChartSeries.Enabled = true;
             // With decimals above zero, the format is a looked-up prefix followed by one '0' per
@@ -102,9 +102,9 @@ namespace IxroLio.Tools
         // moves the strip line to negative infinity and clears the hover points.
         if (IsRendering)
           return;
-        chartState.HoverIndexX = chartState.HoverIndexY = -1;
-        IxroLio.Tools.LongShortPremiumIntelligence.AddOptionToStrategyEventArgs.SetStripLineOffset(chartState.StripLine, double.NegativeInfinity, 122, 'r');
-        chartState.HoverPoints.Clear();
+        chartState.CursorX = chartState.CursorY = -1;
+        IxroLio.Tools.LongShortPremiumIntelligence.AddOptionToStrategyEventArgs.SetStripLineOffset(chartState.CursorStripLine, double.NegativeInfinity, 122, 'r');
+        chartState.CrossHair.Clear();
       }
     }
 

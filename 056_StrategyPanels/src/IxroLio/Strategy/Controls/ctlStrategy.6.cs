@@ -10,6 +10,7 @@ using IxroLio.Chain.Controls;
 using IxroLio.Strategy.Controls.Views;
 using IxroLio.Tools;
 using IxroLio.UI;
+using IxroLio.GammaScalping.Views;
 using StrategyPanels;
 using System;
 using System.Collections.Generic;

@@ -12,6 +12,7 @@ using IxroLio.Strategy.Forms.Strategy;
 using IxroLio.Volatility.Controls;
 using IxroLio.Workflow.Designer;
 using IxroLio.Hedging.Views;
+using IxroLio.GammaScalping.Views;
 
 using StrategyPanels;
 

@@ -13,6 +13,7 @@ using IxroLio.UI;
 using IxroLio.Volatility.Controls;
 using IxroLio.Volatility.Forms;
 using IxroLio.Workflow.Designer;
+using IxroLio.GammaScalping.Views;
 using elbeRen;
 using galdaLio.Strategies;
 
