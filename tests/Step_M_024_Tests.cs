@@ -71,6 +71,7 @@ namespace Tests.Step_M_024
             Assert.InRange(pair.beta[n - 1], 1.9, 2.1);
             Assert.True(pair.numCrossingsZScore > 20);
             Assert.True(pair.cointegrationFactor > 0.2);
+            Assert.Equal(1.645, pair.PACF.confidence95 / pair.PACF.stddev, 3); // the PACF band: the normal quantile at 0.95
             Assert.True(independent.cointegrationFactor < pair.cointegrationFactor);
             Assert.True(independent.numCrossingsZScore < pair.numCrossingsZScore);
         }

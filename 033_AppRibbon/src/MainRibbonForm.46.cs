@@ -49,16 +49,16 @@ namespace App.Ribbon
 
             if (!RibbonIcebergStrategySimpleGridAnalysis.FileExists<string>(filePath, 344, 282))
             {
-                RibbonOverSpreadScanner.ShowTaskDialog<string, string, IWin32Window>(RibbonTools.LocalizedText13(), RibbonTools.LocalizedText12(), true, null, 'ͦ', '́');
+                RibbonOverSpreadScanner.ShowTaskDialog<string, string, IWin32Window>(RibbonTools.LocalizedText13, RibbonTools.LocalizedText12, true, null, 'ͦ', '́');
                 return;
             }
 
             int choice = RibbonIcebergStrategyHedgingCharts.RunTaskDialog<string, string, IWin32Window, string, string, string>(
-                RibbonTools.LocalizedText20(),
-                RibbonTools.LocalizedText18(),
-                new string[] { RibbonTools.LocalizedText22(), RibbonTools.LocalizedText21(), RibbonTools.LocalizedText19() },
+                RibbonTools.LocalizedText20,
+                RibbonTools.LocalizedText18,
+                new string[] { RibbonTools.LocalizedText22, RibbonTools.LocalizedText21, RibbonTools.LocalizedText19 },
                 null,
-                RibbonTools.LocalizedText17(),
+                RibbonTools.LocalizedText17,
                 frmCalcoliRapidi.DecodeString(4, 1569610249, 5),
                 false,
                 frmCalcoliRapidi.DecodeString(4, 1569610249, 23),

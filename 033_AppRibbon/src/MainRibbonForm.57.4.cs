@@ -136,25 +136,6 @@ namespace App.Ribbon
                 }
         }
 
-        /// <summary>
-        /// Returns an empty string when the watchlist is null or has no dock item.
-        /// </summary>
-        public string GetWatchlistTabName(ctlWatchlist watchlist)
-        {
-            if (watchlist == null)
-            {
-                return "";
-            }
-
-            DockContainerItem item = this.FindDockItem(watchlist) as DockContainerItem;
-
-            if (item == null)
-            {
-                return String.Empty;
-            }
-
-            return item.Name;
-        }
 
 
         /// <summary>

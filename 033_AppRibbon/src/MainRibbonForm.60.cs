@@ -240,7 +240,7 @@ namespace App.Ribbon
       // 100, goes on to the refresh.
       if (result == 102 || result == 2)
         return;
-      RefreshOpenForms();
+      EventHandlers.Shared.RefreshOpenForms();
     }
 
     private void OnDataManagerClick(object p, EventArgs as0)

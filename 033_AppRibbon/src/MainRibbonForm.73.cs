@@ -164,6 +164,26 @@ namespace App.Ribbon
 			return GetWatchlistTabName(@as);
 		}
 
+		/// <summary>
+		/// Returns an empty string when the watchlist is null or has no dock item.
+		/// </summary>
+		public string GetWatchlistTabName(ctlWatchlist watchlist)
+		{
+			if (watchlist == null)
+			{
+				return "";
+			}
+
+			DockContainerItem item = this.FindDockContainerItem(watchlist) as DockContainerItem;
+
+			if (item == null)
+			{
+				return String.Empty;
+			}
+
+			return item.Name;
+		}
+
 		private void SetWatchlistName(object p, ctlWatchlist @as, string by)
 		{
 			SetItemText(@as, by);

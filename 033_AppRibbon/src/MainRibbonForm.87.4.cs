@@ -232,12 +232,6 @@ namespace App.Ribbon
 					dialog.EnableGlass = false;
 			}
 
-			internal int GetDefaultRank(MainRibbonForm p, int _)
-			{
-				// Always 1, whatever form or value is passed in.
-				return 1;
-			}
-
 		}
 	}
 }

@@ -298,7 +298,7 @@ namespace App.Ribbon
 
             internal void RunMaintenanceTask(object sender, EventArgs e)
             {
-                MainRibbonForm.RefreshOpenForms();
+                Shared.RefreshOpenForms();
             }
 
             /// <summary>
@@ -337,6 +337,12 @@ namespace App.Ribbon
             internal void ClearSearchFilters(object sender, EventArgs e)
             {
                 MainRibbonForm.OpenUrl(string.Empty);
+            }
+
+            internal int GetDefaultRank(MainRibbonForm p, int _)
+            {
+                // Always 1, whatever form or value is passed in.
+                return 1;
             }
         }
     }

@@ -358,9 +358,8 @@ namespace App.Ribbon {
             } finally {
                 // This runs on every exit path, including the one where construction failed and
                 // was logged, so the window is always counted in InstanceCounts. An existing entry
-                // for this form is not overwritten; it is merged through the shared update
-                // function.
-                InstanceCounts.AddOrUpdate(this, 1, EventHandlers.Shared.ApplyXorFlag);
+                // for this form is set through the shared update function, which gives 1.
+                InstanceCounts.AddOrUpdate(this, 1, EventHandlers.Shared.GetDefaultRank);
             }
         }
     }

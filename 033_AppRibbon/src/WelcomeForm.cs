@@ -268,7 +268,7 @@ namespace App.Ribbon
             switch ((key ^ command) - 125)
             {
                 case 0:
-                    comparison.LoadFromFile();
+                    comparison.LoadSymbolList();
                     break;
                 case 1:
                     comparison.SaveSymbolList();

@@ -153,7 +153,7 @@ namespace App.Ribbon
 
                     // Clears the monitor button's check state and hides the shared trading room,
                     // so the ribbon stays in step with the closed tab.
-                    RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(ChartPanel3.MonitorItem, false, 342, 'Ě');
+                    RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(ChartPanel3.ChartButton, false, 342, 'Ě');
                     DataFeedGridForm.ApplyVisibility<ctlTradingRoom>(TradingRoom.TradingRoom.tradingRoom as ctlTradingRoom, false, 'Y', '5');
                     #endregion TradingRoom
 

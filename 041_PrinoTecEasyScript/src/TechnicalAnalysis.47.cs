@@ -207,7 +207,7 @@ namespace PrinoTec.EasyScript
             var cache = new Dictionary<int, TaSdkField>();
             for (int i = firstBar; i < length; i++)
             {
-                var p = (int)BacktestErrorArgs.ApplyMathFunction(periods[i], 'ϙ', '·');
+                var p = (int)BacktestErrorArgs.ApplyMathFunction(periods[i], 'ϙ', '\u0387'); // key U+0387 (text tools fold it into U+00B7): ApplyMathFunction acts only on its pair
                 TaSdkField res;
                 if (cache.TryGetValue(p, out res) == false || res == null)
                 {

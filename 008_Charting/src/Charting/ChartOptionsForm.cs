@@ -191,7 +191,7 @@ namespace Charting
                     OptimizationEstimateControl.SetSelectedIndex<ListControl>(this.settingsPanel.primaryCombo, 9, 'đ', 368);
                     break;
             }
-            CodeEventArgs.ApplySelectedColor<ColorPickerButton>(this.state.Colors.TextColorButton, ChartSettingsPanel2.GetChartForeColor<AxStockChartX>(c.StockChartX1, '͈', '̓'), 538, 573);
+            CodeEventArgs.ApplySelectedColor<ColorPickerButton>(this.state.Colors.TextColorButton, ChartSettingsPanel2.GetChartForeColor<AxStockChartX>(c.StockChartX1, '͈', '\u0343'), 538, 573); // key U+0343 (text tools fold it into U+0313): GetChartForeColor acts only on its pair
             CodeEventArgs.ApplySelectedColor<ColorPickerButton>(this.state.Colors.PressedColorButton, MainTabsControl.GetGridColor<AxStockChartX>(c.StockChartX1, 655, 655), 91, 124);
             CodeEventArgs.ApplySelectedColor<ColorPickerButton>(this.state.Colors.DisabledColorButton, beeChart.Resources.beeAnalyzerDialogManager.GetUpColor<AxStockChartX>(c.StockChartX1, 'Đ', 'ĸ'), 152, 191);
             CodeEventArgs.ApplySelectedColor<ColorPickerButton>(this.state.Colors.ShadowColorButton, beeChart.Resources.chartSignal.GetDownColor<AxStockChartX>(c.StockChartX1, 942, 989), 565, 530);

@@ -84,7 +84,7 @@ namespace jallaLix
             global::IndicatorSerialization.ScriptArgumentParser.SetCornerType<ElementStyle>(ctlDebugEasyScriptWindows.GetMouseOverStyle<PanelControl>(optionsGroup, 758, 667), eCornerType.Square, '˪', 'ʜ');
             global::IndicatorSerialization.LookupException.ApplyPanelColorScheme<PanelEx>(context.OptionsPanel, (eDotNetBarStyle)9, 792, '͍');
             global::jallaLix.Resources.Editors.ctlEditorFunction.GetControlCollection<Control>(context.OptionsPanel, 460, 388).Add(context.ButtonLayout);
-            global::jallaLix.Resources.Editors.ctlEditorExpert.ApplyPanelColors<PanelEx>(context.OptionsPanel, Color.Empty, '·', 974);
+            global::jallaLix.Resources.Editors.ctlEditorExpert.ApplyPanelColors<PanelEx>(context.OptionsPanel, Color.Empty, '\u0387', 974); // key U+0387 (text tools fold it into U+00B7): ApplyPanelColors acts only on its pair
             global::jallaLix.Resources.Forms.frmSignalNotification.ApplyControlResources<string, object, System.ComponentModel.ComponentResourceManager>(resources, context.OptionsPanel, global::jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(10, 3, 1311664923), 830, 878);
             global::jallaLix.Resources.Editors.Common.SetControlName<string, Control>(context.OptionsPanel, global::jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(20, 4, 1311664924), 'Ɉ', 527);
             global::jallaLix.Resources.Forms.frmSignalNotification.ApplyControlResources<string, object, System.ComponentModel.ComponentResourceManager>(resources, context.ButtonLayout, global::jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(9, 0, 1659750344), 862, 782);

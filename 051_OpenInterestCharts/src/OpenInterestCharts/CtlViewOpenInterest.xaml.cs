@@ -26,7 +26,7 @@ namespace OpenInterestCharts
 			double firstLevel = priceLevels[0];
 			double lastLevel = priceLevels[priceLevels.Count - 1];
 			double minimum = double.NaN;
-			if (IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.ApplyRounding(IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.GetRangeSliderValue<Nevron.UI.WinForm.Controls.NRangeSlider>(chartView.Slider, 'Ť', 364) - IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.GetSliderRange<Nevron.UI.WinForm.Controls.NRangeSlider>(chartView.Slider, 299, 'Ŧ').Begin, 894, ';') > double.Epsilon)
+			if (IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.ApplyRounding(IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.GetRangeSliderValue<Nevron.UI.WinForm.Controls.NRangeSlider>(chartView.Slider, 'Ť', 364) - IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.GetSliderRange<Nevron.UI.WinForm.Controls.NRangeSlider>(chartView.Slider, 299, 'Ŧ').Begin, 894, '\u037E') > double.Epsilon) // key U+037E (text tools fold it into U+003B): ApplyRounding acts only on its pair
 			{
 				minimum = IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.AssemblyResolver.ClampValue(IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.GetSliderRange<Nevron.UI.WinForm.Controls.NRangeSlider>(chartView.Slider, 863, '̒').Begin, firstLevel, 859, 777);
 			}

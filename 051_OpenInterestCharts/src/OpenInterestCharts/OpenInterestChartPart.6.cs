@@ -87,7 +87,7 @@ namespace OpenInterestCharts
             ChartResolver.SetAxisTitle<string, Axis>(ExpiryResources.GetChartAxis<ChartArea>(chartArea, 'Ř', 363), ExpiryResources.DecodeResourceString(1116787458, null, 7), '°', 194);
             ExpiryResources.GetChartAxis<ChartArea>(chartArea, 'ϑ', 994).TitleFont = new Font(ExpiryResources.DecodeResourceString(1116787343, null, 2), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
 
-            ChartResolver.ApplyChartAreaColors<ChartArea>(chartArea, ExpiryResources.GetSchemeColor(379, 267), '̡', '́');
+            ChartResolver.ApplyChartAreaColors<ChartArea>(chartArea, ExpiryResources.GetSchemeColor(379, 267), '̡', '\u0341'); // key U+0341 (text tools fold it into U+0301): ApplyChartAreaColors acts only on its pair
             chartArea.BackGradientStyle = GradientStyle.TopBottom;
             chartArea.Name = ExpiryResources.DecodeResourceString(1116787276, null, 2);
             chart.ChartAreas.Add(chartArea);

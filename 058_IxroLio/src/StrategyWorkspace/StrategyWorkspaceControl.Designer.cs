@@ -130,7 +130,7 @@ namespace StrategyWorkspace {
 			ResourceHelpers.ApplyDock<Control>(controlSet.Ⴐ, DockStyle.Bottom, 276, 290);
 			ctlStrategyEvolutionSegment.AssignDocumentDockContainer<DocumentDockContainer, DockSite>(controlSet.Ⴐ, new DocumentDockContainer(), 551, 'Ȗ');
 			ChartHelper.ႨႠ<Control>(controlSet.Ⴐ, new Point(0, 473), 254, 154);
-			ResourceHelpers.ApplyControlText<Control, string>(controlSet.Ⴐ, ResourceHelpers.DecodeString(2, 10, 883302390), '̱', 'ʹ');
+			ResourceHelpers.ApplyControlText<Control, string>(controlSet.Ⴐ, ResourceHelpers.DecodeString(2, 10, 883302390), '̱', '\u0374'); // key U+0374 (text tools fold it into U+02B9): ApplyControlText acts only on its pair
 			ChartHelper.ႨႰ<Control>(controlSet.Ⴐ, new Size(917, 0), 482, 'Ɓ');
 			ctlStrategyEvolutionSegment.ChartPropertyHelper.SetControlLayout<Control>(controlSet.Ⴐ, 10, 152, 254);
 			frmStrategyEvolution.ApplyControlFlags<Control>(controlSet.Ⴐ, false, 518, 516);

@@ -86,7 +86,7 @@ namespace VolatilityCharts
               IxroLio.Volatility.Properties.Resources.SetAnalysisDate<OptionCalc>((OptionCalc) blackScholesPut, now, '˕', 736);
               IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.SetExpiryDate<OptionCalc>((OptionCalc) blackScholesCall, IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 424, 501), 930, 1012);
               IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.SetExpiryDate<OptionCalc>((OptionCalc) blackScholesPut, IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 393, 468), 692, 738);
-              IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetOptionParameters<OptionCalc>((OptionCalc) blackScholesCall, OptionCalc.DEFAULT_RISK_FREE_RATE, ';', '͈');
+              IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetOptionParameters<OptionCalc>((OptionCalc) blackScholesCall, OptionCalc.DEFAULT_RISK_FREE_RATE, '\u037E', '͈'); // key U+037E (text tools fold it into U+003B): SetOptionParameters acts only on its pair
               IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetOptionParameters<OptionCalc>((OptionCalc) blackScholesPut, OptionCalc.DEFAULT_RISK_FREE_RATE, 'Þ', 'è');
               // Both calculators use the reference price rather than the last traded price as the
               // underlying price, so deltas match the price the strikes were chosen around.

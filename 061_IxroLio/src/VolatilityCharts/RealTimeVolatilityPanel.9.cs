@@ -39,7 +39,7 @@ namespace VolatilityCharts
             DarkPalette = new[]
             {
                 ImpliedVolatilityChart.MakeColor(68,103,68, 'à', 225),
-                ImpliedVolatilityChart.MakeColor(25,103,25, 'ʹ', 885),
+                ImpliedVolatilityChart.MakeColor(25,103,25, '\u0374', 885), // key U+0374 (text tools fold it into U+02B9): MakeColor acts only on its pair
                 ImpliedVolatilityChart.MakeColor(93, 43, 106, 'ű', 368),
                 ImpliedVolatilityChart.MakeColor(120,64,64, 'ͺ', 891),
                 ImpliedVolatilityChart.MakeColor(35,75,90, 'ɮ', 623),

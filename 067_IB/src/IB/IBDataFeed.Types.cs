@@ -222,10 +222,11 @@ namespace IB
 
         public event EventHandler OnLogin;
         public event EventHandler OnLogOut;
-        public event NewQuoteHandler OnNewQuote;
-        public event UpdateMarketDepthHandler OnUpdateMarketDepth;
-        public event OrderStatusNotificationHandler OnOrderStatusNotification;
-        public event PortfolioChangedDelegate OnPortfolioChanged;
-        public event OnUpdateHistoricalDataDelegate OnUpdateHistoricalData;
+        // These events hold their listeners in the handler fields the feed raises them through.
+        public event NewQuoteHandler OnNewQuote { add => newQuoteHandler += value; remove => newQuoteHandler -= value; }
+        public event UpdateMarketDepthHandler OnUpdateMarketDepth { add => marketDepthHandler += value; remove => marketDepthHandler -= value; }
+        public event OrderStatusNotificationHandler OnOrderStatusNotification { add => orderStatusHandler += value; remove => orderStatusHandler -= value; }
+        public event PortfolioChangedDelegate OnPortfolioChanged { add => portfolioChangedHandler += value; remove => portfolioChangedHandler -= value; }
+        public event OnUpdateHistoricalDataDelegate OnUpdateHistoricalData { add => historicalDataHandler += value; remove => historicalDataHandler -= value; }
     }
 }

@@ -82,7 +82,7 @@ namespace SymbolGrid {
         }
 
         internal static double GetMinCommission<T0>(T0 state, char shift, short key) where T0 : IBApi.OrderState {
-            return state.MinCommission;
+            return state.MinCommissionAndFees;
         }
 
         internal static string GetAccount<T0>(T0 order, short key, char shift) where T0 : IBApi.Order {

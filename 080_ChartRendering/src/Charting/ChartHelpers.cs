@@ -73,8 +73,8 @@ namespace Charting
         internal static System.Collections.Generic.IEnumerable<StockChartDX.VolumeOverlay> GetAvailableItems() => System.Linq.Enumerable.Cast<StockChartDX.VolumeOverlay>(Enum.GetValues(typeof(StockChartDX.VolumeOverlay)));
     }
 
-    // The heatmap price style's renderer (StockChartControl.PriceStyle); its drawing members are not in the tree.
-    internal sealed class DomHeatmapIndicator : SeriesIndicator
+    // The heatmap price style's renderer (StockChartControl.PriceStyle); its drawing members are in DomHeatmapIndicator.cs.
+    internal sealed partial class DomHeatmapIndicator : SeriesIndicator
     {
         internal static bool IsInvalidSize(ref D2DSize size, int key, char salt) => float.IsNaN(size.width) || float.IsNaN(size.height);
     }

@@ -153,7 +153,7 @@ namespace Charting
             {
                 if (stat.Extent != null)
                 {
-                    if (Cursors.IsValidPriceValue(stat.Extent.GetLower(), '̀', 834))
+                    if (Cursors.IsValidPriceValue(stat.Extent.GetLower(), '\u0340', 834)) // key U+0340 (text tools fold it into U+0300): IsValidPriceValue acts only on its pair
                         if (Cursors.IsValidPriceValue(stat.Extent.GetUpper(), 'Ǐ', 461))
                             DrawIB(stat.Extent.GetUpper(), stat.Extent.GetLower(), AverageTrueRangeIndicator.ConvertColor(parameters.InitialBalanceColor, 'ĉ', 312), !parameters.HideIBLabels);
                 }

@@ -169,7 +169,7 @@ namespace App.Charting
 				}
 				else
 				{
-					result = RationalApproximation(ctlSpreadViewStategy.ComputeRoot(-2.0 * lorriTix.Resources.Controls.ctlSpreadViewTechnical.TransformValue(1.0 - c, 799, '̀'), 749, 755));
+					result = RationalApproximation(ctlSpreadViewStategy.ComputeRoot(-2.0 * lorriTix.Resources.Controls.ctlSpreadViewTechnical.TransformValue(1.0 - c, 799, '\u0340'), 749, 755)); // key U+0340 (text tools fold it into U+0300): TransformValue acts only on its pair
 				}
 			}
 			catch (Exception ex)

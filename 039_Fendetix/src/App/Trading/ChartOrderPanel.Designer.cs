@@ -69,7 +69,7 @@ namespace App.Trading
           {
             if (stopLoss <= m_Price)
             {
-              ControlHelper.CheckControlState<System.Windows.Forms.Control>(StopLossInput, 818, '̓');
+              ControlHelper.CheckControlState<System.Windows.Forms.Control>(StopLossInput, 818, '\u0343'); // key U+0343 (text tools fold it into U+0313): CheckControlState acts only on its pair
               HistoryParametersControl.ShowTaskErrorDialog<System.Windows.Forms.IWin32Window, string, string>(Fendetix.Resources.Fendetix.GetStringO(), Fendetix.Resources.Fendetix.GetStringN(), false, null, 922, 938);
               return;
             }

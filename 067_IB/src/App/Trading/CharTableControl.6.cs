@@ -6,6 +6,7 @@ using DataFeed;
 using IBApi;
 using System.Globalization;
 using beeUI;
+using Bar = DataFeed.Bar;
 
 namespace App.Trading
 {

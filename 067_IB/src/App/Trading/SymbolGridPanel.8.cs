@@ -62,7 +62,7 @@ namespace App.Trading
             switch ((e ^ c) - 101)
             {
                 case 0:
-                    return b.CommissionCurrency;
+                    return b.CommissionAndFeesCurrency;
                 case 1:
                     return b.InitMarginChange;
                 default:

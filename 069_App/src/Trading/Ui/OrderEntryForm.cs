@@ -362,7 +362,7 @@ namespace Trading.Ui
 			this.tblParamatersBody.Controls.Add(this.m_Controls.AccountBox, 2, 0);
 			this.tblParamatersBody.Controls.Add(this.m_Controls.QuantityInput, 2, 1);
 			this.tblParamatersBody.Controls.Add(this.numQuantityCash, 2, 3);
-			ctlLogin.SetControlText<Control, string>(this.tblParamatersBody, LannoVia.Properties.Resources.DecryptString(864817604, 3L, null, 4), '̓', '\u0378');
+			ctlLogin.SetControlText<Control, string>(this.tblParamatersBody, LannoVia.Properties.Resources.DecryptString(864817604, 3L, null, 4), '\u0343', '\u0378'); // key U+0343 (text tools fold it into U+0313): SetControlText acts only on its pair
 			// 
 			// QuantityLabel
 			// 

@@ -71,7 +71,7 @@ namespace App.GridEditing
                 // the same delayed way.
                 if (UiHelpers.GetConnectionState<System.Data.Common.DbConnection>(AppSettings.ConnectionPrimary, 1004, 1011) != ConnectionState.Open)
                 {
-                    SymbolManager2.Resources.Forms.FormIBContractID.ShowTaskDialog<string, IWin32Window, string>(SymbolManager2.Resources.Forms.Common.ResourceText32(), SymbolManager2.Resources.Forms.Common.ResourceText27(), true, null, '́', 808);
+                    SymbolManager2.Resources.Forms.FormIBContractID.ShowTaskDialog<string, IWin32Window, string>(SymbolManager2.Resources.Forms.Common.ResourceText32(), SymbolManager2.Resources.Forms.Common.ResourceText27(), true, null, '\u0341', 808); // key U+0341 (text tools fold it into U+0301): ShowTaskDialog acts only on its pair
                     SymbolManagerForm.AddDelayedAction<Action>(10, closeAction, 416, 'Ɲ');
                     return;
                 }
@@ -138,7 +138,7 @@ namespace App.GridEditing
             // initialization closes silently.
             if (AppSettings.IsInitialized)
             {
-                SymbolManager2.Resources.Forms.FormIBContractID.ShowTaskDialog<string, IWin32Window, string>(SymbolManager2.Resources.Forms.Common.ResourceText35(), SymbolManager2.Resources.Forms.Common.ResourceText44(), true, null, ';', 788);
+                SymbolManager2.Resources.Forms.FormIBContractID.ShowTaskDialog<string, IWin32Window, string>(SymbolManager2.Resources.Forms.Common.ResourceText35(), SymbolManager2.Resources.Forms.Common.ResourceText44(), true, null, '\u037E', 788);
             }
             instance.Close();
         }

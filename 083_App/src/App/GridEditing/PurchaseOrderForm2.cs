@@ -259,7 +259,7 @@ namespace App.GridEditing
                                                                                       NewSecuritiesCommon.GetHintText(),
                                                                                       true,
                                                                                       null,
-                                                                                      ';',
+                                                                                      '\u037E', // key U+037E (text tools fold it into U+003B): ShowTaskDialog acts only on its pair
                                                                                       788);
 
                         comboBoxEx_Event.Focus();

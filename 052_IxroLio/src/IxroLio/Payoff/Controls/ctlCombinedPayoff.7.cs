@@ -72,7 +72,7 @@ namespace IxroLio.Payoff.Controls
 			ColorSettingsPanel.SetTitleForeColor(ctlXHistoryRiskReward.GetChartTitles(chartView.RiskChart, 'ʆ', 'ʏ')[1],
 				Resources.ctlSimplePayoff.MakeColorFromArgb(32, PayoffColorSettingsPanel.GetSettingColor(item, 'ƶ', 460), 615, 'Ƀ'), 419, 483);
 			ColorSettingsPanel.SetTitleForeColor(ctlXHistoryRiskReward.GetChartTitles(chartView.RiskChart, '\u0379', 'Ͱ')[2],
-				Resources.ctlSimplePayoff.MakeColorFromArgb(32, PayoffColorSettingsPanel.GetSettingColor(item, '́', 827), 197, 'á'), 171, 235);
+				Resources.ctlSimplePayoff.MakeColorFromArgb(32, PayoffColorSettingsPanel.GetSettingColor(item, '\u0341', 827), 197, 'á'), 171, 235); // key U+0341 (text tools fold it into U+0301): GetSettingColor acts only on its pair
 			Resources.ctlSimplePayoff.SetTitleText(ctlXHistoryRiskReward.GetChartTitles(chartView.RiskChart, 'b', 'k')[2],
 				ctlPayoffTemplateOpenInterest.GetPortfolioName(portfolioData, 888, 819), '̚', 862);
 

@@ -111,7 +111,7 @@ namespace IxroLio.Volatility.Controls.Charts
 
             PointF position = default(PointF);
             ctlVolatilityCone.SetPointX(ref position, AppResources.GetMouseCoordinate<MouseEventArgs>(e, 252, 223), 405, 401);
-            ctlVolatilityCone.SetPointY(ref position, AppResources.GetMouseCoordinate<MouseEventArgs>(e, 242, 214), '·', 901);
+            ctlVolatilityCone.SetPointY(ref position, AppResources.GetMouseCoordinate<MouseEventArgs>(e, 242, 214), '\u0387', 901); // key U+0387 (text tools fold it into U+00B7): SetPointY acts only on its pair
             SnapshotCache.SetCursorPosition<ChartCursor>(CtlSkewnessSimplifiedView.GetCursorX<ChartArea>(ctlVolatilityCone.GetChartAreas<Chart>(chart, 'Ȏ', 'Ȉ')[0], 655, 'ʪ'), position, true, 797, 837);
 
             ComparisonControl.ClearCrosshair<CrossHairHelper>(chartState.CrossHair, '\u001D', 20);
