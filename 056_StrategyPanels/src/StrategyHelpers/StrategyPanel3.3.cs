@@ -1,6 +1,7 @@
 using galdaLio;
 using galdaLio.Underlyings;
 using galdaLio.Options;
+using galdaLio.Trades;
 using DataFeed;
 using IxroLio.UI;
 using System;

@@ -6,6 +6,7 @@ using elbeRen;
 using galdaLio;
 using galdaLio.Underlyings;
 using galdaLio.Options;
+using galdaLio.Trades;
 using DataFeed;
 using IxroLio.UI;
 

@@ -128,7 +128,7 @@ namespace StrategyPanels
 		/// Trades only the difference between the target quantity and the current average position,
 		/// e.g. a target of 5 with a position of 3 adds a trade of 2.
 		/// </summary>
-		public System.Collections.Generic.List<galdaLio.Trade> AddOptionTrade(galdaLio.Options.Option option, double quantity)
+		public System.Collections.Generic.List<galdaLio.Trades.Trade> AddOptionTrade(galdaLio.Options.Option option, double quantity)
 		{
 			double amount = default(double);
 			double s = default(double);
@@ -196,7 +196,7 @@ namespace StrategyPanels
 				tradelimitPrice = DataFeed.TradeLimitPrice.Market;
 				break;
 			}
-			System.Collections.Generic.List<galdaLio.Trade> result = option.AddTrade(amount, tradelimitPrice, s, galdaLio.OrderSource.Manual);
+			System.Collections.Generic.List<galdaLio.Trades.Trade> result = option.AddTrade(amount, tradelimitPrice, s, galdaLio.OrderSource.Manual);
 			// A recalc is flagged only after a trade was actually added.
 			strategy.ImmediateRecalc = true;
 			return result;

@@ -26,24 +26,24 @@ namespace StrategyPanels
         private SuperTabControl stiGeneral;
         private SuperTabControlPanel stpGlobal;
         private SuperTabItem stiGlobal;
-        private ChainLayoutHelper ctlStrategySettingsGlobal1;
+        private StrategySettingsPanel2 ctlStrategySettingsGlobal1;
         private SuperTabControlPanel stpPayoff;
         private SuperTabItem stiPayoff;
-        private IntLookup ctlStrategySettingsAdditionalPayoff1;
+        private BasketStrategyControl ctlStrategySettingsAdditionalPayoff1;
         private SuperTabControlPanel panel1;
         private SuperTabItem stiGeneralItem;
         private SuperTabControlPanel stpAdditional;
         private SuperTabItem stiAdditional;
-        private LocalizedTextStore ctlStrategySettingsAdditional1;
+        private StrategySettingsPanel3 ctlStrategySettingsAdditional1;
         private SuperTabControlPanel stpPreliminaryPairs;
         private SuperTabItem stiPreliminaryPairs;
-        private VarSettingsControl ctlStrategySettingsAdditionalPreliminaryPairs1;
+        private StrategySettingsPanel ctlStrategySettingsAdditionalPreliminaryPairs1;
         private SuperTabControlPanel stpSpecific;
         private SuperTabItem stiSpecific;
-        private InputValidator ctlStrategySettingsSpecific1;
+        private StrategySummaryControl ctlStrategySettingsSpecific1;
         private SuperTabControlPanel stpAdvancedAlgo;
         private SuperTabItem stiAdvancedAlgo;
-        private OrderListPanel ctlStrategySettingsAdvancedAlgo1;
+        private ExposureGridControl ctlStrategySettingsAdvancedAlgo1;
         private SuperTabControlPanel stpPriceFilters;
         private SuperTabItem stiPriceFilters;
         private ctlStrategySettingsPriceFilters ctlStrategySettingsPriceFilters;
@@ -63,12 +63,12 @@ namespace StrategyPanels
         {
             // Only the global and payoff panels are validated. Both checks run before anything is
             // applied, so a failure leaves the strategy untouched and switches to the failing tab.
-            if (!ctlStrategySettingsGlobal1.ValidateSettings())
+            if (!ctlStrategySettingsGlobal1.ValidateInputs())
             {
                 stiGeneral.SelectedTab = stiGlobal;
                 return;
             }
-            if (!ctlStrategySettingsAdditionalPayoff1.ValidateSettings())
+            if (!ctlStrategySettingsAdditionalPayoff1.ValidateInputs())
             {
                 stiGeneral.SelectedTab = stiPayoff;
                 // The payoff check shows its own warning here. The global check shows none from
@@ -80,24 +80,24 @@ namespace StrategyPanels
             // Taking focus before applying moves focus off the panel controls, so an edit still in
             // progress can commit before the panels read their values.
             Focus();
-            ctlStrategySettingsGlobal1.ApplySettings();
-            ctlStrategySettingsSpecific1.ApplySettings();
-            ctlStrategySettingsAdditionalPreliminaryPairs1.ApplyToContext();
-            ctlStrategySettingsAdditionalPayoff1.ApplySettings();
-            ctlStrategySettingsAdditional1.ApplySettings();
+            ctlStrategySettingsGlobal1.SaveSettings();
+            ctlStrategySettingsSpecific1.UpdateMarginPercent();
+            ctlStrategySettingsAdditionalPreliminaryPairs1.SaveToContext();
+            ctlStrategySettingsAdditionalPayoff1.ApplyChanges();
+            ctlStrategySettingsAdditional1.SaveSettings();
             // The same permission hides the advanced tab in the constructor. Without it, that
             // panel's values are never applied even though its Strategy was set.
             if (UserInfo.HasPermission(UserPermissions.AdvancedAlgo))
             {
-                ctlStrategySettingsAdvancedAlgo1.ApplySettings();
+                ctlStrategySettingsAdvancedAlgo1.SaveExposure();
             }
             ctlStrategySettingsPriceFilters.ApplySettings();
             // Only one of the two general panels exists, chosen by the constructor. The null
             // checks skip the one that was never created.
-            ActionDispatcher settingsGeneral = ctlStrategySettingsGeneral1;
+            StrategySettingsControl settingsGeneral = ctlStrategySettingsGeneral1;
             if (settingsGeneral != null)
             {
-                settingsGeneral.ApplySettings();
+                settingsGeneral.InitializeBindings();
             }
             ctlStrategySettingsCurrencySimple settingsCurrencySimple = ctlStrategySettingsCurrencySimple;
             if (settingsCurrencySimple != null)
@@ -144,16 +144,16 @@ namespace StrategyPanels
             }
             else
             {
-                ctlStrategySettingsGeneral1 = new ActionDispatcher() { Dock = DockStyle.Fill };
-                ctlStrategySettingsGeneral1.Strategy = strategy;
+                ctlStrategySettingsGeneral1 = new StrategySettingsControl() { Dock = DockStyle.Fill };
+                ctlStrategySettingsGeneral1.Context = strategy;
                 panel1.Controls.Add(ctlStrategySettingsGeneral1);
             }
-            ctlStrategySettingsGlobal1.Strategy = strategy;
+            ctlStrategySettingsGlobal1.Context2 = strategy;
             ctlStrategySettingsSpecific1.Strategy = strategy;
-            ctlStrategySettingsAdditionalPreliminaryPairs1.ContextData = strategy;
-            ctlStrategySettingsAdditionalPayoff1.Strategy = strategy;
-            ctlStrategySettingsAdditional1.Strategy = strategy;
-            ctlStrategySettingsAdvancedAlgo1.Strategy = strategy;
+            ctlStrategySettingsAdditionalPreliminaryPairs1.Strategy = strategy;
+            ctlStrategySettingsAdditionalPayoff1.Context = strategy;
+            ctlStrategySettingsAdditional1.Context = strategy;
+            ctlStrategySettingsAdvancedAlgo1.Context = strategy;
             ctlStrategySettingsPriceFilters.Strategy = strategy;
             // Visibility is fixed when the dialog is built, so a permission change while it is
             // open has no effect here.
@@ -168,7 +168,7 @@ namespace StrategyPanels
             stiGeneral.SelectedTabIndex = 0;
         }
 
-        private ActionDispatcher ctlStrategySettingsGeneral1;
+        private StrategySettingsControl ctlStrategySettingsGeneral1;
         private ctlStrategySettingsCurrencySimple ctlStrategySettingsCurrencySimple;
         #endregion
 
@@ -243,7 +243,7 @@ namespace StrategyPanels
 
             try
             {
-                ctlStrategySettingsSpecific1.RefreshSettings();
+                ctlStrategySettingsSpecific1.UpdatePriceChange();
                 ctlStrategySettingsAdditionalPreliminaryPairs1.UpdateFormattedText();
             }
             finally
@@ -261,24 +261,24 @@ namespace StrategyPanels
             this.stpPriceFilters = new SuperTabControlPanel();
             this.stiPriceFilters = new SuperTabItem();
             this.stpGlobal = new SuperTabControlPanel();
-            this.ctlStrategySettingsGlobal1 = new ChainLayoutHelper();
+            this.ctlStrategySettingsGlobal1 = new StrategySettingsPanel2();
             this.stiGlobal = new SuperTabItem();
             this.stpAdvancedAlgo = new SuperTabControlPanel();
-            this.ctlStrategySettingsAdvancedAlgo1 = new OrderListPanel();
+            this.ctlStrategySettingsAdvancedAlgo1 = new ExposureGridControl();
             this.stiAdvancedAlgo = new SuperTabItem();
             this.stpSpecific = new SuperTabControlPanel();
-            this.ctlStrategySettingsSpecific1 = new InputValidator();
+            this.ctlStrategySettingsSpecific1 = new StrategySummaryControl();
             this.stiSpecific = new SuperTabItem();
             this.stpPreliminaryPairs = new SuperTabControlPanel();
-            this.ctlStrategySettingsAdditionalPreliminaryPairs1 = new VarSettingsControl();
+            this.ctlStrategySettingsAdditionalPreliminaryPairs1 = new StrategySettingsPanel();
             this.stiPreliminaryPairs = new SuperTabItem();
             this.stpAdditional = new SuperTabControlPanel();
-            this.ctlStrategySettingsAdditional1 = new LocalizedTextStore();
+            this.ctlStrategySettingsAdditional1 = new StrategySettingsPanel3();
             this.stiAdditional = new SuperTabItem();
             this.panel1 = new SuperTabControlPanel();
             this.stiGeneralItem = new SuperTabItem();
             this.stpPayoff = new SuperTabControlPanel();
-            this.ctlStrategySettingsAdditionalPayoff1 = new IntLookup();
+            this.ctlStrategySettingsAdditionalPayoff1 = new BasketStrategyControl();
             this.stiPayoff = new SuperTabItem();
             this.btnOk = new ButtonX();
             this.btnCancel = new ButtonX();

@@ -11,6 +11,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using DevComponents.Editors;
 using DevComponents.Editors.DateTimeAdv;
+using IxroLio.GammaScalping.Views;
 using IxroLio.Chain.Controls;
 using IxroLio.Chain.Forms;
 using IxroLio.Strategy.Controls.Basket;
