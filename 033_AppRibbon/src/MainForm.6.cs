@@ -91,7 +91,7 @@ namespace App.Ribbon
                 595);
             if (answer != 100)
             {
-                SaveStateBeforeExit();
+                ShutdownApplication();
                 Process.GetCurrentProcess().Kill();
                 return;
             }

@@ -49,7 +49,7 @@ namespace App.Ribbon {
 				{
 					if (RibbonIcebergIVCompare.GetCurrentView(strategy, 897, 1015) == DefaultView)
 					{
-						LogView.UpdateItemStates(strategy);
+						LogView.UpdateSettingsState(strategy);
 					}
 					else if (RibbonIcebergIVCompare.GetCurrentView(strategy, 581, 563) == SnapshotView)
 					{

@@ -67,13 +67,13 @@ namespace App.Ribbon {
 
         private void ApplySortedSettings(SortedDictionary<string, string> p) {
             if (p != null && chartData != null) {
-                chartData.LoadRows(p);
+                chartData.LoadSettingsGrid(p);
                 // Converts the box's screen position into ribbon client coordinates, because the
                 // list is placed relative to the ribbon, not the box.
                 var pt = ribbonControl.PointToClient(searchBox.TextBox.PointToScreen(new Point(0, 0)));
                 chartData.Left = pt.X + 2;
                 chartData.Top = pt.Y + searchBox.TextBox.Height + 4;
-                var pv = chartData.CountVisibleRows();
+                var pv = chartData.GetTotalGridHeight();
                 // The list is never taller than 300, however many rows are visible.
                 pv = Math.Min(pv, 300);
                 chartData.Size = new Size(searchBox.TextBox.Width + 4, pv);

@@ -1081,11 +1081,12 @@ namespace App.Ribbon
 
     internal partial class ComponentHelpers
     {
-        // Not pinned by any caller (the watchlist's grid is its internal member): none, which the caller's ?. allows.
+        // Pinned by its caller (MainRibbonForm.73.cs), which opens the column chooser on what it returns: the watchlist as
+        // its IWatchlist, whose ChooseColumns the grid watchlists (036's DataManagerUI2/DataManagerUIVirtual) override.
         [SecuritySafeCritical]
-        internal static global::beeUI.beeSuperGrid GetWatchlistGrid<T0>(T0 watchlist, int key, int salt)
+        internal static global::dalmeRel.IWatchlist GetWatchlistGrid<T0>(T0 watchlist, int key, int salt)
         {
-            return null;
+            return watchlist as global::dalmeRel.IWatchlist;
         }
     }
 

@@ -12,6 +12,7 @@ namespace IxroLio.WhatIf.Forms
         public static Form CreateSimulationWindow(StrategyContext strategy)
         {
             frmSimulation form = new frmSimulation();
+            form.simulatedStrategy = strategy;
             form.Controls.Add(new ForwardTestUi.ControlHelpers { Dock = DockStyle.Fill, Strategy = strategy });
             form.Show();
             return form;
