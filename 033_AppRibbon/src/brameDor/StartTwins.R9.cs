@@ -227,8 +227,7 @@ namespace brameDor
 {
     public partial class frmAccountsDetails
     {
-        // the selection the chart dialog built: its callers (MainRibbonForm.2.cs, 61.cs, 73.2.cs) pass a FrmSelectChart (R22; it
-        // was written after ctlSidebarStrategy.GetChartSelection, which reads a chart's ChartSelection)
+        // the selection the chart dialog built: its callers (MainRibbonForm.2.cs, 61.cs, 73.2.cs) pass a FrmSelectChart (R22)
         [System.Security.SecuritySafeCritical]
         internal static DataFeed.ChartSelection GetChartSelection<T0>(T0 form, int key1, int key2) where T0 : DataFeed.FrmSelectChart
         {

@@ -22,6 +22,15 @@ namespace ForwardTestUi
 
     internal sealed partial class ChartStyleHelper
     {
+        // The string table of LookupString (ChartStyleHelper.6.cs) is not in the source: it is written as zeros, so the
+        // decoder gives no text.
+        static ChartStyleHelper()
+        {
+            _seriesNames = new char[636];
+            _titleNames = new string[1];
+            _axisNames = new char[1];
+        }
+
         internal static void InvokeCallback(Action action, int key1, int key2) => action();
     }
 }

@@ -40,8 +40,6 @@ namespace ForwardTestUi
 		{
 			// Both keys fold into a start offset in the char table; a wrong pair gives a different
 			// offset or an IndexOutOfRangeException.
-			// The table is not in the source, so no text is decoded.
-			if (_seriesNames == null) return "";
 			int offset = key1 ^ 979573764 ^ key2;
 			char[] data = (char[])_seriesNames;
 			// The cache slot comes from the first and third chars of the entry, so each string is

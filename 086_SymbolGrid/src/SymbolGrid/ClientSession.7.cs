@@ -66,6 +66,19 @@ namespace SymbolGrid
             }
         }
 
+        private sealed class OrderRequestHolder
+        {
+            public OrderRequest Order;
+
+            /// <summary>
+            /// Update delegate that replaces whatever order is stored with Order.
+            /// </summary>
+            internal OrderRequest GetOrder(string key, OrderRequest existing)
+            {
+                return Order;
+            }
+        }
+
         private sealed class ConfigMarker
         {
             public string[] Fields;
