@@ -18,9 +18,6 @@ using System.Security;
 using System.Windows.Forms;
 namespace StrategyHelpers {
 	internal sealed partial class StrategyPanel3: AbstractPartControl {
-		internal bool IsActive;
-		internal CtlSimpleChain SimpleChainControl;
-		public ctlBasket BasketControl;
 		[SecuritySafeCritical]
 		internal static StrategyContext GetStrategyContext<T0>(T0 e, int m, char x) where T0 : AbstractPartControl {
 			return e.Strategy as StrategyContext;

@@ -7,7 +7,7 @@ namespace StrategyHelpers
             this.StrategyDataControl = new IxroLio.Strategy.UI.CtlStrategyDataCompound();
             this.BasketControl = new IxroLio.Strategy.Controls.Basket.ctlBasket();
             this.ChartsCompound = new IxroLio.Payoff.Controls.ctlChartsCompound();
-            this.PropertiesPanel = new IxroLio.UI.Controls.Parts.ctlStrategyPropertiesHorizontal();
+            this.PropertiesPanel = new IxroLio.UI.Controls.Parts.CtlStrategyPropertiesHorizontal();
             this.basketEvents.TabItem = new DevComponents.DotNetBar.SuperTabItem();
             this.basketEvents.MainPanel = new DevComponents.DotNetBar.PanelEx();
             this.contentPanel = new DevComponents.DotNetBar.PanelEx();
@@ -52,9 +52,9 @@ namespace StrategyHelpers
             // PropertiesPanel
             // 
             this.PropertiesPanel.Dock = System.Windows.Forms.DockStyle.Top;
-            SecuritiesPanel.SetContextMenuEnabled<IxroLio.UI.Controls.Parts.ctlStrategyPropertiesHorizontal>(this.PropertiesPanel, true, 111, 85);
+            SecuritiesPanel.SetContextMenuEnabled<IxroLio.UI.Controls.Parts.CtlStrategyPropertiesHorizontal>(this.PropertiesPanel, true, 111, 85);
             this.PropertiesPanel.Font = new System.Drawing.Font(StrategyPanel.ResolveString(typeof(IxroLio.Strategy.Forms.Securities.FrmAddOTCVanilla), 509906841, null, 5), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.ႭႥ<IxroLio.UI.Controls.Parts.ctlStrategyPropertiesHorizontal>(this.PropertiesPanel, false, 560, 634);
+            IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.ႭႥ<IxroLio.UI.Controls.Parts.CtlStrategyPropertiesHorizontal>(this.PropertiesPanel, false, 560, 634);
             this.PropertiesPanel.Location = new System.Drawing.Point(0, 0);
             this.PropertiesPanel.Name = IxroLio.Strategy.Properties.Resources.Ⴄ(8L, 1487146503, null, 8);
             this.PropertiesPanel.Size = new System.Drawing.Size(1214, 81);

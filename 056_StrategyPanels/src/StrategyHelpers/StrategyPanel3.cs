@@ -17,6 +17,8 @@ using IxroLio.Strategy.Resources.Forms;
 using IxroLio.Strategy.Forms.Basket;
 using IxroLio.Strategy.Forms.Settings;
 using IxroLio.Payoff.Controls;
+using ctlStrategy = IxroLio.Strategy.Controls.ctlStrategy;
+using ctlBasket = IxroLio.Strategy.Controls.Basket.ctlBasket;
 
 
 namespace StrategyHelpers
@@ -32,7 +34,7 @@ namespace StrategyHelpers
         private EventHandler layoutChangedHandler;
         private EventHandler closeHandler;
         private OptionCalc.OnCreateOptionsEvaluatorDelegate optionsEvaluatorCallback;
-        public ctlStrategyPropertiesHorizontal PropertiesPanel;
+        public CtlStrategyPropertiesHorizontal PropertiesPanel;
         public ctlBasket BasketControl;
         public ctlChartsCompound ChartsCompound;
         internal CtlStrategyDataCompound StrategyDataControl;

@@ -553,15 +553,5 @@ namespace StrategyPanels
 			}
 			return default(TableLayoutPanelCellPosition);
 		}
-
-		[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
-		internal struct FormParts
-		{
-			internal renlaVel.Dividends Dividends;
-
-			internal StrategyContext Context;
-
-			internal ButtonX Button;
-		}
 	}
 }

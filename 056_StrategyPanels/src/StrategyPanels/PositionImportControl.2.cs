@@ -288,7 +288,7 @@ namespace StrategyPanels
 			{
 				return;
 			}
-			IxroLio.UI.Controls.Parts.ctlStrategyPropertiesHorizontal propertiesPanel = this.PropertiesPanel;
+			IxroLio.UI.Controls.Parts.CtlStrategyPropertiesHorizontal propertiesPanel = this.PropertiesPanel;
 			if (propertiesPanel != null)
 			{
 				PendingOrdersForm.RedrawPart<IxroLio.UI.AbstractPartControl>(propertiesPanel, 321, 269);

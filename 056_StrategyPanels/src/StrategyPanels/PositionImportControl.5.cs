@@ -157,10 +157,6 @@ internal sealed partial class PositionImportControl : AbstractPartControl {
       IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff_it.ႤႠ<galdaLio.StrategyContext>(strategy, 494, 418);
     }
 
-    protected void OnDataChanged(object sender, EventArgs e) {
-
-    }
-
     protected void OnViewChanged(object sender, EventArgs e) {
 
     }

@@ -32,7 +32,7 @@ namespace StrategyPanels
         private EventHandler SettingsChanged;
         private OptionCalc.OnCreateOptionsEvaluatorDelegate optionsEvaluatorFactory;
         private IContainer components;
-        public ctlStrategyPropertiesHorizontal PropertiesPanel;
+        public CtlStrategyPropertiesHorizontal PropertiesPanel;
         public ctlBasket BasketControl;
         public ctlChartsCompound ChartsControl;
         internal CtlStrategyDataCompound StrategyData;

@@ -16,7 +16,7 @@ namespace StrategyPanels
             this.StrategyData = new IxroLio.Strategy.UI.CtlStrategyDataCompound();
             this.BasketControl = new IxroLio.Strategy.Controls.Basket.ctlBasket();
             this.ChartsControl = new IxroLio.Payoff.Controls.ctlChartsCompound();
-            this.PropertiesPanel = new IxroLio.UI.Controls.Parts.ctlStrategyPropertiesHorizontal();
+            this.PropertiesPanel = new IxroLio.UI.Controls.Parts.CtlStrategyPropertiesHorizontal();
             this.portfolioLoader.ChartsEnabled = new DevComponents.DotNetBar.SuperTabItem();
             this.topPanel = new DevComponents.DotNetBar.PanelEx();
             this.portfolioLoader.IsActive = new DevComponents.DotNetBar.PanelEx();

@@ -1,5 +1,5 @@
 // Written for ctlStrategy (Q36), out with it: the proxy holder SecurityBasketControl, which the ctlStrategy closure calls
-// and no file holds, with the members whose names and arguments say what they do (the strategy's chain view settings and
+// (BasketStrategyControl hosts it as its basket view, whose control members no file holds; not static since Q53), with the members whose names and arguments say what they do (the strategy's chain view settings and
 // main underlying, a control's parent, an underlying's option chain).
 using System.Windows.Forms;
 using galdaLio;
@@ -8,7 +8,7 @@ using galdaLio.Underlyings;
 
 namespace StrategyPanels
 {
-    internal static partial class SecurityBasketControl
+    internal sealed partial class SecurityBasketControl
     {
         internal static ChainViewSettings GetChainViewSettings<T0>(T0 strategy, char key1, char key2) where T0 : StrategyContext
         {

@@ -3,8 +3,8 @@ using calneVo;
 
 namespace StrategyPanels
 {
-    // Proxy holder that no file of the source holds (056's panels call it under this name); only the called member.
-    internal static partial class StrategyEditorControl
+    // Proxy member of the strategy legs panel StrategyEditorControl (StrategyPanel.11.cs, ctlStrategy.Static.cs, not static since Q53); only the called member.
+    internal sealed partial class StrategyEditorControl
     {
         // The colour's luminance, the value frmStrategySettings reads through Luminance() for the same light/dark choice.
         internal static int GetLuminance(Color color)

@@ -2,6 +2,7 @@ using IxroLio.UI.Forms.Security_Editors;
 using renlaVel;
 using galdaLio;
 using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using beeUI;
 using System;
 using System.ComponentModel;
@@ -9,9 +10,9 @@ using System.Windows.Forms;
 
 namespace StrategyPanels
 {
-    internal sealed partial class StrategyPanel : UserControl
+    internal sealed partial class StrategyEditorControl : UserControl
     {
-        public StrategyPanel()
+        public StrategyEditorControl()
         {
             this.InitializeComponent();
         }

@@ -18,7 +18,7 @@ namespace StrategyPanels
             StrategyData = new IxroLio.Strategy.UI.CtlStrategyDataCompound();
             Basket = new IxroLio.Strategy.Controls.Basket.ctlBasket();
             ChartsCompound = new IxroLio.Payoff.Controls.ctlChartsCompound();
-            PropertiesPanel = new IxroLio.UI.Controls.Parts.ctlStrategyPropertiesHorizontal();
+            PropertiesPanel = new IxroLio.UI.Controls.Parts.CtlStrategyPropertiesHorizontal();
             // The tab item is configured here but not added to any container in this method.
             // Whatever hosts the part is expected to place it.
             strategyTab = new DevComponents.DotNetBar.SuperTabItem();

@@ -16,7 +16,7 @@ namespace StrategyPanels
 {
     internal sealed partial class StrategyPartControl : IxroLio.UI.AbstractPartControl
     {
-    	public IxroLio.UI.Controls.Parts.ctlStrategyPropertiesHorizontal PropertiesPanel;
+    	public IxroLio.UI.Controls.Parts.CtlStrategyPropertiesHorizontal PropertiesPanel;
     	public IxroLio.Strategy.Controls.Basket.ctlBasket Basket;
     	private DevComponents.DotNetBar.SuperTabItem strategyTab;
     	public IxroLio.Payoff.Controls.ctlChartsCompound ChartsCompound;

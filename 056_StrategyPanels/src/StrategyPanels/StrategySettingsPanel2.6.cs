@@ -4,8 +4,6 @@ namespace StrategyPanels
 {
     internal sealed partial class StrategySettingsPanel2 : UserControl
     {
-        private Label statusLabel;
-
         [System.Security.SecuritySafeCritical]
         internal static string FormatMessage<T0>(T0 format, object[] args, short seed, char key) where T0 : class
         {

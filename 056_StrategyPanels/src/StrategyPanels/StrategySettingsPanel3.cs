@@ -15,7 +15,7 @@ using System.Windows.Forms;
 
 namespace StrategyPanels
 {
-	internal sealed class StrategySettingsPanel3 : UserControl
+	internal sealed partial class StrategySettingsPanel3 : UserControl
     {
         protected StrategyContext StrategyContext;
         private bool _syncCheckBoxes = true;

@@ -123,18 +123,9 @@ namespace StrategyPanels
         }
     }
 
+    // The proxy holder StrategyPartControl and BasketWarningForm call (its members are in no file).
     internal static partial class TradesPanel
     {
-        // StrategySettingsPanel3.2's parts: its components, the hosted selector, the moneyness label and radio boxes and their panel.
-        internal sealed class ControlBag
-        {
-            public IContainer components;
-            public UnderlyingSelector Host;
-            public Label label;
-            public DevComponents.DotNetBar.Controls.CheckBoxX firstCheckBox;
-            public DevComponents.DotNetBar.Controls.CheckBoxX secondCheckBox;
-            public DevComponents.DotNetBar.PanelEx panel;
-        }
     }
 
     internal sealed partial class StrategyPanel

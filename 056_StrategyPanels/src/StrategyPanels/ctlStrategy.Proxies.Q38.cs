@@ -159,7 +159,7 @@ namespace StrategyPanels
         }
     }
 
-    internal static partial class StrategyEditorControl
+    internal sealed partial class StrategyEditorControl
     {
         internal static void CancelHedgeChanges<T0>(T0 view, int key1, int key2) where T0 : ctlViewHedging
         {
@@ -178,7 +178,7 @@ namespace StrategyPanels
 
 namespace StrategyPanels
 {
-    internal static partial class SecurityBasketControl
+    internal sealed partial class SecurityBasketControl
     {
         // ctlStrategy.11's recalculation tick: takes the flag from the expected value to the new one and says whether it did.
         internal static bool TestAndSetFlag<T0>(T0 flag, bool expected, bool value, int key1, char key2) where T0 : calneVo.ThreadSafeBool
@@ -335,7 +335,7 @@ namespace StrategyPanels
         }
     }
 
-    internal static partial class SecurityBasketControl
+    internal sealed partial class SecurityBasketControl
     {
         internal static Security GetThresholdsOption<T0>(T0 view, int key1, int key2) where T0 : ctlViewHedging
         {
@@ -343,7 +343,7 @@ namespace StrategyPanels
         }
     }
 
-    internal static partial class StrategyEditorControl
+    internal sealed partial class StrategyEditorControl
     {
         internal static void AssignThresholds<T0, T1>(T0 view, T1 option, int key1, char key2) where T0 : ctlViewHedging where T1 : Security
         {
@@ -516,7 +516,7 @@ namespace StrategyPanels
         }
     }
 
-    internal static partial class SecurityBasketControl
+    internal sealed partial class SecurityBasketControl
     {
         internal static void AddFormClosingHandler<T0, T1>(T0 form, T1 handler, int key1, char key2) where T0 : System.Windows.Forms.Form where T1 : Delegate
         {

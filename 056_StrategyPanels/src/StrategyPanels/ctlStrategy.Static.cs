@@ -13,7 +13,7 @@ using galdaLio;
 
 namespace StrategyPanels
 {
-    internal sealed partial class StrategyPanel : UserControl
+    internal sealed partial class StrategyEditorControl : UserControl
     {
         private IContainer components;
         

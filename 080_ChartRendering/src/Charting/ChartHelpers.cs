@@ -35,8 +35,8 @@ namespace Charting
         internal static extern bool PostMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam);
     }
 
-    // The candle-footprint price style's renderer (StockChartControl.PriceStyle); its drawing members are not in the tree.
-    internal sealed class MathHelpers2 : SeriesIndicator
+    // The footprint price style's renderer (StockChartControl.PriceStyle); its drawing members are in MathHelpers2.cs.
+    internal sealed partial class MathHelpers2 : SeriesIndicator
     {
         internal static float Min(float first, float second, char key, int salt) => Math.Min(first, second);
         internal static float MinOf(float first, float second, char key, int salt) => Math.Min(first, second);
