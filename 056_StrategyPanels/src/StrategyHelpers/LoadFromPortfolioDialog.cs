@@ -27,7 +27,7 @@ namespace StrategyHelpers
 		private beeDoubleInput dblPriceOffset;
 		private Label lblExpiration;
 		private DateTimeInput dtiExpiration;
-		private frmLoadFromPortfolio.FormParts dialogButtons;
+		private ControlSet dialogButtons;
 
 		static LoadFromPortfolioDialog()
 		{

@@ -3,9 +3,10 @@
 // partial, and their bodies call members no built file holds): ctlStrategyEvaluatorCompound.StrategyAnalysisView
 // (ctlStrategyEvaluatorCompound.cs), SymbolGridControl.OptionChainLoadClosure (SymbolGridControl.7.cs),
 // AnalysisExportControl.AnalysisState (AnalysisExportControl.8.cs), PayoffChartPanel.PanelState (PayoffChartPanel.13.cs).
+// ctlStrategyEvaluatorCompound is public and not sealed as in its own file, since 056's files hold fields of it and take it as a constraint (Q54).
 namespace IxroLio.Tools
 {
-    internal sealed partial class ctlStrategyEvaluatorCompound
+    public partial class ctlStrategyEvaluatorCompound
     {
         internal enum StrategyAnalysisView
         {
