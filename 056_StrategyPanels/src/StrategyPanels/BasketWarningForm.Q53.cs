@@ -5,7 +5,7 @@ namespace StrategyPanels
 {
 	internal sealed partial class BasketWarningForm
 	{
-		// Moved here from BasketWarningForm.cs (Q53): the state of the strategy legs panel
+		// Moved here from BasketWarningForm.cs (Q53): the state of the strategy dividends panel
 		// StrategyEditorControl (StrategyPanel.11.cs, ctlStrategy.Static.cs). Its button field was
 		// named Button where the panel's designer sets and reads DividendsButton.
 		[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]

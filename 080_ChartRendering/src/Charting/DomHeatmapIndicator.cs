@@ -126,8 +126,9 @@ namespace Charting
                         }
 
                         // A running average of exactly zero means nothing has been accumulated
-                        // since OnStop cleared it, so the first snapshot seeds both the average
-                        // and the deviation directly instead of being blended in.
+                        // since this renderer was made (a new one for each switch to the style), so
+                        // the first snapshot seeds both the average and the deviation directly
+                        // instead of being blended in.
                         if (Math.Abs(volumeAverage) < double.Epsilon)
                         {
                             volumeAverage = mean;
@@ -151,7 +152,7 @@ namespace Charting
                         // before any bin is built.
                         strongThreshold = volumeAverage + 1d * volumeDeviation;
                         significantThreshold = volumeAverage + 2d * volumeDeviation;
-                                                regularThreshold = volumeAverage * 0.25;
+                        regularThreshold = volumeAverage * 0.25;
                     }
                 }
 

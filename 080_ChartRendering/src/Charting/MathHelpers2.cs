@@ -396,8 +396,7 @@ namespace Charting
 				}
 			}
 
-			// This is stored for GetPriceRange and the total text positions. GetPriceRange
-			// therefore uses the value from the previous draw.
+			// This is stored for the total text positions.
 			halfLevelHeight = maxHalfHeight;
 
 			foreach (var level in times)
