@@ -69,7 +69,7 @@ namespace Tests.StepN067b
             SymbolSelection future = Assert.Single(chain);
             Assert.Equal(new object[] { "ES", "FUT", "CME", "USD", 551601561, 50.0 },
                 new object[] { future.Symbol, future.SecurityType, future.Exchange, future.Currency, future.ContractID, future.PointValue });
-            Assert.Equal(new DateTime(2026, 12, 18), future.Expiry.Date);
+            Assert.Equal(Expiry, future.Expiry.Date);
             Assert.Equal(new[] { "91", "67" }, requests.First(r => r[0] == "91"));
             Assert.Equal(new[] { 0.25, 0.5, 0.001 }, ticks);
         }
@@ -107,6 +107,9 @@ namespace Tests.StepN067b
             Assert.True(feed.CompareRealtimeSymbols(put, put2) < 0);
         }
 
+        /// <summary>The listener's future expires a year from today: the chain skips expired contracts.</summary>
+        private static readonly DateTime Expiry = DateTime.Today.AddYears(1);
+
         /// <summary>Answers the handshake, the account list and contract details requests as TWS (server version 176) does.</summary>
         private static void Serve(TcpListener listener, List<List<string>> requests, CancellationToken stop)
         {
@@ -131,9 +134,9 @@ namespace Tests.StepN067b
                             WriteFrame(stream, Fields("15", "1", "DU123"));
                             break;
                         case "9": // REQ_CONTRACT_DATA: CONTRACT_DATA then CONTRACT_DATA_END
-                            WriteFrame(stream, Fields("10", request[2], "ES", "FUT", "20261218", "0", "", "CME", "USD", "ESZ6", "ES", "ES", "551601561",
+                            WriteFrame(stream, Fields("10", request[2], "ES", "FUT", Expiry.ToString("yyyyMMdd"), "0", "", "CME", "USD", "ESZ6", "ES", "ES", "551601561",
                                 "0.25", "50", "LMT,MKT", "CME", "1", "11004968", "E-mini S&P 500", "", "202612", "", "", "", "US/Central", "", "", "", "0", "0",
-                                "1", "ES", "IND", "67", "20261218", "", "1", "1", "1"));
+                                "1", "ES", "IND", "67", Expiry.ToString("yyyyMMdd"), "", "1", "1", "1"));
                             WriteFrame(stream, Fields("52", "1", request[2]));
                             break;
                         case "91": // REQ_MARKET_RULE: two price bands
