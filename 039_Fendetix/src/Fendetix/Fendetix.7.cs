@@ -116,18 +116,18 @@ namespace Fendetix
 
             var platform = Request.SymbolSelection.SecurityType == "crypto";
 
-            var rate = Request as OrderAmountRequest;
+            var rate = Request as FendetixClient.ByteTables;
             if (rate == null)
                 return null;
 
             var symbol = Request.SymbolSelection.Symbol;
-            double amount = rate.GetTotalAmount();
+            double amount = rate.OrderAmount;
             // NaN is rejected before the request because it would pass into the request and all
             // later sign checks.
             if (double.IsNaN(amount))
                 return null;
 
-            double price = rate.GetStoredAmount();
+            double price = rate.CachedAmount;
             // This also rejects NaN, since every comparison with NaN is false.
             if (!(price > 0))
                 return null;

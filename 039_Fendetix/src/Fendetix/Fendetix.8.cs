@@ -139,7 +139,7 @@ namespace Fendetix
             notification = null;
             Error = string.Empty;
 
-            var f = Request as OrderAmountRequest;
+            var f = Request as FendetixClient.ByteTables;
             if (f == null)
             {
                 return false;
@@ -157,7 +157,7 @@ namespace Fendetix
 
             // A total amount of zero (either sign) is rejected; these early returns leave Error
             // empty and notification null.
-            if (Math.Abs(f.GetTotalAmount()) < double.Epsilon)
+            if (Math.Abs(f.OrderAmount) < double.Epsilon)
             {
                 return false;
             }
@@ -182,13 +182,13 @@ namespace Fendetix
                 Symbol = Request.SymbolSelection
             };
 
-            var volume = f.GetCachedLimitPrice();
+            var volume = f.CachedLimitPrice;
             if (volume.HasValue)
             {
                 notification.RequestPrice = volume.Value;
             }
 
-            volume = f.GetCachedStopPrice();
+            volume = f.CachedStopPrice;
             if (volume.HasValue)
             {
                 notification.RequestTrigger = volume.Value;

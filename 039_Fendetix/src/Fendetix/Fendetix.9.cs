@@ -14,7 +14,7 @@ namespace Fendetix
         /// </summary>
         public bool SendPreparedOrder(OrderRequest Request, Guid OrderID, out string Error)
         {
-            OrderAmountRequest req;
+            FendetixClient.ByteTables req;
 
             Error = string.Empty;
             if (this.client == null || !this.client.IsConnected())
@@ -24,14 +24,14 @@ namespace Fendetix
                 return false;
             }
 
-            if (!(Request is OrderAmountRequest))
+            if (!(Request is FendetixClient.ByteTables))
             {
                 Error = "Order Request is NULL...";
                 Logger.DFFendetix.Error(Error);
                 return false;
             }
 
-            req = Request as OrderAmountRequest;
+            req = Request as FendetixClient.ByteTables;
 
             SingleRealMarketOrder order = RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder;
 
@@ -66,13 +66,13 @@ namespace Fendetix
                 return false;
             }
 
-            double amount = req.GetTotalAmount();
+            double amount = req.OrderAmount;
             // A NaN total amount means the amount could not be worked out. The order is rejected
-            // with the order type name as its message, and the status handler is told, but the
+            // with the amount's validation message, and the status handler is told, but the
             // client is never called.
             if (double.IsNaN(amount))
             {
-                Error = req.GetOrderTypeName();
+                Error = req.ValidationMessage;
                 order.SetOrderStatus(OrderStatus.NoExec, Error);
                 OrderStatusNotificationHandler orderStatusChanged = this.orderStatusHandler;
                 orderStatusChanged?.Invoke(this, order);
@@ -85,7 +85,7 @@ namespace Fendetix
             this.isEnabled.Value = false;
             try
             {
-                object obj = this.client.PlaceOrder(order.ID, order.Symbol.Symbol, req.GetUseAmountCache(), req.GetUseQuantityCache(), amount, req.Quantity, req.GetCachedLimitPrice(), req.GetCachedStopPrice(), req.BrokerOrderType, out FendetixError gerror);
+                object obj = this.client.PlaceOrder(order.ID, order.Symbol.Symbol, req.SymbolSelection?.UseAmountAsQuantity == true, req.ContractSizeApplied, amount, req.Quantity, req.CachedLimitPrice, req.CachedStopPrice, req.BrokerOrderType, out FendetixError gerror);
                 TradingBuySellResult result = obj as TradingBuySellResult;
                 if (result == null)
                 {

@@ -117,88 +117,8 @@ namespace App.Trading
         internal static int GetCurrencyCode(string currency, string key, char key1, int key2) => SymbolMapper.FindCurrency(currency)?.Checksum ?? -1;
     }
 
-    /// <summary>
-    /// The feed's order request: its amount in the exchange's terms (signed, NaN with a message when below the minimum) and
-    /// the prices and flags the order is placed with, worked out on each GetTotalAmount (as FendetixClient.ByteTables does).
-    /// </summary>
-    internal sealed partial class OrderAmountRequest : OrderRequest
+    internal sealed partial class OrderAmountRequest
     {
-        private string validationMessage;
-        private double? cachedLimitPrice;
-        private double? cachedStopPrice;
-        private double cachedAmount = double.NaN;
-        private bool contractSizeApplied;
-
-        internal string GetOrderTypeName() => validationMessage;
-        internal double? GetCachedLimitPrice() => cachedLimitPrice;
-        internal double? GetCachedStopPrice() => cachedStopPrice;
-        /// <summary>The reference price: limit, then stop, then last trade, then bid/ask average.</summary>
-        internal double GetStoredAmount() => cachedAmount;
-        /// <summary>The quantity is the amount itself (the symbol trades amounts).</summary>
-        internal bool GetUseAmountCache() => SymbolSelection != null && SymbolSelection.UseAmountAsQuantity;
-        /// <summary>The amount was scaled by the index price (crypto contracts).</summary>
-        internal bool GetUseQuantityCache() => contractSizeApplied;
-
-        internal double GetTotalAmount()
-        {
-            double sign = Side == Side.Buy || Side == Side.BuyToCover || Side == Side.BuyToOpen ? 1.0 : -1.0;
-            contractSizeApplied = false;
-            cachedLimitPrice = null;
-            cachedStopPrice = null;
-            if (BrokerOrderType == global::Fendetix.Fendetix.agWebOrderType.agWebOrderLimit.ToString())
-            {
-                if (LimitPrice.HasValue && LimitPrice.Value.IsValidPrice())
-                    cachedLimitPrice = LimitPrice;
-            }
-            else if (BrokerOrderType == global::Fendetix.Fendetix.agWebOrderType.agWebOrderStop.ToString())
-            {
-                if (StopPrice.HasValue && StopPrice.Value.IsValidPrice())
-                    cachedStopPrice = StopPrice;
-            }
-            cachedAmount = cachedLimitPrice ?? double.NaN;
-            if (!cachedAmount.IsValidPrice())
-            {
-                if (cachedStopPrice.HasValue)
-                    cachedAmount = cachedStopPrice.Value;
-                if (!cachedAmount.IsValidPrice() && SymbolSelection != null && TickCache.GetCacheDataByKey(SymbolSelection.Identifier) is Tick tick)
-                {
-                    cachedAmount = tick.TryGetLast();
-                    if (!cachedAmount.IsValidPrice())
-                        cachedAmount = tick.TryGetBidAskAverage();
-                }
-            }
-            if (SymbolSelection != null && SymbolSelection.UseAmountAsQuantity)
-            {
-                double quantity = Quantity * sign;
-                if (SymbolSelection.OrdersQuantityBlockSize.IsValidPrice())
-                    quantity = calneVo.Extensions.RoundTick(Math.Abs(quantity), SymbolSelection.OrdersQuantityBlockSize) * Math.Sign(quantity);
-                if (SymbolSelection.MinimumAmount.IsValidPrice() && Math.Abs(quantity) < SymbolSelection.MinimumAmount)
-                {
-                    validationMessage = SymbolSelection.MinimumAmount.ToCurrencyString(SymbolSelection.CurrencySymbol);
-                    return double.NaN;
-                }
-                return quantity;
-            }
-            if (SymbolSelection != null && SymbolSelection.SecurityType.Trim().ToLower() == "crypto")
-            {
-                contractSizeApplied = true;
-                double indexPrice = global::Fendetix.Fendetix.ParseAmount(SymbolMapper.ResolveSymbol(SymbolSelection.Symbol));
-                if (indexPrice.IsValidPrice())
-                    sign *= indexPrice;
-            }
-            double amount = Quantity * sign;
-            if (SymbolSelection != null && SymbolSelection.MinimumAmount.IsValidPrice())
-            {
-                if (Math.Abs(amount) < SymbolSelection.MinimumAmount)
-                {
-                    validationMessage = SymbolSelection.MinimumAmount.ToCurrencyString(SymbolSelection.CurrencySymbol);
-                    return double.NaN;
-                }
-                amount = calneVo.Extensions.RoundTick(Math.Abs(amount), SymbolSelection.MinimumAmount) * Math.Sign(amount);
-            }
-            return amount;
-        }
-
         internal static int GetDecimalPrecision(double value, int key1, int key2) => (decimal.GetBits((decimal)value)[3] >> 16) & 0xFF;
         internal static void SetHistoricalSymbol(SymbolSelection selection, SymbolSelection historical, int key1, int key2) => selection.HistoricalDataSymbol = historical;
         internal static int GetDepthRowCount(MarketDepth depth, int key1, int key2) => depth.BaseCurrencyDecimalDigits;
@@ -372,7 +292,7 @@ namespace Fendetix
         {
             if (Selection == null || Quantity == 0.0)
                 return null;
-            var request = new OrderAmountRequest
+            var request = new FendetixClient.ByteTables
             {
                 SymbolSelection = Selection,
                 Quantity = Math.Abs(Quantity),

@@ -46,28 +46,28 @@ namespace FendetixClient
 			this.CachedStopPrice = null;
 
 			string brokerOrderType = this.BrokerOrderType;
-			if (brokerOrderType == ControlHelperB.DecodeString(typeof(GetLastTradesByInstrumentNameResultItem), 243690944, 2, 2))
+			if (brokerOrderType == App.Trading.ChartOrderPanel.ResolveCachedText(2, 243690944, 2, typeof(GetLastTradesByInstrumentNameResultItem)))
 			{
-				if (calneVo.Extensions.IsValidPrice(this.LimitPrice))
+				if (calneVo.Extensions.IsValidPrice(this.LimitPrice ?? double.NaN))
 				{
 					this.CachedLimitPrice = this.LimitPrice;
 				}
 			}
-			else if (brokerOrderType == AssemblyAccess.ReadString(typeof(CtlOptionDOM.Helper), 2, 6, 832775804))
+			else if (brokerOrderType == App.Trading.ChartOrderPanel.ResolveCachedText(2, 832775804, 6, typeof(ByteTables)))
 			{
-				if (calneVo.Extensions.IsValidPrice(this.StopPrice))
+				if (calneVo.Extensions.IsValidPrice(this.StopPrice ?? double.NaN))
 				{
 					this.CachedStopPrice = this.StopPrice;
 				}
-				if (calneVo.Extensions.IsValidPrice(this.LimitPrice))
+				if (calneVo.Extensions.IsValidPrice(this.LimitPrice ?? double.NaN))
 				{
 					this.CachedLimitPrice = this.LimitPrice;
 				}
 			}
-			else if (brokerOrderType != Fendetix.Properties.Resources.GetText(5, null, 356906014)
-				&& brokerOrderType == AssemblyAccess.ReadResourceString(15394249, 0, 10, 1))
+			else if (brokerOrderType != App.Trading.StringResolver.DecodeString(5, null, 356906014, 0)
+				&& brokerOrderType == App.Trading.StringResolver.DecodeString(null, null, 15394249, 10))
 			{
-				if (calneVo.Extensions.IsValidPrice(this.StopPrice))
+				if (calneVo.Extensions.IsValidPrice(this.StopPrice ?? double.NaN))
 				{
 					this.CachedStopPrice = this.StopPrice;
 				}
@@ -108,23 +108,23 @@ namespace FendetixClient
 				double quantity = this.Quantity * sign;
 				if (calneVo.Extensions.IsValidPrice(this.SymbolSelection.OrdersQuantityBlockSize))
 				{
-					quantity = Guards.RoundToStep(Math.Abs(quantity), this.SymbolSelection.OrdersQuantityBlockSize, 'S', 65) * JsonRestSerializer.GetSign(quantity, 'Ơ', 'ơ');
+					quantity = calneVo.Extensions.RoundTick(Math.Abs(quantity), this.SymbolSelection.OrdersQuantityBlockSize) * Math.Sign(quantity);
 				}
 				// The minimum is checked after rounding, so rounding can push a valid input below
 				// it.
 				if (calneVo.Extensions.IsValidPrice(this.SymbolSelection.MinimumAmount) && Math.Abs(quantity) < this.SymbolSelection.MinimumAmount)
 				{
-					this.ValidationMessage = string.Format(InstrumentBuilder.LookupString(8, 787916796, 0, typeof(SubscriptionManager.ClientOptions)), calneVo.Extensions.ToCurrencyString(this.SymbolSelection.MinimumAmount, this.SymbolSelection.CurrencySymbol));
+					this.ValidationMessage = string.Format(App.Trading.ChartOrderPanel.ResolveCachedText(8, 787916796, 0, typeof(ByteTables)), calneVo.Extensions.ToCurrencyString(this.SymbolSelection.MinimumAmount, this.SymbolSelection.CurrencySymbol));
 					return double.NaN;
 				}
 				return quantity;
 			}
 
 			double orderQuantity = this.Quantity;
-			if (this.SymbolSelection != null && this.SymbolSelection.SecurityType.Trim().ToLower() == InstrumentMapper.DecodeString(null, null, 1197919793, 6))
+			if (this.SymbolSelection != null && this.SymbolSelection.SecurityType.Trim().ToLower() == App.Trading.StringResolver.DecodeString(null, null, 1197919793, 6))
 			{
 				this.ContractSizeApplied = true;
-				double indexPrice = Fendetix.Fendetix.GetIndexPrice(Fendetix.Fendetix.GetIndexName(this.SymbolSelection));
+				double indexPrice = Fendetix.Fendetix.ParseAmount(App.Trading.SymbolMapper.ResolveSymbol(this.SymbolSelection.Symbol));
 				if (calneVo.Extensions.IsValidPrice(indexPrice))
 				{
 					// For this security type the quantity is scaled by the index price; if the
@@ -139,7 +139,7 @@ namespace FendetixClient
 				// to MinimumAmount steps then keeps the sign.
 				if (Math.Abs(amount) < this.SymbolSelection.MinimumAmount)
 				{
-					this.ValidationMessage = string.Format(InstrumentBuilder.LookupString(6, 787916786, 9, typeof(BaseResponse)), calneVo.Extensions.ToCurrencyString(this.SymbolSelection.MinimumAmount, this.SymbolSelection.CurrencySymbol));
+					this.ValidationMessage = string.Format(App.Trading.ChartOrderPanel.ResolveCachedText(6, 787916786, 9, typeof(BaseResponse)), calneVo.Extensions.ToCurrencyString(this.SymbolSelection.MinimumAmount, this.SymbolSelection.CurrencySymbol));
 					return double.NaN;
 				}
 				amount = calneVo.Extensions.RoundTick(Math.Abs(amount), this.SymbolSelection.MinimumAmount) * Math.Sign(amount);
@@ -153,7 +153,7 @@ namespace FendetixClient
 		/// </summary>
 		public override double GetDisplayOrderAmount(double sideQuantity = 0.0, double Price = 0.0)
 		{
-			if (this.SymbolSelection != null && this.SymbolSelection.SecurityType.Trim().ToLower() == InstrumentMapper.DecodeString(null, null, 1197919794, 5))
+			if (this.SymbolSelection != null && this.SymbolSelection.SecurityType.Trim().ToLower() == App.Trading.StringResolver.DecodeString(null, null, 1197919794, 5))
 			{
 				return this.GetOrderAmount(sideQuantity, Price);
 			}
@@ -170,7 +170,7 @@ namespace FendetixClient
 				price = Price;
 				return quantity * price;
 			}
-			price = calneVo.Extensions.IsValidPrice(this.LimitPrice) ? this.LimitPrice : this.StopPrice;
+			price = calneVo.Extensions.IsValidPrice(this.LimitPrice ?? double.NaN) ? this.LimitPrice.Value : this.StopPrice ?? double.NaN;
 			if (!calneVo.Extensions.IsValidPrice(price))
 			{
 				Tick tick = TickCache.GetCacheDataByKey(this.SymbolSelection.Identifier) as Tick;
@@ -195,12 +195,12 @@ namespace FendetixClient
 		/// </summary>
 		public override double? GetDisplayOrderAmountSecondCurrency(out string displayCurrency, double Price = 0.0, double SecondPrice = 0.0)
 		{
-			if (this.SymbolSelection != null && this.SymbolSelection.SecurityType.Trim().ToLower() == InstrumentMapper.DecodeString(null, null, 1197919807, 8))
+			if (this.SymbolSelection != null && this.SymbolSelection.SecurityType.Trim().ToLower() == App.Trading.StringResolver.DecodeString(null, null, 1197919807, 8))
 			{
-				displayCurrency = Fendetix.Properties.Resources.GetText(8, null, 356906009);
+				displayCurrency = App.Trading.StringResolver.DecodeString(8, null, 356906009, 0);
 				// Price and SecondPrice are passed on as sideQuantity and Price respectively.
 				double amount = this.GetDisplayOrderAmount(Price, SecondPrice);
-				double rate = Fendetix.Fendetix.GetIndexPrice(Fendetix.Fendetix.GetIndexName(this.SymbolSelection));
+				double rate = Fendetix.Fendetix.ParseAmount(App.Trading.SymbolMapper.ResolveSymbol(this.SymbolSelection.Symbol));
 				return amount * rate;
 			}
 			displayCurrency = null;

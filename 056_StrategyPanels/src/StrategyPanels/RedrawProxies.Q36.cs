@@ -8,13 +8,14 @@ namespace StrategyPanels
 {
     internal sealed partial class PriceFilterDialog
     {
-        // The key XOR 14 is the redraw guard's second test, 16 the control's Enabled; 15 (ctlStrategy.21's chain loop) is
-        // not pinned by any caller and answers false.
+        // The key XOR 14 is the redraw guard's second test, 16 the control's Enabled; 15 (ctlStrategy.21's chain loops,
+        // guarded like the redraws after ImportPosition.FocusControl's IsDisposed) the same second test (H056).
         internal static bool IsControlUsable<T0>(T0 control, int key1, int key2) where T0 : Control
         {
             switch (key1 ^ key2)
             {
                 case 14:
+                case 15:
                     return control.Disposing;
                 case 16:
                     return control.Enabled;

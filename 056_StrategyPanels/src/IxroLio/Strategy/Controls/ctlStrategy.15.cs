@@ -86,12 +86,12 @@ namespace IxroLio.Strategy.Controls
 
 		/// <summary>
 		/// Same flow as AddBinaryOption, but builds a touch call or put and uses
-		/// PendingOptionAction for the deferred volatility step.
+		/// BinaryOptionState for the deferred volatility step.
 		/// </summary>
 		public void AddTouchOption()
 		{
-			PendingOptionAction state = new PendingOptionAction();
-			state.Owner = this;
+			BinaryOptionState state = new BinaryOptionState();
+			state.owner = this;
 			if (strategy == null || strategy.UserDefinedMainUnderlying == null)
 			{
 				return;
@@ -108,7 +108,7 @@ namespace IxroLio.Strategy.Controls
 				{
 					numberFormat = numberFormat + "\u0002*1" + new string('#', priceDigits + 1);
 				}
-				state.TargetOption = null;
+				state.option = null;
 				string priceText = form.LowerPrice().ToString(numberFormat, CultureInfo.CurrentCulture);
 				DateTime expiry = form.SelectedDate();
 				string name = string.Format("{0}, Exp: {1}", priceText, expiry.ToString("d"));
@@ -118,31 +118,31 @@ namespace IxroLio.Strategy.Controls
 				symbol.PointValue = form.UpperPrice();
 				if (form.SelectedSeries() == OptionSeries.CALL)
 				{
-					state.TargetOption = new FXOptionTouchCall();
+					state.option = new FXOptionTouchCall();
 				}
 				else
 				{
-					state.TargetOption = new FXOptionTouchPut();
+					state.option = new FXOptionTouchPut();
 				}
-				((Security)state.TargetOption).Name = name;
-				state.TargetOption.Strike = form.LowerPrice();
-				state.TargetOption.UnderlyingPrice = ((Security)strategy.UserDefinedMainUnderlying).Last;
-				((Security)state.TargetOption).ExpiryDate = form.SelectedDate();
-				state.TargetOption.Exotic = true;
-				state.TargetOption.LowerBarrier = form.LowerPrice();
-				((Security)state.TargetOption).ExoticPayout_AssetCurrency = form.UpperPrice();
-				((Security)state.TargetOption).Symbol = symbol;
-				if (state.TargetOption == null)
+				((Security)state.option).Name = name;
+				state.option.Strike = form.LowerPrice();
+				state.option.UnderlyingPrice = ((Security)strategy.UserDefinedMainUnderlying).Last;
+				((Security)state.option).ExpiryDate = form.SelectedDate();
+				state.option.Exotic = true;
+				state.option.LowerBarrier = form.LowerPrice();
+				((Security)state.option).ExoticPayout_AssetCurrency = form.UpperPrice();
+				((Security)state.option).Symbol = symbol;
+				if (state.option == null)
 				{
 					return;
 				}
-				((Security)state.TargetOption).SetFixedPriceDecimalDigits(8);
-				((Security)state.TargetOption).SetFixedMinTick(1E-08);
-				// Passed by ref, so ComputeVolatility sees the reference AddOption leaves in
-				// TargetOption.
-				strategy.UserDefinedMainUnderlying.AddOption(ref state.TargetOption);
+				((Security)state.option).SetFixedPriceDecimalDigits(8);
+				((Security)state.option).SetFixedMinTick(1E-08);
+				// Passed by ref, so ScheduleOptionVolatility sees the reference AddOption leaves in
+				// option.
+				strategy.UserDefinedMainUnderlying.AddOption(ref state.option);
 				m_fullRedrawRequired = true;
-				strategy.AddRunOnceAction(new Action(state.ComputeVolatility));
+				strategy.AddRunOnceAction(new Action(state.ScheduleOptionVolatility));
 			}
 		}
 	}

@@ -26,8 +26,8 @@ namespace IxroLio.Strategy.Controls
         {
             // Builds a double-touch option from the price range, step price and date chosen in the
             // dialog, adds it to the main underlying and schedules its volatility computation.
-            DoubleTouchState state = new DoubleTouchState();
-            state.Owner = this;
+            BinaryOptionState state = new BinaryOptionState();
+            state.owner = this;
             // Nothing is added without a strategy and a user-defined main underlying; the state
             // object made above is then simply dropped.
             if (strategy == null || strategy.UserDefinedMainUnderlying == null)
@@ -61,33 +61,33 @@ namespace IxroLio.Strategy.Controls
                 symbol.LotSize = 1d;
                 symbol.PointValue = dialog.StepPrice;
 
-                state.TargetOption = new FXOptionDoubleTouch();
-                IxroLio.Strategy.Resources.ctlBasket.SetName<string, Security>(state.TargetOption, description, 398, 478);
-                FrmAddOTCVanilla.ApplyOptionPrices<Option>(state.TargetOption, SecurityBasketControl.GetSecurityValue<Security>(strategy.UserDefinedMainUnderlying, '̠', 802), 178, '¥');
-                FrmFutureOptionWarning.SetExpiryDate<Security>(state.TargetOption, dialog.SelectedDate, 601, 'ɕ');
-                StrategyParametersForm.SetOptionExotic<Option>(state.TargetOption, true, 'µ', 'ß');
+                state.option = new FXOptionDoubleTouch();
+                IxroLio.Strategy.Resources.ctlBasket.SetName<string, Security>(state.option, description, 398, 478);
+                FrmAddOTCVanilla.ApplyOptionPrices<Option>(state.option, SecurityBasketControl.GetSecurityValue<Security>(strategy.UserDefinedMainUnderlying, '̠', 802), 178, '¥');
+                FrmFutureOptionWarning.SetExpiryDate<Security>(state.option, dialog.SelectedDate, 601, 'ɕ');
+                StrategyParametersForm.SetOptionExotic<Option>(state.option, true, 'µ', 'ß');
                 // The strike is the midpoint of the two barriers, e.g. barriers 1.0800 and 1.1000
                 // give a strike of 1.0900; the barriers themselves are the dialog's lower and
                 // upper prices.
-                state.TargetOption.Strike = (dialog.LowerPrice + dialog.UpperPrice) / 2d;
-                state.TargetOption.LowerBarrier = dialog.LowerPrice;
-                state.TargetOption.UpperBarrier = dialog.UpperPrice;
-                ((Security)state.TargetOption).ExoticPayout_AssetCurrency = dialog.StepPrice;
-                ((Security)state.TargetOption).Symbol = symbol;
-                ((Security)state.TargetOption).SetFixedPriceDecimalDigits(8);
-                ((Security)state.TargetOption).SetFixedMinTick(1e-08);
+                state.option.Strike = (dialog.LowerPrice + dialog.UpperPrice) / 2d;
+                state.option.LowerBarrier = dialog.LowerPrice;
+                state.option.UpperBarrier = dialog.UpperPrice;
+                ((Security)state.option).ExoticPayout_AssetCurrency = dialog.StepPrice;
+                ((Security)state.option).Symbol = symbol;
+                ((Security)state.option).SetFixedPriceDecimalDigits(8);
+                ((Security)state.option).SetFixedMinTick(1e-08);
 
                 // Here the state's own field is passed by ref, so if AddOption replaces the
-                // instance, state.TargetOption follows it and the deferred volatility step works
+                // instance, state.option follows it and the deferred volatility step works
                 // on the added option.
-                strategy.UserDefinedMainUnderlying.AddOption(ref state.TargetOption);
+                strategy.UserDefinedMainUnderlying.AddOption(ref state.option);
                 // Adding an option changes the set of positions, so the next paint must redraw
                 // everything rather than update incrementally.
                 m_fullRedrawRequired = true;
                 // Volatility is not computed now but queued as a run-once action on the strategy,
                 // so it runs after the option is part of the underlying; the state object carries
                 // the target option and this control as owner into that later call.
-                strategy.AddRunOnceAction(new Action(state.ComputeVolatility));
+                strategy.AddRunOnceAction(new Action(state.ScheduleOptionVolatility));
             }
         }
 
@@ -98,8 +98,8 @@ namespace IxroLio.Strategy.Controls
         {
             // Same flow as the double-touch case, but the dialog is opened with true and a
             // double-no-touch option is created.
-            DoubleNoTouchState state = new DoubleNoTouchState();
-            state.Owner = this;
+            BinaryOptionState state = new BinaryOptionState();
+            state.owner = this;
             if (strategy == null || strategy.UserDefinedMainUnderlying == null)
                 return;
 
@@ -123,27 +123,27 @@ namespace IxroLio.Strategy.Controls
                 symbol.LotSize = 1d;
                 symbol.PointValue = dialog.StepPrice;
 
-                state.TargetOption = new FXOptionDoubleNoTouch();
-                IxroLio.Strategy.Resources.ctlBasket.SetName<string, Security>(state.TargetOption, description, 619, 571);
-                FrmAddOTCVanilla.ApplyOptionPrices<Option>(state.TargetOption, SecurityBasketControl.GetSecurityValue<Security>(strategy.UserDefinedMainUnderlying, 'ǒ', 464), 271, 'Ę');
-                FrmFutureOptionWarning.SetExpiryDate<Security>(state.TargetOption, dialog.SelectedDate, 353, 'ŭ');
-                StrategyParametersForm.SetOptionExotic<Option>(state.TargetOption, true, 'μ', 'ϖ');
-                FrmAddOTCVanilla.ApplyOptionPrices<Option>(state.TargetOption, (dialog.LowerPrice + dialog.UpperPrice) / 2d, 687, 'ʹ');
-                Basket.ctlBasket.SetBarriers<Option>(state.TargetOption, dialog.LowerPrice, '̵', 807);
-                ((Option)state.TargetOption).UpperBarrier = dialog.UpperPrice;
-                ((Security)state.TargetOption).ExoticPayout_AssetCurrency = dialog.StepPrice;
-                ((Security)state.TargetOption).Symbol = symbol;
+                state.option = new FXOptionDoubleNoTouch();
+                IxroLio.Strategy.Resources.ctlBasket.SetName<string, Security>(state.option, description, 619, 571);
+                FrmAddOTCVanilla.ApplyOptionPrices<Option>(state.option, SecurityBasketControl.GetSecurityValue<Security>(strategy.UserDefinedMainUnderlying, 'ǒ', 464), 271, 'Ę');
+                FrmFutureOptionWarning.SetExpiryDate<Security>(state.option, dialog.SelectedDate, 353, 'ŭ');
+                StrategyParametersForm.SetOptionExotic<Option>(state.option, true, 'μ', 'ϖ');
+                FrmAddOTCVanilla.ApplyOptionPrices<Option>(state.option, (dialog.LowerPrice + dialog.UpperPrice) / 2d, 687, 'ʹ');
+                Basket.ctlBasket.SetBarriers<Option>(state.option, dialog.LowerPrice, '̵', 807);
+                ((Option)state.option).UpperBarrier = dialog.UpperPrice;
+                ((Security)state.option).ExoticPayout_AssetCurrency = dialog.StepPrice;
+                ((Security)state.option).Symbol = symbol;
 
                 // AddOption takes the option by ref, so a local copy of the target is passed here;
-                // any reassignment by AddOption lands in this local and not in state.TargetOption,
+                // any reassignment by AddOption lands in this local and not in state.option,
                 // which the volatility action later reads.
-                Option option = state.TargetOption;
-                ((Security)state.TargetOption).SetFixedPriceDecimalDigits(8);
-                ((Security)state.TargetOption).SetFixedMinTick(1e-08);
+                Option option = state.option;
+                ((Security)state.option).SetFixedPriceDecimalDigits(8);
+                ((Security)state.option).SetFixedMinTick(1e-08);
 
                 strategy.UserDefinedMainUnderlying.AddOption(ref option);
                 m_fullRedrawRequired = true;
-                strategy.AddRunOnceAction(new Action(state.ComputeVolatility));
+                strategy.AddRunOnceAction(new Action(state.ScheduleOptionVolatility));
             }
         }
 

@@ -67,7 +67,7 @@ namespace IxroLio.Strategy.Controls
                     // The sender is excluded here too, so its own filters are not reapplied.
                     if (c is ctlChain otherChain && !ImportPosition.FocusControl<Control>(otherChain, 570, 589) && !PriceFilterDialog.IsControlUsable<Control>(otherChain, 643, 652) && otherChain != chain)
                     {
-                        otherChain.SetAllFilters(StrategySettingsControl.ChainStrikeCount<ctlChain>(chain, 400, 420), StrategySettingsControl.ChainStrikeCount<ctlChain>(chain, 627, 582), expiries, strikes);
+                        otherChain.SetAllFilters(((ctlChain)chain).NumExpiries, ((ctlChain)chain).NumStrikesFromATM, expiries, strikes);
                     }
                 }
 
@@ -77,7 +77,7 @@ namespace IxroLio.Strategy.Controls
                 {
                     if (SecurityBasketControl.GetChainViewSettings<StrategyContext>(strategy, 'ʇ', 'ʍ') != null)
                     {
-                        SecurityBasketControl.GetChainViewSettings<StrategyContext>(strategy, 'ȳ', 'ȹ').NumExpiries = StrategySettingsControl.ChainStrikeCount<ctlChain>(chain, 64, 116);
+                        SecurityBasketControl.GetChainViewSettings<StrategyContext>(strategy, 'ȳ', 'ȹ').NumExpiries = ((ctlChain)chain).NumExpiries;
 
                         // The stored strike count comes from the sender's NumStrikesFromATM, so it
                         // matches the chain the filters were copied from.

@@ -64,10 +64,9 @@ namespace IxroLio.Strategy.Controls
                 if (strategyHost != null && strategyHost.ChainControl != null)
                 {
                     ctlChain chain = portfolioForm.ComparisonView.chain;
-                    // Both the expiry count and the strikes-from-ATM setting are fed from
-                    // ChainStrikeCount on the host chain, so the two follow the same source value.
-                    ctlStrategySettingsPriceFilters.SetChainNumExpiries<ctlChain>(chain, StrategySettingsControl.ChainStrikeCount<ctlChain>(strategyHost.ChainControl, 226, 214), 925, 971);
-                    ExposureGridControl.SetStrikesFromAtm<ctlChain>(chain, StrategySettingsControl.ChainStrikeCount<ctlChain>(strategyHost.ChainControl, 433, 388), '\u00AD', 252);
+                    // The expiry count and the strikes-from-ATM setting are copied from the host chain.
+                    ctlStrategySettingsPriceFilters.SetChainNumExpiries<ctlChain>(chain, strategyHost.ChainControl.NumExpiries, 925, 971);
+                    ExposureGridControl.SetStrikesFromAtm<ctlChain>(chain, strategyHost.ChainControl.NumStrikesFromATM, '\u00AD', 252);
                     frmLoadFromPortfolio.SetSelectedExpiry<ctlChain, OptionChainTradingClassExpirySelection>(chain, Properties.Resources.GetSelectedExpiry<ctlChain>(strategyHost.ChainControl, 1012, 921), 484, 440);
                     chain.SetCustomFilterExpiries(strategyHost.ChainControl.GetCustomFilterExpiries());
                     chain.SetCustomFilterStrikes(strategyHost.ChainControl.GetCustomFilterStrikes());
@@ -116,8 +115,8 @@ namespace IxroLio.Strategy.Controls
                 if (strategyHost != null && strategyHost.ChainControl != null)
                 {
                     ctlChain chain = ((ctlComparison)whatIfControl).chain;
-                    ctlStrategySettingsPriceFilters.SetChainNumExpiries<ctlChain>(chain, StrategySettingsControl.ChainStrikeCount<ctlChain>(strategyHost.ChainControl, 342, 354), 410, 460);
-                    ExposureGridControl.SetStrikesFromAtm<ctlChain>(chain, StrategySettingsControl.ChainStrikeCount<ctlChain>(strategyHost.ChainControl, 448, 501), '\u016E', 319);
+                    ctlStrategySettingsPriceFilters.SetChainNumExpiries<ctlChain>(chain, strategyHost.ChainControl.NumExpiries, 410, 460);
+                    ExposureGridControl.SetStrikesFromAtm<ctlChain>(chain, strategyHost.ChainControl.NumStrikesFromATM, '\u016E', 319);
                     frmLoadFromPortfolio.SetSelectedExpiry<ctlChain, OptionChainTradingClassExpirySelection>(chain, Properties.Resources.GetSelectedExpiry<ctlChain>(strategyHost.ChainControl, 298, 327), 576, 540);
                     chain.SetCustomFilterExpiries(strategyHost.ChainControl.GetCustomFilterExpiries());
                     chain.SetCustomFilterStrikes(strategyHost.ChainControl.GetCustomFilterStrikes());

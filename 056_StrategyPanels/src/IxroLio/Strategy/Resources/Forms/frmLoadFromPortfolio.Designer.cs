@@ -3,7 +3,7 @@ namespace IxroLio.Strategy.Resources.Forms {
 	
 	
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class frmLoadFromPortfolio {
+	internal sealed partial class frmLoadFromPortfolio {
 		private static global::System.Resources.ResourceManager resourceMan;
 		
 		private static global::System.Globalization.CultureInfo resourceCulture;

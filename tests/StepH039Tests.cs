@@ -1,0 +1,31 @@
+using DataFeed;
+using Xunit;
+
+namespace Tests.StepH039
+{
+    /// <summary>
+    /// 039_Fendetix's order request (FendetixClient.ByteTables): the feed's market order of a symbol traded in amounts is
+    /// snapped to the symbol's block size with the order's sign, an amount below the minimum is NaN, and the feed prepares
+    /// the order record from it; sending it stops at the connection (no server).
+    /// </summary>
+    public class FendetixOrderRequestTests
+    {
+        [Fact]
+        public void MarketOrderAmountIsSnappedToTheBlockAndPreparedUpToTheConnection()
+        {
+            var feed = new Fendetix.Fendetix();
+            var symbol = new SymbolSelection { Symbol = "BTC-PERPETUAL", UseAmountAsQuantity = true, OrdersQuantityBlockSize = 5, MinimumAmount = 10 };
+
+            var request = Assert.IsType<FendetixClient.ByteTables>(feed.GetDefaultMarketOrder(symbol, -27));
+            Assert.Equal(-25d, request.OrderAmount);
+            Assert.True(double.IsNaN(((FendetixClient.ByteTables)feed.GetDefaultMarketOrder(symbol, -7)).OrderAmount));
+
+            Assert.True(feed.PrepareOrder(request, out SingleRealMarketOrder order, out string error), error);
+            Assert.Equal(Side.Sell, order.RequestSide);
+            Assert.Equal(27d, order.RequestQuantity);
+            Assert.Null(order.RequestPrice);
+            Assert.False(feed.SendPreparedOrder(request, order.ID, out error));
+            Assert.Equal("Fendetix client isn't connected", error);
+        }
+    }
+}
