@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using elbeRen;
 using galdaLio.Strategies;
 using IxroLio.Payoff.Controls;
+using IxroLio.Strategy.UI;
 using IxroLio.UI;
 
 namespace IxroLio.GammaScalping.Views
@@ -13,11 +14,14 @@ namespace IxroLio.GammaScalping.Views
     // hands its strategy on, keeps the crosshair, zoom and image actions of its payoff charts, and raises the two
     // events the strategy panel listens to. Its content follows the part's own wrappers (GammaScalpingPanel.7 and
     // .10: a ctlChartsCompound whose payoff shows gamma scalping) and its sibling, the hedging view: the settings
-    // and status panel above, the charts below.
+    // and status panel above, the charts below. Its legs grid, 057's CtlStrategyDataCompound (the StrategyDataView
+    // of its field holder, GammaScalpingPanel.11's StrategyLayoutControls), stands between them: the two events are
+    // that grid's, handed on as ctlStrategy's other strategy panels hand on the same pair from it (H049).
     public partial class CtlGammaScalpingView : AbstractPartControl
     {
         private readonly GammaScalpingControls.GammaScalpingPanel settings;
         private readonly ctlChartsCompound charts;
+        private readonly CtlStrategyDataCompound strategyData;
 
         public event EventHandler OnRequestOpenStrategySettings;
         public event OptionCalc.OnCreateOptionsEvaluatorDelegate OnCreateOptionsEvaluator;
@@ -26,8 +30,12 @@ namespace IxroLio.GammaScalping.Views
         {
             charts = new ctlChartsCompound { Dock = DockStyle.Fill };
             charts.payoff.HasGammaScalping = true;
+            strategyData = new CtlStrategyDataCompound { Dock = DockStyle.Top };
+            strategyData.OnRequestOpenStrategySettings += InvokeRequestOpenStrategySettings;
+            strategyData.OnCreateOptionsEvaluator += InvokeCreateOptionsEvaluator;
             settings = new GammaScalpingControls.GammaScalpingPanel { Dock = DockStyle.Top };
             Controls.Add(charts);
+            Controls.Add(strategyData);
             Controls.Add(settings);
         }
 
@@ -40,6 +48,7 @@ namespace IxroLio.GammaScalping.Views
             {
                 base.Strategy = value;
                 settings.Strategy = value;
+                strategyData.Strategy = value;
                 charts.Strategy = value;
             }
         }
@@ -60,6 +69,19 @@ namespace IxroLio.GammaScalping.Views
         public void PayoffSaveAsImage()
         {
             charts.SaveAsImage();
+        }
+
+        private void InvokeRequestOpenStrategySettings(object sender, EventArgs e)
+        {
+            EventHandler eventHandler = OnRequestOpenStrategySettings;
+            if (eventHandler == null)
+                return;
+            eventHandler(sender, e);
+        }
+
+        private void InvokeCreateOptionsEvaluator(object sender, OptionCalc optionCalc, int quantity, int measurementMultiplier)
+        {
+            if (OnCreateOptionsEvaluator != null) OnCreateOptionsEvaluator(sender, optionCalc, quantity, measurementMultiplier);
         }
     }
 }

@@ -9,7 +9,9 @@ namespace IxroLio.UI.Controls.Parts
     // constructor sets) at the bottom; the texts are in the absent .resx. Columns are created right after the
     // grid, as both other versions do after InitializeComponent, since the constructor looks the name column up.
     // Events are wired only to the handlers whose piece is in the build: the cell click and double click (.7.2), the
-    // cell editor set-up and decimal key (.5.2) and the drop (.13). The column chooser (.11), the context menu and leg
+    // cell editor set-up and decimal key (.5.2), the drop (.13) and the moneyness title's click (.3.2's RaiseChangedEvent,
+    // which follows the title's update there as the other version's follows its status label's: it asks for the strategy
+    // settings, H049). The column chooser (.11), the context menu and leg
     // removal (.Events) are wired here when their pieces come in.
     public partial class CtlStrategyMixedLegs
     {
@@ -107,6 +109,7 @@ namespace IxroLio.UI.Controls.Parts
             this.pnlMoneyness.Name = "pnlMoneyness";
             this.btnExpiry.Dock = DockStyle.Fill;
             this.btnExpiry.Name = "btnExpiry";
+            this.btnExpiry.Click += new System.EventHandler(this.RaiseChangedEvent);
             //
             // pnlLegend: one swatch and one label per legend colour
             //
