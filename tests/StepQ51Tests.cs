@@ -11,6 +11,7 @@ namespace Tests.StepQ51
     /// The chart opened on feed bars, switched to the footprint price style, then given one trade print through the
     /// time-and-sales list of the chart's symbol: the trade becomes a footprint level of the bar before the last, and
     /// the style's renderer measures that level's cell when it draws (the half level height it records for the totals).
+    /// The style's price range, which the chart's scale takes from the series, reaches a tick past the visible bars.
     /// </summary>
     public class FootprintStyleTests
     {
@@ -49,6 +50,41 @@ namespace Tests.StepQ51
 
                 Assert.True((float)halfLevelHeight.GetValue(renderer) > 0f);
             });
+        }
+
+        [Fact]
+        public void Footprint_style_range_reaches_past_the_visible_bars()
+        {
+            ChartOpensOnFeedBarsTests.WithChart(30, (form, ctl) =>
+            {
+                StockChartControl chart = ctl.StockChartX1;
+                chart.PriceStyle = PriceStyleEnum.psCandleFootprint;
+                chart.Refresh();
+                System.Windows.Forms.Application.DoEvents();
+                double[] footprint = SeriesRange(chart);
+                // The candle style's range over the same visible bars is their lowest low and highest high.
+                chart.PriceStyle = PriceStyleEnum.psCandleChart;
+                double[] candles = SeriesRange(chart);
+
+                Assert.True(footprint[0] < candles[0]);
+                Assert.True(footprint[1] > candles[1]);
+            });
+        }
+
+        // The range the chart's price panel takes from its series (ChartObjectStore's scale calls the series' GetRange).
+        internal static double[] SeriesRange(StockChartControl chart)
+        {
+            object panel = ((System.Collections.IList)typeof(StockChartControl).GetField("seriesList", Any).GetValue(chart))[0];
+            var series = (System.Collections.IDictionary)panel.GetType().GetField("Indicators2", Any).GetValue(panel);
+            foreach (object item in series.Values)
+            {
+                if (item.GetType().Name != "AverageTrueRangeIndicator")
+                    continue;
+                object[] args = { 0, 0, 0d, 0d };
+                item.GetType().GetMethod("GetRange", Any).Invoke(item, args);
+                return new[] { (double)args[2], (double)args[3] };
+            }
+            return null;
         }
 
         private static bool Hooked(Delegate handlers)

@@ -1,5 +1,7 @@
-// The heatmap price style's drawing (StockChartControl.PriceStyle = psHeatmap); lines moved from the
-// left-out ChartRendering/HeatmapOverlay.cs, another version of this renderer, with the calls renamed to this version's.
+// The heatmap price style's drawing (StockChartControl.PriceStyle = psHeatmap) and its set-up on the chart and price
+// range; lines moved from the left-out ChartRendering/HeatmapOverlay.cs, another version of this renderer, with the
+// calls renamed to this version's (Attach = Initialize, OnReset = Invalidate, OnDetach = Refresh, OnStop = Recalculate,
+// GetPriceRange = GetValueRange, as the sibling renderers ImbalanceSeries and ChartTooltipProvider hold them).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -19,6 +21,254 @@ namespace Charting
 	    private double strongThreshold;
         private double volumeDeviation;
 	    private double volumeAverage;
+
+		public DomHeatmapIndicator()
+		{
+			SetEnabled(true);
+        }
+
+		/// <summary>
+		/// Re-attaching the same series only refreshes Chart. A new series stops the old state,
+		/// subscribes depth with the configured level count (10 if there are no parameters), then
+		/// resets the selection.
+		/// </summary>
+		public override void Initialize(StockChartControl chart, ChartIndicator2 series)
+		{
+			Chart = chart;
+
+			if (series == Owner)
+			{
+				return;
+			}
+
+			Recalculate();
+			Owner = series;
+
+			AverageTrueRangeIndicator loader = series as AverageTrueRangeIndicator;
+
+			if (loader != null)
+			{
+				int levels = GetHeatmapParameters()?.NumDOMLevels ?? 10;
+				loader.SubscribeMarketDepth(levels);
+			}
+
+			Invalidate();
+        }
+
+        public override void Invalidate()
+        {
+            AverageTrueRangeIndicator loader = Owner as AverageTrueRangeIndicator;
+            if (loader == null)
+            {
+                return;
+            }
+
+            SymbolSelection symbol = loader.GetSecondaryColor()?.SymbolSelection;
+            if (symbol == null)
+            {
+                return;
+            }
+
+            if (Chart?.priceStyleParameters == null)
+            {
+                return;
+            }
+
+            if (!Chart.priceStyleParameters.TryGetValue(PriceStyleEnum.psHeatmap, out PriceStyleParameters priceStyleParameters))
+            {
+                priceStyleParameters = null;
+            }
+
+            HeatmapParameters heatmapParameters = priceStyleParameters as HeatmapParameters;
+            if (heatmapParameters == null)
+            {
+                return;
+            }
+
+            // The selection is replaced only when the loader is not already on the tick timeframe
+            // that the parameters ask for. This avoids a reload loop.
+            bool needsTickSelection = loader.GetSecondaryColor().Periodicity != Periodicity.Ticks
+                || loader.GetSecondaryColor().Interval != heatmapParameters.TimeframeTicks;
+            if (!needsTickSelection)
+            {
+                return;
+            }
+
+            ChartSelection selection = new ChartSelection(loader.GetSecondaryColor())
+            {
+                BarsCount = 1000,
+                Periodicity = Periodicity.Ticks,
+                Interval = heatmapParameters.TimeframeTicks,
+                FilterData = false,
+                DontRequestData = true
+            };
+
+            Chart?.RaiseChartSelectionChanged(selection);
+        }
+
+		public override void Refresh()
+		{
+            if (Chart == null)
+            {
+                return;
+            }
+
+            int barsCount = Chart.CountSeriesItems();
+            if (barsCount < 1)
+            {
+                return;
+            }
+
+            // The view is moved to the newest bars, showing the last 16 (or fewer if there are
+            // fewer bars).
+            Chart.LastIndex = barsCount - 1;
+            int firstBar = barsCount - 1 - 15;
+            if (firstBar < 0)
+            {
+                firstBar = 0;
+            }
+            Chart.FirstVisibleIndex = firstBar;
+        }
+
+		/// <summary>
+		/// Clears all statistics and the cached history so the next Draw starts again from the
+		/// first snapshot. The timeframe and depth subscription are switched only when they differ
+		/// from the parameters.
+		/// </summary>
+		public override void Recalculate()
+		{
+            // The other version held the running mean and the strong threshold in a RangeState
+            // (not in the tree); here they are the two fields.
+            volumeDeviation = 0d;
+            volumeAverage = 0d;
+            regularThreshold = 0d;
+            strongThreshold = 0d;
+            significantThreshold = 0d;
+
+            heatmapHistoryByLevel = null;
+
+            HeatmapParameters heatmapParameters = GetHeatmapParameters();
+            if (heatmapParameters == null)
+            {
+                heatmapParameters = new HeatmapParameters();
+            }
+
+            AverageTrueRangeIndicator loader = Owner as AverageTrueRangeIndicator;
+            if (loader == null || loader.GetSecondaryColor() == null)
+            {
+                return;
+            }
+
+            if (loader.GetSecondaryColor().Periodicity != Periodicity.Ticks
+                || loader.GetSecondaryColor().Interval != heatmapParameters.TimeframeTicks)
+            {
+                Chart?.RaiseTimeframeChanged(Periodicity.Ticks, heatmapParameters.TimeframeTicks);
+            }
+
+            if (loader.GetStateIndex() != heatmapParameters.NumDOMLevels)
+            {
+                // Unsubscribes before resubscribing, so that a change in the number of levels
+                // takes effect.
+                loader.UnsubscribeMarketDepth(false);
+                loader.SubscribeMarketDepth(heatmapParameters.NumDOMLevels);
+            }
+		}
+
+        public override void GetValueRange(out double min, out double max)
+        {
+            // The outputs stay NaN if an exception is passed to the handler.
+            min = max = double.NaN;
+
+            try
+            {
+                AverageTrueRangeIndicator loader = Owner as AverageTrueRangeIndicator;
+                if (loader == null
+                    || Chart == null
+                    || ((ChartIndicator2)loader).GetHost() == null
+                    || loader.GetSeriesByIndex() == null
+                    || loader.GetSeriesByIndex().Count < 1
+                    || loader.GetFillColor() == null)
+                {
+                    base.GetValueRange(out min, out max);
+                    return;
+                }
+
+                BarSerie barSerie = loader.GetLineWidth();
+                int barsCount = barSerie != null ? barSerie.Count : 0;
+
+                if (!loader.IsEnabled
+                    || barSerie == null
+                    || barsCount < 1
+                    || loader.GetSeriesByIndex() == null
+                    || loader.GetSeriesByIndex().Count < 1)
+                {
+                    base.GetValueRange(out min, out max);
+                    return;
+                }
+
+                if (Chart.FirstVisibleIndex < 0)
+                {
+                    Chart.FirstVisibleIndex = 0;
+                }
+
+                int lastBar = Chart.LastIndex + 1;
+                double high = double.NegativeInfinity;
+                double low = double.PositiveInfinity;
+
+                // Unlike Draw, this range stops before LastIndex + 1. It scans the raw
+                // snapshot prices, not the rounded cell prices.
+                for (int ii = Chart.FirstVisibleIndex; ii < lastBar; ii++)
+                {
+                    if (!loader.GetSeriesByIndex().TryGetValue(ii, out ChartSeriesState item))
+                    {
+                        item = null;
+                    }
+
+                    if (item?.GetValueCache() == null)
+                    {
+                        continue;
+                    }
+
+                    foreach (KeyValuePair<double, double> level in item.GetValueCache())
+                    {
+                        if (!double.IsNaN(level.Key) && !double.IsInfinity(level.Key))
+                        {
+                            high = Math.Max(high, level.Key);
+                            low = Math.Min(low, level.Key);
+                        }
+                    }
+                }
+
+                // If no visible snapshot has a valid price, the base range is used. The infinity
+                // seeds count as invalid here.
+                if (double.IsNaN(low) || double.IsInfinity(low) || double.IsNaN(high) || double.IsInfinity(high))
+                {
+                    base.GetValueRange(out min, out max);
+                    return;
+                }
+
+                // One tick is added above and below so that the outermost cells, which extend half
+                // a tick past their price, are not clipped.
+                double highTick = loader.GetFillColor().GetMinTick(high);
+                if (!double.IsNaN(highTick) && !double.IsInfinity(highTick))
+                {
+                    high += highTick;
+                }
+
+                double lowTick = loader.GetFillColor().GetMinTick(low);
+                if (!double.IsNaN(lowTick) && !double.IsInfinity(lowTick))
+                {
+                    low -= lowTick;
+                }
+
+                min = low;
+                max = high;
+            }
+            catch (Exception ex)
+            {
+                Chart?.HandleException(ex);
+            }
+        }
 
         public override void Draw(D2DGraphics g, bool IsPreview = false)
         {
@@ -126,7 +376,7 @@ namespace Charting
                         }
 
                         // A running average of exactly zero means nothing has been accumulated
-                        // since this renderer was made (a new one for each switch to the style), so
+                        // since this renderer was made or Recalculate cleared it, so
                         // the first snapshot seeds both the average and the deviation directly
                         // instead of being blended in.
                         if (Math.Abs(volumeAverage) < double.Epsilon)

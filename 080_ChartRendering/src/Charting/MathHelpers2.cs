@@ -1,6 +1,7 @@
-// The footprint price style's drawing (StockChartControl.PriceStyle = psCandleFootprint); lines moved from the
-// left-out ChartRendering/StockChartXCustomDXPriceStyles.CandleFootPrint.cs (FootprintRenderer), another version of
-// this renderer, with the calls renamed to this version's. Its footprint levels are the built indicator's
+// The footprint price style's drawing (StockChartControl.PriceStyle = psCandleFootprint), price range and set-up;
+// lines moved from ChartRendering/StockChartXCustomDXPriceStyles.CandleFootPrint.cs (FootprintRenderer), another
+// version of this renderer, with the calls renamed to this version's (GetPriceRange = GetValueRange, OnDetach =
+// Refresh, as the sibling renderer ImbalanceSeries holds them). Its footprint levels are the built indicator's
 // AverageTrueRangeIndicator.GetLevelsByPrice (per bar, price to DisplayItemState).
 using System;
 using System.Collections.Concurrent;
@@ -24,6 +25,109 @@ namespace Charting
 		private double _barWidthHalf;
 		// The largest half level height of the last draw (the other version's RenderState.HalfLevelHeight).
 		private float halfLevelHeight;
+
+		public MathHelpers2()
+		{
+			SetVisible(true);
+		}
+
+		/// <summary>
+		/// Widens the base price range by one tick on each side. Then, when totals are shown, it
+		/// adds enough whole ticks to fit one text line plus the level half-height and padding
+		/// above or below the candles.
+		/// </summary>
+		public override void GetValueRange(out double low, out double high)
+		{
+			base.GetValueRange(out low, out high);
+
+			var loader = Owner as AverageTrueRangeIndicator;
+
+			if (loader == null)
+				return;
+
+			SymbolSelection symbol = loader.GetSecondaryColor()?.SymbolSelection;
+
+			if (LineOnCloseRenderer.AreSymbolsEqual<SymbolSelection, SymbolSelection>(symbol, null, 207, '\u0089'))
+				return;
+
+			double lowTick = RegressionChannelTool.RoundPriceToTick<SymbolSelection>(symbol, low, '\u0015', '6');
+
+			if (!VolumeOverlayParameters.IsInvalidValue(lowTick, 272, 'Ť') && !OnExceptionEventArgs.IsInfiniteValue(lowTick, 954, 908))
+				low = low - lowTick;
+
+			double highTick = RegressionChannelTool.RoundPriceToTick<SymbolSelection>(symbol, high, '\u00B2', '\u0091');
+
+			if (!VolumeOverlayParameters.IsInvalidValue(highTick, 4, 'p') && !OnExceptionEventArgs.IsInfiniteValue(highTick, 577, 631))
+				high = high + highTick;
+
+			var barWidthParams = GetFootprintParameters();
+
+			if (barWidthParams == null)
+				return;
+
+			if (Owner?.GetHost() == null || Chart == null)
+				return;
+
+			var charSize = Chart.FetchChartSize();
+
+			if (DomHeatmapIndicator.IsInvalidSize(ref charSize, 830, '\u0307'))
+				return;
+
+			// Text height plus 4 px padding, the largest half level height from the last draw, and
+			// a 2 px gap. Example: 14 + 4 + 6 + 2 = 26 px.
+			float textSpace = Chart.FetchChartSize().height + 4f + halfLevelHeight + 2f;
+
+			if (barWidthParams.BottomDisplayItem != TradesAndVolumesTotalCandleDisplayItem.None)
+			{
+				float lowPixel = (float)Owner.GetHost().PriceToY(low);
+				float nextPixel = (float)Owner.GetHost().PriceToY(low + lowTick);
+				// Clamped to at least 1 px so that a zero tick height cannot produce a division by
+				// zero or an infinite tick count.
+				float tickPixels = Math.Max(Math.Abs(lowPixel - nextPixel), 1f);
+
+				// Rounded up so the added space is never less than the text needs. Example: 26 px
+				// over 4 px per tick gives 7 ticks.
+				int lowTicks = (int)Math.Ceiling((double)(textSpace / tickPixels));
+
+				low = low - lowTick * lowTicks;
+			}
+
+			if (barWidthParams.TopDisplayItem == TradesAndVolumesTotalCandleDisplayItem.None)
+				return;
+
+			float highPixel = (float)Owner.GetHost().PriceToY(high);
+			// Measured one tick below high, so the pixel height of the tick nearest the top edge
+			// is used.
+			float highTickPixels = Math.Max(Math.Abs((float)Owner.GetHost().PriceToY(high - highTick) - highPixel), 1f);
+
+			int highTicks = (int)Math.Ceiling((double)(textSpace / highTickPixels));
+
+			high = high + highTick * highTicks;
+		}
+
+		/// <summary>
+		/// On a switch to this style, the view moves to the last six records, or fewer if there are
+		/// not enough.
+		/// </summary>
+		public override void Refresh()
+		{
+			if (Chart == null)
+				return;
+
+			int recordCount = Chart.CountSeriesItems();
+
+			if (recordCount < 1)
+				return;
+
+			Chart.LastIndex = recordCount - 1;
+
+			int firstPeriod = recordCount - 1 - 5;
+
+			if (firstPeriod < 0)
+				firstPeriod = 0;
+
+			Chart.FirstVisibleIndex = firstPeriod;
+		}
 
 		/// <summary>
 		/// Draws every visible bar as a candle body and wick, then its footprint. Any exception is

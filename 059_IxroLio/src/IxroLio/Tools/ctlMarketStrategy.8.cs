@@ -275,7 +275,7 @@ namespace IxroLio.Tools
             internal double PairKeyAssigned(KeyValuePair<double, double> pair) => pair.Key;
         }
 
-        private sealed class ChartUpdateContext
+        internal sealed class ChartUpdateContext
         {
             public object Value;
 

@@ -47,7 +47,7 @@ namespace IxroLio.Tools
             calneVo.LoadSave.Write(writer, stream);
         }
 
-        // Moved from ctlOptionEvaluator.cs (left out: its designer half is not in the build), which the market strategy panel names.
+        // Moved from ctlOptionEvaluator.cs, which the market strategy panel names.
         public enum OptionEvaluatorViewMode : int
         {
             CHART_2D = 0,

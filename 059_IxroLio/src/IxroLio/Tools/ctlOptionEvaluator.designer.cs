@@ -202,83 +202,93 @@ namespace IxroLio.Tools
 
         internal sealed class DesignerControls
         {
-            internal OptionCalc OptionCalc;
+            internal OptionCalc CalcObject;
 
             internal EventHandler<DataSelectionItem> SelectionChanged;
 
             internal EventHandler<OptionCalc> CalcObjectChanged;
 
-            internal System.Windows.Forms.Timer RefreshTimer;
+            internal System.Windows.Forms.Timer RecalcTimer;
 
-            internal beeDoubleInput DoubleInput;
+            internal beeDoubleInput RiskFreeRateInput;
 
-            internal System.Windows.Forms.Label Label01;
+            internal System.Windows.Forms.Label ValueLabel;
 
-            internal System.Windows.Forms.Label Label02;
+            internal System.Windows.Forms.Label ValueLabel1;
 
-            internal System.Windows.Forms.Label Label03;
+            internal System.Windows.Forms.Label ValueLabel2;
 
-            internal System.Windows.Forms.Label Label04;
+            internal System.Windows.Forms.Label ValueLabel3;
 
-            internal System.Windows.Forms.Label Label05;
+            internal System.Windows.Forms.Label ValueLabel4;
 
-            internal System.Windows.Forms.Label Label06;
+            internal System.Windows.Forms.Label ValueLabel5;
 
-            internal System.Windows.Forms.Label Label07;
+            internal System.Windows.Forms.Label ValueLabel6;
 
-            internal System.Windows.Forms.Label Label08;
+            internal System.Windows.Forms.Label ValueLabel7;
 
-            internal System.Windows.Forms.Label Label09;
+            internal System.Windows.Forms.Label ValueLabel8;
 
-            internal System.Windows.Forms.Label Label10;
+            internal System.Windows.Forms.Label ValueLabel9;
 
-            internal System.Windows.Forms.Label Label11;
+            internal System.Windows.Forms.Label ValueLabel10;
 
-            internal System.Windows.Forms.Label Label12;
+            internal System.Windows.Forms.Label ValueLabel11;
 
-            internal System.Windows.Forms.Label Label13;
+            internal System.Windows.Forms.Label ValueLabel12;
 
-            internal System.Windows.Forms.Label Label14;
+            internal System.Windows.Forms.Label ValueLabel13;
 
-            internal System.Windows.Forms.Label Label15;
+            internal System.Windows.Forms.Label ValueLabel14;
 
-            internal System.Windows.Forms.Label Label16;
+            internal System.Windows.Forms.Label ValueLabel15;
 
-            internal System.Windows.Forms.Label Label17;
+            internal System.Windows.Forms.Label ValueLabel16;
 
-            internal System.Windows.Forms.Label Label18;
+            internal System.Windows.Forms.Label ValueLabel17;
 
-            internal System.Windows.Forms.Label Label19;
+            internal System.Windows.Forms.Label ValueLabel18;
 
-            internal beeTableLayoutPanel TableLayout;
+            internal beeTableLayoutPanel ResultsPanel;
 
-            internal System.Windows.Forms.Label Label20;
+            internal System.Windows.Forms.Label ValueLabel19;
 
-            internal System.Windows.Forms.Label Label21;
+            internal System.Windows.Forms.Label ValueLabel20;
 
-            internal System.Windows.Forms.Label Label22;
+            internal System.Windows.Forms.Label ValueLabel21;
 
-            internal System.Windows.Forms.Label Label23;
+            internal System.Windows.Forms.Label VommaLabel;
 
-            internal System.Windows.Forms.Label Label24;
+            internal System.Windows.Forms.Label VetaLabel;
 
-            internal System.Windows.Forms.Label Label25;
+            internal System.Windows.Forms.Label VegaLabel;
 
-            internal System.Windows.Forms.Label Label26;
+            internal System.Windows.Forms.Label UltimaLabel;
 
-            internal System.Windows.Forms.Label Label27;
+            internal System.Windows.Forms.Label SpeedLabel;
 
             internal System.Windows.Forms.Label Label28;
 
             internal PictureBox PictureBox;
 
-            internal PanelEx Panel;
+            internal Panel HeaderSection;
 
-            internal GroupPanel GroupPanel1;
+            internal Panel InputSection;
 
-            internal GroupPanel GroupPanel2;
+            internal Panel ResultSection;
 
-            internal GroupPanel GroupPanel3;
+            internal Panel FooterSection;
+
+            internal Panel OutputPanel;
+
+            internal PanelEx ContentPanel;
+
+            internal GroupPanel TabPage1;
+
+            internal GroupPanel TabPage2;
+
+            internal GroupPanel TabPage3;
 
             internal System.Windows.Forms.Label Label29;
 

@@ -2,7 +2,7 @@ using elbeRen;
 using elbeRen.BAW;
 using elbeRen.BlackScholes;
 using elbeRen.Binomial;
-using elbeRen.Expiries;
+using static elbeRen.Expiries;
 using elbeRen.FiniteDifference;
 using elbeRen.FutureBinomial;
 using elbeRen.FutureBlackScholes;

@@ -84,10 +84,10 @@ public partial class ctlOptionEvaluatorStandAlone : UserControl
   [Browsable(false)]
   public bool RelationsVisible
   {
-    get => IxroLio.Tools.Resources.ctlStrategyEvaluator.IsControlActive<Control>(this.Evaluator.RelationsPanel, 'Ȓ', 'ȉ');
+    get => IxroLio.Tools.Resources.ctlStrategyEvaluator.IsControlActive<Control>(this.Evaluator.TabPage2, 'Ȓ', 'ȉ');
     set
     {
-      this.Evaluator.RelationsPanel.Visible = value;
+      this.Evaluator.TabPage2.Visible = value;
     }
   }
 
@@ -241,7 +241,7 @@ public partial class ctlOptionEvaluatorStandAlone : UserControl
   private void SetUnderlyingDecimals(int d)
   {
     this.LayoutColumns = d;
-    ctlMontecarlo.SetAutoDisplayFormat<beeDoubleInput>(this.SpotPriceInput, false, 115, 97);
+    ctlMontecarlo.SetAutoDisplayFormat(this.SpotPriceInput, false, 115, 97);
     // A positive d appends d zeros to the format, so 3 gives three decimal places. Zero or a
     // negative value uses the cached format instead.
     this.SpotPriceInput.DisplayFormat = d > 0 ? IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof (DpdChartControl), 6, 518045613) + new string('0', d) : ctlMontecarlo.GetCachedString(1, 5, 300327528);
@@ -266,11 +266,11 @@ public partial class ctlOptionEvaluatorStandAlone : UserControl
       Strike = this.VolatilityInput.Value
     };
     DateTime date = this.ExpiryDateInput.Value;
-    date = ctlOptionEvaluator.GetDatePart(ref date, 1013, 'ϸ');
+    date = ctlOptionEvaluator.ႥႠ(ref date, 1013, 'ϸ');
     date = IxroLio.Tools.Resources.ctlMarketStrategy.OffsetDate(ref date, 1d, 1022, 948);
     snapshot.ExpiryDate = SelectionDialog.AddSecondsTo(ref date, -1d, 926, 926);
     date = this.ValuationDateInput.Value;
-    date = ctlOptionEvaluator.GetDatePart(ref date, 574, 'ȳ');
+    date = ctlOptionEvaluator.ႥႠ(ref date, 574, 'ȳ');
     TimeSpan timeOfDay = SkewCalculator.GetTimeOfDay(ref timestamp, 'ǟ', 'Ǣ');
     snapshot.AnalysisDate = SelectionDialog.AddSecondsTo(ref date, DpdCalculator.GetTotalHours(ref timeOfDay, 417, 447), 226, 226);
     snapshot.RiskFreeRate = this.Evaluator.RiskFreeRateInput.Value;

@@ -31,8 +31,8 @@ namespace IxroLio.Tools
                 return;
             }
 
-            string currentEngine = Evaluator.Calc != null
-                ? PremiumEntryList.GetTypeName<Type>(Evaluator.Calc.GetType(), 195, '\u00AD')
+            string currentEngine = Evaluator.CalcObject != null
+                ? PremiumEntryList.GetTypeName<Type>(Evaluator.CalcObject.GetType(), 195, '\u00AD')
                 : string.Empty;
 
             // An engine is rebuilt only when its type name no longer matches the selected model,
@@ -46,29 +46,29 @@ namespace IxroLio.Tools
                 }
 
                 calcReplaced = true;
-                if (Evaluator.Calc != null)
+                if (Evaluator.CalcObject != null)
                 {
                     // The old engine is disposed before its replacement is assigned, because the
                     // field is the only reference this code keeps to it.
-                    Evaluator.Calc.Dispose();
+                    Evaluator.CalcObject.Dispose();
                 }
                 // The cast yields null when the resolved type does not derive from OptionCalc; the
                 // check below stops before anything is pushed into a null engine.
-                Evaluator.Calc = Activator.CreateInstance(engineType) as OptionCalc;
-                if (Evaluator.Calc == null)
+                Evaluator.CalcObject = Activator.CreateInstance(engineType) as OptionCalc;
+                if (Evaluator.CalcObject == null)
                 {
                     return;
                 }
 
                 // Each input control is shown only when the new model declares it needs that
                 // input, so the panel never asks for values the model ignores.
-                OptionCalcRequiredInputs requiredInputs = LongShortPremiumIntelligence.SerializationSupport.GetOptionRequiredInputs<Type>(Evaluator.Calc.GetType(), 959, 961);
-                VolatilityInput.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.Volatility);
-                ForeignRiskFreeRateInput.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.ForeignRiskFreeRate);
-                DividendYieldInput.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.DividendYield);
-                CarryRateInput.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.CarryRate);
-                PremiumConventionCombo.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.PremiumConvention);
-                DeltaConventionCombo.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.DeltaConvention);
+                OptionCalcRequiredInputs requiredInputs = LongShortPremiumIntelligence.SerializationSupport.GetOptionRequiredInputs<Type>(Evaluator.CalcObject.GetType(), 959, 961);
+                VolatilityInput.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.STRIKE);
+                ForeignRiskFreeRateInput.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.FOREIGN_RISK_FREE_RATE);
+                DividendYieldInput.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.UPPER_BARRIER);
+                CarryRateInput.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.LOWER_BARRIER);
+                PremiumConventionCombo.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.PREMIUM_CONVENTION);
+                DeltaConventionCombo.Visible = requiredInputs.HasFlag(OptionCalcRequiredInputs.DELTA_CONVENTION);
 
                 // CurrentPage is reset before the relayout and is then added to the results panel
                 // height, so the height changes by whatever CurrentPage holds after the refresh.
@@ -78,7 +78,7 @@ namespace IxroLio.Tools
                 // caption from showing beside a hidden field.
                 DescriptionLabel1.Visible = Resources.ctlStrategyEvaluator.IsControlActive<Control>(VolatilityInput, 'Ǫ', 'Ǳ');
                 DescriptionLabel32.Visible = Resources.ctlStrategyEvaluator.IsControlActive<Control>(ForeignRiskFreeRateInput, 'ƣ', 'Ƹ');
-                Evaluator.DividendYieldLabel.Visible = Resources.ctlStrategyEvaluator.IsControlActive<Control>(DividendYieldInput, 'Ù', 'Â');
+                Evaluator.ValueLabel21.Visible = Resources.ctlStrategyEvaluator.IsControlActive<Control>(DividendYieldInput, 'Ù', 'Â');
                 DescriptionLabel33.Visible = Resources.ctlStrategyEvaluator.IsControlActive<Control>(CarryRateInput, 'Ȗ', 'ȍ');
                 DescriptionLabel34.Visible = Resources.ctlStrategyEvaluator.IsControlActive<Control>(PremiumConventionCombo, 'α', 'Ϊ');
                 DescriptionLabel35.Visible = Resources.ctlStrategyEvaluator.IsControlActive<Control>(DeltaConventionCombo, '|', 'g');
@@ -87,7 +87,7 @@ namespace IxroLio.Tools
                 UpdateScrollLayout();
             }
 
-            if (Evaluator.Calc == null)
+            if (Evaluator.CalcObject == null)
             {
                 return;
             }
@@ -95,51 +95,51 @@ namespace IxroLio.Tools
             // The engine is disabled while the inputs are set one at a time and enabled again
             // after the last one, so the model sees the whole set of inputs together rather than
             // each partial change.
-            LongShortPremiumIntelligence.PIEntry.SetCalcEnabled<OptionCalc>(Evaluator.Calc, false, 338, 'ĩ');
-            SkewCalculator.SetOptionInputs<OptionCalc>(Evaluator.Calc, OptionSettings.Underlying, 459, 'ǣ');
-            ProbabilityMapCalculator.SetOptionParameters<OptionCalc>(Evaluator.Calc, OptionSettings.Strike, 239, '©');
-            DpdChartControl.SetExpiryDate<OptionCalc>(Evaluator.Calc, OptionSettings.ExpiryDate, 96, 'v');
-            LongShortPremiumIntelligence.CtlPremiumIntelligence.SetAnalysisDate<OptionCalc>(Evaluator.Calc, OptionSettings.AnalysisDate, 104, '\u0018');
-            ProbabilityMapCalculator.SetOptionParameters<OptionCalc>(Evaluator.Calc, OptionSettings.RiskFreeRate, 631, 'Ȱ');
-            ProbabilityMapCalculator.SetOptionParameters<OptionCalc>(Evaluator.Calc, OptionSettings.ForeignRiskFreeRate, 803, 'ͫ');
-            SkewCalculator.SetOptionInputs<OptionCalc>(Evaluator.Calc, OptionSettings.Volatility, 370, 'ś');
-            SkewCalculator.SetOptionInputs<OptionCalc>(Evaluator.Calc, OptionSettings.UpperBarrier, 861, 'ͷ');
-            SkewCalculator.SetOptionInputs<OptionCalc>(Evaluator.Calc, OptionSettings.LowerBarrier, 468, 'ǿ');
-            ctlOptionEvaluatorChart2D.SetPremiumConvention<OptionCalc>(Evaluator.Calc, OptionSettings.PremiumConvention, '\u001F', 80);
-            ctlOptionEvaluator.SetDeltaConvention<OptionCalc>(Evaluator.Calc, OptionSettings.DeltaConvention, 891, 876);
+            LongShortPremiumIntelligence.PIEntry.SetCalcEnabled<OptionCalc>(Evaluator.CalcObject, false, 338, 'ĩ');
+            SkewCalculator.SetOptionInputs<OptionCalc>(Evaluator.CalcObject, OptionSettings.Underlying, 459, 'ǣ');
+            ProbabilityMapCalculator.SetOptionParameters<OptionCalc>(Evaluator.CalcObject, OptionSettings.Strike, 239, '©');
+            DpdChartControl.SetExpiryDate<OptionCalc>(Evaluator.CalcObject, OptionSettings.ExpiryDate, 96, 'v');
+            LongShortPremiumIntelligence.CtlPremiumIntelligence.SetAnalysisDate<OptionCalc>(Evaluator.CalcObject, OptionSettings.AnalysisDate, 104, '\u0018');
+            ProbabilityMapCalculator.SetOptionParameters<OptionCalc>(Evaluator.CalcObject, OptionSettings.RiskFreeRate, 631, 'Ȱ');
+            ProbabilityMapCalculator.SetOptionParameters<OptionCalc>(Evaluator.CalcObject, OptionSettings.ForeignRiskFreeRate, 803, 'ͫ');
+            SkewCalculator.SetOptionInputs<OptionCalc>(Evaluator.CalcObject, OptionSettings.Volatility, 370, 'ś');
+            SkewCalculator.SetOptionInputs<OptionCalc>(Evaluator.CalcObject, OptionSettings.UpperBarrier, 861, 'ͷ');
+            SkewCalculator.SetOptionInputs<OptionCalc>(Evaluator.CalcObject, OptionSettings.LowerBarrier, 468, 'ǿ');
+            ctlOptionEvaluatorChart2D.SetPremiumConvention<OptionCalc>(Evaluator.CalcObject, OptionSettings.PremiumConvention, '\u001F', 80);
+            ctlOptionEvaluator.SetDeltaConvention<OptionCalc>(Evaluator.CalcObject, OptionSettings.DeltaConvention, 891, 876);
             // Enabling comes after every setter, so a new setter must go between the disable and
             // enable calls.
-            LongShortPremiumIntelligence.PIEntry.SetCalcEnabled<OptionCalc>(Evaluator.Calc, true, 369, 'Ċ');
+            LongShortPremiumIntelligence.PIEntry.SetCalcEnabled<OptionCalc>(Evaluator.CalcObject, true, 369, 'Ċ');
 
             // The price uses LayoutRows as its decimal count, while each Greek uses a fixed four
             // decimals.
-            FormatGreekLabel(Evaluator.ValueLabel, PremiumEntryList.GetOptionValue<OptionCalc>(Evaluator.Calc, 'ϋ', 928), LayoutRows);
-            FormatGreekLabel(DescriptionLabel5, SkewCalculator.GetOptionGreek<OptionCalc>(Evaluator.Calc, 40, 80), 4);
-            FormatGreekLabel(DescriptionLabel4, Evaluator.Calc.Gamma, 4);
-            FormatGreekLabel(DescriptionLabel3, Evaluator.Calc.Theta, 4);
-            FormatGreekLabel(Evaluator.VegaLabel, Evaluator.Calc.Vega, 4);
-            FormatGreekLabel(DescriptionLabel2, Evaluator.Calc.Rho, 4);
-            FormatGreekLabel(DescriptionLabel13, Evaluator.Calc.Vanna, 4);
-            FormatGreekLabel(DescriptionLabel14, Evaluator.Calc.Charm, 4);
-            FormatGreekLabel(Evaluator.SpeedLabel, Evaluator.Calc.Speed, 4);
-            FormatGreekLabel(DescriptionLabel15, Evaluator.Calc.Zomma, 4);
-            FormatGreekLabel(DescriptionLabel16, Evaluator.Calc.Color, 4);
-            FormatGreekLabel(Evaluator.VetaLabel, Evaluator.Calc.Veta, 4);
-            FormatGreekLabel(Evaluator.VommaLabel, Evaluator.Calc.Vomma, 4);
-            FormatGreekLabel(Evaluator.UltimaLabel, Evaluator.Calc.Ultima, 4);
-            FormatGreekLabel(DescriptionLabel17, Evaluator.Calc.TimeValue, 4);
+            FormatGreekLabel(Evaluator.ValueLabel, PremiumEntryList.GetOptionValue<OptionCalc>(Evaluator.CalcObject, 'ϋ', 928), LayoutRows);
+            FormatGreekLabel(DescriptionLabel5, SkewCalculator.GetOptionGreek<OptionCalc>(Evaluator.CalcObject, 40, 80), 4);
+            FormatGreekLabel(DescriptionLabel4, Evaluator.CalcObject.Gamma, 4);
+            FormatGreekLabel(DescriptionLabel3, Evaluator.CalcObject.Theta, 4);
+            FormatGreekLabel(Evaluator.VegaLabel, Evaluator.CalcObject.Vega, 4);
+            FormatGreekLabel(DescriptionLabel2, Evaluator.CalcObject.Rho, 4);
+            FormatGreekLabel(DescriptionLabel13, Evaluator.CalcObject.Vanna, 4);
+            FormatGreekLabel(DescriptionLabel14, Evaluator.CalcObject.Charm, 4);
+            FormatGreekLabel(Evaluator.SpeedLabel, Evaluator.CalcObject.Speed, 4);
+            FormatGreekLabel(DescriptionLabel15, Evaluator.CalcObject.Zomma, 4);
+            FormatGreekLabel(DescriptionLabel16, Evaluator.CalcObject.Color, 4);
+            FormatGreekLabel(Evaluator.VetaLabel, Evaluator.CalcObject.Veta, 4);
+            FormatGreekLabel(Evaluator.VommaLabel, Evaluator.CalcObject.Vomma, 4);
+            FormatGreekLabel(Evaluator.UltimaLabel, Evaluator.CalcObject.Ultima, 4);
+            FormatGreekLabel(DescriptionLabel17, Evaluator.CalcObject.TimeValue, 4);
 
-            // A new engine raises CalcChanged so listeners can attach to the new instance;
+            // A new engine raises CalcObjectChanged so listeners can attach to the new instance;
             // otherwise only ValueChangedHandler fires. The two events never fire together on one
             // refresh.
             if (calcReplaced)
             {
-                EventHandler<OptionCalc> calcChanged = Evaluator.CalcChanged;
+                EventHandler<OptionCalc> calcChanged = Evaluator.CalcObjectChanged;
                 if (calcChanged == null)
                 {
                     return;
                 }
-                calcChanged.Invoke(this, Evaluator.Calc);
+                calcChanged.Invoke(this, Evaluator.CalcObject);
                 return;
             }
 

@@ -66,14 +66,14 @@ namespace IxroLio.Tools
 
         private void OnEditDividendsClick(object sender, EventArgs e)
         {
-            if (this.Evaluator.Calc == null)
+            if (this.Evaluator.CalcObject == null)
                 return;
             Dividends m;
             // With no schedule yet, the dialog starts from an empty one rather than null.
-            if (this.Evaluator.Calc.Dividends == null)
+            if (this.Evaluator.CalcObject.Dividends == null)
                 m = new Dividends();
             else
-                m = new Dividends(this.Evaluator.Calc.Dividends);
+                m = new Dividends(this.Evaluator.CalcObject.Dividends);
             // The dialog edits a copy, so cancelling leaves Calc.Dividends as it was. The copy is
             // stored back only when the user clicks OK.
             using (frmEditDividends dialog = new frmEditDividends(ref m, frmVolatilityCalculator.LookupString(typeof(PropertyAccessors.ExplicitBlock16), 7, 518043474)))
@@ -81,7 +81,7 @@ namespace IxroLio.Tools
                 dialog.WithRealizedDividendsTab = false;
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    this.Evaluator.Calc.Dividends = m;
+                    this.Evaluator.CalcObject.Dividends = m;
                     this.UpdateLayout();
                 }
             }
@@ -115,8 +115,8 @@ namespace IxroLio.Tools
             // The total height counts the optional section only while it is visible. It is set as
             // the minimum scroll size, so the scrollbar covers just the sections on screen.
             int d = this.Evaluator.HeaderSection.Height + this.Evaluator.InputSection.Height;
-            if (this.Evaluator.OptionalSection.Visible)
-                d += this.Evaluator.OptionalSection.Height;
+            if (this.Evaluator.TabPage2.Visible)
+                d += this.Evaluator.TabPage2.Height;
             d += MainLayoutPanel.Height;
             d += this.Evaluator.ResultSection.Height + this.Evaluator.FooterSection.Height + notesLabel.Height;
             d += this.Margin.Top + this.Margin.Bottom;

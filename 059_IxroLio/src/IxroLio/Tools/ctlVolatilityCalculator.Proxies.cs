@@ -8,7 +8,7 @@ namespace IxroLio.Tools
 {
     public partial class ctlOptionEvaluator
     {
-        // The same proxy (key 13) is called GetDatePart in ctlOptionEvaluatorStandAlone.3.
+        // ctlOptionEvaluatorStandAlone.3 called the same proxy (key 13) GetDatePart; its calls are pointed here.
         internal static DateTime ႥႠ(ref DateTime date, int key1, char key2)
         {
             return date.Date;
