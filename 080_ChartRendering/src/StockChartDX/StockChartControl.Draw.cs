@@ -11,9 +11,9 @@ namespace StockChartDX
         {
             try
             {
-                // The label is measured once and cached in ChartSize. A call with a null graphics
-                // object while nothing is cached does nothing.
-                if (ChartSize.IsEmpty)
+                // The label is measured once and cached in ChartSize (NaN until then, and again after a
+                // font change). A call with a null graphics object while nothing is cached does nothing.
+                if (ChartSize.IsEmpty || ChartSize.IsNaN())
                 {
                     if (gr == null) return;
 
