@@ -1,4 +1,4 @@
-// Types the string-table lookups name only as their typeof() key (ImpliedVolatilityChart2 and CtlSkewness pieces, resource
+// Types the string-table lookups name only as their typeof() key (ImpliedVolatilityChart2, CtlSkewness and CtlPriceLevelsView pieces, resource
 // classes): no file holds them, or they stand in pieces that are still left out. The table and these types' members are not in the source.
 namespace IxroLio.Volatility.Controls.Charts
 {
@@ -38,4 +38,8 @@ namespace VolatilityCharts
     internal sealed class LookupAnchor { }
 
     internal sealed class ResourceMarker { }
+
+    internal sealed class ႨႷႥ { }
+
+    internal partial class SnapshotCache { internal sealed class LoadState { } }
 }

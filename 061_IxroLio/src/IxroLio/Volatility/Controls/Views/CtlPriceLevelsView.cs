@@ -110,8 +110,8 @@ namespace IxroLio.Volatility.Controls.Views
             darkComboBox1.Items.Clear();
             darkComboBox1.Items.Add(IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 4, 1604672865));
             darkComboBox1.Items.Add(IxroLio.Volatility.Properties.Resources.LookupString(2, null, 684264309, typeof(IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.ConeState)));
-            // Index 0 is the Close price basis; INT_Redraw maps index 1 to CloseThanWAP and every
-            // other index to Close.
+            // Index 0 is the Last price basis; INT_Redraw maps index 1 to VWAP and every
+            // other index to Last.
             darkComboBox1.SelectedIndex = 0;
 
             // Label order matters. Index i shows calculator.UpLevels[i], so the first eight up
@@ -243,7 +243,7 @@ namespace IxroLio.Volatility.Controls.Views
             // The price basis and rounding are pushed into the calculator on every redraw, so
             // changes in the combo box or tick input take effect on the next timer tick without
             // needing their own event handlers.
-            calculator.PriceType = (darkComboBox1.SelectedIndex == 1) ? TriggerLevelsCalculator.PriceTypeEnum.CloseThanWAP : TriggerLevelsCalculator.PriceTypeEnum.Close;
+            calculator.PriceType = (darkComboBox1.SelectedIndex == 1) ? TriggerLevelsCalculator.PriceTypeEnum.VWAP : TriggerLevelsCalculator.PriceTypeEnum.Last;
             calculator.PriceRounding = nupTickIncrement.Value;
             VolatilityCharts.ImpliedVolatilityChart2.RunCalculation(calculator, 667, '˳');
 
