@@ -143,7 +143,7 @@ namespace IxroLio.Strategy.Controls
                     return;
 
                 // Filled trades that carry an order id produce no popup.
-                if (trade.CompletionReason == OrderCompletionReason.Filled && trade.OrderId != Guid.Empty)
+                if (trade.CompletionReason == OrderCompletionReason.Filled && trade.DataFeedOrderID != Guid.Empty)
                     return;
 
                 // An open form takes the trade directly. The ShouldNotifyOrder check applies only
@@ -154,7 +154,7 @@ namespace IxroLio.Strategy.Controls
                     return;
                 }
 
-                if (!frmFullAutoOrderNotification.ShouldNotifyOrder(trade.OrderId))
+                if (!frmFullAutoOrderNotification.ShouldNotifyOrder(trade.DataFeedOrderID))
                     return;
 
                 portfolioForm.OrderNotificationForm = new frmFullAutoOrderNotification();

@@ -80,7 +80,7 @@ namespace IxroLio.Strategy.Controls
             }
             else if (portfolioForm.MainTabControl.SelectedTab == portfolioForm.FourthTab)
             {
-                volatilityControl?.ImmediateFastRedraw();
+                volatilityControl?.FastRedraw();
             }
 
             else if (portfolioForm.MainTabControl.SelectedTab == portfolioForm.SummaryTab)

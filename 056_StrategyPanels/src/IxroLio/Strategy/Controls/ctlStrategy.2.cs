@@ -310,9 +310,9 @@ namespace IxroLio.Strategy.Controls
                 // cannot be sent without one.
                 if (feed == null)
                     return false;
-                // The feed must declare the ComboOrders feature in its configuration; a feed
+                // The feed must declare the MultiLeg feature in its configuration; a feed
                 // without it rules out the combo even when the trades qualify.
-                if (!IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.HasEnumFlag<Enum, Enum>(feed.CONFIG.Features, DatafeedFeatures.ComboOrders, '˶', 646))
+                if (!IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.HasEnumFlag<Enum, Enum>(feed.CONFIG.Features, DatafeedFeatures.MultiLeg, '˶', 646))
                     return false;
                 // A strategy holding basket trades never qualifies, whatever the other legs are.
                 if (IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetBasketTradesFlag<StrategyContext>(strategy, 545, 548))

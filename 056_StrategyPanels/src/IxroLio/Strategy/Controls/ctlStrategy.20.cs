@@ -68,9 +68,9 @@ namespace IxroLio.Strategy.Controls
             if (!IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetSettingFlag<galdaLio.Strategies.StrategySettings>(StrategyPanels.StrategySummaryControl.GetSettings<galdaLio.Strategies.StrategyContext>(strategy, 827, '̝'), 'Ϭ', 939))
             {
                 var trades = strategy.GetAllTrades() as System.Collections.Generic.List<galdaLio.Trades.Trade>;
-                // Only trades accepted by IsEvolutionTrade are counted, and the count picks which
+                // Only trades accepted by HasCompletionReason are counted, and the count picks which
                 // of two messages the dialog shows.
-                trades = System.Linq.Enumerable.ToList<galdaLio.Trades.Trade>(System.Linq.Enumerable.Where<galdaLio.Trades.Trade>(trades, DelegateCache.ExpirySelector.IsEvolutionTrade));
+                trades = System.Linq.Enumerable.ToList<galdaLio.Trades.Trade>(System.Linq.Enumerable.Where<galdaLio.Trades.Trade>(trades, DelegateCache.ExpirySelector.HasCompletionReason));
                 string message;
                 if (trades != null && trades.Count >= 1)
                 {

@@ -161,7 +161,7 @@ namespace IxroLio.Strategy.Controls
             expiryFilter.minimumExpiry = ctlPayoff.GetCurrentTime(725, 683);
             // The cached selector gets the first chance to choose a contract; the expiry search
             // below only runs when it returns nothing.
-            futuresContract = ((IList<SymbolSelection>) result).FirstOrDefault(DelegateCache.ExpirySelector.ႠႳ);
+            futuresContract = ((IList<SymbolSelection>) result).FirstOrDefault(DelegateCache.ExpirySelector.IsCategory20);
             if(Forms.Strategy.FrmAccountMismatch.AreSymbolsEqual<SymbolSelection, SymbolSelection>(futuresContract as SymbolSelection, null, 736, 667))
             {
               // Fallback: take contracts expiring after the current time, earliest expiry first,
@@ -169,8 +169,8 @@ namespace IxroLio.Strategy.Controls
               // expiries of the 15th, 15th and 20th and keys 3 and 7 on the two 15th contracts,
               // the 15th contract with 7 is chosen.
               futuresContract = ((IList<SymbolSelection>) result).Where(expiryFilter.IsAfterMinimumExpiry)
-                .OrderBy<SymbolSelection, DateTime>(DelegateCache.ExpirySelector.ႠႰ)
-                .ThenByDescending<SymbolSelection, double>(DelegateCache.ExpirySelector.ႠႷ)
+                .OrderBy<SymbolSelection, DateTime>(DelegateCache.ExpirySelector.GetSymbolExpiry)
+                .ThenByDescending<SymbolSelection, double>(DelegateCache.ExpirySelector.GetMultiplier)
                 .FirstOrDefault();
             }
             if(Resources.Forms.frmLoadFromPortfolio.IsSymbolSelectionChanged<SymbolSelection, SymbolSelection>(futuresContract as SymbolSelection, null, 937, 'Ύ'))

@@ -24,12 +24,12 @@ namespace IxroLio.Strategy.Controls
             {
                 // Null when the volatility panel has not been created; the setter then drops the
                 // value rather than buffering it.
-                return volatilityControl?.VolatilityRealTimeImpliedTimeFrame;
+                return volatilityControl?.RealTimeImpliedVolatilityTimeFrame;
             }
             set
             {
                 if (volatilityControl != null)
-                    volatilityControl.VolatilityRealTimeImpliedTimeFrame = value;
+                    volatilityControl.RealTimeImpliedVolatilityTimeFrame = value;
             }
         }
 

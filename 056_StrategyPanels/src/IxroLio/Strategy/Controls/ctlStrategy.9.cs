@@ -33,11 +33,11 @@ namespace IxroLio.Strategy.Controls
                     StrategyContext.StrategyViews.TryRemove(strategyContext, out _);
 
                 strategy.OnFutOptTradingHoursMismatch -= ShowInfoMessage;
-                strategy.OnOpenSettings -= OpenSettings;
+                strategy.OnOpenStrategySettings -= OpenSettings;
                 strategy.OnAccountMismatch -= ShowAccountMismatch;
                 strategy.OnDividendPayment -= NotifyUnderlyingAlert;
                 strategy.OnAfterCalculate -= OnTabSelectionRestore;
-                strategy.OnFullAutoTrade -= NotifyTradeOrder;
+                strategy.OnAddFullAutoTrade -= NotifyTradeOrder;
                 strategy.OnMainUnderlyingChanged -= OnUnderlyingChanged;
                 strategy.OnSecurityAdded -= OnPollTimerElapsed;
 
@@ -106,11 +106,11 @@ namespace IxroLio.Strategy.Controls
                 if (workflowExtension != null && workflowExtension.Trades != null)
                     workflowExtension.Trades.OnWorkflowTrade += IgnoreEvent;
 
-                strategy.OnFullAutoTrade += NotifyTradeOrder;
+                strategy.OnAddFullAutoTrade += NotifyTradeOrder;
                 strategy.OnAfterCalculate += OnTabSelectionRestore;
                 strategy.OnDividendPayment += NotifyUnderlyingAlert;
                 strategy.OnAccountMismatch += ShowAccountMismatch;
-                strategy.OnOpenSettings += OpenSettings;
+                strategy.OnOpenStrategySettings += OpenSettings;
                 strategy.OnFutOptTradingHoursMismatch += ShowInfoMessage;
                 strategy.OnMainUnderlyingChanged += OnUnderlyingChanged;
                 strategy.OnSecurityAdded += OnPollTimerElapsed;

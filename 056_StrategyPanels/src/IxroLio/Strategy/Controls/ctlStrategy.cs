@@ -216,13 +216,13 @@ namespace IxroLio.Strategy.Controls
 						ctlVolatility.ViewMode volatilityView = volatilityControl.CurrentView;
 						return volatilityView switch
 						{
-							ctlVolatility.ViewMode.SkewSurface => StrategyView.VolatilitySkewSurface
-							,ctlVolatility.ViewMode.SkewByStrike => StrategyView.VolatilitySkewByStrike
-							,ctlVolatility.ViewMode.ImpliedHistorical => StrategyView.VolatilityImpliedHistorical
-							,ctlVolatility.ViewMode.VegaInVegaOut => StrategyView.VolatilityVegaInVegaOut
-							,ctlVolatility.ViewMode.ImpliedStandard => StrategyView.VolatilityImpliedStandard
-							,ctlVolatility.ViewMode.ConeProbability => StrategyView.VolatilityConeProbability
-							,ctlVolatility.ViewMode.ImpliedRealTime => StrategyView.VolatilityImpliedRealTime
+							ctlVolatility.ViewMode.VIEW_SKEW => StrategyView.VolatilitySkewSurface
+							,ctlVolatility.ViewMode.VIEW_SKEW_BY_STRIKE => StrategyView.VolatilitySkewByStrike
+							,ctlVolatility.ViewMode.VIEW_IMPLIED_VS_HISTORICAL => StrategyView.VolatilityImpliedHistorical
+							,ctlVolatility.ViewMode.VIEW_VEGA_IN_VEGA_OUT => StrategyView.VolatilityVegaInVegaOut
+							,ctlVolatility.ViewMode.VIEW_IMPLIED_VOLATILITY_STANDARD => StrategyView.VolatilityImpliedStandard
+							,ctlVolatility.ViewMode.VIEW_VOLATILITY_CONE_PROBABILITY => StrategyView.VolatilityConeProbability
+							,ctlVolatility.ViewMode.VIEW_REALTIME_IMPLIED_VOLATILITY => StrategyView.VolatilityImpliedRealTime
 							,_ => StrategyView.VolatilityImpliedHistorical
 						};
 					}
@@ -316,11 +316,11 @@ namespace IxroLio.Strategy.Controls
 		{
 			// With no volatility control this returns true, whereas the comparison crosshair
 			// returns false when its view is absent.
-			get { return volatilityControl == null || volatilityControl.HasCrosshair; }
+			get { return volatilityControl == null || volatilityControl.HasStockVolatilityCrosshair; }
 			set
 			{
 				if (volatilityControl != null)
-					volatilityControl.HasCrosshair = value;
+					volatilityControl.HasStockVolatilityCrosshair = value;
 			}
 		}
 
@@ -334,11 +334,11 @@ namespace IxroLio.Strategy.Controls
 		{
 			// Without a volatility control this returns the default value of
 			// StockVolatilityReference, and assignments are ignored.
-			get { return volatilityControl == null? default(StockVolatilityReference): volatilityControl.Reference; }
+			get { return volatilityControl == null? default(StockVolatilityReference): volatilityControl.StockVolatilityReference; }
 			set
 			{
 				if (volatilityControl != null)
-					volatilityControl.Reference = value;
+					volatilityControl.StockVolatilityReference = value;
 			}
 		}
 
@@ -354,11 +354,11 @@ namespace IxroLio.Strategy.Controls
 		{
 			// The oscillator is reported visible when there is no volatility control, and
 			// assignments are dropped in that case.
-			get { return volatilityControl == null? true: volatilityControl.OscillatorVisible; }
+			get { return volatilityControl == null? true: volatilityControl.StockVolatilityOscillator; }
 			set
 			{
 				if (volatilityControl != null)
-					volatilityControl.OscillatorVisible = value;
+					volatilityControl.StockVolatilityOscillator = value;
 			}
 		}
 
