@@ -104,7 +104,7 @@ namespace FendetixClient
 			{
 				// Here Quantity is the amount itself, snapped to the block size with the sign
 				// restored; for example 7 with block 5 and a sell side yields -5 or -10, depending
-				// on how RoundToStep rounds.
+				// on how RoundTick rounds.
 				double quantity = this.Quantity * sign;
 				if (calneVo.Extensions.IsValidPrice(this.SymbolSelection.OrdersQuantityBlockSize))
 				{

@@ -97,22 +97,32 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
     public static partial class SerializationSupport
     {
-        // The inputs a pricing model takes beyond the common ones, read from the model's type: every model takes a
-        // strike; the FX models the foreign rate and the two conventions; the barrier models the barrier their
-        // direction names (both for the double ones), the window models the window's dates.
+        // The inputs a pricing model takes beyond the common ones, per model type as 023's other version lists them
+        // (OptionPricing/OptionCalcHelpers.cs, GetRequiredInputs): a strike, the foreign rate for Black-Scholes, the
+        // foreign rate and the two conventions for the FX models with the barrier their direction names; the binary and
+        // touch models take their barriers in place of the strike.
         internal static OptionCalcRequiredInputs GetOptionRequiredInputs<T0>(T0 type, int key1, int key2) where T0 : Type
         {
-            OptionCalcRequiredInputs inputs = OptionCalcRequiredInputs.STRIKE;
-            string name = type.Name;
-            if (name.StartsWith("FX", StringComparison.Ordinal))
-                inputs |= OptionCalcRequiredInputs.FOREIGN_RISK_FREE_RATE | OptionCalcRequiredInputs.PREMIUM_CONVENTION | OptionCalcRequiredInputs.DELTA_CONVENTION;
-            if (name.Contains("Up") || name.Contains("Double"))
-                inputs |= OptionCalcRequiredInputs.UPPER_BARRIER;
-            if (name.Contains("Down") || name.Contains("Double"))
-                inputs |= OptionCalcRequiredInputs.LOWER_BARRIER;
-            if (name.Contains("Window"))
-                inputs |= OptionCalcRequiredInputs.WINDOW_START_DATE | OptionCalcRequiredInputs.WINDOW_END_DATE;
-            return inputs;
+            const OptionCalcRequiredInputs fx = OptionCalcRequiredInputs.FOREIGN_RISK_FREE_RATE | OptionCalcRequiredInputs.PREMIUM_CONVENTION | OptionCalcRequiredInputs.DELTA_CONVENTION;
+            if (type == typeof(OptionCalcBlackScholesCall) || type == typeof(OptionCalcBlackScholesPut))
+                return OptionCalcRequiredInputs.STRIKE | OptionCalcRequiredInputs.FOREIGN_RISK_FREE_RATE;
+            if (type == typeof(FXOptionCalcVanillaBlackScholesCall) || type == typeof(FXOptionCalcVanillaBlackScholesPut))
+                return OptionCalcRequiredInputs.STRIKE | fx;
+            if (type == typeof(FXOptionCalcBarrierEuropeanCallDownIn) || type == typeof(FXOptionCalcBarrierEuropeanCallDownOut)
+                || type == typeof(FXOptionCalcBarrierEuropeanPutDownIn) || type == typeof(FXOptionCalcBarrierEuropeanPutDownOut))
+                return OptionCalcRequiredInputs.STRIKE | OptionCalcRequiredInputs.LOWER_BARRIER | fx;
+            if (type == typeof(FXOptionCalcBarrierEuropeanCallUpIn) || type == typeof(FXOptionCalcBarrierEuropeanCallUpOut)
+                || type == typeof(FXOptionCalcBarrierEuropeanPutUpIn) || type == typeof(FXOptionCalcBarrierEuropeanPutUpOut))
+                return OptionCalcRequiredInputs.STRIKE | OptionCalcRequiredInputs.UPPER_BARRIER | fx;
+            if (type == typeof(FXOptionCalcBarrierEuropeanCallDoubleOut) || type == typeof(FXOptionCalcBarrierEuropeanPutDoubleOut))
+                return OptionCalcRequiredInputs.STRIKE | OptionCalcRequiredInputs.UPPER_BARRIER | OptionCalcRequiredInputs.LOWER_BARRIER | fx;
+            if (type == typeof(FXOptionCalcBinaryCall) || type == typeof(FXOptionCalcTouchCall))
+                return OptionCalcRequiredInputs.UPPER_BARRIER | fx;
+            if (type == typeof(FXOptionCalcBinaryPut) || type == typeof(FXOptionCalcTouchPut))
+                return OptionCalcRequiredInputs.LOWER_BARRIER | fx;
+            if (type == typeof(FXOptionCalcDoubleTouch) || type == typeof(FXOptionCalcDoubleNoTouch))
+                return OptionCalcRequiredInputs.UPPER_BARRIER | OptionCalcRequiredInputs.LOWER_BARRIER | fx;
+            return OptionCalcRequiredInputs.STRIKE;
         }
     }
 }
