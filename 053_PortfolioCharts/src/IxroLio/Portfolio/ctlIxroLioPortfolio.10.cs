@@ -217,17 +217,5 @@ namespace IxroLio.Portfolio
                 Owner.openPortfolioHandler?.Invoke(Owner, portfolioDataStrats);
             }
         }
-        
-        public enum PortfolioViewType
-        {
-            
-            PAYOFF,
-            
-            NORMAL,
-            
-            ANALYSIS_3D,
-            
-            ANALYSIS_SIMPLE_GRID,
-        }
     }
 }

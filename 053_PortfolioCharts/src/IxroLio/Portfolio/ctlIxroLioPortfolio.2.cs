@@ -15,16 +15,6 @@ namespace IxroLio.Portfolio
 {
     public partial class ctlIxroLioPortfolio : AbstractPartControl
     {
-        /// <summary>
-        /// Handlers are combined into openPortfolioHandler; removing a handler that was never added
-        /// leaves it unchanged.
-        /// </summary>
-        public event EventHandler<PortfolioData> OnOpenPortfolioObject
-        {
-            add { openPortfolioHandler = (EventHandler<PortfolioData>)Delegate.Combine(openPortfolioHandler, value); }
-            remove { openPortfolioHandler = (EventHandler<PortfolioData>)Delegate.Remove(openPortfolioHandler, value); }
-        }
-
         public ctlIxroLioPortfolio()
         {
             #region Initialize

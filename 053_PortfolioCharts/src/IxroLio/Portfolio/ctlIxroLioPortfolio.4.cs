@@ -17,45 +17,6 @@ namespace IxroLio.Portfolio
 {
     public partial class ctlIxroLioPortfolio : AbstractPartControl
     {
-        public void ReloadEmptyChains()
-        {
-            if (quickAlerts.Portfolio == null || quickAlerts.Portfolio.Strategies == null)
-            {
-                return;
-            }
-            // Loops over a copy, so the foreach does not throw if the portfolio's dictionary
-            // changes while downloads are being started.
-            Dictionary<string, StrategyContext> strategies = new Dictionary<string, StrategyContext>(quickAlerts.Portfolio.Strategies);
-            foreach (KeyValuePair<string, StrategyContext> strategy in strategies)
-            {
-                if (strategy.Value == null)
-                {
-                    continue;
-                }
-                Underlying mainUnderlying = strategy.Value.MainUnderlying;
-                // Skips chains that are already downloading, so a second download is not started
-                // for the same underlying.
-                if (mainUnderlying == null || mainUnderlying.IsDownloadingData)
-                {
-                    continue;
-                }
-                OptionChain chain = mainUnderlying.OptionsChain;
-                // A chain with at least one expiry counts as loaded. A null chain or zero expiries
-                // triggers a reload.
-                if (chain != null && chain.ExpiriesCount >= 1)
-                {
-                    continue;
-                }
-                OptionsChainDownloadFlags optionsChainDownloadFlag = OptionsChainDownloadFlags.SourceIsInContinuousDownloadRun;
-                // Only strategies in LimitIndividual chain view also get RaiseGuiErrors.
-                if (strategy.Value.Settings != null && strategy.Value.Settings.ChainView == ChainViewMode.LimitIndividual)
-                {
-                    optionsChainDownloadFlag |= OptionsChainDownloadFlags.RaiseGuiErrors;
-                }
-                strategy.Value.MainUnderlying.StartDownloadChain(optionsChainDownloadFlag, null);
-            }
-        }
-
         public void RunSimulation()
         {
             SimulationState simulationState = new SimulationState();

@@ -1,3 +1,4 @@
+using galdaLio.Portfolio;
 using calneVo;
 using zalneBex;
 
@@ -28,6 +29,12 @@ namespace IxroLio.Portfolio.Resources.Controls
         internal partial struct FormState
         {
             internal ThreadSafeBool RedrawRequested;
+
+            // H053: moved from ctlStrategiesQuickAlerts.cs (out with the control's closure): the portfolio the
+            // control shows, which its Portfolio, ID and Title read, and the handlers its OnOpenPortfolioFile adds.
+            internal PortfolioData Portfolio;
+
+            internal System.EventHandler<string> StatusChanged;
         }
     }
 

@@ -26,8 +26,6 @@ namespace IxroLio.Portfolio
 
 		private CtlDailyRealizedGeneric dailyRealizedControl;
 
-		public static List<ctlIxroLioPortfolio> instances;
-
 		private readonly ConcurrentQueue<Control> pendingControls;
 
 		private StrategyContext strategyContext;
@@ -41,8 +39,6 @@ namespace IxroLio.Portfolio
 		private ctlSimplePayoff payoffView;
 
 		private EventHandler changeHandler;
-
-		private EventHandler<PortfolioData> openPortfolioHandler;
 
 		private SuperTabControlPanel strategiesTabPanel;
 
@@ -71,71 +67,6 @@ namespace IxroLio.Portfolio
 		private SuperTabControlPanel alertsTabPanel;
 
 		private PanelEx alertsPanel;
-
-		private ctlStrategiesQuickAlerts.FormState quickAlerts;
-
-		/// <summary>
-		/// Null when no portfolio is loaded, which ID and Title check for. Like the properties
-		/// below, it is hidden from the designer, so runtime state is not serialized into designer
-		/// code.
-		/// </summary>
-		[Browsable(false)]
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public PortfolioData Portfolio
-		{
-			get
-			{
-				return quickAlerts.Portfolio;
-			}
-		}
-
-		/// <summary>
-		/// With no portfolio, reads give Guid.Empty and writes are dropped without error.
-		/// </summary>
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		[Browsable(false)]
-		public Guid ID
-		{
-			get
-			{
-				if (quickAlerts.Portfolio == null)
-				{
-					return Guid.Empty;
-				}
-				return quickAlerts.Portfolio.ID;
-			}
-			set
-			{
-				if (quickAlerts.Portfolio != null)
-				{
-					quickAlerts.Portfolio.ID = value;
-				}
-			}
-		}
-
-		/// <summary>
-		/// With no portfolio, reads give an empty string and writes are dropped without error.
-		/// </summary>
-		[Browsable(false)]
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public string Title
-		{
-			get
-			{
-				if (quickAlerts.Portfolio == null)
-				{
-					return string.Empty;
-				}
-				return quickAlerts.Portfolio.Name;
-			}
-			set
-			{
-				if (quickAlerts.Portfolio != null)
-				{
-					quickAlerts.Portfolio.Name = value;
-				}
-			}
-		}
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -363,40 +294,6 @@ namespace IxroLio.Portfolio
 					eventHandler2 = eventHandler;
 					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
 					eventHandler = Interlocked.CompareExchange(ref changeHandler, value2, eventHandler2);
-				}
-				while (eventHandler != eventHandler2);
-			}
-		}
-
-		/// <summary>
-		/// Handlers are stored on quickAlerts.StatusChanged, not on this control, so they run
-		/// whenever quickAlerts raises that delegate. StatusChanged must remain a field, because
-		/// CompareExchange takes it by ref. The same retry loop as OnViewChanged guards against
-		/// concurrent subscribers.
-		/// </summary>
-		public event EventHandler<string> OnOpenPortfolioFile
-		{
-			add
-			{
-				EventHandler<string> eventHandler = quickAlerts.StatusChanged;
-				EventHandler<string> eventHandler2;
-				do
-				{
-					eventHandler2 = eventHandler;
-					EventHandler<string> value2 = (EventHandler<string>)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref quickAlerts.StatusChanged, value2, eventHandler2);
-				}
-				while (eventHandler != eventHandler2);
-			}
-			remove
-			{
-				EventHandler<string> eventHandler = quickAlerts.StatusChanged;
-				EventHandler<string> eventHandler2;
-				do
-				{
-					eventHandler2 = eventHandler;
-					EventHandler<string> value2 = (EventHandler<string>)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref quickAlerts.StatusChanged, value2, eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}

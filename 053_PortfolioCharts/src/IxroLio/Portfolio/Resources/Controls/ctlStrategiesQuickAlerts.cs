@@ -285,8 +285,6 @@ namespace IxroLio.Portfolio.Resources.Controls {
         /// </summary>
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto)]
         internal partial struct FormState {
-            internal PortfolioData Portfolio;
-            
             internal global::System.Windows.Forms.Form OwnerForm;
             
             /// <summary>
@@ -308,8 +306,6 @@ namespace IxroLio.Portfolio.Resources.Controls {
             internal global::PortfolioCharts.PortfolioEditorPanel Calculator;
             
             internal global::calneVo.ThreadSafeBool IsCancelled;
-            
-            internal global::System.EventHandler<string> StatusChanged;
             
             internal global::System.ComponentModel.IContainer Container;
             
