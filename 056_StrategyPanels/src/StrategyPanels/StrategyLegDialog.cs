@@ -11,7 +11,7 @@ namespace StrategyPanels
     /// Modal dialog for one barrier leg. Callers read the getters after ShowDialog returns OK,
     /// which only button1_Click sets once every check passes.
     /// </summary>
-    internal sealed class StrategyLegDialog : MetroForm
+    internal sealed partial class StrategyLegDialog : MetroForm
     {
         /// <summary>
         /// Required designer variable.

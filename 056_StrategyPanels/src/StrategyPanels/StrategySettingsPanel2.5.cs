@@ -12,85 +12,85 @@ namespace StrategyPanels
         /// </summary>
         private void InitializeComponent()
         {
-            this.SettingsControls.components = new System.ComponentModel.Container();
+            this.SettingsControls.Components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StrategySettingsPanel2));
-            this.SettingsControls.mainLayout = new beeUI.beeTableLayoutPanel();
+            this.SettingsControls.LayoutPanel = new beeUI.beeTableLayoutPanel();
             this.SettingsControls.noteLabel = new System.Windows.Forms.Label();
             this.SecondaryCheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.titleLabel = new System.Windows.Forms.Label();
             this.statusLabel = new System.Windows.Forms.Label();
-            this.SettingsControls.titleTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.SettingsControls.TextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
             this.expiryLabel = new System.Windows.Forms.Label();
             this.SessionCombo = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.currencyLabel = new System.Windows.Forms.Label();
             this.currencyEnabledCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.SettingsControls.valueLabel = new System.Windows.Forms.Label();
-            this.SettingsControls.valueInput = new DevComponents.Editors.IntegerInput();
+            this.SettingsControls.IntegerInput = new DevComponents.Editors.IntegerInput();
             this.OptionCheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.SettingsControls.optionLabel = new System.Windows.Forms.Label();
             this.SettingsControls.optionCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.SettingsControls.settingLabel = new System.Windows.Forms.Label();
             this.SettingsControls.settingCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.ColorButton = new DevComponents.DotNetBar.ColorPickerButton();
-            this.SettingsControls.chainLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.ThirdLabel = new System.Windows.Forms.Label();
             this.ChainCombo = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.StatusLabel = new System.Windows.Forms.Label();
             this.SettingsControls.statusCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.SettingsControls.modeLabel = new System.Windows.Forms.Label();
-            this.SettingsControls.modeCombo = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.SettingsControls.ComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.dateLabel = new System.Windows.Forms.Label();
-            this.SettingsControls.dateLayout = new beeUI.beeTableLayoutPanel();
-            this.SettingsControls.fromDateInput = new DevComponents.Editors.DateTimeAdv.DateTimeInput();
+            this.SettingsControls.SecondLayoutPanel = new beeUI.beeTableLayoutPanel();
+            this.SettingsControls.DateTimeInput = new DevComponents.Editors.DateTimeAdv.DateTimeInput();
             this.dateInput = new DevComponents.Editors.DateTimeAdv.DateTimeInput();
             this.timeLabel = new System.Windows.Forms.Label();
             this.ChainViewCombo = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.orderLabel = new System.Windows.Forms.Label();
             this.AccentColorButton = new DevComponents.DotNetBar.ColorPickerButton();
             this.ContentPanel = new DevComponents.DotNetBar.PanelEx();
-            this.SettingsControls.styleManager = new DevComponents.DotNetBar.StyleManagerAmbient(this.SettingsControls.components);
-            this.HelpToolTip = new System.Windows.Forms.ToolTip(this.SettingsControls.components);
-            IxroLio.Strategy.Controls.Basket.ctlBasket.PrepareControl<System.Windows.Forms.Control>(this.SettingsControls.mainLayout, 689, 652);
-            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.valueInput)).BeginInit();
-            IxroLio.Strategy.Controls.Basket.ctlBasket.PrepareControl<System.Windows.Forms.Control>(this.SettingsControls.dateLayout, 911, 946);
-            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.fromDateInput)).BeginInit();
+            this.SettingsControls.StyleManager = new DevComponents.DotNetBar.StyleManagerAmbient(this.SettingsControls.Components);
+            this.HelpToolTip = new System.Windows.Forms.ToolTip(this.SettingsControls.Components);
+            IxroLio.Strategy.Controls.Basket.ctlBasket.PrepareControl<System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, 689, 652);
+            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.IntegerInput)).BeginInit();
+            IxroLio.Strategy.Controls.Basket.ctlBasket.PrepareControl<System.Windows.Forms.Control>(this.SettingsControls.SecondLayoutPanel, 911, 946);
+            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.DateTimeInput)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dateInput)).BeginInit();
             IxroLio.Strategy.Controls.Basket.ctlBasket.PrepareControl<System.Windows.Forms.Control>(this.ContentPanel, 324, 377);
             IxroLio.Strategy.Controls.Basket.ctlBasket.PrepareControl<System.Windows.Forms.Control>(this, 734, 736);
             // 
             // mainLayout
             // 
-            StrategyPanel.ApplyControlColors<System.Windows.Forms.Control>(this.SettingsControls.mainLayout, FuturesOptionsWarningForm.PickStatusColor('ɥ', 628), 804, 855);
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.mainLayout, StrategySettingsForm.DecodeString(4, 0, 274859925), 'ˉ', 646);
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Η', 949), this.SettingsControls.noteLabel, 1, 10, 230, 'ñ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Χ', 901), this.SecondaryCheckBox, 2, 10, 723, '˄');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '̋', 809), this.titleLabel, 1, 1, 679, 'ʰ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ϣ', 960), this.statusLabel, 1, 2, 696, 'ʯ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '\u0380', 930), this.SettingsControls.titleTextBox, 2, 1, 1009, 'Ϧ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ű', 339), this.expiryLabel, 1, 4, 245, 'â');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ě', 312), this.SessionCombo, 2, 4, 136, '\u009F');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ɘ', 634), this.currencyLabel, 1, 11, 358, 'ű');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '˘', 762), this.currencyEnabledCheck, 2, 11, 438, 'ơ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ł', 355), this.SettingsControls.valueLabel, 1, 5, 476, 'ǋ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ģ', 257), this.SettingsControls.valueInput, 3, 5, 808, '̿');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ɯ', 446), this.OptionCheckBox, 2, 5, 964, 'ϓ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ˋ', 745), this.SettingsControls.optionLabel, 0, 9, 242, 'å');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '\u008D', 175), this.SettingsControls.optionCheck, 2, 9, 595, 'Ʉ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '5', 23), this.SettingsControls.settingLabel, 0, 7, 561, 'Ȧ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ɂ', 608), this.SettingsControls.settingCheck, 2, 7, 304, 'ħ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Β', 944), this.ColorButton, 2, 2, 96, 'w');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ư', 397), this.SettingsControls.chainLabel, 1, 8, 899, 'Δ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '7', 21), this.ChainCombo, 2, 8, 746, '˽');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '˿', 733), this.StatusLabel, 1, 6, 1002, 'Ͻ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '°', 146), this.SettingsControls.statusCheck, 2, 6, 62, ')');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '\u001B', 57), this.SettingsControls.modeLabel, 1, 12, 776, '̟');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ϼ', 990), this.SettingsControls.modeCombo, 2, 12, 598, 'Ɂ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '\u0007', 37), this.dateLabel, 1, 13, 681, 'ʾ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '\u0014', 54), this.SettingsControls.dateLayout, 2, 13, 522, 'ȝ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ɨ', 586), this.timeLabel, 1, 14, 298, 'Ľ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ĳ', 272), this.ChainViewCombo, 2, 14, 411, 'ƌ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ƨ', 389), this.orderLabel, 1, 3, 97, 'v');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '̐', 818), this.AccentColorButton, 2, 3, 933, 'β');
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.mainLayout, StrategySettingsForm.DecodeString(2, 6, 274859923), 992, 'ϛ');
+            StrategyPanel.ApplyControlColors<System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, FuturesOptionsWarningForm.PickStatusColor('ɥ', 628), 804, 855);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.LayoutPanel, StrategySettingsForm.DecodeString(4, 0, 274859925), 'ˉ', 646);
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Η', 949), this.SettingsControls.noteLabel, 1, 10, 230, 'ñ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Χ', 901), this.SecondaryCheckBox, 2, 10, 723, '˄');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '̋', 809), this.titleLabel, 1, 1, 679, 'ʰ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ϣ', 960), this.statusLabel, 1, 2, 696, 'ʯ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '\u0380', 930), this.SettingsControls.TextBox, 2, 1, 1009, 'Ϧ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ű', 339), this.expiryLabel, 1, 4, 245, 'â');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ě', 312), this.SessionCombo, 2, 4, 136, '\u009F');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ɘ', 634), this.currencyLabel, 1, 11, 358, 'ű');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '˘', 762), this.currencyEnabledCheck, 2, 11, 438, 'ơ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ł', 355), this.SettingsControls.valueLabel, 1, 5, 476, 'ǋ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ģ', 257), this.SettingsControls.IntegerInput, 3, 5, 808, '̿');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ɯ', 446), this.OptionCheckBox, 2, 5, 964, 'ϓ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ˋ', 745), this.SettingsControls.optionLabel, 0, 9, 242, 'å');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '\u008D', 175), this.SettingsControls.optionCheck, 2, 9, 595, 'Ʉ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '5', 23), this.SettingsControls.settingLabel, 0, 7, 561, 'Ȧ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ɂ', 608), this.SettingsControls.settingCheck, 2, 7, 304, 'ħ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Β', 944), this.ColorButton, 2, 2, 96, 'w');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ư', 397), this.SettingsControls.ThirdLabel, 1, 8, 899, 'Δ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '7', 21), this.ChainCombo, 2, 8, 746, '˽');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '˿', 733), this.StatusLabel, 1, 6, 1002, 'Ͻ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '°', 146), this.SettingsControls.statusCheck, 2, 6, 62, ')');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '\u001B', 57), this.SettingsControls.modeLabel, 1, 12, 776, '̟');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ϼ', 990), this.SettingsControls.ComboBox, 2, 12, 598, 'Ɂ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '\u0007', 37), this.dateLabel, 1, 13, 681, 'ʾ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '\u0014', 54), this.SettingsControls.SecondLayoutPanel, 2, 13, 522, 'ȝ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ɨ', 586), this.timeLabel, 1, 14, 298, 'Ľ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ĳ', 272), this.ChainViewCombo, 2, 14, 411, 'ƌ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ƨ', 389), this.orderLabel, 1, 3, 97, 'v');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '̐', 818), this.AccentColorButton, 2, 3, 933, 'β');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.LayoutPanel, StrategySettingsForm.DecodeString(2, 6, 274859923), 992, 'ϛ');
             // 
             // noteLabel
             // 
@@ -101,7 +101,7 @@ namespace StrategyPanels
             // SecondaryCheckBox
             // 
             PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SecondaryCheckBox, 316, 380), DevComponents.DotNetBar.eCornerType.Square, 'Ǣ', 389);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SecondaryCheckBox, 2, 91, ',');
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SecondaryCheckBox, 2, 91, ',');
             StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SecondaryCheckBox, StrategySettingsForm.DecodeString(10, 2, 274859223), 'ž', 305);
             IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SecondaryCheckBox, StrategySettingsForm.DecodeString(13, 6, 274859219), 250, 'Á');
             IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SecondaryCheckBox, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 813, 786);
@@ -121,13 +121,13 @@ namespace StrategyPanels
             // 
             // titleTextBox
             // 
-            SetStyleClass<string, DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.GetTextBoxBorderStyle<DevComponents.DotNetBar.Controls.TextBoxX>(this.SettingsControls.titleTextBox, 279, 297), IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, 'q', 9662632), 'S', 97);
-            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.GetTextBoxBorderStyle<DevComponents.DotNetBar.Controls.TextBoxX>(this.SettingsControls.titleTextBox, 99, 93), DevComponents.DotNetBar.eCornerType.Square, 'ͅ', 802);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.titleTextBox, 2, 238, '\u0099');
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.titleTextBox, PriceFilterDialog.DecodeString(null, 652988298, 1, 11), 'ƴ', 507);
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.titleTextBox, PriceFilterDialog.DecodeString(null, 652988291, 8, 13), 812, '̗');
-            StrategyParametersForm.SetPreventEnterBeep<DevComponents.DotNetBar.Controls.TextBoxX>(this.SettingsControls.titleTextBox, true, 194, 'ñ');
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.titleTextBox, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987898, 8, 12), 622, 'ɍ'), 633, 617);
+            SetStyleClass<string, DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.GetTextBoxBorderStyle<DevComponents.DotNetBar.Controls.TextBoxX>(this.SettingsControls.TextBox, 279, 297), IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, 'q', 9662632), 'S', 97);
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.GetTextBoxBorderStyle<DevComponents.DotNetBar.Controls.TextBoxX>(this.SettingsControls.TextBox, 99, 93), DevComponents.DotNetBar.eCornerType.Square, 'ͅ', 802);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.TextBox, 2, 238, '\u0099');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.TextBox, PriceFilterDialog.DecodeString(null, 652988298, 1, 11), 'ƴ', 507);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.TextBox, PriceFilterDialog.DecodeString(null, 652988291, 8, 13), 812, '̗');
+            StrategyParametersForm.SetPreventEnterBeep<DevComponents.DotNetBar.Controls.TextBoxX>(this.SettingsControls.TextBox, true, 194, 'ñ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.TextBox, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987898, 8, 12), 622, 'ɍ'), 633, 617);
             // 
             // expiryLabel
             // 
@@ -137,7 +137,7 @@ namespace StrategyPanels
             // 
             // SessionCombo
             // 
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SessionCombo, 2, 228, '\u0093');
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SessionCombo, 2, 228, '\u0093');
             IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.SetDisplayMember<string, System.Windows.Forms.ListControl>(this.SessionCombo, StrategySettingsForm.DecodeString(2, 2, 274860003), 'ν', 'ό');
             StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SessionCombo, StrategySettingsForm.DecodeString(11, 8, 274859595), 'ͽ', 818);
             StrategySummaryControl.SetDrawMode<System.Windows.Forms.ComboBox>(this.SessionCombo, System.Windows.Forms.DrawMode.OwnerDrawFixed, 459, 387);
@@ -156,7 +156,7 @@ namespace StrategyPanels
             // currencyEnabledCheck
             // 
             PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.currencyEnabledCheck, 184, 248), DevComponents.DotNetBar.eCornerType.Square, '½', 218);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.currencyEnabledCheck, 2, 605, 'Ȫ');
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.currencyEnabledCheck, 2, 605, 'Ȫ');
             StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.currencyEnabledCheck, StrategySettingsPanel.DecodeString(1232473719, 2, typeof(IxroLio.Strategy.Controls.Views.ctlTrades), null), '̥', 874);
             IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.currencyEnabledCheck, StrategySettingsPanel.DecodeString(1232473712, 5, typeof(IxroLio.Strategy.Forms.Strategy.FrmStrategiesNotifications.InstanceHolder), null), 538, 'ȡ');
             IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.currencyEnabledCheck, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 890, 837);
@@ -170,16 +170,16 @@ namespace StrategyPanels
             // 
             // valueInput
             // 
-            SetStyleClass<string, DevComponents.DotNetBar.ElementStyle>(SecuritySelectionForm.GetBackgroundStyle<DevComponents.Editors.VisualControlBase>(this.SettingsControls.valueInput, 189, 205), IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734577, 2L, 3, 0), 'ą', 311);
-            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(SecuritySelectionForm.GetBackgroundStyle<DevComponents.Editors.VisualControlBase>(this.SettingsControls.valueInput, 397, 509), DevComponents.DotNetBar.eCornerType.Square, 'ˎ', 681);
-            StrategyParametersForm.SetButtonShortcut<DevComponents.Editors.InputButtonSettings>(BasketStrategyControl.GetButtonSettings<DevComponents.Editors.NumericInputBase>(this.SettingsControls.valueInput, 'm', 'r'), DevComponents.DotNetBar.eShortcut.F2, 392, 464);
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.valueInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(2, '\u0016', 9664147), 'Ȋ', 581);
-            FuturesOptionsWarningForm.SetIntegerRange<DevComponents.Editors.IntegerInput>(this.SettingsControls.valueInput, 60, 973, 956);
-            FuturesOptionsWarningForm.SetIntegerRange<DevComponents.Editors.IntegerInput>(this.SettingsControls.valueInput, 1, 165, 213);
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.valueInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, 'æ', 9664151), 980, 'ϯ');
-            PriceFilterDialog.SetNumericFlags<DevComponents.Editors.NumericInputBase>(this.SettingsControls.valueInput, true, 789, 796);
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.valueInput, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987450, 8, 1), 456, 'ǫ'), 937, 953);
-            SecurityBasketControl.SetIntegerValue<DevComponents.Editors.IntegerInput>(this.SettingsControls.valueInput, 1, 244, 204);
+            SetStyleClass<string, DevComponents.DotNetBar.ElementStyle>(SecuritySelectionForm.GetBackgroundStyle<DevComponents.Editors.VisualControlBase>(this.SettingsControls.IntegerInput, 189, 205), IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734577, 2L, 3, 0), 'ą', 311);
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(SecuritySelectionForm.GetBackgroundStyle<DevComponents.Editors.VisualControlBase>(this.SettingsControls.IntegerInput, 397, 509), DevComponents.DotNetBar.eCornerType.Square, 'ˎ', 681);
+            StrategyParametersForm.SetButtonShortcut<DevComponents.Editors.InputButtonSettings>(BasketStrategyControl.GetButtonSettings<DevComponents.Editors.NumericInputBase>(this.SettingsControls.IntegerInput, 'm', 'r'), DevComponents.DotNetBar.eShortcut.F2, 392, 464);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.IntegerInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(2, '\u0016', 9664147), 'Ȋ', 581);
+            FuturesOptionsWarningForm.SetIntegerRange<DevComponents.Editors.IntegerInput>(this.SettingsControls.IntegerInput, 60, 973, 956);
+            FuturesOptionsWarningForm.SetIntegerRange<DevComponents.Editors.IntegerInput>(this.SettingsControls.IntegerInput, 1, 165, 213);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.IntegerInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, 'æ', 9664151), 980, 'ϯ');
+            PriceFilterDialog.SetNumericFlags<DevComponents.Editors.NumericInputBase>(this.SettingsControls.IntegerInput, true, 789, 796);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.IntegerInput, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987450, 8, 1), 456, 'ǫ'), 937, 953);
+            SecurityBasketControl.SetIntegerValue<DevComponents.Editors.IntegerInput>(this.SettingsControls.IntegerInput, 1, 244, 204);
             // 
             // OptionCheckBox
             // 
@@ -193,14 +193,14 @@ namespace StrategyPanels
             // optionLabel
             // 
             StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.optionLabel, StrategySettingsPanel.DecodeString(1232473690, 7, typeof(IxroLio.Strategy.Controls.ctlStrategy.UnderlyingAlertState), null), 'ļ', 371);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.optionLabel, 2, 56, 'O');
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.optionLabel, 2, 56, 'O');
             IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.optionLabel, StrategySettingsPanel.DecodeString(1232473692, 1, typeof(IxroLio.Strategy.Controls.ctlStrategy.AddUnderlyingState), null), 5, '>');
             IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.optionLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(13, 3, 274859111), 529, 'Ȳ'), 359, 375);
             // 
             // optionCheck
             // 
             PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.optionCheck, 361, 297), DevComponents.DotNetBar.eCornerType.Square, 'ϩ', 910);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.optionCheck, 2, 781, 'ͺ');
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.optionCheck, 2, 781, 'ͺ');
             StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.optionCheck, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, '\n', 9662712), 'ϕ', 922);
             IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.optionCheck, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, '¢', 9662719), 28, '\'');
             IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.optionCheck, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 501, 458);
@@ -209,14 +209,14 @@ namespace StrategyPanels
             // settingLabel
             // 
             StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.settingLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735373, 12L, 14, 1), '\\', 19);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.settingLabel, 2, 462, 'ƹ');
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.settingLabel, 2, 462, 'ƹ');
             IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.settingLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735374, 11L, 11, 2), 924, 'Χ');
             IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.settingLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, '$', 9662541), 280, 'Ļ'), 905, 921);
             // 
             // settingCheck
             // 
             PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.settingCheck, 533, 597), DevComponents.DotNetBar.eCornerType.Square, '˟', 696);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.settingCheck, 2, 37, 'R');
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.settingCheck, 2, 37, 'R');
             StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.settingCheck, PriceFilterDialog.DecodeString(null, 652987856, 4, 15), '¥', 234);
             IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.settingCheck, PriceFilterDialog.DecodeString(null, 652987868, 8, 10), 815, '̔');
             IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.settingCheck, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 320, 383);
@@ -234,13 +234,13 @@ namespace StrategyPanels
             // 
             // chainLabel
             // 
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.chainLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735191, 0L, 11, 2), 'ɉ', 518);
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.chainLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735189, 4L, 2, 0), 91, '`');
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.chainLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987416, 0, 9), 277, 'Ķ'), 189, 173);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.ThirdLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735191, 0L, 11, 2), 'ɉ', 518);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.ThirdLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735189, 4L, 2, 0), 91, '`');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.ThirdLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987416, 0, 9), 277, 'Ķ'), 189, 173);
             // 
             // ChainCombo
             // 
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.ChainCombo, 2, 399, 'Ǹ');
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.ChainCombo, 2, 399, 'Ǹ');
             IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.SetDisplayMember<string, System.Windows.Forms.ListControl>(this.ChainCombo, StrategySettingsForm.DecodeString(7, 8, 274860009), 'ϸ', 'Ή');
             StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.ChainCombo, StrategySettingsPanel.DecodeString(1232473697, 6, typeof(IxroLio.Strategy.Forms.Strategy.FrmStrategiesNotifications.NotificationContext), null), '̑', 862);
             StrategySummaryControl.SetDrawMode<System.Windows.Forms.ComboBox>(this.ChainCombo, System.Windows.Forms.DrawMode.OwnerDrawFixed, 831, 887);
@@ -259,7 +259,7 @@ namespace StrategyPanels
             // statusCheck
             // 
             PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.statusCheck, 609, 545), DevComponents.DotNetBar.eCornerType.Square, '7', 80);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.statusCheck, 2, 216, '¯');
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.statusCheck, 2, 216, '¯');
             StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.statusCheck, PriceFilterDialog.DecodeString(null, 652987798, 2, 14), '\u0083', 204);
             IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.statusCheck, PriceFilterDialog.DecodeString(null, 652987794, 6, 8), 384, 'ƻ');
             IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.statusCheck, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 262, 313);
@@ -273,15 +273,15 @@ namespace StrategyPanels
             // 
             // modeCombo
             // 
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.modeCombo, 2, 432, 'Ǉ');
-            IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.SetDisplayMember<string, System.Windows.Forms.ListControl>(this.SettingsControls.modeCombo, StrategySettingsForm.DecodeString(0, 6, 274860007), '~', '\u000F');
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.modeCombo, StrategySettingsForm.DecodeString(13, 6, 274859912), '0', 127);
-            StrategySummaryControl.SetDrawMode<System.Windows.Forms.ComboBox>(this.SettingsControls.modeCombo, System.Windows.Forms.DrawMode.OwnerDrawFixed, 543, 599);
-            StrategySettingsForm.SetDropDownStyle<System.Windows.Forms.ComboBox>(this.SettingsControls.modeCombo, System.Windows.Forms.ComboBoxStyle.DropDownList, 612, 'Ɏ');
-            StrategyPanel.ApplyListSettings<System.Windows.Forms.ListControl>(this.SettingsControls.modeCombo, true, 653, 696);
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.modeCombo, StrategySettingsForm.DecodeString(13, 2, 274859916), 721, '˪');
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetComboStyle<DevComponents.DotNetBar.Controls.ComboBoxEx>(this.SettingsControls.modeCombo, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 59, '?');
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.modeCombo, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(11, 3, 274859102), 950, 'Ε'), 272, 256);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.ComboBox, 2, 432, 'Ǉ');
+            IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.SetDisplayMember<string, System.Windows.Forms.ListControl>(this.SettingsControls.ComboBox, StrategySettingsForm.DecodeString(0, 6, 274860007), '~', '\u000F');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.ComboBox, StrategySettingsForm.DecodeString(13, 6, 274859912), '0', 127);
+            StrategySummaryControl.SetDrawMode<System.Windows.Forms.ComboBox>(this.SettingsControls.ComboBox, System.Windows.Forms.DrawMode.OwnerDrawFixed, 543, 599);
+            StrategySettingsForm.SetDropDownStyle<System.Windows.Forms.ComboBox>(this.SettingsControls.ComboBox, System.Windows.Forms.ComboBoxStyle.DropDownList, 612, 'Ɏ');
+            StrategyPanel.ApplyListSettings<System.Windows.Forms.ListControl>(this.SettingsControls.ComboBox, true, 653, 696);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.ComboBox, StrategySettingsForm.DecodeString(13, 2, 274859916), 721, '˪');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetComboStyle<DevComponents.DotNetBar.Controls.ComboBoxEx>(this.SettingsControls.ComboBox, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 59, '?');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.ComboBox, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(11, 3, 274859102), 950, 'Ε'), 272, 256);
             // 
             // dateLabel
             // 
@@ -291,44 +291,44 @@ namespace StrategyPanels
             // 
             // dateLayout
             // 
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.dateLayout, StrategySettingsPanel.DecodeString(1232473911, 7, typeof(IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch), null), 'ύ', 898);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.dateLayout, 2, 494, 'ƙ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.dateLayout, 's', 81), this.SettingsControls.fromDateInput, 0, 0, 996, 'ϳ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.dateLayout, 'ı', 275), this.dateInput, 1, 0, 374, 'š');
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.dateLayout, StrategySettingsPanel.DecodeString(1232473910, 6, typeof(StrategySettingsPanel3), null), 512, 'Ȼ');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.SecondLayoutPanel, StrategySettingsPanel.DecodeString(1232473911, 7, typeof(IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch), null), 'ύ', 898);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.SecondLayoutPanel, 2, 494, 'ƙ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.SecondLayoutPanel, 's', 81), this.SettingsControls.DateTimeInput, 0, 0, 996, 'ϳ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.SecondLayoutPanel, 'ı', 275), this.dateInput, 1, 0, 374, 'š');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.SecondLayoutPanel, StrategySettingsPanel.DecodeString(1232473910, 6, typeof(StrategySettingsPanel3), null), 512, 'Ȼ');
             // 
             // fromDateInput
             // 
-            IxroLio.Strategy.Controls.Basket.ctlBasket.ApplyAllowEmptyState<DevComponents.Editors.DateTimeAdv.DateTimeInput>(this.SettingsControls.fromDateInput, false, 3, 'n');
-            SecuritySelectionForm.GetBackgroundStyle<DevComponents.Editors.VisualControlBase>(this.SettingsControls.fromDateInput, 103, 23).Class = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734580, 12L, 10, 5);
-            ((DevComponents.Editors.VisualControlBase)this.SettingsControls.fromDateInput).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            this.SettingsControls.fromDateInput.ButtonDropDown.Shortcut = DevComponents.DotNetBar.eShortcut.AltDown;
-            resources.ApplyResources(this.SettingsControls.fromDateInput, StrategySettingsForm.DecodeString(12, 7, 274859566));
-            this.SettingsControls.fromDateInput.DateTimeSelectorVisibility = DevComponents.Editors.DateTimeAdv.eDateTimeSelectorVisibility.Both;
-            this.SettingsControls.fromDateInput.Format = DevComponents.Editors.eDateTimePickerFormat.Long;
-            this.SettingsControls.fromDateInput.IsPopupCalendarOpen = false;
-            ((DevComponents.Editors.DateTimeAdv.CalendarBase)this.SettingsControls.fromDateInput.MonthCalendar).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            this.SettingsControls.fromDateInput.MonthCalendar.CalendarDimensions = new System.Drawing.Size(1, 1);
-            this.SettingsControls.fromDateInput.MonthCalendar.ClearButtonVisible = true;
-            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BackColor2SchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground2;
-            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BackColorGradientAngle = 90;
-            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground;
-            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BorderTop = DevComponents.DotNetBar.eStyleBorderType.Solid;
-            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BorderTopColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarDockedBorder;
-            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BorderTopWidth = 1;
-            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            this.SettingsControls.fromDateInput.MonthCalendar.DisplayMonth = new System.DateTime(2020, 12, 1, 0, 0, 0, 0);
-            this.SettingsControls.fromDateInput.MonthCalendar.FirstDayOfWeek = System.DayOfWeek.Monday;
-            this.SettingsControls.fromDateInput.MonthCalendar.NavigationBackgroundStyle.BackColor2SchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
-            this.SettingsControls.fromDateInput.MonthCalendar.NavigationBackgroundStyle.BackColorGradientAngle = 90;
-            this.SettingsControls.fromDateInput.MonthCalendar.NavigationBackgroundStyle.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-            this.SettingsControls.fromDateInput.MonthCalendar.NavigationBackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            this.SettingsControls.fromDateInput.MonthCalendar.TodayButtonVisible = true;
-            ((DevComponents.DotNetBar.BaseItem)this.SettingsControls.fromDateInput.MonthCalendar).Visible = false;
-            this.SettingsControls.fromDateInput.Name = StrategySettingsForm.DecodeString(12, 2, 274859563);
-            this.SettingsControls.fromDateInput.ShowUpDown = true;
-            ((DevComponents.DotNetBar.PopupItemControl)this.SettingsControls.fromDateInput).Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.HelpToolTip.SetToolTip(this.SettingsControls.fromDateInput, resources.GetString(IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, '\u0018', 9662580)));
+            IxroLio.Strategy.Controls.Basket.ctlBasket.ApplyAllowEmptyState<DevComponents.Editors.DateTimeAdv.DateTimeInput>(this.SettingsControls.DateTimeInput, false, 3, 'n');
+            SecuritySelectionForm.GetBackgroundStyle<DevComponents.Editors.VisualControlBase>(this.SettingsControls.DateTimeInput, 103, 23).Class = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734580, 12L, 10, 5);
+            ((DevComponents.Editors.VisualControlBase)this.SettingsControls.DateTimeInput).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.SettingsControls.DateTimeInput.ButtonDropDown.Shortcut = DevComponents.DotNetBar.eShortcut.AltDown;
+            resources.ApplyResources(this.SettingsControls.DateTimeInput, StrategySettingsForm.DecodeString(12, 7, 274859566));
+            this.SettingsControls.DateTimeInput.DateTimeSelectorVisibility = DevComponents.Editors.DateTimeAdv.eDateTimeSelectorVisibility.Both;
+            this.SettingsControls.DateTimeInput.Format = DevComponents.Editors.eDateTimePickerFormat.Long;
+            this.SettingsControls.DateTimeInput.IsPopupCalendarOpen = false;
+            ((DevComponents.Editors.DateTimeAdv.CalendarBase)this.SettingsControls.DateTimeInput.MonthCalendar).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.SettingsControls.DateTimeInput.MonthCalendar.CalendarDimensions = new System.Drawing.Size(1, 1);
+            this.SettingsControls.DateTimeInput.MonthCalendar.ClearButtonVisible = true;
+            this.SettingsControls.DateTimeInput.MonthCalendar.CommandsBackgroundStyle.BackColor2SchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground2;
+            this.SettingsControls.DateTimeInput.MonthCalendar.CommandsBackgroundStyle.BackColorGradientAngle = 90;
+            this.SettingsControls.DateTimeInput.MonthCalendar.CommandsBackgroundStyle.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground;
+            this.SettingsControls.DateTimeInput.MonthCalendar.CommandsBackgroundStyle.BorderTop = DevComponents.DotNetBar.eStyleBorderType.Solid;
+            this.SettingsControls.DateTimeInput.MonthCalendar.CommandsBackgroundStyle.BorderTopColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarDockedBorder;
+            this.SettingsControls.DateTimeInput.MonthCalendar.CommandsBackgroundStyle.BorderTopWidth = 1;
+            this.SettingsControls.DateTimeInput.MonthCalendar.CommandsBackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.SettingsControls.DateTimeInput.MonthCalendar.DisplayMonth = new System.DateTime(2020, 12, 1, 0, 0, 0, 0);
+            this.SettingsControls.DateTimeInput.MonthCalendar.FirstDayOfWeek = System.DayOfWeek.Monday;
+            this.SettingsControls.DateTimeInput.MonthCalendar.NavigationBackgroundStyle.BackColor2SchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
+            this.SettingsControls.DateTimeInput.MonthCalendar.NavigationBackgroundStyle.BackColorGradientAngle = 90;
+            this.SettingsControls.DateTimeInput.MonthCalendar.NavigationBackgroundStyle.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.SettingsControls.DateTimeInput.MonthCalendar.NavigationBackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.SettingsControls.DateTimeInput.MonthCalendar.TodayButtonVisible = true;
+            ((DevComponents.DotNetBar.BaseItem)this.SettingsControls.DateTimeInput.MonthCalendar).Visible = false;
+            this.SettingsControls.DateTimeInput.Name = StrategySettingsForm.DecodeString(12, 2, 274859563);
+            this.SettingsControls.DateTimeInput.ShowUpDown = true;
+            ((DevComponents.DotNetBar.PopupItemControl)this.SettingsControls.DateTimeInput).Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.HelpToolTip.SetToolTip(this.SettingsControls.DateTimeInput, resources.GetString(IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, '\u0018', 9662580)));
             // 
             // dateInput
             // 
@@ -370,7 +370,7 @@ namespace StrategyPanels
             // 
             // ChainViewCombo
             // 
-            this.SettingsControls.mainLayout.SetColumnSpan(this.ChainViewCombo, 2);
+            this.SettingsControls.LayoutPanel.SetColumnSpan(this.ChainViewCombo, 2);
             this.ChainViewCombo.DisplayMember = StrategySettingsForm.DecodeString(13, 0, 274860001);
             resources.ApplyResources(this.ChainViewCombo, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(4, '\u001D', 9663623));
             this.ChainViewCombo.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
@@ -399,7 +399,7 @@ namespace StrategyPanels
             // 
             this.ContentPanel.CanvasColor = System.Drawing.Color.Empty;
             this.ContentPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.ContentPanel.Controls.Add(this.SettingsControls.mainLayout);
+            this.ContentPanel.Controls.Add(this.SettingsControls.LayoutPanel);
             this.ContentPanel.DisabledBackColor = System.Drawing.Color.Empty;
             resources.ApplyResources(this.ContentPanel, PriceFilterDialog.DecodeString(null, 652987881, 3, 15));
             this.ContentPanel.Name = PriceFilterDialog.DecodeString(null, 652987881, 3, 0);
@@ -417,11 +417,11 @@ namespace StrategyPanels
             this.Controls.Add(this.ContentPanel);
             this.DoubleBuffered = true;
             this.Name = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(5, 'Á', 9662586);
-            this.SettingsControls.mainLayout.ResumeLayout(false);
-            this.SettingsControls.mainLayout.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.valueInput)).EndInit();
-            this.SettingsControls.dateLayout.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.fromDateInput)).EndInit();
+            this.SettingsControls.LayoutPanel.ResumeLayout(false);
+            this.SettingsControls.LayoutPanel.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.IntegerInput)).EndInit();
+            this.SettingsControls.SecondLayoutPanel.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.DateTimeInput)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dateInput)).EndInit();
             this.ContentPanel.ResumeLayout(false);
             this.ResumeLayout(false);

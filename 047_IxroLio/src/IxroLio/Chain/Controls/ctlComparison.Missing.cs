@@ -1,5 +1,7 @@
 // Written from its uses: members of ctlComparison that its pieces call and no file held (the labels its
-// handlers push to PushDebug, ctlComparison.8; the window-message post its redraw requests use, .16).
+// handlers push to PushDebug, ctlComparison.8; the window-message post its redraw requests use, .16), and the event
+// over strategyChangedHandler, which .6 and .8 raise and no member let a listener join (056's ctlStrategy subscribes
+// it as OnStrategySubmitEvent).
 using System;
 using System.Runtime.InteropServices;
 
@@ -15,6 +17,12 @@ namespace IxroLio.Chain.Controls
             ChainBasicInfoEvent,
             ReadLimitedForeground,
             ReadLimitedBackground
+        }
+
+        public event EventHandler OnStrategySubmitEvent
+        {
+            add { strategyChangedHandler += value; }
+            remove { strategyChangedHandler -= value; }
         }
 
         [DllImport("user32.dll")]

@@ -199,7 +199,7 @@ namespace IxroLio.Strategy.Controls
                     // skips it.
                     if (extendedChainForm != null)
                     {
-                        extendedChainForm.CloseForm();
+                        extendedChainForm.Close();
                         extendedChainForm = null;
                     }
 

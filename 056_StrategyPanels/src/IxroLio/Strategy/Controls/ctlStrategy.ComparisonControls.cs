@@ -367,7 +367,7 @@ namespace IxroLio.Strategy.Controls
             var frm = new frmVolatilitySurface((Underlying)underlying);
             // The form is only set up and shown when the user completes the load dialog; otherwise
             // it is neither shown nor disposed here.
-            if ((frm as frmVolatilitySurface).ShowVolatilitySurfaceLoadDialog())
+            if ((frm as frmVolatilitySurface).OpenFromFile())
             {
                 SecuritySelectionForm.SetStrategy(frm as frmVolatilitySurface, strategy, 944, 'Ϊ');
                 (frm as frmVolatilitySurface).OnEditComplete += OnVolatilityEditComplete;

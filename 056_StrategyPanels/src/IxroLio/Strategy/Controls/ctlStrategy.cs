@@ -286,7 +286,7 @@ namespace IxroLio.Strategy.Controls
 			get
 			{
 				// False whenever the comparison view does not exist.
-				return portfolioForm.ComparisonView != null && portfolioForm.ComparisonView.CanFinalizeComparison;
+				return portfolioForm.ComparisonView != null && portfolioForm.ComparisonView.CanFinalize;
 			}
 		}
 
