@@ -33,7 +33,7 @@ namespace App.Ribbon
                     return;
                 }
                 string fileName = WatchlistSettingsPanel.ShowOpenDialog<string, string, string>(
-                    brameDor.Resources.Forms.Ribbon.RibbonStockScanner.GetResourceString<object, string>(brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySmile.GetResourceName(493963733, 1, 'Æ'), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.GetCulture(), '´', 187),
+                    brameDor.Resources.Forms.Ribbon.RibbonStockScanner.GetResourceString<object, string>(brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySmile.Ⴓ(493963733, 1, 'Æ'), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.ResourceText45(), '´', 187),
                     IxroLio.UI.Global.templateFolder,
                     brameDor.Resources.UserControls.ctlWelcome.GetText(844014585, null, 2, 5),
                     889,
@@ -81,7 +81,7 @@ namespace App.Ribbon
                     return;
                 }
                 string fileName = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyFinderResults.ShowSaveDialog<string, string, string>(
-                    brameDor.Resources.Forms.Ribbon.RibbonStockScanner.GetResourceString<object, string>(brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySmile.GetResourceName(493963729, 5, '\u009C'), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.GetCulture(), 'Ƙ', 407),
+                    brameDor.Resources.Forms.Ribbon.RibbonStockScanner.GetResourceString<object, string>(brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySmile.Ⴓ(493963729, 5, '\u009C'), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.ResourceText45(), 'Ƙ', 407),
                     IxroLio.UI.Global.templateFolder,
                     brameDor.Resources.UserControls.ctlWelcome.GetText(844014584, null, 3, 6),
                     35,

@@ -97,7 +97,7 @@ namespace App.Ribbon
                 // selection, so the selection made by ApplyAnalysisSettings above decides it.
                 state.XInput = RibbonTPOImages.GetOptionEvaluatorInput<ctlStrategy>(state.Strategy, 'ħ', 349);
                 if (state.XInput == null)
-                    state.XInput = this.BuildOptionEvaluatorInput(FormGlobalLayout.GetSelectedIndex<ComboBoxItem>(this.AnalysisModeItem, 459, 481), state.Strategy);
+                    state.XInput = BuildOptionEvaluatorInput(FormGlobalLayout.GetSelectedIndex<ComboBoxItem>(this.AnalysisModeItem, 459, 481), state.Strategy);
 
                 if (state.XInput != null)
                     SuperGridView.BeginInvokeOnControl<Delegate, Control>(this.Owner, new MethodInvoker(state.ApplyXInput), 875, 876);
@@ -108,7 +108,7 @@ namespace App.Ribbon
                 // current selection.
                 state.ZInput = RibbonTPOImages.GetOptionEvaluatorInput<ctlStrategy>(state.Strategy, 'ʇ', 764);
                 if (state.ZInput == null)
-                    state.ZInput = this.BuildOptionEvaluatorInput(FormGlobalLayout.GetSelectedIndex<ComboBoxItem>(this.InputParameterItem, 104, 66), state.Strategy);
+                    state.ZInput = BuildOptionEvaluatorInput(FormGlobalLayout.GetSelectedIndex<ComboBoxItem>(this.InputParameterItem, 104, 66), state.Strategy);
 
                 if (state.ZInput != null)
                     this.Owner.BeginInvoke(new MethodInvoker(state.ApplyZInput));

@@ -107,7 +107,7 @@ namespace App.Ribbon
 
 				loadButton.Click += context.LoadPayoffTemplate;
 				saveButton.Click += context.SavePayoffTemplate;
-				moreButton.Click += ClickHandlers.Instance.HandleEmptyEvent;
+				moreButton.Click += EventHandlers.Shared.IgnoreEvent;
 			}
 
 			resetButton.Image = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('\u001A', 869900176, 0), brameDor.Resources.UserControls.ctlWelcome.DecodeString(844015553, null, 1, 2)), true);
