@@ -1,8 +1,9 @@
 // Written (not in the source): the string decoder the search classes call on this class. Its string table is not in
-// the source, so it returns no text.
+// the source, so it returns no text. Public: 033's start and shutdown name this class for Initialize and Terminate,
+// which no file holds (see README).
 namespace IxroLio.Search.Engine
 {
-    internal static partial class PlanningRunner
+    public static partial class PlanningRunner
     {
         internal static string Ⴀ(int key, int length, int check) => string.Empty;
     }

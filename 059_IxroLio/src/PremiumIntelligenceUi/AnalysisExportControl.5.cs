@@ -37,11 +37,11 @@ namespace PremiumIntelligenceUi
             // Inner and outer major ticks both get a length of 3, are made visible and are drawn
             // in borderColor.
             IxroLio.Tools.DpdCalculator.SetTickLength<NScaleTickStyle>(PayoffChartPanel.GetInnerTickStyle<NScaleConfigurator>(configurator, 'ƫ', 'ƅ'), new NLength(3f), 123, 5);
-            PropertyAccessors.SetVisible<NScaleTickStyle>(PayoffChartPanel.GetInnerTickStyle<NScaleConfigurator>(configurator, 'ν', 'Γ'), true, 'ƕ', 467);
+            IxroLio.Tools.PropertyAccessors.SetVisible<NScaleTickStyle>(PayoffChartPanel.GetInnerTickStyle<NScaleConfigurator>(configurator, 'ν', 'Γ'), true, 'ƕ', 467);
             IxroLio.Tools.SerializationSupport.SetStrokeColor<NStrokeStyle>(IxroLio.Tools.SerializationSupport.GetLineStyle<NScaleTickStyle>(PayoffChartPanel.GetInnerTickStyle<NScaleConfigurator>(configurator, '̕', '̻'), 'r', 20), borderColor, 236, 137);
 
             IxroLio.Tools.DpdCalculator.SetTickLength<NScaleTickStyle>(IxroLio.Tools.SkewCalculator.GetOuterTickStyle<NScaleConfigurator>(configurator, 'ͦ', 787), new NLength(3f), 839, 825);
-            PropertyAccessors.SetVisible<NScaleTickStyle>(IxroLio.Tools.SkewCalculator.GetOuterTickStyle<NScaleConfigurator>(configurator, ')', 92), true, 'ͳ', 821);
+            IxroLio.Tools.PropertyAccessors.SetVisible<NScaleTickStyle>(IxroLio.Tools.SkewCalculator.GetOuterTickStyle<NScaleConfigurator>(configurator, ')', 92), true, 'ͳ', 821);
             IxroLio.Tools.SerializationSupport.SetStrokeColor<NStrokeStyle>(IxroLio.Tools.SerializationSupport.GetLineStyle<NScaleTickStyle>(IxroLio.Tools.SkewCalculator.GetOuterTickStyle<NScaleConfigurator>(configurator, 'χ', 946), 'V', 48), borderColor, 409, 508);
 
             // The ruler has no caps at either end and is stroked and filled in borderColor, so it

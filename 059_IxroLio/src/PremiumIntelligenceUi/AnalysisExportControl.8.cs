@@ -38,7 +38,7 @@ namespace PremiumIntelligenceUi {
         /// Result handed from the payoff task to the window: the grid points plus the axis ranges
         /// and parameter types for X and Y.
         /// </summary>
-        private sealed class AnalysisState {
+        internal sealed class AnalysisState {
             public PayoffRange XAxisRange;
             public InputParameterType InputType;
             public List<AnalysisPointData> Points;
@@ -207,7 +207,7 @@ namespace PremiumIntelligenceUi {
             }
         }
 
-        private sealed class ExportJob {
+        internal sealed class ExportJob {
             public StrategyEvaluatorSimpleGridExportData ExportData;
             public string FilePath;
             public Dictionary<AnalysisMeasureType, string> MeasureNames;

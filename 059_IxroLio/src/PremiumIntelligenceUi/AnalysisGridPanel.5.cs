@@ -91,7 +91,7 @@ namespace PremiumIntelligenceUi
             style.BorderLeft = borderType;
         }
 
-        private sealed partial class EvaluationState
+        internal sealed partial class EvaluationState
         {
             public StrategyContext Strategy;
 

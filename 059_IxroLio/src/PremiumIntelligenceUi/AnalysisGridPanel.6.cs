@@ -14,7 +14,7 @@ namespace PremiumIntelligenceUi
 {
 	internal sealed partial class AnalysisGridPanel : AbstractPartControl
 	{
-		private sealed partial class EvaluationState
+		internal sealed partial class EvaluationState
 		{
 			/// <summary>
 			/// Runs when the background payoff work finishes. The strategy data is released before
@@ -39,7 +39,7 @@ namespace PremiumIntelligenceUi
 			}
 		}
 
-		private sealed class ExpiryFilter
+		internal sealed class ExpiryFilter
 		{
 			public DateTime ExpiryDate;
 

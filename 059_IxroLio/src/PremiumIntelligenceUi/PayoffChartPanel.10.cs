@@ -35,13 +35,13 @@ namespace PremiumIntelligenceUi
             switch (ctlStrategyEvaluator.GetInputParameterType(this.SecondEvaluatorInput, 336, 'ŵ'))
             {
                 case InputParameterType.UnderlyingPrice:
-                    this.SetDifferenceText(this.analysisSource.ValueLabel13, value, 0d, 3);
+                    SetNumericDifference(this.analysisSource.ValueLabel13, value, 0d, 3);
                     this.analysisSource.StatusLabel9.Text = Math.Round(value, 3).ToString(frmVolatilityCalculator.LookupString(typeof(SelectorCache), 1, 518044540), CultureInfo.InvariantCulture);
                     break;
                 case InputParameterType.AnalisysDate:
                     // The value is an OLE Automation date, so the difference is counted in whole
                     // days, with 0 decimals.
-                    this.SetDifferenceText(this.analysisSource.ValueLabel13, value, ctlOptionEvaluatorChart2D.GetPointValue(this.analysisSource.analysisPoint, 853, 794), 0);
+                    SetNumericDifference(this.analysisSource.ValueLabel13, value, ctlOptionEvaluatorChart2D.GetPointValue(this.analysisSource.analysisPoint, 853, 794), 0);
                     // FromOADate throws on values outside its range, so the value must be a valid
                     // date here.
                     DateTime date = DateTime.FromOADate(value);
@@ -49,12 +49,12 @@ namespace PremiumIntelligenceUi
                     this.analysisSource.StatusLabel9.Text = date.ToString(frmVolatilityCalculator.LookupString(typeof(AnalysisExportControl), 7, 518045367));
                     break;
                 case InputParameterType.Volatility:
-                    this.SetDifferenceText(this.analysisSource.ValueLabel13, value, IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue(this.analysisSource.analysisPoint, 'ɂ', 592), 3);
+                    SetNumericDifference(this.analysisSource.ValueLabel13, value, IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue(this.analysisSource.analysisPoint, 'ɂ', 592), 3);
                     this.analysisSource.StatusLabel9.Text = Math.Round(value, 3).ToString(frmVolatilityCalculator.LookupString(typeof(frmAnalysisChartSettings.Ⴗ), 2, 518045532), CultureInfo.InvariantCulture);
                     break;
                 case InputParameterType.RiskFreeRate:
                     // Rate is rounded to 2 decimals, while price and volatility use 3.
-                    this.SetDifferenceText(this.analysisSource.ValueLabel13, value, this.analysisSource.analysisPoint.RiskFreeRate, 2);
+                    SetNumericDifference(this.analysisSource.ValueLabel13, value, this.analysisSource.analysisPoint.RiskFreeRate, 2);
                     this.analysisSource.StatusLabel9.Text = Math.Round(value, 2).ToString(frmVolatilityCalculator.LookupString(typeof(PropertyAccessors), 1, 518045535), CultureInfo.InvariantCulture);
                     break;
             }

@@ -81,22 +81,22 @@ namespace PremiumIntelligenceUi
             // be updated after this call.
             object point = SnapToNearestPoint(ref underlyingValue, ref volatilityValue, ref daysValue, ref rateValue);
 
-            // The first input's snapped value goes to UpdateRiskFreeDisplay and the second input's
+            // The first input's snapped value goes to ShowInputValue and the second input's
             // to RenderValues. If a parameter type matches no case, that display is left as it
             // was.
             switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(EvaluatorInput, 341, '\u0170'))
             {
                 case InputParameterType.UnderlyingPrice:
-                    UpdateRiskFreeDisplay(underlyingValue);
+                    ShowInputValue(underlyingValue);
                     break;
                 case InputParameterType.Volatility:
-                    UpdateRiskFreeDisplay(volatilityValue);
+                    ShowInputValue(volatilityValue);
                     break;
                 case InputParameterType.AnalisysDate:
-                    UpdateRiskFreeDisplay(daysValue);
+                    ShowInputValue(daysValue);
                     break;
                 case InputParameterType.RiskFreeRate:
-                    UpdateRiskFreeDisplay(rateValue);
+                    ShowInputValue(rateValue);
                     break;
             }
 
@@ -116,8 +116,8 @@ namespace PremiumIntelligenceUi
                     break;
             }
 
-            ResetLabels(point as AnalysisPointData);
-            ShowMeasureLabels((AnalysisPointData)point);
+            ShowAnalysisValues(point as AnalysisPointData);
+            ShowAnalysisDifferences((AnalysisPointData)point);
         }
 
         /// <summary>

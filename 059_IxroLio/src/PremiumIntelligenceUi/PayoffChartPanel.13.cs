@@ -35,7 +35,7 @@ namespace PremiumIntelligenceUi
 
         #region Nested Types
 
-        private sealed class PanelState
+        internal sealed class PanelState
         {
             public Nevron.Chart.NChart Chart;
 
@@ -71,7 +71,7 @@ namespace PremiumIntelligenceUi
 
             internal System.DateTime GetExpiryDate(DataFeed.OptionChainTradingClassExpirySelection selection)
             {
-                return PropertyAccessors.GetExpiry<DataFeed.OptionChainTradingClassExpirySelection>(selection, 104, 64);
+                return IxroLio.Tools.PropertyAccessors.GetExpiry<DataFeed.OptionChainTradingClassExpirySelection>(selection, 104, 64);
             }
 
             internal double GetStrikeValue(galdaLio.Analysis.AnalysisPointData point)
@@ -135,7 +135,7 @@ namespace PremiumIntelligenceUi
             }
         }
 
-        private sealed class StateCapture
+        internal sealed class StateCapture
         {
             public PanelState State;
 
@@ -155,7 +155,7 @@ namespace PremiumIntelligenceUi
         /// instead of the panel's controls; Points is written on the worker thread and read later
         /// in the completion handler.
         /// </summary>
-        private sealed class AnalysisContext
+        internal sealed class AnalysisContext
         {
             public System.DateTime StartDate;
             public System.Collections.Generic.List<galdaLio.Analysis.AnalysisPointData> Points;
@@ -259,7 +259,7 @@ namespace PremiumIntelligenceUi
         /// Reference values for picking analysis points; the Distance methods measure how far a
         /// value lies from one of them, and the Matches methods test a point against one.
         /// </summary>
-        private sealed class FilterRange
+        internal sealed class FilterRange
         {
             public double Bias;
             public double Offset;

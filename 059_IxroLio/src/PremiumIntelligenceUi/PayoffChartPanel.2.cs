@@ -58,11 +58,11 @@ namespace PremiumIntelligenceUi
                 fontData = new beeUI.FontData();
 
             IxroLio.Tools.DpdCalculator.SetTickLength<NScaleTickStyle>(GetInnerTickStyle<NScaleConfigurator>(scaleConfigurator, '\u0302', '\u032C'), new NLength(3f), 198, 184);
-            PropertyAccessors.SetVisible<NScaleTickStyle>(GetInnerTickStyle<NScaleConfigurator>(scaleConfigurator, '\u02DE', '\u02F0'), true, '\u0149', 271);
+            IxroLio.Tools.PropertyAccessors.SetVisible<NScaleTickStyle>(GetInnerTickStyle<NScaleConfigurator>(scaleConfigurator, '\u02DE', '\u02F0'), true, '\u0149', 271);
             IxroLio.Tools.SerializationSupport.SetStrokeColor<NStrokeStyle>(IxroLio.Tools.SerializationSupport.GetLineStyle<NScaleTickStyle>(GetInnerTickStyle<NScaleConfigurator>(scaleConfigurator, '\u00EA', '\u00C4'), '\u0397', 1009), textColor, 601, 572);
 
             IxroLio.Tools.DpdCalculator.SetTickLength<NScaleTickStyle>(IxroLio.Tools.SkewCalculator.GetOuterTickStyle<NScaleConfigurator>(scaleConfigurator, '\u0283', 758), new NLength(3f), 1013, 907);
-            PropertyAccessors.SetVisible<NScaleTickStyle>(IxroLio.Tools.SkewCalculator.GetOuterTickStyle<NScaleConfigurator>(scaleConfigurator, 'S', 38), true, '\u02F8', 702);
+            IxroLio.Tools.PropertyAccessors.SetVisible<NScaleTickStyle>(IxroLio.Tools.SkewCalculator.GetOuterTickStyle<NScaleConfigurator>(scaleConfigurator, 'S', 38), true, '\u02F8', 702);
             IxroLio.Tools.SerializationSupport.SetStrokeColor<NStrokeStyle>(IxroLio.Tools.SerializationSupport.GetLineStyle<NScaleTickStyle>(IxroLio.Tools.SkewCalculator.GetOuterTickStyle<NScaleConfigurator>(scaleConfigurator, '\u012B', 350), '\u02AF', 713), textColor, 426, 463);
 
             IxroLio.Tools.Resources.ctlMarketStrategy.SetCapStyle<NCapStyle>(IxroLio.Tools.LongShortPremiumIntelligence.PremiumIntelligenceData.GetCapStyle<NRulerStyle>(IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetRulerStyle<NScaleConfigurator>(scaleConfigurator, 978, 963), 195, 131), default(CapStyle), '\u03C4', '\u03D9');
@@ -215,7 +215,7 @@ namespace PremiumIntelligenceUi
                     {
                         // The point value for a date axis is an OLE Automation date, so it is
                         // converted back to a DateTime before formatting.
-                        DateTime date = PropertyAccessors.ConvertFromOADate(IxroLio.Tools.ctlOptionEvaluatorChart2D.GetPointValue<AnalysisPointData>(analysisSource.analysisPoint, 356, 299), '\u0108', 372);
+                        DateTime date = IxroLio.Tools.PropertyAccessors.ConvertFromOADate(IxroLio.Tools.ctlOptionEvaluatorChart2D.GetPointValue<AnalysisPointData>(analysisSource.analysisPoint, 356, 299), '\u0108', 372);
                         RhoLabel.Text = IxroLio.Tools.Forms.frmAnalysisChartSettings.FormatDate<string>(ref date, IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(IxroLio.Tools.SkewnessStatus), 1, 518045361), 780, 821);
                     }
                     else

@@ -28,10 +28,10 @@ namespace PremiumIntelligenceUi
             {
                 AnalysisContext context = new AnalysisContext();
                 context.Owner = this;
-                UpdateRiskFreeDisplay(double.NaN);
+                ShowInputValue(double.NaN);
                 RenderValues(double.NaN);
-                ResetLabels(null);
-                ShowMeasureLabels(null);
+                ShowAnalysisValues(null);
+                ShowAnalysisDifferences(null);
                 UpdateAxisDisplay();
                 RefreshDisplay();
                 ApplyAxisStyle();

@@ -40,10 +40,10 @@ namespace PremiumIntelligenceUi
             // Resetting to (-1, -1) cancels any click still waiting for the timer.
             Point point = new Point(-1, -1);
             analysisSource.anchorPoint = point;
-            UpdateRiskFreeDisplay(Double.NaN);
+            ShowInputValue(Double.NaN);
             RenderValues(Double.NaN);
-            ResetLabels(null);
-            ShowMeasureLabels(null);
+            ShowAnalysisValues(null);
+            ShowAnalysisDifferences(null);
         }
 
         private void UpdateChartData(Object sender, EventArgs e)
@@ -72,10 +72,10 @@ namespace PremiumIntelligenceUi
                 analysisSource.anchorPoint = new Point(-1, -1);
                 // The display is blanked first, so any early return below leaves empty values
                 // rather than those of the previous point.
-                UpdateRiskFreeDisplay(Double.NaN);
+                ShowInputValue(Double.NaN);
                 RenderValues(Double.NaN);
-                ResetLabels(null);
-                ShowMeasureLabels(null);
+                ShowAnalysisValues(null);
+                ShowAnalysisDifferences(null);
                 if (EvaluatorInput == null || SecondEvaluatorInput == null)
                 {
                     return;
@@ -130,10 +130,10 @@ namespace PremiumIntelligenceUi
                 // values left over from the start are shown, which again clears the display.
                 try
                 {
-                    UpdateRiskFreeDisplay(firstValue);
+                    ShowInputValue(firstValue);
                     RenderValues(secondValue);
-                    ResetLabels((AnalysisPointData)averagePoint);
-                    ShowMeasureLabels((AnalysisPointData)averagePoint);
+                    ShowAnalysisValues((AnalysisPointData)averagePoint);
+                    ShowAnalysisDifferences((AnalysisPointData)averagePoint);
                 }
                 catch (Exception ex)
                 {

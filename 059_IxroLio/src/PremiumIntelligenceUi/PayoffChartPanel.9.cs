@@ -28,21 +28,21 @@ namespace PremiumIntelligenceUi
                 }
 
                 ႭႣ.Text = IxroLio.Tools.Resources.ctlMontecarlo.GetRiskFreePayoff(point, '\u0007', 'Q').ToCurrencyString((string)currency);
-                bp.StatusLabel4.Text = IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue(point, 'Ǫ', 505).ToCurrencyString((string)currency);
+                analysisSource.StatusLabel4.Text = IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue(point, 'Ǫ', 505).ToCurrencyString((string)currency);
                 ႳႣ.Text = IxroLio.Tools.ctlOptionEvaluatorChart2D.GetPointValue(point, 688, 738).ToCurrencyString((string)currency);
                 ႭႠ.Text = SelectionDialog.GetDelta(point, 452, 'Ǉ').ToCurrencyString((string)currency);
                 ႭႨ.Text = point.Gamma.ToCurrencyString((string)currency);
                 ႭႳ.Text = point.Rho.ToCurrencyString((string)currency);
                 ႭႭ.Text = point.Vega.ToCurrencyString((string)currency);
                 ႳႥ.Text = point.Veta.ToCurrencyString((string)currency);
-                bp.StatusLabel5.Text = point.Speed.ToCurrencyString((string)currency);
+                analysisSource.StatusLabel5.Text = point.Speed.ToCurrencyString((string)currency);
                 ႭႷ.Text = point.Theta.ToCurrencyString((string)currency);
-                bp.StatusLabel7.Text = point.TimeValue.ToCurrencyString((string)currency);
+                analysisSource.StatusLabel7.Text = point.TimeValue.ToCurrencyString((string)currency);
                 ႳႨ.Text = point.Ultima.ToCurrencyString((string)currency);
                 ႭႰ.Text = point.Vanna.ToCurrencyString((string)currency);
                 ႭႼ.Text = point.Vomma.ToCurrencyString((string)currency);
-                bp.FooterLabel6.Text = point.Commitment.ToCurrencyString((string)currency);
-                bp.StatusLabel6.Text = point.Zomma.ToCurrencyString((string)currency);
+                analysisSource.FooterLabel6.Text = point.Commitment.ToCurrencyString((string)currency);
+                analysisSource.StatusLabel6.Text = point.Zomma.ToCurrencyString((string)currency);
                 ႥႨႥ.Text = point.ValueAtRisk.ToCurrencyString((string)currency);
             }
             else
@@ -50,21 +50,21 @@ namespace PremiumIntelligenceUi
                 // This list must match the labels assigned above; any label missing here would
                 // keep its old text when the point is cleared.
                 ႭႣ.Text = string.Empty;
-                bp.StatusLabel4.Text = string.Empty;
+                analysisSource.StatusLabel4.Text = string.Empty;
                 ႳႣ.Text = string.Empty;
                 ႭႠ.Text = string.Empty;
                 ႭႨ.Text = string.Empty;
                 ႭႳ.Text = string.Empty;
                 ႭႭ.Text = string.Empty;
                 ႳႥ.Text = string.Empty;
-                bp.StatusLabel5.Text = string.Empty;
+                analysisSource.StatusLabel5.Text = string.Empty;
                 ႭႷ.Text = string.Empty;
-                bp.StatusLabel7.Text = string.Empty;
+                analysisSource.StatusLabel7.Text = string.Empty;
                 ႳႨ.Text = string.Empty;
                 ႭႰ.Text = string.Empty;
                 ႭႼ.Text = string.Empty;
-                bp.FooterLabel6.Text = string.Empty;
-                bp.StatusLabel6.Text = string.Empty;
+                analysisSource.FooterLabel6.Text = string.Empty;
+                analysisSource.StatusLabel6.Text = string.Empty;
                 ႥႨႥ.Text = string.Empty;
             }
         }
@@ -74,7 +74,7 @@ namespace PremiumIntelligenceUi
             IEnumerable currency;
             // Differences need both the shown point and the reference point; if either is missing,
             // every difference label is blanked instead of showing a partial set.
-            if (bp.analysisPoint != null && point != null)
+            if (analysisSource.analysisPoint != null && point != null)
             {
                 // Same currency rule as in ShowAnalysisValues, so the values and their differences
                 // carry the same symbol.
@@ -89,19 +89,19 @@ namespace PremiumIntelligenceUi
                 // Each label is paired with one measure; when adding a measure, also add its label
                 // to the clearing block below so that both branches cover the same set.
                 SetDifferenceText(ႥႥႨ, point, AnalysisMeasureType.Delta, currency as string);
-                SetDifferenceText(bp.FooterLabel2, point, AnalysisMeasureType.DeltaAdjusted, currency as string);
+                SetDifferenceText(analysisSource.FooterLabel2, point, AnalysisMeasureType.DeltaAdjusted, currency as string);
                 SetDifferenceText(ႥႣႨ, point, AnalysisMeasureType.Epsilon, currency as string);
-                SetDifferenceText(bp.ValueLabel14, point, AnalysisMeasureType.Gamma, currency as string);
+                SetDifferenceText(analysisSource.ValueLabel14, point, AnalysisMeasureType.Gamma, currency as string);
                 SetDifferenceText(ႥႥႭ, point, AnalysisMeasureType.Vega, (string)currency);
-                SetDifferenceText(bp.ValueLabel16, point, AnalysisMeasureType.Veta, currency as string);
+                SetDifferenceText(analysisSource.ValueLabel16, point, AnalysisMeasureType.Veta, currency as string);
                 SetDifferenceText(ႥႣႷ, point, AnalysisMeasureType.Speed, (string)currency);
-                SetDifferenceText(bp.ValueLabel15, point, AnalysisMeasureType.Rho, currency as string);
+                SetDifferenceText(analysisSource.ValueLabel15, point, AnalysisMeasureType.Rho, currency as string);
                 SetDifferenceText(ႥႣႰ, point, AnalysisMeasureType.Theta, (string)currency);
-                SetDifferenceText(bp.FooterLabel3, point, AnalysisMeasureType.TimeValue, (string)currency);
-                SetDifferenceText(bp.ValueLabel17, point, AnalysisMeasureType.Ultima, (string)currency);
+                SetDifferenceText(analysisSource.FooterLabel3, point, AnalysisMeasureType.TimeValue, (string)currency);
+                SetDifferenceText(analysisSource.ValueLabel17, point, AnalysisMeasureType.Ultima, (string)currency);
                 SetDifferenceText(ႥႥႰ, point, AnalysisMeasureType.Vanna, currency as string);
                 SetDifferenceText(ႥႣႠ, point, AnalysisMeasureType.Vomma, currency as string);
-                SetDifferenceText(bp.FooterLabel1, point, AnalysisMeasureType.Zomma, currency as string);
+                SetDifferenceText(analysisSource.FooterLabel1, point, AnalysisMeasureType.Zomma, currency as string);
                 SetDifferenceText(ႥႣႳ, point, AnalysisMeasureType.Commitment, (string)currency);
                 SetDifferenceText(ႥႨႣ, point, AnalysisMeasureType.ValueAtRisk, (string)currency);
                 SetDifferenceText(ႥႨႠ, point, AnalysisMeasureType.Payoff, (string)currency);
@@ -109,19 +109,19 @@ namespace PremiumIntelligenceUi
             else
             {
                 ႥႥႨ.Text = string.Empty;
-                bp.FooterLabel2.Text = string.Empty;
+                analysisSource.FooterLabel2.Text = string.Empty;
                 ႥႣႨ.Text = string.Empty;
-                bp.ValueLabel14.Text = string.Empty;
+                analysisSource.ValueLabel14.Text = string.Empty;
                 ႥႥႭ.Text = string.Empty;
-                bp.ValueLabel16.Text = string.Empty;
+                analysisSource.ValueLabel16.Text = string.Empty;
                 ႥႣႷ.Text = string.Empty;
-                bp.ValueLabel15.Text = string.Empty;
+                analysisSource.ValueLabel15.Text = string.Empty;
                 ႥႣႰ.Text = string.Empty;
-                bp.FooterLabel3.Text = string.Empty;
-                bp.ValueLabel17.Text = string.Empty;
+                analysisSource.FooterLabel3.Text = string.Empty;
+                analysisSource.ValueLabel17.Text = string.Empty;
                 ႥႥႰ.Text = string.Empty;
                 ႥႣႠ.Text = string.Empty;
-                bp.FooterLabel1.Text = string.Empty;
+                analysisSource.FooterLabel1.Text = string.Empty;
                 ႥႣႳ.Text = string.Empty;
                 ႥႨႣ.Text = string.Empty;
                 ႥႨႠ.Text = string.Empty;
@@ -135,7 +135,7 @@ namespace PremiumIntelligenceUi
             {
                 // Repeats the caller's null check so the method stays usable on its own; with no
                 // reference point the label is blanked rather than left with a stale value.
-                if (point == null || bp.analysisPoint == null)
+                if (point == null || analysisSource.analysisPoint == null)
                 {
                     label.Text = string.Empty;
                 }
@@ -144,7 +144,7 @@ namespace PremiumIntelligenceUi
                     // Difference is this point minus the reference point, so a positive result
                     // means the measure grew relative to the reference. Example: a Gamma of 0.12
                     // here against 0.05 at the reference shows 0.07.
-                    difference = ReadPointValue(point, measure, 'ȷ', 545) - ReadPointValue(bp.analysisPoint, measure, 'Ƹ', 430);
+                    difference = ReadPointValue(point, measure, 'ȷ', 545) - ReadPointValue(analysisSource.analysisPoint, measure, 'Ƹ', 430);
                     label.Text = difference.ToCurrencyString(currency);
                 }
             }
@@ -178,7 +178,7 @@ namespace PremiumIntelligenceUi
             {
                 // Without a reference point only the change label is cleared; the value label
                 // keeps whatever it showed before.
-                if (bp.analysisPoint != null)
+                if (analysisSource.analysisPoint != null)
                 {
                     // Each input kind uses its own number of decimals: three for price and
                     // volatility, zero for the date and two for the rate. The change label uses
@@ -198,19 +198,19 @@ namespace PremiumIntelligenceUi
                             // The date is held as an OLE Automation number, so the difference with
                             // zero decimals reads as whole days, and the text is formatted after
                             // conversion to a DateTime.
-                            SetNumericDifference(ႥႥႣ, value, IxroLio.Tools.ctlOptionEvaluatorChart2D.GetPointValue(bp.analysisPoint, 509, 434), 0);
-                            date = PropertyAccessors.ConvertFromOADate(value, 'Ĵ', 328);
+                            SetNumericDifference(ႥႥႣ, value, IxroLio.Tools.ctlOptionEvaluatorChart2D.GetPointValue(analysisSource.analysisPoint, 509, 434), 0);
+                            date = IxroLio.Tools.PropertyAccessors.ConvertFromOADate(value, 'Ĵ', 328);
                             date = IxroLio.Tools.ctlOptionEvaluator.GetDateValue(ref date, 680, 'ʥ');
                             ႰႥ.Text = IxroLio.Tools.Forms.frmAnalysisChartSettings.FormatDate(ref date, IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(IxroLio.Tools.ctlOptionEvaluatorChart3D.SurfaceComputeState), 1, 518045361), 335, 374);
 
                             break;
                         case InputParameterType.Volatility:
-                            SetNumericDifference(ႥႥႣ, value, IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue(bp.analysisPoint, 'ı', 291), 3);
+                            SetNumericDifference(ႥႥႣ, value, IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue(analysisSource.analysisPoint, 'ı', 291), 3);
                             ႰႥ.Text = IxroLio.Tools.ctlOptionEvaluatorChart2D.RoundValue(value, 3, 177, 222).ToString(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(SymbolGridControl.ExpirySelectionCache), 2, 518045532), IxroLio.Tools.ctlOptionEvaluatorChart2D.GetInvariantCulture(305, 299));
 
                             break;
                         case InputParameterType.RiskFreeRate:
-                            SetNumericDifference(ႥႥႣ, value, bp.analysisPoint.RiskFreeRate, 2);
+                            SetNumericDifference(ႥႥႣ, value, analysisSource.analysisPoint.RiskFreeRate, 2);
                             // Rounding happens before formatting, and the rate is formatted with
                             // the invariant culture so the decimal separator does not change with
                             // the user's locale.

@@ -278,10 +278,10 @@ namespace PremiumIntelligenceUi
             ApplyMeasureFonts(MeasureType);
 
             // NaN puts the value displays in their empty state until a strategy is applied.
-            UpdateRiskFreeDisplay(double.NaN);
+            ShowInputValue(double.NaN);
             RenderValues(double.NaN);
-            ResetLabels(null);
-            ShowMeasureLabels(null);
+            ShowAnalysisValues(null);
+            ShowAnalysisDifferences(null);
             IxroLio.Tools.FrmExportSettings.SetChartAutoRefresh(analysisSource.ChartControl, true, 'Υ', 'ϩ');
             // Preselects the first chart, so the selection-based chart tools have a target from
             // the start. This assumes Charts holds at least one chart after InitializeChart.

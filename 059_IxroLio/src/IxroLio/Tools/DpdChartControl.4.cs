@@ -25,19 +25,19 @@ namespace IxroLio.Tools
 
             // These fixed rows are written first so the row updates further down have their
             // labelled rows to fill in.
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Clear();
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(16, 5, 2000926247), string.Empty, string.Empty }));
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { SymbolDefinitionList.DecodeString(1, null, 235148073), string.Empty, string.Empty }));
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(22, 5, 2000926260), string.Empty, string.Empty }));
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { string.Empty, string.Empty, string.Empty }));
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(8, 8, 2000926412), string.Empty, string.Empty }));
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { SymbolDefinitionList.DecodeString(8, null, 235148048), string.Empty, string.Empty }));
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(28, 2, 2000926408), string.Empty, string.Empty }));
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { SymbolDefinitionList.DecodeString(8, null, 235148045), string.Empty, string.Empty }));
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(23, 7, 2000926424), string.Empty, string.Empty }));
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { SymbolDefinitionList.DecodeString(3, null, 235148146), string.Empty, string.Empty }));
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(6, 5, 2000926439), string.Empty, string.Empty }));
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { string.Empty, string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Clear();
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(16, 5, 2000926247), string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { SymbolDefinitionList.DecodeString(1, null, 235148073), string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(22, 5, 2000926260), string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { string.Empty, string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(8, 8, 2000926412), string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { SymbolDefinitionList.DecodeString(8, null, 235148048), string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(28, 2, 2000926408), string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { SymbolDefinitionList.DecodeString(8, null, 235148045), string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(23, 7, 2000926424), string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { SymbolDefinitionList.DecodeString(3, null, 235148146), string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { PremiumIntelligenceData.LookupString(6, 5, 2000926439), string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { string.Empty, string.Empty, string.Empty }));
 
             double premium = 0;
             double level1 = double.NaN;
@@ -99,13 +99,13 @@ namespace IxroLio.Tools
 
                 // Levels use the chart's X-axis label format with the invariant culture, so the
                 // grid text matches the axis labels.
-                string levelText = level.ToString(chartPanel.chart1.ChartAreas[0].AxisX.LabelStyle.Format, CultureInfo.InvariantCulture);
+                string levelText = level.ToString(chartPanel.ResultChart.ChartAreas[0].AxisX.LabelStyle.Format, CultureInfo.InvariantCulture);
 
                 // The count includes only premiums above 1. Detail rows therefore keep appearing
                 // up to and including the fifth such premium, together with any smaller premiums
                 // met before the sixth.
                 if (qtyPremiums <= 5)
-                    chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { levelText + ProbabilityMapCalculator.DecodeString(438896247, null, 7, null), string.Empty, premium.ToString(frmVolatilityCalculator.LookupString(typeof(PayoffChartPanel.AnalysisContext), 1, 518044540), CultureInfo.InvariantCulture) }));
+                    chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { levelText + ProbabilityMapCalculator.DecodeString(438896247, null, 7, null), string.Empty, premium.ToString(frmVolatilityCalculator.LookupString(typeof(PayoffChartPanel.AnalysisContext), 1, 518044540), CultureInfo.InvariantCulture) }));
             }
 
             // An empty selection shows an average of 0 rather than dividing by zero.
@@ -131,7 +131,7 @@ namespace IxroLio.Tools
             ApplyRowValue(SymbolDefinitionList.DecodeString(8, null, 235148064), true, avgPremium.ToString(frmVolatilityCalculator.LookupString(typeof(AnalysisGridPanel.ExpiryFilter), 6, 518044539), CultureInfo.InvariantCulture));
             ApplyRowValue(PremiumIntelligenceData.LookupString(2, 3, 2000926433), true, maxPremiums.ToString(frmVolatilityCalculator.LookupString(typeof(AnalysisExportControl.AnalysisState), 8, 518044533), CultureInfo.InvariantCulture));
 
-            chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { string.Empty, string.Empty, string.Empty }));
+            chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { string.Empty, string.Empty, string.Empty }));
 
             // Descending order walks the puts downward from the reference price, matching the
             // upward walk of the calls.
@@ -180,10 +180,10 @@ namespace IxroLio.Tools
                 if (premium > maxPremiums)
                     maxPremiums = premium;
 
-                string levelText = level.ToString(chartPanel.chart1.ChartAreas[0].AxisX.LabelStyle.Format, CultureInfo.InvariantCulture);
+                string levelText = level.ToString(chartPanel.ResultChart.ChartAreas[0].AxisX.LabelStyle.Format, CultureInfo.InvariantCulture);
 
                 if (qtyPremiums <= 5)
-                    chartPanel.superGridControl1.PrimaryGrid.Rows.Add(new GridRow(new object[] { levelText + ProbabilityMapCalculator.DecodeString(438896248, null, 8, null), premium.ToString(frmVolatilityCalculator.LookupString(typeof(DpdWorkspaceData), 7, 518044538), CultureInfo.InvariantCulture), string.Empty }));
+                    chartPanel.SuperGrid.PrimaryGrid.Rows.Add(new GridRow(new object[] { levelText + ProbabilityMapCalculator.DecodeString(438896248, null, 8, null), premium.ToString(frmVolatilityCalculator.LookupString(typeof(DpdWorkspaceData), 7, 518044538), CultureInfo.InvariantCulture), string.Empty }));
             }
 
             avgPremium = qtyPremiums != 0 ? totalPremiums / qtyPremiums : 0;

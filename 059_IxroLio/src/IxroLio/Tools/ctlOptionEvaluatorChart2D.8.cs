@@ -110,7 +110,7 @@ namespace IxroLio.Tools
         /// <summary>
         /// Holds a point's layout values; fields default to 0 until assigned.
         /// </summary>
-        private sealed class ChartPoint
+        internal sealed class ChartPoint
         {
             public double Left;
             public double Top;

@@ -50,12 +50,27 @@ namespace PremiumIntelligenceUi
 
     internal sealed partial class SymbolGridControl
     {
+        // The members are written from their uses (H059b): the columns SymbolGridControl.cs builds, in its order, then
+        // those its other pieces read.
         internal enum ColumnIdVolatility
         {
+            Time,
+            Instrument,
+            Symbol,
+            Status
         }
 
         internal enum ColumnIdMain
         {
+            Symbol,
+            Color,
+            Description,
+            Expiry,
+            Value,
+            Status,
+            Strikes,
+            Last,
+            ColumnStrikes
         }
 
         internal sealed class OptionChainLoadClosure
