@@ -1,33 +1,13 @@
-// ControlPanelForm: the scanner's notice dialog and its control holder, named by ctlCointegrationResult, ctlCointegrationMonitor
-// and ctlSpreadViewControl and held by no file (M14). Written from its calls: a form showing one status text, the permission
-// check the result grid asks before showing its quality columns, and the result grid's progress/click holder.
+// ControlPanelForm: named by ctlCointegrationResult and held by no file (M14). Written from its calls: the permission check the
+// result grid asks before showing its quality columns, and the result grid's progress/click holder. (H024: the scanner's notice
+// dialog M14 wrote here is the tree's App.Grids.NoticeForm; its callers open that form.)
 using System;
-using System.Windows.Forms;
 using calneVo;
-using DevComponents.DotNetBar.Metro;
 
 namespace lorriTix
 {
-	internal sealed partial class ControlPanelForm : MetroForm
+	internal sealed partial class ControlPanelForm
 	{
-		internal Label statusLabel;
-
-		public ControlPanelForm()
-		{
-			this.InitializeComponent();
-		}
-
-		private void InitializeComponent()
-		{
-			this.statusLabel = new Label();
-			this.SuspendLayout();
-			this.statusLabel.Dock = DockStyle.Fill;
-			this.statusLabel.Name = "statusLabel";
-			this.Controls.Add(this.statusLabel);
-			this.Name = "ControlPanelForm";
-			this.ResumeLayout(false);
-		}
-
 		internal static bool CheckPermission(UserPermissions permission, char key1, int key2)
 		{
 			return UserInfo.HasPermission(permission);

@@ -104,9 +104,9 @@ namespace lorriTix
                                                 {
                                                     // The warning is modal and blocks this worker until
                                                     // it is closed.
-                                                    using (ControlPanelForm messageForm = new ControlPanelForm())
+                                                    using (App.Grids.NoticeForm messageForm = new App.Grids.NoticeForm())
                                                     {
-                                                        messageForm.statusLabel.Text = global::lorriTix.Resources.Controls.ctlCointegrationResult.GetTextAe();
+                                                        messageForm.MessageLabel.Text = global::lorriTix.Resources.Controls.ctlCointegrationResult.GetTextAe();
 
                                                         _ = messageForm.ShowDialog();
                                                     }

@@ -40,9 +40,9 @@ namespace lorriTix
 							}
 							if (!alreadyFailed)
 							{
-								using (var form = new ControlPanelForm())
+								using (var form = new App.Grids.NoticeForm())
 								{
-									form.statusLabel.Text = lorriTix.Resources.Controls.ctlCointegrationResult.GetTextAe();
+									form.MessageLabel.Text = lorriTix.Resources.Controls.ctlCointegrationResult.GetTextAe();
 									form.ShowDialog();
 								}
 							}
@@ -108,9 +108,9 @@ namespace lorriTix
 							}
 							if (!alreadyFailed)
 							{
-								using (var form = new ControlPanelForm())
+								using (var form = new App.Grids.NoticeForm())
 								{
-									form.statusLabel.Text = lorriTix.Resources.Controls.ctlCointegrationResult.GetTextAe();
+									form.MessageLabel.Text = lorriTix.Resources.Controls.ctlCointegrationResult.GetTextAe();
 									form.ShowDialog();
 								}
 							}

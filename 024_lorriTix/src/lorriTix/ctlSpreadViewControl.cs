@@ -355,9 +355,9 @@ namespace lorriTix
                 if (!Environment.Is64BitProcess &&
                     System.Diagnostics.Process.GetCurrentProcess().WorkingSet64 > 1288490188.8)
                 {
-                    using (ControlPanelForm frmNotifyOutOfMemory = new ControlPanelForm())
+                    using (App.Grids.NoticeForm frmNotifyOutOfMemory = new App.Grids.NoticeForm())
                     {
-                        frmNotifyOutOfMemory.statusLabel.Text = Scanner.GetStatusText();
+                        frmNotifyOutOfMemory.MessageLabel.Text = Scanner.GetStatusText();
                         frmNotifyOutOfMemory.ShowDialog();
                     }
 

@@ -7,7 +7,7 @@ namespace lorriTix.Resources.Classes {
     // Als u een lid wilt toevoegen of verwijderen, bewerkt u het .ResX-bestand en voert u vervolgens ResGen
     // opnieuw uit met de /str optie, of u gaat uw VS-project opnieuw bouwen.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class CointegrationPair {
+    internal sealed partial class CointegrationPair {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
