@@ -4,6 +4,8 @@ namespace PremiumIntelligenceUi
     {
         #region Component Designer generated code
 
+        private System.ComponentModel.IContainer components = null;
+
         private void InitializeComponent()
         {
             calcState.BackgroundPanel = new DevComponents.DotNetBar.PanelEx();

@@ -30,17 +30,17 @@ namespace PremiumIntelligenceUi
             {
                 return;
             }
-            if (ႥႷ == null || ႥႭ == null || ႥႳ == null || bp.payoffRange == null)
+            if (firstPayoffRange == null || PayoffRange == null || payoffRangeSecond == null || analysisSource.payoffRange == null)
             {
                 return;
             }
 
             // Start from the current field values so the two parameters not chosen as inputs keep
             // their values during evaluation.
-            double underlyingValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(ႥႷ, '\u0376', 884);
-            double volatilityValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(ႥႭ, '\u0254', 598);
-            double daysValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(ႥႳ, '\u01A6', 420);
-            double rateValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(bp.payoffRange, '\u00B7', 901);
+            double underlyingValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(firstPayoffRange, '\u0376', 884);
+            double volatilityValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(PayoffRange, '\u0254', 598);
+            double daysValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(payoffRangeSecond, '\u01A6', 420);
+            double rateValue = IxroLio.Tools.SerializationSupport.GetDefaultValue(analysisSource.payoffRange, '\u00B7', 901);
 
             switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(EvaluatorInput, 300, '\u0109'))
             {

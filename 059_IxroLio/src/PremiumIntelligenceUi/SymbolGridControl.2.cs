@@ -54,8 +54,8 @@ namespace PremiumIntelligenceUi
                 var cell = element as GridCell;
                 // Several selected cells can belong to the same row, so the same row can be added
                 // to the list more than once.
-                if (cell != null && SerializationSupport.GetGridRow(cell, 2, 38) != null)
-                    rows.Add(SerializationSupport.GetGridRow(cell, 447, 411));
+                if (cell != null && IxroLio.Tools.SerializationSupport.GetGridRow(cell, 2, 38) != null)
+                    rows.Add(IxroLio.Tools.SerializationSupport.GetGridRow(cell, 447, 411));
             }
             ctlVolatilityCalculator.ClearGridSorting(formContext.Grid.PrimaryGrid, 67, 12);
             foreach (GridRow row in rows)
@@ -64,7 +64,7 @@ namespace PremiumIntelligenceUi
                 // The cached premium data for the symbol is dropped together with its row. A row
                 // without a SymbolDefinition tag passes a null symbol here.
                 PremiumControl?.RemoveSymbolCache(definition?.Symbol);
-                SerializationSupport.GetGridRows(formContext.Grid.PrimaryGrid, '\u0265', 522).Remove(row);
+                IxroLio.Tools.SerializationSupport.GetGridRows(formContext.Grid.PrimaryGrid, '\u0265', 522).Remove(row);
             }
             formContext.Grid.PrimaryGrid.EndDataUpdate();
             beeUI.GridStyle.AutoSizeColumns(formContext.Grid.PrimaryGrid, formContext.Grid.Font);
@@ -128,7 +128,7 @@ namespace PremiumIntelligenceUi
             // Rows with no SymbolDefinition tag are left out, so the result can hold fewer entries
             // than there are rows.
             var definitions = new HashSet<SymbolDefinition>();
-            foreach (GridElement element in SerializationSupport.GetGridRows(formContext.Grid.PrimaryGrid, '\u0096', 249))
+            foreach (GridElement element in IxroLio.Tools.SerializationSupport.GetGridRows(formContext.Grid.PrimaryGrid, '\u0096', 249))
             {
                 var row = element as GridRow;
                 if (row == null)

@@ -82,7 +82,47 @@ namespace IxroLio.Tools.Resources
     // Its resource table is not in the source.
     internal sealed class ResourceStrings
     {
+        internal static string GetText01()
+        {
+            return string.Empty;
+        }
+        internal static string GetText02()
+        {
+            return string.Empty;
+        }
+        internal static string GetText03()
+        {
+            return string.Empty;
+        }
+        internal static string GetText04()
+        {
+            return string.Empty;
+        }
+        internal static string GetText05()
+        {
+            return string.Empty;
+        }
+        internal static string GetText06()
+        {
+            return string.Empty;
+        }
         internal static string GetText07()
+        {
+            return string.Empty;
+        }
+        internal static string GetText08()
+        {
+            return string.Empty;
+        }
+        internal static string GetText09()
+        {
+            return string.Empty;
+        }
+        internal static string GetText10()
+        {
+            return string.Empty;
+        }
+        internal static string GetText11()
         {
             return string.Empty;
         }
