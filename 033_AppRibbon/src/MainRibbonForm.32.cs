@@ -151,23 +151,6 @@ namespace App.Ribbon
         }
 
         /// <summary>
-        /// Same guard and deferred dispatch as OnDataRefreshTick, but this one queues
-        /// ApplyWhatIfSettings.
-        /// </summary>
-        private void OnWindowRefresh(object p, EventArgs e)
-        {
-            if (global::App.Ribbon.SettingsPanel.IsControlLive<Control>(this, '%', 12))
-            {
-                return;
-            }
-            if (TradingSettingsPanel.IsControlReady<Control>(this, 549, 575))
-            {
-                return;
-            }
-            this.BeginInvoke(new MethodInvoker(this.ApplyWhatIfSettings));
-        }
-
-        /// <summary>
         /// Moves the strategy's what-if analysis date back to the previous weekday. It does nothing
         /// when there is no strategy, no settings, or the stored date is MinValue or MaxValue,
         /// which are treated as unset.

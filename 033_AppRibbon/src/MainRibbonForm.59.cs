@@ -121,7 +121,7 @@ namespace App.Ribbon
 						text = string.Format(brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014054, 2, null), brameDor.Resources.Forms.frmMain.LocalizedText51(), index);
 					else if (control is TradingRoom.ctlTradingRoom)
 						text = string.Format(brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014049, 5, null), brameDor.Resources.Forms.frmMain.LocalizedText54(), index);
-					else if (control is IxroLio.Tools.ctlDPD)
+					else if (control is IxroLio.Tools.DpdChartControl)
 						text = string.Format(brameDor.Resources.Forms.frmMain.LocalizedText49(), index);
 					else if (control is IxroLio.Tools.ctlMarketStrategy)
 						text = string.Format(brameDor.Resources.Forms.frmMain.LocalizedText50(), index);

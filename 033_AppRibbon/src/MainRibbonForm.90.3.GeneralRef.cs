@@ -16,20 +16,20 @@ namespace App.Ribbon
 
             internal void OnEnableChanged(object sender, System.EventArgs e)
             {
-                // The argument true is passed on every call to GetOrCreateStrategyControl.
-                Form?.GetOrCreateStrategyControl(true);
+                // The argument true is passed on every call to CreateStrategyView.
+                Form?.CreateStrategyView(true);
             }
 
             internal void OnResetRequested(object sender, System.EventArgs e)
             {
-                Form?.StartStrategyScan();
+                Form?.ScanStrategyFolder();
             }
 
             internal void OnOpenSettings(object sender, System.EventArgs e)
             {
-                // HandleStrategyCommand receives the strategy even when it is null, so that method
+                // SaveStrategyFile receives the strategy even when it is null, so that method
                 // must handle a null argument itself.
-                MainRibbonForm.HandleStrategyCommand(Form?.GetStrategy());
+                MainRibbonForm.SaveStrategyFile(Form?.GetStrategy());
             }
 
             internal void OnRefreshRequested(object sender, System.EventArgs e)

@@ -42,7 +42,7 @@ namespace App.Ribbon
             {
                 return;
             }
-            IxroLio.Tools.ctlDPD dpd = new IxroLio.Tools.ctlDPD(dataFeed, symbols[0], brameDorFolders.imageFolder);
+            IxroLio.Tools.DpdChartControl dpd = new IxroLio.Tools.DpdChartControl(dataFeed, symbols[0], brameDorFolders.imageFolder);
             dpd.Dock = DockStyle.Fill;
             CreateDockContainer(dpd, string.Format(frmMain.DpdTitleFormat(), symbols[0].Name), PanelKind.Dpd, Guid.Empty);
         }

@@ -78,24 +78,6 @@ namespace App.Ribbon
         }
 
         /// <summary>
-        /// Returns the future chain mode, the processor count or a fixed count.
-        /// </summary>
-        internal static int ComputeWorkerCount(int keyA, int keyB)
-        {
-            // The selector is keyB XOR keyA minus 66: an XOR of 66 returns the future chain mode
-            // setting, 67 the processor count, and every other pair falls back to 14.
-            switch ((keyB ^ keyA) - 66)
-            {
-                case 0:
-                    return beeSettings.IB.FutureChainMode;
-                case 1:
-                    return Environment.ProcessorCount;
-                default:
-                    return 14;
-            }
-        }
-
-        /// <summary>
         /// Gets the control box of a super tabs.
         /// </summary>
         internal static SuperTabControlBox GetTabControlBox<T0>(T0 tabControl, int keyA, short keyB) where T0 : SuperTabControl
