@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using elbeRen;
 using galdaLio;
+using galdaLio.Options;
+using galdaLio.Strategies;
+using galdaLio.Trades;
+using galdaLio.Underlyings;
 using beeTheoreticals;
 using DataFeed;
 using IxroLio.Strategy.Classes;
@@ -85,7 +89,7 @@ namespace StrategyHelpers
                             double num = DataFeedLookup.GetRealAveragePrice<SymbolSelection, OpenPosition>(importPosition.Position, SecurityHelper.GetSymbol<Security>(security, 'ʹ', 'ˋ'), 794, 776);
                             // AddTrade may split the quantity into several trades. Each one is
                             // filled at the same average price.
-                            List<Trade> trades = security.AddTrade(importPosition.Position.Quantity, TradeLimitPrice.Custom, num, OrderSource.Manual);
+                            List<Trade> trades = security.AddTrade(importPosition.Position.Quantity, TradeLimitPrice.Custom, num, OrderSource.MANUAL);
                             if (trades == null || trades.Count < 1)
                             {
                                 // When no trades come back, the security is skipped and does not
@@ -102,7 +106,7 @@ namespace StrategyHelpers
 
                                 IxroLio.Strategy.Forms.Basket.frmLoadFromPortfolio.PlacePaperTrade<Trade>(trade, 'Ϲ', 957);
                                 trade.SetFilledPrice(num, importPosition.Position.AveragePriceSecondCurrency);
-                                WhatIfVolatilityDialog.SetCompletionReason<Trade>(trade, OrderCompletionReason.Filled, 240, 168);
+                                WhatIfVolatilityDialog.SetCompletionReason<Trade>(trade, OrderCompletionReason.REAL_MARKET, 240, 168);
                                 if (LoadFromPortfolioDialog.AreDatesEqual(importPosition.FilledDateTime, DateTime.MinValue, '*', 11) && LoadFromPortfolioDialog.AreDatesEqual(importPosition.FilledDateTime, DateTime.MaxValue, 'ş', 382))
                                 {
                                     IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetFilledDateTime<Trade>(trade, importPosition.FilledDateTime, 151, 229);
@@ -214,7 +218,7 @@ namespace StrategyHelpers
                                         quantity = importPosition.Position.Quantity * importPosition.Position.AveragePrice;
                                     }
                                     double price = DataFeedLookup.GetRealAveragePrice<SymbolSelection, OpenPosition>(importPosition.Position, SecurityHelper.GetSymbol<Security>(existing, '\u009B', 'é'), 789, 775);
-                                    List<Trade> trades = existing.AddTrade(quantity, TradeLimitPrice.Custom, price, OrderSource.Manual);
+                                    List<Trade> trades = existing.AddTrade(quantity, TradeLimitPrice.Custom, price, OrderSource.MANUAL);
                                     if (trades == null || trades.Count < 1)
                                     {
                                         continue;
@@ -228,7 +232,7 @@ namespace StrategyHelpers
                                         }
 
                                         IxroLio.Strategy.Forms.Basket.frmLoadFromPortfolio.PlacePaperTrade<Trade>(trade, 'e', 33);
-                                        WhatIfVolatilityDialog.SetCompletionReason<Trade>(trade, OrderCompletionReason.Filled, 293, 381);
+                                        WhatIfVolatilityDialog.SetCompletionReason<Trade>(trade, OrderCompletionReason.REAL_MARKET, 293, 381);
                                         if (LoadFromPortfolioDialog.AreDatesEqual(importPosition.FilledDateTime, DateTime.MinValue, 'Ǝ', 431) && LoadFromPortfolioDialog.AreDatesEqual(importPosition.FilledDateTime, DateTime.MaxValue, 'ͷ', 854))
                                         {
                                             IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetFilledDateTime<Trade>(trade, importPosition.FilledDateTime, 303, 349);
@@ -262,7 +266,7 @@ namespace StrategyHelpers
                                         quantity = importPosition.Position.Quantity * importPosition.Position.AveragePrice;
                                     }
                                     double price = DataFeedLookup.GetRealAveragePrice<SymbolSelection, OpenPosition>(importPosition.Position, SecurityHelper.GetSymbol<Security>(future, 'ʹ', '̆'), 523, 537);
-                                    List<Trade> trades = ((Security)future).AddTrade(quantity, TradeLimitPrice.Custom, price, OrderSource.Manual);
+                                    List<Trade> trades = ((Security)future).AddTrade(quantity, TradeLimitPrice.Custom, price, OrderSource.MANUAL);
                                     if (trades == null || trades.Count < 1)
                                     {
                                         continue;
@@ -276,7 +280,7 @@ namespace StrategyHelpers
                                         }
 
                                         IxroLio.Strategy.Forms.Basket.frmLoadFromPortfolio.PlacePaperTrade<Trade>(trade, 'ɳ', 567);
-                                        WhatIfVolatilityDialog.SetCompletionReason<Trade>(trade, OrderCompletionReason.Filled, 938, 1010);
+                                        WhatIfVolatilityDialog.SetCompletionReason<Trade>(trade, OrderCompletionReason.REAL_MARKET, 938, 1010);
                                         if (LoadFromPortfolioDialog.AreDatesEqual(importPosition.FilledDateTime, DateTime.MinValue, '¤', 133) && LoadFromPortfolioDialog.AreDatesEqual(importPosition.FilledDateTime, DateTime.MaxValue, '˗', 758))
                                         {
                                             trade.FilledDateTime = importPosition.FilledDateTime;
@@ -320,7 +324,7 @@ namespace StrategyHelpers
                         TargetUnderlying.AddOption(ref newOption);
                         ((Security)newOption).Trades.Clear();
                         double optionPrice = importPosition.Position.GetRealAveragePrice(((Security)newOption).Symbol);
-                        List<Trade> optionTrades = ((Security)newOption).AddTrade(importPosition.Position.Quantity, TradeLimitPrice.Custom, optionPrice, OrderSource.Manual);
+                        List<Trade> optionTrades = ((Security)newOption).AddTrade(importPosition.Position.Quantity, TradeLimitPrice.Custom, optionPrice, OrderSource.MANUAL);
                         if (optionTrades == null || optionTrades.Count < 1)
                         {
                             continue;
@@ -337,7 +341,7 @@ namespace StrategyHelpers
                             }
 
                             trade.PlacePaperTrading();
-                            trade.CompletionReason = OrderCompletionReason.Filled;
+                            trade.CompletionReason = OrderCompletionReason.REAL_MARKET;
                             // The fill date is copied only when it is neither DateTime.MinValue
                             // nor DateTime.MaxValue. Otherwise the trade keeps the date set when
                             // it was filled.

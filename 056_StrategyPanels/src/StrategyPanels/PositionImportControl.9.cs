@@ -1,5 +1,8 @@
 using elbeRen;
 using galdaLio;
+using galdaLio.Options;
+using galdaLio.Trades;
+using galdaLio.Underlyings;
 using DataFeed;
 using IxroLio.Strategy.Classes;
 using IxroLio.Strategy.Forms.Basket;
@@ -94,7 +97,7 @@ namespace StrategyPanels
 									continue;
 								trade.PlacePaperTrading();
 								trade.SetFilledPrice(price, position.Position.AveragePriceSecondCurrency);
-								trade.CompletionReason = OrderCompletionReason.Filled;
+								trade.CompletionReason = OrderCompletionReason.REAL_MARKET;
 								// MinValue and MaxValue mean no fill time is known, and the trade
 								// keeps its own fill time.
 								if (position.FilledDateTime != DateTime.MinValue && position.FilledDateTime != DateTime.MaxValue)
@@ -193,7 +196,7 @@ namespace StrategyPanels
 										if (trade == null)
 											continue;
 										trade.PlacePaperTrading();
-										trade.CompletionReason = OrderCompletionReason.Filled;
+										trade.CompletionReason = OrderCompletionReason.REAL_MARKET;
 										if (position.FilledDateTime != DateTime.MinValue && position.FilledDateTime != DateTime.MaxValue)
 											trade.FilledDateTime = position.FilledDateTime;
 									}
@@ -233,7 +236,7 @@ namespace StrategyPanels
 										if (trade == null)
 											continue;
 										trade.PlacePaperTrading();
-										trade.CompletionReason = OrderCompletionReason.Filled;
+										trade.CompletionReason = OrderCompletionReason.REAL_MARKET;
 										if (position.FilledDateTime != DateTime.MinValue && position.FilledDateTime != DateTime.MaxValue)
 											trade.FilledDateTime = position.FilledDateTime;
 									}
@@ -275,7 +278,7 @@ namespace StrategyPanels
 							if (trade == null)
 								continue;
 							trade.PlacePaperTrading();
-							trade.CompletionReason = OrderCompletionReason.Filled;
+							trade.CompletionReason = OrderCompletionReason.REAL_MARKET;
 							if (position.FilledDateTime != DateTime.MinValue && position.FilledDateTime != DateTime.MaxValue)
 								trade.FilledDateTime = position.FilledDateTime;
 							if (position.UnderlyingPrice > double.Epsilon)

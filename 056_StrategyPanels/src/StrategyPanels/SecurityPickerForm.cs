@@ -41,8 +41,8 @@ namespace StrategyPanels
 
       string iconPath = IxroLio.Strategy.Resources.ctlStrategy.CombinePaths<string, string, string>(
         IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetBaseDirectory(IxroLio.Strategy.Resources.ctlStrategyLegs.GetCurrentDomain(741, 726), 129, 181),
-        IxroLio.Strategy.Properties.Resources.DecodeText(2, 2042502036, 10),
-        IxroLio.Strategy.Properties.Resources.DecodeText(3, 2042501229, 2),
+        IxroLio.Strategy.Properties.Resources.DecodeString(2, 2042502036, 10),
+        IxroLio.Strategy.Properties.Resources.DecodeString(3, 2042501229, 2),
         694, 712);
       if (IxroLio.Strategy.Forms.Securities.FrmAddOTCVanilla.FileExists(iconPath, 'ņ', 'ů'))
       {
@@ -399,15 +399,15 @@ namespace StrategyPanels
       // btnAdd
       // 
       this.btnAdd.AccessibleRole = AccessibleRole.PushButton;
-      resources.ApplyResources(this.btnAdd, IxroLio.Strategy.Properties.Resources.DecodeText(6, 2042502028, 9));
-      this.btnAdd.Name = IxroLio.Strategy.Properties.Resources.DecodeText(3, 2042502025, 11);
+      resources.ApplyResources(this.btnAdd, IxroLio.Strategy.Properties.Resources.DecodeString(6, 2042502028, 9));
+      this.btnAdd.Name = IxroLio.Strategy.Properties.Resources.DecodeString(3, 2042502025, 11);
       this.btnAdd.Style = eDotNetBarStyle.StyleManagerControlled;
       // 
       // CreateButton
       // 
       this.controlSet.CreateButton.AccessibleRole = AccessibleRole.PushButton;
-      resources.ApplyResources(this.controlSet.CreateButton, IxroLio.Strategy.Properties.Resources.DecodeText(0, 2042502068, 10));
-      this.controlSet.CreateButton.Name = IxroLio.Strategy.Properties.Resources.DecodeText(3, 2042502071, 4);
+      resources.ApplyResources(this.controlSet.CreateButton, IxroLio.Strategy.Properties.Resources.DecodeString(0, 2042502068, 10));
+      this.controlSet.CreateButton.Name = IxroLio.Strategy.Properties.Resources.DecodeString(3, 2042502071, 4);
       this.controlSet.CreateButton.Style = eDotNetBarStyle.StyleManagerControlled;
       // 
       // SplitButton
@@ -421,8 +421,8 @@ namespace StrategyPanels
       // 
       this.colSelected.AutoSizeMode = ColumnAutoSizeMode.Fill;
       this.colSelected.EditorType = typeof(GridCheckBoxXEditControl);
-      resources.ApplyResources(this.colSelected, IxroLio.Strategy.Properties.Resources.DecodeText(0, 2042502065, 5));
-      this.colSelected.Name = IxroLio.Strategy.Properties.Resources.DecodeText(2, 2042501312, 7);
+      resources.ApplyResources(this.colSelected, IxroLio.Strategy.Properties.Resources.DecodeString(0, 2042502065, 5));
+      this.colSelected.Name = IxroLio.Strategy.Properties.Resources.DecodeString(2, 2042501312, 7);
       // 
       // NameColumn
       // 
@@ -448,7 +448,7 @@ namespace StrategyPanels
       this.DoubleBuffered = true;
       this.MaximizeBox = false;
       this.MinimizeBox = false;
-      this.Name = IxroLio.Strategy.Properties.Resources.DecodeText(7, 2042501330, 14);
+      this.Name = IxroLio.Strategy.Properties.Resources.DecodeString(7, 2042501330, 14);
       this.controlSet.Panel.ResumeLayout(false);
       this.tableLayout.ResumeLayout(false);
       this.tableLayout.PerformLayout();

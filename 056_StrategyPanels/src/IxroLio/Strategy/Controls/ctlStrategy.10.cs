@@ -142,8 +142,8 @@ namespace IxroLio.Strategy.Controls
                 if (trade == null)
                     return;
 
-                // Filled trades that carry an order id produce no popup.
-                if (trade.CompletionReason == OrderCompletionReason.Filled && trade.DataFeedOrderID != Guid.Empty)
+                // Trades filled in the real market that carry an order id produce no popup.
+                if (trade.CompletionReason == OrderCompletionReason.REAL_MARKET && trade.DataFeedOrderID != Guid.Empty)
                     return;
 
                 // An open form takes the trade directly. The ShouldNotifyOrder check applies only

@@ -38,7 +38,7 @@ namespace IxroLio.Strategy.Controls
 
             StrategiesManagement.OnStrategyOverwrite += OnStrategyOverwritten;
 
-            var chain = new StrategyPanel(chainViewMode == ChainViewMode.Horizontal);
+            var chain = new StrategyPanel(chainViewMode == ChainViewMode.Simple);
             chain.Dock = DockStyle.Fill;
             // The field was just set to null, so the panel starts without a strategy; BindStrategy
             // below supplies one.

@@ -37,7 +37,7 @@ namespace IxroLio.Strategy.Controls
 
             try
             {
-                var underlying = strategy.GetStrategyActiveUnderlying() as Underlying;
+                var underlying = strategy.MainUnderlying as Underlying;
                 if (underlying == null)
                     return;
 

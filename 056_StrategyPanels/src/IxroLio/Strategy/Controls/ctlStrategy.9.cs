@@ -41,10 +41,10 @@ namespace IxroLio.Strategy.Controls
                 strategy.OnMainUnderlyingChanged -= OnUnderlyingChanged;
                 strategy.OnSecurityAdded -= OnPollTimerElapsed;
 
-                var workflowExtension = strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                var workflowExtension = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 
-                if (workflowExtension != null && workflowExtension.Trades != null)
-                    workflowExtension.Trades.OnWorkflowTrade -= IgnoreEvent;
+                if (workflowExtension != null && workflowExtension.Manager != null)
+                    workflowExtension.Manager.OnWorkflowTrade -= IgnoreEvent;
 
                 // Only a strategy that is still open is stopped and handed over. The field is
                 // cleared first, so only the initializer holds it once the pool thread runs.
@@ -98,13 +98,13 @@ namespace IxroLio.Strategy.Controls
                 foreach (Underlying underlying in strategy.Underlyings)
                 {
                     if (underlying != null)
-                        underlying.OnChainDownloadComplete += OnOptionChainDownloaded;
+                        underlying.OnOptionChainDownloadComplete += OnOptionChainDownloaded;
                 }
 
-                var workflowExtension = strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                var workflowExtension = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 
-                if (workflowExtension != null && workflowExtension.Trades != null)
-                    workflowExtension.Trades.OnWorkflowTrade += IgnoreEvent;
+                if (workflowExtension != null && workflowExtension.Manager != null)
+                    workflowExtension.Manager.OnWorkflowTrade += IgnoreEvent;
 
                 strategy.OnAddFullAutoTrade += NotifyTradeOrder;
                 strategy.OnAfterCalculate += OnTabSelectionRestore;

@@ -199,7 +199,7 @@ public partial class ctlBasket : AbstractPartControl
 			if (trade == null)
 				continue;
 
-			if (StrategySettingsControl.TradeCompletionReason(trade, 235, 206) != OrderCompletionReason.Fill)
+			if (StrategySettingsControl.TradeCompletionReason(trade, 235, 206) != OrderCompletionReason.REAL_MARKET)
 				continue;
 
 			if (!(Math.Abs(SecurityBasketControl.GetTradeValue(trade, 161, '»')) > double.Epsilon))

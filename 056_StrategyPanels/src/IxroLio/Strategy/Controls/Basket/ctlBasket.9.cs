@@ -282,7 +282,7 @@ namespace IxroLio.Strategy.Controls.Basket
                     if (StrategySettingsPanel3.GetTrades<global::galdaLio.Security>(global::IxroLio.Strategy.Resources.ctlBasket.GetSecurityFromTrade<Trade>(trade, 'ǧ', 'ǋ'), 'ί', 1017) == null)
                         continue;
 
-                    if (StrategySettingsControl.TradeCompletionReason<Trade>(trade, 81, 116) != OrderCompletionReason.Filled)
+                    if (StrategySettingsControl.TradeCompletionReason<Trade>(trade, 81, 116) != OrderCompletionReason.REAL_MARKET)
                         continue;
 
                     // Epsilon treats any nonzero fill as executed, so filled trades with zero

@@ -238,7 +238,7 @@ namespace IxroLio.Strategy.Forms.Basket
 			// Other completion reasons leave the outcome empty, as cleared above.
 			switch (trade.CompletionReason)
 			{
-				case OrderCompletionReason.Filled:
+				case OrderCompletionReason.REAL_MARKET:
 					controlGroup.ValueLabel.Text = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(2, 'ú', 9664467);
 					break;
 				case OrderCompletionReason.Cancelled:

@@ -1,6 +1,6 @@
 namespace IxroLio.Strategy.Resources.Forms {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class frmPendingOrdersWarning {
+    internal sealed partial class frmPendingOrdersWarning {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
