@@ -46,10 +46,10 @@ namespace PremiumIntelligenceUi
 
                 // The historical input drives the X axis only when the axis input is underlying
                 // price; otherwise the implied input does, and the other input drives Z.
-                OptionEvaluatorInput firstInput = AxisInput == Chart3DAxisInput.ParameterUnderlyingPrice
+                OptionEvaluatorInput firstInput = AxisInput == Chart3DAxisInput.Spot
                     ? inputHistorical
                     : inputImplied;
-                OptionEvaluatorInput secondInput = AxisInput == Chart3DAxisInput.ParameterUnderlyingPrice
+                OptionEvaluatorInput secondInput = AxisInput == Chart3DAxisInput.Spot
                     ? inputImplied
                     : inputHistorical;
 

@@ -124,7 +124,7 @@ namespace PremiumIntelligenceUi
             this.displayName = string.Empty;
             // premiumControl is used before InitializeComponent runs, so it has to exist at this
             // point.
-            this.premiumControl.AxisInput = Chart3DAxisInput.UnderlyingPrice;
+            this.premiumControl.AxisInput = Chart3DAxisInput.Spot;
             this.InitializeComponent();
             this.DoubleBuffered = true;
             // Forcing the handle here lets messages posted to this control be received even before

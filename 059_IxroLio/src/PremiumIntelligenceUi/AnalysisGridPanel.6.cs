@@ -35,7 +35,7 @@ namespace PremiumIntelligenceUi
 				Owner.calcState.Ⴍ.Value = PayoffPoints;
 				// The points are stored first, so the posted message 1026 finds them when the UI
 				// thread handles it.
-				Owner.HWND.PostMessage(1026u, IntPtr.Zero, IntPtr.Zero);
+				beeUI.UIExtensions.PostMessage(Owner.HWND, 1026u, IntPtr.Zero, IntPtr.Zero);
 			}
 		}
 

@@ -67,7 +67,7 @@ namespace PremiumIntelligenceUi
 
     internal sealed partial class PremiumEntryList
     {
-        internal static void SetScaleConfigurator<T0, T1>(T0 axis, T1 configurator, int key1, int key2) where T0 : NAxisBase where T1 : NScaleConfigurator
+        internal static void SetScaleConfigurator<T0, T1>(T1 axis, T0 configurator, int key1, int key2) where T0 : NScaleConfigurator where T1 : NAxisBase
         {
             axis.ScaleConfigurator = configurator;
         }

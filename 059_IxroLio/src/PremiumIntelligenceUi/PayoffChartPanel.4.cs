@@ -16,7 +16,7 @@ namespace PremiumIntelligenceUi
     internal sealed partial class PayoffChartPanel : AbstractPartControl
     {
         #region Start/Stop --------------------------------------------------------
-        private void RunOptionAnalysis()
+        public void RefreshChart()
         {
             // Prepare
             if (!analysisSource.isInitialized) return;
@@ -198,7 +198,7 @@ namespace PremiumIntelligenceUi
                 }
 
                 // Go
-                context.ProgressCallback = new Action<int, int>(PostCustomMessage);
+                context.ProgressCallback = new Action<int, int>(PostValueMessage);
                 // AutoRefresh is turned off before the task starts. The finally block reads it to
                 // decide whether to release the busy flag, so once the task is queued, the flag
                 // stays set after this method returns.

@@ -209,7 +209,7 @@ namespace PremiumIntelligenceUi
         {
             NDragTool tool = new NTrackballTool();
             SetDragTool(tool);
-            ChartTool = Chart3DTool.Trackball;
+            ChartTool = Chart3DTool.Rotate;
         }
 
         public void UseZoomTool()
@@ -223,7 +223,7 @@ namespace PremiumIntelligenceUi
         {
             NDragTool tool = new NOffsetTool();
             SetDragTool(tool);
-            ChartTool = Chart3DTool.Offset;
+            ChartTool = Chart3DTool.Pan;
         }
 
         public void SaveChartImage()

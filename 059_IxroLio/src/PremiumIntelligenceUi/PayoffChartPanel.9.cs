@@ -104,7 +104,7 @@ namespace PremiumIntelligenceUi
                 SetDifferenceText(analysisSource.FooterLabel1, point, AnalysisMeasureType.Zomma, currency as string);
                 SetDifferenceText(ႥႣႳ, point, AnalysisMeasureType.Commitment, (string)currency);
                 SetDifferenceText(ႥႨႣ, point, AnalysisMeasureType.ValueAtRisk, (string)currency);
-                SetDifferenceText(ႥႨႠ, point, AnalysisMeasureType.Payoff, (string)currency);
+                SetDifferenceText(ႥႨႠ, point, AnalysisMeasureType.AtNow, (string)currency);
             }
             else
             {

@@ -114,11 +114,11 @@ namespace PremiumIntelligenceUi
                 strategy = context;
                 if (context != null)
                 {
-                    // The payoff point has to be stored before UpdateLabels and RunOptionAnalysis,
+                    // The payoff point has to be stored before UpdateLabels and RefreshChart,
                     // because both read from analysisSource.
                     analysisSource.analysisPoint = (AnalysisPointData)CtlAnalysisChartSettingsAxis.GetPayoffPoint(context, IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetTimestamp(106, 0), true, '̬', 832);
                     UpdateLabels();
-                    RunOptionAnalysis();
+                    RefreshChart();
                 }
             }
             catch (Exception e)
@@ -215,7 +215,7 @@ namespace PremiumIntelligenceUi
                 analysisSource.isInitialized = value;
                 if (analysisSource.isInitialized)
                 {
-                    RunOptionAnalysis();
+                    RefreshChart();
                 }
             }
         }

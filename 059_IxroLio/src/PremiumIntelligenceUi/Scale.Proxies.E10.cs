@@ -46,7 +46,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 {
     public partial class AddOptionToStrategyEventArgs
     {
-        internal static void ApplyRulerFillStyle<T0, T1>(T0 ruler, T1 fill, int key1, int key2) where T0 : NRulerStyle where T1 : NFillStyle
+        internal static void ApplyRulerFillStyle<T0, T1>(T1 ruler, T0 fill, int key1, int key2) where T0 : NFillStyle where T1 : NRulerStyle
         {
             ruler.FillStyle = fill;
         }

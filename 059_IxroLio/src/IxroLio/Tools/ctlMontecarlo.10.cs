@@ -46,7 +46,7 @@ public partial class ctlMontecarlo : UserControl
         return montecarlo.XSize();
     }
     [System.Security.SecuritySafeCritical]
-    internal static NScaleGridStyle GetMajorGridStyle(NScaleConfigurator configurator, short guard1, short guard2)
+    internal static NScaleGridStyle GetMajorGridStyle<T0>(T0 configurator, short guard1, short guard2) where T0 : NScaleConfigurator
     {
         return configurator.MajorGridStyle;
     }

@@ -138,7 +138,7 @@ namespace IxroLio.Tools
 
     public partial class FrmExportSettings
     {
-        internal static Font GetControlFont(Control control, int key1, int key2)
+        internal static Font GetControlFont<T0>(T0 control, int key1, int key2) where T0 : Control
         {
             return control.Font;
         }
@@ -227,7 +227,7 @@ namespace IxroLio.Tools.Resources
 {
     internal sealed partial class ctlMarketStrategy
     {
-        internal static void ApplyGridPanelFilterSettings(GridPanel panel, bool value, int key1, char key2)
+        internal static void ApplyGridPanelFilterSettings<T0>(T0 panel, bool value, int key1, char key2) where T0 : GridPanel
         {
             panel.EnableFiltering = value;
         }
@@ -358,7 +358,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
     {
         // The constructors create the window handle only when this says it is not there yet (ctlOptionEvaluator's
         // constructor does the same with IsHandleCreated).
-        internal static bool FocusIfReady(Control control, int key1, char key2)
+        internal static bool FocusIfReady<T0>(T0 control, int key1, char key2) where T0 : Control
         {
             return control.IsHandleCreated;
         }

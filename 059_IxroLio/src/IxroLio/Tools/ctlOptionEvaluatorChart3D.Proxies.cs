@@ -63,7 +63,7 @@ namespace IxroLio.Tools.Resources
 
     internal sealed partial class ctlMontecarlo
     {
-        internal static void ApplyFormatSpecifier<T0, T1>(T1 formatter, T0 specifier, int key1, char key2) where T0 : class where T1 : NValueFormatter
+        internal static void ApplyFormatSpecifier<T0, T1>(T0 formatter, T1 specifier, int key1, char key2) where T0 : NValueFormatter where T1 : class
         {
             formatter.FormatSpecifier = (string)(object)specifier;
         }
@@ -255,9 +255,9 @@ namespace IxroLio.Tools.Forms
 {
     internal static partial class CtlAnalysisChartSettingsAxis
     {
-        internal static void SetTitleText<T0>(T0 title, string text, int key1, char key2) where T0 : NScaleTitleStyle
+        internal static void SetTitleText<T0, T1>(T0 title, T1 text, int key1, char key2) where T0 : NScaleTitleStyle where T1 : class
         {
-            title.Text = text;
+            title.Text = (string)(object)text;
         }
 
         internal static void SetMinimum<T0>(T0 input, double value, int key1, char key2) where T0 : OptionEvaluatorInput
@@ -274,7 +274,7 @@ namespace IxroLio.Tools.Forms
         }
     }
 
-    internal static partial class frmAnalysisChartSettings
+    internal partial class frmAnalysisChartSettings
     {
         internal static void RunInBackground(Action action, char key1, int key2)
         {

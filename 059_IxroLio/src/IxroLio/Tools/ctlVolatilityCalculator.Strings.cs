@@ -14,7 +14,7 @@ namespace IxroLio.Tools.Forms
         }
     }
 
-    internal static partial class frmAnalysisChartSettings
+    internal partial class frmAnalysisChartSettings
     {
         internal sealed class Ⴗ
         {

@@ -182,7 +182,7 @@ namespace IxroLio.Tools.Forms
         }
     }
 
-    internal static partial class frmAnalysisChartSettings
+    internal partial class frmAnalysisChartSettings
     {
         internal static void WriteInt(BinaryWriter writer, int value, int key1, int key2)
         {

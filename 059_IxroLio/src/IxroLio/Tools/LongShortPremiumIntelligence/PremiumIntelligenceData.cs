@@ -17,7 +17,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
             return Logger.Iceberg;
         }
 
-        internal static DataFeed.OptionChain GetOptionsChain(galdaLio.Underlyings.Underlying underlying, int key1, char key2)
+        internal static DataFeed.OptionChain GetOptionsChain<T0>(T0 underlying, int key1, char key2) where T0 : galdaLio.Underlyings.Underlying
         {
             return underlying.OptionsChain;
         }
