@@ -139,7 +139,7 @@ namespace StrategyPanels
 			this.ChartsControl.PagerAlignment = DevComponents.DotNetBar.eTabStripAlignment.Left;
 			this.ႤႳႰ();
 			// The height ratio can be overridden per user by a text file in the Documents folder.
-			string text = Path.Combine(UserFolders.Documents, ContextHelpers.Ⴓ(null, 0, 327068200));
+			string text = Path.Combine(UserFolders.Documents, ContextHelpers.DecodeString(null, 0, 327068200));
 			double num;
 			// The text is parsed with the invariant culture, so "0.6" is read the same on every
 			// locale. Newlines are stripped first. Only values strictly between 0 and 1 are

@@ -38,7 +38,7 @@ namespace StrategyPanels
             if (positions == null || positions.Count < 1 || underlying == null || underlying.Symbol == null)
             {
                 SecurityPickerForm.ShowTaskDialog(StrategyResources.ctlGeneral.ImportPositionsTitle(), StrategyResources.ctlGeneral.NoPositionsMessage(), false, null);
-                Logger.Iceberg.Warn(LookupKeys.DecodeString(13, 1810030521, 5));
+                Logger.Iceberg.Warn(LocalizedTextStore.GetText(13, 1810030521, 5));
                 action?.Invoke(ImportAction.None);
                 return;
             }
@@ -168,7 +168,7 @@ namespace StrategyPanels
                         futurePosition.Future.BrokerOrderParameters = position.BrokerParameters;
                     context.Positions.Add(futurePosition);
 
-                    Logger.Iceberg.DebugFormat(LookupKeys.DecodeString(0, 1810030185, 5), ImportPosition.ParseSymbolSelectionBundleName(symbol), StrategyResources.ctlGeneral.GetSymbolSelectionName(symbol), position.Quantity.ToString(FormResources.frmPendingOrdersWarning.GetNumberFormat()), position.AveragePrice.ToString(CultureInfo.InvariantCulture));
+                    Logger.Iceberg.DebugFormat(LocalizedTextStore.GetText(0, 1810030185, 5), ImportPosition.ParseSymbolSelectionBundleName(symbol), StrategyResources.ctlGeneral.GetSymbolSelectionName(symbol), position.Quantity.ToString(FormResources.frmPendingOrdersWarning.GetNumberFormat()), position.AveragePrice.ToString(CultureInfo.InvariantCulture));
 
                     // The flag is set by a future match as well, so a symbol already matched as a
                     // future is never searched for among the options.

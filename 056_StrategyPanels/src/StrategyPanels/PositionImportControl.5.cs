@@ -182,7 +182,7 @@ internal sealed partial class PositionImportControl : AbstractPartControl {
     public void SaveLayout() {
       object fileName;
 
-      fileName = IxroLio.Strategy.Controls.Basket.ctlBasket.ႭႼ<string, string, string>(IxroLio.Strategy.Properties.Resources.Ⴃ(7, 2042501948, 2), IxroLio.UI.Global.layoutFolder, ContextHelpers.Ⴓ(null, 1, 327068461), 379, 333);
+      fileName = IxroLio.Strategy.Controls.Basket.ctlBasket.ႭႼ<string, string, string>(IxroLio.Strategy.Properties.Resources.Ⴃ(7, 2042501948, 2), IxroLio.UI.Global.layoutFolder, ContextHelpers.DecodeString(null, 1, 327068461), 379, 333);
       // An empty or cancelled file choice ends the save quietly, with no error dialog.
       if (IxroLio.Strategy.Resources.ctlStrategy.Ⴗ<string>(fileName as string, 434, 434))
         return;
@@ -190,7 +190,7 @@ internal sealed partial class PositionImportControl : AbstractPartControl {
       var layout = BuildLayout();
       bool saved = false;
       if (layout != null)
-        saved = IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning_it.Ⴗ<galdaLio.StrategyLayout, string>(layout, fileName as string, 534, 'Ȫ');
+        saved = IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning_it.Ⴗ<galdaLio.Misc.StrategyLayout, string>(layout, fileName as string, 534, 'Ȫ');
 
       // The error dialog also appears when BuildLayout returns null, because saved stays false in
       // that case.
@@ -202,7 +202,7 @@ internal sealed partial class PositionImportControl : AbstractPartControl {
       object fileName;
       string message;
 
-      fileName = IxroLio.Strategy.Controls.Basket.ctlBasket.ႭႼ<string, string, string>(IxroLio.Strategy.Properties.Resources.Ⴃ(0, 2042501947, 14), IxroLio.UI.Global.layoutFolder, ContextHelpers.Ⴓ(null, 1, 327068461), 276, 291);
+      fileName = IxroLio.Strategy.Controls.Basket.ctlBasket.ႭႼ<string, string, string>(IxroLio.Strategy.Properties.Resources.Ⴃ(0, 2042501947, 14), IxroLio.UI.Global.layoutFolder, ContextHelpers.DecodeString(null, 1, 327068461), 276, 291);
       if (IxroLio.Strategy.Resources.ctlStrategy.Ⴗ<string>(fileName as string, 207, 207))
         return;
 
@@ -218,7 +218,7 @@ internal sealed partial class PositionImportControl : AbstractPartControl {
       message = IxroLio.Strategy.Forms.Basket.frmLoadFromPortfolio.ႭႳ<string, object>(IxroLio.Strategy.Resources.ctlGeneral.ႷႤ(), fileName as string, 481, 'ƛ');
 
       if (error != null)
-        message = message + IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff_it.Ⴄ(927611694, 2, '!') + IxroLio.Strategy.Controls.Equity.ctlEquityChart.ႤႰ<System.Exception>(error, -1, 482, 'ǒ');
+        message = message + IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff_it.DecodeString(927611694, 2, '!') + IxroLio.Strategy.Controls.Equity.ctlEquityChart.ႤႰ<System.Exception>(error, -1, 482, 'ǒ');
 
       beeUI.beeDialogs.ShowTaskError(IxroLio.Strategy.Resources.ctlGeneral.ႷႭ(), message, true);
     }
@@ -229,13 +229,13 @@ internal sealed partial class PositionImportControl : AbstractPartControl {
       if (layout == null)
         return;
 
-      IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႥႭ<galdaLio.StrategyLayout>(layout, 73, 90);
+      IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႥႭ<galdaLio.Misc.StrategyLayout>(layout, 73, 90);
     }
 
     public void ResetLayout() {
       // This builds a new default layout instead of reading one from disk; the null check after it
       // can never be true.
-      var layout = new galdaLio.StrategyLayout(true, false);
+      var layout = new galdaLio.Misc.StrategyLayout(true, false);
 
       if (layout == null)
         return;

@@ -64,9 +64,9 @@ namespace StrategyPanels
 						if (ctlGeneral.ShowMessage(ctlGeneral.ExistingTradesCaption, message,
 							    new[] { ctlGeneral.ImportButtonText, ctlGeneral.CancelButtonText },
 							    PendingOrdersForm.GetActiveForm(498, 443),
-							    ContextHelpers.GetDialogOption(null, 3, 327068463),
-							    ContextHelpers.GetDialogOption(null, 0, 327068460), false,
-							    ContextHelpers.GetDialogOption(null, 2, 327068462), 'ͫ', 'ͤ') != 100)
+							    ContextHelpers.DecodeString(null, 3, 327068463),
+							    ContextHelpers.DecodeString(null, 0, 327068460), false,
+							    ContextHelpers.DecodeString(null, 2, 327068462), 'ͫ', 'ͤ') != 100)
 						{
 							Callback?.Invoke(ImportAction.Cancelled);
 							return;

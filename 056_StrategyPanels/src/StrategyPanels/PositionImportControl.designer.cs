@@ -35,7 +35,7 @@ namespace StrategyPanels
             this.StrategyData.Dock = System.Windows.Forms.DockStyle.Fill;
             this.StrategyData.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.Ⴃ(1, 2042501661, 4), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.StrategyData.Location = new System.Drawing.Point(0, 86);
-            this.StrategyData.Name = LookupKeys.ႭႳ(10, 1810030323, 4);
+            this.StrategyData.Name = LocalizedTextStore.GetText(10, 1810030323, 4);
             this.StrategyData.Size = new System.Drawing.Size(708, 154);
             this.StrategyData.TabIndex = 2;
             // 
@@ -44,7 +44,7 @@ namespace StrategyPanels
             this.BasketControl.Dock = System.Windows.Forms.DockStyle.Top;
             this.BasketControl.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.Ⴃ(6, 2042501658, 11), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.BasketControl.Location = new System.Drawing.Point(0, 0);
-            this.BasketControl.Name = IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff_it.Ⴄ(927611742, 8, '\u008B');
+            this.BasketControl.Name = IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff_it.DecodeString(927611742, 8, '\u008B');
             this.BasketControl.Size = new System.Drawing.Size(708, 80);
             this.BasketControl.TabIndex = 0;
             this.BasketControl.Visible = false;
@@ -65,7 +65,7 @@ namespace StrategyPanels
             this.PropertiesPanel.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.Ⴃ(1, 2042501661, 4), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             VarSettingsControl.SetPropertiesHighlight(this.PropertiesPanel, false, 461, 402);
             this.PropertiesPanel.Location = new System.Drawing.Point(0, 0);
-            this.PropertiesPanel.Name = ContextHelpers.Ⴓ(null, 1, 327068336);
+            this.PropertiesPanel.Name = ContextHelpers.DecodeString(null, 1, 327068336);
             this.PropertiesPanel.Size = new System.Drawing.Size(1214, 81);
             this.PropertiesPanel.TabIndex = 3;
             // 
@@ -109,7 +109,7 @@ namespace StrategyPanels
             this.portfolioLoader.IsActive.DisabledBackColor = System.Drawing.Color.Empty;
             this.portfolioLoader.IsActive.Dock = System.Windows.Forms.DockStyle.Fill;
             this.portfolioLoader.IsActive.Location = new System.Drawing.Point(0, 0);
-            this.portfolioLoader.IsActive.Name = LookupKeys.ႭႳ(7, 1810030327, 5);
+            this.portfolioLoader.IsActive.Name = LocalizedTextStore.GetText(7, 1810030327, 5);
             this.portfolioLoader.IsActive.Size = new System.Drawing.Size(708, 240);
             // 
             // 
@@ -187,7 +187,7 @@ namespace StrategyPanels
             this.bottomSplitter.HotGripLightColor = System.Drawing.Color.FromArgb(227, 239, 255);
             this.bottomSplitter.HotGripLightColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground;
             this.bottomSplitter.Location = new System.Drawing.Point(708, 0);
-            this.bottomSplitter.Name = ContextHelpers.Ⴓ(null, 3, 327068301);
+            this.bottomSplitter.Name = ContextHelpers.DecodeString(null, 3, 327068301);
             this.bottomSplitter.Size = new System.Drawing.Size(6, 240);
             this.bottomSplitter.Style = DevComponents.DotNetBar.eSplitterStyle.Office2007;
             this.bottomSplitter.TabIndex = 4;
@@ -243,7 +243,7 @@ namespace StrategyPanels
             this.portfolioLoader.ChainControl.HotGripLightColor = System.Drawing.Color.FromArgb(227, 239, 255);
             this.portfolioLoader.ChainControl.HotGripLightColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground;
             this.portfolioLoader.ChainControl.Location = new System.Drawing.Point(0, 321);
-            this.portfolioLoader.ChainControl.Name = ContextHelpers.Ⴓ(null, 1, 327068298);
+            this.portfolioLoader.ChainControl.Name = ContextHelpers.DecodeString(null, 1, 327068298);
             this.portfolioLoader.ChainControl.Size = new System.Drawing.Size(1214, 6);
             this.portfolioLoader.ChainControl.Style = DevComponents.DotNetBar.eSplitterStyle.Office2007;
             this.portfolioLoader.ChainControl.TabIndex = 8;
@@ -256,7 +256,7 @@ namespace StrategyPanels
             this.RightPanel.DisabledBackColor = System.Drawing.Color.Empty;
             this.RightPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.RightPanel.Location = new System.Drawing.Point(0, 327);
-            this.RightPanel.Name = IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff_it.Ⴄ(927611600, 0, '9');
+            this.RightPanel.Name = IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff_it.DecodeString(927611600, 0, '9');
             this.RightPanel.Size = new System.Drawing.Size(1214, 292);
             // 
             // 
@@ -278,7 +278,7 @@ namespace StrategyPanels
             this.Controls.Add(this.topPanel);
             this.Controls.Add(this.PropertiesPanel);
             this.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.Ⴃ(2, 2042501662, 7), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.Name = ContextHelpers.Ⴓ(null, 6, 327068294);
+            this.Name = ContextHelpers.DecodeString(null, 6, 327068294);
             this.Size = new System.Drawing.Size(1214, 619);
             this.Resize += new System.EventHandler(this.OnFormLoad);
             this.topPanel.ResumeLayout(false);

@@ -340,8 +340,8 @@ namespace StrategyPanels
       IxroLio.Strategy.Forms.Strategy.frmEnterWhatIfVolatilityMessage.SetColorSchemeStyle(this.controlSet.Panel, eDotNetBarStyle.StyleManagerControlled, 471, 406);
       PositionImportControl.GetChildControls(this.controlSet.Panel, 364, 'ū').Add(this.tableLayout);
       PositionImportControl.SetDisabledBackColor(this.controlSet.Panel, Color.Empty, 371, 287);
-      IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning_it.ApplyResources(resources, this.controlSet.Panel, ResourceHelpers.DecodeString(null, 2, 327068618), 'ǹ', 388);
-      IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff.SetName(this.controlSet.Panel, ResourceHelpers.DecodeString(null, 4, 327068620), 375, 'Ĉ');
+      IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning_it.ApplyResources(resources, this.controlSet.Panel, ContextHelpers.DecodeString(null, 2, 327068618), 'ǹ', 388);
+      IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff.SetName(this.controlSet.Panel, ContextHelpers.DecodeString(null, 4, 327068620), 375, 'Ĉ');
       IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff_it.SetAlignment(IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning_it.GetStyle(this.controlSet.Panel, '@', 89), StringAlignment.Center, 594, 543);
       SecurityChecks.SetColorSchemePart(IxroLio.Strategy.Classes.ImportPosition.GetBackColor1(IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning_it.GetStyle(this.controlSet.Panel, 'ƚ', 387), '\u0016', '\u007F'), eColorSchemePart.PanelBackground, 'ʓ', 'ʿ');
       PendingOrdersForm.SetItemBorder(IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning_it.GetStyle(this.controlSet.Panel, 'ώ', 983), eBorderType.SingleLine, 'ͤ', '̥');
@@ -437,7 +437,7 @@ namespace StrategyPanels
       this.colQuantity.AllowEdit = false;
       this.colQuantity.AutoSizeMode = ColumnAutoSizeMode.Fill;
       resources.ApplyResources(this.colQuantity, PendingOrdersForm.DecodeString(611513269, 4, 13L, 22));
-      this.colQuantity.Name = ResourceHelpers.DecodeString(null, 7, 327067904);
+      this.colQuantity.Name = ContextHelpers.DecodeString(null, 7, 327067904);
       this.colQuantity.ReadOnly = true;
       // 
       // SecurityPickerForm
