@@ -18,9 +18,9 @@ namespace SearchPanels
 
             cbEvent.BeginUpdate();
             cbEvent.Items.Clear();
-            cbEvent.Items.Add(OptionMoneyness.AtTheMoney);
-            cbEvent.Items.Add(OptionMoneyness.InTheMoney);
-            cbEvent.Items.Add(OptionMoneyness.OutOfTheMoney);
+            cbEvent.Items.Add(OptionMoneyness.ATM);
+            cbEvent.Items.Add(OptionMoneyness.ITM);
+            cbEvent.Items.Add(OptionMoneyness.OTM);
             // Combo indices 0, 1 and 2 must stay in this order; the selection handler and the
             // apply and load code below map them by position.
             cbEvent.SelectedIndex = 0;
@@ -74,15 +74,15 @@ namespace SearchPanels
 
             // An unrecognised value leaves the current selection unchanged, while the distance
             // below is still overwritten.
-            switch (Moneyness.RawValue)
+            switch (Moneyness.Moneyness)
             {
-                case OptionMoneyness.AtTheMoney:
+                case OptionMoneyness.ATM:
                     cbEvent.SelectedIndex = 0;
                     break;
-                case OptionMoneyness.InTheMoney:
+                case OptionMoneyness.ITM:
                     cbEvent.SelectedIndex = 1;
                     break;
-                case OptionMoneyness.OutOfTheMoney:
+                case OptionMoneyness.OTM:
                     cbEvent.SelectedIndex = 2;
                     break;
                 default:
@@ -109,15 +109,15 @@ namespace SearchPanels
             {
                 if (cbEvent.SelectedIndex == 0)
                 {
-                    Moneyness.RawValue = OptionMoneyness.AtTheMoney;
+                    Moneyness.Moneyness = OptionMoneyness.ATM;
                 }
                 else if (cbEvent.SelectedIndex == 1)
                 {
-                    Moneyness.RawValue = OptionMoneyness.InTheMoney;
+                    Moneyness.Moneyness = OptionMoneyness.ITM;
                 }
                 else if (cbEvent.SelectedIndex == 2)
                 {
-                    Moneyness.RawValue = OptionMoneyness.OutOfTheMoney;
+                    Moneyness.Moneyness = OptionMoneyness.OTM;
                 }
                 // The distance is written even for at-the-money, where the box is disabled and
                 // keeps whatever value it last held.

@@ -278,10 +278,10 @@ namespace SearchPanels
             }
             // The operator is written to the leg before any check, so a confirm that stops below
             // for a missing choice or leg letter still leaves the new operator stored on the leg.
-            this.referenceLeg.Operator = (SearchOperator)ComboItem.GetComboSelection(this.ddlReferenceExpiry, -1);
-            // A None operator means no comparison was chosen; focus moves to that list and no
+            this.referenceLeg.Operator = (SearchOperator)ComboItem.GetComboValue(this.ddlReferenceExpiry, -1);
+            // A NO_FILTER operator means no comparison was chosen; focus moves to that list and no
             // notification is raised.
-            if (this.referenceLeg.Operator == SearchOperator.None)
+            if (this.referenceLeg.Operator == SearchOperator.NO_FILTER)
             {
                 this.ddlReferenceExpiry.Focus();
                 return;
