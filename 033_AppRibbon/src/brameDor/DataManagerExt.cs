@@ -51,9 +51,9 @@ namespace brameDor
 
         public static void Terminate()
         {
-            // Realtime contexts are terminated before the data manager, so they stop while the
+            // The feeds' history contexts are terminated before the data manager, so they stop while the
             // feeds they read from are still up.
-            RealtimeContextManager.Terminate();
+            HistoryContextManager.TerminateAllDatafeeds();
             DataManager.Terminate();
         }
 
