@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using galdaLio.Analysis;
 
 namespace galdaLio.Strategies
 {
+    // inside the namespace, so these names bind to galdaLio.Analysis and not to the root-namespace twins of galdaLio
+    using galdaLio.Analysis;
     public partial class StrategyContext : IDisposable
     {
         /// <summary>

@@ -1,4 +1,3 @@
-using galdaLio.Analysis;
 using galdaLio;
 using galdaLio.Resources;
 using galdaLio;
@@ -11,6 +10,8 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace galdaLio.Strategies {
+    // inside the namespace, so these names bind to galdaLio.Analysis and not to the root-namespace twins of galdaLio
+    using galdaLio.Analysis;
     public partial class StrategyContext: IDisposable {
 
         /// <summary>

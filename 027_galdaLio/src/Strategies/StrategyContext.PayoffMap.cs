@@ -1,5 +1,4 @@
 using zalneBex;
-using galdaLio.Analysis;
 using galdaLio.Options;
 using galdaLio.Trades;
 using galdaLio.Underlyings;
@@ -14,6 +13,8 @@ using System.Threading;
 
 namespace galdaLio.Strategies
 {
+    // inside the namespace, so these names bind to galdaLio.Analysis and not to the root-namespace twins of galdaLio
+    using galdaLio.Analysis;
     public partial class StrategyContext
     {
         /// <summary>

@@ -98,7 +98,7 @@ namespace PremiumIntelligenceUi
                 case ColumnId.UnderlyingPrice:
 
                     string priceFormat = IxroLio.Tools.ctlMontecarlo.GetCachedString(1, 27, 300327528);
-                    int decimals = strategy.MainUnderlying.Decimals;
+                    int decimals = strategy.MainUnderlying.PriceDecimalDigits;
                     // For a positive decimals count, the placeholder in the format is widened to
                     // decimals + 1 '#' digits. With 2 decimals it becomes "###". A count of zero
                     // or less keeps the base format.

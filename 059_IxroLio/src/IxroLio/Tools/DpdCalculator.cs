@@ -61,6 +61,17 @@ namespace IxroLio.Tools
             }
         }
 
+        /// <summary>The symbol's price decimals, read off its own price string (DpdChartControl.3.cs formats the strike axis with them).</summary>
+        public int NumDigits
+        {
+            get
+            {
+                string zero = Symbol.GetPriceString(0.0);
+                int dot = zero.IndexOfAny(new[] { '.', ',' });
+                return dot < 0 ? 0 : zero.Length - dot - 1;
+            }
+        }
+
         public void Dispose()
         {
             OnRedraw = null;

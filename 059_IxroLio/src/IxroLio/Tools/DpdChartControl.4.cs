@@ -74,7 +74,7 @@ namespace IxroLio.Tools
                 double offset = d - strike;
                 offset *= ξ;
                 level += offset;
-                level = PayoffChartPanel.RoundSelectedPrice(chartPanel.Data.Symbol, level, 601, 515);
+                level = PayoffChartPanel.RoundSelectedPrice(chartPanel.Calculator.Symbol, level, 601, 515);
 
                 // Keys are walked moving away from the reference price, and NaN marks a level not
                 // yet found. Each level therefore keeps the nearest key whose premium first
@@ -162,7 +162,7 @@ namespace IxroLio.Tools
                 double offset = strike - d;
                 offset *= ξ;
                 level -= offset;
-                level = PayoffChartPanel.RoundSelectedPrice(chartPanel.Data.Symbol, level, 898, 984);
+                level = PayoffChartPanel.RoundSelectedPrice(chartPanel.Calculator.Symbol, level, 898, 984);
 
                 if (double.IsNaN(level1) && premium > 1)
                     level1 = level;

@@ -26,6 +26,14 @@ namespace IxroLio.Tools
             return lastPrices[row - 1];
         }
 
+        private readonly System.Collections.Generic.List<DateTime> lastDates = new System.Collections.Generic.List<DateTime>();
+
+        /// <summary>The time of that last price (DpdChartControl.3.cs titles the chart with it), counted from 1 like GetLast.</summary>
+        public DateTime GetLastDateTime(int row)
+        {
+            return lastDates[row - 1];
+        }
+
         internal static void SetDoubleInputFormat<T0>(T0 input, int key1, int key2) where T0 : beeUI.beeDoubleInput
         {
             input.SetDisplayFormat();
