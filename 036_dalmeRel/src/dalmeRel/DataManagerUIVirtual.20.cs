@@ -36,7 +36,7 @@ namespace dalmeRel
 				return;
 
 			var folderPath = saveName;
-			if (dataForSave.SaveData(folderPath))
+			if (dataForSave.SaveToFile(folderPath))
 			{
 				// The title changes only when the save succeeds, so a failed save keeps the old
 				// name.

@@ -33,7 +33,7 @@ namespace dalmeRel
 
             using (frmAlertProperties dialog = new frmAlertProperties(null, true))
             {
-                dialog.LoadAlert(alert.Alert, alert.ShowParametersInTitle);
+                dialog.Edit(alert.Script, alert.ShowParametersInTitle);
                 dialog.ShowDialog();
                 // A null result means the dialog was cancelled, and the alert is left untouched.
                 if (dialog.result == null)
@@ -44,10 +44,10 @@ namespace dalmeRel
                 gridHost.MainGrid.BeginUpdate();
                 try
                 {
-                    // Removal happens before the Alert is reassigned, so RemoveAlert sees the same
+                    // Removal happens before the Script is reassigned, so RemoveAlert sees the same
                     // state the alert was added with.
                     RemoveAlert(alert);
-                    alert.Alert = dialog.result;
+                    alert.Script = dialog.result;
                     alert.ShowParametersInTitle = dialog.chkShowParameters.Checked;
                     AddAlert(alert);
                 }

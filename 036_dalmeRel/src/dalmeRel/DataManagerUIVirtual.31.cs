@@ -50,12 +50,12 @@ namespace dalmeRel
                 {
                     return;
                 }
-                OrderType orderType = OrderType.Buy;
-                // Sell when the entered price is above the row value, otherwise buy; an equal
-                // price stays a buy. ChartContext uses the opposite comparison.
+                OrderType orderType = OrderType.LIMIT;
+                // A stop order when the entered price is above the row value, otherwise a limit
+                // order; an equal price stays a limit. ChartContext uses the opposite comparison.
                 if (dalmeRel.Resources.DataManager.GetOrderPrice(OrderParameters, 845, 882) > dalmeRel.Resources.frmWatchlistLoadFromPortfolio.GetWatchlistItemValue(Item, 707, 'ʋ'))
                 {
-                    orderType = OrderType.Sell;
+                    orderType = OrderType.STOP;
                 }
                 DataFeed.SetOrderPrice(request, dalmeRel.Resources.frmWatchlistLoadFromPortfolio.GetWatchlistItemValue(Item, 363, 'ģ'), dalmeRel.Resources.DataManager.GetOrderPrice(OrderParameters, 90, 101), orderType);
                 string message = string.Empty;
@@ -132,12 +132,12 @@ namespace dalmeRel
                 {
                     return;
                 }
-                OrderType orderType = OrderType.Buy;
-                // Sell when the entered price is below the row value, otherwise buy; an equal
-                // price stays a buy. This is the reverse of OrderContext.SubmitOrder.
+                OrderType orderType = OrderType.LIMIT;
+                // A stop order when the entered price is below the row value, otherwise a limit
+                // order; an equal price stays a limit. This is the reverse of OrderContext.SubmitOrder.
                 if (dalmeRel.Resources.DataManager.GetOrderPrice(OrderParameters, 643, 700) < dalmeRel.Resources.frmWatchlistLoadFromPortfolio.GetWatchlistItemValue(Item, 763, 'ʳ'))
                 {
-                    orderType = OrderType.Sell;
+                    orderType = OrderType.STOP;
                 }
                 DataFeed.SetOrderPrice(request, dalmeRel.Resources.frmWatchlistLoadFromPortfolio.GetWatchlistItemValue(Item, 602, 'Ȓ'), dalmeRel.Resources.DataManager.GetOrderPrice(OrderParameters, 677, 666), orderType);
                 string message = string.Empty;

@@ -23,7 +23,7 @@ namespace dalmeRel
             foreach (var kp in DataManager.ConnectedDataFeeds)
             {
                 // Null feed entries are skipped before the trading flag is read.
-                if (kp.Value != null && kp.Value.CONFIG.Features.HasFlag(DatafeedFeatures.Trading))
+                if (kp.Value != null && kp.Value.CONFIG.Features.HasFlag(DatafeedFeatures.Trade))
                     values.Add(kp.Value);
             }
             object value1 = null;

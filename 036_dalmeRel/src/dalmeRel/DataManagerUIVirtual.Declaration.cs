@@ -1,4 +1,4 @@
-// The older watchlist grid: its 33 pieces (DataManagerUIVirtual*.cs) are left out of the build until they compile; this
+// The older watchlist grid: its pieces (DataManagerUIVirtual*.cs) are another version's and stay out of the build; this
 // declaration lets ctlWatchlist.LoadWatchlistFromFile and the decoder keys name the class meanwhile (a file of the
 // older grid then loads through ctlWatchlist's LoadTemplate, which refuses it).
 namespace dalmeRel

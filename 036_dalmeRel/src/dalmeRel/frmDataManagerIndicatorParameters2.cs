@@ -19,10 +19,17 @@ namespace dalmeRel
 	{
 		private string lookupChars;
 
+		/// <summary>
+		/// Stays null until an array is assigned; index it only after that.
+		/// </summary>
 		private ColorPickerButton[] colorButtons;
 
 		private Color DefaultBackColor;
 
+		/// <summary>
+		/// A struct field, so until assigned it holds default(Color), which equals Color.Empty, not
+		/// black.
+		/// </summary>
 		private Color selectedColor;
 
 		private OnSubmitEvent SubmitHandler;
