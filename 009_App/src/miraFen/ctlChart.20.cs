@@ -138,7 +138,7 @@ namespace miraFen
             if (o == null)
                 return;
             o.SetStyleParameters(p as PriceStyleParameters);
-            using (var f = new OptimizationDialog(this, o, e.ChangingStyle))
+            using (var f = new App.ChartSettings.EditDataForm(this, o, e.ChangingStyle))
             {
                 if (BarGridForm.ShowDialogResult<Form>(f, 536, 524) != DialogResult.OK)
                     return;

@@ -8,7 +8,7 @@ using DevComponents.DotNetBar;
 namespace App.ChartSettings {
 	
 	#region frmEditData
-	internal sealed class EditDataForm : DevComponents.DotNetBar.Metro.MetroForm {
+	internal sealed partial class EditDataForm : DevComponents.DotNetBar.Metro.MetroForm {
 		
 		internal new ButtonX AcceptButton;
 		
@@ -16,7 +16,7 @@ namespace App.ChartSettings {
 		
 		private EditDataControls es;
 		
-		public EditDataForm(miraFen.ctlChart c, PriceStyleSettingsPanel that, bool showDialog=false) {
+		public EditDataForm(miraFen.ctlChart c, App.Charting.PriceStyleEditor that, bool showDialog=false) {
 			
 			this.es = new EditDataControls();
 			
@@ -85,7 +85,7 @@ namespace App.ChartSettings {
 			if (es.settingsPanel == null) {
 				return;
 			}
-			es.settingsPanel.ApplyParameters2(ChartSettings2.GetPriceStyleParameters(es.settingsPanel.GetPriceStyle(), es.chart?.StockChartX1, 623, 'Ȉ'));
+			es.settingsPanel.ApplyParameters(ChartSettings2.GetPriceStyleParameters(es.settingsPanel.GetPriceStyle(), es.chart?.StockChartX1, 623, 'Ȉ'));
 			
 		}
 		

@@ -215,7 +215,7 @@ namespace App.Charting
             // the dialog returns OK.
             editor.SetStyleParameters(priceStyle);
 
-            using (OptimizationDialog dialog = new OptimizationDialog(tabs.chart, editor, false))
+            using (App.ChartSettings.EditDataForm dialog = new App.ChartSettings.EditDataForm(tabs.chart, editor, false))
             {
                 if (dialog.ShowDialog() == DialogResult.OK)
                     priceStyle = editor.GetStyleParameters();

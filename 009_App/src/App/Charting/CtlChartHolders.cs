@@ -217,3 +217,20 @@ namespace ChartDialogs
         }
     }
 }
+
+namespace App.ChartSettings
+{
+    // The price-style dialog's controls and state (EditDataForm, "frmEditData").
+    internal sealed partial class EditDataForm
+    {
+        internal sealed class EditDataControls
+        {
+            internal System.ComponentModel.IContainer components;
+            internal miraFen.ctlChart chart;
+            internal App.Charting.PriceStyleEditor settingsPanel;
+            internal beeUI.beeTableLayoutPanel tableLayoutPanel1;
+            internal DevComponents.DotNetBar.ButtonX buttonCancel;
+            internal DevComponents.DotNetBar.ButtonX buttonApply;
+        }
+    }
+}

@@ -496,8 +496,8 @@ namespace App.Charting
         }
     }
 
-    // No file holds this class: only the proxies its calls name are here. Its callers also open it as the
-    // price-style dialog (new OptimizationDialog(chart, editor, bool)); that part is not in the source.
+    // No file holds this class: only the proxies its calls name are here. (The price-style dialog ctlChart.20 and
+    // ChartSettingsForm open is App.ChartSettings.EditDataForm.)
     internal sealed partial class OptimizationDialog
     {
         internal static void SetMinPriceStep<T0>(T0 parameters, double value, int key1, int key2) where T0 : TPOParameters
@@ -1447,12 +1447,6 @@ namespace App.Charting
 
     internal sealed partial class CandlesFootprintEditor
     {
-        // Raised after a colour preset is applied, "so listeners see the full preset"; no file holds a listener or its
-        // event, so it does nothing.
-        private void OnChanged()
-        {
-        }
-
         // The handler goes on the input's ValueChanged (its ValueChangedTrigger is set just before).
         internal static void AttachInputHandler<T0, T1>(T0 input, T1 handler, char key1, char key2) where T0 : DevComponents.Editors.NumericInputBase where T1 : class
         {
@@ -1579,6 +1573,20 @@ namespace App.ChartSettings
         internal static string ႠႥ<T0>(T0 domain, char key1, char key2) where T0 : class
         {
             return (domain as System.AppDomain).BaseDirectory;
+        }
+
+        // EditDataForm's first step after InitializeComponent; its twin ChartDialogs.ChartGroupForm2 does
+        // this.SuspendLayout() in the same place.
+        internal static void RedrawControl<T0>(T0 control, char key1, int key2) where T0 : Control
+        {
+            control.SuspendLayout();
+        }
+
+        // EditDataForm's Apply: the parameters of the editor's style for the chart (none: the style's defaults), as
+        // StrategySettingsControl.GetPriceStyleParameters (the same call in ChartSettingsForm).
+        internal static StockChartDX.PriceStyleParameters GetPriceStyleParameters(StockChartDX.PriceStyleEnum style, StockChartDX.StockChartControl chart, int key1, char key2)
+        {
+            return StockChartDX.PriceStyleParameters.GetDefault(style, chart);
         }
     }
 

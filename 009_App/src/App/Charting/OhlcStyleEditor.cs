@@ -325,6 +325,10 @@ namespace App.Charting
             formControls.Panel.Style.GradientAngle = 90;
 
             resources.ApplyResources(tableLayoutPanel, miraFen.Resources.chartSignal.DecodeStringFromTable(6, 132091670, '\u0010'));
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-4, rows 0-6)
+            tableLayoutPanel.ColumnCount = 5;
+            tableLayoutPanel.RowCount = 7;
             tableLayoutPanel.Controls.Add(formControls.TitleLabel, 1, 3);
             tableLayoutPanel.Controls.Add(lastPriceColorLabel, 1, 4);
             tableLayoutPanel.Controls.Add(formControls.ValueLabel, 1, 5);

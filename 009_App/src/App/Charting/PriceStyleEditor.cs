@@ -12,6 +12,10 @@ namespace App.Charting
     {
         private PriceStyleEnum priceStyle;
 
+        // Raised by an editor after a preset is applied (CandlesFootprintEditor); the price-style dialog
+        // (App.ChartSettings.EditDataForm) takes it as OK. The other versions' editor bases hold the same members.
+        private event System.EventHandler changed;
+
         protected PriceStyleEditor()
         {
         }
@@ -37,6 +41,26 @@ namespace App.Charting
         protected void SetPriceStyle(PriceStyleEnum style)
         {
             priceStyle = style;
+        }
+
+        public PriceStyleEnum GetPriceStyle()
+        {
+            return priceStyle;
+        }
+
+        public void AddChanged(System.EventHandler handler)
+        {
+            changed += handler;
+        }
+
+        // The dialog calls it when it is shown; no editor of this version overrides it.
+        public virtual void Reset()
+        {
+        }
+
+        protected virtual void OnChanged()
+        {
+            changed?.Invoke(this, System.EventArgs.Empty);
         }
 
         /// <summary>The editor of a style, or null for a style that has none.</summary>
