@@ -210,6 +210,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public LabelOutsidePlotAreaStyle AllowOutsidePlotArea { get; set; }
 
 		public Color CalloutLineColor { get; set; } = Color.Black;
+
+		public Color CalloutBackColor { get; set; } = Color.Transparent;
 	}
 
 	public partial class SeriesCollection : ChartNamedElementCollection<Series>

@@ -161,8 +161,8 @@ namespace PremiumIntelligenceUi
 
             // Each parameter is snapped on its own to the nearest value that exists among the
             // points. The snapped values are written back through the ref arguments.
-            newX = calneVo.Extensions.FindNearest(analysisPoints.Select(point => point.Spot).ToList(), newX);
-            newY = calneVo.Extensions.FindNearest(analysisPoints.Select(point => point.Strike).ToList(), newY);
+            newX = calneVo.Extensions.FindNearest(analysisPoints.Select(point => point.UnderlyingPrice).ToList(), newX);
+            newY = calneVo.Extensions.FindNearest(analysisPoints.Select(point => point.AnalysisDate).ToList(), newY);
             volatility = calneVo.Extensions.FindNearest(analysisPoints.Select(point => point.Volatility).ToList(), volatility);
             riskFreeRate = calneVo.Extensions.FindNearest(analysisPoints.Select(point => point.RiskFreeRate).ToList(), riskFreeRate);
 
@@ -184,10 +184,10 @@ namespace PremiumIntelligenceUi
             {
                 if (!(analysisPoint is AnalysisPointData))
                     continue;
-                if (!double.IsNaN(newX) && Math.Abs(((AnalysisPointData)analysisPoint).Spot - newX) > 1e-10)
+                if (!double.IsNaN(newX) && Math.Abs(((AnalysisPointData)analysisPoint).UnderlyingPrice - newX) > 1e-10)
                     continue;
-                // The value snapped from the Strike list is compared here against Spot.
-                if (!double.IsNaN(newY) && Math.Abs(((AnalysisPointData)analysisPoint).Spot - newY) > 1e-10)
+                // The value snapped from the AnalysisDate list is compared here against UnderlyingPrice.
+                if (!double.IsNaN(newY) && Math.Abs(((AnalysisPointData)analysisPoint).UnderlyingPrice - newY) > 1e-10)
                     continue;
                 if (!double.IsNaN(volatility) && Math.Abs(((AnalysisPointData)analysisPoint).Volatility - volatility) > 1e-10)
                     continue;

@@ -160,7 +160,7 @@ namespace PremiumIntelligenceUi {
                         IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.SetPayoffRange<PayoffRange>(range, 0d, '̙', 773);
                         IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.SetPayoffRange<PayoffRange>(range, 0d, '̭', 816);
                         ctlVolatilityCalculator.SetNumSteps<PayoffRange>(range, 1, 218, 162);
-                        this.Points = context.GetParametricPayoff(this.Owner.premiumControl.EvaluatorInput, this.Owner.premiumControl.SecondaryEvaluatorInput, this.Owner.premiumControl.MeasureType, this.Owner.payoffRange, range, null, this.Notify, true);
+                        this.Points = context.GetParametricPayoff(this.Owner.premiumControl.FirstRange, this.Owner.premiumControl.SecondRange, this.Owner.premiumControl.ThirdRange, this.Owner.payoffRange, range, null, this.Notify, true);
                     }
                 }
                 catch (Exception exception)

@@ -251,7 +251,7 @@ namespace PremiumIntelligenceUi
 
 		private void OnMouseWheelZoom(object sender, MouseEventArgs e)
 		{
-			if (IxroLio.Tools.Properties.Resources.GetPanelCount<NPanelDeck>(IxroLio.Tools.ctlVolatilityCalculator.GetChartCollection<NChartControl>(analysisSource.ChartControl, 1013, 899), 313, 287) < 1)
+			if (IxroLio.Tools.Properties.Resources.GetPanelCount(IxroLio.Tools.ctlVolatilityCalculator.GetChartCollection<NChartControl>(analysisSource.ChartControl, 1013, 899), 313, 287) < 1)
 			{
 				return;
 			}

@@ -51,7 +51,7 @@ namespace PremiumIntelligenceUi
             builder.ThirdW = double.NaN;
 
             double SurfaceValue(int index) =>
-                (double)SymbolDefinitionList.GetSeriesValue<NListDataSeries>(
+                (double)SymbolDefinitionList.GetSeriesValue(
                     ctlMarketStrategy.GetSurfaceDataSeries<NTriangulatedSurfaceSeries>(surfaceSeries, 790, '̐'), index, 306, 'ŷ');
 
             double ZValue(int index) => (double)surfaceSeries.ZValues[index];

@@ -260,7 +260,7 @@ namespace PremiumIntelligenceUi
             sharedState = new ThreadSafeObject<PanelState>(null);
             analysisSource.anchorPoint = new Point(-1, -1);
             isBusy = new ThreadSafeBool(false);
-            analysisSource.measureType = AnalysisMeasureType.PremiumEarned;
+            analysisSource.measureType = AnalysisMeasureType.Theoretical;
 
             InitializeComponent();
             IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.InitializeControl<Control>(this, 244, 'á');

@@ -112,7 +112,7 @@ namespace PremiumIntelligenceUi
                 // Colour indices above 127 take the selected colour through an extra conversion
                 // before storing it; indices 0 to 127 store the selection as returned.
                 this.DarkColor = this.ColorIndex > 127
-                    ? IxroLio.Tools.ctlOptionEvaluator.ႥႣ(IxroLio.Tools.ProbabilityMapCalculator.GetSelectedColor(this.ColorDialog, 391, 429), 581, 'ɕ')
+                    ? IxroLio.Tools.ctlOptionEvaluator.GetLightStyleColor(IxroLio.Tools.ProbabilityMapCalculator.GetSelectedColor(this.ColorDialog, 391, 429), 581, 'ɕ')
                     : IxroLio.Tools.ProbabilityMapCalculator.GetSelectedColor(this.ColorDialog, 12, 38);
 
                 // The symbol keeps the colour, so later redraws of its row use the new value.
@@ -128,7 +128,7 @@ namespace PremiumIntelligenceUi
 
                 // The handler is copied to a local before the null check, so a concurrent
                 // unsubscribe cannot null it between the check and the call.
-                EventHandler<EventArgs> handler = this.Owner.formContext.Ⴃ;
+                EventHandler<EventArgs> handler = this.Owner.formContext.ClickHandler;
 
                 if (handler == null)
                 {

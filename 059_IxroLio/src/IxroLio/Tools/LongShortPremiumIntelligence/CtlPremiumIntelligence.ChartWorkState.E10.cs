@@ -25,9 +25,6 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 			internal PayoffRange FirstRange;
 			internal PayoffRange SecondRange;
 			internal PayoffRange ThirdRange;
-			internal OptionEvaluatorInput EvaluatorInput;
-			internal OptionEvaluatorInput SecondaryEvaluatorInput;
-			internal AnalysisMeasureType MeasureType;
 			internal ProgressBarX progressBar;
 			internal Label statusLabel;
 			internal NChartControl chartControl;
