@@ -1,4 +1,6 @@
 using galdaLio;
+using galdaLio.Misc;
+using galdaLio.Underlyings;
 using DataFeed;
 using IxroLio.Strategy.Forms.Settings;
 using IxroLio.Strategy.Resources;

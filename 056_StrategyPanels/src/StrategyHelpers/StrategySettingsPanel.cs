@@ -16,7 +16,7 @@ namespace StrategyHelpers
     /// <summary>
     /// Settings pane bound to one StrategyContext through the Strategy property.
     /// </summary>
-    internal sealed class StrategySettingsPanel : UserControl
+    internal sealed partial class StrategySettingsPanel : UserControl
     {
 
         #region Declarations

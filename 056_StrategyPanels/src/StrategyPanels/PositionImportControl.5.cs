@@ -182,7 +182,7 @@ internal sealed partial class PositionImportControl : AbstractPartControl {
     public void SaveLayout() {
       object fileName;
 
-      fileName = IxroLio.Strategy.Controls.Basket.ctlBasket.ႭႼ<string, string, string>(IxroLio.Strategy.Properties.Resources.Ⴃ(7, 2042501948, 2), IxroLio.UI.Global.layoutFolder, ContextHelpers.DecodeString(null, 1, 327068461), 379, 333);
+      fileName = IxroLio.Strategy.Controls.Basket.ctlBasket.ႭႼ<string, string, string>(IxroLio.Strategy.Properties.Resources.DecodeString(7, 2042501948, 2), IxroLio.UI.Global.layoutFolder, ContextHelpers.DecodeString(null, 1, 327068461), 379, 333);
       // An empty or cancelled file choice ends the save quietly, with no error dialog.
       if (IxroLio.Strategy.Resources.ctlStrategy.Ⴗ<string>(fileName as string, 434, 434))
         return;
@@ -202,7 +202,7 @@ internal sealed partial class PositionImportControl : AbstractPartControl {
       object fileName;
       string message;
 
-      fileName = IxroLio.Strategy.Controls.Basket.ctlBasket.ႭႼ<string, string, string>(IxroLio.Strategy.Properties.Resources.Ⴃ(0, 2042501947, 14), IxroLio.UI.Global.layoutFolder, ContextHelpers.DecodeString(null, 1, 327068461), 276, 291);
+      fileName = IxroLio.Strategy.Controls.Basket.ctlBasket.ႭႼ<string, string, string>(IxroLio.Strategy.Properties.Resources.DecodeString(0, 2042501947, 14), IxroLio.UI.Global.layoutFolder, ContextHelpers.DecodeString(null, 1, 327068461), 276, 291);
       if (IxroLio.Strategy.Resources.ctlStrategy.Ⴗ<string>(fileName as string, 207, 207))
         return;
 

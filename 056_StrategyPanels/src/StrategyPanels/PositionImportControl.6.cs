@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using elbeRen;
 using galdaLio;
+using galdaLio.Trades;
 using galdaLio.Misc;
 using galdaLio.Analysis;
 using zalneBex;

@@ -1,3 +1,4 @@
+using calneVo;
 using elbeRen;
 using galdaLio;
 using galdaLio.Options;
@@ -48,7 +49,7 @@ namespace StrategyPanels
 						if (z == null || z.Position == null || z.Position.Quantity == 0D)
 							continue;
 						Security security = z.Security;
-						if (security == null || security.Trades.Count == 0)
+						if (security == null || security.Trades.NumberOfTrades == 0)
 							continue;
 						m.Add(ctlGeneral.DescribeSecurity(security, 145, 207));
 					}

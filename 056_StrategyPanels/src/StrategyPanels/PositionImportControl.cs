@@ -1,6 +1,7 @@
 using elbeRen;
 using galdaLio;
 using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using DataFeed;
 using DevComponents.DotNetBar;
 using IxroLio.Chain.Controls;

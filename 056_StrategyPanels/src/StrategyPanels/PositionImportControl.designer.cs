@@ -33,7 +33,7 @@ namespace StrategyPanels
             // StrategyData
             // 
             this.StrategyData.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.StrategyData.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.Ⴃ(1, 2042501661, 4), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.StrategyData.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.DecodeString(1, 2042501661, 4), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.StrategyData.Location = new System.Drawing.Point(0, 86);
             this.StrategyData.Name = LocalizedTextStore.GetText(10, 1810030323, 4);
             this.StrategyData.Size = new System.Drawing.Size(708, 154);
@@ -42,7 +42,7 @@ namespace StrategyPanels
             // BasketControl
             // 
             this.BasketControl.Dock = System.Windows.Forms.DockStyle.Top;
-            this.BasketControl.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.Ⴃ(6, 2042501658, 11), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.BasketControl.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.DecodeString(6, 2042501658, 11), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.BasketControl.Location = new System.Drawing.Point(0, 0);
             this.BasketControl.Name = IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff_it.DecodeString(927611742, 8, '\u008B');
             this.BasketControl.Size = new System.Drawing.Size(708, 80);
@@ -52,7 +52,7 @@ namespace StrategyPanels
             // ChartsControl
             // 
             this.ChartsControl.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.ChartsControl.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.Ⴃ(3, 2042501663, 5), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ChartsControl.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.DecodeString(3, 2042501663, 5), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.ChartsControl.Location = new System.Drawing.Point(0, 0);
             this.ChartsControl.Name = PendingOrdersForm.DecodeString(611513281, 2, 13L, 24);
             this.ChartsControl.Size = new System.Drawing.Size(500, 240);
@@ -62,7 +62,7 @@ namespace StrategyPanels
             // 
             this.PropertiesPanel.Dock = System.Windows.Forms.DockStyle.Top;
             IxroLio.Strategy.Resources.ctlGeneral.ႤႨ(this.PropertiesPanel, true, 773, 864);
-            this.PropertiesPanel.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.Ⴃ(1, 2042501661, 4), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.PropertiesPanel.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.DecodeString(1, 2042501661, 4), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             VarSettingsControl.SetPropertiesHighlight(this.PropertiesPanel, false, 461, 402);
             this.PropertiesPanel.Location = new System.Drawing.Point(0, 0);
             this.PropertiesPanel.Name = ContextHelpers.DecodeString(null, 1, 327068336);
@@ -86,7 +86,7 @@ namespace StrategyPanels
             this.topPanel.DisabledBackColor = System.Drawing.Color.Empty;
             this.topPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.topPanel.Location = new System.Drawing.Point(0, 81);
-            this.topPanel.Name = IxroLio.Strategy.Properties.Resources.Ⴃ(6, 2042501906, 15);
+            this.topPanel.Name = IxroLio.Strategy.Properties.Resources.DecodeString(6, 2042501906, 15);
             this.topPanel.Size = new System.Drawing.Size(1214, 240);
             // 
             // 
@@ -277,7 +277,7 @@ namespace StrategyPanels
             this.Controls.Add(this.portfolioLoader.ChainControl);
             this.Controls.Add(this.topPanel);
             this.Controls.Add(this.PropertiesPanel);
-            this.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.Ⴃ(2, 2042501662, 7), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font(IxroLio.Strategy.Properties.Resources.DecodeString(2, 2042501662, 7), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = ContextHelpers.DecodeString(null, 6, 327068294);
             this.Size = new System.Drawing.Size(1214, 619);
             this.Resize += new System.EventHandler(this.OnFormLoad);

@@ -1,5 +1,7 @@
 using zalneBex;
 using galdaLio;
+using galdaLio.Misc;
+using galdaLio.Underlyings;
 using beeUI;
 using DataFeed;
 using IxroLio.Strategy.Forms.Strategy;

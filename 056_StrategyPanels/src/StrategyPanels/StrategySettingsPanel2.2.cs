@@ -10,6 +10,8 @@ using galdaLio;
 using galdaLio.Strategies;
 using beeUI;
 using calneVo;
+using ComboItem = beeUI.ComboItem;
+using StrategySettings = galdaLio.Strategies.StrategySettings;
 
 namespace StrategyPanels
 {
@@ -77,11 +79,11 @@ namespace StrategyPanels
 
                 // The account combo and its label are usable only when the underlying has a data
                 // feed.
-                if (IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ<StrategyContext>(Context, 'Ų', 'ď') != null
-                    && IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetDataFeed<Security>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ<StrategyContext>(Context, 'ɺ', 'ȇ'), 344, 272) != null)
+                if (IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(Context, 'Ų', 'ď') != null
+                    && IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetDataFeed<Security>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(Context, 'ɺ', 'ȇ'), 344, 272) != null)
                 {
                     int maxWidth = IxroLio.Strategy.Forms.Settings.frmStrategySettings.GetDropDownWidth<System.Windows.Forms.ComboBox>(ChainCombo, 492, 'Ɓ');
-                    dataFeed = IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetDataFeed<Security>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ<StrategyContext>(Context, 'ʀ', '˽'), 46, 102);
+                    dataFeed = IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetDataFeed<Security>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႠႤ(Context, 'ʀ', '˽'), 46, 102);
 
                     // If the feed returns something other than a List, this is null. No accounts
                     // are listed or selected, but the combo is still enabled.

@@ -15,7 +15,7 @@ namespace StrategyPanels
             this.SettingsControls.Components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StrategySettingsPanel2));
             this.SettingsControls.LayoutPanel = new beeUI.beeTableLayoutPanel();
-            this.SettingsControls.noteLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.FourthLabel = new System.Windows.Forms.Label();
             this.SecondaryCheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.titleLabel = new System.Windows.Forms.Label();
             this.statusLabel = new System.Windows.Forms.Label();
@@ -24,19 +24,19 @@ namespace StrategyPanels
             this.SessionCombo = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.currencyLabel = new System.Windows.Forms.Label();
             this.currencyEnabledCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
-            this.SettingsControls.valueLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.CaptionLabel = new System.Windows.Forms.Label();
             this.SettingsControls.IntegerInput = new DevComponents.Editors.IntegerInput();
             this.OptionCheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX();
-            this.SettingsControls.optionLabel = new System.Windows.Forms.Label();
-            this.SettingsControls.optionCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
-            this.SettingsControls.settingLabel = new System.Windows.Forms.Label();
-            this.SettingsControls.settingCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.SettingsControls.ValueLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.FirstCheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.SettingsControls.SecondLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.SecondCheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.ColorButton = new DevComponents.DotNetBar.ColorPickerButton();
             this.SettingsControls.ThirdLabel = new System.Windows.Forms.Label();
             this.ChainCombo = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.StatusLabel = new System.Windows.Forms.Label();
-            this.SettingsControls.statusCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
-            this.SettingsControls.modeLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.ThirdCheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.SettingsControls.FifthLabel = new System.Windows.Forms.Label();
             this.SettingsControls.ComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.dateLabel = new System.Windows.Forms.Label();
             this.SettingsControls.SecondLayoutPanel = new beeUI.beeTableLayoutPanel();
@@ -61,7 +61,7 @@ namespace StrategyPanels
             // 
             StrategyPanel.ApplyControlColors<System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, FuturesOptionsWarningForm.PickStatusColor('ɥ', 628), 804, 855);
             StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.LayoutPanel, StrategySettingsForm.DecodeString(4, 0, 274859925), 'ˉ', 646);
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Η', 949), this.SettingsControls.noteLabel, 1, 10, 230, 'ñ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Η', 949), this.SettingsControls.FourthLabel, 1, 10, 230, 'ñ');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Χ', 901), this.SecondaryCheckBox, 2, 10, 723, '˄');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '̋', 809), this.titleLabel, 1, 1, 679, 'ʰ');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ϣ', 960), this.statusLabel, 1, 2, 696, 'ʯ');
@@ -70,19 +70,19 @@ namespace StrategyPanels
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ě', 312), this.SessionCombo, 2, 4, 136, '\u009F');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ɘ', 634), this.currencyLabel, 1, 11, 358, 'ű');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '˘', 762), this.currencyEnabledCheck, 2, 11, 438, 'ơ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ł', 355), this.SettingsControls.valueLabel, 1, 5, 476, 'ǋ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ł', 355), this.SettingsControls.CaptionLabel, 1, 5, 476, 'ǋ');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ģ', 257), this.SettingsControls.IntegerInput, 3, 5, 808, '̿');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ɯ', 446), this.OptionCheckBox, 2, 5, 964, 'ϓ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ˋ', 745), this.SettingsControls.optionLabel, 0, 9, 242, 'å');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '\u008D', 175), this.SettingsControls.optionCheck, 2, 9, 595, 'Ʉ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '5', 23), this.SettingsControls.settingLabel, 0, 7, 561, 'Ȧ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ɂ', 608), this.SettingsControls.settingCheck, 2, 7, 304, 'ħ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ˋ', 745), this.SettingsControls.ValueLabel, 0, 9, 242, 'å');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '\u008D', 175), this.SettingsControls.FirstCheckBox, 2, 9, 595, 'Ʉ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '5', 23), this.SettingsControls.SecondLabel, 0, 7, 561, 'Ȧ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ɂ', 608), this.SettingsControls.SecondCheckBox, 2, 7, 304, 'ħ');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Β', 944), this.ColorButton, 2, 2, 96, 'w');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Ư', 397), this.SettingsControls.ThirdLabel, 1, 8, 899, 'Δ');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '7', 21), this.ChainCombo, 2, 8, 746, '˽');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '˿', 733), this.StatusLabel, 1, 6, 1002, 'Ͻ');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '°', 146), this.SettingsControls.statusCheck, 2, 6, 62, ')');
-            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '\u001B', 57), this.SettingsControls.modeLabel, 1, 12, 776, '̟');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '°', 146), this.SettingsControls.ThirdCheckBox, 2, 6, 62, ')');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '\u001B', 57), this.SettingsControls.FifthLabel, 1, 12, 776, '̟');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'ϼ', 990), this.SettingsControls.ComboBox, 2, 12, 598, 'Ɂ');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '\u0007', 37), this.dateLabel, 1, 13, 681, 'ʾ');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, '\u0014', 54), this.SettingsControls.SecondLayoutPanel, 2, 13, 522, 'ȝ');
@@ -94,9 +94,9 @@ namespace StrategyPanels
             // 
             // noteLabel
             // 
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.noteLabel, PriceFilterDialog.DecodeString(null, 652987668, 5, 10), 'Ȍ', 579);
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.noteLabel, PriceFilterDialog.DecodeString(null, 652987664, 1, 5), 570, 'ȁ');
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.noteLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(14, 5, 274859059), 344, 'Ż'), 663, 647);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.FourthLabel, PriceFilterDialog.DecodeString(null, 652987668, 5, 10), 'Ȍ', 579);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.FourthLabel, PriceFilterDialog.DecodeString(null, 652987664, 1, 5), 570, 'ȁ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.FourthLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(14, 5, 274859059), 344, 'Ż'), 663, 647);
             // 
             // SecondaryCheckBox
             // 
@@ -164,9 +164,9 @@ namespace StrategyPanels
             // 
             // valueLabel
             // 
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.valueLabel, StrategySettingsForm.DecodeString(0, 3, 274859040), '\u000C', 67);
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.valueLabel, StrategySettingsForm.DecodeString(11, 3, 274859040), 931, 'Θ');
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.valueLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(13, 1, 274859112), 376, 'ś'), 581, 597);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.CaptionLabel, StrategySettingsForm.DecodeString(0, 3, 274859040), '\u000C', 67);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.CaptionLabel, StrategySettingsForm.DecodeString(11, 3, 274859040), 931, 'Θ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.CaptionLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(13, 1, 274859112), 376, 'ś'), 581, 597);
             // 
             // valueInput
             // 
@@ -192,35 +192,35 @@ namespace StrategyPanels
             // 
             // optionLabel
             // 
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.optionLabel, StrategySettingsPanel.DecodeString(1232473690, 7, typeof(IxroLio.Strategy.Controls.ctlStrategy.UnderlyingAlertState), null), 'ļ', 371);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.optionLabel, 2, 56, 'O');
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.optionLabel, StrategySettingsPanel.DecodeString(1232473692, 1, typeof(IxroLio.Strategy.Controls.ctlStrategy.AddUnderlyingState), null), 5, '>');
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.optionLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(13, 3, 274859111), 529, 'Ȳ'), 359, 375);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.ValueLabel, StrategySettingsPanel.DecodeString(1232473690, 7, typeof(IxroLio.Strategy.Controls.ctlStrategy.UnderlyingAlertState), null), 'ļ', 371);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.ValueLabel, 2, 56, 'O');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.ValueLabel, StrategySettingsPanel.DecodeString(1232473692, 1, typeof(IxroLio.Strategy.Controls.ctlStrategy.AddUnderlyingState), null), 5, '>');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.ValueLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(13, 3, 274859111), 529, 'Ȳ'), 359, 375);
             // 
             // optionCheck
             // 
-            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.optionCheck, 361, 297), DevComponents.DotNetBar.eCornerType.Square, 'ϩ', 910);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.optionCheck, 2, 781, 'ͺ');
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.optionCheck, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, '\n', 9662712), 'ϕ', 922);
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.optionCheck, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, '¢', 9662719), 28, '\'');
-            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.optionCheck, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 501, 458);
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.optionCheck, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987398, 1, 4), 659, 'ʰ'), 870, 886);
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.FirstCheckBox, 361, 297), DevComponents.DotNetBar.eCornerType.Square, 'ϩ', 910);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.FirstCheckBox, 2, 781, 'ͺ');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.FirstCheckBox, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, '\n', 9662712), 'ϕ', 922);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.FirstCheckBox, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, '¢', 9662719), 28, '\'');
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.FirstCheckBox, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 501, 458);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.FirstCheckBox, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987398, 1, 4), 659, 'ʰ'), 870, 886);
             // 
             // settingLabel
             // 
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.settingLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735373, 12L, 14, 1), '\\', 19);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.settingLabel, 2, 462, 'ƹ');
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.settingLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735374, 11L, 11, 2), 924, 'Χ');
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.settingLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, '$', 9662541), 280, 'Ļ'), 905, 921);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.SecondLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735373, 12L, 14, 1), '\\', 19);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.SecondLabel, 2, 462, 'ƹ');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.SecondLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735374, 11L, 11, 2), 924, 'Χ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.SecondLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, '$', 9662541), 280, 'Ļ'), 905, 921);
             // 
             // settingCheck
             // 
-            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.settingCheck, 533, 597), DevComponents.DotNetBar.eCornerType.Square, '˟', 696);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.settingCheck, 2, 37, 'R');
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.settingCheck, PriceFilterDialog.DecodeString(null, 652987856, 4, 15), '¥', 234);
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.settingCheck, PriceFilterDialog.DecodeString(null, 652987868, 8, 10), 815, '̔');
-            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.settingCheck, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 320, 383);
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.settingCheck, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734452, 8L, 1, 3), 596, 'ɷ'), 593, 577);
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.SecondCheckBox, 533, 597), DevComponents.DotNetBar.eCornerType.Square, '˟', 696);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.SecondCheckBox, 2, 37, 'R');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.SecondCheckBox, PriceFilterDialog.DecodeString(null, 652987856, 4, 15), '¥', 234);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.SecondCheckBox, PriceFilterDialog.DecodeString(null, 652987868, 8, 10), 815, '̔');
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.SecondCheckBox, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 320, 383);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.SecondCheckBox, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734452, 8L, 1, 3), 596, 'ɷ'), 593, 577);
             // 
             // ColorButton
             // 
@@ -258,18 +258,18 @@ namespace StrategyPanels
             // 
             // statusCheck
             // 
-            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.statusCheck, 609, 545), DevComponents.DotNetBar.eCornerType.Square, '7', 80);
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.statusCheck, 2, 216, '¯');
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.statusCheck, PriceFilterDialog.DecodeString(null, 652987798, 2, 14), '\u0083', 204);
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.statusCheck, PriceFilterDialog.DecodeString(null, 652987794, 6, 8), 384, 'ƻ');
-            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.statusCheck, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 262, 313);
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.statusCheck, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734492, 15L, 11, 3), 508, 'ǟ'), 501, 485);
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.ThirdCheckBox, 609, 545), DevComponents.DotNetBar.eCornerType.Square, '7', 80);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, this.SettingsControls.ThirdCheckBox, 2, 216, '¯');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.ThirdCheckBox, PriceFilterDialog.DecodeString(null, 652987798, 2, 14), '\u0083', 204);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.ThirdCheckBox, PriceFilterDialog.DecodeString(null, 652987794, 6, 8), 384, 'ƻ');
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.ThirdCheckBox, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 262, 313);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.ThirdCheckBox, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734492, 15L, 11, 3), 508, 'ǟ'), 501, 485);
             // 
             // modeLabel
             // 
-            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.modeLabel, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(7, '\u00AD', 9663631), 'Ϟ', 913);
-            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.modeLabel, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, '<', 9663625), 292, 'ğ');
-            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.modeLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsPanel.DecodeString(1232473702, 4, typeof(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage), null), 332, 'ů'), 996, 1012);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.FifthLabel, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(7, '\u00AD', 9663631), 'Ϟ', 913);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.FifthLabel, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, '<', 9663625), 292, 'ğ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.FifthLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsPanel.DecodeString(1232473702, 4, typeof(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage), null), 332, 'ů'), 996, 1012);
             // 
             // modeCombo
             // 

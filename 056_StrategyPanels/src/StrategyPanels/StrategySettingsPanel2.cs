@@ -10,6 +10,7 @@ using DevComponents.Editors;
 using DevComponents.Editors.DateTimeAdv;
 using IxroLio.Strategy.Controls.Basket;
 using IxroLio.Strategy.Resources.Forms;
+using ComboItem = beeUI.ComboItem;
 
 namespace StrategyPanels
 {
@@ -73,19 +74,19 @@ namespace StrategyPanels
             ComboItem.AddComboItem(SessionCombo, Resources.Strings2.frmStrategySettingsCurrency, 0);
             ComboItem.AddComboItem(SessionCombo, Resources.Strings2.frmStrategySettingsCurrency2, 1);
             ComboItem.AddComboItem(SessionCombo, Resources.Strings2.frmStrategySettingsCurrency3, 2);
-            ComboItem.AddComboItem(SessionCombo, frmStrategySettings.LocalizedText02(), 3);
+            ComboItem.AddComboItem(SessionCombo, frmStrategySettings.LocalizedText02, 3);
             // Values are not in display order: value 6 sits before 4, so code must select entries
             // by value, not by list position.
-            ComboItem.AddComboItem(SessionCombo, frmStrategySettings.LocalizedText20(), 6);
-            ComboItem.AddComboItem(SessionCombo, frmStrategySettings.LocalizedText01(), 4);
+            ComboItem.AddComboItem(SessionCombo, frmStrategySettings.LocalizedText20, 6);
+            ComboItem.AddComboItem(SessionCombo, frmStrategySettings.LocalizedText01, 4);
 
-            ComboItem.AddComboItem(SettingsControls.ComboBox, frmStrategySettings.LocalizedText17(), 0);
-            ComboItem.AddComboItem(SettingsControls.ComboBox, frmStrategySettings.LocalizedText19(), 1);
-            ComboItem.AddComboItem(SettingsControls.ComboBox, frmStrategySettings.LocalizedText18(), 2);
+            ComboItem.AddComboItem(SettingsControls.ComboBox, frmStrategySettings.LocalizedText17, 0);
+            ComboItem.AddComboItem(SettingsControls.ComboBox, frmStrategySettings.LocalizedText19, 1);
+            ComboItem.AddComboItem(SettingsControls.ComboBox, frmStrategySettings.LocalizedText18, 2);
 
             // This list starts at value 1, so there is no entry with value 0.
-            ComboItem.AddComboItem(ChainViewCombo, frmStrategySettings.LocalizedText13(), 1);
-            ComboItem.AddComboItem(ChainViewCombo, frmStrategySettings.LocalizedText14(), 2);
+            ComboItem.AddComboItem(ChainViewCombo, frmStrategySettings.LocalizedText13, 1);
+            ComboItem.AddComboItem(ChainViewCombo, frmStrategySettings.LocalizedText14, 2);
 
             this.SettingsControls.ComboBox.SelectedIndexChanged += this.SendWarningMessage;
 

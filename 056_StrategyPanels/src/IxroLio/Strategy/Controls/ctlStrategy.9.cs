@@ -161,7 +161,7 @@ namespace IxroLio.Strategy.Controls
 
         private static void ShowInfoMessage(object sender, EventArgs e)
         {
-            TaskDialogHelper.ShowInfo(IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText18(), IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText17(), false, null);
+            beeUI.beeDialogs.ShowTaskMessage(IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText18(), IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText17(), false, null);
         }
 
         private void OpenSettings(object sender, EventArgs e)

@@ -17,7 +17,7 @@ using IxroLio.UI;
 
 namespace IxroLio.Strategy.Controls.Views
 {
-    public class ctlTrades : AbstractPartControl
+    public partial class ctlTrades : AbstractPartControl
     {
         private System.ComponentModel.IContainer cc = null;
         public CtlStrategyTrades trades;

@@ -25,7 +25,7 @@ namespace IxroLio.Strategy.Forms.Strategy;
 /// Warning dialog for a what-if volatility entry; the caller reads DontShowAgain after it closes to
 /// decide whether to show it again.
 /// </summary>
-public class frmEnterWhatIfVolatilityMessage : MetroForm
+public partial class frmEnterWhatIfVolatilityMessage : MetroForm
 {
     #region Self-management properties
 
