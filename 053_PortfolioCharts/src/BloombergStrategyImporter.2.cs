@@ -290,9 +290,9 @@ namespace PortfolioCharts
 
             // Aggiungo la posizione
             if (r.Baseline > double.Epsilon)
-                trades = sec.Buy(qty, TradeLimitPrice.LimitPrice, r.LowerBound * priceMultiplier, default(OrderSource));
+                trades = sec.Buy(qty, TradeLimitPrice.LIMIT_PRICE, r.LowerBound * priceMultiplier, default(OrderSource));
             else
-                trades = sec.Sell(qty, TradeLimitPrice.LimitPrice, r.LowerBound * priceMultiplier, default(OrderSource));
+                trades = sec.Sell(qty, TradeLimitPrice.LIMIT_PRICE, r.LowerBound * priceMultiplier, default(OrderSource));
 
             if (trades != null && trades.Count > 0)
                 foreach (Trade trade in trades)

@@ -44,7 +44,7 @@ namespace PortfolioCharts
             // below switches all three together when the prefix names a different currency.
             var premium = FXPremiumConvention.FixedAtExpiry;
             var delta = FXDeltaConvention.CallSpot;
-            var payment = FXPaymentForeignDomesticEnum.Foreign;
+            var payment = FXPaymentForeignDomesticEnum.FOREIGN;
             string code = SecurityImporterBase.ResolveSecurityCode(ref settings, ticker, description, null);
             // The alias replaces the code only when applyAlias is set and the first match
             // succeeds; both operands of the non-short-circuit & are always evaluated.
@@ -69,7 +69,7 @@ namespace PortfolioCharts
                 // consistent with each other.
                 premium = FXPremiumConvention.ExpressedInDomesticCurrency;
                 delta = FXDeltaConvention.PutSpot;
-                payment = FXPaymentForeignDomesticEnum.Domestic;
+                payment = FXPaymentForeignDomesticEnum.DOMESTIC;
             } // Chiusura if
 
             var symbol = new SymbolSelection();

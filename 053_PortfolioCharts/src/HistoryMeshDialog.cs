@@ -10,7 +10,7 @@ using beeUI;
 
 namespace PortfolioCharts
 {
-    internal sealed class HistoryMeshDialog : MetroForm
+    internal sealed partial class HistoryMeshDialog : MetroForm
     {
         private IContainer components;
         private beeTableLayoutPanel tableLayout;

@@ -133,14 +133,14 @@ namespace PortfolioCharts
 
                 switch (state.Results.primaryInput)
                 {
-                    case InputParameterType.SPOT:
+                    case InputParameterType.UnderlyingPrice:
                         this.payoffRange.MinValue = firstMin;
                         this.payoffRange.MaxValue = firstMax;
                         this.payoffRange.NumSteps = firstSteps;
                         state.Results.payoffRange = this.payoffRange;
                         break;
 
-                    case InputParameterType.TIME:
+                    case InputParameterType.AnalisysDate:
                         this.BaselineRange.MinValue = firstMin;
                         this.BaselineRange.MaxValue = firstMax;
                         this.BaselineRange.NumSteps = firstSteps;
@@ -150,14 +150,14 @@ namespace PortfolioCharts
                         this.ApplyMontecarloDays();
                         break;
 
-                    case InputParameterType.VOL:
+                    case InputParameterType.Volatility:
                         this.combinedPayoffRange.MinValue = firstMin;
                         this.combinedPayoffRange.MaxValue = firstMax;
                         this.combinedPayoffRange.NumSteps = firstSteps;
                         state.Results.payoffRange = this.combinedPayoffRange;
                         break;
 
-                    case InputParameterType.RATE:
+                    case InputParameterType.RiskFreeRate:
                         this.chartSettings.PayoffRange.MinValue = firstMin;
                         this.chartSettings.PayoffRange.MaxValue = firstMax;
                         this.chartSettings.PayoffRange.NumSteps = firstSteps;
@@ -167,14 +167,14 @@ namespace PortfolioCharts
 
                 switch (state.Results.secondaryInput)
                 {
-                    case InputParameterType.SPOT:
+                    case InputParameterType.UnderlyingPrice:
                         this.payoffRange.MinValue = secondMin;
                         this.payoffRange.MaxValue = secondMax;
                         this.payoffRange.NumSteps = secondSteps;
                         state.Results.secondaryRange = this.payoffRange;
                         break;
 
-                    case InputParameterType.TIME:
+                    case InputParameterType.AnalisysDate:
                         this.BaselineRange.MinValue = secondMin;
                         this.BaselineRange.MaxValue = secondMax;
                         this.BaselineRange.NumSteps = secondSteps;
@@ -182,14 +182,14 @@ namespace PortfolioCharts
                         this.ApplyMontecarloDays();
                         break;
 
-                    case InputParameterType.VOL:
+                    case InputParameterType.Volatility:
                         this.combinedPayoffRange.MinValue = secondMin;
                         this.combinedPayoffRange.MaxValue = secondMax;
                         this.combinedPayoffRange.NumSteps = secondSteps;
                         state.Results.secondaryRange = this.combinedPayoffRange;
                         break;
 
-                    case InputParameterType.RATE:
+                    case InputParameterType.RiskFreeRate:
                         this.chartSettings.PayoffRange.MinValue = secondMin;
                         this.chartSettings.PayoffRange.MaxValue = secondMax;
                         this.chartSettings.PayoffRange.NumSteps = secondSteps;

@@ -131,7 +131,7 @@ namespace PortfolioCharts
 			{
 				return result;
 			}
-			SecurityType type = SecurityType.Stock;
+			SecurityType type = SecurityType.UNDERLYING_STOCK;
 			bool invalidType = false;
 			// An unboxing cast throws when the object is not a SecurityType, for example a boxed
 			// int. That is caught, so an unusable type falls back to the extracted token instead
@@ -150,16 +150,16 @@ namespace PortfolioCharts
 			}
 			switch (type)
 			{
-			case SecurityType.Stock:
+			case SecurityType.UNDERLYING_STOCK:
 				return frmHedgeSettings.GetString(634196089, 1, 6, 13);
-			case SecurityType.Future:
+			case SecurityType.UNDERLYING_FUTURE:
 				return LabelStyleSetter.GetString(424912467, 0L, 6);
-			case SecurityType.Option:
-			case SecurityType.Index:
+			case SecurityType.Options:
+			case SecurityType.UNDERLYING_INDEX:
 				return result;
-			case SecurityType.Currency:
+			case SecurityType.UNDERLYING_CURRENCY:
 				return frmHedgeSettings.GetString(634195984, 3, 13, 15);
-			case SecurityType.Bond:
+			case SecurityType.UNDERLYING_BOND:
 				return ctlGreeksHistogram.GetString(7, 205945577, 6);
 			default:
 				return result;

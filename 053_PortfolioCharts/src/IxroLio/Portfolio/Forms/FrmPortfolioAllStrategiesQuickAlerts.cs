@@ -73,7 +73,7 @@ namespace IxroLio.Portfolio.Forms
         /// operator, Time the second operand, LastUpdate the alert text, Alive the repeat count and
         /// Color the active flag.
         /// </summary>
-        enum ColumnId
+        internal enum ColumnId
         {
             Header,
             Buy,

@@ -224,7 +224,7 @@ namespace IxroLio.Portfolio.Import
             }
         }
 
-        private sealed class TempFileCleanup
+        internal sealed class TempFileCleanup
         {
             public string FilePath;
 

@@ -176,8 +176,8 @@ namespace IxroLio.Portfolio.Import
                         PortfolioCharts.HedgeSettingsPanel.SetUseTheoreticals(settings, false, 449, 446);
                         // These VaR settings (99 %, 20) match those given to the portfolio below,
                         // so strategy and portfolio figures use the same basis.
-                        settings.ValueAtRiskConfidenceLevel = VARConfidenceLevel.Percent99;
-                        settings.ValueAtRiskHoldingPeriod = 20;
+                        settings.ConfidenceLevel = VARConfidenceLevel.CONFIDENCE_99;
+                        settings.HoldingPeriod = 20;
                     }
                     for (int j = 0; j < pair.Value.Count; j++)
                     {
@@ -204,7 +204,7 @@ namespace IxroLio.Portfolio.Import
                         // If AddTrade's result is not a List<Trade>, the `as` cast yields null.
                         // The underlying is then taken out of the context again and the row is
                         // skipped.
-                        List<Trade> trades = underlying.AddTrade(record.Strike, TradeLimitPrice.Manual, record.Delta, OrderSource.Manual) as List<Trade>;
+                        List<Trade> trades = underlying.AddTrade(record.Strike, TradeLimitPrice.USER_DEFINED_PRICE, record.Delta, OrderSource.MANUAL) as List<Trade>;
                         if (trades == null)
                         {
                             context.RemoveSecurity(underlying, true);
@@ -269,7 +269,7 @@ namespace IxroLio.Portfolio.Import
                 PortfolioData portfolio = new PortfolioData
                 {
                     Name = portfolioName,
-                    ValueAtRiskConfidenceLevel = VARConfidenceLevel.Percent99,
+                    ValueAtRiskConfidenceLevel = VARConfidenceLevel.CONFIDENCE_99,
                     ValueAtRiskHoldingPeriod = 20
                 };
                 portfolio.AddMultipleStrategies(files, true);

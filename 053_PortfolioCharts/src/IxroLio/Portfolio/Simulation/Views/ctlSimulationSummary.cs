@@ -102,7 +102,7 @@ namespace IxroLio.Portfolio.Simulation.Views
       PortfolioSimulationTrendMode trendMode = Portfolio.SimulationParameters.TrendMode;
       switch (trendMode)
       {
-        case PortfolioSimulationTrendMode.None:
+        case PortfolioSimulationTrendMode.Automatic:
           labelModeValue.Text = Resources.Controls.Simulation.GetHeaderText();
           break;
         case PortfolioSimulationTrendMode.Single:
