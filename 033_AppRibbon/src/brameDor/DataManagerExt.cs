@@ -1,3 +1,5 @@
+extern alias BarChartFeed;
+extern alias ObbenoFeed;
 using System.Windows.Forms;
 
 using DataFeed;
@@ -27,10 +29,10 @@ namespace brameDor
         public static void Initialize()
         {
             #region Adding custom DataFeed here e.g. DataFeed.DataManager.AddDataFeed(new MyDataFeed());
-            DataManager.AddDataFeed(new BarChart.BarChart());
+            DataManager.AddDataFeed(new BarChartFeed::BarChart.BarChart());
             DataManager.AddDataFeed(new IB.IBDataFeed());
             DataManager.AddDataFeed(new LannoVia.LannoVia());
-            DataManager.AddDataFeed(new Obbeno.Obbeno());
+            DataManager.AddDataFeed(new ObbenoFeed::Obbeno.Obbeno());
             DataManager.AddDataFeed(new OblaRel.OblaRel());
             DataManager.AddDataFeed(new global::MetaStockDataFeed.DataFeed());
             DataManager.AddDataFeed(new Fendetix.Fendetix());
