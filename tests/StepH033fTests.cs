@@ -34,12 +34,14 @@ namespace Tests.StepH033f
             StrategyExtension.RegisteredExtensions.Add(typeof(ListedTestExtension));
             try
             {
-                frmAvailablePlugins.CreateForStrategy(new StrategyContext());
+                var strategy = new StrategyContext();
+                frmAvailablePlugins.CreateForStrategy(strategy);
                 frmAvailablePlugins form = Application.OpenForms.OfType<frmAvailablePlugins>().Single();
                 var rows = AllControls(form).OfType<ctlStrategyExtensionControlPanel>().ToList();
                 form.Close();
-                Assert.Single(rows);
-                Assert.IsType<ListedTestExtension>(rows[0].Extension);
+                // One row per extension of the strategy (other tests may have registered theirs too).
+                Assert.Equal(strategy.Extensions.Count, rows.Count);
+                Assert.Single(rows, row => row.Extension is ListedTestExtension);
             }
             finally
             {

@@ -110,6 +110,8 @@ namespace Obbeno
         public BrokerOrderParameters GetBrokerOrderParametersFromAccountString(string accountString)
             => accountString == null ? null : new BrokerOrderParameters { Account = accountString };
         public List<string> GetAccounts(string deposit) => new List<string>();
+        // The deposits the selection dialog lists (SymbolSelectionDialog): none while not logged in.
+        public List<string> GetDeposits() => new List<string>();
         public List<string> GetAllAccountStrings() => new List<string>();
         public List<BrokerOrderParameters> GetAllAccounts() => new List<BrokerOrderParameters>();
 

@@ -93,26 +93,26 @@ namespace SymbolGrid
 		/// </summary>
 		public string Text2
 		{
-			get { return this.details.Ⴓ; }
-			set { this.details.Ⴓ = value; }
+			get { return this.details.Text1; }
+			set { this.details.Text1 = value; }
 		}
 
 		public string Text3
 		{
-			get { return this.details.Ⴍ; }
-			set { this.details.Ⴍ = value; }
+			get { return this.details.Text2; }
+			set { this.details.Text2 = value; }
 		}
 
 		public string Text4
 		{
-			get { return this.details.Ⴄ; }
-			set { this.details.Ⴄ = value; }
+			get { return this.details.Text3; }
+			set { this.details.Text3 = value; }
 		}
 
 		public string Text5
 		{
-			get { return this.details.Ⴃ; }
-			set { this.details.Ⴃ = value; }
+			get { return this.details.Text4; }
+			set { this.details.Text4 = value; }
 		}
 
 		public string Text6
@@ -141,8 +141,8 @@ namespace SymbolGrid
 
 		public string Text10
 		{
-			get { return this.details.Ⴈ; }
-			set { this.details.Ⴈ = value; }
+			get { return this.details.Text5; }
+			set { this.details.Text5 = value; }
 		}
 
 		public DateTime Date1
@@ -153,8 +153,8 @@ namespace SymbolGrid
 
 		public string Text11
 		{
-			get { return this.details.Ⴅ; }
-			set { this.details.Ⴅ = value; }
+			get { return this.details.Text6; }
+			set { this.details.Text6 = value; }
 		}
 
 		/// <summary>
@@ -165,8 +165,8 @@ namespace SymbolGrid
 		/// </summary>
 		public double Value1
 		{
-			get { return this.details.Ⴐ; }
-			set { this.details.Ⴐ = value; }
+			get { return this.details.Number1; }
+			set { this.details.Number1 = value; }
 		}
 
 		public string Text12
@@ -177,8 +177,8 @@ namespace SymbolGrid
 
 		public double Value2
 		{
-			get { return this.details.Ⴀ; }
-			set { this.details.Ⴀ = value; }
+			get { return this.details.Number2; }
+			set { this.details.Number2 = value; }
 		}
 
 		public string Text13
@@ -189,8 +189,8 @@ namespace SymbolGrid
 
 		public string Text14
 		{
-			get { return this.details.Ⴗ; }
-			set { this.details.Ⴗ = value; }
+			get { return this.details.Text7; }
+			set { this.details.Text7 = value; }
 		}
 
 		public double Value3
@@ -213,8 +213,8 @@ namespace SymbolGrid
 
 		public DateTime Date2
 		{
-			get { return this.details.Ⴜ; }
-			set { this.details.Ⴜ = value; }
+			get { return this.details.Date1; }
+			set { this.details.Date1 = value; }
 		}
 
 		public double Value5
@@ -231,20 +231,20 @@ namespace SymbolGrid
 
 		public string Text16
 		{
-			get { return this.details.ႭႳ; }
-			set { this.details.ႭႳ = value; }
+			get { return this.details.Text8; }
+			set { this.details.Text8 = value; }
 		}
 
 		public string Text17
 		{
-			get { return this.details.ႭႭ; }
-			set { this.details.ႭႭ = value; }
+			get { return this.details.Text9; }
+			set { this.details.Text9 = value; }
 		}
 
 		public string Text18
 		{
-			get { return this.details.ႭႤ; }
-			set { this.details.ႭႤ = value; }
+			get { return this.details.Text10; }
+			set { this.details.Text10 = value; }
 		}
 
 		public double Value7
@@ -261,14 +261,14 @@ namespace SymbolGrid
 
 		public string Text19
 		{
-			get { return this.details.ႭႣ; }
-			set { this.details.ႭႣ = value; }
+			get { return this.details.Text11; }
+			set { this.details.Text11 = value; }
 		}
 
 		public string Text20
 		{
-			get { return this.details.ႭႨ; }
-			set { this.details.ႭႨ = value; }
+			get { return this.details.Text12; }
+			set { this.details.Text12 = value; }
 		}
 
 		public string Text21
@@ -279,8 +279,8 @@ namespace SymbolGrid
 
 		public string Text22
 		{
-			get { return this.details.ႭႥ; }
-			set { this.details.ႭႥ = value; }
+			get { return this.details.Text13; }
+			set { this.details.Text13 = value; }
 		}
 
 		public double Value9
@@ -297,8 +297,8 @@ namespace SymbolGrid
 
 		public string Text24
 		{
-			get { return this.details.ႭႰ; }
-			set { this.details.ႭႰ = value; }
+			get { return this.details.Text14; }
+			set { this.details.Text14 = value; }
 		}
 
 		public int Number
@@ -309,20 +309,20 @@ namespace SymbolGrid
 
 		public string Text25
 		{
-			get { return this.details.ႭႠ; }
-			set { this.details.ႭႠ = value; }
+			get { return this.details.Text15; }
+			set { this.details.Text15 = value; }
 		}
 
 		public string Text26
 		{
-			get { return this.details.ႭႷ; }
-			set { this.details.ႭႷ = value; }
+			get { return this.details.Text16; }
+			set { this.details.Text16 = value; }
 		}
 
 		public double Value10
 		{
-			get { return this.details.ႭႼ; }
-			set { this.details.ႭႼ = value; }
+			get { return this.details.Number3; }
+			set { this.details.Number3 = value; }
 		}
 
 		public string Text27
@@ -339,26 +339,26 @@ namespace SymbolGrid
 
 		public string Text28
 		{
-			get { return this.details.ႤႳ; }
-			set { this.details.ႤႳ = value; }
+			get { return this.details.Text17; }
+			set { this.details.Text17 = value; }
 		}
 
 		public string Text29
 		{
-			get { return this.details.ႤႭ; }
-			set { this.details.ႤႭ = value; }
+			get { return this.details.Text18; }
+			set { this.details.Text18 = value; }
 		}
 
 		public DateTime Date3
 		{
-			get { return this.details.ႤႤ; }
-			set { this.details.ႤႤ = value; }
+			get { return this.details.Date2; }
+			set { this.details.Date2 = value; }
 		}
 
 		public string Text30
 		{
-			get { return this.details.ႤႣ; }
-			set { this.details.ႤႣ = value; }
+			get { return this.details.Text19; }
+			set { this.details.Text19 = value; }
 		}
 
 		public DateTime Date4
@@ -381,8 +381,8 @@ namespace SymbolGrid
 
 		public string Text33
 		{
-			get { return this.details.ႤႨ; }
-			set { this.details.ႤႨ = value; }
+			get { return this.details.Text20; }
+			set { this.details.Text20 = value; }
 		}
 
 		public string Text34
@@ -399,8 +399,8 @@ namespace SymbolGrid
 
 		public double Value12
 		{
-			get { return this.details.ႤႥ; }
-			set { this.details.ႤႥ = value; }
+			get { return this.details.Number4; }
+			set { this.details.Number4 = value; }
 		}
 
 		public double Value13
@@ -423,8 +423,8 @@ namespace SymbolGrid
 
 		public string Text38
 		{
-			get { return this.details.ႤႰ; }
-			set { this.details.ႤႰ = value; }
+			get { return this.details.Text21; }
+			set { this.details.Text21 = value; }
 		}
 
 		public DateTime Date5
@@ -441,26 +441,26 @@ namespace SymbolGrid
 
 		public string Text40
 		{
-			get { return this.details.ႤႠ; }
-			set { this.details.ႤႠ = value; }
+			get { return this.details.Text22; }
+			set { this.details.Text22 = value; }
 		}
 
 		public string Text41
 		{
-			get { return this.details.ႤႷ; }
-			set { this.details.ႤႷ = value; }
+			get { return this.details.Text23; }
+			set { this.details.Text23 = value; }
 		}
 
 		public string Text42
 		{
-			get { return this.details.ႤႼ; }
-			set { this.details.ႤႼ = value; }
+			get { return this.details.Text24; }
+			set { this.details.Text24 = value; }
 		}
 
 		public string Text43
 		{
-			get { return this.details.ႣႳ; }
-			set { this.details.ႣႳ = value; }
+			get { return this.details.Text25; }
+			set { this.details.Text25 = value; }
 		}
 
 		public string Text44
@@ -471,20 +471,20 @@ namespace SymbolGrid
 
 		public string Text45
 		{
-			get { return this.details.ႣႭ; }
-			set { this.details.ႣႭ = value; }
+			get { return this.details.Text26; }
+			set { this.details.Text26 = value; }
 		}
 
 		public string Text46
 		{
-			get { return this.details.ႣႤ; }
-			set { this.details.ႣႤ = value; }
+			get { return this.details.Text27; }
+			set { this.details.Text27 = value; }
 		}
 
 		public string Text47
 		{
-			get { return this.details.ႣႣ; }
-			set { this.details.ႣႣ = value; }
+			get { return this.details.Text28; }
+			set { this.details.Text28 = value; }
 		}
 
 		public string Text48

@@ -52,7 +52,7 @@ namespace SymbolGrid
             => SymbolManagerConnector.Connection.GetConnection(permissions, authorization, authorizationCheck);
     }
 
-    internal static class CellWriter
+    internal static partial class CellWriter
     {
         // Unpinned proxy: gives no format provider, so the value is formatted in the current culture.
         internal static IFormatProvider ႤႤ(char key1, char key2) => null;
@@ -82,13 +82,13 @@ namespace SymbolGrid
         internal static Encoding ႠႨ(char key1, char key2) => Encoding.ASCII;
     }
 
-    internal static class CollectionChecks
+    internal static partial class CollectionChecks
     {
         internal static string ႨႠ<T0, T1>(T0 first, T1 second, int key1, int key2) where T0 : class where T1 : class
             => string.Concat(first as string, second as string);
     }
 
-    internal static class StringSearch
+    internal static partial class StringSearch
     {
         internal static int ႷႼ<T>(T text, char value, char key1, int key2) where T : class => ((string)(object)text).IndexOf(value);
     }

@@ -130,7 +130,7 @@ namespace SymbolGrid {
 				symbol.LotSize = numMultiplier.Value;
 				symbol.TickID = tickId;
 				symbol.BrokerCostsID = commissionId;
-				symbol.DataFeed = NAME;
+				symbol.DataFeed = typeof(Obbeno.Obbeno).Name;
 
 				// Broker order defaults are applied only when the factory yields a context.
 				// Otherwise the values from the copy stay.

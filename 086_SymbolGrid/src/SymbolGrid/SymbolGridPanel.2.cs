@@ -83,10 +83,10 @@ namespace SymbolGrid
                     case SecuritiesColumns.CURRENCY:
                         (cell as GridCell).Value = ((PreloadedSymbolData)record).CurrencyName;
                         break;
-                    case SecuritiesColumns.Exchange:
+                    case SecuritiesColumns.MARKET:
                         (cell as GridCell).Value = ((PreloadedSymbolData)record).MarketName;
                         break;
-                    case SecuritiesColumns.ExchangeID:
+                    case SecuritiesColumns.MARKET_ID:
                         (cell as GridCell).Value = ((PreloadedSymbolData)record).MarketID;
                         break;
                     case SecuritiesColumns.EXPIRY:

@@ -45,7 +45,7 @@ namespace SymbolGrid {
           if(row == null) {
             continue;
           }
-          ShowMessage(frmSymbolsCreation as FrmSymbolsCreation, ValueTriple.GetCellText(controlSet.Grid, row, (object)SecuritiesColumns.Underlying, 'ͺ', 784), 37, 35);
+          ShowMessage(frmSymbolsCreation as FrmSymbolsCreation, ValueTriple.GetCellText(controlSet.Grid, row, (object)SecuritiesColumns.SYMBOL, 'ͺ', 784), 37, 35);
           SymbolSelection rowData = (SymbolSelection)BuildSymbolSelection(row);
           if(rowData == null) {
             continue;

@@ -107,21 +107,21 @@ namespace SymbolGrid
 			this.controlSet.Grid.PrimaryGrid.Filter.Visible = true;
 
 			this.controlSet.Grid.PrimaryGrid.VirtualMode = true;
-			this.controlSet.Grid.FilterPopupLoad += OnFilterPopupLoad;
-			this.controlSet.Grid.FilterHelpOpening += OnFilterHelpOpening;
+			this.controlSet.Grid.FilterPopupLoad += PredicateCache.DefaultInstance.OnFilterPopupLoad;
+			this.controlSet.Grid.FilterHelpOpening += PredicateCache.DefaultInstance.OnFilterHelpOpening;
 
 			this.controlSet.Grid.RefreshFilter += this.OnGridRefreshFilter;
 			this.controlSet.Grid.SortChanged += this.OnGridDataChanged;
 			this.controlSet.Grid.LoadVirtualRow += this.PopulateVirtualRow;
-			this.controlSet.Grid.GetCellFormattedValue += OnGetCellFormattedValue;
-			this.controlSet.Grid.GetCellStyle += OnGetCellStyle;
+			this.controlSet.Grid.GetCellFormattedValue += PredicateCache.DefaultInstance.OnGetCellFormattedValue;
+			this.controlSet.Grid.GetCellStyle += PredicateCache.DefaultInstance.OnGetCellStyle;
 			this.controlSet.Grid.RowDoubleClick += this.OnRowDoubleClick;
 			this.controlSet.Grid.Scroll += this.OnGridScrolled;
 			this.controlSet.Grid.KeyUp += this.OnKeyDown;
 
 			this.controlSet.RefreshTimer = new System.Threading.Timer(this.RefreshColumnSizes, null, Timeout.Infinite, Timeout.Infinite);
 
-			this.controlSet.ActionButton.Click += OpenSupportLink;
+			this.controlSet.ActionButton.Click += PredicateCache.DefaultInstance.OpenSupportLink;
 			this.addButton.Click += this.LoadSymbols;
 			this.cancelButton.Click += this.RaiseChanged;
 			this.controlSet.Logo.Click += this.OnFooterResize;

@@ -80,28 +80,28 @@ namespace SymbolGrid
 						ordered = AddSortKey(ordered, s => s.SectorName, ascending);
 						break;
 					case SecuritiesColumns.CURRENCY_ID:
-						ordered = AddSortKey(ordered, s => s.CurrencyId, ascending);
+						ordered = AddSortKey(ordered, s => s.CurrencyID, ascending);
 						break;
 					case SecuritiesColumns.CATEGORY_ID:
-						ordered = AddSortKey(ordered, s => s.CategoryId, ascending);
+						ordered = AddSortKey(ordered, s => s.CategoryID, ascending);
 						break;
 					case SecuritiesColumns.OWNER:
-						ordered = AddSortKey(ordered, s => s.OwnerId, ascending);
+						ordered = AddSortKey(ordered, s => s.Owner, ascending);
 						break;
 					case SecuritiesColumns.EXPIRY:
-						ordered = AddSortKey(ordered, s => s.ExpiryDate, ascending);
+						ordered = AddSortKey(ordered, s => s.Expiry, ascending);
 						break;
 					case SecuritiesColumns.MARKET_ID:
-						ordered = AddSortKey(ordered, s => s.MarketId, ascending);
+						ordered = AddSortKey(ordered, s => s.MarketID, ascending);
 						break;
 					case SecuritiesColumns.SECTOR_ID:
-						ordered = AddSortKey(ordered, s => s.SectorId, ascending);
+						ordered = AddSortKey(ordered, s => s.SectorID, ascending);
 						break;
 					case SecuritiesColumns.TICK:
 						ordered = AddSortKey(ordered, s => s.TickName, ascending);
 						break;
 					case SecuritiesColumns.TICK_ID:
-						ordered = AddSortKey(ordered, s => s.TickId, ascending);
+						ordered = AddSortKey(ordered, s => s.TickID, ascending);
 						break;
 					case SecuritiesColumns.HAS_OPTIONS:
 						ordered = AddSortKey(ordered, s => s.HasOptions, ascending);

@@ -16,8 +16,8 @@ namespace SymbolGrid
 
             @this.Parameters = new BrokerOrderParameters
             {
-                Tif = symbolComboBox.Text,
-                Destination = accountCombo.Text
+                Deposit = symbolComboBox.Text,
+                Account = accountCombo.Text
             };
 
             @this.Index = marketComboBox.SelectedIndex;
@@ -25,14 +25,14 @@ namespace SymbolGrid
             // The account string is derived from the parameters just built, so it must be assigned
             // after Tif and Destination are set.
             if (@this.Parameters != null)
-                @this.Parameters.AccountString = presenter.Connector.GetAccountString(@this.Parameters);
+                @this.Parameters.AccountString = presenter.bank.GetAccountString(@this.Parameters);
 
             return @this;
         }
 
         private void OnOkClicked(object sender, EventArgs e)
         {
-            presenter.Picker.CollectSelection(presenter.Connector, multipleSelection);
+            presenter.gridPanel.CollectSelectedSymbols(presenter.bank, multipleSelection);
 
             // With nothing collected the dialog stays open and DialogResult is left unchanged.
             if (multipleSelection.Count <= 0)
@@ -59,7 +59,7 @@ namespace SymbolGrid
             // Cleared first so a null editor symbol leaves the list empty while still closing with
             // OK.
             multipleSelection.Clear();
-            object selection = presenter.Editor.SelectedSymbol;
+            object selection = presenter.editor.SelectedSymbol;
 
             if (selection != null)
             {
@@ -73,12 +73,12 @@ namespace SymbolGrid
 
         private void OnHelpClicked(object sender, EventArgs e)
         {
-            if (presenter.Picker != null)
+            if (presenter.gridPanel != null)
             {
                 // The picker is collapsed and reset before the help is shown.
-                presenter.Picker.SetExpanded(false);
-                presenter.Picker.Refresh();
-                presenter.Picker.Reset();
+                presenter.gridPanel.LoadSymbols(false);
+                presenter.gridPanel.Refresh();
+                presenter.gridPanel.ActivateColumnFilter();
             }
 
             ShowFastSelectionHelp();

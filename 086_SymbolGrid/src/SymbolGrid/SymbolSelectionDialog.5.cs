@@ -103,7 +103,7 @@ namespace SymbolGrid
         [System.Security.SecuritySafeCritical]
         internal static int SearchGroup<T0, T1, T2>(T2 b, T1 f, int k, T0 p, bool r, int s, short t) where T1 : GridItemsCollection where T2 : beeUI.beeSuperGrid
         {
-            return b.SearchForGroup(f, k, p, r);
+            return b.SearchForGroup(f, k, (Enum)(object)p, r);
         }
 
         [System.Security.SecuritySafeCritical]

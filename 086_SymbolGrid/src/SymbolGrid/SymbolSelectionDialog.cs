@@ -59,11 +59,11 @@ namespace SymbolGrid
 
       this.Text = string.Format(Obbeno.Resources.Obbeno.TitleFormat(), Obbeno.Resources.Obbeno.GetString(2128347108, 4, '«', 5));
 
-      this.presenter.Broker = b;
+      this.presenter.bank = b;
 
-      if ( this.presenter.Broker != null )
+      if ( this.presenter.bank != null )
       {
-        foreach ( string deposit in this.presenter.Broker.GetDeposits() )
+        foreach ( string deposit in this.presenter.bank.GetDeposits() )
         {
           this.symbolComboBox.Items.Add(deposit);
         }
@@ -89,44 +89,44 @@ namespace SymbolGrid
       // throws.
       this.marketComboBox.SelectedIndex = 0;
 
-      this.presenter.PanelControl1.BackColor               = System.Drawing.Color.Transparent;
-      this.presenter.PanelControl1.Style.BackColor1.Color    = System.Drawing.Color.Transparent;
+      this.presenter.panel.BackColor               = System.Drawing.Color.Transparent;
+      this.presenter.panel.Style.BackColor1.Color    = System.Drawing.Color.Transparent;
 
-      this.presenter.PanelPreview = new SymbolGridPanel
+      this.presenter.gridPanel = new SymbolGridPanel
       {
         Dock = DockStyle.Fill
       };
-      this.firstTabPanel.Controls.Add(this.presenter.PanelPreview);
+      this.firstTabPanel.Controls.Add(this.presenter.gridPanel);
 
-      this.presenter.PanelPreview1 = new SymbolEditor
+      this.presenter.editor = new SymbolEditor
       {
         Dock = DockStyle.Fill
       };
-      this.secondTabPanel.Controls.Add(this.presenter.PanelPreview1);
+      this.secondTabPanel.Controls.Add(this.presenter.editor);
 
-      this.presenter.TabControls.TabStripColor
+      this.presenter.tabControl.TabStripColor
         .Background.Colors = new[] { StyleManager.MetroColorGeneratorParameters.CanvasColor };
 
-      this.presenter.TabControls
+      this.presenter.tabControl
         .TabStripColor
         .ControlBoxDefault
-        .Image = StyleManager.MetroColorGeneratorParameters.CanvasColor.Luminance() > 127 ? System.Drawing.Color.Black : System.Drawing.Color.White; this.presenter.TabControls.SelectedTabIndex = 0;
+        .Image = StyleManager.MetroColorGeneratorParameters.CanvasColor.Luminance() > 127 ? System.Drawing.Color.Black : System.Drawing.Color.White; this.presenter.tabControl.SelectedTabIndex = 0;
 
       // One factory delegate is shared by the grid and the editor, so both build their context the
       // same way.
       System.Func<SymbolStore.SymbolContext> func = this.BuildOrderRequest;
 
-      if ( this.presenter.PanelPreview != null )
+      if ( this.presenter.gridPanel != null )
       {
-        this.presenter.PanelPreview.AddStateChanged(new EventHandler(this.OnOkClicked));
-        this.presenter.PanelPreview.ModelFactory = func;
+        this.presenter.gridPanel.StateChanged += new EventHandler(this.OnOkClicked);
+        this.presenter.gridPanel.ModelFactory = func;
       }
 
-      if ( this.presenter.PanelPreview1 != null )
+      if ( this.presenter.editor != null )
       {
-        this.presenter.PanelPreview1.AddCancelRequested(new EventHandler(this.OnCancelClicked));
-        this.presenter.PanelPreview1.AddSymbolSelected(new EventHandler(this.OnSelectionAccepted));
-        this.presenter.PanelPreview1.SymbolFactory = func;
+        this.presenter.editor.CancelRequested += new EventHandler(this.OnCancelClicked);
+        this.presenter.editor.SymbolSelected += new EventHandler(this.OnSelectionAccepted);
+        this.presenter.editor.SymbolFactory = func;
       }
 
       // Blocks the UI thread until the symbol store clears its loading flag, polling every 10 ms;
@@ -138,7 +138,7 @@ namespace SymbolGrid
 
       // Runs only after loading has finished, so the editor's combo boxes are filled from a
       // complete store.
-      this.presenter.PanelPreview1?.RefreshComboBoxes();
+      this.presenter.editor?.RefreshComboBoxes();
 
       base.Shown += new EventHandler(this.OnHelpClicked);
     }
@@ -151,7 +151,7 @@ namespace SymbolGrid
     {
       this.supportMultiple = multi;
 
-      this.presenter.PanelPreview?.SetMultiSelect(multi);
+      this.presenter.gridPanel?.SetMultiSelect(multi);
     }
 
     protected override void SetShowOnlyOptions(bool b)
@@ -163,7 +163,7 @@ namespace SymbolGrid
 
       this.showOnlyOptions = b;
 
-      SymbolGridPanel panel = this.presenter.PanelPreview;
+      SymbolGridPanel panel = this.presenter.gridPanel;
 
       panel?.SetVirtualMode(b);
 
@@ -171,25 +171,25 @@ namespace SymbolGrid
       // selected, so the selection never lands on a removed tab.
       if ( b )
       {
-        if ( !this.presenter.TabControls.Tabs.Contains(this.presenter.TabItem1) )
+        if ( !this.presenter.tabControl.Tabs.Contains(this.presenter.firstTab) )
         {
-          this.presenter.TabControls.Tabs.Insert(0, this.presenter.TabItem1);
+          this.presenter.tabControl.Tabs.Insert(0, this.presenter.firstTab);
         }
 
-        this.presenter.TabControls.SelectedTab = this.presenter.TabItem1;
+        this.presenter.tabControl.SelectedTab = this.presenter.firstTab;
 
-        if ( this.presenter.TabControls.Tabs.Contains(this.presenter.TabItem2) )
+        if ( this.presenter.tabControl.Tabs.Contains(this.presenter.secondTab) )
         {
-          this.presenter.TabControls.Tabs.Remove(this.presenter.TabItem2);
+          this.presenter.tabControl.Tabs.Remove(this.presenter.secondTab);
         }
       }
       else
       {
         // Turning the option filter off restores the custom tab but leaves the current selection
         // unchanged.
-        if ( !this.presenter.TabControls.Tabs.Contains(this.presenter.TabItem2) )
+        if ( !this.presenter.tabControl.Tabs.Contains(this.presenter.secondTab) )
         {
-          this.presenter.TabControls.Tabs.Add(this.presenter.TabItem2);
+          this.presenter.tabControl.Tabs.Add(this.presenter.secondTab);
         }
       }
     }
@@ -207,24 +207,24 @@ namespace SymbolGrid
       // removed.
       if ( b )
       {
-        if ( !this.presenter.TabControls.Tabs.Contains(this.presenter.TabItem2) )
+        if ( !this.presenter.tabControl.Tabs.Contains(this.presenter.secondTab) )
         {
-          this.presenter.TabControls.Tabs.Add(this.presenter.TabItem2);
+          this.presenter.tabControl.Tabs.Add(this.presenter.secondTab);
         }
 
-        this.presenter.TabControls.SelectedTab = this.presenter.TabItem2;
+        this.presenter.tabControl.SelectedTab = this.presenter.secondTab;
 
-        if ( this.presenter.TabControls.Tabs.Contains(this.presenter.TabItem1) )
+        if ( this.presenter.tabControl.Tabs.Contains(this.presenter.firstTab) )
         {
-          this.presenter.TabControls.Tabs.Remove(this.presenter.TabItem1);
+          this.presenter.tabControl.Tabs.Remove(this.presenter.firstTab);
         }
       }
       else
       {
-        if ( !this.presenter.TabControls.Tabs.Contains(this.presenter.TabItem1) )
+        if ( !this.presenter.tabControl.Tabs.Contains(this.presenter.firstTab) )
         {
           // Index 0 keeps the first tab ahead of the custom tab when it is restored.
-          this.presenter.TabControls.Tabs.Insert(0, this.presenter.TabItem1);
+          this.presenter.tabControl.Tabs.Insert(0, this.presenter.firstTab);
         }
       }
     }
@@ -241,19 +241,19 @@ namespace SymbolGrid
 
       if ( b )
       {
-        this.presenter.TabControls.SelectedTab = this.presenter.TabItem1;
+        this.presenter.tabControl.SelectedTab = this.presenter.firstTab;
 
-        if ( this.presenter.TabControls.Tabs.Contains(this.presenter.TabItem2) )
+        if ( this.presenter.tabControl.Tabs.Contains(this.presenter.secondTab) )
         {
-          this.presenter.TabControls.Tabs.Remove(this.presenter.TabItem2);
+          this.presenter.tabControl.Tabs.Remove(this.presenter.secondTab);
         }
       }
       else
       {
-        if ( !this.presenter.TabControls.Tabs.Contains(this.presenter.TabItem2) )
+        if ( !this.presenter.tabControl.Tabs.Contains(this.presenter.secondTab) )
         {
           // Index 1 puts the custom tab back after the first tab.
-          this.presenter.TabControls.Tabs.Insert( 1, this.presenter.TabItem2);
+          this.presenter.tabControl.Tabs.Insert( 1, this.presenter.secondTab);
         }
       }
     }
@@ -267,7 +267,7 @@ namespace SymbolGrid
 
       base.SetFilterCategory(b);
 
-      this.presenter.PanelPreview?.SetSelectedRow(b); 
+      this.presenter.gridPanel?.SetSelectedRow(b); 
     }
 
     protected override void SetFilterCategories(IList<int> b)
@@ -290,13 +290,13 @@ namespace SymbolGrid
 
       base.SetFilterCategories(b);
 
-      this.presenter.PanelPreview?.ApplyRowFilter(b);
+      this.presenter.gridPanel?.ApplyRowFilter(b);
     }
 
     public override void Initialize(DataFeed.SymbolSelection selection)
     {
-      this.presenter.PanelPreview1?.DisplaySymbol(selection);
-      this.presenter.PanelPreview?.SelectSymbol(selection); 
+      this.presenter.editor?.DisplaySymbol(selection);
+      this.presenter.gridPanel?.SelectSymbol(selection); 
 
       // Deposit and account are only restored when the selection carries order parameters; the
       // grid and editor are updated either way.
@@ -331,7 +331,7 @@ namespace SymbolGrid
       // The list is rebuilt on every deposit change; the first account is selected when any exist.
       this.accountCombo.Items.Clear();
 
-      foreach ( string account in this.presenter.Broker.GetAccounts(text) )
+      foreach ( string account in this.presenter.bank.GetAccounts(text) )
       {
         this.accountCombo.Items.Add(account);
       }
@@ -349,7 +349,7 @@ namespace SymbolGrid
       if ( b )
       {
         // The presenter owns the designer components, so they are released with the dialog.
-        IContainer components = this.presenter.Components;
+        IContainer components = this.presenter.components;
 
         if ( components != null )
         {

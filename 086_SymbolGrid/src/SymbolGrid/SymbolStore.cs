@@ -12,7 +12,7 @@ using SymbolManagerConnector;
 
 namespace SymbolGrid
 {
-    internal static class SymbolStore
+    internal static partial class SymbolStore
     {
         public static string[] Hosts;
 
@@ -233,8 +233,8 @@ namespace SymbolGrid
                                         CategoryId = mySqlDataReader.GetInt32(3),
                                         PointValue = LiquiditySummary.ReadDoubleValue(mySqlDataReader, 4, 106, 34),
                                         LotSize = LiquiditySummary.ReadDoubleValue(mySqlDataReader, 5, 986, 914),
-                                        OptionClass = OptionClass.European,
-                                        CalcMethod = OptionCalcMethod.Zenvirel,
+                                        OptionClass = OptionClass.EUROPEAN,
+                                        CalcMethod = OptionCalcMethod.BLACKSCHOLES,
                                         MarketId = mySqlDataReader.GetInt32(8),
                                         UnderlyingId = mySqlDataReader.GetInt32(9),
                                         TickId = mySqlDataReader.GetInt32(10),
@@ -712,9 +712,9 @@ namespace SymbolGrid
 
             public double LotSize = 1d;
 
-            public OptionClass OptionClass = OptionClass.European;
+            public OptionClass OptionClass = OptionClass.EUROPEAN;
 
-            public OptionCalcMethod CalcMethod = OptionCalcMethod.Zenvirel;
+            public OptionCalcMethod CalcMethod = OptionCalcMethod.BLACKSCHOLES;
 
             public List<string> Underlying = new List<string>();
         }

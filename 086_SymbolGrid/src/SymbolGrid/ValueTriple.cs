@@ -3,7 +3,7 @@ namespace SymbolGrid
 	/// <summary>
 	/// Simple set of trading presets
 	/// </summary>
-	internal sealed class ValueTriple
+	internal sealed partial class ValueTriple
 	{
 		public double ValueA;
 
