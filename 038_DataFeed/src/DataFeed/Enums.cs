@@ -478,7 +478,10 @@ namespace DataFeed {
 		// The hedging settings panel's (050) picker filter (H4).
 		ContractHead = 131072,
 		// The gamma scalping panel's (049) picker filter (P28).
-		UnderlyingsOnly = 262144
+		UnderlyingsOnly = 262144,
+		// The premium intelligence panel's (059) picker filters (H059g).
+		Securities = 524288,
+		IndexLeaders = 1048576
 	}
 
 	public enum WhatIfSettlementMethod

@@ -78,8 +78,8 @@ namespace StrategyHelpers
             if (strategyContext.Settings == null)
                 return;
 
-            _fui.infoCheckBox.Checked = strategyContext.Settings.DisableTickTimeout;
-            _fui.itmCheckBox.Checked = !strategyContext.Settings.DisableTickTimeout;
+            _fui.infoCheckBox.Checked = !strategyContext.Settings.VerifyTickTimeout;
+            _fui.itmCheckBox.Checked = strategyContext.Settings.VerifyTickTimeout;
             // Called directly because assigning Checked an unchanged value raises no
             // CheckedChanged. Without it the timeout input's enabled state could disagree with the
             // loaded settings.
@@ -98,7 +98,7 @@ namespace StrategyHelpers
             if (strategyContext.Settings == null)
                 return;
 
-            strategyContext.Settings.DisableTickTimeout = _fui.infoCheckBox.Checked;
+            strategyContext.Settings.VerifyTickTimeout = !_fui.infoCheckBox.Checked;
 
             // The interval is written only in timed mode. With the timeout disabled, the
             // previously saved TickTimeout is left as it was.

@@ -122,7 +122,7 @@ namespace StrategyHelpers
       {
         // underlying is dereferenced here, so a null argument is only tolerated while the view
         // shows no underlying.
-        ChainControl.SetUnderlying(underlying, underlying.OptionChain, true);
+        ChainControl.SetChainData(underlying, underlying.OptionsChain, true);
       }
 
       if (SimpleChainControl != null)
@@ -153,14 +153,14 @@ namespace StrategyHelpers
         return (null);
       }
 
-      if (underlying.SymbolSelection == null)
+      if (underlying.Symbol == null)
       {
         return (null);
       }
 
       // AddOption may return something other than an Option; any such result is treated as a
       // failure and yields null.
-      object obj = strategy.AddOption(underlying.SymbolSelection.Symbol, expires, series, strike, today, true, false);
+      object obj = strategy.AddOption(underlying.Symbol.Symbol, expires, series, strike, today, true, false);
 
       if (!(obj is Option))
       {
@@ -190,7 +190,7 @@ namespace StrategyHelpers
 
       // Pending trades are cleared first, so the delta and the count checks below see only settled
       // trades.
-      option.Trades.ClearPendingTrades();
+      option.Trades.RemoveAllPendingTrades();
       // Trade size needed to reach the requested position: a target of 5 lots with 3 already held
       // gives 2, and a target of 0 with 3 held gives -3 to close.
       double limit = lots - option.Trades.Quantity;
@@ -199,9 +199,9 @@ namespace StrategyHelpers
       // requested unless pending orders exist alongside at least one trade.
       if (Math.Abs(limit) < double.Epsilon)
       {
-        if (option.HasPendingOrders)
+        if (option.Trades.HasPendingOrders)
         {
-          int tradeCount = option.Trades.Count;
+          int tradeCount = option.Trades.NumberOfTrades;
           int pendingCount = option.Trades.PendingCount;
 
           if (tradeCount + pendingCount >= 1)
@@ -219,19 +219,19 @@ namespace StrategyHelpers
       // cases below.
       TradeLimitPrice tradeLimitPrice = TradeLimitPrice.ProfitLoss;
 
-      ProfitLossPrice psCase = option.ProfitLossPrice;
+      ProfitLossPrice psCase = option.ProfitLossPriceType;
 
       // Only Bid, Ask and Last take a concrete price from the option. The other modes leave
       // theoPrice at 0 and rely on the limit type alone.
       switch (psCase)
       {
-        case ProfitLossPrice.Bid:
+        case ProfitLossPrice.BID:
           {
             tradeLimitPrice = TradeLimitPrice.Pessimistic;
             theoPrice = option.Bid;
           }
           break;
-        case ProfitLossPrice.Ask:
+        case ProfitLossPrice.ASK:
           {
             tradeLimitPrice = TradeLimitPrice.Pessimistic;
             theoPrice = option.Ask;
@@ -254,9 +254,9 @@ namespace StrategyHelpers
             tradeLimitPrice = TradeLimitPrice.Theoretical;
           }
           break;
-        case ProfitLossPrice.Market:
+        case ProfitLossPrice.MARKET:
           {
-            tradeLimitPrice = TradeLimitPrice.Market;
+            tradeLimitPrice = TradeLimitPrice.MARKET;
           }
           break;
         case ProfitLossPrice.Orders:

@@ -192,7 +192,7 @@ namespace StrategyHelpers
                 return;
             }
 
-            bool saved = layout.Save(filename);
+            bool saved = layout.SaveToFileBinary(filename);
             if (!saved)
             {
                 beeUI.beeDialogs.ShowTaskError(ctlGeneral.Error, ctlGeneral.LayoutSaveFailed, true, null);
@@ -208,10 +208,10 @@ namespace StrategyHelpers
             }
 
             Exception exception = null;
-            // Load reports a failure through the ref exception. The result is applied only when it
+            // Load reports a failure through the out exception. The result is applied only when it
             // is a StrategyLayout; otherwise the error text gets the exception message appended
             // when one exists.
-            object result = StrategyLayout.Load(filename, true, ref exception);
+            object result = StrategyLayout.LoadFromFileBinary(filename, true, out exception);
             if (result is StrategyLayout layout)
             {
                 ApplyStrategyLayout(layout);

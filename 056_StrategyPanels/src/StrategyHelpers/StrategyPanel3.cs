@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Threading;
 using galdaLio;
 using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using elbeRen;
 using DataFeed;
 using DevComponents.DotNetBar;

@@ -73,16 +73,16 @@ namespace StrategyHelpers
 
             // The order of these four items is fixed: indices 0 to 3 must match the switch
             // statements in LoadSettings and SaveSettings, which map index and level both ways.
-            _setting = new ComboItem(galdaLio.Properties.Resources.STR_ANALYSIS_99, VARConfidenceLevel.V99);
+            _setting = new ComboItem(galdaLio.Properties.Resources.STR_ANALYSIS_99, VARConfidenceLevel.CONFIDENCE_99);
             cboConfidenceLevel.Items.Add(_setting);
 
             _setting = new ComboItem(ctlAnalysis.STR_ANALYSIS_98, VARConfidenceLevel.V98);
             cboConfidenceLevel.Items.Add(_setting);
 
-            _setting = new ComboItem(ctlAnalysis.STR_ANALYSIS_97_5, VARConfidenceLevel.V97);
+            _setting = new ComboItem(ctlAnalysis.STR_ANALYSIS_97_5, VARConfidenceLevel.x97dot5);
             cboConfidenceLevel.Items.Add(_setting);
 
-            _setting = new ComboItem(ctlAnalysis.STR_ANALYSIS_95, VARConfidenceLevel.V95);
+            _setting = new ComboItem(ctlAnalysis.STR_ANALYSIS_95, VARConfidenceLevel.CONFIDENCE_95);
             cboConfidenceLevel.Items.Add(_setting);
 
             // The value is reported only on validation, not on each keystroke or spin.
@@ -150,7 +150,7 @@ namespace StrategyHelpers
                 // re-enables the simulation.
                 intMontecarloDays.Value = 21;
                 inFriction.Value = 2d;
-                // Index 2 is VARConfidenceLevel.V97.
+                // Index 2 is VARConfidenceLevel.x97dot5.
                 cboConfidenceLevel.SelectedIndex = 2;
                 nudHoldingTime.Value = 20;
 
@@ -168,9 +168,9 @@ namespace StrategyHelpers
                 intMontecarloDays.Value = 21;
             }
 
-            if (Context.Settings.MontecarloStdDevs > 0)
+            if (Context.Settings.MontecarloStandardDeviations > 0)
             {
-                inFriction.Value = Context.Settings.MontecarloStdDevs;
+                inFriction.Value = Context.Settings.MontecarloStandardDeviations;
             }
             else
             {
@@ -181,7 +181,7 @@ namespace StrategyHelpers
             // shows.
             switch (Context.Settings.ConfidenceLevel)
             {
-                case VARConfidenceLevel.V99:
+                case VARConfidenceLevel.CONFIDENCE_99:
                 {
                     cboConfidenceLevel.SelectedIndex = 0;
 
@@ -193,13 +193,13 @@ namespace StrategyHelpers
 
                     break;
                 }
-                case VARConfidenceLevel.V97:
+                case VARConfidenceLevel.x97dot5:
                 {
                     cboConfidenceLevel.SelectedIndex = 2;
 
                     break;
                 }
-                case VARConfidenceLevel.V95:
+                case VARConfidenceLevel.CONFIDENCE_95:
                 {
                     cboConfidenceLevel.SelectedIndex = 3;
 
@@ -227,7 +227,7 @@ namespace StrategyHelpers
                 // A disabled simulation is stored as -1, which LoadSettings reads back as off
                 // because it is below 1. The day count in the editor is not saved in that case.
                 Context.Settings.MontecarloDays = chkNoMontecarlo.Checked ? -1 : intMontecarloDays.Value;
-                Context.Settings.MontecarloStdDevs = inFriction.Value;
+                Context.Settings.MontecarloStandardDeviations = inFriction.Value;
 
                 if (chkUseRegulatoryCommissions.Checked)
                 {
@@ -235,14 +235,14 @@ namespace StrategyHelpers
                     // global defaults always receive the same values just written, including -1
                     // for days.
                     beeSettings.Iceberg.Strategy.Montecarlo.Days = Context.Settings.MontecarloDays;
-                    beeSettings.Iceberg.Strategy.Montecarlo.StdDevs = Context.Settings.MontecarloStdDevs;
+                    beeSettings.Iceberg.Strategy.Montecarlo.StdDevs = Context.Settings.MontecarloStandardDeviations;
                 }
 
                 switch (cboConfidenceLevel.SelectedIndex)
                 {
                     case 0:
                     {
-                        Context.Settings.ConfidenceLevel = VARConfidenceLevel.V99;
+                        Context.Settings.ConfidenceLevel = VARConfidenceLevel.CONFIDENCE_99;
 
                         break;
                     }
@@ -254,13 +254,13 @@ namespace StrategyHelpers
                     }
                     case 2:
                     {
-                        Context.Settings.ConfidenceLevel = VARConfidenceLevel.V97;
+                        Context.Settings.ConfidenceLevel = VARConfidenceLevel.x97dot5;
 
                         break;
                     }
                     case 3:
                     {
-                        Context.Settings.ConfidenceLevel = VARConfidenceLevel.V95;
+                        Context.Settings.ConfidenceLevel = VARConfidenceLevel.CONFIDENCE_95;
 
                         break;
                     }

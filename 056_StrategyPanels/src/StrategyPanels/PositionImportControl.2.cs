@@ -82,7 +82,7 @@ namespace StrategyPanels
 			this.BasketControl.OnVisibleRequired += this.ႤႳႣ;
 			this.BasketControl.OnResizeRequired += this.ႤႳႤ;
 			this.BasketControl.OnOrdersCompleted += this.ႤႳႨ;
-			this.BasketControl.OnShowOrderManager += this.ႤႳႳ;
+			this.BasketControl.OnShowOrderManager += this.OnRedrawRequested;
 			// The simple-chain layout also sets isLoaded, which the full-chain branch never does.
 			if (e)
 			{
@@ -221,7 +221,7 @@ namespace StrategyPanels
 					this.BasketControl.OnVisibleRequired -= this.ႤႳႣ;
 					this.BasketControl.OnResizeRequired -= this.ႤႳႤ;
 					this.BasketControl.OnOrdersCompleted -= this.ႤႳႨ;
-					this.BasketControl.OnShowOrderManager -= this.ႤႳႳ;
+					this.BasketControl.OnShowOrderManager -= this.OnRedrawRequested;
 					((Component)this.BasketControl).Dispose();
 					this.BasketControl = null;
 				}

@@ -74,13 +74,13 @@ namespace StrategyPanels
             {
                 Invoke(new MethodInvoker(OnPortfolioLoadRequested));
             }
-            var current = StrategyData.GetCurrentUnderlying();
+            var current = StrategyData.GetSelectedUnderlying();
 
             // The chain is reloaded only when no underlying is current or e is the current one, so
             // a different underlying never replaces the shown chain.
             if (current == null || current == e)
             {
-                ChainControl?.LoadChain(e, e.OptionChain, true);
+                ChainControl?.SetChainData(e, e.OptionsChain, true);
                 SimpleChainControl?.FullRedraw();
             }
             if (IsActive)
@@ -103,7 +103,7 @@ namespace StrategyPanels
             if (o.Symbol == null)
                 return null;
 
-            var x = strategy.AddOption(o.Symbol.ImportorSelection(), e, o2, a, d, true, false);
+            var x = strategy.AddOption(o.Symbol.Symbol, e, o2, a, d, true, false);
 
             return x as Option;
         }
@@ -117,50 +117,50 @@ namespace StrategyPanels
             if (strategy == null)
                 return null;
             // Pending orders are cleared first, so the new order replaces them rather than adding
-            // to them, and NetOpenQuantity is read after they are gone.
-            e.Trades.ClearPendingOrders();
+            // to them, and Quantity is read after they are gone.
+            e.Trades.RemoveAllPendingTrades();
             // The trade size is the gap between target d and what is already open. For example, d
             // = 5 with 2 open trades 3, and d = 0 with 2 open trades -2.
-            var quantity = d - e.Trades.NetOpenQuantity();
+            var quantity = d - e.Trades.Quantity;
             // A zero gap places no order. It only forces a recalc for a live leg that has no
             // trades and no pending orders.
             if (Math.Abs(quantity) < double.Epsilon)
             {
-                if (!e.IsExpired && e.Trades.Count + e.Trades.PendingCount < 1)
+                if (!e.IsExpired && e.Trades.NumberOfTrades + e.Trades.PendingCount < 1)
                     strategy.ImmediateRecalc = true;
                 return null;
             }
             double price = 0.0;
-            TradeLimitPrice pricingType = TradeLimitPrice.BEST;
+            TradeLimitPrice pricingType = TradeLimitPrice.Best;
 
             // Bid, Ask and Last give a LIMIT order at that quote. Every other setting sends price
             // 0 and leaves the price to the pricing type. Close, and any value not listed, stays
             // BEST.
-            switch (e.ProfitLossPrice)
+            switch (e.ProfitLossPriceType)
             {
-                case ProfitLossPrice.Bid:
+                case ProfitLossPrice.BID:
                     price = e.Bid;
-                    pricingType = TradeLimitPrice.LIMIT;
+                    pricingType = TradeLimitPrice.LIMIT_PRICE;
                     break;
-                case ProfitLossPrice.Ask:
+                case ProfitLossPrice.ASK:
                     price = e.Ask;
-                    pricingType = TradeLimitPrice.LIMIT;
+                    pricingType = TradeLimitPrice.LIMIT_PRICE;
                     break;
                 case ProfitLossPrice.Last:
                     price = e.Last;
-                    pricingType = TradeLimitPrice.LIMIT;
+                    pricingType = TradeLimitPrice.LIMIT_PRICE;
                     break;
                 case ProfitLossPrice.Mid:
-                    pricingType = TradeLimitPrice.MID;
+                    pricingType = TradeLimitPrice.Mid;
                     break;
                 case ProfitLossPrice.Mark:
-                    pricingType = TradeLimitPrice.MARK;
+                    pricingType = TradeLimitPrice.Mark;
                     break;
                 case ProfitLossPrice.Theoretical:
-                    pricingType = TradeLimitPrice.THEORETICAL;
+                    pricingType = TradeLimitPrice.Theoretical;
                     break;
                 case ProfitLossPrice.Close:
-                    pricingType = TradeLimitPrice.BEST;
+                    pricingType = TradeLimitPrice.Best;
                     break;
             }
 
@@ -173,7 +173,7 @@ namespace StrategyPanels
         }
 
         /// <summary>
-        /// These chain setters do nothing while there is no strategy or ChainSettings, so the value
+        /// These chain setters do nothing while there is no strategy or ChainViewSettings, so the value
         /// is dropped rather than queued.
         /// </summary>
         private void SetCustomExpiries(object sender, List<OptionChainTradingClassExpirySelection> expiries)
@@ -182,12 +182,12 @@ namespace StrategyPanels
             {
                 return;
             }
-            if (strategy.ChainSettings == null)
+            if (strategy.ChainViewSettings == null)
             {
                 return;
             }
 
-            strategy.ChainSettings.CustomExpiries = expiries;
+            strategy.ChainViewSettings.CustomExpiries = expiries;
         }
 
         private void SetCustomStrikes(object sender, List<double> strikes)
@@ -196,12 +196,12 @@ namespace StrategyPanels
             {
                 return;
             }
-            if (strategy.ChainSettings == null)
+            if (strategy.ChainViewSettings == null)
             {
                 return;
             }
 
-            strategy.ChainSettings.CustomStrikes = strikes;
+            strategy.ChainViewSettings.CustomStrikes = strikes;
         }
 
         private void SetNumExpiries(object sender, int numExpiries)
@@ -210,12 +210,12 @@ namespace StrategyPanels
             {
                 return;
             }
-            if (strategy.ChainSettings == null)
+            if (strategy.ChainViewSettings == null)
             {
                 return;
             }
 
-            strategy.ChainSettings.NumExpiries = numExpiries;
+            strategy.ChainViewSettings.NumExpiries = numExpiries;
         }
 
         private void SetNumStrikes(object sender, int numStrikes)
@@ -224,12 +224,12 @@ namespace StrategyPanels
             {
                 return;
             }
-            if (strategy.ChainSettings == null)
+            if (strategy.ChainViewSettings == null)
             {
                 return;
             }
 
-            strategy.ChainSettings.NumStrikes = numStrikes;
+            strategy.ChainViewSettings.NumStrikes = numStrikes;
         }
 
         /// <summary>
@@ -260,11 +260,11 @@ namespace StrategyPanels
 
         private void HandleUnderlyingChanged(object sender, EventArgs e)
         {
-            var underlying = StrategyData.GetCurrentUnderlying() as Underlying;
+            var underlying = StrategyData.GetSelectedUnderlying() as Underlying;
             if (underlying == null)
                 return;
 
-            ChainControl?.LoadChain(underlying, underlying.OptionChain, true);
+            ChainControl?.SetChainData(underlying, underlying.OptionsChain, true);
             SimpleChainControl?.FullRedraw();
         }
 
@@ -301,14 +301,14 @@ namespace StrategyPanels
 
         public Underlying GetUnderlying()
         {
-            return StrategyData.GetCurrentUnderlying();
+            return StrategyData.GetSelectedUnderlying();
         }
 
         public void SetChainDepth(int depth)
         {
             if (ChainControl != null)
             {
-                ChainControl.SetDepth(depth);
+                ChainControl.NumExpiries = depth;
             }
         }
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using zalneBex;
 using galdaLio;
 using galdaLio.Underlyings;
+using galdaLio.Options;
 using beeUI;
 using DataFeed;
 using DevComponents.DotNetBar.Metro;

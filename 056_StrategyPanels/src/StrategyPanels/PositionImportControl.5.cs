@@ -61,7 +61,7 @@ internal sealed partial class PositionImportControl : AbstractPartControl {
           return;
         }
 
-        if (ChainLayoutHelper.ႣႳ<galdaLio.Underlying>(context.Instrument, 'Ǳ', 441) == null) {
+        if (ChainLayoutHelper.ႣႳ<galdaLio.Underlyings.Underlying>(context.Instrument, 'Ǳ', 441) == null) {
           SecurityPickerForm.ShowTaskDialog<string, string, System.Windows.Forms.IWin32Window>(
               IxroLio.Strategy.Resources.ctlGeneral.ႼႣ(),
               IxroLio.Strategy.Resources.ctlGeneral.ႼႤ(),
@@ -154,7 +154,7 @@ internal sealed partial class PositionImportControl : AbstractPartControl {
       if (strategy == null)
         return;
 
-      IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff_it.ႤႠ<galdaLio.StrategyContext>(strategy, 494, 418);
+      IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff_it.ႤႠ<galdaLio.Strategies.StrategyContext>(strategy, 494, 418);
     }
 
     protected void OnViewChanged(object sender, EventArgs e) {

@@ -88,7 +88,7 @@ namespace StrategyPanels
 							// in the warning above.
 							security.Trades.Clear();
 							double price = position.Position.GetRealAveragePrice(security.Symbol);
-							var trades = security.AddTrade(position.Position.Quantity, TradeLimitPrice.Market, price);
+							var trades = security.AddTrade(position.Position.Quantity, TradeLimitPrice.MARKET, price);
 							if (trades == null || trades.Count < 1)
 								continue;
 
@@ -188,7 +188,7 @@ namespace StrategyPanels
 									if (existing.Symbol.UseAmountAsQuantity)
 										quantity = position.Position.Quantity * position.Position.AveragePrice;
 									double existingPrice = position.Position.GetRealAveragePrice(existing.Symbol);
-									var existingTrades = existing.AddTrade(quantity, TradeLimitPrice.Market, existingPrice);
+									var existingTrades = existing.AddTrade(quantity, TradeLimitPrice.MARKET, existingPrice);
 									if (existingTrades == null || existingTrades.Count < 1)
 										continue;
 
@@ -226,7 +226,7 @@ namespace StrategyPanels
 									if (future.Symbol.UseAmountAsQuantity)
 										futureQuantity = position.Position.Quantity * position.Position.AveragePrice;
 									double futurePrice = position.Position.GetRealAveragePrice(future.Symbol);
-									var futureTrades = future.AddTrade(futureQuantity, TradeLimitPrice.Market, futurePrice);
+									var futureTrades = future.AddTrade(futureQuantity, TradeLimitPrice.MARKET, futurePrice);
 									// If adding trades fails, the loop moves on and the position
 									// is not offered as an option leg.
 									if (futureTrades == null || futureTrades.Count < 1)
@@ -268,7 +268,7 @@ namespace StrategyPanels
 						UnderlyingSecurity.AddOption(ref option);
 						option.Trades.Clear();
 						double optionPrice = position.Position.GetRealAveragePrice(option.Symbol);
-						var optionTrades = option.AddTrade(position.Position.Quantity, TradeLimitPrice.Market, optionPrice);
+						var optionTrades = option.AddTrade(position.Position.Quantity, TradeLimitPrice.MARKET, optionPrice);
 						if (optionTrades == null || optionTrades.Count < 1)
 							continue;
 

@@ -130,11 +130,11 @@ namespace StrategyPanels
 				return;
 			}
 			Security security = e.GridCell.GridRow?.Tag as Security;
-			if (security == null || security.SymbolSelection == null)
+			if (security == null || security.Symbol == null)
 			{
 				return;
 			}
-			decimalDigits = security.SymbolSelection.OrdersQuantityDecimalDigits;
+			decimalDigits = security.Symbol.OrdersQuantityDecimalDigits;
 			format = "0#.##########";
 			// With zero or negative digits the fallback format is used; with 3 digits the format
 			// is "0.###", so 1.5 shows as "1.5" and 2 as "2".

@@ -167,29 +167,29 @@ namespace StrategyPanels
             // These stay at zero and None when the price type matches no case below, so the trade
             // is added without a limit.
             double limitPrice = 0;
-            TradeLimitPrice limit = TradeLimitPrice.None;
+            TradeLimitPrice limit = TradeLimitPrice.NONE;
 
             // The profit and loss price type decides the kind of limit: Bid, Ask and Last set a
             // limit at the current quote, Close sends a market trade, and the theoretical types
             // use the panel's own bid or ask with a limit price of zero.
             switch (GetProfitLossPriceType<Security>(u, 669, 766))
             {
-                case ProfitLossPrice.Bid: limit = TradeLimitPrice.Limit;
+                case ProfitLossPrice.BID: limit = TradeLimitPrice.LIMIT_PRICE;
                     limitPrice = (u as Security).Bid;
                     break;
 
-                case ProfitLossPrice.Ask: limit = TradeLimitPrice.Limit;
+                case ProfitLossPrice.ASK: limit = TradeLimitPrice.LIMIT_PRICE;
                     limitPrice = (u as Security).Ask;
                     break;
 
-                case ProfitLossPrice.Last: limit = TradeLimitPrice.Limit;
+                case ProfitLossPrice.Last: limit = TradeLimitPrice.LIMIT_PRICE;
                     limitPrice = (u as Security).Last;
                     break;
 
-                case ProfitLossPrice.Close: limit = TradeLimitPrice.Market;
+                case ProfitLossPrice.Close: limit = TradeLimitPrice.MARKET;
                     break;
 
-                case ProfitLossPrice.IVNeutralPrice: limit = TradeLimitPrice.None;
+                case ProfitLossPrice.IVNeutralPrice: limit = TradeLimitPrice.NONE;
                     break;
 
                 case ProfitLossPrice.TheoreticalBid: limit = TradeLimitPrice.OwnBid;
@@ -201,7 +201,7 @@ namespace StrategyPanels
 
             // The trade carries only the difference, never the full target, so calling again with
             // the same target adds nothing.
-            List<Trade> newOptionTrades = (u as Security).AddTrade(positionOnOption, limit, limitPrice, OrderSource.Manual);
+            List<Trade> newOptionTrades = (u as Security).AddTrade(positionOnOption, limit, limitPrice, OrderSource.MANUAL);
             // The recalculation flag is set only after the trade is in place, so the payoff is
             // rebuilt with the new position included.
             strategy.ImmediateRecalc = true;

@@ -80,7 +80,7 @@ namespace StrategyPanels
 				// message has finished.
 				BeginInvoke(new System.Windows.Forms.MethodInvoker(AttachFilterHandlers));
 			}
-			current = StrategyData.Underlying;
+			current = StrategyData.GetSelectedUnderlying();
 			if (!(current is galdaLio.Underlyings.Underlying) || current == underlying)
 			{
 				if (ChainControl != null)
@@ -148,8 +148,8 @@ namespace StrategyPanels
 			}
 			// Trades are updated before the position is read so the difference uses current
 			// figures.
-			CollectionHelper.UpdateTrades<galdaLio.TradeList>(GetTrades<galdaLio.Security>(option, 'ʑ', 715), 659, 'ʰ');
-			amount = quantity - ComputeAveragePosition<galdaLio.TradeList>(GetTrades<galdaLio.Security>(option, '\u001D', 71), 718, 667);
+			CollectionHelper.UpdateTrades<galdaLio.Trades.TradeList>(GetTrades<galdaLio.Security>(option, 'ʑ', 715), 659, 'ʰ');
+			amount = quantity - ComputeAveragePosition<galdaLio.Trades.TradeList>(GetTrades<galdaLio.Security>(option, '\u001D', 71), 718, 667);
 			// No difference means no trade; an unexpired option with no open or closed trades
 			// triggers a recalc request instead.
 			if (System.Math.Abs(amount) < double.Epsilon)
@@ -158,33 +158,33 @@ namespace StrategyPanels
 				{
 					return null;
 				}
-				if (UnderlyingSelector.GetTradeCount<galdaLio.TradeList>(GetTrades<galdaLio.Security>(option, '˶', 684), 718, 754) + IxroLio.Strategy.Resources.ctlStrategyLegs.GetClosedTradeCount<galdaLio.TradeList>(GetTrades<galdaLio.Security>(option, 'Φ', 1020), 467, 401) < 1)
+				if (UnderlyingSelector.GetTradeCount<galdaLio.Trades.TradeList>(GetTrades<galdaLio.Security>(option, '˶', 684), 718, 754) + IxroLio.Strategy.Resources.ctlStrategyLegs.GetClosedTradeCount<galdaLio.Trades.TradeList>(GetTrades<galdaLio.Security>(option, 'Φ', 1020), 467, 401) < 1)
 				{
-					StrategyHelpers.RequestRecalc<galdaLio.StrategyContext>(strategy, true, 'ű', 338);
+					StrategyHelpers.RequestRecalc<galdaLio.Strategies.StrategyContext>(strategy, true, 'ű', 338);
 				}
 				return null;
 			}
 			// Bid, Ask and Last become limit orders at that quote; the other modes pass price 0
 			// and leave pricing to the limit type. An unmatched mode keeps Market.
 			s = 0d;
-			tradelimitPrice = DataFeed.TradeLimitPrice.Market;
+			tradelimitPrice = DataFeed.TradeLimitPrice.MARKET;
 			profitlossPrice = IxroLio.Strategy.Controls.Equity.ctlEquityChart.GetProfitLossPrice<galdaLio.Security>(option, 'Ǥ', 411);
 			switch (profitlossPrice)
 			{
-			case DataFeed.ProfitLossPrice.Bid:
-				tradelimitPrice = DataFeed.TradeLimitPrice.Limit;
+			case DataFeed.ProfitLossPrice.BID:
+				tradelimitPrice = DataFeed.TradeLimitPrice.LIMIT_PRICE;
 				s = option.Bid;
 				break;
-			case DataFeed.ProfitLossPrice.Ask:
-				tradelimitPrice = DataFeed.TradeLimitPrice.Limit;
+			case DataFeed.ProfitLossPrice.ASK:
+				tradelimitPrice = DataFeed.TradeLimitPrice.LIMIT_PRICE;
 				s = option.Ask;
 				break;
 			case DataFeed.ProfitLossPrice.Last:
-				tradelimitPrice = DataFeed.TradeLimitPrice.Limit;
+				tradelimitPrice = DataFeed.TradeLimitPrice.LIMIT_PRICE;
 				s = option.Last;
 				break;
-			case DataFeed.ProfitLossPrice.Midpoint:
-				tradelimitPrice = DataFeed.TradeLimitPrice.Midpoint;
+			case DataFeed.ProfitLossPrice.Mid:
+				tradelimitPrice = DataFeed.TradeLimitPrice.Mid;
 				break;
 			case DataFeed.ProfitLossPrice.HaircutedMidpoint:
 				tradelimitPrice = DataFeed.TradeLimitPrice.HaircutedMidpoint;
@@ -193,10 +193,10 @@ namespace StrategyPanels
 				tradelimitPrice = DataFeed.TradeLimitPrice.Theoretical;
 				break;
 			case DataFeed.ProfitLossPrice.Other:
-				tradelimitPrice = DataFeed.TradeLimitPrice.Market;
+				tradelimitPrice = DataFeed.TradeLimitPrice.MARKET;
 				break;
 			}
-			System.Collections.Generic.List<galdaLio.Trades.Trade> result = option.AddTrade(amount, tradelimitPrice, s, galdaLio.OrderSource.Manual);
+			System.Collections.Generic.List<galdaLio.Trades.Trade> result = option.AddTrade(amount, tradelimitPrice, s, galdaLio.Trades.OrderSource.MANUAL);
 			// A recalc is flagged only after a trade was actually added.
 			strategy.ImmediateRecalc = true;
 			return result;
@@ -212,11 +212,11 @@ namespace StrategyPanels
 			{
 				return;
 			}
-			if (IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.StrategyContext>(strategy, 'ǅ', 'ǆ') == null)
+			if (IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.Strategies.StrategyContext>(strategy, 'ǅ', 'ǆ') == null)
 			{
 				return;
 			}
-			IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.StrategyContext>(strategy, 'ǭ', 'Ǯ').CustomExpiries = expiries;
+			IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.Strategies.StrategyContext>(strategy, 'ǭ', 'Ǯ').CustomExpiries = expiries;
 		}
 
 		private void SetCustomStrikes(object sender, System.Collections.Generic.List<double> strikes)
@@ -225,11 +225,11 @@ namespace StrategyPanels
 			{
 				return;
 			}
-			if (IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.StrategyContext>(strategy, 'Ǻ', 'ǹ') == null)
+			if (IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.Strategies.StrategyContext>(strategy, 'Ǻ', 'ǹ') == null)
 			{
 				return;
 			}
-			IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.StrategyContext>(strategy, '̤', '̧').CustomStrikes = strikes;
+			IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.Strategies.StrategyContext>(strategy, '̤', '̧').CustomStrikes = strikes;
 		}
 
 		private void SetNumExpiries(object sender, int count)
@@ -238,11 +238,11 @@ namespace StrategyPanels
 			{
 				return;
 			}
-			if (IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.StrategyContext>(strategy, '´', '·') == null)
+			if (IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.Strategies.StrategyContext>(strategy, '´', '·') == null)
 			{
 				return;
 			}
-			IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.StrategyContext>(strategy, 'ɀ', 'Ƀ').NumExpiries = count;
+			IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.Strategies.StrategyContext>(strategy, 'ɀ', 'Ƀ').NumExpiries = count;
 		}
 
 		private void SetNumStrikes(object sender, int count)
@@ -251,11 +251,11 @@ namespace StrategyPanels
 			{
 				return;
 			}
-			if (IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.StrategyContext>(strategy, 'ϵ', '϶') == null)
+			if (IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.Strategies.StrategyContext>(strategy, 'ϵ', '϶') == null)
 			{
 				return;
 			}
-			IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.StrategyContext>(strategy, 'Ǡ', 'ǣ').NumStrikes = count;
+			IxroLio.Strategy.Controls.Views.ctlPayoff.GetChainSettings<galdaLio.Strategies.StrategyContext>(strategy, 'Ǡ', 'ǣ').NumStrikes = count;
 		}
 
 		/// <summary>
@@ -308,7 +308,7 @@ namespace StrategyPanels
 		private void RefreshChain(object sender, System.EventArgs e)
 		{
 			galdaLio.Security underlying = default(galdaLio.Security);
-			underlying = StrategyData.Underlying;
+			underlying = StrategyData.GetSelectedUnderlying();
 			if (!(underlying is galdaLio.Underlyings.Underlying))
 			{
 				return;
@@ -354,7 +354,7 @@ namespace StrategyPanels
 
 		public galdaLio.Underlyings.Underlying GetUnderlying()
 		{
-			return StrategyData.Underlying;
+			return StrategyData.GetSelectedUnderlying();
 		}
 
 		public void UpdateChain(int count)

@@ -57,10 +57,10 @@ namespace StrategyPanels
                     onComplete?.Invoke(CompletionCallbackArgs.MissingAccount);
                     return;
                 }
-                IDataFeed feed = context.Underlying.GetDataFeed();
+                IDataFeed feed = context.Underlying.DataFeed;
                 // The symbol selection is only queried when a feed exists, so a missing feed and a
                 // missing selection end in the same error path.
-                SymbolSelection selection = feed == null ? null : context.Underlying.GetSymbolSelection();
+                SymbolSelection selection = feed == null ? null : context.Underlying.Symbol;
                 if (feed == null || selection == null)
                 {
                     beeDialogs.ShowTaskError(ctlGeneral.ႥႠ(), ctlGeneral.ႥႥ(), true);
@@ -211,7 +211,7 @@ namespace StrategyPanels
             {
                 // The current layout is built and stored as the default. It is not applied to the
                 // panel here.
-                layout.SaveAsDefault();
+                layout.SaveAsUserDefinedDefaultStrategyLayout();
             }
         }
 

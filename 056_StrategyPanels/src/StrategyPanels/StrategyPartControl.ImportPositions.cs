@@ -56,7 +56,7 @@ namespace StrategyPanels
                     account = security.DataFeed.GetAccountString(security.Symbol.BrokerOrderParameters);
             }
 
-            List<OptionChainElement> _elements = security.OptionChain.GetElementsAsList();
+            List<OptionChainElement> _elements = security.OptionsChain.GetElementsAsList();
 
             List<SymbolSelection> symbols = new List<SymbolSelection>();
 

@@ -4,6 +4,7 @@ using System.Threading;
 using DevComponents.DotNetBar;
 using elbeRen;
 using galdaLio;
+using galdaLio.Strategies;
 using IxroLio.UI;
 using IxroLio.UI.Controls.Parts;
 using IxroLio.Payoff.Controls;
@@ -64,11 +65,11 @@ namespace StrategyPanels
     					ChainControl.SelectedExpiry = null;
     				// Filters are applied before ChainControl.Strategy is assigned, so the chain
     				// receives its expiry, strike and custom filters ahead of the new strategy. A
-    				// strategy without ChainSettings keeps whatever filters the chain already had.
-    				if (!ReferenceEquals(value, null) && !ReferenceEquals(value.ChainSettings, null))
+    				// strategy without ChainViewSettings keeps whatever filters the chain already had.
+    				if (!ReferenceEquals(value, null) && !ReferenceEquals(value.ChainViewSettings, null))
     				{
     					var viewSettings =
-    						new ChainViewSettings(value.ChainSettings);
+    						new ChainViewSettings(value.ChainViewSettings);
     					int numStrikes =
     						ImportPosition.GetValueAS(TradesPanel.GetNumStrikes(viewSettings, 330, 258), 33, 295, 352);
     					// The strike count is raised to at least 5.
@@ -115,7 +116,7 @@ namespace StrategyPanels
     	/// null count, and null &gt; 0 is false.
     	/// </summary>
     	[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    	public bool HasOptions { get { return ChainControl != null ? ChainControl.ChainItemsCount > 0 : (strategy != null && strategy.Underlying != null && strategy.Underlying.OptionChain != null ? strategy.Underlying.OptionChain.RootSymbol.CollectionCount() : (int?)null) > 0; } }
+    	public bool HasOptions { get { return ChainControl != null ? ChainControl.ChainItemsCount > 0 : (strategy != null && strategy.MainUnderlying != null && strategy.MainUnderlying.OptionsChain != null ? strategy.MainUnderlying.OptionsChain.RootSymbol.CollectionCount() : (int?)null) > 0; } }
     	
     	/// <summary>
     	/// The Add/Remove pairs below are lock-free event accessors. Each loop reads the current

@@ -131,7 +131,7 @@ namespace StrategyPanels
             bool isSimpleExchange = false;
             if (strategy != null && strategy.MainUnderlying != null && strategy.MainUnderlying.Symbol != null)
             {
-                isSimpleExchange = strategy.MainUnderlying.Symbol.IsSimpleExchange;
+                isSimpleExchange = strategy.MainUnderlying.Symbol.IsSimpleCurrencyExchange;
             }
 
             if (isSimpleExchange)

@@ -298,7 +298,7 @@ namespace PremiumIntelligenceUi
             StrikeLabel.Text = IxroLio.Tools.Resources.ctlStrategyEvaluator.GetLocalizedLabel();
             loadingProgressBar.Visible = false;
             layoutPanel.BackColor = Color.Transparent;
-            analysisSource.ContentPanel.BackColor = Color.Transparent;
+            analysisSource.TopLayoutPanel.BackColor = Color.Transparent;
             analysisSource.LeftLayoutPanel.BackColor = Color.Transparent;
             analysisSource.RightLayoutPanel.BackColor = Color.Transparent;
             groupPanel.BackColor = Color.Transparent;

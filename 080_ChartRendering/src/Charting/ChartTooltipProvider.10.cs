@@ -237,9 +237,8 @@ namespace Charting
             // 0.7 is the share of volume used for the value-area levels and bands.
             state.Prices.ComputeLevels(groups, first, second, third, 0.7);
 
-            // Score takes the last bar's close, which was stored in Open, before the bands are
-            // computed.
-            state.Prices.Score = state.Prices.Open;
+            // The point of control by volume is taken between the value area by letters and the one by volume.
+            state.Prices.Score = state.Prices.GetVolumePrice();
             state.Prices.ComputeBands(groups, first, second, third, 0.7);
 
             return state.Prices;

@@ -1,7 +1,8 @@
 // The heatmap price style's drawing (StockChartControl.PriceStyle = psHeatmap) and its set-up on the chart and price
 // range; lines moved from the left-out ChartRendering/HeatmapOverlay.cs, another version of this renderer, with the
 // calls renamed to this version's (Attach = Initialize, OnReset = Invalidate, OnDetach = Refresh, OnStop = Recalculate,
-// GetPriceRange = GetValueRange, as the sibling renderers ImbalanceSeries and ChartTooltipProvider hold them).
+// GetPriceRange = GetValueRange, as the sibling renderers ImbalanceSeries and ChartTooltipProvider hold them; OnStart,
+// which gives back the depth subscription Attach took, = OnDetach, the setter's call on the outgoing renderer).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -129,6 +130,18 @@ namespace Charting
             }
             Chart.FirstVisibleIndex = firstBar;
         }
+
+		// Called by the PriceStyle setter on the outgoing renderer: gives back the market-depth subscription that
+		// Initialize took for the series.
+		public override void OnDetach()
+		{
+			AverageTrueRangeIndicator loader = Owner as AverageTrueRangeIndicator;
+
+			if (loader != null)
+			{
+				loader.UnsubscribeMarketDepth(false);
+			}
+		}
 
 		/// <summary>
 		/// Clears all statistics and the cached history so the next Draw starts again from the

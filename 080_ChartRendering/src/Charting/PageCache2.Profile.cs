@@ -94,6 +94,38 @@ namespace Charting
             return middles[bestKey];
         }
 
+        // the point of control by volume: the middle of the level that took the most volume; among equal levels the one
+        // whose middle lies nearest the middle of the profile (moved from the other version's PriceAggregator.ComputeMedianPrice)
+        internal double GetVolumePrice()
+        {
+            if (bars.Count < 1)
+                return double.NaN;
+            var maxVolume = double.NegativeInfinity;
+            var low = double.PositiveInfinity;
+            var high = double.NegativeInfinity;
+            var topLevels = new List<PlotSettings>();
+            foreach (var level in bars.OrderByDescending(l => l.Value.Spacing()))
+            {
+                if (level.Value.Spacing() >= maxVolume)
+                {
+                    maxVolume = level.Value.Spacing();
+                    topLevels.Add(level.Value);
+                }
+                low = Math.Min(low, level.Value.Minimum());
+                high = Math.Max(high, level.Value.Maximum());
+            }
+            if (topLevels.Count < 1)
+                return double.NaN;
+            if (topLevels.Count == 1)
+                return (topLevels[0].Minimum() + topLevels[0].Maximum()) * 0.5;
+            var middle = (low + high) * 0.5;
+            return bars.Values
+                .Where(l => Math.Abs(l.Spacing() - maxVolume) < double.Epsilon)
+                .OrderBy(l => Math.Abs(middle - l.MidValue()))
+                .ThenBy(l => l.Position())
+                .FirstOrDefault()?.MidValue() ?? double.NaN;
+        }
+
         // level -> period -> letter box, with the lowest and highest level and the level whose middle lies nearest
         // the point of control
         internal ConcurrentDictionary<int, ConcurrentDictionary<int, PlotBox>> GroupPages(out int minKey, out int maxKey, out int centerKey)

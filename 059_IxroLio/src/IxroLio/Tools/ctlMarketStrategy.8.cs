@@ -324,17 +324,17 @@ namespace IxroLio.Tools
 
             internal ConcurrentDictionary<string, PremiumIntelligenceData> PremiumData;
 
-            internal PanelEx HeaderPanel;
+            internal PanelEx mainPanel;
 
-            internal beeUI.beeTableLayoutPanel LayoutGrid;
+            internal beeUI.beeTableLayoutPanel buttonLayout;
 
-            internal SplitContainer MainSplitter;
+            internal SplitContainer splitContainer;
 
-            internal ButtonX StartButton;
+            internal ButtonX chartsButton;
 
-            internal DevComponents.DotNetBar.Controls.ProgressBarX LoadProgress;
+            internal DevComponents.DotNetBar.Controls.ProgressBarX progressBar;
 
-            internal ButtonX StopButton;
+            internal ButtonX signalsButton;
 
             internal UiControls()
             {

@@ -357,8 +357,9 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
     public partial class CtlPremiumIntelligence
     {
-        // A type the 3D chart's string lookups take as a key (typeof); no file declares it.
-        internal sealed class CalculationState
+        // A type the 3D chart's string lookups take as a key (typeof); it is also the premium intelligence panel's run state,
+        // whose members (in no file) Closure.Proxies.H059g.cs writes, out of the build with the panel.
+        internal sealed partial class CalculationState
         {
         }
 

@@ -89,7 +89,7 @@ namespace IxroLio.Strategy.Controls
           var profitLossPrice = option.GetProfitLossPrice(ProfitLossPrice.FullValuationForDatabasePrice);
           // Point value 100 with a profit-and-loss price of 2.5 gives 40. The result is rounded to
           // a whole number.
-          option.PointValue = Math.Round(option.PointValue / profitLossPrice);
+          option.Symbol.PointValue = Math.Round(option.Symbol.PointValue / profitLossPrice);
         });
       }
 

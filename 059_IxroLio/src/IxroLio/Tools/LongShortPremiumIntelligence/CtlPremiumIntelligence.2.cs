@@ -105,7 +105,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
                 return;
             }
 
-            SetControlEnabled(strategy.StartButton, false, '\u0381', 929);
+            SetControlEnabled(strategy.chartsButton, false, '\u0381', 929);
             SerializationSupport.SetControlVisibility(contentPanel, true, 710, 743);
 
             // A source that was already cancelled cannot be reused, so it is disposed and replaced

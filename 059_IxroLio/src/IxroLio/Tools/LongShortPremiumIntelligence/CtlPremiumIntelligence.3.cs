@@ -33,16 +33,16 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
             }
 
             string key = SymbolDefinitionList.GetIdentifier(d.Symbol, 'Ɠ', 'Ƈ');
-            strategy.SelectedSymbol.Value = AnalysisGridPanel.GetSymbolText(d.Symbol, 'Ȣ', 'Ƀ');
+            strategy.CurrentSymbol.Value = AnalysisGridPanel.GetSymbolText(d.Symbol, 'Ȣ', 'Ƀ');
 
             pendingRequest.Value = new Tuple<string, int, int, int>(ProbabilityMapCalculator.DecodeString(438895220, null, 0, null), 0, 100, 0);
 
-            CtlAnalysisChartSettingsAxis.SendOrPostMessage(strategy.Handle, 1025u, IntPtr.Zero, IntPtr.Zero, 675, '\u02DE');
+            CtlAnalysisChartSettingsAxis.SendOrPostMessage(strategy.WindowHandle, 1025u, IntPtr.Zero, IntPtr.Zero, 675, '\u02DE');
 
             PremiumIntelligenceData cached;
             // A cached result for this symbol short-circuits the whole computation; entries are
             // replayed into the display queue without touching market data or the database.
-            strategy.Cache.TryGetValue(key, out cached);
+            strategy.PremiumData.TryGetValue(key, out cached);
 
             List<PIEntry> cachedEntries = cached != null ? cached.Results : null;
             if (cachedEntries != null)
@@ -54,7 +54,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
                 // Same completion message as after a fresh computation, so the display side
                 // handles cached and computed results identically.
-                CtlAnalysisChartSettingsAxis.SendOrPostMessage(strategy.Handle, 1027u, IntPtr.Zero, IntPtr.Zero, 335, 'Ĳ');
+                CtlAnalysisChartSettingsAxis.SendOrPostMessage(strategy.WindowHandle, 1027u, IntPtr.Zero, IntPtr.Zero, 335, 'Ĳ');
                 return;
             }
 
@@ -284,7 +284,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
                                 // A missing series code defaults to 67, so such rows are treated
                                 // as calls; any value other than 67 is a put.
                                 int seriesCode = reader2.IsDBNull(3) ? 67 : reader2.GetInt32(3);
-                                entry.Series = seriesCode == 67 ? OptionSeries.Call : OptionSeries.Put;
+                                entry.Series = seriesCode == 67 ? OptionSeries.CALL : OptionSeries.PUT;
                                 entry.Strike = reader2.IsDBNull(2) ? 0 : reader2.GetDouble(2);
 
                                 entry.TimeToExpiry = frmOptionEvaluator.GetTimeDifference(expiration, present, 'ʭ', 'ˈ');
@@ -342,7 +342,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
                     // Entries are queued before the completion message is posted, so the display
                     // finds them present when it reacts.
-                    UIExtensions.PostMessage(strategy.Handle, 1027u, IntPtr.Zero, IntPtr.Zero);
+                    UIExtensions.PostMessage(strategy.WindowHandle, 1027u, IntPtr.Zero, IntPtr.Zero);
 
                     PremiumIntelligenceData premiumIntelligenceData =
                         new PremiumIntelligenceData()
@@ -357,7 +357,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
                     // The new result replaces any older one for the key, so the next call for this
                     // symbol takes the cached path.
-                    strategy.Cache.AddOrUpdate(key, premiumIntelligenceData, (k, old) => premiumIntelligenceData);
+                    strategy.PremiumData.AddOrUpdate(key, premiumIntelligenceData, (k, old) => premiumIntelligenceData);
                 }
                 catch (Exception ex)
                 {

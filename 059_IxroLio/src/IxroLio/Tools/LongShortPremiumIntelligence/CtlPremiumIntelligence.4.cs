@@ -50,7 +50,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
             m = PIEntry.MinimumValue(m, 480, 522, 526);
 
-            strategy.MainSplitter.SplitterDistance = m;
+            strategy.splitContainer.SplitterDistance = m;
         }
         #endregion event handler(s)
 
@@ -96,9 +96,9 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
                 // Maximum is set before Value because ProgressBar throws when Value lies outside
                 // Minimum..Maximum.
-                strategy.LoadProgress.Maximum = x;
+                strategy.progressBar.Maximum = x;
 
-                strategy.LoadProgress.Value = z;
+                strategy.progressBar.Value = z;
             }
         }
 
@@ -134,7 +134,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
             contentPanel.Visible = false;
 
-            strategy.StartButton.Enabled = true;
+            strategy.chartsButton.Enabled = true;
 
             strategy.IsRunning.Value = false;
         }

@@ -211,7 +211,7 @@ public partial class CtlPremiumIntelligence : UserControl
 		strategy = new ctlMarketStrategy.UiControls();
 		// Shared state objects are created before InitializeComponent so they exist before any
 		// designer-created child can use them.
-		ThreadSafeBool threadSafeBool = new ThreadSafeBool(initial: false);
+		ThreadSafeBool threadSafeBool = new ThreadSafeBool(value: false);
 		strategy.IsRunning = threadSafeBool;
 		ThreadSafeObject<string> threadSafeObject = new ThreadSafeObject<string>(null);
 		strategy.CurrentSymbol = threadSafeObject;
@@ -219,7 +219,7 @@ public partial class CtlPremiumIntelligence : UserControl
 		strategy.RangeBounds = threadSafeObject2;
 		strategy.PremiumData = new ConcurrentDictionary<string, PremiumIntelligenceData>();
 		InitializeComponent();
-		SerializationSupport.InitializeControl(this);
+		SerializationSupport.InitializeControl(this, 0, '\0');
 		// The handle is forced into existence here so base.Handle below is real and can be stored
 		// for later use, instead of waiting for the control to be shown.
 		if (!base.IsHandleCreated)
@@ -241,8 +241,8 @@ public partial class CtlPremiumIntelligence : UserControl
 		addButton.Click += HandleStartRequested;
 		removeButton.Click += HandleStopRequested;
 		loadButton.Click += HandleResetRequested;
-		strategy.StopButton.Click += HandleExportRequested;
-		strategy.StartButton.Click += OnRecalculateRequested;
+		strategy.signalsButton.Click += HandleExportRequested;
+		strategy.chartsButton.Click += OnRecalculateRequested;
 		refreshButton.Click += CancelLoading;
 		// Due time and period of -1 (Timeout.Infinite) create the timer stopped; nothing fires
 		// until it is changed.
@@ -327,10 +327,10 @@ public partial class CtlPremiumIntelligence : UserControl
 		{
 			// Both the resolved folder and the chosen file name feed the dialog; EnsureDirectory
 			// creates the folder so the dialog can open in it on first use.
-			string folder = GetDocumentsFolder();
-			folder = CtlAnalysisChartSettingsAxis.ResolvePath(folder, ProbabilityMapCalculator.DecodeString(438895434, null, 4, null), ctlMontecarlo.GetCachedString(7, 25, 300327756));
-			IxroLio.Tools.Properties.Resources.EnsureDirectory(folder);
-			string fileName = CtlAnalysisChartSettingsAxis.ResolvePath(frmVolatilityCalculator.LookupString(typeof(PremiumIntelligenceGrid.FilterHandlers), 8, 518045570), folder, frmVolatilityCalculator.LookupString(typeof(CachedEntryKind), 7, 518045203));
+			string folder = GetDocumentsFolder(0, 0);
+			folder = CtlAnalysisChartSettingsAxis.ResolvePath(folder, ProbabilityMapCalculator.DecodeString(438895434, null, 4, null), ctlMontecarlo.GetCachedString(7, 25, 300327756), '\0', 0);
+			IxroLio.Tools.Properties.Resources.EnsureDirectory(folder, 0, '\0');
+			string fileName = CtlAnalysisChartSettingsAxis.ResolvePath(frmVolatilityCalculator.LookupString(typeof(PremiumIntelligenceGrid.FilterHandlers), 8, 518045570), folder, frmVolatilityCalculator.LookupString(typeof(CachedEntryKind), 7, 518045203), '\0', 0);
 			// A null name means no file was chosen; nothing is loaded and the current workspace is
 			// kept.
 			if (fileName == null)
@@ -369,11 +369,11 @@ public partial class CtlPremiumIntelligence : UserControl
 
 	public void SaveToFile()
 	{
-		string folder = GetDocumentsFolder();
-		folder = CtlAnalysisChartSettingsAxis.ResolvePath(folder, ProbabilityMapCalculator.DecodeString(438895435, null, 5, null), ctlMontecarlo.GetCachedString(3, 30, 300327752));
-		IxroLio.Tools.Properties.Resources.EnsureDirectory(folder);
+		string folder = GetDocumentsFolder(0, 0);
+		folder = CtlAnalysisChartSettingsAxis.ResolvePath(folder, ProbabilityMapCalculator.DecodeString(438895435, null, 5, null), ctlMontecarlo.GetCachedString(3, 30, 300327752), '\0', 0);
+		IxroLio.Tools.Properties.Resources.EnsureDirectory(folder, 0, '\0');
 		// A null name from the save dialog means the user cancelled, so nothing is written.
-		string fileName = FrmExportSettings.ShowSaveDialog(frmVolatilityCalculator.LookupString(typeof(OptionSettingsControl), 5, 518045583), folder, frmVolatilityCalculator.LookupString(typeof(SkewCalculator.StrikeBelowFilter), 2, 518045206));
+		string fileName = FrmExportSettings.ShowSaveDialog(frmVolatilityCalculator.LookupString(typeof(OptionSettingsControl), 5, 518045583), folder, frmVolatilityCalculator.LookupString(typeof(SkewCalculator.StrikeBelowFilter), 2, 518045206), '\0', 0);
 		if (fileName == null)
 		{
 			return;
@@ -383,7 +383,7 @@ public partial class CtlPremiumIntelligence : UserControl
 		// does not point at a file that was not saved.
 		if (!data.SaveToFileBinary(fileName, false))
 		{
-			ctlOptionEvaluatorChart3D.ShowErrorForm(ctlMontecarlo.GetCachedString(6, 23, 300327497), PremiumIntelligenceData.LookupString(4, 6, 2000925445), true, null);
+			ctlOptionEvaluatorChart3D.ShowErrorForm(ctlMontecarlo.GetCachedString(6, 23, 300327497), PremiumIntelligenceData.LookupString(4, 6, 2000925445), true, (IWin32Window)null, '\0', '\0');
 			return;
 		}
 		strategy.SymbolText = PremiumIntelligenceData.EncodeName(fileName);

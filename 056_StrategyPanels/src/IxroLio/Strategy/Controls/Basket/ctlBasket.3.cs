@@ -34,11 +34,11 @@ namespace IxroLio.Strategy.Controls.Basket
             {
                 // For a long position the mark is the ask price; for zero or short quantity it is
                 // the last price.
-                markPrice = quantity > 0 ? TWS.SharedWrapper.GetAskPrice(pTrade.Security) : pTrade.Security.LastPrice;
+                markPrice = quantity > 0 ? TWS.SharedWrapper.GetAskPrice(pTrade.Security) : pTrade.Security.Last;
                 // A zero or near-zero ask (for example no quote yet) falls back to the last price,
                 // so the mark can still be zero when both are unset.
                 if (markPrice < double.Epsilon)
-                    markPrice = pTrade.Security.LastPrice;
+                    markPrice = pTrade.Security.Last;
             }
             foreach (GridColumn column in row.GridPanel.Columns)
             {

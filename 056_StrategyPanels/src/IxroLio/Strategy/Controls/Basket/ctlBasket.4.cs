@@ -22,7 +22,7 @@ namespace IxroLio.Strategy.Controls.Basket
                 return;
 
             IEnumerable<Security> securities = null;
-            var activeDatafeed = strategy.Underlying?.BoundDataFeed as DataFeed.IDataFeed;
+            var activeDatafeed = strategy.MainUnderlying?.DataFeed as DataFeed.IDataFeed;
             var blockPendingTrades = false;
 
             if (activeDatafeed != null)

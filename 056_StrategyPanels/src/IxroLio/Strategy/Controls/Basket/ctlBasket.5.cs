@@ -40,9 +40,9 @@ namespace IxroLio.Strategy.Controls.Basket
                 {
                     if (item is Trade trade)
                     {
-                        if (trade.GetSecurity() != null)
+                        if (trade.Security != null)
                         {
-                            securities.Add(trade.GetSecurity());
+                            securities.Add(trade.Security);
                         }
                     }
                 }
@@ -220,13 +220,13 @@ namespace IxroLio.Strategy.Controls.Basket
             {
                 if (item is Trade trade)
                 {
-                    if (trade.GetSecurity() != null)
+                    if (trade.Security != null)
                     {
-                        var dataFeed = FrmFutureOptionWarning.GetDataFeed(trade.GetSecurity(), 231, 175);
+                        var dataFeed = FrmFutureOptionWarning.GetDataFeed(trade.Security, 231, 175);
                         if (dataFeed != null)
                         {
                             // A single underlying among the trades rules out the multi-leg path.
-                            if (trade.GetSecurity() is Underlying)
+                            if (trade.Security is Underlying)
                             {
                                 return false;
                             }

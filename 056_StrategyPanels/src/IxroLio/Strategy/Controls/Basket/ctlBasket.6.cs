@@ -51,7 +51,7 @@ public partial class ctlBasket : AbstractPartControl
 			if (specific.Security == null || specific.Security.Symbol == null) continue;
 
 			decimals = Math.Max(
-				IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.GetDecimalDigitCount(specific.Security.OrdersQuantityBlockSize, 957, 951),
+				IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.GetDecimalDigitCount(specific.Security.Symbol.OrdersQuantityBlockSize, 957, 951),
 				decimals);
 		}
 
@@ -233,7 +233,7 @@ public partial class ctlBasket : AbstractPartControl
 		if (trade == null) return;
 
 		// The context command is checked only when the trade has no limit price.
-		if (IxroLio.Strategy.Resources.ctlGeneral.GetRequestPriceType(trade, 598, 528) == TradeLimitPrice.None)
+		if (IxroLio.Strategy.Resources.ctlGeneral.GetRequestPriceType(trade, 598, 528) == TradeLimitPrice.NONE)
 			ctlStrategySettingsPriceFilters.SetCommandChecked(contextCommand, true, 'λ', 896);
 		else
 			strategyState.Command.Checked = false;

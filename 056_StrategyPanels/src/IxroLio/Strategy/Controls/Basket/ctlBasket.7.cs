@@ -22,7 +22,7 @@ namespace IxroLio.Strategy.Controls.Basket
             {
                 // Any command other than contextCommand switches the trade to a manual limit
                 // price, seeded from the security's mid price when the security can be found.
-                trade.RequestPriceType = DataFeed.TradeLimitPrice.Manual;
+                trade.RequestPriceType = DataFeed.TradeLimitPrice.USER_DEFINED_PRICE;
                 if (IxroLio.Strategy.Resources.ctlBasket.GetSecurityFromTrade(trade, 'ϓ', 'Ͽ') != null)
                     trade.SetRequestPrice(IxroLio.Strategy.Resources.ctlBasket.GetSecurityFromTrade(trade, 'è', 'Ä').GetLimitPrice(DataFeed.TradeLimitPrice.Mid, 0.0, trade.RequestQuantity));
             }
@@ -49,7 +49,7 @@ namespace IxroLio.Strategy.Controls.Basket
             {
                 var trade = (e.GridCell.GridRow as DevComponents.DotNetBar.SuperGrid.GridElement).Tag as galdaLio.Trades.Trade;
                 // Market trades have no limit price to switch, so no row is armed for them.
-                if (trade != null && trade.RequestPriceType == DataFeed.TradeLimitPrice.Market)
+                if (trade != null && trade.RequestPriceType == DataFeed.TradeLimitPrice.MARKET)
                     return;
                 strategyState.GridRow = (DevComponents.DotNetBar.SuperGrid.GridRow)e.GridCell.GridRow;
                 UpdateCommandState();
@@ -77,7 +77,7 @@ namespace IxroLio.Strategy.Controls.Basket
             // When ExecuteTradeAction returns true, no cell editing starts for this trade.
             if (global::StrategyPanels.StrategySettingsForm.ExecuteTradeAction(trade, 'Ǡ', 504))
                 return;
-            if (trade.RequestPriceType == DataFeed.TradeLimitPrice.Market)
+            if (trade.RequestPriceType == DataFeed.TradeLimitPrice.MARKET)
                 return;
             var tag = e.GridCell.GridColumn.Tag as beeUI.GenericColumnTag;
             if (tag == null)
@@ -88,7 +88,7 @@ namespace IxroLio.Strategy.Controls.Basket
                     // Only a manual limit price may be typed; the cell is loaded with
                     // RequestUserPrice before editing so the editor starts from the user's own
                     // value.
-                    if (trade.RequestPriceType == DataFeed.TradeLimitPrice.Manual)
+                    if (trade.RequestPriceType == DataFeed.TradeLimitPrice.USER_DEFINED_PRICE)
                     {
                         e.GridCell.AllowEdit = true;
                         e.GridCell.ReadOnly = false;

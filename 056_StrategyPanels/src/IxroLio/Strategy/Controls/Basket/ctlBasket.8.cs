@@ -172,7 +172,7 @@ namespace IxroLio.Strategy.Controls.Basket
                 case ColumnId.RequestPrice:
                     // A typed price is applied only when the trade uses a user-defined limit
                     // price. Other price types keep their computed price.
-                    if ((trade as Trade).RequestPriceType != TradeLimitPrice.UserDefined)
+                    if ((trade as Trade).RequestPriceType != TradeLimitPrice.USER_DEFINED_PRICE)
                         break;
 
                     if (args.EditControl.EditorValue == null)

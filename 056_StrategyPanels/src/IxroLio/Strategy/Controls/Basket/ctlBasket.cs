@@ -252,7 +252,7 @@ namespace IxroLio.Strategy.Controls.Basket
 
             InitializeComponent();
 
-            contextCommand.Properties.Text = IxroLio.Strategy.Resources.ctlStrategyLegs.TradeLimitPriceText(TradeLimitPrice.Market, 111, '4');
+            contextCommand.Properties.Text = IxroLio.Strategy.Resources.ctlStrategyLegs.TradeLimitPriceText(TradeLimitPrice.MARKET, 111, '4');
             // This is a different instance from strategyState above; it must exist before its
             // Command is read here.
             strategyState.Command.Properties.Text = IxroLio.Strategy.Resources.ctlStrategyLegs.TradeLimitPriceText(TradeLimitPrice.Custom, 545, 'ɺ');

@@ -224,10 +224,10 @@ namespace IxroLio.Strategy.Forms.Basket
 				case OrderSource.Workflow:
 					controlGroup.CaptionLabel.Text = StrategyPanels.StrategySettingsForm.DecodeString(13, 2, 274859783);
 					break;
-				case OrderSource.Hedging:
+				case OrderSource.HEDGING:
 					controlGroup.CaptionLabel.Text = StrategyPanels.StrategySettingsForm.DecodeString(2, 3, 274859877);
 					break;
-				case OrderSource.GammaScalping:
+				case OrderSource.GAMMA_SCALPING:
 					controlGroup.CaptionLabel.Text = StrategyPanels.StrategySettingsForm.DecodeString(14, 1, 274859847);
 					break;
 				default:

@@ -62,7 +62,7 @@ namespace IxroLio.Strategy.Forms.Settings
             var isSimpleExchange = false;
             if (null != strategy && null != strategy.MainUnderlying && null != strategy.MainUnderlying.Symbol)
             {
-                isSimpleExchange = strategy.MainUnderlying.Symbol.IsSimpleExchange;
+                isSimpleExchange = strategy.MainUnderlying.Symbol.IsSimpleCurrencyExchange;
             }
 
             if (isSimpleExchange)
