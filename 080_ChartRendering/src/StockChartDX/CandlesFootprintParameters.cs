@@ -183,7 +183,7 @@ namespace StockChartDX
             this.BottomDisplayItem = TradesAndVolumesTotalCandleDisplayItem.None;
             this.LeftDisplayItem = TradesAndVolumesDisplayItem.BuyVolume;
             this.RightDisplayItem = TradesAndVolumesDisplayItem.SellVolume;
-            this.RightDrawingStyle = this.LeftDrawingStyle = FootprintDrawingStyle.Aggressive;
+            this.RightDrawingStyle = this.LeftDrawingStyle = FootprintDrawingStyle.Transparency;
             this.LeftColor = this.RightColor = D2DColor.DodgerBlue;
             this.TickGrouping = 1;
             this.DrawLastPriceLine = false;

@@ -630,6 +630,10 @@ namespace App.Charting
             // tableLayoutPanel1
             // 
             resources.ApplyResources(this.tableLayoutPanel1, miraFen.Resources.chartSignal.DecodeStringFromTable(4, 132091668, '\u007F'));
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 0-5, rows 1-17)
+            this.tableLayoutPanel1.ColumnCount = 6;
+            this.tableLayoutPanel1.RowCount = 18;
             this.tableLayoutPanel1.Controls.Add(this.label8, 0, 5);
             this.tableLayoutPanel1.Controls.Add(this.buttonColors1.TitleLabel, 3, 5);
             this.tableLayoutPanel1.Controls.Add(this.buttonColors1.DescriptionLabel, 0, 6);
@@ -944,6 +948,10 @@ namespace App.Charting
             // LayoutPanel
             // 
             resources.ApplyResources(this.buttonColors1.LayoutPanel, miraFen.Resources.ctlChartRibbon.DecodeString(0, 1405175742, typeof(miraFen.ctlChart.BarListUpdater)));
+            // the table's column and row counts (its resx layout settings are not in the source): the fewest the cells below
+            // need (columns 0-2, rows 0-1)
+            this.buttonColors1.LayoutPanel.ColumnCount = 3;
+            this.buttonColors1.LayoutPanel.RowCount = 2;
             this.buttonColors1.LayoutPanel.Controls.Add(this.OkButton, 0, 0);
             this.buttonColors1.LayoutPanel.Controls.Add(this.buttonColors, 1, 0);
             this.buttonColors1.LayoutPanel.Controls.Add(this.buttonAlert1, 2, 0);
@@ -1005,6 +1013,13 @@ namespace App.Charting
             // 
             this.InnerLayout.BackColor = System.Drawing.Color.Transparent;
             resources.ApplyResources(this.InnerLayout, OptimizeParameterForm.DecodeText(2, 733481364, typeof(ExpertManagerControl.GaugeUpdateAction)));
+            // the table's counts and row styles (its resx layout settings are not in the source): one column, two rows; the
+            // constructor sizes the warning's row (the last) in pixels, so it is Absolute (its height in the resx is not in the
+            // source: 0 here), the other takes its control's size
+            this.InnerLayout.ColumnCount = 1;
+            this.InnerLayout.RowCount = 2;
+            this.InnerLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.InnerLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
             this.InnerLayout.Controls.Add(this.buttonColors1.ButtonPanel, 0, 0);
             this.InnerLayout.Controls.Add(this.buttonColors1.StatusLabel, 0, 1);
             this.InnerLayout.Name = OptimizeParameterForm.DecodeText(7, 733481361, typeof(FootprintSettingsPanel));

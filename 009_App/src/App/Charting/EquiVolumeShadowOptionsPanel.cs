@@ -363,6 +363,10 @@ namespace App.Charting
 			// Layout
 			// 
 			resources.ApplyResources(this.controls.Layout, "Layout");
+			// the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+			// spanning cell without them): the fewest the cells below need (columns 1-4, rows 0-9)
+			this.controls.Layout.ColumnCount = 5;
+			this.controls.Layout.RowCount = 10;
 			this.controls.Layout.Controls.Add(this.controls.TitleLabel, 1, 6);
 			this.controls.Layout.Controls.Add(this.lblLineColor, 1, 7);
 			this.controls.Layout.Controls.Add(this.lblWidth, 1, 8);

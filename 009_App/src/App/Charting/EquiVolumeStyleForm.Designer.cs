@@ -75,6 +75,10 @@ namespace App.Charting
 			this.mainPanel.Style.ForeColor.ColorSchemePart = global::DevComponents.DotNetBar.eColorSchemePart.PanelText;
 			this.mainPanel.Style.GradientAngle = 90;
 			componentResourceManager.ApplyResources(this.optionControls.TableLayout, "tableLayoutPanel1");
+			// the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+			// spanning cell without them): the fewest the cells below need (columns 1-4, rows 0-9)
+			this.optionControls.TableLayout.ColumnCount = 5;
+			this.optionControls.TableLayout.RowCount = 10;
 			this.optionControls.TableLayout.Controls.Add(this.lastPriceLineLabel, 1, 6);
 			this.optionControls.TableLayout.Controls.Add(this.lastPriceColorLabel, 1, 7);
 			this.optionControls.TableLayout.Controls.Add(this.optionControls.TitleLabel, 1, 8);

@@ -231,6 +231,10 @@ namespace App.Charting
       // tblMain
       // 
       resources.ApplyResources(this.tblMain, "tblMain");
+      // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+      // spanning cell without them): the fewest the cells below need (columns 1-4, rows 0-10)
+      this.tblMain.ColumnCount = 5;
+      this.tblMain.RowCount = 11;
       // In the table, labels go in column 1 and editors in column 3, each spanning two columns.
       // Rows 0 to 5 hold the candle and outline settings, and rows 7 to 10 hold the
       // last-price-line settings.

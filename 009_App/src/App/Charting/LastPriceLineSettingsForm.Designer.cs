@@ -82,6 +82,10 @@ namespace App.Charting
             // tableLayoutPanel1
             // 
             resources.ApplyResources(this.layout, "tableLayoutPanel1");
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-4, rows 0-10)
+            this.layout.ColumnCount = 5;
+            this.layout.RowCount = 11;
             this.layout.Controls.Add(this.labelOne, 1, 7);
             this.layout.Controls.Add(this.lblPriceLineColor, 1, 8);
             this.layout.Controls.Add(this.labelTwo, 1, 9);

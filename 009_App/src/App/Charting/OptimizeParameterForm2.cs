@@ -289,6 +289,10 @@ namespace App.Charting
             // 
             this.optionControls.LayoutPanel.BackColor = TpoPriceStyleEditor.ResolveColor('ρ', 948);
             resources.ApplyResources(this.optionControls.LayoutPanel, VolumeOverlayPanel.DecodeString(1340935593, '\u000F', 8));
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-6, rows 1-10)
+            this.optionControls.LayoutPanel.ColumnCount = 7;
+            this.optionControls.LayoutPanel.RowCount = 11;
             this.optionControls.LayoutPanel.Controls.Add(this.timeFrameLabel, 1, 1);
             this.optionControls.LayoutPanel.Controls.Add(this.optionControls.LabelFirst, 1, 2);
             this.optionControls.LayoutPanel.Controls.Add(this.modeLabel, 1, 3);

@@ -74,6 +74,10 @@ namespace App.Charting
             // tableLayoutPanel
             // 
             resources.ApplyResources(this.tableLayoutPanel, "tableLayoutPanel");
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 0-3, rows 0-8)
+            this.tableLayoutPanel.ColumnCount = 4;
+            this.tableLayoutPanel.RowCount = 9;
             this.tableLayoutPanel.Controls.Add(this.options.TitleLabel, 0, 0);
             this.tableLayoutPanel.Controls.Add(this.options.ValueLabel, 0, 5);
             this.tableLayoutPanel.Controls.Add(this.options.LinesInput, 2, 0);

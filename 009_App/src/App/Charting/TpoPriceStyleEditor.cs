@@ -556,6 +556,12 @@ namespace App.Charting
             this.controls.panel.Style.GradientAngle = 90;
 
             resources.ApplyResources(this.tableLayoutMain, VolumeOverlayPanel.DecodeString(1340935588, 'ú', 5));
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-6, rows 1-15); the constructor collapses
+            // row 12 by its row style's height, so rows 0-12 get styles (12 Absolute, the others their controls' size)
+            this.tableLayoutMain.ColumnCount = 7;
+            this.tableLayoutMain.RowCount = 16;
+            for (int row = 0; row <= 12; row++) this.tableLayoutMain.RowStyles.Add(row == 12 ? new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F) : new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutMain.Controls.Add(this.lblPriceMode, 1, 1);
             this.tableLayoutMain.Controls.Add(this.controls.titleLabel, 1, 2);
             this.tableLayoutMain.Controls.Add(this.controls.subtitleLabel, 1, 3);
@@ -666,6 +672,10 @@ namespace App.Charting
 
             resources.ApplyResources(this.tableLayoutColors, miraFen.Resources.ctlChartRibbon.DecodeString(5, 1405175780, typeof(ChartSeriesStyle)));
             this.tableLayoutMain.SetColumnSpan(this.tableLayoutColors, 6);
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 0-5, rows 0-4)
+            this.tableLayoutColors.ColumnCount = 6;
+            this.tableLayoutColors.RowCount = 5;
             this.tableLayoutColors.Controls.Add(this.VolumeColorPicker, 5, 2);
             this.tableLayoutColors.Controls.Add(this.controls.showLegendCheckBox, 4, 2);
             this.tableLayoutColors.Controls.Add(this.LabelThree, 3, 2);

@@ -434,6 +434,10 @@ namespace App.Charting
             // 
             this.ContentLayout.BackColor = TpoPriceStyleEditor.ResolveColor('˾', 651);
             resources.ApplyResources(this.ContentLayout, VolumeOverlayPanel.DecodeString(1340935596, '\u0011', 5));
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-4, rows 1-5)
+            this.ContentLayout.ColumnCount = 5;
+            this.ContentLayout.RowCount = 6;
             this.ContentLayout.Controls.Add(this.SettingsGrid, 1, 1);
             this.ContentLayout.Controls.Add(this.tpoControls.HeaderLabel, 1, 2);
             this.ContentLayout.Controls.Add(this.toggleLabel, 1, 3);

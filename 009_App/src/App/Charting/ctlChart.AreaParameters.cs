@@ -41,8 +41,7 @@ namespace App.Charting
         {
             InitializeComponent();
 
-            // The panel edits the price style with numeric value 15 in PriceStyleEnum.
-            SetPriceStyle((PriceStyleEnum)15);
+            SetPriceStyle(PriceStyleEnum.psArea);
             //.............................................................
 
             cboLineStyle.Items.Clear();
@@ -346,6 +345,10 @@ namespace App.Charting
             // tableLayoutPanel1
             // 
             resources.ApplyResources(tableLayoutPanel1, "");
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-4, rows 0-8)
+            tableLayoutPanel1.ColumnCount = 5;
+            tableLayoutPanel1.RowCount = 9;
             tableLayoutPanel1.Controls         . Add(label10, 1, 0);
             tableLayoutPanel1.Controls         . Add(label9, 1, 1);
             tableLayoutPanel1.Controls         . Add(label7, 1, 2);

@@ -402,6 +402,10 @@ namespace App.Charting
             // layoutPanel
             // 
             resources.ApplyResources(this.layoutPanel, "layoutPanel");
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-4, rows 0-9)
+            this.layoutPanel.ColumnCount = 5;
+            this.layoutPanel.RowCount = 10;
             this.layoutPanel.Controls.Add(this.drawingModeLabel, 1, 0);
             this.layoutPanel.Controls.Add(this.lineColorLabel, 1, 1);
             this.layoutPanel.Controls.Add(this.upColorLabel, 1, 2);

@@ -9,7 +9,6 @@ namespace StockChartDX.PriceStyles.Settings.Interfaces
         BarWidth,
         DeltaColoredTransparency,
         DeltaColoredBarWidth,
-        TextOnly,
-        Aggressive = Transparency
+        TextOnly
     }
 }
