@@ -23,6 +23,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
+	using galdaLio.Analysis;
 	internal sealed partial class BloombergImportForm : MetroForm
 	{
 		/// <summary>

@@ -13,7 +13,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class ExposureChartControl : AbstractPartControl
     {
-        private sealed partial class ClosureScope
+        internal sealed partial class ClosureScope
         {
             internal void OnTaskCompleted(Task task)
             {
@@ -74,7 +74,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class RateCalculator
+        internal sealed class RateCalculator
         {
             public double Rate;
 

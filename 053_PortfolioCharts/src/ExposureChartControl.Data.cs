@@ -12,7 +12,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class ExposureChartControl : AbstractPartControl
     {
-        private sealed partial class ClosureScope
+        internal sealed partial class ClosureScope
         {
             /// <summary>
             /// Rebuilds the four per-underlying series and their totals from every strategy's

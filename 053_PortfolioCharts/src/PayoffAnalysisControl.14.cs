@@ -15,6 +15,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
+    using galdaLio.Analysis;
     internal sealed partial class PayoffAnalysisControl : UserControl
     {
         private readonly HandleRef ChartHandle;
@@ -133,7 +134,7 @@ namespace PortfolioCharts
             // Spot is the default axis until a caller sets AxisInput.
             this.chartHost.AxisInput = Chart3DAxisInput.Spot;
 
-            this.BuildLayout();
+            this.InitializeComponent();
             ChartHelper.ApplyDefaultStyle<Control>(this, 'Ŝ', 381);
             if (!this.IsHandleCreated)
             {

@@ -29,13 +29,13 @@ namespace PortfolioCharts
 		{
 			public System.Collections.Generic.List<galdaLio.AnalysisPointData> Points;
 
-			public galdaLio.PayoffRange CurrentRange;
+			public galdaLio.Analysis.PayoffRange CurrentRange;
 
-			public galdaLio.PayoffRange BaseRange;
+			public galdaLio.Analysis.PayoffRange BaseRange;
 
-			public galdaLio.InputParameterType ParameterType;
+			public galdaLio.Analysis.InputParameterType ParameterType;
 
-			public galdaLio.InputParameterType InitialParameterType;
+			public galdaLio.Analysis.InputParameterType InitialParameterType;
 
 			public Dictionary<string, List<galdaLio.AnalysisPointData>> PointsByStrategy;
 
@@ -51,7 +51,7 @@ namespace PortfolioCharts
 			{
 				// A new snapshot starts on DaysForward as its initial parameter type;
 				// ParameterType itself keeps its default until assigned.
-				InitialParameterType = galdaLio.InputParameterType.DaysForward;
+				InitialParameterType = galdaLio.Analysis.InputParameterType.DaysForward;
 				// Starts empty rather than null, so readers can look up or enumerate strategies
 				// without a null check.
 				PointsByStrategy = new Dictionary<string, List<galdaLio.AnalysisPointData>>();

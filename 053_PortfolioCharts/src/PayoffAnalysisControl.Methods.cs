@@ -19,9 +19,9 @@ namespace PortfolioCharts
         /// </summary>
         private void OnCancelClicked(object sender, EventArgs e)
         {
-            this.actionButton.Text = "Close";
-            this.actionButton.Enabled = false;
-            this.chartSettings.Cancellation?.Cancel();
+            this.chartHost.ActionButton.Text = "Close";
+            this.chartHost.ActionButton.Enabled = false;
+            this.cancelSource?.Cancel();
         }
 
         #region Methods
@@ -37,19 +37,19 @@ namespace PortfolioCharts
             AnalysisState state = new AnalysisState();
             state.Owner = this;
 
-            if (this.PrimaryInput == null)
+            if (this.SelectedOption == null)
             {
                 return;
             }
 
-            if (this.SecondaryInput == null)
+            if (this.OptionInput == null)
             {
                 return;
             }
 
             // The busy flag is claimed only after the null-input checks. Those early returns
             // happen before the try block, so they must not leave the flag set.
-            if (!StateCodeAttribute.AcquireFlag(this.isBusy, false, true, '˶', 740))
+            if (!StateCodeAttribute.AcquireFlag(this.chartHost.IsRunning, false, true, '˶', 740))
             {
                 return;
             }
@@ -68,21 +68,21 @@ namespace PortfolioCharts
                 this.superGrid.PrimaryGrid.Rows.Clear();
                 this.superGrid.PrimaryGrid.Columns.Clear();
 
-                if (this.portfolio == null)
+                if (this.Portfolio == null)
                 {
                     return;
                 }
 
-                if (this.portfolio.Strategies == null)
+                if (this.Portfolio.Strategies == null)
                 {
                     return;
                 }
 
                 // The strategies are copied into a new dictionary, so the background task iterates
                 // its own collection and not the live portfolio's.
-                state.Contexts = new Dictionary<string, StrategyContext>((IDictionary<string, StrategyContext>)this.portfolio.Strategies);
-                state.Results.primaryInput = HedgeSettingsPanel.GetInputParameterType(this.PrimaryInput, '¤', '\u0083');
-                state.Results.secondaryInput = HedgeSettingsPanel.GetInputParameterType(this.SecondaryInput, '͂', 'ͥ');
+                state.Contexts = new Dictionary<string, StrategyContext>((IDictionary<string, StrategyContext>)this.Portfolio.Strategies);
+                state.Results.primaryInput = HedgeSettingsPanel.GetInputParameterType(this.SelectedOption, '¤', '\u0083');
+                state.Results.secondaryInput = HedgeSettingsPanel.GetInputParameterType(this.OptionInput, '͂', 'ͥ');
 
                 // Both axes must be different parameters. If they were the same, the second switch
                 // would overwrite the range object that the first switch had just filled.
@@ -112,107 +112,107 @@ namespace PortfolioCharts
                 // Every parameter gets a single-step default range. The dimensions that are not
                 // analysed then stay fixed at one point, while the two chosen dimensions overwrite
                 // their own range below.
-                this.payoffRange = new PayoffRange();
-                ItemPickerForm.SetDefaultValue(this.payoffRange, 0d, 'Ķ', 'Ĳ');
-                this.payoffRange.NumSteps = 1;
-                this.payoffRange.IsPercentage = true;
+                this.chartHost.PrimaryPayoffRange = new PayoffRange();
+                ItemPickerForm.SetDefaultValue(this.chartHost.PrimaryPayoffRange, 0d, 'Ķ', 'Ĳ');
+                this.chartHost.PrimaryPayoffRange.NumSteps = 1;
+                this.chartHost.PrimaryPayoffRange.IsPercentage = true;
 
-                this.BaselineRange = new PayoffRange();
+                this.chartHost.SecondaryPayoffRange = new PayoffRange();
                 DateTime day = JsonNetSerializer.NormalizeDate(ref startDate, 809, 816);
-                ItemPickerForm.SetDefaultValue(this.BaselineRange, ctlCommitmentPieChart.GetDateValue(ref day, 'ː', 656), 'İ', 'Ĵ');
-                this.BaselineRange.NumSteps = 1;
+                ItemPickerForm.SetDefaultValue(this.chartHost.SecondaryPayoffRange, ctlCommitmentPieChart.GetDateValue(ref day, 'ː', 656), 'İ', 'Ĵ');
+                this.chartHost.SecondaryPayoffRange.NumSteps = 1;
 
-                this.combinedPayoffRange = new PayoffRange();
-                ItemPickerForm.SetDefaultValue(this.combinedPayoffRange, 0d, 'ϱ', 'ϵ');
-                this.combinedPayoffRange.NumSteps = 1;
+                this.currentPayoff = new PayoffRange();
+                ItemPickerForm.SetDefaultValue(this.currentPayoff, 0d, 'ϱ', 'ϵ');
+                this.currentPayoff.NumSteps = 1;
 
                 PayoffRange rateRange = new PayoffRange();
                 ItemPickerForm.SetDefaultValue(rateRange, 0d, 'ˊ', 'ˎ');
                 rateRange.NumSteps = 1;
-                this.chartSettings.PayoffRange = rateRange;
+                this.chartHost.TertiaryPayoffRange = rateRange;
 
                 switch (state.Results.primaryInput)
                 {
                     case InputParameterType.UnderlyingPrice:
-                        this.payoffRange.MinValue = firstMin;
-                        this.payoffRange.MaxValue = firstMax;
-                        this.payoffRange.NumSteps = firstSteps;
-                        state.Results.payoffRange = this.payoffRange;
+                        this.chartHost.PrimaryPayoffRange.MinValue = firstMin;
+                        this.chartHost.PrimaryPayoffRange.MaxValue = firstMax;
+                        this.chartHost.PrimaryPayoffRange.NumSteps = firstSteps;
+                        state.Results.payoffRange = this.chartHost.PrimaryPayoffRange;
                         break;
 
                     case InputParameterType.AnalisysDate:
-                        this.BaselineRange.MinValue = firstMin;
-                        this.BaselineRange.MaxValue = firstMax;
-                        this.BaselineRange.NumSteps = firstSteps;
-                        state.Results.payoffRange = this.BaselineRange;
+                        this.chartHost.SecondaryPayoffRange.MinValue = firstMin;
+                        this.chartHost.SecondaryPayoffRange.MaxValue = firstMax;
+                        this.chartHost.SecondaryPayoffRange.NumSteps = firstSteps;
+                        state.Results.payoffRange = this.chartHost.SecondaryPayoffRange;
                         // Time ranges also need the Monte Carlo day settings applied. This happens
                         // whenever TIME is picked, on either axis.
                         this.ApplyMontecarloDays();
                         break;
 
                     case InputParameterType.Volatility:
-                        this.combinedPayoffRange.MinValue = firstMin;
-                        this.combinedPayoffRange.MaxValue = firstMax;
-                        this.combinedPayoffRange.NumSteps = firstSteps;
-                        state.Results.payoffRange = this.combinedPayoffRange;
+                        this.currentPayoff.MinValue = firstMin;
+                        this.currentPayoff.MaxValue = firstMax;
+                        this.currentPayoff.NumSteps = firstSteps;
+                        state.Results.payoffRange = this.currentPayoff;
                         break;
 
                     case InputParameterType.RiskFreeRate:
-                        this.chartSettings.PayoffRange.MinValue = firstMin;
-                        this.chartSettings.PayoffRange.MaxValue = firstMax;
-                        this.chartSettings.PayoffRange.NumSteps = firstSteps;
-                        state.Results.payoffRange = this.chartSettings.PayoffRange;
+                        this.chartHost.TertiaryPayoffRange.MinValue = firstMin;
+                        this.chartHost.TertiaryPayoffRange.MaxValue = firstMax;
+                        this.chartHost.TertiaryPayoffRange.NumSteps = firstSteps;
+                        state.Results.payoffRange = this.chartHost.TertiaryPayoffRange;
                         break;
                 }
 
                 switch (state.Results.secondaryInput)
                 {
                     case InputParameterType.UnderlyingPrice:
-                        this.payoffRange.MinValue = secondMin;
-                        this.payoffRange.MaxValue = secondMax;
-                        this.payoffRange.NumSteps = secondSteps;
-                        state.Results.secondaryRange = this.payoffRange;
+                        this.chartHost.PrimaryPayoffRange.MinValue = secondMin;
+                        this.chartHost.PrimaryPayoffRange.MaxValue = secondMax;
+                        this.chartHost.PrimaryPayoffRange.NumSteps = secondSteps;
+                        state.Results.secondaryRange = this.chartHost.PrimaryPayoffRange;
                         break;
 
                     case InputParameterType.AnalisysDate:
-                        this.BaselineRange.MinValue = secondMin;
-                        this.BaselineRange.MaxValue = secondMax;
-                        this.BaselineRange.NumSteps = secondSteps;
-                        state.Results.secondaryRange = this.BaselineRange;
+                        this.chartHost.SecondaryPayoffRange.MinValue = secondMin;
+                        this.chartHost.SecondaryPayoffRange.MaxValue = secondMax;
+                        this.chartHost.SecondaryPayoffRange.NumSteps = secondSteps;
+                        state.Results.secondaryRange = this.chartHost.SecondaryPayoffRange;
                         this.ApplyMontecarloDays();
                         break;
 
                     case InputParameterType.Volatility:
-                        this.combinedPayoffRange.MinValue = secondMin;
-                        this.combinedPayoffRange.MaxValue = secondMax;
-                        this.combinedPayoffRange.NumSteps = secondSteps;
-                        state.Results.secondaryRange = this.combinedPayoffRange;
+                        this.currentPayoff.MinValue = secondMin;
+                        this.currentPayoff.MaxValue = secondMax;
+                        this.currentPayoff.NumSteps = secondSteps;
+                        state.Results.secondaryRange = this.currentPayoff;
                         break;
 
                     case InputParameterType.RiskFreeRate:
-                        this.chartSettings.PayoffRange.MinValue = secondMin;
-                        this.chartSettings.PayoffRange.MaxValue = secondMax;
-                        this.chartSettings.PayoffRange.NumSteps = secondSteps;
-                        state.Results.secondaryRange = this.chartSettings.PayoffRange;
+                        this.chartHost.TertiaryPayoffRange.MinValue = secondMin;
+                        this.chartHost.TertiaryPayoffRange.MaxValue = secondMax;
+                        this.chartHost.TertiaryPayoffRange.NumSteps = secondSteps;
+                        state.Results.secondaryRange = this.chartHost.TertiaryPayoffRange;
                         break;
                 }
 
-                this.chartSettings.OptionInputs.Clear();
-                this.chartSettings.SecondaryOptionInputs.Clear();
-                this.chartSettings.PayoffRanges.Clear();
+                this.optionInputsByName.Clear();
+                this.optionInputCache.Clear();
+                this.payoffRanges.Clear();
                 // A fresh token source is created for each run. OnCancelClicked and
                 // ApplyParameters both read this instance, so it must be set before the task
                 // starts.
-                this.chartSettings.Cancellation = new CancellationTokenSource();
-                this.actionButton.Text = "Cancel";
-                this.actionButton.Enabled = true;
-                this.actionButton.Visible = true;
-                this.progressBar.Value = 0;
+                this.cancelSource = new CancellationTokenSource();
+                this.chartHost.ActionButton.Text = "Cancel";
+                this.chartHost.ActionButton.Enabled = true;
+                this.chartHost.ActionButton.Visible = true;
+                this.chartHost.ProgressBar.Value = 0;
                 // The maximum is one step more than the number of strategies. For example, 4
                 // strategies give a maximum of 5.
-                this.progressBar.Maximum = state.Contexts.Count + 1;
-                this.chartSettings.SubtitleLabel.Text = string.Empty;
-                this.controlPanel.Visible = true;
+                this.chartHost.ProgressBar.Maximum = state.Contexts.Count + 1;
+                this.chartHost.StatusLabel.Text = string.Empty;
+                this.chartPanel.Visible = true;
                 aborted = false;
             }
             catch (Exception exc)
@@ -223,7 +223,7 @@ namespace PortfolioCharts
             {
                 if (aborted)
                 {
-                    this.isBusy.Value = false;
+                    this.chartHost.IsRunning.Value = false;
                 }
             }
 
@@ -270,17 +270,17 @@ namespace PortfolioCharts
 
                 // Results from a cancelled run are dropped rather than shown, even if some points
                 // were computed.
-                if (ctlGreeksHistogram.IsCancelled(this.chartSettings.Cancellation, 878, 'ͯ'))
+                if (ctlGreeksHistogram.IsCancelled(this.cancelSource, 878, 'ͯ'))
                 {
                     return;
                 }
 
-                this.chartSettings.PrimaryInput = new OptionEvaluatorInput(this.PrimaryInput);
-                this.chartSettings.SecondaryInput = new OptionEvaluatorInput(this.SecondaryInput);
+                this.optionInput = new OptionEvaluatorInput(this.SelectedOption);
+                this.chartHost.EvaluatorInput = new OptionEvaluatorInput(this.OptionInput);
                 this.analysisPoints = inputs.points;
                 // The cast fails with an exception if pointsBySeries is not a Dictionary. That
                 // exception is logged by the catch block below.
-                this.chartSettings.AnalysisPoints = (Dictionary<string, List<AnalysisPointData>>)inputs.pointsBySeries;
+                this.chartHost.AnalysisPointsByKey = (Dictionary<string, List<AnalysisPointData>>)inputs.pointsBySeries;
                 this.ConfigureSecondaryAxis(inputs.secondaryRange, inputs.secondaryInput);
                 this.PopulateGrid(inputs.payoffRange, inputs.points, inputs.primaryInput, inputs.secondaryInput);
             }
@@ -290,8 +290,8 @@ namespace PortfolioCharts
             }
             finally
             {
-                this.isBusy.Value = false;
-                this.controlPanel.Visible = false;
+                this.chartHost.IsRunning.Value = false;
+                this.chartPanel.Visible = false;
             }
         }
 

@@ -181,14 +181,14 @@ namespace PortfolioCharts
 				{
 					return null;
 				}
-				return analysis.PrimaryInput;
+				return analysis.SelectedOption;
 			}
 			set
 			{
 				PayoffAnalysisControl analysis = this.analysisControl;
 				if (analysis != null)
 				{
-					analysis.PrimaryInput = value;
+					analysis.SelectedOption = value;
 				}
 			}
 		}
@@ -204,14 +204,14 @@ namespace PortfolioCharts
 				{
 					return null;
 				}
-				return analysis.SecondaryInput;
+				return analysis.OptionInput;
 			}
 			set
 			{
 				PayoffAnalysisControl analysis = this.analysisControl;
 				if (analysis != null)
 				{
-					analysis.SecondaryInput = value;
+					analysis.OptionInput = value;
 				}
 			}
 		}
@@ -307,7 +307,7 @@ namespace PortfolioCharts
 					{
 						return;
 					}
-					analysis.ChartFont = this.fontData;
+					analysis.FontSettings = this.fontData;
 					// The axis input is applied only to the analysis control; the chart control
 					// gets only the font.
 					this.analysisControl.AxisInput = dialog.AxisInput;
@@ -496,7 +496,7 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			analysis.ChartFont = this.fontData;
+			analysis.FontSettings = this.fontData;
 		}
 
 		/// <summary>

@@ -2,7 +2,6 @@ using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using IxroLio.Portfolio.Resources;
-using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.Strategy;
 using System;
 using System.ComponentModel;

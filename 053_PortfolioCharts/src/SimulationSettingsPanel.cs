@@ -312,7 +312,7 @@ namespace PortfolioCharts
 			controlSet.LimitInput.ButtonCustom2.Tooltip = componentResourceManager.GetString(BloombergSecurityImporter.DecodeString('\0', 790973471, null, 5));
 			controlSet.LimitInput.ButtonDropDown.DisplayPosition = (int)componentResourceManager.GetObject(ChartElementHelper.DecodeString(14, 8, typeof(ChartPartControl7), 27352761));
 			controlSet.LimitInput.ButtonDropDown.Image = (Image)componentResourceManager.GetObject(ChartPartControl3.DecodeString(5, typeof(CommitmentPieChartPart.RefreshWorker), typeof(PortfolioChartControl.PriceOffsets), 1105044500));
-			controlSet.LimitInput.ButtonDropDown.Text = componentResourceManager.GetString(ChartPartControl2.DecodeString(7, 1813050759, typeof(ctlViewHistoryMesh.DelegateCache), 12L));
+			controlSet.LimitInput.ButtonDropDown.Text = componentResourceManager.GetString(ChartPartControl2.DecodeString(7, 1813050759, typeof(ctlViewHistoryMesh.StrategyFilters), 12L));
 			controlSet.LimitInput.ButtonDropDown.Tooltip = componentResourceManager.GetString(ChartPartControl4.DecodeString(8, null, 1202621462, null));
 			controlSet.LimitInput.ButtonFreeText.DisplayPosition = (int)componentResourceManager.GetObject(ctlGreeksHistogram.DecodeString(null, 1713408363, 2, 0));
 			controlSet.LimitInput.ButtonFreeText.Image = (Image)componentResourceManager.GetObject(ChartElementHelper.DecodeString(2, 0, typeof(ctlViewHistoryMesh.MeshState), 27352789));
