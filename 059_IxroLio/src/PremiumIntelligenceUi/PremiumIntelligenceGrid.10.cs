@@ -90,7 +90,7 @@ namespace PremiumIntelligenceUi
         /// Holds the inputs for one filter-and-sort pass. ApplyFilterSort builds a lazy query, so
         /// nothing is evaluated until ToList runs inside the lock.
         /// </summary>
-        private sealed class FilterSortClosure
+        internal sealed class FilterSortClosure
         {
             public List<PIEntry> Entries;
             public PremiumIntelligenceGrid Owner;
@@ -105,17 +105,17 @@ namespace PremiumIntelligenceUi
                 IEnumerable<PIEntry> entries = Entries;
                 // Each optional filter is added only when its selection has a value, so an unset
                 // series, moneyness or signal leaves every entry in.
-                if (Owner.calculatorState.Ⴗ.HasValue)
+                if (Owner.SelectedOptionSeries.HasValue)
                 {
                     // The predicate delegate is created once and cached in its field, so later
                     // passes on this same closure reuse it instead of allocating again.
                     entries = entries.Where(SeriesPredicate ?? (SeriesPredicate = MatchesSeries));
                 }
-                if (Owner.calculatorState.Ⴄ.HasValue)
+                if (Owner.SelectedMoneyness.HasValue)
                 {
                     entries = entries.Where(MoneynessPredicate ?? (MoneynessPredicate = MatchesMoneyness));
                 }
-                if (Owner.selectedSignal.HasValue)
+                if (Owner.PremiumSignal.HasValue)
                 {
                     entries = entries.Where(SignalPredicate ?? (SignalPredicate = MatchesSignal));
                 }
@@ -171,22 +171,22 @@ namespace PremiumIntelligenceUi
                 }
                 // The grid is notified by a posted message rather than a direct call, so the
                 // refresh runs later on the thread that owns that window.
-                beeUI.UIExtensions.PostMessage(Owner.calculatorState.Ⴀ, 1026u);
+                beeUI.UIExtensions.PostMessage(Owner.calculatorState.handleReference, 1026u, IntPtr.Zero, IntPtr.Zero);
             }
 
             internal bool MatchesSeries(PIEntry entry)
             {
-                return entry.Series == Owner.calculatorState.Ⴗ.Value;
+                return entry.Series == Owner.SelectedOptionSeries.Value;
             }
 
             internal bool MatchesMoneyness(PIEntry entry)
             {
-                return entry.Moneyness == Owner.calculatorState.Ⴄ.Value;
+                return entry.Moneyness == Owner.SelectedMoneyness.Value;
             }
 
             internal bool MatchesSignal(PIEntry entry)
             {
-                return entry.Signal == Owner.selectedSignal.Value;
+                return entry.Signal == Owner.PremiumSignal.Value;
             }
         }
 

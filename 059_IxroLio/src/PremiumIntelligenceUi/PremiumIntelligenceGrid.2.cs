@@ -29,7 +29,7 @@ namespace PremiumIntelligenceUi
                     // differ only in alignment, text, cell type and visibility. The texts
                     // alignment is left for the first four columns and the last one, and right for
                     // the rest.
-                    columnID = ColumnId.Column0,
+                    columnID = ColumnId.Column00,
                     AutoSize = true,
                     Alignment = Alignment.MiddleLeft,
                     HeaderText = ProbabilityMapCalculator.DecodeString(438895537, null, 0, null),
@@ -39,7 +39,7 @@ namespace PremiumIntelligenceUi
 
                 new GenericColumnTag
                 {
-                    columnID = ColumnId.Column1,
+                    columnID = ColumnId.Column01,
                     AutoSize = true,
                     Alignment = Alignment.MiddleLeft,
                     HeaderText = PremiumIntelligenceData.LookupString(18, 5, 2000925228),
@@ -49,7 +49,7 @@ namespace PremiumIntelligenceUi
 
                 new GenericColumnTag
                 {
-                    columnID = ColumnId.Column2,
+                    columnID = ColumnId.Column02,
                     AutoSize = true,
                     Alignment = Alignment.MiddleLeft,
                     HeaderText = SymbolGridControl.DecodeString(151282082, 8, 5),
@@ -59,7 +59,7 @@ namespace PremiumIntelligenceUi
 
                 new GenericColumnTag
                 {
-                    columnID = ColumnId.Column3,
+                    columnID = ColumnId.Column03,
                     AutoSize = true,
                     Alignment = Alignment.MiddleLeft,
                     HeaderText = ProbabilityMapCalculator.DecodeString(438895521, null, 3, null),
@@ -69,7 +69,7 @@ namespace PremiumIntelligenceUi
 
                 new GenericColumnTag
                 {
-                    columnID = ColumnId.Column4,
+                    columnID = ColumnId.Column04,
                     AutoSize = true,
                     Alignment = Alignment.MiddleRight,
                     HeaderText = PremiumIntelligenceData.LookupString(9, 3, 2000925242),
@@ -79,7 +79,7 @@ namespace PremiumIntelligenceUi
 
                 new GenericColumnTag
                 {
-                    columnID = ColumnId.Column5,
+                    columnID = ColumnId.Column05,
                     AutoSize = true,
                     Alignment = Alignment.MiddleRight,
                     HeaderText = SymbolGridControl.DecodeString(151282099, 0, 15),
@@ -89,7 +89,7 @@ namespace PremiumIntelligenceUi
 
                 new GenericColumnTag
                 {
-                    columnID = ColumnId.Column6,
+                    columnID = ColumnId.Column06,
                     AutoSize = true,
                     Alignment = Alignment.MiddleRight,
                     HeaderText = ProbabilityMapCalculator.DecodeString(438895531, null, 0, null),
@@ -99,7 +99,7 @@ namespace PremiumIntelligenceUi
 
                 new GenericColumnTag
                 {
-                    columnID = ColumnId.Column7,
+                    columnID = ColumnId.Column07,
                     AutoSize = true,
                     Alignment = Alignment.MiddleRight,
                     HeaderText = PremiumIntelligenceData.LookupString(9, 7, 2000925383),
@@ -109,7 +109,7 @@ namespace PremiumIntelligenceUi
 
                 new GenericColumnTag
                 {
-                    columnID = ColumnId.Column8,
+                    columnID = ColumnId.Column08,
                     AutoSize = true,
                     Alignment = Alignment.MiddleRight,
                     HeaderText = SymbolGridControl.DecodeString(151281957, 3, 11),
@@ -120,7 +120,7 @@ namespace PremiumIntelligenceUi
 
                 new GenericColumnTag
                 {
-                    columnID = ColumnId.Column9,
+                    columnID = ColumnId.Column09,
                     AutoSize = true,
                     Alignment = Alignment.MiddleRight,
                     HeaderText = ctlMontecarlo.GetCachedString(7, 9, 300327876),

@@ -59,8 +59,8 @@ namespace PremiumIntelligenceUi
 				hasGroups = groups.Count > 0;
 			}
 
-			this.calculatorState.secondaryMenuItem.Visible = hasGroups;
-			this.calculatorState.menuSeparator.Visible = hasGroups;
+			this.calculatorState.SecondMenuItem.Visible = hasGroups;
+			this.calculatorState.MenuSeparator.Visible = hasGroups;
 		}
 
 		/// <summary>
@@ -120,7 +120,7 @@ namespace PremiumIntelligenceUi
 
 			foreach (ColumnId columnId in d)
 			{
-				if (this.RootCategory.Childs.Contains(columnId))
+				if (RootCategory.Childs.Contains(columnId))
 				{
 					continue;
 				}

@@ -27,7 +27,7 @@ namespace PremiumIntelligenceUi
         private void StopTimerAndNotify(object state)
         {
             calculatorState.refreshTimer?.Change(Timeout.Infinite, Timeout.Infinite);
-            UIExtensions.PostMessage(calculatorState.handleReference, 0x401u);
+            UIExtensions.PostMessage(calculatorState.handleReference, 0x401u, IntPtr.Zero, IntPtr.Zero);
         }
         
         private void SaveStrategyFile(PIEntry entry, int index)
@@ -42,10 +42,10 @@ namespace PremiumIntelligenceUi
                 if (entry.OptionSymbol == null)
                     return;
                 strategy = new StrategyContext();
-                var underlying = entry.Underlying.DataFeed.CreateUnderlying(entry.Underlying) as Underlying;
+                var underlying = StrategyContext.CreateUnderlying(AvailableDataFeeds.GetBySymbolSelection(entry.Underlying), entry.Underlying);
                 if (underlying is null)
                     return;
-                strategy.AddUnderlying(underlying);
+                strategy.AddSecurity(underlying);
                 if (entry.ChainElement is null)
                 {
                     // Fallback lookup when the entry carries no chain element; the regular expiry
@@ -62,7 +62,7 @@ namespace PremiumIntelligenceUi
                     if (entry.ChainElement is null)
                         return;
                 }
-                Option option = strategy.CreateOrAddOption(underlying, entry.ChainElement, true, false);
+                Option option = strategy.AddOption(underlying, entry.ChainElement, true, false);
                 if (option is null)
                     return;
                 option.Bid = entry.Bid;
@@ -120,7 +120,7 @@ namespace PremiumIntelligenceUi
             if (files.Count == 1)
                 return files.FirstOrDefault();
             using var frm = new SelectionDialog(files);
-            return frm.ShowDialog() == DialogResult.OK ? frm.SelectedKey() : null;
+            return frm.ShowDialog() == DialogResult.OK ? frm.SelectedKey : null;
         }
         
         private void RaiseAddOptionRequest(string strategyFileName, PIEntry entry)

@@ -46,7 +46,7 @@ namespace PremiumIntelligenceUi
 
             switch (displayColumn)
             {
-                case ColumnId.SkewOptionsNoPipe:
+                case ColumnId.LongScore:
                     {
                         var longScore = premiumIntelligenceEntry.LongScore;
                         // A missing score, or one below 50, leaves the default style untouched;
@@ -57,7 +57,7 @@ namespace PremiumIntelligenceUi
                         // Scores run 0 to 100 and only 50 and up tint the cell; the blend weight
                         // maps 50..100 onto 0..1, so a score of 75 gives (75 - 50) * 2 * 0.01 =
                         // 0.5.
-                        var blendedLongColor = longColor.BlendColors(
+                        var blendedLongColor = calneVo.Extensions.BlendColors(longColor,
                             panelBackgroundColor,
                             (longScore.Value - 50d) * 2d * 0.01,
                             double.NaN);
@@ -85,16 +85,16 @@ namespace PremiumIntelligenceUi
                     }
                     break;
 
-                case ColumnId.SkewSelectedSeries:
+                case ColumnId.Delta:
                     {
-                        var blendedColor = premiumIntelligenceEntry.Series == OptionSeries.Call
+                        var blendedColor = premiumIntelligenceEntry.Series == OptionSeries.CALL
                             ? longColor
                             : HighlightColor;
 
                         // The absolute delta is the blend weight, so a call or put with delta -0.3
                         // or 0.3 gives the same weight; deltas near zero pull the colour toward
                         // the panel text colour.
-                        blendedColor = blendedColor.BlendColors(
+                        blendedColor = calneVo.Extensions.BlendColors(blendedColor,
                             panelTextColor,
                             Math.Abs(premiumIntelligenceEntry.Delta),
                             double.NaN);
@@ -103,7 +103,7 @@ namespace PremiumIntelligenceUi
                     }
                     break;
 
-                case ColumnId.SkewOptionsPipe:
+                case ColumnId.ShortScore:
                     {
                         var shortScore = premiumIntelligenceEntry.ShortScore;
                         if (!shortScore.HasValue || !(shortScore.Value >= 50d))
@@ -111,7 +111,7 @@ namespace PremiumIntelligenceUi
 
                         // Same mapping as the long score: a short score of 90 gives (90 - 50) * 2
                         // * 0.01 = 0.8 toward the highlight colour.
-                        var backgroundColor = HighlightColor.BlendColors(
+                        var backgroundColor = calneVo.Extensions.BlendColors(HighlightColor,
                             panelBackgroundColor,
                             (shortScore.Value - 50d) * 2d * 0.01,
                             double.NaN);

@@ -366,7 +366,7 @@ namespace PremiumIntelligenceUi
 				((SuperGridControl)this.superGrid).CellMouseUp -= GridCellMouseDown;
 				// Handlers are detached before the lists and timer are released, so no grid or
 				// menu event can reach this instance while its state is being torn down.
-				this.calculatorState.secondaryMenuItem.Click -= RefreshSelectedEntry;
+				this.calculatorState.SecondMenuItem.Click -= RefreshSelectedEntry;
 				// The virtual row count is cut to zero before the lists are cleared, so the grid
 				// does not ask LoadVirtualRow for rows that no longer exist.
 				this.superGrid.PrimaryGrid.VirtualRowCount = 0;
@@ -387,8 +387,8 @@ namespace PremiumIntelligenceUi
 				// then cleared.
 				this.calculatorState.refreshTimer?.Dispose();
 				this.calculatorState.refreshTimer = null;
-				this.calculatorState.components?.Dispose();
-				this.calculatorState.components = null;
+				this.calculatorState.Components?.Dispose();
+				this.calculatorState.Components = null;
 			}
 			base.Dispose(disposing);
 		}
