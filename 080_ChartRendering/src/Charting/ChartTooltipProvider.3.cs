@@ -49,7 +49,7 @@ namespace Charting
             base.Chart.indexList.AddRange(new int[barCount]);
 
             float nextLeft = 0f;
-            float labelWidth = base.Chart.plotWidth - base.Chart.rightPadding - base.Chart.CandleWidth;
+            float labelWidth = base.Chart.plotWidth - base.Chart.rightPadding - base.Chart.ChartMargin;
 
             object styleResolved = GetTpoParameters();
             if (!(styleResolved is TPOParameters))
@@ -65,10 +65,10 @@ namespace Charting
                 labelWidth -= nextLeft;
             }
 
-            // Each column gets an equal share of the width left after one candle width, split over
-            // minBars and floored to whole pixels. For example, 600 px with minBars 5 and
-            // CandleWidth 10 gives (600 - 10) / 5 = 118.
-            int columnWidth = (int)PriceStyleEnumExtensions.FloorValue((labelWidth - base.Chart.CandleWidth) / base.Chart.minBars, 432, 385);
+            // Each column gets an equal share of the width left after one margin, split over the
+            // visible profiles and floored to whole pixels, as the profiles are laid out. For
+            // example, 600 px with 5 profiles and a margin of 10 gives (600 - 10) / 5 = 118.
+            int columnWidth = (int)PriceStyleEnumExtensions.FloorValue((labelWidth - base.Chart.ChartMargin) / base.Chart.VisibleProfileCount, 432, 385);
 
             int labelIndex = 0;
             float columnLeft = nextLeft;

@@ -14,7 +14,7 @@ namespace Charting
             // from the previous pointer position.
             DetailItem = null;
             PlotBox noBox = null;
-            this.Layout.Current = noBox;
+            this.Layout.Target = noBox;
             StockChartDX.TPOParameters parameters = GetTpoParameters() as StockChartDX.TPOParameters;
             if (parameters == null)
                 return false;
@@ -30,7 +30,7 @@ namespace Charting
                 return false;
             if (f.x < 0)
                 return false;
-            if (f.x > base.Chart.ChartWidth)
+            if (f.x > base.Chart.PlotWidth)
                 return false;
             float height = (float)(this.Owner.GetHost().Bottom - this.Owner.GetHost().Top);
             if (f.y < 0)
@@ -39,10 +39,10 @@ namespace Charting
                 return false;
             // This hit test also writes back to the chart: a negative scroll position is clamped
             // to zero.
-            if (base.Chart.ScrollPosition < 0)
-                base.Chart.ScrollPosition = 0;
+            if (base.Chart.ScrollOffset < 0)
+                base.Chart.ScrollOffset = 0;
             float left = 0f;
-            float available = base.Chart.ChartWidth - base.Chart.LeftAxisWidth - base.Chart.RightAxisWidth;
+            float available = base.Chart.PlotWidth - base.Chart.PriceAxisWidth - base.Chart.ChartMargin;
             // When the info panel is shown with a valid title rectangle, columns start 4 pixels
             // right of it, and the width they can use shrinks by the same amount.
             if (parameters.InfoPanel)
@@ -53,9 +53,9 @@ namespace Charting
                     available -= left;
                 }
             }
-            // Every column gets the same whole-pixel width. For example, 800 available, a right
-            // axis of 60 and 37 columns give 740 / 37 = 20 pixels per column.
-            int columnWidth = (int)StockChartDX.PriceStyleEnumExtensions.FloorValue((available - base.Chart.RightAxisWidth) / base.Chart.ColumnCount, 561, 512);
+            // Every column gets the same whole-pixel width. For example, 800 available, a margin
+            // of 60 and 37 profiles give 740 / 37 = 20 pixels per column.
+            int columnWidth = (int)StockChartDX.PriceStyleEnumExtensions.FloorValue((available - base.Chart.ChartMargin) / base.Chart.VisibleProfileCount, 561, 512);
             float columnLeft = left;
             PageCache2 hitItem = null;
             // Columns are laid out left to right in the order of items. Both edges are inclusive,
@@ -102,39 +102,39 @@ namespace Charting
             // The column is kept even when no box is under the pointer. The detail text then fills
             // in only the column-level lines and pads the box-level ones.
             DetailItem = hitItem;
-            this.Layout.Current = hitBox;
+            this.Layout.Target = hitBox;
 
             // The title text and the detail text are read side by side, line for line. Each block
             // in the detail text must therefore produce the same number of lines whatever the hit
             // state, which is why the else branches pad with blank lines.
             StringBuilder sd = new StringBuilder();
             sd.AppendLine();
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(3, null, 1181158623));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(3, null, 1181158623));
             sd.AppendLine(DrawingTool.DecodeString(6, 882102235, 6));
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(6, null, 1181158595));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(6, null, 1181158595));
             sd.AppendLine(DrawingTool.DecodeString(12, 882102209, 5));
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(2, null, 1181158605));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(2, null, 1181158605));
             sd.AppendLine(DrawingTool.DecodeString(8, 882102216, 7));
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(1, null, 1181158577));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(1, null, 1181158577));
             sd.AppendLine(DrawingTool.DecodeString(2, 882102261, 3));
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(5, null, 1181158591));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(5, null, 1181158591));
             sd.AppendLine(DrawingTool.DecodeString(10, 882102263, 6));
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(7, null, 1181158564));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(7, null, 1181158564));
             sd.AppendLine();
             sd.AppendLine(DrawingTool.DecodeString(5, 882102270, 6));
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(0, null, 1181158564));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(0, null, 1181158564));
             sd.AppendLine();
             sd.AppendLine();
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(6, null, 1181158618));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(6, null, 1181158618));
             sd.AppendLine();
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(5, null, 1181158570));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(5, null, 1181158570));
             sd.AppendLine(DrawingTool.DecodeString(3, 882102242, 7));
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(3, null, 1181158547));
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(6, null, 1181158562));
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(4, null, 1181158590));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(3, null, 1181158547));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(6, null, 1181158562));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(4, null, 1181158590));
             sd.AppendLine();
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(7, null, 1181158619));
-            sd.AppendLine(StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.DecodeString(8, null, 1181158572));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(7, null, 1181158619));
+            sd.AppendLine(StockChartDX.CandlesFootprintImbalanceAborptionParameters.DecodeString(8, null, 1181158572));
 
             StringBuilder se = new StringBuilder();
             se.AppendLine();
@@ -164,16 +164,16 @@ namespace Charting
             }
             // This line is written only when a box is hit, and nothing replaces it otherwise. The
             // row alignment below therefore holds only when a box is present.
-            if (Layout.Current != null)
+            if (Layout.Target != null)
             {
-                se.AppendLine(Layout.Current.GetPriceLabel(owner.GetSecondaryColor().SymbolSelection));
+                se.AppendLine(Layout.Target.GetPriceLabel(owner.GetSecondaryColor().SymbolSelection));
             }
             if (DetailItem != null)
             {
                 // Without a box, BuildRow receives -1 as the row index.
                 int rowIndex = -1;
-                if (Layout.Current != null)
-                    rowIndex = Layout.Current.GetIndex();
+                if (Layout.Target != null)
+                    rowIndex = Layout.Target.Position();
                 string[] row = DetailItem.BuildRow(owner.GetSecondaryColor().SymbolSelection, rowIndex);
                 // Only the first three entries are used. A shorter or null result is padded to
                 // three lines to keep the alignment.
@@ -199,8 +199,8 @@ namespace Charting
             if (DetailItem != null)
             {
                 int cachedIndex = -1;
-                if (Layout.Current != null)
-                    cachedIndex = Layout.Current.GetIndex();
+                if (Layout.Target != null)
+                    cachedIndex = Layout.Target.Position();
                 // Only a positive index reads cached text, so a box at index 0 gets a blank line.
                 if (cachedIndex > 0)
                     se.AppendLine(DetailItem.GetCachedText(cachedIndex));
@@ -212,10 +212,10 @@ namespace Charting
                 se.AppendLine();
             }
             se.AppendLine();
-            if (Layout.Current != null && DetailItem != null)
+            if (Layout.Target != null && DetailItem != null)
             {
-                se.AppendLine(Layout.Current.FormatTimeRange());
-                string[] cachedRow = DetailItem.BuildCachedRow(Layout.Current.GetKey(), owner.GetSecondaryColor().SymbolSelection);
+                se.AppendLine(Layout.Target.FormatTimeRange());
+                string[] cachedRow = DetailItem.BuildCachedRow(Layout.Target.Count(), owner.GetSecondaryColor().SymbolSelection);
                 // Four entries are needed here, and any extra ones are ignored.
                 if (cachedRow != null && cachedRow.Length >= 4)
                 {
@@ -243,10 +243,10 @@ namespace Charting
                 se.AppendLine();
             }
             se.AppendLine();
-            if (Layout.Current != null)
+            if (Layout.Target != null)
             {
-                se.AppendLine(Layout.Current.FormatSymbolLabel(owner.GetSecondaryColor().SymbolSelection));
-                se.AppendLine(Layout.Current.FormatQuantity(owner.GetSecondaryColor().SymbolSelection));
+                se.AppendLine(Layout.Target.FormatSymbolLabel(owner.GetSecondaryColor().SymbolSelection));
+                se.AppendLine(Layout.Target.FormatQuantity(owner.GetSecondaryColor().SymbolSelection));
             }
             else
             {
