@@ -6,6 +6,8 @@ using IxroLio.Strategy.Forms.Strategy;
 using zalneBex;
 using galdaLio;
 using galdaLio.Misc;
+using galdaLio.Strategies;
+using galdaLio.Trades;
 
 namespace StrategyHelpers
 {
@@ -168,7 +170,7 @@ namespace StrategyHelpers
 						strategy.TradeViewColumns = tradeViewColumns;
 					}
 
-					IxroLio.UI.Controls.Parts.ctlStrategyTrades tradesControl = FrmAddOTCVanilla.GetTradesControl(StrategyDataControl, 302, 294);
+					IxroLio.UI.Controls.Parts.CtlStrategyTrades tradesControl = FrmAddOTCVanilla.GetTradesControl(StrategyDataControl, 302, 294);
 					if (tradesControl != null)
 					{
 						tradesControl.SetColumnsLayout(e.TradesProperties);

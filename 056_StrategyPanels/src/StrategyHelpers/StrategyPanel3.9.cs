@@ -22,7 +22,7 @@ namespace StrategyHelpers
 			}
 		}
 
-		private sealed class AsyncLoadContext
+		internal sealed class AsyncLoadContext
 		{
 			public AsyncLoadContext()
 			{

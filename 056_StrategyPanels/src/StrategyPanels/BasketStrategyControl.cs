@@ -7,6 +7,7 @@ using calneVo;
 using zalneBex;
 using galdaLio.Strategies;
 using DevComponents.DotNetBar.Controls;
+using StrategySettings = galdaLio.Strategies.StrategySettings;
 
 namespace StrategyPanels
 {
@@ -59,11 +60,11 @@ namespace StrategyPanels
 
             // Each tag holds the mode its box stands for; InquirySender and SetViewMode read the
             // mode from the tag, not from the box.
-            chkBasketTrades.Tag = StrategyMoneynessMode.BasketTrades;
-            chkImbalances.Tag = StrategyMoneynessMode.Imbalances;
-            chkStats.Tag = StrategyMoneynessMode.Analysis;
-            chkLegs.Tag = StrategyMoneynessMode.Payoff;
-            chkTrades.Tag = StrategyMoneynessMode.Trades;
+            chkBasketTrades.Tag = StrategyMoneynessMode.FUTURE;
+            chkImbalances.Tag = StrategyMoneynessMode.PUT_CALL_PARITY;
+            chkStats.Tag = StrategyMoneynessMode.THEORETICAL_DIVIDENDS;
+            chkLegs.Tag = StrategyMoneynessMode.UNDERLYING_WITH_DIVIDENDS;
+            chkTrades.Tag = StrategyMoneynessMode.UNDERLYING_NO_DIVIDENDS;
 
             _checkBoxes.Add(chkBasketTrades);
             _checkBoxes.Add(chkImbalances);
@@ -71,7 +72,7 @@ namespace StrategyPanels
             _checkBoxes.Add(chkLegs);
             _checkBoxes.Add(chkTrades);
 
-            if (!UserInfo.HasPermission(UserPermissions.DeltaNeutral))
+            if (!UserInfo.HasPermission(UserPermissions.ADVANCED_PUT_CALL_PARITY))
             {
                 chkImbalances.Visible = false;
                 int row = _optionsLayoutPanel.GetRow(chkImbalances);
@@ -83,7 +84,7 @@ namespace StrategyPanels
                 }
 
                 // With the imbalances row hidden, the stats box takes over its caption. Its tag
-                // stays Analysis, so it still selects the stats view.
+                // stays THEORETICAL_DIVIDENDS, so it still selects the stats view.
                 chkStats.Text = chkImbalances.Text;
             }
         }
@@ -167,11 +168,11 @@ namespace StrategyPanels
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         private void RefreshView()
         {
-            // A null context or null settings falls back to Payoff, so clearing Context still
+            // A null context or null settings falls back to UNDERLYING_WITH_DIVIDENDS, so clearing Context still
             // leaves the legs editor visible.
             StrategyMoneynessMode mode =
                 _context?.Settings?.MoneynessMode ??
-                StrategyMoneynessMode.Payoff;
+                StrategyMoneynessMode.UNDERLYING_WITH_DIVIDENDS;
             SetViewMode(mode);
         }
 
@@ -187,8 +188,8 @@ namespace StrategyPanels
 
                 // Only the two expiry views need at least one selected expiry; every other mode is
                 // valid. Any exception counts as invalid.
-                if (mode == StrategyMoneynessMode.Imbalances) return _ctlStrategyImbalances.HasSelectedExpiries();
-                if (mode == StrategyMoneynessMode.Analysis) return _ctlStrategyStats.HasSelectedExpiries();
+                if (mode == StrategyMoneynessMode.PUT_CALL_PARITY) return _ctlStrategyImbalances.HasSelectedExpiries();
+                if (mode == StrategyMoneynessMode.THEORETICAL_DIVIDENDS) return _ctlStrategyStats.HasSelectedExpiries();
                 return true;
             }
             catch (Exception exception)
@@ -212,12 +213,12 @@ namespace StrategyPanels
 
                 StrategyMoneynessMode mode = GetMoneynessMode();
 
-                // Leaving basket mode clears MainUnderlying. The check reads the stored mode
+                // Leaving the alternative underlying mode (FUTURE) clears the user-defined main underlying. The check reads the stored mode
                 // before it is overwritten below, so the order of these two steps matters.
-                if (_context.Settings.MoneynessMode == StrategyMoneynessMode.BasketTrades &&
-                    mode != StrategyMoneynessMode.BasketTrades)
+                if (_context.Settings.MoneynessMode == StrategyMoneynessMode.FUTURE &&
+                    mode != StrategyMoneynessMode.FUTURE)
                 {
-                    _context.MainUnderlying = null;
+                    _context.SetMainUnderlying(null);
                 }
 
                 // The mode is stored before the view-specific step runs, so the setting is kept
@@ -226,16 +227,16 @@ namespace StrategyPanels
 
                 switch (mode)
                 {
-                    case StrategyMoneynessMode.Payoff:
+                    case StrategyMoneynessMode.UNDERLYING_WITH_DIVIDENDS:
                         _ctlStrategyLegs.ApplyDividends();
                         break;
-                    case StrategyMoneynessMode.BasketTrades:
+                    case StrategyMoneynessMode.FUTURE:
                         _ctlStrategyBasket.ApplySelectedUnderlying();
                         break;
-                    case StrategyMoneynessMode.Imbalances:
+                    case StrategyMoneynessMode.PUT_CALL_PARITY:
                         _ctlStrategyImbalances.RebuildUnderlyingExpiries();
                         break;
-                    case StrategyMoneynessMode.Analysis:
+                    case StrategyMoneynessMode.THEORETICAL_DIVIDENDS:
                         _ctlStrategyStats.RebuildUnderlyingExpiries();
                         break;
                 }
@@ -285,36 +286,36 @@ namespace StrategyPanels
             try
             {
                 // The first checked box wins, in this order. When none is checked, or reading
-                // fails, the result falls back to Payoff, the same default RefreshView uses.
+                // fails, the result falls back to UNDERLYING_WITH_DIVIDENDS, the same default RefreshView uses.
                 if (chkBasketTrades.Checked)
                 {
-                    mode = StrategyMoneynessMode.BasketTrades;
+                    mode = StrategyMoneynessMode.FUTURE;
                 }
                 else if (chkImbalances.Checked)
                 {
-                    mode = StrategyMoneynessMode.Imbalances;
+                    mode = StrategyMoneynessMode.PUT_CALL_PARITY;
                 }
                 else if (chkStats.Checked)
                 {
-                    mode = StrategyMoneynessMode.Analysis;
+                    mode = StrategyMoneynessMode.THEORETICAL_DIVIDENDS;
                 }
                 else if (chkLegs.Checked)
                 {
-                    mode = StrategyMoneynessMode.Payoff;
+                    mode = StrategyMoneynessMode.UNDERLYING_WITH_DIVIDENDS;
                 }
                 else if (chkTrades.Checked)
                 {
-                    mode = StrategyMoneynessMode.Trades;
+                    mode = StrategyMoneynessMode.UNDERLYING_NO_DIVIDENDS;
                 }
                 else
                 {
-                    mode = StrategyMoneynessMode.Payoff;
+                    mode = StrategyMoneynessMode.UNDERLYING_WITH_DIVIDENDS;
                 }
             }
             catch (Exception value)
             {
                 Logger.Iceberg.Error(value);
-                mode = StrategyMoneynessMode.Payoff;
+                mode = StrategyMoneynessMode.UNDERLYING_WITH_DIVIDENDS;
             }
 
             return mode;
@@ -369,20 +370,20 @@ namespace StrategyPanels
                     trgLayout.Controls.Remove(_ctlStrategyStats);
                 }
 
-                // Trades has no case here or in ApplyChanges, so that mode leaves the cell empty
+                // UNDERLYING_NO_DIVIDENDS has no case here or in ApplyChanges, so that mode leaves the cell empty
                 // and applies nothing.
                 switch (mode)
                 {
-                    case StrategyMoneynessMode.Payoff:
+                    case StrategyMoneynessMode.UNDERLYING_WITH_DIVIDENDS:
                         trgLayout.Controls.Add(_ctlStrategyLegs, 0, 0);
                         break;
-                    case StrategyMoneynessMode.BasketTrades:
+                    case StrategyMoneynessMode.FUTURE:
                         trgLayout.Controls.Add(_ctlStrategyBasket, 0, 0);
                         break;
-                    case StrategyMoneynessMode.Imbalances:
+                    case StrategyMoneynessMode.PUT_CALL_PARITY:
                         trgLayout.Controls.Add(_ctlStrategyImbalances, 0, 0);
                         break;
-                    case StrategyMoneynessMode.Analysis:
+                    case StrategyMoneynessMode.THEORETICAL_DIVIDENDS:
                         trgLayout.Controls.Add(_ctlStrategyStats, 0, 0);
                         break;
                 }

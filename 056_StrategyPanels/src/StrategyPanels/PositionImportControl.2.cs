@@ -137,7 +137,7 @@ namespace StrategyPanels
 			this.StrategyData.OnOptionRecalculated += this.OnPortfolioRefreshed;
 			this.StrategyData.OnAddFuture += this.ShowUnderlyingPicker;
 			this.ChartsControl.PagerAlignment = DevComponents.DotNetBar.eTabStripAlignment.Left;
-			this.ႤႳႰ();
+			this.ResetLayout();
 			// The height ratio can be overridden per user by a text file in the Documents folder.
 			string text = Path.Combine(UserFolders.Documents, ContextHelpers.DecodeString(null, 0, 327068200));
 			double num;

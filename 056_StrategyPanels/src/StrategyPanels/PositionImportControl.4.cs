@@ -38,7 +38,7 @@ namespace StrategyPanels
             // caller is never left waiting.
             if (positions == null || positions.Count < 1 || underlying == null || underlying.Symbol == null)
             {
-                SecurityPickerForm.ShowTaskDialog(StrategyResources.ctlGeneral.ImportPositionsTitle(), StrategyResources.ctlGeneral.NoPositionsMessage(), false, null);
+                SecurityPickerForm.ShowTaskDialog(StrategyResources.ctlGeneral.GetLocalizedText10(), StrategyResources.ctlGeneral.GetLocalizedText09(), false, null);
                 Logger.Iceberg.Warn(LocalizedTextStore.GetText(13, 1810030521, 5));
                 action?.Invoke(ImportAction.None);
                 return;
@@ -81,7 +81,7 @@ namespace StrategyPanels
             // skipped.
             int iPositions = positions.Count;
 
-            MetroForm mfProgress = ctlTrades.ShowProgress(StrategyResources.ctlGeneral.ImportPositionsTitle(), false, null);
+            MetroForm mfProgress = ctlTrades.ShowProgress(StrategyResources.ctlGeneral.GetLocalizedText10(), false, null);
             frmProgress progress = mfProgress as frmProgress;
             if (progress != null)
             {

@@ -58,7 +58,7 @@ namespace StrategyPanels
                 if (sl.LegsProperties == null)
                     return sl;
 
-                var grid = StrategyData.GetColumnsLayout();
+                var grid = StrategyData.Legs.GetColumnsLayout();
                 if (grid == null)
                     return sl;
 
@@ -160,7 +160,7 @@ namespace StrategyPanels
 
                 if (e.LegsProperties != null)
                     if (e.LegsProperties.Count > 0)
-                    StrategyData.SetColumnsLayout(e.LegsProperties);
+                    StrategyData.Legs.SetColumnsLayout(e.LegsProperties);
 
                 #endregion
 

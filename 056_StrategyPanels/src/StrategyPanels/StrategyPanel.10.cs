@@ -9,7 +9,7 @@ using static IxroLio.Strategy.Controls.Basket.ctlBasket;
 
 namespace StrategyPanels {
     internal sealed partial class StrategyPanel : AbstractPartControl {
-        private sealed partial class ImportContext {
+        internal sealed partial class ImportContext {
             internal void ClearOwner() {
                 Owner.RefreshChainView();
             }

@@ -34,7 +34,7 @@ namespace StrategyPanels
 {
     internal sealed partial class StrategyPanel : AbstractPartControl
     {
-        private sealed partial class ImportContext
+        internal sealed partial class ImportContext
         {
             /// <summary>
             /// Runs the whole import: asks the user to confirm the positions, warns before

@@ -71,16 +71,16 @@ namespace StrategyPanels
                 eventSlots.BottomPanel.Controls.Add(ChainControl);
                 // Chain options are set after the control is in the panel and before its events
                 // are wired, so handlers see only changes made after construction.
-                ChainControl.InPayoff = false;
-                ChainControl.Editable = true;
-                ChainControl.DisplayUnderlying = true;
-                ChainControl.Mode = ctlChain.ChainControlMode.StrategyChain;
+                ChainControl.BookAvailable = false;
+                ChainControl.CanEdit = true;
+                ChainControl.CanHaveRealTime = true;
+                ChainControl.ControlMode = ctlChain.ChainControlMode.Normal;
                 ChainControl.NumExpiries = 4;
-                ChainControl.NumStrikes = 9;
-                ChainControl.SelectedTradingClassExpiry = null;
-                ChainControl.InlineHistoric = false;
-                ChainControl.ViewMode = false;
-                ChainControl.InitialLayout = ctlChain.ChainInitialLayout.Calendar;
+                ChainControl.NumStrikesFromATM = 9;
+                ChainControl.SelectedExpiry = null;
+                ChainControl.WhatIf = false;
+                ChainControl.LegendVisible = false;
+                ChainControl.DefaultLayout = ctlChain.ChainInitialLayout.Calendar;
                 ChainControl.OnAddOption += AddOption;
                 ChainControl.OnSetOptionQuantity += AddOptionTrade;
                 ChainControl.OnSetCustomExpiriesFilter += SetCustomExpiries;
@@ -90,7 +90,7 @@ namespace StrategyPanels
                 ChainControl.OnAfterFullRedraw += NotifyFilterChanged;
                 ChainControl.DateChanged += RaisePriceChanged;
                 ChainControl.SettingsChanged += RaiseSettingsChanged;
-                ChainControl.FiltersChanged += RaiseFiltersChanged;
+                ChainControl.OnFiltersChanged += RaiseFiltersChanged;
             }
             StrategyData.IsLegendVisible = true;
             StrategyData.OnSecurityEdited += RefreshChain;
@@ -188,7 +188,7 @@ namespace StrategyPanels
                     ChainControl.OnAfterFullRedraw -= NotifyFilterChanged;
                     ChainControl.DateChanged -= RaisePriceChanged;
                     ChainControl.SettingsChanged -= RaiseSettingsChanged;
-                    ChainControl.FiltersChanged -= RaiseFiltersChanged;
+                    ChainControl.OnFiltersChanged -= RaiseFiltersChanged;
                     ChainControl.Dispose();
                     ChainControl = null;
                 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using zalneBex;
 using galdaLio;
 using galdaLio.Misc;
+using galdaLio.Strategies;
+using galdaLio.Trades;
 using IxroLio.UI;
 using IxroLio.UI.Controls.Parts;
 
@@ -36,7 +38,7 @@ namespace StrategyPanels
                 if (Layout.LegsProperties == null)
                     return Layout;
 
-                List<Security.Properties> legsColumnsLayout = this.StrategyData.ctlBasket.GetColumnsLayout();
+                List<Security.Properties> legsColumnsLayout = this.StrategyData.Legs.GetColumnsLayout();
                 if (legsColumnsLayout == null)
                     return Layout;
                 Layout.LegsProperties.Clear();
@@ -61,7 +63,7 @@ namespace StrategyPanels
                 if (Layout.TradesProperties == null)
                     return Layout;
 
-                List<int> intList = this.StrategyData.ctlTrades1?.GetCurrentLayout();
+                List<int> intList = this.StrategyData.Trades?.GetCurrentLayout();
                 // When the trades view returns no layout, the strategy's saved trade columns are
                 // used. With no strategy or no saved columns, the trades section is stored empty.
                 if (intList == null)
@@ -91,7 +93,7 @@ namespace StrategyPanels
             }
             catch (Exception ex)
             {
-                IxroLio.Strategy.Controls.Basket.ctlBasket.logger.Error(ex);
+                Logger.Iceberg.Error(ex);
                 // Callers get null on failure and must handle it; ApplyStrategyLayout treats null
                 // as nothing to apply.
                 return null;
@@ -111,7 +113,7 @@ namespace StrategyPanels
                 if (Layout.StrategyProperties != null && Layout.StrategyProperties.Count > 0)
                     this.PropertiesPanel.SetColumnsLayout(Layout.StrategyProperties);
                 if (Layout.LegsProperties != null && Layout.LegsProperties.Count > 0)
-                    this.StrategyData.ctlBasket.SetColumnsLayout(Layout.LegsProperties);
+                    this.StrategyData.Legs.SetColumnsLayout(Layout.LegsProperties);
                 if (this.ChainControl != null && Layout.ChainProperies != null && Layout.ChainProperies.Count > 0)
                     this.ChainControl.SetLayout(Layout.ChainProperies, true);
                 if (Layout.TradesProperties != null && Layout.TradesProperties.Count > 0)
@@ -125,7 +127,7 @@ namespace StrategyPanels
                             tradeViewColumns1.Add((Trade.Properties) tradesPropertie);
                         this.strategy.TradeViewColumns = tradeViewColumns1;
                     }
-                    ctlStrategyTrades ctlStrategyTrades1 = this.StrategyData.ctlTrades1;
+                    CtlStrategyTrades ctlStrategyTrades1 = this.StrategyData.Trades;
                     if (ctlStrategyTrades1 != null)
                         ctlStrategyTrades1.SetColumnsLayout(Layout.TradesProperties);
                 }
@@ -138,7 +140,7 @@ namespace StrategyPanels
                         this.StrategyData.OrderManagerLayout.Clear();
                         this.StrategyData.OrderManagerLayout.AddRange(Layout.OrderManagerProperties);
                     }
-                    this.StrategyData.ctlTradesLoadGridLayout();
+                    this.StrategyData.NotifyLayoutChanged();
                 }
             }
             catch (Exception ex)

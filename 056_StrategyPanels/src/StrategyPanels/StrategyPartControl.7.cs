@@ -69,12 +69,11 @@ namespace StrategyPanels
 
             // PropertiesPanel
             PropertiesPanel.Dock = DockStyle.Top;
-            // Left enabled so the property bar reacts to strategy changes from the moment it is
-            // created.
-            PropertiesPanel.EnableUpdates = true;
+            // Context menu on, as ctlPayoff sets the same strip.
+            PropertiesPanel.EnableContextMenu = true;
             PropertiesPanel.Font = new Font(IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223584, 29, 0), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
-            // Editable by default. Only the property bar carries a read-only flag here.
-            PropertiesPanel.IsReadOnly = false;
+            // Not static, as ctlPayoff sets the same strip.
+            PropertiesPanel.IsStatic = false;
             PropertiesPanel.Location = new Point(0, 0);
             PropertiesPanel.Name = LegEditorForm.DecodeResourceString(null, 0, 797067532, null);
             // The width matches the full control (1214). Docking overrides it anyway, and only the

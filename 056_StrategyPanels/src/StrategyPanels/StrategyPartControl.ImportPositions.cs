@@ -8,6 +8,7 @@ using zalneBex;
 
 using galdaLio;
 using galdaLio.Underlyings;
+using galdaLio.Options;
 
 using beeUI;
 
@@ -38,7 +39,7 @@ namespace StrategyPanels
             // reports None before any progress window is created.
             if ((positions == null) || (positions.Count < 1) || (security == null) || (security.Symbol == null))
             {
-                IxroLio.Strategy.Properties.Resources.ShowModalDialog(ctlGeneral.GetImportPortfolio(), ctlGeneral.GetNoPositionsToImport(), false, null);
+                IxroLio.Strategy.Properties.Resources.ShowModalDialog(ctlGeneral.GetLocalizedText10(), ctlGeneral.GetLocalizedText09(), false, null);
                 callback?.Invoke(CompletionCallbackArgs.None);
                 return;
             }
@@ -82,9 +83,9 @@ namespace StrategyPanels
             Int32 nStep = 0;
             Int32 nCount = positions.Count;
 
-            frmProgress progress = new frmProgress(ctlGeneral.GetImportPortfolio(), false, null);
+            frmProgress progress = new frmProgress(ctlGeneral.GetLocalizedText10(), false, null);
 
-            progress.SetMaximum(nCount);
+            progress.NotifySetup(nCount);
             progress.Show();
             progress.Refresh();
 
@@ -117,7 +118,7 @@ namespace StrategyPanels
 
                 if (string.IsNullOrEmpty(positionAccount))
                 {
-                    IDataFeed feed = symbol.DataFeed;
+                    IDataFeed feed = AvailableDataFeeds.GetBySymbolSelection(symbol);
 
                     if (feed != null)
                     {

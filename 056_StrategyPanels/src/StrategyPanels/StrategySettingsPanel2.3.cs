@@ -70,7 +70,7 @@ namespace StrategyPanels
                 // The notice appears only when the chain view really changed, not on every save.
                 if (previousView != this.Context.Settings.ChainView)
                 {
-                    beeDialogs.ShowTaskMessage(frmStrategySettings.LocalizedText12(), frmStrategySettings.LocalizedText11(), false, (IWin32Window)null);
+                    beeDialogs.ShowTaskMessage(frmStrategySettings.LocalizedText12, frmStrategySettings.LocalizedText11, false, (IWin32Window)null);
                 }
             }
             // Order parameters are applied only when the chain combo is enabled, a data feed
@@ -108,7 +108,7 @@ namespace StrategyPanels
             }
             if (this.SessionCombo.SelectedIndex < 0)
             {
-                IxroLio.Strategy.Properties.Resources.ShowTaskForm<string, IWin32Window, string>(frmStrategySettings.LocalizedText09(), frmStrategySettings.LocalizedText08(), true, null, 542, 'ɸ');
+                IxroLio.Strategy.Properties.Resources.ShowTaskForm<string, IWin32Window, string>(frmStrategySettings.LocalizedText09, frmStrategySettings.LocalizedText08, true, null, 542, 'ɸ');
                 // Each failure posts its own message code to the host window (1026, 1025, 1027),
                 // so the host can tell which choice is missing.
                 frmPendingOrdersWarning.SendWindowMessage(this.windowHandle, 1026u, IntPtr.Zero, IntPtr.Zero, '϶', 986);
@@ -118,13 +118,13 @@ namespace StrategyPanels
             // of SaveSettings.
             if (this.ChainCombo.SelectedIndex < 0 && PriceFilterDialog.IsControlUsable<Control>(this.ChainCombo, 195, 211))
             {
-                IxroLio.Strategy.Properties.Resources.ShowTaskForm<string, IWin32Window, string>(frmStrategySettings.LocalizedText09(), frmStrategySettings.LocalizedText07(), true, null, 261, 'ţ');
+                IxroLio.Strategy.Properties.Resources.ShowTaskForm<string, IWin32Window, string>(frmStrategySettings.LocalizedText09, frmStrategySettings.LocalizedText07, true, null, 261, 'ţ');
                 frmPendingOrdersWarning.SendWindowMessage(this.windowHandle, 1025u, IntPtr.Zero, IntPtr.Zero, 'Ƞ', 524);
                 return false;
             }
             if (this.SettingsControls.ComboBox.SelectedIndex < 0)
             {
-                beeDialogs.ShowTaskMessage(frmStrategySettings.LocalizedText09(), frmStrategySettings.LocalizedText07(), true, (IWin32Window)null);
+                beeDialogs.ShowTaskMessage(frmStrategySettings.LocalizedText09, frmStrategySettings.LocalizedText07, true, (IWin32Window)null);
                 UIExtensions.PostMessage(this.windowHandle, 1027u, IntPtr.Zero, IntPtr.Zero);
                 return false;
             }

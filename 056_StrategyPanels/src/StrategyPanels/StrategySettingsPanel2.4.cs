@@ -29,7 +29,7 @@ namespace StrategyPanels
         return;
       if (e == null)
         return;
-      if (frmStrategySettings.IsTradable<Security>(e, 965, 923))
+      if (IxroLio.Strategy.Forms.Settings.frmStrategySettings.IsTradable<Security>(e, 965, 923))
         return;
       if (FrmAccountMismatch.AreSymbolsEqual<SymbolSelection, SymbolSelection>(ImportPosition.ResolveSymbol<Security>(e, 413, 450), null, 519, 636))
         return;

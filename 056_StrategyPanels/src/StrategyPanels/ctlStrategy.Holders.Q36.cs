@@ -131,7 +131,7 @@ namespace StrategyPanels
     internal sealed partial class StrategyPanel
     {
         // The import's state, set by ImportPositions (StrategyPanel.5) and read by Import (StrategyPanel.9).
-        private sealed partial class ImportContext
+        internal sealed partial class ImportContext
         {
             internal Action<ImportStage> callback;
             internal StrategyPanel Owner;

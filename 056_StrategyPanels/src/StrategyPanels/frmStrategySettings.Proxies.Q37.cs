@@ -85,14 +85,16 @@ namespace IxroLio.Strategy.Resources.Forms
             }
         }
 
-        // These bodies are not pinned by any caller (names, argument types, result use and twins leave them open):
-        // they do the least their callers need.
+        // This body is not pinned by any caller (names, argument types, result use and twins leave it open):
+        // it does the least its callers need.
         internal static void Ⴓ()
         {
         }
 
+        // the third step of StrategyPanel.2's chain setup, as the plain twin StrategyPartControl.2 (H056h)
         internal static void SetChainRealTime(ctlChain chain, bool value, int key1, char key2)
         {
+            chain.CanHaveRealTime = value;
         }
     }
 }

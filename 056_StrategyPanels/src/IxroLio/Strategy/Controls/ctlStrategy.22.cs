@@ -274,7 +274,7 @@ public partial class ctlStrategy : AbstractPartControl
         }
     }
 
-    private sealed class ExpiryFilter
+    internal sealed class ExpiryFilter
     {
         public DateTime Expiry;
 

@@ -29,7 +29,7 @@ namespace IxroLio.Strategy.Controls
         }
       }
     }
-    private sealed class UnderlyingAlertState
+    internal sealed class UnderlyingAlertState
     {
       public ctlStrategy owner;
       public object priceSource;
@@ -74,7 +74,7 @@ namespace IxroLio.Strategy.Controls
           overwriteArgs);
       }
     }
-    private sealed class SettingsSubmitState
+    internal sealed class SettingsSubmitState
     {
       public Underlying underlying;
       public ctlStrategy owner;
@@ -128,7 +128,7 @@ namespace IxroLio.Strategy.Controls
         }
       }
     }
-    private sealed class AddUnderlyingState
+    internal sealed class AddUnderlyingState
     {
       public ctlStrategy owner;
       public bool added;
@@ -137,7 +137,7 @@ namespace IxroLio.Strategy.Controls
         added = owner.AddUnderlying();
       }
     }
-    private sealed class FuturesChainLoader
+    internal sealed class FuturesChainLoader
     {
       public ctlStrategy owner;
       public SymbolSelection symbolSelection;
@@ -207,7 +207,7 @@ namespace IxroLio.Strategy.Controls
         }
       }
     }
-    private sealed class ResultHolder
+    internal sealed class ResultHolder
     {
       public bool added;
       public FuturesChainLoader loader;

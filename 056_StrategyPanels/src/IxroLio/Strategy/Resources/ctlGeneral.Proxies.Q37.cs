@@ -55,12 +55,23 @@ namespace IxroLio.Strategy.Resources
             charts.HasCrosshair = value;
         }
 
-        // These bodies are not pinned by any caller (names, argument types, result use and twins leave them open):
-        // they do the least their callers need.
+        // StrategyPanel.2's chain setup calls this twice, as the plain twin StrategyPartControl.2 sets its first two
+        // members (H056h): key XOR 60 the book (false), 61 editing (true).
         internal static void SetChainFlags(ctlChain chain, bool value, int key1, int key2)
         {
+            switch (key1 ^ key2)
+            {
+                case 60:
+                    chain.BookAvailable = value;
+                    break;
+                case 61:
+                    chain.CanEdit = value;
+                    break;
+            }
         }
 
+        // This body is not pinned by any caller (names, argument types, result use and twins leave it open):
+        // it does the least its callers need.
         internal static void SuspendSimpleChain(CtlSimpleChain chain, int key1, int key2)
         {
         }

@@ -83,7 +83,7 @@ namespace IxroLio.Strategy.Controls.Basket
             }
         }
 
-        private sealed class ResourceStrings
+        internal sealed class ResourceStrings
         {
             public global::galdaLio.Security Security;
 
@@ -219,7 +219,7 @@ namespace IxroLio.Strategy.Controls.Basket
             }
         }
 
-        private sealed class NegatedEntry
+        internal sealed class NegatedEntry
         {
             public KeyValuePair<SymbolSelection, double> Pair;
 

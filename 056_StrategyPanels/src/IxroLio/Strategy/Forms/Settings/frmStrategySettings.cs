@@ -121,8 +121,8 @@ namespace IxroLio.Strategy.Forms.Settings
             {
                 tabControl.SelectedTab = basketTab;
                 global::IxroLio.Strategy.Properties.Resources.ShowTaskForm<string, IWin32Window, string>(
-                    global::IxroLio.Strategy.Resources.Forms.frmStrategySettings.LocalizedText16(),
-                    global::IxroLio.Strategy.Resources.Forms.frmStrategySettings.LocalizedText15(),
+                    global::IxroLio.Strategy.Resources.Forms.frmStrategySettings.LocalizedText16,
+                    global::IxroLio.Strategy.Resources.Forms.frmStrategySettings.LocalizedText15,
                     false,
                     null,
                     843,
