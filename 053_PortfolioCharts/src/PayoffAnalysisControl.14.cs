@@ -166,19 +166,19 @@ namespace PortfolioCharts
             // The four selected cell styles get the same border and background so a selected cell
             // looks identical whether it is read-only or hovered; changing one without the others
             // makes the highlight flicker on mouse over.
-            this.superGrid.DefaultVisualStyles.CellStyles.ReadOnlySelected.Border = new BorderColor(StyleManager.MetroColorGeneratorParameters.BaseColor);
+            this.superGrid.DefaultVisualStyles.CellStyles.ReadOnlySelected.BorderColor = new BorderColor(StyleManager.MetroColorGeneratorParameters.BaseColor);
             this.superGrid.DefaultVisualStyles.CellStyles.ReadOnlySelected.BorderPattern = new BorderPattern(LinePattern.None);
             this.superGrid.DefaultVisualStyles.CellStyles.ReadOnlySelected.BorderThickness = new Thickness(2);
 
-            this.superGrid.DefaultVisualStyles.CellStyles.ReadOnlySelectedMouseOver.Border = new BorderColor(StyleManager.MetroColorGeneratorParameters.BaseColor);
+            this.superGrid.DefaultVisualStyles.CellStyles.ReadOnlySelectedMouseOver.BorderColor = new BorderColor(StyleManager.MetroColorGeneratorParameters.BaseColor);
             this.superGrid.DefaultVisualStyles.CellStyles.ReadOnlySelectedMouseOver.BorderPattern = new BorderPattern(LinePattern.None);
             this.superGrid.DefaultVisualStyles.CellStyles.ReadOnlySelectedMouseOver.BorderThickness = new Thickness(2);
 
-            this.superGrid.DefaultVisualStyles.CellStyles.Selected.Border = new BorderColor(StyleManager.MetroColorGeneratorParameters.BaseColor);
+            this.superGrid.DefaultVisualStyles.CellStyles.Selected.BorderColor = new BorderColor(StyleManager.MetroColorGeneratorParameters.BaseColor);
             this.superGrid.DefaultVisualStyles.CellStyles.Selected.BorderPattern = new BorderPattern(LinePattern.None);
             this.superGrid.DefaultVisualStyles.CellStyles.Selected.BorderThickness = new Thickness(2);
 
-            this.superGrid.DefaultVisualStyles.CellStyles.SelectedMouseOver.Border = new BorderColor(StyleManager.MetroColorGeneratorParameters.BaseColor);
+            this.superGrid.DefaultVisualStyles.CellStyles.SelectedMouseOver.BorderColor = new BorderColor(StyleManager.MetroColorGeneratorParameters.BaseColor);
             this.superGrid.DefaultVisualStyles.CellStyles.SelectedMouseOver.BorderPattern = new BorderPattern(LinePattern.None);
             this.superGrid.DefaultVisualStyles.CellStyles.SelectedMouseOver.BorderThickness = new Thickness(2);
 

@@ -49,9 +49,9 @@ namespace PortfolioCharts
 
 			public AnalysisSnapshot()
 			{
-				// A new snapshot starts on DaysForward as its initial parameter type;
+				// A new snapshot starts on the analysis date as its initial parameter type;
 				// ParameterType itself keeps its default until assigned.
-				InitialParameterType = galdaLio.Analysis.InputParameterType.DaysForward;
+				InitialParameterType = galdaLio.Analysis.InputParameterType.AnalisysDate;
 				// Starts empty rather than null, so readers can look up or enumerate strategies
 				// without a null check.
 				PointsByStrategy = new Dictionary<string, List<galdaLio.AnalysisPointData>>();

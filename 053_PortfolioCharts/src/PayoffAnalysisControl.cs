@@ -64,12 +64,12 @@ namespace PortfolioCharts
 
 		private bool TryEvaluateFirstRange(out double minimum, out double maximum, out int steps)
 		{
-			return TryEvaluateSteps(PrimaryInput, out minimum, out maximum, out steps);
+			return TryEvaluateSteps(SelectedOption, out minimum, out maximum, out steps);
 		}
 
 		private bool TryEvaluateSecondRange(out double minimum, out double maximum, out int steps)
 		{
-			return TryEvaluateSteps(SecondaryInput, out minimum, out maximum, out steps);
+			return TryEvaluateSteps(OptionInput, out minimum, out maximum, out steps);
 		}
 
 		private AnalysisPointData BuildAnalysisPoint(List<AnalysisPointData> points, InputParameterType firstType, InputParameterType secondType, double firstValue, double secondValue)
@@ -83,24 +83,24 @@ namespace PortfolioCharts
 			{
 				return null;
 			}
-			if (payoffRange == null || BaselineRange == null || combinedPayoffRange == null || chartSettings.PayoffRange == null)
+			if (chartHost.PrimaryPayoffRange == null || chartHost.SecondaryPayoffRange == null || currentPayoff == null || chartHost.TertiaryPayoffRange == null)
 			{
 				return null;
 			}
 
 			// Parameters not chosen as first or second axis keep the defaults taken from their
 			// ranges.
-			double underlyingPrice = ItemPickerForm.GetDefaultValue(payoffRange, 'Ş', 'Ŷ');
-			double days = ItemPickerForm.GetDefaultValue(BaselineRange, 'ȝ', 'ȵ');
-			double volatility = ItemPickerForm.GetDefaultValue(combinedPayoffRange, '\u0087', '¯');
-			double interestRate = ItemPickerForm.GetDefaultValue(chartSettings.PayoffRange, 'š', 'ŉ');
+			double underlyingPrice = ItemPickerForm.GetDefaultValue(chartHost.PrimaryPayoffRange, 'Ş', 'Ŷ');
+			double days = ItemPickerForm.GetDefaultValue(chartHost.SecondaryPayoffRange, 'ȝ', 'ȵ');
+			double volatility = ItemPickerForm.GetDefaultValue(currentPayoff, '\u0087', '¯');
+			double interestRate = ItemPickerForm.GetDefaultValue(chartHost.TertiaryPayoffRange, 'š', 'ŉ');
 
 			switch (firstType)
 			{
 				case InputParameterType.UnderlyingPrice:
 					underlyingPrice = firstValue;
 					break;
-				case InputParameterType.Days:
+				case InputParameterType.AnalisysDate:
 					days = firstValue;
 					break;
 				case InputParameterType.Volatility:
@@ -118,7 +118,7 @@ namespace PortfolioCharts
 				case InputParameterType.UnderlyingPrice:
 					underlyingPrice = secondValue;
 					break;
-				case InputParameterType.Days:
+				case InputParameterType.AnalisysDate:
 					days = secondValue;
 					break;
 				case InputParameterType.Volatility:
@@ -213,22 +213,22 @@ namespace PortfolioCharts
 
 		private void ApplyMontecarloDays()
 		{
-			if (BaselineRange == null || portfolio == null)
+			if (chartHost.SecondaryPayoffRange == null || Portfolio == null)
 			{
 				return;
 			}
 
 			// The day count is the absolute width of the baseline range, truncated toward zero;
 			// for example 0 to 30.7 gives 30.
-			int days = (int)Math.Abs(BaselineRange.MaxValue - BaselineRange.MinValue);
-			PortfolioWorkspaceControl.SetMonteCarloDays(portfolio, days, 285, 274);
+			int days = (int)Math.Abs(chartHost.SecondaryPayoffRange.MaxValue - chartHost.SecondaryPayoffRange.MinValue);
+			PortfolioWorkspaceControl.SetMonteCarloDays(Portfolio, days, 285, 274);
 
-			if (portfolio.Strategies == null)
+			if (Portfolio.Strategies == null)
 			{
 				return;
 			}
 
-			foreach (KeyValuePair<string, StrategyContext> pair in portfolio.Strategies)
+			foreach (KeyValuePair<string, StrategyContext> pair in Portfolio.Strategies)
 			{
 				if (pair.Value == null)
 				{

@@ -2,7 +2,6 @@ using calneVo;
 using zalneBex;
 using elbeRen;
 using galdaLio;
-using galdaLio.Analysis;
 using DevComponents.DotNetBar;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
@@ -19,6 +18,7 @@ using PayoffRange = galdaLio.Analysis.PayoffRange;
 
 namespace PortfolioCharts
 {
+    using galdaLio.Analysis;
     internal sealed partial class PayoffChartControl : UserControl
     {
         #region Methods
@@ -312,7 +312,7 @@ namespace PortfolioCharts
         {
             NTrackballTool m = new NTrackballTool();
             this.SetDragTool(m);
-            this.chart3DTool = Chart3DTool.Trackball;
+            this.chart3DTool = Chart3DTool.Rotate;
         }
 
         public void UseZoomTool()
@@ -326,7 +326,7 @@ namespace PortfolioCharts
         {
             NOffsetTool m = new NOffsetTool();
             this.SetDragTool(m);
-            this.chart3DTool = Chart3DTool.Offset;
+            this.chart3DTool = Chart3DTool.Pan;
         }
         #endregion Methods
     }

@@ -63,7 +63,7 @@ namespace PortfolioCharts
             this.chartPanel.Controls.Add(this.statusLabel);
             this.chartPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.chartPanel.Location = new System.Drawing.Point(0, 0);
-            this.chartPanel.Name = GridFontHelper.LookupText(840861094, 6, null, typeof(PortfolioChartPart.StrategyValueAccumulator));
+            this.chartPanel.Name = GridFontHelper.DecodeText(840861094, 6, null, typeof(PortfolioChartPart.StrategyValueAccumulator));
             this.chartPanel.Size = new System.Drawing.Size(808, 24);
             this.chartPanel.TabIndex = 6;
             // 
@@ -107,7 +107,7 @@ namespace PortfolioCharts
             this.layoutTable.Controls.Add(this.actionButton, 1, 5);
             this.layoutTable.Dock = System.Windows.Forms.DockStyle.Fill;
             this.layoutTable.Location = new System.Drawing.Point(0, 0);
-            this.layoutTable.Name = GridFontHelper.LookupText(840861102, 3, null, typeof(PortfolioHistoryControl.DateKeyFilter));
+            this.layoutTable.Name = GridFontHelper.DecodeText(840861102, 3, null, typeof(PortfolioHistoryControl.DateKeyFilter));
             this.layoutTable.RowCount = 7;
             this.layoutTable.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.layoutTable.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28F));

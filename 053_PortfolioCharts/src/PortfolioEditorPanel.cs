@@ -101,14 +101,14 @@ namespace PortfolioCharts
 				{
 					return null;
 				}
-				return chart.OptionInput;
+				return chart.ReferenceInput;
 			}
 			set
 			{
 				PayoffChartControl chart = this.chartControl;
 				if (chart != null)
 				{
-					chart.OptionInput = value;
+					chart.ReferenceInput = value;
 				}
 			}
 		}
@@ -147,7 +147,7 @@ namespace PortfolioCharts
 				{
 					return Chart3DTool.None;
 				}
-				return chart.Tool;
+				return chart.Chart3DTool;
 			}
 		}
 
@@ -158,14 +158,14 @@ namespace PortfolioCharts
 			get
 			{
 				PayoffChartControl chart = this.chartControl;
-				return chart != null && chart.ChartVisible;
+				return chart != null && chart.AutoRefresh;
 			}
 			set
 			{
 				PayoffChartControl chart = this.chartControl;
 				if (chart != null)
 				{
-					chart.ChartVisible = value;
+					chart.AutoRefresh = value;
 				}
 			}
 		}
@@ -481,7 +481,7 @@ namespace PortfolioCharts
 			this.tabControl.SelectedTabChanged += new EventHandler<SuperTabStripSelectedTabChangedEventArgs>(this.OnSelectedTabChanged);
 			// A null result from loading the font file falls back to a default FontData, so both
 			// child controls always receive a font.
-			this.fontData = FontData.LoadFromFile(PortfolioEditorPanel.fontFilePath);
+			this.fontData = FontData.LoadFromFile(PortfolioEditorPanel.fontFilePath) as FontData;
 			if (this.fontData == null)
 			{
 				this.fontData = new FontData();
@@ -553,7 +553,7 @@ namespace PortfolioCharts
 			this.tabControl.Controls.Add(this.firstTabPanel);
 			this.tabControl.Dock = DockStyle.Fill;
 			this.tabControl.Location = new Point(0, 0);
-			this.tabControl.Name = GridFontHelper.LookupText(840861099, 1, null, typeof(GallalorImport.ImportRow));
+			this.tabControl.Name = GridFontHelper.DecodeText(840861099, 1, null, typeof(GallalorImport.ImportRow));
 			this.tabControl.ReorderTabsEnabled = true;
 			this.tabControl.SelectedTabFont = new Font(CorrelationPartControl.ResolveText(18, null, 2, 659709412), 9f, FontStyle.Bold);
 			this.tabControl.SelectedTabIndex = 1;

@@ -19,7 +19,7 @@ namespace PortfolioCharts
 
         double quoterIvSurfaceDelta;
         bool uiUpdateEnable;
-        enum DisplayMode
+        internal enum DisplayMode
         {
             CHNAGE_DELTA,
             CHNAGE_IV,

@@ -9,7 +9,7 @@ namespace IxroLio.Portfolio
     {
         public static partial class GallalorImport
         {
-            private sealed partial class ImportRow : IComparable
+            internal sealed partial class ImportRow : IComparable
             {
                 public string
                     Symbol = string.Empty;

@@ -146,7 +146,7 @@ namespace IxroLio.Portfolio.Import
 
         #region Nested Types
 
-        private sealed partial class ImportRecord : IComparable {
+        internal sealed partial class ImportRecord : IComparable {
             public double Ask;
 
             public double Bid;

@@ -6,7 +6,7 @@ namespace IxroLio.Portfolio.Import
     // IComparable needs the CompareTo below; with it GallalorImport.6.cs compiles and joins the build.
     public static partial class GallalorImport
     {
-        private sealed partial class ImportRecord
+        internal sealed partial class ImportRecord
         {
             // The fields the import reads that the built piece (GallalorImport.6.cs) does not
             // declare, typed by use. ParseTradeRecord, which fills them from a file row, is in no
