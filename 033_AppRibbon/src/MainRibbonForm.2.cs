@@ -101,9 +101,9 @@ namespace App.Ribbon
 			{
 				return;
 			}
-			handler.Chart.OnSelectDrawingAction += handler.OnChartClick;
-			handler.Chart.OnSelectDrawing += handler.OnChartActivated;
-			handler.Chart.OnKey += handler.OnChartClosed;
+			handler.Chart.OnChangeChartTitle += handler.OnChartClick;
+			handler.Chart.OnShowRibbonItems += handler.OnChartActivated;
+			handler.Chart.OnCreateOrderManager += handler.OnChartClosed;
 			handler.Chart.OnAfterHistoryDownload += handler.OnChartVisibleUpdate;
 			handler.Chart.OnRequestAddIndicator += handler.OnChartIndexChanged;
 		}

@@ -9,18 +9,26 @@ namespace App.Ribbon
         // that method sets, its handlers typed as their twins in other versions' pieces take them (MainRibbonForm.4.2.cs,
         // 4.3.cs: EventHandler, and EventHandler<int> for OnRequestAddIndicator). OnChartClosed and OnChartIndexChanged
         // do what their twins do, in the start's names (frmMainCore2ExEx.DynObfusc.cs's OnChartClosed; 4.3.cs's
-        // OnChartIndexChanged, whose AddIndicatorToChart the start holds as AddIndicatorFromSearch); the other three
-        // are not pinned in the start's names and do nothing.
+        // OnChartIndexChanged, whose AddIndicatorToChart the start holds as AddIndicatorFromSearch); OnChartClick and
+        // OnChartActivated (on the chart's OnChangeChartTitle and OnShowRibbonItems, H033g) do what DynObfusc.cs's
+        // handlers of those events do (OnChartRefresh, OnChartLayoutChanged), the title read as ctlChart's Title;
+        // OnChartVisibleUpdate is not pinned in the start's names and does nothing.
         internal sealed class ChartEventHandler
         {
             public ctlChart Chart;
 
             internal void OnChartClick(object sender, EventArgs e)
             {
+                MainRibbonForm.FindOwnerForm(Chart)?.SetItemText(Chart, Chart.Title);
             }
 
             internal void OnChartActivated(object sender, EventArgs e)
             {
+                MainRibbonForm form = MainRibbonForm.FindOwnerForm(Chart);
+                if (form != null)
+                {
+                    form.ApplyControlRibbon(form.ResolveActiveControl(), false);
+                }
             }
 
             internal void OnChartClosed(object sender, EventArgs e)

@@ -288,6 +288,30 @@ namespace miraFen
             RaiseChartChanged();
         }
 
+        // Called by 033's ribbon (RibbonOverSpreadView.ApplyChartSelection); in no piece. As 008's SelectBacktest
+        // (CtlChart2.menus.cs), written as SelectStrategy above: the backtest tab (the fourth, which holds the backtest
+        // panel) in place of the strategy tab.
+        public void SelectBacktest()
+        {
+            chartHost.bookView?.Disconnect();
+            chartHost.tabControl.SelectedTab = chartHost.fourthTab;
+            ChartPanel.Visible = true;
+            StockChartX1.Update();
+            RaiseChartChanged();
+        }
+
+        // Called by 033's ribbon (RibbonOverSpreadView.ApplyChartSelection); its body stands in the left-out
+        // ctlChart.21 (another version's tab panels). As 008's SelectExpert (CtlChart2.menus.cs), written as
+        // SelectStrategy above: the tab ctlChart.21 selects for it, the second.
+        public void SelectExpert()
+        {
+            chartHost.bookView?.Disconnect();
+            chartHost.tabControl.SelectedTab = chartHost.secondTab;
+            ChartPanel.Visible = true;
+            StockChartX1.Update();
+            RaiseChartChanged();
+        }
+
         // As 008's ClearManualOrdersSymbols: the manual orders' list is emptied and the chart redrawn once; the order
         // symbols are not drawn in this version (ApplyChartTemplate keeps the list only).
         public void ClearManualOrdersSymbols()
@@ -378,6 +402,67 @@ namespace miraFen
         // ctlChart.33 (its dialog is another version's), so it does nothing.
         public void RibbonChangeVolumeOverlaySettings()
         {
+        }
+            // Called by 033's ribbon (the main window's RefreshCharts; its designer and ctlSidebarExpert for the template);
+        // in no piece. Written as 008's ctlChart2.RibbonLoadChart/RibbonLoadTemplate (ctlChart2.29.cs) in this
+        // chart's names: a chart is created from the template's Selection (this chart's constructor takes a
+        // ChartSelection) and its feed is the selection's symbol's DataFeed; the open dialog takes this chart's own
+        // chart-file filter (SaveDialog's), the template dialog none (008's filter text is a string-table entry).
+        public static List<ctlChart> RibbonLoadChart()
+        {
+            try
+            {
+                string[] fileNames = beeUI.Globals.OpenDialogMultiSelect(string.Format(VolumeOverlayPanel.DecodeString(1340935395, '\u00CC', 7), miraFen.Resources.ctlChart.LocalizedText078()), calneVo.brameDorFolders.chartFolder);
+                // A cancelled dialog or an empty selection ends here before any file is read.
+                if (fileNames == null || fileNames.Length < 1)
+                    return null;
+                List<ctlChart> charts = new List<ctlChart>();
+                HashSet<string> dataFeeds = new HashSet<string>();
+                List<ChartTemplate> chartTemplates = new List<ChartTemplate>();
+                // Every file is read and its feed collected before any chart is built, so one offline feed blocks
+                // the whole batch.
+                foreach (string fileName in fileNames)
+                {
+                    if (!System.IO.File.Exists(fileName)) continue;
+                    ChartTemplate template = ChartTemplate.Load(fileName) as ChartTemplate;
+                    if (template == null || template.Selection == null || template.Selection.SymbolSelection == null) continue;
+                    dataFeeds.Add(template.Selection.SymbolSelection.DataFeed);
+                    chartTemplates.Add(template);
+                }
+                if (!DataFeed.DataManager.CheckAllDataFeedsConnected(dataFeeds))
+                {
+                    beeUI.beeDialogs.ShowTaskError(miraFen.Resources.Common.GetLocalizedText2(), string.Join(Environment.NewLine, dataFeeds), false);
+                    return null;
+                }
+                foreach (ChartTemplate template in chartTemplates)
+                {
+                    ctlChart chart = new ctlChart(template.Selection);
+                    chart.Dock = DockStyle.Fill;
+                    // The template is stored, not applied: the chart applies it itself once it is hosted.
+                    chart.AutoApplyTemplate = template;
+                    charts.Add(chart);
+                }
+                return charts;
+            }
+            catch (Exception e)
+            {
+                zalneBex.Logger.Main.Error(e);
+                return null;
+            }
+        }
+
+        public void RibbonLoadTemplate()
+        {
+            string fileName = beeUI.Globals.OpenDialog(string.Empty, calneVo.brameDorFolders.templateFolder);
+            // An empty file name means the dialog was cancelled.
+            if (string.IsNullOrEmpty(fileName)) return;
+            ChartTemplate chartTemplate = ChartTemplate.Load(fileName) as ChartTemplate;
+            if (chartTemplate != null)
+            {
+                // This chart is updated first, then the template is pushed to the charts of its group.
+                ApplyChartTemplate(chartTemplate, true, false, false);
+                ApplyTemplateToCharts(chartTemplate);
+            }
         }
     }
 }

@@ -26,6 +26,22 @@ namespace lorriTix
 			return m_currentlySelectedPair;
 		}
 
+		// The listed pair of the given PairID (H033g): the main window's restore (033's MainRibbonForm.41.cs) looks up
+		// each saved alert setting by its key, which the saved data writes as the pair's PairID (ctlCointegrationMonitor.3,
+		// CtlCointegrationResult_it); the lookup's predicate is PairIdFilter (ctlCointegrationResult.20.cs), which no
+		// other member creates.
+		public CointegrationPair GetPair(string pairId)
+		{
+			PairIdFilter filter = new PairIdFilter();
+			filter.PairId = pairId;
+			if (Pairs == null)
+				return null;
+			lock (this)
+			{
+				return Pairs.Find(filter.Matches);
+			}
+		}
+
 		// The listed pair of the two saved selections (the saved views name their pair by its two selections).
 		protected CointegrationPair GetPair(ChartSelection cs0, ChartSelection cs1)
 		{

@@ -200,7 +200,7 @@ namespace brameDor.Resources.Forms.Ribbon {
         }
 
         internal static void CloseAllBooks(char code, int salt) {
-            global::beeBook.frmBook.CloseAll();
+            global::beeBookDX.frmBook.CloseAll();
         }
 
         internal static global::System.TimeSpan GetTimeSpanBetween(global::System.DateTime end, global::System.DateTime start, char code, char salt) {
