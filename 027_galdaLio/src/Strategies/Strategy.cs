@@ -24,7 +24,9 @@ namespace galdaLio.Strategies
         [Display(Name = "Underlying without Dividends")] UNDERLYING_NO_DIVIDENDS,
         [Display(Name = "Alternative Underlying")] FUTURE,
         [Display(Name = "Put/Call Parity")] PUT_CALL_PARITY,
-        [Display(Name = "Theoretical Dividends")] THEORETICAL_DIVIDENDS
+        [Display(Name = "Theoretical Dividends")] THEORETICAL_DIVIDENDS,
+        // the mode 059's premium intelligence scan sets on its strategies (CtlPremiumIntelligence.3, H059i); no text in the source
+        Delta
     }
 
     public enum StrategyRedrawMode

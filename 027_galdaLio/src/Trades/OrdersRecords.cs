@@ -35,6 +35,8 @@ namespace galdaLio.Trades
         // the orders 047's option chain controls add (ctlComparison.4 establishes a comparison's trades; W21); display texts not in the source
         ToEstablish,
         // the what-if planner panel's underlying trades (047 WhatIfPlannerPanel.7; W21)
-        UserInput
+        UserInput,
+        // the trades 059's premium intelligence grid puts in the strategies it saves (PremiumIntelligenceGrid.7, H059i)
+        HistoricalOData
     }
 }

@@ -56,6 +56,9 @@ namespace galdaLio.Analysis
         Theoretical = 8388608,
         PnL = 16777216,
         TheoreticalPnL = 33554432,
-        ExpectedPnL = 67108864
+        ExpectedPnL = 67108864,
+        // measures 059's payoff panel shows differences of (PayoffChartPanel.9, H059i); the point's indexer holds no value for them
+        DeltaAdjusted = 134217728,
+        Epsilon = 268435456
     }
 }

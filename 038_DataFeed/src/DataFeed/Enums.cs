@@ -323,6 +323,8 @@ namespace DataFeed {
 		TradedOrMarket,
 		ClosingPrice,
 		Close,
+		// the limit price 059's premium intelligence grid trades its saved strategies' options at (PremiumIntelligenceGrid.7, H059i)
+		Hidden,
 	}
 
 	public enum ProfitLossPrice {

@@ -93,15 +93,15 @@ namespace PremiumIntelligenceUi
 
                 int spk = 0;
 
-                // Points are ordered by expiry, strike, volatility and premiums so the
-                // triangulated surface receives them in a stable order; the X, Z and Y lists are
-                // filled in step and must stay the same length.
+                // Points are ordered by their inputs (date, price, volatility, then the two rates)
+                // so the triangulated surface receives them in a stable order; the X, Z and Y lists
+                // are filled in step and must stay the same length.
                 foreach (AnalysisPointData p in points
-                    .OrderBy(x => x.DaysToExpiration)
-                    .ThenBy(x => x.StrikePrice)
-                    .ThenBy(x => x.VolatilityMean)
-                    .ThenBy(x => x.OptionPremium)
-                    .ThenBy(x => x.Premium))
+                    .OrderBy(x => x.AnalysisDate)
+                    .ThenBy(x => x.UnderlyingPrice)
+                    .ThenBy(x => x.Volatility)
+                    .ThenBy(x => x.RiskFreeRate)
+                    .ThenBy(x => x.ForeignRiskFreeRate))
                 {
                     double value = PayoffChartPanel.ReadPointValue(p, type, 'ǧ', 497);
 

@@ -1,5 +1,5 @@
 // Proxy wrappers that the strategy evaluator's closure (PayoffChartPanel, AnalysisGridPanel, AnalysisExportControl,
-// SymbolGridControl, left out) calls and no file holds (H059d): each does what its name and arguments say, as its twin
+// SymbolGridControl) calls and no file holds (H059d): each does what its name and arguments say, as its twin
 // of the same name in another part does; the trailing char/int arguments are obfuscation and are ignored.
 using System;
 using System.Collections;
@@ -90,7 +90,7 @@ namespace IxroLio.Tools
 
 namespace IxroLio.Tools.Forms
 {
-    internal static partial class CtlAnalysisChartSettingsAxis
+    internal partial class CtlAnalysisChartSettingsAxis
     {
         internal static string ResolvePath<T0, T1, T2>(T0 first, T1 second, T2 third, char key1, int key2) where T0 : class where T1 : class where T2 : class
         {

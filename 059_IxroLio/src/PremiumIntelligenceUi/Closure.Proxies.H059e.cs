@@ -1,4 +1,4 @@
-// Proxy wrapper that the strategy evaluator's closure (PayoffChartPanel.2/.3, left out) calls and no file holds (H059e):
+// Proxy wrapper that the strategy evaluator's closure (PayoffChartPanel.2/.3) calls and no file holds (H059e):
 // the security's price decimals, which Security holds as PriceDecimalDigits; the trailing arguments are obfuscation and
 // are ignored.
 using galdaLio;

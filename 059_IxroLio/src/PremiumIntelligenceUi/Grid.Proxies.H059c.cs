@@ -1,5 +1,5 @@
-// Plain proxy wrappers that the strategy evaluator's closure (SymbolGridControl, PayoffChartPanel, AnalysisExportControl,
-// left out) calls and no file holds (H059c): each does what its name and arguments say, or what its twin does where
+// Plain proxy wrappers that the strategy evaluator's closure (SymbolGridControl, PayoffChartPanel, AnalysisExportControl)
+// calls and no file holds (H059c): each does what its name and arguments say, or what its twin does where
 // the same piece calls that member plainly. The trailing char/int arguments are obfuscation.
 using System;
 using System.Security;

@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using calneVo;
-using beeDataFeed;
+
 using galdaLio;
 using beeUI;
-using beeUI.ml.Tools;
+
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;

@@ -52,7 +52,7 @@ namespace IxroLio.Tools
 
             // The widening factor grows with the chosen number of standard deviations. One gives
             // 0.033 and three give 0.033 + 0.005 * 2 = 0.043.
-            double ξ = 0.033 + 0.005 * (chartPanel.NumberOfStdDev - 1);
+            double ξ = 0.033 + 0.005 * (chartPanel.RowIndex - 1);
 
             List<double> listp = callPremiums.Keys.ToList();
             listp.Sort();

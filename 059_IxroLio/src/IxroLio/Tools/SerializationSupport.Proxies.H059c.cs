@@ -1,5 +1,5 @@
 // Proxy wrappers of IxroLio.Tools.SerializationSupport and frmOptionEvaluator that the strategy evaluator's closure
-// (SymbolGridControl, left out) calls and no file holds (H059c). The trailing char/int arguments are obfuscation;
+// (SymbolGridControl) calls and no file holds (H059c). The trailing char/int arguments are obfuscation;
 // where one name stands for several behaviours the keys (key1 ^ key2) choose, each case saying what pins it.
 using System;
 using System.Security;

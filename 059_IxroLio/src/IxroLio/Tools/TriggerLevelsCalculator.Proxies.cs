@@ -30,7 +30,7 @@ namespace IxroLio.Tools.Forms
         }
     }
 
-    internal static partial class CtlAnalysisChartSettingsAxis
+    internal partial class CtlAnalysisChartSettingsAxis
     {
         internal static DataFeed.BarSerie GetBarSeries<T0>(T0 underlying, int key1, char key2) where T0 : Underlying
         {

@@ -1,6 +1,5 @@
 // The market strategy panel keeps its calculator, chart and designer controls in SymbolGridControl.ChartPanelControls
-// (its field chartView). Moved from SymbolGridControl.7.cs (left out: its other classes need the symbol grid of
-// SymbolGridControl.cs).
+// (its field chartView). Moved from SymbolGridControl.7.cs.
 namespace PremiumIntelligenceUi
 {
     internal sealed partial class SymbolGridControl

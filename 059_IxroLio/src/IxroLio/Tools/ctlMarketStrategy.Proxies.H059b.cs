@@ -1,5 +1,5 @@
 // Proxy wrapper of the market strategy panel's Resources twin that the strategy evaluator's closure (AnalysisGridPanel.3,
-// SymbolGridControl.6, left out) calls and no file holds (H059b): it does what its name and arguments say; the trailing
+// SymbolGridControl.6) calls and no file holds (H059b): it does what its name and arguments say; the trailing
 // int arguments are obfuscation.
 using System.Security;
 using DevComponents.DotNetBar.SuperGrid;

@@ -113,7 +113,7 @@ namespace IxroLio.Tools
 
 namespace IxroLio.Tools.Forms
 {
-    internal static partial class CtlAnalysisChartSettingsAxis
+    internal partial class CtlAnalysisChartSettingsAxis
     {
         internal static bool SendOrPostMessage(HandleRef handle, uint message, IntPtr wParam, IntPtr lParam, int key1, char key2)
         {
@@ -178,8 +178,7 @@ namespace PremiumIntelligenceUi
     {
     }
 
-    // PointDataHolder moved from AnalysisGridPanel.6.cs and CutoffFilter from AnalysisExportControl.8.cs (both left out: they
-    // need their classes' other pieces); the panel's typeof names them.
+    // PointDataHolder moved from AnalysisGridPanel.6.cs and CutoffFilter from AnalysisExportControl.8.cs; the panel's typeof names them.
     internal sealed partial class AnalysisGridPanel
     {
         internal sealed class PointDataHolder

@@ -1,6 +1,6 @@
 // Members of the Monte Carlo panel's state (SerializationSupport.ChartFormState) that its pieces read and the struct does
-// not hold; the types the panel's string lookups take as keys (typeof), declared in files still out of the build (one moved
-// from there, three as empty key types); and the logger its timer handler names.
+// not hold; the type the panel's string lookups take as a key (typeof), moved from a file then out of the build (the three
+// empty key types that stood here went when their files came in, H059i); and the logger its timer handler names.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -46,24 +46,9 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
 namespace PremiumIntelligenceUi
 {
-    // ChainDisplayClosure and DoubleClickColorPicker are declared in SymbolGridControl.7.cs, PointSelectors in
-    // AnalysisExportControl.8.cs, both left out; their bodies there call members no built file holds (the chain load closure,
-    // the grid's formContext, the key-switched GetPointValue), so they can't be moved yet: empty key types here, which go
-    // when those files come in.
-    internal sealed partial class SymbolGridControl
-    {
-        internal sealed class ChainDisplayClosure
-        {
-        }
-
-        internal sealed class DoubleClickColorPicker
-        {
-        }
-    }
-
     internal sealed partial class AnalysisGridPanel
     {
-        // Moved from AnalysisGridPanel.5.cs (left out: it needs the analysis grid's other pieces).
+        // Moved from AnalysisGridPanel.5.cs.
         [Serializable]
         internal sealed class DelegateCache
         {
@@ -105,12 +90,6 @@ namespace PremiumIntelligenceUi
         }
     }
 
-    internal sealed partial class AnalysisExportControl
-    {
-        internal sealed class PointSelectors
-        {
-        }
-    }
 }
 
 namespace idw

@@ -117,8 +117,7 @@ namespace IxroLio.Tools
 
     public partial class DpdChartControl
     {
-        // IsNaNValue and ComputeSqrtCeiling moved from DpdChartControl.6.cs (left out: the DPD chart control needs its other
-        // pieces, still out of the build), which the Monte Carlo panel and the premium intelligence entries call.
+        // IsNaNValue and ComputeSqrtCeiling moved from DpdChartControl.6.cs, which the Monte Carlo panel and the premium intelligence entries call.
         [SecuritySafeCritical]
         internal static bool IsNaNValue(double d, short e, int m)
         {
@@ -270,7 +269,7 @@ namespace IxroLio.Tools.Resources
 
 namespace IxroLio.Tools.Forms
 {
-    internal static partial class CtlAnalysisChartSettingsAxis
+    internal partial class CtlAnalysisChartSettingsAxis
     {
         internal static double GetProbEndLower(Montecarlo.Montecarlo simulator, double downLimit, int key1, char key2)
         {
@@ -426,7 +425,7 @@ namespace PremiumIntelligenceUi
 {
     internal sealed partial class AnalysisGridPanel
     {
-        // ApplyTitleForeColor moved from AnalysisGridPanel.5.cs (left out: it needs the analysis grid's other pieces).
+        // ApplyTitleForeColor moved from AnalysisGridPanel.5.cs.
         [System.Security.SecuritySafeCritical]
         internal static void ApplyTitleForeColor<TTitle>(TTitle title, System.Drawing.Color color, char key1, short key2) where TTitle : System.Windows.Forms.DataVisualization.Charting.Title
         {
@@ -444,8 +443,7 @@ namespace PremiumIntelligenceUi
         }
     }
 
-    // GetMetroColorParameters and GetPrimaryGrid moved from PayoffChartPanel.11.cs (left out: it needs the payoff chart's
-    // other pieces).
+    // GetMetroColorParameters and GetPrimaryGrid moved from PayoffChartPanel.11.cs.
     internal sealed partial class PayoffChartPanel
     {
         [SecuritySafeCritical]

@@ -1,17 +1,9 @@
-// The types the 2D option evaluator chart's string lookups take as keys (typeof), written (E14) as empty key types. Those
-// in no file stay; those declared in files still out of the build go when those files come in (there private or not
-// partial, and their bodies call members no built file holds): ctlStrategyEvaluatorCompound.StrategyAnalysisView
-// (ctlStrategyEvaluatorCompound.cs), SymbolGridControl.OptionChainLoadClosure (SymbolGridControl.7.cs),
-// AnalysisExportControl.AnalysisState (AnalysisExportControl.8.cs), PayoffChartPanel.PanelState (PayoffChartPanel.13.cs).
-// ctlStrategyEvaluatorCompound is public and not sealed as in its own file, since 056's files hold fields of it and take it as a constraint (Q54).
+// The types the 2D option evaluator chart's string lookups take as keys (typeof), written (E14) as empty key types, those
+// in no file. (Those declared in files then out of the build, ctlStrategyEvaluatorCompound.StrategyAnalysisView,
+// SymbolGridControl.OptionChainLoadClosure, AnalysisExportControl.AnalysisState, PayoffChartPanel.PanelState, went when
+// those files came in, H059i.)
 namespace IxroLio.Tools
 {
-    public partial class ctlStrategyEvaluatorCompound
-    {
-        internal enum StrategyAnalysisView
-        {
-        }
-    }
 
     internal static partial class PropertyAccessors
     {
@@ -91,22 +83,7 @@ namespace PremiumIntelligenceUi
             ColumnStrikes
         }
 
-        internal sealed class OptionChainLoadClosure
-        {
-        }
     }
 
-    internal sealed partial class AnalysisExportControl
-    {
-        internal sealed class AnalysisState
-        {
-        }
-    }
 
-    internal sealed partial class PayoffChartPanel
-    {
-        internal sealed class PanelState
-        {
-        }
-    }
 }

@@ -210,7 +210,7 @@ namespace IxroLio.Tools
 
     public partial class DpdChartControl
     {
-        // GetMessageId and SetItemBorder moved from DpdChartControl.6.cs (still out of the build), which the 3D chart calls.
+        // GetMessageId and SetItemBorder moved from DpdChartControl.6.cs, which the 3D chart calls.
         [SecuritySafeCritical]
         internal static int GetMessageId(ref Message d, char e, short m)
         {
@@ -253,7 +253,7 @@ namespace IxroLio.Tools.Properties
 
 namespace IxroLio.Tools.Forms
 {
-    internal static partial class CtlAnalysisChartSettingsAxis
+    internal partial class CtlAnalysisChartSettingsAxis
     {
         internal static void SetTitleText<T0, T1>(T0 title, T1 text, int key1, char key2) where T0 : NScaleTitleStyle where T1 : class
         {
@@ -358,7 +358,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
     public partial class CtlPremiumIntelligence
     {
         // A type the 3D chart's string lookups take as a key (typeof); it is also the premium intelligence panel's run state,
-        // whose members (in no file) Closure.Proxies.H059g.cs writes, out of the build with the panel.
+        // whose members (in no file) Closure.Proxies.H059g.cs writes.
         internal sealed partial class CalculationState
         {
         }
@@ -379,7 +379,7 @@ namespace PremiumIntelligenceUi
             control.BackColor = color;
         }
 
-        // Moved from AnalysisGridPanel.5.cs (still out of the build), which the 3D chart calls.
+        // Moved from AnalysisGridPanel.5.cs, which the 3D chart calls.
         [System.Security.SecuritySafeCritical]
         internal static Nevron.GraphicsCore.NProjection ReadProjection<TChart>(TChart chart, char key1, char key2) where TChart : Nevron.Chart.NChart
         {
@@ -402,8 +402,7 @@ namespace PremiumIntelligenceUi
             control.Name = name;
         }
 
-        // ClearPalette and GetWheelDelta moved from PayoffChartPanel.13.cs (still out of the build), which the 3D chart calls;
-        // FilterRange is declared there as private, which the 3D chart's typeof cannot reach: an empty key type here.
+        // ClearPalette and GetWheelDelta moved from PayoffChartPanel.13.cs, which the 3D chart calls.
         internal static void ClearPalette<T0>(T0 palette, short code1, int code2) where T0 : Nevron.Chart.NPalette
         {
             palette.Clear();
@@ -414,9 +413,6 @@ namespace PremiumIntelligenceUi
             return args.Delta;
         }
 
-        internal sealed class FilterRange
-        {
-        }
     }
 
     internal sealed partial class PremiumEntryList

@@ -161,19 +161,7 @@ namespace PremiumIntelligenceUi
     {
     }
 
-    internal sealed partial class AnalysisExportControl
-    {
-        internal sealed class ExportJob
-        {
-        }
-    }
 
-    internal sealed partial class PremiumIntelligenceGrid
-    {
-        internal sealed class FilterSortClosure
-        {
-        }
-    }
 
     internal sealed partial class SelectionDialog
     {

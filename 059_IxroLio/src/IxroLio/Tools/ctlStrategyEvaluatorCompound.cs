@@ -20,7 +20,7 @@ namespace IxroLio.Tools
 	/// <summary>
 	///     Represents the GUI component that performs the option strategy analysis.
 	/// </summary>
-	public class ctlStrategyEvaluatorCompound : IxroLio.UI.AbstractPartControl
+	public partial class ctlStrategyEvaluatorCompound : IxroLio.UI.AbstractPartControl
 	{
 		#region Message definition
 

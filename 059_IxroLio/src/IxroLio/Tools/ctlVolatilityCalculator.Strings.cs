@@ -72,9 +72,6 @@ namespace IxroLio.Tools
         }
     }
 
-    public partial class ctlOptionEvaluatorStandAlone
-    {
-    }
 }
 
 namespace IxroLio.Tools.Resources
@@ -140,10 +137,4 @@ namespace PremiumIntelligenceUi
         }
     }
 
-    internal sealed partial class AnalysisExportControl
-    {
-        internal sealed class ExportFormatResources
-        {
-        }
-    }
 }

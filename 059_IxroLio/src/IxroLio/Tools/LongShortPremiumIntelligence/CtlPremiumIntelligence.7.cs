@@ -19,10 +19,6 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 {
 	public partial class CtlPremiumIntelligence : UserControl
 	{
-		/// <summary>
-		/// Kept as a field so the ambient style manager lives as long as this control does.
-		/// </summary>
-		private StyleManagerAmbient styleManager;
 
 		/// <summary>
 		/// Returns null when the context's exchange info is not a StrategyMonetaryExchangeInfo; the

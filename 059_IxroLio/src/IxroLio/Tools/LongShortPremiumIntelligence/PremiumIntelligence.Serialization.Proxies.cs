@@ -122,7 +122,7 @@ namespace IxroLio.Tools
         }
     }
 
-    // Moved from DpdChartControl.6.cs (left out: the DPD chart control needs its other pieces), which SymbolDefinition calls;
+    // Moved from DpdChartControl.6.cs, which SymbolDefinition calls;
     // its SerializationSupport.Write is DataFeed's option chain writer, called in its extension form (IxroLio.Tools.SerializationSupport
     // holds none, and two parts hold a DataFeed.SerializationSupport).
     public partial class DpdChartControl
@@ -174,7 +174,7 @@ namespace IxroLio.Tools
 
 namespace IxroLio.Tools.Forms
 {
-    internal static partial class CtlAnalysisChartSettingsAxis
+    internal partial class CtlAnalysisChartSettingsAxis
     {
         internal static void WriteString(BinaryWriter writer, string value, char key1, int key2)
         {
@@ -222,8 +222,7 @@ namespace PremiumIntelligenceUi
 {
     internal sealed partial class PayoffChartPanel
     {
-        // ReadText and ReadSymbolSelection moved from PayoffChartPanel.11.cs (left out: it needs the payoff chart's other
-        // pieces).
+        // ReadText and ReadSymbolSelection moved from PayoffChartPanel.11.cs.
         [SecuritySafeCritical]
         internal static string ReadText<T0>(T0 reader, short check1, int check2) where T0 : BinaryReader
         {

@@ -1,5 +1,5 @@
 // Proxy wrappers of SerializationSupport that the strategy evaluator's closure (PayoffChartPanel, AnalysisExportControl,
-// AnalysisGridPanel, left out) calls and no file holds (H059b). The trailing char/int arguments are obfuscation; where one
+// AnalysisGridPanel) calls and no file holds (H059b). The trailing char/int arguments are obfuscation; where one
 // name stands for several behaviours the keys (key1 ^ key2) choose, each case saying what pins it.
 using System.Security;
 using galdaLio.Analysis;

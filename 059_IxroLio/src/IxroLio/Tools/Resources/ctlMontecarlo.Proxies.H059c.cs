@@ -1,5 +1,5 @@
 // Proxy wrapper of Resources.ctlMontecarlo that the strategy evaluator's closure (PayoffChartPanel, AnalysisGridPanel,
-// AnalysisExportControl, left out) calls and no file holds (H059c). The trailing char arguments are obfuscation.
+// AnalysisExportControl) calls and no file holds (H059c). The trailing char arguments are obfuscation.
 using System.Security;
 using galdaLio.Analysis;
 
