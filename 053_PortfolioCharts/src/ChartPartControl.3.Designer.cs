@@ -164,7 +164,7 @@ namespace PortfolioCharts {
             series5.LabelAngle = -90;
             series5.LabelForeColor = Color.White;
             series5.LabelFormat = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.LookupString(null, 1713409558, 15, 5);
-            series5.Legend = ChartPartControl2.DecodeString(4, 1813049909, typeof(PayoffAnalysisControl.ExpiryKeyCache), 1L);
+            series5.Legend = ChartPartControl2.DecodeString(4, 1813049909, typeof(PayoffAnalysisControl.DelegateCache), 1L);
             series5.Name = ChartPartControl3.DecodeString(0, typeof(PortfolioChartControl2.LegendCellHolder), typeof(JsonSerializerAdapter), 1105044335);
             series5.YAxisType = AxisType.Secondary;
             series6.BorderColor = Color.Coral;
@@ -176,7 +176,7 @@ namespace PortfolioCharts {
             series6.LabelAngle = -90;
             series6.LabelForeColor = Color.White;
             series6.LabelFormat = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.LookupString(null, 1713409552, 2, 3);
-            series6.Legend = ChartPartControl2.DecodeString(7, 1813049910, typeof(PayoffAnalysisControl.ExpiryKeyCache), 8L);
+            series6.Legend = ChartPartControl2.DecodeString(7, 1813049910, typeof(PayoffAnalysisControl.DelegateCache), 8L);
             series6.Name = ChartPartControl4.DecodeString(2, null, 1202620979, null);
             series6.YAxisType = AxisType.Secondary;
             series7.ChartArea = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.DecodeString(19, 7, 456479750);

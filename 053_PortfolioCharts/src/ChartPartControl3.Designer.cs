@@ -135,7 +135,7 @@ namespace PortfolioCharts
             resources.ApplyResources(this.primaryLabel, ChartPartControl4.DecodeString(2, null, 1202621266, null));
             this.primaryLabel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.primaryLabel.Name = ChartPartControl4.DecodeString(7, null, 1202621271, null);
-            this.layout.Ⴓ.SetToolTip(this.primaryLabel, resources.GetString(this.DecodeString(0, typeof(SimulationAnalysisView.TypeInitHelper), typeof(PayoffAnalysisControl.ExpiryKeyCache), 1105044478)));
+            this.layout.Ⴓ.SetToolTip(this.primaryLabel, resources.GetString(this.DecodeString(0, typeof(SimulationAnalysisView.TypeInitHelper), typeof(PayoffAnalysisControl.DelegateCache), 1105044478)));
             this.primaryLabel.Click += new System.EventHandler(this.HandleLabelEvent);
             // 
             // valueLabel

@@ -91,11 +91,11 @@ namespace PortfolioCharts
                 // Sorting with the cache key selectors makes the triangulation see points in the
                 // same order on every redraw, whatever order the list arrived in.
                 foreach (var p in points
-                    .OrderBy(ExpiryKeyCache.Instance.GetPointValueJ)
-                    .ThenBy(ExpiryKeyCache.Instance.GetPointValueK)
-                    .ThenBy(ExpiryKeyCache.Instance.GetPointValueL)
-                    .ThenBy(ExpiryKeyCache.Instance.GetPointValueM)
-                    .ThenBy(ExpiryKeyCache.Instance.GetPointValueN))
+                    .OrderBy(DelegateCache.Instance.ComputeVolatility)
+                    .ThenBy(DelegateCache.Instance.ComputeForward)
+                    .ThenBy(DelegateCache.Instance.ComputeCarry)
+                    .ThenBy(DelegateCache.Instance.ComputeBreakeven)
+                    .ThenBy(DelegateCache.Instance.ComputeProbability))
                 {
                     var value = p.GetValue(m);
                     // An input parameter outside these four cases adds no X or Z value while the

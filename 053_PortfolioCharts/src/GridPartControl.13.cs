@@ -104,7 +104,7 @@ namespace PortfolioCharts
 					{
 						Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
 						columnID = ColumnId.expiry,
-						HeaderText = ChartPartControl3.DecodeString(2, typeof(PayoffAnalysisControl.AnalysisWorkState), typeof(GridPartControl.CellClickHandler), 1105043953),
+						HeaderText = ChartPartControl3.DecodeString(2, typeof(PayoffAnalysisControl.AnalysisState), typeof(GridPartControl.CellClickHandler), 1105043953),
 						AutoSize = true,
 						ReadOnly = true
 					},

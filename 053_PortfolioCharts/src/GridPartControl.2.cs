@@ -134,7 +134,7 @@ namespace PortfolioCharts
             // Both replacements run on every cell; for alert panels the result is kept only when
             // the column has no tag or its property has no entry in PropertiesTooltips.
             eArgs.ToolTip = eArgs.GridCell.GridColumn.HeaderText
-                .Replace(ChartPartControl2.DecodeString(8, 1813050353, typeof(PayoffAnalysisControl.AnalysisWorkState), 4L),
+                .Replace(ChartPartControl2.DecodeString(8, 1813050353, typeof(PayoffAnalysisControl.AnalysisState), 4L),
                          IxroLio.Portfolio.Properties.Resources.DecodeString(6, 1854806488, 6L))
                 .Replace(ChartPartControl2.DecodeString(2, 1813049370, typeof(SimulationAnalysisView.TypeInitHelper), 15L),
                          IxroLio.Portfolio.Properties.Resources.DecodeString(1, 1854806495, 12L));

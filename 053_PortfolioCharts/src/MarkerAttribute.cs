@@ -4,7 +4,7 @@ namespace PortfolioCharts
 {
     /// <summary>Marks the obfuscator's helper attribute classes (PayloadAttribute, StateCodeAttribute); it carries no data.</summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
-    internal sealed class MarkerAttribute : Attribute
+    internal sealed partial class MarkerAttribute : Attribute
     {
     }
 }

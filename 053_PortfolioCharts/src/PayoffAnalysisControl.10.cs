@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using zalneBex;
 using galdaLio;
-using galdaLio.Analysis;
 using galdaLio.Portfolio;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
@@ -15,6 +14,7 @@ using IxroLio.Portfolio.Views;
 
 namespace PortfolioCharts
 {
+  using galdaLio.Analysis;
   internal sealed partial class PayoffAnalysisControl : UserControl
   {
     private sealed partial class AnalysisState
@@ -52,7 +52,7 @@ namespace PortfolioCharts
                 ctlViewHistoryMesh.TryAddSecurity<Security, StrategyContext>(baseStrategy, underlyingCopy, 506, 'Ƈ');
               }
               GreeksSettingsControl.RunCalculation<StrategyContext>(baseStrategy, PortfolioPanel3.GetTimestamp('ͥ', '͢'), default(StrategyCalculationMode), 25, 71);
-              List<AnalysisPointData> basePoints = baseStrategy.GetParametricPayoff(Owner.payoffRange, Owner.BaselineRange, Owner.combinedPayoffRange, Owner.chartSettings.CalculationSettings, emptyRange, Owner.chartSettings.Cancellation, null, true) as List<AnalysisPointData>;
+              List<AnalysisPointData> basePoints = baseStrategy.GetParametricPayoff(Owner.chartHost.PrimaryPayoffRange, Owner.chartHost.SecondaryPayoffRange, Owner.currentPayoff, Owner.chartHost.TertiaryPayoffRange, emptyRange, Owner.cancelSource, null, true) as List<AnalysisPointData>;
               if (basePoints != null && basePoints.Count > 0)
               {
                 Parallel.ForEach(basePoints, DelegateCache.Instance.ProcessPoint);
@@ -73,7 +73,7 @@ namespace PortfolioCharts
         {
           status = true;
         }
-        if (status || PortfolioSimulationWizard.IsCancelled<CancellationTokenSource>(Owner.chartSettings.Cancellation, 964, 'υ'))
+        if (status || PortfolioSimulationWizard.IsCancelled<CancellationTokenSource>(Owner.cancelSource, 964, 'υ'))
         {
           return;
         }
@@ -88,37 +88,37 @@ namespace PortfolioCharts
           StrategyContext strategy = null;
           try
           {
-            strategy = HedgeHistoryPanel.CreateStrategyCopy<CancellationTokenSource, StrategyContext>(item.Value, Owner.chartSettings.Cancellation, -1, 1023, 938) as StrategyContext;
+            strategy = HedgeHistoryPanel.CreateStrategyCopy<CancellationTokenSource, StrategyContext>(item.Value, Owner.cancelSource, -1, 1023, 938) as StrategyContext;
             // Each strategy is worked on as a copy, which the finally block disposes whether the
             // step succeeded, was skipped or failed.
             if (strategy == null || CastHelper.GetUnderlying<StrategyContext>(strategy, 89, 95) == null)
             {
               continue;
             }
-            if (PortfolioSimulationWizard.IsCancelled<CancellationTokenSource>(Owner.chartSettings.Cancellation, 421, 'Ƥ'))
+            if (PortfolioSimulationWizard.IsCancelled<CancellationTokenSource>(Owner.cancelSource, 421, 'Ƥ'))
             {
               break;
             }
 
-            PayoffRange strategyRange = Owner.payoffRange;
-            if (MarkerAttribute.ReadBondsDeltaFlag<PortfolioData>(Owner.portfolio, 1001, 'ϻ'))
+            PayoffRange strategyRange = Owner.chartHost.PrimaryPayoffRange;
+            if (MarkerAttribute.ReadBondsDeltaFlag<PortfolioData>(Owner.Portfolio, 1001, 'ϻ'))
             {
               double deltaRatio = SecurityAdjuster.ComputeDeltaRatio<Underlying>(CastHelper.GetUnderlying<StrategyContext>(strategy, 133, 131), 'Œ', 'ŧ');
               if (JsonNetSerializer.CheckPrice(deltaRatio, 511, 471))
               {
-                strategyRange = ScaleRange(deltaRatio, Owner.payoffRange);
+                strategyRange = ScaleRange(deltaRatio, Owner.chartHost.PrimaryPayoffRange);
               }
             }
             // When both flags are set, this correlation range replaces the delta-scaled range,
-            // because both start from Owner.payoffRange.
-            if (ChartPointRangeForm.IsCorrelatedPortfolio<PortfolioData>(Owner.portfolio, 765, 688))
+            // because both start from Owner.chartHost.PrimaryPayoffRange.
+            if (ChartPointRangeForm.IsCorrelatedPortfolio<PortfolioData>(Owner.Portfolio, 765, 688))
             {
-              double correlation = PortfolioRecord.GetCorrelation<PortfolioData, string>(Owner.portfolio, PortfolioHistoryForm.GetSecurityName<Security>(CastHelper.GetUnderlying<StrategyContext>(strategy, 574, 568), 527, 553), 705, 'ʄ');
+              double correlation = PortfolioRecord.GetCorrelation<PortfolioData, string>(Owner.Portfolio, PortfolioHistoryForm.GetSecurityName<Security>(CastHelper.GetUnderlying<StrategyContext>(strategy, 574, 568), 527, 553), 705, 'ʄ');
               // The check is made on the transformed correlation, but the range is scaled by the
               // raw value.
               if (JsonNetSerializer.CheckPrice(PortfolioPanel.ApplyMathFunction(correlation, 'h', 15), 209, 249))
               {
-                strategyRange = ScaleRange(correlation, Owner.payoffRange);
+                strategyRange = ScaleRange(correlation, Owner.chartHost.PrimaryPayoffRange);
               }
             }
 
@@ -130,14 +130,14 @@ namespace PortfolioCharts
             {
               primaryInput = new OptionEvaluatorInput();
               IxroLio.Portfolio.Properties.Resources.SetInputType<OptionEvaluatorInput>(primaryInput, default(InputParameterType), 945, 947);
-              IxroLio.Portfolio.Resources.Import.SetIsPercent<OptionEvaluatorInput>(primaryInput, MarkerAttribute.ReadIsPercent<OptionEvaluatorInput>(Owner.PrimaryInput, 'Ή', 927), 672, 693);
+              IxroLio.Portfolio.Resources.Import.SetIsPercent<OptionEvaluatorInput>(primaryInput, MarkerAttribute.ReadIsPercent<OptionEvaluatorInput>(Owner.SelectedOption, 'Ή', 927), 672, 693);
               PortfolioPanel.SetMinimum<OptionEvaluatorInput>(primaryInput, IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetRangeMinimum<PayoffRange>(strategyRange, 'ƣ', 'Ǳ'), 'κ', 981);
               PayoffSettingsPanel.SetMaximum<OptionEvaluatorInput>(primaryInput, SuspendedStrategyPair.GetMaxPayoff<PayoffRange>(strategyRange, 778, '̛'), 600, 'Ȥ');
               PortfolioChartControl.SetOptionStep<OptionEvaluatorInput>(primaryInput, PortfolioExposureSettingsControl.GetPayoffStep<PayoffRange>(strategyRange, 638, 608), 788, 887);
             }
             else
             {
-              primaryInput = Owner.PrimaryInput;
+              primaryInput = Owner.SelectedOption;
             }
 
             OptionEvaluatorInput secondaryInput;
@@ -145,23 +145,23 @@ namespace PortfolioCharts
             {
               secondaryInput = new OptionEvaluatorInput();
               IxroLio.Portfolio.Properties.Resources.SetInputType<OptionEvaluatorInput>(secondaryInput, default(InputParameterType), 473, 475);
-              IxroLio.Portfolio.Resources.Import.SetIsPercent<OptionEvaluatorInput>(secondaryInput, MarkerAttribute.ReadIsPercent<OptionEvaluatorInput>(Owner.SecondaryInput, '\u008D', 155), 10, 31);
+              IxroLio.Portfolio.Resources.Import.SetIsPercent<OptionEvaluatorInput>(secondaryInput, MarkerAttribute.ReadIsPercent<OptionEvaluatorInput>(Owner.OptionInput, '\u008D', 155), 10, 31);
               PortfolioPanel.SetMinimum<OptionEvaluatorInput>(secondaryInput, IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetRangeMinimum<PayoffRange>(strategyRange, 'ȣ', 'ɱ'), '¥', 202);
               PayoffSettingsPanel.SetMaximum<OptionEvaluatorInput>(secondaryInput, SuspendedStrategyPair.GetMaxPayoff<PayoffRange>(strategyRange, 984, 'ω'), 465, 'ƭ');
               PortfolioChartControl.SetOptionStep<OptionEvaluatorInput>(secondaryInput, PortfolioExposureSettingsControl.GetPayoffStep<PayoffRange>(strategyRange, 768, 798), 809, 842);
             }
             else
             {
-              secondaryInput = Owner.SecondaryInput;
+              secondaryInput = Owner.OptionInput;
             }
 
             // Dictionary.Add throws on a repeated key, so these three entries must not already
             // exist for this key; such an exception is logged and stops the final totals.
-            Owner.chartSettings.PrimaryInputs.Add(item.Key, primaryInput);
-            Owner.chartSettings.SecondaryInputs.Add(item.Key, secondaryInput);
-            Owner.chartSettings.Ranges.Add(item.Key, strategyRange);
+            Owner.optionInputsByName.Add(item.Key, primaryInput);
+            Owner.optionInputCache.Add(item.Key, secondaryInput);
+            Owner.payoffRanges.Add(item.Key, strategyRange);
 
-            List<AnalysisPointData> strategyPoints = strategy.GetParametricPayoff(strategyRange, Owner.BaselineRange, Owner.combinedPayoffRange, Owner.chartSettings.CalculationSettings, emptyRange, Owner.chartSettings.Cancellation, null, true) as List<AnalysisPointData>;
+            List<AnalysisPointData> strategyPoints = strategy.GetParametricPayoff(strategyRange, Owner.chartHost.SecondaryPayoffRange, Owner.currentPayoff, Owner.chartHost.TertiaryPayoffRange, emptyRange, Owner.cancelSource, null, true) as List<AnalysisPointData>;
             // A curve is kept only when it has the same point count as the reference, because the
             // totals at the end pair points by index; for example, 50 reference points and 49
             // strategy points means the strategy is left out.
@@ -169,7 +169,7 @@ namespace PortfolioCharts
             {
               // Applies the same delta ratio again to the finished points, since the range scaling
               // alone does not change the values.
-              if (MarkerAttribute.ReadBondsDeltaFlag<PortfolioData>(Owner.portfolio, 530, 'Ȁ'))
+              if (MarkerAttribute.ReadBondsDeltaFlag<PortfolioData>(Owner.Portfolio, 530, 'Ȁ'))
               {
                 double bondRatio = SecurityAdjuster.ComputeDeltaRatio<Underlying>(CastHelper.GetUnderlying<StrategyContext>(strategy, 241, 247), 'ɸ', 'ɍ');
                 if (JsonNetSerializer.CheckPrice(bondRatio, 641, 681))
@@ -211,7 +211,7 @@ namespace PortfolioCharts
 
         // Cancellation or any strategy failure leaves Results.points holding only the reference
         // curve.
-        if (status || Owner.chartSettings.Cancellation.IsCancellationRequested)
+        if (status || Owner.cancelSource.IsCancellationRequested)
         {
           return;
         }
@@ -224,7 +224,7 @@ namespace PortfolioCharts
           {
             continue;
           }
-          if (Owner.chartSettings.Cancellation.IsCancellationRequested)
+          if (Owner.cancelSource.IsCancellationRequested)
           {
             break;
           }

@@ -24,12 +24,12 @@ namespace PortfolioCharts
 
                 // Results are stored before the message is posted so the handler for 1026 finds
                 // them in place.
-                Owner.snapshotGuard.Set(Results);
-                beeUI.UIExtensions.PostMessage(Owner.hostHandle, 1026u, IntPtr.Zero, IntPtr.Zero);
+                Owner.threadSafeState.Set(Results);
+                beeUI.UIExtensions.PostMessage(Owner.ChartHandle, 1026u, IntPtr.Zero, IntPtr.Zero);
             }
         }
 
-        private sealed class ExportContext
+        internal sealed class ExportContext
         {
             public galdaLio.Analysis.StrategyEvaluatorSimpleGridExportData ExportData;
 

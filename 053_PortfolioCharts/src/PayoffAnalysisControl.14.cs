@@ -20,7 +20,7 @@ namespace PortfolioCharts
     {
         private readonly HandleRef ChartHandle;
 
-        private readonly ThreadSafeObject<AnalysisSnapshot> threadSafeState;
+        private readonly ThreadSafeObject<AnalysisInputs> threadSafeState;
 
         private static readonly Color ActiveColor;
 
@@ -118,7 +118,7 @@ namespace PortfolioCharts
 
         public PayoffAnalysisControl()
         {
-            this.threadSafeState = new ThreadSafeObject<AnalysisSnapshot>(null);
+            this.threadSafeState = new ThreadSafeObject<AnalysisInputs>(null);
             // IsRunning is created before anything else touches chartHost so it is never null when
             // work is started or checked.
             this.chartHost.IsRunning = new ThreadSafeBool(false);

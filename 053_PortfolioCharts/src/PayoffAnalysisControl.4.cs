@@ -26,15 +26,15 @@ namespace PortfolioCharts
 		{
 			ExportContext exportContext = new ExportContext();
 			// Returns silently when there is nothing to export, before any dialog is shown.
-			if (portfolio == null || portfolio.Strategies == null)
+			if (Portfolio == null || Portfolio.Strategies == null)
 			{
 				return;
 			}
-			if (chartSettings.RowsInput == null || chartSettings.ColumnsInput == null || analysisPoints == null || chartSettings.StrategyPoints == null)
+			if (optionInput == null || chartHost.EvaluatorInput == null || analysisPoints == null || chartHost.AnalysisPointsByKey == null)
 			{
 				return;
 			}
-			string title = portfolio.GetName();
+			string title = Portfolio.GetName();
 			DateTime now = DateTime.Now;
 			string subTitle = now.ToString(ctlViewHistoryMesh.ResolveCachedText(4, 1365469642, typeof(StateCodeAttribute)));
 			int chartsWidth = 800;
@@ -62,22 +62,22 @@ namespace PortfolioCharts
 			string currencySymbol = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(3, 692730314, null, 6);
 			string currencyFormat = string.Format(GridFontHelper.ResolveString(840861108, 4, null, typeof(HedgeHistoryPanel.MeshViewModel)), currencySymbol);
 			// Takes the latest expiry. If Expiries is empty, this is default(DateTime).
-			DateTime preferredExpiry = portfolio.Expiries.OrderBy(expiry => expiry).LastOrDefault<DateTime>();
+			DateTime preferredExpiry = Portfolio.Expiries.OrderBy(expiry => expiry).LastOrDefault<DateTime>();
 			Dictionary<AnalysisMeasureType, string> dictionary = exportContext.FileMap = new Dictionary<AnalysisMeasureType, string>();
 			try
 			{
-				controlPanel.Visible = true;
-				progressBar.Visible = false;
-				actionButton.Visible = false;
+				chartPanel.Visible = true;
+				chartHost.ProgressBar.Visible = false;
+				chartHost.ActionButton.Visible = false;
 				NPngImageFormat pngImageFormat = new NPngImageFormat();
-				if (measureTypes != null)
+				if (MeasureTypes != null)
 				{
-					foreach (AnalysisMeasureType analysisMeasureType in measureTypes)
+					foreach (AnalysisMeasureType analysisMeasureType in MeasureTypes)
 					{
 						// PlotPayoffCurves redraws chartControl for this measure, so the image
 						// saved below always shows the measure of the current iteration; plotting
 						// must stay before the save.
-						PlotPayoffCurves(analysisMeasureType, ref analysisPoints, ref chartSettings.RowsInput, ref chartSettings.ColumnsInput, chartsWidth, chartsHeight);
+						PlotPayoffCurves(analysisMeasureType, ref analysisPoints, ref optionInput, ref chartHost.EvaluatorInput, chartsWidth, chartsHeight);
 						string text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), CorrelationPartControl.ResolveText(9, null, 0, 659709420), IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(23, 692730143, null, 5));
 						Directory.CreateDirectory(text);
 						string imageNameFormat = GridFontHelper.ResolveString(840861074, 6, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertResourceKey));
@@ -89,7 +89,7 @@ namespace PortfolioCharts
 						{
 							File.Delete(text);
 						}
-						chartControl.ImageExporter.SaveToImageFile(text, pngImageFormat);
+						chartHost.ChartControl.ImageExporter.SaveToImageFile(text, pngImageFormat);
 						// A measure whose save left no file is left out of ChartImages instead of
 						// pointing at a missing image.
 						if (File.Exists(text))
@@ -106,16 +106,16 @@ namespace PortfolioCharts
 			finally
 			{
 				// Restores the panel state even when image rendering fails.
-				controlPanel.Visible = false;
-				progressBar.Visible = true;
+				chartPanel.Visible = false;
+				chartHost.ProgressBar.Visible = true;
 			}
 			Dictionary<string, StrategyEvaluatorSimpleGridExportData> dictionary2 = new Dictionary<string, StrategyEvaluatorSimpleGridExportData>();
 			try
 			{
-				controlPanel.Visible = true;
-				progressBar.Visible = false;
-				actionButton.Visible = false;
-				foreach (KeyValuePair<string, StrategyContext> keyValuePair in portfolio.Strategies)
+				chartPanel.Visible = true;
+				chartHost.ProgressBar.Visible = false;
+				chartHost.ActionButton.Visible = false;
+				foreach (KeyValuePair<string, StrategyContext> keyValuePair in Portfolio.Strategies)
 				{
 					if (string.IsNullOrEmpty(keyValuePair.Key) || keyValuePair.Value == null)
 					{
@@ -134,13 +134,13 @@ namespace PortfolioCharts
 			}
 			finally
 			{
-				controlPanel.Visible = false;
-				progressBar.Visible = true;
+				chartPanel.Visible = false;
+				chartHost.ProgressBar.Visible = true;
 			}
 			Dictionary<string, double> dictionary3 = new Dictionary<string, double>();
 			try
 			{
-				foreach (KeyValuePair<string, StrategyContext> keyValuePair2 in portfolio.Strategies)
+				foreach (KeyValuePair<string, StrategyContext> keyValuePair2 in Portfolio.Strategies)
 				{
 					// Only the first strategy seen for each underlying name sets its price; later
 					// strategies on the same underlying are skipped.
@@ -158,20 +158,20 @@ namespace PortfolioCharts
 			exportContext.ExportData = new StrategyEvaluatorSimpleGridExportData
 			{
 				CalculatedPoints = analysisPoints,
-				CalculatedColumnsInput = chartSettings.ColumnsInput,
-				CalculatedRowsInput = chartSettings.RowsInput,
+				CalculatedColumnsInput = chartHost.EvaluatorInput,
+				CalculatedRowsInput = optionInput,
 				CurrencyFormat = currencyFormat,
 				PreferredExpiryDateTime = preferredExpiry,
-				UnderlyingRange = this.payoffRange,
-				TimeRange = BaselineRange,
-				VolatilityRange = combinedPayoffRange,
-				RiskFreeRange = chartSettings.RiskFreeRange,
-				SelectedOutputsOrdered = measureTypes,
+				UnderlyingRange = chartHost.PrimaryPayoffRange,
+				TimeRange = chartHost.SecondaryPayoffRange,
+				VolatilityRange = currentPayoff,
+				RiskFreeRange = chartHost.TertiaryPayoffRange,
+				SelectedOutputsOrdered = MeasureTypes,
 				ChartImages = dictionary,
-				MontecarloMaxRiskChange = portfolio.MontecarloMaxRiskChange,
-				MontecarloMaxProfitChange = portfolio.MontecarloMaxProfitChange,
+				MontecarloMaxRiskChange = Portfolio.MontecarloMaxRiskChange,
+				MontecarloMaxProfitChange = Portfolio.MontecarloMaxProfitChange,
 				DisplayMontecarloChange = true,
-				IsFX = portfolio.IsFXStrategy,
+				IsFX = Portfolio.IsFXStrategy,
 				Title = title,
 				SubTitle = subTitle
 			};
@@ -185,21 +185,21 @@ namespace PortfolioCharts
 			}
 			else
 			{
-				exportContext.ExportData.PortfolioName = portfolio.Name;
+				exportContext.ExportData.PortfolioName = Portfolio.Name;
 			}
-			if (chartSettings.StrategyPoints != null)
+			if (chartHost.AnalysisPointsByKey != null)
 			{
 				// Only strategies that have points, exist in the portfolio and have a main
 				// underlying become child sections.
 				exportContext.ExportData.Childs = new List<StrategyEvaluatorSimpleGridExportData>();
-				foreach (KeyValuePair<string, List<AnalysisPointData>> keyValuePair4 in chartSettings.StrategyPoints)
+				foreach (KeyValuePair<string, List<AnalysisPointData>> keyValuePair4 in chartHost.AnalysisPointsByKey)
 				{
 					if (keyValuePair4.Value == null)
 					{
 						continue;
 					}
 					StrategyContext strategyContext;
-					if (!portfolio.Strategies.TryGetValue(keyValuePair4.Key, out strategyContext))
+					if (!Portfolio.Strategies.TryGetValue(keyValuePair4.Key, out strategyContext))
 					{
 						continue;
 					}
@@ -210,19 +210,19 @@ namespace PortfolioCharts
 					OptionEvaluatorInput rowAnalysisInputs;
 					// Each per-strategy setting below falls back to the portfolio-wide value when
 					// no entry exists or the stored entry is null.
-					if (!chartSettings.StrategyRowsInputs.TryGetValue(keyValuePair4.Key, out rowAnalysisInputs) || rowAnalysisInputs == null)
+					if (!optionInputsByName.TryGetValue(keyValuePair4.Key, out rowAnalysisInputs) || rowAnalysisInputs == null)
 					{
-						rowAnalysisInputs = chartSettings.RowsInput;
+						rowAnalysisInputs = optionInput;
 					}
 					OptionEvaluatorInput columnAnalysisInputs;
-					if (!chartSettings.StrategyColumnsInputs.TryGetValue(keyValuePair4.Key, out columnAnalysisInputs) || columnAnalysisInputs == null)
+					if (!optionInputCache.TryGetValue(keyValuePair4.Key, out columnAnalysisInputs) || columnAnalysisInputs == null)
 					{
-						columnAnalysisInputs = chartSettings.ColumnsInput;
+						columnAnalysisInputs = chartHost.EvaluatorInput;
 					}
 					PayoffRange payoffRange;
-					if (!chartSettings.StrategyPayoffRanges.TryGetValue(keyValuePair4.Key, out payoffRange) || payoffRange == null)
+					if (!payoffRanges.TryGetValue(keyValuePair4.Key, out payoffRange) || payoffRange == null)
 					{
-						payoffRange = this.payoffRange;
+						payoffRange = chartHost.PrimaryPayoffRange;
 					}
 					StrategyEvaluatorSimpleGridExportData strategyEvaluatorSimpleGridExportData2;
 					// UnScaled stays null for strategies that were skipped or failed while the
@@ -239,10 +239,10 @@ namespace PortfolioCharts
 						CurrencyFormat = currencyFormat,
 						PreferredExpiryDateTime = preferredExpiry,
 						UnderlyingRange = payoffRange,
-						TimeRange = BaselineRange,
-						VolatilityRange = combinedPayoffRange,
-						RiskFreeRange = chartSettings.RiskFreeRange,
-						SelectedOutputsOrdered = measureTypes,
+						TimeRange = chartHost.SecondaryPayoffRange,
+						VolatilityRange = currentPayoff,
+						RiskFreeRange = chartHost.TertiaryPayoffRange,
+						SelectedOutputsOrdered = MeasureTypes,
 						MontecarloMaxRiskChange = strategyContext.MontecarloMaxRiskChange,
 						MontecarloMaxProfitChange = strategyContext.MontecarloMaxProfitChange,
 						DisplayMontecarloChange = true,

@@ -31,9 +31,9 @@ namespace PortfolioCharts
         {
             // The static constructor runs once, before the first use of the type. That makes these
             // colours common to every instance of the control.
-            LineColor = CashFlowSettingsPanel.MakeColor('ϡ', 'Ξ');
-            headerColor = GridFontHelper.GetColor(542, 'Ȣ');
-            gridColor = Color.Silver;
+            ActiveColor = CashFlowSettingsPanel.MakeColor('ϡ', 'Ξ');
+            GridColor = GridFontHelper.GetColor(542, 'Ȣ');
+            FallbackColor = Color.Silver;
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace PortfolioCharts
             /// The secondary axis input defaults to Date until another input is chosen. The primary
             /// input starts at the enum's default value.
             /// </summary>
-            public InputParameterType secondaryInput = InputParameterType.Date;
+            public InputParameterType secondaryInput = InputParameterType.AnalisysDate;
             /// <summary>
             /// This starts as an empty dictionary so readers can look up series without a null
             /// check. The points list and both ranges start as null until an analysis fills them.
@@ -227,9 +227,9 @@ namespace PortfolioCharts
                 {
                     // 1025 is WM_USER + 1, a message value private to this window class.
                     // PostMessage only queues it and returns, so the completion is handled later
-                    // on the thread that owns hostHandle. The analysis thread never touches the
+                    // on the thread that owns ChartHandle. The analysis thread never touches the
                     // control directly.
-                    UIExtensions.PostMessage(Owner.hostHandle, 1025u, IntPtr.Zero, IntPtr.Zero);
+                    UIExtensions.PostMessage(Owner.ChartHandle, 1025u, IntPtr.Zero, IntPtr.Zero);
                 }
             }
         }

@@ -34,7 +34,7 @@ namespace PortfolioCharts
 			{
 				return false;
 			}
-			if (JsonNetSerializer.CheckPrice(step, 302, 262))
+			if (!JsonNetSerializer.CheckPrice(step, 302, 262))
 			{
 				return false;
 			}

@@ -56,7 +56,7 @@ namespace PortfolioCharts
 				}
 				context.ResultHolder.FirstInputType = HedgeSettingsPanel.GetInputParameterType<galdaLio.Analysis.OptionEvaluatorInput>(HostWindow.FirstInput, 'ʙ', 'ʾ');
 				context.ResultHolder.SecondInputType = HedgeSettingsPanel.GetInputParameterType<galdaLio.Analysis.OptionEvaluatorInput>(HostWindow.SecondInput, '˵', '˒');
-				context.ResultHolder.MeasureType = HostWindow.Measure;
+				context.ResultHolder.MeasureType = HostWindow.MeasureType;
 				// A surface needs two distinct axes; when both inputs name the same parameter,
 				// nothing is drawn.
 				if (context.ResultHolder.FirstInputType == context.ResultHolder.SecondInputType)

@@ -104,8 +104,7 @@ namespace PortfolioCharts
 
             if (axis is null) return;
 
-            // Null when no measure is set, which leaves the value axis title empty.
-            axis.ScaleConfigurator.Title.Text = HostWindow.Measure?.ToString();
+            axis.ScaleConfigurator.Title.Text = HostWindow.MeasureType.ToString();
 
             #region Coordinate
 

@@ -461,7 +461,7 @@ namespace PortfolioCharts
             // 
             atExpiryColorPicker.AccessibleRole = AccessibleRole.PushButton;
             resources.ApplyResources(atExpiryColorPicker, BloombergSecurityImporter.DecodeString('/', 790972869, null, 7));
-            atExpiryColorPicker.Image = (Image)resources.GetObject(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(2, 1271191704, null, typeof(PayoffAnalysisControl.AnalysisSnapshot)));
+            atExpiryColorPicker.Image = (Image)resources.GetObject(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(2, 1271191704, null, typeof(PayoffAnalysisControl.AnalysisInputs)));
             atExpiryColorPicker.Name = BloombergSecurityImporter.DecodeString('\u009F', 790972864, null, 2);
             atExpiryColorPicker.SelectedColorImageRectangle = new Rectangle(2, 2, 12, 12);
             atExpiryColorPicker.Style = eDotNetBarStyle.StyleManagerControlled;

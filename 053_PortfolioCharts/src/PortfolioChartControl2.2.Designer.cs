@@ -247,7 +247,7 @@ namespace PortfolioCharts
 
             chartState.chartPanel.Controls.Add(layoutPanel);
             chartState.chartPanel.Controls.Add(chartState.rangeLayoutPanel);
-            resources.ApplyResources(chartState.chartPanel, frmHedgeSettings.DecodeString(2, 1271193079, null, typeof(PayoffAnalysisControl.AnalysisWorkState)));
+            resources.ApplyResources(chartState.chartPanel, frmHedgeSettings.DecodeString(2, 1271193079, null, typeof(PayoffAnalysisControl.AnalysisState)));
             chartState.chartPanel.Name = frmHedgeSettings.DecodeString(0, 1271193077, null, typeof(PortfolioSettingsForm));
 
             layoutPanel.BackColor = ColorSettingsControl.GetNamedColor(870, 'ͫ');

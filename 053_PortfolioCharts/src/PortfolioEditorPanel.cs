@@ -122,7 +122,7 @@ namespace PortfolioCharts
 				PayoffChartControl chart = this.chartControl;
 				if (chart == null)
 				{
-					return AnalysisMeasureType.Price;
+					return AnalysisMeasureType.AtNow;
 				}
 				return chart.MeasureType;
 			}

@@ -25,7 +25,7 @@ namespace PortfolioCharts
 		{
 			InitializeComponent();
 
-			string iconPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ReflectionHelper.DecodeString(6, 1, typeof(PayoffAnalysisControl), 27350458), frmHedgeSettings.DecodeString(1, 1271192630, null, typeof(PayoffAnalysisControl.ExpiryKeyCache)));
+			string iconPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ReflectionHelper.DecodeString(6, 1, typeof(PayoffAnalysisControl), 27350458), frmHedgeSettings.DecodeString(1, 1271192630, null, typeof(PayoffAnalysisControl.DelegateCache)));
 			// The icon file is optional; without it the form keeps its default icon.
 			if (File.Exists(iconPath))
 			{
@@ -328,7 +328,7 @@ namespace PortfolioCharts
 			resources.ApplyResources(correlationTabItem, TextDecoder.LookupString(1020529368, 13, 1));
 
 			resources.ApplyResources(viewTabPanel, ReflectionHelper.DecodeString(13, 0, typeof(PortfolioChartControl.AmountState), 27350452));
-			viewTabPanel.Name = ReflectionHelper.DecodeString(14, 3, typeof(PayoffAnalysisControl.ExpiryKeyCache), 27350455);
+			viewTabPanel.Name = ReflectionHelper.DecodeString(14, 3, typeof(PayoffAnalysisControl.DelegateCache), 27350455);
 			viewTabPanel.TabItem = viewTabItem;
 			viewTabItem.AttachedControl = viewTabPanel;
 			viewTabItem.GlobalItem = false;

@@ -190,7 +190,7 @@ namespace PortfolioCharts
 
     internal sealed partial class PayoffSettingsPanel
     {
-        internal static galdaLio.Strategies.StrategySettings GetStrategySettings(galdaLio.Strategies.StrategyContext context, int key1, char key2)
+        internal static galdaLio.Strategies.StrategySettings GetStrategySettings<T0>(T0 context, int key1, char key2) where T0 : galdaLio.Strategies.StrategyContext
         {
             return context.Settings;
         }

@@ -13,7 +13,7 @@ using System.Collections.Generic;
 
 namespace PortfolioCharts
 {
-    internal sealed class SecurityAdjuster : BloombergImportRule
+    internal sealed partial class SecurityAdjuster : BloombergImportRule
     {
         public override void ApplyUnderlyingSettings(ref StrategyContext context, ref Underlying securityUnderlying, string _regionCode, ref OptionLegModel generatorOptions, NotionalMode notionalMode, bool isFixedIncome, DbBloombergData item)
         {

@@ -126,7 +126,7 @@ namespace PortfolioCharts
                 {
                     found = CreateUnsupportedSecurity(ref underlying, ref row);
                 }
-                else if (securityType == ChartPartControl2.DecodeString(7, 1813051273, typeof(PayoffAnalysisControl.ExpiryKeyCache), 6L))
+                else if (securityType == ChartPartControl2.DecodeString(7, 1813051273, typeof(PayoffAnalysisControl.DelegateCache), 6L))
                 {
                     found = CopyTableEntry(ref underlying, ref row);
                 }

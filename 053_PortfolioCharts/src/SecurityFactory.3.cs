@@ -212,7 +212,7 @@ namespace PortfolioCharts
 			if (series == DataFeed.OptionSeries.CALL)
 			{
 				string subtitle = state.Subtitle;
-				if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ChartElementHelper.DecodeString(2, 4, typeof(PayoffAnalysisControl.AnalysisSnapshot), 27349120), 118, 27))
+				if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ChartElementHelper.DecodeString(2, 4, typeof(PayoffAnalysisControl.AnalysisInputs), 27349120), 118, 27))
 				{
 					option = new galdaLio.FXOptionEuropeanCallBarrierDownIn();
 					barrierType = frmHedgeSettings.DecodeString(8, 1271191989, null, typeof(GallalorImport));

@@ -326,7 +326,7 @@ namespace PortfolioCharts
 			}
 			OptionPanelState settings = new OptionPanelState();
 			settings.Description = ParseString(ref fields, ref headers, PortfolioChartControl2.DecodeText(1, 975720243, null), KeyHelpers.Decode(5, 12L, 4, 1133358798));
-			settings.LowerBound = PortfolioAnalysisControl2.ApplyRounding(ParseDouble(ref fields, ref headers, ctlGreeksHistogram.DecodeString(1085296281, null, 2, typeof(PayoffAnalysisControl.ExpiryKeyCache)), ctlGreeksHistogram.GetString(15, 141281274, 4), false, double.NaN), 320, 'ŏ');
+			settings.LowerBound = PortfolioAnalysisControl2.ApplyRounding(ParseDouble(ref fields, ref headers, ctlGreeksHistogram.DecodeString(1085296281, null, 2, typeof(PayoffAnalysisControl.DelegateCache)), ctlGreeksHistogram.GetString(15, 141281274, 4), false, double.NaN), 320, 'ŏ');
 			settings.UpperBound = ParseDouble(ref fields, ref headers, ctlCommitmentPieChart.DecodeString(1864659403, 3, null), LabelStyleSetter.GetString(424912382, 14L, 1), false, double.NaN);
 			settings.Subtitle = ParseString(ref fields, ref headers, frmHedgeSettings.GetString(634198006, 0, 4, 1), ctlGreeksHistogram.GetString(1, 205945922, 5));
 			settings.StepSize = ParseDouble(ref fields, ref headers, PortfolioTabView2.LookupString(1879562318, typeof(PortfolioGridControl2.Selectors), 7, 'á'), Import.DateFormatPattern(null, 8, 375084657, null), false, double.NaN);

@@ -539,23 +539,6 @@ namespace PortfolioCharts
         }
     }
 
-    internal sealed partial class PayoffAnalysisControl
-    {
-        /// <summary>
-        /// The inputs and results of a payoff analysis that .Methods fills and reads; the only copy
-        /// is in src/PayoffAnalysisControl.9.cs, another version left out. Typed as .Methods uses it.
-        /// </summary>
-        private sealed class AnalysisInputs
-        {
-            public List<galdaLio.Analysis.AnalysisPointData> points;
-            public galdaLio.Analysis.PayoffRange payoffRange;
-            public galdaLio.Analysis.PayoffRange secondaryRange;
-            public galdaLio.Analysis.InputParameterType primaryInput;
-            public galdaLio.Analysis.InputParameterType secondaryInput = galdaLio.Analysis.InputParameterType.AnalisysDate;
-            public Dictionary<string, List<galdaLio.Analysis.AnalysisPointData>> pointsBySeries = new Dictionary<string, List<galdaLio.Analysis.AnalysisPointData>>();
-        }
-    }
-
     internal sealed partial class StrategyChartPart
     {
         /// <summary>The chart host StrategyChartPart keeps.</summary>
