@@ -94,15 +94,28 @@ namespace IxroLio.Strategy.Resources
         }
     }
 
+    // Pinned by its callers (H056i): ctlStrategy's StrategyAnalysis_SaveAsImage and StrategyAnalysisSimpleGrid_Calculate.
+    internal static partial class ctlStrategy
+    {
+        internal static void RunStrategyEvaluatorActions<T0>(T0 evaluator, char key1, char key2) where T0 : IxroLio.Tools.ctlStrategyEvaluatorCompound
+        {
+            switch ((key2 ^ key1) - 54)
+            {
+            case 0:
+                evaluator.SaveAsImage();
+                break;
+            case 1:
+                evaluator.SimpleGridCalculate();
+                break;
+            }
+        }
+    }
+
     // These bodies are not pinned by any caller (no name, argument, use or twin says which option, action or text):
     // they do nothing / return the empty value of their type.
     internal static partial class ctlStrategy
     {
         internal static void ApplyGridPanelOptions<T0>(T0 panel, bool value, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
-        {
-        }
-
-        internal static void RunStrategyEvaluatorActions<T0>(T0 evaluator, char key1, char key2) where T0 : class
         {
         }
 

@@ -50,11 +50,11 @@ namespace IxroLio.Strategy.Controls
 
             if (portfolioForm.MainTabControl.SelectedTab == portfolioForm.SecondTab)
             {
-                strategyHost?.ImmediateFastRedraw();
+                strategyHost?.FastRedraw();
             }
             else if (portfolioForm.MainTabControl.SelectedTab == portfolioForm.ThirdTab)
             {
-                portfolioForm.PayoffView?.ImmediateFastRedraw();
+                portfolioForm.PayoffView?.FastRedraw();
             }
 
             else if (portfolioForm.MainTabControl.SelectedTab == chainTab)

@@ -420,7 +420,7 @@ namespace IxroLio.Strategy.Controls
             // The underlying and risk free rate setters share BindEvaluatorInputs, and only the
             // numeric pair sets which input is written. The input is passed as given, and any null
             // handling is left to the helper.
-            frmStrategySettings.BindEvaluatorInputs(evaluatorControl, input, 982, 951);
+            IxroLio.Strategy.Forms.Settings.frmStrategySettings.BindEvaluatorInputs(evaluatorControl, input, 982, 951);
         }
 
         /// <summary>
@@ -463,7 +463,7 @@ namespace IxroLio.Strategy.Controls
             }
             // The numeric pair tells this call apart from the underlying setter, which uses the
             // same helper.
-            frmStrategySettings.BindEvaluatorInputs(evaluatorControl, input, 257, 355);
+            IxroLio.Strategy.Forms.Settings.frmStrategySettings.BindEvaluatorInputs(evaluatorControl, input, 257, 355);
         }
     }
 }

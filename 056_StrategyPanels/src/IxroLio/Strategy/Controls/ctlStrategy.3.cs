@@ -41,12 +41,12 @@ namespace IxroLio.Strategy.Controls
             {
                 // Reads and writes to evaluator inputs go nowhere while evaluatorControl is null,
                 // so settings restored before the panel exists are lost.
-                return evaluatorControl?.StrategyAnalysis_XInput;
+                return evaluatorControl?.XInput;
             }
             set
             {
                 if (evaluatorControl != null)
-                    evaluatorControl.StrategyAnalysis_XInput = value;
+                    evaluatorControl.XInput = value;
             }
         }
 
@@ -56,12 +56,12 @@ namespace IxroLio.Strategy.Controls
         {
             get
             {
-                return evaluatorControl?.StrategyAnalysis_ZInput;
+                return evaluatorControl?.ZInput;
             }
             set
             {
                 if (evaluatorControl != null)
-                    evaluatorControl.StrategyAnalysis_ZInput = value;
+                    evaluatorControl.ZInput = value;
             }
         }
 
@@ -73,12 +73,12 @@ namespace IxroLio.Strategy.Controls
             {
                 // Without an evaluator this reports ImpliedVolatility as the output measure, so
                 // callers always get a defined value.
-                return evaluatorControl?.StrategyAnalysis_OutputMeasure ?? AnalysisMeasureType.ImpliedVolatility;
+                return evaluatorControl?.OutputMeasure ?? AnalysisMeasureType.ImpliedVolatility;
             }
             set
             {
                 if (evaluatorControl != null)
-                    evaluatorControl.StrategyAnalysis_OutputMeasure = value;
+                    evaluatorControl.OutputMeasure = value;
             }
         }
 
@@ -89,7 +89,7 @@ namespace IxroLio.Strategy.Controls
             get
             {
                 // Reports Chart3DTool.None when there is no evaluator.
-                return evaluatorControl?.StrategyAnalysis_CurrentTool ?? Chart3DTool.None;
+                return evaluatorControl?.CurrentTool ?? Chart3DTool.None;
             }
         }
 
@@ -100,12 +100,12 @@ namespace IxroLio.Strategy.Controls
             get
             {
                 // Defaults to true without an evaluator, so callers treat redraw as enabled.
-                return evaluatorControl?.StrategyAnalysis_RedrawEnabled ?? true;
+                return evaluatorControl?.RedrawEnabled ?? true;
             }
             set
             {
                 if (evaluatorControl != null)
-                    evaluatorControl.StrategyAnalysis_RedrawEnabled = value;
+                    evaluatorControl.RedrawEnabled = value;
             }
         }
 
@@ -116,12 +116,12 @@ namespace IxroLio.Strategy.Controls
             get
             {
                 // Defaults to false without an evaluator, so the info panel reads as unlocked.
-                return evaluatorControl?.StrategyAnalysis_LockedInfoPanel ?? false;
+                return evaluatorControl?.LockedInfoPanel ?? false;
             }
             set
             {
                 if (evaluatorControl != null)
-                    evaluatorControl.StrategyAnalysis_LockedInfoPanel = value;
+                    evaluatorControl.LockedInfoPanel = value;
             }
         }
 
@@ -152,12 +152,12 @@ namespace IxroLio.Strategy.Controls
             {
                 if (evaluatorControl == null)
                     return null;
-                return evaluatorControl.StrategyAnalysis_SimpleGrid_RowsInput;
+                return evaluatorControl.SimpleGrid_RowsInput;
             }
             set
             {
                 if (evaluatorControl != null)
-                    evaluatorControl.StrategyAnalysis_SimpleGrid_RowsInput = value;
+                    evaluatorControl.SimpleGrid_RowsInput = value;
             }
         }
 
@@ -169,12 +169,12 @@ namespace IxroLio.Strategy.Controls
             {
                 if (evaluatorControl == null)
                     return null;
-                return evaluatorControl.StrategyAnalysis_SimpleGrid_ColumnsInput;
+                return evaluatorControl.SimpleGrid_ColumnsInput;
             }
             set
             {
                 if (evaluatorControl != null)
-                    evaluatorControl.StrategyAnalysis_SimpleGrid_ColumnsInput = value;
+                    evaluatorControl.SimpleGrid_ColumnsInput = value;
             }
         }
         [Browsable(false)]

@@ -163,19 +163,19 @@ namespace IxroLio.Strategy.Controls
 					return StrategyView.WhatIf;
 
 				// With no evaluator control the analysis tab still reports Analysis, which is also
-				// the value for StrategyRisk and for any analysis view not listed.
+				// the value for CHART and for any analysis view not listed.
 				if (portfolioForm.MainTabControl.SelectedTab == portfolioForm.ExtraTwoTab)
 				{
 					if (evaluatorControl != null)
 					{
 						ctlStrategyEvaluatorCompound.StrategyAnalysisView value = evaluatorControl.CurrentView;
-						// GenericStrategyAnalysis maps to AnalysisSimpleGrid and StrategyForecast
+						// SIMPLE_GRID maps to AnalysisSimpleGrid and GRID
 						// maps to AnalysisGrid.
 						return value switch
 						{
-							ctlStrategyEvaluatorCompound.StrategyAnalysisView.GenericStrategyAnalysis => StrategyView.AnalysisSimpleGrid
-							,ctlStrategyEvaluatorCompound.StrategyAnalysisView.StrategyForecast => StrategyView.AnalysisGrid
-							,ctlStrategyEvaluatorCompound.StrategyAnalysisView.StrategyRisk => StrategyView.Analysis
+							ctlStrategyEvaluatorCompound.StrategyAnalysisView.SIMPLE_GRID => StrategyView.AnalysisSimpleGrid
+							,ctlStrategyEvaluatorCompound.StrategyAnalysisView.GRID => StrategyView.AnalysisGrid
+							,ctlStrategyEvaluatorCompound.StrategyAnalysisView.CHART => StrategyView.Analysis
 							,_ => StrategyView.Analysis
 						};	
 					}
