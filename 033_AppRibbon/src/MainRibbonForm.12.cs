@@ -191,7 +191,7 @@ namespace App.Ribbon
                 // logged and never reach the caller.
                 if (p == null) return;
 
-                string[] accountModelFiles = (string[])LanguageSettingsPanel.OpenMultiSelectDialog<string, string>(Path.Combine("Sample Strategies", "Equity in Pricing Model" + IxroLio.Strategy.ctlIxroLioStrategy.FileExtension), IxroLio.UI.Global.strategyFolder, 'δ', 'Υ');
+                string[] accountModelFiles = (string[])LanguageSettingsPanel.OpenMultiSelectDialog<string, string>(Path.Combine("Sample Strategies", "Equity in Pricing Model" + brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.GetStrategyFileExtension()), IxroLio.UI.Global.strategyFolder, 'δ', 'Υ');
                 if (accountModelFiles == null) return;
                 // A cancelled or empty selection imports nothing.
                 if (accountModelFiles.Length < 1) return;

@@ -36,8 +36,8 @@ namespace App.Ribbon
             container.ItemSpacing = 4;
             ribbonBar.Items.Add(container);
 
-            BuildRibbonMenu(this, container, caption);
-            // The bar is added only after BuildRibbonMenu has filled its container.
+            BuildMenuItems(this, container, caption);
+            // The bar is added only after BuildMenuItems has filled its container.
             ribbonTab.Panel.Controls.Add(ribbonBar);
 
             // Both out values are discarded here.

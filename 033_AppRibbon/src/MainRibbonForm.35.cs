@@ -143,7 +143,7 @@ namespace App.Ribbon
                 ImagePosition = eImagePosition.Top,
             };
             // OnCloseClick sits in the same group as reports.
-            btnClose.Click += OnCloseClick;
+            btnClose.Click += EventHandlers.Shared.OnCloseClick;
             btnReports.Click += OnReportsSelected;
             btnClose.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonNew.DecodeString(3, null, 5, 1391152445)), true);
             btnClose.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041670, 'Æ', typeof(LoadPortfolioScope), 2)), true);

@@ -19,8 +19,8 @@ namespace App.Ribbon
 	// (as RibbonIcebergOptionsEvaluator3D.GetChartSelectionFromArgs reads it); the UI thread's id is the start's RefreshCount
 	// (as FrmMain.Docking.cs's twin and MainRibbonForm.54.cs test it) and the flag set before Close is the start's isLoaded2
 	// (set as MainRibbonForm.54.cs sets it, read by frmMain.SplitView.cs where 53.3.cs's IsLoaded stands). Its step
-	// UpdateRibbonState(null, null), the other build's handler that moves the active control into a new window (Instance2),
-	// stands in no start file.
+	// UpdateRibbonState(null, null) is that build's watchlist handler (MainRibbonForm.46.3.cs, hooked to each watchlist in
+	// 45.3.cs), the start's UpdateWatchlistMenuChecks (MainRibbonForm.51.cs: the same body, hooked the same way) (H033h).
 	internal sealed partial class MainRibbonForm : DevComponents.DotNetBar.RibbonForm
 	{
 		internal void HandleCreateChartImage(CreateChartImageEventArgs p)
@@ -94,7 +94,7 @@ namespace App.Ribbon
 				chart.StockChartX1.Update();
 			}
 
-			UpdateRibbonState(null, null);
+			UpdateWatchlistMenuChecks(null, null);
 
 			if (Instance2 == null)
 			{
