@@ -25,7 +25,7 @@ namespace IxroLio.Search.Engine
 			}
 
 			f.Write(false);
-			t.Write(f);
+			t.Serialize(f);
 		}
 
 		/// <summary>
@@ -36,7 +36,7 @@ namespace IxroLio.Search.Engine
 			if (f == null) return null;
 			if (!f.ReadBoolean())
 			{
-				return new AutoBrief2.AutoBrief2(f);
+				return AutoBrief2.AutoBrief2.Deserialize(f);
 			}
 
 			return null;

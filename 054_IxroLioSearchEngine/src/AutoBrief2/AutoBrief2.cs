@@ -188,7 +188,7 @@ namespace IxroLio.Search.Engine.AutoBrief2
 
             try {
                 Logger log = null;
-                Logger.GetLogger(ref log, "AutoBrief");
+                Logger.GetLoggerInstance(ref log, "AutoBrief");
 
                 if (log != null) {
                     log.Info("AutoBrief started");
@@ -241,13 +241,13 @@ namespace IxroLio.Search.Engine.AutoBrief2
                             // Only data-update failures are listed here. A symbol whose data
                             // loaded but whose briefing failed makes the result false without
                             // appearing in Error.
-                            errors.Add(symbol.Full);
+                            errors.Add(symbol.ToString());
                         }
 
                         stopwatch.Stop();
 
                         if (log != null) {
-                            log.InfoFormat("{0}: {1} ({2})", symbol.Full, isSuccess.ToString(),
+                            log.InfoFormat("{0}: {1} ({2})", symbol.ToString(), isSuccess.ToString(),
                                 stopwatch.Elapsed.ToString());
                         }
 
@@ -283,7 +283,7 @@ namespace IxroLio.Search.Engine.AutoBrief2
             }
 
             try {
-                AutoBrief2Collection.ReportStatus(null, symbol.Full, null, null);
+                AutoBrief2Collection.FireOnRunnerStateChanged(null, symbol.ToString(), null, null);
 
                 var attempts = 0;
 
@@ -317,10 +317,10 @@ namespace IxroLio.Search.Engine.AutoBrief2
                     }
 
                     updater.PhaseChanged += (sender, e) =>
-                        AutoBrief2Collection.ReportStatus(Extensions.EnumToString(updater.Phase), null, null, null);
+                        AutoBrief2Collection.FireOnRunnerStateChanged(Extensions.EnumToString(updater.Phase), null, null, null);
 
                     updater.ProgressChanged += (sender, e) =>
-                        AutoBrief2Collection.ReportStatus(null, symbol.Full, updater.Progress, updater.Total);
+                        AutoBrief2Collection.FireOnRunnerStateChanged(null, symbol.ToString(), updater.Progress, updater.Total);
 
                     if (updater.Update()) {
                         return true;
@@ -410,14 +410,14 @@ namespace IxroLio.Search.Engine.AutoBrief2
 
                     data.Write(TimeOfDay.Ticks);
 
-                    LoadSave.Write(data, IndexSymbol);
+                    data.Write(IndexSymbol);
 
                     var symbols = UnderlyingSymbols?.Count ?? 0;
                     data.Write(symbols);
 
                     if (symbols > 0) {
                         foreach (var symbol in UnderlyingSymbols) {
-                            LoadSave.Write(data, symbol);
+                            data.Write(symbol);
                         }
                     }
 
@@ -466,12 +466,12 @@ namespace IxroLio.Search.Engine.AutoBrief2
 
                     // TimeOfDay is rebuilt from the exact tick count written by Serialize.
                     brief.TimeOfDay = TimeSpan.FromTicks(data.ReadInt64());
-                    brief.IndexSymbol = LoadSave.ReadSymbolSelection(data, true);
+                    brief.IndexSymbol = data.ReadSymbolSelection(true);
 
                     var symbols = data.ReadInt32();
 
                     for (var j = 0; j < symbols; j++) {
-                        brief.UnderlyingSymbols.Add(LoadSave.ReadSymbolSelection(data, true));
+                        brief.UnderlyingSymbols.Add(data.ReadSymbolSelection(true));
                     }
 
                     brief.Region = (AutoBriefRegion)data.ReadInt32();

@@ -117,7 +117,7 @@ namespace IxroLio.Search.Engine.AutoBrief2 {
           bw1.Write(count);
           if (count > 0) {
             foreach (var brief in Briefs) {
-              bw1.SerializeNullable(brief);
+              bw1.Write(brief);
             }
           }
           calneVo.LoadSave.Write(bw, msob);
@@ -128,8 +128,9 @@ namespace IxroLio.Search.Engine.AutoBrief2 {
       if (br == null)
         return;
       using (var msnb = new MemoryStream()) {
-        // The whole decompressed stream is copied into memory before any field is parsed.
-        br.CopyTo(msnb);
+        // The block that WriteToBinaryWriter wrote through LoadSave.Write is read back whole before
+        // any field is parsed.
+        calneVo.LoadSave.Read(br, msnb);
         msnb.Seek(0L, SeekOrigin.Begin);
         using (var br3 = new BinaryReader(msnb)) {
           while (true) {
@@ -145,7 +146,7 @@ namespace IxroLio.Search.Engine.AutoBrief2 {
               var num2 = br3.ReadInt32();
               if (num2 > 0) {
                 for (var index = 0; index < num2; ++index) {
-                  var deserializeNullable = br3.DeserializeNullable();
+                  var deserializeNullable = br3.ReadAutoBrief2();
                   // SerializeNullable can write null entries, and these are skipped here. Briefs
                   // can therefore end up shorter than the count stored in the file.
                   if (deserializeNullable == null)
@@ -181,7 +182,7 @@ namespace IxroLio.Search.Engine.AutoBrief2 {
       } catch (Exception ex) {
         outException = ex;
         if (logErrors) {
-          LogBroadcaster.Log.Error(ex);
+          Logger.Iceberg.Error(ex);
         }
       }
     }
@@ -200,7 +201,7 @@ namespace IxroLio.Search.Engine.AutoBrief2 {
         }
         retVal = true;
       } catch (Exception ex) {
-        LogBroadcaster.Log.Error(ex);
+        Logger.Iceberg.Error(ex);
         retVal = false;
       }
       return retVal;
