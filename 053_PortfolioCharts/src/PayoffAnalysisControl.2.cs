@@ -18,7 +18,7 @@ namespace PortfolioCharts
         /// </summary>
         private void DefSimColumns(galdaLio.Analysis.PayoffRange range, galdaLio.Analysis.InputParameterType inputType)
         {
-            if (this.portfolio == null)
+            if (this.Portfolio == null)
             {
                 return;
             }

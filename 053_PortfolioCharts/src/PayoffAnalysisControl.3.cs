@@ -25,19 +25,19 @@ namespace PortfolioCharts
 			if (pMainPayoffRange == null || points == null)
 				return;
 
-			if (this.portfolio == null)
+			if (this.Portfolio == null)
 				return;
 
 			String displayCurrency = HedgeHistoryPanel.DecodeString(null, 8, 1728778761, '\u000F');
 
-			Int32 measureCount = this.measureTypes == null ? 0 : this.measureTypes.Count;
+			Int32 measureCount = this.MeasureTypes == null ? 0 : this.MeasureTypes.Count;
 
 			// One text line per measure: 22 pixels for the first and 16 more for each further one,
 			// e.g. 3 measures give 22 + 32 = 54. With no measures this gives 6.
 			this.superGrid.PrimaryGrid.DefaultRowHeight = 22 + 16 * (measureCount - 1);
 
-			this.progressBar.Value = 0;
-			this.progressBar.Maximum = pMainPayoffRange.Range.Count();
+			this.chartHost.ProgressBar.Value = 0;
+			this.chartHost.ProgressBar.Maximum = pMainPayoffRange.Range.Count();
 
 			int treeIndentWidth = 0;
 
@@ -103,10 +103,10 @@ namespace PortfolioCharts
 						if (!(this.BuildAnalysisPoint(points, pMeasureBasis, pBasis, col, rowValue) is AnalysisPointData output))
 							continue;
 
-						if (this.measureTypes != null)
+						if (this.MeasureTypes != null)
 						{
 							// Iterate by the analysis measures shown in each cell.
-							foreach (AnalysisMeasureType pOutput in this.measureTypes)
+							foreach (AnalysisMeasureType pOutput in this.MeasureTypes)
 							{
 								String description = String.Empty;
 								// Probability is shown without the currency prefix and suffix.
@@ -126,7 +126,7 @@ namespace PortfolioCharts
 						cRow.Value = String.Join(PortfolioWorkspaceControl.LookupString(2016743246, 8, null, 'q'), texts);
 					}
 
-					this.progressBar.Value++;
+					this.chartHost.ProgressBar.Value++;
 					// Pumps the message queue so the progress bar repaints during a long fill;
 					// other UI events can also run here while the grid is mid-update.
 					Application.DoEvents();
@@ -172,7 +172,7 @@ namespace PortfolioCharts
 			if (pPointData == null)
 				return String.Empty;
 
-			Double measureValue = pPointData.GetValueForAnalysisMeasure(pMeasure);
+			Double measureValue = pPointData[pMeasure];
 
 			if (Double.IsNaN(measureValue))
 				return String.Empty;
@@ -190,10 +190,10 @@ namespace PortfolioCharts
 
 				// Values at or below Double.Epsilon, including zero, take the selected key instead
 				// of the default text.
-				foreCurrency = measureValue > Double.Epsilon ? this.defaultText : this.chartSettings.SelectedKey;
+				foreCurrency = measureValue > Double.Epsilon ? this.fallbackText : this.chartHost.SelectedName;
 			}
 
-			return String.Format(Simulation.DecodeText(11, 692730279, null, 6), this.caption, AnalysisPointData.GetAnalysisMeasureString(pMeasure), foreCurrency, measureValue.ToCurrencyString(displayCurrency), suffix);
+			return String.Format(Simulation.DecodeText(11, 692730279, null, 6), this.chartHost.Title, AnalysisPointData.GetAnalysisMeasureString(pMeasure), foreCurrency, measureValue.ToCurrencyString(displayCurrency), suffix);
 		}
 	} // PayoffAnalysisControl
 } // PortfolioCharts

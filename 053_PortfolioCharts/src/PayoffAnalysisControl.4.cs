@@ -47,10 +47,10 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				title = exportSettings.ExportTitle;
-				subTitle = exportSettings.ExportSubTitle;
-				chartsWidth = exportSettings.ExportChartsWidth;
-				chartsHeight = exportSettings.ExportChartsHeight;
+				title = exportSettings.Title;
+				subTitle = exportSettings.SubTitle;
+				chartsWidth = exportSettings.ChartsWidth;
+				chartsHeight = exportSettings.ChartsHeight;
 			}
 			string fileName = string.Format(ItemPickerForm.LookUpString(null, 1379919075, null, 4), title, subTitle);
 			exportContext.FilePath = ctlViewHistoryMesh.ShowSaveDialog<string, string, string>(ctlViewHistoryMesh.ResolveCachedText(2, 1365469604, typeof(ChartZoomPanel.ItemId)), Global.exportFolder, fileName, 413, 511);
@@ -121,7 +121,7 @@ namespace PortfolioCharts
 					{
 						continue;
 					}
-					StrategyEvaluatorSimpleGridExportData strategyEvaluatorSimpleGridExportData = BuildStrategyExportData(keyValuePair.Key, keyValuePair.Value);
+					StrategyEvaluatorSimpleGridExportData strategyEvaluatorSimpleGridExportData = CreateGridExportData(keyValuePair.Key, keyValuePair.Value);
 					if (strategyEvaluatorSimpleGridExportData != null)
 					{
 						dictionary2.Add(keyValuePair.Key, strategyEvaluatorSimpleGridExportData);

@@ -20,7 +20,7 @@ namespace PortfolioCharts
 		/// </summary>
 		private galdaLio.Analysis.StrategyEvaluatorSimpleGridExportData CreateGridExportData(string m, galdaLio.Strategies.StrategyContext s)
 		{
-			HistogramSettingsView.SetControlText<Control, string>(chartSettings.SubtitleLabel, m, 663, 698);
+			HistogramSettingsView.SetControlText<Control, string>(chartHost.StatusLabel, m, 663, 698);
 			if (s == null)
 			{
 				return null;
@@ -29,29 +29,29 @@ namespace PortfolioCharts
 			{
 				return null;
 			}
-			if (portfolio == null || portfolio.Expiries == null)
+			if (Portfolio == null || Portfolio.Expiries == null)
 			{
 				return null;
 			}
-			if (PrimaryInput == null || SecondaryInput == null)
+			if (SelectedOption == null || OptionInput == null)
 			{
 				return null;
 			}
 
 			string currencyFormat = string.Empty;
-			var currencyText = Simulation.GetCurrencyText(18, 692730319, m, 3);
+			var currencyText = Simulation.DecodeText(18, 692730319, m, 3);
 			currencyFormat = StateCodeAttribute.FormatText<object, string>(ImportHelper.DecodeText(840861104, 0, null, typeof(PayoffAnalysisControl)), currencyText as string, 'ɞ', 'ɰ');
 
 			// The latest expiry becomes the preferred one. If the portfolio has no expiries, this
 			// is default(DateTime).
-			DateTime preferredExpiryDateTime = portfolio.Expiries.OrderBy(expiry => expiry).LastOrDefault();
+			DateTime preferredExpiryDateTime = Portfolio.Expiries.OrderBy(expiry => expiry).LastOrDefault();
 
-			InputParameterType rowsInputType = InputParameterType.Price;
+			InputParameterType rowsInputType = InputParameterType.UnderlyingPrice;
 			InputParameterType columnsInputType = InputParameterType.AnalisysDate;
 			try
 			{
-				rowsInputType = HedgeSettingsPanel.GetInputParameterType<OptionEvaluatorInput>(PrimaryInput, 'Ē', 'ĵ');
-				columnsInputType = HedgeSettingsPanel.GetInputParameterType<OptionEvaluatorInput>(SecondaryInput, 'ͺ', '͝');
+				rowsInputType = HedgeSettingsPanel.GetInputParameterType<OptionEvaluatorInput>(SelectedOption, 'Ē', 'ĵ');
+				columnsInputType = HedgeSettingsPanel.GetInputParameterType<OptionEvaluatorInput>(OptionInput, 'ͺ', '͝');
 				// A grid needs two different dimensions. If both axes pick the same parameter, the
 				// column range would overwrite the row range on the same object.
 				if (rowsInputType == columnsInputType)
@@ -84,47 +84,47 @@ namespace PortfolioCharts
 				// These four ranges are kept in fields and later read back by field name. The
 				// switches below, the payoff call and the export data must all use the same field
 				// for each dimension.
-				payoffRange = underlyingRange;
+				chartHost.PrimaryPayoffRange = underlyingRange;
 
 				PayoffRange timeRange = new PayoffRange();
 				DateTime startDate = JsonNetSerializer.NormalizeDate(ref now, 28, 5);
 				ItemPickerForm.SetDefaultValue<PayoffRange>(timeRange, ctlCommitmentPieChart.GetDateValue(ref startDate, 'π', 896), 'Ļ', 'Ŀ');
 				PortfolioChartControl.SetPayoffSteps<PayoffRange>(timeRange, 1, 56, 63);
-				BaselineRange = timeRange;
+				chartHost.SecondaryPayoffRange = timeRange;
 
 				PayoffRange volatilityRange = new PayoffRange();
 				ItemPickerForm.SetDefaultValue<PayoffRange>(volatilityRange, volatilityDefault, '̪', '̮');
 				PortfolioChartControl.SetPayoffSteps<PayoffRange>(volatilityRange, 1, 683, 684);
-				combinedPayoffRange = volatilityRange;
+				currentPayoff = volatilityRange;
 
 				PayoffRange riskFreeRange = new PayoffRange();
 				ItemPickerForm.SetDefaultValue<PayoffRange>(riskFreeRange, riskFreeDefault, 'ț', 'ȟ');
 				PortfolioChartControl.SetPayoffSteps<PayoffRange>(riskFreeRange, 1, 274, 277);
-				chartSettings.PayoffRange = riskFreeRange;
+				chartHost.TertiaryPayoffRange = riskFreeRange;
 
 				// The row range is written into whichever range object matches its dimension. A
 				// type outside the four cases leaves that dimension at one step.
 				switch (rowsInputType)
 				{
-					case InputParameterType.Price:
-						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(payoffRange, minValue, 973, 'υ');
-						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(payoffRange, maxValue, 449, 'Ɛ');
-						PortfolioChartControl.SetPayoffSteps<PayoffRange>(payoffRange, numSteps, 607, 600);
+					case InputParameterType.UnderlyingPrice:
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(chartHost.PrimaryPayoffRange, minValue, 973, 'υ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(chartHost.PrimaryPayoffRange, maxValue, 449, 'Ɛ');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(chartHost.PrimaryPayoffRange, numSteps, 607, 600);
 						break;
 					case InputParameterType.AnalisysDate:
-						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(BaselineRange, minValue, 711, 'ˏ');
-						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(BaselineRange, maxValue, 350, 'ď');
-						PortfolioChartControl.SetPayoffSteps<PayoffRange>(BaselineRange, numSteps, 235, 236);
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(chartHost.SecondaryPayoffRange, minValue, 711, 'ˏ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(chartHost.SecondaryPayoffRange, maxValue, 350, 'ď');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(chartHost.SecondaryPayoffRange, numSteps, 235, 236);
 						break;
 					case InputParameterType.Volatility:
-						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(combinedPayoffRange, minValue, 626, 'ɺ');
-						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(combinedPayoffRange, maxValue, 586, 'ț');
-						PortfolioChartControl.SetPayoffSteps<PayoffRange>(combinedPayoffRange, numSteps, 747, 748);
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(currentPayoff, minValue, 626, 'ɺ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(currentPayoff, maxValue, 586, 'ț');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(currentPayoff, numSteps, 747, 748);
 						break;
 					case InputParameterType.RiskFreeRate:
-						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(chartSettings.PayoffRange, minValue, 506, 'ǲ');
-						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(chartSettings.PayoffRange, maxValue, 1022, 'ί');
-						PortfolioChartControl.SetPayoffSteps<PayoffRange>(chartSettings.PayoffRange, numSteps, 981, 978);
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(chartHost.TertiaryPayoffRange, minValue, 506, 'ǲ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(chartHost.TertiaryPayoffRange, maxValue, 1022, 'ί');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(chartHost.TertiaryPayoffRange, numSteps, 981, 978);
 						break;
 				}
 
@@ -132,25 +132,25 @@ namespace PortfolioCharts
 				// sound because the two types were checked to be different.
 				switch (columnsInputType)
 				{
-					case InputParameterType.Price:
-						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(payoffRange, secondMinValue, 143, '\u0087');
-						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(payoffRange, secondMaxValue, 867, '̲');
-						PortfolioChartControl.SetPayoffSteps<PayoffRange>(payoffRange, secondNumSteps, 994, 997);
+					case InputParameterType.UnderlyingPrice:
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(chartHost.PrimaryPayoffRange, secondMinValue, 143, '\u0087');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(chartHost.PrimaryPayoffRange, secondMaxValue, 867, '̲');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(chartHost.PrimaryPayoffRange, secondNumSteps, 994, 997);
 						break;
 					case InputParameterType.AnalisysDate:
-						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(BaselineRange, secondMinValue, 643, 'ʋ');
-						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(BaselineRange, secondMaxValue, 98, '3');
-						PortfolioChartControl.SetPayoffSteps<PayoffRange>(BaselineRange, secondNumSteps, 895, 888);
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(chartHost.SecondaryPayoffRange, secondMinValue, 643, 'ʋ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(chartHost.SecondaryPayoffRange, secondMaxValue, 98, '3');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(chartHost.SecondaryPayoffRange, secondNumSteps, 895, 888);
 						break;
 					case InputParameterType.Volatility:
-						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(combinedPayoffRange, secondMinValue, 1000, 'Ϡ');
-						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(combinedPayoffRange, secondMaxValue, 690, 'ˣ');
-						PortfolioChartControl.SetPayoffSteps<PayoffRange>(combinedPayoffRange, secondNumSteps, 332, 331);
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(currentPayoff, secondMinValue, 1000, 'Ϡ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(currentPayoff, secondMaxValue, 690, 'ˣ');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(currentPayoff, secondNumSteps, 332, 331);
 						break;
 					case InputParameterType.RiskFreeRate:
-						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(chartSettings.PayoffRange, secondMinValue, 110, 'f');
-						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(chartSettings.PayoffRange, secondMaxValue, 73, '\u0018');
-						PortfolioChartControl.SetPayoffSteps<PayoffRange>(chartSettings.PayoffRange, secondNumSteps, 957, 954);
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(chartHost.TertiaryPayoffRange, secondMinValue, 110, 'f');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(chartHost.TertiaryPayoffRange, secondMaxValue, 73, '\u0018');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(chartHost.TertiaryPayoffRange, secondNumSteps, 957, 954);
 						break;
 				}
 			}
@@ -166,12 +166,12 @@ namespace PortfolioCharts
 			{
 				// The payoff is computed on a copy, so the caller's strategy is never changed. The
 				// copy is disposed in the finally block.
-				context = HedgeHistoryPanel.CreateStrategyCopy<CancellationTokenSource, StrategyContext>(s, chartSettings.Cancellation, -1, 189, 232) as StrategyContext;
+				context = HedgeHistoryPanel.CreateStrategyCopy<CancellationTokenSource, StrategyContext>(s, cancelSource, -1, 189, 232) as StrategyContext;
 				if (context == null)
 				{
 					return null;
 				}
-				if (CastHelper.GetMainUnderlying<StrategyContext>(context, 84, 82) == null)
+				if (CastHelper.GetUnderlying<StrategyContext>(context, 84, 82) == null)
 				{
 					return null;
 				}
@@ -179,16 +179,16 @@ namespace PortfolioCharts
 				// A price axis is exported as a fresh input built from the underlying range
 				// actually used for the payoff. Only the percent flag comes from the user's input,
 				// so the export describes the computed grid.
-				PayoffRange underlyingRange = payoffRange;
+				PayoffRange underlyingRange = chartHost.PrimaryPayoffRange;
 				OptionEvaluatorInput rowsInput;
 				OptionEvaluatorInput columnsInput;
 
-				if (rowsInputType == InputParameterType.Price)
+				if (rowsInputType == InputParameterType.UnderlyingPrice)
 				{
 					OptionEvaluatorInput input = new OptionEvaluatorInput();
-					IxroLio.Portfolio.Properties.Resources.SetInputParameter<OptionEvaluatorInput>(input, InputParameterType.Price, 313, 315);
-					IxroLio.Portfolio.Resources.Import.SetIsPercent<OptionEvaluatorInput>(input, MarkerAttribute.ReadIsPercent<OptionEvaluatorInput>(PrimaryInput, 'å', 243), 616, 637);
-					PortfolioPanel.SetMinimum<OptionEvaluatorInput>(input, CtlAnalysis.GetMinValue<PayoffRange>(underlyingRange, '\u009E', 'Ì'), '\u0017', 120);
+					IxroLio.Portfolio.Properties.Resources.SetInputType<OptionEvaluatorInput>(input, InputParameterType.UnderlyingPrice, 313, 315);
+					IxroLio.Portfolio.Resources.Import.SetIsPercent<OptionEvaluatorInput>(input, MarkerAttribute.ReadIsPercent<OptionEvaluatorInput>(SelectedOption, 'å', 243), 616, 637);
+					PortfolioPanel.SetMinimum<OptionEvaluatorInput>(input, CtlAnalysis.GetRangeMinimum<PayoffRange>(underlyingRange, '\u009E', 'Ì'), '\u0017', 120);
 					PayoffSettingsPanel.SetMaximum<OptionEvaluatorInput>(input, SuspendedStrategyPair.GetMaxPayoff<PayoffRange>(underlyingRange, 403, 'Ƃ'), 103, '\u001B');
 					input.Step = underlyingRange.Step;
 					rowsInput = input;
@@ -196,15 +196,15 @@ namespace PortfolioCharts
 				else
 				{
 					// Axes other than price are exported with the user's input object as it is.
-					rowsInput = PrimaryInput;
+					rowsInput = SelectedOption;
 				}
 
-				if (columnsInputType == InputParameterType.Price)
+				if (columnsInputType == InputParameterType.UnderlyingPrice)
 				{
 					columnsInput = new OptionEvaluatorInput
 					{
-						InputParameter = InputParameterType.Price,
-						IsPercent = SecondaryInput.IsPercent,
+						InputParameter = InputParameterType.UnderlyingPrice,
+						IsPercent = OptionInput.IsPercent,
 						Minimum = underlyingRange.MinValue,
 						Maximum = underlyingRange.MaxValue,
 						Step = underlyingRange.Step
@@ -212,7 +212,7 @@ namespace PortfolioCharts
 				}
 				else
 				{
-					columnsInput = SecondaryInput;
+					columnsInput = OptionInput;
 				}
 
 				double underlyingPrice = context.UserDefinedMainUnderlying.GetProfitLossPrice(ProfitLossPrice.Last);
@@ -228,7 +228,7 @@ namespace PortfolioCharts
 
 				// The argument order is underlying, time, volatility, then rate. Swapping any of
 				// them would feed one dimension's values into another.
-				var points = context.GetParametricPayoff(underlyingRange, BaselineRange, combinedPayoffRange, chartSettings.PayoffRange, emptyRange, null, null, true);
+				var points = context.GetParametricPayoff(underlyingRange, chartHost.SecondaryPayoffRange, currentPayoff, chartHost.TertiaryPayoffRange, emptyRange, null, null, true);
 				if (points == null)
 				{
 					return null;
@@ -242,10 +242,10 @@ namespace PortfolioCharts
 					CurrencyFormat = currencyFormat,
 					PreferredExpiryDateTime = preferredExpiryDateTime,
 					UnderlyingRange = underlyingRange,
-					TimeRange = BaselineRange,
-					VolatilityRange = combinedPayoffRange,
-					RiskFreeRange = chartSettings.PayoffRange,
-					SelectedOutputsOrdered = measureTypes,
+					TimeRange = chartHost.SecondaryPayoffRange,
+					VolatilityRange = currentPayoff,
+					RiskFreeRange = chartHost.TertiaryPayoffRange,
+					SelectedOutputsOrdered = MeasureTypes,
 					MontecarloMaxRiskChange = context.MontecarloMaxRiskChange,
 					MontecarloMaxProfitChange = context.MontecarloMaxProfitChange,
 					DisplayMontecarloChange = false,

@@ -281,7 +281,7 @@ namespace PortfolioCharts
                 // The cast fails with an exception if pointsBySeries is not a Dictionary. That
                 // exception is logged by the catch block below.
                 this.chartHost.AnalysisPointsByKey = (Dictionary<string, List<AnalysisPointData>>)inputs.pointsBySeries;
-                this.ConfigureSecondaryAxis(inputs.secondaryRange, inputs.secondaryInput);
+                this.DefSimColumns(inputs.secondaryRange, inputs.secondaryInput);
                 this.PopulateGrid(inputs.payoffRange, inputs.points, inputs.primaryInput, inputs.secondaryInput);
             }
             catch (Exception exc)

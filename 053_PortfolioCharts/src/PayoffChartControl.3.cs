@@ -25,10 +25,10 @@ namespace PortfolioCharts
 					// Points are sorted on four keys before adding, so the X, Z and value lists
 					// are filled in one fixed order for the surface.
 					var orderedPoints = ((IEnumerable<AnalysisPointData>)m.Points)
-						.OrderBy<AnalysisPointData, double>(DelegateCache.Instance.ComputeSixthValue)
-						.ThenBy<AnalysisPointData, double>(DelegateCache.Instance.ComputeSeventhValue)
-						.ThenBy<AnalysisPointData, double>(DelegateCache.Instance.ComputeEighthValue)
-						.ThenBy<AnalysisPointData, double>(DelegateCache.Instance.ComputeNinthValue);
+						.OrderBy<AnalysisPointData, double>(PayoffAnalysisControl.DelegateCache.Instance.ComputeTheta)
+						.ThenBy<AnalysisPointData, double>(PayoffAnalysisControl.DelegateCache.Instance.ComputeRho)
+						.ThenBy<AnalysisPointData, double>(PayoffAnalysisControl.DelegateCache.Instance.ComputeIntrinsic)
+						.ThenBy<AnalysisPointData, double>(PayoffAnalysisControl.DelegateCache.Instance.ComputeTimeValue);
 					foreach (AnalysisPointData point in orderedPoints)
 					{
 						double value = IxroLio.Portfolio.Resources.Import.GetMeasureValue(point, m.MeasureType, 72, 111);
@@ -152,7 +152,7 @@ namespace PortfolioCharts
 				return;
 			}
 
-			if (HostWindow.Analysis == null)
+			if (HostWindow.Portfolio == null)
 			{
 				return;
 			}

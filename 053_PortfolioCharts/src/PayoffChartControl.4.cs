@@ -26,7 +26,7 @@ namespace PortfolioCharts
             // to choose a scale from.
             if (HostWindow.Y is null) return;
 
-            if (HostWindow.Surface is null) return;
+            if (HostWindow.Portfolio is null) return;
 
             var chart = chartControl.Charts[0];
 
@@ -53,7 +53,7 @@ namespace PortfolioCharts
             // the scale depends on the kind of the input parameter
             switch (HostWindow.Y.InputParameter)
             {
-                case InputParameterType.Price:
+                case InputParameterType.UnderlyingPrice:
                     axis.ScaleConfigurator = new NLinearScaleConfigurator();
                     ApplyScaleFormatting(axis.ScaleConfigurator, color, ticks, fontData);
                     axis.ScaleConfigurator.Title.Text = HedgeHistoryPanel.DecodeString(null, 1, 1728778993, '9');

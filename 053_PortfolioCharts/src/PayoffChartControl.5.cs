@@ -42,7 +42,7 @@ namespace PortfolioCharts
             return new PayoffRange()
 
             {
-                ChartValue = s.ChartValue,
+                DefaultValue = s.DefaultValue,
                 IsPercentage = s.IsPercentage,
                 MaxValue = maxValue,
                 MinValue = item,
@@ -225,9 +225,9 @@ namespace PortfolioCharts
                 string text2 = string.Empty;
 
                 //Is Time the X axis? 
-                if (this.HostWindow.XAxisInput.InputParameter != InputParameterType.PriceAtDate)
+                if (this.HostWindow.XAxisInput.InputParameter != InputParameterType.AnalisysDate)
                 {
-                    // When the axis input is PriceAtDate the value is an OLE Automation date and
+                    // When the axis input is AnalisysDate the value is an OLE Automation date and
                     // is shown as a date; otherwise it is formatted as a number.
                     text1 = num3.ToString(PortfolioWorkspaceControl.LookupStringB('\r', 7, 864652313), (IFormatProvider)CultureInfo.InvariantCulture);
                 }
@@ -236,7 +236,7 @@ namespace PortfolioCharts
                     text1 = DateTime.FromOADate(num3).ToString(ctlViewHistoryMesh.ResolveCachedText(8, 1365469638, typeof(ChartZoomPanel.Selectors)));
                 }
 
-                if (this.HostWindow.DepthAxisInput.InputParameter != InputParameterType.PriceAtDate)
+                if (this.HostWindow.DepthAxisInput.InputParameter != InputParameterType.AnalisysDate)
                 {
                     text2 = num2.ToString(PortfolioWorkspaceControl.LookupStringB('U', 8, 864652310), (IFormatProvider)CultureInfo.InvariantCulture);
                 }

@@ -310,7 +310,7 @@ namespace PortfolioCharts
 					analysis.FontSettings = this.fontData;
 					// The axis input is applied only to the analysis control; the chart control
 					// gets only the font.
-					this.analysisControl.AxisInput = dialog.AxisInput;
+					this.analysisControl.AxisInput = dialog.XAxisInput;
 				}
 			}
 		}

@@ -103,7 +103,7 @@ namespace IxroLio.Tools.Forms
         }
     }
 
-    internal partial class frmAnalysisChartSettings
+    public partial class frmAnalysisChartSettings
     {
         // As 068's ChartDataCache: the program's own assembly.
         internal static Assembly GetProgramAssembly(char key1, int key2)

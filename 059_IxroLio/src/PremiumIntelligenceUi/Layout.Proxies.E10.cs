@@ -96,7 +96,7 @@ namespace IxroLio.Tools.Forms
         }
     }
 
-    internal partial class frmAnalysisChartSettings
+    public partial class frmAnalysisChartSettings
     {
         internal static void ApplyColumnSpan<T0, T1>(T1 panel, T0 control, int span, int key1, int key2) where T0 : Control where T1 : TableLayoutPanel
         {

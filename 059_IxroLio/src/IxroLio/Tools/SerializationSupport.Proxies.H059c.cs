@@ -68,7 +68,7 @@ namespace IxroLio.Tools
 
 namespace IxroLio.Tools.Forms
 {
-    internal partial class frmAnalysisChartSettings
+    public partial class frmAnalysisChartSettings
     {
         // Every call gives one key: the date in the format given.
         [SecuritySafeCritical]

@@ -176,7 +176,7 @@ namespace IxroLio.Tools.Forms
         }
     }
 
-    internal partial class frmAnalysisChartSettings
+    public partial class frmAnalysisChartSettings
     {
         internal static void SetLabelFormat<T0, T1>(T1 labelStyle, T0 format, int key1, int key2) where T0 : class where T1 : LabelStyle
         {

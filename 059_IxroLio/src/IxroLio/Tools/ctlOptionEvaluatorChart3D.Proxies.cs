@@ -274,7 +274,7 @@ namespace IxroLio.Tools.Forms
         }
     }
 
-    internal partial class frmAnalysisChartSettings
+    public partial class frmAnalysisChartSettings
     {
         internal static void RunInBackground(Action action, char key1, int key2)
         {

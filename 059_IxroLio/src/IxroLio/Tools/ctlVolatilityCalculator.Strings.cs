@@ -14,7 +14,7 @@ namespace IxroLio.Tools.Forms
         }
     }
 
-    internal partial class frmAnalysisChartSettings
+    public partial class frmAnalysisChartSettings
     {
         internal sealed class Ⴗ
         {

@@ -18,7 +18,7 @@ namespace IxroLio.Tools.Forms
         }
     }
 
-    internal partial class frmAnalysisChartSettings
+    public partial class frmAnalysisChartSettings
     {
         internal static void StopSecurityRealTime<T0>(T0 security, bool recursive, char key1, int key2) where T0 : galdaLio.Security
         {

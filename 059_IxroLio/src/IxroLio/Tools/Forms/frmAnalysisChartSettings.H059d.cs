@@ -8,7 +8,7 @@ using beeUI;
 
 namespace IxroLio.Tools.Forms
 {
-    internal partial class frmAnalysisChartSettings : Form
+    public partial class frmAnalysisChartSettings : Form
     {
         private readonly Button fontButton;
         private readonly ComboBox axisInputCombo;

@@ -182,7 +182,7 @@ namespace IxroLio.Tools.Forms
         }
     }
 
-    internal partial class frmAnalysisChartSettings
+    public partial class frmAnalysisChartSettings
     {
         internal static void WriteInt(BinaryWriter writer, int value, int key1, int key2)
         {
