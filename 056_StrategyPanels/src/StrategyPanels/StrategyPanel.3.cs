@@ -64,7 +64,7 @@ namespace StrategyPanels
             {
                 // The loader is queued with BeginInvoke, so it runs later on the UI thread and
                 // after the rest of this method has finished.
-                BasketStrategyControl.BeginInvokeControl<Delegate, Control>(this, new MethodInvoker(OpenPortfolioLoader), 668, 740);
+                IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.BeginInvokeDelegate<Delegate, Control>(this, new MethodInvoker(OpenPortfolioLoader), 668, 740);
             }
 
             object bbuu = IxroLio.Strategy.Resources.ctlBasket.GetUnderlying(DataPanel, 'ƈ', 415);

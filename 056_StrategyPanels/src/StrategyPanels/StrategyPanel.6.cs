@@ -124,7 +124,7 @@ namespace StrategyPanels
             if (m_guiThreadID != IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.GetManagedThreadId<System.Threading.Thread>(
                     IxroLio.Strategy.Resources.ctlGeneral.GetCurrentThread(514, 589), '·', 'ί'))
             {
-                BasketStrategyControl.BeginInvokeControl<Delegate, Control>(this, new MethodInvoker(RefreshChainView2), 656, 744);
+                IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.BeginInvokeDelegate<Delegate, Control>(this, new MethodInvoker(RefreshChainView2), 656, 744);
             }
             else if (DataPanel == null || strategy == null)
             {
