@@ -55,7 +55,7 @@ namespace App.Ribbon {
                 Process.Start(Path.Combine(brameDor.Resources.UserControls.ctlWelcome.ResolveDataFeedName('e', 99), RibbonIcebergStrategyGeneral.DecodeResourceKey(4, 25, 1925661131, 2)));
             }
             internal void OnAboutClick(object sender, EventArgs e) {
-                new brameDor.Resources.Forms.frmAbout().Show();
+                new brameDor.frmAbout().Show();
             }
             /// <summary>
             /// Returns the measure unchanged.

@@ -36,7 +36,7 @@ namespace App.Ribbon
 
 		private void ShowAboutDialog()
 		{
-			new brameDor.Resources.Forms.frmAbout().Show();
+			new brameDor.frmAbout().Show();
 		}
 	}
 }

@@ -305,7 +305,7 @@ namespace brameDor.Resources.UserControls.Sidebar
 
 namespace brameDor
 {
-    internal static partial class frmCalcoliRapidi
+    internal partial class frmCalcoliRapidi
     {
         // The ribbon tab's panel (RibbonTabItem.Panel).
         [SecuritySafeCritical]
@@ -1236,7 +1236,7 @@ namespace brameDor.Forms
 
 namespace brameDor
 {
-    internal static partial class frmAbout
+    internal partial class frmAbout
     {
         // Key-switched by key XOR salt. 32: the panel style's text colour, set to PanelText after its border colours in the
         // designer's order (ItemStyle.ForeColor). No twin pins the other keys: they return null.

@@ -177,7 +177,7 @@ namespace brameDor.Resources.Forms.Ribbon
 
 namespace brameDor
 {
-    internal static partial class frmAbout
+    internal partial class frmAbout
     {
         // The twin's SystemText.QatCustomizeMenuLabel line.
         [SecuritySafeCritical]

@@ -55,7 +55,7 @@ namespace brameDor.Resources.Forms.Ribbon
 
 namespace brameDor
 {
-    internal static partial class frmAbout
+    internal partial class frmAbout
     {
         // The new panel takes the pair (twin RibbonIcebergStrategyPlanning.AssignPair in 36.4.cs): the view's Initialize(pair).
         [SecuritySafeCritical]

@@ -276,7 +276,7 @@ namespace brameDor.Resources.Forms.Ribbon
 
 namespace brameDor
 {
-    internal static partial class frmAbout
+    internal partial class frmAbout
     {
         // Not pinned by any caller.
         [SecuritySafeCritical]

@@ -122,7 +122,7 @@ namespace brameDor
         }
     }
 
-    internal static partial class frmAbout
+    internal partial class frmAbout
     {
         // The control is called from another thread than its own (Control.InvokeRequired: MainForm.9.cs then posts through
         // InvokeOnControl, MainRibbonForm.50.cs resolves the owner on the main form's thread with Invoke).
@@ -164,7 +164,7 @@ namespace brameDor
         }
     }
 
-    internal static partial class frmCalcoliRapidi
+    internal partial class frmCalcoliRapidi
     {
         // Not pinned by any caller: MainRibbonForm.22.cs casts the result to frmVolatilitySurface; no open form is known here.
         [SecuritySafeCritical]
@@ -795,7 +795,7 @@ namespace brameDor.Resources.UserControls.Sidebar
 
 namespace brameDor
 {
-    internal static partial class frmAbout
+    internal partial class frmAbout
     {
         // The news reader's filter (NewsReader.LastFilterType), which the caller's buttons show checked.
         [SecuritySafeCritical]
@@ -1005,7 +1005,7 @@ namespace brameDor
         }
     }
 
-    internal static partial class frmCalcoliRapidi
+    internal partial class frmCalcoliRapidi
     {
         // Not pinned by any caller (the chart control's quick calculations): does nothing.
         [SecuritySafeCritical]

@@ -92,7 +92,7 @@ namespace brameDor.Resources.Forms.Ribbon
 namespace brameDor
 {
     /// <summary>Its string decoder's table is not in the source, so ႣႰ returns no text.</summary>
-    internal static partial class frmCalcoliRapidi
+    internal partial class frmCalcoliRapidi
     {
         internal static string ႣႰ(int index, int id, int length)
         {
@@ -230,7 +230,7 @@ namespace brameDor.Resources.Forms
 
 namespace brameDor
 {
-    internal static partial class frmAbout
+    internal partial class frmAbout
     {
         [SecuritySafeCritical]
         internal static void SetControlText<T0, T1>(T0 control, T1 text, int key, int salt) where T0 : Control where T1 : class
@@ -313,7 +313,7 @@ namespace brameDor.Resources.UserControls.Sidebar
 
 namespace brameDor
 {
-    internal static partial class frmCalcoliRapidi
+    internal partial class frmCalcoliRapidi
     {
         [SecuritySafeCritical]
         internal static void SetTabPanel<T0, T1>(T1 tab, T0 panel, int key, int salt) where T0 : RibbonPanel where T1 : RibbonTabItem
@@ -387,7 +387,7 @@ namespace brameDor
         }
     }
 
-    internal static partial class frmAbout
+    internal partial class frmAbout
     {
         // The image in a file, its embedded colour management as the flag says.
         [SecuritySafeCritical]

@@ -41,7 +41,7 @@ namespace brameDor
         }
     }
 
-    internal static partial class frmAbout
+    internal partial class frmAbout
     {
         // Key-switched like MainWindowWorkspace.HideControl. 58: in the designers, where the plain
         // twin PowerSavingsPanel.2.cs calls layoutPanel.SuspendLayout() before this.SuspendLayout().
@@ -58,7 +58,7 @@ namespace brameDor
         }
     }
 
-    internal static partial class frmAbout
+    internal partial class frmAbout
     {
         // The domain's base folder: MainRibbonForm.39.2.cs, the plain builder beside
         // MainRibbonForm.28.cs's, reads AppDomain.CurrentDomain.BaseDirectory at the same place.
@@ -117,7 +117,7 @@ namespace brameDor
         }
     }
 
-    internal static partial class frmCalcoliRapidi
+    internal partial class frmCalcoliRapidi
     {
         // The tab's panel: MainRibbonForm.39.2.cs, the plain builder beside MainRibbonForm.28.cs's,
         // sets skewTab.Panel = skewPanel at the same place.
@@ -128,7 +128,7 @@ namespace brameDor
         }
     }
 
-    internal static partial class frmCalcoliRapidi
+    internal partial class frmCalcoliRapidi
     {
         // The cap at the input's maximum (see frmConnectDataFeed.MaxOf).
         [SecuritySafeCritical]
@@ -138,7 +138,7 @@ namespace brameDor
         }
     }
 
-    internal static partial class frmCalcoliRapidi
+    internal partial class frmCalcoliRapidi
     {
         [SecuritySafeCritical]
         internal static void AddRowStyle<T0, T1>(T1 styles, T0 style, int key, int salt) where T0 : RowStyle where T1 : TableLayoutRowStyleCollection

@@ -145,7 +145,7 @@ namespace brameDor.Resources.Forms
 
 namespace brameDor
 {
-    internal static partial class frmCalcoliRapidi
+    internal partial class frmCalcoliRapidi
     {
         [SecuritySafeCritical]
         internal static void SetAutoExpandOnClick<T0>(T0 button, bool value, char key, char salt) where T0 : ButtonItem

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace brameDor
 {
-    internal static partial class frmAbout
+    internal partial class frmAbout
     {
         [SecuritySafeCritical]
         internal static void SetExceptionMode(UnhandledExceptionMode mode, int key, int salt)
