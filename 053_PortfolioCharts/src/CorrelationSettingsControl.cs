@@ -67,8 +67,8 @@ namespace PortfolioCharts
             {
                 // Disposing the holder's components and nulling them makes a second Dispose call
                 // skip this step.
-                if (mybinds.components != null) mybinds.components.Dispose();
-                mybinds.components = null;
+                if (mybinds.Components != null) mybinds.Components.Dispose();
+                mybinds.Components = null;
                 portfolio = null;
             }
 
@@ -90,21 +90,21 @@ namespace PortfolioCharts
 
             // The "as" cast yields null for any other template type, which falls into the early
             // return below.
-            CorrelationChartTemplate pData = this.portfolio.ChartsViewSettings.PortfolioCorrelationTemplate as CorrelationChartTemplate;
+            CorrelationChartTemplate pData = this.portfolio.ChartsViewSettings.Correlation as CorrelationChartTemplate;
             if (pData == null)
                 return;
 
-            this.mybinds.btnBackgroundColor.SelectedColor = pData.BackgroundColor;
-            this.btnBorderColor.SelectedColor = pData.BorderColor;
+            this.mybinds.ColorPicker1.SelectedColor = pData.BackgroundTopColor;
+            this.btnBorderColor.SelectedColor = pData.BackgroundBottomColor;
             this.btnForegroundColor.SelectedColor = pData.ForegroundColor;
             this.btnGridColor.SelectedColor = pData.GridColor;
 
             this.btnDirectColor.SelectedColor = pData.DirectCorrelationColor;
             this.btnInverseColor.SelectedColor = pData.InverseCorrelationColor;
 
-            this.mybinds.btnNonCorrelatedColor.SelectedColor = pData.NonCorrelatedColor;
-            this.mybinds.btnMaxDirectColor.SelectedColor = pData.MaxDirectCorrelationColor;
-            this.mybinds.btnMaxInverseColor.SelectedColor = pData.MaxInverseCorrelationColor;
+            this.mybinds.ColorPicker2.SelectedColor = pData.NonCorrelatedColor;
+            this.mybinds.ColorPicker3.SelectedColor = pData.MaxDirectCorrelationColor;
+            this.mybinds.ColorPicker4.SelectedColor = pData.MaxInverseCorrelationColor;
 
         } // InitUI()
 
@@ -122,14 +122,14 @@ namespace PortfolioCharts
                 return;
             } // if
 
-            CorrelationChartTemplate pData = this.portfolio.ChartsViewSettings.PortfolioCorrelationTemplate as CorrelationChartTemplate;
+            CorrelationChartTemplate pData = this.portfolio.ChartsViewSettings.Correlation as CorrelationChartTemplate;
             if (pData == null)
                 return;
 
             // Each assignment mirrors one line in InitUI; a colour added to one method must be
             // added to the other or it will load without saving, or save without loading.
-            pData.BackgroundColor = this.mybinds.btnBackgroundColor.SelectedColor;
-            pData.BorderColor = this.btnBorderColor.SelectedColor;
+            pData.BackgroundTopColor = this.mybinds.ColorPicker1.SelectedColor;
+            pData.BackgroundBottomColor = this.btnBorderColor.SelectedColor;
             pData.ForegroundColor = this.btnForegroundColor.SelectedColor;
             pData.GridColor = this.btnGridColor.SelectedColor;
 
@@ -137,9 +137,9 @@ namespace PortfolioCharts
 
             pData.InverseCorrelationColor = this.btnInverseColor.SelectedColor;
 
-            pData.NonCorrelatedColor = this.mybinds.btnNonCorrelatedColor.SelectedColor;
-            pData.MaxDirectCorrelationColor = this.mybinds.btnMaxDirectColor.SelectedColor;
-            pData.MaxInverseCorrelationColor = this.mybinds.btnMaxInverseColor.SelectedColor;
+            pData.NonCorrelatedColor = this.mybinds.ColorPicker2.SelectedColor;
+            pData.MaxDirectCorrelationColor = this.mybinds.ColorPicker3.SelectedColor;
+            pData.MaxInverseCorrelationColor = this.mybinds.ColorPicker4.SelectedColor;
 
         } // SaveColorSettings()
 
@@ -151,74 +151,74 @@ namespace PortfolioCharts
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(CorrelationSettingsControl));
             this.tableLayoutPanel1 = new beeUI.beeTableLayoutPanel();
-            this.mybinds.label3 = new System.Windows.Forms.Label();
-            this.mybinds.label4 = new System.Windows.Forms.Label();
-            this.mybinds.label8 = new System.Windows.Forms.Label();
-            this.mybinds.label32 = new System.Windows.Forms.Label();
+            this.mybinds.Label3 = new System.Windows.Forms.Label();
+            this.mybinds.Label4 = new System.Windows.Forms.Label();
+            this.mybinds.Label8 = new System.Windows.Forms.Label();
+            this.mybinds.Label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.mybinds.label5 = new System.Windows.Forms.Label();
-            this.mybinds.label6 = new System.Windows.Forms.Label();
-            this.mybinds.label7 = new System.Windows.Forms.Label();
-            this.mybinds.label1 = new System.Windows.Forms.Label();
-            this.mybinds.panelEx3 = new DevComponents.DotNetBar.PanelEx();
-            this.mybinds.btnBackgroundColor = new DevComponents.DotNetBar.ColorPickerButton();
+            this.mybinds.Label5 = new System.Windows.Forms.Label();
+            this.mybinds.Label6 = new System.Windows.Forms.Label();
+            this.mybinds.Label7 = new System.Windows.Forms.Label();
+            this.mybinds.Label1 = new System.Windows.Forms.Label();
+            this.mybinds.Panel = new DevComponents.DotNetBar.PanelEx();
+            this.mybinds.ColorPicker1 = new DevComponents.DotNetBar.ColorPickerButton();
             this.btnBorderColor = new DevComponents.DotNetBar.ColorPickerButton();
             this.btnForegroundColor = new DevComponents.DotNetBar.ColorPickerButton();
             this.btnGridColor = new DevComponents.DotNetBar.ColorPickerButton();
             this.btnDirectColor = new DevComponents.DotNetBar.ColorPickerButton();
             this.btnInverseColor = new DevComponents.DotNetBar.ColorPickerButton();
-            this.mybinds.btnNonCorrelatedColor = new DevComponents.DotNetBar.ColorPickerButton();
-            this.mybinds.btnMaxDirectColor = new DevComponents.DotNetBar.ColorPickerButton();
-            this.mybinds.btnMaxInverseColor = new DevComponents.DotNetBar.ColorPickerButton();
+            this.mybinds.ColorPicker2 = new DevComponents.DotNetBar.ColorPickerButton();
+            this.mybinds.ColorPicker3 = new DevComponents.DotNetBar.ColorPickerButton();
+            this.mybinds.ColorPicker4 = new DevComponents.DotNetBar.ColorPickerButton();
             this.tableLayoutPanel1.SuspendLayout();
-            this.mybinds.panelEx3.SuspendLayout();
+            this.mybinds.Panel.SuspendLayout();
             this.SuspendLayout();
             // 
             // tableLayoutPanel1
             // 
             this.tableLayoutPanel1.BackColor = System.Drawing.Color.Transparent;
             resources.ApplyResources(this.tableLayoutPanel1, "tableLayoutPanel1");
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.label3, 2, 1);
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.label4, 1, 2);
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.label8, 1, 3);
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.label32, 1, 4);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.Label3, 2, 1);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.Label4, 1, 2);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.Label8, 1, 3);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.Label2, 1, 4);
             this.tableLayoutPanel1.Controls.Add(this.label1, 1, 5);
             this.tableLayoutPanel1.Controls.Add(this.label2, 1, 6);
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.label5, 1, 7);
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.label6, 1, 8);
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.label7, 1, 9);
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.label1, 1, 10);
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.btnBackgroundColor, 2, 2);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.Label5, 1, 7);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.Label6, 1, 8);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.Label7, 1, 9);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.Label1, 1, 10);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.ColorPicker1, 2, 2);
             this.tableLayoutPanel1.Controls.Add(this.btnBorderColor, 2, 3);
             this.tableLayoutPanel1.Controls.Add(this.btnForegroundColor, 2, 4);
             this.tableLayoutPanel1.Controls.Add(this.btnGridColor, 2, 5);
             this.tableLayoutPanel1.Controls.Add(this.btnDirectColor, 2, 6);
             this.tableLayoutPanel1.Controls.Add(this.btnInverseColor, 2, 7);
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.btnNonCorrelatedColor, 2, 8);
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.btnMaxDirectColor, 2, 9);
-            this.tableLayoutPanel1.Controls.Add(this.mybinds.btnMaxInverseColor, 2, 10);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.ColorPicker2, 2, 8);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.ColorPicker3, 2, 9);
+            this.tableLayoutPanel1.Controls.Add(this.mybinds.ColorPicker4, 2, 10);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             // 
             // mybinds.label3
             // 
-            resources.ApplyResources(this.mybinds.label3, "mybinds.label3");
-            this.mybinds.label3.Name = "mybinds.label3";
+            resources.ApplyResources(this.mybinds.Label3, "mybinds.label3");
+            this.mybinds.Label3.Name = "mybinds.label3";
             // 
             // mybinds.label4
             // 
-            resources.ApplyResources(this.mybinds.label4, "mybinds.label4");
-            this.mybinds.label4.Name = "mybinds.label4";
+            resources.ApplyResources(this.mybinds.Label4, "mybinds.label4");
+            this.mybinds.Label4.Name = "mybinds.label4";
             // 
             // mybinds.label8
             // 
-            resources.ApplyResources(this.mybinds.label8, "mybinds.label8");
-            this.mybinds.label8.Name = "mybinds.label8";
+            resources.ApplyResources(this.mybinds.Label8, "mybinds.label8");
+            this.mybinds.Label8.Name = "mybinds.label8";
             // 
             // mybinds.label32
             // 
-            resources.ApplyResources(this.mybinds.label32, "mybinds.label32");
-            this.mybinds.label32.Name = "mybinds.label32";
+            resources.ApplyResources(this.mybinds.Label2, "mybinds.label32");
+            this.mybinds.Label2.Name = "mybinds.label32";
             // 
             // label1
             // 
@@ -232,48 +232,48 @@ namespace PortfolioCharts
             // 
             // mybinds.label5
             // 
-            resources.ApplyResources(this.mybinds.label5, "mybinds.label5");
-            this.mybinds.label5.Name = "mybinds.label5";
+            resources.ApplyResources(this.mybinds.Label5, "mybinds.label5");
+            this.mybinds.Label5.Name = "mybinds.label5";
             // 
             // mybinds.label6
             // 
-            resources.ApplyResources(this.mybinds.label6, "mybinds.label6");
-            this.mybinds.label6.Name = "mybinds.label6";
+            resources.ApplyResources(this.mybinds.Label6, "mybinds.label6");
+            this.mybinds.Label6.Name = "mybinds.label6";
             // 
             // mybinds.label7
             // 
-            resources.ApplyResources(this.mybinds.label7, "mybinds.label7");
-            this.mybinds.label7.Name = "mybinds.label7";
+            resources.ApplyResources(this.mybinds.Label7, "mybinds.label7");
+            this.mybinds.Label7.Name = "mybinds.label7";
             // 
             // mybinds.label1
             // 
-            resources.ApplyResources(this.mybinds.label1, "mybinds.label1");
-            this.mybinds.label1.Name = "mybinds.label1";
+            resources.ApplyResources(this.mybinds.Label1, "mybinds.label1");
+            this.mybinds.Label1.Name = "mybinds.label1";
             // 
             // mybinds.panelEx3
             // 
-            this.mybinds.panelEx3.CanvasColor = System.Drawing.Color.Empty;
-            this.mybinds.panelEx3.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.mybinds.panelEx3.Controls.Add(this.tableLayoutPanel1);
-            this.mybinds.panelEx3.DisabledBackColor = System.Drawing.Color.Empty;
-            resources.ApplyResources(this.mybinds.panelEx3, "mybinds.panelEx3");
-            this.mybinds.panelEx3.Name = "mybinds.panelEx3";
-            this.mybinds.panelEx3.Style.Alignment = System.Drawing.StringAlignment.Center;
-            this.mybinds.panelEx3.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-            this.mybinds.panelEx3.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
-            this.mybinds.panelEx3.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
-            this.mybinds.panelEx3.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-            this.mybinds.panelEx3.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-            this.mybinds.panelEx3.Style.GradientAngle = 90;
+            this.mybinds.Panel.CanvasColor = System.Drawing.Color.Empty;
+            this.mybinds.Panel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.mybinds.Panel.Controls.Add(this.tableLayoutPanel1);
+            this.mybinds.Panel.DisabledBackColor = System.Drawing.Color.Empty;
+            resources.ApplyResources(this.mybinds.Panel, "mybinds.panelEx3");
+            this.mybinds.Panel.Name = "mybinds.panelEx3";
+            this.mybinds.Panel.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.mybinds.Panel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.mybinds.Panel.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
+            this.mybinds.Panel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.mybinds.Panel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.mybinds.Panel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.mybinds.Panel.Style.GradientAngle = 90;
             // 
             // mybinds.btnBackgroundColor
             // 
-            this.mybinds.btnBackgroundColor.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.mybinds.btnBackgroundColor, "btnBackgroundColor");
-            this.mybinds.btnBackgroundColor.Image = ((System.Drawing.Image)(resources.GetObject("btnBackgroundColor.Image")));
-            this.mybinds.btnBackgroundColor.Name = "btnBackgroundColor";
-            this.mybinds.btnBackgroundColor.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
-            this.mybinds.btnBackgroundColor.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.mybinds.ColorPicker1.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            resources.ApplyResources(this.mybinds.ColorPicker1, "btnBackgroundColor");
+            this.mybinds.ColorPicker1.Image = ((System.Drawing.Image)(resources.GetObject("btnBackgroundColor.Image")));
+            this.mybinds.ColorPicker1.Name = "btnBackgroundColor";
+            this.mybinds.ColorPicker1.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
+            this.mybinds.ColorPicker1.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
             // btnBorderColor
             // 
@@ -322,40 +322,40 @@ namespace PortfolioCharts
             // 
             // mybinds.btnNonCorrelatedColor
             // 
-            this.mybinds.btnNonCorrelatedColor.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.mybinds.btnNonCorrelatedColor, "mybinds.btnMaxShortColor");
-            this.mybinds.btnNonCorrelatedColor.Image = ((System.Drawing.Image)(resources.GetObject("mybinds.btnMaxShortColor.Image")));
-            this.mybinds.btnNonCorrelatedColor.Name = "mybinds.btnMaxShortColor";
-            this.mybinds.btnNonCorrelatedColor.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
-            this.mybinds.btnNonCorrelatedColor.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.mybinds.ColorPicker2.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            resources.ApplyResources(this.mybinds.ColorPicker2, "mybinds.btnMaxShortColor");
+            this.mybinds.ColorPicker2.Image = ((System.Drawing.Image)(resources.GetObject("mybinds.btnMaxShortColor.Image")));
+            this.mybinds.ColorPicker2.Name = "mybinds.btnMaxShortColor";
+            this.mybinds.ColorPicker2.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
+            this.mybinds.ColorPicker2.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
             // mybinds.btnMaxDirectColor
             // 
-            this.mybinds.btnMaxDirectColor.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.mybinds.btnMaxDirectColor, "btnMaxLongColor");
-            this.mybinds.btnMaxDirectColor.Image = ((System.Drawing.Image)(resources.GetObject("btnMaxLongColor.Image")));
-            this.mybinds.btnMaxDirectColor.Name = "btnMaxLongColor";
-            this.mybinds.btnMaxDirectColor.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
-            this.mybinds.btnMaxDirectColor.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.mybinds.ColorPicker3.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            resources.ApplyResources(this.mybinds.ColorPicker3, "btnMaxLongColor");
+            this.mybinds.ColorPicker3.Image = ((System.Drawing.Image)(resources.GetObject("btnMaxLongColor.Image")));
+            this.mybinds.ColorPicker3.Name = "btnMaxLongColor";
+            this.mybinds.ColorPicker3.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
+            this.mybinds.ColorPicker3.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
             // mybinds.btnMaxInverseColor
             // 
-            this.mybinds.btnMaxInverseColor.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.mybinds.btnMaxInverseColor, "mybinds.btnUncorrelationColor");
-            this.mybinds.btnMaxInverseColor.Image = ((System.Drawing.Image)(resources.GetObject("mybinds.btnUncorrelationColor.Image")));
-            this.mybinds.btnMaxInverseColor.Name = "mybinds.btnUncorrelationColor";
-            this.mybinds.btnMaxInverseColor.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
-            this.mybinds.btnMaxInverseColor.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.mybinds.ColorPicker4.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            resources.ApplyResources(this.mybinds.ColorPicker4, "mybinds.btnUncorrelationColor");
+            this.mybinds.ColorPicker4.Image = ((System.Drawing.Image)(resources.GetObject("mybinds.btnUncorrelationColor.Image")));
+            this.mybinds.ColorPicker4.Name = "mybinds.btnUncorrelationColor";
+            this.mybinds.ColorPicker4.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
+            this.mybinds.ColorPicker4.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
             // CorrelationSettingsControl
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.mybinds.panelEx3);
+            this.Controls.Add(this.mybinds.Panel);
             this.Name = "PortfolioSettingsUC";
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
-            this.mybinds.panelEx3.ResumeLayout(false);
+            this.mybinds.Panel.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }

@@ -39,7 +39,7 @@ namespace PortfolioCharts
 
             switch (control.InfoBar.CursorZone)
             {
-                case ctlXHistoryRiskReward.InfoBarZone.None:
+                case ctlXHistoryRiskReward.InfoBarZone.ZONE_NONE:
                     {
                         // Leaving the chart clears every field and resets each Tag to 0d so later
                         // colouring sees zero instead of a stale value; row heights are left as
@@ -66,7 +66,7 @@ namespace PortfolioCharts
 
                         break;
                     }
-                case ctlXHistoryRiskReward.InfoBarZone.LastBar:
+                case ctlXHistoryRiskReward.InfoBarZone.ZONE_HISTORY:
                     {
                         // Only one of the two info rows is visible at a time: the price-bar row
                         // here, the payoff row in the payoff zone.
@@ -114,7 +114,7 @@ namespace PortfolioCharts
 
                         break;
                     }
-                case ctlXHistoryRiskReward.InfoBarZone.PayoffLine:
+                case ctlXHistoryRiskReward.InfoBarZone.ZONE_PAYOFF:
                     {
                         this.chartPanel.RowStyles[0].Height = .0f;
                         this.chartPanel.RowStyles[1].Height = 22f;
@@ -204,7 +204,7 @@ namespace PortfolioCharts
                     // The sum counts each control's own drawing period on top of the stopwatch,
                     // which already spans those same repaints, so work is counted twice on purpose
                     // or not; the result is an estimate, not a precise measure.
-                    msec += control.LastDrawingPeriod;
+                    msec += control.ChartPaintElapsedTime;
                 }
                 watch.Stop();
                 msec += watch.ElapsedMilliseconds;

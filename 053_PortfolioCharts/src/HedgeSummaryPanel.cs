@@ -182,7 +182,7 @@ namespace PortfolioCharts
             {
                 if (!(plot is ctlXHistoryRiskReward)) continue;
                 if (plot.Parent != null) plot.Parent.Controls.Remove(plot);
-                plot.RedrawCompleted -= RefreshInfoBar;
+                plot.OnInfoBarChanged -= RefreshInfoBar;
                 plot.Dispose();
             }
             HistoryControls.Clear();
