@@ -597,7 +597,7 @@ namespace StrategyPanels
             resources.ApplyResources(this.grid, PriceFilterDialog.DecodeString(null, 652988229, 8, 5));
             StrategyPanel.ApplyControlColors(this.grid, IxroLio.Strategy.Controls.Basket.ctlBasket.GetStatusColor(717, 741), 592, 547);
             this.grid.ExpandButtonType = DevComponents.DotNetBar.SuperGrid.ExpandButtonType.NotSet;
-            StrategyPanel.ApplyControlColors(this.grid, StrategyEditorControl.PickColor(943, 976), 866, 790);
+            StrategyPanel.ApplyControlColors(this.grid, StrategyEditorControl.PickColor(), 866, 790);
             this.grid.LicenseKey = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(5, '×', 9663694);
             this.grid.Name = PriceFilterDialog.DecodeString(null, 652988238, 3, 3);
             // 

@@ -30,7 +30,7 @@ namespace StrategyPanels
             var arrMetroColors1 = IxroLio.Strategy.Resources.ctlStrategy.GetMetroColorParameters(233, 252);
             // The navy unit colour is applied only when the luminance test exceeds 127; otherwise
             // the designer colour is kept.
-            if (StrategyEditorControl.GetLuminance(IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.GetCanvasColor(ref arrMetroColors1, 30, 112), 693, 'ʦ') <= 127)
+            if (StrategyEditorControl.GetLuminance(IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.GetCanvasColor(ref arrMetroColors1, 30, 112)) <= 127)
                 return;
 
             Footer.UnitLabel.ForeColor = Color.Navy;
@@ -83,7 +83,7 @@ namespace StrategyPanels
                 var marginChange = StrategySettingsPanel.GetStdDeviations(Context.Settings, 769, 795) - 100.0;
                 // Only a strict increase gets the first colour; zero and decreases both get coral.
                 if (marginChange > 0)
-                    StrategyPanel.ApplyControlColors(lblMarginChange, StrategyEditorControl.PickColor(678, 550), 315, 335);
+                    StrategyPanel.ApplyControlColors(lblMarginChange, StrategyEditorControl.PickColor(), 315, 335);
                 else
                     StrategyPanel.ApplyControlColors(lblMarginChange, Color.Coral, 12, 120);
 
@@ -176,7 +176,7 @@ namespace StrategyPanels
             this.pnlMargin.SuspendLayout();
             this.SuspendLayout();
             // tblMargin
-            StrategyPanel.ApplyControlColors(this.tblMargin, FuturesOptionsWarningForm.PickStatusColor('ã', 242), 638, 525);
+            StrategyPanel.ApplyControlColors(this.tblMargin, FuturesOptionsWarningForm.PickStatusColor(), 638, 525);
             resources.ApplyResources(this.tblMargin, StrategySettingsForm.DecodeString(8, 3, 274859922));
             this.tblMargin.Controls.Add(this.Footer.TitleLabel, 1, 3);
             this.tblMargin.Controls.Add(this.lblMarginUnit, 3, 2);

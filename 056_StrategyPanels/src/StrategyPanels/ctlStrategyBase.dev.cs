@@ -148,7 +148,7 @@ namespace StrategyPanels
             topSplitter.ExpandLineColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.ItemText;
             // Foreground colour comes from a helper instead of a literal; the same helper gives
             // TopSplitter its colour, while BottomSplitter uses Color.Black.
-            topSplitter.ForeColor = StrategyEditorControl.PickColor(349, 290);
+            topSplitter.ForeColor = StrategyEditorControl.PickColor();
             topSplitter.GripDarkColor = Color.FromArgb(0, 0, 0);
             topSplitter.GripDarkColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.ItemText;
             topSplitter.GripLightColor = Color.FromArgb(227, 239, 255);
@@ -186,7 +186,7 @@ namespace StrategyPanels
             TopSplitter.ExpandFillColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
             TopSplitter.ExpandLineColor = Color.FromArgb(0, 0, 0);
             TopSplitter.ExpandLineColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.ItemText;
-            TopSplitter.ForeColor = StrategyEditorControl.PickColor(821, 842);
+            TopSplitter.ForeColor = StrategyEditorControl.PickColor();
             TopSplitter.GripDarkColor = Color.FromArgb(0, 0, 0);
             TopSplitter.GripDarkColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.ItemText;
             TopSplitter.GripLightColor = Color.FromArgb(227, 239, 255);
