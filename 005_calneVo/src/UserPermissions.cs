@@ -137,6 +137,8 @@ namespace calneVo
         // R19: its code is not in the source: a number no licence grants, so 033's volatility comparison (MainRibbonForm.34.cs) stays refused
         CUSTOM13 = 1132,
         // P26: its code is not in the source: a number no licence grants, so the portfolio settings' correlation tab (053 FrmPortfolioSettings) stays hidden
-        LoadStrategy = 1133
+        LoadStrategy = 1133,
+        // H056k: its code is not in the source: a number no licence grants, so 056's strategy settings dialogs keep the exposure tab hidden and unsaved
+        AccessToCurrency = 1134
     }
 }

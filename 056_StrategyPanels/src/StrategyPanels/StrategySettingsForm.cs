@@ -73,7 +73,7 @@ namespace StrategyPanels
                 stiGeneral.SelectedTab = stiPayoff;
                 // The payoff check shows its own warning here. The global check shows none from
                 // this form.
-                MessageBox.Show(SettingsTexts.SettingsErrorMessage, SettingsTexts.SettingsErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(SettingsTexts.LocalizedText15, SettingsTexts.LocalizedText16, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
@@ -87,7 +87,7 @@ namespace StrategyPanels
             ctlStrategySettingsAdditional1.SaveSettings();
             // The same permission hides the advanced tab in the constructor. Without it, that
             // panel's values are never applied even though its Strategy was set.
-            if (UserInfo.HasPermission(UserPermissions.AdvancedAlgo))
+            if (UserInfo.HasPermission(UserPermissions.AccessToCurrency))
             {
                 ctlStrategySettingsAdvancedAlgo1.SaveExposure();
             }
@@ -157,7 +157,7 @@ namespace StrategyPanels
             ctlStrategySettingsPriceFilters.Strategy = strategy;
             // Visibility is fixed when the dialog is built, so a permission change while it is
             // open has no effect here.
-            stiAdvancedAlgo.Visible = UserInfo.HasPermission(UserPermissions.AdvancedAlgo);
+            stiAdvancedAlgo.Visible = UserInfo.HasPermission(UserPermissions.AccessToCurrency);
 
             stiGeneral.TabStripColor.Background.Colors = new System.Drawing.Color[] { StyleManager.MetroColorGeneratorParameters.CanvasColor };
             // Picks black or white for the tab-strip control box against the canvas color. A

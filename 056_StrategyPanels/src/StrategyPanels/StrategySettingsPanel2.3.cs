@@ -48,7 +48,7 @@ namespace StrategyPanels
                 StrategySettingsControl.SetMarketSessionMode<StrategySettings>(this.Context.Settings, (StrategyMarketSessionTimesMode)ComboItem.GetComboValue(this.SettingsControls.ComboBox, 1), 139, 152);
                 // The mode is read back from the settings rather than from the combo, so custom
                 // hours are stored only when the value actually set is Custom.
-                if (frmStrategySettings.GetMarketSessionTimesMode<StrategySettings>(this.Context.Settings, 'ķ', 'Ů') == StrategyMarketSessionTimesMode.Custom)
+                if (frmStrategySettings.GetMarketSessionTimesMode<StrategySettings>(this.Context.Settings, 'ķ', 'Ů') == StrategyMarketSessionTimesMode.CUSTOM)
                 {
                     CustomMarketSessionTimes item = new CustomMarketSessionTimes();
                     item.StartTime = this.SettingsControls.DateTimeInput.Value.TimeOfDay;

@@ -88,13 +88,13 @@ namespace StrategyPanels
 
     private void HandleCheckBoxChanged(object e, EventArgs m)
     {
-      this.SettingsControls.IntegerInput.Enabled = ctlBasket.IsChecked<CheckBoxX>(this.OptionCheckBox, 305, '\u010E');
+      this.SettingsControls.IntegerInput.Enabled = IxroLio.Strategy.Controls.Basket.ctlBasket.IsChecked<CheckBoxX>(this.OptionCheckBox, 305, '\u010E');
     }
 
     private void RefreshControlStates()
     {
       StrategyMarketSessionTimesMode timesMode = (StrategyMarketSessionTimesMode)StrategySettingsControl.ComboSelectedValue<ComboBoxEx>(this.SettingsControls.ComboBox, 1, 803, 847);
-      ctlPayoff.SetEnabledState<Control>(this.dateLabel, timesMode == StrategyMarketSessionTimesMode.Custom, 350, 340);
+      ctlPayoff.SetEnabledState<Control>(this.dateLabel, timesMode == StrategyMarketSessionTimesMode.CUSTOM, 350, 340);
       // The time input follows the label's state as set just above, so the label must be updated
       // first.
       this.SettingsControls.DateTimeInput.Enabled = PriceFilterDialog.IsControlUsable<Control>(this.dateLabel, 862, 846);

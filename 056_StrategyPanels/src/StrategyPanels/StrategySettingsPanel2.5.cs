@@ -59,7 +59,7 @@ namespace StrategyPanels
             // 
             // mainLayout
             // 
-            StrategyPanel.ApplyControlColors<System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, FuturesOptionsWarningForm.PickStatusColor('ɥ', 628), 804, 855);
+            StrategyPanel.ApplyControlColors<System.Windows.Forms.Control>(this.SettingsControls.LayoutPanel, FuturesOptionsWarningForm.PickStatusColor(), 804, 855);
             StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.LayoutPanel, StrategySettingsForm.DecodeString(4, 0, 274859925), 'ˉ', 646);
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Η', 949), this.SettingsControls.FourthLabel, 1, 10, 230, 'ñ');
             IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.LayoutPanel, 'Χ', 901), this.SecondaryCheckBox, 2, 10, 723, '˄');

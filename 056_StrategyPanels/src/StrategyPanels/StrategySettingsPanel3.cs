@@ -42,13 +42,13 @@ namespace StrategyPanels
 		{
 			InitializeComponent();
 
-            StrategyPanel.ApplyControlColors(grpTickTimeout, FuturesOptionsWarningForm.PickStatusColor('\u0005', 20), 567, 580);
-            StrategyPanel.ApplyControlColors(grpOffSession, FuturesOptionsWarningForm.PickStatusColor('\u00C8', 217), 491, 408);
+            StrategyPanel.ApplyControlColors(grpTickTimeout, FuturesOptionsWarningForm.PickStatusColor(), 567, 580);
+            StrategyPanel.ApplyControlColors(grpOffSession, FuturesOptionsWarningForm.PickStatusColor(), 491, 408);
 
             MetroColorGeneratorParameters metroParameters = IxroLio.Strategy.Resources.ctlStrategy.GetMetroColorParameters(695, 674);
             // Chooses the hint colour from the canvas brightness: above 127 the returned colour is
             // used, otherwise pale yellow; the off-session hint copies it.
-            lblTimeoutMinimum.ForeColor = StrategyEditorControl.GetLuminance(metroParameters.CanvasColor, 1018, '\u03E9') > 127
+            lblTimeoutMinimum.ForeColor = StrategyEditorControl.GetLuminance(metroParameters.CanvasColor) > 127
                 ? StrategySettingsPanel.PickColor(893, '\u0313')
                 : Color.FromArgb(255, 255, 192);
             lblOffSessionInfo.ForeColor = lblTimeoutMinimum.ForeColor;
@@ -162,7 +162,7 @@ namespace StrategyPanels
 
 		private void MsiTimeoutOnValueChanged(object sender, EventArgs eventArgs)
 		{
-			SecuritySelectionForm.ResetInput(msiTimeout, 637, 570);
+			SecuritySelectionForm.ResetInput(msiTimeout);
         }
 
         private void InitializeComponent()
@@ -195,7 +195,7 @@ namespace StrategyPanels
             // 
             // tblMain
             // 
-            StrategyPanel.ApplyControlColors(tblMain, FuturesOptionsWarningForm.PickStatusColor('\u034B', 858), 286, 365);
+            StrategyPanel.ApplyControlColors(tblMain, FuturesOptionsWarningForm.PickStatusColor(), 286, 365);
             resources.ApplyResources(tblMain, StrategySettingsForm.DecodeString(8, 0, 274860013));
             tblMain.Controls.Add(grpTickTimeout, 1, 1);
             tblMain.Controls.Add(grpOffSession, 1, 3);
@@ -232,7 +232,7 @@ namespace StrategyPanels
             // 
             // tblTimeout
             // 
-            StrategyPanel.ApplyControlColors(tblTimeout, FuturesOptionsWarningForm.PickStatusColor('\u009D', 140), 907, 1016);
+            StrategyPanel.ApplyControlColors(tblTimeout, FuturesOptionsWarningForm.PickStatusColor(), 907, 1016);
             resources.ApplyResources(tblTimeout, StrategySettingsForm.DecodeString(4, 6, 274860015));
             tblTimeout.Controls.Add(lblTimeout, 1, 2);
             tblTimeout.Controls.Add(lblTimeoutMinimum, 0, 4);

@@ -72,6 +72,15 @@ namespace IxroLio.Strategy.Controls.Basket
     }
 }
 
+namespace IxroLio.Strategy.Controls
+{
+    public partial class ctlStrategy
+    {
+        // H056k: the key type ctlStrategySettingsAdditionalPayoff's resource holder hands the string decoder; only its name is used.
+        internal sealed class KeyToken { }
+    }
+}
+
 namespace IxroLio.Strategy.Resources.Forms
 {
     internal static partial class FrmFutureOptionWarning

@@ -15,6 +15,7 @@ using IxroLio.Strategy.Controls.Views;
 using IxroLio.Strategy.Forms.Settings;
 using IxroLio.Strategy.Resources.Forms;
 using StrategyPanels;
+using frmStrategySettings = IxroLio.Strategy.Forms.Settings.frmStrategySettings;
 
 namespace IxroLio.Strategy.Controls.Basket
 {
@@ -125,7 +126,7 @@ namespace IxroLio.Strategy.Controls.Basket
                     var multiplier = 0;
                     var side = frmStrategySettings.GetOrderSide(singleOrder, 'A', ')');
 
-                    if (side == Side.BUY || side == Side.BUY_TO_COVER)
+                    if (side == Side.Buy || side == Side.BuyToCover)
                     {
                         multiplier = 1;
                     }
@@ -146,7 +147,7 @@ namespace IxroLio.Strategy.Controls.Basket
 
                     var status = singleOrder.Status;
 
-                    if (status == OrderStatus.PartiallyFilled || status == OrderStatus.Filled || status == OrderStatus.Cancelled)
+                    if (status == OrderStatus.Partial || status == OrderStatus.Filled || status == OrderStatus.Cancelled)
                     {
                         if (Math.Abs(singleOrder.FilledQuantity) > double.Epsilon)
                         {
@@ -232,7 +233,7 @@ namespace IxroLio.Strategy.Controls.Basket
                             }
 
                             dataFeeds.Add(dataFeed);
-                            if (!dataFeed.CONFIG.Features.HasFlag(DatafeedFeatures.PLACE_MULTI_LEG))
+                            if (!dataFeed.CONFIG.Features.HasFlag(DatafeedFeatures.MultiLeg))
                             {
                                 return false;
                             }
