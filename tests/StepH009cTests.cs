@@ -24,6 +24,7 @@ namespace Tests.StepH009c
             Tests.StepQ27.ChartOpensOnFeedBarsTests.WithChart(30, (form, chart) =>
             {
                 bool hosted = false;
+                OhlcStyleEditor editor = null;
                 int idles = 0;
                 // Once the modal dialog is idle on screen, press Apply and OK (as their buttons do); if the dialog is still
                 // open a while later, cancel it so the test fails instead of waiting.
@@ -31,7 +32,7 @@ namespace Tests.StepH009c
                 {
                     var dialog = Application.OpenForms.OfType<EditDataForm>().FirstOrDefault();
                     if (dialog == null || !dialog.Visible || !dialog.IsHandleCreated) return;
-                    if (!hosted && FindEditor(dialog) != null)
+                    if (!hosted && (editor = FindEditor(dialog)) != null)
                     {
                         hosted = true;
                         var controls = typeof(EditDataForm).GetField("es", Any).GetValue(dialog);
@@ -51,6 +52,7 @@ namespace Tests.StepH009c
                 Assert.True(hosted);
                 Assert.True(args.Result);
                 Assert.Empty(Application.OpenForms.OfType<EditDataForm>());
+                Assert.Same(editor.GetStyleParameters(), chart.StockChartX1.GetPriceStyleParam(PriceStyleEnum.psOHLCBars));
             });
         }
 

@@ -93,9 +93,10 @@ namespace PremiumIntelligenceUi
 
                 int spk = 0;
 
-                // Points are ordered by their inputs (date, price, volatility, then the two rates)
-                // so the triangulated surface receives them in a stable order; the X, Z and Y lists
-                // are filled in step and must stay the same length.
+                // Points are ordered by expiry, strike, volatility and premiums so the
+                // triangulated surface receives them in a stable order; the X, Z and Y lists are
+                // filled in step and must stay the same length.
+                // The sort keys are the point's inputs mapped to these five by position (premiums -> the two rates); not pinned.
                 foreach (AnalysisPointData p in points
                     .OrderBy(x => x.AnalysisDate)
                     .ThenBy(x => x.UnderlyingPrice)

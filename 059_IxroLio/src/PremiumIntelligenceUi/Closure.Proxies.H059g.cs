@@ -30,7 +30,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
                 int index = 0;
                 foreach (SymbolDefinition symbol in Symbols)
                 {
-                    if (Owner.cancellationSource == null || Owner.cancellationSource.IsCancellationRequested)
+                    if (Owner.cancellationSource.IsCancellationRequested)
                         break;
                     index++;
                     Owner.strategy.RangeBounds.Value = new Tuple<int, int>(index, Symbols.Count);

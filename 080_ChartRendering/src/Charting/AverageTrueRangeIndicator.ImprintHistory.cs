@@ -220,7 +220,7 @@ namespace Charting
             }
 
             // Only the last subscriber to leave ends the feed subscription.
-            if (System.Threading.Interlocked.Decrement(ref this._settings.StartTicks) == 0L)
+            if (OnHLineDeletedEventArgs.AdjustCounter(ref this._settings.StartTicks, 'ť', 269) == 0L)
             {
                 this._datafeed.UnSubscribeMarketDepth(this.GetFillColor());
             }

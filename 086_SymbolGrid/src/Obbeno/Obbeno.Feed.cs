@@ -110,7 +110,7 @@ namespace Obbeno
         public BrokerOrderParameters GetBrokerOrderParametersFromAccountString(string accountString)
             => accountString == null ? null : new BrokerOrderParameters { Account = accountString };
         public List<string> GetAccounts(string deposit) => new List<string>();
-        // The deposits the selection dialog lists (SymbolSelectionDialog): none while not logged in.
+        // The deposits the selection dialog lists (SymbolSelectionDialog): none: this feed holds no deposits.
         public List<string> GetDeposits() => new List<string>();
         public List<string> GetAllAccountStrings() => new List<string>();
         public List<BrokerOrderParameters> GetAllAccounts() => new List<BrokerOrderParameters>();

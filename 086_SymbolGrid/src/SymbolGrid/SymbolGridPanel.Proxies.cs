@@ -69,7 +69,7 @@ namespace SymbolGrid
 
         internal static float Absolute(float value, char key1, int key2) => Math.Abs(value);
 
-        internal static T NormalizeText<T>(T text, int key1, int key2) where T : class => (T)(object)((string)(object)text).Trim().ToLowerInvariant();
+        internal static T NormalizeText<T>(T text, int key1, int key2) where T : class => (T)(object)((string)(object)text).Trim();
 
         internal static void ႷႥ<T>(T args, int key1, int key2) where T : GridGetCellStyleEventArgs => UnderlyingGrid.GetCellStyle(args);
     }
@@ -264,9 +264,5 @@ namespace Obbeno.Resources
     internal static partial class Errors
     {
         internal static void SetVisible(Control control, bool visible, int key1, int key2) => control.Visible = visible;
-
-        // As the built store opens its connection (SymbolCache.RefreshSymbolCache: Messages.ForceMySQLConnection).
-        internal static object CreateConnection<T>(Connection.ForcedDBPermissions permissions, T authorization, long authorizationCheck, int key1, int key2) where T : class
-            => Connection.GetConnection(permissions, authorization as string, authorizationCheck);
     }
 }

@@ -50,7 +50,7 @@ namespace SymbolGrid
             // half-filled dictionaries; it is lowered in the finally block, so a failed load still
             // releases waiting callers.
             LoadingFlag.Value = true;
-            object f = Obbeno.Resources.Errors.CreateConnection<string>(default(Connection.ForcedDBPermissions), CollectionChecks.DecodeText(16, 8, 1019076442, 9), 0L, 434, 465);
+            object f = Messages.ForceMySQLConnection(default(Connection.ForcedDBPermissions), CollectionChecks.DecodeText(16, 8, 1019076442, 9), 0L, 434, 465);
             MySqlConnection mySqlConnection;
             try
             {
