@@ -49,7 +49,7 @@ namespace StrategyPanels
             // Chooses the hint colour from the canvas brightness: above 127 the returned colour is
             // used, otherwise pale yellow; the off-session hint copies it.
             lblTimeoutMinimum.ForeColor = StrategyEditorControl.GetLuminance(metroParameters.CanvasColor) > 127
-                ? StrategySettingsPanel.PickColor(893, '\u0313')
+                ? StrategyEditorControl.PickColor()
                 : Color.FromArgb(255, 255, 192);
             lblOffSessionInfo.ForeColor = lblTimeoutMinimum.ForeColor;
 

@@ -208,7 +208,7 @@ namespace IxroLio.Strategy.Forms.Basket
 			if (calneVo.Extensions.Luminance(StyleManager.MetroColorGeneratorParameters.CanvasColor) > 127)
 			{
 				controlGroup.TitleLabel.ForeColor = (trade.GetFilledQuantity() > 0d)
-					? StrategyPanels.StrategySettingsPanel.PickColor(285, 'Ų')
+					? StrategyPanels.StrategyEditorControl.PickColor()
 					: Color.Red;
 			}
 			else
