@@ -55,7 +55,7 @@ namespace IxroLio.Search.UI.DesignControls
             }
         }
 
-        private sealed class EMailEventHandlers
+        internal sealed class EMailEventHandlers
         {
             public SearchBriefPanel emailSource;
             public CtlMasterStrategy owner;
@@ -183,7 +183,7 @@ namespace IxroLio.Search.UI.DesignControls
             }
         }
 
-        private sealed class RenameInvokeState
+        internal sealed class RenameInvokeState
         {
             public CtlDesignerRename renameDesigner;
             public SuperTabControlPanel tabPanel;

@@ -93,7 +93,7 @@ namespace IxroLio.Search.UI.DesignControls
             }
         }
 
-        private sealed class SymbolSelectionEquality
+        internal sealed class SymbolSelectionEquality
         {
             /// <summary>
             /// Must be assigned before IsEqualToReference is called.

@@ -12,7 +12,6 @@ using calneVo;
 using zalneBex;
 using beeUI;
 using IxroLio.Search.Engine;
-using IxroLio.Search.Engine.Manager;
 using IxroLio.Search.UI.Controls;
 using IxroLio.Search.UI.DesignControls;
 using IxroLio.UI;
@@ -25,66 +24,66 @@ namespace IxroLio.Search.UI.SimpleDesign
         private void OnSelectSymbolClick(object sender, EventArgs e) {
             var loader = new OptionChainLoader();
             loader.Owner = this;
-            loader.Feed = new FormSymbolSelection("Symbol selection");
+            loader.Feed = DataManager.SelectDataFeed("Symbol selection");
             List<SymbolSelection> symbols;
             // A null result means the selection was cancelled; an empty list or a null first entry
             // is also treated as no selection, leaving the current symbol unchanged.
-            if ((symbols = loader.Feed.SelectSymbols(SymbolSelectionFlags.SingleSelection, null, null)) != null) {
+            if ((symbols = loader.Feed.SelectSymbols(SymbolSelectionFlags.None, null, null)) != null) {
                 if (symbols.Count < 1)
                     return;
                 if (symbols[0] == null)
                     return;
-                this.ႳႰ.Symbol = symbols[0];
+                resultPreview.selectedSymbol = symbols[0];
             } else
                 return;
-            ႳႰ.SymbolLabel.Text = ႳႰ.Symbol.Name;
+            symbolLabel.Text = resultPreview.selectedSymbol.Name;
             // The previous chain's items and value are cleared before the new download so stale
             // entries are not shown while loading.
-            ႥႨ.BeginUpdate();
-            ႥႨ.Items.Clear();
-            ႥႨ.EndUpdate();
-            Ⴗ.Value = null;
-            ႳႰ.RefreshTimer.Enabled = true;
-            ႠႳ.Maximum = 100;
-            ႠႳ.Value = 0;
-            ႳႰ.StatusLabel.Text = string.Empty;
-            ႳႰ.LoadingPanel.Visible = true;
+            templateCheckList.BeginUpdate();
+            templateCheckList.Items.Clear();
+            templateCheckList.EndUpdate();
+            optionChain.Value = null;
+            previewTimer.Enabled = true;
+            progressBar.Maximum = 100;
+            progressBar.Value = 0;
+            statusLabel.Text = string.Empty;
+            statusPanel.Visible = true;
             // The chain download runs off the UI thread; the continuation is marshalled back to
             // this form's synchronization context so the loader can touch controls. Statistics
             // load synchronously right after, while the download is still running.
             Task.Run(new Action(loader.DownloadChain)).ContinueWith(new Action<Task>(loader.OnChainDownloaded), TaskScheduler.FromCurrentSynchronizationContext());
-            LoadSymbolStatistics(ႳႰ.Symbol);
+            LoadSymbolStatistics(resultPreview.selectedSymbol);
             // Non-option symbols split the layout evenly to show the currency picker; options give
             // the first column the full width and hide it.
-            if (ႳႰ.Symbol.SecurityType != SecurityTypes.OPT) {
-                ႷႨ.ColumnStyles[0].Width = 50f;
-                ႷႨ.ColumnStyles[1].Width = 50f;
-                ႷႠ.Visible = true;
-                ႷႳ.Items.Clear();
+            if (resultPreview.selectedSymbol.SecurityType != "OPT") {
+                columnPanel.ColumnStyles[0].Width = 50f;
+                columnPanel.ColumnStyles[1].Width = 50f;
+                bottomGroupPanel.Visible = true;
+                currencyComboBox.Items.Clear();
                 CurrencyDescription baseCurrency, quoteCurrency;
-                if (!Connection.currencies.TryGetValue(ႳႰ.Symbol.CurrencyID, out baseCurrency))
+                if (!Connection.currencies.TryGetValue(resultPreview.selectedSymbol.CurrencyID, out baseCurrency))
                     baseCurrency = null;
-                if (!Connection.currencies.TryGetValue(ႳႰ.Symbol.QuoteCurrencyID, out quoteCurrency))
+                if (!Connection.currencies.TryGetValue(resultPreview.selectedSymbol.QuoteCurrencyID, out quoteCurrency))
                     quoteCurrency = null;
                 if (baseCurrency != null) {
-                    ႷႳ.Items.Add(baseCurrency);
+                    currencyComboBox.Items.Add(baseCurrency);
                     // The quote currency is offered only alongside a known base currency and only
                     // when its name differs, so the list holds zero, one or two entries.
                     if (quoteCurrency != null && quoteCurrency.Name != baseCurrency.Name)
-                        ႷႳ.Items.Add(quoteCurrency);
+                        currencyComboBox.Items.Add(quoteCurrency);
                 }
-                if (ႷႳ.Items.Count > 0) {
+                if (currencyComboBox.Items.Count > 0) {
                     int selectedIndex = 0;
                     // With two entries the quote currency is preselected; with one, the base
                     // currency.
-                    if (ႷႳ.Items.Count > 1)
+                    if (currencyComboBox.Items.Count > 1)
                         selectedIndex = 1;
-                    ႷႳ.SelectedIndex = selectedIndex;
+                    currencyComboBox.SelectedIndex = selectedIndex;
                 }
             } else {
-                ႷႨ.ColumnStyles[0].Width = 100f;
-                ႷႠ.Visible = false;
-                ႷႨ.ColumnStyles[1].Width = 0f;
+                columnPanel.ColumnStyles[0].Width = 100f;
+                bottomGroupPanel.Visible = false;
+                columnPanel.ColumnStyles[1].Width = 0f;
             }
         }
 

@@ -36,8 +36,8 @@ namespace IxroLio.Search.UI.SimpleDesign
 
             // Data has arrived, so the loading indicator stops even when the chain is null or
             // empty and the list stays blank.
-            this.resultPreview.LoadingTimer.Enabled = false;
-            this.resultPreview.LoadingIndicator.Visible = false;
+            this.previewTimer.Enabled = false;
+            this.statusPanel.Visible = false;
             // Every return inside the try still reaches EndUpdate in the finally, so the list
             // never stays frozen.
             this.templateCheckList.BeginUpdate();
@@ -98,9 +98,9 @@ namespace IxroLio.Search.UI.SimpleDesign
 
             try
             {
-                this.resultPreview.TemplateTree.BeginUpdate();
-                this.resultPreview.TemplateTree.Nodes.Clear();
-                this.LoadTemplateNodes(Global.searchTemplatesFolder, this.resultPreview.TemplateTree.Nodes);
+                this.templateTree.BeginUpdate();
+                this.templateTree.Nodes.Clear();
+                this.LoadTemplateNodes(Global.searchTemplatesFolder, this.templateTree.Nodes);
             }
             catch(Exception ex)
             {
@@ -108,7 +108,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             }
             finally
             {
-                this.resultPreview.TemplateTree.EndUpdate();
+                this.templateTree.EndUpdate();
                 // The preview is refreshed even when loading the tree threw, so the labels match
                 // whatever nodes did load.
                 this.RefreshPreview(this, EventArgs.Empty);
@@ -135,38 +135,38 @@ namespace IxroLio.Search.UI.SimpleDesign
                 return;
             }
 
-            this.resultPreview.StartDateLabel.Tag = dtEnter;
+            this.detailLabel1.Tag = dtEnter;
             if (dtEnter != DateTime.MinValue)
             {
-                this.resultPreview.StartDateLabel.Text = dtEnter.ToString("d");
+                this.detailLabel1.Text = dtEnter.ToString("d");
             }
             else
             {
-                this.resultPreview.StartDateLabel.Text = SearchUI.LocalizedString36();
+                this.detailLabel1.Text = SearchUI.LocalizedString36();
             }
 
             // The range and period count show only when both dates are set and dte is positive;
             // otherwise both labels reset together.
             if (expiry != DateTime.MinValue && in_chain_date != DateTime.MinValue && dte > 0)
             {
-                this.resultPreview.DateRangeLabel.Text = string.Format("{0} - {1}", expiry.ToString("d"), in_chain_date.ToString("d"));
-                this.resultPreview.PeriodsLabel.Text = string.Format(SearchUI.LocalizedString21(), dte);
+                this.detailLabel2.Text = string.Format("{0} - {1}", expiry.ToString("d"), in_chain_date.ToString("d"));
+                this.detailLabel4.Text = string.Format(SearchUI.LocalizedString21(), dte);
             }
             else
             {
-                this.resultPreview.PeriodsLabel.Text = SearchUI.LocalizedString20();
-                this.resultPreview.DateRangeLabel.Text = SearchUI.LocalizedString36();
+                this.detailLabel4.Text = SearchUI.LocalizedString20();
+                this.detailLabel2.Text = SearchUI.LocalizedString36();
             }
 
             if (!double.IsNaN(net_debit) && !double.IsNaN(ask_price))
             {
                 // Invariant culture keeps the decimal point a '.', e.g. 1.5 and 2 show as
                 // "1.50/2.00".
-                this.resultPreview.BoundsLabel.Text = string.Format("{0}/{1}", net_debit.ToString("F2", CultureInfo.InvariantCulture), ask_price.ToString("F2", CultureInfo.InvariantCulture));
+                this.detailLabel5.Text = string.Format("{0}/{1}", net_debit.ToString("F2", CultureInfo.InvariantCulture), ask_price.ToString("F2", CultureInfo.InvariantCulture));
                 return;
             }
 
-            this.resultPreview.BoundsLabel.Text = SearchUI.LocalizedString36();
+            this.detailLabel5.Text = SearchUI.LocalizedString36();
         }
         #endregion
     }

@@ -34,9 +34,10 @@ namespace IxroLio.Search.UI.SimpleDesign
 			if( branch == null)
 				return;
 
-			switch (Directory.GetDirectories(path)?.OrderBy(x => x))
+			var dirList = Directory.GetDirectories(path)?.OrderBy(x => x);
+			switch (dirList)
 			{
-				case var dirList when dirList == null || dirList.Count() == 0:
+				case var _ when dirList == null || dirList.Count() == 0:
 					break;
 				default:
 					foreach (var dir in dirList)
@@ -53,9 +54,10 @@ namespace IxroLio.Search.UI.SimpleDesign
 					break;
 			}
 
-			switch (Directory.GetFiles(path, "*.enscript")?.OrderBy(x => x))
+			var fileList = Directory.GetFiles(path, "*.enscript")?.OrderBy(x => x);
+			switch (fileList)
 			{
-				case var fileList when fileList == null || fileList.Count() == 0:
+				case var _ when fileList == null || fileList.Count() == 0:
 					break;
 				default:
 					{
@@ -121,7 +123,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 				// Only images with data are cached; AddOrUpdate replaces any earlier image stored
 				// under the same key.
 				if (payoffPreview.HasData && image != null)
-					resultPreview.ImageCache.AddOrUpdate(key, image, (name, existing) => image);
+					resultPreview.imagesCache.AddOrUpdate(key, image, (name, existing) => image);
 
 				// The cache is updated before this check, so an image skipped here is still stored
 				// for later display.
@@ -129,7 +131,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 					return;
 
 				if (image != null)
-					resultPreview.PreviewBox.Image = image;
+					previewPicture.Image = image;
 			}
 			catch (Exception ex)
 			{

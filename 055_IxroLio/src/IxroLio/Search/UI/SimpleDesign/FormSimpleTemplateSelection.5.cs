@@ -33,26 +33,26 @@ namespace IxroLio.Search.UI.SimpleDesign
         /// </summary>
         private void OnSearchClick(object sender, EventArgs e)
         {
-            if (resultPreview.SelectedSymbol == null)
+            if (resultPreview.selectedSymbol == null)
             {
                 beeUI.beeDialogs.ShowException(Resources.SearchUI.LocalizedString19(), Resources.SearchUI.LocalizedString18(), true, null);
                 return;
             }
 
-            if (resultPreview.TemplateTree.SelectedNode == null)
+            if (templateTree.SelectedNode == null)
             {
                 beeUI.beeDialogs.ShowException(Resources.SearchUI.LocalizedString19(), Resources.SearchUI.LocalizedString17(), true, null);
                 return;
             }
 
-            ImageCacheSet node = resultPreview.TemplateTree.SelectedNode.Tag as ImageCacheSet;
+            ImageCacheSet node = templateTree.SelectedNode.Tag as ImageCacheSet;
             if (node == null || node.Category != TemplateKind.Template)
             {
                 beeUI.beeDialogs.ShowException(Resources.SearchUI.LocalizedString19(), Resources.SearchUI.LocalizedString17(), true, null);
                 return;
             }
 
-            beeUI.ComboItem comboItem = resultPreview.StrikeCountComboBox.SelectedItem as beeUI.ComboItem;
+            beeUI.ComboItem comboItem = expiryComboBox.SelectedItem as beeUI.ComboItem;
             if (comboItem == null || comboItem.Value == null)
             {
                 beeUI.beeDialogs.ShowException(Resources.SearchUI.LocalizedString19(), Resources.SearchUI.LocalizedString16(), true, null);
@@ -85,7 +85,7 @@ namespace IxroLio.Search.UI.SimpleDesign
                 return;
             }
 
-            double deltaOfT = resultPreview.DeltaInput.Value;
+            double deltaOfT = quantityInput.Value;
             // Rejects zero and negative deltas; anything at or below double.Epsilon counts as not
             // set.
             if (deltaOfT < double.Epsilon)
@@ -105,7 +105,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 
                 if (selectedCurrency != null)
                 {
-                    if (!SymbolManagerConnector.Connection.currencies.TryGetValue(resultPreview.SelectedSymbol.QuoteCurrencyID, out CurrencyDescription symbolCurrency))
+                    if (!SymbolManagerConnector.Connection.currencies.TryGetValue(resultPreview.selectedSymbol.QuoteCurrencyID, out CurrencyDescription symbolCurrency))
                         symbolCurrency = null;
 
                     if (symbolCurrency != null && !(symbolCurrency.Name == selectedCurrency.Name))
@@ -125,10 +125,10 @@ namespace IxroLio.Search.UI.SimpleDesign
             // The checked expiries replace any day-range filter stored in the template, so the
             // minimum and maximum expiry days are cleared below to leave the explicit list as the
             // only expiry filter.
-            strategy.CustomFilters.CustomTradingClassExpiries = expirySelections as List<OptionChainTradingClassExpirySelection>;
-            strategy.CustomFilters.NumStrikesFromAtm = numStrikes;
-            strategy.CustomFilters.MinExpiryDays = null;
-            strategy.CustomFilters.MaxExpiryDays = null;
+            strategy.ChainFilters.CustomTradingClassExpiries = expirySelections as List<OptionChainTradingClassExpirySelection>;
+            strategy.ChainFilters.NumStrikesFromATM = numStrikes;
+            strategy.ChainFilters.MinExpiryDays = null;
+            strategy.ChainFilters.MaxExpiryDays = null;
 
             DateTime dealExpiry = DateTime.MinValue;
 
@@ -137,7 +137,7 @@ namespace IxroLio.Search.UI.SimpleDesign
                 // The expiry control's Tag carries the chosen expiry only when it holds a
                 // DateTime; an empty or other Tag makes the cast throw and is treated as no expiry
                 // chosen, which skips the question and keeps best-expiry picking.
-                dealExpiry = (DateTime)resultPreview.ExpiryControl.Tag;
+                dealExpiry = (DateTime)detailLabel1.Tag;
             }
             catch
             {
@@ -163,8 +163,8 @@ namespace IxroLio.Search.UI.SimpleDesign
             }
 
             // Copied to a local so the null check and the call use the same handler.
-            OnStartSearchDelegate startSearch = startSearchHandler;
-            if (startSearch != null) startSearch(this, strategy, resultPreview.SelectedSymbol, pickBestExpiry, deltaOfT, targetCurrency);
+            OnStartSearchDelegate startSearch = OnStartSearch;
+            if (startSearch != null) startSearch(this, strategy, resultPreview.selectedSymbol, pickBestExpiry, deltaOfT, targetCurrency);
 
             // The dialog closes with OK only after the search has been handed off; each early
             // return above keeps it open for correction.
@@ -184,7 +184,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             if (node == null) return;
             if (node.Category != TemplateKind.Template) return;
 
-            resultPreview.TemplateTree.SelectedNode = e.Node;
+            templateTree.SelectedNode = e.Node;
         }
 
         private void RefreshPreview(object sender, EventArgs e)
@@ -192,7 +192,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             // enable the search controls based on the type of node selected
             bool enabledState = false;
 
-            object tag = resultPreview.TemplateTree.SelectedNode == null ? null : resultPreview.TemplateTree.SelectedNode.Tag;
+            object tag = templateTree.SelectedNode == null ? null : templateTree.SelectedNode.Tag;
             ImageCacheSet node = tag as ImageCacheSet;
 
             if (node is ImageCacheSet)
@@ -204,9 +204,9 @@ namespace IxroLio.Search.UI.SimpleDesign
             // leaf is selected, so the handlers below see a template node in normal use, though
             // they still check.
             okButton.Enabled = enabledState;
-            resultPreview.TemplateActionButton.Enabled = enabledState;
+            resetButton.Enabled = enabledState;
             contextMenuItem.Enabled = enabledState;
-            resultPreview.TemplateMenuItem.Enabled = enabledState;
+            lastMenuItem.Enabled = enabledState;
 
             if (!enabledState)
                 return;
@@ -215,7 +215,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 
             // try and load the item in the preview panel if was selected
 
-            if (!resultPreview.PreviewImages.TryGetValue(searchState.TemplateName, out Image img))
+            if (!resultPreview.imagesCache.TryGetValue(searchState.TemplateName, out Image img))
                 img = null;
 
             // A cached preview image is shown as is; only when none is cached is the template file
@@ -223,7 +223,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             // in place.
             if (img != null)
             {
-                resultPreview.PreviewPicture.Image = img;
+                previewPicture.Image = img;
                 return;
             }
 
@@ -245,9 +245,9 @@ namespace IxroLio.Search.UI.SimpleDesign
 
         private void OnTemplateOptionsApply(object sender, EventArgs e)
         {
-            if (resultPreview.TemplateTree.SelectedNode == null) return;
+            if (templateTree.SelectedNode == null) return;
 
-            ImageCacheSet node = resultPreview.TemplateTree.SelectedNode.Tag as ImageCacheSet;
+            ImageCacheSet node = templateTree.SelectedNode.Tag as ImageCacheSet;
             if (node == null || node.Category != TemplateKind.Template) return;
 
             MainRibbonForm mainForm = MainRibbonForm.GetOrCreateInstance();
@@ -258,9 +258,9 @@ namespace IxroLio.Search.UI.SimpleDesign
 
         private void OnDeleteTemplateClick(object sender, EventArgs e)
         {
-            if (resultPreview.TemplateTree.SelectedNode == null) return;
+            if (templateTree.SelectedNode == null) return;
 
-            ImageCacheSet node = resultPreview.TemplateTree.SelectedNode.Tag as ImageCacheSet;
+            ImageCacheSet node = templateTree.SelectedNode.Tag as ImageCacheSet;
             if (node == null || node.Category != TemplateKind.Template) return;
 
             // TemplateName is used as the file path here, while TemplatePath is only shown in the

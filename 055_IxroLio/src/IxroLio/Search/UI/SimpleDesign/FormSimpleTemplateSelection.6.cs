@@ -41,7 +41,7 @@ namespace IxroLio.Search.UI.SimpleDesign
         {
             // Swap the pending progress out for null, so each published update is applied once. If
             // nothing new was published since the last tick, leave the bar and status alone.
-            Tuple<int, int, string, string> progress = resultPreview.ProgressState.Set((Tuple<int, int, string, string>)null);
+            Tuple<int, int, string, string> progress = resultPreview.labelSetup.Set((Tuple<int, int, string, string>)null);
             if (progress == null)
             {
                 return;
@@ -52,12 +52,12 @@ namespace IxroLio.Search.UI.SimpleDesign
             // would fail.
             progressBar.Maximum = progress.Item2;
             progressBar.Value = progress.Item1;
-            resultPreview.StatusLabel.Text = progress.Item3;
+            statusLabel.Text = progress.Item3;
             // Repaint now so progress stays visible even if the UI thread stays busy.
             progressBar.Invalidate();
             progressBar.Update();
-            resultPreview.StatusLabel.Invalidate();
-            resultPreview.StatusLabel.Update();
+            statusLabel.Invalidate();
+            statusLabel.Update();
         }
 
         private void PublishPreviewData(int value, int maximum, string status, string detail, Guid? requestId)
@@ -65,7 +65,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             Tuple<int, int, string, string> progress = new Tuple<int, int, string, string>(value, maximum, status, detail);
             // Only the newest tuple is kept; UpdatePreviewState reads it on the UI thread. The
             // detail text and requestId are not shown.
-            resultPreview.ProgressState.Value = progress;
+            resultPreview.labelSetup.Value = progress;
         }
     }
 }

@@ -11,10 +11,7 @@ using System.Drawing;
 // Project
 //
 using DataFeed;
-using IxroLio.Search.UI.SEControls;
-using IxroLio.Search.UI.Utils;
 using DevComponents.DotNetBar.Metro;
-using IxroLio.Search.Library;
 using IxroLio.Search.UI.DesignControls;
 
 // 3pp
@@ -48,7 +45,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 
         private void OnRefreshRequested()
         {
-            PopulateCurrencyChoices(this, EventArgs.Empty);
+            OnSelectSymbolClick(this, EventArgs.Empty);
         }
 
         private void RefreshTemplates()
@@ -80,7 +77,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             {
                 // Runs off the UI thread; the chain is stored in optionChain rather than returned,
                 // and download progress is reported through PublishPreviewData.
-                Owner.optionChain.Value = Feed.GetOptionChain(Owner.resultPreview.Moneyness, OptionsChainDownloadFlags.None, new ChainDownloadProgressDelegate(Owner.PublishPreviewData), default(Guid?));
+                Owner.optionChain.Value = Feed.GetOptionChain(Owner.resultPreview.selectedSymbol, OptionsChainDownloadFlags.Default, new ChainDownloadProgressDelegate(Owner.PublishPreviewData), default(Guid?));
             }
 
             /// <summary>
@@ -113,7 +110,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             }
         }
 
-        private sealed class ChainDisplay
+        internal sealed class ChainDisplay
         {
             public FormSimpleTemplateSelection Owner;
             public OptionChain Chain;
@@ -124,7 +121,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             }
         }
 
-        private sealed class EventForwarder
+        internal sealed class EventForwarder
         {
             public FormSimpleTemplateSelection Owner;
             public object Sender;

@@ -8,13 +8,8 @@ using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.SuperTreeModel;
 using IxroLio.Search.Engine;
-using IxroLio.Search.Engine.Exceptions;
-using IxroLio.Search.Engine.Structure;
-using IxroLio.Search.UI.Utils;
 using IxroLio.Search.UI.Resources;
-using IxroLio.Search.UI.SimpleDesign.Objects;
 using IxroLio.UI;
-using IxroLio.WhatIf;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -29,7 +24,7 @@ namespace IxroLio.Search.UI.SimpleDesign
     {
 
         #region Delegati
-        public delegate void OnStartSearchDelegate(Contexts.StrategyCreationContext Context);
+        public delegate void OnStartSearchDelegate(object sender, SearchStrategy strategy, SymbolSelection selection, bool pickBestExpiry, double deltaOfT, string targetCurrency);
         #endregion
 
         #region Eventi
@@ -81,7 +76,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             DefaultLabel = string.Empty;
             if (string.IsNullOrWhiteSpace(DefaultLabel))
             {
-                DefaultLabel = IxroLio.UI.Global.WorkingDirectory;
+                DefaultLabel = IxroLio.UI.Global.rootFolder;
             }
             // CreateDirectory does nothing when the directory already exists.
             Directory.CreateDirectory(DefaultLabel);
@@ -120,26 +115,26 @@ namespace IxroLio.Search.UI.SimpleDesign
             // Picks a label colour by canvas brightness. For example, brightness 0.6 gives 153,
             // which is above 127, so a light canvas gets dark grey text and a dark canvas gets
             // light yellow text.
-            resultPreview.labelOptionChain.ForeColor = (canvasColor.GetBrightness() * 255f > 0x7F) ?
+            hintLabel.ForeColor = (canvasColor.GetBrightness() * 255f > 0x7F) ?
                 Color.FromArgb(0x64, 0x64, 0x64) : Color.FromArgb(0xff, 0xdf, 0x7f);
 
-            resultPreview.underlyingsGroupPanel.BackColor = Color.Transparent;
-            resultPreview.underlyingsGroupPanel.CanvasColor = Color.Transparent;
+            symbolGroup.BackColor = Color.Transparent;
+            symbolGroup.CanvasColor = Color.Transparent;
 
-            resultPreview.previewGroupPanel.BackColor = Color.Transparent;
-            resultPreview.previewGroupPanel.CanvasColor = Color.Transparent;
+            previewGroup.BackColor = Color.Transparent;
+            previewGroup.CanvasColor = Color.Transparent;
 
-            resultPreview.labelBar.BackColor = Color.Transparent;
-            resultPreview.labelBar.CanvasColor = Color.Transparent;
+            selectionGroup.BackColor = Color.Transparent;
+            selectionGroup.CanvasColor = Color.Transparent;
 
-            resultPreview.myWatchListGroupPanel.BackColor = Color.Transparent;
-            resultPreview.myWatchListGroupPanel.CanvasColor = Color.Transparent;
+            expiryGroup.BackColor = Color.Transparent;
+            expiryGroup.CanvasColor = Color.Transparent;
 
-            resultPreview.wizardGroupPanelContent.BackColor = Color.Transparent;
-            resultPreview.wizardGroupPanelContent.CanvasColor = Color.Transparent;
+            templatesGroup.BackColor = Color.Transparent;
+            templatesGroup.CanvasColor = Color.Transparent;
 
-            resultPreview.labelListPanel.BackColor = Color.Transparent;
-            resultPreview.labelListPanel.CanvasColor = Color.Transparent;
+            detailsGroup.BackColor = Color.Transparent;
+            detailsGroup.CanvasColor = Color.Transparent;
 
             optionsPanel.BackColor = Color.Transparent;
             optionsPanel.CanvasColor = Color.Transparent;
@@ -147,21 +142,21 @@ namespace IxroLio.Search.UI.SimpleDesign
             bottomGroupPanel.BackColor = Color.Transparent;
             bottomGroupPanel.CanvasColor = Color.Transparent;
 
-            resultPreview.chartContainerTablePanel.BackColor = Color.Transparent;
-            resultPreview.simpleSearchGroupInputs.BackColor = Color.Transparent;
-            resultPreview.buttonGroupPanel.BackColor = Color.Transparent;
+            treeLayout.BackColor = Color.Transparent;
+            quantityLayout.BackColor = Color.Transparent;
+            expiryLayout.BackColor = Color.Transparent;
             filterPanel.BackColor = Color.Transparent;
-            resultPreview.pictureGroupPanelContent.BackColor = Color.Transparent;
+            selectionLayout.BackColor = Color.Transparent;
             columnLayoutPanel.BackColor = Color.Transparent;
             columnPanel.BackColor = Color.Transparent;
-            resultPreview.underlyingActionPanel.BackColor = Color.Transparent;
-            resultPreview.bottomBarPanel.BackColor = Color.Transparent;
+            symbolLayout.BackColor = Color.Transparent;
+            currencyLayout.BackColor = Color.Transparent;
             layoutPanel.BackColor = Color.Transparent;
             headerPanel.BackColor = Color.Transparent;
             descriptionLabel.BackColor = Color.Transparent;
 
-            resultPreview.labelOptionChain.BackColor = Color.Transparent;
-            resultPreview.labelOptionChain.Text = Resources.SearchUI.LoadDesignerHintText();
+            hintLabel.BackColor = Color.Transparent;
+            hintLabel.Text = Resources.SearchUI.LoadDesignerHintText();
 
             timeLabel.BackColor = Color.Transparent;
             periodLabel.BackColor = Color.Transparent;
@@ -173,40 +168,40 @@ namespace IxroLio.Search.UI.SimpleDesign
             columnPanel.ColumnStyles[1].Width = 0f;
             columnPanel.ColumnStyles[0].Width = 100f;
 
-            resultPreview.labelTitle.Text = Resources.SearchUI.LocalizedString20();
-            resultPreview.labelCategory.Text = resultPreview.labelResultTitle.Text = resultPreview.labelSource.Text = Resources.SearchUI.LocalizedString36();
+            detailLabel4.Text = Resources.SearchUI.LocalizedString20();
+            detailLabel1.Text = detailLabel2.Text = detailLabel5.Text = Resources.SearchUI.LocalizedString36();
 
-            resultPreview.labelSourceContent.Visible = false;
+            detailLabel8.Visible = false;
 
             // BeginUpdate and EndUpdate bracket the refill so the combo box repaints once instead
             // of once for each item.
-            resultPreview.cmbTables.BeginUpdate();
+            expiryComboBox.BeginUpdate();
 
-            resultPreview.cmbTables.Items.Clear();
-            resultPreview.cmbTables.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString26(), 5));
-            resultPreview.cmbTables.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString29(), 9));
-            resultPreview.cmbTables.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString23(), 17));
-            resultPreview.cmbTables.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString24(), 25));
-            resultPreview.cmbTables.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString25(), 33));
-            resultPreview.cmbTables.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString27(), 49));
-            resultPreview.cmbTables.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString28(), 65));
-            resultPreview.cmbTables.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString22(), 10000));
+            expiryComboBox.Items.Clear();
+            expiryComboBox.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString26(), 5));
+            expiryComboBox.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString29(), 9));
+            expiryComboBox.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString23(), 17));
+            expiryComboBox.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString24(), 25));
+            expiryComboBox.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString25(), 33));
+            expiryComboBox.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString27(), 49));
+            expiryComboBox.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString28(), 65));
+            expiryComboBox.Items.Add(new ComboItem(Resources.SearchUI.LocalizedString22(), 10000));
 
-            resultPreview.cmbTables.EndUpdate();
+            expiryComboBox.EndUpdate();
             // Index 2 selects the third item, the one carrying the value 17; this must stay in
             // step with the order of the Add calls above.
-            resultPreview.cmbTables.SelectedIndex = 2;
+            expiryComboBox.SelectedIndex = 2;
             // A minimum of double.Epsilon rejects zero and negative quantities while still
             // allowing any positive value.
-            resultPreview.IntPupQty.MinValue = double.Epsilon;
-            resultPreview.IntPupQty.Value = 1;
-            resultPreview.IntPupQty.SetDisplayFormat();
+            quantityInput.MinValue = double.Epsilon;
+            quantityInput.Value = 1;
+            quantityInput.SetDisplayFormat();
 
             // The tree is filled before its events are attached, so the initial load raises no
             // preview refresh.
             RefreshTemplateTree();
-            resultPreview.treeTemplatesSource.NodeDoubleClick += OnTreeNodeMouseDown;
-            resultPreview.treeTemplatesSource.SelectionChanged += RefreshPreview;
+            templateTree.NodeDoubleClick += OnTreeNodeMouseDown;
+            templateTree.SelectionChanged += RefreshPreview;
 
 
             payoffPreview = new DesignControls.CtlPayoffPreview
@@ -220,10 +215,10 @@ namespace IxroLio.Search.UI.SimpleDesign
             payoffPreview.OnDrawComplete += UpdatePreviewImage;
 
 
-            resultPreview.ToolEditTemplate.Click += OnEditTemplateClick;
+            firstMenuItem.Click += OnEditTemplateClick;
             contextMenuItem.Click += OnTemplateOptionsApply;
 
-            resultPreview.ToolDeleteTemplate.Click += OnDeleteTemplateClick;
+            lastMenuItem.Click += OnDeleteTemplateClick;
 
             // The FileSystemWatcher constructor throws if the folder does not exist. With
             // IncludeSubdirectories set, changes in nested folders are reported as well.
