@@ -199,7 +199,7 @@ namespace App.Ribbon
 
 			foreach (MainRibbonForm item in MainRibbonForm.InstanceCounts.Keys)
 			{
-				speak |= item.ChartPanel3.tbi.Checked;
+				speak |= item.ChartPanel3.ChartButton.Checked;
 
 				if (speak)
 					break;

@@ -48,7 +48,7 @@ namespace App.Ribbon
             bool muted = false;
             foreach (MainRibbonForm form in MainRibbonForm.InstanceCounts.Keys)
             {
-                muted |= form.ChartPanel3.ComparisonTab.Checked;
+                muted |= form.ChartPanel3.ChartButton.Checked;
             }
             if (!muted)
             {

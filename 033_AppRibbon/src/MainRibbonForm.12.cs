@@ -154,7 +154,7 @@ namespace App.Ribbon
             string path2 = string.Empty;
             if (runner.Control.Portfolio != null && !string.IsNullOrEmpty(runner.Control.Portfolio.Name))
             {
-                path2 = runner.Control.Portfolio.Name + IxroLio.Portfolio.ctlIxroLioPortfolio.FileExtension;
+                path2 = runner.Control.Portfolio.Name + RibbonIcebergPortfolio.GetPortfolioFileExtension();
             }
 
             runner.FileName = RibbonIcebergStrategyVolatilityRealTimeImplied.ShowSaveDialog<string, string, string>(filter, IxroLio.UI.Global.portfolioFolder, path2, 'Ν', 905);
@@ -163,7 +163,7 @@ namespace App.Ribbon
             if (string.IsNullOrEmpty(runner.FileName)) return;
 
             // The portfolio name is rebuilt from the chosen file name, which the proposed name
-            // above derives from by appending FileExtension.
+            // above derives from by appending the portfolio file extension.
             runner.Control.Portfolio.Name = FrmSettings.ResolveStringValue<string>(runner.FileName, 787, '\u034A');
             runner.Guard = ProgressDialog.RefreshAll();
             // Task.Run does not wait, so the tab text below is updated before RunComparison has

@@ -59,9 +59,9 @@ namespace App.Ribbon
                 if (user.Selections.Count < 1)
                     return;
 
-                // Chart loading runs through frmMain.SafeCall, so this method can be called from a
+                // Chart loading runs through MainRibbonForm.SafeCall, so this method can be called from a
                 // thread other than the UI thread.
-                frmMain.SafeCall((System.Action)delegate
+                MainRibbonForm.SafeCall((System.Action)delegate
                  {
                      _LoadCharts(user);
                  });

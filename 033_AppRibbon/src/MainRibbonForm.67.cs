@@ -535,9 +535,7 @@ namespace App.Ribbon
 			{
 				TradingSettingsPanel.InvokeStrategyAction(strategy, 844, 'τ');
 			}
-			// The original sender and event args are passed through, so ApplyWhatIfSettings sees
-			// this click as its own.
-			ApplyWhatIfSettings(p, ᢜ);
+			ApplyWhatIfSettings();
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace App.Ribbon
                 p.Analysis_Chart3D_RedrawEnabled = false;
                 try
                 {
-                    galdaLio.Analysis.Chart3DTool chart3DTool = p.Analysis_Chart3D_Tool;
+                    galdaLio.Analysis.Chart3DTool chart3DTool = p.Analysis_Chart3D_CurrentTool;
                     // Exactly one of the three tool buttons ends up checked, or none if the tool
                     // matches none of these values.
                     ChartSurfaceButton.Checked = chart3DTool == galdaLio.Analysis.Chart3DTool.Rotate;

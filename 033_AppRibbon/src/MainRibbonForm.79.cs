@@ -208,11 +208,11 @@ namespace App.Ribbon
 				ctlIxroLioPortfolio.PortfolioViewType portfolioViewType = RibbonBroker.GetPortfolioView<ctlIxroLioPortfolio>(p, 97, 19);
 				if (this.FirstViewButton != null)
 				{
-					RibbonChart.ConfigureBaseItem<BaseItem>(this.FirstViewButton, portfolioViewType == ctlIxroLioPortfolio.PortfolioViewType.PositionView, 171, '\u008B');
+					RibbonChart.ConfigureBaseItem<BaseItem>(this.FirstViewButton, portfolioViewType == ctlIxroLioPortfolio.PortfolioViewType.PAYOFF, 171, '\u008B');
 				}
 				if (this.SecondViewButton != null)
 				{
-					RibbonChart.ConfigureBaseItem<BaseItem>(this.SecondViewButton, portfolioViewType == ctlIxroLioPortfolio.PortfolioViewType.AssetView, 401, '\u01B1');
+					RibbonChart.ConfigureBaseItem<BaseItem>(this.SecondViewButton, portfolioViewType == ctlIxroLioPortfolio.PortfolioViewType.NORMAL, 401, '\u01B1');
 				}
 				if (this.GroupByButton != null)
 				{

@@ -34,7 +34,7 @@ namespace App.Ribbon
 
             internal void OnRefreshRequested(object sender, System.EventArgs e)
             {
-                Form?.RefreshStrategy();
+                Form?.SaveActiveStrategy();
             }
 
             internal void OnConnectFeed(object sender, System.EventArgs e)

@@ -28,7 +28,7 @@ namespace App.Ribbon
 
             internal void OnResetLayout(object sender, EventArgs e)
             {
-                this.Form?.RefreshStrategy();
+                this.Form?.SaveActiveStrategy();
             }
         }
 

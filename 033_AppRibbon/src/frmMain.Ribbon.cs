@@ -58,31 +58,31 @@ namespace App.Ribbon
          this.ResetPaletteChecks();
          switch (paletteItem)
          {
-            case PaletteItem.Underlying:
+            case PaletteItem.Pointer:
                PaletteButtonGroup.PauseButton.Checked = true;
                break;
-            case PaletteItem.Bid:
+            case PaletteItem.Start:
                PaletteButtonGroup.ResetButton.Checked = true;
                break;
-            case PaletteItem.Close:
+            case PaletteItem.End:
                PaletteButtonGroup.OptimizeButton.Checked = true;
                break;
-            case PaletteItem.Volume:
+            case PaletteItem.Condition:
                PaletteButtonGroup.BacktestButton.Checked = true;
                break;
-            case PaletteItem.Ask:
+            case PaletteItem.Action:
                PaletteButtonGroup.CancelButton.Checked = true;
                break;
-            case PaletteItem.Open:
+            case PaletteItem.GenericLink:
                PaletteButtonGroup.ApplyButton.Checked = true;
                break;
-            case PaletteItem.LastTrade:
+            case PaletteItem.YesLink:
                PaletteButtonGroup.CloseButton.Checked = true;
                break;
-            case PaletteItem.High:
+            case PaletteItem.NoLink:
                PaletteButtonGroup.ExpandButton.Checked = true;
                break;
-            case PaletteItem.Low:
+            case PaletteItem.Junction:
                PaletteButtonGroup.CollapseButton.Checked = true;
                break;
          }

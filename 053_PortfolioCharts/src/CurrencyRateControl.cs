@@ -40,7 +40,7 @@ namespace PortfolioCharts
             {
                 Label1.Text = SimulationOptions.GetCurrencyCode(m);
                 Label2.Text = ctlViewHistoryMesh.GetCurrencyLabelText(m);
-                if (JsonNetSerializer.CheckPrice(m.Rate))
+                if (calneVo.Extensions.IsValidPrice(m.Rate))
                 {
                     // Cleared around the paired writes to match the handlers' convention; the
                     // handlers are attached only after this block anyway.
@@ -49,7 +49,7 @@ namespace PortfolioCharts
                     // The inverse gets one decimal place more than the rate has, capped at 8
                     // places in total. For example, a rate of 1.25 has 2 decimals, so 1/1.25 is
                     // rounded to 3 places, giving 0.8.
-                    int Decs = HedgeSettingsPanel2.CountDecimalDigits(m.Rate);
+                    int Decs = calneVo.Extensions.GetDecimalDigits(m.Rate);
                     if (Decs > 7)
                         Decs = 7;
                     DoubleInput2.Value = Math.Round(1d / m.Rate, Decs + 1);
@@ -83,12 +83,12 @@ namespace PortfolioCharts
             try
             {
                 double X = DoubleInput1.Value;
-                int Decs = HedgeSettingsPanel2.CountDecimalDigits(X);
+                int Decs = calneVo.Extensions.GetDecimalDigits(X);
                 if (Decs > 7)
                     Decs = 7;
-                // A value rejected by CheckPrice leaves the other box unchanged, so it keeps its
+                // A value rejected by IsValidPrice leaves the other box unchanged, so it keeps its
                 // last mirrored value rather than showing 1/X.
-                if (JsonNetSerializer.CheckPrice(X))
+                if (calneVo.Extensions.IsValidPrice(X))
                     DoubleInput2.Value = Math.Round(1d / X, Decs + 1);
             }
             finally
@@ -107,10 +107,10 @@ namespace PortfolioCharts
             try
             {
                 double X = DoubleInput2.Value;
-                int Decs = HedgeSettingsPanel2.CountDecimalDigits(X);
+                int Decs = calneVo.Extensions.GetDecimalDigits(X);
                 if (Decs > 7)
                     Decs = 7;
-                if (JsonNetSerializer.CheckPrice(X))
+                if (calneVo.Extensions.IsValidPrice(X))
                     DoubleInput1.Value = Math.Round(1d / X, Decs + 1);
             }
             finally

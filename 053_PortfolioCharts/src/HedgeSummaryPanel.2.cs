@@ -48,7 +48,7 @@ namespace PortfolioCharts {
 					var column = index - row * columns;
 
 					ctlXHistoryRiskReward chart = new ctlXHistoryRiskReward();
-					ControlDockHelper.SetDock<Control>(chart, DockStyle.Fill, 126, ' ');
+					BackgroundHelpers.SetDock<Control>(chart, DockStyle.Fill, 126, ' ');
 					ImportHelper.SetChartOption<ctlXHistoryRiskReward>(chart, false, 'g', 57);
 					GallalorImport.ApplyRiskRewardToggles<ctlXHistoryRiskReward>(chart, false, 'ύ', 943);
 					GallalorImport.ApplyRiskRewardToggles<ctlXHistoryRiskReward>(chart, false, '͙', 826);

@@ -200,7 +200,7 @@ namespace PortfolioCharts
                 {
                     if (control == null)
                         continue;
-                    control.RepaintLayer();
+                    control.FastRedraw();
                     // The sum counts each control's own drawing period on top of the stopwatch,
                     // which already spans those same repaints, so work is counted twice on purpose
                     // or not; the result is an estimate, not a precise measure.

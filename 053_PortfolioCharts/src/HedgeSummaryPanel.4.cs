@@ -28,7 +28,7 @@ namespace PortfolioCharts
             // always stay in step.
             chartBindings.highlightColor = SecurityAdjuster.GetChartBackColor(tmplt, 347, 299);
             firstColor = StateCodeAttribute.GetCrossedUpBarColor(tmplt, 360, 322);
-            accentColor = JsonNetSerializer.GetCrossedDownColor(tmplt, 985, 'Ϧ');
+            accentColor = BloombergUnderlyingFactory.GetCrossedDownBarColor(tmplt, 985, (short)'Ϧ');
 
             chartPanel2.BackColor = chartBindings.highlightColor;
             titleLabel.ForeColor = chartBindings.highlightColor;
@@ -78,7 +78,7 @@ namespace PortfolioCharts
             foreach (object c in riskControls)
             {
                 PayoffChartForm popout = c as PayoffChartForm;
-                if (popout != null && popout.Strategy == context)
+                if (popout != null && popout.ActiveStrategy == context)
                 {                    
                     CastHelper.ShowForm<Form>(popout, 620, 571);
                     break;
@@ -98,7 +98,7 @@ namespace PortfolioCharts
 
             if (Portfolio2 != null)
             {
-                string portfolioName = FormRenameStrategy.GetPortfolioName(Portfolio2, 348, 380);
+                string portfolioName = BackgroundHelpers.GetPortfolioName(Portfolio2, 348, 380);
                 if (!string.IsNullOrEmpty(portfolioName))
                     fileName = portfolioName;
             }

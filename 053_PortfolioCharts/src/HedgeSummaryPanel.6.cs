@@ -153,14 +153,14 @@ internal sealed partial class HedgeSummaryPanel : AbstractPartControl
 				Opener = this,
 				Window = new PayoffChartForm()
 			};
-			handler.Window.Strategy = StrategyEntry.Value;
+			handler.Window.ActiveStrategy = StrategyEntry.Value;
 			// The closing hook is attached before the window is tracked, so every tracked window
 			// is removed again when it closes.
 			PortfolioWorkspaceControl.AddFormClosing<FormClosingEventHandler, Form>(handler.Window, new FormClosingEventHandler(handler.OnWindowClosing), '\u02c8', 684);
 			Owner.riskControls.Add(handler.Window);
 			// The template and the maximised state are applied before Show, so the window first
 			// appears with the portfolio's chart settings at full size.
-			handler.Window.SetPayoffTemplate(PortfolioChartControl3.GetPayoffTemplate(PortfolioSettingsForm.GetChartsViewSettings(Owner.Portfolio2, 753, 648), 723, 691));
+			handler.Window.SetTemplate(PortfolioChartControl3.GetPayoffTemplate(PortfolioSettingsForm.GetChartsViewSettings(Owner.Portfolio2, 753, 648), 723, 691));
 			ChartPointRangeForm.SetWindowState<RibbonForm>(handler.Window, FormWindowState.Maximized, '\u0294', '\u02a5');
 			handler.Window.Show();
 			handler.Window.BringToFront();

@@ -39,7 +39,7 @@ namespace PortfolioCharts
         /// <summary>
         ///     The inputs and results of a payoff analysis.
         /// </summary>
-        private sealed class AnalysisInputs
+        internal sealed class AnalysisInputs
         {
             /// <summary>
             /// This holds the flat point list. pointsBySeries holds the same kind of points grouped

@@ -19,19 +19,19 @@ namespace PortfolioCharts
             string n;
             n = HedgeSettingsPanel.DecryptString(1272594101, 1, typeof(RenameStrategyForm));
             DateTime @as = PortfolioPanel3.GetTimestamp('Ť', 'ţ');
-            string m = HedgeSummaryPanel.CombineText<string, string>(n, PortfolioWorkspaceControl.FormatDate<string>(ref @as, ctlViewHistoryMesh.ResolveCachedText(5, 1365469643, typeof(PortfolioPanel2.DisplayMode)), 'Ή', 951), 510, 443);
+            string m = HedgeSummaryPanel.ConcatText<string, string>(n, PortfolioWorkspaceControl.FormatDate<string>(ref @as, ctlViewHistoryMesh.ResolveCachedText(5, 1365469643, typeof(PortfolioPanel2.DisplayMode)), 'Ή', 951), 510, 443);
             if (HostWindow.Portfolio != null)
             {
-                if (!CorrelationSettingsControl.IsNullOrEmptyString<string>(FormRenameStrategy.GetPortfolioName<PortfolioData>(HostWindow.Portfolio, 77, 109), 814, '\u0378'))
+                if (!CorrelationSettingsControl.IsNullOrEmptyString<string>(BackgroundHelpers.GetPortfolioName<PortfolioData>(HostWindow.Portfolio, 77, 109), 814, '\u0378'))
                 {
                     // A non-empty portfolio name replaces the timestamp name entirely.
-                    m = FormRenameStrategy.GetPortfolioName<PortfolioData>(HostWindow.Portfolio, 12, 44);
+                    m = BackgroundHelpers.GetPortfolioName<PortfolioData>(HostWindow.Portfolio, 12, 44);
                 }
             }
 
             // This suffix is appended after the name choice, so it applies to both the timestamp
             // and the portfolio name.
-            m = HedgeSummaryPanel.CombineText<string, string>(m, PortfolioWorkspaceControl.LookupStringB('\u0084', 7, 864652306), 471, 402);
+            m = HedgeSummaryPanel.ConcatText<string, string>(m, PortfolioWorkspaceControl.LookupStringB('\u0084', 7, 864652306), 471, 402);
 
             var s = Globals.SaveDialog(PortfolioRecord.DecodeString(null, 7, 491054115, '\u0094'), Global.imagesFolder, m);
             // An empty result means the dialog was cancelled, so nothing is written.

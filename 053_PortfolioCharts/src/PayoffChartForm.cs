@@ -30,11 +30,11 @@ namespace PortfolioCharts
 		{
 			get
 			{
-				return this.riskRewardControl.StrategyContext;
+				return this.riskRewardControl.Strategy;
 			}
 			set
 			{
-				this.riskRewardControl.StrategyContext = value;
+				this.riskRewardControl.Strategy = value;
 				if (value != null)
 				{
 					// The title follows the strategy; a null strategy keeps the previous title but
@@ -83,7 +83,7 @@ namespace PortfolioCharts
 
 		public void SetTemplate(PayoffChartTemplate template)
 		{
-			this.riskRewardControl.ShowGraph(template);
+			this.riskRewardControl.ApplyTemplate(template);
 		}
 
 		private void InitializeComponent()

@@ -75,7 +75,7 @@ namespace IxroLio.Portfolio
                     dict.Add(v.Key, text1);
                     try
                     {
-                        HedgeSettingsPanel2.CopyFile<string, string>(v.Key, text1, true, 'Ɂ', 584);
+                        ChartPartControl2.CopyFile<string, string>(v.Key, text1, true, 'Ɂ', 584);
                     }
                     catch (Exception ex)
                     {
@@ -105,7 +105,7 @@ namespace IxroLio.Portfolio
                     dict.Add(v2.Key, text1);
                     try
                     {
-                        HedgeSettingsPanel2.CopyFile<string, string>(v2.Key, text1, true, 'į', 294);
+                        ChartPartControl2.CopyFile<string, string>(v2.Key, text1, true, 'į', 294);
                     }
                     catch (Exception ex)
                     {
