@@ -139,6 +139,9 @@ namespace calneVo
         // P26: its code is not in the source: a number no licence grants, so the portfolio settings' correlation tab (053 FrmPortfolioSettings) stays hidden
         LoadStrategy = 1133,
         // H056k: its code is not in the source: a number no licence grants, so 056's strategy settings dialogs keep the exposure tab hidden and unsaved
-        AccessToCurrency = 1134
+        AccessToCurrency = 1134,
+        // H056o: their codes are not in the source: numbers no licence grants, so 056's ctlStrategy keeps its evaluator tab and hides its diagnostic (summary) tab
+        HideStrategyEvaluator = 1135,
+        UsabilityStrategyDiagnostic = 1136
     }
 }

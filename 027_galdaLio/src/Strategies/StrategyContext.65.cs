@@ -779,6 +779,13 @@ namespace galdaLio.Strategies
             ProfitableUnderlyingMovementPercent = 250,
             StrategyMargin = 251,
             StrategyCost = 252,
+            // 056's ctlStrategy.13: the position columns a stock or futures strategy swaps, and the analysis
+            // output 056's VaR settings panel shows (H056o). No file gives them a getter in PropertiesMap.
+            Shares = 253,
+            Contracts = 254,
+            SharesValue = 255,
+            ContractsValue = 256,
+            STR_ANALYSIS_27 = 257,
         }
     }
 }

@@ -59,6 +59,8 @@ namespace galdaLio.Analysis
         ExpectedPnL = 67108864,
         // measures 059's payoff panel shows differences of (PayoffChartPanel.9, H059i); the point's indexer holds no value for them
         DeltaAdjusted = 134217728,
-        Epsilon = 268435456
+        Epsilon = 268435456,
+        // H056o: the measure 056's ctlStrategy reports as the evaluator's output when no evaluator exists (ctlStrategy.3)
+        ImpliedVolatility = 536870912
     }
 }

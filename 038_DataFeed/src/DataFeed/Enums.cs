@@ -364,6 +364,12 @@ namespace DataFeed {
 		// the P&L prices 047's what-if control names (ctlWhatIf.9/.11, W23)
 		ClosingPrice,
 		HighUncertainty,
+		// the P&L prices 056's ctlStrategy and StrategyPanel name (ctlStrategy.23/.General, StrategyPanel.3; H056o): values not in the source
+		UnderlyingMidAskBidLast,
+		FullValuationForDatabasePrice,
+		IVNeutralPrice,
+		TheoreticalBid,
+		TheoreticalAsk,
 	}
 	
 	public enum OrderStatus {
@@ -483,7 +489,9 @@ namespace DataFeed {
 		UnderlyingsOnly = 262144,
 		// The premium intelligence panel's (059) picker filters (H059g).
 		Securities = 524288,
-		IndexLeaders = 1048576
+		IndexLeaders = 1048576,
+		// The picker filter 056's ctlStrategy asks for when it adds an underlying (AddUnderlying, H056o).
+		DefaultNew = 2097152
 	}
 
 	public enum WhatIfSettlementMethod

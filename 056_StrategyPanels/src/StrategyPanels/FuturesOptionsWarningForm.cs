@@ -50,7 +50,7 @@ namespace StrategyPanels
             object obj = FrmFutureOptionWarning.ResolvePath(
                 IxroLio.Strategy.Resources.ctlGeneral.GetBaseDirectory(SecuritySelectionForm.GetCurrentDomain('r', 97), 414, 'Ƙ'),
                 StrategySettingsPanel.DecodeString(1232473932, 5, typeof(IxroLio.Strategy.Controls.Basket.ctlBasket), null),
-                StrategySettingsPanel.DecodeString(1232473929, 8, typeof(ctlEquityChart.TradeDateKeys), null), '˶', 'ʷ');
+                StrategySettingsPanel.DecodeString(1232473929, 8, typeof(IxroLio.Strategy.Controls.Equity.ctlEquityChart.TradeDateKeys), null), '˶', 'ʷ');
             // A custom icon is applied only when the resolved path points to an existing file;
             // otherwise the form keeps its default icon.
             if (StrategyEditorControl.FileExists(obj as string, 242, 166))
@@ -116,7 +116,7 @@ namespace StrategyPanels
             FrmAccountMismatch.GetControls(panel, '\u036F', 885).Add(layoutPanel);
             IxroLio.Strategy.Resources.ctlBasket.SetDisabledBackColor(panel, Color.Empty, 548, 522);
             ctlPayoff.SetControlName(panel, StrategySettingsForm.DecodeString(1, 3, 274859926), 981, 'Ϯ');
-            ctlEquityChart.SetAlignment(StrategySettingsPanel.GetStyle(panel, 419, 409), StringAlignment.Center, 144, 'Î');
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetAlignment(StrategySettingsPanel.GetStyle(panel, 419, 409), StringAlignment.Center, 144, 'Î');
             IxroLio.Strategy.Properties.Resources.SetColorSchemePart(
                 frmLoadFromPortfolio.GetBackColor1(StrategySettingsPanel.GetStyle(panel, 435, 393), 370, 381),
                 eColorSchemePart.PanelBackground, 165, 225);
@@ -139,7 +139,7 @@ namespace StrategyPanels
                 IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetBackgroundStyle(chkDoNotShowAgain, 931, 995),
                 eCornerType.Square, 'ó', 148);
             ctlPayoff.SetControlName(chkDoNotShowAgain, PriceFilterDialog.DecodeString(null, 652988287, 4, 11), 361, 'Œ');
-            ctlEquityChart.SetBaseItemStyle(chkDoNotShowAgain, (eDotNetBarStyle)9, 965, 1018);
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle(chkDoNotShowAgain, (eDotNetBarStyle)9, 965, 1018);
             StrategySettingsControl.ApplyLocalizedText(resources, warningControls.ActionButton, StrategySettingsForm.DecodeString(1, 1, 274859920), '\u035B', 788);
             warningControls.ActionButton.AccessibleRole = AccessibleRole.PushButton;
             warningControls.ActionButton.Name = StrategySettingsForm.DecodeString(10, 8, 274859929);

@@ -83,7 +83,7 @@ namespace StrategyPanels
 				IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.SetSelectedExpiry<ctlChain, OptionChainTradingClassExpirySelection>(ChainControl, null, 213, 137);
 				SecuritySelectionForm.SetWhatIf(ChainControl, false, 521, 527);
 				StrategySettingsPanel.SetLegendVisible(ChainControl, false, 984, 996);
-				IxroLio.Strategy.Resources.ctlStrategyLegs.SetChainDefaultLayout(ChainControl, ctlChain.ChainInitialLayout.Compact, '\u0385', 992);
+				IxroLio.Strategy.Resources.ctlStrategyLegs.SetChainDefaultLayout(ChainControl, ctlChain.ChainInitialLayout.CHAIN, '\u0385', 992);
 				// Every handler added here has a matching removal in Dispose; keep the two lists
 				// in step.
 				ChainControl.OnAddOption += CreateOption;
@@ -93,9 +93,9 @@ namespace StrategyPanels
 				ChainControl.OnSetNumExpiriesFilter += SetNumExpiries;
 				ChainControl.OnSetNumStrikesFilter += SetNumStrikes;
 				ChainControl.OnAfterFullRedraw += NotifySelectionChanged;
-				ChainControl.OnComputationTypeChanged += OnDataLoaded;
-				ChainControl.OnContractSelected += OnSettingsChanged;
-				ChainControl.OnChangeDayToExpiry += OnViewRefreshed;
+				ChainControl.OnDetachRequest += OnDataLoaded;
+				ChainControl.OnFiltersChanged += OnSettingsChanged;
+				ChainControl.OnLayoutChanged += OnViewRefreshed;
 			}
 			DataPanel.IsLegendVisible = true;
 			DataPanel.OnSecurityEdited += OnUnderlyingChanged;
@@ -139,9 +139,9 @@ namespace StrategyPanels
 					ChainControl.OnSetNumExpiriesFilter -= SetNumExpiries;
 					ChainControl.OnSetNumStrikesFilter -= SetNumStrikes;
 					ChainControl.OnAfterFullRedraw -= NotifySelectionChanged;
-					ChainControl.OnComputationTypeChanged -= OnDataLoaded;
-					ChainControl.OnContractSelected -= OnSettingsChanged;
-					ChainControl.OnChangeDayToExpiry -= OnViewRefreshed;
+					ChainControl.OnDetachRequest -= OnDataLoaded;
+					ChainControl.OnFiltersChanged -= OnSettingsChanged;
+					ChainControl.OnLayoutChanged -= OnViewRefreshed;
 					IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff.ResetChainFilters(ChainControl, 394, 397);
 					ChainControl = null;
 				}

@@ -192,10 +192,10 @@ namespace StrategyPanels
                 case ProfitLossPrice.IVNeutralPrice: limit = TradeLimitPrice.NONE;
                     break;
 
-                case ProfitLossPrice.TheoreticalBid: limit = TradeLimitPrice.OwnBid;
+                case ProfitLossPrice.TheoreticalBid: limit = TradeLimitPrice.Bid;
                     break;
 
-                case ProfitLossPrice.TheoreticalAsk: limit = TradeLimitPrice.OwnAsk;
+                case ProfitLossPrice.TheoreticalAsk: limit = TradeLimitPrice.Ask;
                     break;
             }
 

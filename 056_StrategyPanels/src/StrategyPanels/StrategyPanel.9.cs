@@ -85,7 +85,7 @@ namespace StrategyPanels
                     if (tradedSecurities.Count > 0)
                     {
                         string message = GeneralResources.GetLocalizedText06();
-                        message = LoadFromPortfolioResources.JoinStrings<string, string>(message, calneVo.Extensions.StringListJoin(tradedSecurities, ctlStrategySettingsCurrencySimple.GetListSeparator(0, '#', 9663521)), 'ǩ', 'Ɣ');
+                        message = LoadFromPortfolioResources.JoinStrings<string, string>(message, calneVo.Extensions.StringListJoin(tradedSecurities, ctlStrategySettingsCurrencySimple.DecodeString(0, '#', 9663521)), 'ǩ', 'Ɣ');
                         message = LoadFromPortfolioResources.JoinStrings<string, string>(message, GeneralResources.GetLocalizedText07(), '˞', 'ʣ');
 
                         if (PayoffControl.ShowTaskDialog<string, string, string, string, string, IWin32Window>(

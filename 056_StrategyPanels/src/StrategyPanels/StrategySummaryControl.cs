@@ -199,7 +199,7 @@ namespace StrategyPanels
             this.lblPercentUnit.Name = ctlStrategySettingsCurrencySimple.DecodeString(4, '\u000E', 9664080);
             // lblMarginCaption
             resources.ApplyResources(this.lblMarginCaption, StrategySettingsForm.DecodeString(13, 5, 274860012));
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႤ(this.tblMargin, this.lblMarginCaption, 2, 943, 'Ϙ');
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan(this.tblMargin, this.lblMarginCaption, 2, 943, 'Ϙ');
             this.lblMarginCaption.Name = StrategySettingsForm.DecodeString(10, 1, 274860008);
             // Footer.ValueLabel
             resources.ApplyResources(this.Footer.ValueLabel, StrategySettingsForm.DecodeString(7, 5, 274859920));
@@ -209,7 +209,7 @@ namespace StrategyPanels
             this.lblMarginBaseline.Name = FrmAccountMismatch.DecodeString(997735203, 4L, 8, 2);
             // Footer.UnitLabel
             resources.ApplyResources(this.Footer.UnitLabel, ctlStrategySettingsCurrencySimple.DecodeString(7, '\u0084', 9664139));
-            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႤ(this.tblMargin, this.Footer.UnitLabel, 2, 504, 'Ə');
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan(this.tblMargin, this.Footer.UnitLabel, 2, 504, 'Ə');
             this.styleManagerAmbient.SetEnableAmbientSettings(this.Footer.UnitLabel, DevComponents.DotNetBar.eAmbientSettings.None);
             StrategyPanel.ApplyControlColors(this.Footer.UnitLabel, PriceFilterDialog.MakeColor(255, 255, 192, 423, 'Ǒ'), 148, 224);
             this.Footer.UnitLabel.Name = ctlStrategySettingsCurrencySimple.DecodeString(3, 'è', 9664143);

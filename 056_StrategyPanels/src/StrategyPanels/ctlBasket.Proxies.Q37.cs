@@ -195,9 +195,11 @@ namespace IxroLio.Strategy.Controls.Basket
             return Color.Empty;
         }
 
-        internal static Image GetStatusColor()
+        // The control box glyph's colour for a dark canvas (ctlStrategy.4), as its twins pick it (009's settings dialogs,
+        // 086's symbol dialogs: white on a dark canvas, black on a light one) (H056o).
+        internal static Color GetStatusColor()
         {
-            return null;
+            return Color.White;
         }
     }
 }

@@ -307,7 +307,7 @@ namespace StrategyPanels
             // The handler is attached before ResumeLayout. If the control is resized while the
             // layout is applied, that can trigger it during construction, so the handler must
             // tolerate children that are not yet fully laid out.
-            Resize += ႥႣ;
+            Resize += OnPartChanged;
             // Passing false resumes without forcing an immediate layout of the inner panels. The
             // final call for the outer control lays everything out in one pass.
             TopPanel.ResumeLayout(false);

@@ -132,7 +132,7 @@ namespace IxroLio.Strategy.Controls
             {
                 foreach (Trade trade in trades)
                 {
-                    tradeIds.Add(frmStrategySettings.GetTradeId<Trade>(trade, 'α', 934));
+                    tradeIds.Add(IxroLio.Strategy.Forms.Settings.frmStrategySettings.GetTradeId<Trade>(trade, 'α', 934));
                 }
             }
 
@@ -249,7 +249,7 @@ namespace IxroLio.Strategy.Controls
         {
             // With a null feed, us stays null, the setup block is skipped and null is returned,
             // but a full redraw still runs.
-            object us = df?.GetSecurity(symbol);
+            object us = df == null ? null : StrategyContext.CreateUnderlying(df, symbol);
             if(us is Underlying)
             {
                 ctlStrategySettingsSecurityViewer.UpdateSecurityWithStrategies(us as Underlying, strategy);
@@ -257,7 +257,7 @@ namespace IxroLio.Strategy.Controls
 
                 // OnOptionChainDownloaded is registered as the callback so that it can unhook
                 // itself once the chain has arrived.
-                frmLoadFromPortfolio.AutoChain(us as Underlying, OnOptionChainDownloaded);
+                (us as Underlying).OnOptionChainDownloadCompleteAddHandler(OnOptionChainDownloaded);
 
                 (us as Underlying).ResetUnderlyingAndOptionsStatus(true);
 

@@ -104,7 +104,7 @@ namespace IxroLio.Strategy.Controls
           }
           // The legs view is marked for a full redraw even when the main underlying is unchanged,
           // because settings may have changed values it shows.
-          Resources.Forms.FrmFutureOptionWarning.SetFullRedrawRequired<AbstractPartControl>(owner.strategyHost.ႳႷ,
+          Resources.Forms.FrmFutureOptionWarning.SetFullRedrawRequired<AbstractPartControl>(owner.strategyHost.DataPanel.Legs,
             true, 1020, '΅');
         }
         // Unlike the host checks above, this dereferences portfolioForm with no null test, so

@@ -151,7 +151,7 @@ namespace IxroLio.Strategy.Controls
                 if (portfolioForm.EvaluatorSettings != null)
                     frmLoadFromPortfolio.ApplyEvaluatorSettings<StrategyEvaluatorSettings, ctlStrategyEvaluatorCompound>(evaluatorControl, portfolioForm.EvaluatorSettings, 987, 925);
 
-                frmStrategySettings.AddFinalizeRequestHandler<ctlStrategyEvaluatorCompound, EventHandler>(evaluatorControl, new EventHandler(Evaluator_FinalizeRealMarketRequest), 614, 514);
+                IxroLio.Strategy.Forms.Settings.frmStrategySettings.AddFinalizeRequestHandler<ctlStrategyEvaluatorCompound, EventHandler>(evaluatorControl, new EventHandler(Evaluator_FinalizeRealMarketRequest), 614, 514);
                 portfolioForm.HeaderPanel.Controls.Add(evaluatorControl);
 
                 // Listeners are told settings changed once the evaluator exists and is docked;

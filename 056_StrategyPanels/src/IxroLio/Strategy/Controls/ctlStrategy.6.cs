@@ -165,8 +165,8 @@ namespace IxroLio.Strategy.Controls
 
             gammaScalpingView.OnCreateOptionsEvaluator += OnCreateOptionsEvaluator2;
 
-            // Appearance is reapplied after a 250 ms delay rather than immediately.
-            DelayedActions.AddAction(250, () => StrategyAppearance());
+            // The view is added to the summary panel after a 250 ms delay rather than immediately.
+            DelayedActions.AddAction(250, () => AttachGammaScalpingView());
         }
 
         /// <summary>

@@ -70,10 +70,9 @@ namespace IxroLio.Strategy.Resources
             }
         }
 
-        // This body is not pinned by any caller (names, argument types, result use and twins leave it open):
-        // it does the least its callers need.
         internal static void SuspendSimpleChain(CtlSimpleChain chain, int key1, int key2)
         {
+            chain.SuspendChain();
         }
     }
 }
