@@ -69,7 +69,7 @@ namespace AccountsDetails
 								var gridRow = row as GridRow;
 								if (gridRow != null)
 								{
-									OblaRel.Properties.Resources.SetProgressText<string, FrmSymbolsCreation>(tempForm, GetStringCellValue<GridRow, beeSuperGrid, object>(symbolGrid, gridRow, SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Symbol, '\u0172', '\u017D'), 655, 646);
+									OblaRel.Properties.Resources.SetProgressText<string, FrmSymbolsCreation>(tempForm, GetStringCellValue<GridRow, beeSuperGrid, object>(symbolGrid, gridRow, SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SYMBOL, '\u0172', '\u017D'), 655, 646);
 									var item = GetSelectedSymbol(gridRow) as SymbolSelection;
 
 									if (BalanceGridControl.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(item, null, '\u02C6', 654))

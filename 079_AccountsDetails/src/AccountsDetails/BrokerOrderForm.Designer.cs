@@ -254,7 +254,7 @@ namespace AccountsDetails
             o = this.mifidCombo.SelectedItem as NamedEntry;
             if (o != null) { data = o.Payload as XRemoting.Data.MifidService; }
 
-            return OblaRel.OblaRel.API(bondAccount, cashAccount, derivateAccount, dossier, data);
+            return OblaRel.OblaRel.BuildAccountParameters(bondAccount, cashAccount, derivateAccount, dossier, data);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace AccountsDetails {
 	/// <summary>
 	/// (Zenvirel) A GUI control to trade a single instrument.
 	/// </summary>
-	internal sealed class ChartMarketOrderPanel : ChartMarketOrderParameters {
+	internal sealed partial class ChartMarketOrderPanel : ChartMarketOrderParameters {
 		#region EVENTs
 		#endregion
 
@@ -225,7 +225,7 @@ namespace AccountsDetails {
 			if (entry != null)
 				mifidService = entry.Payload as XRemoting.Data.MifidService;
 
-			return OblaRel.OblaRel.CreateBrokerOrderParameters(bondAccount, cashAccount, derivateAccount, dossier, mifidService);
+			return OblaRel.OblaRel.BuildAccountParameters(bondAccount, cashAccount, derivateAccount, dossier, mifidService);
 		}
 		#endregion
 

@@ -99,7 +99,7 @@ namespace AccountsDetails
             return double.NaN;
         }
 
-        private sealed class ElementPrice : DataFeed.OptionChainElement
+        internal sealed class ElementPrice : DataFeed.OptionChainElement
         {
             private double price;
 

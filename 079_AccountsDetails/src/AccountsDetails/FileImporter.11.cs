@@ -57,7 +57,7 @@ namespace AccountsDetails
                         ExecuteFourthCommand ?? (ExecuteFourthCommand = StepTwentyOne),
                         DisposeFourthCommand ?? (DisposeFourthCommand = StepTwentyTwo)
                     };
-                    OblaRel.OblaRel.Progress?.ShowProgress();
+                    OblaRel.OblaRel.ActiveComponent?.ShowProgress();
                     var oOptions = new ParallelOptions();
                     // One core is left free, which keeps the progress window responsive. The floor
                     // of 1 covers single-core machines: with 1 processor, 1 - 1 = 0 would be
@@ -87,7 +87,7 @@ namespace AccountsDetails
                     // This runs on success and on failure alike. It resets the owner's flag and
                     // asks the progress window to close.
                     Owner.closedFlag.Value = false;
-                    OblaRel.OblaRel.Progress?.ScheduleClose();
+                    OblaRel.OblaRel.ActiveComponent?.ScheduleClose();
                 }
             }
 
@@ -206,7 +206,7 @@ namespace AccountsDetails
             }
         }
 
-        private sealed class ActionBatch
+        internal sealed class ActionBatch
         {
             public List<Action> Actions;
 
@@ -220,7 +220,7 @@ namespace AccountsDetails
                     poAction();
                 // The total count is passed on every call. The progress window is expected to
                 // advance by one step out of that total.
-                OblaRel.OblaRel.Progress?.UpdateProgress(Actions.Count);
+                OblaRel.OblaRel.ActiveComponent?.UpdateProgress(Actions.Count);
             }
         }
 

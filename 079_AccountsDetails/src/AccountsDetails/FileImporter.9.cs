@@ -145,9 +145,9 @@ namespace AccountsDetails
                         double price = AccountTabsControl.IsColumnNull<DbDataReader>(reader, 32, '\u0081', 235) ? double.NaN : FeedHelpers.ReadDoubleColumn<DbDataReader>(reader, 32, 'ϣ', 931);
                         DataFeed.OptionSeries series;
                         if (right == NamedEntry.DecodeString(1292037217, null, 8, 13))
-                            series = DataFeed.OptionSeries.Call;
+                            series = DataFeed.OptionSeries.CALL;
                         else
-                            series = DataFeed.OptionSeries.Put;
+                            series = DataFeed.OptionSeries.PUT;
                         var element = new ElementPrice
                         {
                             Expiry = expiryTime,
@@ -169,7 +169,7 @@ namespace AccountsDetails
                             MarketIDs = underlying.OptionsData.MarketIDs,
                             Name = name,
                             PointValue = underlying.OptionsData.PointValue,
-                            Right = (series == DataFeed.OptionSeries.Call) ? NamedEntry.DecodeString(1292037217, null, 8, 8) : BrokerOrderForm.DecodeString(8, typeof(SymbolGridPanel.FilterDelegateCache), 1185404167, 20),
+                            Right = (series == DataFeed.OptionSeries.CALL) ? NamedEntry.DecodeString(1292037217, null, 8, 8) : BrokerOrderForm.DecodeString(8, typeof(SymbolGridPanel.FilterDelegateCache), 1185404167, 20),
                             SectorID = underlying.SectorID,
                             Strike = strike,
                             Symbol = OblaRel.OblaRel.BuildSymbol(contractCode, remarks),

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace AccountsDetails
 {
-    internal sealed class LoginPanel : DataFeed.LoginControl
+    internal sealed partial class LoginPanel : DataFeed.LoginControl
     {
         private Label lblBirthday;
         private CheckBoxX chkDayTrader;

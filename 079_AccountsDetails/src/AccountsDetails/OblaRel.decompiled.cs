@@ -15,7 +15,7 @@ using OpenInterest;
 
 namespace AccountsDetails
 {
-	internal sealed class FeedHelpers
+	internal sealed partial class FeedHelpers
 	{
 		/// <summary>
 		/// Returns the stored date when it parses with the resolved format under the invariant

@@ -66,14 +66,14 @@ namespace AccountsDetails
             // also be marked Error, because both are only valid together.
             if (!dataFeed.PrepareOrder(secondRequest, out secondOrder, out errorMessage))
             {
-                if (secondOrder != null) secondOrder.OrderStatus = OrderStatus.Error;
+                if (secondOrder != null) secondOrder.Status = OrderStatus.Error;
                 return;
             }
 
             if (!dataFeed.PrepareOrder(firstRequest, out firstOrder, out errorMessage))
             {
-                secondOrder.OrderStatus = OrderStatus.Error;
-                if (firstOrder != null) firstOrder.OrderStatus = OrderStatus.Error;
+                secondOrder.Status = OrderStatus.Error;
+                if (firstOrder != null) firstOrder.Status = OrderStatus.Error;
                 return;
             }
             // Each order records the other's ID in OcoIDs, so the feed can see that they belong to
@@ -85,7 +85,7 @@ namespace AccountsDetails
             // The sign of secondQuantity only picks the trigger direction in HandleNewQuote. Buy,
             // Sell and Sell_Short keep it positive and every other side makes it negative. For
             // example, a quantity of 5 on another side becomes -5.
-            if (secondRequest.Side != Side.Buy && secondRequest.Side != Side.Sell && secondRequest.Side != Side.Sell_Short)
+            if (secondRequest.Side != Side.Buy && secondRequest.Side != Side.Sell && secondRequest.Side != Side.SellShort)
                 secondQuantity = -secondQuantity;
 
             // Both IDs map to this pair, so a replace or cancel by either order ID can find it.

@@ -3,7 +3,7 @@ namespace AccountsDetails
     internal sealed partial class ProgressForm
     {
         // Class
-        private sealed class ProgressCallbackState
+        internal sealed class ProgressCallbackState
         {
             public ProgressForm Owner;
             public int Argument;

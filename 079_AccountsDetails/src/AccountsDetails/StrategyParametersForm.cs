@@ -10,7 +10,7 @@ namespace AccountsDetails
     /// Settings panel that chains its combo boxes: bond account, then dossier, then cash account.
     /// The derivatives account and service lists also depend on the bond account.
     /// </summary>
-    internal sealed class StrategyParametersForm : StrategyOrderParameters
+    internal sealed partial class StrategyParametersForm : StrategyOrderParameters
     {
         private System.ComponentModel.IContainer components;
         private beeUI.beeTableLayoutPanel tblLayout;
@@ -257,7 +257,7 @@ namespace AccountsDetails
                 _MifidService = _Account.Payload as MifidService;
             }
 
-            return OblaRel.OblaRel.CreateOrderParameters
+            return OblaRel.OblaRel.BuildAccountParameters
             (
                 _BondAccount,
                 _CashAccount,

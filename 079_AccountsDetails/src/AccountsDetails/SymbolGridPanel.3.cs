@@ -50,64 +50,64 @@ namespace AccountsDetails
                                     SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns column = (SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns)tag.columnID;
                                     switch (column)
                                     {
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Symbol:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SYMBOL:
                                             symbols = symbols.Where(filter.MatchesSymbol);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Name:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.NAME:
                                             symbols = symbols.Where(filter.MatchesName);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Isin:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.ISIN:
                                             symbols = symbols.Where(filter.MatchesIsin);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Expiry:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.EXPIRY:
                                             symbols = symbols.Where(filter.MatchesExpiry);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.PointValue:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.POINT_VALUE:
                                             symbols = symbols.Where(filter.MatchesPointValue);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.LotSize:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.LOT_SIZE:
                                             symbols = symbols.Where(filter.MatchesLotSize);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CategoryName:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CATEGORY:
                                             symbols = symbols.Where(filter.MatchesCategoryName);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.MarketName:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.MARKET:
                                             symbols = symbols.Where(filter.MatchesMarketName);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SectorName:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SECTOR:
                                             symbols = symbols.Where(filter.MatchesSectorName);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CurrencyName:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CURRENCY:
                                             symbols = symbols.Where(filter.MatchesCurrencyName);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TickName:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TICK:
                                             symbols = symbols.Where(filter.MatchesTickName);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Owner:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.OWNER:
                                             symbols = symbols.Where(filter.MatchesOwner);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CategoryId:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CATEGORY_ID:
                                             symbols = symbols.Where(filter.MatchesCategoryId);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.MarketId:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.MARKET_ID:
                                             symbols = symbols.Where(filter.MatchesMarketId);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SectorId:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SECTOR_ID:
                                             symbols = symbols.Where(filter.MatchesSectorId);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CurrencyId:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CURRENCY_ID:
                                             symbols = symbols.Where(filter.MatchesCurrencyId);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TickId:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TICK_ID:
                                             symbols = symbols.Where(filter.MatchesTickId);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.HasOptions:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.HAS_OPTIONS:
                                             symbols = symbols.Where(filter.MatchesHasOptions);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.UseBidAsk:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.USE_BIDASK:
                                             symbols = symbols.Where(filter.MatchesUseBidAsk);
                                             break;
-                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TotalReturn:
+                                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TOTAL_RETURN:
                                             symbols = symbols.Where(filter.MatchesTotalReturn);
                                             break;
                                     }

@@ -54,7 +54,7 @@ namespace AccountsDetails
                     // is one, otherwise start it from displayedSymbols. The ascending and
                     // descending branches call differently named FilterDelegateCache readers, so a
                     // change to one column's key must be made in all four lambdas of that case.
-                    case SecuritiesColumns.Symbol:
+                    case SecuritiesColumns.SYMBOL:
                         // Example: with sort columns Category ascending then Symbol descending,
                         // the result is OrderBy(category) followed by ThenByDescending(symbol), so
                         // symbols are compared only within the same category.
@@ -67,7 +67,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.ReadSymbol(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadSymbolText(symbol));
                         break;
-                    case SecuritiesColumns.Category:
+                    case SecuritiesColumns.CATEGORY:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.FetchCategoryName(symbol))
@@ -77,7 +77,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.GetCategoryName(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadCategoryName(symbol));
                         break;
-                    case SecuritiesColumns.Isin:
+                    case SecuritiesColumns.ISIN:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.FetchIsin(symbol))
@@ -87,7 +87,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.GetIsin(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadIsin(symbol));
                         break;
-                    case SecuritiesColumns.Expiry:
+                    case SecuritiesColumns.EXPIRY:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.FetchExpiry(symbol))
@@ -97,7 +97,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.GetExpiry(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadExpiry(symbol));
                         break;
-                    case SecuritiesColumns.CategoryId:
+                    case SecuritiesColumns.CATEGORY_ID:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.FetchCategoryId(symbol))
@@ -107,7 +107,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.GetCategoryId(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadCategoryId(symbol));
                         break;
-                    case SecuritiesColumns.LotSize:
+                    case SecuritiesColumns.LOT_SIZE:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.FetchLotSize(symbol))
@@ -117,7 +117,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.GetLotSize(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadLotSize(symbol));
                         break;
-                    case SecuritiesColumns.Currency:
+                    case SecuritiesColumns.CURRENCY:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.FetchCurrencyName(symbol))
@@ -127,7 +127,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.GetCurrencyName(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadCurrencyName(symbol));
                         break;
-                    case SecuritiesColumns.CurrencyId:
+                    case SecuritiesColumns.CURRENCY_ID:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.FetchCurrencyId(symbol))
@@ -137,7 +137,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.GetCurrencyId(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadCurrencyId(symbol));
                         break;
-                    case SecuritiesColumns.Sector:
+                    case SecuritiesColumns.SECTOR:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.ReadSectorTitle(symbol))
@@ -147,7 +147,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.ReadSectorName(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadSectorLabel(symbol));
                         break;
-                    case SecuritiesColumns.Market:
+                    case SecuritiesColumns.MARKET:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.ReadMarketName(symbol))
@@ -157,7 +157,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.GetMarketName(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadMarketName2(symbol));
                         break;
-                    case SecuritiesColumns.TickName:
+                    case SecuritiesColumns.TICK:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.ReadTickText(symbol))
@@ -167,7 +167,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.ReadTickName(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadTickLabel(symbol));
                         break;
-                    case SecuritiesColumns.Owner:
+                    case SecuritiesColumns.OWNER:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.ReadOwnerNumber(symbol))
@@ -177,7 +177,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.ReadOwnerId(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadOwnerCode(symbol));
                         break;
-                    case SecuritiesColumns.Name:
+                    case SecuritiesColumns.NAME:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.ReadFullName(symbol))
@@ -187,7 +187,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.ReadName(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadDisplayName(symbol));
                         break;
-                    case SecuritiesColumns.MarketId:
+                    case SecuritiesColumns.MARKET_ID:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.ReadMarketNumber(symbol))
@@ -197,7 +197,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.ReadMarketId(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadMarketCode(symbol));
                         break;
-                    case SecuritiesColumns.PointValue:
+                    case SecuritiesColumns.POINT_VALUE:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.ReadPointValueScaled(symbol))
@@ -207,7 +207,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.ReadPointValue(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadPointValueRaw(symbol));
                         break;
-                    case SecuritiesColumns.SectorId:
+                    case SecuritiesColumns.SECTOR_ID:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.ReadSectorNumber(symbol))
@@ -217,7 +217,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.ReadSectorId(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadSectorCode(symbol));
                         break;
-                    case SecuritiesColumns.TickId:
+                    case SecuritiesColumns.TICK_ID:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.ReadTickNumber(symbol))
@@ -229,7 +229,7 @@ namespace AccountsDetails
                         break;
                     // Sorting on a boolean key puts false before true when ascending, and true
                     // first when descending.
-                    case SecuritiesColumns.HasOptions:
+                    case SecuritiesColumns.HAS_OPTIONS:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.QueryHasOptions(symbol))
@@ -239,7 +239,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.ReadHasOptions(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.FetchHasOptions(symbol));
                         break;
-                    case SecuritiesColumns.UseBidAsk:
+                    case SecuritiesColumns.USE_BIDASK:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.ReadBidAskMode(symbol))
@@ -249,7 +249,7 @@ namespace AccountsDetails
                                 ? displayedSymbols.OrderBy(symbol => FilterDelegateCache.Instance.ReadUseBidAsk(symbol))
                                 : displayedSymbols.OrderByDescending(symbol => FilterDelegateCache.Instance.ReadBidAskFlag(symbol));
                         break;
-                    case SecuritiesColumns.TotalReturn:
+                    case SecuritiesColumns.TOTAL_RETURN:
                         if (sorted != null)
                             sorted = ascending
                                 ? sorted.ThenBy(symbol => FilterDelegateCache.Instance.ReadTotalReturnMode(symbol))

@@ -265,7 +265,7 @@ namespace AccountsDetails
 		/// Holds the state a membership check needs, so a method on it can be handed on as a
 		/// predicate over ids.
 		/// </summary>
-		private sealed class IdFilter
+		internal sealed class IdFilter
 		{
 			public SymbolGridPanel Grid;
 
@@ -413,7 +413,7 @@ namespace AccountsDetails
 		/// Keeps the panel, the row and the resulting selection together, so the mapping can run
 		/// later and its result be read back from Selection.
 		/// </summary>
-		private sealed class RowSelector
+		internal sealed class RowSelector
 		{
 			public SymbolGridPanel Panel;
 

@@ -155,13 +155,13 @@ namespace AccountsDetails
             symbolGrid.FilterPopupOpening += FilterDelegateCache.Instance.OnFilterPopupOpening;
             symbolGrid.FilterPopupLoad += FilterDelegateCache.Instance.OnFilterPopupLoad;
             symbolGrid.FilterHelpOpening += FilterDelegateCache.Instance.OnFilterHelpOpening;
-            symbolGrid.RefreshFilter += OnGridRefreshFilter;
+            symbolGrid.RefreshFilter += OnRefreshFilter;
             // A sort change reuses the load handler, so rows are refilled in the new order.
             symbolGrid.SortChanged += OnGridLoaded;
             symbolGrid.LoadVirtualRow += FillVirtualRow;
             symbolGrid.GetCellFormattedValue += FilterDelegateCache.Instance.OnGetCellFormattedValue;
             symbolGrid.GetCellStyle += FilterDelegateCache.Instance.OnGetCellStyle;
-            symbolGrid.RowDoubleClick += OnGridRowDoubleClick;
+            symbolGrid.RowDoubleClick += OnRowDoubleClick;
             symbolGrid.Scroll += OnGridScroll;
             // KeyUp is routed to the handler named OnGridKeyDown, so it runs when a key is
             // released.
@@ -202,7 +202,7 @@ namespace AccountsDetails
             ComponentHelpers.TryFocusControl<Control>(symbolGrid, 549, 614);
             // The filter editor opens only if a Symbol column is found. Otherwise only the focus
             // attempt takes effect.
-            if (FeedHelpers.FindGridColumn<GridPanel, beeSuperGrid, object>(symbolGrid, UnderlyingGrid.SecuritiesColumns.Symbol, null, '̍', '́') is GridColumn gridColumn)
+            if (FeedHelpers.FindGridColumn<GridPanel, beeSuperGrid, object>(symbolGrid, UnderlyingGrid.SecuritiesColumns.SYMBOL, null, '̍', '́') is GridColumn gridColumn)
             {
                 symbolGrid.PrimaryGrid.Filter.ActivateFilterEdit(gridColumn);
             }

@@ -16,7 +16,7 @@ namespace AccountsDetails
     /// <summary>
     /// A window where the user picks a symbol selection for the MIFID service.
     /// </summary>
-    internal sealed class SymbolSelectionForm : SymbolSelectionWindow
+    internal sealed partial class SymbolSelectionForm : SymbolSelectionWindow
     {
         private GridRow matchingGridRow;
         private SymbolSelection initialSelection;
@@ -164,7 +164,7 @@ namespace AccountsDetails
             {
                 StrategyParametersForm.SearchGroupIndex<object, GridItemsCollection, beeUI.beeSuperGrid>(
                     searchPage.superGrid, searchPage.superGrid.PrimaryGrid.Rows, filterCategory,
-                    (object)UnderlyingGrid.SecuritiesColumns.Category, false, 179, 175);
+                    (object)UnderlyingGrid.SecuritiesColumns.CATEGORY, false, 179, 175);
                 // If the category filter leaves a single visible row, that row is selected for the
                 // user.
                 searchPage.superGrid.AutoSelectRowIfOnlyVisible(searchPage.superGrid.PrimaryGrid);
@@ -441,7 +441,7 @@ namespace AccountsDetails
             OblaRel.Properties.Resources.ႳႣ<GridContainer>(matchingGridRow, true, 631, 518);
             LoginPanel.SetActiveGridCell<GridPanel, GridCell>(
                 searchPage.superGrid.PrimaryGrid,
-                NamedEntry.GetGridCell<object, GridRow, beeUI.beeSuperGrid>(searchPage.superGrid, matchingGridRow, (object)UnderlyingGrid.SecuritiesColumns.Symbol, '̤', 799),
+                NamedEntry.GetGridCell<object, GridRow, beeUI.beeSuperGrid>(searchPage.superGrid, matchingGridRow, (object)UnderlyingGrid.SecuritiesColumns.SYMBOL, '̤', 799),
                 474, 415);
             searchPage.superGrid.PrimaryGrid.SetActiveRow(matchingGridRow);
             matchingGridRow.EnsureVisible();

@@ -393,7 +393,7 @@ namespace DataImport
 					// A buy priced above the last trade defaults to a Stop order, and at or below
 					// it to a Limit order. With last 50, a price of 52 gives Stop and 48 gives
 					// Limit.
-					SetOrderTypeCombo(this._frmBookAdd.currencyComboBox, price > lastPrice ? OrderType.Stop : OrderType.Limit);
+					SetOrderTypeCombo(this._frmBookAdd.currencyComboBox, price > lastPrice ? OrderType.STOP : OrderType.LIMIT);
 					break;
 				case Side.Sell:
 				case Side.SellShort:
@@ -419,7 +419,7 @@ namespace DataImport
 					this._frmBookAdd.submitButton.Text = Zenvirel.SellButtonText();
 					// For sells the test is reversed: a price below the last trade defaults to
 					// Stop.
-					SetOrderTypeCombo(this._frmBookAdd.currencyComboBox, price < lastPrice ? OrderType.Stop : OrderType.Limit);
+					SetOrderTypeCombo(this._frmBookAdd.currencyComboBox, price < lastPrice ? OrderType.STOP : OrderType.LIMIT);
 					break;
 			}
 			this._frmBookAdd.settingsPanel.Expanded = bracketsExpanded;

@@ -151,7 +151,7 @@ internal sealed partial class SettingsHelper : DataFeed.SymbolSelectionWindow
       if (filterCombos.selectedRow == null)
         return;
       OrderEntryPanel.SetGridSelected<DevComponents.DotNetBar.SuperGrid.GridContainer>(filterCombos.selectedRow, true, 517, 514);
-      LoginPanel.SetActiveGridCell<DevComponents.DotNetBar.SuperGrid.GridCell, DevComponents.DotNetBar.SuperGrid.GridPanel>(AccountTabsControl.GetPrimaryGridPanel<DevComponents.DotNetBar.SuperGrid.SuperGridControl>(grid, 17, 'a'), ButtonStyler.GetRowCell<beeUI.beeSuperGrid, DevComponents.DotNetBar.SuperGrid.GridRow, object>(grid, filterCombos.selectedRow, SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Symbol, 376, 260), 'ˋ', 760);
+      LoginPanel.SetActiveGridCell<DevComponents.DotNetBar.SuperGrid.GridCell, DevComponents.DotNetBar.SuperGrid.GridPanel>(AccountTabsControl.GetPrimaryGridPanel<DevComponents.DotNetBar.SuperGrid.SuperGridControl>(grid, 17, 'a'), ButtonStyler.GetRowCell<beeUI.beeSuperGrid, DevComponents.DotNetBar.SuperGrid.GridRow, object>(grid, filterCombos.selectedRow, SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SYMBOL, 376, 260), 'ˋ', 760);
       // The row is made active and scrolled into view after the symbol cell is set active.
       grid.PrimaryGrid.SetActiveRow(filterCombos.selectedRow);
       filterCombos.selectedRow.EnsureVisible();

@@ -47,61 +47,61 @@ namespace DataImport {
                 }
 
                 switch ((SecuritiesColumns) tag.columnID) {
-                case SecuritiesColumns.Symbol:
+                case SecuritiesColumns.SYMBOL:
                     cell.Value = symbol.Symbol;
                     break;
-                case SecuritiesColumns.Name:
+                case SecuritiesColumns.NAME:
                     cell.Value = symbol.Name;
                     break;
-                case SecuritiesColumns.Isin:
+                case SecuritiesColumns.ISIN:
                     cell.Value = symbol.Isin;
                     break;
-                case SecuritiesColumns.Expiry:
+                case SecuritiesColumns.EXPIRY:
                     cell.Value = symbol.Expiry;
                     break;
-                case SecuritiesColumns.PointValue:
+                case SecuritiesColumns.POINT_VALUE:
                     cell.Value = symbol.PointValue;
                     break;
-                case SecuritiesColumns.LotSize:
+                case SecuritiesColumns.LOT_SIZE:
                     cell.Value = symbol.LotSize;
                     break;
-                case SecuritiesColumns.CategoryName:
+                case SecuritiesColumns.CATEGORY:
                     cell.Value = symbol.CategoryName;
                     break;
-                case SecuritiesColumns.MarketName:
+                case SecuritiesColumns.MARKET:
                     cell.Value = symbol.MarketName;
                     break;
-                case SecuritiesColumns.SectorName:
+                case SecuritiesColumns.SECTOR:
                     cell.Value = symbol.SectorName;
                     break;
-                case SecuritiesColumns.CurrencyName:
+                case SecuritiesColumns.CURRENCY:
                     cell.Value = symbol.CurrencyName;
                     break;
-                case SecuritiesColumns.TickName:
+                case SecuritiesColumns.TICK:
                     cell.Value = symbol.TickName;
                     break;
-                case SecuritiesColumns.Owner:
+                case SecuritiesColumns.OWNER:
                     cell.Value = symbol.Owner;
                     break;
-                case SecuritiesColumns.CategoryID:
+                case SecuritiesColumns.CATEGORY_ID:
                     cell.Value = symbol.CategoryID;
                     break;
-                case SecuritiesColumns.MarketID:
+                case SecuritiesColumns.MARKET_ID:
                     cell.Value = symbol.MarketID;
                     break;
-                case SecuritiesColumns.SectorID:
+                case SecuritiesColumns.SECTOR_ID:
                     cell.Value = symbol.SectorID;
                     break;
-                case SecuritiesColumns.CurrencyID:
+                case SecuritiesColumns.CURRENCY_ID:
                     cell.Value = symbol.CurrencyID;
                     break;
-                case SecuritiesColumns.TickID:
+                case SecuritiesColumns.TICK_ID:
                     cell.Value = symbol.TickID;
                     break;
-                case SecuritiesColumns.HasOptions:
+                case SecuritiesColumns.HAS_OPTIONS:
                     cell.Value = symbol.HasOptions;
                     break;
-                case SecuritiesColumns.UseBidAsk:
+                case SecuritiesColumns.USE_BIDASK:
                     cell.Value = symbol.UseBidAsk;
                     break;
                 }

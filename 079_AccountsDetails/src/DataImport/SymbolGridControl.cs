@@ -184,7 +184,7 @@ namespace DataImport
         {
             // Focus goes to the grid first so the filter editor opened below can receive input.
             ControlFinder.FocusControl<Control>(gridHost.GridControl, 'ϣ', 'Ϥ');
-            GridColumn column = (GridColumn)(object)ctlBookSettings.FindColumn<beeSuperGrid, GridPanel, object>(gridHost.GridControl, (object)UnderlyingGrid.SecuritiesColumns.Symbol, null, 'ξ', 948);
+            GridColumn column = (GridColumn)(object)ctlBookSettings.FindColumn<beeSuperGrid, GridPanel, object>(gridHost.GridControl, (object)UnderlyingGrid.SecuritiesColumns.SYMBOL, null, 'ξ', 948);
             // If the Symbol column is not present, nothing is activated and no error is raised.
             if (column == null)
             {

@@ -45,7 +45,8 @@ namespace DataImport
 
 namespace OblaRel
 {
-    internal static partial class frmMIFID2
+    // The feed opens it as a dialog (OblaRel.cs); its designer is not in the source.
+    internal sealed partial class frmMIFID2 : System.Windows.Forms.Form
     {
         internal static string DecodeString(int keyA, int keyB, int key)
         {

@@ -7,8 +7,22 @@ namespace OblaRel.Properties
 {
     internal static partial class Resources
     {
+        // The order window's controls (BrokerOrderForm's designer pieces create them).
         internal sealed class FeedResourceTable
         {
+            internal DevComponents.DotNetBar.PanelEx StatusLabel;
+            internal beeUI.beeTableLayoutPanel TitleLabel;
+            internal System.Windows.Forms.Label CategoryItem;
+            internal DevComponents.DotNetBar.Controls.ComboBoxEx TopLayout;
+            internal DevComponents.DotNetBar.SuperTabControl BottomLayout;
+            internal DevComponents.DotNetBar.SuperTabItem ExpiryPicker;
+            internal DevComponents.DotNetBar.PanelEx SearchBox;
+            internal AccountsDetails.SymbolSelectionControl OrdersControl;
+            internal DevComponents.DotNetBar.SuperTabControl TabHost;
+            internal DevComponents.DotNetBar.SuperTabItem SymbolsTab;
+            internal DevComponents.DotNetBar.SuperTabControl OrderTabs;
+            internal DevComponents.DotNetBar.Controls.ComboBoxEx DerivateAccountCombo;
+            internal DevComponents.DotNetBar.Controls.ComboBoxEx WaiverCombo;
         }
 
         internal sealed class ResourceSettings
@@ -21,8 +35,22 @@ namespace AccountsDetails
 {
     internal sealed partial class SymbolSelectionControl
     {
+        // The symbol details panel's controls (ComponentHelpers.cs creates them).
         internal sealed class ControlGroup
         {
+            internal System.Windows.Forms.Label HeaderLabel;
+            internal System.Windows.Forms.Label SymbolLabel;
+            internal System.Windows.Forms.Label PriceLabel;
+            internal System.Windows.Forms.Label TickLabel;
+            internal System.Windows.Forms.Label LotLabel;
+            internal System.Windows.Forms.Label CostLabel;
+            internal DevComponents.DotNetBar.Controls.TextBoxX SymbolTextBox;
+            internal DevComponents.DotNetBar.Controls.TextBoxX NameTextBox;
+            internal DevComponents.DotNetBar.Controls.TextBoxX DescriptionTextBox;
+            internal DevComponents.DotNetBar.Controls.TextBoxX ExchangeTextBox;
+            internal DevComponents.DotNetBar.Controls.TextBoxX CurrencyTextBox;
+            internal DevComponents.DotNetBar.Controls.TextBoxX MultiplierTextBox;
+            internal DevComponents.DotNetBar.Controls.TextBoxX NotesTextBox;
         }
     }
 

@@ -17,7 +17,7 @@ namespace DataImport
 namespace OblaRel
 {
     // Unpinned: WriteMemoryLog only logs the account it is given.
-    internal static partial class frmMIFID2
+    internal sealed partial class frmMIFID2
     {
         internal static void WriteMemoryLog(XRemoting.Data.BalanceManager manager, string cashAccountID)
         {

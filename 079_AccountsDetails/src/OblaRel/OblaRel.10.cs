@@ -59,7 +59,7 @@ public partial class OblaRel : DataFeed.IDataFeed {
 		order.NotifyChannel = AccountsDetails.ComponentHelpers.ResolveCachedString(1714041261, 7, null);
 		order.ValidityType = AccountsDetails.ComponentHelpers.ResolveCachedString(1714041257, 3, null);
 		order.Phase = AccountsDetails.BrokerOrderForm.DecodeString(5, typeof(AccountsDetails.SymbolGridPanel.FilterDelegateCache), 1185399482, 8);
-		order.GenericOrderType = new DataFeed.OrderType?(DataFeed.OrderType.Market);
+		order.GenericOrderType = new DataFeed.OrderType?(DataFeed.OrderType.MARKET);
 		order.BrokerParameters = AccountsDetails.AccountTabsControl.CreateBrokerParametersCopy(Selection.BrokerOrderParameters, 930, 969);
 		if (Quantity > 0d) order.Side = DataFeed.Side.Buy;
 		else order.Side = DataFeed.Side.Sell;

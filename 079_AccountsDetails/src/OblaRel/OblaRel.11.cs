@@ -52,9 +52,9 @@ public partial class OblaRel : IDataFeed
         // ExtractSymbol must succeed before the provider is queried. A NaN answer means the
         // provider has no tick for that symbol and month, so control falls through to the
         // selection.
-        if (priceProvider != null && ExtractSymbol(Selection.Symbol, out symbol, out expirationMonth))
+        if (importer != null && ExtractSymbol(Selection.Symbol, out symbol, out expirationMonth))
         {
-            optionTick = priceProvider.QueryDoubleValue(symbol, expirationMonth, Price);
+            optionTick = importer.QueryDoubleValue(symbol, expirationMonth, Price);
             if (!double.IsNaN(optionTick))
             {
                 return optionTick;
@@ -86,7 +86,7 @@ public partial class OblaRel : IDataFeed
 
     public DateTime GetLastQuoteDateTime()
     {
-        return lastTickTime.Value;
+        return lastUpdate.Value;
     }
 
     public SingleRealMarketOrder GetSingleRealMarketOrderFromID(Guid OrderID)
@@ -117,7 +117,7 @@ public partial class OblaRel : IDataFeed
         }
 
         // Null when no price provider is set.
-        return priceProvider?.GetOptionChain(selection);
+        return importer?.GetOptionChain(selection);
     }
 
     public IList<SymbolSelection> GetFuturesChain(SymbolSelection selection, bool ignoreCache = false)
@@ -132,7 +132,7 @@ public partial class OblaRel : IDataFeed
             return null;
         }
 
-        FileImporter importer = priceProvider;
+        FileImporter importer = this.importer;
         if (importer == null)
         {
             return null;
@@ -147,7 +147,7 @@ public partial class OblaRel : IDataFeed
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public void CreatePredefinedVolatilitySurfaces(SymbolSelection selection)
     {
-        priceProvider?.SaveOptionChain(selection);
+        importer?.SaveOptionChain(selection);
     }
 
     public Dividends GetDividends(SymbolSelection symbol)
@@ -247,7 +247,7 @@ public partial class OblaRel : IDataFeed
     /// </summary>
     public void Subscribe(MultiLegSymbol Selection, bool withPreciseVolume = true, bool withCache = true, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
     {
-        onComplete?.Invoke(Selection, SubscriptionConnectionResult.Success);
+        onComplete?.Invoke(Selection, SubscriptionConnectionResult.CONNECTED);
     }
 
     public void UnSubscribe(MultiLegSymbol Selection)
@@ -256,7 +256,7 @@ public partial class OblaRel : IDataFeed
 
     public void SubscribeMarketDepth(MultiLegSymbol Selection, int numRows, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
     {
-        onComplete?.Invoke(Selection, SubscriptionConnectionResult.Success);
+        onComplete?.Invoke(Selection, SubscriptionConnectionResult.CONNECTED);
     }
 
     public void UnSubscribeMarketDepth(MultiLegSymbol Selection)

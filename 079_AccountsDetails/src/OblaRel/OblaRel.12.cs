@@ -133,7 +133,7 @@ namespace OblaRel
                     {
                         return false;
                     }
-                    if (StrategyParametersForm.GetOrderStatus(existing, 'Ɂ', 617) == OrderStatus.PartiallyFilled)
+                    if (StrategyParametersForm.GetOrderStatus(existing, 'Ɂ', 617) == OrderStatus.Partial)
                     {
                         // Worked example: request 100 with 40 filled re-sends 60. The fill's sign
                         // is ignored.
@@ -172,7 +172,7 @@ namespace OblaRel
                 {
                     return false;
                 }
-                if (StrategyParametersForm.GetOrderStatus(existing, '\u001C', 52) == OrderStatus.PartiallyFilled)
+                if (StrategyParametersForm.GetOrderStatus(existing, '\u001C', 52) == OrderStatus.Partial)
                 {
                     double remaining = request.Quantity - Math.Abs(filledQuantity);
                     request.Quantity = remaining <= 0d ? 0d : remaining;
@@ -181,7 +181,7 @@ namespace OblaRel
                 {
                     return false;
                 }
-                if (StrategyParametersForm.GetOrderStatus(sibling, '¦', 142) == OrderStatus.PartiallyFilled)
+                if (StrategyParametersForm.GetOrderStatus(sibling, '¦', 142) == OrderStatus.Partial)
                 {
                     double siblingRemaining = siblingRequest.Quantity - Math.Abs(filledQuantity);
                     siblingRequest.Quantity = siblingRemaining <= 0d ? 0d : siblingRemaining;
@@ -277,7 +277,7 @@ namespace OblaRel
                 }
                 filled = SymbolSelectionForm.GetFilledQuantity(closure.MarketOrder, 166, 146);
                 if (StrategyParametersForm.GetOrderStatus(closure.MarketOrder, 'ŝ', 373) != OrderStatus.Cancelled
-                    && StrategyParametersForm.GetOrderStatus(closure.MarketOrder, 'Ǯ', 454) != OrderStatus.PartiallyFilled)
+                    && StrategyParametersForm.GetOrderStatus(closure.MarketOrder, 'Ǯ', 454) != OrderStatus.Partial)
                 {
                     reject = BrokerOrderForm.DecodeString(6, typeof(SymbolSelectionForm.MultiSelectClosure), 1185400156, 31);
                     Logger.DFZenvirel.Error(string.Concat(BrokerOrderForm.DecodeString(1, typeof(SymbolCache.OptionRecord), 1185398927, 21), reject));

@@ -163,7 +163,7 @@ namespace OblaRel
 
                 DateTime now = DateTime.Now;
                 SymbolSelection selection = GetSymbolSelection(key) as SymbolSelection;
-                double openInterest = priceProvider?.GetPrice(selection) ?? 0d;
+                double openInterest = importer?.GetPrice(selection) ?? 0d;
                 Tick tick = new Tick(selection, price, now, tradedVolume, bid, ask, bidSize, askSize)
                 {
                     DailyVolume = volume,
@@ -172,10 +172,10 @@ namespace OblaRel
                 // The tick is cached and the last-tick time updated even when it is not published,
                 // so the cache stays current while the platform is stopped.
                 TickCache.ProcessTick(tick);
-                lastTickTime.Value = now;
+                lastUpdate.Value = now;
                 if (orderCache.IsRunning.Value)
                 {
-                    PublishTick(tick);
+                    RaiseNewQuote(tick);
                 }
             }
             catch (Exception exception)

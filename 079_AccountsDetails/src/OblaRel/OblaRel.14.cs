@@ -48,7 +48,7 @@ namespace OblaRel
                 // The key has to be built the same way as the keys stored in DepthBook; any other
                 // format means every lookup misses and all messages are dropped silently.
                 string key = BuildSymbol(symbol, exchange);
-                if (DepthBook.TryGetValue(key, out md) == false)
+                if (marketDepths.TryGetValue(key, out md) == false)
                 {
                     md = null;
                 }
@@ -166,7 +166,7 @@ namespace OblaRel
 
                 // The tick time is stamped before the UpdatesEnabled check, so it advances even
                 // while listeners are not being notified.
-                lastTickTime.Value = DateTime.Now;
+                lastUpdate.Value = DateTime.Now;
 
                 if (MarketDataState.UpdatesEnabled.Value == false)
                     return;

@@ -172,7 +172,7 @@ namespace OblaRel
 						break;
 					}
 
-					setting.Expected.BrokerParameters = CreateBrokerOrder(account, cashAccount, derivateAccount, dossier, mifid);
+					setting.Expected.BrokerParameters = BuildAccountParameters(account, cashAccount, derivateAccount, dossier, mifid);
 					
 					// Only the first bond account whose ID matches is used; later duplicates are
 					// ignored.
@@ -181,7 +181,7 @@ namespace OblaRel
 
 				#endregion
 
-				// No matching bond account, or CreateBrokerOrder returning null, drops the message
+				// No matching bond account, or BuildAccountParameters returning null, drops the message
 				// without caching or notifying.
 				if (setting.Expected.BrokerParameters == null)
 					return;

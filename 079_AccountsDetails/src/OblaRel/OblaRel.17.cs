@@ -70,7 +70,7 @@ namespace OblaRel
 				else
 				{
 					currentPath.Value = Path.Combine(folder, directories[0]);
-					priceProvider = new FileImporter(currentPath.Value);
+					importer = new FileImporter(currentPath.Value);
 				}
 			}
 
@@ -119,10 +119,10 @@ namespace OblaRel
 					if (File.Exists(zipFile))
 					{
 						// The importer is released before the old folders are deleted.
-						if (priceProvider != null)
+						if (importer != null)
 						{
-							priceProvider.Dispose();
-							priceProvider = null;
+							importer.Dispose();
+							importer = null;
 						}
 						var oldDirectories = Directory.GetDirectories(folder, "Anagraphy*");
 						for (var i = 0; i < oldDirectories.Length; i++)
@@ -155,10 +155,10 @@ namespace OblaRel
 				// Whatever the outcome, a new importer is started on currentPath, which holds the
 				// old folder if nothing was extracted.
 				orderCache.IsBusy.Value = false;
-				if (priceProvider != null)
-					priceProvider.Dispose();
-				priceProvider = new FileImporter(currentPath.Value);
-				priceProvider.StartBackgroundWork(currentPath.Value);
+				if (importer != null)
+					importer.Dispose();
+				importer = new FileImporter(currentPath.Value);
+				importer.StartBackgroundWork(currentPath.Value);
 			}
 		}
 

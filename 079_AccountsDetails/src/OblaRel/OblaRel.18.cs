@@ -118,7 +118,7 @@ namespace OblaRel
                             switch (s2[0])
                             {
                                 case '$':
-                                status = OrderStatus.Activated;
+                                status = OrderStatus.InBook;
                                 break;
                                 case 'C':
                                 order.FilledDateTime = DateTime.Now;
@@ -128,10 +128,10 @@ namespace OblaRel
                                     order.FilledPrice = d1;
                                 if (i1 != 0)
                                     order.FilledQuantity = i1;
-                                status = OrderStatus.PartiallyFilledCanceledAsResponse;
+                                status = OrderStatus.PartialAndConcluded;
                                 break;
                                 case 'D':
-                                status = OrderStatus.CanceledAsResponse;
+                                status = OrderStatus.Cancelled;
                                 break;
                                 case 'E':
                                 order.FilledDateTime = DateTime.Now;
@@ -147,13 +147,13 @@ namespace OblaRel
                                     order.FilledPrice = d1;
                                 if (i1 != 0)
                                     order.FilledQuantity = i1;
-                                status = OrderStatus.PartiallyFilled;
+                                status = OrderStatus.Partial;
                                 break;
                                 case 'R':
-                                status = OrderStatus.Rejected;
+                                status = OrderStatus.NoExec;
                                 break;
                                 case 'W':
-                                status = OrderStatus.Activated;
+                                status = OrderStatus.InBook;
                                 break;
                             }
                             break;
@@ -163,10 +163,10 @@ namespace OblaRel
                             switch (s2[0])
                             {
                                 case 'P':
-                                status = OrderStatus.Activated;
+                                status = OrderStatus.InBook;
                                 break;
                                 case 'N':
-                                status = OrderStatus.Rejected;
+                                status = OrderStatus.NoExec;
                                 break;
                             }
                             break;
@@ -210,7 +210,7 @@ namespace OblaRel
                     return;
                 // Copied to a local so a concurrent remove between the null check and the call
                 // cannot leave a null delegate to invoke.
-                var s1 = newQuoteHandler;
+                var s1 = newQuote;
                 if (s1 == null)
                     return;
                 s1(this, tick);
@@ -233,9 +233,9 @@ namespace OblaRel
                 // retry.
                 do
                 {
-                    original = newQuoteHandler;
+                    original = newQuote;
                     combined = (NewQuoteHandler)Delegate.Combine(original, value);                
-                } while (Interlocked.CompareExchange(ref newQuoteHandler, combined, original) != original);
+                } while (Interlocked.CompareExchange(ref newQuote, combined, original) != original);
             }
             remove
             {
@@ -245,9 +245,9 @@ namespace OblaRel
                 // unchanged.
                 do
                 {
-                    original = newQuoteHandler;
+                    original = newQuote;
                     combined = (NewQuoteHandler)Delegate.Remove(original, value);
-                } while (Interlocked.CompareExchange(ref newQuoteHandler, combined, original) != original);
+                } while (Interlocked.CompareExchange(ref newQuote, combined, original) != original);
             }
         }
         #endregion

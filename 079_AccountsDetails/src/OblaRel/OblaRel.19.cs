@@ -115,24 +115,24 @@ namespace OblaRel
             add
             {
                 EventHandler handler2;
-                EventHandler onLogin = this.loginHandler;
+                EventHandler onLogin = this.loginCompleted;
                 do
                 {
                     handler2 = onLogin;
                     EventHandler handler3 = (EventHandler)Delegate.Combine(handler2, value);
-                    onLogin = Interlocked.CompareExchange<EventHandler>(ref this.loginHandler, handler3, handler2);
+                    onLogin = Interlocked.CompareExchange<EventHandler>(ref this.loginCompleted, handler3, handler2);
                 }
                 while (onLogin != handler2);
             }
             remove
             {
                 EventHandler handler2;
-                EventHandler onLogin = this.loginHandler;
+                EventHandler onLogin = this.loginCompleted;
                 do
                 {
                     handler2 = onLogin;
                     EventHandler handler3 = (EventHandler)Delegate.Remove(handler2, value);
-                    onLogin = Interlocked.CompareExchange<EventHandler>(ref this.loginHandler, handler3, handler2);
+                    onLogin = Interlocked.CompareExchange<EventHandler>(ref this.loginCompleted, handler3, handler2);
                 }
                 while (onLogin != handler2);
             }
@@ -173,24 +173,24 @@ namespace OblaRel
             add
             {
                 OnUpdateHistoricalDataDelegate handler2;
-                OnUpdateHistoricalDataDelegate onUpdateHistoricalData = this.historicalDataHandler;
+                OnUpdateHistoricalDataDelegate onUpdateHistoricalData = this.updateHistoricalData;
                 do
                 {
                     handler2 = onUpdateHistoricalData;
                     OnUpdateHistoricalDataDelegate handler3 = (OnUpdateHistoricalDataDelegate)Delegate.Combine(handler2, value);
-                    onUpdateHistoricalData = Interlocked.CompareExchange<OnUpdateHistoricalDataDelegate>(ref this.historicalDataHandler, handler3, handler2);
+                    onUpdateHistoricalData = Interlocked.CompareExchange<OnUpdateHistoricalDataDelegate>(ref this.updateHistoricalData, handler3, handler2);
                 }
                 while (onUpdateHistoricalData != handler2);
             }
             remove
             {
                 OnUpdateHistoricalDataDelegate handler2;
-                OnUpdateHistoricalDataDelegate onUpdateHistoricalData = this.historicalDataHandler;
+                OnUpdateHistoricalDataDelegate onUpdateHistoricalData = this.updateHistoricalData;
                 do
                 {
                     handler2 = onUpdateHistoricalData;
                     OnUpdateHistoricalDataDelegate handler3 = (OnUpdateHistoricalDataDelegate)Delegate.Remove(handler2, value);
-                    onUpdateHistoricalData = Interlocked.CompareExchange<OnUpdateHistoricalDataDelegate>(ref this.historicalDataHandler, handler3, handler2);
+                    onUpdateHistoricalData = Interlocked.CompareExchange<OnUpdateHistoricalDataDelegate>(ref this.updateHistoricalData, handler3, handler2);
                 }
                 while (onUpdateHistoricalData != handler2);
             }
@@ -201,24 +201,24 @@ namespace OblaRel
             add
             {
                 NewMultiLegQuoteHandler handler2;
-                NewMultiLegQuoteHandler onMultiLegNewQuote = this.multiLegQuoteHandler;
+                NewMultiLegQuoteHandler onMultiLegNewQuote = this.newMultiLegQuote;
                 do
                 {
                     handler2 = onMultiLegNewQuote;
                     NewMultiLegQuoteHandler handler3 = (NewMultiLegQuoteHandler)Delegate.Combine(handler2, value);
-                    onMultiLegNewQuote = Interlocked.CompareExchange<NewMultiLegQuoteHandler>(ref this.multiLegQuoteHandler, handler3, handler2);
+                    onMultiLegNewQuote = Interlocked.CompareExchange<NewMultiLegQuoteHandler>(ref this.newMultiLegQuote, handler3, handler2);
                 }
                 while (onMultiLegNewQuote != handler2);
             }
             remove
             {
                 NewMultiLegQuoteHandler handler2;
-                NewMultiLegQuoteHandler onMultiLegNewQuote = this.multiLegQuoteHandler;
+                NewMultiLegQuoteHandler onMultiLegNewQuote = this.newMultiLegQuote;
                 do
                 {
                     handler2 = onMultiLegNewQuote;
                     NewMultiLegQuoteHandler handler3 = (NewMultiLegQuoteHandler)Delegate.Remove(handler2, value);
-                    onMultiLegNewQuote = Interlocked.CompareExchange<NewMultiLegQuoteHandler>(ref this.multiLegQuoteHandler, handler3, handler2);
+                    onMultiLegNewQuote = Interlocked.CompareExchange<NewMultiLegQuoteHandler>(ref this.newMultiLegQuote, handler3, handler2);
                 }
                 while (onMultiLegNewQuote != handler2);
             }
@@ -229,24 +229,24 @@ namespace OblaRel
             add
             {
                 UpdateMultiLegMarketDepthHandler handler2;
-                UpdateMultiLegMarketDepthHandler onMultiLegUpdateMarketDepth = this.multiLegDepthHandler;
+                UpdateMultiLegMarketDepthHandler onMultiLegUpdateMarketDepth = this.updateMultiLegMarketDepth;
                 do
                 {
                     handler2 = onMultiLegUpdateMarketDepth;
                     UpdateMultiLegMarketDepthHandler handler3 = (UpdateMultiLegMarketDepthHandler)Delegate.Combine(handler2, value);
-                    onMultiLegUpdateMarketDepth = Interlocked.CompareExchange<UpdateMultiLegMarketDepthHandler>(ref this.multiLegDepthHandler, handler3, handler2);
+                    onMultiLegUpdateMarketDepth = Interlocked.CompareExchange<UpdateMultiLegMarketDepthHandler>(ref this.updateMultiLegMarketDepth, handler3, handler2);
                 }
                 while (onMultiLegUpdateMarketDepth != handler2);
             }
             remove
             {
                 UpdateMultiLegMarketDepthHandler handler2;
-                UpdateMultiLegMarketDepthHandler onMultiLegUpdateMarketDepth = this.multiLegDepthHandler;
+                UpdateMultiLegMarketDepthHandler onMultiLegUpdateMarketDepth = this.updateMultiLegMarketDepth;
                 do
                 {
                     handler2 = onMultiLegUpdateMarketDepth;
                     UpdateMultiLegMarketDepthHandler handler3 = (UpdateMultiLegMarketDepthHandler)Delegate.Remove(handler2, value);
-                    onMultiLegUpdateMarketDepth = Interlocked.CompareExchange<UpdateMultiLegMarketDepthHandler>(ref this.multiLegDepthHandler, handler3, handler2);
+                    onMultiLegUpdateMarketDepth = Interlocked.CompareExchange<UpdateMultiLegMarketDepthHandler>(ref this.updateMultiLegMarketDepth, handler3, handler2);
                 }
                 while (onMultiLegUpdateMarketDepth != handler2);
             }
@@ -330,7 +330,7 @@ namespace OblaRel
         /// Pairs a symbol selection with its feed subscription. RefCount starts at 1, so a newly
         /// created entry already counts one holder.
         /// </summary>
-        private sealed class OrderEntry
+        internal sealed class OrderEntry
         {
             public SymbolSelection Selection;
             public XRemoting.Flow.Subscription Subscription;

@@ -72,10 +72,10 @@ namespace OblaRel
                     _component.Dispose();
                 }
 
-                if (priceProvider != null)
+                if (importer != null)
                 {
-                    priceProvider.Dispose();
-                    priceProvider = null;
+                    importer.Dispose();
+                    importer = null;
                 }
                 
                 zalneBex.Logger.DFZenvirel.Debug(Strings.LogoutLogDone);

@@ -16,7 +16,7 @@ namespace OblaRel
 {
     public partial class OblaRel : IDataFeed
     {
-        private sealed partial class OrderRequestWorker
+        internal sealed partial class OrderRequestWorker
         {
             internal void ProcessOrderRequest()
             {
@@ -37,7 +37,7 @@ namespace OblaRel
                     }
                     else
                     {
-                        Succeeded = Owner.ModifyOrderCore(RequestId, Request, out ResultId, out ErrorMessage);
+                        Succeeded = Owner.PlaceOrder2(RequestId, Request, out ResultId, out ErrorMessage);
                     }
                 }
                 catch (Exception ex)
@@ -56,7 +56,7 @@ namespace OblaRel
             }
         }
 
-        private sealed class EditOrderClosure
+        internal sealed class EditOrderClosure
         {
             public CtlGenericEditOrder EditOrderControl;
             public OblaRel Owner;
@@ -173,7 +173,7 @@ namespace OblaRel
                     }
                     else
                     {
-                        Result = Owner.ModifyOrderCore(OrderId, CurrentRequest, out ResultOrderId, out ErrorMessage);
+                        Result = Owner.PlaceOrder2(OrderId, CurrentRequest, out ResultOrderId, out ErrorMessage);
                     }
                 }
                 catch (Exception ex)
@@ -200,7 +200,7 @@ namespace OblaRel
             }
         }
 
-        private sealed class OpenPositionCallbackClosure
+        internal sealed class OpenPositionCallbackClosure
         {
             public OnGetOpenPositionBySymbolAsyncCompletedDelegate Handler;
             public OblaRel Owner;
@@ -220,7 +220,7 @@ namespace OblaRel
             }
         }
 
-        private sealed class SymbolSelectionClosure
+        internal sealed class SymbolSelectionClosure
         {
             public SymbolSelection Selection;
 
@@ -341,7 +341,7 @@ namespace OblaRel
             }
         }
 
-        private sealed class PriceClosure
+        internal sealed class PriceClosure
         {
             public double Price;
             public int Quantity;
@@ -426,7 +426,7 @@ namespace OblaRel
             }
         }
 
-        private sealed class OpenPositionBySymbolClosure
+        internal sealed class OpenPositionBySymbolClosure
         {
             public OblaRel Owner;
             public SymbolSelection Symbol;
@@ -456,7 +456,7 @@ namespace OblaRel
             }
         }
 
-        private sealed partial class OpenPositionsClosure
+        internal sealed partial class OpenPositionsClosure
         {
             public OblaRel Feed;
             public OnGetAllOpenPositionsAsyncCompletedDelegate Callback;

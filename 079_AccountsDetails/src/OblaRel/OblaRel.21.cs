@@ -26,7 +26,7 @@ namespace OblaRel
 		/// Collects the cached open positions for one request and hands them to the platform
 		/// callback under that request id.
 		/// </summary>
-		private sealed partial class OpenPositionsClosure
+		internal sealed partial class OpenPositionsClosure
 		{
 
 			internal void Run()
@@ -85,7 +85,7 @@ namespace OblaRel
 			}
 		}
 
-		private sealed class FieldKind
+		internal sealed class FieldKind
 		{
 			public KeyValuePair<string, Tuple<SymbolSelection, OpenPosition>> Pair;
 
@@ -99,7 +99,7 @@ namespace OblaRel
 			}
 		}
 
-		private sealed class SubscriptionRequest
+		internal sealed class SubscriptionRequest
 		{
 			public OblaRel Feed;
 			public string Symbol;
@@ -130,7 +130,7 @@ namespace OblaRel
 			}
 		}
 
-		private sealed class SingleInstrumentSubscription
+		internal sealed class SingleInstrumentSubscription
 		{
 			public OblaRel Feed;
 			public string Symbol;
@@ -160,7 +160,7 @@ namespace OblaRel
 			}
 		}
 
-		private sealed class MinTickCalculator
+		internal sealed class MinTickCalculator
 		{
 			public OblaRel Feed;
 			public DataFeed.SymbolSelection Symbol;
@@ -172,7 +172,7 @@ namespace OblaRel
 			}
 		}
 
-		private sealed class MinTickQuery
+		internal sealed class MinTickQuery
 		{
 			public OblaRel Feed;
 			public DataFeed.SymbolSelection Symbol;
@@ -183,7 +183,7 @@ namespace OblaRel
 			}
 		}
 
-		private sealed class HistoryFetcher
+		internal sealed class HistoryFetcher
 		{
 			public OblaRel Feed;
 			public ChartSelection Chart;
@@ -221,7 +221,7 @@ namespace OblaRel
 			}
 		}
 
-		private sealed class ImpliedVolatilityCompletion
+		internal sealed class ImpliedVolatilityCompletion
 		{
 			public DataFeed.OnGetImpliedVolatilityHistoryDelegate Callback;
 			public OblaRel Feed;
@@ -239,7 +239,7 @@ namespace OblaRel
 			}
 		}
 
-		private sealed class OrderContext
+		internal sealed class OrderContext
 		{
 			public string AccountName;
 			public XRemoting.Data.Order Order;
@@ -270,7 +270,7 @@ namespace OblaRel
 			}
 		}
 
-		private sealed class ModifyOrderContinuation
+		internal sealed class ModifyOrderContinuation
 		{
 			public OblaRel Feed;
 			public Guid RequestId;

@@ -250,7 +250,7 @@ namespace OblaRel
                 if (BalanceGridControl.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(Selection, null, '\t', 64))
                 {
                     if (onComplete != null)
-                        LoginPanel.InvokeSubscriptionCompleted(onComplete, Selection, SubscriptionConnectionResult.Failed, 'Ĳ', 373);
+                        LoginPanel.InvokeSubscriptionCompleted(onComplete, Selection, SubscriptionConnectionResult.NOT_CONNECTED, 'Ĳ', 373);
                     return;
                 }
 
@@ -258,7 +258,7 @@ namespace OblaRel
                 if (LoginPanel.HasValueOrFile(Selection.Symbol, 'ϔ', 'ϥ') == true)
                 {
                     if (onComplete != null)
-                        LoginPanel.InvokeSubscriptionCompleted(onComplete, Selection, SubscriptionConnectionResult.Failed, 'Ĳ', 373);
+                        LoginPanel.InvokeSubscriptionCompleted(onComplete, Selection, SubscriptionConnectionResult.NOT_CONNECTED, 'Ĳ', 373);
                     return;
                 }
 
@@ -270,7 +270,7 @@ namespace OblaRel
                 if (ExtractSymbol(Selection.Symbol, out code, out inst) == false)
                 {
                     if (onComplete != null)
-                        LoginPanel.InvokeSubscriptionCompleted(onComplete, Selection, SubscriptionConnectionResult.Failed, '\f', 75);
+                        LoginPanel.InvokeSubscriptionCompleted(onComplete, Selection, SubscriptionConnectionResult.NOT_CONNECTED, '\f', 75);
                     return;
                 }
 
@@ -311,7 +311,7 @@ namespace OblaRel
                 // Done is reported once the shared subscription exists, not when the first quote
                 // arrives.
                 if (onComplete != null)
-                    onComplete(Selection, SubscriptionConnectionResult.Done);
+                    onComplete(Selection, SubscriptionConnectionResult.CONNECTED);
             }
             catch (Exception ex)
             {

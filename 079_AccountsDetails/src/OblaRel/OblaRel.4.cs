@@ -56,7 +56,7 @@ namespace OblaRel
 				if (Selection == null || string.IsNullOrWhiteSpace(Selection.Symbol))
 				{
 					if (onComplete != null)
-						onComplete(Selection, DataFeed.SubscriptionConnectionResult.InvalidArgument);
+						onComplete(Selection, DataFeed.SubscriptionConnectionResult.NOT_CONNECTED);
 					return;
 				}
 
@@ -67,7 +67,7 @@ namespace OblaRel
 				if (!ExtractSymbol(Selection.Symbol, out filterId, out symbol))
 				{
 					if (onComplete != null)
-						onComplete(Selection, DataFeed.SubscriptionConnectionResult.InvalidArgument);
+						onComplete(Selection, DataFeed.SubscriptionConnectionResult.NOT_CONNECTED);
 					return;
 				}
 
@@ -79,7 +79,7 @@ namespace OblaRel
 				if (subInfo.Subscription != null)
 				{
 					if (onComplete != null)
-						onComplete(Selection, DataFeed.SubscriptionConnectionResult.Normal);
+						onComplete(Selection, DataFeed.SubscriptionConnectionResult.CONNECTED);
 					return;
 				}
 
@@ -96,7 +96,7 @@ namespace OblaRel
 				subInfo.Subscription = Session.SubscribeInfo(SubscriptionType.Book, (SubscribeUpdateModes.SubscribeStateUpdate | SubscribeUpdateModes.SubscribeInstrumentUpdate), orderCache.Queue, instruments: insKeyList);
 
 				if (onComplete != null)
-					onComplete(Selection, DataFeed.SubscriptionConnectionResult.Normal);
+					onComplete(Selection, DataFeed.SubscriptionConnectionResult.CONNECTED);
 			}
 			catch (Exception _ex)
 			{
@@ -250,7 +250,7 @@ namespace OblaRel
 				var name = item.Value.Selection != null ? item.Value.Selection.Name : item.Key;
 				res.Add(new DataFeed.ConnectedItemInfo()
 				{
-					Function = DataFeed.ConnectedItemFunction.MarketDepth,
+					Function = DataFeed.ConnectedItemFunction.DOM,
 					NumSubscriptions = item.Value.RefCount,
 					Key = "market_depth" + "_" + item.Key,
 					Name = name,

@@ -57,7 +57,7 @@ namespace OblaRel
 
                 switch (Selection.Periodicity)
                 {
-                    case Periodicity.Month:
+                    case Periodicity.Monthly:
                         SymbolSelectionForm.SetSeriesType<AdditionalSubscriptionParameters>(Parameters, SeriesType.Month, '\u03D1', 933);
                         SymbolSelectionControl.SetSeriesInterpolated<AdditionalSubscriptionParameters>(Parameters, false, 708, 708);
                         // The lookback is whole years, rounded up by one: 30 monthly bars give 30
@@ -65,28 +65,28 @@ namespace OblaRel
                         // under 12.
                         LoginPanel.SetSeriesDates<AdditionalSubscriptionParameters>(Parameters, ComponentHelpers.AddYearsToDate(ref ToDate, -(Selection.BarsCount / 12 + 1), 443, 447), 835, '\u0355');
                         break;
-                    case Periodicity.Week:
+                    case Periodicity.Weekly:
                         SymbolSelectionForm.SetSeriesType<AdditionalSubscriptionParameters>(Parameters, SeriesType.Week, '\u01EA', 414);
                         SymbolSelectionControl.SetSeriesInterpolated<AdditionalSubscriptionParameters>(Parameters, false, 269, 269);
                         // 100 weekly bars give 100 / 52 + 1 = 2 years back.
                         LoginPanel.SetSeriesDates<AdditionalSubscriptionParameters>(Parameters, ComponentHelpers.AddYearsToDate(ref ToDate, -(Selection.BarsCount / 52 + 1), 472, 476), 510, '\u01E8');
                         break;
-                    case Periodicity.Day:
+                    case Periodicity.Daily:
                         SymbolSelectionForm.SetSeriesType<AdditionalSubscriptionParameters>(Parameters, SeriesType.Day, '\u0327', 851);
                         SymbolSelectionControl.SetSeriesInterpolated<AdditionalSubscriptionParameters>(Parameters, false, 934, 934);
                         // Uses 250 bars per year: 600 daily bars give 600 / 250 + 1 = 3 years
                         // back.
                         LoginPanel.SetSeriesDates<AdditionalSubscriptionParameters>(Parameters, ComponentHelpers.AddYearsToDate(ref ToDate, -(Selection.BarsCount / 250 + 1), 742, 738), 226, '\u00F4');
                         break;
-                    case Periodicity.Minute:
-                    case Periodicity.Hour:
+                    case Periodicity.Minutely:
+                    case Periodicity.Hourly:
                         SymbolSelectionForm.SetSeriesType<AdditionalSubscriptionParameters>(Parameters, SeriesType.Minute, '\u01D7', 419);
                         BrokerOrderForm.SetMinutesFrame<AdditionalSubscriptionParameters>(Parameters, MinutesFrame, '\u01DC', 481);
                         // The offset is twenty times the span the bars need: 5-minute bars with
                         // BarsCount 100 give 5 × 100 × 20 = 10000.
                         LoginPanel.SetSeriesDates<AdditionalSubscriptionParameters>(Parameters, SymbolGridPanel.OffsetDateTime(ref ToDate, -(MinutesFrame * (Selection.BarsCount * 20)), 449, 441), 702, '\u02A8');
                         break;
-                    case Periodicity.Tick:
+                    case Periodicity.Ticks:
                         SymbolSelectionControl.SetSeriesInterpolated<AdditionalSubscriptionParameters>(Parameters, false, 887, 887);
                         SymbolSelectionForm.SetSeriesType<AdditionalSubscriptionParameters>(Parameters, SeriesType.Ticks, '\u015C', 296);
                         LoginPanel.SetSeriesDates<AdditionalSubscriptionParameters>(Parameters, NamedEntry.AddMonthsToDate(ref ToDate, -2, 241, 156), 247, '\u00E1');
@@ -113,23 +113,23 @@ namespace OblaRel
                             switch (i)
                             {
                                 case 0:
-                                    TimeFrameSelected.Periodicity = Periodicity.Tick;
+                                    TimeFrameSelected.Periodicity = Periodicity.Ticks;
                                     TimeFrameSelected.Interval = 1;
                                     break;
                                 case 1:
-                                    TimeFrameSelected.Periodicity = Periodicity.Minute;
+                                    TimeFrameSelected.Periodicity = Periodicity.Minutely;
                                     TimeFrameSelected.Interval = 1;
                                     break;
                                 case 2:
-                                    TimeFrameSelected.Periodicity = Periodicity.Minute;
+                                    TimeFrameSelected.Periodicity = Periodicity.Minutely;
                                     TimeFrameSelected.Interval = 5;
                                     break;
                                 case 3:
-                                    TimeFrameSelected.Periodicity = Periodicity.Minute;
+                                    TimeFrameSelected.Periodicity = Periodicity.Minutely;
                                     TimeFrameSelected.Interval = 30;
                                     break;
                                 case 4:
-                                    TimeFrameSelected.Periodicity = Periodicity.Day;
+                                    TimeFrameSelected.Periodicity = Periodicity.Daily;
                                     TimeFrameSelected.Interval = 1;
                                     break;
                             }
@@ -218,7 +218,7 @@ namespace OblaRel
                         return null;
                     }
 
-                    if (Selection.Periodicity == Periodicity.Tick)
+                    if (Selection.Periodicity == Periodicity.Ticks)
                     {
                         // Null and invalid frames are dropped instead of failing the request.
                         foreach (Tick TickItem in Updates)
@@ -290,11 +290,11 @@ namespace OblaRel
                             var Date = Candle1.Datetimestamp;
                             switch (Selection.Periodicity)
                             {
-                                case Periodicity.Day:
+                                case Periodicity.Daily:
                                     // Day bars are stamped at 23:59:59 of their own day.
                                     Date = Candle1.Datetimestamp.Date.AddDays(1).AddSeconds(-1);
                                     break;
-                                case Periodicity.Week:
+                                case Periodicity.Weekly:
                                     // Moves forward to the next Saturday; a Saturday candle stays
                                     // on its own day. The bar then ends at 23:59:59 of that
                                     // Saturday.
@@ -302,7 +302,7 @@ namespace OblaRel
                                         Date = Date.AddDays(1);
                                     Date = Date.Date.AddDays(1).AddSeconds(-1);
                                     break;
-                                case Periodicity.Month:
+                                case Periodicity.Monthly:
                                     // 23:59:59 on the first of the month, one month on, minus one
                                     // day, gives the last day of the candle's month. This covers
                                     // 28-, 29-, 30- and 31-day months alike.

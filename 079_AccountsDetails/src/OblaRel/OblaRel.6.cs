@@ -115,7 +115,7 @@ namespace OblaRel
 
             // Changes the caller's Request in place: the quantity is rounded to the symbol's order
             // decimals, or to whole units when Symbol is null.
-            Request.Quantity = LoginPanel.RoundValue(Request.Quantity, Request.Symbol == null ? 0 : Request.Symbol.OrdersQuantityDecimalDigits, '\u0173', 315);
+            Request.Quantity = LoginPanel.RoundValue(Request.Quantity, Request.SymbolSelection == null ? 0 : Request.SymbolSelection.OrdersQuantityDecimalDigits, '\u0173', 315);
 
             SingleRealMarketOrder newOrder = new SingleRealMarketOrder();
             ComponentHelpers.SetOrderTag<object, RealMarketOrder>(newOrder, (object)Request.Tag, 789, 878);
@@ -125,7 +125,7 @@ namespace OblaRel
             ComponentHelpers.SetRequestQuantity<RealMarketOrder>(newOrder, Request.Quantity, '\u00B9', 182);
             global::OblaRel.Properties.Resources.SetRequestSide<RealMarketOrder>(newOrder, Request.Side, '\u036C', 847);
             NamedEntry.SetOrderRequest<OrderRequest, SingleRealMarketOrder>(newOrder, Request, '\u0339', '\u032B');
-            ChartMarketOrderPanel.SetOrderSymbol<SingleRealMarketOrder, SymbolSelection>(newOrder, Request.Symbol, 360, 328);
+            ChartMarketOrderPanel.SetOrderSymbol<SingleRealMarketOrder, SymbolSelection>(newOrder, Request.SymbolSelection, 360, 328);
             // The out value is the same object that the following lines keep filling in.
             notification = newOrder;
 

@@ -174,7 +174,7 @@ namespace OblaRel
         {
           case Side.Sell:
           case Side.Etf_Sell:
-          case Side.Sell_Short:
+          case Side.SellShort:
           case Side.Sell_ShortExampted:
             TradingOrder.OrderSignType = OrderSignType.Sell;
             break;
@@ -320,7 +320,7 @@ namespace OblaRel
         MarketOrder.RequestSide = Request.Side;
         MarketOrder.Request = Request;
         MarketOrder.Symbol = Request.SymbolSelection;
-        MarketOrder.Status = DataFeed.OrderStatus.Pending;
+        MarketOrder.Status = DataFeed.OrderStatus.PendingRequest;
 
         // Order entry is disabled during submission. The finally block re-enables it on every
         // path, including early returns and exceptions.
@@ -367,7 +367,7 @@ namespace OblaRel
 
           // Both maps are keyed by TriggerId. An entry with the same key is replaced, not
           // duplicated.
-          OrdersOperative.AddOrUpdate(TriggerId, TradingOrder, (key, existing) => TradingOrder);
+          orders.AddOrUpdate(TriggerId, TradingOrder, (key, existing) => TradingOrder);
 
           orderCache.Orders.AddOrUpdate(TriggerId, MarketOrder, (key, existing) => MarketOrder);
 

@@ -75,12 +75,12 @@ namespace OblaRel
             }
             switch (OrderType)
             {
-                case OrderType.Limit:
+                case OrderType.LIMIT:
                     Request.LimitPriceType = "OrderPrice";
                     Request.LimitPrice = OrderPrice;
                     Request.StopPrice = null;
                     break;
-                case OrderType.Stop:
+                case OrderType.STOP:
                     Request.LimitPriceType = "StopPrice";
                     Request.StopPrice = OrderPrice;
                     Request.LimitPrice = null;

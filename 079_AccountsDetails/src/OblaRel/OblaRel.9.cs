@@ -196,8 +196,8 @@ namespace OblaRel
             // The pair takes its symbol from the SL request and reports failure only through
             // Error, so the returned IDs may be set even when Error is filled.
             var box = new OcoOrderPair(this, slRequest.SymbolSelection, tpRequest, slRequest, out Error);
-            tpOrderID = box.FirstOrderId();
-            slOrderID = box.SecondOrderId();
+            tpOrderID = box.FirstOrderId;
+            slOrderID = box.SecondOrderId;
             // Success is judged only by Error being empty.
             return string.IsNullOrEmpty(Error);
         }

@@ -144,7 +144,7 @@ namespace OblaRel
 
                 // A remembered login requests a reset; otherwise the data directory is prepared.
                 // Exactly one of the two runs per login.
-                if (login_form.RememberLogin())
+                if (login_form.RememberLogin)
                 {
                     SymbolSelectionControl.RunAction<Action>(new Action(RequestReset), '\u0293', 640);
                 }
@@ -159,7 +159,7 @@ namespace OblaRel
                 SymbolGridPanel.SetSessionProxy<System.Net.IWebProxy>(ChartMarketOrderPanel.GetDefaultProxy('\u0219', '\u0204'), 181, 231);
                 global::OblaRel.Properties.Resources.GetSessionProxy(658, 742).Credentials = (System.Net.ICredentials)AccountTabsControl.GetDefaultCredential(3, 26);
 
-                string userName = login_form.UserName();
+                string userName = login_form.UserName;
                 // User codes not matching the fixed text are left-padded with '0' to 8 characters,
                 // so "12345" is sent as "00012345". Codes of 8 or more characters pass unchanged.
                 if (!global::OblaRel.Properties.Resources.MatchText<string, string>(userName, NamedEntry.DecodeString(1292040314, null, 6, 12), 226, 187))
@@ -169,8 +169,8 @@ namespace OblaRel
 
                 XRemoting.Data.LoginBag login_parameters = new XRemoting.Data.LoginBag();
                 NamedEntry.SetLoginBag<string, XRemoting.Data.LoginBag>(login_parameters, userName, 947, '\u0380');
-                global::OblaRel.Properties.Resources.SetLoginPin<XRemoting.Data.LoginBag, string>(login_parameters, login_form.Password(), 690, 682);
-                ComponentHelpers.SetBirthDay<XRemoting.Data.LoginBag>(login_parameters, login_form.BirthDate(), 230, 132);
+                global::OblaRel.Properties.Resources.SetLoginPin<XRemoting.Data.LoginBag, string>(login_parameters, login_form.Password, 690, 682);
+                ComponentHelpers.SetBirthDay<XRemoting.Data.LoginBag>(login_parameters, login_form.BirthDate, 230, 132);
 
                 // First session call. Login only goes on when this check on the server error text
                 // passes; otherwise the error is logged and false is returned.
@@ -193,8 +193,8 @@ namespace OblaRel
                 {
                     try
                     {
-                        AccountTabsControl.SetPasswordCharacters<XRemoting.Data.LoginBag>(login_parameters, ChartOrderPanel.GetCharAt<string>(login_form.AccountCode(), ChartOrderPanel.GetFirstCharacterPosition<XRemoting.Data.LoginBag>(login_parameters, '\u0278', '\u0248') - 1, 984, 942), 141, 251);
-                        AccountTabsControl.SetPasswordCharacters<XRemoting.Data.LoginBag>(login_parameters, ChartOrderPanel.GetCharAt<string>(login_form.AccountCode(), StrategyParametersForm.GetSecondCharacterPosition<XRemoting.Data.LoginBag>(login_parameters, 620, '\u0212') - 1, 163, 213), 410, 493);
+                        AccountTabsControl.SetPasswordCharacters<XRemoting.Data.LoginBag>(login_parameters, ChartOrderPanel.GetCharAt<string>(login_form.AccountCode, ChartOrderPanel.GetFirstCharacterPosition<XRemoting.Data.LoginBag>(login_parameters, '\u0278', '\u0248') - 1, 984, 942), 141, 251);
+                        AccountTabsControl.SetPasswordCharacters<XRemoting.Data.LoginBag>(login_parameters, ChartOrderPanel.GetCharAt<string>(login_form.AccountCode, StrategyParametersForm.GetSecondCharacterPosition<XRemoting.Data.LoginBag>(login_parameters, 620, '\u0212') - 1, 163, 213), 410, 493);
                     }
                     catch (Exception ex)
                     {
@@ -205,7 +205,7 @@ namespace OblaRel
                 {
                     // Outside PIN mode the whole account code goes into the login bag instead of
                     // single characters.
-                    NamedEntry.SetLoginBag<string, XRemoting.Data.LoginBag>(login_parameters, login_form.AccountCode(), 278, '\u0122');
+                    NamedEntry.SetLoginBag<string, XRemoting.Data.LoginBag>(login_parameters, login_form.AccountCode, 278, '\u0122');
                 }
 
                 // Errors from the second call are only logged. Whether login succeeded is decided

@@ -6,7 +6,11 @@ namespace XRemoting
     public enum LoginMode { Pin }
     public static class Session
     {
-        public static class OrderManager { }
+        // The session's order manager: orders go to the broker's server through it.
+        public static Data.OrderManager OrderManager { get; } = new Data.OrderManager();
+
+        // The trading notice the server sends at login; none without a session.
+        public static string InformativaTrading { get; private set; }
 
         public static OrderExecutionMode ExecutionMode { get; private set; }
 
@@ -59,8 +63,30 @@ namespace XRemoting
 
         private static readonly System.Collections.Generic.List<Flow.Subscription> subscriptions = new System.Collections.Generic.List<Flow.Subscription>();
 
+        public static void UnsubscribeInfo(Flow.Subscription subscription)
+        {
+            lock (subscriptions)
+                subscriptions.Remove(subscription);
+        }
+
+        public static void UnSubscribe(Flow.Subscription subscription)
+        {
+            UnsubscribeInfo(subscription);
+        }
+
         // Registers a subscription; its messages come from the server on the queue.
         public static Flow.Subscription SubscribeInfo(Flow.SubscriptionType type, Flow.SubscribeUpdateModes updateMode, Flow.MessageQueue queue, Data.OrdersFilter filter)
+        {
+            return Register();
+        }
+
+        // Registers a subscription to the given instruments.
+        public static Flow.Subscription SubscribeInfo(Flow.SubscriptionType type, Flow.SubscribeUpdateModes updateMode, Flow.MessageQueue queue, System.Collections.Generic.List<Data.InstrumentKey> instruments)
+        {
+            return Register();
+        }
+
+        private static Flow.Subscription Register()
         {
             Flow.Subscription subscription = new Flow.Subscription();
             lock (subscriptions)
@@ -96,28 +122,48 @@ namespace XRemoting.Data
     public class BondAccount
     {
         public string Name { get; set; }
+        public string Id { get; set; }
+        public string ID => Id;
+        public string Alias { get; set; }
+        public string Description { get; set; }
         public System.Collections.Generic.List<Dossier> Dossiers { get; } = new System.Collections.Generic.List<Dossier>();
+        public System.Collections.Generic.List<DerivateAccount> DerivateAccounts { get; } = new System.Collections.Generic.List<DerivateAccount>();
+        public System.Collections.Generic.List<MifidService> Mifids { get; } = new System.Collections.Generic.List<MifidService>();
     }
 
     public class CashAccount
     {
         public string ZenvirelCashAccountID { get; set; }
+        public string Id { get; set; }
+        public string ID => Id;
+        public string Alias { get; set; }
     }
 
     public class DerivateAccount
     {
         public string CustomerCode { get; set; }
         public string IdDerivateAccount { get; set; }
+        public string Id { get; set; }
+        public string ID => Id;
+        public string Alias { get; set; }
     }
 
     public class Dossier
     {
         public System.Collections.Generic.List<CashAccount> CashAccounts { get; } = new System.Collections.Generic.List<CashAccount>();
+        public string Id { get; set; }
+        public string ID => Id;
+        public string IdDossier { get; set; }
+        public string Number { get; set; }
+        public string Alias { get; set; }
     }
 
-    public enum ErrorLevelType { }
+    public enum ErrorLevelType { Info, Warning, Error, ErrorWarning, ErrorError }
     public class Field
     {
+        public int Number { get; set; }
+        public string Label { get; set; }
+        public object Value { get; set; }
         public object Content { get; set; }
 
         public double GetAsDouble() => System.Convert.ToDouble(Content, System.Globalization.CultureInfo.InvariantCulture);
@@ -129,6 +175,11 @@ namespace XRemoting.Data
         public string TokenPassword { get; set; }
         // 1-based position of the first account-code character the server asks for in PIN mode.
         public int FirstCharacterPosition { get; set; }
+        // 1-based position of the second account-code character the server asks for in PIN mode.
+        public int SecondCharacterPosition { get; set; }
+        public LoginMode LoginMode { get; set; }
+        // The server's answer to a failed login step; empty when the step succeeded.
+        public string ServerError { get; set; }
     }
 
     public enum MessageTypes
@@ -139,19 +190,132 @@ namespace XRemoting.Data
     public class Message
     {
         public MessageTypes MessageType { get; set; }
+        public System.Collections.ObjectModel.ReadOnlyCollection<Field> Fields { get; set; } = new System.Collections.ObjectModel.ReadOnlyCollection<Field>(new Field[0]);
     }
-    public class MifidService { }
+    public class MifidService
+    {
+        public string Id { get; set; }
+        public string ServiceId { get; set; }
+        public string Description { get; set; }
+    }
+
+    // An instrument of the broker: its code and its market (group).
+    public class InstrumentKey
+    {
+        public InstrumentKey(string code, string market)
+        {
+            Code = code;
+            Market = market;
+        }
+
+        public string Code { get; }
+        public string Market { get; }
+    }
+
+    public enum OrderSignType { Buy, Sell }
+
+    public class OrderMessage
+    {
+        public ErrorLevelType ErrorLevel { get; set; }
+        public string Message { get; set; }
+        public string Data => Message;
+    }
 
     public class Order
     {
+        // A new order on an instrument, for an account (with its dossier) or a derivative account.
+        public Order(InstrumentKey key, BondAccount account, Dossier dossier, MifidService mifid)
+        {
+            Key = key;
+            InstrAccount = account;
+            InstrDossier = dossier;
+            InstrMifid = mifid;
+        }
+
+        public Order(InstrumentKey key, DerivateAccount account, MifidService mifid)
+        {
+            Key = key;
+            DerAccount = account;
+            InstrMifid = mifid;
+        }
+
+        // An order already on the server, named by its path.
+        public Order(string orderPath)
+        {
+            OrderPath = orderPath;
+        }
+
+        public InstrumentKey Key { get; }
+        public string OrderPath { get; }
+        public BondAccount InstrAccount { get; }
+        public Dossier InstrDossier { get; }
+        public DerivateAccount DerAccount { get; }
+        public MifidService InstrMifid { get; }
         public PhaseType Phase { get; set; }
+        public PhaseType PhaseType { get => Phase; set => Phase = value; }
+        public OrderSignType OrderSignType { get; set; }
         public double Quantity { get; set; }
         public double Price { get; set; }
+        public double? StopPrice { get; set; }
+        public string OrderCode { get; set; }
         public ErrorLevelType ErrorLevel { get; set; }
+        public System.Collections.Generic.List<OrderMessage> Message { get; } = new System.Collections.Generic.List<OrderMessage>();
+        private bool warningAccepted;
+
+        public void SetQuantity(double quantity) => Quantity = quantity;
+
+        public void SetPrice(double price) => Price = price;
+
+        // Ready once it has no error and any warning is accepted.
+        public bool IsOrderReadyToInsert => ErrorLevel != ErrorLevelType.Error && ErrorLevel != ErrorLevelType.ErrorError
+            && (warningAccepted || (ErrorLevel != ErrorLevelType.Warning && ErrorLevel != ErrorLevelType.ErrorWarning));
+
+        public bool IsOrderReadyToDelete => IsOrderReadyToInsert;
+
+        public void AcceptWarningMessage() => warningAccepted = true;
+
+        internal void AddMessage(ErrorLevelType level, string text)
+        {
+            Message.Add(new OrderMessage { ErrorLevel = level, Message = text });
+            if (level > ErrorLevel)
+                ErrorLevel = level;
+        }
     }
-    public class OrderManager { }
-    public class OrdersFilter { }
-    public enum PhaseType { }
+    // Orders go to the broker's server through the logged-in session; without one the order
+    // carries an error message and is not sent.
+    public class OrderManager
+    {
+        public void PrepareInsertOrder(Order order)
+        {
+            CheckSession(order);
+        }
+
+        public void PrepareDeleteOrder(Order order)
+        {
+            CheckSession(order);
+        }
+
+        public void ExecuteDeleteOrder(Order order)
+        {
+            CheckSession(order);
+        }
+
+        public void ExecuteInsertOrder(Order order)
+        {
+            CheckSession(order);
+        }
+
+        private static void CheckSession(Order order)
+        {
+            if (!Session.LoggedIn)
+                order.AddMessage(ErrorLevelType.ErrorError, "Session not logged in");
+        }
+    }
+    public class OrdersFilter
+    {
+        public System.DateTime DateFrom { get; set; }
+    }
+    public enum PhaseType { Normal, NoAuction }
 }
 
 namespace XRemoting.Flow
@@ -163,6 +327,8 @@ namespace XRemoting.Flow
         public int MinutesFrame { get; set; }
         public System.DateTime SeriesEndDate { get; set; }
         public XRemoting.Series.SeriesType SerieType { get; set; }
+        public bool SeriesInterpolated { get; set; }
+        public int MaxTradeExecutionsTicks { get; set; }
     }
     public class MessageQueue { }
 
@@ -178,9 +344,10 @@ namespace XRemoting.Flow
             this.handler = handler;
         }
     }
-    public enum SubscribeUpdateModes { OnceAndIterative }
+    [System.Flags]
+    public enum SubscribeUpdateModes { OnceAndIterative = 1, SubscribeStateUpdate = 2, SubscribeInstrumentUpdate = 4, All = 7 }
     public class Subscription { }
-    public enum SubscriptionType { OrdersComplete, OrdersDone }
+    public enum SubscriptionType { OrdersComplete, OrdersDone, Quote, Quotes, Book, Trades }
 }
 
 namespace XRemoting.Series
@@ -189,8 +356,18 @@ namespace XRemoting.Series
     {
         public double Volume { get; set; }
     }
-    public class Serie { }
-    public enum SeriesType { }
+    // The frames of a series the server sends (ticks or candles).
+    public class Serie : System.Collections.ObjectModel.Collection<Frame> { }
+
+    public class Candle : Frame
+    {
+        public System.DateTime Datetimestamp { get; set; }
+        public double Open { get; set; }
+        public double Max { get; set; }
+        public double Min { get; set; }
+        public double Close { get; set; }
+    }
+    public enum SeriesType { Ticks, Minute, Day, Week, Month }
 }
 
 namespace XRemoting.Utils

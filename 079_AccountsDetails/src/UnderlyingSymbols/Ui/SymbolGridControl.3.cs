@@ -49,61 +49,61 @@ namespace UnderlyingSymbols.Ui
                     // more Where, so an entry must pass every active column.
                     switch (columnId)
                     {
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Symbol:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SYMBOL:
                             query = query.Where(holder.MatchSymbol);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Name:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.NAME:
                             query = query.Where(holder.MatchName);
                             break;
                         case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.ISIN:
                             query = query.Where(holder.MatchIsin);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Expiry:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.EXPIRY:
                             query = query.Where(holder.MatchExpiry);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.PointValue:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.POINT_VALUE:
                             query = query.Where(holder.MatchPointValue);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.LotSize:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.LOT_SIZE:
                             query = query.Where(holder.MatchLotSize);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CategoryName:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CATEGORY:
                             query = query.Where(holder.MatchCategoryName);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.MarketName:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.MARKET:
                             query = query.Where(holder.MatchMarketName);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SectorName:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SECTOR:
                             query = query.Where(holder.MatchSectorName);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CurrencyName:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CURRENCY:
                             query = query.Where(holder.MatchCurrencyName);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TickName:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TICK:
                             query = query.Where(holder.MatchTickName);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Owner:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.OWNER:
                             query = query.Where(holder.MatchOwner);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CategoryId:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CATEGORY_ID:
                             query = query.Where(holder.MatchCategoryId);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.MarketId:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.MARKET_ID:
                             query = query.Where(holder.MatchMarketId);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SectorId:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SECTOR_ID:
                             query = query.Where(holder.MatchSectorId);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CurrencyId:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.CURRENCY_ID:
                             query = query.Where(holder.MatchCurrencyId);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TickId:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.TICK_ID:
                             query = query.Where(holder.MatchTickId);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.HasOptions:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.HAS_OPTIONS:
                             query = query.Where(holder.MatchHasOptions);
                             break;
-                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.UseBidAsk:
+                        case SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.USE_BIDASK:
                             query = query.Where(holder.MatchUseBidAsk);
                             break;
                     }

@@ -57,61 +57,61 @@ namespace UnderlyingSymbols.Ui
 										SecuritiesColumns securitiesColumns = (SecuritiesColumns)genericColumnTag.columnID;
 										switch (securitiesColumns)
 										{
-										case SecuritiesColumns.Symbol:
+										case SecuritiesColumns.SYMBOL:
 											gridCell.Value = symbolData.Symbol;
 											break;
-										case SecuritiesColumns.Name:
+										case SecuritiesColumns.NAME:
 											gridCell.Value = symbolData.Name;
 											break;
-										case SecuritiesColumns.MarketID:
+										case SecuritiesColumns.MARKET_ID:
 											gridCell.Value = symbolData.MarketID;
 											break;
-										case SecuritiesColumns.MarketName:
+										case SecuritiesColumns.MARKET:
 											gridCell.Value = symbolData.MarketName;
 											break;
-										case SecuritiesColumns.SectorID:
+										case SecuritiesColumns.SECTOR_ID:
 											gridCell.Value = symbolData.SectorID;
 											break;
-										case SecuritiesColumns.SectorName:
+										case SecuritiesColumns.SECTOR:
 											gridCell.Value = symbolData.SectorName;
 											break;
-										case SecuritiesColumns.CategoryID:
+										case SecuritiesColumns.CATEGORY_ID:
 											gridCell.Value = symbolData.CategoryID;
 											break;
-										case SecuritiesColumns.CategoryName:
+										case SecuritiesColumns.CATEGORY:
 											gridCell.Value = symbolData.CategoryName;
 											break;
-										case SecuritiesColumns.TickID:
+										case SecuritiesColumns.TICK_ID:
 											gridCell.Value = symbolData.TickID;
 											break;
-										case SecuritiesColumns.TickName:
+										case SecuritiesColumns.TICK:
 											gridCell.Value = symbolData.TickName;
 											break;
-										case SecuritiesColumns.CurrencyID:
+										case SecuritiesColumns.CURRENCY_ID:
 											gridCell.Value = symbolData.CurrencyID;
 											break;
-										case SecuritiesColumns.CurrencyName:
+										case SecuritiesColumns.CURRENCY:
 											gridCell.Value = symbolData.CurrencyName;
 											break;
-										case SecuritiesColumns.Expiry:
+										case SecuritiesColumns.EXPIRY:
 											gridCell.Value = symbolData.Expiry;
 											break;
-										case SecuritiesColumns.Isin:
+										case SecuritiesColumns.ISIN:
 											gridCell.Value = symbolData.Isin;
 											break;
-										case SecuritiesColumns.PointValue:
+										case SecuritiesColumns.POINT_VALUE:
 											gridCell.Value = symbolData.PointValue;
 											break;
-										case SecuritiesColumns.LotSize:
+										case SecuritiesColumns.LOT_SIZE:
 											gridCell.Value = symbolData.LotSize;
 											break;
-										case SecuritiesColumns.HasOptions:
+										case SecuritiesColumns.HAS_OPTIONS:
 											gridCell.Value = symbolData.HasOptions;
 											break;
-										case SecuritiesColumns.UseBidAsk:
+										case SecuritiesColumns.USE_BIDASK:
 											gridCell.Value = symbolData.UseBidAsk;
 											break;
-										case SecuritiesColumns.Owner:
+										case SecuritiesColumns.OWNER:
 											gridCell.Value = symbolData.Owner;
 											break;
 										}

@@ -58,7 +58,7 @@ namespace UnderlyingSymbols.Ui
                                 continue;
                             }
 
-                            form.SetCurrentSymbol(SymbolSelectionForm.GetCellText(symbolGrid, row, UnderlyingGrid.SecuritiesColumns.Symbol));
+                            form.SetCurrentSymbol(SymbolSelectionForm.GetCellText(symbolGrid, row, UnderlyingGrid.SecuritiesColumns.SYMBOL));
 
                             SymbolSelection selection = GetSelectedSymbol(row);
                             if (selection != null)
