@@ -82,7 +82,7 @@ namespace App.Ribbon
 
 			if (!string.IsNullOrEmpty(p.Template))
 			{
-				chart.ApplyTemplate(p.Template, true);
+				chart.SetChartTemplate(p.Template, true);
 			}
 
 			if (p.NumViewBars > 0)

@@ -409,7 +409,7 @@ namespace App.Ribbon
       this.ResumeLayout(false);
     }
 
-    internal static void ApplySettings2<TControl>(TControl control, int check1, char check2) where TControl : beeChart.ctlStrategySettingsBrokerCosts
+    internal static void ApplySettings2<TControl>(TControl control, int check1, char check2) where TControl : miraFen.ctlStrategySettingsBrokerCosts
     {
       control.ApplySettings();
     }

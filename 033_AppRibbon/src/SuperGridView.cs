@@ -527,13 +527,13 @@ namespace App.Ribbon
         }
 
         [SecuritySafeCritical]
-        internal static galdaLio.OptionEvaluatorInput GetOptionEvaluatorInput<T0>(T0 evaluator, int keyA, char keyB) where T0 : IxroLio.Tools.ctlOptionEvaluator
+        internal static galdaLio.Analysis.OptionEvaluatorInput GetOptionEvaluatorInput<T0>(T0 evaluator, int keyA, char keyB) where T0 : IxroLio.Tools.ctlOptionEvaluator
         {
             if ((keyB ^ keyA) != 17)
             {
                 return null;
             }
-            return evaluator.Chart2D_Input as galdaLio.OptionEvaluatorInput;
+            return evaluator.Chart2D_Input;
         }
 
         [SecuritySafeCritical]

@@ -3,7 +3,7 @@
 // edits back. Its inputs are not in the source, so it shows nothing and the costs stay as they were given.
 namespace miraFen
 {
-    internal partial class ctlStrategySettingsBrokerCosts : System.Windows.Forms.UserControl
+    public partial class ctlStrategySettingsBrokerCosts : System.Windows.Forms.UserControl
     {
         public ctlStrategySettingsBrokerCosts(calneVo.BrokerCosts brokerCosts, bool isEOD)
         {

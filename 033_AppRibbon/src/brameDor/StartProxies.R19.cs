@@ -325,9 +325,9 @@ namespace brameDor.Resources.Forms.Ribbon
         }
 
         [SecuritySafeCritical]
-        internal static T0 GetMasterStrategy<T0>(T0 strategy, char key, int salt) where T0 : class
+        internal static global::IxroLio.Search.Engine.SearchMasterStrategy GetMasterStrategy<T0>(T0 control, char key, int salt) where T0 : global::IxroLio.Search.UI.DesignControls.CtlMasterStrategy
         {
-            return strategy;
+            return control.MasterStrategy;
         }
     }
 

@@ -2405,7 +2405,7 @@ namespace miraFen
         }
     }
 
-    internal partial class ctlStrategySettingsBrokerCosts
+    public partial class ctlStrategySettingsBrokerCosts
     {
         internal static double CalculateCosts(calneVo.StrategySettings settings, double quantity, double price, double pointValue, double lotSize, int key1, int key2)
         {

@@ -5,9 +5,6 @@ using System.Windows.Forms;
 
 
 using DataFeed;
-using ObbenoBusinessMachine.Options;
-using ObbenoExpresso.UI.Options;
-using ObbenoCommon;
 using System.Web;
 
 namespace IxroLio.Tools

@@ -117,7 +117,7 @@ namespace brameDor.Resources.Forms.Ribbon {
         [StructLayout(LayoutKind.Auto)]
         internal struct FormControls {
             internal global::calneVo.BrokerCosts CostSettings;
-            internal global::beeChart.ctlStrategySettingsBrokerCosts StrategySettings;
+            internal global::miraFen.ctlStrategySettingsBrokerCosts StrategySettings;
             internal global::DevComponents.DotNetBar.ButtonX ActionButton;
             internal global::DevComponents.DotNetBar.PanelEx ContentPanel;
         }
