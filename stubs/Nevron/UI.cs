@@ -267,6 +267,8 @@ namespace Nevron.UI.WinForm.Controls
     public class NCommand
     {
         public NCommandProperties Properties { get; } = new NCommandProperties();
+        // the command's check mark (a context menu shows it on the command's item)
+        public bool Checked { get; set; }
     }
     public class NCommandProperties
     {
@@ -404,7 +406,27 @@ namespace Nevron.UI.WinForm.Controls
         public NPalette Palette { get; set; } = new NPalette();
         public PaletteInheritance PaletteInheritance { get; set; }
     }
-    public class NContextMenu : ContextMenuStrip { }
+    // a context menu of commands: it shows one item per command (text and check mark) and raises CommandClick with the clicked one
+    public class NContextMenu : ContextMenuStrip
+    {
+        public System.Collections.Generic.List<NCommand> Commands { get; } = new System.Collections.Generic.List<NCommand>();
+        public event EventHandler<CommandEventArgs> CommandClick;
+
+        protected override void OnOpening(System.ComponentModel.CancelEventArgs e)
+        {
+            Items.Clear();
+            foreach (NCommand command in Commands)
+            {
+                NCommand clicked = command;
+                ToolStripMenuItem item = new ToolStripMenuItem(command.Properties.Text) { Checked = command.Checked };
+                item.Click += (sender, args) => CommandClick?.Invoke(this, new CommandEventArgs(clicked));
+                Items.Add(item);
+            }
+            // Windows Forms cancels the opening of an empty menu before this runs; the items are only made here
+            e.Cancel = Items.Count == 0;
+            base.OnOpening(e);
+        }
+    }
     public class NDataGridView : DataGridView { }
     public enum TaskDialogButtons { None, OK, Yes, No, Cancel, Retry, Close }
     public enum ShowArrowStyle { None, Always, Auto }

@@ -9,6 +9,9 @@ namespace galdaLio.Trades
     {
         [Display(Name = "None")] NONE,
         [Display(Name = "Paper-Trading")] PAPER_TRADING,
-        [Display(Name = "Real-Market")] REAL_MARKET
+        [Display(Name = "Real-Market")] REAL_MARKET,
+        // the outcomes 056's full-auto order notice shows (frmFullAutoOrderNotification, H056n); display texts not in the source
+        Cancelled,
+        Rejected
     }
 }

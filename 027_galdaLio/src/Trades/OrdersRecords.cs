@@ -37,6 +37,8 @@ namespace galdaLio.Trades
         // the what-if planner panel's underlying trades (047 WhatIfPlannerPanel.7; W21)
         UserInput,
         // the trades 059's premium intelligence grid puts in the strategies it saves (PremiumIntelligenceGrid.7, H059i)
-        HistoricalOData
+        HistoricalOData,
+        // the workflow's orders, which 056's full-auto order notice captions (frmFullAutoOrderNotification, H056n); display text not in the source
+        Workflow
     }
 }

@@ -165,7 +165,9 @@ namespace DataFeed {
 		BuyStop,
 		// Named by 008's chart control (with Buy, among the sides that draw an order line as a buy) and by 079's order panel; no order panel of this version gives them.
 		Close,
-		Hold
+		Hold,
+		// the side 056's basket (ctlBasket.5) reads an order's side as when it gives none (H056n)
+		UNDEFINED
 	} 
 
     public enum StrategyEngineType
@@ -325,6 +327,8 @@ namespace DataFeed {
 		Close,
 		// the limit price 059's premium intelligence grid trades its saved strategies' options at (PremiumIntelligenceGrid.7, H059i)
 		Hidden,
+		// the limit price 056's basket grid edits and shows (ctlBasket.8, H056n)
+		NextValid,
 	}
 
 	public enum ProfitLossPrice {

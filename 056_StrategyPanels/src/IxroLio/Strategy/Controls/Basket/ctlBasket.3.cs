@@ -28,7 +28,7 @@ namespace IxroLio.Strategy.Controls.Basket
         {
             if (row == null || pTrade == null) return;
             row.Tag = pTrade;
-            double quantity = pTrade.OpenQuantity;
+            double quantity = pTrade.GetQuantity();
             double markPrice = 0;
             if (pTrade.Security != null)
             {
@@ -54,7 +54,7 @@ namespace IxroLio.Strategy.Controls.Basket
                         row.Cells[column].Value = pTrade.Security == null ? string.Empty : pTrade.Security.Name;
                         break;
                     case ColumnId.Color:
-                        row.Cells[column].Value = pTrade.Security == null ? Color.Empty : pTrade.Security.Color;
+                        row.Cells[column].Value = pTrade.Security == null ? Color.Empty : pTrade.Security.LegColor;
                         break;
                     case ColumnId.Quantity:
                         // The strategy summary row keeps whatever quantity and user price it

@@ -48,7 +48,7 @@ namespace IxroLio.Strategy.Controls.Basket
                     continue;
 
                 // Skip securities without position.
-                if (Math.Abs((sec as Security).GetExposureTotal()) < double.Epsilon)
+                if (Math.Abs((sec as Security).Quantity) < double.Epsilon)
                     continue;
 
                 // Avoid underlying or not options.
@@ -86,7 +86,7 @@ namespace IxroLio.Strategy.Controls.Basket
                         continue;
 
                     // Skip securities without position.
-                    if (Math.Abs((tagName as Security).GetExposureTotal()) < double.Epsilon)
+                    if (Math.Abs((tagName as Security).Quantity) < double.Epsilon)
                         continue;
 
                     // Avoid underlying or not options.
@@ -120,18 +120,18 @@ namespace IxroLio.Strategy.Controls.Basket
                     // here leaves the trades unused and only restores recalculation.
                     switch (context.Portfolio.GetResult())
                     {
-                        case SecuritySelectionForm.FlattenState.Execute:
+                        case SecuritySelectionForm.FlattenState.Separately:
                             CheckTrades(context.Trades, out var hasFailed);
                             // The error dialog is shown once, whatever the number of failed
                             // trades.
                             if (hasFailed)
                                 beeUI.beeDialogs.ShowTaskError(IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText20(), IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText19(), true);
                             break;
-                        case SecuritySelectionForm.FlattenState.Flattened:
+                        case SecuritySelectionForm.FlattenState.Simultaneously:
                             NotifyFlattened(context.Trades);
                             calcSecurities.Invoke();
                             break;
-                        case SecuritySelectionForm.FlattenState.BrokerAccounts:
+                        case SecuritySelectionForm.FlattenState.Combo:
                             CheckTradeBrokerAccounts(context.Trades);
                             calcSecurities.Invoke();
                             break;
@@ -169,9 +169,9 @@ namespace IxroLio.Strategy.Controls.Basket
                 if (!StrategySettingsForm.ExecuteTradeAction(row, ')', 62))
                     continue;
 
-                beeGeneral.Logger.Write(ctlBasket.CONSIDER_NO_GREEK_TEXT,
+                zalneBex.Logger.Iceberg.InfoFormat(ctlBasket.CONSIDER_NO_GREEK_TEXT,
                     row.ToString(),
-                    StrategySettings.GetSettingsId(row).ToString());
+                    row.ObjectID.ToString());
             }
 
             // The strategy must be recalculated after the trades were processed.
@@ -203,9 +203,9 @@ namespace IxroLio.Strategy.Controls.Basket
                     continue;
 
                 hasFailed = true;
-                beeGeneral.Logger.Write(ctlBasket.THIS_SECURITY_TEXT,
+                zalneBex.Logger.Iceberg.InfoFormat(ctlBasket.THIS_SECURITY_TEXT,
                     trade.ToString(),
-                    StrategySettings.GetSettingsId(trade).ToString());
+                    trade.ObjectID.ToString());
             }
 
             // If any trade was processed, the strategy must be recalculated.

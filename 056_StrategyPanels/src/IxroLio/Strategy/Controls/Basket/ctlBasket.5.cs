@@ -161,7 +161,7 @@ namespace IxroLio.Strategy.Controls.Basket
 
                     if (trade.IsComplete())
                     {
-                        var book = trade.Tag as frmBook;
+                        var book = trade.Tag as FrmBaseDOM;
 
                         if (book != null)
                         {

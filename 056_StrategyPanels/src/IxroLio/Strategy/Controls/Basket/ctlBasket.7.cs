@@ -15,14 +15,14 @@ namespace IxroLio.Strategy.Controls.Basket
                 return;
             if (e.Command == contextCommand)
             {
-                trade.RequestPriceType = DataFeed.TradeLimitPrice.Mid;
+                trade.SetPriceType(DataFeed.TradeLimitPrice.Mid);
                 global::StrategyPanels.FuturesOptionsWarningForm.SetTradeValues(trade, 0.0, 559, 513);
             }
             else
             {
                 // Any command other than contextCommand switches the trade to a manual limit
                 // price, seeded from the security's mid price when the security can be found.
-                trade.RequestPriceType = DataFeed.TradeLimitPrice.USER_DEFINED_PRICE;
+                trade.SetPriceType(DataFeed.TradeLimitPrice.USER_DEFINED_PRICE);
                 if (IxroLio.Strategy.Resources.ctlBasket.GetSecurityFromTrade(trade, 'ϓ', 'Ͽ') != null)
                     trade.SetRequestPrice(IxroLio.Strategy.Resources.ctlBasket.GetSecurityFromTrade(trade, 'è', 'Ä').GetLimitPrice(DataFeed.TradeLimitPrice.Mid, 0.0, trade.RequestQuantity));
             }
