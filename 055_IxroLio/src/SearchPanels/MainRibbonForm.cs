@@ -929,7 +929,7 @@ namespace SearchPanels
 		private static void OpenWebsite(object sender, EventArgs e)
 		{
 			// Italian gets its own link, and every other language uses the default one.
-			if (AutoBriefPanel2.GetCurrentLanguage('Ŋ', 367) != LanguageSettings.Language.Italian)
+			if (AutoBriefPanel2.GetCurrentLanguage('Ŋ', 367) != LanguageSettings.Language.Italiano)
 				Process.Start(CtlDesigner.DecodeStringTable(0L, typeof(StrategyEditorControl2.ColumnTagSource), 192676950, 5));
 			else
 				Process.Start(StrategyPanel.LookupDecodedString(620197024, 13, 7));
@@ -947,7 +947,7 @@ namespace SearchPanels
 
 		private static void OpenUserGuide(object sender, EventArgs e)
 		{
-			if (AutoBriefPanel2.GetCurrentLanguage('Ɂ', 612) != LanguageSettings.Language.Italian)
+			if (AutoBriefPanel2.GetCurrentLanguage('Ɂ', 612) != LanguageSettings.Language.Italiano)
 				Process.Start(TableLayoutHelper.DecodeString(null, 1911053092, 6));
 			else
 				Process.Start(CtlCollectionEditor.ResolveText(typeof(SearchWizardPanel), 2121842766, null, 3));
@@ -990,7 +990,7 @@ namespace SearchPanels
 			public RibbonTabItem Tab;
 		}
 
-		private sealed class StrategyBinder
+		internal sealed class StrategyBinder
 		{
 			public MainRibbonForm OwnerForm;
 			public StrategyEditorControl2 Strategy;
@@ -1006,7 +1006,7 @@ namespace SearchPanels
 			}
 		}
 
-		private sealed class TabStrategyBinder
+		internal sealed class TabStrategyBinder
 		{
 			public MainRibbonForm OwnerForm;
 			public StrategyEditorControl2 Strategy;

@@ -82,7 +82,7 @@ namespace IxroLio.Search.UI.DesignControls
             }
         }
 
-        private sealed class PageDownloader
+        internal sealed class PageDownloader
         {
             public List<string> urls;
 

@@ -243,8 +243,7 @@ namespace SearchPanels
     }
 }
 
-// Classes the decoders take as key types (typeof) only. One is declared with a body in a left-out file (MainRibbonForm.cs:
-// StrategyBinder): the empty one here goes when that file comes in. The others are in no file.
+// Classes the decoders take as key types (typeof) only; no file holds them.
 namespace SearchPanels
 {
     internal partial class StrategyEditorControl2
@@ -261,11 +260,6 @@ namespace SearchPanels
     internal sealed partial class SearchResultSortControl
     {
         internal sealed class EditItemClosure { }
-    }
-
-    internal sealed partial class MainRibbonForm
-    {
-        internal sealed class StrategyBinder { }
     }
 
     internal sealed partial class StrategyEditorControl

@@ -47,7 +47,7 @@ namespace IxroLio.Search.UI.DesignControls
             ((DevComponents.DotNetBar.BaseItem)item).Tooltip = (string)(object)tooltip;
         }
 
-        private sealed class SelectionMatcher
+        internal sealed class SelectionMatcher
         {
             /// <summary>
             /// Must be assigned before Matches is called, since it is passed straight to

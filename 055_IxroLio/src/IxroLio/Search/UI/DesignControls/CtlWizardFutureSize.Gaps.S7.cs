@@ -22,13 +22,3 @@ namespace IxroLio.Search.UI.DesignControls
         }
     }
 }
-
-namespace IxroLio.Search.UI.SimpleDesign
-{
-    public partial class FormSimpleTemplateSelection
-    {
-        // A key type (typeof) of the decoders here; its own declaration, with a body, is private in
-        // FormSimpleTemplateSelection.8.cs (left out): this empty one goes when that file comes in (its own then internal).
-        internal sealed class EventForwarder { }
-    }
-}

@@ -142,7 +142,7 @@ namespace IxroLio.Search.UI.SimpleDesign {
             }
         }
 
-        private sealed class PropertyValueReader {
+        internal sealed class PropertyValueReader {
             public galdaLio.Strategies.StrategyContext.Properties Key;
 
             /// <summary>

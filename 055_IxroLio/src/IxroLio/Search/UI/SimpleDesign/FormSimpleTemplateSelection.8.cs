@@ -94,7 +94,7 @@ namespace IxroLio.Search.UI.SimpleDesign
         /// Captures the preview range so UpdatePreview can run later, for example through Invoke,
         /// with the values as they were when queued.
         /// </summary>
-        private sealed class PreviewClosure
+        internal sealed class PreviewClosure
         {
             public FormSimpleTemplateSelection Owner;
             public DateTime StartDate;
@@ -133,7 +133,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             }
         }
 
-        private sealed class ImageHolder
+        internal sealed class ImageHolder
         {
             public Image Image;
 

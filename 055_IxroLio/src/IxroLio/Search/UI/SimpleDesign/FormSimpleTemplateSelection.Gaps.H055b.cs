@@ -102,11 +102,6 @@ namespace SearchPanels
         internal sealed class ColumnId { }
     }
 
-    internal sealed partial class MainRibbonForm
-    {
-        internal sealed class DockContainerKind { }
-    }
-
     internal sealed partial class LegEditorControl3
     {
         internal sealed class LegEditorHost { }

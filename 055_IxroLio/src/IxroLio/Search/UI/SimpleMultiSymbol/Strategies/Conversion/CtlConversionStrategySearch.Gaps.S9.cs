@@ -304,18 +304,10 @@ namespace IxroLio.Search.UI.Properties
     }
 }
 
-// Classes the decoders take as key types (typeof) only. Some are declared with bodies in left-out files (MainRibbonForm.cs:
-// ButtonSetRef, TabItemRef, TabStrategyBinder; LegEditorControl3.5.cs: ActionInvoker; FormSimpleTemplateSelection.8.cs:
-// ChainDisplay): each empty one here goes when its file comes in. The others are in no file.
+// Classes the decoders take as key types (typeof) only. One is declared with a body in a left-out file (LegEditorControl3.5.cs:
+// ActionInvoker): that empty one goes when its file comes in. The others are in no file.
 namespace SearchPanels
 {
-    internal sealed partial class MainRibbonForm
-    {
-        internal sealed class ButtonSetRef { }
-        internal sealed class TabItemRef { }
-        internal sealed class TabStrategyBinder { }
-    }
-
     internal sealed partial class StrategyEditorControl
     {
         internal sealed class StrategyTabState { }
@@ -341,11 +333,6 @@ namespace SearchPanels
 
 namespace IxroLio.Search.UI.SimpleDesign
 {
-    public partial class FormSimpleTemplateSelection
-    {
-        internal sealed class ChainDisplay { }
-    }
-
     public partial class CtlSimpleResultsList
     {
         internal sealed partial class ResultItem
