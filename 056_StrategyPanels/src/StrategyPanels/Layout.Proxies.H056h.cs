@@ -38,7 +38,7 @@ namespace IxroLio.Strategy.Forms.Securities
 
 namespace IxroLio.Strategy.Forms.Strategy
 {
-    internal static partial class FrmAccountMismatch
+    internal partial class FrmAccountMismatch
     {
         internal static zalneBex.Logger GetLogger(char key1, int key2)
         {

@@ -47,7 +47,7 @@ namespace IxroLio.Strategy.Resources.Forms
 
 namespace IxroLio.Strategy.Forms.Strategy
 {
-    internal static partial class FrmAccountMismatch
+    internal partial class FrmAccountMismatch
     {
         internal static void SetProfitLossMode<T0>(T0 context, ProfitLossPrice mode, int key1, int key2) where T0 : StrategyContext
         {

@@ -325,8 +325,8 @@ namespace IxroLio.Strategy.Controls
         /// </summary>
         public void ShowProperties()
         {
-            // Only the null check decides this, so once settingsForm is set, later calls never
-            // build a second dialog.
+            // Only the null check decides this: while the dialog is open, later calls build no
+            // second one.
             if (this.settingsForm != null) {
                 this.settingsForm.BringToFront();
                 return;
@@ -336,17 +336,17 @@ namespace IxroLio.Strategy.Controls
 
 
             settingsForm = new IxroLio.Strategy.Forms.Settings.frmStrategySettings(strategy);
-            // Submitting in the dialog runs the same path as this control's own submit button.
+            // Submitting in the dialog tells this control's listeners that the settings changed.
             settingsForm.OnSubmit += delegate
             {
-                btnSubmit_Click(this, default);
+                OnSettingsChanged(this, default);
             };
 
-            // Closing the dialog reloads the control with LoadAll, whatever the outcome, so edits
-            // made through the dialog show up here.
+            // Closing the dialog, whatever the outcome, clears settingsForm, so the next call builds a
+            // new dialog.
             settingsForm.FormClosing += (object e, FormClosingEventArgs m) =>
             {
-                LoadAll();
+                OnStrategySettingsClosing(e, m);
             };
             settingsForm.Show();
 

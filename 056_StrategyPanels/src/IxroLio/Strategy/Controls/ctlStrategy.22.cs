@@ -102,8 +102,8 @@ public partial class ctlStrategy : AbstractPartControl
 
     private void OpenSettingsForm()
     {
-        portfolioForm.ParentHost = new StrategySettingsForm(Strategy);
-        // The handler is created once and cached in a static field, so every settings form
+        portfolioForm.ParentHost = new IxroLio.Strategy.Forms.Basket.frmPendingOrdersWarning(Strategy);
+        // The handler is created once and cached in a static field, so every warning form
         // subscribes the same delegate instance.
         portfolioForm.ParentHost.SettingsChanged += DelegateCache.SettingsChangedHandler ?? (DelegateCache.SettingsChangedHandler = new EventHandler<StrategySettingsForm.SettingsChangedArgs>(DelegateCache.ExpirySelector.OnSettingsChanged));
         portfolioForm.ParentHost.Disposed += new EventHandler(OnSettingsFormDisposed);

@@ -51,7 +51,7 @@ namespace IxroLio.Strategy.Controls
                 if (!strategy.IsClosed)
                 {
                     var initializer = new StrategyInitializer();
-                    strategy.Stop();
+                    strategy.StopRealTime();
                     initializer.Strategy2 = strategy;
                     strategy = null;
 

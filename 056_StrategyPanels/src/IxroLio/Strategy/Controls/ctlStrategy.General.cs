@@ -69,10 +69,8 @@ namespace IxroLio.Strategy.Controls
         }
 
         // Take the 200 days historical volatility
-        if (this.strategy.UserDefinedMainUnderlying.LastClosingPrice.IsValidPrice())
+        if (this.strategy.UserDefinedMainUnderlying.HistoricalVolatility200.IsValidPrice())
         {
-          // This figure is admitted when the last closing price is valid. Its own value goes in
-          // unchecked.
           volatilityChoice.Add(this.strategy.UserDefinedMainUnderlying.HistoricalVolatility200);
         }
 

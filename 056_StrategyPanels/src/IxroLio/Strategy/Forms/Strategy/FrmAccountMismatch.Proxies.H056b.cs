@@ -7,7 +7,7 @@ using IxroLio.Volatility.Controls;
 
 namespace IxroLio.Strategy.Forms.Strategy
 {
-    internal static partial class FrmAccountMismatch
+    internal partial class FrmAccountMismatch
     {
         internal static int GetSkewStrikeCount(ctlVolatility view, int key1, char key2)
         {

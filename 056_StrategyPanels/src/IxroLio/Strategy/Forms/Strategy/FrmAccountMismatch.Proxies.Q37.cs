@@ -18,7 +18,7 @@ using IxroLio.Workflow.Designer;
 
 namespace IxroLio.Strategy.Forms.Strategy
 {
-    internal static partial class FrmAccountMismatch
+    internal partial class FrmAccountMismatch
     {
         internal static int GetThreadId<T0>(T0 thread, char key1, char key2) where T0 : class
         {

@@ -4,7 +4,7 @@ namespace IxroLio.Strategy.Forms.Strategy
     /// The proxy class the strategy panels (StrategyPanel, StrategyPartControl, the settings panels) call for their texts;
     /// no file holds it. Its string table is not in the source, so its decoders return no text.
     /// </summary>
-    internal static partial class FrmAccountMismatch
+    internal partial class FrmAccountMismatch
     {
         internal static string DecodeString(int id, long length, int key, int salt)
         {

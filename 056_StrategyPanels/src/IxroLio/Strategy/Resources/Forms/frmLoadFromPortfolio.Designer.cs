@@ -304,7 +304,7 @@ namespace IxroLio.Strategy.Resources.Forms {
 
 			internal bool IsClosing;
 
-            internal global::StrategyPanels.StrategySettingsForm ParentHost;
+            internal global::IxroLio.Strategy.Forms.Basket.frmPendingOrdersWarning ParentHost;
 
             internal global::IxroLio.Strategy.Forms.Basket.frmFullAutoOrderNotification OrderNotificationForm;
 
