@@ -199,7 +199,7 @@ namespace IxroLio.Search.Engine.AutoBrief2
                 // The index must load before any underlying is processed. If it fails, the whole
                 // run stops with the index error and no underlying is touched.
                 if (!UpdateDataSingleUnderlying(IndexSymbol, ctsCancel, log, true)) {
-                    Error = Loader.MarketDataLoadingIndexError;
+                    Error = Resources.Loader.MarketDataLoadingIndexError;
                     return false;
                 }
 
@@ -317,7 +317,7 @@ namespace IxroLio.Search.Engine.AutoBrief2
                     }
 
                     updater.PhaseChanged += (sender, e) =>
-                        AutoBrief2Collection.FireOnRunnerStateChanged(Extensions.EnumToString(updater.Phase), null, null, null);
+                        AutoBrief2Collection.FireOnRunnerStateChanged(calneVo.Extensions.EnumToString(updater.Phase), null, null, null);
 
                     updater.ProgressChanged += (sender, e) =>
                         AutoBrief2Collection.FireOnRunnerStateChanged(null, symbol.ToString(), updater.Progress, updater.Total);

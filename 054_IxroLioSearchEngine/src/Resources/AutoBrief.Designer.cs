@@ -10,7 +10,7 @@ namespace IxroLio.Search.Engine.Resources {
     // Pentru a adăuga sau a elimina un membru, editați fișierul .ResX, apoi rulați ResGen
     // cu opțiunea /str sau recompilați proiectul VS.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "18.0.0.0")]
-    internal sealed class AutoBrief {
+    internal sealed partial class AutoBrief {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -22,6 +22,8 @@ namespace IxroLio.Search.Engine.Resources
         internal static string OptionDaysToExpiryName => string.Empty;
         internal static string Leg_Suggested_Prefix => string.Empty;
         internal static string Saved_Snapshot_Format => string.Empty;
+        internal static string データディレクトリ => string.Empty;
+        internal static string APP_ROOT_DIRECTORY => string.Empty;
 
         internal static class Results
         {
