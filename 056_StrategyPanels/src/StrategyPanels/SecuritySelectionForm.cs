@@ -16,7 +16,7 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 
 namespace StrategyPanels
 {
-	internal sealed class SecuritySelectionForm : MetroForm
+	internal sealed partial class SecuritySelectionForm : MetroForm
 	{
 		public enum FlattenState
 		{
@@ -53,7 +53,7 @@ namespace StrategyPanels
 		{
 			zeroColor = IxroLio.Strategy.Controls.Basket.ctlBasket.GetStatusColor(437, 413);
 			negativeColor = StrategySummaryControl.GetStatusColor('ǐ', 420);
-			positiveColor = StrategyEditorControl.PickColor(390, 262);
+			positiveColor = StrategyEditorControl.PickColor();
 			handleChanges = true;
 			InitializeComponent();
 
@@ -78,12 +78,12 @@ namespace StrategyPanels
 			this.allowCombo = allowCombo;
 
 			MetroColorGeneratorParameters parameters = IxroLio.Strategy.Resources.ctlStrategy.GetMetroColorParameters(789, 768);
-			int luminance = StrategyEditorControl.GetLuminance(IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.GetCanvasColor(ref parameters, 614, 520), 686, 'ʽ');
+			int luminance = StrategyEditorControl.GetLuminance(IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.GetCanvasColor(ref parameters, 614, 520));
 			// Bright canvases (luminance above 127) get one colour set and dark ones another,
 			// replacing the colours chosen in the field setup above.
-			positiveColor = luminance > 127 ? StrategySettingsPanel.PickColor(310, 'ř') : StrategyEditorControl.PickColor(98, 226);
+			positiveColor = luminance > 127 ? StrategySettingsPanel.PickColor(310, 'ř') : StrategyEditorControl.PickColor();
 			negativeColor = luminance > 127 ? StrategySettingsPanel.PickColor(329, 'Ĺ') : StrategySummaryControl.GetStatusColor('̑', 869);
-			zeroColor = luminance > 127 ? StrategyEditorControl.PickColor(803, 860) : IxroLio.Strategy.Controls.Basket.ctlBasket.GetStatusColor(829, 789);
+			zeroColor = luminance > 127 ? StrategyEditorControl.PickColor() : IxroLio.Strategy.Controls.Basket.ctlBasket.GetStatusColor(829, 789);
 
 			superGrid.Font = Font;
 			PriceFilterDialog.ConfigureGridPanel(superGrid.PrimaryGrid, false, 976, 967);
@@ -365,7 +365,7 @@ namespace StrategyPanels
 			layoutPanel.SetColumnSpan(labelMessage, 4);
 			labelMessage.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735407, 10L, 4, 6);
 
-			StrategyPanel.ApplyControlColors(superGrid, FuturesOptionsWarningForm.PickStatusColor('ɛ', 586), 733, 686);
+			StrategyPanel.ApplyControlColors(superGrid, FuturesOptionsWarningForm.PickStatusColor(), 733, 686);
 			layoutPanel.SetColumnSpan(superGrid, 4);
 			resources.ApplyResources(superGrid, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735409, 14L, 7, 2));
 			SecurityBasketControl.SetExpandButtonType(superGrid, ExpandButtonType.NotSet, 605, 616);

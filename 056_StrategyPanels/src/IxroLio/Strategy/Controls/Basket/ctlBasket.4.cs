@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using galdaLio;
 using galdaLio.Options;
+using galdaLio.Strategies;
 using galdaLio.Trades;
 using IxroLio.UI;
 using DevComponents.DotNetBar.SuperGrid;
