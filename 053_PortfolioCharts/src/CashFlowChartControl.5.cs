@@ -29,7 +29,7 @@ namespace PortfolioCharts
         /// Holds the per-export state. Every series is keyed by date, so a date holds at most one
         /// value per dictionary.
         /// </summary>
-        private sealed class ChartExportState
+        internal sealed class ChartExportState
         {
             /// <summary>
             /// Uses concurrent dictionaries so that several threads can add samples during an
@@ -212,7 +212,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed partial class ExposureCalculator
+        internal sealed partial class ExposureCalculator
         {
             /// <summary>
             /// Plain fields that stay null until a caller assigns both of them.

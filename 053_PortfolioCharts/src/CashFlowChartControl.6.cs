@@ -17,7 +17,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class CashFlowChartControl : AbstractPartControl
     {
-        private sealed partial class ExposureCalculator
+        internal sealed partial class ExposureCalculator
         {
             /// <summary>
             /// Rebuilds the cash-flow figures for every date bucket. Entries are only ever added to

@@ -18,7 +18,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class CashFlowChartControl : AbstractPartControl
     {
-        private sealed partial class ExposureCalculator
+        internal sealed partial class ExposureCalculator
         {
             internal void OnCompleted(Task task)
             {

@@ -33,7 +33,7 @@ namespace PortfolioCharts
 		public override Security CreateSecurityFromContext(ref StrategyContext context, ref Underlying underlying, ref OptionLegModel leg)
 		{
 			// The stock needs a live context because it is added to that context at the end.
-			if (context == null || Simulation.IsContextDisposed(context, 473, 406) || leg == null)
+			if (context == null || IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.IsContextDisposed(context, 473, 406) || leg == null)
 			{
 				return null;
 			}
@@ -94,12 +94,12 @@ namespace PortfolioCharts
 			}
 
 			string text = CorrelationPartControl.ResolveText(1, null, 8, 659709741);
-			if (HedgeSettingsPanel.GetPriceDecimalDigits<Security>(underlying, 185, 237) > 0)
+			if (PortfolioGridControl.GetPriceDecimals<Security>(underlying, 185, 237) > 0)
 			{
 				// Adds a decimal separator and one more '#' than the underlying's price digits, so
 				// with 2 digits the strike pattern gets "###" and can show one extra decimal
 				// place.
-				text = HedgeSettingsPanel2.ConcatStrings<string, string, string>(text, PortfolioRecord.DecodeString(null, 4, 491053167, '\u0084'), new string('#', HedgeSettingsPanel.GetPriceDecimalDigits<Security>(underlying, 326, 274) + 1), 'ŏ', 300);
+				text = HedgeSettingsPanel2.ConcatStrings<string, string, string>(text, PortfolioRecord.DecodeString(null, 4, 491053167, '\u0084'), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 326, 274) + 1), 'ŏ', 300);
 			}
 
 			Option optionPosition = null;

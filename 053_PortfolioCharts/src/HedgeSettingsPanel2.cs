@@ -93,7 +93,7 @@ namespace PortfolioCharts
 
             // Only a PortfolioViewBreakDownSettings instance is loaded. If it is absent or of
             // another type, every picker keeps its current colour.
-            if (settings.BreakDownSettings is PortfolioViewBreakDownSettings x)
+            if (settings.BreakDownChart is PortfolioViewBreakDownSettings x)
             {
                 // The five dw buttons are filled through helper accessors, each with its own
                 // argument pair. Their counterparts in ApplySettings must target the same stored
@@ -139,7 +139,7 @@ namespace PortfolioCharts
 
             // This mirrors UpdatePortfolio field for field. A picker added on one side must be
             // added on the other.
-            if (settings.BreakDownSettings is PortfolioViewBreakDownSettings box)
+            if (settings.BreakDownChart is PortfolioViewBreakDownSettings box)
             {
                 // Each setter here is the write-side twin of a getter at the matching position in
                 // UpdatePortfolio. Keep their order and pairing aligned.

@@ -73,7 +73,7 @@ namespace PortfolioCharts
             GallalorImport.SetDialogResult<Form>(this, DialogResult.None, 'Ě', 382);
             // The caption and the edit box both show the trimmed name. Leading and trailing spaces
             // are dropped before the user edits.
-            captionLabel.Text = string.Format(FormRenameStrategy.GetCaption(), name.Trim());
+            captionLabel.Text = string.Format(FormRenameStrategy.RenameStrategyText, name.Trim());
             nameTextBox.Text = name.Trim();
             nameTextBox.KeyUp += new KeyEventHandler(NameTextBox_KeyUp);
         }
@@ -142,10 +142,10 @@ namespace PortfolioCharts
             GallalorImportPhysical.AddStyle(HistoryChartForm.GetColumnStyles<TableLayoutPanel>(layout.Table, 321, 330), new ColumnStyle(SizeType.Percent, 100f), 749, 'ˈ');
             GallalorImportPhysical.AddStyle(HistoryChartForm.GetColumnStyles<TableLayoutPanel>(layout.Table, 533, 542), new ColumnStyle(SizeType.Absolute, 100f), 344, 'Ž');
             GallalorImportPhysical.AddStyle(HistoryChartForm.GetColumnStyles<TableLayoutPanel>(layout.Table, 611, 616), new ColumnStyle(SizeType.Absolute, 100f), 347, 'ž');
-            ChartPartControl.AddControlToLayout(PortfolioSettingsControl2.GetTableControls<TableLayoutPanel>(layout.Table, 'ϓ', 983), captionLabel, 0, 0, 'ʶ', 744);
-            ChartPartControl.AddControlToLayout(PortfolioSettingsControl2.GetTableControls<TableLayoutPanel>(layout.Table, 'ː', 724), nameTextBox, 0, 1, 'ɔ', 522);
-            ChartPartControl.AddControlToLayout(PortfolioSettingsControl2.GetTableControls<TableLayoutPanel>(layout.Table, 'u', 113), layout.OkButton, 1, 2, 'Ɛ', 462);
-            ChartPartControl.AddControlToLayout(PortfolioSettingsControl2.GetTableControls<TableLayoutPanel>(layout.Table, 'ȹ', 573), cancelButton, 2, 2, 'T', 10);
+            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.Table, 'ϓ', 983), captionLabel, 0, 0, 'ʶ', 744);
+            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.Table, 'ː', 724), nameTextBox, 0, 1, 'ɔ', 522);
+            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.Table, 'u', 113), layout.OkButton, 1, 2, 'Ɛ', 462);
+            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.Table, 'ȹ', 573), cancelButton, 2, 2, 'T', 10);
             BackgroundHelpers.SetDock<Control>(layout.Table, DockStyle.Fill, 937, 'Λ');
             HedgeSettingsForm.SetControlLocation<Control>(layout.Table, new Point(0, 0), 25, 31);
             ControlHelper2.SetName(layout.Table, PortfolioTabView2.LookupString(1879564150, typeof(PortfolioSettingsControl), 2, 'm'), 'ɇ', 'ȼ');
@@ -165,7 +165,7 @@ namespace PortfolioCharts
             ContextResolver.SetTabIndex<Control>(captionLabel, 0, 203, 248);
             ControlHelper2.SetText(captionLabel, TextBuilder.GetString(8, 14L, 0, 1133358864), 710, 'ʘ');
             ctlCommitmentPieChart.SetTextAlign(captionLabel, ContentAlignment.MiddleCenter, 376, 'œ');
-            CashFlowSettingsControl.SetBackColor<Control>(nameTextBox, PortfolioColorPanel.PickColor('Α', 'ϵ'), 'Ƙ', 'ƨ');
+            ctlCashFlowByExpiryHistogram.SetBackColor<Control>(nameTextBox, PortfolioColorPanel.PickColor('Α', 'ϵ'), 'Ƙ', 'ƨ');
             frmHedgeSettings.SetStyleClass(PortfolioGridControl.GetTextBoxBorderStyle(nameTextBox, 932, 956), TextBuilder.GetString(8, 14L, 9, 1133357212), 72, 16);
             PortfolioSettingsControl2.SetCornerType(PortfolioGridControl.GetTextBoxBorderStyle(nameTextBox, 900, 924), eCornerType.Square, 393, 'ƛ');
             BloombergSecurityImporter.ApplyColumnSpan(layout.Table, nameTextBox, 3, 715, 665);

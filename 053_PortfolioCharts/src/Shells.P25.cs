@@ -480,7 +480,7 @@ namespace PortfolioCharts
         /// <summary>The grid host StrategyPartControl keeps.</summary>
         internal sealed class PayoffViewControls
         {
-            internal DevComponents.DotNetBar.SuperGrid.SuperGridControl ResultGrid;
+            internal beeUI.beeSuperGrid ResultGrid;
             internal beeUI.beeSuperGrid strategyGrid;
             internal ToolStripMenuItem clearGridMenuItem;
             internal ToolStripMenuItem clearMenuItem;

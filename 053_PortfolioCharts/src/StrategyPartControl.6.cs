@@ -92,7 +92,7 @@ namespace PortfolioCharts
           orderedColumns = new SortedDictionary<int, Tuple<StrategyContext.Properties, string>>();
 
       //Collects the visible columns by display index.
-          foreach (GridColumn column in IxroLio.Portfolio.Resources.Controls.Simulation.GetColumns<GridPanel>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 283, 347), 719, '\u02B2'))
+          foreach (GridColumn column in IxroLio.Portfolio.Resources.Controls.Simulation.GetColumns<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(gridHost.ResultGrid, 283, 347), 719, '\u02B2'))
           {
             GenericColumnTag tag = PortfolioHistoryControl.GetTag<GridElement>(column, 'b', 3) as GenericColumnTag;
             if (tag == null)  continue;
@@ -140,7 +140,7 @@ namespace PortfolioCharts
           int displayIndex = 0;
 
       //Hides the strategy columns, counts the fixed ones.
-          foreach (GridColumn column in IxroLio.Portfolio.Resources.Controls.Simulation.GetColumns<GridPanel>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 146, 210), 453, '\u01B8'))
+          foreach (GridColumn column in IxroLio.Portfolio.Resources.Controls.Simulation.GetColumns<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(gridHost.ResultGrid, 146, 210), 453, '\u01B8'))
           {
             GenericColumnTag tag = PortfolioHistoryControl.GetTag<GridElement>(column, '\u0371', 784) as GenericColumnTag;
 
@@ -152,7 +152,7 @@ namespace PortfolioCharts
             }
             else
             {
-              IxroLio.Portfolio.Resources.Import.SetVisible<GridElement>(column, false, '\u0358', 846);
+              IxroLio.Portfolio.Resources.Import.ApplyVisibility<GridElement>(column, false, '\u0358', 846);
             }
           }
 
@@ -166,13 +166,13 @@ namespace PortfolioCharts
             // index.
             if (!PortfolioHistoryControl.IsColumnFrozen<GridColumn>(column, 321, 287))
             {
-              IxroLio.Portfolio.Resources.Import.SetVisible<GridElement>(column, true, '\u0101', 279);
+              IxroLio.Portfolio.Resources.Import.ApplyVisibility<GridElement>(column, true, '\u0101', 279);
               ImportHelper.SetDisplayIndex<GridColumn>(column, displayIndex++, 611, 531);
             }
           }
 
       //Moves the hidden columns to the end.
-          foreach (GridColumn column in IxroLio.Portfolio.Resources.Controls.Simulation.GetColumns<GridPanel>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 881, 817), 81, ','))
+          foreach (GridColumn column in IxroLio.Portfolio.Resources.Controls.Simulation.GetColumns<GridPanel>(ColorSettingsControl.GetPrimaryGridPanel<SuperGridControl>(gridHost.ResultGrid, 881, 817), 81, ','))
           {
             if (!HedgeSettingsPanel2.IsVisible<GridElement>(column, 252, 151))
             {

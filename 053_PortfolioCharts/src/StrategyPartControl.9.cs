@@ -95,7 +95,7 @@ namespace PortfolioCharts
                             // cell still receives its value.
                             if (!data.PropertiesCurrencies.TryGetValue(property, out currency))
                                 currency = string.Empty;
-                            currencyCell.Currency = currency;
+                            currencyCell.CurrencySymbol = currency;
                             currencyCell.Value = value;
                             continue;
                         }

@@ -786,6 +786,12 @@ namespace galdaLio.Strategies
             SharesValue = 255,
             ContractsValue = 256,
             STR_ANALYSIS_27 = 257,
+            // 053's StrategyPartControl.6/.9: the strategies grid's fixed head columns (the row's id, its parent
+            // row and the shown name), which it keeps first in every column layout (H053j). No file gives them a
+            // getter in PropertiesMap.
+            ID = 258,
+            Parent = 259,
+            DISPLAY_NAME = 260,
         }
     }
 }

@@ -61,7 +61,7 @@ namespace SymbolGrid
 						{
 							// Stores the new connection on the entry, so a later Disconnect entry
 							// must carry that same FeedBridge as its target.
-							entry.Target = new FeedBridge(CollectionChecks.ႨႠ<string, string>(entry.Message, ValueTriple.GetUserDataPath(746, 701), 352, 369), entry.Category);
+							entry.Target = new FeedBridge(CollectionChecks.ႨႠ<string, object>(entry.Message, ValueTriple.GetUserDataPath(746, 701), 352, 369), entry.Category);
 						}
 					}
 					else if (level == LogLevel.Disconnect)

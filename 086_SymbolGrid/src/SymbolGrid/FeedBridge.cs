@@ -182,7 +182,7 @@ namespace SymbolGrid
 				try
 				{
 					// Connect failures are swallowed here and handled below by checking Connected.
-					this.Data.Ⴈ.Connect(SymbolSelectionDialog.GetCachedString(911227709, 11L, 3, 14), 5333);
+					this.Data.Ⴈ.Connect(Host, 5333);
 				}
 				catch
 				{
@@ -190,20 +190,20 @@ namespace SymbolGrid
 
 				if (!this.Data.Ⴈ.Connected)
 				{
-					// IsReady turns true on failure too, so a waiter is released whether or not
-					// the subscription was queued.
+					// A failed connect is reported to the queue and the listeners (as FeedSession.Connect does).
 					IsReady.Value = true;
 					this.Data.Ⴈ.Close();
 					this.Data.Ⴈ.Dispose();
 					this.Data.Ⴈ = null;
+					string message = Obbeno.Resources.Obbeno.Ⴄ(2128345945, 2, '\u001D', 5) + this.Data.Ⴍ;
+					OutgoingMessages.Enqueue(message);
+					MessageCallback?.Invoke(this, message);
 					return;
 				}
 
-				// Only a connected session queues its subscription message, and listeners receive
-				// the same text that was queued.
-				string message = Obbeno.Resources.Obbeno.Ⴄ(2128345945, 2, '\u001D', 5) + this.Data.Ⴍ;
-				OutgoingMessages.Enqueue(message);
-				MessageCallback?.Invoke(this, message);
+				// A connected bridge reads its lines and sends its request first, in ASCII (as FeedSession.Connect).
+				this.Data.Reader = new ControlHelpers();
+				this.Data.Ⴈ.Send(System.Text.Encoding.ASCII.GetBytes(this.Data.Ⴍ));
 			}
 			catch (Exception ex)
 			{

@@ -49,7 +49,7 @@ namespace SymbolGrid
         internal static object SplitText(string text, char[] separators, StringSplitOptions options, int key1, char key2) => text.Split(separators, options);
     }
 
-    internal static class DelegateHelper
+    internal static partial class DelegateHelper
     {
         internal static string GetString(int key1, int key2, int index, int salt) => string.Empty;
 
@@ -172,13 +172,13 @@ namespace SymbolGrid
 
     internal sealed partial class FeedBridge
     {
-        internal sealed class SelectionHolder { }
+        internal sealed partial class SelectionHolder { }
     }
 
     internal sealed class ValueFormat { }
 }
 
-internal static class Bootstrap
+internal static partial class Bootstrap
 {
     internal sealed class Loader { }
 

@@ -1,0 +1,11 @@
+namespace PortfolioCharts
+{
+    // Written for ctlIxroLioPortfolio's closure (H053j): a nested type HedgeSettingsPanel2 hands a decoder as key (no
+    // text: its table is not in the source), which no file holds.
+    internal sealed partial class ChartPointRangeForm
+    {
+        internal sealed class SortKeyCache
+        {
+        }
+    }
+}
