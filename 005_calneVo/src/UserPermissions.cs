@@ -142,6 +142,8 @@ namespace calneVo
         AccessToCurrency = 1134,
         // H056o: their codes are not in the source: numbers no licence grants, so 056's ctlStrategy keeps its evaluator tab and hides its diagnostic (summary) tab
         HideStrategyEvaluator = 1135,
-        UsabilityStrategyDiagnostic = 1136
+        UsabilityStrategyDiagnostic = 1136,
+        // H079c: its code is not in the source: a number no licence grants, so the OblaRel feed's (079) broker trading check refuses
+        BrokerTrading = 1137
     }
 }

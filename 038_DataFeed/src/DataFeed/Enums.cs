@@ -167,7 +167,13 @@ namespace DataFeed {
 		Close,
 		Hold,
 		// the side 056's basket (ctlBasket.5) reads an order's side as when it gives none (H056n)
-		UNDEFINED
+		UNDEFINED,
+		// Sides the OblaRel feed (079) sends and its market order panel offers (H079c)
+		BuyPayUp,
+		SellPayUp,
+		CheckAccData,
+		Etf_Sell,
+		Sell_ShortExampted
 	} 
 
     public enum StrategyEngineType

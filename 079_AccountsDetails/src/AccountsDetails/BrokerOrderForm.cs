@@ -22,7 +22,7 @@ namespace AccountsDetails
 			{
 				if (!(item is NamedEntry entry))
 					continue;
-				if (entry.Key != orderParameters.ZenvirelMifidAutoRouting)
+				if (entry.Key != orderParameters.ZenvirelBondAccountID)
 					continue;
 				bondAccountCombo.SelectedItem = item;
 				break;
@@ -32,7 +32,7 @@ namespace AccountsDetails
 			{
 				if (!(item is NamedEntry entry))
 					continue;
-				if (entry.Key != orderParameters.ZenvirelMifidTradingHalts)
+				if (entry.Key != orderParameters.ZenvirelDossierID)
 					continue;
 				dossierCombo.SelectedItem = item;
 				break;
@@ -42,7 +42,7 @@ namespace AccountsDetails
 			{
 				if (!(item is NamedEntry entry))
 					continue;
-				if (entry.Key != orderParameters.ZenvirelMifidSSExemption)
+				if (entry.Key != orderParameters.ZenvirelCashAccountID)
 					continue;
 				cashAccountCombo.SelectedItem = item;
 				break;
@@ -50,15 +50,15 @@ namespace AccountsDetails
 
 			// An empty stored waiver leaves the combo's current selection untouched instead of
 			// searching for an empty key.
-			if (!string.IsNullOrEmpty(orderParameters.ZenvirelMifidWaiver1))
+			if (!string.IsNullOrEmpty(orderParameters.ZenvirelDerivateAccountID))
 			{
-				foreach (var item in resourceHolder.WaiverCombo.Items)
+				foreach (var item in resourceHolder.DerivateAccountCombo.Items)
 				{
 					if (!(item is NamedEntry entry))
 						continue;
-					if (entry.Key != orderParameters.ZenvirelMifidWaiver1)
+					if (entry.Key != orderParameters.ZenvirelDerivateAccountID)
 						continue;
-					resourceHolder.WaiverCombo.SelectedItem = item;
+					resourceHolder.DerivateAccountCombo.SelectedItem = item;
 					break;
 				}
 			}

@@ -15,7 +15,7 @@ using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace AccountsDetails
 {
-    static class SymbolCache
+    static partial class SymbolCache
     {
         #region Properties
 

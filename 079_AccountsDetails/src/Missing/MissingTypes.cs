@@ -22,7 +22,6 @@ namespace OblaRel.Properties
             internal DevComponents.DotNetBar.SuperTabItem SymbolsTab;
             internal DevComponents.DotNetBar.SuperTabControl OrderTabs;
             internal DevComponents.DotNetBar.Controls.ComboBoxEx DerivateAccountCombo;
-            internal DevComponents.DotNetBar.Controls.ComboBoxEx WaiverCombo;
         }
 
         internal sealed class ResourceSettings

@@ -192,9 +192,20 @@ namespace AccountsDetails
 
     internal sealed partial class LoginPanel
     {
+        /// <summary>
+        /// (keyA XOR keyB) 50: the file exists (the import's and the grid's file paths), else the text is
+        /// null or empty (49 at every other call).
+        /// </summary>
         internal static bool HasValueOrFile<T0>(string value, char keyA, char keyB)
         {
+            if ((keyA ^ keyB) == 50)
+                return System.IO.File.Exists(value);
             return string.IsNullOrEmpty(value);
+        }
+
+        internal static bool HasValueOrFile(string value, char keyA, char keyB)
+        {
+            return HasValueOrFile<string>(value, keyA, keyB);
         }
 
         internal static double GetFieldAsDouble(Field field, int keyA, int keyB)

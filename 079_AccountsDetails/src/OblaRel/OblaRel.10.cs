@@ -98,7 +98,7 @@ public partial class OblaRel : DataFeed.IDataFeed {
 		return new AccountsDetails.ChartMarketOrderPanel(this);
 	}
  	public DataFeed.ChartOrderParameters GetChartOrderParametersControl() {
-		return new AccountsDetails.ChartOrderPanel(this);
+		return new DataImport.ChartOrderPanel(this);
 	}
  	public DataFeed.StrategyOrderParameters GetStrategyOrderParametersControl() {
 		return new AccountsDetails.StrategyParametersForm(this);

@@ -168,14 +168,14 @@ namespace OblaRel
                 // while listeners are not being notified.
                 lastUpdate.Value = DateTime.Now;
 
-                if (MarketDataState.UpdatesEnabled.Value == false)
+                if (orderCache.IsRunning.Value == false)
                     return;
 
                 // The delegate is copied to a local before the null check, so an unsubscribe that
                 // happens between the check and the call cannot make the call run on null.
                 // Listeners receive the cached MarketDepth instance itself, the same object that
                 // later messages go on to modify.
-                UpdateMarketDepthHandler handler = MarketDataState.DoUpdateMarketDepth;
+                UpdateMarketDepthHandler handler = orderCache.MarketDepthCallback;
                 if (handler != null)
                     handler(md);
             }

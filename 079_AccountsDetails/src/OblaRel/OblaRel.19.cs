@@ -273,19 +273,18 @@ namespace OblaRel
             // Features must be assigned before Config below reads it. If the two statements were
             // swapped, Config would capture the enum's default of zero, and no capability would be
             // advertised through it.
-            Features = DatafeedFeatures.INTERFACE_VALID
-            | DatafeedFeatures.SYMBOLS_VALID
-            | DatafeedFeatures.PUSH_MARKET_DATA_VALID
-            | DatafeedFeatures.HISTORY_DATA_VALID
-            | DatafeedFeatures.LOGIN_VALID
-            | DatafeedFeatures.ACCOUNTS_VALID
-            | DatafeedFeatures.BROKER_INFO_VALID
-            | DatafeedFeatures.QUOTE_SOURCES_STATUS_VALID;
+            Features = DatafeedFeatures.DisplayControl
+            | DatafeedFeatures.SymbolLookup
+            | DatafeedFeatures.Realtime
+            | DatafeedFeatures.HistoricalData
+            | DatafeedFeatures.Login
+            | DatafeedFeatures.AccountDetails
+            | DatafeedFeatures.Trade;
 
             // Config carries the same Features value, so both report the same capabilities.
             // History requests default to 250 bars, with at most 4 running in parallel and a
             // timeout value of 60000.
-            Config = new DataFeedConfig
+            config = new DataFeedConfig
             {
                 Features = Features,
                 HistoryDefaultBarsCount = 250,

@@ -10,6 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using OblaRel.Resources;
 using System.Globalization;
+using Strings = OblaRel.Properties.Resources;
 
 namespace OblaRel
 {
@@ -37,13 +38,13 @@ namespace OblaRel
                         if (_symbol.Value.Subscription != null)
                             _symbol.Value.Subscription.Unsubscribe();
 
-                if (feedSubscription != null)
-                    feedSubscription.Unsubscribe();
+                if (ordersSubscription != null)
+                    ordersSubscription.Unsubscribe();
 
                 if (orderCache.ActiveSubscription != null)
                     orderCache.ActiveSubscription.Unsubscribe();
                 orderCache.ActiveSubscription = null;
-                feedSubscription = null;
+                ordersSubscription = null;
 
                 if (orderCache.Queue != null)
                 {

@@ -36,7 +36,7 @@ namespace OblaRel
 				{
 					// Iterates over a snapshot copy so changes to the shared open-positions cache
 					// during the loop cannot break enumeration.
-					foreach (KeyValuePair<string, Tuple<SymbolSelection, OpenPosition>> pair in new Dictionary<string, Tuple<SymbolSelection, OpenPosition>>(Feed.orderCache.OpenPositions))
+					foreach (KeyValuePair<string, Tuple<SymbolSelection, OpenPosition>> pair in new Dictionary<string, Tuple<SymbolSelection, OpenPosition>>(Feed.orderCache.SelectionsByKey))
 					{
 						FieldKind entry = new FieldKind();
 						entry.Pair = pair;
@@ -108,7 +108,7 @@ namespace OblaRel
 
 			/// <summary>
 			/// Subscribes to quotes for one symbol and market; failures are logged only, leaving
-			/// SubscriptionInfo unset.
+			/// Subscription unset.
 			/// </summary>
 			internal void Subscribe()
 			{
@@ -117,10 +117,10 @@ namespace OblaRel
 					List<InstrumentKey> keys = new List<InstrumentKey>();
 					InstrumentKey key = new InstrumentKey(Symbol, Market);
 					keys.Add(key);
-					Subscription.SubscriptionInfo = Session.SubscribeInfo(
+					Subscription.Subscription = Session.SubscribeInfo(
 						SubscriptionType.Quotes,
 						SubscribeUpdateModes.All,
-						Feed.orderCache.Session,
+						Feed.orderCache.Queue,
 						keys);
 				}
 				catch (Exception ex)
@@ -147,10 +147,10 @@ namespace OblaRel
 					List<InstrumentKey> keys = new List<InstrumentKey>();
 					InstrumentKey key = new InstrumentKey(Symbol, Market);
 					keys.Add(key);
-					Subscription.SubscriptionInfo = Session.SubscribeInfo(
+					Subscription.Subscription = Session.SubscribeInfo(
 						SubscriptionType.Trades,
 						SubscribeUpdateModes.All,
-						Feed.orderCache.Session,
+						Feed.orderCache.Queue,
 						keys);
 				}
 				catch (Exception ex)

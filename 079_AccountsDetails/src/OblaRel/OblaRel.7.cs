@@ -251,7 +251,7 @@ namespace OblaRel
         {
           // Any dialog result other than 100 rejects the order, with the warning text as the
           // reason.
-          if (orderCache.ShowWarningPrompt)
+          if (orderCache.IsDirty)
           {
             string Warning = FormatOrder(TradingOrder);
 
@@ -278,7 +278,7 @@ namespace OblaRel
             }
 
             // After confirmation, the prompt setting is refreshed from the skip check.
-            orderCache.ShowWarningPrompt = !AccountsDetails.SymbolSelectionForm.ShouldSkipPrompt(540, 601);
+            orderCache.IsDirty = !AccountsDetails.SymbolSelectionForm.ShouldSkipPrompt(540, 601);
             TradingOrder.AcceptWarningMessage();
           }
           else
@@ -324,7 +324,7 @@ namespace OblaRel
 
         // Order entry is disabled during submission. The finally block re-enables it on every
         // path, including early returns and exceptions.
-        orderCache.OrderEntryEnabled.Value = false;
+        orderCache.IsClosing.Value = false;
 
         try
         {
@@ -369,7 +369,7 @@ namespace OblaRel
           // duplicated.
           orders.AddOrUpdate(TriggerId, TradingOrder, (key, existing) => TradingOrder);
 
-          orderCache.Orders.AddOrUpdate(TriggerId, MarketOrder, (key, existing) => MarketOrder);
+          orderCache.MarketOrdersByKey.AddOrUpdate(TriggerId, MarketOrder, (key, existing) => MarketOrder);
 
           // A null StopPrice compares false here, so orders without a positive stop record the
           // identifier as OrderID.
@@ -395,7 +395,7 @@ namespace OblaRel
         }
         finally
         {
-          orderCache.OrderEntryEnabled.Value = true;
+          orderCache.IsClosing.Value = true;
         }
       }
       catch (Exception ex)

@@ -36,7 +36,6 @@ namespace OblaRel
         private OnUpdateHistoricalDataDelegate updateHistoricalData;
         private NewMultiLegQuoteHandler newMultiLegQuote;
         private UpdateMultiLegMarketDepthHandler updateMultiLegMarketDepth;
-        private BrokerOrderForm.WindowState state;
 
         [DllImport("user32.dll", EntryPoint = "GetFocus")]
         private static extern IntPtr GetFocus();
@@ -63,25 +62,25 @@ namespace OblaRel
         /// </summary>
         public OblaRel()
         {
-            state = new BrokerOrderForm.WindowState();
+            orderCache = new BrokerOrderForm.WindowState();
             quoteEntries = new ConcurrentDictionary<string, OrderEntry>();
             depthEntries = new ConcurrentDictionary<string, OrderEntry>();
             marketDepths = new ConcurrentDictionary<string, MarketDepth>();
-            state.SelectionsByKey = new ConcurrentDictionary<string, Tuple<SymbolSelection, OpenPosition>>();
+            orderCache.SelectionsByKey = new ConcurrentDictionary<string, Tuple<SymbolSelection, OpenPosition>>();
             orders = new ConcurrentDictionary<string, XRemoting.Data.Order>();
-            state.MarketOrdersByKey = new ConcurrentDictionary<string, SingleRealMarketOrder>();
+            orderCache.MarketOrdersByKey = new ConcurrentDictionary<string, SingleRealMarketOrder>();
             lastMessage = new ThreadSafeObject<string>(string.Empty);
             lastUpdate = new ThreadSafeObject<DateTime>(DateTime.MinValue);
-            state.IsRunning = new ThreadSafeBool(true);
-            state.IsLoaded = new ThreadSafeBool(false);
-            state.IsBusy = new ThreadSafeBool(false);
-            state.IsClosing = new ThreadSafeBool(true);
-            state.QuantitiesByKey = new ConcurrentDictionary<string, int>();
-            state.PricesByKey = new ConcurrentDictionary<string, double>();
-            state.SymbolCache = new SymbolSelectionCache();
-            state.Messages = new ConcurrentQueue<XRemoting.Data.Message>();
-            state.IsRefreshing = new ThreadSafeBool(false);
-            state.IsDirty = true;
+            orderCache.IsRunning = new ThreadSafeBool(true);
+            orderCache.IsLoaded = new ThreadSafeBool(false);
+            orderCache.IsBusy = new ThreadSafeBool(false);
+            orderCache.IsClosing = new ThreadSafeBool(true);
+            orderCache.QuantitiesByKey = new ConcurrentDictionary<string, int>();
+            orderCache.PricesByKey = new ConcurrentDictionary<string, double>();
+            orderCache.SymbolCache = new SymbolSelectionCache();
+            orderCache.Messages = new ConcurrentQueue<XRemoting.Data.Message>();
+            orderCache.IsRefreshing = new ThreadSafeBool(false);
+            orderCache.IsDirty = true;
         }
 
         public void OrderConfirmationDisabled()
@@ -131,7 +130,7 @@ namespace OblaRel
 
                 EnsureMainForm();
                 // IsRefreshing is cleared at the start of every login attempt.
-                AccountTabsControl.SetThreadSafeValue<ThreadSafeBool>(state.IsRefreshing, false, 728, 653);
+                AccountTabsControl.SetThreadSafeValue<ThreadSafeBool>(orderCache.IsRefreshing, false, 728, 653);
 
                 // Only a LoginPanel carries the fields read below; any other LoginControl is
                 // logged and rejected.
@@ -227,7 +226,7 @@ namespace OblaRel
                 {
                     // The queue, with RouteMessage as its dequeue callback, has to exist before
                     // the two subscriptions, because both deliver into it.
-                    state.Queue = (XRemoting.Flow.MessageQueue)SymbolGridPanel.CreateMessageQueue<XRemoting.Flow.AutoDispatchQueue.MessageDequeuedDelegate>(new XRemoting.Flow.AutoDispatchQueue.MessageDequeuedDelegate(RouteMessage), 946, 919);
+                    orderCache.Queue = (XRemoting.Flow.MessageQueue)SymbolGridPanel.CreateMessageQueue<XRemoting.Flow.AutoDispatchQueue.MessageDequeuedDelegate>(new XRemoting.Flow.AutoDispatchQueue.MessageDequeuedDelegate(RouteMessage), 946, 919);
 
                     XRemoting.Data.OrdersFilter filter = new XRemoting.Data.OrdersFilter();
                     // Orders are filtered from the current time, so orders placed before this
@@ -235,9 +234,9 @@ namespace OblaRel
                     frmMIFID2.SetDateFrom<XRemoting.Data.OrdersFilter>(filter, StrategyParametersForm.GetCurrentTime(995, '\u03A5'), 816, '\u0351');
 
                     // OrdersComplete is kept in ordersSubscription and OrdersDone in
-                    // state.ActiveSubscription, both on the same queue and filter.
-                    ordersSubscription = StrategyParametersForm.SubscribeToQueue<XRemoting.Flow.MessageQueue, XRemoting.Data.OrdersFilter>(XRemoting.Flow.SubscriptionType.OrdersComplete, XRemoting.Flow.SubscribeUpdateModes.OnceAndIterative, state.Queue, filter, 887, 880);
-                    state.ActiveSubscription = (XRemoting.Flow.Subscription)StrategyParametersForm.SubscribeToQueue<XRemoting.Flow.MessageQueue, XRemoting.Data.OrdersFilter>(XRemoting.Flow.SubscriptionType.OrdersDone, XRemoting.Flow.SubscribeUpdateModes.OnceAndIterative, state.Queue, filter, 942, 937);
+                    // orderCache.ActiveSubscription, both on the same queue and filter.
+                    ordersSubscription = StrategyParametersForm.SubscribeToQueue<XRemoting.Flow.MessageQueue, XRemoting.Data.OrdersFilter>(XRemoting.Flow.SubscriptionType.OrdersComplete, XRemoting.Flow.SubscribeUpdateModes.OnceAndIterative, orderCache.Queue, filter, 887, 880);
+                    orderCache.ActiveSubscription = (XRemoting.Flow.Subscription)StrategyParametersForm.SubscribeToQueue<XRemoting.Flow.MessageQueue, XRemoting.Data.OrdersFilter>(XRemoting.Flow.SubscriptionType.OrdersDone, XRemoting.Flow.SubscribeUpdateModes.OnceAndIterative, orderCache.Queue, filter, 942, 937);
 
                     // The birth date is saved only once the session reports logged in.
                     login_form.SaveBirthday();

@@ -169,8 +169,25 @@ namespace XRemoting.Data
         public double GetAsDouble() => System.Convert.ToDouble(Content, System.Globalization.CultureInfo.InvariantCulture);
     }
 
+    // The typed fields of an order message (the feed's order reader, OblaRel.18.cs).
+    public class StringField : Field
+    {
+        public new string Value { get => base.Value as string; set => base.Value = value; }
+    }
+
+    public class IntegerField : Field
+    {
+        public new int Value { get => System.Convert.ToInt32(base.Value, System.Globalization.CultureInfo.InvariantCulture); set => base.Value = value; }
+    }
+
+    public class DecimalField : Field
+    {
+        public new double Value { get => System.Convert.ToDouble(base.Value, System.Globalization.CultureInfo.InvariantCulture); set => base.Value = value; }
+    }
+
     public class LoginBag
     {
+        public string UserName { get; set; }
         public string Pin { get; set; }
         public string TokenPassword { get; set; }
         // 1-based position of the first account-code character the server asks for in PIN mode.
@@ -325,6 +342,7 @@ namespace XRemoting.Flow
         public System.TimeSpan SeriesStartDailyRangeTime { get; set; }
         public System.TimeSpan SeriesEndDailyRangeTime { get; set; }
         public int MinutesFrame { get; set; }
+        public System.DateTime SeriesStartDate { get; set; }
         public System.DateTime SeriesEndDate { get; set; }
         public XRemoting.Series.SeriesType SerieType { get; set; }
         public bool SeriesInterpolated { get; set; }
@@ -346,7 +364,14 @@ namespace XRemoting.Flow
     }
     [System.Flags]
     public enum SubscribeUpdateModes { OnceAndIterative = 1, SubscribeStateUpdate = 2, SubscribeInstrumentUpdate = 4, All = 7 }
-    public class Subscription { }
+    public class Subscription
+    {
+        // Ends this subscription at the session.
+        public void Unsubscribe()
+        {
+            Session.UnSubscribe(this);
+        }
+    }
     public enum SubscriptionType { OrdersComplete, OrdersDone, Quote, Quotes, Book, Trades }
 }
 

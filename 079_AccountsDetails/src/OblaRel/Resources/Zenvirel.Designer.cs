@@ -10,7 +10,7 @@ namespace OblaRel.Resources {
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    internal sealed class Zenvirel {
+    internal sealed partial class Zenvirel {
         
         private static global::System.Resources.ResourceManager resourceMan;
 
