@@ -23,7 +23,7 @@ namespace App.Ribbon
             public DevComponents.DotNetBar.LabelItem DaysRemainingLabel;
 
             /// <summary>
-            /// Syncs the settings button with whether volatility settings are visible, then
+            /// Syncs the settings button with the strategy's what-if crosshair (the flag it toggles), then
             /// refreshes the settings inputs. A null strategy leaves everything unchanged.
             /// </summary>
             public void RefreshStrategy(ctlStrategy p)
@@ -34,7 +34,7 @@ namespace App.Ribbon
                 // refreshed.
                 if (SettingsButton != null)
                 {
-                    SettingsButton.Checked = p.VolatilitySettingsVisible;
+                    SettingsButton.Checked = p.HasWhatIfCrosshair;
                 }
 
                 RefreshSettings(p);

@@ -114,7 +114,7 @@ namespace App.Ribbon
 					if (!(MainRibbonForm.FindDockContainerControl(tab) is ctlStrategy ctlStrategy))
 						continue;
 
-					if (ReferenceEquals(ctlStrategy.StrategyContext, e.Strategy))
+					if (ReferenceEquals(ctlStrategy.Strategy, e.Strategy))
 					{
 						name = tab.Text;
 						break;

@@ -426,14 +426,14 @@ namespace App.Ribbon
           // This return still runs the finally, so the button is re-enabled.
           if (strategy == null)
             return;
-          // The command sent to the strategy depends on its current view: Greeks2D, Greeks3D, or
+          // The command sent to the strategy depends on its current view: Comparison, WhatIf, or
           // any other view.
           IxroLio.Strategy.Controls.ctlStrategy.StrategyView view = RibbonIcebergIVCompare.GetCurrentView(strategy, 288, 342);
-          if (view == IxroLio.Strategy.Controls.ctlStrategy.StrategyView.Greeks2D)
+          if (view == IxroLio.Strategy.Controls.ctlStrategy.StrategyView.Comparison)
           {
             RibbonIcebergStrategyVolatilityCone.ExecuteStrategyCommand(strategy, 98, 'g');
           }
-          else if (view == IxroLio.Strategy.Controls.ctlStrategy.StrategyView.Greeks3D)
+          else if (view == IxroLio.Strategy.Controls.ctlStrategy.StrategyView.WhatIf)
           {
             RibbonIcebergOptionsEvaluator3D.ApplyStrategyActions(strategy, 'ˊ', 'ʊ');
           }

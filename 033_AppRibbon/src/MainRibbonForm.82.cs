@@ -39,7 +39,7 @@ namespace App.Ribbon
                 {
                     if (strategy.StrategyAnalysis_SimpleGrid_RowsInput != null)
                     {
-                        int parameterIndex = (int)strategy.StrategyAnalysis_SimpleGrid_RowsInput.InputParameterType;
+                        int parameterIndex = (int)strategy.StrategyAnalysis_SimpleGrid_RowsInput.InputParameter;
                         // Only indexes 0 to 3 are applied; any other parameter type leaves the
                         // combo selection unchanged.
                         if (parameterIndex >= 0 && parameterIndex <= 3)
@@ -80,7 +80,7 @@ namespace App.Ribbon
 
                     if (strategy.StrategyAnalysis_SimpleGrid_ColumnsInput != null)
                     {
-                        int parameterIndex = (int)strategy.StrategyAnalysis_SimpleGrid_ColumnsInput.InputParameterType;
+                        int parameterIndex = (int)strategy.StrategyAnalysis_SimpleGrid_ColumnsInput.InputParameter;
                         if (parameterIndex >= 0 && parameterIndex <= 3)
                         {
                             ModeCombo.SelectedIndex = parameterIndex;

@@ -109,9 +109,9 @@ namespace App.Ribbon
                 if (p == null)
                     return;
 
-                // The chart is loaded with the new pair before the buttons are refreshed, so the
-                // refresh reads the time frame the strategy now has, not the old one.
-                p.SafeLoadSymbolChart(new PeriodicityPair(periodicity, multiplyer));
+                // The new pair is set before the buttons are refreshed, so the refresh reads the
+                // time frame the strategy now has, not the old one.
+                p.VegaInOutTimeFrame = new PeriodicityPair(periodicity, multiplyer);
 
                 ApplyPeriodicityState(p);
             }

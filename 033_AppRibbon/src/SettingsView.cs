@@ -349,12 +349,9 @@ namespace App.Ribbon
 			button.DialogResult = result;
 		}
 
-		/// <summary>
-		/// This is a hard cast, so a result of any other type throws InvalidCastException.
-		/// </summary>
-		internal static OptionEvaluatorInput GetRiskFreeRateInput<T0>(T0 strategy, char key, int by) where T0 : ctlStrategy
+		internal static galdaLio.Analysis.OptionEvaluatorInput GetRiskFreeRateInput<T0>(T0 strategy, char key, int by) where T0 : ctlStrategy
 		{
-			return (OptionEvaluatorInput)strategy.StrategyAnalysisGrid_GetRiskFreeRateInput();
+			return strategy.StrategyAnalysisGrid_GetRiskFreeRateInput();
 		}
 
 		internal static void SetSelectedColor<T0>(T0 button, Color color, short by, int df) where T0 : ColorPickerButton

@@ -111,7 +111,7 @@ namespace App.Ribbon
 			return settings[(string)(object)key];
 		}
 
-		internal static OptionEvaluatorInput GetStrategyOptionInput<TStrategy>(TStrategy strategy, char keyA, char keyB) where TStrategy : ctlStrategy
+		internal static galdaLio.Analysis.OptionEvaluatorInput GetStrategyOptionInput<TStrategy>(TStrategy strategy, char keyA, char keyB) where TStrategy : ctlStrategy
 		{
 			return strategy.StrategyAnalysis_XInput;
 		}

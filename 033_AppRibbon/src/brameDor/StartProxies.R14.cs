@@ -64,11 +64,12 @@ namespace brameDor
             view.Initialize(pair);
         }
 
-        // Twin: strategy.OnHologramComplete -= (MainRibbonForm.33.2.cs DetachStrategyHandlers).
+        // Twin: strategy.OnHologramComplete -= (MainRibbonForm.33.2.cs DetachStrategyHandlers), the panel's OnSelectWhatIfStrategy
+        // (its twin UiStrings.DetachWhatIfHandler detaches the same handler there, H033m).
         [SecuritySafeCritical]
         internal static void UnsubscribeWhatIfStrategy<T0, T1>(T1 strategy, T0 handler, char key, int salt) where T0 : class where T1 : global::IxroLio.Strategy.Controls.ctlStrategy
         {
-            strategy.OnHologramComplete -= (global::IxroLio.Chain.Controls.ctlComparison.OnSelectComparisonStrategyDelegate)(object)handler;
+            strategy.OnSelectWhatIfStrategy -= (global::IxroLio.Chain.Controls.ctlComparison.OnSelectComparisonStrategyDelegate)(object)handler;
         }
     }
 }
@@ -249,17 +250,18 @@ namespace brameDor.Resources.Forms
         }
 
         // Key-switched by key XOR salt (twin lines in MainRibbonForm.33.2.cs): 114 OnHologramComplete += (SubscribeEvents),
-        // 115 OnSetRecalculationProcess -= (UnsubscribeEvents).
+        // 115 OnSetRecalculationProcess -= (UnsubscribeEvents): the panel's OnSelectWhatIfStrategy and OnSelectComparisonStrategy (the
+        // handler removed at 115 is the one SubscribeEvents adds to OnSelectComparisonStrategy, DataFeedGridForm.5.cs; H033m).
         [SecuritySafeCritical]
         internal static void UpdateSelectComparisonHandler<T0, T1>(T0 strategy, T1 handler, int key, char salt) where T0 : global::IxroLio.Strategy.Controls.ctlStrategy where T1 : class
         {
             switch (key ^ salt)
             {
                 case 114:
-                    strategy.OnHologramComplete += (global::IxroLio.Chain.Controls.ctlComparison.OnSelectComparisonStrategyDelegate)(object)handler;
+                    strategy.OnSelectWhatIfStrategy += (global::IxroLio.Chain.Controls.ctlComparison.OnSelectComparisonStrategyDelegate)(object)handler;
                     break;
                 case 115:
-                    strategy.OnSetRecalculationProcess -= (global::IxroLio.Chain.Controls.ctlComparison.OnSelectComparisonStrategyDelegate)(object)handler;
+                    strategy.OnSelectComparisonStrategy -= (global::IxroLio.Chain.Controls.ctlComparison.OnSelectComparisonStrategyDelegate)(object)handler;
                     break;
             }
         }
