@@ -36,7 +36,7 @@ namespace IxroLio.Portfolio.Import
             using (var dialog = new SelectionDialog())
             {
                 if (dialog.ShowDialog() != DialogResult.OK) { return; }
-                job.status = dialog.ReadSelectedMode();
+                job.status = dialog.ReadSelectedMode;
             }
 
             // The progress window is created and shown on the calling thread before the job moves

@@ -1,0 +1,11 @@
+namespace PortfolioCharts
+{
+    // Written for the start's closure (H053k): the nested type GallalorImport.7's decoder call takes as its key (typeof),
+    // which no file holds; it carries nothing.
+    internal sealed partial class ChartPointRangeForm
+    {
+        internal sealed class ChartRefreshStage
+        {
+        }
+    }
+}
