@@ -165,6 +165,20 @@ namespace beeSettings
             get => Settings.Sets() is Settings s ? s.String(@"ZenvirelLocalDataFolder", Path.Combine(UserFolders.AppData, "Zenvirel")) : Path.Combine(UserFolders.AppData, "Zenvirel");
             set => Settings.Sets()?.Set(@"ZenvirelLocalDataFolder", value);
         }
+
+        /// <summary>The address the Zenvirel feed downloads its daily anagraphy zip from ({0}: the day as yyMMdd); it points at this machine unless set.</summary>
+        public static string CMCPeriodsDataSource
+        {
+            get => Settings.Sets() is Settings s ? s.String(@"ZenvirelCMCPeriodsDataSource", "http://127.0.0.1/{0}.zip") : "http://127.0.0.1/{0}.zip";
+            set => Settings.Sets()?.Set(@"ZenvirelCMCPeriodsDataSource", value);
+        }
+
+        /// <summary>The local name of the downloaded anagraphy zip ({0}: the day as yyMMdd).</summary>
+        public static string CMCZipFileName
+        {
+            get => Settings.Sets() is Settings s ? s.String(@"ZenvirelCMCZipFileName", "{0}.zip") : "{0}.zip";
+            set => Settings.Sets()?.Set(@"ZenvirelCMCZipFileName", value);
+        }
     }
 }
 

@@ -126,6 +126,7 @@ namespace DevComponents.DotNetBar.SuperGrid
         // A new virtual row count drops the rows loaded so far: the grid asks for them again (LoadVirtualRow).
         int virtualRowCount;
         public int VirtualRowCount { get => virtualRowCount; set { if (VirtualMode && value != virtualRowCount) { Rows.Clear(); VirtualRows.Clear(); } virtualRowCount = value; InvalidateRender(); } }
+        public bool CurrentCellEndEdit() { SuperGrid?.EndCellEdit(); return true; }
         public int VirtualRowHeight { get; set; }
         public bool KeepRowsSorted { get; set; }
         public KeyboardEditMode KeyboardEditMode { get; set; }

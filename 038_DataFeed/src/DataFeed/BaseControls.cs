@@ -33,6 +33,9 @@ namespace DataFeed
         /// <summary>The future the block shows (set by its owner before the feed fills it).</summary>
         public FuturesSymbol Symbol;
 
+        /// <summary>The selection the future belongs to (set by its owner with the future; the OblaRel feed (079) reads its symbol).</summary>
+        public SymbolSelection Selection;
+
         /// <summary>The block's title and the height its content needs; each feed adds the rows it fills.</summary>
         public string Title = string.Empty;
         public int IdealHeight;

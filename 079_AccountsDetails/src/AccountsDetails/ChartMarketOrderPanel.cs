@@ -77,9 +77,9 @@ namespace AccountsDetails {
 			// SelectedIndexChanged handlers are created there.
 			this.PopulateBondAccounts();
 			this.ntxQuantity.ValueChanged += new EventHandler(ntxQuantity_ValueChanged);
-			// These labels are passed to InitChartDrag so that dragging them is handled for the
+			// These labels are passed to SetupDrag so that dragging them is handled for the
 			// chart.
-			this.InitChartDrag(new Control[] { this.lblBondAccount, this.lblDossier, this.lblCashAccount, this.lblQuantity, this.lblDerivateAccount, this.lblMifid });
+			this.SetupDrag(new Control[] { this.lblBondAccount, this.lblDossier, this.lblCashAccount, this.lblQuantity, this.lblDerivateAccount, this.lblMifid });
 			this.ntxQuantity.InputHorizontalAlignment = DevComponents.Editors.eHorizontalAlignment.Right;
 			this.SetQuantityShortcutsToControls(new DevComponents.Editors.IntegerInput[] { this.ntxQuantity });
 		}
@@ -175,7 +175,7 @@ namespace AccountsDetails {
 		// Fill the bond accounts of the logged user.
 		private void PopulateBondAccounts() {
 			this.cmbBondAccount.Items.Clear();
-			foreach (XRemoting.Data.BondAccount bondAccount in SymbolSelectionControl.GetUserStateManager().BondAccounts) {
+			foreach (XRemoting.Data.BondAccount bondAccount in XRemoting.Session.UserStateManager.BondAccounts) {
 				if (bondAccount != null)
 					this.cmbBondAccount.Items.Add(new NamedEntry(bondAccount.Id, bondAccount.Alias, bondAccount));
 			}

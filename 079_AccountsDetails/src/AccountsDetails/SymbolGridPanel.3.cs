@@ -135,13 +135,13 @@ namespace AccountsDetails
                 // value turns it off.
                 if (pendingCount >= 0)
                 {
-                    symbols = symbols.Where(MatchesSelectedCategory);
+                    symbols = symbols.Where(MatchesCategory);
                 }
                 // Null means no category restriction; a non-null set keeps only items
-                // IsAllowedCategory accepts, so an empty set removes everything.
+                // IsInCategories accepts, so an empty set removes everything.
                 if (allowedCategoryIds != null)
                 {
-                    symbols = symbols.Where(IsAllowedCategory);
+                    symbols = symbols.Where(IsInCategories);
                 }
                 if (selectAllCheckBox.Checked)
                 {

@@ -242,7 +242,7 @@ namespace AccountsDetails
             OblaRel.Properties.Resources.SetRowSelected<DevComponents.DotNetBar.SuperGrid.GridContainer>(NamedEntry.GetGridContainer<DevComponents.DotNetBar.SuperGrid.GridRowEventArgs>(e, 1023, 'Ω'), true, 802, 851);
             // The row is marked selected before listeners are told, so a handler reading the
             // selection sees the clicked row.
-            ႭႳ?.Invoke(this, EventArgs.Empty);
+            filterChangedHandler?.Invoke(this, EventArgs.Empty);
         }
 
         private void OnRefreshClick(object sender, EventArgs e)
@@ -278,7 +278,7 @@ namespace AccountsDetails
         {
             // The handler is copied to a local first, so an unsubscribe on another thread between
             // the null check and the call cannot leave it null.
-            EventHandler handler=ႭႳ;
+            EventHandler handler=filterChangedHandler;
             if (handler == null)
             {
                 return;
@@ -294,7 +294,7 @@ namespace AccountsDetails
         private bool MatchesCategory(SymbolManagerConnector.UnderlyingGrid.PreloadedSymbolData symbol)
         {
             // A symbol matches only when its category equals the single chosen category exactly.
-            return symbol.CategoryID == Ⴈ;
+            return symbol.CategoryID == pendingCount;
         }
 
         private bool IsInCategories(SymbolManagerConnector.UnderlyingGrid.PreloadedSymbolData symbol)

@@ -172,9 +172,9 @@ namespace AccountsDetails
             refreshTimer = new System.Threading.Timer(FinishLoad, null, Timeout.Infinite, Timeout.Infinite);
 
             controls.OkButton.Click += FilterDelegateCache.Instance.OpenAccountLink;
-            applyButton.Click += OnApplyClick;
-            controls.CancelButton.Click += OnSelectionChanged;
-            controls.LogoBox.Click += OnControlsChanged;
+            applyButton.Click += OnRefreshClick;
+            controls.CancelButton.Click += OnSelectionConfirmed;
+            controls.LogoBox.Click += OnHideInfoPanel;
         }
 
         protected override void Dispose(bool disposing)

@@ -11,6 +11,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using AccountsDetails;
+using NameValuePair = AccountsDetails.NamedEntry;
+using OcoOrderGroup = AccountsDetails.OcoOrderPair;
 
 namespace DataImport
 {
@@ -90,7 +93,7 @@ namespace DataImport
 				{
 					if (_frmBookAdd.strikeComboBox.SelectedIndex == 0)
 					{
-						return BracketMode.Traditional;
+						return BracketMode.Amount;
 					}
 					else
 					{
@@ -99,7 +102,7 @@ namespace DataImport
 				}
 				else
 				{
-					return BracketMode.Unbracketed;
+					return BracketMode.None;
 				}
 			}
 		}
@@ -134,7 +137,7 @@ namespace DataImport
 				this._frmBookAdd.currencyComboBox.SelectedIndex = 0;
 			}
 			this._frmBookAdd.strikeComboBox.Items.Clear();
-			this._frmBookAdd.strikeComboBox.Items.Add(new beeUI.ComboItem(Zenvirel.BracketModeTraditional(), BracketMode.Traditional));
+			this._frmBookAdd.strikeComboBox.Items.Add(new beeUI.ComboItem(Zenvirel.BracketModeTraditional(), BracketMode.Amount));
 			this._frmBookAdd.strikeComboBox.Items.Add(new beeUI.ComboItem(Zenvirel.BracketModeOco(), BracketMode.OCO));
 			// OCO, at index 1, is the default bracket mode.
 			this._frmBookAdd.strikeComboBox.SelectedIndex = 1;
@@ -337,7 +340,7 @@ namespace DataImport
 			{
 				mifidService = selected.Payload as MifidService;
 			}
-			return OblaRel.OblaRel.CreateBrokerParameters(bondAccount, cashAccount, derivateAccount, dossier, mifidService);
+			return OblaRel.OblaRel.BuildAccountParameters(bondAccount, cashAccount, derivateAccount, dossier, mifidService);
 		}
 
 		/// <summary>
@@ -445,7 +448,7 @@ namespace DataImport
 			m_Price = dltipPrice.Value;
 			m_Quantity = dltipQty.Value;
 			OrderType orderType = (OrderType)this._frmBookAdd.currencyComboBox.SelectedItem;
-			BracketMode bracketMode = BracketMode.Unbracketed;
+			BracketMode bracketMode = BracketMode.None;
 			double num = 0.0;
 			double num2 = 0.0;
 			if (this._frmBookAdd.settingsPanel.Expanded)
@@ -467,7 +470,7 @@ namespace DataImport
 				// in the BracketMode getter.
 				if (this._frmBookAdd.strikeComboBox.SelectedIndex == 0)
 				{
-					bracketMode = BracketMode.Traditional;
+					bracketMode = BracketMode.Amount;
 				}
 				else
 				{

@@ -13,7 +13,7 @@ using beeUI;
 
 namespace DataImport
 {
-    internal sealed class ProgressForm : MetroForm
+    internal sealed partial class ProgressForm : MetroForm
     {
         internal sealed class ProgressControls
         {

@@ -309,7 +309,7 @@ namespace AccountsDetails
             return int.TryParse(text, out value);
         }
 
-        internal static SymbolSelection GetTickSymbol(Tick tick, int keyA, int keyB)
+        internal static SymbolSelection GetTickSymbol(DataFeed.Tick tick, int keyA, int keyB)
         {
             return tick.SymbolSelection;
         }

@@ -77,7 +77,7 @@ namespace OblaRel
 				{
 					AveragePrice = dAveragePrice,
 					Quantity = iQuantity,
-					ProfitLoss = dProfitLoss
+					ProfitLoss = dProfitLoss ?? double.NaN
 				};
 
 				#endregion

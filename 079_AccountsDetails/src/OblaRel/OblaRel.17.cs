@@ -75,7 +75,7 @@ namespace OblaRel
 			}
 
 			if (mustDownload)
-				Task.Run(new Action(RunAnagraphyDownload));
+				Task.Run(new Action(DownloadAndExtract));
 		}
 		/// <summary>
 		/// Runs at most once at a time: a call made while another holds IsBusy returns at once.

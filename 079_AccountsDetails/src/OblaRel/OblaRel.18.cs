@@ -54,7 +54,7 @@ namespace OblaRel
                         Thread.Sleep(50);
                         continue;
                     }
-                    Message msg;
+                    XRemoting.Data.Message msg;
                     if (!orderCache.Messages.TryDequeue(out msg))
                     {
                         Thread.Sleep(50);
@@ -62,7 +62,7 @@ namespace OblaRel
                     }
                     if (msg == null)
                         continue;
-                    if (msg.Type != MessageTypes.OrderStatus)
+                    if (msg.MessageType != MessageTypes.OrderStatus)
                         continue;
                     // Reset per message so an id, status or fill value from the previous message
                     // cannot carry over.
@@ -213,7 +213,7 @@ namespace OblaRel
                 var s1 = newQuote;
                 if (s1 == null)
                     return;
-                s1(this, tick);
+                s1(tick);
             }
             catch (Exception ex)
             {

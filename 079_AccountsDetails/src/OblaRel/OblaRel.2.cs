@@ -202,7 +202,7 @@ namespace OblaRel
             // handlers must not touch controls directly.
             ThreadPool.QueueUserWorkItem(delegate (object p2)
             {
-                onCompleted?.Invoke(this.GetSymbolsWithOpenPosition().ToArray(), requestGUID);
+                onCompleted?.Invoke(this, requestGUID, this.GetSymbolsWithOpenPosition());
             });
             return requestGUID;
         }
@@ -249,7 +249,7 @@ namespace OblaRel
                 if (onCompleted != null)
                 {
                     OpenPosition arg = this.GetOpenPositionBySymbol(Selection);
-                    onCompleted(Selection, arg, guid);
+                    onCompleted(this, guid, arg);
                 }
             });
             return guid;
@@ -265,14 +265,13 @@ namespace OblaRel
                 if (orderCache.SelectionsByKey.Count == 0)
                     return;
 
-                OpenPosition[] arg = new OpenPosition[orderCache.SelectionsByKey.Count];
-                int num2 = 0;
+                ConcurrentDictionary<SymbolSelection, OpenPosition> arg = new ConcurrentDictionary<SymbolSelection, OpenPosition>();
                 foreach (Tuple<SymbolSelection, OpenPosition> tuple in orderCache.SelectionsByKey.Values.ToList())
                 {
-                    // An entry whose position is null puts null into the array.
-                    arg[num2++] = tuple.Item2;
+                    // An entry whose position is null puts null into the map.
+                    arg[tuple.Item1] = tuple.Item2;
                 }
-                onCompleted(arg, asyncOpId);
+                onCompleted(this, asyncOpId, arg);
             });
             return asyncOpId;
         }

@@ -8,6 +8,7 @@ using System.Linq;
 using AccountsDetails;
 using DataFeed;
 using zalneBex;
+using Tick = XRemoting.Series.Tick;
 
 namespace OblaRel
 {

@@ -151,7 +151,7 @@ namespace OblaRel
         {
             // Returns empty text for an unknown ID, an order of another kind, or one with no
             // request.
-            SingleRealMarketOrder singleRealMarketOrder = DealBook.FindOrderByIDAtLevelEx(OrderID) as SingleRealMarketOrder;
+            SingleRealMarketOrder singleRealMarketOrder = RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder;
             if (singleRealMarketOrder == null)
             {
                 return "";
@@ -183,7 +183,7 @@ namespace OblaRel
                 {
                     ocoPair.TryCancel(OrderID);
                 }
-                SingleRealMarketOrder singleRealMarketOrder = DealBook.FindOrderByIDAtLevelEx(OrderID) as SingleRealMarketOrder;
+                SingleRealMarketOrder singleRealMarketOrder = RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder;
                 if (singleRealMarketOrder == null)
                 {
                     Error = "Missing order";
@@ -193,7 +193,7 @@ namespace OblaRel
                 Logger.DFZenvirel.Debug("Zenvirel Delete Order OrderPath=" + singleRealMarketOrder);
                 // An order whose price can no longer change reports success with no Error and is
                 // left alone.
-                if (!singleRealMarketOrder.CanChangePrice())
+                if (!singleRealMarketOrder.IsPending)
                 {
                     Logger.DFZenvirel.Debug("Cannot delete an order that is  not " + StrategyParametersForm.GetOrderStatus(singleRealMarketOrder, '\u031D', 821));
                     return true;

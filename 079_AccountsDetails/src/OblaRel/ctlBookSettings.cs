@@ -10,7 +10,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace OblaRel
 {
-  public class ctlBookSettings : BookSettingsControl
+  public partial class ctlBookSettings : BookSettingsControl
   {
     private IContainer components;
     private DevComponents.DotNetBar.PanelEx pnlMain;

@@ -35,6 +35,13 @@ namespace XRemoting
             }
         }
 
+        // The frames of one instrument's series the server sends for the request; none (null) without a
+        // logged-in session.
+        public static Series.Serie GetSerie(Data.InstrumentKey key, Flow.AdditionalSubscriptionParameters parameters, Flow.SubscribeUpdateModes updateMode)
+        {
+            return LoggedIn ? new Series.Serie() : null;
+        }
+
         // Proxy of the connections to the server.
         public static System.Net.IWebProxy Proxy { get; set; }
 
@@ -98,6 +105,15 @@ namespace XRemoting
 
 namespace XRemoting.Data
 {
+    // The user's accounts the session holds (the accounts the server sends at login).
+    public static class Context
+    {
+        public static UserStateManager GetInstance()
+        {
+            return Session.UserStateManager;
+        }
+    }
+
     public class UserStateManager
     {
         public System.Collections.Generic.List<BondAccount> BondAccounts { get; } = new System.Collections.Generic.List<BondAccount>();
@@ -129,11 +145,22 @@ namespace XRemoting.Data
         public System.Collections.Generic.List<Dossier> Dossiers { get; } = new System.Collections.Generic.List<Dossier>();
         public System.Collections.Generic.List<DerivateAccount> DerivateAccounts { get; } = new System.Collections.Generic.List<DerivateAccount>();
         public System.Collections.Generic.List<MifidService> Mifids { get; } = new System.Collections.Generic.List<MifidService>();
+
+        public Dossier GetDossier(string id)
+        {
+            return Dossiers.Find(dossier => dossier != null && dossier.IdDossier == id);
+        }
+
+        public DerivateAccount GetDerivateAccount(string id)
+        {
+            return DerivateAccounts.Find(account => account != null && account.IdDerivateAccount == id);
+        }
     }
 
     public class CashAccount
     {
         public string ZenvirelCashAccountID { get; set; }
+        public string IdCashAccount { get; set; }
         public string Id { get; set; }
         public string ID => Id;
         public string Alias { get; set; }
@@ -154,6 +181,7 @@ namespace XRemoting.Data
         public string Id { get; set; }
         public string ID => Id;
         public string IdDossier { get; set; }
+        public string CustomizedAliasDossier { get; set; }
         public string Number { get; set; }
         public string Alias { get; set; }
     }
@@ -167,6 +195,8 @@ namespace XRemoting.Data
         public object Content { get; set; }
 
         public double GetAsDouble() => System.Convert.ToDouble(Content, System.Globalization.CultureInfo.InvariantCulture);
+        public int GetAsInt() => System.Convert.ToInt32(Content, System.Globalization.CultureInfo.InvariantCulture);
+        public string GetAsString() => System.Convert.ToString(Content, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     // The typed fields of an order message (the feed's order reader, OblaRel.18.cs).
@@ -190,10 +220,14 @@ namespace XRemoting.Data
         public string UserName { get; set; }
         public string Pin { get; set; }
         public string TokenPassword { get; set; }
+        public System.DateTime BirthDay { get; set; }
         // 1-based position of the first account-code character the server asks for in PIN mode.
         public int FirstCharacterPosition { get; set; }
         // 1-based position of the second account-code character the server asks for in PIN mode.
         public int SecondCharacterPosition { get; set; }
+        // The two account-code characters the user gives for those positions.
+        public char FirstCharacterOfPassword { get; set; }
+        public char SecondCharacterOfPassword { get; set; }
         public LoginMode LoginMode { get; set; }
         // The server's answer to a failed login step; empty when the step succeeded.
         public string ServerError { get; set; }
@@ -207,6 +241,8 @@ namespace XRemoting.Data
     public class Message
     {
         public MessageTypes MessageType { get; set; }
+        // The kind of subscription the message answers.
+        public Flow.SubscriptionType SubscriptionType { get; set; }
         public System.Collections.ObjectModel.ReadOnlyCollection<Field> Fields { get; set; } = new System.Collections.ObjectModel.ReadOnlyCollection<Field>(new Field[0]);
     }
     public class MifidService
@@ -348,7 +384,10 @@ namespace XRemoting.Flow
         public bool SeriesInterpolated { get; set; }
         public int MaxTradeExecutionsTicks { get; set; }
     }
-    public class MessageQueue { }
+    public class MessageQueue : System.IDisposable
+    {
+        public void Dispose() { }
+    }
 
     // Hands each message it takes to the handler given at creation.
     public class AutoDispatchQueue : MessageQueue
@@ -379,14 +418,20 @@ namespace XRemoting.Series
 {
     public class Frame
     {
+        public System.DateTime Datetimestamp { get; set; }
         public double Volume { get; set; }
     }
     // The frames of a series the server sends (ticks or candles).
     public class Serie : System.Collections.ObjectModel.Collection<Frame> { }
 
+    // One trade of a tick series: its price.
+    public class Tick : Frame
+    {
+        public double Price { get; set; }
+    }
+
     public class Candle : Frame
     {
-        public System.DateTime Datetimestamp { get; set; }
         public double Open { get; set; }
         public double Max { get; set; }
         public double Min { get; set; }
