@@ -114,7 +114,7 @@ namespace PortfolioCharts
 			[SecuritySafeCritical]
 			static ActionState()
 			{
-				ChartPartControl.AttachResourceResolver();
+				SimulationOptions.RegisterResourceResolver();
 			}
 		}
 
@@ -138,7 +138,7 @@ namespace PortfolioCharts
 			[SecuritySafeCritical]
 			static LoadContext()
 			{
-				ChartPartControl.AttachResourceResolver();
+				SimulationOptions.RegisterResourceResolver();
 			}
 		}
 

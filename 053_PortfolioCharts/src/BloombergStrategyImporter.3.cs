@@ -61,7 +61,7 @@ namespace PortfolioCharts
             // Keeps the row's caption so the security can be traced back to its import source.
             symbol.ImportTicker = settings.Caption;
 
-            galdaLio.UnderlyingForward forward = new galdaLio.UnderlyingForward();
+            galdaLio.Underlyings.UnderlyingForward forward = new galdaLio.Underlyings.UnderlyingForward();
             forward.Name = name;
             forward.ExpiryDate = settings.EndDate;
             forward.Strike = settings.Padding;
@@ -128,7 +128,7 @@ namespace PortfolioCharts
                     settings.Padding.ToString(strikeFormat, (IFormatProvider)PayoffSettingsPanel.GetCulture('\u001B', 109)),
                     ControlHelper2.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 8, 375084190, null), 663, 761),
                     'ͭ', '̓');
-                option = new galdaLio.FXOptionEuropeanVanillaCall();
+                option = new galdaLio.Options.FX.FXOptionEuropeanVanillaCall();
             }
             else
             {
@@ -137,7 +137,7 @@ namespace PortfolioCharts
                     settings.Padding.ToString(strikeFormat, (IFormatProvider)PayoffSettingsPanel.GetCulture('÷', 129)),
                     ControlHelper2.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 6, 375084176, null), 462, 416),
                     '-', 'S');
-                option = new galdaLio.FXOptionEuropeanVanillaPut();
+                option = new galdaLio.Options.FX.FXOptionEuropeanVanillaPut();
             }
 
             DataFeed.SymbolSelection symbol = new DataFeed.SymbolSelection();
@@ -196,8 +196,8 @@ namespace PortfolioCharts
             // The barrier type text is normalised and written back into settings before matching.
             // Because settings is passed by ref, the caller also sees the cleaned Subtitle.
             settings.Subtitle = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.CleanText<string>(
-                IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.NormalizeText<string>(
-                    StringJoiner.ReplaceText<string, string, string>(
+                BloombergImportForm.NormalizeText<string>(
+                    IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ReplaceText<string, string, string>(
                         PortfolioTabView.PortfolioViews<string>(settings.Subtitle, '&', ' ', 606, 603),
                         IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659044, 7, null),
                         ChartTextHelper.GetString(16, 141280581, 8),
@@ -215,22 +215,22 @@ namespace PortfolioCharts
             {
                 if (IxroLio.Portfolio.Resources.Import.StringEquals<string, string>(barrierType, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetText(1, 205946219, 7), 'ˁ', 758))
                 {
-                    option = new galdaLio.FXOptionEuropeanCallBarrierDownIn();
+                    option = new galdaLio.Options.FX.FXOptionEuropeanCallBarrierDownIn();
                     barrierText = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196083, 7, 6, 0);
                 }
                 else if (IxroLio.Portfolio.Resources.Import.StringEquals<string, string>(barrierType, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetTypedText(1085296146, null, 1, typeof(ExportKey)), 'Ƴ', 388))
                 {
-                    option = new galdaLio.FXOptionEuropeanCallBarrierDownOut();
+                    option = new galdaLio.Options.FX.FXOptionEuropeanCallBarrierDownOut();
                     barrierText = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659062, 4, null);
                 }
                 else if (IxroLio.Portfolio.Resources.Import.StringEquals<string, string>(barrierType, PortfolioTabView2.LookupString(1879562443, typeof(PortfolioGridControl2.AlertGridPanel.ItemHolderXi), 1, '¤'), '͘', 879))
                 {
-                    option = new galdaLio.FXOptionEuropeanCallBarrierUpIn();
+                    option = new galdaLio.Options.FX.FXOptionEuropeanCallBarrierUpIn();
                     barrierText = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196084, 0, 13, 4);
                 }
                 else if (IxroLio.Portfolio.Resources.Import.StringEquals<string, string>(barrierType, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659071, 6, null), 'Ϸ', 960))
                 {
-                    option = new galdaLio.FXOptionEuropeanCallBarrierUpOut();
+                    option = new galdaLio.Options.FX.FXOptionEuropeanCallBarrierUpOut();
                     barrierText = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659063, 5, null);
                 }
             }
@@ -238,22 +238,22 @@ namespace PortfolioCharts
             {
                 if (IxroLio.Portfolio.Resources.Import.StringEquals<string, string>(barrierType, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetText(8, 205946210, 5), 'Ζ', 929))
                 {
-                    option = new galdaLio.FXOptionEuropeanPutBarrierDownIn();
+                    option = new galdaLio.Options.FX.FXOptionEuropeanPutBarrierDownIn();
                     barrierText = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196081, 5, 10, 9);
                 }
                 else if (IxroLio.Portfolio.Resources.Import.StringEquals<string, string>(barrierType, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetTypedText(1085296155, null, 8, typeof(ChartDashboardPart.PredicateCache)), '˳', 708))
                 {
-                    option = new galdaLio.FXOptionEuropeanPutBarrierDownOut();
+                    option = new galdaLio.Options.FX.FXOptionEuropeanPutBarrierDownOut();
                     barrierText = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659056, 2, null);
                 }
                 else if (IxroLio.Portfolio.Resources.Import.StringEquals<string, string>(barrierType, PortfolioTabView2.LookupString(1879562445, typeof(PortfolioGridControl2.AlertGridPanel.ItemHolderOmicron), 7, 'ö'), 'i', 94))
                 {
-                    option = new galdaLio.FXOptionEuropeanPutBarrierUpIn();
+                    option = new galdaLio.Options.FX.FXOptionEuropeanPutBarrierUpIn();
                     barrierText = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196082, 6, 8, 12);
                 }
                 else if (IxroLio.Portfolio.Resources.Import.StringEquals<string, string>(barrierType, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659066, 3, null), '̋', 828))
                 {
-                    option = new galdaLio.FXOptionEuropeanPutBarrierUpOut();
+                    option = new galdaLio.Options.FX.FXOptionEuropeanPutBarrierUpOut();
                     barrierText = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659059, 1, null);
                 }
             }

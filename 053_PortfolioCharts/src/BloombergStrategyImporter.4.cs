@@ -9,6 +9,7 @@ using System.Globalization;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
 using galdaLio.Options;
+using galdaLio.Options.FX;
 
 namespace PortfolioCharts
 {
@@ -26,7 +27,7 @@ namespace PortfolioCharts
 			{
 				// Ampersands become spaces and one substring is swapped before normalising, so the
 				// comparisons below see a cleaned subtitle.
-				settings.Subtitle = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659047, 4, null), ctlGreeksHistogram.GetText(0, 141280584, 5)), 988, 919), 600, 'ȝ');
+				settings.Subtitle = frmHedgeSettings.CleanText(BloombergImportForm.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659047, 4, null), ctlGreeksHistogram.GetText(0, 141280584, 5)), 988, 919), 600, 'ȝ');
 				string subtitle = settings.Subtitle;
 				// Only these subtitle values switch the series; any other text leaves
 				// settings.Series as it was, which may still be None and end the build below.
@@ -48,7 +49,7 @@ namespace PortfolioCharts
 			DateTime t = GallalorImport.CurrentDate('Ư', 492);
 			// Rows with an invalid payout or bound, or an end date before today, are dropped
 			// instead of producing a security that is already expired or unpriceable.
-			bool flag4 = !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Baseline, 697, 'ʌ') || DoubleComparer.IsBefore(settings.EndDate, t, 'ʓ', 650) || !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.UpperBound, 690, 'ʇ');
+			bool flag4 = !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Baseline, 697, 'ʌ') || ExecutionHelper.IsBefore(settings.EndDate, t, 'ʓ', 650) || !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.UpperBound, 690, 'ʇ');
 			if (flag4)
 			{
 				return null;
@@ -131,15 +132,15 @@ namespace PortfolioCharts
 			DateTime t = GallalorImport.CurrentDate('ȹ', 634);
 			// Padding becomes the strike and UpperBound and StepSize the two barriers, so all
 			// three must be valid numbers.
-			bool flag2 = !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Padding, 662, 'ʣ') || !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Baseline, 968, 'Ͻ') || DoubleComparer.IsBefore(settings.EndDate, t, '?', 38) || !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.UpperBound, 866, '͗') || !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.StepSize, 563, 'Ȇ');
+			bool flag2 = !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Padding, 662, 'ʣ') || !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Baseline, 968, 'Ͻ') || ExecutionHelper.IsBefore(settings.EndDate, t, '?', 38) || !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.UpperBound, 866, '͗') || !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.StepSize, 563, 'Ȇ');
 			if (flag2)
 			{
 				return null;
 			}
 			// Subtitle and Footer are dereferenced without a null check, so both must be present
 			// once validation passes.
-			settings.Subtitle = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659042, 1, null), ctlGreeksHistogram.GetText(17, 141280591, 2)), 160, 235), 418, 'ǧ');
-			settings.Footer = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Footer.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659045, 6, null), ctlGreeksHistogram.GetText(15, 141280581, 8)), 20, 95), 273, 'Ŕ');
+			settings.Subtitle = frmHedgeSettings.CleanText(BloombergImportForm.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659042, 1, null), ctlGreeksHistogram.GetText(17, 141280591, 2)), 160, 235), 418, 'ǧ');
+			settings.Footer = frmHedgeSettings.CleanText(BloombergImportForm.NormalizeText(settings.Footer.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659045, 6, null), ctlGreeksHistogram.GetText(15, 141280581, 8)), 20, 95), 273, 'Ŕ');
 			string a = ctlCommitmentPieChart.DecodeString(1864659059, 1, null);
 			// The two bounds may arrive in either order; taking max and min keeps LowerBarrier at
 			// or below UpperBarrier, e.g. 1.30 and 1.20 give lower 1.20 and upper 1.30.
@@ -229,7 +230,7 @@ namespace PortfolioCharts
 			DateTime t = GallalorImport.CurrentDate('ŏ', 268);
 			// Futures need only a valid payout and an unexpired end date; no strike or bound is
 			// checked.
-			bool flag2 = !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Baseline, 238, 'Û') || DoubleComparer.IsBefore(settings.EndDate, t, 'Ͷ', 879);
+			bool flag2 = !IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Baseline, 238, 'Û') || ExecutionHelper.IsBefore(settings.EndDate, t, 'Ͷ', 879);
 			if (flag2)
 			{
 				return null;

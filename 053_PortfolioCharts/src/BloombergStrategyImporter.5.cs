@@ -37,7 +37,7 @@ namespace PortfolioCharts
 
       // The ETF name is a looked-up label joined with the underlying's security name. Symbol and
       // security share it.
-      string name = ExecutionHelper.Concat<object, string>(PortfolioTabView2.LookupString(1879562398, typeof(ChartDashboardPart.LabelKey), 4, 'D'), CsvImport.GetSecurityName<Security>(underlying, 347, 334), 'ƹ', 461) as string;
+      string name = ExecutionHelper.Concat<object, string>(PortfolioTabView2.LookupString(1879562398, typeof(ChartDashboardPart.LabelKey), 4, 'D'), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 347, 334), 'ƹ', 461) as string;
 
       SymbolSelection symbol = new SymbolSelection();
       PortfolioGridControl.SetSymbolName<SymbolSelection, string>(symbol, name, 240, 'È');

@@ -144,7 +144,7 @@ namespace PortfolioCharts
 				{
 					return false;
 				}
-				return ColorFactory.AreEqual(entry.Value.Name, TargetName, 650, 744);
+				return IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.AreEqual(entry.Value.Name, TargetName, 650, 744);
 			}
 		}
 

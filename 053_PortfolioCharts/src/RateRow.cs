@@ -165,7 +165,7 @@ namespace PortfolioCharts
     /// </summary>
     static RateRow()
     {
-      ChartPartControl.AttachResourceResolver();
+      SimulationOptions.RegisterResourceResolver();
     }
 
     /// <summary>

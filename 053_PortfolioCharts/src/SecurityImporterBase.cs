@@ -1,6 +1,7 @@
 using calneVo;
 using zalneBex;
 using elbeRen.FX;
+using elbeRen;
 using galdaLio;
 using DataFeed;
 using IxroLio.Portfolio.Resources;
@@ -373,7 +374,7 @@ namespace PortfolioCharts
 			}
 			// Only a real end date is normalized here: it is cut to its date part, moved forward
 			// one day, then offset back by one. The empty MinValue stays as it is.
-			if (PortfolioLine.CompareDates(settings.EndDate, DateTime.MinValue, 108, 68))
+			if (BloombergImportForm.CompareDates(settings.EndDate, DateTime.MinValue, 108, 68))
 			{
 				DateTime date = JsonRestSerializer.GetDatePart(ref settings.EndDate, 869, 878);
 				date = PortfolioGridControl.AddDaysTo(ref date, 1d, 445, 487);
@@ -579,7 +580,7 @@ namespace PortfolioCharts
 			Guid fileId = ChartLegendHelpers.NewGuid(909, '\u038D');
 			// The output file name carries a new GUID, so concurrent or repeated runs do not read
 			// each other's output.
-			context.FilePath = FormControls.CombinePath<string, string>(context.FilePath, OptionLegModel.FormatText<object, string>(ctlGreeksHistogram.GetString(14, 141280559, 0), TextDecoder.FormatGuid<string>(ref fileId, Import.DateFormatPattern(null, 8, 375084207, null), 798, 819), 'ǫ', 415), 'Ǣ', 494);
+			context.FilePath = IxroLio.Portfolio.Views.ctlViewHistoryMesh.CombinePath<string, string>(context.FilePath, OptionLegModel.FormatText<object, string>(ctlGreeksHistogram.GetString(14, 141280559, 0), TextDecoder.FormatGuid<string>(ref fileId, Import.DateFormatPattern(null, 8, 375084207, null), 798, 819), 'ǫ', 415), 'Ǣ', 494);
 			try
 			{
 				ConcurrentDictionary<string, List<Bar>> bars = new ConcurrentDictionary<string, List<Bar>>();
@@ -652,8 +653,8 @@ namespace PortfolioCharts
 								// A cached series moves the start to its last bar date, but only
 								// when that date is real and later than the default start. History
 								// already on disk is therefore not requested again.
-								if (PortfolioLine.CompareDates(lastDate, DateTime.MinValue, 9, 33)
-									&& PortfolioLine.CompareDates(lastDate, DateTime.MaxValue, 963, 1003)
+								if (BloombergImportForm.CompareDates(lastDate, DateTime.MinValue, 9, 33)
+									&& BloombergImportForm.CompareDates(lastDate, DateTime.MaxValue, 963, 1003)
 									&& PortfolioLine.IsFirstDateLater(JsonRestSerializer.GetDatePart(ref lastDate, 199, 204), startDate, 'ϋ', 'Ο'))
 								{
 									startDate = lastDate;
@@ -929,7 +930,7 @@ namespace PortfolioCharts
 		/// </summary>
 		static SecurityImporterBase()
 		{
-			ChartPartControl.AttachResourceResolver();
+			SimulationOptions.RegisterResourceResolver();
 		}
 
 		private sealed class FileImportContext
@@ -977,7 +978,7 @@ namespace PortfolioCharts
 
 			static FileImportContext()
 			{
-				ChartPartControl.AttachResourceResolver();
+				SimulationOptions.RegisterResourceResolver();
 			}
 		}
 
@@ -992,7 +993,7 @@ namespace PortfolioCharts
 
 			static BarsHolder()
 			{
-				ChartPartControl.AttachResourceResolver();
+				SimulationOptions.RegisterResourceResolver();
 			}
 		}
 
@@ -1015,7 +1016,7 @@ namespace PortfolioCharts
 
 			static BarListHolder()
 			{
-				ChartPartControl.AttachResourceResolver();
+				SimulationOptions.RegisterResourceResolver();
 			}
 		}
 
@@ -1033,7 +1034,7 @@ namespace PortfolioCharts
 
 			static FileCleanup()
 			{
-				ChartPartControl.AttachResourceResolver();
+				SimulationOptions.RegisterResourceResolver();
 			}
 		}
 	}
