@@ -90,7 +90,7 @@ namespace PortfolioCharts
         /// Used as a predicate over a currency dictionary, matching entries by their description
         /// name.
         /// </summary>
-        private sealed class CurrencyMatchFilter
+        internal sealed class CurrencyMatchFilter
         {
             public string CurrencyName;
 

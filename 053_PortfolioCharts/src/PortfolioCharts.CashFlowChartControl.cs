@@ -20,7 +20,7 @@ namespace PortfolioCharts {
 			DateTime date;
 
 			date = PortfolioPanel3.GetTimestamp('K', 'L');
-			path = HedgeSummaryPanel.ႥႣ<string, string>(HedgeSettingsPanel.DecryptString(1272594098, 6, typeof(PortfolioPanel2.KeySelector)), PortfolioWorkspaceControl.FormatDate<string>(ref date, ctlViewHistoryMesh.ResolveCachedText(5, 1365469643, typeof(StrategyGridForm.KeySelectorCache)), '˫', 725), 515, 582);
+			path = HedgeSummaryPanel.ConcatText<string, string>(HedgeSettingsPanel.DecryptString(1272594098, 6, typeof(PortfolioPanel2.KeySelector)), PortfolioWorkspaceControl.FormatDate<string>(ref date, ctlViewHistoryMesh.ResolveCachedText(5, 1365469643, typeof(StrategyGridForm.KeySelectorCache)), '˫', 725), 515, 582);
 
 			// A non-empty value read from portfolioData replaces the time-stamped default; with no
 			// portfolio data, the default name is kept.
@@ -29,7 +29,7 @@ namespace PortfolioCharts {
 
 			// Runs for both the default and the portfolio-derived name, so either one gets the
 			// same suffix.
-			path = HedgeSummaryPanel.ႥႣ<string, string>(path as string, PortfolioWorkspaceControl.LookupStringB('\u0089', 6, 864652307), 490, 431);
+			path = HedgeSummaryPanel.ConcatText<string, string>(path as string, PortfolioWorkspaceControl.LookupStringB('\u0089', 6, 864652307), 490, 431);
 
 			obj = beeUI.Globals.SaveDialog(PortfolioRecord.DecodeString(null, 2, 491054118, 'Ý'), IxroLio.UI.Global.imagesFolder, (string) path);
 			// A null or empty result from the dialog ends the method without writing anything.

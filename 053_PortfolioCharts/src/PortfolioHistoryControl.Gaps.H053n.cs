@@ -1,0 +1,11 @@
+namespace PortfolioCharts
+{
+    // Written for the start's closure (H053n): the nested types PayoffChartControl.Designer's decoder calls take as their keys (typeof),
+    // which no file holds; they carry nothing.
+    internal sealed partial class PortfolioHistoryControl
+    {
+        internal sealed class DateKeyFilter
+        {
+        }
+    }
+}
