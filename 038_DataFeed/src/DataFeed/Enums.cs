@@ -274,7 +274,9 @@ namespace DataFeed {
 		StopLimit,
 		OTC_LMT,
 		OTC_STP,
-		OTC_PASSIVE
+		OTC_PASSIVE,
+		// The closing order 079's order panel (ChartOrderPanel) leaves out of its order-type list.
+		Close
 	}
 
 	public enum TradeLimitPrice {

@@ -135,7 +135,7 @@ internal sealed partial class FileImporter : IDisposable
 			}
 			// The base value always replaces any value already stored under this symbol, because
 			// ApplyValue ignores the existing value.
-			Loader.dataCache.SymbolValues.AddOrUpdate(selection.Symbol, adjuster.BaseValue, adjuster.ApplyValue);
+			Loader.dataCache.Values.AddOrUpdate(selection.Symbol, adjuster.BaseValue, adjuster.ApplyValue);
 			Results.Add(selection);
 			return true;
 		}
@@ -209,7 +209,7 @@ internal sealed partial class FileImporter : IDisposable
 				// Every write below fills parameters on the one shared InsertStatement and then
 				// executes it, so the whole sequence runs under SyncRoot. Without the lock, two
 				// threads could interleave values and insert a row that mixes two options.
-				Resources.SetParameterValue<object, DbParameter>(ComponentHelpers.BuildOptionParameter<OpenInterestInsertStatement>(InsertStatement, 44, 76), Resources.ConvertDate(element.Expiry, 584, 551), 676, 671);
+				Resources.SetParameterValue<object, DbParameter>(ComponentHelpers.BuildOptionParameter<OpenInterestInsertStatement>(InsertStatement, 44, 76), Resources.ToDateValue(element.Expiry, 584, 551), 676, 671);
 				Resources.SetParameterValue<object, DbParameter>(ComponentHelpers.BuildOptionParameter<OpenInterestInsertStatement>(InsertStatement, 618, 523), element.Strike, 245, 206);
 				Resources.SetParameterValue<object, DbParameter>(LoginPanel.CreateQuoteParameter<OpenInterestInsertStatement>(InsertStatement, 'ʳ', 721), (int)element.Series, 714, 753);
 				// A missing Symbol counts as 1 for both point value and lot size, so the contract
@@ -220,7 +220,7 @@ internal sealed partial class FileImporter : IDisposable
 				Resources.SetParameterValue<object, DbParameter>(ChartMarketOrderPanel.CreateParameter<OpenInterestInsertStatement>(InsertStatement, 53, '\u000F'), pricedElement.Price, 768, 827);
 				// Only the date part of Timestamp is stored, so every run on the same day records
 				// the same date.
-				Resources.SetParameterValue<object, DbParameter>(ComponentHelpers.BuildOptionParameter<OpenInterestInsertStatement>(InsertStatement, 76, 46), Resources.ConvertDate(AccountTabsControl.GetDatePart(ref Timestamp, 211, 209), 411, 500), 946, 905);
+				Resources.SetParameterValue<object, DbParameter>(ComponentHelpers.BuildOptionParameter<OpenInterestInsertStatement>(InsertStatement, 76, 46), Resources.ToDateValue(AccountTabsControl.GetDatePart(ref Timestamp, 211, 209), 411, 500), 946, 905);
 				Resources.SetParameterValue<object, DbParameter>(ComponentHelpers.BuildOptionParameter<OpenInterestInsertStatement>(InsertStatement, 565, 598), Strike, 302, 277);
 				Resources.SetParameterValue<object, DbParameter>(LoginPanel.CreateQuoteParameter<OpenInterestInsertStatement>(InsertStatement, 'Χ', 963), ChartOrderPanel.GetOpenInterest<OptionChainElement>(pricedElement, 601, 554), 955, 896);
 				Resources.SetParameterValue<object, DbParameter>(ComponentHelpers.BuildOptionParameter<OpenInterestInsertStatement>(InsertStatement, 143, 235), ComponentHelpers.GetVolatility<OptionCalc>(calc, 132, 'á'), 839, 892);

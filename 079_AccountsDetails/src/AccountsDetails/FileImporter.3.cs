@@ -86,7 +86,7 @@ namespace AccountsDetails
                 {
                     // Lines matching this looked-up text are dropped before splitting, so they
                     // never reach the length check or the insert.
-                    if (global::OblaRel.Properties.Resources.MatchesText(line, AccountTabsControl.LookupString(path, 1, 1658868256, null), 778, 850))
+                    if (global::OblaRel.Properties.Resources.MatchText(line, AccountTabsControl.LookupString(path, 1, 1658868256, null), 778, 850))
                     {
                         continue;
                     }

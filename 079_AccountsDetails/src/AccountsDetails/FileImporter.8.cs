@@ -49,7 +49,7 @@ namespace AccountsDetails
                 oiConnection.Open();
                 if (oiConnection.State != ConnectionState.Open) return;
 
-                FeedHelpers.InitializeDatabase(oiConnection, 114, 107);
+                FeedHelpers.InitializeDatabase<SQLiteConnection>(oiConnection, 114, 107);
                 using (SQLiteTransaction oiTransaction = oiConnection.BeginTransaction())
                 {
                     try

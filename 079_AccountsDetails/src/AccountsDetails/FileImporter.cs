@@ -70,7 +70,7 @@ namespace AccountsDetails
                 // to open skips this step but still goes through the steps below.
                 connection.Close();
             }
-            FeedHelpers.InitializeDatabase(connection, 371, 363);
+            FeedHelpers.InitializeDatabase<SQLiteConnection>(connection, 371, 363);
             // Clearing the field drops this object's reference to the connection after release.
             connection = null;
             // This is set last, so an exception above leaves the flag unset and a later call can

@@ -48,7 +48,7 @@ namespace AccountsDetails
             {
                 if (account != null)
                 {
-                    controls.ExchangeBox.Items.Add(new NamedEntry(SymbolSelectionForm.GetBondAccountId(account, 887, 817), OblaRel.Properties.Resources.GetBondAccountLabel(account, '\u00A6', 197), account));
+                    controls.ExchangeBox.Items.Add(new NamedEntry(SymbolSelectionForm.GetBondAccountId(account, 887, 817), OblaRel.Properties.Resources.GetAccountAlias(account, '\u00A6', 197), account));
                 }
             }
 

@@ -57,7 +57,7 @@ namespace AccountsDetails
 
                 // One connection serves every load step, and it is disposed when the block ends,
                 // even if a step throws.
-                using (MySqlConnection connection = SymbolManagerConnectorMT.MySqlDwuConnection())
+                using (MySqlConnection connection = SymbolManagerConnector.Connection.GetConnection())
                 {
                     // The connection data is read again only on a forced reload.
                     if (force)
@@ -556,7 +556,7 @@ namespace AccountsDetails
                         itemReturn.OptionsData.T3_Exclude.Clear();
                         itemReturn.OptionsData.T3_Search.Clear();
 
-                        itemReturn.OptionsData.FillOptionsData(ow.SearchGroup, ow.SearchKind);
+                        itemReturn.OptionsData.SetStyleMethodFromDB(ow.SearchGroup, ow.SearchKind);
                     }
                 }
 

@@ -25,11 +25,17 @@ namespace AccountsDetails
 
         /// <summary>
         /// A new calculator is created for the given chain element on each call, and nothing is
-        /// cached here.
+        /// cached here. OptionCalc.CreateOptionCalc (023's chain-element factory) is left out of that part: the
+        /// Black-Scholes calculator of the element's series, at its expiry and strike, as 048 does.
         /// </summary>
         internal static OptionCalc ResolveOptionCalc<T0>(T0 element, char key1, char key2) where T0 : OptionChainElement
         {
-            return OptionCalc.CreateOptionCalc(element);
+            if (element == null)
+                return null;
+            OptionCalc calc = element.Series == OptionSeries.CALL ? new OptionCalcBlackScholesCall() : (OptionCalc)new OptionCalcBlackScholesPut();
+            calc.ExpiryDate = element.Expiry;
+            calc.Strike = element.Strike;
+            return calc;
         }
 
         /// <summary>

@@ -200,7 +200,7 @@ namespace AccountsDetails
             foreach (object item in searchPage.typeComboBox.Items)
             {
                 NamedEntry entry = item as NamedEntry;
-                if (entry != null && OblaRel.Properties.Resources.ႳႳ<string, string>(entry.Key, OblaRel.frmMIFID2.ႨႭ<BrokerOrderParameters>(p, 'ś', 369), 925, 965))
+                if (entry != null && OblaRel.Properties.Resources.ႳႳ<string, string>(entry.Key, OblaRel.frmMIFID2.GetParameterReference<BrokerOrderParameters>(p, 'ś', 369), 925, 965))
                 {
                     searchPage.typeComboBox.SelectedItem = item;
                     break;
@@ -210,7 +210,7 @@ namespace AccountsDetails
             foreach (object item in comboBoxMifidServices.Items)
             {
                 NamedEntry entry = item as NamedEntry;
-                if (entry != null && OblaRel.Properties.Resources.ႳႳ<string, string>(entry.Key, OblaRel.frmMIFID2.ႨႭ<BrokerOrderParameters>(p, 'Ǩ', 451), 851, 779))
+                if (entry != null && OblaRel.Properties.Resources.ႳႳ<string, string>(entry.Key, OblaRel.frmMIFID2.GetParameterReference<BrokerOrderParameters>(p, 'Ǩ', 451), 851, 779))
                 {
                     comboBoxMifidServices.SelectedItem = item;
                     break;
@@ -229,12 +229,12 @@ namespace AccountsDetails
 
             // The derivatives account is only looked up when the parameters carry a value for it,
             // so an empty value leaves the current choice in place.
-            if (!string.IsNullOrEmpty(OblaRel.frmMIFID2.ႨႭ<BrokerOrderParameters>(p, '¯', 131)))
+            if (!string.IsNullOrEmpty(OblaRel.frmMIFID2.GetParameterReference<BrokerOrderParameters>(p, '¯', 131)))
             {
                 foreach (object item in cboBoxCashAccountsDeriv.Items)
                 {
                     NamedEntry entry = item as NamedEntry;
-                    if (entry != null && OblaRel.Properties.Resources.ႳႳ<string, string>(entry.Key, OblaRel.frmMIFID2.ႨႭ<BrokerOrderParameters>(p, 'Ź', 341), 639, 551))
+                    if (entry != null && OblaRel.Properties.Resources.ႳႳ<string, string>(entry.Key, OblaRel.frmMIFID2.GetParameterReference<BrokerOrderParameters>(p, 'Ź', 341), 639, 551))
                     {
                         cboBoxCashAccountsDeriv.SelectedItem = item;
                         break;

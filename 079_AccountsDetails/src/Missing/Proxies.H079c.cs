@@ -68,7 +68,7 @@ namespace AccountsDetails
 
     internal sealed partial class SymbolSelectionControl
     {
-        internal static void SetFilterPopupCancel<T0>(T0 e, bool cancel, char keyA, int keyB) where T0 : CancelEventArgs
+        internal static void SetFilterPopupCancel<T0>(T0 e, bool cancel, int keyA, int keyB) where T0 : CancelEventArgs
         {
             e.Cancel = cancel;
         }

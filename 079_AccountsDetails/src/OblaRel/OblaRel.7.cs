@@ -57,7 +57,7 @@ namespace OblaRel
         }
 
         var AccountName = AccountsDetails.ComponentHelpers.ResolveAccountReference(Request.BrokerParameters, 425, '\u01CB');
-        var Parameters = frmMIFID2.GetMifidParameter(Request.BrokerParameters, '\u01F0', 474);
+        var Parameters = frmMIFID2.GetParameterReference(Request.BrokerParameters, '\u01F0', 474);
 
         BondAccount Account = AccountsDetails.SymbolGridPanel.GetBondAccountByName(
           AccountsDetails.SymbolSelectionControl.GetUserStateManager('\u01B5', 437), Parameters, 998, 945) as BondAccount;
