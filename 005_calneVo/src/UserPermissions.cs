@@ -144,6 +144,8 @@ namespace calneVo
         HideStrategyEvaluator = 1135,
         UsabilityStrategyDiagnostic = 1136,
         // H079c: its code is not in the source: a number no licence grants, so the OblaRel feed's (079) broker trading check refuses
-        BrokerTrading = 1137
+        BrokerTrading = 1137,
+        // its code is not in the source: a number no licence grants, so 033's portfolio report export (MainRibbonForm.13.3) stays refused
+        PortfolioReport = 1138
     }
 }

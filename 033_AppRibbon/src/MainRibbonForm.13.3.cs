@@ -28,7 +28,7 @@ namespace App.Ribbon
 		{
 			try
 			{
-				if (!Licensing.HasPermission(UserPermissions.PortfolioReport))
+				if (!calneVo.UserInfo.HasPermission(UserPermissions.PortfolioReport))
 				{
 					return;
 				}
@@ -37,7 +37,7 @@ namespace App.Ribbon
 				{
 					return;
 				}
-				int num = util.ShowInputUsingListView("Price Matrix", "Basket", new string[]
+				int num = beeDialogs.ShowTaskDialog("Price Matrix", "Basket", new string[]
 				{
 					"Default basket",
 					"Selected strategies",
@@ -55,7 +55,7 @@ namespace App.Ribbon
 						// holds it.
 						if (string.IsNullOrEmpty(portfolioName))
 						{
-							DockContainerItem dockItem = FindDockItemForControl(strategiesPortfolio) as DockContainerItem;
+							DockContainerItem dockItem = FindDockContainerItem(strategiesPortfolio) as DockContainerItem;
 							if (dockItem != null)
 							{
 								portfolioName = dockItem.Text;
@@ -68,7 +68,7 @@ namespace App.Ribbon
 					CollectDockedStrategies(this, list, concurrentDictionary);
 					break;
 				case 102:
-					foreach (MainRibbonForm form in OpenForms.Keys)
+					foreach (MainRibbonForm form in InstanceCounts.Keys)
 					{
 						CollectDockedStrategies(form, list, concurrentDictionary);
 					}
@@ -247,13 +247,13 @@ namespace App.Ribbon
 		/// </summary>
 		private void CollectDockedStrategies(MainRibbonForm form, List<SuspendedStrategyData> list, ConcurrentDictionary<SuspendedStrategyData, string> names)
 		{
-			foreach (DockContainerItem dockItem in form.LoadDockContainers())
+			foreach (DockContainerItem dockItem in form.GetDockItems())
 			{
 				if (dockItem == null)
 				{
 					continue;
 				}
-				ctlIxroLioPortfolio portfolioControl = FindDockedControl(dockItem) as ctlIxroLioPortfolio;
+				ctlIxroLioPortfolio portfolioControl = FindDockContainerControl(dockItem) as ctlIxroLioPortfolio;
 				if (portfolioControl == null || portfolioControl.Portfolio == null || portfolioControl.Portfolio.Strategies == null)
 				{
 					continue;
@@ -279,7 +279,7 @@ namespace App.Ribbon
 				{
 					continue;
 				}
-				SuspendedStrategyData data = keyValuePair.Value.Data as SuspendedStrategyData;
+				SuspendedStrategyData data = keyValuePair.Value.GetSuspendedData() as SuspendedStrategyData;
 				if (data == null)
 				{
 					continue;

@@ -174,7 +174,7 @@ namespace App.Ribbon
                         if (brameDor.frmAccountsDetails.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(DPD_item.Value, null, 567, 598))
                             continue;
 
-                        ctlDPD pdpPlotControl = new ctlDPD(RibbonIcebergStrategyHedgingSettings.GetDataFeed<SymbolSelection>(DPD_item.Value, 376, 263), DPD_item.Value, brameDorFolders.imageFolder);
+                        DpdChartControl pdpPlotControl = new DpdChartControl((IDataFeed)RibbonIcebergStrategyHedgingSettings.GetDataFeed<SymbolSelection>(DPD_item.Value, 376, 263), DPD_item.Value, brameDorFolders.imageFolder);
 
                         // When the selection has no symbol name, a localized default title is
                         // used.
