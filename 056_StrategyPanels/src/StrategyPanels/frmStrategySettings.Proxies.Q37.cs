@@ -137,7 +137,7 @@ namespace IxroLio.Strategy.Forms.Settings
 
         internal static bool IsAdmin()
         {
-            return false;
+            return global::calneVo.UserInfo.Admin;
         }
 
         internal static void ResetStrategies<T0>(T0 comparison, char key1, int key2) where T0 : ctlComparison

@@ -19,8 +19,8 @@ namespace SymbolGrid
     internal sealed partial class FeedBridge
     {
         // The server the bridge connects to: the code names it by a hidden text (FeedSession names a fixed host);
-        // the setting points it at this machine.
-        internal static string Host => ConfigurationManager.AppSettings["ObbenoHost"] ?? "127.0.0.1";
+        // where that gives no text, the ObbenoHost setting (default 127.0.0.1, this machine) is used.
+        internal static string ResolveHost(string host) => string.IsNullOrEmpty(host) ? ConfigurationManager.AppSettings["ObbenoHost"] ?? "127.0.0.1" : host;
 
         /// <summary>The price a quote line carries and its move from the cached last price (ClientSession's
         /// OrderKeyCallback): the update delegate of LastPrices.</summary>

@@ -182,7 +182,7 @@ namespace SymbolGrid
 				try
 				{
 					// Connect failures are swallowed here and handled below by checking Connected.
-					this.Data.Ⴈ.Connect(Host, 5333);
+					this.Data.Ⴈ.Connect(ResolveHost(SymbolSelectionDialog.GetCachedString(911227709, 11L, 3, 14)), 5333);
 				}
 				catch
 				{
