@@ -30,6 +30,7 @@ namespace IxroLio.Strategy.Controls
             portfolioForm.IsUpdating = new ThreadSafeBool(false);
 
             InitializeComponent();
+            JoinDesignerControls();
 
             // Created with Infinite due time and period, so the timer stays idle until something
             // changes it. PostRefreshMessage never runs from construction alone.

@@ -34,7 +34,7 @@ namespace IxroLio.Strategy.Controls
 		/// <summary>
 		/// Static, so this one list is shared by every ctlStrategy instance.
 		/// </summary>
-		public static List<ctlStrategy> instances;
+		public static List<ctlStrategy> instances = new List<ctlStrategy>();
 
 		private StrategyPanels.StrategyPanel strategyHost;
 		private ctlVolatility volatilityControl;

@@ -1,0 +1,59 @@
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DataFeed;
+using DevComponents.DotNetBar.SuperGrid;
+using galdaLio;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using IxroLio.Strategy.Controls;
+using Xunit;
+
+namespace Tests.StepH056s
+{
+    /// <summary>056: the strategy panel, made as 033 makes it (MainRibbonForm.30.2: a strategy and the Simple chain view),
+    /// opens on a form and shows the strategy's two legs in the legs grid of its strategy tab.</summary>
+    public class StrategyPanelTests
+    {
+        [Fact]
+        public void ThePanelShowsTheStrategysLegsInItsLegsGrid()
+        {
+            var strategy = new StrategyContext();
+            var first = new UnderlyingStock(null, new SymbolSelection { ImportTicker = "H056SA" }) { Last = 100.0 };
+            var second = new UnderlyingStock(null, new SymbolSelection { ImportTicker = "H056SB" }) { Last = 50.0 };
+            Assert.True(strategy.AddSecurity(first));
+            Assert.True(strategy.AddSecurity(second));
+            using (var form = new Form { Width = 1100, Height = 700 })
+            {
+                var panel = new ctlStrategy(ref strategy, ChainViewMode.Simple, true) { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                Application.DoEvents();
+                panel.FullRedraw();
+                Application.DoEvents();
+
+                // The tab control fills the panel (its layout resources) and the legs grid shows on the strategy tab.
+                Assert.Equal(panel.ClientSize, panel.Controls.Find("superTabControl1", true).Single().Size);
+                var legs = panel.Controls.Find("CtlStrategyMixedLegs", true).Single();
+                Assert.True(legs.Visible && legs.Width > 0);
+                var grid = (SuperGridControl)legs.GetType().GetField("grid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(legs);
+                Assert.Equal(new object[] { first, second }, grid.PrimaryGrid.Rows.OfType<GridRow>().Select(r => r.Tag).ToArray());
+                using (var bmp = new Bitmap(panel.Width, panel.Height))
+                {
+                    Paint(panel, bmp, Point.Empty);
+                    bmp.Save("/tmp/H056s.png");
+                }
+            }
+        }
+
+        // Mono's DrawToBitmap paints the control alone: each shown child is painted over it at its place.
+        private static void Paint(Control c, Bitmap bmp, Point at)
+        {
+            if (!c.Visible || c.Width <= 0 || c.Height <= 0) return;
+            c.DrawToBitmap(bmp, new Rectangle(at, c.Size));
+            for (int i = c.Controls.Count - 1; i >= 0; i--)
+                Paint(c.Controls[i], bmp, new Point(at.X + c.Controls[i].Left, at.Y + c.Controls[i].Top));
+        }
+    }
+}
