@@ -22,6 +22,7 @@ namespace Tests.StepH083
                 Assert.Contains(added, p => p.Value is ObbenoFeed::Obbeno.Obbeno && p.Key == "Obbeno");
                 Assert.Contains(added, p => p.Value is LannoVia.LannoVia && p.Key == LannoVia.LannoVia.DATAFEED_NAME);
                 Assert.Contains(added, p => p.Value is IB.IBDataFeed);
+                Assert.Contains(added, p => p.Value is OblaRel.OblaRel);
             }
             finally
             {

@@ -4,7 +4,7 @@ namespace PortfolioCharts;
 
 internal sealed partial class ChartExportControl : AbstractPartControl
 {
-	private sealed partial class Accumulator
+	internal sealed partial class Accumulator
 	{
 		public double Base;
 

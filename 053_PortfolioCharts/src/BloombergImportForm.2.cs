@@ -118,8 +118,8 @@ namespace PortfolioCharts
                 return;
 
             DbBloombergRatesHeader hdr = new DbBloombergRatesHeader();
-            hdr.Version = 1;
-            hdr.Username = chartHost.UserTextBox.Text;
+            hdr.Id = 1;
+            hdr.Benchmark = chartHost.UserTextBox.Text;
 
             RestRequest req = new RestRequest(SHORT_RELATIVE_URL, Method.POST);
             req.AlwaysMultipartFormData = true;

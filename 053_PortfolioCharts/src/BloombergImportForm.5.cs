@@ -54,7 +54,7 @@ namespace PortfolioCharts
             // rows would be built off the UI thread.
             var handle = this.Handle;
             this.loadButton.Click += new EventHandler(this.RefreshAndClose);
-            this.dataGrid.DefaultVisualizersFont = this.Font;
+            this.dataGrid.Font = this.Font;
             this.dataGrid.PrimaryGrid.MultiSelect = true;
             this.dataGrid.PrimaryGrid.ShowTreeButtons = false;
             this.dataGrid.BeginEdit += new EventHandler<GridEditEventArgs>(this.OnBeginEdit);
@@ -69,9 +69,9 @@ namespace PortfolioCharts
             // image, otherwise the second.
             colorParameters = StyleManager.MetroColorGeneratorParameters;
             ((SuperTabControl) this.chartHost.Tabs).TabStripColor.ControlBoxDefault.Image =
-                SuspendedContextPair.GetColorLuminance(colorParameters.CanvasColor) > 127
+                PortfolioSettingsPanel.GetColorLuminance(colorParameters.CanvasColor) > 127
                     ? HedgeSettingsForm.GetDefaultColor()
-                    : ChartPartControl3.ResolveColor();
+                    : ChartPartControl3.ResolveColor('\0', '\0');
             ((SuperTabControl) this.chartHost.Tabs).SelectedTabIndex = 0;
             ((Form) this).TopMost = true;
             // Data must be assigned before BuildCurrencyRows runs, because that method returns

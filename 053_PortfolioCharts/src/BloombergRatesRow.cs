@@ -4,7 +4,7 @@ using galdaLio;
 
 namespace PortfolioCharts
 {
-    internal sealed class BloombergRatesRow
+    internal sealed partial class BloombergRatesRow
     {
         private string notes;
 

@@ -31,9 +31,9 @@ namespace PortfolioCharts
         {
             // A missing strategy or record, or a shut-down strategy, aborts the import before
             // anything is changed.
-            if (str == null || str.IsShutdown || r == null)
+            if (str == null || str.IsClosed || r == null)
             {
-                Logger.Error(StringResources.LoadResources.GetBaseString("importinvaliddata"));
+                Logger.Debugger.Error(StringResources.LoadResources.GetBaseString("importinvaliddata"));
 
                 return;
             }
@@ -43,7 +43,7 @@ namespace PortfolioCharts
             // A NaN notional cannot be converted into a quantity, so the record is skipped.
             if (double.IsNaN(r.Baseline))
             {
-                Logger.Error(
+                Logger.Debugger.Error(
                     string.Format(
                         StringResources.LoadResources.GetBaseString("additem1068"),
                         r.Caption));
@@ -80,7 +80,7 @@ namespace PortfolioCharts
             // Without a price, no trade can be booked.
             if (double.IsNaN(r.LowerBound))
             {
-                Logger.Error(
+                Logger.Debugger.Error(
                     string.Format(
                         StringResources.LoadResources.GetBaseString("importinvaliddata"),
                         r.Caption));
@@ -144,7 +144,7 @@ namespace PortfolioCharts
 
             if (sec == null)
             {
-                Logger.Error(
+                Logger.Debugger.Error(
                     string.Format(
                         StringResources.LoadResources.GetBaseString("importinvaliddata"),
                         r.Caption));
@@ -152,7 +152,7 @@ namespace PortfolioCharts
                 return;
             }
 
-            sec.ImportNotionalMode = exMode;
+            sec.NotionalMode = exMode;
 
             // In non-Value modes, both stored values remain NaN.
             if (sec.Symbol != null)
@@ -176,14 +176,14 @@ namespace PortfolioCharts
 
             if (forward != null)
             {
-                if (!double.IsNaN(forward.ForwardPrice))
-                    r.LowerBound = forward.ForwardPrice;
+                if (!double.IsNaN(forward.TheoreticalForwardValue))
+                    r.LowerBound = forward.TheoreticalForwardValue;
 
                 if (!double.IsNaN(r.Amplitude))
                     forward.RiskFreeRate = r.Amplitude;
 
                 if (!double.IsNaN(r.Tolerance))
-                    forward.DividendYield = r.Tolerance;
+                    forward.ForeignRiskFreeRate = r.Tolerance;
             }
 
             if (bond != null && !double.IsNaN(r.Threshold))
@@ -192,23 +192,23 @@ namespace PortfolioCharts
             var priceMultiplier = 1.0;
 
             // Aggiungo multipliers
-            if (data != null && !string.IsNullOrWhiteSpace(r.Note) && data.underlyingMultipliers != null)
+            if (data != null && !string.IsNullOrWhiteSpace(r.Note) && data.Multipliers != null)
             {
-                foreach (var unm in data.underlyingMultipliers)
+                foreach (var unm in data.Multipliers.Values)
                 {
                     // Only the first multiplier rule whose regex matches the note applies, because
                     // of the break below.
-                    if (unm == null || unm.tickerRegex == null || !Regex.IsMatch(r.Note, unm.tickerRegex))
+                    if (unm == null || unm.Regex == null || !unm.Regex.IsMatch(r.Note))
                         continue;
 
-                    sec.Symbol.PointValue = sec.Symbol.PointValue * unm.multiplier;
+                    sec.Symbol.PointValue = sec.Symbol.PointValue * unm.Multiplier;
 
-                    if (!double.IsNaN(unm.priceMultiplier))
-                        priceMultiplier = unm.priceMultiplier;
+                    if (!double.IsNaN(unm.PriceMultiplier))
+                        priceMultiplier = unm.PriceMultiplier;
 
                     // The price multiplier is scaled by Baseline/Opacity only when the rule asks
                     // for a quantity ratio. Note that Baseline has already been rescaled above.
-                    if (unm.quantityRatio != 0 && !double.IsNaN(r.Baseline) && !double.IsNaN(r.Opacity))
+                    if (unm.UseDeltaRatio != 0 && !double.IsNaN(r.Baseline) && !double.IsNaN(r.Opacity))
                     {
                         var ratio = r.Baseline / r.Opacity;
 
@@ -222,15 +222,15 @@ namespace PortfolioCharts
                 }
 
                 // Every matching analysis is applied in turn, so the last match wins.
-                if (!string.IsNullOrWhiteSpace(sec.Symbol.ImportTicker) && data.analyses != null)
-                    foreach (var analysis in data.analyses)
+                if (!string.IsNullOrWhiteSpace(sec.Symbol.ImportTicker) && data.Analyis != null)
+                    foreach (var analysis in data.Analyis.Values)
                     {
-                        if (analysis == null || analysis.tickerRegex == null ||
-                            !Regex.IsMatch(sec.Symbol.ImportTicker, analysis.tickerRegex))
+                        if (analysis == null || analysis.Regex == null ||
+                            !analysis.Regex.IsMatch(sec.Symbol.ImportTicker))
                             continue;
 
-                        sec.PricePercent = analysis.pricePercent != 0;
-                        sec.Coupon = analysis.coupon;
+                        sec.AnalysisPricePercent = analysis.IsPercent != 0;
+                        sec.AnalysisPriceMultiplier = analysis.PriceMultiplier;
                     }
             }
 
@@ -350,8 +350,8 @@ namespace PortfolioCharts
             // currency, with this fixed rate.
             if (str.MonetaryExchangeInfo != null && Extensions.IsValidPrice(r.ScaleFactor))
             {
-                str.MonetaryExchangeInfo.ISOCurrencyCode = StrategyContext.NationalCurrency;
-                str.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.UseTradeExchangeRates;
+                str.MonetaryExchangeInfo.ISOCurrencyCode = "XXX";
+                str.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.FIXED;
                 str.MonetaryExchangeInfo.FixedRate = r.ScaleFactor;
             }
         }

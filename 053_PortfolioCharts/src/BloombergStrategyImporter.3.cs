@@ -27,7 +27,7 @@ namespace PortfolioCharts
             if (!IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Baseline, 460, 'ǹ'))
                 return null;
             // An expiry equal to the empty-date marker means the row has no usable expiry.
-            if (DoubleComparer.DatesEqual(settings.EndDate, emptyDate, 'ü', 229))
+            if (PortfolioGridControl.AreSameDate(settings.EndDate, emptyDate, 'ü', 229))
                 return null;
 
             string strikeFormat = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196056, 4, 2, 0);
@@ -35,19 +35,19 @@ namespace PortfolioCharts
             // the price decimals, e.g. 4 price decimals give five '#' characters.
             if (PortfolioGridControl.GetPriceDecimals<galdaLio.Security>(underlying, 841, 861) > 0)
             {
-                strikeFormat = HedgeColorSettingsControl.ConcatText<string, string, string>(
+                strikeFormat = HedgeSettingsPanel2.ConcatStrings<string, string, string>(
                     strikeFormat,
                     IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659045, 3, null),
                     new string('#', PortfolioGridControl.GetPriceDecimals<galdaLio.Security>(underlying, 561, 549) + 1),
-                    291, 364);
+                    (char)291, 364);
             }
 
             string name = ChartTextHelper.GetString(19, 141281127, 7);
-            name = HedgeColorSettingsControl.ConcatText<string, string, string>(
+            name = HedgeSettingsPanel2.ConcatStrings<string, string, string>(
                 name,
                 settings.Padding.ToString(strikeFormat, (IFormatProvider)PayoffSettingsPanel.GetCulture('g', 17)),
                 ChartTextHelper.GetString(28, 141280588, 1),
-                175, 224);
+                (char)175, 224);
             name = ConcatStrings<string, string>(
                 name,
                 ControlHelper2.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 7, 375084177, null), 846, 800),
@@ -105,7 +105,7 @@ namespace PortfolioCharts
                 return null;
             if (!IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Baseline, 36, '\u0011'))
                 return null;
-            if (DoubleComparer.DatesEqual(settings.EndDate, emptyDate, '/', 54))
+            if (PortfolioGridControl.AreSameDate(settings.EndDate, emptyDate, '/', 54))
                 return null;
 
             string strikeFormat = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196063, 3, 8, 9);
@@ -187,7 +187,7 @@ namespace PortfolioCharts
                 return null;
             if (!IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Baseline, 668, 'ʩ'))
                 return null;
-            if (DoubleComparer.DatesEqual(settings.EndDate, emptyDate, 'ư', 425))
+            if (PortfolioGridControl.AreSameDate(settings.EndDate, emptyDate, 'ư', 425))
                 return null;
             // The barrier level must be a valid number as well as the strike and size.
             if (!IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.UpperBound, 145, '¤'))
@@ -268,11 +268,11 @@ namespace PortfolioCharts
             string strikeFormat = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196058, 6, 0, 15);
             if (PortfolioGridControl.GetPriceDecimals<galdaLio.Security>(underlying, 151, 131) > 0)
             {
-                strikeFormat = HedgeColorSettingsControl.ConcatText<string, string, string>(
+                strikeFormat = HedgeSettingsPanel2.ConcatStrings<string, string, string>(
                     strikeFormat,
                     IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659043, 5, null),
                     new string('#', PortfolioGridControl.GetPriceDecimals<galdaLio.Security>(underlying, 523, 543) + 1),
-                    971, 900);
+                    (char)971, 900);
             }
 
             // The name combines the call or put label, strike, expiry, barrier label and barrier

@@ -108,7 +108,7 @@ namespace PortfolioCharts
       // The '#' count is the underlying's price decimals plus one. For example, 2 decimals gives
       // "###", so the strike in the name shows one extra optional digit.
       if (PortfolioGridControl.GetPriceDecimals<Security>(underlying, 755, 743) > 0)
-        priceFormat = HedgeColorSettingsControl.ConcatText<string, string, string>(priceFormat, ctlCommitmentPieChart.DecodeString(1864659044, 2, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 467, 455) + 1), 303, 352);
+        priceFormat = HedgeSettingsPanel2.ConcatStrings<string, string, string>(priceFormat, ctlCommitmentPieChart.DecodeString(1864659044, 2, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 467, 455) + 1), (char)303, 352);
 
       Option option;
       string name;

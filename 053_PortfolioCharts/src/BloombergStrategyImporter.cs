@@ -42,8 +42,8 @@ namespace PortfolioCharts
 
             // Defaults for a pair whose premium currency matches the settings prefix; the block
             // below switches all three together when the prefix names a different currency.
-            var premium = FXPremiumConvention.FixedAtExpiry;
-            var delta = FXDeltaConvention.CallSpot;
+            var premium = FXPremiumConvention.PERCENT_FOREIGN;
+            var delta = FXDeltaConvention.DELTA_SPOT_PERCENT;
             var payment = FXPaymentForeignDomesticEnum.FOREIGN;
             string code = SecurityImporterBase.ResolveSecurityCode(ref settings, ticker, description, null);
             // The alias replaces the code only when applyAlias is set and the first match
@@ -67,8 +67,8 @@ namespace PortfolioCharts
             {
                 // Premium, delta and payment are changed as a set so the three conventions stay
                 // consistent with each other.
-                premium = FXPremiumConvention.ExpressedInDomesticCurrency;
-                delta = FXDeltaConvention.PutSpot;
+                premium = FXPremiumConvention.DOMESTIC_PER_FOREIGN;
+                delta = FXDeltaConvention.DELTA_SPOT_PIPS;
                 payment = FXPaymentForeignDomesticEnum.DOMESTIC;
             } // Chiusura if
 
@@ -85,7 +85,7 @@ namespace PortfolioCharts
             RenameDialog2.SetSymbol<SymbolSelection, Security>(underlying, symbol, 'ǡ', 511);
 
             AxisHelper.Initialize<Underlying>(underlying, '*', 92);
-            BloombergRatesRow.TryAddSecurity<StrategyContext, Security>(context, underlying, 436, 467);
+            IxroLio.Portfolio.Views.ctlViewHistoryMesh.TryAddSecurity<Security, StrategyContext>(context, underlying, 436, 467);
 
             if (notionalMode == NotionalMode.Undefined)
                 notionalMode = NotionalMode.Currency;
@@ -126,7 +126,7 @@ namespace PortfolioCharts
                 // The region symbol is set only for currencies found in the map, but the currency
                 // code itself is stored either way.
                 if (RegionNameMap.TryGetRegionName(currency, out string region))
-                    PayoffColorPanel.SetCurrencySymbol<string, SymbolSelection>(ChartTextHelper.GetSymbol<Security>(underlying, 812, 864), region, 106, 14);
+                    PortfolioGridControl.SetCurrencySymbol<string>(ChartTextHelper.GetSymbol<Security>(underlying, 812, 864), region, 106, 14);
 
                 ((Security)underlying).Symbol.Currency = currency;
             } // Chiusura if

@@ -15,7 +15,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class CashFlowChartPart : AbstractPartControl
     {
-        private sealed partial class PlotContext
+        internal sealed partial class PlotContext
         {
             internal void CalculateCashFlows()
             {

@@ -26,7 +26,7 @@ namespace PortfolioCharts
         /// Holds the results of one simulation run: the percentage range, the sample step, and the
         /// per-security curves and moneyness.
         /// </summary>
-        private sealed class AxisRange
+        internal sealed class AxisRange
         {
             public double Step;
 
@@ -46,7 +46,7 @@ namespace PortfolioCharts
         }
 
         [Serializable]
-        private sealed class PredicateCache
+        internal sealed class PredicateCache
         {
             public static readonly PredicateCache Instance;
 
@@ -146,7 +146,7 @@ namespace PortfolioCharts
         /// Pairs one AxisRange with its owning panel for a background task. RunSimulation does the
         /// work and NotifyCompletion hands the result back.
         /// </summary>
-        private sealed class RangeLoadState
+        internal sealed class RangeLoadState
         {
             public AxisRange Context;
 
@@ -272,7 +272,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class FlagHolder
+        internal sealed class FlagHolder
         {
             public bool IsEnabled;
 

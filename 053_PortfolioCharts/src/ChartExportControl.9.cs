@@ -4,7 +4,7 @@ namespace PortfolioCharts
 
     internal sealed partial class ChartExportControl : AbstractPartControl
     {
-        private sealed partial class Accumulator
+        internal sealed partial class Accumulator
         {
             /// <summary>
             /// The string argument is ignored; the result is n shifted by Offset, e.g. n 10 with

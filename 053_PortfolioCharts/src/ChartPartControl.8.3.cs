@@ -64,7 +64,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class AmountCalculator
+        internal sealed class AmountCalculator
         {
             public double Amount;
 

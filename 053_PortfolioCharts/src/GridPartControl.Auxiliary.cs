@@ -125,7 +125,7 @@ namespace PortfolioCharts
 
         #region internal struct BarSummary
 
-        private struct BarSummary
+        internal struct BarSummary
         {
             public DateTime StartDate;
             public DateTime EndDate;

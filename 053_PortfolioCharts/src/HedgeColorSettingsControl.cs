@@ -11,7 +11,7 @@ namespace PortfolioCharts {
 	/// Panel of colour pickers for the hedge-history chart; callers must call SaveColorSettings to
 	/// keep the user's choices.
 	/// </summary>
-	internal sealed class HedgeColorSettingsControl : System.Windows.Forms.UserControl {
+	internal sealed partial class HedgeColorSettingsControl : System.Windows.Forms.UserControl {
 		protected PortfolioData portfolioData;
 		private beeTableLayoutPanel tableLayoutPanel;
 		private System.Windows.Forms.Label label1;

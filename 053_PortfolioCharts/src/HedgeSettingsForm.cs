@@ -11,7 +11,7 @@ namespace PortfolioCharts
     using galdaLio;
     using IxroLio.Portfolio.Resources;
 
-    internal sealed class HedgeSettingsForm : DevComponents.DotNetBar.Metro.MetroForm
+    internal sealed partial class HedgeSettingsForm : DevComponents.DotNetBar.Metro.MetroForm
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label label;

@@ -15,7 +15,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    internal sealed class HistoryChartForm : DevComponents.DotNetBar.Metro.MetroForm
+    internal sealed partial class HistoryChartForm : DevComponents.DotNetBar.Metro.MetroForm
     {
         [System.Runtime.InteropServices.DllImport("user32.dll")]
         private static extern int ShowWindow(IntPtr handle, uint state);

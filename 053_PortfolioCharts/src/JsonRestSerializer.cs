@@ -5,7 +5,7 @@ using RestSharp;
 
 namespace PortfolioCharts
 {
-    internal sealed class JsonRestSerializer : RestSharp.Serializers.ISerializer, RestSharp.Deserializers.IDeserializer
+    internal sealed partial class JsonRestSerializer : RestSharp.Serializers.ISerializer, RestSharp.Deserializers.IDeserializer
     {
         private readonly JsonSerializer serializer;
         private string dateFormat;

@@ -6,7 +6,7 @@ namespace PortfolioCharts
     /// Holds one option leg's prices, Greeks, texts and dates as public fields; numeric market
     /// values start as NaN so an unset value is distinguishable from a real zero.
     /// </summary>
-    internal sealed class OptionLegModel
+    internal sealed partial class OptionLegModel
     {
         private static int instanceCounter;
 

@@ -34,7 +34,7 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			string title = Portfolio.GetName();
+			string title = Portfolio.Name;
 			DateTime now = DateTime.Now;
 			string subTitle = now.ToString(ctlViewHistoryMesh.ResolveCachedText(4, 1365469642, typeof(StateCodeAttribute)));
 			int chartsWidth = 800;
@@ -60,7 +60,7 @@ namespace PortfolioCharts
 				return;
 			}
 			string currencySymbol = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(3, 692730314, null, 6);
-			string currencyFormat = string.Format(GridFontHelper.ResolveString(840861108, 4, null, typeof(HedgeHistoryPanel.MeshViewModel)), currencySymbol);
+			string currencyFormat = string.Format(GridFontHelper.ႭႳ(840861108, 4, null, typeof(HedgeHistoryPanel.MeshViewModel)), currencySymbol);
 			// Takes the latest expiry. If Expiries is empty, this is default(DateTime).
 			DateTime preferredExpiry = Portfolio.Expiries.OrderBy(expiry => expiry).LastOrDefault<DateTime>();
 			Dictionary<AnalysisMeasureType, string> dictionary = exportContext.FileMap = new Dictionary<AnalysisMeasureType, string>();
@@ -80,7 +80,7 @@ namespace PortfolioCharts
 						PlotPayoffCurves(analysisMeasureType, ref analysisPoints, ref optionInput, ref chartHost.EvaluatorInput, chartsWidth, chartsHeight);
 						string text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), CorrelationPartControl.ResolveText(9, null, 0, 659709420), IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(23, 692730143, null, 5));
 						Directory.CreateDirectory(text);
-						string imageNameFormat = GridFontHelper.ResolveString(840861074, 6, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertResourceKey));
+						string imageNameFormat = GridFontHelper.ႭႳ(840861074, 6, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertResourceKey));
 						Guid imageId = Guid.NewGuid();
 						text = Path.Combine(text, string.Format(imageNameFormat, imageId.ToString(HedgeSettingsPanel.DecryptString(1272594072, 7, typeof(CashFlowChartControl.ChartExportState)))));
 						// A stale file with the same name is removed first, so the existence check
@@ -171,7 +171,7 @@ namespace PortfolioCharts
 				MontecarloMaxRiskChange = Portfolio.MontecarloMaxRiskChange,
 				MontecarloMaxProfitChange = Portfolio.MontecarloMaxProfitChange,
 				DisplayMontecarloChange = true,
-				IsFX = Portfolio.IsFXStrategy,
+				IsFX = Portfolio.IsFXPortfolio,
 				Title = title,
 				SubTitle = subTitle
 			};

@@ -28,7 +28,6 @@ namespace PortfolioCharts
         Chart3DTool chart3DTool;
         readonly ThreadSafeBool isRendering;
         PayoffRange priceRange;
-        PayoffRange payoffRange;
         PayoffRange payoffRange2;
         CancellationTokenSource cancellationSource;
         beeUI.FontData fontData;

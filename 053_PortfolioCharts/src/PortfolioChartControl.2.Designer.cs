@@ -2,7 +2,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class PortfolioChartControl : IxroLio.UI.AbstractPartControl
     {
-        private sealed partial class PriceOffsets
+        internal sealed partial class PriceOffsets
         {
             public PriceOffsets()
             {

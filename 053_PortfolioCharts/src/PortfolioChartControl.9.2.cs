@@ -193,7 +193,7 @@ namespace PortfolioCharts
         /// <summary>
         /// Offsets of a single option position.
         /// </summary>
-        private sealed partial class PriceOffsets
+        internal sealed partial class PriceOffsets
         {
             public double BaseOffset;
             public double AdjustedOffset;

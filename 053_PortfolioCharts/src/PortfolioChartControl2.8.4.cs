@@ -171,7 +171,7 @@ namespace PortfolioCharts
 			public static global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData>, global::galdaLio.Portfolio.PortfolioHistoryData> HistoryEntryData;
 		}
 
-		private sealed class DateFilter
+		internal sealed class DateFilter
 		{
 			internal bool MatchesDate(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData> entry)
 			{
@@ -190,7 +190,7 @@ namespace PortfolioCharts
 			public global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData>, bool> DateFilter2;
 		}
 
-		private sealed class LegendCellHolder
+		internal sealed class LegendCellHolder
 		{
 			internal global::System.Windows.Forms.DataVisualization.Charting.LegendCell GetCell(global::System.Windows.Forms.DataVisualization.Charting.Series series, global::System.Windows.Forms.DataVisualization.Charting.LegendCell cell)
 			{
@@ -202,7 +202,7 @@ namespace PortfolioCharts
 			public global::System.Windows.Forms.DataVisualization.Charting.LegendCell Cell;
 		}
 
-		private sealed class CutoffDateFilter
+		internal sealed class CutoffDateFilter
 		{
 			internal bool MatchesCutoff(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData> entry)
 			{

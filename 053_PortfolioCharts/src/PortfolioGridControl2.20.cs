@@ -258,7 +258,7 @@ namespace PortfolioCharts
                 }
             }
 
-            private sealed class ItemHolderKappa
+            internal sealed class ItemHolderKappa
             {
                 public WorkflowItem Item;
 
@@ -338,7 +338,7 @@ namespace PortfolioCharts
                 }
             }
 
-            private sealed class ItemHolderXi
+            internal sealed class ItemHolderXi
             {
                 public WorkflowItem Item;
 
@@ -358,7 +358,7 @@ namespace PortfolioCharts
                 }
             }
 
-            private sealed class ItemHolderOmicron
+            internal sealed class ItemHolderOmicron
             {
                 public WorkflowItem Item;
 

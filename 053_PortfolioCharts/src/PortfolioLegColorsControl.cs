@@ -12,7 +12,7 @@ namespace PortfolioCharts
     /// Panel that edits the seven leg colours of one portfolio; it reads them on construction and
     /// writes them back only when SaveLegColors is called.
     /// </summary>
-    internal sealed class PortfolioLegColorsControl:UserControl
+    internal sealed partial class PortfolioLegColorsControl:UserControl
     {
 
         /// <summary>

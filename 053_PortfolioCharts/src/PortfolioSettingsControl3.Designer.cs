@@ -8,7 +8,7 @@ namespace PortfolioCharts
     using galdaLio.Portfolio;
     using DevComponents.DotNetBar;
 
-    internal sealed class PortfolioSettingsControl3 : UserControl
+    internal sealed partial class PortfolioSettingsControl3 : UserControl
     {
         protected PortfolioData CurrentPortfolio;
         private IContainer components;

@@ -188,7 +188,7 @@ namespace PortfolioCharts
         /// </summary>
         private void Button_OK_Click(object sender, EventArgs e)
         {
-            payoffSettingsPanel.SaveSettingsFromControls();
+            payoffSettingsPanel.SaveSettings();
             legColorsControl.SaveLegColors();
             workspaceControl.RefreshViews();
             summaryControl.RefreshContents();

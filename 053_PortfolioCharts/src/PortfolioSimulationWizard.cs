@@ -331,7 +331,7 @@ namespace PortfolioCharts
 
 			if (timeCheckBox.Checked)
 			{
-				state.Parameters.SimulationMode = PortfolioSimulationMode.Time;
+				state.Parameters.Mode = PortfolioSimulationMode.Indipendent;
 				// Time mode clears any reference underlying so a stale value is not carried over.
 				state.Parameters.ReferenceUnderlying = string.Empty;
 			}
@@ -345,12 +345,12 @@ namespace PortfolioCharts
 				if (underlying == null)
 					return;
 
-				state.Parameters.SimulationMode = PortfolioSimulationMode.Underlying;
+				state.Parameters.Mode = PortfolioSimulationMode.Correlated;
 				state.Parameters.ReferenceUnderlying = ((Security)underlying).ID.ToString();
 			}
 
 			if (noTrendCheckBox.Checked)
-				state.Parameters.TrendMode = PortfolioSimulationTrendMode.None;
+				state.Parameters.TrendMode = PortfolioSimulationTrendMode.Automatic;
 
 			if (singleTrendCheckBox.Checked)
 			{

@@ -115,9 +115,9 @@ namespace PortfolioCharts
       // just label, description, name and ratio from the record.
       if (copyTicker)
         this.SetTicker(PortfolioHistoryForm.ႷႤ<DbBloombergRatesData>(data, 871, '̮'));
-      this.SetLabel(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႷႠ<DbBloombergRatesData>(data, 11, 32));
-      this.SetDescription(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႷႥ<DbBloombergRatesData>(data, 65, 19));
-      this.SetName(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႷႥ<DbBloombergRatesData>(data, 72, 26));
+      this.SetLabel(data.CheapestToDelivery);
+      this.SetDescription(data.Description);
+      this.SetName(data.Name);
       // A missing ratio becomes 1.0 rather than 0, so a row copied from a record with no ratio
       // keeps the neutral default instead of zeroing whatever it scales.
       this.SetRatio(data.Ratio.HasValue ? data.Ratio.Value : 1.0);
@@ -130,9 +130,9 @@ namespace PortfolioCharts
     public DbBloombergRatesData ToData()
     {
       DbBloombergRatesData bloombergRatesData = new DbBloombergRatesData();
-      SeriesAccessor.ႭႣ<string, DbBloombergRatesData>(bloombergRatesData, this.GetName(), '<', 49);
-      GreeksSettingsPanel.SetDescription<DbBloombergRatesData, string>(bloombergRatesData, this.GetDescription(), 'Ï', 159);
-      SeriesAccessor.ႭႣ<string, DbBloombergRatesData>(bloombergRatesData, this.GetLabel(), 'ϲ', 1020);
+      bloombergRatesData.Name = this.GetName();
+      bloombergRatesData.Description = this.GetDescription();
+      bloombergRatesData.CheapestToDelivery = this.GetLabel();
       // The ratio is always written as a value, so a record built here never carries a missing
       // ratio even if the source record did.
       bloombergRatesData.Ratio = new double?(this.GetRatio());
@@ -147,13 +147,13 @@ namespace PortfolioCharts
     public override string ToString()
     {
       StringBuilder stringBuilder1 = new StringBuilder();
-      StringBuilder stringBuilder2 = PortfolioColorSettingsControl2.ႷႥ<string, StringBuilder>(PortfolioColorSettingsControl2.ႷႥ<string, StringBuilder>(stringBuilder1, IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴄ(16, 4, 456479621), 'ǟ', 'Ǌ'), this.GetTicker(), 'Ȧ', 'ȳ');
-      PortfolioSettingsPanel2.ႤႼ<StringBuilder>(stringBuilder2, 237, 'â');
-      StringBuilder stringBuilder3 = PortfolioColorSettingsControl2.ႷႥ<string, StringBuilder>(PortfolioColorSettingsControl2.ႷႥ<string, StringBuilder>(stringBuilder1, TextDecoder.LookupString(1020529427, 15, 5), 'Ǌ', 'ǟ'), this.GetLabel(), '2', '\'');
-      PortfolioSettingsPanel2.ႤႼ<StringBuilder>(stringBuilder3, 167, '¨');
-      StringBuilder stringBuilder4 = PortfolioColorSettingsControl2.ႷႥ<string, StringBuilder>(PortfolioColorSettingsControl2.ႷႥ<string, StringBuilder>(stringBuilder1, ChartPartControl3.DecodeString(3, typeof (PortfolioSettingsForm), typeof (GridPartControl.ActionHandler), 1105045134), ':', '/'), this.GetDescription(), 'Å', 'Ð');
-      PortfolioSettingsPanel2.ႤႼ<StringBuilder>(stringBuilder4, 906, '΅');
-      PortfolioColorSettingsControl2.ႷႥ<string, StringBuilder>(stringBuilder1, IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(5, 1271193296, (object) null, typeof (IxroLio.Portfolio.ctlIxroLioPortfolio.PortfolioViewType)), '\u0082', '\u0097').Append(this.GetName()).AppendLine();
+      StringBuilder stringBuilder2 = stringBuilder1.Append(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴄ(16, 4, 456479621)).Append(this.GetTicker());
+      stringBuilder2.AppendLine();
+      StringBuilder stringBuilder3 = stringBuilder1.Append(TextDecoder.LookupString(1020529427, 15, 5)).Append(this.GetLabel());
+      stringBuilder3.AppendLine();
+      StringBuilder stringBuilder4 = stringBuilder1.Append(ChartPartControl3.DecodeString(3, typeof (PortfolioSettingsForm), typeof (GridPartControl.ActionHandler), 1105045134)).Append(this.GetDescription());
+      stringBuilder4.AppendLine();
+      stringBuilder1.Append(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(5, 1271193296, (object) null, typeof (IxroLio.Portfolio.ctlIxroLioPortfolio.PortfolioViewType))).Append(this.GetName()).AppendLine();
       // The ratio is formatted with the invariant culture so the decimal separator does not change
       // with the user's regional settings.
       stringBuilder1.Append(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႷႷ((object) null, 1713409151, 13, 0)).Append(this.GetRatio().ToString(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႷႷ((object) null, 1713410007, 15, 0), (IFormatProvider) System.Globalization.CultureInfo.InvariantCulture));

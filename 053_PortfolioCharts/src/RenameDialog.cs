@@ -43,8 +43,8 @@ namespace PortfolioCharts
         private ButtonX cancelButton;
 
         /// <summary>
-        /// Must be created before InitializeComponent runs, because that method assigns the Panel,
-        /// Table and OkButton fields on this object.
+        /// Must be created before InitializeComponent runs, because that method assigns the PanelControl,
+        /// TableControl and ButtonControl fields on this object.
         /// </summary>
         private PortfolioChartControl3.LayoutControls layout;
 
@@ -114,49 +114,49 @@ namespace PortfolioCharts
         /// </summary>
         private void InitializeComponent()
         {
-            layout.Panel = new PanelEx();
-            layout.Table = new beeTableLayoutPanel();
+            layout.PanelControl = new PanelEx();
+            layout.TableControl = new beeTableLayoutPanel();
             captionLabel = new Label();
             nameTextBox = new TextBoxX();
-            layout.OkButton = new ButtonX();
+            layout.ButtonControl = new ButtonX();
             cancelButton = new ButtonX();
-            StateCodeAttribute.SuspendControlLayout<Control>(layout.Panel, 'ƺ', 416);
-            StateCodeAttribute.SuspendControlLayout<Control>(layout.Table, 'ʓ', 649);
+            StateCodeAttribute.SuspendControlLayout<Control>(layout.PanelControl, (short)'ƺ', 416);
+            StateCodeAttribute.SuspendControlLayout<Control>(layout.TableControl, (short)'ʓ', 649);
             IxroLio.Portfolio.Resources.Import.SuspendFormLayout<Control>(this, 271, 'ź');
-            ExecutionHelper.SetCanvasColor(layout.Panel, Color.Empty, 'ŷ', 291);
-            PortfolioChartControl5.SetColorSchemeStyle(layout.Panel, eDotNetBarStyle.StyleManagerControlled, 'ͮ', 'ͅ');
-            HistoryChartForm.GetControls<Control>(layout.Panel, 42, 46).Add(layout.Table);
-            OptionPanelState.ApplyDisabledBackColor(layout.Panel, Color.Empty, 165, 167);
-            BackgroundHelpers.SetDock<Control>(layout.Panel, DockStyle.Fill, 34, '\u0010');
-            HedgeSettingsForm.SetControlLocation<Control>(layout.Panel, new Point(0, 0), 27, 29);
-            ControlHelper2.SetName(layout.Panel, PortfolioChartControl2.DecodeText(8, 975719910, null), 'ǔ', 'Ư');
-            RenameDialog2.SetControlSize<Control>(layout.Panel, new Size(484, 82), 805, '\u0344');
-            BloombergRatesRow.SetAlignment(AxisAccessor.GetStyle(layout.Panel, 632, 548), StringAlignment.Center, 398, 394);
-            PortfolioDashboard.SetColorSchemePart(OptionPanelState.GetItemColor(AxisAccessor.GetStyle(layout.Panel, 812, 880), 'R', 'D'), eColorSchemePart.PanelBackground, 376, 362);
-            RenameDialog2.SetItemBorder(AxisAccessor.GetStyle(layout.Panel, 311, 363), eBorderType.SingleLine, 346, 315);
-            PortfolioDashboard.SetColorSchemePart(AxisAccessor.GetStyleColor(AxisAccessor.GetStyle(layout.Panel, 637, 545), '«', 204), eColorSchemePart.PanelBorder, 957, 943);
-            PortfolioDashboard.SetColorSchemePart(AxisAccessor.GetStyleColor(AxisAccessor.GetStyle(layout.Panel, 901, 985), 'ǌ', 420), eColorSchemePart.PanelText, 244, 230);
-            HedgeColorSettingsControl.SetGradientAngle(AxisAccessor.GetStyle(layout.Panel, 336, 268), 90, 144, 162);
-            ContextResolver.SetTabIndex<Control>(layout.Panel, 1, 634, 585);
-            ContextResolver.SetColumnCount<TableLayoutPanel>(layout.Table, 3, 'ά', 'ϯ');
-            GallalorImportPhysical.AddStyle(HistoryChartForm.GetColumnStyles<TableLayoutPanel>(layout.Table, 321, 330), new ColumnStyle(SizeType.Percent, 100f), 749, 'ˈ');
-            GallalorImportPhysical.AddStyle(HistoryChartForm.GetColumnStyles<TableLayoutPanel>(layout.Table, 533, 542), new ColumnStyle(SizeType.Absolute, 100f), 344, 'Ž');
-            GallalorImportPhysical.AddStyle(HistoryChartForm.GetColumnStyles<TableLayoutPanel>(layout.Table, 611, 616), new ColumnStyle(SizeType.Absolute, 100f), 347, 'ž');
-            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.Table, 'ϓ', 983), captionLabel, 0, 0, 'ʶ', 744);
-            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.Table, 'ː', 724), nameTextBox, 0, 1, 'ɔ', 522);
-            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.Table, 'u', 113), layout.OkButton, 1, 2, 'Ɛ', 462);
-            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.Table, 'ȹ', 573), cancelButton, 2, 2, 'T', 10);
-            BackgroundHelpers.SetDock<Control>(layout.Table, DockStyle.Fill, 937, 'Λ');
-            HedgeSettingsForm.SetControlLocation<Control>(layout.Table, new Point(0, 0), 25, 31);
-            ControlHelper2.SetName(layout.Table, PortfolioTabView2.LookupString(1879564150, typeof(PortfolioSettingsControl), 2, 'm'), 'ɇ', 'ȼ');
-            frmHedgeSettings.SetRowCount<TableLayoutPanel>(layout.Table, 3, '+', 94);
-            SuspendedStrategy.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.Table, 'ɀ', 'ɘ'), new RowStyle(SizeType.Percent, 100f), 510, 460);
-            SuspendedStrategy.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.Table, '͗', '\u034F'), new RowStyle(SizeType.Absolute, 28f), 479, 493);
-            SuspendedStrategy.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.Table, 'ί', 'η'), new RowStyle(SizeType.Absolute, 28f), 561, 515);
-            RenameDialog2.SetControlSize<Control>(layout.Table, new Size(484, 82), 837, '̤');
-            ContextResolver.SetTabIndex<Control>(layout.Table, 1, 477, 494);
+            ExecutionHelper.SetCanvasColor(layout.PanelControl, Color.Empty, 'ŷ', 291);
+            PortfolioChartControl5.SetColorSchemeStyle(layout.PanelControl, eDotNetBarStyle.StyleManagerControlled, 'ͮ', 'ͅ');
+            HistoryChartForm.GetControls<Control>(layout.PanelControl, 42, 46).Add(layout.TableControl);
+            OptionPanelState.ApplyDisabledBackColor(layout.PanelControl, Color.Empty, 165, 167);
+            BackgroundHelpers.SetDock<Control>(layout.PanelControl, DockStyle.Fill, 34, '\u0010');
+            HedgeSettingsForm.SetControlLocation<Control>(layout.PanelControl, new Point(0, 0), 27, 29);
+            ControlHelper2.SetName(layout.PanelControl, PortfolioChartControl2.DecodeText(8, 975719910, null), 'ǔ', 'Ư');
+            RenameDialog2.SetControlSize<Control>(layout.PanelControl, new Size(484, 82), 805, '\u0344');
+            BloombergRatesRow.SetAlignment(AxisAccessor.GetStyle(layout.PanelControl, 632, 548), StringAlignment.Center, 398, 394);
+            PortfolioDashboard.SetColorSchemePart(OptionPanelState.GetItemColor(AxisAccessor.GetStyle(layout.PanelControl, 812, 880), 'R', 'D'), eColorSchemePart.PanelBackground, 376, 362);
+            RenameDialog2.SetItemBorder(AxisAccessor.GetStyle(layout.PanelControl, 311, 363), eBorderType.SingleLine, 346, 315);
+            PortfolioDashboard.SetColorSchemePart(AxisAccessor.GetStyleColor(AxisAccessor.GetStyle(layout.PanelControl, 637, 545), '«', 204), eColorSchemePart.PanelBorder, 957, 943);
+            PortfolioDashboard.SetColorSchemePart(AxisAccessor.GetStyleColor(AxisAccessor.GetStyle(layout.PanelControl, 901, 985), 'ǌ', 420), eColorSchemePart.PanelText, 244, 230);
+            HedgeColorSettingsControl.SetGradientAngle(AxisAccessor.GetStyle(layout.PanelControl, 336, 268), 90, 144, 162);
+            ContextResolver.SetTabIndex<Control>(layout.PanelControl, 1, 634, 585);
+            ContextResolver.SetColumnCount<TableLayoutPanel>(layout.TableControl, 3, 'ά', 'ϯ');
+            GallalorImportPhysical.AddStyle(HistoryChartForm.GetColumnStyles<TableLayoutPanel>(layout.TableControl, 321, 330), new ColumnStyle(SizeType.Percent, 100f), 749, 'ˈ');
+            GallalorImportPhysical.AddStyle(HistoryChartForm.GetColumnStyles<TableLayoutPanel>(layout.TableControl, 533, 542), new ColumnStyle(SizeType.Absolute, 100f), 344, 'Ž');
+            GallalorImportPhysical.AddStyle(HistoryChartForm.GetColumnStyles<TableLayoutPanel>(layout.TableControl, 611, 616), new ColumnStyle(SizeType.Absolute, 100f), 347, 'ž');
+            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.TableControl, 'ϓ', 983), captionLabel, 0, 0, 'ʶ', 744);
+            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.TableControl, 'ː', 724), nameTextBox, 0, 1, 'ɔ', 522);
+            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.TableControl, 'u', 113), layout.ButtonControl, 1, 2, 'Ɛ', 462);
+            ChartPartControl.AddControlToLayout(StrategyGridForm.GetTableControls<TableLayoutPanel>(layout.TableControl, 'ȹ', 573), cancelButton, 2, 2, 'T', 10);
+            BackgroundHelpers.SetDock<Control>(layout.TableControl, DockStyle.Fill, 937, 'Λ');
+            HedgeSettingsForm.SetControlLocation<Control>(layout.TableControl, new Point(0, 0), 25, 31);
+            ControlHelper2.SetName(layout.TableControl, PortfolioTabView2.LookupString(1879564150, typeof(PortfolioSettingsControl), 2, 'm'), 'ɇ', 'ȼ');
+            frmHedgeSettings.SetRowCount<TableLayoutPanel>(layout.TableControl, 3, '+', 94);
+            SuspendedStrategy.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.TableControl, 'ɀ', 'ɘ'), new RowStyle(SizeType.Percent, 100f), 510, 460);
+            SuspendedStrategy.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.TableControl, '͗', '\u034F'), new RowStyle(SizeType.Absolute, 28f), 479, 493);
+            SuspendedStrategy.AddRowStyle(PortfolioSettingsControl3.GetRowStyles<TableLayoutPanel>(layout.TableControl, 'ί', 'η'), new RowStyle(SizeType.Absolute, 28f), 561, 515);
+            RenameDialog2.SetControlSize<Control>(layout.TableControl, new Size(484, 82), 837, '̤');
+            ContextResolver.SetTabIndex<Control>(layout.TableControl, 1, 477, 494);
             StrategyChartPart.SetAutoSize<Control>(captionLabel, true, 'Ľ', 'ľ');
-            BloombergSecurityImporter.ApplyColumnSpan(layout.Table, captionLabel, 3, 434, 480);
+            BloombergSecurityImporter.ApplyColumnSpan(layout.TableControl, captionLabel, 3, 434, 480);
             BackgroundHelpers.SetDock<Control>(captionLabel, DockStyle.Fill, 245, 'Ç');
             ctlGreeksHistogram.SetImeMode(captionLabel, ImeMode.NoControl, 148, '¯');
             HedgeSettingsForm.SetControlLocation<Control>(captionLabel, new Point(3, 0), 23, 17);
@@ -168,7 +168,7 @@ namespace PortfolioCharts
             ctlCashFlowByExpiryHistogram.SetBackColor<Control>(nameTextBox, PortfolioColorPanel.PickColor('Α', 'ϵ'), 'Ƙ', 'ƨ');
             frmHedgeSettings.SetStyleClass(PortfolioGridControl.GetTextBoxBorderStyle(nameTextBox, 932, 956), TextBuilder.GetString(8, 14L, 9, 1133357212), 72, 16);
             PortfolioSettingsControl2.SetCornerType(PortfolioGridControl.GetTextBoxBorderStyle(nameTextBox, 900, 924), eCornerType.Square, 393, 'ƛ');
-            BloombergSecurityImporter.ApplyColumnSpan(layout.Table, nameTextBox, 3, 715, 665);
+            BloombergSecurityImporter.ApplyColumnSpan(layout.TableControl, nameTextBox, 3, 715, 665);
             PayoffSettingsPanel.SetDisabledBackColor(nameTextBox, PortfolioColorPanel.PickColor('̖', 'Ͳ'), 228, 174);
             BackgroundHelpers.SetDock<Control>(nameTextBox, DockStyle.Fill, 162, '\u0090');
             CtlAnalysis.SetForeColor<Control>(nameTextBox, QuickAlertsPanel.GetColorOrDefault('ɱ', 'ɿ'), 870, '͛');
@@ -177,15 +177,15 @@ namespace PortfolioCharts
             nameTextBox.PreventEnterBeep = true;
             nameTextBox.Size = new Size(478, 22);
             nameTextBox.TabIndex = 1;
-            layout.OkButton.AccessibleRole = AccessibleRole.PushButton;
-            layout.OkButton.DialogResult = DialogResult.OK;
-            layout.OkButton.Dock = DockStyle.Fill;
-            layout.OkButton.Location = new Point(287, 57);
-            layout.OkButton.Name = IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 7, 375084465, null);
-            layout.OkButton.Size = new Size(94, 22);
-            layout.OkButton.Style = eDotNetBarStyle.StyleManagerControlled;
-            layout.OkButton.TabIndex = 2;
-            layout.OkButton.Text = PortfolioTabView2.LookupString(1879562649, typeof(PortfolioStrings), 1, '_');
+            layout.ButtonControl.AccessibleRole = AccessibleRole.PushButton;
+            layout.ButtonControl.DialogResult = DialogResult.OK;
+            layout.ButtonControl.Dock = DockStyle.Fill;
+            layout.ButtonControl.Location = new Point(287, 57);
+            layout.ButtonControl.Name = IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 7, 375084465, null);
+            layout.ButtonControl.Size = new Size(94, 22);
+            layout.ButtonControl.Style = eDotNetBarStyle.StyleManagerControlled;
+            layout.ButtonControl.TabIndex = 2;
+            layout.ButtonControl.Text = PortfolioTabView2.LookupString(1879562649, typeof(PortfolioStrings), 1, '_');
             cancelButton.AccessibleRole = AccessibleRole.PushButton;
             cancelButton.DialogResult = DialogResult.Cancel;
             cancelButton.Dock = DockStyle.Fill;
@@ -198,7 +198,7 @@ namespace PortfolioCharts
             base.AutoScaleDimensions = new SizeF(7f, 14f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(484, 82);
-            base.Controls.Add(layout.Panel);
+            base.Controls.Add(layout.PanelControl);
             DoubleBuffered = true;
             Font = new Font(ctlGreeksHistogram.GetString(31, 141280519, 7), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             base.FormBorderStyle = FormBorderStyle.FixedSingle;
@@ -208,9 +208,9 @@ namespace PortfolioCharts
             base.Name = PortfolioTabView2.LookupString(1879562243, typeof(ChartPartControl.ColumnSelectors), 3, '\u0019');
             base.StartPosition = FormStartPosition.CenterScreen;
             Text = ctlGreeksHistogram.GetString(8, 205945009, 7);
-            layout.Panel.ResumeLayout(false);
-            layout.Table.ResumeLayout(false);
-            layout.Table.PerformLayout();
+            layout.PanelControl.ResumeLayout(false);
+            layout.TableControl.ResumeLayout(false);
+            layout.TableControl.PerformLayout();
             base.ResumeLayout(false);
         }
 

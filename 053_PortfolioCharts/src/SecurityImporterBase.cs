@@ -29,7 +29,7 @@ namespace PortfolioCharts
 	/// static helpers read columns by header name, match securities, and refresh cached price
 	/// history and FX volatility terms.
 	/// </summary>
-	internal abstract class SecurityImporterBase
+	internal abstract partial class SecurityImporterBase
 	{
 		public abstract Underlying CreateUnderlying(
 			ref StrategyContext context,
@@ -184,9 +184,9 @@ namespace PortfolioCharts
 				{
 					continue;
 				}
-				if (PortfolioSettingsControl3.GetRegex(entry.Value, 724, 690) != null)
+				if (entry.Value.Regex != null)
 				{
-					if (frmHedgeSettings.IsMatch<string, Regex>(PortfolioSettingsControl3.GetRegex(entry.Value, 452, 418), ticker, 294, 'Ĳ'))
+					if (frmHedgeSettings.IsMatch<string, Regex>(entry.Value.Regex, ticker, 294, 'Ĳ'))
 					{
 						return entry.Value;
 					}
@@ -385,7 +385,7 @@ namespace PortfolioCharts
 			// the given prefix.
 			settings.Heading = (fields != null && fields.Length != 0) ? fields[0].Trim() : string.Empty;
 			settings.Heading = KeyHelpers.CleanText<string, string>(settings.Heading, PortfolioChartControl2.DecodeText(5, 975719438, null), 802, 775);
-			while (PortfolioSettingsControl3.StartsWithText<string, string>(settings.Heading, LabelStyleSetter.GetString(424912448, 5L, 8), 127, 119))
+			while (OptionsDialog.StartsWithText<string, string>(settings.Heading, LabelStyleSetter.GetString(424912448, 5L, 8), (char)127, 119))
 			{
 				settings.Heading = PortfolioTabView2.SubstringFrom<string>(settings.Heading, 1, 'ļ', 335);
 			}
@@ -649,7 +649,7 @@ namespace PortfolioCharts
 							if (serie != null)
 							{
 								BarsHolder holder = new BarsHolder();
-								DateTime lastDate = ChartLegendHelpers.GetLastDate<BarSerieInterface>(serie, 'ɋ', 546);
+								DateTime lastDate = Import.GetLastDateTime2<BarSerieInterface>(serie, 'ɋ', 546);
 								// A cached series moves the start to its last bar date, but only
 								// when that date is real and later than the default start. History
 								// already on disk is therefore not requested again.
@@ -849,7 +849,7 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			FXVolatilityTermStructure structure = BloombergRatesRow.GetVolatilityTermStructure<string>(identifier, false, '2', ':');
+			FXVolatilityTermStructure structure = PayloadAttribute.GetVolatilityTermStructure<string>(identifier, false, '2', (short)':');
 			for (int i = 1; i < lines.Length; i++)
 			{
 				string[] values = lines[i].Split(new char[] { ';' }, StringSplitOptions.None);

@@ -16,7 +16,7 @@ namespace PortfolioCharts
 	/// Modal picker: lists the given names sorted by full value, showing each without folder or
 	/// extension, and exposes the chosen full value through GetTitle after an OK result.
 	/// </summary>
-	internal sealed class SelectionForm : MetroForm
+	internal sealed partial class SelectionForm : MetroForm
 	{
 		public string GetTitle()
 		{

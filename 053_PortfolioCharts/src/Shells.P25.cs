@@ -472,6 +472,14 @@ namespace PortfolioCharts
             internal CheckBox IndividualTrendCheckBox;
             internal ComboBox UnderlyingComboBox;
             internal WizardPage EndDatePage;
+            // H053t: the end-date page's date input and volatility slider, the pages' layouts and the ambient manager the
+            // wizard's constructor reads (its designer, PortfolioSimulationWizard.Designer.H053t.cs, creates them).
+            internal DevComponents.Editors.DateTimeAdv.DateTimeInput EndDateInput;
+            internal DevComponents.DotNetBar.Controls.Slider VolatilitySlider;
+            internal beeUI.beeTableLayoutPanel LayoutPanel1;
+            internal beeUI.beeTableLayoutPanel LayoutPanel2;
+            internal beeUI.beeTableLayoutPanel LayoutPanel3;
+            internal StyleManagerAmbient AmbientManager;
         }
     }
 

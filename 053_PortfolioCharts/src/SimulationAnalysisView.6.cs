@@ -153,7 +153,7 @@ namespace PortfolioCharts
             settings.BackgroundBottomColor = color;
         }
 
-        private sealed partial class ChartSnapshot
+        internal sealed partial class ChartSnapshot
         {
             /// <summary>
             /// This holds a reference to the list, so changes made to the list elsewhere show up

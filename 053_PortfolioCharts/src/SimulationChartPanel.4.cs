@@ -215,7 +215,7 @@ internal sealed partial class SimulationChartPanel : AbstractPartControl
     /// <summary>
     /// Returns the same stored Value whatever key or flag it is given.
     /// </summary>
-    private sealed class ConstantFilter
+    internal sealed class ConstantFilter
     {
         public bool Value;
 

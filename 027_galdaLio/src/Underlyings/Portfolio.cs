@@ -32,7 +32,9 @@ namespace galdaLio.Portfolio
         /// The member name is used as it stands; renaming it changes serialized or displayed text.
         /// </summary>
         Indipendent,
-        Correlated
+        Correlated,
+        // H053r: 053's ctlSimulationSummary names it (a run over the underlyings' history); no version of this enum holds it
+        historical
     }
 
     public enum PortfolioSimulationTrendMode

@@ -13,7 +13,9 @@ namespace DataFeed {
 		opmWeekly = 'W',
 		opmMonthly = 'M',
 		// P26: 053's OptionLegModel starts its series with it; its code is not in the source
-		System = 'S'
+		System = 'S',
+		// H053r: 053's OptionSeriesSnapshot starts its series with it; no version of this enum holds it
+		American = 'A'
 	}
 
     public enum OptionClass {
@@ -194,6 +196,11 @@ namespace DataFeed {
 		Asset,
 		Contract,
 		Margin,
+		// The Bloomberg strategy importer's (053) modes: not given by the caller, currency crosses in currency units,
+		// securities whose quantity is a value (the row's amount over its contract size and multiplier).
+		Undefined,
+		Currency,
+		Value,
 	}
 
 	/// <summary>

@@ -41,7 +41,7 @@ namespace AccountsDetails
         private void OnItemAccepted(object @as, EventArgs by)
         {
             multipleSelection.Clear();
-            object obj = resourceHolder.gl.Ⴀ;
+            object obj = resourceHolder.OrdersControl.Selection;
             // A null or non-SymbolSelection item leaves the list empty, yet the dialog still
             // closes with OK and a null Selection.
             if (!BalanceGridControl.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(obj as SymbolSelection, null, 'Ȁ', 584))

@@ -62,7 +62,7 @@ namespace AccountsDetails
             };
             this.firstTabPanel.Controls.Add(this.selectionGrid);
 
-            this.resourceHolder.OrdersControl = new SymbolSelectionControl()
+            this.resourceHolder.OrdersControl = new DataImport.OrderEntryPanel()
             {
                 Dock = System.Windows.Forms.DockStyle.Fill,
             };            
@@ -110,8 +110,8 @@ namespace AccountsDetails
             }
             if (this.resourceHolder.OrdersControl != null)
             {
-                this.resourceHolder.OrdersControl.ApplyRequested += new EventHandler(this.OnCancelClicked);
-                this.resourceHolder.OrdersControl.SelectionChanged += new EventHandler(this.OnItemAccepted);
+                this.resourceHolder.OrdersControl.Changed += new EventHandler(this.OnCancelClicked);
+                this.resourceHolder.OrdersControl.EditorChanged += new EventHandler(this.OnItemAccepted);
                 this.resourceHolder.OrdersControl.BrokerOrderParametersProvider = getBrokerOrderParameters;
             }                
 
@@ -121,7 +121,7 @@ namespace AccountsDetails
                 System.Threading.Thread.Sleep(10);
             }
 
-            this.resourceHolder.OrdersControl?.PopulateComboBoxes();
+            this.resourceHolder.OrdersControl?.RefreshComboItems();
             this.Shown += new EventHandler(this.OnHelpRequested);
         }
 

@@ -204,7 +204,7 @@ namespace AccountsDetails
 		/// </summary>
 		public override void Initialize(SymbolSelection selection)
 		{
-			resourceHolder.SelectionControl?.LoadSelection(selection);
+			resourceHolder.OrdersControl?.LoadSelection(selection);
 			selectionGrid?.SelectSymbol(selection);
 
 			if (selection != null && selection.BrokerOrderParameters != null)

@@ -2,6 +2,8 @@ using System;
 using System.Windows.Forms;
 using DataFeed;
 using beeUI;
+using AccountsDetails;
+using NameValuePair = AccountsDetails.NamedEntry;
 
 namespace DataImport
 {
@@ -70,8 +72,8 @@ namespace DataImport
       {
         controls.SymbolPicker = aValue;
         NotesBox.Text = aValue.Symbol;
-        controls.MinValueInput.SetValueQueit(aValue.PointValue);
-        controls.MaxValueInput.SetValueQueit(aValue.LotSize);
+        controls.MinValueInput.Value = aValue.PointValue;
+        controls.MaxValueInput.Value = aValue.LotSize;
         SymbolSelectionForm.SetComboItemValue(controls.FirstComboBox, aValue.TickID, 670, 714);
         ComboItem.SetComboItem(controls.SecondComboBox, aValue.BrokerCostsID);
         this.controls.MinValueInput.SetDisplayFormat();
@@ -90,13 +92,13 @@ namespace DataImport
 
       // Both lists must be present and non-empty, otherwise the combos keep their current items
       // rather than being emptied.
-      if ((SymbolCache.marketComboItems != null) && (SymbolCache.currencyComboItems != null) && (SymbolCache.marketComboItems.Count > 0) && (SymbolCache.currencyComboItems.Count > 0))
+      if ((SymbolCache.StockComboItems != null) && (SymbolCache.FuturesComboItems != null) && (SymbolCache.StockComboItems.Count > 0) && (SymbolCache.FuturesComboItems.Count > 0))
       {
         try
         {
           controls.FirstComboBox.BeginUpdate();
           controls.FirstComboBox.Items.Clear();
-          foreach (var item in SymbolCache.marketComboItems)
+          foreach (var item in SymbolCache.StockComboItems)
           {
             controls.FirstComboBox.Items.Add(item);
           }
@@ -104,7 +106,7 @@ namespace DataImport
 
           controls.SecondComboBox.BeginUpdate();
           controls.SecondComboBox.Items.Clear();
-          foreach (var item in SymbolCache.currencyComboItems)
+          foreach (var item in SymbolCache.FuturesComboItems)
           {
             controls.SecondComboBox.Items.Add(item);
           }

@@ -8,7 +8,7 @@ namespace OblaRel.Properties
     internal static partial class Resources
     {
         // The order window's controls (BrokerOrderForm's designer pieces create them).
-        internal sealed class FeedResourceTable
+        internal struct FeedResourceTable
         {
             internal DevComponents.DotNetBar.PanelEx StatusLabel;
             internal beeUI.beeTableLayoutPanel TitleLabel;
@@ -17,7 +17,7 @@ namespace OblaRel.Properties
             internal DevComponents.DotNetBar.SuperTabControl BottomLayout;
             internal DevComponents.DotNetBar.SuperTabItem ExpiryPicker;
             internal DevComponents.DotNetBar.PanelEx SearchBox;
-            internal AccountsDetails.SymbolSelectionControl OrdersControl;
+            internal DataImport.OrderEntryPanel OrdersControl;
             internal DevComponents.DotNetBar.SuperTabControl TabHost;
             internal DevComponents.DotNetBar.SuperTabItem SymbolsTab;
             internal DevComponents.DotNetBar.SuperTabControl OrderTabs;

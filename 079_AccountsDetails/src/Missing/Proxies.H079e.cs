@@ -171,15 +171,6 @@ namespace AccountsDetails
 
 namespace DataImport
 {
-    internal sealed partial class OrderEntryPanel
-    {
-        // The sell button's colour (ChartOrderPanel); the same body as in the left-out OrderEntryPanel.cs.
-        internal static System.Drawing.Color GetDefaultColor(char key1, short key2)
-        {
-            return System.Drawing.Color.Maroon;
-        }
-    }
-
     internal sealed partial class SettingsHelper
     {
         // The order panel (ChartOrderPanel) names it only as a decoder key; its body (owner, flag, ApplyMultiSelect)

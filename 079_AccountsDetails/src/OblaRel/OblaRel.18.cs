@@ -28,11 +28,11 @@ namespace OblaRel
                 return;
             // Focus is captured before the form is built and restored afterwards, so opening the
             // helper window does not take focus from the control the user was in.
-            IntPtr focusedHandle = GetFocus();
+            IntPtr focusedHandle = GetFocusedHandle();
             ActiveComponent = new ProgressForm();
             ActiveComponent.FormClosed += new FormClosedEventHandler(BarSelectors.Instance.ClearChartForm);
             if (focusedHandle != IntPtr.Zero)
-                SetFocus(focusedHandle);
+                SetFocusedHandle(focusedHandle);
         }
 #endregion
 

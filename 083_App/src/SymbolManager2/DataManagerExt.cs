@@ -10,12 +10,11 @@ namespace SymbolManager2
     {
         public static void Initialize()
         {
-            // Not in the build yet: OblaRel.OblaRel (079).
             DataManager.AddDataFeed(new BarChart.BarChart());
             DataManager.AddDataFeed(new IB.IBDataFeed());
             DataManager.AddDataFeed(new LannoVia.LannoVia());
             DataManager.AddDataFeed(new Obbeno.Obbeno());
-            // DataManager.AddDataFeed(new OblaRel.OblaRel());
+            DataManager.AddDataFeed(new OblaRel.OblaRel());
             // Runs only after every provider is registered, so that history handling covers all
             // five feeds.
             HistoryContextManager.InitializeDatafeeds();

@@ -11,9 +11,10 @@ namespace Obbeno
     /// <summary>
     /// The feed's IDataFeed members: no file holds them (the feed's pieces hold only its closures and
     /// its futures cache writer). Written from the interface and the host's calls: names, events,
-    /// ticks and symbol rules run; the login control, the session and the server calls behind the
-    /// orders, positions and history are in no file, so the feed never connects and those members
-    /// answer as a feed that is not logged in (false or nothing, no error text).
+    /// ticks and symbol rules run; login starts the feed's session (FeedBridge, its queue AsyncLogger)
+    /// and a subscription queues the bridge's request; the login control and the server calls behind
+    /// the orders, positions and history are in no file, so those members answer as a feed that is
+    /// not logged in (false or nothing, no error text).
     /// </summary>
     public partial class Obbeno : IDataFeed
     {
@@ -45,14 +46,52 @@ namespace Obbeno
         // The feed's login control is in no file: the base control, which holds no parameters to validate.
         public LoginControl GetLoginControl() => new LoginControl();
         public bool ValidateLoginParameters(LoginControl ctl) => true;
-        public bool Login(LoginControl ctl) => m_connected;
+
+        // Login starts the session as the bridge and its queue expect it (FeedBridge.Client, the bridge's loops,
+        // the queue's worker; as FeedSession.Session, Start and CallQueue.StartWorker): the bridge sends no
+        // credentials, each request opens its own connection to the server (FeedBridge.Connect).
+        public bool Login(LoginControl ctl)
+        {
+            global::SymbolGrid.FeedBridge.Client = this;
+            global::SymbolGrid.FeedBridge.Connected += OnBridgeTick;
+            global::SymbolGrid.FeedBridge.StartThreads();
+            global::SymbolGrid.AsyncLogger.StartWorker();
+            m_connected = true;
+            OnLogin?.Invoke(this, EventArgs.Empty);
+            return true;
+        }
+
+        private void OnBridgeTick(ConnectionState feed, Tick tick) => OnNewQuote?.Invoke(tick);
 
         public void LogOut()
         {
             bool wasConnected = m_connected;
             m_connected = false;
-            if (wasConnected)
-                OnLogOut?.Invoke(this, EventArgs.Empty);
+            if (!wasConnected)
+                return;
+            global::SymbolGrid.AsyncLogger.StopWorker();
+            foreach (global::SymbolGrid.FeedBridge bridge in global::SymbolGrid.FeedBridge.Connections.Values)
+                bridge.Disconnect();
+            global::SymbolGrid.FeedBridge.StopThreads();
+            global::SymbolGrid.FeedBridge.Connected -= OnBridgeTick;
+            global::SymbolGrid.FeedBridge.Client = null;
+            OnLogOut?.Invoke(this, EventArgs.Empty);
+        }
+
+        // A subscription is a bridge connection of its kind: the queue opens it and it sends the symbol, which its
+        // lines carry back (FeedBridge.ParseTick, ParseMarketDepth); unsubscribing queues the close of those bridges.
+        private void Open(SymbolSelection selection, ConnectionState kind, OnSubscriptionCompletedDelegate onComplete)
+        {
+            if (m_connected && selection != null)
+                global::SymbolGrid.AsyncLogger.Enqueue(global::SymbolGrid.LogLevel.Connect, selection.Symbol, kind, null);
+            onComplete?.Invoke(selection, m_connected ? SubscriptionConnectionResult.Pending : SubscriptionConnectionResult.NOT_CONNECTED);
+        }
+
+        private void Close(SymbolSelection selection, ConnectionState kind)
+        {
+            foreach (global::SymbolGrid.FeedBridge bridge in global::SymbolGrid.FeedBridge.Connections.Values)
+                if (bridge.GetFeed() == kind && bridge.GetSymbol().Trim() == selection?.Symbol)
+                    global::SymbolGrid.AsyncLogger.Enqueue(global::SymbolGrid.LogLevel.Disconnect, string.Empty, kind, bridge);
         }
 
         public bool Reconnect() => m_connected;
@@ -122,10 +161,10 @@ namespace Obbeno
         public bool IsValidSymbol(MultiLegSymbol Selection) => Selection != null;
         public string GetSymbolIdentification(SymbolSelection Selection) => Selection?.Identifier;
 
-        public void Subscribe(SymbolSelection Selection, bool withPreciseVolume = true, bool withCache = true, OnSubscriptionCompletedDelegate onComplete = null) { }
-        public void UnSubscribe(SymbolSelection Selection) { }
-        public void SubscribeMarketDepth(SymbolSelection Selection, int numRows, OnSubscriptionCompletedDelegate onComplete = null) { }
-        public void UnSubscribeMarketDepth(SymbolSelection Selection) { }
+        public void Subscribe(SymbolSelection Selection, bool withPreciseVolume = true, bool withCache = true, OnSubscriptionCompletedDelegate onComplete = null) => Open(Selection, ConnectionState.Quotes, onComplete);
+        public void UnSubscribe(SymbolSelection Selection) => Close(Selection, ConnectionState.Quotes);
+        public void SubscribeMarketDepth(SymbolSelection Selection, int numRows, OnSubscriptionCompletedDelegate onComplete = null) => Open(Selection, ConnectionState.MarketDepth, onComplete);
+        public void UnSubscribeMarketDepth(SymbolSelection Selection) => Close(Selection, ConnectionState.MarketDepth);
         public void RestartSubscription(SymbolSelection Selection) { }
         public void RestartMarketDepth(SymbolSelection Selection) { }
         public void QuoteRequest(SymbolSelection Selection) { }

@@ -102,8 +102,9 @@ namespace SymbolGrid
         internal static bool CompareStrings<T0, T1>(T0 first, T1 second, int key1, int key2) where T0 : class where T1 : class
             => string.Equals(first as string, second as string);
 
-        // As the built version of the store reads it (SymbolCache.GetCustomFuturesData: OrderRecord.GetUserDbFilter).
-        internal static object GetUserDataPath(int key1, int key2) => Connection.GetUserDBFilter();
+        // As the built version of the store reads it (SymbolCache.GetCustomFuturesData: OrderRecord.GetUserDbFilter); the
+        // queue's request (AsyncLogger, 87) ends its line as CallQueue's twin does (MarginSummary.GetNewLine).
+        internal static object GetUserDataPath(int key1, int key2) => (key1 ^ key2) == 87 ? Environment.NewLine : Connection.GetUserDBFilter();
 
         internal static bool GetBoolValue(calneVo.ThreadSafeBool flag, int key1, int key2) => flag.Value;
     }

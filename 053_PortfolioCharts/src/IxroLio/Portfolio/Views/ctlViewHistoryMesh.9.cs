@@ -63,7 +63,7 @@ namespace IxroLio.Portfolio.Views
             }
         }
 
-        private sealed class ChartWindowHost
+        internal sealed class ChartWindowHost
         {
             public ctlViewHistoryMesh Owner;
             public PortfolioHistoryForm Item;

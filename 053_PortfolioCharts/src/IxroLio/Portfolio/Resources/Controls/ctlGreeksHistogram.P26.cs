@@ -96,9 +96,9 @@ namespace IxroLio.Portfolio.Resources.Controls
 
         internal static string GetCultureName(System.Globalization.CultureInfo culture, int key1, int key2) => culture.Name;
 
-        internal static void StartProcess<T0, T1>(T0 fileName, T1 arguments, int key1, int key2) where T0 : class where T1 : class
+        internal static object StartProcess<T0, T1>(T0 fileName, T1 arguments, int key1, int key2) where T0 : class where T1 : class
         {
-            System.Diagnostics.Process.Start(fileName as string, arguments as string);
+            return System.Diagnostics.Process.Start(fileName as string, arguments as string);
         }
 
         internal static string ShowOpenFileDialog<T0, T1, T2>(T0 title, T1 initialDirectory, T2 filter, int key1, int key2) where T0 : class where T1 : class where T2 : class

@@ -79,10 +79,10 @@ namespace IxroLio.Portfolio.Simulation.Views
             foreach (var underlying in strategy.Value.Underlyings)
               if (underlying != null)
                 if (!underlying.IsDisposed)
-                  strategyNames.Add(underlying.ParentId.ToString(), underlying.ShortName);
+                  strategyNames.Add(underlying.ID.ToString(), underlying.Name);
       }
       #endregion
-      if (Portfolio.SimulationParameters.SimulationMode == PortfolioSimulationMode.historical)
+      if (Portfolio.SimulationParameters.Mode == PortfolioSimulationMode.historical)
       {
         labelGenerationMethodValue.Text = Resources.Controls.Simulation.GetStatusText();
       }

@@ -1,0 +1,40 @@
+namespace PortfolioCharts
+{
+    // Written for the start's closure (H053r): the decoder-key types SimulationSettingsPanel and PortfolioSettingsPanel2 take as
+    // typeof arguments and no file holds (StrategyHelpers.KeyHolder, ctlExpositionByExpiryHistogram, ChartPartControl5-7,
+    // SelectedMode, ComparisonHelper, AnalysisTypeMarker); they carry nothing.
+    internal static partial class StrategyHelpers
+    {
+        internal sealed class KeyHolder
+        {
+        }
+    }
+
+    internal sealed class ctlExpositionByExpiryHistogram
+    {
+    }
+
+    internal sealed class ChartPartControl5
+    {
+    }
+
+    internal sealed class ChartPartControl6
+    {
+    }
+
+    internal sealed class ChartPartControl7
+    {
+    }
+
+    internal sealed class SelectedMode
+    {
+    }
+
+    internal sealed class ComparisonHelper
+    {
+    }
+
+    internal sealed class AnalysisTypeMarker
+    {
+    }
+}
