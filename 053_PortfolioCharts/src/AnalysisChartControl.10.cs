@@ -5,8 +5,13 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using zalneBex;
 using galdaLio;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+using OptionEvaluatorInput = galdaLio.Analysis.OptionEvaluatorInput;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
+using InputParameterType = galdaLio.Analysis.InputParameterType;
 using beeUI;
 using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
 
@@ -34,7 +39,7 @@ namespace PortfolioCharts
                 // The same payoffRange goes into the base calculation and into every position
                 // calculation.
                 PayoffRange payoffRange = new PayoffRange();
-                ColorSettingsControl.SetDefaultValue(payoffRange, 0d, 6, 44);
+                ItemPickerForm.SetDefaultValue(payoffRange, 0d, 6, 44);
                 PortfolioTabView.SetMaxValue(payoffRange, 0d, 'ȇ', 'ɠ');
                 BloombergRateRow.ApplyMinValue(payoffRange, 0d, 'Ϣ', 968);
                 VarSettingsPanel.SetNumSteps(payoffRange, 1, 327, 'ĉ');
@@ -54,7 +59,7 @@ namespace PortfolioCharts
                         Underlying underlying2 = ((strategyContext2 != null) ? ValuePickerForm.ResolveUnderlying(strategyContext2, 'n', 76) : null) as Underlying;
                         if (underlying2 != null)
                         {
-                            underlying = PortfolioView.CloneUnderlying(underlying2, true, true, true, 'r', '\u0002') as Underlying;
+                            underlying = IxroLio.Portfolio.Import.GallalorImportPhysical.CloneUnderlying(underlying2, true, true, true, 'r', '\u0002') as Underlying;
                         }
                     }
                     bool flag2 = underlying != null;
@@ -72,7 +77,7 @@ namespace PortfolioCharts
                         Parallel.ForEach<AnalysisPointData>((List<AnalysisPointData>)payoff, DelegateCache.Instance.ProcessPoint);
                         this.Results.Points = (payoff as List<AnalysisPointData>);
                     }
-                    Simulation.DisposeContext(strategyContext, 57, 0);
+                    PortfolioPanel3.DisposeContext(strategyContext, 57, 0);
                 }
                 catch
                 {
@@ -109,7 +114,7 @@ namespace PortfolioCharts
                         }
                         PayoffRange range = this.Owner.primaryPayoffRange;
                         bool scaled = false;
-                        if (PortfolioSettingsPanel2.ReadUseBondsDeltaRatio(this.Owner.gridContext.Data, 'ǅ', 416))
+                        if (HistoryMeshDialog.ShouldUseBondsDelta(this.Owner.gridContext.Data, 'ǅ', 416))
                         {
                             double bondsRatio = PortfolioChartControl2.BondsDeltaRatio(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'â', 'Î'), 254, 255);
                             if (ctlGreeksHistogram.IsValidRatio(bondsRatio, 328, 282))
@@ -123,7 +128,7 @@ namespace PortfolioCharts
                         // on, so a negative correlation scales the range with its sign.
                         if (!scaled && PortfolioSettingsPanel4.ShouldUseCorrelation(this.Owner.gridContext.Data, '\u0351', 797))
                         {
-                            double correlation = BloombergCurrencyForm2.GetUnderlyingCorrelation(this.Owner.gridContext.Data, JsonSerializerAdapter.GetSecurityName(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'Á', 'í'), 313, 303), 239, 160);
+                            double correlation = BloombergCurrencyForm2.GetUnderlyingCorrelation(this.Owner.gridContext.Data, PortfolioHistoryForm.GetSecurityName(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'Á', 'í'), 313, 303), 239, 160);
                             if (ctlGreeksHistogram.IsValidRatio(PortfolioSettingsForm.ComputeAbsoluteValue(correlation, 204, 193), 181, 231))
                             {
                                 range = AnalysisChartControl.ScalePayoffRange(correlation, this.Owner.primaryPayoffRange);
@@ -135,7 +140,7 @@ namespace PortfolioCharts
                             OptionEvaluatorInput obj4 = new OptionEvaluatorInput();
                             GridAccessor.SetInputParameter(obj4, InputParameterType.Absolute, 800, 892);
                             PortfolioSettingsForm.SetPercentMode(obj4, CharConverter.GetPercentMode(this.Owner.SelectedOption, 629, 609), 'Ǜ', 492);
-                            PortfolioSettingsPanel2.SetMinimum(obj4, ControlBinder.GetRangeMinimum(range, 250, '¬'), 986, '\u0381');
+                            PortfolioPanel.SetMinimum(obj4, ControlBinder.GetRangeMinimum(range, 250, '¬'), 986, '\u0381');
                             ctlPortfolio.SetMaximumValue(obj4, ctlCommitmentPieChart.GetRangeMaximum(range, 411, 482), 374, 'Į');
                             BloombergCurrencyForm.SetEvaluatorStep(obj4, PortfolioPartControl.ResolveRangeValue(range, 'ƀ', 448), 754, 751);
                             inputParameter2 = obj4;
@@ -150,7 +155,7 @@ namespace PortfolioCharts
                             OptionEvaluatorInput obj5 = new OptionEvaluatorInput();
                             GridAccessor.SetInputParameter(obj5, InputParameterType.Absolute, 988, 896);
                             PortfolioSettingsForm.SetPercentMode(obj5, CharConverter.GetPercentMode(this.Owner.EvaluatorInput, 263, 275), 'ͳ', 836);
-                            PortfolioSettingsPanel2.SetMinimum(obj5, ControlBinder.GetRangeMinimum(range, 112, '&'), 80, '\u000B');
+                            PortfolioPanel.SetMinimum(obj5, ControlBinder.GetRangeMinimum(range, 112, '&'), 80, '\u000B');
                             ctlPortfolio.SetMaximumValue(obj5, ctlCommitmentPieChart.GetRangeMaximum(range, 327, 318), 472, 'ƀ');
                             BloombergCurrencyForm.SetEvaluatorStep(obj5, PortfolioPartControl.ResolveRangeValue(range, '3', 115), 531, 526);
                             obj6 = obj5;
@@ -174,7 +179,7 @@ namespace PortfolioCharts
                         }
                         // This is the same test as the range scaling above. When the range was
                         // scaled by the bond ratio, the resulting points are also scaled by it.
-                        if (PortfolioSettingsPanel2.ReadUseBondsDeltaRatio(this.Owner.gridContext.Data, 'ε', 976))
+                        if (HistoryMeshDialog.ShouldUseBondsDelta(this.Owner.gridContext.Data, 'ε', 976))
                         {
                             double bondsRatio2 = PortfolioChartControl2.BondsDeltaRatio(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'ȟ', 'ȳ'), 556, 557);
                             if (ctlGreeksHistogram.IsValidRatio(bondsRatio2, 847, 797))
@@ -244,7 +249,7 @@ namespace PortfolioCharts
 
             internal void SignalCompletion(Task task)
             {
-                bool flag = JsonSerializerAdapter.IsControlDisposed(this.Owner, '˒', 'ʡ');
+                bool flag = CashFlowSettingsPanel.IsControlDisposed(this.Owner, '˒', 'ʡ');
                 if (!flag)
                 {
                     bool flag2 = PortfolioView.IsControlReady(this.Owner, 371, 297);

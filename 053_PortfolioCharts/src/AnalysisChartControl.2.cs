@@ -6,6 +6,10 @@ using System.Windows.Forms;
 
 using zalneBex;
 using galdaLio;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+using OptionEvaluatorInput = galdaLio.Analysis.OptionEvaluatorInput;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
+using InputParameterType = galdaLio.Analysis.InputParameterType;
 using galdaLio.Strategies;
 
 namespace PortfolioCharts {

@@ -132,7 +132,7 @@ namespace PortfolioCharts
             double max = range.MaxValue * factor;
 
             PayoffRange scaled = new PayoffRange();
-            ColorSettingsControl.SetDefaultValue(scaled, PortfolioPartControl.ResolveRangeValue(range, 'ɡ', 544), 392, 418);
+            ItemPickerForm.SetDefaultValue(scaled, PortfolioPartControl.ResolveRangeValue(range, 'ɡ', 544), 392, 418);
             scaled.IsPercentage = range.IsPercentage;
             scaled.MaxValue = max;
             scaled.MinValue = min;
@@ -163,7 +163,7 @@ namespace PortfolioCharts
                     continue;
                 if (IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.IsStrategyExcluded(strategy.Value, 429, 423))
                     continue;
-                if (IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetStrategySettings(strategy.Value, 758, 'ʡ') == null)
+                if (PayoffSettingsPanel.GetStrategySettings(strategy.Value, 758, 'ʡ') == null)
                     continue;
                 strategy.Value.Settings.MontecarloDays = days;
                 // Marks the strategy as modified so the new horizon is picked up.
@@ -216,7 +216,7 @@ namespace PortfolioCharts
                 IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.SetColumnOption(column, true, 'ƃ', 429);
                 PortfolioPartControl.SetColumnAllowEdit(column, false, 'Σ', 955);
                 PortfolioChartControl3.SetColumnSortMode(column, ColumnSortMode.None, 258, 'Ģ');
-                IxroLio.Portfolio.Import.GallalorImport.SetElementFlag<GridElement>(column, true, 'Ȧ', 519);
+                VarSettingsControl.SetElementFlag<GridElement>(column, true, 'Ȧ', 519);
 
                 if (parameter == PinType.DaysToExpiry)
                 {

@@ -1,6 +1,9 @@
 using beeHistoricalData;
 using zalneBex;
 using galdaLio;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
+using InputParameterType = galdaLio.Analysis.InputParameterType;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Forms;

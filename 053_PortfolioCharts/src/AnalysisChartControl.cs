@@ -12,10 +12,10 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using Nevron.Chart.WinForm;
 using galdaLio.Portfolio;
-using AnalysisPointData = galdaLio.AnalysisPointData;
-using OptionEvaluatorInput = galdaLio.OptionEvaluatorInput;
-using PayoffRange = galdaLio.PayoffRange;
-using AnalysisMeasureType = galdaLio.AnalysisMeasureType;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+using OptionEvaluatorInput = galdaLio.Analysis.OptionEvaluatorInput;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
+using AnalysisMeasureType = galdaLio.Analysis.AnalysisMeasureType;
 
 // ReSharper disable once CheckNamespace
 namespace PortfolioCharts

@@ -25,9 +25,9 @@ namespace PortfolioCharts
             this.chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
             this.Context.RangeSlider = new Nevron.UI.WinForm.Controls.NHRangeSlider();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
-            this.Context.ContentPanel = new DevComponents.DotNetBar.PanelEx();
+            this.Context.Panel = new DevComponents.DotNetBar.PanelEx();
             ((System.ComponentModel.ISupportInitialize)(this.chart)).BeginInit();
-            this.Context.ContentPanel.SuspendLayout();
+            this.Context.Panel.SuspendLayout();
             this.SuspendLayout();
             // 
             // chart
@@ -259,35 +259,35 @@ namespace PortfolioCharts
             // 
             // ContentPanel
             // 
-            this.Context.ContentPanel.CanvasColor = System.Drawing.Color.Empty;
-            this.Context.ContentPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2010;
-            this.Context.ContentPanel.Controls.Add(this.chart);
-            this.Context.ContentPanel.Controls.Add(this.Context.RangeSlider);
-            this.Context.ContentPanel.DisabledBackColor = System.Drawing.Color.Empty;
-            this.Context.ContentPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.Context.ContentPanel.Location = new System.Drawing.Point(0, 0);
-            this.Context.ContentPanel.Name = PortfolioView2.DecodeString(7, 14, 0, 499293825);
-            this.Context.ContentPanel.Size = new System.Drawing.Size(955, 456);
-            this.Context.ContentPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
-            this.Context.ContentPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground;
-            this.Context.ContentPanel.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground2;
-            this.Context.ContentPanel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
-            this.Context.ContentPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-            this.Context.ContentPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-            this.Context.ContentPanel.Style.GradientAngle = 90;
-            this.Context.ContentPanel.TabIndex = 6;
+            this.Context.Panel.CanvasColor = System.Drawing.Color.Empty;
+            this.Context.Panel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2010;
+            this.Context.Panel.Controls.Add(this.chart);
+            this.Context.Panel.Controls.Add(this.Context.RangeSlider);
+            this.Context.Panel.DisabledBackColor = System.Drawing.Color.Empty;
+            this.Context.Panel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.Context.Panel.Location = new System.Drawing.Point(0, 0);
+            this.Context.Panel.Name = PortfolioView2.DecodeString(7, 14, 0, 499293825);
+            this.Context.Panel.Size = new System.Drawing.Size(955, 456);
+            this.Context.Panel.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.Context.Panel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground;
+            this.Context.Panel.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground2;
+            this.Context.Panel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.Context.Panel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.Context.Panel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.Context.Panel.Style.GradientAngle = 90;
+            this.Context.Panel.TabIndex = 6;
             // 
             // ChartPanel
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 14F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.Context.ContentPanel);
+            this.Controls.Add(this.Context.Panel);
             this.DoubleBuffered = false;
             this.Font = new System.Drawing.Font(PortfolioChartControl2.DecodeString(1773931816, 0, '\u0090', null), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494300079, null, '\u0097', 7);
             this.Size = new System.Drawing.Size(955, 456);
             ((System.ComponentModel.ISupportInitialize)(this.chart)).EndInit();
-            this.Context.ContentPanel.ResumeLayout(false);
+            this.Context.Panel.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

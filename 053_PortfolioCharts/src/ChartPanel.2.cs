@@ -20,7 +20,7 @@ namespace PortfolioCharts
             if (Context.Portfolio == null || Context.Portfolio.Strategies == null)
                 return;
 
-            RefreshPhase phase = RefreshPhase.KeepRange;
+            RefreshPhase phase = RefreshPhase.None;
             // The view counts as pinned to the end only if the slider end still equals the maximum
             // set by the last rebuild. This is checked before the points are cleared.
             if (Context.IsEnabled)

@@ -21,14 +21,14 @@ namespace PortfolioCharts
 			RefreshPhase phase = RefreshPhase.None;
 			if (this.Context.IsEnabled)
 			{
-				phase = RefreshPhase.FullRange;
+				phase = RefreshPhase.ShowAll;
 			}
 			else if ((Int32)Math.Round(this.Context.RangeSlider.Range.End) == this.Context.PrimarySeries.Points.Count + 1)
 			{
-				phase = RefreshPhase.KeepEnd;
+				phase = RefreshPhase.FollowEnd;
 			}
 
-			// Reset here so that FullRange is used only for the refresh right after IsEnabled is
+			// Reset here so that ShowAll is used only for the refresh right after IsEnabled is
 			// set.
 			this.Context.IsEnabled = false;
 
@@ -122,7 +122,7 @@ namespace PortfolioCharts
 
 				switch (phase)
 				{
-					case RefreshPhase.KeepEnd:
+					case RefreshPhase.FollowEnd:
 						{
 							// Keeps the window width but moves it to the new end. Example: window
 							// 6..10 with 12 points gives end 13 and begin 9, clamped at 0.
@@ -135,7 +135,7 @@ namespace PortfolioCharts
 							break;
 						}
 
-					case RefreshPhase.LastBars:
+					case RefreshPhase.ShowLast:
 						{
 							Int32 end = this.Context.PrimarySeries.Points.Count + 1;
 							Int32 begin = end - 4;
@@ -145,7 +145,7 @@ namespace PortfolioCharts
 							break;
 						}
 
-					case RefreshPhase.FullRange:
+					case RefreshPhase.ShowAll:
 						this.Context.RangeSlider.Range = new NRange1DD(this.Context.RangeSlider.Minimum, this.Context.RangeSlider.Maximum);
 						break;
 				}

@@ -24,7 +24,7 @@ namespace PortfolioCharts
 
             RefreshPhase phase = RefreshPhase.None;
 
-            // ShowAll takes precedence; otherwise FollowLatest applies only when the window's end
+            // ShowAll takes precedence; otherwise FollowEnd applies only when the window's end
             // sits at the slider's last slot, meaning the view is pinned to the right edge.
             if (Context.IsEnabled)
             {
@@ -32,7 +32,7 @@ namespace PortfolioCharts
             }
             else if ((int)Math.Round(Context.RangeSlider.Range.End) == Context.PrimarySeries.Points.Count + 1)
             {
-                phase = RefreshPhase.FollowLatest;
+                phase = RefreshPhase.FollowEnd;
             }
 
             // Cleared so a ShowAll request resets the window once, not on every redraw.
@@ -172,7 +172,7 @@ namespace PortfolioCharts
 
                 switch (phase)
                 {
-                    case RefreshPhase.FollowLatest:
+                    case RefreshPhase.FollowEnd:
                         {
                             // Keeps the current window width: a window of 2 to 6 with 7 points
                             // becomes 4 to 8.
@@ -192,7 +192,7 @@ namespace PortfolioCharts
                         }
                         break;
 
-                    case RefreshPhase.ShowLatest:
+                    case RefreshPhase.ShowLast:
                         {
                             // Fixed four-slot window at the right end: 10 points gives 7 to 11,
                             // clamped at 0.

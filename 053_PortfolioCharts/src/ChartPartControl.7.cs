@@ -63,7 +63,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class ContextAccumulator
+        internal sealed class ContextAccumulator
         {
             public KeyValuePair<string, StrategyContext> Pair;
 

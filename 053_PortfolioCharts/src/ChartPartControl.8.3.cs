@@ -54,7 +54,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class HedgeChartPanelKey
+        internal sealed class HedgeChartPanelKey
         {
             public double Shift;
 

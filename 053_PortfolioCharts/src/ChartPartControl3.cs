@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using galdaLio.Portfolio;
 using galdaLio.Options;
 
@@ -27,7 +28,7 @@ namespace PortfolioCharts
         [Browsable(false)]
         public override StrategyContext Strategy { get => null; set { } }
 
-        ChartMode chartMode = ChartMode.IBU;
+        ChartMode chartMode = ChartMode.Expiry1;
         Series series;
 
         Color foregroundColor;
@@ -59,12 +60,12 @@ namespace PortfolioCharts
             CurrencyRateControl.InitChart(chart, '\u038B', 'ϯ');
             chart.MouseClick += OnChartHover;
             series = chart.Series[0];
-            hintLabel.Tag = ChartMode.Hint;
-            layout.CaptionLabel.Tag = ChartMode.Caption;
-            primaryLabel.Tag = ChartMode.IBD;
-            valueLabel.Tag = ChartMode.IBU;
-            percentLabel.Tag = ChartMode.RDdI;
-            layout.HintLabel.Tag = ChartMode.BeeIce;
+            hintLabel.Tag = ChartMode.Commitments;
+            layout.CaptionLabel.Tag = ChartMode.Deltas;
+            primaryLabel.Tag = ChartMode.Today;
+            valueLabel.Tag = ChartMode.Expiry1;
+            percentLabel.Tag = ChartMode.Expiry2;
+            layout.HintLabel.Tag = ChartMode.Shocks;
 
             ApplyColorsAndTitles();
         }

@@ -101,15 +101,15 @@ namespace PortfolioCharts
             chartState.NowValues = new ConcurrentDictionary<string, double>();
             backColor = ChartPartControl3.ResolveColor('Ό', 'ε');
             InitializeComponent();
-            CurrencyRateControl.InitChart<Chart>(chart, 'ġ', 'Ņ');
-            SecurityPricer.ApplyMetroStyle<NHRangeSlider>(chartState.RangeSlider, 'Ɨ', 443);
+            CashFlowSettingsPanel.InitializeChart<Chart>(chart, 'ġ', 'Ņ');
+            HedgeHistoryPanel.ApplyMetroStyle<NHRangeSlider>(chartState.RangeSlider, 'Ɨ', 443);
             // Series are taken by position 0 to 4 from the chart's series list, so the designer
             // must create at least five series in this order.
-            this.chartState.SeriesAtExpiry = SeriesAccessor.GetSeries<Chart>(this.chart, 394, 490)[0];
-            this.PrimarySeries = SeriesAccessor.GetSeries<Chart>(this.chart, 454, 422)[1];
-            this.chartState.SeriesAtNow = SeriesAccessor.GetSeries<Chart>(this.chart, 591, 559)[2];
-            this.chartState.SeriesCenterLine = SeriesAccessor.GetSeries<Chart>(this.chart, 371, 275)[3];
-            this.SecondarySeries = SeriesAccessor.GetSeries<Chart>(this.chart, 94, 62)[4];
+            this.chartState.SeriesAtExpiry = BackgroundHelpers.GetSeries(this.chart, 394, 490)[0];
+            this.PrimarySeries = BackgroundHelpers.GetSeries(this.chart, 454, 422)[1];
+            this.chartState.SeriesAtNow = BackgroundHelpers.GetSeries(this.chart, 591, 559)[2];
+            this.chartState.SeriesCenterLine = BackgroundHelpers.GetSeries(this.chart, 371, 275)[3];
+            this.SecondarySeries = BackgroundHelpers.GetSeries(this.chart, 94, 62)[4];
             // The wheel handler is attached to the chart itself, not to the slider.
             this.chart.MouseWheel += new MouseEventHandler(this.OnRangeSliderMouseMove);
             this.chart.MouseEnter += new EventHandler(this.FocusChartOnActivate);

@@ -78,7 +78,7 @@ namespace PortfolioCharts
         if (strategy == null) continue;
         if (strategy.Securities == null)
           continue;
-        if (Simulation.IsExcludedFromChart<galdaLio.Strategies.StrategyContext, galdaLio.Portfolio.PortfolioData>(viewModel.portfolio, strategy, '\u02B2', '\u02D9'))
+        if (PortfolioChartControl2.HasDisabledStrategy<galdaLio.Portfolio.PortfolioData, galdaLio.Strategies.StrategyContext>(viewModel.portfolio, strategy, '\u02B2', '\u02D9'))
           continue;
         foreach (galdaLio.Security security in strategy.Securities)
         {

@@ -20,7 +20,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class ChartZoomPanel : AbstractPartControl
     {
-        private sealed class ChartSnapshot
+        internal sealed class ChartSnapshot
         {
             public Dictionary<Security, double[]> Payoffs = new Dictionary<Security, double[]>();
             public Dictionary<Security, bool> Included = new Dictionary<Security, bool>();
@@ -40,7 +40,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class CalcWorker
+        internal sealed class CalcWorker
         {
             public ChartSnapshot State;
             public ChartZoomPanel Owner;
@@ -96,9 +96,9 @@ namespace PortfolioCharts
                         if (context != null)
                             m = context.AnalysisDate;
 
-                        spot = u.GetNetPrice(m, option.OptionType.ToFlag(), option.Expiry, (option.Underlying as Security).Last);
+                        spot = u.GetNetPrice(m, option.OptionType.ToFlag(), option.ExpiryDate, (option.Underlying as Security).Last);
                         // Out-of-the-money options are still charted but marked as not included.
-                        included = option.Moneyness != OptionMoneyness.OutOfTheMoney;
+                        included = option.Moneyness != OptionMoneyness.OTM;
                     }
 
                     // Included is filled before the future and spot checks, so a security skipped
@@ -107,7 +107,7 @@ namespace PortfolioCharts
 
                     UnderlyingFuture future = security as UnderlyingFuture;
 
-                    if (future != null && future.Underlying != null && future.Expiry != DateTime.MinValue && future.Expiry != DateTime.MaxValue)
+                    if (future != null && future.Underlying != null && future.ExpiryDate != DateTime.MinValue && future.ExpiryDate != DateTime.MaxValue)
                     {
                         var u = future.Underlying;
 
@@ -117,7 +117,7 @@ namespace PortfolioCharts
                         if (context != null)
                             m = context.AnalysisDate;
 
-                        spot = u.GetNetPrice(m, future.Expiry, (future.Underlying as Security).Last);
+                        spot = u.GetNetPrice(m, future.ExpiryDate, (future.Underlying as Security).Last);
                     }
 
                     if (double.IsInfinity(spot))

@@ -16,7 +16,7 @@ namespace PortfolioCharts
             m_autoSize = true;
         }
 
-        private sealed class ChartSnapshot
+        internal sealed class ChartSnapshot
         {
             public double Bias;
             public double Span;

@@ -4,6 +4,9 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using galdaLio;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+using OptionEvaluatorInput = galdaLio.Analysis.OptionEvaluatorInput;
+using InputParameterType = galdaLio.Analysis.InputParameterType;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using IxroLio.Portfolio.Forms;
 using IxroLio.Portfolio.Import;
@@ -25,7 +28,7 @@ namespace PortfolioCharts
             {
                 // Nothing is plotted when the state is incomplete or the plot has already been
                 // cancelled; the finally block still runs and clears the busy state.
-                if (state == null || state.Points == null || state.SurfaceSeries == null || AxisScaleHelper.IsCancelled<CancellationTokenSource>(cancellationSource, '6', '1'))
+                if (state == null || state.Points == null || state.SurfaceSeries == null || PortfolioSimulationWizard.IsCancelled<CancellationTokenSource>(cancellationSource, '6', '1'))
                     return;
 
                 // Starting at the opposite infinities means the first point always replaces both
@@ -77,7 +80,7 @@ namespace PortfolioCharts
                             break;
                     }
 
-                    PayoffChartControl.AddDataPoint<NDataSeriesDouble>(ctlViewHistoryMesh.GetSurfaceValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 'Ó', 212), value, 605, 'ȹ');
+                    PayoffChartControl.AddDataPoint<NDataSeriesDouble>(PortfolioExposureSettingsControl.GetSurfaceValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 'Ó', 212), value, 605, 'ȹ');
                     maximum = PortfolioChartControl2.MaxOfValues(value, maximum, 823, 'ͱ');
                     minimum = TextBuilder.MinOfValues(value, minimum, 320, 378);
 
@@ -194,7 +197,7 @@ namespace PortfolioCharts
                     // inversion must be applied after this assignment or they would be lost.
                     AxisScaleHelper.SetScaleConfigurator<NAxisBase, NScaleConfigurator>(axis, new NLinearScaleConfigurator(), 412, 509);
                     ApplyScaleStyle(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis, 270, 'Ŭ'), primaryColor, secondaryColor, axisFont);
-                    PayloadAttribute.SetTitleText<string, NScaleTitleStyle>(CsvImport.GetTitleStyle<NScaleConfigurator>(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis, 821, '͗'), 957, 980), PortfolioTabView2.LookupString(1879563548, typeof(BloombergStrategyImporter), 4, '\u000E'), 847, 781);
+                    PayloadAttribute.SetTitleText(CsvImport.GetTitleStyle<NScaleConfigurator>(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis, 821, '͗'), 957, 980), PortfolioTabView2.LookupString(1879563548, typeof(BloombergStrategyImporter), 4, '\u000E'), 847, 781);
                     ChartPartControl2.ApplyAxisInversion<NScaleConfigurator>(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis, 775, 'ͥ'), false, 'ɳ', 583);
                     break;
                 case InputParameterType.AnalisysDate:

@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using calneVo;
 using galdaLio;
+using OptionEvaluatorInput = galdaLio.Analysis.OptionEvaluatorInput;
+using InputParameterType = galdaLio.Analysis.InputParameterType;
 using beeUI;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using Nevron.Chart;
@@ -46,17 +48,17 @@ internal sealed partial class PortfolioAnalysisControl : UserControl
 			// The new configurator must be attached before styling, because the style and title
 			// are applied to whatever the axis currently holds.
 			AxisScaleHelper.SetScaleConfigurator<NAxisBase, NScaleConfigurator>(axis as NAxis, new NLinearScaleConfigurator(), 786, 883);
-			ApplyScaleStyle(IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>(axis as NAxis, 672, '˂'), textColor, gridColor, axisFont);
-			PayloadAttribute.SetTitleText(IxroLio.Portfolio.Import.CsvImport.GetTitle<NScaleConfigurator>(IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>(axis as NAxis, 54, 'T'), 665, 752), PortfolioTabView2.LookupString(1879563550, typeof(PortfolioForm), 6, '¾'), 139, 201);
+			ApplyScaleStyle(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis as NAxis, 672, '˂'), textColor, gridColor, axisFont);
+			PayloadAttribute.SetTitleText(IxroLio.Portfolio.Import.CsvImport.GetTitle<NScaleConfigurator>(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis as NAxis, 54, 'T'), 665, 752), PortfolioTabView2.LookupString(1879563550, typeof(PortfolioForm), 6, '¾'), 139, 201);
 			axis.ScaleConfigurator.Invert = false;
 			break;
 		}
 		case InputParameterType.AnalisysDate:
 		{
 			AxisScaleHelper.SetScaleConfigurator<NAxisBase, NScaleConfigurator>(axis as NAxis, new NDateTimeScaleConfigurator(), 244, 149);
-			ApplyScaleStyle(IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>(axis as NAxis, 797, 'Ϳ'), textColor, gridColor, axisFont);
-			IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>(axis as NAxis, 637, 'ȟ').Title.Text = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.LookupText(1085295220, null, 7, typeof(PortfolioGridControl2.AlertGridPanel.ItemHolderDelta));
-			ChartPartControl2.ApplyAxisInversion(IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>(axis as NAxis, 939, 'ω'), false, 'Ɣ', 416);
+			ApplyScaleStyle(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis as NAxis, 797, 'Ϳ'), textColor, gridColor, axisFont);
+			SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis as NAxis, 637, 'ȟ').Title.Text = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.LookupText(1085295220, null, 7, typeof(PortfolioGridControl2.AlertGridPanel.ItemHolderDelta));
+			ChartPartControl2.ApplyAxisInversion(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>(axis as NAxis, 939, 'ω'), false, 'Ɣ', 416);
 			break;
 		}
 		case InputParameterType.Volatility:
@@ -91,7 +93,7 @@ internal sealed partial class PortfolioAnalysisControl : UserControl
 			object axis = PortfolioAnalysisControl2.GetAxis((NChart)chart, StandardAxis.PrimaryY, 479, 409);
 			if (axis is NAxis)
 			{
-				PayloadAttribute.SetTitleText(IxroLio.Portfolio.Import.CsvImport.GetTitle<NScaleConfigurator>(IxroLio.Portfolio.Import.CsvImport.GetScaleConfigurator<NAxisBase>((NAxis)axis, 720, 'ʲ'), 692, 733), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetMeasureTitle(measureType, 583, 529), 894, 828);
+				PayloadAttribute.SetTitleText(IxroLio.Portfolio.Import.CsvImport.GetTitle<NScaleConfigurator>(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>((NAxis)axis, 720, 'ʲ'), 692, 733), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetMeasureTitle(measureType, 583, 529), 894, 828);
 				MetroColorGeneratorParameters colorParameters = IxroLio.Portfolio.Import.CsvImport.GetMetroParameters('a', 34);
 				int luminance = colorParameters.CanvasColor.Luminance();
 				Color textColor = luminance > 127 ? Color.Black : Color.White;

@@ -4,6 +4,7 @@ using System.Security;
 using System.Threading;
 using System.Windows.Forms;
 using galdaLio;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
 using beeUI;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Metro.ColorTables;

@@ -7,9 +7,13 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
 using galdaLio;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
 using beeUI;
 using IxroLio.Portfolio.Import;
 using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 
 using galdaLio;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
+using InputParameterType = galdaLio.Analysis.InputParameterType;
 
 using Nevron.Chart;
 
@@ -48,11 +50,11 @@ namespace PortfolioCharts
                     return;
 
                 AxisAccessor.SetSurfaceOption(run.RenderState.SurfaceSeries, true, 192, 'Ë');
-                CsvImport.GetValueFormatter(run.RenderState.SurfaceSeries, 'Υ', 1006).FormatSpecifier = TextBuilder.GetText(0, 13L, 4, 1133357766);
+                PortfolioChartPart.GetValueFormatter(run.RenderState.SurfaceSeries, 'Υ', 1006).FormatSpecifier = TextBuilder.GetText(0, 13L, 4, 1133357766);
 
                 // The surface data is cleared before the selection checks below. If a check fails,
                 // the chart is left empty rather than showing a stale surface.
-                PortfolioLine.ClearSeries(ctlViewHistoryMesh.GetSurfaceValues(run.RenderState.SurfaceSeries, 'Ĉ', 271), 889, 881);
+                PortfolioLine.ClearSeries(PortfolioExposureSettingsControl.GetSurfaceValues(run.RenderState.SurfaceSeries, 'Ĉ', 271), 889, 881);
                 PortfolioLine.ClearSeries(GallalorImportPhysical.GetSurfaceCoordinates(run.RenderState.SurfaceSeries, 365, 'Ģ'), 784, 792);
                 PortfolioLine.ClearSeries(GallalorImportPhysical.GetSurfaceCoordinates(run.RenderState.SurfaceSeries, 1000, 'θ'), 231, 239);
 
@@ -174,7 +176,7 @@ namespace PortfolioCharts
                 // it is 1.
                 viewModel.ProgressBar.Maximum = run.Contexts.Count + 1;
                 viewModel.ProgressBar.Visible = true;
-                viewModel.ProgressLabel.Text = CtlAnalysis.GetStatusText();
+                viewModel.ProgressLabel.Text = IxroLio.Portfolio.Resources.Controls.Simulation.GetStatusText();
 
                 headerPanel.Visible = true;
                 run.RenderState.Points = null;

@@ -27,7 +27,7 @@ namespace PortfolioCharts
         /// Per-histogram holder: risk figures keyed by expiry date, plus the dates seen and a
         /// title. A HashSet is not thread-safe, unlike the dictionaries.
         /// </summary>
-        private sealed class HistogramData
+        internal sealed class HistogramData
         {
             public double XAxisValue;
             public double YAxisValue;

@@ -564,7 +564,7 @@ namespace PortfolioCharts
 
             // The view settings are read again here, after the null check above, and must resolve
             // to PortfolioViewLegs. Any other type leaves the colors unchanged.
-            PortfolioViewLegs settings = PortfolioWorkspace.GetLegs(PortfolioSettingsForm.GetChartsViewSettings(parts.Portfolio, 856, 801), 469, 408) as PortfolioViewLegs;
+            PortfolioViewLegs settings = SeriesAccessor.GetLegs(PortfolioSettingsForm.GetChartsViewSettings(parts.Portfolio, 856, 801), 469, 408) as PortfolioViewLegs;
             if(null == settings)
                 return;
 
@@ -687,9 +687,9 @@ namespace PortfolioCharts
             // 
             chart.BackColor = PortfolioPanel.MakeArgbColor(31, 50, 56, 600, 'ȴ');
             chart.BackGradientStyle = GradientStyle.TopBottom;
-            ChartSettingsHelper.SetChartBackColor(chart, ImportHelper.GetColor(173, '\u0091'), 'Ǫ', 385);
+            ChartSettingsHelper.SetChartBackColor(chart, GridFontHelper.GetColor(173, '\u0091'), 'Ǫ', 385);
             chartArea1.AxisX.IsLabelAutoFit = false;
-            IxroLio.Portfolio.Resources.Import.SetLabelStyleFlag(chartArea1.AxisX.LabelStyle, false, 383, 'Ů');
+            OptionPanelState.SetLabelEnabled(chartArea1.AxisX.LabelStyle, false, 383, 'Ů');
             chartArea1.AxisX.LabelStyle.Font = new Font(CorrelationPartControl.ResolveText(16, null, 2, 659709412), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             chartArea1.AxisX.LabelStyle.ForeColor = CashFlowSettingsPanel.MakeColor('Ǳ', 'Ǝ');
             chartArea1.AxisX.LineColor = CashFlowSettingsPanel.MakeColor('Ȝ', 'ɣ');
@@ -757,7 +757,7 @@ namespace PortfolioCharts
             // 
             // splitMain
             // 
-            splitMain.BackColor = ImportHelper.GetColor(953, '΅');
+            splitMain.BackColor = GridFontHelper.GetColor(953, '΅');
             splitMain.Controls.Add(tableLegs);
             resources.ApplyResources(splitMain, ImportHelper.DecodeText(840861148, 6, null, typeof(ctlViewHistoryMesh.ChartWindowState)));
             splitMain.Name = ImportHelper.DecodeText(840861149, 7, null, typeof(PayoffChartForm));

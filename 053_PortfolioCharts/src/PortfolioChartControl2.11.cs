@@ -25,7 +25,7 @@ namespace PortfolioCharts
 		{
 			internal bool Matches(KeyValuePair<DateTime, PortfolioHistoryData> pair)
 			{
-				return JsonSerializerAdapter.IsOnOrBefore(pair.Key, this.FilterDate, 'İ', 366);
+				return PortfolioTabsControl.IsOnOrBefore(pair.Key, this.FilterDate, 'İ', 366);
 			}
 
 			public DateTime FilterDate;
@@ -33,13 +33,13 @@ namespace PortfolioCharts
 			public Func<KeyValuePair<DateTime, PortfolioHistoryData>, bool> Predicate;
 		}
 
-		private sealed class DateEqualityFilter
+		internal sealed class DateEqualityFilter
 		{
 			internal bool Matches(KeyValuePair<DateTime, PortfolioHistoryData> pair)
 			{
 				// Same IsOnOrBefore check as DateFilterClosure, but passes different trailing
 				// arguments.
-				return JsonSerializerAdapter.IsOnOrBefore(pair.Key, this.Date, '%', 123);
+				return PortfolioTabsControl.IsOnOrBefore(pair.Key, this.Date, '%', 123);
 			}
 
 			public DateTime Date;

@@ -112,7 +112,7 @@ namespace PortfolioCharts
 		{
 			internal string GetStrategyLabel(global::System.Collections.Generic.KeyValuePair<string, global::galdaLio.Strategies.StrategyContext> entry)
 			{
-				return global::PortfolioCharts.StrategyHelpers.ႥႠ<global::galdaLio.Strategies.StrategyContext>(entry.Value, 513, 'ɿ');
+				return global::PortfolioCharts.CorrelationPartControl.GetStrategyName<global::galdaLio.Strategies.StrategyContext>(entry.Value, 513, 'ɿ');
 			}
 
 			internal global::System.DateTime IdentityDate(global::System.DateTime date)
@@ -137,7 +137,7 @@ namespace PortfolioCharts
 				// True only when the absolute value of the first Y value is above double.Epsilon,
 				// so zero points and points within epsilon of zero are treated as not positive. A
 				// negative value with a large enough magnitude also counts as positive.
-				return global::PortfolioCharts.SecurityPricer.ComputeAbsoluteValue(global::PortfolioCharts.StrategyGridForm.GetYValues<global::System.Windows.Forms.DataVisualization.Charting.DataPoint>(point, 408, 441)[0], 34, 99) > double.Epsilon;
+				return global::PortfolioCharts.SecurityPricer.ComputeAbsoluteValue(global::PortfolioCharts.PortfolioDashboard.GetYValues<global::System.Windows.Forms.DataVisualization.Charting.DataPoint>(point, 408, 441)[0], 34, 99) > double.Epsilon;
 			}
 
 			internal global::System.DateTime GetEntryKey(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData> entry)

@@ -32,7 +32,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class GreekAccumulator
+        internal sealed class GreekAccumulator
         {
             public double BaseOffset;
 

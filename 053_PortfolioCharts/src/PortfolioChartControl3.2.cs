@@ -143,7 +143,7 @@ namespace PortfolioCharts
             highlightColor = PortfolioColorPanel.PickColor('\u0017', 's');
             positiveColor = PickColor(1000, 1019);
             markerBorderColor = PortfolioSettingsControl4.ResolveColor('ƾ', 'Ƥ');
-            labelColor = ctlStrategiesGrid.GetColor(260, 339);
+            labelColor = GridFontHelper.GetColor(260, 339);
 
             // The fields below refer to chart, series and labels, so they can only be used after
             // this call has created them.
@@ -195,7 +195,7 @@ namespace PortfolioCharts
         private void Chart_MouseMove(object sender, MouseEventArgs e)
         {
             string text = string.Empty;
-            HitTestResult hit = (HitTestResult)AxisHelper.HitTest<Chart>(chart, PortfolioSettingsControl2.GetMouseX<MouseEventArgs>(e, 920, 'θ'), PortfolioLine.GetMouseY<MouseEventArgs>(e, 'ê', 177), 'ϸ', 896);
+            HitTestResult hit = (HitTestResult)AxisHelper.HitTest<Chart>(chart, BloombergRateEntry.GetMouseX<MouseEventArgs>(e, 920, 'θ'), PortfolioLine.GetMouseY<MouseEventArgs>(e, 'ê', 177), 'ϸ', 896);
 
             if (hit != null
                 && PortfolioLine.GetHitObject<HitTestResult>(hit, 895, 803) != null
@@ -265,11 +265,11 @@ namespace PortfolioCharts
                 if (portfolio == null || portfolio.Strategies == null)
                     return;
 
-                DateTime analysisDate = GallalorImport.GetAnalysisDate('̓', 768);
+                DateTime analysisDate = PortfolioPanel3.GetTimestamp('̓', 768);
                 // Strategies are sorted by name, so points appear in a stable order from one
                 // redraw to the next.
                 List<StrategyContext> strategies = portfolio.Strategies.Values
-                    .OrderBy(sc => TextBuilder.GetStrategyName<StrategyContext>(sc, 616, 'Ȝ'))
+                    .OrderBy(sc => CorrelationPartControl.GetStrategyName<StrategyContext>(sc, 616, 'Ȝ'))
                     .ToList();
 
                 List<double> values = new List<double>();
@@ -278,7 +278,7 @@ namespace PortfolioCharts
                 {
                     if (strategy == null || strategy.Securities == null) continue;
 
-                    string strategyName = TextBuilder.GetStrategyName<StrategyContext>(strategy, 560, 'Ʉ');
+                    string strategyName = CorrelationPartControl.GetStrategyName<StrategyContext>(strategy, 560, 'Ʉ');
                     // The securities are enumerated over a copy, so changes to the strategy's
                     // collection during the loop do not break the enumeration.
                     foreach (Security security in new List<Security>(strategy.Securities))
@@ -423,7 +423,7 @@ namespace PortfolioCharts
 
                 case ValueMode.UnrealizedPercent:
                     value = CtlAnalysis.GetUnrealizedPercent<Security>(underlying, 1021, 'α');
-                    tip = SecurityImporterBase.ConcatStrings<string, string>(value.ToString(ctlCommitmentPieChart.DecodeString(1864660198, 0, null), PayoffSettingsPanel.GetCulture('a', 23)), LabelStyleSetter.DecodeString(424911716, 0L, 3), 259, 324);
+                    tip = BloombergStrategyImporter.ConcatStrings<string, string>(value.ToString(ctlCommitmentPieChart.DecodeString(1864660198, 0, null), PayoffSettingsPanel.GetCulture('a', 23)), LabelStyleSetter.DecodeString(424911716, 0L, 3), 259, 324);
                     break;
 
                 default:
@@ -643,10 +643,10 @@ namespace PortfolioCharts
         {
             if (portfolio == null)
                 return;
-            if (StrategyHedgeForm.GetViewSettings<PortfolioData>(portfolio, 851, 867) == null)
+            if (PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(portfolio, 851, 867) == null)
                 return;
 
-            object settings = PortfolioGridControl.GetLegs<PortfolioViewSettings>(StrategyHedgeForm.GetViewSettings<PortfolioData>(portfolio, 64, 112), 'ε', 'ϫ');
+            object settings = SeriesAccessor.GetLegs<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(portfolio, 64, 112), 'ε', 'ϫ');
             PortfolioViewLegs view = settings as PortfolioViewLegs;
             if (view == null)
                 return;
@@ -658,11 +658,11 @@ namespace PortfolioCharts
             positiveColor = ctlStrategiesGrid.GetPositiveColor<PortfolioViewLegs>(view, 770, 864);
             labelColor = BloombergRatesRow.GetLegColor<PortfolioViewLegs>(view, 's', ']');
 
-            CashFlowSettingsControl.SetBackColor<Control>(chart, ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 669, 642), 'ʟ', 'ʯ');
+            ctlCashFlowByExpiryHistogram.SetBackColor<Control>(chart, ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 669, 642), 'ʟ', 'ʯ');
             BloombergStrategyImporter.SetChartSecondaryColor<Chart>(chart, PortfolioTabView.GetSecondaryColor<PortfolioViewLegs>(view, 509, 411), 534, 621);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 722, '˷')[0], 133, '\u008C'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 998, 1016), 528, 616);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 690, 'ʗ')[0], 212, 'Ý'), 'ˊ', 730), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 1018, 996), 1004, 'ϋ');
-            RenameDialog.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 973, 'Ϩ')[0], 237, 'ä'), 'Ï', 'è'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 32, 62), 182, 140);
+            Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 973, 'Ϩ')[0], 237, 'ä'), 'Ï', 'è'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 32, 62), 182, 140);
             HistoryChartForm.SetTitleColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 739, 'ˆ')[0], 909, '΄'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 20, 10), 881, 811);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(RenameDialog.GetAxisY2<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 678, 'ʃ')[0], 908, 959), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 271, 273), 886, 782);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(RenameDialog.GetAxisY2<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 515, 'Ȧ')[0], 646, 693), '~', 110), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 161, 191), 679, 'ʀ');
@@ -776,44 +776,44 @@ namespace PortfolioCharts
             toolTip = new ToolTip(components);
             panelEx = new DevComponents.DotNetBar.PanelEx();
             ((ISupportInitialize)chart).BeginInit();
-            PortfolioTabView.SuspendControlLayout<Control>(panelTop, '̠', 826);
-            PortfolioTabView.SuspendControlLayout<Control>(tableLayout, '"', 56);
-            PortfolioTabView.SuspendControlLayout<Control>(panelEx, 'σ', 985);
-            ResourceImport.SuspendControlLayout<Control>(this, 516, 'ɱ');
+            StateCodeAttribute.SuspendControlLayout<Control>(panelTop, (short)'̠', 826);
+            StateCodeAttribute.SuspendControlLayout<Control>(tableLayout, (short)'"', 56);
+            StateCodeAttribute.SuspendControlLayout<Control>(panelEx, (short)'σ', 985);
+            StateCodeAttribute.SuspendControlLayout<Control>(this, 516, 'ɱ');
             //
             // chart
             //
-            CashFlowSettingsControl.SetBackColor<Control>(chart, FormRenameStrategy.GetColor(31, 50, 56, 263, 285), 'ͬ', '͜');
+            ctlCashFlowByExpiryHistogram.SetBackColor<Control>(chart, FormRenameStrategy.GetColor(31, 50, 56, 263, 285), 'ͬ', '͜');
             ExecutionHelper.SetBackGradientStyle<Chart>(chart, GradientStyle.TopBottom, 'ʉ', 'ʮ');
             BloombergStrategyImporter.SetChartSecondaryColor<Chart>(chart, QuickAlertsPanel.GetColorOrDefault('ş', 'ő'), 417, 474);
 
             ResourceImport.SetAxisMarginVisible<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 536, 'ȑ'), false, 566, 565);
             OptionPanelState.SetLabelEnabled<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 294, 'į'), '\u0382', 'Υ'), false, 35, '$');
-            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 40, '!'), '«', '\u008C'), new Font(FontFactory.GetFontName(16, 141280514, 2), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 699, 727);
+            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 40, '!'), '«', '\u008C'), new Font(FontFactory.ႨႨ(16, 141280514, 2), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 699, 727);
             Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 827, '̲'), '»', '\u009C'), PortfolioColorPanel.PickColor('Ė', 'Ų'), 472, 482);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 1012, 'Ͻ'), PortfolioColorPanel.PickColor('Š', 'Ą'), 1021, 901);
-            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 754, '˻'), 440, 437), ctlStrategiesGrid.GetColor(230, 177), 692, 'ʓ');
+            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 754, '˻'), 440, 437), GridFontHelper.GetColor(230, 177), 692, 'ʓ');
             RenameDialog.SetLineDashStyle<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 736, '˩'), 560, 573), ChartDashStyle.Dot, 694, 682);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 28, '\u0015'), '̯', 831), PortfolioColorPanel.PickColor('%', 'A'), 77, 'j');
-            AxisHelper.SetTitleFont<Axis, Font>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 562, 'Ȼ'), new Font(FontFactory.GetFontName(12, 141280520, 8), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 225, '¾');
+            AxisHelper.SetTitleFont<Axis, Font>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 562, 'Ȼ'), new Font(FontFactory.ႨႨ(12, 141280520, 8), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 225, '¾');
             HistoryChartForm.SetTitleColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 739, '˪'), PortfolioColorPanel.PickColor('Þ', 'º'), 458, 400);
 
             ResourceImport.SetAxisMarginVisible<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 1017, 941), false, 659, 656);
-            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 1022, 938), 'ʛ', 'ʼ'), new Font(FontFactory.GetFontName(13, 141280520, 8), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 619, 519);
+            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 1022, 938), 'ʛ', 'ʼ'), new Font(FontFactory.ႨႨ(13, 141280520, 8), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 619, 519);
             Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 952, 1004), '̬', '̋'), PortfolioColorPanel.PickColor('Π', 'τ'), 629, 591);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 8, 92), PortfolioColorPanel.PickColor('\u00A0', 'Ä'), 854, 814);
-            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 240, 164), 139, 134), ctlStrategiesGrid.GetColor(46, 121), 568, 'ȟ');
+            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 240, 164), 139, 134), GridFontHelper.GetColor(46, 121), 568, 'ȟ');
             RenameDialog.SetLineDashStyle<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 922, 974), 901, 904), ChartDashStyle.Dot, 712, 724);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 108, 56), '\u0344', 852), PortfolioColorPanel.PickColor('ö', '\u0092'), 324, 'ţ');
-            AxisHelper.SetTitleFont<Axis, Font>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 155, 207), new Font(FontFactory.GetFontName(18, 141280513, 1), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 772, '͛');
+            AxisHelper.SetTitleFont<Axis, Font>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 155, 207), new Font(FontFactory.ႨႨ(18, 141280513, 1), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 772, '͛');
             HistoryChartForm.SetTitleColor<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 430, 506), PortfolioColorPanel.PickColor('ϳ', 'Η'), 149, 207);
 
             ResourceImport.SetAxisMarginVisible<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 981, 998), false, 485, 486);
             StrategyHedgeForm.SetStartFromZero<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 970, 1017), false, 875, 782);
-            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 652, 703), 'Ņ', 'Ţ'), new Font(FontFactory.GetFontName(3, 141280515, 3), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 100, 8);
+            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 652, 703), 'Ņ', 'Ţ'), new Font(FontFactory.ႨႨ(3, 141280515, 3), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 100, 8);
             Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 653, 702), 'Ə', 'ƨ'), PortfolioColorPanel.PickColor('͔', '̰'), 842, 880);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 692, 647), PortfolioColorPanel.PickColor('϶', 'Β'), 532, 620);
-            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 621, 606), 347, 342), ctlStrategiesGrid.GetColor(21, 66), 165, '\u0082');
+            ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 621, 606), 347, 342), GridFontHelper.GetColor(21, 66), 165, '\u0082');
             RenameDialog.SetLineDashStyle<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 572, 527), 695, 698), ChartDashStyle.Dot, 343, 331);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 731, 744), '·', 919), PortfolioColorPanel.PickColor('p', '\u0014'), 1017, 'Ϟ');
             PortfolioTabView2.SetStripLineColors<StripLine>(stripLine, PortfolioColorPanel.PickColor('ɝ', 'ȹ'), '΄', 970);
@@ -821,7 +821,7 @@ namespace PortfolioCharts
             PortfolioSettingsPanel2.GetStripLines<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 207, 252), 258, 316).Add(stripLine);
             BloombergUnderlyingFactory.SetTextOrientation<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 377, 330), TextOrientation.Rotated270, 852, '̡');
             ChartPartControl2.ApplyAxisTitle<string, Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 221, 238), PortfolioChartControl2.DecodeText(1, 975719578, null), 504, 486);
-            AxisHelper.SetTitleFont<Axis, Font>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 265, 314), new Font(FontFactory.GetFontName(29, 141280516, 4), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 499, 'Ƭ');
+            AxisHelper.SetTitleFont<Axis, Font>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 265, 314), new Font(FontFactory.ႨႨ(29, 141280516, 4), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 499, 'Ƭ');
             HistoryChartForm.SetTitleColor<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 965, 1014), PortfolioColorPanel.PickColor('Ƭ', 'ǈ'), 596, 526);
             PortfolioTabView2.SetChartAreaBackColor<ChartArea>(chartArea, PickColor(131, 145), 'ʖ', 695);
             ExecutionHelper.SetName<ChartNamedElement, string>(chartArea, ctlGreeksHistogram.DecodeName(1085295285, null, 1, typeof(ChartDashboardPart.FlagHolder)), '̿', 'ͤ');
@@ -830,14 +830,14 @@ namespace PortfolioCharts
 
             ChartPartControl.ApplyLegendColors<Legend>(legend, PickColor(300, 318), 142, 217);
             PortfolioForm.SetLegendOption<Legend>(legend, false, 314, 375);
-            ctlGreeksHistogram.SetLegendFont<Font, Legend>(legend, new Font(FontFactory.GetFontName(18, 141280517, 5), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 813, 'Ͱ');
+            ctlGreeksHistogram.SetLegendFont<Font, Legend>(legend, new Font(FontFactory.ႨႨ(18, 141280517, 5), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 813, 'Ͱ');
             GallalorImport.SetLegendForeColor<Legend>(legend, PortfolioColorPanel.PickColor('ġ', 'Ņ'), '̕', 813);
             RenameDialog.SetLegendTextAutoFit<Legend>(legend, false, '/', 115);
             ExecutionHelper.SetName<ChartNamedElement, string>(legend, ctlCommitmentPieChart.DecodeString(1864660913, 8, null), 'Ż', 'Ġ');
             FontFactory.GetLegends<Chart>(chart, 'ϖ', 'ϻ').Add(legend);
             CashFlowValueResolver.SetControlName<string, Control>(chart, ctlGreeksHistogram.DecodeKey(7, 205944924, 10), 'ƀ', 'ǻ');
 
-            StrategyChartPart.SetChartArea<Series, string>(chartSeries, ctlGreeksHistogram.DecodeName(1085295292, null, 8, typeof(PortfolioChartControl5.LegendCellBinding)), 177, 'À');
+            StrategyChartPart.SetChartArea<Series, string>(chartSeries, ctlGreeksHistogram.DecodeName(1085295292, null, 8, typeof(PortfolioChartControl5.LegendCellBinding)), 177, (short)'À');
             ResourceImport.SetChartType<Series>(chartSeries, SeriesChartType.Point, 594, 'ɽ');
             BloombergStrategyImporter2.SetXValueIndexed<Series>(chartSeries, true, 'ƫ', 503);
             PortfolioGridControl.SetSeriesLegend<Series, string>(chartSeries, ctlCommitmentPieChart.DecodeString(1864660924, 5, null), 'Γ', 909);
@@ -853,15 +853,15 @@ namespace PortfolioCharts
             PortfolioChartControl5.SetTitleAlignment<Title>(chartTitle, ContentAlignment.BottomLeft, 722, 693);
             PayoffChartStyleEditor.SetTitleDockedArea<string, Title>(chartTitle, ctlGreeksHistogram.DecodeName(1085295292, null, 8, typeof(PortfolioGridControl2.ReportSettings)), 'Á', 137);
             HedgeSettingsForm.SetTitleDocking<Title>(chartTitle, Docking.Bottom, '\u008C', '´');
-            PortfolioLine.SetTitleFont<Font, Title>(chartTitle, new Font(FontFactory.GetFontName(9, 141280518, 6), 11.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 'ͱ', 865);
+            PortfolioLine.SetTitleFont<Font, Title>(chartTitle, new Font(FontFactory.ႨႨ(9, 141280518, 6), 11.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 'ͱ', 865);
             OptionPanelState.SetTitleForeColor<Title>(chartTitle, PortfolioColorPanel.PickColor('Ǜ', 'ƿ'), 836, 794);
             ExecutionHelper.SetName<ChartNamedElement, string>(chartTitle, frmHedgeSettings.DecodeString(634196904, 4, 11, 0), '̺', '͡');
             PortfolioChartControl5.SetTitleText<Title, string>(chartTitle, ctlCommitmentPieChart.DecodeString(1864660912, 3, null), 89, '0');
-            FontFactory.GetTitles<Chart>(chart, 683, 761).Add(chartTitle);
+            ctlCommitmentPieChart.GetTitles<Chart>(chart, 683, 761).Add(chartTitle);
             //
             // panelTop
             //
-            CashFlowSettingsControl.SetBackColor<Control>(panelTop, QuickAlertsPanel.GetColorOrDefault('ͱ', 'Ϳ'), '̼', '̌');
+            ctlCashFlowByExpiryHistogram.SetBackColor<Control>(panelTop, QuickAlertsPanel.GetColorOrDefault('ͱ', 'Ϳ'), '̼', '̌');
             HistoryChartForm.GetControls<Control>(panelTop, 985, 989).Add(tableLayout);
             SecurityImporterBase.ApplyResourceStrings<ComponentResourceManager, object, string>(resources, panelTop, PortfolioChartControl2.DecodeText(1, 975719458, null), 'Ξ', 'έ');
             CashFlowValueResolver.SetControlName<string, Control>(panelTop, PortfolioChartControl2.DecodeText(8, 975719467, null), 'ʆ', '˽');

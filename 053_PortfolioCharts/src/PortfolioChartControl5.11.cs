@@ -49,7 +49,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class LegendCellBinding
+        internal sealed class LegendCellBinding
         {
             public System.Windows.Forms.DataVisualization.Charting.LegendCell Cell;
             public LegendCellBinding()

@@ -107,7 +107,7 @@ namespace PortfolioCharts
             {
                 if (s.Value == null) continue;
                 if (s.Value.HistoryData == null) continue;
-                if (s.Value.IsSuspended) continue;
+                if (s.Value.Suspended) continue;
                 ConcurrentDictionary<DateTime, PortfolioHistoryData> data =
                     s.Value.HistoryData.GetDataFromPeriodicity(state.SelectedPeriodicity);
                 if (data == null) continue;

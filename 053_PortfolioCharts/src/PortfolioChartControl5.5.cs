@@ -23,12 +23,12 @@ namespace PortfolioCharts
             if (portfolio == null)
                 return;
 
-            if (StrategyHedgeForm.GetViewSettings(portfolio, 301, 285) == null)
+            if (PortfolioSettingsForm.GetChartsViewSettings(portfolio, 301, 285) == null)
                 return;
 
             // Only a PortfolioViewHistoryDataSettings result is themed; any other result,
             // including null, matches no case and leaves the chart untouched.
-            switch (PayoffChartStyleEditor.GetHistoryDataSettings(StrategyHedgeForm.GetViewSettings(portfolio, 753, 705), 'Ȏ', 634))
+            switch (PayoffChartStyleEditor.GetHistoryDataSettings(PortfolioSettingsForm.GetChartsViewSettings(portfolio, 753, 705), 'Ȏ', 634))
             {
                 case PortfolioViewHistoryDataSettings historyDataSettings:
                     accentColor2 = ctlSimulationSummary.GetFontColor(historyDataSettings, 198, 218);
@@ -37,8 +37,8 @@ namespace PortfolioCharts
                     // The marker colour is kept on state so a marker created later can pick it up;
                     // an existing marker is recoloured further down.
                     state.MarkerColor = HedgeSettingsForm2.GetMarkerColor(historyDataSettings, 346, 300);
-                    CashFlowSettingsControl.SetBackColor(contentPanel, ctlSimulationSummary.GetFontColor(historyDataSettings, 112, 109), 'ι', 'Ή');
-                    CashFlowSettingsControl.SetBackColor(chart, ctlSimulationSummary.GetFontColor(historyDataSettings, 244, 233), '\u000F', '?');
+                    ctlCashFlowByExpiryHistogram.SetBackColor(contentPanel, ctlSimulationSummary.GetFontColor(historyDataSettings, 112, 109), 'ι', 'Ή');
+                    ctlCashFlowByExpiryHistogram.SetBackColor(chart, ctlSimulationSummary.GetFontColor(historyDataSettings, 244, 233), '\u000F', '?');
                     BloombergStrategyImporter.SetChartSecondaryColor(chart, Simulation.GetSecondaryBackColor(historyDataSettings, 780, 885), 706, 697);
 
                     // Only the first legend and, below, the first title get the full font colour;
@@ -46,10 +46,10 @@ namespace PortfolioCharts
                     // overwritten.
                     ChartSettingsHelper.SetLegendForeColor(FontFactory.GetLegends(chart, '/', '\u0002')[0], ctlSimulationSummary.GetFontColor(historyDataSettings, 850, 846), 'ĝ', 293);
 
-                    foreach (var title in FontFactory.GetTitles(chart, 884, 806))
+                    foreach (var title in ctlCommitmentPieChart.GetTitles(chart, 884, 806))
                         OptionPanelState.SetTitleForeColor(title, CashFlowSettingsPanel.MakeColor(32, ctlSimulationSummary.GetFontColor(historyDataSettings, 812, 816), 96, ':'), 263, 345);
 
-                    OptionPanelState.SetTitleForeColor(FontFactory.GetTitles(chart, 1011, 929)[0], ctlSimulationSummary.GetFontColor(historyDataSettings, 909, 913), 374, 296);
+                    OptionPanelState.SetTitleForeColor(ctlCommitmentPieChart.GetTitles(chart, 1011, 929)[0], ctlSimulationSummary.GetFontColor(historyDataSettings, 909, 913), 374, 296);
 
                     // Each axis call indexes ChartAreas[0], so the chart must have at least one
                     // chart area or this throws.
@@ -119,7 +119,7 @@ namespace PortfolioCharts
                     // Titles[1] is the subtitle and takes the clicked label's text; a chart with
                     // fewer than two titles throws into the catch after the mode has already
                     // changed.
-                    FontFactory.GetTitles(chart, 244, 166)[1].Text = PortfolioAnalysisControl.GetControlText(label, 972, 996);
+                    ctlCommitmentPieChart.GetTitles(chart, 244, 166)[1].Text = PortfolioAnalysisControl.GetControlText(label, 972, 996);
 
                     // A mode switch changes what is drawn, so a full redraw is requested rather
                     // than an incremental update.

@@ -38,7 +38,7 @@ namespace PortfolioCharts
             Margin = 2
         }
 
-        private sealed class StrategyValueAccumulator
+        internal sealed class StrategyValueAccumulator
         {
             public KeyValuePair<string, StrategyContext> entry;
 
@@ -53,7 +53,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class StrategyExposureAccumulator
+        internal sealed class StrategyExposureAccumulator
         {
             public KeyValuePair<string, StrategyContext> entry;
 

@@ -8,7 +8,7 @@ using DevComponents.DotNetBar;
 
 namespace PortfolioCharts
 {
-    sealed internal class PortfolioColorSettingsControl2 : UserControl
+    sealed internal partial class PortfolioColorSettingsControl2 : UserControl
     {
         protected PortfolioData PortfolioValue;
 

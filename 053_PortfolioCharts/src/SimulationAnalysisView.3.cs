@@ -53,7 +53,7 @@ namespace PortfolioCharts
                 // so any other type leaves those lists shorter than Values.
                 foreach (var point in from x in (IEnumerable<AnalysisPointData>)snapshot.Points orderby x.PayoffValue, x.RatioAdjustedValue, x.YieldValue, x.BaseValue select x)
                 {
-                    var value = ctlExpositionByExpiryHistogram.GetMeasureValue(point, snapshot.MeasureType, 469, 385);
+                    var value = IxroLio.Portfolio.Resources.Import.GetMeasureValue(point, snapshot.MeasureType, 469, 385);
 
                     switch (snapshot.InputType)
                     {
@@ -177,7 +177,7 @@ namespace PortfolioCharts
             if (axis == null) return;
 
             var colorParameters = PortfolioChartControl2.GetMetroColorParameters('\u02CD', 662);
-            var luminance = SuspendedContextPair.GetColorLuminance(PortfolioColorSettingsControl.GetCanvasColor(ref colorParameters, 949, '\u03D6'), '\u0336', 891);
+            var luminance = SuspendedContextPair.GetColorLuminance(CashFlowSettingsPanel.GetCanvasColor(ref colorParameters, 949, '\u03D6'), '\u0336', 891);
             // Above 127 the canvas counts as light, and a different text and line colour pair is
             // picked than on a dark canvas.
             var textColor = luminance > 127 ? HedgeSettingsForm.GetDefaultColor(309, 313) : ChartPartControl3.ResolveColor('D', '}');

@@ -56,8 +56,8 @@ namespace PortfolioCharts
             // its name is non-empty; otherwise the default stands.
             if (ChartViewModel.at != null)
             {
-                if (!string.IsNullOrEmpty(ColorSettingsControl.GetPortfolioName(ChartViewModel.at, 866, 794)))
-                    fileName = ColorSettingsControl.GetPortfolioName(ChartViewModel.at, 693, 717);
+                if (!string.IsNullOrEmpty(BackgroundHelpers.GetPortfolioName(ChartViewModel.at, 866, 794)))
+                    fileName = BackgroundHelpers.GetPortfolioName(ChartViewModel.at, 693, 717);
             }
             
             // The extension is appended here so both naming paths end in .png.

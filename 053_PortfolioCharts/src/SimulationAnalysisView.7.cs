@@ -8,6 +8,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
 
@@ -61,7 +62,7 @@ namespace PortfolioCharts
 						Parallel.ForEach(source, (AnalysisPointData point) => PayoffColorPanel.ClearPoints(point, 'ƹ', 'Ǯ'));
 						ResultHolder.Points = source;
 					}
-					PortfolioGridControl.DisposeContext(strategyContext, 493, 416);
+					PortfolioPanel3.DisposeContext(strategyContext, 493, 416);
 				}
 				catch
 				{

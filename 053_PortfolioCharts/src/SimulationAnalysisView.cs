@@ -176,7 +176,7 @@ namespace PortfolioCharts
             UseTrackballTool();
 
             layoutPanel.BackColor = Color.Transparent;
-            statusLabel.Text = CtlAnalysis.GetStatusText();
+            statusLabel.Text = IxroLio.Portfolio.Resources.Controls.Simulation.GetStatusText();
             // The progress bar stays hidden until a simulation runs.
             ChartViewModel.ProgressBar.Visible = false;
         }

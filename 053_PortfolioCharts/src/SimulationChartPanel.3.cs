@@ -9,6 +9,7 @@ namespace PortfolioCharts
 
     using IxroLio.UI;
     using galdaLio.Strategies;
+    using galdaLio.Portfolio;
     using galdaLio.Options;
 
     internal sealed partial class SimulationChartPanel : AbstractPartControl

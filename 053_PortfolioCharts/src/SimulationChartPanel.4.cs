@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio.Options;
 using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts;
 

@@ -91,7 +91,7 @@ namespace PortfolioCharts
 			
 			// The two character arguments are passed through to the shared chart setup as they
 			// stand.
-			CurrencyRateControl.InitChart(chart,'Ê','®');
+			CashFlowSettingsPanel.InitializeChart(chart,'Ê','®');
 			chart.MouseWheel+=HandleChartMouseWheel;
 			chart.MouseEnter+=OnShownRestoreFocus;
 			chart.MouseLeave+=ResetSelection;

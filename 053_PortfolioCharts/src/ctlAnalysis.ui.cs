@@ -7,6 +7,9 @@ namespace PortfolioCharts
 	using System.Threading;
 	using System.Windows.Forms;
 	using galdaLio;
+	using OptionEvaluatorInput = galdaLio.Analysis.OptionEvaluatorInput;
+	using PayoffRange = galdaLio.Analysis.PayoffRange;
+	using AnalysisMeasureType = galdaLio.Analysis.AnalysisMeasureType;
 	using calneVo;
 	using beeUI;
 	using DevComponents.DotNetBar;
@@ -145,7 +148,7 @@ namespace PortfolioCharts
 			ResetChartLayout();
 			UseTrackballTool();
 			layoutPanel.BackColor = Color.Transparent;
-			viewModel.StartButton.Text = CtlAnalysis.GetCaption();
+			viewModel.StartButton.Text = IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption();
 			viewModel.ProgressBar.Visible = false;
 		}
 
