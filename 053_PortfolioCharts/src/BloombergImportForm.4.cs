@@ -98,7 +98,7 @@ namespace PortfolioCharts
 		/// Holds the arguments for RefreshGridRows so that the call can be run later as a
 		/// parameterless Execute, for example from a delegate.
 		/// </summary>
-		private sealed class ActionState
+		internal sealed class ActionState
 		{
 			public BloombergImportForm Owner;
 

@@ -16,6 +16,6 @@ namespace PortfolioCharts
 
     internal sealed partial class PortfolioGridControl2
     {
-        internal sealed class Selectors { }
+        internal sealed partial class Selectors { }
     }
 }

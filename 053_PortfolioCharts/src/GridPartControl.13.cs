@@ -37,7 +37,7 @@ namespace PortfolioCharts
 				if (host.Container != null && frmHedgeSettings.GetSuperGrid<GridElement>(host.Container, 'ĩ', 347) != null)
 				{
 					labelFont = StrategyHelpers.GetControlFont<System.Windows.Forms.Control>(frmHedgeSettings.GetSuperGrid<GridElement>(host.Container, 'ɖ', 548), 'ϐ', 938);
-					((CustomCollection<GridElement>)ctlExpositionByExpiryHistogram.GetRows<GridContainer>(container, 124, 54)).Add(this);
+					((CustomCollection<GridElement>)PortfolioMarginsSettingsControl.GetRows<GridContainer>(container, 124, 54)).Add(this);
 				}
 				else
 				{
@@ -62,7 +62,7 @@ namespace PortfolioCharts
 				ctlStrategiesQuickAlerts.ConfigureGridPanel<GridPanel>(this, true, 342, 'ŧ');
 				HedgeSettingsForm.ApplyGridPanelOptions<GridPanel>(this, true, 935, 916);
 				ctlExpositionByExpiryHistogram.SetPanelOption<GridPanel>(this, false, 'ǘ', 'ƙ');
-				SimulationSettingsPanel.SetGridGranularity<GridPanel>(this, SelectionGranularity.Row, '͕', '̘');
+				PayoffSettingsPanel.SetSelectionGranularity<GridPanel>(this, SelectionGranularity.Row, '͕', '̘');
 				base.Title.Visible = true;
 				base.Title.RowHeight = 22;
 				base.Title.Text = BloombergSecurityImporter.DecodeString('é', 790973411, null, 4);
@@ -93,8 +93,8 @@ namespace PortfolioCharts
 			}
 
 			/// <summary>
-			/// Six columns in display order. Only quantity, which uses an integer editor, and
-			/// hedged, which uses a checkbox, can be edited. The rest are read only and auto sized.
+			/// Six columns in display order. Only RepeatCount, which uses an integer editor, and
+			/// Active, which uses a checkbox, can be edited. The rest are read only and auto sized.
 			/// </summary>
 			private void BuildColumns()
 			{
@@ -103,7 +103,7 @@ namespace PortfolioCharts
 					new beeUI.GenericColumnTag
 					{
 						Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-						columnID = ColumnId.expiry,
+						columnID = ColumnId.Operand1,
 						HeaderText = ChartPartControl3.DecodeString(2, typeof(PayoffAnalysisControl.AnalysisState), typeof(GridPartControl.CellClickHandler), 1105043953),
 						AutoSize = true,
 						ReadOnly = true
@@ -111,7 +111,7 @@ namespace PortfolioCharts
 					new beeUI.GenericColumnTag
 					{
 						Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-						columnID = ColumnId.type,
+						columnID = ColumnId.Operator,
 						HeaderText = IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806486, 2L),
 						AutoSize = true,
 						ReadOnly = true
@@ -119,7 +119,7 @@ namespace PortfolioCharts
 					new beeUI.GenericColumnTag
 					{
 						Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-						columnID = ColumnId.dte,
+						columnID = ColumnId.Operand2,
 						HeaderText = ctlGreeksHistogram.DecodeString(null, 1713409350, 14, 2),
 						AutoSize = true,
 						ReadOnly = true
@@ -127,7 +127,7 @@ namespace PortfolioCharts
 					new beeUI.GenericColumnTag
 					{
 						Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleLeft,
-						columnID = ColumnId.description,
+						columnID = ColumnId.Text,
 						HeaderText = ChartPartControl4.DecodeString(2, null, 1202621066, null),
 						AutoSize = true,
 						ReadOnly = true
@@ -135,7 +135,7 @@ namespace PortfolioCharts
 					new beeUI.GenericColumnTag
 					{
 						Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight,
-						columnID = ColumnId.quantity,
+						columnID = ColumnId.RepeatCount,
 						HeaderText = ChartPartControl2.DecodeString(5, 1813049379, typeof(ReflectionHelper.NumericColumnType), 9L),
 						AutoSize = true,
 						ReadOnly = false,
@@ -144,7 +144,7 @@ namespace PortfolioCharts
 					new beeUI.GenericColumnTag
 					{
 						Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-						columnID = ColumnId.hedged,
+						columnID = ColumnId.Active,
 						HeaderText = frmHedgeSettings.DecodeString(6, 1271192599, null, typeof(StrategyGridForm.SortKeyCache)),
 						AutoSize = true,
 						EditorType = typeof(DevComponents.DotNetBar.SuperGrid.GridCheckBoxXEditControl),
@@ -174,8 +174,8 @@ namespace PortfolioCharts
 			{
 				try
 				{
-					ChartAccess.BeginDataUpdate<GridPanel>(this, 438, 390);
-					((CustomCollection<GridElement>)ctlExpositionByExpiryHistogram.GetRows<GridContainer>(this, 182, 252)).Clear();
+					HedgeColorSettingsControl.BeginGridUpdate<GridPanel>(this, 438, 390);
+					((CustomCollection<GridElement>)PortfolioMarginsSettingsControl.GetRows<GridContainer>(this, 182, 252)).Clear();
 					if (host.Context == null)
 					{
 						return;
@@ -205,7 +205,7 @@ namespace PortfolioCharts
 							}
 							GridRow gridRow = new GridRow();
 							PortfolioChartControl2.BuildGridRowCells<GridPanel, GridRow>(gridRow, this, 26, '^');
-							((CustomCollection<GridElement>)ctlExpositionByExpiryHistogram.GetRows<GridContainer>(this, 219, 145)).Add(gridRow);
+							((CustomCollection<GridElement>)PortfolioMarginsSettingsControl.GetRows<GridContainer>(this, 219, 145)).Add(gridRow);
 							// Tag is set before BuildWorkflowRows, which works from the row's tag.
 							gridRow.Tag = current.Value;
 							BuildWorkflowRows(gridRow);
@@ -232,8 +232,8 @@ namespace PortfolioCharts
 			{
 				try
 				{
-					ChartAccess.BeginDataUpdate<GridPanel>(this, 706, 754);
-					using (IEnumerator<GridElement> enumerator = ((CustomCollection<GridElement>)ctlExpositionByExpiryHistogram.GetRows<GridContainer>(this, 215, 157)).GetEnumerator())
+					HedgeColorSettingsControl.BeginGridUpdate<GridPanel>(this, 706, 754);
+					using (IEnumerator<GridElement> enumerator = ((CustomCollection<GridElement>)PortfolioMarginsSettingsControl.GetRows<GridContainer>(this, 215, 157)).GetEnumerator())
 					{
 						while (enumerator.MoveNext())
 						{

@@ -26,7 +26,7 @@ namespace PortfolioCharts
                 WorkflowItem workflowItem = row.Tag as WorkflowItem;
                 WorkflowCondition condition;
                 ExecWorkflowTextAndSound action;
-                GetConditionAndAction(workflowItem, out condition, out action);
+                WorkflowItem.GetItemElements(workflowItem, out condition, out action);
                 if (condition == null || action == null)
                 {
                     return;
@@ -94,7 +94,7 @@ namespace PortfolioCharts
                 if (e.GridCell == null || e.GridCell.GridRow == null || e.GridCell.GridColumn == null) return;
                 WorkflowCondition condition;
                 ExecWorkflowTextAndSound action;
-                GetConditionAndAction(e.GridCell.GridRow.Tag as WorkflowItem, out condition, out action);
+                WorkflowItem.GetItemElements(e.GridCell.GridRow.Tag as WorkflowItem, out condition, out action);
                 if (condition == null || action == null)
                 {
                     return;

@@ -35,16 +35,16 @@ namespace PortfolioCharts
 
                 GenericColumnTag tag = e.GridCell.GridColumn.Tag as GenericColumnTag;
                 if (tag == null) return;
-                if ((ColumnId)tag.columnID != ColumnId.LeftCombo) return;
+                if ((ColumnId)tag.columnID != ColumnId.RepeatCount) return;
 
-                GetConditionExecutor(e.GridCell.GridRow.Tag as WorkflowItem, out condition, out executor);
+                WorkflowItem.GetItemElements(e.GridCell.GridRow.Tag as WorkflowItem, out condition, out executor);
 
                 if (condition == null)
                     return;
                 if (executor == null)
                     return;
 
-                // An executor whose RepeatCount is int.MaxValue gets its LeftCombo edit cancelled,
+                // An executor whose RepeatCount is int.MaxValue gets its RepeatCount edit cancelled,
                 // so a repeat count at that value can't be changed from the grid.
                 if (executor.RepeatCount == int.MaxValue)
                     e.Cancel = true;
@@ -65,9 +65,9 @@ namespace PortfolioCharts
 
                 GenericColumnTag tag = e.GridCell.GridColumn.Tag as GenericColumnTag;
                 if (tag == null) return;
-                if ((ColumnId)tag.columnID != ColumnId.LeftCombo) return;
+                if ((ColumnId)tag.columnID != ColumnId.RepeatCount) return;
 
-                GetConditionExecutor(e.GridCell.GridRow.Tag as WorkflowItem, out condition, out executor);
+                WorkflowItem.GetItemElements(e.GridCell.GridRow.Tag as WorkflowItem, out condition, out executor);
 
                 if (condition == null)
                     return;
@@ -104,7 +104,7 @@ namespace PortfolioCharts
                 if (e.GridCell == null) return;
                 if (e.GridCell.GridRow == null) return;
 
-                GetConditionExecutor(e.GridCell.GridRow.Tag as WorkflowItem, out condition, out executor);
+                WorkflowItem.GetItemElements(e.GridCell.GridRow.Tag as WorkflowItem, out condition, out executor);
 
                 if (condition == null)
                     return;
@@ -113,9 +113,9 @@ namespace PortfolioCharts
 
                 GenericColumnTag tag = e.GridCell.GridColumn.Tag as GenericColumnTag;
                 if (tag == null) return;
-                // Double-clicks on the LeftCombo column, or on any column whose id sorts after it,
+                // Double-clicks on the RepeatCount column, or on any column whose id sorts after it,
                 // are left to the grid's own cell editing and don't open the alert editor.
-                if ((ColumnId)tag.columnID >= ColumnId.LeftCombo) return;
+                if ((ColumnId)tag.columnID >= ColumnId.RepeatCount) return;
 
                 //Edit
                 frmEditStrategyAlert F = new frmEditStrategyAlert();
@@ -148,7 +148,7 @@ namespace PortfolioCharts
                     "ALERTS_FOLDER",
                     "QUICK_ALERT_FILE"));
 
-                GetConditionExecutor(aa, out c, out e);
+                WorkflowItem.GetItemElements(aa, out c, out e);
                 // A template without both a condition and a text-and-sound executor yields no
                 // alert, and the caller stops there.
                 if (c == null)
@@ -207,7 +207,7 @@ namespace PortfolioCharts
                         return;
                     }
 
-                    item.Enabled = true;
+                    item.Active = true;
 
                     // The update delegate returns the new item, so an entry with the same ID is
                     // replaced rather than kept.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using IxroLio.UI;
 using galdaLio;
+using galdaLio.Strategies;
 using calneVo;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
@@ -47,7 +48,7 @@ namespace PortfolioCharts
 
                         if (row is DevComponents.DotNetBar.SuperGrid.GridRow)
                         {
-                            GetAlertParts(row.Tag as WorkflowItem, out condition, out executor);
+                            WorkflowItem.GetItemElements(row.Tag as WorkflowItem, out condition, out executor);
                         }
                         else
                         {
@@ -131,7 +132,7 @@ namespace PortfolioCharts
 
                                 // Only a result of 100 from the question dialog counts as
                                 // confirmation. Any other result leaves the alerts untouched.
-                                if (VarSettingsControl.ShowQuestion(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.AlertsTitle(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.DeleteAlertQuestion(), new string[] { IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.DeleteButtonText(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.CancelDeleteButtonText() }, null, IxroLio.Portfolio.Properties.Resources.DecodeString(0, 1854806483, 6L), IxroLio.Portfolio.Properties.Resources.DecodeString(0, 1854806483, 12L), false, IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806491, 11L)) != 100)
+                                if (beeUI.beeDialogs.ShowTaskDialog(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.AlertsTitle(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.DeleteAlertQuestion(), new string[] { IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.DeleteButtonText(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.CancelDeleteButtonText() }, null, IxroLio.Portfolio.Properties.Resources.DecodeString(0, 1854806483, 6L), IxroLio.Portfolio.Properties.Resources.DecodeString(0, 1854806483, 12L), false, IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806491, 11L)) != 100)
                                 {
                                     return;
                                 }
@@ -212,7 +213,7 @@ namespace PortfolioCharts
                         if (extension.Manager.QuickAlerts.Count >= 1)
                         {
                             // As with delete, only a result of 100 proceeds with clearing.
-                            if (VarSettingsControl.ShowQuestion(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.AlertsTitle(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ClearAlertsQuestion(), new string[] { IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ClearButtonText(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.CancelClearButtonText() }, null, IxroLio.Portfolio.Properties.Resources.DecodeString(1, 1854806482, 0L), IxroLio.Portfolio.Properties.Resources.DecodeString(4, 1854806487, 9L), false, IxroLio.Portfolio.Properties.Resources.DecodeString(2, 1854806481, 9L)) != 100)
+                            if (beeUI.beeDialogs.ShowTaskDialog(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.AlertsTitle(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ClearAlertsQuestion(), new string[] { IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ClearButtonText(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.CancelClearButtonText() }, null, IxroLio.Portfolio.Properties.Resources.DecodeString(1, 1854806482, 0L), IxroLio.Portfolio.Properties.Resources.DecodeString(4, 1854806487, 9L), false, IxroLio.Portfolio.Properties.Resources.DecodeString(2, 1854806481, 9L)) != 100)
                             {
                                 return;
                             }
@@ -327,14 +328,14 @@ namespace PortfolioCharts
 
                     // The condition compares the strategy's ProfitLoss property against the
                     // threshold set below.
-                    condition.GroupIndex.SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.ProfitLoss));
+                    condition.Operand1.SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.AtNow));
 
-                    condition.Operator = WorkflowOperator.LessThan;
+                    condition.Operator = WorkflowOperator.Less;
 
                     // Risk is positive while losses are negative, so the threshold is negated. For
                     // example, a maxRisk of 500 makes the alert fire once profit/loss is below
                     // -500.
-                    condition.Threshold.SetFromProperty(new WorkflowOperandProperty(-maxRisk));
+                    condition.Operand2.SetFromProperty(new WorkflowOperandProperty(-maxRisk));
 
                     // The message embeds maxRisk formatted with the strategy's currency symbol.
                     executor.Text = string.Format(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetEncodedText(4, 1271192698, null, typeof(MouseArgsHelper)), maxRisk.ToCurrencyString(host.Strategy.CurrencySymbol));

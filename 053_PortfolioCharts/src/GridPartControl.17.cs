@@ -1,5 +1,6 @@
 using System;
 using galdaLio;
+using galdaLio.Underlyings;
 using IxroLio.UI;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
@@ -40,8 +41,8 @@ namespace PortfolioCharts
                 var alert = CreateAlertFromGrid(out condition, out executor);
                 if (condition != null && executor != null)
                 {
-                    ctlCashFlowByExpiryHistogram.GetLeftOperand<WorkflowCondition>(condition, 839, 848).SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.ProfitLoss));
-                    StrategyGridForm.SetConditionOperator<WorkflowCondition>(condition, WorkflowOperator.GreaterThan, 'ʎ', 762);
+                    ctlCashFlowByExpiryHistogram.GetLeftOperand<WorkflowCondition>(condition, 839, 848).SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.AtNow));
+                    StrategyGridForm.SetConditionOperator<WorkflowCondition>(condition, WorkflowOperator.Greater, 'ʎ', 762);
                     // Profit target is half the risk: with a risk of 1,000 the alert fires once
                     // ProfitLoss is greater than 500.
                     PortfolioSettingsPanel3.GetOperand<WorkflowCondition>(condition, 1008, 980).SetFromProperty(new WorkflowOperandProperty(risk / 2d));
@@ -78,8 +79,8 @@ namespace PortfolioCharts
                 var alert = CreateAlertFromGrid(out condition, out executor);
                 if (condition != null && executor != null)
                 {
-                    ctlCashFlowByExpiryHistogram.GetLeftOperand<WorkflowCondition>(condition, 453, 466).SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.ProfitLoss));
-                    StrategyGridForm.SetConditionOperator<WorkflowCondition>(condition, WorkflowOperator.LessThan, '˂', 694);
+                    ctlCashFlowByExpiryHistogram.GetLeftOperand<WorkflowCondition>(condition, 453, 466).SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.AtNow));
+                    StrategyGridForm.SetConditionOperator<WorkflowCondition>(condition, WorkflowOperator.Less, '˂', 694);
                     PortfolioSettingsPanel3.GetOperand<WorkflowCondition>(condition, 821, 785).SetFromProperty(new WorkflowOperandProperty(lossLimit));
                     executor.Text = string.Format(ReflectionHelper.DecodeString(2, 8, typeof(HedgeSettingsControl), 27350366), calneVo.Extensions.ToCurrencyString(lossLimit, host.Strategy.CurrencySymbol));
                     executor.SendEmail = true;
@@ -96,7 +97,7 @@ namespace PortfolioCharts
             public void RunOptionAlertWorkflow(object sender, EventArgs e)
             {
                 if (host.Strategy == null || host.Strategy.Options == null) return;
-                Security underlying = SimulationSettingsPanel.GetMainUnderlying<StrategyContext>(host.Strategy, '¡', 231);
+                Security underlying = SimulationSettingsPanel.GetMainUnderlying(host.Strategy, '¡', 231);
                 if (!(underlying is Underlying)) return;
                 WorkflowExtension extension = ExposureSettingsView.FindStrategyExtension<Type, StrategyContext>(host.Strategy, typeof(WorkflowExtension), '̨', '͆') as WorkflowExtension;
                 if (extension == null || extension.Manager == null || extension.Manager.QuickAlerts == null) return;
@@ -106,18 +107,18 @@ namespace PortfolioCharts
                     if (option == null || HedgeChartControl.IsSecurityDisposed<Security>(option, 840, 786)) continue;
                     if (CurrencyRateControl.GetPositionSize<Security>(option, 'ř', 302) == 0d) continue;
 
-                    WorkflowOperator comparison = WorkflowOperator.LessThan;
+                    WorkflowOperator comparison = WorkflowOperator.Less;
                     // Alert on the side of the strike the underlying has not reached yet: if the
                     // strike is above the last price, fire when the price rises past it, otherwise
                     // when it falls below it. A strike equal to the last price gets LessThan.
                     if (CorrelationSettingsControl.GetOptionStrike<Option>(option, '\u009B', '¸') > CurrencyRateControl.GetLastPrice<Security>((Underlying)underlying, 'Ě', 376))
-                        comparison = WorkflowOperator.GreaterThan;
+                        comparison = WorkflowOperator.Greater;
 
                     WorkflowCondition condition; ExecWorkflowTextAndSound executor;
                     var alert = CreateAlertFromGrid(out condition, out executor);
                     if (condition == null || executor == null) continue;
 
-                    ctlCashFlowByExpiryHistogram.GetLeftOperand<WorkflowCondition>(condition, 387, 404).SetFromProperty(new WorkflowOperandProperty(Security.Properties.LastPrice));
+                    ctlCashFlowByExpiryHistogram.GetLeftOperand<WorkflowCondition>(condition, 387, 404).SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                     // The left operand reads LastPrice from the underlying, while the right
                     // operand reads Strike from the option itself. Both source IDs must be set, or
                     // the properties would not be tied to those securities.

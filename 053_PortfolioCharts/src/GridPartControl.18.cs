@@ -1,5 +1,6 @@
 using System;
 using galdaLio;
+using galdaLio.Underlyings;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Portfolio.Properties;
@@ -45,14 +46,14 @@ namespace PortfolioCharts
 					}
 					// Only long positions of at least one contract get an alert. Short, flat and
 					// fractional positions are skipped.
-					if (option.PositionSize < 1.0)
+					if (option.Quantity < 1.0)
 					{
 						continue;
 					}
 					// A call is in the money when its strike is below the last price, so the alert
 					// fires once the price falls to the strike. For example, a strike of 100 with
 					// a last price of 105 fires at 100 or below.
-					if (option.Series == OptionSeries.CALL && option.Strike < underlying.LastPrice)
+					if (option.Series == OptionSeries.CALL && option.Strike < underlying.Last)
 					{
 						WorkflowCondition condition;
 						ExecWorkflowTextAndSound executor;
@@ -61,9 +62,9 @@ namespace PortfolioCharts
 						{
 							continue;
 						}
-						condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Price));
+						condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
 						condition.Operand1.SourceSecurityID = underlying.ID;
-						condition.Operator = WorkflowOperator.LessThanOrEqualTo;
+						condition.Operator = WorkflowOperator.LessEqual;
 						condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
 						condition.Operand2.SourceSecurityID = option.ID;
 						executor.Text = condition.ToString().Replace(Environment.NewLine, Resources.DecodeString(1, 1854806495, 10L)).Replace(ChartPartControl2.DecodeString(7, 1813049375, typeof(PortfolioSettingsPanel), 12L), Resources.DecodeString(8, 1854806486, 3L)).Trim();
@@ -76,7 +77,7 @@ namespace PortfolioCharts
 					}
 					// A put is in the money when its strike is above the last price, so the alert
 					// fires once the price rises to the strike.
-					if (option.Series == OptionSeries.PUT && option.Strike > underlying.LastPrice)
+					if (option.Series == OptionSeries.PUT && option.Strike > underlying.Last)
 					{
 						WorkflowCondition condition;
 						ExecWorkflowTextAndSound executor;
@@ -85,9 +86,9 @@ namespace PortfolioCharts
 						{
 							continue;
 						}
-						condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Price));
+						condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
 						condition.Operand1.SourceSecurityID = underlying.ID;
-						condition.Operator = WorkflowOperator.GreaterThanOrEqualTo;
+						condition.Operator = WorkflowOperator.GreaterEqual;
 						condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
 						condition.Operand2.SourceSecurityID = option.ID;
 						executor.Text = condition.ToString().Replace(Environment.NewLine, Resources.DecodeString(1, 1854806495, 10L)).Replace(ChartPartControl2.DecodeString(4, 1813049372, typeof(PortfolioChartControl.ChartDataState), 2L), Resources.DecodeString(6, 1854806488, 0L)).Trim();

@@ -2,6 +2,8 @@ using System;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Strategies;
 using DataFeed;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
@@ -67,7 +69,7 @@ namespace PortfolioCharts
 							// The call fires while the underlying ask is strictly above the option
 							// mid price.
 							condition.Operator = WorkflowOperator.Greater;
-							condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.MidPrice));
+							condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.MODEL_MID_PRICE));
 							condition.Operand2.SourceSecurityID = option.ID;
 							// The alert text is the condition's own text on one trimmed line, with
 							// line breaks and one token substituted.
@@ -94,8 +96,8 @@ namespace PortfolioCharts
 							condition.Operand1.SourceSecurityID = underlying.ID;
 							// The put fires while the underlying ask is at or below the option mid
 							// price.
-							condition.Operator = WorkflowOperator.LowerOrEqual;
-							condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.MidPrice));
+							condition.Operator = WorkflowOperator.LessEqual;
+							condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.MODEL_MID_PRICE));
 							condition.Operand2.SourceSecurityID = option.ID;
 							executor.Text = condition.ToString().Replace(Environment.NewLine, Resources.DecodeString(5, 1854806491, 3L)).Replace(ChartPartControl2.DecodeString(1, 1813049369, typeof(PortfolioSimulationView), 8L), Resources.DecodeString(6, 1854806488, 1L)).Trim();
 							executor.SendEmail = true;
@@ -146,7 +148,7 @@ namespace PortfolioCharts
 						condition.Operand1.SourceSecurityID = underlying.ID;
 						// The downside alert uses a strict "lower". The upside alert below uses
 						// "greater or equal".
-						condition.Operator = WorkflowOperator.Lower;
+						condition.Operator = WorkflowOperator.Less;
 						// The second operand has no source security, so it reads the strategy's
 						// break-even value rather than a price.
 						condition.Operand2.SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.DownsideBreakEven));
@@ -169,7 +171,7 @@ namespace PortfolioCharts
 					}
 					condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Ask));
 					condition.Operand1.SourceSecurityID = underlying.ID;
-					condition.Operator = WorkflowOperator.GreaterOrEqual;
+					condition.Operator = WorkflowOperator.GreaterEqual;
 					condition.Operand2.SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.UpsideBreakEven));
 					executor.Text = condition.ToString().Replace(Environment.NewLine, Resources.DecodeString(6, 1854806488, 5L)).Replace(ChartPartControl2.DecodeString(4, 1813049372, typeof(IxroLio.Portfolio.ctlIxroLioPortfolio.PortfolioViewType), 14L), Resources.DecodeString(1, 1854806495, 9L)).Trim();
 					executor.SendEmail = true;

@@ -18,20 +18,20 @@ namespace PortfolioCharts
         {
             public void RefreshQuickAlerts(object s, EventArgs e)
             {
-                galdaLio.StrategyExtension extension;
-                extension = host.Context.getExtension(typeof(IxroLio.Workflow.WorkflowExtension));
+                galdaLio.Strategies.StrategyExtension extension;
+                extension = host.Context.FindExtension(typeof(IxroLio.Workflow.WorkflowExtension));
                 // Nothing is cleared or rerun unless the workflow extension, its manager and its
                 // quick alert table all exist.
-                if (extension is IxroLio.Workflow.WorkflowExtension && (extension as IxroLio.Workflow.WorkflowExtension).WorkflowManager != null && (extension as IxroLio.Workflow.WorkflowExtension).WorkflowManager.QuickAlerts != null)
+                if (extension is IxroLio.Workflow.WorkflowExtension && (extension as IxroLio.Workflow.WorkflowExtension).Manager != null && (extension as IxroLio.Workflow.WorkflowExtension).Manager.QuickAlerts != null)
                 {
-                    foreach (KeyValuePair<Guid, IxroLio.Workflow.WorkflowItem> item in (extension as IxroLio.Workflow.WorkflowExtension).WorkflowManager.QuickAlerts)
+                    foreach (KeyValuePair<Guid, IxroLio.Workflow.WorkflowItem> item in (extension as IxroLio.Workflow.WorkflowExtension).Manager.QuickAlerts)
                     {
                         if (item.Value != null)
                         {
                             item.Value.Dispose();
                         }
                     }
-                    (extension as IxroLio.Workflow.WorkflowExtension).WorkflowManager.QuickAlerts.Clear();
+                    (extension as IxroLio.Workflow.WorkflowExtension).Manager.QuickAlerts.Clear();
                     // Saving comes before the workflows run, so they start from an empty quick
                     // alert table plus the saved alert.
                     SaveAlert(s, e);
@@ -44,7 +44,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed partial class ColumnGridPanel : GridPanel
+        internal sealed partial class ColumnGridPanel : GridPanel
         {
             private GridContainer containerGrid;
             private Font titleFont;

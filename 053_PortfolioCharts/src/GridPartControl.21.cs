@@ -7,7 +7,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class GridPartControl : IxroLio.UI.AbstractPartControl
 	{
-		private sealed partial class ColumnGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+		internal sealed partial class ColumnGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
 		{
 			public void RefreshRows()
 			{
@@ -19,7 +19,7 @@ namespace PortfolioCharts
 				{
 					// Grid data is reloaded only on a full redraw with no recalculation pending,
 					// so rows are not formatted from half-updated results.
-					if (this.holder.Context.RedrawMode == galdaLio.StrategyRedrawMode.Full && !this.holder.Context.IsRecalcPending)
+					if (this.holder.Context.RedrawMode == galdaLio.Strategies.StrategyRedrawMode.FULL && !this.holder.Context.IsRecalcPending)
 					{
 						this.RefreshGridData();
 					}

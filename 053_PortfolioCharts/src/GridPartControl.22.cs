@@ -7,7 +7,7 @@ namespace PortfolioCharts;
 
 internal sealed partial class GridPartControl : IxroLio.UI.AbstractPartControl
 {
-    private sealed partial class ColumnGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+    internal sealed partial class ColumnGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
     {
         private void FormatRow(DevComponents.DotNetBar.SuperGrid.GridRow row, galdaLio.Security security, DateTime date)
         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using DataFeed;
 using galdaLio;
+using galdaLio.Underlyings;
 using IxroLio.Portfolio.Properties;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
@@ -43,11 +44,11 @@ namespace PortfolioCharts
 						option = enumerator.Current;
 						// Only long positions of at least one contract get alerts. Zero, short and
 						// fractional positions below one are skipped.
-						if(option == null || option.Position < 1d)
+						if(option == null || option.Quantity < 1d)
 							continue;
 						// A call counts as out of the money only when its strike is strictly above
 						// the last price. An at-the-money call gets no alert.
-						if(option.Series == OptionSeries.CALL && option.Strike > underlying.LastPrice)
+						if(option.Series == OptionSeries.CALL && option.Strike > underlying.Last)
 						{
 							callHolder = new AlertItemHolder();
 							callHolder.HeldItemSix = CreateAlertFromGrid(out callCondition, out callAction);
@@ -58,10 +59,10 @@ namespace PortfolioCharts
 							// The condition fires once the underlying's last price reaches or
 							// passes the option's strike. It compares live values of two
 							// securities, not a fixed number.
-							callCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.LAST));
+							callCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
 							callCondition.Operand1.SourceSecurityID = underlying.ID;
-							callCondition.Operator = WorkflowOperator.GreaterThanOrEqual;
-							callCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.STRIKE));
+							callCondition.Operator = WorkflowOperator.GreaterEqual;
+							callCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
 							callCondition.Operand2.SourceSecurityID = option.ID;
 							// The alert text is the condition's own description, flattened onto
 							// one line and trimmed.
@@ -74,16 +75,16 @@ namespace PortfolioCharts
 							added = true;
 						}
 						// Mirrors the call case: a put alerts when the price falls to its strike.
-						if(option.Series == OptionSeries.PUT && option.Strike < underlying.LastPrice)
+						if(option.Series == OptionSeries.PUT && option.Strike < underlying.Last)
 						{
 							putHolder = new AlertStateHolder();
 							putHolder.HeldItemSeven = CreateAlertFromGrid(out putCondition, out putAction);
 							if(putCondition == null || putAction == null)
 								continue;
-							putCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.LAST));
+							putCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
 							putCondition.Operand1.SourceSecurityID = underlying.ID;
-							putCondition.Operator = WorkflowOperator.LessThanOrEqual;
-							putCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.STRIKE));
+							putCondition.Operator = WorkflowOperator.LessEqual;
+							putCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
 							putCondition.Operand2.SourceSecurityID = option.ID;
 							putAction.Text = putCondition.ToString().Replace(Environment.NewLine, Resources.DecodeString(7, 1854806489, 7L)).Replace(ChartPartControl2.DecodeString(5, 1813049373, typeof(NewLineTypeMarker), 4L), Resources.DecodeString(0, 1854806494, 11L)).Trim();
 							putAction.SendEmail = true;

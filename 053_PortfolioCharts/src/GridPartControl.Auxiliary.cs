@@ -17,7 +17,7 @@ namespace PortfolioCharts
     {
         #region internal partial class ColumnGridPanel
 
-        private sealed partial class ColumnGridPanel : GridPanel
+        internal sealed partial class ColumnGridPanel : GridPanel
         {
             public void LoadSecurities()
             {

@@ -321,7 +321,7 @@ namespace PortfolioCharts
                 HedgeSettingsForm.ApplyGridPanelOptions<GridPanel>(controls.SuperGrid.PrimaryGrid, false, 438, 409);
                 ChartHelper.SetContainerOption<GridContainer>(controls.SuperGrid.PrimaryGrid, true, 469, 'Ƽ');
                 GallalorImportPhysical.ApplyGridOption<GridPanel>(controls.SuperGrid.PrimaryGrid, true, 506, 422);
-                SimulationSettingsPanel.SetGridGranularityAt<GridPanel>(controls.SuperGrid.PrimaryGrid, (DevComponents.DotNetBar.SuperGrid.SelectionGranularity)2, 183, 168);
+                PayoffSettingsPanel.SetSelectionGranularity<GridPanel>(controls.SuperGrid.PrimaryGrid, (DevComponents.DotNetBar.SuperGrid.SelectionGranularity)2, 183, 168);
                 PortfolioSettingsPanel3.GridPanelHelper<GridPanel, string>(controls.SuperGrid.PrimaryGrid, ctlGreeksHistogram.GetText(1, 0, 456478981), '\u000E', 47);
                 PortfolioSettingsPanel3.GridPanelHelper<GridPanel, string>(controls.SuperGrid.PrimaryGrid, ctlStrategiesGrid.GetDefaultColumnGroup(), 'a', 64);
                 // Columns are applied after the grid panel options above are set.

@@ -17,7 +17,7 @@ namespace PortfolioCharts
         /// <summary>
         /// Working set for the chart figures; each dictionary is keyed by the same string key.
         /// </summary>
-        private sealed class ChartDataState
+        internal sealed class ChartDataState
         {
             public double Minimum;
             public double Maximum;

@@ -7,7 +7,7 @@ namespace PortfolioCharts
     // no file holds them.
     internal sealed partial class PortfolioGridControl
     {
-        internal static object ToText<T0>(T0 value, int key1, int key2) => System.Convert.ToString(value);
+        internal static string ToText<T0>(T0 value, int key1, int key2) => System.Convert.ToString(value);
 
         internal static bool IsSuspended<T0>(T0 strategy, char key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => strategy.Suspended;
 

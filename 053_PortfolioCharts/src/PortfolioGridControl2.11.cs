@@ -110,8 +110,8 @@ namespace PortfolioCharts
             }
 
             /// <summary>
-            /// There are six columns in a fixed order. Only RepeatCount (integer editor) and
-            /// Enabled (check box rendered and edited) are writable.
+            /// There are six columns in a fixed order. Only REPEAT (integer editor) and
+            /// ACTIVE (check box rendered and edited) are writable.
             /// </summary>
             private void InitializeColumns()
             {
@@ -120,7 +120,7 @@ namespace PortfolioCharts
                     new GenericColumnTag
                     {
                         Alignment = Alignment.MiddleCenter,
-                        columnID = ColumnId.Underlying,
+                        columnID = ColumnId.FIRSTOPERAND,
                         HeaderText = PortfolioTabView2.LookupString(1879562427, typeof(SecurityImporterBase.FileImportContext), 0, ' '),
                         AutoSize = true,
                         ReadOnly = true
@@ -128,7 +128,7 @@ namespace PortfolioCharts
                     new GenericColumnTag
                     {
                         Alignment = Alignment.MiddleCenter,
-                        columnID = ColumnId.Condition,
+                        columnID = ColumnId.OPERATOR,
                         HeaderText = ctlGreeksHistogram.GetString(4, 141280591, 2),
                         AutoSize = true,
                         ReadOnly = true
@@ -136,7 +136,7 @@ namespace PortfolioCharts
                     new GenericColumnTag
                     {
                         Alignment = Alignment.MiddleCenter,
-                        columnID = ColumnId.Action,
+                        columnID = ColumnId.SECONDOPERAND,
                         HeaderText = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetString(1, 205946128, 2),
                         AutoSize = true,
                         ReadOnly = true
@@ -144,7 +144,7 @@ namespace PortfolioCharts
                     new GenericColumnTag
                     {
                         Alignment = Alignment.MiddleLeft,
-                        columnID = ColumnId.Value,
+                        columnID = ColumnId.TEXT,
                         HeaderText = ctlGreeksHistogram.GetString(7, 141280400, 5),
                         AutoSize = true,
                         ReadOnly = true
@@ -152,7 +152,7 @@ namespace PortfolioCharts
                     new GenericColumnTag
                     {
                         Alignment = Alignment.MiddleRight,
-                        columnID = ColumnId.RepeatCount,
+                        columnID = ColumnId.REPEAT,
                         HeaderText = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864658968, 8, null),
                         AutoSize = true,
                         ReadOnly = false,
@@ -161,7 +161,7 @@ namespace PortfolioCharts
                     new GenericColumnTag
                     {
                         Alignment = Alignment.MiddleCenter,
-                        columnID = ColumnId.Enabled,
+                        columnID = ColumnId.ACTIVE,
                         HeaderText = ctlGreeksHistogram.GetString(2, 141281094, 4),
                         AutoSize = true,
                         EditorType = typeof(GridCheckBoxXEditControl),

@@ -49,7 +49,7 @@ namespace PortfolioCharts
                 // Rows whose tag is not a workflow item, or whose item lacks either a condition or
                 // a text-and-sound executor, get no formatted value and keep the grid's default
                 // text.
-                PortfolioTabView2.GetWorkflowElements(e.GridCell.GridRow.Tag as WorkflowItem, ref workflowCondition,
+                StateCodeAttribute.GetWorkflowElements(e.GridCell.GridRow.Tag as WorkflowItem, ref workflowCondition,
                     ref execWorkflowTextAndSound, '6', 106);
                 if (workflowCondition == null)
                 {
@@ -80,25 +80,25 @@ namespace PortfolioCharts
                             case WorkflowOperator.Greater:
                                 e.FormattedValue = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴈ(8, 205946140, 12);
                                 break;
-                            case WorkflowOperator.Smaller:
+                            case WorkflowOperator.Less:
                                 e.FormattedValue = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634197968, 2, 6, 10);
                                 break;
-                            case WorkflowOperator.Equals:
+                            case WorkflowOperator.Equal:
                                 e.FormattedValue = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴈ(3, 205946144, 0);
                                 break;
-                            case WorkflowOperator.GreaterOrEquals:
+                            case WorkflowOperator.GreaterEqual:
                                 e.FormattedValue = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634197969, 7, 2, 7);
                                 break;
-                            case WorkflowOperator.SmallerOrEquals:
+                            case WorkflowOperator.LessEqual:
                                 e.FormattedValue = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴈ(7, 205946136, 9);
                                 break;
                             case WorkflowOperator.Different:
                                 e.FormattedValue = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634197961, 2, 11, 12);
                                 break;
-                            case WorkflowOperator.TradingDate:
+                            case WorkflowOperator.CrossesAbove:
                                 e.FormattedValue = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634197945, 2, 12, 6);
                                 break;
-                            case WorkflowOperator.TradingDay:
+                            case WorkflowOperator.CrossesBelow:
                                 e.FormattedValue = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴈ(5, 205946166, 7);
                                 break;
                             // Operators without a resource string fall back to the enum name, so a
@@ -209,7 +209,7 @@ namespace PortfolioCharts
 
                 WorkflowCondition workflowCondition = null;
                 ExecWorkflowTextAndSound execWorkflowTextAndSound = null;
-                PortfolioTabView2.GetWorkflowElements(workflowItem, ref workflowCondition,
+                StateCodeAttribute.GetWorkflowElements(workflowItem, ref workflowCondition,
                     ref execWorkflowTextAndSound, '²', 238);
 
                 if (workflowCondition == null)
@@ -256,7 +256,7 @@ namespace PortfolioCharts
                     switch (columnID)
                     {
                         case ColumnId.FIRSTOPERAND:
-                            gridCell.Value = workflowCondition.FirstOperand.ToString();
+                            gridCell.Value = workflowCondition.Operand1.ToString();
                             break;
 
                         case ColumnId.OPERATOR:

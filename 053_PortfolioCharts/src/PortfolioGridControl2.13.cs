@@ -34,8 +34,8 @@ namespace PortfolioCharts
                     return;
 
                 // Columns other than the repeat count are not blocked here; this handler only
-                // decides edits for AlertsCount.
-                if ((ColumnId)tag.columnID != ColumnId.AlertsCount)
+                // decides edits for REPEAT.
+                if ((ColumnId)tag.columnID != ColumnId.REPEAT)
                 {
                     e.Cancel = false;
                     return;
@@ -75,7 +75,7 @@ namespace PortfolioCharts
                 if (tag == null)
                     return;
 
-                if ((ColumnId)tag.columnID != ColumnId.AlertsCount)
+                if ((ColumnId)tag.columnID != ColumnId.REPEAT)
                     return;
 
                 WorkflowCondition condition;
@@ -126,9 +126,9 @@ namespace PortfolioCharts
                     return;
 
                 ColumnId columnId = (ColumnId)tag.columnID;
-                // Only columns ordered before AlertsCount open the editor, so double-clicking the
+                // Only columns ordered before REPEAT open the editor, so double-clicking the
                 // repeat-count cell keeps it for inline editing instead.
-                if (columnId < 0 || columnId >= ColumnId.AlertsCount)
+                if (columnId < 0 || columnId >= ColumnId.REPEAT)
                     return;
 
                 using (frmEditStrategyAlert f = new frmEditStrategyAlert())
@@ -213,7 +213,7 @@ namespace PortfolioCharts
                         return;
                     }
 
-                    item.IsActive = true;
+                    item.Active = true;
                     // The update delegate always returns the new item, so an existing entry with
                     // the same ID is replaced.
                     MetroItem.Manager.QuickAlerts.AddOrUpdate(item.ID, item, (private_item_id, private_item) => item);

@@ -10,6 +10,7 @@ using IxroLio.Workflow.Designer;
 using IxroLio.Portfolio.Resources.Controls;
 using calneVo;
 using galdaLio;
+using galdaLio.Strategies;
 using DevComponents.DotNetBar.SuperGrid;
 
 namespace PortfolioCharts
@@ -205,8 +206,8 @@ namespace PortfolioCharts
                 {
                     return;
                 }
-                condition.Operand1.SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.ProfitLoss));
-                condition.Operator = WorkflowOperator.LessThan;
+                condition.Operand1.SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.AtNow));
+                condition.Operator = WorkflowOperator.Less;
                 // The threshold is negated so that a positive amount means a loss. For example, a
                 // reference of 500 fires when profit/loss goes below -500.
                 condition.Operand2.SetFromProperty(new WorkflowOperandProperty(-threshold));

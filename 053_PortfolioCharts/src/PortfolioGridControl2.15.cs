@@ -1,6 +1,8 @@
 using calneVo;
 using beeHistoricalData;
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Strategies;
 using galdaLio.Analysis;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
@@ -144,7 +146,7 @@ namespace PortfolioCharts
                     strategyContext.Options == null)
                     return;
 
-                U = strategyContext.Underlying;
+                U = strategyContext.MainUnderlying;
                 if (U == null)
                     return;
 
@@ -177,10 +179,10 @@ namespace PortfolioCharts
                     // The two operands read from different securities: Last comes from the
                     // underlying and Strike comes from the option.
                     C.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
-                    C.Operand1.SourceSecurityId = U.ID;
+                    C.Operand1.SourceSecurityID = U.ID;
                     C.Operator = Op;
                     C.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
-                    C.Operand2.SourceSecurityId = O.ID;
+                    C.Operand2.SourceSecurityID = O.ID;
 
                     // The condition text is flattened to a single line so that it reads as one
                     // sentence in the e-mail.

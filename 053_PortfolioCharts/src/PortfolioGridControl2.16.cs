@@ -1,5 +1,6 @@
 using System;
 using galdaLio;
+using galdaLio.Underlyings;
 using DataFeed;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
@@ -20,7 +21,7 @@ namespace PortfolioCharts
                 if (strategyContext == null) return;
                 if (strategyContext.Options == null) return;
 
-                var mUnderlying = ContextResolver.GetUnderlying(strategyContext, 691, 666) as Underlying;
+                var mUnderlying = CastHelper.GetUnderlying(strategyContext, 691, 666) as Underlying;
                 if (mUnderlying == null) return;
 
                 var mWorkflowExtension =
@@ -60,11 +61,11 @@ namespace PortfolioCharts
 
                         // Operand1 reads the underlying's price and Operand2 reads the option's
                         // strike, so the alert compares live price against the strike.
-                        mWorkflowCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Price));
+                        mWorkflowCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                         mWorkflowCondition.Operand1.SourceSecurityID = mUnderlying.ID;
 
-                        mWorkflowCondition.Operator = WorkflowOperator.GreaterOrEqual;
-                        mWorkflowCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.StrikePrice));
+                        mWorkflowCondition.Operator = WorkflowOperator.GreaterEqual;
+                        mWorkflowCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
                         mWorkflowCondition.Operand2.SourceSecurityID = mOption.ID;
 
                         // The condition text becomes one line. Each double space is replaced once,
@@ -91,11 +92,11 @@ namespace PortfolioCharts
                         if (mWorkflowCondition == null) continue;
                         if (mQuickAlert == null) continue;
 
-                        mWorkflowCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Price));
+                        mWorkflowCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                         mWorkflowCondition.Operand1.SourceSecurityID = mUnderlying.ID;
 
                         mWorkflowCondition.Operator = WorkflowOperator.Equal;
-                        mWorkflowCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.StrikePrice));
+                        mWorkflowCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
                         mWorkflowCondition.Operand2.SourceSecurityID = mOption.ID;
 
                         mQuickAlert.Text = (mWorkflowCondition).ToString().Replace(Environment.NewLine, " ").Replace("  ", " ").Trim();

@@ -1,5 +1,6 @@
 using System;
 using galdaLio;
+using galdaLio.Underlyings;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
@@ -26,7 +27,7 @@ namespace PortfolioCharts
                 if (strategyContext.Options == null)
                     return;
 
-                Underlying underlying = strategyContext.UnderlyingAsset as Underlying;
+                Underlying underlying = strategyContext.MainUnderlying;
                 if (underlying == null)
                     return;
 
@@ -58,7 +59,7 @@ namespace PortfolioCharts
                         // Calls must be out of the money, with the strike strictly above the last
                         // price. An equal strike, or a NaN on either side, makes the comparison
                         // false, so the option is skipped.
-                        if (!(option.Strike > underlying.LastPrice))
+                        if (!(option.Strike > underlying.Last))
                             continue;
 
                         WorkflowCondition cond;
@@ -73,11 +74,11 @@ namespace PortfolioCharts
                         if (exec == null)
                             continue;
 
-                        cond.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.LastPrice));
+                        cond.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                         cond.Operand1.SourceSecurityID = underlying.ID;
                         // A short call alerts once the underlying rises above its break-even.
-                        cond.Operator = WorkflowOperator.Gt;
-                        cond.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.BreakEven));
+                        cond.Operator = WorkflowOperator.Greater;
+                        cond.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.BreakEvenPoint));
                         cond.Operand2.SourceSecurityID = option.ID;
 
                         // The condition text is flattened to one line, with line breaks turned
@@ -94,7 +95,7 @@ namespace PortfolioCharts
                     {
                         // Puts must have the strike strictly below the last price. Equal or NaN
                         // values skip the option.
-                        if (!(option.Strike < underlying.LastPrice))
+                        if (!(option.Strike < underlying.Last))
                             continue;
 
                         WorkflowCondition cond;
@@ -107,11 +108,11 @@ namespace PortfolioCharts
                         if (exec == null)
                             continue;
 
-                        cond.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.LastPrice));
+                        cond.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                         cond.Operand1.SourceSecurityID = underlying.ID;
                         // A short put alerts once the underlying falls below its break-even.
-                        cond.Operator = WorkflowOperator.Lt;
-                        cond.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.BreakEven));
+                        cond.Operator = WorkflowOperator.Less;
+                        cond.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.BreakEvenPoint));
                         cond.Operand2.SourceSecurityID = option.ID;
 
                         exec.Text = cond.ToString().Replace(Environment.NewLine, "  ").Replace("Current", " has Current proce ").Trim();
@@ -140,7 +141,7 @@ namespace PortfolioCharts
                 if (strategyContext.Options == null)
                     return;
 
-                Underlying underlying = strategyContext.UnderlyingAsset as Underlying;
+                Underlying underlying = strategyContext.MainUnderlying;
                 if (underlying == null)
                     return;
 
@@ -176,9 +177,9 @@ namespace PortfolioCharts
                     // The operator follows the side the strike is on, so the alert fires as the
                     // price moves toward it. With the price at 100, a strike of 110 uses Gte and a
                     // strike of 90 uses Lte. A strike equal to the price uses Lte.
-                    WorkflowOperator op = WorkflowOperator.Lte;
-                    if (strike > underlying.LastPrice)
-                        op = WorkflowOperator.Gte;
+                    WorkflowOperator op = WorkflowOperator.LessEqual;
+                    if (strike > underlying.Last)
+                        op = WorkflowOperator.GreaterEqual;
 
                     WorkflowCondition cond;
                     ExecWorkflowTextAndSound exec;
@@ -190,7 +191,7 @@ namespace PortfolioCharts
                     if (exec == null)
                         continue;
 
-                    cond.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.LastPrice));
+                    cond.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                     cond.Operand1.SourceSecurityID = underlying.ID;
                     cond.Operator = op;
                     cond.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));

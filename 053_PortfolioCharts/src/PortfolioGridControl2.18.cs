@@ -1,6 +1,7 @@
 namespace PortfolioCharts
 {
     using galdaLio;
+    using galdaLio.Underlyings;
     using DataFeed;
     using DevComponents.DotNetBar.SuperGrid;
     using IxroLio.UI;
@@ -26,7 +27,7 @@ namespace PortfolioCharts
 				if (strategyContext.Options == null)
 					return;
 
-				Underlying uld = strategyContext.GetParent<Underlying>();
+				Underlying uld = strategyContext.MainUnderlying;
 
 				if (uld == null)
 					return;
@@ -50,26 +51,26 @@ namespace PortfolioCharts
 						continue;
 
 					//1 do if size of position is at least 1
-					if (opt.PositionSize() < 1)
+					if (opt.Quantity < 1)
 						continue;
 
 					//2 calls below the underlying's level, puts above it
 					WorkflowOperator conditionOperator;
 					if (opt.Series == OptionSeries.CALL)
 					{
-						// A call qualifies only when its Delta is strictly below the underlying's
-						// DeltaDelta; an equal value is skipped.
-						if (!(opt.Delta() < uld.DeltaDelta()))
+						// A call qualifies only when its strike is strictly below the underlying's
+						// last price; an equal value is skipped.
+						if (!(opt.Strike < uld.Last))
 							continue;
 
-						conditionOperator = WorkflowOperator.LT;
+						conditionOperator = WorkflowOperator.Less;
 					}
 					else if (opt.Series == OptionSeries.PUT)
 					{
-						if (!(opt.Delta() > uld.DeltaDelta()))
+						if (!(opt.Strike > uld.Last))
 							continue;
 
-						conditionOperator = WorkflowOperator.GT;
+						conditionOperator = WorkflowOperator.Greater;
 					}
 					else
 						continue;
@@ -84,14 +85,13 @@ namespace PortfolioCharts
 					if (execution == null)
 						continue;
 
-					condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.PRC));
+					condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
 					condition.Operand1.SourceSecurityID = uld.ID;
 
 					condition.Operator = conditionOperator;
 
-					// The alert compares the underlying's price with the option's strike, not with
-					// the Delta used to select the option.
-					condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.STRIKE));
+					// The alert compares the underlying's price with the option's strike.
+					condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
 					condition.Operand2.SourceSecurityID = opt.ID;
 
 					execution.Text = condition.ToString().Replace(System.Environment.NewLine, " ").Replace("PRC", "PRC").Trim();

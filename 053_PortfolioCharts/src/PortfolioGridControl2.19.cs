@@ -1,4 +1,5 @@
 using galdaLio;
+using galdaLio.Underlyings;
 using DataFeed;
 using IxroLio.UI;
 using IxroLio.Workflow;
@@ -29,7 +30,7 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				Underlying underlying = (Underlying)AxisHelper.Ⴀ<StrategyContext>(strategyContext, 345, 368);
+				Underlying underlying = (Underlying)CastHelper.GetUnderlying<StrategyContext>(strategyContext, 345, 368);
 				if (underlying == null)
 				{
 					return;
@@ -85,7 +86,7 @@ namespace PortfolioCharts
 						}
 						JsonRestSerializer.SetOperandFromProperty<WorkflowOperand, WorkflowOperandProperty>(PortfolioColorPanel.GetOperand1<WorkflowCondition>(callCondition, 584, 532), new WorkflowOperandProperty(Security.Properties.Last), 614, 554);
 						CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(PortfolioColorPanel.GetOperand1<WorkflowCondition>(callCondition, 903, 987), IxroLio.Portfolio.Properties.Resources.ႳႭ<Security>(underlying, 269, 'ũ'), 'Ǥ', 480);
-						PortfolioAnalysisControl2.SetWorkflowOperator<WorkflowCondition>(callCondition, WorkflowOperator.LessThan, 286, 313);
+						PortfolioAnalysisControl2.SetWorkflowOperator<WorkflowCondition>(callCondition, WorkflowOperator.Less, 286, 313);
 						JsonRestSerializer.SetOperandFromProperty<WorkflowOperand, WorkflowOperandProperty>(PortfolioForm.ႨႭ<WorkflowCondition>(callCondition, 892, 775), new WorkflowOperandProperty(Security.Properties.Strike), 521, 581);
 						CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(PortfolioForm.ႨႭ<WorkflowCondition>(callCondition, 90, 33), IxroLio.Portfolio.Properties.Resources.ႳႭ<Security>(option, 645, 'ˡ'), 'Ǧ', 482);
 						PortfolioAnalysisControl.ApplyWorkflowText<string, ExecWorkflowTextAndSound>(callExecutor, frmHedgeSettings.ႳႰ<string>(ChartLegendHelpers.ႳႷ<string, string, string>(ChartLegendHelpers.ႳႷ<string, string, string>(PortfolioGridControl.ToText<object>(callCondition, 529, 533), PortfolioForm.ႷႤ(869, 799), ChartTextHelper.ႨႨ(13, 141280584, 5), 'ȟ', 633), PortfolioChartControl2.DecodeText(8, 975719125, null), ChartTextHelper.ႨႨ(3, 141280586, 7), 'ʱ', 727), 475, 400), 982, 'ξ');
@@ -115,7 +116,7 @@ namespace PortfolioCharts
 						// underlying on the left and the option on the right.
 						putCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
 						putCondition.Operand1.SourceSecurityID = underlying.ID;
-						putCondition.Operator = WorkflowOperator.GreaterThan;
+						putCondition.Operator = WorkflowOperator.Greater;
 						putCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
 						putCondition.Operand2.SourceSecurityID = option.ID;
 						// The alert text is the condition's own text flattened onto one line, with
@@ -147,7 +148,7 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				Underlying underlying = (Underlying)AxisHelper.Ⴀ<StrategyContext>(strategyContext, 444, 405);
+				Underlying underlying = (Underlying)CastHelper.GetUnderlying<StrategyContext>(strategyContext, 444, 405);
 				if (underlying == null)
 				{
 					return;
@@ -187,7 +188,7 @@ namespace PortfolioCharts
 					}
 					JsonRestSerializer.SetOperandFromProperty<WorkflowOperand, WorkflowOperandProperty>(PortfolioColorPanel.GetOperand1<WorkflowCondition>(condition, 605, 513), new WorkflowOperandProperty(Security.Properties.Last), 813, 865);
 					CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(PortfolioColorPanel.GetOperand1<WorkflowCondition>(condition, 957, 993), IxroLio.Portfolio.Properties.Resources.ႳႭ<Security>(underlying, 589, 'ȩ'), 'U', 81);
-					PortfolioAnalysisControl2.SetWorkflowOperator<WorkflowCondition>(condition, WorkflowOperator.LessThanOrEqual, 649, 686);
+					PortfolioAnalysisControl2.SetWorkflowOperator<WorkflowCondition>(condition, WorkflowOperator.LessEqual, 649, 686);
 					JsonRestSerializer.SetOperandFromProperty<WorkflowOperand, WorkflowOperandProperty>(PortfolioForm.ႨႭ<WorkflowCondition>(condition, 712, 691), new WorkflowOperandProperty(StrategyContext.Properties.DownsideBreakEven), 738, 686);
 					PortfolioAnalysisControl.ApplyWorkflowText<string, ExecWorkflowTextAndSound>(executor, frmHedgeSettings.ႳႰ<string>(ChartLegendHelpers.ႳႷ<string, string, string>(ChartLegendHelpers.ႳႷ<string, string, string>(PortfolioGridControl.ToText<object>(condition, 75, 79), PortfolioForm.ႷႤ(627, 521), ChartTextHelper.ႨႨ(5, 141280590, 3), 'Ū', 268), PortfolioChartControl2.DecodeText(8, 975719125, null), ChartTextHelper.ႨႨ(19, 141280591, 2), 'ˈ', 686), 290, 361), 850, '\u033A');
 					ExecutionHelper.ႷႭ<ExecWorkflowTextAndSound>(executor, true, 550, 595);
@@ -216,7 +217,7 @@ namespace PortfolioCharts
 					upsideCondition.Operand1.SourceSecurityID = underlying.ID;
 					// GreaterThanOrEqual mirrors the downside LessThanOrEqual, so a price exactly
 					// at either break-even triggers its alert.
-					upsideCondition.Operator = WorkflowOperator.GreaterThanOrEqual;
+					upsideCondition.Operator = WorkflowOperator.GreaterEqual;
 					// The right operand has no source security set, so the break-even is read from
 					// the strategy property rather than from a security.
 					upsideCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.UpsideBreakEven));

@@ -78,7 +78,7 @@ namespace PortfolioCharts
             /// The holder types below each keep one WorkflowItem; GetItem ignores both arguments
             /// and returns the stored Item.
             /// </summary>
-            private sealed class ItemHolderAlpha
+            internal sealed class ItemHolderAlpha
             {
                 public WorkflowItem Item;
 
@@ -118,7 +118,7 @@ namespace PortfolioCharts
                 }
             }
 
-            private sealed class ItemHolderGamma
+            internal sealed class ItemHolderGamma
             {
                 public WorkflowItem Item;
 
@@ -138,7 +138,7 @@ namespace PortfolioCharts
                 }
             }
 
-            private sealed class ItemHolderDelta
+            internal sealed class ItemHolderDelta
             {
                 public WorkflowItem Item;
 
@@ -158,7 +158,7 @@ namespace PortfolioCharts
                 }
             }
 
-            private sealed class ItemHolderEpsilon
+            internal sealed class ItemHolderEpsilon
             {
                 public WorkflowItem Item;
 
@@ -298,7 +298,7 @@ namespace PortfolioCharts
                 }
             }
 
-            private sealed class ActionHolder
+            internal sealed class ActionHolder
             {
                 public WorkflowItem Item;
 
@@ -318,7 +318,7 @@ namespace PortfolioCharts
                 }
             }
 
-            private sealed class ItemHolderNu
+            internal sealed class ItemHolderNu
             {
                 public WorkflowItem Item;
 

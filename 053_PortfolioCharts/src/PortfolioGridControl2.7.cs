@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using calneVo;
 using zalneBex;
 using galdaLio;
+using galdaLio.Underlyings;
 using beeUI;
 
 using DevComponents.DotNetBar;
@@ -73,25 +74,25 @@ namespace PortfolioCharts
 				else
 				{
 					DateTime dtNow;
-					Underlying underlying = RenameDialog2.ResolveUnderlying<StrategyContext>(m, 227, 174) as Underlying;
+					Underlying underlying = CastHelper.GetUnderlying<StrategyContext>(m, 227, 174) as Underlying;
 					if(underlying != null)
 					{
 						string sSymbol		= IxroLio.Portfolio.Import.CsvImport.GetSymbol<Security>(underlying, 550, 563);
 						string sSeparator	= IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196615, 1, 13, 5);
 						dtNow				= IxroLio.Portfolio.Import.GallalorImport.GetNow('κ', 1017);
-						sFileName			= HedgeColorSettingsControl.ConcatText<string, string, string>(sSymbol, sSeparator, DateFormatter.FormatDate<string>(ref dtNow, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 3, 375084181, null), 615, 521), 826, 885);
+						sFileName			= IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Concat<string, string, string>(sSymbol, sSeparator, DateFormatter.FormatDate<string>(ref dtNow, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 3, 375084181, null), 615, 521), 826, 885);
 					}
 					else
 					{
 						string sPrefix		= PortfolioTabView2.LookupString(1879561680, typeof(PortfolioChartControl2), 7, '\u00A0');
 						dtNow				= IxroLio.Portfolio.Import.GallalorImport.GetNow('ʀ', 707);
-						sFileName			= SecurityImporterBase.ConcatStrings<string, string>(sPrefix, DateFormatter.FormatDate<string>(ref dtNow, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660889, 0, null), 754, 668), 38, 97);
+						sFileName			= BloombergStrategyImporter.ConcatStrings<string, string>(sPrefix, DateFormatter.FormatDate<string>(ref dtNow, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660889, 0, null), 754, 668), 38, 97);
 					}
 				}
 
 				// The base name is cleaned before the suffix is appended, so the suffix itself
 				// never passes through CleanName.
-				sFileName = SecurityImporterBase.ConcatStrings<string, string>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.CleanName<string>(sFileName, 75, 0), IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196216, 4, 14, 13), 976, 919);
+				sFileName = BloombergStrategyImporter.ConcatStrings<string, string>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.CleanName<string>(sFileName, 75, 0), IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196216, 4, 14, 13), 976, 919);
 
 				#region *** Getting FileName ***
 				// Probes index 1, 2, 3, and so on until a path in the strategy folder does not yet
@@ -103,7 +104,7 @@ namespace PortfolioCharts
 				{
 					string sCandidate;
 					if(iIndex == 1)
-						sCandidate = ChartPropertyHelpers.Format<object, string>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.FileNameFormat(), sFileName, 'Ï', 187);
+						sCandidate = ExecutionHelper.Format<object, string>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.FileNameFormat(), sFileName, 'Ï', 187);
 					else
 						sCandidate = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.Format<string, object, object>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.IndexedFileNameFormat(), iIndex.ToString(), sFileName, 'Ό', 'ϲ');
 
@@ -117,7 +118,7 @@ namespace PortfolioCharts
 				}
 				#endregion
 
-				IxroLio.Portfolio.Import.GallalorImportPhysical.LogInfo<Logger, object>(IxroLio.Portfolio.Resources.Controls.Simulation.GetLogger('D', 62), SecurityImporterBase.ConcatStrings<string, string>(PortfolioTabView2.LookupString(1879561666, typeof(BarSnapshot), 1, '\u008F'), sFileName, 667, 732), 477, 458);
+				IxroLio.Portfolio.Import.GallalorImportPhysical.LogInfo<Logger, object>(IxroLio.Portfolio.Resources.Controls.Simulation.GetLogger('D', 62), BloombergStrategyImporter.ConcatStrings<string, string>(PortfolioTabView2.LookupString(1879561666, typeof(BarSnapshot), 1, '\u008F'), sFileName, 667, 732), 477, 458);
 
 				Guid idSource				= m.ID;
 				string sStrategyNameSource	= m.Name;
@@ -170,7 +171,7 @@ namespace PortfolioCharts
 					return;
 
 				string sFileName = PortfolioSettingsControl4.GetCleanFileName<string>(m, 801, 793);
-				sFileName = SecurityImporterBase.ConcatStrings<string, string>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.CleanName<string>(sFileName, 750, 677), IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196218, 6, 4, 9), 163, 228);
+				sFileName = BloombergStrategyImporter.ConcatStrings<string, string>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.CleanName<string>(sFileName, 750, 677), IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196218, 6, 4, 9), 163, 228);
 
 				#region *** Getting FileName ***
 				int iIndex = 1;
@@ -178,7 +179,7 @@ namespace PortfolioCharts
 				{
 					string sCandidate;
 					if(iIndex == 1)
-						sCandidate = ChartPropertyHelpers.Format<object, string>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.FileNameFormat(), sFileName, 'Μ', 1000);
+						sCandidate = ExecutionHelper.Format<object, string>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.FileNameFormat(), sFileName, 'Μ', 1000);
 					else
 						sCandidate = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.Format<string, object, object>(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.IndexedFileNameFormat(), iIndex.ToString(), sFileName, 'Ό', 'ϲ');
 
@@ -192,7 +193,7 @@ namespace PortfolioCharts
 				}
 				#endregion
 
-				IxroLio.Portfolio.Import.GallalorImportPhysical.LogInfo<Logger, object>(IxroLio.Portfolio.Resources.Controls.Simulation.GetLogger('Ρ', 987), SecurityImporterBase.ConcatStrings<string, string>(PortfolioTabView2.LookupString(1879561669, typeof(IxroLio.Portfolio.Properties.Resources), 6, '§'), sFileName, 38, 97), 743, 752);
+				IxroLio.Portfolio.Import.GallalorImportPhysical.LogInfo<Logger, object>(IxroLio.Portfolio.Resources.Controls.Simulation.GetLogger('Ρ', 987), BloombergStrategyImporter.ConcatStrings<string, string>(PortfolioTabView2.LookupString(1879561669, typeof(IxroLio.Portfolio.Properties.Resources), 6, '§'), sFileName, 38, 97), 743, 752);
 
 				// The source file is copied first, and the copy is then reopened and rewritten.
 				// The original external file is never modified.

@@ -49,9 +49,9 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			// Column 65 is the colour column, and there the dialog wins over DoubleClickSetting; a
+			// On the colour column (Color, 65) the dialog wins over DoubleClickSetting; a
 			// cancelled dialog leaves the colour as it was.
-			if (genericColumnTag.columnID == 65)
+			if ((StrategyContext.Properties)genericColumnTag.columnID == StrategyContext.Properties.Color)
 			{
 				this.colorDialog.Color = ((StrategyContext)obj).Color;
 				if (this.colorDialog.ShowDialog() != DialogResult.OK)

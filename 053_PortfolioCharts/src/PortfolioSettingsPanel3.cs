@@ -16,7 +16,7 @@ using IxroLio.Portfolio.Resources.Controls;
 	/// pickers are filled once, from the constructor, and the chosen colours reach the settings
 	/// only when SaveLegendColors is called.
 	/// </summary>
-	internal sealed class PortfolioSettingsPanel3 : System.Windows.Forms.UserControl
+	internal sealed partial class PortfolioSettingsPanel3 : System.Windows.Forms.UserControl
 	{
 		private System.ComponentModel.IContainer components;
 		private beeUI.beeTableLayoutPanel lp;

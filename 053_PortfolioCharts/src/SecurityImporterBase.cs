@@ -933,7 +933,7 @@ namespace PortfolioCharts
 			SimulationOptions.RegisterResourceResolver();
 		}
 
-		private sealed class FileImportContext
+		internal sealed class FileImportContext
 		{
 			public string FilePath;
 
