@@ -2,8 +2,14 @@ namespace PortfolioCharts
 {
     internal sealed partial class PortfolioChartControl : IxroLio.UI.AbstractPartControl
     {
+        /// <summary>
+        /// Offsets of a single option position.
+        /// </summary>
         internal sealed partial class PriceOffsets
         {
+            public double BaseOffset;
+            public double AdjustedOffset;
+
             public PriceOffsets()
             {
             }

@@ -190,14 +190,6 @@ namespace PortfolioCharts
                 UIExtensions.PostMessage(Owner.HWND, 1025u, IntPtr.Zero, IntPtr.Zero);
             }
         }
-        /// <summary>
-        /// Offsets of a single option position.
-        /// </summary>
-        internal sealed partial class PriceOffsets
-        {
-            public double BaseOffset;
-            public double AdjustedOffset;
-        }
         #endregion
     }
 }

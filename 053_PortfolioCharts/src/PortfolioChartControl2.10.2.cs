@@ -93,7 +93,7 @@ namespace PortfolioCharts {
       public static Func<KeyValuePair<DateTime,PortfolioHistoryData>,DateTime> EntryDateSecond;
       public static Func<KeyValuePair<DateTime,PortfolioHistoryData>,PortfolioHistoryData> EntryDataSecond;
       internal string SelectKey(KeyValuePair<string,StrategyContext> entry){
-        return PortfolioViewSettingsPanel.GetSuggestedStrategyName<StrategyContext>(entry.Value,411,496);
+        return HedgeSettingsPanel2.GetStrategyName<StrategyContext>(entry.Value,(char)411,496);
       }
       internal DateTime SelectDate(DateTime date){
         return date;

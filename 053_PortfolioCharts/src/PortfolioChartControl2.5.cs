@@ -26,14 +26,14 @@ namespace PortfolioCharts
             if (settings == null)
                 return;
 
-            Color foreColor = PortfolioSettingsPanel.GetForegroundColor(settings, 'Ǻ', 472);
+            Color foreColor = PortfolioChartControl3.GetForegroundColor(settings, 'Ǻ', (char)472);
             // Labels and titles below use accentColor, so they follow the foreground colour.
             accentColor = foreColor;
             chartHost.ExposureColor = PortfolioPanel.GetExposureColor(settings, 78, 110);
 
             Chart chart = chartHost.Chart;
-            PortfolioSettingsControl2.SetControlBackColor<Control>(chart, foreColor, 908, 976);
-            ChartSettingsHelper.SetChartBackColor(chart, PortfolioSettingsPanel.GetBackgroundBottomColor(settings, 59, 48), 'ρ', 938);
+            IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.SetBackColor<Control>(chart, foreColor, (char)908, 976);
+            ChartSettingsHelper.SetChartBackColor(chart, HedgeSettingsForm.GetBackgroundBottomColor(settings, (char)59, 48), 'ρ', 938);
 
             // Indexes 0 and 1 of Legends, Titles and ChartAreas are read without checks, so the
             // chart must already hold at least one legend, two titles and two chart areas.

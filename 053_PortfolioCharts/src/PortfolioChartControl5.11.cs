@@ -92,7 +92,7 @@ namespace PortfolioCharts
             {
                 // Runs when the strategy's form is closing, and removes this strategy from the
                 // owner's tracked set so the chart stops following it after its window closes.
-                Owner.state.Ⴃ.Remove(Strategy);
+                Owner.state.HistoryEditors.Remove(Strategy);
             }
         }
     }

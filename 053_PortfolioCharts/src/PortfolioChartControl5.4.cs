@@ -42,7 +42,7 @@ namespace PortfolioCharts
                 // Read the old maximum before it is overwritten; the comparison below needs it.
                 var previousEnd = PortfolioSettingsControl4.GetSliderMaximum<NRangeSlider>(rangeSlider, 702, 'ˑ');
 
-                BloombergRatesRow.SetMaximum<NRangeSlider>(rangeSlider, m, 651, 727);
+                ChartPartControl3.SetSliderMaximum<NRangeSlider>(rangeSlider, m, (char)651, 727);
 
                 // Snap the range only when the current range end sits at or beyond the old maximum
                 // minus half a unit, so that a range that reached the top keeps reaching the top

@@ -11,6 +11,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 #endregion
 
@@ -183,7 +184,7 @@ namespace PortfolioCharts
 				if (state.RedrawEvent.WaitOne(0))
 				{
 					state.RedrawEvent.Reset();
-					HedgeSettingsForm.SendWindowMessage(HWND, 1025u, IntPtr.Zero, IntPtr.Zero);
+					beeUI.UIExtensions.SendMessage(HWND, 1025u, IntPtr.Zero, IntPtr.Zero);
 				}
 			}
 			finally
