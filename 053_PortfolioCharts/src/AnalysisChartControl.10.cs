@@ -47,7 +47,7 @@ namespace PortfolioCharts
                 {
                     strategyContext = new StrategyContext
                     {
-                        RefreshAll = true
+                        Suspended = true
                     };
                     strategyContext.GetDefaultStrategySettings().IgnoreCache = true;
                     bool flag = this.Contexts.Count > 0;
@@ -67,7 +67,7 @@ namespace PortfolioCharts
                     {
                         strategyContext.BaseSecurity = underlying;
                     }
-                    VarSettingsPanel.CalculateStrategy(strategyContext, CharConverter.GetCalculationDate('\u0344', 820), default(StrategyCalculationMode), 314, 333);
+                    GreeksSettingsControl.RunCalculation(strategyContext, PortfolioTabsControl.GetTimestamp('\u0344', 820), default(StrategyCalculationMode), 314, 333);
                     payoff = strategyContext.GetParametricPayoff(this.Owner.primaryPayoffRange, this.Owner.secondaryPayoffRange, this.Owner.tertiaryPayoffRange, this.Owner.gridContext.AnalysisParameters, payoffRange, this.Owner.gridContext.CancellationSource, null, true);
                     bool flag3 = payoff is List<AnalysisPointData> && ((List<AnalysisPointData>)payoff).Count > 0;
                     if (flag3)
@@ -117,7 +117,7 @@ namespace PortfolioCharts
                         if (HistoryMeshDialog.ShouldUseBondsDelta(this.Owner.gridContext.Data, 'ǅ', 416))
                         {
                             double bondsRatio = PortfolioChartControl2.BondsDeltaRatio(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'â', 'Î'), 254, 255);
-                            if (ctlGreeksHistogram.IsValidRatio(bondsRatio, 328, 282))
+                            if (ctlGreeksHistogram.IsValidNumber(bondsRatio, 328, 282))
                             {
                                 range = AnalysisChartControl.ScalePayoffRange(bondsRatio, this.Owner.primaryPayoffRange);
                                 scaled = true;
@@ -129,20 +129,20 @@ namespace PortfolioCharts
                         if (!scaled && PortfolioSettingsPanel4.ShouldUseCorrelation(this.Owner.gridContext.Data, '\u0351', 797))
                         {
                             double correlation = BloombergCurrencyForm2.GetUnderlyingCorrelation(this.Owner.gridContext.Data, PortfolioHistoryForm.GetSecurityName(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'Á', 'í'), 313, 303), 239, 160);
-                            if (ctlGreeksHistogram.IsValidRatio(PortfolioSettingsForm.ComputeAbsoluteValue(correlation, 204, 193), 181, 231))
+                            if (ctlGreeksHistogram.IsValidNumber(PortfolioSettingsForm.ComputeAbsoluteValue(correlation, 204, 193), 181, 231))
                             {
                                 range = AnalysisChartControl.ScalePayoffRange(correlation, this.Owner.primaryPayoffRange);
                             }
                         }
                         OptionEvaluatorInput inputParameter2;
-                        if (this.Results.ParameterKind == InputParameterType.Absolute)
+                        if (this.Results.ParameterKind == InputParameterType.UnderlyingPrice)
                         {
                             OptionEvaluatorInput obj4 = new OptionEvaluatorInput();
-                            GridAccessor.SetInputParameter(obj4, InputParameterType.Absolute, 800, 892);
+                            GridAccessor.SetInputParameter(obj4, InputParameterType.UnderlyingPrice, 800, 892);
                             PortfolioSettingsForm.SetPercentMode(obj4, CharConverter.GetPercentMode(this.Owner.SelectedOption, 629, 609), 'Ǜ', 492);
                             PortfolioPanel.SetMinimum(obj4, ControlBinder.GetRangeMinimum(range, 250, '¬'), 986, '\u0381');
                             ctlPortfolio.SetMaximumValue(obj4, ctlCommitmentPieChart.GetRangeMaximum(range, 411, 482), 374, 'Į');
-                            BloombergCurrencyForm.SetEvaluatorStep(obj4, PortfolioPartControl.ResolveRangeValue(range, 'ƀ', 448), 754, 751);
+                            BloombergCurrencyForm.SetEvaluatorStep(obj4, SimulationSettingsPanel.GetStep(range, 'ƀ', 448), 754, 751);
                             inputParameter2 = obj4;
                         }
                         else
@@ -150,14 +150,14 @@ namespace PortfolioCharts
                             inputParameter2 = this.Owner.SelectedOption;
                         }
                         OptionEvaluatorInput obj6;
-                        if (this.Results.DefaultParameterKind == InputParameterType.Absolute)
+                        if (this.Results.DefaultParameterKind == InputParameterType.UnderlyingPrice)
                         {
                             OptionEvaluatorInput obj5 = new OptionEvaluatorInput();
-                            GridAccessor.SetInputParameter(obj5, InputParameterType.Absolute, 988, 896);
+                            GridAccessor.SetInputParameter(obj5, InputParameterType.UnderlyingPrice, 988, 896);
                             PortfolioSettingsForm.SetPercentMode(obj5, CharConverter.GetPercentMode(this.Owner.EvaluatorInput, 263, 275), 'ͳ', 836);
                             PortfolioPanel.SetMinimum(obj5, ControlBinder.GetRangeMinimum(range, 112, '&'), 80, '\u000B');
                             ctlPortfolio.SetMaximumValue(obj5, ctlCommitmentPieChart.GetRangeMaximum(range, 327, 318), 472, 'ƀ');
-                            BloombergCurrencyForm.SetEvaluatorStep(obj5, PortfolioPartControl.ResolveRangeValue(range, '3', 115), 531, 526);
+                            BloombergCurrencyForm.SetEvaluatorStep(obj5, SimulationSettingsPanel.GetStep(range, '3', 115), 531, 526);
                             obj6 = obj5;
                         }
                         else
@@ -182,7 +182,7 @@ namespace PortfolioCharts
                         if (HistoryMeshDialog.ShouldUseBondsDelta(this.Owner.gridContext.Data, 'ε', 976))
                         {
                             double bondsRatio2 = PortfolioChartControl2.BondsDeltaRatio(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'ȟ', 'ȳ'), 556, 557);
-                            if (ctlGreeksHistogram.IsValidRatio(bondsRatio2, 847, 797))
+                            if (ctlGreeksHistogram.IsValidNumber(bondsRatio2, 847, 797))
                             {
                                 AnalysisPointData.ApplyBondRatio(contextPoints, bondsRatio2);
                             }
@@ -252,7 +252,7 @@ namespace PortfolioCharts
                 bool flag = CashFlowSettingsPanel.IsControlDisposed(this.Owner, '˒', 'ʡ');
                 if (!flag)
                 {
-                    bool flag2 = PortfolioView.IsControlReady(this.Owner, 371, 297);
+                    bool flag2 = PortfolioAnalysisControl.IsDisposing(this.Owner, 371, 297);
                     if (!flag2)
                     {
                         // The snapshot is stored before the message is posted. PostMessage returns

@@ -6,7 +6,9 @@ using calneVo;
 using galdaLio;
 using DevComponents.DotNetBar.SuperGrid;
 using galdaLio.Strategies;
-using PinType = galdaLio.InputParameterType;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
+using PinType = galdaLio.Analysis.InputParameterType;
 
 namespace PortfolioCharts
 {
@@ -35,16 +37,16 @@ namespace PortfolioCharts
 
             switch (xParameter)
             {
-                case PinType.StrikePrice:
+                case PinType.UnderlyingPrice:
                     spot = xValue;
                     break;
-                case PinType.DaysToExpiry:
+                case PinType.AnalisysDate:
                     time = xValue;
                     break;
-                case PinType.ImpliedVol:
+                case PinType.Volatility:
                     volatility = xValue;
                     break;
-                case PinType.RateFree:
+                case PinType.RiskFreeRate:
                     rate = xValue;
                     break;
             }
@@ -53,16 +55,16 @@ namespace PortfolioCharts
             // y value wins. A parameter outside these four cases keeps its value from the range.
             switch (yParameter)
             {
-                case PinType.StrikePrice:
+                case PinType.UnderlyingPrice:
                     spot = yValue;
                     break;
-                case PinType.DaysToExpiry:
+                case PinType.AnalisysDate:
                     time = yValue;
                     break;
-                case PinType.ImpliedVol:
+                case PinType.Volatility:
                     volatility = yValue;
                     break;
-                case PinType.RateFree:
+                case PinType.RiskFreeRate:
                     rate = yValue;
                     break;
             }
@@ -179,21 +181,21 @@ namespace PortfolioCharts
             if (range == null)
                 return;
 
-            DateTime today = CharConverter.GetCurrentDate('ϭ', 925);
+            DateTime today = PortfolioTabsControl.GetTimestamp('ϭ', 925);
             string prefix = string.Empty;
             switch (parameter)
             {
-                case PinType.StrikePrice:
+                case PinType.UnderlyingPrice:
                     prefix = ImportHelper.DecodeText(typeof(PortfolioChartControl.SortKeys), 5L, 8, 785070910);
                     break;
-                case PinType.DaysToExpiry:
+                case PinType.AnalisysDate:
                     prefix = PortfolioView2.DecodeString(2, 15, 7, 499294091);
                     break;
-                case PinType.ImpliedVol:
+                case PinType.Volatility:
                     prefix = ResourceLookup.DecodeText('~', 4,
                         typeof(IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.StringKeys), 1188599028);
                     break;
-                case PinType.RateFree:
+                case PinType.RiskFreeRate:
                     prefix = ColorReader.DecodeText(typeof(AnalysisWorker), 14, 0, 1164518670);
                     break;
             }
@@ -205,7 +207,7 @@ namespace PortfolioCharts
                 GridColumn column = new GridColumn();
                 HistogramSettingsControl.SetGridElementTag<GridElement, object>(column, value, 6, 91);
                 AlignmentHelper.SetColumnFlag(column, true, 878, 813);
-                column.HeaderText = RenameDialog.FormatText<object, string>(prefix,
+                column.HeaderText = ExecutionHelper.FormatText<object, string>(prefix,
                     value.ToString(PortfolioChartControl2.DecodeString(1773931829, 3, '¼', null),
                         (IFormatProvider)IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetFormatProvider(830, '̠')),
                     'Ȣ', 'ȉ');
@@ -218,7 +220,7 @@ namespace PortfolioCharts
                 PortfolioChartControl3.SetColumnSortMode(column, ColumnSortMode.None, 258, 'Ģ');
                 VarSettingsControl.SetElementFlag<GridElement>(column, true, 'Ȧ', 519);
 
-                if (parameter == PinType.DaysToExpiry)
+                if (parameter == PinType.AnalisysDate)
                 {
                     // Expiry column values are OLE Automation dates. The header is rebuilt to show
                     // the date and the days left.

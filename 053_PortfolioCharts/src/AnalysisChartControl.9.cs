@@ -20,8 +20,8 @@ namespace PortfolioCharts
             public List<AnalysisPointData> Points = null;
             public PayoffRange PayoffRangeLow = null;
             public PayoffRange PayoffRangeHigh = null;
-            public InputParameterType ParameterKind = InputParameterType.NONE;
-            public InputParameterType DefaultParameterKind = InputParameterType.CCP;
+            public InputParameterType ParameterKind = InputParameterType.UnderlyingPrice;
+            public InputParameterType DefaultParameterKind = InputParameterType.AnalisysDate;
             /// <summary>
             /// Starts as an empty dictionary, unlike the null fields above, so it can be enumerated
             /// without a null check.

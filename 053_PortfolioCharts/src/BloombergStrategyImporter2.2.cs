@@ -35,7 +35,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 
 		// A missing context or settings, or a context that fails the check, is logged with the
 		// description and yields no underlying.
-		if (context == null || !CashFlowValueResolver.Ⴜ<StrategyContext>(context, 'ɏ', 'Ʉ') || settings == null) {
+		if (context == null || !CashFlowValueResolver.IsUnavailable<StrategyContext>(context, 'ɏ', 'Ʉ') || settings == null) {
 			GallalorImportPhysical.ႣႨ<Logger, object>(RenameDialog.GetLogger('ƙ', 484), ImportHelpers.Ⴓ(description, 7, 375084601, null), 441, 430);
 			return null;
 		}
@@ -72,7 +72,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 					}
 				}
 			} else if (ImportHelpers.ႠႠ<string, string>(settings.Tooltip, ctlCommitmentPieChart.DecodeString(1864659148, 8, null), 'Δ', 931)) {
-				useOpacity = ImportHelpers.Ⴗ(settings.Opacity, 606, 'ɫ');
+				useOpacity = ImportHelpers.IsValidNumber(settings.Opacity, 606, 'ɫ');
 			}
 
 			if (useOpacity) {
@@ -114,18 +114,18 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 				}
 			}
 
-			DateTime referenceDate = GallalorImport.Ⴀ('³', 240);
+			DateTime referenceDate = GallalorImport.GetEmptyDate('³', 240);
 
 			// A multiplier that fails the check is logged against the caption and replaced by 1 so
 			// the point value is always usable.
-			if (!ImportHelpers.Ⴗ(multiplier, 404, 'ơ')) {
+			if (!ImportHelpers.IsValidNumber(multiplier, 404, 'ơ')) {
 				ctlCommitmentPieChart.ႳႷ<object, string, Logger>(RenameDialog.GetLogger('ϴ', 905), ctlGreeksHistogram.ႳႨ(1085296222, null, 1, typeof(ChartPartControl.SliderMode)), settings.Caption, 777, 865);
 				multiplier = 1d;
 			}
 
 			// A future whose expiry fails this comparison with the reference date is logged and
 			// skipped, and nothing is added to the context.
-			if (ExecutionHelper.ႥႥ(expiry, referenceDate, '.', 55)) {
+			if (PortfolioGridControl.AreSameDate(expiry, referenceDate, '.', 55)) {
 				ctlCommitmentPieChart.ႳႷ<object, string, Logger>(RenameDialog.GetLogger('Ŋ', 311), ctlGreeksHistogram.Ⴈ(6, 205946204, 6), settings.Caption, 26, 114);
 				return null;
 			}

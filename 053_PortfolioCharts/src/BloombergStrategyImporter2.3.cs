@@ -410,7 +410,7 @@ namespace PortfolioCharts
 			if (strategyContext.MonetaryExchangeInfo != null && calneVo.Extensions.IsValidPrice(gallalorRow.ScaleFactor))
 			{
 				strategyContext.MonetaryExchangeInfo.ISOCurrencyCode = "XXX";
-				strategyContext.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.Fixed;
+				strategyContext.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.FIXED;
 				strategyContext.MonetaryExchangeInfo.FixedRate = gallalorRow.ScaleFactor;
 			}
 		}

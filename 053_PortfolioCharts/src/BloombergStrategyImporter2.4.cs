@@ -20,14 +20,14 @@ namespace PortfolioCharts
         /// </summary>
         public override Security CreateCash(ref Underlying underlying, ref OptionPanelState settings)
         {
-            if (underlying == null || PortfolioSettingsControl2.ႨႳ<Security>(underlying, 4, 62) || settings == null)
+            if (underlying == null || PortfolioSettingsControl2.IsInvalidSecurity<Security>(underlying, 4, 62) || settings == null)
                 return null;
-            DateTime referenceDate = GallalorImport.Ⴀ('Ǣ', 417);
-            if (!IxroLio.Portfolio.Resources.Import.Ⴗ(settings.Padding, 850, 'ͧ'))
+            DateTime referenceDate = GallalorImport.GetEmptyDate('Ǣ', 417);
+            if (!IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Padding, 850, 'ͧ'))
                 return null;
-            if (!IxroLio.Portfolio.Resources.Import.Ⴗ(settings.Baseline, 520, 'Ƚ'))
+            if (!IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Baseline, 520, 'Ƚ'))
                 return null;
-            if (ExecutionHelper.ႥႥ(settings.EndDate, referenceDate, 'ϧ', 1022))
+            if (PortfolioGridControl.AreSameDate(settings.EndDate, referenceDate, 'ϧ', 1022))
                 return null;
 
             string format = frmHedgeSettings.Ⴓ(634196063, 3, 7, 9);
@@ -41,7 +41,7 @@ namespace PortfolioCharts
             // separator and the formatted expiry date.
             string text = ChartTextHelper.ႨႨ(0, 141281121, 1);
             text = HedgeColorSettingsControl.ConcatText<string, string, string>(text, settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Ɇ', 560)), ChartTextHelper.ႨႨ(22, 141280589, 0), 668, 723) as string;
-            text = ConcatStrings<string, string>(text, CashFlowValueResolver.ႷႣ<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 407, 505), 683, 748) as string;
+            text = BloombergStrategyImporter.ConcatStrings<string, string>(text, CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 407, 505), 683, 748) as string;
 
             DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
             PortfolioGridControl.SetSymbolName<DataFeed.SymbolSelection, string>(symbolSelection, text, 211, 'ë');
@@ -78,22 +78,22 @@ namespace PortfolioCharts
         /// </summary>
         public override Security CreateOptionWithStrike(ref Underlying underlying, ref OptionPanelState settings, double multiplier)
         {
-            if (underlying == null || PortfolioSettingsControl2.ႨႳ<Security>(underlying, 681, 659) || settings == null)
+            if (underlying == null || PortfolioSettingsControl2.IsInvalidSecurity<Security>(underlying, 681, 659) || settings == null)
                 return null;
             if (settings.Series == DataFeed.OptionSeries.NONE)
                 return null;
-            DateTime referenceDate = GallalorImport.Ⴀ('϶', 949);
-            if (!IxroLio.Portfolio.Resources.Import.Ⴗ(settings.Padding, 573, 'Ȉ'))
+            DateTime referenceDate = GallalorImport.GetEmptyDate('϶', 949);
+            if (!IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Padding, 573, 'Ȉ'))
                 return null;
-            if (!IxroLio.Portfolio.Resources.Import.Ⴗ(settings.Baseline, 620, 'ə'))
+            if (!IxroLio.Portfolio.Resources.Import.IsValidNumber(settings.Baseline, 620, 'ə'))
                 return null;
-            if (ExecutionHelper.ႥႥ(settings.EndDate, referenceDate, 'ʭ', 692))
+            if (PortfolioGridControl.AreSameDate(settings.EndDate, referenceDate, 'ʭ', 692))
                 return null;
 
             string format = frmHedgeSettings.Ⴓ(634196060, 0, 13, 13);
             // Same widening as for forwards: one '#' more than the underlying's price decimals.
             if (PortfolioGridControl.GetPriceDecimals<Security>(underlying, 711, 723) > 0)
-                format = ConcatStrings<string, string>(ctlCommitmentPieChart.DecodeString(1864659040, 6, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 640, 660) + 1), 76, 11) as string;
+                format = BloombergStrategyImporter.ConcatStrings<string, string>(ctlCommitmentPieChart.DecodeString(1864659040, 6, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 640, 660) + 1), 76, 11) as string;
 
             string text;
             Option option;
@@ -101,18 +101,18 @@ namespace PortfolioCharts
             // becomes a put.
             if (settings.Series == DataFeed.OptionSeries.CALL)
             {
-                text = ctlCashFlowByExpiryHistogram.Ⴍ<string, object, object>(PortfolioChartControl2.DecodeText(1, 975720113, null), settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Á', 183)), CashFlowValueResolver.ႷႣ<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 686, 704), 'î', '\u0090') as string;
+                text = ctlCashFlowByExpiryHistogram.Format<string, object, object>(PortfolioChartControl2.DecodeText(1, 975720113, null), settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Á', 183)), CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 686, 704), 'î', '\u0090') as string;
                 option = new OptionBlackScholesCall();
             }
             else
             {
-                text = ctlCashFlowByExpiryHistogram.Ⴍ<string, object, object>(frmHedgeSettings.Ⴓ(634196066, 6, 12, 2), settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Ǟ', 424)), CashFlowValueResolver.ႷႣ<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 85, 59), '˝', 'ʣ') as string;
+                text = ctlCashFlowByExpiryHistogram.Format<string, object, object>(frmHedgeSettings.Ⴓ(634196066, 6, 12, 2), settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Ǟ', 424)), CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 85, 59), '˝', 'ʣ') as string;
                 option = new OptionBlackScholesPut();
             }
 
             // A usable multiplier overrides the row's Baseline as point value; Math.Abs below
             // keeps a negative multiplier or baseline from producing a negative point value.
-            double pointValue = IxroLio.Portfolio.Resources.Import.Ⴗ(multiplier, 340, 'š') ? multiplier : settings.Baseline;
+            double pointValue = IxroLio.Portfolio.Resources.Import.IsValidNumber(multiplier, 340, 'š') ? multiplier : settings.Baseline;
             DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
             PortfolioGridControl.SetSymbolName<DataFeed.SymbolSelection, string>(symbolSelection, text, 198, 'þ');
             symbolSelection.LotSize = 1.0;
@@ -175,11 +175,11 @@ namespace PortfolioCharts
         {
             if (underlying == null)
                 return null;
-            if (PortfolioSettingsControl2.ႨႳ<Security>(underlying, 701, 647))
+            if (PortfolioSettingsControl2.IsInvalidSecurity<Security>(underlying, 701, 647))
                 return null;
             if (settings == null)
                 return null;
-            DateTime referenceDate = GallalorImport.Ⴀ('˰', 691);
+            DateTime referenceDate = GallalorImport.GetEmptyDate('˰', 691);
             // An unset expiry (DateTime.MinValue) is treated as open-ended by switching to
             // DateTime.MaxValue, so the date check below does not reject it and the undated name
             // format is chosen.
@@ -189,20 +189,20 @@ namespace PortfolioCharts
             // Forwards read Opacity first and fall back to Baseline; other rows try Baseline
             // first, then Opacity. If neither passes the check, the row is skipped.
             double price = forward ? settings.Opacity : settings.Baseline;
-            if (!IxroLio.Portfolio.Resources.Import.Ⴗ(price, 803, '̖'))
+            if (!IxroLio.Portfolio.Resources.Import.IsValidNumber(price, 803, '̖'))
                 price = forward ? settings.Baseline : settings.Opacity;
-            if (!IxroLio.Portfolio.Resources.Import.Ⴗ(price, 73, '|'))
+            if (!IxroLio.Portfolio.Resources.Import.IsValidNumber(price, 73, '|'))
                 return null;
-            if (ExecutionHelper.ႥႥ(settings.EndDate, referenceDate, 'ȗ', 526))
+            if (PortfolioGridControl.AreSameDate(settings.EndDate, referenceDate, 'ȗ', 526))
                 return null;
 
             string text;
             // Open-ended futures get a name without an expiry date; dated ones append the
             // formatted EndDate.
             if (PortfolioGridControl.AreSameDate(settings.EndDate, DateTime.MaxValue, 692, 765))
-                text = ExecutionHelper.ႠႳ<object, string>(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 8, 375084654, null), CsvImport.Ⴍ<Security>(underlying, 276, 257), 'ū', 287) as string;
+                text = ExecutionHelper.Concat<object, string>(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 8, 375084654, null), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 276, 257), 'ū', 287) as string;
             else
-                text = ctlCashFlowByExpiryHistogram.Ⴍ<string, object, object>(ChartTextHelper.ႨႨ(4, 141281143, 4), CsvImport.Ⴍ<Security>(underlying, 216, 205), CashFlowValueResolver.ႷႣ<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 3, 375084181, null), 675, 717), 'ü', '\u0082') as string;
+                text = ctlCashFlowByExpiryHistogram.Format<string, object, object>(ChartTextHelper.ႨႨ(4, 141281143, 4), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 216, 205), CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 3, 375084181, null), 675, 717), 'ü', '\u0082') as string;
 
             DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
             PortfolioGridControl.SetSymbolName<DataFeed.SymbolSelection, string>(symbolSelection, text, 8, '0');
@@ -232,18 +232,18 @@ namespace PortfolioCharts
         {
             if (context == null)
                 return null;
-            if (CashFlowValueResolver.Ⴜ<StrategyContext>(context, '«', '\u00A0'))
+            if (CashFlowValueResolver.IsUnavailable<StrategyContext>(context, '«', '\u00A0'))
                 return null;
             if (settings == null)
                 return null;
             if (underlying == null)
                 return null;
-            if (PortfolioSettingsControl2.ႨႳ<Security>(underlying, 158, 164))
+            if (PortfolioSettingsControl2.IsInvalidSecurity<Security>(underlying, 158, 164))
                 return null;
 
             // The name depends only on the underlying, so two positions on the same underlying get
             // the same symbol name.
-            string text = ExecutionHelper.ႠႳ<object, string>(PortfolioTabView2.LookupString(1879562395, typeof(ctlViewHistoryMesh), 1, '®'), CsvImport.Ⴍ<Security>(underlying, 744, 765), 'ǖ', 418) as string;
+            string text = ExecutionHelper.Concat<object, string>(PortfolioTabView2.LookupString(1879562395, typeof(ctlViewHistoryMesh), 1, '®'), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 744, 765), 'ǖ', 418) as string;
 
             DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
             PortfolioGridControl.SetSymbolName<DataFeed.SymbolSelection, string>(symbolSelection, text, 397, 'Ƶ');

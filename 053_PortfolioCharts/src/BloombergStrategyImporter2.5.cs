@@ -10,10 +10,10 @@ namespace PortfolioCharts
             // Any failed check returns null before anything is built or added, so the context only
             // ever receives a complete stock.
             if (context == null
-                || CashFlowValueResolver.IsLocked<galdaLio.Strategies.StrategyContext>(context, '\r', '\u0006')
+                || CashFlowValueResolver.IsUnavailable<galdaLio.Strategies.StrategyContext>(context, '\r', '\u0006')
                 || settings == null
                 || underlying == null
-                || PortfolioSettingsControl2.IsInvalid<galdaLio.Security>(underlying, 364, 342))
+                || PortfolioSettingsControl2.IsUnavailable<galdaLio.Security>(underlying, 364, 342))
             {
                 return null;
             }
@@ -26,7 +26,7 @@ namespace PortfolioCharts
             // later ticker lookups match the imported text.
             symbol.ImportTicker = settings.Caption;
 
-            galdaLio.UnderlyingStock stock = new galdaLio.UnderlyingStock();
+            galdaLio.Underlyings.UnderlyingStock stock = new galdaLio.Underlyings.UnderlyingStock();
             ChartPartControl2.ApplySecurityName<string, galdaLio.Security>(stock, settings.Caption, 298, 351);
             RenameDialog2.SetSymbol<DataFeed.SymbolSelection, galdaLio.Security>(stock, symbol, '½', 163);
 
@@ -45,7 +45,7 @@ namespace PortfolioCharts
         public override galdaLio.Security CreateForward(ref galdaLio.Underlyings.Underlying underlying, ref OptionPanelState settings)
         {
             if (underlying == null
-                || PortfolioSettingsControl2.IsInvalid<galdaLio.Security>(underlying, 376, 322)
+                || PortfolioSettingsControl2.IsUnavailable<galdaLio.Security>(underlying, 376, 322)
                 || settings == null
                 || settings.Series == DataFeed.OptionSeries.NONE)
             {
@@ -86,7 +86,7 @@ namespace PortfolioCharts
                     settings.Padding.ToString(strikeFormat, PayoffSettingsPanel.GetCulture('Ə', 505)),
                     CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 8, 375084190, null), 431, 449),
                     'ˈ', 'ʶ');
-                option = new galdaLio.WarrantCall();
+                option = new galdaLio.Options.WarrantCall();
             }
             else
             {
@@ -95,7 +95,7 @@ namespace PortfolioCharts
                     settings.Padding.ToString(strikeFormat, PayoffSettingsPanel.GetCulture('ç', 145)),
                     CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 2, 375084180, null), 248, 150),
                     'ŗ', 'ĩ');
-                option = new galdaLio.WarrantPut();
+                option = new galdaLio.Options.WarrantPut();
             }
 
             DataFeed.SymbolSelection symbol = new DataFeed.SymbolSelection();

@@ -16,7 +16,7 @@ namespace PortfolioCharts
             m_autoSize = true;
         }
 
-        private sealed class ChartState
+        internal sealed class ChartState
         {
             public double MinX;
 

@@ -41,7 +41,7 @@ namespace PortfolioCharts
                             DateTime expiration = DateTime.MinValue;
 
                             // add the dividends of the underlying
-                            Underlying underlying = security as Underlying;
+                            galdaLio.Underlyings.Underlying underlying = security as galdaLio.Underlyings.Underlying;
                             if (underlying != null && underlying.Dividends != null && underlying.Dividends.Items != null)
                             {
                                 foreach (var dividend in underlying.Dividends.Items)
@@ -49,10 +49,10 @@ namespace PortfolioCharts
                                     expiration = dividend.Key;
                                     if (BloombergImportForm.CompareDates(expiration, now, 303, 367)) continue;
 
-                                    if (Control.chartModel.Portfolio.GroupByPeriod == PortfolioGroupByPeriod.Month)
+                                    if (Control.chartModel.Portfolio.GroupingPeriod == galdaLio.Portfolio.PortfolioGroupByPeriod.Month)
                                         expiration = new DateTime(expiration.Year, expiration.Month, 1, 12, 0, 0);
                                     else
-                                        expiration = StrategyGridForm.GetTruncatedDate(ref expiration, 377, '\u0139');
+                                        expiration = JsonRestSerializer.GetDatePart(ref expiration, 377, '\u0139');
 
                                     volume = dividend.Value.Dividend;
                                     volume = volume * CurrencyRateControl.GetPositionSize(security, '\u037C', 779);
@@ -65,11 +65,11 @@ namespace PortfolioCharts
                             }
 
                             // add the position value at expiration
-                            if (BloombergImportForm.CompareDates(security.Expiration, now, 306, 370)) continue;
+                            if (BloombergImportForm.CompareDates(security.ExpiryDate, now, 306, 370)) continue;
                             // A security whose expiration is DateTime.MaxValue is skipped here, so
                             // it has no expiry flow, although its dividends were already added
                             // above.
-                            if (security.Expiration == DateTime.MaxValue) continue;
+                            if (security.ExpiryDate == DateTime.MaxValue) continue;
 
                             // Both a position-size absolute value and a signed position size
                             // appear in the product, so the sign of volume follows the sign of the
@@ -79,14 +79,14 @@ namespace PortfolioCharts
                                 * ChartPartControl3.GetSecurityValue(security, 658, '\u0282')
                                 * CurrencyRateControl.GetPositionSize(security, '\u0354', 812);
 
-                            DateTime maturity = security.Expiration;
+                            DateTime maturity = security.ExpiryDate;
                             // The expiration is copied into maturity before truncation because the
                             // truncation method takes its argument by ref.
-                            expiration = StrategyGridForm.GetTruncatedDate(ref maturity, 459, '\u018B');
-                            if (Control.chartModel.Portfolio.GroupByPeriod == PortfolioGroupByPeriod.Month)
+                            expiration = JsonRestSerializer.GetDatePart(ref maturity, 459, '\u018B');
+                            if (Control.chartModel.Portfolio.GroupingPeriod == galdaLio.Portfolio.PortfolioGroupByPeriod.Month)
                                 expiration = new DateTime(expiration.Year, expiration.Month, 1, 12, 0, 0);
                             else
-                                expiration = StrategyGridForm.GetTruncatedDate(ref expiration, 104, '(');
+                                expiration = JsonRestSerializer.GetDatePart(ref expiration, 104, '(');
 
                             int direction = CurrencyRateControl.GetSign(CurrencyRateControl.GetPositionSize(security, '\u020D', 634), '\u01B8', '\u018E');
                             // The direction decides which series receives volume; the other series

@@ -267,7 +267,7 @@ namespace PortfolioCharts
 
             // The computation runs off the UI thread; the continuation receives the finished task,
             // faulted or not.
-            Task.Factory.StartNew(new Action(context.Compute))
+            Task.Factory.StartNew(new Action(context.CalculateCashFlows))
             .ContinueWith(new Action<Task>(context.OnTaskCompleted));
         }
         #endregion

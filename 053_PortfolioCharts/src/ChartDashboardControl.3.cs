@@ -113,11 +113,11 @@ namespace PortfolioCharts
                     // InTheMoney flags all on.
                     if (opt.Series == OptionSeries.CALL && (!enabledCall)) continue;
                     if (opt.Series == OptionSeries.PUT && (!enabledPut)) continue;
-                    if (opt.Moneyness == OptionMoneyness.InTheMoney && (!enabledITM))
+                    if (opt.Moneyness == OptionMoneyness.ITM && (!enabledITM))
                         continue;
-                    if (opt.Moneyness == OptionMoneyness.OutOfTheMoney && (!enabledOTM))
+                    if (opt.Moneyness == OptionMoneyness.OTM && (!enabledOTM))
                         continue;
-                    if (opt.Moneyness == OptionMoneyness.AtTheMoney && (!enabledATM))
+                    if (opt.Moneyness == OptionMoneyness.ATM && (!enabledATM))
                         continue;
                     securities.Add(security);
                 }

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using galdaLio.Options;
 using galdaLio.Trades;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {
@@ -141,7 +142,7 @@ namespace PortfolioCharts
                             CurrencyRateControl.GetLastPrice<Security>(PortfolioChartControl3.GetUnderlying<Option>(option, 17, 'K'), 337, 329),
                             201, 172);
                         // Only an out-of-the-money option is marked as not in range.
-                        inRange = PortfolioSettingsPanel.GetMoneyness<Option>(option, 226, '\u0099') != OptionMoneyness.OutOfTheMoney;
+                        inRange = PortfolioSettingsPanel.GetMoneyness<Option>(option, 226, '\u0099') != OptionMoneyness.OTM;
                     }
                     // This is recorded before the price checks. A security can therefore have an
                     // inRange entry but no payoff. If the same security appears twice, Add throws.

@@ -111,7 +111,7 @@ namespace PortfolioCharts
 					continue;
 				if (strategy.Securities is null)
 					continue;
-				if (PortfolioTabView2.CheckStrategyDisabled(chartState.Portfolio, strategy, 'ƨ', 'ƾ'))
+				if (PortfolioChartControl2.HasDisabledStrategy(chartState.Portfolio, strategy, 'ƨ', 'ƾ'))
 					continue;
 
 				foreach (Security security in strategy.Securities)
@@ -145,13 +145,13 @@ namespace PortfolioCharts
 						continue;
 
 					if (!outOfTheMoneyCheck &&
-						PortfolioForm.GetMoneyness(securityOption, 953, 984) == OptionMoneyness.Out)
+						PortfolioForm.GetMoneyness(securityOption, 953, 984) == OptionMoneyness.OTM)
 						continue;
 					if (!atTheMoneyCheck &&
-						PortfolioForm.GetMoneyness(securityOption, 1011, 914) == OptionMoneyness.At)
+						PortfolioForm.GetMoneyness(securityOption, 1011, 914) == OptionMoneyness.ATM)
 						continue;
 					if (!inTheMoneyCheck &&
-						PortfolioForm.GetMoneyness(securityOption, 705, 672) == OptionMoneyness.In)
+						PortfolioForm.GetMoneyness(securityOption, 705, 672) == OptionMoneyness.ITM)
 						continue;
 
 					securitiesForFilter.Add(security);

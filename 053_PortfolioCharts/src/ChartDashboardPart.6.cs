@@ -203,7 +203,7 @@ namespace PortfolioCharts
                         }
                         // A security counts as in the money unless it is strictly out of the
                         // money. Securities that are not options always stay true.
-                        inTheMoney = PortfolioForm.GetMoneyness(option) != OptionMoneyness.OutOfTheMoney;
+                        inTheMoney = PortfolioForm.GetMoneyness(option) != OptionMoneyness.OTM;
                     }
 
                     // This uses Add, so a security that appears twice in the sequence throws

@@ -119,7 +119,7 @@ namespace PortfolioCharts
             }
             catch (Exception ex)
             {
-                Logger.log("ctlGreeksHistogram.refresh", ex);
+                Logger.HandleException("ctlGreeksHistogram.refresh", ex);
             }
             finally
             {

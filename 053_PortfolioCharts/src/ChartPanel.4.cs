@@ -159,7 +159,7 @@ namespace PortfolioCharts
             catch (Exception x)
             {
                 // Logged and not rethrown; the finally block still restores the slider and timing.
-                Log("ctlGreeksHistogram::RefreshGraph", x);
+                zalneBex.Logger.HandleException("ctlGreeksHistogram::RefreshGraph", x);
             }
             finally
             {

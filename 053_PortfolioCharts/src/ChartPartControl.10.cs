@@ -23,7 +23,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class OptionGreekSample
+        internal sealed class OptionGreekSample
         {
             public double Rate;
             public double Offset;
@@ -57,7 +57,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class GreekSample
+        internal sealed class GreekSample
         {
             public double Delta;
 

@@ -11,7 +11,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class ChartPartControl : IxroLio.UI.AbstractPartControl
     {
-        private sealed partial class ChartCacheContext
+        internal sealed partial class ChartCacheContext
         {
             /// <summary>
             /// Builds the four per-expiry series and their totals for every strategy that passes

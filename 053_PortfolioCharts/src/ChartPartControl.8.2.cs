@@ -23,7 +23,7 @@ namespace PortfolioCharts
         /// several threads; SeenDates is a plain HashSet and does not allow concurrent writes, so
         /// it must stay on one thread or be locked.
         /// </summary>
-        private sealed class ChartState
+        internal sealed class ChartState
         {
             public ConcurrentDictionary<DateTime, double> ValuesByDate;
             public ConcurrentDictionary<DateTime, double> PricesByDate;

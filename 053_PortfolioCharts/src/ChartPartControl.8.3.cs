@@ -13,7 +13,7 @@ namespace PortfolioCharts
         /// Holds the owner and the computed snapshot so the task continuation can publish the
         /// result on completion without capturing other state.
         /// </summary>
-        private sealed partial class ChartCacheContext
+        internal sealed partial class ChartCacheContext
         {
             internal void OnTaskCompleted(Task task)
             {

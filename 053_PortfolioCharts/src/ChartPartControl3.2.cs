@@ -32,7 +32,7 @@ namespace PortfolioCharts
                         // The projected spot is passed both as the spot and as the reference
                         // price. The payoff therefore depends on that single projected value and
                         // covers all trades.
-                        price = SecurityPricer.GetPayoff<Security>(underlying, spot, DateTime.MaxValue, spot, true, TradeSelection.All, 957, 1016);
+                        price = SecurityPricer.GetPayoff<Security>(underlying, spot, DateTime.MaxValue, spot, true, galdaLio.Trades.TradeSelection.ALL, 957, 1016);
                         risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(underlying, 'ɭ', 637), 161, 236);
                         break;
                     }
@@ -90,7 +90,7 @@ namespace PortfolioCharts
                         {
                             spot = ctlCashFlowByExpiryHistogram.GetProjectedPrice<Underlying>(future, date, PayoffColorPanel.GetExpiryDate<Security>(future, '̞', '̪'), CurrencyRateControl.GetLastPrice<Security>(future, 'σ', 929), 97, 'I');
                         }
-                        price = SecurityPricer.GetPayoff<Security>(future, spot, PayoffColorPanel.GetExpiryDate<Security>(future, '̍', '̹'), spot, true, TradeSelection.All, 201, 140);
+                        price = SecurityPricer.GetPayoff<Security>(future, spot, PayoffColorPanel.GetExpiryDate<Security>(future, '̍', '̹'), spot, true, galdaLio.Trades.TradeSelection.ALL, 201, 140);
                         risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(future, '&', 54), 304, 381);
                         break;
                     }
@@ -144,7 +144,7 @@ namespace PortfolioCharts
                         {
                             spot = ctlCashFlowByExpiryHistogram.GetProjectedPrice<Underlying>(etf, date, DateTime.MaxValue, CurrencyRateControl.GetLastPrice<Security>(etf, '˳', 657), 143, '§');
                         }
-                        price = SecurityPricer.GetPayoff<Security>(etf, spot, DateTime.MaxValue, spot, true, TradeSelection.All, 484, 417);
+                        price = SecurityPricer.GetPayoff<Security>(etf, spot, DateTime.MaxValue, spot, true, galdaLio.Trades.TradeSelection.ALL, 484, 417);
                         risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(etf, 'Ζ', 902), 938, 999);
                         break;
                     }
@@ -193,7 +193,7 @@ namespace PortfolioCharts
                         // class into account. It is projected to the option's own expiry from the
                         // underlying's last price.
                         double spot = ctlPortfolio.GetUnderlyingPrice<Underlying, string>(ColorSettingsControl.GetOptionUnderlying<Option>(option, 515, 614), date, ChartPartControl2.GetTradingClass<Option>(option, 664, 'ʑ'), PayoffColorPanel.GetExpiryDate<Security>(option, 'ϣ', 'ϗ'), CurrencyRateControl.GetLastPrice<Security>(ColorSettingsControl.GetOptionUnderlying<Option>(option, 399, 490), 'Ƹ', 474), 380, 263);
-                        price = SecurityPricer.GetPayoff<Security>(option, spot, PayoffColorPanel.GetExpiryDate<Security>(option, 'á', 'Õ'), spot, true, TradeSelection.All, 78, 11);
+                        price = SecurityPricer.GetPayoff<Security>(option, spot, PayoffColorPanel.GetExpiryDate<Security>(option, 'á', 'Õ'), spot, true, galdaLio.Trades.TradeSelection.ALL, 78, 11);
                         risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(option, 'Ć', 278), 673, 748);
                         break;
                     }

@@ -27,7 +27,7 @@ internal sealed partial class ChartExportControl : AbstractPartControl
 		{
 			try
 			{
-				DateTime referenceDate = GallalorImport.GetCurrentDate('͋', 776);
+				DateTime referenceDate = GallalorImport.GetToday('͋', 776);
 				// Strategies are taken in the order of the cached DescribeContext key, so they are
 				// visited in the same order on every refresh.
 				IEnumerable<StrategyContext> strategies = Owner.portfolioData.Strategies.Values.OrderBy(DelegateCache.CachedDescribeContext ?? (DelegateCache.CachedDescribeContext = new Func<StrategyContext, string>(DelegateCache.Instance.DescribeContext)));
@@ -45,7 +45,7 @@ internal sealed partial class ChartExportControl : AbstractPartControl
 					{
 						continue;
 					}
-					if (PortfolioTabView2.CheckStrategyDisabled<StrategyContext, PortfolioData>(Owner.portfolioData, context, 'ţ', 'ŵ'))
+					if (PortfolioChartControl2.HasDisabledStrategy<galdaLio.Portfolio.PortfolioData, StrategyContext>(Owner.portfolioData, context, 'ţ', 'ŵ'))
 					{
 						continue;
 					}

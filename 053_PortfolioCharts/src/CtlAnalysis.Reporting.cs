@@ -37,7 +37,7 @@ namespace PortfolioCharts
             public string Caption = string.Empty;
         }
 
-        private sealed partial class ChartCacheContext
+        internal sealed partial class ChartCacheContext
         {
             /// <summary>
             /// Pairs this panel with the single snapshot in Cache.

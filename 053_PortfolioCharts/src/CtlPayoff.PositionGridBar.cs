@@ -7,6 +7,7 @@ using IxroLio.Workflow.Executors;
 using galdaLio;
 using DataFeed;
 using galdaLio.Options;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {

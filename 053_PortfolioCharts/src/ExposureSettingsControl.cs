@@ -117,8 +117,8 @@ namespace PortfolioCharts
 			if (!flag)
 			{
 				this.gainColorButton.SelectedColor = this.settings.IncomeColor;
-				this.loseCallColorButton.SelectedColor = this.settings.OutcomeCallColor;
-				this.losePutColorButton.SelectedColor = this.settings.OutcomePutColor;
+				this.loseCallColorButton.SelectedColor = this.settings.OutcomeColorCall;
+				this.losePutColorButton.SelectedColor = this.settings.OutcomeColorPut;
 				this.backgroundColorButton.SelectedColor = this.settings.Background;
 				this.spotButton.SelectedColor = this.settings.SpotColor;
 				this.positiveExpirationButton.SelectedColor = this.settings.PositiveExpiration;
@@ -143,8 +143,8 @@ namespace PortfolioCharts
 			if (!flag)
 			{
 				this.settings.IncomeColor = this.gainColorButton.SelectedColor;
-				this.settings.OutcomeCallColor = this.loseCallColorButton.SelectedColor;
-				this.settings.OutcomePutColor = this.losePutColorButton.SelectedColor;
+				this.settings.OutcomeColorCall = this.loseCallColorButton.SelectedColor;
+				this.settings.OutcomeColorPut = this.losePutColorButton.SelectedColor;
 				this.settings.Background = this.backgroundColorButton.SelectedColor;
 				this.settings.SpotColor = this.spotButton.SelectedColor;
 				this.settings.PositiveExpiration = this.positiveExpirationButton.SelectedColor;

@@ -207,7 +207,7 @@ namespace PortfolioCharts
                     dayItem,chartControls.PrintMenuItem,fourDayItem,chartControls.ResetMenuItem,customItem
                 })) return;
 
-                chartControls.Periodicity= new PeriodicityPair(Periodicity.MINUTE, 1);
+                chartControls.Periodicity= new PeriodicityPair(Periodicity.Minutely, 1);
             chartControls.ResetMenuItem.Checked = true;
         }
     }

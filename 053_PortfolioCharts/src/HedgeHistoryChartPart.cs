@@ -122,8 +122,8 @@ namespace PortfolioCharts
             chartControls.BenchmarkSeries = SeriesAccessor.GetSeries<Chart>(chart, 767, 737)[4];
             secondarySeries = SeriesAccessor.GetSeries<Chart>(chart, 345, 327)[5];
 
-            chartControls.ReferenceLine = ctlCashFlowByExpiryHistogram.GetStripLines<Axis>(
-                ResourceLookup.GetAxisX<ChartArea>(
+            chartControls.ReferenceLine = PortfolioSettingsPanel2.GetStripLines<Axis>(
+                PortfolioGridControl.GetAxisX<ChartArea>(
                     QuickAlertsPanel.GetChartAreas<Chart>(chart, 'Ȟ', 564)[0], 'Ë', 229), 108, 16)[0];
             // The strip line may be missing, so its offset is set only when one was found.
             if (chartControls.ReferenceLine != null)
@@ -139,7 +139,7 @@ namespace PortfolioCharts
             this.chart.CustomizeLegend += CustomizeLegend;
             ValuePickerForm.AddMouseUpHandler<MouseEventHandler, Control>(chart, new MouseEventHandler(OnLegendMouseDown), 23, 119);
             SeriesAccessor.AddClickHandler<EventHandler, Control>(chart, new EventHandler(ClearSelection), 380, 302);
-            GridAccessor.AddMouseMoveHandler<Control, MouseEventHandler>(chart, new MouseEventHandler(SelectPointAtCursor), 'ȩ', 'ɂ');
+            GridAccessor.AddMouseMoveHandler<Control>(chart, new MouseEventHandler(SelectPointAtCursor), 'ȩ', 'ɂ');
             
             this.chart.PrePaint += OnChartPaint;
             

@@ -43,7 +43,7 @@ namespace PortfolioCharts
         /// CashFlowChartPart's portfolio (its Portfolio property), the chart's series it fills and
         /// pairs, the fill colour and its host control (its chartModel).
         /// </summary>
-        internal sealed class ChartModel
+        internal sealed partial class ChartModel
         {
             public PortfolioData Portfolio;
             public Series AverageSeries;

@@ -44,7 +44,7 @@ namespace PortfolioCharts
         public PayoffRiskRewardForm()
         {
             InitializeComponent();
-            string iconPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ResourceLookup.ႥႠ('©', 0, typeof(AlertsPartControl.CellElement), 1188599730), PortfolioChartControl2.DecodeString(1773932322, 6, 'r', null));
+            string iconPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ResourceLookup.DecodeString('©', 0, typeof(AlertsPartControl.CellElement), 1188599730), PortfolioChartControl2.DecodeString(1773932322, 6, 'r', null));
             if (File.Exists(iconPath))
             {
                 Icon = new Icon(iconPath);

@@ -182,7 +182,7 @@ namespace PortfolioCharts
             if (axis == null)
                 return;
 
-            MetroColorGeneratorParameters colorParameters = CsvImport.GetColorParameters('ν', 1022);
+            MetroColorGeneratorParameters colorParameters = PortfolioChartControl2.GetMetroColorParameters('ν', 1022);
             // Axis colours follow the canvas luminance on the 0–255 scale: above 127 counts as a
             // light canvas and picks one colour pair, otherwise the other pair is used.
             int luminance = PortfolioChartControl3.GetLuminanceLevel(GetCanvasColor(ref colorParameters, 348, 361), 616, 598);

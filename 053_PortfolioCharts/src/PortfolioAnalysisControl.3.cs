@@ -32,7 +32,7 @@ internal sealed partial class PortfolioAnalysisControl : UserControl
 		{
 			return;
 		}
-		MetroColorGeneratorParameters colorParameters = IxroLio.Portfolio.Import.CsvImport.GetMetroParameters('ε', 1014);
+		MetroColorGeneratorParameters colorParameters = PortfolioChartControl2.GetMetroColorParameters('ε', 1014);
 		// A luminance above 127 is treated as a light canvas, and the dark-on-light colours are
 		// chosen. 127 is the midpoint of the 0–255 range, so 128 counts as light and 127 as dark.
 		int luminance = PortfolioChartControl3.GetLuminanceLevel(GetCanvasColor(ref colorParameters, 280, 301), 545, 543);
@@ -94,7 +94,7 @@ internal sealed partial class PortfolioAnalysisControl : UserControl
 			if (axis is NAxis)
 			{
 				PayloadAttribute.SetTitleText(IxroLio.Portfolio.Import.CsvImport.GetTitle<NScaleConfigurator>(SimulationAnalysisView.GetScaleConfigurator<NAxisBase>((NAxis)axis, 720, 'ʲ'), 692, 733), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetMeasureTitle(measureType, 583, 529), 894, 828);
-				MetroColorGeneratorParameters colorParameters = IxroLio.Portfolio.Import.CsvImport.GetMetroParameters('a', 34);
+				MetroColorGeneratorParameters colorParameters = PortfolioChartControl2.GetMetroColorParameters('a', 34);
 				int luminance = colorParameters.CanvasColor.Luminance();
 				Color textColor = luminance > 127 ? Color.Black : Color.White;
 				Color gridColor = luminance > 127 ? Color.Silver : Color.DimGray;

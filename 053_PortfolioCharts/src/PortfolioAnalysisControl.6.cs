@@ -34,7 +34,7 @@ namespace PortfolioCharts
 		{
 			// Runs once per AppDomain, before the first instance is created or any static member
 			// is used.
-			ChartPartControl.Initialize();
+			SimulationOptions.RegisterResourceResolver();
 		}
 
 		[SecuritySafeCritical]

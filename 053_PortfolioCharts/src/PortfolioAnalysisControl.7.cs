@@ -60,7 +60,7 @@ namespace PortfolioCharts
         /// Groups everything one chart render needs: the points, the input chosen for each axis,
         /// the plotted measure and the Nevron chart and surface series being filled.
         /// </summary>
-        private sealed class ChartState
+        internal sealed class ChartState
         {
             public List<AnalysisPointData> Points;
             public InputParameterType XInputType;

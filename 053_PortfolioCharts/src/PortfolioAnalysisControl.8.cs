@@ -35,7 +35,7 @@ namespace PortfolioCharts
                 bool failed = false;
                 // With numSteps set to 1 and zero prices, this range presumably collapses the
                 // scenario axis to a single step.
-                PayoffRange scenarioRange = new PayoffRange() { minPrice = 0, maxPrice = 0, stepPrice = 0, numSteps = 1 };
+                PayoffRange scenarioRange = new PayoffRange() { MinValue = 0, MaxValue = 0, DefaultValue = 0, NumSteps = 1 };
                 try
                 {
                     StrategyContext ctx = new StrategyContext();

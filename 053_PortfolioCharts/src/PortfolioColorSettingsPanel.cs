@@ -262,7 +262,7 @@ namespace PortfolioCharts
 			lblBackground.Name = PortfolioView2.DecodeString(0, 3, 12, 499292588);
 			lblBackground.Size = new Size(262, 28);
 			lblBackground.TabIndex = 0;
-			lblBackground.Text = ResourceLookup.ႥႠ('\u0001', 2, typeof(SecurityBuilder.ImportJob), 1188600938);
+			lblBackground.Text = ResourceLookup.DecodeString('\u0001', 2, typeof(SecurityBuilder.ImportJob), 1188600938);
 			lblBackground.TextAlign = ContentAlignment.MiddleRight;
 			// lblSecondary
 			lblSecondary.AutoSize = true;
@@ -282,7 +282,7 @@ namespace PortfolioCharts
 			lblForeground.Name = ControlTextResources.Ⴐ(typeof(PortfolioHistogramControl), 0, 1, 1164519278);
 			lblForeground.Size = new Size(262, 28);
 			lblForeground.TabIndex = 2;
-			lblForeground.Text = ResourceLookup.ႥႠ('\u0003', 3, typeof(PortfolioHistogramControl.KeySelectors), 1188601244);
+			lblForeground.Text = ResourceLookup.DecodeString('\u0003', 3, typeof(PortfolioHistogramControl.KeySelectors), 1188601244);
 			lblForeground.TextAlign = ContentAlignment.MiddleRight;
 			// lblGrid
 			lblGrid.AutoSize = true;
@@ -350,7 +350,7 @@ namespace PortfolioCharts
 			lblPositive.Name = HistogramSettingsControl.DecryptString(12, 8, 388007043);
 			lblPositive.Size = new Size(262, 28);
 			lblPositive.TabIndex = 26;
-			lblPositive.Text = ResourceLookup.ႥႠ('\u0097', 2, typeof(PortfolioHistogramControl), 1188601500);
+			lblPositive.Text = ResourceLookup.DecodeString('\u0097', 2, typeof(PortfolioHistogramControl), 1188601500);
 			lblPositive.TextAlign = ContentAlignment.MiddleRight;
 			// lblNegative
 			lblNegative.AutoSize = true;
@@ -393,7 +393,7 @@ namespace PortfolioCharts
 			btnSecondary.Dock = DockStyle.Fill;
 			btnSecondary.Image = (Image)resources.GetObject(AlignmentHelper.ႠႰ(typeof(AnalysisChartControl), 10L, 1, 785071520));
 			btnSecondary.Location = new Point(294, 53);
-			btnSecondary.Name = ResourceLookup.ႥႠ('\u0096', 7, typeof(ChartDashboardControl.ItemKind), 1188599089);
+			btnSecondary.Name = ResourceLookup.DecodeString('\u0096', 7, typeof(ChartDashboardControl.ItemKind), 1188599089);
 			btnSecondary.SelectedColorImageRectangle = new Rectangle(2, 2, 12, 12);
 			btnSecondary.Size = new Size(44, 22);
 			btnSecondary.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -483,7 +483,7 @@ namespace PortfolioCharts
 			btnMarkToMarket.Dock = DockStyle.Fill;
 			btnMarkToMarket.Image = (Image)resources.GetObject(HistogramSettingsControl.DecryptString(7, 8, 388006229));
 			btnMarkToMarket.Location = new Point(294, 305);
-			btnMarkToMarket.Name = ResourceLookup.ႥႠ('\u0089', 5, typeof(AlertsPartControl.AlertGridPanel.ItemHolder11), 1188599244);
+			btnMarkToMarket.Name = ResourceLookup.DecodeString('\u0089', 5, typeof(AlertsPartControl.AlertGridPanel.ItemHolder11), 1188599244);
 			btnMarkToMarket.SelectedColorImageRectangle = new Rectangle(2, 2, 12, 12);
 			btnMarkToMarket.Size = new Size(44, 22);
 			btnMarkToMarket.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -494,7 +494,7 @@ namespace PortfolioCharts
 			base.Controls.Add(panelMain);
 			this.DoubleBuffered = true;
 			this.Font = new Font(PortfolioChartControl2.DecodeString(1773931821, 5, '4', null), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
-			base.Name = ResourceLookup.ႥႠ('Ï', 7, typeof(IxroLio.Portfolio.Import.GallalorImport.ႠႠႣ), 1188601483);
+			base.Name = ResourceLookup.DecodeString('Ï', 7, typeof(IxroLio.Portfolio.Import.GallalorImport.ႠႠႣ), 1188601483);
 			base.Size = new Size(590, 384);
 			layoutTable.ResumeLayout(false);
 			layoutTable.PerformLayout();

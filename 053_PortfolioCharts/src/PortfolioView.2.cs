@@ -20,7 +20,7 @@ namespace PortfolioCharts
 	/// Settings view with five tabs, each page bound to one portfolio. Pages are created in code
 	/// rather than the designer and are disposed here.
 	/// </summary>
-	internal sealed class PortfolioView : UserControl
+	internal sealed partial class PortfolioView : UserControl
 	{
 		private PortfolioViewSettingsPanel m_ViewSettingsPage;
 		private ExposureSettingsControl m_ExposurePage;
@@ -70,14 +70,14 @@ namespace PortfolioCharts
 			this.InitializeComponent();
 			SuperTabColorTable tabStripColor = this.tabsControl.TabStripColor;
 			MetroColorGeneratorParameters metroParameters = StyleManager.MetroColorGeneratorParameters;
-			tabStripColor.Background.Colors = new Color[] { ctlExpositionByExpiryHistogram.GetCanvasColor(ref metroParameters, 154, '¼') };
+			tabStripColor.Background.Colors = new Color[] { CashFlowSettingsPanel.GetCanvasColor(ref metroParameters, 154, '¼') };
 			SuperTabControlBoxStateColorTable controlBoxColors = BloombergImportApplier.GetControlBoxStateColors(this.tabsControl.TabStripColor, 421, 'Ʊ');
 			// GetCanvasColor takes the parameters by ref, so they are read again before the second
 			// call instead of reusing whatever the first call left behind.
 			metroParameters = StyleManager.MetroColorGeneratorParameters;
 			// Chooses the control box image colour from the canvas colour's luminance. Values
 			// above 127 take the first colour; exactly 127 and below take the second.
-			controlBoxColors.Image = OptionsDialog.GetColorLuminance(ctlExpositionByExpiryHistogram.GetCanvasColor(ref metroParameters, 167, '\u0081'), 504, 428) > 127
+			controlBoxColors.Image = OptionsDialog.GetColorLuminance(CashFlowSettingsPanel.GetCanvasColor(ref metroParameters, 167, '\u0081'), 504, 428) > 127
 				? ChartStripLineStyles.GetContrastColor(1015, '\u0381')
 				: SecurityBuilder.PickColor(565, 582);
 			// Index 0 is the view settings tab, the first entry in Tabs.

@@ -35,7 +35,7 @@ using Padding = System.Windows.Forms.Padding;
 
 namespace PortfolioCharts
 {
-    internal sealed class RenameDialog : MetroForm
+    internal sealed partial class RenameDialog : MetroForm
     {
         private IContainer components;
         private Label captionLabel;

@@ -5,6 +5,8 @@ using calneVo;
 using zalneBex;
 using galdaLio;
 using galdaLio.Analysis;
+using InputParameterType = galdaLio.InputParameterType;
+using AnalysisPointData = galdaLio.AnalysisPointData;
 using beeUI;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
@@ -57,31 +59,31 @@ namespace PortfolioCharts
 
                     switch (snapshot.InputType)
                     {
-                        case InputParameterType.Underlying:
+                        case InputParameterType.UnderlyingPrice:
                             snapshot.Series.XValues.Add(CorrelationSettingsControl.GetUnderlyingPriceValue(point, 266, '\u0118'));
                             break;
-                        case InputParameterType.Date:
+                        case InputParameterType.AnalisysDate:
                             snapshot.Series.XValues.Add(GetAnalysisDate(point, '\u013F', 337));
                             break;
                         case InputParameterType.Volatility:
                             snapshot.Series.XValues.Add(PortfolioAnalysisControl.GetVolatility(point, '\u026B', 575));
                             break;
-                        case InputParameterType.InterestRate:
+                        case InputParameterType.RiskFreeRate:
                             snapshot.Series.XValues.Add(HistoryMeshDialog.ComputeRiskRate(point, 704, 661));
                             break;
                     }
                     switch (snapshot.SecondInputType)
                     {
-                        case InputParameterType.Underlying:
+                        case InputParameterType.UnderlyingPrice:
                             snapshot.Series.ZValues.Add(CorrelationSettingsControl.GetUnderlyingPriceValue(point, 464, '\u01C2'));
                             break;
-                        case InputParameterType.Date:
+                        case InputParameterType.AnalisysDate:
                             snapshot.Series.ZValues.Add(GetAnalysisDate(point, 'p', 30));
                             break;
                         case InputParameterType.Volatility:
                             snapshot.Series.ZValues.Add(PortfolioAnalysisControl.GetVolatility(point, '\u00AF', 251));
                             break;
-                        case InputParameterType.InterestRate:
+                        case InputParameterType.RiskFreeRate:
                             snapshot.Series.ZValues.Add(HistoryMeshDialog.ComputeRiskRate(point, 406, 451));
                             break;
                     }
@@ -186,13 +188,13 @@ namespace PortfolioCharts
 
             switch (inputType)
             {
-                case InputParameterType.Underlying:
+                case InputParameterType.UnderlyingPrice:
                     axis.ScaleConfigurator = new NLinearScaleConfigurator();
                     ApplyScaleStyle(axis.ScaleConfigurator, textColor, lineColor, this.axisFont);
                     axis.ScaleConfigurator.Title.Text = ChartPartControl2.DecodeString(8, 1813050361, typeof(PayoffSettingsPanel), 12L);
                     axis.ScaleConfigurator.Invert = false;
                     break;
-                case InputParameterType.Date:
+                case InputParameterType.AnalisysDate:
                     // A date input needs a date-time scale, whereas the other three inputs use a
                     // linear scale.
                     axis.ScaleConfigurator = new NDateTimeScaleConfigurator();
@@ -206,7 +208,7 @@ namespace PortfolioCharts
                     axis.ScaleConfigurator.Title.Text = ReflectionHelper.DecodeString(4, 0, typeof(GridPartControl.CellClickHandler), 27350623);
                     axis.ScaleConfigurator.Invert = false;
                     break;
-                case InputParameterType.InterestRate:
+                case InputParameterType.RiskFreeRate:
                     axis.ScaleConfigurator = new NLinearScaleConfigurator();
                     ApplyScaleStyle(axis.ScaleConfigurator, textColor, lineColor, this.axisFont);
                     axis.ScaleConfigurator.Title.Text = ctlGreeksHistogram.DecodeString(null, 1713409920, 4, 3);

@@ -24,7 +24,7 @@ namespace PortfolioCharts
         {
             NTool tool = new NTrackballTool();
             this.AddDragTool((NDragTool)tool);
-            ChartViewModel.ChartTool = Chart3DTool.TrackBall;
+            ChartViewModel.ChartTool = Chart3DTool.Rotate;
         }
         
         public void UseZoomTool()
@@ -38,7 +38,7 @@ namespace PortfolioCharts
         {
             NTool tool = new NOffsetTool();
             this.AddDragTool((NDragTool)tool);
-            ChartViewModel.ChartTool = Chart3DTool.Offset;
+            ChartViewModel.ChartTool = Chart3DTool.Pan;
         }
         
         #endregion

@@ -7,7 +7,7 @@ namespace PortfolioCharts
         private void RequestRefresh()
         {
             // If this call returns true, the method returns without posting the redraw message.
-            if (PieChartSettingsPanel.TryFocusControl<System.Windows.Forms.Control>(this, 808, 892))
+            if (CashFlowSettingsPanel.IsControlDisposed<System.Windows.Forms.Control>(this, 808, 892))
             {
                 return;
             }

@@ -52,7 +52,7 @@ namespace PortfolioCharts
 							}
 						}
 					}
-					PieChartSettingsPanel.CalculateStrategy(strategyContext, PortfolioTabsControl.GetTimestamp(314, 'Ė'), StrategyCalculationMode.Main, 679, '˗');
+					GreeksSettingsControl.RunCalculation(strategyContext, PortfolioTabsControl.GetTimestamp(314, 'Ė'), StrategyCalculationMode.CALCULATE_NORMAL, 679, '˗');
 					object payoff = strategyContext.GetParametricPayoff(Owner.ChartViewModel.Ⴈ, Owner.payoffRange, Owner.alternatePayoffRange, Owner.ChartViewModel.Ⴅ, range, Owner.cancellationSource, null, true);
 					// Only a full grid of exactly 5776 points becomes the base; a null, non-list
 					// or differently sized payoff leaves ResultHolder.Points unset, and the check
@@ -95,7 +95,7 @@ namespace PortfolioCharts
 					{
 						// Each strategy is priced on a copy, which the finally block disposes even
 						// when the strategy is skipped with continue or its pricing throws.
-						strategyContext3 = HedgeSettingsForm.CopyForAnalysis(pair.Value, Owner.cancellationSource, -1, 'Ľ', 'Ķ') as StrategyContext;
+						strategyContext3 = PortfolioAnalysisControl.CreateAnalysisContext(pair.Value, Owner.cancellationSource, -1, 'Ľ', 'Ķ') as StrategyContext;
 						if (strategyContext3 == null || SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'ɔ', 530) == null)
 						{
 							continue;
@@ -103,16 +103,16 @@ namespace PortfolioCharts
 						PayoffRange strategyRange = Owner.ChartViewModel.Ⴈ;
 						if (HistoryMeshDialog.ShouldUseBondsDelta(Owner.ChartViewModel.at, 810, '͜'))
 						{
-							double bondRatio = StrategyHelpers.ႳႰ(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'ş', 281), 496, 437);
-							if (AxisAccess.ႰႰ(bondRatio, 284, 312))
+							double bondRatio = IxroLio.Portfolio.Import.GallalorImportPhysical.PerOneBondPrice(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'ş', 281), 496, 437);
+							if (IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.IsValidNumber(bondRatio, 284, 312))
 							{
 								strategyRange = SimulationAnalysisView.ScalePayoffRange(bondRatio, Owner.ChartViewModel.Ⴈ);
 							}
 						}
 						if (PayoffColorPanel.UsesCorrelation(Owner.ChartViewModel.at, 833, 832))
 						{
-							double correlationRatio = StrategyHelpers.ႳႠ(Owner.ChartViewModel.at, ctlViewHistoryMesh.ႤႨ<Security>(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'ɪ', 556), '͇', 857), '}', 6);
-							if (AxisAccess.ႰႰ(SecurityPricer.ComputeAbsoluteValue(correlationRatio, 851, 786), 415, 443))
+							double correlationRatio = BloombergCurrencyForm2.GetUnderlyingCorrelation(Owner.ChartViewModel.at, PortfolioHistoryForm.GetSecurityName<Security>(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'ɪ', 556), '͇', 857), '}', 6);
+							if (IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.IsValidNumber(SecurityPricer.ComputeAbsoluteValue(correlationRatio, 851, 786), 415, 443))
 							{
 								// When both the bond and correlation ratios apply, this
 								// correlation scaling replaces the bond-scaled range, since both
@@ -125,8 +125,8 @@ namespace PortfolioCharts
 						{
 							if (HistoryMeshDialog.ShouldUseBondsDelta(Owner.ChartViewModel.at, 665, '˯'))
 							{
-								double randomPrice = StrategyHelpers.ႳႰ(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'Ƌ', 461), 569, 636);
-								if (AxisAccess.ႰႰ(randomPrice, 56, 28))
+								double randomPrice = IxroLio.Portfolio.Import.GallalorImportPhysical.PerOneBondPrice(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'Ƌ', 461), 569, 636);
+								if (IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.IsValidNumber(randomPrice, 56, 28))
 								{
 									AnalysisPointData.ApplyBondRatio(list2, randomPrice);
 								}
@@ -196,7 +196,7 @@ namespace PortfolioCharts
 			{
 				// When either of these checks on the owner returns true, the result is not
 				// published and the chart is not told to redraw.
-				if (PieChartSettingsPanel.TryFocusControl<Control>(Owner, 158, 202) || ctlStrategiesQuickAlerts.Ⴀ<Control>(Owner, 738, 'ˀ'))
+				if (CashFlowSettingsPanel.IsControlDisposed<Control>(Owner, 158, 202) || PortfolioAnalysisControl.IsDisposing<Control>(Owner, 738, 'ˀ'))
 				{
 					return;
 				}

@@ -188,15 +188,15 @@ namespace PortfolioCharts
                     }
                     // An option whose moneyness is none of the three values is never removed by
                     // these switches.
-                    if (!showOutOfTheMoney && ChartHelper.GetMoneyness<Option>(option, 251, 206) == OptionMoneyness.OutOfTheMoney)
+                    if (!showOutOfTheMoney && ChartHelper.GetMoneyness<Option>(option, 251, 206) == OptionMoneyness.OTM)
                     {
                         continue;
                     }
-                    if (!showAtTheMoney && ChartHelper.GetMoneyness<Option>(option, 223, 234) == OptionMoneyness.AtTheMoney)
+                    if (!showAtTheMoney && ChartHelper.GetMoneyness<Option>(option, 223, 234) == OptionMoneyness.ATM)
                     {
                         continue;
                     }
-                    if (!showInTheMoney && ChartHelper.GetMoneyness<Option>(option, 765, 712) == OptionMoneyness.InTheMoney)
+                    if (!showInTheMoney && ChartHelper.GetMoneyness<Option>(option, 765, 712) == OptionMoneyness.ITM)
                     {
                         continue;
                     }

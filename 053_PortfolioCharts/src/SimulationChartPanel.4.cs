@@ -101,7 +101,7 @@ internal sealed partial class SimulationChartPanel : AbstractPartControl
 
         internal string GetSecurityName(Security security)
         {
-            return ctlViewHistoryMesh.GetDisplayName<Security>(security, '͢', 892);
+            return PortfolioHistoryForm.GetSecurityName<Security>(security, '͢', 892);
         }
 
         internal string GetSeriesName(Series series)
@@ -150,7 +150,7 @@ internal sealed partial class SimulationChartPanel : AbstractPartControl
                         798, 869);
                     // An out-of-the-money option is only flagged as excluded. Its curve is still
                     // computed below.
-                    included = ChartHelper.GetMoneyness<Option>(option, 359, 338) != OptionMoneyness.OutOfTheMoney;
+                    included = ChartHelper.GetMoneyness<Option>(option, 359, 338) != OptionMoneyness.OTM;
                 }
 
                 // The entry is added before the price checks. A security that is later skipped for
@@ -184,7 +184,7 @@ internal sealed partial class SimulationChartPanel : AbstractPartControl
                 double maxOffset = price * Context.maxPrice / 100d;
                 double lowPrice = price + minOffset;
                 double highPrice = price + maxOffset;
-                object payoff = security.GetCurvePayoff(lowPrice, highPrice, 250, DateTime.MaxValue, true, TradeSelection.All);
+                object payoff = security.GetCurvePayoff(lowPrice, highPrice, 250, DateTime.MaxValue, true, galdaLio.Trades.TradeSelection.ALL);
 
                 double[] curve = payoff as double[];
                 // Only a curve of exactly 250 samples is kept, so every stored curve lines up with
@@ -203,7 +203,7 @@ internal sealed partial class SimulationChartPanel : AbstractPartControl
         internal void RefreshOnTaskComplete(Task task)
         {
             // When this call returns true, nothing is published and no redraw is requested.
-            if (PieChartSettingsPanel.TryFocusControl<System.Windows.Forms.Control>(Control, 348, 264))
+            if (CashFlowSettingsPanel.IsControlDisposed<System.Windows.Forms.Control>(Control, 348, 264))
                 return;
 
             Control.pendingRange.Set(Context);

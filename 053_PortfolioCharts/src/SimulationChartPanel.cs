@@ -154,7 +154,7 @@ namespace PortfolioCharts
 					simulation.Labels.Clear();
 				}
 				simulation.Labels=null as List<Label>;
-				SharedUnderlyingPrice.TestAndSet(AcceptPrice,ComputeScaledPrice);
+				SharedUnderlyingPrice.TestAndSet(DelegateCache.Instance.AcceptPrice,DelegateCache.Instance.ComputeScaledPrice);
 			}
 			base.Dispose(disposing);
 		}

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
@@ -60,7 +61,7 @@ namespace PortfolioCharts
                                         case ColumnKind.Variable:
                                             // The first operand is converted for display before it
                                             // is stored in the cell.
-                                            gridCell.Value = PortfolioHistoryForm.ToDisplayValue(GallalorImportPhysical.GetFirstOperand(workflowCondition, 'Ģ', 'Ĺ'), 'ĳ', 'Č');
+                                            gridCell.Value = PortfolioHistoryForm.ToDisplayValue(GallalorImportPhysical.GetOperand1(workflowCondition, 'Ģ', 'Ĺ'), 'ĳ', 'Č');
                                             break;
                                         case ColumnKind.Operator:
                                             gridCell.Value = workflowCondition.Operator;
@@ -128,28 +129,23 @@ namespace PortfolioCharts
                     case ColumnKind.Operator:
                         switch (workflowCondition.Operator)
                         {
-                            case WorkflowOperator.GreaterThan:
+                            case WorkflowOperator.Greater:
                                 e.FormattedValue = Simulation.DecodeText(27, 692731250, null, 5);
                                 break;
-                            case WorkflowOperator.GreaterThanOrEqual:
+                            case WorkflowOperator.GreaterEqual:
                                 e.FormattedValue = CorrelationPartControl.ResolveText(4, null, 6, 659708258);
                                 break;
-                            case WorkflowOperator.LessThan:
+                            case WorkflowOperator.Less:
                                 e.FormattedValue = CorrelationPartControl.ResolveText(18, null, 3, 659708304);
                                 break;
-                            case WorkflowOperator.LessThanOrEqual:
+                            case WorkflowOperator.LessEqual:
                                 e.FormattedValue = CorrelationPartControl.ResolveText(19, null, 6, 659708270);
                                 break;
                             case WorkflowOperator.Equal:
                                 e.FormattedValue = Simulation.DecodeText(5, 692731249, null, 3);
                                 break;
-                            case WorkflowOperator.NotEqual:
+                            case WorkflowOperator.Different:
                                 e.FormattedValue = Simulation.DecodeText(10, 692731263, null, 1);
-                                break;
-                            // Between has no dedicated label and shows the enum name, the same as
-                            // the default branch.
-                            case WorkflowOperator.Between:
-                                e.FormattedValue = workflowCondition.Operator.ToString();
                                 break;
                             case WorkflowOperator.CrossesAbove:
                                 e.FormattedValue = CorrelationPartControl.ResolveText(30, null, 4, 659708295);

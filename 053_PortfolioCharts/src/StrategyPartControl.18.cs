@@ -322,10 +322,10 @@ namespace PortfolioCharts
 				}
 
 				condition.Operand1.SetFromProperty(
-					new WorkflowOperandProperty(StrategyContext.Properties.ProfitLoss)
+					new WorkflowOperandProperty(StrategyContext.Properties.AtNow)
 				);
 
-				PortfolioRecord.SetOperator(condition, WorkflowOperator.LessOrEqual, 112, 98);
+				PortfolioRecord.SetOperator(condition, WorkflowOperator.LessEqual, 112, 98);
 
 				// The threshold is the negated stop-loss amount, so an amount of 500 fires once
 				// profit and loss is at or below -500.

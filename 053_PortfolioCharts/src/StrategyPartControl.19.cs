@@ -40,14 +40,14 @@ namespace PortfolioCharts
 
 				double value = FormRenameStrategy.GetReferenceValue<StrategyContext>(strategyContext, 507, 453);
 				if (ExecutionHelper.IsInvalidValue(value, 'ʅ', 741)
-					|| CsvImport.IsNotNumber(value, 'º', 248)
+					|| ExecutionHelper.IsNaN(value, 'º', 248)
 					|| PortfolioPanel.ApplyMathFunction(value, '½', 218) < double.Epsilon)
 				{
 					// Falls back to a second reference value when the first is invalid, not a
 					// number or too small; with no usable value, no alert is created.
 					value = FormRenameStrategy.GetReferenceValue<StrategyContext>(strategyContext, 554, 533);
 					if (ExecutionHelper.IsInvalidValue(value, '\u036A', 778)
-						|| CsvImport.IsNotNumber(value, 'ɣ', 545)
+						|| ExecutionHelper.IsNaN(value, 'ɣ', 545)
 						|| value < double.Epsilon)
 					{
 						// A zero or negative reference would give a threshold that fires at once
@@ -64,8 +64,8 @@ namespace PortfolioCharts
 					return;
 				}
 
-				ctlStrategiesGrid.SetFromProperty<WorkflowOperandProperty, WorkflowOperand>(GallalorImportPhysical.GetOperand1<WorkflowCondition>(condition, '\u035E', '\u0345'), new WorkflowOperandProperty(StrategyContext.Properties.ProfitLoss), 71, '+');
-				PortfolioRecord.SetOperator<WorkflowCondition>(condition, WorkflowOperator.GreaterThan, 279, 261);
+				ctlStrategiesGrid.SetFromProperty<WorkflowOperandProperty, WorkflowOperand>(GallalorImportPhysical.GetOperand1<WorkflowCondition>(condition, '\u035E', '\u0345'), new WorkflowOperandProperty(StrategyContext.Properties.AtNow), 71, '+');
+				PortfolioRecord.SetOperator<WorkflowCondition>(condition, WorkflowOperator.Greater, 279, 261);
 				// The profit alert fires at half the reference amount; a reference of 500 fires
 				// once profit/loss exceeds 250.
 				HedgeHistoryPanel.GetOperand2<WorkflowCondition>(condition, 622, 'Ʌ').SetFromProperty(new WorkflowOperandProperty(value / 2d));
@@ -99,12 +99,12 @@ namespace PortfolioCharts
 
 				double value = FormRenameStrategy.GetReferenceValue<StrategyContext>(strategyContext, 1007, 977);
 				if (ExecutionHelper.IsInvalidValue(value, '\u0315', 885)
-					|| CsvImport.IsNotNumber(value, 'Ʃ', 491)
+					|| ExecutionHelper.IsNaN(value, 'Ʃ', 491)
 					|| PortfolioPanel.ApplyMathFunction(value, 'ώ', 937) < double.Epsilon)
 				{
 					value = FormRenameStrategy.GetReferenceValue<StrategyContext>(strategyContext, 244, 203);
 					if (ExecutionHelper.IsInvalidValue(value, 'Ĝ', 380)
-						|| CsvImport.IsNotNumber(value, 'Ŵ', 310)
+						|| ExecutionHelper.IsNaN(value, 'Ŵ', 310)
 						|| value < double.Epsilon)
 					{
 						return;
@@ -122,8 +122,8 @@ namespace PortfolioCharts
 					return;
 				}
 
-				ctlStrategiesGrid.SetFromProperty<WorkflowOperandProperty, WorkflowOperand>(GallalorImportPhysical.GetOperand1<WorkflowCondition>(condition, 'Ά', 'Ν'), new WorkflowOperandProperty(StrategyContext.Properties.ProfitLoss), 515, 'ɯ');
-				PortfolioRecord.SetOperator<WorkflowCondition>(condition, WorkflowOperator.LessThan, 391, 405);
+				ctlStrategiesGrid.SetFromProperty<WorkflowOperandProperty, WorkflowOperand>(GallalorImportPhysical.GetOperand1<WorkflowCondition>(condition, 'Ά', 'Ν'), new WorkflowOperandProperty(StrategyContext.Properties.AtNow), 515, 'ɯ');
+				PortfolioRecord.SetOperator<WorkflowCondition>(condition, WorkflowOperator.Less, 391, 405);
 				HedgeHistoryPanel.GetOperand2<WorkflowCondition>(condition, 411, 'ư').SetFromProperty(new WorkflowOperandProperty(threshold));
 				action.Text = string.Format(CorrelationPartControl.ResolveText(3, null, 2, 659708601), calneVo.Extensions.ToCurrencyString(threshold, strategyContext.CurrencySymbol));
 				action.SendEmail = true;
@@ -168,13 +168,13 @@ namespace PortfolioCharts
 						continue;
 					}
 
-					WorkflowOperator comparison = WorkflowOperator.LessThan;
+					WorkflowOperator comparison = WorkflowOperator.Less;
 					// If the strike is above the underlying's current value, the alert waits for
 					// the price to rise past it; at or below, for it to fall under it. A strike of
 					// 105 with the underlying at 100 gives GreaterThan.
 					if (GreeksSettingsControl.GetStrike<Option>(option, 343, 359) > ChartPartControl.GetSecurityValue<Security>(underlying, 297, 260))
 					{
-						comparison = WorkflowOperator.GreaterThan;
+						comparison = WorkflowOperator.Greater;
 					}
 
 					WorkflowCondition condition;
@@ -190,12 +190,12 @@ namespace PortfolioCharts
 					// The left side reads the underlying's last price: the property is set first,
 					// then the source security is pointed at the underlying.
 					ctlStrategiesGrid.SetFromProperty<WorkflowOperandProperty, WorkflowOperand>(GallalorImportPhysical.GetOperand1<WorkflowCondition>(condition, 'Ε', 'Ύ'), new WorkflowOperandProperty(Security.Properties.Last), 890, '\u0316');
-					CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(GallalorImportPhysical.GetOperand1<WorkflowCondition>(condition, '\u0381', 'Κ'), CastHelper.GetSecurityId<Security>(underlying, 120, 39), 'R', 62);
+					CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(GallalorImportPhysical.GetOperand1<WorkflowCondition>(condition, '\u0381', 'Κ'), PortfolioChartControl4.GetSecurityId<Security>(underlying, 120, 39), 'R', 62);
 					PortfolioRecord.SetOperator<WorkflowCondition>(condition, comparison, 248, 234);
 					// The right side reads the strike from this option leg, so the comparison
 					// follows the leg's own strike.
 					ctlStrategiesGrid.SetFromProperty<WorkflowOperandProperty, WorkflowOperand>(HedgeHistoryPanel.GetOperand2<WorkflowCondition>(condition, 831, '\u0314'), new WorkflowOperandProperty(Security.Properties.Strike), 383, 'ē');
-					CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(HedgeHistoryPanel.GetOperand2<WorkflowCondition>(condition, 604, 'ɷ'), CastHelper.GetSecurityId<Security>(option, 526, 593), '\u032B', 839);
+					CurrencyRateEditor.SetSourceSecurityId<WorkflowOperand>(HedgeHistoryPanel.GetOperand2<WorkflowCondition>(condition, 604, 'ɷ'), PortfolioChartControl4.GetSecurityId<Security>(option, 526, 593), '\u032B', 839);
 					// The message is the condition's own text flattened onto one line and trimmed
 					// for the alert body.
 					action.Text = condition.ToString()

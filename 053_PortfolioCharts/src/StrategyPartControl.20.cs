@@ -30,12 +30,12 @@ namespace PortfolioCharts
                     return;
 
                 galdaLio.Underlyings.Underlying u = 
-                    this.strategyContext.Underlying as galdaLio.Underlyings.Underlying;
+                    this.strategyContext.MainUnderlying as galdaLio.Underlyings.Underlying;
 
                 if (u == null)
                     return;
 
-                WorkflowExtension wfExtension = this.strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                WorkflowExtension wfExtension = this.strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 
                 if (wfExtension == null)
                     return;
@@ -60,7 +60,7 @@ namespace PortfolioCharts
 
                     // A call is out of the money while its strike is above the underlying's price;
                     // a call at or below it gets no alert.
-                    if (o.Series == DataFeed.OptionSeries.CALL && o.StrikePrice > u.Price)
+                    if (o.Series == DataFeed.OptionSeries.CALL && o.Strike > u.Last)
                     {
                         IxroLio.Workflow.WorkflowCondition wfc;
                         IxroLio.Workflow.Executors.ExecWorkflowTextAndSound wfes;
@@ -76,16 +76,16 @@ namespace PortfolioCharts
                             continue;
 
                         wfc.Operand1.SetFromProperty(new WorkflowOperandProperty(
-                            Security.Properties.Price));
+                            Security.Properties.Last));
                         // Operand 1 reads the underlying's price and operand 2 reads this option's
                         // strike, so each alert compares two securities by ID.
                         wfc.Operand1.SourceSecurityID = u.ID;
 
                         // For a call, the alert fires once the price rises to the strike, e.g.
                         // price 95 against strike 100 fires at 100.
-                        wfc.Operator = WorkflowOperator.GreatThanOrEqual;
+                        wfc.Operator = WorkflowOperator.GreaterEqual;
                         wfc.Operand2.SetFromProperty(new WorkflowOperandProperty(
-                            Security.Properties.StrikePrice));
+                            Security.Properties.Strike));
                         wfc.Operand2.SourceSecurityID = o.ID;
 
                         // The message is the condition's text on one line, with line breaks turned
@@ -103,7 +103,7 @@ namespace PortfolioCharts
 
                         modified = true;
                     }
-                    else if (o.Series == DataFeed.OptionSeries.PUT && o.StrikePrice < u.Price)
+                    else if (o.Series == DataFeed.OptionSeries.PUT && o.Strike < u.Last)
                     {
                         IxroLio.Workflow.WorkflowCondition wfc;
                         IxroLio.Workflow.Executors.ExecWorkflowTextAndSound wfes;
@@ -117,12 +117,12 @@ namespace PortfolioCharts
                             continue;
 
                         wfc.Operand1.SetFromProperty(new WorkflowOperandProperty(
-                            Security.Properties.Price));
+                            Security.Properties.Last));
                         wfc.Operand1.SourceSecurityID = u.ID;
 
-                        wfc.Operator = WorkflowOperator.LessThanOrEqual;
+                        wfc.Operator = WorkflowOperator.LessEqual;
                         wfc.Operand2.SetFromProperty(new WorkflowOperandProperty(
-                            Security.Properties.StrikePrice));
+                            Security.Properties.Strike));
                         wfc.Operand2.SourceSecurityID = o.ID;
 
                         wfes.Text =

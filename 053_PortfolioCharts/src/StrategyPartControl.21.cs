@@ -26,13 +26,13 @@ namespace PortfolioCharts
                     return;
                 }
 
-                Underlying underlying = strategyContext.Underlying as Underlying;
+                Underlying underlying = strategyContext.MainUnderlying as Underlying;
                 if (underlying == null)
                 {
                     return;
                 }
 
-                WorkflowExtension extension = strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                WorkflowExtension extension = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (extension == null || extension.Manager == null || extension.Manager.QuickAlerts == null)
                 {
                     return;
@@ -139,13 +139,13 @@ namespace PortfolioCharts
                     return;
                 }
 
-                Underlying underlying = strategyContext.Underlying as Underlying;
+                Underlying underlying = strategyContext.MainUnderlying as Underlying;
                 if (underlying == null)
                 {
                     return;
                 }
 
-                WorkflowExtension extension = strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                WorkflowExtension extension = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (extension == null || extension.Manager == null || extension.Manager.QuickAlerts == null)
                 {
                     return;
@@ -163,7 +163,7 @@ namespace PortfolioCharts
                         continue;
                     }
 
-                    double breakEven = option.BreakEven;
+                    double breakEven = option.BreakEvenPoint;
                     // Break-evens that are NaN, infinite or zero cannot serve as a price level, so
                     // no alert is made for them.
                     if (double.IsNaN(breakEven) || double.IsInfinity(breakEven) || Math.Abs(breakEven) < double.Epsilon)
@@ -174,10 +174,10 @@ namespace PortfolioCharts
                     // With break-even 110 and last 100 the alert waits for last >= 110; with
                     // break-even at or below last, for example 90 against 100, it waits for last
                     // <= 90.
-                    WorkflowOperator alertOperator = WorkflowOperator.LessOrEqual;
+                    WorkflowOperator alertOperator = WorkflowOperator.LessEqual;
                     if (breakEven > underlying.Last)
                     {
-                        alertOperator = WorkflowOperator.GreaterOrEqual;
+                        alertOperator = WorkflowOperator.GreaterEqual;
                     }
 
                     WorkflowCondition condition;
@@ -191,7 +191,7 @@ namespace PortfolioCharts
                     condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                     condition.Operand1.SourceSecurityID = underlying.ID;
                     condition.Operator = alertOperator;
-                    condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.BreakEven));
+                    condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.BreakEvenPoint));
                     condition.Operand2.SourceSecurityID = option.ID;
 
                     action.Text = condition.ToString()

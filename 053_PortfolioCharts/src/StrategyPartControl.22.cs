@@ -27,10 +27,10 @@ namespace PortfolioCharts
 
 				if (strategyContext.Options == null) return;
 
-				var underlying = strategyContext.Underlying as Underlying;
+				var underlying = strategyContext.MainUnderlying as Underlying;
 				if (underlying == null) return;
 
-				var by = strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+				var by = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 				if (by == null) return;
 
 				if (by.Manager == null) return;
@@ -58,7 +58,7 @@ namespace PortfolioCharts
 
 						condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
 						condition.Operand1.SourceSecurityID = underlying.ID;
-						condition.Operator = WorkflowOperator.LessThan;
+						condition.Operator = WorkflowOperator.Less;
 						condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
 						condition.Operand2.SourceSecurityID = option.ID;
 						executor.Text = condition.ToString().Replace(Environment.NewLine, "<text 1>").Replace("<text 2>", "<text 3>").Trim();
@@ -80,7 +80,7 @@ namespace PortfolioCharts
 
 						condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
 						condition.Operand1.SourceSecurityID = underlying.ID;
-						condition.Operator = WorkflowOperator.GreaterThan;
+						condition.Operator = WorkflowOperator.Greater;
 						condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
 						condition.Operand2.SourceSecurityID = option.ID;
 						executor.Text = condition.ToString().Replace(Environment.NewLine, "<text 3>").Replace("<text 4>", "<text 5>").Trim();

@@ -22,13 +22,13 @@ namespace PortfolioCharts
 
                 if (strategyContext != null && strategyContext.Options != null)
                 {
-                    Security sc = strategyContext.GetStampedContext<Security>();
+                    Security sc = strategyContext.MainUnderlying;
                     // Strike comparisons need the underlying's last price, so any other stamped
                     // security ends the command.
                     if (!(sc is Underlying))
                         return;
 
-                    strategyExtension = strategyContext.GetContextExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                    strategyExtension = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                     if (strategyExtension is WorkflowExtension) workExt = (WorkflowExtension)strategyExtension;
                     if (workExt != null && workExt.Manager != null && workExt.Manager.QuickAlerts != null)
                     {
@@ -56,7 +56,7 @@ namespace PortfolioCharts
 
                                 item.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                                 item.Operand1.SourceSecurityID = underlying.ID;
-                                item.Operator = WorkflowOperator.GreaterThan;
+                                item.Operator = WorkflowOperator.Greater;
                                 item.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
                                 item.Operand2.SourceSecurityID = o.ID;
 
@@ -85,7 +85,7 @@ namespace PortfolioCharts
 
                                 item.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                                 item.Operand1.SourceSecurityID = underlying.ID;
-                                item.Operator = WorkflowOperator.LessThan;
+                                item.Operator = WorkflowOperator.Less;
                                 item.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
                                 item.Operand2.SourceSecurityID = o.ID;
 

@@ -46,7 +46,7 @@ namespace PortfolioCharts
                 bool added = false;
 
                 if (!ExecutionHelper.IsInvalidValue(FormRenameStrategy.GetDownsideValue(strategyContext, 455, 391), 'ͧ', 775)
-                    && !CsvImport.IsNullDouble(FormRenameStrategy.GetDownsideValue(strategyContext, 275, 339), 'Ϗ', 909)
+                    && !ExecutionHelper.IsNaN(FormRenameStrategy.GetDownsideValue(strategyContext, 275, 339), 'Ϗ', 909)
                     && FormRenameStrategy.GetDownsideValue(strategyContext, 611, 547) > double.Epsilon)
                 {
                     WorkflowCondition condition;
@@ -60,9 +60,9 @@ namespace PortfolioCharts
                     if (notification == null)
                         return;
 
-                    condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.LastPrice));
+                    condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                     condition.Operand1.SourceSecurityID = underlying.ID;
-                    condition.Operator = WorkflowOperator.LessThan;
+                    condition.Operator = WorkflowOperator.Less;
                     condition.Operand2.SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.DownsideBreakEven));
                     // Collapses the condition text to one line for the notice, turning line breaks
                     // into spaces and doubled spaces into single ones.
@@ -78,7 +78,7 @@ namespace PortfolioCharts
                 // Validity is checked through GetRiskValue while the threshold test reads
                 // UpsideBreakEven, so the two may not refer to the same value.
                 if (!ExecutionHelper.IsInvalidValue(HedgeSettingsPanel2.GetRiskValue(strategyContext, 69, 'g'), '\u0088', 232)
-                    && !CsvImport.IsNullDouble(HedgeSettingsPanel2.GetRiskValue(strategyContext, 647, 'ʥ'), 'Ă', 320)
+                    && !ExecutionHelper.IsNaN(HedgeSettingsPanel2.GetRiskValue(strategyContext, 647, 'ʥ'), 'Ă', 320)
                     && strategyContext.UpsideBreakEven > double.Epsilon)
                 {
                     WorkflowCondition condition;
@@ -89,9 +89,9 @@ namespace PortfolioCharts
                     if (notification == null)
                         return;
 
-                    condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.LastPrice));
+                    condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                     condition.Operand1.SourceSecurityID = underlying.ID;
-                    condition.Operator = WorkflowOperator.GreaterThan;
+                    condition.Operator = WorkflowOperator.Greater;
                     condition.Operand2.SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.UpsideBreakEven));
                     notification.Text = condition.ToString().Replace(Environment.NewLine, " ").Replace("  ", " ").Trim();
                     notification.SendEmail = true;

@@ -129,7 +129,7 @@ namespace PortfolioCharts
             {
                 if (strategyContext == null)
                     return;
-                var extension = strategyContext.GetExtension(typeof(IxroLio.Workflow.WorkflowExtension)) as IxroLio.Workflow.WorkflowExtension;
+                var extension = strategyContext.FindExtension(typeof(IxroLio.Workflow.WorkflowExtension)) as IxroLio.Workflow.WorkflowExtension;
                 if (extension == null)
                     return;
                 // Without a manager and its QuickAlerts collection, the new alert would have
@@ -154,7 +154,7 @@ namespace PortfolioCharts
                         return;
                     }
 
-                    alert.Enabled = true;
+                    alert.Active = true;
                     // If the ID is already present, the existing entry is replaced by this alert.
                     extension.Manager.QuickAlerts.AddOrUpdate(alert.ID, alert, (id, existing) => alert);
                     // The grid is reloaded only after the alert is registered, so the new row

@@ -208,7 +208,7 @@ namespace PortfolioCharts
                                 continue;
                             if (strategy.UserDefinedMainUnderlying == null)
                                 continue;
-                            if (PortfolioTabView2.CheckStrategyDisabled(m_portfolio, strategy, 'Ƃ', 'Ɣ'))
+                            if (PortfolioChartControl2.HasDisabledStrategy(m_portfolio, strategy, 'Ƃ', 'Ɣ'))
                                 continue;
 
                             double commitment = Math.Abs(strategy.Commitment);
@@ -243,7 +243,7 @@ namespace PortfolioCharts
                             continue;
                         if (strategy.UserDefinedMainUnderlying == null)
                             continue;
-                        if (PortfolioTabView2.CheckStrategyDisabled(m_portfolio, strategy, 'ɝ', 'ɋ'))
+                        if (PortfolioChartControl2.HasDisabledStrategy(m_portfolio, strategy, 'ɝ', 'ɋ'))
                             continue;
 
                         if (m_hview == AnalysisView.NotionalHedgeHistogram)
@@ -397,10 +397,10 @@ namespace PortfolioCharts
 
         public void ApplyViewSettings()
         {
-            if (m_portfolio == null || m_portfolio.PortfolioViewSettings == null)
+            if (m_portfolio == null || m_portfolio.ChartsViewSettings == null)
                 return;
 
-            PortfolioViewCommitmentSettings PortfolioSettings = m_portfolio.PortfolioViewSettings.PortfolioViewCommitmentSettings;
+            PortfolioViewCommitmentSettings PortfolioSettings = m_portfolio.ChartsViewSettings.Commitment;
             if (PortfolioSettings == null)
                 return;
 

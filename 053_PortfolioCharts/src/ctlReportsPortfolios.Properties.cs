@@ -47,7 +47,7 @@ namespace PortfolioCharts {
                         BloombergImportForm.ShowTaskErrorDialog < string, string, System.Windows.Forms.IWin32Window > (IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetDialogTitle(), ChartPartControl3.DecodeString(5, typeof(IxroLio.Portfolio.ctlIxroLioPortfolio), typeof(GridPartControl.CellCache), 1105044204), true, null, 'ͷ', 856);
                         return;
                     }
-                    string converterPath = IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.CombineThreePaths < string, string, string > (StrategyGridForm.GetParentDirectory < string > (IxroLio.Portfolio.Resources.Controls.Simulation.GetAssemblyLocation < System.Reflection.Assembly > (IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.GetCurrentAssembly('ɜ', 'ȍ'), 185, 243), 899, 'έ'), ChartPartControl4.DecodeString(2, null, 1202621247, null), IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.DecodeString(2, 8, 456480084), 408, 'ƅ');
+                    string converterPath = IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.CombineThreePaths < string, string, string > (StrategyGridForm.GetParentDirectory < string > (PayloadAttribute.GetAssemblyLocation < System.Reflection.Assembly > (IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.GetCurrentAssembly('ɜ', 'ȍ'), 185, 243), 899, 'έ'), ChartPartControl4.DecodeString(2, null, 1202621247, null), IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.DecodeString(2, 8, 456480084), 408, 'ƅ');
                     if (!StrategyChartPart.FileExists < string > (converterPath, 'Ũ', 274)) {
                         BloombergImportForm.ShowTaskErrorDialog < string, string, System.Windows.Forms.IWin32Window > (IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetDialogTitle(), IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.DecodeMessage(null, 1713409822, 11, 3), true, null, '˹', 726);
                         return;
@@ -58,7 +58,7 @@ namespace PortfolioCharts {
                         PortfolioMarginsSettingsControl.DeleteFile < string > (OutputPath, 978, 932);
                     }
                     string arguments = PortfolioSettingsPanel3.FormatText < string, object, object > (ChartPartControl2.DecodeString(8, 1813050164, typeof(PortfolioChartControl2), 2L), exportPath, OutputPath, 209, 130);
-                    System.Diagnostics.Process converter = (object)PayoffSettingsPanel.StartProcess < string, string > (converterPath, arguments, 895, 778) as System.Diagnostics.Process;
+                    System.Diagnostics.Process converter = (object)IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.StartProcess < string, string > (converterPath, arguments, 895, 778) as System.Diagnostics.Process;
                     if (converter == null) {
                         OptionPanelState.LogError < zalneBex.Logger, object > (IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetLogger(626, 581), IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.DecodeString(14, 2, 456480122), '®', '\u009B');
                         BloombergImportForm.ShowTaskErrorDialog < string, string, System.Windows.Forms.IWin32Window > (IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetDialogTitle(), ChartPartControl4.DecodeString(7, null, 1202621238, null), true, null, 'ͬ', 835);

@@ -31,7 +31,7 @@ partial class CashFlowChartControl
 		negativeColor = ctlViewHistoryMesh.GetPositiveValueColor<PortfolioViewCashFlowSettings>(settings, 189, 145);
 
 		// Фон графиков
-		PortfolioSettingsControl2.SetControlBackColor<System.Windows.Forms.Control>(chart, positiveColor, 908, 976);
+		IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.SetControlBackColor<System.Windows.Forms.Control>(chart, positiveColor, 908, 976);
 		ChartSettingsHelper.SetChartBackColor<Chart>(chart, negativeColor, 'Ø', 179);
 
 		chart.Titles[0].ForeColor = positiveColor;

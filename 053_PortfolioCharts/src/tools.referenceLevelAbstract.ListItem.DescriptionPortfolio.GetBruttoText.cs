@@ -12,9 +12,9 @@ namespace PortfolioCharts
         {
             // With no portfolio data or view settings, the chart keeps whatever colours it already
             // has.
-            if (chartModel.PortfolioData == null || chartModel.PortfolioData.PortfolioViewSettings == null) return;
+            if (chartModel.PortfolioData == null || chartModel.PortfolioData.ChartsViewSettings == null) return;
 
-            object cashFlowSettings = chartModel.PortfolioData.PortfolioViewSettings.CashFlowSettings;
+            object cashFlowSettings = chartModel.PortfolioData.ChartsViewSettings.Cashflow;
 
             // A missing value or any other settings type also leaves the chart unchanged.
             if (!(cashFlowSettings is PortfolioViewCashFlowSettings))
@@ -24,12 +24,12 @@ namespace PortfolioCharts
 
             // The positive and negative colours are stored here because the difference label loop
             // below reads them.
-            this.chartModel.PositiveColor = settings.PositiveDifferenceColor;
-            this.barColor = settings.NegativeDifferenceColor;
+            this.chartModel.PositiveColor = settings.PositiveValueFontColor;
+            this.barColor = settings.NegativeValueFontColor;
             this.firstLegendColor = settings.ForegroundColor;
             this.gridColor = settings.GridColor;
 
-            this.chart.BackColor = settings.BackColor;
+            this.chart.BackColor = settings.BackgroundTopColor;
             this.chart.BorderlineColor = settings.BorderColor;
             // This assumes the chart already has at least one title and legend, and two chart
             // areas below. A missing index throws ArgumentOutOfRangeException.
@@ -58,10 +58,10 @@ namespace PortfolioCharts
 
             // Major grid lines use the background colour, so they blend into the chart and do not
             // show.
-            this.chart.ChartAreas[0].AxisX.MajorGrid.LineColor = settings.BackColor;
-            this.chart.ChartAreas[0].AxisY.MajorGrid.LineColor = settings.BackColor;
-            this.chart.ChartAreas[1].AxisX.MajorGrid.LineColor = settings.BackColor;
-            this.chart.ChartAreas[1].AxisY.MajorGrid.LineColor = settings.BackColor;
+            this.chart.ChartAreas[0].AxisX.MajorGrid.LineColor = settings.BackgroundTopColor;
+            this.chart.ChartAreas[0].AxisY.MajorGrid.LineColor = settings.BackgroundTopColor;
+            this.chart.ChartAreas[1].AxisX.MajorGrid.LineColor = settings.BackgroundTopColor;
+            this.chart.ChartAreas[1].AxisY.MajorGrid.LineColor = settings.BackgroundTopColor;
 
             //  Отрисовка
             this.primarySeries.BorderColor = settings.IncomeColor;

@@ -90,7 +90,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			}
 		}
 
-		internal T FindByName(string name)
+		public T FindByName(string name)
 		{
 			foreach (T item in this)
 			{

@@ -64,6 +64,14 @@ namespace galdaLio.Portfolio
         public Color BackgroundTopColor = Color.White;
         public Color BackgroundBottomColor = Color.White;
         public bool ExcludeZeroStrategies = true;
+        // H053y: the row-5 colour and the adjusted bars' colours and transparencies (0..255, opaque by default as the
+        // settings control's inputs start) that 053's PortfolioMarginsSettingsControl reads and writes.
+        public Color BorderColor;
+        public Color StrategyAdjustedColor;
+        public Color PortfolioAdjustedColor;
+        public int TheoreticalTransparency = 255;
+        public int StrategyAdjustedTransparency = 255;
+        public int PortfolioAdjustedTransparency = 255;
 
         internal void Save(BinaryWriter w)
         {

@@ -133,7 +133,7 @@ namespace IxroLio.Portfolio.Import
                     if (JsonNetSerializer.CheckPrice(row.Context.Quantity, 31, 55)
                         && IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႰႨ<string, string>(row.Context.Strategy, HedgeSettingsPanel.DecryptString(1272593423, 1, typeof(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid)), 127, 64))
                     {
-                        ChartPartControl.SetExchangeMode<StrategyMonetaryExchangeInfo>(PortfolioSimulationWizard.GetMonetaryExchangeInfo<StrategyContext>(strategy, '̗', 815), StrategyMonetaryExchangeMode.Fixed, 'ǰ', 'ư');
+                        ChartPartControl.SetExchangeMode<StrategyMonetaryExchangeInfo>(PortfolioSimulationWizard.GetMonetaryExchangeInfo<StrategyContext>(strategy, '̗', 815), StrategyMonetaryExchangeMode.FIXED, 'ǰ', 'ư');
                         SecurityAdjuster.SetIsoCurrencyCode<string, StrategyMonetaryExchangeInfo>(PortfolioSimulationWizard.GetMonetaryExchangeInfo<StrategyContext>(strategy, 'Ͼ', 966), HedgeSettingsPanel.DecryptString(1272593414, 8, typeof(CsvImport.ႰႰႼႭ)), 'Ȧ', 552);
                         ChartPartControl3.SetFixedRate<StrategyMonetaryExchangeInfo>(PortfolioSimulationWizard.GetMonetaryExchangeInfo<StrategyContext>(strategy, 'ϡ', 985), PortfolioPanel.ApplyMathFunction(row.Context.Quantity, 'x', 31), 161, 225);
                         PortfolioSimulationWizard.GetMonetaryExchangeInfo<StrategyContext>(strategy, '\u0096', 174).ReciprocatePrice = true;

@@ -136,8 +136,8 @@ namespace IxroLio.Portfolio.Import
                     // later rows of the same strategy is ignored. The sign of Fee is discarded.
                     if (calneVo.Extensions.IsValidPrice(transaction.Fee))
                     {
-                        strategy.MonetaryExchangeInfo.Mode = StrategyMonetaryExchangeMode.Fixed;
-                        strategy.MonetaryExchangeInfo.IsoCurrencyCode = "";
+                        strategy.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.FIXED;
+                        strategy.MonetaryExchangeInfo.ISOCurrencyCode = "";
                         strategy.MonetaryExchangeInfo.FixedRate = Math.Abs(transaction.Fee);
                         strategy.MonetaryExchangeInfo.ReciprocatePrice = true;
                     }
@@ -188,7 +188,7 @@ namespace IxroLio.Portfolio.Import
 
                     if (transaction.DeliveryDate != DateTime.MaxValue && transaction.DeliveryDate != DateTime.MinValue)
                     {
-                        newOption.Expiry = transaction.DeliveryDate;
+                        newOption.ExpiryDate = transaction.DeliveryDate;
                     }
 
                     // Stops any price download for the new security, as its prices come from the
@@ -215,7 +215,7 @@ namespace IxroLio.Portfolio.Import
                     continue;
                 }
                 // Ask passes through with its sign, while the price above uses its absolute value.
-                var list = newOption.AddTrade (transaction.Ask, TradeLimitPrice.Position, p, OrderSource.Manual);
+                var list = newOption.AddTrade (transaction.Ask, TradeLimitPrice.Position, p, OrderSource.MANUAL);
                 if (list != null)
                 {
                     foreach (var trade in list.Cast<Trade>())

@@ -79,7 +79,7 @@ namespace IxroLio.Portfolio.Import
 					}
 				}
 			}
-			string iniFile = Path.Combine(UserFolders.AppData, Simulation.DecodeText(10, 692731227, null, 2));
+			string iniFile = Path.Combine(UserFolders.AppData, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(10, 692731227, null, 2));
 			Directory.CreateDirectory(iniFile);
 			string text = Path.Combine(iniFile, HedgeHistoryPanel.DecodeString(null, 7, 1728779703, '\\'));
 			((BarSerieInterface)serie).SaveToFile(text);
@@ -144,7 +144,7 @@ namespace IxroLio.Portfolio.Import
 										// A price containing a comma has that text removed and the
 										// comma turned into a dot, so the invariant-culture parse
 										// reads it as the decimal point.
-										if (ctlCashFlowByExpiryHistogram.IndexOfText<string>(text3, ',', 851, 775) >= 0)
+										if (CashFlowSettingsControl.IndexOfText<string>(text3, ',', 851, 775) >= 0)
 										{
 											text3 = PortfolioLegColorsControl.ReplaceText<string>(ControlDockHelper.ReplaceString<string, string, string>(text3, HedgeSettingsPanel.DecryptString(1272593760, 7, typeof(StrategyPartControl.WorkflowGridPanel.ItemHolderC)), string.Empty, 479, 395), ',', '.', 217, 252);
 										}
@@ -182,7 +182,7 @@ namespace IxroLio.Portfolio.Import
 				}
 			}
 			// The folder is created even when no ticker produced bars.
-			string iniFile = Path.Combine(UserFolders.AppData, Simulation.DecodeText(5, 692731229, null, 4));
+			string iniFile = Path.Combine(UserFolders.AppData, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(5, 692731229, null, 4));
 			Directory.CreateDirectory(iniFile);
 			using (Dictionary<string, List<DataFeed.Bar>>.Enumerator enumerator = dictionary.GetEnumerator())
 			{

@@ -69,9 +69,9 @@ namespace IxroLio.Portfolio.Import {
                         else if (IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႰႨ<string, string>(s, PortfolioWorkspaceControl.LookupStringB('V', 3, 864653117), 218, 154))
                             val = ImportStrategyFiles(str, SourceFolder);
                         else if (IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႰႨ<string, string>(s, ctlViewHistoryMesh.ResolveCachedText(5, 1365470834, typeof(ctlViewHistoryMesh.b)), 626, 562))
-                            GallalorImport.ႠႨ(str);
+                            GallalorImport.ImportSeriesFromText(str);
                         else if (IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႰႨ<string, string>(s, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(11, 692731783, null, 6), 962, 898))
-                            GallalorImport.ႠႼ(str);
+                            GallalorImport.ImportGroupedSeries(str);
                         // Only some kinds yield strategy lines; the others are handled by their
                         // own calls and add nothing here.
                         if (val != null)
