@@ -36,7 +36,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 		// A missing context or settings, or a context that fails the check, is logged with the
 		// description and yields no underlying.
 		if (context == null || !CashFlowValueResolver.IsUnavailable<StrategyContext>(context, 'ɏ', 'Ʉ') || settings == null) {
-			GallalorImportPhysical.ႣႨ<Logger, object>(RenameDialog.GetLogger('ƙ', 484), ImportHelpers.Ⴓ(description, 7, 375084601, null), 441, 430);
+			OptionPanelState.LogError<Logger, object>(RenameDialog.GetLogger('ƙ', 484), ImportHelpers.DateFormatPattern(description, 7, 375084601, null), 441, 430);
 			return null;
 		}
 
@@ -82,10 +82,10 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 					var multipliers = (DbBloombergMultipliers[])ctlStrategiesQuickAlerts.ႠႳ<DbBloombergData>(bloombergData, 309, 'Ţ');
 
 					foreach (var rule in multipliers) {
-						if (rule == null || AxisHelper.ႳႷ<DbBloombergMultipliers>(rule, 686, 683) == null)
+						if (rule == null || ctlCommitmentPieChart.GetRegex<DbBloombergMultipliers>(rule, 686, 683) == null)
 							continue;
 
-						if (!frmHedgeSettings.ႠႨ<string, Regex>(AxisHelper.ႳႷ<DbBloombergMultipliers>(rule, 991, 986), settings.Note, 76, 'X'))
+						if (!frmHedgeSettings.ႠႨ<string, Regex>(ctlCommitmentPieChart.GetRegex<DbBloombergMultipliers>(rule, 991, 986), settings.Note, 76, 'X'))
 							continue;
 
 						if (LabelStyleSetter.ႰႨ<DbBloombergMultipliers>(rule, 827, 848) == 0)
@@ -143,7 +143,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 			ChartSettingsHelper.SetExpiryDate<Security>(future, expiry, 140, 232);
 			ChartPartControl.ApplyRiskFreeRate<UnderlyingFuture>(future, BloombergStrategyImporter.ComputeRiskAdjustedRate(29, 0), 492, 486);
 			RenameDialog2.SetSymbol<SymbolSelection, Security>(future, symbol, 'ĺ', 292);
-			RenameDialog2.SetUnderlying<Underlying, UnderlyingFuture>(future, AxisHelper.Ⴀ<StrategyContext>(context, 452, 493), 770, '̡');
+			RenameDialog2.SetUnderlying<Underlying, UnderlyingFuture>(future, SuspendedContextPair.GetMainUnderlying<StrategyContext>(context, 452, 493), 770, '̡');
 			security = future;
 		} else if (ImportHelpers.ႠႠ<string, string>(securityType, ctlGreeksHistogram.Ⴈ(3, 205945581, 14), 'ȓ', 548)) {
 			var symbol = new SymbolSelection();
@@ -222,7 +222,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 			// through the ref parameter.
 			notionalMode = NotionalMode.Nominal;
 		} else {
-			GallalorImportPhysical.ႣႨ<Logger, object>(RenameDialog.GetLogger('ƙ', 484), ImportHelpers.Ⴓ(description, 7, 375084601, null), 441, 430);
+			OptionPanelState.LogError<Logger, object>(RenameDialog.GetLogger('ƙ', 484), ImportHelpers.DateFormatPattern(description, 7, 375084601, null), 441, 430);
 			return null;
 		}
 

@@ -33,7 +33,7 @@ namespace PortfolioCharts
 		{
 			if (strategyContext == null || strategyContext.Suspended || gallalorRow == null)
 			{
-				Initialization.Logger.Add("The row cannot be imported: strategy or row data is missing", Logger.LoggerItemType.Error);
+				Logger.Debugger.Error("The row cannot be imported: strategy or row data is missing");
 				return;
 			}
 
@@ -42,7 +42,7 @@ namespace PortfolioCharts
 
 			if (!calneVo.Extensions.IsValidPrice(quantity))
 			{
-				Initialization.Logger.Add(string.Format("Invalid quantity for {0}", gallalorRow.Caption), Logger.LoggerItemType.Error);
+				Logger.Debugger.Error(string.Format("Invalid quantity for {0}", gallalorRow.Caption));
 				return;
 			}
 
@@ -58,7 +58,7 @@ namespace PortfolioCharts
 
 			if (double.IsNaN(gallalorRow.LowerBound))
 			{
-				Initialization.Logger.Add(string.Format("Invalid price for {0}", gallalorRow.Caption), Logger.LoggerItemType.Error);
+				Logger.Debugger.Error(string.Format("Invalid price for {0}", gallalorRow.Caption));
 				return;
 			}
 
@@ -85,11 +85,11 @@ namespace PortfolioCharts
 			{
 				bool useOpacity = true;
 
-				if (bloombergData != null && bloombergData.BloombergImports != null)
+				if (bloombergData != null && bloombergData.BloombergImport != null)
 				{
-					foreach (DbBloombergImport bloombergImport in bloombergData.BloombergImports)
+					foreach (DbBloombergImport bloombergImport in bloombergData.BloombergImport)
 					{
-						if (bloombergImport == null || bloombergImport.Regex == null || !Regex.IsMatch(gallalorRow.Note, bloombergImport.Regex))
+						if (bloombergImport == null || bloombergImport.Regex == null || !bloombergImport.Regex.IsMatch(gallalorRow.Note))
 							continue;
 
 						bool avoidNotionalDelta = false;
@@ -110,13 +110,13 @@ namespace PortfolioCharts
 					{
 						foreach (DbBloombergMultipliers bloombergMultipliers in bloombergData.BloombergMultipliers)
 						{
-							if (bloombergMultipliers == null || bloombergMultipliers.Regex == null || !Regex.IsMatch(gallalorRow.Note, bloombergMultipliers.Regex))
+							if (bloombergMultipliers == null || bloombergMultipliers.Regex == null || !bloombergMultipliers.Regex.IsMatch(gallalorRow.Note))
 								continue;
 
 							// A matching multiplier rule that is not notional restores the
 							// original Baseline. This undoes the contract-size rescaling applied
 							// above as well.
-							if (bloombergMultipliers.IsNotional == 0)
+							if (bloombergMultipliers.UseDeltaRatio == 0)
 								quantity = gallalorRow.Baseline;
 							break;
 						}
@@ -178,7 +178,7 @@ namespace PortfolioCharts
 			Security security = result as Security;
 			if (security == null)
 			{
-				Initialization.Logger.Add(string.Format("The security {0} cannot be created", gallalorRow.Caption), Logger.LoggerItemType.Error);
+				Logger.Debugger.Error(string.Format("The security {0} cannot be created", gallalorRow.Caption));
 				return;
 			}
 
@@ -216,7 +216,7 @@ namespace PortfolioCharts
 					option.RiskFreeRate = gallalorRow.Tolerance;
 
 				if (notionalMode == NotionalMode.Notional)
-					option.SimulatedGreeks = false;
+					option.UseSimulatedGreeks = false;
 			}
 
 			if (forward != null)
@@ -239,22 +239,22 @@ namespace PortfolioCharts
 				if (!string.IsNullOrWhiteSpace(gallalorRow.Note) && bloombergData.BloombergMultipliers != null)
 				{
 					// Only the first rule whose pattern matches the Note is applied. Its
-					// CalcMultiplier scales the point value and later the contract count.
+					// Multiplier scales the point value and later the contract count.
 					foreach (DbBloombergMultipliers bloombergMultipliers in bloombergData.BloombergMultipliers)
 					{
-						if (bloombergMultipliers == null || bloombergMultipliers.Regex == null || !Regex.IsMatch(gallalorRow.Note, bloombergMultipliers.Regex))
+						if (bloombergMultipliers == null || bloombergMultipliers.Regex == null || !bloombergMultipliers.Regex.IsMatch(gallalorRow.Note))
 							continue;
 
-						if (calneVo.Extensions.IsValidPrice(bloombergMultipliers.CalcMultiplier))
+						if (calneVo.Extensions.IsValidPrice(bloombergMultipliers.Multiplier))
 						{
-							calculationMultiplier = bloombergMultipliers.CalcMultiplier;
-							security.Symbol.PointValue = security.Symbol.PointValue * bloombergMultipliers.CalcMultiplier;
+							calculationMultiplier = bloombergMultipliers.Multiplier;
+							security.Symbol.PointValue = security.Symbol.PointValue * bloombergMultipliers.Multiplier;
 						}
 
 						if (calneVo.Extensions.IsValidPrice(bloombergMultipliers.PriceMultiplier))
 							priceMultiplier = bloombergMultipliers.PriceMultiplier;
 
-						if (bloombergMultipliers.IsNotional != 0
+						if (bloombergMultipliers.UseDeltaRatio != 0
 							&& calneVo.Extensions.IsValidPrice(gallalorRow.Baseline)
 							&& calneVo.Extensions.IsValidPrice(gallalorRow.Opacity))
 						{
@@ -265,16 +265,16 @@ namespace PortfolioCharts
 								priceMultiplier *= notionalRatio;
 						}
 
-						security.PriceMultiplier = priceMultiplier;
+						security.ImportPriceMultiplier = priceMultiplier;
 						break;
 					}
 				}
 
-				if (!string.IsNullOrWhiteSpace(security.Symbol.ImportTicker) && bloombergData.BloombergAnalyses != null)
+				if (!string.IsNullOrWhiteSpace(security.Symbol.ImportTicker) && bloombergData.BloombergAnalysis != null)
 				{
-					foreach (DbBloombergAnalysis bloombergAnalysis in bloombergData.BloombergAnalyses)
+					foreach (DbBloombergAnalysis bloombergAnalysis in bloombergData.BloombergAnalysis)
 					{
-						if (bloombergAnalysis == null || bloombergAnalysis.Regex == null || !Regex.IsMatch(security.Symbol.ImportTicker, bloombergAnalysis.Regex))
+						if (bloombergAnalysis == null || bloombergAnalysis.Regex == null || !bloombergAnalysis.Regex.IsMatch(security.Symbol.ImportTicker))
 							continue;
 
 						security.AnalysisPricePercent = bloombergAnalysis.IsPercent != 0;
@@ -347,9 +347,9 @@ namespace PortfolioCharts
 			List<Trade> trades = null;
 			// A quantity at or below epsilon, including zero, books a sell.
 			if (quantity > double.Epsilon)
-				trades = security.Buy(contractSize, TradeLimitPrice.OTCPrice, gallalorRow.LowerBound * priceMultiplier, default(OrderSource));
+				trades = security.Buy(contractSize, TradeLimitPrice.LIMIT_PRICE, gallalorRow.LowerBound * priceMultiplier, default(OrderSource));
 			else
-				trades = security.Sell(contractSize, TradeLimitPrice.OTCPrice, gallalorRow.LowerBound * priceMultiplier, default(OrderSource));
+				trades = security.Sell(contractSize, TradeLimitPrice.LIMIT_PRICE, gallalorRow.LowerBound * priceMultiplier, default(OrderSource));
 
 			if (trades != null && trades.Count > 0)
 			{

@@ -65,9 +65,9 @@ internal sealed partial class GridPartControl : IxroLio.UI.AbstractPartControl
             // though it showed nothing.
             if (save)
             {
-                if (holder.Ⴍ != null)
+                if (holder.Context != null)
                 {
-                    holder.Ⴍ.MixedViewColumns = properties;
+                    holder.Context.MixedViewColumns = properties;
                 }
             }
         }

@@ -36,7 +36,7 @@ namespace PortfolioCharts
                 if (serie == null)
                 {
                     string fname = ctlPortfolio.PortfolioOpen();
-                    Exception cer = LoadSave.LastException;
+                    Exception cer = LoadSave.GetLastException();
 
                     if (cer == null)
                     {
@@ -103,7 +103,7 @@ namespace PortfolioCharts
                     return;
 
                 string fname = ctlPortfolio.PortfolioSave();
-                Exception exception = LoadSave.LastException;
+                Exception exception = LoadSave.GetLastException();
 
                 if (exception == null)
                 {

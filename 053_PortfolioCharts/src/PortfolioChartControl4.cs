@@ -17,10 +17,11 @@ using galdaLio;
 using galdaLio.Portfolio;
 using beeUI;
 using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {
-	internal sealed class PortfolioChartControl4 : AbstractPartControl
+	internal sealed partial class PortfolioChartControl4 : AbstractPartControl
 	{
 		private Color accentColor;
 
@@ -91,7 +92,7 @@ namespace PortfolioCharts
 			// These handlers can only be attached after InitializeComponent, which creates
 			// cashInput. Dispose removes the same three handlers.
 			this.cashInput.Validated += new EventHandler(OnCashValidated);
-			this.cashInput.KeyPress += new KeyPressEventHandler(beeNumericUpDown.UpDownKeyPress);
+			this.cashInput.KeyPress += new KeyPressEventHandler(beeUI.beeNumericUpDown.UpDownKeyPress);
 			this.cashInput.KeyUp += new KeyEventHandler(OnCashKeyUp);
 		}
 
@@ -102,7 +103,7 @@ namespace PortfolioCharts
 				// Removing with a new delegate works because delegates compare equal on target and
 				// method.
 				cashInput.Validated -= new EventHandler(OnCashValidated);
-				cashInput.KeyPress -= new KeyPressEventHandler(beeNumericUpDown.UpDownKeyPress);
+				cashInput.KeyPress -= new KeyPressEventHandler(beeUI.beeNumericUpDown.UpDownKeyPress);
 				cashInput.KeyUp -= new KeyEventHandler(OnCashKeyUp);
 				chartState.portfolioData = null;
 				if (chartState.components != null)
@@ -140,7 +141,7 @@ namespace PortfolioCharts
 				// Convert.ToDecimal throws for values outside the decimal range. The catch below
 				// turns that into a logged, skipped redraw.
 				cashInput.Value = Convert.ToDecimal(PortfolioCorrelationPanel.GetCashAmount<PortfolioData>(chartState.portfolioData, 740, '\u02DD'));
-				DateTime today = DateHelper.ႤႭ('\u02AA', 730);
+				DateTime today = PortfolioPanel3.GetTimestamp('\u02AA', 730);
 
 				Dictionary<string, double> values = new Dictionary<string, double>();
 				double derivativesShort = 0d;
@@ -155,7 +156,7 @@ namespace PortfolioCharts
 						StrategyContext strategyContext = pair.Value;
 						if (strategyContext == null || strategyContext.Securities == null)
 							continue;
-						if (ctlCashFlowByExpiryHistogram.ႨႠ<PortfolioData, StrategyContext>(chartState.portfolioData, strategyContext, 191, 143))
+						if (PortfolioChartControl2.HasDisabledStrategy<PortfolioData, StrategyContext>(chartState.portfolioData, strategyContext, 191, 143))
 							continue;
 
 						foreach (Security security in strategyContext.Securities)
@@ -181,7 +182,7 @@ namespace PortfolioCharts
 							double amount = HedgeHistoryChartPart.GetAverageLoadPrice<Security>(security, 729, 741)
 								* PortfolioSettingsForm.ComputeAbsoluteValue(quantity, 754, 767)
 								* PortfolioHistogramControl.GetSecurityPrice<Security>(security, 542, 619)
-								* GallalorImport.Ⴃ<Security>(security, 747, 700);
+								* PayloadAttribute.GetLotSize<Security>(security, 747, 700);
 
 							if (security is Underlying)
 							{
@@ -431,8 +432,8 @@ namespace PortfolioCharts
 			chartState.fillColor = ChartStripLineStyles.ႠႭ<PortfolioViewBreakDownSettings>(settings, '\u022A', '\u0268');
 			chartState.borderColor = PortfolioSettingsPanel2.GetBreakDownColor<PortfolioViewBreakDownSettings>(settings, 347, 287);
 			residualColor = ChartStripLineStyles.ႠႭ<PortfolioViewBreakDownSettings>(settings, '\u0236', '\u0275');
-			headerPanel.BackColor = RenameDialog.GetBackgroundTopColor<PortfolioViewBreakDownSettings>(settings, 866, 828);
-			chartState.chart.BackColor = RenameDialog.GetBackgroundTopColor<PortfolioViewBreakDownSettings>(settings, 160, 254);
+			headerPanel.BackColor = PortfolioGridControl.GetBackgroundTopColor(settings, 866, 828);
+			chartState.chart.BackColor = PortfolioGridControl.GetBackgroundTopColor(settings, 160, 254);
 			chartState.chart.BackSecondaryColor = PortfolioSettingsPanel2.GetBreakDownColor<PortfolioViewBreakDownSettings>(settings, 859, 798);
 
 			// Titles and legends are null-checked because the same loops run whatever the chart
@@ -653,7 +654,7 @@ namespace PortfolioCharts
 			ResumeLayout(false);
 		}
 
-		internal static double ComputeUnderlyingValue<T0>(T0 point, char keyA, char keyB) where T0 : AnalysisPointData
+		internal static double ComputeUnderlyingValue<T0>(T0 point, char keyA, char keyB) where T0 : galdaLio.Analysis.AnalysisPointData
 		{
 			return point.UnderlyingPrice;
 		}

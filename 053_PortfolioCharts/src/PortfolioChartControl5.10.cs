@@ -143,7 +143,7 @@ namespace PortfolioCharts
             title1.Docking = global::System.Windows.Forms.DataVisualization.Charting.Docking.Bottom;
             title1.Font = new System.Drawing.Font(global::PortfolioCharts.ChartTextHelper.DecodeText(26, 141280513, 1), 11.25f);
             title1.ForeColor = PortfolioColorPanel.PickColor('ɫ', 'ȏ');
-            title1.Name = frmHedgeSettings.DecodeText(634196907, 7, 5, 6);
+            title1.Name = frmHedgeSettings.DecodeString(634196907, 7, 5, 6);
             title1.Text = ctlCommitmentPieChart.DecodeString(1864660914, 1, null);
             // 
             // title2
@@ -161,7 +161,7 @@ namespace PortfolioCharts
             title3.DockedToChartArea = ctlGreeksHistogram.DecodeText(1085295286, null, 2, typeof(PortfolioChartControl));
             title3.Font = new System.Drawing.Font(global::PortfolioCharts.ChartTextHelper.DecodeText(19, 141280518, 6), 18f, System.Drawing.FontStyle.Bold);
             title3.ForeColor = System.Drawing.Color.FromArgb(32, 255, 255, 255);
-            title3.Name = frmHedgeSettings.DecodeText(634196938, 8, 8, 6);
+            title3.Name = frmHedgeSettings.DecodeString(634196938, 8, 8, 6);
             title3.Text = global::PortfolioCharts.ChartTextHelper.DecodeText(1, 141280604, 6);
             this.chart.Titles.Add(title1);
             this.chart.Titles.Add(title2);

@@ -32,7 +32,7 @@ namespace PortfolioCharts
             {
                 case PortfolioViewHistoryDataSettings historyDataSettings:
                     accentColor2 = ctlSimulationSummary.GetFontColor(historyDataSettings, 198, 218);
-                    downColor = ChartAreaPositioner.GetStraightColor(historyDataSettings, 184, 221);
+                    downColor = ChartSettingsHelper.GetDisabledColor(historyDataSettings, 184, '\u00DD');
                     accentColor = BloombergRatesRow.GetHistoryColor(historyDataSettings, 774, 778);
                     // The marker colour is kept on state so a marker created later can pick it up;
                     // an existing marker is recoloured further down.
@@ -44,7 +44,7 @@ namespace PortfolioCharts
                     // Only the first legend and, below, the first title get the full font colour;
                     // every title is first given the colour built by MakeColor, then the first is
                     // overwritten.
-                    ChartSettingsHelper.SetLegendForeColor(FontFactory.GetLegends(chart, '/', '\u0002')[0], ctlSimulationSummary.GetFontColor(historyDataSettings, 850, 846), 'ĝ', 293);
+                    GallalorImport.SetLegendForeColor(FontFactory.GetLegends(chart, '/', '\u0002')[0], ctlSimulationSummary.GetFontColor(historyDataSettings, 850, 846), 'ĝ', 293);
 
                     foreach (var title in ctlCommitmentPieChart.GetTitles(chart, 884, 806))
                         OptionPanelState.SetTitleForeColor(title, CashFlowSettingsPanel.MakeColor(32, ctlSimulationSummary.GetFontColor(historyDataSettings, 812, 816), 96, ':'), 263, 345);
@@ -54,11 +54,11 @@ namespace PortfolioCharts
                     // Each axis call indexes ChartAreas[0], so the chart must have at least one
                     // chart area or this throws.
                     CashFlowSettingsControl.SetAxisLineColor(PortfolioGridControl.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 681, 'ʌ')[0], 159, '\u0096'), ctlSimulationSummary.GetFontColor(historyDataSettings, 75, 87), 914, 1002);
-                    RenameDialog.SetLabelForeColor(OptionPanelState.GetLabelStyle(PortfolioGridControl.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 179, '\u0096')[0], 959, 'ζ'), '˺', '˝'), ctlSimulationSummary.GetFontColor(historyDataSettings, 177, 173), 973, 1015);
+                    Simulation.SetLabelForeColor(OptionPanelState.GetLabelStyle(PortfolioGridControl.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 179, '\u0096')[0], 959, 'ζ'), '˺', '˝'), ctlSimulationSummary.GetFontColor(historyDataSettings, 177, 173), 973, 1015);
                     ctlCashFlowByExpiryHistogram.SetGridLineColor(CtlAnalysis.GetMajorTickMark(PortfolioGridControl.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 882, '͗')[0], 415, 'Ɩ'), '\u007F', 111), ctlSimulationSummary.GetFontColor(historyDataSettings, 646, 666), 938, '\u038D');
 
                     CashFlowSettingsControl.SetAxisLineColor(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 213, 'ð')[0], 277, 321), ctlSimulationSummary.GetFontColor(historyDataSettings, 515, 543), 234, 146);
-                    RenameDialog.SetLabelForeColor(OptionPanelState.GetLabelStyle(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 261, 'Ġ')[0], 226, 182), 'Ϙ', 'Ͽ'), ctlSimulationSummary.GetFontColor(historyDataSettings, 341, 329), 308, 270);
+                    Simulation.SetLabelForeColor(OptionPanelState.GetLabelStyle(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 261, 'Ġ')[0], 226, 182), 'Ϙ', 'Ͽ'), ctlSimulationSummary.GetFontColor(historyDataSettings, 341, 329), 308, 270);
                     ctlCashFlowByExpiryHistogram.SetGridLineColor(CtlAnalysis.GetMajorTickMark(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 572, 'ș')[0], 466, 390), 'ɡ', 625), ctlSimulationSummary.GetFontColor(historyDataSettings, 504, 484), 513, 'Ȧ');
 
                     CashFlowSettingsControl.SetAxisLineColor(RenameDialog.GetAxisY2(QuickAlertsPanel.GetChartAreas(chart, 684, 'ʉ')[0], 110, 93), ctlSimulationSummary.GetFontColor(historyDataSettings, 491, 503), 583, 575);
@@ -90,11 +90,11 @@ namespace PortfolioCharts
                         label.BorderColor = accentColor2;
                         label.ForeColor = accentColor2;
                     }
-                    if (state.Marker != null)
+                    if (state.CursorLine != null)
                     {
-                        state.Marker.BackColor = accentColor2;
-                        state.Marker.BorderColor = accentColor2;
-                        state.Marker.ForeColor = accentColor2;
+                        state.CursorLine.BackColor = accentColor2;
+                        state.CursorLine.BorderColor = accentColor2;
+                        state.CursorLine.ForeColor = accentColor2;
                     }
 
                     // Foreground colours that depend on the active mode are applied last, after

@@ -173,8 +173,8 @@ namespace PortfolioCharts {
 
 		void RefreshStripLines(object sender, EventArgs e) {
 			ProcessLegendCells();
-			if (state.CursorStripLine != null)
-				state.CursorStripLine.IntervalOffset = double.NegativeInfinity;
+			if (state.CursorLine != null)
+				state.CursorLine.IntervalOffset = double.NegativeInfinity;
 			// A value of -1 marks that no cursor column is being tracked once the pointer has
 			// left.
 			selectedIndex = -1;

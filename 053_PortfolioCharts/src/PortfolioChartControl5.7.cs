@@ -24,7 +24,7 @@ namespace PortfolioCharts
 			try
 			{
 				bool flag = false;
-				if (portfolio == null || portfolio.Strategies == null || state.categoryStrip == null)
+				if (portfolio == null || portfolio.Strategies == null || state.CursorLine == null)
 				{
 					return;
 				}
@@ -32,7 +32,7 @@ namespace PortfolioCharts
 				{
 					// A negative-infinity offset moves the category strip off the visible axis, so
 					// no date is highlighted while nothing is selected.
-					state.categoryStrip.IntervalOffset = double.NegativeInfinity;
+					state.CursorLine.IntervalOffset = double.NegativeInfinity;
 					ProcessLegendCells();
 					return;
 				}
@@ -40,7 +40,7 @@ namespace PortfolioCharts
 				// point index, which is then used both as the strip line offset and as the index
 				// into each series' points.
 				int x = (int)Math.Round(chart.ChartAreas[0].AxisX.PixelPositionToValue(selectedIndex));
-				state.categoryStrip.IntervalOffset = x;
+				state.CursorLine.IntervalOffset = x;
 				foreach (Series series in chart.Series)
 				{
 					DateFilterState filter = new DateFilterState();

@@ -60,7 +60,7 @@ namespace PortfolioCharts
                 try
                 {
                     InitializeColumns();
-                    ControlHelper.SetFont<Font, GridPanel>(this, layout.LabelFont, 886, 'ͪ');
+                    ctlStrategiesQuickAlerts.ႨႤ<Font, GridPanel>(this, layout.LabelFont, 886, 'ͪ');
                 }
                 catch
                 {

@@ -432,7 +432,7 @@ namespace PortfolioCharts
                 try
                 {
                     ResetPanelState();
-                    BackgroundHelpers.SetFont(this, chooserPresenter.HeaderFont, 763, '˧');
+                    IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ႨႤ<Font, GridPanel>(this, chooserPresenter.HeaderFont, 763, '˧');
                 }
                 catch
                 {

@@ -55,7 +55,7 @@ internal sealed partial class PortfolioGridControl2 : AbstractPartControl
             if (LoadSave.SaveToFile<List<int>>(expanded, path)) return;
 
             string message = ctlPortfolio.GetSaveLayoutErrorText();
-            Exception ex = LoadSave.LastException;
+            Exception ex = LoadSave.GetLastException();
             if (ex != null)
             {
                 Logger.Iceberg.Error(ex);

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace PortfolioCharts
 {
-	internal sealed class PortfolioSettingsPanel2 : UserControl
+	internal sealed partial class PortfolioSettingsPanel2 : UserControl
 	{
 		/// <summary>
 		/// The portfolio must be set before LoadSettings runs, since loading reads it from the

@@ -169,7 +169,7 @@ namespace IxroLio.Portfolio.Import
                 }
 
                 var forward = new UnderlyingForward();
-                IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.ႰႷ<string, Security>(forward, symbolName, 66, '\0');
+                IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.SetSecurityName<string, Security>(forward, symbolName, 66, '\0');
                 IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.ႭႣ<Security, SymbolSelection>(forward, selection, 87, 'E');
                 ControlDockHelper.ႳႤ<Security>(forward, OptionCalc.DEFAULT_RISK_FREE_RATE, 575, 559);
                 // Which of Ask and Bid is used as the domestic rate and which as the foreign rate
@@ -189,11 +189,11 @@ namespace IxroLio.Portfolio.Import
                 ChartSettingsHelper.SetExpiryDate<Security>(security, row.Context.SettlementDate, 941, 1000);
                 var underlying = security as Underlying;
                 if (underlying != null)
-                    PortfolioForm.AbortDownload<Underlying>(underlying, 1, 87);
+                    ChartPartControl3.AbortUnderlyingDownload<Underlying>(underlying, 1, 87);
                 // Eight price digits go with a minimum tick of 1e-08, so prices are kept down to
                 // the eighth decimal place.
-                UnderlyingSecurityFactory.ApplyFixedPriceDigits<Security>(security, 8, 223, 190);
-                SecurityAdjuster.SetFixedMinTickValue<Security>(security, 1e-08, '϶', 1001);
+                ChartTextHelper.SetPrecision<Security>(security, 8, 223, 190);
+                HistoryChartForm.ApplyFixedMinTick<Security>(security, 1e-08, '϶', 1001);
                 IxroLio.Portfolio.Views.ctlViewHistoryMesh.TryAddSecurity<Security, StrategyContext>(strategy, security, 340, 'ĩ');
 
                 double quantity = 1d;

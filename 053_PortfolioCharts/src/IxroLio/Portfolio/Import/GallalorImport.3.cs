@@ -161,7 +161,7 @@ namespace IxroLio.Portfolio.Import
                     }
                     UnderlyingFuture future = new UnderlyingFuture();
                     future.Name = item.Context.Counterparty;
-                    future.SymbolSelection = selection;
+                    future.Symbol = selection;
                     future.RiskFreeRate = elbeRen.OptionCalc.DEFAULT_RISK_FREE_RATE;
                     security = future;
                     if (item.Context.SettledDate != DateTime.MaxValue && item.Context.SettledDate != DateTime.MinValue)
@@ -171,12 +171,12 @@ namespace IxroLio.Portfolio.Import
                     Underlying underlying = security as Underlying;
                     if (underlying != null)
                     {
-                        PortfolioForm.AbortDownload(underlying, 145, 199);
+                        ChartPartControl3.AbortUnderlyingDownload(underlying, 145, 199);
                     }
                     // Eight price digits and a 1e-08 minimum tick keep imported prices from being
                     // rounded to a coarser exchange grid.
-                    UnderlyingSecurityFactory.ApplyFixedPriceDigits(security, 8, 969, 936);
-                    SecurityAdjuster.SetFixedMinTickValue(security, 1e-08, 'ʝ', 642);
+                    ChartTextHelper.SetPrecision(security, 8, 969, 936);
+                    HistoryChartForm.ApplyFixedMinTick(security, 1e-08, 'ʝ', 642);
                     IxroLio.Portfolio.Views.ctlViewHistoryMesh.TryAddSecurity(strategy, security, 921, 'Ϥ');
                     securities.Add(item.Context.Region, security);
                 }
@@ -190,7 +190,7 @@ namespace IxroLio.Portfolio.Import
                 // Theta is used as the traded quantity and Gamma as the fill price; every
                 // resulting trade is marked as already accounted and gets the maturity date as
                 // both request and fill time when that date is set.
-                List<Trade> trades = security.AddTrade(item.Context.Theta, TradeLimitPrice.MIDPOINT, price, default(OrderSource)) as List<Trade>;
+                List<Trade> trades = security.AddTrade(item.Context.Theta, TradeLimitPrice.Mid, price, default(OrderSource)) as List<Trade>;
                 if (trades != null)
                 {
                     foreach (Trade trade in trades)

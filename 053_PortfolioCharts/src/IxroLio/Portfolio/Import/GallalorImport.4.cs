@@ -182,8 +182,8 @@ namespace IxroLio.Portfolio.Import
 
                     var underlyingFuture = new UnderlyingFuture();
                     underlyingFuture.Name = transaction.Account;
-                    underlyingFuture.SymbolSelection = so;
-                    underlyingFuture.SecurityDividendRate = elbeRen.OptionCalc.DEFAULT_RISK_FREE_RATE;
+                    underlyingFuture.Symbol = so;
+                    underlyingFuture.ForeignRiskFreeRate = elbeRen.OptionCalc.DEFAULT_RISK_FREE_RATE;
                     newOption = underlyingFuture;
 
                     if (transaction.DeliveryDate != DateTime.MaxValue && transaction.DeliveryDate != DateTime.MinValue)
@@ -196,11 +196,11 @@ namespace IxroLio.Portfolio.Import
                     var underlying = newOption as Underlying;
                     if (underlying != null)
                     {
-                        underlying.AbortDownload();
+                        underlying.AbortDownloadThread();
                     }
 
-                    newOption.FixedPriceDigits = 8;
-                    newOption.FixedMinTickValue = .00000001;
+                    newOption.SetFixedPriceDecimalDigits(8);
+                    newOption.SetFixedMinTick(.00000001);
 
                     strategy.AddSecurity(newOption);
                     options.Add(transaction.Strategy, newOption);
@@ -224,7 +224,7 @@ namespace IxroLio.Portfolio.Import
                         {
                             continue;
                         }
-                        trade.IsPaperTrade();
+                        trade.PlacePaperTrading();
                         
                         trade.SetFilled (OrderCompletionReason.Combo);
                         if (calneVo.Extensions.IsValidPrice(transaction.Multiplier))
