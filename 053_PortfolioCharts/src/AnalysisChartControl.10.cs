@@ -56,7 +56,7 @@ namespace PortfolioCharts
                         strategyContext2 = this.Contexts.Select(i => i.Value).FirstOrDefault<StrategyContext>();
                         // If Contexts is empty or the first entry yields no Underlying, the base
                         // context keeps its own default BaseSecurity.
-                        Underlying underlying2 = ((strategyContext2 != null) ? ValuePickerForm.ResolveUnderlying(strategyContext2, 'n', 76) : null) as Underlying;
+                        Underlying underlying2 = ((strategyContext2 != null) ? PortfolioChartControl2.ResolveUserUnderlying(strategyContext2, 'n', 76) : null) as Underlying;
                         if (underlying2 != null)
                         {
                             underlying = IxroLio.Portfolio.Import.GallalorImportPhysical.CloneUnderlying(underlying2, true, true, true, 'r', '\u0002') as Underlying;
@@ -114,7 +114,7 @@ namespace PortfolioCharts
                         }
                         PayoffRange range = this.Owner.primaryPayoffRange;
                         bool scaled = false;
-                        if (HistoryMeshDialog.ShouldUseBondsDelta(this.Owner.gridContext.Data, 'ǅ', 416))
+                        if (HistoryMeshDialog.ShouldUseBondsDelta(this.Owner.gridContext.Portfolio, 'ǅ', 416))
                         {
                             double bondsRatio = PortfolioChartControl2.BondsDeltaRatio(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'â', 'Î'), 254, 255);
                             if (ctlGreeksHistogram.IsValidNumber(bondsRatio, 328, 282))
@@ -126,9 +126,9 @@ namespace PortfolioCharts
                         // Correlation is used only when bond-ratio scaling did not apply. Validity
                         // is checked on the absolute value, but the signed correlation is passed
                         // on, so a negative correlation scales the range with its sign.
-                        if (!scaled && PortfolioSettingsPanel4.ShouldUseCorrelation(this.Owner.gridContext.Data, '\u0351', 797))
+                        if (!scaled && PortfolioSettingsPanel4.ShouldUseCorrelation(this.Owner.gridContext.Portfolio, '\u0351', 797))
                         {
-                            double correlation = BloombergCurrencyForm2.GetUnderlyingCorrelation(this.Owner.gridContext.Data, PortfolioHistoryForm.GetSecurityName(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'Á', 'í'), 313, 303), 239, 160);
+                            double correlation = BloombergCurrencyForm2.GetUnderlyingCorrelation(this.Owner.gridContext.Portfolio, PortfolioHistoryForm.GetSecurityName(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'Á', 'í'), 313, 303), 239, 160);
                             if (ctlGreeksHistogram.IsValidNumber(PortfolioSettingsForm.ComputeAbsoluteValue(correlation, 204, 193), 181, 231))
                             {
                                 range = AnalysisChartControl.ScalePayoffRange(correlation, this.Owner.primaryPayoffRange);
@@ -179,7 +179,7 @@ namespace PortfolioCharts
                         }
                         // This is the same test as the range scaling above. When the range was
                         // scaled by the bond ratio, the resulting points are also scaled by it.
-                        if (HistoryMeshDialog.ShouldUseBondsDelta(this.Owner.gridContext.Data, 'ε', 976))
+                        if (HistoryMeshDialog.ShouldUseBondsDelta(this.Owner.gridContext.Portfolio, 'ε', 976))
                         {
                             double bondsRatio2 = PortfolioChartControl2.BondsDeltaRatio(SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'ȟ', 'ȳ'), 556, 557);
                             if (ctlGreeksHistogram.IsValidNumber(bondsRatio2, 847, 797))

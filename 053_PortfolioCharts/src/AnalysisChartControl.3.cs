@@ -27,13 +27,13 @@ namespace PortfolioCharts
             // All four ranges are needed to fill the dimensions that neither axis overrides; if
             // any is missing, no point is returned.
             if (primaryPayoffRange == null || secondaryPayoffRange == null || tertiaryPayoffRange == null ||
-                gridContext.RateRange == null)
+                gridContext.RiskFreeRange == null)
                 return null;
 
             double spot = PortfolioPartControl.ResolveRangeValue(primaryPayoffRange, 'ś', 282);
             double time = PortfolioPartControl.ResolveRangeValue(secondaryPayoffRange, 'ƈ', 457);
             double volatility = PortfolioPartControl.ResolveRangeValue(tertiaryPayoffRange, 'ȷ', 630);
-            double rate = PortfolioPartControl.ResolveRangeValue(gridContext.RateRange, '˹', 696);
+            double rate = PortfolioPartControl.ResolveRangeValue(gridContext.RiskFreeRange, '˹', 696);
 
             switch (xParameter)
             {

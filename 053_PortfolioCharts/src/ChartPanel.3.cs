@@ -109,7 +109,7 @@ namespace PortfolioCharts
 			}
 			catch (Exception ex)
 			{
-				OptionPanelState.LogError(GallalorImportPhysical.DecodeString(764, 753), ex, 32, 'W');
+				zalneBex.Logger.HandleException(frmHedgeSettings.DecodeString(764, 753), ex);
 			}
 			finally
 			{

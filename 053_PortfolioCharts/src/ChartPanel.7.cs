@@ -59,7 +59,7 @@ namespace PortfolioCharts
 			// throws.
 			ChartSettingsHelper.SetLegendForeColor<Legend>(((Collection<Legend>)frmHedgeSettings.GetLegends<Chart>(chart, 'ȫ', 552))[0], IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 752, 679), 72, 22);
 
-			foreach (Title title in (Collection<Title>)PortfolioSettingsPanel3.GetChartTitles<Chart>(chart, 403, 447))
+			foreach (Title title in (Collection<Title>)IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetTitles<Chart>(chart, 403, 447))
 			{
 				ColorSettingsControl.SetForeColor<Title>(title, IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 105, 62), 118, 101);
 			}
@@ -74,9 +74,9 @@ namespace PortfolioCharts
 			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, '.', 4))[1], '¬', 130), '\u0334', 864), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 886, 801), 778, 803);
 			GallalorImportPhysical.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'Ə', 421))[1], '\u032F', 769), 124, 92), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 957, 1002), 'ρ', 1007);
 
-			SuspendedStrategy.ApplyAxisLineColor<Axis>(JsonSerializerAdapter.GetYAxis<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'ƿ', 405))[0], 1019, 999), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 404, 451), 'Ϝ', 938);
-			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(JsonSerializerAdapter.GetYAxis<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'Ŋ', 352))[0], 123, 103), 'Ɲ', 457), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 1010, 933), 347, 370);
-			GallalorImportPhysical.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(JsonSerializerAdapter.GetYAxis<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, '϶', 988))[0], 500, 488), 977, 1009), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 707, 660), 'Ɍ', 610);
+			SuspendedStrategy.ApplyAxisLineColor<Axis>(PortfolioLine.GetAxisY<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'ƿ', 405))[0], 1019, 999), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 404, 451), 'Ϝ', 938);
+			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'Ŋ', 352))[0], 123, 103), 'Ɲ', 457), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 1010, 933), 347, 370);
+			GallalorImportPhysical.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioLine.GetAxisY<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, '϶', 988))[0], 500, 488), 977, 1009), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 707, 660), 'Ɍ', 610);
 
 			SuspendedStrategy.ApplyAxisLineColor<Axis>(RenameDialog.GetAxisY2<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, '\u033A', 784))[1], 688, 645), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 1022, 937), '˅', 691);
 			IxroLio.Portfolio.Properties.Resources.SetLabelForeColor<LabelStyle>(HedgeHistoryChartPart.GetLabelStyle<Axis>(RenameDialog.GetAxisY2<ChartArea>(((Collection<ChartArea>)QuickAlertsPanel.GetChartAreas<Chart>(chart, 'Ŀ', 277))[1], 873, 860), 'K', 31), IxroLio.Portfolio.Properties.Resources.GetForeColor<PortfolioViewGreeksSettings>(greeks, 672, 759), 652, 677);

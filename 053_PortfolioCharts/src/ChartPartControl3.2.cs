@@ -26,7 +26,7 @@ namespace PortfolioCharts
             // no point is added and NaN is returned.
             switch (chartMode)
             {
-                case ChartMode.ExpiryPayoff:
+                case ChartMode.Today:
                     {
                         double spot = ctlCashFlowByExpiryHistogram.GetProjectedPrice<Underlying>(underlying, date, DateTime.MaxValue, CurrencyRateControl.GetLastPrice<Security>(underlying, 'ɱ', 531), 699, 'ʓ');
                         // The projected spot is passed both as the spot and as the reference
@@ -36,12 +36,12 @@ namespace PortfolioCharts
                         risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(underlying, 'ɭ', 637), 161, 236);
                         break;
                     }
-                case ChartMode.ProfitLoss:
+                case ChartMode.Expiry1:
                     price = GetSecurityValue<Security>(underlying, 474, 'ǋ');
                     risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(underlying, '§', 183), 556, 609);
                     break;
-                case ChartMode.ProfitLossPercent:
-                    price = StyleHelper.GetPercentValue<Security>(underlying, '\u008D', 'ä');
+                case ChartMode.Expiry2:
+                    price = CtlAnalysis.GetUnrealizedPercent<Security>(underlying, '\u008D', 'ä');
                     risk = price.ToString(ctlGreeksHistogram.DecodeString(19, 6, 456479964), PortfolioChartControl2.GetInvariantCulture('g', 87)) + ChartPartControl4.DecodeString(3, label, 1202621366, null);
                     break;
             }
@@ -75,7 +75,7 @@ namespace PortfolioCharts
             string risk = string.Empty;
             switch (chartMode)
             {
-                case ChartMode.ExpiryPayoff:
+                case ChartMode.Today:
                     {
                         double spot;
                         // When the future has an underlying, the spot is projected from that
@@ -94,11 +94,11 @@ namespace PortfolioCharts
                         risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(future, '&', 54), 304, 381);
                         break;
                     }
-                case ChartMode.ProfitLoss:
+                case ChartMode.Expiry1:
                     price = GetSecurityValue<Security>(future, 12, '\u001D');
                     risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(future, 'ì', 252), 929, 1004);
                     break;
-                case ChartMode.ProfitLossPercent:
+                case ChartMode.Expiry2:
                     // For futures the percent comes straight from the unrealized percent, rather
                     // than from the percent helper used for underlyings and ETFs.
                     price = ((Security)future).UnRealizedPercent;
@@ -129,7 +129,7 @@ namespace PortfolioCharts
             string risk = string.Empty;
             switch (chartMode)
             {
-                case ChartMode.ExpiryPayoff:
+                case ChartMode.Today:
                     {
                         double spot;
                         // When the ETF has an underlying, the spot is projected to the ETF's
@@ -148,12 +148,12 @@ namespace PortfolioCharts
                         risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(etf, 'Ζ', 902), 938, 999);
                         break;
                     }
-                case ChartMode.ProfitLoss:
+                case ChartMode.Expiry1:
                     price = GetSecurityValue<Security>(etf, 955, 'Ϊ');
                     risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(etf, 'à', 240), 70, 11);
                     break;
-                case ChartMode.ProfitLossPercent:
-                    price = StyleHelper.GetPercentValue<Security>(etf, 'a', '\u0008');
+                case ChartMode.Expiry2:
+                    price = CtlAnalysis.GetUnrealizedPercent<Security>(etf, 'a', '\u0008');
                     risk = price.ToString(ctlGreeksHistogram.DecodeString(11, 5, 456479967), CultureInfo.InvariantCulture) + ChartPartControl4.DecodeString(1, null, 1202621364, null);
                     break;
             }
@@ -187,42 +187,42 @@ namespace PortfolioCharts
             string risk = string.Empty;
             switch (chartMode)
             {
-                case ChartMode.ExpiryPayoff:
+                case ChartMode.Today:
                     {
                         // Unlike the other security types, the option spot also takes the trading
                         // class into account. It is projected to the option's own expiry from the
                         // underlying's last price.
-                        double spot = ctlPortfolio.GetUnderlyingPrice<Underlying, string>(ColorSettingsControl.GetOptionUnderlying<Option>(option, 515, 614), date, ChartPartControl2.GetTradingClass<Option>(option, 664, 'ʑ'), PayoffColorPanel.GetExpiryDate<Security>(option, 'ϣ', 'ϗ'), CurrencyRateControl.GetLastPrice<Security>(ColorSettingsControl.GetOptionUnderlying<Option>(option, 399, 490), 'Ƹ', 474), 380, 263);
+                        double spot = CashFlowValueResolver.GetSimulatedPrice<string, Underlying>(ColorSettingsControl.GetOptionUnderlying<Option>(option, 515, 614), date, ChartPartControl2.GetTradingClass<Option>(option, 664, 'ʑ'), PayoffColorPanel.GetExpiryDate<Security>(option, 'ϣ', 'ϗ'), CurrencyRateControl.GetLastPrice<Security>(ColorSettingsControl.GetOptionUnderlying<Option>(option, 399, 490), 'Ƹ', 474), 380, 263);
                         price = SecurityPricer.GetPayoff<Security>(option, spot, PayoffColorPanel.GetExpiryDate<Security>(option, 'á', 'Õ'), spot, true, galdaLio.Trades.TradeSelection.ALL, 78, 11);
                         risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(option, 'Ć', 278), 673, 748);
                         break;
                     }
-                case ChartMode.ProfitLoss:
+                case ChartMode.Expiry1:
                     // Profit or loss for options is read in the asset currency and formatted with
                     // the option's own currency symbol. It does not go through the shared value
                     // and formatting helpers used in the other methods.
                     price = ((Security)option).UnRealized_AssetCurrency;
                     risk = calneVo.Extensions.ToCurrencyString(price, ((Security)option).CurrencySymbol);
                     break;
-                case ChartMode.ProfitLossPercent:
+                case ChartMode.Expiry2:
                     price = ((Security)option).UnRealizedPercent;
                     risk = price.ToString(ctlGreeksHistogram.DecodeString(18, 4, 456479966), CultureInfo.InvariantCulture) + ChartPartControl4.DecodeString(6, null, 1202621363, null);
                     break;
-                case ChartMode.Moneyness:
+                case ChartMode.Commitments:
                     // Moneyness is the strike-to-underlying figure minus one, scaled by the
                     // position multiplier. For example, a figure of 1.05 with a multiplier of 100
                     // gives (1.05 - 1.0) * 100 = 5, which is then shown as a currency amount.
-                    price = (PayoffSettingsPanel.GetStrikeUnderlying<Option>(option, 'Ū', 361) - 1.0) * BloombergImportForm.GetPositionMultiplier<Security>(option, 56, 16);
+                    price = (HedgeColorSettingsControl.ReadStrikeUnderlying<Option>(option, 'Ū', 361) - 1.0) * BloombergImportForm.GetPositionMultiplier<Security>(option, 56, 16);
                     risk = GallalorImport.FormatCurrency<string>(price, PortfolioAnalysisControl.GetCurrencySymbol<Security>(option, '̂', 786), 174, 227);
                     break;
-                case ChartMode.MoneynessPercent:
+                case ChartMode.Deltas:
                     // This uses the same figure as Moneyness but scales it by 100 instead of by
                     // the multiplier, so 1.05 becomes 5.0. Unlike the other percent modes, no
                     // suffix is appended to this tooltip text.
-                    price = (PayoffSettingsPanel.GetStrikeUnderlying<Option>(option, 'Ω', 938) - 1.0) * 100.0;
+                    price = (HedgeColorSettingsControl.ReadStrikeUnderlying<Option>(option, 'Ω', 938) - 1.0) * 100.0;
                     risk = price.ToString(ctlGreeksHistogram.DecodeString(0, 6, 456479964), PortfolioChartControl2.GetInvariantCulture('ϔ', 996));
                     break;
-                case ChartMode.BreakEven:
+                case ChartMode.Shocks:
                     // Break-even is shown as a plain number without a currency symbol or percent
                     // suffix.
                     price = SecurityFactory.GetBreakEvenPercent<Option>(option, 972, 'Ψ');

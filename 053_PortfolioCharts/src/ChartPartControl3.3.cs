@@ -34,7 +34,7 @@ namespace PortfolioCharts
             if (this.portfolio == null || IxroLio.Portfolio.Resources.Controls.Simulation.GetViewSettings<PortfolioData>(this.portfolio, '˨', 'ʷ') == null)
                 return;
 
-            object _currentPortfolioSettings = SeriesAccessor.GetCurrentView<PortfolioViewSettings>(IxroLio.Portfolio.Resources.Controls.Simulation.GetViewSettings<PortfolioData>(this.portfolio, 'û', '¤'), 208, 164);
+            object _currentPortfolioSettings = SeriesAccessor.GetLegs<PortfolioViewSettings>(IxroLio.Portfolio.Resources.Controls.Simulation.GetViewSettings<PortfolioData>(this.portfolio, 'û', '¤'), 208, 164);
 
             // Only a PortfolioViewLegs view is applied. Any other view type leaves every colour
             // and title unchanged, including the mode highlighting.
@@ -48,7 +48,7 @@ namespace PortfolioCharts
                 barColor = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>((PortfolioViewLegs)_currentPortfolioSettings, 'Ϊ', 'ϡ');
                 layout.ForeColor = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>((PortfolioViewLegs)_currentPortfolioSettings, '˜', 'ʐ');
 
-                IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.SetBackColor<Control>(chart, IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetBackgroundColor<PortfolioViewLegs>((PortfolioViewLegs)_currentPortfolioSettings, 1, '_'), 'ˮ', 731);
+                IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.SetBackColor<Control>(chart, BloombergRateEntry.GetBackColor((PortfolioViewLegs)_currentPortfolioSettings, 1, '_'), 'ˮ', 731);
                 HedgeChartControl.SetChartBackColor<Chart>(chart, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>(_currentPortfolioSettings as PortfolioViewLegs, 'Ϟ', 'Γ'), 739, 'ʻ');
                 PortfolioColorSettingsControl.SetLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 62, 93)[0], '̀', '̶'), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>(_currentPortfolioSettings as PortfolioViewLegs, 'Ł', 'ċ'), 483, 425);
                 PortfolioTabsControl.SetGridLineColor<Grid>(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 999, 900)[0], 'Æ', '°'), '\u038D', 926), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>(_currentPortfolioSettings as PortfolioViewLegs, 'Ě', 'Ő'), 979, 'ϴ');

@@ -80,7 +80,7 @@ namespace PortfolioCharts
             panelControls.OkButton.Name = PortfolioView2.DecodeString( 8, 7, 3, 499292580 );
             panelControls.OkButton.Style = eDotNetBarStyle.StyleManagerControlled;
 
-            resources.ApplyResources( this, ImportHelper.DecodeText( typeof( AnalysisChartControl.DelegateCache ), 11, 6, 1164518495 ) );
+            resources.ApplyResources( this, ColorReader.DecodeText( typeof( AnalysisChartControl.DelegateCache ), 11, 6, 1164518495 ) );
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add( panelControls.ButtonPanel );
             this.DoubleBuffered = true;

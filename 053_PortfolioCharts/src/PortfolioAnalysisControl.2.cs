@@ -51,36 +51,36 @@ namespace PortfolioCharts
                     switch (state.XInputType)
                     {
                         case InputParameterType.UnderlyingPrice:
-                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 797, '͒'), PortfolioChartControl3.GetUnderlyingPrice<AnalysisPointData>(point, '̓', 811), 565, 'ɑ');
+                            RenameOptions.AppendValue<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 797, '͒'), PortfolioChartControl3.GetUnderlyingPrice<AnalysisPointData>(point, '̓', 811), 565, 'ɑ');
                             break;
                         case InputParameterType.AnalisysDate:
-                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 715, 'ʄ'), RenameDialog2.ReadAnalysisDate<AnalysisPointData>(point, 596, 638), 385, 'ǥ');
+                            RenameOptions.AppendValue<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 715, 'ʄ'), RenameDialog2.ReadAnalysisDate<AnalysisPointData>(point, 596, 638), 385, 'ǥ');
                             break;
                         case InputParameterType.Volatility:
-                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 461, 'Ƃ'), GetVolatility<AnalysisPointData>(point, 757, 742), 143, 'ë');
+                            RenameOptions.AppendValue<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 461, 'Ƃ'), GetVolatility<AnalysisPointData>(point, 757, 742), 143, 'ë');
                             break;
                         case InputParameterType.RiskFreeRate:
-                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 788, '͛'), GetRiskFreeRate<AnalysisPointData>(point, 581, 'Ȥ'), 411, 'ǿ');
+                            RenameOptions.AppendValue<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 788, '͛'), GetRiskFreeRate<AnalysisPointData>(point, 581, 'Ȥ'), 411, 'ǿ');
                             break;
                     }
 
                     switch (state.YInputType)
                     {
                         case InputParameterType.UnderlyingPrice:
-                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 1021, 'έ'), PortfolioChartControl3.GetUnderlyingPrice<AnalysisPointData>(point, 'X', 48), 73, '-');
+                            RenameOptions.AppendValue<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 1021, 'έ'), PortfolioChartControl3.GetUnderlyingPrice<AnalysisPointData>(point, 'X', 48), 73, '-');
                             break;
                         case InputParameterType.AnalisysDate:
-                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 877, '̽'), RenameDialog2.ReadAnalysisDate<AnalysisPointData>(point, 212, 254), 103, '\u0003');
+                            RenameOptions.AppendValue<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 877, '̽'), RenameDialog2.ReadAnalysisDate<AnalysisPointData>(point, 212, 254), 103, '\u0003');
                             break;
                         case InputParameterType.Volatility:
-                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 774, '͖'), GetVolatility<AnalysisPointData>(point, 481, 498), 823, '͓');
+                            RenameOptions.AppendValue<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 774, '͖'), GetVolatility<AnalysisPointData>(point, 481, 498), 823, '͓');
                             break;
                         case InputParameterType.RiskFreeRate:
-                            PayoffChartControl.AddDataPoint<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 773, '͕'), GetRiskFreeRate<AnalysisPointData>(point, 1009, 'ΐ'), 276, 'Ű');
+                            RenameOptions.AppendValue<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 773, '͕'), GetRiskFreeRate<AnalysisPointData>(point, 1009, 'ΐ'), 276, 'Ű');
                             break;
                     }
 
-                    PayoffChartControl.AddDataPoint<NDataSeriesDouble>(PortfolioExposureSettingsControl.GetSurfaceValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 'Ó', 212), value, 605, 'ȹ');
+                    RenameOptions.AppendValue<NDataSeriesDouble>(PortfolioExposureSettingsControl.GetSurfaceValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 'Ó', 212), value, 605, 'ȹ');
                     maximum = PortfolioChartControl2.MaxOfValues(value, maximum, 823, 'ͱ');
                     minimum = TextBuilder.MinOfValues(value, minimum, 320, 378);
 

@@ -73,7 +73,7 @@ internal sealed partial class PortfolioAnalysisControl : UserControl
 		{
 			axis.ScaleConfigurator = new NLinearScaleConfigurator();
 			ApplyScaleStyle(axis.ScaleConfigurator, textColor, gridColor, axisFont);
-			axis.ScaleConfigurator.Title.Text = TextBuilder.BuildText(8, 15L, 13, 1133357787);
+			axis.ScaleConfigurator.Title.Text = TextBuilder.GetText(8, 15L, 13, 1133357787);
 			axis.ScaleConfigurator.Invert = false;
 			break;
 		}

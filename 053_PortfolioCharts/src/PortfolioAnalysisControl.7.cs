@@ -101,7 +101,7 @@ namespace PortfolioCharts
             /// </summary>
             internal void ApplyPoint(AnalysisPointData data)
             {
-                HedgeSettingsControl.ClearAnalysisPoints(data, 75, 'u');
+                PortfolioSettingsControl2.ClearAnalysisPoints(data, 75, 'u');
             }
 
             internal double GetPointValueA(AnalysisPointData data)

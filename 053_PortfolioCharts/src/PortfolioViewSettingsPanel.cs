@@ -9,7 +9,7 @@ using DevComponents.DotNetBar;
 
 namespace PortfolioCharts
 {
-    internal sealed class PortfolioViewSettingsPanel : UserControl
+    internal sealed partial class PortfolioViewSettingsPanel : UserControl
     {
         protected PortfolioData CurrentPortfolio;
 
