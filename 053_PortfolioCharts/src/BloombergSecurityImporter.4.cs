@@ -53,7 +53,7 @@ namespace PortfolioCharts
 
             // Datafeed settings
             DataFeed.SymbolSelection sym = new SymbolSelection();
-            sym.SetSymbol(symbol);
+            sym.Symbol = symbol;
             sym.LotSize = 1;
             // The sign of LowerBound is dropped; a negative LowerBound gives a positive point
             // value.
@@ -162,7 +162,7 @@ namespace PortfolioCharts
 
             // Datafeed settings
             DataFeed.SymbolSelection sym = new SymbolSelection();
-            sym.SetSymbol(optionSymbol);
+            sym.Symbol = optionSymbol;
             sym.LotSize = 1;
             sym.PointValue = Math.Abs(pointValue);
             sym.ImportTicker = info.Label;
@@ -267,7 +267,7 @@ namespace PortfolioCharts
 
             // Datafeed settings
             DataFeed.SymbolSelection sym = new SymbolSelection();
-            sym.SetSymbol(symbol);
+            sym.Symbol = symbol;
             sym.LotSize = 1;
             sym.PointValue = Math.Abs(pointValue);
             sym.ImportTicker = info.Label;
@@ -326,7 +326,7 @@ namespace PortfolioCharts
 
             // Datafeed settings
             DataFeed.SymbolSelection symbols = new SymbolSelection();
-            symbols.SetSymbol(symbol);
+            symbols.Symbol = symbol;
             symbols.LotSize = 1;
             // LowerBound is used here without the NaN and infinity check that the other builders
             // apply.

@@ -37,7 +37,7 @@ namespace PortfolioCharts
 			// For a stock both tickers are the row's label.
 			DataFeed.SymbolSelection symbol = new DataFeed.SymbolSelection
 			{
-				Ticker = entry.Label,
+				Symbol = entry.Label,
 				LotSize = 1.0,
 				PointValue = Math.Abs(entry.LowerBound),
 				ImportTicker = entry.Label
@@ -112,7 +112,7 @@ namespace PortfolioCharts
 				option = new galdaLio.WarrantPut();
 			}
 			DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
-			symbolSelection.Ticker = name;
+			symbolSelection.Symbol = name;
 			symbolSelection.LotSize = 1.0;
 			// Point value takes the absolute value of the lower bound, but the check above already
 			// rejected non-positive bounds, so here it equals the bound itself.

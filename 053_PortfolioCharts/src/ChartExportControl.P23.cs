@@ -10,7 +10,7 @@ namespace PortfolioCharts
         /// (PopulateHistogram). No file held the class: it is written from those two, on the model
         /// of its twin PortfolioChartControl.ChartDataState.
         /// </summary>
-        private sealed class ChartState
+        internal sealed class ChartState
         {
             public double LowBound;
             public double HighBound;

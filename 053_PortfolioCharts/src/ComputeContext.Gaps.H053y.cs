@@ -4,7 +4,7 @@ namespace PortfolioCharts
     // read, which no file holds (left out with the part's knot of files).
     internal sealed partial class ChartExportControl
     {
-        private sealed partial class ComputeContext
+        internal sealed partial class ComputeContext
         {
             internal ChartExportControl Owner;
             internal ChartState State;

@@ -5,7 +5,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class ChartExportControl
     {
-        private sealed partial class ComputeContext
+        internal sealed partial class ComputeContext
         {
             // The lambdas of ComputeContext.Refresh (P28), which no file holds, written from their one caller:
             // the strategies are ordered by name, and the four passes that give every key an entry in each map

@@ -15,7 +15,7 @@ namespace PortfolioCharts;
 
 internal sealed partial class ChartExportControl : AbstractPartControl
 {
-	private sealed partial class ComputeContext
+	internal sealed partial class ComputeContext
 	{
 		[System.Security.SecuritySafeCritical]
 		static ComputeContext()

@@ -61,7 +61,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class ThresholdCalculator
+        internal sealed class ThresholdCalculator
         {
             public double Threshold;
 

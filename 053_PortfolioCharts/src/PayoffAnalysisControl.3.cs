@@ -177,7 +177,7 @@ namespace PortfolioCharts
 			if (Double.IsNaN(measureValue))
 				return String.Empty;
 
-			description = String.Format(ctlViewHistoryMesh.ResolveCachedText(1, 1365469624, typeof(PortfolioChartPanel.BorderColorHolder)), AnalysisPointData.GetAnalysisMeasureStringDesc(pMeasure), measureValue.ToCurrencyString(displayCurrency));
+			description = String.Format(ctlViewHistoryMesh.ResolveCachedText(1, 1365469624, typeof(PortfolioChartPanel.BorderColorHolder)), AnalysisPointData.GetAnalysisMeasureString(pMeasure), measureValue.ToCurrencyString(displayCurrency));
 
 			String foreCurrency = String.Empty;
 			String suffix = String.Empty;

@@ -52,7 +52,7 @@ namespace PortfolioCharts
         {
             if (this.portfolioData is null) return;
             if (this.portfolioData.ChartsViewSettings is null) return;
-            var settings = this.portfolioData.ChartsViewSettings.MarginsPieChartSettings;
+            var settings = this.portfolioData.ChartsViewSettings.MarginsPieChart;
             if (settings is galdaLio.Portfolio.PortfolioViewMarginsPieChartSettings stg)
             {
                 this.clrPieChartColorBackgroundTop.SelectedColor = stg.BackgroundTopColor;
@@ -66,7 +66,7 @@ namespace PortfolioCharts
         {
             if (this.portfolioData is null) return;
             if (this.portfolioData.ChartsViewSettings is null) return;
-            var settings = this.portfolioData.ChartsViewSettings.MarginsPieChartSettings;
+            var settings = this.portfolioData.ChartsViewSettings.MarginsPieChart;
             if (settings is galdaLio.Portfolio.PortfolioViewMarginsPieChartSettings stg)
             {
                 stg.BackgroundTopColor = this.clrPieChartColorBackgroundTop.SelectedColor;

@@ -962,7 +962,7 @@ namespace PortfolioCharts
 
         #region Helpers
 
-        internal static double GetUnderlyingPrice<T0>(T0 data, char key1, short key2) where T0 : AnalysisPointData
+        internal static double GetUnderlyingPrice<T0>(T0 data, char key1, short key2) where T0 : galdaLio.Analysis.AnalysisPointData
         {
             if ((key2 ^ key1) - 104 == 0)
                 return data.UnderlyingPrice;

@@ -80,7 +80,7 @@ namespace PortfolioCharts
             if (CurrentPortfolio.ChartsViewSettings == null) return;
             object o;
 
-            o = CurrentPortfolio.ChartsViewSettings.PayoffTemplate;
+            o = CurrentPortfolio.ChartsViewSettings.VerticalCharts;
             PayoffChartTemplate o1 = o as PayoffChartTemplate;
             if (o1 == null) return;
 
@@ -107,7 +107,7 @@ namespace PortfolioCharts
             if (CurrentPortfolio.ChartsViewSettings == null) return;
             object o;
 
-            o = CurrentPortfolio.ChartsViewSettings.PayoffTemplate;
+            o = CurrentPortfolio.ChartsViewSettings.VerticalCharts;
             PayoffChartTemplate o1 = o as PayoffChartTemplate;
             if (o1 == null) return;
 

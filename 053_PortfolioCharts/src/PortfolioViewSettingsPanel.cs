@@ -117,7 +117,7 @@ namespace PortfolioCharts
             }
             // The type test also fails when CashFlowSettings is null, so one check covers both
             // cases.
-            if (!(CurrentPortfolio.ChartsViewSettings.CashFlowSettings is PortfolioViewCashFlowSettings settings))
+            if (!(CurrentPortfolio.ChartsViewSettings.Cashflow is PortfolioViewCashFlowSettings settings))
             {
                 return;
             }
@@ -160,7 +160,7 @@ namespace PortfolioCharts
             {
                 return;
             }
-            if (!(CurrentPortfolio.ChartsViewSettings.CashFlowSettings is PortfolioViewCashFlowSettings settings))
+            if (!(CurrentPortfolio.ChartsViewSettings.Cashflow is PortfolioViewCashFlowSettings settings))
             {
                 return;
             }

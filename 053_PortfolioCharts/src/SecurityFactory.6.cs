@@ -29,7 +29,7 @@ namespace PortfolioCharts
 
 			var symStk = selection.Label;
 			DataFeed.SymbolSelection symSel = new DataFeed.SymbolSelection();
-			symSel.SetSymbol(symStk);
+			symSel.Symbol = symStk;
 			symSel.LotSize = 1;
 			symSel.PointValue = ComputeAbsoluteValue(selection.LowerBound);
 			symSel.ImportTicker = selection.Label;
@@ -55,7 +55,7 @@ namespace PortfolioCharts
 				ChartPartControl2.DecodeString(2, 1813050893, typeof(GridPartControl.AlertGridPanel.AlertItemHolder2), 9L),
 				ctlViewHistoryMesh.GetSecurityName(parent));
 			DataFeed.SymbolSelection symSel = new DataFeed.SymbolSelection();
-			symSel.SetSymbol(symEtf);
+			symSel.Symbol = symEtf;
 			symSel.LotSize = 1;
 			symSel.PointValue = ComputeAbsoluteValue(selection.LowerBound);
 			symSel.ImportTicker = selection.Label;
@@ -116,7 +116,7 @@ namespace PortfolioCharts
 
 			string dataName = symbol;
 			DataFeed.SymbolSelection securitySymbol = new DataFeed.SymbolSelection();
-			securitySymbol.SetSymbol(dataName);
+			securitySymbol.Symbol = dataName;
 			securitySymbol.LotSize = 1;
 			securitySymbol.PointValue = ComputeAbsoluteValue(selection.LowerBound);
 			securitySymbol.ImportTicker = selection.Label;

@@ -95,9 +95,9 @@ namespace PortfolioCharts
                 if (value != m_hview)
                 {
                     m_hview = value;
-                    // A view change goes through Redraw, and the buttons' checked state is
+                    // A view change goes through FastRedraw, and the buttons' checked state is
                     // refreshed only when the full calculation runs.
-                    Redraw();
+                    FastRedraw();
                 }
             }
         }

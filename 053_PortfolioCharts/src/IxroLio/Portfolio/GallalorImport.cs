@@ -198,7 +198,7 @@ namespace IxroLio.Portfolio
                 }
             }
 
-            private sealed partial class ImportContext
+            internal sealed partial class ImportContext
             {
                 public string SourceFolder;
                 public beeUI.frmProgress ProgressForm;

@@ -13,7 +13,7 @@ namespace IxroLio.Portfolio.Import {
     using System.Windows.Forms;
 
     public static partial class GallalorImport {
-        private sealed partial class ImportContext {
+        internal sealed partial class ImportContext {
             /// <summary>
             /// Runs the whole import; every exit after the work folder is made still passes through
             /// the finally block, so the progress form is always closed whatever happens.
