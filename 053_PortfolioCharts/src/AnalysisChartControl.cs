@@ -176,7 +176,7 @@ namespace PortfolioCharts
 			gridContext.Grid.DefaultVisualStyles
 						.CellStyles
 						.ReadOnlySelected
-						.Border = new Thickness(2);
+						.BorderThickness = new Thickness(2);
 
 			gridContext.Grid.DefaultVisualStyles
 						.CellStyles
@@ -195,7 +195,7 @@ namespace PortfolioCharts
 			gridContext.Grid.DefaultVisualStyles
 						.CellStyles
 						.ReadOnlySelectedMouseOver
-						.Border = new Thickness(2);
+						.BorderThickness = new Thickness(2);
 
 			gridContext.Grid.DefaultVisualStyles
 						.CellStyles
@@ -214,7 +214,7 @@ namespace PortfolioCharts
 			gridContext.Grid.DefaultVisualStyles
 						.CellStyles
 						.Selected
-						.Border = new Thickness(2);
+						.BorderThickness = new Thickness(2);
 
 			gridContext.Grid.DefaultVisualStyles
 						.CellStyles
@@ -233,7 +233,7 @@ namespace PortfolioCharts
 			gridContext.Grid.DefaultVisualStyles
 						.CellStyles
 						.SelectedMouseOver
-						.Border = new Thickness(2);
+						.BorderThickness = new Thickness(2);
 
 			// One chained assignment gives all eight selected-state background colours the canvas
 			// colour. Selection then shows only through the 2px border set above.

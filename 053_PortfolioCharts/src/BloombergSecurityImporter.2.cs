@@ -144,7 +144,7 @@ namespace PortfolioCharts
 				ChartPartControl3.SetFutureRiskFreeRate<UnderlyingFuture>(future, 4d, 'ÿ', 224);
 				VarSettingsControl.ႤႥ<DataFeed.SymbolSelection, Security>(future, futureSymbol, 991, 1018);
 				// The future is linked to the strategy's main underlying.
-				VarSettingsControl.ႤႳ<UnderlyingFuture, Underlying>(future, SimulationSettingsPanel.GetMainUnderlying<StrategyContext>(strategy, 'ɛ', 541), 'j', 'R');
+				VarSettingsControl.ႤႳ<UnderlyingFuture, Underlying>(future, SimulationSettingsPanel.GetMainUnderlying(strategy, 'ɛ', 541), 'j', 'R');
 				security = future;
 			}
 			else if (PortfolioTabsControl.AreStringsEqual<string, string>(kind as string, IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806684, 8L), 832, 813))

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using galdaLio.Strategies;
+using galdaLio.Trades;
 using galdaLio.Underlyings;
 using galdaLio.Options;
 using BloombergImport = galdaLio.BloombergImport;
@@ -485,9 +486,9 @@ namespace PortfolioCharts
             object trades = null;
             // A quantity of zero, or one within Epsilon of it, goes to Sell.
             if (quantity > double.Epsilon)
-                trades = security.Buy((double)lots, TradeLimitPrice.Custom, sender.Delta * priceFactor, OrderSource.Calculated);
+                trades = security.Buy((double)lots, TradeLimitPrice.Custom, sender.Delta * priceFactor, OrderSource.MANUAL);
             else
-                trades = security.Sell((double)lots, TradeLimitPrice.Custom, sender.Delta * priceFactor, OrderSource.Calculated);
+                trades = security.Sell((double)lots, TradeLimitPrice.Custom, sender.Delta * priceFactor, OrderSource.MANUAL);
 
             List<Trade> tradeList = trades as List<Trade>;
 
@@ -552,7 +553,7 @@ namespace PortfolioCharts
                 return;
 
             ctx.MonetaryExchangeInfo.ISOCurrencyCode = ctlGreeksHistogram.DecodeString(21, 4, 456479723);
-            ctx.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.FixedRate;
+            ctx.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.FIXED;
             ctx.MonetaryExchangeInfo.FixedRate = sender.Multiplier;
         }
     }

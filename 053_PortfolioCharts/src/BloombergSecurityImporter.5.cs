@@ -42,7 +42,7 @@ namespace PortfolioCharts
 				PointValue = Math.Abs(entry.LowerBound),
 				ImportTicker = entry.Label
 			};
-			galdaLio.UnderlyingStock underlyingStock = new galdaLio.UnderlyingStock();
+			galdaLio.Underlyings.UnderlyingStock underlyingStock = new galdaLio.Underlyings.UnderlyingStock();
 			underlyingStock.Name = entry.Label;
 			underlyingStock.Symbol = symbol;
 			// The stock is built from imported data, so its download thread is stopped before it
@@ -104,12 +104,12 @@ namespace PortfolioCharts
 			if (entry.Series == DataFeed.OptionSeries.CALL)
 			{
 				name = PortfolioSettingsPanel3.FormatText<string, object, object>(ctlGreeksHistogram.DecodeText(31, 4, 456482136), entry.StepSize.ToString(format, (IFormatProvider)PortfolioChartControl2.GetInvariantCulture('\u0311', 801)), CollectionHelpers.FormatDate<string>(ref entry.EndDate, TextDecoder.LookupString(1020528886, 10, 3), '\u00b7', 956), 686, 765) as string;
-				option = new galdaLio.WarrantCall();
+				option = new galdaLio.Options.WarrantCall();
 			}
 			else
 			{
 				name = PortfolioSettingsPanel3.FormatText<string, object, object>(ctlGreeksHistogram.LookupText(null, 1713408818, 4, 3), entry.StepSize.ToString(format, (IFormatProvider)PortfolioChartControl2.GetInvariantCulture('\u028e', 702)), CollectionHelpers.FormatDate<string>(ref entry.EndDate, TextDecoder.LookupString(1020528885, 10, 0), '\u0081', 186), 501, 422) as string;
-				option = new galdaLio.WarrantPut();
+				option = new galdaLio.Options.WarrantPut();
 			}
 			DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
 			symbolSelection.Symbol = name;

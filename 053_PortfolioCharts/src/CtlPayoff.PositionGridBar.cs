@@ -135,7 +135,7 @@ namespace PortfolioCharts
 
 					if (option.Quantity == 0) continue;
 
-					double breakEven = option.BreakEven;
+					double breakEven = option.BreakEvenPoint;
 					// NaN, infinite and zero break-even values give no usable level and are
 					// skipped.
 					if (double.IsNaN(breakEven) || double.IsInfinity(breakEven)) continue;

@@ -37,7 +37,7 @@ namespace PortfolioCharts
 				series.Points.ResumeUpdates();
 		}
 
-		private static DataPoint CreateDataPoint(Series series, string label, double value)
+		private DataPoint CreateDataPoint(Series series, string label, double value)
 		{
 			if (series == null)
 				return null;

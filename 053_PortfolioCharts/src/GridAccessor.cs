@@ -25,7 +25,7 @@ namespace PortfolioCharts
     /// Dialog that lists the strategies driven by a workflow and lets the user switch on
     /// hedging and workflow alerts for each of them.
     /// </summary>
-    internal sealed class GridAccessor : MetroForm
+    internal sealed partial class GridAccessor : MetroForm
     {
         private beeTableLayoutPanel tlpMain;
         private System.Windows.Forms.Label lblInfo;

@@ -168,9 +168,9 @@ namespace PortfolioCharts
                     return null;
                 using (MemoryStream ms = new MemoryStream())
                 {
-                    // ReadParameters fills the buffer and leaves the position at its end. The seek
+                    // LoadSave.Read fills the buffer and leaves the position at its end. The seek
                     // rewinds it so parsing starts at the magic number.
-                    br.ReadParameters(ms);
+                    calneVo.LoadSave.Read(br, ms);
                     ms.Seek(0, SeekOrigin.Begin);
                     using (BinaryReader br1 = new BinaryReader(ms))
                     {

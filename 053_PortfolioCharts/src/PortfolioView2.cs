@@ -133,8 +133,8 @@ namespace PortfolioCharts
 			});
 			superTabControl1.Controls.Add(superTabControlPanel2);
 			superTabControl1.Controls.Add(superTabControlPanel1);
-			resources.ApplyResources(superTabControl1, ColorFactory.ႠႰ(typeof(AlertsPartControl), 14L, 4, 785070514));
-			superTabControl1.Name = ColorFactory.ႠႰ(typeof(PortfolioExposureChart), 15L, 7, 785070513);
+			resources.ApplyResources(superTabControl1, AlignmentHelper.ႠႰ(typeof(AlertsPartControl), 14L, 4, 785070514));
+			superTabControl1.Name = AlignmentHelper.ႠႰ(typeof(PortfolioExposureChart), 15L, 7, 785070513);
 			superTabControl1.ReorderTabsEnabled = true;
 			superTabControl1.SelectedTabIndex = 0;
 			superTabControl1.Tabs.AddRange(new BaseItem[2] { superTabItem1, superTabItem2 });

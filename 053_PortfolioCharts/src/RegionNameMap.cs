@@ -8,7 +8,7 @@ namespace PortfolioCharts
     /// Built once on first use from every specific culture on the machine, so the set of known
     /// codes depends on the cultures the system reports.
     /// </summary>
-    internal static class RegionNameMap
+    internal static partial class RegionNameMap
     {
         //create the lookup once so we can repeat it quickly
         private static readonly IDictionary<string, string> RegionCodes = CultureInfo.GetCultures(CultureTypes.AllCultures)

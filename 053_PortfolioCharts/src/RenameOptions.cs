@@ -6,7 +6,7 @@ namespace PortfolioCharts
     /// Holds the name and two scaling values used when renaming a strategy. The ratio and limit
     /// live in a RenameScale rather than in fields of this class.
     /// </summary>
-    internal sealed class RenameOptions
+    internal sealed partial class RenameOptions
     {
         private string name;
 

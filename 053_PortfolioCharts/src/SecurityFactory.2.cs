@@ -398,7 +398,7 @@ namespace PortfolioCharts
             if (Context.MonetaryExchangeInfo != null && calneVo.Extensions.IsValidPrice(row.Multiplier))
             {
                 Context.MonetaryExchangeInfo.ISOCurrencyCode = ctlGreeksHistogram.DecodeString(2, 8, 456479719);
-                Context.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.Fixed;
+                Context.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.FIXED;
                 Context.MonetaryExchangeInfo.FixedRate = row.Multiplier;
             }
         }

@@ -21,7 +21,7 @@ namespace PortfolioCharts
 			}
 			FXPremiumConvention fXPremiumConvention = FXPremiumConvention.PipsDomestic;
 			FXDeltaConvention fXDeltaConvention = FXDeltaConvention.Spot;
-			FXPaymentForeignDomesticEnum pAYMENT_FOREIGN_DOMESTIC = FXPaymentForeignDomesticEnum.DomesticCurrency;
+			FXPaymentForeignDomesticEnum pAYMENT_FOREIGN_DOMESTIC = FXPaymentForeignDomesticEnum.DOMESTIC;
 			Security security = null;
 			string text = SecurityPricer.ConvertToText(ref state, symbol, key, null);
 			// Alias mapping replaces the converted text only when mapAlias is set. The replaced
@@ -48,7 +48,7 @@ namespace PortfolioCharts
 			{
 				fXPremiumConvention = FXPremiumConvention.PercentForeign;
 				fXDeltaConvention = FXDeltaConvention.SpotPremiumAdjusted;
-				pAYMENT_FOREIGN_DOMESTIC = FXPaymentForeignDomesticEnum.ForeignCurrency;
+				pAYMENT_FOREIGN_DOMESTIC = FXPaymentForeignDomesticEnum.FOREIGN;
 			}
 			SymbolSelection selection = new SymbolSelection();
 			PortfolioSettingsPanel4.SetSymbolName(selection, symbol, 423, 453);

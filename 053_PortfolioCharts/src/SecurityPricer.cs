@@ -115,15 +115,15 @@ namespace PortfolioCharts
 
             switch (type)
             {
-                case SecurityType.Stock:
+                case SecurityType.UNDERLYING_STOCK:
                     return BloombergSecurityImporter.DecodeString('¯', 790972942, null, 7);
-                case SecurityType.Future:
+                case SecurityType.UNDERLYING_FUTURE:
                     return IxroLio.Portfolio.Properties.Resources.DecodeString(7, 1854806675, 7L);
                 case SecurityType.Option:
                     return ChartElementHelper.DecodeString(14, 0, typeof(frmHedgeSettings), 27349760);
-                case SecurityType.Index:
+                case SecurityType.UNDERLYING_INDEX:
                     return frmHedgeSettings.DecodeString(7, 1271193113, null, typeof(PortfolioChartControl2));
-                case SecurityType.Bond:
+                case SecurityType.UNDERLYING_BOND:
                     return IxroLio.Portfolio.Properties.Resources.DecodeString(7, 1854806675, 7L);
                 default:
                     return text;

@@ -30,7 +30,7 @@ namespace PortfolioCharts
     {
     }
 
-    internal sealed class ComparisonHelper
+    internal sealed partial class ComparisonHelper
     {
     }
 

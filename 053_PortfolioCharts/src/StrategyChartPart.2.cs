@@ -154,7 +154,7 @@ namespace PortfolioCharts
 				}
 				else
 				{
-					Extensions.XAverage(averageElapsedMs, stopwatch.ElapsedMilliseconds, 50.0);
+					Extensions.XAverage(averageElapsedMs, stopwatch.ElapsedMilliseconds, 50);
 				}
 			}
 		}

@@ -140,7 +140,7 @@ namespace PortfolioCharts
             }
 
             max = Math.Max(Math.Abs(max), Math.Abs(mp));
-            max = PortfolioChartControl2.CalculateNiceTick(max);
+            max = calneVo.Extensions.NiceNumber(max);
 
             chartHost.Chart.ChartAreas[1].AxisY2.Minimum = (-1) * max;
             chartHost.Chart.ChartAreas[1].AxisY2.Maximum = max;
