@@ -19,7 +19,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class AnalysisChartControl : UserControl
     {
-        private sealed class AnalysisWorker
+        internal sealed class AnalysisWorker
         {
             public AnalysisChartControl Owner;
 
@@ -65,7 +65,7 @@ namespace PortfolioCharts
                     bool flag2 = underlying != null;
                     if (flag2)
                     {
-                        strategyContext.BaseSecurity = underlying;
+                        strategyContext.SetMainUnderlying(underlying);
                     }
                     GreeksSettingsControl.RunCalculation(strategyContext, PortfolioTabsControl.GetTimestamp('\u0344', 820), default(StrategyCalculationMode), 314, 333);
                     payoff = strategyContext.GetParametricPayoff(this.Owner.primaryPayoffRange, this.Owner.secondaryPayoffRange, this.Owner.tertiaryPayoffRange, this.Owner.gridContext.AnalysisParameters, payoffRange, this.Owner.gridContext.CancellationSource, null, true);

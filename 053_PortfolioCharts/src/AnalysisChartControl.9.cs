@@ -12,7 +12,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class AnalysisChartControl : UserControl
     {
-        private sealed class AnalysisSnapshot
+        internal sealed class AnalysisSnapshot
         {
             /// <summary>
             /// Points and both payoff ranges start null.

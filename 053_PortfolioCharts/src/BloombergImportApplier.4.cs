@@ -171,7 +171,7 @@ namespace PortfolioCharts
           ref HashSet<string> imports,
           DbBloombergData data)
         {
-            return SecurityBuilder.RunImport(ref imports, true, data);
+            return SecurityImporterBase.ImportBloombergData(ref imports, true, data);
         }
 
         public override bool IsImportable(

@@ -59,7 +59,7 @@ namespace PortfolioCharts
             }
             this.Name = rdata.Name;
             this.Source = rdata.Description;
-            this.Notes = rdata.Notes;
+            this.Notes = rdata.CheapestToDelivery;
             // A record with no Ratio gives a factor of 1.0, the same default the constructor sets,
             // so a missing ratio never reads as zero.
             this.Factor = rdata.Ratio.HasValue ? rdata.Ratio.Value : 1.0;
@@ -69,7 +69,7 @@ namespace PortfolioCharts
         {
             galdaLio.BloombergImport.DbBloombergRatesData data = new galdaLio.BloombergImport.DbBloombergRatesData();
             //
-            data.Notes = this.Notes;
+            data.CheapestToDelivery = this.Notes;
             data.Description = this.Source;
             data.Name = this.Name;
             // Ratio is always written as a value here, so a record created from a row never has a

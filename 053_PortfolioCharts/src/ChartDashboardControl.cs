@@ -158,7 +158,7 @@ namespace PortfolioCharts
                         holdings.Labels.Clear();
                     holdings.Labels = null;
                 }
-                cachedValue.TestAndSet(IsPositive, ScalePrice);
+                cachedValue.TestAndSet(PredicateCache.Instance.IsPositive, PredicateCache.Instance.ScalePrice);
             }
 
             base.Dispose(disposing);

@@ -9,6 +9,8 @@ using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.UI;
 using galdaLio.Options;
 using galdaLio.Strategies;
+using galdaLio.Trades;
+using galdaLio.Underlyings;
 using ResourcesImport = IxroLio.Portfolio.Resources.Import;
 
 namespace PortfolioCharts
@@ -242,7 +244,7 @@ namespace PortfolioCharts
                     double from = price + lowerOffset;
                     double to = price + upperOffset;
 
-                    double[] curvePayoff = security.GetCurvePayoff(from, to, 250, DateTime.MaxValue, true, TradeSelection.All) as double[];
+                    double[] curvePayoff = security.GetCurvePayoff(from, to, 250, DateTime.MaxValue, true, TradeSelection.ALL) as double[];
                     // Only a curve with exactly 250 points is stored, so every curve lines up with
                     // the same Step grid. Any other result leaves the security without a curve.
                     if (curvePayoff != null && curvePayoff.Length == 250)

@@ -264,8 +264,8 @@ namespace PortfolioCharts
           // In-the-money positions are drawn dashed at width 1, all others solid at width 4.
           serie.BorderDashStyle = visible ? ChartDashStyle.Dash : ChartDashStyle.Solid;
           serie.BorderWidth     = visible ? 1 : 4;
-          serie.Color           = set.Context.Color;
-          serie.BorderColor     = set.Context.Color;
+          serie.Color           = set.Strategy.Color;
+          serie.BorderColor     = set.Strategy.Color;
 
           if (!entry.PayoffCurves.TryGetValue(set, out double[] greeks))
             continue;

@@ -7,7 +7,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class ChartPartControl : AbstractPartControl
     {
-        private sealed partial class CacheClosure
+        internal sealed partial class CacheClosure
         {
             internal void OnTaskCompleted(Task task)
             {

@@ -51,8 +51,8 @@ namespace PortfolioCharts
 		{
 			try
 			{
-				int begin = (int)GridAccessor.RoundValue(PayoffColorPanel.GetRange<NRangeSlider>(chartHost.RangeSlider, '͌', '̬').Begin, '́', 822);
-				int end = (int)GridAccessor.RoundValue(PayoffColorPanel.GetRange<NRangeSlider>(chartHost.RangeSlider, 'Ƣ', 'ǂ').End, 'Ŭ', 283);
+				int begin = (int)GridAccessor.RoundValue(PayoffColorPanel.GetRange<NRangeSlider>(rangeSlider, '͌', '̬').Begin, '́', 822);
+				int end = (int)GridAccessor.RoundValue(PayoffColorPanel.GetRange<NRangeSlider>(rangeSlider, 'Ƣ', 'ǂ').End, 'Ŭ', 283);
 				if (begin < 0)
 				{
 					begin = 0;
@@ -86,8 +86,8 @@ namespace PortfolioCharts
 
 		private void HandleMouseWheel(object sender, MouseEventArgs e)
 		{
-			int begin = (int)chartHost.RangeSlider.Minimum;
-			int end = (int)PortfolioSettingsControl4.GetSliderMaximum<NRangeSlider>(chartHost.RangeSlider, 151, 'ø');
+			int begin = (int)rangeSlider.Minimum;
+			int end = (int)PortfolioSettingsControl4.GetSliderMaximum<NRangeSlider>(rangeSlider, 151, 'ø');
 			// A slider spanning one unit or less leaves nothing to zoom.
 			if (end - begin <= 1)
 			{
@@ -96,12 +96,12 @@ namespace PortfolioCharts
 			// One wheel notch reports a delta of 120, so one notch gives a step of 1 and a delta
 			// of -240 gives -2; a negative step widens the range.
 			int step = e.Delta / 120;
-			begin = (int)PayoffColorPanel.GetRange<NRangeSlider>(chartHost.RangeSlider, '˂', 'ʢ').Begin;
-			end = (int)PayoffColorPanel.GetRange<NRangeSlider>(chartHost.RangeSlider, 'ȼ', 'ɜ').End;
+			begin = (int)PayoffColorPanel.GetRange<NRangeSlider>(rangeSlider, '˂', 'ʢ').Begin;
+			end = (int)PayoffColorPanel.GetRange<NRangeSlider>(rangeSlider, 'ȼ', 'ɜ').End;
 			// When the range already reaches the slider maximum, the whole zoom step goes to the
 			// begin edge so the right edge stays pinned; otherwise both edges move inward by one
 			// step each.
-			if (PortfolioAnalysisControl2.ApplyRounding(end - PortfolioSettingsControl4.GetSliderMaximum<NRangeSlider>(chartHost.RangeSlider, 270, 'š'), 848, '͟') < double.Epsilon)
+			if (PortfolioAnalysisControl2.ApplyRounding(end - PortfolioSettingsControl4.GetSliderMaximum<NRangeSlider>(rangeSlider, 270, 'š'), 848, '͟') < double.Epsilon)
 			{
 				begin += 2 * step;
 			}
@@ -110,19 +110,19 @@ namespace PortfolioCharts
 				begin += step;
 				end -= step;
 			}
-			if (end > PortfolioSettingsControl4.GetSliderMaximum<NRangeSlider>(chartHost.RangeSlider, 619, 'Ȅ'))
+			if (end > PortfolioSettingsControl4.GetSliderMaximum<NRangeSlider>(rangeSlider, 619, 'Ȅ'))
 			{
-				end = (int)PortfolioSettingsControl4.GetSliderMaximum<NRangeSlider>(chartHost.RangeSlider, 962, 'έ');
+				end = (int)PortfolioSettingsControl4.GetSliderMaximum<NRangeSlider>(rangeSlider, 962, 'έ');
 			}
-			if (begin < chartHost.RangeSlider.Minimum)
+			if (begin < rangeSlider.Minimum)
 			{
-				begin = (int)chartHost.RangeSlider.Minimum;
+				begin = (int)rangeSlider.Minimum;
 			}
 			// An empty or inverted range is never pushed to the slider, so zooming in past a
 			// single unit stops there.
 			if (begin < end)
 			{
-				chartHost.RangeSlider.Range = new NRange1DD(begin, end);
+				rangeSlider.Range = new NRange1DD(begin, end);
 			}
 		}
 

@@ -45,7 +45,7 @@ namespace PortfolioCharts
                 SeenDates = new HashSet<DateTime>();
                 // The default label comes from AttributeReader at construction; its arguments must
                 // be kept together as they stand.
-                Label = AttributeReader.ႥႠ('\u009E', 6, typeof(GallalorRecord), 1188599058);
+                Label = AttributeReader.ႥႠ('\u009E', 6, typeof(IxroLio.Portfolio.Import.GallalorImport.GallalorRecord), 1188599058);
             }
         }
 
@@ -162,7 +162,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed partial class CacheClosure
+        internal sealed partial class CacheClosure
         {
             /// <summary>
             /// Keeps the control and its chart state together for code that needs both.

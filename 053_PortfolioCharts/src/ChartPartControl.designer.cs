@@ -30,7 +30,7 @@ namespace PortfolioCharts
                 if (isLoaded)
                     return;
                 isLoaded = true;
-                AppDomain.CurrentDomain.ResourceResolve += new ResolveEventHandler(CashFlowSettingsControl.ResolveSatelliteAssembly);
+                AppDomain.CurrentDomain.ResourceResolve += new ResolveEventHandler(TextDecoder.ResolveAssembly);
             }
         }
 

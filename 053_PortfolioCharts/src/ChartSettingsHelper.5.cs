@@ -83,7 +83,7 @@ namespace PortfolioCharts
             return cell.GetCurrentValue();
         }
 
-        private sealed class CurrencyFilter
+        internal sealed class CurrencyFilter
         {
             public string CurrencyName;
 

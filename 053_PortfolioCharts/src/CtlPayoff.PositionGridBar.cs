@@ -32,7 +32,7 @@ namespace PortfolioCharts
 				// strikes against, so no alerts are added.
 				if (!(underlying is Underlying)) return;
 				
-				WorkflowExtension extension = (host.Context.To(typeof(WorkflowExtension)) as WorkflowExtension);
+				WorkflowExtension extension = (host.Context.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension);
 				if (extension == null || extension.Manager == null || extension.Manager.QuickAlerts == null) return;
 
 				bool success = false;
@@ -52,7 +52,7 @@ namespace PortfolioCharts
 					{
 						// A short call is kept only when its strike is strictly above the last
 						// price. The alert fires when the price rises past the strike.
-						if (!(option.Strike > ((Underlying)underlying).LastPrice)) continue;
+						if (!(option.Strike > ((Underlying)underlying).Last)) continue;
 
 						// Adding an alert for this option
 						WorkflowCondition condition;
@@ -62,7 +62,7 @@ namespace PortfolioCharts
 						// skipped when either is null.
 						if (condition == null || executor == null) continue;
 
-						condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Price));
+						condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
 						condition.Operand1.SourceSecurityID = ((Security)underlying).ID;
 						condition.Operator = WorkflowOperator.Greater;
 						condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
@@ -83,7 +83,7 @@ namespace PortfolioCharts
 					{
 						// A short put is kept only when its strike is strictly below the last
 						// price, and the alert fires on a fall under the strike.
-						if (!(option.Strike < ((Underlying)underlying).LastPrice)) continue;
+						if (!(option.Strike < ((Underlying)underlying).Last)) continue;
 
 						// Adding an alert for this option
 						WorkflowCondition condition;
@@ -91,7 +91,7 @@ namespace PortfolioCharts
 						WorkflowItem alert = CreateAlertFromGrid(out condition, out executor);
 						if (condition == null || executor == null) continue;
 
-						condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Price));
+						condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
 						condition.Operand1.SourceSecurityID = ((Security)underlying).ID;
 						condition.Operator = WorkflowOperator.Less;
 						condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
@@ -124,7 +124,7 @@ namespace PortfolioCharts
 				Underlying underlying = (Underlying)host.Context.MainUnderlying;
 				if (underlying == null) return;
 
-				var extension = host.Context.To(typeof(WorkflowExtension)) as WorkflowExtension;
+				var extension = host.Context.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 				if (extension == null || extension.Manager == null || extension.Manager.QuickAlerts == null) return;
 
 				foreach (Option option in host.Context.Options)
@@ -145,7 +145,7 @@ namespace PortfolioCharts
 					WorkflowOperator conditionOperator = WorkflowOperator.LessEqual;
 					// The direction depends on where break-even sits. With the price at 100, a
 					// break-even of 105 alerts at price ≥ 105, and one of 95 alerts at ≤ 95.
-					if (breakEven > underlying.LastPrice)
+					if (breakEven > underlying.Last)
 					{
 						conditionOperator = WorkflowOperator.GreaterEqual;
 					}
@@ -156,10 +156,10 @@ namespace PortfolioCharts
 					WorkflowItem alert = CreateAlertFromGrid(out condition, out executor);
 					if (condition == null || executor == null) continue;
 
-					condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Price));
+					condition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
 					condition.Operand1.SourceSecurityID = underlying.ID;
 					condition.Operator = conditionOperator;
-					condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.BreakEven));
+					condition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.BreakEvenPoint));
 					condition.Operand2.SourceSecurityID = option.ID;
 					executor.Text = condition.ToString().Replace(Environment.NewLine, " ").Replace(IxroLio.Portfolio.Resources.Workflow.AlertUnderlyingCASHInflow + ":", IxroLio.Portfolio.Resources.Workflow.AlertUnderlyingCASHInflow).Trim();
 					

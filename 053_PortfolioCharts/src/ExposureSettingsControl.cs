@@ -13,7 +13,7 @@ namespace PortfolioCharts
 	/// Two-way editor for a PortfolioViewExposureSettings instance: the constructor fills the
 	/// inputs, SaveSettings writes them back, and nothing is written until SaveSettings is called.
 	/// </summary>
-	internal sealed class ExposureSettingsControl : UserControl
+	internal sealed partial class ExposureSettingsControl : UserControl
 	{
 		internal static byte[] resourceBytes;
 

@@ -57,7 +57,7 @@ namespace PortfolioCharts
             string iconPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images", "ProgramIcon.ico");
             if (File.Exists(iconPath)) this.Icon = new Icon(iconPath);
             InitializeColumns();
-            GridStyle.AutoSizeColumns(this.storageGrid1, this.Font);
+            GridStyle.AutoSizeColumns(this.storageGrid1.PrimaryGrid, this.Font);
             // InitializeComponent leaves the grid read-only and not editable, so these settings
             // must come after it or the check boxes could not be changed.
             this.storageGrid1.PrimaryGrid.UseAlternateRowStyle = false;
@@ -160,7 +160,7 @@ namespace PortfolioCharts
                     if (extension == null || extension.Manager == null)
                         continue;
                     GridRow row = new GridRow();
-                    setColumns(this.storageGrid1.PrimaryGrid, row);
+                    GridStyle.CreateCells(row, this.storageGrid1.PrimaryGrid);
                     row.Tag = obj;
                     // The row is added to the grid before its cells are looked up through GetCell.
                     this.storageGrid1.PrimaryGrid.Rows.Add(row);

@@ -10,7 +10,7 @@ namespace PortfolioCharts
     /// One object serves RestSharp as both serializer and deserializer, so requests and responses
     /// share the same Json.NET settings.
     /// </summary>
-    internal sealed class JsonSerializerAdapter : ISerializer, IDeserializer
+    internal sealed partial class JsonSerializerAdapter : ISerializer, IDeserializer
     {
         private string header;
 

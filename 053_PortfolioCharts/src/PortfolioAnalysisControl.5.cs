@@ -60,7 +60,7 @@ namespace PortfolioCharts
             // blank name keeps it.
             if (viewModel.Portfolio != null)
             {
-                string portfolioName = viewModel.Portfolio.ToShortString();
+                string portfolioName = viewModel.Portfolio.Name;
                 if (!string.IsNullOrWhiteSpace(portfolioName))
                     fileName = portfolioName;
             }

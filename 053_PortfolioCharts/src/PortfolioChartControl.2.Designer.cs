@@ -44,7 +44,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class AmountState
+        internal sealed class AmountState
         {
             public double Amount;
 

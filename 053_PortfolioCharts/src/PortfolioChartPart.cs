@@ -63,7 +63,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class StrategyAmountAccumulator
+        internal sealed class StrategyAmountAccumulator
         {
             public KeyValuePair<string, StrategyContext> entry;
 

@@ -45,12 +45,12 @@ namespace PortfolioCharts
                 // The code goes on when the value is finite and rounds to at least 1 (0.5 or
                 // more), or when the second read is finite and below double.Epsilon. Any other
                 // value ends the action with no alert.
-                d = strategyContext.GetValue(StrategyContext.Properties.Delta);
+                d = strategyContext.Delta;
                 if (double.IsNaN(d) ||
                     double.IsInfinity(d) ||
                     Math.Round(d) < double.Epsilon)
                 {
-                    d = strategyContext.GetValue(StrategyContext.Properties.Delta);
+                    d = strategyContext.Delta;
                     if (double.IsNaN(d) ||
                         double.IsInfinity(d) ||
                         !(d < double.Epsilon))
@@ -98,12 +98,12 @@ namespace PortfolioCharts
                     AlertExt.Manager.QuickAlerts == null)
                     return;
 
-                d = strategyContext.GetValue(StrategyContext.Properties.Delta);
+                d = strategyContext.Delta;
                 if (double.IsNaN(d) ||
                     double.IsInfinity(d) ||
                     Math.Round(d) < double.Epsilon)
                 {
-                    d = strategyContext.GetValue(StrategyContext.Properties.Delta);
+                    d = strategyContext.Delta;
                     if (double.IsNaN(d) ||
                         double.IsInfinity(d) ||
                         !(d < double.Epsilon))

@@ -22,11 +22,11 @@ namespace PortfolioCharts
 				}
 				try
 				{
-					if (chooserPresenter.OwnerContext.RedrawMode == StrategyRedrawMode.Manual && !RenameDialog.GetFullRecalcFlag(chooserPresenter.OwnerContext, 923, 'Α'))
+					if (chooserPresenter.OwnerContext.RedrawMode == galdaLio.Strategies.StrategyRedrawMode.Manual && !RenameDialog.GetFullRecalcFlag(chooserPresenter.OwnerContext, 923, 'Α'))
 					{
 						RefreshData();
 					}
-					DateTime dt = chooserPresenter.OwnerContext.EvaluationDate;
+					DateTime dt = chooserPresenter.OwnerContext.AnalysisDate;
 					// MinValue, MaxValue and any date in 1970 are treated as an unset evaluation
 					// date, so rows are valued as of today instead.
 					if (dt == DateTime.MinValue || dt == DateTime.MaxValue || dt.Year == 1970)
@@ -119,7 +119,7 @@ namespace PortfolioCharts
 					Rows.Clear();
 					return;
 				}
-				DateTime dt = chooserPresenter.OwnerContext.EvaluationDate;
+				DateTime dt = chooserPresenter.OwnerContext.AnalysisDate;
 				if (dt == DateTime.MinValue || dt == DateTime.MaxValue || dt.Year == 1970)
 				{
 					dt = DateTime.Today;

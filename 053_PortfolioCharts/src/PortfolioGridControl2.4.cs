@@ -220,7 +220,7 @@ namespace PortfolioCharts
         {
             object portfolioLayout;
             portfolioLayout = IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetLayout(122, 13);
-            if (portfolioLayout is PortfolioLayout input)
+            if (portfolioLayout is galdaLio.Portfolio.PortfolioLayout input)
             {
                 portfolioLayout = input.StrategiesColumns;
             }

@@ -27,37 +27,37 @@ namespace PortfolioCharts
 
             switch (displayMode)
             {
-                case SeriesKind.Caption:
+                case SeriesKind.ReferencePrice:
                     captionLabel.ForeColor = defaultColor;
                     break;
-                case SeriesKind.Note:
+                case SeriesKind.StrikePrice:
                     chartHost.detailLabel.ForeColor = defaultColor;
                     break;
-                case SeriesKind.Date:
+                case SeriesKind.UnderlyingAssetSymbol:
                     dateLabel.ForeColor = defaultColor;
                     break;
-                case SeriesKind.Status:
+                case SeriesKind.UnderlyingAssetCloseLevel:
                     statusLabel.ForeColor = defaultColor;
                     break;
-                case SeriesKind.SecondDate:
+                case SeriesKind.UnderlyingAssetHighLevel:
                     dateLabel2.ForeColor = defaultColor;
                     break;
-                case SeriesKind.Exposure:
+                case SeriesKind.UnderlyingAssetLowLevel:
                     exposureLabel.ForeColor = defaultColor;
                     break;
-                case SeriesKind.Minimum:
+                case SeriesKind.UnderlyingAssetImpliedVolatilityLevel:
                     minLabel.ForeColor = defaultColor;
                     break;
-                case SeriesKind.Header:
+                case SeriesKind.UnderlyingAssetOptionHistoricalVolatilityLevel:
                     chartHost.headerLabel2.ForeColor = defaultColor;
                     break;
-                case SeriesKind.Value:
+                case SeriesKind.NoOfOptionsReciprocal:
                     valueLabel.ForeColor = defaultColor;
                     break;
-                case SeriesKind.Range:
+                case SeriesKind.NoOfOptionsContracts:
                     rangeLabel.ForeColor = defaultColor;
                     break;
-                case SeriesKind.Footer:
+                case SeriesKind.PartState:
                     chartHost.headerLabel5.ForeColor = defaultColor;
                     break;
             }

@@ -1,10 +1,10 @@
 namespace PortfolioCharts
 {
     // Written for the start's closure (H053k): the nested type GallalorImport.7's decoder call takes as its key (typeof),
-    // which no file holds; it carries nothing.
+    // which no file holds (its members: PortfolioHistoryControl.Gaps.H053af.cs).
     internal sealed partial class PortfolioHistoryControl
     {
-        internal sealed class EditorHandlerState
+        internal sealed partial class EditorHandlerState
         {
         }
     }

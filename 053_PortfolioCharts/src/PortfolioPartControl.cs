@@ -143,7 +143,7 @@ namespace PortfolioCharts
 			{
 				string customFormat = string.Empty;
 				string currencySymbol = this.portfolio.CurrencySymbol;
-				int digits = this.portfolio.CurrencyDigits;
+				int digits = this.portfolio.CurrencyDecimalDigits;
 				if (string.IsNullOrEmpty(currencySymbol))
 				{
 					// The custom format is built only when there is no currency symbol, using one
@@ -467,12 +467,12 @@ namespace PortfolioCharts
 				return;
 			}
 			PortfolioData.Properties properties = (PortfolioData.Properties)genericColumnTag.columnID;
-			if (properties == PortfolioData.Properties.Description)
+			if (properties == PortfolioData.Properties.Notes)
 			{
 				string text = e.EditControl.EditorValue.ToString();
 				ctlViewHistoryMesh.ႳႠ<PortfolioData, string>(this.portfolio, text, 199, '\u0080');
 			}
-			else if (properties == PortfolioData.Properties.UserDefined)
+			else if (properties == PortfolioData.Properties.UserDefinedRealized)
 			{
 				double num;
 				try
@@ -631,7 +631,7 @@ namespace PortfolioCharts
 				return;
 			}
 			Exception error = null;
-			object layout = PortfolioData.LayoutLoadFromFileBinary(path, true, ref error);
+			object layout = PortfolioData.LayoutLoadFromFileBinary(path, true, out error);
 			List<PortfolioData.Properties> list = layout as List<PortfolioData.Properties>;
 			// The file must hold a List of properties. On any other content the layout is
 			// unchanged, and the error, with exception details when there are any, is logged and

@@ -63,8 +63,8 @@ namespace PortfolioCharts
 					// the same pickers back to the same colours, so the two methods must stay in
 					// step.
 					this.controlHolder.ForegroundButton.SelectedColor = IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetLegsColor<PortfolioViewLegs>(obj as PortfolioViewLegs, 140, 'Ò');
-					this.secondColorPicker.SelectedColor = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLegsColor<PortfolioViewLegs>((PortfolioViewLegs)obj, '\u001D', 'P');
-					this.thirdColorPicker.SelectedColor = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLegsColor<PortfolioViewLegs>((PortfolioViewLegs)obj, '\u0019', 'S');
+					this.secondColorPicker.SelectedColor = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>((PortfolioViewLegs)obj, '\u001D', 'P');
+					this.thirdColorPicker.SelectedColor = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetLabelColor<PortfolioViewLegs>((PortfolioViewLegs)obj, '\u0019', 'S');
 					this.controlHolder.BackgroundButton.SelectedColor = ((PortfolioViewLegs)obj).GridColor;
 					this.controlHolder.BorderButton.SelectedColor = (obj as PortfolioViewLegs).PositiveValueColor;
 					this.negativeColorPicker.SelectedColor = (obj as PortfolioViewLegs).NegativeValueColor;

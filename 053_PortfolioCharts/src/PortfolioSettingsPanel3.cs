@@ -60,10 +60,10 @@ using IxroLio.Portfolio.Resources.Controls;
 		{
 			if(this.cfPortfolioData==null)
 				return;
-			if(this.cfPortfolioData.GetPortfolioUIData()==null)
+			if(this.cfPortfolioData.ChartsViewSettings==null)
 				return;
 
-			PortfolioViewSettings  pfuiSettings = this.cfPortfolioData.GetPortfolioUIData() ;
+			PortfolioViewSettings  pfuiSettings = this.cfPortfolioData.ChartsViewSettings ;
 			// The as cast yields null for any other Legs type, and that case is treated like
 			// missing settings.
 			PortfolioViewLegs legPortfolio = pfuiSettings.Legs as PortfolioViewLegs  ;
@@ -82,7 +82,7 @@ using IxroLio.Portfolio.Resources.Controls;
 		#endregion
 
 		/// <summary>
-		/// Writes every picker's colour into whatever object GetPortfolioUIData().Legs returns at
+		/// Writes every picker's colour into whatever object ChartsViewSettings.Legs returns at
 		/// the time of the call. It runs the same three guards as BindControls, so with no data, no
 		/// settings or a Legs of another type, the selection is dropped without an error.
 		/// </summary>
@@ -90,10 +90,10 @@ using IxroLio.Portfolio.Resources.Controls;
 		{
 			if(this.cfPortfolioData==null)
 				return;
-			if(this.cfPortfolioData.GetPortfolioUIData()==null)
+			if(this.cfPortfolioData.ChartsViewSettings==null)
 				return;
 
-			PortfolioViewLegs legPortfolio = this.cfPortfolioData.GetPortfolioUIData().Legs as PortfolioViewLegs;
+			PortfolioViewLegs legPortfolio = this.cfPortfolioData.ChartsViewSettings.Legs as PortfolioViewLegs;
 			if(legPortfolio==null)
 				return;
 

@@ -105,7 +105,7 @@ using DevComponents.DotNetBar;
                 {
                     if (this._scenario != null)
                     {
-                        this._scenario.SaveSettings();
+                        this._scenario.SaveLegendColors();
                     }
                     if (this.SummaryPanel != null)
                     {

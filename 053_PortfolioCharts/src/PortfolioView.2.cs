@@ -166,7 +166,7 @@ namespace PortfolioCharts
 			}
 			if ( this.m_DisplayPage != null )
 			{
-				this.m_DisplayPage.SaveViewSettings();
+				this.m_DisplayPage.SaveSettingsFromControls();
 			}
 			if ( this.m_ColorsPage != null )
 			{

@@ -404,7 +404,7 @@ namespace PortfolioCharts
             int i = 0;
             foreach (var column in gridColumns)
             {
-                GridColumn col = column.GetGridColumn();
+                GridColumn col = column.GetColum();
                 // Display order follows the list order above.
                 col.DisplayIndex = i++;
                 superGridControl1.PrimaryGrid.Columns.Add(col);

@@ -5,7 +5,7 @@ namespace PortfolioCharts {
     using IxroLio.Portfolio.Resources.Controls;
     
     
-    internal static class RegionCodeMap {
+    internal static partial class RegionCodeMap {
         
         private static readonly IDictionary<string, string> regionNames;
         

@@ -19,8 +19,8 @@ namespace PortfolioCharts
 			{
 				return null;
 			}
-			FXPremiumConvention fXPremiumConvention = FXPremiumConvention.PipsDomestic;
-			FXDeltaConvention fXDeltaConvention = FXDeltaConvention.Spot;
+			FXPremiumConvention fXPremiumConvention = FXPremiumConvention.DOMESTIC_PER_FOREIGN;
+			FXDeltaConvention fXDeltaConvention = FXDeltaConvention.DELTA_SPOT_PIPS;
 			FXPaymentForeignDomesticEnum pAYMENT_FOREIGN_DOMESTIC = FXPaymentForeignDomesticEnum.DOMESTIC;
 			Security security = null;
 			string text = SecurityPricer.ConvertToText(ref state, symbol, key, null);
@@ -42,11 +42,11 @@ namespace PortfolioCharts
 			FXPairIdentifier pair = new FXPairIdentifier(symbol);
 			// When a currency is set and the check against the pair passes, all three conventions
 			// switch together: percent-foreign premium, premium-adjusted spot delta and
-			// foreign-currency payment. Without a currency, the PipsDomestic, Spot and
+			// foreign-currency payment. Without a currency, the DOMESTIC_PER_FOREIGN, DELTA_SPOT_PIPS and
 			// DomesticCurrency defaults stand.
 			if (!IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.Ⴄ<string>(state.Currency, 'ƚ', 'Ǐ') && ChartAccess.ႭႷ<string, string>(ChartHelper.ႠႷ<FXPairIdentifier>(pair, 796, 864), state.Currency, 905, 'ϙ'))
 			{
-				fXPremiumConvention = FXPremiumConvention.PercentForeign;
+				fXPremiumConvention = FXPremiumConvention.PERCENT_FOREIGN;
 				fXDeltaConvention = FXDeltaConvention.SpotPremiumAdjusted;
 				pAYMENT_FOREIGN_DOMESTIC = FXPaymentForeignDomesticEnum.FOREIGN;
 			}

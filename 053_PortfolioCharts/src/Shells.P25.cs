@@ -77,9 +77,10 @@ namespace PortfolioCharts
             this.portfolioData = portfolio;
         }
 
-        /// <summary>The chart state ChartDashboardPart keeps.</summary>
+        /// <summary>The chart state ChartDashboardPart keeps (its portfolio: H053al).</summary>
         internal sealed class ControlBindings
         {
+            internal PortfolioData Portfolio;
             internal List<Label> Labels;
             internal bool Loaded;
             internal double Scale;

@@ -20,7 +20,7 @@ internal sealed partial class SimulationChartPanel : AbstractPartControl
     /// Results of one calculation pass, keyed by security. It is filled by CalculationScope and
     /// then handed to the control.
     /// </summary>
-    private sealed class ChartState
+    internal sealed class ChartState
     {
         public double priceStep;
         public double minPrice;
@@ -110,7 +110,7 @@ internal sealed partial class SimulationChartPanel : AbstractPartControl
         }
     }
 
-    private sealed class CalculationScope
+    internal sealed class CalculationScope
     {
         public ChartState Context;
         public SimulationChartPanel Control;

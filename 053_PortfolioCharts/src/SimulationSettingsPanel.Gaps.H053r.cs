@@ -10,7 +10,7 @@ namespace PortfolioCharts
         }
     }
 
-    internal sealed class ctlExpositionByExpiryHistogram
+    internal sealed partial class ctlExpositionByExpiryHistogram
     {
     }
 

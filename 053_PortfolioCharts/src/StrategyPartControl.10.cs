@@ -254,15 +254,15 @@ namespace PortfolioCharts
                     continue;
                 }
 
-                if (string.IsNullOrEmpty(item.Name))
+                if (string.IsNullOrEmpty(item.Label))
                     continue;
 
-                if (File.Exists(item.Name) == false)
+                if (File.Exists(item.Label) == false)
                     continue;
 
                 var parentForm = FindForm();
                 if (parentForm != null)
-                    GlobalEvents.FireOnOpenStrategy(parentForm, item.Name, true);
+                    GlobalEvents.FireOnOpenStrategy(parentForm, item.Label, true);
             }
         }
 
@@ -284,7 +284,7 @@ namespace PortfolioCharts
                 if (item.GetContext() != null)
                     SaveStrategyCopy(item.GetContext());
                 else
-                    OpenStrategyFile(item.Name);
+                    OpenStrategyFile(item.Label);
             }
         }
 

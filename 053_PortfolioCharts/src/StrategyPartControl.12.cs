@@ -49,7 +49,7 @@ namespace PortfolioCharts
             {
                 if (rename.ShowDialog() != DialogResult.OK) return;
 
-                var renameStrategy = rename.FocusedControl();
+                var renameStrategy = rename.FocusedControl;
 
                 // Keeping the same name skips the rename call and shows no message. The comparison
                 // is ordinal and case-sensitive, so a change of case alone still renames.
@@ -69,7 +69,7 @@ namespace PortfolioCharts
 
                 // The grid row takes the name that the rename returned, which may differ from the
                 // typed text; the info message still shows the typed text.
-                row.Name = name;
+                row.Label = name;
 
                 string strategyName = string.Format(ctlStrategiesQuickAlerts.Message(), oldName, renameStrategy);
 
@@ -92,7 +92,7 @@ namespace PortfolioCharts
 
                 if (strategy == null) continue;
 
-                var ul = strategy.GetDataFeedController().FindSecurity<Underlying>();
+                var ul = strategy.MainUnderlying;
 
                 if (ul == null) continue;
 
@@ -128,7 +128,7 @@ namespace PortfolioCharts
                     // have fewer lines than the portfolio has strategies.
                     if (ss.Value == null)
                         continue;
-                    var ul = ss.Value.GetDataFeedController().FindSecurity<Underlying>();
+                    var ul = ss.Value.MainUnderlying;
                     if (ul == null)
                         continue;
                     string underlyingSymbol = ul.DefaultSymbol;

@@ -105,12 +105,12 @@ namespace PortfolioCharts
 					// Only the answer 100 from the dialog counts as confirmation; any other answer
 					// leaves the alerts untouched.
 					if (IxroLio.Portfolio.Properties.Resources.ShowQuestion<string, string, IWin32Window, string, string, string>(
-						IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetRemoveAlertTitle(),
-						IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetRemoveAlertBody(),
+						IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetAlertsCaption(),
+						IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetDeleteSelectedMessage(),
 						new string[]
 						{
-							IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetRemoveAlertConfirm(),
-							IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetRemoveAlertCancel()
+							IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetDeleteSelectedYes(),
+							IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetDeleteSelectedNo()
 						},
 						null,
 						ItemPickerForm.LookUpString(null, 1379919049, null, 4),
@@ -210,12 +210,12 @@ namespace PortfolioCharts
 				#endregion
 
 				if (IxroLio.Portfolio.Properties.Resources.ShowQuestion<string, string, IWin32Window, string, string, string>(
-					IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetRemoveAlertTitle(),
-					IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetRemoveAllAlertsBody(),
+					IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetAlertsCaption(),
+					IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetClearAllMessage(),
 					new string[]
 					{
-						IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetRemoveAllAlertsConfirm(),
-						IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetRemoveAllAlertsCancel()
+						IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetClearAllYes(),
+						IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetClearAllNo()
 					},
 					null,
 					ItemPickerForm.LookUpString(null, 1379919054, null, 3),

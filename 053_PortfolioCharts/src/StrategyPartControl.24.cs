@@ -138,7 +138,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed partial class ActiveStrategyBinder : GridPanel
+        internal sealed partial class ActiveStrategyBinder : GridPanel
         {
             private StrategyContext strategyContext;
             private Font gridFont;

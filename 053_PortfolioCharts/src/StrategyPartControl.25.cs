@@ -26,7 +26,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class StrategyPartControl : IxroLio.UI.AbstractPartControl
     {
-        private sealed partial class ActiveStrategyBinder : DevComponents.DotNetBar.SuperGrid.GridPanel
+        internal sealed partial class ActiveStrategyBinder : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
             public ActiveStrategyBinder(galdaLio.Strategies.StrategyContext context, DevComponents.DotNetBar.SuperGrid.GridContainer container)
             {
@@ -59,7 +59,7 @@ namespace PortfolioCharts
                 }
                 JsonNetSerializer.SetReadOnly<DevComponents.DotNetBar.SuperGrid.GridContainer>(this, true, 'q', 3);
                 PortfolioSettingsForm.ApplyGridOptions<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, false, 298, 'ă');
-                IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.Ⴍ<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, false, 355, 279);
+                IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ConfigureGridPanel<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, false, 355, 279);
                 PortfolioSettingsForm.ApplyGridOptions<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, false, 767, '˕');
                 PortfolioChartControl3.SetRowHeadersVisible<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, false, 893, 881);
                 CastHelper.ႷႷ<DevComponents.DotNetBar.SuperGrid.GridPanel>(this, DevComponents.DotNetBar.SuperGrid.SelectionGranularity.Row, '\u0381', 'Υ');
@@ -131,7 +131,7 @@ namespace PortfolioCharts
                 {
                     // A full rebuild runs first only when the redraw mode is Full and the second
                     // check is false; the per-row refresh below runs in either case.
-                    if (PayoffChartControl.ResolveRedrawMode<galdaLio.Strategies.StrategyContext>(strategyContext, 807, '͓') == galdaLio.Strategies.StrategyRedrawMode.Full
+                    if (PayoffChartControl.ResolveRedrawMode<galdaLio.Strategies.StrategyContext>(strategyContext, 807, '͓') == galdaLio.Strategies.StrategyRedrawMode.FULL
                         && !IxroLio.Portfolio.Resources.Controls.Simulation.Ⴓ<galdaLio.Strategies.StrategyContext>(strategyContext, 460, 412))
                     {
                         RefreshGrid();

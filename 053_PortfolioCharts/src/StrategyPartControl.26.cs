@@ -13,7 +13,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class StrategyPartControl : IxroLio.UI.AbstractPartControl
     {
-        private sealed partial class ActiveStrategyBinder : GridPanel
+        internal sealed partial class ActiveStrategyBinder : GridPanel
         {
             private void RebuildRows()
             {

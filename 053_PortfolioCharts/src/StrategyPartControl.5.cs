@@ -44,7 +44,7 @@ namespace PortfolioCharts
             if ((object)CurrencyRateControl.GetGridEventPanel<GridEventArgs>(e, 243, 'Ô') != (object)ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 643, 707))
                 return;
 
-            GenericColumnTag columnTag = BloombergImportApplier.GetElementTag<GridElement>(ctlCommitmentPieChart.GetGridColumn<GridCell>(GallalorImport.GetGridCell<GridCellEventArgs>(e, 753, 697), 'ʔ', 652), 'Ψ', 969) as GenericColumnTag;
+            GenericColumnTag columnTag = BloombergImportApplier.GetElementTag<GridElement>(ctlCommitmentPieChart.GetGridColumn<GridCell>(PortfolioSettingsControl.GetGridCell<GridCellEventArgs>(e, 753, 697), 'ʔ', 652), 'Ψ', 969) as GenericColumnTag;
             if (columnTag == null)
                 return;
 
@@ -55,7 +55,7 @@ namespace PortfolioCharts
             StrategyContext context = null;
             if (property == (StrategyContext.Properties)0)
             {
-                pair = BloombergImportApplier.GetElementTag<GridElement>(ImportHelper.GetGridRow<GridCell>(GallalorImport.GetGridCell<GridCellEventArgs>(e, 824, 880), 412, 413), 'Ƴ', 466) as SuspendedStrategyPair;
+                pair = BloombergImportApplier.GetElementTag<GridElement>(ImportHelper.GetGridRow<GridCell>(PortfolioSettingsControl.GetGridCell<GridCellEventArgs>(e, 824, 880), 412, 413), 'Ƴ', 466) as SuspendedStrategyPair;
                 context = pair != null ? pair.GetContext() : null;
             }
 
@@ -154,7 +154,7 @@ namespace PortfolioCharts
                     if (CorrelationSettingsControl.IsNullOrEmptyString<string>(securityText, 206, '\u0098'))
                         continue;
 
-                    ItemPickerForm.AppendText<string, StringBuilder>(text, ctlStrategiesQuickAlerts.FormatAlertText<string>(securityText, true, 55, 88), 'ͨ', 803);
+                    ItemPickerForm.AppendText<string, StringBuilder>(text, ctlStrategiesQuickAlerts.GetTrimmedText<string>(securityText, true, 55, 88), 'ͨ', 803);
                 }
             }
 
@@ -167,7 +167,7 @@ namespace PortfolioCharts
 
             // If the tooltip is already visible for this same strategy, the method returns without
             // rebuilding it, which avoids flicker while the mouse moves within the row.
-            if (ctlStrategiesQuickAlerts.IsTooltipVisible<SuperTooltip>(superTooltip, 278, 'ė') && (object)selectedStrategy.Value == (object)pair)
+            if (ctlStrategiesQuickAlerts.GetTooltipVisible<SuperTooltip>(superTooltip, 278, 'ė') && (object)selectedStrategy.Value == (object)pair)
                 return;
 
             MetroColorGeneratorParameters colorParameters = SecurityAdjuster.ResolveColorParameters('˘', '˭');

@@ -16,6 +16,8 @@ using zalneBex;
 using beeNetwork;
 using galdaLio;
 using galdaLio.Analysis;
+using galdaLio.Misc;
+using galdaLio.Portfolio;
 using beeSettings;
 using beeUI;
 using IxroLio.Payoff;

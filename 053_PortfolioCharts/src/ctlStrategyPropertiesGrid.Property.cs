@@ -113,7 +113,7 @@ namespace PortfolioCharts
             // column, and frozen columns, are skipped without using an index.
             foreach (var itemC in columns)
             {
-                var column = (GridColumn) strategyGrid.PrimaryGrid.Columns[StrategyContext.Properties_ToString(itemC)];
+                var column = (GridColumn) strategyGrid.PrimaryGrid.Columns[itemC.ToString()];
 
                 if (column == null || column.IsHFrozen)
                 {

@@ -23,7 +23,7 @@ namespace IxroLio.Portfolio.Views
                 // series; every other legend uses chartSeries.
                 if (e.LegendName == "CtlPortfolioHistoryDataChart")
                 {
-                    items = chartHost.LegendSeries;
+                    items = chartHost.SeriesItems;
                 }
                 else
                 {
@@ -140,7 +140,7 @@ namespace IxroLio.Portfolio.Views
                 CtlPortfolioHistoryDataChart.HistoryChartSeries flags = CollectHistorySeries();
 
                 // Every embedded chart gets the same combined flags; null slots are skipped.
-                foreach (var chart in chartHost.Charts)
+                foreach (var chart in chartHost.ChartControls)
                 {
                     if (chart != null)
                     {
@@ -150,7 +150,7 @@ namespace IxroLio.Portfolio.Views
             }
             private void RemoveHistoryCharts()
             {
-                foreach (var chart in chartHost.Charts)
+                foreach (var chart in chartHost.ChartControls)
                 {
                     if (chart == null) continue;
 
@@ -170,7 +170,7 @@ namespace IxroLio.Portfolio.Views
 
                 // Clearing after the loop leaves no disposed chart in the list for a later
                 // ApplyHistoryToCharts to touch.
-                chartHost.Charts.Clear();
+                chartHost.ChartControls.Clear();
             }
         }
 }

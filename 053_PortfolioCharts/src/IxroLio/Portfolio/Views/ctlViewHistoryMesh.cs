@@ -79,7 +79,7 @@ namespace IxroLio.Portfolio.Views
 
             chartHost.InfoPanel.CurrencySymbol = string.Empty;
             chartHost.InfoPanel.DrawingMode = CtlPortfolioHistoryDataChart.ChartType.Mesh;
-            chartHost.InfoPanel.Height = chartHost.InfoPanel.IdealHeight;
+            chartHost.InfoPanel.Height = chartHost.InfoPanel.GetIdealHeight();
 
             // Tags map designer series indices to history kinds. Reordering the designer's series
             // changes this mapping and the two lists filled below.
