@@ -30,7 +30,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class OffsetCalculator
+        internal sealed class OffsetCalculator
         {
             public double FirstOffset;
             public double SecondOffset;

@@ -68,7 +68,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class PriceAverage
+        internal sealed class PriceAverage
         {
             /// <summary>
             /// The mean the deviations are measured from; it starts at 0 until a caller sets it.

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace PortfolioCharts
 {
-    static class CurrencyRegionIndex
+    static partial class CurrencyRegionIndex
     {
         /// <summary>
         /// A lookup table mapping from ISO 3166 two letter country/region codes to three letter codes.

@@ -35,14 +35,14 @@ namespace PortfolioCharts
                 int counter = 0;
                 // Custom labels are cleared before points are rebuilt so stale item names do not
                 // outlive the points they named.
-                this.chartHost.Chart.ChartAreas[0].AxisX.CustomLabels.Clear();
-                this.chartHost.Chart.ChartAreas[1].AxisX.CustomLabels.Clear();
+                this.chartHost.chart.ChartAreas[0].AxisX.CustomLabels.Clear();
+                this.chartHost.chart.ChartAreas[1].AxisX.CustomLabels.Clear();
                 this.ClearChartSeries();
                 // Each per-item series is fed in ordinal key order, so point N of every series is
                 // the same item and lines up with custom label N below.
                 foreach (KeyValuePair<string, double> keyValuePair in m.ValuesByKey.OrderBy(k => k.Key))
                 {
-                    this.CreateDataPoint(this.chartHost.ValuesSeries, keyValuePair.Key, keyValuePair.Value);
+                    this.CreateDataPoint(this.chartHost.correlationSeries, keyValuePair.Key, keyValuePair.Value);
                 }
                 foreach (KeyValuePair<string, double> keyValuePair2 in m.WeightsByKey.OrderBy(k => k.Key))
                 {
@@ -50,27 +50,27 @@ namespace PortfolioCharts
                 }
                 foreach (KeyValuePair<string, double> keyValuePair3 in m.LimitsByKey.OrderBy(k => k.Key))
                 {
-                    this.CreateDataPoint(this.chartHost.LimitsSeries, keyValuePair3.Key, keyValuePair3.Value);
+                    this.CreateDataPoint(this.chartHost.varianceSeries, keyValuePair3.Key, keyValuePair3.Value);
                 }
                 foreach (KeyValuePair<string, double> keyValuePair4 in m.OffsetsByKey.OrderBy(k => k.Key))
                 {
                     // Items in SeenKeys are drawn near-opaque (alpha 223) with a label; all others
                     // fade to alpha 32.
                     bool seen = m.SeenKeys.Contains(keyValuePair4.Key);
-                    DataPoint dataPoint = this.CreateDataPoint(this.chartHost.OffsetsSeries, keyValuePair4.Key, keyValuePair4.Value);
+                    DataPoint dataPoint = this.CreateDataPoint(this.chartHost.spreadSeries, keyValuePair4.Key, keyValuePair4.Value);
                     if (dataPoint != null && seen)
                     {
                         dataPoint.Label = string.Format(HedgeHistoryPanel.DecodeString(null, 6, 1728778402, 'â'), keyValuePair4.Key.Trim(), keyValuePair4.Value.ToString(string.Empty));
                         dataPoint.BackGradientStyle = GradientStyle.TopBottom;
-                        dataPoint.Color = Color.FromArgb(223, this.chartHost.OffsetsSeries.Color);
+                        dataPoint.Color = Color.FromArgb(223, this.chartHost.spreadSeries.Color);
                     }
                     else
                     {
-                        dataPoint.Color = Color.FromArgb(32, this.chartHost.OffsetsSeries.Color);
+                        dataPoint.Color = Color.FromArgb(32, this.chartHost.spreadSeries.Color);
                     }
                 }
-                this.CreateDataPoint(this.chartHost.StartSeries, string.Empty, m.StartValue);
-                this.CreateDataPoint(this.chartHost.EndSeries, string.Empty, m.EndValue);
+                this.CreateDataPoint(this.chartHost.trendSeries, string.Empty, m.StartValue);
+                this.CreateDataPoint(this.chartHost.signalSeries, string.Empty, m.EndValue);
                 this.CreateDataPoint(this.lowerBandSeries, string.Empty, m.StepValue);
                 // The scale bar is emphasised only when at least one item is selected, matching
                 // the faded look of the offsets when none is.
@@ -112,7 +112,7 @@ namespace PortfolioCharts
                     // under point N.
                     customLabel.FromPosition = (double)counter - 0.5;
                     customLabel.ToPosition = (double)counter + 0.5;
-                    this.chartHost.Chart.ChartAreas[0].AxisX.CustomLabels.Add(customLabel);
+                    this.chartHost.chart.ChartAreas[0].AxisX.CustomLabels.Add(customLabel);
                 }
                 // The summary area has a single category at x = 1, hence one label spanning 0.5 to
                 // 1.5.
@@ -123,7 +123,7 @@ namespace PortfolioCharts
                     ToPosition = 1.5,
                     Text = ItemPickerForm.LookUpString(null, 1379918953, null, 8)
                 };
-                this.chartHost.Chart.ChartAreas[1].AxisX.CustomLabels.Add(customLabel);
+                this.chartHost.chart.ChartAreas[1].AxisX.CustomLabels.Add(customLabel);
                 // The Y format scales to the largest value across all four per-item series; empty
                 // dictionaries are skipped because Max throws on an empty sequence.
                 double num = 0.0;
@@ -149,18 +149,18 @@ namespace PortfolioCharts
                 {
                     num = 1.0;
                 }
-                this.chartHost.Chart.ChartAreas[0].AxisY.LabelStyle.Format = num.ScaleString(Simulation.DecodeText(0, 692729910, null, 4), 1);
+                this.chartHost.chart.ChartAreas[0].AxisY.LabelStyle.Format = num.ScaleString(Simulation.DecodeText(0, 692729910, null, 4), 1);
                 // The summary axis is scaled separately from the largest of the four summary
                 // values.
                 num = Math.Max(m.StartValue, m.EndValue);
                 num = Math.Max(num, m.StepValue);
                 num = Math.Max(num, m.ScaleValue);
-                this.chartHost.Chart.ChartAreas[1].AxisY2.LabelStyle.Format = num.ScaleString(Simulation.DecodeText(3, 692729910, null, 4), 1);
-                this.chartHost.RangeSlider.Minimum = 0.0;
+                this.chartHost.chart.ChartAreas[1].AxisY2.LabelStyle.Format = num.ScaleString(Simulation.DecodeText(3, 692729910, null, 4), 1);
+                this.chartHost.rangeSlider.Minimum = 0.0;
                 // Maximum is point count + 1 so the slider covers 0 to one past the last point,
                 // leaving half a category of margin at each end.
-                this.chartHost.RangeSlider.Maximum = (double)(this.chartHost.ValuesSeries.Points.Count + 1);
-                this.chartHost.RangeSlider.Range = new NRange1DD(this.chartHost.RangeSlider.Minimum, this.chartHost.RangeSlider.Maximum);
+                this.chartHost.rangeSlider.Maximum = (double)(this.chartHost.correlationSeries.Points.Count + 1);
+                this.chartHost.rangeSlider.Range = new NRange1DD(this.chartHost.rangeSlider.Minimum, this.chartHost.rangeSlider.Maximum);
                 this.pendingLabels.Value = m.KeyOrder;
             }
             catch (Exception ex)

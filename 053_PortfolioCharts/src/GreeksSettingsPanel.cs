@@ -10,7 +10,7 @@ namespace PortfolioCharts
     /// PortfolioViewGreeksSettings instance. Values are read once at construction and written back
     /// only when SaveToSettings is called.
     /// </summary>
-    internal sealed class GreeksSettingsPanel : System.Windows.Forms.UserControl
+    internal sealed partial class GreeksSettingsPanel : System.Windows.Forms.UserControl
     {
         protected galdaLio.Portfolio.PortfolioViewGreeksSettings greeksSettings;
         private System.ComponentModel.IContainer components = null;

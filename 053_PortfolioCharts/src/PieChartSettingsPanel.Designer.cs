@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace PortfolioCharts
 {
-    internal sealed class PieChartSettingsPanel : System.Windows.Forms.UserControl
+    internal sealed partial class PieChartSettingsPanel : System.Windows.Forms.UserControl
     {
         protected galdaLio.Portfolio.PortfolioData portfolioData;
         private IContainer components = null;

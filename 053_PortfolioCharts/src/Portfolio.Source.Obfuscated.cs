@@ -11,7 +11,7 @@ namespace PortfolioCharts
 {
   [Marker]
   [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Event | AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.GenericParameter, AllowMultiple = false, Inherited = false)]
-  internal sealed class PayloadAttribute : Attribute
+  internal sealed partial class PayloadAttribute : Attribute
   {
     /// <summary>
     /// Kept as the same array the caller passed, so later changes to that array show through this

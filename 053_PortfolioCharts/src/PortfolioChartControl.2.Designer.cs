@@ -30,7 +30,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class RateState
+        internal sealed class RateState
         {
             public double Rate;
 

@@ -84,9 +84,9 @@ namespace PortfolioCharts
             PayoffChartTemplate o1 = o as PayoffChartTemplate;
             if (o1 == null) return;
 
-            nof.ColorProfit.SelectedColor = o1.BackgroundTopColor;
-            nof.ColorLoss.SelectedColor = o1.BackgroundBottomColor;
-            nof.ColorBreakEven.SelectedColor = o1.ForeColor;
+            nof.ColorProfit.SelectedColor = o1.BackgroundColorTop;
+            nof.ColorLoss.SelectedColor = o1.BackgroundColorBottom;
+            nof.ColorBreakEven.SelectedColor = o1.ForegroundColor;
             cmdforeColorExposureMesh.SelectedColor = o1.GridColor;
             nof.ColorExpiry.SelectedColor = o1.CrossedUpBarColor;
             nof.ColorSpot.SelectedColor = o1.CrossedDownBarColor;
@@ -114,9 +114,9 @@ namespace PortfolioCharts
             // Each assignment here must use the same picker-to-property pairing as
             // cmdRestoreColorHandler, or colours move to a different chart element on every load
             // and save cycle.
-            o1.BackgroundTopColor = nof.ColorProfit.SelectedColor;
-            o1.BackgroundBottomColor = nof.ColorLoss.SelectedColor;
-            o1.ForeColor = nof.ColorBreakEven.SelectedColor;
+            o1.BackgroundColorTop = nof.ColorProfit.SelectedColor;
+            o1.BackgroundColorBottom = nof.ColorLoss.SelectedColor;
+            o1.ForegroundColor = nof.ColorBreakEven.SelectedColor;
             o1.GridColor = cmdforeColorExposureMesh.SelectedColor;
             o1.CrossedUpBarColor = nof.ColorExpiry.SelectedColor;
             o1.CrossedDownBarColor = nof.ColorSpot.SelectedColor;

@@ -62,7 +62,7 @@ namespace PortfolioCharts
 			// never reaches the symbol.
 			symbolSelection.PointValue = Math.Abs(state.LowerBound);
 			symbolSelection.ImportTicker = state.Label;
-			galdaLio.UnderlyingForward security = new galdaLio.UnderlyingForward();
+			galdaLio.Underlyings.UnderlyingForward security = new galdaLio.Underlyings.UnderlyingForward();
 			security.Name = name;
 			security.ExpiryDate = state.EndDate;
 			security.Strike = state.StepSize;
@@ -128,12 +128,12 @@ namespace PortfolioCharts
 			if (state.Series == DataFeed.OptionSeries.CALL)
 			{
 				name = PortfolioSettingsPanel3.FormatText<string, object, object>(BloombergSecurityImporter.DecodeString('O', 790973045, null, 6), state.StepSize.ToString(format, PortfolioChartControl2.GetInvariantCulture('ƭ', 413)), CollectionHelpers.FormatDate<string>(ref state.EndDate, TextDecoder.LookupString(1020528880, 1, 5), '\u0379', 834), 915, 960);
-				option = new galdaLio.FXOptionEuropeanVanillaCall();
+				option = new galdaLio.Options.FX.FXOptionEuropeanVanillaCall();
 			}
 			else
 			{
 				name = PortfolioSettingsPanel3.FormatText<string, object, object>(frmHedgeSettings.DecodeString(0, 1271193165, null, typeof(HedgeChartControl)), state.StepSize.ToString(format, PortfolioChartControl2.GetInvariantCulture('ǻ', 459)), CollectionHelpers.FormatDate<string>(ref state.EndDate, TextDecoder.LookupString(1020528884, 4, 1), '͗', 876), 228, 183);
-				option = new galdaLio.FXOptionEuropeanVanillaPut();
+				option = new galdaLio.Options.FX.FXOptionEuropeanVanillaPut();
 			}
 			DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
 			PortfolioSettingsPanel4.SetSymbolName<string, DataFeed.SymbolSelection>(symbolSelection, name, 459, 425);
@@ -214,22 +214,22 @@ namespace PortfolioCharts
 				string subtitle = state.Subtitle;
 				if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ChartElementHelper.DecodeString(2, 4, typeof(PayoffAnalysisControl.AnalysisInputs), 27349120), 118, 27))
 				{
-					option = new galdaLio.FXOptionEuropeanCallBarrierDownIn();
+					option = new galdaLio.Options.FX.FXOptionEuropeanCallBarrierDownIn();
 					barrierType = frmHedgeSettings.DecodeString(8, 1271191989, null, typeof(GallalorImport));
 				}
 				else if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ChartPartControl3.DecodeString(5, typeof(ctlIxroLioPortfolio.Nested), typeof(BloombergSecurityImporter), 1105045017), 592, 573))
 				{
-					option = new galdaLio.FXOptionEuropeanCallBarrierDownOut();
+					option = new galdaLio.Options.FX.FXOptionEuropeanCallBarrierDownOut();
 					barrierType = ctlGreeksHistogram.DecodeString(29, 2, 456479383);
 				}
 				else if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ChartPartControl2.DecodeString(4, 1813050939, typeof(ctlStrategiesGrid), 15L), 1016, 917))
 				{
-					option = new galdaLio.FXOptionEuropeanCallBarrierUpIn();
+					option = new galdaLio.Options.FX.FXOptionEuropeanCallBarrierUpIn();
 					barrierType = frmHedgeSettings.DecodeString(7, 1271191994, null, typeof(PortfolioGridControl));
 				}
 				else if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ctlGreeksHistogram.DecodeString(16, 6, 456479386), 609, 524))
 				{
-					option = new galdaLio.FXOptionEuropeanCallBarrierUpOut();
+					option = new galdaLio.Options.FX.FXOptionEuropeanCallBarrierUpOut();
 					barrierType = ctlGreeksHistogram.DecodeString(7, 3, 456479382);
 				}
 			}
@@ -238,22 +238,22 @@ namespace PortfolioCharts
 				string subtitle = state.Subtitle;
 				if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ChartElementHelper.DecodeString(5, 3, typeof(GridPartControl.ColumnGridPanel), 27349127), 394, 487))
 				{
-					option = new galdaLio.FXOptionEuropeanPutBarrierDownIn();
+					option = new galdaLio.Options.FX.FXOptionEuropeanPutBarrierDownIn();
 					barrierType = frmHedgeSettings.DecodeString(8, 1271191989, null, typeof(ChartPartControl.ChartCacheContext));
 				}
 				else if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ChartPartControl3.DecodeString(8, typeof(CommitmentPieChartPart.SelectionKind), typeof(BloombergSecurityImporter.CurrencyMatchFilter), 1105045012), 900, 1001))
 				{
-					option = new galdaLio.FXOptionEuropeanPutBarrierDownOut();
+					option = new galdaLio.Options.FX.FXOptionEuropeanPutBarrierDownOut();
 					barrierType = ctlGreeksHistogram.DecodeString(17, 4, 456479377);
 				}
 				else if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ChartPartControl2.DecodeString(0, 1813050943, typeof(StrategyChartPart.ChartStage), 2L), 31, 114))
 				{
-					option = new galdaLio.FXOptionEuropeanPutBarrierUpIn();
+					option = new galdaLio.Options.FX.FXOptionEuropeanPutBarrierUpIn();
 					barrierType = frmHedgeSettings.DecodeString(3, 1271191998, null, typeof(PayoffAnalysisControl.ExportCleanupState));
 				}
 				else if (PortfolioTabsControl.AreStringsEqual<string, string>(subtitle, ctlGreeksHistogram.DecodeString(7, 8, 456479380), 904, 997))
 				{
-					option = new galdaLio.FXOptionEuropeanPutBarrierUpOut();
+					option = new galdaLio.Options.FX.FXOptionEuropeanPutBarrierUpOut();
 					barrierType = ctlGreeksHistogram.DecodeString(17, 6, 456479379);
 				}
 			}

@@ -6,6 +6,7 @@ using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
 using galdaLio.Options;
+using galdaLio.Options.FX;
 
 namespace PortfolioCharts
 {

@@ -3,6 +3,7 @@ using System.Globalization;
 using galdaLio;
 using DataFeed;
 using galdaLio.Underlyings;
+using galdaLio.Options.FX;
 
 namespace PortfolioCharts
 {
@@ -85,7 +86,7 @@ namespace PortfolioCharts
                     ? BloombergSecurityImporter.DecodeString('\u001D', 790973027, null, 1)
                     : ChartPartControl3.DecodeString(1, typeof(ChartPartControl3.PriceAverage), typeof(IxroLio.Portfolio.ctlIxroLioPortfolio), 1105045445),
                 ex.Gamma.ToString(priceFormat, PortfolioChartControl2.GetInvariantCulture('\u03ED', 989)),
-                DateFormatter.Ⴗ(ref ex.EndDate, TextDecoder.LookupString(1020528883, 2, 6), '\u02B7', 652),
+                ControlHelper2.FormatDate(ref ex.EndDate, TextDecoder.LookupString(1020528883, 2, 6), '\u02B7', 652),
                 502, 454);
 
             // PointValue is the absolute LowerBound, so a negative payout still yields a positive
@@ -100,7 +101,7 @@ namespace PortfolioCharts
 
             if (ex.Series == OptionSeries.CALL)
             {
-                c = new galdaLio.FXOptionTouchCall();
+                c = new galdaLio.Options.FX.FXOptionTouchCall();
             }
             else
             {
@@ -272,7 +273,7 @@ namespace PortfolioCharts
                     ? IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(8, 1271191986, null, typeof(CashFlowChartPart.DelegateCache))
                     : ChartPartControl2.DecodeString(1, 1813050934, typeof(JsonSerializerAdapter), 6L),
                 ex.StepSize.ToString(priceFormat, PortfolioChartControl2.GetInvariantCulture('\u03FC', 972)),
-                DateFormatter.Ⴗ(ref ex.EndDate, TextDecoder.LookupString(1020528882, 4, 7), '\u02C4', 767),
+                ControlHelper2.FormatDate(ref ex.EndDate, TextDecoder.LookupString(1020528882, 4, 7), '\u02C4', 767),
                 barrierText,
                 Bd.ToString(priceFormat, CultureInfo.InvariantCulture),
                 Bu.ToString(priceFormat, CultureInfo.InvariantCulture));
@@ -335,7 +336,7 @@ namespace PortfolioCharts
             name = PortfolioSettingsPanel3.FormatText<string, object, object>(
                 IxroLio.Portfolio.Properties.Resources.DecodeString(3, 1854806756, 6L),
                 IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႤႨ(m, '\u026F', 625),
-                DateFormatter.Ⴗ(ref ex.EndDate, TextDecoder.LookupString(1020528882, 14, 7), '\u0364', 863),
+                ControlHelper2.FormatDate(ref ex.EndDate, TextDecoder.LookupString(1020528882, 14, 7), '\u0364', 863),
                 250, 169);
 
             var s = new SymbolSelection

@@ -22,16 +22,16 @@ namespace PortfolioCharts
 		{
 			// Returns null without creating anything when the context, selection or parent is
 			// missing or already disposed.
-			if (context == null || ArgumentChecker.IsDisposed(context))
+			if (context == null || CashFlowValueResolver.IsUnavailable(context, '\0', '\0'))
 				return null;
-			if (selection == null || parent == null || HedgeChartControl.IsSecurityDisposed(parent))
+			if (selection == null || parent == null || HedgeChartControl.IsSecurityDisposed(parent, 0, 0))
 				return null;
 
 			var symStk = selection.Label;
 			DataFeed.SymbolSelection symSel = new DataFeed.SymbolSelection();
 			symSel.Symbol = symStk;
 			symSel.LotSize = 1;
-			symSel.PointValue = ComputeAbsoluteValue(selection.LowerBound);
+			symSel.PointValue = ComputeAbsoluteValue(selection.LowerBound, 0, 0);
 			symSel.ImportTicker = selection.Label;
 			var symbol = symSel;
 			var underlying = new UnderlyingStock();
@@ -46,9 +46,9 @@ namespace PortfolioCharts
 		public override Security CreateEtfSecurity(ref StrategyContext context, ref Underlying parent,
 			ref OptionPanelState selection)
 		{
-			if (context == null || ArgumentChecker.IsDisposed(context))
+			if (context == null || CashFlowValueResolver.IsUnavailable(context, '\0', '\0'))
 				return null;
-			if (selection == null || parent == null || HedgeChartControl.IsSecurityDisposed(parent))
+			if (selection == null || parent == null || HedgeChartControl.IsSecurityDisposed(parent, 0, 0))
 				return null;
 
 			var symEtf = CsvImport.FormatString(
@@ -57,7 +57,7 @@ namespace PortfolioCharts
 			DataFeed.SymbolSelection symSel = new DataFeed.SymbolSelection();
 			symSel.Symbol = symEtf;
 			symSel.LotSize = 1;
-			symSel.PointValue = ComputeAbsoluteValue(selection.LowerBound);
+			symSel.PointValue = ComputeAbsoluteValue(selection.LowerBound, 0, 0);
 			symSel.ImportTicker = selection.Label;
 			var symbol = symSel;
 			var underlying = new UnderlyingETF();
@@ -73,19 +73,19 @@ namespace PortfolioCharts
 		/// <inheritdoc />
 		public override Security CreateOption(ref Underlying parent, ref OptionPanelState selection)
 		{
-			if (parent == null || HedgeChartControl.IsSecurityDisposed(parent))
+			if (parent == null || HedgeChartControl.IsSecurityDisposed(parent, 0, 0))
 				return null;
 			if (selection == null || selection.Series == OptionSeries.NONE)
 				return null;
 
-			var today = PortfolioTabsControl.GetTimestamp();
+			var today = PortfolioTabsControl.GetTimestamp(0, 0);
 			// Strike comes from StepSize and point value from LowerBound; both must be positive or
 			// the row is rejected before any symbol is built.
 			if (!MouseArgsHelper.IsPositive(selection.StepSize) || !MouseArgsHelper.IsPositive(selection.LowerBound))
 				return null;
 			// A past or same-day expiry yields no option, so expired rows are skipped rather than
 			// priced.
-			if (BloombergImportForm.CompareDates(selection.EndDate, today))
+			if (BloombergImportForm.CompareDates(selection.EndDate, today, 0, 0))
 				return null;
 
 			string strikeFormat = frmHedgeSettings.DecodeString(3, 1271193174, null, typeof(SimulationChartPanel.ConstantFilter)) as string;
@@ -102,15 +102,15 @@ namespace PortfolioCharts
 			if (selection.Series == OptionSeries.CALL)
 			{
 				symbol = PortfolioSettingsPanel3.FormatText(ctlGreeksHistogram.DecodeString(14, 2, 456482142),
-					selection.StepSize.ToString(strikeFormat, PortfolioChartControl2.GetInvariantCulture()),
-					DateFormatter.FormatDate(ref selection.EndDate, TextDecoder.LookupString(1020528893, 13, 8)));
+					selection.StepSize.ToString(strikeFormat, PortfolioChartControl2.GetInvariantCulture('\0', 0)),
+					ControlHelper2.FormatDate(ref selection.EndDate, TextDecoder.LookupString(1020528893, 13, 8), 0, 0));
 				option = new WarrantCall();
 			}
 			else
 			{
 				symbol = PortfolioSettingsPanel3.FormatText(ctlGreeksHistogram.DecodeText(null, 1713408818, 11, 3),
-					selection.StepSize.ToString(strikeFormat, PortfolioChartControl2.GetInvariantCulture()),
-					DateFormatter.FormatDate(ref selection.EndDate, TextDecoder.LookupString(1020528880, 15, 5)));
+					selection.StepSize.ToString(strikeFormat, PortfolioChartControl2.GetInvariantCulture('\0', 0)),
+					ControlHelper2.FormatDate(ref selection.EndDate, TextDecoder.LookupString(1020528880, 15, 5), 0, 0));
 				option = new WarrantPut();
 			}
 
@@ -118,7 +118,7 @@ namespace PortfolioCharts
 			DataFeed.SymbolSelection securitySymbol = new DataFeed.SymbolSelection();
 			securitySymbol.Symbol = dataName;
 			securitySymbol.LotSize = 1;
-			securitySymbol.PointValue = ComputeAbsoluteValue(selection.LowerBound);
+			securitySymbol.PointValue = ComputeAbsoluteValue(selection.LowerBound, 0, 0);
 			securitySymbol.ImportTicker = selection.Label;
 
 			option.Name = dataName;

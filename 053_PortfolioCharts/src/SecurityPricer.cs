@@ -675,7 +675,7 @@ namespace PortfolioCharts
                 if (double.IsNaN(atmBid) || double.IsNaN(atmAsk) || double.IsNaN(riskReversalBid) || double.IsNaN(riskReversalAsk) || double.IsNaN(butterflyBid) || double.IsNaN(butterflyAsk))
                     continue;
 
-                FXVolatilityTermStructure.VolatilityTerm term = new FXVolatilityTermStructure.VolatilityTerm();
+                elbeRen.FX.VolatilityTerm term = new elbeRen.FX.VolatilityTerm();
                 term.ATM.Bid = atmBid;
                 term.ATM.Ask = atmAsk;
                 term.RR25.Bid = riskReversalBid;

@@ -13,7 +13,7 @@ namespace PortfolioCharts {
         /// Holds what one export run needs: the grid data to write, the report path the user chose,
         /// and per-measure files that are deleted when the run ends.
         /// </summary>
-        private sealed class ExportCleanupState {
+        internal sealed class ExportCleanupState {
             public galdaLio.StrategyEvaluatorSimpleGridExportData GridExportData;
             public string OutputPath;
             public System.Collections.Generic.Dictionary<galdaLio.AnalysisMeasureType, string> FilesByMeasure;
