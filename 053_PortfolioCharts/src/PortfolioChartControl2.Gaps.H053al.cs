@@ -4,8 +4,7 @@ using galdaLio.Portfolio;
 namespace PortfolioCharts
 {
     // Written for ctlIxroLioPortfolio's closure (H053al): the wrappers the closure's panels, charts and editors call on
-    // PortfolioChartControl2 (the breakdown chart's settings, an option's underlying, a rate's decimal digits as
-    // calneVo's GetDecimalDigits counts them, an empty point, the busy flag's test-and-set as its twins in 008/009 make it),
+    // PortfolioChartControl2 (the breakdown chart's settings, an option's underlying, an empty point, the busy flag's test-and-set as its twins in 008/009 make it),
     // the decoder-key type PayoffColorPanel takes (typeof; it carries nothing) and the fields the class's own string decoder
     // (.9.3) keeps its table, cache and key in, typed as that decoder reads them. No file holds them.
     internal sealed partial class PortfolioChartControl2
@@ -19,10 +18,6 @@ namespace PortfolioCharts
         internal static PortfolioViewBreakDownSettings GetBreakDownSettings(PortfolioViewSettings settings, int key1, int key2) => settings.BreakDownChart;
 
         internal static galdaLio.Underlyings.Underlying GetUnderlying(Option option) => option.Underlying;
-
-        internal static galdaLio.Underlyings.Underlying GetUnderlying<T0>(T0 option, int key1, char key2) where T0 : Option => option.Underlying;
-
-        internal static int GetDigitCount(double value, int key1, int key2) => calneVo.Extensions.GetDecimalDigits(value);
 
         internal static void SetPointIsEmpty<T0>(T0 point, bool value, int key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.DataPoint => point.IsEmpty = value;
 
