@@ -103,7 +103,7 @@ namespace PortfolioCharts
 			// earlier, becomes a put.
 			if (snapshot.Series == OptionSeries.CALL)
 			{
-				name = SuspendedStrategy.FormatText<string, object, object>(PortfolioView2.DecodeString(8, 8, 14, 499292399), snapshot.Dividend.ToString(format, ctlStrategiesGrid.GetCulture(875, '͵')), PortfolioWorkspaceControl.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011336, null, 0, typeof(GallalorImport.Helper)), 877, 879), 354, 313);
+				name = SuspendedStrategy.FormatText<string, object, object>(PortfolioView2.DecodeString(8, 8, 14, 499292399), snapshot.Dividend.ToString(format, ctlStrategiesGrid.GetCulture(875, '͵')), JsonSerializerAdapter.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011336, null, 0, typeof(GallalorImport.Helper)), 877, 879), 354, 313);
 				option = new WarrantCall();
 			}
 			else
@@ -143,7 +143,7 @@ namespace PortfolioCharts
 
 		public override bool TryAddImport(ref HashSet<string> imports, DbBloombergData data)
 		{
-			return RunImport(ref imports, false, data);
+			return SecurityImporterBase.ImportBloombergData(ref imports, false, data);
 		}
 
 		public override bool IsImportable(string ticker, DbBloombergData data)

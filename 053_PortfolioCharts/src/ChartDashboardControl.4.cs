@@ -14,7 +14,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class ChartDashboardControl : AbstractPartControl
     {
-        private sealed class ChartState
+        internal sealed class ChartState
         {
             public double priceStep;
             public double priceMin;

@@ -1,4 +1,5 @@
 using galdaLio;
+using galdaLio.Portfolio;
 using beeUI;
 using IxroLio.UI;
 using System;
@@ -62,14 +63,14 @@ namespace PortfolioCharts
 		public void ExportChartImage()
 		{
 			DateTime now = CharConverter.ႤႭ('Ʊ', 449);
-			object obj = ColorFactory.ႰႷ<string, string>("Equity_", PortfolioWorkspaceControl.FormatDate<string>(ref now, BloombergRateRow.DecodeString(1526011328, null, 8, typeof(PortfolioHistogramControl.KeySelectors)), 1011, 1009), 646, '˲');
+			object obj = AlignmentHelper.ႰႷ<string, string>("Equity_", JsonSerializerAdapter.FormatDate<string>(ref now, BloombergRateRow.DecodeString(1526011328, null, 8, typeof(PortfolioHistogramControl.KeySelectors)), 1011, 1009), 646, '˲');
 			// The portfolio's name replaces the date-based default only when a portfolio is loaded
 			// and the name passes this check.
 			if (Context.Portfolio != null && !JsonSerializerAdapter.IsBlankOrShutdown<string>(BloombergImportApplier.ResolveName<PortfolioData>(Context.Portfolio, 'ͳ', 871), 323, 'ų'))
 			{
 				obj = BloombergImportApplier.ResolveName<PortfolioData>(Context.Portfolio, '\u034F', 859);
 			}
-			obj = ColorFactory.ႰႷ<string, string>((string)obj, ResourceLookup.ႥႠ('Á', 1, typeof(ChartDashboardControl.ChartState), 1188598902), 651, '˿');
+			obj = AlignmentHelper.ႰႷ<string, string>((string)obj, ResourceLookup.ႥႠ('Á', 1, typeof(ChartDashboardControl.ChartState), 1188598902), 651, '˿');
 			IEnumerable<char> val = Globals.SaveDialog("*.Png;", Global.imagesFolder, obj as string);
 			// A null or empty path from the save dialog means nothing is written.
 			if (string.IsNullOrEmpty((string)(object)val))

@@ -62,7 +62,7 @@ namespace PortfolioCharts
 					// StrategyValues also has an entry in colors when labels are built.
 					chartHost.StrategyValues.AddOrUpdate(CorrelationPartControl.GetStrategyName<StrategyContext>(accumulator.Pair.Value, 343, '\u0123'), PortfolioSimulationWizard.GetStrategyValue<StrategyContext>(accumulator.Pair.Value, 1015, 976), new Func<string, double, double>(accumulator.AccumulateValue));
 					valueCache.AddOrUpdate(CorrelationPartControl.GetStrategyName<StrategyContext>(accumulator.Pair.Value, 1003, '\u039F'), GridFontHelper.GetStrategyOffset<StrategyContext>(accumulator.Pair.Value, 182, 141), new Func<string, double, double>(accumulator.AccumulateOffset));
-					colors.AddOrUpdate(CorrelationPartControl.GetStrategyName<StrategyContext>(accumulator.Pair.Value, 815, '\u035B'), SecurityAdjuster.ResolveColor<StrategyContext>(accumulator.Pair.Value, '\u0321', 808), new Func<string, Color, Color>(accumulator.ResolveColor));
+					colors.AddOrUpdate(CorrelationPartControl.GetStrategyName<StrategyContext>(accumulator.Pair.Value, 815, '\u035B'), SecurityAdjuster.ResolveColor(accumulator.Pair.Value, '\u0321', 808), new Func<string, Color, Color>(accumulator.ResolveColor));
 				}
 
 				((Collection<CustomLabel>)SimulationOptions.GetCustomLabels<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(((Collection<ChartArea>)SuspendedStrategyPair.GetChartAreas<Chart>(chartHost.Chart, '\u02EE', '\u02BA'))[0], '\u03D3', 935), 452, 472)).Clear();

@@ -6,6 +6,7 @@ using DataFeed;
 using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Options;
 using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
@@ -27,7 +28,7 @@ namespace PortfolioCharts
                     {
                         if (strategy == null)
                             continue;
-                        if (CurrencyRateControl.IsRecalcPending<StrategyContext>(strategy, 420, 446))
+                        if (CurrencyRateControl.IsRecalcPending(strategy, 420, 446))
                             continue;
                         if (strategy.Securities == null)
                             continue;
@@ -92,7 +93,7 @@ namespace PortfolioCharts
                         // does not fall back to a default date.
                         DateTime firstExpiry = ((IEnumerable<OptionChainTradingClassExpirySelection>)strategy.Expiries)
                             .Select(new Func<OptionChainTradingClassExpirySelection, DateTime>(DelegateCache.Instance.SelectExpiry))
-                            .OrderBy(new Func<DateTime, DateTime>(DelegateCache.Instance.PassThroughDate))
+                            .OrderBy(new Func<DateTime, DateTime>(DelegateCache.Instance.NormalizeDate))
                             .FirstOrDefault();
                         if (!BloombergImportForm.CompareDates(firstExpiry, DateTime.MinValue, 528, 593))
                             continue;
@@ -146,10 +147,10 @@ namespace PortfolioCharts
                     // already holds, its update delegate decides the result.
                     foreach (DateTime date in dates)
                     {
-                        Cache.FirstSeries.AddOrUpdate(date, 0d, new Func<DateTime, double, double>(DelegateCache.Instance.ForwardValue));
-                        Cache.SecondSeries.AddOrUpdate(date, 0d, new Func<DateTime, double, double>(DelegateCache.Instance.ForwardAmount));
-                        Cache.ThirdSeries.AddOrUpdate(date, 0d, new Func<DateTime, double, double>(DelegateCache.Instance.ForwardSample));
-                        Cache.FourthSeries.AddOrUpdate(date, 0d, new Func<DateTime, double, double>(DelegateCache.Instance.ForwardPrice));
+                        Cache.FirstSeries.AddOrUpdate(date, 0d, new Func<DateTime, double, double>(DelegateCache.Instance.SelectValue));
+                        Cache.SecondSeries.AddOrUpdate(date, 0d, new Func<DateTime, double, double>(DelegateCache.Instance.ApplyDateValue));
+                        Cache.ThirdSeries.AddOrUpdate(date, 0d, new Func<DateTime, double, double>(DelegateCache.Instance.ApplyDateValueAlt));
+                        Cache.FourthSeries.AddOrUpdate(date, 0d, new Func<DateTime, double, double>(DelegateCache.Instance.PassThroughValue));
                     }
 
                     // Each total is assigned only when its series has entries. If a series is

@@ -10,6 +10,8 @@ using IxroLio.Portfolio.Views;
 using calneVo;
 using zalneBex;
 using galdaLio;
+using galdaLio.Misc;
+using galdaLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts

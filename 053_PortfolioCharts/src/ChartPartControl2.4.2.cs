@@ -100,7 +100,7 @@ namespace PortfolioCharts
 				pLabel.Text = String.Empty;
 				return;
 			}
-			pLabel.Text = pPnL.FormatAsPnL(String.Empty);
+			pLabel.Text = pPnL.ToString(String.Empty);
 			Color color = enabledColor;
 			// Values within Double.Epsilon of zero keep the neutral colour instead of a sign
 			// colour.

@@ -47,7 +47,7 @@ namespace PortfolioCharts
 					// let the loop overwrite the first title's colour.
 					foreach (Title title in this.chart.Titles)
 					{
-						OptionPanelState.SetTitleForeColor<Title>(title, CashFlowSettingsPanel.MakeColor(32, HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 81, 57), 862, 811), 830, 804);
+						OptionPanelState.SetTitleForeColor<Title>(title, PortfolioPanel.MakeColor(32, HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 81, 57), 862, 811), 830, 804);
 					}
 					// Needs at least one title on the chart. With none, indexing the title
 					// collection throws rather than skipping.

@@ -30,7 +30,7 @@ namespace PortfolioCharts
             public double Maximum;
         }
 
-        private sealed class FlagHolder
+        internal sealed class FlagHolder
         {
             public bool IsEnabled;
 

@@ -33,7 +33,7 @@ namespace PortfolioCharts {
 			// Every title first gets a colour derived from the foreground colour with the value
 			// 32.
 			foreach (Title title in chart.Titles)
-				OptionPanelState.SetTitleForeColor(title, CashFlowSettingsPanel.MakeColor(32, settings.ForegroundColor, 442, 462), 749, 657);
+				OptionPanelState.SetTitleForeColor(title, PortfolioPanel.MakeColor(32, settings.ForegroundColor, 442, 462), 749, 657);
 			// This runs after the loop over all titles, so the first title ends up with the plain
 			// foreground colour and overrides the derived colour the loop gave it.
 			OptionPanelState.SetTitleForeColor(chart.Titles[0], settings.ForegroundColor, 690, 718);

@@ -22,9 +22,9 @@ namespace PortfolioCharts
             if(periodicityPair == null || m == null)
                 return false;
 
-            // The comparison is done on the int value, so two different PeriodicityPair objects
+            // The comparison is done on the length in seconds, so two different PeriodicityPair objects
             // with the same period count as a match.
-            int selPer = (int) periodicityPair;
+            int selPer = periodicityPair.Seconds;
 
             bool ret = false; //if false => tag param in control != table param
 
@@ -35,7 +35,7 @@ namespace PortfolioCharts
                 object o = btn.Tag as PeriodicityPair;
                 if(!(o is PeriodicityPair)) continue;
 
-                btn.Checked = (int)(PeriodicityPair)o == selPer;
+                btn.Checked = ((PeriodicityPair)o).Seconds == selPer;
 
                 ret |= btn.Checked;
             }

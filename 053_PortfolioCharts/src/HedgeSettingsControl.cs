@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using galdaLio;
 using beeUI;
 using galdaLio.Portfolio;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
@@ -17,10 +18,10 @@ namespace PortfolioCharts
             cboRiskFreeInstrument.Items.Clear();
             // The order of these items must match the index switches in LoadPortfolio and
             // SaveRiskParameters: 0=90%, 1=95%, 2=99%, 3=99.9%.
-            cboRiskFreeInstrument.Items.Add(new ComboItem("", VARConfidenceLevel.Percent90));
-            cboRiskFreeInstrument.Items.Add(new ComboItem("", VARConfidenceLevel.Percent95));
-            cboRiskFreeInstrument.Items.Add(new ComboItem("", VARConfidenceLevel.Percent99));
-            cboRiskFreeInstrument.Items.Add(new ComboItem("", VARConfidenceLevel.Percent999));
+            cboRiskFreeInstrument.Items.Add(new ComboItem("", VARConfidenceLevel.CONFIDENCE_90));
+            cboRiskFreeInstrument.Items.Add(new ComboItem("", VARConfidenceLevel.CONFIDENCE_95));
+            cboRiskFreeInstrument.Items.Add(new ComboItem("", VARConfidenceLevel.CONFIDENCE_99));
+            cboRiskFreeInstrument.Items.Add(new ComboItem("", VARConfidenceLevel.CONFIDENCE_9999));
             // 99% and 7 periods are only defaults shown until SetPortfolio loads real values.
             cboRiskFreeInstrument.SelectedIndex = 2;
 
@@ -45,16 +46,16 @@ namespace PortfolioCharts
 
             switch (portfolio.ValueAtRiskConfidenceLevel)
             {
-                case VARConfidenceLevel.Percent90:
+                case VARConfidenceLevel.CONFIDENCE_90:
                     cboRiskFreeInstrument.SelectedIndex = 0;
                     break;
-                case VARConfidenceLevel.Percent95:
+                case VARConfidenceLevel.CONFIDENCE_95:
                     cboRiskFreeInstrument.SelectedIndex = 1;
                     break;
-                case VARConfidenceLevel.Percent99:
+                case VARConfidenceLevel.CONFIDENCE_99:
                     cboRiskFreeInstrument.SelectedIndex = 2;
                     break;
-                case VARConfidenceLevel.Percent999:
+                case VARConfidenceLevel.CONFIDENCE_9999:
                     cboRiskFreeInstrument.SelectedIndex = 3;
                     break;
                 default:
@@ -69,21 +70,21 @@ namespace PortfolioCharts
         {
             // Stays at 99% when nothing is selected, which happens after LoadPortfolio meets an
             // unknown level, so saving then writes 99%.
-            VARConfidenceLevel level = VARConfidenceLevel.Percent99;
+            VARConfidenceLevel level = VARConfidenceLevel.CONFIDENCE_99;
 
             switch (cboRiskFreeInstrument.SelectedIndex)
             {
                 case 0:
-                    level = VARConfidenceLevel.Percent90;
+                    level = VARConfidenceLevel.CONFIDENCE_90;
                     break;
                 case 1:
-                    level = VARConfidenceLevel.Percent95;
+                    level = VARConfidenceLevel.CONFIDENCE_95;
                     break;
                 case 2:
-                    level = VARConfidenceLevel.Percent99;
+                    level = VARConfidenceLevel.CONFIDENCE_99;
                     break;
                 case 3:
-                    level = VARConfidenceLevel.Percent999;
+                    level = VARConfidenceLevel.CONFIDENCE_9999;
                     break;
             }
 

@@ -41,7 +41,7 @@ namespace PortfolioCharts
             double contractSize = double.NaN;
             double multiplier = double.NaN;
 
-            if (notionalMode == DataFeed.NotionalMode.StandardExchangeSize)
+            if (notionalMode == DataFeed.NotionalMode.Value)
             {
                 contractSize = row.Rho;
                 multiplier = row.Theta;

@@ -66,11 +66,11 @@ namespace PortfolioCharts
 			}
 			ChartPartControl3.AbortUnderlyingDownload<Underlying>(underlying, 1017, 980);
 			ComparisonHelper.Ⴓ<Security, StrategyContext>(context, underlying, 'Ý', 213);
-			// Unknown becomes Notional. Because notionalMode is passed by ref, the caller also
+			// Undefined becomes Currency. Because notionalMode is passed by ref, the caller also
 			// sees the resolved mode.
-			if (notionalMode == NotionalMode.Unknown)
+			if (notionalMode == NotionalMode.Undefined)
 			{
-				notionalMode = NotionalMode.Notional;
+				notionalMode = NotionalMode.Currency;
 			}
 			// Explicit conventions from the caller override both the defaults and the
 			// currency-based switch. Payment currency has no such override and keeps whatever the

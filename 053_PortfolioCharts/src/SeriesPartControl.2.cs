@@ -29,13 +29,13 @@ internal sealed partial class SeriesPartControl : AbstractPartControl
 
         if (!isLastValue)
         {
-            index = series.Points.GetItemIndex(value);
+            index = series.Points.AddY(value);
         }
         else
         {
-            // The last value is looked up by its magnitude, so a negative last value finds the
-            // same point as its positive.
-            index = series.Points.GetItemIndex(Math.Abs(value));
+            // The last value is added by its magnitude, so a negative last value is plotted as
+            // its positive.
+            index = series.Points.AddY(Math.Abs(value));
         }
 
         if (index < 0)

@@ -66,51 +66,51 @@ namespace PortfolioCharts
             chrt.ChartAreas[1].AxisX.MajorGrid.LineColor = _viewSettings.GridColor;
             chrt.ChartAreas[1].AxisY2.MajorGrid.LineColor = _viewSettings.GridColor;
 
-            bindings.IncomeSeries.BorderColor = _viewSettings.IncomeColor;
+            bindings.PrimarySeries.BorderColor = _viewSettings.IncomeColor;
             // The transparency setting is the alpha channel: 0 is invisible and 255 is opaque.
             // Color.FromArgb throws for values outside 0–255. The border keeps the full colour.
-            bindings.IncomeSeries.Color = Color.FromArgb(_viewSettings.IncomeTransparency, _viewSettings.IncomeColor);
+            bindings.PrimarySeries.Color = Color.FromArgb(_viewSettings.IncomeTransparency, _viewSettings.IncomeColor);
             // These copy from the series above, so they must stay after those assignments.
-            bindings.IncomeMirrorSeries.BorderColor = bindings.IncomeSeries.BorderColor;
-            bindings.IncomeMirrorSeries.Color = bindings.IncomeSeries.Color;
+            bindings.QuinarySeries.BorderColor = bindings.PrimarySeries.BorderColor;
+            bindings.QuinarySeries.Color = bindings.PrimarySeries.Color;
 
-            bindings.CallSeries.BorderColor = _viewSettings.IncomeCallColor;
-            bindings.CallSeries.Color = Color.FromArgb(_viewSettings.IncomeCallTransparency, _viewSettings.IncomeCallColor);
-            spreadSeries.BorderColor = bindings.CallSeries.BorderColor;
-            spreadSeries.Color = bindings.CallSeries.Color;
+            bindings.SecondarySeries.BorderColor = _viewSettings.IncomeCallColor;
+            bindings.SecondarySeries.Color = Color.FromArgb(_viewSettings.IncomeCallTransparency, _viewSettings.IncomeCallColor);
+            spreadSeries.BorderColor = bindings.SecondarySeries.BorderColor;
+            spreadSeries.Color = bindings.SecondarySeries.Color;
 
-            bindings.PutSeries.BorderColor = _viewSettings.IncomePutColor;
-            bindings.PutSeries.Color = Color.FromArgb(_viewSettings.IncomePutTransparency, _viewSettings.IncomePutColor);
-            bindings.PutMirrorSeries.BorderColor = bindings.PutSeries.BorderColor;
-            bindings.PutMirrorSeries.Color = bindings.PutSeries.Color;
+            bindings.TertiarySeries.BorderColor = _viewSettings.IncomePutColor;
+            bindings.TertiarySeries.Color = Color.FromArgb(_viewSettings.IncomePutTransparency, _viewSettings.IncomePutColor);
+            bindings.SenarySeries.BorderColor = bindings.TertiarySeries.BorderColor;
+            bindings.SenarySeries.Color = bindings.TertiarySeries.Color;
 
             PrimarySeries.BorderColor = _viewSettings.OutcomeColor;
             PrimarySeries.Color = Color.FromArgb(_viewSettings.OutcomeTransparency, _viewSettings.OutcomeColor);
             deltaSeries.BorderColor = PrimarySeries.BorderColor;
             deltaSeries.Color = PrimarySeries.Color;
 
-            bindings.DifferenceSeries.BorderColor = _viewSettings.DifferenceColor;
-            bindings.DifferenceSeries.Color = Color.FromArgb(_viewSettings.DifferenceTransparency, _viewSettings.DifferenceColor);
-            gammaSeries.BorderColor = bindings.DifferenceSeries.BorderColor;
-            gammaSeries.Color = bindings.DifferenceSeries.Color;
+            bindings.QuaternarySeries.BorderColor = _viewSettings.DifferenceColor;
+            bindings.QuaternarySeries.Color = Color.FromArgb(_viewSettings.DifferenceTransparency, _viewSettings.DifferenceColor);
+            gammaSeries.BorderColor = bindings.QuaternarySeries.BorderColor;
+            gammaSeries.Color = bindings.QuaternarySeries.Color;
 
             SecondarySeries.BorderColor = _viewSettings.DividendsColor;
             SecondarySeries.Color = Color.FromArgb(_viewSettings.DividendsTransparency, _viewSettings.DividendsColor);
             vegaSeries.BorderColor = SecondarySeries.BorderColor;
             vegaSeries.Color = SecondarySeries.Color;
 
-            bindings.IncomeSeries.LabelForeColor = PrimaryForeColor;
+            bindings.PrimarySeries.LabelForeColor = PrimaryForeColor;
             PrimarySeries.LabelForeColor = PrimaryForeColor;
-            bindings.DifferenceSeries.LabelForeColor = PrimaryForeColor;
+            bindings.QuaternarySeries.LabelForeColor = PrimaryForeColor;
             SecondarySeries.LabelForeColor = PrimaryForeColor;
-            bindings.IncomeMirrorSeries.LabelForeColor = PrimaryForeColor;
+            bindings.QuinarySeries.LabelForeColor = PrimaryForeColor;
             deltaSeries.LabelForeColor = PrimaryForeColor;
             gammaSeries.LabelForeColor = PrimaryForeColor;
             vegaSeries.LabelForeColor = PrimaryForeColor;
 
             // Per-point label colours override the series LabelForeColor set just above, so this
             // loop must run after it.
-            foreach (DataPoint point in bindings.DifferenceSeries.Points)
+            foreach (DataPoint point in bindings.QuaternarySeries.Points)
             {
                 if (point == null)
                     continue;

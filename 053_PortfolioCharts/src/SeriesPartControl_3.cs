@@ -48,7 +48,7 @@ namespace PortfolioCharts
                 return value + this.Margin;
             }
         }
-        private sealed class DailyTotals
+        internal sealed class DailyTotals
         {
             public double Start;
             public double End;

@@ -40,9 +40,9 @@ namespace PortfolioCharts
                 if (state.DailyValues.Count <= 0)
                 {
                     chart.Titles[1].Visible = true;
-                    bindings.RangeSlider.Minimum = 0;
-                    bindings.RangeSlider.Maximum = 1;
-                    bindings.RangeSlider.Range = new NRange1DD(bindings.RangeSlider.Minimum, bindings.RangeSlider.Maximum);
+                    bindings.rangeSlider.Minimum = 0;
+                    bindings.rangeSlider.Maximum = 1;
+                    bindings.rangeSlider.Range = new NRange1DD(bindings.rangeSlider.Minimum, bindings.rangeSlider.Maximum);
                     return;
                 }
 
@@ -51,17 +51,17 @@ namespace PortfolioCharts
                 // Keys are sorted so points are added in date order whatever the dictionary order.
                 foreach (var point in state.DailyValues.OrderBy(x => x.Key))
                 {
-                    CreateDataPoint(bindings.DailySeries, point.Key, point.Value, state.Caption, false);
+                    CreateDataPoint(bindings.PrimarySeries, point.Key, point.Value, state.Caption, false);
                 }
 
                 foreach (var point in state.WeeklyValues.OrderBy(x => x.Key))
                 {
-                    CreateDataPoint(bindings.WeeklySeries, point.Key, point.Value, state.Caption, false);
+                    CreateDataPoint(bindings.SecondarySeries, point.Key, point.Value, state.Caption, false);
                 }
 
                 foreach (var point in state.MonthlyValues.OrderBy(x => x.Key))
                 {
-                    CreateDataPoint(bindings.MonthlySeries, point.Key, point.Value, state.Caption, false);
+                    CreateDataPoint(bindings.TertiarySeries, point.Key, point.Value, state.Caption, false);
                 }
 
                 foreach (var point in state.QuarterlyValues.OrderBy(x => x.Key))
@@ -71,7 +71,7 @@ namespace PortfolioCharts
 
                 foreach (var point in state.YearlyValues.OrderBy(x => x.Key))
                 {
-                    CreateDataPoint(bindings.YearlySeries, point.Key, point.Value, state.Caption, true);
+                    CreateDataPoint(bindings.QuaternarySeries, point.Key, point.Value, state.Caption, true);
                 }
 
                 foreach (var point in state.CumulativeValues.OrderBy(x => x.Key))
@@ -98,9 +98,9 @@ namespace PortfolioCharts
 
                 // Each summary series gets one point at DateTime.MinValue. The single summary
                 // label below covers that one position (0.5 to 1.5).
-                CreateDataPoint(bindings.MinimumSeries, DateTime.MinValue, state.Minimum, string.Empty, false);
+                CreateDataPoint(bindings.QuinarySeries, DateTime.MinValue, state.Minimum, string.Empty, false);
                 CreateDataPoint(spreadSeries, DateTime.MinValue, state.Maximum, string.Empty, false);
-                CreateDataPoint(bindings.TotalSeries, DateTime.MinValue, state.Total, string.Empty, false);
+                CreateDataPoint(bindings.SenarySeries, DateTime.MinValue, state.Total, string.Empty, false);
                 CreateDataPoint(deltaSeries, DateTime.MinValue, state.Offset, string.Empty, false);
                 CreateDataPoint(gammaSeries, DateTime.MinValue, state.Scale, string.Empty, true);
                 CreateDataPoint(vegaSeries, DateTime.MinValue, state.Step, string.Empty, true);
@@ -144,11 +144,11 @@ namespace PortfolioCharts
                 maxValue = Math.Max(Math.Max(state.Minimum, state.Offset), state.Step);
                 chart.ChartAreas[1].AxisY2.LabelStyle.Format = maxValue.ScaleString(ColorReader.DecodeTypedText(typeof(PortfolioHistogramControl.StrategyValueClosure), 3, 5, 1164518484));
 
-                bindings.RangeSlider.Minimum = 0;
+                bindings.rangeSlider.Minimum = 0;
                 // The slider spans 0..n+1 so the outer halves of the first and last day labels
                 // stay in range. For example, 3 days give 0..4.
-                bindings.RangeSlider.Maximum = bindings.DailySeries.Points.Count + 1;
-                bindings.RangeSlider.Range = new NRange1DD(bindings.RangeSlider.Minimum, bindings.RangeSlider.Maximum);
+                bindings.rangeSlider.Maximum = bindings.PrimarySeries.Points.Count + 1;
+                bindings.rangeSlider.Range = new NRange1DD(bindings.rangeSlider.Minimum, bindings.rangeSlider.Maximum);
             }
             catch (Exception ex)
             {
@@ -158,7 +158,7 @@ namespace PortfolioCharts
             {
                 ResumeSeriesUpdates();
                 UpdateSecondaryAxisScale();
-                bindings.IsBusy.Value = false;
+                bindings.isBusy.Value = false;
             }
         }
     }

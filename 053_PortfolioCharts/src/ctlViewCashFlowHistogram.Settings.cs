@@ -24,8 +24,8 @@ partial class CashFlowChartControl
 		// chart unchanged.
 		if (settings is null) return;
 
-		chartData.PositiveLabelColor = ctlViewHistoryMesh.GetPositiveValueColor<PortfolioViewCashFlowSettings>(settings, 965, 1006);
-		chartData.NegativeLabelColor = PortfolioPanel3.GetNegativeValueColor<PortfolioViewCashFlowSettings>(settings, 179, '¿');
+		chartData.UpColor = ctlViewHistoryMesh.GetPositiveValueColor<PortfolioViewCashFlowSettings>(settings, 965, 1006);
+		chartData.DownColor = PortfolioPanel3.GetNegativeValueColor<PortfolioViewCashFlowSettings>(settings, 179, '¿');
 
 		positiveColor = SuspendedContextPair.GetCashFlowColor<PortfolioViewCashFlowSettings>(settings, 319, 'ĥ');
 		negativeColor = ctlViewHistoryMesh.GetPositiveValueColor<PortfolioViewCashFlowSettings>(settings, 189, 145);
@@ -74,16 +74,16 @@ partial class CashFlowChartControl
 		///<remarks>
 		/// Настройки столбцов
 		///</remarks>
-		chartData.ReferenceSeries.BorderColor = positiveColor;
+		chartData.ForecastSeries.BorderColor = positiveColor;
 		// Color.FromArgb(alpha, baseColor) keeps the RGB of positiveColor and replaces only the
 		// alpha, which must be 0–255 or it throws.
-		chartData.ReferenceSeries.Color = Color.FromArgb(
+		chartData.ForecastSeries.Color = Color.FromArgb(
 			UnderlyingSecurityFactory.GetCashFlowValue<PortfolioViewCashFlowSettings>(settings, 'Ή', 'Ϧ'), positiveColor);
 
 		// Each twin series copies its primary after the primary is set, so the pair always match;
 		// reordering would copy stale colours.
-		strikeSeries.BorderColor = chartData.ReferenceSeries.BorderColor;
-		strikeSeries.Color = chartData.ReferenceSeries.Color;
+		strikeSeries.BorderColor = chartData.ForecastSeries.BorderColor;
+		strikeSeries.Color = chartData.ForecastSeries.Color;
 
 		callSeries.BorderColor = settings.IncomeCallColor;
 		callSeries.Color = Color.FromArgb(settings.IncomeCallTransparency, settings.IncomeCallColor);
@@ -91,11 +91,11 @@ partial class CashFlowChartControl
 		expirySeries.BorderColor = callSeries.BorderColor;
 		expirySeries.Color = callSeries.Color;
 
-		chartData.IncomePutSeries.BorderColor = settings.IncomePutColor;
-		chartData.IncomePutSeries.Color = Color.FromArgb(settings.IncomePutTransparency, settings.IncomePutColor);
+		chartData.ProfitSeries.BorderColor = settings.IncomePutColor;
+		chartData.ProfitSeries.Color = Color.FromArgb(settings.IncomePutTransparency, settings.IncomePutColor);
 
-		chartData.IncomePutTwinSeries.BorderColor = chartData.IncomePutSeries.BorderColor;
-		chartData.IncomePutTwinSeries.Color = chartData.IncomePutSeries.Color;
+		chartData.LossSeries.BorderColor = chartData.ProfitSeries.BorderColor;
+		chartData.LossSeries.Color = chartData.ProfitSeries.Color;
 
 		chartSeries.BorderColor = settings.OutcomeColor;
 		chartSeries.Color = Color.FromArgb(settings.OutcomeTransparency, settings.OutcomeColor);
@@ -106,24 +106,24 @@ partial class CashFlowChartControl
 		netSeries.BorderColor = settings.DifferenceColor;
 		netSeries.Color = Color.FromArgb(settings.DifferenceTransparency, settings.DifferenceColor);
 
-		chartData.DifferenceTwinSeries.BorderColor = netSeries.BorderColor;
-		chartData.DifferenceTwinSeries.Color = netSeries.Color;
+		chartData.BreakEvenSeries.BorderColor = netSeries.BorderColor;
+		chartData.BreakEvenSeries.Color = netSeries.Color;
 
 		cashFlowSeries.BorderColor = settings.DividendsColor;
 		cashFlowSeries.Color = Color.FromArgb(settings.DividendsTransparency, settings.DividendsColor);
 
-		chartData.DividendsTwinSeries.BorderColor = cashFlowSeries.BorderColor;
-		chartData.DividendsTwinSeries.Color = cashFlowSeries.Color;
+		chartData.StrikeSeries.BorderColor = cashFlowSeries.BorderColor;
+		chartData.StrikeSeries.Color = cashFlowSeries.Color;
 
 		// Подписи столбцов
-		chartData.ReferenceSeries.LabelForeColor = positiveColor;
+		chartData.ForecastSeries.LabelForeColor = positiveColor;
 		chartSeries.LabelForeColor = positiveColor;
 		netSeries.LabelForeColor = positiveColor;
 		cashFlowSeries.LabelForeColor = positiveColor;
 		strikeSeries.LabelForeColor = positiveColor;
 		priceLineSeries.LabelForeColor = positiveColor;
-		chartData.DifferenceTwinSeries.LabelForeColor = positiveColor;
-		chartData.DividendsTwinSeries.LabelForeColor = positiveColor;
+		chartData.BreakEvenSeries.LabelForeColor = positiveColor;
+		chartData.StrikeSeries.LabelForeColor = positiveColor;
 
 		// Runs after the series-wide LabelForeColor assignments above, so per-point colours set
 		// here take precedence over them.
@@ -147,7 +147,7 @@ partial class CashFlowChartControl
 
 			// Only netSeries points are recoloured by sign; zero counts as non-negative and gets
 			// the positive colour. Points with a null Tag or a NaN value are skipped.
-			point.LabelForeColor = value < 0d ? chartData.NegativeLabelColor : chartData.PositiveLabelColor;
+			point.LabelForeColor = value < 0d ? chartData.DownColor : chartData.UpColor;
 		}
 
 		foreach (CustomLabel label in firstArea.AxisX.CustomLabels)
