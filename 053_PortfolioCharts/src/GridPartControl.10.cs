@@ -9,6 +9,8 @@ using IxroLio.Portfolio.Views;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
 using galdaLio.Strategies;
+using galdaLio.Portfolio;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {

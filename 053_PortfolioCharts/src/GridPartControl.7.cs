@@ -27,7 +27,7 @@ namespace PortfolioCharts
             if (suspended == null)
                 return;
 
-            if (fa.Portfolio == null)
+            if (controls.Portfolio == null)
                 return;
 
             try
@@ -255,10 +255,10 @@ namespace PortfolioCharts
         internal List<SuspendedContextPair> GetSelectedStrategies()
         {
             List<SuspendedContextPair> rows = new List<SuspendedContextPair>();
-            if (fa.SuperGrid.PrimaryGrid.GetSelectedRows() == null)
+            if (controls.SuperGrid.PrimaryGrid.GetSelectedRows() == null)
                 return rows;
 
-            foreach (GridElement element in fa.SuperGrid.PrimaryGrid.GetSelectedRows())
+            foreach (GridElement element in controls.SuperGrid.PrimaryGrid.GetSelectedRows())
             {
                 GridRow row = element as GridRow;
                 if (row == null)

@@ -63,9 +63,9 @@ namespace PortfolioCharts
                 {
                     galdaLio.Security security = SuspendedContextPair.GetMainUnderlying<galdaLio.Strategies.StrategyContext>(m, 812, 831);
                     System.DateTime now;
-                    if (security is galdaLio.Underlying)
+                    if (security is galdaLio.Underlyings.Underlying)
                     {
-                        string symbol = IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႤႨ<galdaLio.Security>(security as galdaLio.Underlying, 'ņ', 344);
+                        string symbol = IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႤႨ<galdaLio.Security>(security as galdaLio.Underlyings.Underlying, 'ņ', 344);
                         string separator = BloombergSecurityImporter.DecodeString('Î', 790972791, null, 8);
                         now = PortfolioTabsControl.GetTimestamp(563, 'ȟ');
                         fileName = BloombergImportForm.JoinValues<string, string, string>(symbol, separator, CollectionHelpers.Ⴗ<string>(ref now, TextDecoder.LookupString(1020528886, 5, 3), '̡', 794), '͉', 'ͼ');
@@ -198,7 +198,7 @@ namespace PortfolioCharts
                 // new ID, saved and closed. This keeps the new file from carrying the source
                 // strategy's name and ID.
                 ChartPartControl2.CopyFile<string, string>(m, fileName, true, 'Ϧ', 1002);
-                object opened = galdaLio.StrategiesManagement.OpenStrategyFile(fileName, false);
+                object opened = galdaLio.Strategies.StrategiesManagement.OpenStrategyFile(fileName, false);
                 if (opened is galdaLio.Strategies.StrategyContext)
                 {
                     galdaLio.Strategies.StrategyContext strategy = (galdaLio.Strategies.StrategyContext)opened;
@@ -210,7 +210,7 @@ namespace PortfolioCharts
                     strategy.SaveToFile(fileName, galdaLio.Strategies.StrategyContext.DEFAULT_SAVE_VERIFY, true, true);
                     // Closes the temporary instance so that only the later open event brings the
                     // copy into the workstation.
-                    galdaLio.StrategiesManagement.CloseStrategyFile(strategy);
+                    galdaLio.Strategies.StrategiesManagement.CloseStrategyFile(strategy);
                 }
 
                 // The open event is raised only when the control sits in a form. When it has no

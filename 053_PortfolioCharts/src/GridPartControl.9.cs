@@ -10,6 +10,9 @@ using galdaLio;
 using beeUI;
 using DataFeed;
 using galdaLio.Strategies;
+using galdaLio.Portfolio;
+using galdaLio.Underlyings;
+using galdaLio.Trades;
 using PortfolioProperties = galdaLio.Portfolio.PortfolioData.Properties;
 
 namespace PortfolioCharts

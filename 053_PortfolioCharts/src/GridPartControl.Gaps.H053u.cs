@@ -9,7 +9,7 @@ namespace PortfolioCharts
     // decoders take as keys (their table is not in the source: they hold nothing).
     internal sealed partial class GridPartControl
     {
-        internal sealed class FilterPredicates { }
+        internal sealed partial class FilterPredicates { }
 
         internal sealed partial class AlertGridPanel
         {

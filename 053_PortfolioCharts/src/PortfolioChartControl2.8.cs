@@ -92,7 +92,7 @@ namespace PortfolioCharts
                                 // period is stored as is.
                                 State.CallExposureByDate.AddOrUpdate(groupDate, accumulator.BaseOffset, new Func<DateTime, double, double>(accumulator.ApplyBaseOffset));
                                 accumulator.Adjustment = GreeksSettingsControl.GetStrike<galdaLio.Options.Option>(option as galdaLio.Options.Option, 240, 192) * PortfolioPanel.ApplyMathFunction(IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetQuantity<galdaLio.Security>(option as galdaLio.Options.Option, '\u009E', 233), '\u0335', 850) * PayoffChartForm.GetPositionValue<galdaLio.Security>(option as galdaLio.Options.Option, 'd', 27) * PayloadAttribute.GetLotSize<galdaLio.Security>(option as galdaLio.Options.Option, 722, 660);
-                                if ((option as galdaLio.Options.Option) is galdaLio.Options.OptionCall)
+                                if ((option as galdaLio.Options.Option) is galdaLio.OptionCall)
                                 {
                                     // Only calls reach this map, while puts reach
                                     // NetExposureByDate below; an option that is neither type has

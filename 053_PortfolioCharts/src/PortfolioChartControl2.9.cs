@@ -58,7 +58,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class DeltaAccumulator
+        internal sealed class DeltaAccumulator
         {
             public double Increment;
 

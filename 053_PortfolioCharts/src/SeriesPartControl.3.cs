@@ -19,7 +19,7 @@ namespace PortfolioCharts
         #region DataSource
         private void OnCustomizeLegend(object j,CustomizeLegendEventArgs m) 
         {
-            int luminance = OptionsDialog.GetColorLuminance(StyleManager.MetroColorGeneratorParameters.CanvasColor);
+            int luminance = PortfolioSettingsPanel.GetColorLuminance(StyleManager.MetroColorGeneratorParameters.CanvasColor);
 
             Collection<LegendItem> legendItems = m.LegendItems;
 

@@ -11,6 +11,8 @@ using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Options;
 using galdaLio.Strategies;
+using galdaLio.Portfolio;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {
