@@ -37,9 +37,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public Cursor CursorY { get; }
 
-		public ElementPosition Position { get; }
+		public ElementPosition Position { get; set; }
 
-		public ElementPosition InnerPlotPosition { get; }
+		public ElementPosition InnerPlotPosition { get; set; }
 
 		public ChartArea3DStyle Area3DStyle { get; } = new ChartArea3DStyle();
 

@@ -129,6 +129,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			this.rect = rect;
 		}
 
+		public ElementPosition(float x, float y, float width, float height)
+		{
+			manual = new RectangleF(x, y, width, height);
+			Auto = false;
+		}
+
 		public bool Auto { get; set; } = true;
 
 		public float X { get => ToRectangleF().X; set { manual.X = value; Auto = false; } }

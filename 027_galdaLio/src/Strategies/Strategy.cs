@@ -32,6 +32,8 @@ namespace galdaLio.Strategies
     public enum StrategyRedrawMode
     {
         NORMAL,
-        FULL
+        FULL,
+        // Named by 053's portfolio grid (PortfolioGridControl2.21) and held by no version of this enum.
+        Manual
     }
 }

@@ -23,7 +23,9 @@ namespace galdaLio.Portfolio
         // version of this enum (R9).
         Week,
         ByWeek,
-        ByLastDate
+        ByLastDate,
+        // Named by 053's charts (PortfolioChartControl2.8) and held by no version of this enum.
+        Quarterly
     }
 
     public enum PortfolioSimulationMode

@@ -201,6 +201,12 @@ namespace DataFeed {
 		Undefined,
 		Currency,
 		Value,
+		// The other Bloomberg importers' (053: BloombergSecurityImporter, BloombergStrategyImporter2) modes; no version holds them.
+		Notional,
+		Percentage,
+		MultipleByRate,
+		Units,
+		Nominal,
 	}
 
 	/// <summary>
@@ -389,6 +395,8 @@ namespace DataFeed {
 		IVNeutralPrice,
 		TheoreticalBid,
 		TheoreticalAsk,
+		// Named by 053's payoff analysis (PayoffAnalysisControl.4) as an underlying's P&L price.
+		GoodSyntheticLast,
 	}
 	
 	public enum OrderStatus {
