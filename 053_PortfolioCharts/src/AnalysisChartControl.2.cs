@@ -84,12 +84,12 @@ namespace PortfolioCharts {
                 this.gridContext.ResultsGrid.PrimaryGrid.Rows.Clear();
                 this.gridContext.ResultsGrid.PrimaryGrid.Columns.Clear();
 
-                if (this.gridContext.Exposition == null) return;
-                if (this.gridContext.Exposition.Strategies == null) return;
+                if (this.gridContext.Portfolio == null) return;
+                if (this.gridContext.Portfolio.Strategies == null) return;
 
                 // A copy, so the background worker enumerates a fixed set of strategies even if
                 // the exposition's dictionary changes during the run.
-                worker.Contexts = new Dictionary<string, StrategyContext>(this.gridContext.Exposition.Strategies);
+                worker.Contexts = new Dictionary<string, StrategyContext>(this.gridContext.Portfolio.Strategies);
                 worker.Results.ParameterKind = this.SelectedOption.StartInputType;
                 worker.Results.DefaultParameterKind = this.EvaluatorInput.StartInputType;
 
@@ -197,7 +197,7 @@ namespace PortfolioCharts {
 
                 this.evaluatorInputs.Clear();
                 this.optionInputsByName.Clear();
-                this.gridContext.GenericResults.Clear();
+                this.gridContext.StrategyRanges.Clear();
 
                 // Created before the task starts; ApplyState reads this source without a null
                 // check.

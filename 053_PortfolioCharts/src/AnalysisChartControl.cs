@@ -337,7 +337,7 @@ namespace PortfolioCharts
 				// control itself is still referenced.
 				gridContext.Portfolio = null;
 				evaluatorInput = null;
-				gridContext.AnalysisInput = null;
+				gridContext.EvaluatorInput = null;
 				primaryPayoffRange = null;
 				secondaryPayoffRange = null;
 				tertiaryPayoffRange = null;

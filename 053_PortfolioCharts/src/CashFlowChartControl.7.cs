@@ -38,7 +38,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class OffsetEvaluator
+        internal sealed class OffsetEvaluator
         {
             public double FirstOffset;
             public double SecondOffset;

@@ -42,7 +42,7 @@ namespace PortfolioCharts {
                 }
 
                 this.ClearAllSeriesPoints();
-                if (portfolio.GroupByPeriod != PortfolioGroupByPeriod.Month) {
+                if (portfolio.GroupingPeriod != PortfolioGroupByPeriod.Month) {
                     m.Caption = Import.DateFormatPattern(null, 2, 375084180, null);
                 }
 

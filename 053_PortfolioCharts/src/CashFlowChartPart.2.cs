@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
 using galdaLio;
+using galdaLio.Portfolio;
 using Nevron.GraphicsCore;
 
 namespace PortfolioCharts
@@ -30,7 +31,7 @@ namespace PortfolioCharts
 
 				ClearSeriesPoints();
 
-				if (chartModel.PortfolioData.GroupByPeriod == PortfolioGroupByPeriod.Weekly)
+				if (chartModel.PortfolioData.GroupingPeriod == PortfolioGroupByPeriod.Weekly)
 				{
 					// Weekly grouping replaces the state's date format, which every point and axis
 					// label below then uses.

@@ -27,7 +27,7 @@ namespace PortfolioCharts
 
         private void CustomizeLegend( object sender, System.Windows.Forms.DataVisualization.Charting.CustomizeLegendEventArgs e )
         {
-            int canvasLuminance = SuspendedContextPair.GetColorLuminance( StyleManager.MetroColorGeneratorParameters.CanvasColor );
+            int canvasLuminance = PortfolioSettingsPanel.GetColorLuminance( StyleManager.MetroColorGeneratorParameters.CanvasColor );
 
             LegendItem curLegItem;
 

@@ -49,7 +49,7 @@ namespace PortfolioCharts
 					FindDataPoint(equitySeries, pair.Key, pair.Value);
 
 				foreach (var pair in m.ScoreByKey.OrderBy(p => p.Key))
-					FindDataPoint(controlHost.ScoreSeries, pair.Key, pair.Value);
+					FindDataPoint(controlHost.PayoffSeries, pair.Key, pair.Value);
 
 				foreach (var pair in m.TotalByKey.OrderBy(p => p.Key))
 					FindDataPoint(dataSeries, pair.Key, pair.Value);
@@ -59,28 +59,28 @@ namespace PortfolioCharts
 				foreach (var pair in m.CountByKey.OrderBy(p => p.Key))
 				{
 					bool seen = m.SeenKeys.Contains(pair.Key);
-					object item = FindDataPoint(controlHost.CountSeries, pair.Key, pair.Value);
+					object item = FindDataPoint(controlHost.ReferenceSeries, pair.Key, pair.Value);
 					if (item is DataPoint && seen)
 					{
 						DataPoint point = (DataPoint)item;
 						point.LabelToolTip = string.Format(TextBuilder.ႨႨ(1, 7L, 12, 1133357279), pair.Key.Trim(), pair.Value.ToString(string.Empty));
 						point.BackGradientStyle = GradientStyle.TopBottom;
-						point.Color = Color.FromArgb(223, controlHost.CountSeries.Color);
-						point.BackSecondaryColor = Color.FromArgb(32, controlHost.CountSeries.Color);
+						point.Color = Color.FromArgb(223, controlHost.ReferenceSeries.Color);
+						point.BackSecondaryColor = Color.FromArgb(32, controlHost.ReferenceSeries.Color);
 					}
 				}
 
 				FindDataPoint(benchmarkSeries, string.Empty, m.LowBound);
 				FindDataPoint(signalSeries, string.Empty, m.HighBound);
-				FindDataPoint(controlHost.ScaleSeries, string.Empty, m.Scale);
-				DataPoint offsetPoint = FindDataPoint(controlHost.OffsetSeries, string.Empty, m.Offset) as DataPoint;
+				FindDataPoint(controlHost.MarkerSeries, string.Empty, m.Scale);
+				DataPoint offsetPoint = FindDataPoint(controlHost.BandSeries, string.Empty, m.Offset) as DataPoint;
 				if (offsetPoint != null)
 				{
 					if (m.SeenKeys.Count > 0)
 						offsetPoint.LabelToolTip = frmHedgeSettings.Ⴓ(634196481, 2, 5, 12) + m.Offset.ToString(string.Empty);
 					offsetPoint.BackGradientStyle = GradientStyle.TopBottom;
-					offsetPoint.Color = Color.FromArgb(223, controlHost.OffsetSeries.Color);
-					offsetPoint.BackSecondaryColor = Color.FromArgb(32, controlHost.OffsetSeries.Color);
+					offsetPoint.Color = Color.FromArgb(223, controlHost.BandSeries.Color);
+					offsetPoint.BackSecondaryColor = Color.FromArgb(32, controlHost.BandSeries.Color);
 				}
 
 				CustomLabel customLabel = null;
@@ -133,11 +133,11 @@ namespace PortfolioCharts
 				maxValue = Math.Max(maxValue, m.Offset);
 				this.chart.ChartAreas[1].AxisY2.LabelStyle.Format = calneVo.Extensions.ScaleString(maxValue, TextBuilder.ႨႨ(1, 1L, 14, 1133357922), 1);
 
-				controlHost.RangeSlider.Minimum = 0d;
+				controlHost.StrikeRangeSlider.Minimum = 0d;
 				// Count + 1 leaves half a slot of margin past the last label at Count + 0.5.
-				controlHost.RangeSlider.Maximum = equitySeries.Points.Count + 1;
-				controlHost.RangeSlider.Range = new NRange1DD(controlHost.RangeSlider.Minimum, controlHost.RangeSlider.Maximum);
-				controlHost.KeyOrder.Value = m.KeyOrder;
+				controlHost.StrikeRangeSlider.Maximum = equitySeries.Points.Count + 1;
+				controlHost.StrikeRangeSlider.Range = new NRange1DD(controlHost.StrikeRangeSlider.Minimum, controlHost.StrikeRangeSlider.Maximum);
+				controlHost.SharedLabels.Value = m.KeyOrder;
 			}
 			catch (Exception ex)
 			{

@@ -24,9 +24,9 @@ namespace PortfolioCharts
             // This is stored first because the series and custom-label colours below read it, not
             // the settings.
             this.accentColor = s.ForegroundColor;
-            this.controlHost.HighlightColor = s.TitleColor;
+            this.controlHost.HighlightColor = s.DisabledColor;
 
-            this.chart.BackColor = s.ChartBackColor;
+            this.chart.BackColor = s.BackgroundTopColor;
             this.chart.BackSecondaryColor = s.BackgroundBottomColor;
             this.chart.Legends[0].ForeColor = s.ForegroundColor;
             this.chart.Titles[0].ForeColor = s.ForegroundColor;

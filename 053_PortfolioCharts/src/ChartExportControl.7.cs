@@ -30,8 +30,8 @@ namespace PortfolioCharts
             System.Windows.Forms.DataVisualization.Charting.Title title1 = new System.Windows.Forms.DataVisualization.Charting.Title();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ChartExportControl));
             this.chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
-            controlHost.Slider = new Nevron.UI.WinForm.Controls.NHRangeSlider();
-            controlHost.StatusToolTip = new System.Windows.Forms.ToolTip(components);
+            controlHost.StrikeRangeSlider = new Nevron.UI.WinForm.Controls.NHRangeSlider();
+            controlHost.HintTooltip = new System.Windows.Forms.ToolTip(components);
             controlHost.ChartPanel = new DevComponents.DotNetBar.PanelEx();
             ((System.ComponentModel.ISupportInitialize)(this.chart)).BeginInit();
             controlHost.ChartPanel.SuspendLayout();
@@ -236,32 +236,32 @@ namespace PortfolioCharts
             // 
             // _progressControl1
             // 
-            controlHost.Slider.Dock = System.Windows.Forms.DockStyle.Bottom;
-            controlHost.Slider.LargeChange = 10D;
-            controlHost.Slider.Location = new System.Drawing.Point(0, 467);
-            controlHost.Slider.Maximum = 100D;
-            controlHost.Slider.Minimum = 0D;
-            controlHost.Slider.MinimumSize = new System.Drawing.Size(34, 17);
-            controlHost.Slider.Name = "_progressControl1";
-            controlHost.Slider.Range = ((Nevron.GraphicsCore.NRange1DD)(resources.GetObject("_progressControl1.Range")));
-            controlHost.Slider.Size = new System.Drawing.Size(932, 17);
-            controlHost.Slider.SmallChange = 1D;
-            controlHost.Slider.TabIndex = 4;
-            controlHost.Slider.Text = "_progressControl1";
-            controlHost.Slider.Value = 0D;
+            controlHost.StrikeRangeSlider.Dock = System.Windows.Forms.DockStyle.Bottom;
+            controlHost.StrikeRangeSlider.LargeChange = 10D;
+            controlHost.StrikeRangeSlider.Location = new System.Drawing.Point(0, 467);
+            controlHost.StrikeRangeSlider.Maximum = 100D;
+            controlHost.StrikeRangeSlider.Minimum = 0D;
+            controlHost.StrikeRangeSlider.MinimumSize = new System.Drawing.Size(34, 17);
+            controlHost.StrikeRangeSlider.Name = "_progressControl1";
+            controlHost.StrikeRangeSlider.Range = ((Nevron.GraphicsCore.NRange1DD)(resources.GetObject("_progressControl1.Range")));
+            controlHost.StrikeRangeSlider.Size = new System.Drawing.Size(932, 17);
+            controlHost.StrikeRangeSlider.SmallChange = 1D;
+            controlHost.StrikeRangeSlider.TabIndex = 4;
+            controlHost.StrikeRangeSlider.Text = "_progressControl1";
+            controlHost.StrikeRangeSlider.Value = 0D;
             // 
             // _statusToolTip
             // 
-            controlHost.StatusToolTip.AutoPopDelay = 60000;
-            controlHost.StatusToolTip.InitialDelay = 500;
-            controlHost.StatusToolTip.ReshowDelay = 100;
+            controlHost.HintTooltip.AutoPopDelay = 60000;
+            controlHost.HintTooltip.InitialDelay = 500;
+            controlHost.HintTooltip.ReshowDelay = 100;
             // 
             // _panelExChart
             // 
             controlHost.ChartPanel.CanvasColor = System.Drawing.Color.Empty;
             controlHost.ChartPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             controlHost.ChartPanel.Controls.Add(this.chart);
-            controlHost.ChartPanel.Controls.Add(controlHost.Slider);
+            controlHost.ChartPanel.Controls.Add(controlHost.StrikeRangeSlider);
             controlHost.ChartPanel.DisabledBackColor = System.Drawing.Color.Empty;
             controlHost.ChartPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             controlHost.ChartPanel.Location = new System.Drawing.Point(0, 0);

@@ -26,8 +26,8 @@ namespace PortfolioCharts
 			chartHost.LineColor = settings.ForegroundColor;
 
 			Chart chart = chartHost.Chart;
-			chart.BackColor = settings.BackColor;
-			chart.BorderlineColor = settings.BorderColor;
+			chart.BackColor = settings.BackgroundTopColor;
+			chart.BorderlineColor = settings.BackgroundBottomColor;
 
 			// Assumes at least one legend, two titles and two chart areas exist, otherwise
 			// indexing throws.
@@ -57,10 +57,10 @@ namespace PortfolioCharts
 
 			// Minor grids get the background colour, so they blend into it and only major grids
 			// show.
-			mainArea.AxisX.MinorGrid.LineColor = settings.BackColor;
-			mainArea.AxisY.MinorGrid.LineColor = settings.BackColor;
-			secondArea.AxisX.MinorGrid.LineColor = settings.BackColor;
-			secondArea.AxisY.MinorGrid.LineColor = settings.BackColor;
+			mainArea.AxisX.MinorGrid.LineColor = settings.BackgroundTopColor;
+			mainArea.AxisY.MinorGrid.LineColor = settings.BackgroundTopColor;
+			secondArea.AxisX.MinorGrid.LineColor = settings.BackgroundTopColor;
+			secondArea.AxisY.MinorGrid.LineColor = settings.BackgroundTopColor;
 
 			//
 			chartHost.IncomeSeries.BorderColor = settings.IncomeColor;

@@ -32,20 +32,20 @@ namespace PortfolioCharts
             try
             {
                 if (x > 0)
-                    chartControl.Width = x;
+                    chartHost.ChartControl.Width = x;
                 if (y > 0)
-                    chartControl.Height = y;
+                    chartHost.ChartControl.Height = y;
 
                 // When no axis swap is selected, r drives the X axis and r2 the depth axis;
                 // otherwise the two are exchanged.
-                var xInput = chartSettings.ChartAxisInput == Chart3DAxisInput.NotSelected ? r : r2;
-                var zInput = chartSettings.ChartAxisInput == Chart3DAxisInput.NotSelected ? r2 : r;
+                var xInput = chartHost.AxisInput == Chart3DAxisInput.NotSelected ? r : r2;
+                var zInput = chartHost.AxisInput == Chart3DAxisInput.NotSelected ? r2 : r;
 
-                chartSettings.SubtitleLabel.Text = m.ToString();
+                chartHost.StatusLabel.Text = m.ToString();
                 ApplyAxisParameter(ref xInput);
                 ApplySecondaryAxis(ref zInput);
                 UpdateMeasureLabel(m);
-                chart = (NChart)chartControl.Charts[0];
+                chart = (NChart)chartHost.ChartControl.Charts[0];
 
                 if (chart == null)
                     return;
@@ -160,8 +160,8 @@ namespace PortfolioCharts
             finally
             {
                 // Runs even after an error or an early return, so the chart is always repainted.
-                chartControl.AutoRefresh = true;
-                chartControl.Refresh();
+                chartHost.ChartControl.AutoRefresh = true;
+                chartHost.ChartControl.Refresh();
                 if (chart != null)
                     chart.Refresh();
             }
@@ -172,12 +172,12 @@ namespace PortfolioCharts
             if (o == null)
                 return;
 
-            var axis = chartControl.Charts[0] as NChart;
+            var axis = chartHost.ChartControl.Charts[0] as NChart;
 
             if (axis == null)
                 return;
 
-            ConfigureAxis(axis.Axis(StandardAxis.PrimaryX), o.InputParameter, chartSettings.FontData);
+            ConfigureAxis(axis.Axis(StandardAxis.PrimaryX), o.InputParameter, axisFont);
         }
 
         private void ApplySecondaryAxis(ref OptionEvaluatorInput o)
@@ -185,12 +185,12 @@ namespace PortfolioCharts
             if (o == null)
                 return;
 
-            var axis = (NChart)chartControl.Charts[0];
+            var axis = (NChart)chartHost.ChartControl.Charts[0];
 
             if (axis == null)
                 return;
 
-            ConfigureAxis(axis.Axis(StandardAxis.Depth), o.InputParameter, chartSettings.FontData);
+            ConfigureAxis(axis.Axis(StandardAxis.Depth), o.InputParameter, axisFont);
         }
     }
 

@@ -72,7 +72,7 @@ namespace PortfolioCharts
       object objData = HedgeHistoryPanel.DecodeString( null, 0, 1728778753, ']' );
 
       // Only the first chart in the control is updated.
-      NChart chart = (NChart)chartControl.Charts[0];
+      NChart chart = (NChart)chartHost.ChartControl.Charts[0];
       if ( null == chart )
         return;
 
@@ -84,7 +84,7 @@ namespace PortfolioCharts
       // non-string result becomes null.
       measureAxis.ScaleConfigurator.Title.Text = string.Format( CtlStrings.GreeksGraphTextAxisRangePercentString, AnalysisPointData.GetAnalysisMeasureString( measureType ), ( objData as string ) );
 
-      ApplyScaleFontStyle( measureAxis.ScaleConfigurator, chartSettings.FontData );
+      ApplyScaleFontStyle( measureAxis.ScaleConfigurator, axisFont );
     }
     #endregion
   }

@@ -48,7 +48,7 @@ namespace PortfolioCharts
         {
             NTool tool = new NOffsetTool();
             AttachDragTool((NDragTool)tool);
-            viewModel.ToolMode = Chart3DTool.Move;
+            viewModel.ToolMode = Chart3DTool.Pan;
         }
 
         public void SaveChartImage()

@@ -72,7 +72,7 @@ namespace PortfolioCharts
 		}
 
 		[SecuritySafeCritical]
-		internal static Color GetCanvasColor(ref MetroColorGeneratorParameters parameters, short key, short salt)
+		internal static Color GetCanvasColor(ref MetroColorGeneratorParameters parameters, short key, int salt)
 		{
 			return parameters.CanvasColor;
 		}

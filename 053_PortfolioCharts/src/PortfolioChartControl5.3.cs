@@ -115,7 +115,7 @@ namespace PortfolioCharts
                 {
                     // Raw history keys are mapped to the periodicity's bar key, so several
                     // snapshots inside one period give a single entry in the set.
-                    DateTime timeBar = MultiTimeframeHistory<PortfolioHistoryData>.GetDataKeyByPeriodicity(
+                    DateTime timeBar = galdaLio.Misc.MultiTimeframeHistory<PortfolioHistoryData>.GetDataKeyByPeriodicity(
                         kvp.Key,
                         state.SelectedPeriodicity);
                     timeBars.Add(timeBar);

@@ -42,7 +42,7 @@ internal sealed partial class HedgeHistoryChartPart : AbstractPartControl
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static NChart GetChartAt<T0>(T0 charts, int index, char key, short salt) where T0 : NChartCollection
+	internal static NChart GetChartAt<T0>(T0 charts, int index, int key, short salt) where T0 : NChartCollection
 	{
 		// Yields null when the entry at that index is not an NChart, so callers must check before
 		// use.

@@ -309,7 +309,7 @@ namespace PortfolioCharts {
 			return (key1 ^ key2) == 46 ? args.KeyChar : '\u0088';
 		}
 
-		internal static DataFeed.SymbolSelection GetHistoricalSymbol<T0>(T0 underlying, char key1, int key2) where T0 : galdaLio.Underlyings.Underlying {
+		internal static DataFeed.SymbolSelection GetHistoricalSymbol<T0>(T0 underlying, int key1, int key2) where T0 : galdaLio.Underlyings.Underlying {
 			return (key1 ^ key2) == 97 ? underlying.HistoricalDataSymbol : null;
 		}
 

@@ -120,7 +120,7 @@ namespace PortfolioCharts
             if (this.SummaryView != null)
                 this.SummaryView.SaveSettingsToPortfolio();
             if (this.ChartView != null)
-                this.ChartView.SaveToPortfolio();
+                this.ChartView.ApplyControlsToSettings();
         }
 
         #endregion

@@ -170,7 +170,7 @@ namespace PortfolioCharts
 			}
 			if ( this.m_ColorsPage != null )
 			{
-				this.m_ColorsPage.SaveColorSettings();
+				this.m_ColorsPage.ApplyControlsToSettings();
 			}
 		}
 

@@ -81,7 +81,7 @@ namespace PortfolioCharts
 
     internal sealed partial class SimulationSettingsPanel
     {
-        internal static galdaLio.Underlyings.Underlying GetMainUnderlying(StrategyContext strategy, int key1, int key2)
+        internal static galdaLio.Underlyings.Underlying GetMainUnderlying<T0>(T0 strategy, int key1, int key2) where T0 : StrategyContext
         {
             return strategy.MainUnderlying;
         }

@@ -33,7 +33,7 @@ internal sealed partial class SimulationChartPanel : AbstractPartControl
     /// Static delegate fields are filled lazily from the single Instance, so each method group is
     /// wrapped only once.
     /// </summary>
-    private sealed class DelegateCache
+    internal sealed class DelegateCache
     {
         public static readonly DelegateCache Instance = new DelegateCache();
         public static Func<HighlightKey, bool, bool> IsIncludedPrimary;

@@ -9,10 +9,13 @@ namespace PortfolioCharts
         /// <summary>Raised with the strategy of the row whose close cell was clicked (StrategyPartControl.4.cs).</summary>
         public delegate void CellCloseHandler(object sender, StrategyContext context);
 
-        // StrategyPartControl.4.cs declares a field of this type and reads nothing from it:
-        // written as the least that declaration needs.
-        internal sealed class LayoutState
+        // What a double-click on a strategy row does (StrategyPartControl.cs reads it through
+        // SelectionMode: open it, save a copy, or nothing).
+        internal enum LayoutState
         {
+            None,
+            OpenStrategy,
+            SaveCopy
         }
     }
 }

@@ -8,6 +8,8 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
 using galdaLio;
+using galdaLio.Portfolio;
+using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
 using galdaLio.Strategies;
@@ -43,7 +45,7 @@ internal sealed partial class GridPartControl : AbstractPartControl
 				BloombergImportForm.ShowTaskErrorDialog<string, string, IWin32Window>(ChartPartControl2.DecodeString(7, 1813049462, typeof(StrategyChartPart), 5L), ChartElementHelper.DecodeString(3, 6, typeof(ChartViewPart), 27349673), true, null, 'ȣ', 524);
 				return;
 			}
-			string text2 = CorrelationSettingsControl.BuildFileName<string, string>(ExecutionHelper.FormatText<string, object>(ctlGreeksHistogram.DecodeString(11, 6, 456479187), Marker.GetPortfolioName<PortfolioData>(controls.Portfolio, 146, 234), 'Ƒ', 'ǐ'), IxroLio.Portfolio.Properties.Resources.DecodeString(6, 1854806485, 6L), 'Ȼ', 'ȗ');
+			string text2 = CorrelationSettingsControl.BuildFileName<string, string>(ExecutionHelper.FormatText<string, object>(ctlGreeksHistogram.DecodeString(11, 6, 456479187), BackgroundHelpers.GetPortfolioName<PortfolioData>(controls.Portfolio, 146, 234), 'Ƒ', 'ǐ'), IxroLio.Portfolio.Properties.Resources.DecodeString(6, 1854806485, 6L), 'Ȼ', 'ȗ');
 			string path = TextDecoder.ReplaceOrSave<string, string, string>(BloombergSecurityImporter.DecodeString('à', 790973316, null, 4), PortfolioSettingsPanel4.GetSpecialFolderPath(Environment.SpecialFolder.Desktop, '˓', 748), text2, 69, 18);
 			// An empty path is treated as the user cancelling, so the method returns without a
 			// message.

@@ -39,6 +39,8 @@ namespace galdaLio.Trades
         // the trades 059's premium intelligence grid puts in the strategies it saves (PremiumIntelligenceGrid.7, H059i)
         HistoricalOData,
         // the workflow's orders, which 056's full-auto order notice captions (frmFullAutoOrderNotification, H056n); display text not in the source
-        Workflow
+        Workflow,
+        // the trades 053's Gallalor importer adds for a file's positions (GallalorImport.2, H053at); display text not in the source
+        PaperTrading
     }
 }

@@ -24,7 +24,7 @@ namespace IxroLio.Portfolio.Views
                 return;
 
             // Set before the loops below, which read firstColor for the chart and legend text.
-            firstColor = ViewSettings.ForeColor;
+            firstColor = ViewSettings.ForegroundColor;
             chartHost.AccentColor = ViewSettings.HistoryDataColor;
             gridColor = ViewSettings.GridColor;
             legendForeColor = ViewSettings.DisabledColor;
@@ -55,7 +55,7 @@ namespace IxroLio.Portfolio.Views
             // this order. Series 1 and 9 share colours with 0 and 7.
             historyChart.Series[0].Color = ViewSettings.HistoryColor;
             historyChart.Series[1].Color = ViewSettings.HistoryColor;
-            historyChart.Series[2].Color = ViewSettings.CommitmentColor;
+            historyChart.Series[2].Color = ViewSettings.Commitment;
             historyChart.Series[3].Color = ViewSettings.BackTransparentColor;
             historyChart.Series[4].Color = ViewSettings.GridColor;
             historyChart.Series[5].Color = ViewSettings.AtNow;

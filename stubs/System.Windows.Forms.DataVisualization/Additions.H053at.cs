@@ -1,0 +1,9 @@
+// Stand-in for System.Windows.Forms.DataVisualization: a point's label tooltip (053's CashFlowChartPanel.3 and
+// ChartExportControl.2 set it).
+namespace System.Windows.Forms.DataVisualization.Charting
+{
+	public partial class DataPointCustomProperties
+	{
+		public string LabelToolTip { get; set; } = "";
+	}
+}
