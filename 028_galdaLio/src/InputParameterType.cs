@@ -22,6 +22,9 @@ public enum InputParameterType
     /// <summary>
     /// The risk-free rate.
     /// </summary>
-    RiskFreeRate
+    RiskFreeRate,
+
+    // The parameters 053's analysis views switch on (GBM drift, day offset, expiry date and the axis kinds).
+    GBM_Drift, DayOffset, ExpiryDate, Compound, Currency, Decimal, Percentage, Percent, BasisPoints, OptionTicks, Points
 }
 }

@@ -259,7 +259,7 @@ namespace PortfolioCharts
                         // immediately, so the handler must find the results already in place when
                         // it runs.
                         this.Owner.sharedState.Set(this.Results);
-                        this.Owner.chartHandle.PostMessage(1026U, IntPtr.Zero, IntPtr.Zero);
+                        UIExtensions.PostMessage(this.Owner.chartHandle, 1026U, IntPtr.Zero, IntPtr.Zero);
                     }
                 }
             }

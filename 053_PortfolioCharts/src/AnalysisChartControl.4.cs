@@ -5,6 +5,10 @@ namespace PortfolioCharts
     using System.Drawing;
     using System.Windows.Forms;
     using galdaLio;
+    using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
+    using PayoffRange = galdaLio.Analysis.PayoffRange;
+    using InputParameterType = galdaLio.Analysis.InputParameterType;
+    using AnalysisMeasureType = galdaLio.Analysis.AnalysisMeasureType;
     using DevComponents.DotNetBar.SuperGrid;
     using calneVo;
     using zalneBex;
@@ -206,7 +210,7 @@ namespace PortfolioCharts
                 return string.Empty;
             }
 
-            analysisMeasureValue = analysisPointData.ToDouble(analysisMeasureItem);
+            analysisMeasureValue = analysisPointData[analysisMeasureItem];
 
             if (double.IsNaN(analysisMeasureValue))
             {

@@ -122,7 +122,7 @@ namespace PortfolioCharts
 		/// Holds the arguments for BuildCurrencyRows so that the call can be run later as a
 		/// parameterless Execute.
 		/// </summary>
-		private sealed class LoadContext
+		internal sealed class LoadContext
 		{
 			public BloombergImportForm Owner;
 

@@ -9,6 +9,7 @@ namespace PortfolioCharts {
     using zalneBex;
     using galdaLio;
     using galdaLio.Analysis;
+    using galdaLio.Portfolio;
     using beeUI;
     using Nevron.GraphicsCore;
     using Nevron.UI.WinForm.Controls;

@@ -5,6 +5,10 @@ using System.Collections.Generic;
 using zalneBex;
 using renlaVel;
 using galdaLio;
+using galdaLio.Options;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using galdaLio.Portfolio;
 using DataFeed;
 
 namespace PortfolioCharts
@@ -119,12 +123,12 @@ namespace PortfolioCharts
                             Data.GammaHistory.AddOrUpdate(div_expiration, longAmount, (time, new_amount) => new_amount + longAmount);
                             Data.PriceHistory.AddOrUpdate(div_expiration, shortAmount, (time, new_amount) => new_amount + shortAmount);
 
-                            galdaLio.Option option = pos as galdaLio.Option;
+                            galdaLio.Options.Option option = pos as galdaLio.Options.Option;
 
                             if (option == null)
                                 continue;
 
-                            OptionSeries series = HedgeHistoryChartPart.GetOptionSeries<galdaLio.Option>(option, 787, 790);
+                            OptionSeries series = SecurityImporterBase.GetOptionSeries<galdaLio.Options.Option>(option, 787, 790);
 
                             // Only the short amount is split by option series, Call into
                             // GreekHistory and Put into DeltaHistory; long options and non-options

@@ -54,7 +54,7 @@ namespace PortfolioCharts
                                     else
                                         expiration = JsonRestSerializer.GetDatePart(ref expiration, 377, '\u0139');
 
-                                    volume = dividend.Value.Dividend;
+                                    volume = dividend.Value.DividendAmount;
                                     volume = volume * CurrencyRateControl.GetPositionSize(security, '\u037C', 779);
                                     // Dividends from different securities or paydays that fall
                                     // into the same period accumulate under one key. In monthly

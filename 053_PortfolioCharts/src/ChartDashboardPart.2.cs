@@ -10,6 +10,7 @@ using IxroLio.Portfolio.Views;
 using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Forms;
 using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -25,7 +25,7 @@ namespace PortfolioCharts
 			{
 				// No per-second history is kept, so second-level charts fall back to one-minute
 				// data.
-				case DataFeed.Periodicity.Secondly:
+				case DataFeed.Periodicity.Second:
 					data = state.Portfolio.HedgeHistoryData.Data_1Minute;
 					break;
 				case DataFeed.Periodicity.Minutely:

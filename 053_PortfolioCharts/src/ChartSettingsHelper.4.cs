@@ -175,7 +175,7 @@ namespace PortfolioCharts
 
 				// The first header whose pattern matches the ticker is enough; the order of
 				// headers does not matter for the result.
-				if (BloombergImportApplier.MatchesPattern<string, Regex>(CsvImport.GetTickerRegex(header, 8, 39), ticker, 'ź', 315))
+				if (BloombergImportApplier.MatchesPattern<Regex, string>(CsvImport.GetTickerRegex(header, 8, 39), ticker, 'ź', 315))
 				{
 					return true;
 				}

@@ -26,7 +26,7 @@ namespace PortfolioCharts
             Periodicity periodicity = global::IxroLio.Portfolio.Import.GallalorImportPhysical.Ⴗ<PeriodicityPair>(this.chartControls.Periodicity, 939, 953);
             switch (periodicity)
             {
-                case Periodicity.Tick:
+                case Periodicity.Ticks:
                     data = this.chartControls.Portfolio.HedgeHistoryData.Data_1Minute;
                     break;
                 case Periodicity.Minutely:

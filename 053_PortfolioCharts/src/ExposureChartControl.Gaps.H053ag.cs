@@ -14,7 +14,7 @@ namespace PortfolioCharts
             m_autoSize = true;
         }
 
-        internal sealed class DelegateCache
+        internal sealed partial class DelegateCache
         {
             public static readonly DelegateCache Instance = new DelegateCache();
 

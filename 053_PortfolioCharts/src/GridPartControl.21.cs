@@ -19,7 +19,7 @@ namespace PortfolioCharts
 				{
 					// Grid data is reloaded only on a full redraw with no recalculation pending,
 					// so rows are not formatted from half-updated results.
-					if (this.holder.Context.RedrawMode == galdaLio.Strategies.StrategyRedrawMode.FULL && !this.holder.Context.IsRecalcPending)
+					if (this.holder.Context.RedrawMode == galdaLio.Strategies.StrategyRedrawMode.FULL && !this.holder.Context.Suspended)
 					{
 						this.RefreshGridData();
 					}

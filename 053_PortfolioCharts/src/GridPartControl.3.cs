@@ -125,9 +125,9 @@ namespace PortfolioCharts
 
             // Remove drops only the first match, so a duplicated system column leaves a second
             // copy further right.
-            if (columns.Contains(StrategyContext.Properties.Id))
+            if (columns.Contains(StrategyContext.Properties.ID))
             {
-                columns.Remove(StrategyContext.Properties.Id);
+                columns.Remove(StrategyContext.Properties.ID);
             }
 
             if (columns.Contains(StrategyContext.Properties.Name))
@@ -144,7 +144,7 @@ namespace PortfolioCharts
             // in reverse of the final order.
             columns.Insert(0, StrategyContext.Properties.Comment);
 
-            columns.Insert(0, StrategyContext.Properties.Id);
+            columns.Insert(0, StrategyContext.Properties.ID);
 
             columns.Insert(0, StrategyContext.Properties.Name);
         }

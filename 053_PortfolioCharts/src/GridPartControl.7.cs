@@ -100,7 +100,7 @@ namespace PortfolioCharts
                             if (!suspended.PropertiesCurrencies.TryGetValue(property, out currCode))
                                 currCode = String.Empty;
 
-                            currencyCell.CurrencySign = currCode;
+                            currencyCell.CurrencySymbol = currCode;
                             currencyCell.Value = value;
                             continue;
                         }

@@ -2,6 +2,8 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.UI;
 using galdaLio;
+using galdaLio.Misc;
+using galdaLio.Portfolio;
 using DataFeed;
 using System;
 using System.Collections.Concurrent;
@@ -61,7 +63,7 @@ namespace PortfolioCharts
                     var text = keyValuePair.Key.ToString(chartControls.Symbol);
                     FormatSeriesPoint(chartControls.PriceSeries, num, text, ctlPortfolio.ႷႠ(keyValuePair.Value, 553, 518));
                     FormatSeriesPoint(chartControls.VolumeSeries, num, text, SeriesAccessor.ႳႼ(keyValuePair.Value, 'Ƒ', 'Ǚ'));
-                    FormatSeriesPoint(chartControls.MovingAverageSeries, num, text, PayloadAttribute.GetNonHedgeAtNow(keyValuePair.Value, 787, 875));
+                    FormatSeriesPoint(chartControls.MovingAverageSeries, num, text, PayloadAttribute.GetNonHedgeAtNow(keyValuePair.Value, 787, '\u036B'));
                     FormatSeriesPoint(primarySeries, num, text, ctlPortfolio.ႷႠ(keyValuePair.Value, 573, 525));
                     FormatSeriesPoint(chartControls.BenchmarkSeries, num, text, PortfolioSettingsPanel3.GetHedgeUnrealized(keyValuePair.Value, 187, 182));
                     FormatSeriesPoint(secondarySeries, num, text, ctlSimulationSummary.ႨႰ(keyValuePair.Value, 'Û', '\u008F'));

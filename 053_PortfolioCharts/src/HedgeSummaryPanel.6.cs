@@ -122,7 +122,7 @@ internal sealed partial class HedgeSummaryPanel : AbstractPartControl
 		}
 	}
 
-	private sealed class ChartHolder
+	internal sealed class ChartHolder
 	{
 		public ctlXHistoryRiskReward riskRewardChart;
 
@@ -138,7 +138,7 @@ internal sealed partial class HedgeSummaryPanel : AbstractPartControl
 		}
 	}
 
-	private sealed class StrategyEntryState
+	internal sealed class StrategyEntryState
 	{
 		public KeyValuePair<string, StrategyContext> StrategyEntry;
 
@@ -174,7 +174,7 @@ internal sealed partial class HedgeSummaryPanel : AbstractPartControl
 		}
 	}
 
-	private sealed class WindowClosingHandler
+	internal sealed class WindowClosingHandler
 	{
 		public PayoffChartForm Window;
 

@@ -88,14 +88,19 @@ namespace PortfolioCharts
 
     internal sealed partial class PortfolioColorSettingsControl
     {
-        /// <summary>ChartPartControl3's two colours, two labels and tool tip (its layout).</summary>
-        internal sealed class ControlPalette
+        /// <summary>ChartPartControl3's two colours, labels, tool tip, table and panel (its layout, set before InitializeComponent; the designer names the labels and tip Ⴄ/Ⴀ/Ⴓ).</summary>
+        internal struct ControlPalette
         {
             public Color BackColor;
             public Color ForeColor;
             public Label CaptionLabel;
             public Label HintLabel;
             public ToolTip ToolTip;
+            public beeUI.beeTableLayoutPanel Ⴈ;
+            public DevComponents.DotNetBar.PanelEx Ⴍ;
+            public Label Ⴄ { get { return CaptionLabel; } set { CaptionLabel = value; } }
+            public Label Ⴀ { get { return HintLabel; } set { HintLabel = value; } }
+            public ToolTip Ⴓ { get { return ToolTip; } set { ToolTip = value; } }
         }
     }
 

@@ -47,7 +47,7 @@ namespace PortfolioCharts
                         // Only the first context's underlying is used, cloned into a temporary
                         // what-if context. This assumes every strategy in the portfolio shares
                         // that underlying.
-                        Underlying baseUnderlying = Contexts.Select(kv => kv.Value).FirstOrDefault()?.Underlying();
+                        Underlying baseUnderlying = Contexts.Select(kv => kv.Value).FirstOrDefault()?.MainUnderlying;
                         Underlying forwardUnderlying = baseUnderlying?.Clone(true, true, true);
                         if (forwardUnderlying != null)
                             ctx.AddSecurity(forwardUnderlying);
@@ -92,19 +92,19 @@ namespace PortfolioCharts
                     StrategyContext ctxUnderlying = null;
                     try
                     {
-                        ctxUnderlying = kv.Value.Clone(Owner.cancellationSource);
-                        if (ctxUnderlying == null || ctxUnderlying.Underlying() == null)
+                        ctxUnderlying = kv.Value.CreateCopyForAnalysis(Owner.cancellationSource);
+                        if (ctxUnderlying == null || ctxUnderlying.MainUnderlying == null)
                             continue;
                         PayoffRange payoffRange_ = Owner.payoffRange2;
                         if (Owner.viewModel.Portfolio.UseBondRatio)
                         {
-                            double currentBondRatio = GallalorImportPhysical.PerOneBondPrice(ctxUnderlying.Underlying());
+                            double currentBondRatio = GallalorImportPhysical.PerOneBondPrice(ctxUnderlying.MainUnderlying);
                             if (beeNumericOperators.IsValid(currentBondRatio))
                                 payoffRange_ = ScalePayoffRange(currentBondRatio, Owner.payoffRange2);
                         }
                         if (Owner.viewModel.Portfolio.ConvertCurrency)
                         {
-                            double exchangeRate = Owner.viewModel.Portfolio.GetExchangeRate(ctxUnderlying.Underlying().Currency);
+                            double exchangeRate = Owner.viewModel.Portfolio.GetExchangeRate(ctxUnderlying.MainUnderlying.Currency);
                             // The rate is validated after rounding, but the unrounded rate is what
                             // gets used for scaling.
                             if (beeNumericOperators.IsValid(beeNumericOperators.Round(exchangeRate)))
@@ -118,7 +118,7 @@ namespace PortfolioCharts
                             // scaling above.
                             if (Owner.viewModel.Portfolio.UseBondRatio)
                             {
-                                double currentBondRatio = GallalorImportPhysical.PerOneBondPrice(ctxUnderlying.Underlying());
+                                double currentBondRatio = GallalorImportPhysical.PerOneBondPrice(ctxUnderlying.MainUnderlying);
                                 if (beeNumericOperators.IsValid(currentBondRatio))
                                     AnalysisPointData.ApplyBondRatio(res as List<AnalysisPointData>, currentBondRatio);
                             }

@@ -132,9 +132,9 @@ namespace PortfolioCharts
             m_fullRedrawRequired = true;
             // Only daily, weekly and monthly bars take the imported date pattern; every other
             // periodicity gets an empty caption.
-            if (m.Periodicity == Periodicity.Daily ||
-                m.Periodicity == Periodicity.Weekly ||
-                m.Periodicity == Periodicity.Monthly)
+            if (m.Periodicity == DataFeed.Periodicity.Daily ||
+                m.Periodicity == DataFeed.Periodicity.Weekly ||
+                m.Periodicity == DataFeed.Periodicity.Monthly)
                 caption = IxroLio.Portfolio.Resources.Import.DateFormatPattern;
             else
                 caption = "";

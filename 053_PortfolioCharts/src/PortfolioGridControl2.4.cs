@@ -151,7 +151,7 @@ namespace PortfolioCharts
                             FontFactory.GetText(25, 141280587, 6), 808, 879);
                     }
                     text = HedgeSettingsPanel2.ConcatStrings(text, IxroLio.Portfolio.Import.CsvImport.GetSecurityText(security, 90, 79), 440, 511);
-                    text = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.CleanText(text, 304, 379);
+                    text = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.CleanText(text, 304, '\u017B');
                     if (BloombergStrategyImporter2.IsBlankText(text, 698, 'ʸ'))
                     {
                         continue;

@@ -80,13 +80,13 @@ namespace PortfolioCharts
 						string sSymbol		= IxroLio.Portfolio.Import.CsvImport.GetSymbol<Security>(underlying, 550, 563);
 						string sSeparator	= IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196615, 1, 13, 5);
 						dtNow				= IxroLio.Portfolio.Import.GallalorImport.GetNow('κ', 1017);
-						sFileName			= IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Concat<string, string, string>(sSymbol, sSeparator, DateFormatter.FormatDate<string>(ref dtNow, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 3, 375084181, null), 615, 521), 826, 885);
+						sFileName			= IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Concat<string, string, string>(sSymbol, sSeparator, ControlHelper2.FormatDate<string>(ref dtNow, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 3, 375084181, null), 615, 521), 826, 885);
 					}
 					else
 					{
 						string sPrefix		= PortfolioTabView2.LookupString(1879561680, typeof(PortfolioChartControl2), 7, '\u00A0');
 						dtNow				= IxroLio.Portfolio.Import.GallalorImport.GetNow('ʀ', 707);
-						sFileName			= BloombergStrategyImporter.ConcatStrings<string, string>(sPrefix, DateFormatter.FormatDate<string>(ref dtNow, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660889, 0, null), 754, 668), 38, 97);
+						sFileName			= BloombergStrategyImporter.ConcatStrings<string, string>(sPrefix, ControlHelper2.FormatDate<string>(ref dtNow, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660889, 0, null), 754, 668), 38, 97);
 					}
 				}
 

@@ -50,7 +50,7 @@ using DevComponents.DotNetBar;
 		
 		                // The strategy exposure view sits on tabPage5, which belongs to the
 		                // Strategies tab, the second in the strip.
-		                this.SummaryPanel = new ExposureSettingsView(Portfolio.ChartsViewSettings().ExposureByStrategy);
+		                this.SummaryPanel = new ExposureSettingsView(Portfolio.ChartsViewSettings.ExposureByStrategy);
 		
 		
 		                this.SummaryPanel.Dock = DockStyle.Fill;
@@ -61,7 +61,7 @@ using DevComponents.DotNetBar;
 		            
 		                // The underlying exposure view goes on tabPage4, attached to the
 		                // BalanceSheet tab; page number and tab name do not match.
-		                this.PositionPanel = new ExposureSettingsView(Portfolio.ChartsViewSettings().ExposureByUnderlying);
+		                this.PositionPanel = new ExposureSettingsView(Portfolio.ChartsViewSettings.ExposureByUnderlying);
 		
 		
 		                this.PositionPanel.Dock = DockStyle.Fill;

@@ -41,7 +41,7 @@ namespace PortfolioCharts
         private SuperTabControlPanel exposurePanel;
         private SuperTabItem exposureTab;
 
-        private PortfolioChartPanel chartPanel;
+        private ChartPanel chartPanel;
         private SuperTabControlPanel chartPanelContainer;
         private SuperTabItem chartPanelTab;
 
@@ -224,7 +224,7 @@ namespace PortfolioCharts
             }
             if (chartPanel != null)
             {
-                chartPanel.ApplyViewSettings();
+                chartPanel.UpdateChartSettings();
             }
         }
 
@@ -270,7 +270,7 @@ namespace PortfolioCharts
             this.portfolioChart2 = new PortfolioChartControl2();
             this.portfolioChart2Tab = new SuperTabItem();
             this.chartPanelContainer = new SuperTabControlPanel();
-            this.chartPanel = new PortfolioChartPanel();
+            this.chartPanel = new ChartPanel();
             this.chartPanelTab = new SuperTabItem();
             this.chartPartTab = new SuperTabItem();
             this.chartPartPanel = new SuperTabControlPanel();

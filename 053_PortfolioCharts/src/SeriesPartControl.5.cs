@@ -23,7 +23,7 @@ namespace PortfolioCharts
             if (portfolioData.ChartsViewSettings == null)
                 return;
 
-            var viewSettings = portfolioData.ChartsViewSettings.CashFlowSettings;
+            var viewSettings = portfolioData.ChartsViewSettings.Cashflow;
 
             if (viewSettings as PortfolioViewCashFlowSettings == null)
                 return;

@@ -30,7 +30,7 @@ namespace PortfolioCharts
                 // Data is stored before the message is posted, so whatever handles message 1025
                 // reads the new result.
                 Owner.sharedState.Set(Data);
-                Owner.HWND.PostMessage(1025, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(Owner.HWND, 1025, IntPtr.Zero, IntPtr.Zero);
             }
         }
     }

@@ -57,11 +57,11 @@ namespace PortfolioCharts
 						string fullDescription = strategy.FullDescription;
 						// A strategy whose figures are all zero is skipped entirely: it gets no
 						// bar, no label and adds nothing to the totals.
-						if (Math.Abs(strategy.Ya()) < double.Epsilon && Math.Abs(strategy.MaximumRisk) < double.Epsilon && Math.Abs(strategy.ProfitTargetValue) < double.Epsilon && Math.Abs(strategy.Ya()) < double.Epsilon && Math.Abs(strategy.oac()) < double.Epsilon)
+						if (Math.Abs(strategy.Ya()) < double.Epsilon && Math.Abs(strategy.MaxRisk) < double.Epsilon && Math.Abs(strategy.ProfitTargetValue) < double.Epsilon && Math.Abs(strategy.Ya()) < double.Epsilon && Math.Abs(strategy.oac()) < double.Epsilon)
 						{
 							continue;
 						}
-						double item = strategy.MaximumRisk;
+						double item = strategy.MaxRisk;
 						double item2 = strategy.ProfitTargetValue;
 						double item3 = strategy.Ya();
 						double item4 = strategy.oac();

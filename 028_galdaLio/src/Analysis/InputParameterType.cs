@@ -27,6 +27,10 @@ namespace galdaLio.Analysis
         // no version of this enum (E14).
         OptionPriceQuote = 15,
         Skewness = 16,
-        Kurtosis = 17
+        Kurtosis = 17,
+        // The parameters 053's PayoffAnalysisControl plots (underlying percentage, years to expiry, bias).
+        UnderlyingPercentage = 18,
+        YearsToExpire = 19,
+        Bias = 20
     }
 }

@@ -350,6 +350,8 @@ namespace DataFeed {
 		Hidden,
 		// the limit price 056's basket grid edits and shows (ctlBasket.8, H056n)
 		NextValid,
+		// the limit price 053's Gallalor importer adds an option's trades at (GallalorImport.4, H053aq)
+		Position,
 	}
 
 	public enum ProfitLossPrice {
@@ -466,7 +468,9 @@ namespace DataFeed {
 		// Named by 060's portfolio history chart beside EOD and Weekly (the periodicities whose points it labels by date alone); no feed builds it.
 		Raw = 14,
 		// Named by the cointegration pairs (024) beside Hourly and Daily as bar lengths of their own (intraday, so below Ticks).
-		FifteenMinutes = -19, FourHours = -20
+		FifteenMinutes = -19, FourHours = -20,
+		// Named by 053's hedge history chart beside Minutely and Hourly as bars of several hours (intraday, so below Ticks).
+		HoursMultiple = -21
 	}
 
 	/// <summary>

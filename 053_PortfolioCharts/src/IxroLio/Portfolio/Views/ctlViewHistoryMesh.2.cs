@@ -37,7 +37,7 @@ namespace IxroLio.Portfolio.Views
                 item.ApplyTemplate(ViewSettings);
             }
 
-            chartHost.InfoPanel.ApplySettings(ViewSettings);
+            chartHost.InfoPanel.ApplyTemplate(ViewSettings);
 
             ((Control)historyChart).BackColor = ViewSettings.BackTransparentColor;
             historyChart.BackColor = ViewSettings.BackTransparentColor;

@@ -48,8 +48,8 @@ namespace IxroLio.Portfolio.Views
             }
 
             //update size of rows
-            chartHost.TableMesh.RowStyles.Clear();
-            chartHost.TableMesh.RowCount = rows;
+            chartHost.LayoutPanel.RowStyles.Clear();
+            chartHost.LayoutPanel.RowCount = rows;
             float amount_per_row = (float)(100f / rows);
 
             for (int i = 0; i < rows; i++)
@@ -58,12 +58,12 @@ namespace IxroLio.Portfolio.Views
                 // 100. For 3 rows: 33.33, 33.33, 33.34.
                 if (i == rows - 1)
                     amount_per_row = 100f - i * amount_per_row;
-                chartHost.TableMesh.RowStyles.Add(new RowStyle(SizeType.Percent, amount_per_row));
+                chartHost.LayoutPanel.RowStyles.Add(new RowStyle(SizeType.Percent, amount_per_row));
             }
 
             int max_columns = m_ByRow.Max();
-            chartHost.TableMesh.ColumnStyles.Clear();
-            chartHost.TableMesh.ColumnCount = max_columns;
+            chartHost.LayoutPanel.ColumnStyles.Clear();
+            chartHost.LayoutPanel.ColumnCount = max_columns;
             float amount_ml = (float)(100f / max_columns);
             for (int i = 0; i < max_columns; i++)
             {
@@ -76,7 +76,7 @@ namespace IxroLio.Portfolio.Views
 
             ApplyBucketCharts(rows, max_columns);
 
-            foreach (var itm in chartHost.Charts)
+            foreach (var itm in chartHost.ChartControls)
             {
                 if (itm != null)
                     itm.FastRedraw();
@@ -85,7 +85,7 @@ namespace IxroLio.Portfolio.Views
 
         private void tableColumnAdd(float width)
         {
-            chartHost.TableMesh.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, width));
+            chartHost.LayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, width));
         }
 
         private static bool TryBuildBuckets(int nAmount, out int out_count, out int[] row_position)
@@ -165,8 +165,8 @@ namespace IxroLio.Portfolio.Views
                     chart.Strategy = mStrategy.Value;
                     chart.SeriesType = CtlPortfolioHistoryDataChart.HistoryChartSeries.HistProfits_Product;
 
-                    chartHost.TableMesh.Controls.Add(chart, pos_col, pos_row);
-                    chartHost.TableMesh.SetRowSpan(chart, 1);
+                    chartHost.LayoutPanel.Controls.Add(chart, pos_col, pos_row);
+                    chartHost.LayoutPanel.SetRowSpan(chart, 1);
 
                     int col_span = 1;
                     // Charts are placed row-major over max_columns, not per bucket row. The last
@@ -174,9 +174,9 @@ namespace IxroLio.Portfolio.Views
                     // 4 columns and 3 rows: 12 - 9 = 3.
                     if (pos_elements == total - 1)
                         col_span = col_nr * row_nr - pos_elements;
-                    chartHost.TableMesh.SetColumnSpan(chart, col_span);
+                    chartHost.LayoutPanel.SetColumnSpan(chart, col_span);
 
-                    chartHost.Charts.Add(chart);
+                    chartHost.ChartControls.Add(chart);
 
                     chart.OnInfoPanelUpdate += OnChartInfoPanelUpdate;
                     chart.OnOpenZoom += OnChartOpenZoom;
@@ -199,7 +199,7 @@ namespace IxroLio.Portfolio.Views
 
         private void OnChartInfoPanelUpdate(object sender, PortfolioHistoryInfoPanelDataEventArgs e)
         {
-            chartHost.InfoPanel.ViewFromEventArgs(e);
+            chartHost.InfoPanel.DrawInfo(e);
         }
 
         private void OnChartOpenZoom(object m, EventArgs s)

@@ -1,0 +1,11 @@
+namespace PortfolioCharts
+{
+    // Written for ctlIxroLioPortfolio's closure (H053ap): the type PayoffSettingsPanel's designer hands a decoder as key (it carries
+    // nothing), which no file holds.
+    internal sealed partial class PortfolioView
+    {
+        internal sealed class SortCache
+        {
+        }
+    }
+}
