@@ -7,7 +7,9 @@ namespace PortfolioCharts
         {
             NotLocked,
             WithLivePrices,
-            WithLivePricesNotInternet
+            WithLivePricesNotInternet,
+            Standard = NotLocked, Alternate = WithLivePrices, Extended = WithLivePricesNotInternet,
+            Greeks = NotLocked, Expiries = WithLivePrices, Totals = WithLivePricesNotInternet
         }
     }
 }

@@ -1,11 +1,14 @@
 namespace PortfolioCharts
 {
     // Written for ctlIxroLioPortfolio's closure (H053j): a nested type HedgeSettingsPanel2 hands a decoder as key (no
-    // text: its table is not in the source), which no file holds.
+    // text: its table is not in the source), which no file holds; with the instance and the selectors .4 and .6 take (H053ao).
     internal sealed partial class ChartPointRangeForm
     {
         internal sealed class SortKeyCache
         {
+            internal static readonly SortKeyCache Instance = new SortKeyCache();
+            internal string GetTooltip(galdaLio.Strategies.StrategyContext strategy) => strategy.Name;
+            internal double GetPointValue(System.Windows.Forms.DataVisualization.Charting.DataPoint point) => point.YValues[0];
         }
     }
 }

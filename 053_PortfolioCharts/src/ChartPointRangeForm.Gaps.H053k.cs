@@ -1,11 +1,13 @@
 namespace PortfolioCharts
 {
     // Written for the start's closure (H053k): the nested type GallalorImport.7's decoder call takes as its key (typeof),
-    // which no file holds; it carries nothing.
+    // which no file holds; the stages the form's refreshes (.2/.3/.4, each with its own names) pick (H053ao).
     internal sealed partial class ChartPointRangeForm
     {
-        internal sealed class ChartRefreshStage
+        internal enum ChartRefreshStage
         {
+            KeepRange, ShowAll, FollowEnd, ShowLast,
+            None = KeepRange, ResetRange = ShowAll, Initial = ShowAll
         }
     }
 }

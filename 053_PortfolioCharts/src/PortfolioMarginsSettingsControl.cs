@@ -20,7 +20,7 @@ namespace PortfolioCharts
     /// and the exclude-zero-strategies flag stored in the portfolio's
     /// PortfolioViewMarginsHistogramSettings.
     /// </summary>
-    internal sealed class PortfolioMarginsSettingsControl : UserControl
+    internal sealed partial class PortfolioMarginsSettingsControl : UserControl
     {
         protected PortfolioData Portfolio;
         private IContainer components;

@@ -27,7 +27,7 @@ namespace PortfolioCharts
             double num = source.MinValue * factor;
             double num2 = source.MaxValue * factor;
             PayoffRange range = new PayoffRange();
-            range.step = source.step;
+            range.DefaultValue = source.DefaultValue;
             range.IsPercentage = source.IsPercentage;
             range.MaxValue = num2;
             range.MinValue = num;

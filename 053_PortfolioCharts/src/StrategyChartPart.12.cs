@@ -34,7 +34,7 @@ namespace PortfolioCharts
 
 		internal static bool GetBoolGridCell(beeSuperGrid grid, GridRow row, object column, bool defaultValue)
 		{
-			return grid.GetBoolCell(row, column, defaultValue);
+			return grid.HasCellValue(row, column, defaultValue);
 		}
 
 		internal static void SetButtonDialogResult(ButtonX button, DialogResult result)

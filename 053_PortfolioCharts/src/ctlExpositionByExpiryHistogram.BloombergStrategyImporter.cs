@@ -18,23 +18,23 @@ namespace PortfolioCharts
     internal sealed partial class BloombergStrategyImporter : SecurityImporterBase
     {
         [StructLayout(LayoutKind.Auto)]
-        internal struct PartViewState
+        internal partial struct PartViewState
         {
             /// <summary>
             /// Seven series slots for the histogram view; the struct only holds references and does
             /// no setup itself.
             /// </summary>
-            internal Series Series1;
-            internal Series Series2;
-            internal Series Series3;
-            internal Series Series4;
-            internal Series Series5;
-            internal Series Series6;
-            internal Series Series7;
+            internal Series SecondSeries;
+            internal Series FourthSeries;
+            internal Series FifthSeries;
+            internal Series SixthSeries;
+            internal Series SeventhSeries;
+            internal Series NinthSeries;
+            internal Series TenthSeries;
             /// <summary>
             /// Maps one chart series to another; the struct does not say which side is the key.
             /// </summary>
-            internal Dictionary<Series, Series> SeriesMap;
+            internal Dictionary<Series, Series> SeriesPairs;
             /// <summary>
             /// Held by value in this struct, so a copy of the struct carries its own copy of this
             /// field.

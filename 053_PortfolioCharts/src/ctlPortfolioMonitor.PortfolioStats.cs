@@ -30,7 +30,7 @@ namespace PortfolioCharts
                 // Cleared first so repeated refreshes do not append to earlier points.
                 ClearSeries();
 
-                if (portfolioData.GroupingPeriod != PortfolioGroupByPeriod.DAY)
+                if (portfolioData.GroupingPeriod != galdaLio.Portfolio.PortfolioGroupByPeriod.Day)
                 {
                     state.Caption = BloombergRateRow.DecodeString(1526011336, null, 0, typeof(PortfolioPartControl));
                 }

@@ -72,6 +72,13 @@ namespace galdaLio.Portfolio
         public int TheoreticalTransparency = 255;
         public int StrategyAdjustedTransparency = 255;
         public int PortfolioAdjustedTransparency = 255;
+        // H053ao: the names 053's charts and settings panels (HistogramSettingsView, ChartPartControl4.5, PortfolioSettingsPanel)
+        // give the grid (row 5) and the two background colours.
+        public Color GridColor { get => BorderColor; set => BorderColor = value; }
+        public Color BackgroundColor => BackgroundTopColor;
+        public Color NodeBackgroundColor => BackgroundBottomColor;
+        public Color BookAdjustedColor { get => BackgroundTopColor; set => BackgroundTopColor = value; }
+        public Color SimulationAdjustedColor { get => BackgroundBottomColor; set => BackgroundBottomColor = value; }
 
         internal void Save(BinaryWriter w)
         {

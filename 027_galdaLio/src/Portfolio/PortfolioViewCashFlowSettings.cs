@@ -821,5 +821,9 @@ namespace galdaLio.Portfolio
             // through as null text.
             stripLine.Text = (string)(object)text;
         }
+
+        // H053ao: the names 053's SeriesPartControl gives the titles/axes colour and the disabled series' legend colour.
+        public Color AxisColor => ForegroundColor;
+        public Color SecondaryAxisColor => DisabledColor;
     }
 }

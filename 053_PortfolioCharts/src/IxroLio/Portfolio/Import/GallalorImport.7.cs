@@ -118,7 +118,7 @@ namespace IxroLio.Portfolio.Import {
             }
         }
 
-        private sealed class ImportRow2 {
+        internal sealed class ImportRow2 {
             public GallalorImport.ImportRecord Context;
 
             /// <summary>
