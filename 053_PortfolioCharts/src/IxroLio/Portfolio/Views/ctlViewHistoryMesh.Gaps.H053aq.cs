@@ -9,11 +9,9 @@ namespace IxroLio.Portfolio.Views
     // Written for ctlIxroLioPortfolio's closure (H053aq): the wrappers the charts (the portfolio's grouping period, a date's day, an
     // axis's major grid, a point added, a line's width, a range slider's metro style after the designer, as ExposureChartControl styles its own), the summaries (a security's symbol, as PortfolioHistoryForm.GetSecuritySymbol)
     // and the cash-flow histogram (its label colour and chart back colour) call, and the decoder-key types the designers name, which
-    // no file holds; the keys are obfuscation, except where they pick the getter. The tables .7's decoder reads are not in the source.
+    // no file holds; the keys are obfuscation, except where they pick the getter.
     public partial class ctlViewHistoryMesh
     {
-        static object emptyIntArray, keyTable, charBuffer;
-
         internal sealed class StringKeys { }
         internal sealed class LambdaCache { }
         internal sealed class DisplayClass { }
