@@ -65,17 +65,17 @@ namespace PortfolioCharts
                     // Strategies with every Greek, Gamma included, at zero get no bars and no
                     // label. xCounter counts only plotted strategies, so labels stay aligned with
                     // points.
-                    if (Math.Abs(ssc.Strategy.getOptionsExposure().Gamma) < double.Epsilon
-                        && Math.Abs(ssc.Strategy.getOptionsExposure().Delta) < double.Epsilon
-                        && Math.Abs(ssc.Strategy.getOptionsExposure().Theta) < double.Epsilon
-                        && Math.Abs(ssc.Strategy.getOptionsExposure().Vega) < double.Epsilon
-                        && Math.Abs(ssc.Strategy.getOptionsExposure().Rho) < double.Epsilon)
+                    if (Math.Abs(ssc.Gamma) < double.Epsilon
+                        && Math.Abs(ssc.Delta) < double.Epsilon
+                        && Math.Abs(ssc.Theta) < double.Epsilon
+                        && Math.Abs(ssc.Vega) < double.Epsilon
+                        && Math.Abs(ssc.Rho) < double.Epsilon)
                         continue;
 
-                    double currDelta = ssc.Strategy.getOptionsExposure().Delta;
-                    double currTheta = ssc.Strategy.getOptionsExposure().Theta;
-                    double currVega = ssc.Strategy.getOptionsExposure().Vega;
-                    double currRho = ssc.Strategy.getOptionsExposure().Rho;
+                    double currDelta = ssc.Delta;
+                    double currTheta = ssc.Theta;
+                    double currVega = ssc.Vega;
+                    double currRho = ssc.Rho;
 
                     sumDelta += currDelta;
                     sumTheta += currTheta;

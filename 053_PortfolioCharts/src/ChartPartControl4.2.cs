@@ -59,7 +59,7 @@ internal sealed partial class ChartPartControl4 : AbstractPartControl
                     chartState.VolumeSeries.AddOrUpdate(o_.Value.ToString(), o_.Value.GetGreeksWeight(), (_k, m_) => m_ + o_.Value.GetGreeksWeight());
                     // When display texts collide, the colour of the last strategy in key order
                     // wins.
-                    dicColors.AddOrUpdate(o_.Value.ToString(), o_.Value.GetAbsoluteObjective().GetColor(), (_k, c_) => o_.Value.GetAbsoluteObjective().GetColor());
+                    dicColors.AddOrUpdate(o_.Value.ToString(), o_.Value.Color, (_k, c_) => o_.Value.Color);
                 }
             }
 

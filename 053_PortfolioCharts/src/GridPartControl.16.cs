@@ -306,7 +306,7 @@ namespace PortfolioCharts
                     // used instead. If that is unusable too, no alert is created.
                     if (double.IsNaN(maxRisk) || double.IsInfinity(maxRisk) || Math.Abs(maxRisk) < double.Epsilon)
                     {
-                        maxRisk = host.Strategy.RiskMeasure;
+                        maxRisk = host.Strategy.MaxRisk;
 
                         if (double.IsNaN(maxRisk) || double.IsInfinity(maxRisk) || Math.Abs(maxRisk) < double.Epsilon)
                         {

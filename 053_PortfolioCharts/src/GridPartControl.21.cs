@@ -61,7 +61,7 @@ namespace PortfolioCharts
 						}
 						// Rows whose security the context no longer tracks are neither formatted
 						// nor removed here; dropping them is SyncRows' job.
-						if (this.holder.Context.GetRow(security) == null)
+						if (this.holder.Context.FindSecurity(security) == null)
 						{
 							continue;
 						}

@@ -60,16 +60,16 @@ namespace PortfolioCharts
                     // Because position advances only for plotted strategies, the labels stay
                     // aligned with the points.
                     if (Math.Abs(strategy.AssetCurrencyValue) < double.Epsilon
-                        && Math.Abs(strategy.MarketValue) < double.Epsilon
+                        && Math.Abs(strategy.MarkToMarket) < double.Epsilon
                         && Math.Abs(strategy.ProfitLoss) < double.Epsilon
-                        && Math.Abs(strategy.RiskMeasure) < double.Epsilon
-                        && Math.Abs(strategy.Margin) < double.Epsilon)
+                        && Math.Abs(strategy.MaxRisk) < double.Epsilon
+                        && Math.Abs(strategy.MarginBaseline) < double.Epsilon)
                         continue;
 
-                    double marketValue = strategy.MarketValue;
+                    double marketValue = strategy.MarkToMarket;
                     double profitLoss = strategy.ProfitLoss;
-                    double risk = strategy.RiskMeasure;
-                    double margin = strategy.Margin;
+                    double risk = strategy.MaxRisk;
+                    double margin = strategy.MarginBaseline;
 
                     totalMarketValue += marketValue;
                     totalProfitLoss += profitLoss;

@@ -792,6 +792,31 @@ namespace galdaLio.Strategies
             ID = 258,
             Parent = 259,
             DISPLAY_NAME = 260,
+            // 053's grids and charts (H053av): GridPartControl.3 (Comment), GridPartControl.6 (None, the icon columns),
+            // PortfolioGridControl2.4 (Strategy, Symbol), PortfolioView3 (Size, CostOfRiskUnitsHistogram, DeltasInLots),
+            // StrategyPartControl.8 (the chart/legs/alerts/workflows columns), StrategyPartControl (BackgroundColor) and
+            // ctlPortfolioModel.Strategies (LINE_COLOR). No file gives them a getter in PropertiesMap.
+            Comment = 261,
+            None = 262,
+            TypeIcon = 263,
+            StatusIcon = 264,
+            AlertIcon = 265,
+            NoteIcon = 266,
+            TrendIcon = 267,
+            FlagIcon = 268,
+            Strategy = 269,
+            Symbol = 270,
+            Size = 271,
+            CostOfRiskUnitsHistogram = 272,
+            DeltasInLots = 273,
+            StrategyChart = 274,
+            PayoffChart = 275,
+            PnLChart = 276,
+            Legs = 277,
+            Alerts = 278,
+            Workflows = 279,
+            BackgroundColor = 280,
+            LINE_COLOR = 281,
         }
     }
 }

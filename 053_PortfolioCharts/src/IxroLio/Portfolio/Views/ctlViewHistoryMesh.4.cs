@@ -33,7 +33,7 @@ namespace IxroLio.Portfolio.Views
 
             // Hedge strategies for another product get no chart, so they are left out of the
             // count.
-            if (!TryBuildBuckets(portfolioData.Strategies.Count(x => !x.Value.IsHedgeStrategyForAnotherProduct), 
+            if (!TryBuildBuckets(portfolioData.Strategies.Count(x => !portfolioData.HedgeStrategyNames.Contains(x.Key)), 
                 out rows, out m_ByRow))
             {
                 Logger.Iceberg.Error("Unable to divide expo page automatically");
@@ -146,12 +146,12 @@ namespace IxroLio.Portfolio.Views
                 return;
 
             int pos_elements = 0;
-            int total = portfolioData.Strategies.Count(x => !x.Value.IsHedgeStrategyForAnotherProduct);
+            int total = portfolioData.Strategies.Count(x => !portfolioData.HedgeStrategyNames.Contains(x.Key));
             foreach (var mStrategy in portfolioData.Strategies)
             {
                 if (mStrategy.Value == null)
                     continue;
-                if (mStrategy.Value.IsHedgeStrategyForAnotherProduct)
+                if (portfolioData.HedgeStrategyNames.Contains(mStrategy.Key))
                     continue;
 
                 try
