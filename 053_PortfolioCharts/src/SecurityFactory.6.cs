@@ -94,7 +94,7 @@ namespace PortfolioCharts
 			if (StrategyChartPart.GetPriceDecimalDigits(parent) > 0)
 			{
 				strikeFormat = BloombergImportForm.JoinValues(strikeFormat, ctlGreeksHistogram.DecodeString(5, 4, 456479469),
-					new string('#', StrategyChartPart.GetPriceDecimalDigits(parent) + 1));
+					new string('#', StrategyChartPart.GetPriceDecimalDigits(parent) + 1), '\0', '\0');
 			}
 
 			galdaLio.Options.Option option;

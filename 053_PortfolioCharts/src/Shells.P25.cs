@@ -424,6 +424,11 @@ namespace PortfolioCharts
             internal DevComponents.DotNetBar.Controls.ProgressBarX ProgressBar;
             internal ProgressBar Progress;
             internal Control ContentPanel;
+            // AnalysisChartControl.4/.cs read these (H053bb): the grid is the host, the sections built from the positive/negative colours are the prefixes
+            internal Control Host => Grid;
+            internal string PositivePrefix => PositiveSection;
+            internal string NegativePrefix => NegativeSection;
+            internal galdaLio.Analysis.PayoffRange PortfolioRange;
         }
     }
 

@@ -141,7 +141,7 @@ namespace Nevron.Chart
         public NLength Length { get; set; } = new NLength(5);
         public NStrokeStyle LineStyle { get; set; } = new NStrokeStyle();
     }
-    public class NScaleGridStyle
+    public partial class NScaleGridStyle
     {
         public bool Visible { get; set; }
         public NStrokeStyle LineStyle { get; set; } = new NStrokeStyle();

@@ -649,5 +649,12 @@ namespace galdaLio.Portfolio
         }
 
         #endregion
+
+        // 053's ExposureSettingsControl edits these (H053bb): the background is the top background colour; the spot and expiry line colours are held here only
+        public Color Background { get { return backgroundTopColor; } set { backgroundTopColor = value; } }
+        public Color SpotColor { get; set; }
+        public Color PositiveExpiration { get; set; }
+        public Color NegativeExpiration { get; set; }
+        public Color NeutralExpiration { get; set; }
     }
 }

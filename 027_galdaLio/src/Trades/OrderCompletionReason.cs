@@ -12,6 +12,10 @@ namespace galdaLio.Trades
         [Display(Name = "Real-Market")] REAL_MARKET,
         // the outcomes 056's full-auto order notice shows (frmFullAutoOrderNotification, H056n); display texts not in the source
         Cancelled,
-        Rejected
+        Rejected,
+        // the outcomes 053's importers give imported trades (GallalorImport.2/.3/.4, H053bb)
+        Filled,
+        Accounted,
+        Combo
     }
 }

@@ -127,7 +127,8 @@ namespace IxroLio.UI.Controls
             /// <summary>
             /// Display a history of the greeks for the summary of all strategies in the selected portfolio
             /// </summary>
-            Greeks = 2
+            Greeks = 2,
+            Mesh = 3 // 053's ctlViewHistoryMesh (info panel of the mesh view)
         }
 
         /// <summary>
@@ -153,7 +154,10 @@ namespace IxroLio.UI.Controls
             Vega = 512,
             Rho = 1024,
             ValueAtRisk = 2048,
-            AtNowUnAccountedAverage = 4096
+            AtNowUnAccountedAverage = 4096,
+            // 053's ctlViewHistoryMesh tags its mesh chart's series with these (and HistProfits_Product for its strategy charts)
+            GAMMA = 8192, DEST_DELTA = 16384, SPEED = 32768, VEGA = 65536, PNL = 131072, FEES = 262144, VOLUME = 524288,
+            VOLATIILITY = 1048576, PRICE = 2097152, THETA = 4194304, DELTA = 8388608, ETA = 16777216, HistProfits_Product = 33554432
         }
         #endregion Helper classes
 
