@@ -117,6 +117,9 @@ public enum AnalysisMeasureType
     /// <summary>
     /// The price Notional Delta.
     /// </summary>
-    NotionalDelta = 4194304
+    NotionalDelta = 4194304,
+
+    // H053ay: the profit and loss SimulationAnalysisView (053) and 033's 3D chart show; the next unused bit
+    ProfitLoss = 8388608
 }
 }

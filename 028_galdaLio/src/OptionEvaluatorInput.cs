@@ -169,5 +169,8 @@ namespace galdaLio
             }
         }
 
+
+        // Written for 053 (H053ay): the input's parameter, as SimulationAnalysisView.2 names it.
+        public InputParameterType ParameterType => InputParameter;
     }
 }

@@ -19,7 +19,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class AnalysisChartControl : UserControl
     {
-        internal sealed class AnalysisWorker
+        internal sealed partial class AnalysisWorker
         {
             public AnalysisChartControl Owner;
 

@@ -132,7 +132,7 @@ namespace PortfolioCharts
             }
             else
             {
-                name = SuspendedStrategy.FormatText<string, object, object>(ColorReader.DecodeString(typeof(IxroLio.Portfolio.Import.CsvImport), 14, 8, 1164517684), snapshot.Dividend.ToString(priceFormat, (IFormatProvider)IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetCulture(71, 'Y')), PortfolioWorkspaceControl.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011342, null, 6, typeof(ChartPanel.RefreshPhase)), 656, 658), 691, 744) as string;
+                name = SuspendedStrategy.FormatText<string, object, object>(ColorReader.DecodeString(typeof(IxroLio.Portfolio.Import.CsvImport), 14, 8, 1164517684), snapshot.Dividend.ToString(priceFormat, (IFormatProvider)IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetCulture(71, 'Y')), JsonSerializerAdapter.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011342, null, 6, typeof(ChartPanel.RefreshPhase)), 656, 658), 691, 744) as string;
                 option = new WarrantPut();
             }
 

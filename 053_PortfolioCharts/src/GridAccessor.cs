@@ -154,7 +154,7 @@ namespace PortfolioCharts
                 {
                     if (obj == null)
                         continue;
-                    WorkflowExtension extension = Globals.GetWorkflowExtension(obj);
+                    WorkflowExtension extension = obj.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                     // Strategies without a workflow manager get no row, so the grid can have fewer
                     // rows than the list.
                     if (extension == null || extension.Manager == null)
@@ -195,7 +195,7 @@ namespace PortfolioCharts
                 StrategyContext strategyContext = row.Tag as StrategyContext;
                 if (strategyContext == null)
                     continue;
-                WorkflowExtension extension = Globals.GetWorkflowExtension(strategyContext);
+                WorkflowExtension extension = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 // The manager is checked again here, so a row whose strategy has lost its workflow
                 // manager since the grid was filled is skipped.
                 if (extension == null || extension.Manager == null)

@@ -118,7 +118,7 @@ namespace PortfolioCharts
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void ClearPalette<T0>( T0 palette, char key, int salt ) where T0 : Nevron.Chart.NPalette
+        internal static void ClearPalette<T0>( T0 palette, int key, int salt ) where T0 : Nevron.Chart.NPalette
         {
             palette.Clear();
         }

@@ -6,6 +6,8 @@ using System.Linq;
 using Nevron.Chart;
 using Nevron.GraphicsCore;
 using galdaLio;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
+using InputParameterType = galdaLio.Analysis.InputParameterType;
 using zalneBex;
 
 namespace PortfolioCharts

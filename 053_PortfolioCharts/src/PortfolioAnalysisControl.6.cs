@@ -26,7 +26,7 @@ namespace PortfolioCharts
 			}
 			// Message 1025 is sent with both parameters zero, so the receiver can tell it apart
 			// only by its number.
-			viewModel.Host.PostMessage(1025u, IntPtr.Zero, IntPtr.Zero);
+			beeUI.UIExtensions.PostMessage(viewModel.Host, 1025u, IntPtr.Zero, IntPtr.Zero); // called as an extension; UIExtensions.PostMessage is a plain static
 		}
 
 		[SecuritySafeCritical]

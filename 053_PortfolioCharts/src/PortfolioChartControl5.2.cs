@@ -8,6 +8,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
 using zalneBex;
 using galdaLio;
+using galdaLio.Misc;
+using galdaLio.Portfolio;
 
 using IxroLio.UI;
 using galdaLio.Strategies;

@@ -71,8 +71,8 @@ using IxroLio.Portfolio.Resources.Controls;
 				return;
 
 			this.btnheaderColor.SelectedColor = legPortfolio.BackgroundTopColor;
-			this.btnStrategyGridDifferentExpire.SelectedColor = legPortfolio.LegColor;
-			this.btnCommitmentPieInPositionSet.SelectedColor = legPortfolio.LegColor;
+			this.btnStrategyGridDifferentExpire.SelectedColor = legPortfolio.BackgroundBottomColor;
+			this.btnCommitmentPieInPositionSet.SelectedColor = legPortfolio.ForegroundColor;
 
 			this.btnPortfolioGrid.SelectedColor = legPortfolio.GridColor;
 			this.btnPositiveValueColor.SelectedColor = legPortfolio.PositiveValueColor;
@@ -98,8 +98,8 @@ using IxroLio.Portfolio.Resources.Controls;
 				return;
 
 			legPortfolio.BackgroundTopColor = this.btnheaderColor.SelectedColor;
-			legPortfolio.LegColor = this.btnStrategyGridDifferentExpire.SelectedColor;
-			legPortfolio.LegColor = this.btnCommitmentPieInPositionSet.SelectedColor;
+			legPortfolio.BackgroundBottomColor = this.btnStrategyGridDifferentExpire.SelectedColor;
+			legPortfolio.ForegroundColor = this.btnCommitmentPieInPositionSet.SelectedColor;
 
 			legPortfolio.GridColor = this.btnPortfolioGrid.SelectedColor;
 			legPortfolio.PositiveValueColor = this.btnPositiveValueColor.SelectedColor;

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Strategies;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
 
 namespace PortfolioCharts
 {

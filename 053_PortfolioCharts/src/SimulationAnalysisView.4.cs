@@ -9,6 +9,7 @@ using Nevron.Chart.Windows;
 using Nevron.GraphicsCore;
 using galdaLio;
 using IxroLio.Portfolio.Resources.Controls;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
 
 namespace PortfolioCharts
 {

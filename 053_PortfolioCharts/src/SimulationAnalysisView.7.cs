@@ -11,6 +11,7 @@ using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
 
 namespace PortfolioCharts
 {
@@ -31,7 +32,7 @@ namespace PortfolioCharts
 				bool failed = false;
 				PayoffRange range = new PayoffRange();
 				AxisAccess.ႰႥ(range, 0d, 'â', 157);
-				BloombergImportForm.SetMaxValue(range, 0d, 425, 460);
+				PortfolioTabView.SetMaxValue(range, 0d, 425, 460);
 				PortfolioGridControl.SetMinValue(range, 0d, 876, 835);
 				HedgeSettingsControl.Ⴜ(range, 1, 361, 276);
 				try

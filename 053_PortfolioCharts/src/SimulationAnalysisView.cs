@@ -12,6 +12,7 @@ using IxroLio.Portfolio.Resources.Controls;
 using Nevron.Chart.WinForm;
 using galdaLio.Portfolio;
 using IxroLio.Portfolio.Resources.Forms;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
 
 namespace PortfolioCharts
 {

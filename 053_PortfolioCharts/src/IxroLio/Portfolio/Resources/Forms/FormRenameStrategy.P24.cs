@@ -76,12 +76,12 @@ namespace IxroLio.Portfolio.Resources.Forms
             public OptionEvaluatorInput DepthInput;
             public OptionEvaluatorInput XAxisInput;
             public OptionEvaluatorInput DepthAxisInput;
-            public PayoffRange HorizontalRange;
-            public PayoffRange VerticalRange;
-            public PayoffRange Ⴈ;
-            public PayoffRange Ⴅ;
+            public galdaLio.Analysis.PayoffRange HorizontalRange;
+            public galdaLio.Analysis.PayoffRange VerticalRange;
+            public galdaLio.Analysis.PayoffRange Ⴈ;
+            public galdaLio.Analysis.PayoffRange Ⴅ;
             public AnalysisMeasureType MeasureType;
-            public AnalysisMeasureType ValueMeasure;
+            public galdaLio.Analysis.AnalysisMeasureType ValueMeasure;
             public List<AnalysisPointData> Points;
             public Chart3DTool ChartTool;
             public Chart3DTool Cursor;
