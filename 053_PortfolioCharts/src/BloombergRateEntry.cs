@@ -43,7 +43,7 @@ namespace PortfolioCharts
         }
 
         /// <summary>
-        /// Exchange holds the record's ValueName, not an exchange code; it is copied both ways in
+        /// Exchange holds the record's Description, not an exchange code; it is copied both ways in
         /// Refresh and ToDbBloombergRatesData.
         /// </summary>
         public string Exchange
@@ -97,8 +97,8 @@ namespace PortfolioCharts
             {
                 Ticker = bloomberg.Ticker;
             }
-            Label = bloomberg.Label;
-            Exchange = bloomberg.ValueName;
+            Label = bloomberg.CheapestToDelivery;
+            Exchange = bloomberg.Description;
             Notes = bloomberg.Name;
             // A record without a ratio falls back to 1 rather than 0.
             Ratio = bloomberg.Ratio ?? 1;
@@ -112,8 +112,8 @@ namespace PortfolioCharts
         {
             var bloomberg = new DbBloombergRatesData();
             bloomberg.Name = Notes;
-            bloomberg.ValueName = Exchange;
-            bloomberg.Label = Label;
+            bloomberg.Description = Exchange;
+            bloomberg.CheapestToDelivery = Label;
             bloomberg.Ratio = Ratio;
             bloomberg.Ticker = Ticker;
             return bloomberg;

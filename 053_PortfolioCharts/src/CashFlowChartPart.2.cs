@@ -31,7 +31,7 @@ namespace PortfolioCharts
 
 				ClearSeriesPoints();
 
-				if (chartModel.PortfolioData.GroupingPeriod == PortfolioGroupByPeriod.Weekly)
+				if (chartModel.PortfolioData.GroupingPeriod == PortfolioGroupByPeriod.Week)
 				{
 					// Weekly grouping replaces the state's date format, which every point and axis
 					// label below then uses.

@@ -94,7 +94,7 @@ namespace PortfolioCharts
                 if (ctlCashFlowByExpiryHistogram.IsExcluded(portfolioData, itm as StrategyContext, 159, 175)) continue;
                 foreach (Security security in (itm as StrategyContext).Securities)
                 {
-                    double qty = security.Qty;
+                    double qty = security.Quantity;
 
                     // Only an exact zero quantity is below double.Epsilon; such positions are
                     // always dropped.

@@ -12,14 +12,14 @@ namespace PortfolioCharts
 
         /// <summary>
         /// Returns without changing anything when there is no portfolio data, no view settings, or
-        /// settings of another type. Otherwise it indexes chart areas 0 and 1, the first legend and
+        /// no exposure-by-expiry settings. Otherwise it indexes chart areas 0 and 1, the first legend and
         /// the first title directly, so the chart must already hold them.
         /// </summary>
         public void ApplyViewSettings()
         {
             if (this.portfolioData == null) return;
             if (portfolioData.ChartsViewSettings == null) return;
-            var s = portfolioData.ChartsViewSettings as PortfolioViewExposureSettings;
+            var s = portfolioData.ChartsViewSettings.ExposureByExpiry;
             if (s == null) return;
             // This is stored first because the series and custom-label colours below read it, not
             // the settings.

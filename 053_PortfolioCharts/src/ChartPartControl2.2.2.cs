@@ -148,9 +148,8 @@ namespace PortfolioCharts
             this.m_fullRedrawRequired = true;
 
             // Intraday periodicities get a different date-label format from daily and longer ones.
-            if (pair.Periodicity == Periodicity.Minute1 ||
-                pair.Periodicity == Periodicity.Minute5 ||
-                pair.Periodicity == Periodicity.Hourly)
+            if (pair.Periodicity == DataFeed.Periodicity.Minutely && (pair.Interval == 1 || pair.Interval == 5) ||
+                pair.Periodicity == DataFeed.Periodicity.Hourly)
             {
                 this.cachedPeriodicity = TextDecoder.LookupString(1020528893, 11, 8);
             }

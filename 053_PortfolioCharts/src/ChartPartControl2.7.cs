@@ -48,7 +48,7 @@ namespace PortfolioCharts
     private Label countLabel;
     private Label averageLabel;
     private Label footerLabel;
-    private ChartPartControl4.ChartViewState state;
+    private ChartPartControl4.ChartViewState state = new ChartPartControl4.ChartViewState();
 
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

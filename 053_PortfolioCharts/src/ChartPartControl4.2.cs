@@ -24,7 +24,7 @@ internal sealed partial class ChartPartControl4 : AbstractPartControl
         if (chartState.RenderCompleted.Strategies.Count < 1) return;
         if (chartState.RenderCompleted.Get<PortfolioData>() == null) return;
 
-        var vs = (PortfolioViewSettings)chartState.RenderCompleted.Get<PortfolioData>().ViewSettings;
+        var vs = (object)chartState.RenderCompleted.Get<PortfolioData>().ChartsViewSettings.MarginsHistogram;
         if (vs == null) return;
         // Only margins-histogram view settings are drawn here. Any other view type returns before
         // anything is cleared.

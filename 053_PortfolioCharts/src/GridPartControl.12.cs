@@ -375,7 +375,7 @@ namespace PortfolioCharts {
             this.logoPictureBox.Name = ChartPartControl4.DecodeString(6, null, 1202621345, null);
             // The picture box is reachable by mouse only, not by the Tab key.
             this.logoPictureBox.TabStop = false;
-            this.logoPictureBox.Click += new System.EventHandler(this.HideDetailPanel);
+            this.logoPictureBox.Click += new System.EventHandler(this.panelStrategies_Click);
             resources.ApplyResources(this.titleLabel, BloombergSecurityImporter.DecodeString('¸', 790972480, null, 6));
             this.titleLabel.Name = BloombergSecurityImporter.DecodeString('3', 790972483, null, 5);
             resources.ApplyResources(this.statusLabel, TextDecoder.LookupString(1020528693, 13, 8));

@@ -94,7 +94,7 @@ namespace PortfolioCharts
                 (eArgs.GridPanel as AlertGridPanel).OnGetCellFormattedValue(confObj, eArgs);
             else
             {
-                FormatCellValue(confObj, eArgs);
+                SuperGridRow_GetCellFormattedValue(confObj, eArgs);
             }
         }
 

@@ -10,6 +10,7 @@ using IxroLio.UI;
 using IxroLio.Portfolio.Simulation;
 using IxroLio.Portfolio.Simulation.Views;
 using galdaLio.Strategies;
+using galdaLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
 
 

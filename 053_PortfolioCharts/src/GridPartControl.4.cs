@@ -129,7 +129,7 @@ namespace PortfolioCharts
                     if (item == null)
                         continue;
 
-                    RefreshRowCells(grow, item);
+                    ApplyPropertiesToRow(grow, item);
                 }
             }
             catch (System.Exception ex)

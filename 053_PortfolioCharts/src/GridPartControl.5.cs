@@ -80,7 +80,7 @@ namespace PortfolioCharts {
                 // The row is added to the grid before its cells are filled and its sub-panels are
                 // attached.
                 this.controls.SuperGrid.PrimaryGrid.Rows.Add(row);
-                this.RefreshRowCells(row, pair);
+                this.ApplyPropertiesToRow(row, pair);
                 // Column and alert sub-panels are attached only to pairs that have a context.
                 if (pair.GetContext() != null)
                 {

@@ -111,7 +111,7 @@ namespace PortfolioCharts
                 }
 
                 fileName = path;
-                HedgeSettingsPanel2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(594, 613), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(8, 7, typeof(SimulationChartPanel2), 27349633), fileName, 'ϫ', 'π'), 'ʳ', 645);
+                ChartPartControl2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(594, 613), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(8, 7, typeof(SimulationChartPanel2), 27349633), fileName, 'ϫ', 'π'), 'ʳ', 645);
 
                 // The context is renamed and given a fresh ID only for the save, so the file on
                 // disk becomes a distinct strategy under the new file name. Both values are put
@@ -192,7 +192,7 @@ namespace PortfolioCharts
                 }
 
                 fileName = path;
-                HedgeSettingsPanel2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(142, 185), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(1, 1, typeof(ArgumentChecker.ႳႳႨ), 27349639), fileName, 'à', 'Ë'), 'Ƴ', 389);
+                ChartPartControl2.LogDebug<zalneBex.Logger, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(142, 185), CorrelationSettingsControl.BuildFileName<string, string>(ReflectionHelper.ႥႷ(1, 1, typeof(ArgumentChecker.ႳႳႨ), 27349639), fileName, 'à', 'Ë'), 'Ƴ', 389);
 
                 // The source file is copied first, and the copy is then opened, renamed, given a
                 // new ID, saved and closed. This keeps the new file from carrying the source
@@ -324,7 +324,7 @@ namespace PortfolioCharts
                     continue;
                 }
 
-                if (CurrencyRateControl.IsRecalcPending<galdaLio.Strategies.StrategyContext>(item.GetContext(), 911, 917))
+                if (CurrencyRateControl.IsRecalcPending(item.GetContext(), 911, 917))
                 {
                     continue;
                 }

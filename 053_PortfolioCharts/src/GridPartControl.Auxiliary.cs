@@ -21,7 +21,7 @@ namespace PortfolioCharts
         {
             public void LoadSecurities()
             {
-                string path = DialogEx.OpenFile(GetFileExtensions(), IxroLio.UI.Global.layoutFolder,
+                string path = beeUI.Globals.OpenDialog(GetFileExtensions(), IxroLio.UI.Global.layoutFolder,
                                                 IxroLio.Portfolio.Properties.Resources.eModelSuspended);
 
                 if (string.IsNullOrEmpty(path))
@@ -91,7 +91,7 @@ namespace PortfolioCharts
                     m.Add((int)added);
                 }
 
-                string sTitle = DialogEx.SaveFile(SelectFileExtensions(), IxroLio.UI.Global.layoutFolder,
+                string sTitle = beeUI.Globals.SaveDialog(SelectFileExtensions(), IxroLio.UI.Global.layoutFolder,
                                                   IxroLio.Portfolio.Properties.Resources.ePText);
 
                 if (string.IsNullOrEmpty(sTitle))
@@ -146,7 +146,7 @@ namespace PortfolioCharts
             public BarSummary(BarSerie bs)
             {
                 StartDate = EndDate = DateTime.MinValue;
-                BarCount = bs?.Count() ?? 0;
+                BarCount = bs?.Count ?? 0;
                 LastClose = High = 0;
                 // Multiplier and Divisor start at 1, so scaling by them leaves a value unchanged
                 // until they are set.
@@ -156,10 +156,8 @@ namespace PortfolioCharts
 
                 if (BarCount > 0)
                 {
-                    StartDate = bs.ElementAt(0).Date;
-                    // With ElementAt, a series that is not an IList is walked from the start again
-                    // for the last bar.
-                    BarInterface last = bs.ElementAt(BarCount - 1);
+                    StartDate = bs.GetItem(0).Date;
+                    BarInterface last = bs.GetItem(BarCount - 1);
                     EndDate = last.Date;
                     LastClose = last.Close;
                 }

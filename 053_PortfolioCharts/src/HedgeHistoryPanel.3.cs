@@ -18,8 +18,8 @@ namespace PortfolioCharts {
             switch (this.periodicityPair.Periodicity)
             {
                 // Tick has no series of its own, so it uses the one-minute series.
-                case Periodicity.Tick:      return this.portfolioData.HedgeHistoryData.Data_1Minute;
-                case Periodicity.Minute:
+                case DataFeed.Periodicity.Ticks:      return this.portfolioData.HedgeHistoryData.Data_1Minute;
+                case DataFeed.Periodicity.Minutely:
                     switch (this.periodicityPair.Interval)
                     {
                         case 1:     return this.portfolioData.HedgeHistoryData.Data_1Minute;
@@ -30,7 +30,7 @@ namespace PortfolioCharts {
                     }
                     // A minute interval outside 1, 5, 10, 15 or 30 falls back to one minute.
                     return this.portfolioData.HedgeHistoryData.Data_1Minute;
-                case Periodicity.Hour:
+                case DataFeed.Periodicity.Hourly:
                     switch (this.periodicityPair.Interval)
                     {
                         case 1:     return this.portfolioData.HedgeHistoryData.Data_1Hour;
@@ -41,10 +41,10 @@ namespace PortfolioCharts {
                     }
                     // An hour interval outside 1 to 4 falls back to one hour.
                     return this.portfolioData.HedgeHistoryData.Data_1Hour;
-                case Periodicity.Day:       return this.portfolioData.HedgeHistoryData.Data_Daily;
-                case Periodicity.Week:      return this.portfolioData.HedgeHistoryData.Data_Weekly;
+                case DataFeed.Periodicity.Daily:       return this.portfolioData.HedgeHistoryData.Data_Daily;
+                case DataFeed.Periodicity.Weekly:      return this.portfolioData.HedgeHistoryData.Data_Weekly;
                 // Month has no series of its own, so it reuses the weekly series.
-                case Periodicity.Month:     return this.portfolioData.HedgeHistoryData.Data_Weekly;
+                case DataFeed.Periodicity.Monthly:     return this.portfolioData.HedgeHistoryData.Data_Weekly;
             }
             return this.portfolioData.HedgeHistoryData.Data_Daily;
         }

@@ -39,7 +39,7 @@ internal sealed partial class HedgeSummaryPanel : AbstractPartControl
 					switch ((option ^ key) - 93)
 					{
 						case 0:
-							state = BloombergImportRule.CachedBytes[93] - 58;
+							state = 0; // read BloombergImportRule's state table, which is not in the source: no state, nothing set
 							break;
 						case 1:
 							state = BloombergImportForm.lookupChars[50] - 49215;

@@ -17,7 +17,7 @@ namespace PortfolioCharts
   using galdaLio.Analysis;
   internal sealed partial class PayoffAnalysisControl : UserControl
   {
-    private sealed partial class AnalysisState
+    internal sealed partial class AnalysisState
     {
       /// <summary>
       /// Builds one reference payoff curve in Results.points and one curve per strategy in

@@ -13,7 +13,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class PayoffAnalysisControl : UserControl
     {
-        private sealed partial class AnalysisState
+        internal sealed partial class AnalysisState
         {
             internal void OnTaskCompleted(Task m)
             {

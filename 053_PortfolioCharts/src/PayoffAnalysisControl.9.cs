@@ -201,7 +201,7 @@ namespace PortfolioCharts
         /// <summary>
         ///     The state of a running analysis.
         /// </summary>
-        private sealed partial class AnalysisState
+        internal sealed partial class AnalysisState
         {
             /// <summary>
             /// This is the control that receives the completion message. It may be disposed by the

@@ -91,8 +91,8 @@ internal sealed partial class PortfolioGridControl2 : AbstractPartControl
             Label = string.Empty;
             if (BarCount > 0)
             {
-                LastDate = ((BarInterface)bs[0]).Date;
-                BarInterface b = ((BarInterface)bs[BarCount - 1]);
+                LastDate = bs.GetItem(0).Date;
+                BarInterface b = bs.GetItem(BarCount - 1);
                 FirstDate = b.Date;
                 LastClose = b.Close;
             }

@@ -151,7 +151,7 @@ namespace PortfolioCharts
             foreach (SuspendedStrategyPair pair in pendingPairs)
             {
                 GridRow row = new GridRow();
-                ctlStrategiesQuickAlerts.PrepareRow(row, strategyGrid.PrimaryGrid, 742, 646);
+                ctlStrategiesQuickAlerts.InitializeRow(row, strategyGrid.PrimaryGrid, 742, 646);
                 row.Tag = pair;
                 strategyGrid.PrimaryGrid.Rows.Add(row);
                 ApplyRowData(row, pair);

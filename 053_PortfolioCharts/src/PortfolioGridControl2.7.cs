@@ -251,10 +251,10 @@ namespace PortfolioCharts
 		#region *** OnRemoveSelectedClick ***
 		private void OnRemoveSelectedClick(object sender, EventArgs e)
 		{
-			// The selection is read before UpdateSelectionState runs, so the loop works on the
+			// The selection is read before ClearMenuContext runs, so the loop works on the
 			// list as it stood when the click happened.
 			List<SuspendedStrategyPair> items = exportState.Items as List<SuspendedStrategyPair>;
-			UpdateSelectionState();
+			ClearMenuContext();
 
 			if(items == null)
 				return;
@@ -290,7 +290,7 @@ namespace PortfolioCharts
 		private void OnSaveSelectedClick(object sender, EventArgs e)
 		{
 			List<SuspendedStrategyPair> items = exportState.Items as List<SuspendedStrategyPair>;
-			UpdateSelectionState();
+			ClearMenuContext();
 
 			if(items == null)
 				return;
@@ -314,7 +314,7 @@ namespace PortfolioCharts
 		private void OnEditSettingsClick(object sender, EventArgs e)
 		{
 			List<SuspendedStrategyPair> items = exportState.Items as List<SuspendedStrategyPair>;
-			UpdateSelectionState();
+			ClearMenuContext();
 
 			if(items == null)
 				return;

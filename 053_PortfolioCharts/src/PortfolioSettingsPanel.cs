@@ -102,7 +102,7 @@ namespace PortfolioCharts
 
 			// Only a margins histogram view is read; any other view type leaves every control
 			// unchanged.
-			if (CurrentPortfolio.GetSimulationSettingsView<PortfolioViewSettings>()
+			if (CurrentPortfolio.ChartsViewSettings.MarginsHistogram
 				is PortfolioViewMarginsHistogramSettings settings)
 			{
 				// Each button is paired with a settings property only by these assignments;
@@ -136,7 +136,7 @@ namespace PortfolioCharts
 
 			// Writes straight into the view object the portfolio returns; nothing is stored when
 			// the portfolio is null or the view has another type.
-			if (CurrentPortfolio.GetSimulationSettingsView<PortfolioViewSettings>()
+			if (CurrentPortfolio.ChartsViewSettings.MarginsHistogram
 				is PortfolioViewMarginsHistogramSettings settings)
 			{
 				settings.BookAdjustedColor = btnTheoreticalColorButton.SelectedColor;

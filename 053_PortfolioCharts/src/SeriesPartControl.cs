@@ -109,7 +109,7 @@ namespace PortfolioCharts
          lineColorLow = SecurityBuilder.PickColor(545, 594);
          lineColorHigh = ctlGreeksHistogram.GetLineColor('˷', 677);
          PrimaryForeColor = SecurityBuilder.PickColor(936, 987);
-         SecondaryForeColor = ColorFactory.CreateColor('ˁ', 765);
+         SecondaryForeColor = AlignmentHelper.CreateColor('ˁ', 765);
 
          // The chart setup, slider setup and series lookups below all use controls that must
          // already exist, so they follow InitializeComponent.

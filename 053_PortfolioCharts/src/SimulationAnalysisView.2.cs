@@ -16,9 +16,9 @@ namespace PortfolioCharts
     {
         void RunSimulation()
         {
-            // CompareExchange claims the busy flag, so a second call while a run is being prepared
+            // TestAndSet claims the busy flag, so a second call while a run is being prepared
             // or is running returns without doing anything.
-            if (!isActive || !busyFlag.CompareExchange(false, true)) return;
+            if (!isActive || !busyFlag.TestAndSet(false, true)) return;
 
             try
             {
@@ -74,7 +74,7 @@ namespace PortfolioCharts
                 // over the two chosen axes.
                 switch (snapshot.InputType)
                 {
-                    case InputParameterType.Price:
+                    case InputParameterType.UnderlyingPrice:
                         ChartViewModel.HorizontalRange.MinValue = firstMin;
                         ChartViewModel.HorizontalRange.MaxValue = firstMax;
                         ChartViewModel.HorizontalRange.NumSteps = 75;
@@ -99,7 +99,7 @@ namespace PortfolioCharts
 
                 switch (snapshot.SecondInputType)
                 {
-                    case InputParameterType.Price:
+                    case InputParameterType.UnderlyingPrice:
                         ChartViewModel.HorizontalRange.MinValue = secondMin;
                         ChartViewModel.HorizontalRange.MaxValue = secondMax;
                         ChartViewModel.HorizontalRange.NumSteps = 75;

@@ -97,7 +97,7 @@ namespace PortfolioCharts
             gridHost.ResultGrid.BeginUpdate();
             try
             {
-                RebuildGrid();
+                ProcessData();
             }
             catch (Exception e)
             {

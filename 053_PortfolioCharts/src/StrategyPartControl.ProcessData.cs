@@ -63,7 +63,7 @@ namespace PortfolioCharts
             foreach (var item in strategyPairs)
             {
                 var row = new GridRow();
-                OptionLegModel.PopulateGridRowCells(row, this.gridHost.ResultGrid.PrimaryGrid);
+                IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.InitializeRow(row, this.gridHost.ResultGrid.PrimaryGrid);
                 row.Tag = item;
 
                 this.gridHost.ResultGrid.PrimaryGrid.Rows.Add(row);

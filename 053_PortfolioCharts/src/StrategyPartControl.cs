@@ -20,7 +20,7 @@ namespace PortfolioCharts
 
             if (portfolio != null && portfolio.As<PortfolioData>() != null)
             {
-                var columns = portfolio.As<PortfolioData>().StrategiesColumns;
+                var columns = portfolio.As<PortfolioData>().PortfolioLayout.StrategiesColumns;
                 // An empty column set keeps the grid's current columns.
                 if (columns != null && columns.Count > 0)
                     ApplyColumnsToGrid(columns);

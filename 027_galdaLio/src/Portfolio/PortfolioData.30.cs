@@ -241,7 +241,9 @@ namespace galdaLio.Portfolio
             AtNowPercentOnMaxRisk,
             OptionsTotalAmount,
             UnderlyingsTotalAmount,
-            AtNowDailyChange
+            AtNowDailyChange,
+            // GridPartControl.9's column-cleared notice (053, H053az)
+            StrategyToClear
         }
         private sealed partial class MarginAdjuster
         {

@@ -41,7 +41,7 @@ namespace galdaLio.Portfolio
         /// defaults.
         /// </summary>
         [OptionalField(VersionAdded = 2)]
-        private string Title;
+        public string Title;
 
         [OptionalField(VersionAdded = 12)]
         private double MontecarloMean;

@@ -825,5 +825,8 @@ namespace galdaLio.Portfolio
         // H053ao: the names 053's SeriesPartControl gives the titles/axes colour and the disabled series' legend colour.
         public Color AxisColor => ForegroundColor;
         public Color SecondaryAxisColor => DisabledColor;
+        // H053az: the outline series' and chart border colour tools...GetBruttoText reads (reading: the call income colour, the one
+        // series colour that file reads under no other name).
+        public Color BorderColor => IncomeCallColor;
     }
 }

@@ -402,5 +402,18 @@ namespace galdaLio.Portfolio
         }
 
         #endregion Functions
+
+        // Written for ctlIxroLioPortfolio's closure (H053az): the colour names StrategyChartPart.8 and
+        // PortfolioGreeks.Json read, each the slot above with the same meaning (reading: primary/secondary =
+        // positive/negative values as PortfolioGreeks.Json pairs them; axis = foreground as the axes are drawn;
+        // greeks accent = delta, the first greek; back = top, chart/secondary back = bottom of the gradient).
+        public Color PrimaryColor => PositiveValuesColor;
+        public Color SecondaryColor => NegativeValuesColor;
+        public Color AxisColor => ForegroundColor;
+        public Color GreeksColor => DeltaColor;
+        public Color BackgroundColor => BackgroundTopColor;
+        public Color BackColor => BackgroundTopColor;
+        public Color SecondaryBackgroundColor => BackgroundBottomColor;
+        public Color ChartBackColor => BackgroundBottomColor;
     }
 }

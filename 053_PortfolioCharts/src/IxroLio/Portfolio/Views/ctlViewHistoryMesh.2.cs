@@ -34,7 +34,7 @@ namespace IxroLio.Portfolio.Views
                 // Disposed or disposing chart controls are skipped.
                 if (item == null || item.IsDisposed || item.Disposing)
                     continue;
-                item.ApplyTemplate(ViewSettings);
+                item.ApplyTemplateFromPortfolio(ViewSettings);
             }
 
             chartHost.InfoPanel.ApplyTemplate(ViewSettings);
