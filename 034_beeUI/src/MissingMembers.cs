@@ -323,10 +323,12 @@ namespace beeUI
         public static FontData ReadFontData(BinaryReader br)
             => new FontData { Name = br.ReadString(), Size = br.ReadSingle(), Style = (FontStyle)br.ReadInt32(), Unit = (GraphicsUnit)br.ReadInt32() };
 
-        public void SaveToFile(string path)
+        /// <summary>Writes the font to a file; true once written (053's PortfolioChartControl2.SaveDataToFile returns it).</summary>
+        public bool SaveToFile(string path)
         {
             using (var bw = new BinaryWriter(File.Create(path)))
                 WriteFontData(bw);
+            return true;
         }
 
         /// <summary>The font stored in a file, or null when there is no such file.</summary>

@@ -140,7 +140,7 @@ namespace PortfolioCharts
 
             internal string GetSeriesName(Series series)
             {
-                return PortfolioMarginsSettingsControl.GetElementName(series);
+                return series.Name;
             }
         }
 
@@ -181,12 +181,12 @@ namespace PortfolioCharts
                         continue;
                     }
                     // Positions with zero quantity are left out of both dictionaries.
-                    if (StrategyHedgeForm.GetQuantity(security) == 0d)
+                    if (security.Quantity == 0d)
                     {
                         continue;
                     }
 
-                    double price = ResourcesImport.GetLastPrice(security);
+                    double price = security.Last;
                     bool inTheMoney = true;
 
                     Option option = security as Option;
@@ -196,12 +196,11 @@ namespace PortfolioCharts
                         // reference.
                         if (PortfolioChartControl2.GetUnderlying(option) != null)
                         {
-                            price = DateFormatter.GetForwardPrice(
-                                PortfolioChartControl2.GetUnderlying(option),
+                            price = PortfolioChartControl2.GetUnderlying(option).GetNetPrice(
                                 referenceDate,
-                                ChartPartControl2.GetTradingClass(option),
-                                PortfolioColorPanel.GetExpiryDate(option),
-                                ResourcesImport.GetLastPrice(PortfolioChartControl2.GetUnderlying(option)));
+                                option.TradingClass,
+                                option.ExpiryDate,
+                                PortfolioChartControl2.GetUnderlying(option).Last);
                         }
                         // A security counts as in the money unless it is strictly out of the
                         // money. Securities that are not options always stay true.
@@ -215,17 +214,17 @@ namespace PortfolioCharts
 
                     UnderlyingFuture future = security as UnderlyingFuture;
                     // A future gets a forward price only when it has an underlying and its expiry
-                    // passes both CompareDates checks against the extreme dates.
+                    // is set (neither of the extreme dates).
                     if (future != null
                         && ChartTextHelper.GetUnderlying(future) != null
-                        && PortfolioLine.CompareDates(PortfolioColorPanel.GetExpiryDate(future), DateTime.MinValue)
-                        && PortfolioLine.CompareDates(PortfolioColorPanel.GetExpiryDate(future), DateTime.MaxValue))
+                        && future.ExpiryDate != DateTime.MinValue
+                        && future.ExpiryDate != DateTime.MaxValue)
                     {
                         price = ctlSimulationSummary.GetFuturePrice(
                             ChartTextHelper.GetUnderlying(future),
                             referenceDate,
-                            PortfolioColorPanel.GetExpiryDate(future),
-                            ResourcesImport.GetLastPrice(ChartTextHelper.GetUnderlying(future)));
+                            future.ExpiryDate,
+                            ChartTextHelper.GetUnderlying(future).Last);
                     }
 
                     // Securities with an invalid, NaN, zero or negative reference price are

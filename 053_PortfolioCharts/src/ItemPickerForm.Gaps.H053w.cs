@@ -7,7 +7,15 @@ namespace PortfolioCharts
     // ctlIxroLioPortfolio's knot); no file holds them.
     internal sealed partial class ItemPickerForm
     {
-        internal static void SetColors(DataPointCustomProperties point, Color color, int key1, int key2) => point.Color = color;
+        internal static void SetColors<T0>(T0 point, Color color, int key1, int key2) where T0 : DataPointCustomProperties
+        {
+            // The keys' xor 25 sets the gradient's second colour (PortfolioChartControl2.2 gives the expiry points a TopBottom
+            // gradient from 223 to 32 alpha, H053ax); the other keys the fill.
+            if ((key1 ^ key2) == 25)
+                point.BackSecondaryColor = color;
+            else
+                point.Color = color;
+        }
 
         internal static galdaLio.Options.OptionMoneyness GetMoneyness<T0>(T0 option, char key1, int key2) where T0 : galdaLio.Options.Option => option.Moneyness;
     }

@@ -89,7 +89,7 @@ namespace PortfolioCharts {
                     // missing dates will not line up with these labels.
                     foreach (KeyValuePair<DateTime, double> pair in state.CallExposureByDate.OrderBy(p => p.Key)) {
                         CustomLabel label = new CustomLabel();
-                        GallalorImportPhysical.SetLabelForeColor<CustomLabel>(label, accentColor, 794, 888);
+                        GallalorImportPhysical.SetForeColor<CustomLabel>(label, accentColor, 794, 888);
                         DateTime date = pair.Key;
                         PortfolioChartControl3.SetLabelText<CustomLabel, string>(label, PortfolioWorkspaceControl.FormatDate<string>(ref date, state.Title, 'Ͳ', 844), 625, 560);
                         index++;
@@ -99,7 +99,7 @@ namespace PortfolioCharts {
                     }
 
                     CustomLabel summaryLabel = new CustomLabel();
-                    GallalorImportPhysical.SetLabelForeColor<CustomLabel>(summaryLabel, accentColor, 166, 196);
+                    GallalorImportPhysical.SetForeColor<CustomLabel>(summaryLabel, accentColor, 166, 196);
                     HistogramSettingsView.SetLabelFromPosition<CustomLabel>(summaryLabel, 0.5, 'β', 900);
                     GallalorImportPhysical.SetLabelToPosition<CustomLabel>(summaryLabel, 1.5, 413, 'Ǯ');
                     PortfolioChartControl3.SetLabelText<CustomLabel, string>(summaryLabel, ItemPickerForm.LookUpString(null, 1379918947, null, 2), 883, 818);

@@ -20,7 +20,7 @@ namespace PortfolioCharts
 
     internal sealed partial class CashFlowSettingsPanel
     {
-        internal static Color MakeColor(int alpha, Color color, int key1, char key2) => Color.FromArgb(alpha, color);
+        internal static Color MakeColor(int alpha, Color color, int key1, int key2) => Color.FromArgb(alpha, color);
     }
 
     internal sealed partial class HedgeSettingsForm2

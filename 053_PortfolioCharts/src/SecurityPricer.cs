@@ -119,7 +119,7 @@ namespace PortfolioCharts
                     return BloombergSecurityImporter.DecodeString('¯', 790972942, null, 7);
                 case SecurityType.UNDERLYING_FUTURE:
                     return IxroLio.Portfolio.Properties.Resources.DecodeString(7, 1854806675, 7L);
-                case SecurityType.Option:
+                case SecurityType.Options:
                     return ChartElementHelper.DecodeString(14, 0, typeof(frmHedgeSettings), 27349760);
                 case SecurityType.UNDERLYING_INDEX:
                     return frmHedgeSettings.DecodeString(7, 1271193113, null, typeof(PortfolioChartControl2));

@@ -150,7 +150,7 @@ namespace IxroLio.Portfolio.Properties
         [System.Security.SecuritySafeCritical]
         internal static bool GetRowBoolCell<T0, T1, T2>(T1 grid, T0 row, T2 cell, bool defaultValue, short key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridRow where T1 : beeUI.beeSuperGrid
         {
-            return grid.GetBoolCell(row, (object)cell, defaultValue);
+            return grid.HasCellValue(row, (object)cell, defaultValue);
         }
 
         [System.Security.SecuritySafeCritical]
