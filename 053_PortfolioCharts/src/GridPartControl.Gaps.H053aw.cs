@@ -43,7 +43,7 @@ namespace PortfolioCharts
             if (!BloombergStrategyImporter2.CheckQuickAlertsEnabled<StrategyContext>(context, 'ħ', 342))
                 return;
             style.Background.Color1 = style.Background.Color2 = context.PortfolioNonSignaledQuickAlertColor;
-            style.TextColor = context.PortfolioNonSignaledQuickAlertColor.InverseBW();
+            style.TextColor = calneVo.Extensions.InverseBW(context.PortfolioNonSignaledQuickAlertColor);
         }
 
         private void CompareCellElements(object sender, GridCompareElementsEventArgs e)

@@ -101,7 +101,7 @@ namespace PortfolioCharts
 
                 // Future slots start one step after the latest date, each step being NumPeriods
                 // months.
-                var currTime = state.CurrentMaxDate.AddMonths(state.CurrentPP.NumPeriods);
+                var currTime = state.CurrentMaxDate.AddMonths(state.CurrentPP.Interval);
 
                 for (int i = 0; i < chartPointsCountPerBar; ++i)
                 {
@@ -117,7 +117,7 @@ namespace PortfolioCharts
 
                     hInd++;
 
-                    currTime = currTime.AddMonths(state.CurrentPP.NumPeriods);
+                    currTime = currTime.AddMonths(state.CurrentPP.Interval);
                 }
                 totCounter += chartPointsCountPerBar;
 
