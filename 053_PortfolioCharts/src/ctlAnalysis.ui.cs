@@ -31,7 +31,7 @@ namespace PortfolioCharts
 		private AnalysisMeasureType
 			measureType =
 				AnalysisMeasureType
-					.Unit;
+					.AtNow;
 
 		private bool isActive;
 		private bool isDragging;

@@ -63,9 +63,8 @@ namespace galdaLio.Analysis
         // H056o: the measure 056's ctlStrategy reports as the evaluator's output when no evaluator exists (ctlStrategy.3)
         ImpliedVolatility = 536870912,
         // H053ay: measures 053's analysis views name (AnalysisChartControl.4 PDEV, PayoffAnalysisControl.3 Probability: the last two
-        // bits; ctlAnalysis.ui's default Unit, reading: the per-unit value, AtNow)
+        // bits)
         PDEV = 1073741824,
-        Probability = int.MinValue,
-        Unit = AtNow
+        Probability = int.MinValue
     }
 }
