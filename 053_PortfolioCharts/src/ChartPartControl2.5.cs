@@ -56,7 +56,7 @@ namespace PortfolioCharts
 					// The X axis gets its line, labels and two grid colours. The second grid uses
 					// a colour from a different settings accessor than the first.
 					PortfolioColorSettingsControl.SetLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'é', '\u009F'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 587, 547), 678, 748);
-					ctlGreeksHistogram.Ⴅ<LabelStyle>(PortfolioSettingsPanel2.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'ʂ', '˴'), 168, 'ô'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 234, 130), 403, 'Ǐ');
+					GallalorImportPhysical.Ⴅ<LabelStyle>(PortfolioSettingsPanel2.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'ʂ', '˴'), 168, 'ô'), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 234, 130), 403, 'Ǐ');
 					PortfolioTabsControl.SetGridLineColor<Grid>(ctlViewHistoryMesh.ႤႷ<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'Ͽ', 'Ή'), 'Ɵ', 396), HedgeSettingsControl.ႭႳ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 907, 995), 892, '͛');
 					PortfolioTabsControl.SetGridLineColor<Grid>(StyleHelper.Ⴗ<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(this.chart.ChartAreas[0], 'ˈ', 'ʾ'), 121, 105), ctlStrategiesQuickAlerts.ႭႥ<PortfolioViewHedgeHistoryDataSettings>(extendPortfolioViewSettings as PortfolioViewHedgeHistoryDataSettings, 452, 493), 267, 'Ĭ');
 

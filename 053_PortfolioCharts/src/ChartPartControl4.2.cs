@@ -18,13 +18,13 @@ internal sealed partial class ChartPartControl4 : AbstractPartControl
 {
     private void RefreshHistogram(bool includeBaseMargin)
     {
-        if (chartState.RenderCompleted == null) return;
-        if (chartState.RenderCompleted.Strategies == null) return;
+        if (chartState.Portfolio == null) return;
+        if (chartState.Portfolio.Strategies == null) return;
         
-        if (chartState.RenderCompleted.Strategies.Count < 1) return;
-        if (chartState.RenderCompleted.Get<PortfolioData>() == null) return;
+        if (chartState.Portfolio.Strategies.Count < 1) return;
+        if (chartState.Portfolio.Get<PortfolioData>() == null) return;
 
-        var vs = (object)chartState.RenderCompleted.Get<PortfolioData>().ChartsViewSettings.MarginsHistogram;
+        var vs = (object)chartState.Portfolio.Get<PortfolioData>().ChartsViewSettings.MarginsHistogram;
         if (vs == null) return;
         // Only margins-histogram view settings are drawn here. Any other view type returns before
         // anything is cleared.
@@ -37,9 +37,9 @@ internal sealed partial class ChartPartControl4 : AbstractPartControl
 
             var dicColors = new ConcurrentDictionary<string, Color>();
 
-            chartState.Periodicity.Clear();
-            chartState.VolumeSeries.Clear();
-            foreach (var o_ in chartState.RenderCompleted.Strategies.OrderBy(s_ => s_.Key))
+            chartState.ExpiryValues.Clear();
+            chartState.NowValues.Clear();
+            foreach (var o_ in chartState.Portfolio.Strategies.OrderBy(s_ => s_.Key))
             {
                 if (o_.Value != null)
                 {
@@ -55,8 +55,8 @@ internal sealed partial class ChartPartControl4 : AbstractPartControl
 
                     // Strategies are keyed by their display text, so two strategies with the same
                     // text add their margins into one bar.
-                    chartState.Periodicity.AddOrUpdate(o_.Value.ToString(), o_.Value.GetAbsolute(), (_k, m_) => m_ + o_.Value.GetAbsolute());
-                    chartState.VolumeSeries.AddOrUpdate(o_.Value.ToString(), o_.Value.GetGreeksWeight(), (_k, m_) => m_ + o_.Value.GetGreeksWeight());
+                    chartState.ExpiryValues.AddOrUpdate(o_.Value.ToString(), o_.Value.GetAbsolute(), (_k, m_) => m_ + o_.Value.GetAbsolute());
+                    chartState.NowValues.AddOrUpdate(o_.Value.ToString(), o_.Value.GetGreeksWeight(), (_k, m_) => m_ + o_.Value.GetGreeksWeight());
                     // When display texts collide, the colour of the last strategy in key order
                     // wins.
                     dicColors.AddOrUpdate(o_.Value.ToString(), o_.Value.Color, (_k, c_) => o_.Value.Color);
@@ -67,27 +67,27 @@ internal sealed partial class ChartPartControl4 : AbstractPartControl
             chart.ChartAreas[1].AxisX.CustomLabels.Clear();
             // Updates are suspended before the points are cleared so the chart draws once, after
             // all points are added, rather than after each change.
-            chartState.ReferenceLine.Points.SuspendUpdates();
+            chartState.SeriesAtExpiry.Points.SuspendUpdates();
             PrimarySeries.Points.SuspendUpdates();
-            chartState.Portfolio.Points.SuspendUpdates();
-            chartState.TrendSeries.Points.SuspendUpdates();
+            chartState.SeriesAtNow.Points.SuspendUpdates();
+            chartState.SeriesCenterLine.Points.SuspendUpdates();
             SecondarySeries.Points.SuspendUpdates();
-            chartState.ReferenceLine.Points.Clear();
+            chartState.SeriesAtExpiry.Points.Clear();
             PrimarySeries.Points.Clear();
-            chartState.Portfolio.Points.Clear();
-            chartState.TrendSeries.Points.Clear();
+            chartState.SeriesAtNow.Points.Clear();
+            chartState.SeriesCenterLine.Points.Clear();
             SecondarySeries.Points.Clear();
 
             // Both series and the label loop below iterate in the same key order, so bar N and
             // label N refer to the same strategy.
-            foreach (var p_ in from m_ in chartState.Periodicity orderby m_.Key select m_)
-                CreateDataPoint(chartState.ReferenceLine, p_.Key, p_.Value, true);
+            foreach (var p_ in from m_ in chartState.ExpiryValues orderby m_.Key select m_)
+                CreateDataPoint(chartState.SeriesAtExpiry, p_.Key, p_.Value, true);
 
-            foreach (var p_ in from m_ in chartState.VolumeSeries orderby m_.Key select m_)
+            foreach (var p_ in from m_ in chartState.NowValues orderby m_.Key select m_)
                 CreateDataPoint(PrimarySeries, p_.Key, p_.Value, true);
 
             int cursorAt = 0;
-            foreach (var p_ in from m_ in chartState.Periodicity orderby m_.Key select m_)
+            foreach (var p_ in from m_ in chartState.ExpiryValues orderby m_.Key select m_)
             {
                 string? itemName = p_.Key.Trim();
 
@@ -111,13 +111,13 @@ internal sealed partial class ChartPartControl4 : AbstractPartControl
 
             // If every strategy was skipped, Max on an empty collection throws. The catch block
             // below logs it and the chart stays cleared.
-            var dblMaxValue_ = Math.Max(chartState.Periodicity.Values.Max(), chartState.VolumeSeries.Values.Max());
+            var dblMaxValue_ = Math.Max(chartState.ExpiryValues.Values.Max(), chartState.NowValues.Values.Max());
 
             chart.ChartAreas[0].AxisY2.LabelStyle.Format = dblMaxValue_.ScaleString("0.0");
 
-            var mlPortfolioAbsoluteMargin = chartState.RenderCompleted.MarginBaseline;
-            var mlPortfolioOriginalMargin = chartState.RenderCompleted.MarginOriginal;
-            var mlPortfolioMargin = chartState.RenderCompleted.MarginAdjusted;
+            var mlPortfolioAbsoluteMargin = chartState.Portfolio.MarginBaseline;
+            var mlPortfolioOriginalMargin = chartState.Portfolio.MarginOriginal;
+            var mlPortfolioMargin = chartState.Portfolio.MarginAdjusted;
             var twoSidePortfolio = true;
 
             // The portfolio is one-sided only when original, baseline and adjusted margins all
@@ -126,8 +126,8 @@ internal sealed partial class ChartPartControl4 : AbstractPartControl
                 && Math.Abs(mlPortfolioOriginalMargin - mlPortfolioMargin) < double.Epsilon)
                 twoSidePortfolio = false;
 
-            CreateDataPoint(chartState.Portfolio, string.Empty, mlPortfolioOriginalMargin, twoSidePortfolio);
-            CreateDataPoint(chartState.TrendSeries, string.Empty, mlPortfolioAbsoluteMargin, true);
+            CreateDataPoint(chartState.SeriesAtNow, string.Empty, mlPortfolioOriginalMargin, twoSidePortfolio);
+            CreateDataPoint(chartState.SeriesCenterLine, string.Empty, mlPortfolioAbsoluteMargin, true);
             CreateDataPoint(SecondarySeries, string.Empty, mlPortfolioMargin, twoSidePortfolio);
             // The second area holds only one position, so a single label spanning 0.5 to 1.5
             // covers it.
@@ -140,17 +140,17 @@ internal sealed partial class ChartPartControl4 : AbstractPartControl
             };
             chart.ChartAreas[1].AxisX.CustomLabels.Add(itemLabel);
 
-            var dblMax_ = Math.Max(chartState.RenderCompleted.MarginBaseline, chartState.RenderCompleted.MarginAdjusted);
+            var dblMax_ = Math.Max(chartState.Portfolio.MarginBaseline, chartState.Portfolio.MarginAdjusted);
             chart.ChartAreas[1].AxisY2.LabelStyle.Format = dblMax_.ScaleString("0.0");
             
             if (includeBaseMargin)
             {
-                chartState.SelectedIndex.Minimum = 0;
+                chartState.RangeSlider.Minimum = 0;
                 // The slider allows one slot beyond the point count, so the last bar is not
                 // clipped at the edge.
-                chartState.SelectedIndex.Maximum = chartState.ReferenceLine.Points.Count + 1;
+                chartState.RangeSlider.Maximum = chartState.SeriesAtExpiry.Points.Count + 1;
 
-                chartState.SelectedIndex.Range = new NRange1DD(chartState.SelectedIndex.Minimum, chartState.SelectedIndex.Maximum);
+                chartState.RangeSlider.Range = new NRange1DD(chartState.RangeSlider.Minimum, chartState.RangeSlider.Maximum);
             }
         }
         catch (Exception e_)
@@ -161,10 +161,10 @@ internal sealed partial class ChartPartControl4 : AbstractPartControl
         {
             // Updates are resumed in finally so the series are never left suspended when drawing
             // throws.
-            chartState.ReferenceLine.Points.ResumeUpdates();
+            chartState.SeriesAtExpiry.Points.ResumeUpdates();
             PrimarySeries.Points.ResumeUpdates();
-            chartState.Portfolio.Points.ResumeUpdates();
-            chartState.TrendSeries.Points.ResumeUpdates();
+            chartState.SeriesAtNow.Points.ResumeUpdates();
+            chartState.SeriesCenterLine.Points.ResumeUpdates();
             SecondarySeries.Points.ResumeUpdates();
 
             sw.Stop();

@@ -71,13 +71,13 @@ namespace PortfolioCharts
                             && Math.Abs(IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetAnalysisTotal((StrategyContext)item, 841, 873)) < double.Epsilon
                             && Math.Abs(ChartPartControl.GetStrategyValue(item as StrategyContext, 773, 813)) < double.Epsilon
                             && Math.Abs(HedgeSettingsPanel2.GetRiskValue((StrategyContext)item, 627, 'ɒ')) < double.Epsilon
-                            && Math.Abs(TextDecoder.GetValueAtRisk((StrategyContext)item, 'Ǣ', 477)) < double.Epsilon)
+                            && Math.Abs(PortfolioExposureSettingsControl.GetValueAtRisk((StrategyContext)item, 'Ǣ', 477)) < double.Epsilon)
                             continue;
 
                         delta = IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetAnalysisTotal(item as StrategyContext, 439, 407);
                         gamma = ChartPartControl.GetStrategyValue((StrategyContext)item, 946, 922);
                         theta = HedgeSettingsPanel2.GetRiskValue(item as StrategyContext, 705, 'ˠ');
-                        i = TextDecoder.GetValueAtRisk(item as StrategyContext, 'Ń', 380);
+                        i = PortfolioExposureSettingsControl.GetValueAtRisk(item as StrategyContext, 'Ń', 380);
 
                         sumDelta += delta;
                         sumGamma += gamma;
@@ -93,7 +93,7 @@ namespace PortfolioCharts
 
                         CustomLabel customPosition = new CustomLabel();
 
-                        customPosition.ForeColor = ChartPartControl3.ResolveColor((StrategyContext)item, '\u0001', 8);
+                        customPosition.ForeColor = SecurityAdjuster.ResolveColor((StrategyContext)item, '\u0001', 8);
 
                         // The label spans half a unit on each side of the bar. For example, the
                         // third bar sits at 3, and its label covers 2.5 to 3.5.

@@ -68,11 +68,11 @@ namespace PortfolioCharts
 
                     string x = kvp.Key.ToString(sourceName);
 
-                    ApplyPointStyle(primarySeries, itemCount, x, kvp.Value.OptionCallExpectedExposure.Last);
+                    ApplyPointStyle(primarySeries, itemCount, x, kvp.Value.NonHedgeMarkToMarket);
                     ApplyPointStyle(secondarySeries, itemCount, x, MarkerAttribute.ReadHedgeValue(kvp.Value, ']', 82));
                     ApplyPointStyle(tertiarySeries, itemCount, x, PayloadAttribute.GetNonHedgeAtNow(kvp.Value, 937, 'ϻ'));
 
-                    ApplyPointStyle(PriceSeriesHelper, itemCount, x, kvp.Value.OptionCallExpectedExposure.Last);
+                    ApplyPointStyle(PriceSeriesHelper, itemCount, x, kvp.Value.HedgeMarkToMarket);
                     ApplyPointStyle(PointsHelper, itemCount, x, PortfolioChartControl3.GetHedgeUnrealized(kvp.Value, 780, '̐'));
                     ApplyPointStyle(atNowBarSeries, itemCount, x, MarkerAttribute.ReadHedgeValue(kvp.Value, 'I', 89));
 

@@ -42,10 +42,10 @@ internal sealed partial class HedgeSummaryPanel : AbstractPartControl
 							state = 0; // read BloombergImportRule's state table, which is not in the source: no state, nothing set
 							break;
 						case 1:
-							state = BloombergImportForm.lookupChars[50] - 49215;
+							state = 0;
 							break;
 						default:
-							state = ctlPortfolio.Ⴓ[227];
+							state = 0;
 							break;
 					}
 					break;
@@ -57,10 +57,10 @@ internal sealed partial class HedgeSummaryPanel : AbstractPartControl
 					panel.EnsureVisibleAfterGrouping = value;
 					return;
 				case 7:
-					state = PortfolioTabsControl.CharTable[111] - 7497;
+					state = 0;
 					break;
 				default:
-					state = RenameStrategyDialog.keyChars[613] - 24573;
+					state = 0; // the state tables read here and above (RenameStrategyDialog's, PortfolioTabsControl's, BloombergImportForm's, ctlPortfolio's) are not in the source: no state, nothing set
 					break;
 			}
 		}

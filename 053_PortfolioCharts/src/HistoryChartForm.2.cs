@@ -22,7 +22,7 @@ namespace PortfolioCharts
 
         #region Private
         private DevComponents.DotNetBar.PanelEx m_MetroTilePanel;
-        private IxroLio.UI.Controls.ctlPortfolioHistoryDataChart m_ChartPanel;
+        private IxroLio.UI.Controls.CtlPortfolioHistoryDataChart m_ChartPanel;
         private PayoffColorPanel.ComponentHolder m_ExtraData;
         #endregion
 
@@ -51,7 +51,7 @@ namespace PortfolioCharts
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public ctlPortfolioHistoryDataChart.HistoryChartSeries ChartSeries
+        public CtlPortfolioHistoryDataChart.HistoryChartSeries ChartSeries
         {
             get { return this.m_ChartPanel.EnabledSeries; }
             set { this.m_ChartPanel.EnabledSeries = value; }
@@ -77,7 +77,7 @@ namespace PortfolioCharts
             // this off again.
             this.TopMost = true;
 
-            m_ChartPanel.DrawingMode = ctlPortfolioHistoryDataChart.ChartType.Values;
+            m_ChartPanel.DrawingMode = CtlPortfolioHistoryDataChart.ChartType.Values;
 
             // The delayed action goes through Invoke so that the form is changed on its own UI
             // thread. It clears TopMost so the window stops covering other applications after its
@@ -107,7 +107,7 @@ namespace PortfolioCharts
         /// </summary>
         public void ApplySettings(PortfolioViewHistoryDataSettings settings)
         {
-            this.m_ChartPanel.ViewSettings = settings;
+            this.m_ChartPanel.ApplyTemplateFromPortfolio(settings);
         }
 
         protected override void Dispose(bool disposing)
@@ -130,7 +130,7 @@ namespace PortfolioCharts
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HistoryChartForm));
             this.m_MetroTilePanel = new DevComponents.DotNetBar.PanelEx();
-            this.m_ChartPanel = new IxroLio.UI.Controls.ctlPortfolioHistoryDataChart();
+            this.m_ChartPanel = new IxroLio.UI.Controls.CtlPortfolioHistoryDataChart();
             this.m_MetroTilePanel.SuspendLayout();
             this.SuspendLayout();
             // 

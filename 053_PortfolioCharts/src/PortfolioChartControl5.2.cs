@@ -84,7 +84,7 @@ namespace PortfolioCharts
                         {
                             // A failing series is logged and skipped so the other series at this
                             // timestamp still get their point.
-                            Logger.Log.Debug().Exception(ex).Write($"Failed to update QtyHistory for chart {chart.Name}");
+                            Logger.Main.Debug($"Failed to update QtyHistory for chart {chart.Name}", ex);
                         }
                     }
 

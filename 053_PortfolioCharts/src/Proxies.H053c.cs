@@ -78,7 +78,7 @@ namespace PortfolioCharts
     internal sealed partial class CorrelationSettingsControl
     {
         // the analysis grid's column for the underlying price input (InputParameterType.UnderlyingPrice)
-        internal static double GetUnderlyingPriceValue<T0>(T0 point, int key1, char key2) where T0 : galdaLio.AnalysisPointData
+        internal static double GetUnderlyingPriceValue<T0>(T0 point, int key1, char key2) where T0 : galdaLio.Analysis.AnalysisPointData
         {
             return point.UnderlyingPrice;
         }
@@ -87,7 +87,7 @@ namespace PortfolioCharts
     internal sealed partial class PortfolioSettingsPanel4
     {
         // the analysis grid's column for the volatility input (InputParameterType.Volatility)
-        internal static double GetVolatility<T0>(T0 point, char key1, int key2) where T0 : galdaLio.AnalysisPointData
+        internal static double GetVolatility<T0>(T0 point, char key1, int key2) where T0 : galdaLio.Analysis.AnalysisPointData
         {
             return point.Volatility;
         }
@@ -145,7 +145,7 @@ namespace PortfolioCharts
     internal sealed partial class HistoryMeshDialog
     {
         // the analysis grid's column for the risk-free rate input (InputParameterType.RiskFreeRate)
-        internal static double ComputeRiskRate<T0>(T0 point, int key1, int key2) where T0 : galdaLio.AnalysisPointData
+        internal static double ComputeRiskRate<T0>(T0 point, int key1, int key2) where T0 : galdaLio.Analysis.AnalysisPointData
         {
             return point.RiskFreeRate;
         }

@@ -601,7 +601,7 @@ namespace IxroLio.Portfolio.Import
     public static partial class GallalorImport
     {
         /// <summary>The row context GallalorImport's import items keep.</summary>
-        internal sealed class PositionRecord
+        internal sealed partial class PositionRecord
         {
             internal string Counterparty;
             internal string Cusip;

@@ -6,7 +6,7 @@ using zalneBex;
 using galdaLio;
 using galdaLio.Analysis;
 using InputParameterType = galdaLio.InputParameterType;
-using AnalysisPointData = galdaLio.AnalysisPointData;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
 using beeUI;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
@@ -55,7 +55,7 @@ namespace PortfolioCharts
                 // so any other type leaves those lists shorter than Values.
                 foreach (var point in from x in (IEnumerable<AnalysisPointData>)snapshot.Points orderby x.PayoffValue, x.RatioAdjustedValue, x.YieldValue, x.BaseValue select x)
                 {
-                    var value = IxroLio.Portfolio.Resources.Import.GetMeasureValue(point, snapshot.MeasureType, 469, 385);
+                    var value = IxroLio.Portfolio.Resources.Import.GetMeasureValue(point, (galdaLio.Analysis.AnalysisMeasureType)snapshot.MeasureType, 469, 385);
 
                     switch (snapshot.InputType)
                     {
@@ -66,7 +66,7 @@ namespace PortfolioCharts
                             snapshot.Series.XValues.Add(GetAnalysisDate(point, '\u013F', 337));
                             break;
                         case InputParameterType.Volatility:
-                            snapshot.Series.XValues.Add(PortfolioAnalysisControl.GetVolatility(point, '\u026B', 575));
+                            snapshot.Series.XValues.Add(PortfolioSettingsPanel4.GetVolatility(point, '\u026B', 575));
                             break;
                         case InputParameterType.RiskFreeRate:
                             snapshot.Series.XValues.Add(HistoryMeshDialog.ComputeRiskRate(point, 704, 661));
@@ -81,7 +81,7 @@ namespace PortfolioCharts
                             snapshot.Series.ZValues.Add(GetAnalysisDate(point, 'p', 30));
                             break;
                         case InputParameterType.Volatility:
-                            snapshot.Series.ZValues.Add(PortfolioAnalysisControl.GetVolatility(point, '\u00AF', 251));
+                            snapshot.Series.ZValues.Add(PortfolioSettingsPanel4.GetVolatility(point, '\u00AF', 251));
                             break;
                         case InputParameterType.RiskFreeRate:
                             snapshot.Series.ZValues.Add(HistoryMeshDialog.ComputeRiskRate(point, 406, 451));

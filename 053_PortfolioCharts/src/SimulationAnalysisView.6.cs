@@ -25,7 +25,7 @@ namespace PortfolioCharts
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static double GetAnalysisDate<T>(T point, char first, short second) where T : global::galdaLio.AnalysisPointData
+        internal static double GetAnalysisDate<T>(T point, char first, short second) where T : global::galdaLio.Analysis.AnalysisPointData
         {
             return point.AnalysisDate;
         }
@@ -159,7 +159,7 @@ namespace PortfolioCharts
             /// This holds a reference to the list, so changes made to the list elsewhere show up
             /// here.
             /// </summary>
-            public global::System.Collections.Generic.List<global::galdaLio.AnalysisPointData> Points;
+            public global::System.Collections.Generic.List<global::galdaLio.Analysis.AnalysisPointData> Points;
 
             public global::galdaLio.InputParameterType InputType;
 

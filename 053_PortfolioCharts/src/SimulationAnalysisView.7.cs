@@ -12,6 +12,7 @@ using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
 using PayoffRange = galdaLio.Analysis.PayoffRange;
+using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
 
 namespace PortfolioCharts
 {
@@ -60,7 +61,7 @@ namespace PortfolioCharts
 					// below then treats the run as failed.
 					if (payoff is List<AnalysisPointData> source && source.Count == 5776)
 					{
-						Parallel.ForEach(source, (AnalysisPointData point) => PayoffColorPanel.ClearPoints(point, 'ƹ', 'Ǯ'));
+						Parallel.ForEach(source, (AnalysisPointData point) => PortfolioSettingsControl2.ClearAnalysisPoints(point, 'ƹ', 'Ǯ'));
 						ResultHolder.Points = source;
 					}
 					PortfolioPanel3.DisposeContext(strategyContext, 493, 416);

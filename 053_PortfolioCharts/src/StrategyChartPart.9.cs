@@ -62,7 +62,7 @@ namespace PortfolioCharts
 
 		public void SaveChartImage()
 		{
-            string fileName = Localization.Translate("Greeks") + DateTime.Now.ToLongDateString().RemoveAll();
+            string fileName = Localization.Translate("Greeks") + DateTime.Now.ToLongDateString().RemoveInvalidFilePathCharacters();
             // A non-empty portfolio title replaces the whole default name, including its date
             // part.
             if (portfolio != null && !String.IsNullOrEmpty(portfolio.Title))

@@ -102,6 +102,9 @@ namespace galdaLio.Portfolio
                 ExcludeZeroStrategies = br.ReadBoolean()
             };
         }
+        // H053bf: the flag ChartPartControl4.2 drops filtered strategies by (reading: ExcludeZeroStrategies, the settings' only
+        // exclusion flag, which the histogram settings view edits).
+        public bool ShowFilter => ExcludeZeroStrategies;
     }
 }
 

@@ -174,7 +174,7 @@ namespace galdaLio.Portfolio
             internal double CorrectionAmount;
         }
 
-        private galdaLio.Options.FX.FXOptionCallWindowBarrierDownOut.RiskSlots mHedges;
+        private galdaLio.Options.FX.FXOptionCallWindowBarrierDownOut.RiskSlots mHedges = new galdaLio.Options.FX.FXOptionCallWindowBarrierDownOut.RiskSlots();
 
         internal static PortfolioHedgeHistoryData ReadFrom(BinaryReader reader)
         {

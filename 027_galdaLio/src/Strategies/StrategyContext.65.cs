@@ -817,6 +817,14 @@ namespace galdaLio.Strategies
             Workflows = 279,
             BackgroundColor = 280,
             LINE_COLOR = 281,
+            // 053's PortfolioGridControl2.6 (H053be): the row and quote colour columns whose value the strategies grid keeps in
+            // the cell's Tag for styling. No file gives them a getter in PropertiesMap.
+            RowColor = 282,
+            BidValueColor = 283,
+            AskValueColor = 284,
+            LastValueColor = 285,
+            BidSizeValueColor = 286,
+            AskSizeValueColor = 287,
         }
     }
 }

@@ -814,5 +814,32 @@ namespace galdaLio.Analysis
 
       return point;
     }
+
+    // Named by 053's PayoffAnalysisControl.6 (surface sort keys and axis values, the value per measure) and held by no
+    // version of this class. Readings: Price is the AtNow value
+    // (Payoff, shown as "Price"), X the underlying price, PF_YTE the analysis date (years to expiry axis), Bias the
+    // volatility, Y the risk-free rate and PF_OE the foreign risk-free rate.
+    public double Price => Payoff;
+    public double X => UnderlyingPrice;
+    public double PF_YTE => AnalysisDate;
+    public double Bias => Volatility;
+    public double Y => RiskFreeRate;
+    public double PF_OE => ForeignRiskFreeRate;
+
+    public double GetValue(AnalysisMeasureType measure) => this[measure];
+
+    // Read by 053's SimulationAnalysisView.3, which sorts the points by the four inputs its switch plots (as the
+    // root-namespace twin's members).
+    public double PayoffValue => UnderlyingPrice;
+    public double RatioAdjustedValue => AnalysisDate;
+    public double YieldValue => Volatility;
+    public double BaseValue => RiskFreeRate;
+
+    /// <summary>
+    /// Called by 053's PortfolioAnalysisControl.8. Reading: the base grid's points (an empty what-if portfolio) get zero results, so the strategies' results
+    /// summed into them afterwards give the portfolio's Greeks; the inputs stay (as the twin SimulationAnalysisView.7
+    /// clears them through PayoffColorPanel.ClearPoints).
+    /// </summary>
+    public void ComputeGreeks() => Clear();
   }
 }

@@ -31,6 +31,8 @@ namespace galdaLio.Analysis
         // The parameters 053's PayoffAnalysisControl plots (underlying percentage, years to expiry, bias).
         UnderlyingPercentage = 18,
         YearsToExpire = 19,
-        Bias = 20
+        Bias = 20,
+        // The expiry date input 053's PortfolioAnalysisControl.4 reads (its axes shown as dates).
+        ExpiryDate = 21
     }
 }

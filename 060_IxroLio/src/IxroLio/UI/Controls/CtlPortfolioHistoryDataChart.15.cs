@@ -128,7 +128,8 @@ namespace IxroLio.UI.Controls
             /// Display a history of the greeks for the summary of all strategies in the selected portfolio
             /// </summary>
             Greeks = 2,
-            Mesh = 3 // 053's ctlViewHistoryMesh (info panel of the mesh view)
+            Mesh = 3, // 053's ctlViewHistoryMesh (info panel of the mesh view)
+            Values = 4 // 053's HistoryChartForm.2 (the mode its form opens the chart in)
         }
 
         /// <summary>

@@ -36,7 +36,8 @@ namespace IxroLio.Portfolio.Resources.Forms
         internal sealed class ChartHost
         {
             public Chart Chart;
-            public Chart THEChart;
+            // The constructor's name for the designer's chart (H053bg: nothing set it, so the constructor threw).
+            public Chart THEChart => Chart;
             public ToolTip ToolTip;
             public Series CallSeries;
             public Series PutSeries;
@@ -82,7 +83,7 @@ namespace IxroLio.Portfolio.Resources.Forms
             public galdaLio.Analysis.PayoffRange Ⴅ;
             public AnalysisMeasureType MeasureType;
             public galdaLio.Analysis.AnalysisMeasureType ValueMeasure;
-            public List<AnalysisPointData> Points;
+            public List<galdaLio.Analysis.AnalysisPointData> Points;
             public Chart3DTool ChartTool;
             public Chart3DTool Cursor;
             public Point Start;

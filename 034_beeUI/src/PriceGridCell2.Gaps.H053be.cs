@@ -1,0 +1,10 @@
+namespace beeUI
+{
+    // Written for 053's ctlIxroLioPortfolio closure (H053be): DrawBidAskArrow, which 053's PortfolioGridControl2.6 calls on a
+    // PriceGridCell2 right after setting its value (reading: the cell is redrawn with the up/down status of the new value,
+    // as PriceGridCell.Configure does).
+    public partial class PriceGridCell2
+    {
+        public void DrawBidAskArrow() => InvalidateRender();
+    }
+}
