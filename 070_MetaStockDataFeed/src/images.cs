@@ -94,7 +94,7 @@ namespace MetaStockDataFeed
         {
             internal static Form ShowTaskErrorDialog<T0, T1, T2>(T1 caption, T2 text, bool flag, T0 owner, char key1, int key2) where T0 : class, IWin32Window where T1 : class where T2 : class
             {
-                return ShowTaskErrorDialog(caption as string, text as string, flag, owner, key1, key2);
+                return beeUI.beeDialogs.ShowTaskError(caption as string, text as string, flag, owner);
             }
 
             internal static string GetPortfolioPath<T0>(T0 portfolio, int key1, char key2) where T0 : torraNix.Portfolio

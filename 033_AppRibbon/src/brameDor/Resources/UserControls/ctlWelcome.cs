@@ -20,15 +20,23 @@ namespace brameDor.Resources.UserControls
             task.Wait();
         }
 
+        internal static string ResolveDataFeedName(char key, int id)
+        {
+            // Key-switched by key XOR id: 6 is the program's documents folder (MainForm.2.cs's data and database
+            // folders, Program.cs's backup folder beside it); the text under 7 is not pinned: no text.
+            switch (key ^ id)
+            {
+                case 6:
+                    return calneVo.UserFolders.Documents;
+                default:
+                    return string.Empty;
+            }
+        }
+
         /// <summary>
         /// String decoders and resource texts callers name in this class; their table is not in
         /// the source, so they return no text.
         /// </summary>
-        internal static string ResolveDataFeedName(char key, int id)
-        {
-            return string.Empty;
-        }
-
         internal static string WelcomePortfolio()
         {
             return string.Empty;

@@ -238,10 +238,13 @@ namespace brameDor.Resources.Forms.Ribbon
 
         // The start steps InitializePortfolio (Program.cs, MainForm.2.cs) and ClosePortfolios (twice
         // in MainForm.3.cs), PrepareSignalReload and PrepareComparison are key-switched wrappers of
-        // static calls that no call site pins: an unpinned key does nothing.
+        // static calls: 92 (Program.cs, after the version is logged) starts the update check that
+        // MainForm.2.cs waits for (UpdateChecker.IsDownloadLinkNewer); an unpinned key does nothing.
         [SecuritySafeCritical]
         internal static void InitializePortfolio(int key, char salt)
         {
+            if ((key ^ salt) == 92)
+                global::App.Ribbon.UpdateChecker.StartUpdateCheck();
         }
 
         [SecuritySafeCritical]
