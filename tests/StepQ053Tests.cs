@@ -18,7 +18,7 @@ namespace Tests.StepQ053
         private static readonly Type PanelType = Assembly.Load("053_PortfolioCharts").GetType("PortfolioCharts.PortfolioPanel", true);
 
         // A portfolio of two strategies, each holding one stock trade.
-        private static PortfolioData TwoTradePortfolio()
+        internal static PortfolioData TwoTradePortfolio()
         {
             var portfolio = new PortfolioData();
             foreach (var symbol in new[] { "MSFT", "AAPL" })
@@ -110,6 +110,35 @@ namespace Tests.StepQ053
                 type.GetMethod("SaveSettings").Invoke(panel, null);
                 Assert.Equal(Color.Navy, commitment.BackgroundTopColor);
                 Assert.Equal(Color.Teal, commitment.NotesColor);
+            }
+        }
+    }
+
+    /// <summary>Job of 053: the portfolio's main control opens on a portfolio of two trades as 033's AddPortfolioPanel opens it.</summary>
+    public class PortfolioMainControlTests
+    {
+        [Fact]
+        public void OpensOnATwoTradePortfolioWithOneStrategyRowEach()
+        {
+            var portfolio = PortfolioCorrelationPanelTests.TwoTradePortfolio();
+            using (var form = new Form { Width = 1200, Height = 800 })
+            {
+                var control = new IxroLio.Portfolio.ctlIxroLioPortfolio(portfolio) { Dock = DockStyle.Fill };
+                form.Controls.Add(control);
+                form.Show();
+                var grid = (DevComponents.DotNetBar.SuperGrid.SuperGridControl)control.Controls.Find("strategyGrid", true).Single();
+                // The strategies grid fills on the control's refresh timer (every 2.5 s with strategies).
+                for (int i = 0; i < 100 && grid.PrimaryGrid.Rows.Count < 2; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+
+                Assert.Same(portfolio, control.Portfolio);
+                var rows = grid.PrimaryGrid.Rows.Cast<DevComponents.DotNetBar.SuperGrid.GridRow>().ToList();
+                var shown = rows.Select(r => ((Tuple<StrategyContext, SuspendedStrategyData>)r.Tag).Item1).ToList();
+                Assert.Equal(2, shown.Count);
+                Assert.True(new System.Collections.Generic.HashSet<StrategyContext>(shown).SetEquals(portfolio.Strategies.Values));
+                // Each strategy's commitment column shows its 10 shares bought at 100.
+                var commitment = grid.PrimaryGrid.Columns.Cast<DevComponents.DotNetBar.SuperGrid.GridColumn>()
+                    .Single(c => Equals((c.Tag as beeUI.GenericColumnTag)?.columnID, StrategyContext.Properties.Commitment));
+                Assert.All(rows, r => Assert.Contains(1000.0.ToString("N2"), Convert.ToString(r.Cells[commitment].Value)));
             }
         }
     }

@@ -13,6 +13,44 @@ namespace Tests.StepR033
     /// <summary>033_AppRibbon's start (Program.cs Main, AppStartup, the hidden MainForm) with the MetaStock feed.</summary>
     public class StepR033Tests
     {
+        [Serializable]
+        public class Outcome
+        {
+            public string[] Listed, Registered;
+            public int Logins, ErrorsAfterLogin;
+            public bool RibbonOpened;
+            public string Failure;
+        }
+
+        // The start hooks the program's static events and leaves its windows on a stopped thread: it runs in its own
+        // application domain, unloaded afterwards, so that the tests after it see none of that.
+        public class StartRunner : MarshalByRefObject
+        {
+            public Outcome Run() => StartToSecondLogin();
+        }
+
+        [Fact]
+        public void Start_ShowsTheFeedLogin_AndMetaStockRefusesWithoutItsPermission()
+        {
+            AppDomain domain = AppDomain.CreateDomain("StepR033", null, AppDomain.CurrentDomain.SetupInformation);
+            Outcome outcome;
+            try
+            {
+                var runner = (StartRunner)domain.CreateInstanceAndUnwrap(typeof(StartRunner).Assembly.FullName, typeof(StartRunner).FullName);
+                outcome = runner.Run();
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+            Assert.Null(outcome.Failure);
+            Assert.Contains("MetastockDataFeed", outcome.Listed);
+            Assert.Equal(outcome.Registered.OrderBy(k => k), outcome.Listed.OrderBy(k => k));
+            Assert.Equal(2, outcome.Logins);
+            Assert.Equal(2, outcome.ErrorsAfterLogin);
+            Assert.False(outcome.RibbonOpened);
+        }
+
         private static object Call(Assembly app, string type, string method, params object[] args)
         {
             return app.GetType(type, true).GetMethod(method, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, args);
@@ -21,8 +59,7 @@ namespace Tests.StepR033
         // The start registers the feeds and shows its login with them; the MetaStock feed, given a folder that loads,
         // refuses the login by its own rule (no signed-in user holds its permission), so the login is shown again
         // and no ribbon window opens. The program's dialogs are answered from a timer, as a user would.
-        [Fact]
-        public void Start_ShowsTheFeedLogin_AndMetaStockRefusesWithoutItsPermission()
+        private static Outcome StartToSecondLogin()
         {
             Assembly app = Assembly.Load("033_AppRibbon");
             string folder = Path.Combine(Path.GetTempPath(), "StepR033_" + Guid.NewGuid().ToString("N"));
@@ -94,15 +131,14 @@ namespace Tests.StepR033
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromMinutes(4)), "the start did not reach the second login");
+            if (!thread.Join(TimeSpan.FromMinutes(4)))
+                failure = new TimeoutException("the start did not reach the second login");
             try { Directory.Delete(folder, true); } catch (IOException) { }
-
-            Assert.Null(failure);
-            Assert.Contains("MetastockDataFeed", listed);
-            Assert.Equal(DataFeed.AvailableDataFeeds.DataFeeds.Keys.OrderBy(k => k), listed.OrderBy(k => k));
-            Assert.Equal(2, logins);
-            Assert.Equal(2, errorsAfterLogin);
-            Assert.False(ribbonOpened);
+            return new Outcome
+            {
+                Listed = listed.ToArray(), Registered = DataFeed.AvailableDataFeeds.DataFeeds.Keys.ToArray(), Logins = logins,
+                ErrorsAfterLogin = errorsAfterLogin, RibbonOpened = ribbonOpened, Failure = failure?.ToString()
+            };
         }
     }
 }

@@ -494,7 +494,8 @@ namespace PortfolioCharts
         /// <summary>The grid host StrategyPartControl keeps.</summary>
         internal sealed class PayoffViewControls
         {
-            internal beeUI.beeSuperGrid ResultGrid;
+            // The grid the designer (StrategyPartControl.16) creates as strategyGrid; the pieces read it as ResultGrid.
+            internal beeUI.beeSuperGrid ResultGrid => strategyGrid;
             internal beeUI.beeSuperGrid strategyGrid;
             internal ToolStripMenuItem clearGridMenuItem;
             internal ToolStripMenuItem clearMenuItem;
