@@ -22,10 +22,9 @@ namespace PortfolioCharts
         public void SaveChartImage()
         {
             string filename = $"portfolio-{DateTime.Now:yyyyMMdd-HHmmss}";
-            // The null-conditional guards only portfolioData; a null Strategy would still throw
-            // here.
-            if (!string.IsNullOrEmpty(portfolioData?.Strategy.Template))
-                filename = portfolioData.Strategy.Template;
+            // The image is named after the portfolio (as ChartPartControl4.5 names its saved image).
+            if (!string.IsNullOrEmpty(portfolioData?.Name))
+                filename = portfolioData.Name;
             // Suffix applies to both names, e.g. "portfolio-20240105-143000-chart.png".
             filename += "-chart.png";
             object opath = beeUI.Globals.SaveDialog("координаты картинки", IxroLio.UI.Global.imagesFolder, filename);
