@@ -284,7 +284,7 @@ namespace Obbeno
 
         internal sealed class RequestSender
         {
-            public OrderFeed.FeedSession Request;
+            public global::SymbolGrid.FeedBridge Request;
 
             public RequestSender()
             {
@@ -294,7 +294,7 @@ namespace Obbeno
             {
                 // Queues the session with state 1 under its owner, so the send happens on the
                 // queue's worker and not on the caller's thread.
-                OrderFeed.CallQueue.Enqueue((OrderFeed.ItemState)1, string.Empty, Request.GetOwner(), Request);
+                global::SymbolGrid.AsyncLogger.Enqueue((global::SymbolGrid.LogLevel)1, string.Empty, Request.GetFeed(), Request);
             }
 
             [SecuritySafeCritical]
