@@ -88,17 +88,17 @@ namespace AccountsDetails
             this.detailsGroup.CanvasColor = BalanceGridControl.PickStateColor(585, '\u0214');
 
             // order panel style
-            SuperTabLinearGradientColorTable sct = this.resourceHolder.OrderTabs.TabStripColor.Background;
+            SuperTabLinearGradientColorTable sct = this.resourceHolder.BottomLayout.TabStripColor.Background;
             sct.Colors = new Color[]
             {            
             StyleManager.MetroColorGeneratorParameters.CanvasColor
             };
 
-            var cb = this.resourceHolder.OrderTabs.TabStripColor.ControlBoxDefault;
+            var cb = this.resourceHolder.BottomLayout.TabStripColor.ControlBoxDefault;
             cb.Image = StyleManager.MetroColorGeneratorParameters.CanvasColor.Luminance() > (byte.MaxValue / 2) ? Color.Black : Color.White;
 
 
-            this.resourceHolder.OrderTabs.SelectedTabIndex = 0;
+            this.resourceHolder.BottomLayout.SelectedTabIndex = 0;
 
             Func<BrokerOrderParameters> getBrokerOrderParameters = new Func<BrokerOrderParameters>( GetOrderParameters );
 
@@ -154,15 +154,15 @@ namespace AccountsDetails
             }
             if (this.dossierCombo.Items.Count > 0)      { this.dossierCombo.SelectedIndex = 0; }
 
-            this.resourceHolder.DerivateAccountCombo.Items.Clear();
+            this.resourceHolder.TopLayout.Items.Clear();
             foreach (XRemoting.Data.DerivateAccount derivateAccount in f.DerivateAccounts)
             {
                 if (!(derivateAccount is XRemoting.Data.DerivateAccount)) 
                 { continue; }            
                 string accountKey = GetAccountKey(derivateAccount, '\u0092', 218);
-                this.resourceHolder.DerivateAccountCombo.Items.Add(new NamedEntry(accountKey, accountKey, derivateAccount));
+                this.resourceHolder.TopLayout.Items.Add(new NamedEntry(accountKey, accountKey, derivateAccount));
             }
-            if (this.resourceHolder.DerivateAccountCombo.Items.Count > 0)    { this.resourceHolder.DerivateAccountCombo.SelectedIndex = 0;  }
+            if (this.resourceHolder.TopLayout.Items.Count > 0)    { this.resourceHolder.TopLayout.SelectedIndex = 0;  }
             
             this.mifidCombo.Items.Clear();
             foreach (XRemoting.Data.MifidService mifidService in f.Mifids)
@@ -247,7 +247,7 @@ namespace AccountsDetails
             }
 
             // Derivate Account selection            
-            var o = this.resourceHolder.DerivateAccountCombo.SelectedItem as NamedEntry;
+            var o = this.resourceHolder.TopLayout.SelectedItem as NamedEntry;
             if (o != null) { derivateAccount = o.Payload as XRemoting.Data.DerivateAccount; }
 
             // MiFID Id

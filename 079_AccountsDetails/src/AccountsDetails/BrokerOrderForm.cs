@@ -52,13 +52,13 @@ namespace AccountsDetails
 			// searching for an empty key.
 			if (!string.IsNullOrEmpty(orderParameters.ZenvirelDerivateAccountID))
 			{
-				foreach (var item in resourceHolder.DerivateAccountCombo.Items)
+				foreach (var item in resourceHolder.TopLayout.Items)
 				{
 					if (!(item is NamedEntry entry))
 						continue;
 					if (entry.Key != orderParameters.ZenvirelDerivateAccountID)
 						continue;
-					resourceHolder.DerivateAccountCombo.SelectedItem = item;
+					resourceHolder.TopLayout.SelectedItem = item;
 					break;
 				}
 			}
@@ -97,25 +97,25 @@ namespace AccountsDetails
 			selectionGrid?.SetSuppressUpdates(value);
 			if (value)
 			{
-				if (!resourceHolder.TabHost.Tabs.Contains(customTab))
+				if (!resourceHolder.BottomLayout.Tabs.Contains(customTab))
 				{
 					// The custom tab always goes to index 0 so it stays first when it is shown
 					// again.
-					resourceHolder.TabHost.Tabs.Insert(0, customTab);
+					resourceHolder.BottomLayout.Tabs.Insert(0, customTab);
 				}
 				// The custom tab is selected before the symbols tab is removed, so the removed tab
 				// is never the selected one.
-				resourceHolder.TabHost.SelectedTab = customTab;
-				if (resourceHolder.TabHost.Tabs.Contains(resourceHolder.SymbolsTab))
+				resourceHolder.BottomLayout.SelectedTab = customTab;
+				if (resourceHolder.BottomLayout.Tabs.Contains(resourceHolder.ExpiryPicker))
 				{
-					resourceHolder.TabHost.Tabs.Remove(resourceHolder.SymbolsTab);
+					resourceHolder.BottomLayout.Tabs.Remove(resourceHolder.ExpiryPicker);
 				}
 			}
 			else
 			{
-				if (!resourceHolder.TabHost.Tabs.Contains(resourceHolder.SymbolsTab))
+				if (!resourceHolder.BottomLayout.Tabs.Contains(resourceHolder.ExpiryPicker))
 				{
-					resourceHolder.TabHost.Tabs.Add(resourceHolder.SymbolsTab);
+					resourceHolder.BottomLayout.Tabs.Add(resourceHolder.ExpiryPicker);
 				}
 			}
 		}
@@ -127,23 +127,23 @@ namespace AccountsDetails
 			showOnlyCustom = value;
 			if (value)
 			{
-				if (!resourceHolder.TabHost.Tabs.Contains(resourceHolder.SymbolsTab))
+				if (!resourceHolder.BottomLayout.Tabs.Contains(resourceHolder.ExpiryPicker))
 				{
-					resourceHolder.TabHost.Tabs.Add(resourceHolder.SymbolsTab);
+					resourceHolder.BottomLayout.Tabs.Add(resourceHolder.ExpiryPicker);
 				}
 				// The symbols tab is selected before the custom tab is removed, so the removed tab
 				// is never the selected one.
-				resourceHolder.TabHost.SelectedTab = resourceHolder.SymbolsTab;
-				if (resourceHolder.TabHost.Tabs.Contains(customTab))
+				resourceHolder.BottomLayout.SelectedTab = resourceHolder.ExpiryPicker;
+				if (resourceHolder.BottomLayout.Tabs.Contains(customTab))
 				{
-					resourceHolder.TabHost.Tabs.Remove(customTab);
+					resourceHolder.BottomLayout.Tabs.Remove(customTab);
 				}
 			}
 			else
 			{
-				if (!resourceHolder.TabHost.Tabs.Contains(customTab))
+				if (!resourceHolder.BottomLayout.Tabs.Contains(customTab))
 				{
-					resourceHolder.TabHost.Tabs.Insert(0, customTab);
+					resourceHolder.BottomLayout.Tabs.Insert(0, customTab);
 				}
 			}
 		}
@@ -155,19 +155,19 @@ namespace AccountsDetails
 			base.SetShowOnlyPredefined(value);
 			if (value)
 			{
-				resourceHolder.TabHost.SelectedTab = customTab;
-				if (resourceHolder.TabHost.Tabs.Contains(resourceHolder.SymbolsTab))
+				resourceHolder.BottomLayout.SelectedTab = customTab;
+				if (resourceHolder.BottomLayout.Tabs.Contains(resourceHolder.ExpiryPicker))
 				{
-					resourceHolder.TabHost.Tabs.Remove(resourceHolder.SymbolsTab);
+					resourceHolder.BottomLayout.Tabs.Remove(resourceHolder.ExpiryPicker);
 				}
 			}
 			else
 			{
-				if (!resourceHolder.TabHost.Tabs.Contains(resourceHolder.SymbolsTab))
+				if (!resourceHolder.BottomLayout.Tabs.Contains(resourceHolder.ExpiryPicker))
 				{
 					// Index 1 puts the symbols tab right after the custom tab, which is expected
 					// at index 0.
-					resourceHolder.TabHost.Tabs.Insert(1, resourceHolder.SymbolsTab);
+					resourceHolder.BottomLayout.Tabs.Insert(1, resourceHolder.ExpiryPicker);
 				}
 			}
 		}

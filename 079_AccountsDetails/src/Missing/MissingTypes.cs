@@ -8,6 +8,8 @@ namespace OblaRel.Properties
     internal static partial class Resources
     {
         // The order window's controls (BrokerOrderForm's designer pieces create them).
+        // TopLayout is the derivatives account combo, BottomLayout the tab control, ExpiryPicker its order tab (H079h: the
+        // window's code called them DerivateAccountCombo, TabHost/OrderTabs, SymbolsTab, which nothing created).
         internal struct FeedResourceTable
         {
             internal DevComponents.DotNetBar.PanelEx StatusLabel;
@@ -18,10 +20,6 @@ namespace OblaRel.Properties
             internal DevComponents.DotNetBar.SuperTabItem ExpiryPicker;
             internal DevComponents.DotNetBar.PanelEx SearchBox;
             internal DataImport.OrderEntryPanel OrdersControl;
-            internal DevComponents.DotNetBar.SuperTabControl TabHost;
-            internal DevComponents.DotNetBar.SuperTabItem SymbolsTab;
-            internal DevComponents.DotNetBar.SuperTabControl OrderTabs;
-            internal DevComponents.DotNetBar.Controls.ComboBoxEx DerivateAccountCombo;
         }
 
         internal sealed class ResourceSettings
