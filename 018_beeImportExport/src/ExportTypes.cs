@@ -1,9 +1,9 @@
 namespace beeImportExport
 {
     // Holds the obfuscated build's start-up hook and text decoders (DecodeString, ႠႳ); their tables are not in
-    // the source, so they return no text.
+    // the source, so they return no text. The import form itself is in Importer.Form.H018i.cs.
     // GetFileUserPassword reads the password a script file was saved with (the editor, 015, asks for it).
-    public static class Importer
+    public partial class Importer
     {
         internal static void Ⴐ()
         {
