@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DataFeed;
+using IxroLio.Tools.LongShortPremiumIntelligence;
+using PremiumIntelligenceUi;
+using Xunit;
+
+namespace Tests.StepH059p
+{
+    /// <summary>059: the premium intelligence panel (CtlPremiumIntelligence) opens on a form and takes saved results as
+    /// 033's workspace restore gives them (SetWorkspaceData); its grid shows one row per result, its series filter keeps
+    /// only the matching rows, and closing the form disposes it.</summary>
+    public class PremiumIntelligenceTests
+    {
+        private static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+
+        private static PremiumIntelligenceData Results(SymbolSelection underlying) => new PremiumIntelligenceData
+        {
+            FileName = "h059p.pil",
+            SymbolDefinitions = new SymbolDefinitionList { Symbols = new HashSet<SymbolDefinition> { new SymbolDefinition { Symbol = underlying } } },
+            Results = new List<PIEntry>
+            {
+                new PIEntry { Underlying = underlying, Series = OptionSeries.CALL, Strike = 95 },
+                new PIEntry { Underlying = underlying, Series = OptionSeries.PUT, Strike = 100 },
+                new PIEntry { Underlying = underlying, Series = OptionSeries.CALL, Strike = 105 }
+            }
+        };
+
+        // The grid's rows come from a background filter pass and a posted message: pump until they are in.
+        private static List<PIEntry> Rows(CtlPremiumIntelligence panel, int expected)
+        {
+            var grid = Field<DevComponents.DotNetBar.SuperGrid.SuperGridControl>(Field<PremiumIntelligenceGrid>(panel, "entryGrid"), "superGrid");
+            for (var until = DateTime.Now.AddSeconds(5); DateTime.Now < until && grid.PrimaryGrid.VirtualRowCount != expected; System.Threading.Thread.Sleep(10))
+                Application.DoEvents();
+            return Enumerable.Range(0, grid.PrimaryGrid.VirtualRowCount)
+                .Select(i => ((DevComponents.DotNetBar.SuperGrid.GridRow)grid.PrimaryGrid.GetRowFromIndex(i)).Tag as PIEntry).ToList();
+        }
+
+        [Fact]
+        public void SavedResultsShowOneRowEachAndClosingDisposesThePanel()
+        {
+            var data = Results(new SymbolSelection { Symbol = "H059PA" });
+            CtlPremiumIntelligence panel;
+            using (var form = new Form { Width = 1000, Height = 600 })
+            {
+                panel = new CtlPremiumIntelligence { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                panel.SetWorkspaceData(data);
+                Assert.Equal(data.Results, Rows(panel, 3));
+                Assert.True(panel.HasEntries);
+                form.Close();
+            }
+            Assert.True(panel.IsDisposed);
+            Assert.True(Field<PremiumIntelligenceGrid>(panel, "entryGrid").IsDisposed);
+        }
+
+        [Fact]
+        public void TheSeriesFilterKeepsOnlyThatSeriesRows()
+        {
+            var data = Results(new SymbolSelection { Symbol = "H059PB" });
+            using (var form = new Form { Width = 1000, Height = 600 })
+            {
+                var panel = new CtlPremiumIntelligence { Dock = DockStyle.Fill, OptionSeriesFilter = OptionSeries.PUT };
+                form.Controls.Add(panel);
+                form.Show();
+                panel.SetWorkspaceData(data);
+                Assert.Equal(new[] { data.Results[1] }, Rows(panel, 1));
+            }
+        }
+    }
+}
