@@ -65,7 +65,7 @@ namespace PremiumIntelligenceUi
 						}
 						case InputParameterType.Volatility:
 						{
-							IxroLio.Tools.ctlMarketStrategy.AddValue<NDataSeriesDouble>(IxroLio.Tools.Resources.ctlMarketStrategy.GetSurfaceDataSeries<NTriangulatedSurfaceSeries>(surface, 838, '̀'), IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue<AnalysisPointData>(point, 'ƨ', 442), 'κ', 941);
+							IxroLio.Tools.ctlMarketStrategy.AddValue<NDataSeriesDouble>(IxroLio.Tools.Resources.ctlMarketStrategy.GetSurfaceDataSeries<NTriangulatedSurfaceSeries>(surface, 838, '\u0340'), IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetAnalysisValue<AnalysisPointData>(point, 'ƨ', 442), 'κ', 941); // key U+0340 (text tools fold it into U+0300): GetSurfaceDataSeries gives the X values only for its pair
 							break;
 						}
 						case InputParameterType.RiskFreeRate:

@@ -342,7 +342,7 @@ namespace PremiumIntelligenceUi
 
         /// <summary>
         /// Custom messages let background threads hand work to the UI thread. WM_PROGRESS carries
-        /// the new progress-bar value in WParam. WM_APPLY_STATE tells the panel to take the state
+        /// the progress total in WParam and the value in LParam. WM_APPLY_STATE tells the panel to take the state
         /// waiting in sharedState.
         /// </summary>
         protected override void WndProc(ref Message m)
@@ -357,9 +357,10 @@ namespace PremiumIntelligenceUi
 
             if (msg == WM_PROGRESS)
             {
-                // ProgressBarX.Value may reject values outside Minimum..Maximum, so senders should
-                // keep WParam in that range.
-                loadingProgressBar.Value = m.WParam.ToInt32();
+                // The sender (PostValueMessage) puts the total in WParam and the count in LParam, as the
+                // progress messages of AnalysisExportControl and AnalysisGridPanel do.
+                loadingProgressBar.Maximum = m.WParam.ToInt32();
+                loadingProgressBar.Value = m.LParam.ToInt32();
             }
             else if (msg == WM_APPLY_STATE)
             {
