@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -48,6 +49,9 @@ namespace Tests.StepH059q
             Assert.True(strategy.AddSecurity(stock));
             Assert.NotNull(stock.AddTrade(10, TradeLimitPrice.USER_DEFINED_PRICE, 95));
             strategy.Calculate(strategy.GetPreferredAnalysisDate());
+            // The only connected feed (feeds other tests leave connected would make the copy ask the user).
+            var others = DataManager.ConnectedDataFeeds.ToArray();
+            DataManager.ConnectedDataFeeds.Clear();
             DataManager.ConnectedDataFeeds["H059Q"] = (IDataFeed)new FeedProxy().GetTransparentProxy();
             try
             {
@@ -86,7 +90,8 @@ namespace Tests.StepH059q
             }
             finally
             {
-                DataManager.ConnectedDataFeeds.TryRemove("H059Q", out _);
+                DataManager.ConnectedDataFeeds.Clear();
+                foreach (var other in others) DataManager.ConnectedDataFeeds[other.Key] = other.Value;
             }
         }
     }
