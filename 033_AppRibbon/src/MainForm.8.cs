@@ -173,7 +173,7 @@ namespace App.Ribbon
 			{
 				foreach (MainRibbonForm forMenu in MainRibbonForm.InstanceCounts.Keys)
 				{
-					RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(forMenu.RiskPanel.FeedButton, enabled, 780, '\u0300');
+					RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(forMenu.RiskPanel.FeedButton, enabled, 780, '\u0340'); // key U+0340 (text tools fold it into U+0300): ApplyButtonCheckState acts only on its pair
 				}
 			}
 

@@ -244,7 +244,7 @@ namespace App.Ribbon
         private void OnTriggerLevelsSelected(object sender, System.EventArgs e)
         {
             // As above, either permission lets the panel open.
-            if (!RibbonIcebergStrategyVolatilityCone.HasUserPermission((UserPermissions)65, 850, ';')
+            if (!RibbonIcebergStrategyVolatilityCone.HasUserPermission((UserPermissions)65, 850, '\u037E') // key U+037E (text tools fold it into U+003B): HasUserPermission checks the permission only for its pair
                 && !RibbonIcebergStrategyVolatilityCone.HasUserPermission((UserPermissions)67, 589, 'ɡ'))
                 return;
 

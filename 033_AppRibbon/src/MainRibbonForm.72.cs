@@ -105,7 +105,7 @@ namespace App.Ribbon
                 return;
             }
 
-            frmDataLogin.ConfigurePremiumIntelligence(premium, '́', 'ͨ');
+            frmDataLogin.ConfigurePremiumIntelligence(premium, '\u0341', 'ͨ'); // key U+0341 (text tools fold it into U+0301): ConfigurePremiumIntelligence acts only on its pair
         }
 
         private void OnPremiumImportClick(object sender, EventArgs e)

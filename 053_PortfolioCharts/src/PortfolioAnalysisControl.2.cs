@@ -51,7 +51,7 @@ namespace PortfolioCharts
                     switch (state.XInputType)
                     {
                         case InputParameterType.UnderlyingPrice:
-                            RenameOptions.AppendValue<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 797, '͒'), PortfolioChartControl3.GetUnderlyingPrice<AnalysisPointData>(point, '̓', 811), 565, 'ɑ');
+                            RenameOptions.AppendValue<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 797, '͒'), PortfolioChartControl3.GetUnderlyingPrice<AnalysisPointData>(point, '\u0343', 811), 565, 'ɑ'); // key U+0343 (text tools fold it into U+0313): GetUnderlyingPrice reads the price only for its pair
                             break;
                         case InputParameterType.AnalisysDate:
                             RenameOptions.AppendValue<NDataSeriesDouble>(GallalorImportPhysical.GetSeriesValues<NTriangulatedSurfaceSeries>(state.SurfaceSeries, 715, 'ʄ'), RenameDialog2.ReadAnalysisDate<AnalysisPointData>(point, 596, 638), 385, 'ǥ');

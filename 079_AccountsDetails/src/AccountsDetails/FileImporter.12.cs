@@ -50,7 +50,7 @@ internal sealed partial class FileImporter : IDisposable
 				return false;
 			}
 			DateTime expiryDay = DateTime.MinValue;
-			if (!LoginPanel.TryParseDateExact<string, string, IFormatProvider>(SymbolSelectionControl.ReadStringField<DbDataReader>(reader, 44, 'Ƙ', 490), ComponentHelpers.ResolveCachedString(1714043829, 1, null), ComponentHelpers.GetCulture('ʹ', 790), DateTimeStyles.None, ref expiryDay, 'Ö', 153))
+			if (!LoginPanel.TryParseDateExact<string, string, IFormatProvider>(SymbolSelectionControl.ReadStringField<DbDataReader>(reader, 44, 'Ƙ', 490), ComponentHelpers.ResolveCachedString(1714043829, 1, null), ComponentHelpers.GetCulture('\u0374', 790), DateTimeStyles.None, ref expiryDay, 'Ö', 153)) // key U+0374 (text tools fold it into U+02B9): GetCulture gives the invariant culture only for its pair
 			{
 				return false;
 			}

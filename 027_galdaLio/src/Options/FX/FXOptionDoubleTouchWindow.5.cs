@@ -38,7 +38,7 @@ namespace galdaLio.Options.FX
 
           // With no usable volatility on the calculator, the underlying's historical volatility is
           // applied instead.
-          if (ChartState.ReadVolatility(calc, '\u02B9', 879) < double.Epsilon && Context.Window.m_underlying != null)
+          if (ChartState.ReadVolatility(calc, '\u0374', 879) < double.Epsilon && Context.Window.m_underlying != null) // key U+0374 (text tools fold it into U+02B9): ReadVolatility reads the volatility only for its pair
           {
             FXOptionCallWindowBarrierDownIn.ApplyCalculatorInputs(calc, Context.Window.m_underlying.HistoricalVolatility, 598, 566);
           }
