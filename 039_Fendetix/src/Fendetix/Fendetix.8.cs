@@ -193,6 +193,8 @@ namespace Fendetix
             {
                 notification.RequestTrigger = volume.Value;
             }
+            // The order stands in the orders' registry, where SendPreparedOrder and CancelOrder find it by its ID.
+            RealMarketOrder.Notifications[notification.ID] = notification;
 
             // The handler is copied to a local so a listener detaching on another thread cannot
             // null it between the check and the call; listeners see the order with status NotSent

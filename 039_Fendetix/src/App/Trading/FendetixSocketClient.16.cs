@@ -437,8 +437,9 @@ namespace App.Trading
 				}
 				PortfolioBook.SetLogLevel(OptionChainForm.GetWebSocketLogger(Socket.socket, 253, 187), WebSocketSharp.LogLevel.Info, 81, 'p');
 				// TLS 1.1 through 1.3 are allowed. On .NET Framework 4.8, Tls13 also needs
-				// operating system support.
-				PortfolioBook.SetSslProtocols(SymbolMapper2.GetSslConfiguration(Socket.socket, 566, 'Ɍ'), SslProtocols.Tls11 | SslProtocols.Tls12 | SslProtocols.Tls13, 269, 319);
+				// operating system support. (websocket-sharp-netstandard's SslConfiguration throws for a ws:// address.)
+				if (Socket.socket.IsSecure)
+					PortfolioBook.SetSslProtocols(SymbolMapper2.GetSslConfiguration(Socket.socket, 566, 'Ɍ'), SslProtocols.Tls11 | SslProtocols.Tls12 | SslProtocols.Tls13, 269, 319);
 				// Asks the server for permessage-deflate. If the server declines, frames go
 				// uncompressed.
 				PortfolioBook.SetCompression(Socket.socket, CompressionMethod.Deflate, 'ù', 216);
