@@ -34,7 +34,7 @@ namespace IB
             resultStrBuilder.Append("Exchange=").Append(contract.Exchange).Append(lineDelimiter);
             resultStrBuilder.Append("PrimaryExch=").Append(contract.PrimaryExch).Append(lineDelimiter);
             resultStrBuilder.Append("Currency=").Append(contract.Currency).Append(lineDelimiter);
-            resultStrBuilder.Append("Multiplier=").Append(contract.Multiplier.ToString(CultureInfo.InvariantCulture)).Append(lineDelimiter);
+            resultStrBuilder.Append("Multiplier=").Append(contract.Multiplier).Append(lineDelimiter);
             resultStrBuilder.Append("Expiry=").Append(contract.LastTradeDateOrContractMonth).Append(lineDelimiter);
             resultStrBuilder.Append("Right=").Append(contract.Right).Append(lineDelimiter);
             // Invariant culture keeps a strike of 1.5 as "1.5" even where the current culture

@@ -255,6 +255,7 @@ namespace IB
               ((SingleRealMarketOrder)notification).BrokerParameters = (BrokerOrderParameters)new IBDataFeed.IBBrokerOrderParameters();
             }
             ((SingleRealMarketOrder)notification).BrokerParameters.Account = Account;
+            RealMarketOrder.Notifications.AddOrUpdate(notification.ID, notification, (k, ses) => xq);
             OrderStatusNotificationHandler ya = orderStatusHandler;
             // With no handler attached the order is still reported as prepared.
             if (ya == null)
