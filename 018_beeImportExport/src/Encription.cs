@@ -31,15 +31,5 @@ namespace beeEncriptor
                 new BinaryFormatter().Serialize(stream, new Encription(cipher, password));
             }
         }
-
-        // Reads back the object SaveToFile wrote, decrypted with the password kept in the file (the Importer's import).
-        public static object LoadFromFile(string fileName)
-        {
-            Encription file;
-            using (var stream = File.OpenRead(fileName))
-                file = (Encription)new BinaryFormatter().Deserialize(stream);
-            byte[] plain = new beeUserFunctionManager.Encription().Decript(file.password, file.data);
-            return new BinaryFormatter().Deserialize(new MemoryStream(plain));
-        }
     }
 }

@@ -1,9 +1,9 @@
 namespace beeImportExport
 {
     // Holds the obfuscated build's start-up hook and text decoders (DecodeString, ႠႳ); their tables are not in
-    // the source, so they return no text. The import form itself is in Importer.Form.H018i.cs.
+    // the source, so they return no text.
     // GetFileUserPassword reads the password a script file was saved with (the editor, 015, asks for it).
-    public partial class Importer
+    public static class Importer
     {
         internal static void Ⴐ()
         {
