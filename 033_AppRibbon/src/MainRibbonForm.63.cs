@@ -92,7 +92,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 
 	private void OnOpenSettingsClick(object sender, EventArgs e)
 	{
-		ShowConnectDataFeedDialog(sender, e);
+		ConnectDataFeedAsync(sender, e);
 	}
 
 	private void OnSaveClick(object sender, EventArgs e)

@@ -68,7 +68,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 
 	private void ForwardClickC(object p, EventArgs n)
 	{
-		ShowConnectDataFeedDialog(p, n);
+		ConnectDataFeedAsync(p, n);
 	}
 
 	private void ForwardClickD(object p, EventArgs n)

@@ -1,4 +1,4 @@
-// Written for the start's closure (R13): the click handlers WelcomePanel.Designer.cs wires and no file holds (R13).
+// The click handlers WelcomePanel.Designer.cs wires and no other file holds.
 using System;
 using System.Windows.Forms;
 
@@ -6,11 +6,10 @@ namespace App.Ribbon
 {
     internal sealed partial class WelcomePanel : UserControl
     {
-        // Not pinned by any caller: the designer wires these eleven handlers (tutorial, support, release notes, docs,
-        // forum, notice, setup, download, feedback, guide and contact buttons) and no file holds their bodies. Their
-        // siblings in WelcomePanel.cs and WelcomePanel.2.cs each open a web page whose address is a decoder text or call
-        // one owner method; nothing pins which page or method each of these serves (WelcomePanel.3.cs's five owner
-        // handlers are wired by no designer and name none of these buttons), so they do nothing.
+        // Not pinned by any caller: the designer wires these ten handlers (tutorial, support, release notes, docs, forum, setup,
+        // download, feedback, guide and contact buttons) and no file holds their bodies. Their siblings in WelcomePanel.cs and
+        // WelcomePanel.2.cs each open a web page whose address is hidden text or call one owner method; nothing pins which page or
+        // method each of these serves (WelcomePanel.3.cs's owner handlers serve the buttons' open actions), so they do nothing.
         private void OnTutorialButtonClick(object p, EventArgs e)
         {
         }
@@ -31,8 +30,22 @@ namespace App.Ribbon
         {
         }
 
+        // The portfolio tile: as each tile's click creates what its open action (WelcomePanel.3.cs) opens from a file (a chart,
+        // a watchlist, a strategy), this one's open action imports portfolio files (OnExportClick, ShowOpenDialog) and its click
+        // opens a new portfolio panel (OpenPortfolioPanel), with the same disable, refresh and hide steps as its siblings.
         private void OnNoticeButtonClick(object p, EventArgs e)
         {
+            WelcomeButtonSet.noticeButton.Enabled = false;
+            brameDor.frmConnectDataFeed.InvalidateControl(this, '\u01CC', '\u01C1');
+            brameDor.MainWindowWorkspace.HideControl(this, 211, '\u009B');
+            try
+            {
+                owner?.OpenPortfolioPanel();
+            }
+            finally
+            {
+                ((Control)WelcomeButtonSet.noticeButton).Enabled = true;
+            }
         }
 
         private void OnSetupButtonClick(object p, EventArgs e)

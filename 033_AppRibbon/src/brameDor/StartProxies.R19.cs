@@ -22,11 +22,12 @@ namespace brameDor.Resources.Forms.Ribbon
             beeSettings.IB.FutureChainMode = level;
         }
 
-        // The chart selection dialog opened from the alert panel offers no order selection (Not pinned further: the dialog's own
-        // order option is the one member it names).
+        // The TPO chart's selection dialog offers no order selection (FrmSelectChart.DisableOrderSelection, which hides the orders
+        // symbol and validation mode and shrinks the form).
         [SecuritySafeCritical]
         internal static void DisableChartOrderSelection<T0>(T0 dialog, int key, int salt) where T0 : Form
         {
+            ((global::DataFeed.FrmSelectChart)(Form)dialog).DisableOrderSelection();
         }
     }
 
@@ -93,19 +94,26 @@ namespace brameDor.Resources.Forms.Ribbon
 
     internal partial class RibbonApps
     {
-        // The symbol timestamp flag the caller copies is set (ThreadSafeBool's value; its twin: the flag is raised once the symbols are saved).
+        // The shutdown worker's job: the symbols' last-use times written to the symbol database
+        // (UnderlyingGrid.WriteLastDateTimeUsedSymbols, as its twin ThemeSettingsControl.SaveLastDateTimeUsed in MainForm.6.2.cs), which
+        // stops early once the flag the shutdown raises after its first wait is set.
         [SecuritySafeCritical]
         internal static void SaveSymbolTimestamp<T0>(ref T0 flag, int key, int salt)
         {
+            global::calneVo.ThreadSafeBool abort = (global::calneVo.ThreadSafeBool)(object)flag;
+            global::SymbolManagerConnector.UnderlyingGrid.WriteLastDateTimeUsedSymbols(ref abort);
+            flag = (T0)(object)abort;
         }
     }
 
     internal partial class RibbonIcebergIVCompare
     {
-        // The watchlist's change handler added (ctlWatchlist raises SymbolsChanged for its list).
+        // The watchlist's order-manager change handler added (ctlWatchlist.OnOrderManagerUIChanged: the handler, UpdateWatchlistMenuChecks,
+        // mirrors the watchlist's linked order manager onto the ribbon's order buttons).
         [SecuritySafeCritical]
         internal static void AddWatchlistChangedHandler<T0, T1>(T1 watchlist, T0 handler, char key, char salt) where T0 : Delegate where T1 : global::dalmeRel.ctlWatchlist
         {
+            watchlist.OnOrderManagerUIChanged += (EventHandler)(Delegate)handler;
         }
     }
 }
@@ -942,12 +950,54 @@ namespace App.Ribbon
 
     internal sealed partial class MainRibbonForm
     {
-        // Not pinned by any caller (the portfolio opened by name for 060's GlobalEvents, the charts' reports refresh, the colour
-        // scheme's refresh after a workspace loads): they do nothing or give no portfolio.
+        // The portfolio asked for by name through 060's GlobalEvents (the search engine reads its strategies), as its twin
+        // HandleOpenPortfolioByName (MainRibbonForm.18.2.cs): on the main window's thread, the portfolio an open portfolio panel
+        // already shows under that name (or the name of the file given), else the portfolio file read (or created empty when it is
+        // missing) and shown in a new portfolio panel. No main window, or a file holding no portfolio: none.
         internal static object OpenPortfolio(object sender, string portfolioName)
         {
-            return null;
+            MainRibbonForm form = FindExistingInstance();
+            if (form == null || form.IsDisposed || string.IsNullOrEmpty(portfolioName))
+            {
+                return null;
+            }
+            if (form.InvokeRequired)
+            {
+                return form.Invoke(new global::IxroLio.UI.GlobalEvents.OnOpenPortfolioByNameDelegate(OpenPortfolio), sender, portfolioName);
+            }
+            bool isFile = File.Exists(portfolioName);
+            string name = isFile ? Path.GetFileNameWithoutExtension(portfolioName) : portfolioName;
+            foreach (global::DevComponents.DotNetBar.DockContainerItem item in form.GetDockItems())
+            {
+                global::IxroLio.Portfolio.ctlIxroLioPortfolio open = FindDockContainerControl(item) as global::IxroLio.Portfolio.ctlIxroLioPortfolio;
+                string openName = open?.Portfolio?.Name;
+                if (!string.IsNullOrEmpty(openName) && (openName == portfolioName || openName == name))
+                {
+                    return open.Portfolio;
+                }
+            }
+            string fileName = isFile ? portfolioName : global::galdaLio.Portfolio.PortfolioData.GetSuggestedFileName(portfolioName);
+            global::galdaLio.Portfolio.PortfolioData portfolio;
+            if (File.Exists(fileName))
+            {
+                portfolio = global::galdaLio.Portfolio.PortfolioData.LoadFromFile(fileName);
+            }
+            else
+            {
+                portfolio = new global::galdaLio.Portfolio.PortfolioData { Name = name };
+                portfolio.SaveToFile(fileName, false);
+            }
+            if (portfolio == null)
+            {
+                return null;
+            }
+            global::IxroLio.Portfolio.ctlIxroLioPortfolio view = new global::IxroLio.Portfolio.ctlIxroLioPortfolio(portfolio) { Dock = DockStyle.Fill };
+            string title = string.IsNullOrEmpty(view.Title) ? brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.GetPortfolioCaption() : view.Title;
+            form.CreateDockContainer(view, title, PanelKind.Portfolio, portfolio.ID);
+            return portfolio;
         }
+
+        // Not pinned by any caller (the charts' reports refresh, the colour scheme's refresh after a workspace loads): they do nothing.
 
         internal static void RefreshChartReports(global::System.Collections.Generic.List<global::miraFen.ctlChart> primaryCharts, global::System.Collections.Generic.List<global::beeChart.ctlChart2> secondaryCharts, global::fenviLin.CompleteReport report, global::beeAnalyzer.beeAnalyzerUI analyzer)
         {
