@@ -5,8 +5,9 @@ namespace App.Ribbon
 {
     sealed partial class MainRibbonForm
     {
-        // The closure class MainRibbonForm.26.cs creates for its strategy and parameter combos (in no file): its
-        // fields the ones that method sets; its two change handlers are not pinned by any file and do nothing.
+        // The closure class MainRibbonForm.26.cs creates for the parameters tab's two axis combos: its fields the ones that method
+        // sets. The combos are the ones BacktestPanel reads (ModeComboBox, ModeCombo), so a change of either shows the inputs its
+        // axis needs, as 26.cs does once the tab is built (UpdateModeVisibility for the rows, UpdateTargetVisibility for the columns).
         internal sealed class RibbonState
         {
             public MainRibbonForm Owner;
@@ -15,10 +16,12 @@ namespace App.Ribbon
 
             internal void OnStrategyComboChanged(object sender, EventArgs e)
             {
+                Owner?.BacktestPanel.UpdateModeVisibility();
             }
 
             internal void OnParameterComboChanged(object sender, EventArgs e)
             {
+                Owner?.BacktestPanel.UpdateTargetVisibility();
             }
         }
     }

@@ -499,10 +499,12 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal static partial class RibbonIcebergPortfolio
     {
-        // Not pinned by any caller.
+        // The comparison saved to the file named in its save dialog (CtlHistoricalImpliedComparison.SaveToFile), before its title is
+        // copied to its tab, as the twin SaveHistoricalImpliedComparison (05.Volatility.cs: SaveComparison, then the tab's text).
         [SecuritySafeCritical]
         internal static void RefreshComparison<T0>(T0 comparison, int key, char salt) where T0 : global::IxroLio.Volatility.Controls.Comparison.CtlHistoricalImpliedComparison
         {
+            comparison.SaveToFile();
         }
     }
 }

@@ -878,10 +878,12 @@ namespace brameDor.Resources.UserControls
 {
     internal static partial class ctlWeb
     {
-        // Not pinned by any caller (the comparison's underlying selection): does nothing.
+        // The comparison's selected underlying removed (CtlHistoricalImpliedComparison.RemoveSelectedUnderlying), the pair of the
+        // add button's AddUnderlying beside it.
         [SecuritySafeCritical]
         internal static void RemoveUnderlyingSelection<T0>(T0 comparison, int key, int salt)
         {
+            ((global::IxroLio.Volatility.Controls.Comparison.CtlHistoricalImpliedComparison)(object)comparison).RemoveSelectedUnderlying();
         }
     }
 }

@@ -237,9 +237,10 @@ namespace brameDor.Resources.Forms.Ribbon
         }
 
         // The start steps InitializePortfolio (Program.cs, MainForm.2.cs) and ClosePortfolios (twice
-        // in MainForm.3.cs), PrepareSignalReload and PrepareComparison are key-switched wrappers of
+        // in MainForm.3.cs) and PrepareSignalReload (MainForm.7.cs) are key-switched wrappers of
         // static calls: 92 (Program.cs, after the version is logged) starts the update check that
-        // MainForm.2.cs waits for (UpdateChecker.IsDownloadLinkNewer); an unpinned key does nothing.
+        // MainForm.2.cs waits for (UpdateChecker.IsDownloadLinkNewer); an unpinned key does nothing
+        // (the shutdown's and the signal reload's steps have no plain twin line in either version).
         [SecuritySafeCritical]
         internal static void InitializePortfolio(int key, char salt)
         {
@@ -257,9 +258,12 @@ namespace brameDor.Resources.Forms.Ribbon
         {
         }
 
+        // The open comparison, while it is empty, filled from a file (CtlHistoricalImpliedComparison.LoadFromFile); a comparison
+        // that holds underlyings gets a new panel from OpenHistoricalImpliedComparison (its static LoadFromFile) instead.
         [SecuritySafeCritical]
         internal static void PrepareComparison(object comparison, int key, char salt)
         {
+            (comparison as global::IxroLio.Volatility.Controls.Comparison.CtlHistoricalImpliedComparison)?.LoadFromFile();
         }
     }
 }
