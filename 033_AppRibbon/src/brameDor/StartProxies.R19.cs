@@ -297,11 +297,12 @@ namespace brameDor.Resources.Forms
 
     internal static partial class Aphorisms
     {
-        // Not pinned by any caller (the caller casts the result to 059's DpdWorkspaceData, whose reader is named nowhere): no data.
+        // A price distribution or market strategy panel's workspace data read back (059's SerializationSupport.ReadDpdWorkspaceData,
+        // the reader of what MainWindowWorkspace's save writes through ProgressPanel.WriteWorkspaceData, SerializationSupport.Write).
         [SecuritySafeCritical]
         internal static object ReadWorkspaceData<T0>(T0 reader, int key, int salt) where T0 : global::System.IO.BinaryReader
         {
-            return null;
+            return global::IxroLio.Tools.SerializationSupport.ReadDpdWorkspaceData(reader);
         }
     }
 
