@@ -694,11 +694,12 @@ namespace App.Ribbon
 {
     internal partial class SuperGridView
     {
-        // Not pinned by any caller (only the key pair, no twin line shows the plain call): the empty value.
+        // The form whose thread MainRibbonForm.FindOwnerForm resolves a control's owner on: the active form (Form.ActiveForm), as
+        // its twins in other versions' pieces (MainRibbonForm.44.3.cs, MainRibbonForm.methods.cs) read it at the same step.
         [SecuritySafeCritical]
         internal static global::System.Windows.Forms.Control FindOwnerForm(int key, int salt)
         {
-            return null;
+            return global::System.Windows.Forms.Form.ActiveForm;
         }
 
         // The charts' optimizer dialogs (beeChart.ctlChart2.OptimizerDialogManager), as its twin SetAnalyzerDialogManager beside it.

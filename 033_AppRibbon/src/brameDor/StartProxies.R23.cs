@@ -7,8 +7,10 @@
 // MainTabbedForm.DisposeStrategy's simulation step does, the portfolio data is disposed (PortfolioData is
 // IDisposable) and the counter is read atomically as its twin ctlSpreadViewStatistical.ReadLongAtomic (024); the dock
 // item closes through UpdateBarsForItem, the start's close of one tab in its bar. The resource texts return no text
-// (their table is not in the source). CountStrategyReferences and CloseStrategyPlugins are not pinned by any caller or
-// twin: they do the least. The trailing char/int arguments are obfuscation and are ignored.
+// (their table is not in the source). CountStrategyReferences is the strategy file's count of open users
+// (StrategiesManagement.GetStrategyReferenceCount), so a strategy another window still uses keeps its simulation open;
+// CloseStrategyPlugins is not pinned (the plug-in window, frmAvailablePlugins, keeps no list by strategy to close from):
+// it does nothing. The trailing char/int arguments are obfuscation and are ignored.
 using System.Security;
 
 namespace App.Ribbon
@@ -52,7 +54,7 @@ namespace brameDor.Resources.UserControls.Sidebar
         [SecuritySafeCritical]
         internal static int CountStrategyReferences<T0>(T0 context, char key, int salt) where T0 : global::galdaLio.Strategies.StrategyContext
         {
-            return 0;
+            return global::galdaLio.Strategies.StrategiesManagement.GetStrategyReferenceCount(context);
         }
     }
 }
