@@ -67,6 +67,10 @@ namespace App.GridEditing
 			// m_tableLayoutPanel
 			// 
 			resources.ApplyResources(m_tableLayoutPanel, "m_tableLayoutPanel");
+			// the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+			// spanning cell without them): the fewest the cells below need (columns 1-3, rows 1-3)
+			m_tableLayoutPanel.ColumnCount = 4;
+			m_tableLayoutPanel.RowCount = 4;
 			m_tableLayoutPanel.Controls.Add(m_label, 1, 1);
 			m_tableLayoutPanel.Controls.Add(m_amountControls.AmountInput, 2, 1);
 			m_tableLayoutPanel.Controls.Add(m_amountControls.OkButton, 2, 3);

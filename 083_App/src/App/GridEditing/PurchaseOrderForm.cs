@@ -789,6 +789,10 @@ namespace App.GridEditing
             mainPanel.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
             mainPanel.Style.GradientAngle = 90;
             componentResourceManager.ApplyResources(layoutPanel, DataFeedForm.DecodeString(8, 9L, 1083098434));
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-3, rows 1-14)
+            layoutPanel.ColumnCount = 4;
+            layoutPanel.RowCount = 15;
             layoutPanel.Controls.Add(editorControls.NameLabel, 1, 2);
             layoutPanel.Controls.Add(editorControls.ValueLabel, 1, 4);
             layoutPanel.Controls.Add(editorControls.UnitLabel, 1, 5);

@@ -761,6 +761,10 @@ namespace App.GridEditing
             // ................
             // tableLayoutPanel_Main
             resources.ApplyResources(tableLayoutPanel_Main, DataManagerExt.ResolveText(3, 7, null, 62028823));
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-3, rows 1-9)
+            tableLayoutPanel_Main.ColumnCount = 4;
+            tableLayoutPanel_Main.RowCount = 10;
             tableLayoutPanel_Main.Controls.Add(label_Symbol, 1, 1);
             tableLayoutPanel_Main.Controls.Add(label_TimeOut, 1, 3);
             tableLayoutPanel_Main.Controls.Add(label_Veto, 1, 4);

@@ -31,6 +31,10 @@ namespace SymbolManager2.Forms
             // 
             this.mainTable.BackColor = System.Drawing.Color.Transparent;
             resources.ApplyResources(this.mainTable, "mainTable");
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-5, rows 1-4)
+            this.mainTable.ColumnCount = 6;
+            this.mainTable.RowCount = 5;
             this.mainTable.Controls.Add(this._Panel_DataFeed, 1, 2);
             this.mainTable.Controls.Add(this.BT_LoginOffline, 4, 4);
             this.mainTable.Controls.Add(this._BT_OpenConnection, 2, 4);
