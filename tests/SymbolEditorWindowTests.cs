@@ -49,6 +49,7 @@ namespace Tests.SymbolEditorWindow
             writer.Open();
             Scalar(writer, "INSERT INTO `names` (`name__name__`) VALUES (@n)", new MySqlParameter("n", name));
             long nameId = Convert.ToInt64(Scalar(writer, "SELECT LAST_INSERT_ID()"));
+            // Owned by user 0, not by the non-administrator the start connects as (no one signed in: UserInfo.SymbolManagerID is -1).
             Scalar(writer, "INSERT INTO securities (symbol, name_id, owner, currency_id, tick_id) VALUES ('STEPV', @id, 0, 1, 1)", new MySqlParameter("id", nameId));
 
             // The start as Main runs it: the connect dialog takes the server, then the editor window opens.
@@ -92,18 +93,32 @@ namespace Tests.SymbolEditorWindow
                 // None of them carries a text of its own here (their texts stand in resource sets not in the source).
                 Assert.Equal(forms.Select(t => t.Name), menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
 
-                foreach (Type type in forms)
+                Action<string> click = text =>
                 {
                     opened.Clear();
-                    menu.Items.Cast<ToolStripItem>().Single(i => i.Text == type.Name).PerformClick();
+                    menu.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
                     Application.DoEvents();
-                    if (typeof(Form).IsAssignableFrom(type))
+                };
+                foreach (Type type in forms)
+                {
+                    click(type.Name);
+                    // As the securities grid: the owner number is asked only of an administrator, and anyone else
+                    // may add a future only to a security of their own; the grid tells them so in an error window.
+                    if (type == typeof(BrokerCostsDialog))
+                        Assert.Empty(opened);
+                    else if (type == typeof(PurchaseOrderForm2))
+                        Assert.IsType<beeUI.frmTaskError>(Assert.Single(opened));
+                    else if (typeof(Form).IsAssignableFrom(type))
                         Assert.IsType(type, Assert.Single(opened));
                     else
                         Assert.IsType(type, Assert.Single(All(window), c => c is SecurityDetailsPanel || c is OrderEntryPanel));
                 }
 
-                // The future add gets what the securities grid would pass for its selected row: the first security's id and name.
+                // On the user's own security the future add opens with what the grid would pass for its selected row: the first security's id and name.
+                Assert.Null(futureArgs);
+                Scalar(writer, "UPDATE securities SET owner = @o WHERE name_id = @id", new MySqlParameter("o", calneVo.UserInfo.SymbolManagerID), new MySqlParameter("id", nameId));
+                click(nameof(PurchaseOrderForm2));
+                Assert.IsType<PurchaseOrderForm2>(Assert.Single(opened));
                 using (var first = new MySqlCommand("SELECT securities.id, `names`.`name__name__` FROM securities JOIN `names` ON `names`.id = securities.name_id ORDER BY securities.id LIMIT 1", writer))
                 using (MySqlDataReader reader = first.ExecuteReader())
                 {

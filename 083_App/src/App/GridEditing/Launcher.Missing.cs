@@ -593,8 +593,9 @@ namespace App.GridEditing
             return command.ExecuteReader() as MySql.Data.MySqlClient.MySqlDataReader;
         }
 
-        // Whether the user may see every row (the other versions of these queries ask UserInfo.Admin).
-        internal static bool IsAccessAllowed(int key1, int key2)
+        // Whether the user may see every row (the other versions of these queries ask UserInfo.Admin);
+        // the securities grid's ownership command asks it without keys.
+        internal static bool IsAccessAllowed(int key1 = 0, int key2 = 0)
         {
             return calneVo.UserInfo.Admin;
         }

@@ -67,7 +67,8 @@ namespace App.GridEditing
             });
             AddItem(typeof(PurchaseOrderForm), () => new PurchaseOrderForm());
             AddItem(typeof(PurchaseOrderForm2), CreateFutureAdd);
-            AddItem(typeof(BrokerCostsDialog), () => new BrokerCostsDialog());
+            // As the securities grid's ownership command: the owner number is asked only of an administrator.
+            AddItem(typeof(BrokerCostsDialog), () => BrokerAssignmentForm.IsAccessAllowed() ? new BrokerCostsDialog() : null);
             AddItem(typeof(SymbolManager2.Forms.FrmConnectDataFeed), () => new SymbolManager2.Forms.FrmConnectDataFeed());
             changed?.Invoke(this, EventArgs.Empty);
         }
@@ -118,21 +119,28 @@ namespace App.GridEditing
         /// <summary>
         /// The future add takes the security the securities grid (not in the build) has selected: its
         /// id and name. With no grid the first security stands for the selected one; with none, the
-        /// grid opens nothing either.
+        /// grid opens nothing either. As the grid, it lets an administrator change any security and
+        /// anyone else only their own, and tells the others so.
         /// </summary>
         private static Control CreateFutureAdd()
         {
             MySqlConnection connection = AppSettings.ConnectionPrimary;
             if (connection == null || connection.State != ConnectionState.Open)
                 return null;
-            using (var command = new MySqlCommand("SELECT securities.id, `names`.`name__name__` FROM securities LEFT JOIN `names` ON `names`.id = securities.name_id ORDER BY securities.id LIMIT 1", connection))
+            using (var command = new MySqlCommand("SELECT securities.id, `names`.`name__name__`, securities.owner FROM securities LEFT JOIN `names` ON `names`.id = securities.name_id ORDER BY securities.id LIMIT 1", connection))
             using (MySqlDataReader reader = command.ExecuteReader())
             {
                 if (!reader.Read())
                     return null;
                 int id = reader.GetInt32(0);
                 string name = reader.IsDBNull(1) ? string.Empty : reader.GetString(1);
+                int owner = reader.GetInt32(2);
                 reader.Close();
+                if (!BrokerAssignmentForm.IsAccessAllowed(518, 519) && owner != ComboBoxHelpers.ComputeChecksum(194, 226))
+                {
+                    beeUI.beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ResourceText04(), SymbolManager2.Resources.Forms.Common.ResourceText03(), true, null);
+                    return null;
+                }
                 return new PurchaseOrderForm2(id, name);
             }
         }
