@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Threading;
+using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar;
 using Microsoft.VisualBasic;
@@ -61,7 +64,7 @@ namespace beeAnalyzer
         }
 
         // The bodies below are in no file and what they must do can't be worked out from their calls: each
-        // does the least its callers need.
+        // does the least its callers need (the project's opening, saving and closing follow them).
         public void CambiaStatoSwitchPerNumberDimension(GraphDimensions graphDimensions) { }
         public void MicroChart_MostraAggiornamentoMicroCharts(eMicroChartType chartType, string chartText, eMicroChartTextPosition chartTextPosition, IList<double> dataPoints, List<string> dataPointsToolTip) { }
         public void MicroChart_NascondiTuttiIMicroChart() { }
@@ -70,9 +73,82 @@ namespace beeAnalyzer
         public void RIBBON_AggiornaRibbon_TEMPLATE_GANTT() { }
         public void RefreshGeneralTemplate() { }
         public void AssegnaTitoloApplicazione(string title) { }
-        public void LoadProgettoDaFileSuDisco() { }
-        public void SalvaProgettoCorrente(fenviLin.CompleteReport report, fenviLin.CompleteReport current, string folder) { }
-        public void ChiudiIlProgettoCorrente(bool salvaPrimaDiChiudere, bool chiedi) { }
+
+        // Opens a project saved on disk: the file picked in the open folder is read as Tools.SaveCompleteReport writes
+        // it (the report's binary block, gzip-compressed; or, where that write failed, the report serialized whole),
+        // and the window shows it in place of the current one. With a dialog manager the current project is first
+        // offered for saving (OK saves it, No drops it, Cancel keeps it open and reads nothing).
+        public void LoadProgettoDaFileSuDisco()
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.InitialDirectory = DefaultOpen_Folder;
+            if (dialog.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            fenviLin.CompleteReport report;
+            try
+            {
+                using (FileStream file = new FileStream(dialog.FileName, FileMode.Open, FileAccess.Read))
+                using (GZipStream zip = new GZipStream(file, CompressionMode.Decompress))
+                using (BinaryReader reader = new BinaryReader(zip))
+                {
+                    report = fenviLin.CompleteReport.ReadBinaryReader(reader);
+                }
+            }
+            catch (InvalidDataException)
+            {
+                report = fenviLin.Tools.DeSerializzeFromByteArray<fenviLin.CompleteReport>(File.ReadAllBytes(dialog.FileName));
+            }
+            if (report == null)
+            {
+                return;
+            }
+            if (_mybaktestReportUI.myIDialogManager != null)
+            {
+                switch (_mybaktestReportUI.myIDialogManager.RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport(_mybaktestReportUI.Text, _mybaktestReportUI.MyReportCompleto.ReportName, ImageType.Question, _mybaktestReportUI))
+                {
+                    case RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.OK_SalvaIlReportCorrente:
+                        SalvaProgettoCorrente(_mybaktestReportUI.MyReportCompleto, _mybaktestReportUI.MyReportCompleto, DefaultSave_Folder);
+                        break;
+                    case RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.CancellaRichiesta:
+                        return;
+                }
+            }
+            TAB_ChiudiTuttiITABAperti();
+            Apri_Load_AssegnaReportAForm(report, GeneralReportTemplateApplicationMode_Enum.UseCompleteReport, Lingua.Default);
+        }
+
+        // Saves the project: the report written to the file picked in the folder, under its name (Tools.SaveCompleteReport).
+        public void SalvaProgettoCorrente(fenviLin.CompleteReport report, fenviLin.CompleteReport current, string folder)
+        {
+            Tools.SaveCompleteReport(report.ReportName, report, folder);
+        }
+
+        // Closes the project: its report tabs closed and the window left on an empty report (no backtest in its tree).
+        // Where saving before closing is asked for (the window's setting), the project is saved first; with chiedi and
+        // a dialog manager the user is asked (OK saves, No closes without saving, Cancel keeps the project open).
+        public void ChiudiIlProgettoCorrente(bool salvaPrimaDiChiudere, bool chiedi)
+        {
+            if (salvaPrimaDiChiudere)
+            {
+                RichiestaSalvataggioSuChiusuraReport_ReturnValues answer = RichiestaSalvataggioSuChiusuraReport_ReturnValues.OK_SalvaIlReportPrimaDiChiudere;
+                if (chiedi && _mybaktestReportUI.myIDialogManager != null)
+                {
+                    answer = _mybaktestReportUI.myIDialogManager.RichiestaSalvataggioSuChiusuraReport(_mybaktestReportUI.Text, _mybaktestReportUI.MyReportCompleto.ReportName, ImageType.Question, _mybaktestReportUI);
+                }
+                if (answer == RichiestaSalvataggioSuChiusuraReport_ReturnValues.CancellaRichiesta)
+                {
+                    return;
+                }
+                if (answer == RichiestaSalvataggioSuChiusuraReport_ReturnValues.OK_SalvaIlReportPrimaDiChiudere)
+                {
+                    SalvaProgettoCorrente(_mybaktestReportUI.MyReportCompleto, _mybaktestReportUI.MyReportCompleto, DefaultSave_Folder);
+                }
+            }
+            TAB_ChiudiTuttiITABAperti();
+            Apri_Load_AssegnaReportAForm(new fenviLin.CompleteReport(new List<fenviLin.BackTestResults>()), GeneralReportTemplateApplicationMode_Enum.UseCompleteReport, Lingua.Default);
+        }
         // true: nothing is left to save, so the window may close
         public bool SicurodiUscireRichiediSalvataggioPrimaDiUscire(bool chiedi, bool salva) { return true; }
 
