@@ -13,9 +13,9 @@ using Xunit;
 
 namespace Tests.StepX003
 {
-    // The backtest report window's project (003_beeAnalyzer): the open, save and close project handlers of the window
-    // (beeAnalyzerUI.11.Designer.cs) through its controller: a project saved to disk, closed, and opened again shows
-    // the same backtest; the save-before-closing question is obeyed.
+    // The backtest report window (003_beeAnalyzer) through its controller: its project saved to disk, closed and opened
+    // again by the window's project handlers (beeAnalyzerUI.11.Designer.cs), the save-before-closing question obeyed;
+    // its chart report drawn, switched between 2D and 3D by the window's switch, and saved as an image.
     public class ProjectTests
     {
         private static readonly DateTime T0 = new DateTime(2024, 1, 2);
@@ -75,6 +75,10 @@ namespace Tests.StepX003
 
         private static List<MyNTreeNode> Tree(beeAnalyzerUI window)
             => ((Nevron.UI.WinForm.Controls.NTreeViewEx)typeof(beeAnalyzerUI).GetField("nTreeViewEx1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window)).Nodes.Cast<MyNTreeNode>().ToList();
+
+        // the window's 2D/3D switch
+        private static DevComponents.DotNetBar.SwitchButtonItem Switch(beeAnalyzerUI window)
+            => (DevComponents.DotNetBar.SwitchButtonItem)typeof(beeAnalyzerUI).GetMethod("GetSwitchButtonItem1", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, null);
 
         private static List<DockContainerItem> Tabs(beeAnalyzerUI window)
             => ((DevComponents.DotNetBar.Bar)typeof(beeAnalyzerUI).GetField("ReportsBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window)).Items.OfType<DockContainerItem>().ToList();
@@ -168,6 +172,41 @@ namespace Tests.StepX003
                     Assert.True(File.Exists(file));
                     Assert.Empty(Tree(window));
                     Assert.Equal(2, answers.Asked);
+                }
+                finally
+                {
+                    window.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void ChartReport_DrawnIn2DOr3DAndSavedAsImage()
+        {
+            InFolder(folder =>
+            {
+                var window = new beeAnalyzerUI(new CompleteReport(new List<BackTestResults> { Backtest() }), folder, folder, folder, false, folder, folder, folder, folder, folder, GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
+                try
+                {
+                    // the chart report is the one shown last; shown with its ribbon (its drawing buttons), its MAE %
+                    // chart plots the trade and the switch marks 2D
+                    var chart = Assert.IsType<BackTestReport_ChartDotNet>(window.Current_BackTestReportBase);
+                    window.myUiController.RIBBON_AggiornaRibbonInBaseANuovoReportInMostra(chart, true);
+                    controller.Graphs.MostraGraphs_Draw_MaximumAdverseExcursion_Perc(window.myUiController);
+                    Assert.Equal(ChartType.Maximum_Adverse_Excursion_perc, chart.CurrentChartType);
+                    Assert.NotEmpty(window.myUiController.ChartDotnet.Series.SelectMany(x => x.Points));
+                    Assert.True(Switch(window).Value);
+
+                    // the switch turned off draws the chart in 3D, on again in 2D
+                    Switch(window).Value = false;
+                    Assert.True(window.myUiController.ChartDotnet.ChartAreas[0].Area3DStyle.Enable3D);
+                    Assert.Equal(GraphDimensions._3D, chart.CurrentChartDimension);
+                    Switch(window).Value = true;
+                    Assert.False(window.myUiController.ChartDotnet.ChartAreas[0].Area3DStyle.Enable3D);
+
+                    string image = Path.Combine(folder, "chart.png");
+                    controller.Graphs.SalvaImmagineGrafico(window.myUiController, image);
+                    Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(image).Take(4));
                 }
                 finally
                 {

@@ -205,16 +205,16 @@ namespace beeAnalyzer
         [MethodImpl(MethodImplOptions.Synchronized)]
         internal virtual void SetDotNetBarManager1(DotNetBarManager value)
         {
-            ActiveDockContainerChangedEventHandler activeDockContainerChanged = ႠႤႰ;
+            ActiveDockContainerChangedEventHandler activeDockContainerChanged = DockSite_ActiveDockContainerChanged;
             EventHandler definitionLoaded = ႠႤႨ;
-            DotNetBarManager.DockTabChangeEventHandler dockTabChange = ႠႤႼ;
-            DockTabClosingEventHandler dockTabClosed = ႠႠႳ;
-            DockTabClosingEventHandler dockTabClosing = ႠႠႷ;
+            DotNetBarManager.DockTabChangeEventHandler dockTabChange = DockTab_Changed;
+            DockTabClosingEventHandler dockTabClosed = OnDockTabClosed;
+            DockTabClosingEventHandler dockTabClosing = OnDockTabClosing;
             EventHandler itemAdded = ႠႠႤ;
-            EventHandler itemClick = ႠႠႠ;
-            DotNetBarManager.ItemRemovedEventHandler itemRemoved = ႠႭႷ;
+            EventHandler itemClick = OnDockContainerItemClick;
+            DotNetBarManager.ItemRemovedEventHandler itemRemoved = OnItemRemoved;
             EventHandler lostFocus = ႠႭႤ;
-            DotNetBarManager.PopupOpenEventHandler popupOpen = ႠႭႠ;
+            DotNetBarManager.PopupOpenEventHandler popupOpen = OnPopupOpen;
             DotNetBarManager oldManager = dotNetBarManager1;
             if (oldManager != null)
             {

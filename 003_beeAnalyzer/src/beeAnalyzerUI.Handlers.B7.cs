@@ -1,6 +1,9 @@
 // Written (not in the source): the report window's event handlers that its accessors and constructors hook and no
-// file holds (each named by the handler field or delegate that hooks it, of that delegate's type); their bodies are in
-// no file, so each does the least its callers need: nothing.
+// file holds (each named by the handler field or delegate that hooks it, of that delegate's type). Their bodies are in
+// no file and nothing pins which of the window's buttons, tabs and items (no texts, no ribbon layout in any file) each
+// serves, so they do nothing, but where a twin says what it does (said at it). The dock manager's closing, item-click,
+// removed and popup events go to the named handlers of beeAnalyzerUI.11.Designer.cs, its active-container and tab
+// change events to those of beeAnalyzerUI.4.cs.
 using System;
 using DevComponents.DotNetBar;
 
@@ -8,10 +11,6 @@ namespace beeAnalyzer
 {
     public partial class beeAnalyzerUI
     {
-        private void ႠႠႠ(object sender, EventArgs e)
-        {
-        }
-
         private void ႠႠႣ(object sender, EventArgs e)
         {
         }
@@ -25,14 +24,6 @@ namespace beeAnalyzer
         }
 
         private void ႠႠႰ(object sender, EventArgs e)
-        {
-        }
-
-        private void ႠႠႳ(object sender, DockTabClosingEventArgs e)
-        {
-        }
-
-        private void ႠႠႷ(object sender, DockTabClosingEventArgs e)
         {
         }
 
@@ -80,14 +71,6 @@ namespace beeAnalyzer
         {
         }
 
-        private void ႠႤႰ(object sender, ActiveDockContainerChangedEventArgs e)
-        {
-        }
-
-        private void ႠႤႼ(object sender, DockTabChangeEventArgs e)
-        {
-        }
-
         private void ႠႨႠ(object sender, EventArgs e)
         {
         }
@@ -96,15 +79,15 @@ namespace beeAnalyzer
         {
         }
 
+        // The dimension switch changed (SetSwitchButtonItem1 hooks its ValueChanged): the shown chart drawn in 2D when
+        // it is on, else in 3D, as the other build's TAB_Visibility_ImpostaNumberoOfDimensionGrafico
+        // (beeAnalyzerUI.12.Designer.cs, left out) does.
         private void ႠႨႷ(object sender, EventArgs e)
         {
+            controller.Graphs.MostraGraps_ImpostaNumberoOfDimensionGrafico(myUiController, GetSwitchButtonItem1().Value ? GraphDimensions._2D : GraphDimensions._3D);
         }
 
         private void ႠႨႼ(object sender, EventArgs e)
-        {
-        }
-
-        private void ႠႭႠ(object sender, PopupOpenEventArgs e)
         {
         }
 
@@ -117,10 +100,6 @@ namespace beeAnalyzer
         }
 
         private void ႠႭႰ(object sender, EventArgs e)
-        {
-        }
-
-        private void ႠႭႷ(object sender, ItemRemovedEventArgs e)
         {
         }
 

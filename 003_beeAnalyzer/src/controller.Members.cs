@@ -63,16 +63,59 @@ namespace beeAnalyzer
             _mybaktestReportUI.TopMost = !_mybaktestReportUI.TopMost;
         }
 
-        // The bodies below are in no file and what they must do can't be worked out from their calls: each
-        // does the least its callers need (the project's opening, saving and closing follow them).
-        public void CambiaStatoSwitchPerNumberDimension(GraphDimensions graphDimensions) { }
-        public void MicroChart_MostraAggiornamentoMicroCharts(eMicroChartType chartType, string chartText, eMicroChartTextPosition chartTextPosition, IList<double> dataPoints, List<string> dataPointsToolTip) { }
-        public void MicroChart_NascondiTuttiIMicroChart() { }
+        // Keeps the window's dimension switch in step with the chart shown: on for 2D, off for 3D, as the switch's
+        // handler (ႠႨႷ) reads it.
+        public void CambiaStatoSwitchPerNumberDimension(GraphDimensions graphDimensions)
+        {
+            _mybaktestReportUI.GetSwitchButtonItem1().Value = graphDimensions == GraphDimensions._2D;
+        }
+
+        // Shows the figures of a report's label on the window's micro charts (_MicroChartCol): type, text, points
+        // and their tooltips. The stand-in micro chart has no text position.
+        public void MicroChart_MostraAggiornamentoMicroCharts(eMicroChartType chartType, string chartText, eMicroChartTextPosition chartTextPosition, IList<double> dataPoints, List<string> dataPointsToolTip)
+        {
+            foreach (MicroChart microChart in _mybaktestReportUI._MicroChartCol)
+            {
+                microChart.ChartType = chartType;
+                microChart.Text = chartText;
+                microChart.DataPoints = new List<double>(dataPoints);
+                microChart.DataPointTooltips = dataPointsToolTip;
+                microChart.Visible = true;
+            }
+        }
+
+        // Hides the window's micro charts.
+        public void MicroChart_NascondiTuttiIMicroChart()
+        {
+            foreach (MicroChart microChart in _mybaktestReportUI._MicroChartCol)
+            {
+                microChart.Visible = false;
+            }
+        }
+
+        // The window's title.
+        public void AssegnaTitoloApplicazione(string title)
+        {
+            _mybaktestReportUI.Text = title;
+        }
+
+        // The shown report's own ribbon bars (its GetRibbonBars) put in the window's report ribbon panel, as the chart
+        // report puts them there itself when its chart type changes (AddSpecializzedRibbonTab(ႷႥႤ(), report)); the
+        // chart report makes its drawing buttons there, which its chart types need. No report (the last tab closed):
+        // nothing.
+        public void RIBBON_AggiornaRibbonInBaseANuovoReportInMostra(BackTestReportBase report, object mostra)
+        {
+            if (report != null)
+            {
+                _mybaktestReportUI.AddSpecializzedRibbonTab(_mybaktestReportUI.ႷႥႤ(), report);
+            }
+        }
+
+        // Left as they are: the help documents a key shows (Tools.GetDynamicHelp) are not in the source, and what the
+        // GANTT template's ribbon and the general template's refresh update is named by no call.
         public void ShowDynamicHelp(string key) { }
-        public void RIBBON_AggiornaRibbonInBaseANuovoReportInMostra(BackTestReportBase report, object mostra) { }
         public void RIBBON_AggiornaRibbon_TEMPLATE_GANTT() { }
         public void RefreshGeneralTemplate() { }
-        public void AssegnaTitoloApplicazione(string title) { }
 
         // Opens a project saved on disk: the file picked in the open folder is read as Tools.SaveCompleteReport writes
         // it (the report's binary block, gzip-compressed; or, where that write failed, the report serialized whole),
@@ -167,7 +210,7 @@ namespace beeAnalyzer
         // the report tree's nodes
         public static class MyTreeNodes
         {
-            // The node's refresh is in no file; it does the least its caller needs.
+            // The node's refresh is in no file and its one caller (the aggregate worker) is left out: it does nothing.
             public static void NTreeNode_Fai_Aggiorna(MyNTreeNode node) { }
         }
 
@@ -202,8 +245,8 @@ namespace beeAnalyzer
             internal static object ႣႷ<T0>(string fileName, int a, int b) { return null; }
         }
 
-        // The drawings of the report's charts. The bodies of SalvaImmagineGrafico, StampaImmagineGrafico and the
-        // MostraGraps_*/MostraGraphs_* are in no file; each does the least its callers need.
+        // The drawings of the report's charts (the bodies of SalvaImmagineGrafico, StampaImmagineGrafico and the
+        // MostraGraps_*/MostraGraphs_* are in no file).
         public static partial class Graphs
         {
             // the value as text in the given format
@@ -238,9 +281,47 @@ namespace beeAnalyzer
                 return c._mybaktestReportUI.TAB_Get_AllOpened_ReportOfT<T>();
             }
 
-            public static void SalvaImmagineGrafico(controller c, string fileName) { }
-            public static void StampaImmagineGrafico(controller c) { }
-            public static void MostraGraps_ImpostaNumberoOfDimensionGrafico(controller c, GraphDimensions graphDimensions) { }
+            // The shown chart report's chart saved as a PNG image, as the aggregate reports' SalvaImmagine save theirs.
+            public static void SalvaImmagineGrafico(controller c, string fileName)
+            {
+                c.ChartDotnet.SaveImage(fileName, ChartImageFormat.Png);
+            }
+
+            // The shown chart report's chart in a landscape print preview, the window's TopMost dropped meanwhile,
+            // as the aggregate reports' StampaImmagineChart print theirs.
+            public static void StampaImmagineGrafico(controller c)
+            {
+                bool topMost = c._mybaktestReportUI.TopMost;
+                if (topMost)
+                {
+                    c.ChangeTopMostUIStatus();
+                }
+                c.ChartDotnet.Printing.PrintDocument.DefaultPageSettings.Landscape = true;
+                c.ChartDotnet.Printing.PrintPreview();
+                if (topMost)
+                {
+                    c.ChangeTopMostUIStatus();
+                }
+            }
+
+            // The shown chart report drawn in 2D or 3D (its SetNumberDimension).
+            public static void MostraGraps_ImpostaNumberoOfDimensionGrafico(controller c, GraphDimensions graphDimensions)
+            {
+                (c._mybaktestReportUI.Current_BackTestReportBase as BackTestReport_ChartDotNet)?.SetNumberDimension(graphDimensions);
+            }
+
+            // The shown chart report's MAE % chart (BackTestReport_ChartDotNet.10.cs), a scatter as its all-trades
+            // series, in the dimension the report shows.
+            public static void MostraGraphs_Draw_MaximumAdverseExcursion_Perc(controller c)
+            {
+                if (c._mybaktestReportUI.Current_BackTestReportBase is BackTestReport_ChartDotNet report)
+                {
+                    report.AssegnaGrafico_MaximumAdverseExcursion_Perc(SeriesChartType.Point, report.CurrentChartDimension);
+                }
+            }
+
+            // Left as they are: each draws a chart of the chart report whose AssegnaGrafico_* stands only in
+            // another build's left-out piece (BackTestReport_ChartDotNet.2..12.cs, .Designer.cs, _Vari.cs, ...).
             public static void MostraGraps_PL_LINE(controller c) { }
             public static void MostraGraps_PL_AREA(controller c) { }
             public static void MostraGraps_PL_SubTRADES(controller c) { }
@@ -259,7 +340,6 @@ namespace beeAnalyzer
             public static void MostraGraphs_Draw_MaximumFavorableExcursion(controller c) { }
             public static void MostraGraphs_Draw_MaximumFavorableExcursion_Perc(controller c) { }
             public static void MostraGraphs_Draw_MaximumAdverseExcursion(controller c) { }
-            public static void MostraGraphs_Draw_MaximumAdverseExcursion_Perc(controller c) { }
         }
     }
 }
