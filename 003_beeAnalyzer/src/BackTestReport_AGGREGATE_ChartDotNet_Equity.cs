@@ -27,8 +27,8 @@ namespace beeAnalyzer
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler doubleClickHandler = new EventHandler(ႥႠ);
-                MouseEventHandler mouseDownHandler = new MouseEventHandler(ႨႣ);
+                EventHandler doubleClickHandler = new EventHandler(Chart_DoubleClick);
+                MouseEventHandler mouseDownHandler = new MouseEventHandler(Chart_MouseDown);
                 MouseEventHandler mouseMoveHandler = new MouseEventHandler(ႨႥ);
                 EventHandler<CursorEventArgs> selectionHandler = new EventHandler<CursorEventArgs>(ႼႷ);
                 MyChart myChart;

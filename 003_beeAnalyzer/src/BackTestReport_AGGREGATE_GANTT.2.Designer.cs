@@ -138,9 +138,9 @@ namespace beeAnalyzer
 			{
 				EventHandler handler = ႠႷ;
 				MouseEventHandler value2 = ႭႨ;
-				MouseEventHandler value3 = ႭႭ;
+				MouseEventHandler value3 = Crt2D_MouseMove;
 				EventHandler<ChartPaintEventArgs> value4 = ႭႰ;
-				EventHandler<CursorEventArgs> value5 = ႭႼ;
+				EventHandler<CursorEventArgs> value5 = Chart_CursorSelectionChanged;
 				Chart myChart = Ⴍ;
 				if (myChart is MyChart)
 				{

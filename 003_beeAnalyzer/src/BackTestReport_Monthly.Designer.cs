@@ -192,18 +192,18 @@ namespace beeAnalyzer
                 var WithEventsValue = ff.Ⴈ;
                 if (WithEventsValue != null)
                 {
-                    WithEventsValue.CellValueChanged -= SuperGrid2_CellValueChanged;
-                    WithEventsValue.RowHeaderClick -= SuperGrid2_RowHeaderClick;
-                    WithEventsValue.RowHeaderDoubleClick -= SuperGrid2_RowHeaderDoubleClick;
+                    WithEventsValue.CellValueChanged -= Cella_Comparision_New;
+                    WithEventsValue.RowHeaderClick -= grd_RowClick;
+                    WithEventsValue.RowHeaderDoubleClick -= grd_RowHeaderDoubleClick;
                 }
 
                 ff.Ⴈ = value;
                 WithEventsValue = ff.Ⴈ;
                 if (WithEventsValue != null)
                 {
-                    WithEventsValue.CellValueChanged += SuperGrid2_CellValueChanged;
-                    WithEventsValue.RowHeaderClick += SuperGrid2_RowHeaderClick;
-                    WithEventsValue.RowHeaderDoubleClick += SuperGrid2_RowHeaderDoubleClick;
+                    WithEventsValue.CellValueChanged += Cella_Comparision_New;
+                    WithEventsValue.RowHeaderClick += grd_RowClick;
+                    WithEventsValue.RowHeaderDoubleClick += grd_RowHeaderDoubleClick;
                 }
             }
         }

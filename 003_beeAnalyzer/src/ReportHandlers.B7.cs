@@ -1,6 +1,8 @@
 // Written (not in the source): event handlers the report classes hook (through their accessors, designers and
-// constructors) and no file holds, each of the type of the delegate that hooks it; their bodies are in no file, so
-// each does the least its callers need: nothing.
+// constructors) and no file holds, each of the type of the delegate that hooks it. Their bodies are in no file, and
+// no named handler of the class is hooked by nothing for the same control and event, so each does nothing. (The
+// monthly grid's, the GANTT chart's mouse-move and selection, and the equity chart's double-click and mouse-down
+// events go to their named handlers: BackTestReport_Monthly.3.Designer.cs, _AGGREGATE_GANTT.3/.4, _Equity.6.)
 using System;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -10,10 +12,6 @@ namespace beeAnalyzer
 {
     public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity
     {
-        private void ႥႠ(object sender, EventArgs e)
-        {
-        }
-
         private void ႥႣ(object sender, EventArgs e)
         {
         }
@@ -31,10 +29,6 @@ namespace beeAnalyzer
         }
 
         private void ႥႼ(object sender, EventArgs e)
-        {
-        }
-
-        private void ႨႣ(object sender, MouseEventArgs e)
         {
         }
 
@@ -109,15 +103,7 @@ namespace beeAnalyzer
         {
         }
 
-        private void ႭႭ(object sender, MouseEventArgs e)
-        {
-        }
-
         private void ႭႰ(object sender, ChartPaintEventArgs e)
-        {
-        }
-
-        private void ႭႼ(object sender, CursorEventArgs e)
         {
         }
 
@@ -304,21 +290,6 @@ namespace beeAnalyzer
     public partial class BackTestReport_Summary_Piramiding
     {
         private void ႨႤႣ(object sender, EventArgs e)
-        {
-        }
-    }
-
-    public partial class BackTestReport_Monthly
-    {
-        private void SuperGrid2_CellValueChanged(object sender, GridCellValueChangedEventArgs e)
-        {
-        }
-
-        private void SuperGrid2_RowHeaderClick(object sender, GridRowHeaderClickEventArgs e)
-        {
-        }
-
-        private void SuperGrid2_RowHeaderDoubleClick(object sender, GridRowHeaderDoubleClickEventArgs e)
         {
         }
     }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Nevron.UI.WinForm.Controls;
@@ -54,8 +56,21 @@ namespace beeAnalyzer
             bar.CloseDockTab(dockItem);
         }
 
-        // The bodies below are in no file; each does the least its callers need.
-        internal void Ribbon_HideAllSpecializzedRibbon() { }
+        // The reports' own ribbon bars taken off the report ribbon panel (the bars AddSpecializzedRibbonTab puts
+        // there; the personalised ones stay), when no report is shown (the window opening, every tab closed).
+        internal void Ribbon_HideAllSpecializzedRibbon()
+        {
+            foreach (Control bar in new List<Control>(ႷႥႤ().Controls.Cast<Control>()))
+            {
+                if (bar is RibbonBar && !(bar.Tag is TagPerRibbonBar tag && tag.IsPersonalizzed))
+                {
+                    ႷႥႤ().Controls.Remove(bar);
+                }
+            }
+        }
+
+        // The bodies below are in no file and nothing pins what the buttons they serve do (no texts, no layout of
+        // the window's ribbon in any file): they do nothing.
         private void btnEditItem_Click(object sender, EventArgs e) { }
         private void ButtonItem4_Click(object sender, EventArgs e) { }
         private void ItemCopy_Click(object sender, EventArgs e) { }
