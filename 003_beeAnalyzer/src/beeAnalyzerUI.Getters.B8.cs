@@ -281,6 +281,8 @@ namespace beeAnalyzer
             return nTreeViewEx1;
         }
 
+        // The click handlers of the buttons beeAnalyzerUI.4.designer.cs hooks: their bodies are in no file and what the
+        // buttons do (no texts, no ribbon layout in any file) is not pinned, so they do nothing.
         private void ႭႳႤ(object sender, EventArgs e)
         {
         }
