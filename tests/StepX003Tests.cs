@@ -15,7 +15,8 @@ namespace Tests.StepX003
 {
     // The backtest report window (003_beeAnalyzer) through its controller: its project saved to disk, closed and opened
     // again by the window's project handlers (beeAnalyzerUI.11.Designer.cs), the save-before-closing question obeyed;
-    // its chart report drawn, switched between 2D and 3D by the window's switch, and saved as an image.
+    // its chart report drawn, switched between 2D and 3D by the window's switch, and saved as an image; the window
+    // shown runs its setup, and a report label's figures show on its micro chart.
     public class ProjectTests
     {
         private static readonly DateTime T0 = new DateTime(2024, 1, 2);
@@ -207,6 +208,35 @@ namespace Tests.StepX003
                     string image = Path.Combine(folder, "chart.png");
                     controller.Graphs.SalvaImmagineGrafico(window.myUiController, image);
                     Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(image).Take(4));
+                }
+                finally
+                {
+                    window.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void ShownWindow_ShowsReportFiguresOnItsMicroChart()
+        {
+            InFolder(folder =>
+            {
+                var window = new beeAnalyzerUI(new CompleteReport(new List<BackTestResults> { Backtest() }), folder, folder, folder, false, folder, folder, folder, folder, folder, GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
+                try
+                {
+                    // shown, the window runs its setup (its Load handlers), which registers its micro chart
+                    window.Show();
+                    Application.DoEvents();
+                    var summary = (BackTestReport_Summary)Tabs(window)[0].Control.Controls[0];
+                    var micro = window._MicroChartCol.Single();
+                    var figures = summary.MyStrategyPerformanceReport.WinLossWinningTradeAnalysisNumberoOfWinningTrades;
+                    summary.AssegnaMicrochart(nameof(StrategyPerformanceReport.WinLossWinningTradeAnalysisNumberoOfWinningTrades), "T");
+                    Assert.True(micro.Visible);
+                    Assert.Equal(figures.Select(v => double.IsNaN(v) ? 0 : v), micro.DataPoints);
+
+                    // a figure that is not a series hides it
+                    summary.AssegnaMicrochart("NoSuchFigure", "T");
+                    Assert.False(micro.Visible);
                 }
                 finally
                 {

@@ -332,17 +332,23 @@ namespace beeAnalyzer
         private static System.Collections.Generic.Dictionary<string, byte[]> ႰႥႠ;
         private static readonly object ႰႥႷ = new object();
 
-        // handlers the constructors hook to the form's events; their bodies are in no file and what they do
-        // can't be worked out: they do nothing
-        private void ႠႠႨ(object sender, System.EventArgs e)
-        {
-        }
-
+        // The two handlers every constructor hooks to the form's Load: the window's load-time steps that nothing else
+        // calls, the ribbon's theme (OnRibbonLoad, beeAnalyzerUI.11.Designer.cs) and the common setup the three
+        // constructors leave out (InizializzazioneComune, beeAnalyzerUI.xaml.cs: the ribbon panels, colours, the micro
+        // chart list, the tree's item notify).
         private void ႠႭႥ(object sender, System.EventArgs e)
         {
+            OnRibbonLoad(sender, e);
         }
 
         private void ႠႭႳ(object sender, System.EventArgs e)
+        {
+            InizializzazioneComune();
+        }
+
+        // the handler the constructors hook through ChartDataTableHelper.Ⴓ, which names no event: its body is in no
+        // file and what it does can't be worked out, so it does nothing
+        private void ႠႠႨ(object sender, System.EventArgs e)
         {
         }
 
