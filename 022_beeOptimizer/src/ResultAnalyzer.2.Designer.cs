@@ -85,7 +85,7 @@ namespace beeOptimizer
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = btnLoad_Click;
+                EventHandler obj = apriFileStorico1_Click;
                 var button = Ⴍ;
                 if (button is not null)
                     button.Click -= obj;
@@ -231,7 +231,7 @@ namespace beeOptimizer
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = btnOupVar_Click;
+                EventHandler obj = ris_buttonX_x_Click;
                 var button = m.Ⴐ;
                 if (button is not null)
                     button.Click -= obj;

@@ -368,28 +368,34 @@ namespace beeOptimizer
         {
         }
 
+        // The projection menu's items (RiempiDropDownRelativaAlleProjezioni): each item's Tag holds its predefined
+        // projection, which the 3D chart takes.
         private void btnclick(object sender, EventArgs e)
         {
-        }
-
-        private void btnLoad_Click(object sender, EventArgs e)
-        {
+            if (sender is ButtonItem item && item.Tag is Nevron.GraphicsCore.PredefinedProjection projection)
+            {
+                GetActual3dChart().Charts[0].Projection.SetPredefinedProjection(projection);
+                GetActual3dChart().Refresh();
+            }
         }
 
         private void btnClear_Click(object sender, EventArgs e)
         {
         }
 
-        private void btnOupVar_Click(object sender, EventArgs e)
-        {
-        }
-
+        // The grid's first and last buttons: the result grid's first or last row becomes the active one.
         private void GoTop_Click(object sender, EventArgs e)
         {
+            GridVirtualRows rows = SuperGrid1.PrimaryGrid.VirtualRows;
+            if (rows.MaxRowIndex >= 0)
+                rows[0].SetActive(true);
         }
 
         private void GoEnd_Click(object sender, EventArgs e)
         {
+            GridVirtualRows rows = SuperGrid1.PrimaryGrid.VirtualRows;
+            if (rows.MaxRowIndex >= 0)
+                rows[rows.MaxRowIndex].SetActive(true);
         }
 
         private void ItemFilterToVisible_Click(object sender, EventArgs e)
@@ -404,6 +410,9 @@ namespace beeOptimizer
         {
         }
 
+        // The ribbon's halt and run buttons (resultAnalyzer.3.Designer.cs): the window is made over a finished
+        // result (008's optimizer runner, or a result file) and holds no optimiser, script or cancellation that
+        // they could start or stop, and no container shows them, so nothing pins what they do: empty.
         private void halt_Click(object sender, EventArgs e)
         {
         }

@@ -66,9 +66,17 @@ namespace beeChart
         {
         }
 
-        // The ribbon's "clear all" calls it; its body is not in the source.
+        // The ribbon's "clear all" (RibbonDrawClearAll) calls it. Its body is not in the source; written as its twin,
+        // 009's ctlChart3.DeleteDrawings, in this chart's names: once the user confirms (the first button, 100), the
+        // chart's drawings are removed. The question's texts are the four of this chart's string table that nothing
+        // else reads, in the order the twin reads its four (title, message, yes, no).
         public void DeleteDrawings(bool askConfirm = true)
         {
+            if (askConfirm && beeUI.beeDialogs.ShowTaskDialog(Resources.ctlChart.LocalizedText16(), Resources.ctlChart.LocalizedText18(),
+                    new[] { Resources.ctlChart.LocalizedText19(), Resources.ctlChart.LocalizedText17() }) != 100)
+                return;
+            StockChartX1.ClearDrawings();
+            StockChartX1.Update();
         }
 
         // The backtest's indicator list is emptied (the chart's series are reset by the caller).

@@ -40,10 +40,14 @@ namespace miraFen
         {
         }
 
-        // Wired to the chart's OnFlatOpenPosition; its body is not in the source and the chart has no member that
-        // flattens the position.
+        // Wired to the chart's OnFlatOpenPosition, which the open-position line's close box raises with the position's
+        // quantity negated. Its body is not in the source: it opens the chart's market order panel on the side that
+        // flattens the position (sell a long one, buy back a short one); the panel takes the open position's size.
         private void OnFlatOpenPosition(object sender, OnFlatOpenPositionArgs e)
         {
+            if (e == null || e.Quantity == 0)
+                return;
+            ShowMarketOrderPanel(e.Quantity < 0 ? DataFeed.Side.Sell : DataFeed.Side.Buy);
         }
 
         // Wired to the chart's OnOpenOpenPositionSettings; its body is not in the source (ChartActionContext in
