@@ -105,6 +105,10 @@ namespace App.PriceStyles
             // 
             this.mainLayout.BackColor = Color.Transparent;
             resources.ApplyResources(this.mainLayout, "mainLayout");
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (column 1, rows 1-2)
+            this.mainLayout.ColumnCount = 2;
+            this.mainLayout.RowCount = 3;
             this.mainLayout.Controls.Add(this.pyramidingGroup, 1, 2);
             this.mainLayout.Controls.Add(this.generalGroup, 1, 1);
             this.mainLayout.Name = "mainLayout";
@@ -140,6 +144,10 @@ namespace App.PriceStyles
             // 
             this.pyramidingLayout.BackColor = Color.Transparent;
             resources.ApplyResources(this.pyramidingLayout, "pyramidingLayout");
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-3, rows 0-2)
+            this.pyramidingLayout.ColumnCount = 4;
+            this.pyramidingLayout.RowCount = 3;
             this.pyramidingLayout.Controls.Add(this.pyramidingLabel, 1, 0);
             this.pyramidingLayout.Controls.Add(this.maxEntriesLabel, 1, 1);
             this.pyramidingLayout.Controls.Add(this.maxContractsLabel, 1, 2);
@@ -224,6 +232,10 @@ namespace App.PriceStyles
             // 
             this.generalLayout.BackColor = Color.Transparent;
             resources.ApplyResources(this.generalLayout, "generalLayout");
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-3, rows 0-6)
+            this.generalLayout.ColumnCount = 4;
+            this.generalLayout.RowCount = 7;
             this.generalLayout.Controls.Add(this.capitalLabel, 1, 0);
             this.generalLayout.Controls.Add(this.slippageLabel, 1, 1);
             this.generalLayout.Controls.Add(this.DescriptionLabel, 1, 2);
