@@ -402,8 +402,11 @@ namespace miraFen
             objectProperties.SeriesHeader?.SetGroup(Array.IndexOf(calneVo.ChartGroup.Groups, SelectedChartGroup));
         }
 
-        // Called by the ribbon (ctlChart.20, .34); 008 has no such member and this version's body is in the left-out
-        // ctlChart.33 (its dialog is another version's), so it does nothing.
+        // Called by the ribbon (ctlChart.20, .34); 008 has no such member. The left-out ctlChart.33 holds a body: it
+        // shows the overlay's editor (VolumeOverlayPanel.CreateForOverlay) in new ChartSelectionDialog(panel), a
+        // dialog no file holds (ChartSelectionDialog here holds only proxies), and the editors this version creates
+        // do not edit the overlay's parameters (the time-range one is no VolumeOverlayPanel, the volume-by-price
+        // one takes real-time parameters, the real-time one none), so the settings would be lost on OK: it does nothing.
         public void RibbonChangeVolumeOverlaySettings()
         {
         }
