@@ -8,6 +8,7 @@ using App.Charting;
 using calneVo;
 using DataFeed;
 using miraFen;
+using unvell.D2DLib;
 using Xunit;
 
 namespace Tests.StepX009
@@ -74,6 +75,40 @@ namespace Tests.StepX009
                 AvailableDataFeeds.DataFeeds.Remove("TX009Feed");
                 DataManager.ConnectedDataFeeds.Clear();
             }
+        }
+    }
+
+    public class OpenPositionSettingsTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        // The open-position line's settings button (the chart raises OnOpenOpenPositionSettings) opens the
+        // open-position settings dialog over the chart's settings; a colour picked there is the chart's once OK is
+        // pressed.
+        [Fact]
+        public void SettingsButton_OpensTheDialog_AndOkGivesTheChartThePickedColour()
+        {
+            Tests.StepQ27.ChartOpensOnFeedBarsTests.WithChart(30, (form, chart) =>
+            {
+                bool shown = false;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<miraFen.Forms.FormOpenPositionSettings>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    shown = true;
+                    ((DevComponents.DotNetBar.ColorPickerButton)typeof(miraFen.Forms.FormOpenPositionSettings).GetField("LongPositionBackgroundColorButton", Any).GetValue(dialog)).SelectedColor = System.Drawing.Color.FromArgb(255, 10, 200, 30);
+                    ((Button)typeof(miraFen.Forms.FormOpenPositionSettings).GetField("OkayButton", Any).GetValue(dialog)).PerformClick();
+                };
+                timer.Start();
+                typeof(StockChartDX.StockChartControl).GetMethod("RaiseSettingsChanged", Any).Invoke(chart.StockChartX1, null);
+                timer.Dispose();
+
+                Assert.True(shown);
+                Assert.Equal(System.Drawing.Color.FromArgb(255, 10, 200, 30).ToArgb(), chart.StockChartX1.OpenPositionSettings.LongPositionBackground.ToGDIColor().ToArgb());
+            });
         }
     }
 }

@@ -50,10 +50,19 @@ namespace miraFen
             ShowMarketOrderPanel(e.Quantity < 0 ? DataFeed.Side.Sell : DataFeed.Side.Buy);
         }
 
-        // Wired to the chart's OnOpenOpenPositionSettings; its body is not in the source (ChartActionContext in
-        // ctlChart.2.2.cs is what is left of it).
+        // Wired to the chart's OnOpenOpenPositionSettings (the open-position line's settings button). Its body is not in
+        // the source; what is left of it is ChartActionContext (ctlChart.2.2.cs): the open-position settings dialog
+        // (FormOpenPositionSettings, whose OK writes the picked colours into the settings it is given), brought to the
+        // front on its own thread once shown. It is opened over the chart's settings; on OK the chart redraws.
         private void OnShowPositionSettings(object sender, EventArgs e)
         {
+            var context = new ChartActionContext { FormSettings = new miraFen.Forms.FormOpenPositionSettings(StockChartX1.OpenPositionSettings) };
+            using (context.FormSettings)
+            {
+                context.FormSettings.Shown += delegate { context.Show2(); };
+                if (context.FormSettings.ShowDialog(this) == DialogResult.OK)
+                    StockChartX1.Update();
+            }
         }
 
         // The history context's OnNewQuote handler (ChangeChartSelection). Its body is not in the source: the quote is
