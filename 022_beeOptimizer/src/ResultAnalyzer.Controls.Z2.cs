@@ -287,6 +287,10 @@ namespace beeOptimizer
             grid.PrimaryGrid.VirtualMode = true;
         }
 
+        // Not pinned by any caller, and no file holds their bodies: empty. ShowEquityChart gets a result row's net-profit
+        // curve and the chart options (Grid_LoadVirtualRow); updateAssettedDatagridColumns runs after the column editor
+        // and after a column is moved; RibbonHomeTab_Home_Save_Layout_Click_Click is the layout-save handler's, which no
+        // control wires.
         private void ShowEquityChart(object values, object options)
         {
         }
@@ -379,6 +383,7 @@ namespace beeOptimizer
             }
         }
 
+        // Handlers nothing pins (the designer's accessors hook them; no file holds their bodies): empty.
         private void btnClear_Click(object sender, EventArgs e)
         {
         }
@@ -398,6 +403,7 @@ namespace beeOptimizer
                 rows[rows.MaxRowIndex].SetActive(true);
         }
 
+        // Handlers nothing pins (the designer's accessors hook them; no file holds their bodies): empty.
         private void ItemFilterToVisible_Click(object sender, EventArgs e)
         {
         }
@@ -421,6 +427,7 @@ namespace beeOptimizer
         {
         }
 
+        // Handlers nothing pins (the ribbon's accessors hook them; no file holds their bodies): empty.
         private void ButtonItem1_Click(object sender, EventArgs e)
         {
         }
