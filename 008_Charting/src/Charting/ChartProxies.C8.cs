@@ -46,6 +46,8 @@ namespace Charting
 
     internal sealed partial class TextWrapper
     {
+        // Key-switched; its one call (ctlChart.Backtest.cs, OnChartShown) does not pin which of the chart's plain
+        // events it hooks (AttachEventHandler's Zoom is another key), so it hooks none.
         internal static void AttachHandler(AxStockChartX chart, System.EventHandler handler, char key1, int key2)
         {
         }
