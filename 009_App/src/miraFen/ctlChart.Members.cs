@@ -40,16 +40,29 @@ namespace miraFen
         {
         }
 
-        // Wired to the chart's OnFlatOpenPosition; its body is not in the source and the chart has no member that
-        // flattens the position.
+        // Wired to the chart's OnFlatOpenPosition, which the open-position line's close box raises with the position's
+        // quantity negated. Its body is not in the source: it opens the chart's market order panel on the side that
+        // flattens the position (sell a long one, buy back a short one); the panel takes the open position's size.
         private void OnFlatOpenPosition(object sender, OnFlatOpenPositionArgs e)
         {
+            if (e == null || e.Quantity == 0)
+                return;
+            ShowMarketOrderPanel(e.Quantity < 0 ? DataFeed.Side.Sell : DataFeed.Side.Buy);
         }
 
-        // Wired to the chart's OnOpenOpenPositionSettings; its body is not in the source (ChartActionContext in
-        // ctlChart.2.2.cs is what is left of it).
+        // Wired to the chart's OnOpenOpenPositionSettings (the open-position line's settings button). Its body is not in
+        // the source; what is left of it is ChartActionContext (ctlChart.2.2.cs): the open-position settings dialog
+        // (FormOpenPositionSettings, whose OK writes the picked colours into the settings it is given), brought to the
+        // front on its own thread once shown. It is opened over the chart's settings; on OK the chart redraws.
         private void OnShowPositionSettings(object sender, EventArgs e)
         {
+            var context = new ChartActionContext { FormSettings = new miraFen.Forms.FormOpenPositionSettings(StockChartX1.OpenPositionSettings) };
+            using (context.FormSettings)
+            {
+                context.FormSettings.Shown += delegate { context.Show2(); };
+                if (context.FormSettings.ShowDialog(this) == DialogResult.OK)
+                    StockChartX1.Update();
+            }
         }
 
         // The history context's OnNewQuote handler (ChangeChartSelection). Its body is not in the source: the quote is
@@ -398,8 +411,11 @@ namespace miraFen
             objectProperties.SeriesHeader?.SetGroup(Array.IndexOf(calneVo.ChartGroup.Groups, SelectedChartGroup));
         }
 
-        // Called by the ribbon (ctlChart.20, .34); 008 has no such member and this version's body is in the left-out
-        // ctlChart.33 (its dialog is another version's), so it does nothing.
+        // Called by the ribbon (ctlChart.20, .34); 008 has no such member. The left-out ctlChart.33 holds a body: it
+        // shows the overlay's editor (VolumeOverlayPanel.CreateForOverlay) in new ChartSelectionDialog(panel), a
+        // dialog no file holds (ChartSelectionDialog here holds only proxies), and the editors this version creates
+        // do not edit the overlay's parameters (the time-range one is no VolumeOverlayPanel, the volume-by-price
+        // one takes real-time parameters, the real-time one none), so the settings would be lost on OK: it does nothing.
         public void RibbonChangeVolumeOverlaySettings()
         {
         }
