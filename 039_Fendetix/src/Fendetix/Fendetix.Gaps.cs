@@ -260,6 +260,7 @@ namespace Fendetix
 
         private void HandleError(object sender, ErrorEventArgs e) => _logger.Error(e.Message, e.Exception);
 
+        // The socket's open: no piece pins what the feed did on it (the hello and sign-in are sent by the client itself), so it does nothing.
         private void HandleOpened(object sender, EventArgs e) { }
 
         private void HandleClosed(object sender, CloseEventArgs e) => _logger.InfoFormat("{0} {1}", e.Code, e.Reason);
@@ -325,7 +326,8 @@ namespace Fendetix
         public List<string> GetKIDs(OrderRequest Request) => null;
 
         public void ShowDisclaimers() { }
-        public int GetProtocolVersion() => 0;
+        // The protocol version the other feeds of the first commit report.
+        public int GetProtocolVersion() => 1;
         public zalneBex.Logger GetLoggerInstance() => _logger;
         public event UpdateMultiLegMarketDepthHandler OnMultiLegUpdateMarketDepth
         {

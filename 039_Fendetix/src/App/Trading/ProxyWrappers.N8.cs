@@ -189,11 +189,27 @@ namespace App.Trading
 
         internal static void SetDoubleValue(DoubleInput input, double value, int key, int check) => input.Value = value;
 
-        /// <summary>Key-switched grid settings; no call pins which setting a key stands for, so they do nothing.</summary>
-        internal static void SetGridContainerOptions<T0>(T0 container, bool value, int key, int check) where T0 : GridContainer { }
+        /// <summary>Key-switched grid settings, as the book's constructor and the other copy of its designer (OrderBookPanel)
+        /// set them in the same places: (key ^ check) 53 ReadOnly, 54 ShowCheckBox; other keys are pinned by no call.</summary>
+        internal static void SetGridContainerOptions<T0>(T0 container, bool value, int key, int check) where T0 : GridContainer
+        {
+            switch (key ^ check)
+            {
+                case 53: container.ReadOnly = value; break;
+                case 54: container.ShowCheckBox = value; break;
+            }
+        }
 
-        /// <summary>Key-switched grid settings; no call pins which setting a key stands for, so they do nothing.</summary>
-        internal static void SetGridPanelOptions<T0>(T0 panel, bool value, int key, int check) where T0 : GridPanel { }
+        /// <summary>Key-switched grid settings, as the futures book's constructor and the other copy of the designer set them
+        /// in the same places: (key ^ check) 76 ShowRowHeaders, 77 ShowRowDirtyMarker.</summary>
+        internal static void SetGridPanelOptions<T0>(T0 panel, bool value, int key, int check) where T0 : GridPanel
+        {
+            switch (key ^ check)
+            {
+                case 76: panel.ShowRowHeaders = value; break;
+                case 77: panel.ShowRowDirtyMarker = value; break;
+            }
+        }
     }
 
     internal sealed partial class ScopeMarkerAttribute
@@ -206,8 +222,13 @@ namespace App.Trading
 
         internal static void SetDisplayFormat(DoubleInput input, string format, int key, char check) => input.DisplayFormat = format;
 
-        /// <summary>Key-switched grid settings; no call pins which setting a key stands for, so they do nothing.</summary>
-        internal static void SetGridPanelFlags<T0>(T0 panel, bool value, char key, int check) where T0 : GridPanel { }
+        /// <summary>Key-switched grid setting, as the futures book's constructor sets it in the same place: (key ^ check) 63
+        /// AllowEdit.</summary>
+        internal static void SetGridPanelFlags<T0>(T0 panel, bool value, char key, int check) where T0 : GridPanel
+        {
+            if ((key ^ check) == 63)
+                panel.AllowEdit = value;
+        }
 
         internal static void SetOpenPopupSide<T0>(T0 input, TextBoxPriceControl.PopupSide side, int key, int check) where T0 : TextBoxPriceControl => input.OpenPopupSide = side;
     }
@@ -243,11 +264,24 @@ namespace App.Trading
 
     internal sealed partial class TradingSessionSelection
     {
-        /// <summary>Key-switched control events; no call pins which event a key stands for, so they do nothing.</summary>
-        internal static void AddControlHandler<T0, T1>(T1 control, T0 handler, int key, int check) where T0 : Delegate where T1 : Control { }
+        /// <summary>Key-switched control events, as the futures book's constructor wires the same handlers: (key ^ check) 91
+        /// Resize (the book's column layout timer), 92 Enter (the depth grid).</summary>
+        internal static void AddControlHandler<T0, T1>(T1 control, T0 handler, int key, int check) where T0 : Delegate where T1 : Control
+        {
+            switch (key ^ check)
+            {
+                case 91: control.Resize += (EventHandler)(object)handler; break;
+                case 92: control.Enter += (EventHandler)(object)handler; break;
+            }
+        }
 
-        /// <summary>Key-switched control settings; no call pins which setting a key stands for, so it does nothing.</summary>
-        internal static void ApplyControlState<T0>(T0 control, bool value, char key, char check) where T0 : Control { }
+        /// <summary>Key-switched control setting, as the futures book's constructor sets it in the same place: (key ^ check) 54
+        /// AllowDrop.</summary>
+        internal static void ApplyControlState<T0>(T0 control, bool value, char key, char check) where T0 : Control
+        {
+            if ((key ^ check) == 54)
+                control.AllowDrop = value;
+        }
 
         internal static void ClearTick<T0>(T0 tick, bool renewTickId, int key, int check) where T0 : Tick => tick.Clear(renewTickId);
 
