@@ -61,7 +61,12 @@ namespace Obbeno
             return true;
         }
 
-        private void OnBridgeTick(ConnectionState feed, Tick tick) => OnNewQuote?.Invoke(tick);
+        // Quotes reach the host only while real-time notifications are on (as the bridge's depth updates).
+        private void OnBridgeTick(ConnectionState feed, Tick tick)
+        {
+            if (RealTimeNotifications.Value)
+                OnNewQuote?.Invoke(tick);
+        }
 
         public void LogOut()
         {
@@ -96,7 +101,9 @@ namespace Obbeno
 
         public bool Reconnect() => m_connected;
         public bool IsConnected() => m_connected;
-        public int GetProtocolVersion() => 0;
+        // The protocol version the other feeds of the first commit report; with it the bridge reads an order line's broker
+        // id and error text at fields 35 and 38 (FeedBridge.ProcessMessage).
+        public int GetProtocolVersion() => 1;
         public Logger GetLoggerInstance() => Logger.DFObbeno;
 
         public AccountsDetailsControl GetAccountDetailsControl() => null;
@@ -115,7 +122,8 @@ namespace Obbeno
 
         public List<SymbolSelection> GetSymbolsWithOpenPosition() => new List<SymbolSelection>();
         public OpenPosition GetOpenPositionBySymbol(SymbolSelection Selection) => null;
-        public OpenPosition GetOpenPositionByMultiLegSymbol(MultiLegSymbol Selection) => null;
+        // No multi-leg positions: the empty position, as the other feeds give.
+        public OpenPosition GetOpenPositionByMultiLegSymbol(MultiLegSymbol Selection) => OpenPosition.Empty;
 
         public Guid GetSymbolsWithOpenPositionAsync(OnGetSymbolsWithOpenPositionCompletedDelegate onCompleted)
         {
@@ -154,7 +162,34 @@ namespace Obbeno
         public List<string> GetAllAccountStrings() => new List<string>();
         public List<BrokerOrderParameters> GetAllAccounts() => new List<BrokerOrderParameters>();
 
-        public List<SymbolSelection> SelectSymbols(SymbolSelectionFlags flags, SymbolSelection previousSymbol = null, List<int> filterCategories = null) => null;
+        /// <summary>
+        /// The symbol picker (SymbolSelectionDialog, the feed's selection window) shown modally with the flags' options; the
+        /// symbols picked when it closes with OK, else an empty list (never null), as the other feeds' pickers.
+        /// </summary>
+        public List<SymbolSelection> SelectSymbols(SymbolSelectionFlags flags, SymbolSelection previousSymbol = null, List<int> filterCategories = null)
+        {
+            var picked = new List<SymbolSelection>();
+            try
+            {
+                using (var window = new global::SymbolGrid.SymbolSelectionDialog(this))
+                {
+                    window.SupportMultiple = flags.HasFlag(SymbolSelectionFlags.MultiSelect);
+                    window.ShowOnlyOptions = flags.HasFlag(SymbolSelectionFlags.OnlyOptions);
+                    window.ShowOnlyPredefined = flags.HasFlag(SymbolSelectionFlags.OnlyPredefined);
+                    window.ShowOnlyCustom = flags.HasFlag(SymbolSelectionFlags.OnlyCustom);
+                    window.FilterCategories = filterCategories;
+                    if (previousSymbol != null)
+                        window.Initialize(previousSymbol);
+                    if (window.ShowDialog() == DialogResult.OK)
+                        picked.AddRange(window.MultipleSelection);
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.DFObbeno.Error(ex);
+            }
+            return picked;
+        }
         public SymbolSelection GetSymbolSelectionFromSymbolManagerID(int symbolManagerID, BrokerOrderParameters bop) => null;
         public void PreloadSymbolsList() { }
         public bool EditSymbol(SymbolSelection Selection) => false;
@@ -168,18 +203,23 @@ namespace Obbeno
         public void RestartSubscription(SymbolSelection Selection) { }
         public void RestartMarketDepth(SymbolSelection Selection) { }
         public void QuoteRequest(SymbolSelection Selection) { }
-        public void Subscribe(MultiLegSymbol Selection, bool withPreciseVolume = true, bool withCache = true, OnMultiLegSubscriptionCompletedDelegate onComplete = null) { }
+        // The feed has no multi-leg quotes or depth: the caller is told at once (NotSupported), as BarChart and LannoVia do.
+        public void Subscribe(MultiLegSymbol Selection, bool withPreciseVolume = true, bool withCache = true, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
+            => onComplete?.Invoke(Selection, SubscriptionConnectionResult.NotSupported);
         public void UnSubscribe(MultiLegSymbol Selection) { }
-        public void SubscribeMarketDepth(MultiLegSymbol Selection, int numRows, OnMultiLegSubscriptionCompletedDelegate onComplete = null) { }
+        public void SubscribeMarketDepth(MultiLegSymbol Selection, int numRows, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
+            => onComplete?.Invoke(Selection, SubscriptionConnectionResult.NotSupported);
         public void UnSubscribeMarketDepth(MultiLegSymbol Selection) { }
         public void RestartSubscription(MultiLegSymbol Selection) { }
         public void RestartMarketDepth(MultiLegSymbol Selection) { }
         public void QuoteRequest(MultiLegSymbol Selection) { }
-        public int GetSubscribedCount() => 0;
-        public DateTime GetLastQuoteDateTime() => DateTime.MinValue;
+        // The bridges open for quotes and depth, one a subscription.
+        public int GetSubscribedCount() => global::SymbolGrid.FeedBridge.Connections.Count;
+        public DateTime GetLastQuoteDateTime() => m_lastQuoteDateTime;
         public List<ConnectedItemInfo> GetConnectedItems() => new List<ConnectedItemInfo>();
-        public void DisableRealTimeNotifications() { }
-        public void EnableRealTimeNotifications() { }
+        // The flag the bridge's depth updates and the feed's quotes are sent under.
+        public void DisableRealTimeNotifications() => RealTimeNotifications.Value = false;
+        public void EnableRealTimeNotifications() => RealTimeNotifications.Value = true;
 
         // Ticks follow the symbol's own tick table (038 SymbolSelection) and the symbol manager's
         // stepping (084 Connection), as the part's symbols come from the symbol manager.
@@ -188,7 +228,8 @@ namespace Obbeno
         public double GetNextTick(SymbolSelection selection, double price) => selection == null ? price : SymbolManagerConnector.Connection.GetNextTick(selection.GetMinTick, price);
         public double GetPrevTick(SymbolSelection selection, double price) => selection == null ? price : SymbolManagerConnector.Connection.GetPrevTick(selection.GetMinTick, price);
         public double RoundTick(MultiLegSymbol Selection, double Price) => Price;
-        public double GetMinTick(MultiLegSymbol Selection, double Price) => 0d;
+        // The default tick the other feeds give a multi-leg symbol.
+        public double GetMinTick(MultiLegSymbol Selection, double Price) => 0.001;
         public double GetNextTick(MultiLegSymbol selection, double price) => price;
         public double GetPrevTick(MultiLegSymbol selection, double price) => price;
 
@@ -250,18 +291,43 @@ namespace Obbeno
         }
 
         public bool CancelOrder(Guid OrderID, out string Error) { Error = null; return false; }
-        public bool EditOrder(Guid PreviousOrderID, Action<bool, OrderRequest, Guid, string> OnComplete) => false;
-        public bool EditOrder(Guid PreviousOrderID, Action<bool, OrderRequest, Guid, string> OnComplete, UserControl parentControl, Rectangle parentPosition) => false;
-        public bool EditOrder(Guid PreviousOrderID, Action<bool, MultiLegOrderRequest, Guid, string> OnComplete) => false;
-        public bool EditOrder(Guid PreviousOrderID, Action<bool, MultiLegOrderRequest, Guid, string> OnComplete, UserControl parentControl, Rectangle parentPosition) => false;
+        // The order editor and the server call behind it are in no file: the edit is refused and the caller told at once
+        // (no request, no id), as BarChart's feed does.
+        public bool EditOrder(Guid PreviousOrderID, Action<bool, OrderRequest, Guid, string> OnComplete)
+        {
+            OnComplete?.Invoke(false, null, Guid.Empty, null);
+            return false;
+        }
+
+        public bool EditOrder(Guid PreviousOrderID, Action<bool, OrderRequest, Guid, string> OnComplete, UserControl parentControl, Rectangle parentPosition)
+            => EditOrder(PreviousOrderID, OnComplete);
+
+        public bool EditOrder(Guid PreviousOrderID, Action<bool, MultiLegOrderRequest, Guid, string> OnComplete)
+        {
+            OnComplete?.Invoke(false, null, Guid.Empty, null);
+            return false;
+        }
+
+        public bool EditOrder(Guid PreviousOrderID, Action<bool, MultiLegOrderRequest, Guid, string> OnComplete, UserControl parentControl, Rectangle parentPosition)
+            => EditOrder(PreviousOrderID, OnComplete);
         public bool PlaceTakeProfitStopLoss(OrderRequest tpRequest, OrderRequest slRequest, out Guid tpOrderID, out Guid slOrderID, out string Error) { tpOrderID = slOrderID = Guid.Empty; Error = null; return false; }
         public bool PlaceTakeProfitStopLoss(MultiLegOrderRequest tpRequest, MultiLegOrderRequest slRequest, out Guid tpOrderID, out Guid slOrderID, out string Error) { tpOrderID = slOrderID = Guid.Empty; Error = null; return false; }
 
-        public void SetOrderPrice(OrderRequest Request, double LastPrice, double OrderPrice, OrderType OrderType) { }
+        // A limit order takes the price as its limit, a stop order as its stop, any other none (as LannoVia's feed).
+        public void SetOrderPrice(OrderRequest Request, double LastPrice, double OrderPrice, OrderType OrderType)
+        {
+            if (Request == null)
+                return;
+            Request.LimitPrice = OrderType == OrderType.LIMIT ? OrderPrice : (double?)null;
+            Request.StopPrice = OrderType == OrderType.STOP ? OrderPrice : (double?)null;
+            Request.GenericOrderType = OrderType;
+        }
         public void SetOrderPrice(MultiLegOrderRequest Request, double Price, double OrderPrice, OrderType OrderType) { }
-        public string GetOrderType(OrderRequest Request) => null;
-        public string GetOrderType(Guid OrderID) => null;
-        public string GetOrderType(MultiLegOrderRequest Request) => null;
+        // The feed's order-type names are in no file (its order controls, out, read them from hidden texts): no name, as
+        // BarChart's feed gives.
+        public string GetOrderType(OrderRequest Request) => string.Empty;
+        public string GetOrderType(Guid OrderID) => string.Empty;
+        public string GetOrderType(MultiLegOrderRequest Request) => string.Empty;
         public List<SingleRealMarketOrder> GetPendingOrders(SymbolSelection symbol) => new List<SingleRealMarketOrder>();
         public List<SingleRealMarketOrder> GetPendingOrders(MultiLegSymbol Selection) => new List<SingleRealMarketOrder>();
         public SingleRealMarketOrder GetSingleRealMarketOrderFromID(Guid OrderID) => null;
@@ -269,8 +335,28 @@ namespace Obbeno
         public MarginsItem GetMargins(MultiLegOrderRequest Request) => null;
         public List<string> GetKIDs(OrderRequest Request) => null;
         public List<string> GetKIDs(MultiLegOrderRequest Request) => null;
-        public OrderRequest GetDefaultMarketOrder(SymbolSelection Selection, double Quantity) => null;
-        public OrderRequest GetDefaultOrder(SymbolSelection Selection, double Quantity, double LimitOrStopPrice, double currentPrice, OrderType OrderType) => null;
+        // A market order of the symbol: the quantity's sign is the side (as the other trading feeds build it); none without a
+        // symbol or a quantity.
+        public OrderRequest GetDefaultMarketOrder(SymbolSelection Selection, double Quantity)
+        {
+            if (Selection == null || double.IsNaN(Quantity) || Quantity == 0d)
+                return null;
+            return new OrderRequest
+            {
+                SymbolSelection = Selection,
+                Side = Quantity > 0 ? Side.Buy : Side.Sell,
+                Quantity = Math.Abs(Quantity),
+                GenericOrderType = OrderType.MARKET,
+            };
+        }
+
+        // The market order priced for its type.
+        public OrderRequest GetDefaultOrder(SymbolSelection Selection, double Quantity, double LimitOrStopPrice, double currentPrice, OrderType OrderType)
+        {
+            OrderRequest request = GetDefaultMarketOrder(Selection, Quantity);
+            SetOrderPrice(request, currentPrice, LimitOrStopPrice, OrderType);
+            return request;
+        }
         public MultiLegOrderRequest GetDefaultMarketOrder(MultiLegSymbol Selection, double Quantity) => null;
         public MultiLegOrderRequest GetDefaultOrder(MultiLegSymbol Selection, double Quantity, double LimitPrice, double currentPrice, OrderType OrderType) => null;
     }

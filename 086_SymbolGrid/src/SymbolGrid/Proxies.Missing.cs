@@ -54,8 +54,9 @@ namespace SymbolGrid
 
     internal static partial class CellWriter
     {
-        // Unpinned proxy: gives no format provider, so the value is formatted in the current culture.
-        internal static IFormatProvider ႤႤ(char key1, char key2) => null;
+        // The format provider of a quote's bid and ask text (Obbeno.MyClasses), whose last price the same line formats in
+        // the invariant culture.
+        internal static IFormatProvider ႤႤ(char key1, char key2) => System.Globalization.CultureInfo.InvariantCulture;
 
         internal static int SelectRowByValue<TGrid, TRows, TValue>(TGrid grid, TRows rows, TValue value, Enum column, bool caseSensitive, char key1, int key2)
             where TGrid : beeSuperGrid where TRows : GridItemsCollection

@@ -43,7 +43,7 @@ namespace Obbeno.Resources
 
     internal static partial class Errors
     {
-        // Unpinned proxy (its one call passes no readable context): does nothing.
+        // Unpinned proxy: its one call (SymbolSelectionForm.ReportErrors, which nothing calls) passes no readable context, so it does nothing.
         internal static void ႣႥ<T>(T control, int key1, int key2) where T : Control
         {
         }
