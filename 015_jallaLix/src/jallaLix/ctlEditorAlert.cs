@@ -164,6 +164,7 @@ namespace jallaLix
             return string.IsNullOrEmpty(errMessage);
         }
 
+        // F6 steps the other editors' tab pages (EditorUtils.SwitchTab); this editor has none (its script box and verify label), so nothing switches.
         public void SwitchTab() { }
 
         public void RegenerateAutocomplete(List<AutocompleteItem> ufn) => scriptEditor.GeneraMenuAutocompletamento(GetUserFunctionManager('\0', 0));

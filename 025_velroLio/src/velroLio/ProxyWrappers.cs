@@ -26,12 +26,14 @@ namespace velroLio
         internal static string DecodeString(int id, char key1, int key2) { return ""; }
         internal static bool AreSymbolSelectionsDifferent<T0, T1>(T0 a, T1 b, int key1, int key2) where T0 : class where T1 : class { return !Equals(a, b); }
         internal static double CeilingValue(double value, int key1, int key2) { return Math.Ceiling(value); }
-        internal static void StopHistory(Guid sessionId, char key1, int key2) { }
+        // Stops the chart's history request, as the chart's own reset does (TPOChart.2.cs: HistoryContextManager.Stop).
+        internal static void StopHistory(Guid sessionId, char key1, int key2) { HistoryContextManager.Stop(sessionId); }
         internal static RectangleF ႭႰ(Graphics g, int key1, int key2) { return g.VisibleClipBounds; }
     }
 
     public partial class Quadrant
     {
+        // The price range slider's style after its palette is detached (TPOChart.2.cs): no call pins which, so it does nothing.
         internal static void ApplyMetroStyle(Control control, int key1, int key2) { }
         internal static Color PickStyleColor(int key1, int key2) { return Color.Empty; }
         internal static byte[] ReadByteArray<T0>(T0 reader, int count, int key1, char key2) where T0 : BinaryReader { return reader.ReadBytes(count); }
@@ -46,6 +48,8 @@ namespace velroLio
         internal static void RefreshControl<T0>(T0 control, char key1, char key2) where T0 : Control { control.Refresh(); }
         internal static SuperTabColorTable Ⴀ<T0>(T0 tabs, int key1, int key2) where T0 : SuperTabControl { return tabs.TabStripColor; }
         internal static T1 Ⴍ<T0, T1>(T0 resources, string name, int key1, int key2) where T0 : ResourceManager where T1 : class { return resources.GetObject(name) as T1; }
+        // The set-up the static constructors run first (TpoOptionsPanel2, StringBuilderExtensions): it readies the string
+        // tables, which are not in the source, so it does nothing.
         internal static void Ⴐ() { }
         internal static SizeF ႷႤ<T0, T1, T2>(T2 g, T1 text, T0 font, char key1, char key2) where T0 : class where T1 : class where T2 : class { return (g as Graphics).MeasureString(text as string, font as Font); }
         internal static void Ⴜ<T0>(T0 panel, PanelDockMode mode, int key1, int key2) where T0 : NDockPanel { panel.DockMode = mode; }
@@ -170,7 +174,8 @@ namespace App.Formatting
     internal sealed partial class TpoOptionsPanel2
     {
         internal static string LookupString(object a, int id, object b, int key) { return ""; }
-        internal static void ApplyDisplayFormat(Control control, int key1, int key2) { }
+        // The Y-scale box's display format follows the value just set (beeDoubleInput.SetDisplayFormat, as 039's proxy of that name).
+        internal static void ApplyDisplayFormat(Control control, int key1, int key2) { (control as beeUI.beeDoubleInput)?.SetDisplayFormat(); }
         internal static DateTime CopyDate(ref DateTime value, int key1, char key2) { return value.Date; }
         internal static DateTime GetBarDate(BarInterface bar) { return bar.Date.Date; }
         internal static Control.ControlCollection GetControlCollection<T0>(T0 control, char key1, char key2) where T0 : Control { return control.Controls; }

@@ -129,6 +129,8 @@ namespace SaxoBank
         }
     }
 
+    // The position's fixed income block (PositionStatic.MergeWith merges it): no file names its fields, so it holds none and
+    // its merge has nothing to copy.
     internal sealed class FixedIncomeData
     {
         public void MergeWith(FixedIncomeData rhs)

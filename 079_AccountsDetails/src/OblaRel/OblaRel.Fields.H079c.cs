@@ -60,6 +60,7 @@ namespace OblaRel
                 return value;
             }
 
+            // A new subscription's quantity (OblaRel.3.cs AddOrUpdate): 0 whether the symbol is new (the added value) or known.
             internal int ReturnZero(string key, int value)
             {
                 return 0;

@@ -99,8 +99,16 @@ namespace StockChartDX
             return copy;
         }
 
+        // The defaults every price style's SetDefault restores (OHLCParameters, KagiParameters, ...): the last-price line off,
+        // silver, 2 wide, dotted; without an owner nothing changes. The TPO's colours are fixed, not read from the background.
         public override void SetDefault(StockChartControl owner)
         {
+            if (owner == null)
+                return;
+            DrawLastPriceLine = false;
+            LastPriceLineColor = Color.Silver;
+            LastPriceLineWidth = 2;
+            LastPriceLineStyle = D2DDashStyle.Dot;
         }
 
         public override void SaveBinaryWriter(BinaryWriter bw)

@@ -27,6 +27,8 @@ namespace DataFeed.ChartSources
 
 		public int Quantity => quantityInput.Value;
 
+		// The obfuscated build's resource set-up the order manager, the feed picker and the designers run first; the tables it
+		// readies are not in the source, so it does nothing.
 		internal static void InitializeResources()
 		{
 		}
