@@ -87,7 +87,8 @@ namespace velroLio
     public partial class TPOPointInfo
     {
         internal static bool ReadFlag(BinaryReader br, int key1, int key2) { return br.ReadBoolean(); }
-        internal static bool AreGuidsEqual(Guid a, Guid b, int key1, int key2) { return a == b; }
+        // The chart stops a running history request only (as its reset does, TPOChart.2.cs: sessionId != Guid.Empty).
+        internal static bool AreGuidsDifferent(Guid a, Guid b, int key1, int key2) { return a != b; }
         internal static Control ControlFromHandle(IntPtr handle, int key1, char key2) { return Control.FromHandle(handle); }
         internal static Color PickColor(char key1, char key2) { return Color.Empty; }
         internal static void WriteSelection<T0, T1>(T0 writer, T1 selection, char key1, int key2) where T0 : BinaryWriter where T1 : ChartSelection { writer.Write(selection); }

@@ -111,8 +111,8 @@ namespace velroLio
             return;
           }
 
-          // The stored session id is reset to Guid.Empty below whatever AreGuidsEqual returns.
-          if (TPOPointInfo.AreGuidsEqual(Owner.sessionId, Guid.Empty, 259, 281))
+          // A running history request is stopped; the stored session id is reset to Guid.Empty either way.
+          if (TPOPointInfo.AreGuidsDifferent(Owner.sessionId, Guid.Empty, 259, 281))
             KeyResolver.StopHistory(Owner.sessionId, '˫', 646);
           Owner.sessionId = Guid.Empty;
           Owner.GroupInfo.Profile.Clear();
