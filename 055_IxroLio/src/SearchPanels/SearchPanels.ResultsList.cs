@@ -121,8 +121,8 @@ namespace SearchPanels
         }
     }
 
-    // The results list's detail view (DetailView, beside the payoff preview): no file holds it. It shows nothing of the
-    // result it is given.
+    // The results list's detail view (DetailView, beside the payoff preview): no file holds it or its layout, and
+    // nothing says which of the result's values it shows, so it shows nothing of the result it is given.
     internal partial class CheckBoxHelper : UserControl
     {
         public void ShowResult(SearchResultStrategyInfo result) { }
@@ -131,7 +131,9 @@ namespace SearchPanels
 
     internal partial class MoneynessRangePanel
     {
-        internal static object GetLastLoadError() => null;
+        // The error of the last failed load or save of calneVo.LoadSave, which the results lists' layout save shows
+        // after SaveToFile answered false.
+        internal static object GetLastLoadError() => calneVo.LoadSave.GetLastException();
     }
 }
 
@@ -215,12 +217,12 @@ namespace IxroLio.Search.UI.Controls
             internal object TryGetPropertyValue(SearchResultStrategyInfo info) => info.StrategyProperties.TryGetValue(PropertyKey, out object v) ? v : null;
         }
 
-        // The compiler's cache class of SortResults' base ordering: what it orders by is pinned by nothing, so every
-        // result gives the same key and the base order is the results' own.
+        // The compiler's cache class of SortResults' base ordering: the results' own index, as the simple results
+        // list's same step orders them (CtlSimpleResultsList's SortCache.GetSortKey).
         private sealed class SearchResultCache
         {
             public static readonly SearchResultCache Instance = new SearchResultCache();
-            internal int SelectStrategyValue(SearchResultStrategyInfo info) => 0;
+            internal int SelectStrategyValue(SearchResultStrategyInfo info) => info.ResultIndex;
         }
     }
 }

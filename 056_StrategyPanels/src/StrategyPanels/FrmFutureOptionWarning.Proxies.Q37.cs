@@ -82,11 +82,11 @@ namespace IxroLio.Strategy.Resources.Forms
             return string.Empty;
         }
 
-        // These bodies are not pinned by any caller (names, argument types, result use and twins leave them open):
-        // they do the least their callers need.
+        // Whether a cell editor of the grid is open (its EditorActive, as 036's Resources.IsEditorActive reads it):
+        // the exposure grid's Delete and Backspace then edit the text instead of removing rows.
         internal static bool IsEditorActive(SuperGridControl grid, int key1, char key2)
         {
-            return false;
+            return grid.EditorActive;
         }
     }
 }

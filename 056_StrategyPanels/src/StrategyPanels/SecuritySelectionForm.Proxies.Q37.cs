@@ -62,16 +62,17 @@ namespace StrategyPanels
             form.Strategy = strategy;
         }
 
-        // These bodies are not pinned by any caller (names, argument types, result use and twins leave them open):
-        // they do the least their callers need.
+        // The underlying of the symbol on the feed, made as ctlStrategy's own CreateUnderlying makes it
+        // (StrategyContext.CreateUnderlying).
         internal static Underlying CreateUnderlying(IDataFeed dataFeed, SymbolSelection symbol, char key1, char key2)
         {
-            return null;
+            return StrategyContext.CreateUnderlying(dataFeed, symbol);
         }
 
+        // The price as the symbol writes it in HTML (its digits), the text the order notification shows.
         internal static string GetPriceHtml(SymbolSelection symbol, double price, int key1, char key2)
         {
-            return string.Empty;
+            return symbol.GetHTMLPriceString(price);
         }
     }
 }

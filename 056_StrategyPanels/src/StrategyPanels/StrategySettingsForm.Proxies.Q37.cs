@@ -69,16 +69,19 @@ namespace StrategyPanels
             return string.Empty;
         }
 
-        // These bodies are not pinned by any caller (names, argument types, result use and twins leave them open):
-        // they do the least their callers need.
+        // The basket grid's edit checks (ctlBasket.8) call this on the row's trade and refuse the edit when it is true;
+        // which of the trade's states it reads (IsComplete, IsClosed, WhatIf, ...) no call, name or twin says, so it
+        // answers false and the edit goes on.
         internal static bool ExecuteTradeAction(Trade trade)
         {
             return false;
         }
 
+        // Whether the symbol asks for the Monte Carlo maximum profit and loss by default (its
+        // UseMontecarloMaxProfitLossAsDefault), which picks the alternate default columns of a new strategy.
         internal static bool GetUseMontecarloDefault<T0>(T0 symbol, char key1, char key2) where T0 : DataFeed.SymbolSelection
         {
-            return false;
+            return symbol.UseMontecarloMaxProfitLossAsDefault;
         }
     }
 }

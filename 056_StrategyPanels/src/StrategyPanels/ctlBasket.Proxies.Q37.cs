@@ -184,12 +184,14 @@ namespace IxroLio.Strategy.Controls.Basket
             }
         }
 
-        // These bodies are not pinned by any caller (names, argument types, result use and twins leave them open):
-        // they do the least their callers need.
+        // Set true on a basket refresh request (key 12) and when the comparison view is taken down (key 11), false
+        // before it is built (key 11); which setting of the strategy the keys stand for no call or twin says, so it
+        // sets none.
         internal static void ApplyRecalcSettings<T0>(T0 strategy, bool value, int key1, int key2) where T0 : StrategyContext
         {
         }
 
+        // Not pinned by any caller (which status colour the keys stand for is in no file): it gives no colour.
         internal static Color GetStatusColor(int key1, int key2)
         {
             return Color.Empty;

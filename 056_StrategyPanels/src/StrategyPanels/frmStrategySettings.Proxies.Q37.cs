@@ -85,8 +85,8 @@ namespace IxroLio.Strategy.Resources.Forms
             }
         }
 
-        // This body is not pinned by any caller (names, argument types, result use and twins leave it open):
-        // it does the least its callers need.
+        // The obfuscator's set-up that BasketWarningForm's static constructor runs before its decoders are used; its
+        // tables are not in the source, so there is nothing to set up.
         internal static void Ⴓ()
         {
         }
@@ -128,8 +128,10 @@ namespace IxroLio.Strategy.Forms.Settings
             }
         }
 
-        // These bodies are not pinned by any caller (names, argument types, result use and twins leave them open):
-        // they do the least their callers need.
+        // Each caller skips the security when this is true (ctlStrategy.8/.11/.12, ctlBasket.9, StrategyPanel.9,
+        // StrategySettingsPanel2.4; one key, 94, and 95 on the tab check); which state of the security it reads no
+        // call, name or twin settles (the twin loop of StrategyPartControl.9 asks ctlBasket.IsBasket, in no file),
+        // so it answers false and no security is skipped.
         internal static bool IsTradable<T0>(T0 security, int key1, int key2) where T0 : Security
         {
             return false;
@@ -140,8 +142,11 @@ namespace IxroLio.Strategy.Forms.Settings
             return global::calneVo.UserInfo.Admin;
         }
 
+        // Key 9 (ComparisonClearAll and WhatIfClearAll, "clear the comparison") clears every strategy of the view.
         internal static void ResetStrategies<T0>(T0 comparison, char key1, int key2) where T0 : ctlComparison
         {
+            if ((key1 ^ key2) == 9)
+                comparison.ClearAllStrategies();
         }
     }
 }

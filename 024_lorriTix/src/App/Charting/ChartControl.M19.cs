@@ -62,6 +62,8 @@ namespace App.Charting
             PriceChart.Series[0].Color = color;
         }
 
+        // The sibling charts' ApplyTemplate (SpreadChartView, SpreadChartView2, SpreadChartControl..3) colour their
+        // crosshair helper and their readout's marker from the template; this control has neither, so it takes nothing.
         public void ApplyTemplateColors(SpreadViewTemplate template)
         {
         }

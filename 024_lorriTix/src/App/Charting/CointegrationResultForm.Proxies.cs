@@ -371,8 +371,11 @@ namespace lorriTix.Resources.Forms
 {
     internal sealed partial class FrmRealMarketSettingsHeaders
     {
+        // The grid's expand button type, as the same proxy of the other parts sets it (016's NativeRichTextBox, 086's
+        // MarginSummary).
         internal static void SetExpandButtonType<T0>(T0 grid, ExpandButtonType type, char key1, int key2) where T0 : SuperGridControl
         {
+            grid.ExpandButtonType = type;
         }
     }
 }

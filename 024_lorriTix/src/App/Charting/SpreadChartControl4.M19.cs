@@ -49,6 +49,8 @@ namespace App.Charting
             PriceChart.Titles[0].ForeColor = color;
         }
 
+        // The sibling charts' ApplyTemplate (SpreadChartView, SpreadChartView2, SpreadChartControl..3) colour their
+        // crosshair helper and their readout's marker from the template; this control has neither, so it takes nothing.
         public void ApplyTemplate(SpreadViewTemplate template)
         {
         }

@@ -64,14 +64,27 @@ namespace IxroLio.Strategy.Properties
             return strategy.MarginBaseline_AssetCurrency;
         }
 
-        // These bodies are not pinned by any caller (names, argument types, result use and twins leave them open):
-        // they do the least their callers need.
+        // The obfuscator's set-up that the static constructors run before their decoders are used; its tables are
+        // not in the source, so there is nothing to set up.
         internal static void InitializeResources()
         {
         }
 
+        // Key 852 (ComparisonClearSelected) and 17 (WhatIfClearSelected) clear the selected strategy; key 16
+        // (ChainCustomExpiriesFilter on the chain tab) switches the view to its custom expiries filter, as the same
+        // method's plain line does for the what-if view.
         internal static void ResetComparison<T0>(T0 comparison, char key1, char key2) where T0 : ctlComparison
         {
+            switch (key1 ^ key2)
+            {
+                case 852:
+                case 17:
+                    comparison.ClearSelectedStrategy();
+                    break;
+                case 16:
+                    comparison.CustomExpiriesFilter();
+                    break;
+            }
         }
     }
 }
