@@ -12,7 +12,9 @@ namespace galdaLio.Options.FX
     // int/char arguments are obfuscation and ignored.
     public partial class FXOptionCallWindowBarrierUpOut
     {
-        internal static void SetChartSymbol<T0, T1>(T1 dom, T0 symbol, int key1, int key2) where T0 : SymbolSelection where T1 : FrmBaseDOM { } // FrmBaseDOM (038) has no member for the chart symbol yet
+        // The book window's small chart shows the option's underlying, as 047's ctlChain sets it on the book it opens
+        // for an option (SetMicroChartSymbol).
+        internal static void SetChartSymbol<T0, T1>(T1 dom, T0 symbol, int key1, int key2) where T0 : SymbolSelection where T1 : FrmBaseDOM => dom.SetMicroChartSymbol(symbol);
         internal static void NextSequence(calneVo.ThreadSafeLong counter, int key1, char key2) => counter.Increment();
         internal static string GetProfitLossText(SymbolSelection symbol, double amount) => symbol != null ? symbol.GetPriceString(amount) : amount.ToString(CultureInfo.CurrentCulture);
     }

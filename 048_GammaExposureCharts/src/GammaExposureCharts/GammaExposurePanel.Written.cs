@@ -44,14 +44,35 @@ namespace GammaExposureCharts
             data.ExposureChart.SaveImage(fname, ImageFormat.Png);
         }
 
-        // These bodies are not pinned by any caller (the slider's range is read as point indices by GetPriceRange, but
-        // nothing says how it follows the points or what a change redraws): they do nothing.
+        // After the price points are filled: the slider spans their indices (0 to the last point, as the view's strike
+        // slider spans its strikes, CtlViewGammaExposure.Events); a range narrowed before is kept, clamped to the new
+        // points, and a full one stays full. Setting the range redraws through OnRangeSliderChanged.
         private void UpdateRangeSlider()
         {
+            NRangeSlider slider = data.StrikeSlider;
+            double last = Math.Max(data.ExposureChart.Series[0].Points.Count - 1, 0);
+            double begin = Math.Abs(slider.Range.Begin - slider.Minimum) > double.Epsilon ? Math.Max(slider.Range.Begin, 0d) : 0d;
+            double end = Math.Abs(slider.Maximum - slider.Range.End) > double.Epsilon ? Math.Min(slider.Range.End, last) : last;
+            if (end < begin)
+                begin = 0d;
+            slider.Minimum = 0d;
+            slider.Maximum = last;
+            slider.Range = new Nevron.GraphicsCore.NRange1DD(begin, end);
         }
 
+        // The slider's range is the visible span of point indices (GetPriceRange reads it so): the X axis shows it, as
+        // the sibling chart's slider handler sets it (GammaExposureChartControl2.6; a bound at the slider's end stays
+        // automatic, as in its MoveRange), and the axes are fitted again to the visible points (ApplyAxisSettings).
         private void OnRangeSliderChanged(object sender, RangeSliderEventArgs e)
         {
+            NRangeSlider slider = data.StrikeSlider;
+            Axis axis = data.ExposureChart.ChartAreas[0].AxisX;
+            axis.Minimum = Math.Abs(slider.Range.Begin - slider.Minimum) > double.Epsilon ? slider.Range.Begin : double.NaN;
+            axis.Maximum = Math.Abs(slider.Maximum - slider.Range.End) > double.Epsilon ? slider.Range.End : double.NaN;
+            if (strategy == null || strategy.UserDefinedMainUnderlying == null)
+                return;
+            ApplyAxisSettings();
+            data.ExposureChart.Invalidate();
         }
     }
 }

@@ -22,9 +22,47 @@ namespace Hedging.Controls
     {
         internal sealed partial class HistoryLoader
         {
-            // The body is in no file of the tree; written as the least its callers need (H4).
+            // Draws the loaded bars on the UI thread, as the other versions' chart fill does (ChartPanel's
+            // PopulateChart, PriceChartControl.ShowHistory): the underlying's name in the second title, one point a
+            // bar (close, dated axis label), the date-to-close map the mouse-over reads (_history), and the slider
+            // spanning the points (its full range rescales the axes). The two strip lines keep their places: what this
+            // version's strike and price lines show, no file says.
             private void UpdateChart()
             {
+                if (Owner.IsDisposed)
+                    return;
+                Series series = Owner._seriesUnderlying;
+                string dateFormat = Selection.Periodicity >= DataFeed.Periodicity.Daily
+                    ? HedgeSettingsPanel3.LookupResourceText(8, 543690655, null, null)
+                    : HedgeSettingsPanel3.LookupResourceText(6, 543690658, null, null);
+                try
+                {
+                    Owner._history = new SortedDictionary<DateTime, double>();
+                    Owner._chartData.Titles[1].Text = SelectedUnderlying.Name;
+                    series.Points.SuspendUpdates();
+                    series.Points.Clear();
+                    series.Enabled = true;
+                    foreach (DataFeed.Bar bar in Bars)
+                    {
+                        int index = series.Points.AddY(bar.Close);
+                        series.Points[index].AxisLabel = bar.Date.ToString(dateFormat);
+                        Owner._history.Add(bar.Date, bar.Close);
+                    }
+                    Owner._chartData.ChartAreas[0].AxisX.LabelStyle.Format = dateFormat;
+                }
+                catch (Exception ex)
+                {
+                    zalneBex.Logger.Iceberg.Error(ex);
+                }
+                finally
+                {
+                    if (series.Points.Count < 3)
+                        Owner._chartData.Titles[1].Text = HistoryError;
+                    series.Points.ResumeUpdates();
+                    Owner._paramsRange.Minimum = 0d;
+                    Owner._paramsRange.Maximum = series.Points.Count;
+                    Owner._paramsRange.Range = new Nevron.GraphicsCore.NRange1DD(Owner._paramsRange.Minimum, Owner._paramsRange.Maximum);
+                }
             }
         }
 

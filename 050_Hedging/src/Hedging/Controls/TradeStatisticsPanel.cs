@@ -36,8 +36,20 @@ namespace Hedging.Controls
             grid.PrimaryGrid.ExpandButtonType = type;
         }
 
+        // Key-switched: the frequency input's designer sets two of its options off; the other version of that
+        // designer (Charting.HedgeFrequencyPanel) sets AllowEmptyState then AutoOverwrite at the same steps: key 44
+        // is AllowEmptyState, 45 AutoOverwrite.
         internal static void SetAutoSettings<T0>(T0 input, bool value, int key1, int key2) where T0 : DoubleInput
         {
+            switch (key1 ^ key2)
+            {
+                case 44:
+                    input.AllowEmptyState = value;
+                    break;
+                case 45:
+                    input.AutoOverwrite = value;
+                    break;
+            }
         }
 
         internal static void SetTitleDocking(Title title, Docking docking, int key1, int key2)

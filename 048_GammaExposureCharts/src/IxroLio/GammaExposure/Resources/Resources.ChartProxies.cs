@@ -57,8 +57,13 @@ namespace IxroLio.GammaExposure.Resources
 
     internal static partial class CtlTradingClassExpiry
     {
-        // The stand-in slider has no colour style to take.
-        internal static void ApplyMetroStyle<T0>(T0 slider, int key1, char key2) where T0 : NRangeSlider { }
+        // The slider takes the Metro theme's colours, as every plain slider set-up of these charts does it
+        // (GammaExposurePanel.3, GammaExposureChartControl.2: UIStyler.SetMetroStyle).
+        internal static void ApplyMetroStyle<T0>(T0 slider, int key1, char key2) where T0 : NRangeSlider
+        {
+            if (slider is NHRangeSlider horizontal)
+                beeUI.UIStyler.SetMetroStyle(horizontal);
+        }
 
         internal static bool AreHandlesEqual(IntPtr first, IntPtr second, char key1, char key2) { return first == second; }
 

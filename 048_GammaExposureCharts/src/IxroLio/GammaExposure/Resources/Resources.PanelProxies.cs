@@ -66,11 +66,15 @@ namespace IxroLio.GammaExposure.Resources
         internal static void SetTitleAlignment<T0>(T0 title, ContentAlignment alignment, int key1, int key2) where T0 : Title { title.Alignment = alignment; }
     }
 
-    // These bodies are not pinned by any caller (the designer passes one bool, and which property it is can't be told
-    // from the property order): they do nothing.
     internal static partial class CtlTradingClassExpiry
     {
-        internal static void SetLegendFlags<T0>(T0 legend, bool value, int key1, int key2) where T0 : Legend { }
+        // Key 87, the legend's flag between its font and its name: IsTextAutoFit, as the sibling 051 OpenInterestPanel's
+        // legend sets it at the same step (Alignment, BackColor, Docking, Font, IsTextAutoFit, Name).
+        internal static void SetLegendFlags<T0>(T0 legend, bool value, int key1, int key2) where T0 : Legend
+        {
+            if ((key1 ^ key2) == 87)
+                legend.IsTextAutoFit = value;
+        }
     }
 }
 
@@ -101,13 +105,33 @@ namespace IxroLio.GammaExposure.Classes
         internal static void SetItemAlignment<T0>(T0 style, StringAlignment alignment, int key1, int key2) where T0 : ItemStyle { style.Alignment = alignment; }
     }
 
-    // These bodies are not pinned by any caller (ConfigureAxis is key-switched, 113 and 114, over two bool properties of
-    // an axis that the designer order leaves open; SetChartAreaColors gets one key for two colours): they do nothing.
+    // Key-switched steps of the exposure chart's designer (GammaExposurePanel.9), read against the sibling chart panels'
+    // designers, which set the same things in the same order in plain lines (051's OpenInterestPanel and
+    // OpenInterestChartPanel, 061's chart parts).
     public partial class GammaExposureData
     {
-        internal static void ConfigureAxis<T0>(T0 axis, bool value, int key1, int key2) where T0 : Axis { }
+        // Key 113 comes first on an axis, before its label font: IsLabelAutoFit, as every sibling axis starts. Key 114
+        // follows it (or the axis' Enabled) and may be IsMarginVisible or IsStartedFromZero: not pinned, it sets none.
+        internal static void ConfigureAxis<T0>(T0 axis, bool value, int key1, int key2) where T0 : Axis
+        {
+            if ((key1 ^ key2) == 113)
+                axis.IsLabelAutoFit = value;
+        }
 
-        internal static void SetChartAreaColors<T0>(T0 area, Color color, int key1, int key2) where T0 : ChartArea { }
+        // The chart area's colours around its gradient style: key 31 before it is BackColor, key 33 after it is
+        // BackSecondaryColor (BackColor, BackGradientStyle, BackSecondaryColor in the sibling designers).
+        internal static void SetChartAreaColors<T0>(T0 area, Color color, int key1, int key2) where T0 : ChartArea
+        {
+            switch (key1 ^ key2)
+            {
+                case 31:
+                    area.BackColor = color;
+                    break;
+                case 33:
+                    area.BackSecondaryColor = color;
+                    break;
+            }
+        }
     }
 
     public static partial class SyntheticGexEstimator

@@ -37,10 +37,20 @@ namespace IxroLio.Hedging.SubViews
             return panel.Controls;
         }
     
-        // Key-switched: two calls give one strip line two colours, and no call pins which colour
-        // property a key stands for, so it does nothing.
+        // Key-switched: the chart designer gives each strip line two colours; the other version of that designer
+        // (ChartPanel.Designer) sets BackColor then BorderColor at the same steps: key 87 is the back colour, 88 the
+        // border colour.
         internal static void SetStripLineColors<T0>(T0 stripLine, Color color, int key1, char key2) where T0 : StripLine
         {
+            switch (key1 ^ key2)
+            {
+                case 87:
+                    stripLine.BackColor = color;
+                    break;
+                case 88:
+                    stripLine.BorderColor = color;
+                    break;
+            }
         }
 
         internal static double GetDoubleValue<T0>(T0 input, int key1, int key2) where T0 : DevComponents.Editors.DoubleInput

@@ -40,9 +40,13 @@ namespace IxroLio.Hedging.SubViews
             return Convert.ToString(value);
         }
 
-        // Not pinned by any caller: no file says which style it gives the slider or control.
+        // Each caller hands it a chart's range slider just after its designer ran; the slider takes the Metro theme's
+        // colours, as the plain slider set-ups of the sibling charts do it (048's GammaExposurePanel, 051's
+        // OpenInterestPanel: UIStyler.SetMetroStyle).
         internal static void ApplyMetroStyle<T0>(T0 control, int key1, char key2) where T0 : Control
         {
+            if (control is Nevron.UI.WinForm.Controls.NHRangeSlider slider)
+                beeUI.UIStyler.SetMetroStyle(slider);
         }
     }
 }

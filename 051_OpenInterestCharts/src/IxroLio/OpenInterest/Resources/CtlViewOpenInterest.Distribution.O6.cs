@@ -38,8 +38,8 @@ namespace IxroLio.OpenInterest.Views
 {
     public partial class CtlViewOpenInterest
     {
-        // The view's progress post calls IsControlUsable without its keys, so no selector is pinned: like the keyed form
-        // (CtlViewOpenInterest.ChartProxies.cs) it gives false.
-        internal static bool IsControlUsable<T0>(T0 control) where T0 : Control { return false; }
+        // The view's progress post calls IsControlUsable without its keys before it posts to the view: it leaves when
+        // the view is going away, as the view's own posting step UpdateCharts (.5) checks (Disposing || IsDisposed).
+        internal static bool IsControlUsable<T0>(T0 control) where T0 : Control { return control.Disposing || control.IsDisposed; }
     }
 }

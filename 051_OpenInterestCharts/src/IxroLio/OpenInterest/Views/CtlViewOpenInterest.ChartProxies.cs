@@ -12,9 +12,25 @@ namespace IxroLio.OpenInterest.Views
 {
     public partial class CtlViewOpenInterest
     {
-        // Key-switched: its callers set three colours of each series in a row (selectors (key1 ^ key2) 125, 126, 127)
-        // from three template colours, none pinned to a property, so it sets nothing.
-        internal static void ApplyPointColors<T0>(T0 properties, Color color, int key1, char key2) where T0 : DataPointCustomProperties { }
+        // Key-switched: its callers give each series the template's main colour (125), secondary colour (126) and
+        // foreground colour (127). OpenInterestPanel.2 sets the put series' secondary colour and both series' border
+        // colour (the foreground) in plain lines at the same step, and reads the call series' BackSecondaryColor right
+        // after: 125 is Color, 126 BackSecondaryColor, 127 BorderColor.
+        internal static void ApplyPointColors<T0>(T0 properties, Color color, int key1, char key2) where T0 : DataPointCustomProperties
+        {
+            switch (key1 ^ key2)
+            {
+                case 125:
+                    properties.Color = color;
+                    break;
+                case 126:
+                    properties.BackSecondaryColor = color;
+                    break;
+                case 127:
+                    properties.BorderColor = color;
+                    break;
+            }
+        }
 
         internal static void ApplyTitleText(Title title, string text, int key1, int key2) { title.Text = text; }
 
@@ -56,9 +72,21 @@ namespace IxroLio.OpenInterest.Views
 
         internal static SeriesCollection GetChartSeries<T0>(T0 chart, int key1, char key2) where T0 : Chart { return chart.Series; }
 
-        // Key-switched: its callers test two different flags of the control before touching it (selectors (key1 ^ key2)
-        // 17 and 18), neither pinned, so it gives false.
-        internal static bool IsControlUsable<T0>(T0 control, int key1, int key2) where T0 : Control { return false; }
+        // Key-switched: its callers leave before touching the control when it is going away: 17 IsDisposed, 18 Disposing,
+        // as the plain twin step OpenInterestPanel.ApplyStrategy checks (IsDisposed || Disposing) where
+        // OpenInterestChartControl and OpenInterestChartPart ask 17 then 18.
+        internal static bool IsControlUsable<T0>(T0 control, int key1, int key2) where T0 : Control
+        {
+            switch (key1 ^ key2)
+            {
+                case 17:
+                    return control.IsDisposed;
+                case 18:
+                    return control.Disposing;
+                default:
+                    return false;
+            }
+        }
 
         internal static bool NeedsFullRecalc(StrategyContext context, char key1, int key2) { return context.FullRecalcFromCalendar; }
 
