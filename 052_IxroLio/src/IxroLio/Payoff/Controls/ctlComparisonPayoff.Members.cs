@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
+using zalneBex;
 using galdaLio;
 using galdaLio.Strategies;
 using galdaLio.Trades;
@@ -22,9 +23,118 @@ namespace IxroLio.Payoff.Controls
         // redrawn from them on the control's thread (INT_FullRedraw plots those caches).
         private void RefreshPayoffChart() { INT_FullRedraw(); }
 
-        // The payoff chart's mouse-move handler (the designer hooks it). Its body stands only in the left-out other version
-        // (Payoff/ctlComparisonPayoff.cs), which reads holder members this version lacks: no effect until it comes in.
-        private void OnChartMouseMove2(object sender, MouseEventArgs e) { }
+        // The payoff chart's mouse-move handler (the designer hooks it), as the left-out other version (Payoff/ctlComparisonPayoff.cs)
+        // has it, on this version's holders: while a left drag is active it pans the price window (lastPrice to
+        // exposure.CursorValue, from the window OnChartMouseDown kept in lastCursorY/endPrice); otherwise it turns the cursor X
+        // into a price, keeps the cursor position for the crosshair paint (LastUpdateTicks/LastRenderTicks, which .11 paints and
+        // ResetStripOffset clears), hands the price to the info bar and fills the crosshair panel with each curve's value there.
+        private void OnChartMouseMove2(object sender, MouseEventArgs e)
+        {
+            try
+            {
+                var minimum = lastPrice;
+                var maximum = exposure.CursorValue;
+                if (!IsWithinBounds(ref minimum, ref maximum))
+                    return;
+                var range = maximum - minimum;
+
+                if (exposure.IsDragging)
+                {
+                    if (double.IsNaN(lastCursorY) || double.IsNaN(endPrice) || lastCursorY < double.Epsilon || endPrice < double.Epsilon)
+                        return;
+                    range = endPrice - lastCursorY;
+                    if (range < double.Epsilon)
+                        return;
+                    double ratio = (e.X - dragIndex) / (double)payoffChart.ClientSize.Width;
+                    minimum = lastCursorY - ratio * range;
+                    if (minimum < 1e-10)
+                        minimum = 1e-10;
+                    maximum = minimum + range;
+                    if (anchorValue > 0d && maximum > anchorValue)
+                        maximum = anchorValue;
+                    if (minimum > maximum)
+                    {
+                        var swap = minimum;
+                        minimum = maximum;
+                        maximum = swap;
+                    }
+                    if (Math.Abs(minimum - maximum) < double.Epsilon)
+                        return;
+                    lastPrice = minimum;
+                    exposure.CursorValue = maximum;
+                    payoffChart.ChartAreas[0].AxisX.Minimum = minimum;
+                    payoffChart.ChartAreas[0].AxisX.Maximum = maximum;
+                    redrawSignal?.Set();
+                    return;
+                }
+
+                var price = double.NaN;
+                var area = payoffChart.ChartAreas[0];
+                var size = payoffChart.ClientSize;
+                var areaLeft = area.Position.X * size.Width / 100d;
+                var areaWidth = area.Position.Width * size.Width / 100d;
+                var plotLeft = area.InnerPlotPosition.X * areaWidth / 100d;
+                var plotWidth = area.InnerPlotPosition.Width * areaWidth / 100d;
+                var offset = e.X - areaLeft - plotLeft;
+                if (offset >= 0d && offset < plotWidth)
+                {
+                    price = offset * range / plotWidth + minimum;
+                    if (price < minimum || price > maximum)
+                        return;
+                    exposure.LastUpdateTicks.Value = e.X;
+                    exposure.LastRenderTicks.Value = e.Y;
+                }
+
+                if (HasInfoBar)
+                {
+                    calculator.Strike = price;
+                    dataReadyEvent?.Set();
+                }
+                if (!HasCrosshair)
+                    return;
+
+                // The curves are sampled at 250 evenly spaced points across the window.
+                var index = (int)Math.Round((price - minimum) / (range / 250d), 0);
+                if (index < 0 || index >= 250)
+                    return;
+
+                crossHairHelper.Clear();
+                var digits = strategy?.UserDefinedMainUnderlying != null ? strategy.UserDefinedMainUnderlying.PriceDecimalDigits : 2;
+                if (primarySeries.Points.Count > index)
+                    crossHairHelper.AddOrUpdate(primarySeries.Name, primarySeries.Color, primarySeries.Points[index].YValues[0], digits);
+
+                Series selected = null;
+                switch (CurrentStrategyIndex)
+                {
+                    case 0: selected = secondarySeries; break;
+                    case 1: selected = exposure.NetSeries; break;
+                    case 2: selected = exposure.AggregateSeries; break;
+                    case 3: selected = exposure.GammaSeries; break;
+                }
+                if (selected != null && selected.Points.Count > index)
+                    crossHairHelper.AddOrUpdate(selected.Name, selected.Color, selected.Points[index].YValues[0], digits);
+
+                // The other named curves follow; the security curves (tagged with their Security) come last.
+                var securitySeries = new System.Collections.Generic.List<Series>();
+                foreach (var series in payoffChart.Series)
+                {
+                    if (series == selected || series == primarySeries || series == MarkerSeries || series.Points.Count <= index)
+                        continue;
+                    if (series.Tag is Security)
+                        securitySeries.Add(series);
+                    else if (!string.IsNullOrEmpty(series.Name))
+                        crossHairHelper.AddOrUpdate(series.Name, series.BorderColor, series.Points[index].YValues[0], digits);
+                }
+                foreach (var series in securitySeries)
+                    crossHairHelper.AddOrUpdate(series.Name, series.BorderColor, series.Points[index].YValues[0], digits);
+
+                payoffChart.Update();
+            }
+            catch (Exception ex)
+            {
+                Logger.Iceberg.Error(ex);
+            }
+        }
     }
 
     public partial class ctlSimplePayoff

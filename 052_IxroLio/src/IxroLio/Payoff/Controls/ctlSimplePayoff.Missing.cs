@@ -18,11 +18,19 @@ namespace IxroLio.Payoff.Controls
 
     public partial class ctlChartsCompound
     {
-        // Key-switched on a ^ b; no key is pinned by its call site, so each gives 0: 40 (INT_FullRedraw's isSpotInvariant,
-        // which shows Titles[4]), 36 (ctlXHistoryRiskReward.4: tints the payoff area when above zero) and 37/38
-        // (ctlXHistoryRiskReward.8: the simulated lower/upper levels' lines).
+        // Key-switched on a ^ b. 37 and 38 are the Monte Carlo simulation's lowest and highest final prices
+        // (ctlXHistoryRiskReward.8's simulated lower/upper level lines, which the left-out other version draws from
+        // MontecarloSimulation.GetFinalPricesExtremes). 40 (INT_FullRedraw's isSpotInvariant, which shows Titles[4]) and 36
+        // (ctlXHistoryRiskReward.4: tints the payoff area when above zero) are not pinned by their call sites: 0.
         internal static double GetStrategyValue(StrategyContext strategy, int a, int b)
         {
+            int key = a ^ b;
+            if ((key == 37 || key == 38) && strategy.MontecarloSimulation != null)
+            {
+                double lowest, highest;
+                strategy.MontecarloSimulation.GetFinalPricesExtremes(out lowest, out highest);
+                return key == 37 ? lowest : highest;
+            }
             return 0d;
         }
     }

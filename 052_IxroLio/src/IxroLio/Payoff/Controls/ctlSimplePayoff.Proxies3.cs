@@ -69,9 +69,17 @@ namespace IxroLio.Payoff.Forms
             return Color.Empty;
         }
 
-        // Key-switched on a ^ b: 118/119 are called as statements on a chart, a host and the last focused control (their
-        // result unused), 120 is the worker's skip test (ctlSimplePayoff's ProcessPendingEntries). No key is pinned: false.
-        internal static bool IsControlUsable<T0>(T0 control, char a, int b) where T0 : Control { return false; }
+        // Key-switched on a ^ b. 118 and 119 give the control the focus (Control.Focus): the chart takes it when the mouse
+        // enters and the last focused control gets it back when it leaves (ctlXHistoryRiskReward.13), the host control on a
+        // reset or load, as the twin ctlComparisonPayoff.14 does with payoffChart.Focus() and activeControl.Focus().
+        // 120, the worker's skip test (ctlSimplePayoff's ProcessPendingEntries), is not pinned: false, no panel skipped.
+        internal static bool IsControlUsable<T0>(T0 control, char a, int b) where T0 : Control
+        {
+            int key = a ^ b;
+            if (key == 118 || key == 119)
+                return control.Focus();
+            return false;
+        }
 
         internal static bool ValidatePrice(double price, char a, int b) { return price > double.Epsilon && !double.IsInfinity(price); }
     }

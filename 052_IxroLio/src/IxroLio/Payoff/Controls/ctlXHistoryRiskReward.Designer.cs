@@ -33,6 +33,7 @@ namespace IxroLio.Payoff.Controls
             copyMenuItem = new ToolStripMenuItem();
             modeMenuItemTwo = new ToolStripMenuItem();
             refreshTimer = new Timer(components);
+            refreshTimer.Tick += new System.EventHandler(OnRefreshTimerTick);
             layoutPanel = new beeTableLayoutPanel();
             gridLayout = new beeTableLayoutPanel();
             titleLabel = new Label();

@@ -61,10 +61,41 @@ namespace IxroLio.Payoff.Controls
             chart.Invalidate();
         }
 
-        // Called after the history chart's axis limits are set (UpdateAxisRange, zoom, RenderPayoffChart); what it must do
-        // beyond that is in no file: it does nothing.
+        // Called after the history chart's price limits are set (UpdateAxisRange, zoom, RenderPayoffChart), as the left-out
+        // other version (Payoff/ctlXHistoryRiskReward.13.cs) has it: the payoff chart's value axis is fitted to the payoff
+        // points within the price range, with five percent added at each end (100..200 gives 95..205); an empty or reversed
+        // range leaves it as it is, and a flat curve lets the chart scale itself. The label format that version builds from
+        // hidden text stays as the axis has it.
         private void ApplyAxisRange(double first, double second)
         {
+            try
+            {
+                if (double.IsNaN(first) || double.IsNaN(second) || second <= first)
+                    return;
+                var values = chartState.PrimarySeries.Points.Where(p => p.XValue >= first && p.XValue <= second).Select(p => p.YValues[0]).ToList();
+                if (values.Count == 0)
+                    return;
+                double min = values.Min();
+                double max = values.Max();
+                double margin = (max - min) * 0.05;
+                min -= margin;
+                max += margin;
+                Axis axisY = chartState.MainChartArea.AxisY;
+                if (double.IsNaN(min) || double.IsNaN(max) || min >= max)
+                {
+                    axisY.Minimum = double.NaN;
+                    axisY.Maximum = double.NaN;
+                }
+                else
+                {
+                    axisY.Minimum = min;
+                    axisY.Maximum = max;
+                }
+            }
+            catch (Exception ex)
+            {
+                zalneBex.Logger.Iceberg.Error(ex);
+            }
         }
 
         // Called where the history is (re)loaded (RefreshChart after the bars arrive, OnModeSelected after the bar style
@@ -104,9 +135,83 @@ namespace IxroLio.Payoff.Controls
         {
         }
 
-        // The timer message (1028) handler; its body is in no file: it does nothing.
+        private int timerTicks;
+
+        // The refresh timer's tick, as the left-out other version has it: the timer stays stopped while the work runs and its
+        // interval grows to twice the work's time rounded up to 50 ms (it never shrinks).
+        private void OnRefreshTimerTick(object sender, EventArgs e)
+        {
+            refreshTimer.Enabled = false;
+            try
+            {
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                DoTimerWork();
+                long interval = watch.ElapsedMilliseconds * 2;
+                if (interval % 50 != 0)
+                    interval = interval - interval % 50 + 50;
+                refreshTimer.Interval = Math.Max((int)interval, refreshTimer.Interval);
+            }
+            finally
+            {
+                refreshTimer.Enabled = true;
+            }
+        }
+
+        // The periodic redraw (the timer, or message 1028 from another thread), as the left-out other version has it: skipped
+        // while the form is minimized; where the history redraws by the timer (UseTimerToRedrawHistoricalData, which
+        // INT_Redraw then leaves alone) every 20th tick applies the queued updates and every 200th tints the payoff area by
+        // the strategy's profit or loss; otherwise the chart is repainted when a redraw was asked for.
         private void DoTimerWork()
         {
+            if (IsDisposed || Disposing)
+                return;
+            if (System.Threading.Thread.CurrentThread.ManagedThreadId != m_guiThreadID)
+            {
+                beeUI.UIExtensions.PostMessage(HWND, 1028u, IntPtr.Zero, IntPtr.Zero);
+                return;
+            }
+            try
+            {
+                Form form = FindForm();
+                if (form != null && form.WindowState == FormWindowState.Minimized)
+                    return;
+                bool applied = false;
+                if (UseTimerToRedrawHistoricalData)
+                {
+                    if (timerTicks % 20 == 0)
+                    {
+                        PendingUpdate update;
+                        while (pendingUpdates.TryDequeue(out update) && update != null)
+                        {
+                            if (!applied)
+                                seriesState.callSeries.Points.SuspendUpdates();
+                            UpdateRiskRewardSeries(update.Tick, update.TickIndex);
+                            applied = true;
+                        }
+                    }
+                    if (timerTicks % 200 == 0 && strategy != null && strategy.ProfitLoss != 0d)
+                    {
+                        bool light = DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor.R > 127;
+                        Color tint = strategy.ProfitLoss > 0d
+                            ? (light ? Color.FromArgb(207, 255, 207) : Color.FromArgb(0, 48, 0))
+                            : (light ? Color.FromArgb(255, 207, 207) : Color.FromArgb(48, 0, 0));
+                        chart.ChartAreas[1].BackColor = tint;
+                        chart.ChartAreas[1].BackSecondaryColor = tint;
+                    }
+                }
+                if (applied)
+                    seriesState.callSeries.Points.ResumeUpdates();
+                else if (redrawSignal != null && redrawSignal.WaitOne(1))
+                {
+                    redrawSignal.Reset();
+                    chart.Invalidate();
+                }
+                timerTicks++;
+            }
+            catch (Exception ex)
+            {
+                zalneBex.Logger.Iceberg.Error(ex);
+            }
         }
 
         // SelectedIndexChanged of chartContext.ComboBoxSelector; its body is in no file: it does nothing.
