@@ -14,6 +14,8 @@ namespace IxroLio.Workflow.Edit.Frames
         {
         }
 
+        // The text helpers' set-up the static constructors run before any display text is looked up: what it readies is
+        // the string table, which is not in the source, so there is nothing to set up.
         internal static void Ⴅ()
         {
         }

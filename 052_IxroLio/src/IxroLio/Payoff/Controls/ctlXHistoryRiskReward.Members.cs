@@ -61,41 +61,12 @@ namespace IxroLio.Payoff.Controls
             chart.Invalidate();
         }
 
-        // Called after the history chart's price limits are set (UpdateAxisRange, zoom, RenderPayoffChart), as the left-out
-        // other version (Payoff/ctlXHistoryRiskReward.13.cs) has it: the payoff chart's value axis is fitted to the payoff
-        // points within the price range, with five percent added at each end (100..200 gives 95..205); an empty or reversed
-        // range leaves it as it is, and a flat curve lets the chart scale itself. The label format that version builds from
-        // hidden text stays as the axis has it.
+        // Called after the history chart's axis limits are set (UpdateAxisRange, zoom, RenderPayoffChart). The left-out other
+        // version's body (Payoff/ctlXHistoryRiskReward.13.cs) fits the payoff area's primary value axis to the payoff points
+        // whose P/L lies within the price range it is handed; which axis and points this version's chart shows that on is not
+        // pinned (its price runs on AxisY2), so it does nothing.
         private void ApplyAxisRange(double first, double second)
         {
-            try
-            {
-                if (double.IsNaN(first) || double.IsNaN(second) || second <= first)
-                    return;
-                var values = chartState.PrimarySeries.Points.Where(p => p.XValue >= first && p.XValue <= second).Select(p => p.YValues[0]).ToList();
-                if (values.Count == 0)
-                    return;
-                double min = values.Min();
-                double max = values.Max();
-                double margin = (max - min) * 0.05;
-                min -= margin;
-                max += margin;
-                Axis axisY = chartState.MainChartArea.AxisY;
-                if (double.IsNaN(min) || double.IsNaN(max) || min >= max)
-                {
-                    axisY.Minimum = double.NaN;
-                    axisY.Maximum = double.NaN;
-                }
-                else
-                {
-                    axisY.Minimum = min;
-                    axisY.Maximum = max;
-                }
-            }
-            catch (Exception ex)
-            {
-                zalneBex.Logger.Iceberg.Error(ex);
-            }
         }
 
         // Called where the history is (re)loaded (RefreshChart after the bars arrive, OnModeSelected after the bar style
