@@ -50,8 +50,9 @@ public partial class ctlMarketStrategy : UserControl
 
         chartView.NotesBox.BackColor = StyleManager.MetroColorGeneratorParameters.CanvasColor;
         chartView.PayoffChart.BackColor = StyleManager.MetroColorGeneratorParameters.CanvasColor;
-        ctlOptionEvaluatorChart3D.SetChartColors(chartView.PayoffChart, StyleManager.MetroColorGeneratorParameters.CanvasColor);
-        ctlOptionEvaluatorChart3D.SetChartColors(chartView.PayoffChart, colorGrey);
+        // The chart's second background colour, then its border, as ctlMontecarlo themes its price chart (the same keys).
+        ctlOptionEvaluatorChart3D.SetChartColors(chartView.PayoffChart, StyleManager.MetroColorGeneratorParameters.CanvasColor, '\u0242', 607);
+        ctlOptionEvaluatorChart3D.SetChartColors(chartView.PayoffChart, colorGrey, 'k', 117);
 
         foreach (var item in chartView.PayoffChart.Titles)
             if (item is Title title)

@@ -46,16 +46,6 @@ namespace IxroLio.Tools
         }
     }
 
-    public partial class ctlOptionEvaluatorChart3D
-    {
-        // ctlMarketStrategy.2.cs calls SetChartColors without keys: which case of the key-switched body in
-        // ctlOptionEvaluatorChart3D.cs each of these keyless calls means is not pinned at its call site, so this
-        // overload sets nothing.
-        internal static void SetChartColors<T0>(T0 chart, Color color) where T0 : Chart
-        {
-        }
-    }
-
     public partial class ctlVolatilityCalculator
     {
         // The keys are optional: ctlMarketStrategy.2.cs calls it with none.
