@@ -115,11 +115,11 @@ namespace IxroLio.UI.Controls
         }
         private void ResetAxisX()
         {
-            this.chart.FixLimits(0, true, AxisType.Primary, true, 0.0, true);
+            beeUI.UIExtensions.AutoRecalculateYScale(this.chart, 0, true, AxisType.Primary, true, 0.0, true);
         }
         private void ResetAxisY()
         {
-            this.chart.FixLimits(1, true, AxisType.Secondary, true, 0.0, true);
+            beeUI.UIExtensions.AutoRecalculateYScale(this.chart, 1, true, AxisType.Secondary, true, 0.0, true);
         }
         private void CustomizeLegend(object d, CustomizeLegendEventArgs e)
         {

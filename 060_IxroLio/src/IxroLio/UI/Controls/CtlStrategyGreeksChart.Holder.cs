@@ -48,13 +48,6 @@ namespace IxroLio.UI.Controls
         }
     }
 
-    // ResetAxisX / ResetAxisY call chart.FixLimits(...), in no file.
-    internal static class ChartLimitsExtensions
-    {
-        internal static void FixLimits(this System.Windows.Forms.DataVisualization.Charting.Chart chart, int area, bool auto, System.Windows.Forms.DataVisualization.Charting.AxisType axisType, bool fixMin, double min, bool fixMax)
-        {
-        }
-    }
 
 }
 
