@@ -26,10 +26,12 @@ namespace IxroLio.Chain.Controls
         {
         }
 
-        // A trade list holds no planned trades apart from its trades: none.
+        // The list's disabled trades: ChainGridPanel.5 adds a trade from the chain only to an option that is not manually
+        // added and holds neither trades nor these, the test 027's RemoveUnusedOptions makes of an unused option
+        // (ManuallyAdded, NumberOfTrades, NumberOfDisabledTrades).
         internal static int CountPlannedTrades<T0>(T0 trades, int key, char salt) where T0 : galdaLio.Trades.TradeList
         {
-            return 0;
+            return trades.NumberOfDisabledTrades;
         }
 
         internal static double ReadImpliedVolatility<T0>(T0 calc, int key, char salt) where T0 : elbeRen.OptionCalc
