@@ -43,7 +43,7 @@ namespace beeAnalyzer
         }
 
         // Opens the report in the window: the window keeps it as its complete report and builds its report tree from
-        // the report's results (GeneraALberoSottostanti, beeAnalyzerUI.Tree.B12.cs). The rest of the job (the template
+        // the report's results (GeneraALberoSottostanti, beeAnalyzerUI.Tree.cs). The rest of the job (the template
         // mode and the language) is in no file.
         public void Apri_Load_AssegnaReportAForm(fenviLin.CompleteReport report, GeneralReportTemplateApplicationMode_Enum mode, Lingua lingua)
         {

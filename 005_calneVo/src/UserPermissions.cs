@@ -138,12 +138,12 @@ namespace calneVo
         CUSTOM13 = 1132,
         // P26: its code is not in the source: a number no licence grants, so the portfolio settings' correlation tab (053 FrmPortfolioSettings) stays hidden
         LoadStrategy = 1133,
-        // H056k: its code is not in the source: a number no licence grants, so 056's strategy settings dialogs keep the exposure tab hidden and unsaved
+        // Its code is not in the source: a number no licence grants, so 056's strategy settings dialogs keep the exposure tab hidden and unsaved
         AccessToCurrency = 1134,
-        // H056o: their codes are not in the source: numbers no licence grants, so 056's ctlStrategy keeps its evaluator tab and hides its diagnostic (summary) tab
+        // Their codes are not in the source: numbers no licence grants, so 056's ctlStrategy keeps its evaluator tab and hides its diagnostic (summary) tab
         HideStrategyEvaluator = 1135,
         UsabilityStrategyDiagnostic = 1136,
-        // H079c: its code is not in the source: a number no licence grants, so the OblaRel feed's (079) broker trading check refuses
+        // Its code is not in the source: a number no licence grants, so the OblaRel feed's (079) broker trading check refuses
         BrokerTrading = 1137,
         // its code is not in the source: a number no licence grants, so 033's portfolio report export (MainRibbonForm.13.3) stays refused
         PortfolioReport = 1138

@@ -119,7 +119,7 @@ public enum AnalysisMeasureType
     /// </summary>
     NotionalDelta = 4194304,
 
-    // H053ay: the profit and loss SimulationAnalysisView (053) and 033's 3D chart show; the next unused bit
+    // The profit and loss SimulationAnalysisView (053) and 033's 3D chart show; the next unused bit
     ProfitLoss = 8388608
 }
 }

@@ -170,7 +170,7 @@ namespace galdaLio
         }
 
 
-        // Written for 053 (H053ay): the input's parameter, as SimulationAnalysisView.2 names it.
+        // The input's parameter, as SimulationAnalysisView.2 names it.
         public InputParameterType ParameterType => InputParameter;
     }
 }

@@ -5,7 +5,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace App.Ribbon
 {
-	// OrderConfirmationOptions' InitializeComponent, in no file (H033g): the declared controls created and added, Dock
+	// OrderConfirmationOptions' InitializeComponent, in no file: the declared controls created and added, Dock
 	// only, laid out as its twin OrderConfirmationControl's designer lays out the same controls: the table holds the
 	// manual-orders panel (workspace.Ⴄ, the constructor colours it first) and the auto-orders panel (workspace.nc) at
 	// the twin's cells; each panel holds its label and check box (the manual one chkManualNeverAsk with titleLabel, the

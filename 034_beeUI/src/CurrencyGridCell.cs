@@ -325,7 +325,7 @@ namespace beeUI
             }
         }
 
-        // Written for 053's ctlIxroLioPortfolio closure (H053be): the symbol PortfolioGridControl2.6 sets on the cell; it is CurrencySymbol.
+        // The symbol PortfolioGridControl2.6 sets on the cell; it is CurrencySymbol.
         public string Currency { get => CurrencySymbol; set => CurrencySymbol = value; }
     }
 }

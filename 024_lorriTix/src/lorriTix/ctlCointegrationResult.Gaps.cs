@@ -26,7 +26,7 @@ namespace lorriTix
 			return m_currentlySelectedPair;
 		}
 
-		// The listed pair of the given PairID (H033g): the main window's restore (033's MainRibbonForm.41.cs) looks up
+		// The listed pair of the given PairID: the main window's restore (033's MainRibbonForm.41.cs) looks up
 		// each saved alert setting by its key, which the saved data writes as the pair's PairID (ctlCointegrationMonitor.3,
 		// CtlCointegrationResult_it); the lookup's predicate is PairIdFilter (ctlCointegrationResult.20.cs), which no
 		// other member creates.

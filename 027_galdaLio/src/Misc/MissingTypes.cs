@@ -64,7 +64,7 @@ namespace galdaLio.Portfolio
         public Color BackgroundTopColor = Color.White;
         public Color BackgroundBottomColor = Color.White;
         public bool ExcludeZeroStrategies = true;
-        // H053y: the row-5 colour and the adjusted bars' colours and transparencies (0..255, opaque by default as the
+        // The row-5 colour and the adjusted bars' colours and transparencies (0..255, opaque by default as the
         // settings control's inputs start) that 053's PortfolioMarginsSettingsControl reads and writes.
         public Color BorderColor;
         public Color StrategyAdjustedColor;
@@ -72,7 +72,7 @@ namespace galdaLio.Portfolio
         public int TheoreticalTransparency = 255;
         public int StrategyAdjustedTransparency = 255;
         public int PortfolioAdjustedTransparency = 255;
-        // H053ao: the names 053's charts and settings panels (HistogramSettingsView, ChartPartControl4.5, PortfolioSettingsPanel)
+        // The names 053's charts and settings panels (HistogramSettingsView, ChartPartControl4.5, PortfolioSettingsPanel)
         // give the grid (row 5) and the two background colours.
         public Color GridColor { get => BorderColor; set => BorderColor = value; }
         public Color BackgroundColor => BackgroundTopColor;
@@ -102,7 +102,7 @@ namespace galdaLio.Portfolio
                 ExcludeZeroStrategies = br.ReadBoolean()
             };
         }
-        // H053bf: the flag ChartPartControl4.2 drops filtered strategies by (reading: ExcludeZeroStrategies, the settings' only
+        // The flag ChartPartControl4.2 drops filtered strategies by (reading: ExcludeZeroStrategies, the settings' only
         // exclusion flag, which the histogram settings view edits).
         public bool ShowFilter => ExcludeZeroStrategies;
     }

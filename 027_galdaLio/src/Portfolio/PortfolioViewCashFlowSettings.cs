@@ -822,10 +822,10 @@ namespace galdaLio.Portfolio
             stripLine.Text = (string)(object)text;
         }
 
-        // H053ao: the names 053's SeriesPartControl gives the titles/axes colour and the disabled series' legend colour.
+        // The names 053's SeriesPartControl gives the titles/axes colour and the disabled series' legend colour.
         public Color AxisColor => ForegroundColor;
         public Color SecondaryAxisColor => DisabledColor;
-        // H053az: the outline series' and chart border colour tools...GetBruttoText reads (reading: the call income colour, the one
+        // The outline series' and chart border colour tools...GetBruttoText reads (reading: the call income colour, the one
         // series colour that file reads under no other name).
         public Color BorderColor => IncomeCallColor;
     }

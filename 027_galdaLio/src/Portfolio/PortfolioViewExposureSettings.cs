@@ -650,7 +650,7 @@ namespace galdaLio.Portfolio
 
         #endregion
 
-        // 053's ExposureSettingsControl edits these (H053bb): the background is the top background colour; the spot and expiry line colours are held here only
+        // 053's ExposureSettingsControl edits these: the background is the top background colour; the spot and expiry line colours are held here only
         public Color Background { get { return backgroundTopColor; } set { backgroundTopColor = value; } }
         public Color SpotColor { get; set; }
         public Color PositiveExpiration { get; set; }

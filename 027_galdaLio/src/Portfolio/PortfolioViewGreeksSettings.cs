@@ -403,7 +403,7 @@ namespace galdaLio.Portfolio
 
         #endregion Functions
 
-        // Written for ctlIxroLioPortfolio's closure (H053az): the colour names StrategyChartPart.8 and
+        // The colour names StrategyChartPart.8 and
         // PortfolioGreeks.Json read, each the slot above with the same meaning (reading: primary/secondary =
         // positive/negative values as PortfolioGreeks.Json pairs them; axis = foreground as the axes are drawn;
         // greeks accent = delta, the first greek; back = top, chart/secondary back = bottom of the gradient).

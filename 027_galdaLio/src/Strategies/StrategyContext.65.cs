@@ -780,19 +780,19 @@ namespace galdaLio.Strategies
             StrategyMargin = 251,
             StrategyCost = 252,
             // 056's ctlStrategy.13: the position columns a stock or futures strategy swaps, and the analysis
-            // output 056's VaR settings panel shows (H056o). No file gives them a getter in PropertiesMap.
+            // output 056's VaR settings panel shows. No file gives them a getter in PropertiesMap.
             Shares = 253,
             Contracts = 254,
             SharesValue = 255,
             ContractsValue = 256,
             STR_ANALYSIS_27 = 257,
             // 053's StrategyPartControl.6/.9: the strategies grid's fixed head columns (the row's id, its parent
-            // row and the shown name), which it keeps first in every column layout (H053j). No file gives them a
+            // row and the shown name), which it keeps first in every column layout. No file gives them a
             // getter in PropertiesMap.
             ID = 258,
             Parent = 259,
             DISPLAY_NAME = 260,
-            // 053's grids and charts (H053av): GridPartControl.3 (Comment), GridPartControl.6 (None, the icon columns),
+            // 053's grids and charts: GridPartControl.3 (Comment), GridPartControl.6 (None, the icon columns),
             // PortfolioGridControl2.4 (Strategy, Symbol), PortfolioView3 (Size, CostOfRiskUnitsHistogram, DeltasInLots),
             // StrategyPartControl.8 (the chart/legs/alerts/workflows columns), StrategyPartControl (BackgroundColor) and
             // ctlPortfolioModel.Strategies (LINE_COLOR). No file gives them a getter in PropertiesMap.
@@ -817,7 +817,7 @@ namespace galdaLio.Strategies
             Workflows = 279,
             BackgroundColor = 280,
             LINE_COLOR = 281,
-            // 053's PortfolioGridControl2.6 (H053be): the row and quote colour columns whose value the strategies grid keeps in
+            // 053's PortfolioGridControl2.6: the row and quote colour columns whose value the strategies grid keeps in
             // the cell's Tag for styling. No file gives them a getter in PropertiesMap.
             RowColor = 282,
             BidValueColor = 283,

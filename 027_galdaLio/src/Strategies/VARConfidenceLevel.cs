@@ -14,7 +14,7 @@ namespace galdaLio.Strategies
         // P26: the levels 053's VaR settings page (VarSettingsControl) offers beside 95% and 99%; no built version holds them
         x97dot5,
         x99dot5,
-        // H056o: the level 056's VaR settings panel (StrategyHelpers/StrategySettingsPanel) offers beside 99% and 97.5%; no built version holds it
+        // The level 056's VaR settings panel (StrategyHelpers/StrategySettingsPanel) offers beside 99% and 97.5%; no built version holds it
         V98
     }
 }

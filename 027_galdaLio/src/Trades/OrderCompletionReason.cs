@@ -10,10 +10,10 @@ namespace galdaLio.Trades
         [Display(Name = "None")] NONE,
         [Display(Name = "Paper-Trading")] PAPER_TRADING,
         [Display(Name = "Real-Market")] REAL_MARKET,
-        // the outcomes 056's full-auto order notice shows (frmFullAutoOrderNotification, H056n); display texts not in the source
+        // the outcomes 056's full-auto order notice shows (frmFullAutoOrderNotification); display texts not in the source
         Cancelled,
         Rejected,
-        // the outcomes 053's importers give imported trades (GallalorImport.2/.3/.4, H053bb)
+        // the outcomes 053's importers give imported trades (GallalorImport.2/.3/.4)
         Filled,
         Accounted,
         Combo

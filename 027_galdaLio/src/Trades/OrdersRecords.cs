@@ -36,11 +36,11 @@ namespace galdaLio.Trades
         ToEstablish,
         // the what-if planner panel's underlying trades (047 WhatIfPlannerPanel.7; W21)
         UserInput,
-        // the trades 059's premium intelligence grid puts in the strategies it saves (PremiumIntelligenceGrid.7, H059i)
+        // the trades 059's premium intelligence grid puts in the strategies it saves (PremiumIntelligenceGrid.7)
         HistoricalOData,
-        // the workflow's orders, which 056's full-auto order notice captions (frmFullAutoOrderNotification, H056n); display text not in the source
+        // the workflow's orders, which 056's full-auto order notice captions (frmFullAutoOrderNotification); display text not in the source
         Workflow,
-        // the trades 053's Gallalor importer adds for a file's positions (GallalorImport.2, H053at); display text not in the source
+        // the trades 053's Gallalor importer adds for a file's positions (GallalorImport.2); display text not in the source
         PaperTrading
     }
 }

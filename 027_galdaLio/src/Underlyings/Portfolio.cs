@@ -35,7 +35,7 @@ namespace galdaLio.Portfolio
         /// </summary>
         Indipendent,
         Correlated,
-        // H053r: 053's ctlSimulationSummary names it (a run over the underlyings' history); no version of this enum holds it
+        // 053's ctlSimulationSummary names it (a run over the underlyings' history); no version of this enum holds it
         historical
     }
 

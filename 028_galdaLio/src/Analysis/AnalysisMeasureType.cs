@@ -57,12 +57,12 @@ namespace galdaLio.Analysis
         PnL = 16777216,
         TheoreticalPnL = 33554432,
         ExpectedPnL = 67108864,
-        // measures 059's payoff panel shows differences of (PayoffChartPanel.9, H059i); the point's indexer holds no value for them
+        // measures 059's payoff panel shows differences of (PayoffChartPanel.9); the point's indexer holds no value for them
         DeltaAdjusted = 134217728,
         Epsilon = 268435456,
-        // H056o: the measure 056's ctlStrategy reports as the evaluator's output when no evaluator exists (ctlStrategy.3)
+        // The measure 056's ctlStrategy reports as the evaluator's output when no evaluator exists (ctlStrategy.3)
         ImpliedVolatility = 536870912,
-        // H053ay: measures 053's analysis views name (AnalysisChartControl.4 PDEV, PayoffAnalysisControl.3 Probability: the last two
+        // Measures 053's analysis views name (AnalysisChartControl.4 PDEV, PayoffAnalysisControl.3 Probability: the last two
         // bits)
         PDEV = 1073741824,
         Probability = int.MinValue

@@ -10,6 +10,6 @@ public enum BracketMode
     None = 2,
     FixedStep = 3,
     Quote = 4,
-    // the OblaRel feed's (079) one-cancels-other brackets (H079c)
+    // the OblaRel feed's (079) one-cancels-other brackets
     OCO = 5,
 }

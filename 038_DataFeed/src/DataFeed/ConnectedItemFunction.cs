@@ -7,6 +7,6 @@ public enum ConnectedItemFunction
 {
     REALTIME = 0,
     DOM = 1,
-    // the OblaRel feed's (079) position updates stream (H079c)
+    // the OblaRel feed's (079) position updates stream
     PositionsUpdates = 2,
 }

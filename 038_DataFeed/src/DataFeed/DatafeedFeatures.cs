@@ -50,6 +50,6 @@ public enum DatafeedFeatures
     // Their values are not in the source and no bit is free: they share OpenInterest's, which no feed sets (047's option chain then keeps its chain and quotes menu items hidden; W21).
     Chain = int.MinValue,
     Quotes = int.MinValue,
-    // Its value is not in the source and no bit is free: it shares OpenInterest's, which no feed sets (056's basket then never blocks pending trades when it flattens; H056n).
+    // Its value is not in the source and no bit is free: it shares OpenInterest's, which no feed sets (056's basket then never blocks pending trades when it flattens).
     DoNotPending = int.MinValue,
 }

@@ -14,7 +14,7 @@ namespace DataFeed {
 		opmMonthly = 'M',
 		// P26: 053's OptionLegModel starts its series with it; its code is not in the source
 		System = 'S',
-		// H053r: 053's OptionSeriesSnapshot starts its series with it; no version of this enum holds it
+		// 053's OptionSeriesSnapshot starts its series with it; no version of this enum holds it
 		American = 'A'
 	}
 
@@ -168,9 +168,9 @@ namespace DataFeed {
 		// Named by 008's chart control (with Buy, among the sides that draw an order line as a buy) and by 079's order panel; no order panel of this version gives them.
 		Close,
 		Hold,
-		// the side 056's basket (ctlBasket.5) reads an order's side as when it gives none (H056n)
+		// the side 056's basket (ctlBasket.5) reads an order's side as when it gives none
 		UNDEFINED,
-		// Sides the OblaRel feed (079) sends and its market order panel offers (H079c)
+		// Sides the OblaRel feed (079) sends and its market order panel offers
 		BuyPayUp,
 		SellPayUp,
 		CheckAccData,
@@ -346,11 +346,11 @@ namespace DataFeed {
 		TradedOrMarket,
 		ClosingPrice,
 		Close,
-		// the limit price 059's premium intelligence grid trades its saved strategies' options at (PremiumIntelligenceGrid.7, H059i)
+		// the limit price 059's premium intelligence grid trades its saved strategies' options at (PremiumIntelligenceGrid.7)
 		Hidden,
-		// the limit price 056's basket grid edits and shows (ctlBasket.8, H056n)
+		// the limit price 056's basket grid edits and shows (ctlBasket.8)
 		NextValid,
-		// the limit price 053's Gallalor importer adds an option's trades at (GallalorImport.4, H053aq)
+		// the limit price 053's Gallalor importer adds an option's trades at (GallalorImport.4)
 		Position,
 	}
 
@@ -391,7 +391,7 @@ namespace DataFeed {
 		// the P&L prices 047's what-if control names (ctlWhatIf.9/.11, W23)
 		ClosingPrice,
 		HighUncertainty,
-		// the P&L prices 056's ctlStrategy and StrategyPanel name (ctlStrategy.23/.General, StrategyPanel.3; H056o): values not in the source
+		// the P&L prices 056's ctlStrategy and StrategyPanel name (ctlStrategy.23/.General, StrategyPanel.3): values not in the source
 		UnderlyingMidAskBidLast,
 		FullValuationForDatabasePrice,
 		IVNeutralPrice,
@@ -518,10 +518,10 @@ namespace DataFeed {
 		ContractHead = 131072,
 		// The gamma scalping panel's (049) picker filter (P28).
 		UnderlyingsOnly = 262144,
-		// The premium intelligence panel's (059) picker filters (H059g).
+		// The premium intelligence panel's (059) picker filters.
 		Securities = 524288,
 		IndexLeaders = 1048576,
-		// The picker filter 056's ctlStrategy asks for when it adds an underlying (AddUnderlying, H056o).
+		// The picker filter 056's ctlStrategy asks for when it adds an underlying (AddUnderlying).
 		DefaultNew = 2097152
 	}
 

@@ -1,6 +1,6 @@
 namespace DataFeed
 {
-    // Written from its callers (the OblaRel feed of 079 formats bracket prices with it, H079d): no file holds it.
+    // Written from its callers (the OblaRel feed of 079 formats bracket prices with it): no file holds it.
     public partial class OrderRequest
     {
         /// <summary>

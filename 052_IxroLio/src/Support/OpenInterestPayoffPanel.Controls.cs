@@ -1,4 +1,4 @@
-// Written (Q26): the controls and handlers of the comparison payoff settings dialog's first page (frmComparisonPayoffSettings
+// The controls and handlers of the comparison payoff settings dialog's first page (frmComparisonPayoffSettings
 // creates this panel as its infoBar and reads and writes these controls; the other version of the dialog,
 // IxroLio/Payoff/frmComparisonPayoffSettings.cs, names the same page ctlComparisonPayoffInput). The panel's own file is not in
 // the tree: its InitializeComponent is written in its plainest form (the controls created and added, Name only, no texts,

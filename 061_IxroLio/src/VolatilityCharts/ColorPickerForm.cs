@@ -1,4 +1,4 @@
-// Written (V4): the two-colour dialog the comparison view opens (CtlHistoricalImpliedComparison.ChangeColors: the
+// The two-colour dialog the comparison view opens (CtlHistoricalImpliedComparison.ChangeColors: the
 // cross-hair colour and the secondary line colour); no file holds the form. Plainest form: each colour button shows
 // its colour and picks a new one through beeUI's frmColorSelection; OK and Cancel close it. No texts.
 using System;

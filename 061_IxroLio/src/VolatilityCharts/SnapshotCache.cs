@@ -1,4 +1,4 @@
-// Written (V4): the comparison set (SnapshotCache) of CtlHistoricalImpliedComparison: its runners keyed by symbol, and
+// The comparison set (SnapshotCache) of CtlHistoricalImpliedComparison: its runners keyed by symbol, and
 // the file it was saved to. No file holds its body; written from its callers (the comparison view's pieces,
 // SerializationExtensions.ReadVolatilityCurveData) and ComparisonRunner.Save/Load, which write and read each runner.
 using System;

@@ -2,7 +2,7 @@ using DataFeed;
 
 namespace OblaRel
 {
-    // Written from the feed's callers (H079d): no file holds it. The broker's order parameters of a
+    // Written from the feed's callers: no file holds it. The broker's order parameters of a
     // position line (its position key in GetOpenPositionBySymbol, its account string in GetAccountString).
     public class ZenvirelOrderParameters : BrokerOrderParameters
     {

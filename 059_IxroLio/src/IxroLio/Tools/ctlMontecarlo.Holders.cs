@@ -1,6 +1,6 @@
 // Members of the Monte Carlo panel's state (SerializationSupport.ChartFormState) that its pieces read and the struct does
 // not hold; the type the panel's string lookups take as a key (typeof), moved from a file then out of the build (the three
-// empty key types that stood here went when their files came in, H059i); and the logger its timer handler names.
+// empty key types that stood here went when their files came in); and the logger its timer handler names.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Written (M18): the text getters of the frmSpreadSymbols resource class that the symbols dialog (App.Charting.MainRibbonForm)
+// The text getters of the frmSpreadSymbols resource class that the symbols dialog (App.Charting.MainRibbonForm)
 // calls. The class's table is not in the source: each getter follows the decoder rule and returns "".
 namespace lorriTix.Resources.Forms
 {

@@ -1,4 +1,4 @@
-// Written in earlier steps (Q4 to W15); moved here in Step W16 from WhatIfSettings.Proxies2.cs: the proxies the what-if snapshots window
+// ; moved here in Step W16 from WhatIfSettings.Proxies2.cs: the proxies the what-if snapshots window
 // (FrmWhatIfPlanSnapshots, ctlWhatIfPlanner, WhatIfPlanGrid) calls; the chain controls' other proxies stay in the left-out file(s).
 using System.Drawing;
 using DevComponents.DotNetBar.SuperGrid;

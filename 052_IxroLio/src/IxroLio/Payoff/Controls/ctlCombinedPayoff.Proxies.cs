@@ -1,4 +1,4 @@
-// Written (Q25): the members ctlCombinedPayoff's pieces call and no file holds. The proxy wrappers do what their name and
+// The members ctlCombinedPayoff's pieces call and no file holds. The proxy wrappers do what their name and
 // arguments say (the trailing char/int arguments are obfuscation); the forms without keys are the ones the pieces call.
 // Where a call's meaning can't be worked out, the member does the least its callers need and says so.
 using System;

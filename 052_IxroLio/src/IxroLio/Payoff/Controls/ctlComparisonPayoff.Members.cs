@@ -1,4 +1,4 @@
-// Written (Q25): the members ctlComparisonPayoff's pieces call and no file holds (or, where said, that stand only in a left-out
+// The members ctlComparisonPayoff's pieces call and no file holds (or, where said, that stand only in a left-out
 // file). The proxy wrappers do what their name and arguments say (the trailing char/int arguments are obfuscation); where a
 // call's meaning can't be worked out, the member does the least its callers need and says so.
 using System;

@@ -1,4 +1,4 @@
-// Written (Q26): the members the comparison settings dialog's constructor and LoadExpiries call and no file holds. The proxy
+// The members the comparison settings dialog's constructor and LoadExpiries call and no file holds. The proxy
 // wrappers do what their name and arguments say (the trailing char/int arguments are obfuscation); the two holder classes
 // are the dialog's expiry filter and selector cache (the other version, Payoff/frmComparisonPayoffSettings.cs, keeps the
 // expiries after today and takes each one's Expiry date).

@@ -1,5 +1,5 @@
 // AddOptionToStrategyEventArgs: no file of the part holds the class. Here is the proxy the skew calculator calls (the
-// trailing arguments are obfuscation); the event's own members are in AddOptionToStrategyEventArgs.R15.cs.
+// trailing arguments are obfuscation); the event's own members are in AddOptionToStrategyEventArgs.Missing.cs.
 using System;
 
 namespace IxroLio.Tools.LongShortPremiumIntelligence

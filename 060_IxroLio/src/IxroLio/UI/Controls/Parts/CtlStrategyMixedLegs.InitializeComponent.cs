@@ -11,7 +11,7 @@ namespace IxroLio.UI.Controls.Parts
     // Events are wired only to the handlers whose piece is in the build: the cell click and double click (.7.2), the
     // cell editor set-up and decimal key (.5.2), the drop (.13) and the moneyness title's click (.3.2's RaiseChangedEvent,
     // which follows the title's update there as the other version's follows its status label's: it asks for the strategy
-    // settings, H049). The column chooser (.11), the context menu and leg
+    // settings). The column chooser (.11), the context menu and leg
     // removal (.Events) are wired here when their pieces come in.
     public partial class CtlStrategyMixedLegs
     {

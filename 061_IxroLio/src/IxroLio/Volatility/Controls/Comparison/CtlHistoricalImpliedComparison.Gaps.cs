@@ -1,4 +1,4 @@
-// Written (V4): members the comparison view (CtlHistoricalImpliedComparison) and ComparisonRunner call that no file holds.
+// Members the comparison view (CtlHistoricalImpliedComparison) and ComparisonRunner call that no file holds.
 // The LocalizedTextNN readers are string-table decoders whose table is not in the source: they return no text.
 using System;
 using System.IO;

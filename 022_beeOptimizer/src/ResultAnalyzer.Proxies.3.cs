@@ -1,0 +1,95 @@
+using System.Collections;
+using System.Linq;
+using Nevron.Chart;
+using Nevron.Chart.WinForm;
+
+namespace beeOptimizer
+{
+    // Obfuscated proxy wrappers .16's paint callback calls, in the classes the calls
+    // name; the trailing char/int arguments are obfuscation. Each says what pins it.
+    public partial class Tools
+    {
+        internal sealed partial class ႰႠႨႣ
+        {
+            // Pinned by .16: the chart control's watermarks, counted (Icon_resources.Ⴍ) and read by index
+            // (beeOptimizerBruteForce.ႰႠႤႤ.ႨႥ, cast to NWatermark). ResultAnalyzer.3.cs adds its watermarks to the
+            // control's Panels; the stand-in control has no Watermarks view, so they are taken from Panels here.
+            internal static NWatermarkCollection Ⴐ<T0>(T0 chart, int a, int b) where T0 : NChartControl
+            {
+                NWatermarkCollection watermarks = new NWatermarkCollection();
+                watermarks.AddRange(chart.Panels.OfType<NWatermark>());
+                return watermarks;
+            }
+        }
+    }
+
+    public partial class beeOptimizerBruteForce
+    {
+        internal sealed partial class ႰႠႤႤ
+        {
+            // Pinned by .16: the watermark at an index of the collection (the loop runs 0 .. count - 1).
+            internal static object ႨႥ<T0>(IList items, int index, int a, int b)
+            {
+                return items[index];
+            }
+        }
+    }
+
+    public partial class ResultAnalyzer
+    {
+        internal sealed partial class ႰႠႥႤ
+        {
+            // Pinned by .16: the chart control's panels, enumerated for its callouts (ResultAnalyzer.3.cs adds them there).
+            internal static IEnumerable Ⴀ<T0>(T0 chart, int a, int b) where T0 : NChartControl
+            {
+                return chart.Panels;
+            }
+        }
+    }
+
+    public partial class MyGridGaugeEditControl
+    {
+        // Pinned by .16: anchors a callout to the model point built just before (.12 sets NRoundedRectangularCallout.Anchor
+        // the same way).
+        internal static void Ⴗ<T0, T1>(NAnnotation callout, NAnchor anchor, int a, char b)
+        {
+            callout.Anchor = anchor;
+        }
+    }
+
+    public partial class ResultAnalyzer
+    {
+        // Not pinned by any caller (which of the surface series' palette switches .11's palette handler sets to true):
+        // does nothing.
+        public partial class TagPerPoints
+        {
+            internal static void ႳႳ<T0>(T0 series, bool value, int a, char b) where T0 : NSurfaceSeriesBase
+            {
+            }
+        }
+    }
+}
+
+namespace beeOptimizer.My
+{
+    internal sealed partial class MyComputer
+    {
+        // Pinned by .16: the enumerator over the chart's panels (MoveNext/Current, disposed in the finally block).
+        internal static IEnumerator Ⴐ<T0>(IEnumerable items, int a, char b)
+        {
+            return items.GetEnumerator();
+        }
+    }
+
+    namespace Resources
+    {
+        internal sealed partial class Icon_resources
+        {
+            // Pinned by .16: the number of watermarks (the loop's upper bound is this minus one).
+            internal static int Ⴍ<T0>(ICollection items, int a, int b)
+            {
+                return items.Count;
+            }
+        }
+    }
+}

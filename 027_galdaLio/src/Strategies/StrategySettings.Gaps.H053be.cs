@@ -1,9 +1,0 @@
-// Written for 053's ctlIxroLioPortfolio closure (H053be): IgnoreCache, which AnalysisChartControl.10 sets on a new base
-// context's settings before it is calculated; no file holds a cache flag on the settings, so it is a plain flag.
-namespace galdaLio.Strategies
-{
-    public partial class StrategySettings
-    {
-        public bool IgnoreCache { get; set; }
-    }
-}

@@ -1,0 +1,14 @@
+// Underlying.ResetUnderlyingAndOptionsStatus, which ctlStrategy.12 calls on a new
+// underlying before its strategy adds it, and no file holds. The underlying's own reset member is ResetOptionsPrices
+// (its options' prices and greeks are zeroed so they are evaluated anew); no file settles more, so that is the body.
+namespace galdaLio.Underlyings
+{
+    public partial class Underlying
+    {
+        public void ResetUnderlyingAndOptionsStatus(bool resetOptions)
+        {
+            if (resetOptions)
+                ResetOptionsPrices();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace PortfolioCharts
+{
+    // The label option ChartPanel.2's designer sets on the date axis (its end
+    // labels shown, as the twin ChartExportControl.7's designer sets the same axis directly), which no file holds; the keys are
+    // obfuscation and are not read.
+    internal static partial class BindingHelper
+    {
+        internal static void SetLabelOption(System.Windows.Forms.DataVisualization.Charting.LabelStyle style, bool value, int key1, char key2) => style.IsEndLabelVisible = value;
+    }
+}

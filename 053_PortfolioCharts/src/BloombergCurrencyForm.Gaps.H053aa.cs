@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aa): the evaluator input's step AnalysisChartControl.10 sets (its twin
-    // PayoffAnalysisControl.10.3 sets the step there), which no file holds.
-    internal static partial class BloombergCurrencyForm
-    {
-        internal static void SetEvaluatorStep<T0>(T0 input, double value, int key1, int key2) where T0 : galdaLio.Analysis.OptionEvaluatorInput => input.Step = value;
-    }
-}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053at): a strategy's theta ChartPanel.3 plots in its theta series (beside
-    // GallalorImport.GetVegaMeasure's vega), which no file holds.
-    internal static partial class BloombergCurrencyForm
-    {
-        internal static double GetRiskValue(galdaLio.Strategies.StrategyContext strategy, int key1, char key2) => strategy.Theta;
-    }
-}

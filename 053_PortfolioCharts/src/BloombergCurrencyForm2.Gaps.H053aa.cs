@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aa): the underlying's correlation AnalysisChartControl.10 and
-    // SimulationAnalysisView.7 scale the price range by, which no file holds.
-    internal sealed partial class BloombergCurrencyForm2
-    {
-        internal static double GetUnderlyingCorrelation<T0>(T0 portfolio, string underlyingName, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioData => portfolio.GetCorrelationValueForUnderlying(underlyingName);
-    }
-}

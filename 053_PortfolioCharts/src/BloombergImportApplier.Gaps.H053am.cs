@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053am): a decoder-key type BloombergImportApplier.4 takes (typeof), which no
-    // file holds; the decoder's table is not in the source, so the type holds nothing.
-    internal sealed partial class BloombergImportApplier
-    {
-        internal sealed class ResourceAnchor { }
-    }
-}

@@ -1,8 +1,0 @@
-namespace PortfolioCharts
-{
-    // H053w: the legs view's colour PortfolioChartControl reads (left out with ctlIxroLioPortfolio's knot); no file holds it.
-    internal sealed partial class BloombergRateEntry
-    {
-        internal static System.Drawing.Color GetBackColor(galdaLio.Portfolio.PortfolioViewLegs settings, int key1, char key2) => settings.BackgroundTopColor;
-    }
-}

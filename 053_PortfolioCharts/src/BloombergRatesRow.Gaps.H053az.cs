@@ -1,9 +1,0 @@
-// H053az: the grid font wrapper PortfolioGridControl2.5's INT_AutoSize calls and no file holds (left out with the part's
-// knot of files); the font goes on the panel's default cell style as PortfolioGridControl.2 sets it; the keys are not read.
-namespace PortfolioCharts
-{
-    internal sealed partial class BloombergRatesRow
-    {
-        internal static void BindFont<T0>(T0 panel, System.Drawing.Font font, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel => panel.DefaultVisualStyles.CellStyles.Default.Font = font;
-    }
-}

@@ -1,0 +1,15 @@
+namespace PortfolioCharts
+{
+    // The decoder-key types PayoffColorPanel, SecurityFactory.3/.5 and the chart state's
+    // label (CashFlowChartPart.7) take (typeof), which no file holds; they carry nothing.
+    internal sealed partial class CashFlowChartPart
+    {
+        internal sealed class ProjectionCalculator { }
+
+        internal sealed class RangeSpreadCalculator { }
+
+        internal sealed class DelegateCache { }
+
+        internal sealed class ႤႰႣ { }
+    }
+}

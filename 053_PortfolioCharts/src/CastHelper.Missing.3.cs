@@ -1,0 +1,9 @@
+namespace PortfolioCharts
+{
+    // The selection granularity StrategyPartControl.25 sets (as the twin
+    // AlertsPartControl.21), which no file holds.
+    internal static partial class CastHelper
+    {
+        internal static void ႷႷ<T0>(T0 panel, DevComponents.DotNetBar.SuperGrid.SelectionGranularity value, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel => panel.SelectionGranularity = value;
+    }
+}

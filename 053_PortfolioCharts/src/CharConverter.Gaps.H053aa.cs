@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aa): the holder AnalysisChartControl.10 calls as CharConverter (the
-    // selected input's percent flag, copied to the range's input as its twin PayoffAnalysisControl.10.3 does), which no file holds.
-    internal static partial class CharConverter
-    {
-        internal static bool GetPercentMode<T0>(T0 input, int key1, int key2) where T0 : galdaLio.Analysis.OptionEvaluatorInput => input.IsPercent;
-    }
-}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053ai): the once-only flag ChartPartControl.designer's AttachResourceResolver tests and sets
-    // under its lock, which no piece declares.
-    internal sealed partial class ChartPartControl
-    {
-        private static bool isLoaded;
-    }
-}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053au): the decoder-key type ChartPartControl.fixed hands a decoder (typeof; it
-    // carries nothing), which no file holds.
-    internal sealed partial class ChartPartControl
-    {
-        internal sealed class ChartTextResources { }
-    }
-}

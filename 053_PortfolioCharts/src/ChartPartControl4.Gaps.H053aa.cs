@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aa): the input's parameter type SimulationAnalysisView.3 picks the depth
-    // axis's scale by (the root version of Proxies.H053e's GetInputParameterType), which no file holds.
-    internal sealed partial class ChartPartControl4
-    {
-        internal static galdaLio.InputParameterType GetInputParameterType<T0>(T0 input, int key1, int key2) where T0 : galdaLio.OptionEvaluatorInput => input.InputParameter;
-    }
-}

@@ -1,0 +1,11 @@
+namespace PortfolioCharts
+{
+    // The nested type CsvImport's decoder call takes as its key (typeof), which no
+    // file holds; it carries nothing.
+    internal sealed partial class ChartZoomPanel
+    {
+        internal sealed class Selectors
+        {
+        }
+    }
+}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053ba): the owner form GridPartControl.8 raises the open-strategy event
-    // with, which no file holds; as PortfolioSettingsControl4.FindParentForm.
-    internal static partial class CollectionHelpers
-    {
-        internal static object ႣႠ<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control => control.FindForm();
-    }
-}

@@ -1,0 +1,9 @@
+namespace PortfolioCharts
+{
+    // The owner form GridPartControl.8 raises the open-strategy event
+    // with, which no file holds; as PortfolioSettingsControl4.FindParentForm.
+    internal static partial class CollectionHelpers
+    {
+        internal static object ႣႠ<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control => control.FindForm();
+    }
+}

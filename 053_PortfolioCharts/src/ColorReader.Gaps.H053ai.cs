@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053ai): a future's underlying ChartDashboardControl.4 prices (as 047's and 062's
-    // GetFutureUnderlying), which no file holds.
-    internal static partial class ColorReader
-    {
-        internal static galdaLio.Underlyings.Underlying GetFutureUnderlying<T0>(T0 future, int key1, int key2) where T0 : galdaLio.Underlyings.UnderlyingFuture => future.Underlying;
-    }
-}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053ap): the cursor ChartDashboardPart.5's designer gives its first two menu
-    // labels (keys' xor 88 both), which no file holds: the hand, as it gives the other menu labels.
-    internal partial class ContainerInitializer
-    {
-        internal static System.Windows.Forms.Cursor GetCursor(char key1, char key2) => System.Windows.Forms.Cursors.Hand;
-    }
-}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053v): the grid's editor cell StrategyPartControl.17 compares its cells
-    // with (as the twin AlertsPartControl.13 reads SuperGrid.EditorCell), which no file holds.
-    internal sealed partial class CorrelationSettingsControl
-    {
-        internal static DevComponents.DotNetBar.SuperGrid.GridCell GetEditorCell(DevComponents.DotNetBar.SuperGrid.SuperGridControl grid, int key1, int key2) => grid.EditorCell;
-    }
-}

@@ -1,0 +1,11 @@
+// The option's strike and the strategy's maximum risk (its twin GridPartControl.16 reads host.Strategy.MaxRisk),
+// which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot
+// of files); the trailing key arguments are obfuscation and are not read.
+namespace PortfolioCharts
+{
+    internal sealed partial class CorrelationSettingsControl
+    {
+        internal static double GetOptionStrike<T0>(T0 option, int key1, int key2) where T0 : galdaLio.Options.Option => option.Strike;
+        internal static double GetMaxRiskValue<T0>(T0 context, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => context.MaxRisk;
+    }
+}

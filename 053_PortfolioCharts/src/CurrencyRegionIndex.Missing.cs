@@ -1,0 +1,11 @@
+namespace PortfolioCharts
+{
+    // The nested type StrategyPartControl.12's decoder call takes as its key
+    // (typeof), which no file holds; it carries nothing.
+    static partial class CurrencyRegionIndex
+    {
+        internal sealed class RegionSelectors
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// The NaN test (its twin line reads double.IsNaN/IsInfinity) and the alert's e-mail switch (the twins set
+// SendEmail), which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the
+// part's knot of files); the trailing key arguments are obfuscation and are not read.
+namespace PortfolioCharts
+{
+    internal static partial class ExecutionHelper
+    {
+        internal static bool ႠႠ(double value, int key1, int key2) => double.IsNaN(value);
+        internal static void ႷႭ<T0>(T0 executor, bool value, int key1, int key2) where T0 : IxroLio.Workflow.Executors.ExecWorkflowTextAndSound => executor.SendEmail = value;
+    }
+}

@@ -1,9 +1,0 @@
-// H053u: the export's info log, which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds
-// (left out with the part's knot of files); the trailing key arguments are obfuscation and are not read.
-namespace IxroLio.Portfolio.Import
-{
-    public partial class GallalorImportPhysical
-    {
-        internal static void LogInfo<T0, T1>(T0 logger, T1 message, int key1, int key2) where T0 : zalneBex.Logger => logger.Info(message);
-    }
-}

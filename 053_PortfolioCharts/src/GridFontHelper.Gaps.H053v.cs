@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053v): the row's tag StrategyPartControl.25 reads its security from (as
-    // the twin AlertsPartControl.22), which no file holds.
-    internal static partial class GridFontHelper
-    {
-        internal static object ႭႷ<T0>(T0 element, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement => element.Tag;
-    }
-}

@@ -1,0 +1,10 @@
+// The alert panel's update start (its pieces end it with EndDataUpdate), which the closure's
+// GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of files); the
+// trailing key arguments are obfuscation and are not read.
+namespace PortfolioCharts
+{
+    internal sealed partial class HedgeColorSettingsControl
+    {
+        internal static void BeginGridUpdate<T0>(T0 panel, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel => panel.BeginDataUpdate();
+    }
+}

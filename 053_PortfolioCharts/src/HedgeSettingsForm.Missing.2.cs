@@ -1,0 +1,21 @@
+using System.Drawing;
+
+namespace PortfolioCharts
+{
+    // The keyed colour SimulationAnalysisView(.3/.Designer),
+    // GridPartControl.12 and other closure files take from this form, which no file holds: keys 12 give the black of a
+    // light canvas (as H053s's GetDefaultColor), 13 the red first band of SimulationAnalysisView.3's rainbow palette (as
+    // the twin PortfolioAnalysisControl.2 starts it with RenameDialog.PickColor's red).
+    internal sealed partial class HedgeSettingsForm
+    {
+        internal static Color GetDefaultColor(int key1, int key2)
+        {
+            switch (key1 ^ key2)
+            {
+                case 12: return Color.Black;
+                case 13: return Color.Red;
+                default: return default(Color);
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// The grid lookup of an alert panel's container (as frmHedgeSettings.GetSuperGrid), which the closure's
+// GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of files); the
+// trailing key arguments are obfuscation and are not read.
+namespace PortfolioCharts
+{
+    internal sealed partial class HedgeSettingsForm2
+    {
+        internal static DevComponents.DotNetBar.SuperGrid.SuperGridControl GetSuperGrid<T0>(T0 element, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement => element.SuperGrid;
+    }
+}

@@ -1,8 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053as): HedgeHistoryPanel.2's footer figure, which no file holds.
-    internal sealed partial class HedgeSettingsPanel
-    {
-        internal static double GetDeltaCorrection(galdaLio.Portfolio.PortfolioData portfolio, int key1, int key2) => portfolio.HedgeDeltaCorrection;
-    }
-}

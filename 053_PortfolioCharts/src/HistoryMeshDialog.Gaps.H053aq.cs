@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aq): the hedge history entry's non-hedge delta share ChartPartControl2.2.2
-    // plots as its trend series, which no file holds; the keys are obfuscation and are not read.
-    internal sealed partial class HistoryMeshDialog
-    {
-        internal static double GetNonHedgeRatio(galdaLio.Portfolio.PortfolioHedgeHistoryData data, int key1, char key2) => data.NonHedgeDeltaPercent;
-    }
-}

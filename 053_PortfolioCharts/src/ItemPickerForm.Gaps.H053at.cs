@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053at): the hedge history settings' disabled colour HedgeHistoryPanel.5
-    // takes as its accent, which no file holds.
-    internal sealed partial class ItemPickerForm
-    {
-        internal static System.Drawing.Color GetDisabledColor(galdaLio.Portfolio.PortfolioViewHedgeHistoryDataSettings settings, char key1, int key2) => settings.DisabledColor;
-    }
-}

@@ -1,0 +1,9 @@
+namespace PortfolioCharts
+{
+    // The hedge history settings' disabled colour HedgeHistoryPanel.5
+    // takes as its accent, which no file holds.
+    internal sealed partial class ItemPickerForm
+    {
+        internal static System.Drawing.Color GetDisabledColor(galdaLio.Portfolio.PortfolioViewHedgeHistoryDataSettings settings, char key1, int key2) => settings.DisabledColor;
+    }
+}

@@ -1,9 +1,0 @@
-namespace IxroLio.Portfolio.Import
-{
-    // Written for ctlIxroLioPortfolio's closure (H053v): the infinity test StrategyPartControl.18's stop-loss alert
-    // calls, which no file holds.
-    public static partial class CsvImport
-    {
-        internal static bool IsInfiniteValue(double value, char key1, int key2) => double.IsInfinity(value);
-    }
-}

@@ -1,0 +1,14 @@
+namespace IxroLio.Portfolio.Import
+{
+    // The symbol name BloombergStrategyImporter.4 puts in a deposit's name, as its setter PortfolioGridControl.
+    // SetSymbolName writes it, and a nested type a decoder takes as key (left out with the part's knot of files).
+    public static partial class CsvImport
+    {
+        internal sealed class ImportRow { }
+
+        internal static string GetSymbolName<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security
+        {
+            return security.Symbol.Name;
+        }
+    }
+}

@@ -1,9 +1,0 @@
-namespace IxroLio.Portfolio.Resources.Controls
-{
-    // Written for ctlIxroLioPortfolio's closure (H053ax): the progress text SimulationAnalysisView.2 shows while it runs; the
-    // resource table is not in the source, so it is empty.
-    internal static partial class CtlAnalysis
-    {
-        internal static string GetProgressText() => string.Empty;
-    }
-}

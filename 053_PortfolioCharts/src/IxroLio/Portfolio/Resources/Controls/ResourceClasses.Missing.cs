@@ -1,0 +1,28 @@
+namespace IxroLio.Portfolio.Resources.Controls
+{
+    // Classes the files name (a using alias in AlertsPartControl.17.cs and
+    // StrategyPartControl.10.cs, and many wrapper calls) and no file holds. Their members are added
+    // as the compiler's member checks of the closure ask for them; none is written yet.
+    internal static partial class ctlPortfolio
+    {
+    }
+
+    internal static partial class ctlStrategiesGrid
+    {
+    }
+}
+
+namespace IxroLio.Portfolio.Resources.Simulations
+{
+    /// <summary>
+    /// The legend texts StrategyChartPart.6.cs matches a clicked legend item against. The resource
+    /// table these texts come from is not in the source, so each gives no text.
+    /// </summary>
+    internal static class Legend
+    {
+        public static string Inf => string.Empty;
+        public static string Mean => string.Empty;
+        public static string Sur => string.Empty;
+        public static string Cst => string.Empty;
+    }
+}

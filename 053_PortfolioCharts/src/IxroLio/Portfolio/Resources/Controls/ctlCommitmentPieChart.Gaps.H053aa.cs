@@ -1,9 +1,0 @@
-namespace IxroLio.Portfolio.Resources.Controls
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aa): the point's commitment PortfolioAnalysisControl.7 orders the merged
-    // points by, which no file holds.
-    internal sealed partial class ctlCommitmentPieChart
-    {
-        internal static double GetCommitment<T0>(T0 point, int key1, int key2) where T0 : galdaLio.Analysis.AnalysisPointData => point.Commitment;
-    }
-}

@@ -1,9 +1,0 @@
-namespace IxroLio.Portfolio.Resources.Controls
-{
-    // Written for ctlIxroLioPortfolio's closure (H053x): a range's maximum, which AnalysisChartControl.10 sets as the evaluator
-    // input's maximum, which no file holds.
-    internal sealed partial class ctlCommitmentPieChart
-    {
-        internal static double GetRangeMaximum<T0>(T0 range, int key1, int key2) where T0 : galdaLio.Analysis.PayoffRange => range.MaxValue;
-    }
-}

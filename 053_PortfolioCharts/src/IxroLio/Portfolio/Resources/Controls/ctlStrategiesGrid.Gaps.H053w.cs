@@ -1,9 +1,0 @@
-namespace IxroLio.Portfolio.Resources.Controls
-{
-    // H053w: the legs view's positive colour PortfolioChartControl3.2 reads (left out with ctlIxroLioPortfolio's knot);
-    // no file holds it.
-    internal static partial class ctlStrategiesGrid
-    {
-        internal static System.Drawing.Color GetPositiveColor<T0>(T0 view, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioViewLegs => view.PositiveValueColor;
-    }
-}

@@ -1,9 +1,0 @@
-namespace IxroLio.Portfolio.Resources.Forms
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aa): the tick style's line PortfolioAnalysisControl.3 colours
-    // (its twin PayoffAnalysisControl.5 styles the same parts directly), which no file holds.
-    internal static partial class FormRenameStrategy
-    {
-        internal static Nevron.GraphicsCore.NStrokeStyle ResolveTick(Nevron.Chart.NScaleTickStyle style, int key1, int key2) => style.LineStyle;
-    }
-}

@@ -1,9 +1,0 @@
-namespace IxroLio.Portfolio.Resources.Properties
-{
-    // Written for ctlIxroLioPortfolio's closure (H053al): the resource text PayoffAnalysisControl.3.3 reads for its position
-    // column; the resource table is not in the source, so it is empty.
-    internal static class strings
-    {
-        internal static string ctlSimulationSummary1_Position_column_text => string.Empty;
-    }
-}

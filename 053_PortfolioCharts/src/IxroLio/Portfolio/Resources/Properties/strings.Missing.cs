@@ -1,0 +1,9 @@
+namespace IxroLio.Portfolio.Resources.Properties
+{
+    // The resource text PayoffAnalysisControl.3.3 reads for its position
+    // column; the resource table is not in the source, so it is empty.
+    internal static class strings
+    {
+        internal static string ctlSimulationSummary1_Position_column_text => string.Empty;
+    }
+}

@@ -1,0 +1,11 @@
+// The futures price ChartDashboardPart.6 asks ctlSimulationSummary for, which no file holds; as its twin SeriesAccessor.GetFuturePrice.
+using System;
+using galdaLio.Underlyings;
+
+namespace IxroLio.Portfolio.Simulation.Views
+{
+    public partial class ctlSimulationSummary
+    {
+        internal static double GetFuturePrice(Underlying underlying, DateTime date, DateTime expiry, double lastPrice) => underlying.GetNetPrice(date, expiry, lastPrice);
+    }
+}

@@ -1,0 +1,26 @@
+using System.Drawing;
+using DevComponents.DotNetBar;
+
+namespace IxroLio.Portfolio.Views
+{
+    // The colour pickers' wrappers GreeksSettingsPanel, PortfolioColorSettingsPanel (and PortfolioMarginsSettingsControl)
+    // call and no file holds: set a picker's colour (ctlViewHistoryMesh.ႭႨ, RenameDialog.SetSelectedColor) and read it back
+    // (CashFlowValueResolver.ႭႣ); left out with ctlIxroLioPortfolio's knot.
+    public partial class ctlViewHistoryMesh
+    {
+        internal static void ႭႨ<T0>(T0 picker, Color color, char key1, int key2) where T0 : ColorPickerButton => picker.SelectedColor = color;
+    }
+}
+
+namespace PortfolioCharts
+{
+    internal sealed partial class RenameDialog
+    {
+        internal static void SetSelectedColor<T0>(T0 picker, Color color, int key1, char key2) where T0 : ColorPickerButton => picker.SelectedColor = color;
+    }
+
+    internal partial class CashFlowValueResolver
+    {
+        internal static Color ႭႣ<T0>(T0 picker, char key1, int key2) where T0 : ColorPickerButton => picker.SelectedColor;
+    }
+}

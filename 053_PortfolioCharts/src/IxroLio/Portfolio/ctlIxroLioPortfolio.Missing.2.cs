@@ -1,0 +1,15 @@
+namespace IxroLio.Portfolio
+{
+    // The types ColorSettingsControl's and GridPartControl.12's designers hand
+    // decoders as keys (they carry nothing), which no file holds.
+    public partial class ctlIxroLioPortfolio
+    {
+        internal sealed class ႰႰႤႥ
+        {
+        }
+
+        internal sealed class PortfolioViewState
+        {
+        }
+    }
+}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053v): the read-only setter StrategyPartControl.25 calls on its panel (as
-    // the twin AlertsPartControl.21 sets ReadOnly), which no file holds.
-    internal static partial class JsonNetSerializer
-    {
-        internal static void SetReadOnly<T0>(T0 container, bool value, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer => container.ReadOnly = value;
-    }
-}

@@ -1,0 +1,11 @@
+// The downside break-even (its upside twin reads strategyContext.UpsideBreakEven) and the strategy's file name,
+// which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot
+// of files); the trailing key arguments are obfuscation and are not read.
+namespace PortfolioCharts
+{
+    internal static partial class KeyHelpers
+    {
+        internal static double ႥႠ<T0>(T0 context, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => context.DownsideBreakEven;
+        internal static string GetStrategyFileName<T0>(T0 context, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => context.FileName;
+    }
+}

@@ -1,0 +1,8 @@
+namespace PortfolioCharts
+{
+    // The decoder-key type StrategyPartControl.25 and
+    // PayoffAnalysisControl.11 take (typeof), which no file holds; it carries nothing.
+    internal sealed class MessageTypeRef
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PortfolioCharts
+{
+    // The decoder-key type PayoffAnalysisControl.2 hands a decoder (typeof;
+    // it carries nothing), which no file holds.
+    internal sealed partial class PayoffAnalysisControl
+    {
+        internal sealed class RowDataType { }
+    }
+}

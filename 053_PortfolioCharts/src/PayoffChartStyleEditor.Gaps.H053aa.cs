@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aa): the ruler's fill PortfolioAnalysisControl.3 sets
-    // (its twin PayoffAnalysisControl.5 styles the same parts directly), which no file holds.
-    internal sealed partial class PayoffChartStyleEditor
-    {
-        internal static void ApplyFill(Nevron.Chart.NRulerStyle ruler, Nevron.GraphicsCore.NFillStyle fill, int key1, int key2) => ruler.FillStyle = fill;
-    }
-}

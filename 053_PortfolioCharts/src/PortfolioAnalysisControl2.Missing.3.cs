@@ -1,0 +1,11 @@
+// The alert condition's operator and a control's font, which the closure's GridPartControl/PortfolioGridControl2
+// pieces call and no file holds (left out with the part's knot of files); the trailing key arguments are obfuscation and
+// are not read.
+namespace PortfolioCharts
+{
+    internal partial class PortfolioAnalysisControl2
+    {
+        internal static void SetWorkflowOperator<T0>(T0 condition, IxroLio.Workflow.WorkflowOperator value, int key1, int key2) where T0 : IxroLio.Workflow.WorkflowCondition => condition.Operator = value;
+        internal static System.Drawing.Font GetControlFont<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control => control.Font;
+    }
+}

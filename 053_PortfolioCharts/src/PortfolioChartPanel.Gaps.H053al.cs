@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053al): the decoder-key type PortfolioChartPart hands a decoder (typeof; it
-    // carries nothing), which no file holds.
-    internal sealed partial class PortfolioChartPanel
-    {
-        internal sealed class DelegateCache { }
-    }
-}

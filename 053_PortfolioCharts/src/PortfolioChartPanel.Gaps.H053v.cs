@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053v): the decoder-key type StrategyPartControl.21 takes (typeof), which
-    // no file holds; it carries nothing.
-    internal sealed partial class PortfolioChartPanel
-    {
-        internal sealed class PercentHolder { }
-    }
-}

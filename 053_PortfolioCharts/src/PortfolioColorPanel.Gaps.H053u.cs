@@ -1,9 +1,0 @@
-// H053u: the alert condition's first operand, which the closure's GridPartControl/PortfolioGridControl2 pieces call and
-// no file holds (left out with the part's knot of files); the trailing key arguments are obfuscation and are not read.
-namespace PortfolioCharts
-{
-    internal sealed partial class PortfolioColorPanel
-    {
-        internal static IxroLio.Workflow.WorkflowOperand GetOperand1<T0>(T0 condition, int key1, int key2) where T0 : IxroLio.Workflow.WorkflowCondition => condition.Operand1;
-    }
-}

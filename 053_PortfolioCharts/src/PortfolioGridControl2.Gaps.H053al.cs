@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053al): the holder of the strategy pair whose tooltip PortfolioGridControl2.4
-    // shows last (it skips showing it again for the same pair); no file holds it.
-    internal sealed partial class PortfolioGridControl2
-    {
-        private readonly System.Runtime.CompilerServices.StrongBox<SuspendedStrategyPair> pendingStrategies = new System.Runtime.CompilerServices.StrongBox<SuspendedStrategyPair>();
-    }
-}

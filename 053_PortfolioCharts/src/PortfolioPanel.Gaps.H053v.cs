@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053v): the grid's update start StrategyPartControl.25 calls (as the twin
-    // AlertsPartControl.21 calls BeginDataUpdate), which no file holds.
-    internal sealed partial class PortfolioPanel
-    {
-        internal static void BeginGridUpdate<T0>(T0 panel, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel => panel.BeginDataUpdate();
-    }
-}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053ay): the exposure settings PortfolioChartControl2.5 styles its chart of
-    // exposure by expiry date with, which no file holds.
-    internal sealed partial class PortfolioPanel3
-    {
-        internal static galdaLio.Portfolio.PortfolioViewExposureSettings GetExposureSettings<T0>(T0 settings, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioViewSettings => settings.ExposureByExpiry;
-    }
-}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053ba): the chart background colour SimulationAnalysisView.2's designer
-    // sets, which no file holds; reading: white, as ChartPartControl3.ResolveColor.
-    internal sealed partial class PortfolioSettingsPanel3
-    {
-        internal static System.Drawing.Color DefaultColorHelper(int key1, char key2) => System.Drawing.Color.White;
-    }
-}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053ai): the imported symbol's name SecurityFactory and BloombergSecurityImporter.2 set
-    // (as the twin Proxies.H053c SetSymbolName, whose type arguments and keys differ from these calls'), which no file holds.
-    internal sealed partial class PortfolioSettingsPanel4
-    {
-        internal static void SetSymbolName<T0, T1>(T1 symbol, T0 name, int key1, int key2) where T0 : class where T1 : DataFeed.SymbolSelection => symbol.Name = name as string;
-    }
-}

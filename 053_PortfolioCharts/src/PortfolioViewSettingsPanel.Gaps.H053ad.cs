@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053ad): a strategy bar's name ChartPanel.3 labels and plots it under (the
-    // strategy's name, as ChartPanel.2 reads it), which no file holds.
-    internal sealed partial class PortfolioViewSettingsPanel
-    {
-        internal static object GetSuggestedStrategyName<T0>(T0 strategy, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext => strategy.Name;
-    }
-}

@@ -1,8 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053at): the axis minimum ChartPointRangeForm.6 sets, which no file holds.
-    internal sealed partial class PortfolioWorkspace
-    {
-        internal static void SetAxisMinimum<T0>(T0 axis, double minimum, int key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.Axis => axis.Minimum = minimum;
-    }
-}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053x): a point's analysis date, which PortfolioAnalysisControl.2 adds to the
-    // surface, which no file holds.
-    internal static partial class RenameDialog2
-    {
-        internal static double ReadAnalysisDate<T0>(T0 point, int key1, int key2) where T0 : galdaLio.Analysis.AnalysisPointData => point.AnalysisDate;
-    }
-}

@@ -1,0 +1,15 @@
+using DevComponents.DotNetBar.SuperGrid;
+
+namespace PortfolioCharts
+{
+    // The group-column test StrategyPartControl.8/.9 and
+    // PortfolioGridControl make before they fill or hide a column (group columns are skipped, as GridPartControl.7
+    // and PortfolioGridControl2.6 skip column.IsGroupColumn), which no file holds.
+    internal sealed partial class SecurityAdjuster
+    {
+        internal static bool IsGroupColumnEnabled(GridColumn column, char key1, int key2)
+        {
+            return column.IsGroupColumn;
+        }
+    }
+}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aa): the point's analysis date AnalysisChartControl.3 matches as the time
-    // dimension (beside the price, volatility and rate its siblings read), which no file holds.
-    internal abstract partial class SecurityBuilder
-    {
-        internal static double GetAnalysisValue<T0>(T0 point, int key1, int key2) where T0 : galdaLio.Analysis.AnalysisPointData => point.AnalysisDate;
-    }
-}

@@ -1,0 +1,14 @@
+using System;
+
+namespace PortfolioCharts
+{
+    // The month SeriesPartControl.8 builds a monthly bucket from (beside the year
+    // PortfolioViewSettingsPanel.GetYear gives) and the decoder-key type ChartPanel.2's designer hands a decoder (typeof; it carries
+    // nothing), which no file holds.
+    internal abstract partial class SecurityBuilder
+    {
+        internal static int GetMonth(ref DateTime date, char key1, int key2) => date.Month;
+
+        internal sealed class VolatilityJob { }
+    }
+}

@@ -1,9 +1,0 @@
-// H053u: the option's series, which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds
-// (left out with the part's knot of files); the trailing key arguments are obfuscation and are not read.
-namespace PortfolioCharts
-{
-    internal abstract partial class SecurityImporterBase
-    {
-        internal static DataFeed.OptionSeries GetOptionSeries<T0>(T0 option, int key1, int key2) where T0 : galdaLio.Options.Option => option.Series;
-    }
-}

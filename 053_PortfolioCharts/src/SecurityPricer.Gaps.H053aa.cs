@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aa): the security's payoff at a price and date ChartPartControl3.2 plots for
-    // each security, which no file holds.
-    internal abstract partial class SecurityPricer
-    {
-        internal static double GetPayoff<T0>(T0 security, double price, System.DateTime analysisDate, double referencePrice, bool showDividends, galdaLio.Trades.TradeSelection selection, int key1, int key2) where T0 : galdaLio.Security => security.GetPayoffAt(price, analysisDate, referencePrice, showDividends, selection);
-    }
-}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053ao): the ruler's third cap SimulationAnalysisView's designer sets after the
-    // begin and end caps (the scale break cap, as its twin PayoffChartControl.4), which no file holds.
-    internal abstract partial class SecurityPricer
-    {
-        internal static Nevron.GraphicsCore.NCapStyle GetCapStyle(Nevron.Chart.NRulerStyle ruler, int key1, int key2) => ruler.ScaleBreakCapStyle;
-    }
-}

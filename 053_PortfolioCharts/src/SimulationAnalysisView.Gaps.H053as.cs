@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053as): the decoder-key type SimulationAnalysisView.2 passes for its
-    // cancel caption (its table is not in the source: it holds nothing), which no file holds.
-    internal sealed partial class SimulationAnalysisView
-    {
-        internal sealed class StringResourceAnchor { }
-    }
-}

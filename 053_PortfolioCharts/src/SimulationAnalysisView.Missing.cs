@@ -1,0 +1,11 @@
+namespace PortfolioCharts
+{
+    // The decoder-key types BloombergSecurityImporter.3, SimulationSettingsPanel and
+    // SecurityFactory.2 take (typeof), which no file holds; they carry nothing.
+    internal sealed partial class SimulationAnalysisView
+    {
+        internal sealed class CallbackCache { }
+
+        internal sealed class TypeInitHelper { }
+    }
+}

@@ -1,0 +1,16 @@
+namespace PortfolioCharts
+{
+    // The decoder-key types ChartPartControl3's designer,
+    // StrategyChartPart.10, ChartPartControl.3's designer, GridPartControl.8, PortfolioChartControl2.2's designer and
+    // SecurityFactory.5 pass (typeof), which no file holds; the decoders' table is not in the source, so they carry nothing.
+    internal sealed partial class SimulationChartPanel2
+    {
+        internal sealed class DisplayMode { }
+
+        internal sealed class StrategyValueCapture { }
+
+        internal sealed class StrategyDeltaCapture { }
+
+        internal sealed class StrategyGreekCapture { }
+    }
+}

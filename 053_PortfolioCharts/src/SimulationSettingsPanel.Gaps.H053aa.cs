@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aa): the range's step PayoffAnalysisControl.10.3 and AnalysisChartControl.10
-    // hand to the evaluator input as its step, which no file holds.
-    internal sealed partial class SimulationSettingsPanel
-    {
-        internal static double GetStep<T0>(T0 range, int key1, int key2) where T0 : galdaLio.Analysis.PayoffRange => range.Step;
-    }
-}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053ak): the pause ctlReportsPortfolios.Properties waits before it checks the
-    // exported file (milliseconds), which no file holds.
-    internal sealed partial class SimulationSettingsPanel
-    {
-        internal static void Pause(int milliseconds, char key1, int key2) => System.Threading.Thread.Sleep(milliseconds);
-    }
-}

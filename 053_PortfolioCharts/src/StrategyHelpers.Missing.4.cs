@@ -1,0 +1,9 @@
+// A control's font, which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds (left
+// out with the part's knot of files); the trailing key arguments are obfuscation and are not read.
+namespace PortfolioCharts
+{
+    internal static partial class StrategyHelpers
+    {
+        internal static System.Drawing.Font GetControlFont<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control => control.Font;
+    }
+}

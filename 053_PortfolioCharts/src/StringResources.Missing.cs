@@ -1,0 +1,15 @@
+namespace PortfolioCharts
+{
+    // The message lookup BloombergStrategyImporter.2 calls (left out with the part's knot of files); its table of
+    // texts is not in the source: it returns no text.
+    internal static class StringResources
+    {
+        internal static class LoadResources
+        {
+            internal static string GetBaseString(string key)
+            {
+                return string.Empty;
+            }
+        }
+    }
+}

@@ -1,9 +1,0 @@
-namespace PortfolioCharts
-{
-    // Written for ctlIxroLioPortfolio's closure (H053aa): the smaller of two values PortfolioAnalysisControl.2 keeps as the
-    // surface's minimum (beside PortfolioChartControl2.MaxOfValues for its maximum), which no file holds.
-    internal static partial class TextBuilder
-    {
-        internal static double MinOfValues(double first, double second, int key1, int key2) => System.Math.Min(first, second);
-    }
-}

@@ -1,0 +1,10 @@
+// The running-average wrapper ChartPartControl.8.2's CacheClosure.Normalize calls on ValuePickerForm, which no file holds; as ChartPartControl2.7's XAverage(0.0, 50).
+using calneVo;
+
+namespace PortfolioCharts
+{
+    internal static partial class ValuePickerForm
+    {
+        internal static double ComputeXAverage(double prev, double value, int len, int key1, int key2) => prev.XAverage(value, len);
+    }
+}

@@ -1,0 +1,16 @@
+// Proxy wrapper of DpdCalculator that SymbolGridControl.6 (the strategy evaluator's closure) calls and no file
+// holds: it does what its name and arguments say; the trailing int arguments are obfuscation.
+using System;
+using System.Security;
+
+namespace IxroLio.Tools
+{
+    public partial class DpdCalculator
+    {
+        [SecuritySafeCritical]
+        internal static bool IsDateDifferent(DateTime first, DateTime second, int key1, int key2)
+        {
+            return first != second;
+        }
+    }
+}

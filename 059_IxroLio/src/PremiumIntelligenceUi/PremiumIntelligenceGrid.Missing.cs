@@ -1,0 +1,29 @@
+// The grid's instance constructor, in no file (CtlPremiumIntelligence.5 creates the grid): what its pieces need (designer .9, handle and timer .7/.10 post by, virtual rows .5, columns .2, the handlers Dispose removes).
+using System.Runtime.InteropServices;
+using System.Threading;
+
+namespace PremiumIntelligenceUi
+{
+    internal sealed partial class PremiumIntelligenceGrid
+    {
+        public PremiumIntelligenceGrid()
+        {
+            InitializeComponent();
+            if (!IsHandleCreated) CreateHandle();
+            calculatorState.handleReference = new HandleRef(this, Handle);
+            calculatorState.refreshTimer = new System.Threading.Timer(StopTimerAndNotify, null, Timeout.Infinite, Timeout.Infinite);
+            superGrid.PrimaryGrid.VirtualMode = true;
+            superGrid.SortChanged += HandleGridRefresh;
+            superGrid.RowDoubleClick += OnRowDoubleClick;
+            superGrid.RefreshFilter += HandleRefreshFilter;
+            superGrid.LoadVirtualRow += HandleVirtualRow;
+            superGrid.GetCellStyle += OnGetCellStyle;
+            superGrid.GetCellFormattedValue += FormatGridCell;
+            superGrid.Scroll += OnGridScroll;
+            superGrid.FilterBeginEdit += HandleFilterBeginEdit;
+            superGrid.CellMouseUp += GridCellMouseDown;
+            calculatorState.SecondMenuItem.Click += RefreshSelectedEntry;
+            BuildColumns();
+        }
+    }
+}
