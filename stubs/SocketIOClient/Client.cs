@@ -1,5 +1,6 @@
 // Stand-in for SocketIOClient.Client (the old SocketIO4Net socket.io 0.9 client): the HTTP handshake,
 // then a WebSocket (WebSocketSharp) carrying "type:id:endpoint:data" frames: events, acks, heartbeats.
+// What is emitted before the connection opens is kept and sent once it is open.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -16,6 +17,8 @@ namespace SocketIOClient
         private int ackCounter;
         private readonly Dictionary<string, List<Action<IMessage>>> handlers = new Dictionary<string, List<Action<IMessage>>>();
         private readonly Dictionary<int, Action<object>> callbacks = new Dictionary<int, Action<object>>();
+        // Frames emitted before the connection opens, sent once it is open.
+        private readonly Queue<string> pending = new Queue<string>();
 
         public event EventHandler Opened;
         public event EventHandler SocketConnectionClosed;
@@ -52,7 +55,7 @@ namespace SocketIOClient
             string scheme = uri.Scheme == "https" ? "wss" : "ws";
             closing = false;
             ws = new WebSocket(scheme + "://" + uri.Authority + "/socket.io/1/websocket/" + parts[0]);
-            ws.OnOpen += (s, e) => Opened?.Invoke(this, EventArgs.Empty);
+            ws.OnOpen += (s, e) => { Flush(); Opened?.Invoke(this, EventArgs.Empty); };
             ws.OnMessage += (s, e) => OnFrame(e.Data);
             ws.OnClose += (s, e) => { if (!closing) SocketConnectionClosed?.Invoke(this, EventArgs.Empty); };
             ws.Connect();
@@ -93,9 +96,16 @@ namespace SocketIOClient
 
         private void Send(string frame)
         {
-            if (ws == null || ws.ReadyState != WebSocketState.Open)
-                throw new InvalidOperationException("socket.io connection is not open");
-            ws.Send(frame);
+            lock (pending)
+                pending.Enqueue(frame);
+            Flush();
+        }
+
+        private void Flush()
+        {
+            lock (pending)
+                while (pending.Count > 0 && ws != null && ws.ReadyState == WebSocketState.Open)
+                    ws.Send(pending.Dequeue());
         }
 
         private void OnFrame(string frame)
