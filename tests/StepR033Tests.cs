@@ -20,6 +20,7 @@ namespace Tests.StepR033
             public int Logins, ErrorsAfterLogin;
             public bool RibbonOpened;
             public string Failure;
+            public bool RibbonControlShown;
         }
 
         // The start hooks the program's static events and leaves its windows on a stopped thread: it runs in its own
@@ -27,6 +28,8 @@ namespace Tests.StepR033
         public class StartRunner : MarshalByRefObject
         {
             public Outcome Run() => StartToSecondLogin();
+
+            public Outcome RunWithTws() => StartThroughTwsLogin();
         }
 
         [Fact]
@@ -49,6 +52,106 @@ namespace Tests.StepR033
             Assert.Equal(2, outcome.Logins);
             Assert.Equal(2, outcome.ErrorsAfterLogin);
             Assert.False(outcome.RibbonOpened);
+        }
+
+        [Fact]
+        public void Start_WithTheIbFeedAgainstTws_ShowsTheRibbonWindow()
+        {
+            AppDomain domain = AppDomain.CreateDomain("StepR033b", null, AppDomain.CurrentDomain.SetupInformation);
+            Outcome outcome;
+            try
+            {
+                var runner = (StartRunner)domain.CreateInstanceAndUnwrap(typeof(StartRunner).Assembly.FullName, typeof(StartRunner).FullName);
+                outcome = runner.RunWithTws();
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+            Assert.Null(outcome.Failure);
+            Assert.Equal(1, outcome.Logins);
+            Assert.True(outcome.RibbonOpened);
+            Assert.True(outcome.RibbonControlShown);
+        }
+
+        // Main's steps with the TWS stand-in (stubs/TWS, started here on a free port) as the host: the login picks the
+        // IB feed and types 127.0.0.1, the port and a client id into its panel, and the start goes on to the shown
+        // ribbon window with its ribbon control. (Its tab builders stop at their button images, whose file names are hidden.)
+        private static Outcome StartThroughTwsLogin()
+        {
+            Assembly app = Assembly.Load("033_AppRibbon");
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Assembly tws = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(app.Location), "TWS.exe"));
+            new Thread(() => tws.EntryPoint.Invoke(null, new object[] { new[] { port.ToString() } })) { IsBackground = true }.Start();
+            var handled = new HashSet<Form>();
+            int logins = 0;
+            bool opened = false, ribbonShown = false;
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (form.GetType().Name == "MainRibbonForm" && form.Visible)
+                        {
+                            var ribbon = (Control)form.GetType().GetField("ribbonControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                            opened = true;
+                            ribbonShown = ribbon != null && ribbon.Parent == form && ribbon.Visible;
+                            timer.Stop();
+                            Thread.CurrentThread.Abort();
+                        }
+                        if (!form.Visible || !handled.Add(form))
+                            continue;
+                        if (form.GetType().Name != "ComponentHelpers")
+                        {
+                            if (form.Modal)
+                                form.Close();
+                            else
+                                handled.Remove(form);
+                            continue;
+                        }
+                        if (++logins > 1)
+                        {
+                            timer.Stop();
+                            Thread.CurrentThread.Abort();
+                        }
+                        form.BeginInvoke((Action)(() =>
+                        {
+                            form.Controls.OfType<ComboBox>().First().SelectedItem = "Interactive Brokers - TWS";
+                            var panel = (Control)form.GetType().GetMethod("GetLoginInfo").Invoke(form, null);
+                            panel.Controls.Find("txtUsername", true)[0].Text = "127.0.0.1";
+                            panel.Controls.Find("txtPassword", true)[0].Text = port.ToString();
+                            panel.Controls.Find("txtOtpSecret", true)[0].Text = "1";
+                            form.Controls.OfType<Button>().First(b => b.Text == DialogResult.OK.ToString()).PerformClick();
+                        }));
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    Call(app, "brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio", "InitializePortfolio", 420, 'Ǹ');
+                    Call(app, "App.Ribbon.AppStartup", "InitializeApplication");
+                    Application.Run((Form)Call(app, "App.Ribbon.MainForm", "GetInstance", new object[] { new string[0] }));
+                }
+                catch (ThreadAbortException)
+                {
+                    Thread.ResetAbort();
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            if (!thread.Join(TimeSpan.FromMinutes(6)))
+                failure = new TimeoutException("the start did not reach the ribbon window");
+            return new Outcome { Logins = logins, RibbonOpened = opened, RibbonControlShown = ribbonShown, Failure = failure?.ToString() };
         }
 
         private static object Call(Assembly app, string type, string method, params object[] args)

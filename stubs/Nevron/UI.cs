@@ -82,7 +82,11 @@ namespace Nevron.UI
 
 namespace Nevron.UI.WinForm
 {
-    public partial class NControl : Control { }
+    public partial class NControl : Control
+    {
+        // Nevron controls take a transparent back colour (033's main window gives its rich text label one)
+        public NControl() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); }
+    }
 }
 
 namespace Nevron.UI.WinForm.Controls
@@ -142,8 +146,10 @@ namespace Nevron.UI.WinForm.Controls
         public string Text { get; set; }
         public bool ShowText { get; set; }
     }
-    public class NRichTextLabel : NShadowDecorator
+    public class NRichTextLabel : NShadowDecorator, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         // an image-and-text item: 033's main window aligns its content (frmMain_.InitializeComponent.cs, MainRibbonForm.g.cs)
         public NImageAndTextItem Item { get; } = new NImageAndTextItem();
     }
@@ -285,8 +291,10 @@ namespace Nevron.UI.WinForm.Controls
         public CommandEventArgs(NCommand command) { Command = command; }
         public NCommand Command { get; }
     }
-    public class NCalculator : Control
+    public class NCalculator : Control, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public bool ShowDisplay { get; set; } = true;
     }
     public class NCalculatorDropDown : NPopupCombo

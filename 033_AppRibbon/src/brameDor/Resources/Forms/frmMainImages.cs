@@ -20,8 +20,14 @@ namespace brameDor.Resources.Forms
 
         /// <summary>
         /// String decoders, resource texts and images callers name in this class; their table is
-        /// not in the source, so they return no text and no image.
+        /// not in the source, so they return no text, and each image is a blank one (the main
+        /// window's image list takes no null), so the list keeps its places.
         /// </summary>
+        private static System.Drawing.Bitmap Blank()
+        {
+            return new System.Drawing.Bitmap(16, 16);
+        }
+
         internal static string Ⴍ(int id, int salt, int length, int extra)
         {
             return string.Empty;
@@ -34,137 +40,137 @@ namespace brameDor.Resources.Forms
 
         internal static System.Drawing.Bitmap LoadBitmapResource18()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource11()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource19()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource23()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource02()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource13()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource17()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource21()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource28()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource07()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource09()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource12()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource10()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource01()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource24()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource27()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource25()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource29()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource20()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource22()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource04()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource05()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource06()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource08()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource16()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource26()
         {
-            return null;
+            return Blank();
         }
 
         internal static System.Drawing.Bitmap LoadBitmapResource30()
         {
-            return null;
+            return Blank();
         }
 
         internal static string ႰႰ(int id, int salt, object unused)
