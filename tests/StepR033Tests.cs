@@ -29,7 +29,7 @@ namespace Tests.StepR033
         {
             public Outcome Run() => StartToSecondLogin();
 
-            public Outcome RunWithTws() => StartThroughTwsLogin();
+            public Outcome RunWithTws(int port) => StartThroughTwsLogin(port);
         }
 
         [Fact]
@@ -57,16 +57,27 @@ namespace Tests.StepR033
         [Fact]
         public void Start_WithTheIbFeedAgainstTws_ShowsTheRibbonWindow()
         {
+            // The TWS stand-in (stubs/TWS) runs as its own program, as the README starts it, on a free port.
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var tws = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + typeof(TWS.Program).Assembly.Location + "\" " + port) { UseShellExecute = false });
             AppDomain domain = AppDomain.CreateDomain("StepR033b", null, AppDomain.CurrentDomain.SetupInformation);
             Outcome outcome;
             try
             {
                 var runner = (StartRunner)domain.CreateInstanceAndUnwrap(typeof(StartRunner).Assembly.FullName, typeof(StartRunner).FullName);
-                outcome = runner.RunWithTws();
+                outcome = runner.RunWithTws(port);
             }
             finally
             {
-                AppDomain.Unload(domain);
+                // TWS goes first, so that the feed's reader threads see their connection close; the IB feed's threads
+                // may still hold the domain, so its unloading is not waited for past a minute.
+                tws.Kill();
+                var unload = new Thread(() => { try { AppDomain.Unload(domain); } catch (CannotUnloadAppDomainException) { } }) { IsBackground = true };
+                unload.Start();
+                unload.Join(TimeSpan.FromMinutes(1));
             }
             Assert.Null(outcome.Failure);
             Assert.Equal(1, outcome.Logins);
@@ -74,18 +85,12 @@ namespace Tests.StepR033
             Assert.True(outcome.RibbonControlShown);
         }
 
-        // Main's steps with the TWS stand-in (stubs/TWS, started here on a free port) as the host: the login picks the
+        // Main's steps with the TWS stand-in as the host: the login picks the
         // IB feed and types 127.0.0.1, the port and a client id into its panel, and the start goes on to the shown
         // ribbon window with its ribbon control. (Its tab builders stop at their button images, whose file names are hidden.)
-        private static Outcome StartThroughTwsLogin()
+        private static Outcome StartThroughTwsLogin(int port)
         {
             Assembly app = Assembly.Load("033_AppRibbon");
-            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Assembly tws = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(app.Location), "TWS.exe"));
-            new Thread(() => tws.EntryPoint.Invoke(null, new object[] { new[] { port.ToString() } })) { IsBackground = true }.Start();
             var handled = new HashSet<Form>();
             int logins = 0;
             bool opened = false, ribbonShown = false;
