@@ -1,4 +1,4 @@
-// Plain stand-in (R7): AppControl hosts an outside program's window inside the settings pages (the
+// Plain stand-in: AppControl hosts an outside program's window inside the settings pages (the
 // theme preview: ExeName, ExeArguments, started again by Restart/OnShow). Hosts are not rebuilt:
 // it holds the program and its arguments and runs nothing, so AppRunning stays false.
 using System.Windows.Forms;

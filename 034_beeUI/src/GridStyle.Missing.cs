@@ -5,7 +5,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace beeUI
 {
-    // Members 060's properties strip (CtlStrategyPropertiesHorizontal) calls and no file of the tree holds (H4),
+    // Members 060's properties strip (CtlStrategyPropertiesHorizontal) calls and no file of the tree holds,
     // modelled on their siblings here.
     public static partial class GridStyle
     {

@@ -1,4 +1,4 @@
-// Written (not in the source): the state GetExpirySelections filters a chain's expiries with (days range from today,
+// Not in the source: the state GetExpirySelections filters a chain's expiries with (days range from today,
 // not after the underlying's own expiry).
 using System;
 using DataFeed;

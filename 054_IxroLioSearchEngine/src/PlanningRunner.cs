@@ -1,4 +1,4 @@
-// Written (not in the source): the string decoder the search classes call on this class. Its string table is not in
+// Not in the source: the string decoder the search classes call on this class. Its string table is not in
 // the source, so it returns no text. Public: 033's start and shutdown name this class for Initialize and Terminate.
 namespace IxroLio.Search.Engine
 {

@@ -1,4 +1,4 @@
-// Written for SearchAdminEMails (the administrators' e-mail list 055's master strategy editor edits): the folder helper,
+// Used by SearchAdminEMails (the administrators' e-mail list 055's master strategy editor edits): the folder helper,
 // the tradable type and its text, and the type logger it names, which no file holds; only the members called.
 using System;
 using System.IO;

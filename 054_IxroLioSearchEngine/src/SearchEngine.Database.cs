@@ -1,4 +1,4 @@
-// Written (not in the source): the engine's option-row database. The schema is the plainest one that the engine's own
+// Not in the source: the engine's option-row database. The schema is the plainest one that the engine's own
 // writers (WriteOptionToDB of the engine and of the preview, SaveChainToDB) and readers (ApplyFilters' strike ladder
 // query on option_contracts and its step query m_stepQuery, SetUnderlying's stored-price query on Chains) agree on:
 // the two row tables as their INSERTs name them, and two views that give both in the column order the readers expect.

@@ -1,7 +1,7 @@
 namespace IxroLio.Search.Engine
 {
-    // R22: the running search's strategy name, which 033's what-if ribbon reads (RibbonIcebergStrategyWhatIf.cs
-    // GetCurrentStrategyName) and no file holds; written from that caller and the strategy the engine runs
+    // The running search's strategy name, which 033's what-if ribbon reads (RibbonIcebergStrategyWhatIf.cs
+    // GetCurrentStrategyName) and no file holds; it follows that caller and the strategy the engine runs
     // (m_currentSearchStrategy, whose Name the admin report prints). Null before a search has started.
     public partial class SearchEngine
     {

@@ -1,4 +1,4 @@
-// Written (not in the source): proxy wrappers the obfuscated engine code names on these classes; the trailing
+// Not in the source: proxy wrappers the obfuscated engine code names on these classes; the trailing
 // arguments are obfuscation and are ignored.
 using System;
 using DataFeed;

@@ -1,4 +1,4 @@
-// Written (not in the source): the run bodies the search entry points of SearchEngine.Run.cs start on their threads
+// Not in the source: the run bodies the search entry points of SearchEngine.Run.cs start on their threads
 // (RunUpdateAndSearch, RunSearch, RunUpdateChains) and their result limit GetMaxResults, from those callers and the
 // engine pieces beside them: for each of the master's parameters (their expiry days and strikes), a pass per master
 // underlying (SetUnderlying with the master's dividends, base quantities, trading class filters and maximum number of

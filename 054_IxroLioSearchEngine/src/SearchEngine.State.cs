@@ -1,4 +1,4 @@
-// Written (not in the source): the search engine's state (the fields and properties the other SearchEngine pieces
+// Not in the source: the search engine's state (the fields and properties the other SearchEngine pieces
 // read and write), its constructor, Dispose and ClearResults, from their callers. The option rows a search reads are
 // kept in an SQLite database of the engine's own (in memory, schema in SearchEngine.Database.cs).
 using System;

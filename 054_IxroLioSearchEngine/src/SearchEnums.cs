@@ -69,7 +69,7 @@ namespace IxroLio.Search.Engine {
         [Display(Name = "Custom")]
         UserDefined,
 
-        // Added (S11): another version's members, read by the underlying list's Method/Closest value column
+        // Another version's members, read by the underlying list's Method/Closest value column
         // (055 CtlUnderlyingList.3.cs); no member of this version does the same.
         None,
         Closest,

@@ -1,4 +1,4 @@
-// Written (not in the source): proxy wrapper the obfuscated callers name on this class; its arguments are obfuscation
+// Not in the source: proxy wrapper the obfuscated callers name on this class; its arguments are obfuscation
 // and are ignored.
 using zalneBex;
 

@@ -1,4 +1,4 @@
-// Written (not in the source): one leg of a search strategy, from its callers (the engine's filters, the strategy's
+// Not in the source: one leg of a search strategy, from its callers (the engine's filters, the strategy's
 // copy and stream code, the leg editors). A leg says what is searched (LegType, LegIndex 'A', 'B', ...) and which
 // filters narrow its candidates; a null filter is not applied.
 using System.IO;

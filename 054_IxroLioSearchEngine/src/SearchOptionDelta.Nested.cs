@@ -1,4 +1,4 @@
-// Written (not in the source): the value holder that SearchStrategyAdminParameters keeps its settings in (one field per property it reads and writes).
+// Not in the source: the value holder that SearchStrategyAdminParameters keeps its settings in (one field per property it reads and writes).
 namespace IxroLio.Search.Engine
 {
     public partial class SearchOptionDelta

@@ -1,4 +1,4 @@
-// Written (not in the source): the class that obfuscated callers name for these proxy wrappers; the trailing
+// Not in the source: the class that obfuscated callers name for these proxy wrappers; the trailing
 // arguments are obfuscation and are ignored.
 using System.IO;
 using calneVo;

@@ -1,4 +1,4 @@
-// Written (not in the source): proxy wrapper the obfuscated callers name on this class; the trailing arguments are
+// Not in the source: proxy wrapper the obfuscated callers name on this class; the trailing arguments are
 // obfuscation and are ignored.
 using System.IO;
 using calneVo;

@@ -1,4 +1,4 @@
-// Written (not in the source): the column width that SearchStrategy's settings preview pads its labels to, the same
+// Not in the source: the column width that SearchStrategy's settings preview pads its labels to, the same
 // width ToString pads the property header to.
 namespace IxroLio.Search.Engine
 {

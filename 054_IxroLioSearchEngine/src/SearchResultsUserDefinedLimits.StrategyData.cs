@@ -1,4 +1,4 @@
-// Written (not in the source): the holder a SearchStrategy keeps its own values in (the fields its accessors read and write).
+// Not in the source: the holder a SearchStrategy keeps its own values in (the fields its accessors read and write).
 using System.Collections.Generic;
 using DataFeed;
 

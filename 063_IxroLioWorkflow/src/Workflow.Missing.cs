@@ -1,4 +1,4 @@
-// Written for the tree: helpers the workflow files call that no file of the tree holds.
+// Not in the source: helpers the workflow files call that no file of the tree holds.
 using System;
 using System.IO;
 using System.IO.Compression;

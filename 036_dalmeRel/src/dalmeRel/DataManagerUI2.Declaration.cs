@@ -1,5 +1,5 @@
-// The newer watchlist grid: its 48 pieces (DataManagerUI2*.cs) come into the build as they compile; this declaration
-// lets ctlWatchlist name the class meanwhile.
+// The newer watchlist grid: its pieces (DataManagerUI2*.cs) hold the body; this declaration gives the class its base
+// ctlWatchlist.
 namespace dalmeRel
 {
     public partial class DataManagerUI2 : ctlWatchlist

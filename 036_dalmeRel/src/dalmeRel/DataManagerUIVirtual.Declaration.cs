@@ -1,5 +1,5 @@
 // The older watchlist grid: its pieces (DataManagerUIVirtual*.cs) are another version's and stay out of the build; this
-// declaration lets ctlWatchlist.LoadWatchlistFromFile and the decoder keys name the class meanwhile (a file of the
+// declaration lets ctlWatchlist.LoadWatchlistFromFile and the decoder keys name the class (a file of the
 // older grid then loads through ctlWatchlist's LoadTemplate, which refuses it).
 namespace dalmeRel
 {

@@ -13,7 +13,7 @@ using IxroLio.Chain.Controls;
 namespace OptionChainGrid
 {
 	/// <summary>
-	/// Written (the bodies are not in the source) from their callers and the fields beside them: the
+	/// The bodies are not in the source; these follow their callers and the fields beside them: the
 	/// columns the redraw lays out (the strike column, the separators between expiry groups, the groups),
 	/// the virtual rows (one per strike, its cells tagged with the strike's chain row of their group's
 	/// expiry) and the grid and menu handlers the constructor wires.

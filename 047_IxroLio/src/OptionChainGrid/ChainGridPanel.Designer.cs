@@ -7,7 +7,7 @@ namespace OptionChainGrid
 	internal sealed partial class ChainGridPanel
 	{
 		/// <summary>
-		/// Written (the designer piece is not in the source) in its plainest form: the declared grid and the
+		/// The designer piece is not in the source; this is its plainest form: the declared grid and the
 		/// context menu with its items are created and added; names and dock only, no texts or sizes.
 		/// </summary>
 		private void InitializeComponent()

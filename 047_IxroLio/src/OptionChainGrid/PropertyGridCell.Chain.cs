@@ -1,4 +1,4 @@
-// Written for the simple chain (ChainGridPanel, OptionChainRow): proxies pinned by their names and call sites.
+// Proxies the simple chain (ChainGridPanel, OptionChainRow) calls, pinned by their names and call sites.
 using System;
 using DataFeed;
 using elbeRen;

@@ -1,4 +1,4 @@
-// Written (in no file): the strikes chart (GammaExposureChartControl2) calls ChangeTimer; it does what its name and arguments say.
+// In no file of the source: the strikes chart (GammaExposureChartControl2) calls ChangeTimer; it does what its name and arguments say.
 // The panel's other chart proxies stand in GammaExposurePanel.10.cs.
 namespace GammaExposureCharts
 {

@@ -1,4 +1,4 @@
-// Written (in no file): the history panel's chart mode and legend targets.
+// In no file of the source: the history panel's chart mode and legend targets.
 namespace GammaExposureCharts
 {
     // The values are pinned by the panel's menu items: each item's Tag (GammaExposurePanel.3.cs) matches the mode that

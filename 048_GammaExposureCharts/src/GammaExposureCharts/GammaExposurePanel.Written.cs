@@ -1,4 +1,4 @@
-// Written (in no file): the history panel's members its pieces and the view call.
+// In no file of the source: the history panel's members its pieces and the view call.
 using System;
 using System.Drawing.Imaging;
 using System.Windows.Forms.DataVisualization.Charting;

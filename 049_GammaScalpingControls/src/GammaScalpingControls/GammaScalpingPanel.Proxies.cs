@@ -1,4 +1,4 @@
-// Written (not in the source): the obfuscator's proxy wrappers that the gamma scalping panel's pieces call and that no
+// Not in the source: the obfuscator's proxy wrappers that the gamma scalping panel's pieces call and that no
 // file holds, each doing what its name, arguments and callers say; the trailing char/int arguments are obfuscation.
 using System;
 using System.Drawing;

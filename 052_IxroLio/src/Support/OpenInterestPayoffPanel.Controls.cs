@@ -1,7 +1,7 @@
 // The controls and handlers of the comparison payoff settings dialog's first page (frmComparisonPayoffSettings
 // creates this panel as its infoBar and reads and writes these controls; the other version of the dialog,
 // IxroLio/Payoff/frmComparisonPayoffSettings.cs, names the same page ctlComparisonPayoffInput). The panel's own file is not in
-// the tree: its InitializeComponent is written in its plainest form (the controls created and added, Name only, no texts,
+// the tree: its InitializeComponent is in its plainest form (the controls created and added, Name only, no texts,
 // no sizes or layout), and its handlers from the dialog's calls.
 using System;
 using DevComponents.DotNetBar.Controls;

@@ -1,4 +1,4 @@
-// Written (not in the source): the search engine's text resources class. Its resource table (Search.resx) is not in
+// Not in the source: the search engine's text resources class. Its resource table (Search.resx) is not in
 // the source, so every text is empty.
 namespace IxroLio.Search.Engine.Resources
 {

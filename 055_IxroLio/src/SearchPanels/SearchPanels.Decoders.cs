@@ -1,4 +1,4 @@
-// Written for this build: the string decoders and the resource wrapper that SearchUI's preview texts call, in classes no
+// Not in the source: the string decoders and the resource wrapper that SearchUI's preview texts call, in classes no
 // file holds; only these members. The trailing key arguments of the wrapper are obfuscation and are ignored.
 using System.Globalization;
 using System.Resources;

@@ -1,4 +1,4 @@
-// Written for this build: the classes and proxy wrappers the results list CtlSearchResultsList calls and no file holds,
+// Not in the source: the classes and proxy wrappers the results list CtlSearchResultsList calls and no file holds,
 // each in the class the call names; only the members called. The trailing key arguments of the wrappers are obfuscation
 // and are ignored, except for the key-switched CtlCollectionEditor.ConfigureGridPanel (see there).
 using System;

@@ -1,4 +1,4 @@
-// Written for this build: the designer of SearchResultsPanel (the option-delta editor LegEditorControl opens), in no file,
+// Not in the source: the designer of SearchResultsPanel (the option-delta editor LegEditorControl opens), in no file,
 // in its plainest form: the controls its pieces name created and added, Dock/Name only.
 using System.ComponentModel;
 using System.Windows.Forms;

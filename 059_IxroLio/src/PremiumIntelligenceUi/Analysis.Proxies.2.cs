@@ -1,4 +1,4 @@
-// Proxy wrappers that the strategy evaluator's closure (AnalysisGridPanel, PayoffChartPanel, AnalysisExportControl, left
+// Proxy wrappers that the strategy evaluator's pieces (AnalysisGridPanel, PayoffChartPanel, AnalysisExportControl, left
 // out) calls and no file holds: plain calls, or key-switched where each key is pinned. The trailing char/int
 // arguments are obfuscation.
 using System.Security;

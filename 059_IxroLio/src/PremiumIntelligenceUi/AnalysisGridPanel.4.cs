@@ -257,7 +257,7 @@ namespace PremiumIntelligenceUi
       }
     }
 
-    // moved from AnalysisGridPanel.5.cs, which the 2D option evaluator chart calls (E14)
+    // also in AnalysisGridPanel.5.cs; the 2D option evaluator chart calls it
     [System.Security.SecuritySafeCritical]
     internal static System.Windows.Forms.DataVisualization.Charting.Axis ReadAxisX<TArea>(TArea chartArea, int key1, int key2) where TArea : System.Windows.Forms.DataVisualization.Charting.ChartArea
     {

@@ -1,6 +1,6 @@
 // The analysis grid's start step, which the strategy evaluator (ctlStrategyEvaluatorCompound.GridCalculate)
 // calls and no piece holds; its other halves are here (EvaluationState.ComputePayoff in .5, OnEvaluationCompleted in .6 and
-// the progress and completion messages 1025/1026 in WndProc). Written in the shape of the part's other start steps
+// the progress and completion messages 1025/1026 in WndProc). It has the shape of the part's other start steps
 // (PayoffChartPanel.RefreshChart, AnalysisExportControl.RunAnalysis).
 namespace PremiumIntelligenceUi
 {

@@ -1,4 +1,4 @@
-// Members the strategy evaluator's closure (PayoffChartPanel, AnalysisExportControl) calls and no file holds
+// Members the strategy evaluator's pieces (PayoffChartPanel, AnalysisExportControl) calls and no file holds
 //: GetItemForeColor is the style's ForeColor (as the built ctlOptionEvaluatorChart3D sets the same panel style's
 // back, border and fore colour parts in that order); GetPayoffPoint is the strategy's GetCurrentPayoffPointData (the one member that takes a date and the currency
 // flag and gives the point), the trailing arguments are obfuscation and are ignored; ChartSettingsPanel and

@@ -1,4 +1,4 @@
-// Members the strategy evaluator's closure calls and no file holds, each written from its callers and
+// Members the strategy evaluator's pieces calls and no file holds, each following its callers and
 // neighbours: the premium intelligence grid's cell formatter, the option evaluator's PrepareOption and
 // ApplyNumberFormat, the payoff panel's ApplyMeasureFonts, the export grid's RefreshView and BuildPayoffGrid.
 using System;

@@ -1,4 +1,4 @@
-// Proxy wrappers that the strategy evaluator's closure (PayoffChartPanel, AnalysisGridPanel, AnalysisExportControl,
+// Proxy wrappers that the strategy evaluator's pieces (PayoffChartPanel, AnalysisGridPanel, AnalysisExportControl,
 // SymbolGridControl) calls and no file holds: each does what its name and arguments say, as its twin
 // of the same name in another part does; the trailing char/int arguments are obfuscation and are ignored.
 using System;

@@ -1,4 +1,4 @@
-// Plain proxy wrappers that the strategy evaluator's closure (SymbolGridControl, PayoffChartPanel, AnalysisExportControl)
+// Plain proxy wrappers that the strategy evaluator's pieces (SymbolGridControl, PayoffChartPanel, AnalysisExportControl)
 // calls and no file holds: each does what its name and arguments say, or what its twin does where
 // the same piece calls that member plainly. The trailing char/int arguments are obfuscation.
 using System;

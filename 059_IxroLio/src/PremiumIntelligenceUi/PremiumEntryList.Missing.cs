@@ -9,7 +9,7 @@ namespace PremiumIntelligenceUi
 {
     internal sealed partial class PremiumEntryList
     {
-        // The 2D option evaluator chart's state (ctlOptionEvaluatorChart2D.chartState), in no file; written (E14) from its
+        // The 2D option evaluator chart's state (ctlOptionEvaluatorChart2D.chartState), in no file; typed by its
         // uses in the chart's pieces. A struct: the chart sets its fields before anything creates it. Where the pieces
         // named one value several ways they are pointed at one name here (see the README).
         internal struct ChartState

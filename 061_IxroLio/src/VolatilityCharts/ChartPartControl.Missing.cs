@@ -1,4 +1,4 @@
-// Members the vega-in/vega-out chart (ChartPartControl) calls and no file holds: written from its callers (V6).
+// Members the vega-in/vega-out chart (ChartPartControl) calls and no file holds: from its callers.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;

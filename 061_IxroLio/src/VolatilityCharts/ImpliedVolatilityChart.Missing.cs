@@ -1,5 +1,5 @@
 // Members the implied-versus-historical chart (ImpliedVolatilityChart, its pieces still left out) calls and no file holds:
-// written from its callers (V6).
+// from its callers.
 using System.Collections.Generic;
 using System.Windows.Forms.DataVisualization.Charting;
 using beeUI;

@@ -1,5 +1,5 @@
-// The skew-by-strike view of the volatility view (ctlVolatility's ImpliedSkewByStrike): no file holds it. Written from
-// its callers (V8): ctlVolatility reads and sets its three selections, its strike count (Spacing) and its crosshair
+// The skew-by-strike view of the volatility view (ctlVolatility's ImpliedSkewByStrike): no file holds it. It follows
+// its callers: ctlVolatility reads and sets its three selections, its strike count (Spacing) and its crosshair
 // (ShowCurves), and saves, loads, refreshes and marks its three smile charts (spotSeries, callSeries, putSeries, each an
 // ImpliedVolatilityChart2, the chart whose data TVolatilityViewData saves as StrikeSkew1..3Data). Laid out and handed its
 // strategy as its sibling CtlSkewnessSimplifiedView does with its three skew charts.

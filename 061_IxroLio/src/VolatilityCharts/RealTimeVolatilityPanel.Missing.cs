@@ -1,5 +1,5 @@
 // Members the implied-volatility-standard chart (RealTimeVolatilityPanel, its pieces still left out) calls and no file
-// holds: written from its callers (V6).
+// holds: from its callers.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,6 +1,6 @@
 namespace ForwardTestUi
 {
-    /// <summary>Which expiry list the generator preview marks on its curve (written for this build from its callers).</summary>
+    /// <summary>Which expiry list the generator preview marks on its curve (in no file; named from its callers).</summary>
     public enum ChartMode
     {
         AllExpiries,

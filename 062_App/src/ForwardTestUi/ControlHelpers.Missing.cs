@@ -99,7 +99,7 @@ namespace ForwardTestUi
             mainContentPanel.Controls.Add(payoffChart);
             chartPart = new App.ForwardCurves.WorkflowPanel { Dock = DockStyle.Fill };
             forwardTestState.statusGroup.Controls.Add(chartPart);
-            // The strategy's views (Q46), where the other version puts them: its properties on top of the results group,
+            // The strategy's views, where the other version puts them: its properties on top of the results group,
             // whose tab strip and right host stand where that version's summary tabs and legs panel do, and the trades
             // on the second tab.
             strategyProperties = new CtlStrategyPropertiesHorizontal { Dock = DockStyle.Top };

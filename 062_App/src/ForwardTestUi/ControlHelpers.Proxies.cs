@@ -1,4 +1,4 @@
-// Written for this build: stream and printing wrappers the forward test files call on ControlHelpers that no piece
+// Not in the source: stream and printing wrappers the forward test files call on ControlHelpers that no piece
 // holds; the trailing key arguments are obfuscation and are ignored.
 using System.Drawing.Printing;
 using System.IO;

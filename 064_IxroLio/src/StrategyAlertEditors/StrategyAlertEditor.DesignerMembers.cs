@@ -4,7 +4,7 @@ using IxroLio.Workflow.Diagram;
 
 namespace StrategyAlertEditors
 {
-    // The condition editor's members the workflow designer (ctlFlowChartDesigner) uses, written from its calls.
+    // The condition editor's members the workflow designer (ctlFlowChartDesigner) uses, typed by its calls.
     internal sealed partial class StrategyAlertEditor
     {
         private event EventHandler<EventArgs> ValueChanged;

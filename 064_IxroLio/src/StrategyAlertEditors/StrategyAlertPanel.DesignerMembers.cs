@@ -3,7 +3,7 @@ using IxroLio.Workflow;
 
 namespace StrategyAlertEditors
 {
-    // The properties panel's members the workflow designer (ctlFlowChartDesigner) uses, written from its calls.
+    // The properties panel's members the workflow designer (ctlFlowChartDesigner) uses, typed by its calls.
     internal sealed partial class StrategyAlertPanel
     {
         // The panel holding the item's editors (enabled only for executors with trades).

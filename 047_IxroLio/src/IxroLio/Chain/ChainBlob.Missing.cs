@@ -1,5 +1,5 @@
-// Written from their calls (W22): members the chain controls (ctlChain.11/.12, ctlComparison.2/.3/.5/.15) call and no
-// file holds. Texts of resource and settings tables that are not in the source return no text.
+// Members the chain controls (ctlChain.11/.12, ctlComparison.2/.3/.5/.15) call and no
+// file holds, from their calls. Texts of resource and settings tables that are not in the source return no text.
 using System;
 using DevComponents.DotNetBar.SuperGrid;
 using galdaLio.Options;

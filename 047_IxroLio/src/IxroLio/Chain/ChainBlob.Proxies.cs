@@ -1,4 +1,4 @@
-// Written from their calls (W21): proxy members the chain controls (ctlChain, ctlComparison, OptionChainGridControl,
+// Proxy members the chain controls (ctlChain, ctlComparison, OptionChainGridControl,
 // WhatIfPlannerPanel, ctlQuickComparison) call and no file holds. Each does what its name, its arguments and the
 // call site say; the trailing key arguments are obfuscation (a key-switched one names the keys its sites pin).
 // The designer setters follow the order of the same grid set-up written plainly elsewhere in the tree

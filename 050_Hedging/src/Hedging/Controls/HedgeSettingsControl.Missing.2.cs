@@ -18,7 +18,7 @@ namespace Hedging.Controls
     // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
     internal sealed partial class HedgeSettingsControl
     {
-        // The body is in no file of the tree; written as the least its callers need (H4).
+        // The body is in no file of the tree; this is the least its callers need.
         private void UI_updRowHeaderSecurity(GridRow row, Security security)
         {
         }

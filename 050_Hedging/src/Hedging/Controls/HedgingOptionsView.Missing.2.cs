@@ -20,7 +20,7 @@ namespace Hedging.Controls
     // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
     internal sealed partial class HedgingOptionsView
     {
-        // The body is in no file of the tree; written as the least its callers need (H4).
+        // The body is in no file of the tree; this is the least its callers need.
         private double RefreshRow(GridRow row, Option option)
         {
             return 0.0;

@@ -5,7 +5,7 @@ namespace Hedging.Controls
 {
     internal sealed partial class OptionsSettingsView
     {
-        // The body is in no file of the tree; written as the least its callers need (H4).
+        // The body is in no file of the tree; this is the least its callers need.
         private void UpdateRow(GridRow row, Security security)
         {
         }

@@ -3,9 +3,9 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace Hedging.Controls
 {
-    // The designer of this control is in no file of the tree: written in its plainest form (the declared controls
+    // The designer of this control is in no file of the tree; this is its plainest form (the declared controls
     // created and added, Dock/Name only), with the chart parts the constructor and the redraws index (one chart area
-    // with a strip line on its secondary Y axis, two titles, one series) (H4).
+    // with a strip line on its secondary Y axis, two titles, one series).
     partial class SecurityChartControl
     {
         private void InitializeComponent()

@@ -2,8 +2,8 @@ using System.Windows.Forms;
 
 namespace Hedging.Controls
 {
-    // The designer of this panel is in no file of the tree: written in its plainest form (the declared controls
-    // created and added, Dock/Name only) (H4).
+    // The designer of this panel is in no file of the tree; this is its plainest form (the declared controls
+    // created and added, Dock/Name only).
     partial class StrategyHedgePanel
     {
         private void InitializeComponent()

@@ -1,4 +1,4 @@
-// Written (not in the source): the open interest constants class is in no file; only the member
+// Not in the source: the open interest constants class is in no file; only the member
 // OpenInterestPanel reads is here. Its text is not in the source, so it gives no text.
 namespace IxroLio.OpenInterest
 {

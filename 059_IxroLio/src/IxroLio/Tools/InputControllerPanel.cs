@@ -24,8 +24,8 @@ namespace IxroLio.Tools
         LowerBarrier = 11,
         PremiumConvention = 12,
         DeltaConvention = 13,
-        // Named by 033's start closure (MainRibbonForm.97.cs/.98.cs: the payoff chart's selected item) and held by no version
-        // of this enum (R9).
+        // Named by 033's main window (MainRibbonForm.97.cs/.98.cs: the payoff chart's selected item) and held by no version
+        // of this enum.
         OptionPrice = 14,
         BE = 15,
         CEP = 16,

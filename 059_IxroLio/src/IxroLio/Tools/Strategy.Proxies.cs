@@ -1,4 +1,4 @@
-// Proxy wrappers that the strategy evaluator's closure (AnalysisGridPanel, DpdChartControl) calls and no file
+// Proxy wrappers that the strategy evaluator's pieces (AnalysisGridPanel, DpdChartControl) calls and no file
 // holds: each does what its name and arguments say, as its twin of the same name in 052 does; the trailing
 // char/int arguments are obfuscation and are ignored.
 using System;

@@ -1,4 +1,4 @@
-// The Monte Carlo panel's layout: no file holds its InitializeComponent. Written in its plainest form from what the
+// The Monte Carlo panel's layout: no file holds its InitializeComponent. This is its plainest form, from what the
 // pieces read: the inputs, the run button and trend slider, the result choice, the progress bar and redraw timer, the
 // result grid (virtual rows), the price histogram (one series, three level strip lines on AxisY2, three titles), the
 // path chart (a range series and seven lines on AxisY2, three level strip lines on AxisY2, one on AxisX, three titles)

@@ -1,6 +1,6 @@
 // Proxy wrappers that the Monte Carlo panel (ctlMontecarlo) calls, in the classes its calls name; no file of the part
 // holds them. Each does what its name and arguments say; the trailing char/int arguments are obfuscation. Where one name
-// stands for several behaviours, the keys (key1 ^ key2) choose, and only the cases that the calls pin are written (each
+// stands for several behaviours, the keys (key1 ^ key2) choose, and only the cases that the calls pin are filled (each
 // says what pins it). Colour proxies whose key no call pins give Color.Empty.
 using System;
 using System.Diagnostics;

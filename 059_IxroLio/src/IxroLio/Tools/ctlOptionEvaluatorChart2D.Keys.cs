@@ -1,7 +1,6 @@
-// The types the 2D option evaluator chart's string lookups take as keys (typeof), written (E14) as empty key types, those
-// in no file. (Those declared in files then out of the build, ctlStrategyEvaluatorCompound.StrategyAnalysisView,
-// SymbolGridControl.OptionChainLoadClosure, AnalysisExportControl.AnalysisState, PayoffChartPanel.PanelState, went when
-// those files came in, H059i.)
+// The types the 2D option evaluator chart's string lookups take as keys (typeof) and no file holds: empty key types.
+// (Those that stand in built files, ctlStrategyEvaluatorCompound.StrategyAnalysisView, SymbolGridControl.OptionChainLoadClosure,
+// AnalysisExportControl.AnalysisState and PayoffChartPanel.PanelState, are not repeated here.)
 namespace IxroLio.Tools
 {
 

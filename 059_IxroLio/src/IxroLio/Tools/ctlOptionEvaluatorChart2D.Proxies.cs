@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using elbeRen;
 
-// Proxy wrappers that the 2D option evaluator chart (ctlOptionEvaluatorChart2D) calls and no file holds; written (E14) in
+// Proxy wrappers that the 2D option evaluator chart (ctlOptionEvaluatorChart2D) calls and no file holds, in
 // the classes the calls name, each doing what its name and arguments say. The trailing arguments are obfuscation.
 namespace IxroLio.Tools
 {

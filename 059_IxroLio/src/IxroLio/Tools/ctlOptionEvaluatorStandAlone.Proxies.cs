@@ -7,7 +7,7 @@ using DevComponents.DotNetBar.Controls;
 using elbeRen;
 
 // Proxy wrappers that the option evaluator (ctlOptionEvaluator, its designer and its input panel
-// ctlOptionEvaluatorStandAlone) calls and no file holds; written in the classes the calls name, each doing what its
+// ctlOptionEvaluatorStandAlone) calls and no file holds, in the classes the calls name, each doing what its
 // name and arguments say. The trailing arguments are obfuscation, except where a comment says which member the keys pick.
 namespace IxroLio.Tools
 {

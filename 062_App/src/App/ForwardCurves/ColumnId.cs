@@ -1,4 +1,4 @@
-// Written for this build: the forward curve editor's grid column keys (in no file), named as its callers read them.
+// Not in the source: the forward curve editor's grid column keys (in no file), named as its callers read them.
 namespace App.ForwardCurves
 {
     internal enum ColumnId

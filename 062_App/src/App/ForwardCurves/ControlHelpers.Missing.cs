@@ -1,4 +1,4 @@
-// Written for this build: the forward curve editor's string decoder; its table is not in the source, so it gives "".
+// Not in the source: the forward curve editor's string decoder; its table is not in the source, so it gives "".
 namespace App.ForwardCurves
 {
     internal sealed partial class ControlHelpers

@@ -2,7 +2,7 @@ namespace IxroLio.Workflow.Core.Forms
 {
     public partial class frmQuickAlertNotification
     {
-        // Written for the tree: the alert grid's column ids, in the order CreateColumns builds the columns (not in the source).
+        // The alert grid's column ids, in the order CreateColumns builds the columns (not in the source).
         private enum NotificationColumn
         {
             Time,

@@ -1,4 +1,4 @@
-// Written for the tree: the editor frame of ExecWorkflowActivate/ExecWorkflowDeactivate is not in the source. It is the plain
+// Stand-in: the editor frame of ExecWorkflowActivate/ExecWorkflowDeactivate is not in the source. It is the plain
 // base frame (the base class shows and saves nothing of its own), plus the proxy wrappers the workflow files call on it.
 // The string decoder's table is not in the source: ႷႰ gives no text.
 using System.Drawing;

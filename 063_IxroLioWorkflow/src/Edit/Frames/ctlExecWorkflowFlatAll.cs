@@ -1,4 +1,4 @@
-// Written for the tree: the editor frame of ExecWorkflowFlatAll is not in the source. It is the plain base frame, plus the
+// Stand-in: the editor frame of ExecWorkflowFlatAll is not in the source. It is the plain base frame, plus the
 // proxy wrappers the workflow files call on it.
 using System;
 using System.Drawing;

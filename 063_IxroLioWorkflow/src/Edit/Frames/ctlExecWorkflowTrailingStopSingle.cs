@@ -1,4 +1,4 @@
-// Written for the tree: the editor frame of ExecWorkflowTrailingStopSingle is not in the source. It is the plain base frame,
+// Stand-in: the editor frame of ExecWorkflowTrailingStopSingle is not in the source. It is the plain base frame,
 // plus the proxy wrappers the workflow files call on it. The string decoder's table is not in the source: ႥႠ gives no text.
 using System;
 using System.IO;

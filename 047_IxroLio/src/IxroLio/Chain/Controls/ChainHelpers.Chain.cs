@@ -1,4 +1,4 @@
-// Written for the simple chain (ChainGridPanel.SelectNearestStrike): the row shown at an index.
+// Called by the simple chain (ChainGridPanel.SelectNearestStrike): the row shown at an index.
 using DevComponents.DotNetBar.SuperGrid;
 
 namespace IxroLio.Chain.Controls

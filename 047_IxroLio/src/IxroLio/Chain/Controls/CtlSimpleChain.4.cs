@@ -11,7 +11,7 @@ namespace IxroLio.Chain.Controls
     {
 #if ANOTHER_VERSION
         // Another version's handlers: this ChainGridPanel's row and render delegates take an OptionSeries
-        // (CtlSimpleChain.cs wires handlers of that shape, written in CtlSimpleChain.Chain.cs); nothing wires these.
+        // (CtlSimpleChain.cs wires handlers of that shape, held in CtlSimpleChain.Chain.cs); nothing wires these.
         /// <summary>
         /// Changed and refreshed grid items are handled the same way.
         /// </summary>

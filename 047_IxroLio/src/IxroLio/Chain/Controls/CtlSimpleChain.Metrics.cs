@@ -1,4 +1,4 @@
-// Written for the chain rows (OptionChainRow): the XOR of the keys picks the value read, as the row's two
+// Called by the chain rows (OptionChainRow): the XOR of the keys picks the value read, as the row's two
 // call sites pin it: 125 its gamma, 126 its (theoretical) dividends; any other pair reads nothing.
 namespace IxroLio.Chain.Controls
 {

@@ -1,4 +1,4 @@
-// Written for the simple chain (ChainGridPanel, OptionChainRow): proxies pinned by their names and call sites;
+// Proxies the simple chain (ChainGridPanel, OptionChainRow) calls, pinned by their names and call sites;
 // the grid flags ChainGridPanel sets without a name that pins them do nothing.
 using System.Drawing;
 using DevComponents.DotNetBar.Metro.ColorTables;

@@ -11,7 +11,7 @@ namespace IxroLio.Chain.Controls
             Chain,
             Comparison,
             WhatIf,
-            // the modes ctlChain.6/.7/.28/.29 test (W21)
+            // the modes ctlChain.6/.7/.28/.29 test
             Normal,
             Preview,
             ChainModeSingleStrategy

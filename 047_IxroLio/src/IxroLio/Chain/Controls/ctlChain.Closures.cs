@@ -1,6 +1,6 @@
-// Written from their uses (W21): the closure classes ctlChain's pieces create (.7 the three chain downloads,
+// The closure classes ctlChain's pieces create (.7 the three chain downloads,
 // .23 the expanded expiries and the custom strikes filter, .29 the reload and the refresh, .31 the connected
-// options). No file held them. The fields are the ones the pieces set; each method does what its sibling in
+// options), in no file, from their uses. The fields are the ones the pieces set; each method does what its sibling in
 // the source does (CustomExpiriesContext in .36 for the strikes filter, the method that made the capture
 // for the two captures handed to the UI thread) or, for the download callbacks, redraws the chain once the
 // download is complete (RedrawChainGridAfterDownloadComplete, .30).

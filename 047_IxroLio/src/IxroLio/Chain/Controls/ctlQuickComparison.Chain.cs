@@ -1,4 +1,4 @@
-// Written for the chain rows (OptionChainRow): the calculator's analysis date.
+// Read by the chain rows (OptionChainRow): the calculator's analysis date.
 using System;
 
 namespace IxroLio.Chain.Controls

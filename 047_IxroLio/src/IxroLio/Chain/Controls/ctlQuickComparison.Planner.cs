@@ -1,5 +1,5 @@
-// ; moved here in Step W16 from ctlQuickComparison.Proxies.cs, ctlQuickComparison.Proxies2.cs: the proxies the what-if snapshots window
-// (FrmWhatIfPlanSnapshots, ctlWhatIfPlanner, WhatIfPlanGrid) calls; the chain controls' other proxies stay in the left-out file(s).
+// The proxies the what-if snapshots window
+// (FrmWhatIfPlanSnapshots, ctlWhatIfPlanner, WhatIfPlanGrid) calls; the chain controls' other proxies stand in ChainBlob.Proxies.cs.
 using System.Drawing;
 using System.Globalization;
 using System.Resources;

@@ -1,4 +1,4 @@
-// Members ctlWhatIf's pieces call and no file holds (Step W24), written from their callers and
+// Members ctlWhatIf's pieces call and no file holds, from their callers and
 // twins: the proxies it names on the chain classes, and the payoff label text its constructor
 // hands the payoff chart.
 using System;

@@ -1,4 +1,4 @@
-// Written for the simple chain (its designer): hands a panel's resizes to the relayout timer.
+// Wired by the simple chain's designer: hands a panel's resizes to the relayout timer.
 using System;
 using System.Windows.Forms;
 

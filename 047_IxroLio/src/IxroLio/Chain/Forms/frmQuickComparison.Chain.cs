@@ -1,4 +1,4 @@
-// Written for the simple chain (ChainGridPanel): proxies pinned by their names and call sites.
+// Proxies the simple chain (ChainGridPanel) calls, pinned by their names and call sites.
 using System.IO;
 using DevComponents.DotNetBar.SuperGrid;
 

@@ -1,4 +1,4 @@
-// Written for the chain rows (OptionChainRow): the volatility solve and the gamma read.
+// Called by the chain rows (OptionChainRow): the volatility solve and the gamma read.
 namespace IxroLio.Chain.Resources
 {
     internal sealed partial class Images

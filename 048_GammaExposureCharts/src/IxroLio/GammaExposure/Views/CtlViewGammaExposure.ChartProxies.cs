@@ -1,4 +1,4 @@
-// Written (in no file): the strikes chart (GammaExposureChartControl2) calls InvokeEventHandler; it does what its name and arguments say.
+// In no file of the source: the strikes chart (GammaExposureChartControl2) calls InvokeEventHandler; it does what its name and arguments say.
 // The view's spline proxies stand in CtlViewGammaExposure.6.cs.
 using System;
 

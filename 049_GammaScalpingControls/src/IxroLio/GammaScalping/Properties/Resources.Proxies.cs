@@ -1,4 +1,4 @@
-// Written (not in the source): the obfuscator's proxy wrappers that the gamma scalping panel calls on this class and
+// Not in the source: the obfuscator's proxy wrappers that the gamma scalping panel calls on this class and
 // that no file holds; the trailing char/int arguments are obfuscation.
 using System.Windows.Forms;
 using DataFeed;

@@ -9,8 +9,8 @@ using IxroLio.Workflow.Designer.Controls;
 
 namespace IxroLio.Hedging.SubViews
 {
-    // The designer of this subview is in no file of the tree: written in its plainest form (the declared controls
-    // created and added, Dock/Name only; the properties strip is created by the constructor) (H4).
+    // The designer of this subview is in no file of the tree; this is its plainest form (the declared controls
+    // created and added, Dock/Name only; the properties strip is created by the constructor).
     partial class ctlSubviewSettings
     {
         private void InitializeComponent()

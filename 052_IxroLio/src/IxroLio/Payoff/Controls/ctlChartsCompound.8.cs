@@ -33,7 +33,7 @@ namespace IxroLio.Payoff.Controls
             GammaExposureExpiries,
             GammaExposureHistory,
             TermStructure,
-            // Missing member (Q40): 056 ctlStrategy.CurrentChartView reports it when there is no charts panel.
+            // Missing member: 056 ctlStrategy.CurrentChartView reports it when there is no charts panel.
             None,
         }
     }

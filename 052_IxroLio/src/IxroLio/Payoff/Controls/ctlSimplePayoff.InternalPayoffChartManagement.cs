@@ -139,7 +139,7 @@ namespace IxroLio.Payoff.Controls
 				// Joined here: Samples (at-now) -> Series1 (TodayPayOff), Grid (at-expiry) -> Series2 (ExpiryPayOff), the one range
 				// point -> Series6 (the holder's point series, as ctlComparisonPayoff plots its range into its MarkerSeries). Guesses:
 				// Buffer (montecarlo) -> Series5 (ProbabilitySeries), the two price caches -> Series7/Series8 (the Upper/Lower pair),
-				// option prices -> Series3, the measure curve -> Series4 (written as OptionPriceSeries, PayoffCurveSeries, ...).
+				// option prices -> Series3, the measure curve -> Series4 (named OptionPriceSeries, PayoffCurveSeries, ...).
 				chartView.Series3.Points.SuspendUpdates ();
 				chartView.Series4.Points.SuspendUpdates ();
 				chartView.Series1.Points.SuspendUpdates ();

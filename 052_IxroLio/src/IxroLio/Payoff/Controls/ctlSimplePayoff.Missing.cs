@@ -1,4 +1,4 @@
-// Written: members first-commit lines of ctlSimplePayoff's closure call and no
+// Members that ctlSimplePayoff and the classes it uses call and no
 // file holds. Each says what it is; the README names the ones that do the least their callers need.
 using galdaLio.Strategies;
 using galdaLio.Underlyings;

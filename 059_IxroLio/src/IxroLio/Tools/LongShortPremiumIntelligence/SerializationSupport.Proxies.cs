@@ -1,4 +1,4 @@
-// Proxy wrappers of SerializationSupport that the strategy evaluator's closure (PayoffChartPanel, AnalysisExportControl,
+// Proxy wrappers of SerializationSupport that the strategy evaluator's pieces (PayoffChartPanel, AnalysisExportControl,
 // AnalysisGridPanel) calls and no file holds. The trailing char/int arguments are obfuscation; where one
 // name stands for several behaviours the keys (key1 ^ key2) choose, each case saying what pins it.
 using System.Security;

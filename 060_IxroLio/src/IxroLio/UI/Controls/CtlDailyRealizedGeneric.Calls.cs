@@ -118,7 +118,7 @@ namespace IxroLio.UI.Controls
         // decoder key type (named only in typeof here; the left-out ctlStrategyGreeksChart.2.2 uses it as an enum)
         internal enum RangeMode
         {
-            // V1: the members the greeks chart's .2, .3 and .4 select (the enum's own file is in no part)
+            // The members the greeks chart's .2, .3 and .4 select (the enum's own file is in no part)
             None, TotalExtended, Stacked, TotalOnly, Full, Unchanged, Default, FourPoints, Keep, FollowEnd, LastPoints
         }
     }

@@ -1,5 +1,5 @@
 // The futures term structure view's designer and its designer state holder, both in no file.
-// InitializeComponent is written in its plainest form (the declared controls created and added, Dock/Name only) with
+// InitializeComponent is in its plainest form (the declared controls created and added, Dock/Name only) with
 // what the view's code indexes: the chart's four titles, its chart area, the area's strip line (on the axis the
 // constructor reads it from) and its one series.
 // The holder (`chartHost`, OptionEditorControl.ChartPanelState) is typed by the view's uses; the constructor writes its

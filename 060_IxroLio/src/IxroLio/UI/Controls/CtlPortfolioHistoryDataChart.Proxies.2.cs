@@ -1,5 +1,5 @@
 // Members the history chart CtlPortfolioHistoryDataChart and its info panel CtlPortfolioHistoryDataInfoPanel call and
-// no file holds (Q32). Each body does what its twin call site in the other version of the chart
+// no file holds. Each body does what its twin call site in the other version of the chart
 // (ctlPortfolioHistoryDataChart.3.2/.4.2/.7.2) does in plain code; the trailing char/int arguments are obfuscation.
 using System;
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ namespace IxroLio.UI.Controls
 {
     public sealed partial class CtlPortfolioHistoryDataChart
     {
-        // The redraw's closure (.3): the moment it captured, and the expiry test its twin writes as o => o >= today.
+        // The redraw's captured state (.3): the moment it captured, and the expiry test its twin writes as o => o >= today.
         private sealed class ChartClosure
         {
             internal DateTime CapturedDate;

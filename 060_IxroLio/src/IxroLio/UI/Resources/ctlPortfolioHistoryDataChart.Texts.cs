@@ -2,7 +2,7 @@ namespace IxroLio.UI.Resources
 {
     // The history chart's named texts (CtlPortfolioHistoryDataChart: the clear-history prompt and its buttons, the title
     // when no periodicity or no data is there, the standard deviation and volatility titles). Their values are not in
-    // the source, so the written .resx holds them empty (Q32).
+    // the source, so the stand-in .resx holds them empty.
     internal static partial class ctlPortfolioHistoryDataChart
     {
         private static global::System.Resources.ResourceManager resourceMan;

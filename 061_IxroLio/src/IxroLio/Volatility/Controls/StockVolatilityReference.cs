@@ -12,15 +12,15 @@ namespace IxroLio.Volatility.Controls
         HV100,
         HV150,
         // Named by 033's MainRibbonForm.91.cs (the six volatility-reference buttons of the start's
-        // ribbon) and held by no version of this enum (R7).
+        // ribbon) and held by no version of this enum.
         None,
         ReferenceOne,
         ReferenceTwo,
         ReferenceThree,
         ReferenceFour,
         ReferenceFive,
-        // Named by 033's start closure (MainRibbonForm.83.cs/.106.cs: the volatility-reference items) and held by no version of
-        // this enum (R9).
+        // Named by 033's main window (MainRibbonForm.83.cs/.106.cs: the volatility-reference items) and held by no version of
+        // this enum.
         BS,
         IV,
         StockIV,

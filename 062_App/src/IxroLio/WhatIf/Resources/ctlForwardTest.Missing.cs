@@ -1,6 +1,6 @@
-// Written for this build: the forward curve editor's state holder (App.ForwardCurves.ControlHelpers keeps its
+// Not in the source: the forward curve editor's state holder (App.ForwardCurves.ControlHelpers keeps its
 // strategy, spot price, window handle, two of its period menu items, components and selected cell here); in no file,
-// written from its callers.
+// typed by its callers.
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;

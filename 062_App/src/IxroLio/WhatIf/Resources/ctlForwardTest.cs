@@ -1,4 +1,4 @@
-// Written for this build: the resource class the forward test files name (IxroLio.WhatIf.Resources.ctlForwardTest)
+// Stand-in: the resource class the forward test files name (IxroLio.WhatIf.Resources.ctlForwardTest)
 // is not in the source; these are the wrappers its callers use, the trailing key arguments are obfuscation and ignored
 // (GetChartAxis's keys pick the axis).
 using System.IO;

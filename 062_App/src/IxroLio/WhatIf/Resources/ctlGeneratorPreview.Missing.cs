@@ -1,4 +1,4 @@
-// Written for this build: the wrappers the forward curve editor (App.ForwardCurves.ControlHelpers) calls on this
+// Not in the source: the wrappers the forward curve editor (App.ForwardCurves.ControlHelpers) calls on this
 // resource class, which is not in the source; the trailing key arguments are obfuscation and are ignored. Its string
 // table is not in the source: DecodeString gives "". The colours ႷႠ picks by key are in no file, so it gives none
 // (Color.Empty: the control's default colour); SetContainerOption's key-picked option is in no file and it sets none.

@@ -1,4 +1,4 @@
-// Written for this build: the resource class the forward curve files name (IxroLio.WhatIf.Resources.ctlGeneratorPreview)
+// Stand-in: the resource class the forward curve files name (IxroLio.WhatIf.Resources.ctlGeneratorPreview)
 // is not in the source. It holds the generator preview's state and the small wrappers its callers use; the trailing
 // key arguments are obfuscation and are ignored. Its string table is not in the source: ResolveString gives "".
 using System;

@@ -1,4 +1,4 @@
-// Written for this build: the resource class IxroLio.WhatIf.Resources.frmSimulation that the forward curve editor
+// Stand-in: the resource class IxroLio.WhatIf.Resources.frmSimulation that the forward curve editor
 // names is not in the source; these are the wrappers its callers use, the trailing key arguments are obfuscation and are
 // ignored. The date picker colour and the panel value its keys pick are in no file: those two set nothing.
 using System;

@@ -1,4 +1,4 @@
-// Written for the AutoBrief run view (CtlAutoBriefRunning.Designer.cs): the proxy wrappers and decoder key types it
+// Used by the AutoBrief run view (CtlAutoBriefRunning.Designer.cs): the proxy wrappers and decoder key types it
 // calls and no file holds, each in the class the call names; only the members called. The trailing key arguments of the
 // wrappers are obfuscation and are ignored.
 using IxroLio.Search.Engine.AutoBrief;

@@ -1,4 +1,4 @@
-// Written for the conversion search (CtlConversionStrategySearch.cs): the parts holder it keeps its controls and its
+// Used by the conversion search (CtlConversionStrategySearch.cs): the parts holder it keeps its controls and its
 // search objects in, which no file holds; only the members it uses, typed as it creates and assigns them. A struct: the
 // search never creates it, it sets its members through its field.
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Written for the master strategy editor CtlMasterStrategy: its designer's parts holder (SearchPanels.AutoBriefPanel.TabHolder),
+// Used by the master strategy editor CtlMasterStrategy: its designer's parts holder (SearchPanels.AutoBriefPanel.TabHolder),
 // the tab rename box CtlDesignerRename, the three controls it hosts (the sub-strategy editor SearchEditorPanel, the results
 // page SearchPageControl and the chains page StrategyPanel, whose classes hold only proxies in the files) and the proxy
 // wrappers its pieces call, each in the class the call names, which no file holds; only the members called. The trailing
@@ -192,7 +192,7 @@ namespace IxroLio.Search.UI.DesignControls
 {
     public partial class CtlUnderlyingList
     {
-        // Moved from CtlUnderlyingList.6.cs (left out), which the master's built pieces call (S12). Its pinned keys
+        // Also in CtlUnderlyingList.6.cs (left out); the master's built pieces call it. Its pinned keys
         // (837, 0x307) ask whether the two texts differ.
         internal static bool CompareAsStrings<T0, T1>(T1 left, T0 right, short key1, char key2) where T0 : class where T1 : class
         {

@@ -1,4 +1,4 @@
-// Written for the underlying list CtlUnderlyingList: two members its pieces call and no file holds, written as the least
+// Used by the underlying list CtlUnderlyingList: two members its pieces call and no file holds, doing the least
 // their callers need (nothing pins more).
 namespace IxroLio.Search.UI.DesignControls
 {

@@ -1,4 +1,4 @@
-// Written for the underlying list CtlUnderlyingList (and the conversion search that shows it): its designer's parts
+// Used by the underlying list CtlUnderlyingList (and the conversion search that shows it): its designer's parts
 // holder, which no file holds, and the proxy wrappers its pieces call and no file holds, each in the class the call
 // names; only the members called. The trailing key arguments of the wrappers are obfuscation and are ignored, except
 // where one wrapper stands for two settings: there the call's key pair picks the setting (the designer sets a grid
@@ -121,7 +121,7 @@ namespace SearchPanels
 }
 
 // Classes the decoders take as key types (typeof) only. LegEditorControl3's two are declared with bodies in
-// LegEditorControl3.5.cs (left out): these empty ones go when that file comes in. The others are in no file.
+// LegEditorControl3.5.cs (left out), so here they are empty. The others are in no file.
 namespace SearchPanels
 {
     internal partial class StrategyEditorControl2

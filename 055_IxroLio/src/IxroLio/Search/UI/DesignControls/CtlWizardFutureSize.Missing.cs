@@ -1,4 +1,4 @@
-// Written for this build: what the future-size wizard page CtlWizardFutureSize (a decoder key type of the AutoBrief run
+// Not in the source: what the future-size wizard page CtlWizardFutureSize (a decoder key type of the AutoBrief run
 // view) uses and no file holds: decoder key types, and one decoder with no table. Only these members.
 namespace SearchPanels
 {

@@ -1,4 +1,4 @@
-// Written for this build: what the simple results list CtlSimpleResultsList uses and no file holds: its designer
+// Not in the source: what the simple results list CtlSimpleResultsList uses and no file holds: its designer
 // (InitializeComponent, in its plainest form: the controls its pieces name created and added, Dock/Name only, besides
 // what the pieces need: the results grid virtual, the filter grid's five columns and its menu, whose items load and save
 // the filter rows), its parts holder (AutoBriefPanel.ControlHolder), its filter column keys (ResultColumn) and the proxy

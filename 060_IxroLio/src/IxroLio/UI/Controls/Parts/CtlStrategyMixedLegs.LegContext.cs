@@ -5,7 +5,7 @@ namespace IxroLio.UI.Controls.Parts
 {
     public partial class CtlStrategyMixedLegs
     {
-        // Written (in no file): the state OnGridCellDoubleClick keeps for the leg it acts on; the modeless colour form
+        // In no file of the source: the state OnGridCellDoubleClick keeps for the leg it acts on; the modeless colour form
         // gives the leg its new colour on submit.
         private sealed class LegContext
         {

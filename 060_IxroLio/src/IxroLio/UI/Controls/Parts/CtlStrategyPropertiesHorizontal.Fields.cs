@@ -5,8 +5,8 @@ using DevComponents.DotNetBar.SuperGrid;
 namespace IxroLio.UI.Controls.Parts
 {
     // The controls ctlStrategyPropertiesHorizontal.cs's designer creates that no file declares, and the grid's
-    // begin-edit handler it wires, whose body is in no file (written as the least its caller needs), and two switches
-    // 050 sets (H4).
+    // begin-edit handler it wires, whose body is in no file (it does the least its caller needs), and two switches
+    // 050 sets.
     public sealed partial class CtlStrategyPropertiesHorizontal
     {
         private ToolStripSeparator toolStripSeparator2;
@@ -21,7 +21,7 @@ namespace IxroLio.UI.Controls.Parts
         {
         }
 
-        // Display switches 050's hedging settings subview sets on its strip; no version of this class reads them (H4).
+        // Display switches 050's hedging settings subview sets on its strip; no version of this class reads them.
         public bool ShowAggregatedIV { get; set; }
 
         public bool ShowActualPWW { get; set; }

@@ -1,4 +1,4 @@
-// The history data editor's designer, in no file: written in its plainest form (the declared controls created and
+// The history data editor's designer, in no file; this is its plainest form (the declared controls created and
 // added, Dock/Name only), with the handlers the form's code names hooked to the declared controls that raise them
 // (the exit and all-timeframes reset items are not declared, so their handlers stay unhooked).
 // Grid column order: the date key first (the row's first cell, the column the format handler treats as the key),

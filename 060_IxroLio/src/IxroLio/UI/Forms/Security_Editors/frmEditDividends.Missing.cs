@@ -1,4 +1,4 @@
-// Written for the dividends editor frmEditDividends (its column ids, its grid's begin-edit handler and the proxy wrappers
+// Used by the dividends editor frmEditDividends (its column ids, its grid's begin-edit handler and the proxy wrappers
 // it and its designer call, which no file holds), each in the class the call names; only the members called. The
 // trailing key arguments of the wrappers are obfuscation and are ignored, except where one wrapper stands for two
 // settings: there the call's key pair picks the setting (the designer sets a control's properties in the order of their

@@ -1,5 +1,5 @@
 // Members the real-time implied volatility view (CtlRealTimeImpliedVolatility, its pieces still left out) calls and no
-// file holds: written from its callers (V6).
+// file holds: from its callers.
 using System;
 using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;

@@ -1,4 +1,4 @@
-// Written for the conversion search (CtlConversionStrategySearch.cs): the proxy wrappers it calls and no file holds, each
+// Used by the conversion search (CtlConversionStrategySearch.cs): the proxy wrappers it calls and no file holds, each
 // in the class the call names; only the members called. The trailing key arguments of the wrappers are obfuscation and
 // are ignored, except where one wrapper stands for two settings of a style: there the call's key pair picks the setting
 // (the designer sets a style's properties in the order of their names, which pins each pair).
