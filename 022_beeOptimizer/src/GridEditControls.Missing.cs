@@ -21,8 +21,8 @@ namespace beeOptimizer
     public partial class ResultAnalyzer
     {
         /// <summary>The equity-line cell: the column GetAllAvailableColums adds after the measures when every result
-        /// has its net-profit curve, which the result rows fill (FillResultRows; Z5: one class, FillResultRows named it
-        /// EquityLineEditControl).</summary>
+        /// has its net-profit curve, which the result rows fill (FillResultRows, which names it
+        /// EquityLineEditControl: one class).</summary>
         public class CustomCellControl : GridMicroChartEditControl
         {
         }

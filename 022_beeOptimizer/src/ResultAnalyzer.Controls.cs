@@ -280,7 +280,7 @@ namespace beeOptimizer
         {
         }
 
-        // Z5: the one step its caller pins: ShowResult keeps the result rows in a list (FillResultRows), sets the grid's
+        // The one step its caller pins: ShowResult keeps the result rows in a list (FillResultRows), sets the grid's
         // virtual row count (ActivateFirstResultRow) and the grid loads each row from the list (Grid_LoadVirtualRow).
         private void SetupSuperGrid(SuperGridControl grid)
         {

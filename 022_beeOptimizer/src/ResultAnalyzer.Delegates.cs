@@ -1,6 +1,6 @@
 namespace beeOptimizer
 {
-    // Written (not in the source): the two delegate types the window's pieces and MyTextBoxEditControl name and no file declares.
+    // Not in the source: the two delegate types the window's pieces and MyTextBoxEditControl name and no file declares.
     public partial class ResultAnalyzer
     {
         public delegate void SurfaceAssign();

@@ -10,12 +10,12 @@ namespace beeOptimizer
 {
     // The window's InitializeComponent (ႭႥႨ, called by the constructor in .6.Designer.cs) in its
     // plainest form: the declared controls created (through their accessors, which hook the handlers) and added, Name only.
-    // Z5: the result grid is one control under the names the versions' pieces give it (ResultGrid; GridControl, whose
+    // The result grid is one control under the names the versions' pieces give it (ResultGrid; GridControl, whose
     // accessor hooks the virtual-row loader, the selection handler and _myGrid_ColumnChanged; SuperGrid1, which ShowResult
     // fills and whose virtual row count it sets; _myGrid, whose columns _disponi_per_panel lays out), and so is the 3D
     // surface chart (ctl1, which CreaChart3D gives its surface series; Actual_NChart, NChartControl_3DSurface and the
     // chart accessor GetChartControl, which read that series as Series[0]).
-    // Z6: the parameters grid likewise (SuperGrid2, whose panel ShowResult hands to SetupResultColumns; ႨႳႰ, whose columns
+    // The parameters grid likewise (SuperGrid2, whose panel ShowResult hands to SetupResultColumns; ႨႳႰ, whose columns
     // that method clears before it adds its own, as _disponi_per_panel clears the grid it fills).
     public partial class ResultAnalyzer
     {
@@ -167,7 +167,7 @@ namespace beeOptimizer
             ComboBox_FillMode = new ComboBoxItem();
             Combo_FrameModality = new ComboBoxItem();
             Combo_SurfaceColor = new ComboBoxItem();
-            // Z5: the three 3D-setting combos list their enum's values: the window selects by the value's number
+            // The three 3D-setting combos list their enum's values: the window selects by the value's number
             // (Apply_Actual3dSetting_ToChart: SelectedIndex = (int)Actual_FillMode, ...).
             ComboBox_FillMode.Items.AddRange(System.Enum.GetValues(typeof(FillMode)).Cast<object>().Distinct().ToArray());
             Combo_FrameModality.Items.AddRange(System.Enum.GetValues(typeof(SurfaceMode)).Cast<object>().Distinct().ToArray());
@@ -193,7 +193,7 @@ namespace beeOptimizer
             radioButton_DragPan = new RadioButton();
             radioButton_DragRotate = new RadioButton();
             radioButton_DragZoom = new RadioButton();
-            _miA128_Copy = new ToolStripMenuItem(); // Z5: declared in .3.cs (its Enabled follows the surface frame)
+            _miA128_Copy = new ToolStripMenuItem(); // declared in .3.cs (its Enabled follows the surface frame)
             ButtonItem_ShowWireframe = new ButtonItem();
             ButtonItem_CoursorMode_Pan = new ButtonItem();
             ButtonItem_CoursorMode_Rotate = new ButtonItem();

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace beeOptimizer
 {
-    // Written (not in the source): the window's designer state `m` that its accessors and constructor read and write.
+    // Not in the source: the window's designer state `m` that its accessors and constructor read and write.
     // Each field's type is the one its accessor declares, or the value the constructor or Dispose gives it.
     public partial class ResultAnalyzer
     {
@@ -71,7 +71,7 @@ namespace beeOptimizer
             internal ItemContainer Ⴜ;
 
             // State the plain-named pieces (.2, .5, .10, .12, .13, .14, ResultAnalyzerCode.cs, resultAnalyzer.3.Designer.cs) read
-            // under names no file declares (Z2); each type is the one its uses give.
+            // under names no file declares; each type is the one its uses give.
             internal string LayoutFileExtension;
             internal List<beeScripts.Param> SeriesList;
             internal bool IsAssigned;

@@ -4,7 +4,7 @@ using DevComponents.DotNetBar;
 
 namespace Charting
 {
-    // The designer of ChartOptionsForm, in no file: written in its plainest form (the declared controls created and
+    // The designer of ChartOptionsForm, in no file: here in its plainest form (the declared controls created and
     // added, Dock/Name only, no texts, no sizes). The OK/reset/tab handlers are wired as the twin dialog's designer
     // (ChartSettingsForm.cs) wires its own; nothing else wires them.
     internal sealed partial class ChartOptionsForm

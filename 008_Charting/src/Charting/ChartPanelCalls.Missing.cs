@@ -1,4 +1,4 @@
-// Written (not in the source) for the ctlChart2 closure, left out with it: proxies the chart's series conversions
+// Not in the source, for ctlChart2 and the classes it reaches: proxies the chart's series conversions
 // (App.Optimization.SeriesExtensions) call that no class holds, pinned by the twin overload beside them
 // (ToTimeFrame(ChartSelection) reads Periodicity and Interval) and by 009's twin ChartSelectionExtensions.ToSerie
 // (bar count, bar at an index, bar date, a colliding date moved on by milliseconds); ParameterDialog: its string

@@ -10,7 +10,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.Rendering;
 using DevComponents.Editors;
 
-// Written (not in the source): call wrappers that ctlChart2 and its panels call in these holder
+// Not in the source: call wrappers that ctlChart2 and its panels call in these holder
 // classes, which the source lacks; each does what its name and arguments say. The trailing key
 // arguments are obfuscation and are ignored.
 namespace Charting

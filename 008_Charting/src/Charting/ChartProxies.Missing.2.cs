@@ -1,4 +1,4 @@
-// Written for the ctlChart2 closure (not in the source): a proxy wrapper the chart's report menu calls that no
+// Not in the source: a proxy wrapper the report menu of ctlChart2 calls that no
 // class held. Trailing numbers are obfuscation and are ignored.
 namespace Charting
 {

@@ -89,7 +89,7 @@ namespace Charting
 
     internal sealed partial class ParameterInputForm
     {
-        // The chart's indicator code calls it without keys; written for it.
+        // The chart's indicator code calls it without keys.
         internal static void SetSeriesStyle(AxStockChartX chart, string seriesName, int style)
         {
             chart.set_SeriesStyle(seriesName, style);
@@ -98,7 +98,7 @@ namespace Charting
 
     internal sealed partial class CodeEventArgs
     {
-        // ParameterInputForm calls it with the cursor's type named; written for it.
+        // ParameterInputForm calls it with the cursor's type named.
         internal static void ApplyCursor<T0, T1>(T1 control, T0 cursor, int tag1, char tag2) where T0 : class where T1 : System.Windows.Forms.Control
         {
             control.Cursor = (System.Windows.Forms.Cursor)(object)cursor;

@@ -1,7 +1,7 @@
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
 
-// Proxies the ctlChart2 closure calls that no class held, written from their calls (C9). Key-switched ones hold only
+// Proxies that ctlChart2 and the classes it reaches call and no class held, written from their calls. Key-switched ones hold only
 // the keys their calls pin (every call of a proxy gives the same key here); an unpinned key does nothing / returns null.
 namespace Charting
 {
@@ -222,7 +222,7 @@ namespace App.Optimization
         }
     }
 
-    // The holder the optimisation panels name for some proxies; no file holds it (only the ones the closure calls).
+    // The holder the optimisation panels name for some proxies; no file holds it (only the ones ctlChart2's classes call).
     internal static partial class ProgressEventArgs
     {
         // The elapsed time shown in the progress title, in the given format.

@@ -3,7 +3,7 @@ using System.Drawing;
 using DevComponents.DotNetBar.Rendering;
 using DevComponents.DotNetBar.SuperGrid;
 
-// Proxies the ctlChart2 closure calls that no class held, written from their calls (C10). Key-switched ones hold only
+// Proxies that ctlChart2 and the classes it reaches call and no class held, written from their calls. Key-switched ones hold only
 // the keys their calls pin; an unpinned key does nothing / returns null.
 namespace Charting
 {

@@ -293,7 +293,7 @@ namespace Charting
             return default(Color);
         }
 
-        // The chart's indicator code calls it without keys; written for it.
+        // The chart's indicator code calls it without keys.
         internal static string GetIndicatorTitle(brameDor.ScriptedIndicator indicator, bool isFull)
         {
             return indicator.GetIndicatorTitle(isFull);

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-// For the ctlChart2 closure: members its files call that no class held, whose bodies are not pinned
+// Members that ctlChart2 and the classes it reaches call and no class held, whose bodies are not pinned
 // by any caller (not their names, their arguments' types, how their results are used, a twin's plain call, nor a
 // field they must touch). Each is the least its callers need: it does nothing or returns the empty value of its type.
 namespace Charting

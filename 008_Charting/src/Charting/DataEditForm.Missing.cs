@@ -1,6 +1,6 @@
 using DevComponents.DotNetBar.SuperGrid;
 
-// Proxies DataEditForm's designer and constructor call that no class held (C9), written from 009's twin form
+// Proxies DataEditForm's designer and constructor call that no class held, written from 009's twin form
 // (App/ChartSettings/BarDataForm.cs), whose designer sets the same grid in the same order: LicenseKey, AllowEdit,
 // AllowRowHeaderResize, AllowRowResize, (Caption), ColumnAutoSizeMode, ColumnHeader.RowHeight; its constructor
 // sets AllowEdit true before ReadOnly false. Every call of a proxy gives the same key here.

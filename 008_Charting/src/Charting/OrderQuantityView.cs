@@ -174,7 +174,7 @@ namespace Charting
 			control.Visible = visible;
 		}
 
-		// The chart's indicator code calls it without keys; written for it.
+		// The chart's indicator code calls it without keys.
 		internal static void LogDebug(Logger logger, string format, object arg1, object arg2, object arg3)
 		{
 			logger.DebugFormat(format, arg1, arg2, arg3);

@@ -6,7 +6,7 @@ using jallaLix;
 namespace Charting
 {
     /// <summary>
-    /// Written (not in the source): the handler's state, which the other pieces use and no piece
+    /// Not in the source: the handler's state, which the other pieces use and no piece
     /// declares. Each type follows the uses in OrderSignalHandler*.cs.
     /// </summary>
     internal sealed partial class OrderSignalHandler

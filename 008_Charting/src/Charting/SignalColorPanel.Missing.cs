@@ -4,7 +4,7 @@ using DevComponents.DotNetBar;
 
 namespace Charting
 {
-    // The designer of SignalColorPanel, in no file: written in its plainest form (the declared controls created and
+    // The designer of SignalColorPanel, in no file: here in its plainest form (the declared controls created and
     // added, Name only, no texts, no sizes). The four pickers held in signalPickers are created with the others.
     internal sealed partial class SignalColorPanel
     {

@@ -1,4 +1,4 @@
-// More types the ctlChart2 closure's string-table lookups name only as their
+// More types that the string-table lookups of ctlChart2 and the classes it reaches name only as their
 // typeof() key. The tables and these types' members are not in the source. Where a left-out file declares the
 // same nested class (private there: SettingsForm.ResourceHolder, AlertSidebar.Sentinel, BacktestRunner.ChartValidator),
 // that one replaces the key here when its file comes in.

@@ -1,4 +1,4 @@
-// Written (not in the source): types the string-table lookups name only as their typeof() key (ctlChart2's
+// Not in the source: types the string-table lookups name only as their typeof() key (ctlChart2's
 // pieces, its panels and their resource classes). The tables and these types' members are not in the source.
 namespace beeChart
 {
@@ -17,7 +17,7 @@ namespace beeChart
         internal sealed class ႤႼႨ { }
         internal sealed class ႤႣႭ { }
         internal sealed class ChartScaleView { }
-        // C8: named only as typeof() keys by App.Optimization.OptimizationPanel.2.cs.
+        // Named only as typeof() keys by App.Optimization.OptimizationPanel.2.cs.
         internal sealed class ႥႼႳ { }
         internal sealed class ႥႼႷ { }
         internal sealed class ႥႤႨ { }
@@ -77,7 +77,7 @@ namespace Charting
 
 namespace beeChart
 {
-    // C8: the chart's date conversion for StockChartX records (a Julian date: the OLE date's day count from
+    // The chart's date conversion for StockChartX records (a Julian date: the OLE date's day count from
     // 1899-12-30, which is Julian day 2415018.5); also a typeof() key of the string lookups.
     internal static class DateTimeEx
     {
@@ -91,7 +91,7 @@ namespace beeChart
 
 namespace Charting
 {
-    // C8: the main form's delegate holder, named only as a typeof() key of the string lookups (by Charting's
+    // The main form's delegate holder, named only as a typeof() key of the string lookups (by Charting's
     // ChartSettingsPanel2 and beeChart's ctlChart2.15, which uses Charting; not in the global namespace, where it
     // would hide other parts' MainForm from code that names theirs through a using, e.g. tests/StepS2Tests.cs).
     internal static class MainForm
@@ -102,7 +102,7 @@ namespace Charting
 
 namespace App.Optimization
 {
-    // C8: named only as typeof() keys by the App.Optimization panels.
+    // Named only as typeof() keys by the App.Optimization panels.
     internal static partial class ExpertAdvisorPanel
     {
         internal sealed class EmptyClosure { }
@@ -116,18 +116,18 @@ namespace App.Optimization
 
     internal static partial class OcoPairDialog
     {
-        // C8: named only as a typeof() key by OptimizationPanel.2.cs.
+        // Named only as a typeof() key by OptimizationPanel.2.cs.
         internal sealed class OrderKeyCache { }
     }
 }
 
 namespace ChartHelpers
 {
-    // C8: named only as a typeof() key by ctlSidebarStrategy's resources.
+    // Named only as a typeof() key by ctlSidebarStrategy's resources.
     internal sealed class KeySource { }
 }
 
-// C8: helpers no file holds, named here only as typeof() keys of the string lookups (by files of several namespaces);
+// Helpers no file holds, named here only as typeof() keys of the string lookups (by files of several namespaces);
 // the calls some of the pieces make on them are not written.
 internal static partial class AccessibilityHelper { }
 

@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 namespace beeChart
 {
     /// <summary>
-    /// Written (not in the source): the horizontal-line members ctlChart2's pieces call and no piece
+    /// Not in the source: the horizontal-line members ctlChart2's pieces call and no piece
     /// declares, ported from the other version of the chart (009's miraFen.ctlChart, ctlChart3.cs),
     /// which keeps the same lines in its template's HLines where this one keeps horizontalLines.
     /// </summary>

@@ -3,7 +3,7 @@ using brameDor;
 
 namespace beeChart
 {
-    // For the ctlChart2 closure: members its pieces call that no file held.
+    // Members ctlChart2's pieces call that no file held.
     public partial class ctlChart2
     {
         // The indicator menu's entry (BtnIndicator_Click passes the item's text): asks for the named indicator's

@@ -1,4 +1,4 @@
-// Written (not in the source): types that ctlChart's pieces, the dialogs it opens and their resource classes
+// Not in the source: types that ctlChart's pieces, the dialogs it opens and their resource classes
 // name only as the typeof() key of a string-table lookup. The tables and these types' members are not in the
 // source.
 namespace miraFen

@@ -1,5 +1,5 @@
 // Two members of ctlChart that 033 calls and whose bodies stand only in
-// ctlChart.33.cs, another version's piece left out for good (the lead's ruling of 12-14). SaveDefaultTemplate (033's
+// ctlChart.33.cs, another version's piece, which stays out of the build. SaveDefaultTemplate (033's
 // MainTabbedForm.SaveChartTemplate) is taken from there unchanged but for the prompt, which that piece calls as
 // beeDialogs.ShowTaskPrompt (in no file) with the arguments of beeDialogs.ShowTaskDialog (title, message, buttons,
 // owner, footer, icon, don't-show-again, footer symbol), the holder of that shape. RibbonSelectBook: below.

@@ -1,4 +1,4 @@
-// Written (no file of the source holds this control): the broker-costs tab of the strategy settings dialog
+// No file of the source holds this control: the broker-costs tab of the strategy settings dialog
 // (StrategySettingsDialog, StrategySettingsForm), from its calls: it is created with the strategy's broker costs
 // and the dialog's OK asks it to apply its edits back. It edits the terms of calneVo.BrokerCosts that its orphaned
 // proxies name (ImbalanceSettingsPanel.GetPerUnit, ObjectPropertiesForm.SetBrokerMin,

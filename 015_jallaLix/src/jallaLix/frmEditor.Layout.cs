@@ -1,4 +1,4 @@
-// The editor window's layout (InitializeComponent): its designer file is not in the source. Written in the
+// The editor window's layout (InitializeComponent): its designer file is not in the source. Laid out in the
 // plainest working form from the fields of frmEditor.cs and the holder frmScriptPassword.RibbonControls:
 // a ribbon with the editor tab holding the command buttons, and a dock manager whose document bar
 // (context.ribbonBarHost) takes the editor tabs.

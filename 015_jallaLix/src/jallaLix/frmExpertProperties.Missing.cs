@@ -1,6 +1,6 @@
 namespace jallaLix
 {
-    // R22: the reload 033's workspace and chart ribbon call after EditorFileList.ReloadExperts (brameDor/MainWindowWorkspace.cs,
+    // The reload 033's workspace and chart ribbon call after EditorFileList.ReloadExperts (brameDor/MainWindowWorkspace.cs,
     // RibbonChart.Designer.cs), in no file; written from those callers and its twin frmAlertProperties.ReloadAll, which
     // refreshes the alert list of each open dialog.
     public partial class frmExpertProperties

@@ -47,7 +47,7 @@ public enum DatafeedFeatures
     MultiRangeSlider = int.MinValue,
     // Its value is not in the source and no bit is free: it shares OpenInterest's, which no feed sets (051's open interest distribution chart then keeps its by-expiry item disabled and its last/date titles hidden).
     VolumeDistributionByExpiry = int.MinValue,
-    // Their values are not in the source and no bit is free: they share OpenInterest's, which no feed sets (047's option chain then keeps its chain and quotes menu items hidden; W21).
+    // Their values are not in the source and no bit is free: they share OpenInterest's, which no feed sets (047's option chain then keeps its chain and quotes menu items hidden).
     Chain = int.MinValue,
     Quotes = int.MinValue,
     // Its value is not in the source and no bit is free: it shares OpenInterest's, which no feed sets (056's basket then never blocks pending trades when it flattens).

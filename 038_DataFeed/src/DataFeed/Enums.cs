@@ -12,7 +12,7 @@ namespace DataFeed {
 		// Set by the IB feed on futures option chains from the trading class: weekly or monthly series.
 		opmWeekly = 'W',
 		opmMonthly = 'M',
-		// P26: 053's OptionLegModel starts its series with it; its code is not in the source
+		// 053's OptionLegModel starts its series with it; its code is not in the source
 		System = 'S',
 		// 053's OptionSeriesSnapshot starts its series with it; no version of this enum holds it
 		American = 'A'
@@ -241,14 +241,14 @@ namespace DataFeed {
 		ModelData = 256,
 		// Its value is not in the source: the next free bit. Named by 047's simple chain (CtlSimpleChain.ChainUpdate); no reader tests it.
 		DownloadNeeded = 512,
-		// Their values are not in the source: the next free bits. Named by 047's option chain controls (ctlChain.7/.29, ctlComparison.7; W21).
+		// Their values are not in the source: the next free bits. Named by 047's option chain controls (ctlChain.7/.29, ctlComparison.7).
 		MergeOptionsFromDotNetFiles = 1024,
 		ClearExisting = 2048,
 		Background = 4096,
 		QuickDownNoComputation = 8192,
 		Calls = 16384,
 		Puts = 32768,
-		// Their values are not in the source: the next free bits. Named by 053's portfolio control (ctlIxroLioPortfolio.4; P28).
+		// Their values are not in the source: the next free bits. Named by 053's portfolio control (ctlIxroLioPortfolio.4).
 		SourceIsInContinuousDownloadRun = 65536,
 		RaiseGuiErrors = 131072
 	}
@@ -326,23 +326,23 @@ namespace DataFeed {
 		// the price sources 047's chain grid maps an option's P&L price to (ChainGridPanel.ApplyTradeAction)
 		Theoretical,
 		Settlement,
-		// the limit prices 050's HedgeSettingsControl puts in its menu items' Tags (H4)
+		// the limit prices 050's HedgeSettingsControl puts in its menu items' Tags
 		Mid,
 		Best,
 		Joinup,
 		Conservative,
 		Unset,
-		// the order price types 024's pair order settings (RealMarketSettingsView) put in its menu items' Tags and name (M19)
+		// the order price types 024's pair order settings (RealMarketSettingsView) put in its menu items' Tags and name
 		Bid,
 		Ask,
 		Snap,
 		Trade,
 		Vwap,
-		// the limit prices 047's option chain controls map a P&L price to (ctlComparison.4/.9, OptionChainGridControl.10, W21)
+		// the limit prices 047's option chain controls map a P&L price to (ctlComparison.4/.9, OptionChainGridControl.10)
 		Custom,
 		Mark,
 		Empty,
-		// the limit prices 047's what-if control maps a P&L price to (ctlWhatIf.9/.11, W23)
+		// the limit prices 047's what-if control maps a P&L price to (ctlWhatIf.9/.11)
 		TradedOrMarket,
 		ClosingPrice,
 		Close,
@@ -373,12 +373,12 @@ namespace DataFeed {
 		Settlement,
 		// Set by the Fendetix book (039) as its P&L price when it is built.
 		TickSize,
-		// the P&L prices 060's properties strip (CtlStrategyPropertiesHorizontal) offers in its menu (H4)
+		// the P&L prices 060's properties strip (CtlStrategyPropertiesHorizontal) offers in its menu
 		Last,
 		Mid,
 		BidAsk,
 		Theoretical,
-		// the P&L prices 047's option chain controls name (ctlComparison.4/.9/.11, OptionChainGridControl.10, ctlChain.10/.22; W21): values not in the source
+		// the P&L prices 047's option chain controls name (ctlComparison.4/.9/.11, OptionChainGridControl.10, ctlChain.10/.22): values not in the source
 		Mark,
 		Model,
 		Current,
@@ -388,7 +388,7 @@ namespace DataFeed {
 		SecondaryPrices,
 		StrategyCurve,
 		Event,
-		// the P&L prices 047's what-if control names (ctlWhatIf.9/.11, W23)
+		// the P&L prices 047's what-if control names (ctlWhatIf.9/.11)
 		ClosingPrice,
 		HighUncertainty,
 		// the P&L prices 056's ctlStrategy and StrategyPanel name (ctlStrategy.23/.General, StrategyPanel.3): values not in the source
@@ -514,9 +514,9 @@ namespace DataFeed {
 		DisableLiveFeedSelections = 16384,
 		DisableSymbolFilter = 32768,
 		DisableCustomPortfolioMenu = 65536,
-		// The hedging settings panel's (050) picker filter (H4).
+		// The hedging settings panel's (050) picker filter.
 		ContractHead = 131072,
-		// The gamma scalping panel's (049) picker filter (P28).
+		// The gamma scalping panel's (049) picker filter.
 		UnderlyingsOnly = 262144,
 		// The premium intelligence panel's (059) picker filters.
 		Securities = 524288,
@@ -531,7 +531,7 @@ namespace DataFeed {
         Cash,
         [Display(Name = "Physical Delivery")]
         Physical,
-        // the settlement methods 047's what-if control tests at expiry (ctlWhatIf.6, W23)
+        // the settlement methods 047's what-if control tests at expiry (ctlWhatIf.6)
         Flat,
         Exercise,
     }

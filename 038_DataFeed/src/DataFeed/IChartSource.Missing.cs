@@ -2,7 +2,7 @@ namespace DataFeed
 {
     public abstract partial class IChartSource
     {
-        // Members 008's ctlChart2 closure calls on a chart source that no version held.
+        // Members that 008's ctlChart2 and the classes it reaches call on a chart source and no version held.
 
         // The alerts panel's line text ends with the source's description (GetDescription(false)); modelled on its
         // sibling GetChartName(displaySymbol), the source's name.

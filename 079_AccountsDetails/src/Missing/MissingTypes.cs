@@ -8,8 +8,8 @@ namespace OblaRel.Properties
     internal static partial class Resources
     {
         // The order window's controls (BrokerOrderForm's designer pieces create them).
-        // TopLayout is the derivatives account combo, BottomLayout the tab control, ExpiryPicker its order tab (H079h: the
-        // window's code called them DerivateAccountCombo, TabHost/OrderTabs, SymbolsTab, which nothing created).
+        // TopLayout is the derivatives account combo, BottomLayout the tab control, ExpiryPicker its order tab (the names
+        // its designer gives them; DerivateAccountCombo, TabHost/OrderTabs and SymbolsTab name nothing it creates).
         internal struct FeedResourceTable
         {
             internal DevComponents.DotNetBar.PanelEx StatusLabel;

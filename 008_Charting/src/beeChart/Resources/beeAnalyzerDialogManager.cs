@@ -215,7 +215,7 @@ namespace beeChart.Resources
 			return 11;
 		}
 
-		// The chart's indicator code calls these without keys; written for it (the script's Overlay, the output's Width).
+		// The chart's indicator code calls these without keys (the script's Overlay, the output's Width).
 		internal static bool GetOverlay(beeScripts.IndicatorScript script)
 		{
 			return script.Overlay;

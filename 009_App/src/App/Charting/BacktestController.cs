@@ -1,4 +1,4 @@
-// Written (not in the source): the strategy panel's controller (StrategyEditorPanel.Strategy), which no file holds,
+// Not in the source: the strategy panel's controller (StrategyEditorPanel.Strategy), which no file holds,
 // from its callers: a BacktestController2 with the events the panel listens to, the cancellation source its
 // progress panel cancels, and the three jobs ctlChart's window messages 1031-1033 run. What raises the events and
 // what the jobs do is not in the source: nothing raises them and the jobs do nothing.

@@ -1,4 +1,4 @@
-// Written (no file of the source holds this panel), from its callers: the panel StrategyEditorPanel lays over itself while
+// No file of the source holds this panel; from its callers: the panel StrategyEditorPanel lays over itself while
 // the strategy's chart run reports progress (ShowChartOptions / SetChartOptionsProgress / RemoveChartOptions, held in
 // BacktestController2.ChartState), and the holder of the TPO price-style editor's option controls (TpoPriceStyleEditor
 // creates it before its InitializeComponent, which fills it). Only the members they use.

@@ -683,7 +683,7 @@ namespace App.Charting
 
     internal sealed partial class AreaStyleEditor
     {
-        // The administrator flag's source is not in the source; it never grants (the lead's ruling of 12-14).
+        // The administrator flag's source is not in the source; it never grants.
         internal static bool GetAdminFlag(char key1, int key2)
         {
             return false;
@@ -1462,7 +1462,7 @@ namespace App.Charting
 
     internal static class ColorContrastExtensions
     {
-        // Written (no class holds them): the luminance and contrast colour the colored-area editors ask a colour for,
+        // No class holds these: the luminance and contrast colour the colored-area editors ask a colour for,
         // the same formulas as FootprintSettingsForm.GetLuminance and CandlesPriceStyleForm.GetContrastColor.
         internal static int GetLuminance(this Color color)
         {
@@ -2533,7 +2533,7 @@ namespace miraFen.Forms
             panel.DisabledBackColor = color;
         }
 
-        // The lead's ruling of 12-14: a permission-looking proxy gives the empty value (no function manager), so the
+        // A permission-looking proxy gives the empty value (no function manager), so the
         // script check that takes it refuses the user functions it cannot find.
         internal static beeUserFunctionManager.UserFunctionManager GetUserFunctionManager(int key1, char key2)
         {

@@ -1,4 +1,4 @@
-// Written (no file of the source holds this panel): the chart's strategy panel, from its callers: StrategyEditorPanel's
+// No file of the source holds this panel: the chart's strategy panel, from its callers: StrategyEditorPanel's
 // "apply to strategy" copies a signal, its quantity mode and amount, its settings and its parameter values into it, and
 // ctlChart.ReloadAllSignals reloads the signal lists of all of them. Only the members those callers use. Nothing in the
 // tree creates one (MainTabsControl.ChartHandle gives the strategy tab's panel, a StrategyEditorPanel), so the copy

@@ -1,4 +1,4 @@
-// Missing proxy wrappers (N11) called by the chart order panel (ChartOrderPanel.cs, ChartOrderPanel.Designer.cs): each does what
+// Missing proxy wrappers called by the chart order panel (ChartOrderPanel.cs, ChartOrderPanel.Designer.cs): each does what
 // its name says, its trailing keys are ignored; GetStringC/D/E/F/N/O read the part's string resources, which are not in the source.
 using System.Drawing;
 using System.Windows.Forms;
