@@ -21,6 +21,7 @@ namespace Tests.StepR033
             public bool RibbonOpened;
             public string Failure;
             public bool RibbonControlShown;
+            public int RibbonTabs;
         }
 
         // The start hooks the program's static events and leaves its windows on a stopped thread: it runs in its own
@@ -83,17 +84,19 @@ namespace Tests.StepR033
             Assert.Equal(1, outcome.Logins);
             Assert.True(outcome.RibbonOpened);
             Assert.True(outcome.RibbonControlShown);
+            Assert.True(outcome.RibbonTabs > 0);
         }
 
         // Main's steps with the TWS stand-in as the host: the login picks the
         // IB feed and types 127.0.0.1, the port and a client id into its panel, and the start goes on to the shown
-        // ribbon window with its ribbon control. (Its tab builders stop at their button images, whose file names are hidden.)
+        // ribbon window with its ribbon control and its tabs.
         private static Outcome StartThroughTwsLogin(int port)
         {
             Assembly app = Assembly.Load("033_AppRibbon");
             var handled = new HashSet<Form>();
             int logins = 0;
             bool opened = false, ribbonShown = false;
+            int tabs = 0;
             Exception failure = null;
             var thread = new Thread(() =>
             {
@@ -107,6 +110,7 @@ namespace Tests.StepR033
                             var ribbon = (Control)form.GetType().GetField("ribbonControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                             opened = true;
                             ribbonShown = ribbon != null && ribbon.Parent == form && ribbon.Visible;
+                            tabs = ((System.Collections.IEnumerable)ribbon.GetType().GetProperty("Items").GetValue(ribbon)).Cast<object>().Count(i => i.GetType().Name == "RibbonTabItem");
                             timer.Stop();
                             Thread.CurrentThread.Abort();
                         }
@@ -156,7 +160,7 @@ namespace Tests.StepR033
             thread.Start();
             if (!thread.Join(TimeSpan.FromMinutes(6)))
                 failure = new TimeoutException("the start did not reach the ribbon window");
-            return new Outcome { Logins = logins, RibbonOpened = opened, RibbonControlShown = ribbonShown, Failure = failure?.ToString() };
+            return new Outcome { Logins = logins, RibbonOpened = opened, RibbonControlShown = ribbonShown, RibbonTabs = tabs, Failure = failure?.ToString() };
         }
 
         private static object Call(Assembly app, string type, string method, params object[] args)

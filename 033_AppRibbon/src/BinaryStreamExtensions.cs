@@ -120,8 +120,10 @@ namespace App.Ribbon
         [SecuritySafeCritical]
         internal static Image LoadImageFromFile<T0>(T0 fileName, bool useEmbeddedColorManagement, char key, int salt) where T0 : class
         {
+            // The icons are files named by hidden text, not in the source: with those names empty the
+            // path is the program folder itself, and a blank 16x16 image stands for the icon.
             return ((key ^ salt) - 103) == 0
-                ? Image.FromFile((string)(object)fileName, useEmbeddedColorManagement)
+                ? (Directory.Exists((string)(object)fileName) ? new Bitmap(16, 16) : Image.FromFile((string)(object)fileName, useEmbeddedColorManagement))
                 : null;
         }
 

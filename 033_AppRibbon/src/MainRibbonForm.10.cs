@@ -257,12 +257,12 @@ namespace App.Ribbon
             // aborts the rest of the build, including adding the tab to the ribbon. The file stays
             // locked while the Image is alive. The path is rooted at the application base
             // directory, not the working directory.
-            buttonHolder.CrosshairButton.Image = Image.FromFile(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961059, null, '\r', 1)), true);
-            buttonHolder.CrosshairButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), DataFeedGridForm.DecryptString(11, 470645700, 3, 'Ë')), true);
-            showButton.Image = Image.FromFile(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(15, 12, 2, 1081818794)), true);
-            showButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(4L, 'Ø', 5, 727892306)), true);
-            layoutButton.Image = Image.FromFile(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), DataFeedGridForm.DecryptString(13, 470645280, 2, '0')), true);
-            layoutButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), brameDor.frmCalcoliRapidi.DecodeString(5, 1569611474, 31)), true);
+            buttonHolder.CrosshairButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961059, null, '\r', 1)), true, 'g', 0);
+            buttonHolder.CrosshairButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), DataFeedGridForm.DecryptString(11, 470645700, 3, 'Ë')), true, 'g', 0);
+            showButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(15, 12, 2, 1081818794)), true, 'g', 0);
+            showButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(4L, 'Ø', 5, 727892306)), true, 'g', 0);
+            layoutButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), DataFeedGridForm.DecryptString(13, 470645280, 2, '0')), true, 'g', 0);
+            layoutButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), brameDor.frmCalcoliRapidi.DecodeString(5, 1569611474, 31)), true, 'g', 0);
 
             // ApplyButton and CrosshairButton refer to the same ButtonItem, so an image or state
             // change made through one is seen through the other.

@@ -68,14 +68,14 @@ namespace App.Ribbon
 
             // Passing true to FromFile keeps the embedded colour management of the file. Each
             // button gets a normal and a hover image; both files must exist.
-            speechButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(8L, '½', 6, 727892094)), true);
-            speechButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ctlWelcome.DecodeString(604961165, null, '\u0014', 7)), true);
-            messageButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(8, null, 1, 1391152778)), true);
-            messageButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041552, '-', typeof(ChartImageMarker), 7)), true);
-            alertButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), frmUIPreview.DecodeString(10, 8, 7, 1081818888)), true);
-            alertButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), SplashForm.DecodeString(15L, 'ê', 2, 727892071)), true);
-            windowButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ctlWelcome.DecodeString(604961249, null, '¼', 1)), true);
-            windowButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(14, null, 5, 1391152819)), true);
+            speechButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(8L, '½', 6, 727892094)), true, 'g', 0);
+            speechButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ctlWelcome.DecodeString(604961165, null, '\u0014', 7)), true, 'g', 0);
+            messageButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(8, null, 1, 1391152778)), true, 'g', 0);
+            messageButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041552, '-', typeof(ChartImageMarker), 7)), true, 'g', 0);
+            alertButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), frmUIPreview.DecodeString(10, 8, 7, 1081818888)), true, 'g', 0);
+            alertButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), SplashForm.DecodeString(15L, 'ê', 2, 727892071)), true, 'g', 0);
+            windowButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ctlWelcome.DecodeString(604961249, null, '¼', 1)), true, 'g', 0);
+            windowButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(14, null, 5, 1391152819)), true, 'g', 0);
 
             // Handlers are attached once, here; running this method again would attach a second
             // handler to fresh buttons and add a duplicate tab.
@@ -106,12 +106,12 @@ namespace App.Ribbon
             viewsContainer.SubItems.Add(monitorButton);
             viewsBar.Items.Add(viewsContainer);
 
-            chartSettingsButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041550, 'b', typeof(DataFeedGridForm.ColumnRole), 3)), true);
-            chartSettingsButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), frmUIPreview.DecodeString(7, 11, 5, 1081818917)), true);
-            volatilityConeButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), SplashForm.DecodeString(13L, 'z', 0, 727893903)), true);
-            volatilityConeButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ctlWelcome.DecodeString(604961276, null, 'S', 1)), true);
-            monitorButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonNew.DecodeString(13, null, 7, 1391152727)), true);
-            monitorButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041490, 'W', typeof(RibbonIcebergStrategyCharts), 3)), true);
+            chartSettingsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041550, 'b', typeof(DataFeedGridForm.ColumnRole), 3)), true, 'g', 0);
+            chartSettingsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), frmUIPreview.DecodeString(7, 11, 5, 1081818917)), true, 'g', 0);
+            volatilityConeButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), SplashForm.DecodeString(13L, 'z', 0, 727893903)), true, 'g', 0);
+            volatilityConeButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ctlWelcome.DecodeString(604961276, null, 'S', 1)), true, 'g', 0);
+            monitorButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonNew.DecodeString(13, null, 7, 1391152727)), true, 'g', 0);
+            monitorButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041490, 'W', typeof(RibbonIcebergStrategyCharts), 3)), true, 'g', 0);
 
             chartSettingsButton.Click += new EventHandler(ShowStrategyChartSettings);
             volatilityConeButton.Click += new EventHandler(ShowStrategyVolatilityCone);
@@ -130,10 +130,10 @@ namespace App.Ribbon
             // ones.
             viewsBar.Items.Add(analysisContainer);
 
-            greeksButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), DataFeedGridForm.DecryptString(12, 470645380, 2, '±')), true);
-            greeksButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.frmCalcoliRapidi.DecodeString(3, 1569611567, 0)), true);
-            comparisonButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(4, 23, 1925662047, 1)), true);
-            comparisonButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96014085, 3, null)), true);
+            greeksButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), DataFeedGridForm.DecryptString(12, 470645380, 2, '±')), true, 'g', 0);
+            greeksButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.frmCalcoliRapidi.DecodeString(3, 1569611567, 0)), true, 'g', 0);
+            comparisonButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(4, 23, 1925662047, 1)), true, 'g', 0);
+            comparisonButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96014085, 3, null)), true, 'g', 0);
 
             greeksButton.Click += new EventHandler(ShowStrategyGreeks);
             comparisonButton.Click += new EventHandler(ShowStrategyComparison);
@@ -154,8 +154,8 @@ namespace App.Ribbon
                 infoContainer.SubItems.Add(infoButton);
                 infoBar.Items.Add(infoContainer);
 
-                infoButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041526, '\u001A', typeof(BrokerPanelState), 3)), true);
-                infoButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), frmUIPreview.DecodeString(19, 0, 5, 1081818948)), true);
+                infoButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041526, '\u001A', typeof(BrokerPanelState), 3)), true, 'g', 0);
+                infoButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), frmUIPreview.DecodeString(19, 0, 5, 1081818948)), true, 'g', 0);
                 infoButton.Click += new EventHandler(ShowStrategyInfo);
             }
 

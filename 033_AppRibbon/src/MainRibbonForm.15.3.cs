@@ -162,9 +162,9 @@ namespace App.Ribbon
                         true);
                     // The hover image path is built with Path.Combine from the folder and two
                     // parts. The main image path above goes through a different helper.
-                    strategyButton.HoverImage = Image.FromFile(Path.Combine(imagesFolder,
+                    strategyButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(imagesFolder,
                         brameDor.Resources.Forms.frmMain.Ⴍ('\u008C', 869900183, 7),
-                        brameDor.Resources.Forms.frmMain.Ⴍ('\u00BE', 869898566, 0)), true);
+                        brameDor.Resources.Forms.frmMain.Ⴍ('\u00BE', 869898566, 0)), true, 'g', 0);
 
                     ButtonItem splashItem = new ButtonItem();
                     splashItem.Text = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.ႳႤႨ();
@@ -203,12 +203,12 @@ namespace App.Ribbon
                     // are set. If an image load throws, the button is already in the container,
                     // but the container is not yet on the bar.
                     extraContainer.SubItems.Add(finderButton);
-                    finderButton.Image = Image.FromFile(Path.Combine(imagesFolder,
+                    finderButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(imagesFolder,
                         brameDor.Resources.Forms.frmMain.Ⴍ('7', 869900180, 4),
-                        PowerSavingsPanel.DecodeString(25444015, 10, 7, 6)), true);
-                    finderButton.HoverImage = Image.FromFile(Path.Combine(imagesFolder,
+                        PowerSavingsPanel.DecodeString(25444015, 10, 7, 6)), true, 'g', 0);
+                    finderButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(imagesFolder,
                         brameDor.Resources.Forms.frmMain.Ⴍ('(', 869900177, 1),
-                        brameDor.Resources.Forms.frmMainImages.Ⴍ(8, 7, 323202313, 17)), true);
+                        brameDor.Resources.Forms.frmMainImages.Ⴍ(8, 7, 323202313, 17)), true, 'g', 0);
 
                     finderButton.Click += new EventHandler(handlers.OnStrategyFinderAction);
                     // The finder button is stored on the form's active bar so it can be found

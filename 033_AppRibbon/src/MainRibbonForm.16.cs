@@ -76,14 +76,14 @@ namespace App.Ribbon
             // Image.FromFile throws if a file is missing or not a valid image, so one absent icon
             // stops the whole tab from being built. The true argument applies any embedded color
             // management from the file.
-            btnTradeList.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041550, '\u00B8', typeof(ActiveStrategyController), 3)), true);
-            btnTradeList.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(14, 6, 8, 1081818920)), true);
-            btnReport.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(1L, '\u00EF', 6, 727893897)), true);
-            btnReport.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961278, null, '\u00A2', 3)), true);
-            btnSplash.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(10, null, 4, 1391152724)), true);
-            btnSplash.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041493, '\u008C', typeof(StrategyAutoSizer), 4)), true);
-            btnHistory.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961244, null, '\u00DB', 0)), true);
-            btnHistory.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonNew.DecodeString(14, null, 5, 1391152748)), true);
+            btnTradeList.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041550, '\u00B8', typeof(ActiveStrategyController), 3)), true, 'g', 0);
+            btnTradeList.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(14, 6, 8, 1081818920)), true, 'g', 0);
+            btnReport.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(1L, '\u00EF', 6, 727893897)), true, 'g', 0);
+            btnReport.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961278, null, '\u00A2', 3)), true, 'g', 0);
+            btnSplash.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(10, null, 4, 1391152724)), true, 'g', 0);
+            btnSplash.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041493, '\u008C', typeof(StrategyAutoSizer), 4)), true, 'g', 0);
+            btnHistory.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961244, null, '\u00DB', 0)), true, 'g', 0);
+            btnHistory.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonNew.DecodeString(14, null, 5, 1391152748)), true, 'g', 0);
 
             btnTradeList.Click += ShowStrategyTradeList;
             btnReport.Click += ShowStrategyReport;
@@ -116,8 +116,8 @@ namespace App.Ribbon
             icCharts.SubItems.Add(btnCharts);
             barCharts.Items.Add(icCharts);
 
-            btnCharts.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(13L, ';', 7, 727893926)), true);
-            btnCharts.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604962364, null, '\u00E4', 2)), true);
+            btnCharts.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(13L, ';', 7, 727893926)), true, 'g', 0);
+            btnCharts.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604962364, null, '\u00E4', 2)), true, 'g', 0);
             btnCharts.Click += ShowStrategyCharts;
             AccountBar2.TradesOrdersButton = btnCharts;
 

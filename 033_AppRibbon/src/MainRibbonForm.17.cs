@@ -51,10 +51,10 @@ namespace App.Ribbon
 
             // Each icon is opened from disk under basePath; a missing or unreadable file throws
             // out of this method and no bar is returned or added to the tab.
-            menuButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), frmUIPreview.DecodeString(15, 3, 0, 1081818698)), true);
-            menuButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), SplashForm.DecodeString(1L, '\u0008', 5, 727892198)), true);
-            strategyChartsButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ThemeSelectorControl.ResolveText('S', 20, 387664746, 6)), true);
-            strategyChartsButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(28, 0, 1925662003, 7)), true);
+            menuButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), frmUIPreview.DecodeString(15, 3, 0, 1081818698)), true, 'g', 0);
+            menuButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), SplashForm.DecodeString(1L, '\u0008', 5, 727892198)), true, 'g', 0);
+            strategyChartsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ThemeSelectorControl.ResolveText('S', 20, 387664746, 6)), true, 'g', 0);
+            strategyChartsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(28, 0, 1925662003, 7)), true, 'g', 0);
 
             ButtonItem showSearchItem = new ButtonItem();
             showSearchItem.Text = RibbonIcebergStrategyGeneral.ResourceText75();
@@ -101,8 +101,8 @@ namespace App.Ribbon
                     // failed image load leaves it in a container that is never added to the bar.
                     toolsContainer.SubItems.Add(evaluatorButton);
 
-                    evaluatorButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(9, 1, 1925662457, 1)), true);
-                    evaluatorButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96014187, 2, null)), true);
+                    evaluatorButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(9, 1, 1925662457, 1)), true, 'g', 0);
+                    evaluatorButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96014187, 2, null)), true, 'g', 0);
 
                     ButtonItem evaluator3DItem = new ButtonItem();
                     evaluator3DItem.Text = RibbonIcebergStrategyGeneral.ResourceText47();
@@ -138,8 +138,8 @@ namespace App.Ribbon
                     strategyActionButton.AutoCheckOnClick = false;
 
                     toolsContainer.SubItems.Add(strategyActionButton);
-                    strategyActionButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), SplashForm.DecodeString(15L, '\u000F', 3, 727893975)), true);
-                    strategyActionButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ctlWelcome.DecodeString(604962317, null, '¾', 3)), true);
+                    strategyActionButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), SplashForm.DecodeString(15L, '\u000F', 3, 727893975)), true, 'g', 0);
+                    strategyActionButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ctlWelcome.DecodeString(604962317, null, '¾', 3)), true, 'g', 0);
 
                     strategyActionButton.Click += handlers.RunStrategyAction;
                     // The log view gets a reference to this button only when it already exists; if

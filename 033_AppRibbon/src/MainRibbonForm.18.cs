@@ -64,12 +64,12 @@ namespace App.Ribbon
             // any of these six loads aborts the whole group, and the bar is never added to the
             // tab. The second argument asks the loader to apply any embedded color-management
             // data.
-            fileButton.Image = Image.FromFile(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.frmCalcoliRapidi.DecodeText(4, 1569611703, 15)), true);
-            fileButton.HoverImage = Image.FromFile(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('õ', 12, 387664797, 7)), true);
-            workspaceButton.Image = Image.FromFile(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(30, 4, 1925662287, 1)), true);
-            workspaceButton.HoverImage = Image.FromFile(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonOverSpreadWatchlist.DecodeString(96014018, 7, null)), true);
-            actionButton.Image = Image.FromFile(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), DataFeedGridForm.DecryptString(25, 470645500, 0, '¨')), true);
-            actionButton.HoverImage = Image.FromFile(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.frmCalcoliRapidi.DecodeText(2, 1569611742, 3)), true);
+            fileButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.frmCalcoliRapidi.DecodeText(4, 1569611703, 15)), true, 'g', 0);
+            fileButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('õ', 12, 387664797, 7)), true, 'g', 0);
+            workspaceButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(30, 4, 1925662287, 1)), true, 'g', 0);
+            workspaceButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonOverSpreadWatchlist.DecodeString(96014018, 7, null)), true, 'g', 0);
+            actionButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), DataFeedGridForm.DecryptString(25, 470645500, 0, '¨')), true, 'g', 0);
+            actionButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.frmCalcoliRapidi.DecodeText(2, 1569611742, 3)), true, 'g', 0);
 
             // The container is added after its buttons are filled, so the bar gets all three at
             // once.
@@ -194,8 +194,8 @@ namespace App.Ribbon
                     // the button is already in extraContainer, but that container is never
                     // attached to the bar.
                     extraContainer.SubItems.Add(loadHandlers.Button);
-                    loadHandlers.Button.Image = Image.FromFile(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), DataFeedGridForm.DecryptString(15, 470645021, 6, '\u0085')), true);
-                    loadHandlers.Button.HoverImage = Image.FromFile(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041424, '%', typeof(AccountSection), 2)), true);
+                    loadHandlers.Button.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), DataFeedGridForm.DecryptString(15, 470645021, 6, '\u0085')), true, 'g', 0);
+                    loadHandlers.Button.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(root, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041424, '%', typeof(AccountSection), 2)), true, 'g', 0);
                     loadHandlers.Button.Click += loadHandlers.LoadStrategy;
 
                     if (buttons != null)

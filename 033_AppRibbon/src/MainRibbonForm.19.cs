@@ -129,10 +129,10 @@ namespace App.Ribbon
 
         // Image.FromFile throws if a file is missing or cannot be read. Any such failure aborts
         // the whole build, and the bar is then never added to the tab.
-        templateButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null),
-          RibbonIcebergStrategyHedgingSettings.DecodeString(1214041007, '\u0018', typeof(frmAccountsDetails.FeedKeyCache), 1)), true);
-        templateButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null),
-          frmUIPreview.DecodeString(3, 1, 0, 1081818757)), true);
+        templateButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null),
+          RibbonIcebergStrategyHedgingSettings.DecodeString(1214041007, '\u0018', typeof(frmAccountsDetails.FeedKeyCache), 1)), true, 'g', 0);
+        templateButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null),
+          frmUIPreview.DecodeString(3, 1, 0, 1081818757)), true, 'g', 0);
 
         templateMenuItem.Click += new EventHandler(actions.OnPayoffTemplateMenuClick);
         saveTemplateItem.Click += new EventHandler(actions.OnSavePayoffTemplateClick);
@@ -141,18 +141,18 @@ namespace App.Ribbon
         placeholderItem.Click += EventHandlers.OnHelpHandler ?? (EventHandlers.OnHelpHandler = new EventHandler(EventHandlers.Shared.OnPlaceholderClick));
       }
 
-      editButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null),
-        ctlWelcome.DecodeString(604961047, null, 'ø', 5)), true);
-      editButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null),
-        RibbonNew.DecodeString(4, null, 8, 1391152933)), true);
+      editButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null),
+        ctlWelcome.DecodeString(604961047, null, 'ø', 5)), true, 'g', 0);
+      editButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null),
+        RibbonNew.DecodeString(4, null, 8, 1391152933)), true, 'g', 0);
       editButton.Click += new EventHandler(actions.OnEditStrategyClick);
 
       if (showPayoffButton)
       {
-        payoff.PayoffButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null),
-          ctlWelcome.DecodeString(604961063, null, 'u', 5)), true);
-        payoff.PayoffButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null),
-          DataFeedGridForm.DecryptString(2, 470645698, 5, '\u0003')), true);
+        payoff.PayoffButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null),
+          ctlWelcome.DecodeString(604961063, null, 'u', 5)), true, 'g', 0);
+        payoff.PayoffButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null),
+          DataFeedGridForm.DecryptString(2, 470645698, 5, '\u0003')), true, 'g', 0);
 
         // The payoff button can be shown without a click handler. In that case the caller receives
         // it through the out parameter.
@@ -174,10 +174,10 @@ namespace App.Ribbon
       container2.SubItems.Add(commandButton);
       ribbonBar.Items.Add(container2);
 
-      commandButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null),
-        frmUIPreview.DecodeString(15, 13, 0, 1081818792)), true);
-      commandButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null),
-        SplashForm.DecodeString(11L, '=', 2, 727892309)), true);
+      commandButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null),
+        frmUIPreview.DecodeString(15, 13, 0, 1081818792)), true, 'g', 0);
+      commandButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null),
+        SplashForm.DecodeString(11L, '=', 2, 727892309)), true, 'g', 0);
       commandButton.Click += new EventHandler(actions.OnStrategyCommandClick);
 
       // The properties button goes into the second container after the command button, so it
@@ -190,10 +190,10 @@ namespace App.Ribbon
         container2.SubItems.Add(propertiesButton);
 
         // Unlike the other icons, these two are loaded without the color-management flag.
-        propertiesButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null),
-          RibbonIcebergStrategyGeneral.DecodeResourceKey(11, 7, 1925662310, 4)));
-        propertiesButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null),
-          frmCalcoliRapidi.ႣႰ(0, 1569611770, 15)));
+        propertiesButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null),
+          RibbonIcebergStrategyGeneral.DecodeResourceKey(11, 7, 1925662310, 4)), false, 'g', 0);
+        propertiesButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null),
+          frmCalcoliRapidi.ႣႰ(0, 1569611770, 15)), false, 'g', 0);
         propertiesButton.Click += new EventHandler(actions.OnStrategyPropertiesClick);
       }
 

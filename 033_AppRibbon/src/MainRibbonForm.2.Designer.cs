@@ -174,10 +174,10 @@ namespace App.Ribbon
 			buttonItem3.AutoExpandOnClick = true;
 			itemContainer15.SubItems.Add(buttonItem2);
 			itemContainer15.SubItems.Add(buttonItem3);
-			buttonItem2.Image = Image.FromFile(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(13, null, 6, 1391152611)), true);
-			buttonItem2.HoverImage = Image.FromFile(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041821, 'g', typeof(MainRibbonForm.ActColorHandlers), 3)), true);
-			buttonItem3.Image = Image.FromFile(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ctlWelcome.DecodeString(604961240, null, '\u009C', 4)), true);
-			buttonItem3.HoverImage = Image.FromFile(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonNew.DecodeString(7, null, 0, 1391152745)), true);
+			buttonItem2.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(13, null, 6, 1391152611)), true, 'g', 0);
+			buttonItem2.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041821, 'g', typeof(MainRibbonForm.ActColorHandlers), 3)), true, 'g', 0);
+			buttonItem3.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ctlWelcome.DecodeString(604961240, null, '\u009C', 4)), true, 'g', 0);
+			buttonItem3.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonNew.DecodeString(7, null, 0, 1391152745)), true, 'g', 0);
 			ButtonItem buttonItem5 = new ButtonItem();
 			buttonItem5.Text = DataFeedGridForm.DecryptString(28, 470645219, 2, 'ú');
 			ButtonItem buttonItem7 = new ButtonItem();
@@ -207,8 +207,8 @@ namespace App.Ribbon
 			buttonItem16.ImagePosition = eImagePosition.Top;
 			buttonItem16.AutoExpandOnClick = true;
 			itemContainer15.SubItems.Add(buttonItem16);
-			buttonItem16.Image = Image.FromFile(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), frmUIPreview.DecodeString(22, 6, 8, 1081818784)), true);
-			buttonItem16.HoverImage = Image.FromFile(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(2L, 'û', 3, 727892308)), true);
+			buttonItem16.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), frmUIPreview.DecodeString(22, 6, 8, 1081818784)), true, 'g', 0);
+			buttonItem16.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(text, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(2L, 'û', 3, 727892308)), true, 'g', 0);
 			ButtonItem buttonItem18 = new ButtonItem();
 			buttonItem18.Text = RibbonIcebergStrategyVolatilitySkew.LocalizedText01();
 			buttonItem18.ButtonStyle = eButtonStyle.TextOnlyAlways;

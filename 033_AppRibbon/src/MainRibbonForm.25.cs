@@ -54,10 +54,10 @@ namespace App.Ribbon
 
 			// Passing true to Image.FromFile applies embedded color management; a missing or
 			// unreadable icon file throws here and stops the tab from being built.
-			firstButton.Image = Image.FromFile(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), SplashForm.DecodeString(2L, '(', 7, 727893816)), true);
-			firstButton.HoverImage = Image.FromFile(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ctlWelcome.DecodeString(604962386, null, '\'', 5)), true);
-			secondButton.Image = Image.FromFile(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ctlWelcome.DecodeString(604961244, null, '´', 0)), true);
-			secondButton.HoverImage = Image.FromFile(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonNew.DecodeString(13, null, 6, 1391152751)), true);
+			firstButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), SplashForm.DecodeString(2L, '(', 7, 727893816)), true, 'g', 0);
+			firstButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ctlWelcome.DecodeString(604962386, null, '\'', 5)), true, 'g', 0);
+			secondButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ctlWelcome.DecodeString(604961244, null, '´', 0)), true, 'g', 0);
+			secondButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonNew.DecodeString(13, null, 6, 1391152751)), true, 'g', 0);
 			firstButton.Click += handlers.OnShowAbout;
 			secondButton.Click += handlers.OnLockClick;
 			tab.Panel.Controls.Add(hedgeBar);
@@ -78,8 +78,8 @@ namespace App.Ribbon
 			globalHedgeBar.Items.Add(globalHedgeContainer);
 
 			AlertList.GlobalHedgeItem = menuHolder.MenuButton;
-			menuHolder.MenuButton.Image = Image.FromFile(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), frmCalcoliRapidi.ႣႰ(6, 1569611511, 7)), true);
-			menuHolder.MenuButton.HoverImage = Image.FromFile(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('\u0097', 1, 387664755, 3)), true);
+			menuHolder.MenuButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), frmCalcoliRapidi.ႣႰ(6, 1569611511, 7)), true, 'g', 0);
+			menuHolder.MenuButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(iconsPath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('\u0097', 1, 387664755, 3)), true, 'g', 0);
 			menuHolder.MenuButton.Click += menuHolder.OnStrategyClick;
 			tab.Panel.Controls.Add(globalHedgeBar);
 

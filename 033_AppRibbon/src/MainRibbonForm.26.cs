@@ -440,10 +440,10 @@ namespace App.Ribbon
             // the whole tab build. The true argument asks GDI+ to apply the color management data
             // embedded in the file. A file opened this way stays locked for as long as the image
             // lives.
-            _buttonEditOutputs.Image = Image.FromFile(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(5, 31, 1925662067, 1)), true);
-            _buttonEditOutputs.HoverImage = Image.FromFile(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014129, 6, null)), true);
-            _buttonNavigate.Image = Image.FromFile(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.frmCalcoliRapidi.ႣႰ(4, 1569611384, 12)), true);
-            _buttonNavigate.HoverImage = Image.FromFile(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('9', 18, 387664625, 7)), true);
+            _buttonEditOutputs.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(5, 31, 1925662067, 1)), true, 'g', 0);
+            _buttonEditOutputs.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014129, 6, null)), true, 'g', 0);
+            _buttonNavigate.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.frmCalcoliRapidi.ႣႰ(4, 1569611384, 12)), true, 'g', 0);
+            _buttonNavigate.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('9', 18, 387664625, 7)), true, 'g', 0);
 
             // Buttons are wired only after their images load. A failed load therefore leaves no
             // handler attached to a tab that is never added.
@@ -468,10 +468,10 @@ namespace App.Ribbon
             _c22.SubItems.Add(_buttonComparison);
             _Ribbon2.Items.Add(_c22);
 
-            _buttonChart.Image = Image.FromFile(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214041004, '\u009C', typeof(ActionState), 2)), true);
-            _buttonChart.HoverImage = Image.FromFile(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(26, 12, 2, 1081818759)), true);
-            _buttonComparison.Image = Image.FromFile(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.frmCalcoliRapidi.ႣႰ(6, 1569611427, 18)), true);
-            _buttonComparison.HoverImage = Image.FromFile(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('w', 6, 387664556, 3)), true);
+            _buttonChart.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214041004, '\u009C', typeof(ActionState), 2)), true, 'g', 0);
+            _buttonChart.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(26, 12, 2, 1081818759)), true, 'g', 0);
+            _buttonComparison.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.frmCalcoliRapidi.ႣႰ(6, 1569611427, 18)), true, 'g', 0);
+            _buttonComparison.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('w', 6, 387664556, 3)), true, 'g', 0);
 
             // The chart and comparison buttons get the same treatment as the edit and navigate
             // buttons: images first, then click handlers.

@@ -110,8 +110,8 @@ namespace App.Ribbon
 
 			// The expand-change handler is attached only after every timeframe item has been
 			// added, so it never fires while the list is still being filled.
-			buttonContext.SeriesItem.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(3, 2, 3, 1081818817)), true);
-			buttonContext.SeriesItem.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(6L, '?', 5, 727892351)), true);
+			buttonContext.SeriesItem.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(3, 2, 3, 1081818817)), true, 'g', 0);
+			buttonContext.SeriesItem.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(6L, '?', 5, 727892351)), true, 'g', 0);
 			// The series button is kept on the ButtonContext, so the expand-change handler and
 			// every PeriodicityContext reach the same button.
 			buttonContext.SeriesItem.ExpandChange += new EventHandler(buttonContext.OnPeriodicityCheck);

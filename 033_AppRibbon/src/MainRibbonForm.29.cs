@@ -113,14 +113,14 @@ namespace App.Ribbon
             // catches it, so one absent icon in the install folder aborts the whole tab build. The
             // 'true' argument makes GDI+ apply any colour-management data embedded in the file.
             // The image also keeps its file locked for as long as it lives.
-            firstChartButton.Image = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(24, 15, 7, 1081818799)), true);
-            firstChartButton.HoverImage = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), App.Ribbon.SplashForm.DecodeString(7L, '\u009B', 0, 727892311)), true);
+            firstChartButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(24, 15, 7, 1081818799)), true, 'g', 0);
+            firstChartButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), App.Ribbon.SplashForm.DecodeString(7L, '\u009B', 0, 727892311)), true, 'g', 0);
 
-            secondChartButton.Image = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214041843, 'ü', typeof(MainRibbonForm.ToolbarMarker), 0)), true);
-            secondChartButton.HoverImage = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(1, 6, 1, 1081818127)), true);
+            secondChartButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214041843, 'ü', typeof(MainRibbonForm.ToolbarMarker), 0)), true, 'g', 0);
+            secondChartButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(1, 6, 1, 1081818127)), true, 'g', 0);
 
-            thirdChartButton.Image = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), App.Ribbon.SplashForm.DecodeString(9L, 'E', 7, 727893868)), true);
-            thirdChartButton.HoverImage = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604962535, null, 'C', 8)), true);
+            thirdChartButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), App.Ribbon.SplashForm.DecodeString(9L, 'E', 7, 727893868)), true, 'g', 0);
+            thirdChartButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604962535, null, 'C', 8)), true, 'g', 0);
 
             // Every chart button gets the same three view captions (LocalizedText01, 03, 05) in
             // the same order. Only the handlers differ, so the position of an item in its menu
@@ -167,9 +167,9 @@ namespace App.Ribbon
             DevComponents.DotNetBar.ButtonItem quickChartButton = new DevComponents.DotNetBar.ButtonItem() { Text = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySkew.LocalizedText09(), ImagePosition = DevComponents.DotNetBar.eImagePosition.Top, AutoExpandOnClick = true };
 
             quickContainer.SubItems.Add(quickChartButton);
-            quickChartButton.Image = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961242, null, 'è', 6)), true);
+            quickChartButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961242, null, 'è', 6)), true, 'g', 0);
 
-            quickChartButton.HoverImage = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.Resources.Forms.Ribbon.RibbonNew.DecodeString(0, null, 5, 1391152748)), true);
+            quickChartButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.Resources.Forms.Ribbon.RibbonNew.DecodeString(0, null, 5, 1391152748)), true, 'g', 0);
 
             DevComponents.DotNetBar.ButtonItem quickViewOne = new DevComponents.DotNetBar.ButtonItem() { Text = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySkew.LocalizedText01(), ButtonStyle = DevComponents.DotNetBar.eButtonStyle.TextOnlyAlways };
             DevComponents.DotNetBar.ButtonItem quickViewTwo = new DevComponents.DotNetBar.ButtonItem() { Text = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySkew.LocalizedText03(), ButtonStyle = DevComponents.DotNetBar.eButtonStyle.TextOnlyAlways };

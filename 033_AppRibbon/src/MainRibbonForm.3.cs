@@ -74,10 +74,10 @@ namespace App.Ribbon
             // not a readable image. Either one aborts the whole build at this point, so the tab is
             // never added. The file stays locked for as long as the Image object lives. The true
             // argument applies the color management data embedded in the file.
-            buttonMain.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(2, 15, 1925662195, 7)), true);
+            buttonMain.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(2, 15, 1925662195, 7)), true, 'g', 0);
             // HoverImage replaces Image while the pointer is over the button. It needs the same
             // size to avoid the layout shifting on hover.
-            buttonMain.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014256, 3, null)), true);
+            buttonMain.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014256, 3, null)), true, 'g', 0);
 
             // The bar is added to the panel only after it holds all its items and icons.
             tabChart.Panel.Controls.Add(barMain);
@@ -129,12 +129,12 @@ namespace App.Ribbon
             containerView.SubItems.Add(buttonViewImages);
             barView.Items.Add(containerView);
 
-            buttonViewOptions.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.frmCalcoliRapidi.DecodeString(1, 1569610234, 24)), true);
-            buttonViewOptions.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('b', 15, 387664450, 1)), true);
-            buttonViewVolatility.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014297, 4, null)), true);
-            buttonViewVolatility.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(24, 470645748, 6, 'ø')), true);
-            buttonViewImages.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeString(0, 1569611306, 13)), true);
-            buttonViewImages.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ThemeSelectorControl.ResolveText('Ô', 31, 387664441, 1)), true);
+            buttonViewOptions.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.frmCalcoliRapidi.DecodeString(1, 1569610234, 24)), true, 'g', 0);
+            buttonViewOptions.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('b', 15, 387664450, 1)), true, 'g', 0);
+            buttonViewVolatility.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014297, 4, null)), true, 'g', 0);
+            buttonViewVolatility.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(24, 470645748, 6, 'ø')), true, 'g', 0);
+            buttonViewImages.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeString(0, 1569611306, 13)), true, 'g', 0);
+            buttonViewImages.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ThemeSelectorControl.ResolveText('Ô', 31, 387664441, 1)), true, 'g', 0);
 
             // RiskPanel keeps these two button references. Replacing or removing the buttons here
             // leaves RiskPanel pointing at whatever was assigned last.
@@ -172,8 +172,8 @@ namespace App.Ribbon
             // caption.
             barView.Items.Add(containerFinder);
 
-            buttonFinder.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214041001, '(', typeof(MainRibbonForm.ChartTitleHandler), 7)), true);
-            buttonFinder.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(3, 8, 6, 1081818755)), true);
+            buttonFinder.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214041001, '(', typeof(MainRibbonForm.ChartTitleHandler), 7)), true, 'g', 0);
+            buttonFinder.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(3, 8, 6, 1081818755)), true, 'g', 0);
 
             tabChart.Panel.Controls.Add(barView);
             #endregion
@@ -492,12 +492,12 @@ namespace App.Ribbon
 
             // RiskPanel tracks the export menu button for use outside this method.
             RiskPanel.ScanButton = buttonExport;
-            buttonExport.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.Resources.Forms.Ribbon.RibbonNew.DecodeString(5, null, 0, 1391152980)), true);
-            buttonExport.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214040896, '\u0083', typeof(ChartIconSet), 1)), true);
-            buttonPeriodicity.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(1, 2, 2, 1081818816)), true);
-            buttonPeriodicity.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), SplashForm.DecodeString(14L, '$', 1, 727892347)), true);
-            buttonStudies.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(7, 11, 0, 1081818769)), true);
-            buttonStudies.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(5L, '\u0085', 6, 727892261)), true);
+            buttonExport.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.Resources.Forms.Ribbon.RibbonNew.DecodeString(5, null, 0, 1391152980)), true, 'g', 0);
+            buttonExport.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214040896, '\u0083', typeof(ChartIconSet), 1)), true, 'g', 0);
+            buttonPeriodicity.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(1, 2, 2, 1081818816)), true, 'g', 0);
+            buttonPeriodicity.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), SplashForm.DecodeString(14L, '$', 1, 727892347)), true, 'g', 0);
+            buttonStudies.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(7, 11, 0, 1081818769)), true, 'g', 0);
+            buttonStudies.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(5L, '\u0085', 6, 727892261)), true, 'g', 0);
 
             // The closure object holds the crosshair button so its click handler can reach the
             // button without a form field.
@@ -568,10 +568,10 @@ namespace App.Ribbon
             RiskPanel.FeedButton = crosshairClosure.CrosshairItem;
             RiskPanel.ScannerButton = buttonTools;
 
-            crosshairClosure.CrosshairItem.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961057, null, '\u0019', 3)), true);
-            crosshairClosure.CrosshairItem.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), DataFeedGridForm.DecryptString(0, 470645700, 3, 'q')), true);
-            buttonTools.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.frmCalcoliRapidi.DecodeString(8, 1569611288, 8)), true);
-            buttonTools.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('\u009C', 14, 387664425, 4)), true);
+            crosshairClosure.CrosshairItem.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961057, null, '\u0019', 3)), true, 'g', 0);
+            crosshairClosure.CrosshairItem.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), DataFeedGridForm.DecryptString(0, 470645700, 3, 'q')), true, 'g', 0);
+            buttonTools.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.frmCalcoliRapidi.DecodeString(8, 1569611288, 8)), true, 'g', 0);
+            buttonTools.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('\u009C', 14, 387664425, 4)), true, 'g', 0);
 
             tabChart.Panel.Controls.Add(barStudies);
             #endregion
@@ -742,8 +742,8 @@ namespace App.Ribbon
             containerNavigation.SubItems.Add(buttonNavigationRange);
             barNavigation.Items.Add(containerNavigation);
 
-            buttonNavigationRange.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214040956, '^', typeof(OrderConfirmationControl), 3)), true);
-            buttonNavigationRange.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(30, 9, 7, 1081818838)), true);
+            buttonNavigationRange.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214040956, '^', typeof(OrderConfirmationControl), 3)), true, 'g', 0);
+            buttonNavigationRange.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(30, 9, 7, 1081818838)), true, 'g', 0);
 
             // RiskPanel tracks the range button for use outside this method.
             RiskPanel.ReplayButton = buttonNavigationRange;
@@ -805,12 +805,12 @@ namespace App.Ribbon
             containerActions.SubItems.Add(buttonActionReset);
             barActions.Items.Add(containerActions);
 
-            buttonActionsA.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(28, 12, 5, 1081818797)), true);
-            buttonActionsA.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), SplashForm.DecodeString(7L, '\u008F', 6, 727892305)), true);
-            buttonActionsB.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), brameDor.Resources.Forms.Ribbon.RibbonNew.DecodeString(0, null, 3, 1391153008)), true);
-            buttonActionsB.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214040849, 'b', typeof(brameDor.Resources.Forms.Ribbon.RibbonApps), 5)), true);
-            buttonActionReset.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(31, 1, 2, 1081818857)), true);
-            buttonActionReset.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(9L, 'Ù', 4, 727892334)), true);
+            buttonActionsA.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(28, 12, 5, 1081818797)), true, 'g', 0);
+            buttonActionsA.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), SplashForm.DecodeString(7L, '\u008F', 6, 727892305)), true, 'g', 0);
+            buttonActionsB.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), brameDor.Resources.Forms.Ribbon.RibbonNew.DecodeString(0, null, 3, 1391153008)), true, 'g', 0);
+            buttonActionsB.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214040849, 'b', typeof(brameDor.Resources.Forms.Ribbon.RibbonApps), 5)), true, 'g', 0);
+            buttonActionReset.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(31, 1, 2, 1081818857)), true, 'g', 0);
+            buttonActionReset.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(9L, 'Ù', 4, 727892334)), true, 'g', 0);
 
             // RiskPanel keeps references to both entries of the second action menu.
             RiskPanel.TweetButton = buttonActionB1;
@@ -862,12 +862,12 @@ namespace App.Ribbon
             containerRange.SubItems.Add(buttonRangeLevels);
             barRange.Items.Add(containerRange);
 
-            buttonRangeOptions.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014242, 3, null)), true);
-            buttonRangeOptions.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(5, 470645712, 6, 'e')), true);
-            buttonRangeIndex.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.frmCalcoliRapidi.DecodeString(6, 1569611328, 5)), true);
-            buttonRangeIndex.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('^', 4, 387664398, 7)), true);
-            buttonRangeLevels.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ThemeSelectorControl.ResolveText('\u0007', 1, 387664491, 3)), true);
-            buttonRangeLevels.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(29, 1, 1925662160, 7)), true);
+            buttonRangeOptions.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014242, 3, null)), true, 'g', 0);
+            buttonRangeOptions.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(5, 470645712, 6, 'e')), true, 'g', 0);
+            buttonRangeIndex.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.frmCalcoliRapidi.DecodeString(6, 1569611328, 5)), true, 'g', 0);
+            buttonRangeIndex.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('^', 4, 387664398, 7)), true, 'g', 0);
+            buttonRangeLevels.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ThemeSelectorControl.ResolveText('\u0007', 1, 387664491, 3)), true, 'g', 0);
+            buttonRangeLevels.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(29, 1, 1925662160, 7)), true, 'g', 0);
 
             tabChart.Panel.Controls.Add(barRange);
             #endregion

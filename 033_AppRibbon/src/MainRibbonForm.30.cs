@@ -31,8 +31,8 @@ namespace App.Ribbon
     /// </summary>
     private void BuildRibbonTabs10()
     {
-      // The single caption is passed to both command bars and to the menu items, so all of them
-      // are labelled with the same text.
+      // The program folder is passed to both command bars and to the menu items, which load their
+      // icons under it.
       var caption = (string)(object)brameDor.frmAbout.GetDomainValue<AppDomain>(frmDataLogin.GetCurrentAppDomain(987, 994), 525, 'ɦ');
 
       var tab = new RibbonTabItem();

@@ -63,10 +63,10 @@ namespace App.Ribbon {
 
             // The true argument makes Image.FromFile apply the file's embedded color management;
             // the file stays locked while the Image is alive.
-            btnAction.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmUIPreview.DecodeString(30, 4, 2, 1081818139)), true);
-            btnAction.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(15L, '^', 5, 727893648)), true);
-            btnRefresh.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ctlWelcome.DecodeString(604962502, null, 'F', 0)), true);
-            btnRefresh.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(8, null, 8, 1391152467)), true);
+            btnAction.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmUIPreview.DecodeString(30, 4, 2, 1081818139)), true, 'g', 0);
+            btnAction.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(15L, '^', 5, 727893648)), true, 'g', 0);
+            btnRefresh.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ctlWelcome.DecodeString(604962502, null, 'F', 0)), true, 'g', 0);
+            btnRefresh.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(8, null, 8, 1391152467)), true, 'g', 0);
 
             // Bars are added to the panel in this order: action, file, output, options; their
             // layout order in the tab follows that sequence.
@@ -99,10 +99,10 @@ namespace App.Ribbon {
             itcFile.SubItems.Add(btnExport);
             barFile.Items.Add(itcFile);
 
-            btnOpen.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ThemeSelectorControl.ResolveText('Z', 23, 387664517, 4)), true);
-            btnOpen.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(17, 25, 1925661975, 3)), true);
-            btnExport.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96014157, 8, null)), true);
-            btnExport.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), DataFeedGridForm.DecryptString(21, 470645253, 1, 'Ð')), true);
+            btnOpen.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ThemeSelectorControl.ResolveText('Z', 23, 387664517, 4)), true, 'g', 0);
+            btnOpen.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(17, 25, 1925661975, 3)), true, 'g', 0);
+            btnExport.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96014157, 8, null)), true, 'g', 0);
+            btnExport.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), DataFeedGridForm.DecryptString(21, 470645253, 1, 'Ð')), true, 'g', 0);
 
             comparisonTab.Panel.Controls.Add(barFile);
 
@@ -128,10 +128,10 @@ namespace App.Ribbon {
             btnPrint.Click += new EventHandler(this.OnComparisonPrint);
             btnClose.Click += new EventHandler(this.OnComparisonClose);
 
-            btnPrint.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), DataFeedGridForm.DecryptString(5, 470645742, 2, 'é')), true);
-            btnPrint.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmCalcoliRapidi.DecodeString(4, 1569611454, 31)), true);
-            btnClose.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), ThemeSelectorControl.ResolveText('º', 20, 387664574, 7)), true);
-            btnClose.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(25, 14, 1925662049, 2)), true);
+            btnPrint.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), DataFeedGridForm.DecryptString(5, 470645742, 2, 'é')), true, 'g', 0);
+            btnPrint.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmCalcoliRapidi.DecodeString(4, 1569611454, 31)), true, 'g', 0);
+            btnClose.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), ThemeSelectorControl.ResolveText('º', 20, 387664574, 7)), true, 'g', 0);
+            btnClose.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(25, 14, 1925662049, 2)), true, 'g', 0);
 
             itcOutput.SubItems.Add(btnPrint);
             itcOutput.SubItems.Add(btnClose);
@@ -173,10 +173,10 @@ namespace App.Ribbon {
             itcOptions.SubItems.Add(btnHelp);
             barOptions.Items.Add(itcOptions);
 
-            impliedHandler.ImpliedButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonOverSpreadWatchlist.DecodeString(96013736, 7, null)), true);
-            impliedHandler.ImpliedButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonNew.DecodeString(8, null, 0, 1391152452)), true);
-            btnHelp.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmCalcoliRapidi.DecodeString(8, 1569611380, 24)), true);
-            btnHelp.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('±', 0, 387664629, 3)), true);
+            impliedHandler.ImpliedButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonOverSpreadWatchlist.DecodeString(96013736, 7, null)), true, 'g', 0);
+            impliedHandler.ImpliedButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonNew.DecodeString(8, null, 0, 1391152452)), true, 'g', 0);
+            btnHelp.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmCalcoliRapidi.DecodeString(8, 1569611380, 24)), true, 'g', 0);
+            btnHelp.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('±', 0, 387664629, 3)), true, 'g', 0);
 
             // Subscribed after the images are set, so only check-state changes reach
             // OnIgnoreSessionsClicked; Click is never hooked for this button.

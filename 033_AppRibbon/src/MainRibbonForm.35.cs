@@ -65,10 +65,10 @@ namespace App.Ribbon
             // bar.
             btnSettings.Click += OnSettingsSelected;
             btnOptions.Click += OnOptionsSelected;
-            btnSettings.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), SplashForm.DecodeString(3L, ';', 2, 727893682)), true);
-            btnSettings.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ctlWelcome.DecodeString(604962594, null, 'z', 2)), true);
-            btnOptions.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(8, null, 2, 1391152483)), true);
-            btnOptions.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041780, '\u000B', typeof(RibbonHelp), 7)), true);
+            btnSettings.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), SplashForm.DecodeString(3L, ';', 2, 727893682)), true, 'g', 0);
+            btnSettings.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ctlWelcome.DecodeString(604962594, null, 'z', 2)), true, 'g', 0);
+            btnOptions.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(8, null, 2, 1391152483)), true, 'g', 0);
+            btnOptions.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041780, '\u000B', typeof(RibbonHelp), 7)), true, 'g', 0);
             settingsContainer.SubItems.Add(btnSettings);
             settingsContainer.SubItems.Add(btnOptions);
             // Each container is added to the bar in sequence, and that sequence is the
@@ -95,12 +95,12 @@ namespace App.Ribbon
             btnProfile.Click += OnProfileSelected;
             btnLogin.Click += OnLoginSelected;
             btnSearch.Click += OnSearchSelected;
-            btnProfile.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041765, '"', typeof(ControlScope), 4)), true);
-            btnProfile.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), frmUIPreview.DecodeString(2, 0, 8, 1081818163)), true);
-            btnLogin.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonOverSpreadWatchlist.DecodeString(96014171, 8, null)), true);
-            btnLogin.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), DataFeedGridForm.DecryptString(7, 470645374, 8, '\'')), true);
-            btnSearch.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonNew.DecodeString(4, null, 0, 1391152404)), true);
-            btnSearch.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041687, '\u000C', typeof(ControlTextUpdater), 0)), true);
+            btnProfile.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041765, '"', typeof(ControlScope), 4)), true, 'g', 0);
+            btnProfile.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), frmUIPreview.DecodeString(2, 0, 8, 1081818163)), true, 'g', 0);
+            btnLogin.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonOverSpreadWatchlist.DecodeString(96014171, 8, null)), true, 'g', 0);
+            btnLogin.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), DataFeedGridForm.DecryptString(7, 470645374, 8, '\'')), true, 'g', 0);
+            btnSearch.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonNew.DecodeString(4, null, 0, 1391152404)), true, 'g', 0);
+            btnSearch.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041687, '\u000C', typeof(ControlTextUpdater), 0)), true, 'g', 0);
             profileContainer.SubItems.Add(btnProfile);
             profileContainer.SubItems.Add(btnLogin);
             profileContainer.SubItems.Add(btnSearch);
@@ -122,10 +122,10 @@ namespace App.Ribbon
             // The portfolios button runs ConnectPortfolios directly, not an On...Selected handler
             // like its neighbours.
             btnPortfolios.Click += ConnectPortfolios;
-            btnAlerts.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(18, 24, 1925662183, 0)), true);
-            btnAlerts.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96014273, 6, null)), true);
-            btnPortfolios.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonNew.DecodeString(6, null, 4, 1391152907)), true);
-            btnPortfolios.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041301, '8', typeof(AlertPanel4.ExpiryDateMapper), 6)), true);
+            btnAlerts.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(18, 24, 1925662183, 0)), true, 'g', 0);
+            btnAlerts.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96014273, 6, null)), true, 'g', 0);
+            btnPortfolios.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonNew.DecodeString(6, null, 4, 1391152907)), true, 'g', 0);
+            btnPortfolios.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041301, '8', typeof(AlertPanel4.ExpiryDateMapper), 6)), true, 'g', 0);
             alertsContainer.SubItems.Add(btnAlerts);
             alertsContainer.SubItems.Add(btnPortfolios);
             ribbonBar.Items.Add(alertsContainer);
@@ -145,10 +145,10 @@ namespace App.Ribbon
             // OnCloseClick sits in the same group as reports.
             btnClose.Click += EventHandlers.Shared.OnCloseClick;
             btnReports.Click += OnReportsSelected;
-            btnClose.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonNew.DecodeString(3, null, 5, 1391152445)), true);
-            btnClose.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041670, 'Æ', typeof(LoadPortfolioScope), 2)), true);
-            btnReports.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), frmUIPreview.DecodeString(8, 4, 3, 1081818185)), true);
-            btnReports.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(5L, 'k', 0, 727893670)), true);
+            btnClose.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonNew.DecodeString(3, null, 5, 1391152445)), true, 'g', 0);
+            btnClose.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041670, 'Æ', typeof(LoadPortfolioScope), 2)), true, 'g', 0);
+            btnReports.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), frmUIPreview.DecodeString(8, 4, 3, 1081818185)), true, 'g', 0);
+            btnReports.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(5L, 'k', 0, 727893670)), true, 'g', 0);
             reportsContainer.SubItems.Add(btnClose);
             reportsContainer.SubItems.Add(btnReports);
             ribbonBar.Items.Add(reportsContainer);
@@ -176,16 +176,16 @@ namespace App.Ribbon
             btnTrades.Visible = UserInfo.HasPermission(UserPermissions.Trading);
             btnOrders.Visible = UserInfo.HasPermission(UserPermissions.FullAccess);
             btnSimulation.Visible = UserInfo.HasPermission(UserPermissions.FullAccess);
-            btnTrades.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(14, null, 2, 1391152406)), true);
-            btnTrades.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041695, 'J', typeof(InputMenuHolder), 8)), true);
-            btnSimulation.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041184, '½', typeof(ChartOptions2), 5)), true);
-            btnSimulation.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), frmUIPreview.DecodeString(15, 7, 1, 1081818713)), true);
+            btnTrades.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(14, null, 2, 1391152406)), true, 'g', 0);
+            btnTrades.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041695, 'J', typeof(InputMenuHolder), 8)), true, 'g', 0);
+            btnSimulation.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041184, '½', typeof(ChartOptions2), 5)), true, 'g', 0);
+            btnSimulation.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), frmUIPreview.DecodeString(15, 7, 1, 1081818713)), true, 'g', 0);
             // Unlike most icons, the orders and montecarlo icons and the trigger level icons call
             // FromFile without the second argument. That argument controls whether embedded color
             // management data is used, so these icons may render with slightly different colors
             // from their neighbours.
-            btnOrders.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ThemeSelectorControl.ResolveText('À', 3, 387664075, 2)));
-            btnOrders.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(13L, '\u001A', 5, 727893711)));
+            btnOrders.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ThemeSelectorControl.ResolveText('À', 3, 387664075, 2)), false, 'g', 0);
+            btnOrders.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(13L, '\u001A', 5, 727893711)), false, 'g', 0);
             // The order of SubItems sets the on-screen order, so simulation appears between trades
             // and orders. That is not the order in which the buttons were created.
             tradingContainer.SubItems.Add(btnTrades);
@@ -225,12 +225,12 @@ namespace App.Ribbon
             // This button depends on the Admin flag, not on a permission bit. A user with
             // FullAccess but without Admin will not see it.
             btnNews.Visible = UserInfo.Admin;
-            btnPermissionCheck.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(13, 12, 1925662168, 2)), true);
-            btnPermissionCheck.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonOverSpreadWatchlist.DecodeString(96012403, 6, null)), true);
-            btnTriggerLevels.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), DataFeedGridForm.DecryptString(13, 470645609, 0, 's')));
-            btnTriggerLevels.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.frmCalcoliRapidi.DecodeString(3, 1569610187, 6)));
-            btnNews.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), SplashForm.DecodeString(3L, '×', 7, 727893747)), true);
-            btnNews.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ctlWelcome.DecodeString(604962614, null, '\u00AD', 1)), true);
+            btnPermissionCheck.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(13, 12, 1925662168, 2)), true, 'g', 0);
+            btnPermissionCheck.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonOverSpreadWatchlist.DecodeString(96012403, 6, null)), true, 'g', 0);
+            btnTriggerLevels.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), DataFeedGridForm.DecryptString(13, 470645609, 0, 's')), false, 'g', 0);
+            btnTriggerLevels.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.frmCalcoliRapidi.DecodeString(3, 1569610187, 6)), false, 'g', 0);
+            btnNews.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), SplashForm.DecodeString(3L, '×', 7, 727893747)), true, 'g', 0);
+            btnNews.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ctlWelcome.DecodeString(604962614, null, '\u00AD', 1)), true, 'g', 0);
             monitorContainer.SubItems.Add(btnPermissionCheck);
             monitorContainer.SubItems.Add(btnTriggerLevels);
             monitorContainer.SubItems.Add(btnNews);
@@ -250,8 +250,8 @@ namespace App.Ribbon
             btnCharts.Click += OnChartsSelected;
             // Like the news button, this one is shown only to admins.
             btnCharts.Visible = UserInfo.Admin;
-            btnCharts.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(9L, '\u0080', 0, 727893748)), true);
-            btnCharts.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ctlWelcome.DecodeString(604962623, null, '=', 8)), true);
+            btnCharts.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(9L, '\u0080', 0, 727893748)), true, 'g', 0);
+            btnCharts.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ctlWelcome.DecodeString(604962623, null, '=', 8)), true, 'g', 0);
             chartsContainer.SubItems.Add(btnCharts);
 
             ButtonItem btnConversionSearch = new ButtonItem()
@@ -260,8 +260,8 @@ namespace App.Ribbon
                 ImagePosition = eImagePosition.Top,
             };
             chartsContainer.SubItems.Add(btnConversionSearch);
-            btnConversionSearch.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), DataFeedGridForm.DecryptString(30, 470645355, 8, '\u0094')), true);
-            btnConversionSearch.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.frmCalcoliRapidi.DecodeString(2, 1569611540, 3)), true);
+            btnConversionSearch.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), DataFeedGridForm.DecryptString(30, 470645355, 8, '\u0094')), true, 'g', 0);
+            btnConversionSearch.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.frmCalcoliRapidi.DecodeString(2, 1569611540, 3)), true, 'g', 0);
             btnConversionSearch.Click += OnConversionSearchClick;
             // This button shows only with the ConversionSearch permission. FullAccess alone does
             // not reveal it.
@@ -273,8 +273,8 @@ namespace App.Ribbon
                 ImagePosition = eImagePosition.Top,
             };
             chartsContainer.SubItems.Add(btnHelp);
-            btnHelp.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041724, '\u0091', typeof(RibbonOverSpreadView), 4)), true);
-            btnHelp.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), frmUIPreview.DecodeString(8, 10, 6, 1081818211)), true);
+            btnHelp.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041724, '\u0091', typeof(RibbonOverSpreadView), 4)), true, 'g', 0);
+            btnHelp.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), frmUIPreview.DecodeString(8, 10, 6, 1081818211)), true, 'g', 0);
             btnHelp.Click += OnHelpSelected;
             // Help shows only with the Support permission, again independent of FullAccess.
             btnHelp.Visible = UserInfo.HasPermission(UserPermissions.Support);
@@ -304,12 +304,12 @@ namespace App.Ribbon
             btnWelcome.Enabled = UserInfo.HasPermission(UserPermissions.FullAccess);
             btnFeeds.Enabled = UserInfo.HasPermission(UserPermissions.FullAccess);
             btnMontecarlo.Enabled = UserInfo.HasPermission(UserPermissions.FullAccess);
-            btnWelcome.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(18, 3, 1925662711, 6)), true);
-            btnWelcome.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96013773, 0, null)), true);
-            btnFeeds.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(8, 470644746, 4, '¹')), true);
-            btnFeeds.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.frmCalcoliRapidi.DecodeString(1, 1569610963, 21)), true);
-            btnMontecarlo.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), ThemeSelectorControl.ResolveText('î', 24, 387664044, 6)));
-            btnMontecarlo.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(4L, '\u001A', 4, 727893528)));
+            btnWelcome.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(18, 3, 1925662711, 6)), true, 'g', 0);
+            btnWelcome.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96013773, 0, null)), true, 'g', 0);
+            btnFeeds.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(8, 470644746, 4, '¹')), true, 'g', 0);
+            btnFeeds.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.frmCalcoliRapidi.DecodeString(1, 1569610963, 21)), true, 'g', 0);
+            btnMontecarlo.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), ThemeSelectorControl.ResolveText('î', 24, 387664044, 6)), false, 'g', 0);
+            btnMontecarlo.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(4L, '\u001A', 4, 727893528)), false, 'g', 0);
             welcomeContainer.SubItems.Add(btnWelcome);
             welcomeContainer.SubItems.Add(btnFeeds);
             welcomeContainer.SubItems.Add(btnMontecarlo);
@@ -326,8 +326,8 @@ namespace App.Ribbon
             // About is disabled rather than hidden without FullAccess, the same as the welcome
             // group.
             btnAbout.Enabled = UserInfo.HasPermission(UserPermissions.FullAccess);
-            btnAbout.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96013787, 7, null)), true);
-            btnAbout.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), DataFeedGridForm.DecryptString(2, 470644768, 0, '\u0001')), true);
+            btnAbout.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96013787, 7, null)), true, 'g', 0);
+            btnAbout.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), DataFeedGridForm.DecryptString(2, 470644768, 0, '\u0001')), true, 'g', 0);
             aboutContainer.SubItems.Add(btnAbout);
             ribbonBar.Items.Add(aboutContainer);
 

@@ -138,8 +138,8 @@ namespace App.Ribbon
             RibbonNewsReader.AddClickHandler<BaseItem, EventHandler>(panelButton5, new EventHandler(this.OnPanelAction5), 433, 447);
             // Image.FromFile keeps the source file locked until the Image is disposed. The true
             // argument makes it use the file's embedded color management.
-            panelButton5.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), SplashForm.DecodeString(13L, '\\', 2, 727893546)), true);
-            panelButton5.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ctlWelcome.DecodeString(604962660, null, 'Ø', 5)), true);
+            panelButton5.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), SplashForm.DecodeString(13L, '\\', 2, 727893546)), true, 'g', 0);
+            panelButton5.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ctlWelcome.DecodeString(604962660, null, 'Ø', 5)), true, 'g', 0);
             actionGroup.SubItems.Add(panelButton5);
             bar.Items.Add(actionGroup);
 
@@ -166,16 +166,16 @@ namespace App.Ribbon
             panelButton8.Visible = UserInfo.HasPermission((UserPermissions)100);
             licenseCheckButton.Enabled = UserInfo.HasPermission((UserPermissions)67);
 
-            panelButton7.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041649, '\u0080', typeof(AboutButtonItem.ExpiryDateConverter), 1)), true);
-            panelButton7.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmUIPreview.DecodeString(15, 7, 7, 1081818500)), true);
+            panelButton7.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041649, '\u0080', typeof(AboutButtonItem.ExpiryDateConverter), 1)), true, 'g', 0);
+            panelButton7.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmUIPreview.DecodeString(15, 7, 7, 1081818500)), true, 'g', 0);
             // These loads leave out the color-management flag that the loads above pass. The
             // images are therefore read without embedded color correction.
-            panelButton6.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(11L, '£', 3, 727893587)));
-            panelButton6.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonOverSpreadWatchlist.DecodeString(96013631, 8, null)));
-            panelButton8.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041723, '\u0017', typeof(ImageAssetHolder), 3)));
-            panelButton8.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), frmUIPreview.DecodeString(21, 0, 3, 1081818214)));
-            licenseCheckButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), frmUIPreview.DecodeString(7, 14, 0, 1081818137)));
-            licenseCheckButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(13L, 'j', 0, 727893653)));
+            panelButton6.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(11L, '£', 3, 727893587)), false, 'g', 0);
+            panelButton6.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonOverSpreadWatchlist.DecodeString(96013631, 8, null)), false, 'g', 0);
+            panelButton8.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041723, '\u0017', typeof(ImageAssetHolder), 3)), false, 'g', 0);
+            panelButton8.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), frmUIPreview.DecodeString(21, 0, 3, 1081818214)), false, 'g', 0);
+            licenseCheckButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), frmUIPreview.DecodeString(7, 14, 0, 1081818137)), false, 'g', 0);
+            licenseCheckButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(13L, 'j', 0, 727893653)), false, 'g', 0);
 
             // The add order sets the display order, so panelButton7 appears before panelButton6
             // even though panelButton6 is created first.

@@ -222,8 +222,8 @@ namespace App.Ribbon
             // Image.FromFile throws if the file is missing or unreadable, and that stops the rest
             // of this tab from being built. The second argument asks for embedded color management
             // data to be applied.
-            crosshairContext.CrosshairCheckItem.Image = Image.FromFile(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(3, null, 826341456, 10L), RibbonIcebergPortfolio.DecodeString(45596811, null, 2)), true);
-            crosshairContext.CrosshairCheckItem.HoverImage = Image.FromFile(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(3, null, 826341456, 8L), ResourceLookup.DecodeString('\u009C', 144713088, null, 0)), true);
+            crosshairContext.CrosshairCheckItem.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(3, null, 826341456, 10L), RibbonIcebergPortfolio.DecodeString(45596811, null, 2)), true, 'g', 0);
+            crosshairContext.CrosshairCheckItem.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(3, null, 826341456, 8L), ResourceLookup.DecodeString('\u009C', 144713088, null, 0)), true, 'g', 0);
             // The handler is attached after the images are set. A failed image load therefore
             // leaves no click handler wired.
             crosshairContext.CrosshairCheckItem.Click += new EventHandler(crosshairContext.OnSkewCrosshairClick);
@@ -259,10 +259,10 @@ namespace App.Ribbon
             viewContainer.SubItems.Add(viewSkewButton);
             viewContainer.SubItems.Add(stopSkewButton);
 
-            viewSkewButton.Image = Image.FromFile(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(8, null, 826341467, 8L), RibbonChart.DecodeString(8, 1596269837, 6)), true);
-            viewSkewButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(7, null, 826341460, 0L), OrderConfirmationPanel.DecodeString(1955389581, 2, 0L, 11)), true);
-            stopSkewButton.Image = Image.FromFile(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(5, null, 826341462, 7L), RibbonIcebergPortfolio.DecodeString(45598594, null, 0)), true);
-            stopSkewButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(0, null, 826341459, 0L), RibbonChart.DecodeString(7, 1596270222, 3)), true);
+            viewSkewButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(8, null, 826341467, 8L), RibbonChart.DecodeString(8, 1596269837, 6)), true, 'g', 0);
+            viewSkewButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(7, null, 826341460, 0L), OrderConfirmationPanel.DecodeString(1955389581, 2, 0L, 11)), true, 'g', 0);
+            stopSkewButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(5, null, 826341462, 7L), RibbonIcebergPortfolio.DecodeString(45598594, null, 0)), true, 'g', 0);
+            stopSkewButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(0, null, 826341459, 0L), RibbonChart.DecodeString(7, 1596270222, 3)), true, 'g', 0);
 
             ButtonItem viewRealTimeItem = new ButtonItem();
             viewRealTimeItem.Text = ResourceLookup.DecodeString('\u00BD', 144713715, null, 6);
@@ -304,8 +304,8 @@ namespace App.Ribbon
             actionsButton.AutoExpandOnClick = true;
 
             viewContainer.SubItems.Add(actionsButton);
-            actionsButton.Image = Image.FromFile(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(2, null, 826341457, 12L), FeedConnection.DecodeString(307719986, null, 0)), true);
-            actionsButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(4, null, 826341463, 6L), frmStrategySettings.DecodeString(15, 5, 182110453, null)), true);
+            actionsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(2, null, 826341457, 12L), FeedConnection.DecodeString(307719986, null, 0)), true, 'g', 0);
+            actionsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(4, null, 826341463, 6L), frmStrategySettings.DecodeString(15, 5, 182110453, null)), true, 'g', 0);
 
             ButtonItem planningItem = new ButtonItem();
             planningItem.Text = RibbonIcebergStrategyVolatilitySkew.PlanningButtonText();

@@ -58,18 +58,18 @@ namespace App.Ribbon
             // Each icon path is the application base directory combined with a folder and a file
             // name. Image.FromFile keeps the file locked for as long as the Image exists, so icons
             // can't be replaced while the ribbon is open.
-            accountDetailsButton.Image = Image.FromFile(Path.Combine(baseDirectory,
+            accountDetailsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory,
                 RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null),
-                SplashForm.DecodeString(0L, '\u0007', 1, 727893574)), true);
-            accountDetailsButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory,
+                SplashForm.DecodeString(0L, '\u0007', 1, 727893574)), true, 'g', 0);
+            accountDetailsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory,
                 RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null),
-                ctlWelcome.DecodeString(604962684, null, 'æ', 6)), true);
-            accountChartButton.Image = Image.FromFile(Path.Combine(baseDirectory,
+                ctlWelcome.DecodeString(604962684, null, 'æ', 6)), true, 'g', 0);
+            accountChartButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory,
                 RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null),
-                RibbonNew.DecodeString(0, null, 5, 1391152359)), true);
-            accountChartButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory,
+                RibbonNew.DecodeString(0, null, 5, 1391152359)), true, 'g', 0);
+            accountChartButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory,
                 RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null),
-                RibbonIcebergStrategyHedgingSettings.DecodeString(1214041634, 'ø', typeof(MainRibbonForm.StrategyOpenHandler), 8)), true);
+                RibbonIcebergStrategyHedgingSettings.DecodeString(1214041634, 'ø', typeof(MainRibbonForm.StrategyOpenHandler), 8)), true, 'g', 0);
 
             // RejectedItem gets the account details button and AcceptedItem gets the account chart
             // button, which is a pairing by assignment, not by meaning. Anything reading AboutPage
@@ -167,24 +167,24 @@ namespace App.Ribbon
             // Image.FromFile throws FileNotFoundException when the icon is missing and
             // OutOfMemoryException when the file isn't a valid image. Nothing here catches either,
             // so one bad icon file aborts building the whole tab.
-            statusFilterButton.Image = Image.FromFile(Path.Combine(baseDirectory,
+            statusFilterButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory,
                 RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null),
-                RibbonNew.DecodeString(12, null, 3, 1391152269)), true);
-            statusFilterButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory,
+                RibbonNew.DecodeString(12, null, 3, 1391152269)), true, 'g', 0);
+            statusFilterButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory,
                 RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null),
-                RibbonIcebergStrategyHedgingSettings.DecodeString(1214042050, 'x', typeof(ctlWeb), 1)), true);
-            welcomeButton.Image = Image.FromFile(Path.Combine(baseDirectory,
+                RibbonIcebergStrategyHedgingSettings.DecodeString(1214042050, 'x', typeof(ctlWeb), 1)), true, 'g', 0);
+            welcomeButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory,
                 RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null),
-                RibbonIcebergStrategyGeneral.DecodeResourceKey(11, 14, 1925662448, 8)), true);
-            welcomeButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory,
+                RibbonIcebergStrategyGeneral.DecodeResourceKey(11, 14, 1925662448, 8)), true, 'g', 0);
+            welcomeButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory,
                 RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null),
-                RibbonOverSpreadWatchlist.DecodeString(96014188, 5, null)), true);
-            orderFilters.ExtraItem.Image = Image.FromFile(Path.Combine(baseDirectory,
+                RibbonOverSpreadWatchlist.DecodeString(96014188, 5, null)), true, 'g', 0);
+            orderFilters.ExtraItem.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory,
                 RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null),
-                RibbonOverSpreadWatchlist.DecodeString(96013632, 3, null)), true);
-            orderFilters.ExtraItem.HoverImage = Image.FromFile(Path.Combine(baseDirectory,
+                RibbonOverSpreadWatchlist.DecodeString(96013632, 3, null)), true, 'g', 0);
+            orderFilters.ExtraItem.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory,
                 RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null),
-                RibbonNew.DecodeString(11, null, 2, 1391152296)), true);
+                RibbonNew.DecodeString(11, null, 2, 1391152296)), true, 'g', 0);
 
             // Each bar is added to the panel after its items are filled in. Within the panel, the
             // account group is added first and the orders group second.

@@ -119,12 +119,12 @@ namespace App.Ribbon
             itemContainer1.SubItems.Add(buttonItem4);
             ribbonBar7.Items.Add(itemContainer1);
 
-            buttonItem2.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonNew.DecodeString(7, null, 1, 1391152416)), true);
-            buttonItem2.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041711, 'F', typeof(RibbonIcebergStrategyVolatilityIndex), 6)), true);
-            buttonItem3.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), frmUIPreview.DecodeString(22, 3, 4, 1081818227)), true);
-            buttonItem3.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(11L, 'Ú', 3, 727893508)), true);
-            buttonItem4.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ctlWelcome.DecodeString(604962569, null, 'r', 1)), true);
-            buttonItem4.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(10, null, 6, 1391152337)), true);
+            buttonItem2.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonNew.DecodeString(7, null, 1, 1391152416)), true, 'g', 0);
+            buttonItem2.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041711, 'F', typeof(RibbonIcebergStrategyVolatilityIndex), 6)), true, 'g', 0);
+            buttonItem3.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), frmUIPreview.DecodeString(22, 3, 4, 1081818227)), true, 'g', 0);
+            buttonItem3.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(11L, 'Ú', 3, 727893508)), true, 'g', 0);
+            buttonItem4.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ctlWelcome.DecodeString(604962569, null, 'r', 1)), true, 'g', 0);
+            buttonItem4.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(10, null, 6, 1391152337)), true, 'g', 0);
 
             ribbonTabItem1.Panel.Controls.Add(ribbonBar7);
 
@@ -186,8 +186,8 @@ namespace App.Ribbon
 
             ribbonBar6.Items.Add(item);
 
-            button.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(18, 11, 1925661956, 0)), true);
-            button.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), ctlWelcome.DecodeString(604961126, null, '\u0017', 7)), true);
+            button.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(18, 11, 1925661956, 0)), true, 'g', 0);
+            button.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), ctlWelcome.DecodeString(604961126, null, '\u0017', 7)), true, 'g', 0);
 
             ribbonTabItem1.Panel.Controls.Add(ribbonBar6);
             ribbonControl.Controls.Add(ribbonTabItem1.Panel);

@@ -99,10 +99,10 @@ namespace App.Ribbon
             // The second argument of Image.FromFile applies any color-management data embedded in
             // the file. Image.FromFile keeps the file open until the image is disposed, so these
             // icon files stay locked while the buttons hold them.
-            viewButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(17, 13, 1925662647, 0)), true);
-            viewButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96013664, 7, null)), true);
-            spreadSettingsButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(9, 470644863, 4, 'B')), true);
-            spreadSettingsButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.frmCalcoliRapidi.ႣႰ(6, 1569611016, 2)), true);
+            viewButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(17, 13, 1925662647, 0)), true, 'g', 0);
+            viewButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96013664, 7, null)), true, 'g', 0);
+            spreadSettingsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(9, 470644863, 4, 'B')), true, 'g', 0);
+            spreadSettingsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.frmCalcoliRapidi.ႣႰ(6, 1569611016, 2)), true, 'g', 0);
 
             // Pair tools on the same bar
             ItemContainer toolsContainer = new ItemContainer();
@@ -129,12 +129,12 @@ namespace App.Ribbon
             stockScannerButton.Click += new EventHandler(this.OnStockScannerClick);
             addPairsButton.Click += new EventHandler(this.OnAddPairsToListClick);
 
-            sidebarExpertButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604962632, null, '¤', 5)), true);
-            sidebarExpertButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonNew.DecodeString(15, null, 1, 1391152212)), true);
-            stockScannerButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214042108, '©', typeof(CacheOwner), 4)), true);
-            stockScannerButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(14, 3, 2, 1081818524)), true);
-            addPairsButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96014165, 6, null)), true);
-            addPairsButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(8, 470645360, 6, 'A')), true);
+            sidebarExpertButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604962632, null, '¤', 5)), true, 'g', 0);
+            sidebarExpertButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonNew.DecodeString(15, null, 1, 1391152212)), true, 'g', 0);
+            stockScannerButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214042108, '©', typeof(CacheOwner), 4)), true, 'g', 0);
+            stockScannerButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(14, 3, 2, 1081818524)), true, 'g', 0);
+            addPairsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96014165, 6, null)), true, 'g', 0);
+            addPairsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(8, 470645360, 6, 'A')), true, 'g', 0);
 
             // Bars are added to the panel's Controls in build order. The layout order on the tab
             // follows these Add calls.
@@ -181,10 +181,10 @@ namespace App.Ribbon
             chartRunButton.Click += new EventHandler(this.OnChartRunClick);
             sidebarExpertTwoButton.Click += new EventHandler(this.OnSidebarExpertTwoClick);
 
-            pairMenuButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(11, 23, 1925662195, 7)), true);
-            pairMenuButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96014259, 0, null)), true);
-            sidebarExpertTwoButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.frmCalcoliRapidi.ႣႰ(0, 1569611334, 22)), true);
-            sidebarExpertTwoButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), ThemeSelectorControl.ResolveText('b', 22, 387664399, 6)), true);
+            pairMenuButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(11, 23, 1925662195, 7)), true, 'g', 0);
+            pairMenuButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96014259, 0, null)), true, 'g', 0);
+            sidebarExpertTwoButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.frmCalcoliRapidi.ႣႰ(0, 1569611334, 22)), true, 'g', 0);
+            sidebarExpertTwoButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), ThemeSelectorControl.ResolveText('b', 22, 387664399, 6)), true, 'g', 0);
 
             cointegrationTab.Panel.Controls.Add(pairBar);
 
@@ -225,10 +225,10 @@ namespace App.Ribbon
             ItemRegistry.AlertsButton = alertsHandler.AlertsButton;
             alertsHandler.AlertsButton.Click += new EventHandler(alertsHandler.OnAlertsToggled);
 
-            alertsHandler.AlertsButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), SplashForm.DecodeString(11L, 'O', 1, 727893600)), true);
-            alertsHandler.AlertsButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96013688, 5, null)), true);
-            alertsSecondButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), DataFeedGridForm.DecryptString(6, 470644892, 4, '\u0008')), true);
-            alertsSecondButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.frmCalcoliRapidi.ႣႰ(8, 1569611050, 25)), true);
+            alertsHandler.AlertsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), SplashForm.DecodeString(11L, 'O', 1, 727893600)), true, 'g', 0);
+            alertsHandler.AlertsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96013688, 5, null)), true, 'g', 0);
+            alertsSecondButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), DataFeedGridForm.DecryptString(6, 470644892, 4, '\u0008')), true, 'g', 0);
+            alertsSecondButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.frmCalcoliRapidi.ႣႰ(8, 1569611050, 25)), true, 'g', 0);
 
             // The whole alerts bar is registered, not only its buttons, so other code can change
             // the bar as a unit.
@@ -268,12 +268,12 @@ namespace App.Ribbon
             strategyTradesButton.Click += new EventHandler(this.OnStrategyTradesClick);
             volatilityConeButton.Click += new EventHandler(this.OnVolatilityConeClick);
 
-            hedgingSettingsButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.frmCalcoliRapidi.ႣႰ(4, 1569610239, 25)), true);
-            hedgingSettingsButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), ThemeSelectorControl.ResolveText('Ì', 4, 387664459, 8)), true);
-            strategyTradesButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ThemeSelectorControl.ResolveText('ú', 6, 387664248, 5)), true);
-            strategyTradesButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(20, 16, 1925662559, 3)), true);
-            volatilityConeButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonOverSpreadWatchlist.DecodeString(96013455, 4, null)), true);
-            volatilityConeButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), DataFeedGridForm.DecryptString(13, 470644918, 8, '\u0083')), true);
+            hedgingSettingsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.frmCalcoliRapidi.ႣႰ(4, 1569610239, 25)), true, 'g', 0);
+            hedgingSettingsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), ThemeSelectorControl.ResolveText('Ì', 4, 387664459, 8)), true, 'g', 0);
+            strategyTradesButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ThemeSelectorControl.ResolveText('ú', 6, 387664248, 5)), true, 'g', 0);
+            strategyTradesButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(20, 16, 1925662559, 3)), true, 'g', 0);
+            volatilityConeButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonOverSpreadWatchlist.DecodeString(96013455, 4, null)), true, 'g', 0);
+            volatilityConeButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), DataFeedGridForm.DecryptString(13, 470644918, 8, '\u0083')), true, 'g', 0);
 
             // Crosshair and scanners
             CrosshairHandler crosshairHandler = new CrosshairHandler();
@@ -308,12 +308,12 @@ namespace App.Ribbon
             stockScanner2Button.Click += new EventHandler(this.OnStockScanner2Click);
             sidebarExpert3Button.Click += new EventHandler(this.OnSidebarExpert3Click);
 
-            crosshairHandler.CrosshairButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961066, null, '\n', 8)), true);
-            crosshairHandler.CrosshairButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), DataFeedGridForm.DecryptString(12, 470645697, 6, '(')), true);
-            stockScanner2Button.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(1, null, 6, 1391152247)), true);
-            stockScanner2Button.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214042006, '\u001A', typeof(RibbonChartImages), 1)), true);
-            sidebarExpert3Button.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961047, null, ':', 5)), true);
-            sidebarExpert3Button.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(12, null, 8, 1391152933)), true);
+            crosshairHandler.CrosshairButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961066, null, '\n', 8)), true, 'g', 0);
+            crosshairHandler.CrosshairButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), DataFeedGridForm.DecryptString(12, 470645697, 6, '(')), true, 'g', 0);
+            stockScanner2Button.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(1, null, 6, 1391152247)), true, 'g', 0);
+            stockScanner2Button.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214042006, '\u001A', typeof(RibbonChartImages), 1)), true, 'g', 0);
+            sidebarExpert3Button.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961047, null, ':', 5)), true, 'g', 0);
+            sidebarExpert3Button.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(12, null, 8, 1391152933)), true, 'g', 0);
 
             // Linked zoom
             LinkedZoomHandler linkedZoomHandler = new LinkedZoomHandler();
@@ -332,8 +332,8 @@ namespace App.Ribbon
             ItemRegistry.LinkedZoomButton = linkedZoomHandler.LinkedZoomButton;
             linkedZoomHandler.LinkedZoomButton.Click += new EventHandler(linkedZoomHandler.OnLinkedZoomToggled);
 
-            linkedZoomHandler.LinkedZoomButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(5, null, 0, 1391152154)), true);
-            linkedZoomHandler.LinkedZoomButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.ႣႰ(0, 1569611065, 19)), true);
+            linkedZoomHandler.LinkedZoomButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(5, null, 0, 1391152154)), true, 'g', 0);
+            linkedZoomHandler.LinkedZoomButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.ႣႰ(0, 1569611065, 19)), true, 'g', 0);
 
             cointegrationTab.Panel.Controls.Add(analysisBar);
 
@@ -379,12 +379,12 @@ namespace App.Ribbon
             levelsHolder.OptimizedLevelsButton.Click += new EventHandler(levelsHolder.OnZScoreOptimizedSelected);
             levelsHolder.ManualLevelsButton.Click += new EventHandler(levelsHolder.OnZScoreManualSelected);
 
-            levelsHolder.AutoLevelsButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('F', 26, 387664192, 0)), true);
-            levelsHolder.AutoLevelsButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), SplashForm.DecodeString(1L, '\u008A', 0, 727893386)), true);
-            levelsHolder.OptimizedLevelsButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96013481, 5, null)), true);
-            levelsHolder.OptimizedLevelsButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(15, null, 3, 1391152143)), true);
-            levelsHolder.ManualLevelsButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.frmCalcoliRapidi.ႣႰ(8, 1569611072, 27)), true);
-            levelsHolder.ManualLevelsButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(8, 13, 3, 1081818549)), true);
+            levelsHolder.AutoLevelsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('F', 26, 387664192, 0)), true, 'g', 0);
+            levelsHolder.AutoLevelsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), SplashForm.DecodeString(1L, '\u008A', 0, 727893386)), true, 'g', 0);
+            levelsHolder.OptimizedLevelsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96013481, 5, null)), true, 'g', 0);
+            levelsHolder.OptimizedLevelsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(15, null, 3, 1391152143)), true, 'g', 0);
+            levelsHolder.ManualLevelsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.frmCalcoliRapidi.ႣႰ(8, 1569611072, 27)), true, 'g', 0);
+            levelsHolder.ManualLevelsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(8, 13, 3, 1081818549)), true, 'g', 0);
 
             // Manual level inputs
             InputMenuHolder inputsHolder = new InputMenuHolder();

@@ -90,10 +90,10 @@ namespace App.Ribbon
             // The second argument true makes Image.FromFile apply the file's embedded colour
             // management. FromFile keeps the file locked for as long as the Image lives, so these
             // icon files cannot be replaced while the form is open.
-            btVolatilityIndex.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(22, 5, 1925662530, 6)), true);
-            btVolatilityIndex.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96013503, 5, null)), true);
-            btViews.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(21, 6, 1925662642, 5)), true);
-            btViews.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonOverSpreadWatchlist.DecodeString(96013679, 8, null)), true);
+            btVolatilityIndex.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(22, 5, 1925662530, 6)), true, 'g', 0);
+            btVolatilityIndex.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96013503, 5, null)), true, 'g', 0);
+            btViews.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(21, 6, 1925662642, 5)), true, 'g', 0);
+            btViews.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonOverSpreadWatchlist.DecodeString(96013679, 8, null)), true, 'g', 0);
 
             ItemContainer itemContainer2 = new ItemContainer();
             itemContainer2.ItemSpacing = 4;
@@ -120,12 +120,12 @@ namespace App.Ribbon
             btPairAction.Click += this.OnPairActionClick;
             btTpoImages.Click += this.OnTpoImagesClick;
             btExportPairs.Click += this.OnExportPairsClick;
-            btPairAction.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214042096, '5', typeof(MainRibbonForm.PeriodicityHolder), 8)), true);
-            btPairAction.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), frmUIPreview.DecodeString(12, 15, 2, 1081818524)), true);
-            btTpoImages.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96013567, 8, null)), true);
-            btTpoImages.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), DataFeedGridForm.DecryptString(1, 470644934, 6, '?')), true);
-            btExportPairs.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96014164, 7, null)), true);
-            btExportPairs.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), DataFeedGridForm.DecryptString(25, 470645362, 4, '\t')), true);
+            btPairAction.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214042096, '5', typeof(MainRibbonForm.PeriodicityHolder), 8)), true, 'g', 0);
+            btPairAction.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), frmUIPreview.DecodeString(12, 15, 2, 1081818524)), true, 'g', 0);
+            btTpoImages.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96013567, 8, null)), true, 'g', 0);
+            btTpoImages.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), DataFeedGridForm.DecryptString(1, 470644934, 6, '?')), true, 'g', 0);
+            btExportPairs.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96014164, 7, null)), true, 'g', 0);
+            btExportPairs.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), DataFeedGridForm.DecryptString(25, 470645362, 4, '\t')), true, 'g', 0);
             // A RibbonBar is a control, so it is added to the panel's Controls rather than to an
             // Items collection; the panel is docked Fill and the bars appear in the order they are
             // added.
@@ -159,12 +159,12 @@ namespace App.Ribbon
             btResultsAction.Click += this.OnResultsActionClick;
             btLoadColumnLayout.Click += this.OnLoadColumnLayoutClick;
             btSaveColumnLayout.Click += this.OnSaveColumnLayoutClick;
-            btResultsAction.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(20, 9, 1925662460, 4)), true);
-            btResultsAction.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96014190, 7, null)), true);
-            btLoadColumnLayout.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(11, 10, 1925662360, 5)), true);
-            btLoadColumnLayout.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonOverSpreadWatchlist.DecodeString(96014200, 7, null)), true);
-            btSaveColumnLayout.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), DataFeedGridForm.DecryptString(25, 470645409, 8, '¦')), true);
-            btSaveColumnLayout.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.frmCalcoliRapidi.DecodeString(4, 1569611602, 31)), true);
+            btResultsAction.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(20, 9, 1925662460, 4)), true, 'g', 0);
+            btResultsAction.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96014190, 7, null)), true, 'g', 0);
+            btLoadColumnLayout.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(11, 10, 1925662360, 5)), true, 'g', 0);
+            btLoadColumnLayout.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonOverSpreadWatchlist.DecodeString(96014200, 7, null)), true, 'g', 0);
+            btSaveColumnLayout.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), DataFeedGridForm.DecryptString(25, 470645409, 8, '¦')), true, 'g', 0);
+            btSaveColumnLayout.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.frmCalcoliRapidi.DecodeString(4, 1569611602, 31)), true, 'g', 0);
             tab.Panel.Controls.Add(resultsRibbonBar);
 
             RibbonBar ribbonBar3 = new RibbonBar();
@@ -199,12 +199,12 @@ namespace App.Ribbon
             btMainImages.Click += this.OnMainImagesClick;
             btLoadFilters.Click += this.OnLoadFiltersClick;
             btCompareResults.Click += this.OnCompareResultsClick;
-            btMainImages.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(31, 4, 1925662067, 1)), true);
-            btMainImages.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonOverSpreadWatchlist.DecodeString(96014133, 2, null)), true);
-            btLoadFilters.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('\u001E', 13, 387664175, 3)), true);
-            btLoadFilters.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(17, 11, 1925662573, 8)), true);
-            btCompareResults.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96013533, 5, null)), true);
-            btCompareResults.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), DataFeedGridForm.DecryptString(16, 470644945, 7, '<')), true);
+            btMainImages.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(31, 4, 1925662067, 1)), true, 'g', 0);
+            btMainImages.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonOverSpreadWatchlist.DecodeString(96014133, 2, null)), true, 'g', 0);
+            btLoadFilters.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('\u001E', 13, 387664175, 3)), true, 'g', 0);
+            btLoadFilters.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(17, 11, 1925662573, 8)), true, 'g', 0);
+            btCompareResults.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96013533, 5, null)), true, 'g', 0);
+            btCompareResults.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), DataFeedGridForm.DecryptString(16, 470644945, 7, '<')), true, 'g', 0);
 
             // The missing-data toggle is wired through a separate handler object that holds the
             // form as Owner and the button itself, so the click handler can reach both without
@@ -229,8 +229,8 @@ namespace App.Ribbon
             // The handler object stays alive through this delegate subscription; no other
             // reference to it is kept once this method returns.
             filterMissingDataHandler.FilterCheckbox.Click += filterMissingDataHandler.OnFilterMissingDataToggled;
-            filterMissingDataHandler.FilterCheckbox.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(7, 4, 1925662338, 4)), true);
-            filterMissingDataHandler.FilterCheckbox.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96013967, 6, null)), true);
+            filterMissingDataHandler.FilterCheckbox.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(7, 4, 1925662338, 4)), true, 'g', 0);
+            filterMissingDataHandler.FilterCheckbox.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96013967, 6, null)), true, 'g', 0);
             tab.Panel.Controls.Add(filtersRibbonBar);
 
             RibbonBar ribbonBar4 = new RibbonBar();
@@ -265,8 +265,8 @@ namespace App.Ribbon
             btPortfolio.Click += this.OnPortfolioClick;
             btOpenPair.Click += this.OnOpenPairClick;
             btPairChart.Click += this.OnPairChartClick;
-            btPortfolioMenu.Image = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(8, 1, 1925662195, 7)), true);
-            btPortfolioMenu.HoverImage = Image.FromFile(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96014267, 8, null)), true);
+            btPortfolioMenu.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(8, 1, 1925662195, 7)), true, 'g', 0);
+            btPortfolioMenu.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(settingsDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96014267, 8, null)), true, 'g', 0);
             tab.Panel.Controls.Add(portfolioRibbonBar);
             // The panel is added to ribbonControl's Controls before the tab goes into Items, so
             // the tab already has a hosted panel once it shows up in the ribbon.

@@ -42,10 +42,10 @@ namespace App.Ribbon
             // Image.FromFile keeps the file open for as long as the image exists, so these icon
             // files cannot be replaced while the ribbon is alive. The true argument applies the
             // file's embedded colour management.
-            toolsButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('Q', 16, 387664521, 8)), true);
-            toolsButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(19, 19, 1925661975, 3)), true);
-            watchlistButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96014150, 3, null)), true);
-            watchlistButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(20, 470645253, 1, 'Ò')), true);
+            toolsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('Q', 16, 387664521, 8)), true, 'g', 0);
+            toolsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(19, 19, 1925661975, 3)), true, 'g', 0);
+            watchlistButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96014150, 3, null)), true, 'g', 0);
+            watchlistButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(20, 470645253, 1, 'Ò')), true, 'g', 0);
             // Each bar goes onto the panel only after its icons have loaded, so a failed load
             // never leaves a bar without images on the panel.
             tab.Panel.Controls.Add(toolsBar);
@@ -59,10 +59,10 @@ namespace App.Ribbon
             speechContainer.SubItems.Add(speechButton);
             speechContainer.SubItems.Add(backtestButton);
             speechBar.Items.Add(speechContainer);
-            speechButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), DataFeedGridForm.DecryptString(8, 470645736, 4, 'Ô')), true);
-            speechButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeText(5, 1569611455, 1)), true);
-            backtestButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('+', 10, 387664561, 8)), true);
-            backtestButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(22, 9, 1925662054, 5)), true);
+            speechButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), DataFeedGridForm.DecryptString(8, 470645736, 4, 'Ô')), true, 'g', 0);
+            speechButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeText(5, 1569611455, 1)), true, 'g', 0);
+            backtestButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('+', 10, 387664561, 8)), true, 'g', 0);
+            backtestButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(22, 9, 1925662054, 5)), true, 'g', 0);
             tab.Panel.Controls.Add(speechBar);
 
             RibbonBar periodBar = new RibbonBar() { LicenseKey = RibbonNew.DecodeString(13, null, 1, 1391152088), Text = RibbonStockScanner.GetPromptText(), ItemSpacing = 4 };
@@ -115,7 +115,7 @@ namespace App.Ribbon
                 closure.Index = count;
                 // The count is passed as the first format argument. For 500, the text is the
                 // format string with 500 put in place of {0}.
-                ButtonItem item = new ButtonItem() { Text = string.Format(RibbonStockScanner.GetMessageText(), closure.Index), Tag = closure.Index };
+                ButtonItem item = new ButtonItem() { Text = string.Format(RibbonStockScanner.GetMessageText() ?? "{0}", closure.Index), Tag = closure.Index };
                 item.Click += closure.OnScannerAction;
                 barCountButton.SubItems.Add(item);
             }
@@ -123,10 +123,10 @@ namespace App.Ribbon
             // The container is added to the bar only after both drop-downs are filled, so the bar
             // is never shown with an empty drop-down list.
             periodBar.Items.Add(periodContainer);
-            periodicityButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), frmUIPreview.DecodeString(3, 3, 6, 1081818820)), true);
-            periodicityButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), SplashForm.DecodeString(0L, 'û', 3, 727892345)), true);
-            barCountButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeText(6, 1569611111, 10)), true);
-            barCountButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ThemeSelectorControl.ResolveText('\u0092', 25, 387664190, 7)), true);
+            periodicityButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), frmUIPreview.DecodeString(3, 3, 6, 1081818820)), true, 'g', 0);
+            periodicityButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), SplashForm.DecodeString(0L, 'û', 3, 727892345)), true, 'g', 0);
+            barCountButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeText(6, 1569611111, 10)), true, 'g', 0);
+            barCountButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ThemeSelectorControl.ResolveText('\u0092', 25, 387664190, 7)), true, 'g', 0);
             tab.Panel.Controls.Add(periodBar);
 
             RibbonBar runBar = new RibbonBar() { LicenseKey = RibbonNew.DecodeString(14, null, 8, 1391152081), Text = RibbonStockScanner.GetSubtitleText(), ItemSpacing = 4 };
@@ -141,12 +141,12 @@ namespace App.Ribbon
             runContainer.SubItems.Add(alertButton);
             runContainer.SubItems.Add(reportButton);
             runBar.Items.Add(runContainer);
-            runButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96013596, 4, null)), true);
-            runButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), DataFeedGridForm.DecryptString(3, 470644809, 0, 'w')), true);
-            alertButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), ThemeSelectorControl.ResolveText('\u0099', 19, 387664143, 6)), true);
-            alertButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(0, 6, 1925662472, 3)), true);
-            reportButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonOverSpreadWatchlist.DecodeString(96013322, 2, null)), true);
-            reportButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(3, 470644991, 7, '\u0085')), true);
+            runButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96013596, 4, null)), true, 'g', 0);
+            runButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), DataFeedGridForm.DecryptString(3, 470644809, 0, 'w')), true, 'g', 0);
+            alertButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), ThemeSelectorControl.ResolveText('\u0099', 19, 387664143, 6)), true, 'g', 0);
+            alertButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(0, 6, 1925662472, 3)), true, 'g', 0);
+            reportButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonOverSpreadWatchlist.DecodeString(96013322, 2, null)), true, 'g', 0);
+            reportButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(3, 470644991, 7, '\u0085')), true, 'g', 0);
             tab.Panel.Controls.Add(runBar);
 
             RibbonBar sidebarBar = new RibbonBar() { LicenseKey = RibbonNew.DecodeString(3, null, 7, 1391152094), Text = RibbonStockScanner.GetErrorText(), ItemSpacing = 4 };
@@ -158,10 +158,10 @@ namespace App.Ribbon
             sidebarContainer.SubItems.Add(sidebarButton);
             sidebarContainer.SubItems.Add(settingsButton);
             sidebarBar.Items.Add(sidebarContainer);
-            sidebarButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), DataFeedGridForm.DecryptString(27, 470644499, 2, 'ý')), true);
-            sidebarButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.frmCalcoliRapidi.DecodeText(6, 1569611130, 27)), true);
-            settingsButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ThemeSelectorControl.ResolveText('\u0081', 9, 387664151, 5)), true);
-            settingsButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(24, 0, 1925662526, 7)), true);
+            sidebarButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), DataFeedGridForm.DecryptString(27, 470644499, 2, 'ý')), true, 'g', 0);
+            sidebarButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.frmCalcoliRapidi.DecodeText(6, 1569611130, 27)), true, 'g', 0);
+            settingsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ThemeSelectorControl.ResolveText('\u0081', 9, 387664151, 5)), true, 'g', 0);
+            settingsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(24, 0, 1925662526, 7)), true, 'g', 0);
             tab.Panel.Controls.Add(sidebarBar);
 
             RibbonBar optionsBar = new RibbonBar() { LicenseKey = RibbonNew.DecodeString(10, null, 6, 1391152095), Text = RibbonStockScanner.GetGroupText(), ItemSpacing = 4 };
@@ -176,12 +176,12 @@ namespace App.Ribbon
             optionsContainer.SubItems.Add(helpButton);
             optionsContainer.SubItems.Add(chartBacktestButton);
             optionsBar.Items.Add(optionsContainer);
-            optionsButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.frmCalcoliRapidi.DecodeText(2, 1569611164, 14)), true);
-            optionsButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('õ', 18, 387664373, 6)), true);
-            helpButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(6, 15, 1925662943, 4)), true);
-            helpButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96013348, 6, null)), true);
-            chartBacktestButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), DataFeedGridForm.DecryptString(2, 470644531, 3, '¤')), true);
-            chartBacktestButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), brameDor.frmCalcoliRapidi.DecodeText(7, 1569611193, 8)), true);
+            optionsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.frmCalcoliRapidi.DecodeText(2, 1569611164, 14)), true, 'g', 0);
+            optionsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('õ', 18, 387664373, 6)), true, 'g', 0);
+            helpButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(6, 15, 1925662943, 4)), true, 'g', 0);
+            helpButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96013348, 6, null)), true, 'g', 0);
+            chartBacktestButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), DataFeedGridForm.DecryptString(2, 470644531, 3, '¤')), true, 'g', 0);
+            chartBacktestButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), brameDor.frmCalcoliRapidi.DecodeText(7, 1569611193, 8)), true, 'g', 0);
 
             ItemContainer closeContainer = new ItemContainer() { ItemSpacing = 4 };
             ButtonItem closeAllButton = new ButtonItem() { Text = RibbonStockScanner.GetHintText(), ImagePosition = eImagePosition.Top };
@@ -192,8 +192,8 @@ namespace App.Ribbon
             // The options bar holds two containers: the first has three buttons, the second has
             // only the close-all button.
             optionsBar.Items.Add(closeContainer);
-            closeAllButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.frmCalcoliRapidi.DecodeText(4, 1569611226, 4)), true);
-            closeAllButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('\0', 17, 387664336, 4)), true);
+            closeAllButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.frmCalcoliRapidi.DecodeText(4, 1569611226, 4)), true, 'g', 0);
+            closeAllButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('\0', 17, 387664336, 4)), true, 'g', 0);
             tab.Panel.Controls.Add(optionsBar);
 
             // The panel is added as a child control before the tab item is added, so the tab has

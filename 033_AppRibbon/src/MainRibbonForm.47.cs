@@ -156,21 +156,21 @@ namespace App.Ribbon
             // Icons are read from files under the application's base folder. Image.FromFile throws
             // if a file is missing, and that exception leaves this method before the tab is added
             // to the ribbon.
-            btItemLoadStudyChart.Image = Image.FromFile(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ThemeSelectorControl.ResolveText('\u0098', 23, 387663599, 4)), true);
+            btItemLoadStudyChart.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ThemeSelectorControl.ResolveText('\u0098', 23, 387663599, 4)), true, 'g', 0);
 
-            btItemLoadStudyChart.HoverImage = Image.FromFile(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), Win.RibbonIcebergStrategyGeneral.DecodeResourceKey(20, 16, 1925662746, 3)), true);
+            btItemLoadStudyChart.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), Win.RibbonIcebergStrategyGeneral.DecodeResourceKey(20, 16, 1925662746, 3)), true, 'g', 0);
 
-            btItemPerformanceChart.Image = Image.FromFile(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), Win.RibbonOverSpreadWatchlist.DecodeString(96011161, 6, null)), true);
+            btItemPerformanceChart.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), Win.RibbonOverSpreadWatchlist.DecodeString(96011161, 6, null)), true, 'g', 0);
 
-            btItemPerformanceChart.HoverImage = Image.FromFile(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(22, 470644723, 6, 'ß')), true);
+            btItemPerformanceChart.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(22, 470644723, 6, 'ß')), true, 'g', 0);
 
-            btItemTotalsReturnMatrix.Image = Image.FromFile(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmCalcoliRapidi.DecodeText(8, 1569608475, 1)), true);
+            btItemTotalsReturnMatrix.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmCalcoliRapidi.DecodeText(8, 1569608475, 1)), true, 'g', 0);
 
-            btItemTotalsReturnMatrix.HoverImage = Image.FromFile(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), ThemeSelectorControl.ResolveText('\u009E', 9, 387663606, 3)), true);
+            btItemTotalsReturnMatrix.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), ThemeSelectorControl.ResolveText('\u009E', 9, 387663606, 3)), true, 'g', 0);
 
-            btItemTotalsLogReturnMatrix.Image = Image.FromFile(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ThemeSelectorControl.ResolveText('\u009A', 18, 387663582, 8)), true);
+            btItemTotalsLogReturnMatrix.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ThemeSelectorControl.ResolveText('\u009A', 18, 387663582, 8)), true, 'g', 0);
 
-            btItemTotalsLogReturnMatrix.HoverImage = Image.FromFile(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), Win.RibbonIcebergStrategyGeneral.DecodeResourceKey(21, 18, 1925662733, 1)), true);
+            btItemTotalsLogReturnMatrix.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(menuPath as string, Win.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), Win.RibbonIcebergStrategyGeneral.DecodeResourceKey(21, 18, 1925662733, 1)), true, 'g', 0);
 
             tabStart.Panel.Controls.Add(RibbonBarCaricaGrafico as RibbonBar);
 

@@ -43,8 +43,8 @@ namespace App.Ribbon
             refreshBar.Items.Add(refreshContainer);
             refreshItem.Click += this.OnRefreshClick;
             refreshMonitorItem.Click += this.OnRefreshMonitorClick;
-            refreshButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041991, '\u0010', typeof(DockPage), 8)), true);
-            refreshButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), frmUIPreview.DecodeString(19, 0, 3, 1081818563)), true);
+            refreshButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041991, '\u0010', typeof(DockPage), 8)), true, 'g', 0);
+            refreshButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), frmUIPreview.DecodeString(19, 0, 3, 1081818563)), true, 'g', 0);
             monitorTab.Panel.Controls.Add(refreshBar);
 
             RibbonBar monitorBar = new RibbonBar();
@@ -69,12 +69,12 @@ namespace App.Ribbon
             monitorBar.Items.Add(monitorContainer);
             alertsButton.Click += this.OnMonitorSplashClick;
             archiveButton.Click += this.OnMonitorSplashAltClick;
-            alertsButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041545, '¸', typeof(ChartFocusHandler), 4)), true);
-            alertsButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), frmUIPreview.DecodeString(20, 0, 5, 1081818917)), true);
-            archiveButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(13L, '\u009F', 6, 727893897)), true);
-            archiveButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), ctlWelcome.DecodeString(604961273, null, 'Ï', 4)), true);
-            extraMonitorButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), frmUIPreview.DecodeString(14, 4, 1, 1081818699)), true);
-            extraMonitorButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(0L, 'l', 2, 727892193)), true);
+            alertsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041545, '¸', typeof(ChartFocusHandler), 4)), true, 'g', 0);
+            alertsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), frmUIPreview.DecodeString(20, 0, 5, 1081818917)), true, 'g', 0);
+            archiveButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(13L, '\u009F', 6, 727893897)), true, 'g', 0);
+            archiveButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), ctlWelcome.DecodeString(604961273, null, 'Ï', 4)), true, 'g', 0);
+            extraMonitorButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), frmUIPreview.DecodeString(14, 4, 1, 1081818699)), true, 'g', 0);
+            extraMonitorButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(0L, 'l', 2, 727892193)), true, 'g', 0);
             this.AlertPanel.AlertsItem = alertsButton;
             this.AlertPanel.ArchiveItem = archiveButton;
             monitorTab.Panel.Controls.Add(monitorBar);
@@ -121,12 +121,12 @@ namespace App.Ribbon
             cointegrationTab3Item.Click += this.OnCointegrationTab3Click;
             cointegrationTab2Item.Click += this.OnCointegrationTab2Click;
             resultsButton.Click += this.OnMonitorResultsAction;
-            volatilityIndexButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(28, 9, 1925662530, 6)), true);
-            volatilityIndexButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96013490, 8, null)), true);
-            cointegrationButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(2, 27, 1925662640, 7)), true);
-            cointegrationButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96013671, 0, null)), true);
-            resultsButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214042104, '\u001B', typeof(MessageResources), 0)), true);
-            resultsButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmUIPreview.DecodeString(18, 10, 1, 1081818527)), true);
+            volatilityIndexButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(28, 9, 1925662530, 6)), true, 'g', 0);
+            volatilityIndexButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96013490, 8, null)), true, 'g', 0);
+            cointegrationButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(2, 27, 1925662640, 7)), true, 'g', 0);
+            cointegrationButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96013671, 0, null)), true, 'g', 0);
+            resultsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214042104, '\u001B', typeof(MessageResources), 0)), true, 'g', 0);
+            resultsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmUIPreview.DecodeString(18, 10, 1, 1081818527)), true, 'g', 0);
             monitorTab.Panel.Controls.Add(cointegrationBar);
 
             RibbonBar columnsBar = new RibbonBar();
@@ -151,12 +151,12 @@ namespace App.Ribbon
             columnButton.Click += this.OnMonitorColumnClick;
             loadLayoutButton.Click += this.OnLoadColumnLayoutClick2;
             saveLayoutButton.Click += this.OnSaveColumnLayoutClick2;
-            columnButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(24, 8, 1925662463, 7)), true);
-            columnButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonOverSpreadWatchlist.DecodeString(96014191, 6, null)), true);
-            loadLayoutButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(17, 1, 1925662362, 7)), true);
-            loadLayoutButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96014200, 7, null)), true);
-            saveLayoutButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), DataFeedGridForm.DecryptString(23, 470645422, 7, '¼')), true);
-            saveLayoutButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.ႣႰ(6, 1569611600, 2)), true);
+            columnButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(24, 8, 1925662463, 7)), true, 'g', 0);
+            columnButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonOverSpreadWatchlist.DecodeString(96014191, 6, null)), true, 'g', 0);
+            loadLayoutButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(17, 1, 1925662362, 7)), true, 'g', 0);
+            loadLayoutButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96014200, 7, null)), true, 'g', 0);
+            saveLayoutButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), DataFeedGridForm.DecryptString(23, 470645422, 7, '¼')), true, 'g', 0);
+            saveLayoutButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.ႣႰ(6, 1569611600, 2)), true, 'g', 0);
             monitorTab.Panel.Controls.Add(columnsBar);
 
             RibbonBar imagesBar = new RibbonBar();
@@ -182,12 +182,12 @@ namespace App.Ribbon
             detailsButton.Click += this.OnMonitorImagesClick;
             loadFiltersButton.Click += this.OnLoadFiltersClick2;
             optionsEvaluatorButton.Click += this.OnOptionsEvaluatorClick;
-            detailsButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(0, 28, 1925662064, 2)), true);
-            detailsButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96014134, 1, null)), true);
-            loadFiltersButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('Ú', 27, 387664172, 0)), true);
-            loadFiltersButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(26, 6, 1925662564, 1)), true);
-            optionsEvaluatorButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonOverSpreadWatchlist.DecodeString(96013532, 4, null)), true);
-            optionsEvaluatorButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(0, 470644945, 7, 'Ç')), true);
+            detailsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(0, 28, 1925662064, 2)), true, 'g', 0);
+            detailsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonOverSpreadWatchlist.DecodeString(96014134, 1, null)), true, 'g', 0);
+            loadFiltersButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('Ú', 27, 387664172, 0)), true, 'g', 0);
+            loadFiltersButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(26, 6, 1925662564, 1)), true, 'g', 0);
+            optionsEvaluatorButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonOverSpreadWatchlist.DecodeString(96013532, 4, null)), true, 'g', 0);
+            optionsEvaluatorButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(0, 470644945, 7, 'Ç')), true, 'g', 0);
             monitorTab.Panel.Controls.Add(imagesBar);
 
             RibbonBar pairBar = new RibbonBar();
@@ -214,8 +214,8 @@ namespace App.Ribbon
             pairSelectedItem.Click += this.OnPairSelectedClick;
             pairActivatedItem.Click += this.OnPairActivatedClick;
             pairDetailItem.Click += this.OnPairDetailClick;
-            pairButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(16, 15, 1925662194, 6)), true);
-            pairButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96014259, 0, null)), true);
+            pairButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(16, 15, 1925662194, 6)), true, 'g', 0);
+            pairButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96014259, 0, null)), true, 'g', 0);
             monitorTab.Panel.Controls.Add(pairBar);
 
             this.ribbonControl.Controls.Add(monitorTab.Panel);

@@ -47,8 +47,8 @@ namespace App.Ribbon
             // Image.FromFile throws if a file is missing or cannot be read as an image, and the
             // exception stops the whole tab build. Buttons created earlier stay unattached. The
             // final true argument applies embedded colour management.
-            val.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(12L, '¢', 4, 727892119)), true);
-            val.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ctlWelcome.DecodeString(604961087, null, 'U', 5)), true);
+            val.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), SplashForm.DecodeString(12L, '¢', 4, 727892119)), true, 'g', 0);
+            val.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ctlWelcome.DecodeString(604961087, null, 'U', 5)), true, 'g', 0);
             // The container is added to the bar only after its buttons are in it. Each bar holds
             // one container of ribbon buttons.
             item3.SubItems.Add(val);
@@ -76,10 +76,10 @@ namespace App.Ribbon
             // Images are set after the buttons are already in the container. The order has no
             // effect on the handlers, but a load failure here leaves both buttons visible without
             // images.
-            val2.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeString(7, 1569611347, 5)), true);
-            val2.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('¿', 13, 387664412, 4)), true);
-            val3.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(13, 2, 1925662084, 8)), true);
-            val3.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96014317, 5, null)), true);
+            val2.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeString(7, 1569611347, 5)), true, 'g', 0);
+            val2.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ThemeSelectorControl.ResolveText('¿', 13, 387664412, 4)), true, 'g', 0);
+            val3.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(13, 2, 1925662084, 8)), true, 'g', 0);
+            val3.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96014317, 5, null)), true, 'g', 0);
             // Bars are added to the panel in the order help, settings, about. Any reordering must
             // keep the panel's Fill docking.
             item.Panel.Controls.Add(item2);
@@ -113,12 +113,12 @@ namespace App.Ribbon
             settingsBar.Items.Add(item5);
 
             // A missing file here leaves the settings bar built but never added to the panel.
-            hintButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214040842, 'U', typeof(ActiveState), 0)), true);
-            hintButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmUIPreview.DecodeString(9, 12, 3, 1081818636)), true);
-            headerButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(15L, 'õ', 3, 727892097)), true);
-            headerButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), ctlWelcome.DecodeString(604961029, null, '\t', 3)), true);
-            messageButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(13, null, 4, 1391152994)), true);
-            messageButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214040887, '<', typeof(ThemeSelectorControl), 8)), true);
+            hintButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214040842, 'U', typeof(ActiveState), 0)), true, 'g', 0);
+            hintButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmUIPreview.DecodeString(9, 12, 3, 1081818636)), true, 'g', 0);
+            headerButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(15L, 'õ', 3, 727892097)), true, 'g', 0);
+            headerButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), ctlWelcome.DecodeString(604961029, null, '\t', 3)), true, 'g', 0);
+            messageButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(13, null, 4, 1391152994)), true, 'g', 0);
+            messageButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214040887, '<', typeof(ThemeSelectorControl), 8)), true, 'g', 0);
             item.Panel.Controls.Add(settingsBar);
 
             RibbonBar @object2 = new RibbonBar();
@@ -138,8 +138,8 @@ namespace App.Ribbon
             item6.SubItems.Add(val4);
             @object2.Items.Add(item6);
 
-            val4.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.frmCalcoliRapidi.DecodeString(3, 1569611374, 15)), true);
-            val4.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('\u0082', 14, 387664614, 4)), true);
+            val4.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.frmCalcoliRapidi.DecodeString(3, 1569611374, 15)), true, 'g', 0);
+            val4.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('\u0082', 14, 387664614, 4)), true, 'g', 0);
 
             item.Panel.Controls.Add(@object2);
             // The panel must be added to the ribbon control's Controls as well as being linked

@@ -61,10 +61,10 @@ namespace App.Ribbon
             // Image.FromFile throws if the file is missing or is not a valid image, and keeps the
             // file open until the image is disposed. The true argument applies the color
             // management embedded in the file.
-            footerButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), DataFeedGridForm.DecryptString(26, 470645732, 8, '\u0004')), true);
-            footerButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), frmCalcoliRapidi.DecodeString(1, 1569611451, 19)), true);
-            messageButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), ThemeSelectorControl.ResolveText('\u001A', 6, 387664575, 6)), true);
-            messageButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(6, 15, 1925662055, 4)), true);
+            footerButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), DataFeedGridForm.DecryptString(26, 470645732, 8, '\u0004')), true, 'g', 0);
+            footerButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), frmCalcoliRapidi.DecodeString(1, 1569611451, 19)), true, 'g', 0);
+            messageButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), ThemeSelectorControl.ResolveText('\u001A', 6, 387664575, 6)), true, 'g', 0);
+            messageButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(6, 15, 1925662055, 4)), true, 'g', 0);
 
             footerButton.Click += new EventHandler(UpdateConversionStrategyItem);
             messageButton.Click += new EventHandler(UpdateStrategyLevelItem);
@@ -90,10 +90,10 @@ namespace App.Ribbon
             hintButton.Text = RibbonIcebergSearchSpecificStrategyConversion.GetHint();
             hintButton.ImagePosition = eImagePosition.Top;
 
-            captionButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), ThemeSelectorControl.ResolveText('\u0005', 10, 387664514, 3)), true);
-            captionButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(6, 23, 1925661971, 7)), true);
-            hintButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96014150, 3, null)), true);
-            hintButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), DataFeedGridForm.DecryptString(15, 470645249, 5, '\u0096')), true);
+            captionButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), ThemeSelectorControl.ResolveText('\u0005', 10, 387664514, 3)), true, 'g', 0);
+            captionButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(6, 23, 1925661971, 7)), true, 'g', 0);
+            hintButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96014150, 3, null)), true, 'g', 0);
+            hintButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), DataFeedGridForm.DecryptString(15, 470645249, 5, '\u0096')), true, 'g', 0);
 
             captionButton.Click += new EventHandler(ShowConversionResults);
             hintButton.Click += new EventHandler(NotifyOldFileFormat);
@@ -117,10 +117,10 @@ namespace App.Ribbon
             tooltipButton.Text = RibbonIcebergSearchSpecificStrategyConversion.GetTooltip();
             tooltipButton.ImagePosition = eImagePosition.Top;
 
-            errorButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonNew.DecodeString(8, null, 0, 1391152861)), true);
-            errorButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041291, 'B', typeof(MainRibbonForm.EventHandlers), 8)), true);
-            tooltipButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), frmUIPreview.DecodeString(28, 13, 7, 1081818669)), true);
-            tooltipButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), SplashForm.DecodeString(2L, '\u0007', 5, 727892163)), true);
+            errorButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonNew.DecodeString(8, null, 0, 1391152861)), true, 'g', 0);
+            errorButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041291, 'B', typeof(MainRibbonForm.EventHandlers), 8)), true, 'g', 0);
+            tooltipButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), frmUIPreview.DecodeString(28, 13, 7, 1081818669)), true, 'g', 0);
+            tooltipButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), SplashForm.DecodeString(2L, '\u0007', 5, 727892163)), true, 'g', 0);
 
             errorButton.Click += new EventHandler(ShowConversionOutcome);
             tooltipButton.Click += new EventHandler(ShowConversionChart);
@@ -143,8 +143,8 @@ namespace App.Ribbon
             warningButton.Text = RibbonIcebergSearchSpecificStrategyConversion.GetWarning();
             warningButton.ImagePosition = eImagePosition.Top;
 
-            warningButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96014118, 7, null)), true);
-            warningButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(14, null, 0, 1391152944)), true);
+            warningButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonOverSpreadWatchlist.DecodeString(96014118, 7, null)), true, 'g', 0);
+            warningButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonNew.DecodeString(14, null, 0, 1391152944)), true, 'g', 0);
 
             warningButton.Click += new EventHandler(ApplyConversionSearch);
             fourthContainer.SubItems.Add(warningButton);
@@ -170,8 +170,8 @@ namespace App.Ribbon
             fifthContainer.SubItems.Add(labelButton);
             // Both icons for this button come from the same folder, unlike most buttons here,
             // whose hover icon is looked up in a different folder.
-            labelButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), frmUIPreview.DecodeString(20, 4, 0, 1081818698)), true);
-            labelButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), SplashForm.DecodeString(11L, 'Ä', 6, 727892197)), true);
+            labelButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), frmUIPreview.DecodeString(20, 4, 0, 1081818698)), true, 'g', 0);
+            labelButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), SplashForm.DecodeString(11L, 'Ä', 6, 727892197)), true, 'g', 0);
 
             fourthBar.Items.Add(fifthContainer);
             labelButton.Click += new EventHandler(ShowConversionAbout);

@@ -99,10 +99,10 @@ namespace App.Ribbon
       // Image.FromFile throws FileNotFoundException when the icon is missing from the install
       // folder, so a missing file stops the whole tab from being built rather than showing a blank
       // button.
-      buttonItem4.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(3, 14, 1925662069, 7)), true);
-      buttonItem4.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96014130, 5, null)), true);
-      buttonItem5.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(22, 26, 1925662337, 7)), true);
-      buttonItem5.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonOverSpreadWatchlist.DecodeString(96013966, 7, null)), true);
+      buttonItem4.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(3, 14, 1925662069, 7)), true, 'g', 0);
+      buttonItem4.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96014130, 5, null)), true, 'g', 0);
+      buttonItem5.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(22, 26, 1925662337, 7)), true, 'g', 0);
+      buttonItem5.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonOverSpreadWatchlist.DecodeString(96013966, 7, null)), true, 'g', 0);
       // Planning and tools each open their own search result view, and each handler is tied to
       // exactly one button.
       buttonItem4.Click += new EventHandler(this.ShowSearchResultPlanning);
@@ -120,8 +120,8 @@ namespace App.Ribbon
       buttonItem6.ImagePosition = eImagePosition.Top;
       itemContainer3.SubItems.Add(buttonItem6);
       // The third bar follows the same layout, with a single button that opens the frame view.
-      buttonItem6.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), frmUIPreview.DecodeString(3, 10, 4, 1081818702)), true);
-      buttonItem6.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), SplashForm.DecodeString(2L, 'M', 8, 727892203)), true);
+      buttonItem6.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), frmUIPreview.DecodeString(3, 10, 4, 1081818702)), true, 'g', 0);
+      buttonItem6.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), SplashForm.DecodeString(2L, 'M', 8, 727892203)), true, 'g', 0);
       ribbonBar3.Items.Add(itemContainer3);
       buttonItem6.Click += new EventHandler(this.ShowSearchResultFrame);
       ribbonTabItem1.Panel.Controls.Add(ribbonBar3);

@@ -195,9 +195,9 @@ namespace App.Ribbon
             // From here on, the same work is done through direct property sets and Image.FromFile
             // instead of the helper calls used above.
             buttonItem13.Image = BinaryStreamExtensions.LoadImageFromFile<string>(RibbonIcebergStrategyCharts.CombinePaths<string, string, string>(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041187, 'S', typeof(LanguageSettingsPanel), 6), 642, 'ʙ'), true, 'ʉ', 750);
-            buttonItem13.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), frmUIPreview.DecodeString(29, 3, 6, 1081818718)), true);
-            buttonItem14.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), SplashForm.DecodeString(1L, 'E', 8, 727891994)), true);
-            buttonItem14.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ctlWelcome.DecodeString(604961139, null, 's', 1)), true);
+            buttonItem13.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), frmUIPreview.DecodeString(29, 3, 6, 1081818718)), true, 'g', 0);
+            buttonItem14.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), SplashForm.DecodeString(1L, 'E', 8, 727891994)), true, 'g', 0);
+            buttonItem14.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), ctlWelcome.DecodeString(604961139, null, 's', 1)), true, 'g', 0);
             tabItem.Panel.Controls.Add(ribbonBar2);
 
             // The last two bars take their settings through an object initializer. The license
@@ -215,8 +215,8 @@ namespace App.Ribbon
             buttonItem15.Click += new EventHandler(ShowAvailablePortfolioPlugins);
             itemContainer6.SubItems.Add(buttonItem15);
             ribbonBar3.Items.Add(itemContainer6);
-            buttonItem15.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041116, '#', typeof(ChartMenuHandlers), 2)), true);
-            buttonItem15.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmUIPreview.DecodeString(30, 8, 2, 1081818740)), true);
+            buttonItem15.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041116, '#', typeof(ChartMenuHandlers), 2)), true, 'g', 0);
+            buttonItem15.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmUIPreview.DecodeString(30, 8, 2, 1081818740)), true, 'g', 0);
             tabItem.Panel.Controls.Add(ribbonBar3);
 
             RibbonBar ribbonBar4 = new RibbonBar()
@@ -259,12 +259,12 @@ namespace App.Ribbon
             RibbonButtonRegistry.SecondaryButton = buttonItem17;
             RibbonButtonRegistry.LeftButton = buttonItem19;
             RibbonButtonRegistry.RightButton = buttonItem20;
-            buttonItem16.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96014117, 4, null)), true);
-            buttonItem16.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonNew.DecodeString(10, null, 0, 1391152944)), true);
-            buttonItem18.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041142, '\u0085', typeof(RibbonIcebergVolatilityFinder), 0)), true);
-            buttonItem18.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), frmUIPreview.DecodeString(10, 8, 6, 1081819013)), true);
-            buttonItem17.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), SplashForm.DecodeString(4L, '(', 5, 727892031)), true);
-            buttonItem17.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ctlWelcome.DecodeString(604961088, null, 'I', 7)), true);
+            buttonItem16.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96014117, 4, null)), true, 'g', 0);
+            buttonItem16.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), RibbonNew.DecodeString(10, null, 0, 1391152944)), true, 'g', 0);
+            buttonItem18.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041142, '\u0085', typeof(RibbonIcebergVolatilityFinder), 0)), true, 'g', 0);
+            buttonItem18.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), frmUIPreview.DecodeString(10, 8, 6, 1081819013)), true, 'g', 0);
+            buttonItem17.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), SplashForm.DecodeString(4L, '(', 5, 727892031)), true, 'g', 0);
+            buttonItem17.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ctlWelcome.DecodeString(604961088, null, 'I', 7)), true, 'g', 0);
 
             // The counts appear in the dropdown in list order. Adding or removing a value here
             // changes the menu directly, with no other table to keep in step.
@@ -308,8 +308,8 @@ namespace App.Ribbon
             buttonItem21.ImagePosition = eImagePosition.Top;
             itemContainer8.SubItems.Add(buttonItem21);
             ribbonBar4.Items.Add(itemContainer8);
-            buttonItem21.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmUIPreview.DecodeString(13, 9, 6, 1081818798)), true);
-            buttonItem21.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(7L, '\\', 5, 727892306)), true);
+            buttonItem21.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmUIPreview.DecodeString(13, 9, 6, 1081818798)), true, 'g', 0);
+            buttonItem21.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(7L, '\\', 5, 727892306)), true, 'g', 0);
             buttonItem21.Click += new EventHandler(ShowPortfolioStatistics);
             tabItem.Panel.Controls.Add(ribbonBar4);
 

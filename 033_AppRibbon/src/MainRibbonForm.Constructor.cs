@@ -54,6 +54,7 @@ namespace App.Ribbon {
             this.AccountInfo = new AccountTile();
             this.AccountBar = new AccountBarControl();
             this.ActiveView = new AlertPanelHost();
+            this.AboutTabPanel = new AboutPanelState();
             // The form starts in the refreshing state. This is set before any handler can fire, so
             // code that checks the flag sees refreshing until it is cleared later.
             this.isRefreshing = true;

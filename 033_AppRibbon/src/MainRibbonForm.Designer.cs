@@ -45,8 +45,8 @@ namespace App.Ribbon
             oRibbonBarHedging.Items.Add(oHedgingContainer);
 
             SelectionState.HedgingButton = oHedgingHolder.ToggleButton;
-            oHedgingHolder.ToggleButton.Image = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeString(4, 1569611509, 31)), true);
-            oHedgingHolder.ToggleButton.HoverImage = Image.FromFile(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ThemeSelectorControl.ResolveText('\u009D', 23, 387664752, 0)), true);
+            oHedgingHolder.ToggleButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeString(4, 1569611509, 31)), true, 'g', 0);
+            oHedgingHolder.ToggleButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseDirectory, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ThemeSelectorControl.ResolveText('\u009D', 23, 387664752, 0)), true, 'g', 0);
             oHedgingHolder.ToggleButton.Click += new EventHandler(oHedgingHolder.OnHedgeSettingChanged);
             oTab.Panel.Controls.Add(oRibbonBarHedging);
 

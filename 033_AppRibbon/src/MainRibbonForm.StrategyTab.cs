@@ -72,12 +72,12 @@ namespace App.Ribbon
 			// Image.FromFile throws if the file is missing or is not a valid image, so one absent
 			// icon aborts the whole tab build. The file also stays locked while the Image lives.
 			// The true argument applies any colour profile embedded in the file.
-			optionsButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), ThemeSelectorControl.ResolveText('b', 3, 387664887, 3)), true);
-			optionsButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(2, 26, 1925662369, 3)), true);
-			comparisonMenuButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96013984, 0, null)), true);
-			comparisonMenuButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), DataFeedGridForm.DecryptString(15, 470645440, 4, 'Å')), true);
-			chartsMenuButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), frmCalcoliRapidi.DecodeString(2, 1569611622, 0)), true);
-			chartsMenuButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('E', 12, 387664849, 6)), true);
+			optionsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), ThemeSelectorControl.ResolveText('b', 3, 387664887, 3)), true, 'g', 0);
+			optionsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(2, 26, 1925662369, 3)), true, 'g', 0);
+			comparisonMenuButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96013984, 0, null)), true, 'g', 0);
+			comparisonMenuButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), DataFeedGridForm.DecryptString(15, 470645440, 4, 'Å')), true, 'g', 0);
+			chartsMenuButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), frmCalcoliRapidi.DecodeString(2, 1569611622, 0)), true, 'g', 0);
+			chartsMenuButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('E', 12, 387664849, 6)), true, 'g', 0);
 			strategyBar.Items.Add(strategyContainer);
 
 			var firstComparisonButton = new ButtonItem { Text = RibbonIcebergStrategyGeneral.ResourceText40() };
@@ -114,8 +114,8 @@ namespace App.Ribbon
 			};
 			expertContainer.SubItems.Add(expertButton);
 			strategyBar.Items.Add(expertContainer);
-			expertButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmCalcoliRapidi.DecodeString(4, 1569611640, 2)), true);
-			expertButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ThemeSelectorControl.ResolveText('<', 3, 387664801, 1)), true);
+			expertButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmCalcoliRapidi.DecodeString(4, 1569611640, 2)), true, 'g', 0);
+			expertButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ThemeSelectorControl.ResolveText('<', 3, 387664801, 1)), true, 'g', 0);
 			expertButton.Click += ToggleStrategyExpert;
 			// Bars are added to the panel in the order they should appear. Reordering these Add
 			// calls reorders the ribbon.
@@ -158,14 +158,14 @@ namespace App.Ribbon
 			basketContainer.SubItems.Add(toolsButton);
 			basketContainer.SubItems.Add(costsButton);
 			basketBar.Items.Add(basketContainer);
-			riskReportButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041551, 'Ú', typeof(ChartSelectionHandler), 2)), true);
-			riskReportButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), frmUIPreview.DecodeString(5, 2, 1, 1081818913)), true);
-			backtestButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(12L, 'x', 5, 727893898)), true);
-			backtestButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ctlWelcome.DecodeString(604961269, null, '\u0001', 8)), true);
-			toolsButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonNew.DecodeString(1, null, 0, 1391152720)), true);
-			toolsButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041497, '-', typeof(MenuClickHandlers), 8)), true);
-			costsButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), ctlWelcome.DecodeString(604961247, null, 'Ï', 3)), true);
-			costsButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonNew.DecodeString(4, null, 7, 1391152750)), true);
+			riskReportButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041551, 'Ú', typeof(ChartSelectionHandler), 2)), true, 'g', 0);
+			riskReportButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), frmUIPreview.DecodeString(5, 2, 1, 1081818913)), true, 'g', 0);
+			backtestButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(12L, 'x', 5, 727893898)), true, 'g', 0);
+			backtestButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), ctlWelcome.DecodeString(604961269, null, '\u0001', 8)), true, 'g', 0);
+			toolsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonNew.DecodeString(1, null, 0, 1391152720)), true, 'g', 0);
+			toolsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041497, '-', typeof(MenuClickHandlers), 8)), true, 'g', 0);
+			costsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), ctlWelcome.DecodeString(604961247, null, 'Ï', 3)), true, 'g', 0);
+			costsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), RibbonNew.DecodeString(4, null, 7, 1391152750)), true, 'g', 0);
 			riskReportButton.Click += ShowStrategyRiskReport;
 			backtestButton.Click += ShowStrategyBacktest;
 			toolsButton.Click += ShowStrategyTools;
@@ -192,8 +192,8 @@ namespace App.Ribbon
 			};
 			chartingContainer.SubItems.Add(chartingButton);
 			chartingBar.Items.Add(chartingContainer);
-			chartingButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), SplashForm.DecodeString(5L, 'k', 8, 727893929)), true);
-			chartingButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ctlWelcome.DecodeString(604962366, null, '£', 0)), true);
+			chartingButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), SplashForm.DecodeString(5L, 'k', 8, 727893929)), true, 'g', 0);
+			chartingButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), ctlWelcome.DecodeString(604962366, null, '£', 0)), true, 'g', 0);
 			chartingButton.Click += ShowStrategyCharting;
 			// The charting button is likewise stored for later enable or visibility changes.
 			LogView.LoadButton = chartingButton;
@@ -224,10 +224,10 @@ namespace App.Ribbon
 			hedgingContainer.SubItems.Add(chartMenuHandlers.HedgeButton);
 			hedgingContainer.SubItems.Add(chartMenuHandlers.GlobalHedgeButton);
 			hedgingBar.Items.Add(hedgingContainer);
-			chartMenuHandlers.HedgeButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmCalcoliRapidi.DecodeString(1, 1569611504, 27)), true);
-			chartMenuHandlers.HedgeButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ThemeSelectorControl.ResolveText('|', 29, 387664752, 0)), true);
-			chartMenuHandlers.GlobalHedgeButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmCalcoliRapidi.DecodeString(5, 1569611680, 2)), true);
-			chartMenuHandlers.GlobalHedgeButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), frmUIPreview.DecodeString(5, 11, 0, 1081818971)), true);
+			chartMenuHandlers.HedgeButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmCalcoliRapidi.DecodeString(1, 1569611504, 27)), true, 'g', 0);
+			chartMenuHandlers.HedgeButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), ThemeSelectorControl.ResolveText('|', 29, 387664752, 0)), true, 'g', 0);
+			chartMenuHandlers.GlobalHedgeButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), frmCalcoliRapidi.DecodeString(5, 1569611680, 2)), true, 'g', 0);
+			chartMenuHandlers.GlobalHedgeButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), frmUIPreview.DecodeString(5, 11, 0, 1081818971)), true, 'g', 0);
 			// The hedge buttons are also recorded on LogView under other names so later state
 			// updates can reach them. Renaming either side means updating both.
 			LogView.ExpiryButton = chartMenuHandlers.HedgeButton;
@@ -251,8 +251,8 @@ namespace App.Ribbon
 			};
 			pluginsContainer.SubItems.Add(pluginsButton);
 			pluginsBar.Items.Add(pluginsContainer);
-			pluginsButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041118, '\u0083', typeof(AlertSettingsPage), 0)), true);
-			pluginsButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmUIPreview.DecodeString(27, 0, 2, 1081818740)), true);
+			pluginsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonIcebergStrategyHedgingSettings.DecodeString(1214041118, '\u0083', typeof(AlertSettingsPage), 0)), true, 'g', 0);
+			pluginsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), frmUIPreview.DecodeString(27, 0, 2, 1081818740)), true, 'g', 0);
 			pluginsButton.Click += ShowStrategyPlugins;
 			strategyTab.Panel.Controls.Add(pluginsBar);
 

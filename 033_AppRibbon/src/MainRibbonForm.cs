@@ -353,10 +353,10 @@ namespace App.Ribbon
             // Image.FromFile with true applies the file's embedded color profile. It throws
             // FileNotFoundException if the combined path does not exist, and OutOfMemoryException
             // if the file is not a supported image.
-            expertMenuButton.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.Resources.Forms.Ribbon.RibbonNew.DecodeString(7, null, 2, 1391152982)), true);
-            expertMenuButton.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214040899, 'Û', typeof(MainForm2), 2)), true);
-            studiesMenuButton.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(24, 5, 5, 1081818772)), true);
-            studiesMenuButton.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(2L, 'ç', 8, 727892267)), true);
+            expertMenuButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), brameDor.Resources.Forms.Ribbon.RibbonNew.DecodeString(7, null, 2, 1391152982)), true, 'g', 0);
+            expertMenuButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.DecodeString(1214040899, 'Û', typeof(MainForm2), 2)), true, 'g', 0);
+            studiesMenuButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(24, 5, 5, 1081818772)), true, 'g', 0);
+            studiesMenuButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), SplashForm.DecodeString(2L, 'ç', 8, 727892267)), true, 'g', 0);
 
             // This button's click is handled by a separate ChartFocusHandler object instead of a
             // form method. Owner is set before the button exists, so the handler has its form
@@ -409,10 +409,10 @@ namespace App.Ribbon
             // ChartGroup exposes the crosshair button and the stock button to other code.
             ChartGroup.CrossHairButton = focusHandler.Button;
             ChartGroup.StockButton = stockButton;
-            focusHandler.Button.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961061, null, 'Y', 7)), true);
-            focusHandler.Button.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(4, 470645697, 6, '\u0016')), true);
-            stockButton.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.frmCalcoliRapidi.DecodeString(1, 1569611281, 23)), true);
-            stockButton.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('\u008A', 8, 387664430, 3)), true);
+            focusHandler.Button.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961061, null, 'Y', 7)), true, 'g', 0);
+            focusHandler.Button.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), DataFeedGridForm.DecryptString(4, 470645697, 6, '\u0016')), true, 'g', 0);
+            stockButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), brameDor.frmCalcoliRapidi.DecodeString(1, 1569611281, 23)), true, 'g', 0);
+            stockButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), ThemeSelectorControl.ResolveText('\u008A', 8, 387664430, 3)), true, 'g', 0);
             // toolsBar goes onto the panel only after both of its containers have been added to
             // it.
             chartTab.Panel.Controls.Add(toolsBar);
@@ -432,8 +432,8 @@ namespace App.Ribbon
             applyButton.Text = brameDor.Resources.Forms.Ribbon.RibbonNew.GetDialogTitle();
             applyButton.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             applyButton.Click += new System.EventHandler(this.OnApplyClick);
-            applyButton.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(6, 31, 1925662180, 3)), true);
-            applyButton.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014275, 4, null)), true);
+            applyButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013311, 4, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(6, 31, 1925662180, 3)), true, 'g', 0);
+            applyButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96014275, 4, null)), true, 'g', 0);
             applyContainer.SubItems.Add(applyButton);
             applyBar.Items.Add(applyContainer);
             // whatIfButton gets a separate container, so it is laid out as its own column next to
@@ -445,8 +445,8 @@ namespace App.Ribbon
             whatIfButton.Click += new System.EventHandler(this.ApplyWhatIfToChart);
             whatIfContainer.SubItems.Add(whatIfButton);
             applyBar.Items.Add(whatIfContainer);
-            whatIfButton.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(28, 5, 5, 1081818797)), true);
-            whatIfButton.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(4L, '\u0007', 2, 727892309)), true);
+            whatIfButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(28, 5, 5, 1081818797)), true, 'g', 0);
+            whatIfButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), SplashForm.DecodeString(4L, '\u0007', 2, 727892309)), true, 'g', 0);
             chartTab.Panel.Controls.Add(applyBar);
 
             // Fifth bar. It holds one skin button.
@@ -463,8 +463,8 @@ namespace App.Ribbon
             skinButton.Click += new System.EventHandler(this.ApplyPreviewSkin);
             skinContainer.SubItems.Add(skinButton);
             skinBar.Items.Add(skinContainer);
-            skinButton.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('p', 20, 387664491, 3)), true);
-            skinButton.HoverImage = System.Drawing.Image.FromFile(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(9, 26, 1925662161, 6)), true);
+            skinButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('p', 20, 387664491, 3)), true, 'g', 0);
+            skinButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(System.IO.Path.Combine(baseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(9, 26, 1925662161, 6)), true, 'g', 0);
             chartTab.Panel.Controls.Add(skinBar);
             // The panel must go into ribbonControl's controls before the tab is added to its
             // items. That way the tab already has a hosted panel when it becomes selectable.

@@ -81,8 +81,8 @@ namespace App.Ribbon {
             accountsButton.HoverImage = BinaryStreamExtensions.LoadImageFromFile<string>(RibbonIcebergStrategyCharts.CombinePaths<string, string, string>(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(4, 2, 1925662146, 0), 260, 'ğ'), true, 'ņ', 289);
             // Image.FromFile keeps its file locked until the image is disposed, so the icon files
             // cannot be replaced while the ribbon is alive.
-            saveButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96014247, 6, null)), true);
-            saveButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), DataFeedGridForm.DecryptString(3, 470645719, 1, '#')), true);
+            saveButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), RibbonOverSpreadWatchlist.DecodeString(96014247, 6, null)), true, 'g', 0);
+            saveButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), DataFeedGridForm.DecryptString(3, 470645719, 1, '#')), true, 'g', 0);
 
             // The connect button has its own container, so it sits as a separate group after the
             // three main buttons.
@@ -94,8 +94,8 @@ namespace App.Ribbon {
             connectContainer.SubItems.Add(connectButton);
             // Added after the first container, which places it to the right of the save button.
             bar.Items.Add(connectContainer);
-            connectButton.Image = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), frmUIPreview.DecodeString(10, 8, 0, 1081817454)), true);
-            connectButton.HoverImage = Image.FromFile(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), SplashForm.DecodeString(2L, 'Ó', 7, 727892284)), true);
+            connectButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), frmUIPreview.DecodeString(10, 8, 0, 1081817454)), true, 'g', 0);
+            connectButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, RibbonOverSpreadWatchlist.DecodeString(96013299, 8, null), SplashForm.DecodeString(2L, 'Ó', 7, 727892284)), true, 'g', 0);
 
             // The bar goes into the panel, the panel into the ribbon control, and only then is the
             // tab added, so the tab appears already filled.

@@ -382,10 +382,10 @@ namespace App.Ribbon
 			// Image.FromFile throws FileNotFoundException or OutOfMemoryException for a missing or
 			// unreadable file. Nothing here catches either, so a missing icon aborts the whole tab
 			// build. The loaded image keeps its file locked while the image is alive.
-			updateButton.Image = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.frmCalcoliRapidi.DecodeString(0, 1569611388, 9)), true);
-			updateButton.HoverImage = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), ThemeSelectorControl.ResolveText('X', 29, 387664626, 4)), true);
-			indicatorsButton.Image = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(18, 2, 1925662047, 1)), true);
-			indicatorsButton.HoverImage = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96014082, 4, null)), true);
+			updateButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), brameDor.frmCalcoliRapidi.DecodeString(0, 1569611388, 9)), true, 'g', 0);
+			updateButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013308, 7, null), ThemeSelectorControl.ResolveText('X', 29, 387664626, 4)), true, 'g', 0);
+			indicatorsButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(18, 2, 1925662047, 1)), true, 'g', 0);
+			indicatorsButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), RibbonOverSpreadWatchlist.DecodeString(96014082, 4, null)), true, 'g', 0);
 			#endregion
 
 			// RibbonBars are docked into the panel in the order they are added: parameters first,
@@ -508,8 +508,8 @@ namespace App.Ribbon
 			alternateActionsStrip.SubItems.Add(alternateActionButton);
 			alternateBar.Items.Add(alternateActionsStrip);
 
-			alternateActionButton.Image = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(30, 4, 1925661953, 5)), true);
-			alternateActionButton.HoverImage = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961126, null, '§', 7)), true);
+			alternateActionButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), RibbonIcebergStrategyGeneral.DecodeResourceKey(30, 4, 1925661953, 5)), true, 'g', 0);
+			alternateActionButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961126, null, '§', 7)), true, 'g', 0);
 
 			evaluatorTab.Panel.Controls.Add(alternateBar);
 			#endregion
@@ -557,12 +557,12 @@ namespace App.Ribbon
 			toolsStrip.SubItems.Add(toolButtons.ClearButton);
 			toolsBar.Items.Add(toolsStrip);
 
-			toolButtons.PanButton.Image = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('ú', 23, 387664588, 8)), true);
-			toolButtons.PanButton.HoverImage = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), SplashForm.DecodeString(2L, '¹', 5, 727892183)), true);
-			toolButtons.ClearButton2.Image = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96014118, 7, null)), true);
-			toolButtons.ClearButton2.HoverImage = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonNew.DecodeString(0, null, 7, 1391152951)), true);
-			toolButtons.ClearButton.Image = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeString(7, 1569611406, 3)), true);
-			toolButtons.ClearButton.HoverImage = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(9, 0, 4, 1081818649)), true);
+			toolButtons.PanButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013310, 5, null), ThemeSelectorControl.ResolveText('ú', 23, 387664588, 8)), true, 'g', 0);
+			toolButtons.PanButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013305, 2, null), SplashForm.DecodeString(2L, '¹', 5, 727892183)), true, 'g', 0);
+			toolButtons.ClearButton2.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), RibbonOverSpreadWatchlist.DecodeString(96014118, 7, null)), true, 'g', 0);
+			toolButtons.ClearButton2.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013304, 3, null), RibbonNew.DecodeString(0, null, 7, 1391152951)), true, 'g', 0);
+			toolButtons.ClearButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.frmCalcoliRapidi.DecodeString(7, 1569611406, 3)), true, 'g', 0);
+			toolButtons.ClearButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013307, 0, null), brameDor.Resources.Forms.frmUIPreview.DecodeString(9, 0, 4, 1081818649)), true, 'g', 0);
 
 			// ButtonGroup receives the same three ButtonItem instances, so state changed through
 			// either reference is seen by both.
@@ -583,8 +583,8 @@ namespace App.Ribbon
 			viewStrip.SubItems.Add(viewButton);
 			toolsBar.Items.Add(viewStrip);
 
-			viewButton.Image = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961040, null, 'y', 2)), true);
-			viewButton.HoverImage = Image.FromFile(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(9, null, 0, 1391152941)), true);
+			viewButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961040, null, 'y', 2)), true, 'g', 0);
+			viewButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(baseFolder, RibbonOverSpreadWatchlist.DecodeString(96013306, 1, null), RibbonNew.DecodeString(9, null, 0, 1391152941)), true, 'g', 0);
 
 			evaluatorTab.Panel.Controls.Add(toolsBar);
 			#endregion

@@ -102,22 +102,22 @@ namespace App.Ribbon
 
 				// Image.FromFile throws if the file under basePath is missing or unreadable, which
 				// aborts building the whole bar.
-				templatesButton.Image = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('#', 869900177, 1), brameDor.Resources.Forms.Ribbon.RibbonWindow.DecodeString(typeof(BacktestRibbonState), 2043846246, 7)), true);
-				templatesButton.HoverImage = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('b', 869900179, 3), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySmile.DecodeString(493964806, 0, 'ð')), true);
+				templatesButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('#', 869900177, 1), brameDor.Resources.Forms.Ribbon.RibbonWindow.DecodeString(typeof(BacktestRibbonState), 2043846246, 7)), true, 'g', 0);
+				templatesButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('b', 869900179, 3), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySmile.DecodeString(493964806, 0, 'ð')), true, 'g', 0);
 
 				loadButton.Click += context.LoadPayoffTemplate;
 				saveButton.Click += context.SavePayoffTemplate;
 				moreButton.Click += EventHandlers.Shared.IgnoreEvent;
 			}
 
-			resetButton.Image = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('\u001A', 869900176, 0), brameDor.Resources.UserControls.ctlWelcome.DecodeString(844015553, null, 1, 2)), true);
-			resetButton.HoverImage = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('\u001F', 869900179, 3), brameDor.Resources.UserControls.Sidebar.frmOptimizeParameter.DecodeString(265560615, null, 5)), true);
+			resetButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('\u001A', 869900176, 0), brameDor.Resources.UserControls.ctlWelcome.DecodeString(844015553, null, 1, 2)), true, 'g', 0);
+			resetButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('\u001F', 869900179, 3), brameDor.Resources.UserControls.Sidebar.frmOptimizeParameter.DecodeString(265560615, null, 5)), true, 'g', 0);
 			resetButton.Click += context.OnResetStrategy;
 
 			if (showCrosshair)
 			{
-				crosshairHandler.CrosshairItem.Image = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('æ', 869900180, 4), PowerSavingsPanel.DecodeString(25442693, 14, 14, 2)), true);
-				crosshairHandler.CrosshairItem.HoverImage = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('Ê', 869900181, 5), brameDor.Resources.Forms.frmMainImages.DecodeString(3, 1137878617, null)), true);
+				crosshairHandler.CrosshairItem.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('æ', 869900180, 4), PowerSavingsPanel.DecodeString(25442693, 14, 14, 2)), true, 'g', 0);
+				crosshairHandler.CrosshairItem.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('Ê', 869900181, 5), brameDor.Resources.Forms.frmMainImages.DecodeString(3, 1137878617, null)), true, 'g', 0);
 				// When noCrosshairClick is set, the crosshair button is still shown and returned
 				// but gets no click handler here, so any toggling must be wired by the caller.
 				if (!noCrosshairClick)
@@ -135,8 +135,8 @@ namespace App.Ribbon
 			actionButton.ImagePosition = eImagePosition.Top;
 			actionContainer.SubItems.Add(actionButton);
 			bar.Items.Add(actionContainer);
-			actionButton.Image = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('ø', 869900179, 3), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySmile.DecodeString(493964843, 2, 'ý')), true);
-			actionButton.HoverImage = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('C', 869900181, 5), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingCharts.DecodeString(20, 1, 1871524132)), true);
+			actionButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('ø', 869900179, 3), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySmile.DecodeString(493964843, 2, 'ý')), true, 'g', 0);
+			actionButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('C', 869900181, 5), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingCharts.DecodeString(20, 1, 1871524132)), true, 'g', 0);
 			actionButton.Click += context.OnStrategyActionTwo;
 
 			if (showExtraAction)
@@ -148,8 +148,8 @@ namespace App.Ribbon
 				actionContainer.SubItems.Add(extraActionButton);
 				// These two loads omit the colour-management flag that the other image loads pass
 				// as true, so this file's embedded colour data is not applied.
-				extraActionButton.Image = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('*', 869900179, 3), brameDor.Resources.Forms.frmMain.DecodeString('£', 869898293, 4)));
-				extraActionButton.HoverImage = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('º', 869900179, 3), brameDor.Resources.UserControls.ctlWelcome.DecodeString(844015268, null, 5, 0)));
+				extraActionButton.Image = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('*', 869900179, 3), brameDor.Resources.Forms.frmMain.DecodeString('£', 869898293, 4)), false, 'g', 0);
+				extraActionButton.HoverImage = global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile<string>(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.DecodeString('º', 869900179, 3), brameDor.Resources.UserControls.ctlWelcome.DecodeString(844015268, null, 5, 0)), false, 'g', 0);
 				extraActionButton.Click += context.OnStrategyActionThree;
 			}
 

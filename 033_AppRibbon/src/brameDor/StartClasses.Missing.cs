@@ -172,9 +172,10 @@ namespace brameDor.Resources.Forms.Ribbon
         internal static string GetSenaryText() { return string.Empty; }
         internal static string GetSeptenaryText() { return string.Empty; }
 
+        // The folder InitializeRibbon6's tab loads its icons under: the program folder.
         internal static string TabCaption
         {
-            get { return string.Empty; }
+            get { return AppDomain.CurrentDomain.BaseDirectory; }
         }
 
         [SecuritySafeCritical]

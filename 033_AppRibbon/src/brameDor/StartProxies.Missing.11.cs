@@ -147,18 +147,18 @@ namespace brameDor
             return security == null;
         }
 
-        // The application domain's text: its friendly name (AppDomain.FriendlyName).
+        // The application domain's base directory, the folder InitializeRibbon5's command bars load their icons under.
         [SecuritySafeCritical]
         internal static object GetAppDomainText(AppDomain domain, int key, char salt)
         {
-            return domain.FriendlyName;
+            return domain.BaseDirectory;
         }
 
-        // The application domain's value: its friendly name (AppDomain.FriendlyName), the caption the command bars take.
+        // The application domain's base directory, the folder BuildRibbonTabs10's command bars load their icons under.
         [SecuritySafeCritical]
         internal static object GetDomainValue<T0>(T0 domain, int key, char salt) where T0 : class
         {
-            return ((AppDomain)(object)domain).FriendlyName;
+            return ((AppDomain)(object)domain).BaseDirectory;
         }
     }
 

@@ -393,7 +393,7 @@ namespace brameDor
         [SecuritySafeCritical]
         internal static System.Drawing.Image ႠႨ<T0>(T0 fileName, bool useEmbeddedColorManagement, int key, int salt) where T0 : class
         {
-            return System.Drawing.Image.FromFile(fileName as string, useEmbeddedColorManagement);
+            return global::App.Ribbon.BinaryStreamExtensions.LoadImageFromFile(fileName, useEmbeddedColorManagement, 'g', 0);
         }
     }
 }
