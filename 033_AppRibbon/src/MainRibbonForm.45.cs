@@ -115,7 +115,7 @@ namespace App.Ribbon
                 closure.Index = count;
                 // The count is passed as the first format argument. For 500, the text is the
                 // format string with 500 put in place of {0}.
-                ButtonItem item = new ButtonItem() { Text = string.Format(RibbonStockScanner.GetMessageText() ?? "{0}", closure.Index), Tag = closure.Index };
+                ButtonItem item = new ButtonItem() { Text = string.Format(RibbonStockScanner.GetMessageText() ?? string.Empty, closure.Index), Tag = closure.Index };
                 item.Click += closure.OnScannerAction;
                 barCountButton.SubItems.Add(item);
             }
