@@ -1,5 +1,5 @@
-// Written (not in the source): members of the shared classes (Tools, the tree nodes, the signal report base, the
-// obfuscator's ႷႷ classes) that the aggregate reports call and no file holds (B11), each with what pins it; the
+// Members of the shared classes (Tools, the tree nodes, the signal report base, the
+// obfuscator's ႷႷ classes) that the aggregate reports call and no file holds, each with what pins it; the
 // bodies no caller pins are grouped per class under one comment (they do nothing or return the empty value of their
 // type). Key-switched proxies (one proxy, several properties chosen by the XOR of its two keys) carry only the keys a
 // call pins; another key gives the empty value.

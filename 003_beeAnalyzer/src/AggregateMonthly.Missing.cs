@@ -9,7 +9,7 @@ namespace beeAnalyzer
 {
 public partial class BackTestReport_AGGREGATE_Monthly
 {
-	// Written (not in the source): the grid panels' column setup the constructor runs on its three grids before
+	// The grid panels' column setup the constructor runs on its three grids before
 	// styling them. Its twin, the monthly report's constructor, runs InitializeGridColumns (BackTestReport_Monthly.3.Designer.cs)
 	// at the same step on its three grids (the same sequence: the panel's Name set between the first and second
 	// call, then the grid styling and the period panel's fill), over the same rows (Monthly_PeriodAnalysis_MarketToMarket):

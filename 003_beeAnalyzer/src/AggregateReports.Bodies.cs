@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar.SuperGrid;
 
-// Written (not in the source): bodies the aggregate reports call and no file holds, written from their callers or
+// Bodies the aggregate reports call and no file holds, written from their callers or
 // their twins (each comment says which), and the handlers their accessors hook whose bodies are in no file.
 namespace beeAnalyzer
 {
@@ -59,8 +59,8 @@ namespace beeAnalyzer
     }
     // The drawing buttons' handlers GetRibbonBars hands to Tools.Ⴄ (freehand, line, clear, undo, redo, colour), written
     // as their twins, the chart report's handlers given to the same call at the same places (BackTestReport_ChartDotNet.2.cs
-    // ClickFreeHand, ClickLine, ClickUndo, ColorBtn_Click; ClickClear, ClickRedo and DrawAnnotation as written for it),
-    // on this report's chart and its drawing buttons in use (W).
+    // ClickFreeHand, ClickLine, ClickUndo, ColorBtn_Click; ClickClear, ClickRedo and DrawAnnotation as beeAnalyzerUI.Missing.cs has them),
+    // on this report's chart and its drawing buttons in use.
     public partial class BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari
     {
         private void StopDrawing()
@@ -350,7 +350,7 @@ namespace beeAnalyzer
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the weekly report's designer in its plainest form. Its own designer
+    // The weekly report's designer in its plainest form. Its own designer
     // (BackTestReport_AGGREGATE_Weekly.2.Designer.cs) is flattened by the obfuscator and left out; the constructor calls
     // it by its obfuscated name (ႥႤ) and then drops SuperTabItem1 and its panel. Each control the report declares is
     // created through its setter (BackTestReport_AGGREGATE_Weekly.Accessors.cs, which hooks the handlers) and added to

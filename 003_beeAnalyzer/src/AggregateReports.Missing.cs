@@ -7,7 +7,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar;
 using fenviLin;
 
-// Written (not in the source): members of the aggregate report classes that their pieces (and the window's and
+// Members of the aggregate report classes that their pieces (and the window's and
 // the chart report's pieces) use and no file holds. Plain names are joined to the member their twins or the
 // same class hold under another name; obfuscated proxies do what their call sites and plain twins pin (each
 // comment names the twin). Keys (trailing char/int arguments) are obfuscation and are ignored.
@@ -356,7 +356,7 @@ namespace beeAnalyzer
     public partial class FORM_AggregateChart_CHARTS_Settings
     {
         // the annual row's second figure (BackTestReport_AGGREGATE_Annual.Designer.cs): the row reads the period, this,
-        // PercGain, the profit factor, the trades and the percent profitable (the other proxies of the row, B11's
+        // PercGain, the profit factor, the trades and the percent profitable (the other proxies of the row,
         // AggregateCalls.Missing.cs); the one AnnualAnalysisMarketToMarket figure left is NetProfit
         internal static double ႭႷ<T0>(T0 item, int a, int b) where T0 : fenviLin.TradingObjects.AnnualAnalysisMarketToMarket => item.NetProfit;
 

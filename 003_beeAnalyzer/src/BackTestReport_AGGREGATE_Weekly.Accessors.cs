@@ -3,7 +3,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the accessors of this report's 19 controls under the names its designer
+    // The accessors of this report's 19 controls under the names its designer
     // (BackTestReport_AGGREGATE_Weekly.2.Designer.cs) calls them: one setter a control where it creates it, one getter
     // a control where it sets it up. Setters and getters pair in the designer's own order (it creates, suspends, sets
     // up and resumes the controls in one order). Each control is told by what the designer does with it:
@@ -55,7 +55,7 @@ namespace beeAnalyzer
         internal beeUI.beeTableLayoutPanel ႥႤႳ() { return TopTablePanel; }
         internal beeUI.beeTableLayoutPanel ႥႤႷ() { return TablePanelContainer; }
     }
-    // Written (not in the source): the fields the properties of BackTestReport_AGGREGATE_Weekly.cs wrap that no piece
+    // The fields the properties of BackTestReport_AGGREGATE_Weekly.cs wrap that no piece
     // declares, typed by their properties: the grid tableAggregate wraps (Ⴓ), and the holder Ⴜ (its own type is in no
     // file) with the other controls, the timer and the flag the constructor sets. Both names hide the base's proxies.
     public partial class BackTestReport_AGGREGATE_Weekly

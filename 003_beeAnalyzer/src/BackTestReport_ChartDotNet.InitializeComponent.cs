@@ -4,7 +4,7 @@ using DevComponents.DotNetBar;
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the chart report's designer (InitializeComponent, called ႨႠ by the
+    // The chart report's designer (InitializeComponent, called ႨႠ by the
     // constructor), in its plainest working form: the chart (through SetChart, so its handlers are hooked)
     // with the one chart area and legend the drawing code reads (ChartAreas[0], Legends[0]), docked to fill
     // as in the GANTT report's plain designer, and the three buttons. No texts, sizes or layout.

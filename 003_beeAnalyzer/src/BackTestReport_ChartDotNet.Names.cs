@@ -1,6 +1,6 @@
 namespace beeAnalyzer
 {
-    // Written (not in the source): the pieces of this report name its one chart (the field Ⴅ that GetChart()
+    // The pieces of this report name its one chart (the field Ⴅ that GetChart()
     // returns, the only chart the class holds) and its window (the base's AnalyzerUI) under the names of the
     // builds they come from. Each name here gives that one chart or window.
     public partial class BackTestReport_ChartDotNet
@@ -25,7 +25,7 @@ namespace beeAnalyzer
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the one chart of this report (the property chart, field xe) under the names
+    // The one chart of this report (the property chart, field xe) under the names
     // its pieces give it.
     public partial class BackTestReport_ChartDotNet_SingleNewMeasure
     {
@@ -34,7 +34,7 @@ namespace beeAnalyzer
         internal MyChart VisuChart => chart;
     }
 
-    // Written (not in the source): the one chart of this report (ReportChart) under the names its pieces give it.
+    // The one chart of this report (ReportChart) under the names its pieces give it.
     public partial class BackTestReport_AGGREGATE_SingleNewMeasure
     {
         internal MyChart chAnnualDistribution => ReportChart;
@@ -46,7 +46,7 @@ namespace beeAnalyzer
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the one chart of this report (the property MyChart) under the names its
+    // The one chart of this report (the property MyChart) under the names its
     // pieces give it.
     public partial class BackTestReport_AGGREGATE_GANTT
     {
@@ -64,7 +64,7 @@ namespace beeAnalyzer
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the number of decimals the report rounds to, as the sibling reports have it
+    // The number of decimals the report rounds to, as the sibling reports have it
     // (BackTestReport_ChartDotNet_SingleNewMeasure.3.cs, _AGGREGATE_ChartDotNet_Equity.4.cs, _AGGREGATE_GANTT_Custom.cs):
     // the current culture's decimal digits, kept within 0..15.
     public partial class BackTestReport_ChartDotNet
@@ -102,7 +102,7 @@ namespace beeAnalyzer
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the weekly report's constructor calls its designer by the obfuscated name;
+    // The weekly report's constructor calls its designer by the obfuscated name;
     // the designer is InitializeComponent (BackTestReport_AGGREGATE_Weekly.2.Designer.cs), which creates the
     // SuperTabItem1 the constructor removes right after the call.
     public partial class BackTestReport_AGGREGATE_Weekly
@@ -113,7 +113,7 @@ namespace beeAnalyzer
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the charts report's controls under the names its pieces give them. The plain
+    // The charts report's controls under the names its pieces give them. The plain
     // designer (InitializeComponent) creates Chart1, Button1, ButtonX1, ButtonX2, the obfuscated pieces wrap
     // the same four (one MyChart, one Button, two ButtonX, in this order) as vdoDaFare, _btn_PrintGraph,
     // _btnX_Action1, _btnX_Action2, whose setters hook the handlers; the drawing and reset code (twins of
@@ -150,7 +150,7 @@ namespace beeAnalyzer
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the equity report's fields that its accessors wrap (EquityChart: Ⴗ, Button1: Ⴍ,
+    // The equity report's fields that its accessors wrap (EquityChart: Ⴗ, Button1: Ⴍ,
     // ButtonX2: Ⴓ, ButtonX1 and Button2 in the holder ႭႥ), its one chart under the names its pieces give it (the
     // obfuscated pieces ႭႰ(), the drawing handlers Chart1, the equity drawing ChartMiniReport, the window
     // Get_MyChart()), and its designer (ႭႳ, called by the constructor before EquityChart is used).
@@ -199,7 +199,7 @@ namespace beeAnalyzer
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the chart report's holder fk (created by its constructor as
+    // The chart report's holder fk (created by its constructor as
     // My.MyApplication.ႣႨ; its members typed by their uses: the window, the chart dimension, the legend tag file)
     // and the complete report its pieces read unqualified (their twins read MyUiController._mybaktestReportUI.MyReportCompleto,
     // BackTestReport_ChartDotNet.8.cs).

@@ -1,4 +1,4 @@
-// Written (not in the source): the summary report's designer in its plainest form and the members its pieces call
+// The summary report's designer in its plainest form and the members its pieces call
 // that no file holds. The constructor (BackTestReport_Summary.cs) calls ႰႠႠ, ႨႣႳ, ႨႣႨ, ႨႣႥ in the place where its
 // twin BackTestReport_Time.2.Designer.cs calls InitializeComponent and then its binding setups: ႰႠႠ is the designer
 // (the report's binding source, tab control, tabs and panels created and added, Dock only; the labels the bindings name,

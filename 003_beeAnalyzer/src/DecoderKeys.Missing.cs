@@ -1,5 +1,5 @@
-// Written (not in the source): types the report classes and the report window name only as keys of their string
-// decoders (typeof(X)); no piece declares them (B11).
+// Types the report classes and the report window name only as keys of their string
+// decoders (typeof(X)); no piece declares them.
 namespace beeAnalyzer
 {
     public partial class BackTestReport_ChartDotNet { internal class ႣႷႨႠ { } }

@@ -1,4 +1,4 @@
-// Written (not in the source): nested types that the report classes name only as keys of their string
+// Nested types that the report classes name only as keys of their string
 // decoders (typeof(X.k)); no piece declares them.
 namespace beeAnalyzer
 {

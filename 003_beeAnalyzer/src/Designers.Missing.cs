@@ -1,4 +1,4 @@
-// Written (not in the source): the designers (InitializeComponent) of the monthly, aggregate monthly and trades
+// The designers (InitializeComponent) of the monthly, aggregate monthly and trades
 // reports, which no file holds (their constructors call them), in their plainest form: each control the report
 // declares is created through its accessor and added to the report (tab items are not controls: they are only
 // created). No texts, sizes, layout or docking, which no file gives.

@@ -1,4 +1,4 @@
-// Written (not in the source): fields the report classes' pieces set and read and no piece declares, each typed by the
+// Fields the report classes' pieces set and read and no piece declares, each typed by the
 // value assigned to it (the monthly report's report from its constructor, the equity and GANTT reports' result lists
 // from their constructors, the equity report's first toolbar button) or by the class's own accessors that wrap it (the
 // summary report's label, ႣႷႥ/ႣႷႷ; the aggregate monthly report's main label and grid, MyNRichTextLabel_MainLabel and

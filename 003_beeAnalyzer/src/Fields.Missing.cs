@@ -1,4 +1,4 @@
-// Written (not in the source): fields the report classes' pieces set and read and no piece declares, each typed by
+// Fields the report classes' pieces set and read and no piece declares, each typed by
 // the value assigned to it (the monthly reports' lists from their reports' lazy lists, the measure chart's type and
 // window from its constructor, the reports' checked/unchecked icon files, chart types and constructor arguments), and
 // the fields the aggregate monthly report's own accessors wrap (typed by the

@@ -7,7 +7,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using beeUI;
 using fenviLin;
 
-// Written (not in the source): the fields that the classes' own accessors wrap (a getter or property returning
+// The fields that the classes' own accessors wrap (a getter or property returning
 // the field, a setter storing its value, or a `new` assigned to it) and that no piece declares. Each field has
 // the type its accessor gives.
 namespace beeAnalyzer

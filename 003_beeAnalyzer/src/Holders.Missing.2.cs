@@ -3,7 +3,7 @@ using fenviLin;
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the holder of the GANTT report's fields that its pieces reach through ww (the
+    // The holder of the GANTT report's fields that its pieces reach through ww (the
     // holder's own type is in no file); each member is typed by the property that wraps it (CurrentChartDimension,
     // BtnShareLinkHITO), the constructor parameter set into it, or the local it is read into and set from
     // (SubButton2, InnerButton_Intervalli, BackTestReport_AGGREGATE_GANTT.cs).
@@ -24,7 +24,7 @@ namespace beeAnalyzer
         }
     }
 
-    // Written (not in the source): the holder ႣႷ of BackTestReport_AGGREGATE_SingleNewMeasure's chart state (its own
+    // The holder ႣႷ of BackTestReport_AGGREGATE_SingleNewMeasure's chart state (its own
     // type is in no file); members typed by what is set into them: the chart the setter ႨႨ(MyChart) stores (Ⴄ), the
     // dimension CurrentChartDimension wraps (Ⴈ), the flag set true/false (Ⴃ), AssegnaGrafico_MisuraGenerica's X
     // values, labels and title (Ⴅ, Ⴀ, Ⴓ) and chart type (Ⴍ), the two chart-type sub-buttons the ribbon bar creates

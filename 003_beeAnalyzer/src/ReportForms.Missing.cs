@@ -1,4 +1,4 @@
-// Written (not in the source): the advanced property grid form the chart reports open on their chart (new
+// The advanced property grid form the chart reports open on their chart (new
 // MyPropertygridFormAdvanced(chart).Show()): no file holds it; it is the property grid form (MyPropertygridForm) on the
 // object it is given, the least its callers need.
 namespace beeAnalyzer

@@ -1,5 +1,5 @@
-// Written (not in the source): members the trades, orders, measure chart and information reports and the report
-// window call and no file holds (B11), each with what pins it; the bodies no caller pins are grouped per class under
+// Members the trades, orders, measure chart and information reports and the report
+// window call and no file holds, each with what pins it; the bodies no caller pins are grouped per class under
 // one comment (they do nothing or return the empty value of their type).
 using System;
 using System.Drawing;

@@ -7,7 +7,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace beeAnalyzer
 {
-    // Written for the report controls that are not in the source (BackTestReport_Daily, _Weekly, _Annual,
+    // The grid helper of the report controls that are not in the source (BackTestReport_Daily, _Weekly, _Annual,
     // _WinLoss, _Analysis, _Settings, _Params, _AGGREGATE_Daily, _AGGREGATE_Comparision): each shows one
     // part of the backtest report in a MySuperGrid, as BackTestReport_Monthly does.
     internal static class ReportGrid

@@ -1,4 +1,4 @@
-// Written (not in the source): event handlers the report classes hook (through their accessors, designers and
+// Event handlers the report classes hook (through their accessors, designers and
 // constructors) and no file holds, each of the type of the delegate that hooks it. Their bodies are in no file, and
 // no named handler of the class is hooked by nothing for the same control and event, so each does nothing. (The
 // monthly grid's, the GANTT chart's mouse-move and selection, and the equity chart's double-click and mouse-down

@@ -1,6 +1,6 @@
-// Written (not in the source): the report window's job of running a backtest and opening its report, which the chart
+// The report window's job of running a backtest and opening its report, which the chart
 // controls call (009 BacktestController2 on the window, 009 ctlChart.21 and 008's chart panels on its controller), and
-// the window's language setter 009 calls (B11). The job's body is in no file; it does what its name says with the
+// the window's language setter 009 calls. The job's body is in no file; it does what its name says with the
 // members its callers pass: the backtester computes the result (BackTester.Calcola with the strategy, symbol, time
 // frame, method, engine id and options given) away from the window's thread, and the window then opens it as its
 // complete report (Apri_Load_AssegnaReportAForm, in the template mode given and the window's language).

@@ -1,4 +1,4 @@
-// Written (not in the source): members of the signal reports that their pieces call and no file holds (B11): the
+// Members of the signal reports that their pieces call and no file holds: the
 // piramiding summary's designer and labels, the monthly report's grid setup, the measure chart's ribbon handlers, and
 // the base class's labels the summary reports read through base. Each says what pins it; the bodies no caller pins are
 // grouped per class under one comment (they do nothing or return the empty value of their type).

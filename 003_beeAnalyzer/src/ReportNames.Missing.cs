@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the summary report's one binding source (its accessor pair
+    // The summary report's one binding source (its accessor pair
     // get_ReportForMonthBindingSource/Set_ReportForMonthBindingSource, BackTestReport_Summary.es_g.cs, the class's only
     // BindingSource accessor) under the name its obfuscated pieces call it (BackTestReport_Summary.cs sets its
     // DataSource to the report; the summary labels bind to it).
@@ -11,7 +11,7 @@ namespace beeAnalyzer
         internal virtual BindingSource ႳႷႳ() { return get_ReportForMonthBindingSource(); }
     }
 
-    // Written (not in the source): the step every drawing piece of this report calls before it syncs the window's
+    // The step every drawing piece of this report calls before it syncs the window's
     // dimension switch; as its twin in the GANTT report (BackTestReport_AGGREGATE_GANTT.3.cs): the chart's 3D style
     // follows the dimension (anything but _2D turns it on) and the report keeps the dimension shown.
     public partial class BackTestReport_ChartDotNet
@@ -23,7 +23,7 @@ namespace beeAnalyzer
         }
     }
 
-    // Written (not in the source): the one chart of these reports under the names more of their pieces give it
+    // The one chart of these reports under the names more of their pieces give it
     // (as BackTestReport_ChartDotNet.Names.cs does for the others).
     public partial class BackTestReport_ChartDotNet_SingleNewMeasure
     {
@@ -41,7 +41,7 @@ namespace beeAnalyzer
         internal MyChart GetChart() => vdoDaFare;
     }
 
-    // Written (not in the source): the accessors of this report's four controls under the names its designer
+    // The accessors of this report's four controls under the names its designer
     // (BackTestReport_ChartDotNet_SingleNewMeasure.2.Designer.cs, ႭႭ) calls them: setters where it creates them, getters
     // where it sets them up, both in the designer's own order (chart, button, two ButtonX), as the plain twin
     // designer of the aggregate charts report (Chart1, Button1, ButtonX1, ButtonX2). The two ButtonX follow the order

@@ -7,7 +7,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using fenviLin.TradingObjects;
 
-// Written (not in the source): proxies the report classes and beeAnalyzerUI call and no file holds, each doing
+// Proxies the report classes and beeAnalyzerUI call and no file holds, each doing
 // what its call sites pin (the argument and result types, or the plain piece that sets the same member at the
 // same step). The trailing char/int arguments are obfuscation and are ignored.
 namespace beeAnalyzer

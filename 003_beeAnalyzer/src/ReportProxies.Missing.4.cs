@@ -3,7 +3,7 @@ using System.Resources;
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the proxy every text accessor of AggregateComparisonColumns
+    // The proxy every text accessor of AggregateComparisonColumns
     // (My/Resources/AggregateComparisonColumns.Designer.cs, 27 calls of one shape) returns through: the class's
     // resource manager, the resource name and the culture; it gives that resource's string (as the resources'
     // object proxy GetResourceObject, ChartSettings/SharedHelpers.cs, gives its object). Keys ignored.

@@ -1,4 +1,4 @@
-// Written (not in the source): proxies of the report classes that their calls pin (the obfuscator's initializer that
+// Proxies of the report classes that their calls pin (the obfuscator's initializer that
 // the static constructors call, the trade's number, a control's location, size, dock, name, child controls and click
 // handler, a designer's SuspendLayout, a tab item's panel, colour and GlobalItem flag, a panel's style and a colour's
 // scheme part, a tab strip's item removal, a file dialog's initial folder, a control's tab index, a button's image

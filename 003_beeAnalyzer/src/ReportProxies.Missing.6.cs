@@ -1,4 +1,4 @@
-// Written (not in the source): proxies of the report window's constructors and common setup that their call sites or
+// Proxies of the report window's constructors and common setup that their call sites or
 // twin lines pin: the settings the constructors read the ribbon's quick access layout from (beeAnalyzerUI.xaml.cs:
 // ႳႥႳ().QatLayout = ႼႷ.Ⴅ.QATLayout; its twin line, where the window saves the layout, beeAnalyzerUI.11.Designer.cs,
 // writes My.MySettings.Default.QATLayout, so Ⴅ is the settings' Default), the tree's item notify hook (a tree and an

@@ -1,4 +1,4 @@
-// Written (not in the source): proxies their call sites or plain twins pin. The file dialogs' setup in the report
+// Proxies their call sites or plain twins pin. The file dialogs' setup in the report
 // window (beeAnalyzerUI.5/.6/.8.cs) sets, in the order of its plain twin (beeAnalyzerUI.7.cs: InitialDirectory,
 // Filter, FilterIndex, Title, RestoreDirectory), the title (a dialog and a string) and RestoreDirectory (a dialog and
 // a bool). The chart setters of the single measure reports and the GANTT report unhook and hook, around their plain

@@ -1,5 +1,5 @@
-// Written (not in the source): proxies and helpers the report window and the report classes call and no file holds
-// (B11). Each is written where its call pins it: by its name, its arguments' types, how the result is used, or a twin
+// Proxies and helpers the report window and the report classes call and no file holds
+// Each is written where its call pins it: by its name, its arguments' types, how the result is used, or a twin
 // line in another piece (named at the member). The bodies no caller pins are grouped per class at its end under one
 // comment (they do nothing or return the empty value of their type).
 using System;

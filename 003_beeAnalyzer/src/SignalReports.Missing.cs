@@ -1,5 +1,5 @@
-// Written (not in the source): members of the signal chart, orders and trades reports and of the report window that
-// their pieces call and no file holds (B11), each with what pins it; the bodies no caller pins are grouped per class
+// Members of the signal chart, orders and trades reports and of the report window that
+// their pieces call and no file holds, each with what pins it; the bodies no caller pins are grouped per class
 // under one comment (they do nothing or return the empty value of their type).
 using System;
 using System.Collections.Generic;
@@ -70,7 +70,7 @@ namespace beeAnalyzer
         public void GetRowIndexOfSpecificDateRange(DateTime StartDate, DateTime End_date, ref GridPanel grid, ref List<int> lista) { }
     }
 
-    // Written (not in the source): the signal chart settings window the report window opens (beeAnalyzerUI.7.cs): no
+    // The signal chart settings window the report window opens (beeAnalyzerUI.7.cs): no
     // file holds it. Modeless (the caller sets TopMost and calls Show); it receives the open chart reports, their
     // charts, the orders and measure reports with their charts and the complete report, and keeps them. The designer
     // in its plainest form (no file declares any of its controls), a MetroForm as the aggregate settings windows.

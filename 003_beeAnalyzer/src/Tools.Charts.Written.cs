@@ -5,7 +5,7 @@ using DevComponents.DotNetBar;
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): Tools' helpers that the report classes call and no file holds, written
+    // Tools' helpers that the report classes call and no file holds, written
     // from their callers and the methods beside them.
     public partial class Tools
     {

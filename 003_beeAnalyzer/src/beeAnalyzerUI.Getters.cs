@@ -1,4 +1,4 @@
-// Written (not in the source): the report window's control getters that its image setup (ႠႷႤ, beeAnalyzerUI.6.Designer.cs)
+// The report window's control getters that its image setup (ႠႷႤ, beeAnalyzerUI.6.Designer.cs)
 // and its common setup (InizializzazioneComune, beeAnalyzerUI.xaml.cs) call and no file holds, with no setter anywhere:
 // each returns its own field, created in the window's written designer (ႳႥႥ) as a control of the type its callers use;
 // and the handlers its accessors hook (beeAnalyzerUI.4.designer.cs) whose bodies are in no file: they do the least

@@ -1,4 +1,4 @@
-// Written (not in the source): the report window's event handlers that its accessors and constructors hook and no
+// The report window's event handlers that its accessors and constructors hook and no
 // file holds (each named by the handler field or delegate that hooks it, of that delegate's type). Their bodies are in
 // no file and nothing pins which of the window's buttons, tabs and items (no texts, no ribbon layout in any file) each
 // serves, so they do nothing, but where a twin says what it does (said at it). The dock manager's closing, item-click,

@@ -4,7 +4,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the report window's designer (InitializeComponent, called ႳႥႥ by the
+    // The report window's designer (InitializeComponent, called ႳႥႥ by the
     // obfuscated constructors), in its plainest working form. It creates the controls the window's pieces
     // declare (through their accessors, so their handlers are hooked; the holder ႳႣ's and the bare fields
     // directly), puts the ribbon, the dock sites and the report views on the form and the reports bar in the

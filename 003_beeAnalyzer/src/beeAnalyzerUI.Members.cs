@@ -7,7 +7,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): members of the report window that its pieces use and no piece declares.
+    // Members of the report window that its pieces use and no piece declares.
     // The fields are the window's controls, each of the type its uses give; the designer that creates them
     // (InitializeComponent, ႳႥႥ in the obfuscated pieces) is in no file either.
     public partial class beeAnalyzerUI

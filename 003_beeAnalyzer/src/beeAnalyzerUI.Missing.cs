@@ -1,4 +1,4 @@
-// Written (not in the source): members the report window and the chart reports call and no file holds (B11). Each
+// Members the report window and the chart reports call and no file holds. Each
 // says what pins it; the bodies no caller pins are grouped per class under one comment (they do nothing or return the
 // empty value of their type).
 using System;

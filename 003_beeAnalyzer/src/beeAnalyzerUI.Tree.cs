@@ -1,4 +1,4 @@
-// Written (not in the source): the report window's tree builder (B12). The window opens a report with
+// The report window's tree builder. The window opens a report with
 // controller.Apri_Load_AssegnaReportAForm; the builder's body (GeneraALberoSottostanti, CreaNodoReport) is in no file
 // of this build. It is written from what pins it:
 //  - the display class of its signal nodes, beeAnalyzerUI.ႣႷႨႷ (beeAnalyzerUI.8.cs): one strategy's performance

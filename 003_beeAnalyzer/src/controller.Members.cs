@@ -10,7 +10,7 @@ using Microsoft.VisualBasic.CompilerServices;
 
 namespace beeAnalyzer
 {
-    // Written (not in the source): the members of the analyzer's UI controller that beeAnalyzerUI and the
+    // The members of the analyzer's UI controller that beeAnalyzerUI and the
     // report controls call, written from their calls. The bodies of the controller's jobs (opening, saving
     // and closing a project, the ribbon updates, the micro charts, the Graphs drawings) are in no file; where
     // what they must do can't be worked out from the calls, they do the least their callers need (said at each).

@@ -1,5 +1,5 @@
 // Stand-in for AxSTOCKCHARTXLib.AxStockChartX (see AxStockChartX.cs): two members of the control's interface
-// (044's _DStockChartX) that 008's ctlChart2 closure calls and the stand-in did not hold, on the same object store.
+// (044's _DStockChartX) that 008's ctlChart2 and its pieces call, on the same object store.
 using STOCKCHARTXLib;
 
 namespace AxSTOCKCHARTXLib

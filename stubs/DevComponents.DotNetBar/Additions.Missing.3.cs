@@ -1,4 +1,4 @@
-// Stand-in for DevComponents DotNetBar (see DotNetBar.cs): members 055's master strategy editor uses (S12): the tab
+// Stand-in for DevComponents DotNetBar (see DotNetBar.cs): members 055's master strategy editor uses: the tab
 // control's double click on its tab strip (in the control's coordinates, as GetTabFromPoint takes them) and a tab's
 // rectangle on the strip (empty while the tab is on no strip).
 using System.Drawing;

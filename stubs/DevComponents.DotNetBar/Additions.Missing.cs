@@ -1,5 +1,5 @@
 // Stand-in for DevComponents DotNetBar SuperGrid (see SuperGrid.Grid.cs): GridPanel members the pair scanner's result grid
-// (024 ctlCointegrationResult.16/.17) calls, and ExpressionColors.SysFunctionColor (M16; applied by M18).
+// (024 ctlCointegrationResult.16/.17) calls, and ExpressionColors.SysFunctionColor.
 using System.Linq;
 
 namespace DevComponents.DotNetBar.SuperGrid

@@ -1,5 +1,5 @@
 // Stand-in for DevComponents DotNetBar SuperGrid (see SuperGrid.Grid.cs): members the option chain (047 ctlChain.11/.20/.24/.30,
-// OptionChainGridControl.9, WhatIfPlannerPanel) calls (W22).
+// OptionChainGridControl.9, WhatIfPlannerPanel) calls.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for the Nevron UI kit (R12): the members the main window's designer (033 MainRibbonForm.g.cs; its twins
+// Stand-in for the Nevron UI kit: the members the main window's designer (033 MainRibbonForm.g.cs; its twins
 // MainRibbonForm.3.2.Designer.cs and frmMain_.InitializeComponent.cs name them plainly) reaches through its call
 // wrappers: an element's style, an item's content alignment, a control's state tracking, a decorator's fill and stroke, a
 // stroke's rounding, a fill's style, a palette host's palette, a drop-down's popup and the popup's size, a host

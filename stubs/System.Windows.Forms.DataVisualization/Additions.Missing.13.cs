@@ -1,7 +1,7 @@
 // Stand-in for System.Windows.Forms.DataVisualization: the chart's axis view event and its arguments (the pair scanner's
 // spread charts, 024 SpreadChartView2/SpreadChartControl3, forward a changed X-axis view as a range) and the scale view's
 // Zoom, which holds the view it is given (024 SpreadChartControl3 zooms the spread chart to a range); the axis interval types
-// (024 AssetGridPanel.8 sets them on an axis; they hold their value) (M16, M18).
+// (024 AssetGridPanel.8 sets them on an axis; they hold their value).
 namespace System.Windows.Forms.DataVisualization.Charting
 {
 	public class ViewEventArgs : EventArgs

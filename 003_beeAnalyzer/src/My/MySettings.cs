@@ -1,4 +1,4 @@
-// Written (not in the source): the project's settings class (My.Settings); the part's Settings.settings is not in the
+// The project's settings class (My.Settings); the part's Settings.settings is not in the
 // source, so it holds only the settings the report window reads and writes (the quick access toolbar's layout it
 // saves on closing, and whether to save the report before closing), each with its type's empty value.
 namespace beeAnalyzer.My

@@ -1,4 +1,4 @@
-// Written (in no file): SyntheticGexData (048) calls GetTimeSeriesData for a bar series' dates, opens, highs, lows, closes and
+// SyntheticGexData (048) calls GetTimeSeriesData for a bar series' dates, opens, highs, lows, closes and
 // volumes, one list each; it is the series' own GetArrays (maxBars counts from the newest bar; int.MaxValue takes them all).
 using System.Collections.Generic;
 

@@ -1,6 +1,6 @@
 // The proxies of the Cointegration version's helper class that the built Cointegration files call (AngleMath: GetLogger,
 // FillBarArrays; PairSettingsForm: ChooseColor), moved here from PairSettings.cs, which is left out as another version of
-// App.Charting.StrategySnapshot (M23).
+// App.Charting.StrategySnapshot.
 using System.Drawing;
 using System.Security;
 using DataFeed;

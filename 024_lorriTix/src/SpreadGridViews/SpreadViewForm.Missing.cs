@@ -1,4 +1,4 @@
-// What the spread view's settings dialog (SpreadViewForm.cs) names in its own namespace and that no file holds (M23), written
+// What the spread view's settings dialog (SpreadViewForm.cs) names in its own namespace and that no file holds, written
 // from its calls: the resolver set-up its static constructor makes (the set-up the resource classes make under
 // ctlCointegrationMonitor.InitializeResolver), the application folder and file test for its icon, the resource-key decoder of
 // its designer (its table is not in the source, so it returns no text) and the types that decoder takes only as keys.

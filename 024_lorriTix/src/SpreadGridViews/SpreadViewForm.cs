@@ -8,7 +8,7 @@ using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using DevComponents.DotNetBar.Rendering;
 using DevComponents.Editors;
-// This version's symbols dialog, legs grid, filter form and monitor tabs are built under App.Charting (M23).
+// This version's symbols dialog, legs grid, filter form and monitor tabs are built under App.Charting.
 using MainRibbonForm = App.Charting.MainRibbonForm;
 using CointegrationGridPanel = App.Charting.CointegrationGridPanel;
 using CointegrationResultForm = App.Charting.CointegrationResultForm;

@@ -1,6 +1,6 @@
-// ControlPanelForm: named by ctlCointegrationResult and held by no file (M14). Written from its calls: the permission check the
-// result grid asks before showing its quality columns, and the result grid's progress/click holder. (H024: the scanner's notice
-// dialog M14 wrote here is the tree's App.Grids.NoticeForm; its callers open that form.)
+// ControlPanelForm: named by ctlCointegrationResult and held by no file. Written from its calls: the permission check the
+// result grid asks before showing its quality columns, and the result grid's progress/click holder. (The scanner's notice
+// dialog is the tree's App.Grids.NoticeForm; its callers open that form.)
 using System;
 using calneVo;
 

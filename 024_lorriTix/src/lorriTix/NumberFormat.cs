@@ -1,4 +1,4 @@
-// Written: the numeric formats the cointegration result grid gives its columns (GenericColumnTag.NumericFormat, used as
+// The numeric formats the cointegration result grid gives its columns (GenericColumnTag.NumericFormat, used as
 // value.ToString(format)); the class is in no file. Each pattern is read from its name (decimals after the underscore;
 // CURRENCY_2 as NUMBER_2, without a currency sign, since it also formats the confidence level): a guess.
 namespace lorriTix

@@ -1,4 +1,4 @@
-// lorriTix.Program, which the manual pair dialog (Cointegration/PairSettingsForm.cs) names and no file holds (M16): the
+// lorriTix.Program, which the manual pair dialog (Cointegration/PairSettingsForm.cs) names and no file holds: the
 // feed of the program's current data feed setting, as the connected feeds hold it (DataManager keys them by DataFeedName).
 using DataFeed;
 

@@ -1,9 +1,9 @@
 // Proxies, text getters and decoder key types that the spread views, their charts and the
 // settings dialog (RealMarketSettingsView, CointegrationForm, CointegrationMonitorView2) name on other classes and that no file holds;
 // the trailing key arguments are ignored. Text getters: their tables are not in the source, so each returns "". Key types (typeof in a
-// decoder call) are empty. Comes in with the chain. (M20: the Views text getters M19 wrote here are Views.cs's own, which is in.)
-// (M22: the stand-in form AssetActionsDialog(pair) is dropped: the spread view opens the pair's actions editor SpreadGridViews.PairSettingsForm.)
-// (M23: the stand-in form SpreadSettingsForm(parameters, template) is dropped: ShowProperties opens the settings dialog SpreadGridViews.SpreadViewForm.)
+// decoder call) are empty. (The Views text getters are Views.cs's own.)
+// (The spread view opens the pair's actions editor SpreadGridViews.PairSettingsForm.)
+// (ShowProperties opens the settings dialog SpreadGridViews.SpreadViewForm.)
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,6 +1,6 @@
-// Members that ctlCointegrationResult.14.cs (the filtered-results and remove-pair piece) names and that no file holds (M16):
+// Members that ctlCointegrationResult.14.cs (the filtered-results and remove-pair piece) names and that no file holds:
 // the question box of Bee.Definitions.Forms, the language lookup, the form invoker of lorriTix.forms and the title key of
-// the remove question. Comes in with the control family.
+// the remove question.
 using System;
 using System.Windows.Forms;
 

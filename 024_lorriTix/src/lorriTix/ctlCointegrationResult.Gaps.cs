@@ -1,4 +1,4 @@
-// Members of ctlCointegrationResult that its pieces and subclasses name and that no file holds (M14): written from their callers.
+// Members of ctlCointegrationResult that its pieces and subclasses name and that no file holds: written from their callers.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;

@@ -1,5 +1,5 @@
 // A member of ctlCointegrationResult that the main program's ribbon (033: the scanner's export-to-monitor button) names and that no
-// file holds (M21): written from its callers, which send a non-empty list to the monitor and show the no-pairs notice for an empty one.
+// file holds: written from its callers, which send a non-empty list to the monitor and show the no-pairs notice for an empty one.
 using System.Collections.Generic;
 
 namespace lorriTix

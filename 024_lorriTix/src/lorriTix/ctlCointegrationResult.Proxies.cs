@@ -1,5 +1,5 @@
 // Obfuscation proxies and text getters that the ctlCointegrationResult/ctlCointegrationMonitor pieces name on other classes and
-// that no file holds (M14); the trailing key arguments are ignored. Comes in with those pieces.
+// that no file holds; the trailing key arguments are ignored.
 using System.IO;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
@@ -97,7 +97,7 @@ namespace App.Charting
     }
 }
 
-// M15: more proxies the result/monitor pieces name and no file holds; the trailing key arguments are ignored.
+// More proxies the result/monitor pieces name and no file holds; the trailing key arguments are ignored.
 namespace lorriTix.Resources.Forms.MainForm
 {
     internal sealed partial class Scanner_it

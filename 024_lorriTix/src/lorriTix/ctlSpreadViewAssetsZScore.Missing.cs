@@ -1,5 +1,5 @@
 // The control holder of the spread view's settings dialog (SpreadGridViews.SpreadViewForm), nested in ctlSpreadViewAssetsZScore as
-// the dialog names it, that no file holds (M23): the fields the dialog's designer creates, typed by their use there.
+// the dialog names it, that no file holds: the fields the dialog's designer creates, typed by their use there.
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 // The three chart-event delegates of ctlSpreadViewComplete that its pieces and the spread charts (SpreadChartView2,
-// SpreadChartControl, SpreadChartControl2/3) name and that no file holds (M16): their signatures are those of the
+// SpreadChartControl, SpreadChartControl2/3) name and that no file holds: their signatures are those of the
 // handlers the view passes (SaveStateAndWait, UpdatePanelsForSender, ResetPanelsForSender).
 namespace lorriTix
 {

@@ -1,4 +1,4 @@
-// Written: the designer layout of frmAcquisitionParams is in no file. Its plainest working form: the declared controls created
+// The designer layout of frmAcquisitionParams is in no file. Its plainest working form: the declared controls created
 // and placed in the table the constructor reads (the trading class row it may collapse, the strike count row whose combo may
 // span the custom strikes button's cell), the expiry grid with its selection and expiry columns, and the buttons' handlers.
 using System.Windows.Forms;

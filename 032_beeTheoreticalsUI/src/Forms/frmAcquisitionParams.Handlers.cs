@@ -1,4 +1,4 @@
-// Written: the handlers this version of frmAcquisitionParams hooks are in no file. Each is written after the same handler of
+// The handlers this version of frmAcquisitionParams hooks are in no file. Each is written after the same handler of
 // the form's other versions (left out: frmAcquisitionParams.2.cs and .3.cs, over other fields): .2's OnTradingClassChanged,
 // OnOkClick and OnCancelClick, .3's dg_CellCheckBoxClick, dg_CellMouseEnter and dg_CellMouseLeave.
 using System;

@@ -1,4 +1,4 @@
-// Written: the designer layout of frmVolatilitySurface is in no file. Its plainest working form: the declared controls
+// The designer layout of frmVolatilitySurface is in no file. Its plainest working form: the declared controls
 // created and placed (the ribbon with its tab, panel and the view and edit bars, the surfaces panel with the two views and
 // the splitter between them, the progress panel with its bar), the combo items in their combos, and the handlers the form
 // holds wired to their controls. No texts and no sizes; the elapsed timer is not started (nothing in the form starts it).

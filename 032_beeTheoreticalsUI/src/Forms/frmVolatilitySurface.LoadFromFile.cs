@@ -1,4 +1,4 @@
-// Written: LoadFromFile is called by the form's open dialog and folder menu and is in no file. Written from those callers:
+// LoadFromFile, which the form's open dialog and folder menu call and no file holds, follows those callers:
 // it reads the surfaces file into the working surfaces (their merged surfaces ensured, as the constructor does for the
 // underlying's), keeps the file name for the next save and redraws; a file that reads as nothing leaves the surfaces as
 // they were and returns false.

@@ -4,7 +4,7 @@
 // PositionImportControl.9 does at the same step: the security's Symbol and Trades, Math.Abs and IsValidPrice of the
 // volatility bounds, the leg's calculator copy, Underlying and PriceDecimalDigits, the future's Underlying, the
 // symbol compared with == null and with the future (0 when equal, as 027's CompareSymbols twins), the trade's OptionGreeks and the greeks written from the calculator after
-// the implied volatility solve (Delta, Gamma, Rho, RiskFreeRate: the key XOR picks the twin line's greek, as H056e's
+// the implied volatility solve (Delta, Gamma, Rho, RiskFreeRate: the key XOR picks the twin line's greek, as the
 // SetGreeks beside them), the warning text joined with +. The trailing keys are obfuscation otherwise.
 using System;
 using beeTheoreticals;

@@ -5,9 +5,9 @@ namespace StrategyPanels
 {
 	internal sealed partial class BasketWarningForm
 	{
-		// Moved here from BasketWarningForm.cs (Q53): the state of the strategy dividends panel
-		// StrategyEditorControl (StrategyPanel.11.cs, ctlStrategy.Static.cs). Its button field was
-		// named Button where the panel's designer sets and reads DividendsButton.
+		// The state of the strategy dividends panel
+		// StrategyEditorControl (StrategyPanel.11.cs, ctlStrategy.Static.cs). Its button field is
+		// DividendsButton, as the panel's designer sets and reads it.
 		[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
 		internal struct FormParts
 		{

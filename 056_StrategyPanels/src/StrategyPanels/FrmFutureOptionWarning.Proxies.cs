@@ -1,5 +1,5 @@
 // The proxy members of IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning
-// that the ctlStrategy closure calls and no file holds. Each does what its name, arguments and the callers' twins say:
+// that ctlStrategy and its pieces call and no file holds. Each does what its name, arguments and the callers' twins say:
 // the comparison actions as the plain calls beside them (ResetPayoffZoomPan after the payoff view's own, the whatIf
 // view's CustomStrikesFilter, PayoffSaveAsImage; on closing, Dispose as every other view there); the basket flag as
 // the property that returns it (HasBasketTrades); Theta as PositionImportControl.9's order; the rest are the plain

@@ -1,5 +1,5 @@
-// Proxy members of FuturesOptionsWarningForm that the ctlStrategy closure
-// calls and no file holds. The redraw guards and part redraws are pinned by their twin, StrategyPartControl.2's plain
+// Proxy members of FuturesOptionsWarningForm that ctlStrategy and its pieces
+// call and no file holds. The redraw guards and part redraws are pinned by their twin, StrategyPartControl.2's plain
 // INT_Redraw (IsDisposed, then Disposing, then the parts' FullRedraw); the key XOR 55 by frmFullAutoOrderNotification,
 // which creates the handle when the answer is false.
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// More proxy members of PriceFilterDialog that the ctlStrategy closure calls
+// More proxy members of PriceFilterDialog that ctlStrategy and its pieces call
 // and no file holds, each what its name and arguments say: the tab selection, Guid's != operator (the stale-session
 // check), a colour from its three components and the control's form (Control.FindForm).
 using System;

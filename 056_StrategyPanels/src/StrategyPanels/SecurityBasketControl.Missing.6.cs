@@ -1,5 +1,5 @@
-// The proxy holder SecurityBasketControl, which the ctlStrategy closure calls
-// (BasketStrategyControl hosts it as its basket view, whose control members no file holds; not static since Q53), with the members whose names and arguments say what they do (the strategy's chain view settings and
+// The proxy holder SecurityBasketControl, which ctlStrategy and its pieces call
+// (BasketStrategyControl hosts it as its basket view, whose control members no file holds; not static), with the members whose names and arguments say what they do (the strategy's chain view settings and
 // main underlying, a control's parent, an underlying's option chain).
 using System.Windows.Forms;
 using galdaLio;

@@ -1,5 +1,5 @@
-// Static proxy members of SecuritySelectionForm that the ctlStrategy
-// closure calls and no file holds. Each does what its name, arguments and the callers' twins say: the layout adds as
+// Static proxy members of SecuritySelectionForm that ctlStrategy
+// and its pieces call and no file holds. Each does what its name, arguments and the callers' twins say: the layout adds as
 // every designer adds to a TableLayoutPanel (control, column, row); the chain's default filters as 047's
 // ctlComparison.SetDefaultFilters, in whose place ctlStrategy calls RefreshChainView3; the wait cursor as the finally
 // block that puts Cursors.Default back; the rest are the plain members of the same name.

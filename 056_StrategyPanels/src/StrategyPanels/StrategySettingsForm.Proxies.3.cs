@@ -1,5 +1,5 @@
-// More proxy members of StrategySettingsForm that the ctlStrategy closure
-// calls and no file holds. The trade proxy's key 22 and the completion reason follow their plain twin
+// More proxy members of StrategySettingsForm that ctlStrategy and its pieces
+// call and no file holds. The trade proxy's key 22 and the completion reason follow their plain twin
 // PositionImportControl.9 (PlacePaperTrading, then the fill price, then CompletionReason); the comparison proxies are
 // the comparison view's plain members of the same name.
 using System;

@@ -1,7 +1,7 @@
 // The designer proxies its layout (StrategySettingsPanel2.5)
 // calls and no file holds, in the classes the calls name, each the plain designer step its name and arguments give
 // (a combo box's DrawMode, DropDownStyle, FormattingEnabled and Style, an input's BackgroundStyle and Value, a text
-// box's PreventEnterBeep, a button's AccessibleRole and colour rectangle), as H056b's designer proxies. The
+// box's PreventEnterBeep, a button's AccessibleRole and colour rectangle), as the other designer proxies. The
 // trailing keys are obfuscation and are ignored.
 using System.Windows.Forms;
 using DevComponents.DotNetBar;

@@ -3,7 +3,7 @@
 // selection by value (ComboItem.SetComboItem, as the profit/loss mode line), a date input's Value (as the custom
 // session lines), today's date and hours added to it (the session times anchored to today, DateTime.Now.Date), a text
 // box's Text and a colour picker's SelectedColor; and two plain designer steps of its layout (StrategySettingsPanel2.5),
-// a check box's BackgroundStyle (whose CornerType is set) and Style, as H056d's designer proxies. The trailing keys are
+// a check box's BackgroundStyle (whose CornerType is set) and Style, as the other designer proxies. The trailing keys are
 // obfuscation and are ignored.
 using System;
 using System.Drawing;

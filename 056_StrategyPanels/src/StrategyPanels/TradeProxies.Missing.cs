@@ -1,4 +1,4 @@
-// Proxy members the ctlStrategy closure calls and no file holds, pinned by
+// Proxy members ctlStrategy and its pieces call and no file holds, pinned by
 // their plain twin PositionImportControl.9 (the trade's greeks quotation, the fill date tested against MinValue and
 // MaxValue) and by their names (a security's trades).
 using System;

@@ -1,4 +1,4 @@
-// Classes and nested types the ctlStrategy closure names and no file holds,
+// Classes and nested types ctlStrategy and its pieces name and no file holds,
 // written from their uses (the proxy holders' members come with the proxies; here only the holders and the state types).
 // Also the fields of StrategyPanel.ImportContext and the load-from-portfolio dialog's list.
 using System;

@@ -5,7 +5,7 @@
 // ctlStrategy.2's hedging chart properties, ctlStrategy.8's apply/discard of hedging edits), by the member it reads or
 // sets on a built class, or by a twin (the strategy's underlying as SecuritySelectionForm.GetMainUnderlying, the file
 // name as 027's SerializationSupport.GetFileNameOnly). Where one proxy serves several calls, the key XOR picks the call,
-// as in the Q37 proxies; calls sharing a key share the behaviour. None here is unpinned.
+// as in the other proxies; calls sharing a key share the behaviour. None here is unpinned.
 using System;
 using System.Drawing;
 using DataFeed;

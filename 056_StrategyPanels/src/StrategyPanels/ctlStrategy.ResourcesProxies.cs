@@ -1,5 +1,5 @@
-// The proxy members of IxroLio.Strategy.Resources.ctlStrategy that the
-// ctlStrategy closure calls and no file holds. Each does what its name, arguments and the callers' twins say
+// The proxy members of IxroLio.Strategy.Resources.ctlStrategy that
+// ctlStrategy and its pieces call and no file holds. Each does what its name, arguments and the callers' twins say
 // (PositionImportControl.9 for the import's greeks, digits and underlying price; BasketWarningForm's designer for Name).
 using System.Drawing;
 using System.Globalization;

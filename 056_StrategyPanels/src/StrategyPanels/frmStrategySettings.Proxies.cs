@@ -1,5 +1,5 @@
 // The proxy members of IxroLio.Strategy.Resources.Forms.frmStrategySettings
-// and of the settings form frmStrategySettings that the ctlStrategy closure calls and no file holds. Each does what its
+// and of the settings form frmStrategySettings that ctlStrategy and its pieces call and no file holds. Each does what its
 // name, arguments and the callers say (the hosted views' plain members of the same name; PositionImportControl.9's
 // order for the option calculation's values; ctlStrategy.17, whose ApplyChartsSettings call is followed by the payoff
 // view's ApplyPayoffTemplate, for the charts' template).

@@ -4,7 +4,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace beeAnalyzer.My.Resources
 {
-    // Written (not in the source): the resource classes the report classes name. Their resource tables are
+    // The resource classes the report classes name. Their resource tables are
     // not in the source: a text gives no text, an image gives null. Icon_Resource and Immagini also hold
     // proxies; each sets what its call sites pin (the plain pieces beside them set the same members in the
     // same order, e.g. beeAnalyzerUI.7.cs: InitialDirectory, Filter, FilterIndex, Title, RestoreDirectory).

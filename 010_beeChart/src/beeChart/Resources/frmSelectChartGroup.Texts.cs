@@ -1,4 +1,4 @@
-// Written: the two texts the chart group dialog (frmSelectChartGroup) shows when an empty group is chosen. Its resource
+// The two texts the chart group dialog (frmSelectChartGroup) shows when an empty group is chosen. Its resource
 // table (miraFen.Resources.frmSelectChartGroup) is not in the source, so both give no text.
 namespace beeChart.Resources
 {

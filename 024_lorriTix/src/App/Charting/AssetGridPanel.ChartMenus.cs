@@ -1,5 +1,5 @@
 // The holder PairChartControl.ChartMenus that AssetGridPanel (App/Charting/AssetGridPanel*.cs) keeps its cell menus, status
-// label and the snapshot under the menu in, and that no file holds (M16): its fields as the panel reads and writes them.
+// label and the snapshot under the menu in, and that no file holds: its fields as the panel reads and writes them.
 using System.Windows.Forms;
 
 namespace App.Charting

@@ -1,5 +1,5 @@
 // AssetGridPanel.ColumnKind, the column ids its pieces (App/Charting/AssetGridPanel*.cs) set on the column tags and switch on, and that no
-// file holds (M16): the members they name, first in the order the panel creates its columns (AssetGridPanel.cs), then in name order.
+// file holds: the members they name, first in the order the panel creates its columns (AssetGridPanel.cs), then in name order.
 // The values only tell the columns apart (the tags hold them and the switches cast them back).
 namespace App.Charting
 {

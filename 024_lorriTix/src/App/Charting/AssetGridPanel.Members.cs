@@ -1,4 +1,4 @@
-// Members AssetGridPanel (App/Charting/AssetGridPanel*.cs) names and that no file holds (M18): its designer, in the plainest form
+// Members AssetGridPanel (App/Charting/AssetGridPanel*.cs) names and that no file holds: its designer, in the plainest form
 // (the declared controls created and added, Dock/Name only; the menus of the cell menus' holder `settings`, which the constructor
 // creates before it, created with them, its status label being the panel's own), and the proxies QQResult.FillRowCells (as 061's
 // twin: the row's cells from the panel's column tags) and frmSpreadSymbols.ShowDialogResult (the dialog shown modally).

@@ -1,6 +1,6 @@
 // Obfuscation proxies that the filter window (CointegrationResultForm.cs) names on other classes and that no file
-// holds (M16), with the few that SpreadChartControl3 names; the trailing key arguments are ignored unless a proxy is key-switched (said at the proxy). Their bodies
-// follow the window's plain twin, Cointegration/CointegrationFilterForm.cs, where it shows the call. Comes in with the form.
+// holds, with the few that SpreadChartControl3 names; the trailing key arguments are ignored unless a proxy is key-switched (said at the proxy). Their bodies
+// follow the window's plain twin, Cointegration/CointegrationFilterForm.cs, where it shows the call.
 using System;
 using System.Drawing;
 using System.IO;

@@ -1,5 +1,5 @@
 // Types that the symbols dialog's designer code (MainRibbonForm.Designer.cs) names only as decoder keys (typeof) and that no file
-// holds (M18).
+// holds.
 namespace App.Charting
 {
     internal sealed partial class ConstantData

@@ -1,5 +1,5 @@
 // Members of the symbols dialog (App.Charting.MainRibbonForm) that its designer and pieces name and that no file of this version
-// holds (M18), written after the same dialog's other versions (Cointegration/MainRibbonForm.2/.3.cs: OnPeriodicityItemClick,
+// holds, written after the same dialog's other versions (Cointegration/MainRibbonForm.2/.3.cs: OnPeriodicityItemClick,
 // OnZScoreToggled, OnSymbolsSelectClick, LoadSelections, AddSelectionRow, AddSymbolRow; SpreadGridViews/MainRibbonForm.2.cs).
 using System;
 using DataFeed;

@@ -1,4 +1,4 @@
-// Members the invalid-data window PairSpreadForm names and that no file holds (M18): the row-header proxy on frmSpreadGridView
+// Members the invalid-data window PairSpreadForm names and that no file holds: the row-header proxy on frmSpreadGridView
 // (the same proxy ctlSpreadViewComplete.SetRowHeadersVisible stands for in SpreadPanel.cs), the column header text of
 // frmInvalidData (its table is not in the source: ""), the decoder key CointegrationResultForm.ColumnFilterClosure and the
 // obfuscator's constant buffer ConstantData.CharBuffer (frmManualPair_it.Designer_it.cs writes its element 425).
@@ -43,7 +43,7 @@ namespace App.Charting
 
 namespace App.Charting
 {
-    // The filter window's name column (CointegrationResultForm) is given its sort cycle through this proxy (M18).
+    // The filter window's name column (CointegrationResultForm) is given its sort cycle through this proxy.
     internal sealed partial class SpreadChartView2
     {
         internal static void SetSortCycle<T0>(T0 column, DevComponents.DotNetBar.SuperGrid.SortCycle cycle, char key1, int key2) where T0 : GridColumn

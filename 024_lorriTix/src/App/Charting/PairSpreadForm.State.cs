@@ -1,4 +1,4 @@
-// The state PairSpreadForm keeps in its field `state` (ctlSpreadViewStatistical.ViewLayoutState), in no file (M18): typed by the
+// The state PairSpreadForm keeps in its field `state` (ctlSpreadViewStatistical.ViewLayoutState), in no file: typed by the
 // form's use. A value type: the form never creates it and sets its fields in place.
 using System.Collections.Generic;
 using DevComponents.DotNetBar;

@@ -581,7 +581,7 @@ namespace App.Charting
             }
         }
 
-        // Its one user, SpreadChartControl, reads these under these names (M19).
+        // Its one user, SpreadChartControl, reads these under these names.
         internal struct ViewState
         {
             internal int MouseX;

@@ -1,5 +1,5 @@
 // Obfuscation proxies that the monitor's settings dialog chain (AssetGridPanel*.cs, StrategySnapshot.cs, SpreadChartView2.cs in
-// App/Charting) names on other classes and that no file holds (M16); the trailing key arguments are ignored. Comes in with that chain.
+// App/Charting) names on other classes and that no file holds; the trailing key arguments are ignored.
 using System;
 using System.Drawing;
 using DevComponents.DotNetBar.SuperGrid;

@@ -1,5 +1,5 @@
-// Members of App.Charting.SpreadPanel that the scan's windows name and SpreadPanel.cs does not hold (M18; M20 dropped the
-// copies of ColumnId and CellColumn when SpreadPanel.cs came in).
+// Members of App.Charting.SpreadPanel that the scan's windows name and SpreadPanel.cs does not hold (ColumnId
+// and CellColumn are SpreadPanel.cs's own).
 // SortKeys, a decoder key (typeof) of the symbols dialog, is in no file.
 namespace App.Charting
 {

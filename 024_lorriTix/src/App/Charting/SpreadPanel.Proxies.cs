@@ -1,4 +1,4 @@
-// Proxies and decoder keys the order panel SpreadPanel.cs names and no file holds (M20). The bodies follow its twin
+// Proxies and decoder keys the order panel SpreadPanel.cs names and no file holds. The bodies follow its twin
 // Cointegration.SpreadGridPanel (hidden columns skipped by column.Visible, rows matched by equal OrderId) and the proxy's
 // name (the row-header proxy does what frmSpreadGridView.SetRowHeadersVisible does). The key classes are decoder keys
 // (typeof) only.

@@ -1,5 +1,5 @@
 // The string decoders and proxies the spread view's settings dialog (SpreadGridViews/SpreadViewForm.cs) names on these classes and
-// that no file holds (M23): the decoders' table is not in the source, so they return no text; the trailing key arguments are
+// that no file holds: the decoders' table is not in the source, so they return no text; the trailing key arguments are
 // ignored. Also the key types its designer names only in typeof.
 using System.Drawing;
 using DevComponents.DotNetBar.Metro.ColorTables;

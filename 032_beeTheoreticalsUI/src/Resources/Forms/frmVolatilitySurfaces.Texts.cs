@@ -1,4 +1,4 @@
-// Written (not in the source): the texts frmVolatilitySurface reads by name. The file names only String01..String34,
+// The texts frmVolatilitySurface reads by name. The file names only String01..String34,
 // with no table behind them and no key telling which is which, so each text here returns none.
 namespace beeTheoreticalsUI.Resources.Forms {
     /// <summary>

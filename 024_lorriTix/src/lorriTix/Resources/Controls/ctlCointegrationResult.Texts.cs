@@ -1,4 +1,4 @@
-// Written: the text getters of the ctlCointegrationResult resource class, as the ctlCointegrationResult/ctlCointegrationMonitor
+// The text getters of the ctlCointegrationResult resource class, as the ctlCointegrationResult/ctlCointegrationMonitor
 // pieces call them. The class and its table are not in the source: each getter follows the decoder rule and returns "".
 namespace lorriTix.Resources.Controls
 {

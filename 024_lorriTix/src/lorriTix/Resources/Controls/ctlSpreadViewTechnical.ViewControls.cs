@@ -1,8 +1,8 @@
 // The members of the symbols dialog's control holder (App.Charting.MainRibbonForm.SpreadView) that its designer code creates and
-// its pieces read, and that no file holds (M18): typed by their use in MainRibbonForm.Designer.cs; HasChanges is the unsaved-list
+// its pieces read, and that no file holds: typed by their use in MainRibbonForm.Designer.cs; HasChanges is the unsaved-list
 // flag MainRibbonForm.2/.3 set and read. The ten the holder's own file declares (ctlSpreadViewTechnical.cs: the grid, the pair
 // count label, the period, backfill and tool buttons) were named there as MainRibbonForm.cs read them: renamed to the designer's
-// names (X26), which MainRibbonForm.cs's reads follow.
+// names, which MainRibbonForm.cs's reads follow.
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;

@@ -1,5 +1,5 @@
 // The column header texts of the real-market settings grid that AssetGridPanel (App/Charting) and the other settings views read
-// from this resource class (M16). The class's text table is not in the source: each getter returns the empty text.
+// from this resource class. The class's text table is not in the source: each getter returns the empty text.
 namespace lorriTix.Resources.Forms
 {
     internal sealed partial class FrmRealMarketSettingsHeaders

@@ -1,5 +1,5 @@
 // The obfuscator's constant tables that frmManualPair_it.Designer_it.cs reads and writes (its ResourceManager getter and the
-// key-switched ApplyGridPanelOptions) and that no file holds (M18). Their contents are not in the source: zero-filled, sized past
+// key-switched ApplyGridPanelOptions) and that no file holds. Their contents are not in the source: zero-filled, sized past
 // the highest element named (as 018's Resources.i). With zeros the table-driven keys select no grid flag; the keys the callers pin
 // select theirs directly.
 namespace App.Charting

@@ -1,4 +1,4 @@
-// The proxy members of ImportPosition that the ctlStrategy closure calls and
+// The proxy members of ImportPosition that ctlStrategy and its pieces call and
 // no file holds, doing what their names and arguments say (the designer's resource step as designers write it).
 using System.ComponentModel;
 using DataFeed;

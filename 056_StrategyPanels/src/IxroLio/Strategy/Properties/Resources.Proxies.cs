@@ -1,5 +1,5 @@
-// The proxy members of IxroLio.Strategy.Properties.Resources that the
-// ctlStrategy closure calls and no file holds. Each does what its name, arguments and the callers' twins say: the
+// The proxy members of IxroLio.Strategy.Properties.Resources that
+// ctlStrategy and its pieces call and no file holds. Each does what its name, arguments and the callers' twins say: the
 // message proxy as StrategyPartControl.5 shows the same import messages (beeDialogs.ShowTaskWarning; its one error
 // message there is the only one shown modal); the wait cursor as the same method's finally block turns it off
 // (Application.UseWaitCursor); the margin baseline as StrategyContext's own formatter reads it; the rest are the

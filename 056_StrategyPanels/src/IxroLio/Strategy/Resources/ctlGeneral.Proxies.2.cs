@@ -1,4 +1,4 @@
-// Proxy members of ctlGeneral that the ctlStrategy closure calls and no file
+// Proxy members of ctlGeneral that ctlStrategy and its pieces call and no file
 // holds, doing what their names and arguments say (the Iceberg log the pieces write to, the current thread, an empty-text test).
 using System.Threading;
 

@@ -1,5 +1,5 @@
-// More proxy members of IxroLio.Strategy.Resources.ctlGeneral that the
-// ctlStrategy closure calls and no file holds. The comparison flag's key 11 sets the crosshair its getter reads
+// More proxy members of IxroLio.Strategy.Resources.ctlGeneral that
+// ctlStrategy and its pieces call and no file holds. The comparison flag's key 11 sets the crosshair its getter reads
 // (StrategySettingsPanel.GetHasCrosshair beside it), 12 asks the view to reload after the trades were placed; the
 // control dimension's key 5 is the height and 6 the width (StrategyPanel.2 sizes heights and widths with them); the
 // rest are the plain members of the same name.

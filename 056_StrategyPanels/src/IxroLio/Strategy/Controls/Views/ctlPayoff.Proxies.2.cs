@@ -1,4 +1,4 @@
-// Static proxy members of ctlPayoff that the ctlStrategy closure calls and
+// Static proxy members of ctlPayoff that ctlStrategy and its pieces call and
 // no file holds. The task dialog's arguments are beeDialogs.ShowTaskDialog's, in its order (title, message, buttons,
 // owner, footer, icon, don't-show-again, footer symbol); the string comparison is string's != operator; the rest are
 // the plain members of the same name (the hedging view's ThresholdsTimeFrame, the strategy's ImmediateRecalc ...).

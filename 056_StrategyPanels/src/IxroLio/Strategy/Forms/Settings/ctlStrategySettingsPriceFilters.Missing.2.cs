@@ -1,4 +1,4 @@
-// Written by Q52 from its callers: the price filters tab of the strategy settings dialog (frmStrategySettings and
+// From its callers: the price filters tab of the strategy settings dialog (frmStrategySettings and
 // its other version StrategySettingsForm create it, set Strategy and call ApplySettings on OK), which no file holds.
 // It edits a copy of the strategy's PriceFilters and writes the copy back on ApplySettings, so Cancel changes nothing.
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 // The proxy members of FrmAccountMismatch (other than its decoders) that
-// the ctlStrategy closure calls and no file holds. Each does what its name, arguments and the callers' twins say:
+// ctlStrategy and its pieces call and no file holds. Each does what its name, arguments and the callers' twins say:
 // the thread ids are compared with the GUI thread's managed id (frmFullAutoOrderNotification reads it the same way);
 // the symbol comparison is SymbolSelection's == operator; the option's visibility and calculation copy as their twin
 // PositionImportControl.9; the layout load as StrategyLayout's own loader; the comparison actions as the plain calls
