@@ -1,4 +1,4 @@
-// Written (not in the source): the analysed range under the names the aggregate GANTT report calls it
+// Not in the source: the analysed range under the names the aggregate GANTT report calls it
 // (_Range_AnalysisStart/_End: the first and last order's execution date, Get_Start_Date/Get_End_Date).
 using System;
 

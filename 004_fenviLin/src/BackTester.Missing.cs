@@ -1,4 +1,4 @@
-// Written (not in the source): the backtest run under the name the chart control calls it (BackTestSystem: Calcola).
+// Not in the source: the backtest run under the name the chart control calls it (BackTestSystem: Calcola).
 using System;
 
 namespace fenviLin

@@ -1,4 +1,4 @@
-// Written (not in the source): the GANTT functions the aggregate GANTT report reaches through the complete report;
+// Not in the source: the GANTT functions the aggregate GANTT report reaches through the complete report;
 // they are held by its general template (ReportGeneralTemplate._GANTT_MyGanttFunctions).
 namespace fenviLin
 {

@@ -8,7 +8,7 @@ namespace calneVo
         TrailingHighLow,
         TrailingNormalDistribution,
         TrailingUniformDistribution,
-        // Added (Z5): the modes 022's ResultAnalyzer (another version's file) selects with its
+        // The modes 022's ResultAnalyzer (another version's file) selects with its
         // trailing buttons and passes on in OptimizationRowSelectionArgs / NotifyResult.
         None,
         Trailing,

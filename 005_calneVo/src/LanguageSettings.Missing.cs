@@ -1,4 +1,4 @@
-// R19: the member of LanguageSettings that 033's language selector calls and no file held: the user's language saved (the
+// The member of LanguageSettings that 033's language selector calls and no file held: the user's language saved (the
 // CurrentLanguageID setter writes it to the language file and applies it).
 namespace calneVo
 {

@@ -10,9 +10,9 @@ namespace calneVo
         {
             English = 0,
             Italiano = 1,
-            // Q29: named by 060's CtlFuturesTermStructure.2 (the help document it opens for Chinese)
+            // Named by 060's CtlFuturesTermStructure.2 (the help document it opens for Chinese)
             zh_CHS = 2,
-            // M19: named by 024's CointegrationForm (the help document it opens for Spanish)
+            // Named by 024's CointegrationForm (the help document it opens for Spanish)
             Spanish = 3
         }
 

@@ -1,4 +1,4 @@
-// calneVo's localized texts (Localization), which 033's GlobalWorkspace.cs reads (R13): the resource is not in the source,
+// calneVo's localized texts (Localization), which 033's GlobalWorkspace.cs reads: the resource is not in the source,
 // so the texts are empty; only the members called.
 namespace calneVo
 {

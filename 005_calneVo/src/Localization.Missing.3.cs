@@ -1,4 +1,4 @@
-// calneVo's localized texts (Localization), the member 047's what-if control reads (W24): the resource is
+// calneVo's localized texts (Localization), the member 047's what-if control reads: the resource is
 // not in the source, so the text is empty.
 namespace calneVo
 {

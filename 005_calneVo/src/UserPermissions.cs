@@ -74,69 +74,69 @@ namespace calneVo
         NinjaTrader_Integration = 1016,
         // its code is not in the source: a number no licence grants, so the open interest per strike chart (051) keeps its chart menu item hidden
         DeveloperAccess = 1017,
-        // R11: its code is not in the source: a number no licence grants, so the ribbon's orders, simulation, welcome, feeds, Monte Carlo and about items (033 MainRibbonForm.35.cs) stay hidden or disabled
+        // Its code is not in the source: a number no licence grants, so the ribbon's orders, simulation, welcome, feeds, Monte Carlo and about items (033 MainRibbonForm.35.cs) stay hidden or disabled
         FullAccess = 1101,
-        // R11: its code is not in the source: a number no licence grants, so 033's chart tool buttons (MainRibbonForm.74.cs) stay refused
+        // Its code is not in the source: a number no licence grants, so 033's chart tool buttons (MainRibbonForm.74.cs) stay refused
         PermChartTools = 1102,
-        // R11: its code is not in the source: a number no licence grants, so 033's volatility calculator stays refused
+        // Its code is not in the source: a number no licence grants, so 033's volatility calculator stays refused
         VolatilityCalculator = 1103,
-        // R11: its code is not in the source: a number no licence grants, so 033's portfolio windows (MainForm.7.cs, MainForm.9.cs) stay refused
+        // Its code is not in the source: a number no licence grants, so 033's portfolio windows (MainForm.7.cs, MainForm.9.cs) stay refused
         Portfolio = 1104,
-        // R11: its code is not in the source: a number no licence grants, so 033's option strategy windows (MainRibbonForm.73.cs) stay refused
+        // Its code is not in the source: a number no licence grants, so 033's option strategy windows (MainRibbonForm.73.cs) stay refused
         OptionStrategies = 1105,
-        // R11: its code is not in the source: a number no licence grants, so 033's option evaluator messages (MainRibbonForm.65.cs) stay refused
+        // Its code is not in the source: a number no licence grants, so 033's option evaluator messages (MainRibbonForm.65.cs) stay refused
         OPZIONI_ICEBERG = 1106,
-        // R11: its code is not in the source: a number no licence grants, so 033's real-time and tick chart checks (MainRibbonForm.63.cs) refuse it
+        // Its code is not in the source: a number no licence grants, so 033's real-time and tick chart checks (MainRibbonForm.63.cs) refuse it
         TradingCommercial = 1107,
-        // R11: its code is not in the source: a number no licence grants, so 033's welcome panel keeps its chart and forecasting items hidden
+        // Its code is not in the source: a number no licence grants, so 033's welcome panel keeps its chart and forecasting items hidden
         Chart1 = 1108,
-        // R11: its code is not in the source: a number no licence grants, so 033's new-feature notice for the sidebar (MainForm.2.cs) is not shown
+        // Its code is not in the source: a number no licence grants, so 033's new-feature notice for the sidebar (MainForm.2.cs) is not shown
         grdvv_sidebar = 1109,
-        // R11: its code is not in the source: a number no licence grants, so 033's trigger levels button stays hidden
+        // Its code is not in the source: a number no licence grants, so 033's trigger levels button stays hidden
         TriggerLevels = 1110,
-        // R11: its code is not in the source: a number no licence grants, so 033's tick chart check (MainRibbonForm.63.cs) refuses it
+        // Its code is not in the source: a number no licence grants, so 033's tick chart check (MainRibbonForm.63.cs) refuses it
         Tick = 1111,
-        // R11: its code is not in the source: a number no licence grants, so 033's help button stays hidden
+        // Its code is not in the source: a number no licence grants, so 033's help button stays hidden
         Support = 1112,
-        // R11: its code is not in the source: a number no licence grants, so 033's scanner window (MainRibbonForm.73.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's scanner window (MainRibbonForm.73.cs) stays refused
         Scanner = 1113,
-        // R11: its code is not in the source: a number no licence grants, so 033's real-time chart check (MainRibbonForm.63.cs) refuses it
+        // Its code is not in the source: a number no licence grants, so 033's real-time chart check (MainRibbonForm.63.cs) refuses it
         RtData = 1114,
-        // R11: its code is not in the source: a number no licence grants, so 033's volatility analysis tool button (MainRibbonForm.74.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's volatility analysis tool button (MainRibbonForm.74.cs) stays refused
         PermVolatilityAnalysis = 1115,
-        // R11: its code is not in the source: a number no licence grants, so 033's strategy planning tool button (MainRibbonForm.74.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's strategy planning tool button (MainRibbonForm.74.cs) stays refused
         PermStrategyPlanning = 1116,
-        // R11: its code is not in the source: a number no licence grants, so 033's results tool button (MainRibbonForm.74.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's results tool button (MainRibbonForm.74.cs) stays refused
         PermResults = 1117,
-        // R11: its code is not in the source: a number no licence grants, so 033's news ribbon item stays hidden
+        // Its code is not in the source: a number no licence grants, so 033's news ribbon item stays hidden
         News = 1118,
-        // R11: its code is not in the source: a number no licence grants, so 033's permission check button stays hidden
+        // Its code is not in the source: a number no licence grants, so 033's permission check button stays hidden
         Monitoring = 1119,
-        // R11: its code is not in the source: a number no licence grants, so 033's strategy comparison (05.Volatility.cs) creates no strategy
+        // Its code is not in the source: a number no licence grants, so 033's strategy comparison (05.Volatility.cs) creates no strategy
         IcebergStrategyFinder = 1120,
-        // R11: its code is not in the source: a number no licence grants, so 033's welcome panel keeps its forecasting item hidden
+        // Its code is not in the source: a number no licence grants, so 033's welcome panel keeps its forecasting item hidden
         DataMode = 1121,
-        // R11: its code is not in the source: a number no licence grants, so 033's welcome panel keeps its data item hidden
+        // Its code is not in the source: a number no licence grants, so 033's welcome panel keeps its data item hidden
         Data = 1122,
-        // R11: its code is not in the source: a number no licence grants, so 033's conversion search button stays hidden
+        // Its code is not in the source: a number no licence grants, so 033's conversion search button stays hidden
         ConversionSearch = 1123,
-        // R11: its code is not in the source: a number no licence grants, so 033's chart selection (MainRibbonForm.61.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's chart selection (MainRibbonForm.61.cs) stays refused
         Charting = 1124,
-        // R11: its code is not in the source: a number no licence grants, so 033's chart selector (MainRibbonForm.73.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's chart selector (MainRibbonForm.73.cs) stays refused
         ChartSelector = 1125,
-        // R11: its code is not in the source: a number no licence grants, so 033's welcome panel keeps its administrator tools hidden
+        // Its code is not in the source: a number no licence grants, so 033's welcome panel keeps its administrator tools hidden
         AdminTools = 1126,
-        // M20: its code is not in the source: a number no licence grants, so the cointegration scanner (024) keeps its QQ-plot quality column hidden
+        // Its code is not in the source: a number no licence grants, so the cointegration scanner (024) keeps its QQ-plot quality column hidden
         ASSETS_ACTIONS_COINTEGRATION = 1013,
-        // W21: their codes are not in the source: numbers no licence grants, so 047's option chain keeps these features off
+        // Their codes are not in the source: numbers no licence grants, so 047's option chain keeps these features off
         VolumeAnalysis = 1127,
         ProbabilityCalculations = 1128,
         WhatIf = 1129,
         Unbundle = 1130,
         ReportDesigner = 1131,
-        // R19: its code is not in the source: a number no licence grants, so 033's volatility comparison (MainRibbonForm.34.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's volatility comparison (MainRibbonForm.34.cs) stays refused
         CUSTOM13 = 1132,
-        // P26: its code is not in the source: a number no licence grants, so the portfolio settings' correlation tab (053 FrmPortfolioSettings) stays hidden
+        // Its code is not in the source: a number no licence grants, so the portfolio settings' correlation tab (053 FrmPortfolioSettings) stays hidden
         LoadStrategy = 1133,
         // Its code is not in the source: a number no licence grants, so 056's strategy settings dialogs keep the exposure tab hidden and unsaved
         AccessToCurrency = 1134,

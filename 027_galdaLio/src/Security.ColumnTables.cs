@@ -6,7 +6,7 @@ namespace galdaLio
 {
     public partial class Security
     {
-        // Written (its static constructor is not in the source): the column tables CreateGridColumns reads,
+        // Its static constructor is not in the source: the column tables CreateGridColumns reads,
         // headers from the property names; no tooltip, numeric or handler lists are in the source.
         static Security()
         {

@@ -5,7 +5,7 @@ namespace galdaLio
     public partial class Security
     {
         /// <summary>
-        /// Written (in no file; read by the legs grids of 047/050/053/060): true once the expiry date has passed.
+        /// In no file; read by the legs grids of 047/050/053/060: true once the expiry date has passed.
         /// MinValue, MaxValue and 1970 mean no expiry, as in UpdateGridRow.
         /// </summary>
         public bool IsExpired

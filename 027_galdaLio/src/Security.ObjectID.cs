@@ -6,7 +6,7 @@ namespace galdaLio
     {
         /// <summary>
         /// The security's identity under the name Trade gives its own (Trade.ObjectID returns its Id); 050's hedging
-        /// settings subview looks securities up and removes them by it (H4).
+        /// settings subview looks securities up and removes them by it.
         /// </summary>
         public virtual Guid ObjectID
         {

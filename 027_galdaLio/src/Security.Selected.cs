@@ -3,7 +3,7 @@ namespace galdaLio
     public partial class Security
     {
         /// <summary>
-        /// Written (in no file; the legs grid of 060 toggles it when its SELECTED cell is double-clicked): whether the
+        /// In no file; the legs grid of 060 toggles it when its SELECTED cell is double-clicked: whether the
         /// leg is marked in the grid.
         /// </summary>
         public bool Selected { get; set; }

@@ -5,7 +5,7 @@ namespace galdaLio
     public partial class Security
     {
         /// <summary>
-        /// Written (in no file; read by 053's ChartPartControl3, which values nothing with no time left): days until the
+        /// In no file; read by 053's ChartPartControl3, which values nothing with no time left: days until the
         /// expiry date, 0 from that day on; MinValue, MaxValue and 1970 mean no expiry, as in IsExpired.
         /// </summary>
         public double TimeLeft

@@ -284,7 +284,7 @@ namespace galdaLio
             LIMIT_PRICE,
             SELECTED,
             TheoreticalPrice,
-            // Another version's column ids that 050's hedging grids (OptionsSettingsView, HedgingSettingsPanel) name (H4).
+            // Another version's column ids that 050's hedging grids (OptionsSettingsView, HedgingSettingsPanel) name.
             Account,
             DCColor,
             HighPL,
@@ -299,7 +299,7 @@ namespace galdaLio
             averPL,
             lastPL,
             pl,
-            // the option details 047's chain shows in its call and put details columns (ctlChain.28; W21); no file gives it a formatter in FormattedPropertiesMap
+            // the option details 047's chain shows in its call and put details columns (ctlChain.28); no file gives it a formatter in FormattedPropertiesMap
             Details
         };
     }

@@ -653,7 +653,7 @@ namespace galdaLio
             }
         }
 
-        // Written (in no file; read by 053's SimulationAnalysisView.3, which sorts the points by the four inputs its switch
+        // In no file (read by 053's SimulationAnalysisView.3, which sorts the points by the four inputs its switch
         // plots, in that order; reading: the underlying price, the analysis date, the volatility and the risk-free rate).
         public double PayoffValue => UnderlyingPrice;
         public double RatioAdjustedValue => AnalysisDate;

@@ -1,4 +1,4 @@
-// Written: Iceberg.PriceFormat, which 051's open interest distribution chart reads to format a ratio, is in no file. Its
+// Iceberg.PriceFormat, which 051's open interest distribution chart reads to format a ratio, is in no file. Its
 // value is not in the source: the empty format, which prints a number in its general form.
 namespace beeSettings
 {

@@ -1,4 +1,4 @@
-// Written (not in the source): the alert's status members under the names the chart's alert panel calls them
+// Not in the source: the alert's status members under the names the chart's alert panel calls them
 // (Reset: ResetCheckedStatus, Evaluate: RunScript, Triggered: Checked, Notified: PrevChecked).
 namespace PrinoTec.EasyScript
 {

@@ -1,4 +1,4 @@
-// Written (in no file): SyntheticGexData (048) calls Vlreg(periods) on a field of highs and one of lows and compares each bar
+// In no file: SyntheticGexData (048) calls Vlreg(periods) on a field of highs and one of lows and compares each bar
 // with the value returned for it, reading NaN as no value. It gives, at each bar, the value of the least-squares line over
 // the periods bars ending there (the curve of TechnicalAnalysis.Regression); bars before the first full window hold NaN.
 namespace PrinoTec.EasyScript

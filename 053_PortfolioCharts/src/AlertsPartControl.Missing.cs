@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The decoder-key types the closure's files take (typeof) on
+    // The decoder-key types the portfolio window's files take (typeof) on
     // AlertsPartControl, whose pieces are another version of StrategyPartControl and stay out; they carry nothing.
     internal sealed partial class AlertsPartControl
     {

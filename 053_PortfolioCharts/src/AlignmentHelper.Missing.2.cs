@@ -5,7 +5,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace PortfolioCharts
 {
-    // P27: the obfuscated helper class the portfolio's charts, grids and importers call as AlignmentHelper; no file holds
+    // The obfuscated helper class the portfolio's charts, grids and importers call as AlignmentHelper; no file holds
     // it. Written from its callers: the decoders' table is not in the source, so they give no text; the colour proxies'
     // colours are not in the source either, so they give none; the rest do what their names say. The trailing int/char
     // arguments are obfuscation and are ignored.

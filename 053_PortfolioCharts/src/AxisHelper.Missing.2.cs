@@ -4,7 +4,7 @@ using galdaLio.Underlyings;
 namespace PortfolioCharts
 {
     // The new underlying's download stop and the text file read BloombergStrategyImporter and SecurityImporterBase
-    // call (left out with the part's knot of files): the twin BloombergImportApplier stops a new cross's download before
+    // call: the twin BloombergImportApplier stops a new cross's download before
     // it adds the cross to the strategy.
     internal partial class AxisHelper
     {

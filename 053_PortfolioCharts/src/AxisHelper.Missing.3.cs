@@ -3,8 +3,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The hit test, its point index and the axis title font PortfolioChartControl3.2 calls (left out with
-    // ctlIxroLioPortfolio's knot); no file holds them.
+    // The hit test, its point index and the axis title font PortfolioChartControl3.2 calls; no file holds them.
     internal partial class AxisHelper
     {
         internal static HitTestResult HitTest<T0>(T0 chart, int x, int y, char key1, int key2) where T0 : Chart => chart.HitTest(x, y);

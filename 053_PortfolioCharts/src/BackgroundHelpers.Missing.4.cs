@@ -8,7 +8,7 @@ using zalneBex;
 
 namespace PortfolioCharts
 {
-    // P27: the obfuscated helper class the portfolio's charts call as BackgroundHelpers; no file holds it. Written from
+    // The obfuscated helper class the portfolio's charts call as BackgroundHelpers; no file holds it. Written from
     // its callers: each does what its name and its callers say; the trailing int/char arguments are obfuscation and are
     // ignored. The colour and P/L proxies (GetSettingsColor, GetBaseColor, CalculatePnl) pick by their keys a value the
     // source does not hold, so they are not written.

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // What the closure's files call on BloombergCurrencyForm and no file holds.
+    // What the portfolio window's files call on BloombergCurrencyForm and no file holds.
     // EnsureResourceResolver (six constructors) and Initialize (SeriesPartControl's static constructors) are the obfuscator's
     // set-up calls; what they set up is not in the source: they do nothing (as 008's beeOptimizationDialogManager.Initialize).
     // PortfolioColorSettingsPanel's foreground button reads the hedge-history foreground colour.

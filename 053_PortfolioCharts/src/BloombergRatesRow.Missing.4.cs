@@ -3,8 +3,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The deviation's square root and the legs view's colours PortfolioChartControl3.2 calls (left out with
-    // ctlIxroLioPortfolio's knot); no file holds them. GetLegColor is one name for two getters, told apart by the keys:
+    // The deviation's square root and the legs view's colours PortfolioChartControl3.2 calls; no file holds them. GetLegColor is one name for two getters, told apart by the keys:
     // the marker border and the label colours, which PortfolioChartControl sets from the negative and disabled colours.
     internal sealed partial class BloombergRatesRow
     {

@@ -3,7 +3,7 @@ namespace PortfolioCharts
     // The name joins and formats its security builders call and no file
     // holds (its twin BloombergStrategyImporter builds the same names with HedgeSettingsPanel2.ConcatStrings and
     // string formats). The other wrappers it called under obfuscated names are pointed at the twin's. The trailing keys
-    // are obfuscation. Left out with the part's knot of files.
+    // are obfuscation.
     internal sealed partial class HedgeColorSettingsControl
     {
         internal static string ConcatText<T0, T1, T2>(T0 first, T1 second, T2 third, int key1, int key2) where T0 : class where T1 : class where T2 : class

@@ -3,7 +3,7 @@ namespace PortfolioCharts
     // . The wrappers BloombergStrategyImporter2.2 calls under obfuscated names
     // and no file holds, as its twins read the same in plain code (BloombergStrategyImporter.2: the import and multiplier
     // rules, their patterns matched against the row's note, UseDeltaRatio; BloombergStrategyImporter.4: the future's
-    // underlying). The trailing keys are obfuscation. Left out with the part's knot of files.
+    // underlying). The trailing keys are obfuscation.
     internal partial class CashFlowValueResolver
     {
         internal static galdaLio.BloombergImport.DbBloombergImport[] ႭႷ<T0>(T0 data, char key1, int key2) where T0 : galdaLio.BloombergImport.DbBloombergData

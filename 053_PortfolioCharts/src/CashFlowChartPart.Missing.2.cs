@@ -5,8 +5,7 @@ using beeUI;
 namespace PortfolioCharts
 {
     // The run's owner, state and continuation CashFlowChartPart.INT_FullRedraw sets and calls and
-    // PlotContext.CalculateCashFlows reads, which no file holds (twin: ChartExportControl.ComputeContext.CompleteRefresh;
-    // left out with the part's knot of files).
+    // PlotContext.CalculateCashFlows reads, which no file holds (twin: ChartExportControl.ComputeContext.CompleteRefresh).
     internal sealed partial class CashFlowChartPart
     {
         internal sealed partial class PlotContext

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The proxy SecurityImporterBase calls (left out with the part's knot of files).
+    // The proxy SecurityImporterBase calls.
     internal sealed partial class CashFlowSettingsControl
     {
         // The position of the character in the text (-1 when it is not there); the keys are obfuscation.

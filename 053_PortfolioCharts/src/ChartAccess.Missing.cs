@@ -5,7 +5,7 @@ namespace PortfolioCharts
 {
     // The chart's series SeriesPartControl binds by index and the
     // greeks settings ChartPanel.7 draws in its unset mode (UnRealizedGreeks, as the twin PortfolioChartControl2.GetGreeksSettings
-    // reads); no file holds them on ChartAccess. ChartAccess is H053ah's partial class.
+    // reads); no file holds them on ChartAccess.
     internal static partial class ChartAccess
     {
         internal static SeriesCollection GetSeries(Chart chart, int key1, int key2) => chart.Series;

@@ -5,7 +5,7 @@ using galdaLio.Portfolio;
 namespace PortfolioCharts
 {
     // The cash-flow series CashFlowChartPart.ApplyChartStyles (tools.referenceLevelAbstract...GetBruttoText.cs) colours
-    // and the portfolio it reads by the name PortfolioData (left out with ctlIxroLioPortfolio's knot); no file holds them.
+    // and the portfolio it reads by the name PortfolioData; no file holds them.
     internal static partial class ChartCollectionHelper
     {
         internal sealed partial class ChartModel

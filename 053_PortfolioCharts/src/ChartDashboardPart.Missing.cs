@@ -3,8 +3,7 @@ using galdaLio.Options;
 namespace PortfolioCharts
 {
     // The option's moneyness their ITM/ATM/OTM filters
-    // read through these wrappers, which no file holds (.6 calls the first without its keys). Left out with the part's
-    // knot of files.
+    // read through these wrappers, which no file holds (.6 calls the first without its keys).
     internal sealed partial class PortfolioForm
     {
         internal static OptionMoneyness GetMoneyness(Option option, int key1 = 0, int key2 = 0)

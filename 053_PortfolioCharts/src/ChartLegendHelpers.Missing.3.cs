@@ -4,7 +4,7 @@ using System.IO;
 namespace PortfolioCharts
 {
     // The new file id (ChartLegendHelpers) and the path join (ContainerInitializer) SecurityImporterBase calls for
-    // the downloader's output file, classes no file holds (left out with the part's knot of files).
+    // the downloader's output file, classes no file holds.
     internal partial class ChartLegendHelpers
     {
         internal static Guid NewGuid(int key1, char key2)

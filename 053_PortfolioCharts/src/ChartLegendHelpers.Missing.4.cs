@@ -1,5 +1,4 @@
-// The text replacement the alert text is flattened with (the twins call string.Replace), which the closure's
-// GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of files); the
+// The text replacement the alert text is flattened with (the twins call string.Replace), which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the
 // trailing key arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {

@@ -1,7 +1,6 @@
 namespace PortfolioCharts
 {
-    // Nested types SecurityImporterBase.ParseHedgeStrategy's decoders take as keys, which no file holds (left out with
-    // the part's knot of files); the decoders' table is not in the source, so the types hold nothing.
+    // Nested types SecurityImporterBase.ParseHedgeStrategy's decoders take as keys, which no file holds; the decoders' table is not in the source, so the types hold nothing.
     internal sealed partial class ChartPartControl
     {
         internal sealed class SliderMode { }

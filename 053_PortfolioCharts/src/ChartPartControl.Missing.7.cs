@@ -44,8 +44,7 @@ namespace PortfolioCharts
         public Series m_optionSeries;
         public Control parentControl;
         // Members the other ChartPartControl pieces read (the chart kinds .2.3, .2.4, .3.2, .4.3,
-        // .4.4, .5.3, .5.4, .8, .9 and ctlPortfolio.ContributionMonthToMonth.cs draw), typed by use
-        // (P25).
+        // .4.4, .5.3, .5.4, .8, .9 and ctlPortfolio.ContributionMonthToMonth.cs draw), typed by use.
         public Series CallSeries;
         public Series PutSeries;
         public Series IncomeSeries;

@@ -1,5 +1,4 @@
-// ChartPartControl2.InitializeCharts, the designer its constructor calls and no file holds (left out with the part's
-// knot of files): the plainest one creating what its pieces use: the chart (one area with the reference strip line, a legend,
+// ChartPartControl2.InitializeCharts, the designer its constructor calls and no file holds: the plainest one creating what its pieces use: the chart (one area with the reference strip line, a legend,
 // the six series the constructor picks by index) with the periodicity menu, the chart and exposure panels, the summary and
 // detail tables with their labels, and the refresh timer, docked; no texts.
 using System.ComponentModel;

@@ -11,7 +11,7 @@ namespace PortfolioCharts
     {
         /// <summary>
         /// ChartPartControl2's state (its state field): the portfolio and periodicity it charts, the
-        /// three series and the strip line of the chart, its labels (low; H053ar: status, cursor, price, high, volume, date), the highlight colour, the
+        /// three series and the strip line of the chart, its labels (low, status, cursor, price, high, volume, date), the highlight colour, the
         /// selected point, the render signal and the six periodicity menu items. No file held the
         /// class; each member is typed by what ChartPartControl2's pieces assign to it or do with it.
         /// </summary>

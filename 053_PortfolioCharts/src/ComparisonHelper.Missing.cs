@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The wrappers BloombergSecurityImporter.3 and SecurityFactory call on
-    // ComparisonHelper (H053r's decoder-key type) and no file holds: a negative delta rejects the row (as its comment says);
+    // ComparisonHelper (a decoder-key type) and no file holds: a negative delta rejects the row (as its comment says);
     // the exotic kind's text comparison (as PortfolioTabsControl.AreStringsEqual); the new underlying is added to the context
     // (as the twin BloombergImportApplier.4 after AbortDownloadThread). The trailing keys are obfuscation.
     internal sealed partial class ComparisonHelper

@@ -7,7 +7,7 @@ namespace PortfolioCharts
     {
         internal sealed partial class ComputeContext
         {
-            // The lambdas of ComputeContext.Refresh (P28), which no file holds, written from their one caller:
+            // The lambdas of ComputeContext.Refresh, which no file holds, written from their one caller:
             // the strategies are ordered by name, and the four passes that give every key an entry in each map
             // insert 0.0 where a key is missing and keep the value that stands.
             private sealed class DelegateCache

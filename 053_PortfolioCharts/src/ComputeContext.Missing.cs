@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The run's owner and state ChartExportControl.INT_FullRedraw sets and ComputeContext.Refresh/CompleteRefresh
-    // read, which no file holds (left out with the part's knot of files).
+    // read, which no file holds.
     internal sealed partial class ChartExportControl
     {
         internal sealed partial class ComputeContext

@@ -7,7 +7,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // P27: the correlation part ctlIxroLioPortfolio puts in its charts tab (AddQuickAlertPart: created with Dock and
+    // The correlation part ctlIxroLioPortfolio puts in its charts tab (AddQuickAlertPart: created with Dock and
     // Portfolio, then ImmediateAutoSize; ExportChart calls SaveChartImage, RefreshCharts calls RefreshCorrelation). No file
     // holds it; it is written from those calls over the correlation panel of this part, PortfolioCorrelationPanel.
     internal sealed partial class CorrelationPartControl : IxroLio.UI.AbstractPartControl

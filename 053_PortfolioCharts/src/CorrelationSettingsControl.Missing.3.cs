@@ -1,6 +1,5 @@
 // The option's strike and the strategy's maximum risk (its twin GridPartControl.16 reads host.Strategy.MaxRisk),
-// which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot
-// of files); the trailing key arguments are obfuscation and are not read.
+// which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the trailing key arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {
     internal sealed partial class CorrelationSettingsControl

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The string decoders the closure's files call on these classes; the tables they read are not in
+    // The string decoders the portfolio window's files call on these classes; the tables they read are not in
     // the source, so each returns no text.
 
     // DecodeString: the string table it reads is not in the source, so it returns no text.

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // Enums the closure's files use and no file holds, written from their uses (P24).
+    // Enums the portfolio window's files use and no file holds, written from their uses.
 
     /// <summary>
     /// The mode SelectionDialog offers (Bull, Bear; Bear when nothing valid is chosen) and CsvImport

@@ -5,7 +5,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // P27: the obfuscated helper class the portfolio's charts and exports call as ExecutionHelper; no file holds it.
+    // The obfuscated helper class the portfolio's charts and exports call as ExecutionHelper; no file holds it.
     // Written from its callers: each does what its name says; the trailing int/char arguments are obfuscation and are
     // ignored.
     internal static partial class ExecutionHelper

@@ -1,6 +1,5 @@
 // The NaN test (its twin line reads double.IsNaN/IsInfinity) and the alert's e-mail switch (the twins set
-// SendEmail), which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the
-// part's knot of files); the trailing key arguments are obfuscation and are not read.
+// SendEmail), which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the trailing key arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {
     internal static partial class ExecutionHelper

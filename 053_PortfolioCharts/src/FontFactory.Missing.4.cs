@@ -1,5 +1,5 @@
-// The header font's name, which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds
-// (left out with the part's knot of files); the trailing key arguments are obfuscation and are not read. Its table is
+// The header font's name, which the GridPartControl/PortfolioGridControl2 pieces call and no file holds
+//; the trailing key arguments are obfuscation and are not read. Its table is
 // not in the source, so it gives no text.
 namespace PortfolioCharts
 {

@@ -4,7 +4,7 @@ using galdaLio.Underlyings;
 namespace PortfolioCharts
 {
     // The future's parent underlying (as the twin PortfolioChartControl reads it), the chart's legends and a
-    // decoder-key type PortfolioChartControl3.2 calls (left out with ctlIxroLioPortfolio's knot); no file holds them.
+    // decoder-key type PortfolioChartControl3.2 calls; no file holds them.
     internal static partial class FontFactory
     {
         internal static Underlying GetCurrentFuture<T0>(T0 future, int key1, int key2) where T0 : UnderlyingFuture => future.Underlying;

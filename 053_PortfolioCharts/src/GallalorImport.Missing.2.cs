@@ -1,5 +1,5 @@
-// The grid tooltip's hide, which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file
-// holds (left out with the part's knot of files); the trailing key arguments are obfuscation and are not read.
+// The grid tooltip's hide, which the GridPartControl/PortfolioGridControl2 pieces call and no file
+// holds; the trailing key arguments are obfuscation and are not read.
 namespace IxroLio.Portfolio.Import
 {
     public static partial class GallalorImport

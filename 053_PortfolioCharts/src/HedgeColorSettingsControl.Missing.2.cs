@@ -1,5 +1,4 @@
-// The alert panel's update start (its pieces end it with EndDataUpdate), which the closure's
-// GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of files); the
+// The alert panel's update start (its pieces end it with EndDataUpdate), which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the
 // trailing key arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {

@@ -8,7 +8,7 @@ namespace PortfolioCharts
     // The wrappers its settings (.3) and periodicity menu (.5) call and no
     // file holds: a menu item's check and tag, a periodicity's length in seconds (the menu matches entries by it), and
     // the chart's background colour, the bottom one of the settings' background pair (GetHedgeBackgroundColor reads the
-    // top). The trailing keys are obfuscation. Left out with the part's knot of files.
+    // top). The trailing keys are obfuscation.
     internal static partial class ControlExtensions
     {
         internal static void SetChecked<T0>(T0 item, bool value, char key1, char key2) where T0 : ToolStripMenuItem

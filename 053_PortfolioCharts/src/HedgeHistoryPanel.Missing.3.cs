@@ -2,7 +2,7 @@ using galdaLio;
 
 namespace PortfolioCharts
 {
-    // The wrapper ctlIxroLioPortfolio calls (P28) and no file holds; the trailing int arguments are
+    // The wrapper ctlIxroLioPortfolio calls and no file holds; the trailing int arguments are
     // obfuscation. It reads the security's data feed (null when it has none), as 060's twin does.
     internal sealed partial class HedgeHistoryPanel
     {

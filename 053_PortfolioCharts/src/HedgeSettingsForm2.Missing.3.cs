@@ -1,5 +1,4 @@
-// The grid lookup of an alert panel's container (as frmHedgeSettings.GetSuperGrid), which the closure's
-// GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of files); the
+// The grid lookup of an alert panel's container (as frmHedgeSettings.GetSuperGrid), which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the
 // trailing key arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {

@@ -5,8 +5,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 namespace PortfolioCharts
 {
     // The tag and point colour setters PortfolioChartControl3.2 and PortfolioChartControl5 call, the date axis
-    // PortfolioChartControl5 takes its cursor strip line from (its designer's labelled line is on AxisX) (left out with
-    // ctlIxroLioPortfolio's knot) and a decoder-key type PortfolioChartControl3.2 hands a decoder; no file holds the class.
+    // PortfolioChartControl5 takes its cursor strip line from (its designer's labelled line is on AxisX) and a decoder-key type PortfolioChartControl3.2 hands a decoder; no file holds the class.
     internal sealed partial class HedgeSettingsForm2
     {
         internal static void SetTag<T0, T1>(T1 control, T0 tag, int key1, char key2) where T1 : Control => control.Tag = tag;

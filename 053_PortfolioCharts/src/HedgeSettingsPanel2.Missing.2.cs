@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace PortfolioCharts
 {
-    // P26: moved from HedgeSettingsPanel2.cs, which waits on the chart chain: PortfolioPanel2 (the portfolio settings'
+    // Moved from HedgeSettingsPanel2.cs, which waits on the chart chain: PortfolioPanel2 (the portfolio settings'
     // margin tab) builds its columns through it.
     internal sealed partial class HedgeSettingsPanel2 : UserControl
     {

@@ -3,7 +3,7 @@ using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {
-    // The underlying's net price PortfolioChartControl reads for an option's trading class (left out with ctlIxroLioPortfolio's knot); no file holds it.
+    // The underlying's net price PortfolioChartControl reads for an option's trading class; no file holds it.
     internal sealed partial class HistogramSettingsView
     {
         internal static double ComputeNetPrice(Underlying underlying, DateTime analysisDate, string tradingClass, DateTime finalDate, double lastPrice, char key1, char key2)

@@ -5,8 +5,7 @@ namespace PortfolioCharts
 {
     // Members that pieces of other versions read on holders the first commit holds under the same
     // name (the holders' own members are the designer's; these pieces name another set). Each is
-    // typed by its use in the files named beside it; they wait on those files, which are out with
-    // the closure.
+    // typed by its use in the files named beside it.
 
     internal sealed partial class PortfolioTabView
     {

@@ -8,9 +8,9 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // State holders the closure's controls keep in a field typed as a class nested in another
+    // State holders the portfolio window's controls keep in a field typed as a class nested in another
     // class the files name; no file held them. Each member is typed by what the owning control's
-    // pieces assign to it or do with it (P24).
+    // pieces assign to it or do with it.
 
     internal static partial class JsonNetSerializer
     {

@@ -1,5 +1,4 @@
-// The underlying's last price (the twins read underlying.Last), which the closure's
-// GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of files); the
+// The underlying's last price (the twins read underlying.Last), which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the
 // trailing key arguments are obfuscation and are not read.
 namespace IxroLio.Portfolio.Resources
 {

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The legs view's colour PortfolioChartControl reads under one name for two getters, told apart by the keys: the
-    // chart's second back colour (the view's bottom colour) and the positive points' colour (left out with ctlIxroLioPortfolio's knot).
+    // chart's second back colour (the view's bottom colour) and the positive points' colour.
     internal static partial class JsonNetSerializer
     {
         internal static System.Drawing.Color GetLegColor(galdaLio.Portfolio.PortfolioViewLegs settings, int key1, int key2)

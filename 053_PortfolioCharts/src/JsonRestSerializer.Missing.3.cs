@@ -3,8 +3,7 @@ using System.IO;
 
 namespace PortfolioCharts
 {
-    // The date part and the path join SecurityImporterBase calls when it reads dates and finds the downloader (left
-    // out with the part's knot of files).
+    // The date part and the path join SecurityImporterBase calls when it reads dates and finds the downloader.
     internal sealed partial class JsonRestSerializer
     {
         internal static DateTime GetDatePart(ref DateTime date, int key1, int key2)

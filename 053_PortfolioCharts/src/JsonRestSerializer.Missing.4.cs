@@ -1,5 +1,4 @@
-// The alert operand setter and the quick alert's disposal, which the closure's
-// GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of files); the
+// The alert operand setter and the quick alert's disposal, which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the
 // trailing key arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // Wrappers the closure's files call on these classes and no file holds,
+    // Wrappers the portfolio window's files call on these classes and no file holds,
     // read from their callers and twins. The trailing keys are obfuscation.
     // CurrencyRateEditor's inverse-currency label; PortfolioSettingsControl3's series pickers 3 and the commitment picker
     // (keys XORed 96 and 95): the pickers before them are AtNow and UnRealized (their setters' names), the save writes

@@ -1,6 +1,5 @@
 // The downside break-even (its upside twin reads strategyContext.UpsideBreakEven) and the strategy's file name,
-// which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot
-// of files); the trailing key arguments are obfuscation and are not read.
+// which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the trailing key arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {
     internal static partial class KeyHelpers

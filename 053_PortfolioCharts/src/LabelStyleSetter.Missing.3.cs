@@ -1,7 +1,6 @@
 namespace PortfolioCharts
 {
-    // The proxy SecurityImporterBase calls when the downloader does not end in time (left out with
-    // the part's knot of files).
+    // The proxy SecurityImporterBase calls when the downloader does not end in time.
     internal static partial class LabelStyleSetter
     {
         // Logs the message as an error (its caller gives up right after); the keys are obfuscation.

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The log proxies BloombergStrategyImporter.4 and SecurityImporterBase call when they skip a row or the
-    // downloader fails (left out with the part's knot of files): logged as errors, as the H053m twins
+    // downloader fails: logged as errors, as the twins
     // (ctlSimulationSummary.LogFormat, LabelStyleSetter.LogMessage).
     internal partial class LoggerHelper
     {

@@ -1,7 +1,6 @@
 namespace PortfolioCharts
 {
-    // The one-argument format SecurityImporterBase gives the downloader's output file name (left out with the
-    // part's knot of files), beside the three-argument FormatText OptionLegModel holds.
+    // The one-argument format SecurityImporterBase gives the downloader's output file name, beside the three-argument FormatText OptionLegModel holds.
     internal sealed partial class OptionLegModel
     {
         internal static string FormatText<T0, T1>(T0 format, T1 arg0, char key1, int key2) where T0 : class

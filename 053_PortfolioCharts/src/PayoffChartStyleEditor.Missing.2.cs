@@ -1,7 +1,6 @@
 namespace PortfolioCharts
 {
-    // The series' marker border width and the title's chart area PortfolioChartControl3.2's designer sets (left out
-    // with ctlIxroLioPortfolio's knot); no file holds them.
+    // The series' marker border width and the title's chart area PortfolioChartControl3.2's designer sets; no file holds them.
     internal sealed partial class PayoffChartStyleEditor
     {
         internal static void SetMarkerBorderWidth<T0>(T0 properties, int width, int key1, char key2) where T0 : System.Windows.Forms.DataVisualization.Charting.DataPointCustomProperties => properties.MarkerBorderWidth = width;

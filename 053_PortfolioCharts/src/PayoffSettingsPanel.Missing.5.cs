@@ -1,5 +1,5 @@
-// The alert panels' selection granularity, which the closure's GridPartControl/PortfolioGridControl2 pieces call
-// and no file holds (left out with the part's knot of files); the trailing key arguments are obfuscation and are not
+// The alert panels' selection granularity, which the GridPartControl/PortfolioGridControl2 pieces call
+// and no file holds; the trailing key arguments are obfuscation and are not
 // read.
 namespace PortfolioCharts
 {

@@ -1,5 +1,4 @@
-// The alert condition's operator and a control's font, which the closure's GridPartControl/PortfolioGridControl2
-// pieces call and no file holds (left out with the part's knot of files); the trailing key arguments are obfuscation and
+// The alert condition's operator and a control's font, which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the trailing key arguments are obfuscation and
 // are not read.
 namespace PortfolioCharts
 {

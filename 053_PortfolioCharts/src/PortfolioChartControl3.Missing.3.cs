@@ -5,7 +5,7 @@ using DevComponents.DotNetBar;
 
 namespace PortfolioCharts
 {
-    // Members HedgeSummaryPanel.6 names here and no file holds (H053i; RenameDialog's LayoutControls is PortfolioChartControl3.2's). The chart template
+    // Members HedgeSummaryPanel.6 names here and no file holds (RenameDialog's LayoutControls is PortfolioChartControl3.2's). The chart template
     // HedgeSummaryPanel.6 hands to a strategy's chart window: the
     // portfolio's VerticalCharts template, the one the panel's own charts take (HedgeSummaryPanel.4).
     internal sealed partial class PortfolioChartControl3

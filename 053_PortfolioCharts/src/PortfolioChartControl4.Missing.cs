@@ -6,7 +6,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace PortfolioCharts
 {
-    // The wrappers PortfolioChartControl4's breakdown doughnut calls (left out with ctlIxroLioPortfolio's knot), read as
+    // The wrappers PortfolioChartControl4's breakdown doughnut calls, read as
     // its twin PortfolioChartControl3.cs (another version) does: cash, the mark-to-market and vega figures, the multiplier;
     // the nine category colours in the breakdown settings' declaration order after CashColor (the keys pick where one name
     // stands for two or three: a reading, check it); decoder keys no file holds. No file holds them.

@@ -4,8 +4,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The history chart's settings and colour getters PortfolioChartControl5.5 themes with (left out with
-    // ctlIxroLioPortfolio's knot), read as its twin PortfolioHistoryControl.Settings does (strip lines in the foreground colour,
+    // The history chart's settings and colour getters PortfolioChartControl5.5 themes with, read as its twin PortfolioHistoryControl.Settings does (strip lines in the foreground colour,
     // back top/bottom, positive, negative, the titles' see-through foreground; the keys pick foreground or back top for one name), and the legend value cell's
     // text setter PortfolioChartControl5.4 clears with (as .7 does); no file holds them.
     internal sealed partial class PayoffChartStyleEditor

@@ -1,6 +1,5 @@
 // The alert condition's second operand and the line break its text is flattened on (the twins replace
-// Environment.NewLine), which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds (left
-// out with the part's knot of files); the trailing key arguments are obfuscation and are not read.
+// Environment.NewLine), which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the trailing key arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {
     internal sealed partial class PortfolioForm

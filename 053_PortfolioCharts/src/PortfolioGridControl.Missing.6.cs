@@ -3,7 +3,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 namespace PortfolioCharts
 {
     // The tag's text and the series' legend PortfolioChartControl3.2 calls and the strategy's
-    // suspended flag PortfolioChartControl5 and PortfolioChartControl.8 read (left out with ctlIxroLioPortfolio's knot);
+    // suspended flag PortfolioChartControl5 and PortfolioChartControl.8 read;
     // no file holds them.
     internal sealed partial class PortfolioGridControl
     {

@@ -8,7 +8,7 @@ using DataFeed;
 
 namespace PortfolioCharts
 {
-    // P27: the holder chartHost PortfolioHistoryControl's designer and pieces read; no file declares the field or its
+    // The holder chartHost PortfolioHistoryControl's designer and pieces read; no file declares the field or its
     // type. Written from them: the controls the designer creates into it, and the chart state the pieces keep there
     // (the pieces' other names for the designer's controls are pointed at these).
     internal sealed partial class PortfolioHistoryControl

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The title's font PortfolioChartControl3.2's designer sets (left out with ctlIxroLioPortfolio's knot); no file
+    // The title's font PortfolioChartControl3.2's designer sets; no file
     // holds it.
     internal sealed partial class PortfolioLine
     {

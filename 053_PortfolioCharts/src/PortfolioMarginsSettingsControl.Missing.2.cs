@@ -13,10 +13,10 @@ namespace PortfolioCharts
 {
     // The wrappers its designer, LoadSettings and SaveSettings call and
     // no file holds, each doing what its name and arguments say (the colour pairing as its twin PortfolioSettingsPanel
-    // reads and writes it; the designer's names, resources, styles and layout), and StrategyHedgeForm's number parse the closure
-    // calls (its view settings read is in StrategyHedgeForm.Missing.cs). The trailing keys are obfuscation, but for
+    // reads and writes it; the designer's names, resources, styles and layout), and StrategyHedgeForm's number parse the settings
+    // call (its view settings read is in StrategyHedgeForm.Missing.cs). The trailing keys are obfuscation, but for
     // JsonRestSerializer.SetColors: one name the obfuscator gave two setters, told apart by the keys ('Y'^60 = 101 is set
-    // to row 4, the foreground the loader reads back; the other to row 5, the border). Left out with the part's knot of files.
+    // to row 4, the foreground the loader reads back; the other to row 5, the border).
     internal sealed partial class StrategyHedgeForm
     {
         internal static bool TryParseNumber<T0, T1>(T1 text, NumberStyles styles, T0 culture, ref double value, int key1, char key2) where T0 : IFormatProvider where T1 : class

@@ -1,5 +1,4 @@
-// The option's strike (the twins compare option.Strike with the underlying's last price), which the closure's
-// GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of files); the
+// The option's strike (the twins compare option.Strike with the underlying's last price), which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the
 // trailing key arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {

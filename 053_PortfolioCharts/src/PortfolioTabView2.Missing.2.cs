@@ -5,7 +5,7 @@ namespace PortfolioCharts
 {
     // The chart element's tag, the strip line's two colours (one name for both setters, told apart by the keys:
     // the back colour is set first, then the border, as PortfolioChartControl's designer sets them) and the area's back
-    // colour PortfolioChartControl3.2 calls (left out with ctlIxroLioPortfolio's knot); no file holds them.
+    // colour PortfolioChartControl3.2 calls; no file holds them.
     internal sealed partial class PortfolioTabView2
     {
         internal static object GetElementTag<T0>(T0 element, char key1, char key2) where T0 : ChartElement => element.Tag;

@@ -2,7 +2,7 @@ namespace PortfolioCharts
 {
     // The decoder-key types PayoffColorPanel, ctlReportsPortfolios, PortfolioColorSettingsPanel, PortfolioPartControl and
     // their neighbours take as typeof arguments and no file holds (PortfolioView.SignMode, PortfolioView3.StrategyKeySelectors,
-    // PortfolioHistogramControl.KeySelectors); left out with ctlIxroLioPortfolio's knot. They carry nothing.
+    // PortfolioHistogramControl.KeySelectors). They carry nothing.
     internal sealed partial class PortfolioView
     {
         internal sealed class SignMode

@@ -262,7 +262,7 @@ namespace PortfolioCharts
 
     internal sealed partial class PortfolioSimulationWizard
     {
-        // as its twin ctlGreeksHistogram.IsCancelled (P26)
+        // as its twin ctlGreeksHistogram.IsCancelled
         internal static bool IsCancelled<T0>(T0 source, int key1, int key2) where T0 : System.Threading.CancellationTokenSource
         {
             return source.IsCancellationRequested;

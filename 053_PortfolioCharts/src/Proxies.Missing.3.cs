@@ -7,7 +7,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // Wrappers the closure's files call on these classes and no file holds, each doing what its
+    // Wrappers the portfolio window's files call on these classes and no file holds, each doing what its
     // name and arguments say; the trailing key arguments are obfuscation and are not read.
 
     internal sealed partial class SuspendedStrategyPair
@@ -98,7 +98,7 @@ namespace PortfolioCharts
 
 namespace PortfolioCharts
 {
-    // Colour wrappers the closure's files call with two key arguments only: they choose a colour by
+    // Colour wrappers the portfolio window's files call with two key arguments only: they choose a colour by
     // the keys, and no caller, twin or table pins which colour a key gives. These bodies are not
     // pinned by any caller: each returns the empty colour.
     internal sealed partial class CashFlowSettingsPanel
@@ -168,7 +168,7 @@ namespace PortfolioCharts
 
 namespace PortfolioCharts
 {
-    // More wrappers the closure's files call and no file holds, each doing what its name and
+    // More wrappers the portfolio window's files call and no file holds, each doing what its name and
     // arguments say; the trailing key arguments are obfuscation and are not read.
     internal sealed partial class CurrencyRateControl
     {

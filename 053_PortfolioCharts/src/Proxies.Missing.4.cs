@@ -1,6 +1,6 @@
 using zalneBex;
 
-// Wrappers ctlIxroLioPortfolio's closure calls and no file holds; the trailing char/int arguments
+// Wrappers ctlIxroLioPortfolio's files calls and no file holds; the trailing char/int arguments
 // are obfuscation. The logger is the one their twins (RenameDialog.GetLogger,
 // HedgeHistoryChartPart.GetLogger) return.
 namespace PortfolioCharts

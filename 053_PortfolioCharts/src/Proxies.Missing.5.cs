@@ -5,7 +5,7 @@ using galdaLio.Portfolio;
 using IxroLio.Payoff.Controls;
 using zalneBex;
 
-// Wrappers ctlIxroLioPortfolio's closure calls and no file holds; the trailing char/int arguments
+// Wrappers ctlIxroLioPortfolio's files calls and no file holds; the trailing char/int arguments
 // are obfuscation. Each does what its name, its arguments and its callers say.
 namespace PortfolioCharts
 {

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
 
-// Wrappers the importers, PayoffAnalysisControl and the settings panels of ctlIxroLioPortfolio's closure call and
+// Wrappers the importers, PayoffAnalysisControl and the settings panels of ctlIxroLioPortfolio's files call and
 // no file holds; the trailing char/int arguments are obfuscation. Each does what its name, its arguments
 // and its callers say, as its twins in other classes do.
 namespace PortfolioCharts

@@ -1,5 +1,5 @@
 // The quick alerts' delete/clear question PortfolioGridControl2.14 asks (as Resources.ShowTaskDialog, whose file
-// is out of the closure), which no file holds in the closure (left out with the part's knot of files); the trailing key
+// is not built), which no built file holds; the trailing key
 // arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {

@@ -2,8 +2,7 @@ using System.Diagnostics;
 
 namespace PortfolioCharts
 {
-    // The wrappers BloombergStrategyImporter and SecurityImporterBase call through RenameDialog2 (left out
-    // with the part's knot of files).
+    // The wrappers BloombergStrategyImporter and SecurityImporterBase call through RenameDialog2.
     internal static partial class RenameDialog2
     {
         // The new underlying takes the symbol the row names; the keys are obfuscation.

@@ -1,5 +1,4 @@
-// The strategy's extension of a type and the grid's tooltip, which the closure's
-// GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of files); the
+// The strategy's extension of a type and the grid's tooltip, which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the
 // trailing key arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {

@@ -1,6 +1,5 @@
 // The security's id (the twins set SourceSecurityID = security.ID), the alert panels' font names and the layout
-// dialogs' titles, which the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out
-// with the part's knot of files); the trailing key arguments are obfuscation and are not read. The resource table these
+// dialogs' titles, which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the trailing key arguments are obfuscation and are not read. The resource table these
 // texts come from is not in the source, so each gives no text.
 namespace IxroLio.Portfolio.Properties
 {

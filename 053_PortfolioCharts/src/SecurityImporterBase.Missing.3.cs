@@ -2,8 +2,7 @@ using DataFeed;
 
 namespace PortfolioCharts
 {
-    // The delta convention BloombergStrategyImporter sets on a new currency cross (left out with the part's knot
-    // of files), beside its premium convention (PortfolioMarginsSettingsControl.SetOptionPremiumConvention).
+    // The delta convention BloombergStrategyImporter sets on a new currency cross, beside its premium convention (PortfolioMarginsSettingsControl.SetOptionPremiumConvention).
     internal abstract partial class SecurityImporterBase
     {
         internal static void SetDeltaConvention<T0>(T0 security, FXDeltaConvention convention, char key1, int key2) where T0 : galdaLio.Security

@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 namespace PortfolioCharts
 {
-    // The designer's resource apply PortfolioChartControl3.2 calls (left out with ctlIxroLioPortfolio's knot); no
+    // The designer's resource apply PortfolioChartControl3.2 calls; no
     // file holds it.
     internal abstract partial class SecurityImporterBase
     {

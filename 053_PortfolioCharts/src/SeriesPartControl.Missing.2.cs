@@ -1,4 +1,4 @@
-// SeriesPartControl's designer, which its constructor calls and no file holds (left out with the part's knot of files):
+// SeriesPartControl's designer, which its constructor calls and no file holds:
 // the plainest one creating what its pieces use: the chart (two areas, two titles, a legend, the twelve series the
 // constructor picks by index) and the range slider, docked; no texts.
 using System.ComponentModel;

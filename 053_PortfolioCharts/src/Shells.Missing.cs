@@ -10,7 +10,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // Classes the closure's files name and no file holds (the settings controls and parts their
+    // Classes the portfolio window's files name and no file holds (the settings controls and parts their
     // callers create, the bases of the .4 importer pieces, and the holders other classes nest).
     // Each is written from its callers: the constructor they call, the members they read; the
     // controls have no designer in any file, so they hold no child controls.
@@ -77,7 +77,7 @@ namespace PortfolioCharts
             this.portfolioData = portfolio;
         }
 
-        /// <summary>The chart state ChartDashboardPart keeps (its portfolio: H053al).</summary>
+        /// <summary>The chart state ChartDashboardPart keeps (its portfolio).</summary>
         internal sealed class ControlBindings
         {
             internal PortfolioData Portfolio;
@@ -160,7 +160,7 @@ namespace PortfolioCharts
             set { this.portfolioData = value; }
         }
 
-        // P28: what ctlIxroLioPortfolio calls on its portfolio tab's part (its zoom button, ApplyTemplate) and
+        // What ctlIxroLioPortfolio calls on its portfolio tab's part (its zoom button, ApplyTemplate) and
         // its designers read for the tab strip's text colour. The shell holds no chart: nothing to zoom or redraw.
         public void ZoomChartIn()
         {
@@ -187,7 +187,7 @@ namespace PortfolioCharts
             set { this.portfolioData = value; }
         }
 
-        // P28: what ctlIxroLioPortfolio calls on its header tab's part (its zoom button, ApplyTemplate). The
+        // What ctlIxroLioPortfolio calls on its header tab's part (its zoom button, ApplyTemplate). The
         // shell holds no parts: nothing to update.
         public void UpdateParts()
         {
@@ -258,7 +258,7 @@ namespace PortfolioCharts
     /// <summary>The class whose nested holders OptionsDialog and HedgeHistoryChartPart keep.</summary>
     internal sealed partial class BloombergRateRow
     {
-        // P28: the decoder in the other argument order ctlIxroLioPortfolio's designer calls; its table is not in
+        // The decoder in the other argument order ctlIxroLioPortfolio's designer calls; its table is not in
         // the source, so it returns no text.
         internal static string DecodeString(System.Type owner, long key, int length, int index)
         {
@@ -456,7 +456,7 @@ namespace PortfolioCharts
             internal Timer UpdateTimer;
             internal Timer RedrawTimer;
             internal System.Runtime.InteropServices.HandleRef WindowHandle;
-            // P28: the axis inputs and the second range PayoffChartControl keeps here (.2 fills AuxiliaryRange,
+            // The axis inputs and the second range PayoffChartControl keeps here (.2 fills AuxiliaryRange,
             // .4 reads X's and Y's bounds and Y's parameter kind).
             internal galdaLio.Analysis.OptionEvaluatorInput X;
             internal galdaLio.Analysis.OptionEvaluatorInput Y;
@@ -698,7 +698,7 @@ namespace PortfolioCharts
             DaysToOptionExpiry
         }
     }
-    // P28: nested types the decoders take as keys in ctlIxroLioPortfolio's files (.10 and the designer); no file
+    // Nested types the decoders take as keys in ctlIxroLioPortfolio's files (.10 and the designer); no file
     // holds them, and the decoders whose tables are not in the source ignore the key.
     internal sealed partial class BloombergImportForm
     {

@@ -2,8 +2,7 @@ using galdaLio;
 
 namespace PortfolioCharts
 {
-    // The quantity wrapper, the strategy's name and the axis zero switch PortfolioChartControl3.2 and PortfolioChartControl5 call (left out with
-    // ctlIxroLioPortfolio's knot); no file holds the class.
+    // The quantity wrapper, the strategy's name and the axis zero switch PortfolioChartControl3.2 and PortfolioChartControl5 call; no file holds the class.
     internal sealed partial class StrategyHedgeForm
     {
         internal static double GetQuantity<T0>(T0 security, int key1, int key2) where T0 : Security => security.Quantity;

@@ -2,7 +2,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // The strategy's disposed test the closure's importers, security factory
+    // The strategy's disposed test the portfolio window's importers, security factory
     // and SimulationSettingsPanel make before touching a strategy (IsReady its negation); no file holds it.
     internal static partial class StrategyHelpers
     {

@@ -8,7 +8,7 @@ namespace PortfolioCharts
 
     // The quick-alert grid's strategy, its reload (as the twin
     // AlertsPartControl.AlertGridPanel.LoadQuickAlerts) and column ids its pieces (.17-.24, .Logic) read, and the
-    // decoder-key types the closure's files take (typeof), which no file holds (the keys carry nothing).
+    // decoder-key types the portfolio window's files take (typeof), which no file holds (the keys carry nothing).
     internal sealed partial class StrategyPartControl
     {
         internal sealed class DelegateCache { }

@@ -149,7 +149,7 @@ namespace PortfolioCharts
         /// </summary>
         internal static DataFeed.PeriodicityPair ResolvePeriodicity<T0>(T0 chart, short key1, char key2) where T0 : class
         {
-            // P26: the chart is 060's built CtlPortfolioHistoryDataChart (sealed, so taken as a class and cast).
+            // The chart is 060's built CtlPortfolioHistoryDataChart (sealed, so taken as a class and cast).
             object timeFrame = ((IxroLio.UI.Controls.CtlPortfolioHistoryDataChart)(object)chart).TimeFrame;
             // The "as" conversion yields null when TimeFrame is null or of another type, so
             // callers must check the result before use.

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The unrealized P&L PortfolioChartControl3.2 shows of a security (in the asset's currency, as it reads it of
-    // an option; left out with ctlIxroLioPortfolio's knot); no file holds it.
+    // an option); no file holds it.
     internal static partial class TextBuilder
     {
         internal static double GetUnrealizedPnl<T0>(T0 security, char key1, char key2) where T0 : galdaLio.Security => security.UnRealized_AssetCurrency;

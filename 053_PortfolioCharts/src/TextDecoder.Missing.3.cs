@@ -1,5 +1,5 @@
 // The nested types the decoders in GridPartControl's and PortfolioGridControl2's pieces take as keys, which no file
-// holds (left out with the part's knot of files); the decoders' table is not in the source, so the types hold nothing.
+// holds; the decoders' table is not in the source, so the types hold nothing.
 namespace PortfolioCharts
 {
     internal sealed partial class TextDecoder

@@ -1,5 +1,4 @@
-// The strategies grid's file-name formats and save-error texts, which the closure's
-// GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of files); the
+// The strategies grid's file-name formats and save-error texts, which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the
 // trailing key arguments are obfuscation and are not read. The resource table these texts come from is not in the
 // source, so each gives no text.
 namespace IxroLio.Portfolio.Resources.Controls

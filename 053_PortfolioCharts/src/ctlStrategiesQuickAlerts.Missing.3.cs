@@ -2,7 +2,7 @@ using System;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The proxy SecurityImporterBase calls (left out with the part's knot of files).
+    // The proxy SecurityImporterBase calls.
     internal sealed partial class ctlStrategiesQuickAlerts
     {
         // The date moved by the given number of days; the keys are obfuscation.

@@ -1,6 +1,5 @@
 // The quick alerts' dialog texts and the alert row's cells (as PortfolioChartControl2.BuildGridRowCells), which
-// the closure's GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of
-// files); the trailing key arguments are obfuscation and are not read. The resource table these texts come from is not
+// the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the trailing key arguments are obfuscation and are not read. The resource table these texts come from is not
 // in the source, so each gives no text.
 namespace IxroLio.Portfolio.Resources.Controls
 {

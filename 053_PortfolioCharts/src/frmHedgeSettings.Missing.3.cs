@@ -1,5 +1,4 @@
-// The alert text's trim (the twins call Trim) and the grid lookup of a panel's container, which the closure's
-// GridPartControl/PortfolioGridControl2 pieces call and no file holds (left out with the part's knot of files); the
+// The alert text's trim (the twins call Trim) and the grid lookup of a panel's container, which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the
 // trailing key arguments are obfuscation and are not read.
 namespace IxroLio.Portfolio.Resources.Forms
 {

@@ -1,4 +1,4 @@
-// Written: the designer layout of the strategy's data view is in no file. Its plainest working form: the declared
+// The designer layout of the strategy's data view is in no file. Its plainest working form: the declared
 // controls created and added (Dock only, no texts), one panel per tab (adding a panel adds its tab) in the order the class's tab indexes
 // follow (0 legs, 1 order manager, 2 trades, 3 alerts, 4 notes, 5 daily realized) and the two tab events wired.
 using System.ComponentModel;

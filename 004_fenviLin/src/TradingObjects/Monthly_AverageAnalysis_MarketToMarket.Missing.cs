@@ -1,4 +1,4 @@
-// Written (not in the source): members under the names the aggregate monthly report calls them
+// Not in the source: members under the names the aggregate monthly report calls them
 // (Month: NumberMonthOfTheYear, TotalProfit: NetProfit, SampleSize: NumTrades).
 namespace fenviLin.TradingObjects
 {

@@ -1,4 +1,4 @@
-// Written (not in the source): members under the names the aggregate monthly report calls them
+// Not in the source: members under the names the aggregate monthly report calls them
 // (DateFrom: the first day of the period's month, ProfitPerc: PercGain).
 using System;
 

@@ -1,4 +1,4 @@
-// Written (not in the source): Order members under the names the backtest reports and the chart control (008 ctlChart2)
+// Not in the source: Order members under the names the backtest reports and the chart control (008 ctlChart2)
 // call them (TicketNumber: OrderID, TradeDate/OrderTimeFill: the execution date, EntryTime: the signal's date,
 // ExecutedPrice: Prezzo_Eseguito, Quantity: Quantita, FromEntryOrderType: the order's signal type).
 using System;

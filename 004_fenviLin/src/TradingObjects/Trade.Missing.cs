@@ -1,4 +1,4 @@
-// Written (not in the source): the Trade members the backtest reports (003_beeAnalyzer's BackTestReport_* pieces)
+// Not in the source: the Trade members the backtest reports (003_beeAnalyzer's BackTestReport_* pieces)
 // call and no file of the tree holds, and the two enums they compare them to (TradeType, MarketSideEnum, in no file).
 // Written from their callers on the trade's own fields: open/closed as the engine marks it (Calcola runs when the
 // trade closes), winner as the engine counts it (Profit > 0, zero is a loss), bars and size from the sub-orders,

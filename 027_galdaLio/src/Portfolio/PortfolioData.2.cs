@@ -389,7 +389,7 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                // P26: the level SetConfidenceLevel and SetValueAtRiskParameters store (and the file load reads).
+                // The level SetConfidenceLevel and SetValueAtRiskParameters store (and the file load reads).
                 return confidenceLevel;
             }
             set
@@ -403,7 +403,7 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                // P26: the period SetHoldingPeriod and SetValueAtRiskParameters store in Revision.
+                // The period SetHoldingPeriod and SetValueAtRiskParameters store in Revision.
                 return Revision;
             }
             set

@@ -11,13 +11,13 @@ namespace galdaLio.Strategies
         AUTO_PLACE_REALMARKET_MANUAL,
         AUTO_PLACE_REALMARKET_AUTOMATIC,
         AUTO_PLACE_REALMARKET_AUTOMATIC_NO_CONFIRM,
-        // Another version's modes that 050's HedgeSettingsControl lists and switches on and its settings subview sets (H4).
+        // Another version's modes that 050's HedgeSettingsControl lists and switches on and its settings subview sets.
         None,
         OFF,
         OpenAll,
         CloseOpenedAndOpenHedging,
         ReverseOpenedAndOpenHeding,
-        // the modes 047's comparison sets on its strategies' hedging (ctlComparison.5/.6; W21)
+        // the modes 047's comparison sets on its strategies' hedging (ctlComparison.5/.6)
         Manual,
         Simulated,
     }

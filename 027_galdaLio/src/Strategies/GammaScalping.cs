@@ -7,7 +7,7 @@ namespace galdaLio.Strategies
         Ask,
         Normal,
         Simple,
-        // Not in the source: named by 053's portfolio control (ctlIxroLioPortfolio.4, chain downloads; P28).
+        // Not in the source: named by 053's portfolio control (ctlIxroLioPortfolio.4, chain downloads).
         LimitIndividual
     }
 

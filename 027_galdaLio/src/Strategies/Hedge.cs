@@ -10,7 +10,7 @@ namespace galdaLio.Strategies
         HEDGE_FREQ_FIXED,
         HEDGE_FREQ_PERCENT,
         HEDGE_FREQ_THRESHOLD,
-        // Another version's frequencies that 050's hedging panels compare with and switch on (H4).
+        // Another version's frequencies that 050's hedging panels compare with and switch on.
         Minutes,
         MinPeriodicity,
         Periodic,
@@ -28,7 +28,7 @@ namespace galdaLio.Strategies
         HEDGE_THRESHOLD,
         HEDGE_NORMAL_LOG_DELTA,
         HEDGE_THRESHOLD_LOG_DELTA,
-        // Another version's modes that 050's hedging panels list and compare with (H4).
+        // Another version's modes that 050's hedging panels list and compare with.
         None,
         FairRate,
         Automatic,
@@ -40,7 +40,7 @@ namespace galdaLio.Strategies
         HEDGE_ORDER_DIRECTION_BOTH,
         HEDGE_ORDER_DIRECTION_ONLY_LONG,
         HEDGE_ORDER_DIRECTION_ONLY_SHORT,
-        // Another version's member that 050's HedgeSettingsControl puts in a menu item's Tag (H4).
+        // Another version's member that 050's HedgeSettingsControl puts in a menu item's Tag.
         MaxDrawdown,
     }
 
@@ -48,7 +48,7 @@ namespace galdaLio.Strategies
     {
         HEDGE_PRIORITY_PRIMARY,
         HEDGE_PRIORITY_FINE_TUNE,
-        // Another version's members that 050's HedgeSettingsControl puts in menu items' Tags (H4).
+        // Another version's members that 050's HedgeSettingsControl puts in menu items' Tags.
         Default,
         OverrideOrders,
     }

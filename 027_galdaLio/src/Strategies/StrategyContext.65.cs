@@ -741,12 +741,12 @@ namespace galdaLio.Strategies
             Cost = 221,
             ReturnOnRisk = 222,
             // Another version's members that 050 names: the settings subview's properties strip column (Common) and
-            // StrategyHedgePanel's formatted currency (Currency) (H4).
+            // StrategyHedgePanel's formatted currency (Currency).
             Common = 223,
             Currency = 224,
-            // 060's properties strip (CtlStrategyPropertiesHorizontal) edits it as a rate (H4).
+            // 060's properties strip (CtlStrategyPropertiesHorizontal) edits it as a rate.
             CurrentExchangeRate = 225,
-            // 055's CtlSimpleResultsList.BuildColumnProperties: columns of the simple results list's default layout (S7).
+            // 055's CtlSimpleResultsList.BuildColumnProperties: columns of the simple results list's default layout.
             // No file gives them a getter in PropertiesMap, so the list has no value for them.
             Underlying = 226,
             StrategyType = 227,
@@ -757,7 +757,7 @@ namespace galdaLio.Strategies
             BreakEven2 = 232,
             WIN = 233,
             TargetType = 234,
-            // 055's CtlConversionStrategySearch: columns of the conversion search's results list (S10).
+            // 055's CtlConversionStrategySearch: columns of the conversion search's results list.
             // No file gives them a getter in PropertiesMap, so the list has no value for them.
             Detail = 235,
             MaxReturn = 236,
@@ -771,7 +771,7 @@ namespace galdaLio.Strategies
             ExerciseRisk = 244,
             QuickReturn = 245,
             NetPriceLast = 246,
-            // 047's ctlComparison.12: the comparison's strategy view columns (W21).
+            // 047's ctlComparison.12: the comparison's strategy view columns.
             // No file gives them a getter in PropertiesMap, so the view has no value for them.
             MonteCarloStrategyPL = 247,
             TheoreticalStrategyPL = 248,

@@ -6,7 +6,7 @@ namespace galdaLio.Strategies
 {
     public partial class StrategyContext
     {
-        // Written (its static constructor is not in the source): the column tables CreateGridColumns reads,
+        // Its static constructor is not in the source: the column tables CreateGridColumns reads,
         // headers from each property's Display name; no tooltip, numeric or special key lists are in the source
         // (NumericProperties is filled by the first context built, below). Only members with a Display name are
         // columns: the chart modes 052's payoff control names (AT_MONEY, PayoffAmount, ...) have none and no getter

@@ -3,7 +3,7 @@ using galdaLio.Underlyings;
 
 namespace galdaLio.Strategies
 {
-    // Written for the tree from the legs grid's callers (060 CtlStrategyMixedLegs): no file holds these members.
+    // The members the legs grid (060 CtlStrategyMixedLegs) calls and no file holds.
     public partial class StrategyContext
     {
         /// <summary>

@@ -1,4 +1,4 @@
-// Written (not in the source): members the strategy search (054, IxroLio.Search.Engine) sets on the contexts and
+// Not in the source: members the strategy search (054, IxroLio.Search.Engine) sets on the contexts and
 // underlyings it builds, from its calls; nothing else in the tree holds them.
 using System.Collections.Generic;
 using galdaLio.Underlyings;

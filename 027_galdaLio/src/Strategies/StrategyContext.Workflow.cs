@@ -1,6 +1,6 @@
 namespace galdaLio.Strategies
 {
-    // Written for the tree from the workflow engine's callers (063 WorkflowManager): no file holds these members.
+    // The members the workflow engine (063 WorkflowManager) calls and no file holds.
     public partial class StrategyContext
     {
         /// <summary>
@@ -15,8 +15,7 @@ namespace galdaLio.Strategies
         }
     }
 
-    // Written for the tree from the workflow engine's callers (063 WorkflowItem, WorkflowManager): no file holds these
-    // members. They are not part of the saved settings.
+    // The members the workflow engine (063 WorkflowItem, WorkflowManager) calls and no file holds. They are not part of the saved settings.
     public partial class StrategySettings
     {
         /// <summary>

@@ -1,7 +1,7 @@
 namespace galdaLio.Strategies
 {
-    // Written for the tree from its one caller (053 ctlIxroLioPortfolio.CreateWatchlist, which leaves such
-    // strategies out of the watchlist): no file holds this member. It is not part of the saved settings.
+    // The member its one caller (053 ctlIxroLioPortfolio.CreateWatchlist, which leaves such
+    // strategies out of the watchlist) reads; no file holds it. It is not part of the saved settings.
     public partial class StrategySettings
     {
         /// <summary>

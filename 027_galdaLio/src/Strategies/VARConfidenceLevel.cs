@@ -11,7 +11,7 @@ namespace galdaLio.Strategies
         CONFIDENCE_95,
         CONFIDENCE_99,
         CONFIDENCE_9999,
-        // P26: the levels 053's VaR settings page (VarSettingsControl) offers beside 95% and 99%; no built version holds them
+        // The levels 053's VaR settings page (VarSettingsControl) offers beside 95% and 99%; no built version holds them
         x97dot5,
         x99dot5,
         // The level 056's VaR settings panel (StrategyHelpers/StrategySettingsPanel) offers beside 99% and 97.5%; no built version holds it

@@ -19,8 +19,8 @@ namespace galdaLio.Portfolio
     {
         Day,
         Month,
-        // Named by 033's start closure (MainRibbonForm.66.cs/.79.cs/.88.cs: the portfolio's grouping buttons) and held by no
-        // version of this enum (R9).
+        // Named by 033's ribbon (MainRibbonForm.66.cs/.79.cs/.88.cs: the portfolio's grouping buttons) and held by no
+        // version of this enum.
         Week,
         ByWeek,
         ByLastDate,

@@ -2,8 +2,8 @@ using DataFeed;
 
 namespace galdaLio.Underlyings
 {
-    // Written for the tree from its one caller (053 ctlIxroLioPortfolio.CreateWatchlist, which builds a
-    // watchlist from each strategy's underlying): no file holds Underlying.Settings. It is not saved.
+    // The member its one caller (053 ctlIxroLioPortfolio.CreateWatchlist, which builds a
+    // watchlist from each strategy's underlying) reads; no file holds Underlying.Settings. It is not saved.
     public partial class Underlying
     {
         private readonly UnderlyingSettings underlyingSettings = new UnderlyingSettings();

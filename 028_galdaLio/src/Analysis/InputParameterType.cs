@@ -10,8 +10,8 @@ namespace galdaLio.Analysis
         AnalisysDate = 1,
         Volatility = 2,
         RiskFreeRate = 3,
-        // Named by 033's start closure (MainRibbonForm.76.cs, .78.cs, .79.cs, .97.cs, .98.cs: strike/maturity axes, the price
-        // and expiry inputs, the volatility input styles IV/PCTA/PCT/Manual, the asset inputs) and held by no version of this enum (R9).
+        // Named by 033's ribbon (MainRibbonForm.76.cs, .78.cs, .79.cs, .97.cs, .98.cs: strike/maturity axes, the price
+        // and expiry inputs, the volatility input styles IV/PCTA/PCT/Manual, the asset inputs) and held by no version of this enum.
         Strike = 4,
         Maturity = 5,
         Price = 6,
@@ -24,7 +24,7 @@ namespace galdaLio.Analysis
         AssetRange = 13,
         DaysToExpiration = 14,
         // Named by 059's 2D option evaluator chart (the option price quote input, the skewness and kurtosis axes) and held by
-        // no version of this enum (E14).
+        // no version of this enum.
         OptionPriceQuote = 15,
         Skewness = 16,
         Kurtosis = 17,

@@ -6,7 +6,7 @@ using galdaLio.Strategies;
 namespace IxroLio.Plugins
 {
 	/// <summary>
-	/// Written (not in the source): the window the ribbon's strategy plug-in button opens. It lists the
+	/// Not in the source: the window the ribbon's strategy plug-in button opens. It lists the
 	/// strategy's extensions (the plug-ins 046's loader registered, which the strategy created) one
 	/// ctlStrategyExtensionControlPanel row each. With no strategy the window opens with no rows.
 	/// </summary>

@@ -7,7 +7,7 @@ using galdaLio.Strategies;
 namespace IxroLio.Plugins
 {
 	/// <summary>
-	/// Written (not in the source): the window the ribbon's portfolio plug-in button opens, one per
+	/// Not in the source: the window the ribbon's portfolio plug-in button opens, one per
 	/// portfolio (a second click brings it to the front; closing the portfolio closes it). It lists the
 	/// extensions of the portfolio's strategies one ctlStrategyExtensionControlPanel row each.
 	/// </summary>

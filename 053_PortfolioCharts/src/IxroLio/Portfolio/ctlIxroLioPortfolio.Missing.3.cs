@@ -11,7 +11,7 @@ using IxroLio.Portfolio.Resources.Controls;
 namespace IxroLio.Portfolio
 {
     // The base every piece of the control declares (the built pieces declared none, so 033's ribbon could not
-    // dock it as the part control it is); moved from pieces that wait on the control's closure: the enum of the views
+    // dock it as the part control it is); taken from pieces that are not built: the enum of the views
     // the control tells its ribbon it shows (from ctlIxroLioPortfolio.10.cs), the list of open controls, the state
     // holder with the portfolio and the properties and events 033's ribbon takes from it (Portfolio, ID, Title,
     // OnOpenPortfolioFile, from ctlIxroLioPortfolio.cs; OnOpenPortfolioObject, from ctlIxroLioPortfolio.2.cs) and the

@@ -30,7 +30,7 @@ namespace IxroLio.Portfolio.Resources.Controls
         {
             internal ThreadSafeBool RedrawRequested;
 
-            // Moved from ctlStrategiesQuickAlerts.cs (out with the control's closure): the portfolio the
+            // As in ctlStrategiesQuickAlerts.cs (not built): the portfolio the
             // control shows, which its Portfolio, ID and Title read, and the handlers its OnOpenPortfolioFile adds.
             internal PortfolioData Portfolio;
 

@@ -1,7 +1,7 @@
 namespace IxroLio.Portfolio.Import
 {
     // The symbol name BloombergStrategyImporter.4 puts in a deposit's name, as its setter PortfolioGridControl.
-    // SetSymbolName writes it, and a nested type a decoder takes as key (left out with the part's knot of files).
+    // SetSymbolName writes it, and a nested type a decoder takes as key.
     public static partial class CsvImport
     {
         internal sealed class ImportRow { }

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Import
 {
-    // The zero test PortfolioChartControl's point colouring calls (left out with ctlIxroLioPortfolio's knot); no file holds it.
+    // The zero test PortfolioChartControl's point colouring calls; no file holds it.
     public static partial class CsvImport
     {
         internal static bool IsZeroValue(double value, char key1, int key2) => value == 0d;

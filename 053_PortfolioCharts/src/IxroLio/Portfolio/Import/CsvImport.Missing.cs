@@ -5,7 +5,7 @@ using galdaLio.BloombergImport;
 
 namespace IxroLio.Portfolio.Import
 {
-    // The wrappers the closure's importers, grids, charts and designers call
+    // The wrappers the portfolio window's importers, grids, charts and designers call
     // on CsvImport (each does what its name and its callers show; the trailing keys are obfuscation) and the decoder-key types
     // they take (typeof; they carry nothing). No file holds them.
     public static partial class CsvImport

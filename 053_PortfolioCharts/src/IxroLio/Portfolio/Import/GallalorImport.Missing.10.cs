@@ -2,7 +2,7 @@ using System;
 
 namespace IxroLio.Portfolio.Import
 {
-    // Moved from src/Shells.Missing.cs (written at P25): the rest of GallalorImport.6.cs's ImportRecord, whose
+    // Moved from src/Shells.Missing.cs: the rest of GallalorImport.6.cs's ImportRecord, whose
     // IComparable needs the CompareTo below; with it GallalorImport.6.cs compiles and joins the build.
     public static partial class GallalorImport
     {

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Import
 {
-    // The legend's text colour PortfolioChartControl3.2's designer sets (left out with ctlIxroLioPortfolio's knot);
+    // The legend's text colour PortfolioChartControl3.2's designer sets;
     // no file holds it.
     public static partial class GallalorImport
     {

@@ -3,7 +3,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     // The wrappers its .7 (the run over the conversion tool's files) and .2 (the
     // strategy grouping) call and no file holds. The trailing keys are obfuscation, but for ႰႨ: one name the obfuscator
     // gave the string equality and inequality, told apart by the keys (x^y = 63 where .2 starts a new strategy when
-    // "neither ordering matches", 64 where .7 picks a file's kind). Left out with the part's knot of files.
+    // "neither ordering matches", 64 where .7 picks a file's kind).
     internal static partial class ctlCashFlowByExpiryHistogram
     {
         internal static bool ႰႨ<T0, T1>(T0 left, T1 right, int key1, int key2) where T0 : class where T1 : class

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Import
 {
-    // The series' marker style PortfolioChartControl3.2's designer sets (left out with ctlIxroLioPortfolio's knot);
+    // The series' marker style PortfolioChartControl3.2's designer sets;
     // no file holds it.
     public partial class GallalorImportPhysical
     {

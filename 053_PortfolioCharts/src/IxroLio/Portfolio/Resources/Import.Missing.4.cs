@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace IxroLio.Portfolio.Resources
 {
-    // The code test and the message owner BloombergStrategyImporter calls (left out with the part's knot of files):
+    // The code test and the message owner BloombergStrategyImporter calls:
     // a code matches a pattern as a regular expression; the message shows over the active window.
     internal sealed partial class Import
     {

@@ -5,7 +5,7 @@ namespace IxroLio.Portfolio.Resources
 {
     // The security's last price (the simulation's last price), the control's tag, the axis label auto-fit (set
     // where the twin PortfolioChartControl's designer sets IsLabelAutoFit) and the series type PortfolioChartControl3.2
-    // calls (left out with ctlIxroLioPortfolio's knot); no file holds them.
+    // calls; no file holds them.
     internal sealed partial class Import
     {
         internal static double GetAnalysisPoint<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security => security.Last;

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources
 {
-    // The resource texts CtlPayoff.PositionGridBar.cs reads (left out with ctlIxroLioPortfolio's knot); no file holds the
+    // The resource texts CtlPayoff.PositionGridBar.cs reads; no file holds the
     // class and its resource table is not in the source, so it gives no text.
     internal static class Workflow
     {

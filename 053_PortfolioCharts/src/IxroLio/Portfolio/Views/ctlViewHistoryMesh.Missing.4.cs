@@ -1,4 +1,4 @@
-// CtlViewHistoryMesh's designer, which its constructor calls and no file holds (left out with the part's knot of files):
+// CtlViewHistoryMesh's designer, which its constructor calls and no file holds:
 // the plainest one creating what the other pieces use: the legend chart with its twelve series, the charts' table and the
 // info panel, docked; no texts.
 using System.ComponentModel;

@@ -5,7 +5,7 @@ namespace IxroLio.Portfolio.Views
 {
     // The colour pickers' wrappers GreeksSettingsPanel, PortfolioColorSettingsPanel (and PortfolioMarginsSettingsControl)
     // call and no file holds: set a picker's colour (ctlViewHistoryMesh.ႭႨ, RenameDialog.SetSelectedColor) and read it back
-    // (CashFlowValueResolver.ႭႣ); left out with ctlIxroLioPortfolio's knot.
+    // (CashFlowValueResolver.ႭႣ).
     public partial class ctlViewHistoryMesh
     {
         internal static void ႭႨ<T0>(T0 picker, Color color, char key1, int key2) where T0 : ColorPickerButton => picker.SelectedColor = color;

@@ -2,8 +2,7 @@ using System.Reflection;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The assembly SecurityImporterBase finds the Bloomberg downloader beside (left out with the part's knot of
-    // files): this part's own, in the program's folder.
+    // The assembly SecurityImporterBase finds the Bloomberg downloader beside: this part's own, in the program's folder.
     internal static partial class CtlAnalysis
     {
         internal static Assembly GetAssembly(char key1, int key2)

@@ -1,8 +1,7 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // Classes the files name (a using alias in AlertsPartControl.17.cs and
-    // StrategyPartControl.10.cs, and many wrapper calls) and no file holds. Their members are added
-    // as the compiler's member checks of the closure ask for them; none is written yet.
+    // StrategyPartControl.10.cs, and many wrapper calls) and no file holds; they hold no members here.
     internal static partial class ctlPortfolio
     {
     }

@@ -3,8 +3,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The hit's element type and the axis labels' colour PortfolioChartControl3.2 calls (left out with
-    // ctlIxroLioPortfolio's knot); no file holds them.
+    // The hit's element type and the axis labels' colour PortfolioChartControl3.2 calls; no file holds them.
     internal partial class Simulation
     {
         internal static ChartElementType GetChartElementType<T0>(T0 hit, char key1, int key2) where T0 : HitTestResult => hit.ChartElementType;

@@ -4,11 +4,11 @@ using galdaLio.Strategies;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The wrappers the closure's colour panels, payoff controls, security
+    // The wrappers the portfolio window's colour panels, payoff controls, security
     // factory and risk/reward form call on Simulation, which no file holds. The colour getters read the picker's setting in the
     // settings' order (top, bottom, fore, grid, disabled: the twins' keys pin bottom and disabled); ႤႷ's keys pick the setter
     // (the designer sets the control's properties in name order: DpdEnabled before Font, HasCrosshair after it); the strategy
-    // tests read a disposed strategy as one to skip, as the closure's other strategy checks do.
+    // tests read a disposed strategy as one to skip, as the portfolio window's other strategy checks do.
     internal partial class Simulation
     {
         internal static Color GetHedgeHistoryColor(PortfolioViewHedgeHistoryDataSettings settings, int key1, int key2) => settings.BackgroundTopColor;

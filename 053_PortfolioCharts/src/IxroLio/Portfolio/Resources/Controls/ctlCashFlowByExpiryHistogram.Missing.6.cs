@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The option's trading class PortfolioChartControl prices it by and the grid line colour PortfolioChartControl3.2 sets (left out with ctlIxroLioPortfolio's knot); no file holds it.
+    // The option's trading class PortfolioChartControl prices it by and the grid line colour PortfolioChartControl3.2 sets; no file holds it.
     internal static partial class ctlCashFlowByExpiryHistogram
     {
         internal static string GetSeriesCode(galdaLio.Options.Option option, char key1, int key2) => option.TradingClass;

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // P26: moved from ctlCommitmentPieChart.Designer.cs, which waits on ExposureChartControl (a decoder's typeof argument
+    // Moved from ctlCommitmentPieChart.Designer.cs, which waits on ExposureChartControl (a decoder's typeof argument
     // names its nested ThresholdCalculator): OptionLegModel, a row of the portfolio settings' margin tab, numbers itself
     // through it.
     internal sealed partial class ctlCommitmentPieChart

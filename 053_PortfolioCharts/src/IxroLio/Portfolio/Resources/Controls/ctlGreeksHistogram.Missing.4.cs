@@ -7,7 +7,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 namespace IxroLio.Portfolio.Resources.Controls
 {
     /// <summary>
-    /// The resource class the closure's files call (320 calls, most of them fully
+    /// The resource class the portfolio window's files call (320 calls, most of them fully
     /// qualified) and no file holds. Its string decoders read tables that are not in the source, so
     /// each returns no text; its resource texts are not in the source either. The wrappers do what
     /// their names and their twins in other classes (IsCancellationRequested, AreEqual, GetMajorGrid,

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The legs view's positive colour PortfolioChartControl3.2 reads (left out with ctlIxroLioPortfolio's knot);
+    // The legs view's positive colour PortfolioChartControl3.2 reads;
     // no file holds it.
     internal static partial class ctlStrategiesGrid
     {

@@ -36,7 +36,7 @@ namespace IxroLio.Portfolio.Resources.Forms
         internal sealed class ChartHost
         {
             public Chart Chart;
-            // The constructor's name for the designer's chart (H053bg: nothing set it, so the constructor threw).
+            // The constructor's name for the designer's chart (nothing else sets it, and the constructor reads it).
             public Chart THEChart => Chart;
             public ToolTip ToolTip;
             public Series CallSeries;

@@ -1,7 +1,7 @@
 namespace IxroLio.Portfolio.Simulation.Views
 {
     // The proxy SecurityImporterBase calls when the downloader cannot start or gives no usable
-    // output (left out with the part's knot of files).
+    // output.
     public partial class ctlSimulationSummary
     {
         // Logs the formatted message as an error (each caller gives up right after); the keys are obfuscation.
