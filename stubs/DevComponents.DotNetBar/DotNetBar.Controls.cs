@@ -287,6 +287,8 @@ namespace DevComponents.DotNetBar
         public bool AutoSizeItems { get; set; }
         public void RecalcLayout() => ItemPresenter.Refresh(this);
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); ItemPresenter.Refresh(this); }
+        /// <summary>As large as the items it shows.</summary>
+        public override Size GetPreferredSize(Size proposedSize) { var items = Controls["__items"]; return items == null ? base.GetPreferredSize(proposedSize) : items.GetPreferredSize(Size.Empty) + Padding.Size + new Size(4, 4); }
     }
 
     public partial class Bar : IItemHost
@@ -360,9 +362,10 @@ namespace DevComponents.DotNetBar
     public partial class RibbonControl : IItemHost
     {
         RibbonTabItem selected;
-        public RibbonControl() { Items = new SubItemsCollection { OwnerControl = this }; QuickToolbarItems = new SubItemsCollection(); QatCustomizeItems = new SubItemsCollection(); }
+        public RibbonControl() { Dock = DockStyle.Top; Items = new SubItemsCollection { OwnerControl = this }; QuickToolbarItems = new SubItemsCollection { OwnerControl = this }; QatCustomizeItems = new SubItemsCollection(); }
         public SubItemsCollection Items { get; }
-        IEnumerable<BaseItem> IItemHost.HostedItems => Items;
+        /// <summary>The strip: the application button, then the tabs and other items.</summary>
+        IEnumerable<BaseItem> IItemHost.HostedItems => QuickToolbarItems.OfType<ApplicationButton>().Concat(Items);
         public SubItemsCollection QuickToolbarItems { get; }
         public SubItemsCollection QatCustomizeItems { get; }
         public RibbonLocalization SystemText { get; } = new RibbonLocalization();
@@ -375,6 +378,7 @@ namespace DevComponents.DotNetBar
                 if (selected == value) return;
                 selected = value;
                 foreach (var t in Items.OfType<RibbonTabItem>()) { t.Checked = t == value; if (t.Panel != null) t.Panel.Visible = t == value; }
+                PerformLayout();
                 SelectedRibbonTabChanged?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -398,9 +402,40 @@ namespace DevComponents.DotNetBar
         public event QatCustomizeDialogEventHandler AfterQatCustomizeDialog, BeforeQatCustomizeDialog;
         public void RecalcLayout() => ItemPresenter.Refresh(this);
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); if (selected == null) SelectedRibbonTabItem = Items.OfType<RibbonTabItem>().FirstOrDefault(); ItemPresenter.Refresh(this); }
+        /// <summary>A tab's panel shows only while its tab is selected.</summary>
+        protected override void OnControlAdded(ControlEventArgs e) { base.OnControlAdded(e); if (e.Control is RibbonPanel p && selected?.Panel != p) p.Visible = false; if (e.Control.Name != "__items") Controls["__items"]?.SendToBack(); }
+        /// <summary>Docked at the top, the ribbon is as high as its strip and the selected panel's bars.</summary>
+        protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); FitHeight(); }
+        internal void FitHeight()
+        {
+            if (Dock != DockStyle.Top) return;
+            int h = (Controls["__items"]?.Height ?? 0) + (selected?.Panel?.ContentHeight ?? 0) + 4;
+            if (Height != h) Height = h;
+        }
     }
 
-    public partial class RibbonPanel { public RibbonPanel() { } }
+    /// <summary>Lays out its undocked bars side by side.</summary>
+    public partial class RibbonPanel
+    {
+        public RibbonPanel() { }
+        internal int ContentHeight { get; private set; }
+        protected override void OnVisibleChanged(EventArgs e) { base.OnVisibleChanged(e); if (Visible) PerformLayout(); }
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            if (!Visible) return;
+            int x = 0, h = 0;
+            foreach (Control c in Controls)
+            {
+                if (!c.Visible || c.Dock != DockStyle.None) continue;
+                var size = c.GetPreferredSize(Size.Empty);
+                c.Bounds = new Rectangle(x, 0, size.Width, size.Height);
+                x += size.Width + 2; h = Math.Max(h, size.Height);
+            }
+            ContentHeight = h;
+            (Parent as RibbonControl)?.FitHeight();
+        }
+    }
 
     public partial class RibbonLocalization
     {

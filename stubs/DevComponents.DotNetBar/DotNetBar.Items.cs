@@ -1,5 +1,9 @@
 // Stands in for DevComponents DotNetBar items: ButtonItem, LabelItem, ItemContainer, ... hold their state,
-// raise their events, and are shown by their container control (ItemPresenter builds WinForms controls for them).
+// raise their events, and are shown by their container control (ItemPresenter builds WinForms controls for them:
+// a button or menu entry shows the item's Text, or its Name where the Text is empty, a display choice of this
+// stand-in, not text in place of hidden text). A RibbonControl (docked at its form's top unless set otherwise)
+// shows the application button and its tabs as a strip of buttons over the selected tab's panel, whose bars show
+// their items as buttons; a button with sub-items opens them as a drop-down menu.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -320,7 +324,13 @@ namespace DevComponents.DotNetBar
             if (host.InvokeRequired) { host.BeginInvoke((Action)(() => Refresh(host))); return; }
             host.SuspendLayout();
             var panel = host.Controls.OfType<FlowLayoutPanel>().FirstOrDefault(p => p.Name == "__items");
-            if (panel == null) { panel = new FlowLayoutPanel { Name = "__items", Dock = DockStyle.Fill, AutoScroll = true, BackColor = Color.Transparent }; host.Controls.Add(panel); panel.SendToBack(); }
+            if (panel == null)
+            {
+                panel = new FlowLayoutPanel { Name = "__items", Dock = DockStyle.Fill, AutoScroll = true, BackColor = Color.Transparent };
+                // a ribbon's items are its strip of tab buttons, above the selected tab's panel
+                if (host is RibbonControl) { panel.Dock = DockStyle.Top; panel.AutoScroll = false; panel.AutoSize = true; panel.AutoSizeMode = AutoSizeMode.GrowAndShrink; }
+                host.Controls.Add(panel); panel.SendToBack();
+            }
             foreach (Control c in panel.Controls.Cast<Control>().ToArray()) if (c.Tag is BaseItem) panel.Controls.Remove(c);
             foreach (var item in items) Add(panel, item, host);
             host.ResumeLayout();
@@ -347,8 +357,8 @@ namespace DevComponents.DotNetBar
                     c = box; break;
                 case ProgressBarItem pb: c = new ProgressBar { Minimum = pb.Minimum, Maximum = pb.Maximum, Value = Math.Max(pb.Minimum, Math.Min(pb.Maximum, pb.Value)), Width = pb.Width > 0 ? pb.Width : 100 }; break;
                 default:
-                    var b = new Button { Text = item.Text, Image = item.Image, AutoSize = true, FlatStyle = FlatStyle.Flat, Enabled = item.Enabled, TextImageRelation = TextImageRelation.ImageAboveText };
-                    b.FlatAppearance.BorderSize = item.Checked ? 2 : 0;
+                    var b = new Button { Text = Caption(item), Image = item.Image, AutoSize = true, MinimumSize = new Size(24, 24), FlatStyle = FlatStyle.Flat, Enabled = item.Enabled, TextImageRelation = TextImageRelation.ImageAboveText };
+                    b.FlatAppearance.BorderSize = item.Checked ? 2 : 1;
                     b.Click += (s, e) =>
                     {
                         item.RaiseClick();
@@ -366,12 +376,15 @@ namespace DevComponents.DotNetBar
             panel.Controls.Add(c);
         }
 
+        /// <summary>An item shows its Text, or its Name where the Text is empty (a display choice of this stand-in).</summary>
+        static string Caption(BaseItem item) => string.IsNullOrEmpty(item.Text) ? item.Name : item.Text;
+
         static void AddMenu(ToolStripItemCollection items, BaseItem item)
         {
             if (!item.Visible) return;
             if (item.BeginGroup && items.Count > 0) items.Add(new ToolStripSeparator());
             if (item is ItemContainer) { foreach (var s in item.SubItems) AddMenu(items, s); return; }
-            var mi = new ToolStripMenuItem(item.Text, item.Image) { Checked = item.Checked, Enabled = item.Enabled };
+            var mi = new ToolStripMenuItem(Caption(item), item.Image) { Checked = item.Checked, Enabled = item.Enabled };
             mi.Click += (s, e) => item.RaiseClick();
             foreach (var s in item.SubItems) AddMenu(mi.DropDownItems, s);
             items.Add(mi);
