@@ -1,0 +1,93 @@
+// The portfolio, scanner and accounts jobs of 033's ribbon (README "The ribbon jobs (033)": 14, 22, 23, 25, 38), run
+// from the window the start opens.
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using Xunit;
+
+namespace Tests.StepU033
+{
+    public partial class StepU033RibbonJobsTests
+    {
+        // Job 14: the first tab's search button docks a new stock scanner (ctlScanner) in the window.
+        [Fact]
+        public void Job14_SearchButton_DocksAStockScanner()
+        {
+            JobResult result = fixture.Run(nameof(OpenScanner));
+            Assert.Null(result.Failure);
+            Assert.Equal("True", result["clicked"]);
+            Assert.Equal("ctlScanner", result["docked"]);
+        }
+
+        private static void OpenScanner(RibbonJob job)
+        {
+            int before = DockItems(job).Count;
+            job.Fact("clicked", job.Click(job.Item(job.Get("AccountFields.Tab"), "OnSearchSelected")));
+            job.Fact("docked", DockItems(job).Count == before + 1 ? DockedControl(DockItems(job).Last())?.GetType().Name : null);
+        }
+
+        // Jobs 22, 23, 25: the first tab's orders button (a new portfolio panel, ctlIxroLioPortfolio) is shown with the
+        // full-access permission only, and the welcome panel's portfolio tile is enabled with the Chart1 permission only;
+        // the portfolio tab's hedging and report-export buttons are shown to an administrator only. The user here holds
+        // none of these: the items stay hidden or disabled, and no panel, dialog or window opens.
+        [Fact]
+        public void Job22_23_25_PortfolioItems_StayClosedWithoutTheirPermissions()
+        {
+            JobResult result = fixture.Run(nameof(OpenPortfolio));
+            Assert.Null(result.Failure);
+            Assert.Equal("False", result["ordersClicked"]);
+            Assert.Equal("False", result["tileEnabled"]);
+            Assert.Equal("False", result["hedgingClicked"]);
+            Assert.Equal("False", result["exportClicked"]);
+            Assert.Equal("0", result["docked"]);
+            Assert.Empty(result.Dialogs);
+            Assert.Empty(result.Windows);
+        }
+
+        private static void OpenPortfolio(RibbonJob job)
+        {
+            int before = DockItems(job).Count;
+            job.Fact("ordersClicked", job.Click(job.Item(job.Get("AccountFields.Tab"), "OnOrdersSelected")));
+            Control tile = job.Find("WelcomePanel").Select(w => (Control)job.Get("WelcomeButtonSet.noticeButton", w)).FirstOrDefault();
+            job.Fact("tileEnabled", tile != null && tile.Enabled);
+            object tab = job.Form.GetType().GetNestedType("RibbonButtonRegistry", BindingFlags.NonPublic).GetField("TabItem").GetValue(null);
+            job.Fact("hedgingClicked", job.Click(job.Item(tab, "OpenHedgeSettingsWindow")));
+            job.Fact("exportClicked", job.Click(job.Item(tab, "RefreshPortfolio")));
+            job.Fact("docked", DockItems(job).Count - before);
+        }
+
+        // Job 38: the accounts tab's accounts button opens frmAccountsDetails over the connected feeds; the IB feed of the
+        // start offers no account details (its features lack AccountDetails), so the window holds no feed tab.
+        [Fact]
+        public void Job38_AccountsButton_OpensTheAccountsWindow()
+        {
+            JobResult result = fixture.Run(nameof(OpenAccounts));
+            Assert.Null(result.Failure);
+            Assert.Equal("True", result["clicked"]);
+            Assert.Equal("0", result["feedTabs"]);
+            Assert.Equal(new[] { "frmAccountsDetails|" }, result.Windows.Select(w => w.Substring(0, w.IndexOf('|') + 1)));
+        }
+
+        private static void OpenAccounts(RibbonJob job)
+        {
+            job.Fact("clicked", job.Click(job.Item(job.Get("ChartPanel2.ScannerTab"), "ShowAccountsDetails")));
+            Form window = job.Window("frmAccountsDetails");
+            job.Fact("feedTabs", window == null ? null : ((ICollection)job.Get("ribbonWatchlist.STC.Tabs", window)).Count);
+        }
+
+        // The window's dock items (MainRibbonForm.CreateDockContainer adds each panel's item to ribbonBar).
+        private static System.Collections.Generic.List<object> DockItems(RibbonJob job)
+        {
+            return ((IEnumerable)job.Get("ribbonBar.Items")).Cast<object>().Where(i => i is DockContainerItem).ToList();
+        }
+
+        private static Control DockedControl(object dockItem)
+        {
+            var container = ((DockContainerItem)dockItem).Control;
+            return container != null && container.Controls.Count > 0 ? container.Controls[0] : null;
+        }
+    }
+}
