@@ -12,21 +12,38 @@ namespace Tests.StepU033
 {
     public partial class StepU033RibbonJobsTests
     {
-        // Job 14: the first tab's search button docks a new stock scanner (ctlScanner) in the window.
+        // Job 14: the first tab's search button docks a new stock scanner (ctlScanner); its add-symbols button asks the one
+        // connected feed (the IB feed) for symbols, and the symbol picked in the feed's selection window becomes a row.
         [Fact]
-        public void Job14_SearchButton_DocksAStockScanner()
+        public void Job14_SearchButton_DocksAStockScanner_ThatTakesThePickedSymbol()
         {
             JobResult result = fixture.Run(nameof(OpenScanner));
             Assert.Null(result.Failure);
             Assert.Equal("True", result["clicked"]);
             Assert.Equal("ctlScanner", result["docked"]);
+            Assert.Equal(new[] { "SymbolSelectionForm|" }, result.Dialogs.Select(d => d.Substring(0, d.IndexOf('|') + 1)));
+            Assert.Equal(RibbonWindowFixture.Symbol, result["rows"]);
         }
 
         private static void OpenScanner(RibbonJob job)
         {
             int before = DockItems(job).Count;
             job.Fact("clicked", job.Click(job.Item(job.Get("AccountFields.Tab"), "OnSearchSelected")));
-            job.Fact("docked", DockItems(job).Count == before + 1 ? DockedControl(DockItems(job).Last())?.GetType().Name : null);
+            Control scanner = DockItems(job).Count == before + 1 ? DockedControl(DockItems(job).Last()) : null;
+            job.Fact("docked", scanner?.GetType().Name);
+            if (scanner == null)
+                return;
+            job.OnDialog(dialog =>
+            {
+                var picked = new DataFeed.SymbolSelection { Symbol = job.Symbol, DataFeed = DataFeed.DataManager.ConnectedDataFeeds.Keys.Single() };
+                ((System.Collections.Generic.List<DataFeed.SymbolSelection>)job.Get("MultipleSelection", dialog)).Add(picked);
+                dialog.DialogResult = DialogResult.OK;
+                return true;
+            });
+            ((Button)job.Get("Columns.ButtonAdd", scanner)).PerformClick();
+            job.WaitFor(() => job.Result.Dialogs.Count > 0, 30);
+            var rows = (IEnumerable)job.Get("superGrid.PrimaryGrid.Rows", scanner);
+            job.Fact("rows", string.Join(",", rows.Cast<object>().Select(r => (job.Get("Tag", r) as DataFeed.SymbolSelection)?.Symbol)));
         }
 
         // Jobs 22, 23, 25: the first tab's orders button (a new portfolio panel, ctlIxroLioPortfolio) is shown with the
