@@ -1,4 +1,4 @@
-// The types ItemRepositoryBase.cs (the cached command entries) names and no file held (R13), typed by their use: only the
+// The types ItemRepositoryBase.cs (the cached command entries) names and no file held, typed by their use: only the
 // members the file names.
 namespace App.Ribbon
 {

@@ -1,4 +1,4 @@
-// The closure classes (in no file) that the start's closure creates to queue a ribbon
+// The closure classes (in no file) that the start's code creates to queue a ribbon
 // panel's input updates on the form's thread: ChartPanel7.BindPortfolio (MainRibbonForm.75.cs), GridState.BuildPortfolioView
 // (MainRibbonForm.6.Designer.cs), AboutButtonItem.BindStrategyControls (RibbonWindow.StrategyPosition.cs) and
 // CreateRibbonBar's load button (MainRibbonForm.18.cs). Each holds the fields its caller sets; each update step writes the

@@ -1,4 +1,4 @@
-// Written for the start's closure (R23, not in the source): the closed-tab handler and the chart
+// Not in the source: the closed-tab handler and the chart
 // subscription the start's constructor, RefreshDockItems, LoadRibbonCharts and OpenChart call, and
 // the counters and tab list RefreshDockItems and OnDockTabClosing2 use. Their bodies stand only in other
 // versions' pieces (MainRibbonForm.53.3.cs DockTabClosing, 57.4.cs OnDockTabClosing, 61.2.cs

@@ -1,4 +1,4 @@
-// A field and two holders of the form that the start's closure names and no file of the start's build holds (R26),
+// A field and two holders of the form that the start's code names and no file of the start's build holds,
 // typed by their use. AboutTabPanel stands in other builds' field blocks (MainRibbonForm.118.cs, 20.3.cs; its type
 // AboutPanelState is built): MainRibbonForm.26.3.cs registers the chart tab it builds there. ActiveTabHolder and
 // RibbonTabHolder stand in no file: MainRibbonForm.36.cs and 47.cs register the tabs they build there.

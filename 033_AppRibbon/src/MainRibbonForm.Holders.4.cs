@@ -1,4 +1,4 @@
-// Types and holder members the start's closure names and no file holds (R6), typed by their use.
+// Types and holder members the start's code names and no file holds, typed by their use.
 using System;
 using DevComponents.DotNetBar;
 
@@ -41,7 +41,7 @@ namespace App.Ribbon
             Twitter,
             VolatilityFinder,
             WATCHLIST,
-            // R13: the search-results panel (MainRibbonForm.SearchClosures.cs; twin ChartDisplayMode.SearchResults)
+            // The search-results panel (MainRibbonForm.SearchClosures.cs; twin ChartDisplayMode.SearchResults)
             SearchResults
         }
     }

@@ -1,4 +1,4 @@
-// Holders the start's closure names and no file holds (R9), typed by their use.
+// Holders the start's code names and no file holds, typed by their use.
 namespace App.Ribbon
 {
     internal sealed partial class MainRibbonForm : DevComponents.DotNetBar.RibbonForm

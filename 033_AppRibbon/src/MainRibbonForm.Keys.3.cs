@@ -1,4 +1,4 @@
-// Types that the start's closure names only as decoder keys (typeof in a decoder call) and that no file holds (R19); the
+// Types that the start's code names only as decoder keys (typeof in a decoder call) and that no file holds; the
 // decoders' tables are not in the source, so the keys are never read.
 
 namespace App.Ribbon

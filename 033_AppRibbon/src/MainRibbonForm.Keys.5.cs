@@ -1,5 +1,5 @@
-// Types that the start's closure names only as decoder keys (typeof in a decoder call) and that no file of the start's
-// build holds (R24). Their classes stand only in other builds' or versions' pieces: ActColorHandlers, ToolbarMarker and
+// Types that the start's code names only as decoder keys (typeof in a decoder call) and that no file of the start's
+// build holds. Their classes stand only in other builds' or versions' pieces: ActColorHandlers, ToolbarMarker and
 // IntervalItemHolder (MainRibbonForm.TpoHandlers.cs), StrategyOpenHandler (92.3.cs), ButtonIconAnchor (89.3.cs),
 // SettingsGroup and AboutGroup (2.2.2.cs), PeriodicityOptions (83.3.cs), ImageButtonHandler (6.2.Designer.cs),
 // AccountsDetailsRef (86.3.cs), ControlLinkHolder (90.3.cs), ChainViewAction and ButtonClickRelay (79.3.cs),

@@ -14,7 +14,7 @@ using IxroLio.UI;
 
 namespace App.Ribbon
 {
-    // Members the start's closure calls and no file holds, written from their callers and twins (named beside each).
+    // Members the start's code calls and no file holds, written from their callers and twins (named beside each).
     internal sealed partial class MainRibbonForm : RibbonForm
     {
         /// <summary>

@@ -3,7 +3,7 @@ using DataFeed;
 
 namespace App.Ribbon
 {
-	// Two members the start's closure calls on the window and no file holds under those names, taken from their
+	// Two members the start's code calls on the window and no file holds under those names, taken from their
 	// twins of the same shape in other versions' pieces (which keep them), under the start's names.
 	// ActivateSymbolView(Guid, SymbolSelection), where the start's ChartHandlers.UpdateChartSymbol (MainForm.9.cs) hands a
 	// pick with its view id when no chart takes it: ShowSymbolView (MainRibbonForm.63.2.cs; MainForm.5.2.cs's twin

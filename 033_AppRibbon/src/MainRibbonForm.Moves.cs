@@ -4,7 +4,7 @@ using beeUI;
 
 namespace App.Ribbon
 {
-    // Members the start's closure calls whose bodies stand only in other builds' pieces, moved here where they map
+    // Members the start's code calls whose bodies stand only in other builds' pieces, moved here where they map
     // one-to-one onto the start's names (OnWindowRefresh: MainRibbonForm.32.cs; the ActiveBar field declared as in the field
     // blocks of MainRibbonForm.53.3.cs and 118.cs, its PlaceButton as in 71.3.cs, which keep theirs).
     internal sealed partial class MainRibbonForm : DevComponents.DotNetBar.RibbonForm

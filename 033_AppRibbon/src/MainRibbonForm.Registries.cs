@@ -1,4 +1,4 @@
-// Holders the start's closure names and no file holds (R8): the ribbon items the tab builders register so that
+// Holders the start's code names and no file holds: the ribbon items the tab builders register so that
 // later code reaches them, typed by their use.
 using DevComponents.DotNetBar;
 using IxroLio.Strategy.Controls;

@@ -14,7 +14,7 @@ using brameDor.Resources.Forms.Ribbon;
 
 namespace App.Ribbon
 {
-    // R14: the start's panel openers its ribbon and welcome handlers call (MainRibbonForm.63/64/69/73/74/90.cs,
+    // The start's panel openers its ribbon and welcome handlers call (MainRibbonForm.63/64/69/73/74/90.cs,
     // WelcomePanel.2/3.cs) and the strategy-file opener. Their bodies stand only in other versions' pieces, which dock through
     // CreateDockItem/DockSide (OpenDpdPanel/OpenMarketStrategyPanel: 50.4.cs, 63.2.cs; CreateStrategyView:
     // CreateStrategyControl in 29.2.cs/22.4.cs; LoadChartsOnStartup: LoadChartsFromRibbon in 61.4.cs;

@@ -1,4 +1,4 @@
-// Types and holders the start's closure names and no file holds (R7), typed by their use: the
+// Types and holders the start's code names and no file holds, typed by their use: the
 // members are the ones the files set and read, nothing more.
 using System;
 using System.ComponentModel;

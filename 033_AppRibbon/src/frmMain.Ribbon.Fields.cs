@@ -7,7 +7,7 @@ using IxroLio.Workflow.Designer;
 using brameDor.Resources.Forms.Ribbon;
 using brameDor.Resources.UserControls;
 
-// A repeat of s.settings.Designer.cs's field block, moved out of frmMain.Ribbon.cs (R14): the start builds that copy.
+// A repeat of s.settings.Designer.cs's field block, moved out of frmMain.Ribbon.cs: the start builds that copy.
 namespace App.Ribbon
 {
    internal sealed partial class MainRibbonForm : RibbonForm

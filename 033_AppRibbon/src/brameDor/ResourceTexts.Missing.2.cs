@@ -1,5 +1,5 @@
-// Resource texts and decoders the start's closure reads from resource/proxy classes no file holds
-// (R7): their string tables are not in the source, so they return no text.
+// Resource texts and decoders the start's code reads from resource/proxy classes no file holds;
+// their string tables are not in the source, so they return no text.
 
 namespace brameDor.Resources.Forms
 {

@@ -1,5 +1,5 @@
-// Resource texts and images the start's closure reads from these resource/proxy classes and no file
-// held (R6): their string and image tables are not in the source, so texts return no text and
+// Resource texts and images the start's code reads from these resource/proxy classes and no file
+// held: their string and image tables are not in the source, so texts return no text and
 // images return null.
 using System.Drawing;
 

@@ -1,4 +1,4 @@
-// Resource/proxy classes the start's closure calls and no file holds (R7): the members it calls,
+// Resource/proxy classes the start's code calls and no file holds: the members it calls,
 // nothing more. Their string tables are not in the source, so the texts and decoders return no
 // text; the wrappers do what their name and arguments say (the trailing char/int arguments are
 // obfuscation and are ignored).

@@ -1,4 +1,4 @@
-// Key-switched call wrappers the start's closure calls and no file held (R9): one wrapper, several actions chosen by the int
+// Key-switched call wrappers the start's code calls and no file held: one wrapper, several actions chosen by the int
 // key; no caller pins a key (no twin line shows the plain call), so each does nothing, grouped per class.
 
 namespace App.Ribbon

@@ -1,4 +1,4 @@
-// Call wrappers in the form MainRibbonForm.70.cs, 22.cs and 9.cs call them (R12): those calls carry no obfuscation keys, so each is
+// Call wrappers in the form MainRibbonForm.70.cs, 22.cs and 9.cs call them: those calls carry no obfuscation keys, so each is
 // the keyless form of the wrapper of the same name beside it and does what that wrapper does when its key check passes;
 // the key-switched wrappers (several actions by key) get no keyless form, as no call pins their action.
 using System.Security;

@@ -1,4 +1,4 @@
-// Call wrappers the start's closure calls and no file held (R9): each does what its name says on the member of its argument's
+// Call wrappers the start's code calls and no file held: each does what its name says on the member of its argument's
 // type that the name gives (named beside it); the trailing int arguments are obfuscation and are ignored.
 
 namespace App.Ribbon

@@ -1,4 +1,4 @@
-// R17: call wrappers that the start's closure calls and no file held: MainRibbonForm.41.cs (the overspread scanner's session
+// Call wrappers that the start's code calls and no file held: MainRibbonForm.41.cs (the overspread scanner's session
 // load/save and the result control's title, calculate-complete handler and alert data), MainRibbonForm.71.cs (the result
 // table's ribbon handlers), MainRibbonForm.70.cs (the spread view, monitor and account handlers; those calls carry no
 // obfuscation keys, so each is the keyless form of the wrapper of the same name beside it), the skew tab handlers

@@ -1,4 +1,4 @@
-// R19: call wrappers that the start's closure calls and no file held (IcebergSettingsPanel.2.cs, IcebergStrategyPanel.Designer.cs,
+// Call wrappers that the start's code calls and no file held (IcebergSettingsPanel.2.cs, IcebergStrategyPanel.Designer.cs,
 // MainForm.6/7/8/9.cs, MainRibbonForm.2/12/13/15/16/22/27/30/42/49/50/51/57/61/63/66/69/72/73/76/79/80/84/85/87/88/93/96/98.cs,
 // MainRibbonForm.AlertSection.cs, MainRibbonForm.Constructor.cs, MainRibbonForm.ToolHandlers.cs, MainTabbedForm.cs, WelcomeForm.cs,
 // WatchlistSettingsPanel.cs, GlobalWorkspace.cs, frmMain.IcebergStrategy.cs, frmMainCore2ExEx.DynObfusc.cs). Each pinned one does what
@@ -380,7 +380,7 @@ namespace brameDor.Resources.Forms.Ribbon
 
     internal static partial class RibbonIcebergPortfolio
     {
-        // The portfolio control's data: MainRibbonForm.76.cs reads its expiry dates (R22), as GetPortfolioData
+        // The portfolio control's data: MainRibbonForm.76.cs reads its expiry dates, as GetPortfolioData
         // (RibbonIcebergPortfolio.Portfolio.cs) reads it.
         [SecuritySafeCritical]
         internal static global::galdaLio.Portfolio.PortfolioData GetPortfolioContext<T0>(T0 owner, char key, int salt) where T0 : global::IxroLio.Portfolio.ctlIxroLioPortfolio

@@ -1,4 +1,4 @@
-// R22: call wrappers that the start's closure calls and no file held. MainForm.FindMainForm (MainForm.4.cs
+// Call wrappers that the start's code calls and no file held. MainForm.FindMainForm (MainForm.4.cs
 // ApplyAutoSaveSettings: "the main form is then looked up, and nothing happens if none exists yet") returns the shared
 // instance without creating it, as GetInstance (MainForm.3.cs) would create it; its argument is obfuscation.
 // CollectionExtensions.CloseChildWindows (MainForm.3.cs's shutdown sequence) is not pinned by any caller or twin: it does

@@ -1,4 +1,4 @@
-// R23: call wrappers that the start's closure calls and no file held: LoadRibbonCharts' chart id (MainRibbonForm.4.cs)
+// Call wrappers that the start's code calls and no file held: LoadRibbonCharts' chart id (MainRibbonForm.4.cs)
 // and the steps of the start's tab-closing handler
 // OnDockTabClosing2 (frmMain.SplitView.cs), each pinned by the member of the argument's class it touches or by its
 // twin line in another version's handler (MainRibbonForm.52.3.cs OnDockTabClosing, which closes the same controls in

@@ -1,4 +1,4 @@
-// Call wrappers the start's closure calls and no file held (R6): each does what its name and
+// Call wrappers the start's code calls and no file held: each does what its name and
 // arguments say; the trailing char/int arguments are obfuscation and are ignored. Where the calls
 // show one wrapper doing different things by key and no call pins them, it gives the empty value.
 using System;
@@ -188,7 +188,7 @@ namespace App.Ribbon
     {
         // Key-switched: the calls check different states of one control under different keys
         // (MainRibbonForm.5.cs asks twice in a row of the same control). By key XOR salt (the
-        // scheme StreamExtensions.ReadControlFlags shows), 26 is pinned (R7): OrderConfirmationControl.cs
+        // scheme StreamExtensions.ReadControlFlags shows), 26 is pinned: OrderConfirmationControl.cs
         // guards its BeginInvoke with this || SettingsPanel.IsControlLive, where the plain
         // ThemeSettingsControl.cs guards its BeginInvoke with IsDisposed || Disposing. The other
         // keys (27, 28, 29) are pinned by nothing and give the empty value.

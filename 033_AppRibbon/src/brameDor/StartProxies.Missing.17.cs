@@ -1,4 +1,4 @@
-// Call wrappers the start's closure calls and no file held (R7): each does what its name and
+// Call wrappers the start's code calls and no file held: each does what its name and
 // arguments say (the twin line named beside it pins it where the name alone does not); the
 // trailing char/int arguments are obfuscation and are ignored. Where one wrapper does different
 // things by key, only the keys a call pins do something. The members no caller pins are grouped

@@ -1,4 +1,4 @@
-// Call wrappers and decoders the start's closure calls and no file held (R8): each wrapper does what its name and arguments say (the
+// Call wrappers and decoders the start's code calls and no file held: each wrapper does what its name and arguments say (the
 // twin line named beside it pins it); the trailing int arguments are obfuscation and are ignored.
 using System.Security;
 using DevComponents.DotNetBar;

@@ -1,4 +1,4 @@
-// Call wrappers the start's closure calls and no file held (R9): each does what its name and arguments say, pinned by the
+// Call wrappers the start's code calls and no file held: each does what its name and arguments say, pinned by the
 // member it touches (named beside it); the trailing int arguments are obfuscation and are ignored.
 using System.Security;
 

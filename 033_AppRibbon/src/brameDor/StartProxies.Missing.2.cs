@@ -1,4 +1,4 @@
-// Call wrappers the start's closure calls and no file holds: the members it calls, nothing more;
+// Call wrappers the start's code calls and no file holds: the members it calls, nothing more;
 // the trailing int arguments are obfuscation and are ignored.
 using System.Security;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Call wrappers the start's closure calls and no file holds: MainRibbonForm.38.cs's workspace restore (the old
+// Call wrappers the start's code calls and no file holds: MainRibbonForm.38.cs's workspace restore (the old
 // WorkspaceData format), doing what their names say as the same steps read in its twin MainRibbonForm.70.2.cs
 // (StartsWith, Replace, StrategiesManagement.SetStrategyName, the portfolio's Name); the trailing char/int arguments
 // are obfuscation and are ignored.

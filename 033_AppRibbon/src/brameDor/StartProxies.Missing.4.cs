@@ -1,4 +1,4 @@
-// Call wrappers the start's closure calls and no file held (R11): each does what its name and arguments say, pinned by the
+// Call wrappers the start's code calls and no file held: each does what its name and arguments say, pinned by the
 // member it touches or by its twin line in another version's file (named beside it); the trailing int arguments are
 // obfuscation and are ignored. Key-switched wrappers (the int pair picks the action by key XOR salt) carry only the keys a
 // twin line pins; the wrappers no caller pins are grouped at the end of their class under one comment and do nothing or

@@ -1,5 +1,5 @@
 // Call wrappers that the main window's designer (MainRibbonForm.g.cs) and the cointegration handlers (MainRibbonForm.42.cs,
-// 71.cs) call and no file held (R12): each does what its name and arguments say, pinned by the member it touches and, for
+// 71.cs) call and no file held: each does what its name and arguments say, pinned by the member it touches and, for
 // the designer's, by its twin lines in the other versions' designers (MainRibbonForm.3.2.Designer.cs and
 // frmMain_.InitializeComponent.cs, same control, same order; named beside each); the trailing arguments are obfuscation
 // and are ignored, except in the one key-switched wrapper (the pair picks the member by key XOR salt), which carries only

@@ -1,4 +1,4 @@
-// Call wrappers that the start's closure calls and no file held (R13): each does what its name and arguments say, pinned
+// Call wrappers that the start's code calls and no file held: each does what its name and arguments say, pinned
 // as said beside it; the trailing arguments are obfuscation and are ignored. Those that nothing pins (not their name,
 // their arguments' types, how the result is used, nor a twin) are grouped per class under a comment saying so and return
 // the empty value of their type.

@@ -1,4 +1,4 @@
-// R14: call wrappers that the start's closure calls (the spread view switch _MainFrm.View.cs LoadSpreadView, MainRibbonForm.20/21/23.cs,
+// Call wrappers that the start's code calls (the spread view switch _MainFrm.View.cs LoadSpreadView, MainRibbonForm.20/21/23.cs,
 // frmMain.Ribbon.cs) and that no file held: each does what its name and arguments say, pinned by the member it touches and by its
 // twin line in another build's copy of the same code (named beside each: MainRibbonForm.36.4.cs ApplyViewMode, 33.2.cs
 // Attach/DetachStrategyHandlers, 36.2.cs); the trailing arguments are obfuscation and are ignored, except in the key-switched
@@ -386,7 +386,7 @@ namespace brameDor.Resources.Forms.Ribbon
     }
 }
 
-// R14: resource texts ScanStrategyFolder (MainRibbonForm.StartPanels.cs) and MainRibbonForm.20/21.cs read; its resource table is not in the
+// Resource texts ScanStrategyFolder (MainRibbonForm.StartPanels.cs) and MainRibbonForm.20/21.cs read; its resource table is not in the
 // source, so it returns no text.
 namespace brameDor.Resources.Forms.Ribbon
 {

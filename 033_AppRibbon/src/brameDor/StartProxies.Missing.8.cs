@@ -1,13 +1,13 @@
-// R15: call wrappers that the start's closure calls (frmMain.cs.ofuscated.cs: the premium intelligence panel and its "add the
+// Call wrappers that the start's code calls (frmMain.cs.ofuscated.cs: the premium intelligence panel and its "add the
 // option to the strategy" step; MainForm.2.cs; the constructor of MainTabbedForm.cs, the options dialog, whose twin is 008's
 // ChartOptionsForm constructor; MainRibbonForm.90.3.cs's search-results step, after its twin lines in 89.3.cs) and that
 // no file held: each does what its name and arguments say, pinned by
 // the member it touches (named beside each); the trailing arguments are obfuscation and are ignored, except in the
 // key-switched one (the pair picks the member by key XOR salt; only the keys a call pins). The one marked "Not pinned" is
 // not pinned by any caller: it does the least.
-// R17: since R16 set MainRibbonForm.90.3.cs apart as another build's piece, its four wrappers (ctlWelcome.ReleaseEngine,
+// MainRibbonForm.90.3.cs is another build's piece, so its four wrappers (ctlWelcome.ReleaseEngine,
 // RibbonIcebergStrategyVolatilityCone.IsControlClosing, RibbonIcebergStrategyFinder.GetErrorCaption and GetResultsLabel) have no
-// caller in the start's closure: only left-out pieces outside it call them (89.3.cs, 90.3.cs, 17.3.cs, 115.cs).
+// caller in the start's code: only left-out pieces outside it call them (89.3.cs, 90.3.cs, 17.3.cs, 115.cs).
 using System.Security;
 
 namespace brameDor.Resources.Forms.Ribbon

@@ -1,4 +1,4 @@
-// R16: call wrappers that the start's closure calls and no file held: SuperGridView.cs (the settings grid the start's
+// Call wrappers that the start's code calls and no file held: SuperGridView.cs (the settings grid the start's
 // settings panel holds; no twin), the control box lines of MainTabbedForm.cs's constructor, two of MainForm.2.cs's start
 // steps, MainRibbonForm.34.cs's comparison panel openers and MainRibbonForm.72.cs's ribbon handlers (the scanner, TPO chart
 // and watchlist buttons). Each pinned one does what its name, arguments and the use of its result say, or as its twin (named

@@ -1,4 +1,4 @@
-// Call wrappers the start's closure (MainRibbonForm's constructor, its ribbon builders and holders,
+// Call wrappers the start's code (MainRibbonForm's constructor, its ribbon builders and holders,
 // MainForm, the welcome panel) calls and no file held: each does what its name and arguments say;
 // the trailing char/int arguments are obfuscation and are ignored.
 using System;

@@ -1,4 +1,4 @@
-// Call wrappers the start's closure calls and no file held (R9): each is written as its twin, the wrapper of the same name and
+// Call wrappers the start's code calls and no file held: each is written as its twin, the wrapper of the same name and
 // shape in another class (named beside it); the trailing int arguments are obfuscation and are ignored.
 using DataFeed;
 using DevComponents.DotNetBar;
@@ -105,7 +105,7 @@ namespace App.Ribbon
     internal partial class StrategyForm
     {
         // as its twin RibbonIcebergStrategyWhatIf.SetAnalyzerDialogManager (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergStrategyWhatIf.cs),
-        // on the chart its only caller (MainForm.2.cs) passes the manager of: miraFen's (R16)
+        // on the chart its only caller (MainForm.2.cs) passes the manager of: miraFen's
         internal static void SetAnalyzerDialogManager<T0>(T0 manager, int tagA, int tagB)
             where T0 : global::miraFen.beeAnalyzerDialogManager {
             miraFen.ctlChart.AnalyzerDialogManager = manager;
@@ -227,7 +227,7 @@ namespace brameDor
 {
     public partial class frmAccountsDetails
     {
-        // the selection the chart dialog built: its callers (MainRibbonForm.2.cs, 61.cs, 73.2.cs) pass a FrmSelectChart (R22)
+        // the selection the chart dialog built: its callers (MainRibbonForm.2.cs, 61.cs, 73.2.cs) pass a FrmSelectChart
         [System.Security.SecuritySafeCritical]
         internal static DataFeed.ChartSelection GetChartSelection<T0>(T0 form, int key1, int key2) where T0 : DataFeed.FrmSelectChart
         {
@@ -259,8 +259,8 @@ namespace brameDor.Resources.Forms
 {
     internal partial class frmDataLogin
     {
-        // as its twin RibbonNewsReader.AddClickHandler (src/brameDor/StartProxies.cs); R19: its type parameters in the order its one
-        // caller gives them (handler, item); R22: that caller, MainRibbonForm.g.cs, passes a Control
+        // as its twin RibbonNewsReader.AddClickHandler (src/brameDor/StartProxies.cs); its type parameters in the order its one
+        // caller gives them (handler, item); that caller, MainRibbonForm.g.cs, passes a Control
         [SecuritySafeCritical]
         internal static void AddClickHandler<T0, T1>(T1 item, T0 handler, int key, int salt) where T1 : System.Windows.Forms.Control where T0 : class
         {
@@ -275,7 +275,7 @@ namespace brameDor.Resources.Forms.Ribbon
     internal partial class RibbonApps
     {
         // as its twin ctlWeb.SetItemStyle (src/brameDor/StartProxies.Missing.18.cs); its one caller (CtlSettingsMessages.cs) passes a
-        // BaseItemControl (R22)
+        // BaseItemControl
         [SecuritySafeCritical]
         internal static void SetItemStyle<T0>(T0 item, eDotNetBarStyle style, int key, int salt) where T0 : BaseItemControl
         {
@@ -398,7 +398,7 @@ namespace brameDor.Resources.Forms.Ribbon
     internal partial class RibbonPremiumIntelligence
     {
         // as its twin SuperGridPanel.WriteChartTemplate (src/SuperGridPanel.cs)
-        // (R19: its type parameters in the order its one caller, MainWindowWorkspace.cs, gives them: writer, template)
+        // (its type parameters in the order its one caller, MainWindowWorkspace.cs, gives them: writer, template)
         internal static void WriteChartTemplate<TWriter, TTemplate>(TWriter writer, TTemplate template, int check1, int check2) where TTemplate : beeChart.ChartTemplate where TWriter : BinaryWriter
         {
           beeChart.SerializationSupport.Write(writer, template);
@@ -411,7 +411,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal partial class RibbonStockScanner
     {
-        // as its twin RibbonNewsReader.AddClickHandler (src/brameDor/StartProxies.cs); R19: its type parameters in the order its one
+        // as its twin RibbonNewsReader.AddClickHandler (src/brameDor/StartProxies.cs); its type parameters in the order its one
         // caller, MainRibbonForm.2.Designer.cs, gives them (handler, item)
         [SecuritySafeCritical]
         internal static void AddClickHandler<T0, T1>(T1 item, T0 handler, int key, int salt) where T1 : BaseItem where T0 : class

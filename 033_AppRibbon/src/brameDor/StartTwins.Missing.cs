@@ -1,4 +1,4 @@
-// Call wrappers the start's closure calls and no file held (R11): each is written as its twin, the wrapper of the same name
+// Call wrappers the start's code calls and no file held: each is written as its twin, the wrapper of the same name
 // and shape in another part (named beside it); the trailing int arguments are obfuscation and are ignored.
 using App.Charting;
 using DataFeed;

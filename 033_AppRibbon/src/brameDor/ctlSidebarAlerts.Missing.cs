@@ -1,6 +1,6 @@
-// Call wrappers on ctlSidebarAlerts, which the start's closure calls and no 033 file holds (R13): each does what its name and
+// Call wrappers on ctlSidebarAlerts, which the start's code calls and no 033 file holds: each does what its name and
 // arguments say, pinned as said beside it; the trailing arguments are obfuscation and are ignored. Only the members the
-// closure's files call that something pins.
+// start's files call that something pins.
 using System.Security;
 
 namespace brameDor.Resources.UserControls.Sidebar

@@ -1,5 +1,5 @@
-// The application settings class (Properties.Settings), whose designer file is in no file (R13): written in its plainest
-// form, the default instance and the one setting the files read and write (CtlSettingsSpeech.cs), its default the empty value of its type.
+// The application settings class (Properties.Settings), whose designer file is in no file, in its plainest
+// form: the default instance and the one setting the files read and write (CtlSettingsSpeech.cs), its default the empty value of its type.
 namespace brameDor.Properties
 {
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
