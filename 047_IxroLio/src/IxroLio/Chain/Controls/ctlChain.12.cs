@@ -198,12 +198,13 @@ namespace IxroLio.Chain.Controls
             // The sample string's width is the floor for the LastExchange and Symbol columns, so
             // they stay readable after auto-sizing.
             Size s = TextRenderer.MeasureText(Resources.Strings.sample, this.Font);
-            GridColumn gridColumn = this.columnMap[ChainColumns.LastExchange];
+            // Not every column set holds these two columns: a missing one is skipped.
+            this.columnMap.TryGetValue(ChainColumns.LastExchange, out GridColumn gridColumn);
             if (gridColumn != null)
             {
                 gridColumn.MinimumWidth = s.Width;
             }
-            gridColumn = this.columnMap[ChainColumns.Symbol];
+            this.columnMap.TryGetValue(ChainColumns.Symbol, out gridColumn);
             if (gridColumn != null)
             {
                 gridColumn.MinimumWidth = s.Width;

@@ -151,9 +151,10 @@ namespace IxroLio.Chain.Controls
                 // something arms it.
                 planner.RefreshTimer = new System.Threading.Timer(ScheduleAutoSize, null, Timeout.Infinite, Timeout.Infinite);
                 StartWorkerThread();
-                // The menu item on planner.ColumnResetItem runs the expand-all handler, and the
-                // cancel menu item runs collapse-all.
-                planner.ColumnResetItem.Click += OnExpandAllClick;
+                // The context menu's item before the cancel item (the designer's infoMenuItem, which
+                // has no handler of its own) runs the expand-all handler, and the cancel menu item
+                // runs collapse-all.
+                planner.infoMenuItem.Click += OnExpandAllClick;
                 cancelMenuItem.Click += OnCollapseAllClick;
             }
             // Every instance is registered, designer-hosted ones included, because this line sits

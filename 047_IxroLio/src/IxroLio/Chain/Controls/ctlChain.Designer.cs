@@ -452,7 +452,13 @@ namespace IxroLio.Chain.Controls
             this.adminMenuItem.Name = CtlSimpleChain.ReadResourceString(null, 5, 193701253);
             this.adminMenuItem.Click += new EventHandler(this.ExportStrategyDetails);
 
-            this.planner.imageList.ImageStream = (ImageListStreamer)resources.GetObject(frmQuickComparison.DecodeString(null, 24, 2, 1264986031));
+            // The stream is read under a hidden key from a set not in the source: in its place the two
+            // images the key names below are blank ones, so the list keeps its places.
+            ImageListStreamer imageStream = resources.GetObject(frmQuickComparison.DecodeString(null, 24, 2, 1264986031)) as ImageListStreamer;
+            if (imageStream != null)
+                this.planner.imageList.ImageStream = imageStream;
+            else
+                this.planner.imageList.Images.AddRange(new Image[] { new Bitmap(16, 16), new Bitmap(16, 16) });
             this.planner.imageList.TransparentColor = Color.Transparent;
             this.planner.imageList.Images.SetKeyName(0, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286526, null, 3));
             this.planner.imageList.Images.SetKeyName(1, frmQuickComparison.DecodeString(null, 18, 3, 1264985771));

@@ -946,12 +946,14 @@ namespace IxroLio.Chain.Controls
             internal ToolStripMenuItem ExportItem;
             internal ToolStripMenuItem ViewItem;
             internal ToolStripSeparator Separator;
-            internal ToolStripMenuItem CopyItem;
+            // The chain control (ctlChain) shows and hides these three with its real-time setting and its
+            // designer creates none of them: there they are items of their own that no menu holds.
+            internal ToolStripMenuItem CopyItem = new ToolStripMenuItem();
             internal ToolStripMenuItem PasteItem;
-            internal ToolStripMenuItem ToolsItem;
+            internal ToolStripMenuItem ToolsItem = new ToolStripMenuItem();
             internal ToolStripMenuItem ShowItem;
             internal ToolStripMenuItem HideItem;
-            internal ToolStripSeparator MenuDivider;
+            internal ToolStripSeparator MenuDivider = new ToolStripSeparator();
             internal ToolStripMenuItem SortItem;
             internal ToolStripMenuItem FilterItem;
             internal ToolStripMenuItem GroupItem;

@@ -64,7 +64,9 @@ namespace IxroLio.Chain.Controls
             internal System.Threading.Timer ResetTimer;
             internal System.Threading.Timer SelectOptionTimer;
             internal calneVo.ThreadSafeBool RefreshRequested;
-            internal DevComponents.DotNetBar.ButtonX cmdExtendedChain;
+            // The extended chain command the book setting shows and hides with its menu item; no designer
+            // of this version places it, so it is a command of its own that no panel shows.
+            internal DevComponents.DotNetBar.ButtonX cmdExtendedChain = new DevComponents.DotNetBar.ButtonX();
             internal bool bCanEnableRealtime;
         }
     }
