@@ -75,14 +75,14 @@ namespace App.Ribbon
             var finder = new ContentControlFinder();
             finder.Form = this;
 
-            // A form for which this check holds has no panel control to hand out, so the caller
-            // gets null.
+            // A disposing or disposed form has no panel control to hand out, so the caller gets null
+            // (as its twin ResolveActiveControl in MainRibbonForm.55.4.cs).
             if (global::App.Ribbon.SettingsPanel.IsControlLive<Control>(this, '\u03CE', 999))
             {
                 return null;
             }
 
-            if (!TradingSettingsPanel.IsControlReady<Control>(this, 683, 689))
+            if (TradingSettingsPanel.IsControlReady<Control>(this, 683, 689))
             {
                 return null;
             }
