@@ -333,8 +333,16 @@ namespace DevComponents.DotNetBar
         public int PaddingLeft { get; set; }
         public int PaddingRight { get; set; }
         public int PaddingTop { get; set; }
-        public DockContainerItem SelectedDockContainerItem { get => Items.OfType<DockContainerItem>().ElementAtOrDefault(SelectedDockTab); set => SelectedDockTab = Items.IndexOf(value); }
-        public int SelectedDockTab { get; set; }
+        int selectedDockTab;
+        public DockContainerItem SelectedDockContainerItem { get => Items.ElementAtOrDefault(selectedDockTab) as DockContainerItem; set => SelectedDockTab = Items.IndexOf(value); }
+        /// <summary>The dock tab selected in the bar becomes its manager's active item.</summary>
+        public int SelectedDockTab { get => selectedDockTab; set { selectedDockTab = value; if ((Parent as DockSite)?.Owner is DotNetBarManager m) m.ActiveDockContainerItem = SelectedDockContainerItem; } }
+        /// <summary>A closed tab's bar selects the next tab (the previous where it was the last); the manager's activity moves with it.</summary>
+        internal void OnItemRemoved(int index, object item)
+        {
+            if (index < selectedDockTab || selectedDockTab >= Items.Count) selectedDockTab = Math.Max(0, selectedDockTab - 1);
+            if ((Parent as DockSite)?.Owner is DotNetBarManager m && m.ActiveDockContainerItem == item) m.ActiveDockContainerItem = SelectedDockContainerItem;
+        }
         public bool ShowToolTips { get; set; }
         public bool Stretch { get; set; }
         public bool TabNavigation { get; set; }
@@ -690,7 +698,19 @@ namespace DevComponents.DotNetBar
         public ImageList Images { get; set; }
         public ImageList ImagesLarge { get; set; }
         public ImageList ImagesMedium { get; set; }
-        public DockContainerItem ActiveDockContainerItem { get; set; }
+        DockContainerItem activeDockContainerItem;
+        /// <summary>The dock item last selected in one of the manager's bars; a change raises ActiveDockContainerChanged.</summary>
+        public DockContainerItem ActiveDockContainerItem
+        {
+            get => activeDockContainerItem;
+            set
+            {
+                if (activeDockContainerItem == value) return;
+                var old = activeDockContainerItem;
+                activeDockContainerItem = value;
+                ActiveDockContainerChanged?.Invoke(this, new ActiveDockContainerChangedEventArgs { Item = value ?? old, IsActive = value != null });
+            }
+        }
         public Bar GetDockTab(BaseItem item) => Bars.FirstOrDefault(b => b.Items.Contains(item));
         public void RemoveBar(Bar bar) { Bars.Remove(bar); bar.Parent?.Controls.Remove(bar); }
         public void AddBar(Bar bar) => Bars.Add(bar);

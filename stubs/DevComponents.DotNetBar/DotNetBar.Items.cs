@@ -299,12 +299,15 @@ namespace DevComponents.DotNetBar
         public Size MinimumSize { get; set; }
         public Size DefaultFloatingSize { get; set; }
         public Bar ParentItemContainer => ContainerControl as Bar;
+        /// <summary>A clicked dock tab is selected in its bar.</summary>
+        public override void RaiseClick() { if (ContainerControl is Bar bar && bar.Items.Contains(this)) bar.SelectedDockContainerItem = this; base.RaiseClick(); }
     }
 
     public partial class BarItems
     {
         public BarItems() { }
         public BarItems(Control owner) { OwnerControl = owner; }
+        protected override void OnRemoveComplete(int index, object value) { base.OnRemoveComplete(index, value); (OwnerControl as Bar)?.OnItemRemoved(index, value); }
     }
 
     public enum ePopupType { Menu, ToolBar, Container }
