@@ -75,7 +75,8 @@ namespace Tests.StepU033
     }
 
     /// <summary>
-    /// What a job recorded: its facts, the modal dialogs and the other windows it opened ("Type|Text"), and its failure.
+    /// What a job recorded: its facts, the modal dialogs and the other windows it opened ("Type|Text"), the errors that
+    /// reached the program's error handler on the window's thread, and its failure.
     /// </summary>
     [Serializable]
     public class JobResult
@@ -83,6 +84,7 @@ namespace Tests.StepU033
         public Dictionary<string, string> Facts = new Dictionary<string, string>();
         public List<string> Dialogs = new List<string>();
         public List<string> Windows = new List<string>();
+        public List<string> Errors = new List<string>();
         public string Failure;
 
         public string this[string key] => Facts.TryGetValue(key, out string v) ? v : null;
@@ -97,6 +99,8 @@ namespace Tests.StepU033
         private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         internal readonly JobResult Result = new JobResult();
         internal Func<Form, bool> Answer;
+        internal string PumpedIn;
+        internal DateTime PumpedAt;
 
         public Form Form { get; internal set; }
         public string[] Args { get; internal set; }
@@ -275,11 +279,13 @@ namespace Tests.StepU033
         }
 
         /// <summary>Runs the static job method <paramref name="job"/> of StepU033RibbonJobsTests on the window's thread.</summary>
-        public JobResult Run(string job, params string[] args)
+        public JobResult Run(string job, params string[] args) => RunWithin(300, job, args);
+
+        public JobResult RunWithin(int seconds, string job, params string[] args)
         {
             if (StartFailure != null)
                 return new JobResult { Failure = "the start did not open the ribbon window: " + StartFailure };
-            return session.Run(job, args, 300);
+            return session.Run(job, args, seconds);
         }
 
         public void Dispose()
@@ -323,6 +329,11 @@ namespace Tests.StepU033
                 timer.Start();
                 try
                 {
+                    // As Main (ChartSizeHelper.Main): an error on the window's thread goes to the program's handler (logged
+                    // and shown), and is recorded for the job that runs.
+                    Application.ThreadException += (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler),
+                        app.GetType("App.Ribbon.ChartSizeHelper", true).GetMethod("ThreadExceptionHandler", BindingFlags.Static | BindingFlags.NonPublic));
+                    Application.ThreadException += (s, e) => current?.Result.Errors.Add(e.Exception.ToString());
                     Call(app, "brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio", "InitializePortfolio", 420, 'Ǹ');
                     Call(app, "App.Ribbon.AppStartup", "InitializeApplication");
                     Application.Run((Form)Call(app, "App.Ribbon.MainForm", "GetInstance", new object[] { new string[0] }));
@@ -346,6 +357,12 @@ namespace Tests.StepU033
 
         private void Tick(int port, ManualResetEventSlim shown)
         {
+            if (current != null)
+            {
+                // Where the window's thread pumps messages while the job runs: a job that does not end names its loop.
+                current.PumpedAt = DateTime.UtcNow;
+                current.PumpedIn = string.Join("\n", Environment.StackTrace.Split('\n').Where(l => !l.TrimStart().StartsWith("at System.") && !l.Contains("(wrapper")));
+            }
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (ribbon == null && form.GetType().Name == "MainRibbonForm" && form.Visible)
@@ -383,8 +400,16 @@ namespace Tests.StepU033
                     {
                         job.Result.Failure = job.Result.Failure ?? "answering " + form.GetType().Name + ": " + ex;
                     }
-                    if (!keep && !form.IsDisposed && form.Visible)
-                        form.Close();
+                    try
+                    {
+                        if (!keep && !form.IsDisposed && form.Visible)
+                            form.Close();
+                    }
+                    catch (Exception ex)
+                    {
+                        if (job != null)
+                            job.Result.Failure = job.Result.Failure ?? "closing " + form.GetType().Name + ": " + ex;
+                    }
                 }));
             }
         }
@@ -420,7 +445,8 @@ namespace Tests.StepU033
                 }
             }));
             if (!done.Wait(TimeSpan.FromSeconds(seconds)))
-                job.Result.Failure = "the job did not end within " + seconds + " s";
+                job.Result.Failure = job.Result.Failure + "the job did not end within " + seconds + " s; the window's thread "
+                    + (job.PumpedIn == null ? "pumped no message" : "last pumped messages " + (int)(DateTime.UtcNow - job.PumpedAt).TotalSeconds + " s ago in:\n" + job.PumpedIn);
             return job.Result;
         }
 
