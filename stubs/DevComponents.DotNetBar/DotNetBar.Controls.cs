@@ -303,7 +303,9 @@ namespace DevComponents.DotNetBar
         public bool AlwaysDisplayDockTab { get; set; }
         public bool AutoHideTabTextAlwaysVisible { get; set; }
         public bool AutoSyncBarCaption { get; set; }
-        public eBarType BarType { get; set; }
+        eBarType barType;
+        /// <summary>A status bar the form's designer left undocked sits at the form's bottom.</summary>
+        public eBarType BarType { get => barType; set { barType = value; if (value == eBarType.StatusBar && Dock == DockStyle.None && !(Parent is DockSite)) { Dock = DockStyle.Bottom; Height = 28; } } }
         public bool CanAutoHide { get; set; }
         public bool CanCustomize { get; set; }
         public bool CanDockBottom { get; set; }
@@ -336,11 +338,35 @@ namespace DevComponents.DotNetBar
         int selectedDockTab;
         public DockContainerItem SelectedDockContainerItem { get => Items.ElementAtOrDefault(selectedDockTab) as DockContainerItem; set => SelectedDockTab = Items.IndexOf(value); }
         /// <summary>The dock tab selected in the bar becomes its manager's active item.</summary>
-        public int SelectedDockTab { get => selectedDockTab; set { selectedDockTab = value; if ((Parent as DockSite)?.Owner is DotNetBarManager m) m.ActiveDockContainerItem = SelectedDockContainerItem; } }
+        public int SelectedDockTab { get => selectedDockTab; set { selectedDockTab = value; ShowDockItems(); if ((Parent as DockSite)?.Owner is DotNetBarManager m) m.ActiveDockContainerItem = SelectedDockContainerItem; } }
+        readonly HashSet<Control> dockControls = new HashSet<Control>();
+        /// <summary>A dock bar shows its selected dock item's Control filling its area, under its tab buttons where it has several.</summary>
+        internal void ShowDockItems()
+        {
+            var docks = Items.OfType<DockContainerItem>().Where(d => d.Visible).ToList();
+            var strip = Controls["__items"] as FlowLayoutPanel;
+            if (docks.Count == 0 && dockControls.Count == 0) return;
+            var selected = SelectedDockContainerItem;
+            foreach (var c in dockControls.ToArray())
+                if (!docks.Any(d => d.Control == c)) { dockControls.Remove(c); Controls.Remove(c); }
+            foreach (var d in docks.Where(d => d.Control != null))
+            {
+                if (d.Control.Parent != this) { d.Control.Dock = DockStyle.Fill; Controls.Add(d.Control); }
+                dockControls.Add(d.Control); d.Control.Visible = d == selected;
+            }
+            if (strip != null)
+            {
+                strip.Dock = DockStyle.Top; strip.AutoSize = true; strip.AutoScroll = false; strip.Visible = docks.Count > 1;
+                foreach (var b in strip.Controls.OfType<Button>()) if (b.Tag is DockContainerItem d) b.FlatAppearance.BorderSize = d == selected ? 2 : 1;
+                strip.SendToBack();
+            }
+            selected?.Control?.BringToFront();
+        }
         /// <summary>A closed tab's bar selects the next tab (the previous where it was the last); the manager's activity moves with it.</summary>
         internal void OnItemRemoved(int index, object item)
         {
             if (index < selectedDockTab || selectedDockTab >= Items.Count) selectedDockTab = Math.Max(0, selectedDockTab - 1);
+            ShowDockItems();
             if ((Parent as DockSite)?.Owner is DotNetBarManager m && m.ActiveDockContainerItem == item) m.ActiveDockContainerItem = SelectedDockContainerItem;
         }
         public bool ShowToolTips { get; set; }
@@ -634,8 +660,24 @@ namespace DevComponents.DotNetBar
         public DockSite() { }
         public DotNetBarManager Owner { get; set; }
         // A bar docked in one of the manager's sites is one of the manager's bars.
-        protected override void OnControlAdded(ControlEventArgs e) { base.OnControlAdded(e); if (e.Control is Bar b && Owner != null && !Owner.Bars.Contains(b)) Owner.Bars.Add(b); }
+        // An edge site left without bars takes no room; a bar docked in it later gives it room again.
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control is Bar b && Owner != null && !Owner.Bars.Contains(b)) Owner.Bars.Add(b);
+            if (e.Control is Bar && Dock != DockStyle.Fill && (Width == 0 || Height == 0)) Size = DefaultSize;
+        }
         protected override void OnControlRemoved(ControlEventArgs e) { base.OnControlRemoved(e); if (e.Control is Bar b) Owner?.Bars.Remove(b); }
+        /// <summary>The site's bars share its area: side by side in a top, bottom or horizontal document site, else one under the other.</summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            var bars = Controls.OfType<Bar>().Where(b => b.Dock == DockStyle.None).ToList();
+            bool across = Dock == DockStyle.Top || Dock == DockStyle.Bottom || Dock == DockStyle.Fill && DocumentDockContainer?.Orientation != eOrientation.Vertical;
+            var r = DisplayRectangle;
+            for (int i = 0; i < bars.Count; i++)
+                bars[i].Bounds = across ? new Rectangle(r.X + r.Width * i / bars.Count, r.Y, r.Width / bars.Count, r.Height) : new Rectangle(r.X, r.Y + r.Height * i / bars.Count, r.Width, r.Height / bars.Count);
+        }
     }
 
     public partial class DocumentBaseContainer
@@ -679,16 +721,23 @@ namespace DevComponents.DotNetBar
         public Form ParentForm { get; set; }
         public UserControl ParentUserControl { get; set; }
         private DockSite bottomDockSite, leftDockSite, rightDockSite, topDockSite, fillDockSite, toolbarBottomDockSite, toolbarLeftDockSite, toolbarRightDockSite, toolbarTopDockSite;
-        private DockSite Attach(DockSite site) { if (site != null) { site.Owner = this; foreach (Control c in site.Controls) if (c is Bar b && !Bars.Contains(b)) Bars.Add(b); } return site; }
-        public DockSite BottomDockSite { get => bottomDockSite; set => bottomDockSite = Attach(value); }
-        public DockSite LeftDockSite { get => leftDockSite; set => leftDockSite = Attach(value); }
-        public DockSite RightDockSite { get => rightDockSite; set => rightDockSite = Attach(value); }
-        public DockSite TopDockSite { get => topDockSite; set => topDockSite = Attach(value); }
-        public DockSite FillDockSite { get => fillDockSite; set => fillDockSite = Attach(value); }
-        public DockSite ToolbarBottomDockSite { get => toolbarBottomDockSite; set => toolbarBottomDockSite = Attach(value); }
-        public DockSite ToolbarLeftDockSite { get => toolbarLeftDockSite; set => toolbarLeftDockSite = Attach(value); }
-        public DockSite ToolbarRightDockSite { get => toolbarRightDockSite; set => toolbarRightDockSite = Attach(value); }
-        public DockSite ToolbarTopDockSite { get => toolbarTopDockSite; set => toolbarTopDockSite = Attach(value); }
+        /// <summary>A site the form's designer left undocked docks at its side of the form (the document site fills the rest); without bars an edge site takes no room.</summary>
+        private DockSite Attach(DockSite site, DockStyle side)
+        {
+            if (site == null) return null;
+            site.Owner = this; foreach (Control c in site.Controls) if (c is Bar b && !Bars.Contains(b)) Bars.Add(b);
+            if (site.Dock == DockStyle.None) { site.Dock = side; if (side != DockStyle.Fill && !site.Controls.OfType<Bar>().Any()) site.Size = Size.Empty; }
+            return site;
+        }
+        public DockSite BottomDockSite { get => bottomDockSite; set => bottomDockSite = Attach(value, DockStyle.Bottom); }
+        public DockSite LeftDockSite { get => leftDockSite; set => leftDockSite = Attach(value, DockStyle.Left); }
+        public DockSite RightDockSite { get => rightDockSite; set => rightDockSite = Attach(value, DockStyle.Right); }
+        public DockSite TopDockSite { get => topDockSite; set => topDockSite = Attach(value, DockStyle.Top); }
+        public DockSite FillDockSite { get => fillDockSite; set => fillDockSite = Attach(value, DockStyle.Fill); }
+        public DockSite ToolbarBottomDockSite { get => toolbarBottomDockSite; set => toolbarBottomDockSite = Attach(value, DockStyle.Bottom); }
+        public DockSite ToolbarLeftDockSite { get => toolbarLeftDockSite; set => toolbarLeftDockSite = Attach(value, DockStyle.Left); }
+        public DockSite ToolbarRightDockSite { get => toolbarRightDockSite; set => toolbarRightDockSite = Attach(value, DockStyle.Right); }
+        public DockSite ToolbarTopDockSite { get => toolbarTopDockSite; set => toolbarTopDockSite = Attach(value, DockStyle.Top); }
         public bool EnableDockCtrlTabKey { get; set; }
         public bool ShowShortcutKeysInToolTips { get; set; }
         public bool ShowToolTips { get; set; }

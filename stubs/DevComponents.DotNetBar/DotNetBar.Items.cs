@@ -294,7 +294,9 @@ namespace DevComponents.DotNetBar
         public DockContainerItem() { }
         public DockContainerItem(string name) : this() { Name = name; }
         public DockContainerItem(string name, string text) : this(name) { Text = text; }
-        public Control Control { get; set; }
+        Control control;
+        /// <summary>The panel the item's bar shows while the item is its selected tab.</summary>
+        public Control Control { get => control; set { control = value; (ContainerControl as Bar)?.ShowDockItems(); } }
         public eDockContainerClose CanClose { get; set; }
         public Size MinimumSize { get; set; }
         public Size DefaultFloatingSize { get; set; }
@@ -336,6 +338,7 @@ namespace DevComponents.DotNetBar
             }
             foreach (Control c in panel.Controls.Cast<Control>().ToArray()) if (c.Tag is BaseItem) panel.Controls.Remove(c);
             foreach (var item in items) Add(panel, item, host);
+            (host as Bar)?.ShowDockItems();
             host.ResumeLayout();
         }
 

@@ -210,10 +210,12 @@ namespace brameDor.Resources.Forms
     internal sealed partial class frmAbout
     {
         // Visible: MainRibbonForm.79.cs sets Visible directly in the branch beside its calls, to
-        // the same end.
+        // the same end. The main window's designer calls it under another key for its application
+        // button, between the button's Name and its sub-items: ShowSubItems, as designers write it.
         [SecuritySafeCritical]
         internal static void ApplyItemDisplayFlags<T0>(T0 item, bool visible, int key, int salt) where T0 : BaseItem
         {
+            if ((key ^ salt) == 121) { item.ShowSubItems = visible; return; }
             item.Visible = visible;
         }
     }
