@@ -380,7 +380,13 @@ namespace DataFeed
 
 			this.rejectedButton.CheckedChanged += this.OnRejectedFilterChanged;
 
-			this.imageList.ImageStream = (ImageListStreamer)componentResourceManager.GetObject(ChartPriceEditor.ResolveResourceString(22, 989109585, 3));
+			// The image list's stream is read under a hidden key from a set not in the source: where it is null the list takes
+			// three blank images in its places (its three SetKeyName calls need three), as the main window's image list does.
+			ImageListStreamer imageStream = componentResourceManager.GetObject(ChartPriceEditor.ResolveResourceString(22, 989109585, 3)) as ImageListStreamer;
+			if (imageStream != null)
+				this.imageList.ImageStream = imageStream;
+			else
+				this.imageList.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
 
 			this.imageList.TransparentColor = OpenInterestExport.ChartDataItem.GetColor('¼', 233);
 
