@@ -1,0 +1,125 @@
+// The ribbon's script editor, backtest report, workspace and periodicity jobs of 033_AppRibbon (README "The ribbon jobs
+// (033)": 6, 8, 10, 40), run from the window the program's start opens.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests.StepU033
+{
+    public partial class StepU033RibbonJobsTests
+    {
+        // Job 8: the first tab's btnClose shows the script editor (ShowScriptEditor, frmEditor.Instance); the editor's
+        // constructor loads its window icon from a file whose folder and name are hidden text, which is not there, so the
+        // click ends there and no editor opens.
+        [Fact]
+        public void Job08_CloseButton_ReachesTheScriptEditor_WhichStopsAtItsIconFile()
+        {
+            JobResult result = fixture.Run(nameof(OpenScriptEditor));
+            Assert.Null(result.Failure);
+            Assert.Equal("FileNotFoundException", result["error"]);
+            Assert.Equal("True", result["in the editor's icons"]);
+            Assert.Equal("False", result["editor"]);
+            Assert.Empty(result.Windows);
+        }
+
+        private static void OpenScriptEditor(RibbonJob job)
+        {
+            try
+            {
+                job.Click(job.Item(job.Get("AccountFields.Tab"), "OnCloseClick"));
+            }
+            catch (FileNotFoundException ex)
+            {
+                job.Fact("error", ex.GetType().Name);
+                job.Fact("in the editor's icons", ex.StackTrace.Contains("jallaLix.frmEditor.LoadButtonsIcons") && ex.StackTrace.Contains("App.Ribbon.MainRibbonForm.ShowScriptEditor"));
+            }
+            job.Fact("editor", job.Window("frmEditor") != null);
+        }
+
+        // Job 40: the application menu's saveWorkspaceItem writes the workspace to the file its save dialog is given: the
+        // file reads back (GlobalWorkspace.LoadFromFile) as a workspace named after the file.
+        [Fact]
+        public void Job40_SaveWorkspaceItem_WritesTheWorkspaceToTheChosenFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "U033Workspace_" + Guid.NewGuid().ToString("N") + ".w2");
+            try
+            {
+                JobResult result = fixture.Run(nameof(SaveWorkspace), file);
+                Assert.Null(result.Failure);
+                Assert.Single(result.Dialogs);
+                Assert.Equal(Path.GetFileNameWithoutExtension(file), result["name"]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        private static void SaveWorkspace(RibbonJob job)
+        {
+            job.OnDialog(dialog => AnswerFile(dialog, job.Args[0]));
+            job.Click(job.Item(job.Get("settingsPanel.applicationButton"), "SaveWorkspaceToFile"));
+            brameDor.GlobalWorkspace saved = brameDor.GlobalWorkspace.LoadFromFile(job.Args[0]);
+            job.Fact("name", saved.Name);
+        }
+
+        // Job 10: the application menu's chartItem05 (InitializeAnalyzer) and analysisItem03 (ForwardChartEventI: OpenAnalyzerReport) make the
+        // backtest report window; its constructor sets its buttons' images from the image list under names that are
+        // hidden text, which the list does not hold, so neither opens: the first logs the error, the second logs and
+        // shows it.
+        [Fact]
+        public void Job10_BacktestItems_ReachTheReportWindow_WhichStopsAtItsImages()
+        {
+            JobResult result = fixture.Run(nameof(OpenBacktestReport));
+            Assert.Null(result.Failure);
+            Assert.Equal("True", result["ForwardChartEventB"]);
+            Assert.Equal("True", result["ForwardChartEventI"]);
+            Assert.Equal("False", result["analyzer"]);
+            Assert.Single(result.Dialogs);
+            Assert.Empty(result.Windows);
+        }
+
+        private static void OpenBacktestReport(RibbonJob job)
+        {
+            object menu = job.Get("settingsPanel.applicationButton");
+            foreach (string handler in new[] { "ForwardChartEventB", "ForwardChartEventI" })
+                job.Fact(handler, job.Click(job.Item(menu, handler)));
+            job.Fact("analyzer", job.Window("beeAnalyzerUI") != null);
+        }
+
+        // Job 6: the periodicity tab's items set the periodicity of the open strategy view (GetStrategy); its openers are
+        // closed to the user here (job 17), so with none open every item's click ends at SetPeriodicity's null check.
+        [Fact]
+        public void Job06_PeriodicityItems_ActOnTheOpenStrategyOnly()
+        {
+            JobResult result = fixture.Run(nameof(ClickPeriodicityItems));
+            Assert.Null(result.Failure);
+            Assert.Equal("", result["strategy"]);
+            Assert.Equal("9", result["clicked"]);
+            Assert.Empty(result.Errors);
+            Assert.Empty(result.Dialogs);
+            Assert.Empty(result.Windows);
+        }
+
+        private static void ClickPeriodicityItems(RibbonJob job)
+        {
+            job.Fact("strategy", job.Call(job.Form, "GetStrategy"));
+            object tab = job.Get("Contract.PeriodicityTab");
+            job.Fact("clicked", new[] { "OneMinute", "FiveMinute", "FifteenMinute", "ThirtyMinute", "Hourly", "TwoUnits", "FourUnits", "Weekly", "Monthly" }
+                .Count(period => job.Click(job.Item(tab, "OnSchedule" + period))));
+        }
+
+        // A file dialog (Mono's form around it) answered with the file, as a user types it and presses the button.
+        private static bool AnswerFile(Form dialog, string file)
+        {
+            if (!(dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)?.GetValue(dialog) is FileDialog owner))
+                return false;
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner)).Text = file;
+            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { null, EventArgs.Empty });
+            return true;
+        }
+    }
+}
