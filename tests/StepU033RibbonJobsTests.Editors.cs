@@ -11,31 +11,19 @@ namespace Tests.StepU033
 {
     public partial class StepU033RibbonJobsTests
     {
-        // Job 8: the first tab's btnClose shows the script editor (ShowScriptEditor, frmEditor.Instance); the editor's
-        // constructor loads its window icon from a file whose folder and name are hidden text, which is not there, so the
-        // click ends there and no editor opens.
+        // Job 8: the first tab's btnClose shows the script editor (ShowScriptEditor, frmEditor.Instance): the editor window
+        // opens (its icons are files named by hidden text, so they are blank).
         [Fact]
-        public void Job08_CloseButton_ReachesTheScriptEditor_WhichStopsAtItsIconFile()
+        public void Job08_CloseButton_OpensTheScriptEditor()
         {
             JobResult result = fixture.Run(nameof(OpenScriptEditor));
             Assert.Null(result.Failure);
-            Assert.Equal("FileNotFoundException", result["error"]);
-            Assert.Equal("True", result["in the editor's icons"]);
-            Assert.Equal("False", result["editor"]);
-            Assert.Empty(result.Windows);
+            Assert.Equal("True", result["editor"]);
         }
 
         private static void OpenScriptEditor(RibbonJob job)
         {
-            try
-            {
-                job.Click(job.Item(job.Get("AccountFields.Tab"), "OnCloseClick"));
-            }
-            catch (FileNotFoundException ex)
-            {
-                job.Fact("error", ex.GetType().Name);
-                job.Fact("in the editor's icons", ex.StackTrace.Contains("jallaLix.frmEditor.LoadButtonsIcons") && ex.StackTrace.Contains("App.Ribbon.MainRibbonForm.ShowScriptEditor"));
-            }
+            job.Click(job.Item(job.Get("AccountFields.Tab"), "OnCloseClick"));
             job.Fact("editor", job.Window("frmEditor") != null);
         }
 
