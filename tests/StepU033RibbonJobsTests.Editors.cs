@@ -54,28 +54,38 @@ namespace Tests.StepU033
             job.Fact("name", saved.Name);
         }
 
-        // Job 10: the application menu's chartItem05 (InitializeAnalyzer) and analysisItem03 (ForwardChartEventI: OpenAnalyzerReport) make the
-        // backtest report window; its constructor sets its buttons' images from the image list under names that are
-        // hidden text, which the list does not hold, so neither opens: the first logs the error, the second logs and
-        // shows it.
+        // Job 10: the application menu's chartItem05 (ForwardChartEventB: InitializeAnalyzer) shows the backtest report window
+        // beeAnalyzerUI on the report of the open charts (none here: no backtest); analysisItem03 (ForwardChartEventI:
+        // OpenAnalyzerReport) shows another, which asks for a saved project and, once told not to save its own report first,
+        // shows the report read from the file it is given.
         [Fact]
-        public void Job10_BacktestItems_ReachTheReportWindow_WhichStopsAtItsImages()
+        public void Job10_BacktestItems_OpenTheReportWindow_AndTheSavedProject()
         {
             JobResult result = fixture.Run(nameof(OpenBacktestReport));
             Assert.Null(result.Failure);
+            Assert.Empty(result.Errors);
             Assert.Equal("True", result["ForwardChartEventB"]);
+            Assert.Equal("True|0", result["report"]);
             Assert.Equal("True", result["ForwardChartEventI"]);
-            Assert.Equal("False", result["analyzer"]);
-            Assert.Single(result.Dialogs);
-            Assert.Empty(result.Windows);
+            Assert.Equal(new[] { "DialogForm", "frmTaskDialog" }, result.Dialogs.Select(d => d.Split('|')[0]));
+            Assert.Equal("Saved project", result["project"]);
         }
 
         private static void OpenBacktestReport(RibbonJob job)
         {
             object menu = job.Get("settingsPanel.applicationButton");
-            foreach (string handler in new[] { "ForwardChartEventB", "ForwardChartEventI" })
-                job.Fact(handler, job.Click(job.Item(menu, handler)));
-            job.Fact("analyzer", job.Window("beeAnalyzerUI") != null);
+            job.Fact("ForwardChartEventB", job.Click(job.Item(menu, "ForwardChartEventB")));
+            var analyzer = (beeAnalyzer.beeAnalyzerUI)job.Window("beeAnalyzerUI");
+            job.Fact("report", analyzer?.Visible + "|" + analyzer?.MyReportCompleto.MyBackTestResultCollection.Count);
+            analyzer?.Close();
+            string file = Path.Combine(Path.GetDirectoryName(job.BarFile), "project.rep");
+            using (var zip = new System.IO.Compression.GZipStream(File.Create(file), System.IO.Compression.CompressionMode.Compress))
+            using (var writer = new BinaryWriter(zip))
+                new fenviLin.CompleteReport(new System.Collections.Generic.List<fenviLin.BackTestResults>()) { ReportName = "Saved project" }.SaveBinaryWriter(writer);
+            // The save question's second button (101): open the project without saving the window's report.
+            job.OnDialog(dialog => AnswerFile(dialog, file) || AnswerTask(dialog, 101));
+            job.Fact("ForwardChartEventI", job.Click(job.Item(menu, "ForwardChartEventI")));
+            job.Fact("project", ((beeAnalyzer.beeAnalyzerUI)job.Window("beeAnalyzerUI"))?.MyReportCompleto.ReportName);
         }
 
         // Job 6: the periodicity tab's items set the periodicity of the open strategy view (GetStrategy); its openers are
@@ -99,6 +109,19 @@ namespace Tests.StepU033
             job.Fact("clicked", new[] { "OneMinute", "FiveMinute", "FifteenMinute", "ThirtyMinute", "Hourly", "TwoUnits", "FourUnits", "Weekly", "Monthly" }
                 .Count(period => job.Click(job.Item(tab, "OnSchedule" + period))));
         }
+
+        // A task dialog (beeDialogs.ShowTaskDialog) answered with the button of the result given, as a user clicks it.
+        private static bool AnswerTask(Form dialog, int result)
+        {
+            Control button = Tagged(dialog, result);
+            if (!(button is DevComponents.DotNetBar.LabelX))
+                return false;
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+            return true;
+        }
+
+        private static Control Tagged(Control root, object tag) =>
+            root.Controls.Cast<Control>().Select(c => Equals(c.Tag, tag) ? c : Tagged(c, tag)).FirstOrDefault(c => c != null);
 
         // A file dialog (Mono's form around it) answered with the file, as a user types it and presses the button.
         private static bool AnswerFile(Form dialog, string file)

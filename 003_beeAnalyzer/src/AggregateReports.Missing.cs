@@ -83,8 +83,8 @@ namespace beeAnalyzer
         internal static CultureInfo ႣႰ(int a, int b) => CultureInfo.CurrentCulture;
 
         // the bitmap's icon handle (InformativaPersonalizzata.Designer.cs and the window pass it to Tools.ႥႨ
-        // for the form's Icon)
-        internal static IntPtr ႣႠ<T0>(T0 bitmap, int a, int b) => ((Bitmap)(object)bitmap).GetHicon();
+        // for the form's Icon); the icon bitmap's table is not in the source, and no bitmap gives no handle
+        internal static IntPtr ႣႠ<T0>(T0 bitmap, int a, int b) => bitmap == null ? IntPtr.Zero : ((Bitmap)(object)bitmap).GetHicon();
 
         public partial class TagPerPoints
         {

@@ -22,13 +22,13 @@ namespace beeAnalyzer
         /// ConcurrentDictionary lets several threads read the images or add more after construction
         /// without an outside lock.
         /// </summary>
-        private ConcurrentDictionary<string, Image> _MyImageList;
+        private ImageCollection _MyImageList;
 
         /// <summary>
         /// Returns the live dictionary rather than a copy, so an image a caller adds or removes
         /// here is seen by every other user of the singleton.
         /// </summary>
-        public ConcurrentDictionary<string, Image> MyImagesCollection
+        public ImageCollection MyImagesCollection
         {
             // The getter only returns a field, so inlining costs nothing and removes the call on
             // frequent lookups.
@@ -36,6 +36,17 @@ namespace beeAnalyzer
             get
             {
                 return _MyImageList;
+            }
+        }
+
+        // The window and its reports look images up under names that are hidden text (their tables are not in the source)
+        // or that name files not shipped (Target.png, Scope16.png): a name the manager holds no image under gives a blank image.
+        public class ImageCollection : ConcurrentDictionary<string, Image>
+        {
+            public new Image this[string name]
+            {
+                get { return TryGetValue(name, out Image image) ? image : new Bitmap(16, 16); }
+                set { base[name] = value; }
             }
         }
 
@@ -67,7 +78,7 @@ namespace beeAnalyzer
         private SingletonImagesManager()
         {
             // Initialize resources
-            _MyImageList = new ConcurrentDictionary<string, Image>();
+            _MyImageList = new ImageCollection();
             // TryAdd keeps the first image stored under a key and returns false for any later one,
             // so reusing a key never throws and never replaces an entry.
             _MyImageList.TryAdd("TreeNode_OverallStat", (Image)My.Resources.Images.ႼႭ());

@@ -122,8 +122,9 @@ namespace beeAnalyzer
             ApplyAggregateGanttSettings(chart, settings, refresh);
         }
 
-        // The window's icon from the bitmap's icon handle (the result is used as the form's Icon).
-        internal static Icon ႥႨ(IntPtr handle, char key1, int key2) => Icon.FromHandle(handle);
+        // The window's icon from the bitmap's icon handle (the result is used as the form's Icon); with no handle there is
+        // no icon, and the window keeps its default one.
+        internal static Icon ႥႨ(IntPtr handle, char key1, int key2) => handle == IntPtr.Zero ? null : Icon.FromHandle(handle);
     }
 
     public partial class MyChart

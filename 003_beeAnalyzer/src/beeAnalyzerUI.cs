@@ -411,8 +411,7 @@ namespace beeAnalyzer
 
             if (_TopMost)
             {
-                // Both image names must exist in MyImagesCollection, because the lookup uses the
-                // indexer with no fallback.
+                // Neither image name is among the manager's images: the lookup gives a blank image.
                 ItemDraw.Image = _MyImageManager.MyImagesCollection["Scope16.png"];
             }
             else

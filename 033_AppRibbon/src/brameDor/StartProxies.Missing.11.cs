@@ -1000,7 +1000,10 @@ namespace App.Ribbon
             return portfolio;
         }
 
-        // Not pinned by any caller (the charts' reports refresh, the colour scheme's refresh after a workspace loads): they do nothing.
+        // The charts' reports refresh: its twins UpdateChartsInBackground (MainRibbonForm.63.2.cs) and RefreshChartsAsync
+        // (MainRibbonForm.50.4.cs) have each chart add its backtests to the report, the ctlChart ones through its
+        // CreateReportResults, which is in the left-out ctlChart.21.cs (009), then show the report: it does nothing. The colour
+        // scheme's refresh after a workspace loads is pinned by nothing: it does nothing.
 
         internal static void RefreshChartReports(global::System.Collections.Generic.List<global::miraFen.ctlChart> primaryCharts, global::System.Collections.Generic.List<global::beeChart.ctlChart2> secondaryCharts, global::fenviLin.CompleteReport report, global::beeAnalyzer.beeAnalyzerUI analyzer)
         {
