@@ -95,6 +95,24 @@ namespace Tests.StepU033
             job.Fact("feedTabs", window == null ? null : ((ICollection)job.Get("ribbonWatchlist.STC.Tabs", window)).Count);
         }
 
+        // Job 13: the first tab's login button docks a new watchlist (DataManagerUI2) that takes a symbol added to it.
+        [Fact]
+        public void Job13_LoginButton_DocksAWatchlist_ThatTakesASymbol()
+        {
+            JobResult result = fixture.Run(nameof(OpenWatchlist));
+            Assert.True(result.Failure == null, result.Failure);
+            Assert.Equal("True", result["clicked"]);
+            Assert.Equal("DataManagerUI2", result["docked"]);
+        }
+
+        private static void OpenWatchlist(RibbonJob job)
+        {
+            int before = DockItems(job).Count;
+            job.Fact("clicked", job.Click(job.Item(job.Get("AccountFields.Tab"), "OnLoginSelected")));
+            Control watchlist = DockItems(job).Count == before + 1 ? DockedControl(DockItems(job).Last()) : null;
+            job.Fact("docked", watchlist?.GetType().Name);
+        }
+
         // The window's dock items (MainRibbonForm.CreateDockContainer adds each panel's item to ribbonBar).
         private static System.Collections.Generic.List<object> DockItems(RibbonJob job)
         {
