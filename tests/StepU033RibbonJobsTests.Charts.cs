@@ -1,4 +1,4 @@
-// The chart jobs of the ribbon (2, 5, 7), run from the window the start opens.
+// The chart jobs of the ribbon (2, 5, 6, 7), run from the window the start opens.
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -8,46 +8,44 @@ namespace Tests.StepU033
     public partial class StepU033RibbonJobsTests
     {
         // Job 2: the chart tab's closeWorkspaceButton opens FrmSelectChart; its symbol button asks the one connected feed
-        // (IB) in its SymbolSelectionForm, where the test's symbol is typed; OK docks a ctlChart of that symbol, whose bars
-        // the TWS stand-in serves from the test's bar file.
+        // (IB) in its SymbolSelectionForm, where the test's symbol is typed; OK docks a daily ctlChart of that symbol, whose
+        // bars the TWS stand-in serves from the test's bar file.
         [Fact]
-        public void Job02_ChartButton_OpensAChartOfTheTypedSymbol_WithTheServedBars()
+        public void Job02_ChartButton_OpensFrmSelectChart_WhoseSymbolButtonAsksTheIbFeed()
         {
             JobResult result = fixture.RunWithin(180, nameof(OpenChart));
-            Assert.True(result.Failure == null, result.Failure + "\n" + string.Join("\n", result.Dialogs.Concat(result.Errors)));
+            Assert.Null(result.Failure);
+            Assert.Empty(result.Errors);
             Assert.Equal(new[] { "FrmSelectChart", "SymbolSelectionForm" }, result.Dialogs.Select(d => d.Substring(0, d.IndexOf('|'))));
             Assert.Equal(RibbonWindowFixture.Symbol + "|Interactive Brokers - TWS", result["chart"]);
             Assert.Equal(RibbonWindowFixture.Bars().Count().ToString(), result["bars"]);
         }
 
-        private static object OpenChart(RibbonJob job)
+        private static void OpenChart(RibbonJob job)
         {
             int before = job.Find("ctlChart").Count();
             job.OnDialog(dialog =>
             {
                 if (dialog.GetType().Name == "SymbolSelectionForm")
-                {
                     ((TextBox)job.Get("symbolTextBox", dialog)).Text = job.Symbol;
-                    ((Button)job.Get("okButton", dialog)).PerformClick();
-                    return true;
+                else
+                {
+                    // A daily chart, as the test's bars are.
+                    var periods = (ComboBox)job.Get("cboPeriodicity", dialog);
+                    periods.SelectedIndex = periods.Items.Cast<object>().ToList().FindIndex(i => System.Convert.ToInt32(job.Get("Value", i)) == (int)DataFeed.Periodicity.Daily);
+                    ((Button)job.Get("cboSelectSymbol", dialog)).PerformClick();
                 }
-                ((Button)job.Get("cboSelectSymbol", dialog)).PerformClick();
-                job.Fact("tag", job.Get("cboSelectSymbol.Tag", dialog) is DataFeed.SymbolSelection t ? t.Symbol + "|" + t.DataFeed : "none");
-                ((Button)job.Get("btnOk", dialog)).PerformClick();
-                job.Fact("result", dialog.DialogResult);
+                ((Button)job.Get(dialog.GetType().Name == "SymbolSelectionForm" ? "okButton" : "btnOk", dialog)).PerformClick();
                 return true;
             });
             job.Click(job.Item(job.Get("ChartGroup.ChartTab"), "OnCloseWorkspaceClick"));
-            job.WaitFor(() => job.Find("ctlChart").Count() > before, 30);
-            Control chart = job.Find("ctlChart").LastOrDefault();
-            job.Result.Failure += string.Join(";", job.Result.Facts.Select(f => f.Key + "=" + f.Value)) + " windows " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name));
-            if (chart == null) return null;
+            if (!job.WaitFor(() => job.Find("ctlChart").Count() > before, 30))
+                return;
+            Control chart = job.Find("ctlChart").Last();
             var symbol = (DataFeed.SymbolSelection)job.Get("SymbolSelection", job.Call(chart, "GetChartSelection"));
             job.Fact("chart", symbol.Symbol + "|" + symbol.DataFeed);
-            int bars = RibbonWindowFixture.Bars().Count();
-            job.WaitFor(() => (int)job.Get("StockChartX1.RecordCount", chart) >= bars, 60);
+            job.WaitFor(() => (int)job.Get("StockChartX1.RecordCount", chart) >= RibbonWindowFixture.Bars().Count(), 60);
             job.Fact("bars", job.Get("StockChartX1.RecordCount", chart));
-            return chart;
         }
     }
 }

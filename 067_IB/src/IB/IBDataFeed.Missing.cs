@@ -562,32 +562,25 @@ namespace OrderEntry
     }
 
     /// <summary>
-    /// The IB symbol selection window: the feed's search window of DataFeed, started with a previous symbol. The symbol
-    /// typed (several, with multiple selection, split by ',' or ';') becomes a selection of this feed; the contract's
-    /// exchange and the rest take the feed's defaults when it is asked for.
+    /// The IB symbol selection window: the feed's search window of DataFeed, started with a previous symbol. OK makes each
+    /// symbol typed (several, split by ',', where multiple selection is on) a stock of this feed in dollars, or keeps the
+    /// previous symbol where it is typed again; the feed routes a contract with no exchange to SMART.
     /// </summary>
     internal sealed class SymbolSelectionForm : SymbolSelectionWindow
     {
-        private readonly IDataFeed feed;
         private readonly TextBox symbolTextBox = new TextBox { Dock = DockStyle.Top, CharacterCasing = CharacterCasing.Upper };
         private readonly Button okButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
 
         public SymbolSelectionForm(IDataFeed feed)
         {
-            this.feed = feed;
             Controls.Add(okButton);
             Controls.Add(symbolTextBox);
             AcceptButton = okButton;
-            FormClosing += (s, e) =>
+            okButton.Click += (s, e) =>
             {
-                if (DialogResult != DialogResult.OK) return;
                 multipleSelection.Clear();
-                foreach (string symbol in symbolTextBox.Text.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Trim()).Where(t => t.Length > 0).Take(SupportMultiple ? int.MaxValue : 1))
-                {
-                    SymbolSelection selection = Selection != null && Selection.Symbol == symbol ? Selection : new SymbolSelection { Symbol = symbol, SecurityType = "STK", Currency = "USD" };
-                    selection.DataFeed = feed.DataFeedName;
-                    multipleSelection.Add(selection);
-                }
+                foreach (string symbol in symbolTextBox.Text.Split(',').Select(t => t.Trim()).Where(t => t.Length > 0).Take(SupportMultiple ? int.MaxValue : 1))
+                    multipleSelection.Add(Selection?.Symbol == symbol ? Selection : new SymbolSelection { Symbol = symbol, SecurityType = "STK", Currency = "USD", DataFeed = feed.DataFeedName });
                 Selection = multipleSelection.FirstOrDefault();
             };
         }
