@@ -99,9 +99,6 @@ namespace Tests.StepX052
         {
             // The stock bought at 90 stands at 100: a profit.
             var strategy = MakeStrategy(0, (90, 1, 2));
-            // Its P/L at now as a live calculation leaves it: a profit of 5.
-            typeof(StrategyContext).GetProperty("AtNow").SetValue(strategy, 5.0);
-            Assert.True(strategy.ProfitLoss > 0);
             using (var form = new Form { Width = 1000, Height = 700 })
             {
                 var chart = new ctlXHistoryRiskReward { Dock = DockStyle.Fill };
@@ -112,10 +109,14 @@ namespace Tests.StepX052
                 chart.Strategy = strategy;
                 // As ctlChartsCompound sets it: the history redraws by the timer, which RedrawPagerItem runs.
                 chart.UseTimerToRedrawHistoricalData = true;
+                // Its P/L at now as a live calculation leaves it (after the chart's own calculation): a profit of 5.
+                typeof(StrategyContext).GetProperty("AtNow").SetValue(strategy, 5.0);
+                Assert.True(strategy.ProfitLoss > 0);
                 var areas = ((Chart)Field(chart, "chart")).ChartAreas;
                 areas[1].BackColor = Color.Empty;
                 ((System.Windows.Forms.Timer)Field(chart, "refreshTimer")).Enabled = true;
-                for (var until = DateTime.Now.AddSeconds(10); areas[1].BackColor == Color.Empty && DateTime.Now < until; Thread.Sleep(10))
+                // The tint comes every 200th tick, and the timer's interval grows to twice a tick's work (50 ms steps).
+                for (var until = DateTime.Now.AddSeconds(60); areas[1].BackColor == Color.Empty && DateTime.Now < until; Thread.Sleep(10))
                     Application.DoEvents();
                 Assert.Contains(areas[1].BackColor, new[] { Color.FromArgb(207, 255, 207), Color.FromArgb(0, 48, 0) });
             }
