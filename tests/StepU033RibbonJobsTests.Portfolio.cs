@@ -33,13 +33,7 @@ namespace Tests.StepU033
             job.Fact("docked", scanner?.GetType().Name);
             if (scanner == null)
                 return;
-            job.OnDialog(dialog =>
-            {
-                var picked = new DataFeed.SymbolSelection { Symbol = job.Symbol, DataFeed = DataFeed.DataManager.ConnectedDataFeeds.Keys.Single() };
-                ((System.Collections.Generic.List<DataFeed.SymbolSelection>)job.Get("MultipleSelection", dialog)).Add(picked);
-                dialog.DialogResult = DialogResult.OK;
-                return true;
-            });
+            PickTheSymbol(job);
             ((Button)job.Get("Columns.ButtonAdd", scanner)).PerformClick();
             job.WaitFor(() => job.Result.Dialogs.Count > 0, 30);
             var rows = (IEnumerable)job.Get("superGrid.PrimaryGrid.Rows", scanner);
@@ -93,6 +87,46 @@ namespace Tests.StepU033
             job.Fact("clicked", job.Click(job.Item(job.Get("ChartPanel2.ScannerTab"), "ShowAccountsDetails")));
             Form window = job.Window("frmAccountsDetails");
             job.Fact("feedTabs", window == null ? null : ((ICollection)job.Get("ribbonWatchlist.STC.Tabs", window)).Count);
+        }
+
+        // Job 13: the first tab's login button docks a new watchlist (DataManagerUI2); its add-symbols menu item asks the one
+        // connected feed (the IB feed) for symbols, and the symbol picked in the feed's selection window becomes a row.
+        [Fact]
+        public void Job13_LoginButton_DocksAWatchlist_ThatTakesThePickedSymbol()
+        {
+            JobResult result = fixture.Run(nameof(OpenWatchlist));
+            Assert.Null(result.Failure);
+            Assert.Equal("True", result["clicked"]);
+            Assert.Equal("DataManagerUI2", result["docked"]);
+            Assert.Equal(new[] { "SymbolSelectionForm|" }, result.Dialogs.Select(d => d.Substring(0, d.IndexOf('|') + 1)));
+            Assert.Equal(RibbonWindowFixture.Symbol, result["rows"]);
+        }
+
+        private static void OpenWatchlist(RibbonJob job)
+        {
+            int before = DockItems(job).Count;
+            job.Fact("clicked", job.Click(job.Item(job.Get("AccountFields.Tab"), "OnLoginSelected")));
+            Control watchlist = DockItems(job).Count == before + 1 ? DockedControl(DockItems(job).Last()) : null;
+            job.Fact("docked", watchlist?.GetType().Name);
+            if (watchlist == null)
+                return;
+            PickTheSymbol(job);
+            ((ToolStripMenuItem)job.Get("deselectMenuItem", watchlist)).PerformClick();
+            job.WaitFor(() => job.Result.Dialogs.Count > 0, 30);
+            var rows = (IEnumerable)job.Get("symbolGrid.PrimaryGrid.Rows", watchlist);
+            job.Fact("rows", string.Join(",", rows.Cast<object>().Select(r => job.Get("Tag.ChartSelection.SymbolSelection.Symbol", r))));
+        }
+
+        // The feed's symbol selection window, when it opens, answers with the test's symbol on the connected feed.
+        private static void PickTheSymbol(RibbonJob job)
+        {
+            job.OnDialog(dialog =>
+            {
+                var picked = new DataFeed.SymbolSelection { Symbol = job.Symbol, DataFeed = DataFeed.DataManager.ConnectedDataFeeds.Keys.Single() };
+                ((System.Collections.Generic.List<DataFeed.SymbolSelection>)job.Get("MultipleSelection", dialog)).Add(picked);
+                dialog.DialogResult = DialogResult.OK;
+                return true;
+            });
         }
 
         // The window's dock items (MainRibbonForm.CreateDockContainer adds each panel's item to ribbonBar).

@@ -835,6 +835,9 @@ namespace DataFeed
             sharedDatafeedSettingsControl = null;
 
             grpHistory.Text = FormTexts.ChartTypeLabel;
+            // The tables' row styles come from the form's resource set, which is not in the source: without them the rows
+            // size to their controls, and neither they nor the form change height here or in SetCurrentDataFeed.
+            if (tlpMain.RowStyles.Count < 4) return;
             float removedHeight = tlpHistory.RowStyles[0].Height;
             tlpHistory.RowStyles[0].Height = 0f;
             tlpMain.RowStyles[3].Height = 110f;
@@ -870,6 +873,7 @@ namespace DataFeed
 
             // Called after the panel is placed, so it shows the current Selection values.
             sharedDatafeedSettingsControl.DisplayParameters(Selection);
+            if (tlpMain.RowStyles.Count < 4) return;
             tlpHistory.RowStyles[0].Height = addedHeight;
             tlpMain.RowStyles[3].Height = 110f + addedHeight;
 

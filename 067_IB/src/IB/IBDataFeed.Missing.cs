@@ -561,20 +561,34 @@ namespace OrderEntry
         internal sealed class SpreadMatcher { }
     }
 
-    /// <summary>The IB symbol selection window: the feed's search window of DataFeed, started with a previous symbol.</summary>
+    /// <summary>
+    /// The IB symbol selection window: the feed's search window of DataFeed, started with a previous symbol. OK makes each
+    /// symbol typed (several, split by ',', where multiple selection is on) a stock of this feed in dollars, or keeps the
+    /// previous symbol where it is typed again; the feed routes a contract with no exchange to SMART.
+    /// </summary>
     internal sealed class SymbolSelectionForm : SymbolSelectionWindow
     {
-        private readonly IDataFeed feed;
+        private readonly TextBox symbolTextBox = new TextBox { Dock = DockStyle.Top, CharacterCasing = CharacterCasing.Upper };
+        private readonly Button okButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
 
         public SymbolSelectionForm(IDataFeed feed)
         {
-            this.feed = feed;
+            Controls.Add(okButton);
+            Controls.Add(symbolTextBox);
+            AcceptButton = okButton;
+            okButton.Click += (s, e) =>
+            {
+                multipleSelection.Clear();
+                foreach (string symbol in symbolTextBox.Text.Split(',').Select(t => t.Trim()).Where(t => t.Length > 0).Take(SupportMultiple ? int.MaxValue : 1))
+                    multipleSelection.Add(Selection?.Symbol == symbol ? Selection : new SymbolSelection { Symbol = symbol, SecurityType = "STK", Currency = "USD", DataFeed = feed.DataFeedName });
+                Selection = multipleSelection.FirstOrDefault();
+            };
         }
 
         public SymbolSelection SelectedSymbol
         {
             get { return Selection; }
-            set { Selection = value; }
+            set { Selection = value; symbolTextBox.Text = value?.Symbol ?? string.Empty; }
         }
     }
 

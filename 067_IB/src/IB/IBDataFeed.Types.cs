@@ -197,7 +197,12 @@ namespace IB
         private static readonly DataFeedConfig M_CONFIG = new DataFeedConfig
         {
             Features = DatafeedFeatures.Realtime | DatafeedFeatures.HistoricalData | DatafeedFeatures.TickHistoricalData | DatafeedFeatures.Trade
-                | DatafeedFeatures.AccountDetails | DatafeedFeatures.DOM | DatafeedFeatures.MultiLeg | DatafeedFeatures.AdvancedOptionsChain
+                | DatafeedFeatures.AccountDetails | DatafeedFeatures.DOM | DatafeedFeatures.MultiLeg | DatafeedFeatures.AdvancedOptionsChain,
+            // The history settings the chart dialog and the history downloads read: the other feeds' bar count and timeout,
+            // and one download at a time (the history context's own count).
+            HistoryDefaultBarsCount = 250,
+            HistoryParallelHistoryCount = 1,
+            HistoryTimeout = 60000
         };
 
         public DataFeedConfig CONFIG

@@ -166,11 +166,11 @@ public partial class IBDataFeed : IDataFeed, EWrapper
                 var validMinutes = HistoryValidMinutes;
 
                 // The last entry that divides Interval wins. For example, Interval 15 with entries
-                // 1, 5, 15 gives "15_MINS".
+                // 1, 5, 15 gives "15_MINS". The list's 0 divides nothing.
                 for (var i = 0; i < validMinutes.Length; i++)
                 {
                     var interval = validMinutes[i];
-                    if (Selection.Interval % interval == 0)
+                    if (interval != 0 && Selection.Interval % interval == 0)
                     {
                         duration = interval;
                     }
