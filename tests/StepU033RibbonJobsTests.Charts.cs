@@ -28,5 +28,26 @@ namespace Tests.StepU033
             });
             job.Click(job.Item(job.Get("ChartGroup.ChartTab"), "OnCloseWorkspaceClick"));
         }
+
+        // Job 5: the Chart tab's (tabChart) crosshair button flips its check and hands it to ctlChart2's static
+        // RibbonSetCrosshairStatus, which a ctlChart2 reads (crosshairStatusGetter); it looks up no chart.
+        [Fact]
+        public void Job05_CrosshairButton_FlipsTheCrosshairStatusOfCtlChart2()
+        {
+            JobResult result = fixture.Run(nameof(ToggleCrosshair));
+            Assert.Null(result.Failure);
+            Assert.Equal("True|True", result["crosshair"]);
+            Assert.Equal("False|False", result["crosshairOff"]);
+        }
+
+        private static void ToggleCrosshair(RibbonJob job)
+        {
+            var crosshairStatus = (System.Delegate)typeof(beeChart.ctlChart2).GetField("crosshairStatusGetter", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            var crosshair = (DevComponents.DotNetBar.ButtonItem)job.Item(job.Get("RiskPanel.ChartTab"), "OnCrosshairToggled");
+            job.Click(crosshair);
+            job.Fact("crosshair", crosshair.Checked + "|" + crosshairStatus.DynamicInvoke());
+            job.Click(crosshair);
+            job.Fact("crosshairOff", crosshair.Checked + "|" + crosshairStatus.DynamicInvoke());
+        }
     }
 }
