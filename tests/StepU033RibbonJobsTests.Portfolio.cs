@@ -71,7 +71,7 @@ namespace Tests.StepU033
         }
 
         // Job 38: the accounts tab's accounts button opens frmAccountsDetails over the connected feeds; the IB feed of the
-        // start offers no account details (its features lack AccountDetails), so the window holds no feed tab.
+        // start offers account details, but the window's tab control holds no tab under its key, so it shows no feed tab.
         [Fact]
         public void Job38_AccountsButton_OpensTheAccountsWindow()
         {
