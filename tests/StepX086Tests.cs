@@ -37,6 +37,10 @@ namespace Tests.StepX086
             finally
             {
                 timer.Dispose();
+                // The picker shows its selection help (AssetChartSelectionForm) beside it; a help window left open would be
+                // the main form that a later test's off-thread dialogs marshal onto.
+                foreach (Form help in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "AssetChartSelectionForm").ToList())
+                    help.Close();
             }
         }
 
