@@ -8,25 +8,44 @@ namespace Tests.StepU033
     public partial class StepU033RibbonJobsTests
     {
         // Job 2: the chart tab's closeWorkspaceButton opens FrmSelectChart; its symbol button asks the one connected feed
-        // (IB) for a symbol, in the feed's SymbolSelectionForm.
+        // (IB) in its SymbolSelectionForm, where the test's symbol is typed; OK docks a daily ctlChart of that symbol, whose
+        // bars the TWS stand-in serves from the test's bar file.
         [Fact]
         public void Job02_ChartButton_OpensFrmSelectChart_WhoseSymbolButtonAsksTheIbFeed()
         {
-            JobResult result = fixture.RunWithin(120, nameof(OpenChart));
+            JobResult result = fixture.RunWithin(180, nameof(OpenChart));
             Assert.Null(result.Failure);
             Assert.Empty(result.Errors);
             Assert.Equal(new[] { "FrmSelectChart", "SymbolSelectionForm" }, result.Dialogs.Select(d => d.Substring(0, d.IndexOf('|'))));
+            Assert.Equal(RibbonWindowFixture.Symbol + "|Interactive Brokers - TWS", result["chart"]);
+            Assert.Equal(RibbonWindowFixture.Bars().Count().ToString(), result["bars"]);
         }
 
         private static void OpenChart(RibbonJob job)
         {
+            int before = job.Find("ctlChart").Count();
             job.OnDialog(dialog =>
             {
-                if (dialog.GetType().Name == "FrmSelectChart")
+                if (dialog.GetType().Name == "SymbolSelectionForm")
+                    ((TextBox)job.Get("symbolTextBox", dialog)).Text = job.Symbol;
+                else
+                {
+                    // A daily chart, as the test's bars are.
+                    var periods = (ComboBox)job.Get("cboPeriodicity", dialog);
+                    periods.SelectedIndex = periods.Items.Cast<object>().ToList().FindIndex(i => System.Convert.ToInt32(job.Get("Value", i)) == (int)DataFeed.Periodicity.Daily);
                     ((Button)job.Get("cboSelectSymbol", dialog)).PerformClick();
-                return false;
+                }
+                ((Button)job.Get(dialog.GetType().Name == "SymbolSelectionForm" ? "okButton" : "btnOk", dialog)).PerformClick();
+                return true;
             });
             job.Click(job.Item(job.Get("ChartGroup.ChartTab"), "OnCloseWorkspaceClick"));
+            if (!job.WaitFor(() => job.Find("ctlChart").Count() > before, 30))
+                return;
+            Control chart = job.Find("ctlChart").Last();
+            var symbol = (DataFeed.SymbolSelection)job.Get("SymbolSelection", job.Call(chart, "GetChartSelection"));
+            job.Fact("chart", symbol.Symbol + "|" + symbol.DataFeed);
+            job.WaitFor(() => (int)job.Get("StockChartX1.RecordCount", chart) >= RibbonWindowFixture.Bars().Count(), 60);
+            job.Fact("bars", job.Get("StockChartX1.RecordCount", chart));
         }
 
         // Job 5: the Chart tab's (tabChart) crosshair button flips its check and hands it to ctlChart2's static
