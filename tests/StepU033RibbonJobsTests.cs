@@ -210,7 +210,7 @@ namespace Tests.StepU033
                         yield return c;
         }
 
-        private static IEnumerable<Control> Descendants(Control root)
+        internal static IEnumerable<Control> Descendants(Control root)
         {
             yield return root;
             foreach (Control c in root.Controls.Cast<Control>().ToList())

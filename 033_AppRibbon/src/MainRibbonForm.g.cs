@@ -371,6 +371,9 @@ namespace App.Ribbon
             resources.ApplyResources(this.dockContainer, brameDor.Resources.Forms.frmUIPreview.DecodeString(11, 2, 1, 1081815660));
             resources.ApplyResources(connectionState, brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(17, 11, 1925663097, 5));
             ((System.Windows.Forms.Control)connectionState).Name = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(4, 21, 1925663101, 1);
+            // its place, size and visibility are in the form's resource set, not in the source: it rests hidden, as
+            // ApplyWorkspace leaves it, and shows only while a workspace loads
+            connectionState.Visible = false;
             resources.ApplyResources(this, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013191, 6, null));
             base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             base.Controls.Add((System.Windows.Forms.Control)connectionState);

@@ -24,7 +24,7 @@ namespace brameDor
         // this.ResumeLayout(false)); CtlSettingsMessages.cs's designer call at the same place gives
         // 771. 72: right after frmConnectDataFeed.InvalidateControl, where the plain twins
         // MainRibbonForm.15.4.cs and 63.2.cs call Update(). 71 (MainForm.7.cs OnShown, MainForm.3.cs
-        // ShutdownApplication) is pinned by nothing.
+        // ShutdownApplication): what the name says, the launcher window hides itself.
         [SecuritySafeCritical]
         internal static void HideControl<T0>(T0 control, int key, int salt) where T0 : Control
         {
@@ -33,6 +33,9 @@ namespace brameDor
                 case 70:
                 case 771:
                     control.SuspendLayout();
+                    break;
+                case 71:
+                    control.Hide();
                     break;
                 case 72:
                     control.Update();

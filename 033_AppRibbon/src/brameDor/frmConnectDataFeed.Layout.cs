@@ -50,6 +50,10 @@ namespace brameDor
             // 
             tableLayoutPanel1.BackColor = System.Drawing.Color.Transparent;
             resources.ApplyResources(tableLayoutPanel1, "tableLayoutPanel1");
+            // the table's row styles (its resource set's layout settings are not in the source): the feed's login control
+            // takes the room its row is left, the others size to their controls, so OK and Cancel lie inside the window
+            for (int row = 0; row < tableLayoutPanel1.RowCount; row++)
+                tableLayoutPanel1.RowStyles.Add(row == 2 ? new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100f) : new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             tableLayoutPanel1.Controls.Add(this.cxContainerControl, 1, 2);
             tableLayoutPanel1.Controls.Add(this.btOK, 2, 4);
             tableLayoutPanel1.Controls.Add(this.btCancel, 4, 4);

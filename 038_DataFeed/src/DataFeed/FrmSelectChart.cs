@@ -1362,6 +1362,10 @@ namespace DataFeed
             this.pnlMain.Controls.Add(this.tlpMain);
             this.pnlMain.DisabledBackColor = Color.Empty;
             resources.ApplyResources(this.pnlMain, FrmSelectDatafeedMultiple.ResolveString(2139519085, typeof(MultiLegOrderForm), 6, null));
+            // the panel's and the main table's docking (the form's resource set is not in the source): they fill the form,
+            // so the table's OK and Cancel lie inside it
+            this.pnlMain.Dock = DockStyle.Fill;
+            this.tlpMain.Dock = DockStyle.Fill;
             this.pnlMain.Name = FrmSelectDatafeedMultiple.ResolveString(2139519084, typeof(MultiLegTickCache.KeySelectorHolder), 7, null);
             this.pnlMain.Style.Alignment = StringAlignment.Center;
             this.pnlMain.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
