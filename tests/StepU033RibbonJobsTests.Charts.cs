@@ -9,7 +9,7 @@ namespace Tests.StepU033
     {
         // Job 2: the chart tab's closeWorkspaceButton opens FrmSelectChart; its symbol button asks the one connected feed
         // (IB) in its SymbolSelectionForm, where the test's symbol is typed; OK docks a daily ctlChart of that symbol, whose
-        // bars the TWS stand-in serves from the test's bar file.
+        // bars the TWS stand-in serves from the test's bar file, on a canvas with room for them.
         [Fact]
         public void Job02_ChartButton_OpensFrmSelectChart_WhoseSymbolButtonAsksTheIbFeed()
         {
@@ -19,10 +19,14 @@ namespace Tests.StepU033
             Assert.Equal(new[] { "FrmSelectChart", "SymbolSelectionForm" }, result.Dialogs.Select(d => d.Substring(0, d.IndexOf('|'))));
             Assert.Equal(RibbonWindowFixture.Symbol + "|Interactive Brokers - TWS", result["chart"]);
             Assert.Equal(RibbonWindowFixture.Bars().Count().ToString(), result["bars"]);
+            Assert.Equal("True", result["room"]);
+            Assert.Equal("applied", result["periodicity"]);
         }
 
         private static void OpenChart(RibbonJob job)
         {
+            // The window at the size a user gives it (it opens at the form's default size).
+            job.Form.Size = new System.Drawing.Size(1580, 960);
             int before = job.Find("ctlChart").Count();
             job.OnDialog(dialog =>
             {
@@ -46,6 +50,11 @@ namespace Tests.StepU033
             job.Fact("chart", symbol.Symbol + "|" + symbol.DataFeed);
             job.WaitFor(() => (int)job.Get("StockChartX1.RecordCount", chart) >= RibbonWindowFixture.Bars().Count(), 60);
             job.Fact("bars", job.Get("StockChartX1.RecordCount", chart));
+            // The chart's canvas has room below the series header, and the periodicity step the chart runs once its
+            // bars are in (ctlChart.ApplyPeriodicity) ends without an exception.
+            job.Fact("room", (int)job.Get("StockChartX1.Height", chart) > (int)job.Get("objectProperties.SeriesHeader.Height", chart));
+            job.Call(chart, "ApplyPeriodicity");
+            job.Fact("periodicity", "applied");
         }
 
         // Job 5: the Chart tab's (tabChart) crosshair button flips its check and hands it to ctlChart2's static

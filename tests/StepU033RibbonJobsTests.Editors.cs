@@ -28,7 +28,7 @@ namespace Tests.StepU033
         }
 
         // Job 40: the application menu's saveWorkspaceItem writes the workspace to the file its save dialog is given: the
-        // file reads back (GlobalWorkspace.LoadFromFile) as a workspace named after the file.
+        // file reads back (GlobalWorkspace.LoadFromFile) as a workspace named after the file, holding the ribbon window.
         [Fact]
         public void Job40_SaveWorkspaceItem_WritesTheWorkspaceToTheChosenFile()
         {
@@ -39,6 +39,7 @@ namespace Tests.StepU033
                 Assert.Null(result.Failure);
                 Assert.Single(result.Dialogs);
                 Assert.Equal(Path.GetFileNameWithoutExtension(file), result["name"]);
+                Assert.True(int.Parse(result["windows"]) >= 1);
             }
             finally
             {
@@ -52,6 +53,7 @@ namespace Tests.StepU033
             job.Click(job.Item(job.Get("settingsPanel.applicationButton"), "SaveWorkspaceToFile"));
             brameDor.GlobalWorkspace saved = brameDor.GlobalWorkspace.LoadFromFile(job.Args[0]);
             job.Fact("name", saved.Name);
+            job.Fact("windows", saved.MainWindows.Count);
         }
 
         // Job 10: the application menu's chartItem05 (ForwardChartEventB: InitializeAnalyzer) shows the backtest report window

@@ -20,6 +20,11 @@ namespace miraFen
         /// </summary>
         protected virtual void InitVariables()
         {
+            // The panels' layout stands in the resource set, which is not in the source: the outer panel
+            // and the chart's container fill their parents, and the sidebar stands at the right.
+            objectProperties.MainPanel.Dock = DockStyle.Fill;
+            objectProperties.ChartContainer.Dock = DockStyle.Fill;
+            ChartPanel.Dock = DockStyle.Right;
             objectProperties.SeriesHeader = new CtlHisoricalSeriesHeader(null, false)
             {
                 Dock = DockStyle.Top

@@ -57,7 +57,7 @@ namespace brameDor
                     continue;
                 if (TradingSettingsPanel.IsControlReady<Control>(item, 47, 50))
                     continue;
-                if (!TradingSettingsPanel.IsControlReady<Control>(item, 666, 646))
+                if (TradingSettingsPanel.IsControlReady<Control>(item, 666, 646))
                     continue;
                 var data = item.LoadWorkspace(dataFeeds);
                 // Two windows can report the same ID, which would make Add throw; a fresh Guid is

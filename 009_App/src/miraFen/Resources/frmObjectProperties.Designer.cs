@@ -191,7 +191,7 @@ namespace miraFen.Resources {
             internal double CurrentPrice;
             internal int DecimalDigits;
             internal global::System.DateTime LastLoadTime;
-            internal global::calneVo.ThreadSafeObject<global::System.DateTime> LastBarTime;
+            internal global::calneVo.ThreadSafeObject<global::System.DateTime> LastBarTime = new global::calneVo.ThreadSafeObject<global::System.DateTime>(global::System.DateTime.MinValue);
             internal global::System.EventHandler ChartSelectionChanged;
             internal global::System.EventHandler FinishedLoadingData;
             internal global::System.EventHandler UncheckDrawings;
