@@ -31,8 +31,8 @@ namespace BarChart
 			{
 				try
 				{
-					// A null result or any exception ends the task silently, and onCompleted is
-					// then never called, so callers cannot rely on a completion for every request.
+					// A null result ends the task silently, and onCompleted is then never called,
+					// so callers cannot rely on a completion for every request.
 					List<Bar> result = BarChartManager.GetHistoricalQuotesFromFile(Selection.SymbolSelection.Currency, Selection.SymbolSelection.Symbol, Selection.Interval, 3, Selection.DatafeedTradingHours);
 
 					if (result == null)
@@ -46,8 +46,9 @@ namespace BarChart
 
 					onCompleted(this, HistoryContextID, result, null);
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
+					onCompleted(this, HistoryContextID, null, ex.Message);
 				}
 			});
 
