@@ -75,14 +75,19 @@ namespace SymbolSelection
             {
                 base.SetShowOnlyPredefined(b);
 
-                // Removing the feed tab is queued, so it runs through the same post-loading path
-                // as the other grid and tab changes.
+                // Removing or restoring the feed tab is queued, so it runs through the same
+                // post-loading path as the other grid and tab changes.
                 postLoadingActions.Add(() =>
                 {
-                    // The symbol tab is selected first, so the feed tab is never the selected tab
-                    // at the moment it is removed.
-                    tabControl.SelectedTab = controls.SymbolTab;
-                    tabControl.Tabs.Remove(controls.FeedTab);
+                    if (b)
+                    {
+                        // The symbol tab is selected first, so the feed tab is never the selected tab
+                        // at the moment it is removed.
+                        tabControl.SelectedTab = controls.SymbolTab;
+                        tabControl.Tabs.Remove(controls.FeedTab);
+                    }
+                    else if (!tabControl.Tabs.Contains(controls.FeedTab))
+                        tabControl.Tabs.Add(controls.FeedTab);
                 });
 
                 RunPostLoadingActions();
