@@ -31,7 +31,7 @@ namespace SymbolSelection
                 using (var reader = cmd.ExecuteReader())
                 {
                     while (reader.Read())
-                        BrokerCostIds.Add(reader.GetInt32(2), reader.GetInt32(3));
+                        BrokerCostIds.Add(reader.GetInt32(0), reader.GetInt32(1));
                     reader.Close();
                 }
             }
@@ -80,7 +80,7 @@ namespace SymbolSelection
                     using (var reader = cmd.ExecuteReader())
                     {
                         while (reader.Read())
-                            AllItems.Add(new ComboItem(reader.GetString(2), reader.GetInt32(0)));
+                            AllItems.Add(new ComboItem(reader.GetString(1), reader.GetInt32(0)));
                         reader.Close();
                     }
                 }
