@@ -2,6 +2,7 @@ using lorreRia;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.ServiceModel.Syndication;
 using System.Xml;
@@ -48,11 +49,11 @@ namespace FeedReader
             DateTime temp = default(DateTime);
             IEnumerable readString = default(IEnumerable);
             string stringToParse = base.ReadString();
-            // A value that parses is returned re-formatted by DateTime.ToString, not as the raw
-            // text.
+            // A date element value that parses is returned re-formatted in the feed's standard
+            // date format, not as the raw text.
             if (VirtualListView.TryParseDate<string>(stringToParse as string, ref temp, 684, 708))
             {
-                readString = temp.ToString();
+                readString = (this.flags.IsRssDate || this.flags.IsAtomDate) ? FormatFeedDate(temp) : stringToParse;
             }
             else
             {
@@ -84,12 +85,19 @@ namespace FeedReader
                 }
                 catch (System.Reflection.TargetInvocationException)
                 {
-                    readString = DateTimeOffset.MinValue.ToString();
+                    readString = FormatFeedDate(DateTimeOffset.MinValue);
                     return readString as string;
                 }
                 return stringToParse as string;
             }
             return readString as string;
+        }
+
+        private string FormatFeedDate(DateTimeOffset value)
+        {
+            return this.flags.IsAtomDate
+                ? value.ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture)
+                : value.ToUniversalTime().ToString("R", CultureInfo.InvariantCulture);
         }
 
         private readonly string[] atomDateElements;
