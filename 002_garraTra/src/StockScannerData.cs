@@ -137,7 +137,7 @@ namespace garraTra
 				{
 					using (Stream fs = System.IO.File.Open(fileName, FileMode.Open))
 					{
-						StockScannerData ret = (StockScannerData)new BinaryFormatter().Deserialize(fs);
+						StockScannerData ret = (StockScannerData)new BinaryFormatter() { Binder = new ScannerFileBinder() }.Deserialize(fs);
 						return ret;
 					}
 				}
@@ -146,6 +146,37 @@ namespace garraTra
 					Logger.Main.Error(ex);
 					return null;
 				}
+			}
+		}
+
+		private sealed class ScannerFileBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type t = Type.GetType(typeName + ", " + assemblyName, false);
+				if (t == null || !IsAllowed(t))
+					throw new SerializationException("Unexpected type in scanner file: " + typeName);
+				return t;
+			}
+
+			private static bool IsAllowed(Type t)
+			{
+				if (t.IsArray)
+					return IsAllowed(t.GetElementType());
+				if (t.IsGenericType && !t.IsGenericTypeDefinition)
+				{
+					foreach (Type a in t.GetGenericArguments())
+						if (!IsAllowed(a))
+							return false;
+					t = t.GetGenericTypeDefinition();
+				}
+				if (t.Assembly == typeof(StockScannerData).Assembly || t.Assembly == typeof(AlertIdentification).Assembly
+					|| t.Assembly == typeof(ChartSelectionList).Assembly || t.Assembly == typeof(ChartSelection).Assembly)
+					return true;
+				if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(TimeSpan) || t == typeof(Guid) || t == typeof(Nullable<>))
+					return true;
+				return t.Namespace == "System.Collections.Generic"
+					&& (t.Assembly == typeof(List<>).Assembly || t.Assembly == typeof(SortedDictionary<,>).Assembly);
 			}
 		}
 
