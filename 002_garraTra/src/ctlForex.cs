@@ -43,10 +43,12 @@ namespace garraTra
                 Controls.Add(pair);
                 pair.Visible = true;
             }
+
+            ToggleOneLine(this, EventArgs.Empty);
         }
 
         /// <summary>
-        /// This runs only on Resize; the constructor never calls it.
+        /// This runs on Resize and once from the constructor.
         /// </summary>
         private void ToggleOneLine(object sender, EventArgs e)
         {
