@@ -41,10 +41,10 @@ namespace garraTra
                         return;
 
                     var holding = new Holding(entry.Key, entry.Value, false);
-                    // The update factory returns null, so a key that already exists is set to null
-                    // rather than replaced; the new holding is then disposed instead of
+                    // The update factory keeps the existing holding, so a key that already exists
+                    // is not replaced; the new holding is then disposed instead of
                     // subscribed.
-                    if (Positions.AddOrUpdate(entry.Key.ToString(), holding, (key, existing) => null) == holding)
+                    if (Positions.AddOrUpdate(entry.Key.ToString(), holding, (key, existing) => existing) == holding)
                         holding.Subscribe();
                     else
                         holding.Dispose();
