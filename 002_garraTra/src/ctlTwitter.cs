@@ -60,7 +60,24 @@ namespace garraTra
 
             lock (this.iOCFromMemberScreenName)
             {
-                var lAccessToken = this.iTwitterService.GetAccessToken(this.iOAuthRequestToken, this.tbPin.Text);
+                OAuthAccessToken lAccessToken = null;
+
+                try
+                {
+                    lAccessToken = this.iTwitterService.GetAccessToken(this.iOAuthRequestToken, this.tbPin.Text);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Main.Error(ex);
+                }
+
+                // Shows the PIN entry again so the user can retry.
+                if (lAccessToken == null)
+                {
+                    this.panelAuthentication.Visible = true;
+
+                    return;
+                }
 
                 this.iTwitterService.AuthenticateWith(lAccessToken.Token, lAccessToken.TokenSecret);
 
@@ -75,6 +92,10 @@ namespace garraTra
         {
             IEnumerable<TwitterStatus> lTweets = this.iTwitterService.ListTweetsOnHomeTimeline(new ListTweetsOnHomeTimelineOptions());
 
+            // A failed request keeps the last timeline shown.
+            if (lTweets == null)
+                return;
+
             // Read straight after the request so the limit belongs to this response.
             var lRateLimitStatus = this.iTwitterService.Response.RateLimitStatus;
 
@@ -84,7 +105,8 @@ namespace garraTra
             {
                 this.iLatestTweetsStatus.Clear();
 
-                this.iSearchRateLimitStatus = lRateLimitStatus.HourlyLimit;
+                if (lRateLimitStatus != null && lRateLimitStatus.HourlyLimit > 0)
+                    this.iSearchRateLimitStatus = lRateLimitStatus.HourlyLimit;
 
                 foreach (TwitterStatus lTweet in lTweets)
                     this.iLatestTweetsStatus.Add(lTweet);
@@ -92,7 +114,14 @@ namespace garraTra
         }
         private void searchCallBack(IAsyncResult pEvent)
         {
-            ((MethodInvoker)pEvent.AsyncState).EndInvoke(pEvent);
+            try
+            {
+                ((MethodInvoker)pEvent.AsyncState).EndInvoke(pEvent);
+            }
+            catch (Exception e)
+            {
+                Logger.Main.Error(e);
+            }
 
             // This callback runs on a pool thread, and controls may only be changed on the UI
             // thread.
@@ -105,7 +134,14 @@ namespace garraTra
 
             lock (this.iOCFromMemberScreenName)
             {
+                Control[] lOldControls = new Control[flowLayoutPanel.Controls.Count];
+
+                flowLayoutPanel.Controls.CopyTo(lOldControls, 0);
+
                 flowLayoutPanel.Controls.Clear();
+
+                foreach (Control lOldControl in lOldControls)
+                    lOldControl.Dispose();
 
                 foreach (TwitterStatus lTweetStatus in this.iLatestTweetsStatus)
                 {
@@ -118,9 +154,12 @@ namespace garraTra
 
                 // Spreads refreshes evenly over an hour, e.g. an hourly limit of 150 gives 3600000
                 // / 150 = 24000 ms.
-                this.timer.Interval = (3600000 / this.iSearchRateLimitStatus);
+                if (this.iSearchRateLimitStatus > 0)
+                {
+                    this.timer.Interval = (3600000 / this.iSearchRateLimitStatus);
 
-                this.timer.Enabled = true;
+                    this.timer.Enabled = true;
+                }
             }
 
             flowLayoutPanel.ResumeLayout();
@@ -243,6 +282,7 @@ namespace garraTra
             this.pnTweets.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
             this.pnTweets.Style.GradientAngle = 90;
             this.pnTweets.TabIndex = 0;
+            this.pnTweets.Visible = false;
             // 
             // panelAuthentication
             // 
