@@ -19,9 +19,9 @@ namespace beeAnalyzer
                 // The active drawing is stopped before its placement is ended and the annotation
                 // removed, so the unfinished mark is discarded rather than kept.
                 StopActiveAnnotation();
-                ch.Annotations[ch.Annotations.Count - 1].EndPlacement();
                 if (ch.Annotations.Count > 0)
                 {
+                    ch.Annotations[ch.Annotations.Count - 1].EndPlacement();
                     ch.Annotations.Remove(ch.Annotations[ch.Annotations.Count - 1]);
                 }
             }
@@ -40,9 +40,9 @@ namespace beeAnalyzer
                 // Pressing freehand while it is already on acts as a toggle: the unfinished mark
                 // is dropped and no new drawing starts.
                 W._btn_FreehandDraw.Checked = false;
-                ch.Annotations[ch.Annotations.Count - 1].EndPlacement();
                 if (ch.Annotations.Count > 0)
                 {
+                    ch.Annotations[ch.Annotations.Count - 1].EndPlacement();
                     ch.Annotations.Remove(ch.Annotations[ch.Annotations.Count - 1]);
                 }
 
@@ -59,10 +59,13 @@ namespace beeAnalyzer
                     ch.Annotations.Remove(ch.Annotations[ch.Annotations.Count - 1]);
                 }
 
-                // A second removal runs here, so cancelling an in-progress drawing takes off the
-                // last two annotations, not just one.
+                // A second removal runs here, so cancelling an in-progress drawing also takes off
+                // the last completed mark, which is kept for redo.
                 if (ch.Annotations.Count > 0)
                 {
+                    global::System.Collections.Generic.List<global::System.Windows.Forms.DataVisualization.Charting.Annotation> undone = new global::System.Collections.Generic.List<global::System.Windows.Forms.DataVisualization.Charting.Annotation>();
+                    undone.Add(ch.Annotations[ch.Annotations.Count - 1]);
+                    W.Redo_AnnotationList.Add(undone);
                     ch.Annotations.Remove(ch.Annotations[ch.Annotations.Count - 1]);
                 }
             }
@@ -85,9 +88,9 @@ namespace beeAnalyzer
                 // Pressing line draw while it is already on acts as a toggle: the unfinished line
                 // is dropped and no new drawing starts.
                 W._btn_LineDraw.Checked = false;
-                ch.Annotations[ch.Annotations.Count - 1].EndPlacement();
                 if (ch.Annotations.Count > 0)
                 {
+                    ch.Annotations[ch.Annotations.Count - 1].EndPlacement();
                     ch.Annotations.Remove(ch.Annotations[ch.Annotations.Count - 1]);
                 }
 
@@ -106,6 +109,9 @@ namespace beeAnalyzer
 
                 if (ch.Annotations.Count > 0)
                 {
+                    global::System.Collections.Generic.List<global::System.Windows.Forms.DataVisualization.Charting.Annotation> undone = new global::System.Collections.Generic.List<global::System.Windows.Forms.DataVisualization.Charting.Annotation>();
+                    undone.Add(ch.Annotations[ch.Annotations.Count - 1]);
+                    W.Redo_AnnotationList.Add(undone);
                     ch.Annotations.Remove(ch.Annotations[ch.Annotations.Count - 1]);
                 }
             }
@@ -126,7 +132,10 @@ namespace beeAnalyzer
             if (W._btn_FreehandDraw.Checked | W._btn_LineDraw.Checked)
             {
                 StopActiveAnnotation();
-                ch.Annotations[ch.Annotations.Count - 1].EndPlacement();
+                if (ch.Annotations.Count > 0)
+                {
+                    ch.Annotations[ch.Annotations.Count - 1].EndPlacement();
+                }
             }
 
             if (W.AnnotazioneInCorso)
