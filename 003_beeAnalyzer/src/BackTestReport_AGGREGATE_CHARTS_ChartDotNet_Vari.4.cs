@@ -108,8 +108,8 @@ namespace beeAnalyzer
 
 			graphics.FillPolygon(new SolidBrush(maxColor), points);
 			graphics.DrawPolygon(pen, points);
-			points[0] = e.ChartGraphics.GetAbsolutePoint(points[0]);
-			points[1] = e.ChartGraphics.GetAbsolutePoint(points[1]);
+			points[0] = e.ChartGraphics.GetAbsolutePoint(new PointF(maxPosX - size, (float)(maxPosY - size - 1.5)));
+			points[1] = e.ChartGraphics.GetAbsolutePoint(new PointF(maxPosX + size, (float)(maxPosY - size - 1.5)));
 			graphics.DrawLine(pen, points[0], points[1]);
 
 			points = new PointF[3];
@@ -128,8 +128,8 @@ namespace beeAnalyzer
 			minColor = Color.FromArgb(200, minColor.R, minColor.G, minColor.B);
 			graphics.FillPolygon(new SolidBrush(minColor), points);
 			graphics.DrawPolygon(pen, points);
-			points[0] = e.ChartGraphics.GetAbsolutePoint(points[0]);
-			points[1] = e.ChartGraphics.GetAbsolutePoint(points[1]);
+			points[0] = e.ChartGraphics.GetAbsolutePoint(new PointF(minPosX - size, (float)(minPosY + size + 1.5)));
+			points[1] = e.ChartGraphics.GetAbsolutePoint(new PointF(minPosX + size, (float)(minPosY + size + 1.5)));
 			graphics.DrawLine(pen, points[0], points[1]);
 		}
 
