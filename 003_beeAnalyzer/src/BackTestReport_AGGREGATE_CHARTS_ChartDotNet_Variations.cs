@@ -33,12 +33,12 @@ namespace beeAnalyzer
                 Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
             }
 
-            // A failed hit test falls through to the reset block at the end, which restores the
-            // default cursor, the subtitle and the markers.
-            if (!_my_hitTestCrashed)
+            // A failed hit test, or a hit on anything other than a data point, falls through to the
+            // reset block at the end, which restores the default cursor, the subtitle and the markers.
+            if (!_my_hitTestCrashed && ((HitTestResult)hitPleth).ChartElementType == ChartElementType.DataPoint)
             {
-                // Anything other than a data point, such as the plot area, axes or titles, leaves
-                // the current styling as it is. Only a failed hit test triggers the reset.
+                // Anything other than a data point, such as the plot area, axes or titles, does not
+                // reach this block and is handled by the reset at the end.
                 if (((HitTestResult)hitPleth).ChartElementType != ChartElementType.DataPoint)
                 {
                     return;
@@ -78,7 +78,7 @@ namespace beeAnalyzer
                     case ChartType.Maximum_Favorable_Excursion_perc:
                     {
                         // The loop covers every point in series 0, and the hovered point belongs
-                        // to that series, so it is restyled along with the rest.
+                        // to that series, so it is restyled along with the rest and enlarged again.
                         foreach (var point in Chart2.Series[0].Points)
                         {
                             point.MarkerSize = 8;
@@ -87,6 +87,7 @@ namespace beeAnalyzer
                         }
 
                         p.MarkerBorderColor = Color.LightGreen;
+                        p.MarkerSize = 12;
                         return;
                     }
 
@@ -100,6 +101,7 @@ namespace beeAnalyzer
                             point.MarkerBorderWidth = 1;
                         }
 
+                        p.MarkerSize = 12;
                         return;
                     }
 
@@ -119,6 +121,7 @@ namespace beeAnalyzer
                         }
 
                         p.MarkerBorderColor = Color.DarkRed;
+                        p.MarkerSize = 12;
                         return;
                     }
                 }
