@@ -29,7 +29,8 @@ namespace beeAnalyzer
                         while (enumerator0.MoveNext())
                         {
                             var _temp = enumerator0.Current;
-                            // A failure to re-add one annotation is swallowed so the remaining
+                            // An annotation that cannot be re-added under its name is re-added with its
+                            // name cleared, so the collection gives it a new unique one, and the remaining
                             // annotations of the batch are still restored.
                             try
                             {
@@ -39,6 +40,8 @@ namespace beeAnalyzer
                             {
                                 ProjectData.SetProjectError(_ex);
                                 ProjectData.ClearProjectError();
+                                _temp.Name = "";
+                                ႭႰ().Annotations.Add(_temp);
                             }
                         }
                     }
