@@ -47,16 +47,16 @@ namespace beeAnalyzer
             Serie.ChartType = ChartType;
             Serie.BorderWidth = 4;
 
-            // One less than the profit count, and the loop then runs to XValues - 1. So the last
-            // two profit entries never reach the chart. Example: with 10 profits, XValues is 9 and
-            // only indexes 0..8 are read. AGG_Vettore_Date must have at least as many entries as
+            // One less than the profit count, and the loop then runs to XValues inclusive. So every
+            // profit entry reaches the chart. Example: with 10 profits, XValues is 9 and
+            // indexes 0..9 are read. AGG_Vettore_Date must have at least as many entries as
             // the indexes read.
             var XValues = _AggregateResults.AGG_ALL_001_1_TotalNetProfit.Count - 1;
             var data = new List<Tuple<DateTime, double>>();
 
             // Definire una lista per i dati
 
-            for (int i = 0, loopTo = XValues - 1; i <= loopTo; i++)
+            for (int i = 0, loopTo = XValues; i <= loopTo; i++)
                 (data as List<Tuple<DateTime, double>>).Add(new Tuple<DateTime, double>(_AggregateResults.AGG_Vettore_Date[i], _AggregateResults.AGG_ALL_001_1_TotalNetProfit[i]));
 
             // Creazione della nuova lista finale
@@ -95,8 +95,8 @@ namespace beeAnalyzer
             }
 
             // dataOrdinata always has at least one element, because it is seeded with data[0].
-            // That seed throws if data is empty, which happens when the profit list has fewer than
-            // two entries.
+            // That seed throws if data is empty, which happens when the profit list has no
+            // entries.
             var EX = dataOrdinata.Count - 1;
 
             // Aggiunta delle etichette per ogni punto
