@@ -125,7 +125,7 @@ namespace beeAnalyzer
         private void Crt2D_MouseClick(object sender, MouseEventArgs e)
         {
 
-            if (!ev && e.Button == MouseButtons.None)
+            if (!ev && e.Button != MouseButtons.None)
             {
                 object Hit = null;
                 // HitTest can throw while the chart is being laid out or redrawn; the click is
