@@ -352,7 +352,7 @@ namespace beeAnalyzer
             // disposed item.
             STabItem_Grid.Dispose();
             STabItem_Grid = null;
-            STabPanel_Detail.Dispose();
+            STabPanel_grid.Dispose();
             STabPanel_grid = null;
             // The tab strip background is a single colour taken from the current metro canvas
             // colour, so the strip blends with the surrounding form.
