@@ -242,9 +242,9 @@ namespace beeAnalyzer
             ႨႼ().ChartAreas[0].AxisX.Interval = 0;
             ႨႼ().ChartAreas[0].AxisX.IntervalAutoMode = IntervalAutoMode.VariableCount;
 
-            // X starts at 0 while both Y limits are NaN, which lets the chart fit the Y range to
+            // The X minimum and both Y limits are NaN, which lets the chart fit the ranges to
             // the data.
-            ႨႼ().ChartAreas[0].AxisX.Minimum = 0;
+            ႨႼ().ChartAreas[0].AxisX.Minimum = double.NaN;
             ႨႼ().ChartAreas[0].AxisY.Minimum = double.NaN;
             ႨႼ().ChartAreas[0].AxisY.Maximum = double.NaN;
 
