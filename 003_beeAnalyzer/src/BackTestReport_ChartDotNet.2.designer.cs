@@ -150,7 +150,7 @@ namespace beeAnalyzer
             Tools.Chart_ApplyDefaults(MyUiController.Aggrega_Chart1);
             Tools.Chart_ApplySettings(MyUiController.Aggrega_Chart1, MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
 
-            MyUiController.Aggrega_Chart1.Series[0].Color = WinnerColor;
+            MyUiController.Aggrega_Chart1.Series[0].Color = Color.FromArgb(200, Color.Gray.R, Color.Gray.G, Color.Gray.B);
             MyUiController.Aggrega_Chart1.Update();
         }
     }
