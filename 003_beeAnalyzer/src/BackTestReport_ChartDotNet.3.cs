@@ -113,9 +113,9 @@ namespace beeAnalyzer
             GraphArea.AxisX.Title = "Trades";
             StripSerie = new Series();
             MyUiController.Chart_Immediate.Series.Add(StripSerie);
-            // Binds the shaded series to the area named "EquityCurve", so that name must exist
-            // among the chart areas.
-            StripSerie.ChartArea = "EquityCurve";
+            // Binds the shaded series to the area added above, using the name it got when added
+            // to the chart areas.
+            StripSerie.ChartArea = GraphArea.Name;
 
             StripSerie.Points.SuspendUpdates();
             StripSerie.ChartType = SeriesChartType.Area;
@@ -237,8 +237,10 @@ namespace beeAnalyzer
 
             // Rounds the axis bounds to whole numbers; it only acts on bounds that are already set
             // explicitly, as the default Auto value is NaN.
-            MyUiController.Chart_Immediate.ChartAreas[0].AxisY.Minimum = (int)Math.Round(MyUiController.Chart_Immediate.ChartAreas[0].AxisY.Minimum);
-            MyUiController.Chart_Immediate.ChartAreas[0].AxisY.Maximum = (int)Math.Round(MyUiController.Chart_Immediate.ChartAreas[0].AxisY.Maximum);
+            if (!double.IsNaN(MyUiController.Chart_Immediate.ChartAreas[0].AxisY.Minimum))
+                MyUiController.Chart_Immediate.ChartAreas[0].AxisY.Minimum = (int)Math.Round(MyUiController.Chart_Immediate.ChartAreas[0].AxisY.Minimum);
+            if (!double.IsNaN(MyUiController.Chart_Immediate.ChartAreas[0].AxisY.Maximum))
+                MyUiController.Chart_Immediate.ChartAreas[0].AxisY.Maximum = (int)Math.Round(MyUiController.Chart_Immediate.ChartAreas[0].AxisY.Maximum);
 
             SetNumberDimension(GraphDimensions);
 
