@@ -238,7 +238,7 @@ namespace beeAnalyzer
             var TmpLegendCell5 = new LegendCell { CellType = LegendCellType.Text, ToolTip = "Monthly_Period_Analysis", Name = "WinnerCell" };
             // The Max entry uses the month and year saved with _MaxProfit. Its value is rounded
             // the same way as the plotted points, through numdig.
-            TmpLegendCell5.Text = $"Max: {_MaxProfit.RoundToSignificantDigits(numdig)} - {DateAndTime.MonthName(HighestNetprofitNumberMonthOfTheYear)} {HighestNetprofitYear}";
+            TmpLegendCell5.Text = $"Max: {_MaxProfit.RoundToSignificantDigits(numdig)} - {(HighestNetprofitNumberMonthOfTheYear == 0 ? "" : DateAndTime.MonthName(HighestNetprofitNumberMonthOfTheYear))} {HighestNetprofitYear}";
             TmpLegendCell5.Alignment = ContentAlignment.MiddleLeft;
             customItemWinner.Cells.Add(TmpLgCellW);
             customItemWinner.Cells.Add(TmpLegendCell5);
@@ -257,7 +257,7 @@ namespace beeAnalyzer
             var legendCell6 = new LegendCell { CellType = LegendCellType.Text, ToolTip = "Monthly_Period_Analysis", Name = "LoserCell" };
             // The Min entry is the lowest month overall. It is shown in the loser colour even if
             // every month was a gain.
-            legendCell6.Text = $"Min: {_MaxLoss.RoundToSignificantDigits(numdig)} - {DateAndTime.MonthName(LowestNetprofitNumberMonthOfTheYear)} {LowestNetprofitYear}";
+            legendCell6.Text = $"Min: {_MaxLoss.RoundToSignificantDigits(numdig)} - {(LowestNetprofitNumberMonthOfTheYear == 0 ? "" : DateAndTime.MonthName(LowestNetprofitNumberMonthOfTheYear))} {LowestNetprofitYear}";
             legendCell6.Alignment = ContentAlignment.MiddleLeft;
             customItemLoser.Cells.Add(TmpLgCell5);
             customItemLoser.Cells.Add(legendCell6);
