@@ -126,8 +126,8 @@ namespace beeAnalyzer
 			graphics.FillPolygon(new SolidBrush(MaxColor), points);
 			graphics.DrawPolygon(pen, points);
 
-			points[0] = e.ChartGraphics.GetAbsolutePoint(points[0]);
-			points[1] = e.ChartGraphics.GetAbsolutePoint(points[1]);
+			points[0] = e.ChartGraphics.GetAbsolutePoint(new PointF(MaxX - size, (float)(MaxY - size - 1.5)));
+			points[1] = e.ChartGraphics.GetAbsolutePoint(new PointF(MaxX + size, (float)(MaxY - size - 1.5)));
 			graphics.DrawLine(pen, points[0], points[1]);
 
 			//Triangle below the lowest point
@@ -149,8 +149,8 @@ namespace beeAnalyzer
 			graphics.FillPolygon(new SolidBrush(MinColor), points);
 			graphics.DrawPolygon(pen, points);
 
-			points[0] = e.ChartGraphics.GetAbsolutePoint(points[0]);
-			points[1] = e.ChartGraphics.GetAbsolutePoint(points[1]);
+			points[0] = e.ChartGraphics.GetAbsolutePoint(new PointF(MinX - size, (float)(MinY + size + 1.5)));
+			points[1] = e.ChartGraphics.GetAbsolutePoint(new PointF(MinX + size, (float)(MinY + size + 1.5)));
 			graphics.DrawLine(pen, points[0], points[1]);
 		}
 
