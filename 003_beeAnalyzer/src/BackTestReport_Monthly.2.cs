@@ -48,12 +48,12 @@ namespace beeAnalyzer
 
 				if (double.IsNaN(analysis.PercProfitable))
 				{
-					row.Cells["tradingdays"].EditorType = typeof(GridLabelXEditControl);
+					row.Cells["percprofit"].EditorType = typeof(GridLabelXEditControl);
 				}
 				else
 				{
 					row.Cells[Informative.Ⴈ(6, 1284034450, null).ToLower()].EditorType = typeof(GridProgressBarXEditControl);
-					row.Cells["percprofit"].Value = ((object)Conversions.ToInteger((object)row.Cells["tradingdays"].Value));
+					row.Cells["percprofit"].Value = ((object)Conversions.ToInteger(analysis.PercProfitable));
 					GridProgressBarXEditControl T = (GridProgressBarXEditControl)row.Cells["percprofit"].RenderControl;
 					decimal decimal1 = new decimal(analysis.PercProfitable);
 					// For example, 57.336 shows as "57.34 %". Under "##.##", 0.5 shows as ".5 %"
