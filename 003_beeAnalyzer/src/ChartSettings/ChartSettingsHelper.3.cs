@@ -19,9 +19,9 @@ namespace ChartSettings
             chart.My_Aggregate_Chart_Settings = settings;
             if (chart.Series.Count > 0)
             {
-                // The string indexer on a SeriesCollection throws when no series is named
-                // "Default", so the null check below does not cover a missing name.
-                DataPointCustomProperties dataPoint = chart.Series["Default"];
+                // FindByName returns null when no series is named "Default", so the null check
+                // below covers a missing name.
+                DataPointCustomProperties dataPoint = chart.Series.FindByName("Default");
                 if (dataPoint != null) dataPoint.Color = settings.AggregateSerie_color;
             }
 
