@@ -111,7 +111,7 @@ namespace beeAnalyzer
         {
             get
             {
-                // The early return keeps the string conversion from running when no cursor is set.
+                // The early return keeps the division from running when no cursor is set.
                 if ((this.CursorIndexProperty == -1))
                 {
                     return 0;
@@ -120,7 +120,7 @@ namespace beeAnalyzer
                 {
                     // Only -1 counts as "no cursor". Any other index is used as is, so the runup
                     // stdev lists must both hold an entry at that index.
-                    return Microsoft.VisualBasic.CompilerServices.Conversions.ToDouble(this.AtCursor_Analysis_TotalTradeAnalysis_Runup_AvgTrade1Stdev2Value.ToString() + "/" + this.AtCursor_Analysis_TotalTradeAnalysis_Runup_AvgTrade1Stdev1Value.ToString());
+                    return this.AtCursor_Analysis_TotalTradeAnalysis_Runup_AvgTrade1Stdev2Value / this.AtCursor_Analysis_TotalTradeAnalysis_Runup_AvgTrade1Stdev1Value;
                 }
             }
         }
@@ -222,17 +222,16 @@ namespace beeAnalyzer
             get
             {
                 // With no cursor this returns 0 before either underlying property is read, so no
-                // string is built in that case.
+                // division runs in that case.
                 if ((this.CursorIndexProperty == -1))
                 {
                     return 0;
                 }
                 else
                 {
-                    // Same pattern as the runup version: the stdev 2 and stdev 1 values are
-                    // formatted, joined with a "/" and converted as one string. Each part's text
-                    // form, including decimal separator and exponent, follows the current culture.
-                    return Microsoft.VisualBasic.CompilerServices.Conversions.ToDouble(this.AtCursor_Analysis_TotalTradeAnalysis_AvgTrade1Stdev2Value.ToString() + "/" + this.AtCursor_Analysis_TotalTradeAnalysis_AvgTrade1Stdev1Value.ToString());
+                    // Same pattern as the runup version: the stdev 2 value is divided by the
+                    // stdev 1 value.
+                    return this.AtCursor_Analysis_TotalTradeAnalysis_AvgTrade1Stdev2Value / this.AtCursor_Analysis_TotalTradeAnalysis_AvgTrade1Stdev1Value;
                 }
             }
         }
