@@ -46,15 +46,15 @@ namespace beeAnalyzer
             // 105.
             if (diff == 0d | diff < 0.0001)
             {
-                if (y == 0d | y < 0.0001)
+                if (y == 0d | Math.Abs(y) < 0.0001)
                 {
                     Chart.ChartAreas[0].AxisY.Minimum = -1d;
                     Chart.ChartAreas[0].AxisY.Maximum = 1d;
                 }
                 else
                 {
-                    Chart.ChartAreas[0].AxisY.Minimum = y - 0.05 * y;
-                    Chart.ChartAreas[0].AxisY.Maximum = y + 0.05 * y;
+                    Chart.ChartAreas[0].AxisY.Minimum = y - 0.05 * Math.Abs(y);
+                    Chart.ChartAreas[0].AxisY.Maximum = y + 0.05 * Math.Abs(y);
                 }
             }
             else
