@@ -244,10 +244,10 @@ namespace beeAnalyzer
             MyReport.Analysis_TotalTradeAnalysis_DrawDown_AvgTrade1Stdev2Value = MyBackTestResult._061_2_AvgTrade1STDDEVDrawdown_2VAL.ToList();
             MyReport.Analysis_TotalTradeAnalysis_DrawDown_CoefficientOfVariation = MyBackTestResult._062_1_CoefficientOfVariation.ToList();
             //Total Trade Analysis - Reward Risk
-            MyReport.Analysis_TotalTradeAnalysis_RewardRiskRatios_AdjNetProfitLargestLoss = MyBackTestResult._063_NetProfit_on_LargestLoss.ToList();
-            MyReport.Analysis_TotalTradeAnalysis_RewardRiskRatios_AdjNetProfitMaxDrawDown = MyBackTestResult._064_1_NetProfit_on_MaxDrowDown.ToList();
-            MyReport.Analysis_TotalTradeAnalysis_RewardRiskRatios_NetProfitLargestLoss = MyBackTestResult._065_1_AdjNetPrftLargestLoss.ToList();
-            MyReport.Analysis_TotalTradeAnalysis_RewardRiskRatios_NetProfitMaxDrawDown = MyBackTestResult._066_1_AdjNetPrftMaxDrawdown.ToList();
+            MyReport.Analysis_TotalTradeAnalysis_RewardRiskRatios_AdjNetProfitLargestLoss = MyBackTestResult._065_1_AdjNetPrftLargestLoss.ToList();
+            MyReport.Analysis_TotalTradeAnalysis_RewardRiskRatios_AdjNetProfitMaxDrawDown = MyBackTestResult._066_1_AdjNetPrftMaxDrawdown.ToList();
+            MyReport.Analysis_TotalTradeAnalysis_RewardRiskRatios_NetProfitLargestLoss = MyBackTestResult._063_NetProfit_on_LargestLoss.ToList();
+            MyReport.Analysis_TotalTradeAnalysis_RewardRiskRatios_NetProfitMaxDrawDown = MyBackTestResult._064_1_NetProfit_on_MaxDrowDown.ToList();
             //Total Trade Analysis -  Outlier Trades
             MyReport.Analysis_TotalTradeAnalysis_OutlierTrades_PositiveOutliers_TotalTrades = MyBackTestResult._068_1_PositiveOutliers_TOTALTRADES.ToList();
             MyReport.Analysis_TotalTradeAnalysis_OutlierTrades_PositiveOutliers_ProfitLoss = MyBackTestResult._068_2_PositiveOutliers_PROFITLOSS.ToList();
