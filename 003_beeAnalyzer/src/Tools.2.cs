@@ -82,7 +82,7 @@ namespace beeAnalyzer
 			// Guarded because an empty series collection has nothing to recolour.
 			if (chart.Series.Count > 0)
 			{
-				object obj = chart.Series[ႷႷ.ႼႠ.Ⴀ(1376381073, 5, typeof(controller.Graphs))];
+				object obj = chart.Series.FindByName(ႷႷ.ႼႠ.Ⴀ(1376381073, 5, typeof(controller.Graphs)));
 				// The lookup result is checked before use, so a chart without that series is left
 				// as it is.
 				if (!Information.IsNothing(obj as Series))
