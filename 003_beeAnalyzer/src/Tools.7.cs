@@ -31,7 +31,8 @@ namespace beeAnalyzer
             // A null or empty ticker adds no caption, even when InsertTiker is true.
             if (string.IsNullOrEmpty(TikerText))
                 return;
-            Title tikerTitle = chart.Titles.Add(TikerText);
+            Title tikerTitle = new Title { Text = TikerText };
+            chart.Titles.Add(tikerTitle);
             if (chart.ChartAreas.Count > 0)
                 tikerTitle.DockedToChartArea = chart.ChartAreas[0].Name;
             tikerTitle.Docking = Docking.Top;
