@@ -14,7 +14,7 @@ namespace ႷႷ
 
                 // The combined series is looked up by name. When the lookup yields null, the
                 // series keeps its current colour, but the legend item below is still recoloured.
-                DataPointCustomProperties s = chart.Series[ႼႠ.Ⴀ(1376381078)];
+                DataPointCustomProperties s = chart.Series.FindByName(ႼႠ.Ⴀ(1376381078));
                 if (s != null)
                 {
                     s.Color = chart_settings.AggregateSerie_color;
