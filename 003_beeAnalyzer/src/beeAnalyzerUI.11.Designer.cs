@@ -182,7 +182,7 @@ namespace beeAnalyzer
 		{
 			IRenderingSupport iRenderingSupport = null;
 			bool flag = false;
-			if (this.CurrentBaseItem.ContainerControl is Bar)
+			if (!Information.IsNothing(this.CurrentBaseItem) && this.CurrentBaseItem.ContainerControl is Bar)
 			{
 				iRenderingSupport = (Bar)this.CurrentBaseItem.ContainerControl;
 			}
