@@ -24,9 +24,9 @@ namespace beeAnalyzer
             _BackTestResults_StrategyPerformanceReport.Clear();
             AggregateSummary.Visible = false;
 
-            // Reports are built for every result before the tree, so the lookups by result below
+            // Reports are built for every non-null result before the tree, so the lookups by result below
             // always find an entry.
-            foreach (var BTResult in BTE_ResultNonEspansi)
+            foreach (var BTResult in BTE_ResultNonEspansi.Where(r => r != null))
                 _BackTestResults_StrategyPerformanceReport.Add(BTResult, Tools.CreateStrategyPerformanceReport(BTResult) as StrategyPerformanceReport);
 
             GroupsNetTrees.BackgroundImage = null;
