@@ -157,6 +157,7 @@ namespace beeAnalyzer
 			TreeNodeRoot.Nodes.Add(myNTreeNode_3);
 			TreeNodeRoot.Nodes.Add(myNTreeNode_4);
 			TreeNodeRoot.Nodes.Add(myNTreeNode_5);
+			TreeNodeRoot.Nodes.Add(myNTreeNode_6);
 			TreeNodeRoot.Nodes.Add(myNTreeNode_7);
 			TreeNodeRoot.Nodes.Add(myNTreeNode_8);
 			TreeNodeRoot.Nodes.Add(myNTreeNode_9);
