@@ -47,9 +47,29 @@ namespace beeAnalyzer
 			Dictionary<BackTestResults, MyNTreeNode> Tree = default ;
 			List<BackTestResults> mSelectedFileName = default ;
 			// The async state must hold the DoWorkDelegate as its first element; EndInvoke here
-			// rethrows any exception from the background calculation, and nothing in this callback
-			// catches it.
-			Tuple<AggregatePerfomanceReport, Dictionary<BackTestResults, MyNTreeNode>, List<BackTestResults>> OutputResults = ((DoWorkDelegate) ((object[]) args.AsyncState)[0]).EndInvoke(args);
+			// rethrows any exception from the background calculation, and the waiting window is
+			// then closed on the UI thread.
+			Tuple<AggregatePerfomanceReport, Dictionary<BackTestResults, MyNTreeNode>, List<BackTestResults>> OutputResults;
+			try {
+				OutputResults = ((DoWorkDelegate) ((object[]) args.AsyncState)[0]).EndInvoke(args);
+			} catch (Exception) {
+				MethodInvoker cleanup = () => {
+					ToolBarAutoHidden();
+					progressBarAggregati.Text = "";
+					try {
+						this.ReportAsyncForm.Close();
+					} catch (Exception) {
+					} finally {
+						this.IsAsyncReportSpawned = false;
+					}
+				};
+				if (this.InvokeRequired) {
+					this.Invoke(cleanup);
+				} else {
+					cleanup();
+				}
+				return;
+			}
 
 				mAggregateResults = OutputResults.Item1;
 				Tree = OutputResults.Item2;
