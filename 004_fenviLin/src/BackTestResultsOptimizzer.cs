@@ -213,8 +213,8 @@ namespace fenviLin
 
         /// <summary>
         /// Runs after every field has been read from a save, so it can patch fields that older
-        /// formats lack. It reallocates the commission and trade-opening arrays even when the
-        /// stream held them, so any saved values for these four series are replaced by zeros.
+        /// formats lack. It allocates the commission and trade-opening arrays only when the
+        /// stream did not hold them, so saved values for these four series are kept.
         /// </summary>
         [System.Runtime.Serialization.OnDeserialized()]
         void Deserializing(System.Runtime.Serialization.StreamingContext sc)
@@ -226,17 +226,20 @@ namespace fenviLin
             // be non-null in every stored result or loading throws here.
             _LunghezzaVettori = _000_1_QuantitaTOTInPortafoglio.Length;
 
-            // Quantity and amount are not taken from the save: every loaded result comes back with
-            // quantity 1 and amount 0.
-            _Quantity = 1;
-            _Amount = 0;
+            // Quantity and amount are taken from the save; results from saves that lack both come
+            // back with quantity 1 and amount 0.
+            if (_Quantity == 0 && _Amount == 0)
+            {
+                _Quantity = 1;
+                _Amount = 0;
+            }
 
-            // These arrays get one slot more than the loaded series. For example, 100 stored bars
-            // give 100 here and 101-element commission arrays.
-            this._003_2_AllTradeCommission = new double[_LunghezzaVettori + 1];
-            this._003_3_LongTradeCommission = new double[_LunghezzaVettori + 1];
-            this._003_4_ShortTradeCommission = new double[_LunghezzaVettori + 1];
-            this._005_1b_barIndex_aperturaCurrentTrade = new double[_LunghezzaVettori + 1];
+            // Missing arrays get the same length as the loaded series. For example, 100 stored bars
+            // give 100 here and 100-element commission arrays.
+            this._003_2_AllTradeCommission = this._003_2_AllTradeCommission ?? new double[_LunghezzaVettori];
+            this._003_3_LongTradeCommission = this._003_3_LongTradeCommission ?? new double[_LunghezzaVettori];
+            this._003_4_ShortTradeCommission = this._003_4_ShortTradeCommission ?? new double[_LunghezzaVettori];
+            this._005_1b_barIndex_aperturaCurrentTrade = this._005_1b_barIndex_aperturaCurrentTrade ?? new double[_LunghezzaVettori];
         }
 
 
