@@ -34,9 +34,9 @@ namespace fenviLin
 
             // The series is chosen by the underlying symbol and by the minute part of its first
             // and last keys. The first key must fall on minute 0 and the last on minute
-            // barduration. For example, with 15-minute bars the first key is hh:00 and the last is
+            // barduration modulo 60. For example, with 15-minute bars the first key is hh:00 and the last is
             // hh:15. First throws if no series matches.
-            Serie SerieFE = DataSeries.First(serie => serie.SerieDati.Keys.First().TimeOfDay.Minutes == 0 && serie.SerieDati.Keys.Last().TimeOfDay.Minutes == barduration && serie.Sottostante == Symbol);
+            Serie SerieFE = DataSeries.First(serie => serie.SerieDati.Keys.First().TimeOfDay.Minutes == 0 && serie.SerieDati.Keys.Last().TimeOfDay.Minutes == barduration % 60 && serie.Sottostante == Symbol);
             if (SerieFE == null) throw new ArgumentException("Non sono riuscito ad aggregare i dati in base al parametro richiesto di durata della barra");
             // An empty series is rejected here because every later step reads its first, last or
             // indexed bar.
@@ -381,7 +381,7 @@ namespace fenviLin
                 if (Math.Abs(DateAndTime.DateDiff(DateInterval.Second, FirstOreder.Data_Esecuzione_Segnale, DateAndTime.DateAdd(DateInterval.Minute, barduration, ___vCurrentBarData.Date), FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1)) < 2)
                     with_1._201_032_ST_MaxIntradayDrowdown[0] = 0;
                 else
-                    with_1._201_032_ST_MaxIntradayDrowdown[0] = with_1._000_1_QuantitaTOTInPortafoglio[0] > 0 ? 0 : (FirstOreder.Prezzo_Eseguito - with_1._005_5_H_Max[0]) * FirstOreder.PValue * with_1._000_1_QuantitaTOTInPortafoglio[0];
+                    with_1._201_032_ST_MaxIntradayDrowdown[0] = with_1._000_1_QuantitaTOTInPortafoglio[0] > 0 ? 0 : (with_1._005_5_H_Max[0] - FirstOreder.Prezzo_Eseguito) * FirstOreder.PValue * with_1._000_1_QuantitaTOTInPortafoglio[0];
                 with_1._201_033_ST_ProfictFactor[0] = 0;
                 with_1._201_0331_ST_MaxQtaTOTInLastTrade[0] = FirstOreder.Quantita < 0 ? with_1._000_1_QuantitaTOTInPortafoglio[0] : 0;
                 with_1._201_034_ST_MaxNumContractHeld[0] = FirstOreder.Quantita < 0 ? FirstOreder.GetQuantitaTotale() : 0;
@@ -555,7 +555,7 @@ namespace fenviLin
                         TempoBackTestResults._015_1_piramidingConsecutiveLoserTrade[i] = Func.FUNCTs.fn_015_1_piramidingConsecutiveLoserTrade(TempoBackTestResults._000_3_CurrentPL[i], Convert.ToInt32(TempoBackTestResults._015_1_piramidingConsecutiveLoserTrade[i - 1]), TempoBackTestResults._005_4_ClosedPartialTradeVector[i]);
                         TempoBackTestResults._015_2_piramidingMaxConsecutiveLosers[i] = Func.FUNCTs.fn_015_2_piramidingMaxConsecutiveLosers(Convert.ToInt32(TempoBackTestResults._015_1_piramidingConsecutiveLoserTrade[i]), Convert.ToInt32(TempoBackTestResults._015_2_piramidingMaxConsecutiveLosers[i - 1]));
                         TempoBackTestResults._016_1_piramidingAvgNumBarsInWinners[i] = Func.FUNCTs.fn_016_1_piramidingAvgNumBarsInWinners(TempoBackTestResults._007_1_piramidingNumberWinningTrade[i - 1], TempoBackTestResults._007_1_piramidingNumberWinningTrade[i], TempoBackTestResults._016_1_piramidingAvgNumBarsInWinners[i - 1], TempoBackTestResults._007_3_TotalNumberWinningBars[i]);
-                        TempoBackTestResults._017_1_piramidingAvgNumBarsInLosers[i] = Func.FUNCTs.fn_017_1_piramidingAvgNumBarsInLosers(TempoBackTestResults._008_1_piramidingNumberLosingTrade[i - 1], TempoBackTestResults._008_1_piramidingNumberLosingTrade[i], TempoBackTestResults._017_1_piramidingAvgNumBarsInLosers[i], TempoBackTestResults._008_3_TotalNumberLosingBars[i]);
+                        TempoBackTestResults._017_1_piramidingAvgNumBarsInLosers[i] = Func.FUNCTs.fn_017_1_piramidingAvgNumBarsInLosers(TempoBackTestResults._008_1_piramidingNumberLosingTrade[i - 1], TempoBackTestResults._008_1_piramidingNumberLosingTrade[i], TempoBackTestResults._017_1_piramidingAvgNumBarsInLosers[i - 1], TempoBackTestResults._008_3_TotalNumberLosingBars[i]);
                         // The intraday drawdown is measured against the new average price but with
                         // the quantity held before this order. A closing order is therefore valued
                         // on the position it closed.
@@ -649,9 +649,9 @@ namespace fenviLin
                         // run-up values.
                         TradingObjects.SubOrder SubOrd = ___TRADE.LinkedSubOrder.Last();
 
-                        SubOrd.DrawDown = TempoBackTestResults._026_1_DrowDown[0];
-                        SubOrd.Profit = TempoBackTestResults._000_3_CurrentPL[0];
-                        SubOrd.RunUp = TempoBackTestResults._025_1_RunUp[0];
+                        SubOrd.DrawDown = TempoBackTestResults._026_1_DrowDown[i];
+                        SubOrd.Profit = TempoBackTestResults._000_3_CurrentPL[i];
+                        SubOrd.RunUp = TempoBackTestResults._025_1_RunUp[i];
                         // Commission is split by the direction of the current trade. The side not
                         // touched by this order carries its previous value forward, so both lists
                         // always stay the same length.
@@ -727,7 +727,7 @@ namespace fenviLin
                         TempoBackTestResults._200_031_LT_AvgNumBarsInLosers[i] = Func.FUNCTs.fn_200_031_LT_AvgNumBarsInLosers(TempoBackTestResults._200_016_LT_NumberLosingTrade[i], TempoBackTestResults._200_016_LT_NumberLosingTrade[i - 1], TempoBackTestResults._200_031_LT_AvgNumBarsInLosers[i - 1], TempoBackTestResults._200_024_LT_NumBarsInLooserTRADE[i], TempoBackTestResults._000_8_ClosedTradeVector[i], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1]);
                         TempoBackTestResults._200_032_LT_MaxIntradayDrowdown[i] = Func.FUNCTs.fn_200_032_LT_MaxIntradayDrowdown(TempoBackTestResults._005_6_L_Min[i], TempoBackTestResults._005_5_H_Max[i], TempoBackTestResults._000_2_PrezzoMedioDiCarico[i], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], OrderINLOOP.PValue, TempoBackTestResults._200_032_LT_MaxIntradayDrowdown[i - 1], OrderINLOOP.SignalType, OrderINLOOP.Prezzo_Eseguito);
                         TempoBackTestResults._200_033_LT_ProfictFactor[i] = Func.FUNCTs.fn_200_033_LT_ProfictFactor(TempoBackTestResults._200_0002_LT_GrossProfit[i], TempoBackTestResults._200_0001_LT_GrossLoss[i]);
-                        TempoBackTestResults._200_0331_LT_MaxQtaTOTInLastTrade[i] = Func.FUNCTs.fn_200_0331_LT_MaxQtaTOTInLastTrade(TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i], TempoBackTestResults._200_0021_LT_TotalOpenedTrade[i - 1], TempoBackTestResults._200_0021_LT_TotalOpenedTrade[i - 1], TempoBackTestResults._200_0331_LT_MaxQtaTOTInLastTrade[i - 1]);
+                        TempoBackTestResults._200_0331_LT_MaxQtaTOTInLastTrade[i] = Func.FUNCTs.fn_200_0331_LT_MaxQtaTOTInLastTrade(TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i], TempoBackTestResults._200_0021_LT_TotalOpenedTrade[i - 1], TempoBackTestResults._200_0021_LT_TotalOpenedTrade[i], TempoBackTestResults._200_0331_LT_MaxQtaTOTInLastTrade[i - 1]);
                         TempoBackTestResults._200_034_LT_MaxNumContractHeld[i] = Func.FUNCTs.fn_200_034_LT_MaxNumContractHeld(TempoBackTestResults._200_034_LT_MaxNumContractHeld[i - 1], TempoBackTestResults._200_0331_LT_MaxQtaTOTInLastTrade[i]);
                         TempoBackTestResults._200_03404_LT_ValoreInvestimento[i] = Func.FUNCTs.fn_200_03404_LT_ValoreInvestimento(TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i], TempoBackTestResults._000_2_PrezzoMedioDiCarico[i], OrderINLOOP.PValue);
                         TempoBackTestResults._200_03405_LT_maxValoreInvestimento[i] = Func.FUNCTs.fn_200_03405_LT_maxValoreInvestimento(TempoBackTestResults._200_03405_LT_maxValoreInvestimento[i - 1], TempoBackTestResults._200_03404_LT_ValoreInvestimento[i]);
@@ -759,7 +759,7 @@ namespace fenviLin
                         TempoBackTestResults._201_031_ST_AvgNumBarsInLosers[i] = Func.FUNCTs.fn_201_031_ST_AvgNumBarsInLosers(TempoBackTestResults._201_016_ST_NumberLosingTrade[i], TempoBackTestResults._201_016_ST_NumberLosingTrade[i - 1], TempoBackTestResults._201_031_ST_AvgNumBarsInLosers[i - 1], TempoBackTestResults._201_024_ST_NumBarsInLooserTRADE[i], TempoBackTestResults._000_8_ClosedTradeVector[i], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1]);
                         TempoBackTestResults._201_032_ST_MaxIntradayDrowdown[i] = Func.FUNCTs.fn_201_032_ST_MaxIntradayDrowdown(TempoBackTestResults._005_6_L_Min[i], TempoBackTestResults._005_5_H_Max[i], TempoBackTestResults._000_2_PrezzoMedioDiCarico[i], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], OrderINLOOP.PValue, TempoBackTestResults._201_032_ST_MaxIntradayDrowdown[i - 1], OrderINLOOP.SignalType, OrderINLOOP.Prezzo_Eseguito);
                         TempoBackTestResults._201_033_ST_ProfictFactor[i] = Func.FUNCTs.fn_201_033_ST_ProfictFactor(TempoBackTestResults._201_0002_ST_GrossProfit[i], TempoBackTestResults._201_0001_ST_GrossLoss[i]);
-                        TempoBackTestResults._201_0331_ST_MaxQtaTOTInLastTrade[i] = Func.FUNCTs.fn_201_0331_ST_MaxQtaTOTInLastTrade(TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i], TempoBackTestResults._201_0021_ST_TotalOpenedTrade[i - 1], TempoBackTestResults._201_0021_ST_TotalOpenedTrade[i - 1], TempoBackTestResults._201_0331_ST_MaxQtaTOTInLastTrade[i - 1]);
+                        TempoBackTestResults._201_0331_ST_MaxQtaTOTInLastTrade[i] = Func.FUNCTs.fn_201_0331_ST_MaxQtaTOTInLastTrade(TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i], TempoBackTestResults._201_0021_ST_TotalOpenedTrade[i - 1], TempoBackTestResults._201_0021_ST_TotalOpenedTrade[i], TempoBackTestResults._201_0331_ST_MaxQtaTOTInLastTrade[i - 1]);
                         TempoBackTestResults._201_034_ST_MaxNumContractHeld[i] = Func.FUNCTs.fn_201_034_ST_MaxNumContractHeld(TempoBackTestResults._201_034_ST_MaxNumContractHeld[i - 1], TempoBackTestResults._201_0331_ST_MaxQtaTOTInLastTrade[i]);
                         TempoBackTestResults._201_03404_ST_ValoreInvestimento[i] = Func.FUNCTs.fn_201_03404_ST_ValoreInvestimento(TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i], TempoBackTestResults._000_2_PrezzoMedioDiCarico[i], OrderINLOOP.PValue);
                         TempoBackTestResults._201_03405_ST_maxValoreInvestimento[i] = Func.FUNCTs.fn_201_03405_ST_maxValoreInvestimento(TempoBackTestResults._201_03405_ST_maxValoreInvestimento[i - 1], TempoBackTestResults._201_03404_ST_ValoreInvestimento[i]);
