@@ -298,7 +298,7 @@ namespace fenviLin
                 // When QuantitaSecondaValuta is set, the running position is tracked in that unit,
                 // not in Quantita.
                 quantita = oo.QuantitaSecondaValuta ?? oo.Quantita;
-                qCum = qCum + quantita;
+                qCum = (double)((decimal)qCum + (decimal)quantita);
 
                 // Net position back to zero (within double.Epsilon): the order is rebuilt as a
                 // pure close whose quantity is minus the accumulated Quantita, not the order's own
