@@ -22,6 +22,7 @@ namespace fenviLin
             this._DividedOrders.Clear();
             List<Order> Orders2 = new List<Order>();
             double tot_quantita = 0;
+            decimal tot_quantita_esatta = 0;
             double posizioneattuale = 0;
             double quantitacalcolata = 0;
             double nextposizioneattuale = 0;
@@ -38,7 +39,8 @@ namespace fenviLin
                 {
                     delta = o.Quantita;
                 }
-                tot_quantita += delta;
+                tot_quantita_esatta += (decimal)delta;
+                tot_quantita = (double)tot_quantita_esatta;
 
                 // A total within double.Epsilon of zero counts as a flat position. The closing
                 // order then takes the negated running base quantity, not this order's own
