@@ -374,7 +374,7 @@ namespace fenviLin
             else
                   // Short position is negative, we calculate the drawdown start from H when the price reach the max because the limit H ---> L is the same of L <--- H 
 
-                _cBackTestResults._201_032_ST_MaxIntradayDrowdown[0] = (_cBackTestResults._000_1_QuantitaTOTInPortafoglio[0] > 0 ? 0 : (curDataOrder.Prezzo_Eseguito - _cBackTestResults._005_5_H_Max[0]) * curDataOrder.PValue * _cBackTestResults._000_1_QuantitaTOTInPortafoglio[0]);
+                _cBackTestResults._201_032_ST_MaxIntradayDrowdown[0] = (_cBackTestResults._000_1_QuantitaTOTInPortafoglio[0] > 0 ? 0 : (_cBackTestResults._005_5_H_Max[0] - curDataOrder.Prezzo_Eseguito) * curDataOrder.PValue * _cBackTestResults._000_1_QuantitaTOTInPortafoglio[0]);
 
             _cBackTestResults._201_033_ST_ProfictFactor[0] = 0;
             // Short-side maximum quantity and investment value start at zero when the first order
@@ -929,7 +929,7 @@ namespace fenviLin
                 // -------- Max intraday DrowDown LONG ONLY --------
                 _cBackTestResults._200_032_LT_MaxIntradayDrowdown[J] = FUNCTs.fn_200_032_LT_MaxIntradayDrowdown(_cBackTestResults._005_6_L_Min[J], _cBackTestResults._005_5_H_Max[J], _cBackTestResults._000_2_PrezzoMedioDiCarico[J], _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1], currentOrder.PValue, _cBackTestResults._200_032_LT_MaxIntradayDrowdown[J - 1], currentOrder.SignalType, currentOrder.Prezzo_Eseguito);
                 _cBackTestResults._200_033_LT_ProfictFactor[J] = FUNCTs.fn_200_033_LT_ProfictFactor(_cBackTestResults._200_0002_LT_GrossProfit[J], _cBackTestResults._200_0001_LT_GrossLoss[J]);
-                _cBackTestResults._200_0331_LT_MaxQtaTOTInLastTrade[J] = FUNCTs.fn_200_0331_LT_MaxQtaTOTInLastTrade(_cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1], _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J], _cBackTestResults._200_0021_LT_TotalOpenedTrade[J - 1], _cBackTestResults._200_0021_LT_TotalOpenedTrade[J - 1], _cBackTestResults._200_0331_LT_MaxQtaTOTInLastTrade[J - 1]);
+                _cBackTestResults._200_0331_LT_MaxQtaTOTInLastTrade[J] = FUNCTs.fn_200_0331_LT_MaxQtaTOTInLastTrade(_cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1], _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J], _cBackTestResults._200_0021_LT_TotalOpenedTrade[J - 1], _cBackTestResults._200_0021_LT_TotalOpenedTrade[J], _cBackTestResults._200_0331_LT_MaxQtaTOTInLastTrade[J - 1]);
                 _cBackTestResults._200_034_LT_MaxNumContractHeld[J] = FUNCTs.fn_200_034_LT_MaxNumContractHeld(_cBackTestResults._200_034_LT_MaxNumContractHeld[J - 1], _cBackTestResults._200_0331_LT_MaxQtaTOTInLastTrade[J]);
 
                 _cBackTestResults._200_03404_LT_ValoreInvestimento[J] = FUNCTs.fn_200_03404_LT_ValoreInvestimento(_cBackTestResults._000_1_QuantitaTOTInPortafoglio[J], _cBackTestResults._000_2_PrezzoMedioDiCarico[J], currentOrder.PValue);
@@ -966,7 +966,7 @@ namespace fenviLin
 
                 _cBackTestResults._201_032_ST_MaxIntradayDrowdown[J] = FUNCTs.fn_201_032_ST_MaxIntradayDrowdown(_cBackTestResults._005_6_L_Min[J], _cBackTestResults._005_5_H_Max[J], _cBackTestResults._000_2_PrezzoMedioDiCarico[J], _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1], currentOrder.PValue, _cBackTestResults._201_032_ST_MaxIntradayDrowdown[J - 1], currentOrder.SignalType, currentOrder.Prezzo_Eseguito);
                 _cBackTestResults._201_033_ST_ProfictFactor[J] = FUNCTs.fn_201_033_ST_ProfictFactor(_cBackTestResults._201_0002_ST_GrossProfit[J], _cBackTestResults._201_0001_ST_GrossLoss[J]);
-                _cBackTestResults._201_0331_ST_MaxQtaTOTInLastTrade[J] = FUNCTs.fn_201_0331_ST_MaxQtaTOTInLastTrade(_cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1], _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J], _cBackTestResults._201_0021_ST_TotalOpenedTrade[J - 1], _cBackTestResults._201_0021_ST_TotalOpenedTrade[J - 1], _cBackTestResults._201_0331_ST_MaxQtaTOTInLastTrade[J - 1]);
+                _cBackTestResults._201_0331_ST_MaxQtaTOTInLastTrade[J] = FUNCTs.fn_201_0331_ST_MaxQtaTOTInLastTrade(_cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1], _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J], _cBackTestResults._201_0021_ST_TotalOpenedTrade[J - 1], _cBackTestResults._201_0021_ST_TotalOpenedTrade[J], _cBackTestResults._201_0331_ST_MaxQtaTOTInLastTrade[J - 1]);
                 _cBackTestResults._201_034_ST_MaxNumContractHeld[J] = FUNCTs.fn_201_034_ST_MaxNumContractHeld(_cBackTestResults._201_034_ST_MaxNumContractHeld[J - 1], _cBackTestResults._201_0331_ST_MaxQtaTOTInLastTrade[J]);
 
                 _cBackTestResults._201_03404_ST_ValoreInvestimento[J] = FUNCTs.fn_201_03404_ST_ValoreInvestimento(_cBackTestResults._000_1_QuantitaTOTInPortafoglio[J], _cBackTestResults._000_2_PrezzoMedioDiCarico[J], currentOrder.PValue);
