@@ -24,8 +24,8 @@ namespace fenviLin
 			var TimeFrame_min = InitialResult._TimeFrame_min;
 			string Currency = InitialResult.SerieAssociata.Sottostante;
 
-			// This copy of the options is taken before NewUndefined is replaced below, and it is
-			// the copy that gates every block in this method.
+			// This copy of the options gates every block in this method. It is refreshed below
+			// when NewUndefined is replaced.
 			BeckTestEngineOptions cBeckTestEngineOptions = InitialResult._cBeckTestEngineOptions;
 			List<Order> SplittedOrders = SplittaOrdine(NewOrder);
 
@@ -56,6 +56,7 @@ namespace fenviLin
 			if (Results._cBeckTestEngineOptions == BeckTestEngineOptions.NewUndefined)
 			{
 				Results._cBeckTestEngineOptions = BeckTestEngineOptions.CalcoliBase;
+				cBeckTestEngineOptions = Results._cBeckTestEngineOptions;
 			}
 
 			if ((cBeckTestEngineOptions & BeckTestEngineOptions.CalcoliBase) == BeckTestEngineOptions.CalcoliBase
@@ -322,7 +323,7 @@ namespace fenviLin
 					}
 					Results._071_1_AverageTotalEfficiency.Add(Conversions.ToDouble(FUNCTs.fn_071_1_AverageTotalEfficiency(Results._000_8_ClosedTradeVector[ir], Results._071_1_AverageTotalEfficiency[ir - 1], Results._071_0_Sommatoria_Total_Efficiency[ir], Results._Trades.Count)));
 					Results._072_1_1StdDeviationSTDDEVTotalEff.Add(FUNCTs.fn_072_1_1StdDeviationSTDDEVTotalEff(Results._029_1_TotalEfficyency));
-					Results._073_1_Avgtrade1STDDEVTotalEff_1VAL.Add(FUNCTs.fn_073_1_Avgtrade1STDDEVTotalEff_1VAL(Results._071_1_AverageTotalEfficiency[ir], Results._073_1_Avgtrade1STDDEVTotalEff_1VAL[ir]));
+					Results._073_1_Avgtrade1STDDEVTotalEff_1VAL.Add(FUNCTs.fn_073_1_Avgtrade1STDDEVTotalEff_1VAL(Results._071_1_AverageTotalEfficiency[ir], Results._072_1_1StdDeviationSTDDEVTotalEff[ir]));
 					Results._073_2_Avgtrade1STDDEVTotalEff_2VAL.Add(FUNCTs.fn_073_2_Avgtrade1STDDEVTotalEff_2VAL(Results._071_1_AverageTotalEfficiency[ir], Results._072_1_1StdDeviationSTDDEVTotalEff[ir]));
 					Results._074_1_CoefficientOfVariation.Add(FUNCTs.fn_074_1_CoefficientOfVariation(Results._071_1_AverageTotalEfficiency[ir], Results._072_1_1StdDeviationSTDDEVTotalEff[ir]));
 					Results._075_1_AverageEntryEfficiency.Add(FUNCTs.fn_075_1_AverageEntryEfficiency(Results._000_8_ClosedTradeVector[ir], Results._075_1_AverageEntryEfficiency[ir - 1], Results._075_0_Sommatoria_Entry_Efficiency[ir], Results._Trades.Count));
@@ -440,7 +441,7 @@ namespace fenviLin
 					Results._200_033_LT_ProfictFactor.Add(FUNCTs.fn_200_033_LT_ProfictFactor(Results._200_0002_LT_GrossProfit[ir], Results._200_0001_LT_GrossLoss[ir]));
 					// Both trade-count arguments are the previous row's value. The short block
 					// below does the same.
-					Results._200_0331_LT_MaxQtaTOTInLastTrade.Add(FUNCTs.fn_200_0331_LT_MaxQtaTOTInLastTrade(Results._000_1_QuantitaTOTInPortafoglio[ir - 1], Results._000_1_QuantitaTOTInPortafoglio[ir], Results._200_0021_LT_TotalOpenedTrade[ir - 1], Results._200_0021_LT_TotalOpenedTrade[ir - 1], Results._200_0331_LT_MaxQtaTOTInLastTrade[ir - 1]));
+					Results._200_0331_LT_MaxQtaTOTInLastTrade.Add(FUNCTs.fn_200_0331_LT_MaxQtaTOTInLastTrade(Results._000_1_QuantitaTOTInPortafoglio[ir - 1], Results._000_1_QuantitaTOTInPortafoglio[ir], Results._200_0021_LT_TotalOpenedTrade[ir - 1], Results._200_0021_LT_TotalOpenedTrade[ir], Results._200_0331_LT_MaxQtaTOTInLastTrade[ir - 1]));
 					Results._200_034_LT_MaxNumContractHeld.Add(FUNCTs.fn_200_034_LT_MaxNumContractHeld(Results._200_034_LT_MaxNumContractHeld[ir - 1], Results._200_0331_LT_MaxQtaTOTInLastTrade[ir]));
 					Results._200_03404_LT_ValoreInvestimento.Add(FUNCTs.fn_200_03404_LT_ValoreInvestimento(Results._000_1_QuantitaTOTInPortafoglio[ir], Results._000_2_PrezzoMedioDiCarico[ir], segmented.PValue));
 					Results._200_03405_LT_maxValoreInvestimento.Add(FUNCTs.fn_200_03405_LT_maxValoreInvestimento(Results._200_03405_LT_maxValoreInvestimento[ir - 1], Results._200_03404_LT_ValoreInvestimento[ir]));
@@ -475,7 +476,7 @@ namespace fenviLin
 					Results._201_031_ST_AvgNumBarsInLosers.Add(FUNCTs.fn_201_031_ST_AvgNumBarsInLosers(Results._201_016_ST_NumberLosingTrade[ir], Results._201_016_ST_NumberLosingTrade[ir - 1], Results._201_031_ST_AvgNumBarsInLosers[ir - 1], Results._201_024_ST_NumBarsInLooserTRADE[ir], Results._000_8_ClosedTradeVector[ir], Results._000_1_QuantitaTOTInPortafoglio[ir - 1]));
 					Results._201_032_ST_MaxIntradayDrowdown.Add(FUNCTs.fn_201_032_ST_MaxIntradayDrowdown(Results._005_6_L_Min[ir], Results._005_5_H_Max[ir], Results._000_2_PrezzoMedioDiCarico[ir], Results._000_1_QuantitaTOTInPortafoglio[ir - 1], segmented.PValue, Results._201_032_ST_MaxIntradayDrowdown[ir - 1], segmented.SignalType, segmented.Prezzo_Eseguito));
 					Results._201_033_ST_ProfictFactor.Add(FUNCTs.fn_201_033_ST_ProfictFactor(Results._201_0002_ST_GrossProfit[ir], Results._201_0001_ST_GrossLoss[ir]));
-					Results._201_0331_ST_MaxQtaTOTInLastTrade.Add(FUNCTs.fn_201_0331_ST_MaxQtaTOTInLastTrade(Results._000_1_QuantitaTOTInPortafoglio[ir - 1], Results._000_1_QuantitaTOTInPortafoglio[ir], Results._201_0021_ST_TotalOpenedTrade[ir - 1], Results._201_0021_ST_TotalOpenedTrade[ir - 1], Results._201_0331_ST_MaxQtaTOTInLastTrade[ir - 1]));
+					Results._201_0331_ST_MaxQtaTOTInLastTrade.Add(FUNCTs.fn_201_0331_ST_MaxQtaTOTInLastTrade(Results._000_1_QuantitaTOTInPortafoglio[ir - 1], Results._000_1_QuantitaTOTInPortafoglio[ir], Results._201_0021_ST_TotalOpenedTrade[ir - 1], Results._201_0021_ST_TotalOpenedTrade[ir], Results._201_0331_ST_MaxQtaTOTInLastTrade[ir - 1]));
 					Results._201_034_ST_MaxNumContractHeld.Add(FUNCTs.fn_201_034_ST_MaxNumContractHeld(Results._201_034_ST_MaxNumContractHeld[ir - 1], Results._201_0331_ST_MaxQtaTOTInLastTrade[ir]));
 					Results._201_03404_ST_ValoreInvestimento.Add(FUNCTs.fn_201_03404_ST_ValoreInvestimento(Results._000_1_QuantitaTOTInPortafoglio[ir], Results._000_2_PrezzoMedioDiCarico[ir], segmented.PValue));
 					Results._201_03405_ST_maxValoreInvestimento.Add(FUNCTs.fn_201_03405_ST_maxValoreInvestimento(Results._201_03405_ST_maxValoreInvestimento[ir - 1], Results._201_03404_ST_ValoreInvestimento[ir]));
