@@ -33,10 +33,10 @@ namespace fenviLin
         [OptionalField(VersionAdded = 2)]
         private double _Quantity;
         /// <summary>
-        /// After deserialization _Quantity is set to 1 and _Amount to 0, whatever values the stream
-        /// held.
+        /// Before deserialization _Quantity defaults to 1 and _Amount to 0. Values held in the
+        /// stream replace these defaults.
         /// </summary>
-        [OnDeserialized]
+        [OnDeserializing]
         private void Deserializing(StreamingContext sc)
         {
             _Quantity = 1;
@@ -598,7 +598,7 @@ namespace fenviLin
                     Risultati._015_1_piramidingConsecutiveLoserTrade[bNumero_di_ordine] = FUNCTs.fn_015_1_piramidingConsecutiveLoserTrade(Risultati._000_3_CurrentPL[bNumero_di_ordine], (int)Risultati._015_1_piramidingConsecutiveLoserTrade[bNumero_di_ordine - 1], Risultati._005_4_ClosedPartialTradeVector[bNumero_di_ordine]);
                     Risultati._015_2_piramidingMaxConsecutiveLosers[bNumero_di_ordine] = FUNCTs.fn_015_2_piramidingMaxConsecutiveLosers((int)Risultati._015_1_piramidingConsecutiveLoserTrade[bNumero_di_ordine], (int)Risultati._015_2_piramidingMaxConsecutiveLosers[bNumero_di_ordine - 1]);
                     Risultati._016_1_piramidingAvgNumBarsInWinners[bNumero_di_ordine] = FUNCTs.fn_016_1_piramidingAvgNumBarsInWinners(Risultati._007_1_piramidingNumberWinningTrade[bNumero_di_ordine - 1], Risultati._007_1_piramidingNumberWinningTrade[bNumero_di_ordine], Risultati._016_1_piramidingAvgNumBarsInWinners[bNumero_di_ordine - 1], Risultati._007_3_TotalNumberWinningBars[bNumero_di_ordine]);
-                    Risultati._017_1_piramidingAvgNumBarsInLosers[bNumero_di_ordine] = FUNCTs.fn_017_1_piramidingAvgNumBarsInLosers(Risultati._008_1_piramidingNumberLosingTrade[bNumero_di_ordine - 1], Risultati._008_1_piramidingNumberLosingTrade[bNumero_di_ordine], Risultati._017_1_piramidingAvgNumBarsInLosers[bNumero_di_ordine], Risultati._008_3_TotalNumberLosingBars[bNumero_di_ordine]);
+                    Risultati._017_1_piramidingAvgNumBarsInLosers[bNumero_di_ordine] = FUNCTs.fn_017_1_piramidingAvgNumBarsInLosers(Risultati._008_1_piramidingNumberLosingTrade[bNumero_di_ordine - 1], Risultati._008_1_piramidingNumberLosingTrade[bNumero_di_ordine], Risultati._017_1_piramidingAvgNumBarsInLosers[bNumero_di_ordine - 1], Risultati._008_3_TotalNumberLosingBars[bNumero_di_ordine]);
                     // Drawdown uses the previous quantity, because the position being measured is
                     // the one held up to this execution.
                     Risultati._018_1_MaxIntradayDrowdown[bNumero_di_ordine] = FUNCTs.fn_018_1_MaxIntradayDrowdown(Risultati._005_6_L_Min[bNumero_di_ordine], Risultati._005_5_H_Max[bNumero_di_ordine], Risultati._000_2_PrezzoMedioDiCarico[bNumero_di_ordine], Risultati._000_1_QuantitaTOTInPortafoglio[bNumero_di_ordine - 1], OrdineAttuale.PValue, Risultati._018_1_MaxIntradayDrowdown[bNumero_di_ordine - 1], OrdineAttuale.SignalType, OrdineAttuale.Prezzo_Eseguito);
