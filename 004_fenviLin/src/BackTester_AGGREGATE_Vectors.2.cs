@@ -228,11 +228,11 @@ namespace fenviLin {
 
             t._079_1_AverageExitEfficiency[a] = 0d;
 
-            // The exit-efficiency delta and mean are seeded from the entry-efficiency vectors at
-            // element 0, the same sources used for the entry-efficiency trackers above.
-            t._080_1_StdDeviationSTDDEVExitEff_Delta[a] = t._027_1_EntryEfficiency[0];
+            // The exit-efficiency delta and mean are seeded from the exit-efficiency vectors at
+            // element 0, in the same way as the entry-efficiency trackers above.
+            t._080_1_StdDeviationSTDDEVExitEff_Delta[a] = t._028_1_ExitEfficiency[0];
 
-            t._080_1_StdDeviationSTDDEVExitEff_Mean[a] = t._076_1_1StdDeviationSTDDEVEntryEff_Delta[0];
+            t._080_1_StdDeviationSTDDEVExitEff_Mean[a] = t._080_1_StdDeviationSTDDEVExitEff_Delta[0];
 
             t._080_1_StdDeviationSTDDEVExitEff_M2[a] = 0d;
 
