@@ -118,9 +118,9 @@ namespace fenviLin
                 double    poercTradesWins;
 
 
-                // The year before yearOfAnalysis, same month and day. A 29 February input throws
-                // here, because the prior year has no such day.
-                dtStartDateAnalysis = new DateTime(yearOfAnalysis.Year - 1, yearOfAnalysis.Month, yearOfAnalysis.Day);
+                // The year before yearOfAnalysis, same month and day. A 29 February input maps
+                // to 28 February, because the prior year has no such day.
+                dtStartDateAnalysis = yearOfAnalysis.Date.AddYears(-1);
 
                 List<Trade> tradList;
                 tradList = tradesRunDirectionIN.Where(d => (yearOfAnalysis >= new DateTime(d.StartDate.Year, 1, 1))
