@@ -28,7 +28,7 @@ namespace fenviLin.Func
                 // The peak is taken only while the trade counter is unchanged. Example: prev -3,
                 // cur -5, same counter gives -5. If the counter changed, a new trade opened and
                 // the last else branch restarts from the current quantity.
-                if (Math.Abs(fn_000_1_QtaTotalePortafoglio_idxPrecedente) < Math.Abs(fn_000_1_QtaTotalePortafoglio_idxCorrente) && stessoTrade)
+                if (Math.Abs(fn_201_0331_ST_MaxQtaTOTInLastTrade_idxPrecedente) < Math.Abs(fn_000_1_QtaTotalePortafoglio_idxCorrente) && stessoTrade)
                 {
                     fn_201_0331_ST_MaxQtaTOTInLastTrade_idxCorrente = fn_000_1_QtaTotalePortafoglio_idxCorrente;
                 }
