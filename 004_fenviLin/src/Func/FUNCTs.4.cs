@@ -490,15 +490,15 @@ namespace fenviLin.Func
             double val = 0, iddTMP = 0;
 
 
-            // Only a positive previous position quantity is measured; otherwise the result is 0
+            // Only a short (negative) previous position quantity is measured; otherwise the result is 0
             // and the previous maximum is dropped, not carried forward.
-            if (fn_000_1_QtaTotalePortafoglio_idxPrecedente > 0)
+            if (fn_000_1_QtaTotalePortafoglio_idxPrecedente < 0)
             {
                 if (sType == SignalType.ST_StopLoss)
                 {
                     // On a stop-loss signal the executed price replaces the bar high, so the
-                    // excursion is valued at the actual fill. Example: fill 98, average price 100,
-                    // quantity 2, PValue 50 gives (98-100)*2*50 = -200.
+                    // excursion is valued at the actual fill. Example: fill 102, average price 100,
+                    // quantity -2, PValue 50 gives (102-100)*-2*50 = -200.
                     iddTMP = (przEseguito - fn_000_2_PrezzoMedioDiCarico_idxCorrente) * fn_000_1_QtaTotalePortafoglio_idxPrecedente * PValue;
 
 
