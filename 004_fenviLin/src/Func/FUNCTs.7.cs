@@ -66,8 +66,12 @@ namespace fenviLin.Func
 
         public static TimeSpan fn_606_1_AverageTimeInTrades(TimeSpan fn_605_1_TimeInTheMarket_idxCorrente, int TradeCounter)
         {
-            // Unlike the other averages, this one has no guard on the trade counter before
-            // dividing.
+            // With a trade counter of zero, zero is returned instead of dividing by zero.
+            if (TradeCounter == 0)
+            {
+                return TimeSpan.Zero;
+            }
+
             return new TimeSpan((long)Math.Round((double)fn_605_1_TimeInTheMarket_idxCorrente.Ticks / (double)TradeCounter));
         }
         public static TimeSpan fn_605_1_TimeInTheMarket(TimeSpan fn_605_1_TimeInTheMarket_idxPrecedente,
