@@ -256,6 +256,10 @@ namespace fenviLin.Func
             {
                 fn_000_7_PrezzoMedioDiChiusura = 0;
             }
+            else if (fn_000_6_QuantitaProgressivaChiusura_idxCorrente == fn_000_6_QuantitaProgressivaChiusura_idxPrecedente)
+            {
+                fn_000_7_PrezzoMedioDiChiusura = fn_000_7_PrezzoMedioDiChiusura_idxPrecedente;
+            }
             else
             {
                 fn_000_7_PrezzoMedioDiChiusura = (fn_000_6_QuantitaProgressivaChiusura_idxPrecedente * fn_000_7_PrezzoMedioDiChiusura_idxPrecedente + QtaTotale_OrdineCorrente * Prezzo_OrdineCorrente) / fn_000_6_QuantitaProgressivaChiusura_idxCorrente;
