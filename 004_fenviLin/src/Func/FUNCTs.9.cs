@@ -141,7 +141,7 @@ namespace fenviLin.Func
         public static double fn_047_1_AdjustedGrossLoss(double fn_008_1_NumberLosingTrade_idxCorrente, double fn_012_1_AveragLoosingTrade_idxCorrente)
         {
             double fn_047_1_AdjustedGrossLoss = default;
-            fn_047_1_AdjustedGrossLoss = (fn_008_1_NumberLosingTrade_idxCorrente + Math.Round(fn_008_1_NumberLosingTrade_idxCorrente, 0)) * fn_012_1_AveragLoosingTrade_idxCorrente;
+            fn_047_1_AdjustedGrossLoss = (fn_008_1_NumberLosingTrade_idxCorrente + Math.Sqrt(fn_008_1_NumberLosingTrade_idxCorrente)) * fn_012_1_AveragLoosingTrade_idxCorrente;
             return fn_047_1_AdjustedGrossLoss;
         }
         public static double fn_046_1_SelectGrossProfit()
@@ -152,7 +152,7 @@ namespace fenviLin.Func
         public static double fn_045_1_AdjustedGrossProfit(double fn_007_1_NumberWinningTrade_idxCorrente, double fn_011_1_AverageWinningTrade_idxCorrente)
         {
             double fn_045_1_AdjustedGrossProfit = default;
-            fn_045_1_AdjustedGrossProfit = (fn_007_1_NumberWinningTrade_idxCorrente - Math.Round(fn_007_1_NumberWinningTrade_idxCorrente, 0)) * fn_011_1_AverageWinningTrade_idxCorrente;
+            fn_045_1_AdjustedGrossProfit = (fn_007_1_NumberWinningTrade_idxCorrente - Math.Sqrt(fn_007_1_NumberWinningTrade_idxCorrente)) * fn_011_1_AverageWinningTrade_idxCorrente;
             return fn_045_1_AdjustedGrossProfit;
         }
         public static double fn_044_1_SelectNetProfit()
@@ -186,13 +186,12 @@ namespace fenviLin.Func
         public static double fn_039_1_BuyHoldReturn(double PrizeClose_PrimaBarraDellaSTrategia, double CurrentSubOrder_C)
         {
             double fn_039_1_BuyHoldReturn = default;
-            // A first close of zero or below gives 0 instead of dividing. The result is the ratio
-            // of current to first price in percent, not the change: 110 against 100 gives 110, not
-            // 10.
+            // A first close of zero or below gives 0 instead of dividing. The result is the change
+            // from the first price in percent: 110 against 100 gives 10.
             if (PrizeClose_PrimaBarraDellaSTrategia < double.Epsilon) // 0.0
                 fn_039_1_BuyHoldReturn = 0d;
             else
-                fn_039_1_BuyHoldReturn = CurrentSubOrder_C / PrizeClose_PrimaBarraDellaSTrategia * 100.0d /*percentage*/;
+                fn_039_1_BuyHoldReturn = (CurrentSubOrder_C - PrizeClose_PrimaBarraDellaSTrategia) / PrizeClose_PrimaBarraDellaSTrategia * 100.0d /*percentage*/;
 
             return fn_039_1_BuyHoldReturn;
         }
@@ -235,13 +234,11 @@ namespace fenviLin.Func
         {
             double fn_049_2_AdjustedProfictFactor = default;
             // A loss that rounds to zero or below always gives 0, so a loss passed as a negative
-            // number never reaches the division. The ratio is rounded to a whole number with
-            // Math.Round's default to-even rule: 150/100 = 1.5 becomes 2, and 250/100 = 2.5 also
-            // becomes 2.
+            // number never reaches the division. The ratio is kept unrounded: 150/100 gives 1.5.
             if (Math.Round(fn_047_1_AdjustedGrossLoss_idxCurrent, 0) < double.Epsilon)
                 fn_049_2_AdjustedProfictFactor = 0.0;
             else
-                fn_049_2_AdjustedProfictFactor = Math.Round(fn_045_1_AdjustedGrossProfit_idxCurrent / fn_047_1_AdjustedGrossLoss_idxCurrent, 0);
+                fn_049_2_AdjustedProfictFactor = fn_045_1_AdjustedGrossProfit_idxCurrent / fn_047_1_AdjustedGrossLoss_idxCurrent;
 
             return fn_049_2_AdjustedProfictFactor;
         }
@@ -392,13 +389,12 @@ namespace fenviLin.Func
         {
             double fn_064_1_NetProfit_on_MaxDrowDown = default;
 
-            // Only a drawdown that rounds to a positive value reaches the division, and its sign
-            // is flipped. A profit of 500 against a drawdown of 250 gives -2. A drawdown that
-            // rounds to zero or below gives 0.
-            if (Math.Round(fn_018_1_MaxIntradayDrowdown_idxCorrente, 0) < double.Epsilon)
+            // The drawdown's magnitude is used whatever its sign. A profit of 500 against a
+            // drawdown of 250 or -250 gives 2. A drawdown that rounds to zero gives 0.
+            if (Math.Round(Math.Abs(fn_018_1_MaxIntradayDrowdown_idxCorrente), 0) < double.Epsilon)
                 fn_064_1_NetProfit_on_MaxDrowDown = 0.0d;
             else
-                fn_064_1_NetProfit_on_MaxDrowDown = fn_001_1_TotalNetProfit_idxCorrente / -fn_018_1_MaxIntradayDrowdown_idxCorrente;
+                fn_064_1_NetProfit_on_MaxDrowDown = fn_001_1_TotalNetProfit_idxCorrente / Math.Abs(fn_018_1_MaxIntradayDrowdown_idxCorrente);
             return fn_064_1_NetProfit_on_MaxDrowDown;
         }
 
