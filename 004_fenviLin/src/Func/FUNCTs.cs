@@ -417,11 +417,12 @@ namespace fenviLin.Func
             // resets to 0.
             if ((fn_000_1_QtaTotalePortafoglio_idxPrecedente > 0.0) | (System.Math.Abs(fn_000_1_QtaTotalePortafoglio_idxPrecedente) < double.Epsilon & fn_000_1_QtaTotalePortafoglio_idxCorrente > 0.0))
             {
-                // Same trade and the position grew, so the current quantity is the new peak; a
-                // trade counter that did not change means no new long trade opened on this bar.
+                // Same trade and the position grew, so the peak is the larger of the current
+                // quantity and the stored peak; a trade counter that did not change means no new
+                // long trade opened on this bar.
                 if (System.Math.Abs(fn_000_1_QtaTotalePortafoglio_idxPrecedente) < System.Math.Abs(fn_000_1_QtaTotalePortafoglio_idxCorrente) && System.Math.Abs(fn_200_0021_LT_TotalOpenedTrade_idxPrecedente - fn_200_0021_LT_TotalOpenedTrade_idxCorrente) < double.Epsilon)
                 {
-                    result = fn_000_1_QtaTotalePortafoglio_idxCorrente;
+                    result = System.Math.Max(fn_000_1_QtaTotalePortafoglio_idxCorrente, fn_200_0331_LT_MaxQtaTOTInLastTrade_idxPrecedente);
                 }
                 else if (System.Math.Abs(fn_000_1_QtaTotalePortafoglio_idxPrecedente) > System.Math.Abs(fn_000_1_QtaTotalePortafoglio_idxCorrente) && System.Math.Abs(fn_200_0021_LT_TotalOpenedTrade_idxPrecedente - fn_200_0021_LT_TotalOpenedTrade_idxCorrente) < double.Epsilon)
                 {
