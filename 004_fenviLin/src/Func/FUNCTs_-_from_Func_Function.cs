@@ -213,10 +213,10 @@ namespace fenviLin.Func
             int fn_611_7_precedentContatorePeack_DW_idxCorrente)
             => fn_611_7_precedentContatorePeack_DW_idxCorrente == 0 ? 
                 TimeSpan.Zero : 
-                new TimeSpan
-                    (Convert.ToInt64(Math.Round((double)(
+                TimeSpan.FromDays
+                    (Math.Round((double)(
                             fn_611_008_PrecedentLastPeak_DW_Date_idxCorrente - DataAvvioTS).Days
-                    / (double)fn_611_7_precedentContatorePeack_DW_idxCorrente)));
+                    / (double)fn_611_7_precedentContatorePeack_DW_idxCorrente));
 
 
         /// <summary>
