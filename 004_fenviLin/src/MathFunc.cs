@@ -26,10 +26,12 @@ namespace fenviLin
             double STDDev = 0;
             if (ArrayDiDouble.Length < 1)
                 throw new ArgumentException("Calcolo Deviazione Standard con array vuoto!", "ArrayDiDouble");
-            // With one value the caller's Mean is left unchanged, since it is only assigned below
-            // for two or more values.
+            // With one value the Mean is that value and the deviation is 0.
             if (ArrayDiDouble.Length < 2)
+            {
+                Mean = ArrayDiDouble[0];
                 return STDDev;
+            }
             double mean = ArrayDiDouble.Average();
             Mean = mean;
             STDDev = Math.Sqrt(ArrayDiDouble.Select(d => (d - mean) * (d - mean)).Sum() / ArrayDiDouble.Length);
