@@ -68,8 +68,8 @@ namespace OrderProcessing
             }
 
             List<Order> mergedOrders = new List<Order>();
-            // Collects the distinct pre-split numbers, -1 included. Unsplit orders therefore form
-            // one group keyed -1, and that group also goes through the size checks below.
+            // Collects the distinct pre-split numbers, -1 included. Unsplit orders form one group
+            // keyed -1, and that group is passed through below without the size checks.
             Dictionary<int, int> preSplittedNumbers = new Dictionary<int, int>();
             foreach (Order order in a)
             {
@@ -86,6 +86,16 @@ namespace OrderProcessing
             {
                 int preSplittedNumber = entry.Key;
                 List<Order> group = a.Where(o => o.PreSplittedOrderNumber == preSplittedNumber).ToList();
+                if (preSplittedNumber == -1)
+                {
+                    foreach (Order unsplitOrder in group)
+                    {
+                        mergedOrders.Add(new Order(unsplitOrder));
+                    }
+
+                    continue;
+                }
+
                 // A group of three or more sharing one pre-split number cannot be paired, so the
                 // whole merge fails instead of returning partial output.
                 if (group.Count > 2)
