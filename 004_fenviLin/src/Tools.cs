@@ -215,7 +215,7 @@ public class Tools
 			}
 			try
 			{
-				returnType = Type.GetType(String.Format("{0}{1}", typeName, assemblyName));
+				returnType = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
 			}
 			catch (Exception ex)
 			{
