@@ -498,11 +498,12 @@ namespace fenviLin.TradingObjects
 
         /// <summary>
         /// Equality and ordering look only at the execution time, so two different orders filled at
-        /// the same instant compare equal. Both operands are dereferenced, so comparing with null
-        /// throws NullReferenceException, including "order == null".
+        /// the same instant compare equal. With == and != a null operand equals only another null;
+        /// the ordering operators still dereference both operands.
         /// </summary>
         public static bool operator ==(Order lsh, Order rsh)
         {
+            if ((object)lsh == null || (object)rsh == null) return (object)lsh == (object)rsh;
             return lsh.Data_Esecuzione_Segnale.CompareTo(rsh.Data_Esecuzione_Segnale) == 0;
 
 
@@ -515,6 +516,7 @@ namespace fenviLin.TradingObjects
         }
         public static bool operator !=(Order lsh, Order rsh)
         {
+            if ((object)lsh == null || (object)rsh == null) return (object)lsh != (object)rsh;
             return lsh.Data_Esecuzione_Segnale.CompareTo(rsh.Data_Esecuzione_Segnale) != 0;
 
 
@@ -533,12 +535,12 @@ namespace fenviLin.TradingObjects
             // before it.
             return
 
-                IIf(this._TSID is null, string.Empty, this._TSID.ToString()) + Quote +
+                (this._TSID is null ? string.Empty : this._TSID.ToString()) + Quote +
                 "Id Brocker : " + IIf((object)this._BrokerID is null, string.Empty, this._BrokerID.ToString()) + Quote +
                    "Segnale : " + IIf((object)this._SignalType is null, string.Empty, this._SignalType.ToString()) + Quote +
                       "Data_Generazione_Segnale : " + IIf((object)this._Data_Generazione_Segnale is null, string.Empty, this._Data_Generazione_Segnale.ToString()) + Quote +
                           "Data_Esecuzione_Segnale : " + IIf((object)this._Data_Esecuzione_Segnale is null, string.Empty, this._Data_Esecuzione_Segnale.ToString()) + Quote +
-                             "Sottostante : " + IIf(this._Sottostante is null, string.Empty, this._Sottostante.ToString()) + Quote +
+                             "Sottostante : " + (this._Sottostante is null ? string.Empty : this._Sottostante.ToString()) + Quote +
                                 "PREZZO_BID : " + IIf((object)this._Prezzo_BID_AtSignalTime is null, string.Empty, this._Prezzo_BID_AtSignalTime.ToString()) + Quote +
                                    "PREZZO_ASK : " + IIf((object)this._Prezzo_ASK_AtSignalTime is null, string.Empty, this._Prezzo_ASK_AtSignalTime.ToString()) + Quote +
                                       "PREZZO_LAST : " + IIf((object)this._Prezzo_LAST_AtSignalTime is null, string.Empty, this._Prezzo_LAST_AtSignalTime.ToString()) + Quote +
