@@ -179,7 +179,7 @@ namespace fenviLin.TradingObjects
                         writer.Write(this._ProfictFactor);
                         writer.Write(this._NumTrades);
                         writer.Write(this._PercProfitable);
-                        // The month is written as an int, but the reader reads a double here.
+                        // The month is written as an int, and the reader reads an int here.
                         // Changing either side alone shifts every later value.
                         writer.Write(this._NumberMonthOfTheYear);
                         writer.Write(this._Year);
@@ -234,7 +234,7 @@ namespace fenviLin.TradingObjects
                         // period, profit, gain, profit factor, trades, win rate, month, year.
                         item = new Monthly_RollingPeriodAnalysis_MarketToMarket(reader.ReadString(), reader.ReadDouble(), 
                             reader.ReadDouble(), reader.ReadDouble(), 
-                            reader.ReadDouble(), reader.ReadDouble(), Math.Round(reader.ReadDouble()), reader.ReadInt32());
+                            reader.ReadDouble(), reader.ReadDouble(), reader.ReadInt32(), reader.ReadInt32());
                     }
                     finally
                     {
