@@ -39,6 +39,7 @@ namespace calneVo
             if (thread != null)
                 return;
 
+            shouldEnd.Value = false;
             thread = new Thread(() => ProcessActions())
                 { Name = "DelayedActionsThread" };
             thread.Start();
