@@ -226,12 +226,15 @@ namespace calneVo
                         break;
                     case TypeCode.String:
                         decimal de;
-                        // An unparsable string still returns true, with result left at
+                        // An unparsable string returns false, with result left at
                         // decimal.MinValue.
                         if (ToDecimal((string)o, out de))
                             result = de;
                         else
+                        {
                             result = decimal.MinValue;
+                            return false;
+                        }
                         break;
                     case TypeCode.Boolean:
                         result = (bool)o ? 1 : 0;
@@ -344,11 +347,11 @@ namespace calneVo
                 // Scales the value by 10^digits until it has no fractional part. For 2.25, digits
                 // 0 gives 2.25, 1 gives 22.5 and 2 gives 225, so the result is 2.
                 double valx = Math.Abs(value) * Pow10i(digits);
-                int ivalx = (int)valx;
-                // The tolerance treats leftovers up to 1e-16 as zero, and the cast truncates the
-                // scaled value. Values that binary cannot hold exactly keep leaving a remainder,
-                // so the cap on the next lines ends the loop.
-                if (!(valx - ivalx > 1e-16)) break;
+                double ivalx = Math.Floor(valx);
+                // The tolerance treats leftovers up to 1e-16 as zero, and Math.Floor truncates the
+                // scaled value. A scaled value whose rounding, scaled back, gives the input also
+                // counts as whole, so binary rounding residue does not add digits.
+                if (!(valx - ivalx > 1e-16) || Math.Round(valx) / Pow10i(digits) == Math.Abs(value)) break;
                 digits++;
                 // Caps the count at MAX_DECIMAL_DIGITS even when the scaled value never turns
                 // whole.
