@@ -176,8 +176,7 @@ namespace calneVo
             string decimals = string.Empty;
             // Any x at or below 1e4, including every negative value, keeps defaultFormat.
             object Value_String = defaultFormat;
-            // A negative count is treated as zero, which leaves the two fixed decimals from
-            // "0.00".
+            // A negative count is treated as zero, which leaves no decimals.
             numDecimals = Math.Max(numDecimals, 0);
 
             if(numDecimals > 0)
@@ -186,17 +185,17 @@ namespace calneVo
             }
 
             // The checks rise in order, so each larger one overwrites the last. For 2,500,000 with
-            // one decimal the result is "0.000M". The K band starts above 10,000, not 1,000.
+            // one decimal the result is "0,,.0M". The K band starts above 10,000, not 1,000.
             if (x > 1e4)
             {
-                Value_String = String.Format("0.00{0}K", decimals);
+                Value_String = String.Format("0,.{0}K", decimals);
             }
 
-            if (x > 1e6) Value_String = String.Format("0.00{0}M", decimals);
+            if (x > 1e6) Value_String = String.Format("0,,.{0}M", decimals);
 
-            if (x > 1e9) Value_String = String.Format("0.00{0}B", decimals);
+            if (x > 1e9) Value_String = String.Format("0,,,.{0}B", decimals);
 
-            if (x > 1e12) Value_String = String.Format("0.00{0}T", decimals);
+            if (x > 1e12) Value_String = String.Format("0,,,,.{0}T", decimals);
 
             return (string)Value_String;
         }
@@ -218,14 +217,14 @@ namespace calneVo
             // Same thresholds as the double overload, written as decimal literals.
             if (x > 10000)
             {
-                Value_String = String.Format("0.00{0}K", decimals);
+                Value_String = String.Format("0,.{0}K", decimals);
             }
 
-            if (x > 1000000) Value_String = String.Format("0.00{0}M", decimals);
+            if (x > 1000000) Value_String = String.Format("0,,.{0}M", decimals);
 
-            if (x > 1000000000) Value_String = String.Format("0.00{0}B", decimals);
+            if (x > 1000000000) Value_String = String.Format("0,,,.{0}B", decimals);
 
-            if (x > 1000000000000) Value_String = String.Format("0.00{0}T", decimals);
+            if (x > 1000000000000) Value_String = String.Format("0,,,,.{0}T", decimals);
 
             return (string)Value_String;
         }
