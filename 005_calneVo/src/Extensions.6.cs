@@ -183,7 +183,7 @@ namespace calneVo
 
             if (calneVo.Controls.Control_Spline.l.ႷႭ(value, avg, 859, 772))
             {
-                _basics = calneVo.Resources.Texts.ႥႨ(
+                _basics = (avg - min) == 0 ? 0 : calneVo.Resources.Texts.ႥႨ(
                     calneVo.Resources.Texts.ႥႨ(PlanningDailySettings.ႭႷ(value, min, 'Ğ', 305), PlanningDailySettings.ႭႤ(fullScale, 'ū', 334), 390, 'Ƥ'),
                     PlanningDailySettings.ႭႷ(avg, min, 'è', 199), 806, '\u0307');
                 if (_basics > PlanningDailySettings.ႭႤ(fullScale, '¨', 141)) _basics = (decimal)fullScale;
@@ -192,10 +192,9 @@ namespace calneVo
                 return Color.FromArgb(fullScale, (int)Math.Round(_basics), 0);
             }
 
-            // There is no zero-range guard here. If max equals avg, the only way to reach this
-            // line is value greater than avg, and then the decimal division throws
-            // DivideByZeroException.
-            sg = (value - avg) * (decimal)fullScale / (max - avg);
+            // If max equals avg, the only way to reach this line is value greater than avg, and
+            // then the channel is taken as fullScale, as the clamp in the double overload gives.
+            sg = (max - avg) == 0 ? fullScale : (value - avg) * (decimal)fullScale / (max - avg);
             if (sg > fullScale) sg = fullScale;
             if (sg < 0) sg = 0;
 
@@ -237,7 +236,7 @@ namespace calneVo
 
             if (calneVo.Controls.Control_Spline.l.ႷႭ(value, avg, 524, 595))
             {
-                b = calneVo.Resources.Texts.ႥႨ(
+                b = (avg - min) == 0 ? 0 : calneVo.Resources.Texts.ႥႨ(
                     calneVo.Resources.Texts.ႥႨ(PlanningDailySettings.ႭႷ(value, min, 'ð', 223), PlanningDailySettings.ႭႤ(fullScale, 'Ċ', 303), 552, 'Ȋ'),
                     PlanningDailySettings.ႭႷ(avg, min, '\u001E', 49), 140, '\u00AD');
                 if (calneVo.Controls.Control_Spline.l.ႷႥ(b, PlanningDailySettings.ႭႤ(fullScale, '\u009D', 184), 'Α', 981)) b = PlanningDailySettings.ႭႤ(fullScale, 'j', 79);
@@ -252,7 +251,7 @@ namespace calneVo
                     : Color.FromArgb(fullScale, c, 0);
             }
 
-            d = (value - avg) * (decimal)fullScale / (max - avg);
+            d = (max - avg) == 0 ? fullScale : (value - avg) * (decimal)fullScale / (max - avg);
             if (d > fullScale) d = (decimal)fullScale;
             if (d < 0) d = 0;
 
