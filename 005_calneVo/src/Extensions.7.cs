@@ -56,10 +56,10 @@ namespace calneVo
             // Color.FromArgb takes alpha first, so the alpha channel, stored last, is passed
             // first.
             return Color.FromArgb(
+                c3[3],
                 c3[0],
                 c3[1],
-                c3[2],
-                c3[3]
+                c3[2]
             );
         }
 
@@ -80,7 +80,7 @@ namespace calneVo
             }
 
             // A run is a stretch of consecutive characters above 127. A run is recorded when the
-            // first ASCII character after it is reached.
+            // first ASCII character after it is reached, or at the end of the string.
             var capstone = string.Empty;
             var phalanx = new List<string>();
             for (int idx = 0; idx < layout.Length; idx++)
@@ -95,6 +95,11 @@ namespace calneVo
                     phalanx.Add(capstone);
                     capstone = string.Empty;
                 }
+            }
+
+            if (!string.IsNullOrEmpty(capstone))
+            {
+                phalanx.Add(capstone);
             }
 
             // All runs are collected before any replacement, so inserting barName cannot split or
