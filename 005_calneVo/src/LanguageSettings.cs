@@ -49,7 +49,7 @@ namespace calneVo
 
             CultureInfo languageCulture;
             if (_currentLanguageId == Language.Italiano)
-                languageCulture = new CultureInfo("bg-BG", true);
+                languageCulture = new CultureInfo("it-IT", true);
             else
                 languageCulture = new CultureInfo(_default_culture_name, true);
 
