@@ -130,13 +130,12 @@ namespace calneVo
 
 		public override string ToString()
 		{
-			// The first non-null settings object wins, in the order daily, weekly, monthly,
-			// whatever the Frequency is.
-			if (DailySettings != null)
+			// The settings object matching the Frequency is described; empty if it is missing.
+			if (Frequency == PlanningFrequency.Daily && DailySettings != null)
 				return DailySettings.ToString();
-			if (WeeklySettings != null)
+			if (Frequency == PlanningFrequency.Weekly && WeeklySettings != null)
 				return WeeklySettings.ToString();
-			if (MonthlySettings != null && MonthlySettings.Count > 0)
+			if (Frequency == PlanningFrequency.Monthly && MonthlySettings != null && MonthlySettings.Count > 0)
 				return string.Join(";", MonthlySettings.Select((a) => a.ToString()));
 
 			return string.Empty;
