@@ -225,6 +225,7 @@ namespace calneVo
 
 			showBacktestSignals = true;
 			backtestTrailingMode = BacktestTrailingMode.TrailingHighLow;
+			useBrokerCostsObject = true;
 			avoidStopAndReverse = false;
 		}
 						
