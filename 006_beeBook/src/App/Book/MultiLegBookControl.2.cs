@@ -217,7 +217,7 @@ namespace App.Book
                                     if ( kvp.Key.UseBidAskForRealtime )
                                         tickSize *= 0.5;
 
-                                    decimals = BookResources.GetDecimalSign(tickSize, '\u0278', '\u0209');
+                                    decimals = ButtonStyle.SelectBound(decimals, BookResources.GetDecimalSign(tickSize, '\u0278', '\u0209'), 687, 726);
                                     price = BookResources.GetTickPrice(lastTick, 449, '\u01EA');
                                 }
 
