@@ -55,10 +55,9 @@ namespace App.Book
                                 orders.Add(order);
                                 break;
 
-                            // Adds the requested quantity minus the filled quantity.
+                            // Adds the filled quantity.
                             case OrderStatus.PartiallyFilled:
-                                tradedTotal += sign * (AssemblyResolver.GetRequestQuantity<RealMarketOrder>(order, 721, 671)
-                                                       - ControlAccessors.GetFilledQuantity<RealMarketOrder>(order, 1000, 964));
+                                tradedTotal += sign * ControlAccessors.GetFilledQuantity<RealMarketOrder>(order, 1000, 964);
                                 orders.Add(order);
                                 break;
                         }
