@@ -90,7 +90,8 @@ namespace App.Book
 				// Only the first entry of the combined symbol picks the data feed. An empty or
 				// unset symbol yields a null key, so the property returns null instead of looking
 				// a feed up.
-				var symbolSelection = state.SafeSymbol.Value.FirstOrDefault<KeyValuePair<SymbolSelection, double>>().Key;
+				var symbol = state.SafeSymbol.Value;
+				var symbolSelection = symbol == null ? null : symbol.FirstOrDefault<KeyValuePair<SymbolSelection, double>>().Key;
 
 				return symbolSelection == null ? null : AvailableDataFeeds.GetBySymbolSelection(symbolSelection);
 			}
