@@ -39,7 +39,7 @@ public partial class ctlBook2 : UserControl
             // Averages the askPrice and askPrice2 values. If either one is invalid, the average is
             // checked again on the next line before it is used.
             num3 = (ButtonStyle.ControlHelpers.GetThreadSafeValue(askPrice, 155, 'ä') + ButtonStyle.ControlHelpers.GetThreadSafeValue(askPrice2, 235, '\u0094')) * 0.5;
-            if (!bookView.ChartSource.IsValidPrice(num3))
+            if (!bookView.ChartSource.IsValidPrice(num3) && marketDepth != null)
             {
                 MarketDepth depth = new MarketDepth(marketDepth.Value);
                 double num4 = double.NaN;
