@@ -30,8 +30,8 @@ namespace beeBookDX
     {
         /// <summary>
         /// Closes the whole open position with one market order in the opposite direction. The
-        /// order is sent only if a symbol, a data feed, a non-zero position, the additional
-        /// settings and the user's confirmation are all in place.
+        /// order is sent only if a symbol, a data feed, a non-zero position and the user's
+        /// confirmation are all in place, and the additional settings, if any, accept it.
         /// </summary>
         protected virtual void BtnFlatAll_Click(object sender, EventArgs e)
         {
@@ -70,10 +70,7 @@ namespace beeBookDX
             if (orderRequest == null)
                 return;
 
-            if (m_additionalSettings == null)
-                return;
-
-            if (!m_additionalSettings.ApplySettingsToOrderRequest(ref orderRequest))
+            if (m_additionalSettings != null && !m_additionalSettings.ApplySettingsToOrderRequest(ref orderRequest))
                 return;
 
             // The last tick is passed as the reference price, because a market order has no price
@@ -153,12 +150,8 @@ namespace beeBookDX
             if (orderRequest == null)
                 return;
 
-            // For a buy, missing additional settings stop the order. For a sell, the order is
-            // still sent without them.
-            if (m_additionalSettings == null)
-                return;
-
-            if (!m_additionalSettings.ApplySettingsToOrderRequest(ref orderRequest))
+            // Without additional settings the order is sent as it is, as for a sell.
+            if (m_additionalSettings != null && !m_additionalSettings.ApplySettingsToOrderRequest(ref orderRequest))
                 return;
 
             if (!ConfirmOrderRequest(ref orderRequest, orderPrice.IsValidPrice() ? orderPrice : symbolLast))
