@@ -363,6 +363,7 @@ namespace App.Optimization
                 {
                     superControl.SelectedTab = tabItemData;
                     beeChart.Resources.ctlSidebarBacktest.ShowMessage(beeChart.Resources.frmSelectChart.GetInvalidSettingsText(), beeChart.Resources.frmSelectChart.GetInvalidSettingsCaption(), true, null, '\r', 'X');
+                    DialogResult = DialogResult.None;
                     return;
                 }
 
