@@ -27,8 +27,7 @@ namespace App.Optimization
 
 
         /// <summary>
-        /// Null until a row is double-clicked; confirming with the OK button closes the dialog
-        /// without setting it, so a caller reading this after OK may still get null.
+        /// Null until a row is double-clicked, or selected and confirmed with the OK button.
         /// </summary>
         public ControllerItem SelectedController
         {
@@ -147,6 +146,14 @@ namespace App.Optimization
             myData.groupColumnHeader.Width = controllerListView.Size.Width - System.Windows.Forms.SystemInformation.VerticalScrollBarWidth - 4;
         }
 
+        private void okButton_Click(object sender, EventArgs e)
+        {
+            if (controllerListView.SelectedItems.Count > 0)
+            {
+                myData.selectedController = controllerListView.SelectedItems[0].Tag as ControllerItem;
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -193,6 +200,7 @@ namespace App.Optimization
             resources.ApplyResources(this.myData.okButton, "okButton");
             this.myData.okButton.Name = "okButton";
             this.myData.okButton.Style = eDotNetBarStyle.StyleManagerControlled;
+            this.myData.okButton.Click += new EventHandler(this.okButton_Click);
             // 
             // cancelButton
             // 
