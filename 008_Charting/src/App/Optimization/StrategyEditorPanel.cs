@@ -317,7 +317,7 @@ namespace App.Optimization
                 {
                     row.Cells[valueColumn].Value = saved.Value;
                 }
-                break;
+                continue;
             }
             // Reruns the backtest only if no row is still marked for optimization.
             ApplyIfChanged();
