@@ -630,8 +630,8 @@ namespace Charting
                 {
                     return;
                 }
-                // The edited alert is discarded when its name is already a key in the dictionary.
-                if (alerts.ContainsKey(dialog.result.AlertName))
+                // The edited alert is discarded when its name is already the key of another alert.
+                if (dialog.result.AlertName != key && alerts.ContainsKey(dialog.result.AlertName))
                 {
                     return;
                 }
