@@ -513,8 +513,8 @@ namespace Charting
                 if (f.result == null)
                     return;
 
-                // A result whose name is already a key is discarded without changes.
-                if (m_alerts.ContainsKey(f.result.AlertName))
+                // A result whose name is already the key of another alert is discarded without changes.
+                if (f.result.AlertName != key && m_alerts.ContainsKey(f.result.AlertName))
                     return;
 
                 // The edited alert replaces the old list item at the same position, checked, and
