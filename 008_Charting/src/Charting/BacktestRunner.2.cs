@@ -171,7 +171,7 @@ namespace Charting
                         // Signed quantity is the change needed to reach the new target, e.g. a
                         // short of 2 followed by a buy of 3 gives 3 - (-2) = 5.
                         signedQuantity = tradeQuantity - this.gates.Position.Value;
-                        this.gates.Position.Value = this.gates.Position.Value + tradeQuantity;
+                        this.gates.Position.Value = tradeQuantity;
                         this.gates.LastEntryRecord.Value = (int)record;
                         primaryColor = this.GetChart().SignalsStyle.ColorLongPrimary;
                         secondaryColor = this.GetChart().SignalsStyle.ColorLongSecondary;
@@ -183,7 +183,7 @@ namespace Charting
                         text = ParameterEditForm.DecodeString(5, 1473980271, null);
                         symbolType = STOCKCHARTXLib.SymbolType.Sell_Symbol;
                         signedQuantity = -tradeQuantity - this.gates.Position.Value;
-                        this.gates.Position.Value = this.gates.Position.Value - tradeQuantity;
+                        this.gates.Position.Value = -tradeQuantity;
                         this.gates.LastEntryRecord.Value = (int)record;
                         primaryColor = this.GetChart().SignalsStyle.ColorShortPrimary;
                         secondaryColor = this.GetChart().SignalsStyle.ColorShortSecondary;
