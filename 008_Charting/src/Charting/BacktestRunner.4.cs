@@ -51,6 +51,8 @@ namespace Charting
 		{
 			// The command is split again here because the caller's split array is not passed in.
 			string[] DA=CD.Split(new char[]{','});
+			if (DA.Length<2)
+				Array.Resize(ref DA, 2);
 
 			DA[1]=ColorSettingsPanel.ResolveString(null, typeof(ResourceKeys), 1102899055, 4);
 
