@@ -128,12 +128,12 @@ namespace Charting
             }
 
             IsPaused = false;
-            // IndexOf greater than 0 ignores a match at position 0, so a key found only at the
-            // very start of a script does not set the pause flag.
-            IsPaused |= setupCode.IndexOf(ResourceKeys.Get('$', 2032217323, 4)) > 0;
-            IsPaused |= gates.FilterCode.IndexOf(ResourceKeys.Get('\u0086', 2032217319, 8)) > 0;
-            IsPaused |= openRule.IndexOf(ResourceKeys.Get('É', 2032217326, 1)) > 0;
-            IsPaused |= closeRule.IndexOf(ResourceKeys.Get('\u000F', 2032217326, 1)) > 0;
+            // IndexOf of 0 or more counts a match at any position, including the very start of
+            // a script, so such a key sets the pause flag.
+            IsPaused |= setupCode.IndexOf(ResourceKeys.Get('$', 2032217323, 4)) >= 0;
+            IsPaused |= gates.FilterCode.IndexOf(ResourceKeys.Get('\u0086', 2032217319, 8)) >= 0;
+            IsPaused |= openRule.IndexOf(ResourceKeys.Get('É', 2032217326, 1)) >= 0;
+            IsPaused |= closeRule.IndexOf(ResourceKeys.Get('\u000F', 2032217326, 1)) >= 0;
 
             // A paused strategy is never treated as active, which skips the open-position prompts
             // below.
@@ -265,6 +265,7 @@ namespace Charting
             // Manual execution mode always selects algorithm trades, regardless of the argument.
             bool selectAlgorithmTrades = settings.ExecMode == StrategyExecMode.Manual ? true : _selectAlgorithmTrades;
 
+            tradeCount = -1;
             lastStatus = RunAnalysis(selectAlgorithmTrades);
             _currentRecord = tradeCount;
 
