@@ -2,7 +2,7 @@ using System;
 
 namespace Charting
 {
-    internal sealed class ChartOptions
+    internal sealed partial class ChartOptions
     {
         #region Fields
         public bool ShowVolume;
