@@ -43,7 +43,13 @@ namespace Charting
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"..\theme", "theme.xml");
             if (File.Exists(path))
             {
-                this.Icon = new System.Drawing.Icon(path);
+                try
+                {
+                    this.Icon = new System.Drawing.Icon(path);
+                }
+                catch (ArgumentException)
+                {
+                }
             }
             ctlChartsBar = new ChartOptionsPanel(ChartFillColor, ChartBackgroundColor, Frequency, UseSampling, HourlyFont, LineWidth, ShowLineWidthControl, LineWidths, ShowNewsFilter, isGlobal);
             ctlChartsBar.Dock = DockStyle.Fill;
