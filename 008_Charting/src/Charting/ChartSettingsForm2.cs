@@ -236,18 +236,18 @@ namespace Charting
             chartSettings.timeFrameCombo.SelectedIndex = 0;
 
             // Each pair takes its first colour when the canvas red channel is above 127. For
-            // example, R = 200 gives a black background, white axis, green up and crimson down
+            // example, R = 200 gives a white background, black axis, green up and crimson down
             // colours.
             int brightness = StyleManager.MetroColorGeneratorParameters.CanvasColor.R;
-            Color backColor = brightness > 127 ? Color.Black : Color.White;
-            Color axisColor = brightness > 127 ? Color.White : Color.Black;
+            Color backColor = brightness > 127 ? Color.White : Color.Black;
+            Color axisColor = brightness > 127 ? Color.Black : Color.White;
             colorScheme.BackColorPicker.SelectedColor = backColor;
             colorScheme.AxisColorPicker.SelectedColor = axisColor;
             colorScheme.LegendColorPicker.SelectedColor = brightness > 127 ? Color.Black : OptimizationEstimateControl.GetHighlightColor(208, '\u0081');
             colorScheme.VolumeColorPicker.SelectedColor = brightness > 127 ? Color.Black : Color.White;
             colorScheme.ForeColorPicker.SelectedColor = StyleManager.MetroColorGeneratorParameters.CanvasColor;
             colorScheme.GridColorPicker.SelectedColor = StyleManager.MetroColorGeneratorParameters.CanvasColor;
-            colorScheme.CrossHairColorPicker.SelectedColor = backColor;
+            colorScheme.CrossHairColorPicker.SelectedColor = axisColor;
             colorScheme.TitleColorPicker.SelectedColor = StyleManager.MetroColorGeneratorParameters.CanvasColor;
             colorScheme.TextColorPicker.SelectedColor = Color.FromArgb(255, 153, 0);
             colorScheme.UpColorPicker.SelectedColor = brightness > 127 ? Color.Green : Color.Lime;
@@ -343,6 +343,7 @@ namespace Charting
                 {
                     tabControl.SelectedTab = sourceTab;
                     MessageBoxEx.Show(InvalidSettingsText, InvalidSettingsCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    DialogResult = DialogResult.None;
                     return;
                 }
 
@@ -360,6 +361,7 @@ namespace Charting
                 {
                     assetsSettings.ApplySettings(newSource);
                     chart.ChangeChartSelection(newSource, false);
+                    signalEditor.ReadStyle(chart.SignalsStyle);
                     chart.OnFinishedLoadingData += new EventHandler(OnFinishedLoadingData);
                     return;
                 }
