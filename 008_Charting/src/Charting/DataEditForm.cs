@@ -307,7 +307,7 @@ namespace Charting
 
             // Edits map back to a bar by matching the row's Tag (the bar's date) against the list,
             // so if two bars share a date the first one in the list always receives the edit.
-            BarInterface bar = bars.FirstOrDefault(item => item.Date == date);
+            BarInterface bar = bars.FirstOrDefault(item => item != null && item.Date == date);
             if (bar == null)
             {
                 return;
