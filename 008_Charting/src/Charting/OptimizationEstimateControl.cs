@@ -26,9 +26,9 @@ namespace Charting
 
         public OptimizationEstimateControl()
         {
-            // A plain SynchronizationContext runs Send callbacks on the calling thread, not the UI
-            // thread, so label updates happen on whatever thread the estimator reports from.
-            this.m_context = new SynchronizationContext();
+            // Send callbacks are marshalled to the thread that created this control, so label
+            // updates run on the UI thread whatever thread the estimator reports from.
+            this.m_context = new WindowsFormsSynchronizationContext();
             this.InitializeComponent();
 
             this.lblName.Text = string.Format(beeChart.Resources.ctlOptimizationEstimate.lblName_Text, string.Empty);
