@@ -508,6 +508,7 @@ namespace Charting
 			PrinoTec.EasyScript.Script.debugOptimizing = false;
 			// Set to null so the finished search's token source is not used again.
 			cancellationSource = null;
+			settings.BacktestTrailMode = backtrailmode;
 			if (beeChart.Resources.ctlSidebarBacktest.TextMatches(optres.ErrorMessage, SignalColorEditor.DecodeString(4, 1637666579, 26, 12L), 554, 'Ȧ'))
 			{
 				statusHandler?.Invoke(this, EventArgs.Empty);
