@@ -694,8 +694,8 @@ namespace Charting
             if (!SelectStrategyByName(Optimizer.strategyName.Value))
                 return;
 
-            // Only the first row whose name has saved edits gets its range and value restored,
-            // because the loop breaks after it; later edited rows keep what the rebuild gave them.
+            // Every row whose name has saved edits gets its range and value restored; other rows
+            // keep what the rebuild gave them.
             foreach (GridRow row in parametersGrid.PrimaryGrid.Rows)
             {
                 if (row == null)
@@ -728,7 +728,6 @@ namespace Charting
                     row.Cells[valueColumn].Value = beeChart.Resources.chartBacktest.OptimizeMarker;
                 else
                     row.Cells[valueColumn].Value = saved.Value;
-                break;
             }
 
             // The backtest runs again only when no row still carries the optimisation marker.
@@ -1208,6 +1207,8 @@ namespace Charting
             // The status panel is removed from Controls and the reference is cleared;
             // OnBacktestProgress treats a null panel as no backtest running.
             Controls.Remove(Optimizer.StatusPanel);
+            if (Optimizer.StatusPanel != null)
+                Optimizer.StatusPanel.Dispose();
             Optimizer.StatusPanel = null;
 
             Refresh();
