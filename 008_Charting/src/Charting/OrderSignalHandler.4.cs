@@ -45,11 +45,11 @@ namespace Charting
 
             sb.Append(expr).Append(',');
 
-            // Signal price and quantity follow the resolved culture, while bar prices below always
-            // use invariant culture, so the decimal separator can differ within one row.
-            sb.Append(signalValue.ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture())).Append(',');
+            // Signal price and quantity, like bar prices below, always use invariant culture,
+            // so the decimal separator is the same across one row.
+            sb.Append(signalValue.ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(',');
 
-            sb.Append(signalQty.ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture()));
+            sb.Append(signalQty.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             sb.Append(',').Append(close.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
