@@ -70,9 +70,9 @@ namespace Charting
                 return;
             }
 
-            // A signal dated after the last recorded order is refused, and nothing that follows is
+            // A signal dated before the last recorded order is refused, and nothing that follows is
             // touched.
-            if (strategyStatus.orders.Count > 0 && strategyStatus.orders[strategyStatus.orders.Count - 1].Date < signalDate)
+            if (strategyStatus.orders.Count > 0 && strategyStatus.orders[strategyStatus.orders.Count - 1].Date > signalDate)
             {
                 Logger.Main.Info(string.Format(beeChart.Resources.frmOrderCancelOrder.DecodeString(771366342, 7, 17), prefix));
                 return;
@@ -251,9 +251,10 @@ namespace Charting
                 symbolType = SymbolType.soExitLongSymbolObject;
                 tradeSignal = TradeSignalType.EXIT_LONG;
                 orderType = OrderSignalType.ST_ExitLong;
-                // After the branch above, the position always ends at zero, even after a partial
-                // exit.
-                netPosition.Value = 0d;
+                // After the branch above, a full exit ends at zero, while a partial exit keeps the
+                // remaining position.
+                if (quantity <= 0d)
+                    netPosition.Value = 0d;
             }
             else if (name == ControllerSelectionForm.LookupString('5', 5, 1681117828))
             {
