@@ -137,6 +137,7 @@ namespace Charting
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), ControllerSelectionForm.LookupString('\u0092', 7, 1681117935), 'n', 15);
                             if (quantity > 0)
                             {
+                                if (netPosition.Value > 0) continue;
                                 double coverQuantity = t.Quantity;
                                 // The cover is capped at the size of the open short. Covering 5
                                 // against -3 buys 3 and leaves 0.
