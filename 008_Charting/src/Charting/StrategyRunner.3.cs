@@ -142,8 +142,15 @@ namespace Charting
                     continue;
                 }
 
-                // Add throws on a duplicate key. Two grid rows with the same name abort the run
-                // before the saved parameters can be restored.
+                // Two grid rows with the same name reject the run, with the saved parameters
+                // restored.
+                if (ParametersDictionary.ContainsKey(key))
+                {
+                    ParametersDictionary = new SortedDictionary<string, string>(savedParameters);
+                    Params = new List<Param>(savedParams);
+                    return false;
+                }
+
                 ParametersDictionary.Add(key, value);
                 Params.Add(new Param(key, string.Empty, 0d, 0d, 0d, false, value, string.Empty, ChartSettingsPanel.GetTypeOf<object>(value, 902, 996)));
             }
@@ -163,10 +170,10 @@ namespace Charting
             // text. When the marker is found, the strategy is treated as not running, which skips
             // the open-position and running prompts below.
             HasChanges = false;
-            HasChanges |= beeChart.Resources.frmEditData.FindText<string, string>(ChartSymbolCode, OptimizationPanel.ResolveString(22, 1, 708861920), '\u0008', 88) > 0;
-            HasChanges |= beeChart.Resources.frmEditData.FindText<string, string>(ChartSymbolName, OptimizationPanel.ResolveString(13, 8, 708861929), 'Í', 157) > 0;
-            HasChanges |= beeChart.Resources.frmEditData.FindText<string, string>(ChartPeriodName, OptimizationPanel.ResolveString(28, 0, 708861921), '̦', 886) > 0;
-            HasChanges |= beeChart.Resources.frmEditData.FindText<string, string>(signalState.ExitScript, OptimizationPanel.ResolveString(15, 5, 708861924), 'ˁ', 657) > 0;
+            HasChanges |= beeChart.Resources.frmEditData.FindText<string, string>(ChartSymbolCode, OptimizationPanel.ResolveString(22, 1, 708861920), '\u0008', 88) >= 0;
+            HasChanges |= beeChart.Resources.frmEditData.FindText<string, string>(ChartSymbolName, OptimizationPanel.ResolveString(13, 8, 708861929), 'Í', 157) >= 0;
+            HasChanges |= beeChart.Resources.frmEditData.FindText<string, string>(ChartPeriodName, OptimizationPanel.ResolveString(28, 0, 708861921), '̦', 886) >= 0;
+            HasChanges |= beeChart.Resources.frmEditData.FindText<string, string>(signalState.ExitScript, OptimizationPanel.ResolveString(15, 5, 708861924), 'ˁ', 657) >= 0;
 
             if (HasChanges)
             {
@@ -313,6 +320,7 @@ namespace Charting
                 isBuy = true;
             }
 
+            TradeCount = -1;
             signalState.StatusText = RunOptimization(isBuy);
 
             lastRecord = TradeCount;
