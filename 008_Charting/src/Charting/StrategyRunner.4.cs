@@ -433,7 +433,7 @@ namespace Charting
                 trade = new ScriptTrade() { Date = date, Price = price, Quantity = quantity, Record = record, Signal = tradeSignal };
             }
             else if ((PortfolioQuantity.Value >= 0d && strategyStatus.PortfolioQty < 0d) ||
-                     (PortfolioQuantity.Value < 0d && strategyStatus.PortfolioQty > 0d))
+                     (PortfolioQuantity.Value <= 0d && strategyStatus.PortfolioQty > 0d))
             {
                 orders.Clear();
                 strategyStatus.ClearCalculations();
