@@ -58,8 +58,10 @@ namespace Charting {
         private void ParseParameters(beeChart.ctlChart2 c, string e, int p) {
             string[] parts;
             parts = e.Split(',');
-            // Assumes at least two fields; text with no comma makes this assignment throw.
-            parts[1] = "!";
+            // Replaces the second field when the text has one.
+            if (parts.Length > 1) {
+                parts[1] = "!";
+            }
             e = string.Join(",", parts);
             this.ProcessSignal(c, e, p, ChartSettingsPanel.LookupString(1142326044, 0, 3));
         }
