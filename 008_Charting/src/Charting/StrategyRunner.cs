@@ -50,9 +50,13 @@ namespace Charting
 							onChart = false;
 						}
 						// The bar after the trade's date is used, and the marker and spec go one
-						// bar further still (num + 1). A trade on the last bar may index past the
-						// end of Bars.
+						// bar further still (num + 1). A trade on the last bar stays on the last
+						// bar.
 						num++;
+						if (num >= this.Bars.Count)
+						{
+							num = this.Bars.Count - 1;
+						}
 						double price = trade.Price;
 						double quantity = trade.Quantity;
 						double size = quantity;
