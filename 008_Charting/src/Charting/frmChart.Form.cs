@@ -86,7 +86,7 @@ namespace Charting {
 			if (form.Closing.Value) { return; }
 
 			if (string.IsNullOrEmpty(symbolName.Value)) { return; }
-			if (HasPosition.Value) { return; }
+			if (!HasPosition.Value) { return; }
 			if (trades.Count < 0) { return; }
 
 			double size = strategyStatus.Size;
