@@ -47,7 +47,7 @@ namespace beeChart
                     return;
 
                 // The control stays hidden while it is rebuilt and is shown again only after the
-                // strategy and order managers have taken the template.
+                // strategy and order managers have taken the template, or after a failure.
                 if (ForceRedraw)
                     this.Visible = false;
 
@@ -345,6 +345,9 @@ namespace beeChart
 
                             // The line is laid from record 0 to the last record at a constant
                             // Y1Value, which overrides the Y1/Y2 used at creation.
+                            if (bs == null)
+                                continue;
+
                             StockChartX1.SetObjectPosition(d.Key, 0, d.Y1Value, bs.Count - 1, d.Y1Value);
                             continue;
                         }
@@ -366,7 +369,7 @@ namespace beeChart
 
 
                 // if there is valid last visible record position -> set it
-                if (Template.FirstVisibleRecord >= 0)
+                if ((Template.FirstVisibleRecord >= 0) && (bs != null))
                 {
                     // Scrolling is restored only when both saved positions are set; otherwise the
                     // chart keeps its current view.
@@ -426,6 +429,9 @@ namespace beeChart
                 // Any failure is logged together with the full template text, then reported in a
                 // dialog instead of being thrown to the caller.
                 Logger.Main.Error(ex);
+
+                if (ForceRedraw)
+                    this.Visible = true;
 
                 if (Template != null)
                     Logger.Main.Info(Charting.ControllerSelectionForm.LookupString('\u0083', 4, 1681117262) + Environment.NewLine + Template.ToString());
