@@ -82,6 +82,7 @@ namespace beeChart
 
         public void AddIndicator(ScriptedIndicator indicator, int preferredPanel = -1, bool update = true, int previousPanelCount = -1)
         {
+            bool frozen = false;
             try
             {
                 if (indicator == null)
@@ -102,9 +103,10 @@ namespace beeChart
                 }
 
                 // Freezing is paired with the Freeze(false) below only when update is true. An
-                // exception between them is logged by the catch, and the chart is left frozen.
+                // exception between them is logged by the catch, which also unfreezes the chart.
                 if (update)
                     StockChartX1.Freeze(true);
+                frozen = update;
 
                 int panel = 0;
                 if (previousPanelCount > 0)
@@ -225,6 +227,7 @@ namespace beeChart
                 {
                     AttachChartHandlers();
                     StockChartX1.Freeze(false);
+                    frozen = false;
                     StockChartX1.Update();
                 }
 
@@ -239,6 +242,8 @@ namespace beeChart
             catch (Exception ex)
             {
                 Logger.Main.Error(ex, "Chart.AddIndicator");
+                if (frozen)
+                    StockChartX1.Freeze(false);
             }
         }
 
