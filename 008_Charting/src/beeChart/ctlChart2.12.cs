@@ -79,6 +79,14 @@ namespace beeChart
                     return;
                 }
 
+                // Either of the two script flags forces every bar to be rewritten; otherwise
+                // only bars e down to 0 are touched.
+                fullRedraw = frmSelectChartGroup.GetScriptedRedrawFlag<brameDor.ScriptedIndicator>(c.script, 'ʭ', 640)
+                    || frmSelectChartGroup.GetScriptedRedrawFlag<brameDor.ScriptedIndicator>(c.script, '`', 78);
+                // The one-shot redraw request is cleared right after it is read, so the next
+                // call falls back to the partial update unless the script sets it again.
+                OrderSignalHandler.SetFullRedrawOnce<brameDor.ScriptedIndicator>(c.script, false, 'ɺ', 'ɘ');
+
                 // do outputs
                 firstPass = true;
                 outputIndex = 0;
@@ -123,27 +131,19 @@ namespace beeChart
                         isn = mappedName;
                     }
 
-                    // Either of the two script flags forces every bar to be rewritten; otherwise
-                    // only bars e down to 0 are touched.
-                    fullRedraw = frmSelectChartGroup.GetScriptedRedrawFlag<brameDor.ScriptedIndicator>(c.script, 'ʭ', 640)
-                        || frmSelectChartGroup.GetScriptedRedrawFlag<brameDor.ScriptedIndicator>(c.script, '`', 78);
-                    // The one-shot redraw request is cleared right after it is read, so the next
-                    // call falls back to the partial update unless the script sets it again.
-                    OrderSignalHandler.SetFullRedrawOnce<brameDor.ScriptedIndicator>(c.script, false, 'ɺ', 'ɘ');
-
                     if (fullRedraw)
                     {
                         // plot all samples
                         for (i = 0; i < x; i++)
                         {
-                            newValue = FoundSerie.Data[i];
+                            newValue = FoundSerie.Data[i + offset];
                             if (TextWrapper.IsInvalidNumber(newValue, 'ǿ', 'Ɛ'))
                             {
                                 // Invalid numbers are written as this fixed value instead of being
                                 // passed to the chart as they are.
                                 newValue = -987654321.0;
                             }
-                            BacktestChartPanel.EditRecordValue<string, AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, isn, i, newValue, 684, 674);
+                            BacktestChartPanel.EditRecordValue<string, AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, isn, i + 1, newValue, 684, 674);
                         }
 
                         // set graph colors
@@ -165,8 +165,8 @@ namespace beeChart
                                 {
                                     continue;
                                 }
-                                // Custom colours use 1-based record numbers here, while the values
-                                // above use i from 0.
+                                // Custom colours use 1-based record numbers here, like the values
+                                // above.
                                 StockChartX1.SetSeriesCustomColor(isn, i + 1, SerieColor);
                             }
                         }
@@ -176,14 +176,14 @@ namespace beeChart
                         // plot latest samples
                         for (i = e; i >= 0; i--)
                         {
-                            newValue = FoundSerie.Data[i];
+                            newValue = FoundSerie.Data[x - i - 1 + offset];
                             if (TextWrapper.IsInvalidNumber(newValue, 'Ǆ', 'ƫ'))
                             {
                                 newValue = -987654321.0;
                             }
-                            // The partial path writes e+1 bars, reading data index i into record x
-                            // - i. For example, with x = 100 and e = 2, data 2, 1 and 0 go to
-                            // records 98, 99 and 100.
+                            // The partial path writes e+1 bars, reading data index x - i - 1 +
+                            // offset into record x - i. For example, with x = 100, offset 0 and
+                            // e = 2, data 97, 98 and 99 go to records 98, 99 and 100.
                             BacktestChartPanel.EditRecordValue<string, AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, isn, x - i, newValue, 293, 299);
                         }
 
@@ -197,7 +197,7 @@ namespace beeChart
                         {
                             for (i = e; i >= 0; i--)
                             {
-                                // Colour indices are shifted by offset, unlike the values above.
+                                // Colour indices are shifted by offset, like the values above.
                                 // For example, x = 100, offset 0 and e = 2 read colours 97, 98 and
                                 // 99 into records 97, 98 and 99.
                                 SerieColor = (int)SerieColors.Data[x - i - 1 + offset];
