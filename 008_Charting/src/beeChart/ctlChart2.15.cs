@@ -19,7 +19,7 @@ namespace beeChart
     {
       if (InvokeRequired)
       {
-        Invoke(new MethodInvoker(ResetGroup));
+        Invoke(new MethodInvoker(ReloadChartImage));
         return;
       }
 
