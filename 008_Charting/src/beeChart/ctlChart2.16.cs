@@ -173,7 +173,17 @@ namespace beeChart
 						// refused and the chart is not lost.
 						return false;
 					}
-					SaveChart(fileName);
+					try
+					{
+						SaveChart(fileName);
+					}
+					catch (Exception ex)
+					{
+						// A failed save refuses the close, so the unsaved changes are kept.
+						Logger.Main.Error(ex);
+						MessageBox.Show(calneVo.Extensions.ExtendedMessage(ex, -1));
+						return false;
+					}
 					return true;
 				}
 				if (result == 102)
