@@ -23,6 +23,11 @@ namespace beeChart
 				v = new Charting.OrderQuantityView(orderTriggeredBeforeTimeout);
 				UpdatePendingOrder(v);
 			}
+			else
+			{
+				v.Order = orderTriggeredBeforeTimeout;
+				UpdatePendingOrder(v);
+			}
 			beeChart.Resources.ctlSidebarBacktest.ResolveLogger(953, 'ε').Debug(beeChart.Resources.frmOrderCancelOrder.DecodeString(771366463, 5, 3) + orderTriggeredBeforeTimeout.ToString());
 		}
 
