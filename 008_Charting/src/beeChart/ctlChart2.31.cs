@@ -327,7 +327,7 @@ namespace beeChart
                 DateTime now = ChartSettingsPanel2.CurrentTimestamp( '\u014F', '\u013A' );
                 DateTime next = OrderQuantityView.GetNextBarTime<IChartSource>( backtest.SourceChart, '\u018C', 423 );
 
-                if ( beeChart.Resources.frmStrategySettings.IsEarlierThan( next, DateTime.MinValue, 944, 948 ) ) return;
+                if ( next == DateTime.MinValue ) return;
 
                 int seconds = ChartPropertyApplier.GetPeriodSeconds<PeriodicityPair>( pair, '\u02E7', 679 );
 
