@@ -8,7 +8,7 @@ namespace beeChart
     public partial class ctlChart2 : UserControl
     {
         /// <summary>
-        /// Does nothing when settings are fixed or the source is null.
+        /// Does nothing when settings are fixed, the source is null or already the chart's source.
         /// </summary>
         public virtual void ChangeChartSelection(DataFeed.IChartSource source, bool notifyGroup = false)
         {
@@ -19,7 +19,7 @@ namespace beeChart
                     return;
                 }
 
-                if (source == null)
+                if (source == null || ReferenceEquals(backtest.SourceChart, source))
                 {
                     return;
                 }
