@@ -552,9 +552,9 @@ namespace App.ChartSettings
                 }
 
                 // A result whose name is already a key leaves the list and the dictionary
-                // untouched. The edited alert's own current name is still a key at this point, so
-                // this applies to it as well.
-                if (alerts.ContainsKey(frmAlertProperties.result.AlertName))
+                // untouched. The edited alert's own current name is exempt, so an edit that keeps
+                // the name is applied.
+                if (frmAlertProperties.result.AlertName != key && alerts.ContainsKey(frmAlertProperties.result.AlertName))
                 {
                     return;
                 }
@@ -675,6 +675,14 @@ namespace App.ChartSettings
             catch (Exception ex)
             {
                 Logger.Main.Error(ex);
+                foreach (var item in listViewAlerts.Items.Cast<ListViewItem>().ToList())
+                {
+                    if (!alerts.ContainsKey(item.Text))
+                    {
+                        listViewAlerts.Items.Remove(item);
+                    }
+                }
+                lblEmptyAlerts.Visible = alerts.Count == 0;
             }
         }
 
