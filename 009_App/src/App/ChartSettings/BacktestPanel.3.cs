@@ -89,7 +89,10 @@ namespace App.ChartSettings
                 // otherwise it is added, so applying the same row twice restores the original
                 // state.
                 if (this.chartRef.ParamsByName.ContainsKey(param.DeclarationName))
+                {
                     this.chartRef.ParamsByName.Remove(param.DeclarationName);
+                    row.Cells[this.chartRef.SecondColumn].Value = (object)param.Value;
+                }
                 else
                     this.chartRef.ParamsByName.Add(param.DeclarationName, param);
                 // Raises the edited handler by hand with no edit control, so code that runs after
