@@ -13,7 +13,7 @@ using miraFen.Resources;
 namespace App.ChartSettings
 {
 	/// <summary>
-	/// Dialog listing admin controller groups; SelectedController is set only by a double-click.
+	/// Dialog listing admin controller groups; SelectedController is set by a double-click or the OK button.
 	/// </summary>
 	internal sealed partial class ControllerSelectionForm : DevComponents.DotNetBar.Metro.MetroForm
 	{
@@ -110,6 +110,12 @@ namespace App.ChartSettings
 			Close();
 		}
 		
+		private void btnOk_Click(object sender, EventArgs e)
+		{
+			if (lvGroups.SelectedItems.Count > 0)
+				SelectedController = lvGroups.SelectedItems[0].Tag as ControllerItem;
+		}
+		
 		private void lvGroups_Resize(object sender, EventArgs e)
 		{
 			// Leaves room for the vertical scroll bar plus a 4-pixel margin so the single column
@@ -168,6 +174,7 @@ namespace App.ChartSettings
 			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			resources.ApplyResources(this.btnOk, ResourceStrings.ႳႭ(6, 2043297620, null, 7L));
 			this.btnOk.Name = "btnOk";
+			this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
 			this.btnOk.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
 			// 
 			// btnCancel
