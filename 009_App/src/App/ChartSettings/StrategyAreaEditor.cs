@@ -196,6 +196,7 @@ namespace App.ChartSettings
             MetroColorGeneratorParameters metroParameters = StyleManager.MetroColorGeneratorParameters;
             int luminance = HeatmapSettingsForm.GetColorLuminance(ControllerSelectionForm.MetroColorFromParameters(ref metroParameters, 415, 'ƥ'), '\u0094', 233);
 
+            selectedArea = null;
             nameTextBox.Text = BarDataForm.GetSelectedAreaKey(chart?.StockChartX1, 'ŷ', 'Ő');
             FillSeries(chart, panelIndex, series1ComboBox);
             FillSeries(chart, panelIndex, series2ComboBox);
@@ -205,8 +206,8 @@ namespace App.ChartSettings
             Series2ComboBox_SelectedIndexChanged(series2ComboBox, EventArgs.Empty);
 
             // Dark colours are used when the luminance is above 127 and light ones otherwise, so
-            // the area stays visible against the theme. Any area that is still selected gets these
-            // colour changes pushed to the chart.
+            // the area stays visible against the theme. No area is selected at this point, so these
+            // colour changes are not pushed to the chart.
             colorPicker.SelectedColor = luminance > 127 ? Color.FromArgb(64, 64, 64) : Color.FromArgb(192, 192, 192);
             colorGreaterPicker.SelectedColor = luminance > 127 ? Color.Green : Color.PaleGreen;
             colorLessPicker.SelectedColor = luminance > 127 ? Color.Red : Color.Coral;
