@@ -188,7 +188,7 @@ namespace App.Charting
             }
 
             // The alert gets the chart's current bar data before it runs. A null Chart throws
-            // here, because only AddAlert checks for it.
+            // here, because only AddAlert and the import check for it.
             alert.m_records = Chart.GetDataFromChart();
             ChartSelectionDialog.ResetChecked<Alert>(alert, 937, 1007);
             controls.Alerts.TryAdd(miraFen.Resources.DataManager.GetAlertName<Alert>(alert, 'Ȝ', 573), alert);
@@ -546,9 +546,10 @@ namespace App.Charting
                 {
                     return;
                 }
-                // A result whose name already exists is rejected. This includes keeping the same
-                // name, so such an edit changes nothing.
-                if (controls.Alerts.ContainsKey(miraFen.Resources.DataManager.GetAlertName<Alert>(alertProperties.result, '˿', 734)))
+                // A result whose name already exists under another alert is rejected. Keeping the
+                // same name is allowed.
+                string resultName = miraFen.Resources.DataManager.GetAlertName<Alert>(alertProperties.result, '˿', 734);
+                if (resultName != alertKey && controls.Alerts.ContainsKey(resultName))
                 {
                     return;
                 }
@@ -619,6 +620,10 @@ namespace App.Charting
 
         private void btnImport_Click(object sender, EventArgs e)
         {
+            if (Chart == null)
+            {
+                return;
+            }
             string title = IntrabarsVolumeEditor.FormatLabel<object, string>(OptimizeParameterForm.DecodeText(4, 733481881, typeof(BacktestController)), miraFen.Resources.ctlSidebarAlerts.GetLocalizedEditDataText(), 703, 'ʌ');
             string folder = brameDorFolders.scannerFolder;
             ChartSelectionDialog.EnsureDirectory<string>(folder, 305, 'Ū');
