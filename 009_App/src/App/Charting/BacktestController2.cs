@@ -180,9 +180,14 @@ namespace App.Charting
         {
             // Counted before marshaling to the UI thread. OnBacktestCompleted waits for this count
             // to reach zero so no progress callback runs after the final results. With no chart,
-            // nothing decrements the count and the wait never ends.
+            // nothing is counted.
+            ctlChart chart = this.GetChart();
+            if (chart == null)
+            {
+                return;
+            }
             this.PendingTasks.Increment();
-            this.GetChart()?.Invoke(new MethodInvoker(delegate ()
+            chart.Invoke(new MethodInvoker(delegate ()
             {
                 this.ReportProgress(miraFen.Resources.frmObjectProperties.GetBacktestPercent(e, '̯', '̕'));
             }));
@@ -204,11 +209,19 @@ namespace App.Charting
             }
             double position = 0.0;
             chart.StockChartX1.Freeze(true);
+            // The markers of an earlier run are removed before their entries are cleared, so a
+            // rerun neither redraws nor counts them.
+            foreach (KeyValuePair<string, StyleSnapshot> keyValuePair in this.SignalItems)
+            {
+                BinaryExtensions.RemoveSymbol(chart.StockChartX1, keyValuePair.Key, 38, '8');
+            }
+            this.SignalItems.Clear();
             chart.ClearManualOrdersSymbols();
             fenviLin.TimeFrame timeFrame = ChartSelectionExtensions.ToTimeFrame(chart.GetChartSelection());
             IDataFeed dataFeed = HeikinAshiStyleEditor.GetDataFeedByName(chart.ChartSelection.SymbolSelection.DataFeed, 69, 50);
             if (dataFeed == null)
             {
+                chart.StockChartX1.Freeze(false);
                 return 0.0;
             }
             // Converts each non-null trade into a chart marker plus an Order, tracking a running
@@ -282,10 +295,10 @@ namespace App.Charting
                         }
                         objectType = ObjectType.otSellSymbolObject;
                         signalType = OrderSignalType.ST_Short;
-                        // This negates the value left by the zero-quantity rule above, not
-                        // tradeQuantity. With a nonzero quantity of 2 the order is -2 and the
+                        // This negates tradeQuantity, matching the position change. With a
+                        // nonzero quantity of 2 the order is -2 and the
                         // position drops by 2.
-                        orderQuantity = -orderQuantity;
+                        orderQuantity = -tradeQuantity;
                         position -= tradeQuantity;
                         primary = chart.SignalsStyle.ColorShortPrimary;
                         secondary = chart.SignalsStyle.ColorShortSecondary;
@@ -417,8 +430,7 @@ namespace App.Charting
                 Order order = new Order(this.GetStrategyName(), timeFrame, 0, signalType, date, date, chart.GetChartSelection().SymbolSelection.Symbol, price, price, price, price, orderQuantity, chart.SymbolSelection.LotSize, this.GetSettings().BrokerCosts.Calculate(orderQuantity, price, chart.SymbolSelection.PointValue, chart.SymbolSelection.LotSize), chart.SymbolSelection.PointValue, string.Empty, record, positionQuantity);
                 this.Orders.Add(order);
             }
-            // The chart is unfrozen only on this path. Both early returns above leave it frozen if
-            // they happen after Freeze(true).
+            // The chart is unfrozen here and in the data-feed early return above.
             try
             {
                 chart.StockChartX1.Freeze(false);
