@@ -264,6 +264,7 @@ namespace App.Charting
                 tabs.superTabControl.SelectedTab = tabs.mainTabItem;
                 chartSettings.FocusControl(1);
                 ParameterOptionsPanel.ShowMessageForm<IWin32Window, string, string>(miraFen.Resources.frmSelectChart.CaptionText(), miraFen.Resources.frmSelectChart.HeaderText(), true, null, '˜', 640);
+                DialogResult = DialogResult.None;
                 return;
             }
 
@@ -280,6 +281,7 @@ namespace App.Charting
                 tabs.superTabControl.SelectedTab = tabs.mainTabItem;
                 chartSettings.FocusControl(2);
                 ParameterOptionsPanel.ShowMessageForm<IWin32Window, string, string>(miraFen.Resources.frmSelectChart.FooterText(), miraFen.Resources.frmSelectChart.SummaryText(), true, null, 'ȍ', 593);
+                DialogResult = DialogResult.None;
                 return;
             }
 
@@ -290,6 +292,7 @@ namespace App.Charting
                 tabs.superTabControl.SelectedTab = tabs.mainTabItem;
                 chartSettings.FocusControl(3);
                 ParameterOptionsPanel.ShowMessageForm<IWin32Window, string, string>(miraFen.Resources.frmSelectChart.FooterText(), miraFen.Resources.frmSelectChart.SummaryText(), true, null, 'ʥ', 761);
+                DialogResult = DialogResult.None;
                 return;
             }
 
