@@ -371,10 +371,10 @@ namespace App.Charting
 				NotesLabel.Enabled = false;
 				fromLabel.Enabled = false;
 				toLabel.Enabled = false;
-				filterDataCheckBox.Enabled = true;
+				filterDataCheckBox.Enabled = false;
 				filterDataCheckBox.Checked = false;
-				StartDateInput.Enabled = true;
-				EndDateInput.Enabled = true;
+				StartDateInput.Enabled = false;
+				EndDateInput.Enabled = false;
 			}
 			else
 			{
