@@ -85,7 +85,7 @@ namespace App.Charting
 			this.controls.ThirdColorButton.SelectedColor = evsParams.DownColor.ToGDIColor();
 			this.controls.SecondCheckBox.Checked = evsParams.DrawOutlines;
 			this.btnUpOutlineColor.SelectedColor = evsParams.UpOutlineColor.ToGDIColor();
-			this.btnDownOutlineColor.SelectedColor = evsParams.UpOutlineColor.ToGDIColor();
+			this.btnDownOutlineColor.SelectedColor = evsParams.DownOutlineColor.ToGDIColor();
 			this.controls.EnableCheckBox.Checked = evsParams.DrawLastPriceLine;
 			this.controls.ColorButton.SelectedColor = evsParams.LastPriceLineColor.ToGDIColor();
 			// The input box only takes integers of 1 or more (MinValue = 1), so the stored float
@@ -112,7 +112,7 @@ namespace App.Charting
 			param.UpColor = D2DColor.FromGDIColor(this.controls.SecondColorButton.SelectedColor);
 			param.DownColor = D2DColor.FromGDIColor(this.controls.ThirdColorButton.SelectedColor);
 			param.DrawOutlines = this.controls.SecondCheckBox.Checked;
-			param.UpColor = D2DColor.FromGDIColor(this.btnUpOutlineColor.SelectedColor);
+			param.UpOutlineColor = D2DColor.FromGDIColor(this.btnUpOutlineColor.SelectedColor);
 			param.DownOutlineColor = D2DColor.FromGDIColor(this.btnDownOutlineColor.SelectedColor);
 
 			param.DrawLastPriceLine = this.controls.EnableCheckBox.Checked;
