@@ -136,8 +136,8 @@ namespace App.Charting
             this.tableLayoutPanel.BackColor = System.Drawing.SystemColors.Control;
             resources.ApplyResources(this.tableLayoutPanel, "tableLayoutPanel");
             this.tableLayoutPanel.Controls.Add(this.lblWidth, 1, 3);
-            this.tableLayoutPanel.Controls.Add(this.lblColor, 1, 2);
-            this.tableLayoutPanel.Controls.Add(this.lblLineStyle, 1, 1);
+            this.tableLayoutPanel.Controls.Add(this.lblColor, 1, 1);
+            this.tableLayoutPanel.Controls.Add(this.lblLineStyle, 1, 2);
             this.tableLayoutPanel.Controls.Add(this.cbpColor, 3, 1);
             this.tableLayoutPanel.Controls.Add(this.cboLineStyle, 3, 2);
             this.tableLayoutPanel.Controls.Add(this.intWidthInput, 3, 3);
