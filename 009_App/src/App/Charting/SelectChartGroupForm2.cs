@@ -61,6 +61,7 @@ namespace App.Charting
 			settingsControl.ItemChanged += new ChartSettingsControl2.AreaChangedHandler(OnAreaItemChanged);
 			tableLayout.Controls.Add(settingsControl, 2, 0);
 			tableLayout.SetColumnSpan(settingsControl, 2);
+			controls.listView.SelectedIndexChanged += OnAreaSelectionChanged;
 			// When the pane has no zones, the add action is posted as message 1026 rather than
 			// called directly, so it runs from the message loop after the constructor has
 			// finished.
@@ -74,8 +75,8 @@ namespace App.Charting
 			{
 				listViewItem.Selected = true;
 			}
-			controls.listView.SelectedIndexChanged += OnAreaSelectionChanged;
 			controls.listView.Resize += OnListResize;
+			ResumeLayout();
 		}
 
 		public event EventHandler Completed
