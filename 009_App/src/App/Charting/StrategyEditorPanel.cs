@@ -400,7 +400,7 @@ namespace App.Charting
 			// Index 0 of chartCombo stands for Quantity and index 1 for Amount; GetQuantityMode
 			// and ApplySettings rely on the same order.
 			chartCombo.SelectedIndex = Strategy.GetSettings().QuantityAmountMode == QuantityAmountMode.Amount ? 1 : 0;
-			quantityInput.Value = (int)ChartOptionsPanel.RoundValue(Strategy.GetSettings().QuantityAmount, 'ͥ', 784);
+			quantityInput.Value = Strategy.GetSettings().QuantityAmount;
 
 			if (string.IsNullOrEmpty(template.BacktestSettings.Name))
 				return;
