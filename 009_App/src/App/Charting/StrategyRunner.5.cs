@@ -79,9 +79,6 @@ namespace App.Charting
                     }
                 }
                 
-                // The current record is reset before every run, so a stale value from an earlier
-                // step cannot carry over.
-                GetStatus().currentRecord = -1;
                 trade = null;
 
                 // isRunning is used as a run guard. Waiting in 10-step pauses until it flips from
@@ -91,6 +88,10 @@ namespace App.Charting
                     Common.Pause(10, 'ϐ', 940);
                 }
                 while (!OrderSettings.TestAndSetFlag<ThreadSafeBool>(isRunning, false, true, 535, 532));
+
+                // The current record is reset before every run, so a stale value from an earlier
+                // step cannot carry over.
+                GetStatus().currentRecord = -1;
 
                 try
                 {
