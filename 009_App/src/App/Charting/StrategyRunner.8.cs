@@ -270,7 +270,7 @@ namespace App.Charting
                 {
                     Date = signal.Trade.Date,
                     Price = tradePrice,
-                    Quantity = Math.Abs(engine.Position.Value),
+                    Quantity = quantityForPosition,
                     Record = tradeRecord,
                     Signal = tradeSignal
                 };
@@ -357,7 +357,7 @@ namespace App.Charting
                             closeOrder.Trade.QuantityForPosition = new double?(-position.QuantitySecondCurrency.Value);
                             // The second-currency amount is split the same way: the close undoes
                             // the held amount and the open takes the rest of orderTradeQuantity.
-                            openOrder.Trade.QuantityForPosition = new double?(orderTradeQuantity - position.QuantitySecondCurrency.Value);
+                            openOrder.Trade.QuantityForPosition = new double?(orderTradeQuantity + position.QuantitySecondCurrency.Value);
                         }
                         // The close is sent before the open, so the position passes through flat
                         // and never reverses in one order.
