@@ -150,9 +150,9 @@ namespace App.Charting
             // step keeps the range set in the constructor.
             if (DoubleInputPanel.GetMinPriceStep(clsParameters, 'Ȇ', 549) > double.Epsilon)
             {
-                // The lower bound is the step multiplied by 1000 and then rounded. For example, a
-                // step of 0.25 gives 250 before rounding.
-                double increment = MainTabsControl.RoundPrice(DoubleInputPanel.GetMinPriceStep(clsParameters, 'p', 83) * 1000d, true, 'w', '\u001E');
+                // The lower bound is the step itself. For example, a step of 0.25 gives a minimum
+                // of 0.25.
+                double increment = DoubleInputPanel.GetMinPriceStep(clsParameters, 'p', 83);
                 int digits = RenkoStyleEditor.CountDecimalDigits(DoubleInputPanel.GetMinPriceStep(clsParameters, '³', 144), 364, 'Ľ');
 
                 // The number of zero decimals in the display format follows the step's own decimal
