@@ -230,6 +230,8 @@ namespace App.PriceStyles
 
             int luminance = StrategySettingsForm.ComputeLuminance(ImbalanceSettingsPanel.GetMetroColor(ref parameters, 233, 181), 948, 960);
 
+            updatesEnabled = false;
+
             txtName.Text = AlertLineEditor.GetSuggestedAreaName(chart?.StockChartX1, 307, 'ļ');
 
             FillSeriesComboBox(chart, panelIndex, cmbSeries1);
@@ -245,6 +247,8 @@ namespace App.PriceStyles
             cpbColor.SelectedColor = (luminance > 127) ? Color.FromArgb(64, 64, 64) : Color.FromArgb(192, 192, 192);
             cpbColorUp.SelectedColor = (luminance > 127) ? Color.Green : Color.PaleGreen;
             cpbColorDown.SelectedColor = (luminance > 127) ? Color.Red : Color.Coral;
+
+            updatesEnabled = true;
         }
 
         /// <summary>
