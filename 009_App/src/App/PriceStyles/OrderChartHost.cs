@@ -39,7 +39,7 @@ namespace App.PriceStyles
 		/// </summary>
 		public bool IsActive() { return Order != null ? Order.IsRequestRealFill() : true; }
 
-		public double GetLimitPrice() { return Order != null ? Order.VolumePlanned : .0; }
+		public double GetLimitPrice() { return Order?.RequestPrice ?? .0; }
 
 		public Side GetSide() { return Order != null ? Order.Side : default(Side); }
 
