@@ -77,7 +77,10 @@ namespace App.PriceStyles
         {
             double startValue;
             if (!double.TryParse(this.textValue.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out startValue))
-                startValue = 0d;
+            {
+                beeDialogs.ShowTaskError(frmOptimizeParameter.ErrorCaption, frmOptimizeParameter.InvalidRange, true, null);
+                return;
+            }
 
             double endValue;
             if (!double.TryParse(this.general.textMaxValue.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out endValue))
@@ -87,8 +90,8 @@ namespace App.PriceStyles
             if (!double.TryParse(this.general.textStep.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out step))
                 step = 0d;
 
-            // Start must be strictly below end and step strictly positive; text that fails to
-            // parse counts as zero, so an empty step field always fails here.
+            // Start must be strictly below end and step strictly positive; end or step text that
+            // fails to parse counts as zero, so an empty step field always fails here.
             if (startValue >= endValue || step <= 0d)
             {
                 beeDialogs.ShowTaskError(frmOptimizeParameter.ErrorCaption, frmOptimizeParameter.InvalidRange, true, null);
