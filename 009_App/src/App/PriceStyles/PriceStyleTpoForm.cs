@@ -117,7 +117,7 @@ namespace App.PriceStyles
 
             foreach (var gridRow in gridContext.grid.PrimaryGrid.Rows) {
                 var item = gridRow as GridRow;
-                if (item == null)
+                if (item == null || item.IsDeleted)
                     continue;
 
                 var o1 = item.Tag as StockChartDX.TPOOptionsReferenceLine;
