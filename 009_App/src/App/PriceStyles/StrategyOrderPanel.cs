@@ -63,7 +63,7 @@ namespace App.PriceStyles
             {
                 return null;
             }
-            if (this.controls.orderParameters != null)
+            if (this.controls.orderParameters != null && this.Selection != null)
             {
                 // Replaces the symbol's stored broker parameters with the hosted control's current
                 // values, and the order type is then taken from them so both stay in step. Without
@@ -73,7 +73,7 @@ namespace App.PriceStyles
             }
             // Checked even when no control is hosted, so a symbol whose stored parameters already
             // skip confirmation still triggers the warning on every apply.
-            if (this.Selection.BrokerOrderParameters != null && this.Selection.BrokerOrderParameters.DontAskOrderConfirmation)
+            if (this.Selection != null && this.Selection.BrokerOrderParameters != null && this.Selection.BrokerOrderParameters.DontAskOrderConfirmation)
             {
                 beeDialogs.ShowTaskMessage(Resources.frmStrategySettings.ႷႰ(), Resources.frmStrategySettings.ႷႭ(), true, null);
             }
