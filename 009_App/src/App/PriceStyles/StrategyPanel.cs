@@ -488,7 +488,7 @@ namespace App.PriceStyles
 				if (dialog.result == null)
 					return;
 
-				if (exportAdvisors.ContainsKey(dialog.result.Name))
+				if (dialog.result.Name != key && exportAdvisors.ContainsKey(dialog.result.Name))
 					return;
 
 				// The new item goes back at the same position so the list order is kept.
@@ -540,6 +540,9 @@ namespace App.PriceStyles
 
 		private void OnLoadListClick(object sender, EventArgs e)
 		{
+			if (GetChart() == null)
+				return;
+
 			string filter = string.Format("{0}|*.xml", miraFen.Resources.ctlSidebarExpert.ExpertListFilter);
 			string folder = calneVo.brameDorFolders.expertListFolder;
 			Directory.CreateDirectory(folder);
