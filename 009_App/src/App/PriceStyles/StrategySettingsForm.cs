@@ -38,6 +38,8 @@ namespace App.PriceStyles
       {
         PriceStyleSettingsForm3.SetControlVisible<System.Windows.Forms.Control>(this.brokerCostsTabPanel, false, 439, 429);
         PriceStyleSettingsForm3.SetControlVisible<System.Windows.Forms.Control>(this.orderTabPanel, false, 975, 981);
+        this.extraItems.RibbonPanelTab.Visible = false;
+        this.extraItems.RibbonTab.Visible = false;
       }
       else
       {
