@@ -177,7 +177,7 @@ namespace App.PriceStyles
                 quantity = Math.Max(quantity, blockSize);
 
                 BlockSizeInput.Value = quantity;
-                BlockSizeInput.Value = blockSize;
+                BlockSizeInput.MinValue = blockSize;
                 BlockSizeInput.Increment = blockSize;
                 BlockSizeInput.AutoSetIncrement = false;
                 BlockSizeInput.AutoSetDisplayFormat = false;
