@@ -499,7 +499,7 @@ namespace ChartDialogs
 
             // With the first message, show it in full. Later arrivals only refresh the header
             // count and keep the message box on the current page.
-            if (messages.Count == 1)
+            if (messages.Count == parts.Length)
             {
                 DateLabel first = messages.ElementAt(0);
                 groupPanel2.Text = string.Format(miraFen.Resources.ctlSidebarAlerts.ႠႠ(),
