@@ -53,7 +53,10 @@ namespace ChartDialogs
             // Without an editor the dialog keeps only its buttons and size; Reset then does
             // nothing because the editor reference stays null.
             if (_ctlView == null)
+            {
+                this.ResumeLayout();
                 return;
+            }
 
             fw.baseEditor = _ctlView;
 
@@ -94,6 +97,8 @@ namespace ChartDialogs
             {
                 _ctlView.RefreshStyle();
             };
+
+            this.ResumeLayout();
         }
 
         #region Components
