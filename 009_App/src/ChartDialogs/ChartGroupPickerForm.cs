@@ -30,11 +30,14 @@ namespace ChartDialogs
             string iconPath = WinControls.GetAppPath() + "Monarch-Suit-icon.png";
             if (File.Exists(iconPath))
             {
-                this.Icon = new Icon(iconPath);
+                using (Bitmap iconBitmap = new Bitmap(iconPath))
+                {
+                    this.Icon = Icon.FromHandle(iconBitmap.GetHicon());
+                }
             }
 
             // Without an editor the form keeps its designer size, and Apply does nothing.
-            if (overlayEditor == null) return;
+            if (overlayEditor == null) { ResumeLayout(); return; }
 
             this.overlayEditor = overlayEditor;
 
@@ -57,6 +60,7 @@ namespace ChartDialogs
 
             Size newWindowSize = new System.Drawing.Size(this.Width + borderWidth, this.Height + borderHeight);
             this.Size = newWindowSize;
+            ResumeLayout();
             overlayEditor.BringToFront();
             overlayEditor.Focus();
         }
