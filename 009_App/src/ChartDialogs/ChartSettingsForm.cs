@@ -160,6 +160,7 @@ namespace ChartDialogs
             // A null style is passed on unchanged; SetColorsFromStyle decides what an empty style
             // shows.
             signalStylePanel.SetColorsFromStyle(chart?.SignalsStyle);
+            ResumeLayout();
         }
 
         /// <summary>
@@ -277,6 +278,7 @@ namespace ChartDialogs
             {
                 tabControl.SelectedTab = dataTabItem;
                 chartSettingsPanel.FocusControl(1);
+                DialogResult = DialogResult.None;
                 TpoPriceStyleSettings.ShowMessageForm(
                     miraFen.Resources.frmSelectChart.GetSymbolMissingText(),
                     miraFen.Resources.frmSelectChart.GetSymbolMissingCaption(),
@@ -295,6 +297,7 @@ namespace ChartDialogs
             {
                 tabControl.SelectedTab = dataTabItem;
                 chartSettingsPanel.FocusControl(2);
+                DialogResult = DialogResult.None;
                 TpoPriceStyleSettings.ShowMessageForm(
                     miraFen.Resources.frmSelectChart.GetFeatureMissingText(),
                     miraFen.Resources.frmSelectChart.GetFeatureMissingCaption(),
@@ -308,6 +311,7 @@ namespace ChartDialogs
             {
                 tabControl.SelectedTab = dataTabItem;
                 chartSettingsPanel.FocusControl(3);
+                DialogResult = DialogResult.None;
                 TpoPriceStyleSettings.ShowMessageForm(
                     miraFen.Resources.frmSelectChart.GetFeatureMissingText(),
                     miraFen.Resources.frmSelectChart.GetFeatureMissingCaption(),
