@@ -265,7 +265,10 @@ namespace ChartDialogs
 			styleEditor.SaveTo(ref data);
 			// Clones the font so the stored settings do not share the Font instance the control
 			// owns.
-			data.ChartFont = (Font)fontSelection.SelectedFont.Clone();
+			if (fontSelection.SelectedFont != null)
+			{
+				data.ChartFont = (Font)fontSelection.SelectedFont.Clone();
+			}
 
 			using (MemoryStream stream = new MemoryStream())
 			using (BinaryWriter writer = new BinaryWriter(stream))
