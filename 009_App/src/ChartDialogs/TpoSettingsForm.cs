@@ -151,11 +151,10 @@ namespace ChartDialogs
             // the raw value set just above stays in the input.
             if (SignalStylePanel.GetMinPriceStep(oParam, 566, '\u0252') > double.Epsilon)
             {
-                // The stored step is multiplied by 1000 before normalising. For example, a step of
-                // 0.25 becomes 250 before NormalizeValue runs.
-                double stepValue = ChartPointerEventArgs.NormalizeValue(SignalStylePanel.GetMinPriceStep(oParam, 94, ':') * 1000d, true, 942, '\u0391');
-                // The decimal count comes from the unscaled step, not from the scaled value shown
-                // in the input.
+                // The stored step is normalised in its own unit, the same unit that ReadParameters
+                // writes back.
+                double stepValue = ChartPointerEventArgs.NormalizeValue(SignalStylePanel.GetMinPriceStep(oParam, 94, ':'), true, 942, '\u0391');
+                // The decimal count comes from the stored step.
                 int decimals = ColoredAreasForm.GetDecimalPlaces(SignalStylePanel.GetMinPriceStep(oParam, 629, '\u0211'), 870, 854);
                 // The format gets one '0' per decimal place, so 3 decimals appends "000". With no
                 // decimals, a separate format string is used.
