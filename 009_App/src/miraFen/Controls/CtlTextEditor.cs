@@ -127,10 +127,10 @@ namespace miraFen.Controls
             if (font is Font)
             {
                 var osFont = ohtFontDirty.Font;
-                // The caller's font is assigned directly rather than copied. Only the font the
-                // text box held before is disposed here.
-                ohtFontDirty.Font = font;
-                if (osFont != null)
+                // The caller's font is copied, so the handlers only ever dispose the copy. The font
+                // the text box held before is disposed only when it was not inherited from the parent.
+                ohtFontDirty.Font = new Font(font, font.Style);
+                if (osFont != null && !ReferenceEquals(osFont, ohtFontDirty.Parent?.Font))
                     osFont.Dispose();
             }
             ohtFontDirty.Text = text;
@@ -515,15 +515,16 @@ namespace miraFen.Controls
 
         void OnControlMouseDown(object sender, MouseEventArgs e)
         {
-            mouseStartX = e.X;
-            mouseStartY = e.Y;
+            var osScreenPoint = ohtFontDirty.PointToScreen(e.Location);
+            mouseStartX = osScreenPoint.X;
+            mouseStartY = osScreenPoint.Y;
             isMouseDown = true;
             // Resizing is chosen only when the press falls inside the 8-pixel band at the
             // bottom-right corner of the text box. Any other press starts a move.
-            isResizing = e.X > ohtFontDirty.Left + ohtFontDirty.Width - 8
-                         && e.X < ohtFontDirty.Left + ohtFontDirty.Width
-                         && e.Y > ohtFontDirty.Top + ohtFontDirty.Height - 8
-                         && e.Y < ohtFontDirty.Top + ohtFontDirty.Height;
+            isResizing = e.X > ohtFontDirty.Width - 8
+                         && e.X < ohtFontDirty.Width
+                         && e.Y > ohtFontDirty.Height - 8
+                         && e.Y < ohtFontDirty.Height;
         }
 
         void OnControlMouseUp(object sender, MouseEventArgs e)
@@ -550,8 +551,9 @@ namespace miraFen.Controls
             // The deltas are measured from the last mouse event, not from the press point, because
             // the start point is reset at the end of each move. For example, a start of (10,10)
             // and a move to (13,8) gives a delta of (3,-2).
-            moveDeltaX = e.X - mouseStartX;
-            moveDeltaY = e.Y - mouseStartY;
+            var osScreenPoint = ohtFontDirty.PointToScreen(e.Location);
+            moveDeltaX = osScreenPoint.X - mouseStartX;
+            moveDeltaY = osScreenPoint.Y - mouseStartY;
 
             // A move event with no change fires nothing.
             if (moveDeltaX != 0 || moveDeltaY != 0)
@@ -565,8 +567,8 @@ namespace miraFen.Controls
                     FireOnMoveControl(new Point(this.Left + moveDeltaX, this.Top + moveDeltaY));
             }
 
-            mouseStartX = e.X;
-            mouseStartY = e.Y;
+            mouseStartX = osScreenPoint.X;
+            mouseStartY = osScreenPoint.Y;
         }
 
         void OnControlKeyDown(object sender, KeyEventArgs e)
