@@ -207,7 +207,8 @@ namespace miraFen
 				var firstBar = PriceStyleForm.GetFirstBar(objectProperties.BarSeries, 478, 416) as BarInterface;
 				object lastBar = null;
 				if (objectProperties.BarSeries.Count > 0)
-					lastBar = OptimizationDialog.GetBarItem(objectProperties.BarSeries, 0, 557, 531);
+					lastBar = OptimizationDialog.GetBarItem(objectProperties.BarSeries,
+						objectProperties.BarSeries.Count - 1, 557, 531);
 				var startDate = firstBar != null
 					? Resources.FrmColoredAreas.GetBarDate(firstBar, 450, 'ǥ')
 					: DateTime.MinValue;
@@ -220,7 +221,7 @@ namespace miraFen
 				{
 					var date = keyValuePair.Key.Date;
 					if (ctlStrategySettingsBrokerCosts.IsStartAfterEnd(date, startDate, '\u001F', 122)) continue;
-					if (KagiStyleForm.IsEarlier(date, endDate, 'ϖ', 948)) continue;
+					if (KagiStyleForm.IsEarlier(endDate, date, 'ϖ', 948)) continue;
 
 					var index = VolumeOverlayPanel.GetIndexByDate2(objectProperties.BarSeries, date, 71, 36);
 					var bar = OptimizationDialog.GetBarItem(objectProperties.BarSeries, index, 497, 463) as BarInterface;
