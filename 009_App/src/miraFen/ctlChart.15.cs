@@ -162,7 +162,7 @@ namespace miraFen
                         var pair = new PeriodicityPair(ChartSelection.Periodicity, ChartSelection.Interval);
                         List<PanelData> panels = new List<PanelData>();
                         panels = template.DrawingsPerTimeframe.AddOrUpdate(pair, panels,
-                            (timeframe, existingPanels) => (panels));
+                            (timeframe, existingPanels) => (existingPanels));
                         if (panels == null) return;
 
                         // The panel entry for this timeframe is created on first use.
