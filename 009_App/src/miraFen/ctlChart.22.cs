@@ -76,7 +76,7 @@ namespace miraFen
                 // Pending orders take priority over unsaved edits: when present, the user is asked
                 // only about orders, and closing proceeds only if the first button (result 100) is
                 // chosen.
-                if (HasPendingOrders && !miraFen.Resources.ctlChartRibbon.HasThreeDChange(StockChartX1, 839, 870))
+                if (HasPendingOrders)
                     return beeDialogs.ShowTaskDialog(miraFen.Resources.ctlChart.LocalizedText069(), string.Format(miraFen.Resources.ctlChart.LocalizedText067(), title),
                                                new[]
                                                {
