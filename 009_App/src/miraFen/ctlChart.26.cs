@@ -57,7 +57,7 @@ namespace miraFen
             if (TweetTrades || TradingRoomChannel != -1)
             {
                 string tweet;
-                if (!string.IsNullOrEmpty(chartHost.orderChart.GetAccountName()))
+                if (string.IsNullOrEmpty(chartHost.orderChart.GetAccountName()))
                     tweet = string.Format(Resources.ctlChart.LocalizedText045(), direction, order.GetOrderStopPrice(), symbol, order.GetFilledQuantity().ToString(DoubleInputPanel.GetCulture('\u000B', 86)));
                 else
                     tweet = string.Format(Resources.ctlChart.LocalizedText079(), chartHost.orderChart.GetAccountName(), direction, order.GetOrderStopPrice(), symbol);
