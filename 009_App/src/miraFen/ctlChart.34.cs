@@ -211,7 +211,7 @@ namespace miraFen
 				bool intraday = false;
 				Periodicity periodicity = Periodicity;
 				// Only periodicities from Secondly through Weekly in the enum's order get a
-				// bar-boundary timer; anything else leaves the timer as it is and returns before
+				// bar-boundary timer; anything else leaves the timer as it is and skips ahead to
 				// the notify, redraw and style steps below.
 				if (periodicity >= Periodicity.Second && periodicity <= Periodicity.Weekly)
 				{
@@ -219,7 +219,7 @@ namespace miraFen
 				}
 				if (!intraday)
 				{
-					return;
+					goto UpdateChart;
 				}
 				DateTime now = BarGridForm.GetNow(714, 751);
 				DateTime next = OptimizationProgressPanel.GetDateTimeValue(objectProperties.LastBarTime.Value, 116, 42);
@@ -227,7 +227,7 @@ namespace miraFen
 				// no boundary can be computed.
 				if (ParameterOptionsPanel.CompareDates(next, DateTime.MinValue, 'ˋ', '˭'))
 				{
-					return;
+					goto UpdateChart;
 				}
 				int seconds = TextWrapper.GetPeriodicity(Periodicity, Interval, 'å', 'ª');
 				// A bar length under one second would keep the loop below from moving forward, so
@@ -267,6 +267,7 @@ namespace miraFen
 				// just before it.
 				objectProperties.RefreshTimer.Change((int)Math.Ceiling(delay.TotalMilliseconds), period);
 			}
+			UpdateChart:
 			NotifyChartChanged();
 			RedrawOpenPositionLine(true, false);
 			ApplyChartStyles(false);
