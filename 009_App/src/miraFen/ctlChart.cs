@@ -347,9 +347,9 @@ namespace miraFen
                 }
 
                 // The chart margin is read back from the template rather than taken from the
-                // setter's argument, so the clamped value is what reaches the control; this line
-                // expects a template to be present.
-                StockChartX1.RightDrawingSpacePixels = objectProperties.TemplateHolder.Value.RightEmptySpace;
+                // setter's argument, so the clamped value is what reaches the control; with no
+                // template the clamped argument is applied directly.
+                StockChartX1.RightDrawingSpacePixels = objectProperties.TemplateHolder.Value?.RightEmptySpace ?? Math.Max(value, 0);
             }
         }
 
