@@ -117,7 +117,7 @@ namespace miraFen
                     // When overlap is checked, the preferred panel passed in by the caller is
                     // replaced.
                     if (f.chkOverlap.Checked)
-                        preferredPanel = this.objectProperties.RetryCount;
+                        preferredPanel = 0;
 
                     object newIndicator = AddIndicator(f.IndicatorItem, preferredPanel, true, -1, null, null);
 
