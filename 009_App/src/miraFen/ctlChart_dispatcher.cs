@@ -138,7 +138,7 @@ namespace miraFen
                         }
 
                         var symbolSelection = ChartSelection?.SymbolSelection;
-                        if (miraFen.Resources.Images.AreSymbolSelectionsEqual(symbolSelection, (SymbolSelection)null, 'ȹ', 584))
+                        if (!miraFen.Resources.Images.AreSymbolSelectionsEqual(symbolSelection, (SymbolSelection)null, 'ȹ', 584))
                         {
                             messageRaised?.Invoke(this, DoubleInputPanel.ConcatStrings(
                                 OptimizeParameterForm.DecodeText(6, 733481221, typeof(LocalizedStrings)),
