@@ -92,13 +92,13 @@ namespace beeChart
         public ChartGroup SelectedGroup { get; private set; }
 
         /// <summary>
-        /// Keeps the eight CheckBoxX controls mutually exclusive: when any box changes, every other
+        /// Keeps the eight CheckBoxX controls mutually exclusive: when any box is checked, every other
         /// box is unchecked. Unchecking a box raises this handler again for that box, but that pass
-        /// only clears boxes that are already unchecked, so the cascade stops after one level.
+        /// returns at once, so the cascade stops after one level.
         /// </summary>
         void CheckedChanged(object sender, EventArgs e)
         {
-            if (!(sender as CheckBoxX is CheckBoxX cb))
+            if (!(sender as CheckBoxX is CheckBoxX cb) || !cb.Checked)
                 return;
 
             if (cb != low1)
