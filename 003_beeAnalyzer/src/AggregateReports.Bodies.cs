@@ -97,9 +97,9 @@ namespace beeAnalyzer
             if (button.Checked)
             {
                 button.Checked = false;
-                GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
                 if (GetChart().Annotations.Count > 0)
                 {
+                    GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
                     GetChart().Annotations.Remove(GetChart().Annotations[GetChart().Annotations.Count - 1]);
                 }
                 W.AnnotazioneInCorso = false;
@@ -115,6 +115,9 @@ namespace beeAnalyzer
                 }
                 if (GetChart().Annotations.Count > 0)
                 {
+                    System.Collections.Generic.List<Annotation> list = new System.Collections.Generic.List<Annotation>();
+                    list.Add(GetChart().Annotations[GetChart().Annotations.Count - 1]);
+                    W.Redo_AnnotationList.Add(list);
                     GetChart().Annotations.Remove(GetChart().Annotations[GetChart().Annotations.Count - 1]);
                 }
             }
@@ -151,7 +154,10 @@ namespace beeAnalyzer
             if (W._btn_LineDraw.Checked | W._btn_FreehandDraw.Checked)
             {
                 StopDrawing();
-                GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
+                if (GetChart().Annotations.Count > 0)
+                {
+                    GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
+                }
             }
             if (W.AnnotazioneInCorso)
             {
@@ -195,6 +201,8 @@ namespace beeAnalyzer
                     }
                     catch (Exception)
                     {
+                        annotation.Name = "";
+                        GetChart().Annotations.Add(annotation);
                     }
                 }
                 W.Redo_AnnotationList[n - 1].Clear();
@@ -213,9 +221,9 @@ namespace beeAnalyzer
             if (W._btn_LineDraw.Checked | W._btn_FreehandDraw.Checked)
             {
                 StopDrawing();
-                GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
                 if (GetChart().Annotations.Count > 0)
                 {
+                    GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
                     GetChart().Annotations.Remove(GetChart().Annotations[GetChart().Annotations.Count - 1]);
                 }
             }

@@ -188,11 +188,9 @@ namespace beeAnalyzer
 			if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ႭႥ.Ⴅ, 617, 520) | BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ey, 792, 889))
 			{
 				ႥႤ();
-				BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႭႰ().Annotations[ႭႰ().Annotations.Count - 1], 774, '̯');
-				// The collection is checked for emptiness again before the newest annotation is
-				// removed.
 				if (ႭႰ().Annotations.Count > 0)
 				{
+					BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႭႰ().Annotations[ႭႰ().Annotations.Count - 1], 774, '̯');
 					ႭႰ().Annotations.Remove(ႭႰ().Annotations[ႭႰ().Annotations.Count - 1]);
 				}
 			}

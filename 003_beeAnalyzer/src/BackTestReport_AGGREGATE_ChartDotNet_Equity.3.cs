@@ -16,9 +16,9 @@ namespace beeAnalyzer
                 DrawAnnotationButton.Checked = false;
                 // Clicking the checked tool again turns it off and removes the annotation it was
                 // placing.
-                Chart1.Annotations[Chart1.Annotations.Count - 1].EndPlacement();
                 if (Chart1.Annotations.Count > 0)
                 {
+                    Chart1.Annotations[Chart1.Annotations.Count - 1].EndPlacement();
                     Chart1.Annotations.Remove(Chart1.Annotations[Chart1.Annotations.Count - 1]);
                     ႷႰ = false;
                 }
@@ -27,7 +27,7 @@ namespace beeAnalyzer
             }
 
             // When ႷႰ is set, the last two annotations are removed before the new tool starts,
-            // each only if the collection is not empty.
+            // each only if the collection is not empty; the second, a completed one, is kept for redo.
             if (ႷႰ)
             {
                 ႷႰ = false;
@@ -35,7 +35,12 @@ namespace beeAnalyzer
                 if (Chart1.Annotations.Count > 0)
                     Chart1.Annotations.Remove(Chart1.Annotations[Chart1.Annotations.Count - 1]);
                 if (Chart1.Annotations.Count > 0)
+                {
+                    var undone = new List<Annotation>();
+                    undone.Add(Chart1.Annotations[Chart1.Annotations.Count - 1]);
+                    RedoAnnotationList.Add(undone);
                     Chart1.Annotations.Remove(Chart1.Annotations[Chart1.Annotations.Count - 1]);
+                }
             }
 
             UncheckDrawButtons();
@@ -48,9 +53,9 @@ namespace beeAnalyzer
             if (ႭႥ.Ⴅ.Checked)
             {
                 ႭႥ.Ⴅ.Checked = false;
-                Chart1.Annotations[Chart1.Annotations.Count - 1].EndPlacement();
                 if (Chart1.Annotations.Count > 0)
                 {
+                    Chart1.Annotations[Chart1.Annotations.Count - 1].EndPlacement();
                     Chart1.Annotations.Remove(Chart1.Annotations[Chart1.Annotations.Count - 1]);
                     ႷႰ = false;
                 }
@@ -65,7 +70,12 @@ namespace beeAnalyzer
                 if (Chart1.Annotations.Count > 0)
                     Chart1.Annotations.Remove(Chart1.Annotations[Chart1.Annotations.Count - 1]);
                 if (Chart1.Annotations.Count > 0)
+                {
+                    var undone = new List<Annotation>();
+                    undone.Add(Chart1.Annotations[Chart1.Annotations.Count - 1]);
+                    RedoAnnotationList.Add(undone);
                     Chart1.Annotations.Remove(Chart1.Annotations[Chart1.Annotations.Count - 1]);
+                }
             }
 
             UncheckDrawButtons();
@@ -105,7 +115,8 @@ namespace beeAnalyzer
                 UncheckDrawButtons();
                 // The annotation being placed is always the last one; placement is ended before
                 // anything is removed.
-                Chart1.Annotations[Chart1.Annotations.Count - 1].EndPlacement();
+                if (Chart1.Annotations.Count > 0)
+                    Chart1.Annotations[Chart1.Annotations.Count - 1].EndPlacement();
             }
 
             // When ႷႰ is set, the last annotation is dropped without going to the redo list, so

@@ -13,9 +13,11 @@ namespace beeAnalyzer
             if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ႷႣ, 454, 423))
             {
                 beeAnalyzer.My.MyApplication.Ⴃ<ButtonItem>(ႷႣ, false, '͓', '̑');
-                BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 896, 'Ω');
                 if (ႥႳ().Annotations.Count > 0)
+                {
+                    BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 896, 'Ω');
                     ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                }
                 ev = false;
                 return;
             }
@@ -27,7 +29,12 @@ namespace beeAnalyzer
                 if (ႥႳ().Annotations.Count > 0)
                     ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
                 if (ႥႳ().Annotations.Count > 0)
+                {
+                    List<Annotation> annotationCopyBefore = new List<Annotation>();
+                    annotationCopyBefore.Add(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                    RedoAnnotationList.Add(annotationCopyBefore);
                     ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                }
             }
 
             UncheckAnnotationButtons();
@@ -40,9 +47,11 @@ namespace beeAnalyzer
             if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ww.Ⴗ, 955, 986))
             {
                 beeAnalyzer.My.MyApplication.Ⴃ<ButtonItem>(ww.Ⴗ, false, '\u0010', 'R');
-                BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 302, 'ć');
                 if (ႥႳ().Annotations.Count > 0)
+                {
+                    BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 302, 'ć');
                     ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                }
                 ev = false;
                 return;
             }
@@ -54,7 +63,12 @@ namespace beeAnalyzer
                 if (ႥႳ().Annotations.Count > 0)
                     ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
                 if (ႥႳ().Annotations.Count > 0)
+                {
+                    List<Annotation> annotationCopyBefore = new List<Annotation>();
+                    annotationCopyBefore.Add(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                    RedoAnnotationList.Add(annotationCopyBefore);
                     ႥႳ().Annotations.Remove(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1]);
+                }
             }
 
             UncheckAnnotationButtons();
@@ -89,7 +103,8 @@ namespace beeAnalyzer
             if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ww.Ⴗ, 132, 229) | BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ႷႣ, 224, 129))
             {
                 UncheckAnnotationButtons();
-                BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 915, 'κ');
+                if (ႥႳ().Annotations.Count > 0)
+                    BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 915, 'κ');
             }
             if (ev)
             {

@@ -26,14 +26,16 @@ namespace beeAnalyzer
                 {
                     foreach (Annotation element in this.RedoAnnotationList[index - 1])
                     {
-                        // An annotation that the chart refuses to add is skipped so the rest of
-                        // the batch is still restored.
+                        // An annotation that the chart refuses under its name is added with its name
+                        // cleared, so the chart gives it a new one and the rest of the batch is still restored.
                         try
                         {
                             this.MyChart1.Annotations.Add(element);
                         }
                         catch (Exception)
                         {
+                            element.Name = "";
+                            this.MyChart1.Annotations.Add(element);
                         }
                     }
                     // The batch is emptied and popped only after every annotation in it has been

@@ -38,9 +38,9 @@ namespace beeAnalyzer
             if (_appInUso._btn_LineDraw.Checked | _appInUso._btn_FreehandDraw.Checked)
             {
                 StopDrawing();
-                GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
                 if (GetChart().Annotations.Count > 0)
                 {
+                    GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
                     GetChart().Annotations.Remove(GetChart().Annotations[GetChart().Annotations.Count - 1]);
                 }
             }
@@ -58,16 +58,16 @@ namespace beeAnalyzer
             if (_appInUso._btn_FreehandDraw.Checked)
             {
                 _appInUso._btn_FreehandDraw.Checked = false;
-                GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
                 if (GetChart().Annotations.Count > 0)
                 {
+                    GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
                     GetChart().Annotations.Remove(GetChart().Annotations[GetChart().Annotations.Count - 1]);
                 }
                 _appInUso.AnnotazioneInCorso = false;
                 return;
             }
-            // Switching tools mid-drawing removes up to two trailing annotations. Each removal
-            // checks that the collection is still non-empty.
+            // Switching tools mid-drawing removes up to two trailing annotations: the unfinished
+            // one, then the last completed one, which is kept for redo.
             if (_appInUso.AnnotazioneInCorso)
             {
                 _appInUso.AnnotazioneInCorso = false;
@@ -78,6 +78,9 @@ namespace beeAnalyzer
                 }
                 if (GetChart().Annotations.Count > 0)
                 {
+                    List<Annotation> list = new List<Annotation>();
+                    list.Add(GetChart().Annotations[GetChart().Annotations.Count - 1]);
+                    _appInUso.Redo_AnnotationList.Add(list);
                     GetChart().Annotations.Remove(GetChart().Annotations[GetChart().Annotations.Count - 1]);
                 }
             }
@@ -99,9 +102,9 @@ namespace beeAnalyzer
             if (_appInUso._btn_LineDraw.Checked)
             {
                 _appInUso._btn_LineDraw.Checked = false;
-                GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
                 if (GetChart().Annotations.Count > 0)
                 {
+                    GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
                     GetChart().Annotations.Remove(GetChart().Annotations[GetChart().Annotations.Count - 1]);
                 }
                 _appInUso.AnnotazioneInCorso = false;
@@ -117,6 +120,9 @@ namespace beeAnalyzer
                 }
                 if (GetChart().Annotations.Count > 0)
                 {
+                    List<Annotation> list = new List<Annotation>();
+                    list.Add(GetChart().Annotations[GetChart().Annotations.Count - 1]);
+                    _appInUso.Redo_AnnotationList.Add(list);
                     GetChart().Annotations.Remove(GetChart().Annotations[GetChart().Annotations.Count - 1]);
                 }
             }
@@ -134,7 +140,10 @@ namespace beeAnalyzer
             if (_appInUso._btn_LineDraw.Checked | _appInUso._btn_FreehandDraw.Checked)
             {
                 StopDrawing();
-                GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
+                if (GetChart().Annotations.Count > 0)
+                {
+                    GetChart().Annotations[GetChart().Annotations.Count - 1].EndPlacement();
+                }
             }
             if (_appInUso.AnnotazioneInCorso)
             {

@@ -61,11 +61,9 @@ namespace beeAnalyzer
             if (ႰႳ.Checked | ႰႣ.Checked)
             {
                 UncheckDrawButtons();
-                // EndPlacement runs before the count check, so with an empty annotation collection
-                // this line throws before the guard below is reached.
-                ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
                 if (ႨႣ().Annotations.Count > 0)
                 {
+                    ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
                     ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
                 }
             }
@@ -101,9 +99,9 @@ namespace beeAnalyzer
             if (ႰႣ.Checked)
             {
                 ႰႣ.Checked = false;
-                ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
                 if (ႨႣ().Annotations.Count > 0)
                 {
+                    ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
                     ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
                 }
 
@@ -111,8 +109,8 @@ namespace beeAnalyzer
                 return;
             }
 
-            // When the flag is set, the last two annotations are removed after ending placement,
-            // one more than on the plain cancel path above.
+            // When the flag is set, the last two annotations are removed after ending placement:
+            // the unfinished one, then the last completed one, which is kept for redo.
             if (ႰႥ)
             {
                 ႰႥ = false;
@@ -124,6 +122,9 @@ namespace beeAnalyzer
 
                 if (ႨႣ().Annotations.Count > 0)
                 {
+                    var removedAnnotations = new List<Annotation>();
+                    removedAnnotations.Add(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    RedoAnnotationList.Add(removedAnnotations);
                     ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
                 }
             }
@@ -140,9 +141,9 @@ namespace beeAnalyzer
             if (ႰႳ.Checked)
             {
                 ႰႳ.Checked = false;
-                ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
                 if (ႨႣ().Annotations.Count > 0)
                 {
+                    ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
                     ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
                 }
 
@@ -161,6 +162,9 @@ namespace beeAnalyzer
 
                 if (ႨႣ().Annotations.Count > 0)
                 {
+                    var removedAnnotations = new List<Annotation>();
+                    removedAnnotations.Add(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
+                    RedoAnnotationList.Add(removedAnnotations);
                     ႨႣ().Annotations.Remove(ႨႣ().Annotations[ႨႣ().Annotations.Count - 1]);
                 }
             }
@@ -186,7 +190,11 @@ namespace beeAnalyzer
             if (ႰႳ.Checked | ႰႣ.Checked)
             {
                 UncheckDrawButtons();
-                ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
+                if (ႨႣ().Annotations.Count > 0)
+                {
+                    ႨႣ().Annotations[ႨႣ().Annotations.Count - 1].EndPlacement();
+                }
+
                 // Here the in-progress note is dropped only when the flag is set, unlike the
                 // colour and draw-button handlers.
                 if (ႰႥ && ႨႣ().Annotations.Count > 0)

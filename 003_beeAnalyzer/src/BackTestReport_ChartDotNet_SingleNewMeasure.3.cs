@@ -49,14 +49,16 @@ namespace beeAnalyzer
                 {
                     foreach (var a in RedoAnnotationList[n - 1])
                     {
-                        // A failed add of one annotation is ignored, so the remaining ones in the
-                        // set are still restored.
+                        // An annotation that cannot be added under its name is added with its name
+                        // cleared, so the chart gives it a new one and the rest of the set is still restored.
                         try
                         {
                             VisuChart.Annotations.Add(a);
                         }
                         catch (Exception)
                         {
+                            a.Name = "";
+                            VisuChart.Annotations.Add(a);
                         }
                     }
                     // The set is emptied and then popped, so it can never be restored twice.

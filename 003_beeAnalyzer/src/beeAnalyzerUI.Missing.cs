@@ -76,6 +76,8 @@ namespace beeAnalyzer
                     }
                     catch (Exception)
                     {
+                        annotation.Name = "";
+                        GetChart().Annotations.Add(annotation);
                     }
                 }
                 _appInUso.Redo_AnnotationList[n - 1].Clear();
