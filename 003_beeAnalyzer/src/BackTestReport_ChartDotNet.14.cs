@@ -109,10 +109,10 @@ namespace beeAnalyzer
 
             graphics.FillPolygon(new SolidBrush(maxColor), points);
             graphics.DrawPolygon(pen, points);
-            // These points are already absolute, so converting them again moves the line to other
+            // These points are already absolute, so the base line is converted from its relative
             // coordinates; this line is drawn separately from the outlined triangle.
-            points[0] = e.ChartGraphics.GetAbsolutePoint(points[0]);
-            points[1] = e.ChartGraphics.GetAbsolutePoint(points[1]);
+            points[0] = e.ChartGraphics.GetAbsolutePoint(new PointF(maxPosX - size, (float)(maxY - size - 1.5)));
+            points[1] = e.ChartGraphics.GetAbsolutePoint(new PointF(maxPosX + size, (float)(maxY - size - 1.5)));
             graphics.DrawLine(pen, points[0], points[1]);
 
             points = new PointF[3];
@@ -130,8 +130,8 @@ namespace beeAnalyzer
             minColor = Color.FromArgb(200, minColor.R, minColor.G, minColor.B);
             graphics.FillPolygon(new SolidBrush(minColor), points);
             graphics.DrawPolygon(pen, points);
-            points[0] = e.ChartGraphics.GetAbsolutePoint(points[0]);
-            points[1] = e.ChartGraphics.GetAbsolutePoint(points[1]);
+            points[0] = e.ChartGraphics.GetAbsolutePoint(new PointF(minPosX - size, (float)(minY + size + 1.5)));
+            points[1] = e.ChartGraphics.GetAbsolutePoint(new PointF(minPosX + size, (float)(minY + size + 1.5)));
             graphics.DrawLine(pen, points[0], points[1]);
         }
 
