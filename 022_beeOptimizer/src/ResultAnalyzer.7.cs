@@ -49,7 +49,7 @@ namespace beeOptimizer
             Axis y = Chart.ChartAreas[0].AxisY;
             if ((MinMaxDif == 0.0) || (MinMaxDif < 0.0001))
             {
-                if ((LowestValue == 0.0) || (LowestValue < 0.0001))
+                if ((LowestValue == 0.0) || (Math.Abs(LowestValue) < 0.0001))
                 {
                     y.Minimum = -1.0;
                     y.Maximum = 1.0;
@@ -57,8 +57,8 @@ namespace beeOptimizer
                 else
                 {
                     // A flat series gets ±5% of its value; e.g. 100 gives 95 to 105.
-                    y.Minimum = LowestValue - (0.05 * LowestValue);
-                    y.Maximum = LowestValue + (0.05 * LowestValue);
+                    y.Minimum = LowestValue - (0.05 * Math.Abs(LowestValue));
+                    y.Maximum = LowestValue + (0.05 * Math.Abs(LowestValue));
                 }
             }
             else
