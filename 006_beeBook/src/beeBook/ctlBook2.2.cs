@@ -25,7 +25,7 @@ namespace beeBook
 
             // The grid is filled from a new MarketDepth built from the current value, not from
             // marketDepth.Value itself.
-            var book = new MarketDepth(marketDepth.Value);
+            var book = marketDepth == null ? null : new MarketDepth(marketDepth.Value);
             if (book is MarketDepth)
             {
                 try

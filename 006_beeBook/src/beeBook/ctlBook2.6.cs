@@ -49,7 +49,7 @@ namespace beeBook
             ButtonStyle.ControlHelpers.SetProgressMaximumAndValue<NProgressBarProperties>(beeBook.Resources.beeBook.ControlAccessors.GetProgressBarProperties<NProgressBar>(bookView.ProgressBar, 113, 107), 100, 371, 260);
             try
             {
-                MarketDepth depth = new MarketDepth(marketDepth.Value);
+                MarketDepth depth = marketDepth == null ? null : new MarketDepth(marketDepth.Value);
                 // Depth is used when either side has orders. Otherwise the code falls back to the
                 // grid.
                 if (depth != null && (depth.AskOrders != null || depth.BidOrders != null))
