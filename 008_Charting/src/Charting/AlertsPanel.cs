@@ -248,10 +248,10 @@ namespace Charting
 				notifications.Add(new ChartOrder(ChartSettingsPanel2.CurrentTimestamp('Ƀ', 'ȶ'), name));
 				beeChart.Resources.ctlSidebarBacktest.ResolveLogger(271, 'ă').InfoFormat(beeChart.Resources.ctlSidebarAlerts.GetMessage(), name, chart.Title);
 			}
-			// With one entry the first is shown in full. With more, the caption shows position and
-			// total (e.g. "3 of 5") but the text box keeps the entry currently viewed;
-			// currentIndex is not moved to the newest entry.
-			if (notifications.Count == 1)
+			// When this signal's entries are the only ones, the first is shown in full. Otherwise
+			// the caption shows position and total (e.g. "3 of 5") but the text box keeps the
+			// entry currently viewed; currentIndex is not moved to the newest entry.
+			if (notifications.Count == signals.Length)
 			{
 				ChartOrder first = notifications.ElementAt(0);
 				DateTime time = first.GetTimestamp();
@@ -524,9 +524,9 @@ namespace Charting
 				{
 					return;
 				}
-				// A result whose name is already registered is rejected, including an unchanged
-				// name, so the edit is dropped unless the name changes.
-				if (alerts.ContainsKey(form.result.AlertName))
+				// A result whose name is already registered under another alert is rejected; an
+				// unchanged name is applied.
+				if (form.result.AlertName != name && alerts.ContainsKey(form.result.AlertName))
 				{
 					return;
 				}
@@ -632,6 +632,14 @@ namespace Charting
 			catch (Exception ex)
 			{
 				Logger.Main.Error(ex);
+				foreach (ListViewItem item in alertList.Items.Cast<ListViewItem>().ToList())
+				{
+					if (!alerts.ContainsKey(item.Text))
+					{
+						alertList.Items.Remove(item);
+					}
+				}
+				emptyLabel.Visible = alerts.Count == 0;
 			}
 		}
 

@@ -296,10 +296,10 @@ namespace App.Optimization
 				this.entries.Add(new AlertEntry(DateTime.Now, part));
 				zalneBex.Logger.Main.InfoFormat(beeChart.Resources.ctlSidebarAlerts.SignalLogFormat(), part, c.Title);
 			}
-			// With exactly one entry it is shown directly. Otherwise the title shows the current
-			// page as EntryIndex + 1 out of the entry count; for example, index 1 with 5 entries
-			// reads as 2 of 5.
-			if (this.entries.Count == 1)
+			// When these are the only entries, the first is shown directly. Otherwise the title
+			// shows the current page as EntryIndex + 1 out of the entry count; for example, index 1
+			// with 5 entries reads as 2 of 5.
+			if (this.entries.Count == parts.Length)
 			{
 				AlertEntry first = this.entries.ElementAt(0);
 				this.controls.MessagesGroup.Text = string.Format(beeChart.Resources.ctlSidebarAlerts.SingleSignalTitle(), first.GetTime().ToString(ParameterDialog.LookupString(815284351, 6, 13L)));
@@ -601,9 +601,9 @@ namespace App.Optimization
 				bool flag6 = frmAlertProperties.result != null;
 				if (flag6)
 				{
-					// The result is applied only when its name is not already a key. This also
-					// drops an edit that keeps the same name.
-					bool flag7 = this.alerts.ContainsKey(ChartGroupForm.GetAlertName(frmAlertProperties.result, 582, 625));
+					// The result is applied only when its name is not already a key of another
+					// alert. An edit that keeps the same name is applied.
+					bool flag7 = ChartGroupForm.GetAlertName(frmAlertProperties.result, 582, 625) != key && this.alerts.ContainsKey(ChartGroupForm.GetAlertName(frmAlertProperties.result, 582, 625));
 					if (!flag7)
 					{
 						// The new item goes in at the old index so the alert keeps its place in
@@ -719,6 +719,14 @@ namespace App.Optimization
 					catch (Exception ex)
 					{
 						zalneBex.Logger.Main.Error(ex);
+						foreach (ListViewItem listViewItem in this.controls.AlertList.Items.Cast<ListViewItem>().ToList())
+						{
+							if (!this.alerts.ContainsKey(listViewItem.Text))
+							{
+								this.controls.AlertList.Items.Remove(listViewItem);
+							}
+						}
+						this.controls.EmptyLabel.Visible = (this.alerts.Count == 0);
 					}
 				}
 			}
