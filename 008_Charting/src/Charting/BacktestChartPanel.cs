@@ -157,6 +157,13 @@ namespace Charting
 
             orders.Clear();
             Chart.StockChartX1.Freeze(true);
+            // The markers of an earlier run are removed before their entries are cleared, so a
+            // rerun neither redraws nor counts them.
+            foreach (KeyValuePair<string, SeriesStyle> entry in signalEntries)
+            {
+                Chart.StockChartX1.RemoveSymbolObject(entry.Key);
+            }
+            signalEntries.Clear();
 
             double position = 0d;
             Chart.ClearManualOrdersSymbols();
@@ -220,7 +227,7 @@ namespace Charting
                         signalType = fenviLin.SignalType.ST_Short;
                         // Short quantities are stored negative, so the order and broker-cost
                         // calculation see a sell of the given size.
-                        signedQuantity = -signedQuantity;
+                        signedQuantity = -quantity;
                         position -= quantity;
                         fillColor = Chart.SignalsStyle.ColorShortPrimary;
                         borderColor = Chart.SignalsStyle.ColorShortSecondary;
@@ -230,6 +237,7 @@ namespace Charting
                         text = text + barIndex.ToString() + "";
                         if (quantity > 0d)
                         {
+                            if (position > 0d) continue;
                             double covered = trade.Quantity;
                             // A partial cover is capped at the open short size, so covering 5
                             // against a short of 3 only buys 3 and leaves the position at 0 rather

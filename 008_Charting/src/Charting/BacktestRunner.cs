@@ -123,9 +123,9 @@ namespace Charting
 		                text = beeChart.Resources.frmObjectProperties.JoinText<string, string, string>(text, this.TradeCounter.ToString(), ControlNameLookup.GetText(376840062, 'f', 6), 387, 423);
 		                symbolType = STOCKCHARTXLib.SymbolType.soSellSymbolObject;
 		                signal = fenviLin.SignalType.Sell;
-		                // This negates amount, not quantity, so a zero-quantity sell takes the
-		                // flatten amount computed above and negates it.
-		                amount = -amount;
+		                // This negates quantity, matching the position change, so a zero-quantity
+		                // sell gives an amount of zero.
+		                amount = -quantity;
 		                var shortPosition = this.gates.Position;
 		                beeChart.Resources.frmOrderCancelOrder.SetValue<calneVo.ThreadSafeDouble>(shortPosition, beeChart.Resources.chartStrategy.GetValue<calneVo.ThreadSafeDouble>(shortPosition, 825, 852) - quantity, 895, '̫');
 		                ResourceKeys.StoreValue<calneVo.ThreadSafeLong>(this.gates.LastBar, (int)bar, 355, 368);

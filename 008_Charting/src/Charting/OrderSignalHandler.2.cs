@@ -148,9 +148,9 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					symbolType = SymbolType.soBuySymbolObject;
 					// orderQty is the change needed to reach the target position. For example,
 					// with the net position at -2 and a Buy of 3, the order is 5 and the net
-					// position becomes 1.
+					// position becomes 3.
 					orderQty = quantity - beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 620, 631);
-					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 220, 199) + quantity, 'ͮ', 879);
+					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, quantity, 'ͮ', 879);
 					OptimizationEstimateControl.SetThreadSafeValue(barIndex, (int)record, 454, 450);
 					signalPrimaryColor = Chart.SignalsStyle.ColorLongPrimary;
 					signalSecondaryColor = Chart.SignalsStyle.ColorLongSecondary;
@@ -162,9 +162,9 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					stringY = IndexRangeEventArgs.ResolveString(13, 8, 1836971088, 7L);
 					symbolType = SymbolType.soSellSymbolObject;
 					// The same rule for shorts: from +2, a Short of 3 gives an order of -5 and a
-					// net position of -1.
+					// net position of -3.
 					orderQty = -quantity - beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 886, 877);
-					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 653, 662) - quantity, 'Ͽ', 1022);
+					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, -quantity, 'Ͽ', 1022);
 					OptimizationEstimateControl.SetThreadSafeValue(barIndex, (int)record, 771, 775);
 					signalPrimaryColor = Chart.SignalsStyle.ColorShortPrimary;
 					signalSecondaryColor = Chart.SignalsStyle.ColorShortSecondary;
@@ -209,6 +209,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					// flattens the position like the other exits.
 					if (quantity > 0d)
 					{
+						if (beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 617, 626) > 0d) continue;
 						var coverQty = quantity;
 						if (coverQty > ChartOptionsForm.NormalizeQuantity(beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 617, 626), 'Ï', 254))
 						{

@@ -119,9 +119,9 @@ partial class StrategyRunner {
                     symbolType = STOCKCHARTXLib.SymbolType.soBuySymbolObject;
                     // change is the signed difference from the old position to the new target, not
                     // the bought amount: from -3 short, buying 5 gives change 8 and a position of
-                    // 2.
+                    // 5.
                     change = quantity - PortfolioQuantity.Value;
-                    PortfolioQuantity.Value = PortfolioQuantity.Value + quantity;
+                    PortfolioQuantity.Value = quantity;
                     ObjectCounter.Value = (int)record;
                     primaryColor = GetChart().SignalsStyle.ColorLongPrimary;
                     secondaryColor = GetChart().SignalsStyle.ColorLongSecondary;
@@ -132,9 +132,9 @@ partial class StrategyRunner {
                     text = SelectChartGroupForm.DecodeString(1757356068, typeof(beeChart.Resources.ctlSidebarAlerts), 8, null);
                     symbolType = STOCKCHARTXLib.SymbolType.soSellSymbolObject;
                     // Mirrors Buy on the short side: from a long of 2, a SellShort of 5 gives
-                    // change -7 and a position of -3.
+                    // change -7 and a position of -5.
                     change = -quantity - PortfolioQuantity.Value;
-                    PortfolioQuantity.Value = PortfolioQuantity.Value - quantity;
+                    PortfolioQuantity.Value = -quantity;
                     ObjectCounter.Value = (int)record;
                     primaryColor = GetChart().SignalsStyle.ColorShortPrimary;
                     secondaryColor = GetChart().SignalsStyle.ColorShortSecondary;

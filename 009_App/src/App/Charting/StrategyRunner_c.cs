@@ -146,7 +146,7 @@ namespace App.Charting
 							text = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(text, TradeCounter.ToString(), StrategySettingsDialog.DecodeString(null, 223099063, 8), 126, 21);
 							objectType = ObjectType.Sell;
 							signalType = fenviLin.SignalType.Sell;
-							quantity = -quantity;
+							quantity = -tradeQuantity;
 							OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(position, EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(position, '̿', '\u0378') - tradeQuantity, '¢', 242);
 							miraFen.Resources.frmOptimizeParameter.SetLongValue<ThreadSafeLong>(elapsedTicks, record, 195, 252);
 							primaryColor = chart.SignalsStyle.ColorShortPrimary;
