@@ -57,6 +57,12 @@ namespace Charting {
             }
         }
         
+        private void okButton_Click(object sender, System.EventArgs e) {
+            if (this.controls.ControllerList.SelectedItems.Count >= 1) {
+                this.controls.SelectedController = this.controls.ControllerList.SelectedItems[0].Tag as TradingRoom.ControllerItem;
+            }
+        }
+        
         private void strategyListControl_Resize(object sender, System.EventArgs e) {
             System.Drawing.Size clientSize = beeChart.Resources.frmOptimizeParameter.GetClientSize<Control>(this.controls.ControllerList, 124, 106);
             this.controls.NameColumn.Width = ChartStrategyBase.GetWidth(ref clientSize, 261, 333) - SystemInformation.VerticalScrollBarWidth - 4;
@@ -103,6 +109,7 @@ namespace Charting {
             beeChart.Resources.frmSelectChart.ApplyResources<string, System.ComponentModel.ComponentResourceManager, object>(resources, this.controls.OkButton, OptimizationEstimateControl.GetLookupString(636421142, 2, 8, null), 'ŀ', 'Ħ');
             ControlHelper2.SetName<string, System.Windows.Forms.Control>(this.controls.OkButton, OptimizationEstimateControl.GetLookupString(636421137, 5, 7, null), 24, 19);
             DataEditForm.SetPopupStyle<DevComponents.DotNetBar.PopupItemControl>(this.controls.OkButton, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 987, 'ϱ');
+            this.controls.OkButton.Click += new System.EventHandler(this.okButton_Click);
             AccessibilityHelper.SetAccessibleRole<System.Windows.Forms.Control>(this.controls.CancelButton, System.Windows.Forms.AccessibleRole.PushButton, 'Ⱥ', 571);
             ButtonHelper.SetDialogResult<DevComponents.DotNetBar.ButtonX>(this.controls.CancelButton, System.Windows.Forms.DialogResult.Cancel, 780, 892);
             beeChart.Resources.frmSelectChart.ApplyResources<string, System.ComponentModel.ComponentResourceManager, object>(resources, this.controls.CancelButton, OptimizationEstimateControl.GetLookupString(636421190, 3, 9, null), 'Ƥ', 'ǂ');

@@ -47,6 +47,7 @@ namespace ChartDialogs
             this.btnOK.DialogResult = global::System.Windows.Forms.DialogResult.OK;
             resources.ApplyResources(this.btnOK, "btnOK");
             this.btnOK.Name = "btnOK";
+            this.btnOK.Click += new global::System.EventHandler(this.btnOK_Click);
             this.btnOK.Style = global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
             // buttonX_cancel

@@ -14,7 +14,7 @@ namespace ChartDialogs
     {
         /// <summary>
         /// Lists only controllers whose permission is exactly "alert", each tagged with its
-        /// ControllerItem so a double-click can return it. The list stays empty when no trading
+        /// ControllerItem so a double-click or OK can return it. The list stays empty when no trading
         /// room exists.
         /// </summary>
         public ControllerSelectionForm()
@@ -86,6 +86,12 @@ namespace ChartDialogs
             this.DialogResult = DialogResult.OK;
 
             this.Close();
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            if (this.listView_controllers.SelectedItems.Count > 0)
+                this.SelectedController = this.listView_controllers.SelectedItems[0].Tag as ControllerItem;
         }
     }
 }
