@@ -488,9 +488,9 @@ namespace Charting
 				{
 					return;
 				}
-				// The edited expert is rejected if its name already exists. This includes an
-				// unchanged name, because the old entry is still registered at this point.
-				if (Experts.ContainsKey(frmExpertProperties.result.Name))
+				// The edited expert is rejected if its name is already taken by another expert; an
+				// unchanged name replaces the old entry.
+				if (frmExpertProperties.result.Name != key && Experts.ContainsKey(frmExpertProperties.result.Name))
 				{
 					return;
 				}
@@ -544,6 +544,10 @@ namespace Charting
 
 		private void LoadListButton_Click(object sender, EventArgs e)
 		{
+			if (GetChart() == null)
+			{
+				return;
+			}
 			string title = AlignmentHelper.ႳႳ<object, string>(ParameterEditForm.DecodeString(1, 1473980195, null), beeChart.Resources.ctlSidebarExpert.ႰႠ(), '˲', 708);
 			string folder = brameDorFolders.expertListFolder;
 			beeChart.Resources.frmOrderCancelOrder.ႰႭ<string>(folder, 531, 'ɴ');

@@ -482,9 +482,9 @@ namespace Charting
 				if (frm.result == null)
 					return;
 
-				// A result whose name is already in use is discarded, including an unchanged name,
-				// so editing without renaming leaves the list as it was.
-				if (listExperts.ContainsKey(frm.result.Name))
+				// A result whose name is already used by another advisor is discarded; an unchanged
+				// name replaces the old entry.
+				if (frm.result.Name != n && listExperts.ContainsKey(frm.result.Name))
 					return;
 
 				// The new item goes back at the same index so the list order is preserved.
@@ -536,6 +536,9 @@ namespace Charting
 
 		private void menuLoad_Click(object sender, EventArgs e)
 		{
+			if (this.GetChart() == null)
+				return;
+
 			string filter = beeChart.Resources.chartStrategy.FormatMessage(beeChart.Resources.frmOrderCancelOrder.DecodeString(771365047, 6, 31), beeChart.Resources.ctlSidebarExpert.ResourceTextTwo(), 950, 'Ψ');
 			string folder = brameDorFolders.expertListFolder;
 			beeChart.beeOptimizationDialogManager.CreateDirectoryFrom(folder, 599, 614);

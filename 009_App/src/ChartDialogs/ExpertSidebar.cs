@@ -472,10 +472,10 @@ namespace ChartDialogs
                         frmExpertProperties.ShowDialog();
                         if (frmExpertProperties.result != null)
                         {
-                            // If the edited result keeps an existing FullName, including the
-                            // unchanged original name, nothing is replaced and the edit is
-                            // discarded.
-                            if (!this.GetExperts().ContainsKey(frmExpertProperties.result.FullName))
+                            // If the edited result takes the FullName of another listed strategy,
+                            // nothing is replaced and the edit is discarded; an unchanged name is
+                            // replaced in place.
+                            if (frmExpertProperties.result.FullName == text || !this.GetExperts().ContainsKey(frmExpertProperties.result.FullName))
                             {
                                 // The new item is put back at the same index so the list order
                                 // stays the same, and it is checked again.
@@ -533,6 +533,11 @@ namespace ChartDialogs
 
         private void OnLoadClick(object sender, EventArgs e)
         {
+            if (this.GetChart() == null)
+            {
+                return;
+            }
+
             string title = string.Format("打开{0}...", "策略设置");
             string expertListFolder = brameDorFolders.expertListFolder;
             // The folder is created up front so the file dialog can open in it on first use.
