@@ -200,6 +200,7 @@ namespace Charting
             // caller passed.
             if (beeChart.Resources.chartStrategy.GetExecMode<StrategySettings>(settings, 779, '̰') == StrategyExecMode.Standalone)
                 standalone = true;
+            lastBarIndex = -1;
             lastMessage = BuildExportText(standalone);
             progress = lastBarIndex; //recover progress
             return lastMessage;

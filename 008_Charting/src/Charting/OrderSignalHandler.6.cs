@@ -60,8 +60,12 @@ namespace Charting
         {
             string[] parsedTickMap = tickmap.Split(',');
 
-            // Only the second field is replaced; the other fields pass through unchanged.
-            parsedTickMap[1] = SignalColorEditor.DecodeString(6, 1637666699, 9, 2L);
+            // Only the second field is replaced, when the text has one; the other fields pass
+            // through unchanged.
+            if (parsedTickMap.Length > 1)
+            {
+                parsedTickMap[1] = SignalColorEditor.DecodeString(6, 1637666699, 9, 2L);
+            }
 
             tickmap = string.Join(beeChart.Resources.frmOptimizeParameter.DecodeString(78271536, null, 6, '\u0005'), parsedTickMap);
 
