@@ -108,7 +108,7 @@ namespace beeChart
             if (TweetTrades || zoomLevel != -1)
             {
                 string text;
-                if (ChartExtensions.IsStringEmpty<string>(chartHost.OptionsPanel.GetStrategyName(), 947, 1013))
+                if (!ChartExtensions.IsStringEmpty<string>(chartHost.OptionsPanel.GetStrategyName(), 947, 1013))
                 {
                     text = string.Format(beeChart.Resources.ctlChart.LocalizedText67(),
                         chartHost.OptionsPanel.GetStrategyName(), action, order.Quantity, chartName);
