@@ -414,10 +414,10 @@ namespace ChartDialogs
 				label_filterData.Enabled = false;
 				ui.FilterFromLabel.Enabled = false;
 				ui.FilterToLabel.Enabled = false;
-				checkBoxX_filterData.Enabled = true;
+				checkBoxX_filterData.Enabled = false;
 				checkBoxX_filterData.Checked = false;
-				dateTimeAdv_filterDataFrom.Enabled = true;
-				dateTimeAdv_filterDataTo.Enabled = true;
+				dateTimeAdv_filterDataFrom.Enabled = false;
+				dateTimeAdv_filterDataTo.Enabled = false;
 			}
 			else
 			{

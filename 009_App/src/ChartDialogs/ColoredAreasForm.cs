@@ -128,6 +128,10 @@ namespace ChartDialogs
             m_tableLayoutPanel.Controls.Add(m_areaEditor, 2, 0);
             m_tableLayoutPanel.SetColumnSpan(m_areaEditor, 2);
 
+            // Subscribed before the first item is selected, so that initial selection loads the
+            // area into the editor.
+            m_ListView.SelectedIndexChanged += onListViewSelectedIndexChanged;
+
             // Fill from the chart:
             if (FillColoredAreaList(_control, _chartOffset, null) == 0)
             { // No area exists yet, a new one is stored once the message arrives.
@@ -142,10 +146,6 @@ namespace ChartDialogs
                 if (InListViewItem is ListViewItem)
                     (InListViewItem as ListViewItem).Selected = true;
             }
-
-            // Subscribed only after the first item is selected, so that initial selection does not
-            // call SetArea; the editor keeps the chart and id it was given.
-            m_ListView.SelectedIndexChanged += onListViewSelectedIndexChanged;
 
             //Wire-up component events
             m_ListView.Resize += onSelectionListViewResize;

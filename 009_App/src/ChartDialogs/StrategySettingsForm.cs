@@ -58,6 +58,8 @@ namespace ChartDialogs
                 // replay-tab check rely on those nulls to skip the cost and replay panels.
                 beeSuperTabCosts.Visible = false;
                 beeSuperTabReplay.Visible = false;
+                beeSuperTabItemCosts.Visible = false;
+                superTabItem3.Visible = false;
             }
             else
             {

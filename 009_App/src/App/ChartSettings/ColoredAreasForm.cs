@@ -72,6 +72,7 @@ namespace App.ChartSettings
 			this.ctlStrategySettings1.AddSelectionHandler(new StrategyAreaEditor.AreaSelectionHandler(this.OnSystemSelectChange));
 			this.tlpMain.Controls.Add(this.ctlStrategySettings1, 2, 0);
 			EditDataForm.ApplyCellSpan<TableLayoutPanel, Control>(this.tlpMain, this.ctlStrategySettings1, 2, 317, 296);
+			this.lvStrategies.SelectedIndexChanged += new EventHandler(this.lvStrategies_SelectedIndexChanged);
 			// A count of zero covers a null chart, a missing area list and a list whose entries
 			// were all skipped, so each of these schedules one more reload through the posted
 			// message.
@@ -87,7 +88,6 @@ namespace App.ChartSettings
 					(obj as ListViewItem).Selected = true;
 				}
 			}
-			this.lvStrategies.SelectedIndexChanged += new EventHandler(this.lvStrategies_SelectedIndexChanged);
 			this.lvStrategies.Resize += new EventHandler(this.OnResizeApply);
 		}
 

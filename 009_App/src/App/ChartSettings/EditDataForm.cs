@@ -46,6 +46,7 @@ namespace App.ChartSettings {
 			
 			// Without a panel the form keeps its designer size and has no change or reset wiring.
 			if (that == null) {
+				this.ResumeLayout();
 				return;
 			}
 			es.settingsPanel = that;
@@ -73,6 +74,7 @@ namespace App.ChartSettings {
 			// Reset runs on every Shown, so the panel starts fresh each time the dialog opens.
 			Shown += (sender, ev) => that.Reset();
 			
+			this.ResumeLayout();
 		}
 		
 		private void AcceptButton_Click(object sender, System.EventArgs ec) {

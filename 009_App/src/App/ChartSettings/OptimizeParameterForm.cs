@@ -77,9 +77,13 @@ namespace App.ChartSettings
             double num;
             double num2;
             double num3;
-            // A failed parse leaves the value at 0, so an empty or unreadable start counts as 0
-            // and an unreadable step fails the step check.
-            double.TryParse(this.startTextBox.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out num);
+            // An unreadable start shows the error and keeps the dialog open. A failed end or step
+            // parse leaves the value at 0, so an unreadable step fails the step check.
+            if (!double.TryParse(this.startTextBox.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out num))
+            {
+                beeDialogs.ShowTaskError(miraFen.Resources.frmOptimizeParameter.GetErrorTitle(), miraFen.Resources.frmOptimizeParameter.GetErrorText(), true, null);
+                return;
+            }
             double.TryParse(this.endTextBox.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out num2);
             double.TryParse(this.stepTextBox.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out num3);
             // The accepted range needs start strictly below end and a positive step; for example

@@ -58,6 +58,8 @@ namespace App.ChartSettings
             {
                 this.pnlSignals.Visible = false;
                 this.pnlResults.Visible = false;
+                this.tabSignals.Visible = false;
+                this.tabResults.Visible = false;
             }
             else
             {
@@ -74,7 +76,7 @@ namespace App.ChartSettings
 
             // The results tab hides only when its control exists and reports it cannot back-test
             // or optimise; when HideAll is set mCtlResults stays null and this check is skipped,
-            // leaving the panel hidden but the tab item untouched.
+            // the tab item being hidden already.
             if (mCtlResults != null && !mCtlResults.IsBackTestOptimizeable())
             {
                 this.tabResults.Visible = false;

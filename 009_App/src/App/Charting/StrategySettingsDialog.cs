@@ -63,6 +63,8 @@ namespace App.Charting
             {
                 ctlTabBroker.Visible = false;
                 ctlTabInstruments.Visible = false;
+                ctlTabBroker.TabItem.Visible = false;
+                ctlTabInstruments.TabItem.Visible = false;
 
             }
             else

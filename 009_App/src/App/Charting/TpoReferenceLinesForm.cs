@@ -142,7 +142,7 @@ namespace App.Charting
 
             foreach(GridRow nm in SettingsGrid.PrimaryGrid.Rows)
             {
-                if (nm == null)
+                if (nm == null || nm.IsDeleted)
                     continue;
 
                 StockChartDX.TPOOptionsReferenceLine an = nm.Tag as StockChartDX.TPOOptionsReferenceLine;

@@ -135,6 +135,7 @@ namespace App.PriceStyles
             ui.Ⴅ.showBarsCheck.Checked = chart.ShowTradingAccount;
             fontSelection.SelectedFont = chart.StockChartX1.Font;
             ui.Ⴄ.ShowColorsFrom(chart?.SignalsStyle);
+            this.ResumeLayout();
         }
 
         /// <summary>
@@ -239,6 +240,7 @@ namespace App.PriceStyles
                 tabControl.SelectedTab = ui.Ⴍ;
                 selectionPanel.FocusControl(1);
                 miraFen.Resources.beeOptimizationDialogManager.Ⴍ<string, IWin32Window, string>(miraFen.Resources.frmSelectChart.ႷႨ(), miraFen.Resources.frmSelectChart.ႷႭ(), true, null, 692, 723);
+                DialogResult = DialogResult.None;
                 return;
             }
             if (dataFeed is IDataFeed)
@@ -253,6 +255,7 @@ namespace App.PriceStyles
                     tabControl.SelectedTab = ui.Ⴍ;
                     selectionPanel.FocusControl(2);
                     miraFen.Resources.beeOptimizationDialogManager.Ⴍ<string, IWin32Window, string>(miraFen.Resources.frmSelectChart.ႰႼ(), miraFen.Resources.frmSelectChart.ႰႣ(), true, null, 145, 246);
+                    DialogResult = DialogResult.None;
                     return;
                 }
                 if (tPeriodicity == DataFeed.Periodicity.Secondly && !eFeatures.HasFlag(DatafeedFeatures.SecondsHistory))
@@ -260,6 +263,7 @@ namespace App.PriceStyles
                     tabControl.SelectedTab = ui.Ⴍ;
                     selectionPanel.FocusControl(3);
                     miraFen.Resources.beeOptimizationDialogManager.Ⴍ<string, IWin32Window, string>(miraFen.Resources.frmSelectChart.ႰႼ(), miraFen.Resources.frmSelectChart.ႰႣ(), true, null, 318, 345);
+                    DialogResult = DialogResult.None;
                     return;
                 }
             }

@@ -43,6 +43,7 @@ namespace App.PriceStyles
             // null, and Apply does nothing.
             if ((object)panel == null)
             {
+                this.ResumeLayout();
                 return;
             }
             Size panelSize;
@@ -76,6 +77,7 @@ namespace App.PriceStyles
             // Options are reset when the form is first shown, after resizing and layout are done,
             // not during construction.
             base.Shown += new EventHandler((sender, args) => panel.ResetOptions());
+            this.ResumeLayout();
         }
 
         /// <summary>

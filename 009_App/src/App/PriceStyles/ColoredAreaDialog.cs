@@ -69,6 +69,7 @@ namespace App.PriceStyles
             this.areaEditor.AddAreaSelected(new AreaSeriesEditor.AreaSelectedHandler(this.OnAreaRenamed));
             this.tblLayout.Controls.Add(this.areaEditor, 2, 0);
             this.tblLayout.SetColumnSpan(this.areaEditor, 2);
+            this.lvwColoredAreas.SelectedIndexChanged += new EventHandler(this.OnSelectedIndexChanged);
             if (this.PopulateList(this.chart, this.areaIndex, null) == 0)
             {
                 // An empty list posts message 1026 to this form's own queue instead of calling
@@ -84,8 +85,8 @@ namespace App.PriceStyles
                     listViewItem.Selected = true;
                 }
             }
-            this.lvwColoredAreas.SelectedIndexChanged += new EventHandler(this.OnSelectedIndexChanged);
             this.lvwColoredAreas.Resize += new EventHandler(this.OnResize);
+            base.ResumeLayout();
         }
 
         public void AddCompletedHandler(EventHandler value)

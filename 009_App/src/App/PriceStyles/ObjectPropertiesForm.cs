@@ -69,6 +69,7 @@ namespace App.PriceStyles
                 dlg.BringToFront();
                 dlg.Focus();
             }
+            this.ResumeLayout();
         }
 
         private void OnApplyClick(object a, EventArgs c)

@@ -147,7 +147,7 @@ namespace App.PriceStyles
             // zero step the input keeps its earlier format.
             if (SignalColorPanel.GetMinPriceStep(tpo, 636, 556) > double.Epsilon)
             {
-                double step = miraFen.Resources.chartBacktest.ComputeIncrement(SignalColorPanel.GetMinPriceStep(tpo, 606, 526) * 1000d, true, 'ɗ', 'ȋ');
+                double step = miraFen.Resources.chartBacktest.ComputeIncrement(SignalColorPanel.GetMinPriceStep(tpo, 606, 526), true, 'ɗ', 'ȋ');
                 // The number of decimals of the step sets the display format: for example, a step
                 // of 0.25 gives 2 decimals, so the format gets two '0' characters. A whole-number
                 // step falls back to the format without decimals.
