@@ -79,6 +79,18 @@ namespace Tests.StepI004
             Assert.False(r._Trades.Single().IsLongTrade);
         }
 
+        // The report's figures: the adjusted gross profit takes the square root of the wins off their count,
+        // buy and hold is the change in percent, net profit is set against the drawdown's size, and a short's
+        // drawdown runs from the bar high.
+        [Fact]
+        public void Rules_ReportFigures()
+        {
+            Assert.Equal((10 - Math.Sqrt(10)) * 100, fenviLin.Func.FUNCTs.fn_045_1_AdjustedGrossProfit(10, 100), 6);
+            Assert.Equal(10.0, fenviLin.Func.FUNCTs.fn_039_1_BuyHoldReturn(100, 110), 6);
+            Assert.Equal(2.0, fenviLin.Func.FUNCTs.fn_064_1_NetProfit_on_MaxDrowDown(500, -250), 6);
+            Assert.Equal(-10.0, fenviLin.Func.FUNCTs.fn_201_032_ST_MaxIntradayDrowdown(95, 105, 100, -2, 1, 0, SignalType.ST_Sell, 0), 6);
+        }
+
         [Fact]
         public void Rules_StopLossExitCountsAsLosingTrade()
         {

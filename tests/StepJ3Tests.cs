@@ -79,6 +79,13 @@ namespace Tests.StepJ3
 
             Assert.Null(feed.GetHistory(new DataFeed.ChartSelection(), out string historyError, System.Guid.NewGuid()));
             Assert.False(string.IsNullOrEmpty(historyError));
+            // the asynchronous request that fails (a selection with no symbol) still calls back, with no bars and
+            // its error
+            var answered = new System.Threading.ManualResetEventSlim();
+            string asyncError = null;
+            feed.GetHistoryAsync(new DataFeed.ChartSelection { SymbolSelection = null }, System.Guid.NewGuid(), (f, id, bars, error) => { asyncError = bars == null ? error : null; answered.Set(); });
+            Assert.True(answered.Wait(10000));
+            Assert.False(string.IsNullOrEmpty(asyncError));
 
             Assert.False(feed.PlaceOrder((DataFeed.OrderRequest)null, out System.Guid orderId, out string orderError));
             Assert.Equal(System.Guid.Empty, orderId);

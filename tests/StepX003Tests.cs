@@ -205,6 +205,10 @@ namespace Tests.StepX003
                     Switch(window).Value = true;
                     Assert.False(window.myUiController.ChartDotnet.ChartAreas[0].Area3DStyle.Enable3D);
 
+                    // the ticker caption carries the ticker as its text
+                    beeAnalyzer.Tools.Chart_Insert_TradeMarkTitle(window.myUiController.ChartDotnet, System.Drawing.Color.Black, true, "EURUSD");
+                    Assert.Contains(window.myUiController.ChartDotnet.Titles, t => t.Text == "EURUSD");
+
                     string image = Path.Combine(folder, "chart.png");
                     controller.Graphs.SalvaImmagineGrafico(window.myUiController, image);
                     Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(image).Take(4));

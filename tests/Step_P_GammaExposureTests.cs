@@ -121,6 +121,22 @@ namespace Tests.StepP
                 }
             });
         }
+
+        // The panel's labels scale large totals: 2,500,000 with one decimal reads 2.5M.
+        [Fact]
+        public void LargeTotalsReadScaled()
+        {
+            var saved = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            try
+            {
+                Assert.Equal(("2.5M", "-12.0K"), (2500000.0.ToScaledString(1), (-12000.0).ToScaledString(1)));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = saved;
+            }
+        }
     }
 }
 
