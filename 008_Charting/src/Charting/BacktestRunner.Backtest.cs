@@ -104,10 +104,16 @@ namespace Charting
                 string paramName = gridRow.Cells[0].Value as string;
                 string defaultValue = gridRow.Cells[1].Value as string;
 
-                // Rows with an empty name or empty value are skipped. A duplicate name makes the
-                // dictionary Add throw, so names in the grid must be unique.
+                // Rows with an empty name or empty value are skipped. A duplicate name refuses the
+                // run, with the saved parameters restored.
                 if (string.IsNullOrEmpty(paramName) || string.IsNullOrEmpty(defaultValue))
                     continue;
+                if (scriptValues.ContainsKey(paramName))
+                {
+                    scriptValues = new SortedDictionary<string, string>(oldEasyScriptValues);
+                    scriptParams = new List<Param>(oldEasyScriptParams);
+                    return false;
+                }
 
                 // The dictionary and the parameter list are filled together, one entry each per
                 // accepted row, which keeps them the same length.

@@ -81,8 +81,14 @@ namespace Charting
                 // A row with an empty name or an empty value is skipped. It is neither stored nor
                 // substituted into the scripts.
                 if (ChartExtensions.IsStringEmpty<string>(varname, 911, 969) || ChartExtensions.IsStringEmpty<string>(value, 44, 106)) continue;
-                // SortedDictionary.Add throws on a duplicate key. Two rows with the same variable
-                // name therefore stop Process with an exception.
+                // Two rows with the same variable name refuse the run, with the saved variables
+                // restored.
+                if (reportValues.ContainsKey(varname))
+                {
+                    reportValues = new SortedDictionary<string, string>(savedValues);
+                    parameters = new List<Param>(savedParameters);
+                    return false;
+                }
                 reportValues.Add(varname, value);
                 parameters.Add(new Param(varname, string.Empty, 0.0, 0.0, 0.0, false, value, string.Empty, ChartOrder.ResolveType<object>(value, 724, 704)));
             }
