@@ -252,8 +252,8 @@ namespace ChartRendering
 
                 for (var i = Chart.FirstVisibleIndex; i < lastIndex; i++)
                 {
-                    // The counting pass ignores the final bar of the series.
-                    if (i >= barsCount - 1)
+                    // Like the drawing pass, the counting pass includes the final bar of the series.
+                    if (i >= barsCount)
                         continue;
 
                     PriceStyleParametersSerialization.ReadBar<BarSerieInterface>(panel.PrimarySeries(), i, ref date, ref open, ref high, ref low, ref close, ref volume, '\u0329', 776);
@@ -466,10 +466,10 @@ namespace ChartRendering
                     {
                         // Walks back from the newest entry. Counts are overwritten with the
                         // current boxCount until an entry's rounded stored direction differs from
-                        // direction, so the earlier bars of a run report the latest count.
+                        // directionSign, so the earlier bars of a run report the latest count.
                         for (var j = entriesCount - 1; j != -1; j--)
                         {
-                            if ((int)MathHelpers.RoundValue(Chart.PointAndFigureDirections[j].Maximum, 690, 752) != direction)
+                            if ((int)MathHelpers.RoundValue(Chart.PointAndFigureDirections[j].Maximum, 690, 752) != directionSign)
                                 break;
                             Chart.PointAndFigureCounts[j].Maximum = boxCount;
                         }
@@ -572,7 +572,7 @@ namespace ChartRendering
 
                 for (var i = Chart.FirstVisibleIndex; i < lastIndex; i++)
                 {
-                    // Unlike the high/low counting pass, this one includes the final bar.
+                    // Like the high/low counting pass, this one includes the final bar.
                     if (i >= barsCount)
                         continue;
 
@@ -765,10 +765,10 @@ namespace ChartRendering
                     if (entriesCount > 1)
                     {
                         // Walks back over entries, setting each count to the current boxCount
-                        // until the rounded stored direction differs from direction.
+                        // until the rounded stored direction differs from directionSign.
                         for (var j = entriesCount - 1; j != -1; j--)
                         {
-                            if ((int)MathHelpers.RoundValue(Chart.PointAndFigureDirections[j].Maximum, 613, 551) != direction)
+                            if ((int)MathHelpers.RoundValue(Chart.PointAndFigureDirections[j].Maximum, 613, 551) != directionSign)
                                 break;
                             Chart.PointAndFigureCounts[j].Maximum = boxCount;
                         }
@@ -910,9 +910,9 @@ namespace ChartRendering
                 var lastIndex = Chart.LastVisibleIndex + 1;
                 for (var i = Chart.FirstVisibleIndex; i < lastIndex; i++)
                 {
-                    // The final bar is skipped here, so the range can differ from the drawn close
+                    // The final bar is included here, so the range matches the drawn close
                     // columns, which include it.
-                    if (i >= barsCount - 1)
+                    if (i >= barsCount)
                         continue;
 
                     var bar = RenkoSeriesRenderer.GetBarItem<BarSerieInterface>(panel.PrimarySeries(), i, 464, 491);
@@ -1034,7 +1034,7 @@ namespace ChartRendering
                 var lastIndex = Chart.LastVisibleIndex + 1;
                 for (var i = Chart.FirstVisibleIndex; i < lastIndex; i++)
                 {
-                    if (i >= barsCount - 1)
+                    if (i >= barsCount)
                         continue;
 
                     PriceStyleParametersSerialization.ReadBar<BarSerieInterface>(panel.PrimarySeries(), i, ref date, ref open, ref high, ref low, ref close, ref volume, '\u03AE', 911);
