@@ -62,7 +62,7 @@ namespace ChartRendering
 		
 		public string GetDisplayName()
 		{
-			switch( GetTextColor().Periodicity )
+			switch( GetTextColor()?.Periodicity )
 			{
 				case Periodicity.Second1:
 				case Periodicity.Minute1:
@@ -83,7 +83,7 @@ namespace ChartRendering
 		/// </summary>
 		public bool IsSamePeriod( DateTime dateTime1, DateTime dateTime2 )
 		{
-			switch( GetTextColor().Periodicity )
+			switch( GetTextColor()?.Periodicity )
 			{
 				case Periodicity.Month1:
 				case Periodicity.Year1:
