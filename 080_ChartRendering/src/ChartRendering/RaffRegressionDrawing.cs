@@ -151,7 +151,7 @@ namespace ChartRendering
 				ChartControl.RefreshCursor();
 			}
 
-			dragTarget = DragTarget.Pressed;
+			dragTarget = DragTarget.Released;
 			ChartControl.SetRedrawMode(RedrawMode.Overlay, true);
 		}
 
@@ -387,7 +387,7 @@ namespace ChartRendering
 			else
 			{
 				StartPoint.y = (int)OnPaintEventArgs.RoundValue(layout.Elements[2].Y1, 183, 158);
-				EndPoint.y = (int)Math.Round(layout.Elements[1].Y2);
+				EndPoint.y = (int)Math.Round(layout.Elements[0].Y2);
 			}
 		}
 
