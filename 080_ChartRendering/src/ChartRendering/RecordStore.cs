@@ -114,12 +114,20 @@ namespace ChartRendering{
                 {
                     // A store disposed by Release may still appear in the copy. It is skipped,
                     // because its queue was already flushed by Cleanup.
-                    if (pair.Value == null || pair.Value._isDisposed)
+                    if (pair.Value == null)
                     {
                         continue;
                     }
 
-                    pair.Value.SaveData();
+                    lock (pair.Value)
+                    {
+                        if (pair.Value._isDisposed)
+                        {
+                            continue;
+                        }
+
+                        pair.Value.SaveData();
+                    }
                 }
             }
             finally
@@ -130,8 +138,10 @@ namespace ChartRendering{
 
         public void Dispose(){
             // Cleanup swallows its own exceptions, so the store is always marked disposed.
-            this.Cleanup();
-            _isDisposed = true;
+            lock (this){
+                this.Cleanup();
+                _isDisposed = true;
+            }
         }
 
         public void Enqueue(TradeRecord item){
