@@ -331,8 +331,8 @@ namespace ChartRendering
 		}
 		public override bool HitTest(D2DPoint point)
 		{
-			// HitTest only counts hits within the 8-pixel handle radius of one of the four
-			// corners; a click inside the body is not a hit.
+			// HitTest counts hits within the 8-pixel handle radius of one of the four corners,
+			// and a click inside the body is also a hit.
 			BrushCache.Ⴃ(ref bs, ref bt);
 			float top = StockChartDX.CandlesParameters.Ⴓ(bs.y, bt.y, '˃', '˺');
 			float bottom = StockChartDX.OnChangeChartStyleParametersEventArgs.Ⴅ(bs.y, bt.y, 775, 823);
@@ -350,6 +350,10 @@ namespace ChartRendering
 				{
 					return true;
 				}
+			}
+			if (point.x >= System.Math.Min(bs.x, bt.x) && point.x <= System.Math.Max(bs.x, bt.x) && point.y >= top && point.y <= bottom)
+			{
+				return true;
 			}
 			return false;
 		}
