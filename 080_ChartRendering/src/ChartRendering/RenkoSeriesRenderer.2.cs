@@ -71,8 +71,8 @@ namespace ChartRendering
 
                 for (int i = 0; i < renkoEndId; i++)
                 {
-                    // The last bar is skipped because seeding the first box reads bar i + 1.
-                    if (i >= barsCount - 1)
+                    // The last bar is skipped only while seeding, because seeding the first box reads bar i + 1.
+                    if (i >= barsCount || (trend == BrickDirection.renkoEmpty && i >= barsCount - 1))
                     {
                         continue;
                     }
@@ -93,6 +93,7 @@ namespace ChartRendering
                     {
                         var nextBar = bars.GetBar(i + 1);
                         double nextPrice = (nextBar != null) ? nextBar.Close : Double.NaN;
+                        if (Double.IsNaN(nextPrice)) nextPrice = iLastPrice;
 
                         if (nextPrice > iLastPrice)
                         {
