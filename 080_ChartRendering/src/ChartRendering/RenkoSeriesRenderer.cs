@@ -59,9 +59,9 @@ namespace ChartRendering
         int barNumber = 0;
         while (barNumber < barLimit)
         {
-          // The last bar is never read here, so the lookahead to barNumber + 1 stays inside the
+          // The lookahead to barNumber + 1 is only read while it stays inside the
           // series.
-          if (barNumber < num - 1)
+          if (barNumber < num)
           {
             BarInterface item = GetBarItem(series, barNumber, 820, 783);
             double close = item == null ? double.NaN : AreaSeriesIdentifier.GetClose(item, 510, 417);
@@ -70,7 +70,7 @@ namespace ChartRendering
               price = close;
               if (direction == BrickDirection.None)
               {
-                BarInterface next = GetBarItem(series, barNumber + 1, 453, 510);
+                BarInterface next = barNumber + 1 < num ? GetBarItem(series, barNumber + 1, 453, 510) : null;
                 double nextClose = next == null ? double.NaN : AreaSeriesIdentifier.GetClose(next, 169, 246);
                 if (nextClose > price)
                 {
@@ -85,11 +85,11 @@ namespace ChartRendering
                 else
                 {
                   // The Down branch also runs when the next close is NaN or equal, and it snaps
-                  // and bounds the range on the next close, not this one.
-                  price = (int)MathHelpers.Round(nextClose / boxSize, 2, 64) * boxSize;
+                  // and bounds the range on this close.
+                  price = (int)MathHelpers.Round(price / boxSize, 2, 64) * boxSize;
                   direction = BrickDirection.Down;
-                  high = nextClose;
-                  low = nextClose - boxSize;
+                  high = price;
+                  low = price - boxSize;
                 }
                 // The seed range is only counted, never added to the bricks list, so the brick
                 // width leaves room for one more slot than the bricks drawn.
