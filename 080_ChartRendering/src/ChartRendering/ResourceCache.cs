@@ -19,6 +19,7 @@ namespace ChartRendering {
         private static System.Threading.Timer cleanupTimer;
         private readonly string key;
         private IImbalanceParametersExtensions.CacheState state;
+        private readonly object flushLock = new object();
 
         public static ResourceCache Acquire(ChartDataLoader a) {
             SymbolSelection symbol = a?.GetTextColor()?.SymbolSelection;
@@ -156,6 +157,7 @@ namespace ChartRendering {
         }
 
         private void Close() {
+            lock (this.flushLock)
             try {
                 // Pending snapshots are written before the connection goes away, because anything
                 // still queued after this is never stored.
@@ -230,6 +232,7 @@ namespace ChartRendering {
         /// back.
         /// </summary>
         private void Flush() {
+            lock (this.flushLock) {
             if (this.state.Ⴈ == null) {
                 return;
             }
@@ -311,6 +314,7 @@ namespace ChartRendering {
                 transaction.Commit();
             } catch {
                 transaction.Rollback();
+            }
             }
         }
 
