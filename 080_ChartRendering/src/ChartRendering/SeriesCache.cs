@@ -311,6 +311,10 @@ namespace ChartRendering
             int num = 0;
             foreach (KeyValuePair<int, ConcurrentDictionary<int, BarSeriesView>> keyValuePair in this.EntriesByKey)
             {
+                if (keyValuePair.Value == null)
+                {
+                    continue;
+                }
                 foreach (KeyValuePair<int, BarSeriesView> keyValuePair2 in keyValuePair.Value)
                 {
                     if (keyValuePair2.Value != null && keyValuePair2.Value.High() > this.Ratio())
@@ -602,9 +606,17 @@ namespace ChartRendering
             ConcurrentDictionary<int, ConcurrentDictionary<int, BarSeriesView>> cd = new ConcurrentDictionary<int, ConcurrentDictionary<int, BarSeriesView>>();
             foreach (KeyValuePair<int, ConcurrentDictionary<int, BarSeriesView>> keyValuePair in this.EntriesByKey)
             {
+                if (keyValuePair.Value == null)
+                {
+                    continue;
+                }
                 foreach (KeyValuePair<int, BarSeriesView> keyValuePair2 in keyValuePair.Value)
                 {
                     BarSeriesView bar = keyValuePair2.Value;
+                    if (bar == null)
+                    {
+                        continue;
+                    }
                     // The first AddOrUpdate keeps an existing inner map so earlier groups are not
                     // lost. The second one replaces a bar already stored under the same group.
                     cd.AddOrUpdate(keyValuePair2.Key, new ConcurrentDictionary<int, BarSeriesView>(), (int key, ConcurrentDictionary<int, BarSeriesView> existing) => existing).AddOrUpdate(keyValuePair.Key, bar, (int key, BarSeriesView existing) => bar);
