@@ -407,9 +407,9 @@ namespace ChartRendering
                 for (int i = start; i < stop; i++)
                 {
                     double value = values[i];
-                    // Zeros are skipped. If every value in the span is zero, min stays +Infinity
+                    // Zeros and NaN entries are skipped. If every value in the span is zero, min stays +Infinity
                     // and max stays -Infinity rather than becoming NaN.
-                    if (DateConversionExtensions.IsZero(value))
+                    if (DateConversionExtensions.IsZero(value) || double.IsNaN(value))
                     {
                         continue;
                     }
@@ -457,8 +457,8 @@ namespace ChartRendering
 
             for (int i = chart.StartPeriod; i < end; i++)
             {
-                // count runs from 1 and is passed in place of i, so box positions are relative to
-                // StartPeriod.
+                // count runs from 1 and counts the periods visited; boxes are placed at period i,
+                // matching the drawn line.
                 count++;
                 if (i >= values.Count)
                 {
@@ -470,7 +470,7 @@ namespace ChartRendering
                 {
                     continue;
                 }
-                x = chart.XPixelFromPeriod(count, false) - 3.0;
+                x = chart.XPixelFromPeriod(i, false) - 3.0;
                 // Boxes are spaced at least 90 pixels apart. lastX is set 8 pixels past each box,
                 // so the next box needs x ≥ previous x + 98.
                 if (x - lastX < 90.0)
