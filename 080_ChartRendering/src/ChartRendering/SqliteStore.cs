@@ -64,9 +64,16 @@ namespace ChartRendering
                 }
                 finally
                 {
-                    if (flushTimer != null)
+                    Timer timer = flushTimer;
+                    if (timer != null)
                     {
-                        flushTimer.Change(30 * 1000, 30 * 1000);
+                        try
+                        {
+                            timer.Change(30 * 1000, 30 * 1000);
+                        }
+                        catch (ObjectDisposedException)
+                        {
+                        }
                     }
                 }
             })
