@@ -34,6 +34,7 @@ namespace ChartRendering
                 return;
 
             D2DRect rectPanelFull = new D2DRect(0, c.ႣႳႳ, c.ႣႰႷ, c.ႣႳႥ);
+            bounds = rectPanelFull;
 
             try
             {
@@ -136,7 +137,7 @@ namespace ChartRendering
                             }
                             // This pass only measures, estimating the label width as its character
                             // count times the average character width; nothing is drawn here.
-                            nextFree += charWidth * VolumeByPriceOverlay.GetStringLength<string>(label, '\u0344', 774) + 3;
+                            nextFree = barX + charWidth * VolumeByPriceOverlay.GetStringLength<string>(label, '\u0344', 774) + 3;
                             labelCount++;
                         }
                         if (labelCount > 3)
@@ -214,10 +215,9 @@ namespace ChartRendering
                     for (int period = c.ႣႰႰ; period != c.ႣႣႨ; period++)
                     {
                         barNumber++;
-                        // The bar number counts up from 1 while the pixel helper adds the first
-                        // visible period back, so the pixel looked up is for period barNumber, not
-                        // for the loop's own period.
-                        int barX = (int)GetBarPixel(barNumber - c.ႣႰႰ, c);
+                        // The pixel helper adds the first visible period back, so the pixel looked
+                        // up is for the loop's own period.
+                        int barX = (int)GetBarPixel(period - c.ႣႰႰ, c);
                         if (barX > nextFree)
                         {
                             LineDrawer.Ⴈ<D2DGraphics>(g, barX, rectPanelFull.top, barX, rectPanelFull.bottom, c.ႣႳႠ, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 240, 192);
@@ -502,8 +502,7 @@ namespace ChartRendering
             {
                 return false;
             }
-            // Tests against the stored bounds field; nothing in this class assigns it, so it stays
-            // as its default value unless it is set from outside.
+            // Tests against the stored bounds field, which Draw sets to the axis strip.
             if (!SeriesBounds.ContainsPoint(ref bounds, a.x, a.y, 136, 229))
             {
                 return false;
