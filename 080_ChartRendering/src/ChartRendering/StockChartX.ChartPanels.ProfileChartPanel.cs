@@ -84,10 +84,15 @@ namespace ChartRendering
 
                 double endPixel = PriceToPixel(endPrice);
                 double startPixel = PriceToPixel(startPrice);
-                // Nothing is drawn when both ends of the range fail their checks, but the clip
-                // pushed above is then never popped.
+                // Nothing is drawn when both ends of the range fail their checks; the clip pushed
+                // above is popped and the bitmap render ended first.
                 if (TradesAndVolumesDisplayItemExtensions.CheckValue(endPrice, 656, 'ʎ') && KagiParameters.CheckLimit(startPrice, 'Ƿ', 511))
                 {
+                    graphics.PopClip();
+                    if (offscreen && bitmapGraphics != null)
+                    {
+                        ((D2DGraphics)bitmapGraphics).EndRender();
+                    }
                     return;
                 }
 
@@ -225,7 +230,7 @@ namespace ChartRendering
                     D2DRect noticeRect = new D2DRect(o.left + 3f, o.bottom - textSize.height - 9f, o.Width - 6f, textSize.height + 6f);
                     // Offscreen, the notice box is recorded relative to the real bounds rather
                     // than the bitmap origin, so later hit tests use screen coordinates.
-                    cachedBounds = offscreen ? new D2DRect(bounds.left + 3f, bounds.top + 3f, noticeRect.Width, noticeRect.Height) : noticeRect;
+                    cachedBounds = offscreen ? new D2DRect(bounds.left + noticeRect.left, bounds.top + noticeRect.top, noticeRect.Width, noticeRect.Height) : noticeRect;
                     graphics.FillRectangle(noticeRect, Chart.LineColor);
                     // The notice text uses the black or white opposite of the box fill so it stays
                     // readable.
