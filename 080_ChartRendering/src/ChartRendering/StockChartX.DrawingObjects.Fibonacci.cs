@@ -39,7 +39,7 @@ namespace ChartRendering
 
             // Level order matters. DrawLevels stores each level's line at the same index in
             // state.Ⴐ, and HitTest walks that list.
-            levels.Add(0.214);
+            levels.Add(0.236);
             levels.Add(0.382);
             levels.Add(0.5);
             levels.Add(0.618);
