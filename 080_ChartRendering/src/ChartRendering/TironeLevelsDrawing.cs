@@ -95,6 +95,7 @@ internal sealed class TironeLevelsDrawing : DrawingObject3
 			}
 			// Corner hits are found from the segments stored by the last draw, so a mouse down
 			// before the first OnDraw tests against zero-length segments at the origin.
+			stage = DrawingStage.Move;
 			D2DPoint anchor = segments[0].GetStartPoint();
 			if (CandlesParameters.IsPointNear(ref anchor, point, 8, 694, 722))
 			{
@@ -453,7 +454,7 @@ internal sealed class TironeLevelsDrawing : DrawingObject3
 		// bottom-right. The middle line cannot be grabbed.
 		List<D2DPoint> handles = new List<D2DPoint>();
 		double high = double.NegativeInfinity;
-		double low = high;
+		double low = double.PositiveInfinity;
 		if (firstIndex > VolumeOverlayParameters.GetBarCount<BarSerieInterface>(series as BarSerie, 999, 'ϋ') - 1)
 		{
 			firstIndex = VolumeOverlayParameters.GetBarCount<BarSerieInterface>((BarSerie)series, 44, '\0') - 1;
