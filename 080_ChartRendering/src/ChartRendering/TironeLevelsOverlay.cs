@@ -113,6 +113,10 @@ namespace ChartRendering
 				snapshot.anchorPrice = point.x;
 				lastY = point.y;
 			}
+			if (dragMode == DragMode.None)
+			{
+				dragMode = DragMode.Move;
+			}
 			D2DPoint handle = levels[0].StartPoint();
 			// The lower-level handle checks run after the upper ones and overwrite dragMode when
 			// both match.
@@ -448,10 +452,10 @@ namespace ChartRendering
 				return;
 			}
 			List<D2DPoint> handles = new List<D2DPoint>();
-			// Both start at negative infinity and are filled by FillHighestLowest. If nothing
-			// fills them, the levels are computed from infinities.
+			// The high starts at negative infinity and the low at positive infinity; both are filled
+			// by FillHighestLowest. If nothing fills them, the levels are computed from infinities.
 			double highest = double.NegativeInfinity;
-			double lowest = highest;
+			double lowest = double.PositiveInfinity;
 			// Indexes past the last bar are pulled back to the last bar. If firstIndex ends up
 			// after lastIndex, the span collapses to the single bar at firstIndex.
 			if (firstIndex > LineSegment.GetBarCount<BarSerieInterface>(series, 'é', 'º') - 1)
