@@ -94,7 +94,10 @@ namespace ChartRendering
                 if (levelCount <= 1)
                     volumePerLevel = volume;
                 else
+                {
+                    volumePerLevel = Math.Floor(volume / levelCount);
                     remainder = SeriesBuilder.RoundToTick(volume - volumePerLevel * levelCount, 0d, 'ɚ', 620);
+                }
 
                 for (var level = firstLevel; level <= lastLevel; level++)
                 {
