@@ -209,10 +209,12 @@ namespace ChartRendering
                 sb.AppendLine();
             }
 
-            // This price line has no blank fallback, so with no cell selected every later row
-            // moves up by one.
+            // This price line falls back to a blank line when no cell is selected, so later rows
+            // keep their places.
             if (Provider.SelectedItem != null)
                 sb.AppendLine(Provider.SelectedItem.FormatPrice(loader.GetTextColor().SymbolSelection));
+            else
+                sb.AppendLine();
 
             if (Tools != null)
             {
