@@ -66,7 +66,7 @@ namespace ChartRendering
 			int firstPeriod = DoubleUtil.GetPeriodIndex( firstBar.getDateTime() );
 			int index = 1;
 			while( index < count ) {
-				BarInterface bar = ( BarInterface )loader.GetLineStyle().getNearestBar( index );
+				BarInterface bar = loader.GetLineStyle().getNearestBar( index ) as BarInterface;
 				if( bar != null ) {
 					DateTime currBarTime = bar.getDateTime();
 					if( DoubleUtil.GetPeriodIndex( currBarTime ) != firstPeriod ) {
@@ -218,7 +218,11 @@ namespace ChartRendering
 			List<BarInterface> currentBars = new List<BarInterface>();
 			// Holds the full timestamp, not the date. A later bar's midnight Date compares greater
 			// only on a following day, so bars on the start day never split.
-			DateTime previousSessionDate = ( ( BarInterface )loader.GetLineStyle().getNearestBar( firstIndex ) ).getDateTime();
+			BarInterface seedBar = null;
+			for( int seedIndex = firstIndex; seedBar == null && seedIndex < count; seedIndex++ ) {
+				seedBar = loader.GetLineStyle().getNearestBar( seedIndex ) as BarInterface;
+			}
+			DateTime previousSessionDate = seedBar?.getDateTime() ?? DateTime.MaxValue;
 			TimeSpan trStart = default( TimeSpan ), trEnd = default( TimeSpan );
 			bool inSession = false;
 
