@@ -159,6 +159,7 @@ namespace ChartRendering
             if (incremental)
             {
                 profiles = new List<VolumeProfileCalculator>();
+                state.set_Weight(Layout.get_Weight());
                 profiles.AddRange(Layout.get_Items());
                 List<VolumeProfileCalculator> added = parameters.GroupByWeek
                     ? BuildBarGroups(loader, parameters, Layout.get_Depth(), Layout.get_Weight())
