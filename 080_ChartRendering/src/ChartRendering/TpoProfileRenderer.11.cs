@@ -128,13 +128,14 @@ namespace ChartRendering
                     lowLevel = (int)MathHelpers.Ⴀ(low / tickSize, 938, 1000);
                     highLevel = (int)MathHelpers.Ⴀ(high / tickSize, 1011, 945);
                     levelCount = highLevel - lowLevel + 1;
-                    // volumePerLevel stays 0 for a multi-level bar, so remainder equals the whole
-                    // bar volume, clamped at zero, and it all goes to the last level touched. A
+                    // A multi-level bar spreads its volume evenly over the levels it touches; any
+                    // remainder, clamped at zero, goes to the last level touched. A
                     // single-level bar puts its volume on that level directly.
                     volumePerLevel = 0;
                     remainder = 0;
                     if(levelCount > 1)
                     {
+                        volumePerLevel = volume / levelCount;
                         remainder = HeikinAshiParameters.ႳႳ(volume - volumePerLevel * levelCount, 0.0, 783, 878);
                     }
                     else
