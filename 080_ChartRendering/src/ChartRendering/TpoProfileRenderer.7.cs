@@ -32,6 +32,10 @@ namespace ChartRendering
             // The widest bar in the profile sets the scale: a bar whose volume equals maxValue
             // spans the full width, so volume 500 against a max of 1000 with width 80 gives a
             // 40-pixel bar. A missing or invalid maximum skips drawing entirely.
+            if (!profile.Bars.Any())
+            {
+                return;
+            }
             double maxValue = profile.Bars.Select<KeyValuePair<int, LineSeriesView>, double>(Selectors.Instance.ReadEntryValue).Max();
             if (calneVo.Extensions.IsValidPrice(maxValue))
             {
