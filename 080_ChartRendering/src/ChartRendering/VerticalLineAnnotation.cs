@@ -182,8 +182,11 @@ namespace ChartRendering
             base.UpdateCoordinates();
             // Both ends sit one unit inside the scale bounds here, while UpdatePoints uses the
             // bounds themselves.
-            ptStart.y = (float)(m_Scale.MinValue + m_Scale.Padding + 1d);
-            ptEnd.y = (float)(m_Scale.MaxValue - 1d);
+            if (m_Scale != null)
+            {
+                ptStart.y = (float)(m_Scale.MinValue + m_Scale.Padding + 1d);
+                ptEnd.y = (float)(m_Scale.MaxValue - 1d);
+            }
             if (m_Preview != null && m_Scale != null)
                 strTime = m_Preview.FormatDate(m_Preview.GetJDate((int)Math.Round(s_ptStart.X)));
         }
