@@ -180,8 +180,11 @@ namespace ChartRendering
       base._2D_Graphic();
       // The 2D geometry sits one unit inside the pane range at both ends, while _3D_Graphic uses
       // the exact range.
-      StartPoint.y = (float)(PaneControl.MinValue + PaneControl.PriceStep + 1d);
-      EndPoint.y = (float)(PaneControl.BaseLine - 1d);
+      if (PaneControl != null)
+      {
+        StartPoint.y = (float)(PaneControl.MinValue + PaneControl.PriceStep + 1d);
+        EndPoint.y = (float)(PaneControl.BaseLine - 1d);
+      }
 
       // отвечает за подпись даты.
       if (StockChart != null && PaneControl != null)
