@@ -60,7 +60,7 @@ namespace ChartRendering
 			{
 				double barOpen = barOpens[i], barClose = barCloses[i], barVolume = barVolumes[i];
 				// Bars are binned by close price only: close 101.3 with a bin size of 0.5 gives
-				// key 203, covering 101.5 to 102.0. A zero bin size divides to infinity and the
+				// key 203, covering 101.25 to 101.75. A zero bin size divides to infinity and the
 				// key is undefined.
 				int barPriceRounded = (int)Math.Round(barClose / priceRangeCompare);
 
@@ -75,7 +75,7 @@ namespace ChartRendering
 				else chartInfo.SellVolume += barVolume;
 
 				chartInfo.TotalVolume += barVolume;
-				chartInfo.LowerPrice = barPriceRounded * priceRangeCompare;
+				chartInfo.LowerPrice = (barPriceRounded - 0.5) * priceRangeCompare;
 				chartInfo.UpperPrice = chartInfo.LowerPrice + priceRangeCompare;
 				// maxVL is the largest bucket total, not the largest single bar, so the widest
 				// level fills exactly 15% of the free width.
