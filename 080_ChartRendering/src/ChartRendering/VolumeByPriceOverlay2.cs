@@ -91,7 +91,7 @@ namespace ChartRendering
 
 			  // A bar goes into the bucket nearest its close, not across its high-low range. With
 			  // a bucket size of 0.5, a close of 101.3 gives round(202.6) = 203, a bucket spanning
-			  // 101.5 to 102.0.
+			  // 101.25 to 101.75.
 			  IdIndex = (int) Math.Round(closePrice / buckedSize);
 
 			  // AddOrUpdate stores a fresh PriceLevel for a new key and keeps the existing one
@@ -105,7 +105,7 @@ namespace ChartRendering
 				  else
 					  IdDictionaryASN.SellVolume += tickVolume;
 				  IdDictionaryASN.TotalVolume	+= tickVolume;
-				  IdDictionaryASN.LowPrice		= IdIndex * buckedSize;
+				  IdDictionaryASN.LowPrice		= (IdIndex - 0.5) * buckedSize;
 				  IdDictionaryASN.HighPrice		= IdDictionaryASN.LowPrice + buckedSize;
 				  maxVolumeResult = Math.Max(IdDictionaryASN.TotalVolume, maxVolumeResult);
 			  }
