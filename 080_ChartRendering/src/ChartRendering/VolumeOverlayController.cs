@@ -93,7 +93,7 @@ namespace ChartRendering
                             // past the left button, and after each mark it moves past that mark's
                             // label so labels never overlap.
                             float labelLimit = this.scrollLeftRect.right + 3f;
-                            float position = 0f;
+                            float position = rect_.left;
                             // Each bar gets an equal share of the track width. A track 600 px wide
                             // holding 200 bars gives 3 px per bar.
                             float step = rect_.Width / barCount;
@@ -300,6 +300,7 @@ namespace ChartRendering
                     this.chart.ႤႨႼ.ႰႭ(StockChartDX.MouseCursorEnum.MOUSE_HORIZONTAL_SPLIT);
                     // Both indices shift by the same delta. The edge checks above already blocked
                     // a move toward an edge the span touches.
+                    delta = delta < 0 ? Math.Max(delta, -this.chart.ႤႰႰ) : Math.Min(delta, barCount - 1 - this.chart.ႤႤႣ);
                     this.chart.ႤႰႰ = Math.Max(this.chart.ႤႰႰ + delta, 0);
                     this.chart.ႤႤႣ = Math.Min(this.chart.ႤႤႣ + delta, barCount - 1);
                     break;
