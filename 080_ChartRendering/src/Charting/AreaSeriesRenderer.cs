@@ -228,7 +228,7 @@ namespace Charting
           item.Title = longNames ? indicator.BuildFullDescription() : indicator.BuildDescription();
           // Swatch colours follow the series Index order, and null series are skipped. An
           // indicator with no series draws no swatch.
-          foreach (KeyValuePair<string, ChartSeries> pair in ((IEnumerable<KeyValuePair<string, ChartSeries>>) indicator.GetSeries()).OrderBy<KeyValuePair<string, ChartSeries>, int>((Func<KeyValuePair<string, ChartSeries>, int>) (s => s.Value.Index)))
+          foreach (KeyValuePair<string, ChartSeries> pair in ((IEnumerable<KeyValuePair<string, ChartSeries>>) indicator.GetSeries()).OrderBy<KeyValuePair<string, ChartSeries>, int>((Func<KeyValuePair<string, ChartSeries>, int>) (s => s.Value == null ? 0 : s.Value.Index)))
           {
             if (pair.Value != null)
               item.Colors.Add(pair.Value.Color);
