@@ -92,10 +92,10 @@ namespace Charting
                 }
 
                 lastIndex = barIndex;
-                // AddOrUpdate replaces any existing dictionary for this bar with a new empty one,
-                // so levels from earlier trades on the same bar are discarded and only this
-                // trade's change lands in the returned dictionary.
-                ConcurrentDictionary<double, DisplayItemState> levels = GetLevelsByPrice().AddOrUpdate(barIndex, new ConcurrentDictionary<double, DisplayItemState>(), (int index, ConcurrentDictionary<double, DisplayItemState> existing) => new ConcurrentDictionary<double, DisplayItemState>());
+                // AddOrUpdate keeps any existing dictionary for this bar, so levels from earlier
+                // trades on the same bar are kept and this trade's change is added to the
+                // returned dictionary.
+                ConcurrentDictionary<double, DisplayItemState> levels = GetLevelsByPrice().AddOrUpdate(barIndex, new ConcurrentDictionary<double, DisplayItemState>(), (int index, ConcurrentDictionary<double, DisplayItemState> existing) => existing);
                 if (levels != null)
                 {
                     ApplyLevelChange(levels, trade.Price, trade.Volume, trade.Direction);
