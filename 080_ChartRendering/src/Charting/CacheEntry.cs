@@ -5,6 +5,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace Charting
@@ -24,9 +25,16 @@ namespace Charting
         /// </summary>
         private static void OnTimer(object a)
 		{
-			if (flushTimer != null)
+			Timer t = flushTimer;
+			if (t != null)
 			{
-                flushTimer.Change(Timeout.Infinite, Timeout.Infinite);
+                try
+                {
+                    t.Change(Timeout.Infinite, Timeout.Infinite);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
 			}
 			// The delegate is built once and reused for every pass.
 			if (CacheEntry.CleanupWorker.StartDelegate == null)
@@ -221,6 +229,7 @@ namespace Charting
 				this.Close();
 			}
 		}
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		private void Close()
         {
 			try
@@ -292,6 +301,7 @@ namespace Charting
         /// Runs only when trades are queued. Insert and trim share one transaction and are
         /// committed together.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void Flush()
         {
 			SQLiteTransaction e = null;
@@ -391,9 +401,16 @@ namespace Charting
 				}
 				finally
 				{
-					if (flushTimer != null)
+					Timer t = flushTimer;
+					if (t != null)
 					{
-                        flushTimer.Change(30000, 30000);
+                        try
+                        {
+                            t.Change(30000, 30000);
+                        }
+                        catch (ObjectDisposedException)
+                        {
+                        }
                     }
 				}
 			}
