@@ -126,6 +126,11 @@ namespace Charting
                 barWidth = 0d;
                 int barRight = 0;
                 double prevClose = 0d;
+                if (Chart.FirstVisibleIndex > 0 && Chart.FirstVisibleIndex <= barCount)
+                {
+                    PriceLevelGroup.ReadBar<BarSerieInterface>(owner.GetLineWidth(), Chart.FirstVisibleIndex - 1, ref date, ref open, ref high, ref low, ref close, ref volume, 'ǚ', 'Ơ');
+                    prevClose = close;
+                }
 
                 for (int i = Chart.FirstVisibleIndex; i < lastIndex; i++)
                 {
