@@ -41,11 +41,6 @@ namespace Charting
             {
                 for (int i = 0; i < Chart.indexList.Count; i++)
                 {
-                    // Any positive Gap is overwritten on each pass from startIndex. This changes
-                    // where the following frames start their lines.
-                    if (Gap > 0)
-                        Gap = startIndex - 5;
-
                     // Grid lines at or right of the plot width minus the right padding fall in the
                     // margin and are skipped.
                     if (Chart.indexList[i] >= Chart.plotWidth - Chart.rightPadding)
@@ -151,8 +146,8 @@ namespace Charting
             if (panels == null || !panels.Contains(this))
                 return;
 
-            // A width of zero passes this check, and the panel is then restored with zero size.
-            if (Chart.ChartWidth < 0)
+            // A width of zero or less cannot rebuild the size from the ratios, so nothing changes.
+            if (Chart.ChartWidth <= 0)
                 return;
 
             if (PanelStatus == ChartPanelStatus.Maximized)
