@@ -168,7 +168,7 @@ namespace Charting
             foreach (var pair in Indicators2)
             {
                 var indicator = pair.Value as AverageTrueRangeIndicator;
-                if (indicator != null && ChartCursorHandler.AreSymbolsEqual<SymbolSelection, SymbolSelection>(indicator.GetSecondaryColor()?.SymbolSelection, null, 620, 586))
+                if (indicator != null && !ChartCursorHandler.AreSymbolsEqual<SymbolSelection, SymbolSelection>(indicator.GetSecondaryColor()?.SymbolSelection, null, 620, 586))
                 {
                     label = PriceHelpers.FormatPrice(indicator.GetSecondaryColor().SymbolSelection, value, 966, 896);
                     break;
