@@ -135,7 +135,7 @@ namespace Charting
             // 3 px past that label's right edge, so labels never overlap.
             float nextFreeX = state.ClipRect.right + 3f;
 
-            float posX = 0f;
+            float posX = rect.left;
             // Every series item gets an equal slice of the track between the buttons; for example,
             // 600 px over 300 items gives 2 px per bar.
             float barWidth = HeikinAshiParameters.MeasureRectFactor(ref rect, 84, '\u007F') / count;
