@@ -340,6 +340,11 @@ namespace Charting
             double height = store.Height - store.LowerBound - store.Offset;
             double range = store.BaseValue - store.LinearMin;
             double step = DateTimeConversions.IsSignificant(height) ? range / height : range * 0.005;
+            // A flat range gives no step, so the default tick of 0.001 is used instead.
+            if (step == 0d)
+            {
+                step = 0.001;
+            }
 
             // Keyed and sorted by price, so each key must be unique. Every insertion below shifts
             // a colliding price until it is free.
