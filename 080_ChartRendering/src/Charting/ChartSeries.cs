@@ -281,7 +281,7 @@ namespace Charting
                     continue;
                 }
 
-                double markerX = chart.XPixelFromPeriod(counter, false) - 3d;
+                double markerX = chart.XPixelFromPeriod(i, false) - 3d;
 
                 // Keeps markers at least 90 px apart. After a marker at 100, lastMarkerX becomes
                 // 108, so the next marker needs x ≥ 198.
