@@ -89,11 +89,12 @@ namespace Charting
                 int levelCount = highLevel - lowLevel + 1;
 
                 double volumePerLevel = 0d;
-                // Volume is credited per level here only when the bar spans a single level. For a
-                // bar spanning several levels nothing is added per level, and the bar's volume
-                // reaches the profile through the remainder.
+                // Volume is credited per level here. A bar spanning a single level credits its
+                // whole volume to that level; a bar spanning several levels spreads it evenly.
                 if (levelCount <= 1)
                     volumePerLevel = volume;
+                else
+                    volumePerLevel = volume / levelCount;
 
                 // This is the part of the bar's volume not yet spread over its levels. Further
                 // down it is added only to the last level visited, which is the bar's highest
