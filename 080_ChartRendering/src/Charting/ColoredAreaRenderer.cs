@@ -218,14 +218,19 @@ namespace Charting
             float x;
             double value1;
             double value2;
-            // Scans forward until both series hold significant values at the same period. The
-            // indexers are not range-checked here, so FirstVisibleIndex is assumed to lie within
-            // both series.
+            // Scans forward until both series hold significant values at the same period. Periods
+            // before the data are skipped, and the scan stops once it passes the end of the data.
             while (true)
             {
+                if (period >= n)
+                {
+                    return;
+                }
+
+                bool inRange = period >= 0;
                 x = (float)chartControl.XPixelFromPeriod(period, false);
-                value1 = upper_series[period];
-                value2 = lower_series[period];
+                value1 = inRange ? upper_series[period] : 0;
+                value2 = inRange ? lower_series[period] : 0;
                 // The period is advanced before the bounds test, so the main loop below starts at
                 // the period after the first valid one.
                 period++;
@@ -234,7 +239,7 @@ namespace Charting
                     return;
                 }
 
-                if (DateTimeConversions.IsSignificant(value1) && DateTimeConversions.IsSignificant(value2))
+                if (inRange && DateTimeConversions.IsSignificant(value1) && DateTimeConversions.IsSignificant(value2))
                 {
                     break;
                 }
