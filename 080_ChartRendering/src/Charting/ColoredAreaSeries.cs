@@ -147,8 +147,8 @@ namespace Charting
 			if (wasSelected)
 				Chart.InvalidateIfSet();
 
-			mSelectionState = SelectionState.Active;
-			Chart.ApplyToggle(RefreshKind.DrawingObject, true);
+			mSelectionState = SelectionState.Inactive;
+			Chart.ApplyToggle(RefreshKind.DrawingObject, false);
 		}
 
 		public override void OnMouseDown(D2DPoint pt)
