@@ -339,9 +339,8 @@ namespace Charting
 			// or negative whichever way the rectangle was given.
 			rc.bottom = destRect.top;
 			D2DPoint pos = new D2DPoint(rc.left, rc.top);
-			// Measures with TextFont instead of the font argument, so TextFont must not be null
-			// here or on the rotated paths.
-			D2DSize size = Chart.MeasureText(graph, textStr, TextFont);
+			// Measures with the font argument.
+			D2DSize size = Chart.MeasureText(graph, textStr, font);
 			DWriteTextAlignment hAlign;
 			DWriteParagraphAlignment vAlign;
 			switch (textAlign)
@@ -396,9 +395,8 @@ namespace Charting
 			{
 				bitmap.BeginRender();
 				bitmap.RotateTransform((float)angle, new D2DPoint(radius / 2f, radius / 2f));
-				// The rotated paths draw with the object's Color and TextFont, not the color and
-				// font arguments; the argument checks above still apply.
-				D2DWinFormExtensions.DrawText(bitmap, textStr, Color, TextFont, rc1, hAlign, vAlign, TextFont.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, TextFont.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.ClipOnly);
+				// This path draws with the color and font arguments.
+				D2DWinFormExtensions.DrawText(bitmap, textStr, color, font, rc1, hAlign, vAlign, font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.ClipOnly);
 				bitmap.EndRender();
 				float left = pos.x - size.width;
 				float top = pos.y - size.height - rc1.top;
@@ -516,11 +514,11 @@ namespace Charting
             rc.right = destRect.left;
             rc.bottom = destRect.top;
             D2DPoint pos = new D2DPoint(rc.left, rc.top);
-            D2DSize size = Chart.MeasureText(graph, textStr, TextFont);
+            D2DSize size = Chart.MeasureText(graph, textStr, font);
             DWriteTextAlignment hAlign;
             DWriteParagraphAlignment vAlign;
             GetVerticalTextPosition(rc, size, textAlign, ref pos, out hAlign, out vAlign);
-            DrawRotatedBitmap(graph, textStr, size, pos, hAlign, vAlign);
+            DrawRotatedBitmap(graph, textStr, font, color, size, pos, hAlign, vAlign, 270f);
         }
         private void DrawTextRotated90(D2DGraphics graph, string textStr, Font font, D2DColor color, D2DRect destRect, ContentAlignment textAlign)
         {
@@ -557,11 +555,11 @@ namespace Charting
             }
             rc.bottom = destRect.top;
             D2DPoint pos = new D2DPoint(rc.left, rc.top);
-            D2DSize size = Chart.MeasureText(graph, textStr, TextFont);
+            D2DSize size = Chart.MeasureText(graph, textStr, font);
             DWriteTextAlignment hAlign;
             DWriteParagraphAlignment vAlign;
             GetVerticalTextPosition(rc, size, textAlign, ref pos, out hAlign, out vAlign);
-            DrawRotatedBitmap(graph, textStr, size, pos, hAlign, vAlign);
+            DrawRotatedBitmap(graph, textStr, font, color, size, pos, hAlign, vAlign, 90f);
         }
         /// <summary>
         /// Computes the anchor and alignment for text turned by a quarter, so the text width is
@@ -616,7 +614,7 @@ namespace Charting
                     break;
             }
         }
-        private void DrawRotatedBitmap(D2DGraphics graph, string textStr, D2DSize size, D2DPoint pos, DWriteTextAlignment hAlign, DWriteParagraphAlignment vAlign)
+        private void DrawRotatedBitmap(D2DGraphics graph, string textStr, Font font, D2DColor color, D2DSize size, D2DPoint pos, DWriteTextAlignment hAlign, DWriteParagraphAlignment vAlign, float angle)
         {
             float radius = 2f * Math.Max(size.width, size.height);
             D2DRect rc1 = new D2DRect((radius - size.width) / 2f, (radius - size.height) / 2f, size.width, size.height);
@@ -624,10 +622,10 @@ namespace Charting
             try
             {
                 bitmap.BeginRender();
-                // Always rotates by 270 degrees; the 90 degree path reaches here too and is drawn
-                // the same way.
-                bitmap.RotateTransform(270f, new D2DPoint(radius / 2f, radius / 2f));
-                D2DWinFormExtensions.DrawText(bitmap, textStr, Color, TextFont, rc1, hAlign, vAlign, TextFont.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, TextFont.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.ClipOnly);
+                // Rotates by the given quarter-turn angle, 90 or 270, and draws with the color and
+                // font arguments.
+                bitmap.RotateTransform(angle, new D2DPoint(radius / 2f, radius / 2f));
+                D2DWinFormExtensions.DrawText(bitmap, textStr, color, font, rc1, hAlign, vAlign, font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.ClipOnly);
                 bitmap.EndRender();
                 float left = pos.x - size.width;
                 float top = pos.y - size.height - rc1.top;
