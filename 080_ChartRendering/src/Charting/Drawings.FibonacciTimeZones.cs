@@ -178,8 +178,8 @@ namespace Charting
                 Chart.InvalidateIfSet();
             }
 
-            st = ChartItemBase.Tracking;
-            Chart.ApplyToggle(ChartMode.ObjectEditing, true);
+            st = ChartItemBase.Released;
+            Chart.ApplyToggle(ChartMode.ObjectEditing, false);
         }
 
         public override void OnMouseDown(D2DPoint point)
