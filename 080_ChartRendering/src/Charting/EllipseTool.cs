@@ -133,8 +133,8 @@ namespace Charting
             {
                 Chart.InvalidateIfSet();
             }
-            state.Primary = SelectionState.Active;
-            Chart.ApplyToggle(RefreshKind.Editing, true);
+            state.Primary = SelectionState.Idle;
+            Chart.ApplyToggle(RefreshKind.Editing, false);
         }
 
         public override void OnMouseDown(D2DPoint location)
