@@ -181,7 +181,8 @@ namespace Charting
             {
                 // The new pixel point is turned back into a bar index and a price, so the note
                 // stays pinned to chart data rather than to screen pixels.
-                this.AnchorPoint2 = pt;
+                this.AnchorPoint2.x += dx;
+                this.AnchorPoint2.y += dy;
                 this.AnchorPoint.X = host.Control.PeriodAtPixel(AnchorPoint2.x);
                 this.AnchorPoint.Y = pane.YToPrice(AnchorPoint2.y);
                 this.host.Point = pt;
