@@ -72,12 +72,12 @@ namespace Charting
 				this.CreateHandle();
 			IntPtr handle = this.Handle;
 
-			// The text box font is replaced by the caller's font, and the previous font is
+			// The text box font is replaced by a copy of the caller's font, and the previous font is
 			// disposed after the swap. A null font keeps the designer font.
 			if ( font != null )
 			{
 				Font f = this.inputTextBox.Font;
-				this.inputTextBox.Font = font;
+				this.inputTextBox.Font = (Font)font.Clone();
 				if ( f != null ) f.Dispose();
 			}
 
@@ -209,7 +209,7 @@ namespace Charting
 			float fontSize = tFont != null ? tFont.Size : 9f;
 			FontStyle fontStyle = tFont != null ? tFont.Style : FontStyle.Regular;
 
-			this.inputTextBox.Font = new Font( family, fontSize, fontStyle );
+			this.inputTextBox.Font = new Font( family, fontSize, FontSelectionControl._AvailableStyle( family, fontStyle ) );
 
 			if ( tFont != null ) tFont.Dispose();
 		}
@@ -283,7 +283,7 @@ namespace Charting
 
 			// Each family name is drawn in its own face at a fixed 9 points, so tall fonts still
 			// fit the fixed item height.
-			using ( Font fontFamily = new Font( fontFamilyObject, 9f, FontStyle.Regular ) )
+			using ( Font fontFamily = new Font( fontFamilyObject, 9f, FontSelectionControl._AvailableStyle( fontFamilyObject, FontStyle.Regular ) ) )
 			using ( Brush brush = new SolidBrush( this.ForeColor ) )
 			{
 				RectangleF rect = new RectangleF( e.Bounds.X, e.Bounds.Y, e.Bounds.Width, e.Bounds.Height );
@@ -292,6 +292,18 @@ namespace Charting
 					e.Graphics.DrawString( fontFamilyObject.Name, fontFamily, brush, rect, strF );
 				}
 			}
+		}
+
+		private static FontStyle _AvailableStyle( FontFamily family, FontStyle style )
+		{
+			if ( family.IsStyleAvailable( style ) )
+				return style;
+			foreach ( FontStyle s in new[] { FontStyle.Regular, FontStyle.Bold, FontStyle.Italic, FontStyle.Bold | FontStyle.Italic } )
+			{
+				if ( family.IsStyleAvailable( s ) )
+					return s;
+			}
+			return style;
 		}
 
 		/// <summary>
@@ -356,18 +368,18 @@ namespace Charting
 
 		/// <summary>
 		/// The resize zone is the 8-pixel square inside the text box's lower-right corner. For
-		/// example, with Left 3, Width 435, Top 31 and Height 156, a press counts when X is 431 to
-		/// 437 and Y is 180 to 186.
+		/// example, with Width 435 and Height 156, a press counts when X is 428 to 434 and Y is
+		/// 149 to 155 in text box coordinates.
 		/// </summary>
 		private void _Control_MouseDown( object sender, MouseEventArgs e )
 		{
 			this._controls.Position = e.X;
 			this._lastMouseY = e.Y;
 			this._controls.IsChecked = true;
-			// Mouse coordinates are relative to the text box while Left and Top are relative to
-			// the panel. The zone test compares them as they stand.
-			this._isResizeArea = e.X > this.inputTextBox.Left + this.inputTextBox.Width - 8 && e.X < this.inputTextBox.Left + this.inputTextBox.Width
-				&& e.Y > this.inputTextBox.Top + this.inputTextBox.Height - 8 && e.Y < this.inputTextBox.Top + this.inputTextBox.Height;
+			// Mouse coordinates are relative to the text box, so the zone is tested against its
+			// Width and Height.
+			this._isResizeArea = e.X > this.inputTextBox.Width - 8 && e.X < this.inputTextBox.Width
+				&& e.Y > this.inputTextBox.Height - 8 && e.Y < this.inputTextBox.Height;
 		}
 
 		/// <summary>
@@ -395,8 +407,8 @@ namespace Charting
 			if ( !this._controls.IsChecked )
 				return;
 
-			// The deltas are measured from the last processed point, not from the press point. The
-			// reference point moves forward after each step, so the deltas do not accumulate.
+			// For a resize the deltas are measured from the last processed point. For a move the
+			// reference stays at the press point, because coordinates are relative to the moving control.
 			this._deltaX = e.X - this._controls.Position;
 			// The SelectedIndex member of the controls holder is used here to store the Y delta.
 			this._controls.SelectedIndex = e.Y - this._lastMouseY;
@@ -417,10 +429,13 @@ namespace Charting
 				this.FireOnMoveControl( t );
 			}
 
-			// The reference point is updated only after a nonzero move, so tiny jitters are not
-			// lost.
-			this._controls.Position = e.X;
-			this._lastMouseY = e.Y;
+			// The reference point is updated only after a nonzero resize step, so tiny jitters are
+			// not lost.
+			if ( this._isResizeArea )
+			{
+				this._controls.Position = e.X;
+				this._lastMouseY = e.Y;
+			}
 		}
 
 		private void _Control_KeyDown( object sender, KeyEventArgs e )
