@@ -567,7 +567,7 @@ namespace Charting
               {
                 info = null;
               }
-              if (info != null && info.PriceLevels.Any(k => !k.Value.Bid.InZone || k.Value.Ask.InZone))
+              if (info != null && info.PriceLevels.Any(k => k.Value.Bid.InZone || k.Value.Ask.InZone))
               {
                 // The zone ends at the first later bar that passes the test. XPixelFromPeriod
                 // takes an index relative to FirstVisibleIndex, and the + 1 includes that bar.
