@@ -96,11 +96,13 @@ namespace Charting
 
                     if (trend == TrendDirection.None)
                     {
-                        // The trend is seeded from the following bar, and price now holds that
-                        // bar's close for the checks below.
+                        // The trend is seeded from the following bar: nextPrice keeps this bar's
+                        // close, and price now holds the following bar's close for the checks
+                        // below. A rise starts an up line, anything else a down line.
+                        nextPrice = price;
                         barData = serie.GetItem(i + 1);
                         price = barData?.Close ?? Double.NaN;
-                        if (nextPrice > price)
+                        if (price > nextPrice)
                         {
                             trend = TrendDirection.Up;
                             lineType = KagiLineDirection.Yang;
