@@ -60,7 +60,7 @@ namespace Charting
             Key = key;
             LineWidth = 2;
 
-            TextFont = new Font(new FontFamily("Wingdings"), 10.0f);
+            TextFont = new Font(FontFamily.GenericSansSerif, 10.0f);
 
             // The Items order is fixed, and the Settings getters read these slots by index: 0 is
             // the label alignment, 1 shows the time span, 2 the bar count, 3 the percent change
@@ -174,8 +174,8 @@ namespace Charting
             if (wasChanged)
             {
                 Chart.InvalidateIfSet();
-                _selectionState = SelectionState.Active;
-                Chart.ApplyToggle(ChartMode.Editing, true);
+                _selectionState = SelectionState.Released;
+                Chart.ApplyToggle(ChartMode.Editing, false);
             }
         }
 
