@@ -240,9 +240,9 @@ namespace Charting
 				double open = 0.0;
 				double close = 0.0;
 				double volume = 0.0;
-				// This pass stops one bar short of barCount, but the drawing pass goes up to
-				// barCount. The counts of the two passes can therefore differ by the last bar.
-				for (int i = base.Chart.FirstVisibleBar; i < end && i < barCount - 1; i++)
+				// This pass goes up to barCount, like the drawing pass, so both passes count the
+				// same columns.
+				for (int i = base.Chart.FirstVisibleBar; i < end && i < barCount; i++)
 				{
 					PriceLevelGroup.ReadBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), i, ref date, ref open, ref high, ref low, ref close, ref volume, '\u0099', 'ã');
 					// Bars whose high or low is near zero are skipped without touching column
@@ -567,7 +567,7 @@ namespace Charting
 				}
 				base.Chart.BarPositions.Clear();
 				int end = base.Chart.LastVisibleBar + 1;
-				// Unlike the bar-span builder, this first pass includes the last bar.
+				// Like the bar-span builder, this first pass includes the last bar.
 				for (int i = base.Chart.FirstVisibleBar; i < end && i < barCount; i++)
 				{
 					DataFeed.BarInterface bar = PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), i, 'ƺ', 499);
@@ -815,7 +815,7 @@ namespace Charting
 			// one.
 			for (int n = total - 1; n != -1; n--)
 			{
-				if ((int)OhlcSeriesPainter.RoundValue(base.Chart.ColumnDirections[n].Max, roundKey, roundSeed) != direction)
+				if ((int)OhlcSeriesPainter.RoundValue(base.Chart.ColumnDirections[n].Max, roundKey, roundSeed) != columnDirection)
 				{
 					break;
 				}
@@ -888,8 +888,8 @@ namespace Charting
 				double volume = 0.0;
 				for (int i = base.Chart.FirstVisibleBar; i < end; i++)
 				{
-					// Like the first drawing pass, this skips the last bar.
-					if (i >= barCount - 1)
+					// Like the drawing passes, this includes the last bar.
+					if (i >= barCount)
 					{
 						continue;
 					}
@@ -966,8 +966,8 @@ namespace Charting
 		}
 
 		/// <summary>
-		/// This is the close-only counterpart of GetBarSpanRange. It likewise stops one bar short
-		/// of barCount.
+		/// This is the close-only counterpart of GetBarSpanRange. It likewise includes the last
+		/// bar.
 		/// </summary>
 		private void GetSingleValueRange(out double minimum, out double maximum, StockChartDX.PointAndFigureParameters parameters)
 		{
@@ -1019,7 +1019,7 @@ namespace Charting
 				int end = base.Chart.LastVisibleBar + 1;
 				for (int i = base.Chart.FirstVisibleBar; i < end; i++)
 				{
-					if (i >= barCount - 1)
+					if (i >= barCount)
 					{
 						continue;
 					}
