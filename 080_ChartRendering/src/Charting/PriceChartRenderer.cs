@@ -104,7 +104,7 @@ namespace Charting
                         barWidth = plotWidth * barWidth;
                         width += barWidth;
                         // Only the first value stored for an index is kept. Entries added here
-                        // take precedence over the ones from the second pass and the drawing loop.
+                        // are discarded before the second pass stores the final widths.
                         if (!this.Chart.priceLevels.ContainsKey(i))
                             this.Chart.priceLevels.Add(i, width);
                     }
@@ -112,6 +112,8 @@ namespace Charting
 
                 if (this.Chart.ShowVolume)
                 {
+                    width = 0;
+                    this.Chart.priceLevels.Clear();
                     for (int i = this.Chart.FirstVisibleIndex; i < end; i++)
                     {
                         PriceLevelGroup.ReadBar<BarSerieInterface>(serie, i, ref time, ref open, ref high, ref low, ref close, ref volume, ';', 'A');
@@ -133,6 +135,13 @@ namespace Charting
                 width = 0;
                 left = 0;
                 prevClose = 0;
+                // The first visible bar is compared with the close of the bar before it, so its
+                // colour does not depend on where the view starts.
+                if (this.Chart.FirstVisibleIndex > 0 && this.Chart.FirstVisibleIndex <= barCount)
+                {
+                    PriceLevelGroup.ReadBar<BarSerieInterface>(serie, this.Chart.FirstVisibleIndex - 1, ref time, ref open, ref high, ref low, ref close, ref volume, '\u0014', 'n');
+                    prevClose = close;
+                }
                 for (int i = this.Chart.FirstVisibleIndex; i < end; i++)
                 {
                     PriceLevelGroup.ReadBar<BarSerieInterface>(serie, i, ref time, ref open, ref high, ref low, ref close, ref volume, '\u0014', 'n');
@@ -178,9 +187,9 @@ namespace Charting
                             x1 = x0 + 1d;
                         r0 = new D2DRect((float)x0, (float)y0, (float)(x1 - x0), (float)(y1 - y0));
                         r1 = r0;
-                        // r0 is the body, from the close to the high on rising bars or from the
-                        // low to the close otherwise. r1 keeps the full high-low range for the
-                        // outline.
+                        // r0 is the filled part, from the close down to the low on rising bars
+                        // or from the high down to the close otherwise. r1 keeps the full
+                        // high-low range for the outline.
                         if (close > open)
                             r0.top = (int)OhlcSeriesPainter.RoundValue(this.Owner.ConvertToPixel(close), '¬', 251);
                         else
@@ -192,8 +201,8 @@ namespace Charting
                         if (!this.Chart.priceLevels.ContainsKey(i))
                             this.Chart.priceLevels.Add(i, mid);
 
-                        // The first bar compares close with open because it has no previous close.
-                        // Later bars compare with the previous bar's close.
+                        // The first series bar compares close with open because it has no previous
+                        // close. Every other bar compares with the preceding bar's close.
                         if (i == 0)
                             isUp = close > open;
                         else if (i - 1 >= barCount)
