@@ -199,10 +199,9 @@ namespace Charting
 					for (int period = c.FirstVisibleIndex; period != c.LastIndex; ++period)
 					{
 						bar++;
-						// bar starts at 1 and counts up from the first visible period, so
-						// subtracting FirstVisibleIndex gives an offset that depends on where the
-						// view starts.
-						xpixel = (int)GetXPixel(bar - c.FirstVisibleIndex, c);
+						// bar starts at 1 and counts up from the first visible period; the pixel
+						// is looked up by the period's offset from FirstVisibleIndex.
+						xpixel = (int)GetXPixel(period - c.FirstVisibleIndex, c);
 						if (xpixel > minX)
 						{
 							a.DrawLine(xpixel, d.top, xpixel, d.bottom, c.ForeColor, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
@@ -450,13 +449,15 @@ namespace Charting
 			// right by 3.
 			int diff = renderState.Control.GetRecordIndexAtX(lastMousePoint.x) - renderState.Control.GetRecordIndexAtX(p.x); // # of bars to move chart to left or right
 			if (diff == 0) return;
-			// Shifting stops at either end of the data, but the shift itself is not clamped, so a
-			// large diff can move past the first or last record.
+			// Shifting stops at either end of the data, and the shift itself is clamped so a
+			// large diff cannot move past the first or last record.
 			if (diff < 0)
 			{
 				if (renderState.Control.FirstVisibleIndex <= 0) return;
 			}
 			else if (renderState.Control.LastIndex >= renderState.Control.RecordCount - 1) return;
+			if (diff < 0) diff = Math.Max(diff, -renderState.Control.FirstVisibleIndex);
+			else diff = Math.Min(diff, renderState.Control.RecordCount - 1 - renderState.Control.LastIndex);
 
 			renderState.Control.FirstVisibleIndex += diff;
 			renderState.Control.LastIndex += diff;
