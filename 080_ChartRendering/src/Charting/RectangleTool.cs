@@ -402,7 +402,7 @@ namespace Charting
         }
 
         /// <summary>
-        /// Only the four corner areas count as a hit, not the interior or the edges. The same 8
+        /// The four corner areas and the area inside the rectangle count as a hit. The same 8
         /// argument is passed as in OnMouseMove, so what hits here matches the handles grabbed
         /// there.
         /// </summary>
@@ -424,6 +424,12 @@ namespace Charting
                 {
                     return true;
                 }
+            }
+
+            if (point.x >= Math.Min(StartPoint.x, EndPoint.x) && point.x <= Math.Max(StartPoint.x, EndPoint.x)
+                && point.y >= minY && point.y <= maxY)
+            {
+                return true;
             }
 
             return false;
