@@ -43,6 +43,7 @@ namespace Charting
             if (w == 0) return;
 
             // Max
+            if (!stat.bars.Any()) return;
             double max = stat.bars.Select(DelegateCache.Instance.GetValue).Max();
             // If the largest value is not a valid price, such as zero, the division below would
             // give infinite or NaN lengths, so nothing is drawn.
