@@ -367,7 +367,7 @@ namespace Charting
                 return;
             }
             StartPoint.y = (int)OhlcSeriesPainter.RoundValue(lines[2].StartY, 'Y', 14);
-            EndPoint.y = (int)System.Math.Round(lines[1].EndY);
+            EndPoint.y = (int)System.Math.Round(lines[0].EndY);
         }
 
         /// <summary>
