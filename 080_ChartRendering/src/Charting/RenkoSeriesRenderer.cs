@@ -48,8 +48,8 @@ namespace Charting
 
 				double boxSize = this.GetBoxSize(owner, settings);
 				// A box size that is non-positive, too small or above 10000 falls back to 1. This
-				// covers NaN as well, because the comparison fails.
-				if (boxSize > 10000d || boxSize < double.Epsilon)
+				// covers NaN as well.
+				if (double.IsNaN(boxSize) || boxSize > 10000d || boxSize < double.Epsilon)
 					boxSize = 1d;
 
 				double price = 0d,
