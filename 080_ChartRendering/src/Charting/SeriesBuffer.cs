@@ -42,13 +42,17 @@ namespace Charting {
         }
         public void Resize(int size) {
             int oldCount = 0;
+            DepthLevel[] oldEntries = null;
+            DepthLevel[] oldItems = null;
             object syncRoot = this.state.Owner;
             bool lockTaken = false;
             try {
                 Monitor.Enter(syncRoot, ref lockTaken);
-                // Count is only read under the lock. The new arrays are built outside it, so
+                // Count and both arrays are only read under the lock. The new arrays are built outside it, so
                 // readers are not blocked during allocation.
                 oldCount = this.count;
+                oldEntries = this.entries;
+                oldItems = this.state.Items;
             }
             finally {
                 if (lockTaken)
@@ -62,8 +66,6 @@ namespace Charting {
                 return;
             }
             int copyCount = DepthLevel.ClampValue(oldCount, size, 197, 229);
-            DepthLevel[] oldEntries = this.entries;
-            DepthLevel[] oldItems = this.state.Items;
             DepthLevel[] newEntries = new DepthLevel[size];
             DepthLevel[] newItems = new DepthLevel[size];
             // Every slot gets a fresh level whose Level is its index, so slots added when growing
