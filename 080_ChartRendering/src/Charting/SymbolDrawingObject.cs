@@ -720,7 +720,7 @@ namespace Charting
 
             var pointsRect = new[]
                              {
-                                 new D2DPoint(r.left, r.top), new D2DPoint(r.left, r.bottom), new D2DPoint(r.right, r.top), new D2DPoint(r.right, r.bottom)
+                                 new D2DPoint(r.left, r.top), new D2DPoint(r.left, r.bottom), new D2DPoint(r.right, r.bottom), new D2DPoint(r.right, r.top)
                              };
             Chart.FillPolygon(graphics, pointsRect, PrimaryColor, 1f);
         }
