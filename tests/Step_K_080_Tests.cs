@@ -315,11 +315,11 @@ namespace Tests.StepK080
         [Fact]
         public void ThreeLineBreakReversesOnlyWhenTheCloseBreaksTheLastThreeLines()
         {
-            // Up lines at 12, 13, 14 (after the seed 10-11); 12.5 and 10.5 stay above the lowest of the last
-            // three lines (10) and draw nothing; 9 breaks it: a down line. Seed, three up lines, the down
-            // line that closes the run and the open line give 5.
+            // Up lines 11-12, 12-13 and 13-14 follow the seed 10-11, each from the close before it; 12.5
+            // stays above the lowest of the last three lines (11) and draws nothing; 10.5 breaks it: a down
+            // line, and 9 goes on down. Seed, three up lines and two down lines give 6.
             double[] closes = { 10, 11, 12, 13, 14, 12.5, 10.5, 9 };
-            WithChart(PriceStyleEnum.psThreeLineBreak, closes, (chart, panel) => Assert.Equal(5, Plotted(chart)), p => ((ThreeLineBreakParameters)p).NumLines = 3);
+            WithChart(PriceStyleEnum.psThreeLineBreak, closes, (chart, panel) => Assert.Equal(6, Plotted(chart)), p => ((ThreeLineBreakParameters)p).NumLines = 3);
         }
     }
 }

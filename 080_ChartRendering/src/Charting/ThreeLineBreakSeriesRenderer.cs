@@ -213,7 +213,7 @@ namespace Charting
                             isUp = BarDirection.Up;
                             boxOpen = nextClose;
                             boxClose = closePrice;
-                            lastClosePrice = closePrice;
+                            lastClosePrice = nextClose;
                         }
                         else
                         {
