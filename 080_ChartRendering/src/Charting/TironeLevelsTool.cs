@@ -104,7 +104,7 @@ namespace Charting
                     }
                     // Handle detection runs in a fixed order: Items[0] start/end, then Items[2]
                     // start, then Items[2] end. When two handles overlap, the later check wins. If
-                    // no handle is hit, Options keeps its previous value.
+                    // no handle is hit, Options is set to Move.
                     D2DPoint handle = this.state.Items[0].StartPoint();
                     if (StockChartDX.PriceStyleParameters.IsPointClicked(ref handle, P, 8, 840, '͒'))
                     {
@@ -116,6 +116,10 @@ namespace Charting
                         if (StockChartDX.PriceStyleParameters.IsPointClicked(ref handle, P, 8, 462, 'ǔ'))
                         {
                             this.state.Options = ArcsDragState.Point2;
+                        }
+                        else
+                        {
+                            this.state.Options = ArcsDragState.Move;
                         }
                     }
                     handle = this.state.Items[2].StartPoint();
@@ -142,8 +146,8 @@ namespace Charting
             {
                 this.Chart.InvalidateIfSet();
             }
-            this.state.Source = SelectionState.Active;
-            this.Chart.ApplyToggle(RefreshKind.Objects, true);
+            this.state.Source = SelectionState.Inactive;
+            this.Chart.ApplyToggle(RefreshKind.Objects, false);
         }
 
         public override void OnMouseDown(D2DPoint P)
@@ -418,7 +422,7 @@ namespace Charting
             BarSerie bars = series as BarSerie;
             List<D2DPoint> points = new List<D2DPoint>();
             double highest = double.NegativeInfinity;
-            double lowest = highest;
+            double lowest = double.PositiveInfinity;
             if (first > StockChartDX.OnOpenColoredAreasSettingsArgs.GetBarCount<BarSerieInterface>(bars, 'ȣ', 554) - 1)
             {
                 first = StockChartDX.OnOpenColoredAreasSettingsArgs.GetBarCount<BarSerieInterface>(bars, 'ķ', 318) - 1;
