@@ -425,7 +425,7 @@ namespace StockChartDX
 					SellColor = EquiVolumeParameters.ColorFromInt(RectangleTool.ReadSettings(binaryReader, 681, 710), 391, 'ǧ'),
 					ImbalanceColor = EquiVolumeParameters.ColorFromInt(RectangleTool.ReadSettings(binaryReader, 621, 514), 593, 'ȱ'),
 					CandleUpOutlineColor = EquiVolumeParameters.ColorFromInt(RectangleTool.ReadSettings(binaryReader, 290, 333), 131, 'ã'),
-					CandleDownOutlineColor = D2DColor.FromInt(RectangleTool.ReadSettings(binaryReader, 1001, 902)),
+					CandleDownOutlineColor = EquiVolumeParameters.ColorFromInt(RectangleTool.ReadSettings(binaryReader, 1001, 902), 131, 'ã'),
 					UpColor = D2DColor.FromInt(binaryReader.ReadInt32()),
 					DownColor = D2DColor.FromInt(binaryReader.ReadInt32()),
 					ShadowColor = D2DColor.FromInt(binaryReader.ReadInt32())
