@@ -219,7 +219,7 @@ namespace StockChartDX
                         ShortPositionBackground = EquiVolumeParameters.ColorFromInt(RectangleTool.ReadSettings(binaryReader, 550, 585), 314, '\u015A'),
                         ShortPositionForeground = EquiVolumeParameters.ColorFromInt(RectangleTool.ReadSettings(binaryReader, 987, 948), 417, '\u01C1'),
                         ProfitLossBackground = EquiVolumeParameters.ColorFromInt(RectangleTool.ReadSettings(binaryReader, 568, 599), 135, '\u00E7'),
-                        ProfitLossGainForeground = D2DColor.FromInt(binaryReader.ReadInt32()),
+                        ProfitLossGainForeground = EquiVolumeParameters.ColorFromInt(RectangleTool.ReadSettings(binaryReader, 568, 599), 135, '\u00E7'),
                         ProfitLossLossForeground = D2DColor.FromInt(binaryReader.ReadInt32()),
                         ButtonsBackground = D2DColor.FromInt(binaryReader.ReadInt32()),
                         ButtonsForeground = D2DColor.FromInt(binaryReader.ReadInt32()),
