@@ -183,8 +183,8 @@ namespace StockChartDX
             var count = CountSeriesItems();
 
             // Caps the end at the last available item. For example, FirstVisibleIndex 10, value 20
-            // and count 25 give Min(30, 24) = 24.
-            LastIndex = Math.Min(FirstVisibleIndex + value, count - 1);
+            // and count 25 give Min(29, 24) = 24.
+            LastIndex = Math.Min(FirstVisibleIndex + value - 1, count - 1);
 
             // Chart items are rebuilt from the new LastIndex before any series refresh runs.
             RefreshChartItems();
