@@ -52,6 +52,7 @@ namespace StockChartDX
                     return;
                 }
 
+                values = new List<object>(values);
                 key = Charting.AreaSeriesRenderer.ToLowerText<string>(key, 68, '_');
                 foreach (var l in seriesList)
                 {
