@@ -165,7 +165,7 @@ namespace StockChartDX
 							scheduledToUnloading.Add(indexSeriesWithContent);
 						indexSeriesWithContent++;
 					}
-					foreach (int index in scheduledToUnloading)
+					foreach (int index in Enumerable.Reverse(scheduledToUnloading))
 						ApplySeriesAt(index);
 				}
 
