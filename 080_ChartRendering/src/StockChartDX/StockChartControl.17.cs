@@ -160,8 +160,8 @@ namespace StockChartDX
                     {
                         try
                         {
-                            if (existing == null)
-                                symbol?.Dispose();
+                            if (existing != null && !ReferenceEquals(existing, symbol))
+                                existing.Dispose();
 
                             return symbol;
                         }
