@@ -12,6 +12,7 @@ namespace StockChartDX
 		private void ProcessMouseMove(MouseEventArgs a)
 		{
 			var mouseLoc = new D2DPoint(a.X * dpiScale, a.Y * dpiScale);
+			bool frozen = false;
 			try
 			{
 				if (OnChangeBarsCountArgs.ArePointsEqual(mouseLoc, origin, 981, 'ϭ'))
@@ -32,9 +33,10 @@ namespace StockChartDX
 					return;
 
 				Legend.UpdateDrag(mouseLoc);
-				// Freeze(true) is balanced by Freeze(false) only on the normal path. The early
-				// return in the selection branch and any exception skip it.
+				// Freeze(true) is balanced by Freeze(false) on the normal path, on the early
+				// return in the selection branch and on any exception.
 				Freeze(true);
+				frozen = true;
 				var indicator = series as AverageTrueRangeIndicator;
 				bool hasBars = indicator != null
 					&& indicator.GetLineWidth() != null
@@ -83,6 +85,8 @@ namespace StockChartDX
 							chartState.SelectionRect.right = plotWidth - rightPadding;
 						}
 						chartState.LastSelectionRect = chartState.SelectionRect;
+						frozen = false;
+						Freeze(false);
 						return;
 					}
 
@@ -109,7 +113,7 @@ namespace StockChartDX
 
 					if (renderer.IsSelected
 						&& chartState.SplitterIndex != -1
-						&& chartState.SplitterIndex < seriesList.Count
+						&& chartState.SplitterIndex < seriesList.Count - 1
 						&& seriesList[chartState.SplitterIndex].LowerBound + seriesList[chartState.SplitterIndex].Offset < mouseLoc.y
 						&& seriesList[chartState.SplitterIndex + 1].Height - seriesList[chartState.SplitterIndex + 1].Offset > mouseLoc.y)
 					{
@@ -146,12 +150,15 @@ namespace StockChartDX
 					RaiseMouseMoved(mouseLoc.x, mouseLoc.y, barIndex);
 				}
 
+				frozen = false;
 				Freeze(false);
 				Update();
 				base.OnMouseMove(a);
 			}
 			catch (Exception ex)
 			{
+				if (frozen)
+					Freeze(false);
 				HandleException(ex);
 			}
 		}
