@@ -170,10 +170,10 @@ namespace StockChartDX
                 {
                     return;
                 }
-                // Unlike OnMouseDown, this point is not multiplied by dpiScale.
+                // As in OnMouseDown, this point is multiplied by dpiScale.
                 point = new D2DPoint(
-                    e.X, 
-                    e.Y);
+                    e.X * this.dpiScale, 
+                    e.Y * this.dpiScale);
                 foreach (ChartObjectStore panel in seriesList)
 
                 {
