@@ -205,15 +205,15 @@ namespace StockChartDX
                         if (newVisible < halfStep) newVisible = halfStep;
 
                         int shrink = visible - newVisible;
-                        first += shrink;
-                        int newLast = last - shrink;
+                        first += shrink / 2;
+                        int newLast = last - (shrink - shrink / 2);
 
                         // When the last record is showing, the right end stays pinned and the
                         // whole shrink is taken from the left.
                         if (last == count - 1)
                         {
                             newLast = last;
-                            first += shrink;
+                            first += shrink - shrink / 2;
                         }
 
                         SetFirstLastVisibleRecord(first, newLast, true);
