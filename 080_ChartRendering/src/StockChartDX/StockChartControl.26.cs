@@ -50,7 +50,7 @@ namespace StockChartDX
                     num2 = DepthLevel.ClampValue(0, baseIndex - records, 36, 59);
                     // The part of the request that baseIndex could not absorb. It becomes the new
                     // records for the shift below.
-                    num3 = baseIndex - records - num2;
+                    num3 = records - (baseIndex - num2);
                     // The window start moves by exactly as much as baseIndex dropped, so the two
                     // stay in step.
                     FirstVisibleIndex += baseIndex - num2;
