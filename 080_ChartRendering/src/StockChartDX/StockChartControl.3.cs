@@ -125,11 +125,16 @@ namespace StockChartDX
 					if (fixedPanel != null && fixedPanel.IsCrosshairVisible)
 						fixedSize += fixedPanel.Height - fixedPanel.LowerBound;
 
-			// Minimized panels are left out of the scalable total but are still placed in the loop
-			// below, so they also get scaled and can take up space.
+			// Minimized panels are left out of the scalable total and keep their own size like the
+			// fixed panels, so they are still placed in the loop below without being scaled.
 			foreach (var panel in panels)
-				if (panel != null && panel.IsCrosshairVisible && panel.PanelStatus != ChartPanelStatus.Minimized)
-					scalableSize += panel.Height - panel.LowerBound;
+				if (panel != null && panel.IsCrosshairVisible)
+				{
+					if (panel.PanelStatus != ChartPanelStatus.Minimized)
+						scalableSize += panel.Height - panel.LowerBound;
+					else if (fixedPanels == null || !fixedPanels.Contains(panel))
+						fixedSize += panel.Height - panel.LowerBound;
+				}
 
 			// A zero or negative scalable total would make the scale infinite or flip its sign, so
 			// the layout is left unchanged.
@@ -157,7 +162,7 @@ namespace StockChartDX
 				// Size is computed before LowerBound is overwritten, because the new Height is
 				// position plus this size.
 				double size = panel.Height - panel.LowerBound;
-				if (fixedPanels == null || !fixedPanels.Contains(panel))
+				if ((fixedPanels == null || !fixedPanels.Contains(panel)) && panel.PanelStatus != ChartPanelStatus.Minimized)
 					size *= scale;
 
 				panel.LowerBound = position;
