@@ -30,7 +30,7 @@ namespace StockChartDX
 
 				var height = (int)Math.Round(ClientRectangle.Height * dpiScale - (topMargin + bottomMargin));
 				var width = (int)Math.Round(ClientRectangle.Width * dpiScale);
-				var bitmapHeight = ClientRectangle.Height;
+				var bitmapHeight = (int)Math.Round(ClientRectangle.Height * dpiScale);
 
 				// The buffer is replaced only when its size no longer matches. It is not created
 				// while either dimension is zero, for example when the control is minimized.
