@@ -79,9 +79,17 @@ namespace App.Forms
 			[SecuritySafeCritical]
 			internal static void SetAllowEdit<T0>(T0 b, bool c, char d, int e) where T0 : GridPanel
 			{
-				// One flag controls both cell editing and row header resizing.
-				b.AllowEdit = c;
-				b.AllowRowHeaderResize = c;
+				// The keys pick the property, in the designer's name order: 62 AllowEdit, 63
+				// AllowRowHeaderResize.
+				switch ((d ^ e) - 62)
+				{
+					case 0:
+						b.AllowEdit = c;
+						break;
+					case 1:
+						b.AllowRowHeaderResize = c;
+						break;
+				}
 			}
 
 			[SecuritySafeCritical]

@@ -173,8 +173,8 @@ namespace App.Forms
 			MainForm.ControlStyler.ApplySuperGridLicense<SuperGridControl, string>(beeSuperGrid, MainForm.ControlStyler2.GetString(null, 6, 227641587), 'ƨ', 'ƻ');
 			MainForm.ControlStyler2.SetControlLocation<Control>(beeSuperGrid, new Point(206, 0), 'ź', 339);
 			MainForm.ControlStyler2.SetControlNameAndText<Control, string>(beeSuperGrid, MainForm.ControlStyler2.GetString(null, 7, 227641517), 644, '˘');
-			// AllowEdit is set false and then true, and the true setting stays; ReadOnly on the
-			// next lines still keeps cells from being edited.
+			// Editing is turned off and row header resizing on; ReadOnly on the next lines also
+			// keeps cells from being edited.
 			MainForm.DictionaryHelpers.SetAllowEdit<GridPanel>(MainForm.ControlStyler.GetPrimaryGridPanel<SuperGridControl>(beeSuperGrid, 850, 775), false, '̝', 803);
 			MainForm.DictionaryHelpers.SetAllowEdit<GridPanel>(MainForm.ControlStyler.GetPrimaryGridPanel<SuperGridControl>(beeSuperGrid, 506, 431), true, 'ʰ', 655);
 			MainForm.ControlStyler.GetPrimaryGridPanel<SuperGridControl>(beeSuperGrid, 9, 92).AllowRowResize = true;
