@@ -799,12 +799,12 @@ namespace App.Forms
                     if (entries != null)
                     {
                         // The new entry is owned by the current user's id and stores the panel's
-                        // order as its Level.
+                        // row id as its Level.
                         var entry = new BrokerEntry
                         {
                             OwnerId = UserInfo.SymbolManagerID,
                             Number = number,
-                            Level = itemRecord.Order
+                            Level = itemRecord.Id
                         };
                         lock (cacheLock)
                         {
