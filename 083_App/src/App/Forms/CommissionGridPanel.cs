@@ -223,8 +223,13 @@ namespace App.Forms
                 return;
             }
 
-            // This direct cast throws if the OwnerId cell holds null or a non-int. DeleteRow uses
+            // An OwnerId cell that holds null or a non-int refuses the edit. DeleteRow uses
             // GetIntCell with a -1 default instead.
+            if (!(ownerCell.Value is int))
+            {
+                return;
+            }
+
             int ownerId = (int)ownerCell.Value;
             // Editing is allowed when the access check passes or when the row's owner matches the
             // current code. Otherwise it is refused.
