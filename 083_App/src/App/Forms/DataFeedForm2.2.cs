@@ -27,6 +27,7 @@ namespace App.Forms
             if (!Ⴐ)
             {
                 var saved = false;
+                var previousId = Ⴄ;
                 using (var tr = new POTransaction(ConnectionHolder.cn))
                 {
                     try
@@ -54,6 +55,7 @@ namespace App.Forms
                     catch (Exception error)
                     {
                         tr.Rollback();
+                        Ⴄ = previousId;
                         Logger.SymbolManager.Error(error);
                         beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ExecutingError, string.Format(SymbolManager2.Resources.NewSecurities.Common.ExecutingErrorMsg, error.ExtendedMessage()));
                     }
