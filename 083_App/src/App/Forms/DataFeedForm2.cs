@@ -164,9 +164,8 @@ namespace App.Forms
                 {
                     if (mySqlDataReader.Read())
                     {
-                        // Column 0 is read without a null check, so a null market here would
-                        // throw.
-                        this.SelectMarket(mySqlDataReader.GetString(0));
+                        // A null market in column 0 leaves the current selection in place.
+                        this.SelectMarket(mySqlDataReader.IsDBNull(0) ? null : mySqlDataReader.GetString(0));
                         if (!mySqlDataReader.IsDBNull(1))
                         {
                             this.controls.NameTextBox.Text = mySqlDataReader.GetString(1);
