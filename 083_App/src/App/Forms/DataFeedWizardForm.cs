@@ -280,10 +280,10 @@ internal sealed class DataFeedWizardForm : MetroForm
                     }
                     if (hasEmptyCell)
                     {
-                        // This is a break, not a continue: the first row with any null cell ends
-                        // the loop, so rows after it are not saved at all. That includes the
-                        // insert row when it is enumerated with empty cells.
-                        break;
+                        // A row with any null cell is skipped, and the rows after it are still
+                        // saved. That includes the insert row when it is enumerated with empty
+                        // cells.
+                        continue;
                     }
                     // Day columns hold display text, not numbers. The text is mapped back to an
                     // index through dayNames, so this matching depends on the current UI culture.
