@@ -59,7 +59,7 @@ namespace App.Forms
 			try
 			{
 				int symbol;
-				while (reader.Read())
+				while (reader != null && reader.Read())
 				{
 					EntryHolder holder = new EntryHolder();
 					symbol = reader.GetInt32(0);
@@ -69,7 +69,7 @@ namespace App.Forms
 					// holder, so the delegate never sees another row's entry.
 					cache.AddOrUpdate(symbol, holder.Set, new Func<int, CacheEntry, CacheEntry>(holder.GetSet));
 				}
-				reader.Close();
+				reader?.Close();
 			}
 			finally
 			{
@@ -223,7 +223,7 @@ namespace App.Forms
 
 			using (MySqlDataReader reader = SymbolEditForm2.ExecuteReaderOrNull<string, string>(SymbolSelectionForm.ResolveConnectionString(ForcedDBPermissions.None, 724, '˙'), DBQuery, 673, 668) as MySqlDataReader)
 			{
-				while (reader.Read())
+				while (reader != null && reader.Read())
 				{
 					SecurityRecord record = new SecurityRecord();
 					record.LotSize = reader.GetInt32(13);
@@ -259,7 +259,7 @@ namespace App.Forms
 					}
 					data.Add(record);
 				}
-				reader.Close();
+				reader?.Close();
 			}
 
 			return data;
