@@ -131,11 +131,10 @@ namespace App.Forms
                 if (colID != SecuritiesColumns.USE_BIDASK)
                     return;
 
-                // The save is refused only when all three hold: the security is disabled, the user
-                // lacks rights over all securities, and PointValue does not match the computed
+                // The save is refused when both hold: the user lacks rights over all securities,
+                // and PointValue does not match the computed
                 // code.
-                if (!security.Enabled &&
-                    !FormLegend.CanEditAllSecurities('U', 78) &&
+                if (!FormLegend.CanEditAllSecurities('U', 78) &&
                     security.PointValue != DataGridForm.ComputeCode('\u0015', 120))
                     return;
 
