@@ -54,11 +54,11 @@ namespace App.Forms
           mySqlParameter.Value = DataGridForm.ComputeCode('§', 202);
           par2.Add(mySqlParameter);
           insertCommand.Parameters.Add(new MySqlParameter("@ct", MySqlDbType.Int32)).Value = contractTypeId;
-          insertCommand.Parameters.Add(new MySqlParameter("@li", MySqlDbType.Int64)).Value = row.Price;
-          insertCommand.Parameters.Add(new MySqlParameter("@lo", MySqlDbType.Int64)).Value = row.Volume;
-          insertCommand.Parameters.Add(new MySqlParameter("@ip", MySqlDbType.Int32)).Value = row.Side;
-          insertCommand.Parameters.Add(new MySqlParameter("@il2", MySqlDbType.Int32)).Value = row.Status;
-          insertCommand.Parameters.Add(new MySqlParameter("@p", MySqlDbType.Int32)).Value = row.Version;
+          insertCommand.Parameters.Add(new MySqlParameter("@li", MySqlDbType.Int64)).Value = row.Level;
+          insertCommand.Parameters.Add(new MySqlParameter("@lo", MySqlDbType.Int64)).Value = row.Count;
+          insertCommand.Parameters.Add(new MySqlParameter("@ip", MySqlDbType.Int32)).Value = row.Price;
+          insertCommand.Parameters.Add(new MySqlParameter("@il2", MySqlDbType.Int32)).Value = row.Version;
+          insertCommand.Parameters.Add(new MySqlParameter("@p", MySqlDbType.Text)).Value = row.Status;
           insertCommand.ExecuteNonQuery();
           // Keyed by the old Id, so a repeated Id would throw here. The new key is narrowed from
           // the driver's long value to int.
