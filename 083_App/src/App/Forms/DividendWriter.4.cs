@@ -48,8 +48,7 @@ namespace App.Forms
                             Decimals=reader.GetInt32(6),
                             Group=reader.GetInt32(7),
                             Weight=reader.GetInt32(8),
-                            Order=reader.GetInt32(9),
-                            Grade=reader.GetInt32(10)};
+                            Order=reader.GetInt32(9)};
                         records.Add(record);
                     }
                     reader.Close();
@@ -62,14 +61,15 @@ namespace App.Forms
                 using (MySqlCommand insertCommand = new MySqlCommand("INSERT INTO dividends\r\n\r\n(DividendsSymbolID,DividendsStockListID,Symbol,RecordDate,ExDate,PayDate,Amount,Franked, FrankingCredit,FXRate,CurrencyCode)\r\nVALUES\r\n\r\n(@ID,@LoginID,@Symbol,@RecordDate,@ExDate,@PayDate,@Amount,@Franked, @FrankingCredit,@FXRate,@CurrencyCode)", ConnectionHolder.Connection2)) {
                     insertCommand.Parameters.Add(new MySqlParameter("ID", MySqlDbType.Int32) { Value = DataGridForm.ComputeCode('\u009A', 247) });
                     insertCommand.Parameters.Add(new MySqlParameter("LoginID", MySqlDbType.Int32) { Value = targetLoginId });
-                    insertCommand.Parameters.Add(new MySqlParameter("Symbol", MySqlDbType.Int32) { Value = entry.Multiplier });
-                    insertCommand.Parameters.Add(new MySqlParameter("RecordDate", MySqlDbType.Double) { Value = entry.Margin });
-                    insertCommand.Parameters.Add(new MySqlParameter("ExDate", MySqlDbType.Double) { Value = entry.Tolerance });
-                    insertCommand.Parameters.Add(new MySqlParameter("PayDate", MySqlDbType.Int32) { Value = entry.Decimals });
-                    insertCommand.Parameters.Add(new MySqlParameter("Amount", MySqlDbType.Int32) { Value = entry.Group });
-                    insertCommand.Parameters.Add(new MySqlParameter("Franked", MySqlDbType.Int32) { Value = entry.Weight });
-                    insertCommand.Parameters.Add(new MySqlParameter("FrankingCredit", MySqlDbType.Int32) { Value = entry.Order });
-                    insertCommand.Parameters.Add(new MySqlParameter("FXRate", MySqlDbType.Int32) { Value = entry.Grade });
+                    insertCommand.Parameters.Add(new MySqlParameter("Symbol", MySqlDbType.Int32) { Value = entry.Quantity });
+                    insertCommand.Parameters.Add(new MySqlParameter("RecordDate", MySqlDbType.Int32) { Value = entry.Period });
+                    insertCommand.Parameters.Add(new MySqlParameter("ExDate", MySqlDbType.Int32) { Value = entry.Multiplier });
+                    insertCommand.Parameters.Add(new MySqlParameter("PayDate", MySqlDbType.Double) { Value = entry.Margin });
+                    insertCommand.Parameters.Add(new MySqlParameter("Amount", MySqlDbType.Double) { Value = entry.Tolerance });
+                    insertCommand.Parameters.Add(new MySqlParameter("Franked", MySqlDbType.Int32) { Value = entry.Decimals });
+                    insertCommand.Parameters.Add(new MySqlParameter("FrankingCredit", MySqlDbType.Int32) { Value = entry.Group });
+                    insertCommand.Parameters.Add(new MySqlParameter("FXRate", MySqlDbType.Int32) { Value = entry.Weight });
+                    insertCommand.Parameters.Add(new MySqlParameter("CurrencyCode", MySqlDbType.Int32) { Value = entry.Order });
                     insertCommand.ExecuteNonQuery();
                     // DividendID is the key, so a repeated id would make Add throw after its
                     // insert has already gone through. LastInsertedId is a long, and the cast
