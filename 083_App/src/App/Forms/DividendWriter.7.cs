@@ -31,10 +31,8 @@ namespace App.Forms
 						DividendWriter.RecordRow i = new DividendWriter.RecordRow()
 						{
 							Code = rdr.GetInt32(0),
-							Flag = rdr.GetInt32(1),
 							Level = rdr.GetInt32(2),
-							Name = rdr.IsDBNull(3) ? (string)null : rdr.GetString(3),
-							Total = rdr.GetInt32(4),
+							Name = rdr.IsDBNull(1) ? (string)null : rdr.GetString(1),
 						};
 						items.Add(i);
 					}
@@ -63,7 +61,7 @@ namespace App.Forms
 					cmd.Parameters.Add(new MySql.Data.MySqlClient.MySqlParameter("c", MySql.Data.MySqlClient.MySqlDbType.Int32)).Value = DataGridForm.ComputeCode('Ũ', 261);
 					cmd.Parameters.Add(new MySql.Data.MySqlClient.MySqlParameter("b", MySql.Data.MySqlClient.MySqlDbType.Int32)).Value = bestmid;
 					cmd.Parameters.Add(new MySql.Data.MySqlClient.MySqlParameter("s", MySql.Data.MySqlClient.MySqlDbType.String)).Value = i.Name;
-					cmd.Parameters.Add(new MySql.Data.MySqlClient.MySqlParameter("i", MySql.Data.MySqlClient.MySqlDbType.Int32)).Value = i.Total;
+					cmd.Parameters.Add(new MySql.Data.MySqlClient.MySqlParameter("i", MySql.Data.MySqlClient.MySqlDbType.Int32)).Value = i.Level;
 					cmd.ExecuteNonQuery();
 				}
 				finally
