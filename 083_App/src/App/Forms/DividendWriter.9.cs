@@ -39,15 +39,15 @@ namespace App.Forms
 							Start = mySqlDataReader.GetInt32(7),
 							End = mySqlDataReader.GetInt32(8)
 						};
-						// Suffix and Format are both read from column 4; on NULL they stay unset
+						// Suffix and Format are read from columns 4 and 5; on NULL they stay unset
 						// and are written back as null.
 						if (!mySqlDataReader.IsDBNull(4))
 						{
 							layout.Suffix = mySqlDataReader.GetString(4);
 						}
-						if (!mySqlDataReader.IsDBNull(4))
+						if (!mySqlDataReader.IsDBNull(5))
 						{
-							layout.Format = mySqlDataReader.GetString(4);
+							layout.Format = mySqlDataReader.GetString(5);
 						}
 						list.Add(layout);
 					}
