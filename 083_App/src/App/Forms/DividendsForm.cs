@@ -154,6 +154,7 @@ namespace App.Forms
 			}
 
 			bool saved = false;
+			int originalSecurityID = m_securityID;
 			using (POTransaction transaction = new POTransaction(ConnectionHolder.Connection2))
 			{
 				try
@@ -179,6 +180,7 @@ namespace App.Forms
 				{
 					transaction.Rollback();
 					Logger.SymbolManager.Error(ex);
+					m_securityID = originalSecurityID;
 					beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ErrorCaption(), string.Format(SymbolManager2.Resources.NewSecurities.Common.SaveErrorMessage(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);
 				}
 			}
