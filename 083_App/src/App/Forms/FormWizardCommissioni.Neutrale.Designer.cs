@@ -86,6 +86,7 @@ namespace App.Forms
 					{
 						using (MySqlCommand cmd = new MySqlCommand("QBL_UPDATE_SECURITIES_CONTRACT_ALL", ConnectionHolder.Connection2))
 						{
+							cmd.CommandType = CommandType.StoredProcedure;
 							cmd.Parameters.Add(new MySqlParameter("SetDescription", MySqlDbType.String) { Value = textDescription.Text });
 							cmd.Parameters.Add(new MySqlParameter("SetNote", MySqlDbType.String) { Value = textNote.Text });
 							cmd.Parameters.Add(new MySqlParameter("ContractID", MySqlDbType.Int32) { Value = RecordCount });
@@ -96,6 +97,7 @@ namespace App.Forms
 					{
 						using (MySqlCommand cmd = new MySqlCommand("QBL_UPDATE_SECURITIES_CONTRACT", ConnectionHolder.Connection2))
 						{
+							cmd.CommandType = CommandType.StoredProcedure;
 							cmd.Parameters.Add(new MySqlParameter("SetDescription", MySqlDbType.String) { Value = textDescription.Text });
 							cmd.Parameters.Add(new MySqlParameter("SetNote", MySqlDbType.String) { Value = textNote.Text });
 							cmd.Parameters.Add(new MySqlParameter("ContractID", MySqlDbType.Int32) { Value = RecordCount });
@@ -131,6 +133,7 @@ namespace App.Forms
 				{
 					using (MySqlCommand cmd = new MySqlCommand("QBL_INSERT_SECURITIES_CONTRACT", ConnectionHolder.Connection2))
 					{
+						cmd.CommandType = CommandType.StoredProcedure;
 						cmd.Parameters.Add(new MySqlParameter("AbiID", MySqlDbType.Int32) { Value = calneVo.UserInfo.SymbolManagerID });
 						cmd.Parameters.Add(new MySqlParameter("SetDescription", MySqlDbType.String) { Value = textDescription.Text });
 						cmd.Parameters.Add(new MySqlParameter("SetNote", MySqlDbType.String) { Value = textNote.Text });
