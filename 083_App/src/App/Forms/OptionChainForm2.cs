@@ -88,6 +88,7 @@ namespace App.Forms
 			if (!string.IsNullOrEmpty(notesTextBox.Text))
 				notes = notesTextBox.Text;
 
+			int originalId = currentRecord.Id;
 			bool saved = false;
 			using (POTransaction transaction = new POTransaction(ConnectionHolder.Connection2))
 			{
@@ -114,6 +115,7 @@ namespace App.Forms
 				catch (Exception ex)
 				{
 					transaction.Rollback();
+					currentRecord.Id = originalId;
 					zalneBex.Logger.SymbolManager.Error(ex);
 					beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ErrorCaption(), string.Format(SymbolManager2.Resources.NewSecurities.Common.SaveErrorText(), ex.ExtendedMessage(-1)), true, null);
 				}
