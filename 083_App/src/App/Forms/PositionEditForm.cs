@@ -140,6 +140,7 @@ namespace App.Forms
             }
 
             bool saved = false;
+            int previousId = id;
             using (var transaction = new POTransaction(ConnectionHolder.cn))
             {
                try
@@ -165,6 +166,7 @@ namespace App.Forms
                   // On any failure every statement in this block is undone and the dialog stays
                   // open so the user can retry.
                   transaction.Rollback();
+                  id = previousId;
                   Logger.SymbolManager.Error(ex);
                   beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ႼႭ(), string.Format(SymbolManager2.Resources.NewSecurities.Common.ႥႷ(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);
                }
