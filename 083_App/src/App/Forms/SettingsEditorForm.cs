@@ -226,6 +226,7 @@ namespace App.Forms
 					return;
 				}
 				bool saved = false;
+				int previousId = this.recordId;
 				using (POTransaction transaction = new POTransaction(ConnectionHolder.cn))
 				{
 					try
@@ -251,6 +252,7 @@ namespace App.Forms
 					catch (Exception ex)
 					{
 						transaction.Rollback();
+						this.recordId = previousId;
 						Logger.SymbolManager.Error(ex);
 						// On failure the transaction is rolled back and the dialog stays open so
 						// the user can retry; saved stays false and the currency step below is
