@@ -247,6 +247,7 @@ namespace App.Forms
                     strike = strikeValue;
 
                 bool saved = false;
+                int originalID = this._ID;
 
                 // Insert or update, the record registration and the commit share one transaction.
                 // Any exception rolls all of them back, logs the error and shows it, and the
@@ -277,6 +278,7 @@ namespace App.Forms
                     catch (Exception ex)
                     {
                         transaction.Rollback();
+                        this._ID = originalID;
                         Logger.SymbolManager.Error(ex);
                         beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ႼႭ(), string.Format(SymbolManager2.Resources.NewSecurities.Common.ႥႷ(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, (IWin32Window)null);
                     }
