@@ -19,8 +19,8 @@ namespace App.Forms
 
             if (e.EditControl is beeGridDoubleInputEditControl _tbEditController)
             {
-                _tbEditController.MaxValue = -1; // set maximum value
-                _tbEditController.MinValue = double.PositiveInfinity; // set minimum value
+                _tbEditController.MaxValue = double.PositiveInfinity; // set maximum value
+                _tbEditController.MinValue = -1; // set minimum value
 
                 var value = 0.0;
                 if (e.GridCell.Value != null)
