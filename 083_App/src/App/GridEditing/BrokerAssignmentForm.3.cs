@@ -106,9 +106,9 @@ namespace App.GridEditing
                 {
                     try
                     {
-                        // With a filter index of at least 1, one row is inserted and a grid entry
+                        // With a filter index below 1, one row is inserted and a grid entry
                         // is added for it; otherwise a batch insert is used.
-                        if (GetFilterIndex() >= 1)
+                        if (GetFilterIndex() < 1)
                         {
                             ExecuteInsertAndStoreId();
                             BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IW, ownerId, GetFilterIndex());
