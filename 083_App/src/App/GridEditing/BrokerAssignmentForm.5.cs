@@ -105,7 +105,7 @@ namespace App.GridEditing
 
             using (MySqlCommand
                    command = new MySqlCommand
-                        ("SELECT slot"
+                        ("SELECT *"
                          +
                          " FROM FUTURESSLOTS WHERE MarketCode = ?marketCode",
                          AppSettings.ConnectionPrimary))
@@ -125,7 +125,7 @@ namespace App.GridEditing
                 {
                     if (reader.Read())
                     {
-                        // The query selects only the slot column, so reads at ordinals 2, 3, 4, 6
+                        // The query selects all columns, so reads at ordinals 2, 3, 4, 6
                         // and 7 depend on the result having those columns; with no row, symbolId
                         // and securityTypeId stay -1 and the later lookups run with -1.
                         symbolId = reader.GetInt32(0x2);
@@ -173,7 +173,7 @@ namespace App.GridEditing
                     {
                         symbol.IB_Currency =
                         securityReader.GetString
-                        (0x0);
+                        (0x3);
 
                         securityReader.Close();
                     }
