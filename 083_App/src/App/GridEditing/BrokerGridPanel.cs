@@ -306,14 +306,14 @@ namespace App.GridEditing
                     {
                         while (reader.Read())
                         {
-                            // Fields are taken by position. Column 0 goes to EntryId, column 1 to
-                            // ManagerId and column 2 to Position, so the SELECT column order must
+                            // Fields are taken by position. Column 0 goes to Position, column 1 to
+                            // EntryId and column 2 to ManagerId, so the SELECT column order must
                             // match this mapping.
                             BrokerEntry dataHolder = new BrokerEntry
                             {
-                                EntryId = reader.GetInt32(0),
-                                ManagerId = reader.GetInt32(1),
-                                Position = reader.GetInt32(2)
+                                EntryId = reader.GetInt32(1),
+                                ManagerId = reader.GetInt32(2),
+                                Position = reader.GetInt32(0)
                             };
                             lock (locker)
                             {
@@ -429,7 +429,7 @@ namespace App.GridEditing
                                 {
                                     EntryId = reader.GetInt32(0),
                                     ManagerId = reader.GetInt32(1),
-                                    Position = reader.GetInt32(2)
+                                    Position = id
                                 };
 
                                 lock (locker)
