@@ -416,6 +416,7 @@ namespace App.GridEditing
                 bool saved = false;
                 using (POTransaction transaction = new POTransaction(AppSettings.ConnectionPrimary))
                 {
+                    int previousId = this.GetSelectedId();
                     try
                     {
                         // An id below 1 means no record exists yet, so insert it; InsertSecurity
@@ -440,6 +441,7 @@ namespace App.GridEditing
                     catch (Exception ex)
                     {
                         transaction.Rollback();
+                        this.SetSelectedId(previousId);
                         zalneBex.Logger.SymbolManager.Error(ex);
                         beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ResourceText32(), string.Format(SymbolManager2.Resources.NewSecurities.Common.GetMenuText(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, (IWin32Window)null);
                     }
