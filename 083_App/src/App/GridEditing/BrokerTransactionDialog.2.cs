@@ -63,6 +63,7 @@ namespace App.GridEditing
                 bool saved = false;
                 using (POTransaction potransaction = new POTransaction(AppSettings.ConnectionPrimary))
                 {
+                    int previousDownloadMode = DownloadMode;
                     try
                     {
                         // A positive DownloadMode means a row was already inserted earlier, for
@@ -90,6 +91,7 @@ namespace App.GridEditing
                         // On failure everything done inside this transaction is rolled back, and
                         // the dialog stays open so the user can correct the input and try again.
                         potransaction.Rollback();
+                        DownloadMode = previousDownloadMode;
                         Logger.SymbolManager.Error(ex);
                         beeDialogs.ShowTaskError(Common.ResourceText32(), string.Format(SymbolManager2.Resources.NewSecurities.Common.GetMenuText(), ex.ExtendedMessage(-1)), true, null);
                     }
