@@ -248,17 +248,17 @@ namespace App.GridEditing
                 }
 
                 var movedOK = false;
+                var isNew = GetCurrentId() < 1;
                 var transaction = new POTransaction(AppSettings.ConnectionPrimary);
 
                 try
                 {
                     // An Index below 1 means the entry does not exist yet. InsertMarket sets Index
-                    // from the new row id before AddSecurityEntry runs, so the grid gets the real
-                    // id and not -1.
-                    if (GetCurrentId() < 1)
+                    // from the new row id before AddSecurityEntry runs after the commit, so the
+                    // grid gets the real id and not -1.
+                    if (isNew)
                     {
                         InsertMarket(timeZoneId);
-                        BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.BARCHART, _markets.Left, GetCurrentId());
                     }
                     else
                     {
@@ -275,6 +275,8 @@ namespace App.GridEditing
                 catch (Exception exception)
                 {
                     transaction.Rollback();
+                    if (isNew)
+                        SetCurrentId(-1);
                     Logger.SymbolManager.Error(exception);
                     beeDialogs.ShowTaskError(FormsCommon.ResourceText32(), string.Format(RootCommon.GetMenuText(), exception.ExtendedMessage()), true, null);
                 }
@@ -287,6 +289,9 @@ namespace App.GridEditing
                 // failure so the user can retry.
                 if (!movedOK)
                     return;
+
+                if (isNew)
+                    BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.BARCHART, _markets.Left, GetCurrentId());
 
                 DialogResult = DialogResult.OK;
                 Close();
