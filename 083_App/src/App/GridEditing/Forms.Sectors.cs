@@ -31,7 +31,7 @@ namespace App.GridEditing
             {
 	            while (reader.Read())
                 {
-                   var record = new MappedRecord() { Id = reader.GetInt32(2), Category = reader.GetString(3), Issuer = reader.GetInt32(4) };
+                   var record = new MappedRecord() { Id = reader.GetInt32(0), Category = reader.GetString(2), Issuer = reader.GetInt32(1) };
                    records.Add(record);
                 }
                 reader.Close();
