@@ -273,6 +273,7 @@ namespace App.GridEditing
             if (!this.IsMartCafeConnected)
             {
                 bool resultY = false;
+                int previousAccountId = this.AccountId;
 
                 using (POTransaction mytransaction = new POTransaction(AppSettings.ConnectionPrimary))
                 {
@@ -299,6 +300,7 @@ namespace App.GridEditing
                     catch (Exception ex)
                     {
                         mytransaction.Rollback();
+                        this.AccountId = previousAccountId;
 
                         zalneBex.Logger.SymbolManager.Error(ex);
                         beeUI.beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ResourceText32(), string.Format(SymbolManager2.Resources.NewSecurities.Common.GetMenuText(), ex.ExtendedMessage(-1)), true, null);
