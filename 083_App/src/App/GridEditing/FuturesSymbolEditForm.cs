@@ -238,22 +238,18 @@ namespace App.GridEditing
                     IB_TradingClass = controls.PathBox.Text;
 
                 bool saved = false;
+                int previousId = GetSelectedId();
 
                 using (POTransaction Q = new POTransaction(AppSettings.ConnectionPrimary))
                 {
                     try
                     {
                         // With no row id this is a first save. InsertDetails sets the new id, and
-                        // the broker grid entry is then added with that id, so the insert has to
-                        // come first.
+                        // the broker grid entry is added with that id after the commit, so the
+                        // insert has to come first.
                         if (GetSelectedId() < 1)
                         {
                             InsertDetails(IB_Exchange, IB_PrimaryExchange, IB_TradingClass);
-
-                            BrokerGridPanel.AddFutureEntry(
-                                BrokerGridPanel.BrokersColumns.IB,
-                                ibContractId,
-                                GetSelectedId());
                         }
                         else
                             UpdateDetails(IB_Exchange,
@@ -270,6 +266,7 @@ namespace App.GridEditing
                     catch (Exception ferr)
                     {
                         Q.Rollback();
+                        SetSelectedId(previousId);
                         zalneBex.Logger.SymbolManager.Error(ferr);
 
                         ContractIdResources.ShowTaskDialog<string, IWin32Window, string>(
@@ -287,6 +284,12 @@ namespace App.GridEditing
                 // A failed save keeps the dialog open and skips the cache refresh.
                 if (!saved)
                     return;
+
+                if (previousId < 1)
+                    BrokerGridPanel.AddFutureEntry(
+                        BrokerGridPanel.BrokersColumns.IB,
+                        ibContractId,
+                        GetSelectedId());
 
                 RefreshCurrentContractCache();
 
