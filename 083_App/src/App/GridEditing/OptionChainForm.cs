@@ -297,6 +297,7 @@ namespace App.GridEditing
                 }
 
                 var saved = false;
+                var previousContractId = GetContractId();
 
                 // Insert or update, the broker-grid entry and the linked-security updates share
                 // one transaction, so a failure in any step rolls all of them back and the form
@@ -325,6 +326,7 @@ namespace App.GridEditing
                     catch (Exception exc)
                     {
                         locT.Rollback();
+                        SetContractId(previousContractId);
                         Logger.SymbolManager.Error(exc);
                         beeDialogs.ShowTaskError(FormsCommon.ResourceText32(),
                             string.Format(NewSecuritiesCommon.GetMenuText(), exc.ExtendedMessage(-1)), true, null);
