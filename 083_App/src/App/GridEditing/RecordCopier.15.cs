@@ -83,13 +83,24 @@ namespace App.GridEditing
                     param2.Value = value;
 
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE FROM srv_price_id_return_columns WHERE idvalue = ?row1 AND idsettings = ?row2", AppSettings.ConnectionPrimary))
+                    {
+                        cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
+
                         cmd.ExecuteNonQuery();
+                    }
 
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE FROM srv_price_id_return_columns_profile WHERE idvalue = ?row1 AND idsettings = ?row2", AppSettings.ConnectionPrimary))
+                    {
+                        cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
+
                         cmd.ExecuteNonQuery();
+                    }
 
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE FROM srv_prices_id_return_columns_performance_cache WHERE idvalue = ?row1 AND id_srv_settings = ?row2", AppSettings.ConnectionPrimary))
                     {
+                        cmd.Parameters.Add(param1);
                         cmd.Parameters.Add(param2);
 
                         cmd.ExecuteNonQuery();
@@ -97,6 +108,7 @@ namespace App.GridEditing
 
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE FROM price_id_return_columns_values WHERE idvalue = ?row1 AND idsettings = ?row2", AppSettings.ConnectionPrimary))
                     {
+                        cmd.Parameters.Add(param1);
                         cmd.Parameters.Add(param2);
 
                         cmd.ExecuteNonQuery();
@@ -153,6 +165,7 @@ namespace App.GridEditing
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE FROM new_srv_prices_id_return_columns_values_data_manager_2_aws WHERE idvalue = ?row1 AND idsettings = ?row2", AppSettings.ConnectionPrimary))
                     {
                         cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
 
                         cmd.ExecuteNonQuery();
                     }
@@ -160,6 +173,7 @@ namespace App.GridEditing
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE FROM new_srv_prices_id_return_columns_values_data_manager_2_async WHERE idvalue = ?row1 AND idsettings = ?row2", AppSettings.ConnectionPrimary))
                     {
                         cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
 
                         cmd.ExecuteNonQuery();
                     }
@@ -175,6 +189,7 @@ namespace App.GridEditing
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE id_ret_cols_prof FROM `srv_price_id_return_columns_profile` id_ret_cols_prof WHERE id_ret_cols_prof.idvalue = ?row1 AND id_ret_cols_prof.idsettings = ?row2", AppSettings.ConnectionPrimary))
                     {
                         cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
 
                         cmd.ExecuteNonQuery();
                     }
@@ -182,6 +197,7 @@ namespace App.GridEditing
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE srv_perf_cache FROM `srv_prices_id_return_columns_performance_cache` srv_perf_cache WHERE srv_perf_cache.idvalue = ?row1 AND srv_perf_cache.id_srv_settings = ?row2", AppSettings.ConnectionPrimary))
                     {
                         cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
 
                         cmd.ExecuteNonQuery();
                     }
@@ -197,6 +213,7 @@ namespace App.GridEditing
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE sar FROM `new_sar_tb_id_return_columns_values_data_2_aws` sar WHERE sar.idvalue = ?row1 AND sar.idsettings = ?row2", AppSettings.ConnectionPrimary))
                     {
                         cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
 
                         cmd.ExecuteNonQuery();
                     }
@@ -204,6 +221,7 @@ namespace App.GridEditing
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE srv FROM `new_srv_prices_id_return_columns_values_data` srv WHERE srv.idvalue = ?row1 AND srv.idsettings = ?row2", AppSettings.ConnectionPrimary))
                     {
                         cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
 
                         cmd.ExecuteNonQuery();
                     }
@@ -219,6 +237,7 @@ namespace App.GridEditing
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE ret_man FROM `new_srv_prices_id_return_columns_values_data_manager` ret_man WHERE ret_man.idvalue = ?row1 AND ret_man.idsettings = ?row2", AppSettings.ConnectionPrimary))
                     {
                         cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
 
                         cmd.ExecuteNonQuery();
                     }
@@ -226,15 +245,26 @@ namespace App.GridEditing
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE ret_man_sync FROM `new_srv_prices_id_return_columns_values_data_manager_2_sync` ret_man_sync WHERE ret_man_sync.idvalue = ?row1 AND ret_man_sync.idsettings = ?row2", AppSettings.ConnectionPrimary))
                     {
                         cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
 
                         cmd.ExecuteNonQuery();
                     }
 
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE ret_man_aws FROM `new_srv_prices_id_return_columns_values_data_manager_2_aws` ret_man_aws WHERE ret_man_aws.idvalue = ?row1 AND ret_man_aws.idsettings = ?row2", AppSettings.ConnectionPrimary))
+                    {
+                        cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
+
                         cmd.ExecuteNonQuery();
+                    }
     
                     using (var cmd = new MySql.Data.MySqlClient.MySqlCommand("DELETE ret_man_async FROM `new_srv_prices_id_return_columns_values_data_manager_2_async` ret_man_async WHERE ret_man_async.idvalue = ?row1 AND ret_man_async.idsettings = ?row2", AppSettings.ConnectionPrimary))
+                    {
+                        cmd.Parameters.Add(param1);
+                        cmd.Parameters.Add(param2);
+
                         cmd.ExecuteNonQuery();
+                    }
 
                     // The commit is reached only if no delete threw. The number of rows a delete
                     // affects is not checked, so a pair of ids with no matching records still
