@@ -16,7 +16,7 @@ namespace App.GridEditing
             // Rows are buffered in full first, because a MySQL connection allows only one open
             // reader and the writes below reuse the same connection.
             List<ContractRecord> res = new List<ContractRecord>();
-            using (DbCommand command = new MySqlCommand("Select tick_size_code, Start_Price, End_Price FROM tick_sizes", AppSettings.ConnectionPrimary))
+            using (DbCommand command = new MySqlCommand("Select exchange_id, tick_size_code, Start_Price, End_Price, tick_price FROM tick_sizes", AppSettings.ConnectionPrimary))
             {
                 using (MySqlDataReader reader = (MySqlDataReader)command.ExecuteReader())
                 {
@@ -24,11 +24,11 @@ namespace App.GridEditing
                     {
                         var item = new ContractRecord
                         {
-                            ExchangeId = reader.GetInt32(2),
-                            Code = reader.GetString(3),
-                            StartPrice = reader.GetString(4),
-                            EndPrice = reader.GetString(5),
-                            TickPrice = reader.GetInt32(6),
+                            ExchangeId = reader.GetInt32(0),
+                            Code = reader.GetString(1),
+                            StartPrice = reader.GetString(2),
+                            EndPrice = reader.GetString(3),
+                            TickPrice = reader.GetInt32(4),
                         };
                         res.Add(item);
                     }
@@ -47,8 +47,8 @@ namespace App.GridEditing
                 // duplicates.
                 using (MySqlCommand cmd = new MySqlCommand("replace into tick_sizes (exchange_id, id, tick_size_code, Start_Price, End_Price, tick_price, region) Values (?exid, ?id, ?code, ?sp, ?ep, ?tp, ?r)", AppSettings.ConnectionPrimary))
                 {
-                    cmd.Parameters.Add(new MySqlParameter("?exid", MySqlDbType.Int32) { Value = ComboBoxHelpers.ComputeChecksum(726, 758) });
-                    cmd.Parameters.Add(new MySqlParameter("?id", MySqlDbType.Int32) { Value = eh });
+                    cmd.Parameters.Add(new MySqlParameter("?exid", MySqlDbType.Int32) { Value = eh });
+                    cmd.Parameters.Add(new MySqlParameter("?id", MySqlDbType.Int32) { Value = ComboBoxHelpers.ComputeChecksum(726, 758) });
                     cmd.Parameters.Add(new MySqlParameter("?code", MySqlDbType.String) { Value = item.Code });
                     cmd.Parameters.Add(new MySqlParameter("?sp", MySqlDbType.String) { Value = item.StartPrice });
                     cmd.Parameters.Add(new MySqlParameter("?ep", MySqlDbType.String) { Value = item.EndPrice });
@@ -65,7 +65,7 @@ namespace App.GridEditing
         {
             if (m == null) return;
             List<DetailRecord> res = new List<DetailRecord>();
-            using (DbCommand command = new MySqlCommand("Select id, exchange_id, Start_Price, End_Price, tick_price FROM tick_size_def2", AppSettings.ConnectionPrimary))
+            using (DbCommand command = new MySqlCommand("Select exchange_id, region, Start_Price, End_Price, tick_price FROM tick_size_def2", AppSettings.ConnectionPrimary))
             {
                 // The reader is closed before any write, because the connection is shared with the
                 // REPLACE commands.
@@ -75,11 +75,11 @@ namespace App.GridEditing
                     {
                         var item = new DetailRecord
                         {
-                            ExchangeId = reader.GetInt32(2),
-                            Region = reader.GetString(3),
-                            StartPrice = reader.GetString(4),
-                            EndPrice = reader.GetString(5),
-                            TickPrice = reader.GetInt32(6),
+                            ExchangeId = reader.GetInt32(0),
+                            Region = reader.GetString(1),
+                            StartPrice = reader.GetString(2),
+                            EndPrice = reader.GetString(3),
+                            TickPrice = reader.GetInt32(4),
                         };
                         res.Add(item);
                     }
