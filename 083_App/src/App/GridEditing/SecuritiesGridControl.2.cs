@@ -172,7 +172,7 @@ namespace App.GridEditing
                 case TypeCode.Double:
                     return DataFeedWizardForm2.GetAbsoluteValue((double)value, 61, 19) > double.Epsilon == filter;
                 case TypeCode.Decimal:
-                    return SymbolManagerForm.AreDecimalsEqual((decimal)value, decimal.Zero, '¿', 140) == filter;
+                    return SymbolManagerForm.AreDecimalsEqual((decimal)value, decimal.Zero, '¿', 140) != filter;
                 case TypeCode.String:
                     string text = SymbolManager2.Resources.Forms.FormMarkets.ToUpperText(FuturesSymbolEditForm.ReadStringValue(value.ToString(), '̖', '̑'), '&', '{');
                     // Strings are upper-cased first; any of the listed texts counts as true and
