@@ -91,7 +91,7 @@ namespace App.GridEditing
 
         /// <summary>
         /// Id of the commission plan being edited. It is backed by Cmns.Padding and changes after
-        /// construction only when insertSymbols stores the new row id.
+        /// construction only when insertSymbols stores the new row id, reverting if that save fails.
         /// </summary>
         public int CurrentSelection
         {
@@ -392,6 +392,8 @@ namespace App.GridEditing
                 bool saved = false;
                 SymbolManagerConnector.POTransaction transaction = new SymbolManagerConnector.POTransaction(AppSettings.ConnectionPrimary);
 
+                int previousSelection = CurrentSelection;
+
                 try
                 {
                     // A plan id of 1 or more means update. Otherwise a new row is inserted, and
@@ -416,6 +418,7 @@ namespace App.GridEditing
                     // The same helper handles both outcomes. Here it is reached only after an
                     // exception, and is given different key arguments from the success path.
                     BrokerEditForm.CommitOrRollback<SymbolManagerConnector.POTransaction>(transaction, '\u001C', 10);
+                    CurrentSelection = previousSelection;
                     SymbolManager2.Resources.Forms.OptionsPanel.LogError<System.Exception, zalneBex.Logger>(BrokerEditForm.GetSymbolManagerLogger(858, '̲'), ex, 253, 255);
                     SymbolManager2.Resources.Forms.FormIBContractID.ShowTaskDialog<string, IWin32Window, string>(SymbolManager2.Resources.Forms.Common.ResourceText32(), ConvertHelpers.FormatString<string, object>(SymbolManager2.Resources.NewSecurities.Common.GetMenuText(), SymbolManager2.Resources.Forms.FuturesPanel.FormatExceptionMessage<System.Exception>(ex, -1, 964, 1003), 943, 971), true, null, '3', 90);
                 }
