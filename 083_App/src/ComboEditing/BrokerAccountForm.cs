@@ -281,6 +281,7 @@ namespace ComboEditing
                     rate = parsedRate;
             }
             bool saved = false;
+            int originalId = id;
             using (var transaction = new POTransaction(ConnectionHolder.Connection))
             {
                 try
@@ -303,6 +304,7 @@ namespace ComboEditing
                 catch (Exception ex)
                 {
                     transaction.Rollback();
+                    id = originalId;
                     Logger.SymbolManager.Error(ex);
                     beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ErrorTitle(), string.Format(SymbolManager2.Resources.NewSecurities.Common.SaveErrorMessage(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);
                 }
