@@ -40,6 +40,7 @@ namespace ComboEditing
 			{
 				description = nameTextBox.Text;
 			}
+			int savedRecordId = RecordId;
 			using (POTransaction transaction = new POTransaction(ConnectionHolder.Connection))
 			{
 				try
@@ -53,8 +54,8 @@ namespace ComboEditing
 							command.Parameters.Add(ParameterNames.GetName(5, 376851572, null), MySqlDbType.Int32).Value = UserInfo.SymbolManagerID;
 							command.Parameters.Add(BrokerCostForm.DecodeString(3, 11L, 1351606877), MySqlDbType.String).Value = description;
 							command.ExecuteNonQuery();
-							// RecordId is set here even if the transaction later rolls back, so a
-							// retry after a failure updates rather than inserts.
+							// RecordId is set here and restored if the transaction later rolls
+							// back, so a retry after a failure inserts again.
 							RecordId = (int)command.LastInsertedId;
 						}
 					}
@@ -132,8 +133,8 @@ namespace ComboEditing
 							bool incomplete = false;
 							foreach (GridCell cell in row.Cells)
 							{
-								// The first row with any empty cell ends the loop, so no row after
-								// it is saved, even a complete one.
+								// A row with any empty cell is skipped, and the loop goes on with
+								// the following rows.
 								if (cell != null && cell.Value == null)
 								{
 									incomplete = true;
@@ -142,7 +143,7 @@ namespace ComboEditing
 							}
 							if (incomplete)
 							{
-								break;
+								continue;
 							}
 							string commandText = SymbolManager2.Resources.Forms.FormLegend.DecodeString(2, 8L, null, 539267239);
 							double value;
@@ -183,6 +184,7 @@ namespace ComboEditing
 					// The message shown comes from the exception itself. The dialog stays open so
 					// the user can fix the input and finish again.
 					transaction.Rollback();
+					RecordId = savedRecordId;
 					Logger.SymbolManager.Error(ex);
 					beeDialogs.ShowTaskMessage(SymbolManager2.Resources.Forms.Common.GetAppTitle(), calneVo.Extensions.ExtendedMessage(ex, -1), true, null);
 				}
