@@ -148,6 +148,7 @@ namespace ComboEditing
         }
 
         bool saved = false;
+        int previd = _SubID;
 
         using (POTransaction transaction = new POTransaction(AppDatabase.Connection))
         {
@@ -172,6 +173,7 @@ namespace ComboEditing
           catch (Exception ex)
           {
             transaction.Rollback();
+            _SubID = previd;
             Logger.SymbolManager.Error(ex);
             beeDialogs.ShowTaskError(Common.ErrorCaption, string.Format(SymbolManager2.Resources.NewSecurities.Common.SaveErrorMessage, ex.ExtendedMessage(-1)), true, null);
           }
