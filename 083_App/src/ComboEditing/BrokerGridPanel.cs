@@ -757,7 +757,7 @@ namespace ComboEditing
                     {
                         // The new entry is stamped with the current user's id as ManagerId, so the
                         // colouring treats it as the user's own record.
-                        var entry = new BrokerEntry { ManagerId = calneVo.UserInfo.SymbolManagerID, Id = entryId, OwnerId = selection.SecurityId };
+                        var entry = new BrokerEntry { ManagerId = calneVo.UserInfo.SymbolManagerID, Id = entryId, OwnerId = selection.RowId };
                         lock (BrokerGridPanel.syncRoot)
                         {
                             list.Add(entry);
