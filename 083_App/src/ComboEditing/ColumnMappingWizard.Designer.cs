@@ -21,7 +21,7 @@ namespace ComboEditing
             if (CurrentRecordId > 0)
                 using (var sqlCommand = new MySql.Data.MySqlClient.MySqlCommand(
                             "SELECT * FROM `special_conditions` " +
-                            "WHERE `id_broker` = ?  ORDER BY ?s", ConnectionHolder.Connection))
+                            "WHERE `id_broker` = ?id ORDER BY 1", ConnectionHolder.Connection))
                 {
                     sqlCommand.Parameters.Add("?id", MySql.Data.MySqlClient.MySqlDbType.Int32).Value = CurrentRecordId;
                     
