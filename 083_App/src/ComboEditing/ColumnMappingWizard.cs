@@ -135,9 +135,9 @@ namespace ComboEditing
                             while (dataReader.Read())
                             {
                                 nomeTipologia = dataReader.GetString(0);
-                                // GetString throws when the column is NULL, so a type without a
-                                // commission scheme cannot be loaded here.
-                                Commissioni = dataReader.GetString(1);
+                                // A NULL commission column is read as empty text, so a type without a
+                                // commission scheme still loads.
+                                Commissioni = dataReader.IsDBNull(1) ? String.Empty : dataReader.GetString(1);
                             }
                             dataReader.Close();
                         }
