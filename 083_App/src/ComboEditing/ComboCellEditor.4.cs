@@ -137,7 +137,7 @@ namespace ComboEditing
          System.Collections.Generic.List<ComboItem>.Enumerator enumerator = comboItems.Items.GetEnumerator();
          try
          {
-            while (((System.Collections.IEnumerator)enumerator).MoveNext())
+            while (enumerator.MoveNext())
             {
                ComboItem current = enumerator.Current;
                editControl.Items.Add(current);
