@@ -138,7 +138,7 @@ namespace ComboEditing
                 try
                 {
                     MySqlParameter securityid = null;
-                    String commandText = String.Format("UPDATE `security_web` SET `security_web`=@security_web", Value.Replace("`", "``"));
+                    String commandText = String.Format("UPDATE `security_web` SET `{0}`=@security_web", Value.Replace("`", "``"));
                     // Depending on this check the update is limited to the id alone or also to a
                     // matching owner.
                     if (FormWizardCommissioni.Ⴃ(704, 737))
