@@ -199,7 +199,7 @@ namespace ComboEditing
             }
 
             // The form is re-enabled after LoadFutures returns in either branch, including its
-            // early returns and swallowed exceptions.
+            // early returns and reported exceptions.
             base.Enabled = true;
             Application.UseWaitCursor = false;
             Application.DoEvents();
@@ -265,8 +265,10 @@ namespace ComboEditing
                     LoadData();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                beeDialogs.ShowTaskMessage(SymbolManager2.Resources.Forms.Common.DataFeedCaption(),
+                    ex.Message, true, null);
             }
         }
     }
