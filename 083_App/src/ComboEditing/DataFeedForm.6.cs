@@ -141,7 +141,7 @@ namespace ComboEditing
             // Stays -1 when the reader returns no row.
             int count = -1;
 
-            using (DbCommand c = new MySqlCommand("SELECT COUNT(id) as count FROM account WHERE id = ?id AND deleted = 0;", ConnectionHolder.Connection))
+            using (DbCommand c = new MySqlCommand("SELECT user_id FROM account WHERE id = ?id AND deleted = 0;", ConnectionHolder.Connection))
             {
                 MySqlParameter p1 = new MySqlParameter("?id", MySqlDbType.Int32);
                 p1.Value = accId;
