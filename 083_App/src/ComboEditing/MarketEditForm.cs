@@ -167,6 +167,7 @@ namespace ComboEditing
                     return;
                 }
                 Boolean saved = false;
+                Int32 originalMarketId = state.MarketId;
                 using (POTransaction transaction = new POTransaction(AppDatabase.Connection))
                 {
                     try
@@ -188,6 +189,7 @@ namespace ComboEditing
                         // Any exception undoes every write done in this transaction, so no partly
                         // saved market stays behind.
                         transaction.Rollback();
+                        state.MarketId = originalMarketId;
                         Logger.SymbolManager.Error(ex);
                         beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.GetUpdatingTitle(), String.Format(SymbolManager2.Resources.NewSecurities.Common.GetUpdatingErrorText(), ex.ExtendedMessage(-1)), true, (IWin32Window)null);
                     }
