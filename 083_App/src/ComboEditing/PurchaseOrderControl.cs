@@ -156,8 +156,8 @@ namespace ComboEditing
             beeTableLayoutPanel1.BackColor = Color.Transparent;
             beeTableLayoutPanel1.Controls.Add(btnCancel, 4, 4);
             beeTableLayoutPanel1.Controls.Add(btnOK, 3, 4);
-            beeTableLayoutPanel1.Controls.Add(lblDataFeedCode, 1, 2);            
-            beeTableLayoutPanel1.Controls.Add(lblDataFeedName, 1, 1);
+            beeTableLayoutPanel1.Controls.Add(lblDataFeedCode, 1, 1);            
+            beeTableLayoutPanel1.Controls.Add(lblDataFeedName, 1, 2);
             beeTableLayoutPanel1.Controls.Add(tbxDataFeedCode, 2, 1);
             beeTableLayoutPanel1.Controls.Add(tbxDataFeedName, 2, 2);
             beeTableLayoutPanel1.Name = "beeTableLayoutPanel1";
@@ -258,6 +258,7 @@ namespace ComboEditing
                 try
                 {                    
                     var gCMDInsert = new MySqlCommand("att_datafeed_insert", ConnectionHolder.Connection);
+                    gCMDInsert.CommandType = CommandType.StoredProcedure;
                     try
                     {
                         gCMDInsert.Parameters.Add(new MySqlParameter("apr_code", MySqlDbType.String));
@@ -307,6 +308,7 @@ namespace ComboEditing
                     if (SymbolManager2.Resources.Forms.FormWizardCommissioni.IsAdministrator())
                     {
                         var gCMDUpdate = new MySqlCommand("att_datafeed_update", ConnectionHolder.Connection);
+                        gCMDUpdate.CommandType = CommandType.StoredProcedure;
                         try
                         {
                             gCMDUpdate.Parameters.Add(new MySqlParameter("aid_datafeed", MySqlDbType.Int32));
@@ -327,6 +329,7 @@ namespace ComboEditing
                     else
                     {
                         var gCMDUpdate = new MySqlCommand("att_datafeed_update_user", ConnectionHolder.Connection);
+                        gCMDUpdate.CommandType = CommandType.StoredProcedure;
                         try
                         {
                             gCMDUpdate.Parameters.Add(new MySqlParameter("apr_code", MySqlDbType.String));
