@@ -133,6 +133,7 @@ namespace ComboEditing
                 }
 
                 bool saved = false;
+                int originalRecordID = _RecordID;
                 using (POTransaction transaction = new POTransaction(ConnectionHolder.Connection))
                 {
                     try
@@ -161,6 +162,7 @@ namespace ComboEditing
                         // On any failure the whole transaction is undone, the error is logged and
                         // shown, and saved stays false so the dialog remains open.
                         transaction.Rollback();
+                        _RecordID = originalRecordID;
                         Logger.SymbolManager.Error(ex);
                         beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ErrorTitle(), string.Format(SymbolManager2.Resources.NewSecurities.Common.SaveErrorFormat(), ex.ExtendedMessage(-1)), true, null);
                     }
