@@ -77,7 +77,7 @@ namespace ComboEditing
 
         /// <summary>
         /// Unlike the bid/ask handler, the cancel flag is left as the grid set it until the save
-        /// succeeds or fails.
+        /// succeeds or fails, or the bid/ask click is refused for a locked or foreign row.
         /// </summary>
         public static void OnRowStateCellClick(GridCellClickEventArgs m)
         {
@@ -108,8 +108,8 @@ namespace ComboEditing
                 if (co != SecuritiesColumns.USE_BIDASK) return;
 
                 // Locked rows and rows owned by another user are not saved.
-                if (order.IsLocked) return;
-                if (order.OwnerID != BrokerEditForm.ComputeKey(522, 585)) return;
+                if (order.IsLocked) { m.Cancel = true; return; }
+                if (order.OwnerID != BrokerEditForm.ComputeKey(522, 585)) { m.Cancel = true; return; }
 
                 bool useBidAsk = (bool)m.GridCell.Value;
 
