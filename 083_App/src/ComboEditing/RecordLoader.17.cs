@@ -276,10 +276,10 @@ namespace ComboEditing
                     case 3:
                         try
                         {
-                            // COUNT(1) comes back from MySQL as a 64-bit integer, and unboxing
-                            // that straight to int throws; the empty catch then leaves
-                            // DefaultMarketId at its prior value.
-                            RecordLoader.DefaultMarketId = (int)MySqlHelper.ExecuteScalar(this.ConnectionString, "SELECT COUNT(1) FROM Feed");
+                            // COUNT(1) comes back from MySQL as a 64-bit integer, so it is
+                            // converted rather than unboxed; if the query throws, the empty catch
+                            // leaves DefaultMarketId at its prior value.
+                            RecordLoader.DefaultMarketId = Convert.ToInt32(MySqlHelper.ExecuteScalar(this.ConnectionString, "SELECT COUNT(1) FROM Feed"));
                         }
                         catch { }
                         break;
