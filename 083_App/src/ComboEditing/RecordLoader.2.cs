@@ -61,7 +61,7 @@ namespace ComboEditing
                     // of them rely on no other insert into securities_currency landing between
                     // them on this connection's view.
                     using (var Comm = new MySqlCommand(
-                           @"replace     securities_currency_info   (idfierId, info ) values (@id, (select max(id) from securities_currency))  ",
+                           @"replace     securities_currency_info   (idfierId, info ) values (@exchangeid, (select max(id) from securities_currency))  ",
                            ConnectionHolder.Connection))
                     {
                         Comm.Parameters.Add(Param001);
@@ -77,7 +77,7 @@ namespace ComboEditing
               insert            securities_currency_language       (id          , iso_code, currencyID )
               select                                                                null, @iso_code , max(id) from securities_currency;", ConnectionHolder.Connection))
                     {
-                        Comm.Parameters.Add(Param002);
+                        Comm.Parameters.Add(Param001);
                         var Param003 = new MySqlParameter("@iso_code", MySqlDbType.String);
                         Param003.Value = code as String;
                         Comm.Parameters.Add(Param003);
