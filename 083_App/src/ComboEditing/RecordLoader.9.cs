@@ -34,7 +34,7 @@ namespace ComboEditing
                     };
                     // When the column is NULL, the field keeps its default value.
                     if (!r.IsDBNull(4)) row.Summary = r.GetString(4);
-                    if (!r.IsDBNull(4)) row.Caption = r.GetString(4);
+                    if (!r.IsDBNull(5)) row.Caption = r.GetString(5);
                     rows.Add(row);
                 }
                 r.Close();
@@ -53,7 +53,7 @@ namespace ComboEditing
                 using (var up = new MySqlCommand(
                     "UPDATE ISTWORKSPACES SET feed_id=@ver WHERE id=@ist", ConnectionHolder.Connection))
                 {
-                    up.Parameters.Add("@ist", MySqlDbType.Int32).Value = BrokerEditForm.ComputeKey(384, 451);
+                    up.Parameters.Add("@ist", MySqlDbType.Int32).Value = row.Weekday;
                     up.Parameters.Add("@ver", MySqlDbType.Int32).Value = ver;
                     up.Parameters.Add("@logo", MySqlDbType.String).Value = row.Title;
                     up.Parameters.Add("@summary", MySqlDbType.String).Value = row.Summary;
