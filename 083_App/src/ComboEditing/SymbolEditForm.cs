@@ -274,6 +274,7 @@ namespace ComboEditing
 					intervals = numericIntervals.Value;
 
 				bool saved = false;
+				int originalChainID = m_chainID;
 
 				using (POTransaction tc = new POTransaction(ConnectionHolder.Connection))
 				{
@@ -302,6 +303,7 @@ namespace ComboEditing
 					catch (Exception ex)
 					{
 						tc.Rollback();
+						m_chainID = originalChainID;
 						zalneBex.Logger.SymbolManager.Error(ex);
 						beeUI.beeDialogs.ShowTaskError(Common.Title, string.Format(SymbolManager2.Resources.NewSecurities.Common.ႰႰ(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);
 					}
