@@ -241,6 +241,7 @@ internal sealed class SymbolSettingsForm2 : MetroForm
 				return;
 			}
 			bool saved = false;
+			int previousId = selectedId;
 			using (POTransaction transaction = new POTransaction(ConnectionHolder.Connection))
 			{
 				try
@@ -268,6 +269,10 @@ internal sealed class SymbolSettingsForm2 : MetroForm
 					Logger.SymbolManager.Error(value);
 					beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.GetErrorTitle(), string.Format(SymbolManager2.Resources.NewSecurities.Common.GetErrorFormat(), value.ExtendedMessage(-1)), true, null);
 				}
+			}
+			if (!saved)
+			{
+				selectedId = previousId;
 			}
 			// The dialog result is set only after a commit. After an error the dialog stays open
 			// so the user can retry.
