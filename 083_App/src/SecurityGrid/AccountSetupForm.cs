@@ -60,10 +60,11 @@ namespace SecurityGrid
             InitializeProvider();
             // Trading hours must be filled before InitTradingDay selects a stored value in them.
             ComboBoxHelper.FillFromDatabase(cmbTradingHours);
+            // InitTradingDay reads the per-user trading hours only in read-only mode.
+            _ReadOnly = ReadOnly;
             InitTradingDay();
             // Set after loading, so the stored values are shown in both modes. Only the identifier
             // and time zone are locked; trading hours stay editable.
-            _ReadOnly = ReadOnly;
             txtSecNumber.Enabled = !ReadOnly;
             cmbBrokersDatasource.Enabled = !ReadOnly;
         }
@@ -114,8 +115,9 @@ namespace SecurityGrid
             if (ConnectionHolder.Connection2 == null || ConnectionHolder.Connection2.State != ConnectionState.Open)
                 return;
             Transaction = -1;
-            // A per-user trading-hours row in broker_parameter takes precedence. The brokers row
-            // value is used only when no per-user row was found.
+            // In read-only mode a per-user trading-hours row in broker_parameter takes precedence.
+            // The brokers row value is used only when no per-user row was read.
+            if (_ReadOnly)
             using (MySqlCommand command = new MySqlCommand("SELECT TradingHours FROM broker_parameter WHERE BarChart = @BarChart AND SymbolManagerID = @SymbolManagerID", ConnectionHolder.Connection2))
             {
                 command.Parameters.Add(new MySqlParameter("BarChart", MySqlDbType.Int32) { Value = _ID });
@@ -139,8 +141,8 @@ namespace SecurityGrid
                     {
                         txtSecNumber.Text = reader.GetString(0);
                         SetTradingDay(reader.GetString(1));
-                        // Fall back to the record's own trading hours only if the per-user query
-                        // returned no row.
+                        // Fall back to the record's own trading hours only if no per-user value
+                        // was read.
                         if (Transaction < 0)
                             Transaction = reader.GetInt32(2);
                         ComboBoxHelper.SelectItemByValue(cmbTradingHours, Transaction);
