@@ -531,7 +531,7 @@ namespace SecurityGrid
 
                 // A new entry is recorded as owned by the current user, with the id the editor
                 // returned.
-                var entry = new BrokerEntry { ManagerId = calneVo.UserInfo.SymbolManagerID, Kind = recordId, Slot = context.SymbolId };
+                var entry = new BrokerEntry { ManagerId = calneVo.UserInfo.SymbolManagerID, Kind = recordId, Slot = context.RowId };
 
                 lock (syncRoot)
                 {
