@@ -88,9 +88,9 @@ namespace SecurityGrid
                         {
                             while (mySqlDataReader2.Read())
                             {
-                                // Each item shows column 0 of the query, the brokerPanelID, and
+                                // Each item shows column 2 of the query, the Broker, and
                                 // all items start unchecked.
-                                ListViewItem listViewItem = new ListViewItem(mySqlDataReader2.GetString(0));
+                                ListViewItem listViewItem = new ListViewItem(mySqlDataReader2.GetString(2));
                                 listViewItem.Checked = false;
                                 this.controls.checkList.Items.Add(listViewItem);
                             }
@@ -275,7 +275,7 @@ namespace SecurityGrid
                                 });
                                 mySqlCommand2.Parameters.Add(new MySqlParameter("@symbolManagerID", MySqlDbType.Int32)
                                 {
-                                    Value = UserInfo.SymbolManagerID
+                                    Value = CommissionEditor.GetManagerId()
                                 });
                                 mySqlCommand2.Parameters.Add(new MySqlParameter("@brokerPanelID", MySqlDbType.Int32)
                                 {
