@@ -94,11 +94,7 @@ namespace SecurityGrid
                 {
                     MySqlParameter parSecurityCode = null;
                     string updQuery = "update di_security_pointdata set " + fieldName;
-                    if (FlagHelper.IsEnabled())
-                    {
-                        updQuery += " = @symbolname where ID = @id";
-                    }
-                    updQuery += " and OPID = @opid";
+                    updQuery += " = @opid where ID = @id";
 
                     parSecurityCode = new MySqlParameter($"@securitycode", MySqlDbType.Int32);
                     parSecurityCode.Value = CommissionEditor.GetManagerId();
