@@ -109,6 +109,7 @@ namespace SecurityGrid
                     return;
                 }
                 bool saved = false;
+                int previousRecordId = recordId;
                 using (var transaction = new SymbolManagerConnector.POTransaction(ConnectionHolder.Connection2))
                 {
                     try
@@ -135,6 +136,7 @@ namespace SecurityGrid
                         // The error is logged and shown, and the dialog stays open for another
                         // try.
                         transaction.Rollback();
+                        recordId = previousRecordId;
                         zalneBex.Logger.SymbolManager.Error(ex);
                         beeUI.beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ႤႷႷ(), string.Format(SymbolManager2.Resources.NewSecurities.Common.ႷႣ(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);
                     }
