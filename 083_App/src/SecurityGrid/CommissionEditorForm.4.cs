@@ -75,15 +75,9 @@ try
     command
         .Parameters.Add(
             new MySqlParameter(
-                "Γ"
-                , MySqlDbType.Int32))
-        .Value = Mode;
-    command
-        .Parameters.Add(
-            new MySqlParameter(
-                "F"
-                , MySqlDbType.String))
-        .Value = GetSelectedMarketValue();
+                "α"
+                , MySqlDbType.MediumText)).Value =
+            this.GetSelectedNames();
     command
         .Parameters
         .Add(new MySqlParameter(
@@ -93,9 +87,15 @@ try
     command
         .Parameters.Add(
             new MySqlParameter(
-                "α"
-                , MySqlDbType.MediumText)).Value =
-            this.GetSelectedNames();
+                "Γ"
+                , MySqlDbType.Int32))
+        .Value = Mode;
+    command
+        .Parameters.Add(
+            new MySqlParameter(
+                "F"
+                , MySqlDbType.String))
+        .Value = GetSelectedMarketValue();
     command
         .Parameters.Add(
             new MySqlParameter(
@@ -127,7 +127,7 @@ if (
     symbolIds.Count < 1)
     return;
 using (var command = new MySqlCommand(
-    "CALL I_(?, ?, ?);",
+    "CALL I_(?, ?, ?, ?);",
 ConnectionHolder.Connection2))
 {
     var idParameter =
