@@ -52,7 +52,7 @@ namespace SecurityGrid
 			this.contentPanel.Style.GradientAngle = 90;
 			// tablePanel
 			resources.ApplyResources(this.brokerPanel.tablePanel, LegendForm.DecodeString(174625567, 1, null));
-			this.brokerPanel.tablePanel.Controls.Add(this.brokerPanel.checkList, 2, 4);
+			this.brokerPanel.tablePanel.Controls.Add(this.brokerPanel.checkList, 3, 4);
 			this.brokerPanel.tablePanel.Controls.Add(this.brokerPanel.titleLabel, 1, 1);
 			this.brokerPanel.tablePanel.Controls.Add(this.brokerPanel.descriptionLabel, 1, 2);
 			this.brokerPanel.tablePanel.Controls.Add(this.titleLabel, 1, 3);
