@@ -29,6 +29,7 @@ namespace SecurityGrid {
             // the same transaction.
             if (!model.HasChanges) {
                 var pre = false;
+                var previousItemId = model.ItemId;
                 var trans = new POTransaction(ConnectionHolder.Connection2);
                 try {
                     if (model.ItemId < 1) {
@@ -50,6 +51,7 @@ namespace SecurityGrid {
                     // On any failure the whole transaction is rolled back and the dialog stays
                     // open, because pre remains false.
                     trans.Rollback();
+                    model.ItemId = previousItemId;
                     Logger.SymbolManager.Error(ex);
                     beeDialogs.ShowTaskError((SymbolManager2.Resources.Forms.Common.GetErrorTitle()), string.Format((SymbolManager2.Resources.NewSecurities.Common.GetSaveErrorFormat()), ((ex).ExtendedMessage(-1))), true, null);
                 } finally {
