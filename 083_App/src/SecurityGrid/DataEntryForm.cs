@@ -154,8 +154,6 @@ namespace SecurityGrid
         internal static void SetControlColors<T0>(T0 control, Color color, short reserved1, int reserved2) where T0 : Control
         {
             control.BackColor = color;
-            // Background and text get the same colour.
-            control.ForeColor = color;
         }
 
         internal static void SetGridOptions<T0>(T0 container, bool value, short reserved1, int reserved2) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer
