@@ -122,6 +122,7 @@ namespace SecurityGrid
                 if (!string.IsNullOrEmpty(txtIBTradingClass.Text))
                 { tradingclass = txtIBTradingClass.Text; }
                 bool saved = false;
+                int previousId = this.id;
                 using (POTransaction transaction = new POTransaction(ConnectionHolder.Connection2))
                 {
                     try
@@ -145,6 +146,7 @@ namespace SecurityGrid
                     catch (Exception ex)
                     {
                         transaction.Rollback();
+                        this.id = previousId;
                         Logger.SymbolManager.Error(ex);
                         beeUI.beeDialogs.ShowTaskError(FormsText.Source(), string.Format(SecuritiesText.SaveError(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);
                     }
