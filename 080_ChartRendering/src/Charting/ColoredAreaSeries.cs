@@ -111,7 +111,7 @@ namespace Charting
 					var point = mParameters.Items[2].StartPoint();
 					// Handles are tested in a fixed order: upper start, upper end, lower start,
 					// lower end. The first match within 8 px wins, and if none match mActivePart
-					// keeps its previous value.
+					// is set to Move.
 					if (PriceStyleParameters.IsPointClicked(ref point, pt, 8, 955, 'Ρ'))
 						mActivePart = ArcsDragState.UpperStart;
 					else
@@ -129,6 +129,8 @@ namespace Charting
 								point = mParameters.Items[0].EndPoint();
 								if (PriceStyleParameters.IsPointClicked(ref point, pt, 8, 751, '˵'))
 									mActivePart = ArcsDragState.LowerEnd;
+								else
+									mActivePart = ArcsDragState.Move;
 							}
 						}
 					}

@@ -151,8 +151,8 @@ namespace Charting
             {
                 host.Control.InvalidateIfSet();
             }
-            state = SelectionState.MouseDown;
-            host.Control.ApplyToggle(RefreshKind.Drawings, true);
+            state = SelectionState.MouseUp;
+            host.Control.ApplyToggle(RefreshKind.Drawings, false);
         }
 
         public void DeleteTextArea(D2DPoint pt)

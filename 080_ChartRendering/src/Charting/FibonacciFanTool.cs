@@ -113,8 +113,8 @@ namespace Charting
                     Chart.InvalidateIfSet();
                 }
 
-                selection = SelectionState.Editing;
-                Chart.ApplyToggle(ChartMode.ObjectEditing, true);
+                selection = SelectionState.Ready;
+                Chart.ApplyToggle(ChartMode.ObjectEditing, false);
                 return;
             }
 

@@ -102,8 +102,8 @@ namespace Charting
             if (wasChanged)
                 Chart.InvalidateIfSet();
 
-            dragState.Source = SelectionState.Active;
-            Chart.ApplyToggle(RefreshKind.DrawingObjects, true);
+            dragState.Source = SelectionState.Idle;
+            Chart.ApplyToggle(RefreshKind.DrawingObjects, false);
         }
 
         public override void OnMouseDown(D2DPoint point)

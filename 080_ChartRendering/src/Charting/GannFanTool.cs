@@ -115,8 +115,8 @@ internal sealed class GannFanTool : DrawingObjectBase
         this.HasChanged = false;
         this.Scale.Invalidate();
         if (_tmp) this.Chart.InvalidateIfSet();
-        this.state.BrushInfo = ChartItemBase.Pressed;
-        this.Chart.ApplyToggle(ChartMode.Drawing, true);
+        this.state.BrushInfo = ChartItemBase.Released;
+        this.Chart.ApplyToggle(ChartMode.Drawing, false);
     }
 
     public override void OnMouseDown(D2DPoint pt)

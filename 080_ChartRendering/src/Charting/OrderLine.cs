@@ -222,8 +222,8 @@ namespace Charting
             if (hadChanged)
                 Chart.InvalidateIfSet();
 
-            selectionState = SelectionState.Pressed;
-            Chart.ApplyToggle(RefreshKind.Selection, true);
+            selectionState = SelectionState.Released;
+            Chart.ApplyToggle(RefreshKind.Selection, false);
         }
 
         public override void OnMouseDown(D2DPoint point)

@@ -181,8 +181,8 @@ namespace Charting
 			{
 				this.Chart.InvalidateIfSet();
 			}
-			this.dragState.Primary = SelectionState.Modify;
-			this.Chart.ApplyToggle(RefreshKind.Update, true);
+			this.dragState.Primary = SelectionState.New;
+			this.Chart.ApplyToggle(RefreshKind.Update, false);
 		}
 
 		/// <summary>

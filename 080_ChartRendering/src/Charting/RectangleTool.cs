@@ -73,8 +73,8 @@ namespace Charting
                 return;
             }
 
-            // A miss, or a rectangle that is not selectable, clears the selection. It still leaves
-            // the state pressed and drawing mode on.
+            // A miss, or a rectangle that is not selectable, clears the selection, releases the
+            // state and turns drawing mode off.
             if (!HitTest(point) || !Selectable)
             {
                 bool wasSelected = HasChanged;
@@ -84,8 +84,8 @@ namespace Charting
                 {
                     Chart.InvalidateIfSet();
                 }
-                dragState.Primary = ChartItemBase.Pressed;
-                Chart.ApplyToggle(ChartMode.Drawing, true);
+                dragState.Primary = ChartItemBase.Released;
+                Chart.ApplyToggle(ChartMode.Drawing, false);
                 return;
             }
 

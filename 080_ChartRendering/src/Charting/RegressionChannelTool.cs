@@ -98,8 +98,8 @@ namespace Charting
                 {
                     Chart.InvalidateIfSet();
                 }
-                selectionState = ChartItemBase.Dragging;
-                Chart.ApplyToggle(ChartMode.EditObject, true);
+                selectionState = ChartItemBase.Idle;
+                Chart.ApplyToggle(ChartMode.EditObject, false);
                 return;
             }
             if (!Selectable)

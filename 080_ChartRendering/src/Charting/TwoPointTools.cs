@@ -73,8 +73,8 @@ namespace Charting
             Scale.Invalidate();
             if (wasSelected)
                 Chart.InvalidateIfSet();
-            state.BrushInfo = ChartItemBase.Pressed;
-            Chart.ApplyToggle(ChartMode.Drawing, true);
+            state.BrushInfo = ChartItemBase.Released;
+            Chart.ApplyToggle(ChartMode.Drawing, false);
         }
 
         public override void OnMouseDown(D2DPoint pt)

@@ -83,8 +83,8 @@ namespace Charting
             this.HasChanged = false;
             if (wasSelected)
                 this.Chart.InvalidateIfSet();
-            this.selectionState = SelectionState.Active;
-            this.Chart.ApplyToggle(RefreshKind.Drawings, true);
+            this.selectionState = SelectionState.Idle;
+            this.Chart.ApplyToggle(RefreshKind.Drawings, false);
         }
 
         public override void OnMouseDown(D2DPoint pos) {
