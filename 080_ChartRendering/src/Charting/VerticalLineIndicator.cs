@@ -145,8 +145,10 @@ namespace Charting
             base.ConvertPixelsToValues();
             // The line is inset one pixel at both ends of the scale area here, while
             // ConvertValuesToPixels uses the full span.
-            this.StartPoint.y = (float)(this.Scale.LowerBound + this.Scale.Offset + 1.0);
-            this.EndPoint.y = (float)(this.Scale.Height - 1.0);
+            if (this.Scale != null) {
+                this.StartPoint.y = (float)(this.Scale.LowerBound + this.Scale.Offset + 1.0);
+                this.EndPoint.y = (float)(this.Scale.Height - 1.0);
+            }
             if ((this.Chart == null) || (this.Scale == null))
                 return;
             this.annotation.Text = this.Chart.FormatJulianDate(this.Chart.GetJDate((int)OhlcSeriesPainter.RoundValue(this.StartValue.X, 'Ž', 298)));
