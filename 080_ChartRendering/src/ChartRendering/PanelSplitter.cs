@@ -119,7 +119,7 @@ namespace ChartRendering
             // after each label, so labels never overlap.
             float nextFreeX = scrollLeftRect.right + 3;
 
-            float x = 0;
+            float x = area.left;
 
             // One slot per bar across the area. For example, 600 px with 200 bars gives 3 px per
             // bar.
@@ -338,6 +338,8 @@ namespace ChartRendering
                         return false;
 
                     cache.Chart.CursorController.SetCursor(MouseCursorEnum.MOUSE_HORIZONTAL_SPLIT);
+
+                    deltaBars = deltaBars < 0 ? Math.Max(deltaBars, -cache.Chart.FirstVisibleBar) : Math.Min(deltaBars, items - 1 - cache.Chart.LastVisibleBar);
 
                     cache.Chart.FirstVisibleBar = Math.Max(cache.Chart.FirstVisibleBar + deltaBars, 0);
 

@@ -365,6 +365,7 @@ namespace Charting
                     state.Chart.cursorManager.SetCursor(MouseCursorEnum.MOUSE_HORIZONTAL_SPLIT);
                     // Both edges shift by the same delta, so the number of visible bars stays the
                     // same.
+                    delta = delta < 0 ? Math.Max(delta, -state.Chart.FirstVisibleIndex) : Math.Min(delta, count - 1 - state.Chart.LastIndex);
                     state.Chart.FirstVisibleIndex = DepthLevel.ClampValue(state.Chart.FirstVisibleIndex + delta, 0, 768, 799);
                     state.Chart.LastIndex = DepthLevel.ClampValue(state.Chart.LastIndex + delta, count - 1, 569, 537);
                     break;

@@ -101,7 +101,7 @@ namespace App.Charting
 
 			DateTime lastDate = DateTime.MinValue;
 			float nextLabelX = _scrollLeft.right + 3f;
-			float candleX = 0f;
+			float candleX = labelsRect.left;
 			// Each candle gets an equal share of the strip between the arrow buttons. Example: 600
 			// px over 300 candles gives 2 px per candle.
 			float candleWidth = labelsRect.Width / candleCount;
@@ -282,13 +282,13 @@ namespace App.Charting
 					}
 				case DragTarget.BarRectangle:
 					{
-						// The whole range shifts only while the edge it moves toward has room;
-						// each end is then clamped, so near an edge the range can shrink instead
-						// of sliding.
+						// The whole range shifts only while the edge it moves toward has room, and
+						// the shift is cut to that room, so the range slides without shrinking.
 						if (candleDelta < 0 && _parent.TopCandleIndex > 0
 							|| candleDelta > 0 && _parent.LastVisibleIndex < cnt - 1)
 						{
 							_parent.CursorManager.SetCursor(MouseCursorEnum.MOUSE_HORIZONTAL_SPLIT);
+							candleDelta = candleDelta < 0 ? Math.Max(candleDelta, -_parent.TopCandleIndex) : Math.Min(candleDelta, cnt - 1 - _parent.LastVisibleIndex);
 							_parent.TopCandleIndex = Math.Max(_parent.TopCandleIndex + candleDelta, 0);
 							_parent.LastVisibleIndex = Math.Min(_parent.LastVisibleIndex + candleDelta, cnt - 1);
 						}
