@@ -75,12 +75,17 @@ namespace Forms.Styling
                     grid.LicenseKey = (string)(object)licenseKey;
                 }
 
-                /// <summary>One flag sets both cell editing and row header resizing.</summary>
+                /// <summary>The keys pick the property, in the designer's name order: 98 AllowEdit, 99
+                /// AllowRowHeaderResize, 100 AllowRowResize.</summary>
                 [SecuritySafeCritical]
                 internal static void ႷႨ<T>(T panel, bool value, int key1, int key2) where T : GridPanel
                 {
-                    panel.AllowEdit = value;
-                    panel.AllowRowHeaderResize = value;
+                    switch ((key1 ^ key2) - 98)
+                    {
+                        case 0: panel.AllowEdit = value; break;
+                        case 1: panel.AllowRowHeaderResize = value; break;
+                        case 2: panel.AllowRowResize = value; break;
+                    }
                 }
 
                 /// <summary>String decoder: its table is not in the source, so it returns no text.</summary>
