@@ -168,6 +168,11 @@ namespace miraFen.Controls
                     osEdtitingStyle = osEditingFont.Style;
                 }
 
+                // A family without the current style, such as one with no regular face, takes the
+                // first style it has, so the constructor below does not throw.
+                if (!osFontFamily.IsStyleAvailable(osEdtitingStyle))
+                    osEdtitingStyle = new[] { System.Drawing.FontStyle.Regular, System.Drawing.FontStyle.Bold, System.Drawing.FontStyle.Italic, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic }.FirstOrDefault(osFontFamily.IsStyleAvailable);
+
                 // The new font is assigned before the old one is disposed, so the text box never
                 // holds a disposed Font. Each font handler below follows the same order.
                 ohtFontDirty.Font = new Font(osFontFamily, flaEditingSize, osEdtitingStyle);
