@@ -68,8 +68,8 @@ namespace App.Charting
                 open = opens[bar];
                 close = closes[bar];
                 volume = vols[bar];
-                // The key is the band index, so bin price limits are always key * range, whatever
-                // close produced them.
+                // The key is the band index of the rounded close, so a bin holds the closes from
+                // (key - 0.5) * range to (key + 0.5) * range, whatever close produced them.
                 int key = (int)KagiSeriesRenderer.RoundPrice(close / range, 'ͻ', 876);
                 // AddOrUpdate with an identity update returns the existing bin, so volumes
                 // accumulate on one shared instance per band.
@@ -84,7 +84,7 @@ namespace App.Charting
                     bz.TotalVolume += volume;
                     // The limits are rewritten on every hit to the same values, so a bin's limits
                     // depend only on its key.
-                    bz.PriceLow = key * range;
+                    bz.PriceLow = (key - 0.5) * range;
                     bz.PriceHigh = bz.PriceLow + range;
                     maxSum = StyleFlags.GreaterOf(bz.TotalVolume, maxSum, '͎', '̾');
                 }
