@@ -360,8 +360,11 @@ namespace ComboEditing
                 return;
             }
 
-            // Unboxing throws when the owner cell is empty or holds a non-int value, so every row
-            // of this panel must carry an int owner id.
+            // An owner cell that is empty or holds a non-int value refuses the edit.
+            if (!(ownerCell.Value is int))
+            {
+                return;
+            }
             int ownerId = (int)ownerCell.Value;
             // Editing is allowed when the first call returns true, or when the row's owner equals
             // the value from ComputeKey; otherwise the edit stays cancelled.

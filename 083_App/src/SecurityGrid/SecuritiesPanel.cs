@@ -117,8 +117,11 @@ namespace SecurityGrid
             {
                 return;
             }
-            // Direct cast: a null or non-int owner value throws here instead of cancelling the
-            // edit.
+            // A null or non-int owner value refuses the edit.
+            if (!(ownerCell.Value is int))
+            {
+                return;
+            }
             int ownerId = (int)ownerCell.Value;
             // The flag check lets a privileged user edit any row; otherwise only the row's owner
             // may edit.

@@ -163,8 +163,8 @@ namespace App.Forms
             var r = e.GridCell.GridRow;
             var ownerCell = sg.GetCell(r, ColumnId.OwnerId);
             if (ownerCell == null) return;
-            // The owner cell's value is unboxed directly, so a null or non-int value throws here,
-            // unlike RemoveGridRow, which falls back to -1.
+            // A null or non-int owner value refuses the edit; RemoveGridRow falls back to -1.
+            if (!(ownerCell.Value is int)) return;
             var ownerId = (int)ownerCell.Value;
 
             if (!UserInfo.IsAdmin && ownerId != UserInfo.SymbolManagerID)

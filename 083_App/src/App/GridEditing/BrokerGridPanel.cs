@@ -757,14 +757,13 @@ namespace App.GridEditing
                 if (!dictionary.TryGetValue(columnID, out var model)) return ret;
                 if (model == null) return ret;
 
-                // The new entry's Position is the instrument id. The constructor matches cells
-                // against newConIdAssoc instead, so when the two differ, a rebuilt panel will not
-                // find this entry.
+                // The new entry's Position is newConIdAssoc, the key the constructor matches cells
+                // against, so a rebuilt panel finds this entry.
                 var obj = new BrokerEntry
                 {
                     ManagerId = calneVo.UserInfo.SymbolManagerID,
                     EntryId = entryId,
-                    Position = this.instrumentId
+                    Position = this.newConIdAssoc
                 };
 
                 lock (locker)
