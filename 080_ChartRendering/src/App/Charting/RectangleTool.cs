@@ -246,8 +246,8 @@ namespace App.Charting {
 		}
 
 		/// <summary>
-		/// Only the four corners count as hits, not the interior. This call also normalizes the
-		/// stored points.
+		/// The four corners and the interior count as hits. This call also normalizes the stored
+		/// points.
 		/// </summary>
 		public override bool HitTest(D2DPoint point) {
 			NormalizePoints(ref this.DiagramP1, ref this.DiagramP2);
@@ -266,6 +266,8 @@ namespace App.Charting {
 				if (StockChartDX.KagiParameters.IsPointNear(ref dpCursorPoint, point.x, point.y, 8, 830, 871))
 					return true;
 			}
+			if (point.x >= Math.Min(this.DiagramP1.x, this.DiagramP2.x) && point.x <= Math.Max(this.DiagramP1.x, this.DiagramP2.x) && point.y >= top && point.y <= bottom)
+				return true;
 			return false;
 		}
 
