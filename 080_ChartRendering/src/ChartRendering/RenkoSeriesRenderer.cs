@@ -40,8 +40,8 @@ namespace ChartRendering
         double t = Chart.ChartWidth - Chart.PriceAxisWidth - Chart.RightMargin;
         double boxSize = GetBoxSize(panel, renkoParameters);
         // Box sizes outside (double.Epsilon, 10000] fall back to 1.0, so a zero, negative or huge
-        // size never yields zero-height or empty output. NaN fails both tests and is not replaced.
-        if (boxSize > 10000.0 || boxSize < double.Epsilon)
+        // size never yields zero-height or empty output. NaN is replaced as well.
+        if (double.IsNaN(boxSize) || boxSize > 10000.0 || boxSize < double.Epsilon)
           boxSize = 1.0;
         double price = 0.0;
         double high = 0.0;

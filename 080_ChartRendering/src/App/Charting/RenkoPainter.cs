@@ -47,9 +47,9 @@ namespace App.Charting
 
                 double width = Chart.Width - Chart.XAutoScroll - Chart.MarginRight;
                 double boxSize = GetBoxSize(handler, renkoParameters);
-                // Box sizes outside (0, 10000] fall back to 1 so the division and brick loop stay
-                // bounded; a NaN box size passes this check unchanged.
-                if (boxSize > 10000d || boxSize < double.Epsilon)
+                // Box sizes outside (0, 10000], and a NaN box size, fall back to 1 so the division
+                // and brick loop stay bounded.
+                if (double.IsNaN(boxSize) || boxSize > 10000d || boxSize < double.Epsilon)
                     boxSize = 1d;
 
                 double price = 0.0;
