@@ -35,8 +35,10 @@ namespace App.Charting
                     return;
             }
 
-            // Max throws on an empty sequence, so LevelsByKey must hold at least one level when
-            // this runs.
+            // Max throws on an empty sequence, so nothing is drawn while LevelsByKey holds no
+            // level yet.
+            if (!results.LevelsByKey.Any())
+                return;
             double maximumVolume = results.LevelsByKey.Select(level => level.Value.Weight).Max();
             // The maximum is the divisor for every bar width, so drawing stops when it is not a
             // usable price.
