@@ -392,7 +392,7 @@ namespace ChartRendering
                 this.EndPoint.x = (float) this.Chart.XPixelFromPeriod((int) OnPaintEventArgs.Round(this.EndValue.X, 0x215, 0x23c), false);
                 // In pixel space a larger Y is lower on screen. When the lower band sits below or
                 // level with the upper band, the start takes the upper band's Y1 and the end takes
-                // the centre line's Y2.
+                // the lower band's Y2.
                 if (this.lines[0].Y1 >= this.lines[2].Y1)
                 {
                     break;
@@ -402,7 +402,7 @@ namespace ChartRendering
                 return;
             }
             this.StartPoint.y = (float) this.lines[2].Y1;
-            this.EndPoint.y = (float) this.lines[1].Y2;
+            this.EndPoint.y = (float) this.lines[0].Y2;
         }
 
         /// <summary>
