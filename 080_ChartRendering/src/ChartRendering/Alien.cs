@@ -50,12 +50,16 @@ namespace ChartRendering
         public void Resize(int size)
         {
             int currentCount = 0;
+            DepthLevel[] oldSecondary = null;
+            DepthLevel[] oldPrimary = null;
             object syncObject = this.syncRoot;
             bool flag = false;
             try
             {
                 Monitor.Enter(syncObject, ref flag);
                 currentCount = this.count;
+                oldSecondary = this.secondaryItems;
+                oldPrimary = this.primaryItems;
             }
             finally
             {
@@ -75,8 +79,6 @@ namespace ChartRendering
             // Only the first min(old count, new size) levels keep their data; growing from 10 to
             // 15 copies 10 and leaves 5 fresh, shrinking to 4 copies 4.
             int copyCount = Math.Min(currentCount, size);
-            DepthLevel[] oldSecondary = this.secondaryItems;
-            DepthLevel[] oldPrimary = this.primaryItems;
             DepthLevel[] newSecondary = new DepthLevel[size];
             DepthLevel[] newPrimary = new DepthLevel[size];
 

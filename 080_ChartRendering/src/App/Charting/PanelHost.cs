@@ -43,9 +43,13 @@ namespace App.Charting
         public void ResizePanels(int newCount)
         {
             int oldCount;
+            MarketDepthLevel[] oldEditorPanels;
+            MarketDepthLevel[] oldPanels;
             lock (this.syncRoot)
             {
                 oldCount = this.count;
+                oldEditorPanels = this.panelStore.Ⴐ;
+                oldPanels = this.panels;
             }
 
             // Sizes below 1 and same-size calls change nothing; the constructor's first call sees
@@ -59,8 +63,6 @@ namespace App.Charting
             // and a grow keeps every old slot; for example, going from 10 to 4 copies 4 and from 4
             // to 10 copies 4.
             var copyCount = RealTimeVolumeRenderer.ClampLength(oldCount, newCount, 'Ç', '\u00AD');
-            var oldEditorPanels = this.panelStore.Ⴐ;
-            var oldPanels = this.panels;
             var newEditorPanels = new MarketDepthLevel[newCount];
             var newPanels = new MarketDepthLevel[newCount];
             // Every new slot gets a fresh level whose Index matches its position, so slots beyond
