@@ -24,6 +24,7 @@ namespace ComboEditing
 
             // Stays false unless the commit is reached.
             var success = false; //default value
+            var previousRecordId = CurrentRecordId;
 
             using (var transaction = new POTransaction(ConnectionHolder.Connection))
             {
@@ -110,13 +111,13 @@ namespace ComboEditing
                     //Get values from the grid and save them into database
                     foreach (GridRow row in dataGrid.PrimaryGrid.Rows)
                     {
-                        // Rows are scanned in grid order and saving stops at the first row that
-                        // has any empty cell, so complete rows after it are never stored.
+                        // Rows are scanned in grid order; a row with any empty cell is skipped and
+                        // complete rows after it are still stored.
                         if (row == null) continue;
 
                         var isLastRow = false;
 
-                        //a row with an empty cell is the last active row
+                        //a row with an empty cell is not saved
                         foreach (GridCell cell in row.Cells)
                         {
                             if (cell == null || cell.Value == null)
@@ -126,8 +127,8 @@ namespace ComboEditing
                             }
                         }
 
-                        //if this row is the last active row (empty)
-                        if (isLastRow) break;
+                        //skip a row with an empty cell
+                        if (isLastRow) continue;
 
                         //if this row is a row with values, insert the values in our database
                         int expireDate = GetIdByName(row.Cells[optionsPanel.ExpireDateColumn].Value.ToString());
@@ -179,6 +180,7 @@ namespace ComboEditing
                 {
                     //rollback using transaction object - it is protected to manage sql exceptions
                     transaction.Rollback();
+                    CurrentRecordId = previousRecordId;
                     zalneBex.Logger.SymbolManager.Error(ex);
                     beeUI.beeDialogs.ShowTaskMessage(Common.ErrorTitle(), ex.ExtendedMessage(), true);
                     // The rollback comes before logging and the dialog, so the record stays

@@ -103,6 +103,7 @@ namespace ComboEditing
                 }
 
                 bool bSucceeded = false;
+                int previousCount = this.pendingCount;
 
                 using (POTransaction Transaction = new POTransaction(AppDatabase.Connection))
                 {
@@ -132,6 +133,7 @@ namespace ComboEditing
                         // Any failure rolls back, is logged and shown; the dialog stays open so
                         // the user can retry.
                         Transaction.Rollback();
+                        this.pendingCount = previousCount;
                         Logger.SymbolManager.Error(ex);
                         beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ErrorTitle(), String.Format(SymbolManager2.Resources.NewSecurities.Common.SaveErrorMessage(), ex.ExtendedMessage(-1)), true, null);
                     }

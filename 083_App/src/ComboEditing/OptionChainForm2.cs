@@ -250,6 +250,7 @@ namespace ComboEditing
                 }
 
                 bool isSaved = false;
+                int previousOptionChainId = OptionChainID;
                 using (var transaction = new POTransaction(ConnectionHolder.Connection))
                 {
                     try
@@ -275,6 +276,7 @@ namespace ComboEditing
                     catch (Exception ex)
                     {
                         transaction.Rollback();
+                        OptionChainID = previousOptionChainId;
                         zalneBex.Logger.SymbolManager.Error(ex);
                         beeUI.beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.MessageCaption(), string.Format(SymbolManager2.Resources.NewSecurities.Common.SaveErrorFormat(), Extensions.ExtendedMessage(ex, -1)), true, null);
                     }

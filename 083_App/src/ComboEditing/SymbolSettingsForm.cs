@@ -238,6 +238,7 @@ namespace ComboEditing
                 }
 
                 bool saved = false;
+                int previousColumnIndex = controls.ColumnIndex;
                 using (SymbolManagerConnector.POTransaction transaction = new SymbolManagerConnector.POTransaction(ConnectionHolder.Connection))
                 {
                     try
@@ -262,6 +263,7 @@ namespace ComboEditing
                     catch (Exception ex)
                     {
                         transaction.Rollback();
+                        controls.ColumnIndex = previousColumnIndex;
                         zalneBex.Logger.SymbolManager.Error(ex);
                         beeUI.beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ႭႠ(), string.Format(SymbolManager2.Resources.NewSecurities.Common.ႰႰ(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, (IWin32Window)null);
                     }

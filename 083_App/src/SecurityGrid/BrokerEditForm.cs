@@ -488,6 +488,7 @@ namespace SecurityGrid
                     pointValue = value;
 
                 bool saved = false;
+                int previousBrokerItemId = _brokerItemID;
                 using (SymbolManagerConnector.POTransaction transaction = new SymbolManagerConnector.POTransaction(ConnectionHolder.Connection2))
                 {
                     try
@@ -515,6 +516,7 @@ namespace SecurityGrid
                     catch (Exception ex)
                     {
                         transaction.Rollback();
+                        _brokerItemID = previousBrokerItemId;
                         zalneBex.Logger.SymbolManager.Error(ex);
                         beeUI.beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ErrorTitle,
                             string.Format(SymbolManager2.Resources.NewSecurities.Common.ErrorSavingBrokerItem, calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);

@@ -51,12 +51,12 @@ namespace SecurityGrid
                     description = this.securityDetails.DescriptionTextBox.Text;
                 }
                 bool flag = false;
+                int previousProgressValue = this.ProgressValue;
                 POTransaction potransaction = new POTransaction(ConnectionHolder.Connection2);
                 try
                 {
-                    // ProgressValue holds the id of an inserted row. When it is 1 or more, a
-                    // previous attempt already inserted the entry, so only its details are saved.
-                    // This keeps a retry from inserting a second row.
+                    // ProgressValue holds the id of a saved row. When it is 1 or more, the entry
+                    // exists, so only its details are saved.
                     if (this.ProgressValue >= 1)
                     {
                         this.SaveSecurityDetails(symbol, code, description);
@@ -77,9 +77,10 @@ namespace SecurityGrid
                 }
                 catch (Exception ex)
                 {
-                    // ProgressValue is not reset here. After a rollback it can still hold the id
-                    // set by InsertOrder, so the next click takes the SaveSecurityDetails branch.
+                    // ProgressValue is restored after the rollback, so a retry after a failed
+                    // insert inserts again.
                     potransaction.Rollback();
+                    this.ProgressValue = previousProgressValue;
                     Logger.SymbolManager.Error(ex);
                     beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ErrorTitle(), string.Format(SymbolManager2.Resources.NewSecurities.Common.SaveError(), ex.ExtendedMessage(-1)), true, null);
                 }
@@ -241,8 +242,8 @@ namespace SecurityGrid
                     Value = this.securityDetails.ActiveCheckBox.Checked ? 1 : 0
                 });
                 mySqlCommand.ExecuteNonQuery();
-                // Setting ProgressValue marks the entry as inserted for SaveOrder, which uses it
-                // to skip a second insert on retry.
+                // Setting ProgressValue marks the entry as inserted for SaveOrder, which restores
+                // the old value if the transaction rolls back.
                 this.ProgressValue = (int)mySqlCommand.LastInsertedId;
             }
         }

@@ -306,6 +306,7 @@ namespace SecurityGrid
             }
 
             bool saved = false;
+            int previousIndex = _controls.Index;
             using (POTransaction transaction = new POTransaction(ConnectionHolder.Connection2))
             {
                 try
@@ -330,6 +331,7 @@ namespace SecurityGrid
                 catch (Exception ex)
                 {
                     transaction.Rollback();
+                    _controls.Index = previousIndex;
                     Logger.SymbolManager.Error(ex);
                     beeDialogs.ShowTaskError(FormsCommon.MessageCaption(), string.Format(SecuritiesCommon.ErrorMessageFormat(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);
                 }

@@ -236,6 +236,7 @@ namespace SecurityGrid
             }
             //Asume failure
             bool bSuccess = false;
+            int previousID = iID;
             // Create a database transaction and commit all changes in one batch or roll back.
             using (POTransaction transaction = new POTransaction(ConnectionHolder.Connection2))
             {
@@ -269,6 +270,7 @@ namespace SecurityGrid
                 {
                     // Roll back all the changes.
                     transaction.Rollback();
+                    iID = previousID;
                     // Log
                     Logger.SymbolManager.Error(ex);
                     //Tast dialog

@@ -41,6 +41,7 @@ namespace SecurityGrid
             {
                 name = overlayPanel.Editor.Text;
             }
+            int previousSelectedId = SelectedId;
             POTransaction th = new POTransaction(ConnectionHolder.Connection2);
             try
             {
@@ -173,12 +174,11 @@ namespace SecurityGrid
                                 break;
                             }
                         }
-                        // The first row with any empty cell ends the loop, so rows after it are
-                        // never saved. This keeps the new, unfilled row at the bottom out of the
-                        // table.
+                        // A row with any empty cell is skipped and the loop goes on, so the new,
+                        // unfilled row stays out of the table and complete rows after it are saved.
                         if (hasEmptyCell)
                         {
-                            break;
+                            continue;
                         }
                         string psqlcommand = CommissionForm.DecodeText(6, '\u0090', 659074177, 0);
                         double first;
@@ -229,9 +229,9 @@ namespace SecurityGrid
             catch (Exception ex)
             {
                 // Rolling back here undoes the scheme row and any deleted or inserted values
-                // together. SelectedId may already hold the id from an insert that was rolled
-                // back.
+                // together, and SelectedId is restored so a retry inserts again.
                 th.Rollback();
+                SelectedId = previousSelectedId;
                 Logger.SymbolManager.Error(ex);
                 beeDialogs.ShowTaskMessage(SymbolManager2.Resources.Forms.Common.ERROR, ex.ExtendedMessage(-1), true, null);
             }

@@ -244,6 +244,7 @@ namespace App.Forms
 					return;
 				}
 				bool saved = false;
+				int previousRecordId = recordId;
 				using (POTransaction transaction = new POTransaction(ConnectionHolder.cn))
 				{
 					try
@@ -269,6 +270,7 @@ namespace App.Forms
 					catch (Exception ex)
 					{
 						transaction.Rollback();
+						recordId = previousRecordId;
 						Logger.SymbolManager.Error(ex);
 						beeDialogs.ShowTaskError(FormsText.ErrorTitle, string.Format(NewSecuritiesText.SaveErrorFormat, calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);
 					}

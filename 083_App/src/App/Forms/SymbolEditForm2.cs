@@ -183,6 +183,7 @@ namespace App.Forms
 					underlyingStock = model.NameEditor.Text;
 
 				Boolean saved = false;
+				Int32 previousSymbolId = symbolId;
 				using (POTransaction transaction = new POTransaction(ConnectionHolder.cn))
 				{
 					try
@@ -205,6 +206,7 @@ namespace App.Forms
 					catch (Exception ex)
 					{
 						transaction.Rollback();
+						symbolId = previousSymbolId;
 						zalneBex.Logger.SymbolManager.Error(ex);
 						beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.DialogCaption(), String.Format(SymbolManager2.Resources.NewSecurities.Common.SaveErrorFormat(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, (IWin32Window)null);
 					}

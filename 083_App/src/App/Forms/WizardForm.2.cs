@@ -34,6 +34,7 @@ namespace App.Forms {
                     + LayoutBinder.FormatText(SymbolComboHelper.DecryptString(1814567912, 8, 13L, '¥'), 1019, 'φ');
             }
             if (checkOptions.ScheduleCheckBox.Checked) { ID = searchTextBox.Text; }
+            int previousPageIndex = PageIndex;
             var tr = new SymbolManagerConnector.POTransaction(ConnectionHolder.Connection2);
             try {
                 String Query = string.Empty;
@@ -98,9 +99,8 @@ namespace App.Forms {
                     }
                 }
                 if (checkOptions.ScheduleCheckBox.Checked) {
-                    // Rows are saved in grid order. The first row with an empty cell ends the
-                    // loop, so it and every row after it are skipped, while rows already written
-                    // stay in the transaction.
+                    // Rows are saved in grid order. A row with an empty cell is skipped, and the
+                    // loop goes on with the following rows.
                     foreach (GridRow row in dataGrid.PrimaryGrid.Rows) {
                         if (row == null) {
                             continue;
@@ -119,7 +119,7 @@ namespace App.Forms {
                             }
                         }
                         if (HasEmptyCell) {
-                            break;
+                            continue;
                         }
                         Query = SymbolComboHelper.DecryptString(1814567477, 7, 6L, 'N');
                         double amount, value, total;
@@ -155,6 +155,7 @@ namespace App.Forms {
                 // record or detail set is never kept. The error is then logged and shown to the
                 // user.
                 tr.Rollback();
+                PageIndex = previousPageIndex;
                 zalneBex.Logger.SymbolManager.Error(ex);
                 beeUI.beeDialogs.ShowTaskMessage(SymbolManager2.Resources.Forms.Common.GetCaption(), ex.ExtendedMessage(), true);
             }

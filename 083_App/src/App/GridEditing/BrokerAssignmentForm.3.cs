@@ -102,6 +102,7 @@ namespace App.GridEditing
                 }
 
                 bool saved = false;
+                int previousId = GetFilterIndex();
                 using (var tr = new POTransaction(AppSettings.ConnectionPrimary))
                 {
                     try
@@ -128,6 +129,7 @@ namespace App.GridEditing
                     catch (Exception ex)
                     {
                         tr.Rollback();
+                        SetFilterIndex(previousId);
                         Logger.SymbolManager.Error(ex);
                         beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ResourceText32(), string.Format(SymbolManager2.Resources.NewSecurities.Common.GetMenuText(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);
                     }

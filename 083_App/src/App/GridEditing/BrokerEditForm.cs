@@ -166,6 +166,7 @@ namespace App.GridEditing
 					return;
 				}
 				bool flag = false;
+				int previousId = GetSelectedCount();
 				POTransaction transaction = new POTransaction(AppSettings.ConnectionPrimary);
 				try
 				{
@@ -185,6 +186,7 @@ namespace App.GridEditing
 				catch (Exception ex)
 				{
 					transaction.Rollback();
+					SetSelectedCount(previousId);
 					Logger.SymbolManager.Error(ex);
 					beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ResourceText32(), string.Format(SymbolManager2.Resources.NewSecurities.Common.GetMenuText(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);
 				}

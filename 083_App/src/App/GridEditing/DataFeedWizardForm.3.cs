@@ -46,6 +46,7 @@ namespace App.GridEditing
                 value = valueTextBox.Text;
             }
 
+            int previousActiveIndex = ActiveIndex;
             using (POTransaction transaction = new POTransaction(AppSettings.ConnectionPrimary))
             {
                 try
@@ -142,9 +143,9 @@ namespace App.GridEditing
                                     break;
                                 }
                             }
-                            // The first row with any empty cell stops the whole loop, so rows
-                            // after it are never saved even if complete.
-                            if (hasEmptyCell) break;
+                            // A row with any empty cell is skipped, and the loop goes on with
+                            // the following rows.
+                            if (hasEmptyCell) continue;
 
                             string commandText = DataFeedForm.DecodeString(3, 6L, 1083101713);
 
@@ -186,6 +187,7 @@ namespace App.GridEditing
                     // Any exception from any statement above undoes all of them, including the
                     // insert, so the record and its entries are never left partly written.
                     transaction.Rollback();
+                    ActiveIndex = previousActiveIndex;
                     Logger.SymbolManager.Error(ex);
                     beeDialogs.ShowTaskMessage(FormsCommon.ResourceText32(), calneVo.Extensions.ExtendedMessage(ex), true);
                 }

@@ -110,6 +110,7 @@ namespace App.GridEditing
         }
 
         bool saved = false;
+        int previousId = GetUserId;
 
         using (var transaction = new POTransaction(AppSettings.ConnectionPrimary))
         {
@@ -134,6 +135,7 @@ namespace App.GridEditing
           catch (Exception ex)
           {
             transaction.Rollback();
+            GetUserId = previousId;
             Logger.SymbolManager.Error(ex);
             beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ResourceText32, string.Format(SymbolManager2.Resources.NewSecurities.Common.GetMenuText, ex.ExtendedMessage(-1)), true, null);
           }

@@ -204,6 +204,7 @@ namespace App.GridEditing
                 return;
             }
 
+            var previousId = EntityId();
             using (var transaction = new POTransaction(AppSettings.ConnectionPrimary))
             {
                 try
@@ -231,6 +232,7 @@ namespace App.GridEditing
                 catch (Exception ex)
                 {
                     transaction.Rollback();
+                    SetCostID(previousId);
                     zalneBex.Logger.SymbolManager.Error(ex);
                     beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ResourceText32(), string.Format(SymbolManager2.Resources.NewSecurities.Common.GetMenuText(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, (IWin32Window)null);
                 }
