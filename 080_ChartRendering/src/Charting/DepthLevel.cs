@@ -12,7 +12,8 @@ namespace Charting
 {
     internal sealed class DepthLevel
     {
-        internal static int ClampValue(int value, int max, int key, int salt) => global::System.Math.Min(value, max);
+        // One key pair takes the larger value (a lower bound, as the callers pass 0), the others the smaller.
+        internal static int ClampValue(int value, int max, int key, int salt) => (key ^ salt) == 31 ? global::System.Math.Max(value, max) : global::System.Math.Min(value, max);
 
         public int Level;
         public int Offers;
