@@ -45,7 +45,7 @@ private void InitializeComponent() {
 			// layoutPanel
 			// 
 			resources.ApplyResources(this.layoutPanel, "Ⴃ");
-			this.layoutPanel.Controls.Add(this.symbolCheckList, 2, 4);
+			this.layoutPanel.Controls.Add(this.symbolCheckList, 3, 4);
 			this.layoutPanel.Controls.Add(this.dataManager.TitleLabel, 1, 1);
 			this.layoutPanel.Controls.Add(this.dataManager.DataFeedLabel, 1, 2);
 			this.layoutPanel.Controls.Add(this.dataManager.ExchangeLabel, 1, 3);

@@ -50,7 +50,7 @@ namespace App.GridEditing
             this.actionContext.Panel.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
             this.actionContext.Panel.Style.GradientAngle = 90;
             ComponentResourceManager.ApplyResources(this.layoutPanel, DataManagerExt.ResolveText(7, 5, null, 62028842));
-            this.layoutPanel.Controls.Add(this.SymbolList, 2, 4);
+            this.layoutPanel.Controls.Add(this.SymbolList, 3, 4);
             this.layoutPanel.Controls.Add(this.actionContext.TitleLabel, 1, 1);
             this.layoutPanel.Controls.Add(this.actionContext.StatusLabel, 1, 2);
             this.layoutPanel.Controls.Add(this.actionContext.UserLabel, 1, 3);
