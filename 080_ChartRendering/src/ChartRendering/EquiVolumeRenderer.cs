@@ -114,8 +114,8 @@ namespace ChartRendering
 					offset /= totalRatio;
 					offset = width * offset;
 					ratio += offset;
-					// The guard makes the first value written for an index stick; later passes,
-					// including the drawing loop's centers, do not overwrite it.
+					// These use a partial total and are cleared before the second pass; the
+					// guard keeps the drawing loop's centers from overwriting the final ones.
 					if (!base.Chart.ႣႠႨ.ContainsKey(index))
 					{
 						base.Chart.ႣႠႨ.Add(index, ratio);
@@ -126,6 +126,8 @@ namespace ChartRendering
 				// complete sum.
 				if (base.Chart.ႣႣႰ)
 				{
+					ratio = 0.0;
+					base.Chart.ႣႠႨ.Clear();
 					DateTime positionTime = default(DateTime);
 					double positionOpen = 0.0, positionHigh = 0.0, positionLow = 0.0, positionClose = 0.0, positionVolume = 0.0;
 					for (int index = base.Chart.ႣႰႰ; index < endIndex; index++)
@@ -153,6 +155,11 @@ namespace ChartRendering
 				double previousClose = 0.0;
 				DateTime barTime = default(DateTime);
 				double barOpen = 0.0, barHigh = 0.0, barLow = 0.0, barClose = 0.0, barVolume = 0.0;
+				if (base.Chart.ႣႰႰ > 0 && base.Chart.ႣႰႰ <= barCount)
+				{
+					ResourceStrings.FetchBarItem<BarSerieInterface>(series, base.Chart.ႣႰႰ - 1, ref barTime, ref barOpen, ref barHigh, ref barLow, ref barClose, ref barVolume, 949, 907);
+					previousClose = barClose;
+				}
 				for (int index = base.Chart.ႣႰႰ; index < endIndex; index++)
 				{
 					ResourceStrings.FetchBarItem<BarSerieInterface>(series, index, ref barTime, ref barOpen, ref barHigh, ref barLow, ref barClose, ref barVolume, 949, 907);

@@ -151,6 +151,8 @@ namespace ChartRendering
 
         if (Chart.FitToWidth)
         {
+          position = 0d;
+          Chart.BarPositions.Clear();
           DateTime date2 = default(DateTime);
           double open2 = 0d, high2 = 0d, low2 = 0d, close2 = 0d, volume2 = 0d;
           for (n = Chart.StartPos; n < endIndex; n++)
@@ -163,8 +165,7 @@ namespace ChartRendering
                 DateConversionExtensions.IsZero(volume2))
               continue;
 
-            // Reuses smoothed and position left over from the first pass. Neither is reset before
-            // this loop.
+            // Reuses smoothed from the first pass; position restarts at 0 above.
             increment = volume2 / smoothed;
             increment /= total;
             increment = width * increment;
@@ -187,6 +188,12 @@ namespace ChartRendering
 
         DateTime date3 = default(DateTime);
         double open3 = 0d, high3 = 0d, low3 = 0d, close3 = 0d, volume3 = 0d;
+        if (Chart.StartPos > 0 && Chart.StartPos <= barCount)
+        {
+          PriceStyleParametersSerialization.GetBarValues<BarSerieInterface>(panel.PrimarySeries(), Chart.StartPos - 1,
+            ref date3, ref open3, ref high3, ref low3, ref close3, ref volume3, 'ɤ', 581);
+          previousClose = close3;
+        }
         for (n = Chart.StartPos; n < endIndex; n++)
         {
           PriceStyleParametersSerialization.GetBarValues<BarSerieInterface>(panel.PrimarySeries(), n,

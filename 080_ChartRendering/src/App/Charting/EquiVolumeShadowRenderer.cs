@@ -110,8 +110,8 @@ namespace App.Charting
                     totalRelativeVolume += relativeVolume;
 
                     // In per-view width mode, slot positions are filled in from running totals
-                    // before drawing. Because of the ContainsKey checks, the first value stored
-                    // for an index is kept and later passes do not replace it.
+                    // before drawing. These use a partial total and are cleared before the
+                    // second pass stores the final ones.
                     if (Chart.UseWidthAdjustModePerView)
                     {
                         slotWidth = slotVolume / volumeDivide;
@@ -125,6 +125,8 @@ namespace App.Charting
 
                 if (Chart.UseWidthAdjustModePerView)
                 {
+                    relativeVolume = 0;
+                    Chart.SlotPositions.Clear();
                     for (slotIndex = Chart.FirstRendIndex; slotIndex < endRendIndex; slotIndex++)
                     {
                         ChartStateRecord.ReadBarItem<BarSerieInterface>(bars, slotIndex, ref slotDate, ref slotOpen, ref slotHigh, ref slotLow, ref slotClose, ref slotVolume, 636, 'ȥ');
@@ -146,6 +148,11 @@ namespace App.Charting
                 relativeVolume = 0;
                 lastRight = 0;
                 double previousClose = 0;
+                if (Chart.FirstRendIndex > 0 && Chart.FirstRendIndex <= barCount)
+                {
+                    ChartStateRecord.ReadBarItem<BarSerieInterface>(bars, Chart.FirstRendIndex - 1, ref slotDate, ref slotOpen, ref slotHigh, ref slotLow, ref slotClose, ref slotVolume, 381, 'Ĥ');
+                    previousClose = slotClose;
+                }
                 // Worked widths: with a panel height of 400 and volumes 50, 100, 50 against a
                 // maximum of 100, the relative volumes are 0.5, 1, 0.5 and the total is 2. The
                 // widths are 100, 200, 100 and the right edges fall at 100, 300, 400.
