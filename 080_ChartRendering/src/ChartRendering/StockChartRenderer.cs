@@ -553,8 +553,8 @@ namespace ChartRendering
             {
                 return;
             }
-            // Stops scrolling back past the first record and forward past the last; one step may
-            // still overshoot by up to delta - 1.
+            // Stops scrolling back past the first record and forward past the last; the step is
+            // clamped so it cannot overshoot either end.
             if (delta < 0 && chart.ႣႰႰ <= 0)
             {
                 return;
@@ -563,6 +563,8 @@ namespace ChartRendering
             {
                 return;
             }
+            if (delta < 0) delta = Math.Max(delta, -chart.ႣႰႰ);
+            else delta = Math.Min(delta, chart.RecordCount - 1 - chart.ႣႣႨ);
             // The first and last visible periods move together, so the number of visible bars
             // stays the same.
             chart.ႣႰႰ += delta;

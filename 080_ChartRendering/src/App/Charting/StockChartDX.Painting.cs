@@ -189,9 +189,9 @@ namespace App.Charting
                     for (var index = control.indexFirstInBound; index != control.indexLastInBound; index++)
                     {
                         counter++;
-                        // The period passed here is counter minus indexFirstInBound, so the
-                        // position depends on both the running counter and the first index.
-                        var x = (int)GetPeriodX(counter - control.indexFirstInBound, control);
+                        // The helper adds indexFirstInBound back, so the pixel looked up is for
+                        // the loop's own index.
+                        var x = (int)GetPeriodX(index - control.indexFirstInBound, control);
                         if (x > nextX)
                         {
                             DrawSeparator(graphics, control, x, area);
@@ -470,6 +470,8 @@ namespace App.Charting
                 return;
             if (delta > 0 && control.indexLastInBound >= control.RecordCount - 1)
                 return;
+            if (delta < 0) delta = Math.Max(delta, -control.indexFirstInBound);
+            else delta = Math.Min(delta, control.RecordCount - 1 - control.indexLastInBound);
 
             control.indexFirstInBound += delta;
             control.indexLastInBound += delta;
