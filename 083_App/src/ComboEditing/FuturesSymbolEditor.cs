@@ -146,6 +146,7 @@ namespace ComboEditing
                 if (!ComboItemHelper.IsEmptyString(ctlTxtTradingClass.Text, 'Ŏ', 298)) tradingClass = ctlTxtTradingClass.Text;
 
                 bool l_bSaved = false;
+                int originalSymbolId = symbolId;
                 // The insert or update, the broker grid entry and the broker symbol updates commit
                 // together. Any exception rolls all of them back and shows the error, and the
                 // dialog stays open.
@@ -171,6 +172,7 @@ namespace ComboEditing
                     catch (Exception ex)
                     {
                         l.Rollback();
+                        symbolId = originalSymbolId;
                         Logger.SymbolManager.Error(ex);
                         beeDialogs.ShowTaskError(Common.GetTitle(), string.Format(SymbolManager2.Resources.NewSecurities.Common.GetErrorFormat(), calneVo.Extensions.ExtendedMessage(ex, -1)), true, null);
                     }
