@@ -246,12 +246,12 @@ namespace ComboEditing
                 switch (queryIndex)
                 {
                     case 0:
-                        // Each query gives 1 or 0 through IFNULL, so the int cast holds even when
-                        // no row matches; if the query or the cast throws, the field keeps its
+                        // Each query gives 1 or 0 through IFNULL, as a 64-bit integer, so it is
+                        // converted rather than unboxed; if the query throws, the field keeps its
                         // earlier value, which starts at 1.
                         try
                         {
-                            RecordLoader.FirstValue = (int)MySqlHelper.ExecuteScalar(this.ConnectionString, "SELECT IFNULL((SELECT 1 FROM MasterInstrument WHERE Selected IS TRUE LIMIT 1),0)");
+                            RecordLoader.FirstValue = Convert.ToInt32(MySqlHelper.ExecuteScalar(this.ConnectionString, "SELECT IFNULL((SELECT 1 FROM MasterInstrument WHERE Selected IS TRUE LIMIT 1),0)"));
                         }
                         catch { }
                         break;
@@ -262,14 +262,14 @@ namespace ComboEditing
                             // then applies LIMIT 1, so the result is 1 when any selected
                             // instrument has a positive FeedVerify total. IFNULL covers the case
                             // where no row is selected.
-                            RecordLoader.SecondValue = (int)MySqlHelper.ExecuteScalar(this.ConnectionString, "SELECT IFNULL((SELECT IF(SUM(FeedVerify) >0,1,0) FROM MasterInstrument WHERE Selected IS TRUE LIMIT 1),0)");
+                            RecordLoader.SecondValue = Convert.ToInt32(MySqlHelper.ExecuteScalar(this.ConnectionString, "SELECT IFNULL((SELECT IF(SUM(FeedVerify) >0,1,0) FROM MasterInstrument WHERE Selected IS TRUE LIMIT 1),0)"));
                         }
                         catch  {}
                         break;
                     case 2:
                         try
                         {
-                            RecordLoader.LotSizeLimit = (int)MySqlHelper.ExecuteScalar(this.ConnectionString, "SELECT IFNULL((SELECT 1 FROM MasterInstrument WHERE Selected IS TRUE AND Category IN ('FUT','STK','BOND') LIMIT 1),0)");
+                            RecordLoader.LotSizeLimit = Convert.ToInt32(MySqlHelper.ExecuteScalar(this.ConnectionString, "SELECT IFNULL((SELECT 1 FROM MasterInstrument WHERE Selected IS TRUE AND Category IN ('FUT','STK','BOND') LIMIT 1),0)"));
                         }
                         catch { }
                         break;
