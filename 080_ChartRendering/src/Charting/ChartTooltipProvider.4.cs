@@ -162,11 +162,15 @@ namespace Charting
                     se.AppendLine();
                 }
             }
-            // This line is written only when a box is hit, and nothing replaces it otherwise. The
-            // row alignment below therefore holds only when a box is present.
+            // Without a box a blank line stands in for the price line, so the rows below stay
+            // aligned.
             if (Layout.Target != null)
             {
                 se.AppendLine(Layout.Target.GetPriceLabel(owner.GetSecondaryColor().SymbolSelection));
+            }
+            else
+            {
+                se.AppendLine();
             }
             if (DetailItem != null)
             {

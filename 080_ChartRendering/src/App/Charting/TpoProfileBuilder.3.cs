@@ -216,6 +216,10 @@ namespace App.Charting
             {
                 values.AppendLine(Style.FormatMidPrice(selection));
             }
+            else
+            {
+                values.AppendLine();
+            }
 
             if (base.Layout != null)
             {
