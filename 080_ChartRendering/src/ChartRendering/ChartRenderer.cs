@@ -378,6 +378,11 @@ namespace ChartRendering
             {
                 step = span * 0.005;
             }
+            // A flat span gives no step, so the default tick of 0.001 is used instead.
+            if (step == 0d)
+            {
+                step = 0.001;
+            }
 
             var result = new SortedDictionary<double, ValueLabel>();
             double tickSize = 0d;
