@@ -566,7 +566,7 @@ namespace App.Charting
                 {
                     continue;
                 }
-                x = chart.XPixelFromPeriod(counter, false) - 3.0;
+                x = chart.XPixelFromPeriod(period, false) - 3.0;
                 // Markers are spaced at least 90 pixels apart; because lastX is moved to the
                 // marker's right edge (x + 8), the next marker needs x at least 98 pixels past the
                 // previous one.
