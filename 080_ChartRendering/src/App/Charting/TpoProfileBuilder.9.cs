@@ -109,12 +109,12 @@ namespace App.Charting
 
                 double volumePerLevel = 0d;
                 double remainder = 0d;
-                // With more than one level, volumePerLevel stays 0, so remainder is the whole bar
-                // volume. The level loop then adds nothing and the full volume is added once to
-                // the top level after the loop. A single-level bar adds its volume inside the loop
-                // instead.
+                // With more than one level, the bar volume is spread evenly over the levels; any
+                // remainder, clamped at zero, is added once to the top level after the loop. A
+                // single-level bar adds its volume inside the loop instead.
                 if (levelCount > 1)
                 {
+                    volumePerLevel = barVolume / levelCount;
                     remainder = Math.Max(barVolume - volumePerLevel * levelCount, 0d);
                 }
                 else
