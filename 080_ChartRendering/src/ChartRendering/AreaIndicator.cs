@@ -140,10 +140,11 @@ namespace ChartRendering
             float ps2 = float.NaN;
 
             // Scans forward from chart.ႤႰႰ for the first period that can seed the band. If none is
-            // found before startPeriod, nothing is drawn.
+            // found before startPeriod or the end of the series, nothing is drawn.
             int i = chart.ႤႰႰ;
             while (true)
             {
+                if (i >= cnt) return;
                 float px = (float)chart.XPixelFromPeriod(i, false);
                 double vs1 = s1[i];
                 double vs2 = s2[i];

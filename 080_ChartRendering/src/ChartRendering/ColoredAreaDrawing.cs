@@ -163,9 +163,12 @@ namespace ChartRendering
             double value1;
             double value2;
             // Skips leading periods where either value is invalid, so the first stored point is a
-            // real one. If every period up to toPeriod is invalid, nothing is drawn.
+            // real one. If every period up to toPeriod or the end of the data is invalid, nothing
+            // is drawn.
             do
             {
+                if (i >= count)
+                    return;
                 x = (float)chart.XPixelFromPeriod(i, false);
                 value1 = values1[i];
                 value2 = values2[i];

@@ -243,11 +243,15 @@ namespace App.Charting
             float prevY1 = float.NaN;
             float prevY2 = float.NaN;
             // Scans forward for the first bar where both lines have a valid value, since the
-            // polygon has to start from a real point. If none is found before end, nothing is
-            // drawn.
+            // polygon has to start from a real point. If none is found before end or the end of
+            // the value lists, nothing is drawn.
             int index = chart.FirstVisibleBar;
             while (true)
             {
+                if (index >= count)
+                {
+                    return;
+                }
                 float x = (float)chart.XPixelFromPeriod(index, false);
                 double value1 = values1[index];
                 double value2 = values2[index];
