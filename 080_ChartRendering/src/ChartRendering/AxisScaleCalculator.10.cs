@@ -97,7 +97,14 @@ namespace ChartRendering
                 double topVolume = ValueToY(minVolume);
 
                 if (QuadrantLinesOverlay.IsUnbounded(maxVolume, 'ͼ', '̕') && double.IsInfinity(minVolume))
+                {
+                    g.PopClip();
+                    if (caching && cacheGraphics != null)
+                    {
+                        cacheGraphics.EndRender();
+                    }
                     return;
+                }
 
                 if (PointAndFigureRenderer.IsColorDifferent(Chart.BackGradientTop, Chart.BackGradientBottom, 675, 762))
                 {

@@ -65,9 +65,14 @@ namespace App.Charting
                 var maximumPixel = ValueToPixel(maximum);
                 var minimumPixel = ValueToPixel(minimum);
                 // Nothing is drawn when both ends of the range are infinite, because no ticks can
-                // be placed.
+                // be placed; the clip and the bitmap render opened above are closed first.
                 if (StringResources.IsNegativeInfiniteValue(maximum, 643, 'ʝ') && ITextEditorForm.IsInfiniteValue(minimum, 309, 260))
                 {
+                    graphics.PopClip();
+                    if (offscreen && bitmapGraphics != null)
+                    {
+                        bitmapGraphics.EndRender();
+                    }
                     return;
                 }
                 // On alternate active counts the gradient is reversed, with the bottom colour at
