@@ -42,7 +42,7 @@ namespace ChartRendering
             // Levels are fractions of the anchor span measured from the top of the rectangle. For
             // example, with top at y=100 and a height of 200, level 0.382 lands at y = 100 + 200 ×
             // 0.618 ≈ 224. Values above 1 or below 0 fall outside the anchors.
-            this.levels.Add(0.214);
+            this.levels.Add(0.236);
             this.levels.Add(0.382);
             this.levels.Add(0.5);
             this.levels.Add(0.618);

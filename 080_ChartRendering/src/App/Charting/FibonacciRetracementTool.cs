@@ -53,7 +53,7 @@ namespace App.Charting
                 priceLines.Add(new LineSegment(0d, 0d, 0d, 0d));
             }
 
-            levels.Add(0.214);
+            levels.Add(0.236);
             levels.Add(0.382);
             levels.Add(0.5);
             levels.Add(0.618);
