@@ -133,6 +133,7 @@ namespace App.Charting
 			if (State != null && State.ReferenceLines != null && State.Revision > 0 && State.IsSameAs(crc))
 			{
 				profiles = new List<PriceAggregator>();
+				crc.Weight = State.Weight;
 				profiles.AddRange(State.ReferenceLines);
 				List<PriceAggregator> newProfiles = parameters.GroupByWeek
 					? BuildProfiles(value, parameters, State.Revision, State.Weight)
