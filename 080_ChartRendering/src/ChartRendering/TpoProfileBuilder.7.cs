@@ -30,8 +30,12 @@ namespace ChartRendering
 					x += num;
 					break;
 				}
-				// Max() throws on an empty Bins collection, so this assumes at least one bin; an
+				// Max() throws on an empty Bins collection, so nothing is drawn without a bin; an
 				// invalid maximum skips drawing entirely.
+				if (!panel.Bins.Any())
+				{
+					return;
+				}
 				double maxVolume = (from f in panel.Bins
 				select f.Value.Area).Max();
 				if (!Extensions.IsValidPrice(maxVolume))
