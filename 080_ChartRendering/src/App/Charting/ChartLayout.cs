@@ -301,7 +301,7 @@ namespace App.Charting
                 info.seriesText = showLongName ? indicator.GetSecondaryColor() : indicator.GetStrokeStyle();
 
                 // Swatches follow seriesIndex order, and lines with a null value are skipped.
-                foreach (var line in indicator.GetGlowColor().OrderBy(order => order.Value.seriesIndex))
+                foreach (var line in indicator.GetGlowColor().OrderBy(order => order.Value == null ? 0 : order.Value.seriesIndex))
                 {
                     if (line.Value != null)
                         info.colors.Add(line.Value.lineColor);
