@@ -49,7 +49,9 @@ namespace ChartRendering{
                     // A second Open on an existing path adds a user instead of creating a store.
                     // Pending trades are flushed first so the new user reads them back.
                     x._connectionInfo.Index++;
-                    x.SaveData();
+                    lock (x){
+                        x.SaveData();
+                    }
                     return x;
                 });
 
@@ -94,7 +96,13 @@ namespace ChartRendering{
         {
             // The timer is stopped while the worker thread runs, so a slow save does not start an
             // overlapping pass. The finally block in RunCleanupLoop restarts it.
-            _cleanupTimer?.Change(Timeout.Infinite, Timeout.Infinite);
+            try
+            {
+                _cleanupTimer?.Change(Timeout.Infinite, Timeout.Infinite);
+            }
+            catch (ObjectDisposedException)
+            {
+            }
 
             var thread = new Thread(RunCleanupLoop);
             thread.Priority = ThreadPriority.Lowest;
@@ -132,7 +140,13 @@ namespace ChartRendering{
             }
             finally
             {
-                _cleanupTimer?.Change(TimerInterval, TimerInterval);
+                try
+                {
+                    _cleanupTimer?.Change(TimerInterval, TimerInterval);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
             }
         }
 

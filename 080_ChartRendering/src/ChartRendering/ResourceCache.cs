@@ -96,7 +96,13 @@ namespace ChartRendering {
         private static void OnCleanupTimer(object a) {
             // Stops the timer while a flush pass runs, so passes do not overlap; the finally block
             // restarts it even if a flush throws.
-            cleanupTimer?.Change(-1, -1);
+            try
+            {
+                cleanupTimer?.Change(-1, -1);
+            }
+            catch (ObjectDisposedException)
+            {
+            }
 
             System.Threading.Thread thread = new System.Threading.Thread(() => {
                 try {
@@ -113,7 +119,13 @@ namespace ChartRendering {
                         keyValuePair.Value.Flush();
                     }
                 } finally {
-                    cleanupTimer?.Change(30000, 30000);
+                    try
+                    {
+                        cleanupTimer?.Change(30000, 30000);
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                    }
                 }
             });
 

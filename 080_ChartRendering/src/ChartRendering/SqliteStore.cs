@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using calneVo;
 using DataFeed;
@@ -36,11 +37,18 @@ namespace ChartRendering
         /// </summary>
         private static void OnFlushTimer(object timerState)
         {
-            if (flushTimer != null)
+            Timer pausedTimer = flushTimer;
+            if (pausedTimer != null)
             {
                 // Pauses the timer so a slow flush cannot overlap the next tick; the finally block
                 // re-arms it for 30 seconds after this pass ends.
-                flushTimer.Change(-1, -1);
+                try
+                {
+                    pausedTimer.Change(-1, -1);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
             }
             new Thread(() =>
             {
@@ -297,6 +305,7 @@ namespace ChartRendering
         /// Flushes first so queued trades are written while the connection is still usable. All
         /// errors are swallowed, so disposal never throws.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void CloseDatabase()
         {
             try
@@ -380,6 +389,7 @@ namespace ChartRendering
         /// a failure rolls back both together. It does nothing with no open connection or an empty
         /// queue.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void FlushQueue()
         {
             try

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SQLite;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using DataFeed;
 using StockChartDX;
@@ -34,8 +35,15 @@ namespace Charting
         private static void OnTimer(object state)
         {
             // The timer is stopped while the worker thread runs, so a slow flush never overlaps
-            // the next tick. The finally block restarts it at 30 seconds.
-            flushTimer?.Change(-1, -1);
+            // the next tick. The finally block restarts it at 30 seconds. A timer that Release
+            // has already disposed is ignored.
+            try
+            {
+                flushTimer?.Change(-1, -1);
+            }
+            catch (ObjectDisposedException)
+            {
+            }
             new Thread(() =>
             {
                 try
@@ -53,7 +61,13 @@ namespace Charting
                 }
                 finally
                 {
-                    flushTimer?.Change(30000, 30000);
+                    try
+                    {
+                        flushTimer?.Change(30000, 30000);
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                    }
                 }
             })
             {
@@ -316,6 +330,7 @@ namespace Charting
                 CloseConnection();
             }
         }
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void CloseConnection()
         {
             try
@@ -404,6 +419,7 @@ namespace Charting
         /// Writes every queued snapshot and prunes old rows in one transaction. Buffers are
         /// dequeued before the insert, so on rollback they are not queued again.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void Flush()
         {
             try

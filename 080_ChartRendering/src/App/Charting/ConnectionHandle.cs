@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace App.Charting
@@ -112,11 +113,18 @@ namespace App.Charting
 
         private static void Callback(object state)
         {
-            if (timer != null)
+            Timer current = timer;
+            if (current != null)
             {
                 // The timer is paused while a flush runs, so a slow write on one tick cannot
                 // overlap the next. FlushAll restarts it in its finally block.
-                _ = timer.Change(Timeout.Infinite, Timeout.Infinite);
+                try
+                {
+                    _ = current.Change(Timeout.Infinite, Timeout.Infinite);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
             }
 
             // The write runs on a low-priority background thread rather than on the timer thread,
@@ -239,6 +247,7 @@ namespace App.Charting
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void Cleanup()
         {
             try
@@ -339,6 +348,7 @@ namespace App.Charting
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void SaveData()
         {
             try
@@ -447,9 +457,16 @@ namespace App.Charting
             }
             finally
             {
-                if (timer != null)
+                Timer current = timer;
+                if (current != null)
                 {
-                    _ = timer.Change((int)TimeSpan.FromSeconds(30).TotalMilliseconds, (int)TimeSpan.FromSeconds(30).TotalMilliseconds);
+                    try
+                    {
+                        _ = current.Change((int)TimeSpan.FromSeconds(30).TotalMilliseconds, (int)TimeSpan.FromSeconds(30).TotalMilliseconds);
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                    }
                 }
             }
         }

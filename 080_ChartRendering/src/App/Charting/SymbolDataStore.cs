@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using DataFeed;
 using StockChartDX;
@@ -313,6 +314,7 @@ namespace App.Charting
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void Uninitialize()
         {
             try
@@ -416,6 +418,7 @@ namespace App.Charting
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void SaveData()
         {
             long timestamp;
@@ -555,7 +558,13 @@ namespace App.Charting
 
             // The timer is paused while a flush runs, so a slow write cannot overlap with the next
             // tick.
-            _timer?.Change(Timeout.Infinite, Timeout.Infinite);
+            try
+            {
+                _timer?.Change(Timeout.Infinite, Timeout.Infinite);
+            }
+            catch (ObjectDisposedException)
+            {
+            }
 
             thread				= new Thread(FlushAll);
             thread.Priority		= ThreadPriority.Lowest;
@@ -588,8 +597,14 @@ namespace App.Charting
             finally
             {
                 // The timer restarts in finally, so one failed flush does not stop later ones;
-                // after Release has disposed the timer, _timer is null and this does nothing.
-                _timer?.Change(30000, 30000);
+                // a timer that Release has already disposed is ignored.
+                try
+                {
+                    _timer?.Change(30000, 30000);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
             }
         }
         #endregion
