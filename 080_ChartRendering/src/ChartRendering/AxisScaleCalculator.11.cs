@@ -31,7 +31,6 @@ namespace ChartRendering
             {
                 for (int i = 0; i < Chart.VerticalGridPositions.Count; i++)
                 {
-                    if (ItemSize > 0) ItemSize = displayrange - 5;
                     float x = Chart.VerticalGridPositions[i];
                     // Vertical lines are only drawn left of the right axis so they do not cross
                     // its labels.
@@ -127,7 +126,7 @@ namespace ChartRendering
             resizedPanels = Chart.GetPanels();
             if (!(resizedPanels is List<AxisScaleCalculator>)) return;
             if (!(resizedPanels as List<AxisScaleCalculator>).Contains(this)) return;
-            if (Chart.PanelsHeight < 0) return;
+            if (Chart.PanelsHeight <= 0) return;
 
             switch (PanelStatus)
             {

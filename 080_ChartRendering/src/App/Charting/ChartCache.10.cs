@@ -112,8 +112,9 @@ namespace App.Charting
                 return;
             }
 
-            // A zero height passes this check and turns the stored ratios into zero positions.
-            if (Chart.ActualHeight < 0)
+            // A height of zero or less cannot rebuild the positions from the ratios, so nothing
+            // changes.
+            if (Chart.ActualHeight <= 0)
             {
                 return;
             }
