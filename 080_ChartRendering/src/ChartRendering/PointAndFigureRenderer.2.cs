@@ -447,10 +447,9 @@ namespace ChartRendering
                     {
                         // Walks back over the trailing entries that share the current direction
                         // and stamps them with the latest box count, so every bar in a column
-                        // reports its final height. The cast on Max compares against the codes 1
-                        // and 2, while the stored values are 1 and -1, so this only matches while
-                        // rising.
-                        for (int k = entryCount - 1; k >= 0 && (int)Chart.ColumnDirections[k].Max == direction; k--)
+                        // reports its final height. The cast on Max compares against the stored
+                        // sign of the current direction, 1 or -1.
+                        for (int k = entryCount - 1; k >= 0 && (int)Chart.ColumnDirections[k].Max == columnDirection; k--)
                         {
                             Chart.ColumnBoxCounts[k].Max = boxes;
                         }
@@ -567,9 +566,8 @@ namespace ChartRendering
 
                 for (int i = Chart.MinBox; i < endIndex; i++)
                 {
-                    // Pass 1 skips the final bar of the series, while pass 2 below includes it.
-                    // Column counts and drawn columns can therefore differ by one bar's effect.
-                    if (i >= count - 1)
+                    // Like pass 2 below, pass 1 includes the final bar of the series.
+                    if (i >= count)
                     {
                         continue;
                     }
@@ -653,8 +651,8 @@ namespace ChartRendering
                     bool visible = i >= Chart.MinBox && i <= Chart.MaxBarVisiblePts;
                     if (i < count)
                     {
-                        // The first pass skipped the last bar, but this pass reads it, so it can
-                        // still extend or reverse the final column.
+                        // Like the first pass, this pass reads the last bar, so it can still
+                        // extend or reverse the final column.
                         barSerie.GetValueAt(i, ref barDate, ref open, ref high, ref low, ref close, ref volume);
                         if (!DoubleUtil.IsInvalid(high) && !DoubleUtil.IsInvalid(low))
                         {
@@ -769,7 +767,7 @@ namespace ChartRendering
                     int entryCount = Chart.ColumnDirections.Count;
                     if (entryCount > 1)
                     {
-                        for (int k = entryCount - 1; k >= 0 && (int)Chart.ColumnDirections[k].Max == direction; k--)
+                        for (int k = entryCount - 1; k >= 0 && (int)Chart.ColumnDirections[k].Max == columnDirection; k--)
                         {
                             Chart.ColumnBoxCounts[k].Max = boxes;
                         }
@@ -860,9 +858,9 @@ namespace ChartRendering
                 int endIndex = Chart.MaxBarVisiblePts + 1;
                 for (int i = Chart.MinBox; i < endIndex; i++)
                 {
-                    // The last bar of the series is excluded from the range, unlike the close draw
+                    // The last bar of the series is included in the range, like the close draw
                     // pass.
-                    if (i >= count - 1)
+                    if (i >= count)
                     {
                         continue;
                     }
@@ -985,7 +983,7 @@ namespace ChartRendering
                 int endIndex = Chart.MaxBarVisiblePts + 1;
                 for (int i = Chart.MinBox; i < endIndex; i++)
                 {
-                    if (i >= count - 1)
+                    if (i >= count)
                     {
                         continue;
                     }

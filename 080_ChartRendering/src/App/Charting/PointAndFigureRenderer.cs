@@ -165,8 +165,8 @@ namespace App.Charting
 
         for (int index = Chart.FirstVisibleBar; index < end; index++)
         {
-          // The last bar in the series is left out of this counting pass.
-          if (index >= count - 1)
+          // Like the drawing pass, this counting pass includes the last bar in the series.
+          if (index >= count)
             continue;
           ChartStateRecord.ReadBarItem<DataFeed.BarSerieInterface>(handler.Bars, index, ref date, ref open, ref high, ref low, ref close, ref volume, 529, 'Ɉ');
           if (NumberChecks.IsInvalid(high) || NumberChecks.IsInvalid(low))
@@ -363,9 +363,9 @@ namespace App.Charting
           int itemCount = Chart.BarDirections.Count;
           if (itemCount > 1)
           {
-            // Walks back through the trailing entries whose rounded direction equals the current
-            // direction code, and sets their box count to the current total.
-            for (int item = itemCount - 1; item != -1 && (int)KagiSeriesRenderer.RoundPrice(Chart.BarDirections[item].End, 'ƾ', 425) == direction; item--)
+            // Walks back through the trailing entries whose rounded direction equals the stored
+            // sign of the current direction, and sets their box count to the current total.
+            for (int item = itemCount - 1; item != -1 && (int)KagiSeriesRenderer.RoundPrice(Chart.BarDirections[item].End, 'ƾ', 425) == (direction == 1 ? 1 : -1); item--)
               Chart.BarBoxCounts[item].End = boxes;
           }
         }
@@ -460,7 +460,7 @@ namespace App.Charting
 
         for (int index = Chart.FirstVisibleBar; index < end; index++)
         {
-          // Unlike the high/low counting pass, this loop does include the last bar.
+          // Like the high/low counting pass, this loop includes the last bar.
           if (index >= count)
             continue;
           DataFeed.BarInterface bar = OnPaintEventArgs.GetBar<DataFeed.BarSerieInterface>(handler.Bars, index, 'Ǽ', 409);
@@ -633,7 +633,7 @@ namespace App.Charting
           int itemCount = Chart.BarDirections.Count;
           if (itemCount > 1)
           {
-            for (int item = itemCount - 1; item != -1 && (int)KagiSeriesRenderer.RoundPrice(Chart.BarDirections[item].End, 'ƥ', 434) == direction; item--)
+            for (int item = itemCount - 1; item != -1 && (int)KagiSeriesRenderer.RoundPrice(Chart.BarDirections[item].End, 'ƥ', 434) == (direction == 1 ? 1 : -1); item--)
               Chart.BarBoxCounts[item].End = boxes;
           }
         }
@@ -715,7 +715,7 @@ namespace App.Charting
         double open = 0d, close = 0d, volume = 0d;
         for (int index = Chart.FirstVisibleBar; index < end; index++)
         {
-          if (index >= count - 1)
+          if (index >= count)
             continue;
           ChartStateRecord.ReadBarItem<DataFeed.BarSerieInterface>(handler.Bars, index, ref date, ref open, ref high, ref low, ref close, ref volume, 955, 'Ϣ');
           if (NumberChecks.IsInvalid(high) || NumberChecks.IsInvalid(low))
@@ -812,8 +812,8 @@ namespace App.Charting
         int end = Chart.LastVisibleBar + 1;
         for (int index = Chart.FirstVisibleBar; index < end; index++)
         {
-          // Like the high/low range pass, the last bar is skipped here.
-          if (index >= count - 1)
+          // Like the high/low range pass, the last bar is included here.
+          if (index >= count)
             continue;
           DataFeed.BarInterface bar = OnPaintEventArgs.GetBar<DataFeed.BarSerieInterface>(handler.Bars, index, 'Ƃ', 487);
           double close = bar == null ? double.NaN : VolumeOverlayParameters.GetClose<DataFeed.BarInterface>(bar, 705, 681);
