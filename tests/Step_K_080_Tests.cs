@@ -192,13 +192,13 @@ namespace Tests.StepK080
         }
 
         [Fact]
-        public void RenkoAddsOneBoxPerBarOnlyBeyondAFullBoxAndSkipsTheLastBar()
+        public void RenkoAddsOneBoxPerBarOnlyBeyondAFullBox()
         {
             // Box size 2; the first close seeds an up box 100-102 (counted, not drawn). 105 and 107.5
             // add a box each; 108 is exactly one box beyond 106 and adds none; 103 stays inside;
-            // 98 and 97 add a down box each; the last bar (90) is never used.
+            // 98, 97 and the last bar (90) add a down box each.
             double[] closes = { 100, 101, 105, 107.5, 108, 103, 98, 97, 90 };
-            WithChart(PriceStyleEnum.psRenko, closes, (chart, panel) => Assert.Equal(5, Plotted(chart)), p =>
+            WithChart(PriceStyleEnum.psRenko, closes, (chart, panel) => Assert.Equal(6, Plotted(chart)), p =>
             {
                 var renko = (RenkoParameters)p;
                 renko.SizeMode = RenkoParameters.BoxSizeMode.Points;

@@ -74,9 +74,9 @@ namespace Charting
 
 				for (int i = 0; i < barsEnd; i++)
 				{
-					// The last bar in the series is always skipped, and so is any bar past the
-					// series end.
-					if (i >= barsTotal - 1)
+					// Bars past the series end are skipped, and so is the last bar while the first
+					// box is still being seeded, because seeding reads bar i + 1.
+					if (i >= barsTotal || (direction == BoxDirection.Undefined && i >= barsTotal - 1))
 						continue;
 
 					BarInterface bar = PriceHelpers.GetBar<BarSerieInterface>(owner.GetLineWidth(), i, 'A', 8);
@@ -87,13 +87,15 @@ namespace Charting
 					price = close;
 
 					// The first usable bar seeds the current box from the next bar's close. When
-					// the next close is missing (NaN), the comparison is false and the Down branch
-					// runs with NaN bounds.
+					// the next close is missing, this bar's close stands in for it, so the Down
+					// branch gets finite bounds.
 					if (direction == BoxDirection.Undefined)
 					{
 						// направление первого блока определяется по цене закрытия следующего бара
 						BarInterface nextBar = PriceHelpers.GetBar<BarSerieInterface>(owner.GetLineWidth(), i + 1, '¦', 239);
 						double nextClose = nextBar == null ? double.NaN : ChartStateRecord.GetClosePrice<BarInterface>(nextBar, 668, 643);
+						if (DateTimeConversions.IsNearZero(nextClose))
+							nextClose = price;
 
 						if (nextClose > price)
 						{

@@ -70,9 +70,12 @@ namespace App.Charting
                 int endIndex = Chart.LastVisibleIndex + 1;
                 List<Brick> renkoBuf = new List<Brick>();
 
-                // Stops one bar before count because the seeding step reads bar i + 1.
-                for (int i = 0; i < endIndex && i < count - 1; i++)
+                // The last bar is skipped only while seeding, because the seeding step reads
+                // bar i + 1.
+                for (int i = 0; i < endIndex && i < count; i++)
                 {
+                    if (direction == BrickDirection.None && i >= count - 1)
+                        continue;
                     BarInterface bar = OnPaintEventArgs.GetBar(bars, i, '\u0084', 225);
                     double barPrice = (bar != null) ? VolumeOverlayParameters.Volume(bar, 64, 40) : double.NaN;
                     if (NumberChecks.IsInvalid(barPrice))
@@ -83,6 +86,7 @@ namespace App.Charting
                     {
                         BarInterface nextBar = OnPaintEventArgs.GetBar(bars, i + 1, 'ă', 358);
                         double nextPrice = (nextBar != null) ? VolumeOverlayParameters.Volume(nextBar, 57, 81) : double.NaN;
+                        if (NumberChecks.IsInvalid(nextPrice)) nextPrice = price;
                         if (nextPrice > price)
                         {
                             // First brick seeds from the bar price when the next bar is higher:
@@ -95,7 +99,7 @@ namespace App.Charting
                         }
                         else
                         {
-                            // Otherwise (next price lower, equal or NaN) the seed uses the next
+                            // Otherwise (next price lower or equal, or missing) the seed uses the next
                             // bar's price instead, and high/low are taken from the raw next price
                             // rather than the rounded one.
                             price = (int)KagiSeriesRenderer.RoundPrice(nextPrice / boxSize, 'Ț', 525) * boxSize;
