@@ -40,6 +40,7 @@ namespace Charting
 			r.right = c.plotWidth;
 			r.bottom = c.ChartWidth + c.topMargin;
 			D2DRect d = new D2DRect(0, c.ChartWidth, c.plotWidth, c.topMargin);
+			renderState.Bounds = d;
 			try
 			{
 				// The axis is skipped when the active indicator already covers this strip.
@@ -114,8 +115,8 @@ namespace Charting
 					{
 						interval = intervals[k];
 						int labels = 0;
-						// The dry run only advances minX by an estimate, the text length times
-						// charWidth plus 3, whereas the drawing pass below uses the fixed
+						// The dry run moves minX past the label by an estimate, the text length
+						// times charWidth plus 3, whereas the drawing pass below uses the fixed
 						// labelWidth, so the two passes can space labels differently.
 						minX = 3;
 						for (int i = 0; i < cnt; ++i)
@@ -144,7 +145,7 @@ namespace Charting
 							else
 								text = timeText;
 
-							minX += charWidth * text.Length + 3;
+							minX = pixel + charWidth * text.Length + 3;
 							labels++;
 						}
 						if (labels > 3) break;
