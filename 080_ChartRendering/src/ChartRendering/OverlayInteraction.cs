@@ -131,6 +131,7 @@ namespace ChartRendering
 				return;
 			}
 			D2DRect rect = new D2DRect(0f, (float)stockChartControl.ႤႭႭ, (float)stockChartControl.ႤႰႷ, stockChartControl.ႤႭႥ);
+			this.hitArea = rect;
 			try
 			{
 				// When the hook reports that it handled this area, the default axis is skipped
@@ -229,7 +230,7 @@ namespace ChartRendering
 							/// reserves a fixed width, so label counts can differ between the two
 							/// passes.
 							/// </summary>
-							nextX += charWidth * label.Length + 3;
+							nextX = x + charWidth * label.Length + 3;
 							labelCount++;
 						}
 						if (labelCount > 3)
@@ -297,7 +298,7 @@ namespace ChartRendering
 					for (int period = stockChartControl.ႤႰႰ; period != stockChartControl.ႤႤႣ; period++)
 					{
 						barNumber++;
-						int x = (int)GetXPixel(barNumber - stockChartControl.ႤႰႰ, stockChartControl);
+						int x = (int)GetXPixel(period - stockChartControl.ႤႰႰ, stockChartControl);
 						if (x > nextX)
 						{
 							info.DrawLine(x, rect.top, x, rect.bottom, stockChartControl.ႤႭႨ, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
