@@ -108,7 +108,7 @@ namespace ChartRendering
 			{
 				cf.ႷႠႥ();
 			}
-			pressState = AnchorSide.Pressed;
+			pressState = AnchorSide.Released;
 			cf.ႷႥႼ(InvalidateMode.Overlay, true);
 		}
 		public override void UpdateDrag(D2DPoint point)

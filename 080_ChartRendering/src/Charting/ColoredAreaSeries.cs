@@ -384,7 +384,7 @@ namespace Charting
 			else
 			{
 				StartPoint.y = (float)mParameters.Items[2].StartY;
-				EndPoint.y = (float)mParameters.Items[1].EndY;
+				EndPoint.y = (float)mParameters.Items[0].EndY;
 			}
 		}
 
