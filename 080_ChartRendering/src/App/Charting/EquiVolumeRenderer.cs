@@ -173,6 +173,12 @@ namespace App.Charting
                 position = 0.0;
                 lastRight = 0;
                 double prevClose = 0.0;
+                if (Chart.ChartareaFirstVisibleIndex > 0 && Chart.ChartareaFirstVisibleIndex <= last)
+                {
+                    DateTime prevTime = default(DateTime);
+                    double prevOpen = 0.0, prevHigh = 0.0, prevLow = 0.0, prevVolume = 0.0;
+                    ChartStateRecord.ReadBarItem<BarSerieInterface>(panel.Bars(), Chart.ChartareaFirstVisibleIndex - 1, ref prevTime, ref prevOpen, ref prevHigh, ref prevLow, ref prevClose, ref prevVolume, 928, '\u03F9');
+                }
                 for (int visIndex2 = Chart.ChartareaFirstVisibleIndex; visIndex2 < end; ++visIndex2)
                 {
                     DateTime time = default(DateTime);
