@@ -78,6 +78,10 @@ namespace Tests.StepK080
                 Assert.InRange(bottom, top + 300, chart.Height);
                 // One range (21) above the highest high is off the top of the panel.
                 Assert.True(chart.GetYPixel(panel, 132) < 0);
+
+                // Asking for five visible bars shows five.
+                chart.VisibleRecordCount = 5;
+                Assert.Equal(5, chart.VisibleRecordCount);
             }
         }
     }
@@ -207,18 +211,46 @@ namespace Tests.StepK080
         }
 
         [Fact]
+        public void RenkoFallsBackToBoxOneWhenTheAtrHasTooFewBars()
+        {
+            // Fewer bars than the ATR periods give no ATR, so the box size is 1: the seed box and one box
+            // per close of 105 to 125 give 6.
+            double[] closes = { 100, 105, 110, 115, 120, 125 };
+            WithChart(PriceStyleEnum.psRenko, closes, (chart, panel) => Assert.Equal(6, Plotted(chart)), p =>
+            {
+                var renko = (RenkoParameters)p;
+                renko.SizeMode = RenkoParameters.BoxSizeMode.ATR;
+                renko.ATRPeriods = 50;
+            });
+        }
+
+        [Fact]
         public void PointAndFigureStartsANewColumnOnlyOnAReversalOfThreeBoxes()
         {
             // Box 1, reversal 3, on the highs and lows (close +- 0.5): the X column rises to 105.5, the
             // pull-back to 103 is two boxes and is no reversal, 106.5 extends the column, the fall to
-            // 100.5 (six boxes) starts an O column; the last bar is not counted.
-            double[] closes = { 100, 105, 103.5, 106, 101, 102 };
-            WithChart(PriceStyleEnum.psPointAndFigure, closes, (chart, panel) => Assert.Equal(2, Plotted(chart)), p =>
+            // 100.5 (six boxes) starts an O column; the last bar's rise to 102.5 is two boxes and no reversal.
+            System.Action<PriceStyleParameters> setup = p =>
             {
                 var pnf = (PointAndFigureParameters)p;
                 pnf.SizeMode = PointAndFigureParameters.BoxSizeMode.Points;
                 pnf.PointsBoxSize = 1;
                 pnf.ReversalSize = 3;
+            };
+            WithChart(PriceStyleEnum.psPointAndFigure, new double[] { 100, 105, 103.5, 106, 101, 102 }, (chart, panel) => Assert.Equal(2, Plotted(chart)), setup);
+            // A last bar that rises four boxes to 105 starts an X column of its own.
+            WithChart(PriceStyleEnum.psPointAndFigure, new double[] { 100, 105, 103.5, 106, 101, 104.5 }, (chart, panel) => Assert.Equal(3, Plotted(chart)), setup);
+        }
+
+        [Fact]
+        public void KagiRisingClosesDrawOneLineWithoutAReversal()
+        {
+            double[] closes = { 100, 102, 104, 106, 108, 110 };
+            WithChart(PriceStyleEnum.psKagi, closes, (chart, panel) => Assert.Equal(0, Plotted(chart)), p =>
+            {
+                var kagi = (KagiParameters)p;
+                kagi.SizeMode = KagiParameters.BoxSizeMode.Points;
+                kagi.PointsBoxSize = 1;
             });
         }
 
