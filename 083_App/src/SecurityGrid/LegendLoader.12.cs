@@ -149,6 +149,7 @@ internal static partial class LegendLoader
 					{
 					// Only records with IsEnabled false, whose Decimals equals the manager id, are
 					// written.
+					m.Cancel = true;
 					if (record.IsEnabled) return;
 					if (record.Decimals != CommissionEditor.GetManagerId()) return;
 
