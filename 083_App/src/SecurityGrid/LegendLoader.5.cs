@@ -36,8 +36,8 @@ namespace SecurityGrid
 						if (!myReader.IsDBNull(4))
 							row.Symbol = myReader.GetString(4);
 
-						if (!myReader.IsDBNull(4))
-							row.Exchange = myReader.GetString(4);
+						if (!myReader.IsDBNull(5))
+							row.Exchange = myReader.GetString(5);
 
 						list.Add(row);
 					}
