@@ -105,10 +105,6 @@ namespace SecurityGrid {
                 var mySqlParameter = new MySqlParameter("@ID", MySqlDbType.Int32);
                 mySqlParameter.Value = brokerId;
                 enT1.Add(mySqlParameter);
-                var enT2 = _mySqlCommand.Parameters;
-                var mySqlParameter1 = new MySqlParameter("@SecurityTypeID", MySqlDbType.Int32);
-                mySqlParameter1.Value = CommissionEditor.GetManagerId(121, 19);
-                enT2.Add(mySqlParameter1);
                 using (MySqlDataReader mySqlDataReader = _mySqlCommand.ExecuteReader()) {
                     if (mySqlDataReader.Read())
                         expectedStatus = mySqlDataReader.GetInt32(0);
@@ -121,6 +117,9 @@ namespace SecurityGrid {
                 var mySqlParameter = new MySqlParameter("@SecurityID", MySqlDbType.Int32);
                 mySqlParameter.Value = ProgressValue;
                 enT.Add(mySqlParameter);
+                var typeParameter = new MySqlParameter("@SecurityTypeID", MySqlDbType.Int32);
+                typeParameter.Value = CommissionEditor.GetManagerId(121, 19);
+                enT.Add(typeParameter);
                 using (MySqlDataReader dmReader = detailsCommand.ExecuteReader()) {
                     if (dmReader.Read()) {
                         FormSectors.SetControlText(nameTextBox, dmReader.GetString(3));
@@ -130,7 +129,8 @@ namespace SecurityGrid {
                             FormSectors.SetControlText(securityDetails.m_IdAdditional, dmReader.GetString(4));
                         if (!dmReader.IsDBNull(5))
                             FormSectors.SetControlText(codeTextBox, dmReader.GetString(5));
-                        securityDetails.OtcDeltaLimit.Value = dmReader.GetDouble(6);
+                        if (!dmReader.IsDBNull(6))
+                            securityDetails.OtcDeltaLimit.Value = dmReader.GetDouble(6);
                         if (!dmReader.IsDBNull(7))
                             securityDetails.OtcStrikeStep.Text = dmReader.GetString(7);
                         // A class read by the first query takes priority; the details row supplies
