@@ -156,17 +156,17 @@ namespace SecurityGrid
                 }
 
                 bool saved = false;
+                int originalWalletID = _walletID;
 
                 using (POTransaction transaction = new POTransaction(ConnectionHolder.Connection2))
                 {
                     try
                     {
                         // An id below 1 means a new entry. InsertWallets sets _walletID to the new
-                        // key, so the AddSecurityEntry call that follows must come after it.
+                        // key, which the AddSecurityEntry call after the commit uses.
                         if (_walletID < 1)
                         {
                             InsertWallets();
-                            BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, _brokerID, _walletID);
                         }
                         else
                         {
@@ -182,6 +182,7 @@ namespace SecurityGrid
                     catch (Exception exc)
                     {
                         transaction.Rollback();
+                        _walletID = originalWalletID;
                         Logger.SymbolManager.Error(exc);
                         beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.OTMOP_CW, string.Format(SymbolManager2.Resources.NewSecurities.Common.WalletInfoFormDatabaseSaveError, exc.ExtendedMessage(-1)), true, null);
                     }
@@ -191,6 +192,8 @@ namespace SecurityGrid
                 // the text entered, so the user can retry.
                 if (saved)
                 {
+                    if (originalWalletID < 1)
+                        BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, _brokerID, _walletID);
                     DialogResult = DialogResult.OK;
                     Close();
                 }
