@@ -302,6 +302,7 @@ namespace SecurityGrid
                     underlyingStock = controlGroup.MonthBox.Text;
 
                 var successed = false;
+                int previousId = id;
 
                 using (var transaction = new POTransaction(ConnectionHolder.Connection2))
                 {
@@ -341,7 +342,10 @@ namespace SecurityGrid
                 // On failure the error has already been shown and the dialog stays open, so the
                 // user can correct the input and save again.
                 if (successed == false)
+                {
+                    id = previousId;
                     return;
+                }
 
                 this.DialogResult = DialogResult.OK;
                 this.Close();
