@@ -48,7 +48,7 @@ namespace SecurityGrid {
       // Stays 0 when the query returns no rows, which leads to the empty-grid view below.
       int mCount = 0;
       // The CASE puts the row whose ID equals SelectedId first. For example, with IDs 3, 7 and 9
-      // and SelectedId 7, the order is 7, 3, 9, so only that first row is read.
+      // and SelectedId 7, the order is 7, 3, 9.
       using (MySqlCommand mDB = new MySqlCommand(
         "SELECT ID, ContractName, ExchangeLabel, CurrencyLabel, ShortFee, TermlessFee " +
         "FROM BankIGBorrowFee " +
@@ -58,9 +58,9 @@ namespace SecurityGrid {
         mDB.Parameters.Add(new MySqlParameter("@aID", MySqlDbType.Int32) { Value = SelectedId });
 
         using (MySqlDataReader mRd = mDB.ExecuteReader()) {
-          // Only the first column of the first row is read; any further rows are ignored.
-          if (mRd.Read())
-            mCount = mRd.GetInt32(0);
+          // Each returned row adds one to mCount.
+          while (mRd.Read())
+            mCount++;
           mRd.Close();
         }
       }
