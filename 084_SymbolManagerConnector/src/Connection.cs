@@ -566,9 +566,9 @@ namespace SymbolManagerConnector
 				GetTodayTimeSession(marketIDs, analysisDate, out dtStart, out dtEnd);
 				tsStartTime = dtStart.TimeOfDay;
 				tsEndTime = dtEnd.TimeOfDay;
-				// Only the minutes part of the span is checked, not the total length. A session of
-				// exactly 8 hours therefore counts as zero here and returns the times unadjusted.
-				if ((dtEnd - dtStart).Minutes == 0)
+				// The total length of the span is checked, so only a zero-length session returns
+				// the times unadjusted.
+				if ((dtEnd - dtStart).TotalMinutes == 0)
 				{
 					currentlyInSession = false;
 					return;
