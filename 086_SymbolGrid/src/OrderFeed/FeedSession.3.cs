@@ -133,13 +133,6 @@ namespace OrderFeed
                         }
                         else if (statusCode == "C" || statusCode == Guard.DecodeString(1704878941, typeof(MainForm.FormCreator), null, 6))
                         {
-                            if (order.Status == OrderStatus.PartiallyFilled)
-                            {
-                                // On cancel after a partial fill, FilledQuantity becomes the
-                                // unfilled remainder: with 100 requested and 30 filled it becomes
-                                // 70.
-                                order.FilledQuantity = order.RequestQuantity - order.FilledQuantity;
-                            }
                             order.Status = OrderStatus.Cancelled;
                         }
                         else if (statusCode == "D" || statusCode == PriceQuote.DecodeString(1267796655, 2, 5))
