@@ -24,7 +24,7 @@ namespace OrderFeed
       // including null or empty lists.
       if (!showMessages) return;
       if (context.Messages == null || context.Messages.Count == 0) return;
-      if (instance == null)
+      if (instance == null || instance.IsDisposed)
       {
         var mainForm = MarginSummary.GetMainForm(979, 912) as Form;
         if (mainForm == null) return;
