@@ -133,7 +133,7 @@ namespace OrderFeed
 			}
 			else
 			{
-				controls.LayoutTable.RowStyles[3].Height = 0f;
+				controls.LayoutTable.RowStyles[5].Height = 0f;
 				controls.LayoutTable.RowStyles[4].Height = 0f;
 				controls.QuantityInput.Visible = false;
 				linkQuantitiesButton.Checked = false;
@@ -226,9 +226,9 @@ namespace OrderFeed
 			Side secondSide = controls.SideSelector;
 			if (oppositeWeights)
 			{
-				// Only a plain Buy maps to Sell here; every other side, including Sell, SellShort
-				// and BuyToOpen, becomes Buy when the weights are opposite.
-				secondSide = (controls.SideSelector == Side.Buy) ? Side.Sell : Side.Buy;
+				// Buy, BuyToCover and BuyToOpen map to Sell here; every other side becomes Buy
+				// when the weights are opposite.
+				secondSide = (controls.SideSelector == Side.Buy || controls.SideSelector == Side.BuyToCover || controls.SideSelector == Side.BuyToOpen) ? Side.Sell : Side.Buy;
 			}
 			// The quantity sign encodes the side: buy sides send a positive value, all others
 			// negative. For example, a quantity of 5 on SellToOpen is sent as -5.
