@@ -190,13 +190,16 @@ namespace OrderFeed
 
 		private void OnAutoSizeTimer(object state)
 		{
-			// The refit runs on a timer thread. Stopping the timer first keeps the callback from
-			// repeating until the next scroll rearms it.
+			// The callback runs on a timer thread, so the refit is posted to the UI thread. Stopping
+			// the timer first keeps the callback from repeating until the next scroll rearms it.
 			System.Threading.Timer timer = components.AutoSizeTimer;
 			if (timer != null)
 				timer.Change(Timeout.Infinite, Timeout.Infinite);
 
-			beeUI.GridStyle.AutoSizeColumns(superGrid.PrimaryGrid, Font);
+			if (IsDisposed || !IsHandleCreated)
+				return;
+
+			BeginInvoke(new MethodInvoker(() => beeUI.GridStyle.AutoSizeColumns(superGrid.PrimaryGrid, Font)));
 		}
 
 		#endregion
