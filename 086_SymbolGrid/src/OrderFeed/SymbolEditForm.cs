@@ -186,14 +186,14 @@ namespace OrderFeed
 		/// <summary>
 		/// Sets the display precision to the number of decimals in the current value. For example,
 		/// 0.125 formats as "0.125" under the invariant culture, giving 3 digits, and 25 gives 0.
-		/// Values that format in exponent notation, such as 1E-05, do not split on '.' in that way.
+		/// Small values such as 1E-05 are formatted without exponent notation, so they split on '.' too.
 		/// </summary>
 		private void ValueInput_ValueChanged(object sender, EventArgs e)
 		{
 			DoubleInput doubleInput = sender as DoubleInput;
 			if (doubleInput == null)
 				return;
-			string text = doubleInput.Value.ToString((IFormatProvider) CultureInfo.InvariantCulture);
+			string text = doubleInput.Value.ToString("0.############################", (IFormatProvider) CultureInfo.InvariantCulture);
 			char[] chArray = new char[1]{ '.' };
 			string[] strArray = text.Split(chArray, StringSplitOptions.RemoveEmptyEntries);
 			int count = 0;
