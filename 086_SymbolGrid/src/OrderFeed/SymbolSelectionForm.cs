@@ -384,14 +384,16 @@ namespace OrderFeed
         {
             try
             {
-                // Runs off the UI thread. Only the data-binding step and the final restore are
-                // marshalled with Invoke.
+                // Runs off the UI thread. The data-binding step, the filters re-applied to the
+                // reloaded rows and the final restore are marshalled with Invoke.
                 SymbolCache.Refresh(true);
                 refreshCombos();
                 Invoke(new MethodInvoker(refreshDataBindingSupport));
-                SetShowOnlyCustom(showOnlyCustom);
-                SetShowOnlyOptions(showOnlyOptions);
-                BrokerSymbolSelectionWindow.ApplyPredefinedVisibility(beeSuperGrid.PrimaryGrid, controls.PredefinedCheckBox.Checked, 282, 'ź');
+                Invoke(new MethodInvoker(() =>
+                {
+                    SetRowsVisible(beeSuperGrid.PrimaryGrid.Rows, showOnlyOptions);
+                    BrokerSymbolSelectionWindow.ApplyPredefinedVisibility(beeSuperGrid.PrimaryGrid, controls.PredefinedCheckBox.Checked, 282, 'ź');
+                }));
             }
             catch (Exception e)
             {
