@@ -130,8 +130,6 @@ namespace SymbolGrid
                         else if (status == "D"
                             || status == Obbeno.Properties.Resources.Ⴓ(null, 1123797902, 4))
                         {
-                            if (order.Status == OrderStatus.PartiallyFilled)
-                                order.FilledQuantity = order.RequestQuantity - order.FilledQuantity;
                             order.Status = OrderStatus.Cancelled;
                         }
                         else if (status == "S")
