@@ -23,6 +23,8 @@ namespace SymbolGrid
 	{
 		private string buffer = string.Empty;
 
+		private readonly object bufferLock = new object();
+
 		public List<string> ReadLines(byte[] data, int count)
 		{
 			List<string> lines = new List<string>();
@@ -31,25 +33,23 @@ namespace SymbolGrid
 			string text = LiquiditySummary.ReadText<Encoding>(Encoding2.ႠႨ('͇', '̑'), data, 0, count, 123, 37);
 			// The shared buffer carries an unfinished line from one call to the next, so a line
 			// split across two receives still comes out whole.
-			lock (buffer)
+			lock (bufferLock)
 			{
 				buffer = CollectionChecks.ႨႠ<string, string>(buffer, text, 366, 383);
 				// Only lines ending in CR LF are taken. With buffer "AB\r\nC" this returns "AB"
 				// and keeps "C" for the next call.
 				while (true)
 				{
-					int index = StringSearch.ႷႼ<string>(buffer, '\r', 'ʡ', 707);
-					// The loop stops if there is no CR, or if the first LF is not right after the
-					// first CR. A bare CR or LF earlier in the text therefore holds back every
-					// line after it until the buffer changes.
-					if (index == -1 || StringSearch.ႷႼ<string>(buffer, '\n', 'Ä', 166) != index + 1)
+					int index = buffer.IndexOf("\r\n", StringComparison.Ordinal);
+					// The loop stops if there is no CR LF pair. A bare CR or LF earlier in the
+					// text stays part of the line it is in.
+					if (index == -1)
 					{
 						break;
 					}
 					lines.Add(Resources.ႭႭ<string>(buffer, 0, index, 632, 520));
-					// This removes the line and its two-character terminator. It relies on
-					// Environment.NewLine being CR LF, as it is on Windows.
-					buffer = buffer.Substring(index + Environment.NewLine.Length);
+					// This removes the line and its CR LF terminator.
+					buffer = buffer.Substring(index + "\r\n".Length);
 				}
 			}
 			return lines;
