@@ -44,11 +44,11 @@ namespace SymbolGrid
 												flag = false;
 												foreach (string text in bridge.Data.Reader.ReadLines(array, num2))
 												{
-													// Once more than 32 lines are pending, the rest of
-													// this chunk's lines are not queued.
+													// Once more than 32 lines are pending, the reader is
+													// signalled early so the backlog drains.
 													if (FeedBridge.PendingMessages.Count > 32)
 													{
-														break;
+														FeedBridge.ReadSignal.Set();
 													}
 													flag2 = true;
 													FeedBridge.PendingMessages.Enqueue(new Tuple<FeedBridge, string>(bridge, text));
