@@ -69,8 +69,13 @@ namespace SymbolGrid
                             // ticks (0,10,1.5) and (10,20,1.7).
                             for (int i = 0; i < count; i++)
                             {
-                                var time = Convert.ToDouble(values[i * 2]);
-                                var price = values[i * 2 + 1].ConvertToDouble();
+                                // The feed writes its numbers in the invariant culture; a value
+                                // that does not parse becomes NaN, so its pair is skipped.
+                                double time, price;
+                                if (!double.TryParse(values[i * 2], NumberStyles.Any, CultureInfo.InvariantCulture, out time))
+                                    time = double.NaN;
+                                if (!double.TryParse(values[i * 2 + 1], NumberStyles.Any, CultureInfo.InvariantCulture, out price))
+                                    price = double.NaN;
 
                                 if (!double.IsNaN(time) && !double.IsNaN(price))
                                 {
