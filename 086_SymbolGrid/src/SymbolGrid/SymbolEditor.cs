@@ -31,6 +31,8 @@ namespace SymbolGrid {
 			
 			btnCancel.Click += btnCancel_Click;
 			btnOK.Click += btnOK_Click;
+
+			ResumeLayout();
         }
 		
 		public void DisplaySymbol(SymbolSelection symbolGuiSettings) {
