@@ -208,6 +208,24 @@ namespace SymbolGrid
             // Stops the timer so the resize runs once per scroll pause rather than repeating.
             if (timer != null) timer.Change(Timeout.Infinite, Timeout.Infinite);
 
+            if (this.IsDisposed || this.Disposing)
+            {
+                return;
+            }
+
+            // The grid and font are touched only on the UI thread.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(() =>
+                {
+                    if (!this.IsDisposed && !this.Disposing)
+                    {
+                        GridStyle.AutoSizeColumns(superGrid.PrimaryGrid, this.Font);
+                    }
+                }));
+                return;
+            }
+
             GridStyle.AutoSizeColumns(superGrid.PrimaryGrid, this.Font);
         }
 
