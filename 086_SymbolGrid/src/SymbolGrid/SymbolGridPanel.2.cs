@@ -188,7 +188,9 @@ namespace SymbolGrid
             // The timer is stopped before resizing so a single scroll pause yields one resize.
             // This runs on a timer thread, not the UI thread.
             controlSet.RefreshTimer?.Change(-1, -1);
-            beeUI.GridStyle.AutoSizeColumns(controlSet.Grid.PrimaryGrid, this.Font);
+            if (IsDisposed || !IsHandleCreated)
+                return;
+            BeginInvoke(new MethodInvoker(() => beeUI.GridStyle.AutoSizeColumns(controlSet.Grid.PrimaryGrid, this.Font)));
         }
 
         /// <summary>
