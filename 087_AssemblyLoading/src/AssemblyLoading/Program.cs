@@ -193,8 +193,21 @@ namespace AssemblyLoading
                             switch (cell.CellType)
                             {
                                 case CellType.Numeric:
-                                case CellType.Formula:
                                     text = cell.NumericCellValue.ToString((IFormatProvider)AssemblyResolver.ResolverSetup.GetInvariantCulture(210, 166));
+                                    break;
+                                case CellType.Formula:
+                                    switch (cell.CachedFormulaResultType)
+                                    {
+                                        case CellType.String:
+                                            text = AssemblyResolver.ReplaceChars<string>(cell.StringCellValue, ';', '\\', 128, 245);
+                                            break;
+                                        case CellType.Boolean:
+                                            text = cell.BooleanCellValue.ToString();
+                                            break;
+                                        default:
+                                            text = cell.NumericCellValue.ToString((IFormatProvider)AssemblyResolver.ResolverSetup.GetInvariantCulture(210, 166));
+                                            break;
+                                    }
                                     break;
                                 case CellType.String:
                                     text = AssemblyResolver.ReplaceChars<string>(cell.StringCellValue, ';', '\\', 128, 245);
