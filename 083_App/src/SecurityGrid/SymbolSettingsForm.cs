@@ -189,10 +189,12 @@ namespace SecurityGrid
                                 dbCommand.ExecuteNonQuery();
                             }
                             //Add new link
-                            using (MySqlCommand dbCommand = new MySqlCommand(@"INSERT INTO SymbolManager.tblSecurityCommissions (securities_id, user_id, commissions_id) VALUES(@nSecurity, @nUser, @nCommission)", ConnectionHolder.Connection2))
+                            using (MySqlCommand dbCommand = new MySqlCommand(@"INSERT INTO SymbolManager.tblSecurityCommissions (securities_id, user_id, manager_id, commissions_id) VALUES(@nSecurity, @nUser, @nManager, @nCommission)", ConnectionHolder.Connection2))
                             {
                                 //Security
                                 dbCommand.Parameters.Add(new MySqlParameter("@nSecurity", MySqlDbType.Int32)).Value = iContractID;
+                                //Manager
+                                dbCommand.Parameters.Add(new MySqlParameter("@nManager", MySqlDbType.Int32)).Value = CommissionEditor.GetManagerId();
                                 //User
                                 dbCommand.Parameters.Add(new MySqlParameter("@nUser", MySqlDbType.Int32)).Value = UserInfo.SymbolManagerID;
                                 //The commission
@@ -240,9 +242,8 @@ namespace SecurityGrid
             // Create a database transaction and commit all changes in one batch or roll back.
             using (POTransaction transaction = new POTransaction(ConnectionHolder.Connection2))
             {
-                // UpdateBroker, the grid entry and LogChange all run under one transaction. The
-                // insert sets iID before the grid entry is added, so the entry gets the new record
-                // id. A rollback does not undo the grid entry.
+                // UpdateBroker and LogChange run under one transaction. The insert sets iID, and
+                // the grid entry is added with the new record id only after the commit.
                 try
                 {
                     //New symbols
@@ -250,8 +251,6 @@ namespace SecurityGrid
                     {
                         //Insert row
                         UpdateBroker();
-                        //Add to the grid
-                        BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IW, iContractID, iID);
                     }
                     //Old ones
                     else
@@ -280,6 +279,9 @@ namespace SecurityGrid
             //Failed
             if (!bSuccess)
                 return;
+            //Add to the grid
+            if (previousID < 1)
+                BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IW, iContractID, iID);
             //Drop cached data
             CommissionEditorForm.DeleteSymbolFiles(iContractID, true);
             // The cache files are only dropped after a successful commit. A failed save keeps the
