@@ -286,12 +286,11 @@ namespace ComboEditing
             {
                 try
                 {
-                    // A new record is inserted first so that id holds the new row id before
-                    // AddSecurityEntry and the change log use it.
+                    // A new record is inserted first so that id holds the new row id before the
+                    // change log and, after the commit, AddSecurityEntry use it.
                     if (id < 1)
                     {
                         InsertRecord(secondaryCode, detail, expiry, note, rate);
-                        BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IB, controls.OwnerId, id);
                     }
                     else
                         UpdateRecord(secondaryCode, detail, expiry, note, rate);
@@ -313,6 +312,8 @@ namespace ComboEditing
             // rolled-back save.
             if (!saved)
                 return;
+            if (originalId < 1)
+                BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IB, controls.OwnerId, id);
             BrokerEntryForm.ExportRecordFiles(controls.OwnerId, true);
             FuturesSymbolEditor.DownloadFuturesChain(controls.OwnerId, true);
             DialogResult = DialogResult.OK;

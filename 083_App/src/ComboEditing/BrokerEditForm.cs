@@ -154,12 +154,11 @@ namespace ComboEditing
         {
           try
           {
-            // InsertRecord sets _SubID from the generated key, so AddSecurityEntry must run after
-            // it to receive the new id rather than -1.
+            // InsertRecord sets _SubID from the generated key, which AddSecurityEntry uses after
+            // the commit.
             if (_SubID < 1)
             {
               InsertRecord();
-              BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.T3, DataBinding.Index, _SubID);
             }
             else
               UpdateRecord();
@@ -183,6 +182,9 @@ namespace ComboEditing
         // clearing below runs.
         if (!saved)
           return;
+
+        if (previd < 1)
+          BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.T3, DataBinding.Index, _SubID);
 
         // Cached data for this Index is cleared only after a successful commit, so a rolled-back
         // save leaves the caches as they were.

@@ -48,16 +48,16 @@ namespace ComboEditing
                 if (!string.IsNullOrEmpty(descriptionTextBox.Text))
                     description = descriptionTextBox.Text;
 
+                int previousValue = brokerRecord.progressValue;
                 POTransaction transaction = new POTransaction(ConnectionHolder.Connection);
                 try
                 {
-                    // A progress value below 1 marks a new entry, so it is inserted and then added
-                    // to the IB column of the broker grid; otherwise the existing entry is
-                    // updated.
+                    // A progress value below 1 marks a new entry, so it is inserted, and added to
+                    // the IB column of the broker grid after the commit; otherwise the existing
+                    // entry is updated.
                     if (brokerRecord.progressValue < 1)
                     {
                         InsertBroker(code, input, description);
-                        BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IB, brokerId, brokerRecord.progressValue);
                     }
                     else
                     {
@@ -73,6 +73,7 @@ namespace ComboEditing
                 catch (Exception exception)
                 {
                     transaction.Rollback();
+                    brokerRecord.progressValue = previousValue;
                     Logger.SymbolManager.Error(exception);
                     beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.TitleWarning, string.Format(SymbolManager2.Resources.NewSecurities.Common.EStatusError, exception.ExtendedMessage(-1)), true, null);
                 }
@@ -85,6 +86,8 @@ namespace ComboEditing
                 // stays open with the error shown.
                 if (!result) return;
 
+                if (previousValue < 1)
+                    BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IB, brokerId, brokerRecord.progressValue);
                 ExportCurrent();
                 DialogResult = DialogResult.OK;
                 Close();

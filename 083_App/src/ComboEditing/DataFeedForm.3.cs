@@ -110,8 +110,8 @@ namespace ComboEditing
                     try
                     {
                         // pendingCount of 1 or more means a parent row already exists and only the
-                        // details are added; otherwise the record is created and a grid entry is
-                        // added first.
+                        // details are added; otherwise the record is created, and its grid entry is
+                        // added after the commit.
                         if (this.pendingCount >= 1)
                         {
                             this.InsertRecordDetails();
@@ -119,7 +119,6 @@ namespace ComboEditing
                         else
                         {
                             this.InsertRecord();
-                            BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IW, this.dataManager.RecordId, this.pendingCount);
                         }
 
                         // Runs on both branches inside the same transaction, so a failure here
@@ -140,6 +139,9 @@ namespace ComboEditing
                 }
 
                 if (!bSucceeded) return;
+
+                if (previousCount < 1)
+                    BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IW, this.dataManager.RecordId, this.pendingCount);
 
                 // Cleanup runs only after a successful commit.
                 this.RunCleanup();

@@ -147,9 +147,8 @@ namespace ComboEditing
 
                 bool l_bSaved = false;
                 int originalSymbolId = symbolId;
-                // The insert or update, the broker grid entry and the broker symbol updates commit
-                // together. Any exception rolls all of them back and shows the error, and the
-                // dialog stays open.
+                // The insert or update and the broker symbol updates commit together. Any
+                // exception rolls all of them back and shows the error, and the dialog stays open.
                 using (POTransaction l = new POTransaction(AppDatabase.Connection))
                 {
                     try
@@ -160,10 +159,9 @@ namespace ComboEditing
                         }
                         else
                         {
-                            // InsertSymbol sets symbolId from the new row id. AddFutureEntry
-                            // depends on this, so the two calls must stay in this order.
+                            // InsertSymbol sets symbolId from the new row id, which AddFutureEntry
+                            // uses after the commit.
                             InsertSymbol(exchange, primaryExchange, tradingClass);
-                            BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IB, brokerId, symbolId);
                         }
                         UpdateBrokerSymbols();
                         l.Commit();
@@ -180,6 +178,8 @@ namespace ComboEditing
                 // The cache refresh and the OK result happen only after a successful commit.
                 if (!l_bSaved) return;
 
+                if (originalSymbolId < 1)
+                    BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IB, brokerId, symbolId);
                 RefreshFuturesCache();
                 DialogResult = DialogResult.OK;
                 SymbolSettingsForm2.SetMainFormInstance(this, 745, 688);

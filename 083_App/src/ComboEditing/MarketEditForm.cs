@@ -173,11 +173,10 @@ namespace ComboEditing
                     try
                     {
                         // Order matters. InsertMarket sets state.MarketId from the new row's id,
-                        // and both AddSecurityEntry and InsertMarketDetails use that id.
+                        // which InsertMarketDetails and, after the commit, AddSecurityEntry use.
                         if (state.MarketId < 1)
                         {
                             InsertMarket();
-                            BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, state.SymbolId, state.MarketId);
                         }
                         InsertMarketDetails();
                         UpdateMarketFlags();
@@ -196,6 +195,8 @@ namespace ComboEditing
                 }
                 if (!saved)
                     return;
+                if (originalMarketId < 1)
+                    BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, state.SymbolId, state.MarketId);
                 DialogResult = System.Windows.Forms.DialogResult.OK;
                 Close();
                 return;

@@ -262,9 +262,6 @@ namespace ComboEditing
                         else
                         {
                             InsertOptionChain(underlyingMarket, underlyingStock);
-                            // This must follow InsertOptionChain, because OptionChainID is still
-                            // the constructor value until the insert sets it.
-                            BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, SecurityID, OptionChainID);
                         }
 
                         // This runs for both insert and update, inside the same transaction, so
@@ -284,6 +281,8 @@ namespace ComboEditing
 
                 if (isSaved)
                 {
+                    if (previousOptionChainId < 1)
+                        BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, SecurityID, OptionChainID);
                     DialogResult = DialogResult.OK;
                     Close();
                 }
@@ -363,7 +362,7 @@ namespace ComboEditing
                 command.Parameters.Add(new MySqlParameter(ColumnMappingWizard.DecodeString(5, null, 1188770412), MySqlDbType.Int16) { Value = (short)(chkMarkOfAConstantPriceEveryDay.Checked ? 1 : 0) });
                 command.ExecuteNonQuery();
                 // The new row's key becomes the form's OptionChainID, which ChainId returns after
-                // the dialog closes and which the grid entry added right after in BtnOK_Click
+                // the dialog closes and which the grid entry added after the commit in BtnOK_Click
                 // uses.
                 OptionChainID = (int)command.LastInsertedId;
             }

@@ -147,9 +147,6 @@ namespace ComboEditing
                         else
                         {
                             InsertRecord();
-                            // This must follow InsertRecord, because InsertRecord sets _RecordID
-                            // to the new row's ID and this call uses it.
-                            BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IW, _OriginalSecurityID, _RecordID);
                         }
                         // The log row is written inside the same transaction, so a failed log also
                         // rolls back the insert or update.
@@ -171,6 +168,10 @@ namespace ComboEditing
                 if (!saved)
                 {
                     return;
+                }
+                if (originalRecordID < 1)
+                {
+                    BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IW, _OriginalSecurityID, _RecordID);
                 }
                 // File cleanup runs only after a successful commit, never for a rolled-back save.
                 DataFeedForm.CleanupFiles(_OriginalSecurityID, true);

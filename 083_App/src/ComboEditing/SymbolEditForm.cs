@@ -282,7 +282,7 @@ namespace ComboEditing
 					{
 						// A chain ID of 1 or more means an existing row; otherwise a new row is
 						// inserted and InsertRecord sets m_chainID from the generated key, which
-						// AddOptionEntry then needs.
+						// AddOptionEntry uses after the commit.
 						if (m_chainID >= 1)
 						{
 							UpdateRecord(objAdvSearch, objAdvSearchMarket, intervals);
@@ -290,7 +290,6 @@ namespace ComboEditing
 						else
 						{
 							InsertRecord(objAdvSearch, objAdvSearchMarket, intervals);
-							BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IW, m_symbolManagerID, m_chainID);
 						}
 
 						// Runs inside the same transaction, so a failure here also rolls back the
@@ -311,6 +310,9 @@ namespace ComboEditing
 
 				if (!saved)
 					return;
+
+				if (originalChainID < 1)
+					BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IW, m_symbolManagerID, m_chainID);
 
 				// Cached files are cleared only after a successful commit, so a failed save leaves
 				// them in place.

@@ -249,10 +249,9 @@ namespace ComboEditing
                         }
                         else
                         {
-                            // InsertRecord sets ColumnIndex to the new row id, so AddOptionEntry
-                            // below receives the new id and not -1.
+                            // InsertRecord sets ColumnIndex to the new row id, which AddOptionEntry
+                            // uses after the commit.
                             InsertRecord(selectedItems);
-                            BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.T3, controls.ColumnCount, controls.ColumnIndex);
                         }
                         LogSecurityChanges();
                         // The commit comes last, so a failure in the insert, update or log writes
@@ -272,6 +271,8 @@ namespace ComboEditing
                 if (!saved)
                     return;
 
+                if (previousColumnIndex < 1)
+                    BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.T3, controls.ColumnCount, controls.ColumnIndex);
                 // The cache files are removed only after a successful commit.
                 ClearCache();
                 DialogResult = DialogResult.OK;

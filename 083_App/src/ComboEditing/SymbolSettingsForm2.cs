@@ -246,12 +246,11 @@ internal sealed class SymbolSettingsForm2 : MetroForm
 			{
 				try
 				{
-					// InsertRecord sets selectedId from the generated key, so it must run before
-					// AddSecurityEntry, which needs the new id.
+					// InsertRecord sets selectedId from the generated key, which AddSecurityEntry
+					// uses after the commit.
 					if (selectedId < 1)
 					{
 						InsertRecord(text);
-						BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.BARCHART, state.ParentId, selectedId);
 					}
 					else
 					{
@@ -278,6 +277,10 @@ internal sealed class SymbolSettingsForm2 : MetroForm
 			// so the user can retry.
 			if (saved)
 			{
+				if (previousId < 1)
+				{
+					BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.BARCHART, state.ParentId, selectedId);
+				}
 				DialogResult = DialogResult.OK;
 				SetMainFormInstance(this, 427, 498);
 			}
