@@ -98,6 +98,7 @@ namespace App.Forms
 					return;
 				}
 				bool saved = false;
+				int originalContractId = contractState.ContractId;
 				using (POTransaction transaction = new POTransaction(ConnectionHolder.Connection2))
 				{
 					try
@@ -109,9 +110,6 @@ namespace App.Forms
 						else
 						{
 							InsertRecord();
-							// A new contract gets its grid entry only after the insert has given
-							// it an id.
-							BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IwBroker, contractState.SymbolId, contractState.ContractId);
 						}
 						SaveSelectedIds();
 						transaction.Commit();
@@ -129,6 +127,11 @@ namespace App.Forms
 				if (!saved)
 				{
 					return;
+				}
+				// A new contract gets its grid entry only after the commit.
+				if (originalContractId < 1)
+				{
+					BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IwBroker, contractState.SymbolId, contractState.ContractId);
 				}
 				OnReloadClicked();
 				DialogResult = DialogResult.OK;

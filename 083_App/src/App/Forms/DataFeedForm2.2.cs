@@ -33,12 +33,10 @@ namespace App.Forms
                     try
                     {
                         // Ⴄ below 1 means no stored row yet. InsertRecord sets Ⴄ to the new row's
-                        // id, so AddFutureEntry must come after it to receive that id rather than
-                        // the old value.
+                        // id, which AddFutureEntry uses after the commit.
                         if (Ⴄ < 1)
                         {
                             InsertRecord();
-                            BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, ႰႤ.SelectedId, Ⴄ);
                         }
                         else
                         {
@@ -63,6 +61,8 @@ namespace App.Forms
                 // This return keeps the form open after a rollback so the error can be read and
                 // the save retried.
                 if (!saved) return;
+                if (previousId < 1)
+                    BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, ႰႤ.SelectedId, Ⴄ);
                 DialogResult = DialogResult.OK;
                 Close();
                 return;

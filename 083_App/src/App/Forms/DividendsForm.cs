@@ -160,11 +160,10 @@ namespace App.Forms
 				try
 				{
 					// An ID below 1 means a new record. The insert stores the generated key in
-					// m_securityID, so AddSecurityEntry must run after it and receives the new ID.
+					// m_securityID, which AddSecurityEntry uses after the commit.
 					if (m_securityID < 1)
 					{
 						InsertSecurityDefinition();
-						BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.T3Broker, m_symbolID, m_securityID);
 					}
 					else
 						UpdateSecurityDefinition();
@@ -187,6 +186,9 @@ namespace App.Forms
 
 			if (!saved)
 				return;
+
+			if (originalSecurityID < 1)
+				BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.T3Broker, m_symbolID, m_securityID);
 
 			// Cached and temporary files are removed only after a successful commit, so a failed
 			// save leaves them in place.

@@ -250,12 +250,11 @@ namespace App.Forms
 					try
 					{
 						// A record id below 1 means the dialog was opened for a new link;
-						// InsertRecord then sets recordId from the generated key, so the broker
-						// grid entry must be added after it.
+						// InsertRecord then sets recordId from the generated key, and the broker
+						// grid entry is added with it after the commit.
 						if (recordId < 1)
 						{
 							InsertRecord();
-							BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.T3Broker, futureId, recordId);
 						}
 						else
 						{
@@ -280,6 +279,10 @@ namespace App.Forms
 				if (!saved)
 				{
 					return;
+				}
+				if (previousRecordId < 1)
+				{
+					BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.T3Broker, futureId, recordId);
 				}
 				ClearCache();
 				DialogResult = DialogResult.OK;

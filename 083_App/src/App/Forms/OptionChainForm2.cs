@@ -95,8 +95,8 @@ namespace App.Forms
 				try
 				{
 					// An Id of 1 or more means the row already exists, so only its broker cost is
-					// updated. Otherwise the row is inserted and its new Id is registered in the
-					// broker grid.
+					// updated. Otherwise the row is inserted, and its new Id is registered in the
+					// broker grid after the commit.
 					if (currentRecord.Id >= 1)
 					{
 						SaveBrokerCost(secondaryCode, primaryCode, notes);
@@ -104,7 +104,6 @@ namespace App.Forms
 					else
 					{
 						InsertRecord(secondaryCode, primaryCode, notes);
-						BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IbBroker, currentRecord.MarketId, currentRecord.Id);
 					}
 					// Runs inside the same transaction, so a failure here also undoes the insert
 					// or update above.
@@ -123,6 +122,8 @@ namespace App.Forms
 			if (!saved)
 				return;
 
+			if (originalId < 1)
+				BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IbBroker, currentRecord.MarketId, currentRecord.Id);
 			// The export runs only after a successful commit, so it never sees a rolled-back row.
 			ExportCurrentMarket();
 			DialogResult = DialogResult.OK;

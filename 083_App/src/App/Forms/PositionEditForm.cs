@@ -145,12 +145,11 @@ namespace App.Forms
             {
                try
                {
-                  // AddSecurityEntry must run after InsertRecord, because InsertRecord is what
-                  // sets id to the new key.
+                  // InsertRecord sets id to the new key, which AddSecurityEntry uses after the
+                  // commit.
                   if (id < 1)
                   {
                      InsertRecord();
-                     BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IwBroker, symbolId, id);
                   }
                   else
                      UpdateRecord();
@@ -174,6 +173,9 @@ namespace App.Forms
 
             if (saved == false)
                return;
+
+            if (previousId < 1)
+               BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IwBroker, symbolId, id);
 
             // Cached files are cleared only after a successful commit, so a failed save leaves the
             // cache untouched.

@@ -237,11 +237,9 @@ namespace App.Forms
 						}
 						else
 						{
-							// InsertSettings sets recordId from the new row's id, and
-							// AddSecurityEntry runs after it so it receives that id rather than
-							// -1.
+							// InsertSettings sets recordId from the new row's id, which
+							// AddSecurityEntry uses after the commit.
 							this.InsertSettings(timeZone);
-							BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.BARCHART, this.brokerId, this.recordId);
 						}
 						// The change record is written inside the same transaction as the insert
 						// or update, so either both are stored or neither is.
@@ -263,6 +261,10 @@ namespace App.Forms
 				if (!saved)
 				{
 					return;
+				}
+				if (previousId < 1)
+				{
+					BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.BARCHART, this.brokerId, this.recordId);
 				}
 			}
 			// A selection below 1 means no currency was chosen, so the dialog closes as OK without

@@ -258,11 +258,9 @@ namespace App.Forms
                     {
                         if (this._ID < 1)
                         {
-                            // InsertContract sets _ID from the generated key. This must happen
-                            // before AddSecurityEntry, which receives _ID; swapping the two calls
-                            // would pass -1.
+                            // InsertContract sets _ID from the generated key, which
+                            // AddSecurityEntry uses after the commit.
                             this.InsertContract(exchange, primaryExchange, expiry, localSymbol, strike);
-                            BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IbBroker, this._SecurityID, this._ID);
                         }
                         else
                         {
@@ -289,6 +287,8 @@ namespace App.Forms
                 if (!saved)
                     return;
 
+                if (originalID < 1)
+                    BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IbBroker, this._SecurityID, this._ID);
                 OptionChainForm2.ExportSymbolFiles(this._SecurityID, true);
                 ContractEditorForm.ReloadSymbols(this._SecurityID, true);
 

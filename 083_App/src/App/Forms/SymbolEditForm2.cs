@@ -194,10 +194,9 @@ namespace App.Forms
 						}
 						else
 						{
-							// InsertSymbol sets symbolId from LastInsertedId. AddOptionEntry must
-							// run after it, or it would get the old -1.
+							// InsertSymbol sets symbolId from LastInsertedId, which AddOptionEntry
+							// uses after the commit.
 							InsertSymbol(underlyingMarket, underlyingStock);
-							BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, model.Id, symbolId);
 						}
 						SaveCommissions();
 						transaction.Commit();
@@ -215,6 +214,8 @@ namespace App.Forms
 				// the user's input intact.
 				if (saved)
 				{
+					if (previousSymbolId < 1)
+						BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, model.Id, symbolId);
 					DialogResult = DialogResult.OK;
 					Close();
 				}
