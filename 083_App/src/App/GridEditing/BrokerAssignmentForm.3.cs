@@ -107,12 +107,11 @@ namespace App.GridEditing
                 {
                     try
                     {
-                        // With a filter index below 1, one row is inserted and a grid entry
-                        // is added for it; otherwise a batch insert is used.
+                        // With a filter index below 1, one row is inserted, and a grid entry
+                        // is added for it after the commit; otherwise a batch insert is used.
                         if (GetFilterIndex() < 1)
                         {
                             ExecuteInsertAndStoreId();
-                            BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IW, ownerId, GetFilterIndex());
                         }
                         else
                         {
@@ -138,6 +137,8 @@ namespace App.GridEditing
                 // On failure the dialog stays open, after the error has been logged and shown.
                 if (!saved) return;
 
+                if (previousId < 1)
+                    BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IW, ownerId, GetFilterIndex());
                 ReloadData();
                 this.DialogResult = DialogResult.OK;
                 this.Close();

@@ -176,7 +176,6 @@ namespace App.GridEditing
 					if (GetSelectedCount() < 1)
 					{
 						InsertCommission();
-						BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IW, miscId, GetSelectedCount());
 					}
 					UpdateCommission();
 					UpdateMiscChangeInfo();
@@ -198,6 +197,10 @@ namespace App.GridEditing
 				// rolled-back save leaves them untouched.
 				if (flag)
 				{
+					if (previousId < 1)
+					{
+						BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IW, miscId, GetSelectedCount());
+					}
 					BrokerAssignmentForm.DeleteFilesByIds(miscId, true);
 					ConvertHelpers.ႨႭ(miscId, true);
 					DialogResult = DialogResult.OK;

@@ -414,9 +414,9 @@ namespace App.GridEditing
                 }
 
                 bool saved = false;
+                int previousId = this.GetSelectedId();
                 using (POTransaction transaction = new POTransaction(AppSettings.ConnectionPrimary))
                 {
-                    int previousId = this.GetSelectedId();
                     try
                     {
                         // An id below 1 means no record exists yet, so insert it; InsertSecurity
@@ -424,9 +424,6 @@ namespace App.GridEditing
                         if (this.GetSelectedId() < 1)
                         {
                             this.InsertSecurity();
-                            // Runs only after InsertSecurity, because it needs the id just
-                            // assigned by the insert.
-                            BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.T3, this._SecurityID, this.GetSelectedId());
                         }
                         else
                         {
@@ -449,6 +446,9 @@ namespace App.GridEditing
 
                 if (!saved)
                     return;
+
+                if (previousId < 1)
+                    BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.T3, this._SecurityID, this.GetSelectedId());
 
                 // Cached files are cleared only after a successful commit; on rollback the old
                 // files still match the database.

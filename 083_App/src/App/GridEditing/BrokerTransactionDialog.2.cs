@@ -61,9 +61,9 @@ namespace App.GridEditing
                     isin = dataInputs.isinBox.Text;
                 }
                 bool saved = false;
+                int previousDownloadMode = DownloadMode;
                 using (POTransaction potransaction = new POTransaction(AppSettings.ConnectionPrimary))
                 {
-                    int previousDownloadMode = DownloadMode;
                     try
                     {
                         // A positive DownloadMode means a row was already inserted earlier, for
@@ -76,9 +76,6 @@ namespace App.GridEditing
                         else
                         {
                             InsertTransaction(exchange, exchangeText, isin);
-                            // This runs after InsertTransaction so that it receives the id that
-                            // InsertTransaction just wrote into DownloadMode.
-                            BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IB, AccountId, DownloadMode);
                         }
                         SaveSelectedIds();
                         // The commit comes after SaveSelectedIds so that the insert and the saved
@@ -99,6 +96,10 @@ namespace App.GridEditing
                 if (!saved)
                 {
                     return;
+                }
+                if (previousDownloadMode < 1)
+                {
+                    BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IB, AccountId, DownloadMode);
                 }
                 // Record files are cleaned up only after a successful commit, so a failed save
                 // leaves them in place for the next attempt.

@@ -280,11 +280,11 @@ namespace App.GridEditing
                     try
                     {
                         // A new row is inserted first, because insertSecurityDetailsTable sets
-                        // AccountId from LastInsertedId and AddFutureEntry then uses that id.
+                        // AccountId from LastInsertedId, which AddFutureEntry uses after the
+                        // commit.
                         if (this.AccountId < 1)
                         {
                             this.insertSecurityDetailsTable();
-                            BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, this._secDetailId, this.AccountId);
                         }
                         else
                         {
@@ -311,6 +311,11 @@ namespace App.GridEditing
                 if (resultY == false)
                 {
                     return;
+                }
+
+                if (previousAccountId < 1)
+                {
+                    BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, this._secDetailId, this.AccountId);
                 }
 
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;

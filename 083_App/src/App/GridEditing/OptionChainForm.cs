@@ -299,9 +299,8 @@ namespace App.GridEditing
                 var saved = false;
                 var previousContractId = GetContractId();
 
-                // Insert or update, the broker-grid entry and the linked-security updates share
-                // one transaction, so a failure in any step rolls all of them back and the form
-                // stays open.
+                // Insert or update and the linked-security updates share one transaction, so a
+                // failure in any step rolls all of them back and the form stays open.
                 using (var locT = new POTransaction(AppSettings.ConnectionPrimary))
                 {
                     try
@@ -313,9 +312,6 @@ namespace App.GridEditing
                         else
                         {
                             InsertOptionData(underlyingMarket, underlyingStock);
-                            // Runs only after InsertOptionData, because it needs the id set from
-                            // LastInsertedId.
-                            BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, OtherID, GetContractId());
                         }
 
                         UpdateLinkedSecurities();
@@ -338,6 +334,11 @@ namespace App.GridEditing
                 if (!saved)
                 {
                     return;
+                }
+
+                if (previousContractId < 1)
+                {
+                    BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, OtherID, GetContractId());
                 }
 
                 DialogResult = DialogResult.OK;
@@ -460,9 +461,9 @@ namespace App.GridEditing
                 });
 
                 locCmd.ExecuteNonQuery();
-                // The new row id becomes the contract id, so the AddOptionEntry call that follows
-                // in CmdSave_Click links OtherID to this row. A second save on the same form then
-                // updates instead of inserting again.
+                // The new row id becomes the contract id, so the AddOptionEntry call after the
+                // commit in CmdSave_Click links OtherID to this row. A second save on the same
+                // form then updates instead of inserting again.
                 SetContractId((int)locCmd.LastInsertedId);
             }
         }

@@ -121,9 +121,6 @@ namespace App.GridEditing
             else
             {
               InsertRecord();
-              // This has to follow InsertRecord, because GetUserId only holds the new row id once
-              // that insert has run.
-              BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.T3, _id, GetUserId);
             }
 
             // The change notice is written inside the same transaction as the record, so a
@@ -143,6 +140,9 @@ namespace App.GridEditing
 
         if (!saved)
           return;
+
+        if (previousId < 1)
+          BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.T3, _id, GetUserId);
 
         // These files are deleted only after a successful commit, so a failed save leaves them
         // untouched.

@@ -217,10 +217,6 @@ namespace App.GridEditing
                     else
                     {
                         InsertInfo();
-                        // Must follow InsertInfo, which replaces the record id with the new row's
-                        // id; before that EntityId() is still the value below 1 given to the
-                        // constructor.
-                        BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, m_DataFeedID, EntityId());
                     }
 
                     // The history row joins the same transaction, so a failed history write also
@@ -241,6 +237,11 @@ namespace App.GridEditing
             if (!result)
             {
                 return;
+            }
+
+            if (previousId < 1)
+            {
+                BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, m_DataFeedID, EntityId());
             }
 
             this.DialogResult = System.Windows.Forms.DialogResult.OK;

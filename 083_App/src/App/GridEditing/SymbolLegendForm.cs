@@ -397,14 +397,13 @@ namespace App.GridEditing
                 try
                 {
                     // A plan id of 1 or more means update. Otherwise a new row is inserted, and
-                    // insertSymbols sets CurrentSelection to the new id before AddOptionEntry
-                    // reads it, so those two lines must stay in this order.
+                    // insertSymbols sets CurrentSelection to the new id, which AddOptionEntry
+                    // reads after the commit.
                     if (CurrentSelection >= 1)
                         updateSymbols(symbols);
                     else
                     {
                         insertSymbols(symbols);
-                        BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.T3, Cmns.Spacing, CurrentSelection);
                     }
 
                     // Runs inside the same transaction as the plan write, so a failure rolls both
@@ -432,6 +431,8 @@ namespace App.GridEditing
                 if (!saved)
                     return;
 
+                if (previousSelection < 1)
+                    BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.T3, Cmns.Spacing, CurrentSelection);
                 deleteExportProp();
                 BrokerEditForm.SetDialogResult<Form>(this, DialogResult.OK, 786, 826);
                 FileBrowserForm.CloseForm<Form>(this, 27, 'Z');
