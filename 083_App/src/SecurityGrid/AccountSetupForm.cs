@@ -392,6 +392,7 @@ namespace SecurityGrid
                 }
 
                 bool saved = false;
+                int previousNew = _New;
                 POTransaction transaction = new POTransaction(ConnectionHolder.Connection2);
                 try
                 {
@@ -400,9 +401,6 @@ namespace SecurityGrid
                     if (_New < 1)
                     {
                         InsertNewBroker(timeZoneId);
-                        // Runs after the insert because it needs the new key in _New. It runs
-                        // before the commit, inside the same try block.
-                        BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.BARCHART, _ID, _New);
                     }
                     else
                     {
@@ -417,6 +415,7 @@ namespace SecurityGrid
                 catch (Exception ex)
                 {
                     transaction.Rollback();
+                    _New = previousNew;
                     Logger.SymbolManager.Error(ex);
                     // The dialog stays open after a failure, so the user can retry or cancel.
                     beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ErrorCaption, string.Format(SymbolManager2.Resources.NewSecurities.Common.SaveFailedMessage, ex.ExtendedMessage(-1)), true, (IWin32Window)null);
@@ -429,6 +428,9 @@ namespace SecurityGrid
                 // other way out.
                 if (!saved)
                     return;
+                // The new key in _New gets its grid entry only after the commit.
+                if (previousNew < 1)
+                    BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.BARCHART, _ID, _New);
                 DialogResult = DialogResult.OK;
                 Close();
                 return;

@@ -501,9 +501,6 @@ namespace SecurityGrid
                         else
                         {
                             insertBrokerItemIntoDB(exchange, primaryExchange, expiry, code, pointValue);
-                            // This runs inside the transaction, after the insert, so it receives
-                            // the new ID. It is not undone if the transaction later rolls back.
-                            BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IB, _symbolID, _brokerItemID);
                         }
 
                         // The change log row records the security, not the broker item, with a UTC
@@ -528,6 +525,8 @@ namespace SecurityGrid
 
                 // These follow-up steps run only after a successful commit. A failed save returns
                 // early and keeps the dialog open.
+                if (previousBrokerItemId < 1)
+                    BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.IB, _symbolID, _brokerItemID);
                 OptionChainForm2.ProcessTickFiles(_symbolID, true);
                 FuturesSymbolEditForm.LaunchSymbolLookup(_symbolID, true);
                 this.DialogResult = DialogResult.OK;

@@ -317,6 +317,7 @@ namespace SecurityGrid
                 return;
             }
             bool saved = false;
+            int previousBrokerCostsID = this._brokerCostsID;
             using (SymbolManagerConnector.POTransaction potransaction = new SymbolManagerConnector.POTransaction(ConnectionHolder.Connection2))
             {
                 try
@@ -330,9 +331,6 @@ namespace SecurityGrid
                     else
                     {
                         this.InsertAccounts(accounts);
-                        // The option entry uses _brokerCostsID, so it has to follow
-                        // InsertAccounts, which sets that ID from LastInsertedId.
-                        BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.T3, this.controls.rowCount, this._brokerCostsID);
                     }
                     // The change-log rows are written inside the same transaction, so they roll
                     // back together with the accounts if any step fails.
@@ -343,6 +341,7 @@ namespace SecurityGrid
                 catch (Exception ex)
                 {
                     potransaction.Rollback();
+                    this._brokerCostsID = previousBrokerCostsID;
                     Logger.SymbolManager.Error(ex);
                     beeUI.beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.YouCantRunSymbolManager_Title, string.Format(SymbolManager2.Resources.NewSecurities.Common.CantConnectTheSelectedBrokerToInstruments_Text, ex.ExtendedMessage(-1)), true, null);
                 }
@@ -350,6 +349,12 @@ namespace SecurityGrid
             if (!saved)
             {
                 return;
+            }
+            // The option entry uses the _brokerCostsID that InsertAccounts set, and is added only
+            // after the commit.
+            if (previousBrokerCostsID < 1)
+            {
+                BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.T3, this.controls.rowCount, this._brokerCostsID);
             }
             // Cached export files are deleted only after a successful commit, so a failed save
             // leaves them in place.

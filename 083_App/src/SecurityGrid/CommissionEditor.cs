@@ -114,12 +114,11 @@ namespace SecurityGrid
                 {
                     try
                     {
-                        // The insert must come before AddSecurityEntry, because InsertBroker sets
-                        // recordId to the new key that the entry links to.
+                        // InsertBroker sets recordId to the new key, which the entry added after
+                        // the commit links to.
                         if (recordId < 1)
                         {
                             InsertBroker();
-                            BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.T3, controls.Index, recordId);
                         }
                         else
                             UpdateBroker();
@@ -145,6 +144,8 @@ namespace SecurityGrid
                 // commit, so a failed save leaves them as they were.
                 if (saved)
                 {
+                    if (previousRecordId < 1)
+                        BrokerGridPanel.AddSecurityEntry(BrokerGridPanel.BrokersColumns.T3, controls.Index, recordId);
                     FuturesSymbolForm.ClearCacheFiles(controls.Index, true);
                     BrokerSymbolForm.DeleteExportFiles(controls.Index, true);
                     DialogResult = DialogResult.OK;

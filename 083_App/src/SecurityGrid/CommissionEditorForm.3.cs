@@ -106,12 +106,13 @@ namespace SecurityGrid
                     return;
                 }
                 bool saved = false;
+                int previousMode = Mode;
                 POTransaction transaction = new POTransaction(ConnectionHolder.Connection2);
                 try
                 {
                     // Mode 1 or higher writes a sector record. Lower values write a commission
-                    // record and a future entry instead. Both paths then write the tick selections
-                    // in the same transaction.
+                    // record instead, and a future entry after the commit. Both paths then write
+                    // the tick selections in the same transaction.
                     if (Mode >= 1)
                     {
                         InsertCommissionSector();
@@ -119,7 +120,6 @@ namespace SecurityGrid
                     else
                     {
                         InsertCommission();
-                        BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IW, Code, Mode);
                     }
                     InsertTickSelections();
                     // All inserts commit together. Any exception rolls back every one of them,
@@ -130,6 +130,7 @@ namespace SecurityGrid
                 catch (Exception ex)
                 {
                     transaction.Rollback();
+                    Mode = previousMode;
                     zalneBex.Logger.SymbolManager.Error(ex);
                     beeUI.beeDialogs.ShowTaskError(SymbolManager2.Resources.Forms.Common.ErrorCaption(), string.Format(SymbolManager2.Resources.NewSecurities.Common.ErrorMessageFormat(), ex.ExtendedMessage(-1)), true, null);
                 }
@@ -142,6 +143,10 @@ namespace SecurityGrid
                 if (!saved)
                 {
                     return;
+                }
+                if (previousMode < 1)
+                {
+                    BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IW, Code, Mode);
                 }
                 DeleteSelectedFiles();
                 base.DialogResult = DialogResult.OK;

@@ -34,9 +34,6 @@ namespace SecurityGrid {
                 try {
                     if (model.ItemId < 1) {
                         this.FormHelper();
-                        // This runs after FormHelper, so model.ItemId already holds the id of the
-                        // newly inserted row.
-                        BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, brokerId, model.ItemId);
                     }
                     else {
                         this.InsertSecurities();
@@ -60,6 +57,8 @@ namespace SecurityGrid {
                 // The dialog closes with OK only after a successful commit.
                 if (!(pre))
                     return;
+                if (previousItemId < 1)
+                    BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, brokerId, model.ItemId);
                 DialogResult = DialogResult.OK;
                 Close();
                 return;

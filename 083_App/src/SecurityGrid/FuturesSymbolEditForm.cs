@@ -128,14 +128,12 @@ namespace SecurityGrid
                     try
                     {
                         // An id of 1 or more means an existing row. Otherwise the insert assigns
-                        // this.id, and the grid entry must be added after it so it receives the
-                        // new id.
+                        // this.id, and the grid entry is added with the new id after the commit.
                         if (this.id >= 1)
                         { FuturesSymbolModify(exchange, primaryexchange, tradingclass); }
                         else
                         {
                             FuturesSymbolInsert(exchange, primaryexchange, tradingclass);
-                            BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IB, this.securityId, this.id);
                         }
                         // The change log is written inside the same transaction, so a logging
                         // failure also rolls back the symbol save.
@@ -155,6 +153,8 @@ namespace SecurityGrid
                 // are not refreshed.
                 if (!saved)
                 { return; }
+                if (previousId < 1)
+                { BrokerGridPanel.AddFutureEntry(BrokerGridPanel.BrokersColumns.IB, this.securityId, this.id); }
                 RefreshSymbolData();
                 DialogResult = DialogResult.OK;
                 Close();

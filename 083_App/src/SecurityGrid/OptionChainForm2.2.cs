@@ -63,11 +63,10 @@ namespace SecurityGrid
                     }
                     else
                     {
-                        // InsertOrder sets ProgressValue to the new row id. AddOptionEntry and
-                        // InsertSelectedIds that follow depend on that id, so the insert has to
-                        // run first.
+                        // InsertOrder sets ProgressValue to the new row id. InsertSelectedIds that
+                        // follows and AddOptionEntry after the commit depend on that id, so the
+                        // insert has to run first.
                         this.InsertOrder(symbol, code, description);
-                        BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IB, this.brokerId, this.ProgressValue);
                     }
                     // This runs inside the same transaction as the insert. If it fails, the insert
                     // rolls back too.
@@ -97,6 +96,10 @@ namespace SecurityGrid
                 if (!flag)
                 {
                     return;
+                }
+                if (previousProgressValue < 1)
+                {
+                    BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IB, this.brokerId, this.ProgressValue);
                 }
                 // This runs after the commit and outside the transaction, so a failure here does
                 // not undo the saved rows.

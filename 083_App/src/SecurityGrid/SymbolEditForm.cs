@@ -311,8 +311,8 @@ namespace SecurityGrid
             {
                 try
                 {
-                    // InsertSymbol sets Index from LastInsertedId, so AddOptionEntry must run
-                    // after it to receive the new id.
+                    // InsertSymbol sets Index from LastInsertedId, which AddOptionEntry uses
+                    // after the commit.
                     if (_controls.Index >= 1)
                     {
                         UpdateSymbol(advancedSymbol, advancedMarket, months);
@@ -320,7 +320,6 @@ namespace SecurityGrid
                     else
                     {
                         InsertSymbol(advancedSymbol, advancedMarket, months);
-                        BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IW, _controls.Height, _controls.Index);
                     }
                     // Runs inside the same transaction so the queued updates are rolled back
                     // together with a failed save.
@@ -339,6 +338,8 @@ namespace SecurityGrid
             if (!saved)
                 return;
 
+            if (previousIndex < 1)
+                BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.IW, _controls.Height, _controls.Index);
             // Cached files are deleted only after a successful commit, so a rolled-back save keeps
             // the existing cache.
             ClearCachedFiles();

@@ -314,9 +314,6 @@ namespace SecurityGrid
                         if (id < 1)
                         {
                             InsertOption(underlyingMarket, underlyingStock);
-                            // This runs inside the same transaction as the insert, so a failure
-                            // here also rolls back the new option row.
-                            BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, idSymbol, id);
                         }
                         else
                         {
@@ -346,6 +343,9 @@ namespace SecurityGrid
                     id = previousId;
                     return;
                 }
+
+                if (previousId < 1)
+                    BrokerGridPanel.AddOptionEntry(BrokerGridPanel.BrokersColumns.ZENVIREL, idSymbol, id);
 
                 this.DialogResult = DialogResult.OK;
                 this.Close();
