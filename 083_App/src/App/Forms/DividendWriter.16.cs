@@ -131,6 +131,8 @@ namespace App.Forms
                 if (colID != SecuritiesColumns.USE_BIDASK)
                     return;
 
+                m.Cancel = true;
+
                 // The save is refused when both hold: the user lacks rights over all securities,
                 // and PointValue does not match the computed
                 // code.
@@ -158,8 +160,6 @@ namespace App.Forms
                 // The in-memory record is updated only after the database write succeeds, so the
                 // two stay consistent when the write fails.
                 security.UseBidAsk = use;
-                // Cancel is never set to true before this point, so early returns leave it
-                // unchanged.
                 m.Cancel = false;
             }
             catch (Exception x)
