@@ -210,8 +210,6 @@ namespace SymbolGrid
                         }
                         else if (status == "D" || status == CollectionChecks.GetString(4, 0, 1123797902, 4))
                         {
-                            if (order.Status == OrderStatus.Partial)
-                                order.FilledQuantity = order.RequestQuantity - order.FilledQuantity;
                             order.Status = OrderStatus.Cancelled;
                         }
                         else if (status == "S")
