@@ -207,12 +207,12 @@ namespace OrderEntry
 
             side = Container.Order;
 
-            // Only Buy flips to Sell; every other side, including BuyToCover, BuyToOpen and the
-            // sell variants, flips to Buy. For example, with weights +1 and -2 and side Sell, the
-            // second leg is a Buy for the linked quantity.
+            // Buy, BuyToCover and BuyToOpen flip to Sell; every sell variant flips to Buy. For
+            // example, with weights +1 and -2 and side Sell, the second leg is a Buy for the
+            // linked quantity.
             if (turn)
             {
-                side = Container.Order == Side.Buy ? Side.Sell : Side.Buy;
+                side = (Container.Order == Side.Buy || Container.Order == Side.BuyToCover || Container.Order == Side.BuyToOpen) ? Side.Sell : Side.Buy;
             }
 
             // The sign of the quantity carries the direction: buy sides send the value as is and

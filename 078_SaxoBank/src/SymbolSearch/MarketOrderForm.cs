@@ -311,13 +311,14 @@ namespace SymbolSearch
 			if (m_SecondarySymbol == null) return;
 
 			// A pair is traded as a spread. When the two weights have opposite signs, the second
-			// leg takes the opposite direction: Sell when the primary side is Buy, otherwise Buy.
-			// Equal signs, or a zero weight on either leg, keep the primary side.
+			// leg takes the opposite direction: Sell when the primary side is Buy, BuyToCover or
+			// BuyToOpen, otherwise Buy. Equal signs, or a zero weight on either leg, keep the
+			// primary side.
 			bool oppositeWeights = (m_PrimarySymbol.Weight > 0d && m_SecondarySymbol.Weight < 0d) ||
 			                       (m_PrimarySymbol.Weight < 0d && m_SecondarySymbol.Weight > 0d);
 
 			Side secondarySide = TradeSide;
-			if (oppositeWeights) secondarySide = (TradeSide == Side.Buy) ? Side.Sell : Side.Buy;
+			if (oppositeWeights) secondarySide = (TradeSide == Side.Buy || TradeSide == Side.BuyToCover || TradeSide == Side.BuyToOpen) ? Side.Sell : Side.Buy;
 
 			double secondaryQuantity;
 			// The same sign rule as the primary leg applies to the second leg's own side. With

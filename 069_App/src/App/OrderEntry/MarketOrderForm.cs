@@ -193,8 +193,8 @@ namespace App.OrderEntry
 			Side hedgeSide = this.side;
 			if (oppositeWeights)
 			{
-				// Side.Buy becomes Sell, and every other side becomes Buy.
-				hedgeSide = this.side == Side.Buy ? Side.Sell : Side.Buy;
+				// Buy, BuyToCover and BuyToOpen become Sell, and every other side becomes Buy.
+				hedgeSide = (this.side == Side.Buy || this.side == Side.BuyToCover || this.side == Side.BuyToOpen) ? Side.Sell : Side.Buy;
 			}
 			int hedgeQuantity;
 			// The hedge quantity follows the same sign rule as the base order, but uses the hedge

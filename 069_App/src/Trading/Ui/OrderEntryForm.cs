@@ -232,10 +232,10 @@ namespace Trading.Ui
 			Side = this.m_Side;
 			if (oppositeWeights)
 			{
-				// Only BUY maps to SELL here. Every other side, including SHORT and SELL_TO_CLOSE,
-				// becomes BUY. For example, SELL with weights +1 and -1 sends the secondary as BUY
-				// with a positive quantity.
-				Side = (this.m_Side == Side.Buy) ? Side.Sell : Side.Buy;
+				// BUY, BUY_TO_COVER and BUY_TO_OPEN map to SELL here. Every other side, including
+				// SHORT and SELL_TO_CLOSE, becomes BUY. For example, SELL with weights +1 and -1
+				// sends the secondary as BUY with a positive quantity.
+				Side = (this.m_Side == Side.Buy || this.m_Side == Side.BuyToCover || this.m_Side == Side.BuyToOpen) ? Side.Sell : Side.Buy;
 			}
 			// This uses the already-flipped Side, not m_Side, so the secondary sign follows the
 			// leg's own direction.

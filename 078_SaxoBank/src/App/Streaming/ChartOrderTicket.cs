@@ -208,7 +208,7 @@ namespace App.Streaming
 			// Buy, the second leg is sold.
 			Side sellSide = recordControls.TradeSide;
 			if (oppositeWeights)
-				sellSide = (recordControls.TradeSide == Side.Buy) ? Side.Sell : Side.Buy;
+				sellSide = (side == Side.Buy || side == Side.BuyToOpen || side == Side.BuyToClose) ? Side.Sell : Side.Buy;
 
 			// Same sign rule as the main leg: buys send a positive quantity, all other sides a
 			// negative one, taken from the second quantity box.
