@@ -169,11 +169,15 @@ namespace SymbolSelection
         {
             if (this.chartHost.ResizeTimer != null)
             {
-                // Stops the timer so the resize runs once per scroll pause; the callback may run
-                // on a timer thread, not the UI thread.
+                // Stops the timer so the resize runs once per scroll pause; the callback runs on
+                // a timer thread, so the resize is posted to the UI thread.
                 this.chartHost.ResizeTimer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
             }
-            GridStyle.AutoSizeColumns(this.chartHost.SymbolGrid.PrimaryGrid, this.Font);
+            if (this.IsDisposed || !this.IsHandleCreated)
+            {
+                return;
+            }
+            this.BeginInvoke(new MethodInvoker(() => GridStyle.AutoSizeColumns(this.chartHost.SymbolGrid.PrimaryGrid, this.Font)));
         }
 
         /// <summary>

@@ -213,7 +213,13 @@ namespace OrderEntry
                 refreshTimer.Change(-1, -1);
             }
 
-            beeUI.GridStyle.AutoSizeColumns(gridHost.GridControl.PrimaryGrid, Font);
+            // The callback runs on a timer thread, so the resize is posted to the UI thread.
+            if (IsDisposed || !IsHandleCreated)
+            {
+                return;
+            }
+
+            BeginInvoke(new MethodInvoker(() => beeUI.GridStyle.AutoSizeColumns(gridHost.GridControl.PrimaryGrid, Font)));
         }
 
         private SymbolSelection ResolveSymbolSelection(GridRow b, BrokerOrderParameters c)

@@ -210,7 +210,10 @@ internal sealed partial class SymbolGridPanel : UserControl
         // columns are being sized.
         refreshTimer?.Change(-1, -1);
 
-        GridStyle.AutoSizeColumns(symbolGrid.PrimaryGrid, Font);
+        // The callback runs on a timer thread, so the resize is posted to the UI thread.
+        if (IsDisposed || !IsHandleCreated)
+            return;
+        BeginInvoke(new MethodInvoker(() => GridStyle.AutoSizeColumns(symbolGrid.PrimaryGrid, Font)));
     }
 
     /// <summary>

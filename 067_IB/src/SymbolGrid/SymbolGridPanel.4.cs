@@ -219,7 +219,12 @@ namespace SymbolGrid
                 // scroll rearms it.
                 gridHost.RefreshTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
-            GridStyle.AutoSizeColumns(gridHost.DataGrid.PrimaryGrid, this.Font);
+            // The callback runs on a timer thread, so the resize is posted to the UI thread.
+            if (IsDisposed || !IsHandleCreated)
+            {
+                return;
+            }
+            BeginInvoke(new MethodInvoker(() => GridStyle.AutoSizeColumns(gridHost.DataGrid.PrimaryGrid, this.Font)));
         }
 
         #endregion

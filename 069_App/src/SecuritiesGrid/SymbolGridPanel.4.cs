@@ -178,7 +178,10 @@ namespace SecuritiesGrid
             // The timer is stopped before resizing so the callback runs only once per pause in
             // scrolling.
             controlSet.ResizeTimer.Change(Timeout.Infinite, Timeout.Infinite);
-            GridStyle.AutoSizeColumns(controlSet.Grid.PrimaryGrid, Font);
+            // The callback runs on a timer thread, so the resize is posted to the UI thread.
+            if (IsDisposed || !IsHandleCreated)
+                return;
+            BeginInvoke(new MethodInvoker(() => GridStyle.AutoSizeColumns(controlSet.Grid.PrimaryGrid, Font)));
         }
 
         /// <summary>

@@ -119,7 +119,10 @@ namespace AccountsDetails
         private void FinishLoad(object state)
         {
             refreshTimer?.Change(Timeout.Infinite, Timeout.Infinite);
-            GridStyle.AutoSizeColumns(symbolGrid.PrimaryGrid, this.Font);
+            // The callback runs on a timer thread, so the resize is posted to the UI thread.
+            if (IsDisposed || !IsHandleCreated)
+                return;
+            BeginInvoke(new MethodInvoker(() => GridStyle.AutoSizeColumns(symbolGrid.PrimaryGrid, this.Font)));
         }
     }
 }

@@ -169,7 +169,12 @@ namespace DataImport {
                 refreshTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
 
-            GridStyle.AutoSizeColumns(gridHost.GridControl.PrimaryGrid, this.Font);
+            // The callback runs on a timer thread, so the resize is posted to the UI thread.
+            if (IsDisposed || !IsHandleCreated) {
+                return;
+            }
+
+            BeginInvoke(new MethodInvoker(() => GridStyle.AutoSizeColumns(gridHost.GridControl.PrimaryGrid, this.Font)));
         }
 
         private SymbolSelection ResolveSymbolSelection(GridRow row) {

@@ -500,7 +500,11 @@ namespace Evdalor.SymbolSelectionUI {
                 // arming.
                 timer.Change(-1, -1);
             }
-            beeUI.GridStyle.AutoSizeColumns(grid.PrimaryGrid, Font);
+            // The callback runs on a timer thread, so the resize is posted to the UI thread.
+            if (IsDisposed || !IsHandleCreated) {
+                return;
+            }
+            BeginInvoke(new MethodInvoker(() => beeUI.GridStyle.AutoSizeColumns(grid.PrimaryGrid, Font)));
         }
 
         private DataFeed.SymbolSelection GetSelection(GridRow row) {

@@ -129,7 +129,9 @@ namespace App.Trading
             if (gridAccessor.RefreshTimer == null) return;
             // Disarm the timer so it does not fire again until the next vertical scroll.
             gridAccessor.RefreshTimer.Change(-1, -1);
-            beeUI.GridStyle.AutoSizeColumns(gridAccessor.ResultGrid.PrimaryGrid, this.Font);
+            // The callback runs on a timer thread, so the resize is posted to the UI thread.
+            if (IsDisposed || !IsHandleCreated) return;
+            BeginInvoke(new MethodInvoker(() => beeUI.GridStyle.AutoSizeColumns(gridAccessor.ResultGrid.PrimaryGrid, this.Font)));
         }
 
         private void OnKeyPressed(object sender, KeyEventArgs e)

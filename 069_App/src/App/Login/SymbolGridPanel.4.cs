@@ -157,7 +157,10 @@ namespace App.Login
             if (loginState.ColumnWidthTimer != null)
                 loginState.ColumnWidthTimer.Change(Timeout.Infinite, Timeout.Infinite);
 
-            beeUI.GridStyle.AutoSizeColumns(grid.PrimaryGrid, this.Font);
+            // The callback runs on a timer thread, so the resize is posted to the UI thread.
+            if (IsDisposed || !IsHandleCreated)
+                return;
+            BeginInvoke(new MethodInvoker(() => beeUI.GridStyle.AutoSizeColumns(grid.PrimaryGrid, this.Font)));
         }
 
         private SymbolSelection BuildSymbolSelection(GridRow row)

@@ -152,7 +152,10 @@ namespace App.OrderEntry
                 refreshTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
 
-            beeUI.GridStyle.AutoSizeColumns(controls.Grid.PrimaryGrid, Font);
+            // The resize itself is posted to the UI thread.
+            if (IsDisposed || !IsHandleCreated)
+                return;
+            BeginInvoke(new MethodInvoker(() => beeUI.GridStyle.AutoSizeColumns(controls.Grid.PrimaryGrid, Font)));
         }
 
         #endregion

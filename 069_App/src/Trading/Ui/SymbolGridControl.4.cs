@@ -204,7 +204,10 @@ namespace Trading.Ui
             // it.
             if (refreshTimer != null)
                 refreshTimer.Change(Timeout.Infinite, Timeout.Infinite);
-            beeUI.GridStyle.AutoSizeColumns(activeGrid.SuperGrid.PrimaryGrid, Font);
+            // The callback runs on a timer thread, so the resize is posted to the UI thread.
+            if (IsDisposed || !IsHandleCreated)
+                return;
+            BeginInvoke(new MethodInvoker(() => beeUI.GridStyle.AutoSizeColumns(activeGrid.SuperGrid.PrimaryGrid, Font)));
         }
 
         private SymbolSelection OnQueryOrderType(GridRow row)

@@ -173,8 +173,13 @@ namespace UnderlyingSymbols.Ui
 				// it.
 				this.refreshTimer.Change(-1, -1);
 			}
-			// Runs as the timer callback, so it may not be on the UI thread.
-			GridStyle.AutoSizeColumns(this.symbolGrid.PrimaryGrid, base.Font);
+			// Runs as the timer callback, off the UI thread, so the resize is posted to the UI
+			// thread.
+			if (base.IsDisposed || !base.IsHandleCreated)
+			{
+				return;
+			}
+			base.BeginInvoke(new MethodInvoker(() => GridStyle.AutoSizeColumns(this.symbolGrid.PrimaryGrid, this.Font)));
 		}
 
 		private void OnGridKeyDown(object sender, KeyEventArgs e)

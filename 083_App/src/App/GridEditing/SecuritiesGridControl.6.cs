@@ -32,7 +32,10 @@ namespace App.GridEditing
         private void ResetGridLayout(object state)
         {
             grid.RefreshTimer?.Change(-1, -1);
-            beeUI.GridStyle.AutoSizeColumns(grid.SuperGrid.PrimaryGrid, Font);
+            // The callback runs on a timer thread, so the resize is posted to the UI thread.
+            if (IsDisposed || !IsHandleCreated)
+                return;
+            BeginInvoke(new MethodInvoker(() => beeUI.GridStyle.AutoSizeColumns(grid.SuperGrid.PrimaryGrid, Font)));
         }
 
         #endregion Event Handlers
