@@ -395,11 +395,9 @@ namespace AccountsDetails
                 SymbolCache.ReloadAll(true);
                 FillComboBoxes();
                 Invoke(new MethodInvoker(ReadPreloadedSecurities));
-                // The current flags are passed again to re-apply tab and row state to the reloaded
-                // grid. Because the values are unchanged, the setters return early unless a change
-                // is still pending.
-                SetShowOnlyCustom(showOnlyCustom);
-                SetShowOnlyOptions(showOnlyOptions);
+                // The option filter is applied again to the reloaded rows; a change still pending
+                // runs after loading ends.
+                Invoke(new MethodInvoker(() => SetRowsVisibility(searchPage.superGrid.PrimaryGrid.Rows, showOnlyOptions)));
             }
             catch (Exception ex)
             {

@@ -116,8 +116,8 @@ internal sealed partial class SettingsHelper : DataFeed.SymbolSelectionWindow
         this.RefreshComboBoxes();
         // Grid filling touches controls, so it is marshalled to the UI thread.
         OblaRel.frmMIFID2.InvokeOnControl<System.Windows.Forms.Control, System.Delegate>(this, new System.Windows.Forms.MethodInvoker(this.ReadSecurities), 909, 1015);
-        SetShowOnlyCustom(showOnlyCustom);
-        SetShowOnlyOptions(showOnlyOptions);
+        // The option filter is applied again to the reloaded rows, on the UI thread.
+        this.Invoke(new System.Windows.Forms.MethodInvoker(() => this.SetGridItemsVisible(this.grid.PrimaryGrid.Rows, showOnlyOptions)));
       }
       catch (System.Exception ex)
       {

@@ -25,9 +25,11 @@ namespace SymbolGrid
 				SymbolCache.RefreshSymbolCache(true);
 				RefreshComboItems();
 				Resources.InvokeOnControl(this, new MethodInvoker(ApplyPreloadedSecurities), 608, 'ɖ');
-				SetShowOnlyCustom(showOnlyCustom);
-				SetShowOnlyOptions(showOnlyOptions);
-				OrderEntryPanel.SetGridEditable(GetPrimaryGridPanel(grid, 'Ƃ', 508), StringTable.GetCheckedValue(controls.ActiveCheckBox, 872, 806), 140, 160);
+				Invoke(new MethodInvoker(() =>
+				{
+					ApplyRowVisibility(grid.PrimaryGrid.Rows, showOnlyOptions);
+					OrderEntryPanel.SetGridEditable(GetPrimaryGridPanel(grid, 'Ƃ', 508), StringTable.GetCheckedValue(controls.ActiveCheckBox, 872, 806), 140, 160);
+				}));
 			}
 			catch (Exception ex)
 			{

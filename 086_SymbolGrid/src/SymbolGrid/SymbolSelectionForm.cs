@@ -382,11 +382,12 @@ namespace SymbolGrid
                     UnderlyingGrid.ReadSecuritiesFromPreloadedSecurities(controls.Grid.PrimaryGrid,
                         Obbeno.Resources.Obbeno.Ⴄ(2128347104, 0, '5', 3));
                 });
-                // Reapplying these settings after the grid is rebuilt restores tab state and
-                // option filtering on the new rows; unchanged values queue nothing.
-                SetShowOnlyCustom(showOnlyCustom);
-                SetShowOnlyOptions(showOnlyOptions);
-                controls.Grid.PrimaryGrid.ShowTreeButtons = showTreeCheckBox.Checked;
+                // The option filter is applied again to the rebuilt rows, on the UI thread.
+                Invoke((MethodInvoker)delegate
+                {
+                    ApplyRowVisibility(controls.Grid.PrimaryGrid.Rows, showOnlyOptions);
+                    controls.Grid.PrimaryGrid.ShowTreeButtons = showTreeCheckBox.Checked;
+                });
             }
             catch (Exception ex)
             {

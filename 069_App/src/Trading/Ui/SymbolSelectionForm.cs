@@ -367,10 +367,8 @@ namespace Trading.Ui
                 SymbolCache.Reload(false);
                 LoadComboItems();
                 Invoke(new MethodInvoker(ReadSecurities));
-                // The current values are passed back in, and the setters skip an unchanged value.
-                // These two calls therefore queue nothing.
-                SetShowOnlyCustom(showOnlyCustom);
-                SetShowOnlyOptions(showOnlyOptions);
+                // The option filter is applied again to the reloaded rows, on the UI thread.
+                Invoke(new MethodInvoker(() => SetRowsVisible(controls.superGrid.PrimaryGrid.Rows, showOnlyOptions)));
             }
             catch (Exception exc)
             {
