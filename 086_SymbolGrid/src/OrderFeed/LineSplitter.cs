@@ -10,18 +10,15 @@ namespace OrderFeed {
             // on the buffer.
             lock (syncRoot) {
                 buffer = buffer + text;
-                int index = buffer.IndexOf('\r');
+                // Only a CR-LF pair ends a line, so a CR still waiting for its LF stays buffered
+                // until the next call, and a bare CR or LF stays part of the line it is in.
+                int index = buffer.IndexOf("\r\n", StringComparison.Ordinal);
                 while (index != -1) {
-                    // Stops unless the buffer's first LF directly follows this CR, so a CR still
-                    // waiting for its LF stays buffered until the next call.
-                    if (buffer.IndexOf('\n') != index + 1) {
-                        break;
-                    }
                     lines.Add(buffer.Substring(0, index));
                     // Drops the CR-LF pair (two characters; Environment.NewLine is one under Mono
                     // on Linux).
                     buffer = buffer.Substring(index + "\r\n".Length);
-                    index = buffer.IndexOf('\r');
+                    index = buffer.IndexOf("\r\n", StringComparison.Ordinal);
                 }
             }
             return lines;
