@@ -66,8 +66,13 @@ namespace OrderFeed
 			for (int i = 0; i < count; i++)
 			{
 				int index = i * 2;
-				double quantity = calneVo.Extensions.ConvertToDouble(values[index]);
-				double fee = calneVo.Extensions.ConvertToDouble(values[index + 1]);
+				// The feed writes its numbers in the invariant culture; a value that does not parse
+				// becomes NaN.
+				double quantity, fee;
+				if (!double.TryParse(values[index], NumberStyles.Any, CultureInfo.InvariantCulture, out quantity))
+					quantity = double.NaN;
+				if (!double.TryParse(values[index + 1], NumberStyles.Any, CultureInfo.InvariantCulture, out fee))
+					fee = double.NaN;
 				// A pair with a NaN value is skipped and does not advance previous.
 				if (double.IsNaN(quantity) || double.IsNaN(fee))
 				{

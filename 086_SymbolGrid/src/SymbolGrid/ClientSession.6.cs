@@ -222,8 +222,13 @@ namespace SymbolGrid {
             state.Items = new List<QuoteSnapshot>();
             for (int i = 0; i < count; i++) {
                 int index = i * 2;
-                double price = calneVo.Extensions.ConvertToDouble(parts[index]);
-                double size = calneVo.Extensions.ConvertToDouble(parts[index + 1]);
+                // The feed writes its numbers in the invariant culture; a value that does not parse
+                // becomes NaN.
+                double price, size;
+                if (!double.TryParse(parts[index], NumberStyles.Any, CultureInfo.InvariantCulture, out price))
+                    price = double.NaN;
+                if (!double.TryParse(parts[index + 1], NumberStyles.Any, CultureInfo.InvariantCulture, out size))
+                    size = double.NaN;
                 if (double.IsNaN(price) || double.IsNaN(size)) {
                     // A pair with an unreadable price or size is dropped without advancing
                     // previous, so the next kept level chains to the last kept price.
