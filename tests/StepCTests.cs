@@ -108,6 +108,30 @@ namespace Tests.StepC
             Assert.StartsWith("a\\b", lines[1]);
             Assert.EndsWith("1.5", lines[1]);
         }
+
+        [Fact]
+        public void XlsConverterWritesCachedTextAndBooleanResultsOfFormulaCells()
+        {
+            string xlsx = Path.Combine(dir, "formulas.xlsx");
+            IWorkbook workbook = new XSSFWorkbook();
+            IRow row = workbook.CreateSheet("First").CreateRow(0);
+            ICell text = row.CreateCell(0);
+            text.SetCellFormula("\"a;b\"");
+            text.SetCellValue("a;b");
+            ICell flag = row.CreateCell(1);
+            flag.SetCellFormula("TRUE()");
+            flag.SetCellValue(true);
+            using (FileStream stream = File.Create(xlsx))
+                workbook.Write(stream);
+            string csv = Path.Combine(dir, "formulas.csv");
+
+            Assert.Equal(0, RunMain("087_AssemblyLoading", "AssemblyLoading.Converter", xlsx, csv));
+
+            string[] lines = File.ReadAllLines(csv);
+            Assert.Single(lines);
+            Assert.StartsWith("a\\b", lines[0]);
+            Assert.EndsWith("True", lines[0]);
+        }
         private string WriteGrid(string name, bool withRowInput)
         {
             var points = new List<AnalysisPointData>();

@@ -67,5 +67,48 @@ namespace Tests.StepH086d
                 listener.Stop();
             }
         }
+
+        [Fact]
+        public void RepliesBeyondThe32ndLineOfOneChunkAreNotLost()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 5333);
+            listener.Start();
+            var feed = new ObbenoBroker();
+            FeedBridge.Client = feed;
+            FeedBridge.StartThreads();
+            AsyncLogger.StartWorker();
+            try
+            {
+                AsyncLogger.Enqueue(LogLevel.Connect, "FIB", ConnectionState.Messages, null);
+                Assert.True(listener.Server.Poll(10000000, SelectMode.SelectRead), "the bridge did not connect");
+                using (TcpClient server = listener.AcceptTcpClient())
+                {
+                    NetworkStream stream = server.GetStream();
+                    stream.ReadTimeout = 5000;
+                    var buffer = new byte[256];
+                    stream.Read(buffer, 0, buffer.Length);
+
+                    // 40 reply lines in one write (under the bridge's 1024-byte receive): each becomes its symbol's bands.
+                    var burst = new StringBuilder();
+                    for (int i = 0; i < 40; i++)
+                        burst.Append("S" + i + "|10-1.5\r\n");
+                    byte[] reply = Encoding.ASCII.GetBytes(burst.ToString());
+                    stream.Write(reply, 0, reply.Length);
+
+                    var watch = Stopwatch.StartNew();
+                    while (feed.m_ticks.Count < 40 && watch.ElapsedMilliseconds < 10000)
+                        Thread.Sleep(20);
+                    Assert.Equal(40, feed.m_ticks.Count);
+                    Assert.True(feed.m_ticks.ContainsKey("S39"));
+                }
+            }
+            finally
+            {
+                AsyncLogger.StopWorker();
+                FeedBridge.StopThreads();
+                FeedBridge.Client = null;
+                listener.Stop();
+            }
+        }
     }
 }

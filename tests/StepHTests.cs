@@ -307,4 +307,34 @@ namespace Tests.StepH
             }
         }
     }
+
+    public class TradingHoursTests
+    {
+        [Fact]
+        public void Overnight_session_of_whole_hours_gets_its_close_moved_past_midnight()
+        {
+            // Monday 22:00 to Tuesday 06:00, asked for at Monday noon, before the session opens.
+            var session = new MarketSession(1, 2, new DateTime(2024, 1, 8, 22, 0, 0), new DateTime(2024, 1, 9, 6, 0, 0))
+            {
+                sessionStartMarketTz = new DateTime(2024, 1, 8, 22, 0, 0),
+                sessionEndMarketTz = new DateTime(2024, 1, 9, 6, 0, 0)
+            };
+            Connection.markets[-903] = new MarketDescription { Name = "H8", TimeZone = "none" };
+            MarketTimes.marketTimes[-903] = new MarketTimes { marketID = -903, sessions = { session } };
+            try
+            {
+                Connection.GetTradingHours(new List<int> { -903 }, new DateTime(2024, 1, 8, 12, 0, 0, DateTimeKind.Local),
+                    out TimeSpan start, out TimeSpan end, out bool inSession, false);
+
+                Assert.Equal(TimeSpan.FromHours(22), start);
+                Assert.Equal(TimeSpan.FromHours(30), end);
+                Assert.False(inSession);
+            }
+            finally
+            {
+                Connection.markets.TryRemove(-903, out _);
+                MarketTimes.marketTimes.TryRemove(-903, out _);
+            }
+        }
+    }
 }

@@ -2,6 +2,7 @@ extern alias ObbenoFeed;
 using System.Linq;
 using System.Text;
 using Xunit;
+using ControlHelpers = ObbenoFeed::SymbolGrid.ControlHelpers;
 using LineSplitter = ObbenoFeed::OrderFeed.LineSplitter;
 
 namespace Tests.StepJ6
@@ -26,6 +27,21 @@ namespace Tests.StepJ6
             // A CR whose LF has not arrived yet holds that line (and the ones after it) back.
             Assert.Empty(Feed(reader, "A|1\r"));
             Assert.Equal(new[] { "A|1", "B|2" }, Feed(reader, "\nB|2\r\n"));
+        }
+    }
+
+    // 086_SymbolGrid: the bridge's line reader (SymbolGrid.ControlHelpers, created by FeedBridge.Connect for each
+    // connection): a line ends at its CR-LF pair; a bare LF inside a line stays in it and holds back no later line.
+    public class ObbenoBridgeLineTests
+    {
+        [Fact]
+        public void ABareLineFeedHoldsBackNoLaterLine()
+        {
+            var reader = new ControlHelpers();
+            byte[] bytes = Encoding.ASCII.GetBytes("Text|a\nb|\r\nFIB|10-1.5\r\n");
+            Assert.Equal(new[] { "Text|a\nb|", "FIB|10-1.5" }, reader.ReadLines(bytes, bytes.Length).ToArray());
+            bytes = Encoding.ASCII.GetBytes("EURUSD|1\r\n");
+            Assert.Equal(new[] { "EURUSD|1" }, reader.ReadLines(bytes, bytes.Length).ToArray());
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DataFeed;
 using Xunit;
 using ObbenoBroker = ObbenoFeed::Obbeno.Obbeno;
+using SymbolEditor = ObbenoFeed::SymbolGrid.SymbolEditor;
 
 namespace Tests.StepX086
 {
@@ -117,6 +118,18 @@ namespace Tests.StepX086
             Assert.Equal(Side.Buy, stop.Side);
             Assert.Equal(21700, stop.StopPrice);
             Assert.Null(feed.GetDefaultMarketOrder(symbol, 0));
+        }
+
+        [Fact]
+        public void ThePickersSymbolEditorLaysOutItsPanelWhenResized()
+        {
+            using (var editor = new SymbolEditor())
+            {
+                editor.Size = new System.Drawing.Size(640, 480);
+                // The content panel fills the editor, so it follows the editor's new size.
+                var panel = (Control)typeof(SymbolEditor).GetField("ContentPanel", Private).GetValue(editor);
+                Assert.Equal(editor.ClientSize, panel.Size);
+            }
         }
     }
 }
