@@ -750,9 +750,8 @@ namespace beeChart
     }
 
     /// <summary>
-    /// Records whether the ten themed colours still equal the current theme defaults, so a load can
-    /// re-theme the template. VolumeColor is not compared, so a changed volume colour alone does
-    /// not clear the flag.
+    /// Records whether the eleven themed colours still equal the current theme defaults, so a load can
+    /// re-theme the template.
     /// </summary>
     private void ProtoBeforeSerialization()
     {
@@ -772,6 +771,7 @@ namespace beeChart
         isDefault &= this.GradientBottomColor == defaults.GradientBottomColor;
         isDefault &= this.ShadowColor == defaults.ShadowColor;
         isDefault &= this.SeparatorColor == defaults.SeparatorColor;
+        isDefault &= this.VolumeColor == defaults.VolumeColor;
       }
       this.m_isDefaultThemeColors = isDefault;
     }
