@@ -476,7 +476,7 @@ namespace miraFen
 
             if (Brightness <= 127)
             {
-                t.DownTickColor = Color.FromArgb(83, 55, 55).ToArgb();
+                t.DownTickColor = Color.FromArgb(233, 129, 129).ToArgb();
             }
             else
             {
