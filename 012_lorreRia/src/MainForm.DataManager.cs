@@ -224,8 +224,8 @@ namespace lorreRia
                         m_rangeBarsTotalNumReds++;
 
 
-                    if (m_rangeBars.Count > 1)
-                        if (m_rangeBars[m_rangeBars.Count - 1].IsUp != m_rangeBars[m_rangeBars.Count - 2].IsUp)
+                    if (m_rangeBars.Count > numHitsSlope)
+                        if (m_rangeBars[m_rangeBars.Count - 1].IsUp != m_rangeBars[m_rangeBars.Count - 1 - numHitsSlope].IsUp)
                             m_rangeBarsTotalNumSwings++;
 
 
