@@ -160,8 +160,10 @@ namespace lorreRia
                 ((GridElement)oCell).InvalidateRender();
             }
 
-            // Unlike the session filter, this restart reuses the current m_historyContextID, and
-            // m_Bars is not cleared here.
+            // Like the session filter, this restart stops the old context and issues a fresh
+            // m_historyContextID, but m_Bars is not cleared here.
+            HistoryContextManager.Stop(m_historyContextID);
+            m_historyContextID = Guid.NewGuid();
             m_downloadingHistoricalData.Value = true;
             m_dailyVolume.Value = Double.NaN;
             HistoryContextEvents oHistoryContextEvents = new HistoryContextEvents();
