@@ -31,8 +31,10 @@ namespace lorreRia
                     continue;
 
                 // MetaArray[0] is taken as a count of filled bars, so the last bar sits one below
-                // it; a count of 0 gives -1 and Data[-1] throws.
+                // it; a count of 0 gives -1, so such a series is skipped.
                 int ticksIndex = indicatorHistData.MetaArray[0] - 1;
+                if (ticksIndex < 0)
+                    continue;
                 var value = indicatorHistData.Data[ticksIndex];
 
                 GridCell cell = m_onGetIndicatorCell?.Invoke(Indicator, index, this);
