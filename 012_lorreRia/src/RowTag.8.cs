@@ -117,11 +117,14 @@ namespace lorreRia
             if (alert == null)
                 return;
 
-            // Unlike AddAlert, this assumes alert.Script is not null.
-            alert.Script.OnAlertSignal -= OnInternalAlertSignal;
-            if (notificationWindows.TryRemove($"{alert.Script.identification}",out var f))
+            // Like AddAlert, the handler and window are only touched when alert.Script is set.
+            if (alert.Script != null)
             {
-                f?.Dispose();
+                alert.Script.OnAlertSignal -= OnInternalAlertSignal;
+                if (notificationWindows.TryRemove($"{alert.Script.identification}",out var f))
+                {
+                    f?.Dispose();
+                }
             }
             m_Alerts.TryRemove(alert.ID, out var r);
         }
