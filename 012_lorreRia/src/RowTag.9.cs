@@ -39,7 +39,7 @@ namespace lorreRia
 			if (ChartSelection == null)
 			{
 				Logger.Main.Error("ChartSelection is null");
-				string chartMsg = string.Format(Resources.DataManager.DM_NoChartSelection, ChartSelection.SymbolSelection.Name);
+				string chartMsg = string.Format(Resources.DataManager.DM_NoChartSelection, string.Empty);
 				beeDialogs.ShowTaskError(Resources.DataManager.DM_Caption, chartMsg, true, null);
 				return false;
 			}
