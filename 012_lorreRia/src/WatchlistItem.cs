@@ -682,12 +682,15 @@ namespace lorreRia
 
         /// <summary>
         /// A larger count needs a fresh download; a smaller one only trims the current context. The
-        /// new count is stored after either path.
+        /// new count is stored before the fresh download starts and after a trim.
         /// </summary>
         public void ChangeBarsCount(int barsCount)
         {
             if (barsCount > ChartSelection.BarsCount)
+            {
+                ChartSelection.BarsCount = barsCount;
                 StartHistoricalData();
+            }
             else
                 DataFeed.HistoryContextManager.TruncateSeries(internalID, barsCount);
 
