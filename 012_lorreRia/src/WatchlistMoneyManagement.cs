@@ -230,12 +230,15 @@ namespace lorreRia
             double taAmount = TrailingStopAmount.Value;
             double trPercent = TrailingStopRiskPercent.Value;
 
-            // Take-profit and stop-loss are tested one after the other with no return in between.
-            // If a take-profit close fails, the stop-loss test still runs on the same tick.
+            // Take-profit and stop-loss are tested one after the other; a successful close returns
+            // at once. If a take-profit close fails, the stop-loss test still runs on the same tick.
             if (!double.IsNaN(tpAmount) && plUpdated > tpAmount)
             {
                 if (ExecMarketOrder(plPrice))
+                {
                     Clear();
+                    return;
+                }
                 else
                     mLastTakeProfitTime.Value = DateTime.Now;
             }
@@ -243,7 +246,10 @@ namespace lorreRia
             if (!double.IsNaN(slAmount) && plUpdated < slAmount)
             {
                 if (ExecMarketOrder(plPrice))
+                {
                     Clear();
+                    return;
+                }
                 else
                     mLastTakeProfitTime.Value = DateTime.Now;
             }
@@ -313,7 +319,7 @@ namespace lorreRia
         {
             // Unsubscribe from the previous feed first so that its portfolio events stop
             // refreshing this instance.
-            if (mSelection != null)
+            if (subscribeEvent && mSelection != null)
             {
                 var fd = AvailableDataFeeds.GetBySymbolSelection(mSelection);
                 if (fd != null) fd.OnPortfolioChanged -= mSelection_OnPortfolioChanged;
@@ -331,7 +337,7 @@ namespace lorreRia
                 {
                     // Only the reply to the latest request is accepted. The guid is captured by
                     // the callback and assigned after the request starts.
-                    if (b == guid)
+                    if (b == guid && selection == mSelection)
                         RealMarketOpenPosition.Value = c;
                 };
                 guid = f.GetOpenPositionBySymbolAsync(selection, cb);
