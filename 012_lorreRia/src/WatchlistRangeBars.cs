@@ -251,6 +251,7 @@ namespace lorreRia
             this.lastExtremePrice = double.NaN;
             this.RangeBarsNumGreens = this.RangeBarsNumReds = 0;
             this.RangeBarsMaxConsecutiveGreens = this.RangeBarsMaxConsecutiveReds = 0;
+            this.currentPattern = RangeBarsPattern.None;
 
             this.RangeBarsNumSwings = 0;
 
