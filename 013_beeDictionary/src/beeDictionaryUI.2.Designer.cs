@@ -32,7 +32,10 @@ namespace beeDictionary
 			beeSnippetRequestedEventArg.ႭႳ<ContextMenuBar>(ႨႨႣ(), false, 304, 'Ů');
 			My.Resources.Resources.setSuspendLayout<System.Windows.Forms.Control>(this, 579, 624);
 			ႨႥႷ().Focus();
-			ႨႥႷ().Items[1].Selected = true;
+			if (ႨႥႷ().Items.Count > 0)
+			{
+				ႨႥႷ().Items[0].Selected = true;
+			}
 		}
 
 		private void OnSearchRequested(object sender, System.EventArgs e)
