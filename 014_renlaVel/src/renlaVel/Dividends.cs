@@ -386,6 +386,7 @@ namespace renlaVel
                         var items = calneVo.LoadSave.ReadObject<ConcurrentDictionary<DateTime, Tuple<double, double>>>(reader);
                         if (retVal.Items == null)
                             retVal.Items = new ConcurrentDictionary<DateTime, DividendEntry>();
+                        if (items != null)
                         foreach (var kvp in items)
                         {
                             var a = new { entry = new DividendEntry() { DividendAmount = kvp.Value.Item1, TaxationPercent = kvp.Value.Item2 } };
