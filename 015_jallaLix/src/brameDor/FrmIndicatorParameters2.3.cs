@@ -66,10 +66,10 @@ namespace brameDor
                 var transaction = context.connection.BeginTransaction();
                 try
                 {
-                    // INSERT OR IGNORE leaves an existing row with the same key untouched, so
-                    // repeat saves don't overwrite the stored record.
+                    // INSERT OR REPLACE replaces an existing row with the same key, so
+                    // repeat saves overwrite the stored record.
                     using (var insertCommand = new SQLiteCommand(@"
-        INSERT OR IGNORE INTO TradingScripts (Guid, Type, Data, File, LastUpdate, Active)
+        INSERT OR REPLACE INTO TradingScripts (Guid, Type, Data, File, LastUpdate, Active)
         VALUES (@guid, @type, @data, @file, strftime('%Y-%m-%d %H:%M:%f','now','utc'), 1);", context.connection))
                     {
                         // The indicator's file name serves as the row key.
