@@ -610,7 +610,7 @@ namespace jallaLix
             // as a group reference.
             foreach (var kv in replacements.Reverse())
             {
-                source = Regex.Replace(source, Regex.Escape(kv.Key), kv.Value.Replace("$", "$$"), RegexOptions.IgnoreCase);
+                source = Regex.Replace(source, Regex.Escape(kv.Key), (kv.Value ?? string.Empty).Replace("$", "$$"), RegexOptions.IgnoreCase);
             }
 
             return source;
