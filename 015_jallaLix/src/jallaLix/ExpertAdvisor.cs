@@ -184,7 +184,13 @@ namespace jallaLix
         public calneVo.ThreadSafeObject<frmSignalNotification> notification = new calneVo.ThreadSafeObject<frmSignalNotification>(null);
 
         [NonSerialized]
-        private readonly object locker = new object();
+        private object locker = new object();
+
+        [System.Runtime.Serialization.OnDeserialized]
+        private void RestoreLocker(System.Runtime.Serialization.StreamingContext context)
+        {
+            locker = new object();
+        }
 
         /// <summary>
         /// The alerts are not serialized. BuyScript and SellScript live inside them, so the scripts
@@ -245,31 +251,30 @@ namespace jallaLix
         {
             string message = this.Message;
 
-            // Each pass strips the first "<" and the first ">", so text between them replaces the
+            // Each pass strips the first "<" and the first ">" after it, so text between them replaces the
             // whole bracket. Each pass removes one bracket pair. The loop stops once either sign
-            // is missing. If a ">" comes before the first "<", the length passed to Substring is
-            // negative and it throws.
-            int beginIndex = message.IndexOf("<"), endIndex = message.IndexOf(">");
+            // is missing. A ">" that comes before the first "<" is left as plain text.
+            int beginIndex = message.IndexOf("<"), endIndex = message.IndexOf(">", beginIndex + 1);
             while (beginIndex >= 0 && endIndex >= 0)
             {
                 string snapshot = message.Substring(beginIndex + 1, endIndex - beginIndex - 1);
                 int indexOfLocals = snapshot.IndexOf("locals.");
 
                 // A "locals." at index 0 leaves the snapshot unchanged, because the test is
-                // greater than zero. Buy keeps the text before it. Sell keeps the text from one
-                // character after its start, so "ocals." stays in. None keeps the whole snapshot.
+                // greater than zero. Buy keeps the text before it. Sell keeps the text after the
+                // whole marker. None keeps the whole snapshot.
                 if (indexOfLocals > 0)
                 {
                     if (buySell == ExpertAdvisor.BuyOrSell.Buy)
                         snapshot = snapshot.Substring(0, indexOfLocals);
                     else if (buySell == ExpertAdvisor.BuyOrSell.Sell)
-                        snapshot = snapshot.Substring(indexOfLocals + 1);
+                        snapshot = snapshot.Substring(indexOfLocals + "locals.".Length);
                 }
 
                 message = message.Substring(0, beginIndex) + snapshot + message.Substring(endIndex + 1);
 
                 beginIndex = message.IndexOf("<");
-                endIndex = message.IndexOf(">");
+                endIndex = message.IndexOf(">", beginIndex + 1);
             }
             return message;
         }
