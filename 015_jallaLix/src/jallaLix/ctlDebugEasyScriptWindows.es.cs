@@ -43,6 +43,8 @@ namespace jallaLix
                 // BeginInvoke queues this same handler on the UI thread without blocking the
                 // script thread; the re-entered call then passes the thread check.
                 var func = new Script.OnDebugMultipleLinesDelegate(OnDebugMultipleLines);
+                if (!IsHandleCreated)
+                    return;
                 this.BeginInvoke(func, lines);
                 return;
             }
