@@ -246,8 +246,8 @@ namespace jallaLix
                 }
             }
 
-            // A failed write is only logged; the code below still clears the modified flag and
-            // adopts the new file name and title.
+            // A failed write is logged and the save stops, so the modified flag, file name and
+            // title stay as they were.
             try
             {
                 ScriptBase.SaveToFile<IndicatorScript>(context.Script, pStrNewFileName, string.Empty);
@@ -255,6 +255,7 @@ namespace jallaLix
             catch (Exception pObjException)
             {
                 Logger.Main.Error(pObjException);
+                return;
             }
 
             isModified = false;
