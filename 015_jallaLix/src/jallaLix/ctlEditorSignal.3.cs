@@ -69,8 +69,8 @@ namespace jallaLix
                     return;
                 }
 
-                // A failed write is only logged. The lines after the catch still run, so the
-                // editor is marked as saved and renamed even when the file was not written.
+                // A failed write is logged and the method returns, so the editor stays marked as
+                // modified and keeps its title when the file was not written.
                 try
                 {
                     ScriptBase.SaveToFile<StrategyScript>(indicatorOutput.strategyScript, fileName, frmscriptPassword.Password);
@@ -78,6 +78,7 @@ namespace jallaLix
                 catch (Exception ex)
                 {
                     Logger.Main.Error(ex);
+                    return;
                 }
 
                 // These updates happen only after a file name was chosen. Storing the password
@@ -136,6 +137,7 @@ namespace jallaLix
             catch (Exception ex)
             {
                 Logger.Main.Error(ex);
+                return;
             }
 
             isModified = false;
