@@ -193,8 +193,10 @@ namespace jallaLix
                 return false;
 
             // The file is read through an encrypted wrapper; the result is cast with "as", so a
-            // file of another script type yields null here and the next line would throw.
+            // file of another script type yields null here and the load returns false.
             EncriptedScriptBase<StrategyScript> encrypted = ScriptBase.LoadEncriptedScriptBaseFromFile<StrategyScript>(fileName, Resources.Editors.ctlEditorExpert.DecodeString(7, 5, 1311664559)) as EncriptedScriptBase<StrategyScript>;
+            if (encrypted == null)
+                return false;
             string password = encrypted.Get_UserPassword_Password();
 
             // An empty stored password means the script is unprotected and loads with no prompt.
