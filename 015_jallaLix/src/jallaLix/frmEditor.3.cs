@@ -154,7 +154,9 @@ namespace jallaLix
             // The save prompt runs before the editor references are cleared.
             if (IsSaveRequired)
                 editor.CheckSave();
-            // Closing a tab that is not the active editor leaves the active and secondary editors
+            if (editor == secondaryEditor)
+                secondaryEditor = null;
+            // Closing a tab that is not the active editor leaves the active editor
             // alone.
             if (editor != activeEditor) return;
             activeEditor = null;
