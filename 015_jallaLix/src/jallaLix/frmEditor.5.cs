@@ -164,21 +164,21 @@ namespace jallaLix
 			{
 				return;
 			}
-			//filter documents
-			beeDockContainerItem ctContainer = FindDockItem(openFileDialog.FileName) as beeDockContainerItem;
-			if (ctContainer != null)
-			{
-				SelectDockingTabFromClientControl(GetTabControl(ctContainer));
-				return;
-			}
 			// If loading a file throws, the cursor is not reset, since there is no try/finally
 			// here.
 			this.Cursor = Cursors.WaitCursor;
 			object oEditor;
-			// Each selected file gets its own tab; NewFromFile may return something other than a
+			// Each selected file that is not already open gets its own tab; NewFromFile may return something other than a
 			// function editor, in which case that file is skipped without a message.
 			foreach (string file in openFileDialog.FileNames)
 			{
+				//filter documents
+				beeDockContainerItem ctContainer = FindDockItem(file) as beeDockContainerItem;
+				if (ctContainer != null)
+				{
+					SelectDockingTabFromClientControl(GetTabControl(ctContainer));
+					continue;
+				}
 				//create new document
 				oEditor = ctlEditorFunction.NewFromFile(file);
 				if (oEditor is ctlEditorFunction)
@@ -225,17 +225,17 @@ namespace jallaLix
 			{
 				return;
 			}
-			//filter documents
-			beeDockContainerItem ctContainer = FindDockItem(openFileDialog.FileName) as beeDockContainerItem;
-			if (ctContainer != null)
-			{
-				SelectDockingTabFromClientControl(GetTabControl(ctContainer));
-				return;
-			}
 			this.Cursor = Cursors.WaitCursor;
 			object oEditor;
 			foreach (string file in openFileDialog.FileNames)
 			{
+				//filter documents
+				beeDockContainerItem ctContainer = FindDockItem(file) as beeDockContainerItem;
+				if (ctContainer != null)
+				{
+					SelectDockingTabFromClientControl(GetTabControl(ctContainer));
+					continue;
+				}
 				//create new document
 				oEditor = ctlEditorAlert.NewFromFile(file);
 				if (oEditor is ctlEditorAlert)
@@ -272,17 +272,17 @@ namespace jallaLix
 			{
 				return;
 			}
-			//filter documents
-			beeDockContainerItem ctContainer = FindDockItem(openFileDialog.FileName) as beeDockContainerItem;
-			if (ctContainer != null)
-			{
-				SelectDockingTabFromClientControl(GetTabControl(ctContainer));
-				return;
-			}
 			this.Cursor = Cursors.WaitCursor;
 			object oEditor;
 			foreach (string file in openFileDialog.FileNames)
 			{
+				//filter documents
+				beeDockContainerItem ctContainer = FindDockItem(file) as beeDockContainerItem;
+				if (ctContainer != null)
+				{
+					SelectDockingTabFromClientControl(GetTabControl(ctContainer));
+					continue;
+				}
 				//create new document
 				oEditor = ctlEditorExpert.NewFromFile(file);
 				if (oEditor is ctlEditorExpert)
