@@ -255,10 +255,9 @@ namespace jallaLix
 			openFileDialog.Multiselect = true;
 			if (openFileDialog.ShowDialog() == DialogResult.OK)
 			{
-				// Only the first selected file is checked against open tabs; if it is already
-				// open, that tab is selected and the whole selection is dropped, so the other
-				// picked files are not opened either.
-				if (FindDockItem(openFileDialog.FileName) is beeDockContainerItem value)
+				// When a single selected file is already open, its tab is selected and nothing
+				// else is done.
+				if (openFileDialog.FileNames.Length == 1 && FindDockItem(openFileDialog.FileName) is beeDockContainerItem value)
 				{
 					SelectDockingTabFromClientControl(GetTabControl(value));
 					return;
@@ -268,10 +267,15 @@ namespace jallaLix
 				Cursor = Cursors.WaitCursor;
 				string[] files = openFileDialog.FileNames;
                
-					// Files after the first are not checked against open tabs, so picking a file
-					// that is already open alongside new ones opens a second tab for it.
+					// Each file is checked against open tabs; a file that is already open has its
+					// tab selected instead of getting a second one.
 					for (int i = 0; i < files.Length; i++)
 					{
+					if (FindDockItem(files[i]) is beeDockContainerItem opened)
+					{
+						SelectDockingTabFromClientControl(GetTabControl(opened));
+						continue;
+					}
 
 
 
@@ -309,19 +313,24 @@ namespace jallaLix
 			openFileDialog.Multiselect = true;
 			if (openFileDialog.ShowDialog() == DialogResult.OK)
 			{
-				// Only the first selected file is checked against open tabs; if it is already
-				// open, that tab is selected and the rest of the selection is not opened.
-				if (FindDockItem(openFileDialog.FileName) is beeDockContainerItem value)
+				// When a single selected file is already open, its tab is selected and nothing
+				// else is done.
+				if (openFileDialog.FileNames.Length == 1 && FindDockItem(openFileDialog.FileName) is beeDockContainerItem value)
 				{
 					SelectDockingTabFromClientControl(GetTabControl(value));
 					return;
 				}
 				Cursor = Cursors.WaitCursor;
 				string[] files = openFileDialog.FileNames;
-				// Files after the first are not checked against open tabs, so an indicator that is
-				// already open can end up in two tabs.
+				// Each file is checked against open tabs, so an indicator that is already open
+				// has its tab selected instead of getting a second one.
 				for (int i = 0; i < files.Length; i++)
 				{
+					if (FindDockItem(files[i]) is beeDockContainerItem opened)
+					{
+						SelectDockingTabFromClientControl(GetTabControl(opened));
+						continue;
+					}
 					
 					// A file that does not load as an indicator editor is skipped without a
 					// message.
