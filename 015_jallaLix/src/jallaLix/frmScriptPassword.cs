@@ -35,11 +35,11 @@ namespace jallaLix
 
         /// <summary>
         /// KeyUp, not KeyDown, so the Enter press ends the dialog after the key is released;
-        /// Backspace cancels outright, so a typed character cannot be erased.
+        /// Cancel ends the dialog with a cancel result.
         /// </summary>
         private void txtGroupName_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyData == Keys.Back || e.KeyData == Keys.Cancel)
+            if (e.KeyData == Keys.Cancel)
                 DialogResult = DialogResult.Cancel;
             else if (e.KeyCode == Keys.Enter)
                 DialogResult = DialogResult.OK;
@@ -52,10 +52,9 @@ namespace jallaLix
         private void frmScriptPassword_Shown(object sender, EventArgs e)
         {
             int width = Math.Max(ClientSize.Width, 370);
-            // These minimums apply to the client area, but Size sets the outer bounds, so borders
-            // and title take some of it.
+            // These minimums apply to the client area.
             int height = Math.Max(ClientSize.Height, 110);
-            Size = new Size(width, height);
+            ClientSize = new Size(width, height);
         }
 
         protected override void Dispose(bool disposing)
@@ -138,7 +137,7 @@ namespace jallaLix
             txtGroupName.PasswordChar = '●';
             txtGroupName.PreventEnterBeep = true;
             txtGroupName.Size = new Size(250, 22);
-            txtGroupName.TabIndex = 4;
+            txtGroupName.TabIndex = 1;
             txtGroupName.KeyUp += txtGroupName_KeyUp;
 
             panelEx1.CanvasColor = SystemColors.Control;
