@@ -1200,7 +1200,7 @@ namespace AlertEditor
 				{
 					// Each saved value is written back into the original data object before that
 					// object is placed on the clipboard again.
-					payload.Transfer.SetData(payload.Data[formats[i]]);
+					payload.Transfer.SetData(formats[i], payload.Data[formats[i]]);
 				}
 
 				Clipboard.SetDataObject(payload.Transfer);
