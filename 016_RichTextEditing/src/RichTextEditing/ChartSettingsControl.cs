@@ -255,7 +255,10 @@ namespace RichTextEditing
             // The collection is rebuilt from the list, so the stored order is the list order. Any
             // indicator in the data that is not shown in the list, such as one without a script,
             // is dropped here.
-            data.ChartIndicators.Clear();
+            if (data.ChartIndicators != null)
+            {
+                data.ChartIndicators.Clear();
+            }
 
             foreach (object entry in controls.IndicatorList.Items)
             {
@@ -268,7 +271,7 @@ namespace RichTextEditing
 
                 ChartIndicator indicator = item.Tag as ChartIndicator;
 
-                if (indicator != null)
+                if (indicator != null && data.ChartIndicators != null)
                 {
                     data.ChartIndicators.Add(indicator);
                 }
@@ -314,6 +317,11 @@ namespace RichTextEditing
             ButtonItem menuItem = sender as ButtonItem;
 
             if (menuItem == null || menuItem.Tag == null)
+            {
+                return;
+            }
+
+            if (controls.Data == null || controls.Data.ChartIndicators == null)
             {
                 return;
             }
@@ -565,6 +573,11 @@ namespace RichTextEditing
 
         private void OnSearchIndicator(object sender, EventArgs e)
         {
+            if (controls.Data == null || controls.Data.ChartIndicators == null)
+            {
+                return;
+            }
+
             string name = string.Empty;
 
             // The search dialog is disposed before the parameter dialog opens. Only the chosen
