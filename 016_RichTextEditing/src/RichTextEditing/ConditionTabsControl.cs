@@ -112,9 +112,9 @@ namespace RichTextEditing
 		
 		private void BuildTabs()
 		{
-			// With a null or empty list the method returns before anything is cleared, so the tabs
+			// With a null list the method returns before anything is cleared, so the tabs
 			// already shown stay as they are.
-			if (conditions == null || conditions.Count < 1)
+			if (conditions == null)
 			{
 				return;
 			}
@@ -250,7 +250,10 @@ namespace RichTextEditing
 		{
 			if (conditionEditor != null)
 			{
-				conditionEditor.TryLoadScript();
+				if (!conditionEditor.TryLoadScript())
+				{
+					return false;
+				}
 			}
 			foreach (ConditionTabsControl child in formControls.PendingItems)
 			{
