@@ -93,6 +93,7 @@ namespace RichTextEditing
             // The inputs enforce MinValue = 1, so the copied values are never below one.
             Rows = dialogControls.RowsInput.Value;
             Columns = columnsInput.Value;
+            DialogResult = DialogResult.OK;
         }
 
         protected override void Dispose(bool disposing)
