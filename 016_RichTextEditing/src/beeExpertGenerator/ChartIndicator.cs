@@ -73,9 +73,10 @@ namespace beeExpertGenerator
 					calneVo.LoadSave.WriteObject(w, SeriesNames);
 					
 					w.Write(Panel);
-				}
+					w.Flush();
 
-				calneVo.LoadSave.Write(writer, ms);
+					calneVo.LoadSave.Write(writer, ms);
+				}
 			}
 		}
 
