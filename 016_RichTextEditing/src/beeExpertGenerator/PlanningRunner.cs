@@ -168,7 +168,7 @@ namespace beeExpertGenerator
             TimeSpan value = _nearestDateTime - now;
 
             _timerPlanningStart = new System.Threading.Timer(callback, state: null,
-                                     dueTime: (int)Math.Round(value.TotalMilliseconds),
+                                     dueTime: (int)Math.Min(Math.Round(value.TotalMilliseconds), int.MaxValue),
                                      period: -1);
         }// LoadSchedule
 
@@ -190,6 +190,13 @@ namespace beeExpertGenerator
 
             if (_nearestPlanner == null)
                 return;
+
+            // A due time capped at the timer limit fires before the planned moment; re-arm then.
+            if (ConditionTreeForm.GetNow(127, 113) < _nearestDateTime)
+            {
+                LoadSchedule();
+                return;
+            }
 
             _nearestPlanner.GenerateAnalysis();
 
