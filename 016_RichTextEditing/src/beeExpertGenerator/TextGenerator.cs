@@ -80,7 +80,7 @@ namespace beeExpertGenerator
 
                 double value = ExpertSerializer.GetVariableLastValue(var, 985, 931);
 
-                object name = value.ToString("J", CultureInfo.InvariantCulture);
+                object name = value.ToString(CultureInfo.InvariantCulture);
 
                 text = text.Replace($"%{key}", (string)name);
             }
@@ -117,6 +117,9 @@ namespace beeExpertGenerator
             {
                 string head = input.Substring(0, hookInner);
                 string tail = ProcessHooks(input.Substring(hookInner));
+
+                if (tail == input.Substring(hookInner))
+                    return input;
 
                 return ProcessHooks(string.Concat(head, tail));
             }
