@@ -328,8 +328,8 @@ namespace DataFeed
 
             List<Bar> CompressedBars = new List<Bar>();
 
-            // 604800 seconds is 7 × 86400, one week. Bars are grouped by week number under the
-            // current culture's calendar, CalendarWeekRule and FirstDayOfWeek, so the grouping can
+            // 604800 seconds is 7 × 86400, one week. Bars are grouped by the start date of their
+            // week under the current culture's FirstDayOfWeek, so the grouping can
             // change with the thread culture.
             if (Periodicity == 604800)
             {
@@ -338,14 +338,14 @@ namespace DataFeed
                 Bar bar1 = new Bar(BaseBars[0]);
                 DateTimeFormatInfo formatInfo = DateTimeFormatInfo.CurrentInfo;
                 Calendar calendar = formatInfo.Calendar;
-                var num1 = calendar.GetWeekOfYear(bar1.Date, formatInfo.CalendarWeekRule, formatInfo.FirstDayOfWeek);
+                var num1 = bar1.Date.Date.AddDays(-(((int)bar1.Date.DayOfWeek - (int)formatInfo.FirstDayOfWeek + 7) % 7));
                 for (var index = 1; index < BaseBars.Count; ++index)
                 {
                     var bar2 = BaseBars[index];
                     if (bar2 == null)
                         continue;
 
-                    var num2 = calendar.GetWeekOfYear(bar2.Date, formatInfo.CalendarWeekRule, formatInfo.FirstDayOfWeek);
+                    var num2 = bar2.Date.Date.AddDays(-(((int)bar2.Date.DayOfWeek - (int)formatInfo.FirstDayOfWeek + 7) % 7));
                     if (num2 != num1)
                     {
                         CompressedBars.Add(bar1);
