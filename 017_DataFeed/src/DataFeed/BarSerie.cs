@@ -637,9 +637,9 @@ namespace DataFeed
             lock (locker)
             {
                 idx = m_list.Count;
-                // The extra -1 makes this return count + 1 bars when enough exist, e.g. 10 bars
-                // and count 3 gives indices 6..9, four bars.
-                i = idx - count - 1;
+                // This returns the last count bars when enough exist, e.g. 10 bars and count 3
+                // gives indices 7..9, three bars.
+                i = idx - count;
                 if (i < 0)
                     i = 0;
                 for (j = 0; i < idx; j++, i++)
