@@ -681,11 +681,12 @@ namespace DataFeed
             int idx = -1;
             foreach (var bar in m_list)
             {
+                idx++;
                 if (bar.Date < dt)
                     continue;
-                idx++;
+                return idx;
             }
-            return idx;
+            return -1;
         }
 
         /// <summary>
