@@ -658,10 +658,10 @@ namespace zalneBex
                     string directory = System.IO.Path.Combine(Configuration.LogDirectory, Configuration.LogPath);
                     System.IO.Directory.CreateDirectory(directory);
                     if (!m_usePidInName.HasValue)
-                        m_usePidInName = string.IsNullOrEmpty(System.IO.Path.Combine(Configuration.LogDirectory, "pid"));
+                        m_usePidInName = System.IO.File.Exists(System.IO.Path.Combine(Configuration.LogDirectory, "pid"));
                     string text;
                     if (m_usePidInName.HasValue && m_usePidInName.Value)
-                        text = string.Format("{0}_{1}_{2}.log", DateTime.Now, logName, System.Diagnostics.Process.GetCurrentProcess().Id);
+                        text = string.Format("{0:yyyyMMdd}_{1}_{2}.log", DateTime.Now, logName, System.Diagnostics.Process.GetCurrentProcess().Id);
                     else
                         text = string.Format("{0:yyyyMMdd}_{1}.log", DateTime.Now, logName);
                     text = System.IO.Path.Combine(directory, text);
