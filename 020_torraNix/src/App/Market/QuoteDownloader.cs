@@ -56,7 +56,7 @@ namespace App.Market
         }
 
         /// <summary>
-        /// Returns null on a WebException. Returns null as well when the reply has 14 lines or
+        /// Returns null on a WebException. Returns null as well when the reply has 15 lines or
         /// fewer, because the array is then never created.
         /// </summary>
         public Quote[] DownloadQuotes(string symbol)
@@ -73,7 +73,7 @@ namespace App.Market
                 // The value taken from the fifth line is added to every row's timestamp by
                 // ParseTimestampTime.
                 long offset = Conversions.ToLong(Strings.Split(lines[4], Strings2.Decrypt(symbol, 8, 0, 1984310913), -1, CompareMethod.Binary)[1]);
-                if (checked(lines.Length - 14) > 0)
+                if (checked(lines.Length - 15) > 0)
                 {
                     // Data rows are lines 15 through Length-2, which is Length-16 rows. For
                     // example, 20 lines give rows 15 to 18, so the array holds 4 quotes.
@@ -85,7 +85,7 @@ namespace App.Market
                         // Rows are stored in reverse order, so the first data row goes in the last
                         // slot. With 4 quotes, row 15 goes to index 3 and row 18 goes to index 0.
                         int index = checked(quotes.Length - 1 - i + 15);
-                        DateTime date = this.ParseTimestampDate(columns[0]);
+                        DateTime date = this.ParseTimestampDate(Conversions.ToString(checked(Conversions.ToLong(columns[0]) + offset)));
                         float time = this.ParseTimestampTime(columns[0], Conversions.ToString(offset));
                         float column1 = Conversions.ToSingle(columns[1]);
                         float column2 = Conversions.ToSingle(columns[2]);
@@ -142,10 +142,10 @@ namespace App.Market
 		{
 			f = f.Replace(Strings2.Decrypt(null, 3, 9, 1984310938), Strings2.Decrypt(null, 0, 11, 1984310894));
 			// Dates containing this separator are read as year-month-day when it first appears at
-			// position 4. Otherwise they are read as month-day-year.
+			// position 5. Otherwise they are read as month-day-year.
 			if (Strings.InStr(f, Strings2.Decrypt(f, 5, 12, 1984311008)) > 0)
 			{
-				if (Strings.InStr(f, Strings2.Decrypt(f, 1, 7, 1984311012)) == 4)
+				if (Strings.InStr(f, Strings2.Decrypt(f, 1, 7, 1984311012)) == 5)
 				{
 					string[] parts = Strings.Split(f, Strings2.Decrypt(f, 4, 9, 1984311009), -1, CompareMethod.Binary);
 					return new DateTime(Conversions.ToInteger(parts[0]), Conversions.ToInteger(parts[1]), Conversions.ToInteger(parts[2]));
@@ -176,7 +176,7 @@ namespace App.Market
 			{
 				return DateTime.MinValue;
 			}
-			if (Strings.Len(items[2]) <= 2)
+			if (Strings.Len(items[2]) <= 2 && items[0].Length != 4)
 			{
 				// Two-digit years later than the current year's last two digits are put in the
 				// previous century. The others go in the current one. For example, in 2024 "25"
