@@ -154,6 +154,11 @@ namespace App.Market
                         }
                     }
 
+                    if (o.Length == 0)
+                    {
+                        break;
+                    }
+
                     // Each later request ends at the oldest date collected so far, so the
                     // service's pages walk backwards in time until a page adds nothing new.
                     y = o[o.Length - 1].QDate;
