@@ -66,7 +66,7 @@ namespace App.Quotes
 		}
 
 		/// <summary>
-		/// Returns null on a WebException. It also returns null when the reply has 14 lines or
+		/// Returns null on a WebException. It also returns null when the reply has 15 lines or
 		/// fewer, because the array is then never allocated.
 		/// </summary>
 		public torraNix.Quote[] GetQuotes(string f)
@@ -86,7 +86,7 @@ namespace App.Quotes
 				// OverflowException. The catch below does not handle it.
 				checked
 				{
-					if (lines.Length - 14 > 0)
+					if (lines.Length - 15 > 0)
 					{
 						// The array holds lines.Length - 16 entries, one for each line from 15 to
 						// Length - 2. With 20 lines, lines 15 to 18 give 4 quotes.
@@ -167,12 +167,12 @@ namespace App.Quotes
 				if (torraNix.My.MyComputer.Ⴈ<string, string>(f, QuoteFetcher2.DecodeString(372341019, null, 5, 1), 49, 's') == 4)
 				{
 					string[] parts = torraNix.My.MyApplication.Ⴍ<string, string>(f, QuoteFetcher2.DecodeString(372341022, null, 2, 4), -1, CompareMethod.Binary, 446, 408);
-					new DateTime(GetLength<string>(parts[0], 467, 'ǋ'), GetLength<string>(parts[1], 241, 'é'), GetLength<string>(parts[2], 597, 'ɍ'));
+					return new DateTime(GetLength<string>(parts[0], 467, 'ǋ'), GetLength<string>(parts[1], 241, 'é'), GetLength<string>(parts[2], 597, 'ɍ'));
 				}
 				else
 				{
 					string[] parts = torraNix.My.MyApplication.Ⴍ<string, string>(f, QuoteFetcher2.DecodeString(372341021, null, 4, 7), -1, CompareMethod.Binary, 949, 915);
-					new DateTime(GetLength<string>(parts[2], 720, 'ˈ'), GetLength<string>(parts[0], 202, 'Ò'), GetLength<string>(parts[1], 538, 'Ȃ'));
+					return new DateTime(GetLength<string>(parts[2], 720, 'ˈ'), GetLength<string>(parts[0], 202, 'Ò'), GetLength<string>(parts[1], 538, 'Ȃ'));
 				}
 			}
 			else if (torraNix.My.MyComputer.Ⴈ<string, string>(f, QuoteFetcher2.DecodeString(372341021, null, 8, 3), 405, 'Ǘ') > 0)
@@ -213,7 +213,7 @@ namespace App.Quotes
 					parts[0] = parts[2];
 					parts[2] = first;
 				}
-				new DateTime(Conversions.ToInteger(parts[2]), Conversions.ToInteger(parts[1]), Conversions.ToInteger(parts[0]));
+				return new DateTime(Conversions.ToInteger(parts[2]), Conversions.ToInteger(parts[1]), Conversions.ToInteger(parts[0]));
 			}
 			return DateTime.MinValue;
 		}
