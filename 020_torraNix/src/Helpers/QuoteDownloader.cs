@@ -137,9 +137,9 @@ namespace Helpers
 
         private float ParseTime(string f)
         {
-            // "EST" is removed so DateTime.Parse accepts the time. A fixed date is prefixed
+            // "EST" and "EDT" are removed so DateTime.Parse accepts the time. A fixed date is prefixed
             // because only the hour and minute are used.
-            DateTime dateTime = DateTime.Parse("01/01/2000 " + Strings.Replace(f, "EST", "", 1, -1, CompareMethod.Binary));
+            DateTime dateTime = DateTime.Parse("01/01/2000 " + Strings.Replace(Strings.Replace(f, "EST", "", 1, -1, CompareMethod.Binary), "EDT", "", 1, -1, CompareMethod.Binary));
             return checked(dateTime.Hour * 10000 + dateTime.Minute * 100);
         }
 
