@@ -132,9 +132,8 @@ namespace Helpers
 
 						if (quotes.Length > 0)
 						{
-							// Trimming drops one slot from the allocated length. Slots the loop
-							// never filled stay null.
-							quotes = (Quote[])Utils.CopyArray(quotes, new Quote[quotes.Length - 2 + 1]);
+							// Trimming keeps only the slots the loop filled.
+							quotes = (Quote[])Utils.CopyArray(quotes, new Quote[count - 1]);
 						}
 					}
 				}
@@ -190,8 +189,6 @@ namespace Helpers
 				float open = MyComputer.ParseSingle(array[5], 857, 787);
 				float high = MyComputer.ParseSingle(array[6], 986, 912);
 				float low = MyComputer.ParseSingle(array[7], 290, 360);
-				// Close and adjusted close use Conversions.ToSingle, which follows the current
-				// culture, unlike the ParseSingle calls above.
 				float close = Conversions.ToSingle(array[1]);
 				float Volume = 0f;
 				float adjClose = Conversions.ToSingle(array[8]);
@@ -236,7 +233,7 @@ namespace Helpers
 					{
 						string[] dateParts = (string[])ProviderLimits.SplitText(text, Quote.DecodeString(null, 2060288520, 4), -1, CompareMethod.Binary, 850, 878);
 						// In this branch the parts are ordered month, day, year.
-						return new DateTime(RecordLayout2.GetStringLength(dateParts[2], 250, '´'), RecordLayout2.GetStringLength(dateParts[0], 209, '\u009F'), RecordLayout2.GetStringLength(dateParts[1], 972, '\u0382'));
+						return new DateTime(Conversions.ToInteger(dateParts[2]), Conversions.ToInteger(dateParts[0]), Conversions.ToInteger(dateParts[1]));
 					}
 				}
 				else if (DailyRecord.FindIndex(text, Quote.DecodeString(null, 2060288526, 6), 'Ȟ', 'Ȕ') <= 0)
@@ -247,9 +244,9 @@ namespace Helpers
 				}
 
 				string[] numericParts = (string[])ProviderLimits.SplitText(text, Quote.DecodeString(null, 2060288526, 2), -1, CompareMethod.Binary, 120, 68);
-				// Here the parts are taken in year, month, day order. GetStringLength's result is
-				// used directly as each component.
-				return new DateTime(RecordLayout2.GetStringLength(numericParts[0], 942, 'Ϡ'), RecordLayout2.GetStringLength(numericParts[1], 1023, 'α'), RecordLayout2.GetStringLength(numericParts[2], 277, 'ś'));
+				// Here the parts are taken in year, month, day order. Each part's numeric value is
+				// used as its component.
+				return new DateTime(Conversions.ToInteger(numericParts[0]), Conversions.ToInteger(numericParts[1]), Conversions.ToInteger(numericParts[2]));
 			}
 
 			if (RecordLayout2.GetStringLength(array[2], 891, '̴') <= 2 && RecordLayout2.GetStringLength(array[2], 26, 'U') == 2)
@@ -258,7 +255,7 @@ namespace Helpers
 				int year = QuoteDownloader3.ExtractDatePart(ref today, 610, 'Ȫ');
 				if (Converter.CompareText(array[2], MyApplication.ExtractText(year.ToString(), 2, '̍', 835), false, 233, 201) > 0)
 				{
-					// Two-digit years above the first two digits of the current year get the
+					// Two-digit years above the last two digits of the current year get the
 					// century before the current one, so with a current year of 2024, "87" becomes
 					// "1987".
 					array[2] = Conversions.ToString(Conversion.Val(DateAndTime.Now.Year.ToString().Substring(0, 2)) - 1.0) + array[2];
