@@ -28,8 +28,8 @@ namespace torraNix
             if (path.Substring(path.Length - 1, 1) != "\\")
                 path = path + "\\";
 
-            // These checks run outside the try block, so their exceptions reach the caller, unlike
-            // the failures raised while parsing.
+            // These checks run outside the try block, so their exceptions reach the caller before
+            // any parsing starts.
             if (!DailyRecord.PathExists(Filename, 819, '\u034A'))
                 throw new Exception("Invalid path: " + Filename + " is not a text file. Could not import");
             if (!DailyRecord.PathExists(path, 58, 'B'))
@@ -82,7 +82,7 @@ namespace torraNix
                 }
 
                 // Data[0] supplies the first date, so an input with no quote lines throws here and
-                // is swallowed by the catch below, and nothing is added to the portfolio.
+                // is rethrown by the catch below, and nothing is added to the portfolio.
                 Object mFile = new Metafile(path, Symbol, Name, Data[0].QDate, (int)fileNumber);
                 ((Metafile)mFile).QuoteData = Data;
                 ((Metafile)mFile).IsLoaded = true;
@@ -94,11 +94,11 @@ namespace torraNix
             }
             catch (Exception ex)
             {
-                // Any parse or I/O failure is cleared rather than rethrown, so callers get no
-                // signal that the import did not happen. Only the path checks above throw to the
-                // caller.
+                // Any parse or I/O failure is rethrown, so callers learn that the import did not
+                // happen.
                 ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
+                throw;
             }
             finally
             {
@@ -143,6 +143,7 @@ namespace torraNix
             {
                 ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
+                throw;
             }
             finally
             {
@@ -238,6 +239,7 @@ namespace torraNix
             {
                 ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
+                throw;
             }
             finally
             {
