@@ -78,7 +78,7 @@ namespace torraNix
 			uint high = value.IntBits >> 16;
 			// This takes 2 off the exponent byte (512 is 2 shifted left 8) while it is still in
 			// the high byte of the upper half.
-			uint exponent = checked((uint)((long)(high & 65280U) - 512L));
+			uint exponent = unchecked((uint)((long)(high & 65280U) - 512L));
 			// If taking 2 off borrowed into bit 15, the stored exponent was below 2. Such a value
 			// has no IEEE equivalent, so it is read as zero.
 			if ((exponent & 32768U) != (high & 32768U))
