@@ -48,11 +48,11 @@ public partial class Metafile
                         QuoteData[QuoteData.Length - 1] = array[i];
                     }
                 }
-                else if (array[i].QDate != QuoteData[QuoteData.Length - 1].QDate)
+                else
                 {
-                    // In this branch a bar is appended only when both its date and its time differ
+                    // In this branch a bar is appended when its date or its time differs
                     // from the last kept bar.
-                    if (array[i].QTime != QuoteData[QuoteData.Length - 1].QTime)
+                    if (array[i].QDate != QuoteData[QuoteData.Length - 1].QDate || array[i].QTime != QuoteData[QuoteData.Length - 1].QTime)
                     {
                         QuoteData = (Quote[])Utils.CopyArray(QuoteData, new Quote[QuoteData.Length + 1]);
                         QuoteData[QuoteData.Length - 1] = array[i];
