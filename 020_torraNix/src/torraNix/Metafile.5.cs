@@ -19,22 +19,22 @@ public partial class Metafile
             SaveTo = this.File;
         if (this.TimeFrame == "FiveMinute")
         {
-            var file = System.IO.Path.GetFileName(SaveTo);
+            var file = System.IO.Path.GetDirectoryName(SaveTo);
             // A read-only data file is taken to mean another program holds the symbol. The save
             // stops only when OverrideLocks is false; otherwise the flag is cleared below and the
             // save goes on.
             if (Functions.IsFileReadOnly(ref file) & !OverrideLocks)
                 throw new Exception("The symbol " + this.Symbol + " is used by another program. Cannot save.");
-            file = System.IO.Path.GetFileName(SaveTo);
+            file = System.IO.Path.GetDirectoryName(SaveTo);
             if (Functions.IsFileReadOnly(ref file))
                 flag = Functions.ClearReadOnlyFlag(ref file);
         }
         else if (this.TimeFrame == "Daily")
         {
-            var file = System.IO.Path.GetFileName(SaveTo);
+            var file = System.IO.Path.GetDirectoryName(SaveTo);
             if (Functions.IsFileReadOnly(ref file) & !OverrideLocks)
                 throw new Exception("The symbol " + this.Symbol + " is used by another program. Cannot save.");
-            file = System.IO.Path.GetFileName(SaveTo);
+            file = System.IO.Path.GetDirectoryName(SaveTo);
             if (Functions.IsFileReadOnly(ref file))
                 flag = Functions.ClearReadOnlyFlag(ref file);
         }
@@ -78,15 +78,22 @@ public partial class Metafile
                 // that uses the same name cannot interleave its writes to day.mst and day.fil.
                 var num1 = new Mutex(false, "WriteMToFile");
                 num1.WaitOne();
-                var directoryName = System.IO.Path.GetDirectoryName(SaveTo);
-                var path = "day.mst";
-                var fileOverride = false;
-                Functions.WriteBytesToFile(ref length1, ref directoryName, ref path, ref num6, ref fileOverride);
-                directoryName = System.IO.Path.GetDirectoryName(SaveTo);
-                path = "day.fil";
-                fileOverride = false;
-                Functions.WriteBytesToFile(ref length2, ref directoryName, ref path, ref num7, ref fileOverride);
-                num1.ReleaseMutex();
+                try
+                {
+                    var directoryName = System.IO.Path.GetDirectoryName(SaveTo);
+                    var path = "day.mst";
+                    var fileOverride = false;
+                    Functions.WriteBytesToFile(ref length1, ref directoryName, ref path, ref num6, ref fileOverride);
+                    directoryName = System.IO.Path.GetDirectoryName(SaveTo);
+                    path = "day.fil";
+                    fileOverride = false;
+                    Functions.WriteBytesToFile(ref length2, ref directoryName, ref path, ref num7, ref fileOverride);
+                }
+                finally
+                {
+                    num1.ReleaseMutex();
+                    num1.Dispose();
+                }
                 if (this.QuoteData != null)
                 {
                     var bytesToAddToMasterFile = Functions.SerializeQuotes(this.QuoteData, this.RecCount, this.StoredFields);
@@ -102,22 +109,29 @@ public partial class Metafile
                     // block each other.
                     var num2 = new Mutex(false, "WriteSymbolFile" + this.Symbol);
                     num2.WaitOne();
-                    var directoryName1 = System.IO.Path.GetDirectoryName(SaveTo);
-                    var fileName = System.IO.Path.GetFileName(SaveTo);
-                    var fileOverride1 = 3;
-                    var fileOverride2 = false;
-                    Functions.WriteBytesToFile(ref bytesToAddToSymbolFile, ref directoryName1, ref fileName, ref fileOverride1, ref fileOverride2);
-                    // With no quotes only the count is written, and existing price records stay in
-                    // the file.
-                    if (this.QuoteData.Length > 0)
+                    try
                     {
-                        directoryName1 = System.IO.Path.GetDirectoryName(SaveTo);
-                        fileName = System.IO.Path.GetFileName(SaveTo);
-                        var num8 = checked(this.header.LastIndex + 1);
-                        fileOverride2 = false;
-                        Functions.WriteBytesToFile(ref bytesToAddToMasterFile, ref directoryName1, ref fileName, ref num8, ref fileOverride2);
+                        var directoryName1 = System.IO.Path.GetDirectoryName(SaveTo);
+                        var fileName = System.IO.Path.GetFileName(SaveTo);
+                        var fileOverride1 = 3;
+                        var fileOverride2 = false;
+                        Functions.WriteBytesToFile(ref bytesToAddToSymbolFile, ref directoryName1, ref fileName, ref fileOverride1, ref fileOverride2);
+                        // With no quotes only the count is written, and existing price records stay in
+                        // the file.
+                        if (this.QuoteData.Length > 0)
+                        {
+                            directoryName1 = System.IO.Path.GetDirectoryName(SaveTo);
+                            fileName = System.IO.Path.GetFileName(SaveTo);
+                            var num8 = checked(this.header.LastIndex + 1);
+                            fileOverride2 = false;
+                            Functions.WriteBytesToFile(ref bytesToAddToMasterFile, ref directoryName1, ref fileName, ref num8, ref fileOverride2);
+                        }
                     }
-                    num2.ReleaseMutex();
+                    finally
+                    {
+                        num2.ReleaseMutex();
+                        num2.Dispose();
+                    }
                 }
             }
             catch (Exception ex)
@@ -144,18 +158,26 @@ public partial class Metafile
             length = Functions.DateToIntBytes(ref this.LDate);
         var mutex = new Mutex(false, "WriteMToFile");
         mutex.WaitOne();
-        var masterDirectory = System.IO.Path.GetDirectoryName(SaveTo);
-        var masterPath = "day.mst";
-        var masterOverride = false;
-        Functions.WriteBytesToFile(ref length, ref masterDirectory, ref masterPath, ref num3, ref masterOverride);
-        num3 = checked((index + 1) * fileLayout.Slot01 + fileLayout.Slot49 + 1);
-        masterDirectory = System.IO.Path.GetDirectoryName(SaveTo);
-        masterPath = "day.fil";
-        masterOverride = false;
-        Functions.WriteBytesToFile(ref length, ref masterDirectory, ref masterPath, ref num3, ref masterOverride);
-        mutex.ReleaseMutex();
-        // Unlike the branch above, this path does not check QuoteData for null before it reads
-        // QuoteData.Length.
+        try
+        {
+            var masterDirectory = System.IO.Path.GetDirectoryName(SaveTo);
+            var masterPath = "day.mst";
+            var masterOverride = false;
+            Functions.WriteBytesToFile(ref length, ref masterDirectory, ref masterPath, ref num3, ref masterOverride);
+            num3 = checked((index + 1) * fileLayout.Slot01 + fileLayout.Slot49 + 1);
+            masterDirectory = System.IO.Path.GetDirectoryName(SaveTo);
+            masterPath = "day.fil";
+            masterOverride = false;
+            Functions.WriteBytesToFile(ref length, ref masterDirectory, ref masterPath, ref num3, ref masterOverride);
+        }
+        finally
+        {
+            mutex.ReleaseMutex();
+            mutex.Dispose();
+        }
+        // Like the branch above, this path skips the symbol file when QuoteData is null.
+        if (this.QuoteData == null)
+            return;
         var quoteBytes = Functions.SerializeQuotes(this.QuoteData, this.RecCount, this.StoredFields);
         var countBytes = new byte[2]
         {
