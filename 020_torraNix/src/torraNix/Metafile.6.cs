@@ -36,7 +36,7 @@ namespace torraNix
                 // Slots are counted as length divided by Slot01, minus one, then rounded. For
                 // example, 530 bytes with a Slot01 of 53 gives 10 - 1 = 9 records to scan.
                 int count = checked((int)My.Resources.Resources.RoundValue((double)source.Length / (double)helper.Slot01 - 1d, 'ǥ', 478));
-                QuoteRecord[] records = new QuoteRecord[count];
+                QuoteRecord[] records = new QuoteRecord[Math.Max(count, 0)];
                 int kept = 0;
                 // An empty or one-slot source gives a count of zero or less, so the loop below
                 // never runs.
@@ -121,7 +121,7 @@ namespace torraNix
             byte[] readerSource = Functions.StringToBytes(FileHelper.ConcatToString<string, string>(QuoteDownloader2.TransformString<string>(File, 512, 622), Quote.DecodeString(null, 2060289678, 0), 115, 29));
             // This uses the same slot arithmetic as above, with RecordStride as the divisor.
             int total = checked((int)My.Resources.Resources.RoundValue((double)readerSource.Length / (double)readerLayout.RecordStride - 1d, 'ą', 318));
-            RecordReader[] readers = new RecordReader[total];
+            RecordReader[] readers = new RecordReader[Math.Max(total, 0)];
             int stored = 0;
             int readerLast = checked(total - 1);
             int readerIndex = 0;
@@ -147,7 +147,7 @@ namespace torraNix
             // total is reused here and from now on holds the slot count of the daily source, not
             // the reader source.
             total = checked((int)My.Resources.Resources.RoundValue((double)dailySource.Length / (double)dailyLayout.HeaderOffset1 - 1d, 'Ă', 313));
-            DailyRecord[] dailyRecords = new DailyRecord[total];
+            DailyRecord[] dailyRecords = new DailyRecord[Math.Max(total, 0)];
             stored = 0;
             int dailyLast = checked(total - 1);
             int dailyIndex = 0;
