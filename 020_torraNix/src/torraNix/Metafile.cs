@@ -145,7 +145,7 @@ namespace torraNix
 
         /// <summary>
         /// True when LDate matches the most recent trading day. Weekdays compare against today's
-        /// date; weekends are first moved back two days before comparing.
+        /// date; weekends are first moved back to Friday before comparing.
         /// </summary>
         public bool IsUpToDate
         {
@@ -167,7 +167,7 @@ namespace torraNix
                 }
                 else if (day == DayOfWeek.Saturday)
                 {
-                    now = now.Subtract(new TimeSpan(2, 0, 0, 0));
+                    now = now.Subtract(new TimeSpan(1, 0, 0, 0));
                 }
                 return DateTime.Compare(now.Date, LDate) == 0;
             }
