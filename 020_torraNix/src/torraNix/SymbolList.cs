@@ -51,9 +51,9 @@ namespace torraNix
 
             if (symbollistversion == 10)
             {
-                symbol = symbol.Replace("C", "^");
-                symbol = symbol.Replace("P", ".");
-                symbol = symbol.Replace("S", "%");
+                symbol = symbol.Replace("c", "^");
+                symbol = symbol.Replace("p", ".");
+                symbol = symbol.Replace("s", "%");
             }
             temp = checked((int)(recOffset + symlistVer.MaximumLength));
             length = symlistVer.StepSize;
