@@ -56,14 +56,16 @@ namespace beeOptimizer
                         {
                             ((CustomCollection<GridCell>)(g as GridCell).GridRow.Cells)[5].Value = pp.StartValue;
                             myParam.CurrentSettedValue = pp.StartValue;  //IndicatorValue
-                            // Out-of-range values return here, so the surface is not refreshed for
-                            // a clamped value.
+                            // Out-of-range values refresh the surface with the clamped value and
+                            // return here.
+                            AggignSurface();
                             return;
                         }
                         else if (a > pp.EndValue)
                         {
                             ((CustomCollection<GridCell>)(g as GridCell).GridRow.Cells)[5].Value = pp.EndValue;
                             myParam.CurrentSettedValue = pp.EndValue;
+                            AggignSurface();
                             return;
                         }
                     }
