@@ -89,14 +89,13 @@ namespace beeOptimizer
         }
 
         /// <summary>
-        /// This always sets smooth shading, whichever way the box was changed; unchecking does not
-        /// switch it back.
+        /// Checking the box sets smooth shading; unchecking it switches back to flat shading.
         /// </summary>
         private void SmoothShadingCheckBox_CheckedChanged(object a, CheckBoxChangeEventArgs e)
         {
             NTriangulatedSurfaceSeries nTriangulatedSurfaceSeries = (NTriangulatedSurfaceSeries)ResultAnalyzer.ႰႠႥႼ.ႰႭ<NSeriesCollection>(beeOptimizerBase.ႰႠႤႰ.ႨႷ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(GetChartControl(), 848, 839), 0, 't', 89), 24, '7'), 0, 52, 100);
-            nTriangulatedSurfaceSeries.ShadingMode = ShadingMode.Smooth;
-            Actual3dSetting.Actual_SmoothShading = true;
+            nTriangulatedSurfaceSeries.ShadingMode = e.NewChecked ? ShadingMode.Smooth : ShadingMode.Flat;
+            Actual3dSetting.Actual_SmoothShading = e.NewChecked;
             GetChartControl().Refresh();
         }
 
