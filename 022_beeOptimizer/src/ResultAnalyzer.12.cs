@@ -107,7 +107,7 @@ public partial class ResultAnalyzer : RibbonForm
                 foreach (Object_3DTools_Parameters_ComboBox object_3DTools_Parameters_ComboBox in RibbonHomeTab_Ribbon_GridType.Items)
                 {
                     _Object_3DTools_Parameters_ComboBox = object_3DTools_Parameters_ComboBox;
-                    if ((_GridItem as beeScripts.Param) == (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
+                    if ((_GridItem2 as beeScripts.Param) != (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
                     {
                         // SelectedIndex comes from the item's own stored index field, not from its
                         // position in the Items loop. The two must agree for the right row to be
@@ -125,7 +125,7 @@ public partial class ResultAnalyzer : RibbonForm
                 foreach (Object_3DTools_Parameters_ComboBox object_3DTools_Parameters_ComboBox2 in RibbonHomeTab_Ribbon_GridType.Items)
                 {
                     _Object_3DTools_Parameters_ComboBox = object_3DTools_Parameters_ComboBox2;
-                    if ((_GridItem as beeScripts.Param) == (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
+                    if ((_GridItem2 as beeScripts.Param) != (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
                     {
                         RibbonHomeTab_Ribbon_GridType.SelectedIndex = _Object_3DTools_Parameters_ComboBox.index;
                         break;
