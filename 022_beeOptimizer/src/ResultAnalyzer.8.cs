@@ -103,9 +103,8 @@ namespace beeOptimizer
             {
                 if (obj.ChartElementType == ChartElementType.DataPoint)
                 {
-                    // PointIndex is taken as an index into series 0, so hover lookups assume the
-                    // hit point belongs to that series.
-                    DataPoint dataPoint = Chart1.Series[0].Points[obj.PointIndex];
+                    // PointIndex is taken as an index into the series that was hit.
+                    DataPoint dataPoint = obj.Series.Points[obj.PointIndex];
                     if (dataPoint.Tag is TagPerPoints)
                     {
                         TagPerPoints tagPerPoints = (TagPerPoints)dataPoint.Tag;
