@@ -596,11 +596,13 @@ namespace beeOptimizer
                     {
                         if (UniqueResults == true)
                         {
-                            // The Contains check and the Add are two separate steps, so duplicates
-                            // can still enter the bag when threads race; order is also not
-                            // preserved on this path.
-                            if (ConcurrentMatches.Contains(ScriptMatches[k].Value) == false)
-                                ConcurrentMatches.Add(ScriptMatches[k].Value);
+                            // The Contains check and the Add run under one lock, so threads cannot
+                            // both add the same value; order is also not preserved on this path.
+                            lock (ConcurrentMatches)
+                            {
+                                if (ConcurrentMatches.Contains(ScriptMatches[k].Value) == false)
+                                    ConcurrentMatches.Add(ScriptMatches[k].Value);
+                            }
                         }
                         else
                             ConcurrentMatches.Add(ScriptMatches[k].Value);
