@@ -14,8 +14,8 @@ public enum SurfaceMode
 	None = 0,
 	Mesh = 1,
 	Contour = 2,
-	MeshContour = 2,
-	Dots = 2
+	MeshContour = 3,
+	Dots = 4
 }
 public enum BadColorMethod
     {
