@@ -171,7 +171,7 @@ namespace beeOptimizer
                     try
                     {
                         var ar = OptProgAbsScript.Select(_ => Convert.ToDouble(_.Value)).Concat(
-                                    OptProgRelScript.Select(_ => matrice[i, Params.Count + OptProgRelScript.IndexOf(_)])).ToArray();
+                                    OptProgRelScript.Select(_ => Convert.ToDouble(_.Value))).ToArray();
 
                         var myIndicators = _ScriptStrategy.ListOfCallableUserFunctionEx.Select(_ =>
                         {
@@ -192,7 +192,8 @@ namespace beeOptimizer
                                     }
                                     else
                                     {
-                                        val = Convert.ToDouble(itemInUse.Value);
+                                        var col = itemInUse.TypeOfMovement == OptimizationType.Absolute ? Params.FindIndex(p => p.ParentElementName == _.FunctionName && p.PropertyName == itemInUse.PropertyName) : -1;
+                                        val = col >= 0 ? matrice[i, col] : Convert.ToDouble(itemInUse.Value);
                                     }
 
                                     prop.SetValue(instance, val);
@@ -209,7 +210,7 @@ namespace beeOptimizer
                             {
                                 var fro = _ScriptStrategy.GetType();
                                 var prop = fro.GetProperty(item.PropertyName);
-                                prop.SetValue(_ScriptStrategy, matrice[i, Params.Count + OptProgRelScript.IndexOf(item)]);
+                                prop.SetValue(_ScriptStrategy, Convert.ToDouble(item.Value));
                             }
                             else
                             {
@@ -218,7 +219,7 @@ namespace beeOptimizer
                                 var ScriptInUso = myIndicators.Where(_ => _.NomeFunzione == item.ParentElementName).First();
                                 var fro = ScriptInUso.ExternalFunction.GetType();
                                 var prop = fro.GetProperty(item.PropertyName);
-                                var val = Convert.ToDouble(matrice[i, Params.Count + OptProgRelScript.IndexOf(item)]);
+                                var val = Convert.ToDouble(item.Value);
                                 prop.SetValue(ScriptInUso.ExternalFunction, val);
                             }
 
