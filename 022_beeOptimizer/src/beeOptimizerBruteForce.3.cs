@@ -118,9 +118,9 @@ namespace beeOptimizer
                                 myType = fenviLin.SignalType.EnterShort;
 
                                 // Short entries become negative quantities. This branch negates
-                                // te_Qty, which may already hold the zero-quantity default from
-                                // above. The position itself always moves by te.Quantity.
-                                te_Qty = -te_Qty;
+                                // te.Quantity, ignoring the zero-quantity default from above.
+                                // The position itself always moves by te.Quantity.
+                                te_Qty = -te.Quantity;
 
                                 currentPosition -= te.Quantity;
 
@@ -156,7 +156,7 @@ namespace beeOptimizer
                                     if (exitQty > currentPosition)
                                     {
                                         // Can Undo only position
-                                        exitQty = currentPosition;
+                                        exitQty = Math.Max(currentPosition, 0.0);
                                     }
 
                                     te_Qty = -exitQty;
@@ -183,10 +183,10 @@ namespace beeOptimizer
                                     // Caps the exit at the open short size. For example, with a
                                     // position of -2 and an exit of 5, exitQty becomes 2, the
                                     // order is +2 and the position becomes 0.
-                                    if (exitQty > Math.Abs(currentPosition))
+                                    if (exitQty > -currentPosition)
                                     {
                                         // Can Undo only position
-                                        exitQty = Math.Abs(currentPosition);
+                                        exitQty = Math.Max(-currentPosition, 0.0);
                                     }
 
                                     // Covering a short buys back, so the order quantity is
