@@ -42,9 +42,9 @@ namespace beeOptimizer
                 {
                     if (Param.Step == 0.0)
                         throw new ArgumentException(ResultAnalyzer.ႤႭ(null, 0, 923874969, 5));
-                    // Bounds are swapped only when Max is positive; a reversed range with Max <= 0
-                    // is left as it is.
-                    if (Param.Max < Param.Min && Param.Max > 0.0)
+                    // Bounds are swapped when Max or Step is positive; a reversed range with Max <= 0
+                    // and a negative step is left as it is.
+                    if (Param.Max < Param.Min && (Param.Max > 0.0 || Param.Step > 0.0))
                     {
                         double currentValue = Param.Max;
                         Param.Max = Param.Min;
