@@ -45,8 +45,8 @@ namespace beeOptimizer
 
                     double q = quantita;
                     // A zero quantity marks a closing trade: q becomes the amount that flattens
-                    // the running position. BuyLong and the cases that set q from conto later
-                    // overwrite it.
+                    // the running position. BuyLong, SellShort and the cases that set q from
+                    // conto later overwrite it.
                     if (Math.Abs(q) < double.Epsilon)
                     {
                         // caso di trade di chiusura
@@ -65,10 +65,10 @@ namespace beeOptimizer
                         case PrinoTec.EasyScript.SignalType.SELL:
                             {
                                 signalType = SignalType.ST_Short;
-                                // q is negated here rather than set from quantita, so a
-                                // zero-quantity SellShort keeps the flattening amount (conto)
-                                // while conto itself is left unchanged.
-                                q = -q;
+                                // q is set from quantita, as for BuyLong, so a zero-quantity
+                                // SellShort ignores the flattening amount: its order is zero and
+                                // conto is left unchanged.
+                                q = -quantita;
                                 conto -= quantita;
                                 break;
                             }
