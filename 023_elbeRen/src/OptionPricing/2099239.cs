@@ -145,7 +145,7 @@ namespace OptionPricing
 			double up = evaluate(spot + step, volatility, rate);
 			double down = evaluate(spot - step, volatility, rate);
 			double delta = (up - down) / (2.0 * step);
-			double gamma = (up - 2.0 * value + down) / (step * step);
+			double gamma = (up - 2.0 * evaluate(spot, volatility, rate) + down) / (step * step);
 			double rateStep = 0.0001;
 			double rateUp = evaluate(spot, volatility, rate + rateStep);
 			double rateDown = evaluate(spot, volatility, rate - rateStep);
@@ -158,7 +158,7 @@ namespace OptionPricing
 			if (state.TimeToExpiry > oneDay)
 			{
 				double nextDay = OptionPricer2.EvaluateComplement(spot, state.Spot, state.Strike, state.TimeToExpiry - oneDay, rate, volatility, state.ForeignRate);
-				result.Theta = (nextDay - value) / oneDay / 365.0;
+				result.Theta = (nextDay - evaluate(spot, volatility, rate)) / oneDay / 365.0;
 			}
 			// The delta convention is applied to the raw delta after theta and before the result
 			// is filled in, using the per-spot premium.
