@@ -199,10 +199,10 @@ namespace OptionPricing
                 critical -= error / slope;
             }
 
-            // The last iterate is taken first and is replaced by the seed only on a positive
-            // residual above 1e-06.
+            // The last iterate is taken first and is replaced by the seed when the residual
+            // stays above 1e-06 in size or the level is not positive.
             criticalPrice = critical;
-            if (error > 1e-06)
+            if (System.Math.Abs(error) > 1e-06 || critical <= 0d)
             {
                 criticalPrice = seedCritical;
             }
