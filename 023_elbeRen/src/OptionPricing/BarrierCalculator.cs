@@ -89,11 +89,11 @@ namespace OptionPricing
 			}
 
 			double delta, gamma, vega, theta, rho;
-			OptionGreeksCalculator.BarrierKnockInOutSeriesPrice(underlyingPrice, sigma, riskFreeRate, foreignRate, yearsToExpiry, strike, 0.0, barrier, rebate, DataFeed.OptionSeries.Put, knockInOut, barrierActive, out delta, out gamma, out vega, out theta, out rho);
+			OptionGreeksCalculator.BarrierKnockInOutSeriesPrice(underlyingPrice, sigma, riskFreeRate, foreignRate, yearsToExpiry, strike, 0.0, barrier, rebate, DataFeed.OptionSeries.Put, knockInOut, barrierActive, out delta, out gamma, out theta, out vega, out rho);
 			// These unit scalings run before the convention division, so theta, vega and rho end
 			// up in the same units as the premium.
-			theta *= 0.01;
-			vega *= 1.0 / 365.0;
+			vega *= 0.01;
+			theta *= 1.0 / 365.0;
 			rho *= 0.01;
 
 			// Conventions not listed here leave theta, vega and rho unscaled, which matches the
