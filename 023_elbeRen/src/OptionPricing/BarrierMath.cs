@@ -64,10 +64,10 @@ namespace OptionPricing
 
             double rd = domesticRate;
             double rf = OptionPricer2.PercentToFactor(foreignRate);
-            // Window times are clamped so the start is never negative and the end is never before
+            // Window times are clamped so the start is never negative and the end is never after
             // expiry.
             windowStart = FXOptionCalcBinaryCall.Maximum(0d, windowStart, 'ǽ', 449);
-            windowEnd = FXOptionCalcBinaryCall.Maximum(yearsToExpiry, windowEnd, 'Ð', 236);
+            windowEnd = Math.Min(yearsToExpiry, windowEnd);
 
             // The price is the put value less the difference of the two window-time call values,
             // floored at zero.
