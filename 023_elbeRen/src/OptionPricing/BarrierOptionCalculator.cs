@@ -241,18 +241,18 @@ namespace OptionPricing
             int phi = type == OptionSeries.CALL ? 1 : -1;
 
             // With a zero strike or zero maturity, d1 cannot be formed. The vanilla is then priced
-            // by parity as phi*asset - K*cash, using the digitals' own edge handling.
+            // by parity as phi*(asset - K*cash), using the digitals' own edge handling.
             if (Math.Abs(strike) < double.Epsilon || Math.Abs(maturity) < double.Epsilon)
             {
                 double assetValue = VanillaPutGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, type, out double assetDelta, out double assetGamma, out double assetTheta, out double assetVega, out double assetRho);
                 double cashValue = VanillaCallGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, type, out double cashDelta, out double cashGamma, out double cashTheta, out double cashVega, out double cashRho);
 
-                price = phi * assetValue - strike * cashValue;
-                delta = phi * assetDelta - strike * cashDelta;
-                gamma = phi * assetGamma - strike * cashGamma;
-                theta = phi * assetTheta - strike * cashTheta;
-                vega = phi * assetVega - strike * cashVega;
-                rho = phi * assetRho - strike * cashRho;
+                price = phi * (assetValue - strike * cashValue);
+                delta = phi * (assetDelta - strike * cashDelta);
+                gamma = phi * (assetGamma - strike * cashGamma);
+                theta = phi * (assetTheta - strike * cashTheta);
+                vega = phi * (assetVega - strike * cashVega);
+                rho = phi * (assetRho - strike * cashRho);
 
                 return price;
             }
@@ -267,9 +267,9 @@ namespace OptionPricing
             VanillaPutGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, type, out _, out _, out double assetThetaValue, out double assetVegaValue, out double assetRhoValue);
             VanillaCallGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, type, out _, out _, out double cashThetaValue, out double cashVegaValue, out double cashRhoValue);
 
-            theta = phi * assetThetaValue - strike * cashThetaValue;
-            vega = phi * assetVegaValue - strike * cashVegaValue;
-            rho = phi * assetRhoValue - strike * cashRhoValue;
+            theta = phi * (assetThetaValue - strike * cashThetaValue);
+            vega = phi * (assetVegaValue - strike * cashVegaValue);
+            rho = phi * (assetRhoValue - strike * cashRhoValue);
 
             double probability = NormalCdf(phi * d1);
 
@@ -301,7 +301,7 @@ namespace OptionPricing
             if (knockOutType == KnockOutTypeEnum.REGULAR)
             {
                 // A regular knock-out with an out-of-range barrier keeps the whole vanilla.
-                // Otherwise the payoff is replicated as phi*asset - K*cash digitals struck at the
+                // Otherwise the payoff is replicated as phi*(asset - K*cash) digitals struck at the
                 // barrier.
                 if (barrierOutOfRange)
                 {
@@ -312,12 +312,12 @@ namespace OptionPricing
                     double assetValue = VanillaPutGreeks(spot, volatility, domesticRate, foreignRate, maturity, barrier, type, out double assetDelta, out double assetGamma, out double assetTheta, out double assetVega, out double assetRho);
                     double cashValue = VanillaCallGreeks(spot, volatility, domesticRate, foreignRate, maturity, barrier, type, out double cashDelta, out double cashGamma, out double cashTheta, out double cashVega, out double cashRho);
 
-                    price = phi * assetValue - strike * cashValue;
-                    delta = phi * assetDelta - strike * cashDelta;
-                    gamma = phi * assetGamma - strike * cashGamma;
-                    theta = phi * assetTheta - strike * cashTheta;
-                    vega = phi * assetVega - strike * cashVega;
-                    rho = phi * assetRho - strike * cashRho;
+                    price = phi * (assetValue - strike * cashValue);
+                    delta = phi * (assetDelta - strike * cashDelta);
+                    gamma = phi * (assetGamma - strike * cashGamma);
+                    theta = phi * (assetTheta - strike * cashTheta);
+                    vega = phi * (assetVega - strike * cashVega);
+                    rho = phi * (assetRho - strike * cashRho);
                 }
             }
             else if (knockOutType == KnockOutTypeEnum.REVERSE)
@@ -721,7 +721,7 @@ namespace OptionPricing
             // barriers and barrier style. It is always a domestic call digital.
             if (Math.Abs(rebate) > double.Epsilon)
             {
-                BarrierKnockInOutEnum rebateKnock = knockInOut == BarrierKnockInOutEnum.KnockIn ? BarrierKnockInOutEnum.KnockIn : BarrierKnockInOutEnum.KnockOut;
+                BarrierKnockInOutEnum rebateKnock = knockInOut == BarrierKnockInOutEnum.KnockIn ? BarrierKnockInOutEnum.KnockOut : BarrierKnockInOutEnum.KnockIn;
                 double rebateValue = BarrierOptionGreeks(spot, volatility, domesticRate, foreignRate, maturity, lowerBarrier, upperBarrier, payment, rebateKnock, barrierActive, out double rebateDelta, out double rebateGamma, out double rebateTheta, out double rebateVega, out double rebateRho, OptionSeries.CALL);
 
                 price += rebate * rebateValue;
