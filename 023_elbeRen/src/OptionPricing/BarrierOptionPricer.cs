@@ -55,8 +55,8 @@ namespace OptionPricing
 			// it stays 0.0 and the value is the effective-strike part alone.
 			if (barrier > strike)
 			{
-				double reflectedAtStrike = OptionPricer3.ComputeCallDelta(reflectedSpot, strike, timeToExpiry, domesticRate, foreignRate, volatility);
-				double reflectedAtBarrier = OptionPricer3.ComputeCallDelta(reflectedSpot, barrier, timeToExpiry, domesticRate, foreignRate, volatility);
+				double reflectedAtStrike = OptionPricer3.ComputeCallValue(reflectedSpot, strike, timeToExpiry, domesticRate, foreignRate, volatility);
+				double reflectedAtBarrier = OptionPricer3.ComputeCallValue(reflectedSpot, barrier, timeToExpiry, domesticRate, foreignRate, volatility);
 				reflectedValue = reflectionFactor * (reflectedAtStrike - reflectedAtBarrier + (barrier - strike) * discount * NormalDistribution.ႰႰ(-BlackScholesMath.ComputeNormalizedTerm(barrier, spot, drift, volSqrtTime, timeToExpiry)));
 			}
 			double value = OptionPricer3.ComputeCallValue(spot, effectiveStrike, timeToExpiry, domesticRate, foreignRate, volatility);
@@ -106,7 +106,7 @@ namespace OptionPricing
 			double vega;
 			double theta;
 			double rho;
-			BarrierOptionCalculator.BarrierOptionDelta(spot, volatility, domesticRate, foreignRate, timeToExpiry, strike, 0.0, strike, rebate, OptionSeries.Call, knockInOut, barrierActive, out delta, out gamma, out vega, out theta, out rho);
+			BarrierOptionCalculator.BarrierOptionDelta(spot, volatility, domesticRate, foreignRate, timeToExpiry, strike, 0.0, barrier, rebate, OptionSeries.Call, knockInOut, barrierActive, out delta, out gamma, out vega, out theta, out rho);
 			// These scalings are applied before the premium-convention division, so both steps act
 			// on the same raw calculator output.
 			theta *= 0.01;
