@@ -149,7 +149,7 @@ namespace OptionPricing
 
             double delta, gamma, theta, vega, rho;
 
-            OptionGreeksCalculator.BarrierKnockInOutSeriesPrice(spot, sigma, riskFreeRate, foreignRate, yearsToExpiry, strike, 0.0, strike, rebate,
+            OptionGreeksCalculator.BarrierKnockInOutSeriesPrice(spot, sigma, riskFreeRate, foreignRate, yearsToExpiry, strike, 0.0, barrier, rebate,
                 OptionSeries.EUROPEAN, knockInOut, barrierActive,
                 out delta, out gamma, out theta, out vega, out rho);
 
