@@ -69,8 +69,8 @@ namespace OptionPricing {
                 , barrierActive
                 , out delta
                 , out gamma
-                , out vega
                 , out theta
+                , out vega
                 , out rho
                 , OptionSeries.UnderlierPrice
             );
@@ -91,9 +91,9 @@ namespace OptionPricing {
                     break;
             }
 
-            theta *= 0.01;
+            vega *= 0.01;
             // This factor is 1/365.
-            vega *= 0.0027397260273972603;
+            theta *= 0.0027397260273972603;
             result.Premium = premium;
 
             // Delta and gamma are scaled by spot before they are returned.
