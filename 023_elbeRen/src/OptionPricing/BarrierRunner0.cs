@@ -68,7 +68,7 @@ namespace OptionPricing
 
             // Vega and theta are recomputed in closed form here, replacing the values the second
             // model returned.
-            vega = 10000d * vol * 0.1 * spot * Math.Exp(-carry * time) * NormalDistribution.ႰႥ(d1) * Math.Sqrt(time);
+            vega = 10000d * 0.1 * spot * Math.Exp(-foreign * time) * NormalDistribution.ႰႥ(d1) * Math.Sqrt(time);
 
             theta = -(spot * Math.Exp(-carry * time) * NormalDistribution.ႰႥ(d1) * vol / (2d * Math.Sqrt(time)));
             theta += -carry * spot * Math.Exp(-carry * time) * NormalDistribution.ႰႷ(-d1);
