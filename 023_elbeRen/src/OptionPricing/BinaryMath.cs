@@ -59,10 +59,10 @@ namespace OptionPricing
             double time = yearsToExpiry;
             bool foreignPayment = paymentForeignDomestic == FXPaymentForeignDomesticEnum.FOREIGN;
 
-            // A negative window start is clamped to 0, and the window end is raised to at least
-            // the time to expiry.
+            // A negative window start is clamped to 0, and the window end is capped at the time
+            // to expiry.
             windowStart = FXOptionCalcBinaryCall.MaximumOf(0d, windowStart, 'Ϸ', 971);
-            windowEnd = FXOptionCalcBinaryCall.MaximumOf(yearsToExpiry, windowEnd, 'ʛ', 679);
+            windowEnd = System.Math.Min(yearsToExpiry, windowEnd);
 
             double value = OptionPricer2.EvaluateAsianCall(underlyingPrice, strike, barrier, time, vol, rate, foreignRate, OptionSeries.NONE, foreignPayment);
 

@@ -37,8 +37,8 @@ namespace elbeRen.FX.Binary
                 windowStart = OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref dtdays, 824, 855) * (1.0 / 365);
             }
 
-            // An unset end date also becomes zero; CalculateGreeks then raises it to the time to
-            // expiry, so the window runs to expiry.
+            // An unset end date also becomes zero; CalculateGreeks caps the end at the time to
+            // expiry.
             if (PricingKernel.DatesMatch(WindowEndDate, DateTime.MinValue, 972, 'Κ')
                 || PricingKernel.DatesMatch(WindowEndDate, DateTime.MaxValue, 265, 'ş'))
                 windowEnd = 0;
