@@ -250,7 +250,7 @@ namespace OptionPricing
                 return;
             }
             int levels = steps;
-            if (steps <= 0 || steps > 300)
+            if (steps <= 1 || steps > 300)
             {
                 levels = 50;
             }
@@ -346,7 +346,7 @@ namespace OptionPricing
                 return;
             }
             int levels = steps;
-            if (steps <= 0 || steps > 300)
+            if (steps <= 1 || steps > 300)
             {
                 levels = 50;
             }
