@@ -61,8 +61,12 @@ namespace OptionPricing
             // remains zero.
             if (barrier > strike)
             {
-                double callAtStrike = OptionPricer3.ComputeCallDelta(spot, strike, time, domesticRate, foreignRate, volatility);
-                double callAtBarrier = OptionPricer3.ComputeCallDelta(spot, barrier, time, domesticRate, foreignRate, volatility);
+                OptionPricer3.ComputeCallGreeksExtended(spot, strike, time, domesticRate, foreignRate, volatility,
+                    out double callAtStrike, out _, out _, out _, out _, out _,
+                    out _, out _, out _, out _, out _, out _, out _, out _);
+                OptionPricer3.ComputeCallGreeksExtended(spot, barrier, time, domesticRate, foreignRate, volatility,
+                    out double callAtBarrier, out _, out _, out _, out _, out _,
+                    out _, out _, out _, out _, out _, out _, out _, out _);
                 correction = callAtStrike - callAtBarrier + (barrier - strike) * discount * NormalDistribution.ႰႰ(-BlackScholesMath.ComputeNormalizedTerm(spot, barrier, drift, volSqrtTime, time));
             }
 
