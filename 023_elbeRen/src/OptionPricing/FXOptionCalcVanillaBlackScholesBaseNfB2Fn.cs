@@ -32,9 +32,9 @@ OptionPricer3.ComputeBlackScholesPutGreeks(forward,strike,rate,volatility,time,o
 result.Price=price;
 result.Delta=delta;
 result.Gamma=gamma;
-result.Theta=theta*0.01;
 // 0.0027397260273972603 is 1/365.
-result.Vega=vega*0.0027397260273972603;
+result.Theta=theta*0.0027397260273972603;
+result.Vega=vega*0.01;
 result.Rho=rho*0.01;
 result.Charm=0d;
 result.Vanna=0d;
