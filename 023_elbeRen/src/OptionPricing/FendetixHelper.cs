@@ -241,9 +241,8 @@ namespace OptionPricing
                 }
             }
 
-            // The price uses the unadjusted spot while the sensitivities below use the adjusted S,
-            // so the two can differ when dividends are present.
-            price = BlackScholesPricing.PutPriceSeries(underlyingPrice, strike, LL_riskfree_rate, Volatility / 100.0, years_to_expiry,
+            // The price and the sensitivities below both use the adjusted S.
+            price = BlackScholesPricing.PutPriceSeries(S, strike, LL_riskfree_rate, Volatility / 100.0, years_to_expiry,
                         dividendTimes.ToArray(), dividendAmounts.ToArray());
             result.Price = price / underlyingPrice;
             BlackScholesPricing.PutSensitivities(S, strike, LL_riskfree_rate, Volatility / 100.0, years_to_expiry,
