@@ -88,10 +88,9 @@ namespace OptionPricing
                 color = -foreignDiscount * pdfD1 / (2d * underlying * t * sigmaSqrtTime) * (2d * rf * t + 1d + driftTerm / twoTimeSigmaSqrtTime * d1);
                 volga = underlying * foreignDiscount * sqrtTime * pdfD1 * d1TimesD2 / sigma;
                 vanna = -foreignDiscount * pdfD1 * d2 / sigma;
-                zomma = pdfD1 * (d1TimesD2 - 1d) / (underlying * sigma * sqrtTime);
-                // Veta is scaled by 1e-2 and the per-day factor here and again below, so it
-                // carries both scalings twice.
-                veta = underlying * pdfD1 * sqrtTime * (rd * d1 / (sigma * sqrtTime) - (1d + d1TimesD2) / (2d * t)) * 1e-2 * 27397260273972603e-19;
+                zomma = foreignDiscount * pdfD1 * (d1TimesD2 - 1d) / (underlying * sigma * sigma * sqrtTime);
+                // Veta is scaled by 1e-2 and the per-day factor below.
+                veta = underlying * pdfD1 * sqrtTime * (rd * d1 / (sigma * sqrtTime) - (1d + d1TimesD2) / (2d * t));
                 ultima = -vega / nMinusD2 * (d1TimesD2 * (1d - d1TimesD2) + d1Squared + d2 * d2) * 1e-2;
                 // This factor is 1/365 (0.0027397...), turning per-year sensitivities into
                 // per-day; the 1e-2 factors express them per one percentage point.
