@@ -103,9 +103,9 @@ namespace OptionPricing
             }
             // The zero argument and the rebate are passed through, and the knock and activity
             // settings come from the caller rather than being fixed to an up-and-out call.
-            BarrierOptionCalculator.BarrierOptionDelta(spot, vol, domesticRate, foreign, time, strike, 0.0, barrier, rebate, DataFeed.OptionSeries.Call, knockInOut, barrierActive, out double delta, out double gamma, out double vega, out double theta, out double rho);
-            theta *= 0.01;
-            vega *= 0.0027397260273972603;
+            BarrierOptionCalculator.BarrierOptionDelta(spot, vol, domesticRate, foreign, time, strike, 0.0, barrier, rebate, DataFeed.OptionSeries.Call, knockInOut, barrierActive, out double delta, out double gamma, out double theta, out double vega, out double rho);
+            theta *= 0.0027397260273972603;
+            vega *= 0.01;
             rho *= 0.01;
             // Theta, vega and rho are divided by the same quantity as the premium, so they stay in
             // its units. The default convention leaves them unscaled.
