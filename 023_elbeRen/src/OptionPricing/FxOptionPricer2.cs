@@ -127,7 +127,7 @@ namespace OptionPricing
                     break;
             }
 
-            BarrierOptionCalculator.BarrierOptionDelta(spot, volatility, domesticRate, foreignRate, time, strike, barrier, 0, rebate, OptionSeries.Put, knockInOut, barrierActive,
+            BarrierOptionCalculator.BarrierOptionDelta(spot, volatility, domesticRate, foreignRate, time, strike, barrier, 0, rebate, OptionSeries.Call, knockInOut, barrierActive,
                 out double delta, out double gamma, out double theta, out double vega, out double rho);
 
             // Vega and rho are reported per one percentage point and theta per calendar day
