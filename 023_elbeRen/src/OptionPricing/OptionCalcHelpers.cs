@@ -194,6 +194,9 @@ namespace OptionPricing
                         case SecurityType.FXPutWindowDownOut:
                             calc = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutWindowDownOut();
                             break;
+                        case SecurityType.FXPutWindowUpOut:
+                            calc = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutWindowUpOut();
+                            break;
                         case SecurityType.FXBinaryCallWindow:
                             calc = new elbeRen.FX.Binary.FXOptionCalcBinaryCallWindow();
                             break;
@@ -739,7 +742,7 @@ namespace OptionPricing
             charm = -density * (rateTerm - d2 * volTime) / (twoTime * volTime) / 365d;
             speed = -density / (spot * spot * volTime) * (d1 / volTime + 1d);
             zomma = density * (d1d2 - 1d) / (spot * volatilitySquared * sqrtTime);
-            color = -density / (spot * spot * time * volTime) * (1d + (rateTerm - d2 * volTime) / volTime * d1) / 365d;
+            color = -density / (2d * spot * time * volTime) * (1d + (rateTerm - d2 * volTime) / volTime * d1) / 365d;
             veta = spot * density * sqrtTime * (rate * d1 / volTime - (1d + d1d2) / twoTime) / 36500d;
             vomma = vega * d1d2 / volatility / 100d;
             ultima = -vega / volatilitySquared * (d1d2 * (1d - d1d2) + d1Squared + d2 * d2) / 100d;
@@ -902,7 +905,6 @@ namespace OptionPricing
             // The cumulative terms take sign×d, so a single formula covers both the call and the
             // put.
             double cumulativeD1 = NormalDistribution.NormalCumulativeDistribution(sign * d1);
-            double cumulativeD2 = NormalDistribution.NormalCumulativeDistribution(sign * d2);
             double density = NormalDistribution.GaussianWeight(d1);
             double d1Squared = d1 * d1;
             double d1d2 = d1 * d2;
@@ -917,7 +919,7 @@ namespace OptionPricing
             vanna = -foreignDiscount * density * d2 / volatility;
             zomma = density * (d1d2 - 1d) / (spot * volatility * sqrtTime);
             veta = spot * density * sqrtTime * (rate * d1 / volTime - (1d + d1d2) / (2d * time)) / 36500d;
-            ultima = -vega / cumulativeD2 * (d1d2 * (1d - d1d2) + d1Squared + d2 * d2) / 100d;
+            ultima = -vega / (volatility * volatility) * (d1d2 * (1d - d1d2) + d1Squared + d2 * d2) / 100d;
 
             vanna = vanna * 0.01;
             charm = charm * 0.0027397260273972603;
