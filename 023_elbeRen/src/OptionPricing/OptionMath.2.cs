@@ -70,7 +70,7 @@ namespace OptionPricing
                 correction = reflectionFactor * (callAtStrike - callAtBarrier - (h - k) * discount
                     * NormalDistribution.ႰႰ(BlackScholesMath.ComputeNormalizedTerm(h, s, drift, sigmaSqrtT, time)));
             }
-            double price = OptionPricer3.ComputeCallDelta(s, effectiveStrike, time, rate, q, sigma);
+            double price = OptionPricer3.ComputeCallValue(s, effectiveStrike, time, rate, q, sigma);
             price = price - (effectiveStrike - k) * discount
                 * NormalDistribution.ႰႰ(-BlackScholesMath.ComputeNormalizedTerm(s, effectiveStrike, drift, sigmaSqrtT, time));
             price = price + correction;
