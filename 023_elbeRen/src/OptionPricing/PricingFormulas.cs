@@ -83,7 +83,7 @@ namespace OptionPricing
                 // barrier for term n.
                 double reflectedSpot = Math.Pow(lowerBarrier, 2.0 * (n + 1)) / (Math.Pow(upperBarrier, 2.0 * n) * underlyingPrice);
                 double reflectedPrice = BlackScholesPricing.PutPrice(reflectedSpot, strike, yearsToExpiry, riskFreeRate, foreignRate, volatility);
-                double secondTerm = Math.Pow(Math.Pow(upperBarrier, n + 1) / (underlyingPrice * Math.Pow(lowerBarrier, n)), 2.0 * mu) * reflectedPrice;
+                double secondTerm = Math.Pow(Math.Pow(lowerBarrier, n + 1) / (underlyingPrice * Math.Pow(upperBarrier, n)), 2.0 * mu) * reflectedPrice;
 
                 sum += firstTerm - secondTerm;
             }
