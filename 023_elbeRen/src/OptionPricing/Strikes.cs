@@ -66,9 +66,9 @@ namespace OptionPricing
                 return price;
 
             double lower = steps * 1 / factor;
-            // The upper candidate is one ladder step above the truncated strike, so the price
+            // The upper candidate is one step above the truncated strike, so the price
             // always lies between lower and upper.
-            double upper = NextStrike(lower, -1, optionsOnBonds);
+            double upper = NextStrike(lower, step, optionsOnBonds);
             // A price exactly halfway rounds up to the upper strike.
             if (price - lower < upper - price)
                 return lower;
