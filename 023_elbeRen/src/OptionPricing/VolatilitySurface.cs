@@ -59,16 +59,21 @@ namespace OptionPricing
             VolatilitySurface _FX_OPTION_VOLATILITY_TERM = new VolatilitySurface(string.Empty, _INITIALIZE_OBJECT: false);
             // AddOrUpdate keeps any instance already stored for the pair, so all callers share one
             // object per pair.
-            VolatilitySurface _RESULT = fxOptionContainer.AddOrUpdate(_PAIR,
-                _FX_OPTION_VOLATILITY_TERM,
-                (string _PAIR_EXISTING, VolatilitySurface _OLD_VALUE) => { return _OLD_VALUE; });
-            // Only the caller whose placeholder was inserted names and loads it. Other callers get
-            // the stored instance as it is, and it may not have finished loading yet.
-            if (ReferenceEquals(_RESULT, _FX_OPTION_VOLATILITY_TERM))
+            VolatilitySurface _RESULT;
+            lock (_FX_OPTION_VOLATILITY_TERM)
             {
-                _FX_OPTION_VOLATILITY_TERM.Name = _PAIR;
-                _FX_OPTION_VOLATILITY_TERM.LoadVolatilityTerms();
+                _RESULT = fxOptionContainer.AddOrUpdate(_PAIR,
+                    _FX_OPTION_VOLATILITY_TERM,
+                    (string _PAIR_EXISTING, VolatilitySurface _OLD_VALUE) => { return _OLD_VALUE; });
+                // Only the caller whose placeholder was inserted names and loads it. Other callers get
+                // the stored instance once that load has finished.
+                if (ReferenceEquals(_RESULT, _FX_OPTION_VOLATILITY_TERM))
+                {
+                    _FX_OPTION_VOLATILITY_TERM.Name = _PAIR;
+                    _FX_OPTION_VOLATILITY_TERM.LoadVolatilityTerms();
+                }
             }
+            lock (_RESULT) { }
             return _RESULT;
         }
 
@@ -101,7 +106,7 @@ namespace OptionPricing
                             double _TIME_TO = 0;
                             // Only the expiry codes found in ExpiryDaysMap are kept. Unknown codes
                             // are skipped.
-                            if (FXVolatilityTermStructure.ExpiryDaysMap.TryGetValue((string)_READ[1], out _TIME_TO))
+                            if (FXVolatilityTermStructure.ExpiryDaysMap.TryGetValue((string)_READ[0], out _TIME_TO))
                             {
                                 // Expiries that map to zero time are dropped. This keeps every
                                 // stored key above zero, which Interpolate relies on when it
@@ -111,12 +116,12 @@ namespace OptionPricing
                                 else
                                 {
                                     var _NODE = new VolatilityTerm();
-                                    _NODE.ATM.Bid = _READ.GetDouble(2);
-                                    _NODE.ATM.Ask = _READ.GetDouble(3);
-                                    _NODE.RR25.Bid = _READ.GetDouble(4);
-                                    _NODE.RR25.Ask = _READ.GetDouble(5);
-                                    _NODE.BF25.Bid = _READ.GetDouble(6);
-                                    _NODE.BF25.Ask = _READ.GetDouble(7);
+                                    _NODE.ATM.Bid = _READ.GetDouble(1);
+                                    _NODE.ATM.Ask = _READ.GetDouble(2);
+                                    _NODE.RR25.Bid = _READ.GetDouble(3);
+                                    _NODE.RR25.Ask = _READ.GetDouble(4);
+                                    _NODE.BF25.Bid = _READ.GetDouble(5);
+                                    _NODE.BF25.Ask = _READ.GetDouble(6);
                                     // Add throws if two stored codes map to the same time, because
                                     // SortedDictionary does not allow duplicate keys.
                                     VolatilityTerms.Add(_TIME_TO, _NODE);
@@ -142,7 +147,7 @@ namespace OptionPricing
             if (VolatilityTerms == null) return;
             // An empty surface is never written, so an empty cache cannot change the file.
             if (VolatilityTerms.Count < 1) return;
-            const string _QUERY_SELECT = "SELECT currencypair FROM tEURUSD WHERE currencypair=@cp ORDER BY use_days_to_0d DESC";
+            const string _QUERY_SELECT = "DELETE FROM tEURUSD WHERE currencypair=@cp";
             const string _QUERY_INSERT = "INSERT INTO tEURUSD(bidatm,atm,bidrr,rr,bidbf,bf,currencypair,use_days_to_0d) VALUES (@bidatm,@atm,@bidrr,@rr,@bidbf,@bf,@cp,@ed)";
             using (SQLiteConnection _SQLITE_CONN = new System.Data.SQLite.SQLiteConnection(connectionString: $"Data Source={fileName}; mode=ReadWrite;"))
             {
@@ -300,7 +305,8 @@ namespace OptionPricing
                             _VOLATILITY = null;
                         else
                         {
-                            var _T1 = _ANTE_NODE.Key;
+                            // Weighting the lower node time this way makes the total variance linear between both nodes.
+                            var _T1 = _ANTE_NODE.Key * (_POST_NODE.Key - _T) / (_POST_NODE.Key - _ANTE_NODE.Key);
                             _VOLATILITY = new VolatilityTerm()
                             {
                                 ATM =
@@ -336,7 +342,7 @@ namespace OptionPricing
         /// Interpola la volatilidad en varianza total entre dos vencimientos y retorna la cifra interpolada con el signo que corresponda.
         /// </summary>
         /// <param name="x">Tiempo hasta el vencimiento buscado.</param>
-        /// <param name="x1">Tiempo hasta el vencimiento del nodo anterior.</param>
+        /// <param name="x1">Peso temporal del nodo anterior.</param>
         /// <param name="y1">Valor del nodo anterior, en porcentaje.</param>
         /// <param name="y2">Valor del nodo posterior, en porcentaje.</param>
         /// <returns></returns>
