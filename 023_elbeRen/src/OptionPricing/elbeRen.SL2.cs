@@ -212,7 +212,7 @@ namespace OptionPricing
             gamma = density / (spot * stdDev);
             vega = spot * sqrtTime * density / 100d;
             theta = (-(spot * density * volatility / (2d * sqrtTime)) + rate * strike * discount * (1d - probability)) / 365d;
-            rho = strike * time * discount * (1d - probability) / 100d;
+            rho = -strike * time * discount * (1d - probability) / 100d;
         }
 
         internal static void ComputeCallRisk(double spot, double strike, double time, double rate, double dividendRate, double volatility, out double price, out double delta, out double gamma, out double vega, out double theta, out double rho, out double extraGreek1, out double extraGreek2, out double extraGreek3, out double extraGreek4, out double extraGreek5, out double extraGreek6, out double extraGreek7, out double extraGreek8)
@@ -271,9 +271,9 @@ namespace OptionPricing
             delta = dividendDiscount * NormalDistribution.NormalCumulativeDistribution(d1);
             double probability = NormalDistribution.NormalCumulativeDistribution(d2);
             price = spot * delta - strike * rateDiscount * probability;
-            gamma = density / (spot * stdDev);
-            vega = spot * sqrtTime * density / 100d;
-            theta = (-(spot * density * volatility / (2d * sqrtTime)) - rate * strike * rateDiscount * probability) / 365d;
+            gamma = dividendDiscount * density / (spot * stdDev);
+            vega = spot * dividendDiscount * sqrtTime * density / 100d;
+            theta = (-(spot * dividendDiscount * density * volatility / (2d * sqrtTime)) - rate * strike * rateDiscount * probability + dividendRate * spot * delta) / 365d;
             rho = strike * time * rateDiscount * probability / 100d;
             // The extra figures are computed only after vega and the probability N(d2) are final,
             // because both are passed in.
@@ -337,12 +337,12 @@ namespace OptionPricing
             double probability = NormalDistribution.NormalCumulativeDistribution(d2);
             price = spot * (delta + 1d) - strike * rateDiscount * probability;
             price = strike * rateDiscount - spot + price;
-            gamma = density / (spot * stdDev);
-            vega = spot * sqrtTime * density / 100d;
+            gamma = dividendDiscount * density / (spot * stdDev);
+            vega = spot * dividendDiscount * sqrtTime * density / 100d;
             // The put uses 1 − N(d2), which is N(-d2), so theta and rho take the put sign
-            // convention. Rho here is never negative in magnitude terms for non-negative inputs.
-            theta = (-(spot * density * volatility / (2d * sqrtTime)) + rate * strike * rateDiscount * (1d - probability)) / 365d;
-            rho = strike * time * rateDiscount * (1d - probability) / 100d;
+            // convention. Rho here is never positive for non-negative inputs.
+            theta = (-(spot * dividendDiscount * density * volatility / (2d * sqrtTime)) + rate * strike * rateDiscount * (1d - probability) + dividendRate * spot * delta) / 365d;
+            rho = -strike * time * rateDiscount * (1d - probability) / 100d;
             OptionCalcHelpers.ComputeGreekValues(spot, volatility, rate, time, vega, probability, sqrtTime, density, d1, d2, d1Squared, out extraGreek1, out extraGreek2, out extraGreek3, out extraGreek4, out extraGreek5, out extraGreek6, out extraGreek7, out extraGreek8);
         }
 
