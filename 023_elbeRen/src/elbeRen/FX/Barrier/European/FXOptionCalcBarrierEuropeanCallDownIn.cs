@@ -67,7 +67,7 @@ namespace elbeRen.FX.Barrier.European
         public override double GetPayoffAtExpiry(double underlyingPrice)
         {
             double intrinsic = BarrierPricing2.CallPayoff(LowerBarrier, Strike, underlyingPrice);
-            return Signum(intrinsic);
+            return intrinsic;
         }
         
         /// <summary>
