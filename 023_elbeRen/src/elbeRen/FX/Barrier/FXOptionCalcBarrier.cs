@@ -395,7 +395,7 @@ namespace elbeRen.FX.Barrier
             // Volatility is held in percent, so 12 becomes 0.12.
             double v		    = Volatility * 0.01;
 
-            double mu			= rho - v * v * 0.5;
+            double mu			= Zhang_V();
             // Barrier greeks come from reflecting the vanilla at the mirrored spot m = barrier² /
             // spot, scaled by (barrier/spot)^(2·mu/v²). For example, barrier 1.2 and spot 1.0 give
             // m = 1.44, and with mu = 0 the scale is 1.
@@ -443,9 +443,6 @@ namespace elbeRen.FX.Barrier
                     out vanillaRho);
             }
 
-            // A zero reflected price would divide by zero, so the theta ratio falls back to 0.
-            double thetaRatio = price != 0.0 ? vanillaTheta / price : 0.0;
-
             delta = betaZhang * (vanillaDelta - alphaZhang * price);
 
             gamma = betaZhang * (2.0 * mu * (2.0 * mu + v * v) / (spotVar * spotVar) * price + vanillaGamma
@@ -456,12 +453,18 @@ namespace elbeRen.FX.Barrier
             rho = betaZhang * m_yearsToExpiry * cpFlag * Math.Exp(-m_LLRiskFreeRate * m_yearsToExpiry) * Strike
                   * NormalDistribution.NormalCumulativeDistribution(cpFlag * vanillaDelta);
 
-            theta = vanillaTheta * thetaRatio;
+            theta = betaZhang * vanillaTheta;
 
             // A knock-out's greeks are the vanilla greeks minus the knock-in greeks (in-out
             // parity), so the reflected values computed above are the knock-in part.
             if (m_barrierKIO == BarrierKnockInOutEnum.KnockOut)
             {
+                // The vanilla greeks for the parity are those at the actual spot, not the mirrored one.
+                if (m_series == OptionSeries.Call)
+                    BlackScholesPricing.ComputeCallGreeks(UnderlyingPrice, Strike, m_yearsToExpiry, m_LLRiskFreeRate, v, out _, out vanillaDelta, out vanillaGamma, out vanillaVega, out vanillaTheta, out vanillaRho);
+                else
+                    BlackScholesPricing.ComputePutGreeks(UnderlyingPrice, Strike, m_yearsToExpiry, m_LLRiskFreeRate, v, out _, out vanillaDelta, out vanillaGamma, out vanillaVega, out vanillaTheta, out vanillaRho);
+
                 delta = vanillaDelta - delta;
                 gamma = vanillaGamma - gamma;
                 theta = vanillaTheta - theta;
