@@ -37,20 +37,26 @@ namespace elbeRen.FX
 
             // The update delegate returns the existing value, so an already cached instance is
             // kept and the new one is not stored.
-            wow = CachedInstances.AddOrUpdate(currencyPairIdentifier,
-                created,
-                (v, x) => x);
-
-            // Only the instance that was actually stored gets named and loaded, so each pair reads
-            // from the database once per cache lifetime. A losing instance is discarded unloaded.
-            if (wow == created && created.surfaceHolder.Value != null)
+            lock (created)
             {
-                created.surfaceHolder.Value.Name(currencyPairIdentifier);
+                wow = CachedInstances.AddOrUpdate(currencyPairIdentifier,
+                    created,
+                    (v, x) => x);
 
-                created.surfaceHolder.Value.LoadVolatilityTerms();
+                // Only the instance that was actually stored gets named and loaded, so each pair reads
+                // from the database once per cache lifetime. A losing instance is discarded unloaded.
+                if (wow == created && created.surfaceHolder.Value != null)
+                {
+                    created.surfaceHolder.Value.Name(currencyPairIdentifier);
+
+                    created.surfaceHolder.Value.LoadVolatilityTerms();
+                }
             }
 
-            return wow;
+            lock (wow)
+            {
+                return wow;
+            }
         }
 
         public void SaveDataToDatabase()
