@@ -217,7 +217,7 @@ namespace elbeRen
                     try
                     {
                         // The simulation curve uses a plain copy without the vanna-volga ratio
-                        // check, so unlike the other curves it is not scaled by the ratio.
+                        // check. Like the other curves here it is not scaled by the ratio.
                         montecarloOp = CreateCopy() as OptionCalc;
                         montecarloOp.CalcEnabled = false;
                         montecarloOp.AnalysisDate = montecarloDate;
@@ -403,7 +403,7 @@ namespace elbeRen
             {1, -1}, {-1, -1}, 
             {1, -1}, {-1, -1}, 
             {1, 1}, {-1, 1}, 
-            {1, 1}, {-1, -1}, 
+            {1, 1}, {-1, 1}, 
             {1, -1}, {-1, -1}, 
             {1, -1}, {-1, -1}};
         
