@@ -99,8 +99,7 @@ namespace elbeRen
         /// <returns></returns>
         protected override bool CalculateMethod()
         {
-            // Weights use square roots of distances, so the range is the square root of the
-            // barrier gap.
+            // The range is the square root of the barrier gap; it only serves the check below.
             double downWeight, upWeight,
                 ul = UnderlyingPrice, st = Strike, LL = LowerBarrier, HH = UpperBarrier,
                 range = Math.Sqrt(HH - LL);
@@ -110,9 +109,10 @@ namespace elbeRen
             if (ul <= 0.0 || st <= 0.0 || LL <= 0.0 || HH <= 0.0 || !(range > 0.0))
                 return false;
 
-            // With the strike on or outside either barrier the option is treated as worthless, and
+            // With the strike at or above the upper barrier, or at or below the lower barrier while
+            // spot is outside the range, the option is treated as worthless, and
             // every value is zeroed so no stale result remains.
-            if (st <= LL)
+            if (st <= LL && (ul <= LL || ul >= HH))
             {
                 Price = 0.0;
                 Delta = 0.0;
@@ -186,11 +186,10 @@ namespace elbeRen
             }
             else
             {
-                // The weights are not normalised: they sum to 1 only at a barrier. Example with
-                // LL=1.00, HH=1.25 and ul=1.09: range=0.5, down=sqrt(0.16)/0.5=0.8,
-                // up=sqrt(0.09)/0.5=0.6, total 1.4.
-                downWeight = Math.Sqrt(HH - ul) / range;
-                upWeight = Math.Sqrt(ul - LL) / range;
+                // The weights are linear in spot and sum to 1. Example with LL=1.00, HH=1.25
+                // and ul=1.09: down=0.16/0.25=0.64 and up=0.09/0.25=0.36.
+                downWeight = (HH - ul) / (HH - LL);
+                upWeight = (ul - LL) / (HH - LL);
             }
 
             // Every output, including the vanna-volga ratio, is blended with the same weights.
