@@ -142,9 +142,9 @@ namespace elbeRen
             var CDF_M_d2x = OptionCalc.SNorm(Zhang_DBS(cross, strike_x2, V, mu));
             hybrid += (strike_x2 - strike) * discount * (CDF_M_d1x - ratio * CDF_M_d2x);
 
-            // Third-order Greeks are taken from a vanilla call on the reflected spot, then scaled
+            // Third-order Greeks are taken from a vanilla call on spot, then scaled
             // by Black_Scholes_PV below.
-            OptionCalc.BS_CallThirdOrder(cross, strike, t, m_LLRiskFreeRate, q, sigma,
+            OptionCalc.BS_CallThirdOrder(underlyingPrice, strike, t, m_LLRiskFreeRate, q, sigma,
             out double callPrice, out double callDelta, out double callGamma, out double callTheta, out double callVega, out double callRho,
             out double callVanna, out double callCharm, out double callSpeed, out double callZomma,
             out double callColor, out double callVeta, out double callVomma, out double callUltima);
