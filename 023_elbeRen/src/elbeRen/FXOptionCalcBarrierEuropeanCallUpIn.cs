@@ -145,9 +145,9 @@ namespace elbeRen
             hybrid += (strike_x2 - strike) * discount * OptionCalc.SNorm(Zhang_DBS(underlyingPrice, strike_x2, V, mu));
             hybrid += barrier_in;
 
-            // Third-order Greeks are taken from a vanilla call on the reflected spot, then scaled
+            // Third-order Greeks are taken from a vanilla call on the current spot, then scaled
             // by Black_Scholes_PV.
-            OptionCalc.BS_CallThirdOrder(cross, strike, t, m_LLRiskFreeRate, q, sigma,
+            OptionCalc.BS_CallThirdOrder(underlyingPrice, strike, t, m_LLRiskFreeRate, q, sigma,
             out double callPrice, out double callDelta, out double callGamma, out double callTheta, out double callVega, out double callRho,
             out double callVanna, out double callCharm, out double callSpeed, out double callZomma,
             out double callColor, out double callVeta, out double callVomma, out double callUltima);
