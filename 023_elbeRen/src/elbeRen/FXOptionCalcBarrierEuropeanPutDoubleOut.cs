@@ -159,8 +159,8 @@ namespace elbeRen
             double upBarrierScalar = 0.0;
 
             // At or outside a barrier, only that side's leg is used. Inside, the weights are
-            // sqrt(u-s)/sqrt(u-l) and sqrt(s-l)/sqrt(u-l). For l=1, u=2 and s=1.5, each is about
-            // 0.707, so the weights sum to more than 1 between the barriers.
+            // (u-s)/(u-l) and (s-l)/(u-l). For l=1, u=2 and s=1.5, each is 0.5, so the
+            // weights sum to 1 between the barriers.
             if (s <= l)
             {
                 dnBarrierScalar = 1.0;
@@ -173,8 +173,8 @@ namespace elbeRen
             }
             else
             {
-                dnBarrierScalar = Math.Sqrt(u - s) / dUBKX;
-                upBarrierScalar = Math.Sqrt(s - l) / dUBKX;
+                dnBarrierScalar = (u - s) / (u - l);
+                upBarrierScalar = (s - l) / (u - l);
             }
 
             // Every output, including the vanna-volga ratio, is the same weighted sum of the two
