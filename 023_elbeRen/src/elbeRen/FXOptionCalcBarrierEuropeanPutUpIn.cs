@@ -50,9 +50,9 @@ namespace elbeRen
         public override double GetPayoffAtExpiry(double underlyingPrice)
         {
             double intrinsicvalue;
-            // The payoff ignores the barrier, so it is the vanilla put payoff whether or not the
-            // barrier was touched.
-            intrinsicvalue = Math.Max(Strike - underlyingPrice, 0.0);
+            // The barrier is checked at maturity, so the put pays only once the price has reached
+            // the upper barrier.
+            intrinsicvalue = underlyingPrice >= UpperBarrier ? Math.Max(Strike - underlyingPrice, 0.0) : 0.0;
             return ConvertPayoffWithPremiumConvention(intrinsicvalue);
         }
 
