@@ -101,7 +101,7 @@ namespace elbeRen
             Pv -= (Ph - K) * x * (nl - xPow * nu);
 
             // Compute third order partial greeks:
-            OptionCalc.BS_PutThirdOrder(u2, K, m_yearsToExpiry, m_LLRiskFreeRate, b, V, out tv,
+            OptionCalc.BS_PutThirdOrder(S, K, m_yearsToExpiry, m_LLRiskFreeRate, b, V, out tv,
                 out tDelta, out tGamma, out tTheta, out tVega, out tRho,
                 out vanna, out charm, out speed, out zomma, out color, out veta, out vomma, out ultima);
 
