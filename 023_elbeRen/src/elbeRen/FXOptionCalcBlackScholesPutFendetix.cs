@@ -45,13 +45,12 @@ namespace elbeRen
         /// </summary>
         protected override bool CalculateMethod()
         {
-            if (OptionsSupport.fp_ge(m_underlyingPrice, 0.0) == false)
+            if (OptionsSupport.fp_ge(m_underlyingPrice, 0.0) == false || m_underlyingPrice <= 0.0)
                 return true;
             if (OptionsSupport.fp_ge(m_strike, 0.0) == false)
                 return false;
 
-            // Scales currency amounts into underlying units. A zero spot passes the check above,
-            // so this gives infinity.
+            // Scales currency amounts into underlying units. A zero spot is rejected above.
             double payoff = 1.0 / m_underlyingPrice;
 
             // Theoretical
@@ -114,8 +113,8 @@ namespace elbeRen
                 if (m_theoreticalDividends > 0)
                 {
                     // The theoretical dividend is placed at the midpoint between analysis and
-                    // expiry, measured in days rather than years.
-                    double t = (m_expiryDate - m_analysisDate).TotalDays / 2;
+                    // expiry, measured in years.
+                    double t = (m_expiryDate - m_analysisDate).TotalDays * ONE_OVER_365 / 2;
                     dates_list.Add(t);
                     cash_list.Add(m_theoreticalDividends);
                 }
