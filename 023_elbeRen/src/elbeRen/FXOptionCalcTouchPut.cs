@@ -137,9 +137,9 @@ namespace elbeRen
             double rf = ForeignRiskFreeRate * 0.01;
 
             // Main value from the continuous-touch model with a payout of 1.0. The foreign rate
-            // passed here is 0.0.
+            // passed here is rf.
             double value = FXOptionCalcBarrier.FXContinuousTouch(FXOptionCalcBarrier.FX_BarrierOptionType.FX_Put,
-                S, H, H, 1.0, m_yearsToExpiry, m_LLRiskFreeRate, 0.0,
+                S, H, H, 1.0, m_yearsToExpiry, m_LLRiskFreeRate, rf,
                 sigmaFraction);
             double delta, gamma, theta, vega, rho;
 			
