@@ -172,11 +172,10 @@ namespace elbeRen
                     vomma = S * Fdft_phi * sqrtT * Nd1_dash * d1d2 / sig;
                     vanna = -Fdft_phi * Nd1_dash * d2 / sig;
                     zomma = Nd1_dash * (d1d2 - 1.0) / (S * sig * sqrtT);
-                    // Veta is already multiplied by 0.01 and by 1/365 here, and is scaled again
-                    // below, so each factor is applied twice.
-                    veta = S * Nd1_dash * sqrtT * (r_d * d1 / Denoai - (1.0 + d1d2) / (2.0 * T)) * 0.01 * ONE_OVER_365;
-                    // Divides by N(d2), which approaches zero for deep out-of-the-money options.
-                    ultima = -vega / Nd2 * (d1d2 * (1.0 - d1d2) + d1_squared + d2 * d2) * 0.01;
+                    // Veta is multiplied by 0.01 and by 1/365 in the scaling below.
+                    veta = S * Nd1_dash * sqrtT * (r_d * d1 / Denoai - (1.0 + d1d2) / (2.0 * T));
+                    // Divides by the variance sigma squared.
+                    ultima = -vega / (sig * sig) * (d1d2 * (1.0 - d1d2) + d1_squared + d2 * d2) * 0.01;
 
                     // scaling
                     theta *= ONE_OVER_365;
