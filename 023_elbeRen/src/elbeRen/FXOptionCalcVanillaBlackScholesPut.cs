@@ -195,7 +195,7 @@ namespace elbeRen
 				vomma = f*fxexp*sqrtT*pd1*d1d2D/vol;
 				vanna = -fxexp*pd1*d2/vol;
 				zomma = pd1*(d1d2D - 1)/(f*vol*sqrtT);
-				veta = f*pd1*sqrtT*(r_LL*d1/denom - (1 + d1d2D)/(2*T))*0.01*ONE_OVER_365;
+				veta = f*pd1*sqrtT*(r_LL*d1/denom - (1 + d1d2D)/(2*T));
 				ultima = -vega/Nd2*(d1d2D*(1 - d1d2D) + d1d2 + d2*d2)*0.01;
 
 				// convert to market conventions
