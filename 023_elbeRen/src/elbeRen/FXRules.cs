@@ -91,9 +91,9 @@ namespace elbeRen
 
                 foreach (CultureInfo ci in CultureInfo.GetCultures(CultureTypes.AllCultures))
                 {
-                    // Cultures whose currency symbol equals the current culture's are skipped
-                    // here, since the current region was already added above.
-                    if (!ci.IsNeutralCulture && ci.NumberFormat.CurrencySymbol != CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol)
+                    // The current culture is skipped here, since the current region was already
+                    // added above.
+                    if (!ci.IsNeutralCulture && ci.Name != CultureInfo.CurrentCulture.Name)
                     {
                         try
                         {
