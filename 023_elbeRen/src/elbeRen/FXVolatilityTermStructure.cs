@@ -261,9 +261,9 @@ namespace elbeRen
                 {
                     ret = null;
                 }
-                else if (timeToExpiryInYears < Data.Keys.Min())
+                else if (timeToExpiryInYears <= Data.Keys.Min())
                 {
-                    // Before the first stored expiry the shortest quote is returned as is, and at
+                    // At or before the first stored expiry the shortest quote is returned as is, and at
                     // or after the last the longest quote is. The stored term object itself is
                     // returned, not a copy, so a caller that changes it changes this cache.
                     ret = Data.FirstOrDefault().Value;
@@ -285,7 +285,9 @@ namespace elbeRen
                     }
                     else
                     {
-                        var expiry = nearestUnder.Key;
+                        // Weighting the lower expiry this way makes the total variance linear
+                        // between both stored expiries, so each stored quote is reproduced.
+                        var expiry = nearestUnder.Key * (nearestAbove.Key - timeToExpiryInYears) / (nearestAbove.Key - nearestUnder.Key);
 
                         ret = new VolatilityTerm
                         {
@@ -325,10 +327,9 @@ namespace elbeRen
             var volS = vS * 0.01;
             var volT = vT * 0.01;
 
-            // Variance-in-time blend: s*volS^2 + (t-s)*volT^2 = t*vol^2, with the segment's lower
-            // expiry as s. Example: s=0.25 at 10 and t=0.5 with the upper quote 12 gives
-            // sqrt((0.01*0.25 + 0.0144*0.25)/0.5) = about 11.05. The upper expiry is never passed,
-            // so the result depends only on t, s and the two quotes.
+            // Variance-in-time blend: s*volS^2 + (t-s)*volT^2 = t*vol^2, with s the lower expiry
+            // weighted by the caller. Example: s=0.25 at 10 and t=0.5 with the upper quote 12 gives
+            // sqrt((0.01*0.25 + 0.0144*0.25)/0.5) = about 11.05.
             var ret = 100 * Math.Sqrt((volS * volS * s + volT * volT * (t - s)) / t);
 
             double signS = Math.Sign(vS);
