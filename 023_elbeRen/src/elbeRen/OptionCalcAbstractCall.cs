@@ -251,7 +251,7 @@ namespace elbeRen
                }
                {
                   // Once now is past expiry, AtNow is a copy of AtExpiry and DeltaCurve is set to
-                  // 1.0. Gamma, theta, vega and rho are not written in this branch.
+                  // 1.0 above strike and 0.0 elsewhere. Gamma, theta, vega and rho are not written in this branch.
                   if(atNowDate >= ExpiryDate)
                   {
                      Array.Copy(payoffData.AtExpiry, payoffData.AtNow, payoffData.NumPoints);
@@ -261,18 +261,18 @@ namespace elbeRen
                         int j = 0;
                         for(; j<numSteps-vSize; j++)
                         {
-                           Vector<double>.One.CopyTo(payoffData.DeltaCurve, j);
+                           payoffData.DeltaCurve[j] = (xMin + j * step) > Strike ? 1.0 : 0.0;
                         }
                         for(; j<numSteps; j++)
                         {
-                           payoffData.DeltaCurve[j] = 1.0;
+                           payoffData.DeltaCurve[j] = (xMin + j * step) > Strike ? 1.0 : 0.0;
                         }
                      }
                      else
                      {
                         for(int i = 0; i < numSteps; i++)
                         {
-                           payoffData.DeltaCurve[i] = 1.0;
+                           payoffData.DeltaCurve[i] = (xMin + i * step) > Strike ? 1.0 : 0.0;
                         }
                      }
                   }
