@@ -223,8 +223,8 @@ namespace App.Charting
         /// <summary>
         /// Hides the check column that does not belong to the chosen mode: Correlation is hidden in
         /// Cointegration mode, and Cointegration is hidden in Correlation mode. Any other mode is
-        /// stored but changes no column. Nothing here makes a column visible again, so once a
-        /// column is hidden it stays hidden through later mode changes.
+        /// stored but changes no column. The check column that belongs to the chosen mode is made
+        /// visible again.
         /// </summary>
         public void ApplyViewMode(CointegrationMonitorForm.MonitorState state)
         {
@@ -237,6 +237,11 @@ namespace App.Charting
                 if (item is GridColumn)
                 {
                     ((GridColumn)item).Visible = false;
+                }
+                object shown = ctlSpreadViewComplete_it.GetGridColumn<object, GridPanel, beeSuperGrid>(this.superGrid, ColumnKind.Cointegration, null, 298, 322);
+                if (shown is GridColumn)
+                {
+                    ((GridColumn)shown).Visible = true;
                 }
             }
             else
@@ -251,6 +256,11 @@ namespace App.Charting
                 if (item != null)
                 {
                     item.Visible = false;
+                }
+                object shown = ctlSpreadViewComplete_it.GetGridColumn<object, GridPanel, beeSuperGrid>(this.superGrid, ColumnKind.Correlation, null, 423, 463);
+                if (shown is GridColumn)
+                {
+                    ((GridColumn)shown).Visible = true;
                 }
             }
         }
