@@ -481,6 +481,7 @@ namespace App.Charting
             Resources.Controls.ctlSpreadViewStatistical.SetEnabledState<Control>(filterGrid, false, 825, 860);
             if (activeFilters == null || resultControl == null)
             {
+                EnableControls();
                 return;
             }
 
