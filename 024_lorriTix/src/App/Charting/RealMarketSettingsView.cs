@@ -89,7 +89,7 @@ namespace App.Charting
             // The set holds each symbol once, so an instrument used by several enabled pairs gets
             // a single row.
             var hashSymbols = new HashSet<SymbolSelection>();
-            foreach (KeyValuePair<CointegrationPair, StrategySnapshot> pairSpreadSettings in hshPairsSettings.Where(pair => pair.Value.RealMarketEnabled))
+            foreach (KeyValuePair<CointegrationPair, StrategySnapshot> pairSpreadSettings in hshPairsSettings.Where(pair => pair.Value != null && pair.Value.RealMarketEnabled))
             {
                 if (pairSpreadSettings.Value == null)
                     continue;
