@@ -27,10 +27,14 @@ namespace App.Grids
                 // result field unchanged.
                 int lastZScoreCross = 0;
                 int length = c.spread.Length;
+                if (length > 0)
+                {
+                    maxSpread = minSpread = c.spread[0];
+                    maxZScore = minZScore = c.zscore[0];
+                }
 
                 // Starts at 1 because each step compares with the previous element. Element 0 is
-                // never counted in the max or min, so a one-element series leaves the extremes at
-                // their infinite start values.
+                // counted in the max and min by the start values set above.
                 for (int i = 1; i < length; i++)
                 {
                     double spreadValue = c.spread[i];
