@@ -56,10 +56,10 @@ namespace App.Grids {
 						double varianceX = sumXX - sumX * sumX / period;
 						double varianceY = sumYY - sumY * sumY / period;
 						double slope = covariance / varianceX;
-						// The intercept is the mean minus slope times floor(period / 2), so odd
-						// periods take the centre x exactly. With period 5, mean 10 and slope 1,
+						// The intercept is the mean minus slope times the centre x, (period - 1) / 2.
+						// With period 5, mean 10 and slope 1,
 						// the intercept is 10 - 2 = 8.
-						double intercept = 1d / period * sumY - (int)(period / 2d) * slope;
+						double intercept = 1d / period * sumY - (period - 1) / 2d * slope;
 						// The projection sits at x = period, one step past the last point of the
 						// window at x = period - 1.
 						double projection = period * slope + intercept;
