@@ -199,9 +199,8 @@ namespace App.Grids
                                 start = i; break;
                             }
                         }
-                        // A series whose first value already fails the check gets no output at
-                        // all.
-                        if (start == 0)
+                        // A series in which no value passes the check gets no output at all.
+                        if (start == 0 && lorriTix.TALNOTIXResult.Ⴈ(values[0], 714, 644))
                             return;
 
                         int length = count - start;
@@ -251,7 +250,7 @@ namespace App.Grids
 
                             if (lorriTix.Resources.Forms.MainForm.Scanner.Ⴍ(inPhase[k] + inPhase[k - 1], '\u0083', 209) > double.Epsilon)
                             {
-                                phase[k] = ToDegrees(lorriTix.Resources.Forms.frmManualPair_it.Ⴀ(lorriTix.Resources.Forms.MainForm.Scanner.Ⴍ(smoothQuadrature[k] + smoothQuadrature[k - 1], 'ĵ', 359) / (inPhase[k] + inPhase[k - 1]), 332, 375));
+                                phase[k] = ToDegrees(lorriTix.Resources.Forms.frmManualPair_it.Ⴀ(lorriTix.Resources.Forms.MainForm.Scanner.Ⴍ(smoothQuadrature[k] + smoothQuadrature[k - 1], 'ĵ', 359) / lorriTix.Resources.Forms.MainForm.Scanner.Ⴍ(inPhase[k] + inPhase[k - 1], '\u0083', 209), 332, 375));
                             }
 
                             // These lines move the arctangent result into the correct quadrant
@@ -305,7 +304,7 @@ namespace App.Grids
                             for (int n = 0; n < cyclePeriod; n++)
                             {
                                 double cycle = cyclePeriod;
-                                real += lorriTix.Resources.Forms.MainForm.Scanner.Ⴍ(ToRadians(360 * n / cycle), '˘', 651) * values[k - n];
+                                real += Math.Sin(ToRadians(360 * n / cycle)) * values[k - n];
                                 imaginary += lorriTix.CointegrationParams.Ⴃ(ToRadians(360 * n / cycle), 428, 438) * values[k - n];
                             }
 
