@@ -238,7 +238,6 @@ namespace App.Grids
                             }
 
                             profitLoss += tempTradeResult;
-                            direction = 0;
                             numTrades++;
 
                             if (tempTradeResult > double.Epsilon)
