@@ -110,7 +110,7 @@ namespace App.Grids
                     // settings stay in agreement. RecalculateTotal then runs once, after all the
                     // rows are written.
                     row.Cells[column].Value = share;
-                    this.ApplyRowValues(row);
+                    ApplyRowValues(row);
                 }
                 this.RecalculateTotal();
             }
@@ -170,7 +170,7 @@ namespace App.Grids
                     }
                     pair.RealMarketNextOrderAmount = amount;
                     row.Cells[column].Value = amount;
-                    this.ApplyRowValues(row);
+                    ApplyRowValues(row);
                 }
                 this.RecalculateTotal();
             }
