@@ -231,9 +231,11 @@ internal sealed partial class AssetActionsGridView : UserControl {
             return;
         }
 
-        // An empty dictionary returns here without touching the grid, so the rows from the
-        // previous load stay on screen; only a non-empty input replaces them.
+        // An empty dictionary clears the rows from the previous load and returns here, so the
+        // grid matches the empty set.
         if (c.Count<1) {
+            BinaryHelpers.CustomCollectionHelper.GetRows<GridContainer>(lorriTix.ctlSpreadViewStategy.GetPrimaryGrid<SuperGridControl>(grid, 201, '«'), 697, 'ʄ').Clear();
+            RecalculateTotal();
             return;
         }
 
