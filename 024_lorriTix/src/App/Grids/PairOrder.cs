@@ -272,9 +272,9 @@ namespace App.Grids
 			}
 			double filled = sign * lorriTix.Resources.Controls.ctlSpreadViewStatistical.Ⴍ<RealMarketOrder>(order, 980, 'λ');
 			OrderStatus orderStatus = lorriTix.ctlSpreadViewTechnical.ႠႣ<RealMarketOrder>(order, 'Ľ', 'đ');
-			// The status is copied from the order only when something has actually filled, so a
-			// zero-fill update never moves this leg to a new status.
-			if (Math.Abs(filled) >= double.Epsilon)
+			// The status is copied from the order when something has actually filled or the order
+			// was canceled or rejected; other zero-fill updates never move this leg to a new status.
+			if (Math.Abs(filled) >= double.Epsilon || orderStatus == OrderStatus.OrderCanceled || orderStatus == OrderStatus.OrderRejected)
 			{
 				state.Ⴈ = orderStatus;
 			}
