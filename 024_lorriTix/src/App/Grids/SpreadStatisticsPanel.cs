@@ -78,9 +78,9 @@ namespace App.Grids
                 GridStyle.SetGridPanelStyle(this, font as Font);
                 return;
             }
-            // This font is disposed on leaving the block, so it only lives for the duration of
-            // column creation and styling.
-            using (Font defaultFont = new Font("Roboto Condensed", 9F, FontStyle.Regular))
+            // This font stays alive after the block, since the columns and grid style keep using
+            // it for painting.
+            Font defaultFont = new Font("Roboto Condensed", 9F, FontStyle.Regular);
             {
                 GenericColumnTag.CreateColumns(this, list, defaultFont);
                 lorriTix.Resources.Forms.frmSpreadGridView.ApplyGridFont(this, defaultFont, 206, 147);
