@@ -274,7 +274,7 @@ namespace Cointegration
 					start = j;
 					break;
 				}
-				if (start == 0)
+				if (start == 0 && double.IsNaN(spreadsWithoutNaN[0]))
 					return;
 				
 				n = n - start;
@@ -322,9 +322,9 @@ namespace Cointegration
 					
 					if (Math.Abs(dx[j] + dx[j - 1]) > double.Epsilon)
 					{
-						// Atan of a non-negative value over a signed sum yields -90..90 degrees;
+						// Atan of the absolute ratio yields 0..90 degrees;
 						// the checks below move it into the right quadrant.
-						phase[j] = RadiansToDegrees(Math.Atan(Math.Abs(smoothedDdx[j] + smoothedDdx[j - 1]) / (dx[j] + dx[j - 1])));
+						phase[j] = RadiansToDegrees(Math.Atan(Math.Abs((smoothedDdx[j] + smoothedDdx[j - 1]) / (dx[j] + dx[j - 1]))));
 					}
 					
 					if (dx[j] < 0 && smoothedDdx[j] > 0)
