@@ -179,8 +179,8 @@ namespace Cointegration {
                             index++;
                         }
                         // A position still open at the end is marked to the last bar and counted
-                        // as a trade, but finalPosition is then reported as 0 because position is
-                        // cleared first.
+                        // as a trade, and finalPosition reports its direction.
+                        int openPosition = position;
                         if (position != 0)
                         {
                             int lastIndex = seriesA.Length - 1;
@@ -225,7 +225,7 @@ namespace Cointegration {
                             bestSoFar.avgWinning = numWinning > 0 ? winningSum / numWinning : 0;
                             bestSoFar.avgLosing = numLosing > 0 ? losingSum / numLosing : 0;
                             bestSoFar.barsInPosition = barsInPosition;
-                            bestSoFar.finalPosition = position;
+                            bestSoFar.finalPosition = openPosition;
                             bestSoFar.barsFromFinalEntry = barsFromEntry;
                             double meanResult = numTrades > 0 ? profitLoss / numTrades : 0;
                             bestSoFar.plStdDev = StandardDeviationAround(tradeResults.ToArray(), meanResult);
@@ -242,7 +242,7 @@ namespace Cointegration {
                             fixedLevels.avgWinning = numWinning > 0 ? winningSum / numWinning : 0;
                             fixedLevels.avgLosing = numLosing > 0 ? losingSum / numLosing : 0;
                             fixedLevels.barsInPosition = barsInPosition;
-                            fixedLevels.finalPosition = position;
+                            fixedLevels.finalPosition = openPosition;
                             fixedLevels.barsFromFinalEntry = barsFromEntry;
                             double fixedMean = numTrades > 0 ? profitLoss / numTrades : 0;
                             fixedLevels.plStdDev = StandardDeviationAround(tradeResults.ToArray(), fixedMean);
