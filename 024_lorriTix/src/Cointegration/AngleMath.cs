@@ -60,15 +60,14 @@ namespace Cointegration
                     return;
                 }
 
-                // The calculation stops when both series score 3 or lower on history quality. The
-                // history warning below is reached only when at least one series scores above 3.
+                // A series that scores 3 or lower on history quality sets the history warning, and
+                // nothing more is calculated.
                 if (ctlSpreadView.GetPriceHistoryQuality<BarSerieInterface>(bars: bar0) <= 3
-                    && ctlSpreadView.GetPriceHistoryQuality<BarSerieInterface>(bars: bar1) <= 3)
+                    || ctlSpreadView.GetPriceHistoryQuality<BarSerieInterface>(bars: bar1) <= 3)
                 {
+                    cointegration.historicalDataWarning = true;
                     return;
                 }
-
-                cointegration.historicalDataWarning = true;
 
                 //adjust parameters based on available data
                 int numBars = 0;
