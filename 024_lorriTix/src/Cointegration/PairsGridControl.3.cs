@@ -262,8 +262,8 @@ namespace Cointegration
 		}
 
 		/// <summary>
-		/// Sums the next order amount of every tagged row, whether the pair is active or not; with
-		/// no rows the label shows zero.
+		/// Sums the next order amount of every tagged row whose pair is active or trades in the real
+		/// market, the rows a split amount goes to; with no such rows the label shows zero.
 		/// </summary>
 		private void UpdateTotalLabel()
 		{
@@ -276,7 +276,7 @@ namespace Cointegration
 					continue;
 				}
 				PairSettings t = row.Tag as PairSettings;
-				if (t == null)
+				if (t == null || !(t.IsActive || t.RealMarketEnabled))
 				{
 					continue;
 				}
