@@ -120,10 +120,11 @@ namespace Cointegration
             PairOrder.BeginGridUpdate(gridHost.dn.PrimaryGrid, 643, '˰');
             try
             {
-                // This loop casts each element to GridRow directly, so a non-row element throws an
-                // exception, is logged, and ends the loop early.
-                foreach (GridRow row in gridHost.dn.PrimaryGrid.Rows)
+                // The row collection holds grid elements, so anything that is not a GridRow is
+                // skipped.
+                foreach (GridElement element in gridHost.dn.PrimaryGrid.Rows)
                 {
+                    GridRow row = element as GridRow;
                     if (row == null)
                         continue;
 
