@@ -218,12 +218,17 @@ namespace Cointegration
             this.Settings = Mode;
             if (Mode == CointegrationMonitorForm.GridSettings.Pair)
             {
-                // Only hides a column, never shows one, so switching from one mode to another
-                // leaves both selection columns hidden.
+                // Hides the ColumnSelect column and shows the ShowChart column again, so switching
+                // from one mode to another leaves only one selection column hidden.
                 gridElement1 = AssetInternalPosition.FindColumn<beeSuperGrid, GridPanel, object>(this.gridHost.Grid, ColumnId.ColumnSelect, null, 808, '\u034F');
                 if (gridElement1 != null)
                 {
                     gridElement1.Visible = false;
+                }
+                gridElement2 = AssetInternalPosition.FindColumn<beeSuperGrid, GridPanel, object>(this.gridHost.Grid, ColumnId.ShowChart, null, 613, 'Ȃ');
+                if (gridElement2 != null)
+                {
+                    gridElement2.Visible = true;
                 }
             }
             else
@@ -236,6 +241,11 @@ namespace Cointegration
                     if (gridElement2 is GridColumn)
                     {
                         gridElement2.Visible = false;
+                    }
+                    gridElement1 = AssetInternalPosition.FindColumn<beeSuperGrid, GridPanel, object>(this.gridHost.Grid, ColumnId.ColumnSelect, null, 808, '\u034F');
+                    if (gridElement1 != null)
+                    {
+                        gridElement1.Visible = true;
                     }
                 }
             }
