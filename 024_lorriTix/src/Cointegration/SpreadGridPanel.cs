@@ -205,7 +205,7 @@ namespace Cointegration
                 // with equal expiry keep their list order, because OrderByDescending is a stable
                 // sort.
                 foreach (PairOrder order in (trades as IList<PairOrder>)
-                .OrderByDescending(a => a.ExpiryTime))
+                .Where(a => a != null).OrderByDescending(a => a.ExpiryTime))
                 {
                     if (order == null)
                         continue;
