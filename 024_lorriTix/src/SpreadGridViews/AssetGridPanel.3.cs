@@ -194,11 +194,11 @@ internal sealed partial class AssetGridPanel : UserControl
     private void UpdateTotalAmount()
     {
         double total = 0d;
-        // Adds up RealMarketTotalAmount on every row that carries a snapshot. Rows of any other
-        // kind are skipped.
+        // Adds up RealMarketTotalAmount on every row that carries a snapshot and is active or
+        // trades in the real market, the rows a split amount goes to. Other rows are skipped.
         foreach (GridElement element in superGrid.PrimaryGrid.Rows)
         {
-            if (element is GridRow row && row.Tag is PairSettingsSnapshot item)
+            if (element is GridRow row && row.Tag is PairSettingsSnapshot item && (item.IsActive || item.RealMarketEnabled))
             {
                 total += item.RealMarketTotalAmount;
             }
