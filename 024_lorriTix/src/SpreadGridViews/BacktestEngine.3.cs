@@ -34,7 +34,7 @@ namespace SpreadGridViews
                 count = results.spread.Length; // 数据点总数
                 
                 // 统计数据
-                for (index = 1; index < count; index++)
+                for (index = 0; index < count; index++)
                 {
                     // 价差统计
                     spreadValue = results.spread[index];
@@ -51,7 +51,7 @@ namespace SpreadGridViews
                         // A crossing needs strict sides, so a value exactly at 1.0 is never a
                         // crossing and resets nothing; a run of 0.9, 1.0, 1.1 counts no crossing
                         // at all.
-                        if (results.spread[index - 1] < 1.0)
+                        if (index > 0 && results.spread[index - 1] < 1.0)
                         {
                             spreadCrossings++;
                             lastSpreadCross = index; // 记录穿越位置
@@ -59,7 +59,7 @@ namespace SpreadGridViews
                     }
                     else if (spreadValue < 1.0)
                     {
-                        if (results.spread[index - 1] > 1.0)
+                        if (index > 0 && results.spread[index - 1] > 1.0)
                         {
                             spreadCrossings++;
                             lastSpreadCross = index; // 记录穿越位置
@@ -80,7 +80,7 @@ namespace SpreadGridViews
                     {
                         // Same strict rule as the spread: a z-score that sits on exactly 0.0
                         // breaks the crossing, so -0.5, 0.0, 0.5 counts none.
-                        if (results.zscore[index - 1] < 0.0)
+                        if (index > 0 && results.zscore[index - 1] < 0.0)
                         {
                             zscoreCrossings++;
                             lastZScoreCross = index; // 记录穿越位置
@@ -88,7 +88,7 @@ namespace SpreadGridViews
                     }
                     else if (zscoreValue < 0.0)
                     {
-                        if (results.zscore[index - 1] > 0.0)
+                        if (index > 0 && results.zscore[index - 1] > 0.0)
                         {
                             zscoreCrossings++;
                             lastZScoreCross = index; // 记录穿越位置
@@ -99,7 +99,7 @@ namespace SpreadGridViews
                 // 计算额外指标
                 results.maxSpreadValue = maxSpread;
                 results.minSpreadValue = minSpread;
-                // With fewer than two points the extremes stay at their infinite start values, and
+                // With no points the extremes stay at their infinite start values, and
                 // this difference is infinite.
                 results.spreadDivergence = maxSpread - minSpread;
                 
@@ -174,9 +174,8 @@ namespace SpreadGridViews
                     return values.Length - index;
                 }
 
-                // Reached only when every element is invalid, yet it returns the full length
-                // rather than zero.
-                result = values.Length;
+                // Reached only when every element is invalid, so no observations are counted.
+                result = 0;
                 return result;
             }
             catch (Exception exception)
