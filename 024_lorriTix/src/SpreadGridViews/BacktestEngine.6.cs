@@ -83,14 +83,15 @@ namespace SpreadGridViews
                     sxx = sumXX - sumX * sumX / window;
                     syy = sumYY - sumY * sumY / window;
                     slope = sxy / sxx;
-                    // Intercept is the mean of y minus slope times the truncated centre x. For
-                    // window 4 the centre is (int)2.0 = 2, and for window 5 it is (int)2.5 = 2.
-                    intercept = 1.0 / window * sumY - (int)(window / 2.0) * slope;
+                    // Intercept is the mean of y minus slope times the mean of x. For window 4
+                    // the mean of x is 1.5, and for window 5 it is 2.
+                    intercept = 1.0 / window * sumY - 1.0 / window * sumX * slope;
                     // Extrapolates one step past the last x in the window (x = window, while the
                     // last sample is at window - 1).
                     endValue = window * slope + intercept;
                     // R squared is only computed when the variance product passes this check,
                     // which avoids dividing by a zero product for a flat window.
+                    r2 = 0;
                     if (OverspreadForm.TransformValue(sxx * syy, 'Ή', 'ά') > double.Epsilon)
                     {
                         r2 = (sxy * sxy) / (sxx * syy);
