@@ -77,7 +77,7 @@ namespace SpreadGridViews
 
                                 if (OverspreadForm.TransformValue(inPhase[i] + inPhase[i - 1], 'Ʊ', 'Ɣ') > double.Epsilon)
                                 {
-                                    phase[i] = WrapAngleToDegrees(lorriTix.frmSpreadGridView.ArcTangent(OverspreadForm.TransformValue(quadratureSmooth[i] + quadratureSmooth[i - 1], 'ǣ', 'ǆ') / (inPhase[i] + inPhase[i - 1]), 788, 'ʹ'));
+                                    phase[i] = WrapAngleToDegrees(lorriTix.frmSpreadGridView.ArcTangent(OverspreadForm.TransformValue(quadratureSmooth[i] + quadratureSmooth[i - 1], 'ǣ', 'ǆ') / OverspreadForm.TransformValue(inPhase[i] + inPhase[i - 1], 'Ʊ', 'Ɣ'), 788, 'ʹ'));
                                 }
 
                                 // These corrections move the phase into the quadrant given by the
