@@ -97,10 +97,10 @@ namespace SpreadGridViews
             }
             if (myFont == null)
             {
-                // This font is created here only when no parent form supplies one, so it is
-                // disposed after use; a font taken from the parent form is not disposed because
-                // this panel does not own it.
-                using (myFont = new System.Drawing.Font(MainRibbonForm.ReadTableString('À', 1958736192, 3), 9F, FontStyle.Regular))
+                // This font is created here only when no parent form supplies one, and it stays
+                // alive because the panel style keeps using it; a font taken from the parent form
+                // is not disposed because this panel does not own it.
+                myFont = new System.Drawing.Font(MainRibbonForm.ReadTableString('À', 1958736192, 3), 9F, FontStyle.Regular);
                 {
                     beeUI.GenericColumnTag.CreateColumns(this, columnTags, myFont);
                     lorriTix.Resources.Classes.Filters.Ⴅ<Font, GridPanel>(this, myFont, 596, 538);
