@@ -52,6 +52,7 @@ namespace SpreadGridViews
 
 
             #endregion [Tabs]
+            this.ResumeLayout(false);
         }
 
         void superTabControlMain_SelectedTabChanged(object sender, SuperTabStripSelectedTabChangedEventArgs e)
@@ -242,7 +243,7 @@ namespace SpreadGridViews
             int selectedTabIndex = this.superTabControlMain.SelectedTabIndex;
             if (selectedTabIndex == 0)
             {
-                this.ctlSpectral1.UpdatePairs(monitor, false);
+                this.ctlSpectral1.UpdatePairs(this.monitor, false);
             }
             else if (selectedTabIndex == 1)
             {
@@ -270,7 +271,7 @@ namespace SpreadGridViews
             int selectedTabIndex = this.superTabControlMain.SelectedTabIndex;
             if (selectedTabIndex == 0)
             {
-                this.ctlSpectral1.PopulateGrid(monitor);
+                this.ctlSpectral1.PopulateGrid(this.monitor);
             }
             else if (selectedTabIndex == 1)
             {
