@@ -95,7 +95,7 @@ namespace SpreadGridViews
 			// A symbol shared by several pairs is listed once; this relies on SymbolSelection
 			// equality.
 			HashSet<SymbolSelection> symbols = new HashSet<SymbolSelection>();
-			foreach (var cp in cointegrationPairs.Where(p => p.Value.RealMarketEnabled))
+			foreach (var cp in cointegrationPairs.Where(p => p.Value != null && p.Value.RealMarketEnabled))
 			{
 				if (cp.Value == null)
 				{
