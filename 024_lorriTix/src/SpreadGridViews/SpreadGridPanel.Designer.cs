@@ -149,7 +149,7 @@ namespace SpreadGridViews
             if (p == null)
             {
                 // Create the panel font
-                using (Font panelFont = new Font(MainRibbonForm.ReadTableString('ù', 1958736192, 3), 9.0F, FontStyle.Regular))
+                Font panelFont = new Font(MainRibbonForm.ReadTableString('ù', 1958736192, 3), 9.0F, FontStyle.Regular);
                 {
                     GenericColumnTag.CreateColumns(this, e, panelFont);
                     lorriTix.Resources.Classes.Filters.ApplyFont(this, panelFont, 580, 522);
