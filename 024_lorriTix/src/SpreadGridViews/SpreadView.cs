@@ -259,9 +259,10 @@ namespace SpreadGridViews
                 {
                     Guid spreadUniqueID = kvp.Key;
 
-                    // The indexer throws when the spread ID is missing from cachedSpreadOrders;
-                    // the catch below then logs it and ends the whole pass, so rows after that key
-                    // are not refreshed in this call.
+                    // A spread ID that is not yet in cachedSpreadOrders is skipped, so the
+                    // remaining spreads are still refreshed in this call.
+                    if (!CointegrationPair.cachedSpreadOrders.ContainsKey(spreadUniqueID))
+                        continue;
                     var spreadOrder = CointegrationPair.cachedSpreadOrders[spreadUniqueID] as SingleRealMarketOrder;
                     if (spreadOrder == null)
                         continue;
