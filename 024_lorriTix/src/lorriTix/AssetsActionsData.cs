@@ -258,10 +258,9 @@ namespace lorriTix
                     // appended at the end of both methods under a higher BINARYWRITER_VERSION,
                     // never inserted in the middle.
                     int bwVersion = r.ReadInt32();
-                    // The instance is built with no owner, so Owner stays null and the symbol
-                    // properties return null. The trade records, however, are rebuilt further down
-                    // with the owner that was passed in.
-                    AssetsActionsData rtn = new AssetsActionsData(null);
+                    // The instance is built with the owner that was passed in. The trade records
+                    // are also rebuilt further down with that same owner.
+                    AssetsActionsData rtn = new AssetsActionsData(owner);
                     int n = r.ReadInt32();
                     for (int i = 0; i < n; i++)
                     {
