@@ -139,8 +139,8 @@ namespace lorriTix
 			double num6 = priceB * num4;
 			// Each leg gets half the capital in whole lots, rounded down. For example, 10000
 			// capital with a lot worth 1200 gives 4 lots, so the size is 4800.
-			double num7 = Math.Floor(capital * 0.5 / num5);
-			double num8 = Math.Floor(capital * 0.5 / num6);
+			double num7 = (num5 != 0.0) ? Math.Floor(capital * 0.5 / num5) : 0.0;
+			double num8 = (num6 != 0.0) ? Math.Floor(capital * 0.5 / num6) : 0.0;
 			sizeA = num7 * num5;
 			sizeB = num8 * num6;
 		}
