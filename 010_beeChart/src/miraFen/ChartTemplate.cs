@@ -214,9 +214,7 @@ namespace miraFen
         }
 
         /// <summary>
-        /// Records whether the ten main colours all equal the current theme defaults. VolumeColor
-        /// is not compared, so a custom volume colour alone keeps the flag true and is overwritten
-        /// on load.
+        /// Records whether the eleven main colours all equal the current theme defaults.
         /// </summary>
         private void ProtoBeforeSerialization()
         {
@@ -225,7 +223,7 @@ namespace miraFen
                 DownTickColor == defaultThemeColorsTemplate.DownTickColor && CandleUpOutline == defaultThemeColorsTemplate.CandleUpOutline &&
                 CandleDownOutline == defaultThemeColorsTemplate.CandleDownOutline && GradientTopColor == defaultThemeColorsTemplate.GradientTopColor &&
                 GradientBottomColor == defaultThemeColorsTemplate.GradientBottomColor && ShadowColor == defaultThemeColorsTemplate.ShadowColor &&
-                SeparatorColor == defaultThemeColorsTemplate.SeparatorColor)
+                SeparatorColor == defaultThemeColorsTemplate.SeparatorColor && VolumeColor == defaultThemeColorsTemplate.VolumeColor)
             {
                 m_isDefaultThemeColors = true;
             }
