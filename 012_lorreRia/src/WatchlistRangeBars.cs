@@ -372,12 +372,12 @@ namespace lorreRia
                 // A swing is counted only where the new group's direction differs from the bar
                 // before it. Bars inside a group share a direction, so only the group edge can add
                 // a swing.
-                if (rangeBars.Count > 1)
+                if (rangeBars.Count > num)
                 {
                     var tmp = rangeBars[rangeBars.Count - 1];
 
                     // Count swings (up to down and down to up)
-                    if (tmp.IsUp != rangeBars[rangeBars.Count - 2].IsUp)
+                    if (tmp.IsUp != rangeBars[rangeBars.Count - 1 - num].IsUp)
                     {
                         this.RangeBarsNumSwings++;
                     }
