@@ -160,6 +160,7 @@ namespace lorreRia
             m_rangeBarsMaxConsecutiveGreens = 0;
             m_rangeBarsMaxConsecutiveReds = 0;
             m_rangeBarsTotalNumSwings = 0;
+            m_rangeBarsPattern = RangeBarsPattern.None;
 
             double[] closes = m_Bars.GetCloseAsArray(0);
             if (closes == null || closes.Length < 3)
