@@ -133,10 +133,13 @@ namespace lorreRia
 			{
 				if (CurrentProfitLossVal > takeProfitAmount)
 				{
-					// The three checks run one after another in the same call. More than one of
-					// them can match and call FlatPosition again.
+					// The three checks run one after another in the same call; a successful flat
+					// returns at once, while a failed one lets the next check still run.
 					if (FlatPosition(plPrice))
+					{
 						ClearMoneyManagement();
+						return;
+					}
 					else
 						m_lastFailedMoneyManagementFlat.Value = DateTime.Now;
 				}
@@ -149,7 +152,10 @@ namespace lorreRia
 				if (CurrentProfitLossVal < stopLossAmount)
 				{
 					if (FlatPosition(plPrice))
+					{
 						ClearMoneyManagement();
+						return;
+					}
 					else
 						m_lastFailedMoneyManagementFlat.Value = DateTime.Now;
 				}
