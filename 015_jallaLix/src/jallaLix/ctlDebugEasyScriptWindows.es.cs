@@ -72,6 +72,8 @@ namespace jallaLix
             if (this.mainThreadId != currentThread)
             {
                 var func = new Script.OnDebugLineDelegate(OnDebugLine);
+                if (!IsHandleCreated)
+                    return;
                 this.BeginInvoke(func, value);
                 return;
             }
