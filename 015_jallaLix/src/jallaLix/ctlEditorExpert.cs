@@ -415,6 +415,7 @@ namespace jallaLix
             catch (Exception exception)
             {
                 zalneBex.Logger.Main.Error(exception);
+                return;
             }
             this.Modified = false;
             this.torleDexLogEditor.Titolo = Path.GetFileNameWithoutExtension(fileName);
@@ -465,6 +466,7 @@ namespace jallaLix
                         catch (Exception exception)
                         {
                             zalneBex.Logger.Main.Error(exception);
+                            return;
                         }
                         this.Modified = false;
                         // The remembered password changes only once a file name has been chosen.
@@ -520,6 +522,7 @@ namespace jallaLix
             catch (Exception exception)
             {
                 zalneBex.Logger.Main.Error(Resources.Editors.ctlEditorExpert.DecodeString(4, 5, 1311665284), exception);
+                return;
             }
             this.Modified = false;
 

@@ -359,8 +359,8 @@ namespace jallaLix
                 }
             }
 
-            // A failed write is only logged. The title and dirty flag below are updated even when
-            // the file was not written.
+            // A failed write is logged and the save stops, so the title and dirty flag below are
+            // updated only when the file was written.
             try
             {
                 ScriptBase.SaveToFile<UfnScript>(script, fileName, Resources.Editors.ctlEditorExpert.DecodeString(20, 6, 1311664556));
@@ -368,6 +368,7 @@ namespace jallaLix
             catch (Exception ex)
             {
                 zalneBex.Logger.Main.Error(ex);
+                return;
             }
 
             script0Tab.Titolo = Path.GetFileNameWithoutExtension(fileName);
@@ -436,10 +437,10 @@ namespace jallaLix
                 catch (Exception ex)
                 {
                     zalneBex.Logger.Main.Error(ex);
+                    return;
                 }
 
-                // currentPassword is updated after the save attempt even when SaveToFile threw,
-                // because the exception is only logged.
+                // currentPassword is updated only once the file was written.
                 currentPassword = frmPassword.Password;
                 script0Tab.Titolo = Path.GetFileNameWithoutExtension(fileName);
                 SetParentDocumentText();
@@ -497,6 +498,7 @@ namespace jallaLix
             catch (Exception ex)
             {
                 zalneBex.Logger.Main.Error(ex);
+                return;
             }
 
             script0Tab.Titolo = Path.GetFileNameWithoutExtension(fileName);

@@ -132,6 +132,7 @@ namespace jallaLix
                 catch (Exception exception)
                 {
                     Logger.Main.Error(ExpertResources.DecodeString(10, 8, 1311665289), exception);
+                    return;
                 }
                 // Path, title and password are updated only after the save attempt, so the next
                 // plain save goes back to the same file.
@@ -231,6 +232,7 @@ namespace jallaLix
             catch (Exception exception)
             {
                 Logger.Main.Error(exception);
+                return;
             }
             this.isModified = false;
             this.scriptEditor.Titolo = Path.GetFileNameWithoutExtension(newItem);

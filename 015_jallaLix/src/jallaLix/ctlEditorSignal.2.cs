@@ -205,6 +205,7 @@ namespace jallaLix
 				catch (Exception e)
 				{
 					Logger.Main.Error(Resources.Editors.ctlEditorExpert.DecodeString(15, 2, 1311665283), e);
+					return;
 				}
 				isModified = false;
 				// The title follows the chosen file name without extension, so a later export or
