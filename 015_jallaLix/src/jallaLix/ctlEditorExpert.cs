@@ -164,6 +164,8 @@ namespace jallaLix
                 return false;
 
             EncriptedScriptBase<ExpertScript> encrypted = ScriptBase.LoadEncriptedScriptBaseFromFile<ExpertScript>(fileName, Resources.Editors.ctlEditorExpert.DecodeString(13, 3, 1311664553)) as EncriptedScriptBase<ExpertScript>;
+            if (encrypted == null)
+                return false;
             // An empty password means the file is unprotected and no prompt is shown.
             string password = encrypted.Get_UserPassword_Password();
 

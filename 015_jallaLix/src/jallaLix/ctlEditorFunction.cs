@@ -137,6 +137,8 @@ namespace jallaLix
                 return false;
 
             EncriptedScriptBase<UfnScript> loaded = ScriptBase.LoadEncriptedScriptBaseFromFile<UfnScript>(e, Resources.Editors.ctlEditorExpert.DecodeString(21, 4, 1311664558)) as EncriptedScriptBase<UfnScript>;
+            if (loaded == null)
+                return false;
             // The password stored in the file decides the path that follows. Empty opens directly.
             // An admin user opens without a prompt and the status label shows the password. Anyone
             // else has to type a matching password.
