@@ -151,10 +151,9 @@ namespace DataFeed
         {
             var tmp = new List<BarInterface>();
             int cnt = m_list.Count;
-            // The extra minus one gives count + 1 bars when there are enough. For example, 10 bars
-            // and count 3 gives a start of 6, so indices 6 to 9 come back. This differs from Tail,
-            // which returns exactly numBars.
-            int start = cnt - count - 1;
+            // This gives the last count bars when there are enough. For example, 10 bars and
+            // count 3 gives a start of 7, so indices 7 to 9 come back.
+            int start = cnt - count;
             if (start < 0)
                 start = 0;
             for (int i = start; i < cnt; i++)
