@@ -82,8 +82,9 @@ namespace Helpers
                 // row's timestamp.
                 long offset = Conversions.ToLong(Strings.Split(array[4], "=", -1, CompareMethod.Binary)[1]);
 
-                // This requires at least 15 lines, because the data rows start at line 15.
-                if (array.Length - 14 > 0)
+                // This requires at least 16 lines, because the data rows start at line 15 and the
+                // final line is never parsed.
+                if (array.Length - 15 > 0)
                 {
                     // Rows run from line 15 to Length-2, which is Length-16 rows and matches this
                     // array size. The final line is never parsed.
