@@ -97,7 +97,7 @@ namespace Helpers
                         // line Length-2 goes to slot 0.
                         int index = checked(quotes.Length - 1 - i + 15);
 
-                        DateTime date = TimestampToDate(array2[0]);
+                        DateTime date = TimestampToDate(Conversions.ToString(checked(Conversions.ToLong(array2[0]) + offset)));
                         float time = TimestampToTime(array2[0], offset.ToString());
                         float open = Conversions.ToSingle(array2[1]);
                         float high = Conversions.ToSingle(array2[2]);

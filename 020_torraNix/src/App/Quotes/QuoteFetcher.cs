@@ -98,7 +98,7 @@ namespace App.Quotes
 							// Rows are stored in reverse order. With 4 quotes, line 15 goes to
 							// index 3 and line 18 goes to index 0.
 							int index = quotes.Length - 1 - i + 15;
-							DateTime date = ToDate(fields[0]);
+							DateTime date = ToDate(Conversions.ToString(checked(Conversions.ToLong(fields[0]) + offset)));
 							float time = ToTime(fields[0], torraNix.Quote.Ⴓ(offset, 564, 551));
 							float open = torraNix.Functions.Ⴗ<string>(fields[1], 391, 406);
 							float high = torraNix.Functions.Ⴗ<string>(fields[2], 460, 477);
