@@ -223,10 +223,10 @@ namespace Helpers
 				if (DailyRecord.FindIndex(f, Quote.DecodeString(f, 2060288523, 7), 'ʾ', 'ʴ') == 4)
 				{
 					string[] yearFirst = ProviderLimits.SplitText(f, Quote.DecodeString(null, 2060288525, 1), -1, CompareMethod.Binary, 297, 277);
-					return new DateTime(RecordLayout2.GetStringLength(yearFirst[0], 897, 'Ϗ'), RecordLayout2.GetStringLength(yearFirst[1], 970, '΄'), RecordLayout2.GetStringLength(yearFirst[2], 698, '˴'));
+					return new DateTime(Conversions.ToInteger(yearFirst[0]), Conversions.ToInteger(yearFirst[1]), Conversions.ToInteger(yearFirst[2]));
 				}
 				string[] monthFirst = ProviderLimits.SplitText(f, Quote.DecodeString(null, 2060288524, 0), -1, CompareMethod.Binary, 52, 8);
-				return new DateTime(RecordLayout2.GetStringLength(monthFirst[2], 1004, '\u03A2'), RecordLayout2.GetStringLength(monthFirst[0], 241, '¿'), RecordLayout2.GetStringLength(monthFirst[1], 221, '\u0093'));
+				return new DateTime(Conversions.ToInteger(monthFirst[2]), Conversions.ToInteger(monthFirst[0]), Conversions.ToInteger(monthFirst[1]));
 			}
 			if (DailyRecord.FindIndex(f, Quote.DecodeString(f, 2060288520, 0), '®', '¤') > 0)
 			{
