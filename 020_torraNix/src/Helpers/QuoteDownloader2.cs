@@ -140,6 +140,10 @@ namespace Helpers
 								Array.Copy(batch, all, batch.Length);
 							}
 						}
+						if (all.Length == 0)
+						{
+							break;
+						}
 						// Moves the upper end of the range back to the last date collected, so the
 						// next request fetches an earlier batch. The loop ends when a batch
 						// repeats a date already held or the response has too few lines.
