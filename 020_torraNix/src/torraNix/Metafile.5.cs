@@ -186,16 +186,23 @@ public partial class Metafile
         };
         var symbolMutex = new Mutex(false, "WriteSymbolFile" + this.Symbol);
         symbolMutex.WaitOne();
-        var symbolDirectory = System.IO.Path.GetDirectoryName(SaveTo);
-        var symbolFileName = System.IO.Path.GetFileName(SaveTo);
-        var position = 3;
-        var symbolOverride = false;
-        Functions.WriteBytesToFile(ref countBytes, ref symbolDirectory, ref symbolFileName, ref position, ref symbolOverride);
-        symbolDirectory = System.IO.Path.GetDirectoryName(SaveTo);
-        symbolFileName = System.IO.Path.GetFileName(SaveTo);
-        var num4 = checked(this.header.LastIndex + 1);
-        symbolOverride = false;
-        Functions.WriteBytesToFile(ref quoteBytes, ref symbolDirectory, ref symbolFileName, ref num4, ref symbolOverride);
-        symbolMutex.ReleaseMutex();
+        try
+        {
+            var symbolDirectory = System.IO.Path.GetDirectoryName(SaveTo);
+            var symbolFileName = System.IO.Path.GetFileName(SaveTo);
+            var position = 3;
+            var symbolOverride = false;
+            Functions.WriteBytesToFile(ref countBytes, ref symbolDirectory, ref symbolFileName, ref position, ref symbolOverride);
+            symbolDirectory = System.IO.Path.GetDirectoryName(SaveTo);
+            symbolFileName = System.IO.Path.GetFileName(SaveTo);
+            var num4 = checked(this.header.LastIndex + 1);
+            symbolOverride = false;
+            Functions.WriteBytesToFile(ref quoteBytes, ref symbolDirectory, ref symbolFileName, ref num4, ref symbolOverride);
+        }
+        finally
+        {
+            symbolMutex.ReleaseMutex();
+            symbolMutex.Dispose();
+        }
     }
 }
