@@ -331,7 +331,7 @@ namespace torraNix
                     // of data give 4 records.
                     int count = (int)torraNix.My.Resources.Resources.RoundValue(data.Length / (double)masterLayout.RecordStride - 1d, '͔', 879);
 
-                    RecordReader[] masterRecords = new RecordReader[count];
+                    RecordReader[] masterRecords = new RecordReader[Math.Max(count, 0)];
                     for (int i = 0; i <= count - 1; i++)
                     {
                         masterRecords[i] = new RecordReader();
@@ -360,7 +360,7 @@ namespace torraNix
                     // minus one for the header.
                     count = (int)torraNix.My.Resources.Resources.RoundValue(data2.Length / (double)emasterLayout.HeaderOffset1 - 1d, 'ϼ', 967);
 
-                    DailyRecord[] emasterRecords = new DailyRecord[count];
+                    DailyRecord[] emasterRecords = new DailyRecord[Math.Max(count, 0)];
                     for (int i = 0; i <= count - 1; i++)
                     {
                         emasterRecords[i] = new DailyRecord();
@@ -385,7 +385,7 @@ namespace torraNix
                         byte[] data3 = Functions.StringToBytes(FileHelper.ConcatToString(Path, Quote.DecodeString(Path, 2060288501, 7), 184, 214));
 
                         count = (int)torraNix.My.Resources.Resources.RoundValue(data3.Length / (double)xmasterLayout.Slot01 - 1d, 'Ç', 252);
-                        QuoteRecord[] xmasterRecords = new QuoteRecord[count];
+                        QuoteRecord[] xmasterRecords = new QuoteRecord[Math.Max(count, 0)];
                         for (int i = 0; i <= count - 1; i++)
                         {
                             xmasterRecords[i] = new QuoteRecord();
