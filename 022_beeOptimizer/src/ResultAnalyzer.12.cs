@@ -172,7 +172,7 @@ public partial class ResultAnalyzer : RibbonForm
                 foreach (Object_3DTools_Parameters_ComboBox object_3DTools_Parameters_ComboBox in ((IEnumerable)Chart_WhatIf_Window_Samples.Items).Cast<Object_3DTools_Parameters_ComboBox>())
                 {
                     _Object_3DTools_Parameters_ComboBox = object_3DTools_Parameters_ComboBox;
-                    if ((_GridItem as beeScripts.Param) == (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
+                    if ((_GridItem as beeScripts.Param) != (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
                     {
                         // SelectedIndex is assigned only when it differs, so an unchanged
                         // selection is not written again.
@@ -192,7 +192,7 @@ public partial class ResultAnalyzer : RibbonForm
                 foreach (Object_3DTools_Parameters_ComboBox object_3DTools_Parameters_ComboBox2 in ((IEnumerable)Chart_WhatIf_Window_Samples.Items).Cast<Object_3DTools_Parameters_ComboBox>())
                 {
                     _Object_3DTools_Parameters_ComboBox = object_3DTools_Parameters_ComboBox2;
-                    if ((_GridItem as beeScripts.Param) == (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
+                    if ((_GridItem as beeScripts.Param) != (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
                     {
                         Chart_WhatIf_Window_Samples.SelectedIndex = _Object_3DTools_Parameters_ComboBox.index;
                         break;
