@@ -315,10 +315,13 @@ namespace beeUserFunctionManager
                     while (i <= num4)
                     {
                         string item = o[i].Value;
-                        // Contains and Add are two separate steps, so two threads can both add the
-                        // same item. Uniqueness is therefore not strict in the parallel path.
-                        if (!Results.Contains(item))
-                            Results.Add(item);
+                        // Contains and Add run under one lock, so two threads cannot both add the
+                        // same item.
+                        lock (Results)
+                        {
+                            if (!Results.Contains(item))
+                                Results.Add(item);
+                        }
                         checked { i++; }
                     }
                 }
