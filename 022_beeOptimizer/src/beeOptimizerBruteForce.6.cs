@@ -91,7 +91,7 @@ namespace beeOptimizer
                                 {
                                     if (quantita > conto)
                                     {
-                                        quantita = conto;
+                                        quantita = Math.Max(conto, 0.0d);
                                     }
                                     q = -quantita;
                                     conto -= quantita;
@@ -109,11 +109,12 @@ namespace beeOptimizer
                                 signalType = SignalType.ST_ExitShort;
                                 if (quantita > 0.0d)
                                 {
-                                    // Clamped against the absolute size of the short: with conto
-                                    // -2 and quantity 5, q is 2 and conto returns to 0.
-                                    if (quantita > Math.Abs(conto))
+                                    // Clamped against the size of the short, which is zero while
+                                    // long: with conto -2 and quantity 5, q is 2 and conto returns
+                                    // to 0.
+                                    if (quantita > -conto)
                                     {
-                                        quantita = Math.Abs(conto);
+                                        quantita = Math.Max(-conto, 0.0d);
                                     }
                                     q = quantita;
                                     conto += quantita;
