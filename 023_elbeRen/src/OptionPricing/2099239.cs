@@ -108,7 +108,7 @@ namespace OptionPricing
 				return result;
 			}
 			windowStart = FXOptionCalcBinaryCall.Ⴃ(0.0, windowStart, '\u01E5', 473);
-			windowEnd = FXOptionCalcBinaryCall.Ⴃ(timeToExpiry, windowEnd, '\u0138', 260);
+			windowEnd = Math.Min(timeToExpiry, windowEnd);
 			double endValue = OptionPricer2.EvaluateComplement(spot, state.Spot, state.Strike, windowEnd, rate, volatility, state.ForeignRate);
 			double startValue = OptionPricer2.EvaluateComplement(spot, state.Spot, state.Strike, windowStart, rate, volatility, state.ForeignRate);
 			// The value over the window is the difference of two evaluations that share the same

@@ -53,7 +53,7 @@ namespace OptionPricing
             // Clamping keeps the window inside the option's life: the start is bounded by zero and
             // the end by the time to expiry.
             windowStart = elbeRen.FXOptionCalcBinaryCall.Clamp(0d, windowStart, 'ʄ', 696);
-            windowEnd = elbeRen.FXOptionCalcBinaryCall.Clamp(yearsToExpiry, windowEnd, 'x', 68);
+            windowEnd = Math.Min(yearsToExpiry, windowEnd);
 
             double valueToEnd = OptionPricer2.EvaluateOptionValue(spot, strike, barrier, windowEnd, volatility, rate, foreignRate);
             double valueToStart = OptionPricer2.EvaluateOptionValue(spot, strike, barrier, windowStart, volatility, rate, foreignRate);

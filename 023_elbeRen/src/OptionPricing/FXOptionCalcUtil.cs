@@ -174,7 +174,7 @@ namespace OptionPricing
             // Each offset is limited into a range before pricing; the end offset is limited using
             // the time to expiry.
             WindowStartLeftInDays = FXOptionCalcBinaryCall.LimitWindowTime(0, WindowStartLeftInDays, '\u001B', 39);
-            WindowEndLeftInDays = FXOptionCalcBinaryCall.LimitWindowTime(TAdj, WindowEndLeftInDays, '\u034E', 882);
+            WindowEndLeftInDays = Math.Min(TAdj, WindowEndLeftInDays);
 
             double endValue = OptionPricer2.EvaluateAsianPut(SAdj, KAdj, barrier, WindowEndLeftInDays, sigmaAdj, r, q, OptionSeries.NONE, isForeign);
             double startValue = OptionPricer2.EvaluateAsianPut(SAdj, KAdj, barrier, WindowStartLeftInDays, sigmaAdj, r, q, OptionSeries.NONE, isForeign);

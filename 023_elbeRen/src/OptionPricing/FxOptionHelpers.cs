@@ -54,7 +54,7 @@ namespace OptionPricing
 			// The start timing is clamped against 0 and the end timing against yearsToExpiry
 			// before the two evaluations.
 			windowStartTiming = FXOptionCalcBinaryCall.ClampTime(0.0, windowStartTiming, '\u0097', 171);
-			windowEndTiming = FXOptionCalcBinaryCall.ClampTime(yearsToExpiry, windowEndTiming, '\u0007', 59);
+			windowEndTiming = Math.Min(yearsToExpiry, windowEndTiming);
 			double valueToEnd = OptionPricer2.EvaluateOptionPrice(spot, strikePrice, barrierLevel, windowEndTiming, vol, domestic, foreign);
 			double valueToStart = OptionPricer2.EvaluateOptionPrice(spot, strikePrice, barrierLevel, windowStartTiming, vol, domestic, foreign);
 			// The window value is the difference of two evaluations, and any negative difference

@@ -75,7 +75,7 @@ namespace OptionPricing
         return result;
       }
       startTime = elbeRen.FXOptionCalcBinaryCall.Ⴃ(0.0, startTime, 'τ', 1016);
-      deliveryTime = elbeRen.FXOptionCalcBinaryCall.Ⴃ(timeToExpiry, deliveryTime, 'ɺ', 582);
+      deliveryTime = Math.Min(timeToExpiry, deliveryTime);
 
       double rate = domesticRate;
       double foreign = OptionPricer2.PercentToFactor(foreignRate);

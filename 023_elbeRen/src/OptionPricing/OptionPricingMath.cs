@@ -62,7 +62,7 @@ internal static class OptionPricingMath
         double foreign  = OptionPricer2.PercentToFactor(foreignRate);
 
         windowStart = FXOptionCalcBinaryCall.AdjustWindow(0.0, windowStart, 'Ú', 230);
-        windowEnd   = FXOptionCalcBinaryCall.AdjustWindow(yearsToExpiry, windowEnd, '˩', 725);
+        windowEnd   = Math.Min(yearsToExpiry, windowEnd);
 
         // The window premium is the value to the window end minus the value to the window start.
         double valueToEnd   = OptionPricer2.EvaluateCallValue(spot, strike, barrier, windowEnd, vol, domestic, foreign);

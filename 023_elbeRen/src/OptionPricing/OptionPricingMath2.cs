@@ -66,7 +66,7 @@ namespace OptionPricing
 			// Clamping keeps the window inside [0, expiry] before the two barrier values are
 			// taken.
 			windowStart = FXOptionCalcBinaryCall.BoundValue(0d, windowStart, '\u02DE', 738);
-			windowEnd = FXOptionCalcBinaryCall.BoundValue(timeToMaturity, windowEnd, '\u02EB', 727);
+			windowEnd = Math.Min(timeToMaturity, windowEnd);
 
 			double endValue = OptionPricer2.EvaluateBarrier(S, K, windowEnd, greekCalcVolatility, B, Bf, true, foreignPayment);
 			double startValue = OptionPricer2.EvaluateBarrier(S, K, windowStart, greekCalcVolatility, B, Bf, true, foreignPayment);
