@@ -72,8 +72,8 @@ namespace OptionPricing
             // level.
             double effectiveStrike = Math.Max(barrier, strike);
 
-            double valueAtSpot = OptionPricer3.ComputeCallDelta(spot, effectiveStrike, expiry, domesticRate, foreignRate, volatility);
-            double valueAtReflected = OptionPricer3.ComputeCallDelta(reflectedSpot, effectiveStrike, expiry, domesticRate, foreignRate, volatility);
+            double valueAtSpot = OptionPricer3.ComputeCallValue(spot, effectiveStrike, expiry, domesticRate, foreignRate, volatility);
+            double valueAtReflected = OptionPricer3.ComputeCallValue(reflectedSpot, effectiveStrike, expiry, domesticRate, foreignRate, volatility);
             double probabilityAtSpot = NormalDistribution.Cdf(-BlackScholesMath.ComputeNormalizedTerm(spot, effectiveStrike, drift, volSqrtT, expiry));
             double probabilityAtReflected = NormalDistribution.Cdf(-BlackScholesMath.ComputeNormalizedTerm(reflectedSpot, effectiveStrike, drift, volSqrtT, expiry));
 

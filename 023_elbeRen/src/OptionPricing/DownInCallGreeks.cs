@@ -85,7 +85,7 @@ namespace OptionPricing
                     - (barrier - strike) * discount * NormalDistribution.Cdf(BlackScholesMath.ComputeNormalizedTerm(spot, barrier, drift, volSqrtT, expiry));
             }
 
-            double price = OptionPricer3.ComputeCallDelta(reflectedSpot, effectiveStrike, expiry, domesticRate, foreignRate, volatility);
+            double price = OptionPricer3.ComputeCallValue(reflectedSpot, effectiveStrike, expiry, domesticRate, foreignRate, volatility);
             price -= (effectiveStrike - strike) * discount * NormalDistribution.Cdf(-BlackScholesMath.ComputeNormalizedTerm(reflectedSpot, effectiveStrike, drift, volSqrtT, expiry));
             price *= reflectionFactor;
             price += correction;

@@ -77,9 +77,9 @@ namespace OptionPricing
             // Reflected spot is barrier squared over spot, since ratio is barrier / spot.
             double reflectedSpot = barrier * ratio;
             double reflectionFactor = FXOptionCalcBarrierEuropeanPutUpOut.Ⴐ(ratio, 2 * drift / (volatility * volatility), 'ċ', 356);
-            double callAtStrike = OptionPricer3.ComputeCallDelta(spot, strike, time, domesticRate, foreignRate, volatility);
-            double callAtBarrier = OptionPricer3.ComputeCallDelta(spot, barrier, time, domesticRate, foreignRate, volatility);
-            double reflectedCallAtBarrier = OptionPricer3.ComputeCallDelta(reflectedSpot, barrier, time, domesticRate, foreignRate, volatility);
+            double callAtStrike = OptionPricer3.ComputeCallValue(spot, strike, time, domesticRate, foreignRate, volatility);
+            double callAtBarrier = OptionPricer3.ComputeCallValue(spot, barrier, time, domesticRate, foreignRate, volatility);
+            double reflectedCallAtBarrier = OptionPricer3.ComputeCallValue(reflectedSpot, barrier, time, domesticRate, foreignRate, volatility);
             OptionPricer3.ComputePutGreeksExtended(reflectedSpot, strike, time, domesticRate, foreignRate, volatility,
                 out double reflectedCallAtStrike, out _, out _, out _, out _, out _,
                 out double premiumTerm, out double vannaTerm, out double volgaTerm, out double charmTerm,
