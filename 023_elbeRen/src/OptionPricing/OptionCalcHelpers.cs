@@ -917,7 +917,7 @@ namespace OptionPricing
             color = -foreignDiscount * density / (2d * spot * time * volTime) * (2d * foreignRate * time + 1d + charmTerm / twoTimeVol * d1);
             vomma = spot * foreignDiscount * sqrtTime * density * d1d2 / volatility;
             vanna = -foreignDiscount * density * d2 / volatility;
-            zomma = density * (d1d2 - 1d) / (spot * volatility * sqrtTime);
+            zomma = foreignDiscount * density * (d1d2 - 1d) / (spot * volatility * volatility * sqrtTime);
             veta = spot * density * sqrtTime * (rate * d1 / volTime - (1d + d1d2) / (2d * time)) / 36500d;
             ultima = -vega / (volatility * volatility) * (d1d2 * (1d - d1d2) + d1Squared + d2 * d2) / 100d;
 
