@@ -918,7 +918,7 @@ namespace OptionPricing
             vomma = spot * foreignDiscount * sqrtTime * density * d1d2 / volatility;
             vanna = -foreignDiscount * density * d2 / volatility;
             zomma = foreignDiscount * density * (d1d2 - 1d) / (spot * volatility * volatility * sqrtTime);
-            veta = spot * density * sqrtTime * (rate * d1 / volTime - (1d + d1d2) / (2d * time)) / 36500d;
+            veta = spot * density * sqrtTime * (rate * d1 / volTime - (1d + d1d2) / (2d * time));
             ultima = -vega / (volatility * volatility) * (d1d2 * (1d - d1d2) + d1Squared + d2 * d2) / 100d;
 
             vanna = vanna * 0.01;
