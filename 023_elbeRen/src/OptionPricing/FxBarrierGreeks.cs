@@ -91,7 +91,7 @@ namespace OptionPricing
                 zomma = foreignDiscount * pdfD1 * (d1TimesD2 - 1d) / (underlying * sigma * sigma * sqrtTime);
                 // Veta is scaled by 1e-2 and the per-day factor below.
                 veta = underlying * pdfD1 * sqrtTime * (rd * d1 / (sigma * sqrtTime) - (1d + d1TimesD2) / (2d * t));
-                ultima = -vega / nMinusD2 * (d1TimesD2 * (1d - d1TimesD2) + d1Squared + d2 * d2) * 1e-2;
+                ultima = -vega / (sigma * sigma) * (d1TimesD2 * (1d - d1TimesD2) + d1Squared + d2 * d2) * 1e-2;
                 // This factor is 1/365 (0.0027397...), turning per-year sensitivities into
                 // per-day; the 1e-2 factors express them per one percentage point.
                 theta *= 27397260273972603e-19;
