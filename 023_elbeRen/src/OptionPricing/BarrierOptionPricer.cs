@@ -106,12 +106,12 @@ namespace OptionPricing
 			double vega;
 			double theta;
 			double rho;
-			BarrierOptionCalculator.BarrierOptionDelta(spot, volatility, domesticRate, foreignRate, timeToExpiry, strike, 0.0, barrier, rebate, OptionSeries.Call, knockInOut, barrierActive, out delta, out gamma, out vega, out theta, out rho);
+			BarrierOptionCalculator.BarrierOptionDelta(spot, volatility, domesticRate, foreignRate, timeToExpiry, strike, 0.0, barrier, rebate, OptionSeries.Call, knockInOut, barrierActive, out delta, out gamma, out theta, out vega, out rho);
 			// These scalings are applied before the premium-convention division, so both steps act
 			// on the same raw calculator output.
-			theta *= 0.01;
+			vega *= 0.01;
 			// The factor equals 1/365.
-			vega *= 0.0027397260273972603;
+			theta *= 0.0027397260273972603;
 			rho *= 0.01;
 			// These divisors must stay in step with the premium switch above. There is no default
 			// case, so any other convention leaves theta, vega and rho in unscaled value units.
