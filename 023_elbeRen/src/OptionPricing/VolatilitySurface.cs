@@ -275,10 +275,10 @@ namespace OptionPricing
                 if (VolatilityTerms == null) return null;
                 if (VolatilityTerms.Count < 1) return null;
 
-                // A time below the shortest expiry gets the shortest node itself, not an
+                // A time at or below the shortest expiry gets the shortest node itself, not an
                 // extrapolation. The same stored instance is returned, so changes to it alter the
                 // cache.
-                if (_T < VolatilityTerms.Keys.Min())
+                if (_T <= VolatilityTerms.Keys.Min())
                 {
                     _VOLATILITY = VolatilityTerms.FirstOrDefault().Value;
                 }
