@@ -393,14 +393,19 @@ namespace elbeRen
             // existing entry, so a repeat call with reading on always makes and reloads a fresh
             // instance.
             var newItem = new FXVolatilityTermStructure(string.Empty, false);
-            var item = _volatilityTermStructureRepo.AddOrUpdate(currencyPairIdentifier,newItem, (a, b) => b);
-            if (item == newItem)
+            FXVolatilityTermStructure item;
+            lock (newItem)
             {
-                // Only the instance returned by the dictionary is given its pair and loaded. Other
-                // callers can receive it before the load finishes.
-                newItem._mDataSource = currencyPairIdentifier;
-                newItem.ReadDataFromDatabase();
+                item = _volatilityTermStructureRepo.AddOrUpdate(currencyPairIdentifier,newItem, (a, b) => b);
+                if (item == newItem)
+                {
+                    // Only the instance returned by the dictionary is given its pair and loaded. Other
+                    // callers receive it once the load has finished.
+                    newItem._mDataSource = currencyPairIdentifier;
+                    newItem.ReadDataFromDatabase();
+                }
             }
+            lock (item) { }
             return item;
         }
 
