@@ -342,15 +342,11 @@ namespace elbeRen
             else
                 OptionCalc.BS_Put(tmpUnderlying, Strike, m_yearsToExpiry, m_LLRiskFreeRate, vol, out price, out vanillaDelta, out vanillaGamma, out vanillaVega, out vanillaTheta, out vanillaRho);
 
-            // A non-valuable price would make this ratio divide by zero, so the theta scaling
-            // falls back to 0.
-            double thetaRatio = price.IsValuable() ? vanillaTheta/price : 0.0;
-
             delta = alpha*(vanillaDelta - q*price);
             gamma = alpha*(2.0*mu*(2.0*mu + vol*vol)/(varianceS*varianceS)*price + vanillaGamma - 4.0*mu/varianceS*vanillaDelta);
             vega = alpha*(vanillaVega - 4.0*m_LLRiskFreeRate/(vol*vol*vol)*price*Math.Log(barrier/UnderlyingPrice));
             rho = alpha*m_yearsToExpiry*sign*Math.Exp(-m_LLRiskFreeRate*m_yearsToExpiry)*Strike*OptionCalc.CumulativeDistributionFunction(sign*vanillaDelta);
-            theta = vanillaTheta*thetaRatio;
+            theta = alpha*vanillaTheta;
 
             // The code above gives the reflected (knock-in) part. A knock-out is obtained as
             // vanilla minus knock-in, so every Greek is subtracted from its vanilla counterpart.
