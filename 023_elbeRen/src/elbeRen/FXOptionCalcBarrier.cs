@@ -352,6 +352,12 @@ namespace elbeRen
             // vanilla minus knock-in, so every Greek is subtracted from its vanilla counterpart.
             if (m_barrierKIO == BarrierKnockInOutEnum.KnockOut)
             {
+                // The vanilla Greeks for the parity are those at the actual spot, not the mirrored one.
+                if (m_series == DataFeed.OptionSeries.CALL)
+                    OptionCalc.BS_Call(UnderlyingPrice, Strike, m_yearsToExpiry, m_LLRiskFreeRate, vol, out price, out vanillaDelta, out vanillaGamma, out vanillaVega, out vanillaTheta, out vanillaRho);
+                else
+                    OptionCalc.BS_Put(UnderlyingPrice, Strike, m_yearsToExpiry, m_LLRiskFreeRate, vol, out price, out vanillaDelta, out vanillaGamma, out vanillaVega, out vanillaTheta, out vanillaRho);
+
                 delta = vanillaDelta - delta;
                 gamma = vanillaGamma - gamma;
                 theta = vanillaTheta - theta;
