@@ -64,14 +64,14 @@ namespace OptionPricing
                 var nReflected = NormalDistribution.NormalCumulativeDistribution(OptionPricer2.PriceBinaryCall(reflectedSpot, effectiveStrike, carry, sigmaRootT, yearsToExpiry));
                 price += (effectiveStrike - K) * discount * (nDirect - reflectionFactor * nReflected);
 
-                // STEP.05 ... Higher order sensitivities of the reflected call, scaled to the barrier price
-                BlackScholesPricing.ComputeCallRisk(reflectedSpot, K, yearsToExpiry, riskFreeRate, foreignRate, sigma,
-                    out double reflectedPrice, out _, out _, out _, out _, out _,
+                // STEP.05 ... Higher order sensitivities of the vanilla call on spot, scaled to the barrier price
+                BlackScholesPricing.ComputeCallRisk(P, K, yearsToExpiry, riskFreeRate, foreignRate, sigma,
+                    out double vanillaPrice, out _, out _, out _, out _, out _,
                     out double vanna, out double charm, out double speed, out double zomma,
                     out double color, out double veta, out double vomma, out double ultima);
-                // If reflectedPrice fails validation, the scale falls back to 1 and the
-                // reflected-call greeks pass through unscaled.
-                var greekScale = BarrierPricing2.IsValidInput(reflectedPrice, 'ƶ', 428) ? price / reflectedPrice : 1.0;
+                // If vanillaPrice fails validation, the scale falls back to 1 and the
+                // vanilla-call greeks pass through unscaled.
+                var greekScale = BarrierPricing2.IsValidInput(vanillaPrice, 'ƶ', 428) ? price / vanillaPrice : 1.0;
 
                 var premiumInBase = price / P;
                 var forward = P * OptionCalcFutureBinomialCall.ScaleValue((riskFreeRate - foreignRate) * yearsToExpiry, 800, 773);

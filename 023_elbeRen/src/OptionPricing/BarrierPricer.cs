@@ -115,11 +115,11 @@ namespace OptionPricing
             double callPrice, callDelta, callGamma, callTheta, callVega, callRho;
             double vanna, charm, speed, zomma, color, veta, vomma, ultima;
 
-            BlackScholesPricing.ComputeCallRisk(reflectedSpot, strike, yearsToExpiry, riskFreeRate, foreignRate, sigma,
+            BlackScholesPricing.ComputeCallRisk(spot, strike, yearsToExpiry, riskFreeRate, foreignRate, sigma,
                 out callPrice, out callDelta, out callGamma, out callTheta, out callVega, out callRho,
                 out vanna, out charm, out speed, out zomma, out color, out veta, out vomma, out ultima);
 
-            // The reflected call may be zero or invalid. In that case the scale falls back to 1
+            // The vanilla call may be zero or invalid. In that case the scale falls back to 1
             // instead of dividing by it.
             double scale = BarrierPricing2.IsValidInput(callPrice, 'Ū', 368) ? price / callPrice : 1.0;
 
@@ -215,7 +215,7 @@ namespace OptionPricing
             result.Theta = theta;
             result.Vega = vega;
             result.Rho = rho;
-            // The higher-order greeks come from the reflected call, rescaled by the ratio of the
+            // The higher-order greeks come from the vanilla call on spot, rescaled by the ratio of the
             // barrier price to that call's price.
             result.Vanna = vanna * scale;
             result.Charm = charm * scale;
