@@ -122,7 +122,7 @@ namespace OptionPricing
                 double vanna = -foreignDiscount * pdfD1 * d2 / sigma;
                 double zomma = pdfD1 * (d1d2 - 1.0d) / (spot * sigma * sqrtTime);
                 double vegaDecay = spot * pdfD1 * sqrtTime * (rd * d1 / sigmaSqrtTime - (1.0d + d1d2) / (2.0d * time));
-                double ultima = -vega / nd2 * (d1d2 * (1.0d - d1d2) + d1Squared + d2 * d2) * 0.01;
+                double ultima = -vega / (sigma * sigma) * (d1d2 * (1.0d - d1d2) + d1Squared + d2 * d2) * 0.01;
 
                 // 0.0027397260273972603 is 1/365, so theta, charm and color become per-day
                 // changes.

@@ -196,7 +196,7 @@ namespace elbeRen
 				vanna = -fxexp*pd1*d2/vol;
 				zomma = pd1*(d1d2D - 1)/(f*vol*sqrtT);
 				veta = f*pd1*sqrtT*(r_LL*d1/denom - (1 + d1d2D)/(2*T));
-				ultima = -vega/Nd2*(d1d2D*(1 - d1d2D) + d1d2 + d2*d2)*0.01;
+				ultima = -vega/(vol*vol)*(d1d2D*(1 - d1d2D) + d1d2 + d2*d2)*0.01;
 
 				// convert to market conventions
 				theta *= ONE_OVER_365;
