@@ -96,9 +96,9 @@ namespace OptionPricing
                 return l_aggregate;
             }
 
-            // A strike on or outside either level gives a valid result with every figure zero, not
-            // a failure.
-            if (l_strike <= l_lowerBarrier || l_strike >= l_upperBarrier)
+            // A strike on or above the upper level, or on or below the lower level while spot is
+            // outside the range, gives a valid result with every figure zero, not a failure.
+            if ((l_strike <= l_lowerBarrier && (l_underlyingPrice <= l_lowerBarrier || l_underlyingPrice >= l_upperBarrier)) || l_strike >= l_upperBarrier)
             {
                 l_aggregate.Price = 0d;
                 l_aggregate.Delta = 0d;
