@@ -194,9 +194,8 @@ internal sealed partial class AssetActionsGridView : UserControl {
 
     /// <summary>
     /// The mode is stored first, then one flag column is hidden: Simulation hides the live trading
-    /// column and RealMarket hides the active column. Any other mode changes no visibility. Columns
-    /// are only ever hidden here and never shown again, so switching modes on the same control can
-    /// leave both columns hidden.
+    /// column and RealMarket hides the active column. Any other mode changes no visibility. The
+    /// flag column that belongs to the chosen mode is made visible again.
     /// </summary>
     public void ApplyViewMode(RealMarketSettingsForm.PanelState c) {
         assetModel=c;
@@ -207,6 +206,9 @@ internal sealed partial class AssetActionsGridView : UserControl {
             if (realMarketColumn is GridColumn column) {
                 lorriTix.Resources.Classes.AssetInternalPosition.SetVisible<GridElement>(column, false, '}', 26);
             }
+            if (SpreadStatisticsPanel.FindColumnById<GridPanel, beeSuperGrid, object>(grid, ColumnId.Active, null, 'θ', 964) is GridColumn shownColumn) {
+                shownColumn.Visible=true;
+            }
 
             // Simulation returns early, so the RealMarket branch below never runs for it.
             return;
@@ -216,6 +218,9 @@ internal sealed partial class AssetActionsGridView : UserControl {
             var activeColumn=SpreadStatisticsPanel.FindColumnById<GridPanel, beeSuperGrid, object>(grid, ColumnId.Active, null, 'θ', 964);
             if (activeColumn is GridColumn gridColumn) {
                 gridColumn.Visible=false;
+            }
+            if (SpreadStatisticsPanel.FindColumnById<GridPanel, beeSuperGrid, object>(grid, ColumnId.RealMarket, null, 'Ͼ', 898) is GridColumn shownColumn) {
+                shownColumn.Visible=true;
             }
         }
     }
