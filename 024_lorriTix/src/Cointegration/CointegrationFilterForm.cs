@@ -451,6 +451,7 @@ namespace Cointegration
             this.grdCointegrationResults.Enabled = false;
             if (this.ActiveFilters == null || this.ResultControl == null)
             {
+                this.EnableControls();
                 return;
             }
             ProgressMessageDelegate onProgressMessage = null;
