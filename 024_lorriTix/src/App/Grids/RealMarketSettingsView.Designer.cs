@@ -86,7 +86,7 @@ namespace App.Grids
 				return;
 
 			HashSet<SymbolSelection> marketDataSended = new HashSet<SymbolSelection>();
-			foreach (KeyValuePair<CointegrationPair, PairSettingsSnapshot> pairStat in pairs.Where(c => c.Value.RealMarketEnabled))
+			foreach (KeyValuePair<CointegrationPair, PairSettingsSnapshot> pairStat in pairs.Where(c => c.Value != null && c.Value.RealMarketEnabled))
 			{
 				if (pairStat.Value == null)
 					continue;
