@@ -12,8 +12,7 @@ namespace Cointegration
             try
             {
                 // Mismatched or missing series leave results untouched. A length-0 pair throws at
-                // zscore[length - 1], and the catch logs it. With length 1 the max and min stay at
-                // their infinities and divergence becomes NaN.
+                // zscore[length - 1], and the catch logs it.
                 if (results == null || results.spread == null || results.zscore == null || results.spread.Length != results.zscore.Length)
                 {
                     return;
@@ -28,10 +27,15 @@ namespace Cointegration
                 int lastCross = -1;
                 int lastCrossZScore = 0;
                 int length = results.spread.Length;
+                if (length > 0)
+                {
+                    maxSpread = minSpread = results.spread[0];
+                    maxZscore = minZscore = results.zscore[0];
+                }
 
-                // The loop starts at 1, so element 0 never counts toward the spread or z-score max
-                // and min. It is only read as the "previous" value when testing a crossing at
-                // index 1.
+                // The loop starts at 1, so element 0 counts toward the spread and z-score max and
+                // min only through the start values set above. It is otherwise read as the
+                // "previous" value when testing a crossing at index 1.
                 for (int i = 1; i < length; i++)
                 {
                     double spread = results.spread[i];

@@ -30,9 +30,14 @@ namespace App.Charting {
 				int lastSpreadCrossValue = -1;
 				int lastZScoreCrossValue = 0;
 				var min = c.spread.Length;
+				if (min > 0)
+				{
+					maxSpread = minSpread = c.spread[0];
+					maxZScore = minZScore = c.zscore[0];
+				}
 
-				// Starts at 1 so each value can be compared with its predecessor; index 0 never
-				// enters the max or min, so a one-element spread leaves them at the infinities.
+				// Starts at 1 so each value can be compared with its predecessor; index 0 enters
+				// the max and min through the start values set above.
 				for (int i = 1; i <min; i++)
 				{
 					double val = c.spread[i];
