@@ -36,9 +36,9 @@ namespace App.Charting
 					}
 				}
 
-				// start stays 0 both when the first value is a number and when no value is, so
-				// either case returns with null outputs.
-				if (start == 0)
+				// start stays 0 both when the first value is a number and when no value is; only
+				// a series with no number returns with null outputs.
+				if (start == 0 && lorriTix.frmOverspreadNotification.IsNotNumber(values[0], 391, 'ǳ'))
 				{
 					return;
 				}
