@@ -96,7 +96,7 @@ namespace App.Charting
 					smoothedQuadrature[k] = 0.2 * quadrature[k] + 0.8 * smoothedQuadrature[k - 1];
 					if (lorriTix.Resources.Forms.MainForm.Scanner_it.ComputeAbsoluteValue(smoothedInPhase[k] + smoothedInPhase[k - 1], 'Η', 'ϸ') > double.Epsilon)
 					{
-						phase[k] = Cointegration.AngleMath.RadiansToDegrees(SpreadChartControl4.ApplyMathFunction(lorriTix.Resources.Forms.MainForm.Scanner_it.ComputeAbsoluteValue(smoothedQuadrature[k] + smoothedQuadrature[k - 1], 'ƫ', 'Ǆ') / (smoothedInPhase[k] + smoothedInPhase[k - 1]), 'ɼ', 'ɾ'));
+						phase[k] = Cointegration.AngleMath.RadiansToDegrees(SpreadChartControl4.ApplyMathFunction(lorriTix.Resources.Forms.MainForm.Scanner_it.ComputeAbsoluteValue(smoothedQuadrature[k] + smoothedQuadrature[k - 1], 'ƫ', 'Ǆ') / lorriTix.Resources.Forms.MainForm.Scanner_it.ComputeAbsoluteValue(smoothedInPhase[k] + smoothedInPhase[k - 1], 'Η', 'ϸ'), 'ɼ', 'ɾ'));
 					}
 
 					// Folds the first-quadrant phase into 0..360 by the signs of the smoothed
