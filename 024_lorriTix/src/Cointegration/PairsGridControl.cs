@@ -253,15 +253,21 @@ namespace Cointegration
 
         /// <summary>
         /// Clears the remembered selection first, so even an empty or null dictionary leaves no
-        /// stale selected row or settings behind; in that case the existing rows are kept and the
-        /// total label is not refreshed.
+        /// stale selected row or settings behind; a null one keeps the existing rows and the total
+        /// label, and an empty one clears the rows and refreshes the total.
         /// </summary>
         internal void LoadPairs(ref Dictionary<CointegrationPair, PairSettings> dictionary)
         {
             this.gridHost.SelectedSettings = null;
             this.gridHost.SelectedRow = null;
-            if (dictionary == null || dictionary.Count < 1)
+            if (dictionary == null)
             {
+                return;
+            }
+            if (dictionary.Count < 1)
+            {
+                this.gridHost.Grid.PrimaryGrid.Rows.Clear();
+                this.UpdateTotalLabel();
                 return;
             }
             // BeginDataUpdate is paired with EndDataUpdate in the finally block, so the grid is

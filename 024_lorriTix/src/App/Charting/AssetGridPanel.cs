@@ -266,9 +266,9 @@ namespace App.Charting
         }
 
         /// <summary>
-        /// Replaces all grid rows with the given results, ordered by pair id. A null or empty
-        /// dictionary leaves the existing rows and totals text in place, although the chart owner
-        /// and the current row are still reset.
+        /// Replaces all grid rows with the given results, ordered by pair id. A null dictionary
+        /// leaves the existing rows and totals text in place, and an empty one clears the rows, so
+        /// the grid matches the empty set; the chart owner and the current row are reset either way.
         /// </summary>
         internal void LoadCointegrationResults(ref Dictionary<CointegrationPair, StrategySnapshot> results)
         {
@@ -280,6 +280,8 @@ namespace App.Charting
             }
             if (results.Count < 1)
             {
+                this.superGrid.PrimaryGrid.Rows.Clear();
+                this.UpdateTotalsText();
                 return;
             }
 
