@@ -118,9 +118,10 @@ namespace App.Charting
 
             if (!(font is Font))
             {
+                // This font is not disposed here, since the grid style keeps using it for
+                // painting.
                 font = new Font("Segoe UI", 9f, FontStyle.Regular);
 
-                using (font)
                 {
                     GenericColumnTag.CreateColumns(this, columns, font);
 
