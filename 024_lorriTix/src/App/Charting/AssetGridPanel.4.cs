@@ -238,15 +238,16 @@ namespace App.Charting
             GridRow p = null;
             StrategySnapshot t = null;
             double c = 0;
-            // Every row tagged with a snapshot is summed, whether or not it is active. Rows
-            // without a snapshot add nothing, and an empty grid gives a total of 0.
+            // Every row tagged with a snapshot that is active or trades in the real market is
+            // summed, the rows a split amount goes to. Other rows add nothing, and an empty grid
+            // gives a total of 0.
             foreach (GridElement element in superGrid.PrimaryGrid.Rows)
             {
                 p = element as GridRow;
                 if (p != null)
                 {
                     t = p.Tag as StrategySnapshot;
-                    if (t != null)
+                    if (t != null && (t.Active || t.RealMarketEnabled))
                     {
                         c = c + t.RealMarketNextOrderAmount;
                     }

@@ -201,8 +201,8 @@ namespace App.Grids
 		private void RecalculateTotal()
 		{
 			double num = 0.0;
-			// The total sums RealMarketNextOrderAmount over every row with a snapshot, regardless
-			// of the Active or RealMarket flags, so toggling them only refreshes the label.
+			// The total sums RealMarketNextOrderAmount over every row with a snapshot that is
+			// active or trades in the real market, so toggling either flag can change the label.
 			foreach (GridRow gridRow in this.grid.PrimaryGrid.Rows)
 			{
 				if (gridRow == null)
@@ -210,7 +210,7 @@ namespace App.Grids
 					continue;
 				}
 				PairSettingsSnapshot monitor = gridRow.Tag as PairSettingsSnapshot;
-				if (monitor is PairSettingsSnapshot)
+				if (monitor is PairSettingsSnapshot && (monitor.IsActive || monitor.RealMarketEnabled))
 				{
 					num += monitor.RealMarketNextOrderAmount;
 				}
