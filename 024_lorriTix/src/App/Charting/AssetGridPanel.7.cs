@@ -129,8 +129,11 @@ namespace App.Charting
             try
             {
                 CustomCollection<GridElement> rows = (CustomCollection<GridElement>)ZScoreBacktestResult.GetRows<GridContainer>(FrmRealMarketSettingsHeaders_it.GetPrimaryGridPanel<SuperGridControl>(superGrid, 991, 'Ϝ'), 686, 682);
-                foreach (GridRow row in rows)
+                // The row collection holds grid elements, so anything that is not a GridRow is
+                // skipped.
+                foreach (GridElement element in rows)
                 {
+                    GridRow row = element as GridRow;
                     if (row == null)
                         continue;
 

@@ -120,8 +120,11 @@ namespace App.Grids
 			grid.PrimaryGrid.BeginDataUpdate();
 			try
 			{
-				foreach (GridRow row in grid.PrimaryGrid.Rows)
+				// The row collection holds grid elements, so anything that is not a GridRow is
+				// skipped.
+				foreach (GridElement element in grid.PrimaryGrid.Rows)
 				{
+					GridRow row = element as GridRow;
 					if (row == null)
 						continue;
 
