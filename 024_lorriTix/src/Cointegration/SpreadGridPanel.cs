@@ -250,7 +250,7 @@ namespace Cointegration
                     return;
 
                 foreach (PairOrder order in (trades as IList<PairOrder>)
-                .OrderByDescending(a => a.ExpiryTime))
+                .Where(a => a != null).OrderByDescending(a => a.ExpiryTime))
                 {
                     if (order == null)
                         continue;

@@ -152,10 +152,9 @@ namespace App.Charting
                     return;
 
                 // latest is first
-                var tempOrderedResults = tempResults.OrderByDescending(k => k.BaseTime);
+                var tempOrderedResults = tempResults.Where(k => k != null).OrderByDescending(k => k.BaseTime);
 
-                // Null orders are skipped; OrderByDescending still calls BaseTime on each element
-                // while sorting, so a null entry throws there and is logged.
+                // Null orders are left out before the sort, which reads BaseTime on each element.
                 foreach (var tempOrder in tempOrderedResults)
                 {
                     if (tempOrder is null)
@@ -199,7 +198,7 @@ namespace App.Charting
                     return;
 
                 // latest is first
-                var tempOrderedResults = tempResults.OrderByDescending(k => k.BaseTime);
+                var tempOrderedResults = tempResults.Where(k => k != null).OrderByDescending(k => k.BaseTime);
 
                 foreach (var tempOrder in tempOrderedResults)
                 {

@@ -210,9 +210,8 @@ namespace App.Grids
                 if (orders.Count < 1)
                     return;
 
-                // The sort reads EntryTime on every order before the null check below, so a null
-                // entry would throw here and end the load, which is then logged.
-                foreach (var order in orders.OrderByDescending(o => o.EntryTime()))
+                // Null orders are left out before the sort, which reads EntryTime on every order.
+                foreach (var order in orders.Where(o => o != null).OrderByDescending(o => o.EntryTime()))
                 {
                     if (order == null)
                         continue;
@@ -259,7 +258,7 @@ namespace App.Grids
                 if (orders.Count < 1)
                     return;
 
-                foreach (var order in orders.OrderByDescending(o => o.EntryTime()))
+                foreach (var order in orders.Where(o => o != null).OrderByDescending(o => o.EntryTime()))
                 {
                     if (order == null)
                         continue;
