@@ -119,7 +119,7 @@ namespace App.Charting {
 					return 0;
 				}
 
-				result = c.Length;
+				result = 0;
 				for (int i = 0; i < c.Length; ++i)
 				{
 					if (frmOverspreadNotification.IsNotNumber(c[i], 670, '˪'))

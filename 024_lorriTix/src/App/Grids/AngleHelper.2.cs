@@ -123,8 +123,8 @@ namespace App.Grids
 
         /// <summary>
         /// Returns how many elements remain from the first position where Ⴈ is false to the end. It
-        /// returns the full length when Ⴈ holds for none, and 0 for a null array or one shorter
-        /// than 3.
+        /// returns the full length when Ⴈ holds for none, and 0 when Ⴈ holds for all, for a null
+        /// array or for one shorter than 3.
         /// </summary>
         private static int CountElements(double[] c)
         {
@@ -144,7 +144,7 @@ namespace App.Grids
                     }
                     index++;
                 }
-                result = c.Length;
+                result = 0;
             }
             catch (Exception ex)
             {
