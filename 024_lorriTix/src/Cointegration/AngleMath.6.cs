@@ -113,9 +113,9 @@ namespace Cointegration
 					syy = sumYY - sumY * sumY / count;
 
 					slope = sxy / sxx;
-					// The x positions are 0..count-1, so this is the value at the middle x,
-					// truncated: for count 14 the intercept is mean(y) - 7 * slope.
-					intercept = 1d / count * sumY - (int)(count / 2d) * slope;
+					// The x positions are 0..count-1, so this is mean(y) minus slope times the mean
+					// x: for count 14 the intercept is mean(y) - 6.5 * slope.
+					intercept = 1d / count * sumY - 1d / count * sumX * slope;
 
 					// Projects one step past the last window point, at x = count, rather than the
 					// value at the last point.

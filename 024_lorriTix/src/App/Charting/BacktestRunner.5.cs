@@ -78,9 +78,9 @@ namespace App.Charting
 					double sxx = sumXX - sumX * sumX / n;
 					double syy = sumYY - sumY * sumY / n;
 					double slope = sxy / sxx;
-					// Intercept is taken at the window's middle index, truncated: period 5 gives
-					// mean minus 2 times slope, not the usual x=0 intercept.
-					double intercept = 1.0 / n * sumY - (int)(n / 2.0) * slope;
+					// Intercept is the mean minus slope times the mean x: period 4 gives mean minus
+					// 1.5 times slope.
+					double intercept = 1.0 / n * sumY - 1.0 / n * sumX * slope;
 					// Projects the line one step past the last window point, at x = n, so the
 					// value leads the latest sample.
 					double regression = n * slope + intercept;
