@@ -121,8 +121,8 @@ namespace Cointegration
 					// value at the last point.
 					fitted = count * slope + intercept;
 
-					// When sxx * syy is effectively zero, r2 keeps the value from the previous
-					// window instead of being reset.
+					// When sxx * syy is effectively zero, r2 is 0 for this window.
+					r2 = 0d;
 					if (Math.Abs(sxx * syy) > double.Epsilon) { r2 = (sxy * sxy) / (sxx * syy); }
 
 					slopes[index] = slope;

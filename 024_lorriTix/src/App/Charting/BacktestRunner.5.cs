@@ -84,8 +84,8 @@ namespace App.Charting
 					// Projects the line one step past the last window point, at x = n, so the
 					// value leads the latest sample.
 					double regression = n * slope + intercept;
-					// When the window is flat the previous window's fit quality is kept rather
-					// than reset, so rSquared can carry over between bars.
+					// When the window is flat the fit quality is 0 for this window.
+					fitQuality = 0.0;
 					if (Scanner_it.ComputeAbsoluteValue(sxx * syy, 'ɥ', 'Ȋ') > double.Epsilon)
 					{
 						fitQuality = sxy * sxy / (sxx * syy);

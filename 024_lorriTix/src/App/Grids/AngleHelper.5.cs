@@ -63,8 +63,8 @@ namespace App.Grids {
 						// The projection sits at x = period, one step past the last point of the
 						// window at x = period - 1.
 						double projection = period * slope + intercept;
-						// When either variance is zero, the previous window's determination is
-						// kept rather than recomputed.
+						// When either variance is zero, the determination is 0 for this window.
+						determination = 0d;
 						if (Math.Abs(varianceX * varianceY) > double.Epsilon)
 							determination = covariance * covariance / (varianceX * varianceY);
 						if (index >= period) {
