@@ -86,7 +86,7 @@ namespace Cointegration
             // OnSelectedTabChanged.
             if (selectedIndex == 0)
             {
-                this.cointegrationPanel.UpdatePairRows(invoker.Monitor, false);
+                this.cointegrationPanel.UpdatePairRows(this.currentMonitor, false);
             }
             else if (selectedIndex == 1)
             {
@@ -116,7 +116,7 @@ namespace Cointegration
             // first-tab path instead updates pair rows and refreshes existing rows.
             if (selectedIndex == 0)
             {
-                this.cointegrationPanel.BindMonitor(invoker.Monitor);
+                this.cointegrationPanel.BindMonitor(this.currentMonitor);
             }
             else if (selectedIndex == 1)
             {

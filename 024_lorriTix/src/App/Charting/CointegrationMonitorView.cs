@@ -52,8 +52,7 @@ namespace App.Charting
                 return;
             }
 
-            // A null monitor keeps the one already held, but only the second tab falls back to it;
-            // the first tab is still handed the null argument.
+            // A null monitor keeps the one already held, and both tabs use the held one.
             if (_c != null)
             {
                 bundle.Monitor = _c;
@@ -62,7 +61,7 @@ namespace App.Charting
             switch (tabControl.SelectedTabIndex)
             {
                 case 0:
-                    CV_SpreadViewDetails.LoadPairs(_c, false);
+                    CV_SpreadViewDetails.LoadPairs(bundle.Monitor, false);
                     break;
                 case 1:
                     bundle.Details.PopulateGrid();
@@ -85,7 +84,7 @@ namespace App.Charting
             switch (tabControl.SelectedTabIndex)
             {
                 case 0:
-                    CV_SpreadViewDetails.RefreshRows(_c);
+                    CV_SpreadViewDetails.RefreshRows(bundle.Monitor);
                     break;
                 case 1:
                     bundle.Details.SyncOrderRows();
