@@ -304,6 +304,10 @@ namespace SpreadGridViews
                 foreach (KeyValuePair<Guid, List<PairOrderPosition>> kvp in ctlCointegrationMonitor.cachedCointegrations)
                 {
                     Guid spreadUniqueID = kvp.Key;
+                    // A spread ID that is not yet in cachedSpreadOrders is skipped, as in
+                    // RefreshGrid.
+                    if (!CointegrationPair.cachedSpreadOrders.ContainsKey(spreadUniqueID))
+                        continue;
                     // This pass only updates rows that already exist; a spread without a row gets
                     // a null row here, which UpdateSpreadRow ignores.
                     var it = FindSpreadRow(spreadUniqueID);
