@@ -56,6 +56,15 @@ namespace Tests.StepE1
         }
 
         [Fact]
+        public void AdvisorTextTakesVariableValue()
+        {
+            var results = new System.Collections.Concurrent.ConcurrentDictionary<string, PrinoTec.EasyScript.Variable>();
+            results["x"] = new PrinoTec.EasyScript.Variable { Value = 1.5 };
+            // a script key is reached as %0 plus the key
+            Assert.Equal("AAPL 1.5", new TextGenerator("%s %0x", "AAPL", results).Text);
+        }
+
+        [Fact]
         public void MissingConditionIsFlaggedAndReadingGoesOn()
         {
             using (var ms = new MemoryStream())

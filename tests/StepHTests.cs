@@ -49,6 +49,29 @@ namespace Tests.StepH
             Assert.Equal(new[] { 1, 5, 10, 11, 12 }, merged.Select(b => b.Date.Day).ToArray());
             Assert.Equal(new[] { 1.0, 5, 18, 19, 20 }, merged.Select(b => b.Close).ToArray());
         }
+
+        [Fact]
+        public void CompressBars_keeps_a_week_across_the_year_end_in_one_bar()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            try
+            {
+                // Monday 30 December 2024 to Friday 3 January 2025: one week starting on Sunday 29 December
+                var days = Enumerable.Range(0, 5).Select(i => new Bar(new DateTime(2024, 12, 30).AddDays(i), 10 + i, 11 + i, 9 + i, 10.5 + i, 100)).ToList();
+                var weeks = Bar.CompressBars(days, 604800);
+                Assert.Single(weeks);
+                Assert.Equal(new DateTime(2025, 1, 3), weeks[0].Date);
+                Assert.Equal(10, weeks[0].Open);
+                Assert.Equal(15, weeks[0].High);
+                Assert.Equal(14.5, weeks[0].Close);
+                Assert.Equal(500, weeks[0].Volume);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 
     public class MetaStockTests
@@ -114,6 +137,34 @@ namespace Tests.StepH
                 bool deleteDuplicates = true;
                 meta.Sort(ref deleteDuplicates);
                 Assert.Equal(new[] { 6, 7, 8 }, meta.QuoteData.Select(q => q.QDate.Day).ToArray());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void Sort_keeps_the_intraday_bars_of_one_day_that_differ_in_time()
+        {
+            string dir = NewDir();
+            try
+            {
+                Metafile meta = WriteDailyFile(dir, new float[] { 6, 10, 12, 9, 11.5f, 1000 });
+                // A period code other than daily's: bars are told apart by date and time.
+                meta.TimeFrame = "I";
+                var list = new List<Quote>();
+                foreach (float t in new[] { 100000f, 93000f, 103000f })
+                {
+                    DateTime d = new DateTime(2023, 3, 6);
+                    float time = t, o = 10, h = 12, l = 9, c = 11, oi = 0, v = 1000;
+                    list.Add(new Quote(ref d, ref time, ref o, ref h, ref l, ref c, ref oi, ref v));
+                }
+                meta.QuoteData = list.ToArray();
+                meta.IsLoaded = true;
+                bool deleteDuplicates = true;
+                meta.Sort(ref deleteDuplicates);
+                Assert.Equal(new[] { 93000f, 100000f, 103000f }, meta.QuoteData.Select(q => q.QTime).OrderBy(x => x).ToArray());
             }
             finally
             {

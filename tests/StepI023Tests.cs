@@ -195,6 +195,38 @@ namespace Tests.StepI023
             Assert.Equal(1.0, binary.GetPayoffAtExpiry(1.31));
             Assert.Equal(0.0, binary.GetPayoffAtExpiry(1.29));
         }
+
+        [Fact]
+        public void UpAndInPutPaysOnlyAtOrAboveTheBarrierAtMaturity()
+        {
+            var upIn = Fx(new FXOptionCalcBarrierEuropeanPutUpIn(), 1.40);
+            upIn.Strike = 1.50;
+            // Below the barrier the put never knocked in, so it pays nothing although it is in the money.
+            Assert.Equal(0.0, upIn.GetPayoffAtExpiry(1.20));
+            Assert.True(upIn.GetPayoffAtExpiry(1.45) > 0);
+        }
+    }
+
+    public class VolatilityTermStructureTests
+    {
+        [Fact]
+        public void StoredTenorsGiveBackTheirOwnQuotes()
+        {
+            var terms = FXVolatilityTermStructure.GetInstance("EURUSD", false);
+            void Add(string tenor, double atm)
+            {
+                var term = new elbeRen.FX.VolatilityTerm();
+                term.ATM.Bid = atm;
+                term.ATM.Ask = atm;
+                terms.Data.Add(FXVolatilityTermStructure.ExpiryDaysMap[tenor], term);
+            }
+            Add("1M", 10.0);
+            Add("3M", 12.0);
+            Add("6M", 11.0);
+            // The shortest tenor and an inner tenor are quoted as stored, not interpolated away.
+            Assert.Equal(10.0, terms.GetVolatilityTermByExpiry(FXVolatilityTermStructure.ExpiryDaysMap["1M"]).ATM.Ask, 9);
+            Assert.Equal(12.0, terms.GetVolatilityTermByExpiry(FXVolatilityTermStructure.ExpiryDaysMap["3M"]).ATM.Ask, 9);
+        }
     }
 
     public class OpenInterestStoreTests

@@ -147,4 +147,31 @@ namespace Tests.StepM015
             Assert.NotEqual("", ParserType.GetField("ErrorMessage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(parser));
         }
     }
+
+    /// <summary>An advisor's message with its bracketed parts resolved for the signal side (ExpertAdvisor.ParseMessage).</summary>
+    public class ExpertAdvisorMessageTests
+    {
+        [Fact]
+        public void AClosingBracketBeforeTheFirstBracketStaysAndEachSideKeepsItsPart()
+        {
+            var advisor = new jallaLix.ExpertAdvisor("EA", "", "", "", "a > b <buy textlocals.sell text>");
+
+            Assert.Equal("a > b buy text", advisor.ParseMessage(jallaLix.ExpertAdvisor.BuyOrSell.Buy));
+            Assert.Equal("a > b sell text", advisor.ParseMessage(jallaLix.ExpertAdvisor.BuyOrSell.Sell));
+        }
+    }
+
+    /// <summary>A script's text with its parameters' values put in (EditorUtils.GetCurrentScript).</summary>
+    public class CurrentScriptTests
+    {
+        [Fact]
+        public void AParameterWithNoValueIsReplacedByNothing()
+        {
+            var script = new IndicatorScript { Script = "a = close + OFFSET * PERIOD" };
+            script.Params.Add(new Param("OFFSET", "Offset", 0, 10, 1, false, null, "", typeof(string)));
+            script.Params.Add(new Param("PERIOD", "Period", 1, 100, 1, false, "14", "", typeof(string)));
+
+            Assert.Equal("a = close +  * 14", jallaLix.EditorUtils.GetCurrentScript(script.Script, script));
+        }
+    }
 }

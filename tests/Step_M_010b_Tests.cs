@@ -30,5 +30,30 @@ namespace Tests.StepM010b
                 File.Delete(file);
             }
         }
+
+        // Job: a template whose only changed colour is the volume colour keeps it when saved and read back
+        // (the theme's default colours are applied on load only while every themed colour is still a default).
+        [Fact]
+        public void Template_KeepsAChangedVolumeColour()
+        {
+            var template = new beeChart.ChartTemplate();
+            template.Source = new SingleAsset(new ChartSelection { SymbolSelection = new SymbolSelection { Symbol = "TEST" } }, null);
+            int volumeColor = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.Blue);
+            template.VolumeColor = volumeColor;
+            string file = Path.GetTempFileName();
+            try
+            {
+                beeChart.ChartTemplate.Save(template, file);
+
+                var read = beeChart.ChartTemplate.Load(file);
+
+                Assert.NotNull(read);
+                Assert.Equal(volumeColor, read.VolumeColor);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }

@@ -75,5 +75,37 @@ namespace Tests.Step_M_024
             Assert.True(independent.cointegrationFactor < pair.cointegrationFactor);
             Assert.True(independent.numCrossingsZScore < pair.numCrossingsZScore);
         }
+
+        [Fact]
+        public void PositionStillOpenAtTheLastBarIsReportedAsTheFinalPosition()
+        {
+            // The z-score climbs back above -2 at bar 1 (a long entry) and never crosses zero after.
+            double[] z = { -2.5, -1.5, -0.5 };
+            double[] a = { 10, 11, 12 };
+            double[] b = { 5, 5, 5 };
+            var best = new ZScoreBacktestResult();
+            var fixedLevels = new ZScoreBacktestResult();
+            Cointegration.AngleMath.RunZScoreBacktest(z, a, b, 1, ref best, ref fixedLevels);
+
+            Assert.Equal(1, fixedLevels.numTrades);
+            Assert.Equal(1.0, fixedLevels.profitLoss, 9);
+            Assert.Equal(1, fixedLevels.finalPosition);
+            Assert.Equal(1, best.finalPosition);
+        }
+
+        [Fact]
+        public void RegressionBandsTakeTheInterceptAtTheMeanOfTheWindow()
+        {
+            double[] values = Enumerable.Range(0, 10).Select(i => (double)i).ToArray();
+
+            App.Charting.BacktestRunner.ComputeRegressionBands(values, 4, out double[] slopes, out double[] intercepts,
+                out double[] forecasts, out double[] rSquared, out _);
+
+            // The window ending at index 9 holds 6, 7, 8, 9 at x = 0..3: the line is y = 6 + x.
+            Assert.Equal(1.0, slopes[9], 9);
+            Assert.Equal(6.0, intercepts[9], 9);
+            Assert.Equal(10.0, forecasts[9], 9);
+            Assert.Equal(1.0, rSquared[9], 9);
+        }
     }
 }
