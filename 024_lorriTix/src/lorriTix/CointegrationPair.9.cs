@@ -169,6 +169,8 @@ namespace lorriTix
                                 case int intVal: PairState.ColumnTitles.Add(measure, intVal.ToString(ColumnFormats[measure], CultureInfo.InvariantCulture)); break;
 
                                 case double doubleVal: PairState.ColumnTitles.Add(measure, doubleVal.ToString(ColumnFormats[measure], CultureInfo.InvariantCulture)); break;
+
+                                case AssetActionPosition position: PairState.ColumnTitles.Add(measure, position.ToString()); break;
                             }
                         }
 
