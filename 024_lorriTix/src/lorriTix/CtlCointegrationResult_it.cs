@@ -139,9 +139,18 @@ namespace lorriTix
                 {
                     foreach (string directory in directoriesToRemove)
                     {
-                        // Deletes recursively. Any failure here throws out of Dispose, and the
-                        // cleanup after it is not reached.
-                        System.IO.Directory.Delete(directory, true);
+                        // Deletes recursively. A directory that is gone or cannot be removed is
+                        // skipped, so the cleanup after it is still reached.
+                        try
+                        {
+                            System.IO.Directory.Delete(directory, true);
+                        }
+                        catch (IOException)
+                        {
+                        }
+                        catch (UnauthorizedAccessException)
+                        {
+                        }
                     }
                     directoriesToRemove.Clear();
                     directoriesToRemove = null;
