@@ -96,6 +96,7 @@ namespace lorriTix
 			}
 			this.cointegrationRow = rhs.cointegrationRow;
 			this.cointegrationFactor = rhs.cointegrationFactor;
+			this.cointegrationDivisor = rhs.cointegrationDivisor;
 			this.serie0Ratio = rhs.serie0Ratio;
 			this.serie1Ratio = rhs.serie1Ratio;
 			this.halfLife = rhs.halfLife;
@@ -134,6 +135,10 @@ namespace lorriTix
 			if (rhs.zscoreAverage != null)
 			{
 				this.zscoreAverage = rhs.zscoreAverage.ToArray();
+			}
+			if (rhs.zscoreStdDev != null)
+			{
+				this.zscoreStdDev = rhs.zscoreStdDev.ToArray();
 			}
 			if (rhs.beta != null)
 			{
