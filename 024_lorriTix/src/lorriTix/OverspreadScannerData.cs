@@ -572,6 +572,7 @@ namespace lorriTix
                 if (logErrors)
                     Logger.Overspread.Error(ex);
 
+                outException = ex;
                 return null;
             }
 
