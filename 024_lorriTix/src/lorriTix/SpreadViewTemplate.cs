@@ -322,7 +322,7 @@ namespace lorriTix
       backgroundColorBottom = ctlSpreadViewStategy.GetMetroColorParameters(242, 164).CanvasColor;
       areaBackgroundTop = MarketOrderGrid.GetStatusColor(953, 935);
       areaBackgroundBottom = MarketOrderGrid.GetStatusColor(387, 413);
-      foregroundColor = num > 127 ? Color.FromArgb(0xFF, 0xFF, 0xFF) : Color.FromArgb(0, 0, 0);
+      foregroundColor = num > 127 ? Color.FromArgb(0, 0, 0) : Color.FromArgb(0xFF, 0xFF, 0xFF);
       gridColor = num > 127 ? FrmRealMarketSettingsHeaders.PickColor('Ř', 'ı') : MarketOrderGrid.GetStatusColor(481, 510);
       primarySeriesColor = num > 127 ? BinaryIoExtensions.GetAlertColor(666, '˧') : BinaryIoExtensions.GetAlertColor(498, 'Ǝ');
       symbol0Color = num > 127 ? Color.Green : Color.FromArgb(0, 224, 0);
