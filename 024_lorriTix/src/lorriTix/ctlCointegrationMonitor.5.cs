@@ -92,6 +92,7 @@ namespace lorriTix
 			parameters.elapsedTicks = 0L;
 			parameters.pendingCount = 0;
 			parameters.isRunning = false;
+			bool layoutSuspended = false;
 
 			try
 			{
@@ -142,8 +143,8 @@ namespace lorriTix
 				// Phase one runs LoadHistory once per selection index. Its parallelism is capped
 				// by the smallest HistoryParallelHistoryCount among the connected feeds in use.
 				Parallel.For(0, totalCount, options, new Action<int>(gridState.LoadHistory));
-				// A cancelled token makes Parallel.For throw OperationCanceledException, which the
-				// bare catch swallows. The finally block still runs, and the end-of-run messages
+				// A cancelled token makes Parallel.For throw OperationCanceledException, which is
+				// caught and ignored below. The finally block still runs, and the end-of-run messages
 				// are then shown based on the counters reached so far.
 				if (cancellation.IsCancellationRequested)
 				{
@@ -158,6 +159,7 @@ namespace lorriTix
 				totalCount = gridState.symbolKeys.Count;
 				SetupProgress(totalCount, ResultStrings.GetTextB());
 				GridSuspendLayout();
+				layoutSuspended = true;
 
 				gridState.processedCount = 0L;
 				// barIndex is one percent of the pair count. With 250 pairs it is 2, and with
@@ -192,6 +194,7 @@ namespace lorriTix
 
 				HideProgress();
 				GridResumeLayout();
+				layoutSuspended = false;
 				lock (this)
 				{
 					updated = false;
@@ -286,8 +289,18 @@ namespace lorriTix
 					}
 				}
 			}
-			catch
+			catch (OperationCanceledException)
 			{
+			}
+			catch (Exception ex)
+			{
+				HideProgress();
+				if (layoutSuspended)
+				{
+					GridResumeLayout();
+				}
+				beeUI.beeDialogs.ShowTaskMessage(ResultStrings.GetTextT(), ex.Message, true);
+				return;
 			}
 			finally
 			{
