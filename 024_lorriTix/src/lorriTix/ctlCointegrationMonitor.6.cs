@@ -39,6 +39,7 @@ namespace lorriTix
 			// increment and clears the busy flag.
 			CalculateCounter.Value = CalculateCounter.Value + 1L;
 			Calculating.Value = true;
+			var layoutSuspended = false;
 			try
 			{
 				// The grid columns are copied into a list so the parallel workers never iterate
@@ -93,6 +94,7 @@ namespace lorriTix
 				Parallel.For(0, job.ChartSelections.Count, po, job.ProcessSelection);
 				SetupProgress(job.ChartSelections.Count - 1, ResultTexts.GetTextB());
 				GridSuspendLayout();
+				layoutSuspended = true;
 				job.ProcessedCount = 0L;
 				job.Tick = 0L;
 				job.CurrentPair = null;
@@ -111,6 +113,7 @@ namespace lorriTix
 				ResizeColumns();
 				HideProgress();
 				GridResumeLayout();
+				layoutSuspended = false;
 				// When CurrentPair is still null after the run, no pair was produced, and a
 				// message is shown in place of the filter check.
 				if (job.CurrentPair == null)
@@ -137,9 +140,12 @@ namespace lorriTix
 				Logger.Overspread.Error("Forced pair calculation canceled", ex);
 				HideProgress();
 			}
-			catch
+			catch (Exception ex)
 			{
-				// ignore
+				Logger.Overspread.Error("Forced pair calculation failed", ex);
+				HideProgress();
+				if (layoutSuspended)
+					GridResumeLayout();
 			}
 			finally
 			{
