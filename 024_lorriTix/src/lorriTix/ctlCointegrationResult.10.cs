@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
@@ -37,7 +38,7 @@ namespace lorriTix
 					FileStream fileStream = new FileStream(fn, FileMode.Open);
 					try
 					{
-						list = (List<Bar>)new BinaryFormatter().Deserialize(fileStream);
+						list = (List<Bar>)new BinaryFormatter { Binder = new BarListBinder() }.Deserialize(fileStream);
 					}
 					finally
 					{
@@ -205,6 +206,24 @@ namespace lorriTix
 				}
 			}
 			return null;
+		}
+
+		private sealed class BarListBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName, false);
+				Type check = type;
+				while (check != null && check.IsArray)
+				{
+					check = check.GetElementType();
+				}
+				if (check == null || !(check == typeof(List<Bar>) || check.Assembly == typeof(Bar).Assembly || check.IsPrimitive || check == typeof(string) || check == typeof(DateTime) || check == typeof(decimal) || check == typeof(TimeSpan)))
+				{
+					throw new SerializationException(typeName);
+				}
+				return type;
+			}
 		}
 	}
 }
