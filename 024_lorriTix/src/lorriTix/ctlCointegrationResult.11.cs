@@ -54,6 +54,7 @@ namespace lorriTix
 			context.Total = 0L;
 			context.IsLoaded = false;
 			context.Messages = new List<string>();
+			bool layoutSuspended = false;
 
 			try
 			{
@@ -100,6 +101,7 @@ namespace lorriTix
 				SetupProgress(context.Mode - 1, "");
 
 				GridSuspendLayout();
+				layoutSuspended = true;
 				worker.ProcessedCount = 0L;
 				// Integer division, so 250 symbols give 2 and fewer than 100 symbols give 0.
 				worker.Position = context.Mode / 100;
@@ -114,7 +116,7 @@ namespace lorriTix
 				// Runs Mode - 1 iterations, matching the progress maximum set just above.
 				Parallel.For(0, context.Mode - 1, po, worker.ProcessPair);
 
-				if (cancellation.IsCancellationRequested) { HideProgress(); return; }
+				if (cancellation.IsCancellationRequested) { HideProgress(); GridResumeLayout(); layoutSuspended = false; return; }
 
 				SetupProgress(Pairs.Count, Resources.Controls.ctlCointegrationResult.GetTextAh());
 
@@ -127,6 +129,7 @@ namespace lorriTix
 
 				HideProgress();
 				GridResumeLayout();
+				layoutSuspended = false;
 
 				lock (this)
 				{
@@ -149,6 +152,8 @@ namespace lorriTix
 				CointegrationMonitorForm.OverspreadLogger.Error("INT_CalculateThread - operation cancelled", e3);
 
 				HideProgress();
+				if (layoutSuspended)
+					GridResumeLayout();
 				ClearGrid();
 
 				if (Pairs != null)
@@ -182,8 +187,15 @@ namespace lorriTix
 
 				return;
 			}
-			catch
+			catch (Exception e)
 			{
+				CointegrationMonitorForm.OverspreadLogger.Error("INT_CalculateThread - calculation failed", e);
+
+				HideProgress();
+				if (layoutSuspended)
+					GridResumeLayout();
+
+				return;
 			}
 			finally
 			{
