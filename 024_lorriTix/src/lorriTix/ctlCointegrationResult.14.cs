@@ -34,6 +34,7 @@ namespace lorriTix
           // GUI thread.
           _filteredResults = filteredRows;
           Grd_SortChanged(this, new GridEventArgs(grd.PrimaryGrid));
+          FillGrids();
         };
 
         // A failed marshal, for example once the control's handle is gone, is swallowed, so the
@@ -51,8 +52,7 @@ namespace lorriTix
       _filteredResults = filteredRows;
       Grd_SortChanged(this, new GridEventArgs(grd.PrimaryGrid));
 
-      // Only the GUI-thread path calls FillGrids here; the marshalled path stops after the
-      // re-sort.
+      // Both paths refill the grid with FillGrids after the re-sort.
       FillGrids();
     }
 
