@@ -117,6 +117,7 @@ namespace lorriTix
                 System.Threading.Tasks.Task.Run(() =>
                 {
                     OverspreadGridSortComparer.Sort(ref pairs2Sort, sortedColumns);
+                    _filteredResults = new System.Collections.Generic.List<CointegrationPair>(pairs2Sort);
                 }).ContinueWith(
                     delegate (System.Threading.Tasks.Task a)
                     {
