@@ -89,9 +89,10 @@ namespace lorriTix
             /// </summary>
             internal void CreatePair(int index)
             {
-                try
+                for (int next = index + 1; next < ChartSelections.Count; next++)
                 {
-                    for (int next = index + 1; next < ChartSelections.Count; next++)
+                    CointegrationPair CurrentPair = null;
+                    try
                     {
                         ChartFeedSubscriber first = null, second = null;
 
@@ -165,17 +166,17 @@ namespace lorriTix
                         Owner.AddResult(CurrentPair, true, true);
                         Thread.Yield();
                     }
+                    catch (Exception ex)
+                    {
+                        Console.WriteLine(ex.ExtendedMessage(-1));
+                        if (CurrentPair != null)
+                            CurrentPair.Dispose();
+                        CurrentPair = null;
+                    }
+                }
 
-                    Interlocked.Increment(ref CompletedCount);
-                    Owner.ShowProgress((int)Interlocked.Read(ref CompletedCount));
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex.ExtendedMessage(-1));
-                    if (CurrentPair != null)
-                        CurrentPair.Dispose();
-                    CurrentPair = null;
-                }
+                Interlocked.Increment(ref CompletedCount);
+                Owner.ShowProgress((int)Interlocked.Read(ref CompletedCount));
             }
         }
 
