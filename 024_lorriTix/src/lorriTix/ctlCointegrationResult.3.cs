@@ -133,6 +133,7 @@ namespace lorriTix
 				int num = 0;
 				SortedList<string, GridColumn> sortedList = new SortedList<string, GridColumn>();
 				SortedList<int, GridColumn> sortedList2 = new SortedList<int, GridColumn>();
+				SortedList<int, GridColumn> unassignedColumns = new SortedList<int, GridColumn>();
 				int num2 = 0;
 				foreach (GridColumn gridColumn in this.grd.PrimaryGrid.Columns)
 				{
@@ -149,22 +150,27 @@ namespace lorriTix
 					{
 						int displayIndex;
 						// Visible columns without a display index get 0, 1, 2… in enumeration
-						// order. These can collide with real display indexes, and SortedList.Add
-						// throws on a duplicate key.
+						// order and are placed after the columns with real display indexes.
 						if (gridColumn.DisplayIndex < 0)
 						{
 							displayIndex = num2;
 							num2++;
+							unassignedColumns.Add(displayIndex, gridColumn);
 						}
 						else
 						{
 							displayIndex = gridColumn.DisplayIndex;
+							sortedList2.Add(displayIndex, gridColumn);
 						}
-						sortedList2.Add(displayIndex, gridColumn);
 					}
 					// Header texts must be unique; a duplicate throws, and the catch below only
 					// logs it, so no dialog appears.
 					sortedList.Add(gridColumn.HeaderText, gridColumn);
+				}
+				int unassignedOffset = sortedList2.Count == 0 ? 0 : sortedList2.Keys[sortedList2.Count - 1] + 1;
+				foreach (KeyValuePair<int, GridColumn> unassigned in unassignedColumns)
+				{
+					sortedList2.Add(unassignedOffset + unassigned.Key, unassigned.Value);
 				}
 				List<GridColumn> list = new List<GridColumn>();
 				List<GridColumn> list2 = new List<GridColumn>();
