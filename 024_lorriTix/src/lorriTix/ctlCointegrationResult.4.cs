@@ -147,11 +147,14 @@ namespace lorriTix
 
             c.Width = width;
           }
-          this.grd.EndUpdate();
         }
         catch (Exception ex)
         {
           Logger.Overspread.Error((Exception) ex);
+        }
+        finally
+        {
+          this.grd.EndUpdate();
         }
       }
     }
