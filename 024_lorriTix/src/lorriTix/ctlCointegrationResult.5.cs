@@ -13,6 +13,8 @@ namespace lorriTix
         {
             ColumnsLayoutData o = new ColumnsLayoutData();
             var theList = new SortedList<int, DevComponents.DotNetBar.SuperGrid.GridColumn>();
+            // Gives columns with no display index a distinct one past the highest in use.
+            GetColumnLayout();
             for (int i = 0; i < grd.PrimaryGrid.Columns.Count; i++)
             {
                 var col = grd.PrimaryGrid.Columns[i] as DevComponents.DotNetBar.SuperGrid.GridColumn;
