@@ -197,10 +197,10 @@ namespace lorriTix
                     var t2 = ((GridElement)col2).Tag as beeUI.GenericColumnTag;
                     if (t2 is beeUI.GenericColumnTag)
                     {
-                        data.BackgroundColor.Add(id, color);
-                        data.ForegroundColor.Add(id, foreColorBackColorContrast);
-                        data.SelectedBackgroundColor.Add(id, colorInverted);
-                        data.SelectedForegroundColor.Add(id, foreColor);
+                        data.BackgroundColor.Add((TGridColumns)t2.columnID, color);
+                        data.ForegroundColor.Add((TGridColumns)t2.columnID, foreColorBackColorContrast);
+                        data.SelectedBackgroundColor.Add((TGridColumns)t2.columnID, colorInverted);
+                        data.SelectedForegroundColor.Add((TGridColumns)t2.columnID, foreColor);
                     }
                 }
                 if (col3 != null)
@@ -208,10 +208,10 @@ namespace lorriTix
                     var t3 = ((GridElement)col3).Tag as beeUI.GenericColumnTag;
                     if (t3 is beeUI.GenericColumnTag)
                     {
-                        data.BackgroundColor.Add(id, color);
-                        data.ForegroundColor.Add(id, foreColorBackColorContrast);
-                        data.SelectedBackgroundColor.Add(id, colorInverted);
-                        data.SelectedForegroundColor.Add(id, foreColor);
+                        data.BackgroundColor.Add((TGridColumns)t3.columnID, color);
+                        data.ForegroundColor.Add((TGridColumns)t3.columnID, foreColorBackColorContrast);
+                        data.SelectedBackgroundColor.Add((TGridColumns)t3.columnID, colorInverted);
+                        data.SelectedForegroundColor.Add((TGridColumns)t3.columnID, foreColor);
                     }
                 }
                 if (col4 != null)
@@ -219,10 +219,10 @@ namespace lorriTix
                     var t4 = ((GridElement)col4).Tag as beeUI.GenericColumnTag;
                     if (t4 is beeUI.GenericColumnTag)
                     {
-                        data.BackgroundColor.Add(id, color);
-                        data.ForegroundColor.Add(id, foreColorBackColorContrast);
-                        data.SelectedBackgroundColor.Add(id, colorInverted);
-                        data.SelectedForegroundColor.Add(id, foreColor);
+                        data.BackgroundColor.Add((TGridColumns)t4.columnID, color);
+                        data.ForegroundColor.Add((TGridColumns)t4.columnID, foreColorBackColorContrast);
+                        data.SelectedBackgroundColor.Add((TGridColumns)t4.columnID, colorInverted);
+                        data.SelectedForegroundColor.Add((TGridColumns)t4.columnID, foreColor);
                     }
                 }
             }
