@@ -457,11 +457,11 @@ namespace lorriTix
                 if (CLOSING.Value)
                     return;
 
-                // Invoke is synchronous, so the background thread waits here until the GUI thread
-                // has moved the cursors. Only after that does it wait for the next event.
+                // BeginInvoke queues the cursor move to the GUI thread without blocking, so the
+                // background thread goes straight back to waiting for the next event.
                 if (Thread.CurrentThread.ManagedThreadId != m_guiThreadID)
                 {
-                    Invoke(new ctlSpreadViewComplete.TGenericChartOnMouseMove(UpdateCursors), sender, _xMin, _xMax);
+                    BeginInvoke(new ctlSpreadViewComplete.TGenericChartOnMouseMove(UpdateCursors), sender, _xMin, _xMax);
                     return;
                 }
 
@@ -517,7 +517,7 @@ namespace lorriTix
 
                         // The fields are copied under the lock, and UpdateCursors runs outside it.
                         // That way the GUI-thread mouse handler is never blocked while this thread
-                        // waits in Invoke.
+                        // posts the update.
                         lock (this)
                         {
                             _sender = con;
