@@ -402,14 +402,14 @@ namespace lorriTix
                     return;
 
                 // MoveCursorX touches the charts, so calls from the worker thread are marshalled
-                // to the GUI thread; Invoke blocks the worker until the cursors have moved.
+                // to the GUI thread; BeginInvoke queues the move without blocking the worker.
                 if (Thread.CurrentThread.ManagedThreadId != m_guiThreadID)
                 {
                     MethodInvoker di = delegate ()
                     {
                         OnMouseMoveThreaded(sender, x, y);
                     };
-                    Invoke(di);
+                    BeginInvoke(di);
                     return;
                 }
 
