@@ -125,6 +125,13 @@ namespace velroLio
 					HistoryContextManager.Stop(this.sessionId);
 					this.sessionId = Guid.Empty;
 				}
+				if (this.GroupInfo.RefreshTimer != null)
+				{
+					this.GroupInfo.RefreshTimer.Stop();
+					this.GroupInfo.RefreshTimer.Tick -= new EventHandler(this.HandleRefreshTimerTick);
+					this.GroupInfo.RefreshTimer.Dispose();
+					this.GroupInfo.RefreshTimer = null;
+				}
 				if (this.GroupInfo.Options != null)
 				{
 					this.GroupInfo.Options.Dispose();
@@ -275,11 +282,11 @@ namespace velroLio
 			WatermarkPainter.LogError(GetMainLogger(123, 'N'), KeyResolver.DecodeString(75000526, '\u0018', 6), 'ʐ', 681);
 			if (this.selection != null && this.selection.SymbolSelection != null)
 			{
-				this.StatusLabel.Text = string.Format(ResourceAccessor.ResourceText5(), this.selection.SymbolSelection.Name);
+				base.Invoke((MethodInvoker)delegate { this.StatusLabel.Text = string.Format(ResourceAccessor.ResourceText5(), this.selection.SymbolSelection.Name); });
 			}
 			else
 			{
-				this.StatusLabel.Text = ResourceAccessor.ResourceText4();
+				base.Invoke((MethodInvoker)delegate { this.StatusLabel.Text = ResourceAccessor.ResourceText4(); });
 			}
 			// A null history ends the session, so no further quotes arrive for a chart that has
 			// nothing loaded.
