@@ -39,7 +39,7 @@ namespace velroLio
                 ORH = 0;
 
             object pointInfo = this.mouseLocation.PointInfo;
-            TPOProfitGroupInfo pg = (pointInfo as TPOPointInfo).ProfileGroup;
+            TPOProfitGroupInfo pg = pointInfo is TPOPointInfo ? ((TPOPointInfo)pointInfo).ProfileGroup : null;
             TPOPriceLevelGroupInfo plg = this.mouseLocation.PriceLevelGroup;
             
             // Stays 0 when there is no price level group, but the volume segment is only shown
