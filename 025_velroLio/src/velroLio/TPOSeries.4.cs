@@ -35,7 +35,7 @@ namespace velroLio
 			{
 				endIndex = this.chartState.ProfitGroups.Count - 1;
 			}
-			if (startIndex > this.chartState.ProfitGroups.Count - 1)
+			if (startIndex > this.chartState.ProfitGroups.Count - 1 || endIndex < 0)
 			{
 				return new NRange1DD(0d, 1d);
 			}
@@ -184,9 +184,9 @@ namespace velroLio
 				else
 				{
 					laterGroup = (from x in groups
-						where x.ProfitStart < earlierGroup.ProfitStart
+						where x.ProfitStart > earlierGroup.ProfitStart
 						orderby x.ProfitStart
-						select x).LastOrDefault<TPOProfitGroupInfo>();
+						select x).FirstOrDefault<TPOProfitGroupInfo>();
 					if (laterGroup == null)
 					{
 						laterGroup = (from x in groups
