@@ -36,6 +36,8 @@ namespace velroLio
             pointInfos = infosByBucket.Select(PriceSorters.Instance.GetPointInfoValue).ToList();
             pointInfos.ForEach(RecalcPointInfo);
             List<TPOPointInfo> sortedInfos = pointInfos.OrderBy(PriceSorters.Instance.GetPointInfoDate).ToList();
+            if (sortedInfos.Count == 0)
+                return;
 
             switch (options.ProfileTimeFrameTypeReal)
             {
@@ -95,7 +97,7 @@ namespace velroLio
                         // exactly a whole number of years apart with equal week numbers would fall
                         // into one profile. A single-week gap also starts a new profile, because
                         // the number changes.
-                        if (week != lastWeek)
+                        if (week != lastWeek || weekInfos == null)
                         {
                             weekInfos = new List<TPOPointInfo>();
                             // A weekly group is keyed by the date of its first bar, not by its
