@@ -314,12 +314,12 @@ namespace galdaLio
                     if (ReciprocatePrice) return 1 / p;
                     else return p;
                 case StrategyMonetaryExchangeMode.SYMBOL:
-                    d = double.NaN;
-                    if(_Symbol != null)
+                    d = _Info.ThreadSafeMarketExchangeRateData.Value;
+                    if(!_fixedIsValid(d) && _Symbol != null)
                     {
                         var q = BeeConstants.symbolManager.LastData(_Symbol);
-                        // Only a Tick yields a rate here. Any other last-data value leaves NaN,
-                        // which falls back to 1 below.
+                        // Used only while no valid rate is stored. Only a Tick yields a rate here.
+                        // Any other last-data value leaves the invalid rate, which falls back to 1 below.
                         if (q is Tick) d = (q as Tick).Ask;
                     }
                     break;
