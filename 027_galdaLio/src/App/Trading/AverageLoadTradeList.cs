@@ -99,7 +99,7 @@ namespace App.Trading
             {
                 if (trade == null)
                     continue;
-                if (source == TradeSelection.PAPER_TRADING && trade.CompletionReason != OrderCompletionReason.REAL_MARKET || source == TradeSelection.REAL_MARKET && trade.CompletionReason != OrderCompletionReason.REAL_MARKET)
+                if (source == TradeSelection.PAPER_TRADING && trade.CompletionReason == OrderCompletionReason.REAL_MARKET || source == TradeSelection.REAL_MARKET && trade.CompletionReason != OrderCompletionReason.REAL_MARKET)
                     continue;
                 double quantity = trade.GetQuantity();
                 // Trades with a near-zero quantity are skipped before their previous values are
@@ -210,7 +210,7 @@ namespace App.Trading
             // Every output starts at zero, so a null list returns zeros instead of the caller's
             // old values.
             realizedGrossCashFlow = realizedNetCashFlow = realizedCharges = realizedTaxableCharges = realizedTax = realizedFinancingCost = realizedDividend = 0.0;
-            realizedPnL = realizedCurrencyNetCashFlow = realizedCurrencyCharges = realizedCurrencyTaxableCharges = realizedCurrencyTax = realizedCurrencyFinancingCost = 0.0;
+            realizedPnL = realizedCurrencyNetCashFlow = realizedCurrencyCharges = realizedCurrencyTaxableCharges = realizedCurrencyTax = realizedCurrencyFinancingCost = realizedCurrencyDividend = 0.0;
             if (_Trades == null)
                 return;
             // The list is locked for the whole sum, so it cannot change while the totals are
@@ -223,7 +223,7 @@ namespace App.Trading
                 {
                     if (trade == null)
                         continue;
-                    if (_source == TradeSelection.PAPER_TRADING && trade.CompletionReason != OrderCompletionReason.REAL_MARKET || _source == TradeSelection.REAL_MARKET && trade.CompletionReason != OrderCompletionReason.REAL_MARKET)
+                    if (_source == TradeSelection.PAPER_TRADING && trade.CompletionReason == OrderCompletionReason.REAL_MARKET || _source == TradeSelection.REAL_MARKET && trade.CompletionReason != OrderCompletionReason.REAL_MARKET)
                         continue;
                     double currentGrossCashFlow = 0.0;
                     double currentNetCashFlow = 0.0;
