@@ -323,8 +323,9 @@ namespace App.Trading
                 if (SourceKind != OrderSource.SETTLEMENT)
                 {
                     // The fill price is raised to at least the security's MinTick, so a zero or
-                    // negative quote cannot become the fill price.
-                    if (SecurityRef != null && price < SecurityRef.MinTick)
+                    // negative quote cannot become the fill price; an option's zero or negative
+                    // quote is left for the theoretical-quote fallback below.
+                    if (SecurityRef != null && price < SecurityRef.MinTick && !(SecurityRef is Option && price < double.Epsilon))
                         price = SecurityRef.MinTick;
 
                     SetFilledPrice(price);
@@ -446,9 +447,11 @@ namespace App.Trading
                 if (order.FilledQuantitySecondCurrency.HasValue)
                     quantity = sign * order.FilledQuantitySecondCurrency.Value;
 
-                // A notification with no filled quantity, rejections included, returns before
-                // StatusCode changes.
-                if (Math.Abs(quantity) < double.Epsilon)
+                // A notification with no filled quantity returns before StatusCode changes,
+                // except rejections and cancellations.
+                if (Math.Abs(quantity) < double.Epsilon &&
+                    order.Status != DataFeed.OrderStatus.REJECTED &&
+                    order.Status != DataFeed.OrderStatus.CANCELLED)
                     return;
 
                 StatusCode = order.Status;
