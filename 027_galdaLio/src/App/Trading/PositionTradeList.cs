@@ -87,9 +87,9 @@ namespace App.Trading
                 return;
             }
 
-            // Example: price 110 against an average load price of 100 with quantity 5 gives (1.1 -
-            // 1) * 5 = 0.5.
-            mMatchedUnRealized = (aPriceDiff / AverageLoadPricePosition - 1) * Quantity;
+            // Example: price 110 against an average load price of 100 with quantity 5, point value 1
+            // and lot size 1 gives (1.1 - 1) * 5 = 0.5.
+            mMatchedUnRealized = (aPriceDiff / AverageLoadPricePosition - 1) * multiplyer;
 
             double ratio = 1;
             if (base.Security != null)
