@@ -257,8 +257,8 @@ namespace App.Trading
 
                 if (SourceKind != OrderSource.SETTLEMENT)
                 {
-                    // A fill below one tick is raised to MinTick.
-                    if (SecurityRef != null && price < SecurityRef.MinTick)
+                    // A nonzero fill below one tick is raised to MinTick.
+                    if (SecurityRef != null && price > double.Epsilon && price < SecurityRef.MinTick)
                     {
                         price = SecurityRef.MinTick;
                     }
@@ -731,7 +731,7 @@ namespace App.Trading
                 return;
             }
 
-            double underlyingPrice = 0d;
+            double underlyingPrice = UnderlyingNetPrice;
             double volatility = 0d;
             double riskFreeRate = 0d;
 
