@@ -226,6 +226,7 @@ namespace galdaLio
                             tradesChanged = true;
                         }
 
+                        outCSVList = null;
                         double correctionQuantity = security.CorrectionQuantity;
 
                         // The default price type sends a limit of 0. Other types derive a limit
@@ -670,7 +671,7 @@ namespace galdaLio
                     // With blockSize 1, contractDelta 0.5 and deltaAdd 30, this gives -60 before
                     // rounding. deltaProtect then moves by -30, from 50 to 20.
                     double cu = galdaLio.Resources.SecurityTooltip_it.RoundToTick(
-                        -1 * deltaAdd / blockDelta, blockSize, 341, 271);
+                        -1 * deltaAdd * blockSize / blockDelta, blockSize, 341, 271);
 
                     // A correction is kept only if it has the opposite sign to the position, so
                     // this step only shrinks positions.
