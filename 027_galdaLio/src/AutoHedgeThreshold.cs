@@ -21,11 +21,11 @@ namespace galdaLio
         {
             try
             {
-                // The null checks come before Settings is read, and the base check only runs when
-                // DeltaHedge is on. A call with fromSuggest false always returns false.
-                return fromSuggest &&                       // Auto hedging must be 
-                       strategy != null && null != strategy.Settings &&
-                       strategy.Settings.DeltaHedge &&                          // enabled in strategy settings
+                // The null checks come before Settings is read, and for automatic hedging the base
+                // check only runs when DeltaHedge is on. A call with fromSuggest true skips that setting.
+                return strategy != null && null != strategy.Settings &&
+                       (fromSuggest ||                      // Auto hedging must be 
+                        strategy.Settings.DeltaHedge) &&                        // enabled in strategy settings
                        base.CheckHedgeConditions(fromSuggest);          // Delta values out of thresholds
             }
             catch (Exception exception)
