@@ -108,9 +108,9 @@ namespace galdaLio
 		private string Barrier_FormattedGet()
 		{
 			string returnValue = galdaLio.Resources.TradeTooltip.STT_Price;
-			// With 4 price digits, five '#' placeholders are added after a newline.
+			// With 4 price digits, five '#' placeholders are added after a decimal point.
 			if (this.PriceDecimalDigits > 0)
-				returnValue = returnValue + "\n" + new string('#', this.PriceDecimalDigits + 1);
+				returnValue = returnValue + "." + new string('#', this.PriceDecimalDigits + 1);
 
 			// The displayed barrier is the upper barrier.
 			double value = this.UpperBarrier;
