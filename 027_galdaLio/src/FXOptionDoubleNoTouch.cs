@@ -637,7 +637,7 @@ namespace galdaLio
                 // Payoff At Montecarlo
                 DateTime monteCarlo = montecarloDate;
 
-                Parallel.For(0, Environment.ProcessorCount, (a) =>
+                Parallel.For(0, PayoffChartData.GetParallelism(484, 438), (a) =>
                 {
                     int m = a * iSteps;
                     int n = m + iSteps;
