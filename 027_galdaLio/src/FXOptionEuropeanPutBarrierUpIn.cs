@@ -150,7 +150,7 @@ namespace galdaLio
         private string FormattedBarrier()
         {
             double b = UpperBarrier;
-            var format = new string('#', PriceDecimalDigits + 1);
+            var format = "0." + new string('#', PriceDecimalDigits + 1);
             return b.ToString(format, CultureInfo.InvariantCulture);
         }
 
