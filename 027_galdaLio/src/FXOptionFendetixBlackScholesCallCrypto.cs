@@ -150,6 +150,8 @@ namespace galdaLio
 
             if (Calculator.Strike < double.Epsilon) return 0;
 
+            if (m_underlying == null) return 0;
+
             // The time value is in coin. It is turned into the quote currency, then into a
             // percentage of the strike. Time value 0.01 at price 40000 gives 400, and 400 * 100 /
             // 40000 = 1.
