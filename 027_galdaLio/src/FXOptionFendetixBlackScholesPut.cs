@@ -262,12 +262,12 @@ namespace galdaLio
             }
             if (m_symbol.UseBidAskForRealtime)
             {
-                double ask = Ask;
-                double bid = this.Bid;
+                double ask = nonUSDAsk;
+                double bid = nonUSDBid;
                 if ((PersistentTradeList.TransformValue(ask, 742, 'ʫ') > double.Epsilon) && (PersistentTradeList.TransformValue(bid, 923, 'ϖ') > double.Epsilon))
                 {
                     double mid = (ask + bid) * 0.5;
-                    base.Reserved1 = m_invertedPrices ? (1.0 / mid) : mid;
+                    base.Reserved1 = mid;
                     // Last is assigned through the property, so its setter rewrites Reserved1 as
                     // Last / UnderlyingPrice rounded to tick.
                     Last = base.Reserved1 * underlyingPrice;
@@ -449,7 +449,7 @@ namespace galdaLio
             // The settlement result is computed before the bid is read and before the trades are
             // flattened.
             GetSettlementResult();
-            double bid = this.Bid;
+            double bid = nonUSDBid;
             if (bid < double.Epsilon)
             {
                 bid = double.Epsilon;
