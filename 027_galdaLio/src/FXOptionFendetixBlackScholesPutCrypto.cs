@@ -121,6 +121,7 @@ namespace galdaLio
         protected override double GetTimeValueStrikeRatio(double timeValue)
         {
             if (Calculator == null) return 0;
+            if (m_underlying == null) return 0;
             if (galdaLio.Underlying.IsInvalidNumber(timeValue, 653, 665) || galdaLio.Underlying.IsInvalidNumber(timeValue, 5, 16)) return 0;
             if (UnderlyingFuture.CalculateOptionSensitivity<elbeRen.OptionCalc>(Calculator, 'b', 81) < double.Epsilon) return 0;
 
@@ -214,7 +215,7 @@ namespace galdaLio
                     && PortfolioViewCommitmentSettings.GetSign(position.Quantity, 118, 23) != PortfolioViewCommitmentSettings.GetSign(quantity, 522, 619)
                     && PersistentTradeList.TransformValue(quantity, 436, 'ǹ') > PersistentTradeList.TransformValue(position.Quantity, 122, '7'))
                 {
-                    double openQty = quantity - position.Quantity;
+                    double openQty = quantity + position.Quantity;
                     // The closing leg is the exact negation of the open position, so it brings
                     // that position back to zero.
                     double closeQty = -position.Quantity;
