@@ -107,10 +107,10 @@ namespace galdaLio
         /// </summary>
         internal override bool TryApplyTrade(Underlying underlying, double price, double targetRate, ref bool rebalance)
         {
-            StrategyContext strategy = underlying.Strategy;
+            StrategyContext strategy = underlying?.Strategy;
             string strategyName = strategy != null ? strategy.Name : null;
             if (string.IsNullOrEmpty(strategyName))
-                strategyName = underlying.Strategy?.GetSuggestedName();
+                strategyName = strategy?.GetSuggestedName();
             if (string.IsNullOrEmpty(strategyName))
                 strategyName = "Gamma scalping";
 
