@@ -171,11 +171,12 @@ namespace galdaLio.Hedging
 
           if (underlyingLast < double.Epsilon) return;
 
-          // When the hedge conditions fail, hedging and pending trades are cleared, so stale
-          // suggestions are not left behind while hedging is off or out of session.
+          // When hedging is off or a hedge condition other than frequency fails, hedging and pending
+          // trades are cleared, so stale suggestions are not left behind while hedging is off or out of session.
           if (!CheckHedgeConditions(false))
           {
-            RemoveHedgingTrades(securities);
+            if (!strategy.Settings.GlobalHedgeEnable || !strategy.Settings.DeltaHedge || !CheckHedgeConditions(true))
+              RemoveHedgingTrades(securities);
 
             return;
           }
@@ -227,9 +228,11 @@ namespace galdaLio.Hedging
               {
                 double limitPrice = ((Security)item).GetLimitPrice(((Security)item).HedgePriceType, ((Security)item).GetProfitLossPrice(ProfitLossPrice.MARKET), quantity);
                 // A non-positive limit price means no usable price was found. No trade is added,
-                // and trades still holds the cancelled pending list.
+                // and nothing is placed.
                 if (limitPrice > double.Epsilon)
                   trades = ((Security)item).AddTrade(quantity, ((Security)item).HedgePriceType, limitPrice, OrderSource.HEDGING);
+                else
+                  trades = null;
               }
 
               if (trades is List<Trade>)
@@ -632,10 +635,10 @@ namespace galdaLio.Hedging
 
           if (Math.Abs(deltaAssetCurSmallPos) < double.Epsilon) continue;
 
-          // The quantity is the negative delta to remove, divided by the delta of one block, then
-          // rounded to the block size. For example, with a delta of 50 to remove and a block delta
-          // of 10, the result is -5.
-          double hedgeQuantityAdjust = AssemblyResolver.RoundToBlockSize(-1.0 * deltaAdjust / deltaAssetCurSmallPos, underlyingSmartLast);
+          // The quantity is the negative delta to remove, turned into contracts through the delta of
+          // one block, then rounded to the block size. For example, with a delta of 50 to remove, a
+          // block of 1 and a contract delta of 10, the result is -5.
+          double hedgeQuantityAdjust = AssemblyResolver.RoundToBlockSize(-1.0 * deltaAdjust * underlyingSmartLast / deltaAssetCurSmallPos, underlyingSmartLast);
 
           // Only adjustments opposite to the current position are kept. This step may only shrink
           // a position and never add to it.
