@@ -352,8 +352,9 @@ namespace Loader
             putsExchangedSum = 0;
             incomeCallsExchangedSum = 0;
             incomePutsExchangedSum = 0;
-            // totalExchangedSum is not reset here, so it keeps adding onto the caller's value.
+            // totalExchangedSum is reset here along with the other outputs.
             positionFixedExchangedSum = 0;
+            totalExchangedSum = 0;
 
             if (trades == null) return;
 
