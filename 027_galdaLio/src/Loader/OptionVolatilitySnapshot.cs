@@ -152,7 +152,7 @@ namespace Loader
             option.FixedVolatility = GetFixedVolatility();
             option.FixedWhatIfVolatility = GetFixedWhatIfVolatility();
             option.TheoreticalVolatilityAdjustment = GetTheoreticalAdjustment();
-            option.RiskFreeRate = double.NaN;
+            option.RiskFreeRate = GetRiskFreeRate();
             option.ForeignRiskFreeRate = GetForeignRiskFreeRate();
             option.SetBawFlag(GetUseFixedVolatility());
         }
