@@ -158,12 +158,12 @@ namespace Loader
         }
 
         /// <summary>
-        /// This hides the base NotifyChanged and disposes the trade. Code in this class that needs
-        /// the base notification calls base.NotifyChanged explicitly.
+        /// This hides the base NotifyChanged and raises the base notification. Code in this class
+        /// that needs the base notification calls base.NotifyChanged explicitly.
         /// </summary>
         public new void NotifyChanged()
         {
-            Dispose(true);
+            base.NotifyChanged();
         }
 
         public override double GetQuantity()
