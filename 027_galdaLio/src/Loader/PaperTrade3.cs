@@ -81,8 +81,8 @@ namespace Loader
                     q2 = mul * trade.FilledQuantitySecondCurrency.Value;
 
                 // A notification with no filled quantity carries nothing to record or net, so it
-                // is ignored before the status is changed.
-                if (Math.Abs(q2) < double.Epsilon)
+                // is ignored before the status is changed, unless it rejects or cancels the order.
+                if (Math.Abs(q2) < double.Epsilon && trade.Status != OrderStatus.NoExec && trade.Status != OrderStatus.Cancelled)
                     return;
 
                 Status2 = trade.Status;
@@ -175,9 +175,9 @@ namespace Loader
 
                     var trades = new List<Trade>();
 
-                    // Earlier trades are consumed oldest first (FIFO) by creation time. Only
-                    // opposite-signed quantity is matched, so a long fill reduces earlier shorts
-                    // and a short fill reduces earlier longs.
+                    // Earlier paper trades are consumed oldest first (FIFO) by creation time. Only
+                    // same-signed quantity is matched, so a long fill releases earlier long paper
+                    // trades and a short fill earlier short ones.
                     var strTrades = Instrument.Trades.Trades.OrderBy(delegate (Trade t) { return t.CreatedAt; }).GetEnumerator();
                     try
                     {
@@ -185,9 +185,10 @@ namespace Loader
                         {
                             var t = strTrades.Current;
 
-                            // Paper-trading fills are excluded here, so a real-market notification
-                            // nets only against other non-paper filled trades.
-                            if (t.Status2 == OrderStatus.Filled && t.CompletionReason2 != OrderCompletionReason.PAPER_TRADING && t.FilledPrice2 != 0)
+                            // Only filled paper-trading trades are netted, so a real-market fill
+                            // replaces the paper trades that stood for it and leaves other
+                            // real-market trades alone.
+                            if (t.Status2 == OrderStatus.Filled && t.CompletionReason2 == OrderCompletionReason.PAPER_TRADING && t.FilledPrice2 != 0)
                             {
                                 Source = t.Source;
 
@@ -627,6 +628,12 @@ namespace Loader
                 FilledPrice3 = Commission;
                 Slippage = 0;
 
+                if (Math.Abs(FilledPrice3) < double.Epsilon)
+                {
+                    SetOrderStatus(OrderStatus.Cancelled, true);
+                    return false;
+                }
+
                 if (Instrument != null && Instrument.Strategy != null && Instrument.Strategy.MonetaryExchangeInfo != null)
                     ExchangeRate = Instrument.Strategy.MonetaryExchangeInfo.CurrentExchangeRate;
             }
@@ -685,7 +692,7 @@ namespace Loader
                             var t = strTrades.Current;
 
                             // Paper netting works on Quantity, using the same FIFO and
-                            // opposite-sign rules as the notification path. It considers any trade
+                            // same-sign rules as the notification path. It considers any trade
                             // with a nonzero completion reason.
                             if (t.CompletionReason != 0)
                             {
