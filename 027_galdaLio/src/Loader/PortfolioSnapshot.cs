@@ -231,9 +231,14 @@ namespace Loader
             try
             {
                 WhatIfPlanConditions.WriteFileBytes(path, bytes.ToArray(), 848, 851);
-                // LoadFromFile catches its own errors and returns null, so a wrong signature
-                // returns null here without trying the second way.
-                return LoadFromFile(path);
+                // LoadFromFile catches its own errors and returns null, so a null result is
+                // treated as a failure and the second way is tried.
+                PortfolioSnapshot loaded = LoadFromFile(path);
+                if (loaded == null)
+                {
+                    throw new InvalidDataException();
+                }
+                return loaded;
             }
             catch
             {
