@@ -54,7 +54,7 @@ namespace Loader
 		/// </summary>
 		public override double DebitCredit
 		{
-			get { return this.Instrument.ConvertToStrategyCurrency(this.DebitCredit_AssetCurrency); }
+			get { return this.Instrument == null ? this.DebitCredit_AssetCurrency : this.Instrument.ConvertToStrategyCurrency(this.DebitCredit_AssetCurrency); }
 		}
 
 		internal UnrealizedTradeList(Security underlying) : base(underlying)
