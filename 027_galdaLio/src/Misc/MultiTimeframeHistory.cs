@@ -178,10 +178,9 @@ namespace galdaLio.Misc
             // reading right after this call may see partial data.
             Task.Run(() =>
             {
-                // Dictionary enumeration order is not guaranteed to be chronological. Because
-                // ProcessItem keeps the last write per period, which value survives in a coarse
-                // bucket depends on this order.
-                foreach (DateTime key in context.newHistory.Keys)
+                // Keys are replayed in chronological order. Because ProcessItem keeps the last
+                // write per period, each coarse bucket ends with the period's last value.
+                foreach (DateTime key in context.newHistory.Keys.OrderBy(k => k))
                 {
                     var value = context.newHistory[key];
                     context.method.ProcessItem(key, value);
