@@ -181,7 +181,7 @@ namespace galdaLio
 				// Every timeframe is rebuilt only from the given one-minute points. Anything the
 				// coarser buckets held before is lost.
 				this.Clear();
-				foreach ( var historyItem in historyCopy)
+				foreach ( var historyItem in historyCopy.OrderBy(t => t.Key))
 					ProcessItem(historyItem.Key, historyItem.Value);
 			});
 		}
