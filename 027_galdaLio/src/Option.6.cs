@@ -213,6 +213,7 @@ namespace galdaLio
                 return 0;
             double s = m_underlying.Last;
             double s1;
+            if(Calculator == null) return 0;
             s1 = Calculator.PriceDelta;
             using(OptionCalc oc = CreateOptionCalcCopy(true) as OptionCalc)
             {
