@@ -113,13 +113,13 @@ namespace galdaLio
         {
             double result = 1.0d;
 
-            // The sign is taken before d is replaced by its logarithm and is applied again at the
+            // The sign is taken before d is replaced by its absolute value and is applied again at the
             // end.
             double sign = 1.0d;
             if (d < 0)
                 sign = -1.0d;
 
-            d = Math.Log(d);
+            d = Math.Abs(d);
 
             result = Math.Log(1.0d + d);
 
