@@ -908,7 +908,7 @@ namespace galdaLio
 
             // With the default, quantity is the negative short position. Then -quantity buys the
             // puts back, and the underlying Buy below takes -quantity * LotSize at the strike.
-            double quantity = (exercisedQuantity > 0) ? exercisedQuantity : m_trades.Quantity;
+            double quantity = (exercisedQuantity > 0) ? -exercisedQuantity : m_trades.Quantity;
 
             // Close the open positions
             object closings = AddTrade(-quantity, TradeLimitPrice.MKT, 1e-323, OrderSource.EXERCISE);
