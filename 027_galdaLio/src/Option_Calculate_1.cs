@@ -191,7 +191,7 @@ namespace galdaLio
                         if (!double.IsNaN(fixedVolatility) && !double.IsInfinity(fixedVolatility) && fixedVolatility >= 0.2 && fixedVolatility <= 1000d)
                             whatIfVolatility = fixedVolatility;
                         else
-                            whatIfVolatility = m_underlying.GetOptionVolatility(Calculator.Strike, TradingClass, Calculator.ExpiryDate, analysisDate, Calculator.UnderlyingPrice);
+                            whatIfVolatility = m_underlying.GetOptionVolatility(Calculator.Strike, TradingClass, Calculator.ExpiryDate, analysisDate, underlyingPrice);
 
                         whatIfVolatility += TheoreticalVolatilityAdjustment;
 
