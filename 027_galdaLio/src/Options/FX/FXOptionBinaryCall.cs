@@ -36,7 +36,7 @@ namespace galdaLio.Options.FX {
             m_formattedPropertiesMap.Add(Security.Properties.Barrier, () => {
                 string format = "F1";
                 if (PriceDecimalDigits > 0) {
-                    format = format + "F" + new string('#', PriceDecimalDigits + 1);
+                    format = "F" + (PriceDecimalDigits + 1).ToString(CultureInfo.InvariantCulture);
                 }
                 return UpperBarrier.ToString(format, CultureInfo.InvariantCulture);
             });
