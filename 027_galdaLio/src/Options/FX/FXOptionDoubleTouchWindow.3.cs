@@ -79,9 +79,8 @@ namespace galdaLio.Options.FX
 			});
 
 			// Integer division, so when numSteps is not a multiple of the processor count the last
-			// numSteps % ProcessorCount points get no option value and keep only the realized
-			// part. Example: 10 steps on 4 cores gives stride 2, so indices 8 and 9 are left as
-			// realized only.
+			// slice also takes the remaining numSteps % ProcessorCount points. Example: 10 steps
+			// on 4 cores gives stride 2, so the last slice covers indices 6 to 9.
 			int stride = numSteps / Environment.ProcessorCount;
 
 			// calculate AtExpiry
@@ -94,7 +93,7 @@ namespace galdaLio.Options.FX
 					if (calc == null) return;
 
 					int from = stride * loopIndex;
-					int to = stride * (loopIndex + 1);
+					int to = (loopIndex == Environment.ProcessorCount - 1) ? numSteps : stride * (loopIndex + 1);
 					// The starting x is derived from the slice index, so slices can run in any
 					// order and still land on the same x grid.
 					double lx = xMin + (from * step);
@@ -119,7 +118,7 @@ namespace galdaLio.Options.FX
 					if (calc == null) return;
 
 					int from = stride * loopIndex;
-					int to = stride * (loopIndex + 1);
+					int to = (loopIndex == Environment.ProcessorCount - 1) ? numSteps : stride * (loopIndex + 1);
 					double lx = xMin + (from * step);
 
 					for (int i = from; i < to; i++)
@@ -145,7 +144,7 @@ namespace galdaLio.Options.FX
 					if (calc == null) return;
 
 					int from = stride * loopIndex;
-					int to = stride * (loopIndex + 1);
+					int to = (loopIndex == Environment.ProcessorCount - 1) ? numSteps : stride * (loopIndex + 1);
 					double lx = xMin + (from * step);
 
 					for (int i = from; i < to; i++)
