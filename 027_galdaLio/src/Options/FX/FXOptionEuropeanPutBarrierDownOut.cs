@@ -164,10 +164,10 @@ namespace galdaLio.Options.FX
 
             double value;
 
-            // The symbol and barrier entries are joined into a composite format string. Its
+            // A fixed numeric pattern serves as the composite format string. Its
             // placeholder is filled with a run of '#' one longer than the price digits; with 4
             // digits that is "#####".
-            format = (GetPropertyFromMap(Properties.Symbol) as string) + " " + (GetPropertyFromMap(Properties.Barrier) as string);
+            format = PriceDecimalDigits > 0 ? "0.{0}" : "0";
 
             if (PriceDecimalDigits > 0)
             {
