@@ -345,7 +345,7 @@ namespace galdaLio.Options.FX
 			    }
 
 			    yearsToExpiry = WhatIfPlan.GetYearsToExpiry(m_expiryDate, analysisDate);
-			    if (yearsToExpiry >= 0.5)
+			    if (yearsToExpiry >= 0.5 / 365.0)
 			    {
 			        using (var option = CreateOptionCalcCopy() as FXOptionCalcBlackScholesCallFendetix)
 			        {
@@ -371,7 +371,7 @@ namespace galdaLio.Options.FX
 			        }
 			    }
 
-			    // At or within half a year of expiry, the intrinsic payoff is used instead of the
+			    // Under half a day to expiry, or past it, the intrinsic payoff is used instead of the
 			    // model. It is measured in coin, hence the division by xPrice.
 			    finalPrice = -avgPrice * ptValue;
 
