@@ -252,8 +252,8 @@ namespace galdaLio.Options.FX
             // Use the middle of Bid and Ask if Security uses both Bid and Ask prices.
             if (m_symbol != null && m_symbol.UseBidAskForRealtime)
             {
-                double ask = Ask;
-                double bid = Bid;
+                double ask = tick.AskPrice;
+                double bid = tick.BidPrice;
                 if (System.Math.Abs(ask) > double.Epsilon && System.Math.Abs(bid) > double.Epsilon)
                 {
                     double midValue = (ask + bid) * 0.5;
@@ -429,7 +429,7 @@ namespace galdaLio.Options.FX
             settlement = underlyingPrice;
             GetSettlementResult();
 
-            double settlementPrice = Bid;
+            double settlementPrice = m_nonUSDBid;
             if (settlementPrice < double.Epsilon) settlementPrice = double.Epsilon;
 
             if (m_trades == null || m_trades.Trades == null) return;
@@ -472,8 +472,8 @@ namespace galdaLio.Options.FX
             if (!m_whatIfAnalysis)
             {
                 // Theoretical prices are converted into underlying units
-                if (BidIsTheoretical && undPrice > 0) nonUsdBidPrice /= undPrice;
-                if (AskIsTheoretical && undPrice > 0) nonUsdAskPrice /= undPrice;
+                if (BidIsTheoretical && undPrice > 0) nonUsdBidPrice = Bid / undPrice;
+                if (AskIsTheoretical && undPrice > 0) nonUsdAskPrice = Ask / undPrice;
             }
 
             // Use Last if Bid or Ask is missing
