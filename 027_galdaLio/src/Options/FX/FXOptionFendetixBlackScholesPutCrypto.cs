@@ -214,7 +214,7 @@ namespace galdaLio.Options.FX
                 // The closing order is exactly the opposite of the open quantity, so the position
                 // goes flat before the opening order.
                 OptionTrade closingTrade = new OptionTrade(this, -openPosition.Quantity, priceType, price, source);
-                OptionTrade openingTrade = new OptionTrade(this, totalAmountToExecute - openPosition.Quantity, priceType, price, source);
+                OptionTrade openingTrade = new OptionTrade(this, totalAmountToExecute + openPosition.Quantity, priceType, price, source);
                 // If either leg cannot be built, both are released and nothing is placed, so a
                 // lone leg never reaches the list.
                 if (closingTrade == null || openingTrade == null)
