@@ -962,12 +962,15 @@ namespace galdaLio.Options.FX
 
             double[] valuesAtExpiry = new double[numSteps];
 
-            // Sample points advance from x by step. For example, x 1.0 and step 0.1 sample 1.0,
-            // 1.1, 1.2 and so on.
-            for (int k = 0; k < numSteps; k++)
+            using (calc)
             {
-                valuesAtExpiry[k] = FXOptionBinaryPutWindow.ComputePayoffAtExpiry(calc, x, 597, 522);
-                x += step;
+                // Sample points advance from x by step. For example, x 1.0 and step 0.1 sample 1.0,
+                // 1.1, 1.2 and so on.
+                for (int k = 0; k < numSteps; k++)
+                {
+                    valuesAtExpiry[k] = FXOptionBinaryPutWindow.ComputePayoffAtExpiry(calc, x, 597, 522);
+                    x += step;
+                }
             }
 
             if (OptionBAWPut.HasHardwareAcceleration(801, 837))
