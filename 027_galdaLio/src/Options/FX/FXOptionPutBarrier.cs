@@ -45,6 +45,7 @@ namespace galdaLio.Options.FX
 		protected override double GetVolatility()
 		{
 			if (CreateOptionCalcCopy() is OptionCalc optionCalc)
+			using ((IDisposable)optionCalc)
 			{
 				double price = GetProfitLossPrice();
 				// With no usable price, the copy's current volatility is returned and the shared
