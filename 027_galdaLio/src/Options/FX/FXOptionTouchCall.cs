@@ -155,7 +155,7 @@ namespace galdaLio.Options.FX
 
         private string GetUpperBarrier()
         {
-            return UpperBarrier.ToString(new String('#', PriceDecimalDigits + 1), CultureInfo.InvariantCulture);
+            return UpperBarrier.ToString("0." + new String('#', PriceDecimalDigits + 1), CultureInfo.InvariantCulture);
         }
 
         private string GetExoticType()
