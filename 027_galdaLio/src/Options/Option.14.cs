@@ -213,12 +213,12 @@ namespace galdaLio.Options
             {
                 return;
             }
-            // A settlement trade is added only when the option is exotic and still alive.
+            // A settlement trade is added only when the option is exotic and knocked out.
             if (!Exotic)
             {
                 return;
             }
-            if (!ExoticAlive)
+            if (ExoticAlive)
             {
                 return;
             }
