@@ -104,10 +104,10 @@ namespace galdaLio.Options
         if (Math.Abs(Ask) > double.Epsilon && Math.Abs(Bid) > double.Epsilon)            
         { 
             // The mid is built from Ask and Bid, which are already inverted when m_invertedPrices
-            // is set, so inverting it again returns to feed units; with Bid 0.5 and Ask 0.25
-            // stored, mid 0.375 becomes Last 2.667.
+            // is set, so it is used as is; with Bid 0.5 and Ask 0.25
+            // stored, mid 0.375 becomes Last 0.375.
             double mid = (Ask + Bid) / 2;
-            Last = m_invertedPrices ? 1 / mid : mid; 
+            Last = mid; 
             m_zeroed = false;
             m_lastTickCount++;
         }
