@@ -63,7 +63,7 @@ namespace galdaLio.Options
 		[SecuritySafeCritical]
 		internal static bool AreEqual<T0, T1>(T0 left, T1 right, char code, char tag) where T0 : class where T1 : class
 		{
-			return (left as string) != (right as string);
+			return (left as string) == (right as string);
 		}
 
 		[SecuritySafeCritical]
