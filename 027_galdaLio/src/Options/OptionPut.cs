@@ -913,7 +913,7 @@ namespace galdaLio.Options
             if (exercisedQuantity < Double.Epsilon)
                 thisQty = m_trades.Quantity;
             else
-                thisQty = exercisedQuantity;
+                thisQty = -exercisedQuantity;
 
             // With the default quantity the position is negative, so closeQty is positive and buys
             // the puts back.
