@@ -40,7 +40,11 @@ namespace galdaLio.Options
 			// With no usable profit-loss price there is nothing to solve against, so the copy's
 			// current volatility is returned as is.
 			if(ppl < double.Epsilon)
-				return (oc_m as OptionCalc).Volatility;
+			{
+				double vol = (oc_m as OptionCalc).Volatility;
+				(oc_m as OptionCalc)?.Dispose();
+				return vol;
+			}
 
 			double lowUnd = double.NaN, highUnd = double.NaN, hv = double.NaN;
 			// A historical volatility of exactly 20 is not used for the search bounds, which then
@@ -66,6 +70,7 @@ namespace galdaLio.Options
 			lock (m_calculatorLock)
 				m_calculator.Volatility = (oc_m as OptionCalc).Volatility;
 
+			(oc_m as OptionCalc)?.Dispose();
 			return res;
 		}
 
