@@ -178,8 +178,8 @@ namespace galdaLio.Portfolio
 
                             // Strategies without unsaved changes are archived from their current
                             // file as is. This assumes the file exists, and a missing file makes
-                            // the read throw, which the outer catch logs, ending the strategy loop
-                            // early.
+                            // the read throw, which the catch below logs and rethrows, so the
+                            // whole build fails.
                             if (!strategy.Value.NeedToSaveFile)
                             {
                                 output.GetEntries().Add(strategyFile,
@@ -217,7 +217,7 @@ namespace galdaLio.Portfolio
 
                             // The file is archived after a save attempt, even a failed one, as
                             // long as it exists. Dictionary.Add throws on a duplicate key, which
-                            // the outer catch turns into a logged error that stops the loop.
+                            // the catch below logs and rethrows, so the whole build fails.
                             if (OptionVolatilitySnapshot.PathExists<string>(strategyFile, 'ͷ', 774))
                                 output.GetEntries().Add(strategyFile,
                                     UnderlyingFutureFendetix.ReadFileBytes<string>(strategyFile, 120, 'U').ToList<byte>());
@@ -226,6 +226,7 @@ namespace galdaLio.Portfolio
                     catch (Exception ex)
                     {
                         UnderlyingBond.LogException<Exception, Logger>(OptionFutureBinomialCall.ResolveLogger('×', 134), ex, 'ʤ', 720);
+                        throw;
                     }
                     finally
                     {
