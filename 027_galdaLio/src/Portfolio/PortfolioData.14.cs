@@ -42,7 +42,7 @@ namespace galdaLio.Portfolio
 			StrategyNames.Remove(e.OldFullPath);
 
 			//  Update the hedge stategy file lists
-			if (!HedgeStrategyNames.Contains(e.FullPath))
+			if (HedgeStrategyNames.Contains(e.OldFullPath) && !HedgeStrategyNames.Contains(e.FullPath))
 				HedgeStrategyNames.Add(e.FullPath);
 
 			HedgeStrategyNames.Remove(e.OldFullPath);
