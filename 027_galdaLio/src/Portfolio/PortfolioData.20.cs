@@ -114,9 +114,10 @@ namespace galdaLio.Portfolio
 				}
 				catch (Exception ex)
 				{
-					// Errors are logged and swallowed; the caller gets no exception, and the
-					// after-save event still fires.
+					// Errors are logged and rethrown to the caller; the after-save event still
+					// fires.
 					zalneBex.Logger.Iceberg.Error(ex);
+					throw;
 				}
 				finally
 				{
