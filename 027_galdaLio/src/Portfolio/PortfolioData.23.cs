@@ -57,7 +57,7 @@ namespace galdaLio.Portfolio
                     {
                         continue;
                     }
-                    if (OptionFutureBlackScholesPut.AreEqual<string, string>(item.Value.UserDefinedMainUnderlying.ID.ToString(), parameters.ReferenceUnderlying, 'U', 'l'))
+                    if (!OptionFutureBlackScholesPut.AreEqual<string, string>(item.Value.UserDefinedMainUnderlying.ID.ToString(), parameters.ReferenceUnderlying, 'U', 'l'))
                     {
                         continue;
                     }
