@@ -83,7 +83,7 @@ namespace galdaLio.Portfolio {
                     watcherHolder.Watcher.Renamed += new RenamedEventHandler(Owner.OnFileRenamed);
                     watcherHolder.Watcher.EnableRaisingEvents = true;
                     // The new watcher replaces any earlier one for this path in the map; the
-                    // earlier watcher is not disposed here.
+                    // earlier watcher is disposed by the update callback.
                     Owner.state.FileWatchers.AddOrUpdate(path, watcherHolder.Watcher, watcherHolder.GetWatcher);
 
                 } catch (Exception ex) {
@@ -127,6 +127,12 @@ namespace galdaLio.Portfolio {
             public FileSystemWatcher Watcher;
 
             internal FileSystemWatcher GetWatcher(string key, FileSystemWatcher existing) {
+
+                if (existing != null && !ReferenceEquals(existing, Watcher)) {
+
+                    existing.EnableRaisingEvents = false;
+                    existing.Dispose();
+                }
 
                 return Watcher;
             }
@@ -307,6 +313,12 @@ namespace galdaLio.Portfolio {
             public FileSystemWatcher Watcher;
 
             internal FileSystemWatcher GetWatcher(string key, FileSystemWatcher existing) {
+
+                if (existing != null && !ReferenceEquals(existing, Watcher)) {
+
+                    existing.EnableRaisingEvents = false;
+                    existing.Dispose();
+                }
 
                 return Watcher;
             }
