@@ -124,9 +124,15 @@ namespace galdaLio.Portfolio
 					}
 				}
 
-				strategyContext.StartRealTime();
 				// Replaces any earlier context stored under the same file name.
 				Strategies.AddOrUpdate(orderBook, strategyContext, (oldOrderBook, oldStrategyContext) => strategyContext);
+
+				if (existingStrategyContext != null && ReferenceEquals(existingStrategyContext, strategyContext) == false)
+				{
+					existingStrategyContext.OnDividendPayment -= HandleDividendPayment;
+					existingStrategyContext.StopRealTime();
+					existingStrategyContext.Dispose();
+				}
 
 				Initialized = true;
 
