@@ -70,12 +70,12 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                // The form is created lazily on the first request and reused afterwards;
+                // The form is created lazily on the first request and reused until it is disposed;
                 // extensions that report no form always get null, even if CreateExtensionForm is
                 // overridden.
                 if (!HasExtensionForm)
                     return null;
-                if (m_extensionForm == null)
+                if (m_extensionForm == null || m_extensionForm.IsDisposed)
                     m_extensionForm = CreateExtensionForm();
                 return m_extensionForm;
             }
