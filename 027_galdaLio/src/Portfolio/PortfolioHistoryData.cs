@@ -433,6 +433,7 @@ namespace galdaLio.Portfolio
             writer.Write(double.NaN);
             writer.Write(double.NaN);
 
+            writer.Write(double.NaN);
             writer.Write(1.0); /// Exchange rate.
             writer.Write(double.NaN);
 
