@@ -147,6 +147,7 @@ namespace galdaLio
                         catch (Exception ex)
                         {
                             Logger.Iceberg.Error(ex);
+                            throw;
                         }
                     }
                     finally
