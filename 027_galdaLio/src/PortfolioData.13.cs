@@ -196,7 +196,7 @@ namespace galdaLio
 				StrategyNames.Add(e.FullPath);
 			StrategyNames.Remove(e.OldFullPath);
 
-			if (!HedgeStrategyNames.Contains(e.FullPath))
+			if (HedgeStrategyNames.Contains(e.OldFullPath) && !HedgeStrategyNames.Contains(e.FullPath))
 				HedgeStrategyNames.Add(e.FullPath);
 			HedgeStrategyNames.Remove(e.OldFullPath);
 
