@@ -204,16 +204,16 @@ namespace galdaLio
 
                     var nextDividendDate = strategyData.NextDividendDate;
                     // DateTime.MinValue marks no date; the first real date is taken as it is and
-                    // later ones only replace it when later, so the latest date wins.
+                    // later ones only replace it when earlier, so the soonest date wins.
                     if (nextDividendDate != DateTime.MinValue)
                     {
                         if (NextDividendsDate == DateTime.MinValue)
                             NextDividendsDate = nextDividendDate;
-                        else if (nextDividendDate > NextDividendsDate)
+                        else if (nextDividendDate < NextDividendsDate)
                             NextDividendsDate = nextDividendDate;
                     }
 
-                    // Same latest-date rule as for the next dividend date.
+                    // DateTime.MinValue marks no date; a later real date replaces it, so the latest date wins.
                     var lastRealizedDividendDate = strategyData.LastRealizedDividendDate;
                     if (lastRealizedDividendDate != DateTime.MinValue)
                     {
