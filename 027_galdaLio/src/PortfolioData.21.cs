@@ -24,7 +24,7 @@ namespace galdaLio
                     changedHandler?.Invoke(this, EventArgs.Empty);
                     // Every field is first written into a memory buffer, and the buffer reaches
                     // the target stream only at the end, so a failure partway leaves nothing
-                    // partial in the caller's stream; the error is logged, not rethrown.
+                    // partial in the caller's stream; the error is logged and rethrown.
                     writer.Write(936379622);
                     // The format version follows the leading marker; bump it whenever the field
                     // list below changes.
@@ -81,6 +81,7 @@ namespace galdaLio
                 catch (Exception ex)
                 {
                     Logger.Iceberg.Error(ex);
+                    throw;
                 }
                 finally
                 {
