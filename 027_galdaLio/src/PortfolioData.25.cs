@@ -184,9 +184,9 @@ using static System.Math;
                case PortfolioSimulationTrendMode.Single: l_sVar = p_parameters.SingleTrend; break;
                case PortfolioSimulationTrendMode.Individual:
 
-                  // Same 0.5 fallback as for the reference. This lookup reads Symbol without a
-                  // null check, unlike the tick ID above.
-                  if (!p_parameters.IndividualTrend.TryGetValue(l_strategy.Value.UserDefinedMainUnderlying.Symbol.ToString(), out l_sVar))
+                  // Same 0.5 fallback as for the reference, also used when the underlying has no
+                  // symbol.
+                  if (l_strategy.Value.UserDefinedMainUnderlying.Symbol == null || !p_parameters.IndividualTrend.TryGetValue(l_strategy.Value.UserDefinedMainUnderlying.Symbol.ToString(), out l_sVar))
                      l_sVar = 0.5;
                   break;
             }
