@@ -70,9 +70,8 @@ namespace galdaLio
                             break;
                         case galdaLio.PortfolioSimulationTrendMode.Individual:
 
-                            // This reads Symbol.Symbol even though the step lookup above allows
-                            // Symbol to be null.
-                            if (!ps.IndividualTrend.TryGetValue(c.Value.UserDefinedMainUnderlying.Symbol.Symbol, out stepFracture))
+                            // An underlying without a symbol uses the fallback trend.
+                            if (c.Value.UserDefinedMainUnderlying.Symbol == null || !ps.IndividualTrend.TryGetValue(c.Value.UserDefinedMainUnderlying.Symbol.Symbol, out stepFracture))
                                 stepFracture = 0.5;
 
                             break;
@@ -135,9 +134,9 @@ namespace galdaLio
             {
                 if (c.Value == null) continue;
                 if (c.Value.UserDefinedMainUnderlying == null) continue;
-                // Keyed by the underlying ID, so two strategies on the same underlying make Add
-                // throw.
-                result.Add(c.Value.UserDefinedMainUnderlying.ID.ToString(), c.Value.UserDefinedMainUnderlying.HistoricalVolatility);
+                // Keyed by the underlying ID, so two strategies on the same underlying share one
+                // entry.
+                result[c.Value.UserDefinedMainUnderlying.ID.ToString()] = c.Value.UserDefinedMainUnderlying.HistoricalVolatility;
             }
 
             return result;
