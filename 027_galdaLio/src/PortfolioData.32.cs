@@ -111,7 +111,15 @@ namespace galdaLio
                                     w.Deleted += owner.OnStrategyFileDeleted;
                                     w.Renamed += owner.OnStrategyFileRenamed;
                                     w.EnableRaisingEvents = true;
-                                    owner.CurrencyState.StrategyWatchers.AddOrUpdate(kv.Key, w, (string a, FileSystemWatcher b) => w);
+                                    owner.CurrencyState.StrategyWatchers.AddOrUpdate(kv.Key, w, delegate (string a, FileSystemWatcher b)
+                                    {
+                                        if (b != null && b != w)
+                                        {
+                                            b.EnableRaisingEvents = false;
+                                            b.Dispose();
+                                        }
+                                        return w;
+                                    });
                                 }
                             }
                         }
