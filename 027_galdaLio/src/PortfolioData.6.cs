@@ -26,7 +26,7 @@ namespace galdaLio
                 int waitStart = Environment.TickCount;
                 // Waits at most 30 seconds, polling every 10 ms. On timeout it logs a warning and
                 // disposal carries on while work may still be running.
-                while (Interlocked.Decrement(ref CurrencyState.runningTasks) > 0)
+                while (Interlocked.CompareExchange(ref CurrencyState.runningTasks, 0, 0) > 0)
                 {
                     // Subtracting two TickCount values gives the right elapsed time even when the
                     // counter wraps past int.MaxValue.
