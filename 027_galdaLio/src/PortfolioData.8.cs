@@ -90,7 +90,6 @@ namespace galdaLio
                         return false;
                     }
                 }
-                context.StartRealTime();
                 // Replaces any context already stored under this file name.
                 strategyContexts.AddOrUpdate(fileName, context, (a, b) => b = context);
                 isLoaded = true;
