@@ -56,12 +56,7 @@ namespace galdaLio
 
                     try
                     {
-                        portfolio.strategyContexts.TryRemove(korean.Key, out _);
-
-                        FileSystemWatcher oldFileSystemWatcher;
-                        if (!portfolio.CurrencyState.Watchers.TryRemove(korean.Key, out oldFileSystemWatcher)) oldFileSystemWatcher = null;
-                        if (oldFileSystemWatcher != null) oldFileSystemWatcher.Dispose();
-
+                        var oldName = str.Name;
                         str.Name = newStrategyName;
                         // The file is written only once, and only for the first portfolio. Later
                         // portfolios just rebind the same context to the new path.
@@ -69,10 +64,16 @@ namespace galdaLio
                         {
                             if (!str.SaveToFile(newFullFileName, StrategyContext.DEFAULT_SAVE_VERIFY, true, true))
                             {
-                                errorMessage = Resources.PortfolioData.StrategySaveFailed(); Logger.Iceberg.Error("{0} {1}", errorMessage, newFullFileName); return false;
+                                str.Name = oldName; errorMessage = Resources.PortfolioData.StrategySaveFailed(); Logger.Iceberg.Error("{0} {1}", errorMessage, newFullFileName); return false;
                             }
                             saved = true;
                         }
+
+                        portfolio.strategyContexts.TryRemove(korean.Key, out _);
+
+                        FileSystemWatcher oldFileSystemWatcher;
+                        if (!portfolio.CurrencyState.Watchers.TryRemove(korean.Key, out oldFileSystemWatcher)) oldFileSystemWatcher = null;
+                        if (oldFileSystemWatcher != null) oldFileSystemWatcher.Dispose();
 
                         // The old file is deleted only after the new one has been saved. Later
                         // portfolios find it already gone.
@@ -96,7 +97,7 @@ namespace galdaLio
 
                         portfolio.CurrencyState.Watchers.AddOrUpdate(newFullFileName, newFileSystemWatcher, (key, oldWatcher) => newFileSystemWatcher);
                     }
-                    catch (Exception e) { Logger.Iceberg.Error(e); }
+                    catch (Exception e) { Logger.Iceberg.Error(e); errorMessage = e.Message; return false; }
                     finally
                     {
                         // Restart the refresh timer so the first tick comes after 250 ms, with
@@ -116,15 +117,17 @@ namespace galdaLio
         /// </summary>
         public static bool ShutdownStrategy(string fileName)
         {
+            var suspendedNow = new HashSet<StrategyContext>();
             bool closed = false; foreach (PortfolioData portfolio in instances) { if (portfolio == null || portfolio.CurrencyState.IsClosing || portfolio.strategyContexts == null) { continue; } StrategyContext strategy;
 
                 if (!portfolio.strategyContexts.TryGetValue(fileName, out strategy)) { strategy = null; }
-                if (strategy == null || strategy.Suspended) continue;
+                if (strategy == null || (strategy.Suspended && !suspendedNow.Contains(strategy))) continue;
 
                 var suspendedData = strategy.GetSuspendedData(); if (suspendedData == null) continue;
 
                 // The flag is set before saving so the written file records the suspension.
-                strategy.Suspended = true; if (!strategy.SaveToFile(fileName, StrategyContext.DEFAULT_SAVE_VERIFY, true, true)) continue;
+                strategy.Suspended = true; if (!suspendedNow.Contains(strategy) && !strategy.SaveToFile(fileName, StrategyContext.DEFAULT_SAVE_VERIFY, true, true)) continue;
+                suspendedNow.Add(strategy);
 
                 portfolio.CurrencyState.SuspendedStrategies.AddOrUpdate(fileName, suspendedData, (key, data) => suspendedData);
 
