@@ -447,7 +447,7 @@ namespace galdaLio
             binaryWriter.Write( double.NaN ); binaryWriter.Write( double.NaN );
             binaryWriter.Write( double.NaN ); binaryWriter.Write( double.NaN );
             binaryWriter.Write( double.NaN ); binaryWriter.Write( double.NaN );
-            binaryWriter.Write( 1d ); binaryWriter.Write( double.NaN );
+            binaryWriter.Write( double.NaN ); binaryWriter.Write( 1d ); binaryWriter.Write( double.NaN );
             binaryWriter.Write( double.NaN ); binaryWriter.Write( double.NaN ); binaryWriter.Write( double.NaN );
             binaryWriter.Write( double.NaN ); binaryWriter.Write( double.NaN ); binaryWriter.Write( double.NaN ); binaryWriter.Write( double.NaN );
             binaryWriter.Write( double.NaN ); binaryWriter.Write( double.NaN ); binaryWriter.Write( double.NaN ); binaryWriter.Write( double.NaN );
