@@ -240,31 +240,31 @@ namespace galdaLio
 
         private string GetDeltaText()
         {
-            return Delta.ToString(PriceDecimalDigits.ToString(), CultureInfo.InvariantCulture);
+            return Delta.ToString(PortfoliosTableDefinition.DISPLAY_DIGITS_FORMAT + PriceDecimalDigits.ToString(), CultureInfo.InvariantCulture);
         }
 
         private string GetGammaText()
         {
             double value = Gamma;
-            return value.ToString(PriceDecimalDigits.ToString(), CultureInfo.InvariantCulture);
+            return value.ToString(PortfoliosTableDefinition.DISPLAY_DIGITS_FORMAT + PriceDecimalDigits.ToString(), CultureInfo.InvariantCulture);
         }
 
         private string GetThetaText()
         {
             double value = Theta;
-            return value.ToString(PriceDecimalDigits.ToString(), CultureInfo.InvariantCulture);
+            return value.ToString(PortfoliosTableDefinition.DISPLAY_DIGITS_FORMAT + PriceDecimalDigits.ToString(), CultureInfo.InvariantCulture);
         }
 
         private string GetVegaText()
         {
             double value = Vega;
-            return value.ToString(PriceDecimalDigits.ToString(), CultureInfo.InvariantCulture);
+            return value.ToString(PortfoliosTableDefinition.DISPLAY_DIGITS_FORMAT + PriceDecimalDigits.ToString(), CultureInfo.InvariantCulture);
         }
 
         private string GetRhoText()
         {
             double value = Rho;
-            return value.ToString(PriceDecimalDigits.ToString(), CultureInfo.InvariantCulture);
+            return value.ToString(PortfoliosTableDefinition.DISPLAY_DIGITS_FORMAT + PriceDecimalDigits.ToString(), CultureInfo.InvariantCulture);
         }
 
         private string GetPositionDeltaText()
