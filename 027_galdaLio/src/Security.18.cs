@@ -102,7 +102,7 @@ namespace galdaLio
         private string ContractRhoText()  => ContractRho_AssetCurrency.ToString("N2") + " " + CurrencySymbol;
 
         private string DeltaCorrectionAmountText()  => DeltaCorrectionAmount_AssetCurrency.ToString("C") + " " + CurrencySymbol;
-        private string PositionTimeValueText()  => PositionTimeValue.ToString("C") + " " + CurrencySymbol;
+        private string PositionTimeValueText()  => PositionTimeValue_AssetCurrency.ToString("C") + " " + CurrencySymbol;
 
         private string PositionVannaText()  => PositionVanna_AssetCurrency.ToString("N2") + " " + CurrencySymbol;
         private string PositionVommaText()  => PositionVomma_AssetCurrency.ToString("N2") + " " + CurrencySymbol;
