@@ -150,9 +150,7 @@ namespace galdaLio
                     // 100.
                     var prc = (ask + bid) * 0.5;
 
-                    Last = m_invertedPrices
-                               ? 1 / prc
-                               : prc;
+                    Last = prc;
                     m_lastTickCount += 1;
                 }
             }
