@@ -33,9 +33,9 @@ namespace galdaLio
         return true;
 
       var period = analysisDate - dt;
-      // Only a gap longer than TickTimeout expires. With a timeout of 30, a 30-second gap is still
-      // fresh and 30.5 seconds is expired.
-      if (period.TotalSeconds > m_strategy.Settings.TickTimeout)
+      // Missing strategy settings count as expired; otherwise only a gap longer than TickTimeout
+      // expires. With a timeout of 30, a 30-second gap is still fresh and 30.5 seconds is expired.
+      if (m_strategy == null || m_strategy.Settings == null || period.TotalSeconds > m_strategy.Settings.TickTimeout)
         return true;
 
       return false;
