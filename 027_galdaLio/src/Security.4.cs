@@ -150,7 +150,7 @@ namespace galdaLio
                 && Math.Sign(offsetPosition.Quantity) != Math.Sign(qty)
                 && Math.Abs(qty) > Math.Abs(offsetPosition.Quantity))
             {
-                double qtyA = qty - offsetPosition.Quantity;
+                double qtyA = qty + offsetPosition.Quantity;
                 // The flattening quantity is the exact negative of the held position, so against 2
                 // long it is -2 and the position ends at zero before the opposite exposure opens.
                 double qtyB = -offsetPosition.Quantity;
