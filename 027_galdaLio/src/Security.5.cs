@@ -250,7 +250,10 @@ namespace galdaLio
 
                 prop_MarkToMarket = GetMarkToMarket();
 
-                m_trades.CalculateUnRealizedParts(dUnRealized);
+                if (m_trades != null)
+                {
+                    m_trades.CalculateUnRealizedParts(dUnRealized);
+                }
                 #endregion
 
                 #region Commitment
