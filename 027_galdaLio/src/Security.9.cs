@@ -112,7 +112,7 @@ namespace galdaLio
                 if (!m_symbol.CanTrade) return false;
                 if (!m_canTrade) return false;
 
-                return !m_trades.Disabled;
+                return m_trades != null && !m_trades.Disabled;
             }
         }
 
