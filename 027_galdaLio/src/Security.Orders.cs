@@ -62,9 +62,11 @@ namespace galdaLio
 
                 zalneBex.Logger.Iceberg.Debug("Order status notification: " + single?.ToString());
 
-                // The account check runs only when the symbols compare as different. An empty
-                // account on either side is accepted.
+                // Orders for a different symbol are ignored. The account check runs for the
+                // matching symbol. An empty account on either side is accepted.
                 if (Options.FX.FXOptionFendetixBlackScholesCallCrypto.CompareSymbols(m_symbol, single.Symbol, 214, 'Ñ') != 0)
+                    return;
+                else
                 {
                     string orderAccount = m_datafeed.GetAccountString(single.Request.BrokerParameters) as string;
                     string symbolAccount = m_datafeed.GetAccountString(m_symbol.BrokerOrderParameters) as string;
