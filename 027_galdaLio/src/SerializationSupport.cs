@@ -126,8 +126,8 @@ namespace galdaLio
             pOption.Serialize(pWriter);
         }
         /// <summary>
-        /// Unlike the other writers, this one catches and logs every exception, so the caller goes
-        /// on as if the write succeeded.
+        /// Unlike the other writers, this one catches and logs every exception, then throws it
+        /// again to the caller.
         /// </summary>
         internal static void WriteUnderlying(this BinaryWriter pWriter, Underlying pUnderlying)
         {
@@ -136,15 +136,16 @@ namespace galdaLio
                 if (pWriter == null) return;
                 if (pUnderlying == null) { pWriter.Write(true); return; }
                 // The flag is written before Serialize runs. If Serialize throws partway, the
-                // stream keeps the flag and a partial payload with no error passed up, and later
-                // fields will be out of step for a reader.
+                // stream keeps the flag and a partial payload, so the error is passed up to the
+                // caller.
                 pWriter.Write(false);
                 pUnderlying.Serialize(pWriter);
             }
             catch (Exception ex)
             {
-                // The error is only logged here. It is not thrown again.
+                // The error is logged here and thrown again.
                 zalneBex.Logger.Iceberg.Error(ex);
+                throw;
             }
         }
         internal static void WriteWhatIfPlanElement(this BinaryWriter pWriter, galdaLio.WhatIf.WhatIfPlanElement pElement)
