@@ -171,7 +171,7 @@ namespace galdaLio.Strategies
           return TrySuggestTrade(EvaluationMode.Reset, underlying, 0d, -1, ZeroLevel
             , Levels.Length);
         }
-        return TrySuggestTrade(EvaluationMode.Hedge, underlying, quantity, nextIndex, nextLevel
+        return TrySuggestTrade(EvaluationMode.Hedge, underlying, quantity, previousIndex, previousLevel
           , Levels.Length);
       }
 
