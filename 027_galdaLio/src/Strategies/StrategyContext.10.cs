@@ -168,7 +168,7 @@ namespace galdaLio.Strategies
                         }
 
                         if (FXOptionEuropeanVanillaPut.ToInt64Value(state.MinimumPrice, '̭', 853)
-                            && FXOptionEuropeanVanillaPut.ToInt64Value(state.MaximumPrice, 'ț', 611))
+                            || FXOptionEuropeanVanillaPut.ToInt64Value(state.MaximumPrice, 'ț', 611))
                         {
                             return;
                         }
