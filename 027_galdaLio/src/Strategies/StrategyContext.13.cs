@@ -105,9 +105,11 @@ namespace galdaLio.Strategies
                     }
 
                     a.PositiveRiskAssetCurrency = a.RiskAssetCurrency;
-                    // Unlike the asset-currency risk, this is replaced outright by the maximum
-                    // loss, not capped by it.
-                    a.Risk = Math.Abs(a.MaxLoss);
+                    // Like the asset-currency risk, this is capped by the maximum loss.
+                    if (Math.Abs(a.Risk) > Math.Abs(a.MaxLoss))
+                    {
+                        a.Risk = Math.Abs(a.MaxLoss);
+                    }
                     a.PositiveRisk = a.Risk;
                     a.NegativeRisk = a.NegativeRiskAssetCurrency = 0;
                 }
