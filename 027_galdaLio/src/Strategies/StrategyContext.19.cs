@@ -28,13 +28,19 @@ namespace galdaLio.Strategies
                 var alerts = Settings.GlobalAlertsEnable;
                 Settings.GlobalHedgeEnable = false;
                 Settings.GlobalAlertsEnable = false;
-                List<byte>? serialized = this.SaveToStream(StrategyContext.DEFAULT_SAVE_VERIFY);
-
-                // Restored before the null check so an unserializable strategy still leaves the
-                // original's flags as they were.
-                IsComparison = false;
-                Settings.GlobalHedgeEnable = hedging;
-                Settings.GlobalAlertsEnable = alerts;
+                List<byte>? serialized;
+                try
+                {
+                    serialized = this.SaveToStream(StrategyContext.DEFAULT_SAVE_VERIFY);
+                }
+                finally
+                {
+                    // Restored before the null check so an unserializable strategy still leaves the
+                    // original's flags as they were.
+                    IsComparison = false;
+                    Settings.GlobalHedgeEnable = hedging;
+                    Settings.GlobalAlertsEnable = alerts;
+                }
 
                 if (serialized == null)
                 {
@@ -61,9 +67,9 @@ namespace galdaLio.Strategies
                 // hedge orders sent to paper trading only.
                 copy.Changed = true;
                 copy.Suspended = true;
-                copy.Settings.WHATIF = true;
                 if (copy.Settings != null)
                 {
+                    copy.Settings.WHATIF = true;
                     copy.Settings.HedgingPlaceMode = AutoOrdersPlaceMode.AUTO_PLACE_PAPERTRADING;
                 }
 
@@ -158,10 +164,7 @@ namespace galdaLio.Strategies
                 return false;
             }
 
-            // Trade handlers are attached before the type checks, so they stay attached even when
-            // the method later returns false.
-            sec.OnAddTrade += FireOnAddTrade;
-            sec.OnRemoveTrade += FireOnRemoveTrade;
+            // Trade handlers are attached only once the security has been accepted.
 
             var un = (Underlying)null; 
 
@@ -192,6 +195,7 @@ namespace galdaLio.Strategies
                 }
 
                 un.AddOption(ref opt);
+                SubscribeSecurityTrades(sec);
                 FireOnSimulationChanged(opt);
                 return true;
             }
@@ -214,6 +218,7 @@ namespace galdaLio.Strategies
                     }
 
                     un.AddFuture(fut);
+                    SubscribeSecurityTrades(sec);
                     FireOnSimulationChanged(fut);
                     return true;
                 }
@@ -227,6 +232,7 @@ namespace galdaLio.Strategies
 
                 UnderlyingList.Add(fut);
                 fut.Strategy = this;
+                SubscribeSecurityTrades(sec);
                 fullRecalcNeeded = true;
                 FireOnSimulationChanged(fut);
                 return true;
@@ -250,6 +256,7 @@ namespace galdaLio.Strategies
                     }
 
                     un.AddForward(fwd);
+                    SubscribeSecurityTrades(sec);
                     FireOnSimulationChanged(fwd);
                     return true;
                 }
@@ -261,6 +268,7 @@ namespace galdaLio.Strategies
 
                 UnderlyingList.Add(fwd);
                 fwd.Strategy = this;
+                SubscribeSecurityTrades(sec);
                 fullRecalcNeeded = true;
                 FireOnSimulationChanged(fwd);
                 return true;
@@ -281,6 +289,7 @@ namespace galdaLio.Strategies
 
                 UnderlyingList.Add(un);
                 un.Strategy = this;
+                SubscribeSecurityTrades(sec);
                 // The first exchange-rate underlying added sets the strategy's currency
                 // conversion, but only while the exchange mode is still NONE.
                 if (Loader.GreeksSnapshot.SymbolSelectionsEqual<SymbolSelection, SymbolSelection>(un.Symbol, null, 361, 292) && un.Symbol.UseAsExchangeRate)
@@ -299,6 +308,12 @@ namespace galdaLio.Strategies
             }
 
             return false;
+        }
+
+        private void SubscribeSecurityTrades(Security sec)
+        {
+            sec.OnAddTrade += FireOnAddTrade;
+            sec.OnRemoveTrade += FireOnRemoveTrade;
         }
 
         // Remove security from the Strategy
