@@ -45,9 +45,9 @@ namespace galdaLio.Strategies
                     count++;
                     var result = double.NaN;
 
-                    // With period 5, the fourth non-null entry is the first to receive a number;
-                    // entries one to three keep NaN.
-                    if (count >= period - 1)
+                    // With period 5, the fifth non-null entry is the first to receive a number;
+                    // entries one to four keep NaN.
+                    if (count >= period)
                         result = average;
 
                     item.Value.AtNowUnAccountedAverage = result;
