@@ -57,9 +57,9 @@ namespace galdaLio.Strategies
         private void ResetTimer()
         {
             if (simulationParameters.refreshTimer == null) return;
-            // The slot is set back to null so that the next ScheduleRefresh creates a fresh timer.
-            // The old timer object is not changed here.
-            simulationParameters.refreshTimer.TestAndSet(timer => timer != null, _timer => null);
+            // The old timer is disposed and the slot set back to null, so that the next
+            // ScheduleRefresh creates a fresh timer.
+            simulationParameters.refreshTimer.TestAndSet(timer => timer != null, _timer => { _timer.Dispose(); return null; });
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace galdaLio.Strategies
                 // An empty or null list, a null filter or a disabled VerifyTimeSession all allow
                 // orders. Only a non-empty list with no security in session adds EconNothingToDo
                 // and returns false.
-                if (securitiesToCheck == null) return true;
+                if (securitiesToCheck == null || securitiesToCheck.Count == 0) return true;
 
                 // Each security only sets the shared flags one way (anyInSession to true,
                 // allInSession to false), so parallel writes cannot undo each other. The result
