@@ -314,10 +314,16 @@ namespace galdaLio.Strategies
             try
             {
                 tempFile = Path.GetTempFileName();
+                string oldKey = cachedKey;
                 // The buffer is filled from a full file save, with the same locking and optional
                 // verification. It is null if that save fails.
                 if ( SaveToFile(tempFile, verify) )
                 {
+                    cachedKey = oldKey;
+                    if ( !string.IsNullOrEmpty(oldKey) )
+                    {
+                        RaiseNameChanged(oldKey);
+                    }
                     result = new List<Byte>(File.ReadAllBytes(tempFile));
                 }
             }
