@@ -118,13 +118,17 @@ namespace galdaLio.Strategies
                                     // Counts held options per trading class and expiry. The outer
                                     // update keeps an existing inner dictionary, so counts for a
                                     // class build up across options.
-                                    tradingClassExpiryDateDictionary.AddOrUpdate(
-                                        option.Symbol?.TradingClass
-                                        , new ConcurrentDictionary<DateTime, int>()
-                                        , (tradingClass, valueDictionary) => valueDictionary)
-                                        .AddOrUpdate(option.ExpiryDate
-                                            , 1
-                                            , (expiryDate, value) => ++value);
+                                    var tradingClassKey = option.Symbol?.TradingClass;
+                                    if (tradingClassKey != null)
+                                    {
+                                        tradingClassExpiryDateDictionary.AddOrUpdate(
+                                            tradingClassKey
+                                            , new ConcurrentDictionary<DateTime, int>()
+                                            , (tradingClass, valueDictionary) => valueDictionary)
+                                            .AddOrUpdate(option.ExpiryDate
+                                                , 1
+                                                , (expiryDate, value) => ++value);
+                                    }
                                 }
                                 if (s is UnderlyingFuture future
                                     && future.IsDisposed == false
