@@ -106,6 +106,10 @@ namespace galdaLio.Strategies
 					}
 					// Each leg is rescaled separately so the per-leg line stored in Legs is in the
 					// converted currency; the summed curves are rescaled further down.
+					if (itemData == null)
+					{
+						continue;
+					}
 					if (applyCurrencyConversion)
 					{
 						ScaleByExchangeRate(ref itemData.AtExpiry, xMin, xMax, numSteps);
@@ -165,6 +169,10 @@ namespace galdaLio.Strategies
 						realized = simulationParameters.displayLayout.UnRealizedBondRateoValue - simulationParameters.displayLayout.CachedTotal + UserDefinedRealized;
 					}
 				}
+			}
+			if (Securities == null)
+			{
+				return null;
 			}
 			List<Security> securities = new List<Security>(Securities);
 			// A NaN cap means no ceiling; otherwise the running sum is clipped to BaseRealized
