@@ -32,12 +32,11 @@ namespace galdaLio.Strategies
         public bool Changed
         {
             // Both accessors lock on this instance, so they serialize with any other code that
-            // locks the same object. The getter reads isCalculating, while the setter writes
-            // fullRecalcNeeded.
+            // locks the same object. The getter reads and the setter writes fullRecalcNeeded.
             get
             {
                 lock (this)
-                    return isCalculating;
+                    return fullRecalcNeeded;
             }
             set
             {
