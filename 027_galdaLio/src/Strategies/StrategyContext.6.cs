@@ -78,20 +78,20 @@ namespace galdaLio.Strategies
                             optionBrokerCosts += converted;
                         }
 
-                        simulatedDelta += item.RealizedDelta_AssetCurrency;
-                        simulatedTheta += item.RealizedTheta_AssetCurrency;
+                        simulatedDelta += item.RealizedDelta;
+                        simulatedTheta += item.RealizedTheta;
 
-                        simulatedVega += item.RealizedVega_AssetCurrency;
-                        simulatedRho += item.RealizedRho_AssetCurrency;
+                        simulatedVega += item.RealizedVega;
+                        simulatedRho += item.RealizedRho;
 
-                        simulatedGamma += item.RealizedGamma_AssetCurrency;
-                        simulatedDelta_AssetCurrency += item.RealizedDelta;
+                        simulatedGamma += item.RealizedGamma;
+                        simulatedDelta_AssetCurrency += item.RealizedDelta_AssetCurrency;
 
-                        simulatedTheta_AssetCurrency += item.RealizedTheta;
-                        simulatedVega_AssetCurrency += item.RealizedVega;
+                        simulatedTheta_AssetCurrency += item.RealizedTheta_AssetCurrency;
+                        simulatedVega_AssetCurrency += item.RealizedVega_AssetCurrency;
 
-                        simulatedRho_AssetCurrency += item.RealizedRho;
-                        simulatedGamma_AssetCurrency += item.RealizedGamma;
+                        simulatedRho_AssetCurrency += item.RealizedRho_AssetCurrency;
+                        simulatedGamma_AssetCurrency += item.RealizedGamma_AssetCurrency;
                     }
                 }
 
