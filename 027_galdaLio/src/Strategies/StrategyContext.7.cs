@@ -205,11 +205,11 @@ namespace galdaLio.Strategies
                 double offset = change.OpenValue - change.CostBasis;
                 double minAtExpiry = chartData.AtExpiry.Min();
                 double maxAtExpiry = chartData.AtExpiry.Max();
-                // The expiry curve is compared raw but stored shifted by OpenValue minus
+                // The expiry curve is compared and stored shifted by OpenValue minus
                 // CostBasis. For example, with an open value of 120 and a cost basis of 100, a
                 // curve minimum of 50 is stored as 30.
-                if (minAtExpiry < change.MaxDomainY) change.MaxDomainY = minAtExpiry - offset;
-                if (maxAtExpiry > change.MaxRangeY) change.MaxRangeY = maxAtExpiry - offset;
+                if (minAtExpiry - offset < change.MaxDomainY) change.MaxDomainY = minAtExpiry - offset;
+                if (maxAtExpiry - offset > change.MaxRangeY) change.MaxRangeY = maxAtExpiry - offset;
             }
             catch (Exception error) { zalneBex.Logger.Iceberg.Error(error as Exception); }
         }
