@@ -93,6 +93,38 @@ namespace galdaLio.Strategies
             if (double.IsNaN(dc))
                 return list;
 
+            List<double> goals = analysisRange1.GetRange();
+
+            List<double> triggers = analysisRange2.GetRange();
+
+            List<double> vol0_range = analysisRange3.GetRange();
+            List<double> vol1_range = analysisRange4.GetRange();
+            List<double> vol2_range = analysisRange5.GetRange();
+
+            if (goals == null)
+                return list;
+
+            if (triggers == null)
+                return list;
+
+            if (vol0_range == null)
+                return list;
+            if (vol1_range == null)
+                return list;
+            if (vol2_range == null)
+                return list;
+
+            if (goals.Count < 1)
+                return list;
+            if (triggers.Count < 1)
+                return list;
+            if (vol0_range.Count < 1)
+                return list;
+            if (vol1_range.Count < 1)
+                return list;
+            if (vol2_range.Count < 1)
+                return list;
+
             // Both maps are keyed by security ID and filled before any value is overwritten. The
             // restore pass after the loop depends on them to put back the original volatilities
             // and rates.
@@ -177,38 +209,6 @@ namespace galdaLio.Strategies
             // Computed once for the current state. Each scenario scales it by the absolute
             // commitment.
             double valueAtRisk = ComputeValueAtRisk(underlying);
-
-            List<double> goals = analysisRange1.GetRange();
-
-            List<double> triggers = analysisRange2.GetRange();
-
-            List<double> vol0_range = analysisRange3.GetRange();
-            List<double> vol1_range = analysisRange4.GetRange();
-            List<double> vol2_range = analysisRange5.GetRange();
-
-            if (goals == null)
-                return list;
-
-            if (triggers == null)
-                return list;
-
-            if (vol0_range == null)
-                return list;
-            if (vol1_range == null)
-                return list;
-            if (vol2_range == null)
-                return list;
-
-            if (goals.Count < 1)
-                return list;
-            if (triggers.Count < 1)
-                return list;
-            if (vol0_range.Count < 1)
-                return list;
-            if (vol1_range.Count < 1)
-                return list;
-            if (vol2_range.Count < 1)
-                return list;
 
             // With n values per range the loop makes n1·n2·n3·n4·n5 scenarios. For example,
             // 50·10·5·3·3 gives 22,500 scenarios. The product is plain int arithmetic with no
@@ -321,9 +321,11 @@ namespace galdaLio.Strategies
                                             continue;
 
                                         // This overrides the derived price for the current
-                                        // security and all later ones in the same scenario.
+                                        // security only.
+                                        double securityPrice = _ud;
+
                                         if (security.AnalysisPricePercent && analysisRange1.IsPercentage)
-                                            _ud = dc + ud * security.AnalysisPriceMultiplier;
+                                            securityPrice = dc + ud * security.AnalysisPriceMultiplier;
 
                                         total += security.TotalAmount;
 
@@ -456,7 +458,7 @@ namespace galdaLio.Strategies
                                             {
                                                 case AnalysisMeasureType.AtNow:
                                                     {
-                                                        double underlyingPrice = _ud;
+                                                        double underlyingPrice = securityPrice;
 
                                                         if (underlyingFuture != null)
                                                         {
@@ -491,7 +493,7 @@ namespace galdaLio.Strategies
                                                         {
                                                             // The forward's asset-currency result is divided by
                                                             // the scenario price before conversion.
-                                                            scenario.Payoff += security.Trades.GetUnRealized_AssetCurrency(underlyingPrice) / _ud * fx;
+                                                            scenario.Payoff += security.Trades.GetUnRealized_AssetCurrency(underlyingPrice) / securityPrice * fx;
                                                         }
 
                                                         else
@@ -499,7 +501,7 @@ namespace galdaLio.Strategies
                                                             // The payoff is divided by the multiplier to get it
                                                             // per unit, because the value lines multiply the
                                                             // multiplier back in.
-                                                            double payoffAt = security.GetPayoffAt(_ud, scenarioDate, underlyingPrice, true, TradeSelection.ALL);
+                                                            double payoffAt = security.GetPayoffAt(securityPrice, scenarioDate, underlyingPrice, true, TradeSelection.ALL);
 
                                                             payoffAt /= multiplier;
 
