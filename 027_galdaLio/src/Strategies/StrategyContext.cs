@@ -135,11 +135,14 @@ namespace galdaLio.Strategies
 
                 double d;
 
-                // Equal min and max: the step shrinks to the floor, so the range collapses to a
-                // sliver around the average.
+                // Equal min and max: the step is sized from 20% of the average, tripled for
+                // calendars, so the range does not collapse to a sliver around the average.
                 if (Math.Abs(mn - mx) < double.Epsilon)
                 {
-                    d = MIN_PAYOFF_XVALUE;
+                    d = av * 0.2 * (isCalendar ? 3.0 : 1.0) / 6.0;
+
+                    if (d < MIN_PAYOFF_XVALUE)
+                        d = MIN_PAYOFF_XVALUE;
                 }
                 else
                 {
