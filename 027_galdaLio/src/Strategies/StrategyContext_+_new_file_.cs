@@ -124,12 +124,11 @@ namespace galdaLio.Strategies
                 try
                 {
                     List<GenericColumnTag> filteredTags = new List<GenericColumnTag>();
-                    // A property repeated in strategyLayout adds the same tag twice. Remove then
-                    // Insert moves it again, but frozen still counts it twice, so the frozen count
-                    // can exceed the number of pinned columns.
+                    // A property repeated in strategyLayout adds its tag only once, at the position
+                    // of its first occurrence.
                     foreach (StrategyContext.Properties property in strategyLayout)
                         foreach (var tag in listTags)
-                            if ((tag is beeUI.GenericColumnTag) && ((StrategyContext.Properties)((tag as beeUI.GenericColumnTag).columnID) == property))
+                            if ((tag is beeUI.GenericColumnTag) && ((StrategyContext.Properties)((tag as beeUI.GenericColumnTag).columnID) == property) && !filteredTags.Contains(tag))
                                 filteredTags.Add(tag as beeUI.GenericColumnTag);
 
                     int pos = 0;
