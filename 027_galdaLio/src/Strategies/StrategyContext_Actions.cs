@@ -137,11 +137,17 @@ namespace galdaLio.Strategies
 
 				// If the shared lock cannot be taken within one second, the save still runs, just
 				// without the lock.
-				if (synchronized)
-					if (RunSynchronized(strategyName, saveToFile, compressed))
-						result = true;
-					else
-						result = SelectExecution(strategyName, saveToFile, compressed);
+				if (synchronized && Monitor.TryEnter(syncLock, 1000))
+				{
+					try
+					{
+						result = RunSynchronized(strategyName, saveToFile, compressed);
+					}
+					finally
+					{
+						Monitor.Exit(syncLock);
+					}
+				}
 				else
 					result = SelectExecution(strategyName, saveToFile, compressed);
 			}
