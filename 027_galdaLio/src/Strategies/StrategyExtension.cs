@@ -57,7 +57,7 @@ namespace galdaLio.Strategies
                 if (!HasExtensionForm)
                     return null;
                 // The form is created on first use and reused until it is closed.
-                if (m_extensionForm == null)
+                if (m_extensionForm == null || m_extensionForm.IsDisposed)
                     m_extensionForm = CreateExtensionForm();
                 return m_extensionForm;
             }
