@@ -306,8 +306,8 @@ namespace galdaLio.Strategies
             else
             {
                 // Builds a fixed-point pattern with one zero per decimal digit. Example: 2 digits
-                // gives "00".
-                format = String.Concat(String.Empty.PadLeft(0), new String('0', this.CurrencyCulture.NumberFormat.CurrencyDecimalDigits));
+                // gives "0.00".
+                format = String.Concat("0.", new String('0', this.CurrencyCulture.NumberFormat.CurrencyDecimalDigits));
             }
             
             return amount.ToString(format, this.CurrencyCulture);
