@@ -423,6 +423,7 @@ namespace galdaLio.Strategies
 
 			TickTimeout = rhs.TickTimeout;
 			hedgeEnabled = rhs.hedgeEnabled;
+			HedgeMode = rhs.HedgeMode;
 			HedgeFrequency = rhs.HedgeFrequency;
 			HedgeFrequencyValue = rhs.HedgeFrequencyValue;
 			DeltaHedge = rhs.DeltaHedge;
@@ -455,6 +456,7 @@ namespace galdaLio.Strategies
 			DisableTheoreticals = rhs.DisableTheoreticals;
 
 			AutoFinalizePaperTrading = rhs.AutoFinalizePaperTrading;
+			ProcessOrdersOnlyFromThisStrategy = rhs.ProcessOrdersOnlyFromThisStrategy;
 			CanExecuteManualOrders = rhs.CanExecuteManualOrders;
 			HistoryDataSettings = new PortfolioViewHistoryDataSettings(rhs.HistoryDataSettings);
 
