@@ -386,6 +386,7 @@ namespace galdaLio
 		{
 			StrategyEntry loadedStrategy = null;
 			StrategyEntry loadedStrategy_exists = null;
+			string previousKey = null;
 
 			// A strategy that is not registered under any key counts as one reference.
 			int refCount = 1;
@@ -414,6 +415,8 @@ namespace galdaLio
 				if (loadedStrategy_exists != null)
 					refCount = loadedStrategy_exists.UseCount;
 
+				previousKey = pair.Key;
+
 				break;
 			}
 
@@ -433,7 +436,12 @@ namespace galdaLio
 				// With no subscriber to OnStrategyOverwrite, the overwrite is refused and false is
 				// returned.
 				if (OnStrategyOverwrite == null)
+				{
+					loadedStrategies.TryAdd(fileName, loadedStrategy);
+					if (loadedStrategy_exists != null)
+						loadedStrategies.TryAdd(previousKey, loadedStrategy_exists);
 					return false;
+				}
 
 				// raise event that a file will be overwritten
 				EventOnStrategyOverwriteArgs eventArgs = new EventOnStrategyOverwriteArgs(strategy, fileName);
