@@ -262,7 +262,7 @@ namespace galdaLio
 
         public static int GetTotalAverageRecalcTime()
         {
-            StrategyContext[] cl = recalcCounts.Where(n => n.Value > 0).Select(n => n.Key).ToArray();
+            StrategyContext[] cl = recalcCounts.Where(n => n.Value <= 0).Select(n => n.Key).ToArray();
 
             if (cl is StrategyContext[])
             {
