@@ -71,9 +71,9 @@ namespace galdaLio
                 info.ႠႠႳ = info.ႠႠႨ = info.ႷႥ = 0;
                 info.ႠႠႰ = 0;
                 // This field is seeded before the loop and each security's payoff is added to it
-                // later. A zero in the Ⴍ field makes this division give infinity or NaN, which
-                // then carries through every payoff added after it.
-                info.ႰႥ = info.ႨႨ - info.ႨႰ / info.Ⴍ;
+                // later. With a zero factor, the base is used as it stands rather than dividing
+                // by zero.
+                info.ႰႥ = info.ႨႨ - (info.Ⴍ != 0 ? info.ႨႰ / info.Ⴍ : info.ႨႰ);
                 info.ႠႭႠ = info.ႨႷ - info.ႨႰ;
                 info.zz = DateTime.MinValue;
                 info.ႰႼ = 0;
@@ -287,9 +287,8 @@ namespace galdaLio
                                 info.ႣႭ += underlying.Dividends.Sum(x => x.ReceivedDividend);
                                 info.ႠႠႤ += underlying.Dividends.Sum(x => x.PendingDividend);
 
-                                // Max throws on an empty dividend list. That exception ends the
-                                // whole call through the outer catch.
-                                var dtt = underlying.Dividends.Max(x => x.ExpectedPaymentDate);
+                                // An empty dividend list gives MinValue, which is skipped below.
+                                var dtt = underlying.Dividends.Select(x => x.ExpectedPaymentDate).DefaultIfEmpty(DateTime.MinValue).Max();
 
                                 if (dtt != DateTime.MinValue)
                                 {
@@ -303,7 +302,7 @@ namespace galdaLio
                                     info.ႣႣ = ((info.aaa - startDate).TotalDays);
                                 }
 
-                                dtt = underlying.Dividends.Max(x => x.ExpectedExDate);
+                                dtt = underlying.Dividends.Select(x => x.ExpectedExDate).DefaultIfEmpty(DateTime.MinValue).Max();
                                 if (dtt != DateTime.MinValue)
                                 {
                                     if (info.aab != DateTime.MinValue)
