@@ -209,6 +209,9 @@ namespace galdaLio
 					s.UpperBreakeven = double.NaN;
 				}
 
+				settings.LowerBreakeven = s.LowerBreakeven;
+				settings.UpperBreakeven = s.UpperBreakeven;
+
 				lowerBreakevenPercent = double.NaN;
 				if (!double.IsNaN(s.LowerBreakeven) && spot > 0d)
 					lowerBreakevenPercent = (spot - s.LowerBreakeven) * 100d / spot;
