@@ -32,11 +32,16 @@ public partial class StrategyContext : IDisposable
             Settings.GlobalHedgeEnable = false;
             Settings.GlobalAlertsEnable = false;
 
-            save = SaveToStream(DEFAULT_SAVE_VERIFY);
-
-            IsComparison = false;
-            Settings.GlobalHedgeEnable = savedGlobalHedgeEnable;
-            Settings.GlobalAlertsEnable = savedGlobalAlertsEnable;
+            try
+            {
+                save = SaveToStream(DEFAULT_SAVE_VERIFY);
+            }
+            finally
+            {
+                IsComparison = false;
+                Settings.GlobalHedgeEnable = savedGlobalHedgeEnable;
+                Settings.GlobalAlertsEnable = savedGlobalAlertsEnable;
+            }
 
             // Only a List<byte> result is loaded. Any other result leaves ret null and the method
             // returns null.
