@@ -248,7 +248,7 @@ namespace galdaLio
                         if (settings.ChainViewSettings_StrategyContext.ExchangeMode==StrategyMonetaryExchangeMode.UNDERLYING
                             && settings.ChainViewSettings_StrategyContext.UnderlyingID == UserDefinedMainUnderlying.ID
                             && UserDefinedMainUnderlying.SecurityType == SecurityType.FX)
-                            preferredExchangeRate = 1 / UserDefinedMainUnderlying.Last;
+                            preferredExchangeRate = DoubleUtil.IsZero(UserDefinedMainUnderlying.Last) ? 0 : 1 / UserDefinedMainUnderlying.Last;
                         else
                         preferredExchangeRate = settings.ChainViewSettings_StrategyContext.CurrentExchangeRate;
 
