@@ -69,10 +69,11 @@ namespace galdaLio
                             dailyRealizedObj.Dividends.Add(divObj);
 
                             // The dividend is filed under its own date key with the time removed.
-                            // An existing entry for that day only gets the dividend appended.
+                            // An existing entry for that day gets the dividend appended and its amount added.
                             dailyRealizedPayoffs.AddOrUpdate(realizedDividendObj.Key.Date, dailyRealizedObj, (k, v) =>
                             {
                                 v.Dividends.Add(divObj);
+                                v.RealizedFromDividends += valueInUnderlyingCurrency;
 
                                 return v;
                             });
@@ -127,13 +128,14 @@ namespace galdaLio
 
                             payoffItem.Item.Trades.Add(dailyRealizedItem.Item);
 
-                            // When the date already has an entry, only the trade is appended to
-                            // that entry's list. The new item is discarded.
+                            // When the date already has an entry, the trade is appended to that
+                            // entry's list and its realized value added. The new item is discarded.
                             dailyRealizedPayoffs.AddOrUpdate(dailyRealizedItem.Date.Date, payoffItem.Item, (k, v) =>
                             {
                                 // The freshly built item holds exactly one trade, so index 0 is
                                 // always the trade being processed.
                                 v.Trades.Add(payoffItem.Item.Trades[0]);
+                                v.RealizedFromTrades += valueInUnderlyingCurrency;
 
                                 return v;
                             });
@@ -162,6 +164,7 @@ namespace galdaLio
                             dailyRealizedPayoffs.AddOrUpdate(dailyRealizedItem.Date.Date, brokerCostsItem.Item, (k, v) =>
                             {
                                 v.Trades.Add(brokerCostsItem.Item.Trades[0]);
+                                v.BrokerCosts += brokerCosts;
 
                                 return v;
                             });
