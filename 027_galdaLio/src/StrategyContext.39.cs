@@ -139,8 +139,8 @@ namespace galdaLio
         // The snapshot is taken before any load attempt, even one that later fails.
         latestSnapshot = new StrategyContextSnapshot(this);
 
-        if (locked && TryLoadLocked(path, includeHeader, useCompression))
-          return true;
+        if (locked)
+          return TryLoadLocked(path, includeHeader, useCompression);
 
         return LoadByMode(path, includeHeader, useCompression);
       }
@@ -153,7 +153,7 @@ namespace galdaLio
 
     private bool TryLoadLocked(string path, bool includeHeader, bool useCompression)
     {
-      // Waits at most one second for the lock; if it is not acquired, the caller falls back to
+      // Waits at most one second for the lock; if it is not acquired, it falls back to
       // LoadByMode and loads without the lock.
       if (Monitor.TryEnter(syncLock, 1000))
       {
@@ -172,7 +172,7 @@ namespace galdaLio
         }
       }
 
-      return false;
+      return LoadByMode(path, includeHeader, useCompression);
     }
 
     private bool LoadByMode(string path, bool includeHeader, bool useCompression)
