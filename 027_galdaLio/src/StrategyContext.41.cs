@@ -32,7 +32,16 @@ namespace galdaLio
             // cannot leave the outer reader partway through it.
             using (MemoryStream mem = new MemoryStream())
             {
-                LoadSave.ReadFromStream(a, mem);
+                try
+                {
+                    LoadSave.ReadFromStream(a, mem);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Iceberg.Error(ex);
+                    return null;
+                }
+
                 mem.Seek(0L, SeekOrigin.Begin);
 
                 using (BinaryReader reader = new BinaryReader(mem))
