@@ -191,6 +191,13 @@ strategyid
                         // before each row is bound.
                         cmd1.Parameters.Clear();
 
+                        //strategyid
+                        cmd1.Parameters.Add(new SQLiteParameter("strategyid")
+                        {
+                            DbType = DbType.String,
+                            Value = this.recordKey.ToString()
+                        });
+
                         //underlyingid
                         cmd1.Parameters.Add(new SQLiteParameter("underlyingid")
                         {
