@@ -145,13 +145,13 @@ namespace galdaLio
                 {
                     payoff = payoff.Zip(
                          (payoffObj as double[]),
-                     (p, o) => p + o).ToArray();
+                     (p, o) => p).ToArray();
                 }
                 else
                 {
                     payoff = payoff.Zip(
                          (payoffObj as double[]),
-                     (p, o) => Math.Min(p + o, payoffAtExpiryCache)).ToArray();
+                     (p, o) => Math.Min(p, payoffAtExpiryCache)).ToArray();
                 }
             }
 
