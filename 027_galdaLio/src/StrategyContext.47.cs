@@ -169,11 +169,16 @@ namespace galdaLio
 			var sw     = new Stopwatch();
 			sw.Start();
 
+			var last0 = mainUnderlying.Last;
+			var ask0 = mainUnderlying.Ask;
+			var bid0 = mainUnderlying.Bid;
+
 			foreach (double z in valuesU)
 			{
 				var price = z;
 				if (priceRange.IsPercentage)
 					price = Util.GetPercentValue(basePrice, price);
+				var scenarioPrice = price;
 
 				// Cancellation is checked at every nesting level, so a cancelled run returns the
 				// points built so far and still restores state.
@@ -245,8 +250,9 @@ namespace galdaLio
 									if (pos.Trades == null) continue;
 
 									// For positions flagged this way the price is rebased with
-									// their own multiplier. The variable is not reset per
-									// position, so later positions see this value.
+									// their own multiplier. The variable is reset per
+									// position, so later positions are not affected.
+									price = scenarioPrice;
 									if (pos.AnalysisPricePercent && priceRange.IsPercentage)
 										price = basePrice + z * pos.AnalysisPriceMultiplier;
 
@@ -574,7 +580,7 @@ namespace galdaLio
 													// The percent measures and Commitment are summed
 													// without the position multiplier, unlike the plain
 													// Greeks.
-													var p = pos.Delta;
+													var p = pos.DeltaPercent;
 													if (p.Equals(0))
 														continue;
 													item.DeltaPercent += p;
@@ -624,7 +630,7 @@ namespace galdaLio
 								}
 
 								if (GlobalSettings.PayoffAdjustment != null)
-									item.Payoff += GlobalSettings.PayoffAdjustment.Get(price);
+									item.Payoff += GlobalSettings.PayoffAdjustment.Get(scenarioPrice);
 
 								// A NaN cap means no cap. The cap is applied before the realized
 								// offset is added, so the final payoff can exceed it.
@@ -686,6 +692,10 @@ namespace galdaLio
 			// The captured option state is restored and the saved rates are written back to
 			// futures and forwards, with their trackers turned off. This runs after cancellation
 			// too, but not if an exception is thrown inside the loop.
+			mainUnderlying.Last = last0;
+			mainUnderlying.Ask = ask0;
+			mainUnderlying.Bid = bid0;
+
 			if (Options != null)
 				foreach (var o in Options)
 				{
