@@ -144,7 +144,7 @@ namespace lorriTix
 				// by the smallest HistoryParallelHistoryCount among the connected feeds in use.
 				Parallel.For(0, totalCount, options, new Action<int>(gridState.LoadHistory));
 				// A cancelled token makes Parallel.For throw OperationCanceledException, which is
-				// caught and ignored below. The finally block still runs, and the end-of-run messages
+				// caught below. The finally block still runs, and the end-of-run messages
 				// are then shown based on the counters reached so far.
 				if (cancellation.IsCancellationRequested)
 				{
@@ -177,6 +177,7 @@ namespace lorriTix
 				Parallel.For(0, totalCount, optionsSecond, new Action<int, ParallelLoopState>(gridState.ProcessPair));
 				if (cancellation.IsCancellationRequested)
 				{
+					GridResumeLayout();
 					return;
 				}
 
@@ -291,6 +292,10 @@ namespace lorriTix
 			}
 			catch (OperationCanceledException)
 			{
+				if (layoutSuspended)
+				{
+					GridResumeLayout();
+				}
 			}
 			catch (Exception ex)
 			{

@@ -139,6 +139,8 @@ namespace lorriTix
 			{
 				Logger.Overspread.Error("Forced pair calculation canceled", ex);
 				HideProgress();
+				if (layoutSuspended)
+					GridResumeLayout();
 			}
 			catch (Exception ex)
 			{
