@@ -195,9 +195,9 @@ namespace lorriTix
                 Monitor.Exit(sender_);
             }
 
-            // This is called after the lock is released. OnChartMouseMove blocks on Invoke to the
-            // GUI thread, and the GUI thread may be waiting on this lock in SyncPosition, so
-            // calling it inside the lock could deadlock.
+            // This is called after the lock is released. OnChartMouseMove posts the move to the
+            // GUI thread, which takes this lock in SyncPosition, so the lock is never held while
+            // the GUI thread is asked for work.
             OnChartMouseMove(sender, priceX, priceY);
           }
           catch
@@ -326,9 +326,9 @@ namespace lorriTix
 
         if (m_guiThreadID != Thread.CurrentThread.ManagedThreadId)
         {
-          // Invoke is synchronous, so the worker waits until every chart has moved its cursor
-          // before it takes the next position.
-          this.Invoke(new ctlSpreadViewComplete.TGenericChartOnMouseMove(OnChartMouseMove), sender, chart_X, chart_Y);
+          // BeginInvoke queues the cursor move to the GUI thread without blocking, so the worker
+          // goes straight back to waiting for the next position.
+          this.BeginInvoke(new ctlSpreadViewComplete.TGenericChartOnMouseMove(OnChartMouseMove), sender, chart_X, chart_Y);
           return;
         }
 
