@@ -163,11 +163,11 @@ namespace Loader
             {
                 if (o == null) continue;
 
-                // Both PAPER_TRADING and REAL_MARKET keep only trades completed as REAL_MARKET;
-                // any other selection keeps every trade.
+                // PAPER_TRADING drops trades completed as REAL_MARKET and REAL_MARKET keeps only
+                // them; any other selection keeps every trade.
                 if (volClass == galdaLio.Trades.TradeSelection.PAPER_TRADING)
                 {
-                    if (o.CompletionReason != galdaLio.Trades.OrderCompletionReason.REAL_MARKET) continue;
+                    if (o.CompletionReason == galdaLio.Trades.OrderCompletionReason.REAL_MARKET) continue;
                 }
                 else if (volClass == galdaLio.Trades.TradeSelection.REAL_MARKET)
                 {
@@ -368,7 +368,7 @@ namespace Loader
 
                     if (volClass == galdaLio.Trades.TradeSelection.PAPER_TRADING)
                     {
-                        if (o.CompletionReason != galdaLio.Trades.OrderCompletionReason.REAL_MARKET) continue;
+                        if (o.CompletionReason == galdaLio.Trades.OrderCompletionReason.REAL_MARKET) continue;
                     }
                     else if (volClass == galdaLio.Trades.TradeSelection.REAL_MARKET)
                     {
