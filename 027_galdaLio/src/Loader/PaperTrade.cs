@@ -504,9 +504,9 @@ namespace Loader
 			{
 				double price = GetFilledPrice();
 
-				// Non-settlement fills are floored at the instrument's minimum tick. A settlement
-				// may keep a lower price.
-				if (Source != OrderSource.SETTLEMENT && Instrument != null && price < Instrument.MinTick)
+				// Non-settlement nonzero fills are floored at the instrument's minimum tick. A
+				// settlement may keep a lower price.
+				if (Source != OrderSource.SETTLEMENT && Instrument != null && price > double.Epsilon && price < Instrument.MinTick)
 					price = Instrument.MinTick;
 
 				SetFilledPrice(price);

@@ -234,10 +234,10 @@ namespace Loader
                 // Settlement trades keep their existing fill price untouched.
                 if (Source != OrderSource.SETTLEMENT)
                 {
-                    // The fill price is raised to at least one tick. If it is still zero, the
+                    // A nonzero fill price is raised to at least one tick. If it is zero, the
                     // theoretical price is tried. If that is also zero, the trade is marked
                     // NotPlaced and rejected.
-                    if (Instrument != null && p < Instrument.MinTick)
+                    if (Instrument != null && p > double.Epsilon && p < Instrument.MinTick)
                         p = Instrument.MinTick;
                     SetFilledPrice(p, p * q);
                     if (FilledPrice3 < double.Epsilon)

@@ -641,10 +641,10 @@ namespace Loader
             {
                 double fillPrice = GetFilledPrice();
 
-                // A limit paper fill is clamped up to the minimum tick, except for settlements. An
-                // option with no usable price falls back to its theoretical quote.
+                // A nonzero limit paper fill is clamped up to the minimum tick, except for
+                // settlements. An option with no usable price falls back to its theoretical quote.
                 if (Source != OrderSource.SETTLEMENT && Instrument != null)
-                    if (fillPrice < Instrument.MinTick)
+                    if (fillPrice > double.Epsilon && fillPrice < Instrument.MinTick)
                         fillPrice = Instrument.MinTick;
                 SetFilledPrice(fillPrice);
 
