@@ -148,8 +148,8 @@ namespace Loader
 					filled_second_currency = sign * order.FilledQuantitySecondCurrency.Value;
 
 				// Zero-quantity notifications return before the status is stored, so they never
-				// change the trade's state.
-				if (Math.Abs(filled_quantity) < double.Epsilon)
+				// change the trade's state, unless they reject or cancel the order.
+				if (Math.Abs(filled_quantity) < double.Epsilon && order.Status != OrderStatus.NoExec && order.Status != OrderStatus.Cancelled)
 					return;
 
 				// The status is stored before the switch. Cancelled, rejected and unlisted
