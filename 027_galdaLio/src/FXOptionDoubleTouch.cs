@@ -568,7 +568,7 @@ namespace galdaLio
 			}
 			else
 			{
-				Parallel.For(0, Environment.ProcessorCount, i =>
+				Parallel.For(0, PayoffChartData.GetParallelism(717, 671), i =>
 				{
 					int first = i * chunkSize;
 					int last = first + chunkSize;
