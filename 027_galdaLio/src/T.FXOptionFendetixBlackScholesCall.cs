@@ -901,7 +901,7 @@ namespace galdaLio
 				// The closing trade is always the exact negation of the open quantity, so it
 				// flattens the position on its own; the second trade carries the rest of the order
 				// in a separate trade.
-				double diff = amt - op.Quantity;
+				double diff = amt + op.Quantity;
 				double comp = -op.Quantity;
 				Loader.PaperTrade3 otd = new Loader.PaperTrade3(this, comp, priceType, price, source);
 				Loader.PaperTrade3 ntd = new Loader.PaperTrade3(this, diff, priceType, price, source);

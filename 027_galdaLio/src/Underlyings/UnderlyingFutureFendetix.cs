@@ -188,11 +188,10 @@ namespace galdaLio.Underlyings
                )
                 {
                 // Reposition trades into opposite direction
-                double qty1 = qty - openPosition.Quantity;
+                double qty1 = qty + openPosition.Quantity;
                 // The closing leg is the exact opposite of the open position, so it flattens it;
                 // the opening leg carries the remainder. Example: open +3, order -5 gives qty2 =
-                // -3 and qty1 = -5 - 3 = -8... the legs must sum to the order, so qty1 here is qty
-                // minus the open quantity and the two legs together equal qty - 2 * open.
+                // -3 and qty1 = -5 + 3 = -2, so the two legs together equal the order.
                 double qty2 = -openPosition.Quantity;
 
                 // Trade1 closes the open position, trade2 opens the new one
