@@ -321,9 +321,9 @@ namespace galdaLio.Options.FX
                     return (0);
                 if(analysisDate == DateTime.MinValue)
                     return (0);
-                // Half a year or more before expiry the payoff uses a full model price. Nearer
+                // Half a day or more before expiry the payoff uses a full model price. Nearer
                 // expiry only intrinsic value is used.
-                if ((this.m_expiryDate - analysisDate).TotalDays / 365.0 >= 0.5)
+                if ((this.m_expiryDate - analysisDate).TotalDays >= 0.5)
                 {
                     // A copy of the calculator is priced so the shared calculator keeps its own
                     // inputs. It is disabled while its inputs change and enabled again to compute.
