@@ -962,6 +962,7 @@ namespace galdaLio.Options.FX
                 arrPayoff[i] = FXOptionBinaryPutWindow.ComputePayoffAtExpiry(exercised, x, 982, 905);
 				x += step;
 			}
+            exercised?.Dispose();
 
             int j = 0;
 
