@@ -109,7 +109,7 @@ namespace galdaLio
                     watchState.Watcher.Renamed += new RenamedEventHandler(Owner.strategyFile_Renamed);
                     watchState.Watcher.EnableRaisingEvents = true;
                     // On a repeat key the stored watcher is replaced by this one; the old watcher
-                    // is not disposed here.
+                    // is disposed by GetWatcher.
                     Owner.CurrencyState.Ⴅ.AddOrUpdate(strategy, watchState.Watcher, watchState.GetWatcher);
                     // Copied to a local first so a handler removed on another thread cannot cause
                     // a null call between the check and the call.
@@ -156,6 +156,11 @@ namespace galdaLio
 
             internal FileSystemWatcher GetWatcher(string strategy, FileSystemWatcher watcher)
             {
+                if (watcher != null && !ReferenceEquals(watcher, Watcher))
+                {
+                    watcher.EnableRaisingEvents = false;
+                    watcher.Dispose();
+                }
                 return Watcher;
             }
         }
@@ -321,6 +326,11 @@ namespace galdaLio
 
             internal FileSystemWatcher GetWatcher(string strategy, FileSystemWatcher watcher)
             {
+                if (watcher != null && !ReferenceEquals(watcher, Watcher))
+                {
+                    watcher.EnableRaisingEvents = false;
+                    watcher.Dispose();
+                }
                 return Watcher;
             }
         }

@@ -98,7 +98,15 @@ namespace galdaLio
 
                 fileWatcher.EnableRaisingEvents = true;
 
-                CurrencyState.FileWatchers.AddOrUpdate(fileName, fileWatcher, (theKey, value) => fileWatcher);
+                CurrencyState.FileWatchers.AddOrUpdate(fileName, fileWatcher, (theKey, value) =>
+                {
+                    if (value != null && value != fileWatcher)
+                    {
+                        value.EnableRaisingEvents = false;
+                        value.Dispose();
+                    }
+                    return fileWatcher;
+                });
                 CurrencyState.PendingParameters.Value = null;
                 isLoaded = true;
 

@@ -223,10 +223,15 @@ namespace galdaLio.Portfolio
             }
 
             /// <summary>
-            /// Update delegate that ignores the existing watcher and stores Watcher in its place.
+            /// Update delegate that disposes the existing watcher and stores Watcher in its place.
             /// </summary>
             internal FileSystemWatcher GetWatcher(string name, FileSystemWatcher watcher)
             {
+                if (watcher != null && !ReferenceEquals(watcher, Watcher))
+                {
+                    watcher.EnableRaisingEvents = false;
+                    watcher.Dispose();
+                }
                 return Watcher;
             }
         }
@@ -347,7 +352,7 @@ namespace galdaLio.Portfolio
                     entry.Watcher.Renamed += new RenamedEventHandler(Owner.OnFileRenamed);
                     entry.Watcher.EnableRaisingEvents = true;
                     // A watcher already stored under this name is replaced by the new one; the old
-                    // watcher is not disposed here.
+                    // watcher is disposed by the update callback.
                     Owner.state.FileWatchers.AddOrUpdate(fileName, entry.Watcher, new Func<string, FileSystemWatcher, FileSystemWatcher>(entry.GetWatcher));
                     Owner.state.ContextChanged?.Invoke(Owner, entry.Context);
                 }
@@ -391,6 +396,11 @@ namespace galdaLio.Portfolio
 
             internal FileSystemWatcher GetWatcher(string name, FileSystemWatcher watcher)
             {
+                if (watcher != null && !ReferenceEquals(watcher, Watcher))
+                {
+                    watcher.EnableRaisingEvents = false;
+                    watcher.Dispose();
+                }
                 return Watcher;
             }
         }
