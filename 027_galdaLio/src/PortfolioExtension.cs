@@ -31,9 +31,9 @@ namespace galdaLio
                 if (!HasExtensionForm)
                     return null;
 
-                // Created on first read. If CreateExtensionForm returns null, each read tries
-                // again.
-                if (m_extensionForm == null)
+                // Created on first read and again once the form is disposed. If
+                // CreateExtensionForm returns null, each read tries again.
+                if (m_extensionForm == null || m_extensionForm.IsDisposed)
                     m_extensionForm = CreateExtensionForm();
 
                 return m_extensionForm;
