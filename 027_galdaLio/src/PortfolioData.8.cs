@@ -92,6 +92,12 @@ namespace galdaLio
                 }
                 // Replaces any context already stored under this file name.
                 strategyContexts.AddOrUpdate(fileName, context, (a, b) => b = context);
+                if (existing != null && !ReferenceEquals(existing, context))
+                {
+                    existing.OnDividendPayment -= HandleDividendPayment;
+                    existing.StopRealTime();
+                    existing.Dispose();
+                }
                 isLoaded = true;
                 bOk = true;
             }
