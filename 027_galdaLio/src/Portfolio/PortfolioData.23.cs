@@ -172,10 +172,10 @@ namespace galdaLio.Portfolio
                             trend = parameters.SingleTrend;
                             break;
                         case PortfolioSimulationTrendMode.Individual:
-                            if (!parameters.IndividualTrend.TryGetValue(EquityChartTemplate.GetIdentifier<SymbolSelection>(item.Value.UserDefinedMainUnderlying.Symbol, 'Ę', 336), out trend))
+                            if (item.Value.UserDefinedMainUnderlying.Symbol == null || !parameters.IndividualTrend.TryGetValue(EquityChartTemplate.GetIdentifier<SymbolSelection>(item.Value.UserDefinedMainUnderlying.Symbol, 'Ę', 336), out trend))
                             {
                                 // Trend used when the individual table has no entry for this
-                                // symbol.
+                                // symbol or the underlying has no symbol.
                                 trend = 0.5;
                             }
                             break;

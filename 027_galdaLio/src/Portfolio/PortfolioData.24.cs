@@ -57,7 +57,7 @@ namespace galdaLio.Portfolio
                                     trend = simulationParameters.SingleTrend;
                                     break;
                                 case PortfolioSimulationTrendMode.Individual:
-                                    if (!simulationParameters.IndividualTrend.TryGetValue(strategy.Value.UserDefinedMainUnderlying.Symbol.Identifier, out trend))
+                                    if (strategy.Value.UserDefinedMainUnderlying.Symbol == null || !simulationParameters.IndividualTrend.TryGetValue(strategy.Value.UserDefinedMainUnderlying.Symbol.Identifier, out trend))
                                         trend = .5;
                                     break;
                                 default:
