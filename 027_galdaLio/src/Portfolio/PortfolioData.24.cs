@@ -103,7 +103,7 @@ namespace galdaLio.Portfolio
             {
                 if (strategy.Value != null &&
                     strategy.Value.UserDefinedMainUnderlying != null)
-                    volatilityTable.Add(strategy.Value.UserDefinedMainUnderlying.ID.ToString(), strategy.Value.UserDefinedMainUnderlying.HistoricalVolatility);
+                    volatilityTable[strategy.Value.UserDefinedMainUnderlying.ID.ToString()] = strategy.Value.UserDefinedMainUnderlying.HistoricalVolatility;
             }
             return volatilityTable;
         }
