@@ -76,13 +76,7 @@ namespace galdaLio.Portfolio
                     try
                     {
                         StrategyContext ss;
-
-                        // The old watcher is dropped before the save and delete, so writing the
-                        // new file and deleting the old one does not raise change events for the
-                        // old key.
-                        d.Strategies.TryRemove(kvp.Key, out ss);
-                        if (d.state.FileWatchers.TryRemove(kvp.Key, out var w1))
-                            w1?.Dispose();
+                        var oldName = str.Name;
                         str.Name = newStrategyName;
 
                         // A strategy shared by several portfolios is written to the new file only
@@ -91,6 +85,7 @@ namespace galdaLio.Portfolio
                         {
                             if (!str.SaveToFile(newFullFileName, StrategyContext.DEFAULT_SAVE_VERIFY, true, true))
                             {
+                                str.Name = oldName;
                                 errorMessage = galdaLio.Resources.PortfolioData.AutoSaveAsFailed;
                                 Logger.Iceberg.ErrorFormat("PortfolioData.RenameStrategy -> {0}: {1}", errorMessage,
                                     newFullFileName);
@@ -99,6 +94,12 @@ namespace galdaLio.Portfolio
 
                             found = true;
                         }
+
+                        // The old watcher is dropped before the delete, so deleting the old file
+                        // does not raise change events for the old key.
+                        d.Strategies.TryRemove(kvp.Key, out ss);
+                        if (d.state.FileWatchers.TryRemove(kvp.Key, out var w1))
+                            w1?.Dispose();
 
                         // The old file is deleted only after the new one has been saved, so a
                         // failed save returns false with the old file still on disk.
