@@ -20,7 +20,7 @@ namespace galdaLio.Portfolio
         /// <summary>
         /// Renames a strategy's file in every portfolio that holds it, skipping portfolios in
         /// virtual clone mode. Returns false with a message if the strategy is null, the target
-        /// file exists or the first save fails.
+        /// file exists, the first save fails or a step of the rename throws.
         /// </summary>
         public static bool RenameStrategy(StrategyContext str, string newStrategyName, out string newFullFileName,
             out string errorMessage)
@@ -126,6 +126,8 @@ namespace galdaLio.Portfolio
                     catch (Exception e)
                     {
                         Logger.Iceberg.Error(e);
+                        errorMessage = e.Message;
+                        return false;
                     }
                     finally
                     {
