@@ -151,12 +151,14 @@ namespace galdaLio.Portfolio
 
         /// <summary>
         /// Suspends the strategy stored under this file in every portfolio. A portfolio is skipped
-        /// if the strategy is already suspended, has no suspended data, or cannot be saved. Returns
+        /// if the strategy was suspended before this call, has no suspended data, or cannot be
+        /// saved. A strategy shared by several portfolios is saved once. Returns
         /// true only if at least one strategy file was closed.
         /// </summary>
         public static bool ShutdownStrategy(string fileName)
         {
             var found = false;
+            var suspendedNow = new HashSet<StrategyContext>();
             foreach (var d in instances)
             {
                 StrategyContext ss;
@@ -175,7 +177,7 @@ namespace galdaLio.Portfolio
                 if (str == null)
                     continue;
 
-                if (str.Suspended)
+                if (str.Suspended && !suspendedNow.Contains(str))
                     continue;
 
                 var sd = str.GetSuspendedData();
@@ -185,8 +187,9 @@ namespace galdaLio.Portfolio
                 // The flag is set before saving so the file records the suspended state; if the
                 // save fails the strategy stays flagged but remains in Strategies.
                 str.Suspended = true;
-                if (!str.SaveToFile(fileName, StrategyContext.DEFAULT_SAVE_VERIFY, true, true))
+                if (!suspendedNow.Contains(str) && !str.SaveToFile(fileName, StrategyContext.DEFAULT_SAVE_VERIFY, true, true))
                     continue;
+                suspendedNow.Add(str);
 
                 d.SuspendedStrategies.AddOrUpdate(fileName, sd, (x, y) => sd);
 
