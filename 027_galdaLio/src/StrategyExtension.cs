@@ -66,8 +66,9 @@ namespace galdaLio
                 if (!HasExtensionForm)
                     return null;
                 // The form is built on first access and cached. After CloseAllExtensionForms
-                // clears the field, the next access builds a new one.
-                if (m_extensionForm == null)
+                // clears the field, or once the user has closed it, the next access builds a
+                // new one.
+                if (m_extensionForm == null || m_extensionForm.IsDisposed)
                     m_extensionForm = CreateExtensionForm();
                 return m_extensionForm;
             }
