@@ -215,7 +215,7 @@ namespace galdaLio
             };
 
             // No securities, no filters, or disabled time verification all count as a pass.
-            if (securitiesToCheck == null)
+            if (securitiesToCheck == null || securitiesToCheck.Count == 0)
             {
                 return true;
             }
