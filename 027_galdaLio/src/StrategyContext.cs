@@ -472,10 +472,10 @@ namespace galdaLio
 				ret = FXOptionBinaryCall.ComputeXAverage(ret, val, maxCount, 988, 947);
 				count++;
 
-				// Days before the count reaches maxCount - 1 are set to NaN. For example, with
-				// maxCount 5 the first three non-null days get NaN and the fourth gets the first
+				// Days before the count reaches maxCount are set to NaN. For example, with
+				// maxCount 5 the first four non-null days get NaN and the fifth gets the first
 				// value.
-				double d = count >= maxCount - 1 ? ret : double.NaN;
+				double d = count >= maxCount ? ret : double.NaN;
 
 				v.Value.AtNowUnAccountedAverage = d;
 			}
