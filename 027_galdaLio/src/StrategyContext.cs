@@ -392,7 +392,8 @@ namespace galdaLio
 
 					if (PersistentTradeList.TransformValue(min - max, 701, '\u02F0') < double.Epsilon)
 					{
-						extra = MIN_PAYOFF_XVALUE;
+						extra = av * 0.2 * (isCalendar ? 3 : 1) / 6;
+						if (extra < MIN_PAYOFF_XVALUE) extra = MIN_PAYOFF_XVALUE;
 					}
 					else
 					{
