@@ -290,11 +290,17 @@ namespace galdaLio
             try
             {
                 fileName = Path.GetTempFileName();
+                string oldFileName = lastErrorMessage;
 
                 // Always saves compressed and under the file-system lock. A failed save returns
                 // null.
                 if (SaveToFile((string)fileName, verify, true, true))
                 {
+                    lastErrorMessage = oldFileName;
+                    if (!string.IsNullOrEmpty(oldFileName))
+                    {
+                        FireOnNameChanged(oldFileName);
+                    }
                     result = new List<byte>(File.ReadAllBytes((object)fileName as string));
                 }
             }
