@@ -54,7 +54,8 @@ namespace galdaLio
 								// The first AddOrUpdate keeps an existing inner dictionary for the
 								// class, so later options of the same class add expiries to it;
 								// repeated expiries keep their first value.
-								expiriesByClass.AddOrUpdate(option.Symbol?.TradingClass, new ConcurrentDictionary<DateTime, int>(), (string key, ConcurrentDictionary<DateTime, int> existing) => existing).AddOrUpdate(option.ExpiryDate, 1, (DateTime key, int existing) => existing);
+								if (option.Symbol?.TradingClass != null)
+									expiriesByClass.AddOrUpdate(option.Symbol.TradingClass, new ConcurrentDictionary<DateTime, int>(), (string key, ConcurrentDictionary<DateTime, int> existing) => existing).AddOrUpdate(option.ExpiryDate, 1, (DateTime key, int existing) => existing);
 							}
 							if (security is UnderlyingFuture future && !future.IsDisposed && future.Trades != null && !future.Trades.Disabled
 								&& Resources.Trade.Differs(future.ExpiryDate, DateTime.MinValue, '6', 3) && Resources.Trade.Differs(future.ExpiryDate, DateTime.MaxValue, 'ϒ', 999))
