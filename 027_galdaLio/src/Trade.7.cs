@@ -54,8 +54,8 @@ namespace galdaLio
 					return false;
 				}
 
-				// A fill price below one tick is raised to MinTick.
-				if (fillPrice < Security.MinTick)
+				// A nonzero fill price below one tick is raised to MinTick.
+				if (fillPrice > double.Epsilon && fillPrice < Security.MinTick)
 				{
 					fillPrice = Security.MinTick;
 				}

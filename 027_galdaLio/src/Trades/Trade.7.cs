@@ -37,8 +37,8 @@ namespace galdaLio.Trades
         double price = GetFilledPrice();
         if (Source != OrderSource.SETTLEMENT)
         {
-          // A price below the instrument's MinTick is raised to MinTick.
-          if (Instrument != null && price < Instrument.MinTick)
+          // A nonzero price below the instrument's MinTick is raised to MinTick.
+          if (Instrument != null && price > double.Epsilon && price < Instrument.MinTick)
             price = Instrument.MinTick;
 
           SetFilledPrice(price, null);

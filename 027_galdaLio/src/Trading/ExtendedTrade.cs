@@ -311,9 +311,9 @@ namespace Trading
                 // min-tick floor, the theoretical fallback or the rejection.
                 if (SourceInternal != OrderSource.SETTLEMENT)
                 {
-                    // A market price below one tick is raised to the minimum tick so the fill
-                    // never happens at zero or at a sub-tick price.
-                    if (Security != null && price < Security.MinTick)
+                    // A nonzero market price below one tick is raised to the minimum tick so the
+                    // fill never happens at a sub-tick price.
+                    if (Security != null && price > double.Epsilon && price < Security.MinTick)
                         price = Security.MinTick;
 
                     SetFilledPrice(price);
