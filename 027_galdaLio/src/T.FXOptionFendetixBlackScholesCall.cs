@@ -306,7 +306,7 @@ namespace galdaLio
 
 			if (m_symbol.UseBidAskForRealtime)
 			{
-				double _ask = this.Ask, _bid = this.Bid;
+				double _ask = tick.AskPrice, _bid = tick.BidPrice;
 
 				if (Math.Abs(_ask) > double.Epsilon && Math.Abs(_bid) > double.Epsilon)
 				{
