@@ -509,11 +509,11 @@ namespace galdaLio
             {
                 if (BidIsTheoretical && FXOptionFendetixBlackScholesPutCrypto.IsValidPriceRange(underlyingPrice, 278, 304))
                 {
-                    bid /= underlyingPrice;
+                    bid = Bid / underlyingPrice;
                 }
                 if (AskIsTheoretical && FXOptionFendetixBlackScholesPutCrypto.IsValidPriceRange(underlyingPrice, 265, 303))
                 {
-                    ask /= underlyingPrice;
+                    ask = Ask / underlyingPrice;
                 }
             }
             // An empty side falls back to the last price in underlying units. If either side is
