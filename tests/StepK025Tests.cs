@@ -90,6 +90,21 @@ namespace Tests.StepK025
         }
 
         [Fact]
+        public void WeeklyProfiles_KeepTheBarsOfTheFirstWeek()
+        {
+            // Two periods in the week of Monday 4 March and one a week later: one profile per week.
+            TPOOptions options = Options();
+            options.ProfileTimeFrameTypeReal = ProfileTimeFrameTypeEnum.Week;
+            List<TPOPoint> points = new List<TPOPoint> { Bar(Day, 101, 100), Bar(Day.AddMinutes(30), 102, 100), Bar(Day.AddDays(7), 101, 100) };
+
+            SortedDictionary<DateTime, TPOProfitGroupInfo> profiles = Build(options, points);
+
+            Assert.Equal(new[] { Day.Date, Day.Date.AddDays(7) }, profiles.Keys.ToArray());
+            Assert.Equal(2, profiles[Day.Date].Infos.Count);
+            Assert.Single(profiles[Day.Date.AddDays(7)].Infos);
+        }
+
+        [Fact]
         public void ChartControl_OnAForm_TakesBarsAndShows()
         {
             using (var form = new System.Windows.Forms.Form { Width = 800, Height = 500 })

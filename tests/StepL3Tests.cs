@@ -66,6 +66,21 @@ namespace Tests.StepL3
             Assert.Equal(StrategyMonetaryExchangeMode.UNDERLYING, other.MonetaryExchangeInfo.ExchangeMode);
             Assert.Equal(rate.ID, other.MonetaryExchangeInfo.UnderlyingID);
         }
+
+        [Fact]
+        public void AmountsInTheStrategyCurrencyKeepTheirCents()
+        {
+            var strategy = new StrategyContext();
+            var stock = new UnderlyingStock(null, new SymbolSelection());
+            Assert.True(strategy.AddSecurity(stock));
+            // The strategy valued in US dollars at a fixed rate: a currency with two decimals.
+            strategy.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.FIXED;
+            strategy.MonetaryExchangeInfo.ISOCurrencyCode = "USD";
+            var culture = strategy.MonetaryExchangeInfo.CurrencyCulture;
+            Assert.NotNull(culture);
+
+            Assert.Equal("1234" + culture.NumberFormat.NumberDecimalSeparator + "56", stock.GetStrategyCurrencyString(1234.56));
+        }
     
         [Fact]
         public void SearchCandidatesSortAndFilterByTheirMaxProfit()
@@ -92,6 +107,28 @@ namespace Tests.StepL3
                 { new SearchResultFilter { Property = StrategyContext.Properties.MaxProfit, Operator = op, Value = 10 } }), r => r.ResultIndex));
             Assert.Equal(new[] { 1 }, Kept(SearchOperator.LESS));
             Assert.Equal(new[] { 2 }, Kept(SearchOperator.GREATER_EQUAL));
+        }
+
+        [Fact]
+        public void EqualPricePointsGiveAPayoffRangeOfTwentyPercentOfThePrice()
+        {
+            // Two legs at the 100 strike: the step is a sixth of 20% of 100, and the range is 16 steps around 100.
+            StrategyContext.CalculateMinMaxPayoff(new System.Collections.Generic.List<double> { 100, 100 }, false, out double xmin, out double xmax);
+            Assert.Equal(100 - 8 * 20.0 / 6, xmin, 6);
+            Assert.Equal(100 + 8 * 20.0 / 6, xmax, 6);
+        }
+
+        [Fact]
+        public void TheHistoryMovingAverageStartsAtTheFirstFullWindow()
+        {
+            // Five days of history and a 5-day average: only the fifth day has a full window.
+            var history = new System.Collections.Concurrent.ConcurrentDictionary<DateTime, PortfolioHistoryData>();
+            for (int day = 1; day <= 5; day++)
+                history[new DateTime(2030, 1, day)] = new PortfolioHistoryData { AtNow = 10, UnAccounted = 0 };
+            typeof(StrategyContext).GetMethod("UpdateRunningAverages", BindingFlags.Static | BindingFlags.NonPublic)
+                .Invoke(null, new object[] { history, 5, false });
+            Assert.True(double.IsNaN(history[new DateTime(2030, 1, 4)].AtNowUnAccountedAverage));
+            Assert.False(double.IsNaN(history[new DateTime(2030, 1, 5)].AtNowUnAccountedAverage));
         }
     
         // A connected feed answering nothing, so a loaded strategy finds its feed without asking the user.

@@ -191,6 +191,60 @@ namespace Tests.StepL
             }
         }
 
+        // A connected feed that reports a long position of 2 in every symbol.
+        private sealed class LongTwoFeedProxy : RealProxy
+        {
+            public LongTwoFeedProxy() : base(typeof(IDataFeed)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var ret = ((MethodInfo)call.MethodBase).ReturnType;
+                object value = call.MethodName == "get_DataFeedName" ? "T027P"
+                    : call.MethodName == "GetOpenPositionBySymbol" ? new OpenPosition { Quantity = 2 }
+                    : ret.IsValueType && ret != typeof(void) ? Activator.CreateInstance(ret) : null;
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void SellingThreeAgainstTwoLongWithoutStopAndReverseClosesTheTwoAndSellsOneMore()
+        {
+            var strategy = new StrategyContext();
+            strategy.Settings.AvoidStopAndReverseOrders = true;
+            var stock = new UnderlyingStock((IDataFeed)new LongTwoFeedProxy().GetTransparentProxy(), new SymbolSelection());
+            Assert.True(strategy.AddSecurity(stock));
+            stock.Last = 100;
+
+            // The order is split into a trade that flattens the 2 held and one for the rest: -2 and -1, together -3.
+            var trades = stock.AddTrade(-3, TradeLimitPrice.USER_DEFINED_PRICE, 100);
+            Assert.NotNull(trades);
+            Assert.Equal(new[] { -2.0, -1.0 }, trades.Select(t => t.RequestQuantity));
+        }
+
+        [Fact]
+        public void OrdinaryStrategyFileRenamedOnDiskStaysOutOfTheHedgeStrategies()
+        {
+            // The portfolio's file watcher reports its one ordinary (non-hedge) strategy file renamed on disk.
+            string folder = Path.Combine(Path.GetTempPath(), "StepL_" + Guid.NewGuid().ToString("N"));
+            var renamed = new RenamedEventArgs(WatcherChangeTypes.Renamed, folder, "Renamed.strategy", "Ordinary.strategy");
+            var portfolio = new PortfolioData();
+            try
+            {
+                Assert.True(portfolio.AddMultipleStrategies(new[] { renamed.OldFullPath }, true));
+                Assert.Empty(portfolio.HedgeStrategyNames);
+                typeof(PortfolioData).GetMethod("OnWatcherRenamed", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(portfolio, new object[] { null, renamed });
+
+                Assert.Equal(new[] { renamed.FullPath }, portfolio.StrategyNames);
+                Assert.Empty(portfolio.HedgeStrategyNames);
+            }
+            finally
+            {
+                portfolio.Dispose();
+            }
+        }
+
         [Fact]
         public void ParityPriceOfForwardUsesBothRatesAndOfBondCarriesAtTheRate()
         {
