@@ -159,7 +159,9 @@ namespace galdaLio
                     // Works from a snapshot so items added during the loop wait for the next
                     // flush.
                     var dataToDownload = symbolSubscriptions.Keys.ToList();
-                    symbolSubscriptions.Clear();
+                    int removed;
+                    foreach (var key in dataToDownload)
+                        symbolSubscriptions.TryRemove(key, out removed);
 
                     foreach (var item in dataToDownload)
                     {
@@ -182,7 +184,9 @@ namespace galdaLio
                 try
                 {
                     var contextToSave = strategyContexts.Keys.ToList();
-                    strategyContexts.Clear();
+                    int removed;
+                    foreach (var key in contextToSave)
+                        strategyContexts.TryRemove(key, out removed);
 
                     foreach (var item in contextToSave)
                     {
