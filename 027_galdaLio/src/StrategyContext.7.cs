@@ -230,7 +230,7 @@ namespace galdaLio
                     if (t.ExpirySelections != null && t.ExpirySelections.Count > 0)
                     {
                         DateTime expireDate = t.ExpirySelections.Select(s => ExpiryCallbacks.Instance.GetExpiryDate(s)).Max();
-                        if (FXOptionEuropeanCallBarrierDownOut.IsEarlier(preferredDate, expireDate, 870, '\u032C'))
+                        if (FXOptionEuropeanCallBarrierDownOut.IsEarlier(expireDate, preferredDate, 870, '\u032C'))
                             preferredDate = expireDate;
                     }
 
