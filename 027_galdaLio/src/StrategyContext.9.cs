@@ -91,10 +91,10 @@ public partial class StrategyContext : IDisposable
                 foreach (var security in securities)
                 {
                     if (! (security is Option option)) continue;
-                    if (PersistentTradeList.TransformValue(option.LowerBarrier, 484, 'Ʃ') <= double.Epsilon) continue;
-                    keyPoints.Add(option.LowerBarrier);
-                    // Each upper barrier is read only when the lower barrier passed its check. An
-                    // option without a lower barrier never adds its upper one.
+                    if (!(PersistentTradeList.TransformValue(option.LowerBarrier, 484, 'Ʃ') <= double.Epsilon))
+                        keyPoints.Add(option.LowerBarrier);
+                    // Each upper barrier is checked on its own, so an option without a lower
+                    // barrier still adds its upper one.
                     if (PersistentTradeList.TransformValue(option.UpperBarrier, 225, '¬') <= double.Epsilon) continue;
                     keyPoints.Add(option.UpperBarrier);
                 }
