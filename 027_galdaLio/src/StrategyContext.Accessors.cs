@@ -456,7 +456,7 @@ public partial class StrategyContext : IDisposable
 		propertyValuesCache.Add(Properties.AtNowDailyChange, GetDailyPL);
 		propertyValuesCache.Add(Properties.AtNowDailyChangePercent, GetDailyPLPercent);
 		propertyValuesCache.Add(Properties.MontecarloMaxRiskChange_AssetCurrency, GetMontecarloMaxRiskChangeAssetCurrency);
-		propertyValuesCache.Add(Properties.MontecarloMaxProfitChange_AssetCurrency, GetMontecarloMaxProfitAssetCurrency);
+		propertyValuesCache.Add(Properties.MontecarloMaxProfitChange_AssetCurrency, () => MontecarloMaxProfitChange_AssetCurrency);
 		propertyValuesCache.Add(Properties.MontecarloMaxRiskChange, GetMontecarloMaxRiskChange);
 		propertyValuesCache.Add(Properties.MontecarloMaxProfitChange, GetMontecarloMaxProfitChange);
 		propertyValuesCache.Add(Properties.Commitment_Long_AssetCurrency, GetCommitmentLongAssetCurrency);
