@@ -61,9 +61,10 @@ namespace galdaLio
                 if (status.FilledQuantitySecondCurrency != null)
                     filledSecondaryCurrencyVolume = volumeDirection * status.FilledQuantitySecondCurrency.Value;
 
-                // A status with no filled quantity returns here, before StatusCode or any other
-                // field changes.
-                if (Math.Abs(filledVolume) < double.Epsilon) return;
+                // A status with no filled quantity, other than a cancel or reject, returns here,
+                // before StatusCode or any other field changes.
+                if (Math.Abs(filledVolume) < double.Epsilon
+                    && status.Status != OrderStatus.CANCELLED && status.Status != OrderStatus.REJECTED) return;
 
                 StatusCode = status.Status;
 
