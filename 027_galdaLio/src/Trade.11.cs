@@ -14,7 +14,7 @@ namespace galdaLio
     {
         private bool PlaceOrder2(object sender, OrderRequest request, double addTotalCommission = 0.0)
         {
-            IDataFeed dataFeed = (IDataFeed)SecurityRef.DataFeed;
+            IDataFeed dataFeed = (IDataFeed)SecurityRef?.DataFeed;
 
             if (dataFeed == null)
                 return false;
