@@ -125,9 +125,9 @@ namespace galdaLio
 		private string FormatExpiryDate()
 		{
 			// ExpiryDate at DateTime.MinValue or DateTime.MaxValue means no expiry and shows as
-			// empty. SecurityRef is dereferenced without a null check here, unlike the other
+			// empty. A missing SecurityRef also shows as empty, as in the other
 			// formatters.
-			if (OptionFiniteDiffAmericanCall.Ⴐ(SecurityRef.ExpiryDate, DateTime.MinValue, 626, 574) || OptionFiniteDiffAmericanCall.Ⴐ(SecurityRef.ExpiryDate, DateTime.MaxValue, 45, 97))
+			if (SecurityRef == null || OptionFiniteDiffAmericanCall.Ⴐ(SecurityRef.ExpiryDate, DateTime.MinValue, 626, 574) || OptionFiniteDiffAmericanCall.Ⴐ(SecurityRef.ExpiryDate, DateTime.MaxValue, 45, 97))
 			{
 				return string.Empty;
 			}
