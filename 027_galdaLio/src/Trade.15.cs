@@ -143,9 +143,11 @@ namespace galdaLio
 
         private object GetExpiryDate()
         {
-            // SecurityRef must be non-null here, because unlike the quote and text getters this
-            // method does not check it. A MinValue expiry, as judged by CompareDates, is returned
-            // as DateTime.MinValue.
+            // A null SecurityRef is returned as DateTime.MinValue, like the sentinel dates. A
+            // MinValue expiry, as judged by CompareDates, is returned as DateTime.MinValue.
+            if (SecurityRef == null)
+                return (DateTime.MinValue);
+
             if (OptionFiniteDiffAmericanCall.CompareDates(SecurityRef.ExpiryDate, DateTime.MinValue, 580, 520))
                 return (DateTime.MinValue);
 
