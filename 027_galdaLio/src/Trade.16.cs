@@ -147,6 +147,7 @@ namespace galdaLio
             // ExpiryDate at DateTime.MinValue or DateTime.MaxValue counts as no expiry and shows
             // as an empty string. No value lies beyond either bound, so these comparisons act as
             // equality checks.
+            if (this.SecurityRef == null) return String.Empty;
             if (this.SecurityRef.ExpiryDate <= DateTime.MinValue || this.SecurityRef.ExpiryDate >= DateTime.MaxValue) return String.Empty;
 
             return this.SecurityRef.ExpiryDate.ToString(EquityChartTemplate.ResolveText(1, null, 129501883, 23));
