@@ -38,6 +38,11 @@ namespace galdaLio
 				return false;
 			}
 
+			if (Security == null)
+			{
+				return false;
+			}
+
 			var fillPrice = GetFilledPrice();
 
 			// Settlement skips the MinTick floor and the rejection check below.
