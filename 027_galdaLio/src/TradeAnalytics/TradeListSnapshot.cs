@@ -20,7 +20,7 @@ namespace TradeAnalytics
         }
         protected override void Dispose(bool disposing)
         {
-            if (changeTracker.Ⴀ == false)
+            if (changeTracker != null && changeTracker.Ⴀ == false)
                 this.changeTracker.Ⴀ = true;
             base.Dispose(disposing);
         }
