@@ -39,7 +39,7 @@ namespace galdaLio
                     if (trade == null)
                         continue;
 
-                    if (selection == TradeSelection.PAPER_TRADING && trade.CompletionReason != OrderCompletionReason.REAL_MARKET)
+                    if (selection == TradeSelection.PAPER_TRADING && trade.CompletionReason == OrderCompletionReason.REAL_MARKET)
                         continue;
                     if (selection == TradeSelection.REAL_MARKET && trade.CompletionReason != OrderCompletionReason.REAL_MARKET)
                         continue;
@@ -160,9 +160,15 @@ namespace galdaLio
 
                 // A trade that only shrinks the open position leaves the average unchanged.
                 if (qty > 0 && cumulativeQty < 0 && qty < -cumulativeQty)
+                {
+                    cumulativeQty += qty;
                     continue;
+                }
                 if (qty <= 0 && cumulativeQty > 0 && -qty < cumulativeQty)
+                {
+                    cumulativeQty += qty;
                     continue;
+                }
 
                 // Adding to the same side blends by size, e.g. 10 held at 0.20 plus 5 at 0.26
                 // gives 3.3 / 15 = 0.22.
