@@ -199,10 +199,11 @@ namespace galdaLio
             }
             if (clearList == true)
             {
-                // Unhooks this list's handler from the caller's trades before dropping them.
+                // Unhooks this list's handler from the caller's trades that this list no longer
+                // holds before dropping them.
                 foreach (object i in trades)
                 {
-                    if ((Trade)i != null)
+                    if ((Trade)i != null && !tempList.Contains(i as Trade))
                     {
                         (i as Trade).OnChanged -= OnTradeChanged;
                     }
