@@ -111,7 +111,7 @@ namespace galdaLio
             // Running quantity in fill-time order. A zero crossing restarts the opening date at
             // the fill that flipped the sign, and a flat position clears it. Example: fills +10,
             // -15 give -5, so the date is that of the -15 fill; fills +10, -10 leave MinValue.
-            foreach (Trade item in trades.OrderBy((Trade o) => o.FilledDateTime))
+            foreach (Trade item in trades.Where((Trade o) => o != null).OrderBy((Trade o) => o.FilledDateTime))
             {
                 if (item == null)
                     continue;
