@@ -112,11 +112,13 @@ namespace galdaLio.Trades
 
         /// <summary>
         /// Both bounds count as "no expiry", so an instrument without a real expiry shows a blank
-        /// cell instead of a year-1 or year-9999 date. Instrument is dereferenced here without a
-        /// null check.
+        /// cell instead of a year-1 or year-9999 date. A null instrument also shows a blank
+        /// cell.
         /// </summary>
         private string FormatExpiryDate()
         {
+            if (Instrument == null)
+                return string.Empty;
             if (galdaLio.Resources.Security.IsSameDate(Instrument.ExpiryDate, DateTime.MinValue, 660, 'ˇ')
                 || galdaLio.Resources.Security.IsSameDate(Instrument.ExpiryDate, DateTime.MaxValue, 375, 'Ĥ'))
                 return string.Empty;
