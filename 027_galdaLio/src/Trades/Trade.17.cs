@@ -146,7 +146,7 @@ namespace galdaLio.Trades
 		{
 			// DateTime.MinValue and DateTime.MaxValue mean no expiry is set, so neither is printed
 			// as a real date.
-			if (galdaLio.Resources.Security.Ⴄ(Instrument.ExpiryDate, DateTime.MinValue, 700, '˯')) return string.Empty;
+			if (Instrument == null || galdaLio.Resources.Security.Ⴄ(Instrument.ExpiryDate, DateTime.MinValue, 700, '˯')) return string.Empty;
 			if (galdaLio.Resources.Security.Ⴄ(Instrument.ExpiryDate, DateTime.MaxValue, 759, 'ʤ')) return string.Empty;
 			return Instrument.ExpiryDate.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(galdaLio.Resources.Strategy), 1921023406));
 		}
