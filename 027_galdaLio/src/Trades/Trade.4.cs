@@ -181,8 +181,11 @@ namespace galdaLio.Trades
                 CorrectionType2 = OrderCorrectionType.NONE;
                 CompletionReason2 = OrderCompletionReason.REAL_MARKET;
                 Quotation = new TheoreticalQuotation();
-                FilledAsk = 0d;
-                FilledBid = 0d;
+                if (order == null || security == null)
+                {
+                    FilledAsk = 0d;
+                    FilledBid = 0d;
+                }
                 Tag2 = null;
                 SmartMove2 = null;
                 UpdateBrokerCosts(0d);
