@@ -159,7 +159,8 @@ namespace galdaLio.Trades
 
       // The paper fill runs before the log line and the DOM target quantity, so both read the
       // updated position quantity.
-      PlacePaperTrading();
+      if (!PlacePaperTrading())
+        return false;
 
       FlaggedForReview = true;
       Logger logger = OptionFutureBinomialCall.ResolveLogger('¡', 240);
