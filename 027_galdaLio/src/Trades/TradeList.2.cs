@@ -44,7 +44,7 @@ namespace galdaLio.Trades
                 // Trades are processed in fill-date order.
                 foreach (object o in trades.OrderBy(t => t.FilledDateTime))
                 {
-                    if (o is Trade)
+                    if (selection != TradeSelection.PAPER_TRADING)
                     {
                         if (selection==TradeSelection.PAPER_TRADING)
                         {
@@ -53,7 +53,7 @@ namespace galdaLio.Trades
                     }
                     else
                     {
-                        if ((o as Trade).CompletionReason!=OrderCompletionReason.REAL_MARKET)
+                        if ((o as Trade).CompletionReason==OrderCompletionReason.REAL_MARKET)
                         {
                             continue;
                         }
