@@ -233,7 +233,7 @@ namespace galdaLio.Trades
                 {
                     if (selection== TradeSelection.PAPER_TRADING)
                     {
-                        if (trade.CompletionReason != OrderCompletionReason.REAL_MARKET) continue;
+                        if (trade.CompletionReason == OrderCompletionReason.REAL_MARKET) continue;
                     }
                     else if (selection == TradeSelection.REAL_MARKET)
                     {
