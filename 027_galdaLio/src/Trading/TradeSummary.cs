@@ -104,7 +104,7 @@ namespace Trading
                     if (trade == null) continue;
                     if (selection == TradeSelection.PAPER_TRADING)
                     {
-                        if (trade.CompletionReason != OrderCompletionReason.REAL_MARKET)
+                        if (trade.CompletionReason == OrderCompletionReason.REAL_MARKET)
                             continue;
                     }
                     else if (selection == TradeSelection.REAL_MARKET)
@@ -225,6 +225,7 @@ namespace Trading
             totalProfitRelRated = 0d;
             totalProfitOpExpoRated = 0d;
             totalProfitTheoUnExpoRated = 0d;
+            totalProfitTheoExpoRated = 0d;
             if (trades == null) return;
 
             lock (trades)
@@ -236,7 +237,7 @@ namespace Trading
                 {
                     if (selection == TradeSelection.PAPER_TRADING)
                     {
-                        if (item.CompletionReason != OrderCompletionReason.REAL_MARKET)
+                        if (item.CompletionReason == OrderCompletionReason.REAL_MARKET)
                             continue;
                     }
                     else if (selection == TradeSelection.REAL_MARKET)
