@@ -249,8 +249,10 @@ namespace galdaLio
             m_useForHedge = true;
 
             // rhs may be null here, which the null-conditional allows. In that case the parity is
-            // built from a null source.
-            TheoreticalData.Parity = new PutCallParity(rhs, rhs?.TheoreticalData.Parity);
+            // built with no source parity to copy from. The chain, shared with rhs, is set first
+            // so the copied parity entries find their options in it.
+            TheoreticalData.Chain = rhs?.TheoreticalData.Chain;
+            TheoreticalData.Parity = new PutCallParity(this, rhs?.TheoreticalData.Parity);
 
             InitializeDataDownload();
             // Time to deep copy the relevant items 
