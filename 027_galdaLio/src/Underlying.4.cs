@@ -79,7 +79,7 @@ namespace galdaLio
                     a.TheoreticalData.Parity = null;
                     if (b.TheoreticalData.Parity != null)
                     {
-                        a.TheoreticalData.Parity = new PutCallParity(b, b.TheoreticalData.Parity);
+                        a.TheoreticalData.Parity = new PutCallParity(a, b.TheoreticalData.Parity);
                         a.TheoreticalData.Parity.RiskFreeRate = b.TheoreticalData.Parity.RiskFreeRate;
                     }
                 }
