@@ -67,7 +67,7 @@ namespace galdaLio
 			if (averageIV < double.Epsilon || Math.Abs(averageIV - 20) < double.Epsilon)
 			{
 				double deviation = this.StandardDeviation;
-				if (deviation > double.Epsilon && false == double.IsInfinity(Last))
+				if (deviation > double.Epsilon && false == double.IsInfinity(Last) && Math.Abs(Last) > double.Epsilon)
 				{
 					// Window defaults to 21 days, becomes 2 without a strategy, and is clamped to
 					// 2..100.
