@@ -40,12 +40,18 @@ namespace galdaLio
         internal List<Option> TransientOptions;
 
         /// <summary>
-        /// Not serialized, and field initializers do not run on deserialization. After loading,
-        /// this field and the other non-serialized fields below hold their type defaults (null,
-        /// false, 0), not the values given here.
+        /// Not serialized, and field initializers do not run on deserialization. This field is
+        /// recreated when loading starts; the other non-serialized fields below hold their type
+        /// defaults (null, false, 0) after loading, not the values given here.
         /// </summary>
         [NonSerialized]
-        private readonly ThreadSafeBool StopFlag = new ThreadSafeBool(false);
+        private ThreadSafeBool StopFlag = new ThreadSafeBool(false);
+
+        [OnDeserializing]
+        private void RecreateStopFlag(StreamingContext context)
+        {
+            StopFlag = new ThreadSafeBool(false);
+        }
         [NonSerialized]
         private BarSerie barSerie = null;
         [NonSerialized]
