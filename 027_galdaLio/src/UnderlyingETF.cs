@@ -263,6 +263,7 @@ namespace galdaLio
 			m_securityType = SecurityType.ETF;
 
 			m_etfRatio = rhs.m_etfRatio;
+			m_underlyingHolder.Underlying = rhs.m_underlyingHolder.Underlying;
 		}
 
 		#endregion
@@ -434,14 +435,14 @@ namespace galdaLio
 			double underlyingPrice = xMin;
 
 			// The sign of a negative ratio is carried in the quantity here, and the loop then
-			// divides by the signed ratio.
+			// divides by the absolute ratio.
 			if (m_etfRatio < 0)
 				positionQuantity = -positionQuantity;
 
 			for (int i = 0; i < numSteps; i++)
 			{
 				// this is the underlying asset payoff
-				ret[i] = ((underlyingPrice / m_etfRatio) - averageLoadPrice) * positionQuantity;
+				ret[i] = ((underlyingPrice / Math.Abs(m_etfRatio)) - averageLoadPrice) * positionQuantity;
 
 				// add the step
 				underlyingPrice += step;
@@ -499,7 +500,7 @@ namespace galdaLio
 
 			for (int i = 0; i < numSteps; i++)
 			{
-				ret.AtExpiry[i] = ((underlyingPrice / m_etfRatio) - averageLoadPrice) * positionQuantity;
+				ret.AtExpiry[i] = ((underlyingPrice / Math.Abs(m_etfRatio)) - averageLoadPrice) * positionQuantity;
 				underlyingPrice += step;
 			}
 
