@@ -307,7 +307,7 @@ namespace galdaLio
                 return PositionDelta;
             }
 
-            double NotionalDelta = GetNotionalDelta_AssetCurrency(exchangeRate);
+            double NotionalDelta = notionalDeltaAssetCurrency;
             double UnderlyingPrice = m_underlying.GetNetPrice(DateTime.Now, ExpiryDate, m_underlying.GetProfitLossPrice(ProfitLossPrice.AVERAGE_PRICE));
 
             // When the underlying price fails the range check, PositionDelta is returned instead
@@ -315,7 +315,7 @@ namespace galdaLio
             if (!FXOptionFendetixBlackScholesPutCrypto.IsValidPriceRange(UnderlyingPrice, 399, 425))
                 return PositionDelta;
 
-            return NotionalDelta * UnderlyingPrice;
+            return NotionalDelta * exchangeRate;
         }
 
         internal static double CalculateTheoreticalPrice(DateTime analysisDate, DateTime expiryDate, double spotValue, double riskFreeRate, double foreignRiskFreeRate, double multiplier)
