@@ -114,10 +114,9 @@ namespace galdaLio
 
 			if (m_formattedPropertiesMap == null)
 				m_formattedPropertiesMap = new Dictionary<Properties, Func<string>>();
-			// Else remove dynamic properties from prior creations
-			else if (m_formattedPropertiesMap.Count > 0)
+			// Build the base entries, then remove this class's keys from prior creations
 			{
-				// On a repeat call the base entries are rebuilt and this class's keys are removed
+				// On every call the base entries are built and this class's keys are removed
 				// first, because Dictionary.Add throws on a duplicate key. The removal also drops
 				// any base entries under the same keys, so the versions below replace them.
 				base.InitDynamicProperties();
@@ -452,7 +451,7 @@ namespace galdaLio
 			if (futureExpiryDate == DateTime.MaxValue)
 				return 0;
 
-			if (analysisDate > futureExpiryDate)
+			if (analysisDate >= futureExpiryDate)
 				return 0;
 
 			tDelta = (futureExpiryDate - analysisDate).TotalDays*(1/365.0);
