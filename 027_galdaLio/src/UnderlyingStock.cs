@@ -67,7 +67,7 @@ namespace galdaLio
       m_propertiesMap.Remove(Security.Properties.ExpectedDividends_AssetCurrency);
       m_propertiesMap.Remove(Security.Properties.RealizedDividends_AssetCurrency);
 
-      m_formattedPropertiesMap.Add(Security.Properties.Type, () => UnderlyingFuture.UnderlyingFutureType);
+      m_formattedPropertiesMap.Add(Security.Properties.Type, () => m_securityType.ToString());
 
       // Getters run on each lookup and read current fields, not values captured at setup.
       m_formattedPropertiesMap.Add(Security.Properties.ExpectedDividends, () => GetStrategyCurrencyString(ExpectedDividends));
@@ -127,7 +127,7 @@ namespace galdaLio
 
       m_formattedPropertiesMap.Add(Security.Properties.RealizedDividends_AssetCurrency, () => CurrencySymbol.WithParentheses(RealizedDividends_AssetCurrency));
 
-      m_propertiesMap.Add(Security.Properties.Type, () => UnderlyingFuture.UnderlyingFutureType);
+      m_propertiesMap.Add(Security.Properties.Type, () => m_securityType);
       m_propertiesMap.Add(Security.Properties.ExpectedDividends, () => ExpectedDividends);
       m_propertiesMap.Add(Security.Properties.RealizedDividends, () => RealizedDividends);
 
