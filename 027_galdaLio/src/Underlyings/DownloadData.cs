@@ -303,10 +303,10 @@ namespace galdaLio.Underlyings
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public void StartAll(OptionsChainDownloadFlags flags = 0)
         {
-	        // IsEnabled is set after the chain request is issued. The daily download therefore
+	        // IsEnabled is set before the chain request is issued. The daily download therefore
 	        // starts from the chain callback rather than here.
-	        StartChain(flags);
 	        repack.IsEnabled = true;
+	        StartChain(flags);
         }
 
         /// <summary>
@@ -367,6 +367,14 @@ namespace galdaLio.Underlyings
             catch (Exception chainDownloadException)
             {
                 Logger.Iceberg.Error(chainDownloadException);
+
+                if (success)
+                {
+                    _downloaders.Decrement();
+                    success = false;
+                }
+
+                _securityDownload.Value = false;
             }
 
             return success;
@@ -400,6 +408,7 @@ namespace galdaLio.Underlyings
             }
 
             repack.IsBusy.Value = true;
+            bool counted = false;
 
             try
             {
@@ -469,6 +478,7 @@ namespace galdaLio.Underlyings
                 // Raised once per daily request and lowered in OnDailyDataAvailable. Together with
                 // the chain request this makes "all data" mean both have arrived.
                 _downloaders.Increment();
+                counted = true;
 
                 HistoryContextEvents eventsDaily = new HistoryContextEvents();
 
@@ -479,6 +489,13 @@ namespace galdaLio.Underlyings
             catch (Exception exception)
             {
                 Logger.Iceberg.Error(exception);
+
+                if (counted)
+                {
+                    _downloaders.Decrement();
+                }
+
+                repack.IsBusy.Value = false;
             }
         }
 
