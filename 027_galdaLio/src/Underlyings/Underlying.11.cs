@@ -199,7 +199,7 @@ namespace galdaLio.Underlyings
             {
                 var sd = StandardDeviation;
                 if (sd > double.Epsilon && galdaLio.Options.FX.FXOptionEuropeanVanillaPut.ToInt64Value(Last, 'ɠ', 536))
-                    volatility = sd * 252 / days / Last * 100.0;
+                    volatility = sd * Math.Sqrt(252.0 / days) / Last * 100.0;
             }
 
             return volatility;
