@@ -118,7 +118,10 @@ namespace galdaLio.Underlyings
 		        if (f is Option)
 		        {
 		            if (visopt == null)
+		            {
+		                opt.Hidden = false;
 		                ChangeOptionHiddenFlag(opt);
+		            }
 		        }
 		        else if (visopt == null)
 		        {
