@@ -352,7 +352,7 @@ namespace galdaLio.Underlyings
             var finalPrice = GetNetPrice(analysisDate, finalDateTime,
                 GetProfitLossPrice(ProfitLossPrice.LAST));
 
-			return GetPayoffAt(finalPrice, ExpiryDate, finalPrice, true, TradeSelection.ALL);
+			return GetPayoffAt(finalPrice, finalDateTime, finalPrice, true, TradeSelection.ALL);
 		}
 
         /// <summary>
