@@ -136,7 +136,7 @@ namespace galdaLio.Underlyings
             {
                 PutCallParityCalculator.Dispose();
             }
-            PutCallParityCalculator = new galdaLio.Options.PutCallParity.PutCallParity(src, src.PutCallParityCalculator);
+            PutCallParityCalculator = new galdaLio.Options.PutCallParity.PutCallParity(this, src.PutCallParityCalculator);
         }
 
         public double GetPutCallParityValue(double strike, double callPrice, double putPrice, double timeToExpiry)
