@@ -21,7 +21,7 @@ namespace galdaLio.Underlyings
                 if (conn == null)
                     return false;
 
-                using (SQLiteCommand securityCommand = new SQLiteCommand("select * from security where id = @id", conn))
+                using (SQLiteCommand securityCommand = new SQLiteCommand("replace into security (id, name, securityType, expireDate, lotSize, pointValue, underlyingFuture, bidSize, askSize, tradeVolume, bid, ask, last, riskFreeRate, foreignRiskFreeRate, strike, quantity, correctionQuantity, averageLoadPrice, unRealizedAssetCurrency, delta, deltaPercent, historicalVolatility, priceDecimalDigits, minTick) values (@id, @name, @securityType, @expireDate, @lotSize, @pointValue, @underlyingFuture, @bidSize, @askSize, @tradeVolume, @bid, @ask, @last, @riskFreeRate, @foreignRiskFreeRate, @strike, @quantity, @correctionQuantity, @averageLoadPrice, @unRealizedAssetCurrency, @delta, @deltaPercent, @historicalVolatility, @priceDecimalDigits, @minTick)", conn))
                 {
                     securityCommand.Parameters.Add(new SQLiteParameter("@id", DbType.String) { Value = m_id.ToString() });
 
@@ -69,6 +69,9 @@ namespace galdaLio.Underlyings
                     using (SQLiteCommand command = new SQLiteCommand("replace into brokerCosts (exchangeId,tradingUnderlyingId,ratioTCLoss,ratioTC,ratioMargin, futureFixedTCLoss,futureFixedTC,futureMargin) values (@securityId, @tradingUnderlyingId, @ratioTCLoss, @ratioTC,@ratioMargin, @futureFixedTCLoss, @futureFixedTC,@futureMargin)", conn))
                     {
                         command.Parameters.Add(new SQLiteParameter("@securityId", DbType.String) { Value = m_id.ToString() });
+                        command.Parameters.Add(new SQLiteParameter("@tradingUnderlyingId", DbType.String) { Value = m_id.ToString() });
+                        // BrokerCosts holds no cost ratio on loss, so that column is stored empty.
+                        command.Parameters.Add(new SQLiteParameter("@ratioTCLoss", DbType.Double) { Value = DBNull.Value });
                         command.Parameters.Add(new SQLiteParameter("@futureFixedTCLoss", DbType.Double) { Value = m_brokerCosts.FutureFixedTCLoss });
                         command.Parameters.Add(new SQLiteParameter("@futureFixedTC", DbType.Double) { Value = m_brokerCosts.FutureFixedTC });
                         command.Parameters.Add(new SQLiteParameter("@ratioTC", DbType.Double) { Value = m_brokerCosts.RatioTC });
