@@ -76,6 +76,7 @@ namespace galdaLio
                 m_min = rhs.m_min;
                 m_max = rhs.m_max;
                 m_step = rhs.m_step;
+                m_percent = rhs.m_percent;
             }
         }
 
