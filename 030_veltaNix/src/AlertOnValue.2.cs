@@ -252,7 +252,7 @@ namespace veltaNix {
 
                     result = new AlertOnValue() {
                         ID = gid,
-                        m_speech = br.ReadString(),
+                        m_speech = br.ReadBoolean(),
                         m_sound = br.ReadString(),
                         m_symbol = br.ReadString(),
                         m_notes = br.ReadString(),
