@@ -359,13 +359,13 @@ namespace veltaNix
             {
                 using (BinaryWriter writer = new BinaryWriter(valueData))
                 {
-                    // This applies when an alert refers to this item. The ID is assigned directly
-                    // rather than through SetID, so the registry keeps the previous key.
+                    // This applies when an alert refers to this item. The ID is assigned through
+                    // SetID, so the registry holds the new key.
                     if (AlertBase.instances.Values.FirstOrDefault(ab => ab.Item == this) != null)
                     {
-                        if (m_id != Guid.Empty)
+                        if (m_id == Guid.Empty)
                         {
-                            m_id = Guid.NewGuid();
+                            SetID(Guid.NewGuid());
                         }
                     }
 
