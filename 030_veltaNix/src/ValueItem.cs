@@ -52,6 +52,7 @@ namespace veltaNix
                 } while (!ReferenceEquals(n, p));
             }
         }
+        [NonSerialized]
         private OnValueChangedDelegate m_valueChanged;
 
         public double Value
@@ -411,7 +412,7 @@ namespace veltaNix
 
                     if (id != Guid.Empty)
                     {
-                        instances.AddOrUpdate(id, res, (oldk, oldv) => { oldv.Dispose(); return res;});
+                        instances.AddOrUpdate(id, res, (oldk, oldv) => { if (!ReferenceEquals(oldv, res)) { oldv.Dispose(); } return res;});
                     }
                     return res;
                 }
