@@ -233,12 +233,10 @@ namespace veltaNix
             foreach (Form f in instances)
                 if (f is frmAlertList)
                 {
-                    // A list opened with the same source ID as the caller is skipped and does not
-                    // get the new row.
-                    if (((frmAlertList)f).m_sourceID.Equals(source))
+                    // Only the lists opened with the caller's source ID get the new row.
+                    if (!((frmAlertList)f).m_sourceID.Equals(source))
                         continue;
                     (f as frmAlertList).AddAlertEntryToList(alert);
-                    return;
                 }
         }
 
