@@ -460,10 +460,9 @@ namespace beeTheoreticals
                 return curveHigh.GetPercent(refPrice, strike, defaultHi, false);
             }
 
-            // interpolation between the two nearest curves
-            double nearest = calneVo.Extensions.FindNearest(daysList, days);
-            daysList.Remove(nearest);
-            double second = calneVo.Extensions.FindNearest(daysList, days);
+            // interpolation between the two curves enclosing the requested days
+            double nearest = daysList.Where(d => d <= days).Max();
+            double second = daysList.Where(d => d > days).Min();
 
             if (!_Data.TryGetValue(nearest, out var curve0))
             {
