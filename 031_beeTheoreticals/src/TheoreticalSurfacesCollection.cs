@@ -413,8 +413,8 @@ namespace beeTheoreticals
                     }
 
                 using (var command = new SQLiteCommand(thxcl
-                    ? $@"SELECT DISTINCT TradingClass, ValueTime, UnderlyingPrice, LastPrice, Bid, Ask, OpenInterest FROM {dn} ORDER BY ValueTime DESC, TradingClass, ExpiryDate, Strike, PriceType;"
-                    : $@"SELECT DISTINCT TradingClass, ValueTime, UnderlyingPrice, LastPrice, GeoMeanPrice, LastPrice, OpenInterest FROM {dn} ORDER BY ValueTime DESC, TradingClass, ExpiryDate, Strike, PriceType;",
+                    ? $@"SELECT DISTINCT TradingClass, ExpiryDate, Strike, PriceType, UnderlyingPrice, LastPrice, OpenInterest, ValueTime, GeoMeanPrice FROM {dn} ORDER BY ValueTime DESC, TradingClass, ExpiryDate, Strike, PriceType;"
+                    : $@"SELECT DISTINCT TradingClass, ExpiryDate, Strike, PriceType, UnderlyingPrice, LastPrice, OpenInterest, ValueTime FROM {dn} ORDER BY ValueTime DESC, TradingClass, ExpiryDate, Strike, PriceType;",
                               conn))
                 using (var reader = command.ExecuteReader())
                 {
