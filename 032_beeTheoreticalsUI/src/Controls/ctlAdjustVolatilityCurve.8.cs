@@ -27,10 +27,12 @@ namespace beeTheoreticalsUI.Controls
                     // is scaled by the area's pixel size: X of 10 in a 400 px area gives 40 px.
                     Rectangle inner = new Rectangle(
                         (int)Math.Round(
-                            InnerPlotPosition.X
+                            chartArea.Position.X * ႥႷ.Size.Width / 100d
+                            + InnerPlotPosition.X
                             * areaWidth / 100d, 0),
                         (int)Math.Round(
-                            InnerPlotPosition.Y
+                            chartArea.Position.Y * ႥႷ.Size.Height / 100d
+                            + InnerPlotPosition.Y
                             * areaHeight / 100d, 0),
                         (int)Math.Round(
                             InnerPlotPosition.Width
