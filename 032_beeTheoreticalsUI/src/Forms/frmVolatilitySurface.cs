@@ -293,7 +293,8 @@ namespace beeTheoreticalsUI.Forms
             // would break enumeration of the live list.
             List<frmVolatilitySurface> forms = new List<frmVolatilitySurface>(instances);
             foreach (frmVolatilitySurface form in forms)
-                form.ForceClose();
+                if (form.strategy == strategy || (form.underlying != null && form.underlying.Strategy == strategy))
+                    form.ForceClose();
         }
 
         private void ForceClose()
