@@ -59,9 +59,9 @@ namespace App.Ribbon
 
                                 // Matches by reference, so the strategy's stored selection must be
                                 // the same instance the chain returns.
-                                if (firstExpiry == row)
+                                if (row != null && firstExpiry == row)
                                 {
-                                    FirstExpiryCombo.SelectedIndex = iIndex;
+                                    FirstExpiryCombo.SelectedIndex = FirstExpiryCombo.Items.Count - 1;
                                 }
                                 if (secondExpiry == row)
                                 {
