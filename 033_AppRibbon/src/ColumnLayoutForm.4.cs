@@ -109,7 +109,7 @@ namespace App.Ribbon
             //update tick value
             GridCell cell = grid.GetCell(row, CellColumn.Time) as GridCell;
             if (cell != null)
-                cell.Value = tick.Time.ToString("TIME_FORMAT");
+                cell.Value = tick.Time.ToString("T");
 
             cell = grid.GetCell(row, CellColumn.Bid) as GridCell;
             if (cell != null)
