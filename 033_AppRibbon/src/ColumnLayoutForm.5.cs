@@ -73,9 +73,8 @@ namespace App.Ribbon
 				IDataFeed dataFeed = connectedItemInfo.DataFeed;
 				if (dataFeed == null)
 				{
-					// If SymbolSelection is null here this line throws, because the null check on
-					// SymbolSelection only comes afterwards.
-					dataFeed = connectedItemInfo.SymbolSelection.DataFeed;
+					// Fall back to the symbol selection's feed when a symbol selection is present.
+					dataFeed = connectedItemInfo.SymbolSelection != null ? connectedItemInfo.SymbolSelection.DataFeed : null;
 					if (dataFeed == null)
 					{
 						return;
