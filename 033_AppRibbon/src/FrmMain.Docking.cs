@@ -88,8 +88,11 @@ namespace App.Ribbon
             p.FileName = extensionFile;
             // The flag is set before Close, and Close only runs once the image was saved; a failed
             // save leaves the window open and FileName empty.
-            Instance.isLoaded3 = true;
-            Instance.Close();
+            if (Instance != null)
+            {
+                Instance.isLoaded3 = true;
+                Instance.Close();
+            }
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
