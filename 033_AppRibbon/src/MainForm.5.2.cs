@@ -57,10 +57,11 @@ namespace App.Ribbon
                 foreach (var window in MainRibbonForm.OpenForms.Keys)
                 {
                     if (window.FindControlByType(typeof(ctlTwitter)) != null)
+                    {
                         window.OnTwitterFeedClick(sender, e);
-                    // This return sits inside the loop, so only the first window in OpenForms is
-                    // examined; when that window has no ctlTwitter, nothing is forwarded.
-                    return;
+                        // The loop stops at the first open window that holds a ctlTwitter control.
+                        return;
+                    }
                 }
             }
 
@@ -74,10 +75,12 @@ namespace App.Ribbon
                 foreach (var window in MainRibbonForm.OpenForms.Keys)
                 {
                     if (window.FindControlByType(typeof(ctlTwitter)) != null)
+                    {
                         window.ShowDockContainer(text);
-                    // As in ForwardEventToAll, the loop stops after the first open window whether
-                    // or not that window showed the text.
-                    return;
+                        // As in ForwardEventToAll, the loop stops at the first open window that
+                        // showed the text.
+                        return;
+                    }
                 }
             }
 
