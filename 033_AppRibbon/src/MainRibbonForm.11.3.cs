@@ -255,8 +255,8 @@ namespace App.Ribbon
             }
             else
             {
-                input.Minimum = ScannerPanel.MaximumInput.Value;
-                input.Maximum = ScannerPanel.MinimumInput.Value;
+                input.Minimum = ScannerPanel.MinimumInput.Value;
+                input.Maximum = ScannerPanel.MaximumInput.Value;
             }
 
             // Assigning the whole object is what hands the new range to the chart; changing fields
