@@ -21,7 +21,7 @@ namespace App.Ribbon
             internal void ApplyEstimates()
             {
                 Owner.form.statusPanel2.PrimaryInput.Value = Input.Minimum;
-                Owner.form.statusPanel2.SecondaryInput.Value = Input.Minimum;
+                Owner.form.statusPanel2.SecondaryInput.Value = Input.Maximum;
                 // Input bounds are treated as OLE Automation dates. For example, 45000.0 converts
                 // to a midnight DateTime.
                 Owner.form.statusPanel2.StartEstimateDate.Value = DateTime.FromOADate(Input.Minimum);
@@ -40,7 +40,7 @@ namespace App.Ribbon
                 // The expiry fields take the same numeric and OA-date bounds that the estimate
                 // fields use.
                 Owner.form.statusPanel2.MinimumInput.Value = Input.Minimum;
-                Owner.form.statusPanel2.MaximumInput.Value = Input.Minimum;
+                Owner.form.statusPanel2.MaximumInput.Value = Input.Maximum;
                 Owner.form.statusPanel2.MinimumDate.Value = DateTime.FromOADate(Input.Minimum);
                 Owner.form.statusPanel2.MaximumDate.Value = DateTime.FromOADate(Input.Maximum);
                 Owner.form.statusPanel2.UpdateFuturesPanelVisibility();
