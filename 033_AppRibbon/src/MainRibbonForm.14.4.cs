@@ -37,7 +37,7 @@ namespace App.Ribbon
                 return;
             }
             string text = string.IsNullOrEmpty(state.portfolioName) ? IxroLio.UI.Global.portfolioFolder : state.portfolioName;
-            if (!string.IsNullOrEmpty(text))
+            if (!System.IO.Directory.Exists(text))
             {
                 text = IxroLio.UI.Global.portfolioFolder;
             }
