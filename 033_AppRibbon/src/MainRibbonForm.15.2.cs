@@ -74,8 +74,8 @@ internal sealed partial class MainRibbonForm
         break;
       case 1:
         parameterType = InputParameterType.Days;
-        minimum = evaluator.DaysToExpiration;
-        maximum = evaluator.Volatility;
+        minimum = 0d;
+        maximum = evaluator.DaysToExpiration;
         break;
       case 2:
         parameterType = InputParameterType.Vol;
