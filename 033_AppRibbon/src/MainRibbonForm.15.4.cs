@@ -32,7 +32,7 @@ namespace App.Ribbon {
 
 				foreach(DockContainerItem item in other.LoadDockContainers()) {
 					if(item == null) continue;
-					ctlIxroLioPortfolio control = other.ResolveActiveControl() as ctlIxroLioPortfolio;
+					ctlIxroLioPortfolio control = GetDockedControl(item) as ctlIxroLioPortfolio;
 					if(control == null) continue;
 					if(brameDor.Resources.Forms.frmDatafeedConnectionLost.Ⴓ<ctlIxroLioPortfolio>(control, 995, 952) == null) continue;
 					if(brameDor.Properties.Resources.Ⴀ<string>(PowerSavingsSidebar.GetPortfolioName<PortfolioData>(brameDor.Resources.Forms.frmDatafeedConnectionLost.Ⴓ<ctlIxroLioPortfolio>(control, 167, 252), 756, 640), 'ǀ', 477)) continue;
