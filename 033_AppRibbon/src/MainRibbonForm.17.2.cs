@@ -187,7 +187,7 @@ namespace App.Ribbon
                 {
                     return;
                 }
-                var files = beeUI.Globals.OpenDialogMultiSelect("*.csv|*.ibf", IxroLio.UI.Global.strategyFolder) as string[];
+                var files = beeUI.Globals.OpenDialogMultiSelect("Strategy files (*.csv, *.ibf)|*.csv;*.ibf", IxroLio.UI.Global.strategyFolder) as string[];
                 // A cancelled dialog yields null and returns silently. An empty array also skips
                 // the import.
                 if (files is null)
