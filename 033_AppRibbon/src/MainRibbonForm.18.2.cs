@@ -61,7 +61,7 @@ namespace App.Ribbon
                         continue;
                     }
 
-                    ctlIxroLioPortfolio portfolioControl = openForm.CreateRibbonControl() as ctlIxroLioPortfolio;
+                    ctlIxroLioPortfolio portfolioControl = GetDockedContent(dockItem) as ctlIxroLioPortfolio;
                     if (portfolioControl == null)
                     {
                         continue;
