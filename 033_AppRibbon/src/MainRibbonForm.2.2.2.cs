@@ -64,11 +64,11 @@ namespace App.Ribbon
 				if (MaximumInput != null)
 				{
 					// Rounds to five decimals, so 0.1234567 shows as 0.12346.
-					MaximumInput.Value = Math.Round(p.Chart2D_Input.Minimum, 5);
+					MaximumInput.Value = Math.Round(p.Chart2D_Input.Maximum, 5);
 				}
 				if (MinimumInput != null)
 				{
-					MinimumInput.Value = Math.Round(p.Chart2D_Input.Maximum, 5);
+					MinimumInput.Value = Math.Round(p.Chart2D_Input.Minimum, 5);
 				}
 				if (StartDateInput != null)
 				{
