@@ -117,7 +117,6 @@ namespace App.Ribbon
             backtestButton.SubItems.Add(optimizeParameterItem);
             backtestButton.SubItems.Add(chartStrategyItem);
             analysisContainer.SubItems.Add(backtestButton);
-            analysisBar.Items.Add(analysisContainer);
             backtestButton.Image = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.GetString('¢', 869900183, 7), RibbonWindow.GetString(typeof(HelpMenuState), 2043846249, 8)), true);
             backtestButton.HoverImage = Image.FromFile(Path.Combine(basePath, brameDor.Resources.Forms.frmMain.GetString('#', 869900179, 3), RibbonIcebergStrategyVolatilitySmile.GetString(493964802, 4, 'Ó')), true);
             chartTab.Panel.Controls.Add(analysisBar);
