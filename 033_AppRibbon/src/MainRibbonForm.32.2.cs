@@ -29,13 +29,15 @@ namespace App.Ribbon
             // free name wins. The loop never ends if every name keeps being present.
             int counter = 1;
             string clonePath;
+            string existingFile = StrategiesManagement.GetStrategyFileName(strategy.Strategy);
+            string targetFolder = string.IsNullOrEmpty(existingFile) ? IxroLio.UI.Global.strategyFolder : Path.GetDirectoryName(existingFile);
             while (true)
             {
                 string fileName = counter == 1
                     ? string.Format(brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.CloneFileFormat(), cloneName)
                     : string.Format(brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.NumberedCloneFileFormat(), counter.ToString(), cloneName);
                 clonePath = IxroLio.UI.Global.cloneStrategyFolder + fileName;
-                if (!PowerSavingsPanel.IsFilePresent<string>(clonePath, 286, 316))
+                if (!PowerSavingsPanel.IsFilePresent<string>(clonePath, 286, 316) && !File.Exists(Path.Combine(targetFolder, fileName)))
                     break;
                 counter++;
             }
