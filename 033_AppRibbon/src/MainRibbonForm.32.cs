@@ -224,7 +224,7 @@ namespace App.Ribbon
         private void OnStrategyRefresh2(object p, EventArgs e)
         {
             AbstractPartControl abstractPartControl = GetStrategy();
-            if ((ctlStrategy)abstractPartControl == null)
+            if (!(abstractPartControl is ctlStrategy))
             {
                 return;
             }
