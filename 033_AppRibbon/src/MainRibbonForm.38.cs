@@ -108,12 +108,16 @@ namespace App.Ribbon
                                 }
                             }
                         }
+                        else
+                        {
+                            flag = false;
+                        }
                     }
 
                     AbstractPartControl abstractPartControl = null;
                     // flag is true only when a non-empty path exists and the file was not found to
-                    // be newer than the workspace; a path that does not exist also keeps flag
-                    // true.
+                    // be newer than the workspace and the file exists; a path that does not exist
+                    // clears flag.
                     if (flag)
                     {
                         abstractPartControl = refresh.Owner.OpenStrategyView(refresh.Owner, text, false);
