@@ -123,9 +123,9 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		// instead of building a new result control.
 		if (p.isMonitor)
 		{
-			// pairsList is read without a null check here, so monitor sessions must carry a
-			// non-null list.
-			if (p.pairsList.Count < 1)
+			// A missing or empty pairsList yields null, like a session with no usable first
+			// selection.
+			if (p.pairsList == null || p.pairsList.Count < 1)
 			{
 				return null;
 			}
