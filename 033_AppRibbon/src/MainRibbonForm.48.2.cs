@@ -418,10 +418,10 @@ namespace App.Ribbon
 			levelInputs.EntryLevelInput.ValueChanged += new EventHandler(levelInputs.OnExitLevelChanged);
 
 			tab.Panel.Controls.Add(levelsBar);
-			// The panel goes into the active panel's controls before the tab joins its items. The
+			// The panel goes into the ribbon's controls before the tab joins its items. The
 			// tab therefore already has its content when the ribbon first lists it.
-			ribbonControl.ActivePanel.Controls.Add(tab.Panel);
-			ribbonControl.ActivePanel.Items.Add(tab);
+			ribbonControl.Ribbon.Controls.Add(tab.Panel);
+			ribbonControl.Ribbon.Items.Add(tab);
 		}
 	}
 }
