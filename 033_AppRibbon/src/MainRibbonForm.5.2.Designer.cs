@@ -119,6 +119,10 @@ namespace App.Ribbon
 
 								DateLabel.Text = underlying.Last.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
 							}
+							else
+							{
+								DateLabel.Text = string.Empty;
+							}
 						}
 						else
 						{
