@@ -73,10 +73,10 @@ namespace App.Ribbon
 						}
 						chart.Dispose();
 					}
-					// A ctlChart goes on to the ctlChart2 test below. It is not a ctlChart2, so
-					// that test falls to the else branch, and the type checks there also fail
-					// before the last UserControl branch runs.
+					// A ctlChart is fully handled here, so it returns before the ctlChart2 test
+					// and the UserControl branch below.
 					isLoaded = false;
+					return;
 				}
 
 				beeChart.ctlChart2 chart2 = dockedControl as beeChart.ctlChart2;
