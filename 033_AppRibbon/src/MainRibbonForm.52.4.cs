@@ -59,7 +59,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 		if (Thread.CurrentThread.ManagedThreadId != ActiveTabIndex)
 		{
-			PostWindowMessage(WindowHandle, 1030u, new IntPtr(value), new IntPtr(maximum));
+			PostWindowMessage(WindowHandle, 1031u, new IntPtr(value), new IntPtr(maximum));
 			return;
 		}
 		// Maximum is set first so that value is compared against the new range, not the old one.
