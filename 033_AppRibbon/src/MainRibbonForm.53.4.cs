@@ -93,7 +93,7 @@ namespace App.Ribbon
 			{
 				return;
 			}
-			foreach (object obj in ActiveGroupState.barManager.Bars)
+			foreach (object obj in ActiveGroupState.barManager.Bars.Cast<object>().ToList())
 			{
 				DevComponents.DotNetBar.Bar bar = obj as DevComponents.DotNetBar.Bar;
 				if (bar == null || bar.Items == null || !bar.Items.Contains(left))
