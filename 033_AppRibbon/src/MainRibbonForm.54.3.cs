@@ -152,9 +152,12 @@ namespace App.Ribbon
                         {
                             continue;
                         }
-                        // Unlike the other branches, this one does not regenerate the GUID before
-                        // Add. A GUID that is already used as a key makes Add throw, and that
-                        // aborts the whole build through the catch.
+                        // As in the other branches, a GUID that is already used as a key gets a
+                        // fresh GUID before Add; the group associations share that key.
+                        while (mainWindowWorkspace.Charts.ContainsKey(beeDockContainerItem.GUID) || mainWindowWorkspace.ChartGroupAssociations.ContainsKey(beeDockContainerItem.GUID))
+                        {
+                            beeDockContainerItem.GUID = Guid.NewGuid();
+                        }
                         mainWindowWorkspace.Charts.Add(beeDockContainerItem.GUID, template);
                         mainWindowWorkspace.ChartGroupAssociations.Add(beeDockContainerItem.GUID, ctlChart.GroupID);
                         IList<string> requiredDataFeeds = ctlChart.Chart.GetRequiredDataFeeds();
