@@ -109,7 +109,7 @@ namespace App.Ribbon
 				if (bar.Items.Count == 0 && bar != ribbonBar)
 				{
 					barManager.RemoveBar(bar);
-					continue;
+					break;
 				}
 				if (index >= 0)
 				{
