@@ -405,7 +405,6 @@ namespace App.Ribbon
 											// The portfolio file saved after the workspace wins over the workspace copy
 											if (!String.IsNullOrEmpty(controlName) && File.Exists(controlName) && File.GetLastWriteTime(controlName) > workspaceFileModificationDate)
 											{
-												data.Dispose();
 												var sControl = galdaLio.Strategies.StrategiesManagement.LoadFromFile(controlName);
 
 												if (sControl is PortfolioData)
