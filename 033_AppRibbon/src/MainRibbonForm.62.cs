@@ -56,7 +56,7 @@ namespace App.Ribbon {
         private void OnItemTextRefresh(object p, EventArgs e) {
             // Focus that moved into the list itself keeps it open, so a click on a row is not
             // lost.
-            if (chartData.Focused) {
+            if (chartData != null && chartData.Focused) {
                 return;
             }
             if (chartData != null) {
