@@ -60,7 +60,7 @@ namespace App.Ribbon
 		private void ResetItemText(object p, EventArgs @as)
 		{
 			// The popup stays open while it holds the focus.
-			if (sessionState.Focused)
+			if (sessionState != null && sessionState.Focused)
 			{
 				return;
 			}
