@@ -21,9 +21,10 @@ namespace App.Ribbon
                 {
                     if (bar as Bar == null) continue;
                     if (bar.Items == null) continue;
-                    foreach (DockContainerItem item in bar.Items)
+                    foreach (object item in bar.Items)
                     {
-                        dockMenus.Add(item as DockContainerItem);
+                        if (item is DockContainerItem)
+                            dockMenus.Add(item as DockContainerItem);
                     }
                 }
             }
