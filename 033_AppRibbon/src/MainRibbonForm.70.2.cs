@@ -352,7 +352,6 @@ namespace App.Ribbon
                                             // the workspace replaces the deserialized portfolio.
                                             if (!String.IsNullOrEmpty(fileName) && System.IO.File.Exists(fileName) && System.IO.File.GetLastWriteTime(fileName) > lastWriteTime)
                                             {
-                                                portfolio.Dispose();
                                                 var fileName1 = galdaLio.PortfolioData.LoadFromFile(fileName);
                                                 if (fileName1 is galdaLio.PortfolioData)
                                                 {
