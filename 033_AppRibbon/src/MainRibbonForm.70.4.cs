@@ -47,7 +47,8 @@ namespace App.Ribbon
             // set bounds
             base.Bounds = Screen.PrimaryScreen.Bounds;
 
-            // show
+            // restore and show
+            base.WindowState = FormWindowState.Normal;
             base.Show();
 
             return;
