@@ -139,6 +139,7 @@ namespace App.Ribbon
 			// so it comes back filling that screen.
 			if (PowerSavingsPanel.GetWindowState<RibbonForm>(this, '\u008A', 192) == FormWindowState.Minimized)
 			{
+				WindowState = FormWindowState.Normal;
 				Bounds = frmConnectDataFeed.GetPrimaryScreen(441, 422).Bounds;
 				Show();
 			}
