@@ -50,8 +50,7 @@ namespace App.Ribbon {
 
               switch (AlertSettingsPanel.GetNewsFilterType(p, 470, 421)) {
 
-                // All and Today both check the same button, so the ribbon cannot tell these two
-                // filters apart.
+                // Each filter type checks its own button, so the ribbon can tell the filters apart.
                 case NewsReader.FilterType.All:
 
                   if (ShowVolumeButton != null)
@@ -61,8 +60,8 @@ namespace App.Ribbon {
 
                 case NewsReader.FilterType.Today:
 
-                  if (ShowVolumeButton != null)
-                    ShowVolumeButton.Checked = true;
+                  if (ShowLegendButton != null)
+                    ShowLegendButton.Checked = true;
 
                   break;
 
