@@ -40,7 +40,7 @@ namespace App.Ribbon
 				}
 				// ActionBar is only dereferenced after OptionsItem passes its checks; OptionsItem
 				// is left unchanged while hidden or while the basket bar is disabled.
-				if (OptionsItem != null && OptionsItem.Visible && ActionBar.Enabled)
+				if (OptionsItem != null && OptionsItem.Visible && ActionBar != null && ActionBar.Enabled)
 				{
 					OptionsItem.Enabled = p.HasChainOptions;
 				}
