@@ -97,7 +97,7 @@ namespace App.Ribbon
 
             /// <summary>
             /// Updates the trades bar, the chart and orders buttons, then the snapshots button, in
-            /// that order. The early returns in the orders step can skip the snapshots step.
+            /// that order. The orders step always falls through to the snapshots step.
             /// </summary>
             public void UpdateSnapshotState(IxroLio.Strategy.Controls.ctlStrategy p)
             {
@@ -121,11 +121,11 @@ namespace App.Ribbon
                 {
                     List<galdaLio.Security> list = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVegaInOut.GetStrategyContext<IxroLio.UI.AbstractPartControl>(p, 201, 194)?.GetOrderedSecuritiesList();
                     // With no context or no ordered list the orders button is disabled and the
-                    // method returns early, skipping the snapshots update.
+                    // method goes straight to the snapshots update.
                     if (list == null)
                     {
                         brameDor.Resources.Forms.Ribbon.RibbonChart.ConfigureBaseItem<BaseItem>(TradesOrdersButton, false, 968, 'Ϩ');
-                        return;
+                        goto UpdateSnapshots;
                     }
                     int optionCount = 0;
                     foreach (galdaLio.Security security in list)
@@ -143,11 +143,11 @@ namespace App.Ribbon
                             continue;
                         }
                         // A single open non-option position disables the orders button at once and
-                        // ends the method, so the snapshots button below is left as it was.
+                        // moves on to the snapshots button below.
                         if (!(security is galdaLio.Options.Option))
                         {
                             brameDor.Resources.Forms.Ribbon.RibbonChart.ConfigureBaseItem<BaseItem>(TradesOrdersButton, false, 229, 'Å');
-                            return;
+                            goto UpdateSnapshots;
                         }
                         optionCount++;
                     }
@@ -156,6 +156,7 @@ namespace App.Ribbon
                     // disabled.
                     brameDor.Resources.Forms.Ribbon.RibbonChart.ConfigureBaseItem<BaseItem>(TradesOrdersButton, optionCount > 0, 947, 'Γ');
                 }
+                UpdateSnapshots:
                 if (SnapshotsButton == null)
                 {
                     return;
