@@ -117,12 +117,12 @@ namespace App.Ribbon
                         else
                         {
                             string str = string.Empty;
-                            // With 2 decimal digits the format is "##", so 12.5 prints as "12.5"
+                            // With 2 decimal digits the format is "0.##", so 12.5 prints as "12.5"
                             // and 12.0 as "12". With zero digits the format is empty, and the
                             // default formatting is used.
                             if (((Security)((AbstractPartControl)p).Strategy.UserDefinedMainUnderlying).PriceDecimalDigits > 0)
                             {
-                                str += string.Empty + new string('#', ((Security)((AbstractPartControl)p).Strategy.UserDefinedMainUnderlying).PriceDecimalDigits);
+                                str += "0." + new string('#', ((Security)((AbstractPartControl)p).Strategy.UserDefinedMainUnderlying).PriceDecimalDigits);
                             }
                             // The invariant culture always uses '.' as the decimal separator,
                             // whatever the machine locale.
