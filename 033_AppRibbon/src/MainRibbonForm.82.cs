@@ -114,10 +114,10 @@ namespace App.Ribbon
                     if (StatusLabel is null) return;
                     if (strategy.Strategy != null && strategy.Strategy.UserDefinedMainUnderlying != null)
                     {
-                        // The "0," pattern groups thousands. With 2 price digits it becomes
-                        // "0,.##", so 1234.5 shows as "1,234.5"; with 0 digits the price shows as
+                        // The "#,0" pattern groups thousands. With 2 price digits it becomes
+                        // "#,0.##", so 1234.5 shows as "1,234.5"; with 0 digits the price shows as
                         // a whole number.
-                        string digitFormat = "0,";
+                        string digitFormat = "#,0";
                         if (strategy.Strategy.UserDefinedMainUnderlying.PriceDecimalDigits > 0)
                         {
                             digitFormat = digitFormat + "." + new string('#', strategy.Strategy.UserDefinedMainUnderlying.PriceDecimalDigits);
