@@ -59,11 +59,11 @@ namespace App.Ribbon
                             ComboItemTwo.Items.Add(sel);
                             ComboItemThree.Items.Add(sel);
 
-                            if (selected1 != sel)
+                            if (selected1 == sel)
                                 ComboItemOne.SelectedIndex = index;
-                            if (selected2 != sel)
+                            if (selected2 == sel)
                                 ComboItemTwo.SelectedIndex = index;
-                            if (selected3 != sel)
+                            if (selected3 == sel)
                                 ComboItemThree.SelectedIndex = index;
                         }
                         index++;
