@@ -56,7 +56,10 @@ internal sealed partial class MainRibbonForm : RibbonForm
 			{
 				// The saved layout is a format string; {0} is replaced with the status bar's name
 				// so the restored layout refers to the current status bar.
-				Workspace.DockingLayout = string.Format(Workspace.DockingLayout, Form.statusBar.Name);
+				if (Workspace.DockingLayout != null)
+				{
+					Workspace.DockingLayout = string.Format(Workspace.DockingLayout, Form.statusBar.Name);
+				}
 				Logger.Main.Info($"LAYOUT SAVED: {Workspace.DockingLayout}");
 				// An empty layout leaves the bar manager's current definition in place, but the
 				// workspace is still applied.
