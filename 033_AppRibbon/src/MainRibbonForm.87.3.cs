@@ -68,9 +68,9 @@ namespace App.Ribbon
 
             internal void OnRotateToolClick(object sender, EventArgs e)
             {
-                // A direct cast throws if the evaluator is some other type, whereas the zoom and
-                // pan handlers use "as" and simply return.
-                ctlOptionEvaluator evaluator = (ctlOptionEvaluator)OwnerForm.GetOptionEvaluator();
+                // Like the zoom and pan handlers, "as" is used so an evaluator of some other type
+                // simply returns.
+                ctlOptionEvaluator evaluator = OwnerForm.GetOptionEvaluator() as ctlOptionEvaluator;
                 // With no evaluator open the click is ignored and button states stay as they were.
                 if (evaluator == null)
                 {
