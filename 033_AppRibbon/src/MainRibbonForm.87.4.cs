@@ -139,7 +139,12 @@ namespace App.Ribbon
 			{
 				try
 				{
-					var fileName = brameDor.Resources.Directories.UserDataDirectory + brameDorFolders.workspaceFolder + "\\";
+					var fileName = string.Empty;
+					using (var openDialog = new OpenFileDialog { InitialDirectory = brameDor.Resources.Directories.UserDataDirectory + brameDorFolders.workspaceFolder + "\\" })
+					{
+						if (openDialog.ShowDialog() == DialogResult.OK)
+							fileName = openDialog.FileName;
+					}
 					if (string.IsNullOrEmpty(fileName))
 						return;
 
