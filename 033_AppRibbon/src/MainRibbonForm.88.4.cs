@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using calneVo;
@@ -83,11 +84,11 @@ namespace App.Ribbon
                     return list;
                 }
 
-                // With exactly one feed, the feed is looked up by name instead of by iterating. If
-                // that lookup returns null, the list comes back empty.
+                // With exactly one feed, that feed is taken directly instead of by iterating. If
+                // it is null, the list comes back empty.
                 if (DataManager.ConnectedDataFeeds.Count == 1)
                 {
-                    IDataFeed dataFeed = DataManager.GetDataFeed("DataFeedName");
+                    IDataFeed dataFeed = DataManager.ConnectedDataFeeds.Values.FirstOrDefault();
                     if (dataFeed == null)
                     {
                         return list;
