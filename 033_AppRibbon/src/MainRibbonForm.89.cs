@@ -128,7 +128,7 @@ namespace App.Ribbon {
                 string path = RibbonIcebergStrategyVolatilityRealTimeImplied.ShowSaveDialog<string, string, string>(RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(DataFeedGridForm.DecryptString(22, 470645579, 2, 'h'), RibbonOverSpreadScanner.LocalizedText08(), 768, '\u030B'), brameDorFolders.filtersFolder, frmCalcoliRapidi.DecodeText(2, 1569610255, 12), 'è', 252);
                 // Saving happens only when the dialog returns a non-empty path; a cancelled dialog
                 // leaves the filters untouched.
-                if (!RibbonIcebergStrategyComparison.IsStringEmpty<string>(path, 185, 250))
+                if (RibbonIcebergStrategyComparison.IsStringEmpty<string>(path, 185, 250))
                     return;
                 result.SaveFilters(path);
             }
