@@ -124,8 +124,9 @@ namespace App.Ribbon
                 {
                     return;
                 }
-                foreach (ButtonItem buttonItem in Aphorisms.GetSubItems<BaseItem>(this.SeriesItem, 737, 'ˡ'))
+                foreach (object subItem in Aphorisms.GetSubItems<BaseItem>(this.SeriesItem, 737, 'ˡ'))
                 {
+                    ButtonItem buttonItem = subItem as ButtonItem;
                     // The sub-item list may hold non-button entries, which arrive as null here and
                     // are skipped.
                     if (buttonItem == null)
