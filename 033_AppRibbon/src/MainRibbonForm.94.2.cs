@@ -97,6 +97,7 @@ namespace App.Ribbon
 					seconds = p.HedgingChartsThresholdsTimeFrame.Seconds;
 				}
 				// ModeCombo is not cleared here; its entries are assumed to be filled already.
+				ModeCombo.SelectedIndex = -1;
 				foreach (object item in ModeCombo.Items)
 				{
 					PeriodicityPair periodicity = item as PeriodicityPair;
@@ -112,6 +113,7 @@ namespace App.Ribbon
 				}
 
 				int barsCount = p.HedgingChartsThresholdsBarsCount;
+				BarsCountComboBox.SelectedIndex = -1;
 				foreach (object item in BarsCountComboBox.Items)
 				{
 					// Unboxing assumes every entry is an int; any other type throws
@@ -132,6 +134,7 @@ namespace App.Ribbon
 				{
 					seconds = p.HedgingChartsDeltaTimeFrame.Seconds;
 				}
+				PeriodicityComboBox.SelectedIndex = -1;
 				foreach (object item in PeriodicityComboBox.Items)
 				{
 					PeriodicityPair periodicity = item as PeriodicityPair;
