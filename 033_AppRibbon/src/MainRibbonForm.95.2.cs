@@ -74,7 +74,8 @@ namespace App.Ribbon
 
 				if (this.ClearButton != null)
 				{
-					WorkflowExtension workflow = p.GetActiveStrategy().Extensions[typeof(WorkflowExtension)] as WorkflowExtension;
+					StrategyContext active = p.GetActiveStrategy();
+					WorkflowExtension workflow = active == null ? null : active.Extensions[typeof(WorkflowExtension)] as WorkflowExtension;
 					// Without a workflow extension or manager the Clear button keeps its previous
 					// enabled state.
 					if (workflow != null && workflow.WorkflowManager != null)
