@@ -2,7 +2,7 @@ namespace App.Ribbon
 {
 	internal sealed partial class MainRibbonForm : DevComponents.DotNetBar.RibbonForm
 	{
-		internal sealed class AnalysisPanel
+		internal sealed partial class AnalysisPanel
 		{
 			public DevComponents.DotNetBar.RibbonTabItem MonitorTab;
 
