@@ -30,9 +30,13 @@ namespace App.Ribbon
             string clonePath = RibbonIcebergStrategyPlanning.Ⴈ<string>(strategy.Name, 518, 'Ȕ')
                 + RibbonIcebergStrategyVolatilityCone.Ⴍ(0, 655007444, null, null);
 
-            // Probes numbered candidates in the clone folder until one does not exist on disk; the
-            // first try uses the unnumbered format, later ones add the copy number, so the loop
-            // ends at the first free name and never overwrites a file.
+            // Probes numbered candidates until one exists neither in the clone folder nor in the
+            // folder the clone is later moved to; the first try uses the unnumbered format, later
+            // ones add the copy number, so the loop ends at the first free name and never overwrites
+            // a file.
+            string targetFolder = string.IsNullOrEmpty(galdaLio.StrategiesManagement.GetStrategyFileName(strategy))
+                ? IxroLio.UI.Global.strategyFolder
+                : Path.GetDirectoryName(galdaLio.StrategiesManagement.GetStrategyFileName(strategy));
             int copyNumber = 1;
             string candidate;
             while (true)
@@ -43,7 +47,7 @@ namespace App.Ribbon
                     candidate = string.Format(RibbonIcebergStrategyGeneral.ႣႨႤ(), copyNumber.ToString(), clonePath);
 
                 candidate = Path.Combine(IxroLio.UI.Global.cloneStrategyFolder, candidate);
-                if (!File.Exists(candidate))
+                if (!File.Exists(candidate) && !File.Exists(Path.Combine(targetFolder, Path.GetFileName(candidate))))
                     break;
 
                 copyNumber++;
@@ -193,7 +197,7 @@ namespace App.Ribbon
             if (strategyControl == null)
                 return;
 
-            var mainForm = (MainRibbonForm)FindOwnerForm(strategyControl);
+            var mainForm = FindOwnerForm(strategyControl) as MainRibbonForm;
             if (mainForm == null)
                 return;
 
@@ -211,7 +215,7 @@ namespace App.Ribbon
             if (strategyControl == null)
                 return;
 
-            var mainForm = (MainRibbonForm)FindOwnerForm(strategyControl);
+            var mainForm = FindOwnerForm(strategyControl) as MainRibbonForm;
             if (mainForm == null)
                 return;
 
