@@ -31,11 +31,10 @@ namespace App.Ribbon
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                 var useMainForm = false;
-                // Every argument overwrites the flag, so only the last argument decides; a "/main"
-                // anywhere earlier is ignored.
+                // The flag is set when "/main" appears anywhere among the arguments.
                 if (p != null)
                     foreach (var s in p)
-                        useMainForm = s == "/main";
+                        useMainForm |= s == "/main";
                 if (useMainForm)
                 {
                     Application.Run(new MainForm());
@@ -109,6 +108,8 @@ namespace App.Ribbon
                     catch (Exception ex)
                     {
                         Logger.Main.Error(ex);
+                        if (File.Exists(tempFile))
+                            File.Delete(tempFile);
                     }
                     stopwatch.Stop();
                     if (File.Exists(tempFile))
