@@ -52,6 +52,7 @@ namespace App.Ribbon
 					this.CreateHandle();
 				}
 				state.Handle = new HandleRef(this, this.Handle);
+				this.ResumeLayout(true);
 			}
 
 			protected override void WndProc(ref Message m)
