@@ -143,7 +143,7 @@ namespace App.Ribbon
                 internal void ApplyDateBindings()
                 {
                     PortfolioClosure.Owner.MinimumInput.Value = Input.Minimum;
-                    PortfolioClosure.Owner.MaximumInput.Value = Input.Step;
+                    PortfolioClosure.Owner.MaximumInput.Value = Input.Maximum;
                     PortfolioClosure.Owner.MinimumDateInput.Value = DateTime.FromOADate(Input.Minimum);
                     PortfolioClosure.Owner.ExpiryDateInput.Value = DateTime.FromOADate(Input.Maximum);
                 }
