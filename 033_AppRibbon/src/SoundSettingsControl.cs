@@ -110,9 +110,15 @@ namespace App.Ribbon
 			}
 			// Play is asynchronous; the preview is only attempted when the file exists, yet a file
 			// that is not a valid wave can still make Play throw.
-			using (SoundPlayer player = new SoundPlayer(textBoxAlertSound.Text))
+			try
 			{
-				player.Play();
+				using (SoundPlayer player = new SoundPlayer(textBoxAlertSound.Text))
+				{
+					player.Play();
+				}
+			}
+			catch (InvalidOperationException)
+			{
 			}
 		}
 
@@ -122,9 +128,15 @@ namespace App.Ribbon
 			{
 				return;
 			}
-			using (SoundPlayer player = new SoundPlayer(textBoxDisconnectSound.Text))
+			try
 			{
-				player.Play();
+				using (SoundPlayer player = new SoundPlayer(textBoxDisconnectSound.Text))
+				{
+					player.Play();
+				}
+			}
+			catch (InvalidOperationException)
+			{
 			}
 		}
 
