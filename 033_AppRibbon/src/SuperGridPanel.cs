@@ -251,7 +251,7 @@ namespace App.Ribbon
 
     public int GetRowCount()
     {
-      return brameDor.Resources.Forms.FrmSettings.Ⴅ<GridPanel>(brameDor.Resources.Forms.Ribbon.RibbonIcebergVolatilityFinder.Ⴄ<SuperGridControl>(this.state.ph, 886, '͞'), 181, 155) * this.state.ph.PrimaryGrid.Rows.Count;
+      return this.state.ph.PrimaryGrid.Rows.Count;
     }
 
     /// <summary>
