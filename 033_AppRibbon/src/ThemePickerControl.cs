@@ -109,7 +109,7 @@ namespace App.Ribbon
                         // gives "Office120,300400,250".
                         string mouseatS = string.Format("{0}", sText);
 
-                        Point mouseat = vEMKitUserControl1.PointToScreen(new Point(vEMKitUserControl1.Left, vEMKitUserControl1.Top));
+                        Point mouseat = vEMKitUserControl1.PointToScreen(Point.Empty);
                         mouseatS = string.Concat(mouseatS, string.Format("{0},{1}", mouseat.X, mouseat.Y));
 
                         Size size = vEMKitUserControl1.ClientSize;
