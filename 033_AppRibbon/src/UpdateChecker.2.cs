@@ -132,10 +132,18 @@ namespace App.Ribbon
       // Blocks the calling thread, polling every 10 ms, until the fetch finishes.
       while (!IsFetchCompleted())
         Thread.Sleep(10);
-      // This is a text comparison, not a numeric one. An empty fetched version sorts before any
-      // non-empty current version.
-      var e = string.Compare(GetLatestVersion(), CurrentVersion) > 0;
+      // Parts are compared numerically when both versions parse; otherwise a text comparison is
+      // used, where an empty fetched version sorts before any non-empty current version.
+      var e = IsNewer(GetLatestVersion(), CurrentVersion);
       return e;
+    }
+
+    private static bool IsNewer(string latest, string current)
+    {
+      Version l, c;
+      if (Version.TryParse(latest, out l) && Version.TryParse(current, out c))
+        return l > c;
+      return string.Compare(latest, current) > 0;
     }
   }
 }
