@@ -1007,6 +1007,7 @@ namespace App.Ribbon
             watchlistButton.Name = RibbonChart.DecodeString(3, 1596268957, 11);
             watchlistButton.OpenLabelFont = new Font(frmStrategySettings.DecodeString(0, 7, 182111265, null), 10.25f, FontStyle.Bold);
             watchlistButton.WithOpen = false;
+            watchlistButton.ContextMenuStrip = contextMenu;
             watchlistButton.Click += new EventHandler(OnWatchlistClick);
 
             templateButton.BackColor = Color.White;
