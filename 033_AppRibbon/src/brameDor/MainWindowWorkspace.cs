@@ -286,7 +286,8 @@ namespace brameDor
                 for (int i = 0; i < funcNames.Length; i++)
                 {
                     var scriptName = funcNames[i];
-                    chartScripts.Add(scriptName);
+                    if (!chartScripts.Contains(scriptName))
+                        chartScripts.Add(scriptName);
                 }
             }
 
