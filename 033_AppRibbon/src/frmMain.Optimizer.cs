@@ -33,8 +33,8 @@ namespace App.Ribbon
         {
             SortedDictionary<string, string> result = new SortedDictionary<string, string>();
 
-            // A blank filter pads to three spaces and takes the list-all branch.
-            filter = filter.NormalizeKey();
+            // A blank filter takes the list-all branch.
+            filter = filter.ToUpper();
 
             if (string.IsNullOrWhiteSpace(filter))
             {
