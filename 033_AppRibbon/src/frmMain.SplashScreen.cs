@@ -210,6 +210,12 @@ namespace App.Ribbon
                             continue;
                         }
 
+                        // Make the ID unique.
+                        while(result.Charts.ContainsKey(doc.GUID) || result.ChartGroupAssociations.ContainsKey(doc.GUID))
+                        {
+                            doc.GUID = Guid.NewGuid();
+                        }
+
                         // Set the GUID and the associated DataFeed.
                         result.Charts.Add(doc.GUID, (beeChart.ChartTemplate)wks);
                             
