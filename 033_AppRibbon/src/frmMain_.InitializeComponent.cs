@@ -289,22 +289,21 @@ namespace App.Ribbon
             ribbonControl.ProgressBar2.Name = frmMain.GetString('\u000E', 869897223, 3);
             ribbonControl.ProgressBar2.RecentlyUsed = false;
             resources.ApplyResources(ribbonControl.ProgressBar2, ResourceLookup.GetString(3, typeof(MainRibbonForm.ChartAxisState), 5, 1178898847));
-            // The bar starts hidden. Its Value is set after its Maximum, so the range is already
-            // in place when Value is assigned.
+            // The bar starts hidden.
             ribbonControl.ProgressBar2.Visible = false;
-            ribbonControl.ProgressBar2.Value = 80;
+            ribbonControl.ProgressBar2.Width = 80;
 
             loadProgress.BackStyle.CornerType = eCornerType.Square;
             loadProgress.ChunkGradientAngle = 0f;
             loadProgress.Height = 12;
-            // Like ProgressBar2, this bar starts hidden and its Value is set after its Maximum.
+            // Like ProgressBar2, this bar starts hidden and is 80 wide.
             loadProgress.Maximum = 30;
             loadProgress.MenuVisibility = eMenuVisibility.VisibleAlways;
             loadProgress.Name = frmMainImages.GetString(8, 9, 323199363, 6);
             loadProgress.RecentlyUsed = false;
             resources.ApplyResources(loadProgress, frmMain.GetString('ú', 869899848, 5));
             loadProgress.Visible = false;
-            loadProgress.Value = 80;
+            loadProgress.Width = 80;
 
             ribbonControl.ButtonContainer.AllowItemResize = true;
             // The container item hosts the same status button instance that was added to
