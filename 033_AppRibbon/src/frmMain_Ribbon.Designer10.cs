@@ -97,9 +97,9 @@ namespace App.Ribbon
                     return;
                 }
 
-                // The cancelled handler reads its current value through the same helper as the
-                // filled handler, then inverts it.
-                frmOptimizeParameter.ႳႰ<ctlBaseOrderManager>(orderManager, !chartSignal.ႥႤ<ctlBaseOrderManager>(orderManager, 473, 409), 237, '\u0098');
+                // The cancelled handler reads its current StatusFilterCancelled value, then
+                // inverts it.
+                frmOptimizeParameter.ႳႰ<ctlBaseOrderManager>(orderManager, !orderManager.StatusFilterCancelled, 237, '\u0098');
                 CancelledItem.Checked = orderManager.StatusFilterCancelled;
             }
 
