@@ -97,23 +97,24 @@ namespace beeUI
                                     if (cellVisualStyle != null)
                                     {
                                         string text = string.Empty;
-                                        // These start from the effective style, but both branches
-                                        // below always replace them. The true and false background
-                                        // colors are Color.Empty, so the background brush paints
-                                        // with that value rather than the style color.
+                                        // These start from the effective style, and both branches
+                                        // below replace them. A true or false background color
+                                        // left as Color.Empty keeps the style background color.
                                         Color color = cellVisualStyle.Background.Color;
                                         Color color2 = cellVisualStyle.TextColor;
                                         var _bool = m_CustomValue.Value.Value;
                                         if (_bool)
                                         {
                                             text = this.TRUE_TEXT;
-                                            color = this.TRUE_BACK_COLOR;
+                                            if (!this.TRUE_BACK_COLOR.IsEmpty)
+                                                color = this.TRUE_BACK_COLOR;
                                             color2 = this.TRUE_FORE_COLOR;
                                         }
                                         else
                                         {
                                             text = this.FALSE_TEXT;
-                                            color = this.FALSE_BACK_COLOR;
+                                            if (!this.FALSE_BACK_COLOR.IsEmpty)
+                                                color = this.FALSE_BACK_COLOR;
                                             color2 = this.FALSE_FORE_COLOR;
                                         }
                                         using (Brush brush = new SolidBrush(color))
