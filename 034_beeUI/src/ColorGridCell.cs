@@ -35,8 +35,8 @@ namespace beeUI
 					Color color = (Color)value;
 					int num = color.ToArgb();
 					// int.MinValue marks "no colour stored yet"; an unchanged ARGB value leaves
-					// the cell as is. Non-Color values are ignored.
-					if (_colorInfo.Color == int.MinValue || _colorInfo.Color != num)
+					// a cell that still holds a colour as is. Non-Color values are ignored.
+					if (_value == null || _colorInfo.Color == int.MinValue || _colorInfo.Color != num)
 					{
 						_value = value;
 						_colorInfo.Color = num;
