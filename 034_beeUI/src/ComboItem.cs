@@ -30,7 +30,7 @@ namespace beeUI
                 // Keys are the shown texts, so the items come out in ordinal-by-culture string
                 // order of their display names, not in declaration or numeric order.
                 SortedDictionary<string, T> mapDisplayKeyValue = new SortedDictionary<string, T>();
-                foreach (T t in typeof(T).GetEnumValues().Cast<T>())
+                foreach (T t in typeof(T).GetEnumValues().Cast<T>().Distinct())
                 {
                     object text = t.ToString();
 
