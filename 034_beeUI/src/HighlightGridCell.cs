@@ -35,11 +35,11 @@ namespace beeUI {
     }
     else {
      m_prevHighlistStatus = HighlighStatus.NONE;
+     m_prevValue = v;
      return;
     }
 
-    // Not reached on the NONE branch, so the cell keeps waiting for a first value that it can
-    // record.
+    // Not reached on the NONE branch, which records the first value itself without rendering.
     m_prevValue = v;
     InvalidateRender();
    }
