@@ -66,11 +66,11 @@ namespace beeUI.Planning
                 switch (freq)
                 {
                     case PlanningFrequency.Daily:
-                        m_Ctl = new CtlPlannerDaily() { Dock = DockStyle.Fill, Settings = m_Settings.DailySettings };
+                        m_Ctl = new CtlPlannerDaily() { Dock = DockStyle.Fill, Settings = m_Settings.DailySettings ?? (m_Settings.DailySettings = new PlanningDailySettings()) };
                         m_Panel.Controls.Add(m_Ctl);
                         break;
                     case PlanningFrequency.Weekly:
-                        m_Ctl = new CtlPlannerWeekly() { Dock = DockStyle.Fill, Settings = m_Settings.WeeklySettings };
+                        m_Ctl = new CtlPlannerWeekly() { Dock = DockStyle.Fill, Settings = m_Settings.WeeklySettings ?? (m_Settings.WeeklySettings = new PlanningWeeklySettings()) };
                         m_Panel.Controls.Add(m_Ctl);
                         break;
                     case PlanningFrequency.Monthly:
@@ -103,19 +103,21 @@ namespace beeUI.Planning
             if (m_Ctl == null) return;
             // Resets the daily, weekly and monthly settings so only the selected frequency keeps
             // detail values.
+            var daily = m_Settings.DailySettings;
+            var weekly = m_Settings.WeeklySettings;
             m_Settings.DailySettings = null;
             m_Settings.WeeklySettings = null;
             m_Settings.MonthlySettings.Clear();
             switch (m_Settings.Frequency)
             {
                 case PlanningFrequency.Daily:
-                    // A new object is assigned here, but the daily editor was given the old object
-                    // when it was created, so it writes into that old instance.
-                    m_Settings.DailySettings = new PlanningDailySettings();
+                    // The daily editor was given this object when it was created, so it is
+                    // assigned back before the editor writes into it.
+                    m_Settings.DailySettings = daily ?? new PlanningDailySettings();
                     (m_Ctl as CtlPlannerDaily)?.SetData();
                     break;
                 case PlanningFrequency.Weekly:
-                    m_Settings.WeeklySettings = new PlanningWeeklySettings();
+                    m_Settings.WeeklySettings = weekly ?? new PlanningWeeklySettings();
                     (m_Ctl as CtlPlannerWeekly)?.SetData();
                     break;
                 case PlanningFrequency.Monthly:
