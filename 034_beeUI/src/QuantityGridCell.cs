@@ -70,7 +70,7 @@ namespace beeUI
             InvalidateRender();
             // With colours off, both normal and selected backgrounds are reset from the grid's
             // default cell styles; this needs SuperGrid to be set.
-            if (!value)
+            if (!value && (this.SuperGrid != null))
             {
                 ((VisualStyle)this.CellStyles.Default).Background.Color1 = (((VisualStyle)this.SuperGrid.DefaultVisualStyles.CellStyles.Default)).Background.Color1;
                 ((VisualStyle)this.CellStyles.Default).Background.Color2 = (((VisualStyle)this.SuperGrid.DefaultVisualStyles.CellStyles.Default)).Background.Color2;
@@ -156,7 +156,7 @@ namespace beeUI
                 return;
               // Selected cells pick black or white against the fill colour so the number stays
               // readable over the pending highlight.
-              Color                 fore = (IsSelected)? Extensions.InverseBW(_backColor) : cStyle.TextColor;
+              Color                 fore = (IsSelected)? Extensions.InverseBW(_backColor) : ((_supportsColors && _Info.DisplayPending) ? _Info.TextColor : cStyle.TextColor);
               using (Brush br2 = new SolidBrush(fore))
               {
                 using (StringFormat form = new StringFormat())
