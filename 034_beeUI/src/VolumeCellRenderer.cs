@@ -281,7 +281,7 @@ public partial class VolumeCellRenderer : Panel, IGridCellEditControl
 
                 var bidWidth = (int)Math.Round(e.ClipRectangle.Width * bidPr);
 
-                using (SolidBrush myBrush = new(bidcolor))
+                using (SolidBrush myBrush = new(askcolor))
                 {
                     g.FillRectangle(myBrush, e.ClipRectangle);
 
@@ -289,7 +289,7 @@ public partial class VolumeCellRenderer : Panel, IGridCellEditControl
                     // full background.
                     if (bidWidth > 0)
                     {
-                        using (SolidBrush myBrushbg = new(askcolor))
+                        using (SolidBrush myBrushbg = new(bidcolor))
                         {
                             g.FillRectangle(myBrushbg,
                                 new Rectangle(e.ClipRectangle.X, e.ClipRectangle.Y, bidWidth,
