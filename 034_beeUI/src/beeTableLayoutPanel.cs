@@ -26,6 +26,19 @@ namespace beeUI
 
                 float totalHeight = 0, rowHeight;
                 SizeType style;
+
+                // Percent rows and columns share the space left after absolute and auto-sized ones.
+                float percentHeight = clientArea.Height, percentWidth = clientArea.Width;
+                for (var row = 0; row < this.RowCount && row < this.RowStyles.Count; row++)
+                {
+                    if (this.RowStyles[row].SizeType == SizeType.Absolute) percentHeight -= this.RowStyles[row].Height;
+                    else if (this.RowStyles[row].SizeType == SizeType.AutoSize) percentHeight -= cellSize.Height;
+                }
+                for (var column = 0; column < this.ColumnCount && column < this.ColumnStyles.Count; column++)
+                {
+                    if (this.ColumnStyles[column].SizeType == SizeType.Absolute) percentWidth -= this.ColumnStyles[column].Width;
+                    else if (this.ColumnStyles[column].SizeType == SizeType.AutoSize) percentWidth -= cellSize.Width;
+                }
                 for (var row = 0; row < this.RowCount; row++)
                 {
                     // RowStyles can hold fewer entries than RowCount; indexing past the end
@@ -42,9 +55,9 @@ namespace beeUI
                             totalHeight += cellSize.Height;
                             break;
                         case SizeType.Percent:
-                            // Percent is read as a share of the whole client height, e.g. 25 of
-                            // 400 adds 100.
-                            totalHeight += ((rowHeight / 100) * clientArea.Height);
+                            // Percent is read as a share of the height left for percent rows, e.g.
+                            // 25 of 400 adds 100.
+                            totalHeight += ((rowHeight / 100) * percentHeight);
                             break;
                     }
 
@@ -75,7 +88,7 @@ namespace beeUI
                             totalWidth += cellSize.Width;
                             break;
                         case SizeType.Percent:
-                            totalWidth += ((colWidth / 100) * clientArea.Width);
+                            totalWidth += ((colWidth / 100) * percentWidth);
                             break;
                     }
 
