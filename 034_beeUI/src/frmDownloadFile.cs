@@ -14,7 +14,8 @@ namespace beeUI
 {
     /// <summary>
     /// Dialog that downloads one file to a local path on construction; it closes itself when the
-    /// file exists afterwards and shows an error otherwise.
+    /// download ends without error or cancel and the file exists, and otherwise removes a partial
+    /// file and shows an error.
     /// </summary>
     public partial class frmDownloadFile : DevComponents.DotNetBar.Metro.MetroForm
     {
@@ -132,13 +133,17 @@ namespace beeUI
 
         private void DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            // The result is judged only by whether the file exists; e.Error and e.Cancelled are
-            // not checked.
-            if (File.Exists(_destFileName))
+            // The download succeeds only when it was neither cancelled nor failed and the file
+            // exists; a partial file left by a failed download is removed.
+            if (e.Error == null && !e.Cancelled && File.Exists(_destFileName))
             {
                 this.Close();
             }
-            else beeDialogs.ShowTaskError("Could not download the file.", "Download", true, null);
+            else
+            {
+                if (File.Exists(_destFileName)) File.Delete(_destFileName);
+                beeDialogs.ShowTaskError("Could not download the file.", "Download", true, null);
+            }
         }
 
         # region "Cài đặt giao diện"
