@@ -210,6 +210,7 @@ namespace beeUserFunctionManager
                 throw new ArgumentNullException("key");
             }
 
+            object plaintext = null;
             SymmetricAlgorithm rijAlg = Tools.MatchCollector.CreateRijndael(131, 217);
             try
             {
@@ -235,7 +236,7 @@ namespace beeUserFunctionManager
                         StreamReader srDecrypt = new StreamReader(csDecrypt);
                         try
                         {
-                            My.MyComputer.ToStringValue(Tools.MatchCollector.ReadChar(srDecrypt, 988, 941), '\u0002', 14);
+                            plaintext = My.MyComputer.ToStringValue(Tools.MatchCollector.ReadChar(srDecrypt, 988, 941), '\u0002', 14);
                         }
                         finally
                         {
@@ -269,7 +270,7 @@ namespace beeUserFunctionManager
                 }
             }
 
-            return null;
+            return plaintext is string ? System.Text.Encoding.UTF8.GetBytes((string)plaintext) : plaintext as byte[];
         }
 
         /// <summary>Encryption Algorithm</summary>
