@@ -18,6 +18,8 @@ namespace Support
     private EditorPanel editorPanel;
     private Bitmap editorCellBitmap;
     private double? previousValue;
+    // One editor paints every cell of its column, so each cell keeps the value it showed last.
+    private readonly System.Runtime.CompilerServices.ConditionalWeakTable<GridCell, object> shownValues = new System.Runtime.CompilerServices.ConditionalWeakTable<GridCell, object>();
     private int lastChangeTicks;
     private bool suspendUpdate;
     private readonly StretchBehavior stretchBehavior;
@@ -142,6 +144,8 @@ namespace Support
         // earlier and leaves the baseline untouched.
         this.previousValue = this.paintState.OptionalValue;
         this.lastChangeTicks = Environment.TickCount;
+        this.shownValues.Remove(this.paintState.Cell);
+        this.shownValues.Add(this.paintState.Cell, this.previousValue);
       }
       catch (Exception ex)
       {
@@ -254,6 +258,9 @@ namespace Support
 
     void IGridCellEditControl.InitializeContext(GridCell cell, CellVisualStyle style)
     {
+      object shown;
+      if (this.paintState.Cell != cell)
+        this.previousValue = cell != null && this.shownValues.TryGetValue(cell, out shown) ? (double?) shown : new double?();
       this.paintState.Cell = cell;
       this.paintState.OptionalValue = dalmeRel.Resources.DataManagerUI2.GetGridCellValue(cell, '\u0090', 204) as double?;
       int width = 0;
