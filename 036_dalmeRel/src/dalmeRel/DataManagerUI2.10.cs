@@ -16,6 +16,8 @@ namespace dalmeRel
 {
     public partial class DataManagerUI2 : ctlWatchlist, IDisposable
     {
+        private bool isRefreshingAlerts;
+
         public override bool LoadTemplate(string fileName, out string errorMessage, bool showErrors = true)
         {
             errorMessage = string.Empty;
@@ -124,16 +126,20 @@ namespace dalmeRel
             }
             // Calls from any thread other than the one stored in rowLimit only store the alerts
             // and post message 1035 to the state's handle, then return; the grid is rebuilt when
-            // that message is handled, so the grid is only touched on that thread.
-            if (Environment.CurrentManagedThreadId != rowLimit)
+            // that message is handled, so the grid is only touched on that thread. Calls made
+            // while a rebuild is running only store the alerts, which that rebuild applies when
+            // it ends.
+            if (Environment.CurrentManagedThreadId != rowLimit || isRefreshingAlerts)
             {
                 // The alerts must be stored before the message is posted, or the handler could run
                 // and find the old list.
                 dataManagerState.SafeAlerts.Value = alerts;
-                ControlHelpers.SendMessage(dataManagerState.HandleReference, 1035u, IntPtr.Zero, IntPtr.Zero, 49, '|');
+                if (Environment.CurrentManagedThreadId != rowLimit)
+                    ControlHelpers.SendMessage(dataManagerState.HandleReference, 1035u, IntPtr.Zero, IntPtr.Zero, 49, '|');
                 return;
             }
             symbolGrid.BeginUpdate();
+            isRefreshingAlerts = true;
 
             try
             {
@@ -166,10 +172,14 @@ namespace dalmeRel
             catch
             {
             }
+            isRefreshingAlerts = false;
             // Columns are resized and EndUpdate runs even when the loop throws, because the empty
             // catch swallows every error; a partly rebuilt alert list stays as it is.
             GridStyle.AutoSizeColumns(symbolGrid.PrimaryGrid, Font);
             symbolGrid.EndUpdate();
+            // A list stored while this rebuild ran replaces the one just shown.
+            if (dataManagerState.SafeAlerts.Set(default(List<DataManagerAlert>)) is List<DataManagerAlert> pendingAlerts)
+                RefreshAlertGrid(pendingAlerts);
         }
 
         /// <summary>
