@@ -99,8 +99,9 @@ namespace galdaLio
 							optionSelections.Add(new OptionChainTradingClassExpirySelection(entry.Key, expiry.Key));
 						}
 					}
-					// ParitySelections is not cleared here, so its existing entries stay and new
-					// pairs are added after them before sorting.
+					// ParitySelections is cleared here and rebuilt from the current pairs before
+					// sorting.
+					state.ParitySelections.Clear();
 					foreach (OptionChainTradingClassExpirySelection selection in optionSelections)
 					{
 						state.ParitySelections.Add(selection);
