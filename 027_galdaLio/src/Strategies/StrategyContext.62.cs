@@ -403,10 +403,12 @@ namespace galdaLio.Strategies
 
                 try
                 {
-                    // The keys are taken as a snapshot and the dictionary is cleared, so each
-                    // symbol is sent at most once per batch.
+                    // The keys are taken as a snapshot and only those are removed, so each
+                    // symbol is sent at most once per batch and one registered meanwhile waits
+                    // for the next batch.
                     var llp = SymbolCounts.Keys.ToList();
-                    SymbolCounts.Clear();
+                    foreach (var s in llp)
+                        SymbolCounts.TryRemove(s, out _);
                     foreach (var s in llp.Where(v => v != null))
                     {
                         // The catch is outside the loop, so an exception from one symbol skips the
@@ -426,10 +428,11 @@ namespace galdaLio.Strategies
 
                 try
                 {
-                    // The keys are snapshotted and cleared the same way as in FlushSymbols. One
+                    // The keys are snapshotted and removed the same way as in FlushSymbols. One
                     // failing ProcessContext call ends the whole batch.
                     var llp = ContextCounts.Keys.ToList();
-                    ContextCounts.Clear();
+                    foreach (var s in llp)
+                        ContextCounts.TryRemove(s, out _);
                     foreach (var s in llp)
                     {
                         // The type pattern also skips null entries.
