@@ -537,7 +537,7 @@ namespace galdaLio
 			settlement = underlyingPrice;
 			GetSettlementResult();
 
-			double futbid = this.Bid;
+			double futbid = ScratchValueA;
 
 			// The bid is clamped to double.Epsilon so the settlement fill is never booked at zero.
 			if (futbid < double.Epsilon)
