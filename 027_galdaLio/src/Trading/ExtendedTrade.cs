@@ -433,13 +433,13 @@ namespace Trading
                 if (order.FilledQuantitySecondCurrency.HasValue)
                     filledQuantity = sign * order.FilledQuantitySecondCurrency.Value;
 
-                // Notifications without any fill are ignored entirely, including status-only
-                // changes.
-                if (Math.Abs(filledQuantity) < double.Epsilon)
+                // Notifications without any fill are ignored, except cancellations and
+                // rejections.
+                DataFeed.OrderStatus status = galdaLio.FXOptionDoubleTouch.ReadStatus<DataFeed.RealMarketOrder>(order, 'ɵ', 'ȳ');
+                if (Math.Abs(filledQuantity) < double.Epsilon && status != DataFeed.OrderStatus.CANCELLED && status != DataFeed.OrderStatus.REJECTED)
                     return;
 
                 StatusInternal = galdaLio.FXOptionDoubleTouch.ReadStatus<DataFeed.RealMarketOrder>(order, '§', 'á');
-                DataFeed.OrderStatus status = galdaLio.FXOptionDoubleTouch.ReadStatus<DataFeed.RealMarketOrder>(order, 'ɵ', 'ȳ');
 
                 switch (status)
                 {
