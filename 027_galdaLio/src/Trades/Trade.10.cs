@@ -77,9 +77,10 @@ namespace galdaLio.Trades
 					secondLotsFilled = sign * status.FilledQuantitySecondCurrency.Value;
 				}
 
-				// A notification without filled quantity changes nothing, so even Cancelled or
-				// Submitted statuses with zero fill return here before Status2 is updated.
-				if (Math.Abs(filledNll) < double.Epsilon)
+				// A notification without filled quantity changes nothing, so Submitted and other
+				// statuses with zero fill return here before Status2 is updated, unless they cancel
+				// the order.
+				if (Math.Abs(filledNll) < double.Epsilon && status.Status != DFeed.OrderStatus.Cancelled)
 				{
 					return;
 				}
