@@ -112,14 +112,13 @@ namespace galdaLio.Trades
         }
 
         /// <summary>
-        /// Instrument is dereferenced without a null check, unlike the other security accessors, so
-        /// this needs a trade that has an instrument.
+        /// A trade without an instrument has no expiry and gives MinValue.
         /// </summary>
         private object GetExpiryDate()
         {
             // MinValue and MaxValue both mean no expiry and are folded to MinValue, so consumers
             // test one sentinel instead of two.
-            if (Instrument.ExpiryDate == DateTime.MinValue || Instrument.ExpiryDate == DateTime.MaxValue)
+            if (Instrument == null || Instrument.ExpiryDate == DateTime.MinValue || Instrument.ExpiryDate == DateTime.MaxValue)
                 return DateTime.MinValue;
             return Instrument.ExpiryDate;
         }
