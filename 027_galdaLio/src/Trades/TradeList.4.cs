@@ -34,11 +34,11 @@ namespace galdaLio.Trades
 
             if (clearList) 
             {
-                // Unhooks HandleTradeRemoved from every trade in the caller's list before it is
-                // cleared.
+                // Unhooks HandleTradeRemoved from the trades in the caller's list that this list no
+                // longer holds before it is cleared.
                 foreach (object itm in trades) 
                 { // remove the events of the trades we're going to remove from the input list to prevent interference
-                    if (itm is Trade)
+                    if (itm is Trade && !tradesToProcess.Contains((Trade)itm))
                         ((Trade)itm).OnChanged -= new EventHandler<EventArgs>(HandleTradeRemoved);
                 }
                 trades.Clear();
