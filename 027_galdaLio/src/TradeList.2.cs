@@ -34,7 +34,7 @@ namespace galdaLio
             {
                 // Trades are summed in fill-time order while the list is locked, so the set of
                 // trades cannot change during the pass.
-                foreach (Trade trade in trades.OrderBy(t => t.FilledDateTime))
+                foreach (Trade trade in trades.Where(t => t != null).OrderBy(t => t.FilledDateTime))
                 {
                     if (trade == null)
                         continue;
@@ -90,6 +90,8 @@ namespace galdaLio
             {
                 foreach (var trd in trades)
                 {
+                    if (trd == null)
+                        continue;
                     var indAmount = -trd.GetQuantity() * trd.GetFilledPrice() * pv * lot + trd.BrokerCosts;
                     assetCashflow += indAmount;
                     cumulativeCashflow += indAmount * trd.FilledExchangeRate;
