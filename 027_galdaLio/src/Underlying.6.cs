@@ -363,7 +363,7 @@ namespace galdaLio
                     if ((src.TheoreticalData.Parity) == null)
                         break;
 
-                    TheoreticalData.Parity = new PutCallParity(src, src.TheoreticalData.Parity) as PutCallParity;
+                    TheoreticalData.Parity = new PutCallParity(this, src.TheoreticalData.Parity) as PutCallParity;
                     break;
             }
         }
