@@ -223,6 +223,18 @@ namespace Tests.StepL
         }
 
         [Fact]
+        public void TradeWithoutASecurityShowsABlankExpiryCell()
+        {
+            MakeSpread(out var longCall, out _);
+            var trade = longCall.AddTrade(1, TradeLimitPrice.USER_DEFINED_PRICE, 5).First();
+            // The trade loses its security (events off, so nothing recalculates); its expiry cell in the grid and in the export is blank.
+            trade.EventsEnabled = false;
+            trade.Security = null;
+            Assert.Equal(string.Empty, trade.FormattedPropertiesMap[galdaLio.Trades.Trade.Properties.Expiry]());
+            Assert.Equal(string.Empty, trade.CSVPropertiesMap[galdaLio.Trades.Trade.Properties.Expiry]());
+        }
+
+        [Fact]
         public void OrdinaryStrategyFileRenamedOnDiskStaysOutOfTheHedgeStrategies()
         {
             // The portfolio's file watcher reports its one ordinary (non-hedge) strategy file renamed on disk.
