@@ -27,9 +27,11 @@ namespace App.Ribbon
             string baseName = strategy.Name.Trim();
             string fileName;
             int counter = 1;
-            // Probes numbered names until one is free in the clone folder: counter 1 uses the
-            // plain pattern, then 2, 3 and so on use the numbered one, so an existing file is
-            // never overwritten.
+            string ownFile = StrategiesManagement.GetStrategyFileName(strategy);
+            string targetFolder = string.IsNullOrEmpty(ownFile) ? Global.strategyFolder : Path.GetDirectoryName(ownFile);
+            // Probes numbered names until one is free both in the clone folder and in the folder
+            // the copy is moved to: counter 1 uses the plain pattern, then 2, 3 and so on use the
+            // numbered one, so an existing file is never overwritten.
             while (true)
             {
                 if (counter == 1)
@@ -38,7 +40,7 @@ namespace App.Ribbon
                     fileName = string.Format(RibbonIcebergStrategyGeneral.ResourceText20(), counter.ToString(), baseName);
 
                 fileName = Path.Combine(Global.cloneStrategyFolder, fileName);
-                if (!File.Exists(fileName))
+                if (!File.Exists(fileName) && !File.Exists(Path.Combine(targetFolder, Path.GetFileName(fileName))))
                     break;
 
                 counter++;
