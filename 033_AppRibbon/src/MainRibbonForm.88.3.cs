@@ -164,9 +164,9 @@ namespace App.Ribbon
 			internal void ApplyInput()
 			{
 				Evaluator.Chart2D_XInput = Input;
-				// The rounded minimum goes into MaximumInput and the maximum into MinimumInput.
-				Handler.Owner.ScannerPanel.MaximumInput.Value = Math.Round(Input.Minimum, 5);
-				Handler.Owner.ScannerPanel.MinimumInput.Value = Math.Round(Input.Maximum, 5);
+				// The rounded minimum goes into MinimumInput and the maximum into MaximumInput.
+				Handler.Owner.ScannerPanel.MaximumInput.Value = Math.Round(Input.Maximum, 5);
+				Handler.Owner.ScannerPanel.MinimumInput.Value = Math.Round(Input.Minimum, 5);
 				// Unlike the 3D writers, this conversion is not guarded, so an out-of-range value
 				// throws inside the queued call.
 				Handler.Owner.ScannerPanel.StartDateInput.Value = DateTime.FromOADate(Input.Minimum);
