@@ -64,8 +64,8 @@ namespace App.Ribbon
 							return;
 						}
 
-						// The index counts null entries too, but nulls are not added. After the
-						// first null, the index can point past the entry that matched.
+						// The index counts only the entries added, so null entries, which are not
+						// added, do not move it.
 						int index = 0;
 						foreach (OptionChainTradingClassExpirySelection selection in expiries)
 						{
@@ -86,8 +86,8 @@ namespace App.Ribbon
 								{
 									StrikeCombo.SelectedIndex = index;
 								}
+								index++;
 							}
-							index++;
 						}
 
 						// If no old choice matched, the pickers default to entries 0, 1 and 2,
