@@ -101,13 +101,11 @@ namespace App.Ribbon
                             {
                                 this.ThirdCombo.SelectedIndex = index;
                             }
-                        }
 
-                        // The index advances even for null entries, so it stays aligned with the
-                        // position in the chain list rather than with the number of items added;
-                        // after a skipped null, later matches select a position one past the item
-                        // actually shown.
-                        index++;
+                            // The index advances only for entries added, so it stays aligned with
+                            // the items shown when null entries are skipped.
+                            index++;
+                        }
                     }
 
                     // The first selector falls back to the first entry when nothing matched.
