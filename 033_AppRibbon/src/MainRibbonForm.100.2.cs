@@ -56,8 +56,8 @@ namespace App.Ribbon
                     if (tradingClasses == null || tradingClasses.Count < 1)
                         return;
 
-                    // The index moves on for null entries too, but null entries are skipped, so
-                    // after a null entry the index can run past the item's real position.
+                    // The index moves on only for entries added, so skipped null entries do not
+                    // move it past the item's real position.
                     int i = 0;
 
                     foreach (var tradeClass in tradingClasses)
@@ -78,9 +78,9 @@ namespace App.Ribbon
 
                             if (selectedStrategyExpiry == tradeClass)
                                 SelectedUnderlyingItem.SelectedIndex = i;
-                        }
 
-                        i++;
+                            i++;
+                        }
                     }
 
                     if (CallItem.Items.Count > 0 && CallItem.SelectedIndex < 0)
