@@ -166,7 +166,7 @@ namespace App.Ribbon
 
 			if (Thread.CurrentThread.ManagedThreadId != RefreshCount)
 			{
-				ChartSizeHelper.SendWindowMessage(WindowHandle, 1030u, new IntPtr(value), new IntPtr(maximum), 'ɘ', 'ɞ');
+				ChartSizeHelper.SendWindowMessage(WindowHandle, 1031u, new IntPtr(value), new IntPtr(maximum), 'ɘ', 'ɞ');
 				return;
 			}
 
