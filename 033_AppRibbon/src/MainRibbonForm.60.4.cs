@@ -398,11 +398,10 @@ namespace App.Ribbon
 									checkFile = !string.IsNullOrEmpty(path);
 								}
 								// The file on disk is only used when it exists and is newer than
-								// the workspace. The embedded copy is released before the file is
-								// loaded.
+								// the workspace. The embedded copy is released only once the file
+								// has been loaded.
 								if (checkFile && LanguageSelectorControl.PathExists(path, 598, 578) && File.GetLastWriteTime(path) > existingWorkspaceTime)
 								{
-									BacktestGridView.ReleasePortfolio(portfolioData, '\u02C7', 766);
 									galdaLio.PortfolioData filePortfolio = brameDor.Resources.Forms.Ribbon.RibbonWatchlist.LoadPortfolioFromFile(path, 890, '\u0316');
 									if (filePortfolio != null)
 									{
