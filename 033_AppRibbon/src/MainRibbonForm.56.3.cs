@@ -405,11 +405,8 @@ namespace App.Ribbon
                                 // the workspace save time.
                                 if (!string.IsNullOrEmpty(path) && RibbonRes.RibbonWindow.IsNewerThan(FormRes.frmUIPreview.GetLastWriteTime(path, 'ʨ', 657), savedAt, 510, 'Ǽ'))
                                 {
-                                    RibbonRes.RibbonIcebergStrategyFinderResults.ReleasePortfolio(portfolioData, 348, 295);
-                                    // Whenever the newer-file check passes, the previously loaded
-                                    // data is released before the file is read. If the file does
-                                    // not yield PortfolioData, the code still uses the object it
-                                    // already holds.
+                                    // The previously loaded data is released only when the file
+                                    // yields PortfolioData; otherwise the code keeps using it.
                                     object loaded = WelcomePanel.LoadPortfolioFromFile(path, 'ϯ', 968);
                                     if (loaded is galdaLio.PortfolioData)
                                     {
