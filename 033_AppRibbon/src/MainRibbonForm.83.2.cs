@@ -682,6 +682,7 @@ namespace App.Ribbon
 				// The bounds are set before Show so the window appears directly on the primary
 				// screen instead of first reappearing where it was minimised. The window takes the
 				// full bounds of that screen, not just its working area.
+				base.WindowState = FormWindowState.Normal;
 				base.Bounds = brameDor.Resources.Forms.frmMain_it.GetPrimaryScreen(129, 187).Bounds;
 				Show();
 			}
