@@ -54,6 +54,7 @@ namespace App.Ribbon
                 return;
             }
             // Uses the full bounds of the primary screen, which include the taskbar area.
+            this.WindowState = FormWindowState.Normal;
             this.Bounds = Screen.PrimaryScreen.Bounds;
             this.Show();
         }
