@@ -50,9 +50,8 @@ namespace App.Ribbon
 					if (securities == null)
 					{
 						FourthActionButton.Enabled = false;
-						// Returning here also skips the snapshot button update below, so it keeps
-						// its previous state.
-						return;
+						// The snapshot button below is still updated.
+						goto UpdateSnapshots;
 					}
 					int optionCount = 0;
 					// The button is enabled only when every active, nonzero-quantity security is
@@ -72,13 +71,14 @@ namespace App.Ribbon
 						if (!(security is Option))
 						{
 							FourthActionButton.Enabled = false;
-							// Returning here also skips the snapshot button update below.
-							return;
+							// The snapshot button below is still updated.
+							goto UpdateSnapshots;
 						}
 						optionCount++;
 					}
 					FourthActionButton.Enabled = optionCount > 0;
 				}
+				UpdateSnapshots:
 				if (FirstActionButton != null)
 				{
 					bool? snapshotsEnabled = p.Strategy?.Settings?.SnapshotsEnabled;
