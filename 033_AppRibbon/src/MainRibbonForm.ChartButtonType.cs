@@ -116,17 +116,17 @@ namespace App.Ribbon
                 if (ReportButton != null)
                 {
                     // Without a strategy or a securities list, the report button is disabled and
-                    // the snapshot button is left unchanged.
+                    // the snapshot button is still updated.
                     List<Security> securities = p.Strategy?.GetOrderedSecuritiesList();
                     if (securities == null)
                     {
                         frmOldFileFormatNotification.ႤႤ<BaseItem>(ReportButton, false, 167, 'ï');
-                        return;
+                        goto UpdateSnapshots;
                     }
 
                     // Null entries, entries passing the first check, and those whose value is
                     // below double.Epsilon are ignored. Any other non-option disables the report
-                    // and returns early, skipping the snapshot button.
+                    // and goes on to the snapshot button.
                     int optionCount = 0;
                     foreach (Security security in securities)
                     {
@@ -139,7 +139,7 @@ namespace App.Ribbon
                         if (!(security is galdaLio.Option))
                         {
                             frmOldFileFormatNotification.ႤႤ<BaseItem>(ReportButton, false, 750, 'ʦ');
-                            return;
+                            goto UpdateSnapshots;
                         }
 
                         optionCount++;
@@ -150,6 +150,7 @@ namespace App.Ribbon
                     ReportButton.Enabled = optionCount > 0;
                 }
 
+                UpdateSnapshots:
                 if (PlaceButton != null)
                 {
                     // With missing settings, snapshots count as off, and the button is then shown
