@@ -128,11 +128,11 @@ namespace App.Ribbon
                     var context = WelcomePanel.GetStrategyContext<IxroLio.UI.AbstractPartControl>(p, 810, 839);
                     var securities = context?.GetOrderedSecuritiesList();
                     // With no context or no ordered list the display flag is cleared and the
-                    // method returns here, so ChartsButton keeps its previous state.
+                    // method goes on to ChartsButton.
                     if (securities is null)
                     {
                         brameDor.Resources.Forms.frmOldFileFormatNotification.SetItemFlag<DevComponents.DotNetBar.BaseItem>(DisplayButton, false, 1015, 'ο');
-                        return;
+                        goto UpdateSnapshots;
                     }
 
                     // Counts only securities that pass every filter below; zero at the end means
@@ -154,12 +154,12 @@ namespace App.Ribbon
 
                         // Reached only by a security that is non-null, not excluded and has a
                         // value of at least double.Epsilon; one such security that is not an
-                        // option turns the display flag off and ends the method, skipping the
-                        // ChartsButton update below.
+                        // option turns the display flag off and goes on to the ChartsButton
+                        // update below.
                         if (!(security is galdaLio.Option))
                         {
                             brameDor.Resources.Forms.frmOldFileFormatNotification.SetItemFlag<DevComponents.DotNetBar.BaseItem>(DisplayButton, false, 85, '\u001D');
-                            return;
+                            goto UpdateSnapshots;
                         }
 
                         count++;
@@ -171,6 +171,7 @@ namespace App.Ribbon
                     brameDor.Resources.Forms.frmOldFileFormatNotification.SetItemFlag<DevComponents.DotNetBar.BaseItem>(DisplayButton, count > 0, 1006, 'Φ');
                 }
 
+                UpdateSnapshots:
                 if (ChartsButton is null)
                     return;
 
