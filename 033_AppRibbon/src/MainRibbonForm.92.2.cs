@@ -86,12 +86,12 @@ namespace App.Ribbon
 				if (ExportItem != null)
 				{
 					System.Collections.Generic.List<galdaLio.Security> securities = p.Strategy?.GetOrderedSecuritiesList();
-					// With no strategy or no list, ExportItem is disabled and the method returns
-					// before RunButton is touched.
+					// With no strategy or no list, ExportItem is disabled and the method goes on
+					// to RunButton.
 					if (securities == null)
 					{
 						brameDor.Resources.Forms.frmUIPreview.ႭႳ<DevComponents.DotNetBar.BaseItem>(ExportItem, false, 512, 'Ȟ');
-						return;
+						goto UpdateSnapshots;
 					}
 
 					// Counts only the option securities that pass the checks below; ExportItem is
@@ -107,17 +107,18 @@ namespace App.Ribbon
 						if (brameDor.Resources.Forms.Ribbon.RibbonIcebergOptionsEvaluator2D.ႤႤ(brameDor.Resources.Forms.Ribbon.RibbonTPOImages.ႳႣ<galdaLio.Security>(security, 326, 'Ķ'), '˫', 707) < double.Epsilon)
 							continue;
 						// A single remaining security that is not an option disables ExportItem
-						// and ends the method early, so RunButton is not updated on this path.
+						// and goes on to RunButton.
 						if (!(security is galdaLio.Option))
 						{
 							brameDor.Resources.Forms.frmUIPreview.ႭႳ<DevComponents.DotNetBar.BaseItem>(ExportItem, false, 324, 'Ś');
-							return;
+							goto UpdateSnapshots;
 						}
 						count++;
 					}
 					ExportItem.Enabled = count > 0;
 				}
 
+				UpdateSnapshots:
 				if (RunButton == null)
 					return;
 				// A missing strategy or settings reads as false, so RunButton is then both
