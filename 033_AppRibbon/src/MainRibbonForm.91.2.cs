@@ -118,13 +118,13 @@ namespace App.Ribbon {
 				if (ClearButton != null)
 				{
 					// Reads the strategy's securities in their listed order. If there is no
-					// securities view or no list, Clear is disabled and the snapshot step below is
-					// skipped.
+					// securities view or no list, Clear is disabled and the snapshot step below
+					// still runs.
 					List<Security> securities = brameDor.Resources.Forms.Ribbon.RibbonIcebergVolatilityFinder.GetSecuritiesView<AbstractPartControl>(p, '\u011C', 352)?.GetOrderedSecuritiesList();
 					if (securities == null)
 					{
 						brameDor.Resources.Forms.frmUIPreview.SetItemEnabled(ClearButton, false, 234, '\u00F4');
-						return;
+						goto UpdateSnapshots;
 					}
 
 					int optionCount = 0;
@@ -140,12 +140,12 @@ namespace App.Ribbon {
 							continue;
 						}
 
-						// A single open non-option position disables Clear at once and returns,
-						// which also skips the snapshot refresh below.
+						// A single open non-option position disables Clear at once and goes on to
+						// the snapshot refresh below.
 						if (!(security is Option))
 						{
 							brameDor.Resources.Forms.frmUIPreview.SetItemEnabled(ClearButton, false, 605, '\u0243');
-							return;
+							goto UpdateSnapshots;
 						}
 
 						optionCount++;
@@ -157,6 +157,7 @@ namespace App.Ribbon {
 					brameDor.Resources.Forms.frmUIPreview.SetItemEnabled(ClearButton, optionCount > 0, 129, '\u009F');
 				}
 
+				UpdateSnapshots:
 				if (SnapshotsButton == null)
 					return;
 
