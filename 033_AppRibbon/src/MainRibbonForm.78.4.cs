@@ -44,13 +44,13 @@ namespace App.Ribbon {
 
         if (ExportItem != null)
         {
-          // A null strategy or securities list disables export and returns at once, so the
-          // snapshot button below is not updated on this call.
+          // A null strategy or securities list disables export and goes on to the snapshot
+          // button below.
           List<Security> securities = StrategyChartPanel.GetStrategy<AbstractPartControl>(p, 772, '\u0301')?.GetOrderedSecuritiesList();
           if (securities == null)
           {
             ExportItem.Enabled = false;
-            return;
+            goto UpdateSnapshots;
           }
 
           int optionCount = 0;
@@ -71,11 +71,11 @@ namespace App.Ribbon {
               continue;
             }
             // Any non-option leg with a quantity disables export for the whole strategy and
-            // returns, skipping the snapshot update below.
+            // goes on to the snapshot update below.
             if (!(security is Option))
             {
               ExportItem.Enabled = false;
-              return;
+              goto UpdateSnapshots;
             }
             optionCount++;
           }
@@ -84,6 +84,7 @@ namespace App.Ribbon {
           ExportItem.Enabled = optionCount > 0;
         }
 
+        UpdateSnapshots:
         if (NewItem != null)
         {
           StrategyContext strategy = ((AbstractPartControl)p).Strategy;
