@@ -102,10 +102,20 @@ namespace App.Ribbon
                 // server answers or the request fails.
                 while (!CheckCompleted)
                     Thread.Sleep(10);
-                return string.Compare(LatestVersion, ProductVersion) > 0;
+                return IsNewer(LatestVersion, ProductVersion);
             }
         }
         #endregion
+
+        // Parts are compared numerically when both values parse as versions, so 10 ranks above 9;
+        // otherwise the text comparison decides.
+        private static bool IsNewer(string other, string current)
+        {
+            Version otherVersion, currentVersion;
+            if (Version.TryParse(other, out otherVersion) && Version.TryParse(current, out currentVersion))
+                return otherVersion > currentVersion;
+            return string.Compare(other, current) > 0;
+        }
 
         [SecuritySafeCritical]
         static UpdateChecker()
