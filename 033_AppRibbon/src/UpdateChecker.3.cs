@@ -143,7 +143,19 @@ namespace App.Ribbon
                 Thread.Sleep(10);
             }
 
-            return string.Compare(GetReleaseUrl(), CurrentVersion) > 0;
+            return IsNewer(GetReleaseUrl(), CurrentVersion);
+        }
+
+        // Parts are compared numerically when both values parse as versions, so 10 ranks above 9;
+        // otherwise the text comparison decides.
+        private static bool IsNewer(string other, string current)
+        {
+            Version otherVersion, currentVersion;
+            if (Version.TryParse(other, out otherVersion) && Version.TryParse(current, out currentVersion))
+            {
+                return otherVersion > currentVersion;
+            }
+            return string.Compare(other, current) > 0;
         }
     }
 }
