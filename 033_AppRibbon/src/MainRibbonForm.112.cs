@@ -79,7 +79,10 @@ namespace App.Ribbon
 				{
 					// The stored layout is rewritten so the main bar's name is replaced with its
 					// current dock side before the layout is applied.
-					workspace.DockingLayout = workspace.DockingLayout.Replace(form.ribbonControl.MainBar.Name, form.ribbonControl.MainBar.DockSide.ToString());
+					if (workspace.DockingLayout != null)
+					{
+						workspace.DockingLayout = workspace.DockingLayout.Replace(form.ribbonControl.MainBar.Name, form.ribbonControl.MainBar.DockSide.ToString());
+					}
 					WatchlistSettingsPanel.LogMessage(zalneBex.Logger.Main, string.Format(brameDor.Resources.Forms.frmMain_it.DecodeString(1083113326, 3, 8), workspace.DockingLayout), 217, 201);
 					// An empty layout is not assigned, so the bar manager keeps its current
 					// arrangement.
