@@ -130,6 +130,7 @@ namespace App.Ribbon
                     seconds = RibbonStockScanner.ReadSeconds<PeriodicityPair>(RibbonNewsReader.GetPeriodicityPair<ctlStrategy>(strategy, '\u02A3', '\u02C0'), '\u02E7', '\u02E0');
                 }
 
+                PeriodicityListBox.SelectedIndex = -1;
                 foreach (object item in RibbonHelp.GetItems<ComboBoxItem>(PeriodicityListBox, 490, 505))
                 {
                     PeriodicityPair periodicity = item as PeriodicityPair;
@@ -150,6 +151,7 @@ namespace App.Ribbon
 
                 // Bars count of the hedging charts thresholds
                 int barsCount = strategy.HedgingChartsThresholdsBarsCount;
+                DeltaTimeBox.SelectedIndex = -1;
                 foreach (object item in DeltaTimeBox.Items)
                 {
                     // Every item is cast directly to int, so a non-integer entry in this list
@@ -175,6 +177,7 @@ namespace App.Ribbon
                     seconds = strategy.HedgingChartsDeltaTimeFrame.Seconds;
                 }
 
+                PeriodicityBox.SelectedIndex = -1;
                 foreach (object item in PeriodicityBox.Items)
                 {
                     PeriodicityPair periodicity = item as PeriodicityPair;
