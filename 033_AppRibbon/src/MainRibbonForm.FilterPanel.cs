@@ -93,9 +93,9 @@ namespace App.Ribbon
                 {
                     seconds = p.HedgingChartsTimeFrame.Seconds;
                 }
-                // This list is not cleared or refilled here, so when nothing matches, the previous
-                // selection stays and the fallback to the first entry applies only if nothing was
-                // selected.
+                // This list is not cleared or refilled here; its selection is cleared, so when nothing
+                // matches, the first entry is selected.
+                this.FourthCombo.SelectedIndex = -1;
                 foreach (object item in this.FourthCombo.Items)
                 {
                     PeriodicityPair pair = item as PeriodicityPair;
@@ -110,6 +110,7 @@ namespace App.Ribbon
                     this.FourthCombo.SelectedIndex = 0;
                 }
                 int barsCount = p.HedgingChartsThresholdsBarsCount;
+                this.FifthCombo.SelectedIndex = -1;
                 foreach (object item in this.FifthCombo.Items)
                 {
                     // This unboxing cast requires every item in this list to be a boxed int and
@@ -131,6 +132,7 @@ namespace App.Ribbon
                 {
                     seconds = p.HedgingChartsDeltaTimeFrame.Seconds;
                 }
+                this.FirstCombo.SelectedIndex = -1;
                 foreach (object item in this.FirstCombo.Items)
                 {
                     PeriodicityPair pair = item as PeriodicityPair;
