@@ -67,14 +67,13 @@ namespace App.Ribbon
                 brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyComparison.ReleaseAppResources('Ê', 191);
                 AppStartup.InitializeApplication();
 
-                // Only the last argument decides this flag, because each loop pass overwrites it.
-                // Any match in an earlier argument is lost.
+                // The flag is set when the switch appears anywhere among the arguments.
                 bool alternateStart = false;
                 if (args != null)
                 {
                     foreach (string arg in args)
                     {
-                        alternateStart = arg == SplashForm.DecodeString(2L, 'j', 8, 727892398);
+                        alternateStart |= arg == SplashForm.DecodeString(2L, 'j', 8, 727892398);
                     }
                 }
 
@@ -213,6 +212,8 @@ namespace App.Ribbon
                     catch (Exception e)
                     {
                         Logger.Main.Error(e);
+                        if (File.Exists(tempFile))
+                            File.Delete(tempFile);
                     }
 
                     stopwatch.Stop();
