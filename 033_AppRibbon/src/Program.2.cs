@@ -53,10 +53,9 @@ namespace App.Ribbon
                 bool doBackup = false;
                 if (args != null)
                 {
-                    // Each argument overwrites the flag, so only the last argument decides whether
-                    // the backup window opens.
+                    // The backup window opens when "-backup" appears anywhere among the arguments.
                     foreach (var arg in args)
-                        doBackup = arg == "-backup";
+                        doBackup |= arg == "-backup";
                 }
 
                 if (doBackup)
@@ -118,14 +117,16 @@ namespace App.Ribbon
                 try
                 {
                     // The archive is built in the temp location and copied afterwards, so the
-                    // backup file only appears after zipping has finished. A failed zip is only
-                    // logged.
+                    // backup file only appears after zipping has finished. A failed zip is logged
+                    // and its partial archive removed.
                     ZipFile.CreateFromDirectory(UserFolders.Documents, tempFile, CompressionLevel.NoCompression, true);
                     Logger.Main.InfoFormat(brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.DecodeString(45597009, null, 2), backupFile, watch.ElapsedMilliseconds);
                 }
                 catch (Exception ex)
                 {
                     Logger.Main.Error(ex);
+                    if (File.Exists(tempFile))
+                        File.Delete(tempFile);
                 }
 
                 watch.Stop();
