@@ -121,6 +121,8 @@ namespace App.Ribbon
                 catch (Exception exception)
                 {
                     Logger.Main.Error(exception);
+                    if (File.Exists(tempFile))
+                        File.Delete(tempFile);
                 }
                 finally
                 {
