@@ -53,6 +53,8 @@ namespace App.Ribbon
             // Holds the saved theme, even if it is not in the list, so ApplyTheme can tell whether
             // anything changed.
             ThemeValue = theme;
+
+            this.ResumeLayout(true);
         }
 
 
