@@ -97,9 +97,16 @@ namespace App.Ribbon
             {
                 return;
             }
-            using (SoundPlayer player = new SoundPlayer(quickAlertsSoundTextBox.Text))
+            // A file that is not a valid wave makes Play throw; the preview then stays silent.
+            try
             {
-                player.Play();
+                using (SoundPlayer player = new SoundPlayer(quickAlertsSoundTextBox.Text))
+                {
+                    player.Play();
+                }
+            }
+            catch (InvalidOperationException)
+            {
             }
         }
 
@@ -109,9 +116,16 @@ namespace App.Ribbon
             {
                 return;
             }
-            using (SoundPlayer player = new SoundPlayer(disconnectSoundTextBox.Text))
+            // A file that is not a valid wave makes Play throw; the preview then stays silent.
+            try
             {
-                player.Play();
+                using (SoundPlayer player = new SoundPlayer(disconnectSoundTextBox.Text))
+                {
+                    player.Play();
+                }
+            }
+            catch (InvalidOperationException)
+            {
             }
         }
 
