@@ -139,6 +139,12 @@ namespace App.Ribbon
                         if (!(chart is beeChart.ChartTemplate))
                             continue;
 
+                        // A GUID already used by another chart gets a fresh one before Add.
+                        while ((ws as brameDor.MainWindowWorkspace).Charts.ContainsKey(od.GUID) || (ws as brameDor.MainWindowWorkspace).ChartGroupAssociations.ContainsKey(od.GUID))
+                        {
+                            od.GUID = Guid.NewGuid();
+                        }
+
                         (ws as brameDor.MainWindowWorkspace).Charts.Add(od.GUID, chart as beeChart.ChartTemplate);
                         (ws as brameDor.MainWindowWorkspace).ChartGroupAssociations.Add(od.GUID, SidebarPanel.GetChartGroup(ctl2, '˩', 751));
 
