@@ -31,5 +31,47 @@ namespace Tests.StepU033
             Assert.Equal(7, loaded.MarketStrategyTools[market].StrikeStep);
             Assert.Contains("after.strategy", loaded.OptionsStrategiesFileNames.Values);
         }
+
+        // The optimizer's code search with the first letters of a code lists the longer codes that
+        // start with them.
+        [Fact]
+        public void CodeSearchWithTheFirstTwoLettersListsTheLongerCodes()
+        {
+            var assembly = typeof(brameDor.MainWindowWorkspace).Assembly;
+            Type cache = assembly.GetType("App.Ribbon.SnapshotCache");
+            object kind = Enum.ToObject(assembly.GetType("App.Ribbon.ItemFilter"), 1);
+            object item = Activator.CreateInstance(assembly.GetType("App.Ribbon.TitledNotifier"), new object[] { kind, "Sample", null });
+            cache.GetMethod("Store").Invoke(null, new object[] { "ZQA1X", "Sample", item });
+
+            var found = (System.Collections.Generic.SortedDictionary<string, string>)cache.GetMethod("GetMatching").Invoke(null, new object[] { "zq", kind });
+
+            Assert.True(found.ContainsKey("ZQA1X"));
+        }
+
+        // The update check ranks a published version whose part grows to two digits (1.10) above
+        // the running one (1.9).
+        [Fact]
+        public void UpdateCheckFindsAVersionWhosePartGrowsToTwoDigits()
+        {
+            Type checker = typeof(brameDor.MainWindowWorkspace).Assembly.GetType("App.Ribbon.UpdateChecker");
+            FieldInfo current = checker.GetField("ProductVersion");
+            FieldInfo completed = checker.GetField("_CheckCompleted", BindingFlags.Static | BindingFlags.NonPublic);
+            PropertyInfo latest = checker.GetProperty("LatestVersion");
+            object oldCurrent = current.GetValue(null), oldCompleted = completed.GetValue(null), oldLatest = latest.GetValue(null);
+            try
+            {
+                current.SetValue(null, "1.9.0.0");
+                latest.SetValue(null, "1.10.0.0");
+                completed.SetValue(null, true);
+
+                Assert.True((bool)checker.GetProperty("IsLatestVersionNewer").GetValue(null));
+            }
+            finally
+            {
+                current.SetValue(null, oldCurrent);
+                latest.SetValue(null, oldLatest);
+                completed.SetValue(null, oldCompleted);
+            }
+        }
     }
 }
