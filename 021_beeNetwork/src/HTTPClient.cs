@@ -94,6 +94,7 @@ namespace beeNetwork
                 return false;
 
             bool isCompleted = false;
+            bool isFailed = false;
             object downloadLock = new object();
 
             // Removes any older file so the final File.Exists check reflects this download only.
@@ -107,6 +108,7 @@ namespace beeNetwork
                 // written under the lock.
                 lock (downloadLock)
                 {
+                    isFailed = e.Error != null || e.Cancelled;
                     isCompleted = true;
                 }
             };
@@ -142,8 +144,14 @@ namespace beeNetwork
                 }
             }
 
-            // Completion also fires on error or cancel, so success rests only on the file being
-            // there.
+            // Completion also fires on error or cancel; then a partial file left behind is removed
+            // and the download fails.
+            if (isFailed)
+            {
+                if (File.Exists(destFileName))
+                    File.Delete(destFileName);
+                return false;
+            }
             return File.Exists(destFileName);
         }   
 
