@@ -52,6 +52,32 @@ namespace Tests.StepB
             Assert.Equal(9.0, cell.PreviousValue);
         }
 
+        [Fact]
+        public void HighlightCellWithoutNeutralSupportMarksRiseAndFallFromTheSecondValue()
+        {
+            var cell = new HighlightGridCell { SupportsNeutral = false };
+            cell.Value = 10.0;
+            Assert.Equal(PriceGridCell.HighlighStatus.NONE, cell.HighlightStatus);
+            cell.Value = 11.5;
+            Assert.Equal(PriceGridCell.HighlighStatus.UP, cell.HighlightStatus);
+            cell.Value = 9.0;
+            Assert.Equal(PriceGridCell.HighlighStatus.DOWN, cell.HighlightStatus);
+            Assert.Equal(9.0, cell.PreviousValue);
+        }
+
+        [Fact]
+        public void QuantityColumnWithColoursOffGetsItsCellsBeforeTheRowIsInAGrid()
+        {
+            var panel = new DevComponents.DotNetBar.SuperGrid.GridPanel();
+            panel.Columns.Add(new DevComponents.DotNetBar.SuperGrid.GridColumn { Tag = new GenericColumnTag { CellType = typeof(QuantityGridCell), QuantityGridCellSupportsColors = false } });
+            var row = new DevComponents.DotNetBar.SuperGrid.GridRow();
+
+            GenericColumnTag.CreateRowCells(row, panel);
+
+            var cell = Assert.IsType<QuantityGridCell>(Assert.Single(row.Cells));
+            Assert.False(cell.SupportsColors);
+        }
+
         static Control[] AllControls(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c))).ToArray();
     }
 }
