@@ -300,7 +300,9 @@ namespace galdaLio.Underlyings
             PricingState.DownloadStatus = new ChainDownloadStatus();
             m_useForHedge = true;
             // Uses rhs?, so a null source still yields a calculator before the early return below.
-            PutCallParityCalculator = new PutCallParity(rhs, rhs?.PutCallParityCalculator);
+            // The chain, shared with rhs, is set first so the copied entries find their options.
+            optionChain = rhs?.optionChain;
+            PutCallParityCalculator = new PutCallParity(this, rhs?.PutCallParityCalculator);
             SetupDownloader();
             // With a null source, the copy keeps only the defaults set above.
             // InitDynamicProperties is then never called, so the maps depend only on what the base
