@@ -51,6 +51,7 @@ namespace galdaLio.Underlyings
 			m_securityType = global::DataFeed.SecurityType.UNDERLYING_ETF;
 
             ETFFactor = rhs.ETFFactor;
+            m_underlying = rhs.m_underlying;
 		}
 
         #endregion
