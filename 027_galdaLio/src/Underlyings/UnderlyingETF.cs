@@ -817,12 +817,12 @@ namespace galdaLio.Underlyings
 			var curveX = xMin;
 
 			// The sign of the ratio is applied to the quantity. The division inside the loop uses
-			// the signed factor, so a negative ratio flips the sign of both terms.
+			// the absolute factor, as in GetPayoffAt.
 			if (m_etfFactor < 0)
 				trdQ = -trdQ;
 
 			for (int i = 0; i < numSteps; i++, curveX += rangeIncrement)
-				curve[i] = (curveX / m_etfFactor - avgPrice) * trdQ;
+				curve[i] = (curveX / Math.Abs(m_etfFactor) - avgPrice) * trdQ;
 
 			return curve;
 		}
@@ -878,7 +878,7 @@ namespace galdaLio.Underlyings
 
 			for (int i = 0; i < numSteps; i++)
 			{
-				res.AtNow[i] = ((xPrice / m_etfFactor - trdPrice) * trdQuantity) * etfSign;
+				res.AtNow[i] = ((xPrice / Math.Abs(m_etfFactor) - trdPrice) * trdQuantity) * etfSign;
 
 				xPrice += dx;
 			}
