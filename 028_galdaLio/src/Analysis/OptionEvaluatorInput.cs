@@ -23,19 +23,20 @@ namespace galdaLio.Analysis
         }
 
         /// <summary>
-        /// OptionEvaluatorInput copy constructor, except percent.
+        /// OptionEvaluatorInput copy constructor.
         /// </summary>
         /// <param name="rhs"></param>
         public OptionEvaluatorInput(OptionEvaluatorInput rhs)
         {
-            // A null source gives the same defaults as the parameterless constructor. The percent
-            // flag is not copied in either case, so the new item always starts with true.
+            // A null source gives the same defaults as the parameterless constructor, the percent
+            // flag included.
             if (rhs != null)
             {
                 m_inputType = rhs.m_inputType;
                 this.Minimum = rhs.Minimum;
                 this.Maximum = rhs.Maximum;
                 this.Step = rhs.Step;
+                m_percent = rhs.m_percent;
             }
             else
             {
