@@ -340,10 +340,10 @@ namespace veltaNix
             using (var ms = new MemoryStream())
             using (var __bw = new BinaryWriter(ms))
             {
-                // When an alert holds this exact item and it has an id, a fresh id is assigned
-                // before writing.
+                // When an alert holds this exact item and it has no id yet, one is assigned
+                // through SetID before writing, so the registry holds it.
                 var ret = AlertBase.instances.Values.FirstOrDefault(ab => (object)ab.Item == (object)this) != null;
-                if (ret == true && m_id != Guid.Empty) { m_id = Guid.NewGuid(); }
+                if (ret == true && m_id == Guid.Empty) { SetID(Guid.NewGuid()); }
 
                 // The write order must match the read order in ReadBinaryReader: magic, version,
                 // 16-byte id, auto-tick, value, previous value, name, alerts, enabled, tick count.
