@@ -15,6 +15,7 @@ namespace veltaNix
     public class ValueItem : IDisposable
     {
         public delegate void OnValueChangedDelegate(double a_newValue, double a_oldValue);
+        [field: NonSerialized]
         public event OnValueChangedDelegate OnValueChanged;
 
         private const int MAGIC_NUMBER = 23021548;
