@@ -245,9 +245,6 @@ namespace veltaNix
 					continue;
 
 				( instance as frmAlertList ).AddAlert( alert );
-				// Only the first open window for this source gets the new row. Any other window on
-				// the same source is not updated.
-				return;
 				}
 			}
 
