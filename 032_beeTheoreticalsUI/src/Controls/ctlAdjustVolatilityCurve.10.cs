@@ -42,9 +42,9 @@ namespace beeTheoreticalsUI.Controls
                 // left edge.
                 var areaWidth = (int)Math.Round(chartArea.Position.Width * ႥႭ.Size.Width / 100d, 0);
                 var areaHeight = (int)Math.Round(chartArea.Position.Height * ႥႭ.Size.Height / 100d, 0);
-                var xPos = (int)Math.Round(chartArea.InnerPlotPosition.X * areaWidth / 100d, 0);
+                var xPos = (int)Math.Round(chartArea.Position.X * ႥႭ.Size.Width / 100d + chartArea.InnerPlotPosition.X * areaWidth / 100d, 0);
                 var width = (int)Math.Round(chartArea.InnerPlotPosition.Width * areaWidth / 100d, 0);
-                var yPos = (int)Math.Round(chartArea.InnerPlotPosition.Y * areaHeight / 100d, 0);
+                var yPos = (int)Math.Round(chartArea.Position.Y * ႥႭ.Size.Height / 100d + chartArea.InnerPlotPosition.Y * areaHeight / 100d, 0);
                 var height = (int)Math.Round(chartArea.InnerPlotPosition.Height * areaHeight / 100d, 0);
                 var rect = new Rectangle(xPos, yPos, width, height);
                 r.ChartData.Paint(e.Graphics, e.ClipRectangle, Font, ForeColor, r.X, ႣႤ, rect);
