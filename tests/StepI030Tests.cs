@@ -150,6 +150,30 @@ namespace Tests.StepI030
         }
 
         [Fact]
+        public void SavingAnItemWatchedByAnAlertKeepsItsId()
+        {
+            var item = NewItem("Bid");
+            var id = item.ID;
+            var alert = new AlertOnValue { Operator = AlertOnValueOperator.LOWER, AlertValue = 50, Item = item };
+            try
+            {
+                using (var ms = new MemoryStream())
+                using (var bw = new BinaryWriter(ms))
+                {
+                    SerializationSupport.Write(bw, alert);
+                    SerializationSupport.Write(bw, item);
+                }
+
+                // The alert's record refers to the item by this id.
+                Assert.Equal(id, item.ID);
+            }
+            finally
+            {
+                alert.Dispose();
+            }
+        }
+
+        [Fact]
         public void EditorConfirmJoinsTheNewAlertToTheItem()
         {
             var item = NewItem("Last");

@@ -55,6 +55,17 @@ namespace Tests.StepI031
         }
 
         [Fact]
+        public void SurfaceBlendsTheTwoMaturitiesAroundTheRequestedDays()
+        {
+            var s = new TheoreticalSurface();
+            s.Curves.Add(10, Curve(1.2));
+            s.Curves.Add(20, Curve(1.0));
+            s.Curves.Add(60, Curve(0.6));
+            // 25 days lies between 20 and 60: 7/8 x 25 + 1/8 x 15, not a blend of 10 and 20 days
+            Assert.Equal(23.75, s.GetBlendedVolatility(25, 100, 105, 25), 6);
+        }
+
+        [Fact]
         public void Rules_FlatSurfaceGivesBaseAndImplausibleVolatilityFallsBack()
         {
             // a default surface (every point 1) holds no data: the base volatility is used
