@@ -354,9 +354,9 @@ namespace App.Ribbon
                 {
                     if (item.Value == null)
                         continue;
-                    // As MainRibbonForm.38.cs: the strategy's file is opened unless it is missing from the map or was
-                    // written more than 60 s after the workspace; then the saved bytes are. A path under the saved user
-                    // directory is moved under baseFolder.
+                    // As MainRibbonForm.38.cs: the strategy's file is opened unless it is missing from the map or from the
+                    // disk, or was written more than 60 s after the workspace; then the saved bytes are. A path under the
+                    // saved user directory is moved under baseFolder.
                     bool fromFile = true;
                     string fileName;
                     if (workspace.OptionsStrategiesFileNames == null || !workspace.OptionsStrategiesFileNames.TryGetValue(item.Key, out fileName) || fileName == null)
@@ -375,6 +375,8 @@ namespace App.Ribbon
                             if (Math.Abs((written - workspaceTime).TotalSeconds) > 60.0 && written > workspaceTime)
                                 fromFile = false;
                         }
+                        else
+                            fromFile = false;
                     }
                     IxroLio.UI.AbstractPartControl part = fromFile ? OpenStrategyView(this, fileName, false) : LoadStrategyControl(item.Value, false);
                     IxroLio.Strategy.Controls.ctlStrategy strategyControl = part as IxroLio.Strategy.Controls.ctlStrategy;
