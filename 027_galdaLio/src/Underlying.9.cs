@@ -94,8 +94,8 @@ namespace galdaLio
 						days = 100;
 					}
 
-					// Example: deviation 2, 21 days, Last 50 gives 2 * 252 / 21 / 50 * 100 = 48.
-					averageIV = deviation * 252 / days / Last * 100;
+					// Example: deviation 2, 21 days, Last 50 gives 2 * sqrt(252 / 21) / 50 * 100 = 13.9.
+					averageIV = deviation * Math.Sqrt(252.0 / days) / Last * 100;
 				}
 			}
 
