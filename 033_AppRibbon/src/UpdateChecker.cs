@@ -109,7 +109,7 @@ namespace App.Ribbon
 
         // Parts are compared numerically when both values parse as versions, so 10 ranks above 9;
         // otherwise the text comparison decides.
-        private static bool IsNewer(string other, string current)
+        internal static bool IsNewer(string other, string current)
         {
             Version otherVersion, currentVersion;
             if (Version.TryParse(other, out otherVersion) && Version.TryParse(current, out currentVersion))

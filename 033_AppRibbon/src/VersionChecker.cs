@@ -113,16 +113,7 @@ internal static class VersionChecker
 		{
 			Thread.Sleep(10);
 		}
-		return IsNewerThanCurrent(GetLatestVersion());
-	}
-
-	private static bool IsNewerThanCurrent(string candidate)
-	{
-		if (Version.TryParse(candidate, out Version candidateVersion) && Version.TryParse(CurrentVersion, out Version currentVersion))
-		{
-			return candidateVersion > currentVersion;
-		}
-		return string.Compare(candidate, CurrentVersion) > 0;
+		return UpdateChecker.IsNewer(GetLatestVersion(), CurrentVersion);
 	}
 
 	private static void FetchVersionInfo()
