@@ -73,11 +73,15 @@ namespace dalmeRel
             }
             catch
             {
+                RemoveAlert(srcAlert);
+            }
+            finally
+            {
+                // Runs even when the block above threw, because the grid must leave update mode.
+                symbolGrid.EndUpdate();
             }
 
-            // Runs even when the block above threw, because the empty catch swallows the error and
-            // the grid must leave update mode. The next refresh is pushed 5 seconds ahead.
-            symbolGrid.EndUpdate();
+            // The next refresh is pushed 5 seconds ahead.
             lastRefresh = DateTime.Now.AddSeconds(5d);
         }
 
