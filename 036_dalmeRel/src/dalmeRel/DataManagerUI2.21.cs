@@ -212,9 +212,9 @@ namespace dalmeRel
 
                 tagx.Last = dValue;
 
-                // Unlike the bid and ask branches, this resubscribes only when PLMode is None and
-                // returns when a mode is set.
-                if (tagx.PLMode != ProfitLossCalcMode.None)
+                // Like the bid and ask branches, this resubscribes only when a mode is set and
+                // returns when PLMode is None.
+                if (tagx.PLMode == ProfitLossCalcMode.None)
                 {
                     return;
                 }
