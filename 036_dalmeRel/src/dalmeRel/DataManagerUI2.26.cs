@@ -158,6 +158,7 @@ namespace dalmeRel
             // Hiding first also stops any pending timer, so only the latest delayed request
             // survives.
             HideTooltip();
+            dataManagerState.HoverTooltip.Enabled = true;
             dataManagerState.SafeLocation.Value = location;
             // A period of -1 makes the timer one-shot.
             reloadTimer?.Change(1000, -1);
