@@ -328,20 +328,19 @@ namespace dalmeRel
                                     break;
 
                                 BidAskVolumeCell priceLadderCell = cell as BidAskVolumeCell;
-                                // A return here, unlike a break, leaves the whole method, and the
-                                // remaining rows are not processed in this pass. The finally block
-                                // still clears this row's flags.
+                                // A break here skips only this cell, and the remaining cells and
+                                // rows are still processed in this pass.
                                 if (priceLadderCell == null)
-                                    return;
+                                    break;
 
                                 if (tag.ChartSelection == null)
-                                    return;
+                                    break;
 
                                 // Bid and ask volumes come from the symbol's time-and-sales data
                                 // rather than from the row tag.
                                 TimeAndSales ladderTimeAndSales = TimeAndSalesCollection.GetTimeAndSales(tag.ChartSelection.SymbolSelection);
                                 if (ladderTimeAndSales == null)
-                                    return;
+                                    break;
 
                                 priceLadderCell.BidVolume = ladderTimeAndSales.BidVolume;
                                 priceLadderCell.AskVolume = ladderTimeAndSales.AskVolume;
@@ -355,7 +354,7 @@ namespace dalmeRel
 
                                 MarketPressureCell marketPressureCell = cell as MarketPressureCell;
                                 if (!(marketPressureCell is MarketPressureCell))
-                                    return;
+                                    break;
 
                                 marketPressureCell.BidSize = tag.BidSize.Value;
                                 marketPressureCell.AskSize = tag.AskSize.Value;
@@ -369,20 +368,20 @@ namespace dalmeRel
 
                                 LastVolumeDirectionCell lastVolumeCell = cell as LastVolumeDirectionCell;
                                 if (lastVolumeCell == null)
-                                    return;
+                                    break;
 
                                 if (tag.ChartSelection == null)
-                                    return;
+                                    break;
 
                                 TimeAndSales timeAndSales = TimeAndSalesCollection.GetTimeAndSales(tag.ChartSelection.SymbolSelection);
                                 if (!(timeAndSales is TimeAndSales))
-                                    return;
+                                    break;
 
-                                // If there is no last history item, the method returns, which also
-                                // ends processing of all remaining rows.
+                                // If there is no last history item, this cell is skipped and the
+                                // remaining cells and rows are still processed.
                                 TimeAndSalesItem timeAndSalesItem = timeAndSales.GetLastHistoryItem() as TimeAndSalesItem;
                                 if (!(timeAndSalesItem is TimeAndSalesItem))
-                                    return;
+                                    break;
 
                                 lastVolumeCell.Direction = timeAndSales.LastTradeDirection;
                                 lastVolumeCell.Price = timeAndSalesItem.Price;
@@ -412,8 +411,8 @@ namespace dalmeRel
                 }
                 finally
                 {
-                    // Flags are cleared even after an exception or an early return, so a row that
-                    // failed waits for the next update from the feed.
+                    // Flags are cleared even after an exception, so a row that failed waits for
+                    // the next update from the feed.
                     tag.ClearUpdateUI();
                 }
             }
