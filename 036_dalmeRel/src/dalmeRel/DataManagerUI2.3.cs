@@ -66,7 +66,10 @@ if(reload is System.Threading.Timer)
 
 // Cleared again after the timers are stopped, because a callback already running could have added
 // rows after the first clear.
+if(disposing)
+{
 ClearGrid();
+}
 
 if(graphics!=null)
 {
