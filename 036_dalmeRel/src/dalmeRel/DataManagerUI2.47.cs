@@ -98,10 +98,15 @@ namespace dalmeRel
                     bool allLoaded;
                     do
                     {
-                        // Polls every 500 ms until no row reports downloading. No timeout is
-                        // applied, so a row that keeps downloading keeps this loop and the
-                        // progress window open.
+                        // Polls every 500 ms until no row reports downloading or the owner state
+                        // changes. No timeout is applied, so while the owner stays open a row that
+                        // keeps downloading keeps this loop and the progress window open.
                         ControlHelpers.WaitTask<Task>(dalmeRel.Resources.frmWatchlistMoneyManagement.DelayTask(500, 580, 'ɨ'), 1002, 935);
+                        if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, 'ĥ', 'ź') || SettingsForm.IsControlReady<Control>(Owner, 1016, 'γ'))
+                        {
+                            return;
+                        }
+
                         allLoaded = true;
                         foreach (RowTag row in Rows)
                         {
