@@ -129,9 +129,8 @@ namespace dalmeRel
             string layoutPrefix = string.Format("{0}", CommonWatchlistScanner.GetResourceString06());
             string layoutFolder = brameDorFolders.layoutFolder;
             Directory.CreateDirectory(layoutFolder);
-            // The prefix is put before the folder path, so the file name is the prefix, the folder
-            // and the fixed name joined with no separator added.
-            string layoutName = string.Concat(layoutPrefix, layoutFolder, "DataManagerUIColumns.xml");
+            // The file is the prefix and the fixed name joined, inside the layout folder.
+            string layoutName = Path.Combine(layoutFolder, layoutPrefix + "DataManagerUIColumns.xml");
             if (string.IsNullOrEmpty(layoutName))
                 return;
 
@@ -143,7 +142,7 @@ namespace dalmeRel
             string layoutPrefix = string.Format("{0}", CommonWatchlistScanner.GetResourceString06());
             string layoutFolder = brameDorFolders.layoutFolder;
             Directory.CreateDirectory(layoutFolder);
-            string layoutName = string.Concat(layoutPrefix, layoutFolder, "DataManagerUIColumns.xml");
+            string layoutName = Path.Combine(layoutFolder, layoutPrefix + "DataManagerUIColumns.xml");
             if (string.IsNullOrEmpty(layoutName))
                 return;
 
