@@ -200,7 +200,7 @@ namespace dalmeRel
             // The field is captured first because ClearSelection sets it to null.
             DataManagerIndicator indicator = this.indicator;
             ClearSelection();
-            if ((DataManagerScriptedIndicator)indicator != null)
+            if (indicator is DataManagerScriptedIndicator)
             {
                 using (frmDataManagerIndicatorParameters2 indicatorParameters2 = new frmDataManagerIndicatorParameters2((DataManagerScriptedIndicator)indicator))
                 {
