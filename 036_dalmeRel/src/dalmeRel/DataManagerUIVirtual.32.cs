@@ -73,7 +73,7 @@ namespace dalmeRel
                                 wi.Beta = double.NaN;
                             }
 
-                            if (wi.IsDownloading)
+                            if (wi != null && wi.IsDownloading)
                             {
                                 loaded = false;
                                 break;
