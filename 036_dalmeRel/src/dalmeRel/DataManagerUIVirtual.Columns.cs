@@ -113,9 +113,9 @@ namespace dalmeRel
                         cols.Add((GridColumn)col);
                 }
 
-                // Ordering by ColumnIndex gives the chooser the columns' positions in the
-                // collection, not their display order after the user has dragged them.
-                foreach (GridColumn col in cols.OrderBy(c => c.ColumnIndex))
+                // Ordering by DisplayIndex gives the chooser the columns in their display
+                // order, including any arrangement the user has made by dragging them.
+                foreach (GridColumn col in cols.OrderBy(c => c.DisplayIndex))
                 {
                     if (!col.Visible)
                         continue;
