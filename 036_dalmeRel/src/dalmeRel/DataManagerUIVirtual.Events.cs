@@ -176,6 +176,7 @@ namespace dalmeRel
                 case ColumnId.UserNotes:
                     {
                         wli.UserNotes = e.EditControl.EditorValue?.ToString();
+                        e.Cancel = false;
                         // Zero is assigned after the note is stored so the row height is
                         // recomputed for the new text.
                         cell.RowHeight = 0;
