@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.AspNetCore.SignalR.Client;
 using calneVo;
 using zalneBex;
@@ -25,6 +26,7 @@ namespace App.InstrumentSearch {
 		static BririRio s_dataFeed = null;
 		static string s_marketDepthConnectionId = string.Empty;
 		static HubConnection s_hubConnection = null;
+		static IDisposable s_quoteUpdatesHandler = null;
 		
 		static ConcurrentQueue<QuoteListModel> s_queue = new ConcurrentQueue<QuoteListModel>();
 		
@@ -67,7 +69,7 @@ namespace App.InstrumentSearch {
 			s_hubConnection = hub;
 			if (s_hubConnection != null)
 			{
-				s_hubConnection.On<QuoteListModel>(Constants.QUOTE_UPDATES, quoteList => 
+				s_quoteUpdatesHandler = s_hubConnection.On<QuoteListModel>(Constants.QUOTE_UPDATES, quoteList => 
 				{
 					// Once streaming has stopped, late hub callbacks are dropped instead of
 					// queued.
@@ -121,6 +123,11 @@ namespace App.InstrumentSearch {
 			// every pass.
 			s_marketDepthConnectionId = string.Empty;
 			s_dataFeed = null;
+			if (s_quoteUpdatesHandler != null)
+			{
+				s_quoteUpdatesHandler.Dispose();
+				s_quoteUpdatesHandler = null;
+			}
 			s_hubConnection = null;
 		}
 		public static void Subscribe(SymbolSelection ss, OnSubscriptionCompletedDelegate callback = null) 
@@ -263,7 +270,14 @@ namespace App.InstrumentSearch {
 				{
 					if (quoteList != null)
 					{
-						PushQuote(quoteList);
+						try
+						{
+							PushQuote(quoteList);
+						}
+						catch (Exception ex)
+						{
+							Logger.DFRalvezo.Error(ex);
+						}
 					}
 					continue;
 				}
@@ -282,18 +296,25 @@ namespace App.InstrumentSearch {
 
 				try
 				{
-					// When the hub is not connected, the flag is already cleared and the pending
-					// sets stay as they are. They are sent only after another Subscribe or
-					// Unsubscribe sets the flag again.
+					// When the hub is not connected, the pending sets stay as they are and the
+					// flag is set again, so they are retried on a later pass.
 					if (s_hubConnection == null || s_hubConnection.State != HubConnectionState.Connected || string.IsNullOrEmpty(s_marketDepthConnectionId))
 					{
+						s_threadSafeListHasInitialItems.Value = true;
 						continue;
 					}
 
 					var toSubscribe = new Dictionary<SubscriptionKey, int>(s_instrumentsToBeSubscribed);
 					var toUnsubscribe = new Dictionary<SubscriptionKey, int>(s_instrumentsToBeUnsubscribed);
-					s_instrumentsToBeSubscribed.Clear();
-					s_instrumentsToBeUnsubscribed.Clear();
+					int removedValue;
+					foreach (var pendingKey in toSubscribe.Keys)
+					{
+						s_instrumentsToBeSubscribed.TryRemove(pendingKey, out removedValue);
+					}
+					foreach (var pendingKey in toUnsubscribe.Keys)
+					{
+						s_instrumentsToBeUnsubscribed.TryRemove(pendingKey, out removedValue);
+					}
 
 					// Unsubscribes go out before subscribes, and in batches of up to 100. For
 					// example, 250 pending keys are sent as 100, 100 and 50.
@@ -344,7 +365,20 @@ namespace App.InstrumentSearch {
 
 						foreach (var pair in symbolsByName)
 						{
-							s_hubConnection.SendAsync(Constants.SERVER_SUBSCRIBE_TO_INSTRUMENT_LIST_PROGRESSIVELY, pair.Key, pair.Value.ToArray(), Constants.QUOTE_SUBSCRIPTION_LEVEL);
+							var requested = instruments.Where(x => (string.IsNullOrEmpty(x.GetName()) ? s_marketDepthConnectionId : x.GetName()) == pair.Key).ToList();
+							s_hubConnection.SendAsync(Constants.SERVER_SUBSCRIBE_TO_INSTRUMENT_LIST_PROGRESSIVELY, pair.Key, pair.Value.ToArray(), Constants.QUOTE_SUBSCRIPTION_LEVEL).ContinueWith(t =>
+							{
+								Logger.DFRalvezo.Error(t.Exception);
+								foreach (var requestedKey in requested)
+								{
+									Tuple<SubscriptionKey, int> current;
+									if (s_symbolSelections.TryGetValue(requestedKey.GetCompositeKey(), out current) && current != null && current.Item1 == requestedKey)
+									{
+										s_instrumentsToBeSubscribed.AddOrUpdate(requestedKey, 0, (k, v) => 0);
+										s_threadSafeListHasInitialItems.Value = true;
+									}
+								}
+							}, TaskContinuationOptions.OnlyOnFaulted);
 						}
 
 						foreach (var instrument in instruments)
@@ -366,10 +400,17 @@ namespace App.InstrumentSearch {
 			{
 				try
 				{
-					// Takes a snapshot and then clears it, so each marked symbol is passed to ႥႳ
-					// once per mark.
-					var instruments = new Dictionary<string, int>(s_instruments);
-					s_instruments.Clear();
+					// Removes each marked symbol as it is taken, so each marked symbol is passed to
+					// ႥႳ once per mark.
+					var instruments = new Dictionary<string, int>();
+					foreach (var symbol in s_instruments.Keys)
+					{
+						int mark;
+						if (s_instruments.TryRemove(symbol, out mark))
+						{
+							instruments[symbol] = mark;
+						}
+					}
 
 					if (instruments.Count < 1)
 					{
