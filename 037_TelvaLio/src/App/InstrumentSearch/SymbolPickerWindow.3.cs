@@ -79,6 +79,7 @@ namespace App.InstrumentSearch
                     // cached.
                     if (string.IsNullOrEmpty(response)) break;
 
+                    var treeSuspended = false;
                     try
                     {
                         InstrumentsResponseModel instrumentsResponse;
@@ -97,6 +98,7 @@ namespace App.InstrumentSearch
 
                         // Redraw is suspended while nodes are added, and resumed after each page.
                         symbolTree.BeginUpdate();
+                        treeSuspended = true;
 
                         foreach (var instrument in instruments)
                         {
@@ -189,6 +191,7 @@ namespace App.InstrumentSearch
                         }
 
                         symbolTree.EndUpdate();
+                        treeSuspended = false;
 
                         // A page shorter than 90 items is the last one; a full page means another
                         // request follows, so an underlying with exactly 90 instruments costs one
@@ -197,6 +200,7 @@ namespace App.InstrumentSearch
                     }
                     catch (Exception exception)
                     {
+                        if (treeSuspended) symbolTree.EndUpdate();
                         Logger.DFRalvezo.Error(exception);
                     }
 
