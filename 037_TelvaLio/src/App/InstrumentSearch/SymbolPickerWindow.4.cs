@@ -84,7 +84,7 @@ namespace App.InstrumentSearch
         return;
       // Each key press pushes the timer back to 350 ms, so typing quickly delays the search until
       // the user pauses.
-      this.FormState.timer.Change(350, 350);
+      this.FormState.timer.Change(350, System.Threading.Timeout.Infinite);
     }
 
     private void LoadInstruments(object m, EventArgs v)
