@@ -266,6 +266,7 @@ namespace App.Streaming.Async
         {
             if (value == supportMultiple)
                 return;
+            supportMultiple = value;
             resultTree.MultiSelect = value;
             Theme.Grid.PrimaryGrid.MultiSelect = value;
             RunPostLoadingActions();
