@@ -79,6 +79,7 @@ namespace App.Streaming.Async
 						break;
 					}
 
+					var updating = false;
 					try
 					{
 						InstrumentsResponseModel responce = null;
@@ -110,6 +111,7 @@ namespace App.Streaming.Async
 						}
 
 						this.resultTree.BeginUpdate();
+						updating = true;
 						var instruments = responce.instrumentsCollection.instruments;
 						for(int j = 0; j < instruments.Length; j++)
 						{
@@ -204,6 +206,7 @@ namespace App.Streaming.Async
 						}
 
 						this.resultTree.EndUpdate();
+						updating = false;
 						// A page with fewer than 90 items is the last page.
 						if (responce.instrumentsCollection.instruments.Length < bulkSize)
 						{
@@ -212,6 +215,8 @@ namespace App.Streaming.Async
 					}
 					catch (Exception exception)
 					{
+						if (updating)
+							this.resultTree.EndUpdate();
 						Logger.DFRalvezo.Error(exception);
 					}
 				}
