@@ -114,9 +114,11 @@ namespace OrderEntry
                         if (responseModel == null || responseModel.instrumentsCollection == null || responseModel.instrumentsCollection.instruments == null)
                             return;
 
-                        // BeginUpdate is paired with EndUpdate below only when the page completes.
-                        // An exception between them skips EndUpdate.
+                        // BeginUpdate is paired with EndUpdate in the finally block below, so an
+                        // exception between them still ends the update.
                         contextModel.Tree.BeginUpdate();
+                        try
+                        {
                         InstrumentModel[] instruments = responseModel.instrumentsCollection.instruments;
                         for (int index = 0; index < instruments.Length; index++)
                         {
@@ -205,7 +207,11 @@ namespace OrderEntry
                             }
                         }
 
-                        contextModel.Tree.EndUpdate();
+                        }
+                        finally
+                        {
+                            contextModel.Tree.EndUpdate();
+                        }
                         // A short page is the last one. A page of exactly 90 leads to one more
                         // request, which then ends through the empty response or short page
                         // checks.
