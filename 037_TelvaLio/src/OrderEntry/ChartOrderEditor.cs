@@ -275,7 +275,7 @@ namespace OrderEntry
             var orderType = (OrderType)m_OrderType.SelectedItem;
             // The quantity is signed by side: 5 units on a sell or short become -5.
             var tempSide = isBuySide ? 1 : -1;
-            var defaultOrder = Obbeno.GetDefaultOrder(m_OrderControls.Selection, (double)(tempSide * m_EdQuantity.Value), m_EdPrice.Value, bestBid, orderType) as OrderRequest;
+            var defaultOrder = Obbeno.GetDefaultOrder(m_OrderControls.Selection, (double)(tempSide * m_EdQuantity.Value), m_Price, bestBid, orderType) as OrderRequest;
             // If no default order comes back, nothing is submitted and no message is shown.
             if (defaultOrder == null)
                 return;
