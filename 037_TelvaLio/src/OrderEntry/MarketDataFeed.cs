@@ -153,13 +153,19 @@ namespace OrderEntry
                 if (String.IsNullOrEmpty(m_defaultAccount) == true)
                     return;
 
-                // Both queues are copied and then cleared, so each pass sends one batch of changes
+                // Both queues are copied and the copied keys removed, so each pass sends one batch of changes
                 // and later calls to Subscribe or Unsubscribe fill the queues for the next pass.
-                var allSubscriptionsToAdd = new Dictionary<SubscriptionKey, Int32>(m_allSubscriptionsToAdd);
                 var allSubscriptionsToDelete = new Dictionary<SubscriptionKey, Int32>(m_allSubscriptionsToDelete);
+                var allSubscriptionsToAdd = new Dictionary<SubscriptionKey, Int32>(m_allSubscriptionsToAdd);
 
-                m_allSubscriptionsToAdd.Clear();
-                m_allSubscriptionsToDelete.Clear();
+                foreach (var addKey in allSubscriptionsToAdd.Keys)
+                    m_allSubscriptionsToAdd.TryRemove(addKey, out _);
+                foreach (var deleteKey in allSubscriptionsToDelete.Keys)
+                    m_allSubscriptionsToDelete.TryRemove(deleteKey, out _);
+
+                // A key that was added and removed again within this batch is not sent as an add.
+                foreach (var deleteKey in allSubscriptionsToDelete.Keys)
+                    allSubscriptionsToAdd.Remove(deleteKey);
 
                 /*
                 * Entfernt ein oder mehrere Instrumente vom Empfang
