@@ -492,13 +492,13 @@ namespace OrderEntry
                     // An instrument whose symbol lookup once returned null goes into
                     // knownInstruments, and later orders skip the lookup for it, leaving Symbol
                     // null.
-                    if ((e.instrument != null) && !knownInstruments.Contains(e.instrument.id))
+                    if ((e.instrument != null) && !IsKnownInstrument(e.instrument.id))
                     {
                         realOrder.Symbol = broker.GetSymbolSelection(e.instrument.id, m);
 
                         if (realOrder.Symbol == null)
                         {
-                            knownInstruments.Add(e.instrument.id);
+                            AddKnownInstrument(e.instrument.id);
                         }
                     }
 
@@ -801,7 +801,7 @@ namespace OrderEntry
                 return string.Empty;
             }
 
-            if (knownInstruments.Contains(e.instrument.id))
+            if (IsKnownInstrument(e.instrument.id))
             {
                 return string.Empty;
             }
@@ -812,7 +812,7 @@ namespace OrderEntry
             {
                 Logger.DFRalvezo.DebugFormat(NewOrderRequest.LookupString(2061515515, '1', 8, 4L), e.instrument.id, m);
 
-                knownInstruments.Add(e.instrument.id);
+                AddKnownInstrument(e.instrument.id);
 
                 return string.Empty;
             }
@@ -876,6 +876,22 @@ namespace OrderEntry
             broker.OnSymbolSelected(symbol);
 
             return key;
+        }
+
+        private static bool IsKnownInstrument(string id)
+        {
+            lock (knownInstruments)
+            {
+                return knownInstruments.Contains(id);
+            }
+        }
+
+        private static void AddKnownInstrument(string id)
+        {
+            lock (knownInstruments)
+            {
+                knownInstruments.Add(id);
+            }
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
