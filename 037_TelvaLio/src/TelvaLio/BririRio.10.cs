@@ -101,7 +101,7 @@ namespace TelvaLio
 						continue;
 					}
 					DateTime date2 = item5.Date;
-					int num = 15 * (int)Math.Ceiling(date2.Minute / 15.0);
+					int num = 30 * (int)Math.Ceiling(date2.Minute / 30.0);
 					if (num == 60)
 					{
 						DateTime hour2 = new DateTime(date2.Year, date2.Month, date2.Day, date2.Hour, 0, 0, 0);
