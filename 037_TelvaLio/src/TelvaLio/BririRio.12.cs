@@ -60,8 +60,10 @@ namespace TelvaLio
                 return false;
             }
 
-            // Marked cancelled before the delete request is sent, and nothing in this method
-            // restores the status if the request or the reply check fails.
+            // Marked cancelled before the delete request is sent; the previous status is
+            // restored if the request or the reply check fails.
+            var previousStatus = context.Order.Status;
+            bool confirmed = false;
             context.Order.Status = OrderStatus.Cancelled;
             LastError = null;
 
@@ -92,6 +94,7 @@ namespace TelvaLio
                     Error = Resources.DialogHelpers.GetResourceText37();
                 }
                 Logger.DFRalvezo.Error(string.Format(NewOrderRequest.LookupString(2061516434, '\u00CF', 8, 5L), Error, OrderID.ToString()));
+                context.Order.Status = previousStatus;
                 return false;
             }
 
@@ -114,6 +117,7 @@ namespace TelvaLio
                 {
                     Error = Resources.DialogHelpers.GetResourceText37();
                     Logger.DFRalvezo.Error(string.Format(NewOrderRequest.LookupString(2061516446, '\u00E6', 4, 13L), Error, OrderID.ToString()));
+                    context.Order.Status = previousStatus;
                     return false;
                 }
 
@@ -125,8 +129,10 @@ namespace TelvaLio
                 {
                     Error = Resources.DialogHelpers.GetResourceText37();
                     Logger.DFRalvezo.Error(string.Format(NewOrderRequest.LookupString(2061516447, '\u0087', 5, 4L), Error, OrderID.ToString()));
+                    context.Order.Status = previousStatus;
                     return false;
                 }
+                confirmed = true;
 
                 if (context.Order.Childs != null)
                 {
@@ -148,6 +154,10 @@ namespace TelvaLio
             catch (Exception ex)
             {
                 Error = ex.Message;
+                if (!confirmed)
+                {
+                    context.Order.Status = previousStatus;
+                }
                 Logger.DFRalvezo.Error(ex);
                 return false;
             }
