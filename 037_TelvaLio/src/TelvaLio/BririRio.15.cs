@@ -281,7 +281,13 @@ namespace TelvaLio
 
 				if (waited >= 1000)
 				{
-					return false;
+					OrderSync.HandleRealOrder(orm);
+					if (orm.IsPending)
+					{
+						Error = "Cancel of the previous order was not confirmed.";
+						return false;
+					}
+					break;
 				}
 
 				waited += 100;
