@@ -173,10 +173,10 @@ namespace TelvaLio
                                 // fresh and stores it on acc before it is cached.
                                 acc.AccountString = this.GetAccountString(acc);
 
-                                // The returned list holds display names on the first load, but
-                                // account numbers (the dictionary keys) on later calls, so callers
-                                // get different kinds of values depending on cache state.
-                                names.Add(account.name);
+                                // The returned list holds account numbers (the dictionary keys)
+                                // on the first load as on later calls, so callers get the same
+                                // kind of values whatever the cache state.
+                                names.Add(account.number);
                                 OrderParameters.AddOrUpdate(account.number, acc, (key, oldValue) => acc);
                             }
                         }
@@ -208,9 +208,9 @@ namespace TelvaLio
 
             if (string.IsNullOrEmpty(parameters.Name))
             {
-                // The account type is used as a key into the account-number dictionary; without a
+                // The account number is used as a key into the account-number dictionary; without a
                 // match, the fallback below yields a label such as "type ()".
-                if (!OrderParameters.TryGetValue(parameters.AccountType, out BrokerOrderParameters accountacc))
+                if (parameters.Alias == null || !OrderParameters.TryGetValue(parameters.Alias, out BrokerOrderParameters accountacc))
                 {
                     accountacc = null;
                 }
