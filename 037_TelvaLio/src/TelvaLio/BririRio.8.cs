@@ -92,7 +92,7 @@ namespace TelvaLio
 
             // Symbols with the same feed and identifier are ordered by account; those without
             // order parameters sort first.
-            if (i != 0)
+            if (i != 0 || s1 == null)
                 return i;
             else if (s1.BrokerOrderParameters == null)
                 return s2.BrokerOrderParameters == null ? 0 : -1;
