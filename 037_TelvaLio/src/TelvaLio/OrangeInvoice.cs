@@ -295,6 +295,7 @@ namespace TelvaLio
 			if (rhs.option != null) option = new NewOrderModelOption(rhs.option);
 			if (rhs.future != null) future = new NewOrderModelFuture(rhs.future);
 			validationCode = rhs.validationCode;
+			referenceId = rhs.referenceId;
 		}
 	}
 
@@ -368,6 +369,7 @@ namespace TelvaLio
 		{
 			if (rhs == null)
 				return;
+			condition = rhs.condition;
 			// The legs are copied into new objects for the same reason: so the copy and the source
 			// never share a leg.
 			if (rhs.leg1 != null) leg1 = new NewOrderModelOptionLeg(rhs.leg1);
