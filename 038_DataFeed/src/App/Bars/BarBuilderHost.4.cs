@@ -42,18 +42,16 @@ namespace App.Bars
         {
             try
             {
-                // The first non-null session decides the result; subscriptionId is used only by
-                // the check above and is not matched against any session.
+                // The first session holding subscriptionId decides the result.
                 if (frmSelectChart.Ⴅ(subscriptionId, Guid.Empty, 368, 'ă'))
                 {
                     return DateTime.MinValue;
                 }
                 foreach (KeyValuePair<string, BarBuilderHost> session in Sessions)
                 {
-                    if (session.Value != null)
+                    if (session.Value != null && session.Value.subscriptions.ContainsKey(subscriptionId))
                     {
-                        // Returns as soon as one non-null session is found, so with several
-                        // sessions the result depends on the dictionary's enumeration order.
+                        // Returns as soon as a session holding the subscription is found.
                         return session.Value.LastUpdated();
                     }
                 }
