@@ -43,7 +43,7 @@ namespace App.Bars
 						return;
 
 					DateTime now = DateTime.Now;
-					if (tk.Time != DateTime.MinValue)
+					if (tk.Time == DateTime.MinValue)
 						tk.Time = now;
 
 					if (chart.FilterData == true)
