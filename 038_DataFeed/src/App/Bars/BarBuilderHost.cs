@@ -202,12 +202,19 @@ namespace App.Bars
                         DateTime barTime = ((BarInterface)bar).DateTime;
                         DateTime from = new DateTime(barTime.Year, barTime.Month, barTime.Day, selection.FilterDataFrom.Hour, selection.FilterDataFrom.Minute, selection.FilterDataFrom.Second, 0);
                         DateTime to = new DateTime(barTime.Year, barTime.Month, barTime.Day, selection.FilterDataTo.Hour, selection.FilterDataTo.Minute, selection.FilterDataTo.Second, 0);
-                        // A window whose end is earlier than its start crosses midnight, so the
-                        // end moves to the next day, e.g. 22:00–06:00 runs from 22:00 on the bar's
-                        // day to 06:00 the day after.
+                        // A window whose end is earlier than its start crosses midnight, e.g.
+                        // 22:00–06:00: a bar up to the end uses the window that began the day before,
+                        // any later bar uses the window that ends the day after.
                         if (to.TimeOfDay < from.TimeOfDay)
                         {
-                            to = to.AddDays(1d);
+                            if (barTime <= to)
+                            {
+                                from = from.AddDays(-1d);
+                            }
+                            else
+                            {
+                                to = to.AddDays(1d);
+                            }
                         }
                         // The window excludes its start and includes its end.
                         if (barTime > from && barTime <= to)
