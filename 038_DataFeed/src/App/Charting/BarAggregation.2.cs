@@ -111,7 +111,12 @@ namespace App.Charting
 						// A window that crosses midnight, such as 22:00 to 02:00, ends the next
 						// day.
 						if (newtoDt.TimeOfDay < newFromDt.TimeOfDay) // advance the to time frame into the next day, if we are using only the time frame
-							newtoDt = newtoDt.AddDays(1);
+						{
+							if (dateTime.TimeOfDay <= newtoDt.TimeOfDay)
+								newFromDt = newFromDt.AddDays(-1);
+							else
+								newtoDt = newtoDt.AddDays(1);
+						}
 
 						// Bars stamped exactly at the From time are dropped, while bars at the To
 						// time are kept.
