@@ -223,7 +223,7 @@ namespace App.Charting
                             {
                                 // For ContractsDays a bar also closes on a date change; this
                                 // compares the last bar's date to the tick's date.
-                                newBar = lastBar.Date.Date > tick.Time.Date;
+                                newBar = lastBar.Date.Date < tick.Time.Date;
                             }
                             break;
                         case Periodicity.Contracts:
