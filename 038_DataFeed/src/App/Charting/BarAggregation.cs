@@ -83,16 +83,21 @@ namespace App.Charting
 
                     // if its the first time - there is no object
                     BarAggregation selectedManagerToAdd;
+                    BarAggregation createdManager = null;
                     if(Entries.TryGetValue(requestID, out selectedManagerToAdd) == false)
                         selectedManagerToAdd = null;
 
                     if (selectedManagerToAdd == null)
                     {
-                        selectedManagerToAdd = new BarAggregation(chartSelection, events);
-                        selectedManagerToAdd.RequestId = requestID;
+                        createdManager = new BarAggregation(chartSelection, events);
+                        createdManager.RequestId = requestID;
                         // Another thread may have added a context for the same key since the
-                        // lookup above; the new object replaces it in the dictionary.
-                        Entries.AddOrUpdate(requestID, selectedManagerToAdd, (key, existing) => selectedManagerToAdd);
+                        // lookup above; a context already stored is kept and reused.
+                        selectedManagerToAdd = Entries.AddOrUpdate(requestID, createdManager, (key, existing) => existing ?? createdManager);
+                    }
+
+                    if (object.ReferenceEquals(selectedManagerToAdd, createdManager))
+                    {
                         selectedManagerToAdd.LoadHistory(uniqueHistoryID, chartSelection, events, LoadFlags.None);
                     }
                     else
