@@ -254,7 +254,7 @@ namespace App.Charting
           List<Bar> recentBars = new List<Bar>();
           foreach (Bar bar in bars)
           {
-            if (QuantityAmountSelection.Ⴅ(MultipleAssetsChartSelection.Ⴐ<BarInterface>(bar, 196, '\u008B'), firstBarTime, 1001, 967))
+            if (MultipleAssetsChartSelection.Ⴐ<BarInterface>(bar, 196, '\u008B') >= firstBarTime)
             {
               recentBars.Add(bar);
             }
@@ -320,11 +320,14 @@ namespace App.Charting
               0);
             // When the "to" time of day is earlier than "from", the window spans midnight, so "to"
             // moves to the next day. Example: from 22:00, to 02:00 on a bar dated the 5th gives
-            // the window 22:00 on the 5th to 02:00 on the 6th. Bars after midnight on the 6th fall
-            // outside this bar's own window.
+            // the window 22:00 on the 5th to 02:00 on the 6th. A bar at or before the "to" time
+            // belongs to the window that opened the evening before, so "from" moves back a day.
             if (to.TimeOfDay < from.TimeOfDay)
             {
-              to = to.AddDays(1d);
+              if (barTime.TimeOfDay <= to.TimeOfDay)
+                from = from.AddDays(-1d);
+              else
+                to = to.AddDays(1d);
             }
 
             // The window is open at the start and closed at the end, so a bar stamped exactly at
