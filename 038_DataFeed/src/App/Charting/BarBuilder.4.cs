@@ -83,11 +83,11 @@ namespace App.Charting
 							isNewBar = currentBarVolume > this.parameters.Settings.Interval;
 							break;
 						case Periodicity.All:
-							// Here a new bar starts only when the tick time equals the stored
+							// Here a new bar starts when the tick time passes the stored
 							// boundary; the boundary then advances by whole steps past the tick,
 							// e.g. boundary 10:00:00.000, step 500, tick 10:00:01.200 gives
 							// 10:00:01.500.
-							isNewBar = currentTick.Time == this.lastUpdate.Value;
+							isNewBar = currentTick.Time > this.lastUpdate.Value;
 
 							if (isNewBar && existingLastBar != null)
 							{
