@@ -98,6 +98,8 @@ namespace App.Charting
 					{
 						if ( keyValuePair.Value == null ) continue;
 
+						if ( keyValuePair.Value.entries.ContainsKey( chartID ) is false ) continue;
+
 						return keyValuePair.Value.LastUpdate();
 					}
 			}
