@@ -45,7 +45,7 @@ namespace App.Charting
             return;
 
           DateTime now = DateTime.Now;
-          if (tick.Time > DateTime.MinValue)
+          if (tick.Time <= DateTime.MinValue)
             tick.Time = now;
 
           if (selection.FilterData)
