@@ -81,14 +81,17 @@ namespace App.Charting
 				// No loader for this instrument yet: create one and start loading.
 				if (host == null)
 				{
-					host = new BarBuilder(selection, events) { Identifier = (string)requestKey };
+					var created = new BarBuilder(selection, events) { Identifier = (string)requestKey };
 
-					// Another thread may have added a loader for this key after the lookup; this
-					// request's loader replaces it.
-					Sessions.AddOrUpdate((string)requestKey, host, (key, existing) => host);
+					// Another thread may have added a loader for this key after the lookup; that
+					// loader is then used instead of this request's one.
+					host = Sessions.GetOrAdd((string)requestKey, created);
 
-					host.LoadHistory(requestId, selection, events, HistoryFlags.None);
-					return;
+					if (ReferenceEquals(host, created))
+					{
+						host.LoadHistory(requestId, selection, events, HistoryFlags.None);
+						return;
+					}
 				}
 
 				// Wait while the existing loader is still busy.
