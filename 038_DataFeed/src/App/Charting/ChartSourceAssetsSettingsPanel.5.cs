@@ -45,9 +45,9 @@ namespace App.Charting
                 // Equal share per row. For example, a total of 300 over 3 rows writes 100 into
                 // each amount cell.
                 num /= assetGrid.PrimaryGrid.Rows.Count;
-                // Rows switch to quantity mode before the shares are written, so each share is
-                // stored as a quantity.
-                this.SetQuantityModeOnRows(null, null);
+                // Rows switch to amount mode before the shares are written, so each share is
+                // stored as an amount.
+                this.SetAmountModeOnRows(null, null);
                 // Batches all cell writes into one grid data update, which EndDataUpdate closes.
                 assetGrid.PrimaryGrid.BeginDataUpdate();
                 using (enumerator = assetGrid.PrimaryGrid.Rows.GetEnumerator())
