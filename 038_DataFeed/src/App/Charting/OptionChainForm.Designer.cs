@@ -715,6 +715,7 @@ namespace App.Charting
 					this.midPriceLabel.Text = mid.ToString(format, DataFeed.Resources.Images.GetInvariantCulture('6', 30));
 				}
 			}
+			double tolerance = Math.Max(Math.Abs(this.tickSize) / 2.0, double.Epsilon);
 			foreach (GridRow row in this.grid.PrimaryGrid.Rows)
 			{
 				if (row == null || row.Cells == null || row.Cells.Count < 2)
@@ -729,17 +730,17 @@ namespace App.Charting
 				{
 					continue;
 				}
-				if (Math.Abs(price - bid) < double.Epsilon && !double.IsNaN(bid) && !double.IsInfinity(bid))
+				if (Math.Abs(price - bid) < tolerance && !double.IsNaN(bid) && !double.IsInfinity(bid))
 				{
 					row.Cells[1].Value = DataFeed.OpenInterestByExpiry.ChartDataItem.ResolveString(24, 1632377898, null, 4);
 					row.Cells[1].Tag = RowStatus.Bid;
 				}
-				else if (Math.Abs(price - ask) < double.Epsilon && !double.IsNaN(ask) && !double.IsInfinity(ask))
+				else if (Math.Abs(price - ask) < tolerance && !double.IsNaN(ask) && !double.IsInfinity(ask))
 				{
 					row.Cells[1].Value = DataFeed.OpenInterestByStrike.ChartDataItem.ResolveLookupString(4, 12, 2081051397, 9);
 					row.Cells[1].Tag = RowStatus.Ask;
 				}
-				else if (Math.Abs(price - mid) < double.Epsilon && !double.IsNaN(mid) && !double.IsInfinity(mid))
+				else if (Math.Abs(price - mid) < tolerance && !double.IsNaN(mid) && !double.IsInfinity(mid))
 				{
 					row.Cells[1].Value = DataFeed.OrderSideStringConverter.LookupString(2, 1357626184, 1, typeof(DataFeed.SubscriptionConnectionResult));
 					row.Cells[1].Tag = RowStatus.Mid;
@@ -749,6 +750,10 @@ namespace App.Charting
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && this.priceControl != null)
+			{
+				this.priceControl.Disposed -= new EventHandler(this.PriceControl_Disposed);
+			}
 			if (disposing && this.formControls.Components != null)
 			{
 				this.formControls.Components.Dispose();
