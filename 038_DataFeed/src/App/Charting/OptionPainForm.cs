@@ -705,25 +705,31 @@ namespace App.Charting
                 if (double.IsNaN(price) || double.IsInfinity(price))
                     continue;
 
-                // The difference must be below double.Epsilon, which in practice means the values
-                // are equal. When one price is both bid and ask, bid wins, and mid is only checked
+                // A row matches when the difference is below half the price step, or below
+                // double.Epsilon without a step. When one price is both bid and ask, bid wins, and mid is only checked
                 // if neither matches.
-                if (Math.Abs(price - bid) < double.Epsilon && !double.IsNaN(bid) && !double.IsInfinity(bid))
+                if (PricesMatch(price, bid) && !double.IsNaN(bid) && !double.IsInfinity(bid))
                 {
                     marker.Value = DataFeed.OrderBracketsInfo.GetString(1672802505, 6, 'k');
                     marker.Tag = PriceRowKind.Bid;
                 }
-                else if (Math.Abs(price - ask) < double.Epsilon && !double.IsNaN(ask) && !double.IsInfinity(ask))
+                else if (PricesMatch(price, ask) && !double.IsNaN(ask) && !double.IsInfinity(ask))
                 {
                     marker.Value = DataFeed.FrmOrderConfirmation.GetString(4, 757161042, null);
                     marker.Tag = PriceRowKind.Ask;
                 }
-                else if (Math.Abs(price - mid) < double.Epsilon && !double.IsNaN(mid) && !double.IsInfinity(mid))
+                else if (PricesMatch(price, mid) && !double.IsNaN(mid) && !double.IsInfinity(mid))
                 {
                     marker.Value = DataFeed.IChartSourceAssetsSettingsControl.GetString(1533700675, 6, 'i');
                     marker.Tag = PriceRowKind.Mid;
                 }
             }
+        }
+
+        private bool PricesMatch(double rowPrice, double quote)
+        {
+            double tolerance = priceStep > 0 ? priceStep / 2 : double.Epsilon;
+            return Math.Abs(rowPrice - quote) < tolerance;
         }
 
         #endregion
