@@ -442,13 +442,18 @@ namespace App.Charting
         }
 
         /// <summary>
-        /// Starts from 378 pixels and removes 28 for each of the margins and documents rows that
-        /// has no data yet, so with neither present the form is 322 pixels tall. Data arriving
-        /// later re-adds its row and 28 pixels through _Y.
+        /// Starts from 378 pixels plus the extra preview lines counted in _Y, and removes 28 for
+        /// each of the margins and documents rows, so with neither present and at most one message
+        /// the form is 322 pixels tall. The shown height is kept in _Y, and data arriving later
+        /// re-adds its row and 28 pixels through _Y.
         /// </summary>
         private void RealMarketOrderForm_Shown(object sender, EventArgs e)
         {
-            int height = 378;
+            int height = 378 + _Y - 344;
+            if (_marginsButton.Tag is MarginsItem)
+                height -= 28;
+            if (_documentsButton.Tag is List<string>)
+                height -= 28;
 
             // The type test on Tag decides visibility: a margins item or a list of documents set
             // before Shown keeps its row, and anything else collapses it.
@@ -469,6 +474,7 @@ namespace App.Charting
             int width = Math.Max(Size.Width, 450);
             Size = new Size(width, height);
             MinimumSize = new Size(width, height);
+            _Y = height;
         }
 
         private void MarginsButton_Click(object sender, EventArgs e)
