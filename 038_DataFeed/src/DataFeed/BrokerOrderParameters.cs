@@ -558,27 +558,27 @@ namespace DataFeed
             {
                 return num;
             }
-            num = ZenvirelCashAccountID.CompareTo(brokerOrderParameters.ZenvirelCashAccountID);
+            num = string.Compare(ZenvirelCashAccountID, brokerOrderParameters.ZenvirelCashAccountID);
             if (num != 0)
             {
                 return num;
             }
-            num = ZenvirelBondAccountID.CompareTo(brokerOrderParameters.ZenvirelBondAccountID);
+            num = string.Compare(ZenvirelBondAccountID, brokerOrderParameters.ZenvirelBondAccountID);
             if (num != 0)
             {
                 return num;
             }
-            num = ZenvirelDossierID.CompareTo(brokerOrderParameters.ZenvirelDossierID);
+            num = string.Compare(ZenvirelDossierID, brokerOrderParameters.ZenvirelDossierID);
             if (num != 0)
             {
                 return num;
             }
-            num = ZenvirelDerivateAccountID.CompareTo(brokerOrderParameters.ZenvirelDerivateAccountID);
+            num = string.Compare(ZenvirelDerivateAccountID, brokerOrderParameters.ZenvirelDerivateAccountID);
             if (num != 0)
             {
                 return num;
             }
-            num = ZenvirelMifidServiceID.CompareTo(brokerOrderParameters.ZenvirelMifidServiceID);
+            num = string.Compare(ZenvirelMifidServiceID, brokerOrderParameters.ZenvirelMifidServiceID);
             if (num != 0)
             {
                 return num;
