@@ -348,12 +348,11 @@ namespace DataFeed
             sb.Append(Interval).Append('|');
             // BarsCount, UseVolume and FirstBarDateTime are left out, so requests that differ only
             // in length share one cache entry. The filter fields are added only while FilterData
-            // is on. FilterDataFrom is appended with its full date, FilterDataTo with its time of
-            // day only.
+            // is on. Both filter bounds are appended with their time of day only.
             sb.Append(FilterData).Append('|');
             if (FilterData)
             {
-                sb.Append(FilterDataFrom).Append('|');
+                sb.Append(FilterDataFrom.TimeOfDay.Ticks).Append('|');
                 sb.Append(FilterDataTo.TimeOfDay.Ticks).Append('|');
                 sb.Append(DatafeedKeepUpToDate).Append('|');
                 sb.Append(DatafeedTradingHours);
