@@ -47,7 +47,7 @@ namespace DataFeed.ChartSources {
 
                     // The leg quantity keeps the sign of the combo quantity, so a negative combo
                     // quantity gives legs of the opposite direction to positive ones.
-                    var adjustedLegQty = quantity * asset.GetSymbolSelection();
+                    var adjustedLegQty = quantity * item.Value;
                     if (Math.Abs(adjustedLegQty) < double.Epsilon)
                     {
                         hasFailedLeg = true;
