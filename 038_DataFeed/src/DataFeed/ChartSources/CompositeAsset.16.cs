@@ -363,8 +363,8 @@ namespace DataFeed.ChartSources
 				// price check.
 				if (global::ControlHelper.ValidatePrice(total, 489, 386))
 				{
+					AdjustedFactor = (AdjustedFactor * Math.Abs(DividendTotal) + entry.TaxationPercent * Math.Abs(entry.DividendAmount)) / total;
 					DividendTotal += CtlHistoryParameters.ComputeDividendRatio<DividendEntry>(entry, 'Ǥ', 436);
-					AdjustedFactor = AdjustedFactor * Math.Abs(DividendTotal) + entry.TaxationPercent * Math.Abs(entry.DividendAmount) / total;
 				}
 				return Dividend;
 			}
