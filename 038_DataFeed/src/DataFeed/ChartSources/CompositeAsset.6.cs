@@ -102,7 +102,7 @@ namespace DataFeed.ChartSources
                                                 // The last bar is earlier than the newest common
                                                 // time, so its stamp is moved back onto a common
                                                 // time at or before it.
-                                                DateTime previous = commonUnion.Where(x => x <= maxValue).LastOrDefault();
+                                                DateTime previous = commonUnion.Where(x => x <= maxValue).DefaultIfEmpty().Max();
                                                 var lastBar = bars.GetLastItem();
                                                 if (lastBar is Bar)
                                                     (lastBar as Bar).Date = previous;
