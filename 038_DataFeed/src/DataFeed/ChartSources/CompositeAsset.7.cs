@@ -34,7 +34,7 @@ namespace DataFeed.ChartSources
                         dt = SecurityTypeConverter.OffsetDateTime(ref startDate, selection.Timeframe.Interval, 176, 248);
                         break;
                     case Periodicity.Daily:
-                        dt = SecurityTypeConverter.OffsetDateTime(ref startDate, 7 * selection.Timeframe.Interval, 316, 372);
+                        dt = SecurityTypeConverter.OffsetDateTime(ref startDate, selection.Timeframe.Interval, 316, 372);
                         break;
                     case Periodicity.Weekly:
                         dt = SecurityTypeConverter.OffsetDateTime(ref startDate, selection.Timeframe.Interval, 708, 643);
