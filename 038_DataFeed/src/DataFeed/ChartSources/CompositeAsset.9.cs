@@ -97,15 +97,14 @@ namespace DataFeed.ChartSources
 
                 // Each count is how many legs supplied a valid price for that composite row on
                 // that side. Only rows whose count passes MatchesPendingCount are kept, and the
-                // deepest such row is the side's limit. For example, with asks counted as {0:3,
+                // deepest row reached from row 0 without a gap is the side's limit. For example, with asks counted as {0:3,
                 // 1:3, 2:2} across three legs, the limit would be row 1 if the predicate keeps
-                // only full counts. An empty dictionary yields -1, which avoids calling Max on an
-                // empty sequence.
+                // only full counts. An empty dictionary yields -1.
                 int askMaxWithoutGap = askSymbolRow.Any(MatchesPendingCount)
-                    ? askSymbolRow.Where(MatchesPendingCountB).Select(pair => pair.Key).Max()
+                    ? Enumerable.Range(0, askSymbolRow.Count).TakeWhile(row => askSymbolRow.Any(pair => pair.Key == row && MatchesPendingCountB(pair))).Count() - 1
                     : -1;
 
-                int bidMaxWithoutGap = bidSymbolRow.Any(MatchesPendingCountC) ? bidSymbolRow.Where(MatchesPendingCountD).Select(pair => pair.Key).Max() : -1;
+                int bidMaxWithoutGap = bidSymbolRow.Any(MatchesPendingCountC) ? Enumerable.Range(0, bidSymbolRow.Count).TakeWhile(row => bidSymbolRow.Any(pair => pair.Key == row && MatchesPendingCountD(pair))).Count() - 1 : -1;
 
                 // Rows 0 through this limit are the only ones written later. A negative result
                 // means at least one side has no row that every leg can fill, so the composite
