@@ -585,7 +585,7 @@ namespace DataFeed
                 // is kept.
                 if (OpenInterestExport.AbsoluteValue(qty, 666, '\u02FB') > double.Epsilon)
                 {
-                    m_filledPrice = ComputeOrderAmount() / qty;
+                    m_filledPrice = ComputeFilledPrice();
                 }
             }
             // Goes through the setter, so events and one-cancels-other handling follow the
