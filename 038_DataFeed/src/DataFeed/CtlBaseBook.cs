@@ -274,10 +274,12 @@ namespace DataFeed
 			{
 				try
 				{
-					// Holding m_lock during enumeration keeps Dispose from removing a book
-					// mid-loop.
+					// A copy taken under m_lock keeps Dispose from removing a book mid-loop,
+					// and no message is sent while the lock is held.
+					var books = new List<CtlBaseBook>();
 					lock( m_lock )
-						foreach( var l in lstBooks )
+						books.AddRange( lstBooks );
+					foreach( var l in books )
 							if( l is CtlBaseBook && !IChartSourceSerializationSupport.IsControlFocusable( l, 21, 6 ) && !IChartSource.IsControlUsable( l, 711, 758 ) )
 								OpenInterestByExpiry.SendWindowMessage( l.HWND, WM_TIMER_UPDATE, IntPtr.Zero, IntPtr.Zero, '\u0334', '\u0346' );
 				}
