@@ -129,6 +129,12 @@ namespace DataFeed
                 // Adding one day to the end restores start <= end, so 22:00 to 02:00 is compared
                 // as 22:00 to 1.02:00.
                 tsEnd = tsEnd.Add(new TimeSpan(1, 0, 0, 0));
+
+                // A time after midnight belongs to the next day of the session.
+                if (ts < tsStart)
+                {
+                    ts = ts.Add(new TimeSpan(1, 0, 0, 0));
+                }
             }
 
             if (ts >= tsStart && ts <= tsEnd)
