@@ -80,6 +80,7 @@ namespace DataFeed
 			}
 
 			if (analysisDate.Kind == DateTimeKind.Unspecified) analysisDate = DateTime.SpecifyKind(analysisDate, DateTimeKind.Local);
+			analysisDate = analysisDate.ToLocalTime();
 
 			foreach (Object session in Sessions)
 			{
