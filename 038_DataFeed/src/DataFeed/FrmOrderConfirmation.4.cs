@@ -73,10 +73,10 @@ namespace DataFeed
 				CancelButton.Visible = false;
 				height -= 28;
 			}
-			if (!(SecurityInfo.ActionButton.Tag is List<string>))
+			if (!(SecurityInfo.MaxLimitButton.Tag is List<string>))
 			{
 				layoutPanel.RowStyles[9].Height = 0f;
-				SecurityInfo.ActionButton.Visible = false;
+				SecurityInfo.MaxLimitButton.Visible = false;
 				height -= 28;
 			}
 			// Each row beyond the first adds 16 pixels. Example: RefreshCount 3 gives extra 32, so
@@ -111,7 +111,7 @@ namespace DataFeed
 
 		private void ProcessEntries(object sender, EventArgs e)
 		{
-			List<string> entries = SecurityInfo.ActionButton.Tag as List<string>;
+			List<string> entries = SecurityInfo.MaxLimitButton.Tag as List<string>;
 			// A null or empty list does nothing. Paths that no longer exist are skipped one by
 			// one.
 			if (entries == null || entries.Count < 1)
