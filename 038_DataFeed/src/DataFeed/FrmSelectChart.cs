@@ -560,10 +560,14 @@ namespace DataFeed
                     }
                 }
 
-                // When validation is off, OrdersSymbol keeps the copy made in the constructor.
+                // When validation is off, no orders symbol is returned.
                 if (chkOrdersValidationMode.Checked)
                 {
                     OrdersSymbol = lnkSelectOrderSymbol.Tag as SymbolSelection;
+                }
+                else
+                {
+                    OrdersSymbol = null;
                 }
 
                 this.DialogResult = DialogResult.OK;
