@@ -292,10 +292,9 @@ namespace DataFeed
 
             public int GetRunningCount()
             {
-                // Decrements the shared running counter on every read, so a caller polling this
-                // value lowers it each time it asks; the result adds requests still queued but not
-                // yet picked up by the worker.
-                var running = (int) runningCount.Decrement();
+                // Reads the shared running counter without changing it; the result adds requests
+                // still queued but not yet picked up by the worker.
+                var running = (int) runningCount.Value;
                 return running + requests.Count;
             }
 
