@@ -354,9 +354,9 @@ namespace DataFeed
 		/// </summary>
 		public void RemoveExpiredOptions()
 		{
-			DateTime adesso = DateTime.UtcNow;
-			// Expiry is compared with UTC now, so an option expiring today at midnight is already
-			// dropped.
+			DateTime adesso = DateTime.UtcNow.Date;
+			// Expiry is compared with the start of the current UTC day, so an option expiring
+			// today is kept.
 			var keyList = m_options.Where(kvp => kvp.Value != null && kvp.Value.Expiry < adesso).Select(kvp => kvp.Key).ToList();
 			foreach (var k in keyList)
 				m_options.TryRemove(k, out var e);
