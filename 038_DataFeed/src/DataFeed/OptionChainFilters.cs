@@ -123,6 +123,12 @@ namespace DataFeed
                 {
                     _customStrikes = new List<double>(rhs._customStrikes);
                 }
+
+                if (rhs._customTradingClassExpiries != null)
+                {
+                    _customTradingClassExpiries =
+                        new List<OptionChainTradingClassExpirySelection>(rhs._customTradingClassExpiries);
+                }
             }
         }
 
@@ -408,7 +414,7 @@ namespace DataFeed
 
                 if (!isNull)
                 {
-                    memoryStreamBinaryWriter.Write(_customTradingClassExpiries.Count);
+                    memoryStreamBinaryWriter.Write(_customTradingClassExpiries.Count(x => x != null));
 
                     foreach (OptionChainTradingClassExpirySelection tradingClassExpiry in _customTradingClassExpiries)
                     {
