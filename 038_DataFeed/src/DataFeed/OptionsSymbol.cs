@@ -168,6 +168,10 @@ namespace DataFeed
                 }
                 MarketIDs = new List<int>(rhs.MarketIDs);
                 Zenvirel_MarketCode = rhs.Zenvirel_MarketCode;
+                Zenvirel_UnderlyingMarketCode = rhs.Zenvirel_UnderlyingMarketCode;
+                Zenvirel_UnderlyingStockCode = rhs.Zenvirel_UnderlyingStockCode;
+                Zenvirel_DontFilterUnderlyingMarket = rhs.Zenvirel_DontFilterUnderlyingMarket;
+                IW_OptChainStyles = rhs.IW_OptChainStyles;
                 IW_AdvSearchTypeFilter = rhs.IW_AdvSearchTypeFilter;
                 IW_AdvSearchNumMonths = rhs.IW_AdvSearchNumMonths;
                 ChainDownloadMode = rhs.ChainDownloadMode;
