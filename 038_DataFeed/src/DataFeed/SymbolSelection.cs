@@ -453,6 +453,8 @@ namespace DataFeed
 			IsSimpleCurrencyExchange = rhs.IsSimpleCurrencyExchange;
 			UseMontecarloMaxProfitLossAsDefault = rhs.UseMontecarloMaxProfitLossAsDefault;
 			SmartExchangeCombo = rhs.SmartExchangeCombo;
+			OptionExerciseStyle = rhs.OptionExerciseStyle;
+			this.OptionCalcMethod = rhs.OptionCalcMethod;
 			HistoricalDataSymbol = rhs.HistoricalDataSymbol != null ? rhs.HistoricalDataSymbol.CreateCopy() : null;
 			OptionsData = rhs.OptionsData != null ? new OptionsSymbol( rhs.OptionsData ) : null;
 			if (rhs.FuturesData != null)
