@@ -7,12 +7,13 @@ using System.Linq;
 namespace DataFeed
 {
     /// <summary>
-    /// A process-wide store keyed by SymbolSelection.Identifier. Any thread may call it, and each
-    /// call relies on the concurrent dictionaries rather than locks.
+    /// A process-wide store keyed by SymbolSelection.Identifier. Any thread may call it. Merges in
+    /// ProcessTick run under a lock, and other calls rely on the concurrent dictionaries.
     /// </summary>
     public static class TickCache
     {
         private static readonly int snapshotDelay = 500;
+        private static readonly object mergeLock = new object();
         private static ConcurrentDictionary<string, Tick> ticks = new ConcurrentDictionary<string, Tick>();
         private static ConcurrentDictionary<string, Tuple<int, NewQuoteHandler>> delayedSubscribers = 
             new ConcurrentDictionary<string, Tuple<int, NewQuoteHandler>>();
@@ -30,6 +31,8 @@ namespace DataFeed
             {
                 symbolIdentifier = tick.SymbolSelection.Identifier;
 
+                lock (mergeLock)
+                {
                 if (!ticks.TryGetValue(symbolIdentifier, out snapshot))
                 {
                     snapshot = null;
@@ -40,6 +43,10 @@ namespace DataFeed
                 if (snapshot == null)
                 {
                     snapshot = new Tick(tick);
+                }
+                else
+                {
+                    snapshot = new Tick(snapshot);
                 }
 
                 // Only non-zero fields are merged, so a partial update keeps earlier values. A
@@ -90,9 +97,10 @@ namespace DataFeed
                 // DateTime.MaxValue passes. Otherwise a freshly built timestamp takes its place.
                 snapshot.Time = Properties.Resources.CompareDateTimes(tick.Time, DateTime.MinValue, 1003, 998) && Properties.Resources.CompareDateTimes(tick.Time, DateTime.MaxValue, 701, 688) ? tick.Time : OpenInterestDistribution.BuildTimestamp(0x147, 320);
 
-                // The stored entry is replaced by the merged snapshot. Two threads updating the
-                // same symbol at once can each merge from the same old snapshot.
+                // The stored entry is replaced by the merged snapshot, a fresh copy, so a stored
+                // entry is never changed after it is published.
                 ticks.AddOrUpdate(symbolIdentifier, snapshot, (a, b) => snapshot);
+                }
 
                 Tuple<int, NewQuoteHandler> tuple;
                 // A fresh tick for a symbol cancels its pending delayed snapshot, so a listener
