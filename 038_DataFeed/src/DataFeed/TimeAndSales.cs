@@ -202,9 +202,9 @@ namespace DataFeed
 
             // With bid 10.00, ask 10.04 and a print at 10.01, the bid is 0.01 away and the ask
             // 0.03, so the trade is DOWN. An exact midpoint falls through to the next rule.
-            double bidDifference = Math.Abs(t.Price - bidPrice);
-            double askDifference = Math.Abs(askPrice - t.Price);
-            if (Math.Abs(bidDifference - askDifference) > double.Epsilon)
+            decimal bidDifference = Math.Abs((decimal)t.Price - (decimal)bidPrice);
+            decimal askDifference = Math.Abs((decimal)askPrice - (decimal)t.Price);
+            if (bidDifference != askDifference)
             {
                 return (bidDifference < askDifference) ? TimeAndSalesDirection.SELL : TimeAndSalesDirection.BUY;
             }
