@@ -279,9 +279,15 @@ namespace DataFeed
             }
 
             // The loop runs outside the account lock, so a panel's handler can take its own locks
-            // without holding up other notifications. The instances list itself is read here
-            // without any lock.
-            foreach (ctlBaseOrderManager om in instances)
+            // without holding up other notifications. The instances list is copied under its own
+            // lock and the copy is walked without it.
+            ctlBaseOrderManager[] snapshot;
+            lock (instances)
+            {
+                snapshot = instances.ToArray();
+            }
+
+            foreach (ctlBaseOrderManager om in snapshot)
             {
                 if (om != null)
                 {
@@ -308,7 +314,7 @@ namespace DataFeed
             InitializeComponent();
             // Registration happens before the handle exists, so a notification that arrives while
             // the constructor is still running can reach this panel before it is fully set up.
-            instances.Add(this);
+            lock (instances) { instances.Add(this); }
 
             DataFeed.Resources.CtlBaseBook.InitializeControl<Control>(this, 550, 596);
 
@@ -335,7 +341,7 @@ namespace DataFeed
         {
             if (disposing)
             {
-                instances.Remove(this);
+                lock (instances) { instances.Remove(this); }
 
                 if (componentHolder.Components != null)
                 {
