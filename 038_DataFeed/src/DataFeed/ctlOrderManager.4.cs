@@ -129,9 +129,11 @@ namespace DataFeed
 
                 // Only the first selected row counts; rows whose Tag is not a
                 // SingleRealMarketOrder give false.
-                foreach (GridElement item in this.loginControl.Grid.PrimaryGrid.Rows)
+                int rowCount = this.loginControl.Grid.PrimaryGrid.VirtualRowCount;
+
+                for (int i = 0; i < rowCount; i++)
                 {
-                    GridRow row = item as GridRow;
+                    GridRow row = this.loginControl.Grid.PrimaryGrid.VirtualRows[i] as GridRow;
 
                     if (row != null)
                     {
