@@ -49,9 +49,8 @@ namespace DataFeed
                         }
                     }
 
-                    // InBook orders are dropped no matter how the filter is set; no flag brings
-                    // them back.
-                    if (status == OrderStatus.InBook)
+                    // InBook orders are resting orders and follow the Waiting flag as well.
+                    if (!filter.Waiting && status == OrderStatus.InBook)
                     {
                         continue;
                     }
