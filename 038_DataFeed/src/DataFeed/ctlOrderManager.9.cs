@@ -44,10 +44,10 @@ namespace DataFeed
                             case ColumnKey.OrderSymbol:
                                 break;
                             case ColumnKey.RequestDateTime:
-                                // The pattern puts day before month, so the fourth of March
-                                // renders as "2024-04-03". Changing it changes what users read in
+                                // The pattern puts month before day, so the fourth of March
+                                // renders as "2024-03-04". Changing it changes what users read in
                                 // this column.
-                                e.FormattedValue = rmo.RequestDateTime.ToString("yyyy-dd-MM HH:mm:ss.fff");
+                                e.FormattedValue = rmo.RequestDateTime.ToString("yyyy-MM-dd HH:mm:ss.fff");
                                 break;
                             case ColumnKey.OrderSide:
                                 e.FormattedValue = OrderSideStringConverter.SideToString(rmo.RequestSide);
@@ -90,7 +90,7 @@ namespace DataFeed
                                 // DateTime.MinValue stands for "not filled yet" and shows as
                                 // "N/A".
                                 if (rmo.FilledDateTime != DateTime.MinValue)
-                                    e.FormattedValue = rmo.FilledDateTime.ToString("yyyy-dd-MM HH:mm:ss.fff");
+                                    e.FormattedValue = rmo.FilledDateTime.ToString("yyyy-MM-dd HH:mm:ss.fff");
                                 else
                                     e.FormattedValue = "N/A";
                                 break;
