@@ -183,9 +183,9 @@ namespace App.Trading
                     dataFeed.OnPortfolioChanged        += ApplySymbolSelection;
                     dataFeed.OnOrderStatusNotification += ApplyMarketOrder;
 
-                    // This dereferences SymbolSelection without the null check used above, so a
-                    // null SymbolSelection throws here and is only logged.
-                    if (SymbolSelection.BrokerOrderParameters != null && string.IsNullOrEmpty(SymbolSelection.BrokerOrderParameters.AccountString))
+                    // The account string is filled only when a symbol selection with broker
+                    // parameters is present.
+                    if (SymbolSelection != null && SymbolSelection.BrokerOrderParameters != null && string.IsNullOrEmpty(SymbolSelection.BrokerOrderParameters.AccountString))
                         SymbolSelection.BrokerOrderParameters.AccountString = dataFeed.GetAccountString(SymbolSelection.BrokerOrderParameters);
 
                     dataFeed.Subscribe(SelectedSymbol.Value, true, true, (OnSubscriptionCompletedDelegate)null);
