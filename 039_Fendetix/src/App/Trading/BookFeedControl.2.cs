@@ -83,9 +83,9 @@ namespace App.Trading
                 // just before use.
                 var collector = new TickCollector();
 
-                // A false result means no snapshot was ready to show, so the caller is told
-                // nothing was updated.
-                if (!TrySubscribe())
+                // A true result means a pending snapshot was switched to, so this pass ends
+                // there; with none pending the periodic refresh below runs.
+                if (TrySubscribe())
                     return false;
 
                 if (!Connected)
