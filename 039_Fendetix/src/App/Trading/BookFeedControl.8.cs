@@ -124,7 +124,7 @@ namespace App.Trading
             if (position != null)
                 profitLoss = position.GetProfitLoss(SymbolSelection, price);
 
-            BookHighlightStatus profitStatus = (BookHighlightStatus)(int)Math.Abs(profitLoss);
+            BookHighlightStatus profitStatus = (BookHighlightStatus)Math.Sign(profitLoss);
             // In converted display mode the value is converted and styled with StyleLabel. The
             // return skips the default styling below.
             if (OptionsPanel.enableCheckBox.Checked)
