@@ -190,7 +190,7 @@ namespace App.Trading
 
                 // An empty account string on the broker order parameters is filled from the feed
                 // before subscribing.
-                if (SymbolSelection.BrokerOrderParameters != null
+                if (SymbolSelection?.BrokerOrderParameters != null
                     && string.IsNullOrEmpty(SymbolSelection.BrokerOrderParameters.AccountString))
                 {
                     SymbolSelection.BrokerOrderParameters.AccountString = dataFeed.GetAccountString(SymbolSelection.BrokerOrderParameters);
