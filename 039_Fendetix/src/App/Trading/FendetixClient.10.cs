@@ -44,6 +44,7 @@ namespace App.Trading
                     // same for both.
                     origin = origin.Replace("www.", "test.");
                 }
+                Uri authUri = new Uri(origin);
 
                 string body = JsonConvert.SerializeObject(new AuthLoginRequest()
                 {
@@ -64,12 +65,12 @@ namespace App.Trading
                 // The signature covers the path from the resource, not the test-server origin. It
                 // must match the URI the request is sent to, and the request also uses the bare
                 // resource path.
-                string signature = CreateAuthSignature(Fendetix.Resources.Fendetix.v2_public_auth, "POST", clientSecret, timestamp, nonce, body, out string signedData);
+                string signature = CreateAuthSignature(authUri.PathAndQuery, "POST", clientSecret, timestamp, nonce, body, out string signedData);
                 // The timestamp and nonce in the header must be the same values that were signed,
                 // or the server rejects the signature.
                 string authorization = string.Format("deri-hmac-sha256 id={0},ts={1},sig={2},nonce={3}", clientId, timestamp, signature, nonce);
 
-                var tmpca = new RestClient(origin);
+                var tmpca = new RestClient(authUri.GetLeftPart(UriPartial.Authority));
 
                 tmpca.AddHandler(nameof(IRestResponse), () => new BaseResponseDecoder(new JsonDeserializer()));
                 tmpca.AddHandler("application/json", () => new BaseResponseDecoder(new JsonDeserializer()));
@@ -77,7 +78,7 @@ namespace App.Trading
                 tmpca.AddHandler("text/json", () => new BaseResponseDecoder(new JsonDeserializer()));
                 tmpca.AddHandler(nameof(XmlResponseDecoder), () => new XmlResponseDecoder());
 
-                var request_instance = new RestRequest(Fendetix.Resources.Fendetix.v2_public_auth, Method.POST);
+                var request_instance = new RestRequest(authUri.PathAndQuery, Method.POST);
                 request_instance.AddJsonBody(body);
                 request_instance.AddHeader("Authorization", authorization);
                 request_instance.RequestFormat = DataFormat.Json;
