@@ -158,8 +158,8 @@ namespace App.Trading
             public Action<string> OnComplete;
 
             /// <summary>
-            /// Appends the trades from one reply. The completion counter here is raised by explicit
-            /// calls rather than in finally, so a path that raises none leaves waiters short.
+            /// Appends the trades from one reply. The completion counter is raised once on every
+            /// path.
             /// </summary>
             internal void ParseTrades(string json)
             {
@@ -189,8 +189,7 @@ namespace App.Trading
                         }
                         else
                         {
-                            // A null result leaves HasResult false and does not raise the counter
-                            // on this path.
+                            // A null result leaves HasResult false but still counts the call.
                             HasResult = ((GetLastTradesByInstrumentNameResponse)response).Result != null;
 
                             if (HasResult == true)
@@ -204,6 +203,10 @@ namespace App.Trading
 
                                 EmbeddedAssemblyResolver.ResourceAssemblyLoader.IncrementCounter(ref CompletedCalls, 351, 320);
                             }
+                            else
+                            {
+                                Interlocked.Increment(ref CompletedCalls);
+                            }
                         }
                     }
                     else
@@ -216,8 +219,9 @@ namespace App.Trading
                 catch (Exception exception)
                 {
                     failure = exception;
-                    // An exception is only logged; the counter is not raised here.
+                    // An exception is logged and still counts as a finished call.
                     Logger.DFFendetix.Error(failure as Exception);
+                    Interlocked.Increment(ref CompletedCalls);
                 }
             }
 
