@@ -103,6 +103,7 @@ namespace App.Trading
                 else
                 {
                     var request = new TradingSellRequest();
+                    request.Parameters.Label = origin.ToString();
                     request.Parameters.InstrumentName = InstrumentName;
 
                     if (grossMarketPrice)
