@@ -45,7 +45,7 @@ namespace App.Trading
             set
             {
                 base.Quantity = value;
-                _quantityInput.Value = (int)OptionChainForm.RoundValue(value, 379, 332);
+                _quantityInput.Value = value;
             }
         }
 
