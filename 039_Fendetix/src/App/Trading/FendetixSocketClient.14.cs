@@ -20,12 +20,13 @@ namespace App.Trading
         private static int ResolveTcpPortOwner()
         {
             // Candidate ports are tried in this order and the first one with no active TCP
-            // connection bound to it locally wins. Only these three are ever checked.
+            // connection or listener bound to it locally wins. Only these three are ever checked.
             int[] ports = new int[3] { 63444, 63445, 63446 };
             // Takes a snapshot of active TCP connections, so a port can still be taken between
             // this check and its later use.
             object connections = OrderAmountRequest.GetTcpConnections<IPGlobalProperties>(OrderAmountRequest.GetGlobalIPProperties(868, 817), 801, 882);
             TcpConnectionInformation[] activeConnections = connections as TcpConnectionInformation[];
+            IPEndPoint[] listeners = IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners();
             for (int index = 0; index < ports.Length; index++)
             {
                 int port = ports[index];
@@ -38,6 +39,14 @@ namespace App.Trading
                     {
                         isFree = false;
                         break;
+                    }
+                }
+
+                for (int listenerIndex = 0; isFree && listenerIndex < listeners.Length; listenerIndex++)
+                {
+                    if (listeners[listenerIndex].Port == port)
+                    {
+                        isFree = false;
                     }
                 }
 
