@@ -180,7 +180,10 @@ namespace App.Trading
                     // if the trade list inside is null or empty.
                     hasTrades = ((GetLastTradesByInstrumentNameResponse)response).Result != null;
                     if (!hasTrades)
+                    {
+                        System.Threading.Interlocked.Increment(ref completedCount);
                         return;
+                    }
                     if (((GetLastTradesByInstrumentNameResponse)response).Result.Trades != null)
                         trades.AddRange(((GetLastTradesByInstrumentNameResponse)response).Result.Trades);
                     System.Threading.Interlocked.Increment(ref completedCount);
