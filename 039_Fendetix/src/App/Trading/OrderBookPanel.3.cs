@@ -182,9 +182,8 @@ namespace App.Trading
                 df.OnPortfolioChanged += ApplyAccount;
                 df.OnOrderStatusNotification += HandleMarketOrder;
 
-                // SymbolSelection is dereferenced here without a null check, unlike the blocks
-                // above.
-                if (SymbolSelection.BrokerOrderParameters != null)
+                // SymbolSelection may be null here, as in the blocks above.
+                if (SymbolSelection?.BrokerOrderParameters != null)
                     if (string.IsNullOrEmpty(SymbolSelection.BrokerOrderParameters.AccountString))
                         SymbolSelection.BrokerOrderParameters.AccountString =
                             df.GetAccountString(SymbolSelection.BrokerOrderParameters);
