@@ -75,7 +75,7 @@ namespace App.Trading
             // level. For example, a 20-pixel header and 10 levels of 18 pixels give 24 + 180 =
             // 204.
             num += HelperMethods.GetDefaultRowHeight(OrdersGrid.PrimaryGrid, 'ŉ', 377) * DepthLevels;
-            OrdersGrid.MinimumSize = new Size(num, 287);
+            OrdersGrid.MinimumSize = new Size(287, num);
             // Resetting to 0 before setting the real count makes the grid drop its virtual rows
             // and ask for every cell value again, even when the count has not changed.
             OrdersGrid.PrimaryGrid.VirtualRowCount = 0;
