@@ -114,6 +114,7 @@ namespace App.Trading
                 string symbol = ChannelNameBuilder.DecryptString(2, 940226723, 5);
                 if (Symbol != null)
                 {
+                    symbol = Symbol.GetCurrencySymbol();
                     SymbolManagerConnector.CurrencyDescription currency;
                     // The out value is set to null explicitly when the lookup fails, so the
                     // fallback symbol is kept.
@@ -122,8 +123,6 @@ namespace App.Trading
                     if (currency != null)
                         symbol = currency.Symbol;
                 }
-                else
-                    symbol = Symbol.GetCurrencySymbol();
                 text = price.ToCurrencyText(symbol).Trim();
             }
             else if (formatPrice)
