@@ -280,14 +280,13 @@ namespace App.Trading
 			List<SymbolBuilder> list = new List<SymbolBuilder>();
 			foreach (SymbolBuilder item in Options)
 			{
-				// Every expiry on or after the date matches, not just that day, so later expiries
-				// are mixed into the result.
-				if (item != null && item.ChainElement != null && !(item.ChainElement.Expiry.Date < date) && item.ChainElement.Series == series)
+				// Only expiries falling on that day match.
+				if (item != null && item.ChainElement != null && item.ChainElement.Expiry.Date == date && item.ChainElement.Series == series)
 				{
 					list.Add(item);
 				}
 			}
-			// Sorted by strike only; equal strikes from different expiries keep no defined order.
+			// Sorted by strike.
 			return list.OrderBy((SymbolBuilder v) => v.ChainElement.Strike).ToList();
 		}
 
