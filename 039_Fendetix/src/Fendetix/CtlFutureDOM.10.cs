@@ -131,10 +131,10 @@ namespace Fendetix
 						price = (quoteBid + quoteAsk) / 2;
 					else if (quoteAsk > double.Epsilon)
 						price = quoteAsk;
-					else
+					else if (quoteBid > double.Epsilon)
 						price = quoteBid;
-					// BidAskMid takes the one-sided quote, or a zero or NaN bid, as final and
-					// skips the last-trade fallback, so price can end as zero here.
+					// BidAskMid takes the one-sided quote as final and skips the last-trade
+					// fallback; with neither side quoted price stays at the last trade.
 					checkLast = false;
 					break;
 				case ProfitLossPrice.PositionSide:
