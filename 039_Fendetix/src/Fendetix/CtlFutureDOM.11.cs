@@ -42,7 +42,7 @@ namespace Fendetix
 
             // Keeps about one point per 2 pixels of chart width after a 16 px margin, capped at
             // NUM_CHART_POINTS. For example, a width of 216 gives (216 - 16) / 2 = 100 points.
-            int num = Math.Min( (microChart.Size.Width - 16) / 2, NUM_CHART_POINTS);
+            int num = Math.Max(0, Math.Min( (microChart.Size.Width - 16) / 2, NUM_CHART_POINTS));
 
             // Drops the oldest points first, so after a resize the chart keeps the most recent
             // prices.
