@@ -159,7 +159,7 @@ namespace Fendetix
             try
             {
                 int rowCount = grdPrices2.PrimaryGrid.VirtualRows.Count;
-                for (int rowIndex = 0; rowIndex <= rowCount; rowIndex++)
+                for (int rowIndex = 0; rowIndex < rowCount; rowIndex++)
                 {
                     GridRow row = grdPrices2.PrimaryGrid.VirtualRows[rowIndex] as GridRow;
                     if (row == null)
