@@ -85,7 +85,7 @@ namespace Fendetix
             // With no symbol selection, the raw round-trip value is shown in place of the
             // selection's HTML price string.
             if (selection == null)
-                val = px.ToString(@"R", CultureInfo.InvariantCulture);
+                val = px.ToString(CultureInfo.InvariantCulture);
             else
                 val = selection.GetHTMLPriceString((double) px);
             return val;
