@@ -236,9 +236,9 @@ namespace Fendetix
                 pnlPrice = pos.GetProfitLoss(SymbolSelection, dPrice);
             }
 
-            // The highlight status is taken from the integer magnitude of the P&L, before any
+            // The highlight status is taken from the sign of the P&L (-1, 0, 1), before any
             // scaling.
-            BookHighlightStatus status = (BookHighlightStatus)(int)Math.Abs(pnlPrice);
+            BookHighlightStatus status = (BookHighlightStatus)Math.Sign(pnlPrice);
 
             if (ShowOffersCheck.Checked)
             {
