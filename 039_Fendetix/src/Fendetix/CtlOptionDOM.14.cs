@@ -49,9 +49,9 @@ namespace Fendetix
 				var orderType = (OrderType)cmbOrderType.SelectedItem;
 				logger.Debug($"[{this}] Order type changed - {orderType}");
 
-				// Stop orders take no price, so the price field and the market-price button are
+				// Market orders take no price, so the price field and the market-price button are
 				// disabled together.
-				txtPrice.Enabled = (orderType != OrderType.Stop);
+				txtPrice.Enabled = (orderType != OrderType.Market);
 				OrderControls.btnmarketprice.Enabled = txtPrice.Enabled;
 			}
 			else 
@@ -182,7 +182,7 @@ namespace Fendetix
 
 		private double ParsePrice(string text)
 		{
-			double value = Convert.ToDouble(text);
+			double value = Convert.ToDouble(text, CultureInfo.InvariantCulture);
 			if (value > 0.0)
 				value = ScaleAskPrice(value);
 			return value;
