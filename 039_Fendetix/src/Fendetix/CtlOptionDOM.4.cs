@@ -268,12 +268,18 @@ namespace Fendetix
                 // level is reset, and shown again before reconnecting.
                 SuspendLayout();
                 Hide();
-                ApplySymbolSelection(selection.Symbol);
-                MicroChartSymbol = selection.MicroChartSelection;
-                txtPrice.SetSymbol(selection.Symbol, selection.Last);
-                txtPrice.SetDisplayFormat();
-                Show();
-                ResumeLayout();
+                try
+                {
+                    ApplySymbolSelection(selection.Symbol);
+                    MicroChartSymbol = selection.MicroChartSelection;
+                    txtPrice.SetSymbol(selection.Symbol, selection.Last);
+                    txtPrice.SetDisplayFormat();
+                }
+                finally
+                {
+                    Show();
+                    ResumeLayout();
+                }
 
                 if (wasConnected || selection.AutoConnect)
                     Connect();
