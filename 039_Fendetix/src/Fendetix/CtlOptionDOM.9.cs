@@ -142,7 +142,7 @@ namespace Fendetix
         })))();
 
         /// <summary>
-        /// Styles a LabelX. isPrice formats with the symbol's price format, replaced by the target
+        /// Styles a LabelX. isPrice formats with the symbol's price format, prefixed by the target
         /// currency's Symbol when that currency is known; buttonBid uses the symbol's own
         /// formatting; anything else uses the plain ToString.
         /// </summary>
@@ -169,6 +169,7 @@ namespace Fendetix
             if (isPrice)
             {
                 string format = m_priceFormat;
+                string currencySymbol = string.Empty;
                 if (this.SymbolSelection != null)
                 {
                     format = this.SymbolSelection.PriceFormat;
@@ -179,9 +180,9 @@ namespace Fendetix
                     if (!SymbolManagerConnector.Connection.currencies.TryGetValue(targetCurrencyKey, out targetCurrency))
                         targetCurrency = null;
                     if (targetCurrency != null)
-                        format = targetCurrency.Symbol;
+                        currencySymbol = targetCurrency.Symbol;
                 }
-                text = value.ToString(format).Trim();
+                text = (currencySymbol + value.ToString(format)).Trim();
             }
             else if (buttonBid)
             {
