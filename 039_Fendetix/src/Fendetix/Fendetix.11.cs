@@ -173,9 +173,14 @@ namespace Fendetix
 					Thread.Sleep ( 50 );
 					continue;
 				}
-				// An exception thrown here leaves the loop and ends the thread, and later actions
-				// stay queued.
-				T ( );
+				// An exception thrown here is caught so the loop keeps running later actions.
+				try
+				{
+					T ( );
+				}
+				catch ( Exception )
+				{
+				}
 			}
 		}
 		#endregion
