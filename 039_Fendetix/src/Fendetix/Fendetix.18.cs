@@ -161,7 +161,7 @@ namespace Fendetix
 
                             switch (kind)
                             {
-                                case "TradingSellRequest":
+                                case "future":
                                     {
                                         if (openPosition.AveragePrice.HasValue)
                                         {
@@ -171,7 +171,7 @@ namespace Fendetix
                                         break;
                                     }
 
-                                case "TradingBuyRequest":
+                                default:
                                     {
                                         holder.Position.Quantity = openPosition.Size.GetValueOrDefault();
                                         holder.Position.AveragePriceSecondCurrency = openPosition.AveragePriceUSD;
