@@ -137,10 +137,13 @@ namespace Fendetix
 				List<Guid> ids = this.subscriptionIds.AddOrUpdate(key, new List<Guid>(), (string existingKey, List<Guid> existing) => existing);
 				if (ids != null)
 				{
-					ids.Add(HistoryContextID);
-					// Only the first context registered for a key opens the exchange subscription;
-					// later ones just join the list.
-					subscribe = ids.Count == 1;
+					lock (ids)
+					{
+						ids.Add(HistoryContextID);
+						// Only the first context registered for a key opens the exchange subscription;
+						// later ones just join the list.
+						subscribe = ids.Count == 1;
+					}
 				}
 			}
 			if (list != null)
@@ -195,15 +198,22 @@ namespace Fendetix
 		{
 			foreach (KeyValuePair<string, List<Guid>> pair in this.subscriptionIds)
 			{
-				if (pair.Value == null || !pair.Value.Remove(id))
+				if (pair.Value == null)
 				{
 					continue;
 				}
-				// Other contexts still use this stream, so it stays open; an id is looked up in at
-				// most one list.
-				if (pair.Value.Count >= 1)
+				lock (pair.Value)
 				{
-					break;
+					if (!pair.Value.Remove(id))
+					{
+						continue;
+					}
+					// Other contexts still use this stream, so it stays open; an id is looked up in at
+					// most one list.
+					if (pair.Value.Count >= 1)
+					{
+						break;
+					}
 				}
 				// The key is split on '|' into symbol and bars code to name the stream being
 				// closed.
