@@ -37,9 +37,9 @@ namespace Fendetix
 
         public TradingGetOrdersRequest()
         {
-            // Uses the by-kind method, which takes currency together with the optional kind and
+            // Uses the by-currency method, which takes currency together with the optional kind and
             // type filters.
-            Method = "private/get_open_orders_by_kind";
+            Method = "private/get_open_orders_by_currency";
             Parameters = new TradingGetOrdersParams();
         }
     }
