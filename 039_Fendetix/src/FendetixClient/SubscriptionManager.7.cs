@@ -235,12 +235,11 @@ namespace FendetixClient
                 if (string.IsNullOrEmpty(symbol)) return;
                 var reqID = 0L;
                 var _request = new BookUnSubscriptionRequest();
-                // The unsubscribe channel is FendetixChannels.Book with ".{symbol}" appended, while
-                // the subscribe call formats FendetixChannels.Book with the symbol as the template.
-                // The two names match only if Book has no placeholder of its own.
+                // The unsubscribe channel formats FendetixChannels.Book with the symbol, the same
+                // way the subscribe call does, so the two names match.
                 _request.Parameters.Channels = new[]
                 {
-                    string.Format(FendetixChannels.Book + ".{0}", symbol)
+                    string.Format(FendetixChannels.Book, symbol)
                 };
                 var message = ToSafeString(_request);
                 if (string.IsNullOrEmpty(message)) return;
@@ -272,12 +271,11 @@ namespace FendetixClient
                 if (string.IsNullOrEmpty(symbol)) return;
                 var reqID = 0L;
                 var _request = new TickerUnSubscriptionRequest();
-                // The ticker unsubscribe builds its channel by appending ".{symbol}" to
-                // FendetixChannels.Ticker, rather than formatting Ticker as the subscribe call
-                // does.
+                // The ticker unsubscribe builds its channel by formatting FendetixChannels.Ticker
+                // with the symbol, as the subscribe call does.
                 _request.Parameters.Channels = new[]
                 {
-                    string.Format(FendetixChannels.Ticker + ".{0}", symbol)
+                    string.Format(FendetixChannels.Ticker, symbol)
                 };
                 var message = ToSafeString(_request);
                 if (string.IsNullOrEmpty(message)) return;
