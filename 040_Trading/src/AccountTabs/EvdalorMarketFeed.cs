@@ -335,7 +335,7 @@ internal sealed class EvdalorMarketFeed : FeedClientBase
 		this.ClearSubscriptions();
 		this._state.LastUpdate.Value = oldHandler._state.LastUpdate.Value;
 		this._state.ConnectError.Value = oldHandler._state.ConnectError.Value;
-		this._state.OptionCount.Value = oldHandler._state.OptionCount.Value;
+		this._state.OptionCount.Value = 0L;
 		this._state.LastNotification.Value = oldHandler._state.LastNotification.Value;
 		foreach (KeyValuePair<string, int> subscription in new Dictionary<string, int>(oldHandler._subscriptions))
 		{
@@ -876,10 +876,17 @@ internal sealed class EvdalorMarketFeed : FeedClientBase
 		{
 			try
 			{
-				// Copy first, then Clear: a tick added by the feed between these two lines is
-				// dropped, not delivered in the next round.
-				var ticks = new Dictionary<string, Tick>(this._ticksBuffer);
-				this._ticksBuffer.Clear();
+				// Each tick is taken out of the buffer one by one: a tick added by the feed meanwhile
+				// stays buffered and is delivered in the next round.
+				var ticks = new Dictionary<string, Tick>();
+				foreach (string key in this._ticksBuffer.Keys)
+				{
+					Tick taken;
+					if (this._ticksBuffer.TryRemove(key, out taken))
+					{
+						ticks[key] = taken;
+					}
+				}
 				if (ticks.Count > 0)
 				{
 					foreach (KeyValuePair<string, Tick> entry in ticks)
