@@ -258,11 +258,9 @@ namespace AccountTabs
 						int index;
 						while ((index = pendingText.IndexOf('\n')) >= 0)
 						{
-							// Cuts two characters before each '\n', so a "\r\n" terminator is
-							// dropped. A bare "\n" line loses its last real character, and an
-							// empty line at the start of the buffer throws, which the catch logs
-							// and which leaves the rest of the batch unsplit.
-							string item = pendingText.Substring(0, index - 1);
+							// Cuts the '\n' and a '\r' directly before it, so a "\r\n" terminator
+							// is dropped and a bare "\n" line keeps all of its characters.
+							string item = pendingText.Substring(0, index > 0 && pendingText[index - 1] == '\r' ? index - 1 : index);
 							pendingText = pendingText.Substring(index + 1);
 							queue.Enqueue(item);
 						}
