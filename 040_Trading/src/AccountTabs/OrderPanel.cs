@@ -37,9 +37,9 @@ namespace AccountTabs
             {
                 base.Quantity = value;
 
-                // The editor gets the value rounded to a whole number, so a fractional quantity
-                // set here shows rounded while the base keeps the exact value.
-                m_qtyInput.Value = (int)Math.Round(value);
+                // The editor gets the exact value, so a fractional quantity set here shows
+                // as set and matches the value the base keeps.
+                m_qtyInput.Value = value;
             }
         }
 
