@@ -119,7 +119,7 @@ namespace Evdalor
             };
 
             
-            List<Bar> data = HistoricalDataDownloadTask(selection, out Error);
+            List<Bar> data = HistoricalDataDownloadTask(TBTrequest, out Error);
 
             if (data == null)
             {
@@ -244,7 +244,10 @@ namespace Evdalor
                     Error = Err;
                 }
 
-                TotalVolume += history[Counter].Select(bar => (double)bar.Volume).Sum();
+                if (history[Counter] != null)
+                {
+                    TotalVolume += history[Counter].Select(bar => (double)bar.Volume).Sum();
+                }
 
                 // Coarser time frames are fetched only while the finer ones have not yet supplied
                 // enough volume.
@@ -279,6 +282,7 @@ namespace Evdalor
                         {
                             A.Add(ActualBar);
                             ActualBar = new Bar(BarTF);
+                            ActualBar.Volume = 0;
                         }
                     }
                 }
