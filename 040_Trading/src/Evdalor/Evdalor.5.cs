@@ -305,6 +305,7 @@ if (num <= 0d)
 {
 Logger.DFEvdalor.Debug("Order not re-edited because of partial execution");
 beeUI.beeDialogs.ShowTaskMessage(global::Evdalor.Resources.Evdalor.GetMessage25(), string.Format(global::Evdalor.Resources.Evdalor.GetMessage23(), singleRealMarketOrder.OrderID, num), true, null);
+OrderID = Guid.Empty;
 Error = string.Empty;
 return true;
 }
