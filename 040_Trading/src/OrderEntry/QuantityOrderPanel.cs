@@ -37,10 +37,9 @@ namespace OrderEntry
             set
             {
                 base.Quantity = value;
-                // Setting Quantity also updates the visible input. The cast to int drops any
-                // fraction, so a fractional lot shows truncated here until validation rounds it
-                // again.
-                numQuantity.Value = (int)ColorHelpers.ႨႨ(value, 17, '@');
+                // Setting Quantity also updates the visible input, keeping any fraction so a
+                // fractional lot shows as set.
+                numQuantity.Value = value;
             }
         }
 
