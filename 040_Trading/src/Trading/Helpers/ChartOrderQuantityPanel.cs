@@ -23,9 +23,9 @@ namespace Trading.Helpers
             set
             {
                 base.Quantity = value;
-                // The value goes to the base first, then is rounded and cast to int for display,
-                // so any fractional part of the rounded quantity does not appear in the box.
-                quantityInput.Value = (int) ChartDataSource.RoundValue(value, 'ʸ', 736);
+                // The value goes to the base first, then to the box as it is, keeping any
+                // fractional part of the quantity.
+                quantityInput.Value = value;
             }
         }
 
