@@ -131,8 +131,9 @@ namespace Trading.Helpers
             }
             catch (Exception ex)
             {
-                // Any other setup error is reported to the handlers as text instead of being
-                // thrown from the constructor.
+                // Any other setup error is logged and reported to the handlers as text instead of
+                // being thrown from the constructor.
+                Logger.DFEvdalor.Error(ex);
                 string msg = ex.Message;
                 events.Handler?.Invoke(this, msg);
             }
@@ -185,6 +186,7 @@ namespace Trading.Helpers
         /// <summary> Avvio Thread ascolto Socket Evdalor. </summary>
         public static void StartWorker()
         {
+            ControlUtilities.SetThreadSafeValue(IsRunning, false, 322, 'Ť');
             receiveThread = new Thread(CloseAll)
             {
                 Name = QuoteSnapshot.DecodeString(4, 24, 1590637080, 4),
