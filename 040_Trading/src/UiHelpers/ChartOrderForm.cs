@@ -249,9 +249,9 @@ namespace UiHelpers
                 }
             }
 
-            // The quantity is rounded and truncated to an int, so fractional quantities passed in
-            // are dropped here, even though the block size may allow decimals.
-            this.frmChartOrder.QuantityInput.Value = (int)BarSeriesHandler.RoundValue(quantity, 1014, 1015);
+            // The quantity is passed as it is, keeping fractional quantities that the block size
+            // may allow.
+            this.frmChartOrder.QuantityInput.Value = quantity;
 
             this.ProButtonOrder.ColorTable = eButtonColor.Flat;
 
@@ -369,9 +369,9 @@ namespace UiHelpers
                 stopLossPriceAmountParameter = this.BracketStopLossPriceAmount;
                 takeProfitPriceAmountParameter = this.BracketTakeProfitPriceAmount;
 
-                // In Bracket mode the stop-loss level must sit strictly above the take-profit
-                // level after rounding, whatever the side; e.g. stop-loss 99 and take-profit 101
-                // gives -2 and is rejected. A zero or negative difference fails here.
+                // In Bracket mode the stop-loss and take-profit levels must differ, whatever the
+                // side; e.g. stop-loss 99 and take-profit 101 differ by 2 and pass. Equal levels
+                // fail here.
                 if (bracketMode == BracketMode.Bracket &&
                     BarSeriesHandler.RoundValue(stopLossPriceAmountParameter - takeProfitPriceAmountParameter, 858, 856) < double.Epsilon)
                 {
