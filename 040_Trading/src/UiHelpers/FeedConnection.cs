@@ -117,6 +117,8 @@ namespace UiHelpers
             }
             catch (Exception e)
             {
+                zalneBex.Logger.DFEvdalor.Error(e);
+                ActiveConnections.TryRemove(this, out var _);
                 this.state.handler?.Invoke(this, e.Message);
             }
         }
@@ -250,7 +252,7 @@ namespace UiHelpers
 
                         while ((index = PendingText.IndexOf("\n", StringComparison.Ordinal)) >= 0)
                         {
-                            string msg = PendingText.Substring(0, index - 1);
+                            string msg = PendingText.Substring(0, (index > 0 && PendingText[index - 1] == '\r') ? index - 1 : index);
                             PendingText = PendingText.Substring(index + 1);
                             messages.Enqueue(msg);
                         }
