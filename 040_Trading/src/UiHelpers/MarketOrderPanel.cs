@@ -29,9 +29,8 @@ namespace UiHelpers
             set
             {
                 base.Quantity = value;
-                // The int cast drops any fraction left after rounding, so the input only ever
-                // receives a whole value from here.
-                BoundedQuantity.Value = (int)BarSeriesHandler.RoundValue(value, 827, 826);
+                // The value is passed to the input as it is, so any fraction is kept.
+                BoundedQuantity.Value = value;
             }
         }
 
