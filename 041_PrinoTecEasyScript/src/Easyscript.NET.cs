@@ -70,10 +70,10 @@ namespace PrinoTec.EasyScript
 			// vector load inside the array.
 			for (i = periods; i < length - count; i += count)
 			{
-				Vector<double> previous = new Vector<double>(source.Data, i - periods);
+				Vector<double> previous = new Vector<double>(average.Data, i - periods);
 				Vector<double> upper = previous * upperFactor;
 				Vector<double> lower = previous * lowerFactor;
-				Vector<double> values = new Vector<double>(source.Data, i);
+				Vector<double> values = new Vector<double>(average.Data, i);
 				Vector<long> above = Vector.GreaterThan(values, upper);
 				Vector<long> below = Vector.LessThan(values, lower);
 				Vector<double> flags = Vector.ConditionalSelect(above, one, three);
