@@ -60,7 +60,7 @@ namespace Engine
                     // Still long after the trade means a partial reduction, so only the difference
                     // in Capital() is closed. A long that is now flat or reversed closes the whole
                     // previous Capital().
-                    if (previousAvailable > 0.0 && AvailableCapital() > 0.0)
+                    if (previousAvailable > 0.0 && AvailableCapital() > 0.0 && AvailableCapital() < previousAvailable)
                     {
                         closedQuantity = previousCapital - Capital();
                     }
@@ -69,7 +69,7 @@ namespace Engine
                         closedQuantity = previousCapital;
                     }
                     // The same two cases for a short position.
-                    if (previousAvailable < 0.0 && AvailableCapital() < 0.0)
+                    if (previousAvailable < 0.0 && AvailableCapital() < 0.0 && AvailableCapital() > previousAvailable)
                     {
                         closedQuantity = previousCapital - Capital();
                     }
@@ -80,9 +80,12 @@ namespace Engine
 
                     // The gain is measured against the entry price that applied before the trade,
                     // because TryExecuteTrade may have reset or averaged it.
-                    profitLoss = TradeSimulator2.CalculateProfit(closedQuantity, previousEntryValue, trade.Price, fixedCommission, percentCommission);
-                    TradeResults.Add(profitLoss);
-                    NetProfit += profitLoss;
+                    if (Math.Abs(closedQuantity) > double.Epsilon)
+                    {
+                        profitLoss = TradeSimulator2.CalculateProfit(closedQuantity, previousEntryValue, trade.Price, fixedCommission, percentCommission);
+                        TradeResults.Add(profitLoss);
+                        NetProfit += profitLoss;
+                    }
                 }
             }
 
@@ -659,7 +662,7 @@ namespace Engine
                 // Caps the resulting short at the maximum contracts.
                 if (Math.Abs(AvailableCapital() - amount) > Constants.GetMaxPyramidingContracts(strategyStatus.settings, 315, 365))
                 {
-                    amount = Constants.GetMaxPyramidingContracts(strategyStatus.settings, 932, 1010) - Math.Abs(AvailableCapital());
+                    amount = Constants.GetMaxPyramidingContracts(strategyStatus.settings, 932, 1010) + AvailableCapital();
                 }
             }
 
