@@ -958,7 +958,7 @@ namespace Engine
 
             if ( ScriptState.GetPyramidingMode ( status.settings, 925, 961 ) == calneVo.StrategyPyramidingMode.Pyramiding
                 && SerializationSupport.EvaluateMathOp ( AvailableCapital ( ) - quantity, 50, 'V' ) > Constants.GetMaxPyramidingContracts ( status.settings, 701, 747 ) )
-                quantity = Constants.GetMaxPyramidingContracts ( status.settings, 331, 285 ) - SerializationSupport.EvaluateMathOp ( AvailableCapital ( ), 191, '\u00DB' );
+                quantity = Constants.GetMaxPyramidingContracts ( status.settings, 331, 285 ) + AvailableCapital ( );
 
             if ( quantity <= 0d )
                 return null;
