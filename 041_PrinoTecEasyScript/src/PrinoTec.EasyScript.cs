@@ -119,7 +119,7 @@ namespace PrinoTec.EasyScript
 			{
 				if (cursor.Signals.Length >= 1)
 				{
-					return TechnicalAnalysis.AddField(PredefinedFieldsNames[Script.PredefinedRecorsetFields.HAHigh], cursor.Signals, Fields);
+					return TechnicalAnalysis.AddField(PredefinedFieldsNames[Script.PredefinedRecorsetFields.HALow], cursor.Signals, Fields);
 				}
 			}
 
@@ -138,7 +138,7 @@ namespace PrinoTec.EasyScript
 			{
 				if (cursor.Weights.Length >= 1)
 				{
-					return TechnicalAnalysis.AddField(PredefinedFieldsNames[Script.PredefinedRecorsetFields.HAHigh], cursor.Weights, Fields);
+					return TechnicalAnalysis.AddField(PredefinedFieldsNames[Script.PredefinedRecorsetFields.HAClose], cursor.Weights, Fields);
 				}
 			}
 
