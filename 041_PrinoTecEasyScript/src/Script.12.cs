@@ -273,10 +273,12 @@ namespace PrinoTec.EasyScript
 		{
 			int position;
 			char c;
-			// Only the first occurrence is tested, but when its preceding character qualifies
-			// every occurrence is replaced, including ones with other neighbours.
-			if ((position = s.IndexOf(pattern)) != -1)
+			// Every occurrence is tested on its own preceding character and replaced only when
+			// that character qualifies.
+			int start = 0;
+			while ((position = s.IndexOf(pattern, start)) != -1)
 			{
+				start = position + pattern.Length;
 				// A match at position 0 has no preceding character and is never replaced.
 				if (position > 0)
 				{
@@ -287,7 +289,10 @@ namespace PrinoTec.EasyScript
 						(c == '^') || (c == ' ') ||
 						(c == '>') || (c == '<') ||
 						(c == '=') || (c == ')'))
-						s = s.Replace(pattern, replacement);			
+					{
+						s = s.Substring(0, position) + replacement + s.Substring(position + pattern.Length);
+						start = position + replacement.Length;
+					}
 				}
 			}					
 		}
