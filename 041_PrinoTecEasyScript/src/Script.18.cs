@@ -18,6 +18,9 @@ namespace PrinoTec.EasyScript
 {
     public partial class Script
     {
+        // 1 while a backtest run is in progress, 0 otherwise.
+        private int backtestRunning;
+
         private List<Trade> RunBacktest(
             StrategyStatus strategyStatus,
             BarSerieInterface bars,
@@ -237,6 +240,7 @@ namespace PrinoTec.EasyScript
             {
                 // Raised in finally so that subscribers get exactly one completion notice per run,
                 // with null orders when the run fails or throws.
+                backtestRunning = 0;
                 backtestCompleted?.Invoke(this, new BacktestCompletedEventArgs(N as List<Trade>));
             }
             return N as List<Trade>;
@@ -252,20 +256,29 @@ namespace PrinoTec.EasyScript
 
             try
             {
-                // Debug data from a previous run is dropped before any validation. A rejected call
-                // therefore also leaves it empty.
+                // Only one run may use the shared instance state at a time.
+                if (Interlocked.CompareExchange(ref backtestRunning, 1, 0) != 0)
+                {
+                    this.conditionState.ErrorHandler?.Invoke(this, new BacktestErrorArgs("回测正在进行,无法进行回测"));
+                    backtestCompleted?.Invoke(this, new BacktestCompletedEventArgs(null));
+                    return null;
+                }
+                // Debug data from a previous run is dropped before any validation. A call rejected
+                // for missing input therefore also leaves it empty.
                 debuggedFields.Clear();
                 // Each early rejection raises the completion event with null, so a caller waiting
                 // on the event is not left hanging.
                 if (strategyStatus == null)
                 {
                     this.conditionState.ErrorHandler?.Invoke(this, new BacktestErrorArgs("策略初始值参数为空,无法进行回测"));
+                    backtestRunning = 0;
                     backtestCompleted?.Invoke(this, new BacktestCompletedEventArgs(null));
                     return null;
                 }
                 if (strategyStatus.settings == null)
                 {
                     this.conditionState.ErrorHandler?.Invoke(this, new BacktestErrorArgs("策略初始值参数为空,无法进行回测"));
+                    backtestRunning = 0;
                     backtestCompleted?.Invoke(this, new BacktestCompletedEventArgs(null));
                     return null;
                 }
@@ -273,6 +286,7 @@ namespace PrinoTec.EasyScript
                 if (bars == null)
                 {
                     this.conditionState.ErrorHandler?.Invoke(this, new BacktestErrorArgs("历史数据为空,无法进行回测"));
+                    backtestRunning = 0;
                     backtestCompleted?.Invoke(this, new BacktestCompletedEventArgs(null));
                     return null;
                 }
@@ -342,6 +356,7 @@ namespace PrinoTec.EasyScript
                         lastError = Result;
                     }
                 }
+                backtestRunning = 0;
                 this.backtestCompleted?.Invoke(this, new BacktestCompletedEventArgs(null));
                 N = null;
             }
