@@ -40,10 +40,10 @@ namespace PrinoTec.EasyScript
                     Vector<long> leftCondition = Vector.BitwiseAnd<long>(condition3, condition4);
                     Vector<long> resultCondition = Vector.BitwiseAnd<long>(condition3, condition5);
 
-                    // Lanes whose combined mask is false are written as ZeroVector rather than the
-                    // sum.
-                    leftVec = Vector.ConditionalSelect(leftCondition, leftVec + rightVec, Script.ZeroVector);
-                    resultVec = Vector.ConditionalSelect(resultCondition, resultVec + rightVec, Script.ZeroVector);
+                    // Lanes with a zero right element keep their value; other lanes whose combined
+                    // mask is false are written as ZeroVector rather than the sum.
+                    leftVec = Vector.ConditionalSelect(condition2, Vector.ConditionalSelect(leftCondition, leftVec + rightVec, Script.ZeroVector), leftVec);
+                    resultVec = Vector.ConditionalSelect(condition2, Vector.ConditionalSelect(resultCondition, resultVec + rightVec, Script.ZeroVector), resultVec);
 
                     leftVec.CopyTo(leftOper.Field, i);
                     resultVec.CopyTo(currentResult.Field, i);
@@ -270,8 +270,8 @@ namespace PrinoTec.EasyScript
                     Vector<long> leftCondition = Vector.BitwiseAnd<long>(condition3, condition4);
                     Vector<long> resultCondition = Vector.BitwiseAnd<long>(condition3, condition5);
 
-                    leftVec = Vector.ConditionalSelect(leftCondition, leftVec - rightVec, Script.ZeroVector);
-                    resultVec = Vector.ConditionalSelect(resultCondition, resultVec - rightVec, Script.ZeroVector);
+                    leftVec = Vector.ConditionalSelect(condition2, Vector.ConditionalSelect(leftCondition, leftVec - rightVec, Script.ZeroVector), leftVec);
+                    resultVec = Vector.ConditionalSelect(condition2, Vector.ConditionalSelect(resultCondition, resultVec - rightVec, Script.ZeroVector), resultVec);
 
                     leftVec.CopyTo(leftOper.Field, i);
                     resultVec.CopyTo(currentResult.Field, i);
