@@ -21,8 +21,7 @@ namespace PrinoTec.EasyScript
                 while (i <= arraySize - LaneCount)
                 {
                     Vector<double> in1Vec = new Vector<double>(array2.Field, i);
-                    Vector<long> processBits = Vector.BitwiseAnd(Vector.GreaterThanOrEqual(Vector.Abs(in1Vec - ZeroVector), Epsilon),
-                                                                 Vector.GreaterThanOrEqual(Vector.Abs(in1Vec), Epsilon));
+                    Vector<long> processBits = Vector.GreaterThanOrEqual(Vector.Abs(in1Vec - ZeroVector), Epsilon);
                     Vector<double> firstVec = new Vector<double>(array1.Field, i);
                     Vector<double> outVec = new Vector<double>(arrayToModify.Field, i);
                     firstVec = Vector.ConditionalSelect(Vector.BitwiseAnd(processBits, Vector.GreaterThanOrEqual(Vector.Abs(firstVec - ZeroVector), Epsilon)), firstVec * in1Vec, ZeroVector);
@@ -36,9 +35,8 @@ namespace PrinoTec.EasyScript
                 {
                     double in1Value = array2.Field[i];
                     bool isOut1Nan = Math.Abs(in1Value - -9.87654321E+08) < Double.Epsilon;
-                    // A zero multiplier leaves both elements unchanged rather than zeroing them,
-                    // matching the divide path.
-                    if (Math.Abs(in1Value) > Double.Epsilon)
+                    // A zero multiplier zeroes both elements unless one of them is missing.
+                    if (!Double.IsNaN(in1Value))
                     {
                         if (Math.Abs(array1.Field[i] - -9.87654321E+08) < Double.Epsilon || isOut1Nan)
                         {
@@ -69,7 +67,7 @@ namespace PrinoTec.EasyScript
                 arrayToModify.SetAllValues(-9.87654321E+08);
                 return;
             }
-            if (Math.Abs(array2.Value) > Double.Epsilon)
+            if (!Double.IsNaN(array2.Value))
             {
                 Vector<double> number1Vec = new Vector<double>(array2.Value);
                 while (i <= arraySize - LaneCount)
@@ -103,7 +101,7 @@ namespace PrinoTec.EasyScript
                 {
                     double in1Value = array2.Field[i];
                     bool isOut1Nan = Math.Abs(in1Value - -9.87654321E+08) < Double.Epsilon;
-                    if (Math.Abs(in1Value) > Double.Epsilon)
+                    if (!Double.IsNaN(in1Value))
                     {
                         if (Math.Abs(array1.Field[i] - -9.87654321E+08) < Double.Epsilon || isOut1Nan)
                         {
@@ -132,7 +130,7 @@ namespace PrinoTec.EasyScript
                 arrayToModify.SetAllValues(-9.87654321E+08);
                 return;
             }
-            if (Math.Abs(array2.Value) > Double.Epsilon)
+            if (!Double.IsNaN(array2.Value))
             {
                 while (i < arraySize)
                 {
@@ -165,8 +163,8 @@ namespace PrinoTec.EasyScript
                                                                  Vector.GreaterThanOrEqual(Vector.Abs(in1Vec), Epsilon));
                     Vector<double> firstVec = new Vector<double>(array1.Field, i);
                     Vector<double> outVec = new Vector<double>(arrayToModify.Field, i);
-                    firstVec = Vector.ConditionalSelect(Vector.BitwiseAnd(processBits, Vector.GreaterThanOrEqual(Vector.Abs(firstVec - ZeroVector), Epsilon)), firstVec / in1Vec, ZeroVector);
-                    outVec = Vector.ConditionalSelect(Vector.BitwiseAnd(processBits, Vector.GreaterThanOrEqual(Vector.Abs(outVec - ZeroVector), Epsilon)), outVec / in1Vec, ZeroVector);
+                    firstVec = Vector.ConditionalSelect(Vector.LessThanOrEqual(Vector.Abs(in1Vec), Epsilon), firstVec, Vector.ConditionalSelect(Vector.BitwiseAnd(processBits, Vector.GreaterThanOrEqual(Vector.Abs(firstVec - ZeroVector), Epsilon)), firstVec / in1Vec, ZeroVector));
+                    outVec = Vector.ConditionalSelect(Vector.LessThanOrEqual(Vector.Abs(in1Vec), Epsilon), outVec, Vector.ConditionalSelect(Vector.BitwiseAnd(processBits, Vector.GreaterThanOrEqual(Vector.Abs(outVec - ZeroVector), Epsilon)), outVec / in1Vec, ZeroVector));
                     firstVec.CopyTo(array1.Field, i);
                     outVec.CopyTo(arrayToModify.Field, i);
                     i += LaneCount;
