@@ -181,7 +181,7 @@ namespace PrinoTec.EasyScript
                     while (sQLiteDataReader2.Read())
                     {
                         string key = sQLiteDataReader2.GetString(0);
-                        string str2 = sQLiteDataReader2.GetString(1);
+                        string str2 = sQLiteDataReader2.FieldCount > 1 ? sQLiteDataReader2.GetString(1) : null;
                         if (string.IsNullOrEmpty(key))
                             continue;
                         if (string.IsNullOrEmpty(str2))
