@@ -433,7 +433,7 @@ namespace PrinoTec.EasyScript
                 {
                     t = tk.Price;
 
-                    if(Utils.DoubleLess(t, 0))
+                    if(Utils.DoubleLess(0, t))
                         return chartSelection.SymbolSelection.GetMinTick(t);
                 }
             }
