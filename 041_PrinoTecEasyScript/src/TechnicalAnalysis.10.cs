@@ -355,13 +355,13 @@ namespace PrinoTec.EasyScript
             if (length < 3) return 0;
             if (length != src2.DataLength) return 0;
 
-            // Every iteration adds to the one shared sum, so the parallel path and the vector path
-            // need not give equal results.
+            // Every iteration adds to the one shared sum, so the additions are taken under a lock.
+            var sumLock = new object();
             Parallel.For(1, length, i =>
             {
                 var src1Diff = Math.Abs(src1.Data[i] - src1.Data[i - 1]);
                 var src2Diff = Math.Abs(src2.Data[i] - src2.Data[i - 1]);
-                sum += src1Diff * src2Diff;
+                lock (sumLock) { sum += src1Diff * src2Diff; }
             });
 
             // This divides by length - 2, although there are length - 1 differences. For example,
@@ -444,9 +444,9 @@ namespace PrinoTec.EasyScript
             minVal = maxVal;
 
             var index = startP;
-            // The loop stops when index equals endP, so endP itself is never examined. For
-            // example, a range of 2 to 5 reads indices 2, 3 and 4.
-            while (index != endP)
+            // The loop runs through endP inclusive. For
+            // example, a range of 2 to 5 reads indices 2, 3, 4 and 5.
+            while (index <= endP)
             {
                 double d = src.Data[index];
                 maxVal = SerializationSupport.ComputeMaximum(maxVal, d, 730, 754);
