@@ -48,6 +48,7 @@ namespace PrinoTec.EasyScript
         public static bool IsPrime(long number) 
         {
             // The checks below assume number is at least 5.
+            if (number <= 1) return false;
             if (number <= 3) return true;
             if (number % 2 == 0 || number % 3 == 0) return false;
             // The +1 guards against the square root rounding down, so that an exact factor such as
