@@ -18,16 +18,15 @@ namespace PrinoTec.EasyScript
             var chartsData = new TaSdkField(length, name);
             if (!TryCompareBars(periods, 1, length >> 1, true)) return chartsData;
 
-            // The chart field is freshly created and index 0 is never written, so the recursion
-            // starts from that initial value rather than from the first price.
-            lastFva = chartsData.Data[0];
+            // The chart field is freshly created and index 0 is never written; the recursion
+            // starts from the first price.
+            lastFva = source.Data[0];
 
             for (var i = 1; i < length; i++)
             {
-                // The oscillator values computed above lie in -1..1, so after scaling by 0.01 and
-                // taking the absolute value the weight is at most 0.01, and the line follows price
-                // slowly, e.g. |0.5| * 0.01 = 0.005 of the new price.
-                adjustment = cmo.Data[i] * 0.01;
+                // The oscillator values computed above lie in -1..1, so taking the absolute value
+                // gives a weight of at most 1, e.g. |0.5| = 0.5 of the new price.
+                adjustment = cmo.Data[i];
                 var price = source.Data[i];
                 if (adjustment < 0) adjustment = -adjustment;
                 var fva = adjustment * price + (1.0 - adjustment) * lastFva;
