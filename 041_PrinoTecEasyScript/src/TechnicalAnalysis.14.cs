@@ -86,9 +86,8 @@ namespace PrinoTec.EasyScript
             {
                 double trh = Math.Max(close.Data[i - 1], high.Data[i]);
                 double trl = Math.Min(close.Data[i - 1], low.Data[i]);
-                // A close equal to the previous one falls into the trh branch, so this path gives
-                // c - max(prev, high) there rather than zero.
-                williamsAD.Data[i] = close.Data[i] - (close.Data[i] > close.Data[i - 1] ? trl : trh);
+                // A close equal to the previous one contributes zero, matching the vector path.
+                williamsAD.Data[i] = close.Data[i] > close.Data[i - 1] ? close.Data[i] - trl : (close.Data[i] < close.Data[i - 1] ? close.Data[i] - trh : 0);
             });
 
             williamsAD.Data[0] = 0;
