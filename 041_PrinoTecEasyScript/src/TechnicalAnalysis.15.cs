@@ -189,10 +189,12 @@ namespace PrinoTec.EasyScript
 
             if (kSlowingPeriods > 1)
             {
-                // K is replaced by its moving average, and D is then averaged from the slowed K.
+                // K is replaced by its moving average.
                 k = GetMAByType(k, kSlowingPeriods, maType, nameof(k));
-                d = GetMAByType(k, dPeriods, maType, nameof(d));
             }
+
+            // D is always averaged from K after any slowing.
+            d = GetMAByType(k, dPeriods, maType, nameof(d));
 
             // These are re-registered because k and d may now refer to new fields that replace the
             // ones stored earlier.
@@ -233,9 +235,9 @@ namespace PrinoTec.EasyScript
 
             if (kSlowingPeriods > 1)
             {
-                // The smoothed K is stored under the name "kSlowing", but the dictionary entry
-                // below is still keyed by that field's name.
-                state.PercentK = GetMAByType(state.PercentK, kSlowingPeriods, maType, "kSlowing");
+                // The smoothed K keeps the name "k", so the dictionary entry below replaces the
+                // unsmoothed K.
+                state.PercentK = GetMAByType(state.PercentK, kSlowingPeriods, maType, "k");
             }
 
             // D is always computed here, from K after any slowing.
