@@ -145,8 +145,8 @@ namespace PrinoTec.EasyScript
         public static TaSdkField EaseOfMovement(TaSdkField high, TaSdkField low, TaSdkField close, TaSdkField volume, int periods, int maType, string name)
 
         {
-            // Chooses between the SIMD and parallel implementations. The two differ in how they
-            // handle zero or negative ranges, as noted in each.
+            // Chooses between the SIMD and parallel implementations. Both store the scaled raw
+            // midpoint move for a zero range.
             if (StrategyHelpers.HasVectorAcceleration(941, 983))
             {
                 return VectorizedEaseOfMovement(high, low, close, volume, periods, maType, name);
@@ -250,14 +250,14 @@ namespace PrinoTec.EasyScript
                 var vDifference = vHigh - vLow;
 
                 // Calculate vMax where vDifference > epsilon
-                var vMaxResult = Vector.ConditionalSelect(Vector.GreaterThan(Vector.Abs(vDifference), vEpsilon),
+                var vMaxResult = Vector.ConditionalSelect(Vector.GreaterThan(vDifference, vEpsilon),
                                                           vVolume / vDifference,
                                                           Vector<double>.Zero);
 
-                // Calculate vMed where vMax > 0
-                var vMedResult = Vector.ConditionalSelect(Vector.GreaterThan(Vector.Abs(vMaxResult), Vector<double>.Zero),
+                // Calculate vMed where vMax > epsilon, otherwise keep the scaled raw move
+                var vMedResult = Vector.ConditionalSelect(Vector.GreaterThan(vMaxResult, vEpsilon),
                                                           vMax / vMaxResult * vMax100k,
-                                                          Vector<double>.Zero);
+                                                          vMax * vMax100k);
 
                 // Store the result back into the result array
                 vMedResult.CopyTo(result.Data, i);
@@ -277,6 +277,8 @@ namespace PrinoTec.EasyScript
                     max = volume.Data[i] / spread;      // Using volume as a measurement of directional flow
                 if (SerializationSupport.EvaluateMathOp(max, 721, '\u02B5') > double.Epsilon)
                     med = change / max;            // Normalize the change by the computed max
+                else
+                    med = change;
 
                 // Store the calculated result, scaling it by 100,000
                 result.Data[i] = med * 100000;
