@@ -55,12 +55,11 @@ namespace PrinoTec.EasyScript
                         var dmFirstAmount = plusDmField.Data[i];
 
                         // Entries that are effectively zero are skipped. The first nonzero PlusDM
-                        // value decides the trend, and a positive value gives 0 here, as the code
-                        // stands.
+                        // value decides the trend, and a positive value gives a long (1) trend.
                         if (!(Math.Abs(dmFirstAmount) > double.Epsilon))
                             continue;
 
-                        trend = dmFirstAmount > 0 ? 0 : 1;
+                        trend = dmFirstAmount > 0 ? 1 : 0;
                         break;
                     }
                 }
