@@ -101,7 +101,7 @@ namespace dalmeRel
             }
             catch
             {
-                // ignored
+                RemoveAlert(srcAlert);
             }
             finally
             {
