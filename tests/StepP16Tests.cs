@@ -117,5 +117,52 @@ namespace Tests.StepP16
                 DataManager.ConnectedDataFeeds.TryRemove("TP16Feed", out _);
             }
         }
+
+        // A row keeps a profit/loss mode (the grid's profit/loss menu); the user types a new last price into its Last cell.
+        [Fact]
+        public void EditingTheLastPriceOfARowWithAProfitLossModeRefreshesItsProfitLoss()
+        {
+            DataManager.ConnectedDataFeeds["TG1Feed"] = (IDataFeed)new FeedProxy().GetTransparentProxy();
+            try
+            {
+                using (var form = new Form { Width = 1000, Height = 500 })
+                {
+                    var grid = new dalmeRel.DataManagerUI2 { Dock = DockStyle.Fill };
+                    form.Controls.Add(grid);
+                    form.Show();
+                    Application.DoEvents();
+
+                    var data = new DataManagerUIData();
+                    data.Rows.Add(new RowTag(new SymbolSelection { Symbol = "AAA", Name = "AAA Inc", DataFeed = "TG1Feed" }, false));
+                    data.Columns[0] = new DataManagerUIColumn { ColumnID = (int)dalmeRel.ColumnId.Symbol, Visible = true };
+                    data.Columns[1] = new DataManagerUIColumn { ColumnID = (int)dalmeRel.ColumnId.Last, Visible = true };
+                    grid.LoadData(data);
+                    for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+
+                    var sg = (beeUI.beeSuperGrid)typeof(dalmeRel.DataManagerUI2).GetField("symbolGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
+                    var row = (GridRow)sg.PrimaryGrid.Rows[0];
+                    ((RowTag)row.Tag).PLMode = ProfitLossCalcMode.Currency;
+                    // the profit/loss updates waiting for the grid's window, as the row's profit/loss callback queues them
+                    var pending = (System.Collections.Concurrent.ConcurrentQueue<Tuple<GridRow, bool, double>>)typeof(dalmeRel.DataManagerUI2).GetField("PendingRowUpdates", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
+                    while (pending.TryDequeue(out _)) { }
+
+                    using (var editor = new GridDoubleInputEditControl { EditorValue = 101.5 })
+                    {
+                        var edit = new GridEditEventArgs(sg.PrimaryGrid, row.Cells[sg.FindColumnById(dalmeRel.ColumnId.Last, sg.PrimaryGrid)], editor);
+                        typeof(dalmeRel.DataManagerUI2).GetMethod("HandleGridEdit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { sg, edit });
+                        Assert.False(edit.Cancel);
+                    }
+
+                    bool refreshed = false;
+                    foreach (var update in pending)
+                        refreshed |= update.Item1 == row && update.Item2;
+                    Assert.True(refreshed);
+                }
+            }
+            finally
+            {
+                DataManager.ConnectedDataFeeds.TryRemove("TG1Feed", out _);
+            }
+        }
     }
 }
