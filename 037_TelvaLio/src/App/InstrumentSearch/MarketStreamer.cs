@@ -304,8 +304,8 @@ namespace App.InstrumentSearch {
 						continue;
 					}
 
-					var toSubscribe = new Dictionary<SubscriptionKey, int>(s_instrumentsToBeSubscribed);
 					var toUnsubscribe = new Dictionary<SubscriptionKey, int>(s_instrumentsToBeUnsubscribed);
+					var toSubscribe = new Dictionary<SubscriptionKey, int>(s_instrumentsToBeSubscribed);
 					int removedValue;
 					foreach (var pendingKey in toSubscribe.Keys)
 					{
@@ -314,6 +314,12 @@ namespace App.InstrumentSearch {
 					foreach (var pendingKey in toUnsubscribe.Keys)
 					{
 						s_instrumentsToBeUnsubscribed.TryRemove(pendingKey, out removedValue);
+					}
+					// A key that was subscribed and unsubscribed again within this pass is not sent
+					// as a subscribe.
+					foreach (var pendingKey in toUnsubscribe.Keys)
+					{
+						toSubscribe.Remove(pendingKey);
 					}
 
 					// Unsubscribes go out before subscribes, and in batches of up to 100. For
