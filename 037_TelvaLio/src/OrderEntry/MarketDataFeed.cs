@@ -147,8 +147,13 @@ namespace OrderEntry
                 if (m_connection == null)
                     return;
 
+                // While the hub is not connected the queues stay as they are and the flag is set
+                // again, so they are sent on a later pass.
                 if (m_connection.State != HubConnectionState.Connected)
+                {
+                    m_subscriptionsChanged.Value = true;
                     return;
+                }
 
                 if (String.IsNullOrEmpty(m_defaultAccount) == true)
                     return;
@@ -250,7 +255,16 @@ namespace OrderEntry
                 if (m_dequeue.TryDequeue(out var quoteListModel))
                 {
                     if (quoteListModel != null)
-                        ProcessQuoteList(quoteListModel);
+                    {
+                        try
+                        {
+                            ProcessQuoteList(quoteListModel);
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.DFRalvezo.Error(ex);
+                        }
+                    }
 
                     // The loop continues without sleeping while quotes are waiting, so a steady
                     // stream of quotes delays subscription changes.
@@ -476,14 +490,18 @@ namespace OrderEntry
         /// </summary>
         private static void ThreadListen()
         {
-            // Looks up instruments for symbols queued by ProcessSubscripionChanges; the pending
-            // set is copied and cleared each round, and the thread sleeps 100 ms when it is empty.
+            // Looks up instruments for symbols queued by ProcessSubscripionChanges; each pending
+            // symbol is removed as it is taken, and the thread sleeps 100 ms when there is none.
             while (m_stopSubscriptionThread.Value == false)
             {
                 try
                 {
-                    var pendingLookups = new Dictionary<String, Int32>(m_pendingInstrumentLookups);
-                    m_pendingInstrumentLookups.Clear();
+                    var pendingLookups = new Dictionary<String, Int32>();
+                    foreach (var symbol in m_pendingInstrumentLookups.Keys)
+                    {
+                        if (m_pendingInstrumentLookups.TryRemove(symbol, out var mark))
+                            pendingLookups[symbol] = mark;
+                    }
 
                     if (pendingLookups.Count < 1)
                     {
