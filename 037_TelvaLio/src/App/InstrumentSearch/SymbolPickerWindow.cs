@@ -270,13 +270,14 @@ namespace App.InstrumentSearch
 
         protected override void SetSupportMultiple(bool value)
         {
-            // If the value is unchanged, nothing is done. Note that base.supportMultiple is not
-            // assigned here, so only the controls' MultiSelect reflects the new value.
+            // If the value is unchanged, nothing is done. base.supportMultiple is assigned here
+            // together with the controls' MultiSelect.
             if (value == base.supportMultiple)
             {
                 return;
             }
 
+            base.supportMultiple = value;
             this.symbolTree.MultiSelect = value;
             this.FormState.superGridControl.PrimaryGrid.MultiSelect = value;
             this.RunPostLoadingActions();
