@@ -256,10 +256,11 @@ namespace OrderEntry
         /// </summary>
         protected override void SetSupportMultiple(bool value)
         {
-            // An unchanged value returns early. Note that supportMultiple itself is not assigned
-            // here, only the MultiSelect flag on both controls.
+            // An unchanged value returns early. supportMultiple is assigned here together with
+            // the MultiSelect flag on both controls.
             if (value == supportMultiple)
                 return;
+            supportMultiple = value;
             contextModel.SymbolTree.MultiSelect = value;
             symbolGrid.PrimaryGrid.MultiSelect = value;
             RunPostLoadingActions();
