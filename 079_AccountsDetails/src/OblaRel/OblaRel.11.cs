@@ -213,7 +213,7 @@ public partial class OblaRel : IDataFeed
     public int CompareOrderSymbols(SymbolSelection s1, SymbolSelection s2)
     {
         int num = CompareRealtimeSymbols(s1, s2);
-        if (num != 0)
+        if (num != 0 || s1 == null)
         {
             return num;
         }
