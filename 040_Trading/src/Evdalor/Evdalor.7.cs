@@ -219,7 +219,7 @@ namespace Evdalor
         {
             // Compare at symbol level first
             var compare = CompareRealtimeSymbols(s1, s2);
-            if (compare != 0)
+            if (compare != 0 || s1 == null)
                 return compare;
 
             // If there is no broker data or the same broker then check at Order symbol level
