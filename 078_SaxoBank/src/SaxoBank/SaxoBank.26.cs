@@ -133,9 +133,10 @@ namespace SaxoBank
         public int CompareOrderSymbols(SymbolSelection s1, SymbolSelection s2)
         {
             // Equal feed and identifier give 0 here, and when both symbols are null this also
-            // returns 0, so the dereferences below are only reached with two non-null symbols.
+            // returns 0, which is returned as it is, so the dereferences below are only reached
+            // with two non-null symbols.
             int num = CompareRealtimeSymbols(s1, s2);
-            if (num != 0)
+            if (num != 0 || s1 == null)
             {
                 return num;
             }
