@@ -160,5 +160,14 @@ namespace Tests.StepJ5
             Assert.True(feed.CompareOrderSymbols(withAccount, otherAccount) > 0);
             Assert.True(feed.CompareOrderSymbols(Symbol("A", "A"), otherAccount) < 0);
         }
+
+        /// <summary>
+        /// Two null order symbols compare equal, as two null realtime symbols do.
+        /// </summary>
+        [Fact]
+        public void TwoNullOrderSymbolsCompareEqual()
+        {
+            Assert.Equal(0, new SaxoFeed().CompareOrderSymbols(null, null));
+        }
     }
 }

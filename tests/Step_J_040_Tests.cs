@@ -222,5 +222,11 @@ namespace Tests.StepJ040
             Assert.True(feed.CompareRealtimeSymbols(null, S("A")) > 0);
             Assert.True(feed.CompareRealtimeSymbols(new SymbolSelection { Symbol = "A", DataFeed = "Evdalor" }, new SymbolSelection { Symbol = "B", DataFeed = "Evdalor" }) < 0);
         }
+
+        [Fact]
+        public void SymbolComparison_TwoNullOrderSymbols_AreEqual()
+        {
+            Assert.Equal(0, new global::Evdalor.Evdalor().CompareOrderSymbols(null, null));
+        }
     }
 }
