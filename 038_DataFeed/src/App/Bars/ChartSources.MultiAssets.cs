@@ -67,14 +67,17 @@ namespace App.Bars
         }
         if (host == null)
         {
-          host = new BarBuilderHost(chartSelection, context) { SeriesName = requestId };
-          // AddOrUpdate overwrites any session another thread added under the same key since the
-          // lookup.
-          Sessions.AddOrUpdate(requestId, host, (key, existing) => host);
+          BarBuilderHost created = new BarBuilderHost(chartSelection, context) { SeriesName = requestId };
+          // A session another thread added under the same key since the lookup is kept and
+          // reused.
+          host = Sessions.AddOrUpdate(requestId, created, (key, existing) => existing ?? created);
           // The first chart of a request triggers the load and returns here; it is not added to
           // subscriptions in this path.
-          host.LoadHistory(chartGuid, chartSelection, context, LoadOptions.Initial);
-          return;
+          if (ReferenceEquals(host, created))
+          {
+            host.LoadHistory(chartGuid, chartSelection, context, LoadOptions.Initial);
+            return;
+          }
         }
 
         // Polls every 100 ms and gives up after more than 1000 polls, about 100 seconds; on
