@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using DataFeed;
@@ -121,6 +122,65 @@ namespace Tests.Step038
             Assert.Equal(9.99, selection.RoundTick(9.991), 10);
             Assert.Equal(0.05, selection.GetMinTick(12));
             Assert.Equal(0.01, selection.GetMinTick(10));
+        }
+    }
+
+    public class BrokerOrderParametersTests
+    {
+        [Fact]
+        public void ParametersWithoutCashAccountIdCompareWithoutThrowing()
+        {
+            var withoutId = new BrokerOrderParameters { Account = "U1" };
+            withoutId.SetZenvirelCashAccount(null, "cash");
+            var withId = new BrokerOrderParameters { Account = "U1" };
+            withId.SetZenvirelCashAccount("C1", "cash");
+
+            Assert.False(withoutId.Equals(withId));
+            Assert.True(withoutId.Equals(withoutId.CreateCopy()));
+        }
+    }
+
+    public class ChartSelectionFilterTests
+    {
+        private static ChartSelection Filtered(DateTime from, DateTime to) => new ChartSelection
+        {
+            SymbolSelection = new SymbolSelection { Symbol = "ESZ6", DataFeed = "T038NoFeed" },
+            Periodicity = Periodicity.Minutely,
+            Interval = 5,
+            BarsCount = 10,
+            FilterData = true,
+            FilterDataFrom = from,
+            FilterDataTo = to
+        };
+
+        [Fact]
+        public void SameFilterHoursOnAnotherDayGiveTheSameRequestId()
+        {
+            var monday = Filtered(new DateTime(2026, 1, 5, 9, 0, 0), new DateTime(2026, 1, 5, 17, 30, 0));
+            var tuesday = Filtered(new DateTime(2026, 1, 6, 9, 0, 0), new DateTime(2026, 1, 6, 17, 30, 0));
+
+            Assert.Equal(monday.GetHistoricalRequestID(), tuesday.GetHistoricalRequestID());
+        }
+
+        [Fact]
+        public void CachedBarsKeepThePartOfANightWindowAfterMidnight()
+        {
+            var type = typeof(ChartSelection).Assembly.GetType("App.Charting.BarAggregation", true);
+            object aggregation = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
+            var serie = new BarSerie();
+            serie.SetFromList(new List<Bar>
+            {
+                new Bar(new DateTime(2026, 1, 5, 23, 0, 0), 1, 1, 1, 1, 10),
+                new Bar(new DateTime(2026, 1, 6, 1, 0, 0), 2, 2, 2, 2, 10),
+                new Bar(new DateTime(2026, 1, 6, 10, 0, 0), 3, 3, 3, 3, 10)
+            });
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            type.GetField("barSerie", flags).SetValue(aggregation, serie);
+            var selection = Filtered(new DateTime(2026, 1, 5, 22, 0, 0), new DateTime(2026, 1, 6, 6, 0, 0));
+
+            var result = (BarSerie)type.GetMethod("LoadBars", flags).Invoke(aggregation, new object[] { selection });
+
+            Assert.Equal(new[] { 23, 1 }, result.GetBarList().Select(bar => bar.Date.Hour).ToArray());
         }
     }
 }
