@@ -14,6 +14,7 @@ namespace DataFeed
     public static partial class MultiLegTickCache
     {
         private static readonly int _msDelay = 500;
+        private static readonly object _mergeLock = new object();
         private static ConcurrentDictionary<string, MultiLegTick> _cache = new ConcurrentDictionary<string, MultiLegTick>();
         private static ConcurrentDictionary<string, System.Tuple<int, NewMultiLegQuoteHandler>> _delayedValues = new ConcurrentDictionary<string, System.Tuple<int, NewMultiLegQuoteHandler>>();
 
@@ -85,6 +86,8 @@ namespace DataFeed
 
             #endregion local methods
 
+            lock (_mergeLock)
+            {
             if (_cache.TryGetValue(id, out MultiLegTick cachedTick))
             {
                 cte = cachedTick;
@@ -103,6 +106,9 @@ namespace DataFeed
             }
             else
             {
+                // The merge goes into a fresh copy, so a stored entry is never changed after it
+                // is published.
+                cte = new MultiLegTick(cte);
                 copyTickToCachedTick();
             }
 
@@ -110,6 +116,7 @@ namespace DataFeed
             // addTick always returns cte, so the stored entry ends up as the merged or newly built
             // tick whether or not the key already exists.
             _cache.AddOrUpdate(id, cte, addTick);
+            }
 
             // Processing a tick drops any pending delayed snapshot for this identifier.
             _delayedValues.TryRemove(id, out var _);
