@@ -271,7 +271,7 @@ namespace DataFeed
                 }
 
                 frm.CancelButton.Tag = null;
-                frm.SecurityInfo.ExtraButton.Tag = null;
+                frm.SecurityInfo.MaxLimitButton.Tag = null;
 
                 // Margins load asynchronously and report back through a callback. The loader
                 // stores the returned id, which lets it match the callback to this request.
