@@ -158,11 +158,11 @@ namespace DataFeed
 			{
 				var Form = this.Parent.Holder.Handlers.Owner;
 
-				// The link keeps the document list in Tag for later use when clicked.
-				Form.SecurityInfo.KidsLink.Tag = this.Kids;
+				// The button keeps the document list in Tag for later use when clicked.
+				Form.SecurityInfo.MaxLimitButton.Tag = this.Kids;
 				// Row 9 is the key-information row, and 28 matches the StepIndex growth below.
 				Form.layoutPanel.RowStyles[9].Height = 28f;
-				Form.SecurityInfo.KidsLink.Visible = true;
+				Form.SecurityInfo.MaxLimitButton.Visible = true;
 				Form.StepIndex += 28;
 
 				var Sz = Form.Size;
