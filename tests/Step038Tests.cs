@@ -123,6 +123,44 @@ namespace Tests.Step038
             Assert.Equal(0.05, selection.GetMinTick(12));
             Assert.Equal(0.01, selection.GetMinTick(10));
         }
+
+        [Fact]
+        public void CopyKeepsTheOptionExerciseStyleAndCalcMethod()
+        {
+            var selection = new SymbolSelection { Symbol = "ESZ6", DataFeed = "T038NoFeed", OptionExerciseStyle = OptionClass.AMERICAN, OptionCalcMethod = OptionCalcMethod.BINOMIAL };
+
+            var copy = selection.CreateCopy();
+
+            Assert.Equal((OptionClass?)OptionClass.AMERICAN, copy.OptionExerciseStyle);
+            Assert.Equal((OptionCalcMethod?)OptionCalcMethod.BINOMIAL, copy.OptionCalcMethod);
+        }
+    }
+
+    public class SessionAndChainTests
+    {
+        [Fact]
+        public void SessionPastMidnightHoldsATimeAfterMidnight()
+        {
+            var session = new ExchangeSession(new DateTime(2026, 3, 2, 22, 0, 0, DateTimeKind.Utc), new DateTime(2026, 3, 3, 2, 0, 0, DateTimeKind.Utc));
+
+            Assert.True(session.IsInSession(new DateTime(2026, 3, 3, 1, 0, 0, DateTimeKind.Utc), 0));
+            Assert.True(session.IsInSession(new DateTime(2026, 3, 2, 23, 0, 0, DateTimeKind.Utc), 0));
+            Assert.False(session.IsInSession(new DateTime(2026, 3, 3, 10, 0, 0, DateTimeKind.Utc), 0));
+        }
+
+        [Fact]
+        public void RemovingExpiredOptionsKeepsThoseExpiringToday()
+        {
+            DateTime today = DateTime.UtcNow.Date;
+            var chain = new OptionChain();
+            chain.Add(new OptionChainElement { Expiry = today, Strike = 100.0, Series = OptionSeries.CALL, Symbol = new SymbolSelection { ImportTicker = "T038TODAY", TradingClass = "ABC" } });
+            chain.Add(new OptionChainElement { Expiry = today.AddDays(-1), Strike = 100.0, Series = OptionSeries.CALL, Symbol = new SymbolSelection { ImportTicker = "T038PAST", TradingClass = "ABC" } });
+
+            chain.RemoveExpiredOptions();
+
+            Assert.Equal(1, chain.OptionsCount);
+            Assert.Equal(new[] { today }, chain.GetExpiries("ABC"));
+        }
     }
 
     public class BrokerOrderParametersTests
