@@ -157,9 +157,9 @@ namespace App.Trading
                 profitLoss = position.GetProfitLoss(SymbolSelection.PointValue * SymbolSelection.LotSize, price);
             }
 
-            // The highlight status is the truncated absolute profit or loss taken before currency
-            // conversion, e.g. -12.7 gives status 12.
-            BookHighlightStatus profitLossStatus = (BookHighlightStatus)(int)Math.Abs(profitLoss);
+            // The highlight status is the sign of the profit or loss taken before currency
+            // conversion, e.g. -12.7 gives Negative.
+            BookHighlightStatus profitLossStatus = (BookHighlightStatus)Math.Sign(profitLoss);
             if (this.AmountOptions.rightCheck.Checked)
             {
                 profitLoss = this.ConvertToCurrency(profitLoss);
