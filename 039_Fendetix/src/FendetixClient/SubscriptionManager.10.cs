@@ -327,8 +327,8 @@ internal sealed partial class SubscriptionManager : IDisposable
 				}
 				if (response == null)
 				{
-					// Parse failure and server error each bump the counter once and stop; a null
-					// result with no error returns without bumping it.
+					// Parse failure, server error and a null result with no error each bump the
+					// counter once and stop.
 					Interlocked.Increment(ref completionCount);
 					return;
 				}
@@ -340,6 +340,10 @@ internal sealed partial class SubscriptionManager : IDisposable
 				else
 				{
 					hasResult = response.Result != null;
+					if (!hasResult)
+					{
+						Interlocked.Increment(ref completionCount);
+					}
 				}
 				// hasResult is only set in the no-error branch, so after a server error it keeps
 				// its earlier value.
@@ -356,8 +360,9 @@ internal sealed partial class SubscriptionManager : IDisposable
 			}
 			catch (Exception ex)
 			{
-				// An exception here is logged but does not raise completionCount.
+				// An exception here is logged and still raises completionCount.
 				Logger.DFFendetix.Error(ex);
+				Interlocked.Increment(ref completionCount);
 			}
 		}
 
