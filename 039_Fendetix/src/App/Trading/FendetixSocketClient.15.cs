@@ -191,6 +191,7 @@ namespace App.Trading
                 catch (Exception e)
                 {
                     Logger.DFFendetix.Error(e);
+                    System.Threading.Interlocked.Increment(ref completedCount);
                 }
             }
 
