@@ -138,7 +138,7 @@ namespace beeBookDX
 					df.OnPortfolioChanged += OnPortfolioChanged;
 					df.OnOrderStatusNotification += OnOrderStatusNotification;
 
-					if ( SymbolSelection.BrokerOrderParameters != null && string.IsNullOrEmpty( SymbolSelection.BrokerOrderParameters.AccountString ) )
+					if ( SymbolSelection != null && SymbolSelection.BrokerOrderParameters != null && string.IsNullOrEmpty( SymbolSelection.BrokerOrderParameters.AccountString ) )
 						SymbolSelection.BrokerOrderParameters.AccountString = df.GetAccountString( SymbolSelection.BrokerOrderParameters );
 
 					df.Subscribe( m_symbolSelection.Value, true, true, null );
