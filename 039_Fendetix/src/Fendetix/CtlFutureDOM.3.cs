@@ -156,7 +156,7 @@ namespace Fendetix
 				dataFeed.OnOrderStatusNotification += OnOrderStatusNotification;
 				// The account string is filled from the feed only when parameters exist and no
 				// account is set yet.
-				if (SymbolSelection.BrokerOrderParameters != null && string.IsNullOrEmpty(SymbolSelection.BrokerOrderParameters.AccountString))
+				if (SymbolSelection != null && SymbolSelection.BrokerOrderParameters != null && string.IsNullOrEmpty(SymbolSelection.BrokerOrderParameters.AccountString))
 				{
 					SymbolSelection.BrokerOrderParameters.AccountString = dataFeed.GetAccountString(SymbolSelection.BrokerOrderParameters);
 				}
