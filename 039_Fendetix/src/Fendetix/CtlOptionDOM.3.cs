@@ -180,7 +180,7 @@ namespace Fendetix
 
 					// The account string is fetched only when order parameters exist and carry
 					// none.
-					if (SymbolSelection.BrokerOrderParameters != null && string.IsNullOrEmpty(SymbolSelection.BrokerOrderParameters.AccountString))
+					if (SymbolSelection != null && SymbolSelection.BrokerOrderParameters != null && string.IsNullOrEmpty(SymbolSelection.BrokerOrderParameters.AccountString))
 						SymbolSelection.BrokerOrderParameters.AccountString = dataFeed.GetAccountString(SymbolSelection.BrokerOrderParameters);
 
 					dataFeed.Subscribe(m_symbolSelection.Value, true, true);
