@@ -168,7 +168,7 @@ namespace App.Trading
 				datafeed.OnOrderStatusNotification += new OrderStatusNotificationHandler(this.HandleOrder);
 				// The account string is filled in only when it is empty, so an account the user
 				// already chose is kept.
-				if (this.SymbolSelection.BrokerOrderParameters != null && string.IsNullOrEmpty(this.SymbolSelection.BrokerOrderParameters.AccountString))
+				if (this.SymbolSelection != null && this.SymbolSelection.BrokerOrderParameters != null && string.IsNullOrEmpty(this.SymbolSelection.BrokerOrderParameters.AccountString))
 				{
 					this.SymbolSelection.BrokerOrderParameters.AccountString = datafeed.GetAccountString(this.SymbolSelection.BrokerOrderParameters);
 				}
