@@ -17,8 +17,8 @@ namespace App.Trading
 	internal sealed partial class FendetixClient : IDisposable
 	{
 		/// <summary>
-		/// Returns the first of three fixed ports that no active TCP connection uses as its local
-		/// end, or 0 when all three are taken. Callers must treat 0 as no port found.
+		/// Returns the first of three fixed ports that no active TCP connection or listener uses as
+		/// its local end, or 0 when all three are taken. Callers must treat 0 as no port found.
 		/// </summary>
 		private static int GetAvailablePort()
 		{
@@ -28,9 +28,10 @@ namespace App.Trading
 				63445,
 				63446
 			};
-			// Only active connections are checked, so a port that has a listener but no connection
-			// still counts as free.
+			// Active connections and listeners are both checked, so a port that has a listener but
+			// no connection counts as taken.
 			TcpConnectionInformation[] connections = IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections();
+			System.Net.IPEndPoint[] listeners = IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners();
 			foreach (int port in ports)
 			{
 				bool available = true;
@@ -40,6 +41,13 @@ namespace App.Trading
 					{
 						available = false;
 						break;
+					}
+				}
+				for (int j = 0; available && j < listeners.Length; j++)
+				{
+					if (listeners[j].Port == port)
+					{
+						available = false;
 					}
 				}
 				if (available)
