@@ -385,13 +385,13 @@ internal sealed partial class SubscriptionManager : IDisposable
 
 	/// <summary>
 	/// Returns the first of three fixed ports not used as a local endpoint by an active TCP
-	/// connection, or 0 when all three are taken. Listening sockets without a connection are not in
-	/// this list.
+	/// connection or listener, or 0 when all three are taken.
 	/// </summary>
 	private static int FindAvailablePort()
 	{
 		int[] candidatePorts = new int[3] { 63444, 63445, 63446 };
 		TcpConnectionInformation[] activeTcpConnections = IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections();
+		System.Net.IPEndPoint[] activeTcpListeners = IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners();
 		for (int i = 0; i < candidatePorts.Length; i++)
 		{
 			int port = candidatePorts[i];
@@ -402,6 +402,13 @@ internal sealed partial class SubscriptionManager : IDisposable
 				{
 					isAvailable = false;
 					break;
+				}
+			}
+			for (int j = 0; isAvailable && j < activeTcpListeners.Length; j++)
+			{
+				if (activeTcpListeners[j].Port == port)
+				{
+					isAvailable = false;
 				}
 			}
 			if (isAvailable)
