@@ -48,8 +48,8 @@ namespace App.Trading
                 if (amount > 0d)
                 {
                     var buyRequest = new TradingBuyRequest();
-                    // Only buy requests carry a label built from orderId; sell requests are sent
-                    // unlabelled.
+                    // Buy and sell requests carry a label built from orderId, so updates can be
+                    // traced back to the order.
                     buyRequest.Parameters.Label = TradingSessionSelection.FormatGuid(ref orderId, StringResolver.DecodeStringAlt(560869342, 'F', 5), '\u0092', 199);
                     buyRequest.Parameters.InstrumentName = instrumentName;
 
@@ -84,6 +84,7 @@ namespace App.Trading
                 else
                 {
                     var sellRequest = new TradingSellRequest();
+                    sellRequest.Parameters.Label = TradingSessionSelection.FormatGuid(ref orderId, StringResolver.DecodeStringAlt(560869342, 'F', 5), '\u0092', 199);
                     sellRequest.Parameters.InstrumentName = instrumentName;
 
                     // Unlike the buy branch, sells honour useQuoteAmount regardless of isInverse.
