@@ -92,8 +92,7 @@ namespace FendetixClient
 				if (amount > 0.0)
 				{
 					TradingBuyRequest tradingBuyRequest = new TradingBuyRequest();
-					// Only the buy request carries a label built from accountId; the sell request
-					// is sent without one.
+					// Buy and sell requests carry a label built from accountId.
 					tradingBuyRequest.Parameters.Label = TradingSymbolSelection2.FormatGuid(ref accountId, Resources.DecodeString(2, null, 356906488), 141, 191);
 					tradingBuyRequest.Parameters.InstrumentName = instrument;
 					// With useContracts set, contracts becomes the size and amount only decides
@@ -128,6 +127,7 @@ namespace FendetixClient
 				else
 				{
 					TradingSellRequest tradingSellRequest = new TradingSellRequest();
+					tradingSellRequest.Parameters.Label = TradingSymbolSelection2.FormatGuid(ref accountId, Resources.DecodeString(2, null, 356906488), 141, 191);
 					tradingSellRequest.Parameters.InstrumentName = instrument;
 					if (useContracts)
 					{
