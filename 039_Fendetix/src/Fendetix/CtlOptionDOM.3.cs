@@ -192,8 +192,8 @@ namespace Fendetix
 										{
 											if (requestId == expectedId && position != null)
 											{
-												m_portfolioPositionShown.Value = true;
 												PrintOpenPosition(position);
+												m_portfolioPositionShown.Value = false;
 											}
 										});
 
