@@ -62,10 +62,10 @@ namespace Fendetix
                         return;
                     }
 
-                    // Ages are counted in whole seconds since midnight, so an age taken across
-                    // midnight comes out negative. A negative age is below the limit, so the old
-                    // highlight is kept.
-                    int tickTime = (int)DateTime.Now.TimeOfDay.TotalSeconds;
+                    // Ages are counted in milliseconds of Environment.TickCount, the clock the
+                    // cell style handler compares against; the subtraction stays correct across
+                    // the TickCount wraparound because int arithmetic wraps too.
+                    int tickTime = Environment.TickCount;
 
                     // Row 0 prices and sizes come from the tick first. The depth pass below skips
                     // those columns for row 0, so a tick value is not overwritten. Only the offer
@@ -122,9 +122,8 @@ namespace Fendetix
                                 // If the value did not change and the last change is recent
                                 // enough, keep the earlier highlight and its start time. Keeping
                                 // the start time stops a steady value from resetting the clock, so
-                                // the highlight ends once age reaches MAX_TIME_AND_SALES_ROWS. For
-                                // example, a change at 100 s gives a limit of 20 at age 19, which
-                                // keeps the highlight, and at age 20, which drops it.
+                                // the highlight ends once age reaches MAX_TIME_AND_SALES_ROWS
+                                // milliseconds.
                                 int age = tickTime - cell.TickTime;
                                 if (m_highlight == BookHighlightStatus.None &&
                                     age < MAX_TIME_AND_SALES_ROWS)
