@@ -110,7 +110,7 @@ namespace App.Trading
 				PriceHistory.Add(price);
 				changed = true;
 			}
-			int maxPoints = Math.Min((DepthChart.ClientSize.Width - 16) / 2, 200);
+			int maxPoints = Math.Max(0, Math.Min((DepthChart.ClientSize.Width - 16) / 2, 200));
 			while (PriceHistory.Count > maxPoints)
 			{
 				PriceHistory.RemoveAt(0);
