@@ -145,9 +145,9 @@ namespace App.Trading
             {
                 var lastIndex = OrderGrid.PrimaryGrid.VirtualRows.Count;
 
-                // The bound runs to Count inclusive; any exception here is logged and stops the
+                // The bound stops before Count; any exception here is logged and stops the
                 // repaint pass.
-                for (var index = 0; index <= lastIndex; index++)
+                for (var index = 0; index < lastIndex; index++)
                 {
                     if (!(OrderGrid.PrimaryGrid.VirtualRows[index] is GridRow row)) continue;
 
