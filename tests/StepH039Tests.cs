@@ -1,3 +1,6 @@
+using System;
+using System.Reflection;
+using calneVo;
 using DataFeed;
 using Xunit;
 
@@ -26,6 +29,29 @@ namespace Tests.StepH039
             Assert.Null(order.RequestPrice);
             Assert.False(feed.SendPreparedOrder(request, order.ID, out error));
             Assert.Equal("Fendetix client isn't connected", error);
+        }
+    }
+
+    /// <summary>
+    /// 039_Fendetix's worker loop (ProcessQueuedActions): a queued action that throws does not end the loop, so the
+    /// actions queued after it still run.
+    /// </summary>
+    public class FendetixQueuedActionsTests
+    {
+        [Fact]
+        public void ActionsAfterAThrowingOneStillRun()
+        {
+            var feed = new Fendetix.Fendetix();
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            var store = (global::App.Trading.PortfolioBook.SharedCaches)typeof(Fendetix.Fendetix).GetField("positionStore", flags).GetValue(feed);
+            var closing = (ThreadSafeBool)typeof(Fendetix.Fendetix).GetField("closing", flags).GetValue(feed);
+            bool ran = false;
+            store.PendingActions.Enqueue(() => throw new InvalidOperationException("bad action"));
+            store.PendingActions.Enqueue(() => { ran = true; closing.Value = true; });
+
+            typeof(Fendetix.Fendetix).GetMethod("ProcessQueuedActions", flags).Invoke(feed, null);
+
+            Assert.True(ran);
         }
     }
 }
