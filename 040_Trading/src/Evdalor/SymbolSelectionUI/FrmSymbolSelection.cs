@@ -177,7 +177,7 @@ namespace Evdalor.SymbolSelectionUI {
                 return;
             }
             showOnlyOptions = v;
-            RefreshInstruments(false);
+            RefreshInstruments(true);
         }
 
         protected override void SetSupportMultiple(bool v) {
