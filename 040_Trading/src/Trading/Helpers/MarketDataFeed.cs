@@ -310,8 +310,12 @@ namespace Trading.Helpers
             {
                 try
                 {
-                    Dictionary<string, Tick> ticks = new Dictionary<string, Tick>(ticksBuffer);
-                    ticksBuffer.Clear();
+                    // Each tick is taken out of the buffer one by one, so a tick added by the feed
+                    // meanwhile stays buffered for the next round.
+                    Dictionary<string, Tick> ticks = new Dictionary<string, Tick>();
+                    foreach (string key in ticksBuffer.Keys)
+                        if (ticksBuffer.TryRemove(key, out Tick taken))
+                            ticks[key] = taken;
                     foreach (Tick tick in ticks.Values)
                         quoteHandler?.Invoke(tick);
                     if (ticks.Count > 0)
