@@ -106,6 +106,7 @@ namespace AccountTabs
 			}
 			catch (Exception ex)
 			{
+				Logger.DFEvdalor.Error(ex);
 				string str = ex.Message;
 				this.messageReceived?.Invoke(this, str);
 			}
@@ -163,6 +164,7 @@ namespace AccountTabs
 
 		public static void StartWorker()
 		{
+			ShutdownFlag.Value = false;
 			Thread thread = new Thread(FeedClientBase.PollInstances);
 			thread.Name = ViewMetrics.ResolveString('\u001F', 6, 839187474);
 			thread.IsBackground = true;
