@@ -173,6 +173,7 @@ namespace UiHelpers
 
         public static void StartWorker()
         {
+            StopRequested.Value = false;
             WorkerThread = new Thread(CloseAllConnections) { Name = $"Evdalor{nameof(FeedConnection.GetStatus)}", IsBackground = true, Priority = ThreadPriority.BelowNormal };
             WorkerThread.Start();
         }
