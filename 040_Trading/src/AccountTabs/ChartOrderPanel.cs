@@ -448,10 +448,9 @@ namespace AccountTabs
                 }
             }
 
-            // This overwrites the block size value set above with the caller's quantity rounded to
-            // a whole number, for example 2.6 becomes 3. MinValue and Increment keep the block
-            // size.
-            controls.TrailInput.Value = (int)Math.Round(quantity);
+            // This overwrites the block size value set above with the caller's quantity as it is,
+            // keeping any fraction. MinValue and Increment keep the block size.
+            controls.TrailInput.Value = quantity;
 
             btnConfirm.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
 
