@@ -114,7 +114,10 @@ namespace BarChart
                         // recursive call always takes the single-request branch. Error is
                         // overwritten by every sub-call, so only the last call's message survives.
                         selections[i] = GetHistory(symSel, out Error, HistoryContextID);
-                        totalSum += selections[i].Select(b => (double)b.Volume).Sum();
+                        if (selections[i] != null)
+                        {
+                            totalSum += selections[i].Select(b => (double)b.Volume).Sum();
+                        }
 
                         if (totalSum > requiredSum)
                         {
@@ -158,6 +161,7 @@ namespace BarChart
                                     newMergedSel.Add(accumulator);
 
                                     accumulator = new Bar(bar);
+                                    accumulator.Volume = 0;
                                 }
                             }
 
