@@ -140,7 +140,8 @@ namespace OblaRel
                             // Error, so the last failure wins.
                             if (!LoginPanel.HasValueOrFile<string>(TimeFrameError, 'D', 'u'))
                                 Error = TimeFrameError;
-                            Count += Values[i].Select(d => d.Volume).Sum();
+                            if (Values[i] != null)
+                                Count += Values[i].Select(d => d.Volume).Sum();
                             if (Count > RequestEnoughCount)
                                 break;
                         }
@@ -171,6 +172,7 @@ namespace OblaRel
                                 {
                                     AggregatedVolume.Add((Bar)CurrentBarVolume);
                                     CurrentBarVolume = new Bar(BarVolume);
+                                    CurrentBarVolume.Volume = 0;
                                 }
                             }
 
