@@ -104,7 +104,10 @@ namespace LannoVia
                         // Sums traded volume, not bar count, so the loop stops once enough volume
                         // is loaded to fill the requested volume bars. With Interval 1000 and
                         // BarsCount 50, the target is 1000 * 50 * 5 = 250000.
-                        countOfBarsLoaded += historiesList[idx].Select(b => b.Volume).Sum();
+                        if (historiesList[idx] != null)
+                        {
+                            countOfBarsLoaded += historiesList[idx].Select(b => b.Volume).Sum();
+                        }
 
                         if (countOfBarsLoaded > totalBarsToGet)
                         {
