@@ -87,7 +87,10 @@ namespace IB
                             barsChunks[n] = tempData.Data;
                         }
 
-                        barsSoFar += barsChunks[n].Select(x => ((BarInterface)x).Volume).Sum();
+                        if (barsChunks[n] != null)
+                        {
+                            barsSoFar += barsChunks[n].Select(x => ((BarInterface)x).Volume).Sum();
+                        }
                         if (barsSoFar > volumeNeeded) break;
                     }
 
