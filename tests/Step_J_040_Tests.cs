@@ -79,6 +79,30 @@ namespace Tests.StepJ040
         }
 
         [Fact]
+        public void Login_AfterALogOut_KeepsTheReceiveLoopRunning()
+        {
+            var worker = typeof(global::Evdalor.Evdalor).Assembly.GetType("Trading.Helpers.TcpConnection")
+                .GetField("receiveThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            using (var server = new LocalServer())
+            using (var ctl = LoginControl($"alice;{server.Port};{server.Port};{server.Port}"))
+            {
+                var feed = new global::Evdalor.Evdalor();
+                Assert.True(feed.Login(ctl));
+                feed.LogOut();
+                Assert.True(feed.Login(ctl));
+                try
+                {
+                    // The socket reader of the second session must still be looping, not have
+                    // stopped at once on the first session's stop request.
+                    Thread.Sleep(200);
+                    Thread reader = (Thread)worker.GetValue(null);
+                    Assert.True(reader != null && reader.IsAlive);
+                }
+                finally { feed.LogOut(); }
+            }
+        }
+
+        [Fact]
         public void Login_WithNoServerListening_Fails()
         {
             int port;
