@@ -9,7 +9,7 @@ namespace PrinoTec.EasyScript
     public static partial class TechnicalAnalysis
     {
         /// <summary>
-        /// Scans indexes from startIndex up to but not including endIndex, and writes both results
+        /// Scans indexes from startIndex through endIndex inclusive, and writes both results
         /// only when the range checks pass. On an early return the caller's values stay unchanged.
         /// </summary>
         private static void FindMinMax(TaSdkField source, int startIndex, int endIndex, ref double maximum, ref double minimum) 
@@ -38,7 +38,7 @@ namespace PrinoTec.EasyScript
                 minimum = Math.Min(minimum, minimums[lane]);
                 maximum = Math.Max(maximum, maximums[lane]);
             }
-            while (index != endIndex) {
+            while (index <= endIndex) {
                 var value = source.Data[index];
                 maximum = Math.Max(maximum, value);
                 minimum = Math.Min(minimum, value);
