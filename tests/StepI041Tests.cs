@@ -96,5 +96,38 @@ namespace Tests.StepI041
             // Seeded with the first average, then smoothed by 2 / (2 + 1).
             Assert.Equal(new[] { 0, 1.5, 2.5, 7.5, 3.8333 }, ema.Data.Select(v => Math.Round(v, 4)));
         }
+
+        [Fact]
+        public void MultiplyingBySeriesOfZeroGivesZero()
+        {
+            Script script = Run("X = CLOSE * 0", out string result);
+
+            Assert.Equal("", result);
+            Assert.Equal(new double[Closes.Length], script.FindFirstVar("X").Field);
+        }
+
+        [Fact]
+        public void StochasticWithoutSlowingAveragesD()
+        {
+            var high = new TaSdkField(new double[] { 10, 11, 12, 11, 13, 14, 12, 15 });
+            var low = new TaSdkField(new double[] { 9, 10, 10, 9, 11, 12, 10, 13 });
+            var close = new TaSdkField(new double[] { 9.5, 10.5, 11.5, 10, 12.5, 12.5, 11, 14.5 });
+
+            ConcurrentDictionary<string, TaSdkField> stochastic = TechnicalAnalysis.StochasticOscillator(high, low, close, 2, 1, 2, (int)MAType.SMA);
+
+            Assert.Equal(TechnicalAnalysis.GetMAByType(stochastic["k"], 2, (int)MAType.SMA).Data, stochastic["d"].Data);
+        }
+
+        [Fact]
+        public void MaxMinValueIncludesEndIndex()
+        {
+            var source = new TaSdkField(new double[] { 4, 2, 3, 1, 9 });
+            double max = 0, min = 0;
+
+            TechnicalAnalysis.MaxMinValue(source, 1, 4, ref max, ref min);
+
+            Assert.Equal(9.0, max);
+            Assert.Equal(1.0, min);
+        }
     }
 }
