@@ -461,15 +461,18 @@ namespace App.Bars
         }
 
         /// <summary>
-        /// Starts from the full height, 378, and takes 28 off for each optional row still empty.
-        /// With no margins and no documents: 378 - 28 - 28 = 322. A row filled before Shown keeps
-        /// its 28.
+        /// Starts from the full height, 378, plus the extra warning lines counted in Flags, and
+        /// takes 28 off for each optional row still empty. With no margins, no documents and at
+        /// most one warning: 378 - 28 - 28 = 322. The shown height is kept in Flags.
         /// </summary>
         private void ComboOrderDialog_Shown(object sender, EventArgs e)
         {
-            // This fixed height does not include the extra 22 per warning that the warnings block
-            // adds to Flags, so Shown resets the form to this base height.
-            int height = 378;
+            // Flags already counts 28 for each row filled before Shown, which the full height holds.
+            int height = 378 + controlBag.Flags - 344;
+            if (cmdMargins.Tag is DataFeed.MarginsItem)
+                height -= 28;
+            if (cmdChartSources.Tag is List<string>)
+                height -= 28;
 
             if (!(cmdMargins.Tag is DataFeed.MarginsItem))
             {
@@ -490,6 +493,7 @@ namespace App.Bars
 
             Size = new Size(optWidth, height);
             MinimumSize = new Size(optWidth, height);
+            controlBag.Flags = height;
         }
 
         private void cmdMargins_Click(object sender, EventArgs e)
