@@ -118,8 +118,8 @@ namespace App.Trading
             }
             // The number of points kept follows the chart width, at two pixels per point after a
             // 16-pixel margin, and is capped at 200. For example, a width of 216 keeps 100 points.
-            // A width under 16 gives a negative limit and empties the history.
-            int maxCount = Math.Min((DepthChart.ClientSize.Width - 16) / 2, 200);
+            // A width under 16 gives a limit of 0 and empties the history.
+            int maxCount = Math.Max(0, Math.Min((DepthChart.ClientSize.Width - 16) / 2, 200));
             // The oldest prices are dropped first, so the chart always shows the most recent ones.
             while (PriceHistory.Count > maxCount)
             {
