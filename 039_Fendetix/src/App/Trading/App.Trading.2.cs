@@ -228,7 +228,7 @@ namespace App.Trading
 			Size chartSize = FendetixOrderRequest.GetClientSize<Control>(DepthChart, 'Ǔ', 'Ǩ');
 			// The point limit is half of the chart width minus 16 pixels, combined with 200 by
 			// ComputeMinimum. For example, a width of 216 gives 100.
-			int maxPoints = EmbeddedAssemblyResolver.ResourceAssemblyLoader.ComputeMinimum((EmbeddedAssemblyResolver.GetWidth(ref chartSize, 1012, 'Ψ') - 16) / 2, 200, 321, 273);
+			int maxPoints = Math.Max(0, EmbeddedAssemblyResolver.ResourceAssemblyLoader.ComputeMinimum((EmbeddedAssemblyResolver.GetWidth(ref chartSize, 1012, 'Ψ') - 16) / 2, 200, 321, 273));
 			// The oldest points are dropped first, and the chart is only redrawn when something
 			// was added or removed.
 			while (PriceHistory.Count > maxPoints)
