@@ -206,7 +206,7 @@ namespace beeBook
             Size chartSize = ButtonStyle.ControlHelpers.GetControlClientSize(SparkChart, 46, 10);
             // Allows roughly one point per two pixels after 16 pixels of margin; for example, a
             // width of 416 gives (416 - 16) / 2 = 200 points.
-            int maxPoints = ButtonStyle.SelectBound((ButtonStyle.AssemblyResolver.GetSizeWidth(ref chartSize, 646, 676) - 16) / 2, 200, 200, 178);
+            int maxPoints = Math.Max(0, ButtonStyle.SelectBound((ButtonStyle.AssemblyResolver.GetSizeWidth(ref chartSize, 646, 676) - 16) / 2, 200, 200, 178));
             // The oldest samples are removed from the front, so the chart always shows the most
             // recent ticks.
             while (bookView.Samples.Count > maxPoints)
