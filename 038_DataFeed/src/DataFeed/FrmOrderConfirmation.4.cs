@@ -61,12 +61,19 @@ namespace DataFeed
 		}
 
 		/// <summary>
-		/// Starts from 416 pixels and drops 28 for each hidden optional row. Example: no margins
-		/// and no file list gives 416 - 56 = 360, the same value StepIndex gets in the constructor.
+		/// Starts from 416 pixels plus the note lines counted in StepIndex, and drops 28 for each
+		/// hidden optional row. Example: no margins, no file list and no note gives 416 - 56 = 360,
+		/// the same value StepIndex gets in the constructor.
 		/// </summary>
 		private void ResizeToRows(object sender, EventArgs e)
 		{
-			int height = 416;
+			// StepIndex already holds the note lines and 28 for each row filled before Shown,
+			// which the full height holds.
+			int height = 416 + StepIndex - 360;
+			if (CancelButton.Tag is MarginsItem)
+				height -= 28;
+			if (SecurityInfo.MaxLimitButton.Tag is List<string>)
+				height -= 28;
 			if (!(CancelButton.Tag is MarginsItem))
 			{
 				layoutPanel.RowStyles[10].Height = 0f;
