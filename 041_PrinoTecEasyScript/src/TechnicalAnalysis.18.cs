@@ -126,14 +126,14 @@ namespace PrinoTec.EasyScript {
             if (!TryCompareBars(periods, 1.0, count, true))
                 return output;
 
-            // Starts at periods + 1 because each window reaches back one bar before its first
+            // Starts at periods because each window reaches back one bar before its first
             // element to get the previous typical price; earlier bars stay at their default value.
-            for (int i = periods + 1; i < count; i++)
+            for (int i = periods; i < count; i++)
             {
                 // Both money sums are rebuilt from scratch for every bar, so the cost is
                 // proportional to count times periods.
                 positiveRawMoney = negativeRawMoney = 0;
-                int n = i - periods;
+                int n = i - periods + 1;
 
                 for (int x = 0; x < periods; x++, n++)
                 {
