@@ -50,7 +50,7 @@ namespace PrinoTec.EasyScript
             for (int index = 0; index < length; ++index)
             {
                 if (SerializationSupport.EvaluateMathOp(rsi1.Data[index] - 1.0, 107, '\u000F') < double.Epsilon)
-                    rsi1.Data[index] = NULL_VALUE;
+                    taSdkField4.Data[index] = NULL_VALUE;
             }
             return taSdkField4;
         }
