@@ -56,7 +56,7 @@ public static partial class TechnicalAnalysis {
         );
 
         // Each x labels the window of bars x-2, x-1 and x. Only the last bar of the window gets a
-        // label, and one is written for every x from 2 upward.
+        // label, and one is written for every x from 2 upward whose window has no skipped bar.
         for(int x=2; x<size; x++) {
             var openPosition = new double[3];
             var closePosition = new double[3];
@@ -93,6 +93,10 @@ public static partial class TechnicalAnalysis {
                 candleSticks[i].lowPrice = low.Data[k];
                 candleSticks[i].closePrice = close.Data[k];
                 candleSticks[i].volume = volume.Data[k];
+            }
+
+            if(candleSticks[0] == null || candleSticks[1] == null || candleSticks[2] == null) {
+                continue;
             }
 
             // Open and close positions are taken from the raw prices, before the rescaling further
