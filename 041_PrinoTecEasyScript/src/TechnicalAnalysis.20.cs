@@ -409,12 +409,17 @@ namespace PrinoTec.EasyScript
                 }
             }
 
-            // With dPeriods of 1 or less, pctD stays the series created at 305. It is not a copy
-            // of %K, so only its warm-up bars receive NULL_VALUE.
+            // With dPeriods of 1 or less, pctD is filled with a copy of %K. Either way the values
+            // are written into the series created at 305, so it stays under its expected key.
+            var pctD = fields.primarySeries;
             if (dPeriods > 1)
             {
                 // pctD is an average of the finished %K, using its own moving-average type.
-                fields.secondarySeries = GetMAByType(fields.primarySeries, dPeriods, pctD_maType, $"__K{kPeriods}_{kSmooth}_{kDoubleSmooth}_{dPeriods}_{maType}_{pctD_maType}");
+                pctD = GetMAByType(fields.primarySeries, dPeriods, pctD_maType, $"__K{kPeriods}_{kSmooth}_{kDoubleSmooth}_{dPeriods}_{maType}_{pctD_maType}");
+            }
+            for (var i = 0; i < barsBack; i++)
+            {
+                fields.secondarySeries.Data[i] = pctD.Data[i];
             }
 
             // Bars before the sum of all four lengths are overwritten with NULL_VALUE. Because
@@ -431,8 +436,8 @@ namespace PrinoTec.EasyScript
             }
 
             // Entries are stored under each series' own Name, and the selector decides the value
-            // when that key already exists. After line 368 the secondary series is the object
-            // GetMAByType returned, named with the __K prefix.
+            // when that key already exists. The secondary series is still the object created at
+            // 305, holding the computed pctD values.
             result.AddOrUpdate(fields.primarySeries.Name, fields.primarySeries, fields.SelectPrimaryByName);
             result.AddOrUpdate(fields.secondarySeries.Name, fields.secondarySeries, fields.SelectSecondaryByName);
 
