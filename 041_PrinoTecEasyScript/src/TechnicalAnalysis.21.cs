@@ -52,7 +52,7 @@ namespace PrinoTec.EasyScript
                 return data;
             }
 
-            if (!TryCompareBars((double)(kDoubleSmoothing + kSmoothing + kDoubleSmoothing + dPeriods), 1d, (double)size, true))
+            if (!TryCompareBars((double)(kPeriods + kSmoothing + 1 + kDoubleSmoothing + dPeriods), 1d, (double)size, true))
             {
                 return data;
             }
@@ -133,9 +133,8 @@ namespace PrinoTec.EasyScript
                 }
             }
 
-            // When dPeriods is 1, signal stays the series created at the start, and only its
-            // leading range is set to NULL_VALUE.
-            if (dPeriods > 1)
+            // When dPeriods is 1, the signal average equals the SMI line itself.
+            if (dPeriods >= 1)
             {
                 signal = GetMAByType(smi, dPeriods, signalMaType, "SMI Signal");
             }
