@@ -86,7 +86,7 @@ namespace PrinoTec.EasyScript
                 iP = 0;
                 // Scales the low up by tens until it is at least 10 and counts the steps in iP.
                 // For example, 3.7 becomes 37 with iP = 1.
-                for (m = low.Data[i]; m < 10; iP++)
+                for (m = low.Data[i]; m > 0 && m < 10; iP++)
                     m *= 10;
 
                 // Scales values above 100 down by tens, so iP goes negative. Together with the
@@ -97,7 +97,7 @@ namespace PrinoTec.EasyScript
                 // Starts one below the truncated value, so a low that is already prime still moves
                 // down. For example, 37 starts the search at 36 and finds 31.
                 m = (int)(m - 1);
-                for (candidate = (long)m; candidate != 1; candidate--)
+                for (candidate = (long)m; candidate > 1; candidate--)
                 {
                     if (IsPrime(candidate))
                     {
@@ -110,7 +110,7 @@ namespace PrinoTec.EasyScript
 
                 // HIGH
                 iP = 0;
-                for (m = high.Data[i]; m < 10; iP++)
+                for (m = high.Data[i]; m > 0 && m < 10; iP++)
                     m *= 10;
 
                 for (; m > 100; iP--)
@@ -120,7 +120,7 @@ namespace PrinoTec.EasyScript
                 // moves up. For example, 37 starts at 38 and finds 41.
                 m = (int)(m + 1);
                 // The search stops when the candidate reaches three times the start.
-                for (candidate = (long)m; candidate != m * 3; candidate++)
+                for (candidate = (long)m; candidate < m * 3; candidate++)
                 {
                     if (IsPrime(candidate))
                     {
