@@ -107,12 +107,12 @@ namespace PrinoTec.EasyScript
                 // from the midpoint on a reversal.
                 if (maDirection == 1)
                 {
-                    num12 = num10 + num13;
+                    num12 = num10 + num13 * multiplier;
                     taSdkField2.Data[index] = num12;
                 }
                 if (superTrendDirection == 1)
                 {
-                    num14 = num10 - num13;
+                    num14 = num10 - num13 * multiplier;
                     supertrend1.Data[index] = num14;
                 }
                 // The uptrend reports the lower band as support. The downtrend reports the upper
