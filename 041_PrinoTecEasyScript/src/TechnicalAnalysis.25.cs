@@ -277,9 +277,11 @@ namespace PrinoTec.EasyScript
             }
 
             // Final series are stored under their current names, and an existing key is resolved
-            // through the bundle's update callbacks.
+            // through the bundle's update callbacks. The original band keys also receive them.
             result.AddOrUpdate(bundle.firstSeries.Name, bundle.firstSeries, bundle.GetFirstByName);
             result.AddOrUpdate(bundle.secondSeries.Name, bundle.secondSeries, bundle.GetSecondByName);
+            result["fx"] = bundle.firstSeries;
+            result["fl"] = bundle.secondSeries;
 
             return result;
         }
