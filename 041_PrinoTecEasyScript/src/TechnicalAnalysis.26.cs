@@ -56,9 +56,9 @@ namespace PrinoTec.EasyScript
                 output.Data[loop] = 100.0 * (gm / (gm + lm));
             }
 
-            // Fixed warm-up of 25 bars, independent of the data. This loop indexes output
-            // directly, so it needs at least 25 elements.
-            for (int loop = 0; loop < 25; loop++)
+            // Fixed warm-up of 25 bars, independent of the data; a shorter series is nulled
+            // throughout.
+            for (int loop = 0; loop < 25 && loop < length; loop++)
                 output.Data[loop] = TechnicalAnalysis.NULL_VALUE;
             
             return output;
@@ -271,8 +271,10 @@ namespace PrinoTec.EasyScript
             // Bars before Periods are never written.
             for (int y = Periods; y < length; y++)
             {
-                // Each earlier bar within the window overwrites the previous result, so the value
-                // kept for bar y comes from the last valid x, the oldest one, y - Periods + 1.
+                // Each earlier bar within the window is compared with the best so far, so the value
+                // kept for bar y is the maximum over all valid x.
+                bool found = false;
+                double hiMax = 0, loMax = 0;
                 for (int x = y - 1; x > y - Periods; x--)
                 {
                     double fval = resPtr.Data[x];
@@ -281,8 +283,16 @@ namespace PrinoTec.EasyScript
                     if (fval == TechnicalAnalysis.NULL_VALUE || SerializationSupport.EvaluateMathOp(fval, 54, 'R') < double.Epsilon)
                         continue;
                     fval *= Candlestick.SqrtValue(x, '\u00B7', 203);
-                    state.firstSeries.Data[y] = (high.Data[y] - low.Data[x]) / fval;
-                    state.secondSeries.Data[y] = (high.Data[x] - low.Data[y]) / fval;
+                    double hiVal = (high.Data[y] - low.Data[x]) / fval;
+                    double loVal = (high.Data[x] - low.Data[y]) / fval;
+                    if (!found || hiVal > hiMax) hiMax = hiVal;
+                    if (!found || loVal > loMax) loMax = loVal;
+                    found = true;
+                }
+                if (found)
+                {
+                    state.firstSeries.Data[y] = hiMax;
+                    state.secondSeries.Data[y] = loMax;
                 }
             }
 
