@@ -54,9 +54,9 @@ namespace PrinoTec.EasyScript
 						}
 						for (i = 1; i < length; i++)
 						{
-							// This test reads the first-stage range (hhvIn), not the %K range
-							// computed just above, so the carry-forward follows the MACD channel.
-							if (!(hhvIn.Data[i] > 0.0))
+							// This test reads the %K range (HHVIn) computed just above, so the
+							// carry-forward follows the %K channel.
+							if (!(HHVIn.Data[i] > 0.0))
 							{
 								perD.Data[i] = perD.Data[i - 1];
 							}
