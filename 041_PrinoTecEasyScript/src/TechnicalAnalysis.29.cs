@@ -120,11 +120,10 @@ namespace PrinoTec.EasyScript
 							step = (temp[i] - lastRetracementPointValue) / dur;
 							double initial;
 							initial = lastRetracementPointValue;
-							for (int k = lastEvaluationBar; k <= i; k++)
+							for (int k = lastEvaluationBar; k < i; k++)
 							{
-								// Values are written one bar ahead, shifted by one. On the final
-								// bar there is no bar after it, so that bar is overwritten in
-								// place.
+								// Values are written one bar ahead, shifted by one, so the last
+								// write puts the new swing value on the pivot bar itself.
 								if (k + 1 < source.DataLength)
 								{
 									result[k + 1] = initial;
