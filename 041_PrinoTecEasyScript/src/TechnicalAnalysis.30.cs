@@ -64,11 +64,11 @@ namespace PrinoTec.EasyScript
                 // Skips the arctangent when the summed i2 is near zero; measuredPeriod then keeps
                 // zero for this bar before the quadrant corrections below.
                 if (Math.Abs(i2[i] + i2[i - 1]) > double.Epsilon)
-                    measuredPeriod.Data[i] = RadToDeg(Math.Atan(Math.Abs(period[i] + period[i - 1]) / (i2[i] + i2[i - 1])));
+                    measuredPeriod.Data[i] = RadToDeg(Math.Atan(Math.Abs(period[i] + period[i - 1]) / Math.Abs(i2[i] + i2[i - 1])));
 
                 // These corrections map the arctangent result, which lies between 0 and 90 because
-                // its numerator is an absolute value, into the 0 to 360 range by the signs of i2
-                // and period.
+                // its numerator and denominator are absolute values, into the 0 to 360 range by the
+                // signs of i2 and period.
                 if (i2[i] < 0 && period[i] > 0)
                     measuredPeriod.Data[i] = 180 - measuredPeriod[i];
                 if (i2[i] < 0 && period[i] < 0)
