@@ -28,7 +28,7 @@ namespace PrinoTec.EasyScript
             bool[] bearWave = new bool[length];
             isHOP[0] = bearWave[0] = isLOP[0] = bullWave[0] = false;
 
-            Parallel.For(1, length, (i) =>
+            Parallel.For(1, length - 1, (i) =>
             {
                 // A high pivot must rise strictly from the previous bar but only needs to be no
                 // lower than the next one, so on a flat top only the first bar of the plateau
@@ -192,7 +192,7 @@ namespace PrinoTec.EasyScript
 
             }
 
-            bc = SimpleMovingAverage(bc, periods);
+            bc = SimpleMovingAverage(bc, smooth);
 
             // The reported band width is twice the smoothed standard error.
             for (int i = 0; i < length; i++)
