@@ -117,7 +117,7 @@ namespace PrinoTec.EasyScript
 
                     var divergence = false;
 
-                    var div = 0;
+                    var div = new int[periods];
                     var bin = 0;
                     var m = 0;
 
@@ -130,9 +130,8 @@ namespace PrinoTec.EasyScript
                         if (((TaSdkField)top)[i - j] > ctw)
                         {
                             // Offsets of troughs lying between the current and the deepest value
-                            // are packed two decimal digits each, so j must stay below 100. An int
-                            // holds only four such entries.
-                            div = div * 100 + j;
+                            // are stored in order, one offset per entry.
+                            div[m] = j;
                             m += 1;
                         }
 
@@ -148,15 +147,14 @@ namespace PrinoTec.EasyScript
                     var n = m;
                     while (n >= 1)
                     {
-                        // Entries come out newest-packed first, that is, from the largest offset
+                        // Entries come out newest-stored first, that is, from the largest offset
                         // back toward bar i.
-                        var low0 = div % 100;
+                        var low0 = div[n - 1];
                         // This draws a line from the current trough (offset 0) to the deepest one
-                        // (offset bin). A packed trough below that line sets divergence.
+                        // (offset bin). A stored trough below that line sets divergence.
                         if ((top as TaSdkField)[i - low0] < btw + low0 * ((ctw - btw) / bin))
                             divergence = true;
 
-                        div = (div - low0) / 100;
                         n--;
                     }
 
@@ -200,7 +198,7 @@ namespace PrinoTec.EasyScript
                         continue;
 
                     var bin = 0;
-                    var div = 0;
+                    var div = new int[periods];
                     var divergence = false;
                     var m = 0;
 
@@ -213,7 +211,7 @@ namespace PrinoTec.EasyScript
 
                         if ((top as TaSdkField)[i - j] < ctw)
                         {
-                            div = div * 100 + j;
+                            div[m] = j;
                             m += 1;
                         }
 
@@ -228,11 +226,10 @@ namespace PrinoTec.EasyScript
                     var n = m;
                     while (n >= 1)
                     {
-                        var low0 = div % 100;
+                        var low0 = div[n - 1];
                         if (((TaSdkField)top)[i - low0] > btw + low0 * ((ctw - btw) / bin))
                             divergence = true;
 
-                        div = (div - low0) / 100;
                         n--;
                     }
 
