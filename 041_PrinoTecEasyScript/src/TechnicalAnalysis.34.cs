@@ -45,14 +45,14 @@ namespace PrinoTec.EasyScript
 			{
 				// Calculate weighted sum
 				double sumXY = source.Data[i] * periods;
-				for (int j = 1; j < periods - 1; j++)
+				for (int j = 1; j < periods; j++)
 				{
 					int index = i - j;
 					sumXY += source.Data[index] * (periods - j);
 				}
 
 				// Calculate slope
-				slope = ((periods * sumXY) - (ySum * summationResult.Data[i])) / (periods * x2Sum - divisor);
+				slope = periods > 1 ? ((periods * sumXY) - (ySum * summationResult.Data[i])) / (periods * x2Sum - divisor) : 0d;
 
 				// Project the average along the slope to the target bar
 				double s = summationAvg.Data[i] - (slope * xAvg) + slope * (periods + targetBar);
@@ -186,7 +186,7 @@ namespace PrinoTec.EasyScript
 
 			// Grid spacing is one ATR value split into numLevels steps, read once at index
 			// atrPeriods + 1 and then held constant for every bar.
-			gridSize = Divide(AverageTrueRange(high, low, close, atrPeriods, 1), (double)numLevels, 0).Data[atrPeriods + 1];
+			gridSize = Divide(AverageTrueRange(high, low, close, atrPeriods, 1), (double)numLevels, 0).Data[Math.Min(atrPeriods + 1, length - 1)];
 
 			gridUpper.Data[atrPeriods] = close.Data[atrPeriods] + gridSize;
 			gridLower.Data[atrPeriods] = close.Data[atrPeriods] - gridSize;
@@ -346,6 +346,7 @@ namespace PrinoTec.EasyScript
 					{ // If condition is true
 						result.Data[i] = 1; // Mark as part of run
 						count.Data[i] = lookback + 1; // Set count to lookback + 1 for this index
+						break;
 					}
 					j++;
 				}
