@@ -206,9 +206,9 @@ namespace PrinoTec.EasyScript
                         continue;
                     }
 
-                    // This test uses less-than, whereas the low side at line 120 tests its pivot
-                    // against the window extreme with the same sense as its entry check.
-                    if (pivotHigh < highestHigh.Data[index])
+                    // Like the low side, this tests the pivot against the window extreme with the
+                    // same sense as its entry check.
+                    if (pivotHigh > highestHigh.Data[index])
                     {
                         //new swing high
                         for (int slot = 19; slot >= 1; slot--)
