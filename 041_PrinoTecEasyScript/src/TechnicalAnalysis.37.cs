@@ -144,9 +144,9 @@ public static partial class TechnicalAnalysis
             dictionary[parameterString[index]] = variableArray[index].Name;
         }
         // Longer parameter names are replaced first so a name that is a prefix of another (e.g.
-        // "len" inside "length") does not get rewritten before the longer one; ordinal descending
-        // order puts "length" ahead of "len".
-        foreach (KeyValuePair<string, string> keyValuePair in dictionary.OrderByDescending(c => c.Key))
+        // "len" inside "length") does not get rewritten before the longer one; descending
+        // order by length puts "length" ahead of "len".
+        foreach (KeyValuePair<string, string> keyValuePair in dictionary.OrderByDescending(c => c.Key.Length))
         {
             body = Candlestick.ReplaceText(body, keyValuePair.Key, keyValuePair.Value, '.', 47);
         }
