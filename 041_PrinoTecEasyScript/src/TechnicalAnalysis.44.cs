@@ -51,7 +51,7 @@ namespace PrinoTec.EasyScript
                 {
                     // find the result
                     tdsField = ParabolicSAR(highPrice, lowPrice, dMinAF, dMaxAF);
-                    results.Add(idx, tdsField);
+                    results[idx] = tdsField;
                 }
 
                 // A null result leaves the bar untouched rather than failing the whole series.
@@ -101,7 +101,7 @@ namespace PrinoTec.EasyScript
                 {
                     // find the result
                     tdsField = AverageTrueRange(high, low, close, dPeriods, maType);
-                    results.Add(dPeriods, tdsField);
+                    results[dPeriods] = tdsField;
                 }
 
                 if (tdsField != null)
@@ -231,7 +231,7 @@ namespace PrinoTec.EasyScript
                 {
                     // find the result
                     tdsFields = Aroon(high, low, dPeriods);
-                    results.Add(dPeriods, tdsFields);
+                    results[dPeriods] = tdsFields;
                 }
 
                 if (tdsFields != null)
@@ -289,7 +289,7 @@ namespace PrinoTec.EasyScript
                 {
                     // find the result
                     tdsField = MoneyFlowIndex(high, low, close, volume, dPeriods);
-                    results.Add(dPeriods, tdsField);
+                    results[dPeriods] = tdsField;
                 }
 
                 if (tdsField != null)
