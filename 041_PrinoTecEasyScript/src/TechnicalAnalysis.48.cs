@@ -63,7 +63,7 @@ namespace PrinoTec.EasyScript
                     // set is computed once over the whole series and only its value at bar ii is
                     // copied out.
                     temp1 = KlingerVolumeOscillator(high, low, close, volume, Row_SignalPeriods, Row_LongCycle, Row_ShortCycle, MAType);
-                    ((Dictionary<Tuple<int, int, int>, TaSdkField>)DicOut).Add(RowKey as Tuple<int, int, int>, temp1);
+                    ((Dictionary<Tuple<int, int, int>, TaSdkField>)DicOut)[RowKey as Tuple<int, int, int>] = temp1;
                 }
 
                 // A null result from the fixed-parameter overload is cached only until it is
