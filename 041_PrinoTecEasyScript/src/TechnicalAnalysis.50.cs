@@ -91,7 +91,7 @@ namespace PrinoTec.EasyScript
                 if (!cache.TryGetValue(intervalLength, out var value) || value == null)
                 {
                     value = GenericOscillator(source, intervalLength);
-                    cache.Add(intervalLength, value);
+                    cache[intervalLength] = value;
                 }
 
                 if (value != null)
@@ -160,7 +160,7 @@ namespace PrinoTec.EasyScript
                 if (sinewaveInfo == null)
                 {
                     sinewaveInfo = SineWave(source, periodLength);
-                    cache.Add(periodLength, sinewaveInfo);
+                    cache[periodLength] = sinewaveInfo;
                 }
 
                 if (sinewaveInfo != null)
@@ -274,7 +274,7 @@ namespace PrinoTec.EasyScript
                 if (field == null)
                 {
                     field = StandardError(source, p1, p2);
-                    cache.Add(tuple, field);
+                    cache[tuple] = field;
                 }
 
                 if (field != null)
