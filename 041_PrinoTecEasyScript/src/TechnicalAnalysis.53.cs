@@ -23,8 +23,9 @@ namespace PrinoTec.EasyScript
 					// 2 - 3 = -1.
 					closeLocation = First.Data[index - offset] - Second.Data[index - offset] - (Third.Data[index - offset] - First.Data[index - offset]);
 					range = Third.Data[index - offset] - Second.Data[index - offset];
-					// ratio is declared outside the loop and is not reset, so when either guard
-					// fails the previous bar's ratio is weighted again for this bar.
+					// ratio is declared outside the loop and is reset for each bar, so when either
+					// guard fails this bar's ratio is 0.0.
+					ratio = 0.0;
 					if (SerializationSupport.EvaluateMathOp(closeLocation, 997, '\u0381') > double.Epsilon && SerializationSupport.EvaluateMathOp(range, 606, 'Ⱥ') > double.Epsilon)
 					{
 						ratio = closeLocation / range;
