@@ -142,11 +142,19 @@ namespace PrinoTec.EasyScript
                 DX.Data[i] = 100 * (Math.Abs(a) / b);
             }
 
+            //Seed the ADX with the mean of the first DX values
+            if (periods > 1)
+            {
+                double sumDX = 0;
+                for (i = 1; i < periods; i++) sumDX += DX.Data[i];
+                ADX.Data[periods - 1] = sumDX / (periods - 1);
+            }
+
             //Smooth the ADX
             for (i = periods; i < size; i++)
             {
-                // Wilder smoothing seeded from ADX[periods - 1], which this loop never writes, so
-                // the series starts from that initial value. Example with periods 14: prior 20, DX
+                // Wilder smoothing seeded from ADX[periods - 1], which holds the mean of the
+                // first DX values. Example with periods 14: prior 20, DX
                 // 34 gives (20 * 13 + 34) / 14 = 21.
                 ADX.Data[i] = ((ADX.Data[i - 1] * (periods - 1)) + DX.Data[i]) / periods;
             }
