@@ -213,17 +213,13 @@ namespace PrinoTec.EasyScript
             if (index < 0 || index >= FieldLength)
                 return;
 
-            double removed = Field[index];
             int start = index + 1;
             int last = FieldLength - 1;
 
-            if (start >= last)
-                return;
-
             for (int i = start; i <= last; i++)
-                Field[i] = removed;
+                Field[i - 1] = Field[i];
 
-            Value = removed;
+            Array.Resize(ref Field, last);
         }
 
         /// <summary>
