@@ -63,26 +63,26 @@ namespace ExcelReport
                 // Fonts are created before any style, because the styles further down attach them
                 // with SetFont.
                 TitleFont = workbook.CreateFont();
-                TitleFont.FontHeight = 14.0;
+                TitleFont.FontHeightInPoints = 14.0;
                 TitleFont.IsBold = true;
                 TitleFont.Color = ResourceHelpers.GetColorIndex(IndexedColors.Red, 'ȱ', 'Ɏ');
 
                 HeadingFont = workbook.CreateFont();
-                HeadingFont.FontHeight = 14.0;
+                HeadingFont.FontHeightInPoints = 14.0;
                 HeadingFont.IsBold = true;
                 HeadingFont.Color = ResourceHelpers.GetColorIndex(IndexedColors.Black, 'ț', 'ɤ');
 
                 BodyFont = workbook.CreateFont();
-                BodyFont.FontHeight = 14.0;
+                BodyFont.FontHeightInPoints = 14.0;
                 BodyFont.Color = ResourceHelpers.GetColorIndex(IndexedColors.Black, '£', 'Ü');
 
                 LargeFont = workbook.CreateFont();
-                LargeFont.FontHeight = 20.0;
+                LargeFont.FontHeightInPoints = 20.0;
                 LargeFont.IsBold = true;
                 LargeFont.Color = ResourceHelpers.GetColorIndex(IndexedColors.Black, 'i', '\u0016');
 
                 SubtitleFont = workbook.CreateFont();
-                SubtitleFont.FontHeight = 16.0;
+                SubtitleFont.FontHeightInPoints = 16.0;
                 SubtitleFont.IsBold = true;
                 SubtitleFont.Color = ResourceHelpers.GetColorIndex(IndexedColors.Black, 'ƭ', 'ǒ');
 
