@@ -111,7 +111,7 @@ namespace ExcelReport
                     pSheet3 = pWorkbook.CreateSheet(global::ExportStrategyAnalysisToExcel.Properties.Resources.Children);
                     // Children are listed in a stable order, by Title and then by UnderlyingName.
                     // This matches the order used on the unscaled sheet.
-                    foreach (StrategyEvaluatorSimpleGridExportData child in m_pExportData.Childs.OrderBy(item => item.Title).ThenBy(item => item.UnderlyingName))
+                    foreach (StrategyEvaluatorSimpleGridExportData child in m_pExportData.Childs.OrderBy(item => item?.Title).ThenBy(item => item?.UnderlyingName))
                     {
                         if (child != null)
                             bStatus &= SheetHelpers.CreateTable(ref pSheet3, ref iRowIndex3, 0, ref pClmWidth3, child, true, -1, -1);
@@ -131,7 +131,7 @@ namespace ExcelReport
                     iRowIndex3 = 0;
                     pClmWidth3 = new Dictionary<int, int>();
                     pSheet3 = pWorkbook.CreateSheet(global::ExportStrategyAnalysisToExcel.Properties.Resources.UnderlyingChildren);
-                    foreach (StrategyEvaluatorSimpleGridExportData child in m_pExportData.Childs.OrderBy(item => item.Title).ThenBy(item => item.UnderlyingName))
+                    foreach (StrategyEvaluatorSimpleGridExportData child in m_pExportData.Childs.OrderBy(item => item?.Title).ThenBy(item => item?.UnderlyingName))
                     {
                         // Children without an UnScaled part are skipped completely, so they leave
                         // no gap on this sheet.
