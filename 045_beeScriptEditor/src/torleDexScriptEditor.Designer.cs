@@ -1355,6 +1355,7 @@ namespace beeScriptEditor
 				if (flag)
 				{
 					this._Lingua = value;
+					torleDexScriptEditor._AutoCompleteList = new List<AutocompleteItem>();
 					this.GeneraMenuAutocompletamento(null);
 				}
 			}
