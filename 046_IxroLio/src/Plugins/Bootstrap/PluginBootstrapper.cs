@@ -50,7 +50,15 @@ namespace Plugins.Bootstrap
                         // name in different folders count as one.
                         if (!loadedAssemblies.Contains(fileName))
                         {
-                            Assembly pluginAssembly = Assembly.LoadFrom(file.FullName);
+                            Assembly pluginAssembly = null;
+                            try
+                            {
+                                pluginAssembly = Assembly.LoadFrom(file.FullName);
+                            }
+                            catch
+                            {
+                                Logger.Iceberg.Info(string.Format("Unable to load extensions from {0}", file.FullName));
+                            }
                             if (pluginAssembly != null)
                             {
                                 // A plugin whose types cannot be read is logged and skipped, and
