@@ -147,12 +147,12 @@ namespace ComparisonGrid
         public static void StartWorker()
         {
             // Starts nothing unless the call on PendingCount returns a non-zero value. A second
-            // start while a worker exists is ignored.
+            // start while a worker is alive is ignored.
             if (NumberFormat.ႥႥ(PendingCount, 526, 530) == 0L)
             {
                 return;
             }
-            if (WorkerThread != null)
+            if (WorkerThread != null && WorkerThread.IsAlive)
             {
                 return;
             }
@@ -181,14 +181,25 @@ namespace ComparisonGrid
                 return;
             }
             Thread thread = WorkerThread;
-            // The field is cleared before waiting, so a StartWorker call during the wait can
-            // create a new thread.
-            WorkerThread = null;
+            // The field stays set while waiting, so a StartWorker call during the wait keeps
+            // this thread instead of creating a second one.
             // Waits up to 10 seconds for the loop to see the count and drain the queues, then
-            // aborts the thread, which .NET Framework still supports.
+            // aborts the thread, which .NET Framework still supports, unless new users arrived.
             if (!thread.Join(10000))
             {
+                if (PendingCount.Value >= 1L)
+                {
+                    return;
+                }
                 thread.Abort();
+            }
+            if (WorkerThread == thread)
+            {
+                WorkerThread = null;
+            }
+            if (PendingCount.Value >= 1L && WorkerThread == null)
+            {
+                StartWorker();
             }
         }
 
