@@ -77,9 +77,8 @@ namespace IxroLio.Chain.Controls
                             this.superGrid.PrimaryGrid.NoRowsText = Resources.ctlChain.GetChainString11();
                             if (this.underlying == null)
                             {
-                                // The flag is released before the early return, because the
-                                // finally-less try would otherwise leave it set until the
-                                // one-minute timeout.
+                                // The flag is released before the early return; the finally
+                                // block releases it as well.
                                 this.planner.IsRefreshing.Value = false;
                                 // Loads the main underlying's chain only into an empty grid, so a
                                 // filled grid is not reloaded on each refresh.
@@ -185,6 +184,10 @@ namespace IxroLio.Chain.Controls
             catch (Exception ex)
             {
                 Logger.Iceberg.Error(ex);
+            }
+            finally
+            {
+                this.planner.IsRefreshing.Value = false;
             }
         }
 
