@@ -39,7 +39,7 @@ namespace IxroLio.Chain.Controls
                 {
                     while (colEnumerator.MoveNext())
                     {
-                        firstRowObj = (GridRow)colEnumerator.Current;
+                        firstRowObj = colEnumerator.Current as GridRow;
                         
                         if (firstRowObj is not GridRow)
                         {
@@ -268,6 +268,9 @@ namespace IxroLio.Chain.Controls
 
             FireOnSetCustomExpiriesFilter(planner.ChainSelections);
             FireOnSetCustomStrikesFilter(strikePrices);
+
+            if (underlying is null)
+                return;
 
             StopRealTime();
             // The reload goes through chainState, and the posted message is handled later on the
