@@ -109,9 +109,13 @@ namespace IxroLio.Chain.Controls
             values.options = new List<OptionChainElement>();
             foreach (var item in ctlQuickComparison.GetGridRows<GridContainer>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadPrimaryGrid<SuperGridControl>(superGrid, 697, 763), 'Ö', 253))
             {
-                foreach (var cell in ctlQuickComparison.GetGridRows<GridContainer>((GridRow)item, 'Ʈ', 389))
+                var row = item as GridRow;
+                if (row == null) continue;
+                foreach (var cell in ctlQuickComparison.GetGridRows<GridContainer>(row, 'Ʈ', 389))
                 {
-                    var tuple = OptionChainGrid.WhatIfPlannerForm.GetTag<GridElement>((GridRow)cell, 120, '\u0016') as Tuple<Option, Option>;
+                    var childRow = cell as GridRow;
+                    if (childRow == null) continue;
+                    var tuple = OptionChainGrid.WhatIfPlannerForm.GetTag<GridElement>(childRow, 120, '\u0016') as Tuple<Option, Option>;
                     if (tuple == null) continue;
                     OptionChainElement element;
                     // Only connected options are collected. An id missing from ElementsById is
