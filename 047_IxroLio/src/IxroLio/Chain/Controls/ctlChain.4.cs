@@ -212,7 +212,7 @@ namespace IxroLio.Chain.Controls
                 // row after the earlier one.
                 while (rowsByDistance.ContainsKey(distance))
                 {
-                    distance *= 1.00000001;
+                    distance = distance * 1.00000001 + double.Epsilon;
                 }
 
                 rowsByDistance.Add(distance, row);
