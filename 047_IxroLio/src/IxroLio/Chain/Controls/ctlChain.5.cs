@@ -58,8 +58,8 @@ namespace IxroLio.Chain.Controls
                 {
                     // Nudges a tied distance up by a relative factor until the key is unique, so
                     // strikes equally far from the price all get processed. A tie at distance 10
-                    // becomes 10.0000001. A tie at exactly zero never changes and loops forever.
-                    distance *= 1.00000001;
+                    // becomes 10.0000001. A tie at exactly zero grows by the smallest positive double.
+                    distance = distance * 1.00000001 + double.Epsilon;
                 }
                 rowsByDistance.Add(distance, row);
             }
@@ -104,7 +104,7 @@ namespace IxroLio.Chain.Controls
                 double distance = FrmExtendedChain.GetAbsoluteValue((double)WhatIfPlannerForm.GetTag<GridElement>(cell, 546, 'Ɍ') - underlyingPrice, 938, 'ΰ');
                 while (rowsByDistance.ContainsKey(distance))
                 {
-                    distance *= 1.00000001;
+                    distance = distance * 1.00000001 + double.Epsilon;
                 }
                 rowsByDistance.Add(distance, row);
             }
