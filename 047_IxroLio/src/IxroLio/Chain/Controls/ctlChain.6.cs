@@ -33,7 +33,7 @@ namespace IxroLio.Chain.Controls
             foreach (GridColumn column in superGrid.PrimaryGrid.Columns)
             {
                 var tag = column?.Tag as GenericColumnTag;
-                if (tag == null)
+                if (tag == null || tag.columnID == null)
                     continue;
 
                 var columnID = (ChainColumns)tag.columnID;
@@ -174,7 +174,7 @@ namespace IxroLio.Chain.Controls
                 if (tag == null)
                     continue;
 
-                if (hiddenColumns.Contains((ChainColumns)tag.columnID))
+                if (tag.columnID != null && hiddenColumns.Contains((ChainColumns)tag.columnID))
                     column.Visible = false;
             }
 
