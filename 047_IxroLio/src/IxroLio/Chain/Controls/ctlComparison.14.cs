@@ -198,6 +198,7 @@ namespace IxroLio.Chain.Controls
 					}
 
 					StartRecalculateStrategies();
+					e.Handled = true;
 				}
 				else if (column == ChainColumns.VOLATILITY || column == ChainColumns.VOLATILITY1)
 				{
