@@ -16,7 +16,7 @@ namespace IxroLio.Chain.Controls
     {
         /// <summary>
         /// Relays a fast recalculation of a loaded comparison strategy to
-        /// DetachedChainClosedHandler; nothing is raised once the control is disposed or when no
+        /// strategyChangedHandler; nothing is raised once the control is disposed or when no
         /// handler is attached.
         /// </summary>
         protected void Str_OnFastCalculate(object sender, EventArgs e)
@@ -31,7 +31,7 @@ namespace IxroLio.Chain.Controls
                 }
                 // The delegate is copied to a local first so a handler removed on another thread
                 // between the null check and the call cannot cause a null invocation.
-                EventHandler handler = DetachedChainClosedHandler;
+                EventHandler handler = strategyChangedHandler;
                 if (handler == null)
                 {
                     return;
