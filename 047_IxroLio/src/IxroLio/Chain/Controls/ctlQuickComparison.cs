@@ -92,10 +92,13 @@ namespace IxroLio.Chain.Controls
     {
       if (disposing)
       {
-        if (this.m_redrawForStrikes != null)
+        lock (this.m_syncLock)
         {
-          this.m_redrawForStrikes.Clear();
-          this.m_redrawForStrikes = (ConcurrentDictionary<Security, Action>) null;
+          if (this.m_redrawForStrikes != null)
+          {
+            this.m_redrawForStrikes.Clear();
+            this.m_redrawForStrikes = (ConcurrentDictionary<Security, Action>) null;
+          }
         }
         if (this.components != null)
         {
@@ -150,6 +153,8 @@ namespace IxroLio.Chain.Controls
         Dictionary<Security, Action> dictionary;
         lock (this.m_syncLock)
         {
+          if (this.m_redrawForStrikes == null)
+            return;
           dictionary = new Dictionary<Security, Action>((IDictionary<Security, Action>) this.m_redrawForStrikes);
           this.m_redrawForStrikes.Clear();
         }
@@ -179,11 +184,15 @@ namespace IxroLio.Chain.Controls
     {
       if (s == null || action == null)
         return;
+      bool wasEmpty;
       lock (this.m_syncLock)
       {
+        if (this.m_redrawForStrikes == null)
+          return;
+        wasEmpty = this.m_redrawForStrikes.IsEmpty;
         this.m_redrawForStrikes.AddOrUpdate(s, action, (Func<Security, Action, Action>) ((o, oldAction) => action));
       }
-      if (this.m_timer == null)
+      if (this.m_timer == null || !wasEmpty)
         return;
       this.m_timer.Change(200, 200);
     }
