@@ -51,8 +51,8 @@ namespace IxroLio.Chain.Controls
                 // calls below still receive a string.
                 symbol = symbol ?? string.Empty;
 
-                // Values under 0.2 clear the offset instead of setting it. Recalculation is not
-                // started on this path.
+                // Values under 0.2 clear the offset instead of setting it. Recalculation is then
+                // started as well.
                 if (e.Volatility < 0.2)
                 {
                     if (strategy != null)
@@ -66,6 +66,7 @@ namespace IxroLio.Chain.Controls
                         ctlWhatIfPlanner.ClearVolatilityOffset(strat, symbol, e.Option.Series, e.Option.Strike, e.Option.ExpiryDate, e.Option.TradingClass,
                             118, 911);
                     }
+                    StartRecalculateStrategies();
                 }
                 else
                 {
