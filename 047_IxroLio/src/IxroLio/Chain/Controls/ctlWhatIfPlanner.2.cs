@@ -74,6 +74,7 @@ namespace IxroLio.Chain.Controls
             gridWhatIf.CellMouseUp += gridWhatIf_CellMouseUp;
             gridWhatIf.EndEdit += gridWhatIf_EndEdit;
 
+            gridWhatIf.MouseDown += (s, me) => { if (me.Button == MouseButtons.Right) _contextWhatIfPlanItem = null; };
             gridWhatIf.MouseUp += gridWhatIf_MouseUp;
             gridWhatIf.GetCellFormattedValue += gridWhatIf_GetCellFormattedValue;
             gridWhatIf.GetCellStyle += gridWhatIf_GetCellStyle;
