@@ -209,6 +209,9 @@ namespace OptionChainGrid
 			if ((columnTag = gridCellClickEventArgs.GridCell.GridColumn.Tag as GenericColumnTag) == null)
 				return;
 
+			if (strategy == null)
+				return;
+
 			switch ((ColumnId)columnTag.columnID)
 			{
 				case ColumnId.Sell:
