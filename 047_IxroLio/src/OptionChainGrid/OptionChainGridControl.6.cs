@@ -56,6 +56,8 @@ namespace OptionChainGrid
             GridRow parentRow = row.Parent as GridRow;
             if (parentRow == null || parentRow.Tag == null)
                 return;
+            // Cells without a tagged option look their option up by the expiry of the parent row.
+            DateTime expiry = parentRow.Tag is OptionChainTradingClassExpirySelection parentSelection ? parentSelection.Expiry : DateTime.MinValue;
             foreach (GridColumn column in row.GridPanel.Columns) {
                 if (column == null) {
                     continue;
@@ -88,43 +90,43 @@ namespace OptionChainGrid
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 219, 133);
                     else
-                        value = GetOptionValue(strategy, symbol, DataFeed.OptionSeries.CALL, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategy, symbol, DataFeed.OptionSeries.CALL, strike, expiry);
                     break;
                 case ColumnId.CallScenario1:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 864, 830);
                     else
-                        value = GetOptionValue(strategyContexts[0], symbol, DataFeed.OptionSeries.CALL, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[0], symbol, DataFeed.OptionSeries.CALL, strike, expiry);
                     break;
                 case ColumnId.CallScenario2:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 224, 190);
                     else
-                        value = GetOptionValue(strategyContexts[1], symbol, DataFeed.OptionSeries.CALL, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[1], symbol, DataFeed.OptionSeries.CALL, strike, expiry);
                     break;
                 case ColumnId.CallScenario3:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 780, 850);
                     else
-                        value = GetOptionValue(strategyContexts[2], symbol, DataFeed.OptionSeries.CALL, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[2], symbol, DataFeed.OptionSeries.CALL, strike, expiry);
                     break;
                 case ColumnId.CallScenario4:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 514, 604);
                     else
-                        value = GetOptionValue(strategyContexts[3], symbol, DataFeed.OptionSeries.CALL, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[3], symbol, DataFeed.OptionSeries.CALL, strike, expiry);
                     break;
                 case ColumnId.PutCurrent:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 388, 474);
                     else
-                        value = GetOptionValue(strategy, symbol, DataFeed.OptionSeries.PUT, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategy, symbol, DataFeed.OptionSeries.PUT, strike, expiry);
                     break;
                 case ColumnId.PutScenario1:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 739, 701);
                     else
-                        value = GetOptionValue(strategyContexts[0], symbol, DataFeed.OptionSeries.PUT, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[0], symbol, DataFeed.OptionSeries.PUT, strike, expiry);
                     break;
                 case ColumnId.PutScenario2:
                     // For PutScenario2 to PutScenario4 a tagged option supplies its Quantity, not
@@ -132,19 +134,19 @@ namespace OptionChainGrid
                     if (option != null)
                         value = option.Quantity;
                     else
-                        value = GetOptionValue(strategyContexts[1], symbol, DataFeed.OptionSeries.PUT, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[1], symbol, DataFeed.OptionSeries.PUT, strike, expiry);
                     break;
                 case ColumnId.PutScenario3:
                     if (option != null)
                         value = option.Quantity;
                     else
-                        value = GetOptionValue(strategyContexts[2], symbol, DataFeed.OptionSeries.PUT, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[2], symbol, DataFeed.OptionSeries.PUT, strike, expiry);
                     break;
                 case ColumnId.PutScenario4:
                     if (option != null)
                         value = option.Quantity;
                     else
-                        value = GetOptionValue(strategyContexts[3], symbol, DataFeed.OptionSeries.PUT, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[3], symbol, DataFeed.OptionSeries.PUT, strike, expiry);
                     break;
                 // Columns outside the call and put what-if set are not written, so their cell
                 // values stay as they are.
