@@ -411,7 +411,13 @@ namespace OptionChainGrid
             {
                 if (remaining != null && remaining.Item2 != null && remaining.Item3 != (DataFeed.SymbolSelection)null)
                 {
-                    remaining.Item2.UnSubscribe(remaining.Item3);
+                    try
+                    {
+                        remaining.Item2.UnSubscribe(remaining.Item3);
+                    }
+                    catch
+                    {
+                    }
                 }
             }
         }
