@@ -54,8 +54,8 @@ namespace GammaExposureCharts
                         continue;
                     }
 
-                    // A series whose legend name matches the legend being built is skipped.
-                    if (GammaExposureData.AreStringsEqual(GammaExposurePanel.GetLegendName(e, 409, 469), CtlStrikes.GetSeriesLegendName(series, 358, 339), 527, 'ȉ'))
+                    // A series whose legend name does not match the legend being built is skipped.
+                    if (!GammaExposureData.AreStringsEqual(GammaExposurePanel.GetLegendName(e, 409, 469), CtlStrikes.GetSeriesLegendName(series, 358, 339), 527, 'ȉ'))
                     {
                         continue;
                     }
