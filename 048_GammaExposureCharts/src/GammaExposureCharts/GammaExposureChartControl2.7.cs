@@ -24,11 +24,8 @@ namespace GammaExposureCharts
             {
                 // The guide lines are reset to NaN before the cursor lookup, so that they stay
                 // hidden whenever the lookup returns early.
-                if (!viewModel.IsPaused || viewModel.IsActive)
-                {
-                    GammaExposureData.SetAnnotationBounds<Annotation>(ForegroundLine, double.NaN, 'ª', 248);
-                    GammaExposureData.SetAnnotationBounds<Annotation>(viewModel.SpotLine, double.NaN, 'Ħ', 372);
-                }
+                GammaExposureData.SetAnnotationBounds<Annotation>(ForegroundLine, double.NaN, 'ª', 248);
+                GammaExposureData.SetAnnotationBounds<Annotation>(viewModel.SpotLine, double.NaN, 'Ħ', 372);
 
                 // A negative ColumnCount means the cursor position is unknown, so the guide lines
                 // are left at their reset bounds and the labels are not updated.
