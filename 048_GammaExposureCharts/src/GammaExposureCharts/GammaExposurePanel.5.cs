@@ -64,7 +64,7 @@ namespace GammaExposureCharts
 				chart.ChartAreas[0].AxisY2.Minimum = 0d;
 				chart.ChartAreas[0].AxisY2.Maximum = 1d;
 			}
-			int digits = ((galdaLio.Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+			int digits = ((galdaLio.Security)strategy?.UserDefinedMainUnderlying)?.PriceDecimalDigits ?? 2;
 			// The number of `#` characters equals the underlying's decimal digits, so labels show
 			// up to that many decimals.
 			chart.ChartAreas[0].AxisY2.LabelStyle.Format = (digits > 0)
@@ -103,13 +103,15 @@ namespace GammaExposureCharts
 				{
 					continue;
 				}
-				// The price is read from `YValues[3]`, so points with fewer than four Y values are
-				// skipped.
-				if ((point as DataPoint).YValues.Length < 4)
+				// The price is the close: `YValues[3]` in modes 0 and 1, which add high, low, open
+				// and close, and `YValues[0]` in the other modes, which add only the close. Points
+				// without that Y value are skipped.
+				int closeIndex = (displayMode == 0 || displayMode == (PanelState)1) ? 3 : 0;
+				if ((point as DataPoint).YValues.Length <= closeIndex)
 				{
 					continue;
 				}
-				double value = (point as DataPoint).YValues[3];
+				double value = (point as DataPoint).YValues[closeIndex];
 				minVisible = Math.Min(minVisible, value);
 				maxVisible = Math.Max(maxVisible, value);
 			}
@@ -138,21 +140,21 @@ namespace GammaExposureCharts
 					return;
 				}
 
-				float position = GammaExposureData.GetElementPositionValue<ElementPosition>(CtlTradingClassExpiry.GetInnerPlotPosition<ChartArea>(chart.ChartAreas[0], 'ɰ', 'ȧ'), '6', 73);
+				float position = GammaExposureData.GetElementPositionValue<ElementPosition>(chart.ChartAreas[0].Position, '6', 73);
 				Size size = IxroLio.GammaExposure.Views.CtlViewGammaExposure.ReadControlClientSize<Control>(chart, 530, 600);
 				// Element positions are percentages of the chart's client size. For example, 10%
 				// of an 800 px width is 80 px.
 				float areaLeft = position * GetSizeDimension(ref size, 72, '"') / 100f;
 
-				position = GammaExposureData.GetElementPositionValue<ElementPosition>(CtlTradingClassExpiry.GetInnerPlotPosition<ChartArea>(chart.ChartAreas[0], 'A', '\u0016'), 'χ', 953);
+				position = GammaExposureData.GetElementPositionValue<ElementPosition>(chart.ChartAreas[0].Position, 'χ', 953);
 				size = IxroLio.GammaExposure.Views.CtlViewGammaExposure.ReadControlClientSize<Control>(chart, 528, 602);
 				float areaWidth = position * GetSizeDimension(ref size, 292, 'Ŏ') / 100f;
 
-				position = GammaExposureData.GetElementPositionValue<ElementPosition>(CtlTradingClassExpiry.GetInnerPlotPosition<ChartArea>(chart.ChartAreas[0], '\u001A', 'M'), 'Į', 430);
+				position = GammaExposureData.GetElementPositionValue<ElementPosition>(chart.ChartAreas[0].Position, 'Į', 430);
 				size = IxroLio.GammaExposure.Views.CtlViewGammaExposure.ReadControlClientSize<Control>(chart, 117, 63);
 				float areaTop = position * GetSizeDimension(ref size, 412, 'Ƿ') / 100f;
 
-				position = GammaExposureData.GetElementPositionValue<ElementPosition>(CtlTradingClassExpiry.GetInnerPlotPosition<ChartArea>(chart.ChartAreas[0], 'Ͱ', '̧'), 'ʄ', 517);
+				position = GammaExposureData.GetElementPositionValue<ElementPosition>(chart.ChartAreas[0].Position, 'ʄ', 517);
 				size = IxroLio.GammaExposure.Views.CtlViewGammaExposure.ReadControlClientSize<Control>(chart, 304, 378);
 				float areaHeight = position * GetSizeDimension(ref size, 262, 'ŭ') / 100f;
 
