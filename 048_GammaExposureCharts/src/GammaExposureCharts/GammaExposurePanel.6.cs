@@ -117,7 +117,7 @@ namespace GammaExposureCharts
         private void OnChartMouseMove(object sender, MouseEventArgs e)
         {
             // While the user is not dragging, only the cursor position is tracked and the ready
-            // event is reset.
+            // event is set.
             if (!isDragging)
             {
                 cursorIndex = e.X;
@@ -125,7 +125,7 @@ namespace GammaExposureCharts
                 if (data.ReadyEvent == null)
                     return;
 
-                data.ReadyEvent.Reset();
+                data.ReadyEvent.Set();
 
                 return;
             }
