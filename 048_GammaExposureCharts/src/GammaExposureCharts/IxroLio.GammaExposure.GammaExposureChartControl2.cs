@@ -188,7 +188,7 @@ namespace GammaExposureCharts
                 }
 
                 IntPtr focusedHandle = GetFocus();
-                if (CtlTradingClassExpiry.AreHandlesEqual(focusedHandle, IntPtr.Zero, 'Ų', 'ı'))
+                if (!CtlTradingClassExpiry.AreHandlesEqual(focusedHandle, IntPtr.Zero, 'Ų', 'ı'))
                 {
                     viewModel.ParentControl = (Control)GammaExposureCalculator.FindControlFromHandle(focusedHandle, 491, 'ƫ');
                 }
