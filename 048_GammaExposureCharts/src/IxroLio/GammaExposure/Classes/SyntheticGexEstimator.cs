@@ -61,7 +61,7 @@ namespace IxroLio.GammaExposure.Classes
                 double rangeFlow = 0.0;
                 // A positive low is required, because a zero or negative low would make the log
                 // ratio undefined.
-                if (Math.Sign(bar.Low) > 0)
+                if (bar.Low > 0)
                     rangeFlow = Math.Log(bar.High / bar.Low) * volume;
 
                 // The first usable bar has no prior close, so its own open stands in.
@@ -69,7 +69,7 @@ namespace IxroLio.GammaExposure.Classes
                     prevClose = bar.Open;
 
                 double closeMove = 0.0;
-                if (Math.Sign(prevClose) > 0)
+                if (prevClose > 0)
                 {
                     // The larger-over-smaller ratio makes the move unsigned. For example, closes
                     // of 100 and then 98 give log(100/98) ≈ 0.0202, times the volume weight.
@@ -84,14 +84,14 @@ namespace IxroLio.GammaExposure.Classes
                 {
                     double rangeLevel = Dema(rangeFlows, periods);
                     double moveLevel = Dema(closeMoves, periods);
-                    if (double.IsNaN(rangeLevel) || double.IsNaN(moveLevel))
-                        continue;
 
                     // Dropping the oldest entry only after both levels are computed keeps each
                     // flow window at exactly periods entries, so every DEMA sees the latest
                     // periods values.
                     rangeFlows.RemoveAt(0);
                     closeMoves.RemoveAt(0);
+                    if (double.IsNaN(rangeLevel) || double.IsNaN(moveLevel))
+                        continue;
 
                     signals.Add(rangeLevel + moveLevel);
                     // The signals list keeps growing, but only its last periods values are scored.
