@@ -123,9 +123,9 @@ namespace GammaScalping.Views
 
             var netDelta = Strategy?.GammaScalping?.NetDelta ?? 0.0;
             viewState.DeltaLabel.Text = netDelta.ToString(CtlGammaScalpingView.ViewHelpers.GetString(2, 1, null, 979671692), CultureInfo.InvariantCulture);
-            // Math.Sign throws on NaN, so a NaN NetDelta would fail here rather than fall back to
-            // the default colour.
-            switch (Math.Sign(netDelta))
+            // Math.Sign throws on NaN, so a NaN NetDelta is treated as zero and shows the default
+            // colour.
+            switch (double.IsNaN(netDelta) ? 0 : Math.Sign(netDelta))
             {
                 case -1:
                     viewState.DeltaLabel.ForeColor = viewState.NegativeColor;
