@@ -147,8 +147,11 @@ namespace GammaScalpingControls
 
 					// Math.Round passes NaN through unchanged, so missing levels stay NaN rather
 					// than becoming zero.
-					ha = Math.Round(ha, Strategy.UserDefinedMainUnderlying.PriceDecimalDigits);
-					la = Math.Round(la, Strategy.UserDefinedMainUnderlying.PriceDecimalDigits);
+					if (Strategy.UserDefinedMainUnderlying != null)
+					{
+						ha = Math.Round(ha, Strategy.UserDefinedMainUnderlying.PriceDecimalDigits);
+						la = Math.Round(la, Strategy.UserDefinedMainUnderlying.PriceDecimalDigits);
+					}
 
 					exitLevelsByIdx.Add(i + 1, new Tuple<double, double>(ha, la));
 				}
