@@ -37,7 +37,7 @@ namespace App.Charting
 
         private DevComponents.DotNetBar.PanelEx sidePanel;
 
-        private ChartModels.ChartSettings model;
+        private ChartModels.ChartSettings model = new ChartModels.ChartSettings();
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
