@@ -186,15 +186,17 @@ namespace App.Charting
                     if (historyData == null)
                         return;
 
-                    this.exposureData = new SortedDictionary<DateTime, double>();
+                    var data = new SortedDictionary<DateTime, double>();
 
                     foreach (var item in historyData)
                     {
                         if (item.Value == null)
                             continue;
 
-                        this.exposureData.Add(item.Key, item.Value.NetExposure);
+                        data.Add(item.Key, item.Value.NetExposure);
                     }
+
+                    this.exposureData = data;
 
                     //Annulla le date eccedenti per questo periodo
                     tradeDates = MapToNearestDates(tradeDates, historyData.Keys.ToList());
