@@ -207,12 +207,13 @@ namespace ChartStyling {
             if (history == null)
                 return;
 
-            m_historicalPortfolioPNL = new SortedDictionary<DateTime, double>();
+            var historicalPortfolioPNL = new SortedDictionary<DateTime, double>();
             foreach (var data in history) {
                 if (data.Value != null) {
-                    m_historicalPortfolioPNL.Add(data.Key, GridPanelConfigurator.GetPortfolioPnl(data.Value, '\u0399', '\u03DC'));
+                    historicalPortfolioPNL.Add(data.Key, GridPanelConfigurator.GetPortfolioPnl(data.Value, '\u0399', '\u03DC'));
                 }
             }
+            m_historicalPortfolioPNL = historicalPortfolioPNL;
 
             tradeDates = SnapToNearestDates(tradeDates, history.Keys.ToList());
 
