@@ -336,6 +336,8 @@ namespace ChartStyling
             {
                 ResetDisplay();
 
+                lastSecurity = null;
+
                 chart.Titles[1].Text = RangeSliderBinder.GetText(680421270, null, 7);
 
                 return;
@@ -346,6 +348,8 @@ namespace ChartStyling
             if (option == null)
             {
                 ResetDisplay();
+
+                lastSecurity = null;
 
                 chart.Titles[1].Text = RangeSliderBinder.GetText(680421266, null, 3);
 
@@ -360,6 +364,8 @@ namespace ChartStyling
             {
                 ResetDisplay();
 
+                lastSecurity = null;
+
                 chart.Titles[1].Text = RangeSliderBinder.GetText(680421271, null, 6);
 
                 return;
@@ -372,6 +378,8 @@ namespace ChartStyling
                 StrategySettingsView.GetStrategySettings(strategy, 'ȷ', 562) == null)
             {
                 ResetDisplay();
+
+                lastSecurity = null;
 
                 chart.Titles[1].Text = RangeSliderBinder.GetText(680421270, null, 7);
 
@@ -433,7 +441,10 @@ namespace ChartStyling
                 // Fewer than 3 bars is treated as no usable history.
                 if (bars == null || bars.Count < 3)
                 {
-                    chart.Titles[1].Text = HedgeModePanel.LookupText(null, typeof(ControlHelper.ColumnResourceKey), 7, 313717254);
+                    if (!IsDisposed)
+                    {
+                        BeginInvoke(new MethodInvoker(() => chart.Titles[1].Text = HedgeModePanel.LookupText(null, typeof(ControlHelper.ColumnResourceKey), 7, 313717254)));
+                    }
 
                     return;
                 }
@@ -459,10 +470,11 @@ namespace ChartStyling
             }
 
             // If the control is not ready yet, it is flagged for another redraw rather than drawn
-            // now. Note that lastSecurity and the other fields already match, so the retry's full
-            // redraw returns early.
+            // now. lastSecurity is cleared so the retry's full redraw fetches again.
             if (!ControlValidator.IsReady(this, 438, 412))
             {
+                lastSecurity = null;
+
                 ChartStyleHelper.SetRedrawRequired(this, true, 'ȱ', 614);
 
                 return;
