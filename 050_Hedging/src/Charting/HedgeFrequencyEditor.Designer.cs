@@ -43,7 +43,7 @@ namespace Charting
             this.dtHedging.ButtonDropDown.Shortcut = DevComponents.DotNetBar.eShortcut.AltDown;
             this.dtHedging.ButtonDropDown.Visible = true;
             resources.ApplyResources(this.dtHedging, "dtHedging");
-            this.dtHedging.Format = DevComponents.Editors.eDateTimePickerFormat.Long;
+            this.dtHedging.Format = DevComponents.Editors.eDateTimePickerFormat.Custom;
             this.dtHedging.IsPopupCalendarOpen = false;
             // 
             // 
