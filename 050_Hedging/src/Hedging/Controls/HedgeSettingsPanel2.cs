@@ -155,8 +155,8 @@ namespace Hedging.Controls
 
             this.CreateLayout();
 
-            // Eight sub-panels are created, one per tab. The contracts panel is the only one not
-            // subscribed through AddCompleted, so its edits never set IsDirty.
+            // Eight sub-panels are created, one per tab. Each is subscribed through AddCompleted,
+            // so its edits set IsDirty.
             HedgeSettingsPanel ctlGeneral = new HedgeSettingsPanel() { Dock = DockStyle.Fill };
             HedgingOptionsView ctlOrders = new HedgingOptionsView() { Dock = DockStyle.Fill };
             OptionsSettingsView ctlSettings = new OptionsSettingsView() { Dock = DockStyle.Fill };
@@ -176,6 +176,7 @@ namespace Hedging.Controls
             ctlLegs.AddCompleted(this.m_OnPartChanged);
             ctlCharts.AddCompleted(this.m_OnPartChanged);
             ctlDelta.AddCompleted(this.m_OnPartChanged);
+            ctlContracts.AddCompleted(this.m_OnPartChanged);
 
             // Each sub-panel is both hosted in its tab panel and kept in the list, so Strategy,
             // HedgeContext, ClearChanges and RequestFullRedraw reach all of them.
