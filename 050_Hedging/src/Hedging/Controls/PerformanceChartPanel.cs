@@ -533,18 +533,20 @@ namespace Hedging.Controls
                 if (history == null)
                     return;
 
-                // This runs on the worker thread, and the dictionary is published to the owner
-                // before it is filled. Keys come from the history data, so they are sorted by
+                // This runs on the worker thread, and the dictionary is filled before it is
+                // published to the owner. Keys come from the history data, so they are sorted by
                 // date, which is the order the chart plots them in.
-                owner.m_currencyReference = new SortedDictionary<DateTime, double>();
+                var reference = new SortedDictionary<DateTime, double>();
 
                 foreach (var pair in history)
                 {
                     if (pair.Value == null)
                         continue;
 
-                    owner.m_currencyReference.Add(pair.Key, SecurityChartView.GetPortfolioDelta(pair.Value, 66, 26));
+                    reference.Add(pair.Key, SecurityChartView.GetPortfolioDelta(pair.Value, 66, 26));
                 }
+
+                owner.m_currencyReference = reference;
 
                 // Trade fill times rarely fall exactly on a history bucket. Snapping each one to
                 // the nearest history date lets the later Contains check on chart keys find it.
