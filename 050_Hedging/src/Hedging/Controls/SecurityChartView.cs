@@ -776,7 +776,8 @@ namespace Hedging.Controls
                 // is changed.
                 if (Bars == null || Bars.Count < 3)
                 {
-                    Owner._chartData.Titles[1].Text = ResourceText.LookupString(1417207959, 0, 5, typeof(PerformanceChartPanel.TradeQueries));
+                    if (!StrategySettingsPanel.IsControlReady<Control>(Owner, 'y', 73))
+                        Owner.BeginInvoke(new MethodInvoker(() => Owner._chartData.Titles[1].Text = ResourceText.LookupString(1417207959, 0, 5, typeof(PerformanceChartPanel.TradeQueries))));
                     return;
                 }
                 if (StrategySettingsPanel.IsControlReady<Control>(Owner, 'y', 73))
