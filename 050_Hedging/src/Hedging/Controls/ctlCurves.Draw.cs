@@ -159,7 +159,7 @@ namespace Hedging.Controls
             this.frequencyInput.ButtonDropDown.Shortcut = eShortcut.AltDown;
             this.frequencyInput.ButtonDropDown.Visible = true;
             manager.ApplyResources(this.frequencyInput, HedgeSettingsPanel3.LookupResourceText(3, 543690460, null, null));
-            this.frequencyInput.Format = eDateTimePickerFormat.Long;
+            this.frequencyInput.Format = eDateTimePickerFormat.Custom;
             this.frequencyInput.IsPopupCalendarOpen = false;
             this.frequencyInput.MonthCalendar.BackgroundStyle.CornerType = eCornerType.Square;
             this.frequencyInput.MonthCalendar.CalendarDimensions = new System.Drawing.Size(1, 1);
