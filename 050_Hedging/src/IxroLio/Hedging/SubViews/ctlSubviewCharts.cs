@@ -120,7 +120,7 @@ namespace IxroLio.Hedging.SubViews
             bscPanelControlBox.Image = calneVo.Extensions.Luminance(StyleManager.MetroColorGeneratorParameters.CanvasColor) > 127
                 ? Color.Black
                 : Color.White;
-            // Starts on the Gamma tab, which the redraw methods treat as index 0.
+            // Starts on the Gamma tab, which is index 0 as the tabs were added.
             ctlTabHedgingGreekSheet.SelectedTabIndex = 0;
         }
 
@@ -210,8 +210,8 @@ namespace IxroLio.Hedging.SubViews
         }
 
         /// <summary>
-        /// Only the chart on the selected tab is redrawn; the hidden tab's chart is skipped. Index
-        /// 0 is Gamma and 1 is Payoff, matching the order in which the tabs were added.
+        /// Only the chart on the selected tab is redrawn; the hidden tab's chart is skipped. The
+        /// selected tab item is compared directly, so the order of the tabs does not matter.
         /// </summary>
         protected override void INT_FullRedraw()
         {
@@ -223,9 +223,9 @@ namespace IxroLio.Hedging.SubViews
             ctlStrategyProperties.FullRedraw();
 
             selectedTab = ctlTabHedgingGreekSheet.SelectedTabIndex;
-            if (selectedTab == 0)
+            if (ctlTabHedgingGreekSheet.SelectedTab == tabGamma)
                 ctlChartGamma.FullRedraw();
-            else if (selectedTab == 1)
+            else if (ctlTabHedgingGreekSheet.SelectedTab == tabPayoff)
                 ctlChartPayoff.FullRedraw();
         }
 
@@ -242,9 +242,9 @@ namespace IxroLio.Hedging.SubViews
             ctlStrategyProperties.FastRedraw();
 
             selectedTab = ctlTabHedgingGreekSheet.SelectedTabIndex;
-            if (selectedTab == 0)
+            if (ctlTabHedgingGreekSheet.SelectedTab == tabGamma)
                 ctlChartGamma.FastRedraw();
-            else if (selectedTab == 1)
+            else if (ctlTabHedgingGreekSheet.SelectedTab == tabPayoff)
                 ctlChartPayoff.FastRedraw();
         }
         #endregion
@@ -258,9 +258,9 @@ namespace IxroLio.Hedging.SubViews
         void _ctlSubviewSummary_Tabs_SelectedTabChanged(object sender, SuperTabStripSelectedTabChangedEventArgs e)
         {
             int selectedTab = ctlTabHedgingGreekSheet.SelectedTabIndex;
-            if (selectedTab == 0)
+            if (ctlTabHedgingGreekSheet.SelectedTab == tabGamma)
                 ctlChartGamma.FullRedraw();
-            else if (selectedTab == 1)
+            else if (ctlTabHedgingGreekSheet.SelectedTab == tabPayoff)
                 ctlChartPayoff.FullRedraw();
         }
 
