@@ -502,7 +502,16 @@ namespace IxroLio.Hedging.SubViews
             }
 
             //---
-            this.BeginInvoke(new System.Windows.Forms.MethodInvoker(ssUnderlyings_OnTimerHandler));
+            try
+            {
+                this.BeginInvoke(new System.Windows.Forms.MethodInvoker(ssUnderlyings_OnTimerHandler));
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
         void ssUnderlyings_OnTimerHandler()
         {
@@ -697,10 +706,11 @@ namespace IxroLio.Hedging.SubViews
                 else
                 {
                     TradeList list = security.Trades;
-                    if (list != null)
+                    if (list == null || HedgeFrequencyPanel.FindTradeById(list, PerformanceChartPanel.GetTradeId(arg, 852, 863), 151, '³') == null)
                     {
-                        HedgeSettingsControl.RemoveTrade(list, newTrade, false, 383, 'Ĝ');
+                        return;
                     }
+                    HedgeSettingsControl.RemoveTrade(list, newTrade, false, 383, 'Ĝ');
 
                     newTrade = StrategyReportPanel.CloneTrade(arg, 5, 'r');
                     if (newTrade != null)
