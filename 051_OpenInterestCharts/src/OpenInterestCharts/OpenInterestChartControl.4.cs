@@ -90,8 +90,8 @@ namespace OpenInterestCharts
 						// For strikes 95, 100, 102.5 it is 2.5.
 						lastPrice = difference;
 						// The decimal count comes from every strike except the first. With a
-						// maximum of 2 decimals the format is "F\.00", and with none it is "F\.0".
-						chartView.ChartView.ChartAreas[0].AxisX.LabelStyle.Format = "F" + (decimals > 0 ? @"\." + new string('0', decimals) : @"\.0");
+						// maximum of 2 decimals the format is "F2", and with none it is "F1".
+						chartView.ChartView.ChartAreas[0].AxisX.LabelStyle.Format = "F" + (decimals > 0 ? decimals : 1);
 
 						//
 						// Create strip line(s)
@@ -157,7 +157,7 @@ namespace OpenInterestCharts
 			// Without an underlying key the total is formatted with grouping separators and no
 			// currency.
 			string xText = string.IsNullOrEmpty(tag) ? y.ToString("0,0", System.Globalization.CultureInfo.InvariantCulture) : CtlTradingClassExpiry.AssemblyResolver.FormatCurrency(y, tag, 219, 'Ü');
-			string tagText = string.Format("{0} Total OI {1} @ Strike {2}", series.Name, pointLabel, xText);
+			string tagText = string.Format("{0} Total OI {1} @ Strike {2}", series.Name, xText, pointLabel);
 			point.Tag = new Tuple<double, double, string>(x, y, tagText);
 		}
 
