@@ -20,6 +20,9 @@ namespace OpenInterestCharts
         /// </summary>
         void ApplyRangeToChart(int beginOffset, int endOffset, bool refresh = true)
         {
+            // A pan moves both ends together, so its shift is limited to keep the span intact.
+            if (beginOffset == endOffset)
+                beginOffset = endOffset = (int)Math.Round(Math.Max(Math.Min(beginOffset, rangeSlider.Maximum - rangeSlider.Range.End), rangeSlider.Minimum - rangeSlider.Range.Begin));
             var l = (int)Math.Round(Math.Max(rangeSlider.Range.Begin + beginOffset, rangeSlider.Minimum));
             var r = (int)Math.Round(Math.Min(rangeSlider.Range.End + endOffset, rangeSlider.Maximum));
             // A range that would collapse or invert is dropped, so zooming in stops before the two
