@@ -260,18 +260,21 @@ namespace IxroLio.Payoff.Controls
 
                 if ((this.portfolioData == null))
                 {
+                    ResumeSeriesUpdates();
                     this.isDirty.Value = false;
                     return;
                 }
 
                 if (this.portfolioData.Strategies == null)
                 {
+                    ResumeSeriesUpdates();
                     this.isDirty.Value = false;
                     return;
                 }
 
                 if (this.portfolioData.Strategies.Count < 1)
                 {
+                    ResumeSeriesUpdates();
                     this.isDirty.Value = false;
                     return;
                 }
