@@ -130,11 +130,12 @@ namespace IxroLio.Payoff.Controls
 
 			double minimum = chartView.Threshold - shift * range;
 			double maximum = minimum + range;
-			// Only the minimum is clamped and the maximum stays at minimum + range, so panning
-			// past the floor narrows the window instead of keeping its width.
+			// The minimum is clamped at the floor and the maximum is recomputed as minimum + range,
+			// so panning past the floor keeps the window's width.
 			if (minimum < -100d)
 			{
 				minimum = -100d;
+				maximum = minimum + range;
 			}
 
 			// The new limits are stored in the thread-safe fields as well as on the axis, so other
