@@ -67,11 +67,11 @@ namespace IxroLio.Payoff.Controls
         /// </summary>
         private bool HasMultipleExpiries(StrategyContext e)
         {
-            if (strategy == null)
+            if (e == null)
                 return false;
-            if (strategy.Expiries == null)
+            if (e.Expiries == null)
                 return false;
-            if (strategy.Expiries.Count > 1)
+            if (e.Expiries.Count > 1)
                 return true;
             return false;
         }
