@@ -141,15 +141,15 @@ namespace IxroLio.Payoff.Controls
 
                 newserie.Styles = null;
 
-                if (strategyContexts != null && strategyContexts.Count > 0)
+                if (strategiesInThread != null && strategiesInThread.Count > 0)
                 {
                     // The array is sized from all contexts, but null contexts and those without an
                     // underlying are skipped, so trailing slots stay null; readers must allow for
                     // that.
-                    newserie.Styles = new ComparisonEntry[strategyContexts.Count];
+                    newserie.Styles = new ComparisonEntry[strategiesInThread.Count];
 
                     int nex = 0;
-                    foreach (StrategyContext us in strategyContexts)
+                    foreach (StrategyContext us in strategiesInThread)
                     {
                         if (us == null || ctlXHistoryRiskReward.GetUnderlying(us, 875, 826) == null)
                             continue;
