@@ -58,6 +58,7 @@ namespace IxroLio.Payoff.Controls
                 return;
             }
 
+            bool pointsSuspended = false;
             try
             {
                 string retValFormat = calculator.Notes;
@@ -101,13 +102,13 @@ namespace IxroLio.Payoff.Controls
                 OpenInterestPayoffPanel.SetAxisRange(payoffChart.ChartAreas[0].AxisX, double.NaN, 309, 334);
 
                 // Updates stay suspended from here until the ResumeUpdates loop near the end. An
-                // exception in between skips that loop, so the series stay suspended until a later
-                // successful run.
+                // exception in between is handled by resuming them in the catch block.
                 foreach (Series series in payoffChart.Series)
                 {
                     series?.Points.SuspendUpdates();
                     series?.Points.Clear();
                 }
+                pointsSuspended = true;
 
                 // These four series are taken out and put back below, so that the highlighted one
                 // is inserted last and sits above the others.
@@ -440,6 +441,7 @@ namespace IxroLio.Payoff.Controls
                         series.Points.ResumeUpdates();
                     }
                 }
+                pointsSuspended = false;
 
                 UIExtensions.SetYScalesFormatString(payoffChart, yScalesFormat);
 
@@ -450,6 +452,13 @@ namespace IxroLio.Payoff.Controls
             catch (Exception ex)
             {
                 Logger.Iceberg.Error(ex);
+                if (pointsSuspended)
+                {
+                    foreach (Series series in payoffChart.Series)
+                    {
+                        series?.Points.ResumeUpdates();
+                    }
+                }
             }
 
             sw.Stop();
