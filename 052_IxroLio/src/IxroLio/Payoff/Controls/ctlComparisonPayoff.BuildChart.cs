@@ -33,7 +33,7 @@ namespace IxroLio.Payoff.Controls
                     return;
                 }
 
-                var _step = (_max - _min) / 250;
+                var _step = (_max - _min) / 750;
                 var _from = _min;
 
                 List<StrategyContext> _settings;
