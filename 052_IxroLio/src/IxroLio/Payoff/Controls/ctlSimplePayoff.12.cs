@@ -115,9 +115,9 @@ public partial class ctlSimplePayoff : AbstractPartControl
 		double underlyingPrice = strategy.MainUnderlying.GetNetPrice(DateTime.Now, analysisDate, strategy.MainUnderlying.Last);
 		foreach (double current in list)
 		{
-			// Prices use the X axis label format and the current culture, so a decimal comma can
-			// appear inside a comma-separated field.
-			stringBuilder.Append(current.ToString(chartView.Chart.ChartAreas[0].AxisX.LabelStyle.Format, CultureInfo.CurrentCulture).PadLeft(16));
+			// Prices use the X axis label format and the invariant culture, so the decimal
+			// separator is always a point.
+			stringBuilder.Append(current.ToString(chartView.Chart.ChartAreas[0].AxisX.LabelStyle.Format, CultureInfo.InvariantCulture).PadLeft(16));
 			stringBuilder.Append(",");
 			double num5 = double.NaN;
 			if (strategy.ImpliedVolatilitySearchStrategy != null)
