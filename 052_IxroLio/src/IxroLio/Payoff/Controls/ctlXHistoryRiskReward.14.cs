@@ -21,6 +21,9 @@ namespace IxroLio.Payoff.Controls
     {
         private void OnMouseWheel(object e, MouseEventArgs m)
         {
+            if (seriesState == null)
+                return;
+
             if (seriesState.plotBounds.Contains(m.X, m.Y))
             {
                 if (seriesState == null)
