@@ -136,7 +136,7 @@ namespace IxroLio.Payoff.Controls
 				ChartArea payoffChartArea = this.chart.ChartAreas[1];
 				Axis payoffChartAreaX = payoffChartArea.AxisX;
 				double payoffChartAreaXValue = payoffChartAreaX.PixelPositionToValue( mousePosition.X );
-				double payoffChartAreaYValue = payoffChartAreaX.PixelPositionToValue( mousePosition.Y );
+				double payoffChartAreaYValue = payoffChartArea.AxisY.PixelPositionToValue( mousePosition.Y );
 
 				if( this.crosshairOn )
 				{
