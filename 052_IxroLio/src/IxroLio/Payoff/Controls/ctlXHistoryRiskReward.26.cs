@@ -64,8 +64,8 @@ namespace IxroLio.Payoff.Controls
                         PrimarySeries.Points.Clear();
                 }
 
-                // Every chart line is reset here, including the cursor line, so no line stays
-                // drawn at the position it had before the reset.
+                // Every chart line is reset here, including the cursor line, but BreakEvenLower: it keeps
+                // the place the designer gave it, and nothing would place it again.
                 StripLine[] lines =
                 {
                     CursorLine, BreakEvenUpper, ZeroLine, LowerBand, UpperBand, SpotLine, ExpiryLine,
