@@ -176,14 +176,14 @@ namespace IxroLio.Payoff.Controls
 
                     // Only as many trigger levels are shown as there are strip lines. Extra levels
                     // are dropped, and a null list counts as zero. Strip lines beyond the supplied
-                    // levels keep their earlier offsets.
+                    // levels are hidden.
                     int levels = Math.Min(gridStripLines.Length, yLevels != null ? yLevels.Count : 0);
-                    for (int i = 0; i < levels; i++)
-                        gridStripLines[i].IntervalOffset = yLevels[i];
+                    for (int i = 0; i < gridStripLines.Length; i++)
+                        gridStripLines[i].IntervalOffset = i < levels ? yLevels[i] : double.NegativeInfinity;
 
                     levels = Math.Min(stripLines.Length, xLevels != null ? xLevels.Count : 0);
-                    for (int i = 0; i < levels; i++)
-                        stripLines[i].IntervalOffset = xLevels[i];
+                    for (int i = 0; i < stripLines.Length; i++)
+                        stripLines[i].IntervalOffset = i < levels ? xLevels[i] : double.NegativeInfinity;
                 }
                 else
                 {
