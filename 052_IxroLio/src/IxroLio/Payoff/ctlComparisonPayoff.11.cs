@@ -52,7 +52,10 @@ namespace IxroLio.Payoff
 			{
 				foreach (var op in j.Ⴀ)
 				{
-					partialRedraw |= ႷႷႥ((StrategyContext)op);
+					if (op is StrategyContext)
+					{
+						partialRedraw |= ႷႷႥ((StrategyContext)op);
+					}
 				}
 			}
 
