@@ -27,6 +27,7 @@ namespace IxroLio.Payoff {
             if(strategy.GetStrategy<StrategyContext>() == null)
                 return;
 
+            bool updatesSuspended = false;
             try { 
                 double minimumValue;
                 double maximumValue;
@@ -52,6 +53,7 @@ namespace IxroLio.Payoff {
                 simulatedSeries.Points.SuspendUpdates();
                 chartParts.LowerMinimumSeries.Points.SuspendUpdates();
                 upperMinimumSeries.Points.SuspendUpdates();
+                updatesSuspended = true;
 
                 chartParts.PayoffSeries.Points.Clear();
                 simulatedSeries.Points.Clear();
@@ -166,11 +168,12 @@ namespace IxroLio.Payoff {
                     chartParts.ExcursionUpperLine.IntervalOffset = double.NegativeInfinity;
 
                 // Every series suspended above must be resumed here. An exception before this
-                // point skips the resume calls.
+                // point leaves the resume calls to the catch block.
                 chartParts.PayoffSeries.Points.ResumeUpdates();
                 simulatedSeries.Points.ResumeUpdates();
                 chartParts.LowerMinimumSeries.Points.ResumeUpdates();
                 upperMinimumSeries.Points.ResumeUpdates();
+                updatesSuspended = false;
 
                 // The y axis format comes from payoffData, after all points are in place.
                 chartParts.Chart.SetYScalesFormatString(payoffData.GetYScaleFormatString());
@@ -178,6 +181,13 @@ namespace IxroLio.Payoff {
             } catch(Exception exc) {
 
                 Logger.Iceberg.Error(exc);
+
+                if(updatesSuspended) {
+                    chartParts.PayoffSeries.Points.ResumeUpdates();
+                    simulatedSeries.Points.ResumeUpdates();
+                    chartParts.LowerMinimumSeries.Points.ResumeUpdates();
+                    upperMinimumSeries.Points.ResumeUpdates();
+                }
             }
 
             updatePayoffChartStopWatch.Stop();
