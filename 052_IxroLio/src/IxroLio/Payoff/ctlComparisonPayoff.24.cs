@@ -204,10 +204,10 @@ namespace IxroLio.Payoff
                     // label always show the same number of decimals. Either style may still be
                     // null here, in which case it is left untouched.
                     if (mvPriceLabelStyle != null)
-                        mvPriceLabelStyle.Format = "Payoff Index " + decimals.ToString();
+                        mvPriceLabelStyle.Format = "N" + decimals.ToString();
 
                     if (mvPriceCrosshairLabelStyle != null)
-                        mvPriceCrosshairLabelStyle.Format = "Payoff Index " + decimals.ToString();
+                        mvPriceCrosshairLabelStyle.Format = "N" + decimals.ToString();
                 }
 
                 // The template is applied before the redraw so the redraw uses the new strategy's
