@@ -82,7 +82,7 @@ namespace IxroLio.Payoff
                 string currencyFormat = StringDecoder.GetString(7, 895129545, 7, 'Ã');
                 string title = strategy.Name;
 
-                if (underlying.Symbol != null)
+                if (underlying != null && underlying.Symbol != null)
                 {
                     CurrencyDescription currency;
                     if (!Connection.currencies.TryGetValue(underlying.Symbol.CurrencyID, out currency))
