@@ -32,10 +32,9 @@ namespace IxroLio.Payoff
         {
           return;
         }
-        // The price range is split into 250 steps, yet the point loops below take 750 samples from
-        // this step, so their keys run to about three times the range; for a 0 to 250 range the
-        // step is 1 and the keys reach 749.
-        double step = (maximum - minimum) / 250.0;
+        // The price range is split into 750 steps, the spacing of the 750 payoff samples, so the
+        // point loops below start at the minimum and stop one step short of the maximum.
+        double step = (maximum - minimum) / 750.0;
         double position = minimum;
         List<StrategyContext> strategies = null;
         lock (this)
