@@ -47,6 +47,8 @@ namespace IxroLio.Payoff
 
 			Stopwatch stopwatch = new Stopwatch();
 			stopwatch.Start();
+			bool updatesSuspended = false;
+			bool distributionSuspended = false;
 			try
 			{
 				double minX;
@@ -73,11 +75,12 @@ namespace IxroLio.Payoff
 
 				// Updates stay suspended while points are cleared and re-added, so the chart
 				// repaints once. Each SuspendUpdates here is paired with a ResumeUpdates near the
-				// end of the try block.
+				// end of the try block, or in the finally block after an error.
 				this.TAR_XConclusion.Points.SuspendUpdates();
 				this.TAR_Future.Points.SuspendUpdates();
 				this.CHT_XHistory_PayoffData.CDO_CurveData_PL.Points.SuspendUpdates();
 				this.CHT_XHistory_PayoffData.CDO_CurveData_Future.Points.SuspendUpdates();
+				updatesSuspended = true;
 				this.CHT_XHistory_PayoffData.CDO_CurveData_PL.Points.Clear();
 				this.CHT_XHistory_PayoffData.CDO_CurveData_Future.Points.Clear();
 
@@ -321,12 +324,14 @@ namespace IxroLio.Payoff
 					if (orderedEnumerable != null)
 					{
 						this.CHT_XHistory_PayoffData.CDO_CurveData_Distribution.Points.SuspendUpdates();
+						distributionSuspended = true;
 						this.CHT_XHistory_PayoffData.CDO_CurveData_Distribution.Points.Clear();
 						foreach (KeyValuePair<double, double> item in orderedEnumerable)
 						{
 							this.CHT_XHistory_PayoffData.CDO_CurveData_Distribution.Points.AddXY(item.Key, item.Value);
 						}
 						this.CHT_XHistory_PayoffData.CDO_CurveData_Distribution.Points.ResumeUpdates();
+						distributionSuspended = false;
 					}
 				}
 
@@ -344,6 +349,7 @@ namespace IxroLio.Payoff
 				this.TAR_Future.Points.ResumeUpdates();
 				this.CHT_XHistory_PayoffData.CDO_CurveData_PL.Points.ResumeUpdates();
 				this.CHT_XHistory_PayoffData.CDO_CurveData_Future.Points.ResumeUpdates();
+				updatesSuspended = false;
 				UIExtensions.SetYScalesFormatString(this.CHT_XHistory_PayoffData.CHT_XHistory_Chart, this.CAL_PayoffCalculator.DWO_GetIntradayPriceFormat());
 			}
 			catch (Exception ex)
@@ -352,6 +358,15 @@ namespace IxroLio.Payoff
 			}
 			finally
 			{
+				if (distributionSuspended)
+					this.CHT_XHistory_PayoffData.CDO_CurveData_Distribution.Points.ResumeUpdates();
+				if (updatesSuspended)
+				{
+					this.TAR_XConclusion.Points.ResumeUpdates();
+					this.TAR_Future.Points.ResumeUpdates();
+					this.CHT_XHistory_PayoffData.CDO_CurveData_PL.Points.ResumeUpdates();
+					this.CHT_XHistory_PayoffData.CDO_CurveData_Future.Points.ResumeUpdates();
+				}
 				// Clears the calculator's busy status even after an error or early return.
 				this.CAL_PayoffCalculator.DWO_CurrentXHistory_SetBusyStatus(false);
 				this.BOO_MustRecreateMenu.Value = true;
