@@ -89,7 +89,8 @@ namespace IxroLio.Payoff
 
                 PayoffChartData chartData = null;
 
-                if (strategy.PayoffTemplate.ShowGreeks || strategy.PayoffTemplate.ShowAtNow || strategy.PayoffTemplate.ShowAtExpiry)
+                if (strategy.PayoffTemplate.ShowGreeks || strategy.PayoffTemplate.ShowAtNow || strategy.PayoffTemplate.ShowAtExpiry
+                    || strategy.PayoffTemplate.ShowMontecarlo)
                 {
                     // The dates are passed by ref, so the calculation may adjust them. Later steps
                     // (sandbox, expected price, forecast span) use the adjusted values.
