@@ -302,20 +302,17 @@ public partial class ctlSimplePayoff : AbstractPartControl
 					if (security == null || s == null)
 						continue;
 
-					// Every leg series is emptied; a leg without payoff data is left empty and
-					// keeps its updates suspended.
+					// Every leg series is emptied; a leg without payoff data is left empty.
 					s.Points.SuspendUpdates();
 					s.Points.Clear();
 
-					if (!payoffData.LegPayoffs.TryGetValue(security, out var legPayoff))
-						continue;
-					if (legPayoff == null || legPayoff.Count < 1)
-						continue;
-
-					// Only points inside the visible range are plotted, in ascending price order
-					// so the line is drawn left to right.
-					foreach (var kvp in legPayoff.Where(kvp => kvp.Key >= xMin && kvp.Key <= xMax).OrderBy(kvp => kvp.Key))
-						s.Points.AddXY(kvp.Key, kvp.Value);
+					if (payoffData.LegPayoffs.TryGetValue(security, out var legPayoff) && legPayoff != null && legPayoff.Count >= 1)
+					{
+						// Only points inside the visible range are plotted, in ascending price order
+						// so the line is drawn left to right.
+						foreach (var kvp in legPayoff.Where(kvp => kvp.Key >= xMin && kvp.Key <= xMax).OrderBy(kvp => kvp.Key))
+							s.Points.AddXY(kvp.Key, kvp.Value);
+					}
 
 					s.Points.ResumeUpdates();
 					// Colours are reapplied on every redraw so a changed security colour shows on
@@ -424,14 +421,14 @@ public partial class ctlSimplePayoff : AbstractPartControl
 				var upperTriggers = payoffData.GetUpperTriggerLevels();
 
 				// Only as many trigger lines as exist are set; with fewer levels than lines, the
-				// extra lines keep their previous offsets.
+				// extra lines are hidden.
 				var count = Math.Min(bc.LowerTriggerLines.Length, lowerTriggers != null ? lowerTriggers.Count : 0);
-				for (var i = 0; i < count; i++)
-					bc.LowerTriggerLines[i].IntervalOffset = lowerTriggers[i];
+				for (var i = 0; i < bc.LowerTriggerLines.Length; i++)
+					bc.LowerTriggerLines[i].IntervalOffset = i < count ? lowerTriggers[i] : double.NegativeInfinity;
 
 				count = Math.Min(upperTriggerLines.Length, upperTriggers != null ? upperTriggers.Count : 0);
-				for (var i = 0; i < count; i++)
-					upperTriggerLines[i].IntervalOffset = upperTriggers[i];
+				for (var i = 0; i < upperTriggerLines.Length; i++)
+					upperTriggerLines[i].IntervalOffset = i < count ? upperTriggers[i] : double.NegativeInfinity;
 			}
 			else
 			{
