@@ -175,7 +175,7 @@ namespace IxroLio.Payoff
         {
             // This name with the current time is the default; a non-empty strategy name replaces
             // it.
-            string filename = "pricephyc-" + DateTime.Now.ToString("F");
+            string filename = "pricephyc-" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss", CultureInfo.InvariantCulture);
             if (strategy != null)
             {
                 if (!string.IsNullOrEmpty(strategy.strategyName))
