@@ -117,7 +117,7 @@ namespace IxroLio.Payoff
 						}
 						frmPayoffTemplateSettings.ႠႳ<BarInterface>((BarInterface)bar, ref NewBarTime, ref NewOpenPrice, ref NewHighPrice, ref NewLowPrice, ref NewClosePrice, ref NewDailyVolatility, 247, 202);
 						object[] yValues = new object[] { NewHighPrice, NewLowPrice, NewOpenPrice, NewClosePrice };
-						int pointIndex = global::ႳႨ.ႼႥ.ႣႷ<object, DataPointCollection>(ႠႷႨ<Series>(Ⴐ.cv, 'ϟ', 'Ϋ'), frmComparisonPayoffSettings.ႣႨ<BarSerieInterface>(cp.Ⴗ, '\u0383', 936) - 1, yValues, 'Ϙ', 949);
+						int pointIndex = global::ႳႨ.ႼႥ.ႣႷ<object, DataPointCollection>(ႠႷႨ<Series>(Ⴐ.cv, 'ϟ', 'Ϋ'), frmComparisonPayoffSettings.ႣႨ<BarSerieInterface>(cp.Ⴗ, '\u0383', 936) - 1 - barsAhead, yValues, 'Ϙ', 949);
 						// A negative index means nothing was added, so no styling is applied and
 						// only Ⴓ is updated.
 						if (pointIndex >= 0)
