@@ -84,7 +84,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
                     condition.Operand1.SetFromProperty(new WorkflowOperandProperty(galdaLio.Security.Properties.Bid));
                     condition.Operand1.SourceSecurityID = underlying.ID;
                     condition.Operator = WorkflowOperator.GreaterThan;
-                    condition.Operand2.SetFromProperty(new WorkflowOperandProperty(galdaLio.Security.Properties.Last));
+                    condition.Operand2.SetFromProperty(new WorkflowOperandProperty(galdaLio.Security.Properties.Strike));
                     condition.Operand2.SourceSecurityID = option.ID;
 
                     // Line breaks in the condition's text are replaced and the result is trimmed
@@ -129,7 +129,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
                     condition.Operand1.SetFromProperty(new WorkflowOperandProperty(galdaLio.Security.Properties.Bid));
                     condition.Operand1.SourceSecurityID = underlying.ID;
                     condition.Operator = WorkflowOperator.LessThan;
-                    condition.Operand2.SetFromProperty(new WorkflowOperandProperty(galdaLio.Security.Properties.Last));
+                    condition.Operand2.SetFromProperty(new WorkflowOperandProperty(galdaLio.Security.Properties.Strike));
                     condition.Operand2.SourceSecurityID = option.ID;
 
                     action.Text = condition.ToString().Replace(Environment.NewLine, ctlPortfolio.DecodeString(1494299975, null, 'Ú', 3)).Replace(AlignmentHelper.ႠႰ(typeof(ႥႷႰ), 14L, 6, 785070113), ctlPortfolio.DecodeString(1494299968, null, 'æ', 4)).Trim();
