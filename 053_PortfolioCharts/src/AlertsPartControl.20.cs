@@ -110,7 +110,7 @@ namespace PortfolioCharts
 			{
 				if (contextSource.strategyContext == null) return;
 
-				Underlying underlying = (Underlying)contextSource.strategyContext.MainUnderlying;
+				Underlying underlying = contextSource.strategyContext.MainUnderlying as Underlying;
 				if (underlying == null) return;
 
 				WorkflowExtension wfx = contextSource.strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
