@@ -102,7 +102,7 @@ namespace PortfolioCharts{
 
                     // tag is a GenericColumnTag and col.column
 
-                    if (tag is GenericColumnTag && (Properties)tag.columnID == p)
+                    if (tag is GenericColumnTag && tag.columnID != null && (Properties)tag.columnID == p)
                         return col;
                 }
 
@@ -132,7 +132,7 @@ namespace PortfolioCharts{
 
                     // skip this property as it is not meant for grouping
 
-                    if (tag == null)
+                    if (tag == null || tag.columnID == null)
                         continue;
 
                     // add property and identifier
@@ -164,7 +164,7 @@ namespace PortfolioCharts{
 
                     // skip this property as it is not meant for grouping
 
-                    if (tag == null)
+                    if (tag == null || tag.columnID == null)
                         continue;
 
                     // add property and identifier
