@@ -89,7 +89,11 @@ namespace PortfolioCharts
                     }
 
                     // Waits at most 30000 ms, which is 30 seconds.
-                    process.WaitForExit(30000);
+                    if (!process.WaitForExit(30000))
+                    {
+                        process.Kill();
+                        process.WaitForExit();
+                    }
                     if (process.ExitCode != 0)
                     {
                         GallalorImportPhysical.GetLogger().ErrorFormat(ResourceLookup.GetText('Ö', 5, typeof(ArgumentWriter), 1188598943), process.ExitCode);
