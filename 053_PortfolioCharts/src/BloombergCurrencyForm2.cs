@@ -232,6 +232,8 @@ namespace PortfolioCharts
       this.HistoricalDates.PrimaryGrid.BeginDataUpdate();
       foreach (BloombergRateRow rate in rates)
       {
+        if (rate == null)
+          continue;
         // Cell order must match the column order in the grid: Ticker, Symbol (description),
         // Currency, SecurityName (exchange), Ratio. The edit handler relies on this same mapping.
         GridRow gridRow = new GridRow(new object[] { rate.Ticker, rate.Description, rate.Currency, rate.Exchange, rate.Ratio });
