@@ -198,7 +198,7 @@ namespace PortfolioCharts
             else
             {
                 string content = response.Content;
-                if (content !=
+                if (content ==
                     "[{\"currency\":\"No result found\",\"name\":null}]")
                 {
                     beeDialogs.ShowTaskError("Bloomberg web service",
