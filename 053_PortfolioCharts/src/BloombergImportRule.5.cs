@@ -31,15 +31,15 @@ namespace PortfolioCharts
 
             BarrierState tl = BarrierState.Undefined;
 
-            // ToUpper is called on Exchange and Currency before any null check, so a null value
-            // throws here rather than falling through to the empty-field default below.
-            if (s.Exchange.ToUpper().Contains(PortfolioWorkspaceControl.LookupStringB('õ', 8, 864651486))
-                && s.Currency.ToUpper().Contains(PortfolioWorkspaceControl.LookupStringB('#', 4, 864651474)))
+            // A null Exchange or Currency is treated as empty here, so it falls through to the
+            // empty-field default below.
+            if ((s.Exchange ?? string.Empty).ToUpper().Contains(PortfolioWorkspaceControl.LookupStringB('õ', 8, 864651486))
+                && (s.Currency ?? string.Empty).ToUpper().Contains(PortfolioWorkspaceControl.LookupStringB('#', 4, 864651474)))
                 tl = BarrierState.Touch;
 
             // Checked after the Touch test, so a record matching both patterns ends up as NoTouch.
-            if (s.Exchange.ToUpper().Contains(PortfolioWorkspaceControl.LookupStringB('¬', 4, 864651437))
-                && s.Currency.ToUpper().Contains(PortfolioWorkspaceControl.LookupStringB('x', 2, 864651435)))
+            if ((s.Exchange ?? string.Empty).ToUpper().Contains(PortfolioWorkspaceControl.LookupStringB('¬', 4, 864651437))
+                && (s.Currency ?? string.Empty).ToUpper().Contains(PortfolioWorkspaceControl.LookupStringB('x', 2, 864651435)))
                 tl = BarrierState.NoTouch;
 
             // A record with both Exchange and Currency empty defaults to Touch. Only runs when
