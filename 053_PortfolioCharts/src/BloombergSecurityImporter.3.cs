@@ -412,10 +412,10 @@ namespace PortfolioCharts
                 }
             }
 
-            // For forwards, Volatility is used as a price. The value read in is taken as a
-            // percentage spread on StepSize, and it is added when quantity and Volatility have the
-            // same sign. With a StepSize of 100, Volatility of 2 and a positive quantity the price
-            // is 102, which is then divided by the time-risk term.
+            // For forwards, Volatility is used as a price: one hundredth of the value read in is
+            // added to StepSize when quantity and Volatility have the same sign. With a StepSize
+            // of 1.10, Volatility of 50 and a positive quantity the price is 1.60, which is then
+            // divided by the time-risk term.
             if (forward != null)
             {
                 if (calneVo.Extensions.IsValidPrice(sender.StepSize))
@@ -458,13 +458,13 @@ namespace PortfolioCharts
 
             // When one lot is worth more than the quantity, PointValue is shrunk so that one lot
             // equals the quantity. A point value of 1000 and a quantity of 250 give a point value
-            // of 250 and one lot. The comparison uses the signed quantity, so a negative quantity
-            // always shrinks.
+            // of 250 and one lot. The comparison uses the size of the quantity, so its sign does
+            // not matter.
             if (Math.Abs(ipPointValue - Math.Abs(quantity)) > double.Epsilon)
             {
-                if (ipPointValue > quantity)
+                if (ipPointValue > Math.Abs(quantity))
                 {
-                    double scale = quantity / ipPointValue;
+                    double scale = Math.Abs(quantity) / ipPointValue;
                     security.Symbol.PointValue = security.PointValue * scale;
 
                     ipPointValue = security.PointValue * security.LotSize;
