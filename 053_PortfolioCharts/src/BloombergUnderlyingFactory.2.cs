@@ -398,9 +398,9 @@ namespace PortfolioCharts
             // quantity 2600 and lotValue 1000, the count is Round(2.6) = 3.
             if (Math.Abs(lotValue - Math.Abs(quantity)) > double.Epsilon)
             {
-                if (lotValue > quantity)
+                if (lotValue > Math.Abs(quantity))
                 {
-                    double ratio = quantity / lotValue;
+                    double ratio = Math.Abs(quantity) / lotValue;
                     security.Symbol.PointValue = security.PointValue * ratio;
                     lotValue = security.PointValue * security.LotSize;
                 }
