@@ -67,7 +67,7 @@ namespace PortfolioCharts
                             {
                                 avoidNotionalDelta = import.AvoidNotionalDelta.Value != 0;
                             }
-                            if (avoidNotionalDelta && BloombergImportApplier.MatchesPattern<Regex, string>(PortfolioSettingsPanel3.GetImportRegex<DbBloombergImport>(import, 54, '\u0010'), snapshot.Comment, 953, 966))
+                            if (avoidNotionalDelta && snapshot.Comment != null && BloombergImportApplier.MatchesPattern<Regex, string>(PortfolioSettingsPanel3.GetImportRegex<DbBloombergImport>(import, 54, '\u0010'), snapshot.Comment, 953, 966))
                             {
                                 keepPrice = false;
                                 break;
@@ -93,7 +93,7 @@ namespace PortfolioCharts
                             {
                                 continue;
                             }
-                            if (!BloombergImportApplier.MatchesPattern<Regex, string>(PortfolioSettingsPanel3.GetMultipliersRegex<DbBloombergMultipliers>(multiplierRule, 'ͅ', 828), snapshot.Comment, 196, 187))
+                            if (snapshot.Comment == null || !BloombergImportApplier.MatchesPattern<Regex, string>(PortfolioSettingsPanel3.GetMultipliersRegex<DbBloombergMultipliers>(multiplierRule, 'ͅ', 828), snapshot.Comment, 196, 187))
                             {
                                 continue;
                             }
@@ -305,7 +305,7 @@ namespace PortfolioCharts
             {
                 foreach (KeyValuePair<string, DbBloombergMultipliers> entry in bloombergData.Multipliers)
                 {
-                    if (entry.Value != null && entry.Value.Regex != null && entry.Value.Regex.IsMatch(snapshot.Comment))
+                    if (entry.Value != null && entry.Value.Regex != null && snapshot.Comment != null && entry.Value.Regex.IsMatch(snapshot.Comment))
                     {
                         underlying.VegaMultiplier = entry.Value.VegaMultiplier;
                         break;
