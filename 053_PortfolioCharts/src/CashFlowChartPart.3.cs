@@ -260,7 +260,12 @@ namespace PortfolioCharts
                 return;
             }
 
-            series = chart.Series[legendItem.SeriesName];
+            series = chart.Series.FindByName(string.IsNullOrEmpty(legendItem.SeriesName) ? legendItem.Name : legendItem.SeriesName);
+
+            if (series == null)
+            {
+                return;
+            }
 
             // Toggles visibility, and the paired series follows the new state rather than flipping
             // on its own, so the two never drift apart.
