@@ -36,9 +36,9 @@ namespace PortfolioCharts
             if ((sender as Label).Tag == null) return;
             ItemKind kind = (ItemKind)(sender as Label).Tag;
             bool visivility;
-            // With no stored flag the first click turns the category on.
+            // With no stored flag the category counts as on, so the first click turns it off.
             if (!alertFlags.TryGetValue(kind, out visivility))
-                visivility = false;
+                visivility = true;
             visivility = !visivility;
             // The update delegate ignores the stored value, so the toggled value is written either
             // way.
