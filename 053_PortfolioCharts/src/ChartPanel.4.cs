@@ -74,7 +74,7 @@ namespace PortfolioCharts
                     double
                         _delta = sc.Delta + sc.NetDelta,
                         _gamma = sc.Gamma + sc.NetGamma,
-                        _vega = sc.NetGamma + sc.Vega,
+                        _vega = sc.NetVega + sc.Vega,
                         _net = sc.Vega + sc.Gamma;
 
                     // Strategies with all four values zero get no bar and no label, and do not
