@@ -24,7 +24,7 @@ namespace PortfolioCharts
 			LegendItem item = hit.Object as LegendItem;
 			if(item == null)
 				return;
-			string s = item.SeriesName;
+			string s = string.IsNullOrEmpty(item.SeriesName) ? item.Name : item.SeriesName;
 
 			// Each legend entry toggles a pair together, so a pair already out of step stays out
 			// of step.
