@@ -201,10 +201,14 @@ namespace PortfolioCharts
         {
             ChartMode view = CurrentMode;
 
-            // Primary mode has no branch here and draws nothing on a plain redraw.
             if (view == ChartMode.Unset)
             {
                 UpdateCharts();
+                return;
+            }
+            else if (view == ChartMode.Primary)
+            {
+                RebuildCharts();
                 return;
             }
             else if (view == ChartMode.Secondary)
