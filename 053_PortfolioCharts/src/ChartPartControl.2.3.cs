@@ -35,7 +35,7 @@ namespace PortfolioCharts
 
                 ClearSeriesPoints();
 
-                if (chartHost.PortfolioData.GroupingPeriod != PortfolioGroupByPeriod.Week)
+                if (chartHost.PortfolioData.GroupingPeriod == PortfolioGroupByPeriod.Week)
                     state.Label = "dd-MMM-yyyy" + "\n" + "Week - ww";
 
                 // With no dated values, the empty-state title is shown and the slider is reset to
