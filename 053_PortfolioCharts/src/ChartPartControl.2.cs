@@ -172,7 +172,7 @@ namespace PortfolioCharts
 				if (Math.Abs(defaultPadding) < double.Epsilon)
 					defaultPadding = stopwatch.ElapsedMilliseconds;
 				else
-					calneVo.Extensions.XAverage(defaultPadding, (double)stopwatch.ElapsedMilliseconds, 50);
+					defaultPadding = calneVo.Extensions.XAverage(defaultPadding, (double)stopwatch.ElapsedMilliseconds, 50);
 			}
 		}
 	}
