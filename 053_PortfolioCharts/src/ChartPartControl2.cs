@@ -103,10 +103,9 @@ namespace PortfolioCharts
                         chart.ChartAreas[0].AxisX.CustomLabels.Add(lbl);
                     }
 
-                    // Max throws on an empty sequence, which happens when every active strategy is
-                    // excluded or suspended; the catch then logs it and the axis format and slider
-                    // stay as they were.
-                    Double maximum = Math.Max(valueCache.Values.Max(), valueCache2.Values.Max());
+                    // An empty cache, which happens when every active strategy is excluded or
+                    // suspended, counts as a maximum of zero.
+                    Double maximum = Math.Max(valueCache.Values.DefaultIfEmpty(0).Max(), valueCache2.Values.DefaultIfEmpty(0).Max());
                     chart.ChartAreas[0].AxisY.LabelStyle.Format = maximum.ScaleString(scaleUp: 1);
 
                     Double marginTheoretical = portfolioData.MarginTheoretical;
