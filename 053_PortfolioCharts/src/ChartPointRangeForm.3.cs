@@ -198,7 +198,7 @@ namespace PortfolioCharts
                 }
                 else
                 {
-                    calneVo.Extensions.XAverage(Tolerance, (double)(s as Stopwatch).ElapsedMilliseconds, 50);
+                    Tolerance = calneVo.Extensions.XAverage(Tolerance, (double)(s as Stopwatch).ElapsedMilliseconds, 50);
                 }
             }
         }
