@@ -369,9 +369,9 @@ namespace PortfolioCharts
 			lots = (int)Math.Round(Math.Abs(quantity) * pointMultiplier / lotValue);
 			if (lots == 0)
 			{
-				// A size that rounds to zero still books one lot in the quantity's direction. A
+				// A size that rounds to zero still books one lot, with buy or sell chosen below. A
 				// quantity of exactly zero stays at zero lots.
-				lots = Math.Sign(quantity);
+				lots = Math.Abs(Math.Sign(quantity));
 			}
 			if (security.Trades != null)
 			{
