@@ -119,9 +119,9 @@ namespace PortfolioCharts
 			{
 				if (host.Context == null || host.Context.Options == null) return;
 
-				// The direct cast throws when the main underlying is not an Underlying. Only null
-				// is handled.
-				Underlying underlying = (Underlying)host.Context.MainUnderlying;
+				// A missing or non-Underlying main security gives no price to compare against, so
+				// no alerts are added.
+				Underlying underlying = host.Context.MainUnderlying as Underlying;
 				if (underlying == null) return;
 
 				var extension = host.Context.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
