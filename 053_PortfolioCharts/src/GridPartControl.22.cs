@@ -79,7 +79,7 @@ internal sealed partial class GridPartControl : IxroLio.UI.AbstractPartControl
                 if (column != null)
                 {
                     var tag = column.Tag as beeUI.GenericColumnTag;
-                    if (tag != null && (galdaLio.Security.Properties)tag.columnID == property)
+                    if (tag != null && tag.columnID != null && (galdaLio.Security.Properties)tag.columnID == property)
                     {
                         return column;
                     }
@@ -98,7 +98,7 @@ internal sealed partial class GridPartControl : IxroLio.UI.AbstractPartControl
                 if (!column.Visible)
                     continue;
                 var tag = column.Tag as beeUI.GenericColumnTag;
-                if (tag == null)
+                if (tag == null || tag.columnID == null)
                     continue;
                 var property = (galdaLio.Security.Properties)tag.columnID;
                 ordered.Add(column.DisplayIndex, property);
@@ -119,7 +119,7 @@ internal sealed partial class GridPartControl : IxroLio.UI.AbstractPartControl
                 if (!column.Visible)
                     continue;
                 var tag = column.Tag as beeUI.GenericColumnTag;
-                if (tag == null)
+                if (tag == null || tag.columnID == null)
                     continue;
                 var property = (galdaLio.Security.Properties)tag.columnID;
                 ordered.Add(column.DisplayIndex, property);
