@@ -133,8 +133,9 @@ namespace PortfolioCharts
                         formattedValue = suspended.FormattedProperties[property];
 
                     // This runs last and replaces any raw value set above. A property with no
-                    // formatted entry shows as an empty string.
-                    cell.Value = (string)formattedValue;
+                    // formatted entry shows as an empty string, unless the cell is typed.
+                    if (tag.CellType == null || suspended.FormattedProperties.ContainsKey(property))
+                        cell.Value = (string)formattedValue;
 
                     cell.InvalidateStyle();
                 }
