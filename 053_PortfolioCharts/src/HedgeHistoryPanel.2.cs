@@ -43,7 +43,7 @@ namespace PortfolioCharts
                 // not repainted once per point.
                 ClearSeriesPoints();
 
-                chart.Titles[2].Text = string.Format("days per bar", periodicityPair.ToString());
+                chart.Titles[2].Text = string.Format("{0} per bar", periodicityPair.ToString());
 
                 ConcurrentDictionary<DateTime, PortfolioHedgeHistoryData> hedgeHistoryData = BuildHedgeHistory();
 
@@ -142,11 +142,11 @@ namespace PortfolioCharts
                 case DataFeed.Periodicity.Minutely:
                 case DataFeed.Periodicity.Hourly:
                 case DataFeed.Periodicity.HoursMultiple:
-                    sourceName = "ymd HH";
+                    sourceName = "yyMMdd HH";
                     break;
 
                 default:
-                    sourceName = "ymd";
+                    sourceName = "yyMMdd";
                     break;
             }
 
