@@ -208,8 +208,8 @@ namespace PortfolioCharts
             miTarget.Add(this.quickAlerts.MonthlyItem);
             miTarget.Add(this.quickAlerts.PeriodicityItem5);
             // Monthly becomes the periodicity and its item is checked only when the sync call
-            // returns true; when periodicityPair is null the menu is left as it is.
-            if(SyncPeriodicityItems(miTarget))
+            // returns false; when periodicityPair is null the menu is left as it is.
+            if(!SyncPeriodicityItems(miTarget))
             {
                 this.periodicityPair = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Monthly, 1);
 				this.quickAlerts.MonthlyItem.Checked = true;
