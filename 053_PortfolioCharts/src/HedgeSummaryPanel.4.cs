@@ -24,13 +24,14 @@ namespace PortfolioCharts
                 return;
 
             var tmplt = chartsViewSettings.VerticalCharts;
-            // One template colour drives the panel background and every label below, so they
-            // always stay in step.
-            chartBindings.highlightColor = SecurityAdjuster.GetChartBackColor(tmplt, 347, 299);
+            // The template's background colours the panel, its foreground every label below; the
+            // labels recoloured later (HedgeSummaryPanel.3.cs) read the same highlightColor.
+            Color backColor = SecurityAdjuster.GetChartBackColor(tmplt, 347, 299);
+            chartBindings.highlightColor = tmplt.ForegroundColor;
             firstColor = StateCodeAttribute.GetCrossedUpBarColor(tmplt, 360, 322);
             accentColor = BloombergUnderlyingFactory.GetCrossedDownBarColor(tmplt, 985, (short)'Ϧ');
 
-            chartPanel2.BackColor = chartBindings.highlightColor;
+            chartPanel2.BackColor = backColor;
             titleLabel.ForeColor = chartBindings.highlightColor;
             lossLabel.ForeColor = chartBindings.highlightColor;
             chartBindings.headerLabel.ForeColor = chartBindings.highlightColor;
