@@ -95,10 +95,12 @@ namespace IxroLio.Portfolio.Import {
                     portfolioData.SaveToFile(Path.Combine(OutputFolder, string.Format(PortfolioWorkspaceControl.LookupString(2016742805, 7, null, 'd'), (object) portfolioName)), false);
                     portfolioData.Dispose();
                 } catch (Exception ex) {
-                    // Failures are only logged; the user gets no message, though the files are
-                    // still removed and the form closed.
+                    // Failures are logged and shown to the user; the files are still removed and
+                    // the form closed, but no portfolio is offered.
                     Exception exception = ex;
                     zalneBex.Logger.Iceberg.Error(exception);
+                    OutputFolder = null;
+                    beeDialogs.ShowTaskError(HedgeSettingsPanel.DecryptString(1272593617, 0, typeof(PayoffChartControl)), calneVo.Extensions.ExtendedMessage(exception, 10), true, null);
                 } finally {
                     // files stays null if the tool timed out or failed earlier, so nothing is
                     // deleted in those cases.
@@ -110,8 +112,8 @@ namespace IxroLio.Portfolio.Import {
                     }
                     if (ProgressForm != null)
                         ProgressForm.Close();
-                    // A portfolio is offered for opening whenever OutputFolder has a value, even
-                    // if saving failed after the folder was made.
+                    // A portfolio is offered for opening whenever OutputFolder has a value; a
+                    // failure clears it, so nothing is offered then.
                     if (!string.IsNullOrEmpty(OutputFolder))
                         GlobalEvents.FireOnRequestOpenPortfolioDialog((object) null, OutputFolder);
                 }
