@@ -77,9 +77,13 @@ namespace PortfolioCharts
 						return;
 					}
 
-					// Waits at most 30000 ms; the exit code and output checks follow, whether or
-					// not the process has finished by then.
-					RenameDialog2.WaitForProcessExit<Process>(process, 30000, 'X', '\u000B');
+					// Waits 30000 ms; a converter still running then is killed, so the exit code and
+					// output checks always see a finished process.
+					if (!RenameDialog2.WaitForProcessExit<Process>(process, 30000, 'X', '\u000B'))
+					{
+						process.Kill();
+						process.WaitForExit();
+					}
 					if (ctlStrategiesGrid.GetExitCode<Process>(process, 53, '\u0017') != 0)
 					{
 						Simulation.GetLogger('ϕ', 943).ErrorFormat(ctlGreeksHistogram.GetText(8, 205945213, 9), (object)process.ExitCode);
