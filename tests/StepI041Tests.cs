@@ -119,6 +119,52 @@ namespace Tests.StepI041
         }
 
         [Fact]
+        public void GannSwingMarksSwingsOnOrdinaryBars()
+        {
+            var high = new TaSdkField(new double[] { 10, 12, 11, 13, 12, 14 });
+            var low = new TaSdkField(new double[] { 9, 10, 8, 11, 9, 12 });
+
+            TaSdkField swing = TechnicalAnalysis.GannSwing(high, low);
+
+            // The line starts at the swing low 8 that follows the high pivot at bar 1, then reaches the swing high 13.
+            Assert.Equal(new double[] { 8, 13 }, swing.Data.Where(v => v != TechnicalAnalysis.NULL_VALUE).Take(2));
+        }
+
+        [Fact]
+        public void IntradayMomentumIndexOnShortSeriesIsAllWarmUp()
+        {
+            var open = new TaSdkField(new double[] { 10, 11, 10, 12, 13 });
+            var close = new TaSdkField(new double[] { 11, 10, 12, 13, 12 });
+
+            TaSdkField imi = TechnicalAnalysis.IntradayMomentumIndex(open, close);
+
+            Assert.All(imi.Data, v => Assert.Equal(TechnicalAnalysis.NULL_VALUE, v));
+        }
+
+        [Fact]
+        public void MoneyFlowIndexWindowEndsAtCurrentBar()
+        {
+            // Typical prices 10, 11, 10, 12, 11 with unit volume.
+            var price = new TaSdkField(new double[] { 10, 11, 10, 12, 11 });
+            var volume = new TaSdkField(new double[] { 1, 1, 1, 1, 1 });
+
+            TaSdkField mfi = TechnicalAnalysis.MoneyFlowIndex(price, price, price, volume, 2);
+
+            // Bar 2: up flow 11 against down flow 10; bar 3: 12 against 10; bar 4: 12 against 11.
+            Assert.Equal(new[] { 0, 0, 52.381, 54.5455, 52.1739 }, mfi.Data.Select(v => Math.Round(v, 4)));
+        }
+
+        [Fact]
+        public void LRJamFollowsAStraightLine()
+        {
+            var source = new TaSdkField(new double[] { 1, 2, 3, 4, 5, 6 });
+
+            TaSdkField projection = TechnicalAnalysis.LRJam(source, 3);
+
+            Assert.Equal(new double[] { 0, 0, 0, 4, 5, 6 }, projection.Data.Select(v => Math.Round(v, 10)));
+        }
+
+        [Fact]
         public void MaxMinValueIncludesEndIndex()
         {
             var source = new TaSdkField(new double[] { 4, 2, 3, 1, 9 });
