@@ -170,6 +170,22 @@ namespace Tests.StepC
             }
         }
 
+        [Fact]
+        public void ExcelReportFontsAreSizedInPoints()
+        {
+            string xlsx = Path.Combine(dir, "report.xlsx");
+
+            Assert.Equal(0, RunMain("043_ExcelReport", "ExcelReport.WorkbookExporter", WriteGrid("grid.dat", true), xlsx));
+
+            using (FileStream stream = File.OpenRead(xlsx))
+            {
+                var workbook = new XSSFWorkbook(stream);
+                var sizes = Enumerable.Range(0, workbook.NumberOfFonts).Select(i => workbook.GetFontAt((short)i).FontHeightInPoints).ToList();
+                Assert.Contains(14.0, sizes);
+                Assert.All(sizes, size => Assert.True(size >= 8, "font of " + size + " points"));
+            }
+        }
+
         [Theory]
         [InlineData(-2, "missing file")]
         [InlineData(-4, "not a grid file")]

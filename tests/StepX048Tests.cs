@@ -64,5 +64,45 @@ namespace Tests.StepX048
                 System.Data.SQLite.SQLiteConnection.ClearAllPools();
             }
         }
+
+        [Fact]
+        public void InLineModeThePriceAxisFitsTheVisibleCloses()
+        {
+            var symbol = new SymbolSelection { ImportTicker = "GEXLINE" + Guid.NewGuid().ToString("N") };
+            var underlying = new UnderlyingStock(null, symbol) { Last = 100.0, Name = "Line Test Stock" };
+            var bars = new BarSerie(Enumerable.Range(0, 10).Select(i => new Bar(new DateTime(2024, 1, 1).AddDays(i), 100 + i, 101 + i, 99 + i, 100 + 2 * i, 1000)).ToList());
+            typeof(Underlying).GetField("barSeries", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(underlying, bars);
+            var strategy = new StrategyContext();
+            Assert.True(strategy.AddSecurity(underlying));
+            strategy.SetMainUnderlying(underlying);
+            strategy.Calculate(DateTime.Today);
+            try
+            {
+                using (var form = new Form { Width = 800, Height = 500 })
+                {
+                    var panel = new GammaExposurePanel(false) { Dock = DockStyle.Fill };
+                    // Line mode (2) plots only the close of each bar.
+                    FieldInfo mode = typeof(GammaExposurePanel).GetField("displayMode", BindingFlags.Instance | BindingFlags.NonPublic);
+                    mode.SetValue(panel, Enum.ToObject(mode.FieldType, 2));
+                    form.Controls.Add(panel);
+                    form.Show();
+                    panel.Strategy = strategy;
+                    panel.FullRedraw();
+                    Application.DoEvents();
+
+                    var data = typeof(GammaExposurePanel).GetField("data", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+                    var slider = (Nevron.UI.WinForm.Controls.NRangeSlider)data.GetType().GetField("StrikeSlider", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(data);
+                    var chart = (Chart)data.GetType().GetField("ExposureChart", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(data);
+                    slider.Range = new Nevron.GraphicsCore.NRange1DD(2, 6);
+                    Assert.Equal(104 - 0.4, chart.ChartAreas[0].AxisY2.Minimum, 6);
+                    Assert.Equal(112 + 0.4, chart.ChartAreas[0].AxisY2.Maximum, 6);
+                    panel.Dispose();
+                }
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            }
+        }
     }
 }

@@ -227,6 +227,35 @@ namespace Tests.StepP
         }
 
         [Fact]
+        public void ABarWithoutALowIsScoredLikeTheOthers()
+        {
+            var bars = Bars(30, i => 100 + 5 * Math.Sin(i * 0.7) + i * 0.3);
+            var gap = new BarSerie();
+            for (int i = 0; i < bars.Count; i++)
+            {
+                var b = bars.GetItem(i);
+                gap.Append(b.Date, b.Open, b.High, i == 3 ? double.NaN : b.Low, b.Close, b.Volume);
+            }
+            var z = IxroLio.GammaExposure.Classes.SyntheticGexEstimator.Calculate(gap, 5, 1e9, DateTime.MinValue);
+            Assert.False(double.IsNaN(z[29]));
+        }
+
+        [Fact]
+        public void AfterABarWithoutACloseLaterBarsAreScoredAgain()
+        {
+            var bars = Bars(40, i => 100 + 5 * Math.Sin(i * 0.7) + i * 0.3);
+            var gap = new BarSerie();
+            for (int i = 0; i < bars.Count; i++)
+            {
+                var b = bars.GetItem(i);
+                gap.Append(b.Date, b.Open, b.High, b.Low, i == 3 ? double.NaN : b.Close, b.Volume);
+            }
+            var z = IxroLio.GammaExposure.Classes.SyntheticGexEstimator.Calculate(gap, 5, 1e9, DateTime.MinValue);
+            // The missing close leaves the flow windows once five later bars have come in.
+            Assert.False(double.IsNaN(z[39]));
+        }
+
+        [Fact]
         public void ScoresScaleWithTheExposureSizeButNotItsSign()
         {
             var bars = Bars(25, i => 100 + 4 * Math.Cos(i * 0.9));
