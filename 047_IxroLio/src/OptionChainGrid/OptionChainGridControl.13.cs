@@ -165,7 +165,7 @@ namespace OptionChainGrid
 			default:
 				return;
 			}
-			if (closure.Option == null)
+			if (closure.Option != null)
 			{
 				closure.Option = FindOptionForSeries(this.strategyContexts[contextIndex], closure.Option.TradingClass, series, strike, ((galdaLio.Security)closure.Option).ExpiryDate);
 			}
