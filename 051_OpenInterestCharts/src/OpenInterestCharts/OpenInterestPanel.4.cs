@@ -20,6 +20,10 @@ namespace OpenInterestCharts
 		{
 			NRangeSlider slider = this.rangeSlider;
 
+			// A pan moves both ends together, so its shift is limited to keep the span intact.
+			if (zoomIn == zoomOut)
+				zoomIn = zoomOut = (int)Math.Round(Math.Max(Math.Min(zoomIn, slider.Maximum - slider.Range.End), slider.Minimum - slider.Range.Begin));
+
 			int nXValMin = (int)Math.Round(Math.Max(slider.Range.Begin + zoomIn, slider.Minimum));
 			int nXValMax = (int)Math.Round(Math.Min(slider.Range.End + zoomOut, slider.Maximum));
 			// The range is rejected if zooming in would collapse it to one value or fewer.
