@@ -37,6 +37,14 @@ namespace OpenInterestCharts
                 return false;
             }
 
+            // A pan moves both ends together, so its shift is limited to keep the span intact.
+            if (beginOffset == endOffset)
+            {
+                beginOffset = endOffset = Math.Max(
+                    Math.Min(beginOffset, ((NRangeSlider)chartView.RangeSlider).Maximum - ((NRangeSlider)chartView.RangeSlider).Range.End),
+                    ((NRangeSlider)chartView.RangeSlider).Minimum - ((NRangeSlider)chartView.RangeSlider).Range.Begin);
+            }
+
             begin = Math.Max(
                 ((NRangeSlider)chartView.RangeSlider).Range.Begin + beginOffset,
                 ((NRangeSlider)chartView.RangeSlider).Minimum
