@@ -264,9 +264,14 @@ namespace IxroLio.OpenInterest.Charts
                 return false;
             }
 
+            // A pan moves both ends together, so its shift is limited to keep the span intact.
+            // Example: slider 50..150, range 60..140, offsets -20/-20 become -10/-10 and give
+            // 50..130.
+            if (offsetMin == offsetMax)
+                offsetMin = offsetMax = Math.Max(Math.Min(offsetMin, rangeSlider.Maximum - rangeSlider.Range.End), rangeSlider.Minimum - rangeSlider.Range.Begin);
+
             // Clamp each end to the slider's bounds, so a shift past the edge stops at the edge
-            // rather than failing. Example: slider 50..150, range 60..140, offsets -20/-20 give
-            // lower max(40,50)=50 and upper 120.
+            // rather than failing.
             lower = Math.Max(rangeSlider.Range.Begin + offsetMin, rangeSlider.Minimum);
             upper = Math.Min(rangeSlider.Range.End + offsetMax, rangeSlider.Maximum);
 
