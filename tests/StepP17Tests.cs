@@ -91,6 +91,9 @@ namespace Tests.StepP17
                     // at 110 the 90 and 100 calls 20 x 200 + 10 x 1000.
                     Assert.Equal(new[] { 0.0, 2000.0, 14000.0 }, Y(0));
                     Assert.Equal(new[] { 12000.0, 3000.0, 0.0 }, Y(1));
+                    // A point's tooltip gives its pain total first and its strike last.
+                    string tip = ((Tuple<double, double, string>)chart.Series[0].Points[1].Tag).Item3;
+                    Assert.EndsWith(" @ Strike 100.00", tip);
                     control.Dispose();
                 }
             });
