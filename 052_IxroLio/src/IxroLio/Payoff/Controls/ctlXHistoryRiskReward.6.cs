@@ -125,9 +125,8 @@ namespace IxroLio.Payoff.Controls
 												low,
 												open,
 												close};
-						// Every appended point gets the same X value, Count-1, whatever its
-						// position.
-						int index=seriesState.callSeries.Points.AddXY(chartContext.BarSeries.Count-1,os);
+						// Each appended point takes its own bar index as X value.
+						int index=seriesState.callSeries.Points.AddXY(chartContext.BarSeries.Count-1-ii,os);
 						if (index>=0)
 						{
 							DataPoint p=seriesState.callSeries.Points[index];
