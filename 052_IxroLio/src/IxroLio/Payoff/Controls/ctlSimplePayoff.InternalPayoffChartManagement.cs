@@ -379,10 +379,13 @@ namespace IxroLio.Payoff.Controls
 						series.Points.Clear ();
 
 						ConcurrentDictionary<double, double> curve;
-						// A leg with no curve, or an empty one, is left cleared. The continue
-						// skips ResumeUpdates for that series, so its updates stay suspended.
+						// A leg with no curve, or an empty one, is left cleared, with its updates
+						// resumed.
 						if (!ChartData.SecurityCurves.TryGetValue (security, out curve) || curve == null || curve.Count < 1)
+						{
+							series.Points.ResumeUpdates ();
 							continue;
+						}
 
 						// Points are limited to the visible X window and sorted by key, because
 						// the concurrent dictionary gives no order and a line series joins points
@@ -532,20 +535,20 @@ namespace IxroLio.Payoff.Controls
 						twoS = ChartData.Labels;
 
 					// Only as many trigger lines as are available are set; extra levels are
-					// ignored. Lines past the count of levels keep their previous offsets, and
-					// null level lists set no lines.
+					// ignored. Lines past the count of levels, and all lines of a null level
+					// list, are hidden.
 					int minCount = Math.Min (chartView.UpperStripLines.Length, oneS is IList <double> ? oneS.Count : 0);
 
-					for (int i = 0; i < minCount; i++)
+					for (int i = 0; i < chartView.UpperStripLines.Length; i++)
 					{
-						chartView.UpperStripLines [i].IntervalOffset = oneS [i];
+						chartView.UpperStripLines [i].IntervalOffset = i < minCount ? oneS [i] : double.NegativeInfinity;
 					}
 
 					minCount = Math.Min (chartView.LowerStripLines.Length, twoS != null ? twoS.Count : 0);
 
-					for (int i = 0; i < minCount; i++)
+					for (int i = 0; i < chartView.LowerStripLines.Length; i++)
 					{
-						chartView.LowerStripLines [i].IntervalOffset = twoS [i];
+						chartView.LowerStripLines [i].IntervalOffset = i < minCount ? twoS [i] : double.NegativeInfinity;
 					}
 				}
 				else
