@@ -84,7 +84,7 @@ namespace IxroLio.Payoff.Controls
 
                 PayoffChartData chartData = null;
 
-                if (strategy.PayoffTemplate.ShowGreek || strategy.PayoffTemplate.ShowAtNow || strategy.PayoffTemplate.ShowAtExpiry)
+                if (strategy.PayoffTemplate.ShowGreek || strategy.PayoffTemplate.ShowAtNow || strategy.PayoffTemplate.ShowAtExpiry || strategy.PayoffTemplate.ShowMontecarloLines)
                 {
                     chartData = global::Support.PayoffTemplateControl.CreatePayoffChartData(strategy, x0, x1, 750, ref targetDate, ref valuationDate, ref expiryDate,
                         true, CalculateSuspended, showLegs, 1011, 903) as PayoffChartData;
