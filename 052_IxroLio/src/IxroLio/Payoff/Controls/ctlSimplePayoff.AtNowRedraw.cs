@@ -30,6 +30,7 @@ namespace IxroLio.Payoff.Controls
             if (strategy == null || strategy.PayoffTemplate == null || ChartData == null)
                 return;
 
+            bool updatesSuspended = false;
             try
             {
                 isRunning.Value = false;
@@ -61,6 +62,7 @@ namespace IxroLio.Payoff.Controls
                 chartView.Series1.Points.SuspendUpdates();
                 CurrentPriceSeries.Points.SuspendUpdates();
                 chartView.Series6.Points.SuspendUpdates();
+                updatesSuspended = true;
 
                 chartView.Series4.Points.Clear();
                 chartView.Series1.Points.Clear();
@@ -93,6 +95,7 @@ namespace IxroLio.Payoff.Controls
                 chartView.Series1.Points.ResumeUpdates();
                 CurrentPriceSeries.Points.ResumeUpdates();
                 chartView.Series6.Points.ResumeUpdates();
+                updatesSuspended = false;
             }
             catch (Exception ex)
             {
@@ -100,6 +103,13 @@ namespace IxroLio.Payoff.Controls
             }
             finally
             {
+                if (updatesSuspended)
+                {
+                    chartView.Series4.Points.ResumeUpdates();
+                    chartView.Series1.Points.ResumeUpdates();
+                    CurrentPriceSeries.Points.ResumeUpdates();
+                    chartView.Series6.Points.ResumeUpdates();
+                }
                 isRunning.Value = true;
             }
         }
