@@ -95,6 +95,36 @@ namespace Tests.StepX052
         }
 
         [Fact]
+        public void TheComparisonChartsRebuiltCurvesStayInsideItsPriceWindow()
+        {
+            var spread = MakeStrategy(0, (100, 1, 5), (110, -1, 2));
+            var call = MakeStrategy(0, (105, 1, 2));
+            using (var form = new Form { Width = 1000, Height = 700 })
+            {
+                var payoff = new ctlComparisonPayoff { Dock = DockStyle.Fill };
+                form.Controls.Add(payoff);
+                form.Show();
+                payoff.WorkingStrategies = new List<StrategyContext> { call, null, null, null };
+                payoff.Strategy = spread;
+                payoff.FullRedraw();
+                var main = (Series)Field(payoff, "primarySeries");
+                for (var until = DateTime.Now.AddSeconds(20); main.Points.Count < 250 && DateTime.Now < until; Thread.Sleep(10))
+                    Application.DoEvents();
+                Assert.Equal(250, main.Points.Count);
+                var bounds = new object[] { 0d, 0d };
+                Assert.True((bool)payoff.GetType().GetMethod("IsWithinBounds", Any).Invoke(payoff, bounds));
+                double min = (double)bounds[0], max = (double)bounds[1];
+
+                // A partial redraw has the worker rebuild the 750-point at-now curve for that window.
+                payoff.GetType().GetMethod("BuildComparisonPayoffChart", Any).Invoke(payoff, null);
+                var atNow = (System.Collections.Concurrent.ConcurrentDictionary<double, double>)Field(Field(payoff, "calculator"), "spotPriceCache");
+                Assert.Equal(750, atNow.Count);
+                Assert.Equal(min, atNow.Keys.Min(), 6);
+                Assert.InRange(atNow.Keys.Max(), min, max);
+            }
+        }
+
+        [Fact]
         public void TheRiskRewardTimerTintsThePayoffAreaByTheProfitOrLoss()
         {
             // The stock bought at 90 stands at 100: a profit.
