@@ -99,10 +99,13 @@ namespace PortfolioCharts
                         return;
                     }
 
-                    // WaitForExit can return after 30 seconds with the converter still running;
-                    // ExitCode then throws InvalidOperationException, which escapes after the
-                    // finally block cleans up.
-                    process.WaitForExit(30000);
+                    // A converter still running after 30 seconds is stopped, so ExitCode can be
+                    // read and the failure is reported.
+                    if (!process.WaitForExit(30000))
+                    {
+                        process.Kill();
+                        process.WaitForExit();
+                    }
                     if (process.ExitCode != 0)
                     {
                         PortfolioRecord.GetLogger('η', 1004).ErrorFormat(IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(13, 692730130, null, 1), (object)process.ExitCode);
