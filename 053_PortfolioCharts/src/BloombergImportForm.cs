@@ -266,6 +266,7 @@ namespace PortfolioCharts
             this.grdStrategies.PrimaryGrid.BeginDataUpdate();
             foreach (BloombergRateEntry entry in entries)
             {
+                if (entry == null) continue;
                 GridRow row = new GridRow(new object[] { entry.Currency, entry.Label, entry.Exchange, entry.Notes, entry.Ratio });
                 row.Tag = entry;
                 this.grdStrategies.PrimaryGrid.Rows.Add(row);
