@@ -115,7 +115,7 @@ namespace PortfolioCharts
 			// entries match the symbol name.
 			if (bloombergData.Multipliers != null)
 				foreach (var keyValuePair in bloombergData.Multipliers)
-					if (keyValuePair.Value != null && keyValuePair.Value.Regex != null &&
+					if (keyValuePair.Value != null && keyValuePair.Value.Regex != null && snapshot.Comment != null &&
 					    keyValuePair.Value.Regex.IsMatch(snapshot.Comment))
 					{
 						currencyCross.VegaMultiplier = keyValuePair.Value.VegaMultiplier;
