@@ -109,9 +109,8 @@ internal sealed partial class ChartPartControl4 : AbstractPartControl
                 chart.ChartAreas[0].AxisX.CustomLabels.Add(l_);
             }
 
-            // If every strategy was skipped, Max on an empty collection throws. The catch block
-            // below logs it and the chart stays cleared.
-            var dblMaxValue_ = Math.Max(chartState.ExpiryValues.Values.Max(), chartState.NowValues.Values.Max());
+            // If every strategy was skipped, the empty collections count as a maximum of zero.
+            var dblMaxValue_ = Math.Max(chartState.ExpiryValues.Values.DefaultIfEmpty(0).Max(), chartState.NowValues.Values.DefaultIfEmpty(0).Max());
 
             chart.ChartAreas[0].AxisY2.LabelStyle.Format = dblMaxValue_.ScaleString("0.0");
 
