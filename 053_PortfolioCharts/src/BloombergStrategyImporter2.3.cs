@@ -333,11 +333,11 @@ namespace PortfolioCharts
 
 			// Contracts are the absolute quantity times the calc multiplier, divided by the lot
 			// value, rounded. For example, 250 × 1 / 100 gives 2.5, which rounds to 2 under
-			// banker's rounding. A result of 0 falls back to the sign of the quantity, so the
-			// count can be -1 or 0.
+			// banker's rounding. A result of 0 falls back to one contract, with buy or sell
+			// chosen below; a quantity of exactly zero stays at 0.
 			contractSize = (int)Math.Round(Math.Abs(quantity) * calculationMultiplier / lotValue);
 			if (contractSize == 0)
-				contractSize = Math.Sign(quantity);
+				contractSize = Math.Abs(Math.Sign(quantity));
 
 			// Clears the existing trades so the row replaces the position rather than adding to
 			// it.
