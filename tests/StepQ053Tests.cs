@@ -142,4 +142,27 @@ namespace Tests.StepQ053
             }
         }
     }
+    /// <summary>Job of 053: a positions panel of the portfolio grid (GridPartControl.ColumnGridPanel) lays out the chosen property columns.</summary>
+    public class PositionColumnsPanelTests
+    {
+        private static readonly Type PanelType = Assembly.Load("053_PortfolioCharts").GetType("PortfolioCharts.GridPartControl+ColumnGridPanel", true);
+
+        [Fact]
+        public void ChosenColumnsFollowATaggedColumnThatHasNoProperty()
+        {
+            var panel = (DevComponents.DotNetBar.SuperGrid.GridPanel)Activator.CreateInstance(PanelType, new object[] { null, null });
+            var free = new DevComponents.DotNetBar.SuperGrid.GridColumn { Tag = new beeUI.GenericColumnTag() };
+            var name = new DevComponents.DotNetBar.SuperGrid.GridColumn { Tag = new beeUI.GenericColumnTag { columnID = galdaLio.Security.Properties.Name } };
+            panel.Columns.Add(free);
+            panel.Columns.Add(name);
+
+            PanelType.GetMethod("ShowSelectedColumns", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(panel, new object[] { new System.Collections.Generic.List<galdaLio.Security.Properties> { galdaLio.Security.Properties.Name }, false });
+
+            // The column with no property keeps the first slot; the chosen one is shown after it.
+            Assert.True(free.Visible);
+            Assert.True(name.Visible);
+            Assert.Equal(1, name.DisplayIndex);
+        }
+    }
 }
