@@ -117,10 +117,10 @@ namespace App.Charting
 				Parameters.Add(new Param(name, string.Empty, 0d, 0d, 0d, false, value, string.Empty, CandlesStyleEditor.GetObjectType<object>(value, 880, 824)));
 			}
 
-			// Keys are applied in descending order, so a longer name is replaced before a shorter
-			// name that is its prefix. For example, "Length2" goes before "Length", so the
-			// "Length" entry does not overwrite part of "Length2".
-			foreach (KeyValuePair<string, string> parameter in GetParameters().OrderByDescending(pair => pair.Key))
+			// Keys are applied longest first, so a longer name is replaced before a shorter name
+			// it contains. For example, "Length2" goes before "Length" and "FastLen" before "Len",
+			// so the shorter entry does not overwrite part of the longer name.
+			foreach (KeyValuePair<string, string> parameter in GetParameters().OrderByDescending(pair => pair.Key.Length))
 			{
 				orderSymbol = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(orderSymbol, parameter.Key, parameter.Value, 875, 769);
 				engine.SellScript = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(engine.SellScript, parameter.Key, parameter.Value, 39, 77);
