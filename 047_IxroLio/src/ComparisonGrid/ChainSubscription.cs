@@ -383,7 +383,13 @@ namespace ComparisonGrid
             {
                 if (pending != null && pending.Item2 != null && pending.Item3 != null)
                 {
-                    pending.Item2.UnSubscribe(pending.Item3);
+                    try
+                    {
+                        pending.Item2.UnSubscribe(pending.Item3);
+                    }
+                    catch
+                    {
+                    }
                 }
             }
         }
