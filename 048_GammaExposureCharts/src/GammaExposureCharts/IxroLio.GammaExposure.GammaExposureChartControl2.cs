@@ -87,7 +87,7 @@ namespace GammaExposureCharts
 
         private void OnChartMouseMove(object sender, MouseEventArgs e)
         {
-            // When no drag is active, the pointer X is recorded and the ready signal is reset.
+            // When no drag is active, the pointer X is recorded and the ready signal is set.
             if (!viewModel.IsActive)
             {
                 ColumnCount = GammaExposureCalculator.GetMouseValue<MouseEventArgs>(e, '\u009F', 154);
@@ -95,7 +95,7 @@ namespace GammaExposureCharts
                 System.Threading.ManualResetEvent readySignal = viewModel.ReadySignal;
                 if (readySignal != null)
                 {
-                    GammaExposureData.ResetWaitHandle<System.Threading.EventWaitHandle>(readySignal, 626, 'ɓ');
+                    readySignal.Set();
                 }
                 return;
             }
