@@ -125,6 +125,9 @@ namespace GammaExposureCharts
 		{
 			if (strikeLevels == null || strikeLevels.Count < 1) return false;
 
+			// A pan moves both ends together, so its shift is limited to keep the span intact.
+			if (beginOffset == endOffset)
+				beginOffset = endOffset = Math.Max(Math.Min(beginOffset, viewModel.StrikeSlider.Maximum - viewModel.StrikeSlider.Range.End), viewModel.StrikeSlider.Minimum - viewModel.StrikeSlider.Range.Begin);
 			double begin = Math.Max(viewModel.StrikeSlider.Range.Begin + beginOffset, viewModel.StrikeSlider.Minimum);
 			double end = Math.Min(viewModel.StrikeSlider.Range.End + endOffset, viewModel.StrikeSlider.Maximum);
 			if (end <= begin) return false;
