@@ -215,6 +215,7 @@ namespace Hedging.Controls
             if (_security == null)
             {
                 ResetQuotes();
+                _lastSecurity = null;
                 _chartData.Titles[1].Text = HedgeSettingsPanel3.LookupResourceText(5, 543690676, null, null);
                 return;
             }
@@ -228,6 +229,7 @@ namespace Hedging.Controls
             if (loader.SelectedOption == null)
             {
                 ResetQuotes();
+                _lastSecurity = null;
                 _chartData.Titles[1].Text = HedgeSettingsPanel3.LookupResourceText(5, 543690676, null, null);
                 return;
             }
@@ -239,6 +241,7 @@ namespace Hedging.Controls
                 || ctlSettingsWizardSecurities.GetDataFeed<Security>(loader.SelectedUnderlying, 830, 865) == null)
             {
                 ResetQuotes();
+                _lastSecurity = null;
                 _chartData.Titles[1].Text = HedgeSettingsPanel3.LookupResourceText(2, 543690675, null, null);
                 return;
             }
@@ -250,6 +253,7 @@ namespace Hedging.Controls
                 || StrategyHedgePanel.GetStrategySettings<StrategyContext>(context, 320, 317) == null)
             {
                 ResetQuotes();
+                _lastSecurity = null;
                 _chartData.Titles[1].Text = HedgeSettingsPanel3.LookupResourceText(7, 543690678, null, null);
                 return;
             }
