@@ -58,6 +58,7 @@ namespace IxroLio.Payoff.Controls
 			Stopwatch sw = new Stopwatch ();
 			sw.Restart ();
 
+			bool updatesSuspended = false;
 			try
 			{
 				PriceFilter filter = new PriceFilter ();
@@ -133,7 +134,8 @@ namespace IxroLio.Payoff.Controls
 
 				// Point updates stay suspended while every series is cleared and refilled, so the
 				// chart repaints once at the end rather than after each added point. Each suspend
-				// here is matched by a resume near the end of the method.
+				// here is matched by a resume near the end of the method, or in the finally block
+				// after an error.
 				// The constructor's series by position (first-commit names there: TodayPayOff 0, ExpiryPayOff 1, MaxLossOff 2,
 				// MaxProfit 3, ProbabilitySeries 4, MarkerSeries 8, UpperSeries 10, LowerSeries 11; the holder's Series1..Series8).
 				// Joined here: Samples (at-now) -> Series1 (TodayPayOff), Grid (at-expiry) -> Series2 (ExpiryPayOff), the one range
@@ -152,6 +154,7 @@ namespace IxroLio.Payoff.Controls
 				chartView.Series8.Points.SuspendUpdates ();
 				CurrentPriceSeries.Points.SuspendUpdates ();
 				chartView.Series6.Points.SuspendUpdates ();
+				updatesSuspended = true;
 
 				// All fixed series are emptied before plotting, so points from the previous chart
 				// data never mix with the new ones, even for a series that receives no points this
@@ -564,8 +567,8 @@ namespace IxroLio.Payoff.Controls
 					}
 				}
 
-				// Resumes the updates suspended at the start. Any exception thrown earlier skips
-				// these calls and leaves the series suspended.
+				// Resumes the updates suspended at the start. After an exception thrown earlier,
+				// the finally block resumes them instead.
 				chartView.Series3.Points.ResumeUpdates ();
 				chartView.Series4.Points.ResumeUpdates ();
 				chartView.Series1.Points.ResumeUpdates ();
@@ -578,6 +581,7 @@ namespace IxroLio.Payoff.Controls
 				chartView.Series8.Points.ResumeUpdates ();
 				CurrentPriceSeries.Points.ResumeUpdates ();
 				chartView.Series6.Points.ResumeUpdates ();
+				updatesSuspended = false;
 
 				UIExtensions.SetYScalesFormatString (chartView.Chart, yScalesFormat);
 
@@ -598,12 +602,27 @@ namespace IxroLio.Payoff.Controls
 			{
 				try
 				{
-					// The running flag is set again and the after-redraw event is raised even when
-					// the redraw returned early or failed, but only while the control is not being
-					// disposed. Errors from those handlers are caught here so they cannot escape
-					// the finally block.
+					// Series an error left suspended are resumed, the running flag is set again and
+					// the after-redraw event is raised even when the redraw returned early or failed,
+					// but only while the control is not being disposed. Errors from those handlers
+					// are caught here so they cannot escape the finally block.
 					if (!IsDisposed && !Disposing)
 					{
+						if (updatesSuspended)
+						{
+							chartView.Series3.Points.ResumeUpdates ();
+							chartView.Series4.Points.ResumeUpdates ();
+							chartView.Series1.Points.ResumeUpdates ();
+							chartView.Series5.Points.ResumeUpdates ();
+							chartView.Series2.Points.ResumeUpdates ();
+							payoffSeries.Points.ResumeUpdates ();
+							breakEvenSeries.Points.ResumeUpdates ();
+							chartView.Series7.Points.ResumeUpdates ();
+							currentSeries.Points.ResumeUpdates ();
+							chartView.Series8.Points.ResumeUpdates ();
+							CurrentPriceSeries.Points.ResumeUpdates ();
+							chartView.Series6.Points.ResumeUpdates ();
+						}
 						isRunning.Value = true;
 						FireAfterFullRedraw ();
 					}
