@@ -201,8 +201,13 @@ namespace App.Ribbon
 								return;
 							}
 							// The wait is capped at 30 seconds, so a stalled converter does not
-							// block the user interface indefinitely.
-							process.WaitForExit(30000);
+							// block the user interface indefinitely; one still running then is
+							// stopped, so ExitCode can be read.
+							if (!process.WaitForExit(30000))
+							{
+								process.Kill();
+								process.WaitForExit();
+							}
 							if (process.ExitCode == 0 && File.Exists(reportPath))
 							{
 								opened = true;
