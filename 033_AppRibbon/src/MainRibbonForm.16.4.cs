@@ -224,10 +224,13 @@ namespace App.Ribbon
                             if (process == null)
                                 return;
 
-                            // This waits at most 30000 ms. If the converter is still running,
-                            // reading ExitCode throws. The exception is logged, and the finally
-                            // block still removes the temp file and shows the failure dialog.
-                            process.WaitForExit(30000);
+                            // This waits at most 30000 ms. A converter still running then is
+                            // stopped, so ExitCode can be read and the failure dialog is shown.
+                            if (!process.WaitForExit(30000))
+                            {
+                                process.Kill();
+                                process.WaitForExit();
+                            }
                             if (process.ExitCode == 0 && File.Exists(fileName))
                             {
                                 // This is set before the output is opened. If opening the file
