@@ -292,10 +292,13 @@ namespace App.Ribbon
 
                         if (process == null) return;
 
-                        // WaitForExit's result is ignored, so if the converter is still running
-                        // after 30 seconds, reading ExitCode throws; that exception is logged by
-                        // the catch below and the error dialog is shown.
-                        process.WaitForExit(30000);
+                        // A converter still running after 30 seconds is stopped, so ExitCode can
+                        // be read and the error dialog is shown.
+                        if (!process.WaitForExit(30000))
+                        {
+                            process.Kill();
+                            process.WaitForExit();
+                        }
                         if (process.ExitCode != 0) return;
 
                         if (File.Exists(fileName))
