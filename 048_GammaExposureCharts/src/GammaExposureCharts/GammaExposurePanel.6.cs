@@ -91,6 +91,10 @@ namespace GammaExposureCharts
 
         private void ApplyRangeSelection(int begin, int end, bool isStep = true)
         {
+            // A pan moves both ends together, so its shift is limited to keep the span intact.
+            if (begin == end)
+                begin = end = (int)Math.Round(Math.Max(Math.Min(begin, ((NRangeSlider)data.StrikeSlider).Maximum - ((NRangeSlider)data.StrikeSlider).Range.End), ((NRangeSlider)data.StrikeSlider).Minimum - ((NRangeSlider)data.StrikeSlider).Range.Begin));
+
             var beginOld = (int)Math.Round(Math.Max(
                 ((NRangeSlider)data.StrikeSlider).Range.Begin + begin,
                 ((NRangeSlider)data.StrikeSlider).Minimum));
