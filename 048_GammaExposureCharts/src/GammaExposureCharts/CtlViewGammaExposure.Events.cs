@@ -71,7 +71,7 @@ internal sealed partial class GammaExposureChartControl : AbstractPartControl
         {
             view.Index = am.X;
             selectedIndex = am.Y;
-            ResetSignal?.Reset();
+            ResetSignal?.Set();
             return;
         }
 
