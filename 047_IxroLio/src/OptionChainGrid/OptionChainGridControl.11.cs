@@ -81,7 +81,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
         switch (columnId)
         {
             case ColumnId.CallLeg1:
-                if (option == null)
+                if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[0], option.TradingClass, OptionSeries.CALL, strike,
                         ((Security)option).ExpiryDate);
@@ -89,7 +89,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
 
                 break;
             case ColumnId.CallLeg2:
-                if (option == null)
+                if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[1], option.TradingClass, OptionSeries.CALL, strike,
                         ((Security)option).ExpiryDate);
@@ -97,7 +97,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
 
                 break;
             case ColumnId.CallLeg3:
-                if (option == null)
+                if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[2], option.TradingClass, OptionSeries.CALL, strike,
                         ((Security)option).ExpiryDate);
@@ -105,7 +105,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
 
                 break;
             case ColumnId.CallLeg4:
-                if (option == null)
+                if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[3], option.TradingClass, OptionSeries.CALL, strike,
                         ((Security)option).ExpiryDate);
@@ -113,7 +113,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
 
                 break;
             case ColumnId.PutLeg1:
-                if (option == null)
+                if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[0], option.TradingClass, OptionSeries.PUT, strike,
                         ((Security)option).ExpiryDate);
@@ -121,7 +121,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
 
                 break;
             case ColumnId.PutLeg2:
-                if (option == null)
+                if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[1], option.TradingClass, OptionSeries.PUT, strike,
                         ((Security)option).ExpiryDate);
@@ -129,7 +129,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
 
                 break;
             case ColumnId.PutLeg3:
-                if (option == null)
+                if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[2], option.TradingClass, OptionSeries.PUT, strike,
                         ((Security)option).ExpiryDate);
@@ -137,7 +137,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
 
                 break;
             case ColumnId.PutLeg4:
-                if (option == null)
+                if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[3], option.TradingClass, OptionSeries.PUT, strike,
                         ((Security)option).ExpiryDate);
