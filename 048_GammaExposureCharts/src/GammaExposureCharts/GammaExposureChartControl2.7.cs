@@ -105,16 +105,16 @@ namespace GammaExposureCharts
                 ChartArea area = chart.ChartAreas[0];
 
                 Size size = IxroLio.GammaExposure.Views.CtlViewGammaExposure.ReadControlClientSize<Control>(chart, 867, 809);
-                // Each plot-area figure is a percentage of the chart's client size, which is why
+                // Each chart-area figure is a percentage of the chart's client size, which is why
                 // every result is multiplied by a pixel dimension and divided by 100; for example,
                 // 80 on a 500-pixel side gives 400 pixels.
-                float areaWidth = GammaExposureData.GetElementPositionValue<ElementPosition>(IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetInnerPlotPosition<ChartArea>(area, 'ı', 'Ŧ'), 'ύ', 947) * GammaExposurePanel.GetSizeDimension(ref size, 102, '\u000C') / 100f;
+                float areaWidth = GammaExposureData.GetElementPositionValue<ElementPosition>(area.Position, 'ύ', 947) * GammaExposurePanel.GetSizeDimension(ref size, 102, '\u000C') / 100f;
 
                 size = IxroLio.GammaExposure.Views.CtlViewGammaExposure.ReadControlClientSize<Control>(chart, 488, 418);
-                float offset = GammaExposureData.GetElementPositionValue<ElementPosition>(IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetInnerPlotPosition<ChartArea>(area, 'è', '¿'), '\u001C', 156) * GammaExposurePanel.GetSizeDimension(ref size, 142, 'å') / 100f;
+                float offset = GammaExposureData.GetElementPositionValue<ElementPosition>(area.Position, '\u001C', 156) * GammaExposurePanel.GetSizeDimension(ref size, 142, 'å') / 100f;
 
                 size = IxroLio.GammaExposure.Views.CtlViewGammaExposure.ReadControlClientSize<Control>(chart, 123, 49);
-                float areaHeight = GammaExposureData.GetElementPositionValue<ElementPosition>(IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetInnerPlotPosition<ChartArea>(area, 'ϵ', '\u03A2'), '̞', 927) * GammaExposurePanel.GetSizeDimension(ref size, 219, '°') / 100f;
+                float areaHeight = GammaExposureData.GetElementPositionValue<ElementPosition>(area.Position, '̞', 927) * GammaExposurePanel.GetSizeDimension(ref size, 219, '°') / 100f;
 
                 // The inner plot position is a percentage of the chart area rather than of the
                 // control, so it is scaled by areaWidth and areaHeight and not by the client size.
