@@ -107,12 +107,12 @@ namespace GammaExposureCharts
             }
 
             int mouseX = GammaExposureCalculator.GetMouseValue<MouseEventArgs>(e, 'ʸ', 701);
-            float plotWidthPercent = GammaExposureData.GetElementPositionValue<ElementPosition>(CtlTradingClassExpiry.GetInnerPlotPosition<ChartArea>(CtlViewGammaExposure.GetChartAreas<Chart>(chart, 936, 975)[0], 'ɡ', 'ȶ'), '˂', 700);
+            float areaWidthPercent = GammaExposureData.GetElementPositionValue<ElementPosition>(CtlViewGammaExposure.GetChartAreas<Chart>(chart, 936, 975)[0].Position, '˂', 700);
             System.Drawing.Size clientSize = IxroLio.GammaExposure.Views.CtlViewGammaExposure.ReadControlClientSize<Control>(chart, 547, 617);
             // Inner plot positions are percentages of the chart area, and the area position is a
             // percentage of the client width. For example, 80% of 1000 pixels gives an area 800
             // pixels wide.
-            float areaWidth = plotWidthPercent * GammaExposurePanel.GetSizeDimension(ref clientSize, 160, 'Ê') / 100f;
+            float areaWidth = areaWidthPercent * GammaExposurePanel.GetSizeDimension(ref clientSize, 160, 'Ê') / 100f;
 
             float plotLeft = GammaExposureData.GetElementPositionValue<ElementPosition>(CtlTradingClassExpiry.GetInnerPlotPosition<ChartArea>(CtlViewGammaExposure.GetChartAreas<Chart>(chart, 511, 408)[0], 'æ', '¾'), 'ϯ', 912) * areaWidth / 100f;
             float plotWidth = GammaExposureData.GetElementPositionValue<ElementPosition>(CtlTradingClassExpiry.GetInnerPlotPosition<ChartArea>(CtlViewGammaExposure.GetChartAreas<Chart>(chart, 622, 521)[0], 'ϡ', 'ι'), 'ˢ', 668) * areaWidth / 100f;
