@@ -64,7 +64,13 @@ namespace PortfolioCharts
                         {
                             Parallel.ForEach(points, x => ExpiryKeyCache.Instance.ProcessPoint(x));
 
-                            State.Points = points;
+                            State.Points = points
+                                .OrderBy(x => ExpiryKeyCache.Instance.GetPointValueA(x))
+                                .ThenBy(x => ExpiryKeyCache.Instance.GetPointValueB(x))
+                                .ThenBy(x => ExpiryKeyCache.Instance.GetPointValueC(x))
+                                .ThenBy(x => ExpiryKeyCache.Instance.GetPointValueD(x))
+                                .ThenBy(x => ExpiryKeyCache.Instance.GetPointValueE(x))
+                                .ToList();
                         }
                     }
 
