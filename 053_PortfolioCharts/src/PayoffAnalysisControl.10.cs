@@ -56,7 +56,13 @@ namespace PortfolioCharts
               if (basePoints != null && basePoints.Count > 0)
               {
                 Parallel.ForEach(basePoints, DelegateCache.Instance.ProcessPoint);
-                Results.points = basePoints;
+                Results.points = basePoints
+                  .OrderBy(DelegateCache.Instance.ComputeMargin)
+                  .ThenBy(DelegateCache.Instance.ComputeHedgeCost)
+                  .ThenBy(DelegateCache.Instance.ComputeDelta)
+                  .ThenBy(DelegateCache.Instance.ComputeGamma)
+                  .ThenBy(DelegateCache.Instance.ComputeVega)
+                  .ToList();
               }
             }
           }
