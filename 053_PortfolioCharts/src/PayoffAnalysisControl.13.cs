@@ -409,6 +409,7 @@ namespace PortfolioCharts
 
 				Refresh();
 				SuspendLayout();
+				ResumeLayout();
 
 				if (portfolio == null || primaryInput == null || secondaryInput == null)
 				{
@@ -525,6 +526,8 @@ namespace PortfolioCharts
 			catch (Exception ex)
 			{
 				Logger.Iceberg.Error(ex);
+				overlayPanel.Visible = false;
+				chartControl.AutoRefresh = true;
 			}
 			finally
 			{
@@ -614,6 +617,7 @@ namespace PortfolioCharts
 					{
 						Refresh();
 						SuspendLayout();
+						ResumeLayout();
 					}
 				}
 
@@ -1411,6 +1415,7 @@ namespace PortfolioCharts
 						Logger.Iceberg.Error(ex);
 						// A failure in any single strategy abandons the whole summation.
 						failed = true;
+						State.AnalysisPoints = null;
 					}
 					finally
 					{
