@@ -40,12 +40,15 @@ namespace PortfolioCharts
 			}
 
 			// When the bounds arrive reversed, the swapped values are written back into the input,
-			// while the local minimum and maximum keep their reversed order for the step count
+			// and the local minimum and maximum are swapped too for the step count
 			// below.
 			if (maximum < minimum)
 			{
 				PayoffSettingsPanel.SetMaximum(input, minimum, 873, '̕');
 				PortfolioPanel.SetMinimum(input, maximum, 'ϱ', 926);
+				double swapped = minimum;
+				minimum = maximum;
+				maximum = swapped;
 			}
 
 			// Steps round up so the whole span is covered. Example: minimum 80, maximum 125, step
