@@ -181,6 +181,7 @@ namespace PortfolioCharts
 			}
 			catch (System.Exception ex)
 			{
+				chartControl.AutoRefresh = true;
 				zalneBex.Logger.Iceberg.Error(ex);
 			}
 			finally
