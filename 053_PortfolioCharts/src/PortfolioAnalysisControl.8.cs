@@ -108,7 +108,7 @@ namespace PortfolioCharts
                             // The rate is validated after rounding, but the unrounded rate is what
                             // gets used for scaling.
                             if (beeNumericOperators.IsValid(beeNumericOperators.Round(exchangeRate)))
-                                payoffRange_ = ScalePayoffRange(exchangeRate, Owner.payoffRange2);
+                                payoffRange_ = ScalePayoffRange(exchangeRate, payoffRange_);
                         }
                         object res = ctxUnderlying.GetParametricPayoff(payoffRange_, Owner.viewModel.XInputType, Owner.viewModel.YInputType, Owner.payoffRange, scenarioRange, Owner.cancellationSource, null, true);
                         if (res is List<AnalysisPointData> && (res as List<AnalysisPointData>).Count == SCENARIO_COUNT)
