@@ -250,7 +250,7 @@ internal sealed partial class PortfolioChartControl2 : AbstractPartControl
             {
                 return;
             }
-            chart.Titles[2].Text = string.Format("Main|SmallStatusLabel|{0:m} ({1:dddd}, {1:dd}/{1:MM}/{1:yyyy}). Select interval: {2}", chartState.Periodicity.ToString());
+            chart.Titles[2].Text = string.Concat(DecodeText(2, 975719482, null), chartState.Periodicity.ToString());
             // Ordering by key keeps the series order, and so the legend order, the same from one
             // redraw to the next.
             foreach (KeyValuePair<string, StrategyContext> item in from entry in portfolioData.Strategies
