@@ -36,12 +36,13 @@ namespace PortfolioCharts
                 }
             }
             
-            // With no data, or a spread under 1e-10, the axis is fixed at -1..1 so a zero-height
-            // range is never set.
+            // With no data the axis is fixed at -1..1; with a spread under 1e-10 it spans one unit
+            // either side of the value, so a zero-height range is never set.
             if (double.IsInfinity(min) || double.IsInfinity(max) || max - min < 0.0000000001)
             {
-                this.chartState.ChartView.ChartAreas[0].AxisY2.Minimum = -1;
-                this.chartState.ChartView.ChartAreas[0].AxisY2.Maximum = 1;
+                var center = double.IsInfinity(min) ? 0 : min;
+                this.chartState.ChartView.ChartAreas[0].AxisY2.Minimum = center - 1;
+                this.chartState.ChartView.ChartAreas[0].AxisY2.Maximum = center + 1;
                 this.chartState.ChartView.ChartAreas[0].AxisY2.LabelStyle.Format = KeyHelpers.GetString(5, 11L, 4, 1133357926);
             }
             else
@@ -79,8 +80,9 @@ namespace PortfolioCharts
             
             if (double.IsInfinity(min) || double.IsInfinity(max) || max - min < 0.0000000001)
             {
-                this.chartState.ChartView.ChartAreas[0].AxisY.Minimum = -1;
-                this.chartState.ChartView.ChartAreas[0].AxisY.Maximum = 1;
+                var center = double.IsInfinity(min) ? 0 : min;
+                this.chartState.ChartView.ChartAreas[0].AxisY.Minimum = center - 1;
+                this.chartState.ChartView.ChartAreas[0].AxisY.Maximum = center + 1;
                 this.chartState.ChartView.ChartAreas[0].AxisY.LabelStyle.Format = KeyHelpers.GetString(7, 0L, 4, 1133357924);
                 // Leaves early after applying the fallback; nothing follows in either branch.
                 return;
