@@ -181,7 +181,7 @@ namespace PortfolioCharts
 				return;
 			}
 			LegendItem legendItem = JsonSerializerAdapter.GetHitObject<HitTestResult>(hitTestResult, '͒', 885) as LegendItem;
-			if (legendItem == null)
+			if (legendItem == null || string.IsNullOrEmpty(legendItem.SeriesName))
 			{
 				return;
 			}
