@@ -85,8 +85,12 @@ namespace PortfolioCharts
                 var newItem = new ToolStripMenuItem(txt) { Tag = parentContext as object };
                 newItem.Click += OnStrategyMenuClicked;
                 // SortedDictionary.Add throws on a duplicate key, so two visible strategies whose
-                // titles share a file name without extension would fail the rebuild.
-                sortedStrategies.Add(txt, newItem);
+                // titles share a file name without extension each get a distinct sort key.
+                string key = txt;
+                int n = 1;
+                while (sortedStrategies.ContainsKey(key))
+                    key = txt + " (" + (++n) + ")";
+                sortedStrategies.Add(key, newItem);
             }
             foreach(var ss in sortedStrategies) {
                 chartState.miStrategies.DropDownItems.Add(ss.Value);
