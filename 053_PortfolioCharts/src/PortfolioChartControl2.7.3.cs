@@ -80,8 +80,8 @@ namespace PortfolioCharts {
             }
             hms.Clear();
 
-            // Sorting by trimmed name orders the menu alphabetically; two strategies with the same
-            // trimmed name make Add throw.
+            // Sorting by trimmed name orders the menu alphabetically; strategies with the same
+            // trimmed name get a numbered key so that each one is listed.
             SortedDictionary<string, ToolStripMenuItem> PortfolioMenu = new SortedDictionary<string, ToolStripMenuItem>();
 
             /**
@@ -98,7 +98,9 @@ namespace PortfolioCharts {
                 mnu.Tag = dt;
 
                 mnu.Click += new EventHandler(OnStrategyMenuClicked);
-                PortfolioMenu.Add(Text, mnu);
+                string Key = Text;
+                for (int n = 2; PortfolioMenu.ContainsKey(Key); n++) { Key = Text + " (" + n + ")"; }
+                PortfolioMenu.Add(Key, mnu);
             }
 
             foreach (KeyValuePair<string, ToolStripMenuItem> keyValue in PortfolioMenu) {
