@@ -170,9 +170,9 @@ namespace PortfolioCharts
                 case ChartViewMode.Delta:
                     foreach (var s in _portfolio.Strategies) {
                         if (s.Value == null || Simulation.IsExcluded(s.Value, '˼', 686)) continue;
-                        // The test is "below epsilon", so negative deltas are dropped along with
-                        // zero ones when exclude-zero is on: a delta of -3 never becomes a slice.
-                        if (PortfolioViewSettingsPanel.GetExcludeZeroStrategies(settings, 588, 'Ɋ') && SecurityBuilder.ReadContextDelta(s.Value, 588, 560) < double.Epsilon) continue;
+                        // The test is on the magnitude, so only zero deltas are dropped when
+                        // exclude-zero is on: a delta of -3 still becomes a slice.
+                        if (PortfolioViewSettingsPanel.GetExcludeZeroStrategies(settings, 588, 'Ɋ') && Math.Abs(SecurityBuilder.ReadContextDelta(s.Value, 588, 560)) < double.Epsilon) continue;
                         exposureMargins.AddOrUpdate(CsvImport.GetStrategyName(s.Value, 864, 895), SecurityBuilder.ReadContextDelta(s.Value, 809, 853), (l, current) => current + SecurityBuilder.ReadContextDelta(s.Value, 845, 817));
                     }
                     chart1.Titles[0].Text = PortfolioView2.DecodeString(1, 2, 6, 499293772);
