@@ -85,7 +85,7 @@ namespace PortfolioCharts
                 // The check runs after AddXY, so the point just added is in the list; while NaN
                 // points stay empty, a zero point is kept visible only once the series already
                 // holds a non-empty point.
-                if (series.Points.Any(x => !x.IsEmpty)) return point;
+                if (series.Points.Any(x => x != point && !x.IsEmpty)) return point;
                 // A zero with no visible point before it becomes empty, so it is not drawn as a
                 // real zero bar.
                 point.IsEmpty = true;
