@@ -78,7 +78,7 @@ namespace PortfolioCharts {
 						ToolStripMenuItem item = new ToolStripMenuItem(title);
 						item.Tag = i.Value as StrategyContext;
 						item.Click += new EventHandler(GetHistoryDataEditor);
-						b.Add(title as string, item as ToolStripMenuItem);
+						b.Add(b.ContainsKey(title) ? title + " " + i.Key : title, item as ToolStripMenuItem);
 					}
 
 			foreach (ToolStripMenuItem item in b.Values) if (item is ToolStripMenuItem) kk.ႷႳ.DropDownItems.Add(item as ToolStripMenuItem);
