@@ -243,7 +243,7 @@ namespace PortfolioCharts
 					PortfolioLine.SetYAxisType(series, AxisType.Secondary, 952, '\u03B4');
 					ChartPartControl.SetElementTag(series, kvp.Key, '\u00BF', '\u00F4');
 					// Suspended strategies still get a series but start disabled, which keeps one
-					// series per strategy and matches the slider count.
+					// series per strategy.
 					CashFlowSettingsControl.SetSeriesEnabled(series, !PortfolioGridControl.IsSuspended(kvp.Value, '\u023C', 631), 919, 897);
 					chart.Series.Add(series);
 				}
@@ -261,13 +261,13 @@ namespace PortfolioCharts
 				// a missing portfolio, strategies or periodicity; in that case Maximum falls back
 				// to 1.
 				rangeSlider.Minimum = 0;
-				// One slider unit per strategy, never below 1, so an empty strategy set still
-				// gives a 0..1 range. Three strategies give 0..3.
-				rangeSlider.Maximum = portfolio != null && portfolio.Strategies != null
-					? Math.Max(val1: portfolio.Strategies.Count, val2: 1)
+				// One slider unit per point of the longest series, never below 1, so a chart with
+				// no points still gives a 0..1 range.
+				rangeSlider.Maximum = portfolio != null && portfolio.Strategies != null && chart.Series.Count > 0
+					? Math.Max(val1: chart.Series.Max(s => s.Points.Count), val2: 1)
 					: 1;
 				// Resets the selection to span the whole new scale, so a range chosen for the
-				// previous portfolio never points past the last strategy.
+				// previous portfolio never points past the last point.
 				rangeSlider.Range = new NRange1DD(0, rangeSlider.Maximum);
 				// A zero average means no sample yet, so the first timing is taken as it is rather
 				// than blended with zero.
