@@ -143,7 +143,7 @@ namespace PortfolioCharts
 
                     // Only strategies that use historical-volatility Monte Carlo take these
                     // settings.
-                    if(strategyKVP.Value.Settings.UsesHistoricalVolatilityMontecarlo == false)
+                    if(strategyKVP.Value.Settings != null && strategyKVP.Value.Settings.UsesHistoricalVolatilityMontecarlo == false)
                     {
                         continue;
                     }
