@@ -244,11 +244,19 @@ namespace PortfolioCharts {
         /// autosize to the UI thread through BeginInvoke.
         /// </summary>
         private void ChangeTimerTick(object sender) {
-            if (refreshTimer != null) refreshTimer.Change(-1, -1);
-            this.BeginInvoke((MethodInvoker)delegate {
-                    ImmediateAutoSize();
-                }
-            );
+            try {
+                var timer = refreshTimer;
+                if (timer != null) timer.Change(-1, -1);
+                if (IsDisposed || !IsHandleCreated) return;
+                this.BeginInvoke((MethodInvoker)delegate {
+                        ImmediateAutoSize();
+                    }
+                );
+            }
+            catch (ObjectDisposedException) {
+            }
+            catch (InvalidOperationException) {
+            }
         }
 
         #endregion
