@@ -241,7 +241,7 @@ namespace PortfolioCharts
 
             /// <summary>
             /// Despite its name, this removes nothing. It rebuilds the cells of existing rows,
-            /// skipping rows currently on screen.
+            /// skipping rows currently off screen.
             /// </summary>
             public void RemoveGridRows()
             {
@@ -255,8 +255,8 @@ namespace PortfolioCharts
                         {
                             continue;
                         }
-                        // Rows that are on screen keep their current cells.
-                        if (HedgeSettingsForm.GetIsOnScreen<GridContainer>(gridRow, '(', 'w'))
+                        // Rows that are off screen keep their current cells.
+                        if (!HedgeSettingsForm.GetIsOnScreen<GridContainer>(gridRow, '(', 'w'))
                         {
                             continue;
                         }
