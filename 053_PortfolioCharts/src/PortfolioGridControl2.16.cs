@@ -95,7 +95,7 @@ namespace PortfolioCharts
                         mWorkflowCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                         mWorkflowCondition.Operand1.SourceSecurityID = mUnderlying.ID;
 
-                        mWorkflowCondition.Operator = WorkflowOperator.Equal;
+                        mWorkflowCondition.Operator = WorkflowOperator.LessEqual;
                         mWorkflowCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
                         mWorkflowCondition.Operand2.SourceSecurityID = mOption.ID;
 
