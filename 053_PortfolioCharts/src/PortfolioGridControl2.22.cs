@@ -63,7 +63,7 @@ namespace PortfolioCharts
                 {
                     if ((col as GridColumn) == null) continue;
                     var ut = (col as GridColumn).Tag as beeUI.GenericColumnTag;
-                    if (ut == null) continue;
+                    if (ut == null || ut.columnID == null) continue;
                     if ((Security.Properties)ut.columnID != m) continue;
                     return (GridColumn)col;
                 }
@@ -77,7 +77,7 @@ namespace PortfolioCharts
                 {
                     if (((GridColumn)col).Visible == false) continue;
                     var ut = (col as GridColumn).Tag as beeUI.GenericColumnTag;
-                    if (!(ut is beeUI.GenericColumnTag)) continue;
+                    if (!(ut is beeUI.GenericColumnTag) || ut.columnID == null) continue;
                     Security.Properties p = (Security.Properties)ut.columnID;
                     // Adding to the dictionary throws if two visible tagged columns share a
                     // DisplayIndex.
@@ -100,7 +100,7 @@ namespace PortfolioCharts
                 {
                     if (((GridColumn)col).Visible == false) continue;
                     var ut = (col as GridColumn).Tag as beeUI.GenericColumnTag;
-                    if (ut == null) continue;
+                    if (ut == null || ut.columnID == null) continue;
                     Security.Properties p = (Security.Properties)ut.columnID;
                     mixedCols.Add(((GridColumn)col).DisplayIndex, p);
                 }
