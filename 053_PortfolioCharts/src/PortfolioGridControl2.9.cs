@@ -35,7 +35,7 @@ namespace PortfolioCharts
                 {
                     symbol = StrategyChartPart.GetSymbolSelection<Security>(ContextResolver.GetUnderlying(context, 116, 93), 941, 993);
                 }
-                if (symbol == null) return;
+                if (symbol == null) continue;
 
                 GlobalEvents.FireOpenUnderlyingChart(context.ID, symbol);
             }
