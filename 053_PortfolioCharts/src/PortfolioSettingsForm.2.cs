@@ -196,6 +196,7 @@ namespace PortfolioCharts
                 applied(this, EventArgs.Empty);
             }
 
+            base.DialogResult = System.Windows.Forms.DialogResult.OK;
             base.Close();
         }
 
