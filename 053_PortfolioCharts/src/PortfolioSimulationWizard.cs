@@ -190,6 +190,11 @@ namespace PortfolioCharts
 			// Individual trends are offered only in free-moving mode; with one reference
 			// underlying only none or a single trend applies.
 			state.IndividualTrendCheckBox.Visible = !underlyingCheckBox.Checked;
+			if (underlyingCheckBox.Checked && state.IndividualTrendCheckBox.Checked)
+			{
+				state.IndividualTrendCheckBox.Checked = false;
+				noTrendCheckBox.Checked = true;
+			}
 		}
 
 		private void TrendCheckBoxClick(object sender, EventArgs e)
