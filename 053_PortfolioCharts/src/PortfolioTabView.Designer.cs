@@ -111,7 +111,7 @@ namespace PortfolioCharts
             // superTabItem2
             // 
             this.superTabItem2.AttachedControl = this.superTabControlPanel2;
-            resources.ApplyResources(this.superTabItem2, "Historical prices (1 year)");
+            resources.ApplyResources(this.superTabItem2, "superTabItem2");
             this.superTabItem2.GlobalItem = false;
             this.superTabItem2.Name = IxroLio.Portfolio.Resources.Import.Ⴓ(null, 1, 375084467, null);
             this.superTabItem2.PredefinedColor = SecondTabColor;
@@ -125,7 +125,7 @@ namespace PortfolioCharts
             // superTabItem3
             // 
             this.tabParts.Ⴍ.AttachedControl = this.tabParts.Ⴅ;
-            resources.ApplyResources(this.tabParts.Ⴍ, "Aggregate history");
+            resources.ApplyResources(this.tabParts.Ⴍ, "superTabItem3");
             this.tabParts.Ⴍ.GlobalItem = false;
             this.tabParts.Ⴍ.Name = LabelStyleSetter.Ⴐ(424911473, 0L, 8);
             this.tabParts.Ⴍ.PredefinedColor = ThirdTabColor;
