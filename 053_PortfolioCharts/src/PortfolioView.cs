@@ -58,9 +58,9 @@ namespace PortfolioCharts
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ctlIxroLioPortfolio.PortfolioViewType ViewType
 		{
-			// Index 0 is the 3D tab, as added first in InitializeComponent. Any other index,
-			// including a reordered tab strip, reads as the grid view.
-			get => (tabControl.SelectedTabIndex == 0 ? ctlIxroLioPortfolio.PortfolioViewType.ANALYSIS_3D : ctlIxroLioPortfolio.PortfolioViewType.ANALYSIS_SIMPLE_GRID);
+			// The 3D view is reported while the analysis tab is selected, wherever it sits in
+			// the tab strip. Any other tab reads as the grid view.
+			get => (tabControl.SelectedTab == analysisTab ? ctlIxroLioPortfolio.PortfolioViewType.ANALYSIS_3D : ctlIxroLioPortfolio.PortfolioViewType.ANALYSIS_SIMPLE_GRID);
 		}
 
 		[Browsable(false)]
