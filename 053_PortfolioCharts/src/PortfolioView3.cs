@@ -145,7 +145,7 @@ namespace PortfolioCharts
                     double new_val = calneVo.Extensions.ConvertToDouble(e.EditControl.EditorValue);
 
                     // A change of -100 or less would make the multiplier zero or negative.
-                    if (new_val <= -100)
+                    if (new_val <= -100 || double.IsNaN(new_val))
                     {
                         Logger.Iceberg.Info("Invalid margin change: " + e.EditControl.EditorValue);
                         return;
@@ -182,12 +182,12 @@ namespace PortfolioCharts
             // Remembered so the timer keeps deriving the amount from the percent field.
             _updatingFrom = MarginMode.CustomWeight;
 
-            // a negative change is taken as its absolute value
-            if (new_val < 0)
-                new_val = -new_val;
-
             // Example: a baseline of 200 and a change of 10 give a margin of 220.
             double newMgn = Portfolio.MarginBaseline * (new_val + 100) / 100;
+
+            // a negative margin is taken as its absolute value
+            if (newMgn < 0)
+                newMgn = -newMgn;
 
             // Suppressing events stops the other field's handler from firing back and rewriting
             // the value the user is typing.
@@ -298,6 +298,8 @@ namespace PortfolioCharts
             superGridControl1.BeginUpdate();
             try
             {
+                superGridControl1.PrimaryGrid.Rows.Clear();
+
                 // Rows are added in strategy-name order.
                 foreach (var kvp in Portfolio.Strategies.OrderBy(pair => pair.Value.Name))
                 {
