@@ -152,8 +152,9 @@ namespace PortfolioCharts
             try
             {
                 _gridControl.BeginUpdate();
-                // Rows are ordered by strategy name. Rows are appended without clearing, so each
-                // call adds the full set again.
+                // Rows are ordered by strategy name. Existing rows are cleared first, so each call
+                // shows only the current set.
+                _gridControl.PrimaryGrid.Rows.Clear();
                 foreach (var item in _portfolio.Strategies.OrderBy(pair => pair.Value.Name))
                 {
                     var row = new GridRow();
@@ -390,13 +391,7 @@ namespace PortfolioCharts
             }
 
             _lastEditMode = SignMode.Percentage;
-            // The sign of the percentage is dropped, so -10 is treated like +10 and gives 110
-            // percent of the baseline. A decrease below the baseline therefore cannot be entered
-            // here.
-            if (value < 0.0)
-            {
-                value = -value;
-            }
+            // The sign of the percentage is kept, so -10 gives 90 percent of the baseline.
 
             // Percentage to amount, e.g. baseline 1000 and 10 percent gives 1000 * 110 / 100 =
             // 1100.
