@@ -152,13 +152,13 @@ namespace PortfolioCharts
                 this.bottomPanel.Visible = false;
                 // Runs even after the early return at the top of the method, so a null snapshot
                 // reaches this line as well.
-                this.ChartViewModel.Points = (List<AnalysisPointData>)snapshot.Points;
+                if (snapshot != null) this.ChartViewModel.Points = (List<AnalysisPointData>)snapshot.Points;
 
                 // AutoRefresh is switched back on here, and the following refresh shows the
                 // finished series.
                 this.chartControl.AutoRefresh = true;
                 this.chartControl.Refresh();
-                if (snapshot.Chart != null) snapshot.Chart.Refresh();
+                if (snapshot != null && snapshot.Chart != null) snapshot.Chart.Refresh();
                 this.busyFlag.Value = false;
                 #endregion
             }
