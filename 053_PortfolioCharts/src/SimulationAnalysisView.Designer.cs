@@ -45,7 +45,7 @@ internal sealed partial class SimulationAnalysisView : UserControl
 				nAxis.ScaleConfigurator.Invert = false;
 				break;
 			case InputParameterType.BasisPoints:
-				nAxis.ScaleConfigurator = new NDateTimeScaleConfigurator();
+				nAxis.ScaleConfigurator = new NLinearScaleConfigurator();
 				ApplyScaleStyle(nAxis.ScaleConfigurator, color, color2, axisFont);
 				nAxis.ScaleConfigurator.Title.Text = ChartPartControl3.DecodeString(7, typeof(IxroLio.Portfolio.Properties.Resources), typeof(PortfolioSettingsPanel4), 1105044120);
 				nAxis.ScaleConfigurator.Invert = false;
