@@ -207,7 +207,16 @@ namespace PortfolioCharts
 			// The range is copied into the state now, so changes to the bounds during the
 			// calculation do not affect this run.
 			scope.Context=new ChartState(){minPrice=currentPrice, maxPrice=maximumValue};
-			Task.Factory.StartNew(scope.CalculatePayoffCurves).ContinueWith(scope.RefreshOnTaskComplete);
+			Task.Factory.StartNew(scope.CalculatePayoffCurves).ContinueWith(t =>
+			{
+				if(t.IsFaulted)
+				{
+					Logger.Iceberg.Error(t.Exception);
+					isBusy.Value=false;
+					return;
+				}
+				scope.RefreshOnTaskComplete(t);
+			});
 		}
 		
 		private void ApplyRange(ChartState report)
