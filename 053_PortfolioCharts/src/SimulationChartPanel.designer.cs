@@ -117,7 +117,7 @@ namespace PortfolioCharts
 			this.chart.TabIndex = 0;
 			this.chart.Text = "Payoff";
 			Title1.Alignment = System.Drawing.ContentAlignment.BottomLeft;
-			Title1.DockedToChartArea = "AreaStrategy";
+			Title1.DockedToChartArea = "Default";
 			Title1.Docking = System.Windows.Forms.DataVisualization.Charting.Docking.Bottom;
 			Title1.Font = new System.Drawing.Font("Verdana", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			Title1.ForeColor = System.Drawing.SystemColors.Highlight;
