@@ -65,9 +65,9 @@ namespace PortfolioCharts
 					string name = strategy.Name;
 
 					double delta = strategy.Greeks.Delta + strategy.MktGreeksEffect.Delta,
-						gamma = strategy.Greeks.Gamma + strategy.Greeks.Delta,
+						gamma = strategy.Greeks.Gamma + strategy.MktGreeksEffect.Gamma,
 						vega = strategy.Greeks.Vega + strategy.MktGreeksEffect.Vega,
-						carry = strategy.Greeks.Carry + strategy.Greeks.Carry;
+						carry = strategy.Greeks.Carry + strategy.MktGreeksEffect.Carry;
 
 					// Strategies with all four figures at zero get no bar and no label. The index
 					// does not advance for them, so the remaining bars stay contiguous.
