@@ -100,7 +100,7 @@ namespace PortfolioCharts
 
         private void OnRangeSliderMouseMove(object sender, MouseEventArgs e) 
         {
-            int FirstPointPosition = (int)rangeSlider.Maximum;
+            int FirstPointPosition = (int)rangeSlider.Minimum;
             int LastPointPosition = (int)rangeSlider.Maximum;
 
             if (LastPointPosition - FirstPointPosition > 1)
