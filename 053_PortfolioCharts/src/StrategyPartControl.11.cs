@@ -137,9 +137,8 @@ namespace PortfolioCharts
             if (items == null)
                 return;
 
-            // Names are read before any null check on the rows, so a null entry in the list would
-            // throw here.
-            List<string> names = items.Select(item => item.Name).ToList();
+            // Null entries in the list are skipped before the names are read.
+            List<string> names = items.Where(item => item != null).Select(item => item.Name).ToList();
             // The delegate is copied to a local first, so a subscriber removed between the null
             // check and the call cannot cause a null invocation.
             CellLoadHandler handler = clearActions;
