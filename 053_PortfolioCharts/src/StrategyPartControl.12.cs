@@ -101,9 +101,8 @@ namespace PortfolioCharts
                 if (symbol == null)
                     symbol = (SymbolSelection)SimulationOptions.GetSecuritySymbol(ul, 572, '\u021E');
 
-                // A row with no usable symbol stops the loop, so later strategies get no chart
-                // either; rows before it keep their charts.
-                if (symbol == null) break;
+                // A row with no usable symbol is skipped; later strategies still get their charts.
+                if (symbol == null) continue;
 
                 GlobalEvents.FireOpenUnderlyingChart(strategy.ID, symbol);
             }
