@@ -47,9 +47,9 @@ namespace PortfolioCharts
                         if (obj is GridColumn && PortfolioSimulationWizard.IsColumnOnScreen((GridColumn)obj, 'x', 21))
                         {
                             GridCell gridCell = gridRow.Cells[(GridColumn)obj];
-                            // Only the cell that equals the one returned by GetEditorCell is
-                            // written. Every other cell in the row keeps its current value.
-                            if (gridCell != null && gridCell == CorrelationSettingsControl.GetEditorCell(SuperGrid, 407, 496))
+                            // The cell that equals the one returned by GetEditorCell is skipped.
+                            // Every other cell in the row is written.
+                            if (gridCell != null && gridCell != CorrelationSettingsControl.GetEditorCell(SuperGrid, 407, 496))
                             {
                                 // Columns without a GenericColumnTag carry no kind and are never
                                 // filled.
