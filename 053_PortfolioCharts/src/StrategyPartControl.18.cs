@@ -152,13 +152,16 @@ namespace PortfolioCharts
 
 					WorkflowItem removed;
 					// TryRemove leaves removed null when the ID is no longer in the collection, so
-					// the Dispose call below relies on the item still being there.
+					// the Dispose call below is skipped in that case.
 					extension.Manager.QuickAlerts.TryRemove(
 						item.ID,
 						out removed
 					);
 
-					removed.Dispose();
+					if (removed != null)
+					{
+						removed.Dispose();
+					}
 
 					// Reload so the grid shows the current contents of the alert collection.
 					LoadQuickAlerts();
