@@ -143,7 +143,7 @@ namespace PortfolioCharts
 
                     GenericColumnTag tag = column.Tag as GenericColumnTag;
                     // If several columns share a columnID, the first one found is returned.
-                    if (tag != null && (Security.Properties)tag.columnID == property)
+                    if (tag != null && tag.columnID != null && (Security.Properties)tag.columnID == property)
                         return column;
                 }
                 return null;
