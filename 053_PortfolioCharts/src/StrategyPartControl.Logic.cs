@@ -106,7 +106,7 @@ namespace PortfolioCharts
                 if (strategyContext == null)
                     return null;
 
-                string fileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Simulation", "Simulation", ".xml");
+                string fileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Simulation", "Simulation.xml");
                 var item = PortfolioLegColorsControl.LoadWorkflowItem(fileName, '{', 83) as IxroLio.Workflow.WorkflowItem;
 
                 IxroLio.Workflow.WorkflowItem.GetItemElements(item, out condition, out executor);
