@@ -275,12 +275,12 @@ namespace PortfolioCharts
                         else
                         {
                             var sectorContribution = Math.Abs(strategy.Commitment);
-                            // In the amount view, sector totals and underlying totals share one
-                            // dictionary. A sector and an underlying with the same name merge into
-                            // one slice, and the total counts each commitment twice.
+                            // The amount view totals commitments by sector; the percentage view
+                            // totals them by underlying. Each commitment is counted once.
                             if (m_hview == AnalysisView.NotionalHistogram)
                                 positiveHistData.AddOrUpdate(strategy.Sector, sectorContribution, (name, last) => last + sectorContribution);
-                            positiveHistData.AddOrUpdate(strategy.UserDefinedMainUnderlying.Name, sectorContribution, (name, last) => last + sectorContribution);
+                            else
+                                positiveHistData.AddOrUpdate(strategy.UserDefinedMainUnderlying.Name, sectorContribution, (name, last) => last + sectorContribution);
                             // The last strategy seen sets the currency for an underlying.
                             // Strategies sharing an underlying are expected to share its currency.
                             sectorCurrencies.AddOrUpdate(strategy.UserDefinedMainUnderlying.Name, strategy.UserDefinedMainUnderlying.Symbol.CurrencyCode, (name, last) => strategy.UserDefinedMainUnderlying.Symbol.CurrencyCode);
