@@ -13,7 +13,7 @@ namespace PortfolioCharts
         void ApplyPortfolioData(PortfolioData m)
         {
             // The field is replaced before the null check, so passing null clears the panel's data
-            // while keeping the existing grid rows.
+            // and the existing grid rows.
             openPortfolioData = m;
             if (openPortfolioData != null)
             {
@@ -29,6 +29,7 @@ namespace PortfolioCharts
         /// </summary>
         void ApplySuperGridTable()
         {
+            superGrid.PrimaryGrid.Rows.Clear();
             // Nothing to show without strategies; the delayed column resize below is also skipped.
             if (openPortfolioData == null || openPortfolioData.Strategies == null)
             {
@@ -39,7 +40,7 @@ namespace PortfolioCharts
                 superGrid.BeginUpdate();
 
                 // Rows are added in the order of each strategy's string form, so the display order
-                // does not depend on dictionary order. Existing rows are not cleared first.
+                // does not depend on dictionary order. Existing rows were cleared above.
                 foreach (var strategy in openPortfolioData.Strategies.OrderBy((kv) => { return kv.Value.ToString(); }))
                 {
                     var row = new GridRow();
@@ -224,11 +225,8 @@ namespace PortfolioCharts
                 return;
 
             lastquoterInputsEdit = DisplayMode.CHNAGE_IV;
-            if (value < 0)
-                value = -value;
 
-            // Example: baseline 200, value 25 gives 200*125/100 = 250. The sign of the percent is
-            // dropped before this step.
+            // Example: baseline 200, value 25 gives 200*125/100 = 250.
             double margin = openPortfolioData.MarginBaseline * (value + 100d) / 100d;
             uiUpdateEnable = false;
             quoterSpotShockDoubleInput.Value = margin;
