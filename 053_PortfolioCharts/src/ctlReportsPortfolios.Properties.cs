@@ -67,6 +67,14 @@ namespace PortfolioCharts {
                     // Waits on the converter with a limit of 30000, which is 30 seconds if the
                     // helper takes milliseconds as Process.WaitForExit does.
                     PortfolioSettingsPanel3.ProcessHelper < System.Diagnostics.Process > (converter, 30000, 37, 50);
+                    if (!converter.HasExited) {
+                        try {
+                            converter.Kill();
+                            converter.WaitForExit();
+                        }
+                        catch (System.InvalidOperationException) {
+                        }
+                    }
                     // A nonzero exit code counts as failure even if a report file was produced,
                     // and the code is both logged and shown to the user.
                     if (OptionPanelState.GetProcessExitCode < System.Diagnostics.Process > (converter, 793, 770) != 0) {
