@@ -26,6 +26,7 @@ namespace PortfolioCharts
 
             // This is declared outside the try block so the finally block can refresh it.
             NChart chart = null;
+            bool layoutSuspended = false;
 
             try
             {
@@ -78,6 +79,7 @@ namespace PortfolioCharts
 
                 this.Refresh();
                 this.SuspendLayout();
+                layoutSuspended = true;
 
                 double maxValue = double.NegativeInfinity;
                 double minValue = double.PositiveInfinity;
@@ -167,9 +169,12 @@ namespace PortfolioCharts
             finally
             {
                 // 2. FORZARarchitetturale del refresh
+                if (layoutSuspended)
+                    this.ResumeLayout();
                 this.chartControl.AutoRefresh = true; // Fondamentale se lo avevi spento
                 this.chartControl.Refresh();          // Ridisegna il controllo WinForms
-                chart.Refresh();
+                if (chart != null)
+                    chart.Refresh();
             }
         }
 
