@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading;
+using System.Runtime.CompilerServices;
 using Theoreticals = beeTheoreticals.TheoreticalsModule;
 using System.Diagnostics;
 using System.Data;
@@ -18,6 +19,7 @@ namespace IxroLio.Search.Engine.AutoBrief
 {
     public partial class Runner
     {
+        private static readonly ConditionalWeakTable<AutoBriefData, object> lastRunDates = new ConditionalWeakTable<AutoBriefData, object>();
         /// <summary>
         /// Returns true at most once per matching day and minute, and records the day on the passed
         /// data as a side effect.
@@ -29,10 +31,9 @@ namespace IxroLio.Search.Engine.AutoBrief
             var now = DateTime.Now;
             var today = now.DayOfWeek;
 
-            // LastRunDay is stamped only after every check passes, so a brief runs at most once
-            // per weekday name; a week later the same DayOfWeek still matches and blocks it unless
-            // LastRunDay has been changed in between.
-            if (data.LastRunDay == today) return false;
+            // LastRunDay is stamped only after every check passes, together with the calendar date,
+            // so a brief runs at most once per date; a week later the same DayOfWeek no longer blocks it.
+            if (data.LastRunDay == today && lastRunDates.TryGetValue(data, out var lastRunDate) && (DateTime)lastRunDate == now.Date) return false;
 
             if (data.DaysOfWeek == null) return false;
 
@@ -48,6 +49,8 @@ namespace IxroLio.Search.Engine.AutoBrief
             if (data.TimeOfDay.Minutes != now.Minute) return false;
 
             data.LastRunDay = today;
+            lastRunDates.Remove(data);
+            lastRunDates.Add(data, now.Date);
             return true;
         }
 
