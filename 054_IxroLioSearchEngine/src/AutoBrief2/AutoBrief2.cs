@@ -38,6 +38,8 @@ namespace IxroLio.Search.Engine.AutoBrief2
 
         DayOfWeek? lastRunDay;
 
+        DateTime? lastRunDate;
+
         string briefName;
 
         AutoBriefStrategies strategies;
@@ -144,10 +146,10 @@ namespace IxroLio.Search.Engine.AutoBrief2
                 return false;
             }
 
-            // LastRunDay blocks a second run on the same weekday, so repeated polls inside the
+            // The last run date blocks a second run on the same day, so repeated polls inside the
             // matching minute fire only once. It is set only on the true path, and it is not
             // saved, so a reloaded brief can run again that day.
-            if (LastRunDay.HasValue && LastRunDay.Value == dow) {
+            if (lastRunDate.HasValue && lastRunDate.Value == now.Date) {
                 return false;
             }
 
@@ -173,6 +175,7 @@ namespace IxroLio.Search.Engine.AutoBrief2
             }
 
             LastRunDay = dow;
+            lastRunDate = now.Date;
 
             return true;
         }
