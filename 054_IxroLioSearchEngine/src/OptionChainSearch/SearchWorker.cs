@@ -354,7 +354,7 @@ namespace OptionChainSearch
 				}
 
 				// Every chain element is written within one transaction; on any failure everything
-				// is rolled back and only logged, and the method still returns true.
+				// is rolled back and logged, and the method returns false.
 				SQLiteTransaction transaction = connectionSearch.BeginTransaction();
 				try
 				{
@@ -387,6 +387,8 @@ namespace OptionChainSearch
 				{
 					transaction.Rollback();
 					Logger.Iceberg.Error(exception);
+					statusMessage_.Value = Resources.Search.SaveResultFailure;
+					return false;
 				}
 				connectionSearch.Close();
 			}
