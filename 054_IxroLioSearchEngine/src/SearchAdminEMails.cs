@@ -31,8 +31,8 @@ public static class SearchAdminEMails {
 	[SecuritySafeCritical]
 	static SearchAdminEMails() {
 		// The folder name joins the option and stock tradable strings, so it reads "Search(" +
-		// option + "|" + stock + ")".
-		SearchAdminEMails.configFilePath = AppDataHelper.ProgramDataFolder(AppType.UserApplication, CompanyType.ObbenoSoftware, string.Concat(new string[4] { "Search(", TradableTypeExtension.ToTradableString(SearchTradableType.Option), "|", TradableTypeExtension.ToTradableString(SearchTradableType.Stock) }) + ")", "admin.dat");
+		// option + "-" + stock + ")".
+		SearchAdminEMails.configFilePath = AppDataHelper.ProgramDataFolder(AppType.UserApplication, CompanyType.ObbenoSoftware, string.Concat(new string[4] { "Search(", TradableTypeExtension.ToTradableString(SearchTradableType.Option), "-", TradableTypeExtension.ToTradableString(SearchTradableType.Stock) }) + ")", "admin.dat");
 		SearchAdminEMails.eMails = new List<string>();
 		SearchAdminEMails.LoadConfigFile();
 	}
