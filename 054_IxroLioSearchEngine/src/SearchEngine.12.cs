@@ -204,28 +204,27 @@ namespace IxroLio.Search.Engine
                 if (l0 < now)
                     return null;
 
-                // Each chain expiry is compared by its Date part against l0 with its time part
-                // kept, so if l0 carries a time of day, EQUAL matches nothing and LESS_EQUAL
-                // behaves like LESS.
+                // Each chain expiry is compared by its Date part against the Date part of l0,
+                // so a time of day on either side does not affect the result.
                 switch (referenceLeg.Operator)
                 {
                     case SearchOperator.LESS:
-                        d = sortedExpiries.Where(_d => _d.Date < l0).ToList();
+                        d = sortedExpiries.Where(_d => _d.Date < l0.Date).ToList();
                         break;
                     case SearchOperator.LESS_EQUAL:
-                        d = sortedExpiries.Where(_d => _d.Date <= l0).ToList();
+                        d = sortedExpiries.Where(_d => _d.Date <= l0.Date).ToList();
                         break;
                     case SearchOperator.EQUAL:
-                        d = sortedExpiries.Where(_d => _d.Date == l0).ToList();
+                        d = sortedExpiries.Where(_d => _d.Date == l0.Date).ToList();
                         break;
                     case SearchOperator.GREATER_EQUAL:
-                        d = sortedExpiries.Where(_d => _d.Date >= l0).ToList();
+                        d = sortedExpiries.Where(_d => _d.Date >= l0.Date).ToList();
                         break;
                     case SearchOperator.GREATER:
-                        d = sortedExpiries.Where(_d => _d.Date > l0).ToList();
+                        d = sortedExpiries.Where(_d => _d.Date > l0.Date).ToList();
                         break;
                     case SearchOperator.DIFFERENT:
-                        d = sortedExpiries.Where(_d => _d.Date != l0).ToList();
+                        d = sortedExpiries.Where(_d => _d.Date != l0.Date).ToList();
                         break;
                     default:
                         d = null;
