@@ -132,7 +132,7 @@ namespace IxroLio.Search.Engine
                                     futureMultiplier = futureSizes.Min();
                                     if (futureSizes.Count > 2)
                                     {
-                                        futureMultiplier = futureSizes.FirstOrDefault(m => m > futureMultiplier);
+                                        futureMultiplier = futureSizes.Where(m => m > futureMultiplier).Min();
                                     }
                                     break;
                                 case SearchFutureType.MICRO:
