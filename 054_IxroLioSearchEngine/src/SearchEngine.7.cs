@@ -48,7 +48,7 @@ namespace IxroLio.Search.Engine
 
                 // The comparer depends on the pricing model and is used only by the non-range
                 // expiry filter when called from simple search or preview.
-                Func<DateTime, DateTime, bool> moneynessCompare = m_dummyUnderlying.PricingParameters.PricingModel == PricingModel.ModifiedCorrado
+                Func<DateTime, DateTime, bool> moneynessCompare = m_dummyUnderlying?.PricingParameters.PricingModel == PricingModel.ModifiedCorrado
                     ? SearchOptionMoneynessCompare.LT
                     : (Func<DateTime, DateTime, bool>)SearchOptionMoneynessCompare.GE; //strange hack that works
 
@@ -184,8 +184,8 @@ Strikes: {String.Join(@",", m_strategyValidStrikes.Select(strike => strike.ToStr
                 else
                 {
                     var k = new Tuple<string, DateTime>(tradingClass, expiry);
-                    // Only the passed dictionary is checked; the result is written to
-                    // m_strikesPerExpiry instead, keyed by expiry without the trading class.
+                    // Only the passed dictionary is checked, and the result is stored there,
+                    // keyed by trading class and expiry.
                     if (!expiriesStrikes.TryGetValue(k, out var strikes))
                     {
                         strikes = m_dummyUnderlying.OptionsChain.GetStrikes(tradingClass, expiry);
@@ -195,7 +195,7 @@ Strikes: {String.Join(@",", m_strategyValidStrikes.Select(strike => strike.ToStr
                         {
                             strikes = Enumerable.Intersect(strikes, m_strategyValidStrikes).ToList();
 
-                            m_strikesPerExpiry.AddOrUpdate(expiry, strikes, (x, old) => strikes);
+                            expiriesStrikes[k] = strikes;
                         }
                     }
 
