@@ -202,8 +202,8 @@ namespace IxroLio.Search.Engine
                                     }
                                 }
                             }
-                            // When AutoSaveBestResults is off, filePath stays empty and that empty
-                            // path is what gets added to the portfolio below.
+                            // When AutoSaveBestResults is off, filePath stays empty and the
+                            // strategy is not added to the portfolio below.
                             var filePath = string.Empty;
                             if ((item as SearchStrategy).AdminParameters.AutoSaveBestResults)
                             {
@@ -238,7 +238,7 @@ namespace IxroLio.Search.Engine
                                         // time, and only the first instance returned for each name
                                         // is kept for saving at the end.
                                         PortfolioData pf = IxroLio.UI.GlobalEvents.FireOnOpenPortfolioByName((object)this, (item as SearchStrategy).AdminParameters.PortfolioName) as PortfolioData;
-                                        if (pf != null)
+                                        if ((pf != null) && !string.IsNullOrEmpty(filePath))
                                         {
                                             pf.AddStrategy(filePath, false);
                                             // A portfolio is stored at most once per name, so it
