@@ -211,7 +211,7 @@ namespace IxroLio.Search.Engine
             BaseQuantity = new Dictionary<string, double>();
             ChainsToSkip = new List<SymbolSelection>();
 
-            // Each element is rebuilt through its own copy constructor, so the copy shares no list
+            // Each element except the trading class filters is rebuilt through its own copy constructor, so the copy shares no list
             // or dictionary with rhs. Null entries, and dividend entries with a null value, are
             // dropped.
             if (rhs != null)
@@ -268,6 +268,13 @@ namespace IxroLio.Search.Engine
                     }
                 }
 
+                if (rhs.TradingClassFilters != null)
+                {
+                    // The dictionary is new; the filter objects are shared with rhs.
+                    TradingClassFilters = new Dictionary<string, TradingClassFilter>(rhs.TradingClassFilters);
+                }
+
+                MaxNumExpiries = rhs.MaxNumExpiries;
                 Notes = rhs.Notes;
                 // The copy keeps the source file name, so Name and a later save refer to the same
                 // file as the source.
