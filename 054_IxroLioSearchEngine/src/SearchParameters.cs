@@ -188,6 +188,7 @@ namespace IxroLio.Search.Engine
                     UserDefinedFilters = null;
                 }
 
+                MaxNumExpiries = rhs.MaxNumExpiries;
                 ChooseRandomStrategyFamily = rhs.ChooseRandomStrategyFamily;
                 Name = rhs.Name;
             }
@@ -799,7 +800,6 @@ namespace IxroLio.Search.Engine
                             }
                         }
 
-                        rv.TradingClassFilters?.Clear();
 
                         // Newer added items, maintain backwards compatibility
                         if (version >= 15)
