@@ -159,7 +159,7 @@ namespace IxroLio.Search.Engine
             // Rewinds because the block has just been filled and its position is at the end.
             memReader.Seek(0, SeekOrigin.Begin);
 
-            using (var binRead = new BinaryReader(memReader))
+            using (var binRead = new BinaryReader(memReader, new UTF8Encoding(), true))
             {
                 // A different tag means the block is not a strikes condition, and null lets the
                 // caller try another type.
