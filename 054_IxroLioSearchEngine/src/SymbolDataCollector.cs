@@ -679,7 +679,7 @@ namespace IxroLio.Search.Engine
 					}
 					List<OptionChainElement> elements = underlying.OptionsChain.GetElementsAsList();
 					DateTime timestamp = DateTime.Now;
-					Parallel.ForEach(elements, element => SaveOptionElement(underlying, element, timestamp, connection));
+					elements.ForEach(element => SaveOptionElement(underlying, element, timestamp, connection));
 					transaction.Commit();
 				}
 				catch (Exception ex)
