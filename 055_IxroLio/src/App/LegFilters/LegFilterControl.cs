@@ -164,8 +164,8 @@ namespace App.LegFilters
 		void SetInputsEnabled(bool enabled)
 		{
 			daysCheckBox.Enabled = enabled;
-			firstExpiryCheckBox.Enabled = enabled;
-			secondExpiryCheckBox.Enabled = enabled;
+			firstExpiryCheckBox.Enabled = enabled && leg.LegIndex != 'A';
+			secondExpiryCheckBox.Enabled = enabled && leg.LegIndex != 'A';
 			daysButton.Enabled = enabled;
 			firstExpiryButton.Enabled = enabled;
 			secondExpiryButton.Enabled = enabled;
