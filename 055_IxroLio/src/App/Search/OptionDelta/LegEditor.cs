@@ -321,7 +321,7 @@ namespace App.Search.OptionDelta
 			// panelEx7
 			// 
 			this.panelEx7.CanvasColor = System.Drawing.SystemColors.Control;
-			this.panelEx7.Controls.Add(this.label7);
+			this.panelEx7.Controls.Add(this.cboBuyOrSell);
 			this.panelEx7.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelEx7.GradientFillColor = System.Drawing.Color.White;
 			this.panelEx7.Location = new System.Drawing.Point(532, 49);
