@@ -394,8 +394,8 @@ namespace App.Search.OptionDelta
 		private void setControlsEnabled(bool enabled)
 		{
 			_btnOptionExpiryFilter.Enabled = enabled;
-			_chkExpiryFilter1.Enabled = enabled;
-			_btnExpiryFilter2.Enabled = enabled;
+			_chkExpiryFilter1.Enabled = enabled && _leg.Name != 'A';
+			_btnExpiryFilter2.Enabled = enabled && _leg.Name != 'A';
 			_btnDefineOptionExpiryFilter.Enabled = enabled;
 			_btnDefineExpiryFilter1.Enabled = enabled;
 			_btnDefineExpiryFilter2.Enabled = enabled;
