@@ -137,7 +137,7 @@ namespace IxroLio.Search.UI.DesignControls
             if ( null == this._PRIMARY || null == this._SECONDARY )
                 return;
 
-            // The counter backs IsDrawing and is decremented in the worker continuation.
+            // The counter backs IsDrawing and is decremented once for each request the worker handles.
             _COUNT.Increment();
             this.ClearPreview();
 
@@ -242,6 +242,10 @@ namespace IxroLio.Search.UI.DesignControls
                         {
                             Logger.Iceberg.Error( ex );
                         }
+                        finally
+                        {
+                            _COUNT.Decrement();
+                        }
 
                         // The worker pauses 100 ms between requests and blocks its pool thread for
                         // that time.
@@ -252,7 +256,7 @@ namespace IxroLio.Search.UI.DesignControls
                     // Clearing the stored task lets the next DrawPreview start a new worker once
                     // this one has finished draining the queue.
                     _TASK.Value = null;
-                    if ( _COUNT.Decrement() > 0L )
+                    if ( _COUNT.Value > 0L )
                         return;
 
                     // This runs on the continuation thread with a null sender.
