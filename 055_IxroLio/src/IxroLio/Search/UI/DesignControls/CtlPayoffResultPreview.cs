@@ -355,14 +355,23 @@ namespace IxroLio.Search.UI.DesignControls
 		{
 			// Dispose nulls the timer, so a callback already queued when the control is disposed
 			// ends here.
-			if (this.m_TimerResultUpdate == null)
+			var timer = this.m_TimerResultUpdate;
+
+			if (timer == null)
 			{
 				return;
 			}
 
 			// The timer is stopped before drawing so it fires once per assignment of ResultInfo
 			// rather than every 250 ms.
-			this.m_TimerResultUpdate.Change(Timeout.Infinite, Timeout.Infinite);
+			try
+			{
+				timer.Change(Timeout.Infinite, Timeout.Infinite);
+			}
+			catch (ObjectDisposedException)
+			{
+				return;
+			}
 			
 			this.UpdateChart();
 		}
@@ -383,7 +392,16 @@ namespace IxroLio.Search.UI.DesignControls
 			// where the chart and labels may be touched.
 			if (this.InvokeRequired)
 			{
-				this.Invoke(new MethodInvoker(this.UpdateChart));
+				try
+				{
+					this.Invoke(new MethodInvoker(this.UpdateChart));
+				}
+				catch (ObjectDisposedException)
+				{
+				}
+				catch (InvalidOperationException)
+				{
+				}
 
 				return;
 			}
