@@ -89,11 +89,11 @@ namespace IxroLio.Search.UI.SimpleDesign
                 global::SearchPanels.LegEditorControl3.InvokeOnControl<System.Windows.Forms.Control, System.Delegate>(this, new System.Windows.Forms.MethodInvoker(this.OnCreateStrategyClick), 827, 768);
                 return;
             }
-            // Only the first row that holds a result with an existing strategy file is used; the
-            // method returns after handling it, whether saved, cancelled or failed.
+            // Only the first selected row that holds a result with an existing strategy file is
+            // used; the method returns after handling it, whether saved, cancelled or failed.
             foreach (DevComponents.DotNetBar.SuperGrid.GridRow row in this.viewState.Grid.PrimaryGrid.Rows)
             {
-                if (row == null)
+                if (row == null || !row.IsSelected)
                     continue;
                 IxroLio.Search.Engine.SearchResultStrategyInfo result = row.Tag as IxroLio.Search.Engine.SearchResultStrategyInfo;
                 if (result == null)
