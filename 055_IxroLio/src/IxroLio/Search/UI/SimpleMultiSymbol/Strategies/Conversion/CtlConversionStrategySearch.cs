@@ -334,8 +334,12 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			{
 				return;
 			}
-			state.Save(path);
-			// fileName is updated even if Save returned false.
+			if (!state.Save(path))
+			{
+				MessageBox.Show(this, "The file could not be saved.", Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			// fileName is updated only when Save returned true.
 			fileName = path;
 		}
 
