@@ -69,9 +69,9 @@ internal sealed partial class AutoBriefPanel2 : UserControl
         if (ImagePreviewControl.GetDataFeed(security, 62, 91) is not IDataFeed feed)
             return;
 
-        // Full-chain components open the feed's selector with historical charting enabled. All
-        // other components use the default flags.
-        var flags = hasFullChain ? SymbolSelectionFlags.GettingHistoricalChartEnabled : default(SymbolSelectionFlags);
+        // Components without a full chain open the feed's selector with historical charting enabled.
+        // Full-chain components use the default flags.
+        var flags = !hasFullChain ? SymbolSelectionFlags.GettingHistoricalChartEnabled : default(SymbolSelectionFlags);
         var selections = feed.SelectSymbols(flags, security, null);
         // A cancelled or empty pick leaves the selection unchanged. Only the first result is used.
         if (selections == null || selections.Count < 1)
