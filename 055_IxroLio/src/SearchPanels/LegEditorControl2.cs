@@ -210,8 +210,8 @@ namespace SearchPanels
 		private void SetControlsEnabled (bool enabled)
 		{
 			editorControls.EnabledCheckBox.Enabled = enabled;
-			expiryFilter1CheckBox.Enabled = enabled;
-			expiryFilter2CheckBox.Enabled = enabled;
+			expiryFilter1CheckBox.Enabled = enabled && editorControls.SelectedLeg.LegIndex != 'A';
+			expiryFilter2CheckBox.Enabled = enabled && editorControls.SelectedLeg.LegIndex != 'A';
 			editOptionExpiryButton.Enabled = enabled;
 			editorControls.AddButton.Enabled = enabled;
 			editorControls.RemoveButton.Enabled = enabled;
