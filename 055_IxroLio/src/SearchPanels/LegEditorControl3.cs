@@ -167,6 +167,7 @@ namespace SearchPanels
                 // Legs are listed ordered by LegType rather than in stored order; null entries are
                 // skipped and get no row.
                 foreach (SearchLeg Leg in from L in list
+                                          where L != null
                                           orderby L.LegType
                                           select L)
                 {
