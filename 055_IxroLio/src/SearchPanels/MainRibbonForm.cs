@@ -73,13 +73,13 @@ namespace SearchPanels
 			state.DockManager.DockTabClosing += OnDockTabClosing;
 			state.DockManager.DockTabClosed += OnDockTabClosed;
 			state.DockManager.BarDock += OnBarDock;
-			// Layout stays suspended while the tabs are built, since restoring it happens only
-			// inside RefreshDockItems.
+			// Layout stays suspended while the tabs are built, and is resumed once they are done.
 			state.DockManager.SuspendLayout = true;
 			BuildApplicationMenu();
 			BuildLegsTab();
 			BuildWindowTab();
 			BuildHomeTab();
+			state.DockManager.SuspendLayout = false;
 			CtlAutoBriefRunning.EnableAutoTooltips(ribbonControl, 359, 'ċ');
 			ribbonControl.BeforeQatCustomizeDialog += OnBeforeQatCustomizeDialog;
 			ribbonControl.AfterQatCustomizeDialog += OnAfterQatCustomizeDialog;
@@ -212,6 +212,7 @@ namespace SearchPanels
 		{
 			if (item == null)
 				return;
+			Bar emptyBar = null;
 			foreach (Bar bar in state.DockManager.Bars)
 			{
 				if (bar == null || bar.Items == null)
@@ -229,12 +230,14 @@ namespace SearchPanels
 				// tabs have a place to go.
 				if (bar.Items.Count == 0 && bar != state.DocumentBar)
 				{
-					state.DockManager.RemoveBar(bar);
-					continue;
+					emptyBar = bar;
+					break;
 				}
 				if (index >= 0)
 					bar.SelectedDockTab = index;
 			}
+			if (emptyBar != null)
+				state.DockManager.RemoveBar(emptyBar);
 			UpdateCommandButtons();
 		}
 
@@ -266,14 +269,14 @@ namespace SearchPanels
 					others.Add(item);
 				}
 			}
-			// This pass adds the same items again, so each tab gets closed twice.
+			// This pass skips items already collected, so each tab is closed once.
 			foreach (Bar bar in state.DockManager.Bars)
 			{
 				if (bar == null || bar.Items == null)
 					continue;
 				foreach (DockContainerItem item in bar.Items)
 				{
-					if (item == null || item == current)
+					if (item == null || item == current || others.Contains(item))
 						continue;
 					others.Add(item);
 				}
