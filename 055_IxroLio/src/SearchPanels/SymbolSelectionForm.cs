@@ -160,9 +160,8 @@ internal sealed partial class SymbolSelectionForm : SymbolSelectorPanel
             return;
         }
 
-        // Assigns the backing property directly rather than CurrentSelection, so the label is not
-        // refreshed here; only the CurrentSelection setter calls UpdateSelectionLabel.
-        SelectionControl = selections[0];
+        // Assigns through CurrentSelection so its setter refreshes the label via UpdateSelectionLabel.
+        CurrentSelection = selections[0];
     }
 
     internal sealed class ControlBag
