@@ -128,14 +128,18 @@ namespace Ui.Helpers
                 this.labelExpiry2.Text = this._searchSpecLeg.ExpiryFilter2 != null ? this._searchSpecLeg.ExpiryFilter2.ToString() : string.Empty;
                 this.labelLeg.Text = string.Format(LegEditorPanel.DecodeString('H', 7, 2134740987), this._searchSpecLeg.LegId);
 
-                // Leg 'A' gets no reference-leg expiry filters. Unchecking the boxes here runs
-                // their handlers, which set ExpiryFilter1 and ExpiryFilter2 to null on the leg.
+                // Leg 'A' gets no reference-leg expiry filters. The boxes are unchecked here and
+                // ExpiryFilter1 and ExpiryFilter2 are set to null on the leg.
                 if (this._searchSpecLeg.LegId == 'A')
                 {
                     this.checkBoxXExpiry1.Enabled = false;
                     this.checkBoxXExpiry2.Enabled = false;
                     this.checkBoxXExpiry1.Checked = false;
                     this.checkBoxXExpiry2.Checked = false;
+                    this._searchSpecLeg.ExpiryFilter1 = null;
+                    this._searchSpecLeg.ExpiryFilter2 = null;
+                    this.labelExpiry1.Text = string.Empty;
+                    this.labelExpiry2.Text = string.Empty;
                     this.labelExpiry1Caption.Enabled = false;
                     this.labelExpiry2Caption.Enabled = false;
                 }
@@ -229,8 +233,8 @@ namespace Ui.Helpers
         private void SetInputsEnabled(bool enabled)
         {
             this.checkBoxXDaysToExpiry.Enabled = enabled;
-            this.checkBoxXExpiry1.Enabled = enabled;
-            this.checkBoxXExpiry2.Enabled = enabled;
+            this.checkBoxXExpiry1.Enabled = enabled && this._searchSpecLeg.LegId != 'A';
+            this.checkBoxXExpiry2.Enabled = enabled && this._searchSpecLeg.LegId != 'A';
             this.buttonXDaysToExpiry.Enabled = enabled;
             this.buttonXExpiry1.Enabled = enabled;
             this.buttonXExpiry2.Enabled = enabled;
