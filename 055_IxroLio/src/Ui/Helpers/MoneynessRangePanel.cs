@@ -98,6 +98,12 @@ namespace Ui.Helpers
         {
             if (this.OptionRange == null) return;
 
+            if (this.omrangefilter.SelectedIndex != 0 && OMInput_MinMoneyness.Value >= OMInput_MaxMoneyness.Value)
+            {
+                this.OMInput_MaxMoneyness.Focus();
+                return;
+            }
+
             switch (this.omrangefilter.SelectedIndex)
             {
                 // Combo indexes follow the order items are added in the constructor: 0 is ATM, 1
