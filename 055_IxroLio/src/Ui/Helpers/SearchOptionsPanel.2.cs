@@ -25,7 +25,7 @@ internal sealed partial class SearchOptionsPanel : UserControl
             SelectedMoneyness = SortSettingsForm.GetMoneynessFilter(searchLeg)
         };
 
-        handlers.Target.RemoveClickHandler(handlers.OnLegChanged);
+        handlers.Target.AddClickHandler(handlers.OnLegChanged);
         handlers.Target.AddChanged(handlers.OnOptionsRefresh);
 
         // This also gets the reset handler, so the editor has the same three handler hookups as
