@@ -200,6 +200,7 @@ namespace Ui.Helpers
                 // their list order, because the LINQ ordering is stable. Null legs are skipped, so
                 // the row count can be lower than Legs.Count.
                 foreach (SearchLeg leg in from l in this.Strategy.Legs
+                                          where l != null
                                           orderby l.LegIndex
                                           select l)
                 {
