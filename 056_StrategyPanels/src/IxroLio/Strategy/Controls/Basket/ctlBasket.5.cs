@@ -101,8 +101,8 @@ namespace IxroLio.Strategy.Controls.Basket
                     return;
                 }
 
-                // Rows are scanned in grid order; the first row whose tag is not a Trade ends the
-                // scan, so rows after it are never matched.
+                // Rows are scanned in grid order; rows whose tag is not a Trade are skipped, so
+                // later rows can still be matched.
                 foreach (GridElement element in Grid.PrimaryGrid.Rows)
                 {
                     if (!(element is GridRow row))
@@ -112,7 +112,7 @@ namespace IxroLio.Strategy.Controls.Basket
 
                     if (!(row.Tag is Trade trade))
                     {
-                        break;
+                        continue;
                     }
 
                     if (ctlPayoff.GetOrderId(singleOrder, 622, 588) != PriceFilterDialog.GetTradeOrderId(trade, 'Ǒ', 403))
