@@ -119,10 +119,9 @@ namespace IxroLio.Strategy.Controls.Parts
             {
                 return;
             }
-            // Sorting by name gives the rows a stable alphabetical order. Two securities with the
-            // same Name make Add throw outside the try below, so the redraw stops with the grid
-            // already cleared.
-            var securities = new SortedDictionary<string, Security>();
+            // Sorting by name gives the rows a stable alphabetical order. Securities that share
+            // the same Name are kept together under that name, in strategy order.
+            var securities = new SortedDictionary<string, List<Security>>();
             grdTrades.PrimaryGrid.Rows.Clear();
             foreach (var item in strategy.Securities)
             {
@@ -134,17 +133,23 @@ namespace IxroLio.Strategy.Controls.Parts
                 // however small, still shows.
                 if (item.Trades.Quantity != 0.0)
                 {
-                    securities.Add(item.Name, item);
+                    if (!securities.TryGetValue(item.Name, out var sameName))
+                    {
+                        sameName = new List<Security>();
+                        securities.Add(item.Name, sameName);
+                    }
+                    sameName.Add(item);
                 }
             }
             var total = 0.0;
-            foreach (var item in securities)
+            foreach (var group in securities)
+            foreach (var item in group.Value)
             {
                 GridRow row = new GridRow();
                 try
                 {
                     IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning.FillGridRowCells(row, grdTrades.PrimaryGrid, 227, 201);
-                    row.Tag = item.Value;
+                    row.Tag = item;
                     // The row's value is added to the total before Rows.Add. If the add fails, the
                     // total still includes a security that has no row.
                     total += SetRowData(row);
