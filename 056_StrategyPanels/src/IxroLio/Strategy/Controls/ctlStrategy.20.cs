@@ -214,11 +214,12 @@ namespace IxroLio.Strategy.Controls
                 // which filter wins is left to SetAllFilters, given both counts and both lists.
                 extendedChainForm.chain.SetAllFilters(numExpiries, numStrikes, customExpiries as System.Collections.Generic.List<DataFeed.OptionChainTradingClassExpirySelection>, (System.Collections.Generic.List<double>)customStrikes);
                 ((IxroLio.UI.AbstractPartControl)extendedChainForm.chain).Strategy = strategy;
-                // These handlers are attached outside the strategyHost null check, so a null
-                // strategyHost makes this line throw; the catch logs it and the finally still
-                // clears the wait cursor.
-                extendedChainForm.chain.OnAddOption += strategyHost.CreateOption;
-                extendedChainForm.chain.OnSetOptionQuantity += strategyHost.AddOptionTrade;
+                // The option handlers need strategyHost, so they are attached only when it is set.
+                if (strategyHost != null)
+                {
+                    extendedChainForm.chain.OnAddOption += strategyHost.CreateOption;
+                    extendedChainForm.chain.OnSetOptionQuantity += strategyHost.AddOptionTrade;
+                }
                 extendedChainForm.chain.OnFiltersChanged += ApplyChainFilters;
                 extendedChainForm.chain.OnLayoutChanged += ApplyChainLayout;
                 extendedChainForm.Show();
