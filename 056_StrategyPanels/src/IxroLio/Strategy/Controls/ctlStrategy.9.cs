@@ -32,6 +32,12 @@ namespace IxroLio.Strategy.Controls
                 foreach (var strategyContext in StrategyContext.StrategyViews.Where(kvp => kvp.Value == 0).Select(kvp => kvp.Key))
                     StrategyContext.StrategyViews.TryRemove(strategyContext, out _);
 
+                foreach (Underlying underlying in strategy.Underlyings)
+                {
+                    if (underlying != null)
+                        underlying.OnOptionChainDownloadComplete -= OnOptionChainDownloaded;
+                }
+
                 strategy.OnFutOptTradingHoursMismatch -= ShowInfoMessage;
                 strategy.OnOpenStrategySettings -= OpenSettings;
                 strategy.OnAccountMismatch -= ShowAccountMismatch;
