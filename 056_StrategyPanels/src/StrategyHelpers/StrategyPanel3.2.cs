@@ -18,7 +18,7 @@ namespace StrategyHelpers
             do
             {
                 ordersChanged2 = ordersChanged;
-                EventHandler value = (EventHandler)IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning_it.RemoveDelegate<System.Delegate, System.Delegate>(ordersChanged2, e, 763, 733);
+                EventHandler value = (EventHandler)System.Delegate.Combine(ordersChanged2, e);
                 // Lock-free update: the new delegate is written only if the field still holds the
                 // value read at the start of this pass. If another thread changed it in between,
                 // the loop reads the new value and retries, so no concurrent change is lost.
