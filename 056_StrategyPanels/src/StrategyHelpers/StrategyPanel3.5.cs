@@ -115,7 +115,7 @@ namespace StrategyHelpers
             // and this call returns without running the rest.
             if (m_guiThreadID != Thread.CurrentThread.ManagedThreadId)
             {
-                Invoke(new MethodInvoker(Refresh));
+                Invoke(new MethodInvoker(RefreshCharts));
                 return;
             }
 
