@@ -188,7 +188,7 @@ namespace StrategyHelpers
                         // A position tied to a future is first matched against a future already in
                         // the strategy. A new future is created only when none matches. If that
                         // also fails, the code falls through to the option path below.
-                        if (IxroLio.Strategy.Properties.Resources.CompareSymbols<SymbolSelection, SymbolSelection>(importPosition.Future, null, 651, 694))
+                        if (!IxroLio.Strategy.Properties.Resources.CompareSymbols<SymbolSelection, SymbolSelection>(importPosition.Future, null, 651, 694))
                         {
                             bool found = false;
                             if (Host.strategy.Securities != null)
@@ -240,6 +240,7 @@ namespace StrategyHelpers
                                     }
 
                                     found = true;
+                                    IsImporting = true;
                                     // Only the first matching security receives the trades.
                                     break;
                                 }
