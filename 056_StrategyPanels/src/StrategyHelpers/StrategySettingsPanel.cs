@@ -556,7 +556,7 @@ namespace StrategyHelpers
             this.inFriction.BackgroundStyle.Class = "DateTimeInputBackground";
             this.inFriction.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.inFriction.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
-            this.inFriction.DisplayFormat = "#,##0.00 %";
+            this.inFriction.DisplayFormat = "#,##0.00";
             resources.ApplyResources(this.inFriction, "inFriction");
             this.inFriction.Increment = 1D;
             this.inFriction.MaxValue = 100D;
