@@ -135,6 +135,11 @@ namespace StrategyPanels
             {
                 return;
             }
+
+            // Rows from an earlier context are dropped first, so a missing or empty curve shows
+            // an empty grid.
+            this.grid.PrimaryGrid.Rows.Clear();
+
             if (this.state.context.InitialExposure == null)
             {
                 return;
@@ -146,8 +151,7 @@ namespace StrategyPanels
             {
                 return;
             }
-            // An empty or missing curve leaves the grid untouched rather than clearing it, so rows
-            // from an earlier context stay visible.
+            // An empty or missing curve leaves the grid empty.
             if (xPoints.Count < 1)
             {
                 return;
@@ -164,8 +168,8 @@ namespace StrategyPanels
 
                 this.grid.PrimaryGrid.BeginDataUpdate();
 
-                // Existing rows are dropped only after all guards pass, so a reload never leaves a
-                // half-cleared grid because of missing data.
+                // Existing rows are dropped again inside the data update before the points are
+                // added.
                 this.grid.PrimaryGrid.Rows.Clear();
 
                 foreach (var x in xPoints)
