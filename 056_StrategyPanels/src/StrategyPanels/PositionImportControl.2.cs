@@ -57,7 +57,7 @@ namespace StrategyPanels
 			for (;;)
 			{
 				OptionCalc.OnCreateOptionsEvaluatorDelegate current = evaluator;
-				value = (Delegate.Combine(current, e) as OptionCalc.OnCreateOptionsEvaluatorDelegate);
+				value = (Delegate.Remove(current, e) as OptionCalc.OnCreateOptionsEvaluatorDelegate);
 				evaluator = Interlocked.CompareExchange<OptionCalc.OnCreateOptionsEvaluatorDelegate>(ref this.optionsEvaluatorFactory, value, current);
 				if (evaluator == current)
 				{
