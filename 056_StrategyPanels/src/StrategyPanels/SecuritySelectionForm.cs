@@ -126,6 +126,7 @@ namespace StrategyPanels
 				buttonCombo.Enabled = this.allowCombo && count > 1;
 			}
 			handleChanges = true;
+			ResumeLayout();
 		}
 
 		public FlattenState GetResult()
