@@ -122,7 +122,7 @@ namespace StrategyPanels
             do
             {
                 eventHandler2 = eventHandler;
-                EventHandler eventHandler3 = (EventHandler)Delegate.Remove(eventHandler2, e);
+                EventHandler eventHandler3 = (EventHandler)Delegate.Combine(eventHandler2, e);
                 eventHandler = Interlocked.CompareExchange(ref eventSlots.LayoutHandler, eventHandler3, eventHandler2);
             }
             while (eventHandler != eventHandler2);
