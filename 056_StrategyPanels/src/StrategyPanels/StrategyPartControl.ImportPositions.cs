@@ -126,7 +126,8 @@ namespace StrategyPanels
                         // so later reads of this position see the same account.
                         positionAccount = feed.GetAccountString(symbol.BrokerOrderParameters);
 
-                        symbol.BrokerOrderParameters.Account = positionAccount;
+                        if (symbol.BrokerOrderParameters != null)
+                            symbol.BrokerOrderParameters.Account = positionAccount;
                     }
                 }
 
