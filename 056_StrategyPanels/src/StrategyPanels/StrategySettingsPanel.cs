@@ -121,6 +121,7 @@ namespace StrategyPanels
 
             if (Context.Settings.MontecarloDays >= 1)
             {
+                chkAllDays.Checked = false;
                 countInput.Value = Context.Settings.MontecarloDays;
             }
             else
