@@ -29,6 +29,7 @@ namespace IxroLio.Strategy.UI
         private ctlStrategyQuickAlerts _tabAlerts;
         private bool _updatingNotes;
         private List<int> _orderManagerLayout;
+        private List<int> _orderManagerSeenLayout;
         private IContainer components;
         private SuperTabControl tabControl;
         private SuperTabControlPanel superTabControlPanel1;
@@ -120,10 +121,19 @@ namespace IxroLio.Strategy.UI
         public List<int> OrderManagerLayout
         {
             get {
-                // The order manager's current layout is fetched but not stored here; the value
-                // returned is only what was last saved when the tab was hidden, or the default
-                // layout from the constructor.
-                if (_orderManager != null) _orderManager.GetCurrentLayout();
+                // While the order manager tab is open, a layout that changed there since the last
+                // read is stored here; a list a caller fills in place before NotifyLayoutChanged is
+                // kept. Otherwise the value returned is what was last saved when the tab was
+                // hidden, or the default layout from the constructor.
+                if (_orderManager != null)
+                {
+                    List<int> current = _orderManager.GetCurrentLayout();
+                    if (_orderManagerSeenLayout == null || !current.SequenceEqual(_orderManagerSeenLayout))
+                    {
+                        _orderManagerSeenLayout = current;
+                        _orderManagerLayout = new List<int>(current);
+                    }
+                }
                 return _orderManagerLayout;
             }
         }
@@ -335,6 +345,7 @@ namespace IxroLio.Strategy.UI
             {
                 if (_orderManagerLayout != null)
                     _orderManager.SetCurrentLayout(_orderManagerLayout);
+                _orderManagerSeenLayout = null;
             }
         }
 
@@ -436,6 +447,7 @@ namespace IxroLio.Strategy.UI
             // InnerShowOrderManagerControl can restore them.
             byteBuffers = _orderManager.GetWorkspaceData();
             _orderManagerLayout = _orderManager.GetCurrentLayout();
+            _orderManagerSeenLayout = null;
             Control control = _orderManager.Parent;
             if (control != null)
                 control.Controls.Remove(_orderManager);
