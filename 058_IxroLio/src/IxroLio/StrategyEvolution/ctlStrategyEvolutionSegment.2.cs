@@ -20,7 +20,7 @@ namespace IxroLio.StrategyEvolution
 		/// </summary>
 		private void RefreshChartData()
 		{
-			if (FirstSeries == null || SecondSeries == null || state.ContextSnapshot == null)
+			if (FirstSeries == null || SecondSeries == null || ThirdSeries == null || state.ContextSnapshot == null)
 			{
 				return;
 			}
