@@ -204,7 +204,8 @@ namespace IxroLio.Tools {
 				// rejects a null feed.
 				if( datafeed is DataFeed.IDataFeed && symbol != null ) {
 					chartPanel.RowIndex = 1;
-					priceInput.Value = 0d;
+					double strikeStep = priceInput.Value;
+					priceInput.Value = strikeStep;
 
 					actionButton.Enabled = false;
 					chartPanel.RunButton.Enabled = false;
@@ -236,7 +237,9 @@ namespace IxroLio.Tools {
 
 					// The data feed and symbol were read from the old calculator before it was
 					// disposed and nulled, because they are unreachable once it is replaced.
-					chartPanel.Calculator = new DpdCalculator( (DataFeed.IDataFeed)datafeed, symbol, true );
+					chartPanel.Calculator = strikeStep != 0d
+						? new DpdCalculator( (DataFeed.IDataFeed)datafeed, symbol, true, strikeStep )
+						: new DpdCalculator( (DataFeed.IDataFeed)datafeed, symbol, true );
 					chartPanel.Calculator.OnError += NotifyTaskFailed;
 					chartPanel.Calculator.OnRedraw += PopulateChartSeries;
 
