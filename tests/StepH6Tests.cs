@@ -31,7 +31,7 @@ namespace Tests.StepH6
                 window.Show();
                 Pump();
                 // The designer gives the window no size, so its client area is under 330 by 330.
-                Assert.Equal(new Size(330, 330), window.Size);
+                Assert.Equal(new Size(330, 330), window.ClientSize);
                 Assert.Single(window.Controls.OfType<ctlVolatilityCalculator>());
             }
             using (var window = new frmVolatilityCalculator())
@@ -39,7 +39,7 @@ namespace Tests.StepH6
                 window.ClientSize = new Size(420, 360);
                 window.Show();
                 Pump();
-                Assert.Equal(new Size(420, 360), window.Size);
+                Assert.Equal(new Size(420, 360), window.ClientSize);
             }
         }
     }

@@ -15,9 +15,9 @@ namespace IxroLio.Tools.Forms
         private void frmVolatilityCalculator_Shown(object sender, EventArgs e)
         {
             var tmpClient = ClientSize;
-            // Size includes the border while ClientSize does not, so a 300x400 client area gives a
-            // 330x400 window and any window at least 330 wide grows by its frame.
-            Size = new(Math.Max(tmpClient.Width, 330), Math.Max(tmpClient.Height, 330));
+            // Size includes the border while ClientSize does not, so a 300x400 client area becomes
+            // 330x400 and the frame is added outside the client area.
+            ClientSize = new(Math.Max(tmpClient.Width, 330), Math.Max(tmpClient.Height, 330));
         }
         public frmVolatilityCalculator()
         {
