@@ -831,7 +831,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
             double years = ctlMarketStrategy.GetDurationInUnit(ref remaining, '\u0090', '\u008A') / 365.0;
             double sigma = ImpliedVolatility * 0.01;
             double targetMove = ComputeTargetMove(OptionPrice, Delta, 0.5);
-            ProfitTargetTouchProbability = new double?(ComputeTouchProbability(Series, 1, UnderlyingPrice, Strike, OptionPrice, years, sigma, rate, 0.0, false));
+            ProfitTargetTouchProbability = new double?(100.0 * Clamp01((Series != OptionSeries.CALL) ? TouchProbabilityDown(UnderlyingPrice, UnderlyingPrice - targetMove, years, sigma, rate, 0.0) : TouchProbabilityUp(UnderlyingPrice, UnderlyingPrice + targetMove, years, sigma, rate, 0.0)));
             double thetaRisk = ComputeThetaRisk(Theta, OptionPrice, DaysToExpiry);
             VegaRisk = new double?(ComputeVegaRisk(Vega, OptionPrice, sigma));
             double expectedMove = ComputeExpectedMove(UnderlyingPrice, sigma, years);
@@ -1014,7 +1014,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
             double expectedMove = underlyingPrice * iv * DpdChartControl.ComputeSqrtCeiling((double)dte / 365.0, 'Ȧ', 'ɛ');
             double premiumToMove = optionPrice / ctlOptionEvaluator.ApplyBoundFunction(expectedMove, 1E-06, 'Û', 'ñ');
             // The rank factor stays in the range 0.5 to 1.5.
-            double rankFactor = 0.5 + Clamp(ivRank, 0.0, 1.0);
+            double rankFactor = 0.5 + Clamp(ivRank / 100.0, 0.0, 1.0);
             double gammaLoad = PayoffChartPanel.ApplyMathFunction(gamma, 90, 49) * underlyingPrice / ctlOptionEvaluator.ApplyBoundFunction(PayoffChartPanel.ApplyMathFunction(delta, 408, 499), 0.05, 'ɠ', 'Ɋ');
             double vegaLoad = Math.Abs(vega) / Math.Max(optionPrice, 1E-06);
             // The penalty is at least 1 whenever the gamma and vega loads are non-negative, so it
