@@ -118,6 +118,8 @@ namespace IxroLio.Tools
                 }
             });
 
+            if (outerleft.IsEmpty) return;
+
             TaSdkField prob = new TaSdkField(iterazioni);  // nuovo array delle probabilità a giorni giorni
 
             for (int i = 0; i < iterazioni; i++)
@@ -172,6 +174,7 @@ namespace IxroLio.Tools
                 // With limiting on, giorni drops to the bar count minus 2 when history is short.
                 // This can fall below the minimum of 10 set above.
                 if (ctlOptionEvaluatorChart2D.GetCount(serie, 'L', 115) < giorni + 2) giorni = ctlOptionEvaluatorChart2D.GetCount(serie, 'Ϊ', 917) - 2;
+                if (giorni < 1) return;
             }
             else
             {
@@ -248,6 +251,8 @@ namespace IxroLio.Tools
             });
 
             //2. conversione in probabilità
+
+            if (outerleft.IsEmpty) return;
 
             TaSdkField prob = new TaSdkField(iterazioni);  // nuovo array delle probabilità a giorni giorni
 
