@@ -616,7 +616,7 @@ namespace IxroLio.Tools
                         Forms.CtlAnalysisChartSettingsAxis.GetBarSeries(Forms.frmVolatilityCalculator.FindMainUnderlying(_Strategy, 747, '˪'), 409, 'Ɵ'),
                         vCount - 1, 409, 'ơ');
 
-                    var vClose = vBar == null ? double.NaN : Forms.frmVolatilityCalculator.GetBarOpen(vBar, 866, 'Ϳ');
+                    var vClose = vBar == null ? double.NaN : vBar.Close;
 
                     if (vClose.IsValidPrice())
                     {
