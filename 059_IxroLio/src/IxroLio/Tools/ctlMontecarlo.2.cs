@@ -20,10 +20,10 @@ namespace IxroLio.Tools
                                 var format = "";
                                 simulationState.ColumnCount = value;
                                 // Zero or a negative count leaves the format empty. A count of 2
-                                // gives "0##", which shows at most two decimals and always at
+                                // gives "0.##", which shows at most two decimals and always at
                                 // least one digit.
                                 if (simulationState.ColumnCount > 0)
-                                        format = string.Concat(format, "0", new string('#', simulationState.ColumnCount));
+                                        format = string.Concat(format, "0.", new string('#', simulationState.ColumnCount));
                                 simulationState.StrikeInput.DisplayFormat = format;
                                 DownsideBepInput.DisplayFormat = format;
                                 simulationState.VolatilityInput.DisplayFormat = format;
