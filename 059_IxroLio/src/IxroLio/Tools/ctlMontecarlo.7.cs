@@ -92,8 +92,12 @@ public partial class ctlMontecarlo : UserControl
          {
             return false;
          }
-         // Points that fail the filter are skipped; if none pass, Min throws on the empty
-         // sequence, so callers only get true when at least one point survives.
+         // Points that fail the filter are skipped; if none pass, false is returned, so callers
+         // only get true when at least one point survives.
+         if ( !series.Points.Any( Callbacks.Instance.IsValidPoint ) || !series.Points.Any( Callbacks.Instance.MarkValid ) )
+         {
+            return false;
+         }
          chartLowerYV = series.Points.Where( Callbacks.Instance.IsValidPoint ).Select( Callbacks.Instance.MinValue ).Min();
          chartUpperYV = series.Points.Where( Callbacks.Instance.MarkValid ).Select( Callbacks.Instance.MaxValue ).Max();
          return true;
