@@ -33,7 +33,7 @@ namespace IxroLio.Tools
                         // control, and the inner plot is a percentage of the area. Example: a
                         // 800px-wide chart with area Width 90 and plot Width 80 gives 576px of
                         // plot width.
-                        float plotX = innerPlot.X * areaWidth / 100f;
+                        float plotX = position.X * s.Width / 100f + innerPlot.X * areaWidth / 100f;
                         float plotWidth = innerPlot.Width * areaWidth / 100f;
                         float plotY = areaY + innerPlot.Y * areaHeight / 100f;
                         float plotHeight = innerPlot.Height * areaHeight / 100f;
