@@ -54,6 +54,7 @@ namespace IxroLio.Tools
         private readonly ThreadSafeObject<Tuple<List<SurfacePoint>, NTriangulatedSurfaceSeries>> m_ThreadSafeSurfaceData;
         private AnalysisMeasureType _OutputMeasure;
         private bool m_RedrawEnabled;
+        private volatile bool m_RedrawPending;
         private Point m_ChartCursor;
         private PanelEx panelEx;
         private NChartControl Chart;
@@ -439,12 +440,15 @@ namespace IxroLio.Tools
 
         /// <summary>
         /// Runs on a background thread. The flag lets only one computation run at a time; a request
-        /// that arrives while one is running is dropped, not queued.
+        /// that arrives while one is running is marked pending and run once the current one ends.
         /// </summary>
         private void ComputeSurface()
         {
+            this.m_RedrawPending = true;
             if (!Resources.ctlMarketStrategy.AcquireFlag(this.m_Controls.ThreadSafeFlag, false, true, 'ǌ', 'ǥ'))
                 return;
+
+            this.m_RedrawPending = false;
 
             try
             {
@@ -679,6 +683,9 @@ namespace IxroLio.Tools
                 // Cleared in finally so that an exception or an early return still allows the next
                 // DrawChart to run.
                 this.m_Controls.ThreadSafeFlag.Value = false;
+
+                if (this.m_RedrawPending)
+                    this.DrawChart();
             }
         }
 
