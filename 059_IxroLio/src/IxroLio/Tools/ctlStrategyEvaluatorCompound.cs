@@ -87,6 +87,9 @@ namespace IxroLio.Tools
 
 				if (GridControl != null)
 					GridControl.Strategy = value;
+
+				if (SimpleGridControl != null)
+					SimpleGridControl.Strategy = value;
 			}
 		}
 		/// <summary>
@@ -538,7 +541,7 @@ namespace IxroLio.Tools
 		{
 			// Only the visible tab is recalculated. The grids on hidden tabs are normally freed
 			// and so are null.
-			switch (SuperTabControlStrategyView.SelectedTabIndex)
+			switch (GetSelectedViewIndex())
 			{
 				case 0:
 					if (ChartControl != null)
@@ -562,7 +565,7 @@ namespace IxroLio.Tools
 		/// </summary>
 		protected override void INT_FullRedraw()
 		{
-			switch (SuperTabControlStrategyView.SelectedTabIndex)
+			switch (GetSelectedViewIndex())
 			{
 				case 0:
 					if (ChartControl != null)
@@ -585,7 +588,7 @@ namespace IxroLio.Tools
 		/// </summary>
 		protected override void INT_Redraw()
 		{
-			switch (SuperTabControlStrategyView.SelectedTabIndex)
+			switch (GetSelectedViewIndex())
 			{
 				case 0:
 					if (ChartControl != null)
@@ -706,11 +709,20 @@ namespace IxroLio.Tools
 			if (_item == SimpleGridTabItem)
 				FreeSimpleGridView();
 		}
+		private int GetSelectedViewIndex()
+		{
+			SuperTabItem _tab = SuperTabControlStrategyView.SelectedTab;
+			if (_tab == GridTabItem)
+				return 1;
+			if (_tab == SimpleGridTabItem)
+				return 2;
+			return 0;
+		}
 		private void SuperTabControlStrategyView_SelectedTabChanged(object sender, SuperTabStripSelectedTabChangedEventArgs e)
 		{
-			// The view is chosen by tab position: index 1 is Grid, index 2 is Simple Grid, and
+			// The view is chosen by the selected tab item: 1 is Grid, 2 is Simple Grid, and
 			// anything else counts as Chart.
-			switch (SuperTabControlStrategyView.SelectedTabIndex)
+			switch (GetSelectedViewIndex())
 			{
 				case 1:
 					this.CurrentView = StrategyAnalysisView.GRID;
