@@ -242,12 +242,12 @@ namespace PremiumIntelligenceUi
         #region Auxilliary
 
         /// <summary>
-        /// Applies the input parameter to the depth axis of the chart.
+        /// Applies the input parameter to the X axis of the chart.
         /// </summary>
         /// <param name="input">The input.</param>
         private void ApplyInputParameter(ref OptionEvaluatorInput input)
         {
-            // The depth axis is left as it is when there is no input, no strategy or no 3D chart.
+            // The X axis is left as it is when there is no input, no strategy or no 3D chart.
             if (input == null)
                 return;
 
@@ -259,7 +259,7 @@ namespace PremiumIntelligenceUi
             if (knc == null)
                 return;
 
-            ConfigureAxis(knc.Axis(StandardAxis.Depth), input.InputParameter, FontSettings);
+            ConfigureAxis(knc.Axis(StandardAxis.PrimaryX), input.InputParameter, FontSettings);
         }
 
         #endregion Auxilliary
