@@ -265,6 +265,23 @@ namespace PremiumIntelligenceUi {
 
                     // Waits at most 30000 ms, that is 30 seconds, for the converter.
                     SelectionDialog.WaitForProcess<Process>(process, 30000, 'ϩ', 903);
+                    // A converter still running after the wait is stopped and reported as an error.
+                    if (!process.HasExited)
+                    {
+                        try
+                        {
+                            process.Kill();
+                            process.WaitForExit();
+                        }
+                        catch (InvalidOperationException)
+                        {
+                        }
+                        catch (System.ComponentModel.Win32Exception)
+                        {
+                        }
+                        beeUI.beeDialogs.ShowTaskError(IxroLio.Tools.Resources.ResourceStrings.GetText07(), IxroLio.Tools.ctlMontecarlo.GetCachedString(1, 23, 300328103), true, (IWin32Window) null);
+                        return;
+                    }
                     // Success needs both a zero exit code and an output file. A converter that
                     // exits cleanly without writing is reported as an error.
                     if (PremiumEntryList.GetProcessExitCode<Process>(process, 800, 814) != 0 || !File.Exists(this.FilePath))
