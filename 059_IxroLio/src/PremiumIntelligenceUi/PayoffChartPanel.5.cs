@@ -162,7 +162,10 @@ namespace PremiumIntelligenceUi
 				analysisPoints = points;
 				analysisSource.ChartControl.AutoRefresh = true;
 				analysisSource.ChartControl.Refresh();
-				chart.Refresh();
+				if (chart != null)
+				{
+					chart.Refresh();
+				}
 				isBusy.Value = false;
 			}
 		}
