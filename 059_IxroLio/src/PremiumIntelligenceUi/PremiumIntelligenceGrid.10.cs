@@ -141,9 +141,8 @@ namespace PremiumIntelligenceUi
                     {
                         SortKeyClosure sortKey = new SortKeyClosure();
                         Tuple<ColumnId, bool> spec = SortSpecs[i];
-                        // A null spec is skipped. If the spec at index 0 is null, no ordering is
-                        // started, ordered stays null and a later ThenBy call would be made on
-                        // null.
+                        // A null spec is skipped. The first non-null spec starts the ordering, so
+                        // a null spec at index 0 does not leave ThenBy to be called on null.
                         if (spec == null)
                         {
                             continue;
@@ -151,7 +150,7 @@ namespace PremiumIntelligenceUi
                         sortKey.Key = spec.Item1;
                         bool descending = spec.Item2;
                         Func<PIEntry, object> keySelector = sortKey.GetSortKey;
-                        if (i == 0)
+                        if (ordered == null)
                         {
                             ordered = descending ? entries.OrderByDescending(keySelector) : entries.OrderBy(keySelector);
                         }
