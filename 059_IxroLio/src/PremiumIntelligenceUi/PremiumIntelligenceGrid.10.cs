@@ -30,15 +30,15 @@ namespace PremiumIntelligenceUi
         }
 
         /// <summary>
-        /// Reads one saved index list. Returns true without touching indices when the first Int32
-        /// equals the marker value. Otherwise it skips one Int32, reads a count and appends that
-        /// many Int32s, returning false. A zero or negative count appends nothing.
+        /// Reads one saved index list. Returns false without touching indices when the first Int32
+        /// is not the marker value. Otherwise it skips one Int32, reads a count and appends that
+        /// many Int32s, returning true. A zero or negative count appends nothing.
         /// </summary>
         internal static bool TryReadIndexList(BinaryReader reader, List<int> indices)
         {
-            if (reader.ReadInt32() == 783451926)
+            if (reader.ReadInt32() != 783451926)
             {
-                return true;
+                return false;
             }
             reader.ReadInt32();
             int count = reader.ReadInt32();
@@ -46,7 +46,7 @@ namespace PremiumIntelligenceUi
             {
                 indices.Add(reader.ReadInt32());
             }
-            return false;
+            return true;
         }
 
         [Serializable]

@@ -59,9 +59,9 @@ namespace PremiumIntelligenceUi
                         {
                             using (BinaryReader reader = new BinaryReader(cInput))
                             {
-                                // A true result ends the method here, so no column order is
+                                // A false result ends the method here, so no column order is
                                 // applied for that file.
-                                if (TryReadIndexList(reader, allData))
+                                if (!TryReadIndexList(reader, allData))
                                     return;
                             }
                         }
@@ -71,7 +71,7 @@ namespace PremiumIntelligenceUi
                         //raw
                         using (BinaryReader reader = new BinaryReader(input))
                         {
-                            if (TryReadIndexList(reader, allData))
+                            if (!TryReadIndexList(reader, allData))
                                 return;
                         }
                     }
