@@ -29,10 +29,10 @@ namespace PremiumIntelligenceUi
                     return;
 
                 if (!(IxroLio.Tools.ctlOptionEvaluatorChart3D.GetElementTag<GridElement>(d, '˥', 751) is SymbolDefinition sdef))
-                    return;
+                    goto RemovePendingRow;
 
                 if (!formContext.Grid.PrimaryGrid.Rows.Contains(d))
-                    return;
+                    goto RemovePendingRow;
 
                 sdef.Chain = e;
 
@@ -174,6 +174,7 @@ namespace PremiumIntelligenceUi
 
             // This second block runs even when one of the early returns above fired, so the
             // pending row for m is still cleared. An unknown m just returns.
+            RemovePendingRow:
             try
             {
                 if (!gridRowsById.TryRemove(m, out var z7))
