@@ -55,10 +55,11 @@ namespace App.MarketSessions
 				return;
 
 			object brokerCosts = IxroLio.UI.SerializationSupport.ႷႷ(selection.BrokerCostsID, '\u0091', 143);
-			// The costs box is written only when the lookup yields BrokerCosts; otherwise it keeps
-			// its earlier text.
+			// The costs box is filled when the lookup yields BrokerCosts; otherwise it is cleared.
 			if (brokerCosts is BrokerCosts costs)
 				txtBrokerCosts.Text = IxroLio.UI.Resources.ctlStrategyMixedLegs.Ⴀ(IxroLio.UI.SerializationSupport.ႷႰ(costs, 278, '\u0127'), '\u03DA', '\u03D4');
+			else
+				txtBrokerCosts.Text = string.Empty;
 
 			txtOrderParameter1.Text = IxroLio.UI.Resources.ctlStrategyMixedLegs.Ⴀ(IxroLio.UI.Resources.frmCustomFilterExpiries.Ⴓ(selection.BrokerOrderParameters, 360, 284), '\u0344', '\u034A');
 			txtOrderParameter2.Text = IxroLio.UI.Resources.ctlStrategyMixedLegs.Ⴀ(IxroLio.UI.Resources.frmCustomFilterExpiries.Ⴓ(selection.BrokerOrderParameters, 172, 223), '\u02BC', '\u02B2');
