@@ -97,7 +97,7 @@ namespace App.OptionStrategyEditors
             this.inpTaxationPercent.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.inpTaxationPercent.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
             this.tblDetails.SetColumnSpan(this.inpTaxationPercent, 2);
-            this.inpTaxationPercent.DisplayFormat = "0.00E+000";
+            this.inpTaxationPercent.DisplayFormat = "0.###";
             this.inpTaxationPercent.Dock = System.Windows.Forms.DockStyle.Fill;
             this.inpTaxationPercent.Increment = 1D;
             this.inpTaxationPercent.Location = new System.Drawing.Point(199, 19);
