@@ -224,6 +224,7 @@ namespace App.OptionStrategyEditors
                             // symbol, and the next step copies that box into option.Name, so a
                             // class change also renames the leg.
                             tboxUnderlyingSymbol.Text = optionChainElem.Symbol.GetSerializeData();
+                            mtbSymbol.Text = optionChainElem.Symbol.Symbol;
 
                             if (started)
                                 option.StartRealTime(true);
