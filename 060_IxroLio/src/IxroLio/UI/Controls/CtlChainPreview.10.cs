@@ -54,6 +54,8 @@ namespace IxroLio.UI.Controls
                         put.ExpiryDate = optionChain.Expiry;
                         call.AnalysisDate = Owner.underlyingInfo.AnalysisDate;
                         put.AnalysisDate = Owner.underlyingInfo.AnalysisDate;
+                        call.UnderlyingPrice = Owner.underlyingInfo.UnderlyingPrice;
+                        put.UnderlyingPrice = Owner.underlyingInfo.UnderlyingPrice;
                         call.RiskFreeRate = OptionCalc.DEFAULT_RISK_FREE_RATE;
                         put.RiskFreeRate = OptionCalc.DEFAULT_RISK_FREE_RATE;
                         call.Volatility = Underlying.GetOptionVolatility(OptionSeries.CALL, optionChain.TradingClass, optionChain.Expiry, Owner.underlyingInfo.AnalysisDate, strike);
