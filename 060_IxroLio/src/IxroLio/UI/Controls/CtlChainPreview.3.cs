@@ -76,7 +76,8 @@ namespace IxroLio.UI.Controls
                 {
                     // Analysis date and price are set before the parallel pricing so every expiry
                     // is computed against the same inputs.
-                    underlyingInfo.AnalysisDate = strategy.AnalysisDate;
+                    if (strategy != null)
+                        underlyingInfo.AnalysisDate = strategy.AnalysisDate;
                     underlyingInfo.UnderlyingPrice = pricer.Underlying.Last;
                     ClearOptionCalcs();
 
@@ -97,7 +98,7 @@ namespace IxroLio.UI.Controls
                     // Expiries used by the strategy are always shown. Others pass only through the
                     // custom list when one exists, otherwise only while fewer than filterMode
                     // expiries have been shown.
-                    if (strategy.Expiries == null || !strategy.Expiries.Contains(p))
+                    if (strategy == null || strategy.Expiries == null || !strategy.Expiries.Contains(p))
                     {
                         if (customExpiries != null)
                         {
@@ -149,7 +150,7 @@ namespace IxroLio.UI.Controls
                         }
                     }
 
-                    if (strategy.Options != null)
+                    if (strategy != null && strategy.Options != null)
                     {
                         var strategyStrikes = strategy.Options.Where(matcher.Matches).ToList();
                         foreach (var t in strategyStrikes)
