@@ -132,6 +132,9 @@ namespace IxroLio.UI.Controls
                 }
                 else
                 {
+                    var columnPanel = e.GridPanel as ColumnPanel;
+                    if (columnPanel != null) e.FormattedValue = columnPanel.GetFormattedValue(e);
+
                     var detailCells = e.GridPanel as DailyRealizedDetailCells;
                     if (detailCells != null) e.FormattedValue = detailCells.GetFormattedCellValue(e);
                 }
