@@ -45,7 +45,7 @@ namespace IxroLio.UI.Controls
                             continue;
                         }
                         GenericColumnTag tag = column.Tag as GenericColumnTag;
-                        if (tag == null)
+                        if (tag == null || tag.columnID == null)
                         {
                             continue;
                         }
