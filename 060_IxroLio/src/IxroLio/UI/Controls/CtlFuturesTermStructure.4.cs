@@ -163,12 +163,12 @@ namespace IxroLio.UI.Controls
                 {
                     num = count + 1;
                 }
-                // If the offsets make the start reach or pass the end, the old minimum is kept.
-                // The maximum is still applied.
-                if (selectedRangeStart < num)
+                // If the offsets make the start reach or pass the end, the old range is kept.
+                if (selectedRangeStart >= num)
                 {
-                    this.axisMinimum = selectedRangeStart;
+                    return;
                 }
+                this.axisMinimum = selectedRangeStart;
                 this.axisMaximum = num;
                 chartHost.Chart.ChartAreas[0].AxisX.Minimum = axisMinimum.Value;
                 chartHost.Chart.ChartAreas[0].AxisX.Maximum = axisMaximum.Value;
