@@ -131,9 +131,8 @@ namespace IxroLio.UI.Controls {
 			if (DrawingMode != ChartType.Greeks && settings.bidSeries != null && settings.bidSeries.Enabled)
 				flags |= HistoryChartSeries.Commitment;
 
-			// Both bid and ask map to Commitment, so either one sets the same bit.
 			if (DrawingMode != ChartType.Greeks && settings.askSeries != null && settings.askSeries.Enabled)
-				flags |= HistoryChartSeries.Commitment;
+				flags |= HistoryChartSeries.ValueAtRisk;
 
 			// Sensitivity series are left out only in Strategy mode.
 			if (DrawingMode != ChartType.Strategy && deltaSeries != null && deltaSeries.Enabled)
