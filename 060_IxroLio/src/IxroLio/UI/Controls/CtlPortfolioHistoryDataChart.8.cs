@@ -147,7 +147,7 @@ namespace IxroLio.UI.Controls
 			{
 				// Negative infinity moves the crosshair strip line off the axis, hiding it until
 				// the next cursor update.
-				crosshairStripLine.Interval = double.NegativeInfinity;
+				crosshairStripLine.IntervalOffset = double.NegativeInfinity;
 			}
 			cursorX = -1;
 			if (previousFocusedControl != null)
