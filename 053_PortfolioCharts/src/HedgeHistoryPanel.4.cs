@@ -39,12 +39,12 @@ namespace PortfolioCharts
                         }
 
                 }
-            // No usable point, or a range under 1e-10, gets a fixed -1..1 range. Setting min equal
-            // to max would leave the axis with no span.
+            // No usable point gets a -1..1 range, a range under 1e-10 one unit either side of the
+            // value. Setting min equal to max would leave the axis with no span.
             if (double.IsInfinity(minTotal) || double.IsInfinity(maxTotal) || maxTotal - minTotal < 1e-10)
             {
-                chart.ChartAreas[0].AxisY2.Minimum = -1;
-                chart.ChartAreas[0].AxisY2.Maximum = 1;
+                chart.ChartAreas[0].AxisY2.Minimum = double.IsInfinity(minTotal) ? -1 : minTotal - 1;
+                chart.ChartAreas[0].AxisY2.Maximum = double.IsInfinity(minTotal) ? 1 : minTotal + 1;
                 chart.ChartAreas[0].AxisY2.LabelStyle.Format = Resources.Message_OperationInfoClipboard;
             }
             else
@@ -80,8 +80,8 @@ namespace PortfolioCharts
             if (double.IsInfinity(minTotal) || double.IsInfinity(maxTotal) || maxTotal - minTotal < 1e-10)
             {
                 // Maximum is set before Minimum here, while AxisY2 above sets Minimum first.
-                chart.ChartAreas[0].AxisY.Maximum = 1;
-                chart.ChartAreas[0].AxisY.Minimum = -1;
+                chart.ChartAreas[0].AxisY.Maximum = double.IsInfinity(minTotal) ? 1 : minTotal + 1;
+                chart.ChartAreas[0].AxisY.Minimum = double.IsInfinity(minTotal) ? -1 : minTotal - 1;
                 chart.ChartAreas[0].AxisY.LabelStyle.Format = Resources.Message_OperationInfoClipboard;
                 // Nothing after this point applies to the fallback case.
                 return;
