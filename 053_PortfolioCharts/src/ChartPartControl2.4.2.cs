@@ -35,12 +35,12 @@ namespace PortfolioCharts
 					tic2 = System.Math.Max(tic2, point.YValues[0]);
 				}
 			}
-			// With no points or a flat range (spread under 1e-10), a fixed -1..1 range is used so
-			// that Minimum never equals Maximum.
+			// With no points the range is -1..1; a flat range (spread under 1e-10) spans one unit
+			// either side of the value, so that Minimum never equals Maximum.
 			if (double.IsInfinity(tic) || double.IsInfinity(tic2) || tic2 - tic < 1e-10)
 			{
-				chart.ChartAreas[0].AxisY2.Minimum = -1.0;
-				chart.ChartAreas[0].AxisY2.Maximum = 1.0;
+				chart.ChartAreas[0].AxisY2.Minimum = double.IsInfinity(tic) ? -1.0 : tic - 1.0;
+				chart.ChartAreas[0].AxisY2.Maximum = double.IsInfinity(tic) ? 1.0 : tic + 1.0;
 				chart.ChartAreas[0].AxisY2.LabelStyle.Format = "N0";
 			}
 			else
@@ -76,8 +76,8 @@ namespace PortfolioCharts
 			}
 			if (double.IsInfinity(tic) || double.IsInfinity(tic2) || tic2 - tic < 1e-10)
 			{
-				chart.ChartAreas[0].AxisY.Minimum = -1.0;
-				chart.ChartAreas[0].AxisY.Maximum = 1.0;
+				chart.ChartAreas[0].AxisY.Minimum = double.IsInfinity(tic) ? -1.0 : tic - 1.0;
+				chart.ChartAreas[0].AxisY.Maximum = double.IsInfinity(tic) ? 1.0 : tic + 1.0;
 				chart.ChartAreas[0].AxisY.LabelStyle.Format = "N0";
 				return;
 			}
