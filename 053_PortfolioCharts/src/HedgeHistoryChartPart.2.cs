@@ -40,11 +40,11 @@ namespace PortfolioCharts
             if (double.IsInfinity(minY)) minY = 0;
             if (double.IsInfinity(maxY)) maxY = 0;
 
-            // A spread under 1e-10, including the case with no points, gets a fixed -1..1 range,
-            // so the axis never has zero height.
+            // A spread under 1e-10, including the case with no points, spans one unit either side
+            // of the value (-1..1 with no points), so the axis never has zero height.
             if (maxY - minY < 1e-10) {
-                chart.ChartAreas[0].AxisY2.Minimum = -1;
-                chart.ChartAreas[0].AxisY2.Maximum = 1;
+                chart.ChartAreas[0].AxisY2.Minimum = minY - 1;
+                chart.ChartAreas[0].AxisY2.Maximum = minY + 1;
 
                 chart.ChartAreas[0].AxisY2.LabelStyle.Format = "F2";
             } else {
@@ -79,8 +79,8 @@ namespace PortfolioCharts
             if (double.IsInfinity(maxY)) maxY = 0;
 
             if (maxY - minY < 1e-10) {
-                chart.ChartAreas[0].AxisY.Minimum = -1;
-                chart.ChartAreas[0].AxisY.Maximum = 1;
+                chart.ChartAreas[0].AxisY.Minimum = minY - 1;
+                chart.ChartAreas[0].AxisY.Maximum = minY + 1;
 
                 chart.ChartAreas[0].AxisY.LabelStyle.Format = "F2";
                 return;
