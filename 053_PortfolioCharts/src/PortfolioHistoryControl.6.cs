@@ -106,7 +106,7 @@ namespace PortfolioCharts
 			list.Clear();
 
 			// Sorting by descriptor gives the menu alphabetical order; a duplicate descriptor
-			// makes Add throw.
+			// gets a numbered key so that each strategy is listed.
 			SortedDictionary<string, ToolStripMenuItem> items = new SortedDictionary<string, ToolStripMenuItem>();
 
 			// Only strategies that cannot be simulated and have no alerts get an item.
@@ -125,7 +125,9 @@ namespace PortfolioCharts
 				tsMenu.Tag = (StrategyContext)item.Value;
 				tsMenu.Click += new EventHandler(OpenHistoryEditor);
 
-				items.Add(content as string, tsMenu);
+				string key = content as string;
+				for (int n = 2; items.ContainsKey(key); n++) key = (content as string) + " (" + n + ")";
+				items.Add(key, tsMenu);
 			}
 
 			foreach (KeyValuePair<string, ToolStripMenuItem> item in items)
