@@ -282,11 +282,11 @@ internal sealed partial class PortfolioChartControl2 : AbstractPartControl
             sw.Stop();
 
             rangeSlider1.Minimum = 0;
-            // Counts every strategy, simulated ones included, with a floor of 1 so the range is
-            // never empty. For example, 0 strategies gives 0..1 and 4 strategies gives 0..4.
-            rangeSlider1.Maximum = portfolio == null || portfolio.Strategies == null
+            // Counts the points of the longest series, with a floor of 1 so the range is never
+            // empty. For example, no points gives 0..1 and 4 points gives 0..4.
+            rangeSlider1.Maximum = portfolio == null || portfolio.Strategies == null || chart.Series.Count < 1
                 ? 1
-                : (portfolio.Strategies.Count > 0 ? portfolio.Strategies.Count : 1);
+                : Math.Max(chart.Series.Max(s => s.Points.Count), 1);
 
             rangeSlider1.Range = new NRange1DD(0, rangeSlider1.Maximum);
             // The first sample seeds the average. ElapsedMilliseconds is whole milliseconds, so a
