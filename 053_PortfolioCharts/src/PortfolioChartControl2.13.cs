@@ -282,13 +282,13 @@ internal sealed partial class PortfolioChartControl2 : AbstractPartControl
         {
             state.Stop();
             // This runs on every path, including the early return, so the slider always matches
-            // the current strategy count.
+            // the points of the longest series.
             rangeSlider.Minimum = 0.0;
             if (portfolioData?.Strategies != null)
             {
-                int count = portfolioData.Strategies.Count;
-                // The maximum is at least 1, so an empty portfolio still gives a valid 0 to 1
-                // range instead of 0 to 0. For example, 7 strategies give 0 to 7.
+                int count = chart.Series.Count > 0 ? chart.Series.Max(s => s.Points.Count) : 0;
+                // The maximum is at least 1, so a chart with no points still gives a valid 0 to 1
+                // range instead of 0 to 0. For example, 7 points give 0 to 7.
                 rangeSlider.Maximum = ((count > 0) ? count : 1);
             }
             else
