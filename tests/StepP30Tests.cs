@@ -57,5 +57,67 @@ namespace Tests.StepP30
             Assert.Equal(30, strategy.Settings.MontecarloDays);
             Assert.Equal(2.5, strategy.Settings.MontecarloStandardDeviations);
         }
+
+        [Fact]
+        public void OkSkipsAStrategyWithoutSettingsAndStillUpdatesTheNextOne()
+        {
+            // Two strategies; the first ("A") has no settings object, the second ("B") has its own 10 days.
+            var portfolio = new PortfolioData();
+            var bare = new StrategyContext { Name = "Bare" };
+            var strategy = new StrategyContext { Name = "Tech" };
+            portfolio.Strategies["A"] = bare;
+            portfolio.Strategies["B"] = strategy;
+            strategy.Settings.MontecarloDays = 10;
+            ClearSettings(bare);
+            Assert.Null(bare.Settings);
+
+            using (var form = new Form())
+            {
+                var panel = (Control)Activator.CreateInstance(PanelType, true);
+                panel.Dock = DockStyle.Fill;
+                form.Controls.Add(panel);
+                form.Show();
+                PanelType.GetMethod("SetPortfolioData").Invoke(panel, new object[] { portfolio });
+
+                Field<CheckBoxX>(panel, "EnableCheckBox").Checked = false;
+                Field<IntegerInput>(panel, "IntegerInput").Value = 30;
+                PanelType.GetMethod("ApplySettings").Invoke(panel, null);
+            }
+
+            Assert.Equal(30, strategy.Settings.MontecarloDays);
+        }
+
+        // StrategyContext.Settings has no public setter; the value it reads is cleared by reflection.
+        private static void ClearSettings(StrategyContext strategy)
+        {
+            const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            var setter = typeof(StrategyContext).GetProperty("Settings", Any).GetSetMethod(true);
+            if (setter != null)
+            {
+                setter.Invoke(strategy, new object[] { null });
+                return;
+            }
+            for (var type = typeof(StrategyContext); type != null; type = type.BaseType)
+            {
+                foreach (var field in type.GetFields(Any | BindingFlags.DeclaredOnly))
+                {
+                    object holder = field.GetValue(strategy);
+                    if (field.FieldType.IsValueType || holder == null)
+                        continue;
+                    var inner = field.FieldType.GetProperty("StrategySettings", Any);
+                    if (inner != null && inner.GetSetMethod(true) != null)
+                    {
+                        inner.GetSetMethod(true).Invoke(holder, new object[] { null });
+                        return;
+                    }
+                    var innerField = field.FieldType.GetField("StrategySettings", Any) ?? field.FieldType.GetField("strategySettings", Any);
+                    if (innerField != null)
+                    {
+                        innerField.SetValue(holder, null);
+                        return;
+                    }
+                }
+            }
+        }
     }
 }
