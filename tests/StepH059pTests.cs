@@ -72,5 +72,33 @@ namespace Tests.StepH059p
                 Assert.Equal(new[] { data.Results[1] }, Rows(panel, 1));
             }
         }
+
+        [Fact]
+        public void ASavedColumnListIsReadBack()
+        {
+            var stream = new System.IO.MemoryStream();
+            using (var writer = new System.IO.BinaryWriter(stream, System.Text.Encoding.UTF8, true))
+            {
+                writer.Write(783451926);
+                writer.Write(1);
+                writer.Write(2);
+                writer.Write(5);
+                writer.Write(7);
+            }
+            stream.Position = 0;
+            var indices = new List<int>();
+            var read = typeof(PremiumIntelligenceGrid).GetMethod("TryReadIndexList", BindingFlags.Static | BindingFlags.NonPublic);
+            Assert.True((bool)read.Invoke(null, new object[] { new System.IO.BinaryReader(stream), indices }));
+            Assert.Equal(new[] { 5, 7 }, indices);
+        }
+
+        [Fact]
+        public void TheIvRankPercentileChangesTheShortRawScore()
+        {
+            var raw = typeof(PIEntry).GetMethod("ComputeShortPremiumRaw", BindingFlags.Static | BindingFlags.NonPublic);
+            Func<double, double> score = rank => (double)raw.Invoke(null, new object[] { 0.3, 0.02, 0.1, -0.05, 2.0, 100.0, 0.25, rank, 30 });
+            Assert.True(score(20.0) > 0.0);
+            Assert.True(score(80.0) > score(20.0));
+        }
     }
 }
