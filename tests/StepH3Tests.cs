@@ -139,5 +139,15 @@ namespace Tests.StepH3
                 Assert.Equal(95, Field<Chart>(State(panel), "ResultChart").ChartAreas[0].AxisY2.StripLines[2].IntervalOffset);
             }
         }
+
+        [Fact]
+        public void ASeriesOfOnlyEmptyPointsGivesNoRange()
+        {
+            var series = new Series();
+            series.Points.AddXY(0, 1);
+            series.Points[0].IsEmpty = true;
+            var range = typeof(ctlMontecarlo).GetMethod("TryGetSeriesRange", BindingFlags.Static | BindingFlags.NonPublic);
+            Assert.False((bool)range.Invoke(null, new object[] { series, 0.0, 0.0 }));
+        }
     }
 }
