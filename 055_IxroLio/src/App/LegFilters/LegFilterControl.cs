@@ -69,14 +69,17 @@ namespace App.LegFilters
 				titleLabel.Text = string.Format(SortOrderForm.LookupString(958081719, null, 7, 29), leg.LegIndex);
 
 				// The first leg has no earlier leg to refer to, so both reference-leg filters are
-				// unchecked. Through the unchecked handlers this also sets ExpiryFilter1 and
-				// ExpiryFilter2 on the leg to null.
+				// unchecked and ExpiryFilter1 and ExpiryFilter2 are set to null on the leg.
 				if (leg.LegIndex == 'A')
 				{
 					firstExpiryCheckBox.Enabled = false;
 					secondExpiryCheckBox.Enabled = false;
 					firstExpiryCheckBox.Checked = false;
 					secondExpiryCheckBox.Checked = false;
+					leg.ExpiryFilter1 = null;
+					leg.ExpiryFilter2 = null;
+					firstExpiryValueLabel.Text = string.Empty;
+					secondExpiryValueLabel.Text = string.Empty;
 					firstExpiryCaptionLabel.Enabled = false;
 					secondExpiryCaptionLabel.Enabled = false;
 				}
