@@ -363,8 +363,8 @@ namespace App.Search.OptionDelta
 				_lblLeg.Text = string.Format("{0}", _leg.Name);
 
 				// Leg 'A' is the first leg and has no earlier leg to compare with. Its
-				// reference-expiry filters are disabled and unchecked. Unchecking runs the
-				// handlers, which clear any ExpiryFilter1 or ExpiryFilter2 the leg held.
+				// reference-expiry filters are disabled and unchecked, and any ExpiryFilter1 or
+				// ExpiryFilter2 the leg held is cleared.
 				if (_leg.Name != 'A')
 				{
 					_chkExpiryFilter1.Enabled = true;
@@ -381,6 +381,10 @@ namespace App.Search.OptionDelta
 					_btnExpiryFilter2.Enabled = false;
 					_chkExpiryFilter1.Checked = false;
 					_btnExpiryFilter2.Checked = false;
+					_leg.ExpiryFilter1 = null;
+					_leg.ExpiryFilter2 = null;
+					_lblLegExpiry1.Text = string.Empty;
+					_lblLegExpiry2.Text = string.Empty;
 					_lblReferenceExpiry1.Enabled = false;
 					_lblReferenceExpiry2.Enabled = false;
 				}
