@@ -90,6 +90,10 @@ namespace SearchPanels
 					expiryFilter2CheckBox.Enabled = false;
 					expiryFilter1CheckBox.Checked = false;
 					expiryFilter2CheckBox.Checked = false;
+					editorControls.SelectedLeg.ExpiryFilter1 = null;
+					editorControls.SelectedLeg.ExpiryFilter2 = null;
+					expiryFilter1Label.Text = string.Empty;
+					editorControls.DescriptionLabel.Text = string.Empty;
 					referenceCaptionLabel1.Enabled = false;
 					referenceCaptionLabel2.Enabled = false;
 					return;
