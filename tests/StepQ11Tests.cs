@@ -129,6 +129,37 @@ namespace Tests.StepQ11
         }
 
         [Fact]
+        public void TwoPreviewsDrawnByOneWorkerEndTheDrawingAndReportAllDrawingComplete()
+        {
+            var strategy = new SearchStrategy { Name = "Long call" };
+            strategy.Legs.Add(new SearchLeg { LegIndex = 'A', LegType = SecurityType.OPTION_BLACKSCHOLES_CALL, BaseQuantity = 1 });
+            using (var form = new Form { Width = 700, Height = 450 })
+            {
+                var preview = new CtlPayoffPreview { Dock = DockStyle.Fill };
+                form.Controls.Add(preview);
+                form.Show();
+                var allDone = new ManualResetEventSlim();
+                EventHandler onAll = (s, e) => allDone.Set();
+                CtlPayoffPreview.OnAllDrawingComplete += onAll;
+                try
+                {
+                    // The second request is queued while the first is drawn, so the running worker draws both.
+                    preview.DrawPreview(strategy);
+                    preview.DrawPreview(strategy);
+                    for (var until = DateTime.Now.AddSeconds(30); !allDone.IsSet && DateTime.Now < until; Thread.Sleep(10))
+                        Application.DoEvents();
+
+                    Assert.True(allDone.IsSet);
+                    Assert.False(CtlPayoffPreview.IsDrawing);
+                }
+                finally
+                {
+                    CtlPayoffPreview.OnAllDrawingComplete -= onAll;
+                }
+            }
+        }
+
+        [Fact]
         public void TheResultPreviewPlotsTheResultItIsGivenAndShowsThePriceChangeAndPayoffUnderTheMouse()
         {
             SearchResultStrategyInfo result = LongCallResult(out ChainSearch engine, out SearchStrategy strategy);
