@@ -261,6 +261,7 @@ namespace StrategyPanels
                                     }
 
                                     futureHandled = true;
+                                    hasPending = true;
                                     break;
                                 }
                             }
