@@ -203,6 +203,7 @@ namespace StrategyPanels
 									}
 
 									added = true;
+									Overwrite = true;
 									break;
 								}
 							}
