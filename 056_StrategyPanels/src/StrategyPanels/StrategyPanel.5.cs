@@ -128,7 +128,8 @@ namespace StrategyPanels
                     if (legDatafeed != null)
                     {
                         brokerLeg = legDatafeed.GetAccountString(symbol.BrokerOrderParameters);
-                        PriceFilterDialog.SetAccountString<string, BrokerOrderParameters>(symbol.BrokerOrderParameters, brokerLeg, '\u0357', 779);
+                        if (symbol.BrokerOrderParameters != null)
+                            PriceFilterDialog.SetAccountString<string, BrokerOrderParameters>(symbol.BrokerOrderParameters, brokerLeg, '\u0357', 779);
                     }
                 }
 
