@@ -114,7 +114,8 @@ namespace StrategyPanels
                 if (String.IsNullOrEmpty(account) && StrategyResources.ctlTrades.GetDataFeed(symbol) is IDataFeed symbolFeed)
                 {
                     account = symbolFeed.GetAccountString(symbol.BrokerOrderParameters);
-                    FormResources.frmPendingOrdersWarning_it.SetAccount(symbol.BrokerOrderParameters, account);
+                    if (symbol.BrokerOrderParameters != null)
+                        FormResources.frmPendingOrdersWarning_it.SetAccount(symbol.BrokerOrderParameters, account);
                 }
 
                 // A position is imported only if its account string equals the underlying's; when
