@@ -128,5 +128,27 @@ namespace Tests.StepQ17
                 Assert.Equal(5, strategy.Settings.HoldingPeriod);
             }
         }
+
+        [Fact]
+        public void AStrategyWithDaysShownAfterOneWithAllDaysKeepsItsDaysWhenSaved()
+        {
+            var allDays = new StrategyContext();
+            allDays.Settings.MontecarloDays = -1;
+            var tenDays = new StrategyContext();
+            tenDays.Settings.MontecarloDays = 10;
+
+            using (var form = new Form())
+            {
+                var panel = new StrategyPanels.StrategySettingsPanel { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                panel.Strategy = allDays;
+                panel.Strategy = tenDays;
+
+                Assert.False(Q17.Field<CheckBox>(panel, "chkAllDays").Checked);
+                panel.SaveToContext();
+                Assert.Equal(10, tenDays.Settings.MontecarloDays);
+            }
+        }
     }
 }
