@@ -47,6 +47,31 @@ namespace Tests.StepH056s
             }
         }
 
+        [Fact]
+        public void AfterSwitchingToAnotherStrategyTheOldUnderlyingNoLongerCallsThePanel()
+        {
+            var strategy = new StrategyContext();
+            var stock = new UnderlyingStock(null, new SymbolSelection { ImportTicker = "H056SC" }) { Last = 100.0 };
+            Assert.True(strategy.AddSecurity(stock));
+            using (var form = new Form { Width = 1100, Height = 700 })
+            {
+                var panel = new ctlStrategy(ref strategy, ChainViewMode.Simple, true) { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                Application.DoEvents();
+                Assert.Contains(ChainHandlers(stock), d => d.Target == panel);
+
+                panel.Strategy = new StrategyContext();
+                Assert.DoesNotContain(ChainHandlers(stock), d => d.Target == panel);
+            }
+        }
+
+        private static System.Delegate[] ChainHandlers(Underlying underlying)
+        {
+            var handler = (System.Delegate)typeof(Underlying).GetField("chainDownloadCompleteHandler", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(underlying);
+            return handler == null ? new System.Delegate[0] : handler.GetInvocationList();
+        }
+
         // Mono's DrawToBitmap paints the control alone: each shown child is painted over it at its place.
         private static void Paint(Control c, Bitmap bmp, Point at)
         {
