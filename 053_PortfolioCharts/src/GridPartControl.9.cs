@@ -245,10 +245,10 @@ namespace PortfolioCharts
                 // selection is used instead.
                 if (PortfolioChartControl2.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(symbol, null, 667, 683))
                     symbol = StrategyChartPart.GetSymbolSelection<Security>(SimulationSettingsPanel.GetMainUnderlying<StrategyContext>(context, 'ϖ', 912), 549, 555);
-                // A strategy with no usable symbol ends the whole loop, so later strategies in the
-                // selection get no chart.
+                // A strategy with no usable symbol is skipped; later strategies in the selection
+                // still get their charts.
                 if (symbol == null)
-                    return;
+                    continue;
 
                 GlobalEvents.FireOpenUnderlyingChart(context.ID, symbol);
             }
