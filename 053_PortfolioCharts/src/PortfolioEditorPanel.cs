@@ -55,11 +55,11 @@ namespace PortfolioCharts
 		[Browsable(false)]
 		public IxroLio.Portfolio.ctlIxroLioPortfolio.PortfolioViewType ViewType
 		{
-			// Tab 0 holds the chart control, so any other selected tab reports the grid analysis
-			// view.
+			// The tab holding the chart control reports the 3D view wherever it sits in the tab
+			// strip; any other selected tab reports the grid analysis view.
 			get
 			{
-				if (this.tabControl.SelectedTabIndex != 0)
+				if (this.tabControl.SelectedTab != this.tabParts.tabItem)
 				{
 					return IxroLio.Portfolio.ctlIxroLioPortfolio.PortfolioViewType.ANALYSIS_SIMPLE_GRID;
 				}
