@@ -71,9 +71,9 @@ namespace PortfolioCharts
 		{
 			get
 			{
-				// Tab index 0 is the simulation panel, so any other index reports the grid view
-				// type.
-				if (this.tabPortfolio.SelectedTabIndex != 0)
+				// The first tab added reports the 3D view wherever it sits in the tab strip; any
+				// other tab reports the grid view type.
+				if (this.tabPortfolio.SelectedTab != this.portfolioPairsTabItem)
 				{
 					return IxroLio.Portfolio.ctlIxroLioPortfolio.PortfolioViewType.ANALYSIS_SIMPLE_GRID;
 				}
