@@ -171,7 +171,7 @@ namespace PortfolioCharts
             else if (columnID == StrategyContext.Properties.MarginAdjustmentPercent)
             {
                 double valPerc = calneVo.Extensions.ConvertToDouble(endEdit.EditControl.EditorValue);
-                if (valPerc <= -100)
+                if (valPerc <= -100 || double.IsNaN(valPerc))
                 {
                     Logger.Iceberg.Info("Margin percentage not allowed: " + endEdit.EditControl.EditorValue.ToString());
                     return;
