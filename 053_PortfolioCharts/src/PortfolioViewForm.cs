@@ -306,7 +306,7 @@ namespace PortfolioCharts
                     // is 100 plus the input: -20 gives 80, and 35 gives 135. Values at or below
                     // -100 would give a zero or negative multiplier and are refused.
                     double percent = calneVo.Extensions.ConvertToDouble(e.EditControl.EditorValue);
-                    if (percent <= -100.0)
+                    if (percent <= -100.0 || double.IsNaN(percent))
                     {
                         Logger.Iceberg.Info("Invalid margin percentage: " + e.EditControl.EditorValue);
                         return;
