@@ -147,9 +147,8 @@ namespace PortfolioCharts
             if (selectedStrategies == null)
                 return;
 
-            // Null entries are not skipped here, unlike the other handlers. A null element would
-            // throw.
-            List<string> names = selectedStrategies.Select(n => n.Label).ToList();
+            // Null entries are skipped before the labels are read, as in the other handlers.
+            List<string> names = selectedStrategies.Where(n => n != null).Select(n => n.Label).ToList();
             // The handler is copied to a local before the null check so a listener that
             // unsubscribes in between cannot cause a null call.
             var handler = activationHandler;
