@@ -162,7 +162,10 @@ namespace PortfolioCharts
                                 // stores it under.
                                 extension.Manager.QuickAlerts.TryRemove(alert.ID, out removed);
 
-                                removed.Dispose();
+                                if (removed != null)
+                                {
+                                    removed.Dispose();
+                                }
 
                                 // The grid is rebuilt from QuickAlerts, so the deleted alert's row
                                 // disappears.
