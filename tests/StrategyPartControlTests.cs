@@ -33,4 +33,41 @@ namespace Tests.StrategyPartControlCases
             Assert.Equal(1, name.DisplayIndex);
         }
     }
+
+    /// <summary>053: the strategies grid's command opens the underlying chart of every selected strategy.</summary>
+    public class StrategyUnderlyingChartsTests
+    {
+        [Fact]
+        public void AStrategyWithNoSymbolInTheMiddleLeavesTheLaterChartsOpening()
+        {
+            var type = Assembly.Load("053_PortfolioCharts").GetType("PortfolioCharts.StrategyPartControl", true);
+            var pairType = type.Assembly.GetType("PortfolioCharts.SuspendedStrategyPair", true);
+            var pairs = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(pairType));
+            foreach (var symbol in new[] { "MSFT", null, "AAPL" })
+            {
+                var strategy = new galdaLio.Strategies.StrategyContext();
+                var stock = new galdaLio.Underlyings.UnderlyingStock(null, symbol == null ? null : new DataFeed.SymbolSelection { Symbol = symbol });
+                Assert.True(strategy.AddSecurity(stock));
+                strategy.Calculate(DateTime.Today);
+                pairs.Add(Activator.CreateInstance(pairType, new object[] { symbol ?? "none", strategy, null }));
+            }
+            var opened = new List<string>();
+            IxroLio.UI.GlobalEvents.OnOpenUnderlyingChartDelegate onOpen = (id, selection) => opened.Add(selection.Symbol);
+            IxroLio.UI.GlobalEvents.OnOpenUnderlyingChart += onOpen;
+            try
+            {
+                using (var control = (System.Windows.Forms.Control)Activator.CreateInstance(type, true))
+                {
+                    var host = type.GetField("gridHost", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
+                    host.GetType().GetField("ItemList", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(host, pairs);
+                    type.GetMethod("OpenUnderlyingCharts", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { null, EventArgs.Empty });
+                }
+            }
+            finally
+            {
+                IxroLio.UI.GlobalEvents.OnOpenUnderlyingChart -= onOpen;
+            }
+            Assert.Equal(new[] { "MSFT", "AAPL" }, opened.ToArray());
+        }
+    }
 }
