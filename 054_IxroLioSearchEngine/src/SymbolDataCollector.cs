@@ -652,7 +652,7 @@ namespace IxroLio.Search.Engine
 		/// Stores the option chain of the underlying in the local database.
 		/// </summary>
 		/// <param name="underlying">Underlying to store.</param>
-		/// <returns>TRUE if the database was available.</returns>
+		/// <returns>TRUE if the chain was saved.</returns>
 		private bool SaveToDatabase(Underlying underlying)
 		{
 			if (underlying == null || AutoBrief.Runner.Ⴍ<Security>(underlying, 'ș', 545) || underlying.OptionsChain == null)
@@ -686,6 +686,8 @@ namespace IxroLio.Search.Engine
 				{
 					transaction.Rollback();
 					Logger.Iceberg.Error(ex);
+					_statusMessage.Value = SearchOptionMoneyness.Ⴃ(1260668331, 7, '#');
+					return false;
 				}
 				connection.Close();
 			}
