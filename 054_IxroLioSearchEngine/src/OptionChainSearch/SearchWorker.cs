@@ -376,7 +376,7 @@ namespace OptionChainSearch
 					// together.
 					DateTime fillingTime = DateTime.Now;
 
-					Parallel.ForEach(actualList, (DataFeed.OptionChainElement _item) =>
+					actualList.ForEach((DataFeed.OptionChainElement _item) =>
 					{
 						insertRecord(underlying, _item, fillingTime, connectionSearch);
 					});
