@@ -52,5 +52,22 @@ namespace Tests.StepH054d
                 AutoBrief2Collection.OnEndRun -= onEnd;
             }
         }
+
+        [Fact]
+        public void ABriefThatRanOnThisWeekdayLastWeekRunsAgainToday()
+        {
+            if (DateTime.Now.Second > 55) Thread.Sleep(5000);
+            var now = DateTime.Now;
+            var brief = new AutoBrief2 { IndexSymbol = new SymbolSelection { Name = "IDX" }, TimeOfDay = new TimeSpan(now.Hour, now.Minute, 0) };
+            brief.DaysOfWeek.Add(now.DayOfWeek);
+            brief.UnderlyingSymbols.Add(new SymbolSelection { Name = "UND" });
+            // The state a run on this weekday a week ago left behind.
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            typeof(AutoBrief2).GetField("lastRunDay", flags).SetValue(brief, (DayOfWeek?)now.DayOfWeek);
+            typeof(AutoBrief2).GetField("lastRunDate", flags)?.SetValue(brief, (DateTime?)now.Date.AddDays(-7));
+
+            Assert.True(brief.CheckIfAutoBriefShouldRun());
+            Assert.False(brief.CheckIfAutoBriefShouldRun());
+        }
     }
 }
