@@ -82,5 +82,36 @@ namespace Tests.StepG2
                 form.Close();
             }
         }
+
+        [Fact]
+        public void OrderManagerLayoutFollowsTheOpenOrderManagerAndTakesALayoutFilledInPlace()
+        {
+            using (var form = new Form { Width = 1100, Height = 400 })
+            {
+                var view = new CtlStrategyDataCompound { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                // The order manager tab's control, as InnerShowOrderManagerControl puts it there (its legend left as is).
+                var orderManager = new ctlOrderManager { Dock = DockStyle.Fill };
+                view.GetType().GetField("_orderManager", Any).SetValue(view, orderManager);
+                Field<SuperTabControlPanel>(view, "tabOrdersPanel").Controls.Add(orderManager);
+                Pump();
+
+                // The columns are changed in the open order manager, then the layout is read for saving.
+                orderManager.SetCurrentLayout(new System.Collections.Generic.List<int> { 5, 4, 12 });
+                Assert.Equal(new[] { 5, 4, 12 }, orderManager.GetCurrentLayout());
+                Assert.Equal(new[] { 5, 4, 12 }, view.OrderManagerLayout);
+
+                // A stored layout is loaded the way the strategy panels do it: filled in place, then applied.
+                var loaded = new[] { 7, 14, 3 };
+                view.OrderManagerLayout.Clear();
+                view.OrderManagerLayout.AddRange(loaded);
+                Assert.Equal(loaded, view.OrderManagerLayout);
+                view.NotifyLayoutChanged();
+                Assert.Equal(loaded, orderManager.GetCurrentLayout());
+                Assert.Equal(loaded, view.OrderManagerLayout);
+                form.Close();
+            }
+        }
     }
 }
