@@ -152,5 +152,31 @@ namespace Tests.StepO3
                 engine.Dispose();
             }
         }
+
+        [Fact]
+        public void ExpiryFiltersCompareDatesWhenListedExpiriesCarryATimeOfDay()
+        {
+            DateTime near = DateTime.Today.AddDays(30).AddHours(16), far = DateTime.Today.AddDays(60).AddHours(16);
+            var expiries = new List<DateTime> { near, far };
+            var engine = new SearchEngine();
+            try
+            {
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                typeof(SearchEngine).GetField("m_futuresList", flags).SetValue(engine, new List<SymbolSelection> { new SymbolSelection { Symbol = "F1", Expiry = near }, new SymbolSelection { Symbol = "F2", Expiry = far } });
+                var getExpiries = typeof(SearchEngine).GetMethod("SearchGetExpiries", flags);
+                List<DateTime> Filter(SearchOperator op) =>
+                    (List<DateTime>)getExpiries.Invoke(engine, new object[] { expiries, new SearchReferenceLegExpiries { Operator = op } });
+
+                Assert.Equal(new[] { near }, Filter(SearchOperator.EQUAL));
+                Assert.Empty(Filter(SearchOperator.LESS));
+                Assert.Equal(new[] { near }, Filter(SearchOperator.LESS_EQUAL));
+                Assert.Equal(new[] { far }, Filter(SearchOperator.GREATER));
+                Assert.Equal(new[] { far }, Filter(SearchOperator.DIFFERENT));
+            }
+            finally
+            {
+                engine.Dispose();
+            }
+        }
     }
 }
