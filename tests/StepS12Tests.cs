@@ -48,4 +48,28 @@ namespace Tests.StepS12
             }
         }
     }
+
+    public class SearchParametersFileTests
+    {
+        [Fact]
+        public void SavedTradingClassFiltersLoadBack()
+        {
+            var parameters = new SearchParameters();
+            parameters.TradingClassFilters.Add("SPX", new TradingClassFilter { FilterType = TradingClassFilterType.UserDefined, CustomTradingClass = "SPXW" });
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ssp");
+            try
+            {
+                Assert.True(parameters.SaveToFile(file));
+                var loaded = SearchParameters.LoadFromFile(file, false, out Exception ex);
+                Assert.Null(ex);
+                Assert.Equal(new[] { "SPX" }, loaded.TradingClassFilters.Keys.ToArray());
+                Assert.Equal(TradingClassFilterType.UserDefined, loaded.TradingClassFilters["SPX"].FilterType);
+                Assert.Equal("SPXW", loaded.TradingClassFilters["SPX"].CustomTradingClass);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+    }
 }
