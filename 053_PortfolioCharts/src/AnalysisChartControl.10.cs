@@ -75,7 +75,7 @@ namespace PortfolioCharts
                         // ProcessPoint runs concurrently across points, so it must not depend on
                         // point order or on shared mutable state.
                         Parallel.ForEach<AnalysisPointData>((List<AnalysisPointData>)payoff, DelegateCache.Instance.ProcessPoint);
-                        this.Results.Points = (payoff as List<AnalysisPointData>);
+                        this.Results.Points = (payoff as List<AnalysisPointData>).OrderBy(DelegateCache.Instance.ReadSpot).ThenBy(DelegateCache.Instance.ReadStrike).ThenBy(DelegateCache.Instance.ReadPremium).ThenBy(DelegateCache.Instance.ReadVolatility).ThenBy(DelegateCache.Instance.ReadDelta).ToList<AnalysisPointData>();
                     }
                     PortfolioPanel3.DisposeContext(strategyContext, 57, 0);
                 }
