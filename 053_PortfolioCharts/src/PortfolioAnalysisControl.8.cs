@@ -63,7 +63,13 @@ namespace PortfolioCharts
                         if (toCalculateWithGreeks != null && toCalculateWithGreeks.Count == SCENARIO_COUNT)
                         {
                             Parallel.ForEach(toCalculateWithGreeks, p => p.ComputeGreeks());
-                            RenderState.Points = toCalculateWithGreeks;
+                            RenderState.Points = toCalculateWithGreeks
+                                .OrderBy(SelectorCache.Instance.GetPointValueA)
+                                .ThenBy(SelectorCache.Instance.GetPointValueB)
+                                .ThenBy(SelectorCache.Instance.GetPointValueC)
+                                .ThenBy(SelectorCache.Instance.GetPointValueD)
+                                .ThenBy(SelectorCache.Instance.GetPointCommitment)
+                                .ToList();
                         }
                     }
                     // This line is skipped when an exception is thrown above, because the dispose
