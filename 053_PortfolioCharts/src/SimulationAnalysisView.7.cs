@@ -62,7 +62,12 @@ namespace PortfolioCharts
 					if (payoff is List<AnalysisPointData> source && source.Count == 5776)
 					{
 						Parallel.ForEach(source, (AnalysisPointData point) => PortfolioSettingsControl2.ClearAnalysisPoints(point, 'ƹ', 'Ǯ'));
-						ResultHolder.Points = source;
+						ResultHolder.Points = source.OrderBy((AnalysisPointData m) => CorrelationSettingsControl.GetUnderlyingPriceValue(m, 1015, 'ϥ'))
+							.ThenBy((AnalysisPointData m) => SimulationAnalysisView.GetAnalysisDate(m, 'Ȏ', 608))
+							.ThenBy((AnalysisPointData m) => PortfolioSettingsPanel4.GetVolatility(m, 'Ι', 973))
+							.ThenBy((AnalysisPointData m) => HistoryMeshDialog.ComputeRiskRate(m, 935, 1010))
+							.ThenBy((AnalysisPointData m) => HistoryMeshDialog.ComputeRiskRate(m, 377, 303))
+							.ToList();
 					}
 					PortfolioPanel3.DisposeContext(strategyContext, 493, 416);
 				}
