@@ -1308,7 +1308,13 @@ namespace PortfolioCharts
 									// The baseline points are reset so that only the summed
 									// strategy results remain in them.
 									Parallel.ForEach(points, point => point.Reset());
-									State.AnalysisPoints = points;
+									State.AnalysisPoints = points
+										.OrderBy(p => p.UnderlyingPrice)
+										.ThenBy(p => p.Time)
+										.ThenBy(p => p.Volatility)
+										.ThenBy(p => p.RiskFreeRate)
+										.ThenBy(p => p.ForeignRiskFreeRate)
+										.ToList();
 								}
 							}
 						}
