@@ -186,6 +186,7 @@ namespace PortfolioCharts
             }
             catch (Exception e)
             {
+                viewModel.ChartControl.AutoRefresh = true;
                 Logger.Iceberg.Error(e);
             }
             finally
