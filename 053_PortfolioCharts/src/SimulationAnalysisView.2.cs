@@ -152,6 +152,7 @@ namespace PortfolioCharts
             }
             catch (Exception ex)
             {
+                chartControl.AutoRefresh = true;
                 Logger.Iceberg.Error(ex);
             }
             finally
