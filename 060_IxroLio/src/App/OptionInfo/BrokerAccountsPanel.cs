@@ -22,11 +22,15 @@ namespace App.OptionInfo
 				return;
 			}
 			object obj = NameLookup.ႰႨ(d.BrokerCostsID, 106, 49);
-			// The cash account box is filled only when the lookup yields BrokerCosts. Otherwise it
-			// keeps its previous value, while the boxes below are always overwritten.
+			// The cash account box is filled when the lookup yields BrokerCosts and cleared
+			// otherwise; the boxes below are always overwritten.
 			if (obj as calneVo.BrokerCosts != null)
 			{
 				IxroLio.UI.Controls.ctlChainPreview.ႷႥ<string, Control>(this.txtZenvirelCashAccount, IxroLio.UI.Properties.Resources.ႰႣ<string>(IxroLio.UI.Resources.ctlStrategyMixedLegs.ႤႰ<calneVo.BrokerCosts>(obj as calneVo.BrokerCosts, 'c', 46), false, 'ʳ', '˼'), 740, 654);
+			}
+			else
+			{
+				this.txtZenvirelCashAccount.Text = string.Empty;
 			}
 			// The pre-expiry, corporate and trading boxes all take their text from
 			// d.BrokerOrderParameters. The trading box sets Text directly; the other two go
