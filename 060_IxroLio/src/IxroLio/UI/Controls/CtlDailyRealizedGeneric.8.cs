@@ -254,7 +254,7 @@ namespace IxroLio.UI.Controls
 
                         var columnTag = column.Tag as GenericColumnTag;
 
-                        if (columnTag == null)
+                        if (columnTag == null || columnTag.columnID == null)
                             continue;
 
 
