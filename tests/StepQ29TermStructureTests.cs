@@ -51,5 +51,19 @@ namespace Tests.StepQ29TermStructure
                 form.Close();
             }
         }
+
+        [Fact]
+        public void ZoomingInPastASinglePointKeepsTheRangeInsteadOfThrowing()
+        {
+            using (var view = new CtlFuturesTermStructure())
+            {
+                Series price = (Series)typeof(CtlFuturesTermStructure).GetField("priceSeries", Any).GetValue(view);
+                price.Points.AddXY(1, 100);
+                // one wheel notch in: the start moves up by one and the end down by one, onto each other
+                typeof(CtlFuturesTermStructure).GetMethod("ShiftChartWindow", Any).Invoke(view, new object[] { 1, -1, false });
+                Assert.Null(typeof(CtlFuturesTermStructure).GetField("axisMinimum", Any).GetValue(view));
+                Assert.Null(typeof(CtlFuturesTermStructure).GetField("axisMaximum", Any).GetValue(view));
+            }
+        }
     }
 }
