@@ -78,5 +78,19 @@ namespace Tests.StepQ32
                 }
             }
         }
+
+        [Fact]
+        public void TheAskSeriesIsReportedAsTheValueAtRiskFlagItIsShownBy()
+        {
+            using (var chart = new CtlPortfolioHistoryDataChart())
+            {
+                object settings = typeof(CtlPortfolioHistoryDataChart).GetField("settings", Any).GetValue(chart);
+                ((Timer)settings.GetType().GetField("RefreshTimer", Any).GetValue(settings)).Stop();
+                chart.DrawingMode = CtlPortfolioHistoryDataChart.ChartType.Strategy;
+                var shown = CtlPortfolioHistoryDataChart.HistoryChartSeries.AtNowUnAccounted | CtlPortfolioHistoryDataChart.HistoryChartSeries.ValueAtRisk;
+                chart.EnabledSeries = shown;
+                Assert.Equal(shown, chart.EnabledSeries);
+            }
+        }
     }
 }
