@@ -51,5 +51,38 @@ namespace Tests.StepW4
                 Assert.Equal(new List<double> { 85, 115 }, preview.GetVisibleStrikes());
             }
         }
+
+        [Fact]
+        public void AnUnderlyingWithoutAStrategyStillListsItsChain()
+        {
+            var stock = new UnderlyingStock(null, new SymbolSelection());
+            stock.Last = 100;
+            var chain = new OptionChain();
+            foreach (var days in new[] { 30, 60 })
+                foreach (var s in new[] { OptionSeries.CALL, OptionSeries.PUT })
+                    chain.Add(new OptionChainElement { Expiry = DateTime.Today.AddDays(days), Strike = 100, Series = s, Symbol = new SymbolSelection() });
+            stock.SetOptionsChain(chain);
+            using (var preview = new CtlChainPreview { SelectedUnderlying = stock })
+            {
+                preview.FullRedraw();
+                Assert.Equal(2, preview.GetVisibleExpiries().Count);
+            }
+        }
+
+        [Fact]
+        public void ModelLegsArePricedAtTheUnderlyingPrice()
+        {
+            using (var preview = MakePreview())
+            {
+                preview.FullRedraw();
+                var cache = (System.Collections.IDictionary)typeof(CtlChainPreview).GetField("elementCache", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(preview);
+                Assert.NotEmpty(cache.Values.Cast<object>());
+                foreach (var state in cache.Values)
+                {
+                    object leg = state.GetType().GetField("Option2").GetValue(state);
+                    Assert.Equal(100.0, (double)leg.GetType().GetProperty("UnderlyingPrice").GetValue(leg));
+                }
+            }
+        }
     }
 }
