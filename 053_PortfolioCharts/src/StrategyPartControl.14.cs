@@ -13,8 +13,8 @@ namespace PortfolioCharts
 	internal sealed partial class StrategyPartControl : AbstractPartControl
 	{
 		/// <summary>
-		/// This handler and OnHistogramMenuClick check only for null before casting, so a
-		/// non-workflow panel throws InvalidCastException where the other handlers skip it.
+		/// This handler and OnHistogramMenuClick check only for null before casting; activeHandler
+		/// is a WorkflowGridPanel, so the cast cannot fail.
 		/// </summary>
 		private void OnApplyMenuItemClick(object sender, EventArgs e)
 		{
