@@ -215,10 +215,14 @@ namespace PortfolioCharts
           }
         }
 
-        // Cancellation or any strategy failure leaves Results.points holding only the reference
-        // curve.
+        // Any strategy failure drops Results.points, whose reference curve holds only cleared
+        // points; cancellation leaves it holding only that curve.
         if (status || Owner.cancelSource.IsCancellationRequested)
         {
+          if (status)
+          {
+            Results.points = null;
+          }
           return;
         }
 
