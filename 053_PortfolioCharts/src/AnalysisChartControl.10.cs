@@ -217,9 +217,14 @@ namespace PortfolioCharts
                     }
                 }
                 // Summing changes the base points in place, so it runs only after every position
-                // has finished without error and without cancellation.
+                // has finished without error and without cancellation. A failed run drops the
+                // cleared base grid, so it is not drawn as a result.
                 if (failed || this.Owner.gridContext.CancellationSource.IsCancellationRequested)
                 {
+                    if (failed)
+                    {
+                        this.Results.Points = null;
+                    }
                     return;
                 }
                 foreach (KeyValuePair<string, List<AnalysisPointData>> scenario in this.Results.PointsByScenario)
