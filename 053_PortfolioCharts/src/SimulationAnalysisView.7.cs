@@ -156,8 +156,8 @@ namespace PortfolioCharts
 					catch (Exception exception)
 					{
 						// A failure in one strategy is logged and the loop moves on, but the
-						// failed flag then makes the method return before any summing, so the base
-						// grid is left as it was.
+						// failed flag then makes the method return before any summing, and the base
+						// grid is dropped.
 						Logger.Iceberg.Error(exception);
 						failed = true;
 					}
@@ -167,9 +167,14 @@ namespace PortfolioCharts
 					}
 				}
 				// Because it returns here, a failed or cancelled run never adds a partial set of
-				// strategies into the base grid.
+				// strategies into the base grid. A failed run drops that cleared grid, so it is
+				// not drawn as a result.
 				if (failed || Owner.cancellationSource.IsCancellationRequested)
 				{
+					if (failed)
+					{
+						ResultHolder.Points = null;
+					}
 					return;
 				}
 				for (int i = 0; i < list.Count; i++)
