@@ -161,6 +161,8 @@ namespace PortfolioCharts
                     }
                 }
 
+                if (failed)
+                    RenderState.Points = null;
                 if (failed || Owner.cancellationSource.IsCancellationRequested)
                     return;
                 //We merge all portfolios
