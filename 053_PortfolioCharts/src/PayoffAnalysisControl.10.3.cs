@@ -239,10 +239,11 @@ namespace PortfolioCharts
                     }
                 }
 
-                // Returning here leaves State.Points holding only the base payoff, and
-                // State.PointsByStrategy holding whatever was added before the failure.
+                // Returning here drops State.Points, which holds only the cleared base payoff, and
+                // leaves State.PointsByStrategy holding whatever was added before the failure.
                 if (failed)
                 {
+                    State.Points = null;
                     return;
                 }
 
