@@ -95,7 +95,7 @@ namespace IxroLio.UI.Controls.Parts
 
                 GenericColumnTag aTag = aCol.Tag as GenericColumnTag;
 
-                if (aTag == null)
+                if (aTag == null || aTag.columnID == null)
                 {
                     continue;
                 }
