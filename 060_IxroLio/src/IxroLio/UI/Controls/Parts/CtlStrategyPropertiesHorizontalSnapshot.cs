@@ -170,7 +170,7 @@ namespace IxroLio.UI.Controls.Parts
                     continue;
 
                 var columnTag = column.Tag as GenericColumnTag;
-                if (columnTag == null)
+                if (columnTag == null || columnTag.columnID == null)
                     continue;
 
                 columnDefs.Add(column.DisplayIndex, (StrategyContext.Properties)columnTag.columnID);
@@ -283,7 +283,7 @@ namespace IxroLio.UI.Controls.Parts
                         continue;
 
                     var columnTag = column.Tag as GenericColumnTag;
-                    if (columnTag == null)
+                    if (columnTag == null || columnTag.columnID == null)
                         continue;
 
                     var propertyID = (StrategyContext.Properties)columnTag.columnID;
