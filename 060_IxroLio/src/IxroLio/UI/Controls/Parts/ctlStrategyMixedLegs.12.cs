@@ -194,7 +194,15 @@ namespace IxroLio.UI.Controls.Parts
             }
 
             // The whole file is written in one call, replacing any existing file.
-            File.WriteAllText(fileName, sb.ToString());
+            try
+            {
+                File.WriteAllText(fileName, sb.ToString());
+            }
+            catch (Exception ex)
+            {
+                Logger.Iceberg.Error(ex);
+                beeDialogs.ShowTaskError(IxroLio.UI.Resources.ctlStrategyMixedLegs.ErrorTitle, ex.Message, false, (IWin32Window)null);
+            }
         }
 
         private void HandleDragEnter(object sender, DragEventArgs e)
