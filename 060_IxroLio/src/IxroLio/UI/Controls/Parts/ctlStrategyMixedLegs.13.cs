@@ -20,6 +20,9 @@ namespace IxroLio.UI.Controls.Parts
             if (allowGridEdits)
                 return;
 
+            if (strategy == null)
+                return;
+
             string strFormat = dragEvents.Data.GetData(typeof(System.String)) as string;
             if (string.IsNullOrEmpty(strFormat))
                 return;
