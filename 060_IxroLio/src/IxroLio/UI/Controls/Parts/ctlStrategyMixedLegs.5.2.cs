@@ -26,6 +26,8 @@ namespace IxroLio.UI.Controls.Parts
                 return false;
             }
 
+            args.Cancel = false;
+
             if (kind == EditValueKind.Unrestricted)
             {
                 args.Cancel = false;
