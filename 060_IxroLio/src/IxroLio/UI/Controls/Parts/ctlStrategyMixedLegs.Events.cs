@@ -98,19 +98,19 @@ namespace IxroLio.UI.Controls.Parts {
                 canOrder = IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.IsOrderable(base.SelectedSecurity, 48, 'J');
             }
 
+            bool hasPosition = false;
             if (base.SelectedSecurity != null) {
-                closeMenuItem.Visible = IxroLio.UI.Resources.ctlStrategyHistoricalGreeksComposition.GetPosition(base.SelectedSecurity, 963, 928) != 0d;
+                hasPosition = IxroLio.UI.Resources.ctlStrategyHistoricalGreeksComposition.GetPosition(base.SelectedSecurity, 963, 928) != 0d;
                 buyMenuItem.Enabled = base.SelectedSecurity.CanTrade;
                 sellMenuItem.Enabled = base.SelectedSecurity.CanTrade;
             } else {
-                closeMenuItem.Visible = false;
                 buyMenuItem.Enabled = false;
                 sellMenuItem.Enabled = false;
             }
 
             buyMenuItem.Visible = canOrder;
             columnsMenuItem.Visible = canOrder;
-            closeMenuItem.Visible = canOrder;
+            closeMenuItem.Visible = canOrder && hasPosition;
             sellMenuItem.Visible = canOrder;
 
             // Exercise only for a long option and assign only for a short one; both need a
