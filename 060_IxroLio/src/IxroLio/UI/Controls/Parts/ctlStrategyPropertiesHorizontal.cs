@@ -347,10 +347,10 @@ namespace IxroLio.UI.Controls.Parts
 			INT_Redraw();
 			if(causingRedraw != null & this.strategy != null)
 			{
-				// Delay and period are both this product in milliseconds, truncated; for
-				// RealizedPnlWithCosts 400 the timer fires after 1000 ms. The callback disarms the
-				// timer, so it acts as a one-shot auto-size after a full redraw.
-				int h = (int)(this.strategy.RealizedPnlWithCosts * 2.5);
+				// Delay and period are 2.5 times the strategy's recalc interval in milliseconds,
+				// truncated; an interval of 400 gives 1000 ms. The callback disarms the timer, so it
+				// acts as a one-shot auto-size after a full redraw.
+				int h = (int)(this.strategy.RecalcInterval * 2.5);
 				causingRedraw.Change(h,h);
 			}
 		}
