@@ -186,13 +186,12 @@ namespace IxroLio.UI.Controls.Parts
 						if (p == null)
 							continue;
 
-						// Double values become invariant-culture strings in the column's
-						// NumericFormat. Price cells instead keep the raw value.
+						// Double values are stored as numbers, so the column sorts numerically.
+						// Price cells instead keep the raw value.
 						if (p.ElementType == converter && !(gridCell is PriceGridCell))
 						{
 							var d = Convert.ToDouble(p.ElementValue);
-							var str = d.ToString(tag.NumericFormat, System.Globalization.CultureInfo.InvariantCulture);
-							gridCell.Value = str as string;
+							gridCell.Value = d;
 						}
 						else
 							gridCell.Value = p.ElementValue;
