@@ -112,7 +112,7 @@ namespace IxroLio.UI.Controls
 
                     // Expiries used by the strategy are always shown, the others only
                     // when they pass the expiry filter or, without a filter, the row limit
-                    if (strategy.Expiries == null || !strategy.Expiries.Contains(matcher.Expiry))
+                    if (strategy == null || strategy.Expiries == null || !strategy.Expiries.Contains(matcher.Expiry))
                     {
                         if (RedrawFlags.OpenPositions != null)
                         {
@@ -152,7 +152,7 @@ namespace IxroLio.UI.Controls
                     // Use the strikes chosen by the user, or else those nearest the money
                     if (RedrawFlags.SelectedStrikes != null)
                     {
-                        strikes = RedrawFlags.SelectedStrikes;
+                        strikes = RedrawFlags.SelectedStrikes.ToList();
                     }
                     else
                     {
@@ -172,7 +172,7 @@ namespace IxroLio.UI.Controls
                     }
 
                     // Add the strikes of the strategy's options for this expiry
-                    if (strategy.Options != null)
+                    if (strategy != null && strategy.Options != null)
                     {
                         optionsForExpiry = strategy.Options.Where(matcher.MatchesExpiry).ToList();
 
