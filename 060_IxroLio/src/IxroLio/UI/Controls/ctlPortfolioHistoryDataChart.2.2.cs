@@ -31,7 +31,8 @@ namespace IxroLio.UI.Controls
             // The default daily period must match the daily menu item that is checked at the end
             // of the constructor.
             periodicity = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Day, 1);
-            caption = "Close Prices";
+            // The date pattern ApplyPeriodicity sets for a daily periodicity.
+            caption = IxroLio.UI.Forms.Security_Editors.frmEditDividends.ႰႤ(1463269088, 12, 8);
             int scrollBarColor = -1;
             colorScheme.ScrollBarColor = scrollBarColor;
             // The repaint signal starts unsignaled, so nothing waiting on it is released before
