@@ -284,7 +284,7 @@ namespace IxroLio.UI.Controls {
             // BottomLeft alignment combined with bottom docking places the title text at the lower
             // left.
             title1.Alignment = ContentAlignment.BottomLeft;
-            title1.DockedToChartArea = "history";
+            title1.DockedToChartArea = "NotSet";
             title1.Docking = Docking.Bottom;
             title1.Font = new Font("Segoe UI", 11.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             title1.ForeColor = Color.White;
