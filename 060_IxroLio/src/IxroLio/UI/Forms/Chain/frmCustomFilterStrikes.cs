@@ -473,17 +473,9 @@ namespace IxroLio.UI.Forms.Chain {
 
 		private void btnSubmit_Click(object sender, EventArgs e) {
 			try {
-				// Saved ranges are cleared first. On the single-strike tab nothing is added back,
-				// and if the minimum-count check fails they stay replaced.
-				StrategyContext strategy = _strategy;
-				if (strategy != null) {
-					ChainViewSettings chainSettings = strategy.ChainViewSettings;
-					if (chainSettings != null) {
-						List<ChainStrikeRangeSettings> strikeRanges = chainSettings.CustomStrikeRanges;
-						if (strikeRanges != null)
-							strikeRanges.Clear();
-					}
-				}
+				// Saved ranges are replaced only once the submit passes its checks. On the
+				// single-strike tab they are cleared and nothing is added back.
+				List<ChainStrikeRangeSettings> newRanges = new List<ChainStrikeRangeSettings>();
 
 				SelectedStrikes.Clear();
 
@@ -498,9 +490,8 @@ namespace IxroLio.UI.Forms.Chain {
 					}
 				} else {
 					int rowCount = grdRanges.PrimaryGrid.Rows.Count;
-					// Stops one short of Rows.Count, so the last row in the collection is never
-					// read as a range.
-					for (int i = 0; i < rowCount - 1; i++) {
+					// Every row in the collection is read as a range.
+					for (int i = 0; i < rowCount; i++) {
 						GridRow rowItem;
 						try {
 							rowItem = grdRanges.PrimaryGrid.Rows[i] as GridRow;
@@ -518,7 +509,7 @@ namespace IxroLio.UI.Forms.Chain {
 						decimal increment = GetCellDecimal(GetCell(rowItem, _colIncrement)).GetValueOrDefault();
 
 						// A row with neither bound stops the whole submit. Ranges from earlier
-						// rows have already been added to the strategy by then.
+						// rows are not saved to the strategy.
 						if (low == 0m && high == 0m) {
 							beeDialogs.ShowTaskMessage(StrikesText.GetLocalizedText8(), StrikesText.GetLocalizedText7(), true, null);
 							grdRanges.Focus();
@@ -543,7 +534,7 @@ namespace IxroLio.UI.Forms.Chain {
 							&& _strategy.ChainViewSettings.CustomStrikeRanges != null) {
 							ChainStrikeRangeSettings newRange = new ChainStrikeRangeSettings((double)low, (double)high, (double)increment);
 							if (newRange != null) {
-								_strategy.ChainViewSettings.CustomStrikeRanges.Add(newRange);
+								newRanges.Add(newRange);
 							}
 						}
 
@@ -573,6 +564,18 @@ namespace IxroLio.UI.Forms.Chain {
 					beeDialogs.ShowTaskMessage(StrikesText.GetLocalizedText9(), string.Format(StrikesText.GetLocalizedText6(), MinSelectedStrikes), true, null);
 
 					return;
+				}
+
+				StrategyContext strategy = _strategy;
+				if (strategy != null) {
+					ChainViewSettings chainSettings = strategy.ChainViewSettings;
+					if (chainSettings != null) {
+						List<ChainStrikeRangeSettings> strikeRanges = chainSettings.CustomStrikeRanges;
+						if (strikeRanges != null) {
+							strikeRanges.Clear();
+							strikeRanges.AddRange(newRanges);
+						}
+					}
 				}
 
 				// DialogResult is set and the form hidden before subscribers run, and it is closed
