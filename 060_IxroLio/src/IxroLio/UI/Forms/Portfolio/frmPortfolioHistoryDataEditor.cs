@@ -616,7 +616,7 @@ namespace IxroLio.UI.Forms.Portfolio
                     GridCell cell = row.Cells[column] as GridCell;
                     if (cell != null)
                     {
-                        cell.Value = 0d;
+                        cell.Value = column == exchangeRateColumn ? 1d : 0d;
                     }
                 }
             }
