@@ -319,7 +319,16 @@ namespace IxroLio.UI.Forms.Securities
             }
 
             // May block on the feed. This is why it runs off the UI thread.
-            object futuresChain = obj.GetFuturesChain(selection, false);
+            object futuresChain;
+            try
+            {
+                futuresChain = obj.GetFuturesChain(selection, false);
+            }
+            catch (Exception)
+            {
+                handle.UpdateSymbols();
+                return;
+            }
             if (!(futuresChain is IList<SymbolSelection> symbols))
             {
                 handle.UpdateSymbols();
