@@ -171,11 +171,11 @@ namespace IxroLio.UI.Forms.Security_Editors
                 }
 
                 // For example, amounts 1.25 and 12.5 give integer parts "1" and "12", so prec is
-                // 1, l is 5 and the format is "N#####". Six or more digits, or no entries at all
+                // 1, l is 5 and the format is "N5". Six or more digits, or no entries at all
                 // (prec still int.MaxValue), make l zero or negative, which selects "N5".
                 var l = 6 - prec;
 
-                var _pdd = l > 0 ? "N" + new string('#', l) : "N5";
+                var _pdd = l > 0 ? "N" + l.ToString(CultureInfo.InvariantCulture) : "N5";
 
                 foreach (var i in _items.OrderBy(x => x.Key))
                 {
@@ -319,6 +319,12 @@ namespace IxroLio.UI.Forms.Security_Editors
 
                             if (e.Cancel)
                                 return;
+
+                            if (newkey != currentKey && _object.Items.ContainsKey(newkey))
+                            {
+                                e.Cancel = true;
+                                return;
+                            }
 
                             // The entry moves from the old date key to the new one, and the row
                             // tag follows, so the next edit of this row finds it.
