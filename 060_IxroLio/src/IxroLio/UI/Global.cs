@@ -110,7 +110,17 @@ namespace IxroLio.UI
                     {
                         // The old folder is deleted only after the full copy succeeds. If the copy
                         // throws, the old data stays in place.
-                        CopyDirectory(Global.oldRootFolder, Global.rootFolder, true);
+                        try
+                        {
+                            CopyDirectory(Global.oldRootFolder, Global.rootFolder, true);
+                        }
+                        catch
+                        {
+                            // Remove the partial copy so migration runs again on the next start.
+                            if (Directory.Exists(Global.rootFolder))
+                                Directory.Delete(Global.rootFolder, true);
+                            throw;
+                        }
                         Directory.Delete(Global.oldRootFolder, true);
                     }
                 Global.strategyFolder = Path.Combine(Global.rootFolder, "Strategies");
