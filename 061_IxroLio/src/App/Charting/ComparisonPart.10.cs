@@ -164,9 +164,17 @@ namespace App.Charting
 
                 using (var mem = new MemoryStream())
                 {
-                    // Copies this entry's block from the outer reader into a private buffer, so a
-                    // bad entry fails inside the try below.
-                    IxroLio.Volatility.Resources.CtlSkewness.Ⴓ<BinaryReader, MemoryStream>(reader, mem, 288, 355);
+                    // Copies this entry's block from the outer reader into a private buffer. A
+                    // failed copy is logged and null is returned.
+                    try
+                    {
+                        IxroLio.Volatility.Resources.CtlSkewness.Ⴓ<BinaryReader, MemoryStream>(reader, mem, 288, 355);
+                    }
+                    catch (Exception e)
+                    {
+                        zalneBex.Logger.Iceberg.Error(e);
+                        return null;
+                    }
                     // Rewinds the buffer so that reading starts at the magic number.
                     mem.Seek(0L, SeekOrigin.Begin);
                     using (var rdr = new BinaryReader(mem))
