@@ -251,6 +251,15 @@ namespace ImpliedVolatilityCharts
 		public void Dispose()
 		{
 			Stop();
+			lock (sync)
+			{
+				StrategyContext previous = strategy;
+				strategy = null;
+				if (previous != null)
+				{
+					previous.Dispose();
+				}
+			}
 		}
 
 		public void Start()
@@ -542,6 +551,10 @@ namespace ImpliedVolatilityCharts
 		{
 			lock (sync)
 			{
+				if (strategy == null)
+				{
+					return;
+				}
 				PutCallParity parity = strategy.Underlying.PutCallParityCalculator as PutCallParity;
 				if (parity == null)
 				{
@@ -557,6 +570,7 @@ namespace ImpliedVolatilityCharts
 				{
 					if (valid < 1)
 					{
+						strategy.OnAfterCalculate -= new EventHandler<EventArgs>(OnAfterCalculate);
 						RaiseErrorMessage(string.Format(Messages.TooManyAttempts(), GetSymbolName()));
 						SetStatus(RunStatus.Error);
 						return;
@@ -734,6 +748,10 @@ namespace ImpliedVolatilityCharts
 		{
 			lock (sync)
 			{
+				if (strategy == null)
+				{
+					return;
+				}
 				calculations++;
 				// The first two calculations after the swap are skipped, and the values are read
 				// on the third.
