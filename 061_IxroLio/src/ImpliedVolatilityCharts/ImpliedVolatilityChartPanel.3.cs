@@ -99,8 +99,7 @@ namespace ImpliedVolatilityCharts
         {
             try
             {
-                // An empty clip area is skipped because a gradient brush cannot be built over a
-                // zero-sized rectangle.
+                // An empty clip area has nothing to repaint, so it is skipped.
                 if (e.ClipRectangle.Width < 1 || e.ClipRectangle.Height < 1)
                 {
                     return;
@@ -108,11 +107,13 @@ namespace ImpliedVolatilityCharts
 
                 // The gradient covers only the area above the slider and content panel; that strip
                 // gets a solid fill in the secondary color instead.
+                var bounds = ((Control)sender).ClientRectangle;
+
                 var chartRectangle = new Rectangle(
-                    e.ClipRectangle.Left,
-                    e.ClipRectangle.Top,
-                    e.ClipRectangle.Width,
-                    e.ClipRectangle.Height - viewState.Slider.Height - contentPanel.Height);
+                    bounds.Left,
+                    bounds.Top,
+                    bounds.Width,
+                    bounds.Height - viewState.Slider.Height - contentPanel.Height);
 
                 using (var gradientBrush = new LinearGradientBrush(chartRectangle,
                            viewState.Chart.BackColor, viewState.Chart.BackSecondaryColor, 90f))
@@ -121,9 +122,9 @@ namespace ImpliedVolatilityCharts
                 }
 
                 var footerRectangle = new Rectangle(
-                    e.ClipRectangle.Left,
-                    e.ClipRectangle.Bottom - viewState.Slider.Height - contentPanel.Height,
-                    e.ClipRectangle.Width,
+                    bounds.Left,
+                    bounds.Bottom - viewState.Slider.Height - contentPanel.Height,
+                    bounds.Width,
                     viewState.Slider.Height + contentPanel.Height);
 
                 using (var footerBrush = new SolidBrush(viewState.Chart.BackSecondaryColor))
