@@ -31,7 +31,7 @@ namespace ImpliedVolatilityCharts
             offset = (int)Math.Round(offset * ratio);
             // Keeps at least one unit of movement per notch in the wheel's direction, so small
             // spans still zoom.
-            offset = Math.Max(Math.Abs(offset), 1) * Math.Sign(offset);
+            offset = Math.Max(Math.Abs(offset), 1) * Math.Sign(e.Delta / 120);
 
             // The step is applied to the slider's actual Range, not to the values read above.
             min = (int)chartControls.RangeSlider.Range.Begin;
@@ -133,7 +133,7 @@ namespace ImpliedVolatilityCharts
             if (test is null || test.ChartElementType != ChartElementType.LegendItem) return;
 
             // Clicks on entries whose series is no longer in the chart are ignored.
-            if (test.Object is not LegendItem item || chartControls.PriceChart.Series[item.SeriesName] is not Series series)
+            if (test.Object is not LegendItem item || chartControls.PriceChart.Series.FindByName(item.SeriesName) is not Series series)
                 return;
 
             series.Enabled = !series.Enabled;
