@@ -41,7 +41,13 @@ namespace ImpliedVolatilityCharts
                 while (enumerator.MoveNext())
                 {
                     Control control = enumerator.Current;
+                    Font ownFont = control.Font != this.viewModel.layoutPanel.Font ? control.Font : null;
                     this.viewModel.layoutPanel.Controls.Remove(control);
+                    control.Dispose();
+                    if (ownFont != null)
+                    {
+                        ownFont.Dispose();
+                    }
                 }
             }
             finally
