@@ -111,7 +111,7 @@ partial class CtlRealTimeImpliedVolatility
             }
 
             HitTestResult hitResult = volatilityChart.HitTest(m.X, m.Y);
-            if (hitResult == null || hitResult.ChartElementType != ChartElementType.Annotation)
+            if (hitResult == null || hitResult.ChartElementType != ChartElementType.LegendItem)
             {
                 return;
             }
