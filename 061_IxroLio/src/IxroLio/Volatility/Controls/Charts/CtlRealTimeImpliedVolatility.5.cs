@@ -23,7 +23,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 // Without a selected periodicity every entry is unchecked.
                 if (viewState.timeFrame == null)
                 {
-                    foreach (ToolStripMenuItem it in chartContextMenu.Items)
+                    foreach (ToolStripItem it in chartContextMenu.Items)
                     {
                         if (it is ToolStripMenuItem item)
                             item.Checked = false;
@@ -32,11 +32,11 @@ namespace IxroLio.Volatility.Controls.Charts
                 }
 
                 // Now tick the context menu
-                foreach (ToolStripMenuItem it in chartContextMenu.Items)
+                foreach (ToolStripItem entry in chartContextMenu.Items)
                 {
                     // Only items carrying a PeriodicityPair tag are matched. Ticking compares
                     // seconds, so the one whose seconds equal the current time frame is checked.
-                    if (it?.Tag is PeriodicityPair pp)
+                    if (entry is ToolStripMenuItem it && it.Tag is PeriodicityPair pp)
                         it.Checked = pp.Seconds == viewState.timeFrame.Seconds;
                 }
             }
