@@ -136,7 +136,7 @@ namespace IxroLio.Volatility.Controls.Charts
                     maxValue = StringTable.ComputeTickPrice(maxValue, seriesMax, 720, 741);
                 }
 
-                int paddingCount = (int)Math.Round(maxValue * 20d / MultiTimeframeHistoryConstants.NUM_POINTS_PER_TIMEFRAME);
+                int paddingCount = (int)Math.Round(seriesDates.Count * 20d / MultiTimeframeHistoryConstants.NUM_POINTS_PER_TIMEFRAME);
                 paddingCount = Math.Max(paddingCount, 1);
 
                 foreach (Series series in volatilityChart.Series)
@@ -144,7 +144,7 @@ namespace IxroLio.Volatility.Controls.Charts
                     if (!series.Enabled)
                         continue;
 
-                    int pointIndex = (int)Math.Round(maxValue);
+                    int pointIndex = seriesDates.Count - 1;
                     pointIndex++;
                     for (int padded = 0; padded < paddingCount; padded++)
                     {
