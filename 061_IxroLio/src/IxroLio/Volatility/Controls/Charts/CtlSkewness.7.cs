@@ -111,10 +111,6 @@ namespace IxroLio.Volatility.Controls.Charts
                         }
                         if (skewCalculator != null)
                         {
-                            if (Selection != null)
-                            {
-                                return;
-                            }
                             skewCalculator.SetData(data.CallRealtimeData, data.PutRealtimeData, data.TradingClass, data.Expiry);
                             // The mark is restored only when both call and put sides have at least
                             // one point; otherwise the current skewnessStatus is kept.
