@@ -102,9 +102,6 @@ namespace IxroLio.Volatility.Controls.Charts
                         AddEmptyPoint(date, benchmarkSeries);
                     }
 
-                    // Pairs with the SuspendUpdates in ClearAllSeries, so the chart redraws once
-                    // after all points are added.
-                    ResumeSeriesUpdates();
                 }
 
                 chartState.RangeSlider.Minimum = 0;
@@ -117,6 +114,12 @@ namespace IxroLio.Volatility.Controls.Charts
             {
                 // Any failure is logged and swallowed, so the chart may be left partly filled.
                 zalneBex.Logger.Iceberg.Error(ex);
+            }
+            finally
+            {
+                // Pairs with the SuspendUpdates in ClearAllSeries, so the chart redraws once
+                // after all points are added.
+                ResumeSeriesUpdates();
             }
         }
 
