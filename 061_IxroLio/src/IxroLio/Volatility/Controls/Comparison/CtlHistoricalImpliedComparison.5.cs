@@ -162,7 +162,7 @@ namespace IxroLio.Volatility.Controls.Comparison
                         e.FormattedValue = string.Empty;
                         return;
                     }
-                    e.FormattedValue = dx.ToString("C3", System.Globalization.CultureInfo.InvariantCulture);
+                    e.FormattedValue = dx.ToString("N3", System.Globalization.CultureInfo.InvariantCulture);
                     return;
                 case ComparisonColumn.Status:
                     // If the value is not a RunStatus, the exception is swallowed and the cell
