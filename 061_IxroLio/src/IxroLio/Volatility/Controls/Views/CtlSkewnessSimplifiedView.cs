@@ -168,8 +168,8 @@ public partial class CtlSkewnessSimplifiedView : AbstractPartControl
                     chart.Selection = sel;
                 }
             };
-            // With fewer than three non-null entries, the remaining charts keep whatever selection
-            // they held before.
+            // With fewer than three non-null entries, the remaining charts have their selection
+            // cleared after the loop.
             foreach (OptionChainTradingClassExpirySelection current in list)
             {
                 if (current == null)
@@ -194,6 +194,10 @@ public partial class CtlSkewnessSimplifiedView : AbstractPartControl
                 {
                     break;
                 }
+            }
+            for (; index < 3; index++)
+            {
+                action(index == 0 ? Skewness1 : (index == 1 ? Skewness2 : Skewness3), null);
             }
             // Set only when at least one entry was walked; the early return for an empty list
             // leaves the flag untouched.
