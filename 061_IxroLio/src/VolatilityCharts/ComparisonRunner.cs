@@ -280,6 +280,11 @@ namespace VolatilityCharts
 		public void Dispose()
 		{
 			Stop();
+			lock (syncRoot)
+			{
+				state.Context?.Dispose();
+				state.Context = null;
+			}
 		}
 
 		/// <summary>
@@ -1027,9 +1032,11 @@ namespace VolatilityCharts
 					runner.SetSymbolSelection(Res.CtlSkewness.ReadSymbolSelection<BinaryReader>(binaryReader, true, 449, 412));
 					runner.primaryValue = ctlVolatility.ReadDoubleValue<BinaryReader>(binaryReader, 401, 412);
 					runner.secondaryValue = ctlVolatility.ReadDoubleValue<BinaryReader>(binaryReader, 488, 485);
-					// Goes through SetRunStatus, so an active stored status calls Stop on the new
-					// runner and listeners are notified.
-					runner.SetRunStatus((RunStatus)CtlHistoricalImpliedComparison.ReadBufferedInt32<BinaryReader>(binaryReader, 861, 'ͭ'));
+					// Goes through SetRunStatus, so listeners are notified. A stored Running or
+					// active status is restored as Stopped, since the new runner has no run in
+					// progress.
+					RunStatus storedStatus = (RunStatus)CtlHistoricalImpliedComparison.ReadBufferedInt32<BinaryReader>(binaryReader, 861, 'ͭ');
+					runner.SetRunStatus(storedStatus == RunStatus.Running || RunStatusExtensions.IsActive(storedStatus) ? RunStatus.Stopped : storedStatus);
 					int count = CtlHistoricalImpliedComparison.ReadBufferedInt32<BinaryReader>(binaryReader, 736, 'ː');
 					for (int i = 0; i < count; i++)
 					{
