@@ -40,8 +40,8 @@ namespace VolatilityCharts
 
             var incr = (int)Math.Round(cycleCount * HowMuch);
             // At least one step in the direction of the wheel, so a small span still moves. A zero
-            // increment stays zero.
-            incr = Math.Max(Math.Abs(incr), 1) * Math.Sign(incr);
+            // notch count gives no step.
+            incr = Math.Max(Math.Abs(incr), 1) * Math.Sign(cycleCount);
 
             start = (int)rangeSlider.Range.Begin;
             end = (int)rangeSlider.Range.End;
