@@ -56,9 +56,9 @@ namespace VolatilityCharts
                 IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetControlText<string, Control>(this.statusLabel, string.Empty, 266, 295);
             }
 
-            // If either value is NaN, the change cannot be computed, so neutral text is shown
-            // instead.
-            if (IxroLio.Volatility.Resources.ctlImpliedRealTime.IsNaNValue(this.viewState.MinValue, 323, 'ė') || IxroLio.Volatility.Resources.ctlImpliedRealTime.IsNaNValue(this.viewState.MaxValue, 72, '\u001C'))
+            // If either value is NaN or MaxValue is zero, the change cannot be computed, so
+            // neutral text is shown instead.
+            if (IxroLio.Volatility.Resources.ctlImpliedRealTime.IsNaNValue(this.viewState.MinValue, 323, 'ė') || IxroLio.Volatility.Resources.ctlImpliedRealTime.IsNaNValue(this.viewState.MaxValue, 72, '\u001C') || this.viewState.MaxValue == 0d)
             {
                 this.viewState.VolatilityLabel.Text = IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762100, 7, 8);
                 this.viewState.VolatilityLabel.ForeColor = this.viewState.LineColor;
