@@ -187,11 +187,12 @@ namespace VolatilityCharts
                 default:
                     // change is rounded to one decimal before the percent is computed. For
                     // example, MinValue 2.5 and MaxValue 2.0 give change 0.5 and changePercent
-                    // −25.
+                    // 25.
                     var change = ChartPartControl.RoundValue(this.viewState.MinValue - this.viewState.MaxValue, 1, 'Ϫ', 'ρ');
-                    // The percent is negated relative to change and divided by MaxValue. A
-                    // MaxValue of zero yields an infinite or NaN percent rather than an exception.
-                    var changePercent = -change * 100.0d / this.viewState.MaxValue;
+                    // The percent has the same sign as change and is divided by the size of
+                    // MaxValue, which is often negative. A MaxValue of zero yields an infinite or
+                    // NaN percent rather than an exception.
+                    var changePercent = change * 100.0d / Math.Abs(this.viewState.MaxValue);
                     IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetControlText<string, System.Windows.Forms.Control>(this.viewState.VolatilityLabel, ChartPartControl.FormatText<string, object, object>(IxroLio.Volatility.Properties.Resources.LookupString(0, null, 684263810, typeof(IxroLio.Volatility.Controls.Charts.ctlImpliedCompare.ChartUpdateContext)), change.ToString(IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762110, 2, 2), SnapshotCache.GetCulture('\u0017', 7)), changePercent.ToString(IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762108, 0, 2), SnapshotCache.GetCulture('@', 80)), 755, 728), 111, 66);
                     // Changes within 0.05 after adjustment are shown in the neutral LineColor.
                     // Larger changes take the up or down colour by sign.
