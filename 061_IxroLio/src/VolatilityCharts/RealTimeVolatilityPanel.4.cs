@@ -149,7 +149,7 @@ namespace VolatilityCharts
                 return;
             // With only one value between the bounds, narrowing would make them meet; the
             // beginIndex >= endIndex check below also guards this after the step is applied.
-            if (endIndex - beginIndex <= 1)
+            if (endIndex - beginIndex <= 1 && Res.ctlImpliedVolatilityStandard.GetWheelDelta(e, 374, 304) > 0)
                 return;
 
             // Wheel deltas come in multiples of 120 per notch, so step counts notches: +240 gives
