@@ -81,6 +81,10 @@ namespace VolatilityCharts
             // missing it returns -1.
             int first = pendingValues.IndexOf(realTimeView.Average);
             int last = pendingValues.IndexOf(realTimeView.Spread);
+            if (first < 0 || last < 0)
+            {
+                return;
+            }
 
             if (deltaX >= 0)
             {
