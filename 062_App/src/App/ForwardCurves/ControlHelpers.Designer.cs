@@ -134,7 +134,7 @@ internal sealed partial class ControlHelpers : UserControl
                 if (Math.Abs(s.StartPrice - s.EndPrice) < forwardTestState.FlatTolerance)
                     c.Value = "Flat";
                 else if (s.StartPrice > s.EndPrice)
-                    c.Value = "Custom";
+                    c.Value = "Down";
                 else
                     c.Value = DecodeString(388993164, null, 6, 4L);
             }
