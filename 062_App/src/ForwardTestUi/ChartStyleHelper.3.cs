@@ -192,8 +192,8 @@ namespace ForwardTestUi
 
 				ChartArea area = chart.ChartAreas[0];
 				Size size = chart.ClientSize;
-				float areaWidth = area.InnerPlotPosition.X * size.Width / 100f;
-				float areaHeight = area.InnerPlotPosition.X * size.Height / 100f;
+				float areaWidth = area.Position.Width * size.Width / 100f;
+				float areaHeight = area.Position.Height * size.Height / 100f;
 				float left = area.InnerPlotPosition.X * areaWidth / 100f;
 				float width = area.InnerPlotPosition.Width * areaWidth / 100f;
 				float top = area.InnerPlotPosition.Y * areaHeight / 100f;
