@@ -199,9 +199,11 @@ namespace ForwardTestUi
             // Rebind before restoring the strip so the new points are in place when the chart
             // repaints.
             RebindSeries();
-            // Unlike the other restore paths this dereferences Strip without a null check, so a
-            // completion arriving with no strip throws here.
-            previewModel.Strip.IntervalOffset = previewModel.Spread;
+            // As in the other restore paths, the strip is only restored when one is assigned.
+            if (previewModel.Strip != null)
+            {
+                previewModel.Strip.IntervalOffset = previewModel.Spread;
+            }
             chart.Invalidate();
 
             if (previewModel.Forward != null && previewModel.Forward.AdaptedTimeframe)
