@@ -206,7 +206,11 @@ namespace ForwardTestUi
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                forwardTestState.IsRunning = false;
+                zalneBex.Logger.Iceberg.Error(ex);
+            }
             finally
             {
                 // Re-arming depends on the state after the step: a stop time being reached, an
