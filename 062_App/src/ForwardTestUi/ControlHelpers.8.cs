@@ -234,8 +234,11 @@ namespace ForwardTestUi
             {
                 this.Owner.forwardTestState.IsRunning = false;
                 // Puts back the interval saved in ApplyTimerInterval. If ApplyTimerInterval never
-                // got past its wait, SavedInterval is still zero.
-                this.Owner.refreshTimer.Interval = this.SavedInterval;
+                // got past its wait, SavedInterval is still zero and the interval is left as it is.
+                if (this.SavedInterval > 0)
+                {
+                    this.Owner.refreshTimer.Interval = this.SavedInterval;
+                }
                 this.Owner.forwardTestState.Chart.RefreshChartSeries();
                 // The chart marker moves to the last run time before that time is cleared.
                 // Swapping these two lines would always set the marker to DateTime.MinValue.
