@@ -498,14 +498,14 @@ namespace IxroLio.WhatIf
                     int barsPerSession = (int)Math.Round(sessionMinutes * 60.0 / barSeconds);
 
                     TimeSpan segmentLength = segment.EndDate.Date - segment.StartDate.Date;
-                    int segmentMinutes = (int)Math.Round(segmentLength.TotalMinutes + 1.0);
+                    int segmentDays = (int)Math.Round(segmentLength.TotalDays + 1.0);
 
                     // When the estimate exceeds the per-segment budget, the bar length is widened
                     // so the segment fits in about MAX_SEGMENT_POINTS points, and the flag is set
                     // to tell the caller the timeframe was changed.
-                    if (segmentMinutes * barsPerSession > 1022)
+                    if (segmentDays * barsPerSession > 1022)
                     {
-                        barSeconds = segmentMinutes * sessionMinutes * 60 / MAX_SEGMENT_POINTS;
+                        barSeconds = segmentDays * sessionMinutes * 60 / MAX_SEGMENT_POINTS;
                         lock (locker)
                         {
                             m_adaptedTimeframe = true;
