@@ -222,9 +222,9 @@ namespace IxroLio.Workflow.Edit.Frames
                         new string[] { Strings.AddFutureAction, Strings.AddOptionAction });
 
                     // The two extra buttons of MessageBoxEx return 100 and 101 in button order, so
-                    // 100 pairs with the option action and 101 with the future action as listed in
+                    // 100 pairs with the future action and 101 with the option action as listed in
                     // the button array.
-                    if (result == (DialogResult)100 && AddOption())
+                    if (result == (DialogResult)100 && AddFuture())
                     {
                         // The combo stays disabled until the strategy runs the queued action; the
                         // callback posts WM_ASYNCEVENT so the list is rebuilt on this control's
@@ -235,7 +235,7 @@ namespace IxroLio.Workflow.Edit.Frames
                         });
                     }
 
-                    if (result == (DialogResult)101 && AddFuture())
+                    if (result == (DialogResult)101 && AddOption())
                     {
                         cbSecurity.Enabled = false;
                         m_executor.Strategy.AddRunOnceAction(() =>
