@@ -140,6 +140,7 @@ namespace IxroLio.Workflow.Edit.Frames
 			txtSoundPath.Enabled = (!value);
 			txtShortcutKey.Enabled = (!value);
 			btnClear.Enabled = (!value);
+			btnSearch.Enabled = (!value);
 			cbInfinitRepeat.Enabled = (!value);
 			// The repeat spinner stays disabled while infinite repeat is checked, even when the
 			// editor is writable.
