@@ -101,7 +101,9 @@ namespace IxroLio.Workflow.Edit.Frames
                 case WM_REFRESH_LEGS:
                     cboLegFrom.Enabled = true;
                     cboLegTo.Enabled = true;
+                    var preserve = cboPreserve.SelectedItem;
                     DisplaySecurity();
+                    if (preserve != null) cboPreserve.SelectedItem = preserve;
                     break;
                 default:
                     base.WndProc(ref m);
