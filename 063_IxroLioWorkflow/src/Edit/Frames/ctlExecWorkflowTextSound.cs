@@ -154,6 +154,8 @@ namespace IxroLio.Workflow.Edit.Frames
 			tbSound.Enabled = !value;
 			tbAbbreviation.Enabled = !value;
             butInfo.Enabled = !value;
+            butOpenSound.Enabled = !value;
+            cbSendEmail.Enabled = !value;
             cbUntilStopped.Enabled = !value;
 
            // Editable mode enables the count box only when "until stopped" is unchecked, matching
@@ -234,8 +236,15 @@ namespace IxroLio.Workflow.Edit.Frames
          }
 
          // SoundPlayer.Play starts playback asynchronously and returns at once.
-         using (var soundPlayer = new System.Media.SoundPlayer(tbSound.Text)){
-         soundPlayer.Play();
+         try
+         {
+            using (var soundPlayer = new System.Media.SoundPlayer(tbSound.Text)){
+            soundPlayer.Play();
+            }
+         }
+         catch (Exception ex)
+         {
+            zalneBex.Logger.Iceberg.Error(ex);
          }
              
       }
