@@ -516,9 +516,9 @@ namespace IxroLio.Workflow
 					// the old value even if copying fails.
 					bool oldEditing = rhs.Editing;
 					rhs.Editing = true;
+					Dictionary<Guid, WorkflowCondition> conditions = new Dictionary<Guid, WorkflowCondition>();
+					Dictionary<Guid, WorkflowExecutor> actions = new Dictionary<Guid, WorkflowExecutor>();
 					try {
-						Dictionary<Guid, WorkflowCondition> conditions = new Dictionary<Guid, WorkflowCondition>();
-						Dictionary<Guid, WorkflowExecutor> actions = new Dictionary<Guid, WorkflowExecutor>();
 
 						foreach (BaseElement be in rhs.Document.Elements) {
 							if (be.Tag == null)
@@ -553,6 +553,7 @@ namespace IxroLio.Workflow
 						SetDocumentTags(ref self, Document, conditions, actions, true);
 					} catch (Exception ex) {
 						Logger.Iceberg.Error(ex);
+						SetDocumentTags(ref rhs, rhs.Document, conditions, actions, false);
 					} finally {
 						rhs.Editing = oldEditing;
 					}
@@ -644,6 +645,7 @@ namespace IxroLio.Workflow
 				// Conditions keep their last evaluation until cleared; clearing before the walk
 				// keeps results from an earlier run out of this one's log and status.
 				ClearConditionsStatus();
+				m_execLog.Clear();
 
 				return ExecNode(Document.GetStartNode());
 			}
@@ -687,8 +689,8 @@ namespace IxroLio.Workflow
 				m_actionsCompleted = false;
 				m_tradeCompleted = false;
 				m_fromExecQuickAlert = true;
-				// The log is cleared only here, so the text logged with a signal holds just the
-				// conditions evaluated in this run; Exec keeps appending to it.
+				// The log is cleared before each run, so the text logged with a signal holds just
+				// the conditions evaluated in this run.
 				m_execLog.Clear();
 				bool ret = ExecNode(Document.GetStartNode());
 				m_fromExecQuickAlert = false;
