@@ -39,9 +39,9 @@ namespace IxroLio.Workflow.Designer.Controls
 			}
 			foreach (Option option in base.strategy.Options)
 			{
-				// Only options whose last price is -1.0 or lower get an alert; any option with a
-				// last price above -1.0 is skipped.
-				if (option == null || GetLastPrice<Security>(option, 414, 417) > -1.0)
+				// Options whose last price is -1.0 or lower are skipped; any option with a
+				// last price above -1.0 is checked for an alert.
+				if (option == null || GetLastPrice<Security>(option, 414, 417) <= -1.0)
 				{
 					continue;
 				}
