@@ -442,7 +442,7 @@ namespace IxroLio.Workflow.Designer
             resources.ApplyResources(this.mainLayoutPanel, QuickAlertStrings.DecodeString(null, 465020630, 4));
             this.mainLayoutPanel.Controls.Add(this.SendEmailCheckBox, 1, 4);
             this.mainLayoutPanel.Controls.Add(this.StatusLabel, 0, 3);
-            this.mainLayoutPanel.Controls.Add(this.repeatCountInput, 0, 3);
+            this.mainLayoutPanel.Controls.Add(this.repeatCountInput, 1, 3);
             this.mainLayoutPanel.Controls.Add(this.okButton, 4, 1);
             this.mainLayoutPanel.Controls.Add(this.browseButton, 3, 1);
             this.mainLayoutPanel.Controls.Add(this.NameTextBox, 1, 1);
