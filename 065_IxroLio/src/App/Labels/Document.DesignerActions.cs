@@ -44,6 +44,8 @@ namespace App.Labels
                 ControllerSource controller = ((SelectedItem)doc.SelectedElements[0]).GetController();
                 if (!(controller is DiagramNode))
                 {
+                    resizer.SelectedElement = null;
+                    startElem = null;
                     return;
                 }
                 controller.Element.Invalidate();
