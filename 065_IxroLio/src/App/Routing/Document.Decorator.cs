@@ -41,7 +41,11 @@ namespace App.Routing
                 ElementControllerBase shape = (doc.SelectedElements[0] as IHandle).GetController();
 
                 if (!(shape is IElementResizer))
+                {
+                    element = null;
+                    this.m_decorator.BaseElement = null;
                     return;
+                }
 
                 // Repaints the shape's area so its newly visible handles get drawn.
                 shape.LinkElement().Invalidate();
