@@ -465,14 +465,14 @@ namespace App.Routing
 			}
 			
 			// With two segments the label is placed at the corner where they meet. Otherwise it is
-			// anchored to the middle segment.
+			// anchored to the middle segment, or to the only segment when there is just one.
 			if(this.link.Lines.Length == 2)
 			{
 				baseElement.Location = this.link.Lines[0].Point2;
 			}
 			else
 			{
-				(baseElement as IxroLio.Workflow.Diagram.LabelElement).SetLabelPositionAnchorLink(this.link.Lines[1]);
+				(baseElement as IxroLio.Workflow.Diagram.LabelElement).SetLabelPositionAnchorLink(this.link.Lines[this.link.Lines.Length == 1 ? 0 : 1]);
 			}
 		}
 	}
