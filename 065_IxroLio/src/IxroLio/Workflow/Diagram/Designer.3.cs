@@ -238,8 +238,8 @@ namespace IxroLio.Workflow.Diagram
             else
             {
                 float f = activeDocument.Zoom;
-                gsr.X = (int)((gsr.X + this.AutoScrollPosition.X) * f);
-                gsr.Y = (int)((gsr.Y + this.AutoScrollPosition.Y) * f);
+                gsr.X = (int)(gsr.X * f + this.AutoScrollPosition.X);
+                gsr.Y = (int)(gsr.Y * f + this.AutoScrollPosition.Y);
                 gsr.Width = (int)(gsr.Width * f);
                 gsr.Height = (int)(gsr.Height * f);
                 return gsr;
