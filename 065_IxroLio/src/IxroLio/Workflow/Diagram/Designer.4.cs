@@ -161,10 +161,15 @@ namespace IxroLio.Workflow.Diagram
                 {
                     // The target node's OutputLinkType is checked before anything is added; if the
                     // check holds, the pending link state is cleared and the drop is refused.
-                    if (ElementRenderer.AreTypesEqual<Type, Type>(intermediateNode.OutputLinkType, null, 'Ȏ', 'Ș'))
+                    if (!ElementRenderer.AreTypesEqual<Type, Type>(intermediateNode.OutputLinkType, null, 'Ȏ', 'Ș'))
                     {
                         eventState.StartConnector = null;
                         activeConnector = null;
+                        if (eventState.LinkLine.Connector1 != null)
+                            eventState.LinkLine.Connector1.RemoveLink(eventState.LinkLine);
+                        if (eventState.LinkLine.Connector2 != null)
+                            eventState.LinkLine.Connector2.RemoveLink(eventState.LinkLine);
+                        eventState.LinkLine.Dispose();
                         eventState.LinkLine = null;
                         RaiseStatusMessage(IxroLio.Workflow.Diagram.Resources.designer.GetPromptText());
                         return;
