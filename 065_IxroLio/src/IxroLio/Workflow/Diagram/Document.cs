@@ -292,6 +292,10 @@ namespace IxroLio.Workflow.Diagram
 			// Walks backwards because DeleteElement removes each item from selectedElements.
 			for (int i = selectedElements.Count - 1; i >= 0; i--)
 			{
+				if (i >= selectedElements.Count)
+				{
+					continue;
+				}
 				DeleteElement(selectedElements[i]);
 			}
 			selectedElements.EnabledCalc = true;
@@ -887,7 +891,7 @@ namespace IxroLio.Workflow.Diagram
 		/// <returns></returns>
 		public bool HasGenericLink(BaseElement element)
 		{
-			// Only straight links count as generic here, right-angle ones do not. The type test is
+			// Every link that is neither Yes nor No counts as generic here. The type test is
 			// "is", so subclasses count.
 			foreach (BaseElement el in elements)
 			{
@@ -896,7 +900,7 @@ namespace IxroLio.Workflow.Diagram
 				{
 					continue;
 				}
-				if (!(link is StraightLinkElement))
+				if (link is YesLinkElement || link is NoLinkElement)
 				{
 					continue;
 				}
@@ -1216,11 +1220,11 @@ namespace IxroLio.Workflow.Diagram
 					if ((element is BaseLinkElement) && NeedDrawElement(element, clippingRegion))
 					{
 						element.Draw(g);
-					}
-					ILabelElement le = element as ILabelElement;
-					if (le != null)
-					{
-						le.Label.Draw(g);
+						ILabelElement le = element as ILabelElement;
+						if (le != null)
+						{
+							le.Label.Draw(g);
+						}
 					}
 				}
 
