@@ -343,6 +343,7 @@ namespace IxroLio.Workflow.Diagram
                     obj.INT_ReadBinaryReader(br);
 					obj.line1 = SerializationSupport.ReadLineElement(br);
 					obj.label = SerializationSupport.ReadLabelElement(br);
+					obj.label.SetParent(obj.line1);
 					
 					return obj;
 				}
