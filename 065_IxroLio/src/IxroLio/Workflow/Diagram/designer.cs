@@ -64,7 +64,7 @@ namespace IxroLio.Workflow.Diagram
                 // marks are not drawn over the overlay's elements.
                 if (overlay == null || !overlay.IsDirty())
                 {
-                    activeDocument.DrawSelections(g, e.ClipRectangle);
+                    activeDocument.DrawSelections(g, clip);
                 }
 
                 if (eventState.hasEditing)
