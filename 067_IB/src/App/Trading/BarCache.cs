@@ -812,7 +812,7 @@ namespace App.Trading
 					using (SQLiteCommand sQLiteCommand = new SQLiteCommand(string.Format(TwsRequestQueue.LookupCachedString(9, 6, 222260926, 'Ô'), key), connection))
 					{
 						sQLiteCommand.Prepare();
-						for (int i = 0; i < bars.Count - 1; i++)
+						for (int i = 0; i < bars.Count; i++)
 						{
 							Bar bar = bars[i];
 							// Parameters are cleared and added again for each bar so every row
