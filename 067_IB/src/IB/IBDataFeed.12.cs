@@ -45,7 +45,7 @@ namespace IB
             {
                 // Portfolio keys have the form "account#contractId". For example, account "U1" and
                 // contract 123 give "U1#123".
-                string key = string.Format("{0}#{1}", Selection.BrokerOrderParameters.Account, contractId);
+                string key = string.Format("{0}#{1}", Selection.BrokerOrderParameters?.Account, contractId);
                 if (this.portfolio.TryGetValue(key, out OpenPosition pos))
                 {
                     return pos ?? OpenPosition.Empty;
