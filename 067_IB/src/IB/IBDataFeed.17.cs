@@ -122,8 +122,9 @@ namespace IB
                     // it supplies the notification's side.
                     legValue *= multi.SideQuantity;
                     OrderRequest request = GetDefaultMarketOrder(symbol, legValue);
-                    if (request != null)
-                        request.Tag = multi.Tag;
+                    if (request == null)
+                        return;
+                    request.Tag = multi.Tag;
 
                     notif = new SingleRealMarketOrder()
                     {
