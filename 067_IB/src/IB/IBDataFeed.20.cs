@@ -25,7 +25,7 @@ namespace IB
 
             if (avoidSmartExchange)
             {
-                if (Result.Exchange.Trim().ToUpper() == "")
+                if ((Result.Exchange ?? string.Empty).Trim().ToUpper() == "")
                 {
                     if ((string.IsNullOrEmpty(Result.PrimaryExch) == false) && (Result.PrimaryExch.Trim().ToUpper() != "")) { Result.Exchange = Result.PrimaryExch; }
                 }
