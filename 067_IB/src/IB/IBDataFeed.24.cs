@@ -73,15 +73,16 @@ namespace IB
 
                 SortedDictionary<double, double> ticks;
                 // Futures sharing a trading class share one ticks map, so only the first of them
-                // triggers a cache lookup or a server request. A null TradingClass makes this
-                // lookup throw.
-                if (!dict.TryGetValue(symbol.TradingClass, out ticks))
+                // triggers a cache lookup or a server request. A symbol with a null TradingClass
+                // gets its own map.
+                if (symbol.TradingClass == null || !dict.TryGetValue(symbol.TradingClass, out ticks))
                     ticks = null;
 
                 if (ticks == null)
                 {
                     ticks = new SortedDictionary<double, double>();
-                    dict.Add(symbol.TradingClass, ticks);
+                    if (symbol.TradingClass != null)
+                        dict.Add(symbol.TradingClass, ticks);
 
                     if (m_ticksCache.TryGetValue(GetTickCacheKey(symbol), out MinTickData t))
                     {
@@ -94,7 +95,7 @@ namespace IB
                                 {
                                     foreach (var item in list)
                                         if (item != null)
-                                            ticks.Add(item.LowEdge, item.Increment);
+                                            ticks[item.LowEdge] = item.Increment;
                                 }
                             }
                         }
@@ -129,7 +130,7 @@ namespace IB
                                 {
                                     foreach (var item in list)
                                         if (item != null)
-                                            ticks.Add(item.LowEdge, item.Increment);
+                                            ticks[item.LowEdge] = item.Increment;
                                 }
                             }
                         }
