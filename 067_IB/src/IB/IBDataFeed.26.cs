@@ -19,6 +19,7 @@ namespace IB
         {
             while (!EXIT_THREADS.Value)
             {
+                int threadrequestid = -1;
                 try
                 {
                     Thread.Sleep(100);
@@ -26,7 +27,7 @@ namespace IB
 
                     // Ids come from an increasing counter, so taking the smallest key serves
                     // requests in the order they were issued.
-                    int threadrequestid = m_threadHistoryRequests.Keys.Min();
+                    threadrequestid = m_threadHistoryRequests.Keys.Min();
                     Tuple<DataFeed.ChartSelection, Guid, bool> request;
                     m_threadHistoryRequests.TryRemove(threadrequestid, out request);
 
@@ -39,6 +40,11 @@ namespace IB
                 catch (Exception ex)
                 {
                     Logger.DFIB.Error(ex);
+                    if (threadrequestid != -1)
+                    {
+                        m_threadHistoryResults.TryAdd(threadrequestid, null);
+                        m_threadHistoryCompleteEvent.Set();
+                    }
                 }
             }
 
