@@ -182,14 +182,13 @@ namespace IB
           Logger.DFIB.ErrorFormat(Consts.WRONG_HISTORICAL_DATA, reqId.ToString(), date);
           return;
         }
-        // For TRADES only WAP is kept, scaled by 100 as a flat bar with no volume. A NaN WAP fails
-        // the test and the bar is dropped.
+        // For TRADES the full bar with open, high, low, close and volume is kept when all four
+        // prices are positive.
         if (parameters?.WhatToShow == Consts.TRADES)
         {
-          if (WAP > double.Epsilon)
+          if (open > double.Epsilon && high > double.Epsilon && low > double.Epsilon && close > double.Epsilon)
           {
-            WAP *= SCALE;
-            DataFeed.Bar bar = new DataFeed.Bar(moment, WAP, WAP, WAP, WAP, 0d, 0L);
+            DataFeed.Bar bar = new DataFeed.Bar(moment, open, high, low, close, volume, count);
             historyResponse.Data.Add(bar);
           }
         }
