@@ -116,8 +116,10 @@ namespace IB
         public double GetPrevTick(MultiLegSymbol selection, double price)
         {
             var minTick = GetMinTick(selection, price);
-            // Subtracts one tick from the floored price: with minTick 0.25, 10.25 gives 10.00.
-            return Math.Floor(price / minTick) * minTick - minTick;
+            // Moves to the tick strictly below: with minTick 0.25, 10.30 gives ceiling(41.2) = 42,
+            // so 10.50 - 0.25 = 10.25, and 10.25 gives 10.00. The quotient is rounded first so a
+            // price on a tick, such as 4.001 with minTick 0.001, is not pushed up a tick.
+            return Math.Ceiling(Math.Round(price / minTick, 9)) * minTick - minTick;
         }
 
         public void QuoteRequest(MultiLegSymbol Selection)
