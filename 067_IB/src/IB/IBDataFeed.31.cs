@@ -120,7 +120,7 @@ namespace IB
             // Ids below 1 take the next value of the counter, and the counter is advanced after
             // the read, so each new order gets a different id.
             if (orderId < 1)
-                orderId = m_OrderID++;
+                orderId = System.Threading.Interlocked.Increment(ref m_OrderID) - 1;
 
             msgObj.OrderID = orderId.ToString();
             // TryAdd leaves an existing entry in place, so for a reused id the order and request
@@ -144,8 +144,15 @@ namespace IB
             // Read the sender into a local once, so a concurrent change of the field cannot null
             // it between the check and the call.
             var clientSender = m_clientSender;
-            if (clientSender != null)
-                clientSender.EnqueuePlaceOrder(orderId, contractReq, orderReq);
+            if (clientSender == null)
+            {
+                Error = "Not connected";
+                Logger.DFIB.ErrorFormat(Properties.Resources.SendOrder, Error);
+                msgObj.RejectedReason = Error;
+                msgObj.Status = OrderStatus.NoExec;
+                return false;
+            }
+            clientSender.EnqueuePlaceOrder(orderId, contractReq, orderReq);
 
             // Listeners are notified only after the place request is queued. Smart move and
             // brackets start after that notification.
