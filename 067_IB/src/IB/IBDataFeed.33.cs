@@ -21,14 +21,13 @@ namespace IB
                     return null;
                 }
                 var newContract = new Contract();
-                // The update delegate keeps the existing entry, so value is newContract only when
-                // this call added the key. Any other result is a contract already cached for this
-                // spread.
-                value = m_multiLegContractCache.AddOrUpdate(Selection.Identifier, newContract, (x, y) => y);
-                if (!ReferenceEquals(value, newContract) && value != null)
+                // A contract already cached for this spread is returned as is. Otherwise the
+                // contract is built here and cached only once it is complete.
+                if (m_multiLegContractCache.TryGetValue(Selection.Identifier, out value) && value != null)
                 {
                     return value;
                 }
+                value = newContract;
                 var stringBuilder = new StringBuilder();
                 foreach (var keyValuePair in Selection)
                 {
@@ -129,6 +128,7 @@ namespace IB
                     };
                     value.ComboLegs.Add(comboLeg);
                 }
+                value = m_multiLegContractCache.AddOrUpdate(Selection.Identifier, newContract, (x, y) => y ?? newContract);
             }
             catch (Exception exception)
             {
