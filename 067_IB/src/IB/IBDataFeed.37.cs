@@ -243,7 +243,7 @@ namespace IB
 
                         // Count is read without the lock only as a cheap pre-check; the real
                         // snapshot is taken under the lock.
-                        if (m_ticksToNotify.Count >= 1 && RealTimeNotifications.Value)
+                        if ((m_ticksToNotify.Count >= 1 || m_domToNotify.Count >= 1) && RealTimeNotifications.Value)
                         {
                             Dictionary<Tick, int> ticksToNotify;
                             lock (m_ticksToNotifyLocker)
