@@ -20,19 +20,18 @@ namespace IB
 
             List<string> statements = new List<string>
             {
-                "create table contract_details (id integer primary key autoincrement, conId int, symbol text, localSymbol text, trading_class text, startDate datetime, expiryDate datetime, timeZoneId text, primary_exchange text, primary_exch_id text, primary_exch_names text, orderTypes text, sec_type text,con_id int, expired boolean, multiplier float, exchange text, currency text, "
+                "create table if not exists contract_details (id integer primary key autoincrement, conId int, symbol text, localSymbol text, trading_class text, startDate datetime, expiryDate datetime, timeZoneId text, primary_exchange text, primary_exch_id text, primary_exch_names text, orderTypes text, sec_type text,con_id int, expired boolean, multiplier float, exchange text, currency text, "
                     + "frequency text, long_description text, market_data_availability text, market_data_type text, min_tick float, notes text, price_magnifier int, product_type text, sector text, "
                     + "security_id_type1 text, security_id1 text, security_id_type2 text, security_id2 text, "
                     + "security_id_type3 text, security_id3 text, secType text, stock_ratio float, "
                     + "strike float, subcat text, underconid int, unique(symbol, localSymbol, secType, exchange, primary_exchange, currency, multiplier, trading_class, strike))",
-                "create table active_futures (id integer primary key autoincrement, symbol_name text, con_id int, symbol text, expiry date, primary_exchange text)",
-                "create table active_options (id integer primary key autoincrement, symbol_name text, con_id int, symbol text, expiry date, primary_exchange text)",
-                "create table migration_info (migrationDateTime datetime, migratedTo text, migratedFrom text)"
+                "create table if not exists active_futures (id integer primary key autoincrement, symbol_name text, con_id int, symbol text, expiry date, primary_exchange text)",
+                "create table if not exists active_options (id integer primary key autoincrement, symbol_name text, con_id int, symbol text, expiry date, primary_exchange text)",
+                "create table if not exists migration_info (migrationDateTime datetime, migratedTo text, migratedFrom text)"
             };
 
-            // Every create statement runs in one transaction, so the batch is all-or-nothing. If
-            // any of these tables already exists, the whole batch rolls back and none of the
-            // others are created in that call.
+            // Every create statement runs in one transaction, so the batch is all-or-nothing.
+            // Tables that already exist are skipped, so the missing ones are still created.
             SQLiteTransaction transaction = db.BeginTransaction();
             try
             {
@@ -199,11 +198,11 @@ namespace IB
                             {
                                 while (reader.Read())
                                 {
-                                    // A null symbol or conId makes the typed getter throw, which
-                                    // rolls back every row copied so far. Only localSymbol and
-                                    // expiryDate are allowed to be null.
+                                    // A null symbol makes the typed getter throw, which
+                                    // rolls back every row copied so far. Only conId, localSymbol
+                                    // and expiryDate are allowed to be null.
                                     symbolNameParameter.Value = reader.GetString(0);
-                                    conIdParameter.Value = reader.GetInt32(1);
+                                    conIdParameter.Value = reader.IsDBNull(1) ? (object)DBNull.Value : reader.GetInt32(1);
                                     symbolParameter.Value = reader.IsDBNull(2) ? (object)DBNull.Value : reader.GetString(2);
                                     expiryParameter.Value = reader.IsDBNull(3) ? DBNull.Value : (object)reader.GetDateTime(3);
 
