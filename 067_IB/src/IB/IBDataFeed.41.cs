@@ -179,7 +179,7 @@ namespace IB
                     optionChainItem.Strike = contractDetails.Contract.Strike * localMultiplier;
                     // Trading classes starting with "W" (any case) are marked weekly, all others
                     // monthly.
-                    optionChainItem.Series = contractDetailsContract.TradingClass.ToUpper().StartsWith("W") ? OptionSeries.opmWeekly : OptionSeries.opmMonthly;
+                    optionChainItem.Series = (contractDetailsContract.TradingClass ?? string.Empty).ToUpper().StartsWith("W") ? OptionSeries.opmWeekly : OptionSeries.opmMonthly;
 
                     optionChainItem.Symbol = acceptedSelectionItem;
                     optionChainItem.Symbol.PointValue = selection.OptionsData.PointValue;
