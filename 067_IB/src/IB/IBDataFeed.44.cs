@@ -71,7 +71,7 @@ namespace IB
                                     continue;
                                 // Keyed by LowEdge, so the increment bands stay in ascending price
                                 // order.
-                                map.Add(t.LowEdge, t.Increment);
+                                map[t.LowEdge] = t.Increment;
                             }
                         }
                     }
@@ -111,7 +111,7 @@ namespace IB
                                 {
                                     if (t == null)
                                         continue;
-                                    map.Add(t.LowEdge, t.Increment);
+                                    map[t.LowEdge] = t.Increment;
                                 }
                             }
                         }
