@@ -103,7 +103,7 @@ namespace IB
 							}
 							// A missing or unparsable expiry counts as never expiring.
 							DateTime expires = DateTime.MaxValue;
-							string expiresText = dataReader.IsDBNull(3) ? string.Empty : dataReader.GetString(3);
+							string expiresText = dataReader.IsDBNull(2) ? string.Empty : dataReader.GetString(2);
 							if(!string.IsNullOrEmpty(expiresText) && !DateTime.TryParseExact(
 								expiresText,
 								DateTimeFormatInfo.InvariantInfo.SortableDateTimePattern,
