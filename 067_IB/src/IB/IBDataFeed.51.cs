@@ -209,7 +209,7 @@ namespace IB
                     // The trading class is appended only when present, so names without one stay
                     // as the bare series, strike and expiry.
                     if (!string.IsNullOrWhiteSpace(part.TradingClass))
-                        sb.Append('[').Append(part.TradingClass).Append(')');
+                        sb.Append('[').Append(part.TradingClass).Append(']');
 
                     optionElement.Symbol.Name = sb.ToString();
                     optionElement.Symbol.TickID = selection.OptionsData.TickID;
