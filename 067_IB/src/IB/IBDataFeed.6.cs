@@ -208,7 +208,17 @@ VALUES (@conid,@lmdate,@days)
                 // ShowDialog is not disposed by Close, so it is disposed on the owner's thread.
                 if (null != progress)
                 {
-                    progress.Close();
+                    if (owner != null)
+                    {
+                        owner.Invoke(new MethodInvoker(delegate
+                        {
+                            progress.Close();
+                        }));
+                    }
+                    else
+                    {
+                        progress.Close();
+                    }
                     if (modal)
                     {
                         owner?.Invoke(new MethodInvoker(delegate
