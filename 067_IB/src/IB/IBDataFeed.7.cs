@@ -123,7 +123,8 @@ namespace IB
                         {
                             bool need_to_rollback = false;
                             int c = 0;
-                            using (MySql.Data.MySqlClient.MySqlCommand select_cmd = new MySql.Data.MySqlClient.MySqlCommand("SELECT [symbol],[db],[first_available],[last_available] FROM IB_CONTRACTS WHERE `TIME_STAMP` >= @PARAM1 ORDER BY symbol DESC LIMIT @PARAM2 OFFSET @PARAM3", remote_connection))
+                            int rows_read = 0;
+                            using (MySql.Data.MySqlClient.MySqlCommand select_cmd = new MySql.Data.MySqlClient.MySqlCommand("SELECT `symbol`,`db`,`first_available`,`last_available` FROM IB_CONTRACTS WHERE `TIME_STAMP` >= @PARAM1 ORDER BY symbol DESC LIMIT @PARAM2 OFFSET @PARAM3", remote_connection))
                             {
                                 select_cmd.Parameters.Add(new MySql.Data.MySqlClient.MySqlParameter("PARAM1", MySql.Data.MySqlClient.MySqlDbType.DateTime)
                                 {
@@ -163,6 +164,7 @@ namespace IB
                                                 insert_cmd.Parameters.Add(p4);
                                                 while (r3.Read())
                                                 {
+                                                    rows_read++;
                                                     string symbol = (!r3.IsDBNull(0)) ? r3.GetString(0) : string.Empty;
                                                     int db = (r3.IsDBNull(1) ? (-1) : r3.GetInt32(1));
                                                     // Rows with a missing or empty symbol, or a db below
@@ -224,10 +226,10 @@ namespace IB
                             {
                                 progress.NotifyProgress((int)total_count, (int)results_count);
                             }
-                            // A page is taken as full when 5000 rows were written from it. Only
+                            // A page is taken as full when 5000 rows were read from it. Only
                             // then is OFFSET moved on by 5000, so the second page reads rows 5000
                             // to 9999. Any smaller count ends the loop.
-                            if (c >= 5000)
+                            if (rows_read >= 5000)
                             {
                                 limit_start += 5000;
                                 continue;
