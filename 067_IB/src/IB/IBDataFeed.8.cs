@@ -88,7 +88,7 @@ namespace IB
                 // each settings file that asks for an update.
                 if (IBSettings.Default.NeedSettingsUpdate)
                 {
-                    IBSettings.Default.Reload();
+                    IBSettings.Default.Upgrade();
                     IBSettings.Default.NeedSettingsUpdate = false;
                     IBSettings.Default.Save();
                 }
