@@ -47,6 +47,9 @@ namespace IB
                 if (IB_Client == null)
                     IB_Client = new EClientSocket(this, Signal);
 
+                // Cleared before connecting, so a true value left from an earlier session
+                // cannot end the wait.
+                m_managedAccountsReceived.Value = false;
                 IB_Client.eConnect(loginControl.GetUserName(), port, loginControl.ParseStatusValue());
 
                 if (!IsLocalHost(loginControl.GetUserName()))
@@ -117,9 +120,6 @@ namespace IB
                 m_clientSender.AddDisconnected(new EventHandler(OnClientSenderDisconnected));
                 LoadHistoryRequestsInfo();
 
-                // Cleared before the request is sent, so a true value left from an earlier session
-                // cannot end the wait.
-                m_managedAccountsReceived.Value = false;
                 m_clientSender?.EnqueueCurrentTime();
                 while (true)
                 {
@@ -127,7 +127,10 @@ namespace IB
                     // the 10 s handshake wait. Leaving here goes through finally with loggedIn
                     // still false.
                     if ((DateTime.Now - loginTime).TotalSeconds > 30)
+                    {
+                        IB_Client.eDisconnect();
                         return false;
+                    }
 
                     System.Threading.Thread.Sleep(1);
 
