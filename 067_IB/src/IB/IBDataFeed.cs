@@ -35,9 +35,9 @@ namespace IB
                         {
                             continue;
                         }
-                        XmlElement accountElement = xmlNode["//ListOfAccounts/groups/ns/value"];
+                        XmlElement accountElement = xmlNode.SelectSingleNode(".//ListOfAccounts/groups/ns/value") as XmlElement;
                         string account = (accountElement == null) ? null : accountElement.InnerText;
-                        XmlElement nameElement = xmlNode["//ListOfAccounts/groups/ns/name"];
+                        XmlElement nameElement = xmlNode.SelectSingleNode(".//ListOfAccounts/groups/ns/name") as XmlElement;
                         string name = (nameElement == null) ? null : nameElement.InnerText;
                         if (string.IsNullOrEmpty(account))
                         {
