@@ -265,7 +265,7 @@ namespace IB
                 }
             }
 
-            return contracts.AsReadOnly();
+            return contracts == null ? null : contracts.AsReadOnly();
         }
     }
 }
