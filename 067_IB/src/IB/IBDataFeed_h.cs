@@ -487,6 +487,11 @@ namespace IB
                 }
 
                 response.Data = HistoryFinalization(ref response.Data, ref Selection);
+                if (response.Data == null)
+                {
+                    response.Error = ItemGridControl.ReadResourceString(79190129, 26, 3);
+                }
+
                 return response;
             }
             catch (Exception e)
