@@ -237,10 +237,10 @@ namespace IB
             switch (columnValue)
             {
                 case ColumnId.TimePeriod:
-                    // The escaped separators stay literal in every culture. "h" is the 12-hour
+                    // The escaped separators stay literal in every culture. "H" is the 24-hour
                     // hour without padding, so 09:05:07 on day 3 of month 11 prints as "9:05:07
                     // 3/11/" followed by the four-digit year.
-                    e.FormattedValue = bar.Date.ToString(@"h\:mm\:ss d\/M\/yyyy");
+                    e.FormattedValue = bar.Date.ToString(@"H\:mm\:ss d\/M\/yyyy");
                     break;
                 case ColumnId.Open:
                     // Prices always show five decimals with a dot, so 1.2 appears as "1.20000" in
@@ -529,6 +529,13 @@ namespace IB
             this.populateHistoricalData();
         }
 
+        private void itemSave_Click(object sender, EventArgs e)
+        {
+            // Each cell edit is written to the store when it ends, so only the active control is
+            // validated here.
+            this.Validate();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && this.components != null)
@@ -694,7 +701,7 @@ namespace IB
             this.itemSave.Name = "searchToolStripMenuItem";
             this.itemSave.Size = new System.Drawing.Size(215, 22);
             this.itemSave.Text = "Save";
-            this.itemSave.Click += btnDownload_Click;
+            this.itemSave.Click += itemSave_Click;
             // 
             // frmEditHistoricalData
             // 
