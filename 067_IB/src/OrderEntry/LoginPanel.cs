@@ -112,9 +112,10 @@ namespace OrderEntry
             controlGroup.LayoutPanel.SetColumnSpan(otpSecretTextBox, 2);
             controlGroup.LayoutPanel.Visible = true;
             controlGroup.LayoutPanel.BringToFront();
-            // Switching layout replaces whatever is in the OTP box, including a value loaded from
-            // the file.
-            otpSecretTextBox.Text = ChartOrderForm.DecodeResourceString(null, 32550923, 0, 5L);
+            // Switching layout fills the OTP box with a built-in value only when it is empty, so an
+            // entered value or one loaded from the file is kept.
+            if (string.IsNullOrEmpty(otpSecretTextBox.Text))
+                otpSecretTextBox.Text = ChartOrderForm.DecodeResourceString(null, 32550923, 0, 5L);
         }
 
         public override void LargeLayout()
@@ -137,9 +138,10 @@ namespace OrderEntry
             smallLayoutPanel.SetColumnSpan(otpSecretTextBox, 2);
             smallLayoutPanel.Visible = true;
             smallLayoutPanel.BringToFront();
-            // This restores a different built-in OTP value than SmallLayout does, so the text
-            // depends on which layout was applied last.
-            otpSecretTextBox.Text = OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943425, 6);
+            // An empty OTP box gets a different built-in value than SmallLayout gives, so an empty
+            // box's text depends on which layout was applied last.
+            if (string.IsNullOrEmpty(otpSecretTextBox.Text))
+                otpSecretTextBox.Text = OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943425, 6);
         }
 
         /// <summary> 
