@@ -695,7 +695,7 @@ namespace OrderEntry
                   command.Prepare();
                   // Parameters are cleared and created again for every bar, so each execution
                   // carries only the current bar's values.
-                  for (int i = 0; i < bars.Count - 1; i++)
+                  for (int i = 0; i < bars.Count; i++)
                   {
                      Bar bar = bars[i];
                      command.Parameters.Clear();
