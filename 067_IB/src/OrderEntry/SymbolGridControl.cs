@@ -262,7 +262,7 @@ namespace OrderEntry
         public void SetSelectedIds(IList<int> b)
         {
             // Passing null when nothing is stored keeps the state unchanged.
-            if (b == null && (categoryIds == null || categoryIds.Count < 1))
+            if (b == null && categoryIds == null)
                 return;
 
             // Same ids in any order count as unchanged, so the stored list is kept; duplicates are
