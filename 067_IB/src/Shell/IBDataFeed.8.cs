@@ -374,11 +374,13 @@ namespace IB
                                 continue;
 
                             DataFeed.SymbolSelection target;
-                            // If the symbol has saved edits, the stored edited selection is used
-                            // as the key instead of the clone. Its BrokerOrderParameters are then
-                            // set on that stored object itself.
+                            // If the symbol has saved edits, a copy of the stored edited selection
+                            // is used as the key instead of the clone. Its BrokerOrderParameters are
+                            // then set on that copy.
                             if (!Feed.m_editedSymbols.TryGetValue(selection.Symbol, out target))
                                 target = selection;
+                            else if (target != null)
+                                target = target.CreateCopy();
                             // TryGetValue can succeed with a null stored value, so this falls back
                             // to the clone.
                             if (target == null)
