@@ -244,7 +244,7 @@ internal sealed class ContractEditor : UserControl
 			double strike = 0.0;
 			if (designer.expiryTextBox.Enabled && !string.IsNullOrEmpty(designer.expiryTextBox.Text))
 			{
-				double parsed = Convert.ToDouble(designer.expiryTextBox.Text);
+				double parsed = Convert.ToDouble(designer.expiryTextBox.Text, CultureInfo.InvariantCulture);
 				strike = double.IsNaN(parsed) ? 0.0 : parsed;
 			}
 			// CategoryID and CurrencyID stay -1 when no entry matches the displayed type
