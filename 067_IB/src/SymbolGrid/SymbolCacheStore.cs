@@ -118,8 +118,8 @@ namespace SymbolGrid
                     {
                         while (reader.Read())
                         {
-                            int securityID = reader.GetInt32(2);
-                            int start = reader.GetInt32(3);
+                            int securityID = reader.GetInt32(0);
+                            int start = reader.GetInt32(1);
 
                             // With duplicate security rows the last row read wins.
                             StartDownloadDate.AddOrUpdate(securityID, start, (b, c) => start);
@@ -141,8 +141,8 @@ namespace SymbolGrid
                     {
                         while (reader.Read())
                         {
-                            int securityID = reader.GetInt32(2);
-                            int start = reader.GetInt32(3);
+                            int securityID = reader.GetInt32(0);
+                            int start = reader.GetInt32(1);
 
                             // Rows from the last-update table go into SecondaryIdMap; duplicates
                             // keep the last value.
@@ -165,8 +165,8 @@ namespace SymbolGrid
                     {
                         while (reader.Read())
                         {
-                            int securityID = reader.GetInt32(2);
-                            int start = reader.GetInt32(3);
+                            int securityID = reader.GetInt32(0);
+                            int start = reader.GetInt32(1);
 
                             // Rows from the required-years table go into TypeIdMap; duplicates
                             // keep the last value.
@@ -206,7 +206,7 @@ namespace SymbolGrid
                             {
                                 // Broker-cost rows become FutureComboItems entries, with the
                                 // description as text and the id as value.
-                                FutureComboItems.Add(new ComboItem(reader.GetString(2), reader.GetInt32(0)));
+                                FutureComboItems.Add(new ComboItem(reader.GetString(1), reader.GetInt32(0)));
                             }
                             reader.Close();
                         }
@@ -227,7 +227,7 @@ namespace SymbolGrid
                             {
                                 // Market rows become ComboItems entries, with the description as
                                 // text and the id as value.
-                                ComboItems.Add(new ComboItem(reader.GetString(2), reader.GetInt32(0)));
+                                ComboItems.Add(new ComboItem(reader.GetString(1), reader.GetInt32(0)));
                             }
                             reader.Close();
                         }
