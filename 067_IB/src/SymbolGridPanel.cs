@@ -42,7 +42,7 @@ namespace App . Trading {
             double x = Convert . ToDouble ( b ) ;
             if ( double . IsNaN ( x ) )
                 return true ;
-            return TextEquals ( x . ToString ( CultureInfo . CurrentCulture ) , c . ToString ( CultureInfo . InvariantCulture ) ) ;
+            return TextEquals ( x . ToString ( CultureInfo . InvariantCulture ) , c . ToString ( CultureInfo . InvariantCulture ) ) ;
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace App . Trading {
             } catch ( InvalidCastException ) {
 
                 // In case b is not a valid DateTime.
-                return TextEquals ( b . ToString ( ) , c . Value . ToString ( "yyyyMMdd hh:mm:ss" ) ) ;
+                return TextEquals ( b . ToString ( ) , c . Value . ToString ( "yyyyMMdd HH:mm:ss" ) ) ;
             }
         }
 
