@@ -52,11 +52,10 @@ namespace App.Feed
             }
             this.symbolSelections.AddOrUpdate(dictionaryKey, new List<SymbolSelection>(), (k, v) => new List<SymbolSelection>());
             string symbol = symbolSelection.Symbol;
-            // Only the final character of a "_OPTS" suffix is removed before the symbol goes into
-            // the request.
+            // A "_OPTS" suffix is removed before the symbol goes into the request.
             if (symbol.EndsWith("_OPTS"))
             {
-                symbol = symbol.Substring(0, symbol.Length - 1);
+                symbol = symbol.Substring(0, symbol.Length - "_OPTS".Length);
             }
             string s = string.Format(IQFeedAssetInfo.GetSymbolAvailableOptions, symbol, sequence, dictionaryKey);
             this.SendMessage(s);
@@ -89,7 +88,7 @@ namespace App.Feed
             string symbol = symbolSelection.Symbol;
             if (symbol.EndsWith("_OPTS"))
             {
-                symbol = symbol.Substring(0, symbol.Length - 1);
+                symbol = symbol.Substring(0, symbol.Length - "_OPTS".Length);
             }
             string s = string.Format(IQFeedAssetInfo.GetSymbolOptionChain, symbol, sequence, dictionaryKey);
             this.SendMessage(s);
