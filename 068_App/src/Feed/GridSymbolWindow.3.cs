@@ -66,14 +66,14 @@ namespace App.Feed
                     {
                         while (reader.Read())
                         {
-                            quote.Exchange = reader.GetString(0);
+                            quote.Exchange = reader.IsDBNull(0) ? string.Empty : reader.GetString(0);
                             if (string.IsNullOrEmpty(quote.Exchange))
                             {
                                 quote.Exchange = symbol;
                             }
                             quote.Market = reader.GetString(1);
-                            quote.Currency = reader.GetString(2);
-                            quote.Sector = reader.GetString(3);
+                            quote.Currency = Convert.ToString(reader.GetValue(2));
+                            quote.Sector = Convert.ToString(reader.GetValue(3));
                             if (!reader.IsDBNull(4))
                             {
                                 quote.Industry = reader.GetString(4);
