@@ -130,9 +130,9 @@ namespace App.Feed
 		}
 
 		[SecuritySafeCritical]
-		internal static void NotifySubscriptionCompleted<T0, T1>(T0 callback, T1 selection, SubscriptionConnectionResult result, char key, short salt) where T0 : OnSubscriptionCompletedDelegate where T1 : SymbolSelection
+		internal static void NotifySubscriptionCompleted<T0, T1>(T0 callback, T1 selection, SubscriptionConnectionResult result, char key, short salt) where T0 : class where T1 : SymbolSelection
 		{
-			((OnSubscriptionCompletedDelegate)callback)(selection, result);
+			((OnSubscriptionCompletedDelegate)(object)callback)(selection, result);
 		}
 
 		[SecuritySafeCritical]
