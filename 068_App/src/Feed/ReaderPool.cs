@@ -102,9 +102,17 @@ namespace App.Feed
                         System.Threading.Thread.Sleep(10);
                     }
                 }
+                catch (ObjectDisposedException e)
+                {
+                    // A disposed socket is never read again, so the loop ends here instead of
+                    // failing on every pass.
+                    Logger.DFIQFeed.Error(e);
+                    return;
+                }
                 catch (Exception e)
                 {
                     Logger.DFIQFeed.Error(e);
+                    System.Threading.Thread.Sleep(10);
                 }
             }
         }
