@@ -284,14 +284,18 @@ namespace App.Feed
 				while (text.Length > 0)
 				{
 					index = text.IndexOf(Consts.LINE_SEPARATOR);
-					// A separator at index 0 or none at all leaves the whole remainder buffered in
+					// No separator at all leaves the whole remainder buffered in
 					// Description for the next chunk, so a partial line is kept until its
-					// separator arrives. An empty line at the head of the buffer is also held back
-					// this way, and everything after it waits with it.
-					if (index <= 0)
+					// separator arrives. An empty line at the head of the buffer is skipped.
+					if (index < 0)
 					{
 						_worker.Description = text;
 						text = string.Empty;
+						continue;
+					}
+					if (index == 0)
+					{
+						text = text.Substring(1);
 						continue;
 					}
 
