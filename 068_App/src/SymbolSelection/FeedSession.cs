@@ -173,10 +173,9 @@ namespace App.SymbolSelection
             entries2.AddOrUpdate(a_bars, CacheState.EofOnly, (key, appending) => appending);
             entries.AddOrUpdate(a_bars, new ByteTable(), (key, command) => command);
 
-            // The generated key is passed as a third argument but the format has only two
-            // placeholders, so it is not written into this request; only symbol and bar count are
-            // sent.
-            var msg = string.Format("HIHD,{0},{1},,0,,,1,,,s\r\n",
+            // The generated key is written into this request after the symbol and bar count, so
+            // the response can be matched to its cache entry.
+            var msg = string.Format("HIHD,{0},{1},,0,,,1,{2},,s\r\n",
                 chartSelection.SymbolSelection.Symbol, chartSelection.BarsCount, a_bars);
 
             SendPayload(msg);
@@ -201,9 +200,9 @@ namespace App.SymbolSelection
             entries2.AddOrUpdate(a_bars, CacheState.BeginOnly, (key, appending) => appending);
             entries.AddOrUpdate(a_bars, new ByteTable(), (key, command) => command);
 
-            // Same as the request above without the trailing fields; the key is again not included
+            // Same as the request above without the trailing fields; the key is again included
             // in the sent text.
-            var msg = string.Format("HIHD,{0},{1},,0,,,1\r\n", chartSelection.SymbolSelection.Symbol, chartSelection.BarsCount, a_bars);
+            var msg = string.Format("HIHD,{0},{1},,0,,,1,{2}\r\n", chartSelection.SymbolSelection.Symbol, chartSelection.BarsCount, a_bars);
             SendPayload(msg);
 
             return a_bars;
