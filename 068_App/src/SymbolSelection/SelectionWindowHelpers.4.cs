@@ -122,6 +122,8 @@ namespace App.SymbolSelection
                 refresher.Query = this;
                 refresher.Symbols = new List<string>();
 
+                try
+                {
                 using (SQLiteCommand command = new SQLiteCommand(CommandText, Owner.context.Session.Connection))
                 {
                     // Each parameter is added only when set, so the command text must reference
@@ -149,6 +151,21 @@ namespace App.SymbolSelection
                         }
                         QuoteRecord.CloseReader<DbDataReader>(reader, 'ϖ', 'Ϡ');
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    zalneBex.Logger.DFIQFeed.Error(ex);
+                    if (Owner.IsDisposed || Owner.Disposing)
+                    {
+                        return;
+                    }
+                    Owner.Invoke(new MethodInvoker(delegate
+                    {
+                        Owner.SetControlsEnabled(true);
+                        Owner.context.BusyIndicator.Visible = false;
+                    }));
+                    return;
                 }
 
                 // The window may have closed while the query ran; Invoke on a disposed control
@@ -199,8 +216,8 @@ namespace App.SymbolSelection
                 {
                     ChangeTimer<System.Threading.Timer>(Query.Owner.context.RefreshTimer, 250, 250, 439, 'Ʋ');
                 }
-                // Controls and the busy indicator are restored only on this success path; if the
-                // query throws, they stay disabled and the indicator stays visible.
+                // Controls and the busy indicator are restored here on the success path; if the
+                // query throws, LoadSymbols restores them instead.
                 Query.Owner.SetControlsEnabled(true);
                 Query.Owner.context.BusyIndicator.Visible = false;
             }
