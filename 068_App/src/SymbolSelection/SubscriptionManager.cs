@@ -503,12 +503,12 @@ namespace App.SymbolSelection
         }
 
         /// <summary>
-        /// Commands are sent as UTF-8 with no line ending added here. When there is no socket, zero
+        /// Commands are sent as UTF-8 with a line ending added here. When there is no socket, zero
         /// bytes count as sent and the mismatch is logged rather than thrown.
         /// </summary>
         private void SendCommand(string text)
         {
-            var data = Encoding.UTF8.GetBytes(text);
+            var data = Encoding.UTF8.GetBytes(text + "\r\n");
 
             int length = data.Length;
             try
