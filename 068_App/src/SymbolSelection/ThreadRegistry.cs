@@ -21,7 +21,7 @@ namespace App.SymbolSelection
             state.WorkerThread = new Thread(state.RunReceiveLoop);
             // Registering before Start ensures the loop's first membership check finds the
             // session.
-            workers.AddOrUpdate(state.Session, state.WorkerThread, state.GetOrUpdateThread);
+            if (!workers.TryAdd(state.Session, state.WorkerThread)) return;
             state.WorkerThread.Start();
         }
 
@@ -68,9 +68,17 @@ namespace App.SymbolSelection
                         Thread.Sleep(10);
                     }
                 }
+                catch (ObjectDisposedException ex)
+                {
+                    // A disposed socket is never read again, so the loop ends here instead of
+                    // failing on every pass.
+                    Logger.DFIQFeed.Error(ex);
+                    return;
+                }
                 catch (Exception ex)
                 {
                     Logger.DFIQFeed.Error(ex);
+                    Thread.Sleep(10);
                 }
             }
         }
