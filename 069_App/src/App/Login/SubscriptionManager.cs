@@ -155,11 +155,11 @@ namespace App.Login
               bool isNew = true;
               // AddOrUpdate may run the update delegate more than once under contention; it only
               // runs when the key already exists, so isNew stays true just for the first
-              // subscriber of a symbol.
+              // subscriber of a symbol or of a lingering zero entry.
               SubscriptionCounts.AddOrUpdate(request.Selection.Symbol, 1, (key, count) =>
               {
-                isNew = false;
-                return ++count;
+                isNew = count <= 0;
+                return count <= 0 ? 1 : count + 1;
               });
               // Only the first subscriber sends the protocol message; later subscribers just raise
               // the count, so a symbol held by three callers needs three unsubscribes before it is
