@@ -43,10 +43,9 @@ namespace App.OrderEntry
                             AssignList.Remove(PropKey);
                         }
 
-                        // A property whose getter returns null throws here, so one null value
-                        // stops the whole grid from filling. Indexers also throw, as GetValue gets
-                        // no index arguments.
-                        AssignList.Add(PropKey, currentProp.GetValue(SetObj, null).ToString());
+                        // A property whose getter returns null is shown with an empty value.
+                        // Indexers throw, as GetValue gets no index arguments.
+                        AssignList.Add(PropKey, currentProp.GetValue(SetObj, null)?.ToString() ?? string.Empty);
                     }
 
                     if (AssignList.Count > 0)
