@@ -198,12 +198,16 @@ namespace App.OrderEntry
 						{
 							bool isFirst = true;
 							// The add value 1 is used only when the symbol is new; the update
-							// delegate runs only for an existing key and clears isFirst, so the
-							// command goes out once per symbol. Example: subscribe, subscribe
-							// gives count 2 and one send.
+							// delegate runs only for an existing key and clears isFirst unless the
+							// stored count was 0 or below, so the command goes out once per active
+							// symbol. Example: subscribe, subscribe gives count 2 and one send.
 							subscriptionCounts.AddOrUpdate(state.go.Symbol, 1, delegate(string key, int count)
 							{
-								isFirst = false;
+								isFirst = count <= 0;
+								if (isFirst)
+								{
+									count = 0;
+								}
 								count++;
 								return count;
 							});
