@@ -361,13 +361,13 @@ namespace App.OrderEntry
               // SpecifyKind only relabels the value as UTC without shifting it. A stored
               // 2024-03-15 16:00 stays 16:00 and is just marked UTC.
               expiry = DateTime.SpecifyKind(expiry, DateTimeKind.Utc);
-              // Both branches test the same pair of kinds, so every option and future expiry lands
-              // in both maps. The merge keeps the existing date when CompareDates returns true for
+              // Option expiries land in the options map and future expiries in the futures
+              // map. The merge keeps the existing date when CompareDates returns true for
               // (existing, new), so with repeated ids the surviving value depends on row order and
               // on that helper.
-              if (kind == SymbolCache.ItemKind.Option || kind == SymbolCache.ItemKind.Future)
+              if (kind == SymbolCache.ItemKind.Option)
                 SymbolCache.OptionsExpiryById.AddOrUpdate(key, expiry, (id, existing) => ComboHelpers.CompareDates(existing, expiry, 595, 610) ? existing : expiry);
-              if (kind == SymbolCache.ItemKind.Option || kind == SymbolCache.ItemKind.Future)
+              if (kind == SymbolCache.ItemKind.Future)
                 SymbolCache.FuturesExpiryById.AddOrUpdate(key, expiry, (id, existing) => ComboHelpers.CompareDates(existing, expiry, 535, 550) ? existing : expiry);
             }
             mySqlDataReader.Close();
