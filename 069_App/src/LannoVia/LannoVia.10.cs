@@ -117,14 +117,6 @@ namespace LannoVia
                 // to the list already stored for the market.
                 tipiCache.AddOrUpdate(ss.IW_Market, cached, (key, list) => cached);
             }
-            foreach (var item in tipiCache)
-            {
-                if (item.Value is null) continue;
-                foreach (var tipi in item.Value)
-                {
-                    ReloadFutures(item.Key, tipi);
-                }
-            }
             List<int> marketEntries = selection.MarketIDs;
             ConcurrentDictionary<DateTime, DateTime> closingCache = new ConcurrentDictionary<DateTime, DateTime>();
             string sDatabase = System.IO.Path.Combine(UserFolders.AppData, @"Data\DV\IW_FUTURES.db");
@@ -139,6 +131,14 @@ namespace LannoVia
                 // between calls.
                 using (SQLiteCommand cmd = new SQLiteCommand("delete from futures", cn)) { cmd.ExecuteNonQuery(); }
                 using (SQLiteCommand cmd = new SQLiteCommand("delete from metadata", cn)) { cmd.ExecuteNonQuery(); }
+                foreach (var item in tipiCache)
+                {
+                    if (item.Value is null) continue;
+                    foreach (var tipi in item.Value)
+                    {
+                        ReloadFutures(item.Key, tipi);
+                    }
+                }
 
                 foreach (var instrument in selection.FuturesData)
                 {
@@ -148,7 +148,7 @@ namespace LannoVia
 
                     try
                     {
-                        using (SQLiteCommand readInstr = new SQLiteCommand("select count(Symbol) C from futures where market=@market and type=@type", cn))
+                        using (SQLiteCommand readInstr = new SQLiteCommand("select * from futures where market=@market and type=@type", cn))
                         {
                             readInstr.Parameters.Add(new SQLiteParameter("market") { DbType = System.Data.DbType.String, Value = instrument.IW_Market });
                             readInstr.Parameters.Add(new SQLiteParameter("type") { DbType = System.Data.DbType.String, Value = instrument.IW_Type });
