@@ -230,6 +230,7 @@ namespace LannoVia
                         // A reply shorter than the prefix carries no data.
                         if (rspString.Length < PREFIX_OPT_MSG_IN.Length) {  return; }
                         int offset = rspString.LastIndexOf('\x07');
+                        if (offset < PREFIX_OPT_MSG_IN.Length) { return; }
                         // Keeps the text between the reply prefix and the last '\x07' separator.
                         // Everything after that separator is dropped before splitting into lines.
                         rspString = rspString.Substring(PREFIX_OPT_MSG_IN.Length, offset - PREFIX_OPT_MSG_IN.Length);
@@ -307,7 +308,7 @@ namespace LannoVia
                     // The series code is the second word of the market name. Codes 1, 2, 3, 6 and
                     // 7 are calls, 4 and 5 are puts. Any other value, or a non-numeric word,
                     // leaves the series unset.
-                    if (Int32.TryParse(optDatafeedNameS[1], out int code))
+                    if (optDatafeedNameS.Length > 1 && Int32.TryParse(optDatafeedNameS[1], out int code))
                     {
                         switch (code)
                         {
