@@ -63,9 +63,13 @@ namespace LannoVia
 
                     // The old order is cancelled only after the replacement is prepared and
                     // linked, so a failed preparation leaves the live order untouched; a failed
-                    // cancel returns false with the replacement already linked but not yet sent.
+                    // cancel links the old order back in place of the unsent replacement and
+                    // returns false.
                     if (!INT_CancelAndWait(PreviousOrderID, out executed1, out Error))
+                    {
+                        ReplaceLiveOrder(iori, iori);
                         return false;
+                    }
 
                     if (iori.Status == OrderStatus.Filled)
                     {
