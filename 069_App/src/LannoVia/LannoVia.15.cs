@@ -58,6 +58,8 @@ namespace LannoVia
                         ReconnectSocket();
                     }
 
+                    bytesReceived = 0;
+
                     lock (socketLock)
                     {
                         try
@@ -98,12 +100,12 @@ namespace LannoVia
                         catch (Exception ex)
                         {
                             Logger.DFIWBank.Error(ex);
+                            isReconnecting = true;
                         }
                     }
 
-                    // bytesReceived is not reset between passes, so after one read an idle pass
-                    // with the socket gone still sees the old count and parses the old buffer
-                    // again.
+                    // bytesReceived is reset at the start of each pass, so only bytes read on
+                    // this pass are parsed.
                     if (bytesReceived > 0)
                     {
                         List<Message> messages = MessageParser.ParseRawData(buffer, bytesReceived);
