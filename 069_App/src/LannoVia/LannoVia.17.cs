@@ -51,7 +51,8 @@ namespace LannoVia
                         }
                         else
                         {
-                            SymbolSelection s = CreateSymbolSelection(symbol, "SPOT");
+                            SymbolSelection cached = CreateSymbolSelection(symbol, "SPOT");
+                            SymbolSelection s = new SymbolSelection { Symbol = cached.Symbol, SecurityType = cached.SecurityType, DataFeed = cached.DataFeed };
                             s.BrokerOrderParameters = pos.BrokerParameters;
                             string kk = s.DataFeed + s.BrokerOrderParameters[ctlLogin.BROKER_OPERATOR_LOGIN] + s.Symbol;
 
@@ -310,7 +311,8 @@ namespace LannoVia
             {
                 try
                 {
-                    using (System.IO.StreamReader sr = new System.IO.StreamReader("http://" + ip.Split(':')[0] + ":26080/Ticks.xml"))
+                    using (System.Net.WebClient wc = new System.Net.WebClient())
+                    using (System.IO.StreamReader sr = new System.IO.StreamReader(wc.OpenRead("http://" + ip.Split(':')[0] + ":26080/Ticks.xml")))
                     {
                         string[] lines = sr.ReadToEnd().Split('<');
                         // Starts at 1 because the text before the first '<' holds no element.
@@ -319,7 +321,7 @@ namespace LannoVia
                             string[] p = lines[i].Split(' ');
 
                             double prc;
-                            if (double.TryParse(p[2].Split('>')[1].Split('<')[0].Replace('.', ','), out prc))
+                            if (double.TryParse(p[2].Split('>')[1].Split('<')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out prc))
                             {
                                 double o;
                                 // The first price seen for a name is kept; later duplicates are
