@@ -200,6 +200,7 @@ namespace LannoVia
 				m_Socket.NoDelay = true;
 				// The feed and both threads start before the first send, so replies to the opening
 				// messages can already be read and queued.
+				EXIT_THREADS.Value = false;
 				SubscriptionHub.StartFeed(this, m_Socket);
 				Thread th_message = new Thread(ProcessMessages);
 				th_message.Name = SymbolDetailsPanel.DecodeString(1063058138, 2, 31);
@@ -240,6 +241,7 @@ namespace LannoVia
 			catch (Exception exception2)
 			{
 				Logger.DFIWBank.Error(exception2);
+				INT_LogOut(false);
 				success = false;
 			}
 			return success;
