@@ -352,15 +352,14 @@ namespace LannoVia
 
                         if (barValues != null && barValues.Count > 0)
                         {
-                            // Throws on an empty download when a cache exists. The outer catch
-                            // then sets Error, and the cached bars are not returned.
-                            var firstNewBar = bars[0];
+                            // On an empty download all cached bars are kept.
+                            var firstNewBar = bars.Count > 0 ? bars[0] : null;
 
-                            if (firstNewBar != null)
+                            if (firstNewBar != null || bars.Count == 0)
                             {
                                 // Keeps only cached bars older than the first downloaded bar, so
                                 // downloaded data wins where the two overlap.
-                                barValues = barValues.Where(b => b.Date < firstNewBar.Date).ToList();
+                                barValues = barValues.Where(b => firstNewBar == null || b.Date < firstNewBar.Date).ToList();
                                 barValues.Sort();
                                 bars.InsertRange(0, barValues);
                             }
@@ -370,9 +369,9 @@ namespace LannoVia
 
                         if (barCompression != 0)
                         {
-                            // Compression runs here and again after this branch, so bars on this
-                            // path are compressed twice.
+                            // Compression runs here, so it is not repeated after this branch.
                             bars = Bar.CompressBars(bars, barCompression);
+                            barCompression = 0;
                         }
                     }
                     catch (Exception ex)
@@ -440,9 +439,9 @@ namespace LannoVia
                         {
                             var specifiedDate = DateTime.SpecifyKind(bar.Date, DateTimeKind.Unspecified);
 
-                            // Filtered bars end up in local time rather than the zone they arrived
-                            // in, unlike the count-trimmed path above.
-                            bar.Date = TimeZoneInfo.ConvertTime(specifiedDate, TimeZoneInfo.Utc, TimeZoneInfo.Local);
+                            // Filtered bars are moved back to the zone they arrived in, like the
+                            // count-trimmed path above.
+                            bar.Date = TimeZoneInfo.ConvertTime(specifiedDate, TimeZoneInfo.Utc, estTimeZone);
                         }
                     }
                 }
