@@ -49,10 +49,9 @@ namespace LannoVia
                         // A duration above 8 hours makes barsPerDay zero, and the next line then
                         // divides by zero.
                         int barsPerDay = 8 / duration;
-                        // The cast applies to the ceiling only, so the division by 30 is integer
-                        // and truncates; 200 bars at 1 hour (8 per day) gives 25 * 1.4 = 35, then
-                        // 35 / 30 = 1 month.
-                        loadMonths = (int)Math.Ceiling(Selection.BarsCount / barsPerDay * 7d / 5d) / 30;
+                        // The division by 30 happens before rounding up, so 200 bars at 1 hour
+                        // (8 per day) gives 25 * 1.4 = 35, then 35 / 30 rounds up to 2 months.
+                        loadMonths = (int)Math.Ceiling(Selection.BarsCount / barsPerDay * 7d / 5d / 30d);
                         loadMonths = Math.Max(1, loadMonths);
                         if (loadMonths < 12)
                             return String.Format(SymbolDetailsPanel.DecodeString(1063059145, 6, 3), loadMonths);
