@@ -66,8 +66,8 @@ namespace LannoVia
                         using (SQLiteCommand command = new
                         SQLiteCommand($"DELETE FROM [_{tableName.Replace("]", "]]")}] WHERE Timestamp >= (?) and Timestamp <= (?);", historyDB))
                         {
-                            command.Parameters.Add(new SQLiteParameter("", System.Data.DbType.Int64) { Value = maxDT.Ticks });
                             command.Parameters.Add(new SQLiteParameter("", System.Data.DbType.Int64) { Value = minDT.Ticks });
+                            command.Parameters.Add(new SQLiteParameter("", System.Data.DbType.Int64) { Value = maxDT.Ticks });
                             command.ExecuteNonQuery();
                         }
                         //
@@ -78,7 +78,7 @@ namespace LannoVia
                             // for each row.
                             command.Prepare();
                             //
-                            for (int i = 0; i < bars.Count - 1; i++)
+                            for (int i = 0; i < bars.Count; i++)
                             {
                                 Bar bar = bars[i];
                                 if (bar == null)
