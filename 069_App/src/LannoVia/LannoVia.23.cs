@@ -49,8 +49,9 @@ namespace LannoVia
 						foreach (var name in existsFrames)
 						{
 							if (string.IsNullOrEmpty(name)) continue;
-							using (var cmd = new System.Data.SQLite.SQLiteCommand("delete from " + name + " where Header >= @Header", historyDB))
+							using (var cmd = new System.Data.SQLite.SQLiteCommand("delete from " + name + " where Header < @Header", historyDB))
 							{
+								cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Header", DbType.Int64) { Value = checkedAt });
 								cmd.ExecuteNonQuery();
 							}
 						}
@@ -83,16 +84,17 @@ namespace LannoVia
 						try
 						{
 							var bigTables = new Dictionary<string, int>();
-							using (var cmd = new System.Data.SQLite.SQLiteCommand("SELECT tbl_name,(count(*)-" + MAX_ROWS_PER_TABLE + ") cnt FROM sqlite_master WHERE type='index' GROUP BY tbl_name HAVING cnt>0 ORDER BY cnt desc", historyDB))
+							using (var cmd = new System.Data.SQLite.SQLiteCommand("SELECT name FROM sqlite_master WHERE type='table' AND name like 'History%'", historyDB))
 							using (var r = cmd.ExecuteReader())
 							{
 								while (r.Read())
 								{
 									if (r.IsDBNull(0)) continue;
-									if (r.IsDBNull(1)) continue;
 									var name = r.GetString(0);
-									var cnt = r.GetInt32(1);
 									if (string.IsNullOrEmpty(name)) continue;
+									int cnt;
+									using (var countCmd = new System.Data.SQLite.SQLiteCommand("SELECT count(*) FROM " + name, historyDB))
+										cnt = Convert.ToInt32(countCmd.ExecuteScalar());
 									if (cnt <= MAX_ROWS_PER_TABLE) continue;
 
 									bigTables.Add(name, cnt);
