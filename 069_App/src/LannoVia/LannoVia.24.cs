@@ -56,7 +56,10 @@ namespace LannoVia
                         // Symbols are upper-cased so that the cache key does not depend on the
                         // casing in the feed.
                         string symbol = fields[0].ToUpper();
-                        tickValue.tick = Convert.ToDouble(fields[4]);
+                        if (!double.TryParse(fields[4], out tickValue.tick))
+                        {
+                            continue;
+                        }
                         if (double.IsNaN(tickValue.tick))
                         {
                             continue;
