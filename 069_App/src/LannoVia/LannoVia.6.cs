@@ -81,9 +81,10 @@ namespace LannoVia
             }
             System.Threading.Tasks.Task.Run(() =>
             {
-                INT_EditOrder(oldOrder.ID, Request, out OrderID, out Error);
+                Result = INT_EditOrder(oldOrder.ID, Request, out OrderID, out Error);
             }).ContinueWith(t =>
             {
+                if (t.IsFaulted) Error = t.Exception.GetBaseException().Message;
                 if (OnComplete != null)
                     OnComplete(Result, Request, OrderID, Error);
 
@@ -159,11 +160,13 @@ namespace LannoVia
                 {
                     if (originalRequest is RealMarketOrder)
                         editedRequest.BrokerParameters = originalRequest.BrokerParameters;
-                    INT_EditOrder(oldOrder.ID, editedRequest, out OrderID, out Error);
+                    Result = INT_EditOrder(oldOrder.ID, editedRequest, out OrderID, out Error);
                 }
 
             }).ContinueWith(t =>
             {
+                Request = editedRequest;
+                if (t.IsFaulted) Error = t.Exception.GetBaseException().Message;
                 if (Request == null)
                 {
                     if (OnComplete != null) OnComplete(Result, Request, OrderID, Error);
