@@ -194,7 +194,7 @@ namespace SecuritiesGrid
 						bool done = false;
 						// Each unload lowers the count by one. The command goes out and the entry
 						// is removed only when the count reaches zero or below.
-						subscriptionCounts.AddOrUpdate(request.Selection.Symbol, 0, (string g, int h) =>
+						int remaining = subscriptionCounts.AddOrUpdate(request.Selection.Symbol, 0, (string g, int h) =>
 						{
 							h--;
 							if (h <= 0)
@@ -203,6 +203,10 @@ namespace SecuritiesGrid
 							}
 							return h;
 						});
+						if (!done && remaining <= 0)
+						{
+							((ICollection<KeyValuePair<string, int>>)subscriptionCounts).Remove(new KeyValuePair<string, int>(request.Selection.Symbol, remaining));
+						}
 						if (done)
 						{
 							int removed;
