@@ -200,7 +200,7 @@ namespace SecuritiesGrid
 			controlSet.Grid.Focus();
 			// GetColumn returns object. The filter editor is opened only when a GridColumn is
 			// actually found.
-			object obj = controlSet.Grid.GetColumn(SecuritiesColumns.symbol, null);
+			object obj = controlSet.Grid.GetColumn(SecuritiesColumns.Symbol, null);
 			if (obj is GridColumn gridColumn)
 			{
 				((SuperGridControl)controlSet.Grid).PrimaryGrid.Filter.ActivateFilterEdit(gridColumn);
