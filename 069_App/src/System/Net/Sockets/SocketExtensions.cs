@@ -46,7 +46,7 @@ namespace System.Net.Sockets
 
                 // Keep-alive is switched on through the plain option first. The IOControl call
                 // below then sets the timing, even when the on/off flag packed above is 0.
-                socket.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.KeepAlive, true);
+                socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, true);
 
                 // write SIO_VALS to Socket IOControl
                 socket.IOControl(IOControlCode.KeepAliveValues, keepAlive, result);
