@@ -466,9 +466,12 @@ namespace Trading.Ui
 
 		private void m_Quantity_ValueChanged(object sender, EventArgs e)
 		{
-			// Selecting all text on every change lets the next typed digits replace the quantity
-			// instead of appending to it.
-			formControls.QuantityInput.SelectAll();
+			// Selecting all text when the value changes outside of typing lets the next typed
+			// digits replace the quantity instead of appending to it.
+			if (!formControls.QuantityInput.ContainsFocus)
+			{
+				formControls.QuantityInput.SelectAll();
+			}
 		}
 
 		private void AccentButton_MouseEnter(object sender, EventArgs e)
