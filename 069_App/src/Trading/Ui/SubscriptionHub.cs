@@ -154,7 +154,8 @@ namespace Trading.Ui
             // at 1 and sends the subscribe message once.
             SubscriptionHub.symbolCounts.AddOrUpdate(request.Selection.Symbol, 1, (key, count) =>
             {
-              isNew = false;
+              if (count > 0)
+                isNew = false;
               return count + 1;
             });
             if (isNew)
