@@ -175,8 +175,12 @@ namespace Trading.Ui
             DevComponents.DotNetBar.SuperTabControl navigator = _ControlContainer.TabControl;
             if (b)
             {
-                // Unlike SetShowOnlyOptions, this does not re-insert the symbols tab, so it
-                // assumes the tab is already present.
+                // As in SetShowOnlyOptions, the symbols tab is put back at index 0 if missing
+                // before it is selected.
+                if (!navigator.Tabs.Contains(tabSymbols))
+                {
+                    navigator.Tabs.Insert(0, tabSymbols);
+                }
                 navigator.SelectedTab = tabSymbols;
                 if (navigator.Tabs.Contains(_ControlContainer.TabItem))
                 {
