@@ -154,6 +154,11 @@ namespace Trading.Ui
 			{
 				brokerCostsID = (int)comboItem2.Value;
 			}
+			if (this.Selection == null)
+			{
+				base.DialogResult = DialogResult.Cancel;
+				return;
+			}
 			// The name is overwritten only when this comparison returns true. Otherwise the
 			// selection keeps its existing name.
 			if (AccountSelectorPanel.CompareStrings(this.nameTextBox.Text, this.controls.symbolTextBox.Text, 'ě', 306))
