@@ -938,7 +938,7 @@ namespace SymbolGrid
                         // parameters cleared and re-added on every pass.
                         insertCommand.Prepare();
 
-                        for (int i = 0; i < bars.Count - 1; i++)
+                        for (int i = 0; i < bars.Count; i++)
                         {
                             var bar = bars[i];
                             var parameters = insertCommand.Parameters;
