@@ -32,7 +32,7 @@ namespace IB
 
             var maps = new Dictionary<string, SortedDictionary<double, double>>();
 
-            var trinClasses = list.Select(x => x.Symbol.TradingClass).Distinct().ToList();
+            var trinClasses = list.Select(x => x.Symbol.TradingClass).Where(x => x != null).Distinct().ToList();
 
             if (trinClasses == null)
                 return;
@@ -123,7 +123,7 @@ namespace IB
             // longer changes here.
             Parallel.ForEach(list, o =>
             {
-                if (o.Symbol.TicksMap != null)
+                if (o.Symbol.TicksMap != null || o.Symbol.TradingClass == null)
                     return;
                 if (maps.TryGetValue(o.Symbol.TradingClass, out var t))
                     o.Symbol.SetTicksMap(t);
