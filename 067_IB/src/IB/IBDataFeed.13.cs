@@ -84,7 +84,7 @@ namespace IB
 			// A failed parse leaves orderID at 0. Any value below 1 then takes the next id from
 			// m_OrderID, which advances after it is used.
 			if (orderID < 1)
-				orderID = m_OrderID++;
+				orderID = System.Threading.Interlocked.Increment(ref m_OrderID) - 1;
 
 			sMO.OrderID = orderID.ToString();
 			m_orderMap.TryAdd(orderID, sMO);
@@ -121,7 +121,16 @@ namespace IB
 			sMO.RequestQuantity = Request.Quantity;
 			sMO.RequestPrice = Request.LimitPrice;
 			sMO.RequestTrigger = Request.StopPrice;
-			m_clientSender?.EnqueuePlaceOrder(orderID, contract, order);
+			var clientSender = m_clientSender;
+			if (clientSender == null)
+			{
+				Error = $"IBDataFeed: {OrderID} - not connected.";
+				Logger.DFIB.Error(Error);
+				sMO.RejectedReason = Error;
+				sMO.Status = OrderStatus.NoExec;
+				return false;
+			}
+			clientSender.EnqueuePlaceOrder(orderID, contract, order);
 			FireOrderStatusNotification(this, sMO);
 
             // Start SmartMove possibly
