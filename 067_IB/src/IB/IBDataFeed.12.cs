@@ -228,7 +228,7 @@ namespace IB
 
             // Every prepared order takes the next id, including orders that are later rejected or
             // never sent.
-            OrderID = this.m_OrderID++;
+            OrderID = System.Threading.Interlocked.Increment(ref this.m_OrderID) - 1;
 
             // Quantity is rounded to the symbol's quantity decimal digits, or to 0 digits when
             // there is no symbol.
