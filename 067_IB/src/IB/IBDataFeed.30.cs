@@ -216,8 +216,8 @@ namespace IB
                 }
             }
 
-            // Post-increment, so each prepared order takes the current counter value.
-            int orderId = m_OrderID++;
+            // Each prepared order takes the current counter value, which is advanced in the same step.
+            int orderId = System.Threading.Interlocked.Increment(ref m_OrderID) - 1;
             SingleRealMarketOrder xq = new SingleRealMarketOrder();
             xq.Tag = Request.Tag;
             ((RealMarketOrder)xq).FilledPrice = 0d;
