@@ -157,7 +157,7 @@ namespace IB
 
             // The what-if request takes its id from the same counter as real orders, which
             // nextValidId seeds.
-            var reqID = m_OrderID++;
+            var reqID = System.Threading.Interlocked.Increment(ref m_OrderID) - 1;
 
             Contract contract = GetContract(Request.SymbolSelection, false);
             Order order = GetOrder(Request);
