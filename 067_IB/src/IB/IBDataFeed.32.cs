@@ -190,7 +190,7 @@ namespace IB
 
             // This ID is both the key in m_marginsRequests and the order ID sent with the what-if
             // request, so the reply can be matched back to it.
-            int requestID = m_OrderID++;
+            int requestID = System.Threading.Interlocked.Increment(ref m_OrderID) - 1;
 
             // The contract is built from the first matched symbol's key only.
             Contract multilegContract = GetMultiLegContract(Request.MultiLeg);
