@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -105,6 +107,16 @@ namespace Tests.StepN067b
             put2.Strike = 4600;
             put.ContractID = put2.ContractID = 0;
             Assert.True(feed.CompareRealtimeSymbols(put, put2) < 0);
+        }
+
+        /// <summary>A symbol with a contract id but no account parameters has no open position: the feed answers Empty.</summary>
+        [Fact]
+        public void OpenPositionOfASymbolWithoutAccountParametersIsEmpty()
+        {
+            var feed = new IBDataFeed();
+            var es = new SymbolSelection { DataFeed = "IB", Symbol = "ES", SecurityType = "FUT", ContractID = 551601561, BrokerOrderParameters = null };
+
+            Assert.Same(OpenPosition.Empty, feed.GetOpenPositionBySymbol(es));
         }
 
         /// <summary>The listener's future expires a year from today: the chain skips expired contracts.</summary>
