@@ -119,6 +119,18 @@ namespace Tests.StepN067b
             Assert.Same(OpenPosition.Empty, feed.GetOpenPositionBySymbol(es));
         }
 
+        /// <summary>The tick below a spread price is the nearest one: a price between ticks goes to the tick under it,
+        /// a price on a tick to the one before (a spread without legs steps by 0.001).</summary>
+        [Fact]
+        public void SpreadPreviousTickIsTheNearestTickBelow()
+        {
+            var feed = new IBDataFeed();
+            var spread = new MultiLegSymbol();
+
+            Assert.Equal(10.0, feed.GetPrevTick(spread, 10.0005), 9);
+            Assert.Equal(4.0, feed.GetPrevTick(spread, 4.001), 9);
+        }
+
         /// <summary>The listener's future expires a year from today: the chain skips expired contracts.</summary>
         private static readonly DateTime Expiry = DateTime.Today.AddYears(1);
 
