@@ -131,6 +131,23 @@ namespace Tests.StepN067b
             Assert.Equal(4.0, feed.GetPrevTick(spread, 4.001), 9);
         }
 
+        /// <summary>A bar of a TRADES history request keeps its open, high, low, close and volume.</summary>
+        [Fact]
+        public void TradesHistoryBarKeepsItsPricesAndVolume()
+        {
+            var feed = new IBDataFeed();
+            var response = new IBDataFeed.HistoryResponse();
+            response.Parameters = new HistoricalDataRequestParameters(response.ID, null, string.Empty, "1 D", "1 day", "TRADES", 1, 1, false, null);
+            var requests = (System.Collections.Concurrent.ConcurrentDictionary<int, IBDataFeed.HistoryResponse>)typeof(IBDataFeed)
+                .GetField("historyRequests", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(feed);
+            requests.TryAdd(response.ID, response);
+
+            feed.historicalData(response.ID, "20240102", 10, 12, 9, 11, 500, 7, 10.5, false);
+
+            DataFeed.Bar bar = Assert.Single(response.Data);
+            Assert.Equal(new[] { 10d, 12d, 9d, 11d, 500d }, new[] { bar.Open, bar.High, bar.Low, bar.Close, bar.Volume });
+        }
+
         /// <summary>The listener's future expires a year from today: the chain skips expired contracts.</summary>
         private static readonly DateTime Expiry = DateTime.Today.AddYears(1);
 
