@@ -148,6 +148,16 @@ namespace Tests.StepN067b
             Assert.Equal(new[] { 10d, 12d, 9d, 11d, 500d }, new[] { bar.Open, bar.High, bar.Low, bar.Close, bar.Volume });
         }
 
+        /// <summary>A contract with no exchange but a primary one, mapped avoiding SMART, is routed to its primary exchange.</summary>
+        [Fact]
+        public void ContractWithoutExchangeIsRoutedToItsPrimaryExchange()
+        {
+            var args = new object[] { new SymbolSelection(), new IBApi.Contract { Symbol = "AAPL", PrimaryExch = "NASDAQ" }, true };
+            typeof(IBDataFeed).GetMethod("PostProcessSymbolToContract", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+
+            Assert.Equal("NASDAQ", ((IBApi.Contract)args[1]).Exchange);
+        }
+
         /// <summary>The listener's future expires a year from today: the chain skips expired contracts.</summary>
         private static readonly DateTime Expiry = DateTime.Today.AddYears(1);
 
