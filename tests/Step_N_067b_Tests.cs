@@ -158,6 +158,25 @@ namespace Tests.StepN067b
             Assert.Equal("NASDAQ", ((IBApi.Contract)args[1]).Exchange);
         }
 
+        /// <summary>A contracts database of an older version (contract_details without conId, no futures table) gets the
+        /// newer tables and its contracts copied once into active_futures.</summary>
+        [Fact]
+        public void OlderContractsDatabaseGetsItsFuturesTableFilled()
+        {
+            using (var db = new SQLiteConnection("Data Source=:memory:;Version=3;"))
+            {
+                db.Open();
+                using (var create = new SQLiteCommand("create table contract_details (id integer primary key autoincrement, symbol text, localSymbol text, expiryDate datetime, sec_type text);"
+                    + "insert into contract_details (symbol, localSymbol, expiryDate, sec_type) values ('ES', 'ESZ6', '2026-12-18 00:00:00', 'FUT')", db))
+                    create.ExecuteNonQuery();
+
+                typeof(IBDataFeed).GetMethod("CreateContractsDbStructure", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { db });
+
+                using (var count = new SQLiteCommand("select count(*) from active_futures where symbol_name = 'ES' and symbol = 'ESZ6'", db))
+                    Assert.Equal(1L, Convert.ToInt64(count.ExecuteScalar()));
+            }
+        }
+
         /// <summary>The listener's future expires a year from today: the chain skips expired contracts.</summary>
         private static readonly DateTime Expiry = DateTime.Today.AddYears(1);
 
