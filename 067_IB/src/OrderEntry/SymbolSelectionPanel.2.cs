@@ -71,7 +71,7 @@ namespace OrderEntry
 				// parse as a number throws here and is caught below, so the method returns null.
 				if (this.strikeTextBox.Enabled && !string.IsNullOrEmpty(this.strikeTextBox.Text))
 				{
-					double value = Convert.ToDouble(this.strikeTextBox.Text);
+					double value = Convert.ToDouble(this.strikeTextBox.Text, CultureInfo.InvariantCulture);
 					if (!double.IsNaN(value))
 					{
 						strike = value;
