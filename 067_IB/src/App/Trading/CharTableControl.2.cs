@@ -64,7 +64,7 @@ namespace App.Trading
                 double strike = 0;
                 if (StrikeBox.Enabled && !string.IsNullOrWhiteSpace(StrikeBox.Text))
                 {
-                    double parsed = Convert.ToDouble(StrikeBox.Text);
+                    double parsed = Convert.ToDouble(StrikeBox.Text, CultureInfo.InvariantCulture);
                     strike = double.IsNaN(parsed) ? 0 : parsed;
                 }
 
