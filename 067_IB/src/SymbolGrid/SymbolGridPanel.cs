@@ -227,8 +227,8 @@ namespace SymbolGrid
 
         public void ApplySelectedIds(IList<int> ids)
         {
-            // A null list and an empty one are treated alike: nothing to clear, so no change.
-            if (ids == null && (categoryIds == null || categoryIds.Count < 1))
+            // A null list while no list is stored changes nothing.
+            if (ids == null && categoryIds == null)
                 return;
 
             // Set comparison ignoring order, so the same ids in another order do not replace the
