@@ -265,8 +265,8 @@ namespace SymbolGrid
 			context.Panel = this;
 			context.AllowedIds = symbolIds;
 			// Nothing to change when no restriction is requested and none is active. A null list
-			// clears the restriction; an empty stored list counts as no restriction.
-			if (context.AllowedIds == null && (this.categoryIds == null || this.categoryIds.Count < 1))
+			// clears the restriction, an empty stored list included.
+			if (context.AllowedIds == null && this.categoryIds == null)
 			{
 				return;
 			}
