@@ -182,11 +182,11 @@ namespace App.Login
 
         public void SetSelectedIds(IList<int> value)
         {
-            // A null list is ignored when nothing is selected yet; otherwise it clears the stored
-            // ids.
+            // A null list is ignored when no list is stored; otherwise it clears the stored ids,
+            // an empty list included.
             if (value == null)
             {
-                if (this.categoryIds == null || this.categoryIds.Count < 1)
+                if (this.categoryIds == null)
                     return;
             }
             else if (this.categoryIds != null
