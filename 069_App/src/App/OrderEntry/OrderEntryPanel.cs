@@ -171,9 +171,9 @@ namespace App.OrderEntry {
 			FilterState state = new FilterState();
 			state.Owner = this;
 			state.RowIds = b;
-			// A null new selection is ignored when nothing is currently selected, so clearing an
-			// empty selection stores nothing.
-			if (state.RowIds == null && (selectedRowIds == null || selectedRowIds.Count < 1))
+			// A null new selection is ignored when no selection is stored; an empty stored selection
+			// is cleared like any other.
+			if (state.RowIds == null && selectedRowIds == null)
 				return;
 			// Skip the assignment when every id in each list is matched by the other list's check,
 			// so an equivalent selection keeps the stored list.
