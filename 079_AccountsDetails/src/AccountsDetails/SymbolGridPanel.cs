@@ -235,9 +235,9 @@ namespace AccountsDetails
 
         public void SetSelectedSymbols(IList<int> ids)
         {
-            // A null list while nothing is stored yet, or only an empty list is stored, changes
-            // nothing and keeps the current field.
-            if (ids == null && (allowedCategoryIds == null || allowedCategoryIds.Count < 1))
+            // A null list while nothing is stored yet changes nothing and keeps the current
+            // field.
+            if (ids == null && allowedCategoryIds == null)
             {
                 return;
             }
