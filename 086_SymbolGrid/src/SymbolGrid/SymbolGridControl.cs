@@ -182,9 +182,8 @@ namespace SymbolGrid {
         }
 
         public void SetSelectedIds(IList<int> b) {
-            // A null list counts as equal to an empty or missing selection, so clearing an empty
-            // selection is a no-op.
-            if (b == null && (this.selectedIds == null || this.selectedIds.Count < 1)) return;
+            // A null list while no selection is stored is a no-op.
+            if (b == null && this.selectedIds == null) return;
             // Compared as sets: order and repeats are ignored, so {2,1,1} is treated as equal to
             // {1,2} and the stored list is kept.
             if (b != null && this.selectedIds != null
