@@ -179,7 +179,7 @@ namespace SymbolGrid
 
 		public void ApplyRowFilter(IList<int> selectedRows)
 		{
-			if (selectedRows == null && (this.controlSet.ColumnIds == null || this.controlSet.ColumnIds.Count < 1))
+			if (selectedRows == null && this.controlSet.ColumnIds == null)
 				return;
 
 			if (selectedRows != null && this.controlSet.ColumnIds != null && selectedRows.All(this.controlSet.ColumnIds.Contains) && this.controlSet.ColumnIds.All(selectedRows.Contains))
