@@ -49,6 +49,30 @@ namespace Tests.StepN10
             }
         }
 
+        [Fact]
+        public void NullIdListAfterAnEmptyOneShowsEverySymbolAgain()
+        {
+            var symbols = new List<UnderlyingGrid.PreloadedSymbolData>
+            {
+                new UnderlyingGrid.PreloadedSymbolData { ID = 1, Symbol = "IBM", CategoryID = 1 },
+                new UnderlyingGrid.PreloadedSymbolData { ID = 2, Symbol = "AAPL", CategoryID = 1 },
+            };
+            using (var grid = new OrderEntry.SymbolGridControl())
+            {
+                grid.SetSelectedIds(new List<int>());
+                // null lifts the restriction the empty list set
+                grid.SetSelectedIds(null);
+
+                // ReloadGrid filters the cached list of the feed's encrypted name, which reads
+                // empty here, so the test hands the grid its list and runs the filter step.
+                FieldInfo displayed = typeof(OrderEntry.SymbolGridControl).GetField("displayedSymbols", BindingFlags.NonPublic | BindingFlags.Instance);
+                displayed.SetValue(grid, symbols);
+                typeof(OrderEntry.SymbolGridControl).GetMethod("ApplyColumnFilters", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, null);
+
+                Assert.Equal(2, ((List<UnderlyingGrid.PreloadedSymbolData>)displayed.GetValue(grid)).Count);
+            }
+        }
+
         private static T Find<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)
