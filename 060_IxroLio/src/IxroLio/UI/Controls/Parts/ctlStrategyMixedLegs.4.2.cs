@@ -28,7 +28,7 @@ namespace IxroLio.UI.Controls.Parts
 				if (!c.Visible)
 					continue;
 				GenericColumnTag tag = c.Tag as GenericColumnTag;
-				if (tag == null)
+				if (tag == null || tag.columnID == null)
 					continue;
 				Security.Properties colid = (Security.Properties)tag.columnID;
 				// Keyed by display index so the list comes back in on-screen order. Two visible
