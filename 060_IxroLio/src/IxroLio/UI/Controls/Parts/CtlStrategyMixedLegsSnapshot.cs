@@ -259,7 +259,7 @@ namespace IxroLio.UI.Controls.Parts
                 if (!column.Visible)
                     continue;
 
-                if (column.Tag is GenericColumnTag)
+                if (column.Tag is GenericColumnTag && (column.Tag as GenericColumnTag).columnID != null)
                 {
                     Security.Properties property = (Security.Properties)(column.Tag as GenericColumnTag).columnID;
                     result.Add(column.DisplayIndex, property);
