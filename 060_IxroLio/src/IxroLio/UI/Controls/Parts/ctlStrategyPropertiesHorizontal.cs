@@ -405,7 +405,7 @@ namespace IxroLio.UI.Controls.Parts
 						continue;
 					}
 					GenericColumnTag tag = propertyCol.Tag as GenericColumnTag;
-					if (tag == null)
+					if (tag == null || tag.columnID == null)
 					{
 						continue;
 					}
@@ -927,7 +927,7 @@ namespace IxroLio.UI.Controls.Parts
 					continue;
 				}
 				GenericColumnTag tag = gridColumn.Tag as GenericColumnTag;
-				if (tag == null)
+				if (tag == null || tag.columnID == null)
 				{
 					continue;
 				}
