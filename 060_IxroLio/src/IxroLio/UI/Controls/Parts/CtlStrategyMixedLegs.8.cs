@@ -214,7 +214,15 @@ namespace IxroLio.UI.Controls.Parts
                 data.AppendLine();
             }
 
-            File.WriteAllText(file, data.ToString());
+            try
+            {
+                File.WriteAllText(file, data.ToString());
+            }
+            catch (Exception ex)
+            {
+                Logger.Iceberg.Error(ex);
+                beeDialogs.ShowTaskError(Resources.Language.sTaskFailed, ex.Message);
+            }
         }
 
         private void HandleDragEnter(object sender, DragEventArgs e)
