@@ -62,6 +62,29 @@ namespace Tests.StepQ29HistoryEditor
         }
 
         [Fact]
+        public void ResettingTheRateColumnShowsOneLikeTheData()
+        {
+            var history = new MultiTimeframeHistory<PortfolioHistoryData>();
+            DateTime day = new DateTime(2026, 3, 2);
+            history.Data_Daily[day] = Record(1.1, 10);
+            history.Data_Daily[day.AddDays(1)] = Record(1.2, 20);
+
+            using (var form = new frmPortfolioHistoryDataEditor(history, null, true))
+            {
+                // reset the exchange-rate column of the shown interval from the context menu: every rate shows 1, the
+                // value the reset gives the data
+                var rateColumn = (GridColumn)typeof(frmPortfolioHistoryDataEditor).GetField("exchangeRateColumn", Any).GetValue(form);
+                typeof(frmPortfolioHistoryDataEditor).GetField("selectedColumn", Any).SetValue(form, rateColumn);
+                typeof(frmPortfolioHistoryDataEditor).GetMethod("resetColumnToolStripMenuItem_Click", Any).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                var rows = Part<SuperGridControl>(Controls(form), "superGrid").PrimaryGrid.Rows;
+                Assert.Equal(2, rows.Count);
+                foreach (GridRow row in rows)
+                    Assert.Equal(1d, (double)row.Cells[rateColumn].Value);
+            }
+        }
+
+        [Fact]
         public void AnUnlistedHourIntervalFallsBackToOneHour()
         {
             var history = new MultiTimeframeHistory<PortfolioHistoryData>();
