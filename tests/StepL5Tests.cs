@@ -175,5 +175,24 @@ namespace Tests.StepL5
                 Assert.NotEqual(0, put.Bid);
             }
         }
+
+        [Fact]
+        public void TextDroppedWhileNoStrategyIsShownIsIgnored()
+        {
+            using (var form = new Form { Width = 600, Height = 200 })
+            {
+                var legs = new CtlStrategyMixedLegs { Dock = DockStyle.Fill };
+                form.Controls.Add(legs);
+                form.Show();
+                var grid = (beeSuperGrid)typeof(CtlStrategyMixedLegs).GetField("grid", Any).GetValue(legs);
+
+                // An option line dragged from the chain ("underlying§option") dropped on the empty grid.
+                var drop = new DragEventArgs(new DataObject("XYZ§XYZ-C-100"), 0, 10, 10, DragDropEffects.Link, DragDropEffects.Link);
+                typeof(Control).GetMethod("OnDragDrop", Any).Invoke(grid, new object[] { drop });
+
+                Assert.Null(legs.Strategy);
+                Assert.Empty(grid.PrimaryGrid.Rows);
+            }
+        }
     }
 }
