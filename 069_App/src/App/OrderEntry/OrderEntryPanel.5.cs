@@ -207,12 +207,6 @@ namespace App.OrderEntry
                     return null;
                 }
 
-                // No selection is built if the panel cannot take focus.
-                if (!Focus())
-                {
-                    return null;
-                }
-
                 // When called off the UI thread, the same method runs again on the UI thread and
                 // its result is handed back to the caller.
                 if (this.InvokeRequired)
@@ -220,6 +214,12 @@ namespace App.OrderEntry
                     SymbolSelection selection = null;
                     this.Invoke(new MethodInvoker(() => selection = BuildSymbolSelection(row)));
                     return selection;
+                }
+
+                // No selection is built if the panel cannot take focus.
+                if (!Focus())
+                {
+                    return null;
                 }
 
                 var item = row.Tag as PreloadedSymbolData;
