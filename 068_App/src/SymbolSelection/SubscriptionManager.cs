@@ -271,10 +271,16 @@ namespace App.SymbolSelection
                 while (text.Length > 0)
                 {
                     index = text.IndexOf("\n");
-                    if (index <= 0)
+                    if (index < 0)
                     {
                         Session.Context.PendingText = text;
                         text = string.Empty;
+                        continue;
+                    }
+                    // An empty line is skipped, so the lines after it are still read.
+                    if (index == 0)
+                    {
+                        text = text.Substring(1);
                         continue;
                     }
 
