@@ -167,7 +167,7 @@ namespace IxroLio.Workflow.Designer.Controls
                 if (option == null)
                     continue;
 
-                if (GetLastPrice(option) > -1d)
+                if (GetLastPrice(option) <= -1d)
                     continue;
 
                 // Same out-of-the-money test as for calls above. The alert fires when LAST rises
