@@ -47,9 +47,13 @@ namespace App.Diagramming
             }
 
             object selectedController = ((ElementHolder)document.SelectedElements[0]).GetController();
-            // A controller of another type leaves the previous controller and owner in place.
+            // A controller of another type drops them as well.
             if (!(selectedController is ElementController))
+            {
+                controller = null;
+                state.Owner = null;
                 return;
+            }
 
             ((ElementControllerBase)selectedController).Element().Invalidate();
             controller = (ElementController)selectedController;
