@@ -438,13 +438,14 @@ namespace App.Diagram.Highlighting
 				switch (this.Link.Lines.Length)
 				{
 					// A two-segment link has a single corner, and the caption is placed on it.
-					// Links with more segments position the caption on the middle segment.
+					// Links with more segments position the caption on the middle segment, and a
+					// single-segment link on that segment.
 					case 2:
 						((IxroLio.Workflow.Diagram.LabelElement)objectLabel).Location = this.Link.Lines[0].Point2;
 						break;
 
 					default:
-						((IxroLio.Workflow.Diagram.LabelElement)objectLabel).PositionOnLine(this.Link.Lines[1]);
+						((IxroLio.Workflow.Diagram.LabelElement)objectLabel).PositionOnLine(this.Link.Lines[this.Link.Lines.Length == 1 ? 0 : 1]);
 						break;
 				}
 			}
