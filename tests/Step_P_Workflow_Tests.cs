@@ -104,6 +104,29 @@ namespace Tests.StepP
         }
 
         [Fact]
+        public void DeletingASelectionThatHoldsALinkBeforeItsNodesDeletesThemAll()
+        {
+            var (doc, start, step) = TwoNodeFlow();
+            doc.SelectElement(doc.Elements.OfType<BaseLinkElement>().Single());
+            doc.SelectElement(start);
+            doc.SelectElement(step);
+
+            doc.DeleteSelectedElements();
+
+            Assert.Empty(doc.Elements.OfType<BaseElement>());
+            Assert.Equal(0, doc.SelectedElements.Count);
+        }
+
+        [Fact]
+        public void APlainRightAngleLinkCountsAsAGenericLink()
+        {
+            var (doc, start, step) = TwoNodeFlow();
+
+            Assert.True(doc.HasGenericLink(start));
+            Assert.False(doc.HasGenericLink(step));
+        }
+
+        [Fact]
         public void FindElementHitsConnectorsFirstAndTheDecisionDiamondOnlyInside()
         {
             var doc = new Document();
