@@ -203,5 +203,30 @@ namespace Tests.StepP
                 Assert.Equal(Centre(step.Connectors[3]), link.Point2);
             }
         }
+
+        [Fact]
+        public void ALinkDroppedOnAFreshIntermediateNodeIsAddedAndFixesItsKind()
+        {
+            var doc = new Document();
+            var step = new RectangleNode(new Rectangle(40, 40, 160, 80));
+            var joint = new IntermediateNode(new Rectangle(350, 70, 20, 20));
+            doc.AddElement(step);
+            doc.AddElement(joint);
+            using (var form = new Form { Width = 600, Height = 300 })
+            {
+                var designer = new MouseDesigner { Dock = DockStyle.Fill, Document = doc };
+                form.Controls.Add(designer);
+                form.Show();
+                doc.Action = DesignerAction.Connect;
+
+                designer.Down(Centre(step.Connectors[2]));
+                designer.DragTo(Centre(joint.Connectors[3]));
+                designer.Up(Centre(joint.Connectors[3]));
+
+                Assert.Equal(typeof(RightAngleLinkElement), joint.OutputLinkType);
+                var link = doc.Elements.OfType<BaseLinkElement>().Single();
+                Assert.Same(joint, link.Connector2.ParentElement);
+            }
+        }
     }
 }
