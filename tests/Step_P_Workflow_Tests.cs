@@ -228,5 +228,25 @@ namespace Tests.StepP
                 Assert.Same(joint, link.Connector2.ParentElement);
             }
         }
+
+        [Fact]
+        public void GocToGscUndoesGscToGocWhenZoomedAndScrolled()
+        {
+            using (var form = new Form { Width = 600, Height = 300 })
+            {
+                var designer = new MouseDesigner { Dock = DockStyle.Fill };
+                form.Controls.Add(designer);
+                form.Show();
+                designer.Document.Zoom = 2f;
+                designer.AutoScrollMinSize = new Size(3000, 3000);
+                designer.AutoScrollPosition = new Point(100, 60);
+                Assert.Equal(new Point(-100, -60), designer.AutoScrollPosition);
+
+                var onScreen = new Rectangle(50, 40, 60, 20);
+
+                Assert.Equal(new Rectangle(75, 50, 30, 10), designer.Gsc2Goc(onScreen));
+                Assert.Equal(onScreen, designer.Goc2Gsc(designer.Gsc2Goc(onScreen)));
+            }
+        }
     }
 }
