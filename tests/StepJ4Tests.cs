@@ -145,5 +145,61 @@ namespace Tests.StepJ4
             Assert.Null(bars);
             Assert.Equal(error, asyncError);
         }
+        // The history store (LannoVia.22.cs, LannoVia.23.cs) on a store of its own in memory, with the tables the
+        // feed's hidden create statements would make.
+        private static void WithHistoryStore(System.Action<System.Data.SQLite.SQLiteConnection> body)
+        {
+            var field = typeof(LannoVia.LannoVia).GetField("historyDB", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=:memory:;Version=3;"))
+            {
+                db.Open();
+                using (var cmd = new System.Data.SQLite.SQLiteCommand("CREATE TABLE [_J4] (Timestamp INTEGER, Open REAL, High REAL, Low REAL, Close REAL, Volume INTEGER, TickCount INTEGER); CREATE TABLE metaTable (Name TEXT PRIMARY KEY, Date INTEGER); CREATE TABLE History1 (Header INTEGER);", db))
+                    cmd.ExecuteNonQuery();
+                field.SetValue(null, db);
+                try { body(db); }
+                finally { field.SetValue(null, null); }
+            }
+        }
+
+        private static long Count(System.Data.SQLite.SQLiteConnection db, string sql)
+        {
+            using (var cmd = new System.Data.SQLite.SQLiteCommand(sql, db))
+                return (long)cmd.ExecuteScalar();
+        }
+
+        // Every bar of a save is stored, the newest too, and saving the same days again replaces their rows.
+        [Fact]
+        public void History_SaveKeepsEveryBar_AndReplacesTheSavedRange()
+        {
+            var save = typeof(LannoVia.LannoVia).GetMethod("SaveDataToHistoryTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            WithHistoryStore(db =>
+            {
+                var day = new System.DateTime(2024, 1, 2);
+                System.Func<List<Bar>> bars = () => Enumerable.Range(0, 3).Select(i => new Bar(day.AddDays(i), 1, 2, 0.5, 1.5, 100)).ToList();
+                save.Invoke(null, new object[] { "J4", bars() });
+                Assert.Equal(3, Count(db, "SELECT count(*) FROM [_J4]"));
+                save.Invoke(null, new object[] { "J4", bars() });
+                Assert.Equal(3, Count(db, "SELECT count(*) FROM [_J4]"));
+            });
+        }
+
+        // The store's cleanup drops the rows older than a month and keeps the recent ones.
+        [Fact]
+        public void History_CleanupDropsOnlyRowsOlderThanAMonth()
+        {
+            var optimize = typeof(LannoVia.LannoVia).GetMethod("OptimizeHistoryDatabase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            WithHistoryStore(db =>
+            {
+                using (var cmd = new System.Data.SQLite.SQLiteCommand("INSERT INTO History1 VALUES (@old), (@recent)", db))
+                {
+                    cmd.Parameters.AddWithValue("@old", System.DateTime.Now.AddMonths(-2).Ticks);
+                    cmd.Parameters.AddWithValue("@recent", System.DateTime.Now.AddDays(-1).Ticks);
+                    cmd.ExecuteNonQuery();
+                }
+                optimize.Invoke(null, null);
+                Assert.Equal(1, Count(db, "SELECT count(*) FROM History1"));
+                Assert.Equal(1, Count(db, "SELECT count(*) FROM History1 WHERE Header > " + System.DateTime.Now.AddMonths(-1).Ticks));
+            });
+        }
     }
 }
