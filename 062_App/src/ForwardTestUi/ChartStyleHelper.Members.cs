@@ -255,22 +255,17 @@ namespace ForwardTestUi
 			double minimum;
 			double maximum;
 
-			// NaN limits mean the axis is auto-scaled; zooming out from auto-scale does nothing,
-			// and zooming in starts from the stored curve limits.
-			if (double.IsNaN(axis.Minimum) || double.IsNaN(axis.Maximum))
+			// NaN limits mean the axis end is auto-scaled; zooming out from full auto-scale does nothing,
+			// and an auto-scaled end starts from its stored curve limit.
+			if (double.IsNaN(axis.Minimum) && double.IsNaN(axis.Maximum))
 			{
 				if (step < 0d)
 				{
 					return;
 				}
-				minimum = lowerLimit;
-				maximum = upperLimit;
 			}
-			else
-			{
-				minimum = axis.Minimum;
-				maximum = axis.Maximum;
-			}
+			minimum = double.IsNaN(axis.Minimum) ? lowerLimit : axis.Minimum;
+			maximum = double.IsNaN(axis.Maximum) ? upperLimit : axis.Maximum;
 
 			minimum += step;
 			maximum -= step;
