@@ -209,8 +209,10 @@ namespace App.ForwardCurves
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                simulation.run_async_worker = false;
+                zalneBex.Logger.Iceberg.Error(ex);
             }
             finally
             {
