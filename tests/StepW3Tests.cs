@@ -90,6 +90,23 @@ namespace Tests.StepW3
         }
 
         [Fact]
+        public void EachCheckLogsOnlyTheConditionsOfThatCheck()
+        {
+            var (strategy, stock, ext, target) = MakeStrategy();
+            WorkflowItem runner = AddItem(ext.Manager, "runner", item => LastAbove(item, stock, 90), item => new ExecWorkflowActivate(ref item) { ItemID = target.ID });
+            runner.IntervalSeconds = 1;
+            var log = (System.Text.StringBuilder)typeof(WorkflowItem).GetField("m_execLog", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(runner);
+
+            stock.Last = 80;
+            runner.Exec(DateTime.Now);
+            string first = log.ToString();
+            System.Threading.Thread.Sleep(1100);
+            runner.Exec(DateTime.Now);
+            Assert.NotEmpty(first);
+            Assert.Equal(first, log.ToString());
+        }
+
+        [Fact]
         public void EachExecutorLoadsBackAsItsOwnKind()
         {
             var (strategy, stock, ext, target) = MakeStrategy();
