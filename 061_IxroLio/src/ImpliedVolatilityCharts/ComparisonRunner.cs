@@ -984,7 +984,10 @@ namespace ImpliedVolatilityCharts
 					runner.SetSymbolSelection(SymbolSelection.Read(data, true));
 					runner.comparisonVolatility = data.ReadDouble();
 					runner.volatility = data.ReadDouble();
-					runner.SetStatus((RunStatus)data.ReadInt32());
+					// A stored active status is restored as Stopped, since the new runner has no
+					// run in progress.
+					RunStatus storedStatus = (RunStatus)data.ReadInt32();
+					runner.SetStatus(ChartHelpers.IsRunActive(storedStatus) ? RunStatus.Stopped : storedStatus);
 					int count = data.ReadInt32();
 					for (int i = 0; i < count; i++)
 					{
