@@ -152,9 +152,9 @@ namespace App.Charting
 			// leaves the neutral colour.
 			double strikeDif = Math.Round(spotPrice - viewState.ReferenceSkew, 1);
 
-			// Percentage move relative to the reference, with the sign flipped. Example: reference
-			// 2.0, diff 0.5 gives -25.
-			double hourDif = -strikeDif * 100 / viewState.ReferenceSkew;
+			// Percentage move relative to the size of the reference, with the sign of the move.
+			// Example: reference 2.0 or -2.0, diff 0.5 gives 25.
+			double hourDif = strikeDif * 100 / Math.Abs(viewState.ReferenceSkew);
 
 			footerLabel.Text = $"{strikeDif.ToString("N2", CultureInfo.InvariantCulture)}  {hourDif.ToString("N2", CultureInfo.InvariantCulture)}";
 
