@@ -61,7 +61,8 @@ namespace App.Charting
             }
 
             if (IxroLio.Volatility.Controls.ctlVolatility.IsMissing(spotPrice, 207, 208)
-                || IxroLio.Volatility.Controls.ctlVolatility.IsMissing(viewState.Value, 585, 598))
+                || IxroLio.Volatility.Controls.ctlVolatility.IsMissing(viewState.Value, 585, 598)
+                || viewState.Value == 0d)
             {
                 footerLabel.Text = FormatStrings.Get(1390265300, 0, 4, 13);
                 footerLabel.ForeColor = neutralColor;
