@@ -106,6 +106,25 @@ namespace Tests.StepV4
             }
         }
 
+        [Fact]
+        public void VolatilityAndRatioCellsShowPlainNumbers()
+        {
+            var set = new SnapshotCache();
+            set.CacheEntries["AAA"] = Runner("AAA", 0.24, new[] { 0.16, 0.32, 0.48, 0.12, 0.30 });
+            using (var form = new Form { Width = 1000, Height = 600 })
+            {
+                var view = new CtlHistoricalImpliedComparison { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                view.SetWorkspaceData(set.ToByteList());
+
+                GridRow row = Rows(view).Single();
+                // The historical volatility and the 30-day ratio, with no currency sign.
+                Assert.Equal("0.240", row.Cells[3].FormattedValue);
+                Assert.Equal("0.750", row.Cells[10].FormattedValue);
+            }
+        }
+
         static List<GridRow> Rows(CtlHistoricalImpliedComparison view) =>
             ((SuperGridControl)typeof(CtlHistoricalImpliedComparison).GetField("superGrid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).PrimaryGrid.Rows.Cast<GridRow>().ToList();
 
