@@ -20,7 +20,7 @@ namespace Tests.StepV4
     {
         // A runner block as ComparisonRunner.Save writes it: marker, version 2, symbol, last price, historical volatility,
         // status, the implied volatility per horizon, enabled flag.
-        static ComparisonRunner Runner(string symbol, double historical, double[] implied)
+        static ComparisonRunner Runner(string symbol, double historical, double[] implied, RunStatus status = RunStatus.OK)
         {
             using (var block = new MemoryStream())
             using (var writer = new BinaryWriter(block))
@@ -30,7 +30,7 @@ namespace Tests.StepV4
                 SerializationExtensions.WriteSymbolSelection(writer, new SymbolSelection { Symbol = symbol, DataFeed = "TV4Feed" }, 0, 0);
                 writer.Write(double.NaN);
                 writer.Write(historical);
-                writer.Write((int)RunStatus.OK);
+                writer.Write((int)status);
                 writer.Write(implied.Length);
                 for (int i = 0; i < implied.Length; i++)
                 {
@@ -123,6 +123,13 @@ namespace Tests.StepV4
                 Assert.Equal("0.240", row.Cells[3].FormattedValue);
                 Assert.Equal("0.750", row.Cells[10].FormattedValue);
             }
+        }
+
+        [Fact]
+        public void ARunnerSavedWhileRunningLoadsStopped()
+        {
+            ComparisonRunner runner = Runner("AAA", 0.24, new[] { 0.16, 0.32, 0.48, 0.12, 0.30 }, RunStatus.Running);
+            Assert.Equal(RunStatus.Stopped, runner.GetRunStatus());
         }
 
         static List<GridRow> Rows(CtlHistoricalImpliedComparison view) =>
