@@ -143,6 +143,24 @@ namespace Tests.StepV2
             }
         }
 
+        [Fact]
+        public void AStrategyWithFewerExpiriesClearsTheChartsItDoesNotFill()
+        {
+            using (var form = new Form { Width = 1100, Height = 600 })
+            {
+                var view = new CtlSkewnessSimplifiedView { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                view.Strategy = Strategy(new[] { DateTime.Today.AddDays(30), DateTime.Today.AddDays(60), DateTime.Today.AddDays(90) });
+                // The next strategy's chain has one expiry: the second and third charts keep no expiry of the first.
+                DateTime expiry = DateTime.Today.AddDays(45);
+                view.Strategy = Strategy(new[] { expiry });
+                Assert.Equal(expiry, view.Skewness1.Selection.Expiry);
+                Assert.Null(view.Skewness2.Selection);
+                Assert.Null(view.Skewness3.Selection);
+            }
+        }
+
         static object Field(object owner, string name) => owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
     }
 
