@@ -65,6 +65,31 @@ namespace Tests.StepV6
         }
     }
 
+    /// <summary>061: the implied-versus-historical tab's range slider zooms with the mouse wheel.</summary>
+    public class HistoricalVolatilityChartWheelTests
+    {
+        [Fact]
+        public void OneWheelNotchZoomsASliderSpanBelowFiftySteps()
+        {
+            using (var form = new Form { Width = 1000, Height = 700 })
+            {
+                var view = new ImpliedVolatilityChart { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                var slider = (Nevron.UI.WinForm.Controls.NHRangeSlider)typeof(ImpliedVolatilityChart).GetField("rangeSlider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                slider.Minimum = 0;
+                slider.Maximum = 30;
+                slider.Range = new Nevron.GraphicsCore.NRange1DD(5, 25);
+
+                // One notch forward on a 30-step span: one step in from each side.
+                typeof(ImpliedVolatilityChart).GetMethod("ApplySliderRange", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(view, new object[] { null, new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120) });
+                Assert.Equal(6, slider.Range.Begin);
+                Assert.Equal(24, slider.Range.End);
+            }
+        }
+    }
+
     /// <summary>061: the vega-in/vega-out tab of the volatility view (ChartPartControl): narrowing its range slider fits
     /// the value axis to the days shown, in whole units and at least from -2.5 to +2.5.</summary>
     public class VegaInOutChartTests
