@@ -161,5 +161,34 @@ namespace Tests.StepV6
                 Assert.Equal(3, progressBar.Value);
             }
         }
+
+        [Fact]
+        public void TheWheelWidensTheNarrowestExpiryWindow()
+        {
+            using (var form = new Form { Width = 1000, Height = 700 })
+            {
+                var view = new RealTimeVolatilityPanel { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+                // Five expiries (in days); the window shows the second and third, next to each other.
+                typeof(RealTimeVolatilityPanel).GetField("pendingValues", flags).SetValue(view, new System.Collections.Generic.List<double> { 10, 20, 30, 40, 50 });
+                FieldInfo stateField = typeof(RealTimeVolatilityPanel).GetField("realTimeView", flags);
+                object state = stateField.GetValue(view);
+                void Set(string name, double value) => state.GetType().GetField(name, flags).SetValue(state, value);
+                Set("Minimum", 10);
+                Set("Maximum", 50);
+                Set("Average", 20);
+                Set("Spread", 30);
+                stateField.SetValue(view, state);
+
+                // One notch back widens the window by one expiry on each side.
+                typeof(RealTimeVolatilityPanel).GetMethod("HandleMouseWheel", flags)
+                    .Invoke(view, new object[] { null, new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120) });
+                state = stateField.GetValue(view);
+                Assert.Equal(10.0, state.GetType().GetField("Average", flags).GetValue(state));
+                Assert.Equal(40.0, state.GetType().GetField("Spread", flags).GetValue(state));
+            }
+        }
     }
 }
