@@ -616,6 +616,10 @@ namespace VolatilityCharts
 		{
 			lock (syncRoot)
 			{
+				if (state.Context == null)
+				{
+					return;
+				}
 				object parity = Res.ctlImpliedRealTime.GetPutCallParity<Underlying>(Charts.IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(state.Context, 615, 623), 400, 399);
 				if (!(parity is PutCallParity putCallParity))
 				{
@@ -634,6 +638,7 @@ namespace VolatilityCharts
 				}
 				else if (found < 1)
 				{
+					state.Context.OnAfterCalculate -= OnExpiriesCalculated;
 					RaiseLog(string.Format(Res.CtlHistoricalImpliedComparison.LocalizedText15(), GetSymbolKey()));
 					SetRunStatus(RunStatus.Error);
 					return;
@@ -804,6 +809,10 @@ namespace VolatilityCharts
 			DataFeed.OptionChainElement putElement = null;
 			lock (syncRoot)
 			{
+				if (state.Context == null)
+				{
+					return;
+				}
 				// The first two calculations after the switch from OnExpiriesCalculated are
 				// ignored. Only the third and later ones produce results.
 				state.Slot++;
