@@ -45,12 +45,13 @@ namespace VolatilityCharts {
             try {
                 var clip = e.ClipRectangle;
                 if (clip.Width < 1 || clip.Height < 1) return;
-                var area = new System.Drawing.Rectangle(clip.Left, clip.Top, clip.Width, clip.Height - compareData.RangeSlider.Height - bottomPanel.Height);
+                var bounds = ((System.Windows.Forms.Control)sender).ClientRectangle;
+                var area = new System.Drawing.Rectangle(bounds.Left, bounds.Top, bounds.Width, bounds.Height - compareData.RangeSlider.Height - bottomPanel.Height);
                 using (System.Drawing.Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(area, chart.BackColor, chart.BackSecondaryColor, 90f)) {
                     e.Graphics.FillRectangle(brush, area);
                 }
                 using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(chart.BackSecondaryColor)) {
-                    e.Graphics.FillRectangle(brush, new System.Drawing.Rectangle(clip.Left, clip.Bottom - compareData.RangeSlider.Height - bottomPanel.Height, clip.Width, compareData.RangeSlider.Height + bottomPanel.Height));
+                    e.Graphics.FillRectangle(brush, new System.Drawing.Rectangle(bounds.Left, bounds.Bottom - compareData.RangeSlider.Height - bottomPanel.Height, bounds.Width, compareData.RangeSlider.Height + bottomPanel.Height));
                 }
             }
             catch { }
