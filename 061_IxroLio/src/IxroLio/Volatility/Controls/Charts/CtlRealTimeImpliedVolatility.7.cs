@@ -155,8 +155,13 @@ namespace IxroLio.Volatility.Controls.Charts
 
                 foreach (Control item in data)
                 {
-                    // Removed controls are not disposed here.
+                    // A removed label is disposed with the font it was given for a non-regular
+                    // style; the inherited font belongs to the panel.
+                    Font ownFont = item.Font != viewState.layoutPanel.Font ? item.Font : null;
                     viewState.layoutPanel.Controls.Remove(item);
+                    item.Dispose();
+                    if (ownFont != null)
+                        ownFont.Dispose();
                 }
 
                 // The label map and HeaderLabel are reset so later lookups never reach controls
