@@ -79,9 +79,9 @@ namespace IxroLio.Volatility.Controls.Charts
 					return;
 				}
 				// Unchecks every entry first so only the clicked period stays ticked.
-				foreach (ToolStripMenuItem item in this.chartContextMenu.Items)
+				foreach (ToolStripItem entry in this.chartContextMenu.Items)
 				{
-					if (item != null)
+					if (entry is ToolStripMenuItem item)
 					{
 						item.Checked = false;
 					}
