@@ -10,6 +10,7 @@ using galdaLio.Options;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using IxroLio.Tools;
+using IxroLio.Volatility.Classes;
 using IxroLio.Volatility.Controls.Charts;
 using IxroLio.Volatility.Controls.Views;
 using Xunit;
@@ -158,6 +159,41 @@ namespace Tests.StepV2
                 Assert.Equal(expiry, view.Skewness1.Selection.Expiry);
                 Assert.Null(view.Skewness2.Selection);
                 Assert.Null(view.Skewness3.Selection);
+            }
+        }
+
+        [Fact]
+        public void SavedSkewSampleIsTakenUpByAChartOfTheSameExpiry()
+        {
+            DateTime expiry = DateTime.Today.AddDays(45);
+            StrategyContext strategy = Strategy(new[] { expiry });
+            using (var form = new Form { Width = 1100, Height = 1000 })
+            {
+                var saved = new CtlSkewnessSimplifiedView { Dock = DockStyle.Top, Height = 480 };
+                var loaded = new CtlSkewnessSimplifiedView { Dock = DockStyle.Bottom, Height = 480 };
+                form.Controls.Add(saved);
+                form.Controls.Add(loaded);
+                form.Show();
+                saved.Strategy = strategy;
+                saved.FullRedraw();
+                Quote(saved.Skewness1);
+                saved.FastRedraw();
+                saved.SampleSkewness1();
+                TSkewChartData data = saved.Skewness1.BuildChartData();
+
+                Assert.Equal(new[] { 110.0 }, data.CallData.Keys);
+                Assert.Equal(new[] { 90.0 }, data.PutData.Keys);
+
+                // The other view on the same strategy already shows that expiry, as every chart does once its strategy is
+                // set; the saved sample of the put and the call is taken up, so saving that view again keeps it.
+                loaded.Strategy = strategy;
+                loaded.FullRedraw();
+                Assert.Equal(expiry, loaded.Skewness1.Selection.Expiry);
+                loaded.Skewness1.ApplyChartData(data);
+                TSkewChartData again = loaded.Skewness1.BuildChartData();
+                Assert.Equal(data.CallData, again.CallData);
+                Assert.Equal(data.PutData, again.PutData);
+                Assert.Equal(data.MarkDateTime, again.MarkDateTime);
             }
         }
 
