@@ -272,7 +272,7 @@ namespace IB
 				if (m_editedSymbols.TryGetValue(ss.ToString(), out var t) &&
 					t is not null)
 				{
-					ss = t;
+					ss = t.CreateCopy();
 				}
 
 				ss.BrokerOrderParameters ??= new IBBrokerOrderParameters();
