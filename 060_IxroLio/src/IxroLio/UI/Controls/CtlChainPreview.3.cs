@@ -130,10 +130,9 @@ namespace IxroLio.UI.Controls
 
                     superGrid.PrimaryGrid.Rows.Add(r);
 
-                    // With explicit strikes selected, the same list is reused for every expiry.
-                    // Strategy strikes added below go into that shared list, so they carry over to
-                    // later expiries.
-                    List<double> strikes = underlyingInfo.CustomSelectedStrikes;
+                    // With explicit strikes selected, each expiry takes a copy of that list, so the
+                    // strategy strikes added below do not carry over to later expiries.
+                    List<double> strikes = underlyingInfo.CustomSelectedStrikes != null ? new List<double>(underlyingInfo.CustomSelectedStrikes) : null;
                     if (strikes == null)
                     {
                         // Strikes are ordered by distance from the price so Take keeps the nearest
