@@ -153,7 +153,7 @@ namespace Tests.StepJ4
             using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=:memory:;Version=3;"))
             {
                 db.Open();
-                using (var cmd = new System.Data.SQLite.SQLiteCommand("CREATE TABLE [_J4] (Timestamp INTEGER, Open REAL, High REAL, Low REAL, Close REAL, Volume INTEGER, TickCount INTEGER); CREATE TABLE metaTable (Name TEXT PRIMARY KEY, Date INTEGER); CREATE TABLE History1 (Header INTEGER);", db))
+                using (var cmd = new System.Data.SQLite.SQLiteCommand("CREATE TABLE [_Bars] (Timestamp INTEGER, Open REAL, High REAL, Low REAL, Close REAL, Volume INTEGER, TickCount INTEGER); CREATE TABLE metaTable (Name TEXT PRIMARY KEY, Date INTEGER); CREATE TABLE History1 (Header INTEGER);", db))
                     cmd.ExecuteNonQuery();
                 field.SetValue(null, db);
                 try { body(db); }
@@ -176,10 +176,10 @@ namespace Tests.StepJ4
             {
                 var day = new System.DateTime(2024, 1, 2);
                 System.Func<List<Bar>> bars = () => Enumerable.Range(0, 3).Select(i => new Bar(day.AddDays(i), 1, 2, 0.5, 1.5, 100)).ToList();
-                save.Invoke(null, new object[] { "J4", bars() });
-                Assert.Equal(3, Count(db, "SELECT count(*) FROM [_J4]"));
-                save.Invoke(null, new object[] { "J4", bars() });
-                Assert.Equal(3, Count(db, "SELECT count(*) FROM [_J4]"));
+                save.Invoke(null, new object[] { "Bars", bars() });
+                Assert.Equal(3, Count(db, "SELECT count(*) FROM [_Bars]"));
+                save.Invoke(null, new object[] { "Bars", bars() });
+                Assert.Equal(3, Count(db, "SELECT count(*) FROM [_Bars]"));
             });
         }
 
