@@ -120,9 +120,9 @@ namespace Trading.Ui
 				// file name held as an encoded string. The name is resolved at run time, so the
 				// target cannot be found by searching for a literal.
 				string tasklink = PropertyGridControl.CombinePath<string, string>(AccountSelectorPanel.GetDirectoryPath<string>(SymbolEditForm.GetAssemblyLocation<Assembly>(PropertyGridControl.GetAppAssembly(630, 548), 'ɀ', 'ɼ'), 'ĵ', 278), QuoteRecord.DecodeString(8, 1849356947, '\u0015'), 'ŀ', 297);
-				// The launch goes ahead only when this check returns true. Any other result
+				// The launch goes ahead only when the program file exists. Otherwise the handler
 				// returns before the argument string is built or a process is started.
-				if (!SymbolSelectionForm.IsEmptyOrMissingFile<string>(tasklink, 122, 'c'))
+				if (!System.IO.File.Exists(tasklink))
 				{
 					return;
 				}
