@@ -956,9 +956,8 @@ namespace MetaStockDataFeed
                 var result = string.Compare(s1.DataFeed, s2.DataFeed);
                 if (result == 0)
                 {
-                    // With equal feed names, s1's LocalSymbol is compared with s2's Identifier, so
-                    // swapping the arguments can give a different answer than a plain negation.
-                    return string.Compare(s1.LocalSymbol, s2.Identifier);
+                    // With equal feed names, s1's LocalSymbol is compared with s2's LocalSymbol.
+                    return string.Compare(s1.LocalSymbol, s2.LocalSymbol);
                 }
                 else
                 {
