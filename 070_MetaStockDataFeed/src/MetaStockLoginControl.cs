@@ -67,8 +67,8 @@ namespace MetaStockDataFeed
         {
             if (GetFolderBrowserDialog().ShowDialog() == DialogResult.OK)
             {
-                // The folder is loaded before its path is written to the text box; the typed text
-                // is never read back, so only browsing changes the folder.
+                // The folder is loaded before its path is written to the text box; typed text
+                // is read back when Enter is pressed in the text box.
                 loadMStockData(GetFolderBrowserDialog().SelectedPath);
                 inserisciPercorsoInLabel(GetFolderBrowserDialog().SelectedPath, MaxLength);
             }
@@ -84,7 +84,10 @@ namespace MetaStockDataFeed
         private void MetaStockFolder_TextBox_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)
+            {
+                loadMStockData(GetPathTextBox().Text);
                 RaiseOnContinue();
+            }
 
             if (e.KeyCode == Keys.Escape)
                 RaiseOnCancel();
