@@ -55,6 +55,7 @@ public partial class MetastockDataPreview : global::DevComponents.DotNetBar.Metr
         if (Information.IsNothing(l))
         {
             My.MyApplication.ShowMessage(My.Resources.MetaStockDataFeed.LocalizedString02(), 772, 795);
+            e.EndInit();
             return;
         }
 
@@ -74,6 +75,7 @@ public partial class MetastockDataPreview : global::DevComponents.DotNetBar.Metr
         {
             // Any failure while reading the bars ends the method without drawing anything and
             // without a message.
+            e.EndInit();
             return;
         }
 
