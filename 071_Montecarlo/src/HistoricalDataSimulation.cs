@@ -312,10 +312,10 @@ namespace Montecarlo
 													avgChange2 += avgChangeLP;
 												}
 									
-												DateTime sampleTime = new DateTime((long)f_dateTimeTicks[f_dateTimeTicks.Length - 2]);
+												DateTime sampleTime = new DateTime((long)f_dateTimeTicks[f_dateTimeTicks.Length - 1]);
 									
 												if(secondsPeriodicity == 86400) {
-													sampleTime = sampleTime.Date;
+													sampleTime = sampleTime.Date.AddDays(1);
 												} else {
 													sampleTime = sampleTime.AddSeconds(1);
 												}
