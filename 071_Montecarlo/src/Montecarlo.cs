@@ -377,8 +377,7 @@ namespace Montecarlo
                             if (cts.IsCancellationRequested)
                             {
                                 // Break lets rows already started finish but skips later ones;
-                                // rows never generated stay 0.0 in matrice and finalPrices while
-                                // the snapshot is still published with the full ysize.
+                                // the partial snapshot is then discarded and never published.
                                 state.Break();
                                 return;
                             }
@@ -427,13 +426,15 @@ namespace Montecarlo
                     });
                 }
 
+                if (cts != null && cts.IsCancellationRequested)
+                    return;
+
                 data.lowest = dLowest;
                 data.highest = dHighest;
                 data.finalLowest = dFinalLowest;
                 data.finalHighest = dFinalHighest;
 
-                // On cancellation these sizes still describe the full request, so counts and
-                // probabilities include the unfilled zero rows.
+                // Only a complete run reaches this point, so these sizes match the filled rows.
                 data.previousStart = start;
                 data.previousVar = var;
                 data.previousXSize = xs;
