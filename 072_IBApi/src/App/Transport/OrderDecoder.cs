@@ -12,7 +12,7 @@ namespace App.Transport
     /// </summary>
     internal sealed class OrderDecoder
     {
-        private const string PeggedToBenchmarkOrderType = "PEGGED_ORDER_TYPE";
+        private const string PeggedToBenchmarkOrderType = "PEG BENCH";
 
         private MessageDecoder eDecoder;
         private Contract m_contract;
