@@ -52,9 +52,8 @@ namespace IBApi
                     {
                         cond = cond.Substring(0, cond.LastIndexOf(" "));
                     }
-                    // Skipping 3 characters assumes the ">= " prefix, so after "< " the first
-                    // character of the value is lost.
-                    Value = cond.Substring(3);
+                    // Skip the operator prefix: 3 characters for ">= ", 2 for "< ".
+                    Value = cond.Substring(IsMore ? 3 : 2);
                 }
                 catch
                 {
