@@ -120,7 +120,7 @@ namespace App.Streaming
                 return;
             }
 
-            var enumerator = mainTabControl.Tabs.GetEnumerator();
+            var enumerator = accountsTabControl.Tabs.GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())
@@ -134,7 +134,7 @@ namespace App.Streaming
                     {
                         continue;
                     }
-                    mainTabControl.SelectedTab = item;
+                    accountsTabControl.SelectedTab = item;
                     break;
                 }
             }
