@@ -45,6 +45,7 @@ namespace App.Streaming
                 return;
             }
 
+            bool updating = false;
             try
             {
                 StreamingClient.SetEnabled<Control>(searchState.HeaderPanel, false, 126, 109);
@@ -92,6 +93,7 @@ namespace App.Streaming
                 // results, even when the search returns null.
                 ComboBoxHelper.ႷႷ<GridContainer>(ControlFinder.Ⴄ<SuperGridControl>(resultsGrid, 528, 521), 616, 549);
                 BalanceDetailsControl.BeginGridUpdate<GridPanel>(ControlFinder.Ⴄ<SuperGridControl>(resultsGrid, 292, 317), '\u01F7', 467);
+                updating = true;
 
                 if (instruments != null)
                 {
@@ -140,14 +142,24 @@ namespace App.Streaming
                 // ExpandAll makes child rows visible under their parents before the update is
                 // closed.
                 resultsGrid.PrimaryGrid.ExpandAll();
+                updating = false;
                 resultsGrid.PrimaryGrid.EndDataUpdate();
 
-                // The header is re-enabled only on success; after an exception it stays disabled.
+                // The header is re-enabled here on success and in the catch block after an exception.
                 searchState.HeaderPanel.Enabled = true;
             }
             catch (Exception ex)
             {
                 zalneBex.Logger.DFSaxo.Error(ex);
+                try
+                {
+                    if (updating)
+                        resultsGrid.PrimaryGrid.EndDataUpdate();
+                }
+                finally
+                {
+                    searchState.HeaderPanel.Enabled = true;
+                }
             }
             finally
             {
