@@ -198,7 +198,7 @@ namespace App.Streaming
                 ClientDetailsPanel.GetLogger(434, '\u01BC').Info(AppHelpers.ResolveLabel(199654982, null, 0));
             // Only a WebSocketException leads to a reconnect. Any other error, or a null one,
             // closes the socket and shows an error dialog, with no automatic reconnect.
-            if (ex is System.Net.WebSockets.WebSocketException)
+            if (ex is WebSocketSharp.WebSocketException)
             {
                 this.CloseSocket();
                 this.Connect();
