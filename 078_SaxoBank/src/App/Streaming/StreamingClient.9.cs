@@ -76,9 +76,7 @@ namespace App.Streaming
                         }
                         else
                         {
-                            Action onCancelled = dialog.OnCancelled;
-                            if (onCancelled != null)
-                                onCancelled();
+                            dialog.Run();
                         }
                     }
                 }
