@@ -20,8 +20,8 @@ namespace App.Streaming
         private beeUI.beeTableLayoutPanel tblSearchArea;
         private System.Windows.Forms.Label lblInstructionsSymbol;
         private DevComponents.DotNetBar.Controls.TextBoxX txtSearch;
-        private DevComponents.DotNetBar.ButtonX Cancel;
         private DevComponents.DotNetBar.ButtonX cmdOK;
+        private DevComponents.DotNetBar.ButtonX cmdCancel;
 
         public SymbolSearchForm()
         {
@@ -35,7 +35,7 @@ namespace App.Streaming
 
             // The result stays None until a handler sets it, so nothing closes the form early.
             base.DialogResult = DialogResult.None;
-            Cancel.Click += cmdCancel_Click;
+            cmdOK.Click += cmdOK_Click;
         }
 
         /// <summary>
@@ -52,11 +52,11 @@ namespace App.Streaming
 
             switch (keyCode)
             {
-                // Enter only moves focus to the Cancel button and never closes the dialog by
+                // Enter only moves focus to the OK button and never closes the dialog by
                 // itself.
                 case Keys.Return:
                     e.Handled = true;
-                    Cancel.Focus();
+                    cmdOK.Focus();
                     break;
                 // Escape closes as Cancel whether or not text was entered.
                 case Keys.Escape:
@@ -83,8 +83,8 @@ namespace App.Streaming
             this.tblSearchArea = new beeUI.beeTableLayoutPanel();
             this.lblInstructionsSymbol = new System.Windows.Forms.Label();
             this.txtSearch = new DevComponents.DotNetBar.Controls.TextBoxX();
-            this.Cancel = new DevComponents.DotNetBar.ButtonX();
             this.cmdOK = new DevComponents.DotNetBar.ButtonX();
+            this.cmdCancel = new DevComponents.DotNetBar.ButtonX();
             this.frmSearch.SuspendLayout();
             this.tblSearchArea.SuspendLayout();
             this.SuspendLayout();
@@ -116,8 +116,8 @@ namespace App.Streaming
             this.tblSearchArea.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
             this.tblSearchArea.Controls.Add(this.lblInstructionsSymbol, 0, 1);
             this.tblSearchArea.Controls.Add(this.txtSearch, 1, 1);
-            this.tblSearchArea.Controls.Add(this.Cancel, 2, 3);
-            this.tblSearchArea.Controls.Add(this.cmdOK, 3, 3);
+            this.tblSearchArea.Controls.Add(this.cmdOK, 2, 3);
+            this.tblSearchArea.Controls.Add(this.cmdCancel, 3, 3);
             this.tblSearchArea.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tblSearchArea.Location = new System.Drawing.Point(0, 0);
             this.tblSearchArea.Name = "tblSearchArea";
@@ -153,28 +153,28 @@ namespace App.Streaming
             this.txtSearch.TabIndex = 10;
             this.txtSearch.KeyUp += new System.Windows.Forms.KeyEventHandler(this.frmSymbolSelection_KeyUp);
             // 
-            // Cancel
-            // 
-            this.Cancel.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.Cancel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.Cancel.Location = new System.Drawing.Point(167, 45);
-            this.Cancel.Name = "Cancel";
-            this.Cancel.Size = new System.Drawing.Size(94, 22);
-            this.Cancel.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.Cancel.TabIndex = 20;
-            this.Cancel.Text = "Cancel";
-            // 
             // cmdOK
             // 
             this.cmdOK.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.cmdOK.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.cmdOK.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.cmdOK.Location = new System.Drawing.Point(267, 45);
+            this.cmdOK.Location = new System.Drawing.Point(167, 45);
             this.cmdOK.Name = "cmdOK";
             this.cmdOK.Size = new System.Drawing.Size(94, 22);
             this.cmdOK.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.cmdOK.TabIndex = 30;
+            this.cmdOK.TabIndex = 20;
             this.cmdOK.Text = "OK";
+            // 
+            // cmdCancel
+            // 
+            this.cmdCancel.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.cmdCancel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.cmdCancel.Location = new System.Drawing.Point(267, 45);
+            this.cmdCancel.Name = "cmdCancel";
+            this.cmdCancel.Size = new System.Drawing.Size(94, 22);
+            this.cmdCancel.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.cmdCancel.TabIndex = 30;
+            this.cmdCancel.Text = "Cancel";
             // 
             // SymbolSearchForm
             // 
@@ -198,10 +198,10 @@ namespace App.Streaming
         }
 
         /// <summary>
-        /// Wired to the Cancel button. It closes with OK only when the search box holds text; on
+        /// Wired to the OK button. It closes with OK only when the search box holds text; on
         /// empty text the dialog stays open and focus goes back to the box.
         /// </summary>
-        private void cmdCancel_Click(object sender, EventArgs e)
+        private void cmdOK_Click(object sender, EventArgs e)
         {
             if (!string.IsNullOrEmpty(txtSearch.Text))
             {
