@@ -63,7 +63,17 @@ namespace App.Streaming
                 }
                 else
                 {
-                    result = new TradeMessageForm(account);
+                    // With no active form, the window is still created on the thread of an open
+                    // form so that its handle belongs to a thread with a message loop.
+                    Form uiForm = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+                    if (uiForm != null && !uiForm.IsDisposed && uiForm.InvokeRequired)
+                    {
+                        uiForm.Invoke(new MethodInvoker(() => result = new TradeMessageForm(account)));
+                    }
+                    else
+                    {
+                        result = new TradeMessageForm(account);
+                    }
                 }
 
                 result?.ShowForm();
@@ -145,6 +155,13 @@ namespace App.Streaming
             gridContext.Grid.PrimaryGrid.SetSort(columnDateTime, SortDirection.Descending);
             gridContext.Grid.PrimaryGrid.KeepRowsSorted = true;
             buttonAcknowledge.Click += new EventHandler(OnAcknowledgeClick);
+            FormClosed += (s, e) =>
+            {
+                if (instance.Value == this)
+                {
+                    instance.Value = null;
+                }
+            };
         }
 
         public void ShowForm()
