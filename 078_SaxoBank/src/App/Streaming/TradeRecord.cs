@@ -91,12 +91,13 @@ namespace App.Streaming
                     if (MLoadSave.ReadInt32() != 252458846) return null;
                     MLoadSave.ReadInt32();
 
-                    // The constructor sets a fresh rate from the current time, and the loaded
-                    // fields then overwrite count and time stamp without recomputing it.
+                    // The constructor sets a fresh rate from the current time, and the rate is
+                    // recomputed once the loaded count and time stamp are in place.
                     TradeRecord aa = new TradeRecord();
                     aa.Count = MLoadSave.ReadInt32();
                     aa.Name = MLoadSave.ReadString();
                     aa.Timestamp = MLoadSave.ReadInt64();
+                    aa.ComputeRate(DateTime.Now);
                     return aa;
                 }
             }
