@@ -147,9 +147,9 @@ namespace App.SymbolSelection
             }
             else
             {
-                // With no entries of its own, this group is filled with every registered non-null
-                // CacheItem, ordered by name, each built recursively.
-                KeyValuePair<int, CacheItem>[] array = CacheItem.Registry.Where((KeyValuePair<int, CacheItem> x) => x.Value != null).OrderBy((KeyValuePair<int, CacheItem> x) => x.Value.GetName()).ToArray();
+                // With no entries of its own, this group is filled with the registered CacheItems
+                // whose start is this group's id, ordered by name, each built recursively.
+                KeyValuePair<int, CacheItem>[] array = CacheItem.Registry.Where((KeyValuePair<int, CacheItem> x) => x.Value != null && x.Value.GetStart() == c.GetId()).OrderBy((KeyValuePair<int, CacheItem> x) => x.Value.GetName()).ToArray();
                 foreach (KeyValuePair<int, CacheItem> keyValuePair in array)
                 {
                     if (keyValuePair.Value == null)
