@@ -145,6 +145,7 @@ namespace App.SymbolSelection
 			catch (Exception ex)
 			{
 				Logger.DFSaxo.Error(ex as Exception);
+				this.ResultTabItems.ContentPanel.Enabled = true;
 			} finally
 			{
 				// The finally block always restores focus and the cursor, even after a failed
