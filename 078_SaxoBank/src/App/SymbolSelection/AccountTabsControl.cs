@@ -81,10 +81,9 @@ namespace App.SymbolSelection
 								(tabItem as SuperTabItem).PredefinedColor = AccountTabsControl.TabColorPalette.NextColor(num++);
 								(tabItem as SuperTabItem).Tag = null;
 								this._frmTabContainer.Tabs.Add((SuperTabItem)tabItem);
-								// CreateTab leaves the new tab's panel as the selected one, so
-								// SelectedPanel is read as the panel for this account; if it were
-								// null, the Controls.Add below would throw.
-								SuperTabControlPanel superTabControlPanel = this._frmTabContainer.SelectedPanel;
+								// The new tab's attached panel is used as the panel for this
+								// account; if it were null, the Controls.Add below would throw.
+								SuperTabControlPanel superTabControlPanel = ((SuperTabItem)tabItem).AttachedControl as SuperTabControlPanel;
 								if (superTabControlPanel != null)
 								{
 									superTabControlPanel.Tag = null;
