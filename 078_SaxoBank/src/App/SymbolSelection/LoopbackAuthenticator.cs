@@ -143,6 +143,7 @@ namespace App.Streaming
                         t.Abort();
                     break;
                 }
+                Application.DoEvents();
                 Thread.Sleep(50);
             }
 
