@@ -301,7 +301,7 @@ namespace App.SymbolSelection
             }
             // A websocket failure is treated as recoverable: the socket closes and the threads
             // restart. The user is not shown a dialog.
-            if (c is System.Net.WebSockets.WebSocketException)
+            if (c is WebSocketSharp.WebSocketException)
             {
                 CloseSocket();
                 StartThreads();
