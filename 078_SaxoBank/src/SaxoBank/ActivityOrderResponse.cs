@@ -692,6 +692,11 @@ namespace SaxoBank
                 OptionsData.MergeWith(rhs.OptionsData);
             }
 
+            if (!string.IsNullOrEmpty(rhs.OrderID))
+            {
+                OrderID = rhs.OrderID;
+            }
+
             // The order of these copies makes no difference, because each one reads only from the
             // update and writes a separate field.
             if (rhs.OrderType.HasValue)
