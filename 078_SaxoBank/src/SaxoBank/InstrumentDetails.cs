@@ -63,7 +63,6 @@ namespace SaxoBank
 		public DefaultSlippageType? DefaultSlippageType { get; set; }
 
 		[JsonProperty(PropertyName = "DeflationFloorProtectionType", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
-		[JsonConverter(typeof(StringEnumConverter))]
 		public LocalizedInfo DeflationFloorProtectionType { get; set; }
 
 		[JsonProperty(PropertyName = "Description", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
