@@ -187,6 +187,11 @@ namespace SaxoBank
                 this.Amount = rhs.Amount.Value;
             }
 
+            if (rhs.AssetType != null)
+            {
+                this.AssetType = rhs.AssetType.Value;
+            }
+
             if (rhs.CanBeClosed != null)
             {
                 this.CanBeClosed = rhs.CanBeClosed.Value;
@@ -403,6 +408,11 @@ namespace SaxoBank
             if (rhs.ToOpenClose != null)
             {
                 this.ToOpenClose = rhs.ToOpenClose.Value;
+            }
+
+            if (rhs.UIC != null)
+            {
+                this.UIC = rhs.UIC.Value;
             }
 
             if (rhs.ValueDate != null)
