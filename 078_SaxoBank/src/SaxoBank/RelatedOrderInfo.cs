@@ -124,6 +124,9 @@ namespace SaxoBank
 			if(rhs.OpenOrderType != null)
 				OpenOrderType = rhs.OpenOrderType.Value;
 
+			if(rhs.OrderID != null)
+				OrderID = rhs.OrderID;
+
 			if(rhs.OrderPrice != null)
 				OrderPrice = rhs.OrderPrice.Value;
 
