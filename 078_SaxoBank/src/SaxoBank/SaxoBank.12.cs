@@ -75,7 +75,7 @@ namespace SaxoBank
                 var url = $"{OrderManager.cancelAllOrdersURL}/{saxoOrderID}";
 
                 var request = new RestRequest(url, Method.DELETE);
-                request.AddQueryParameter("Authorization", accountKey);
+                request.AddQueryParameter("AccountKey", accountKey);
 
                 var response = restClient.Execute(request);
                 if (response == null)
