@@ -287,8 +287,8 @@ namespace SaxoBank
                 if (Math.Abs(y) < double.Epsilon)
                     continue;
                 // Profit or loss is summed for every usable fill, including fills that reduce or
-                // close the position. PositionView is not null-checked, unlike PositionBase.
-                if (v.Value.GetPosition().PositionView.ProfitLossOnTrade != null)
+                // close the position. A fill without a PositionView adds no profit or loss.
+                if (v.Value.GetPosition().PositionView != null && v.Value.GetPosition().PositionView.ProfitLossOnTrade != null)
                 {
                     profitLoss += (double)(v.Value.GetPosition().PositionView.ProfitLossOnTrade.Value);
                 }
