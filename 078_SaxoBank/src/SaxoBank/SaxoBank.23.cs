@@ -43,9 +43,14 @@ namespace SaxoBank
 				{
 					continue;
 				}
-				// SortedDictionary.Add throws if two cached positions share the same
-				// ExecutionTimeOpen, so such a duplicate stops the whole aggregation.
-				positions.Add(entry.Value.GetPosition().PositionBase.ExecutionTimeOpen.Value, entry.Value);
+				// Cached positions sharing the same ExecutionTimeOpen are kept by moving the key
+				// forward one tick at a time, so each still takes part in the aggregation.
+				DateTime openTime = executionTimeOpen.Value;
+				while (positions.ContainsKey(openTime))
+				{
+					openTime = openTime.AddTicks(1);
+				}
+				positions.Add(openTime, entry.Value);
 			}
 
 			double quantity;
