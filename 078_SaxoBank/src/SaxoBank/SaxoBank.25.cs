@@ -416,9 +416,9 @@ namespace SaxoBank
                             symbolElement.BrokerOrderParameters = BrokerOrderParameters.CreateCopyOrEmpty(selection.BrokerOrderParameters);
 
                         // This replaces the Format assigned in the initializer, turning it into a
-                        // display format built from the underlying's Format, or null when the
+                        // display format built from the response's Format, or null when the
                         // response has none.
-                        symbolElement.DisplayFormat = chainResponseDeserialized.Format != null ? new PriceDisplayFormat(instrument.Format) : null;
+                        symbolElement.DisplayFormat = chainResponseDeserialized.Format != null ? new PriceDisplayFormat(chainResponseDeserialized.Format) : null;
 
                         if (tickMap != null)
                             symbolElement.SetTicksMap(tickMap);
