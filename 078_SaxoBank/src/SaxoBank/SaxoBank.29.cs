@@ -43,6 +43,7 @@ namespace SaxoBank
                 countries.Clear();
                 exchanges.Clear();
                 instrumentsByAssetType.Clear();
+                Directory.CreateDirectory(GetDatabasePath());
                 // The file name is appended with a backslash, so the path follows Windows
                 // separator rules.
                 using (var con = new SQLiteConnection("Data Source=" + GetDatabasePath() + @"\SaxoBankV4.sqlite;Version=3;"))
