@@ -104,9 +104,9 @@ namespace SaxoBank
                         }
 
                         // Cache freshness window: with a full day of 86400 seconds and 24 charts
-                        // per day, seconds_per_chart is 3600 and cache_days is 1200/3600 ≈ 0.33,
-                        // scaled by 7/5 to about 0.47 calendar days.
-                        double cache_days = 1200d / seconds_per_chart;
+                        // per day, seconds_per_chart is 3600 and cache_days is 1200*3600/86400 = 50,
+                        // scaled by 7/5 to 70 calendar days.
+                        double cache_days = 1200d * seconds_per_chart / 86400d;
                         cache_days = cache_days * 7d / 5d;
 
                         DateTime cacheLimit = lastBarDateTime.AddDays(cache_days);
@@ -321,12 +321,13 @@ namespace SaxoBank
                         cachedBarsList.Sort();
                         newBarsList.InsertRange(0, cachedBarsList);
                     }
+                }
 
-                    // The merged list is saved before trimming, so the cache keeps more history
-                    // than this request returns.
+                // The merged list is saved before trimming, so the cache keeps more history
+                // than this request returns.
+                if (!Selection.IgnoreCaches)
                     lock (SyncLocks.Lock)
                         SaveBars(cacheKey, newBarsList);
-                }
 
                 if (Selection.FirstBarDateTime == DateTime.MinValue)
                 {
