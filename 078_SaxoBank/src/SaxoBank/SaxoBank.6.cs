@@ -39,24 +39,18 @@ namespace SaxoBank
             if (string.IsNullOrEmpty(journalMode))
                 return;
 
-            SQLiteTransaction transaction = this.ConnectionHolder.Connection.BeginTransaction();
+            // The pragma runs outside any transaction, since SQLite refuses to change the journal
+            // mode inside one.
             try
             {
                 using (var command = new SQLiteCommand($"PRAGMA journal_mode={journalMode};", this.ConnectionHolder.Connection))
                 {
                     command.ExecuteNonQuery();
                 }
-                transaction.Commit();
             }
             catch (Exception exception)
             {
-                transaction.Rollback();
                 Logger.DFSaxo.Error(exception);
-            }
-            finally
-            {
-                if (transaction != null)
-                    transaction.Dispose();
             }
         }
 
@@ -99,7 +93,7 @@ namespace SaxoBank
                 using (var insertCommand = new SQLiteCommand("INSERT INTO `BarSaxo` VALUES (?Symbol,?OpenTime,?Open,?High,?Low,?Close,?Volume,?TickCount);", this.ConnectionHolder.Connection))
                 {
                     insertCommand.Prepare();
-                    for (int index = 0; index < bars.Count - 1; index++)
+                    for (int index = 0; index < bars.Count; index++)
                     {
                         Bar bar = bars[index];
                         // Null entries are skipped rather than stored.
