@@ -115,11 +115,11 @@ namespace SaxoBank
                         return false;
                     }
 
-                    // Amount is the leg weight's magnitude times the signed order quantity, so its
-                    // sign follows the order side. BuySell follows the sign of the weight, and a
-                    // zero weight counts as Sell. For example, a weight of -2 with Quantity 3 and
-                    // Side Sell gives Amount -6 and BuySell Sell.
-                    var orderLeg = new OrderLeg { Amount = (decimal)Math.Abs(item.Value) * quantity, BuySell = ((Math.Sign(item.Value) > 0) ? BuySell.Buy : BuySell.Sell), AssetType = assetType, UIC = uic, ToOpenClose = ToOpenClose.ToOpen };
+                    // Amount is the magnitude of the leg weight times the order quantity. BuySell
+                    // follows the sign of the weight times the signed quantity, so a sell order
+                    // flips each leg, and a zero weight counts as Sell. For example, a weight of -2
+                    // with Quantity 3 and Side Sell gives Amount 6 and BuySell Buy.
+                    var orderLeg = new OrderLeg { Amount = Math.Abs((decimal)item.Value * quantity), BuySell = ((Math.Sign((decimal)item.Value * quantity) > 0) ? BuySell.Buy : BuySell.Sell), AssetType = assetType, UIC = uic, ToOpenClose = ToOpenClose.ToOpen };
 
                     var openPosition = GetOpenPositionBySymbol(item.Key);
 
