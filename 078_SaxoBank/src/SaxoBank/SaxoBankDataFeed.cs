@@ -89,13 +89,13 @@ namespace SaxoBank
 					Logger.DFSaxo.ErrorFormat("{0} ({1})", Error, OrderID.ToString());
 					return false;
 				}
-				// The leg ratio's magnitude scales the signed quantity, while the ratio's own sign
-				// picks buy or sell. For example, ratio -2 on a sell of 3 gives Amount -6 and
-				// BuySell Sell.
+				// The leg ratio's magnitude scales the quantity's magnitude, while the signs of the
+				// ratio and the quantity together pick buy or sell. For example, ratio -2 on a sell
+				// of 3 gives Amount 6 and BuySell Buy.
 				OrderLeg orderLeg = new OrderLeg
 				{
-					Amount = Convert.ToDecimal(Math.Abs(leg.Value)) * quantity,
-					BuySell = ((Math.Sign(leg.Value) > 0) ? BuySell.Buy : BuySell.Sell),
+					Amount = Convert.ToDecimal(Math.Abs(leg.Value)) * Math.Abs(quantity),
+					BuySell = ((Math.Sign(leg.Value) * Math.Sign(quantity) > 0) ? BuySell.Buy : BuySell.Sell),
 					AssetType = assetType,
 					UIC = uic,
 					ToOpenClose = ToOpenClose.ToOpen
