@@ -138,21 +138,18 @@ namespace SymbolSearch
                 // rejects anything.
                 var t = (GridRow)e0;
 
-                // Only selected rows are resolved, and recursion into child rows happens only
-                // under a selected parent, so a selected child under an unselected parent is
-                // skipped.
+                // Only selected rows are resolved; child rows are always visited, so a selected
+                // child under an unselected parent is still found.
                 if (t is GridRow && t.IsSelected)
                 {
                     var s1 = t.Tag as SearchInstrumentsDescription;
-                    if (s1 == null)
-                        continue;
 
-                    var s = ResolveSymbol(s1, c);
+                    var s = s1 == null ? null : ResolveSymbol(s1, c);
                     if (s != null)
                         multipleSelection.Add(s);
-
-                    CollectSelectedSymbols(c, t.Rows);
                 }
+
+                CollectSelectedSymbols(c, t.Rows);
             }
         }
 
