@@ -99,7 +99,7 @@ namespace SymbolSelection {
       }
 
       /// <summary>
-      /// Matches an order's account name against the main tab strip's tab text only; no match
+      /// Matches an order's account name against the account tab strip's tab text only; no match
       /// leaves the selection unchanged.
       /// </summary>
       public override void SelectAccount(BrokerOrderParameters c) {
@@ -112,12 +112,12 @@ namespace SymbolSelection {
                })));
             } else {
                SuperTabItem tab;
-               foreach(object item in this.mainTabs.Tabs) {
-                  // Every item in the main strip is assumed to be a SuperTabItem; anything else
+               foreach(object item in this.accountTabs.Tabs) {
+                  // Every item in the account strip is assumed to be a SuperTabItem; anything else
                   // throws here.
                   tab = (SuperTabItem)item;
                   if(tab != null && tab.Text == c.Name) {
-                     this.mainTabs.SelectedTab = tab;
+                     this.accountTabs.SelectedTab = tab;
                      break;
                   }
                }
