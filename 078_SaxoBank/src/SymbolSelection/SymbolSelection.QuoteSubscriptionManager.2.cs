@@ -48,7 +48,7 @@ internal sealed partial class QuoteSubscriptionManager : IDisposable
 
                 if (!string.IsNullOrEmpty(context.TradeResponse.MessageBody))
                 {
-                    message = message + context.TradeResponse.ToString();
+                    message = message + context.TradeResponse.MessageBody;
                 }
 
                 // If no form comes back, control falls through to the non-pop-up path below.
