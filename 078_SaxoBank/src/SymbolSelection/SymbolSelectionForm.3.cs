@@ -81,7 +81,7 @@ namespace SymbolSelection
 				// exchange matches, the name stays empty.
 				if (string.IsNullOrEmpty(exchangeName) && GridControlSource.Feed.mExchanges != null)
 				{
-					object exchange = GridControlSource.Feed.mExchanges.FirstOrDefault<SaxoBank.ExchangeDescription>(x => x.ExchangeId == instrument.ExchangeID);
+					object exchange = GridControlSource.Feed.mExchanges.FirstOrDefault<SaxoBank.ExchangeDescription>(x => x.ExchangeID == instrument.ExchangeID);
 					if (exchange is SaxoBank.ExchangeDescription)
 					{
 						exchangeName = (exchange as SaxoBank.ExchangeDescription).Name;
