@@ -41,11 +41,11 @@ namespace SymbolSelection
                 return;
             }
 
+            bool dataUpdateStarted = false;
             try
             {
-                // Keeps the column disabled while rows are rebuilt. It is enabled again only when
-                // the run succeeds or the text is too short, so a run that throws leaves it
-                // disabled.
+                // Keeps the column disabled while rows are rebuilt. It is enabled again when the
+                // run ends, whether it succeeds, the text is too short, or it throws.
                 GridControlSource.containerCol1.Enabled = false;
                 // Fewer than three characters, or only whitespace, clears the results instead of
                 // searching. For example, "ab" shows an empty grid.
@@ -90,8 +90,9 @@ namespace SymbolSelection
 
                 MarginOverviewPanel.ClearContainerRows<DevComponents.DotNetBar.SuperGrid.GridContainer>(GridControlSource.resultsGrid.PrimaryGrid, '\u0218', 552);
                 // BeginDataUpdate is paired with EndDataUpdate below. If an exception is thrown
-                // between them, EndDataUpdate is never called.
+                // between them, EndDataUpdate is called from the catch block.
                 GridControlSource.resultsGrid.PrimaryGrid.BeginDataUpdate();
+                dataUpdateStarted = true;
 
                 if (resultElements != null)
                 {
@@ -148,6 +149,8 @@ namespace SymbolSelection
             catch (System.Exception exc)
             {
                 zalneBex.Logger.DFSaxo.Error(exc);
+                if (dataUpdateStarted) GridControlSource.resultsGrid.PrimaryGrid.EndDataUpdate();
+                GridControlSource.containerCol1.Enabled = true;
             }
             finally
             {
@@ -236,10 +239,11 @@ namespace SymbolSelection
             {
                 DevComponents.DotNetBar.SuperGrid.GridRow row = (DevComponents.DotNetBar.SuperGrid.GridRow)rows;
                 if (row == null) continue;
-                if (!GridItem.IsRowSelected<DevComponents.DotNetBar.SuperGrid.GridContainer>(row, '\u00ac', '\u00f8')) continue;
+                bool isSelected = GridItem.IsRowSelected<DevComponents.DotNetBar.SuperGrid.GridContainer>(row, '\u00ac', '\u00f8');
                 if (row.Tag is SearchInstrumentsDescription)
                 {
                     SearchInstrumentsDescription stock = (row.Tag as SearchInstrumentsDescription);
+                    if (isSelected)
                     {
                         var sel = ResolveSymbol(stock, account) as DataFeed.SymbolSelection;
                         if (!ReferenceEquals(sel, null))
