@@ -46,7 +46,7 @@ namespace AccountsDetails
 
             // The order of these three lookups sets precedence: a value found here hides any
             // stored under security 1 or 2.
-            using (var r = new SQLiteCommand("SELECT * FROM optiondata WHERE security = 0 AND root = @root AND expiration = @expiry AND strike = @strike", connection) as SQLiteCommand)
+            using (var r = new SQLiteCommand("SELECT * FROM optiondata WHERE security = 0 AND root = @root AND expiration = @expiry", connection) as SQLiteCommand)
             {
                 r.Parameters.Add(new SQLiteParameter("@root", System.Data.DbType.String) { Value = root });
                 r.Parameters.Add(new SQLiteParameter("@expiry", System.Data.DbType.String ) { Value = expiry });
