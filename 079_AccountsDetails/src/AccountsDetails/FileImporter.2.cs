@@ -135,7 +135,7 @@ namespace AccountsDetails
             // stays distinguishable from a real 0.
             if (string.IsNullOrEmpty(dbvalue))
                 lTemp.Value = DBNull.Value;
-            else if (!double.IsNaN(lResult = Convert.ToDouble(dbvalue)))
+            else if (!double.IsNaN(lResult = Convert.ToDouble(dbvalue, CultureInfo.InvariantCulture)))
                 lTemp.Value = lResult;
             else
                 lTemp.Value = DBNull.Value;
@@ -152,7 +152,7 @@ namespace AccountsDetails
                 // Unparseable text throws here instead of reaching the fallback; the fallback
                 // covers only empty text and NaN. For example, "" with value 5 stores 5.0, and
                 // "NaN" with value 5 also stores 5.0.
-                var lResult = Convert.ToDouble(dbvalue);
+                var lResult = Convert.ToDouble(dbvalue, CultureInfo.InvariantCulture);
                 if (!double.IsNaN(lResult))
                 {
                     lTemp.Value = lResult;
