@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SQLite;
+using System.Globalization;
 
 namespace AccountsDetails
 {
@@ -66,11 +67,14 @@ namespace AccountsDetails
 
                     for (i = 0; i < firstParts.Length; i++)
                     {
-                        firstValue = Convert.ToDouble(firstParts[i]);
-                        secondValue = Convert.ToDouble(secondParts[i]);
-                        thirdValue = Convert.ToDouble(thirdParts[i]);
-                        // A part that parses to NaN skips only that position; the other positions
-                        // of the same row are still inserted.
+                        if (!double.TryParse(firstParts[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out firstValue))
+                            firstValue = double.NaN;
+                        if (!double.TryParse(secondParts[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out secondValue))
+                            secondValue = double.NaN;
+                        if (!double.TryParse(thirdParts[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out thirdValue))
+                            thirdValue = double.NaN;
+                        // A part that does not parse, or parses to NaN, skips only that position; the
+                        // other positions of the same row are still inserted.
                         if (double.IsNaN(firstValue) || double.IsNaN(secondValue) || double.IsNaN(thirdValue))
                             continue;
 
