@@ -51,7 +51,7 @@ namespace AccountsDetails
 
             // The stock code may list several codes separated by ';'. Empty entries are dropped,
             // so "A;;B" loads two codes into the same chain.
-            string[] stockCodes = stockCode.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] stockCodes = (stockCode ?? string.Empty).Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             if (stockCodes == null || stockCodes.Length < 1)
                 return null;
 
