@@ -47,8 +47,8 @@ namespace AccountsDetails
 
             CreateTables();
             // Background work starts only after CreateTables has returned, so it runs against
-            // tables that have already been built. It still starts if the transaction in
-            // CreateTables was rolled back.
+            // tables that have already been built. If the transaction in CreateTables was rolled
+            // back, the connection is closed there, so no background work is queued on it.
             if(firstCreation)
                 StartBackgroundWork(path);
         }
@@ -118,6 +118,9 @@ namespace AccountsDetails
                     // those from the steps that succeeded.
                     tran.Rollback();
                     Logger.DFZenvirel.Error(ex);
+                    // Without its schema the database is not used: on the closed connection
+                    // StartBackgroundWork queues nothing and the lookups return no value.
+                    connection.Close();
                 }
             }
         }
