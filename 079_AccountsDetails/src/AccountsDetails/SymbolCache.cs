@@ -33,6 +33,8 @@ namespace AccountsDetails
 
         public static readonly ThreadSafeBool LoadedFlag = new ThreadSafeBool(false);
 
+        private static readonly object ReloadLock = new object();
+
         public static List<ComboItem> StockComboItems = new List<ComboItem>();
 
         public static List<ComboItem> FuturesComboItems = new List<ComboItem>();
@@ -51,6 +53,7 @@ namespace AccountsDetails
             // ms until it drops back to false.
             LoadedFlag.Value = true;
 
+            lock (ReloadLock)
             try
             {
                 #region Open
@@ -637,14 +640,17 @@ namespace AccountsDetails
             while (LoadedFlag.Value)
                 Thread.Sleep(50);
 
-            var symbols = GetPreloadedSymbols("LH_accessToSMT");
+            lock (ReloadLock)
+            {
+                var symbols = GetPreloadedSymbols("LH_accessToSMT");
 
-            if (symbols == null)
-                return null;
+                if (symbols == null)
+                    return null;
 
-            // If no preloaded symbol has this id, FirstOrDefault yields null and
-            // BuildSymbolSelection returns null.
-            return BuildSymbolSelection(symbols.FirstOrDefault(w => w.ID == id), p);
+                // If no preloaded symbol has this id, FirstOrDefault yields null and
+                // BuildSymbolSelection returns null.
+                return BuildSymbolSelection(symbols.FirstOrDefault(w => w.ID == id), p);
+            }
         }
 
 
