@@ -130,7 +130,7 @@ namespace App.Selection
                 {
                     // An empty description falls back to the account number.
                     var text = string.IsNullOrEmpty(derivate.Description) ? derivate.Number : derivate.Description;
-                    cbOrderRoute.Items.Add(new SelectionItem(derivate.Number, text, derivate));
+                    cbOrderRoute.Items.Add(new SelectionItem(text, derivate.Number, derivate));
                 }
             }
 
@@ -141,7 +141,7 @@ namespace App.Selection
             foreach (var mifid in bond.Mifids)
             {
                 if (mifid is MifidService)
-                    cbMifidService.Items.Add(new SelectionItem((mifid as MifidService).ServiceId, (mifid as MifidService).Description, mifid as MifidService));
+                    cbMifidService.Items.Add(new SelectionItem((mifid as MifidService).Description, (mifid as MifidService).ServiceId, mifid as MifidService));
             }
 
             if (cbMifidService.Items.Count > 0)
