@@ -39,10 +39,10 @@ namespace DataImport
 				{
 					return false;
 				}
-				// The row is skipped unless column 9 equals PointValue * LotSize to within
-				// double.Epsilon, so only a bit-for-bit equal multiplier passes; e.g. 50 * 0.2 =
-				// 10.000000000000002 would not match a stored 10.
-				if (Math.Abs(reader.GetDouble(9) - template.PointValue * template.LotSize) > double.Epsilon)
+				// The row is skipped unless column 9 equals PointValue * LotSize to within a small
+				// relative tolerance, so ordinary rounding passes; e.g. 50 * 0.2 =
+				// 10.000000000000002 matches a stored 10.
+				if (Math.Abs(reader.GetDouble(9) - template.PointValue * template.LotSize) > 1e-9 * Math.Max(1.0, Math.Abs(template.PointValue * template.LotSize)))
 				{
 					return false;
 				}
