@@ -142,9 +142,8 @@ namespace DataImport
                 {
                     command.Parameters.Add(new SQLiteParameter("0") { DbType = DbType.String, Value = futuresSymbol.Zenvirel_MarketCode });
 
-                    // Parameter 1 is bound only when an exchange is known.
-                    if (!string.IsNullOrEmpty(exchange))
-                        command.Parameters.Add(new SQLiteParameter("1") { DbType = DbType.String, Value = exchange });
+                    // Parameter 1 holds the exchange, which may be empty.
+                    command.Parameters.Add(new SQLiteParameter("1") { DbType = DbType.String, Value = exchange });
 
                     command.Parameters.Add(new SQLiteParameter("2") { DbType = DbType.String, Value = product });
 
@@ -164,6 +163,7 @@ namespace DataImport
                                 EXCHANGE = @1 AND PRODUCT_CODE IN (SELECT SECURITY_CODE FROM XML_SECURITY WHERE SECURITY_GROUP = @0);", zenvirelSecurityGroup), connection))
                 {
                     command.Parameters.Add(new SQLiteParameter("0", DbType.String) { Value = product });
+                    command.Parameters.Add(new SQLiteParameter("1", DbType.String) { Value = exchange });
 
                     using (SQLiteDataReader rdr = command.ExecuteReader())
                     {
