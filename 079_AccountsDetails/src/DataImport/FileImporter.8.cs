@@ -52,7 +52,7 @@ namespace DataImport
         {
           string timestamp = DateTime.Now.ToString("");
           string tableName = string.Concat("", timestamp);
-          using (SQLiteCommand sqlCommand1 = new SQLiteCommand(string.Format("DROP TABLE IF EXISTS ErrorLogOI", tableName), sqlConnection1))
+          using (SQLiteCommand sqlCommand1 = new SQLiteCommand(string.Format("DROP TABLE IF EXISTS [{0}]", tableName), sqlConnection1))
           {
             sqlCommand1.ExecuteNonQuery();
           }
