@@ -122,6 +122,9 @@ namespace DataImport
             {
                 transaction.Rollback();
                 Logger.DFZenvirel.Error(ex0);
+                // Without its schema the database is not used: the connection is closed, so
+                // BeginProcessing and the lookups find it not open and do nothing.
+                connection.Close();
             }
         }
 
