@@ -131,10 +131,10 @@ namespace OblaRel
                     // The new volume is stored before the previous value is used, so the next
                     // quote measures its traded volume from this one.
                     orderCache.QuantitiesByKey.AddOrUpdate(key, volume, (k, old) => volume);
-                    // With no earlier volume for the key, the first quote only seeds the baseline
-                    // and its price is dropped, so the whole day's volume is not reported as one
-                    // trade.
-                    if (previousVolume > 0)
+                    // With no earlier volume for the key, or a volume below the stored one (a
+                    // daily reset), the quote only seeds the baseline and its price is dropped, so
+                    // the whole day's volume is not reported as one trade.
+                    if (previousVolume > 0 && volume >= previousVolume)
                     {
                         tradedVolume = volume - previousVolume;
                         // A trade-only quote without a price borrows the last cached price for the
