@@ -115,7 +115,13 @@ namespace OblaRel
 						using (var wc = new WebClient())
 							wc.DownloadFile(url, zipFile);
 					}
-					catch (Exception ex) { Logger.DFZenvirel.Error(ex); }
+					catch (Exception ex)
+					{
+						var webEx = ex as WebException;
+						if (webEx == null || webEx.Status != WebExceptionStatus.ProtocolError)
+							throw;
+						Logger.DFZenvirel.Error(ex);
+					}
 					if (File.Exists(zipFile))
 					{
 						// The importer is released before the old folders are deleted.
