@@ -200,7 +200,7 @@ namespace OblaRel
                         LoginPanel.HasEnumFlag<Enum, Enum>(flags, (SymbolSelectionFlags)8, 312, 285), 558, 592);
 
                     symbolWindow.FilterCategories = filterCategories;
-                    if (BalanceGridControl.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(previousSymbol, null, '΅', 973))
+                    if (!BalanceGridControl.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(previousSymbol, null, '΅', 973))
                     {
                         ChartOrderPanel.InitializeSymbolWindow<SymbolSelection, SymbolSelectionWindow>(symbolWindow, previousSymbol, 602, 548);
                     }
