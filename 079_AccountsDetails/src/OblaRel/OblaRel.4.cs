@@ -201,7 +201,6 @@ namespace OblaRel
 					return; 
 
 				Session.UnSubscribe(item.Subscription);
-				Sessions.TryRemove(Selection.Symbol, out item);
 
 				DelayedActions.AddAction(250, () =>
 				{
