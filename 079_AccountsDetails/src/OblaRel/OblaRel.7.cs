@@ -391,6 +391,8 @@ namespace OblaRel
         {
           Logger.DFZenvirel.Error(ex);
           Error = ex.Message;
+          MarketOrder.RejectedReason = Error;
+          MarketOrder.Status = DataFeed.OrderStatus.Error;
           ReturnValue = false;
         }
         finally
