@@ -25,6 +25,7 @@ namespace OblaRel
     private ComboBoxEx cbCashAccount;
     private ComboBoxEx cbDerivateAccount;
     private ComboBoxEx cbMifidService;
+    private bool m_restoring;
 
     private void InitializeComponent()
     {
@@ -241,7 +242,9 @@ namespace OblaRel
       InitializeComponent();
       // The lists must be filled before the saved parameters are restored, because restoring only
       // selects among items already present. Setting index 0 fires OnBondAccountChanged, which
-      // fills the dependent lists.
+      // fills the dependent lists. While the lists are filled and restored, OnSettingChanged
+      // stores nothing, so the first entries do not overwrite the saved IDs; the restored
+      // selection is stored once at the end.
       this.cbPotziehungskonto.Items.Clear();
       foreach (BondAccount bondAccount in Context.GetInstance().BondAccounts)
       {
@@ -250,10 +253,13 @@ namespace OblaRel
           this.cbPotziehungskonto.Items.Add((object)new NamedEntry(bondAccount.Id, bondAccount.Alias, bondAccount));
         }
       }
+      this.m_restoring = true;
       if (this.cbPotziehungskonto.Items.Count > 0)
         this.cbPotziehungskonto.SelectedIndex = 0;
       if (symbol != null)
         this.SetBrokerOrderParameter(symbol.BrokerOrderParameters);
+      this.m_restoring = false;
+      this.OnSettingChanged(null, EventArgs.Empty);
     }
 
     /// <summary>
@@ -448,6 +454,8 @@ namespace OblaRel
     {
       // Without a symbol there is nowhere to store the choice.
       if (m_symbol == null)
+        return;
+      if (this.m_restoring)
         return;
 
       BrokerOrderParameters parameters = this.GetBrokerOrderParameter();
