@@ -146,8 +146,8 @@ select `PreconID`, `ID` from t3_category", connection))
                 using MySql.Data.MySqlClient.MySqlDataReader reader = todo.ExecuteReader() as MySql.Data.MySqlClient.MySqlDataReader;
                 while (reader.Read())
                 {
-                    int key = reader.GetInt32(2);
-                    int ID = reader.GetInt32(3);
+                    int key = reader.GetInt32(0);
+                    int ID = reader.GetInt32(1);
                     // Dictionary.Add throws on a repeated key. ReadIdMaps has no catch of its own,
                     // so the exception reaches LoadFeedData's handler and ReadSymbolData is
                     // skipped for that load.
@@ -163,8 +163,8 @@ select `PreconID`, `ID`, `BrokerCosts` from t3_brokeroperationcosts", connection
                 using MySql.Data.MySqlClient.MySqlDataReader reader = todo.ExecuteReader() as MySql.Data.MySqlClient.MySqlDataReader;
                 while (reader.Read())
                 {
-                    int key = reader.GetInt32(2);
-                    int ID = reader.GetInt32(3);
+                    int key = reader.GetInt32(0);
+                    int ID = reader.GetInt32(1);
                     FuturesBrokerCostIds.Add(key, ID);
                 }
                 reader.Close();
@@ -177,8 +177,8 @@ select `PreconID`, `ID` from t3_sector", connection))
                 using MySql.Data.MySqlClient.MySqlDataReader reader = todo.ExecuteReader() as MySql.Data.MySqlClient.MySqlDataReader;
                 while (reader.Read())
                 {
-                    int key = reader.GetInt32(2);
-                    int ID = reader.GetInt32(3);
+                    int key = reader.GetInt32(0);
+                    int ID = reader.GetInt32(1);
                     OptionBrokerCostIds.Add(key, ID);
                 }
                 reader.Close();
