@@ -253,9 +253,10 @@ namespace App.Charting
                     return;
                 }
                 float x = (float)chart.XPixelFromPeriod(index, false);
-                double value1 = values1[index];
-                double value2 = values2[index];
-                if (NumberChecks.IsValid(value1) && NumberChecks.IsValid(value2))
+                bool inRange = index >= 0 && index < count;
+                double value1 = inRange ? values1[index] : double.NaN;
+                double value2 = inRange ? values2[index] : double.NaN;
+                if (inRange && NumberChecks.IsValid(value1) && NumberChecks.IsValid(value2))
                 {
                     float y1 = (float)panel.PriceToY(value1);
                     float y2 = (float)panel.PriceToY(value2);
