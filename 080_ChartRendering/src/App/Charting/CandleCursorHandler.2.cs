@@ -132,8 +132,8 @@ namespace App.Charting
                 {
                     SeriesStatistics.ComputeRange(bar, ref yValue, ref xValue, 910, 985);
                     // Reads the bar before the current one; when offset reaches count - 1 (count
-                    // equal to period), the index becomes -1.
-                    BarInterface previous = Bars()[count - 2 - offset] as BarInterface;
+                    // equal to period), there is no earlier bar and none is read.
+                    BarInterface previous = count - 2 - offset >= 0 ? Bars()[count - 2 - offset] as BarInterface : null;
                     if (previous != null)
                     {
                         double previousClose = previous.Close;
