@@ -209,7 +209,7 @@ namespace App.Charting
                 if (!NumberChecks.IsUndefined(row))
                 {
                     // The 3 px shift puts the 8 px square slightly left of the bar's x position.
-                    right = Chart.XPixelFromPeriod(i, false) - 3.0;
+                    right = Chart.XPixelFromPeriod(index, false) - 3.0;
                     // wi is the previous square's left edge plus 8, its width, so each new square
                     // needs at least 90 px of gap after the last one. With a square at x = 100,
                     // the next one can only go at x ≥ 198.
@@ -225,7 +225,7 @@ namespace App.Charting
 
                 index++;
             }
-            while (index != Chart.LastVisibleIndex);
+            while (index < Chart.LastVisibleIndex);
         }
 
         private ValuePanelItem GetVolumeState()
