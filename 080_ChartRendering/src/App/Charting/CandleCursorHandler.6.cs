@@ -82,10 +82,10 @@ namespace App.Charting
                     {
                         DateTime barTime = dates[i];
 
-                        // Picks the first bar starting within one interval at or after the time.
+                        // Picks the bar whose span of one interval from its start holds the time.
                         // With bars at 0, 5 and 10 and an interval of 5, a time of 2 lands on the
-                        // bar at 5.
-                        if (barTime >= time && ChartSurface.AddTime(ref time, interval, 'ŉ', 299) >= barTime)
+                        // bar at 0.
+                        if (barTime <= time && ChartSurface.AddTime(ref barTime, interval, 'ŉ', 299) > time)
                         {
                             index = i;
                             break;
@@ -175,7 +175,7 @@ namespace App.Charting
                     {
                         DateTime barTime = dates[i];
 
-                        if (barTime >= time && ChartSurface.AddTime(ref time, interval, 'Ʌ', 551) >= barTime)
+                        if (barTime <= time && ChartSurface.AddTime(ref barTime, interval, 'Ʌ', 551) > time)
                         {
                             index = i;
                             break;
