@@ -203,7 +203,7 @@ namespace App.Charting
 			}
 			// The pixel x plus the chart's offset is rounded to the nearest bar index.
 			int index = (int)KagiSeriesRenderer.RoundPrice(Chart.XValueFromPixel(point.x) + Chart.ႣႳႳ, 'Ɣ', 387);
-			if (index < 0 || index >= count - 1)
+			if (index < 0 || index >= count)
 			{
 				return;
 			}
