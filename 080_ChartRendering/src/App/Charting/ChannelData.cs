@@ -12,7 +12,7 @@ namespace App.Charting
     /// <summary>
     /// Draws candles with per-price buy and sell volume bands beside the body, highlighting
     /// imbalanced levels and optional fading support and resistance zones. The levels computed for
-    /// the visible bars are cached between draws.
+    /// the visible bars, and for earlier bars when zones are shown, are cached between draws.
     /// </summary>
     internal sealed class ChannelData : ChartLayer
     {
@@ -167,7 +167,7 @@ namespace App.Charting
                 }
                 else
                 {
-                    coordinatesCache = BuildCoordinatesCache(g, candleHandler);
+                    coordinatesCache = BuildCoordinatesCache(g, candleHandler, currentSettings.ShowSupportResistanceZones ? 0 : -1);
                 }
 
                 if (coordinatesCache != null)
@@ -905,9 +905,10 @@ namespace App.Charting
                 CalculateBuyImbalances(currentSettings, ticks, response, ref levels);
                 CalculateSellImbalances(currentSettings, ticks, response, ref levels);
                 GroupLevels(currentSettings, candleHandler?.ChartSelection()?.SymbolSelection, ref levels);
+                var levelPrices = levels.Keys.OrderBy(p => p).ToList();
                 RemoveEmptyLevels(ref levels);
                 if (currentSettings.ShowSupportResistanceZones)
-                    MarkSupportResistanceLevels(currentSettings, response, ref levels);
+                    MarkSupportResistanceLevels(currentSettings, levelPrices, ref levels);
 
                 var barData = new BarData { BarIndex = bar, Levels = levels, SortedPrices = response };
                 if (barData.Levels.Count > 0)
