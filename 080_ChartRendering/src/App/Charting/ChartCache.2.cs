@@ -21,7 +21,9 @@ namespace App.Charting
             double b = double.NegativeInfinity;
             if (!HasMoved && NeedsRedraw2)
             {
-                var hasValues = Series.Keys.Any(x => true);
+                // Volume or Trades series are measured from zero, so their presence pins the
+                // lower bound at 0.
+                var hasValues = Series.Keys.Any(x => x == "Volume" || x == "Trades");
                 foreach (KeyValuePair<string, ChartDrawingObject> current in Series)
                 {
                     if (current.Value == null)
@@ -56,8 +58,6 @@ namespace App.Charting
                     double p = (b - a) * 2 / 100;
                     MaxValue = b + p;
 
-                    // Any key in Series makes this true, so MinValue is 0 whenever a series
-                    // exists.
                     if (hasValues)
                     {
                         MinValue = 0;
@@ -111,7 +111,7 @@ namespace App.Charting
             }
             // Series are tried in descending order of Ⴒ, and the first hit returns, so only one
             // series takes the press.
-            foreach (KeyValuePair<string, ChartDrawingObject> current in Series.OrderByDescending(x => x.Value.Ⴒ))
+            foreach (KeyValuePair<string, ChartDrawingObject> current in Series.OrderByDescending(x => x.Value?.Ⴒ))
             {
                 ChartDrawingObject a3 = current.Value;
                 if (a3 == null)
