@@ -120,7 +120,7 @@ namespace App.Charting
             // Usable plot height: the panel span minus the top margin and the Position offset.
             // Pixels are measured from ChartTop + Margin + Position downward.
             int height = (int)(Bottom - ChartTop - Margin - Position);
-            if (Chart.ႣႳႰ == YAxisScaleType.SEMILOG)
+            if (Chart.ႣႳႰ == YAxisScaleType.SEMILOG && MinValue > 0.0)
             {
                 // Screen y grows downward while prices grow upward, hence 1 minus the fraction.
                 // With height 200, a pixel 50 below the plot top gives fraction 0.75 before
