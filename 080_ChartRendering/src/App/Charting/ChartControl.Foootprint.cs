@@ -81,7 +81,7 @@ namespace App.Charting
                             // Caps the cell at twice the letter width and twice the letter height
                             // so cells stay near letter proportions.
                             imbPanRect.width = Math.Min(imbPanRect.width, letterSize.width * 2f);
-                            imbPanRect.width = Math.Min(imbPanRect.width, letterSize.height * 2f);
+                            imbPanRect.height = Math.Min(imbPanRect.height, letterSize.height * 2f);
                         }
 
                         // Reused as the horizontal step for the next cell, so later columns follow
