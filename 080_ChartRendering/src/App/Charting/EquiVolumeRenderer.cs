@@ -128,21 +128,10 @@ namespace App.Charting
                     maxVol = VolumeMaxHeight(visIndex, panel.Bars());
                     position = volume / maxVol;
                     ratioSum += position;
-                    // When positions are not requested, this pass only builds ratioSum.
-                    if (!Chart.CalculateBarPositions)
-                    {
-                        continue;
-                    }
-                    barWidth = volume / maxVol;
-                    barWidth /= ratioSum;
-                    barWidth = width * barWidth;
-                    position += barWidth;
-                    if (!Chart.BarPositions.ContainsKey(visIndex))
-                    {
-                        Chart.BarPositions.Add(visIndex, position);
-                    }
                 }
 
+                // Bar positions are accumulated from the left edge once ratioSum is complete.
+                position = 0.0;
                 if (Chart.CalculateBarPositions)
                 {
                     for (int visIndex = Chart.ChartareaFirstVisibleIndex; visIndex < end; ++visIndex)
@@ -155,6 +144,7 @@ namespace App.Charting
                         if (NumberChecks.IsInvalid(low)) { continue; }
                         if (NumberChecks.IsInvalid(close)) { continue; }
                         if (NumberChecks.IsInvalid(volume)) { continue; }
+                        maxVol = VolumeMaxHeight(visIndex, panel.Bars());
                         barWidth = volume / maxVol;
                         barWidth /= ratioSum;
                         barWidth = width * barWidth;
