@@ -114,7 +114,7 @@ namespace App.Charting
             IsSelected = false;
             Cache.InvalidateRender();
             if (wasSelected) Chart.RefreshDrawings();
-            settings.State = ChannelState.Active;
+            settings.State = ChannelState.Idle;
             Chart.RaiseChartEvent(ChartEvent.DrawingChanged, true);
         }
 
