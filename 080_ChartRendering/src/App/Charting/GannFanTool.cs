@@ -128,10 +128,9 @@ namespace App.Charting
       if (wasSelected)
         stockChart.RefreshObjects();
 
-      // Marking the state as pressed even on a miss keeps mouse-up handling paired with this
-      // press.
-      dragState.Layout = ChannelState.Pressed;
-      stockChart.RaiseChartEvent(ChartEvent.ObjectEditing, true);
+      // A miss leaves the state released, so no press is recorded.
+      dragState.Layout = ChannelState.Released;
+      stockChart.RaiseChartEvent(ChartEvent.ObjectEditing, false);
     }
 
     public override void OnMouseDrag(D2DPoint p)
@@ -170,7 +169,7 @@ namespace App.Charting
       {
         // Any drag other than the end handle moves the whole fan, and the end is shifted by the
         // same pixel offset.
-        startPoint = p;
+        DrawingObjectSerializationSupport.Offset(ref startPoint, dx, dy, 'ɡ', 'ɚ');
         DrawingObjectSerializationSupport.Offset(ref endPoint, dx, dy, 'ɡ', 'ɚ');
 
         startValue.X = stockChart.PeriodFromPixel(startPoint.x);
@@ -257,10 +256,10 @@ namespace App.Charting
 
       // The anchor is moved to the pixel of its whole bar, and its y is rounded to a whole pixel.
       startPoint.x = (float)stockChart.XPixelFromPeriod((int)KagiSeriesRenderer.RoundPrice(startValue.X, '˝', 714), true);
-      // The end handle is always reset to 10 pixels right of and 10 below the anchor.
-      endPoint.x = startPoint.x + 10f;
+      // The end handle is snapped the same way from its own bar and price.
+      endPoint.x = (float)stockChart.XPixelFromPeriod((int)KagiSeriesRenderer.RoundPrice(endValue.X, '˝', 714), true);
       startPoint.y = (int)KagiSeriesRenderer.RoundPrice(chartCache.ValueToPixel(startValue.Y), '¹', 174);
-      endPoint.y = startPoint.y + 10f;
+      endPoint.y = (int)KagiSeriesRenderer.RoundPrice(chartCache.ValueToPixel(endValue.Y), '¹', 174);
     }
 
     public override void RefreshHandles()
