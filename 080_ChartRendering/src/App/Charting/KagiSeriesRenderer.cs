@@ -221,6 +221,12 @@ namespace App.Charting
           if (index >= this.Chart.FirstVisibleBarIndex && index <= this.Chart.LastVisibleBarIndex && !this.Chart.BoxCenterXs.ContainsKey(index))
             this.Chart.BoxCenterXs.Add(index, xPos + boxWidth * 0.5);
         }
+        if (lastIndex >= count)
+        {
+          double lastPrice = barSerie.Bars[count - 1]?.Volume ?? double.NaN;
+          if (!double.IsNaN(lastPrice))
+            price = lastPrice;
+        }
         // The trailing block finishes the open segment with the last price read. It uses >= on the
         // up side and <= on the down side, where the loop used strict comparisons.
         if (direction == SegmentState.Up)
