@@ -289,10 +289,10 @@ namespace App.Charting
 					DateTime start = CJulian.ToDateTime(startDate);
 					TimeSpan span = CJulian.ToDateTime(endDate) - start;
 					string spanText = string.Empty;
-					// Spans longer than one day show whole rounded days, so 1.6 days shows as 2.
+					// Spans of one day or longer show whole rounded days, so 1.6 days shows as 2.
 					// Shorter spans use the time-of-day format and show nothing when the span is
 					// exactly zero.
-					if (span.TotalDays > 1d)
+					if (span.TotalDays >= 1d)
 					{
 						int days = (int)Math.Round(span.TotalDays);
 						spanText = string.Format(StringDecoder.DecodeString(309606488, 1, null, 30), days, days == 1 ? SeriesStatistics.ReadString(null, 1993656035, 4) : RaffRegressionDrawing.DecodeString(11, 11, 1142944480, 0));
