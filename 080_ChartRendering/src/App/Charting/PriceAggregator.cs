@@ -604,6 +604,11 @@ namespace App.Charting
                     down--;
                 }
 
+                if (upCount < 0 && downCount < 0)
+                {
+                    break;
+                }
+
                 // On a tie both sides join the band together. For example, 4 bars above and 4
                 // below add 8 to the total and move both edges outward.
                 if (upCount == downCount)
@@ -699,6 +704,11 @@ namespace App.Charting
                         break;
                     }
                     down--;
+                }
+
+                if (upVolume < 0d && downVolume < 0d)
+                {
+                    break;
                 }
 
                 // Volumes are compared within double.Epsilon, so nearly equal sides count as a tie
