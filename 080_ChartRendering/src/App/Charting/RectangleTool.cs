@@ -103,15 +103,15 @@ namespace App.Charting {
 					return;
 				}
 			}
-			// The pointer is not on an editable corner, so the tool is deselected. Object drawing
-			// is ended only if the tool was selected before.
+			// The pointer is off the rectangle, or the tool cannot take the move, so the tool is
+			// deselected. Object drawing is ended only if the tool was selected before.
 			bool wasSelected = this.ItemSelected;
 			this.ItemSelected = false;
 			this.ChartPanel.InvalidateRender();
 			if (wasSelected)
 				this.Chart.EndObjectDrawing();
-			this.dragState.owner = ChannelState.MouseDown;
-			this.Chart.SignalEvent(ChartEvent.ObjectEditing, true);
+			this.dragState.owner = ChannelState.MouseMoveWhenEdit;
+			this.Chart.SignalEvent(ChartEvent.ObjectEditing, false);
 		}
 
 		public override void OnMouseDrag(D2DPoint chartPoint) {
