@@ -175,8 +175,8 @@ namespace App.Charting
             switch (dragInfo.Handle)
             {
                 case ToolState.Move:
-                    // When moving, the first anchor follows the cursor directly.
-                    firstPoint = p;
+                    // When moving, the first anchor moves by the mouse delta.
+                    firstPoint = new D2DPoint(firstPoint.x + dx, firstPoint.y + dy);
                     // The second anchor moves by the mouse delta, not to the mouse position, so
                     // the box keeps its size.
                     DrawingObjectSerializationSupport.OffsetPoint(ref secondPoint, dx, dy, '\u0165', '\u015E');
