@@ -126,6 +126,7 @@ namespace App.Charting
                 Chart.HighValues.Clear();
                 Chart.LowValues.Clear();
                 Chart.DirectionValues.Clear();
+                _parameters.LastIndex = 0;
 
                 List<BrickEntry> onepointfigures_tmp = new List<BrickEntry>();
 
