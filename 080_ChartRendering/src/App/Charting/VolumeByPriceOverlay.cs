@@ -50,9 +50,10 @@ namespace App.Charting
             if (times.Length < 1) return;
             // Band height is the 14-bar average true range divided by the user factor. For
             // example, an ATR of 3.0 with a factor of 6 gives bands 0.5 high, so a close of 101.3
-            // falls in band 202, which runs from 101.0 to 101.5, provided the rounding goes down.
+            // (202.6 bands) rounds to band 203, which runs from 101.25 to 101.75.
             // A zero or NaN range would make every key below meaningless.
             double range = NormalizePrice(panel.ComputeAverageTrueRange(14) / volumeByPriceParameters.PriceRangeATRFactor);
+            if (double.IsNaN(range) || double.IsInfinity(range) || Math.Abs(range) < double.Epsilon) return;
             ConcurrentDictionary<int, PriceBin> volumeByPrice = new ConcurrentDictionary<int, PriceBin>();
             int firstIndex = chart.FirstBarIndex;
             int lastIndex = chart.LastBarIndex;
