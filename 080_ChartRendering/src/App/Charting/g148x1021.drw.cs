@@ -40,6 +40,8 @@ namespace App.Charting
             // The dictionary is created before anything else, so callers always get a non-null
             // result, even on early return or exception.
             labelPositions = new Dictionary<double, float>();
+            var clipPushed = false;
+            var renderBegun = false;
             try
             {
                 if (graphics == null)
@@ -51,8 +53,10 @@ namespace App.Charting
                 if (offscreen && bitmapGraphics != null)
                 {
                     OnChangeChartSelectionArgs.BeginRender<D2DGraphics>(bitmapGraphics, '̷', 818);
+                    renderBegun = true;
                 }
                 VolumeByPriceParameters.BarColoringEnumExtensions.PushClip<D2DGraphics>(graphics, bounds, 424, 404);
+                clipPushed = true;
                 Font font = ControlStyleHelper.GetControlFont<Control>(Chart, 'ˍ', 756);
                 // The font size is in points; multiplying by 96/72 gives pixels at 96 DPI, so 9 pt
                 // becomes 12 px.
@@ -65,14 +69,9 @@ namespace App.Charting
                 var maximumPixel = ValueToPixel(maximum);
                 var minimumPixel = ValueToPixel(minimum);
                 // Nothing is drawn when both ends of the range are infinite, because no ticks can
-                // be placed; the clip and the bitmap render opened above are closed first.
+                // be placed; the finally block closes the clip and the bitmap render opened above.
                 if (StringResources.IsNegativeInfiniteValue(maximum, 643, 'ʝ') && ITextEditorForm.IsInfiniteValue(minimum, 309, 260))
                 {
-                    graphics.PopClip();
-                    if (offscreen && bitmapGraphics != null)
-                    {
-                        bitmapGraphics.EndRender();
-                    }
                     return;
                 }
                 // On alternate active counts the gradient is reversed, with the bottom colour at
@@ -184,16 +183,18 @@ namespace App.Charting
                     // When drawing offscreen, the reset button's hit area is stored in the target
                     // rectangle's coordinates, not in bitmap-local ones, so clicks line up on
                     // screen.
-                    overlayParameters.ButtonBounds = offscreen ? new D2DRect(rect.left + 3f, rect.top + 3f, buttonRect.Width, buttonRect.Height) : buttonRect;
+                    overlayParameters.ButtonBounds = offscreen ? new D2DRect(rect.left + 3f, rect.top + buttonRect.top, buttonRect.Width, buttonRect.Height) : buttonRect;
                     graphics.FillRectangle(buttonRect, Chart.AxisColor);
                     D2DWinFormExtensions.DrawText(graphics, Resources.Images.GetString(typeof(PointAndFigureParameters.BoxSizeMode), 7, 1336555915, '+'), Chart.AxisColor.InverseBW(), Chart.Font, buttonRect, DWriteTextAlignment.Center, DWriteParagraphAlignment.Center, Chart.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, Chart.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
                 }
-                // The clip and the bitmap render are closed only on the normal path. An exception
-                // raised before this leaves them open.
+                // The clip and the bitmap render are closed here on the normal path; on an early
+                // return or exception the finally block closes them.
                 graphics.PopClip();
+                clipPushed = false;
                 if (offscreen && bitmapGraphics != null)
                 {
                     bitmapGraphics.EndRender();
+                    renderBegun = false;
                 }
             }
             catch (Exception ex)
@@ -201,6 +202,17 @@ namespace App.Charting
                 // Drawing errors are passed to the chart instead of being thrown out of the
                 // render.
                 Chart?.RaiseException(ex);
+            }
+            finally
+            {
+                if (clipPushed)
+                {
+                    graphics.PopClip();
+                }
+                if (renderBegun)
+                {
+                    (graphics as D2DBitmapGraphics)?.EndRender();
+                }
             }
         }
     }
