@@ -146,9 +146,10 @@ namespace ChartRendering
             {
                 if (i >= cnt) return;
                 float px = (float)chart.XPixelFromPeriod(i, false);
-                double vs1 = s1[i];
-                double vs2 = s2[i];
-                if (!DateConversionExtensions.IsNotZero(vs1) && !DateConversionExtensions.IsNotZero(vs2))
+                bool inRange = i >= 0 && i < cnt;
+                double vs1 = inRange ? s1[i] : 0;
+                double vs2 = inRange ? s2[i] : 0;
+                if (inRange && !DateConversionExtensions.IsNotZero(vs1) && !DateConversionExtensions.IsNotZero(vs2))
                 {
                     float y1 = (float)PrimarySeries.GetContext().ValueToY(vs1);
                     float y2 = (float)PrimarySeries.GetContext().ValueToY(vs2);
