@@ -213,7 +213,7 @@ namespace ChartRendering
             var yPrice = Chart.PointToPrice(pos.y);
 
             IComparable text = null;
-            int lbw = Chart._xAxisRectWidth;
+            int lbw = Chart.DecimalPlaces;
 
             // The first renderer with a symbol selection formats the price itself. Otherwise only
             // matching keys set the decimal count.
