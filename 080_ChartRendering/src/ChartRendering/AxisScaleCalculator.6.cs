@@ -17,8 +17,7 @@ namespace ChartRendering
         /// </summary>
         public ObjectType GetObjectType(string name)
         {
-            // Every public lookup here normalizes the name first, except SetPoints, which searches
-            // with the name exactly as passed.
+            // Every public lookup here normalizes the name first.
             name = HeatmapSeries.NormalizeKey<string>(name, 908, 'ϙ');
             if (this.Panels.TryGetValue(name, out var panel))
             {
@@ -237,6 +236,7 @@ namespace ChartRendering
         /// </summary>
         public bool SetPoints(string name, int startX, double startY, int endX, double endY)
         {
+            name = HeatmapSeries.NormalizeKey<string>(name, 942, 'ϻ');
             if (this.Chart == null)
             {
                 return false;
