@@ -204,11 +204,9 @@ namespace ChartRendering
     {
       foreach (var kv in Indicators)
       {
-        // Matching is by suffix and ordinal, and the name is not lowercased here, unlike every
-        // other method, so the caller's casing must match the stored key. The first key that ends
-        // with the name wins, searching Indicators, Overlays, Markers, then Panels. An empty name
-        // matches the first entry found.
-        if (kv.Key.EndsWith(name, StringComparison.Ordinal))
+        // Matching is by the whole key, ignoring case, as the other methods lowercase the name.
+        // The first matching key wins, searching Indicators, Overlays, Markers, then Panels.
+        if (string.Equals(kv.Key, name, StringComparison.OrdinalIgnoreCase))
         {
           ChartObject chartObject1 = kv.Value;
           // Alert lines are never passed to the chart for removal, but they are still dropped from
@@ -232,7 +230,7 @@ namespace ChartRendering
       }
       foreach (var kv in Overlays)
       {
-        if (kv.Key.EndsWith(name, StringComparison.Ordinal))
+        if (string.Equals(kv.Key, name, StringComparison.OrdinalIgnoreCase))
         {
           LineObject lineObject = kv.Value;
           Chart.RemoveChartObject(lineObject.Name);
@@ -243,7 +241,7 @@ namespace ChartRendering
       }
       foreach (var kv in Markers)
       {
-        if (kv.Key.EndsWith(name, StringComparison.Ordinal))
+        if (string.Equals(kv.Key, name, StringComparison.OrdinalIgnoreCase))
         {
           LabelObject label = kv.Value;
           Chart.RemoveChartObject(label.Name);
@@ -254,7 +252,7 @@ namespace ChartRendering
       }
       foreach (var kv in Panels)
       {
-        if (kv.Key.EndsWith(name, StringComparison.Ordinal))
+        if (string.Equals(kv.Key, name, StringComparison.OrdinalIgnoreCase))
         {
           // One specific panel key counts as found, but its items are kept. The method still
           // returns true.
