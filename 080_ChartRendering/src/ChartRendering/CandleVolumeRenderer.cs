@@ -98,28 +98,31 @@ namespace ChartRendering
                         continue;
                     width = barVolume / maxVolume;
                     // Dividing by the running total partway through the window gives widths that
-                    // depend on how many bars came before. Only the drawing loop below, which runs
-                    // after the total is final, uses the full sum.
+                    // depend on how many bars came before. The second layout pass and the drawing
+                    // loop, which run after the total is final, use the full sum.
                     width /= totalVolume;
                     width = chartWidth * width;
                     position += width;
                     // The index-to-coordinate map keeps the first value stored for each index.
-                    // Later passes in this frame do not overwrite it, so the order of the passes
-                    // decides which x is recorded.
+                    // The second layout pass clears these entries once the total is final, and
+                    // the drawing loop does not overwrite what that pass records.
                     if (!base.Chart.ႣႠႨ.ContainsKey(index))
                         base.Chart.ႣႠႨ.Add(index, position);
                 }
 
-                // This second layout pass runs after totalVolume is complete. It reuses the
-                // maxVolume left from the last bar of the first loop rather than each bar's own
+                // This second layout pass runs after totalVolume is complete. It replaces the
+                // entries from the first loop, starts from the left edge and uses each bar's own
                 // level.
                 if (base.Chart.ႣႣႰ)
                 {
+                    base.Chart.ႣႠႨ.Clear();
+                    position = 0.0;
                     for (int index = base.Chart.ႣႰႰ; index < endIndex; index++)
                     {
                         ResourceStrings.FetchBarItem<BarSerieInterface>(loader.GetLineStyle(), index, ref barTime, ref openPrice, ref maxPrice, ref minPrice, ref closePrice, ref barVolume, 502, 456);
                         if (DoubleUtil.ႳႠ(openPrice) || DoubleUtil.ႳႠ(maxPrice) || DoubleUtil.ႳႠ(minPrice) || DoubleUtil.ႳႠ(closePrice) || DoubleUtil.ႳႠ(barVolume))
                             continue;
+                        maxVolume = this.GetVolumeLevel(index, loader.GetLineStyle());
                         width = barVolume / maxVolume;
                         width /= totalVolume;
                         width = chartWidth * width;
@@ -137,6 +140,11 @@ namespace ChartRendering
                 position = 0.0;
                 lastLeft = 0;
                 double prevClose = 0.0;
+                if (base.Chart.ႣႰႰ > 0 && base.Chart.ႣႰႰ - 1 < barCount)
+                {
+                    ResourceStrings.FetchBarItem<BarSerieInterface>(loader.GetLineStyle(), base.Chart.ႣႰႰ - 1, ref barTime, ref openPrice, ref maxPrice, ref minPrice, ref closePrice, ref barVolume, 93, 99);
+                    prevClose = closePrice;
+                }
                 // prevClose is updated in the loop header, so it also changes for bars skipped by
                 // the continue. It then holds the close of the last fetched bar, even if that bar
                 // was skipped as invalid.
@@ -328,6 +336,7 @@ namespace ChartRendering
             if (this.volumeLevels.Count == barCount)
             {
                 ResourceStrings.FetchBarItem<BarSerieInterface>(serie, barCount - 1, ref barTime, ref openPrice, ref maxPrice, ref minPrice, ref closePrice, ref barVolume, 794, 804);
+                level = barCount > 1 ? this.volumeLevels[barCount - 2] : double.NegativeInfinity;
                 level = SeriesBuilder.RoundToTick(level, barVolume, 'ǒ', 484);
                 this.volumeLevels[barCount - 1] = level;
             }
