@@ -138,8 +138,8 @@ namespace ChartRendering
                 if (Chart.FirstVisibleBar < 0)
                     Chart.FirstVisibleBar = 0;
 
-                // Positions are rebuilt on every draw. Whichever pass adds an index first wins,
-                // because later passes skip existing keys.
+                // Positions are rebuilt on every draw. Precalculated positions are kept by the
+                // draw pass; otherwise the draw pass replaces provisional entries.
                 Chart.BarPositions.Clear();
                 int end = VolumeOverlayController.ClampIndex(Chart.LastVisibleBar + 1, count, 'ϊ', 976);
 
@@ -183,6 +183,7 @@ namespace ChartRendering
                 //-------------------
                 if (Chart.PrecalculatePositions)
                 {
+                    position = 0D;
                     DateTime positionDate = default(DateTime);
                     double positionOpen = 0D, positionHigh = 0D, positionLow = 0D, positionClose = 0D, positionVolume = 0D;
                     for (int i = Chart.FirstVisibleBar; i < end; i++)
@@ -192,8 +193,8 @@ namespace ChartRendering
                             DateConversionExtensions.IsZero(positionClose) || DateConversionExtensions.IsZero(positionVolume))
                             continue;
 
-                        // maxVolume here is whatever the first pass left, which is the value for
-                        // the last non-empty visible bar, not a per-bar maximum.
+                        // Each bar is scaled by its own running maximum, as in the draw pass.
+                        maxVolume = GetMaxVolumeAt(i, panel.PrimarySeries());
                         barWidth = positionVolume / maxVolume;
                         barWidth /= total;
                         barWidth = width * barWidth;
@@ -212,6 +213,11 @@ namespace ChartRendering
                 double previousClose = 0D;
                 DateTime barDate = default(DateTime);
                 double barOpen = 0D, barHigh = 0D, barLow = 0D, barClose = 0D, barVolume = 0D;
+                if (Chart.FirstVisibleBar > 0 && Chart.FirstVisibleBar - 1 < count)
+                {
+                    PriceStyleParametersSerialization.GetBarValues<BarSerieInterface>(panel.PrimarySeries(), Chart.FirstVisibleBar - 1, ref barDate, ref barOpen, ref barHigh, ref barLow, ref barClose, ref barVolume, '̇', 806);
+                    previousClose = barClose;
+                }
                 for (int i = Chart.FirstVisibleBar; i < end; i++)
                 {
                     PriceStyleParametersSerialization.GetBarValues<BarSerieInterface>(panel.PrimarySeries(), i, ref barDate, ref barOpen, ref barHigh, ref barLow, ref barClose, ref barVolume, '̇', 806);
@@ -259,8 +265,8 @@ namespace ChartRendering
 
                     D2DRect rect = new D2DRect((float)left, (float)top, (float)(right - left), (float)(bottom - top));
                     int center = (int)Rounding.Round((left + right) * 0.5, 540, 606);
-                    if (!Chart.BarPositions.ContainsKey(i))
-                        Chart.BarPositions.Add(i, (double)center);
+                    if (!Chart.PrecalculatePositions || !Chart.BarPositions.ContainsKey(i))
+                        Chart.BarPositions[i] = (double)center;
 
                     // The body spans open to close. Screen Y grows downward, so the higher price
                     // goes into top.
