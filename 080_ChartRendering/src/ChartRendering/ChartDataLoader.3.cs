@@ -41,6 +41,7 @@ namespace ChartRendering
 				break;
 			case TimeAndSalesDirection.Buy:
 				aggregator.Owner.Cell.BuyVolume = aggregator.Owner.Increment;
+				aggregator.Owner.Cell.BuyTrades = 1;
 				levels.AddOrUpdate(price, aggregator.Owner.Cell, new Func<double, LevelBucket, LevelBucket>(aggregator.Owner.AddOrder));
 				break;
 			}
