@@ -87,9 +87,9 @@ internal partial class ChartPanel
 			return;
 		}
 		int num = VolumeOverlayParameters.Ⴀ<BarSerieInterface>(barSerie, 685, 'ʁ');
-		// The range is read only when num is at least Chart.ႣႰႰ, so an empty or short series
+		// The range is read only when num is greater than Chart.ႣႰႰ, so an empty or short series
 		// leaves both outputs NaN.
-		if (num >= Chart.ႣႰႰ)
+		if (num > Chart.ႣႰႰ)
 		{
 			// The end index is passed num - 1, so it never goes past the last bar.
 			int index = VolumeProfileCalculator.SelectSmaller(Chart.ႣႣႨ, num - 1, 'ɤ', 540);
