@@ -267,7 +267,7 @@ namespace ChartRendering
             {
                 item.Caption = longNames ? indicator.GetDetailText() : indicator.GetItemsText();
                 // Plot colours are listed in plot offset order, and null plots are skipped.
-                foreach (KeyValuePair<string, SeriesView> plot in indicator.GetPlots().OrderBy(kv => kv.Value.Offset))
+                foreach (KeyValuePair<string, SeriesView> plot in indicator.GetPlots().Where(kv => kv.Value != null).OrderBy(kv => kv.Value.Offset))
                 {
                     if (plot.Value != null)
                     {
