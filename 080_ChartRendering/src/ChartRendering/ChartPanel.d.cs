@@ -119,9 +119,9 @@ namespace ChartRendering
 					ResourceStrings.FetchBarItem<BarSerieInterface>((BarSerie)barSerie, period, ref time, ref O, ref H, ref L, ref C, ref V, 850, 876);
 
 					// Trims one pixel when the gap and half-width parities differ so the body
-					// stays centred on the wick pixel; it is never cut below 1. The value
-					// persists, so this can shrink it again on later bars and frames.
-					if ((Series.IsOddIndex(gap) != Series.IsOddIndex((int)candleHalfWidth.Value) ||
+					// stays centred on the wick pixel; it is never cut below 1. The trim is
+					// applied once per frame, on the first visible bar.
+					if (id == 0 && (Series.IsOddIndex(gap) != Series.IsOddIndex((int)candleHalfWidth.Value) ||
 						(!Series.IsOddIndex((int)candleHalfWidth.Value) && gap != 1)) && candleHalfWidth.Value > 1d)
 						candleHalfWidth.Value -= 1d;
 
