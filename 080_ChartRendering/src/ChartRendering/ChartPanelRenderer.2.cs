@@ -232,8 +232,8 @@ namespace ChartRendering
                     // Rounding the pixel's x value plus the bar offset gives the nearest bar
                     // index.
                     barIndex = (int) MathHelpers.Round(Chart.XValueFromPixel(point.x) + Chart.BarOffset, 515, 577);
-                    // The last bar is excluded: with 100 bars only indices 0 to 98 can be hit.
-                    if ((barIndex >= 0) && (barIndex < barCount - 1))
+                    // Any bar can be hit: with 100 bars indices 0 to 99 are valid.
+                    if ((barIndex >= 0) && (barIndex < barCount))
                     {
                         StockChartDX.PriceStyleParametersSerialization.GetBarValues<DataFeed.BarSerieInterface>(PrimarySeries(), barIndex, ref time, ref open, ref high, ref low, ref close, ref volume, 'ϯ', 974);
                         // Ten units of slack around the bar. Screen y grows downward, so highY is
