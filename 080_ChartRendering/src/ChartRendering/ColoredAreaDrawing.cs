@@ -170,8 +170,8 @@ namespace ChartRendering
                 if (i >= count)
                     return;
                 x = (float)chart.XPixelFromPeriod(i, false);
-                value1 = values1[i];
-                value2 = values2[i];
+                value1 = (i >= 0 && i < count) ? values1[i] : double.NaN;
+                value2 = (i >= 0 && i < count) ? values2[i] : double.NaN;
                 i++;
                 if (i >= toPeriod)
                     return;
