@@ -132,8 +132,7 @@ namespace ChartRendering
                 this.lastMouseY = _point.y;
             }
             // Handles are tried in a fixed order: upper start, upper end, lower start, lower end.
-            // The first match within 8 pixels wins. If none matches, the host stage is left as it
-            // was.
+            // The first match within 8 pixels wins. If none matches, the whole channel is moved.
             D2DPoint handle = this.lines[2].GetStartPoint();
             if (CandlesParameters.IsNearPoint(ref handle, _point, 8, 540, 632))
             {
@@ -159,6 +158,10 @@ namespace ChartRendering
                         if (CandlesParameters.IsNearPoint(ref handle, _point, 8, 516, 608))
                         {
                             this.tracking.Host = DrawingStage.LowerEnd;
+                        }
+                        else
+                        {
+                            this.tracking.Host = DrawingStage.Moving;
                         }
                     }
                 }
@@ -472,9 +475,9 @@ namespace ChartRendering
             double num4 = 0.0;
             double num5 = 0.0;
             double num7 = 0.0;
-            int num8 = num2 - num;
-            // Fit samples are array[num .. num2-1], so num8 values. The last bar of the range is
-            // left out of the fit but is counted in the residual loop below.
+            int num8 = (num2 - num) + 1;
+            // Fit samples are array[num .. num2], so num8 values, the same bars as the residual
+            // loop below.
             for (int i = 1; i != (num8 + 1); i++)
             {
                 double num10 = array[(num + i) - 1];
@@ -483,16 +486,14 @@ namespace ChartRendering
                 num5 += i * i;
                 num7 += num10 * i;
             }
-            // Least-squares slope over x = 1..num8. For bars 10..14, num8 = 4, so num3 = 10 and
-            // num5 = 30, and the denominator is 30 - 100/4 = 5. When num8 is 0 (a single bar),
-            // both divisions here divide by zero.
-            double num9 = (num7 - ((num3 * num4) / num8)) / (num5 - ((num3 * num3) / num8));
-            // Intercept is the mean close minus the slope times half the count, where the half is
-            // cut to an integer. For num8 = 4 that is mean - 2 * slope.
-            double num11 = ((1.0 / num8) * num4) - (((int) (num8 / 2.0)) * num9);
-            // The +num11 and -num11 cancel, so the per-bar step is num8 * slope / (num8 - 1). For
-            // num8 = 4 that is 4/3 of the fitted slope, and for num8 = 1 the divisor is zero.
-            double num14 = (((num8 * num9) + num11) - num11) / (num8 - 1);
+            // Least-squares slope over x = 1..num8. For bars 10..14, num8 = 5, so num3 = 15 and
+            // num5 = 55, and the denominator is 55 - 225/5 = 10. A single bar has slope 0.
+            double num9 = (num8 > 1) ? ((num7 - ((num3 * num4) / num8)) / (num5 - ((num3 * num3) / num8))) : 0.0;
+            // Intercept is the fitted value at the first bar: the mean close minus the slope times
+            // (num8 - 1) / 2. For num8 = 5 that is mean - 2 * slope.
+            double num11 = ((1.0 / num8) * num4) - (((num8 - 1) / 2.0) * num9);
+            // The per-bar step is the fitted slope.
+            double num14 = num9;
             double num13 = 0.0;
             int num12 = 0;
             // Residual pass over all num2 - num + 1 bars. It compares each close with intercept +
