@@ -270,9 +270,9 @@ namespace ChartRendering
 
 		public override bool IsOnFanLine(D2DPoint point)
 		{
-			// Clicks more than 8 pixels left of the start anchor never hit, because every fan line
+			// Clicks more than 8 pixels left of the leftmost anchor never hit, because every fan line
 			// starts at or right of that point.
-			if (point.x < this.startPoint.x - 8f)
+			if (point.x < System.Math.Min(this.startPoint.x, this.endPoint.x) - 8f)
 			{
 				return false;
 			}
