@@ -318,6 +318,7 @@ namespace ChartRendering
             this.converter.Anchor = AnchorShape.None;
             // The object stays selected if the release lands on it or a move was in progress.
             bool keepSelected = this.HitTest(cursor) || this.m_stockChartControl.IsMovingDrawingObject;
+            this.m_stockChartControl.IsMovingDrawingObject = false;
             if (this.m_selected)
             {
               this.OnDrawingObjectsChanged();
