@@ -244,8 +244,7 @@ namespace ChartRendering
 
         /// <summary>
         /// Anchors are recomputed from the current pixels, then the pixels are rebuilt from the
-        /// rounded period and price. EndPoint is set to a fixed offset of 10 pixels on each axis,
-        /// so the end is not taken from EndAnchor here.
+        /// rounded period and price, for both the start and the end.
         /// </summary>
         public override void UpdateLinePositions()
         {
@@ -254,9 +253,9 @@ namespace ChartRendering
             this.StartAnchor.Y = this.Renderer.PixelToPrice(this.StartPoint.y);
             this.EndAnchor.Y = this.Renderer.PixelToPrice(this.EndPoint.y);
             this.StartPoint.x = (float)this.ChartControl.XPixelFromPeriod((int)StockChartDX.OnPaintEventArgs.RoundValue(this.StartAnchor.X, 640, 681), true);
-            this.EndPoint.x = this.StartPoint.x + 10f;
+            this.EndPoint.x = (float)this.ChartControl.XPixelFromPeriod((int)StockChartDX.OnPaintEventArgs.RoundValue(this.EndAnchor.X, 640, 681), true);
             this.StartPoint.y = (int)StockChartDX.OnPaintEventArgs.RoundValue(this.Renderer.PriceToPixel(this.StartAnchor.Y), 822, 799);
-            this.EndPoint.y = this.StartPoint.y + 10f;
+            this.EndPoint.y = (int)StockChartDX.OnPaintEventArgs.RoundValue(this.Renderer.PriceToPixel(this.EndAnchor.Y), 822, 799);
         }
 
         public override void RefreshHandles()
