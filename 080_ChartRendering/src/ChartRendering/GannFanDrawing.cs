@@ -332,14 +332,13 @@ namespace ChartRendering
             // X round-trips through a whole period so the anchor lands on a bar.
             firstCoodinate.x = (float)currentStockChartDX.XPixelFromPeriod((int)MathHelpers.Round(p1.X, 627, 561), true);
     
-            // Rebuilds the second point as a fixed 10-pixel offset from the snapped first point.
-            // For example, if the first point is at (200, 300), the second is placed at (210,
-            // 310).
-            secondCoodinate.x = firstCoodinate.x + 10f;
+            // Rebuilds the second point from its own period and price, rounded the same way as
+            // the first point, so the end point the user placed is kept.
+            secondCoodinate.x = (float)currentStockChartDX.XPixelFromPeriod((int)MathHelpers.Round(p2.X, 627, 561), true);
     
             firstCoodinate.y = (int)MathHelpers.Round(chartPanel.ValueToY(p1.Y), 353, 291);
     
-            secondCoodinate.y = firstCoodinate.y + 10f;
+            secondCoodinate.y = (int)MathHelpers.Round(chartPanel.ValueToY(p2.Y), 353, 291);
         }
     
         public override void NormalizeCorner()
