@@ -599,7 +599,7 @@ namespace ChartRendering {
 
                 // If no non-zero price was found, both bounds are still infinite or zero, so the
                 // base range is used instead.
-                if (!DateConversionExtensions.IsNotZero(_minPrice) || !DateConversionExtensions.IsNotZero(_maxPrice))
+                if (double.IsInfinity(_minPrice) || double.IsInfinity(_maxPrice) || !DateConversionExtensions.IsNotZero(_minPrice) || !DateConversionExtensions.IsNotZero(_maxPrice))
                 {
                     base.GetVisibleRange(out minimum, out maximum);
                     return;
