@@ -289,6 +289,15 @@ namespace ChartRendering
                     (Owner as ChartPanelRenderer)?.DrawPriceBars(g);
 
                 visiblePoints = 0;
+                var halfWidthIsOdd = Owner.IsOdd((int)_scale.HalfWidth);
+                // When the oddness of the spacing and the half-width differ, or both are even
+                // with spacing other than 1, the half-width is reduced by 1, never below 1.
+                // This adjustment is applied once, before the bars are drawn.
+                if (Owner.IsOdd(spacing) != halfWidthIsOdd || (!halfWidthIsOdd && spacing != 1))
+                {
+                    if (_scale.HalfWidth > 1d)
+                        _scale.HalfWidth = _scale.HalfWidth - 1d;
+                }
                 for (var period = Chart.StartCalculatedIndex; period < endIndex; period++)
                 {
                     x = Chart.XPixelFromPeriod(period, false);
@@ -297,16 +306,6 @@ namespace ChartRendering
                     y = x;
                     PriceStyleParametersSerialization.GetBarValues(serie, period, ref currentDate, ref open,
                         ref high, ref low, ref close, ref volume, '\u02C7', 742);
-
-                    var halfWidthIsOdd = Owner.IsOdd((int)_scale.HalfWidth);
-                    // When the oddness of the spacing and the half-width differ, or both are even
-                    // with spacing other than 1, the half-width is reduced by 1, never below 1.
-                    // This adjustment repeats for every bar.
-                    if (Owner.IsOdd(spacing) != halfWidthIsOdd || (!halfWidthIsOdd && spacing != 1))
-                    {
-                        if (_scale.HalfWidth > 1d)
-                            _scale.HalfWidth = _scale.HalfWidth - 1d;
-                    }
 
                     var openY = values[0][visiblePoints];
                     var highY = values[1][visiblePoints];
@@ -888,11 +887,14 @@ namespace ChartRendering
                 BuildSellImbalances(parameters, levels, orderedKeys, ref buckets);
 
                 GetAggregatedAreas(parameters, panel?.Selection?.SymbolSelection, ref buckets);
+                var groupedKeys = buckets.Keys.OrderBy(k => k).ToList();
 
                 ConsolidateImbalancesAreas(ref buckets);
 
                 if (parameters.ShowSupportResistanceZones)
-                    AggregateImbalances(parameters, orderedKeys, ref buckets);
+                    AggregateImbalances(parameters,
+                        parameters.TickGrouping > 1 ? groupedKeys : orderedKeys,
+                        ref buckets);
 
                 var group = new BarGroup
                 {
