@@ -205,7 +205,7 @@ namespace ChartRendering
         // record.
         if (imbalanceCache?.Cells == null || imbalanceCache.Cells.Count <= 0 || imbalanceCache.PriceLevel != Chart.FirstVisibleRecord || imbalanceCache.TickCount != endRecord)
         {
-          cache = BuildCache(graphics, loader, -1);
+          cache = BuildCache(graphics, loader, parameters.ShowSupportResistanceZones ? 0 : -1);
 
           if (cache != null)
           {
@@ -387,6 +387,8 @@ namespace ChartRendering
 
         pointIndex = 0;
 
+        double framePitch = pitch;
+
         DateTime barDate = default(DateTime);
 
         double barOpen = 0d, barHigh = 0d, barLow = 0d, barClose = 0d, barVolume = 0d;
@@ -399,9 +401,11 @@ namespace ChartRendering
 
           ResourceStrings.FetchBarItem<BarSerieInterface>(bars, record, ref barDate, ref barOpen, ref barHigh, ref barLow, ref barClose, ref barVolume, 919, 937);
 
+          pitch = framePitch;
+
           /// <summary>
-          /// pitch may drop by one here, before this record's body and cells use it. The change
-          /// carries on to later records in the frame.
+          /// pitch may drop by one here, before this record's body and cells use it. Each record
+          /// starts again from the frame's pitch.
           /// </summary>
           if (Series.IsOddIndex(spacing) != Series.IsOddIndex((int)pitch) || (Series.IsOddIndex((int)pitch) == false && spacing != 1))
           {
