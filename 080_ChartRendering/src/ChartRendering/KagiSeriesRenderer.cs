@@ -94,8 +94,9 @@ namespace ChartRendering
                 // first pass: count the reversals inside the visible range
                 for (i = 0; i < endIndex; i++)
                 {
-                    // The last bar is skipped because the first-direction test reads bar i + 1.
-                    if (i >= n - 1)
+                    // The last bar is skipped only while no direction is set, because the
+                    // first-direction test reads bar i + 1.
+                    if (i >= n || (i >= n - 1 && direction == TrendDirection.None))
                         continue;
 
                     BarInterface curBar = RenkoSeriesRenderer.GetBarItem<BarSerieInterface>(panel.PrimarySeries(), i, 403, 424);
@@ -129,8 +130,8 @@ namespace ChartRendering
                         {
                             direction = TrendDirection.Down;
                             lineType = KagiLineType.Yin;
-                            level = nextBarClosePrice;
-                            low = nextBarClosePrice;
+                            level = curBarClosePrice;
+                            low = curBarClosePrice;
                         }
                     }
 
@@ -188,7 +189,7 @@ namespace ChartRendering
                 KagiLineType prevLineType = KagiLineType.None;
                 for (i = 0; i < endIndex; i++)
                 {
-                    if (i + 1 >= n)
+                    if (i >= n || (i + 1 >= n && direction == TrendDirection.None))
                         continue;
 
                     BarInterface curBar = RenkoSeriesRenderer.GetBarItem<BarSerieInterface>(panel.PrimarySeries(), i, 758, 717);
@@ -225,8 +226,8 @@ namespace ChartRendering
                         {
                             direction = TrendDirection.Down;
                             lineType = KagiLineType.Yin;
-                            low = nextBarClosePrice;
-                            high = nextBarClosePrice;
+                            low = curBarClosePrice;
+                            high = curBarClosePrice;
                             waist = curBarClosePrice;
                             shoulder = nextBarClosePrice;
                             prevLineType = KagiLineType.Yin;
