@@ -71,7 +71,6 @@ namespace ChartRendering
                     if (Chart.FirstVisibleBar < 0)
                         Chart.FirstVisibleBar = 0;
 
-                    int step = 0;
                     int barLastPos = Chart.LastVisibleBar + 1;
                     // Bars are drawn before the line so the line appears on top of them.
                     if (Chart.ShowBars && Series is ChartDataLoader sbi)
@@ -91,12 +90,10 @@ namespace ChartRendering
 
                         if (!DoubleUtil.IsNaN(barClose))
                         {
-                            step++;
-
-                            // X comes from the running count of drawn bars, not from attBarNo, so
-                            // bars skipped for a NaN open or close leave no gap and the next point
-                            // moves one slot left.
-                            double attWidthF = DrawingCoordinateX(step);
+                            // X comes from the bar's slot relative to the first visible bar, so a
+                            // bar skipped for a NaN open or close keeps its slot empty and the line
+                            // joins its neighbours.
+                            double attWidthF = DrawingCoordinateX(attBarNo - Chart.FirstVisibleBar + 1);
                             double attHeightF = Series.ScaleValue(barClose);
 
                             var attFillColor = Series.GetLineColor();
