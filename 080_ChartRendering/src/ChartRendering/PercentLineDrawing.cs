@@ -128,9 +128,9 @@ namespace ChartRendering
 			if (wasSelected)
 				myOwner.EndObjectEdit();
 
-			// Target is left at Pressed even when nothing is hit. DragPoint still refuses to act,
-			// because it also needs isSelected.
-			drawState.Target = DragTarget.Pressed;
+			// Target is set to Released when nothing is hit, so a later hit selects the line
+			// again.
+			drawState.Target = DragTarget.Released;
 			myOwner.Redraw(RedrawMode.Objects, true);
 		}
 
@@ -280,13 +280,13 @@ namespace ChartRendering
 				if (dates != null)
 				{
 					// The x values are relative to the visible window, so DataOffset turns them
-					// into indices into the full date array. An index past the end yields NaN, and
+					// into indices into the full date array. An index outside the array yields NaN, and
 					// the time line is then omitted.
 					int startIndex = (int)myOwner.XValueFromPixel(rc.left) + myOwner.DataOffset;
 					int endIndex = (int)myOwner.XValueFromPixel(rc.right) + myOwner.DataOffset;
 
-					startValue = dates.Length > startIndex ? DoubleUtil.ToJulian(dates[startIndex]) : double.NaN;
-					endValue = dates.Length > endIndex ? DoubleUtil.ToJulian(dates[endIndex]) : double.NaN;
+					startValue = startIndex >= 0 && dates.Length > startIndex ? DoubleUtil.ToJulian(dates[startIndex]) : double.NaN;
+					endValue = endIndex >= 0 && dates.Length > endIndex ? DoubleUtil.ToJulian(dates[endIndex]) : double.NaN;
 				}
 
 				if (!DoubleUtil.IsNaN(startValue) && !DoubleUtil.IsNaN(endValue))
