@@ -312,8 +312,8 @@ namespace Charting
         public override bool HitTest(D2DPoint pt)
         {
             // Rays run only to the right of the left anchor, so points more than 8 pixels left of
-            // StartPoint can never hit.
-            if (pt.x < StartPoint.x - 8f)
+            // the leftmost anchor can never hit.
+            if (pt.x < System.Math.Min(StartPoint.x, EndPoint.x) - 8f)
             {
                 return false;
             }
