@@ -1210,11 +1210,13 @@ namespace ChartRendering
 
         GroupTicks(parameters, loader?.GetTextColor()?.SymbolSelection, ref levels);
 
+        List<double> groupedPrices = levels.Keys.OrderBy(k => k).ToList();
+
         RemoveEmptyLevels(ref levels);
 
         if (parameters.ShowSupportResistanceZones)
         {
-          MarkStackedImbalances(parameters, prices, ref levels);
+          MarkStackedImbalances(parameters, parameters.TickGrouping > 1 ? groupedPrices : prices, ref levels);
         }
 
         BarImbalance bar = new BarImbalance() { Index = record, Levels = levels, Prices = prices };
