@@ -182,7 +182,7 @@ namespace ChartRendering
                 }
                 else
                 {
-                    data = BuildBuckets(g, panel);
+                    data = BuildBuckets(g, panel, parameters.ShowSupportResistanceZones ? 0 : -1);
                 }
 
                 if (data != null)
