@@ -70,7 +70,6 @@ namespace Charting
                 if (Chart.HighlightSessions)
                     (Owner as AverageTrueRangeIndicator)?.DrawSessionBackground(graphics);
 
-                var barNumber = 0;
                 var previousClose = 0d;
                 var points = new List<Tuple<D2DPoint, D2DColor>>();
 
@@ -81,13 +80,12 @@ namespace Charting
                 {
                     PriceLevelGroup.ReadBar<BarSerieInterface>((BarSerie)bars, index, ref date, ref open, ref high, ref low, ref close, ref volume, '\u0348', '\u0332');
 
-                    // Bars whose open or close is near zero are skipped and get no point. Only
-                    // drawn bars advance barNumber, so the remaining points close up with no gap.
+                    // Bars whose open or close is near zero are skipped and get no point. Each
+                    // point keeps its own bar's slot, so the points after a skipped bar stay over
+                    // their bars.
                     if (!DateTimeConversions.IsNearZero(open) && !DateTimeConversions.IsNearZero(close))
                     {
-                        barNumber++;
-
-                        var x = GetBarX(barNumber);
+                        var x = GetBarX(index - Chart.FirstVisibleBar + 1);
                         var y = Owner.ConvertToPixel(close);
                         var color = Owner.GetPrimaryColor();
                         var hasBarColor = false;
