@@ -85,8 +85,9 @@ namespace Charting
                 // first pass: count the visible reversals to size each line
                 for (i = 0; i < endIndex; i++)
                 {
-                    // The last bar is skipped here because the trend start reads the bar after i.
-                    if (i >= seriesCount - 1)
+                    // The last bar is skipped only while no trend is set, because the trend start
+                    // reads the bar after i.
+                    if (i >= seriesCount || (trend == TrendDirection.None && i >= seriesCount - 1))
                         continue;
 
                     var barData = serie.GetItem(i);
@@ -174,9 +175,8 @@ namespace Charting
                 // second pass: draw each completed line and record the bar positions
                 for (i = 0; i < endIndex; i++)
                 {
-                    // Stops one bar short of the end, matching the first pass, so both passes see
-                    // the same bars.
-                    if (i + 1 >= seriesCount)
+                    // Stops at the end of the series, as the first pass does once a trend is set.
+                    if (i >= seriesCount)
                         continue;
 
                     var barData = serie.GetItem(i);
