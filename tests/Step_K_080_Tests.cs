@@ -254,6 +254,18 @@ namespace Tests.StepK080
             });
         }
 
+        [Fact]
+        public void KagiCountsAReversalOnTheLastBar()
+        {
+            double[] closes = { 100, 102, 104, 106, 108, 103 };
+            WithChart(PriceStyleEnum.psKagi, closes, (chart, panel) => Assert.Equal(1, Plotted(chart)), p =>
+            {
+                var kagi = (KagiParameters)p;
+                kagi.SizeMode = KagiParameters.BoxSizeMode.Points;
+                kagi.PointsBoxSize = 1;
+            });
+        }
+
         // A symbol trading around the clock, so every bar is in session.
         private sealed class AllDaySymbol : DataFeed.SymbolSelection
         {
