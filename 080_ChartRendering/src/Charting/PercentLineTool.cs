@@ -414,10 +414,10 @@ namespace Charting
                     int firstIndex = (int)Chart.XValueFromPixel(rect.left) + Chart.FirstVisibleIndex;
                     int lastIndex = (int)Chart.XValueFromPixel(rect.right) + Chart.FirstVisibleIndex;
 
-                    // An index past the end of the data yields NaN, which leaves the time span out
-                    // of the label.
-                    startJulian = dates.Length > firstIndex ? DateTimeConversions.ToJulianDate(dates[firstIndex]) : double.NaN;
-                    endJulian = dates.Length > lastIndex ? DateTimeConversions.ToJulianDate(dates[lastIndex]) : double.NaN;
+                    // An index outside the data yields NaN, which leaves the time span out of the
+                    // label.
+                    startJulian = firstIndex >= 0 && dates.Length > firstIndex ? DateTimeConversions.ToJulianDate(dates[firstIndex]) : double.NaN;
+                    endJulian = lastIndex >= 0 && dates.Length > lastIndex ? DateTimeConversions.ToJulianDate(dates[lastIndex]) : double.NaN;
                 }
 
                 if (!DateTimeConversions.IsNearZero(startJulian) && !DateTimeConversions.IsNearZero(endJulian))
