@@ -133,6 +133,7 @@ namespace App.Charting
                         if (NumberChecks.IsInvalid(slotOpen) || NumberChecks.IsInvalid(slotHigh) || NumberChecks.IsInvalid(slotLow) || NumberChecks.IsInvalid(slotClose) || NumberChecks.IsInvalid(slotVolume))
                             continue;
 
+                        volumeDivide = GetMaxVolume(slotIndex, bars);
                         slotWidth = slotVolume / volumeDivide;
                         slotWidth /= totalRelativeVolume;
                         slotWidth = panelHeight * slotWidth;
