@@ -174,7 +174,7 @@ namespace Charting
         }
         else
         {
-          profile = this.BuildProfile(graphics, indicator, -1);
+          profile = this.BuildProfile(graphics, indicator, parameters.ShowSupportResistanceZones ? 0 : -1);
           if (profile != null)
           {
             profile.SetStartBar(base.Chart.FirstVisibleIndex);
@@ -785,8 +785,8 @@ namespace Charting
       for (int i = 0; i < count; i++)
       {
         ImbalanceSeries.PriceLevel level;
-        // Prices holds the raw sorted prices, but levels may hold only group keys after
-        // GroupByTicks. A price with no level therefore breaks the run.
+        // Prices holds the sorted level prices, taken before empty levels were removed. A
+        // removed price has no level and therefore breaks the run.
         if (!levels.TryGetValue(prices[i], out level) || level == null)
         {
           consecutive = 0;
@@ -885,10 +885,11 @@ namespace Charting
         ImbalanceSeries.ComputeBidImbalances(parameters, items, prices, ref levels);
         ImbalanceSeries.ComputeAskImbalances(parameters, items, prices, ref levels);
         ImbalanceSeries.GroupByTicks(parameters, indicator?.GetSecondaryColor()?.SymbolSelection, ref levels);
+        List<double> levelPrices = levels.Keys.OrderBy(p => p).ToList();
         ImbalanceSeries.RemoveEmptyLevels(ref levels);
         if (parameters.ShowSupportResistanceZones)
         {
-          ImbalanceSeries.MarkSupportResistance(parameters, prices, ref levels);
+          ImbalanceSeries.MarkSupportResistance(parameters, levelPrices, ref levels);
         }
         ImbalanceSeries.BarInfo info = new ImbalanceSeries.BarInfo
         {
