@@ -158,7 +158,6 @@ namespace Charting
             double open = 0d, high = 0d, low = 0d, close = 0d, volume = 0d;
 
             double x = Chart.GetVisibleCount2() - OnOpenColoredAreasSettingsArgs.GetBarCount(GetLineWidth(), 'ƾ', 439);
-            int period = 0;
             double lastX = Chart.XPixelFromPeriod((int) x, false);
 
             PriceLevelGroup.ReadBar(GetLineWidth(), Chart.FirstVisibleIndex, ref date, ref open, ref high, ref low, ref close, ref volume, 'Ɲ', 'ǧ');
@@ -166,13 +165,12 @@ namespace Charting
 
             for (int index = Chart.FirstVisibleIndex; index != Chart.LastIndex; index++)
             {
-                period++;
                 PriceLevelGroup.ReadBar(GetLineWidth(), index, ref date, ref open, ref high, ref low, ref close, ref volume, 'K', '1');
                 // The bar average is (O+H+L+C)/4, e.g. 10, 12, 8, 10 gives 10.
                 double average = (open + high + low + close) * 0.25;
                 if (DateTimeConversions.IsNearZero(average)) continue;
 
-                x = Chart.XPixelFromPeriod(period, false) - 3d;
+                x = Chart.XPixelFromPeriod(index, false) - 3d;
                 // Markers are at least 90 pixels apart: after one is drawn at x, the next needs x'
                 // ≥ x + 98, since lastX includes the 8-pixel width.
                 if (!(x - lastX >= 90d)) continue;
