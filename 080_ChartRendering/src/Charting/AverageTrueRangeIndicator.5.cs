@@ -57,14 +57,11 @@ namespace Charting
                     continue;
                 }
 
-                // Trades after the last bar's timestamp only count when that bar is still open
-                // (its end lies after now); otherwise barIndex stays -1 and the trade is dropped.
-                if (VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(tradeTime, lastDate, 591, 582))
+                // Trades after the last bar's timestamp go straight to it while that bar is still
+                // open (its end lies after now); otherwise the bar is searched for below.
+                if (VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(tradeTime, lastDate, 591, 582) && isCurrentBar)
                 {
-                    if (isCurrentBar)
-                    {
-                        barIndex = dates.Count - 1;
-                    }
+                    barIndex = dates.Count - 1;
                 }
                 else
                 {
@@ -75,10 +72,10 @@ namespace Charting
                     {
                         DateTime barDate = dates[i];
                         // A trade belongs to bar i when it is not before the bar's start and the
-                        // bar starts within one period of the trade, i.e. the first bar satisfying
-                        // both conditions wins.
-                        if (VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(barDate, tradeTime, 820, 828)
-                            && VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(CandlesVolumeParameters.OffsetDateTime(ref tradeTime, period, '\u0278', 581), barDate, 521, 513))
+                        // bar's start plus one period lies after it. With bars at 0, 5 and 10 and a
+                        // period of 5, a trade at 2 lands on the bar at 0.
+                        if (!VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(barDate, tradeTime, 820, 828)
+                            && VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(CandlesVolumeParameters.OffsetDateTime(ref barDate, period, '\u0278', 581), tradeTime, 521, 513))
                         {
                             barIndex = i;
                             break;
@@ -145,12 +142,9 @@ namespace Charting
                     continue;
                 }
 
-                if (VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(updated, lastDate, 328, 321))
+                if (VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(updated, lastDate, 328, 321) && isCurrentBar)
                 {
-                    if (isCurrentBar)
-                    {
-                        barIndex = dates.Count - 1;
-                    }
+                    barIndex = dates.Count - 1;
                 }
                 else
                 {
@@ -160,9 +154,9 @@ namespace Charting
                     {
                         DateTime barDate = dates[i];
                         // Same bar test as for trades: the snapshot time is not before the bar
-                        // start, and the bar starts no later than snapshot time plus one period.
-                        if (VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(barDate, updated, 1023, 1015)
-                            && CandlesVolumeParameters.OffsetDateTime(ref updated, period, '\u01D9', 484) >= barDate)
+                        // start, and the bar's start plus one period lies after it.
+                        if (!VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(barDate, updated, 1023, 1015)
+                            && VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(CandlesVolumeParameters.OffsetDateTime(ref barDate, period, '\u01D9', 484), updated, 1023, 1015))
                         {
                             barIndex = i;
                             break;
