@@ -101,6 +101,8 @@ namespace Charting
 
                 if (Chart.ShowVolume)
                 {
+                    // Positions are accumulated from the left edge.
+                    barWidth = 0d;
                     for (int i = Chart.FirstVisibleIndex; i < lastIndex; i++)
                     {
                         PriceLevelGroup.ReadBar<BarSerieInterface>(owner.GetLineWidth(), i, ref date, ref open, ref high, ref low, ref close, ref volume, 'đ', 'ū');
@@ -108,6 +110,7 @@ namespace Charting
                             || DateTimeConversions.IsNearZero(close) || DateTimeConversions.IsNearZero(volume))
                             continue;
 
+                        maxVolume = GetMaxVolume(i, owner.GetLineWidth());
                         scaled = volume / maxVolume;
                         scaled /= totalWidth;
                         scaled = plotWidth * scaled;
