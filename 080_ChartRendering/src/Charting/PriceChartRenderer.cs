@@ -120,6 +120,7 @@ namespace Charting
                         if (DateTimeConversions.IsNearZero(open) || DateTimeConversions.IsNearZero(high) || DateTimeConversions.IsNearZero(low)
                             || DateTimeConversions.IsNearZero(close) || DateTimeConversions.IsNearZero(volume))
                             continue;
+                        maxVolume = this.GetTotalVolume(i, serie);
                         barWidth = volume / maxVolume;
                         barWidth /= sumWidths;
                         barWidth = plotWidth * barWidth;
