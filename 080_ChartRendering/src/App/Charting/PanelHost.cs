@@ -42,50 +42,46 @@ namespace App.Charting
 
         public void ResizePanels(int newCount)
         {
-            int oldCount;
-            MarketDepthLevel[] oldEditorPanels;
-            MarketDepthLevel[] oldPanels;
+            // The whole resize runs under one lock, so two resizes cannot interleave and copy
+            // from arrays the other has already replaced.
             lock (this.syncRoot)
             {
-                oldCount = this.count;
-                oldEditorPanels = this.panelStore.Ⴐ;
-                oldPanels = this.panels;
-            }
+                var oldCount = this.count;
 
-            // Sizes below 1 and same-size calls change nothing; the constructor's first call sees
-            // count 0, so it always builds the initial 10 slots.
-            if (newCount < 1 || newCount == oldCount)
-            {
-                return;
-            }
+                // Sizes below 1 and same-size calls change nothing; the constructor's first call sees
+                // count 0, so it always builds the initial 10 slots.
+                if (newCount < 1 || newCount == oldCount)
+                {
+                    return;
+                }
 
-            // Entries are copied only up to this count, so a shrink keeps the first newCount slots
-            // and a grow keeps every old slot; for example, going from 10 to 4 copies 4 and from 4
-            // to 10 copies 4.
-            var copyCount = RealTimeVolumeRenderer.ClampLength(oldCount, newCount, 'Ç', '\u00AD');
-            var newEditorPanels = new MarketDepthLevel[newCount];
-            var newPanels = new MarketDepthLevel[newCount];
-            // Every new slot gets a fresh level whose Index matches its position, so slots beyond
-            // the copied range start empty but numbered.
-            for (var index = 0; index < newCount; index++)
-            {
-                newEditorPanels[index] = new MarketDepthLevel();
-                newPanels[index] = new MarketDepthLevel();
+                // Entries are copied only up to this count, so a shrink keeps the first newCount slots
+                // and a grow keeps every old slot; for example, going from 10 to 4 copies 4 and from 4
+                // to 10 copies 4.
+                var copyCount = RealTimeVolumeRenderer.ClampLength(oldCount, newCount, 'Ç', '\u00AD');
+                var oldEditorPanels = this.panelStore.Ⴐ;
+                var oldPanels = this.panels;
+                var newEditorPanels = new MarketDepthLevel[newCount];
+                var newPanels = new MarketDepthLevel[newCount];
+                // Every new slot gets a fresh level whose Index matches its position, so slots beyond
+                // the copied range start empty but numbered.
+                for (var index = 0; index < newCount; index++)
+                {
+                    newEditorPanels[index] = new MarketDepthLevel();
+                    newPanels[index] = new MarketDepthLevel();
 
-                newEditorPanels[index].Index = index;
-                newPanels[index].Index = index;
-            }
+                    newEditorPanels[index].Index = index;
+                    newPanels[index].Index = index;
+                }
 
-            for (var index = 0; index < copyCount; index++)
-            {
-                newEditorPanels[index].CopyFrom(oldEditorPanels[index]);
-                newPanels[index].CopyFrom(oldPanels[index]);
-            }
+                for (var index = 0; index < copyCount; index++)
+                {
+                    newEditorPanels[index].CopyFrom(oldEditorPanels[index]);
+                    newPanels[index].CopyFrom(oldPanels[index]);
+                }
 
-            // Both arrays and the count are swapped under one lock, so a locked reader never sees
-            // a count that disagrees with either array.
-            lock (this.syncRoot)
-            {
+                // Both arrays and the count are swapped together, so a locked reader never sees
+                // a count that disagrees with either array.
                 this.count = newCount;
                 this.panelStore.Ⴐ = newEditorPanels;
                 this.panels = newPanels;
@@ -113,23 +109,26 @@ namespace App.Charting
         }
 
         /// <summary>
-        /// This loop reads count and both arrays without the lock, so the two sets must stay the
-        /// same length.
+        /// This loop reads count and both arrays under the lock, so a concurrent resize cannot
+        /// change their length while it runs.
         /// </summary>
         public void DisposePanels()
         {
-            for (var index = 0; index < this.count; index++)
+            lock (this.syncRoot)
             {
-                var panel = this.panels[index];
-                if (panel != null)
+                for (var index = 0; index < this.count; index++)
                 {
-                    panel.Reset();
-                }
+                    var panel = this.panels[index];
+                    if (panel != null)
+                    {
+                        panel.Reset();
+                    }
 
-                var editorPanel = this.panelStore.Ⴐ[index];
-                if (editorPanel != null)
-                {
-                    editorPanel.Reset();
+                    var editorPanel = this.panelStore.Ⴐ[index];
+                    if (editorPanel != null)
+                    {
+                        editorPanel.Reset();
+                    }
                 }
             }
         }
@@ -141,16 +140,19 @@ namespace App.Charting
         public bool AllPanelsReady()
         {
             var ready = true;
-            for (var index = 0; index < this.count; index++)
+            lock (this.syncRoot)
             {
-                if (this.panels[index] != null)
+                for (var index = 0; index < this.count; index++)
                 {
-                    ready &= this.panels[index].IsValid();
-                }
+                    if (this.panels[index] != null)
+                    {
+                        ready &= this.panels[index].IsValid();
+                    }
 
-                if (this.panelStore.Ⴐ[index] != null)
-                {
-                    ready &= this.panelStore.Ⴐ[index].IsValid();
+                    if (this.panelStore.Ⴐ[index] != null)
+                    {
+                        ready &= this.panelStore.Ⴐ[index].IsValid();
+                    }
                 }
             }
             return ready;
