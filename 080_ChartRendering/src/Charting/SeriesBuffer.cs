@@ -41,55 +41,41 @@ namespace Charting {
             return result;
         }
         public void Resize(int size) {
-            int oldCount = 0;
-            DepthLevel[] oldEntries = null;
-            DepthLevel[] oldItems = null;
             object syncRoot = this.state.Owner;
             bool lockTaken = false;
             try {
+                // The whole resize runs under the lock, so two resizes cannot interleave and copy
+                // from arrays the other has already replaced.
                 Monitor.Enter(syncRoot, ref lockTaken);
-                // Count and both arrays are only read under the lock. The new arrays are built outside it, so
-                // readers are not blocked during allocation.
-                oldCount = this.count;
-                oldEntries = this.entries;
-                oldItems = this.state.Items;
-            }
-            finally {
-                if (lockTaken)
+                int oldCount = this.count;
+                DepthLevel[] oldEntries = this.entries;
+                DepthLevel[] oldItems = this.state.Items;
+                // Sizes below one, or equal to the current count, leave both arrays untouched.
+                if (size < 1 || size == oldCount)
                 {
-                    Monitor.Exit(syncRoot);
+                    return;
                 }
-            }
-            // Sizes below one, or equal to the current count, leave both arrays untouched.
-            if (size < 1 || size == oldCount)
-            {
-                return;
-            }
-            int copyCount = DepthLevel.ClampValue(oldCount, size, 197, 229);
-            DepthLevel[] newEntries = new DepthLevel[size];
-            DepthLevel[] newItems = new DepthLevel[size];
-            // Every slot gets a fresh level whose Level is its index, so slots added when growing
-            // start empty.
-            for (int i = 0; i < size; i++)
-            {
-                newEntries[i] = new DepthLevel();
-                newItems[i] = new DepthLevel();
-                newEntries[i].Level = i;
-                newItems[i].Level = i;
-            }
-            // Copying stops at copyCount, so shrinking drops the trailing levels and growing keeps
-            // every old one.
-            for (int i = 0; i < copyCount; i++)
-            {
-                newEntries[i].CopyFrom(oldEntries[i]);
-                newItems[i].CopyFrom(oldItems[i]);
-            }
-            syncRoot = this.state.Owner;
-            lockTaken = false;
-            try {
-                // Count and both arrays are published in one locked step, so a reader never sees
-                // arrays of different lengths.
-                Monitor.Enter(syncRoot, ref lockTaken);
+                int copyCount = DepthLevel.ClampValue(oldCount, size, 197, 229);
+                DepthLevel[] newEntries = new DepthLevel[size];
+                DepthLevel[] newItems = new DepthLevel[size];
+                // Every slot gets a fresh level whose Level is its index, so slots added when growing
+                // start empty.
+                for (int i = 0; i < size; i++)
+                {
+                    newEntries[i] = new DepthLevel();
+                    newItems[i] = new DepthLevel();
+                    newEntries[i].Level = i;
+                    newItems[i].Level = i;
+                }
+                // Copying stops at copyCount, so shrinking drops the trailing levels and growing keeps
+                // every old one.
+                for (int i = 0; i < copyCount; i++)
+                {
+                    newEntries[i].CopyFrom(oldEntries[i]);
+                    newItems[i].CopyFrom(oldItems[i]);
+                }
+                // Count and both arrays are published together, so a reader never sees arrays of
+                // different lengths.
                 this.count = size;
                 this.entries = newEntries;
                 this.state.Items = newItems;
@@ -138,18 +124,21 @@ namespace Charting {
             return result;
         }
         public void ResetEntries() {
-            // Runs without the lock, so it must not overlap a Resize.
-            for (int i = 0; i < this.count; i++)
+            // Runs under the lock, so a concurrent Resize cannot change the arrays mid-loop.
+            lock (this.state.Owner)
             {
-                DepthLevel item = this.state.Items[i];
-                if (item != null)
+                for (int i = 0; i < this.count; i++)
                 {
-                    item.Reset();
-                }
-                DepthLevel entry = this.entries[i];
-                if (entry != null)
-                {
-                    entry.Reset();
+                    DepthLevel item = this.state.Items[i];
+                    if (item != null)
+                    {
+                        item.Reset();
+                    }
+                    DepthLevel entry = this.entries[i];
+                    if (entry != null)
+                    {
+                        entry.Reset();
+                    }
                 }
             }
         }
@@ -159,15 +148,18 @@ namespace Charting {
         /// </summary>
         public bool ValidateEntries() {
             bool result = true;
-            for (int i = 0; i < this.count; i++)
+            lock (this.state.Owner)
             {
-                if (this.state.Items[i] != null)
+                for (int i = 0; i < this.count; i++)
                 {
-                    result &= this.state.Items[i].HasData();
-                }
-                if (this.entries[i] != null)
-                {
-                    result &= this.entries[i].HasData();
+                    if (this.state.Items[i] != null)
+                    {
+                        result &= this.state.Items[i].HasData();
+                    }
+                    if (this.entries[i] != null)
+                    {
+                        result &= this.entries[i].HasData();
+                    }
                 }
             }
             return result;
