@@ -427,9 +427,9 @@ namespace Charting
 
                     string text = string.Empty;
 
-                    // Whole days are only written for spans longer than one day. A span of exactly
-                    // one day gets no day text.
-                    if (span.TotalDays > 1d)
+                    // Whole days are written for spans of one day or longer, so a span of exactly
+                    // one day shows as one day.
+                    if (span.TotalDays >= 1d)
                     {
                         int days = (int)Math.Floor(span.TotalDays);
                         text = string.Format(ChartStateRecord.DecodeString(0, 1046789323, 3), days, days == 1 ? PriceStyleParameters.LookupString(251988862, '1', 6L, 5) : RealTimeVolumeParameters.DecodeString('Â', 1536572882, 4));
