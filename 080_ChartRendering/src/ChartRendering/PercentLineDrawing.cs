@@ -295,7 +295,7 @@ namespace ChartRendering
 					TimeSpan l = CJulian.ToDateTime(endValue) - start;
 					string str = string.Empty;
 
-					if (l.TotalDays > 1d)
+					if (l.TotalDays >= 1d)
 					{
 						int days = (int)Math.Floor(l.TotalDays);
 						str = string.Format(VolumeOverlayParameters.DecodeString(2, 1113829887, null), days, days == 1 ? TpoProfile.ResolveString(775985775, typeof(TpoProfileBuilder), 8, null) : ChartDataLoader.LevelBucket.Decode(16901258, 7L, null, 2));
