@@ -194,6 +194,8 @@ namespace Charting
                         downWeight = weigh(level);
                         break;
                     }
+                if (upWeight < 0 && downWeight < 0)
+                    break;
                 if (Math.Abs(upWeight - downWeight) < double.Epsilon)
                 {
                     upperKey = up++;
