@@ -694,6 +694,10 @@ namespace ChartRendering
                     }
                     down--;
                 }
+                if (upCount < 0 && downCount < 0)
+                {
+                    break;
+                }
                 // Equal counts take both sides in one step. For example, with a target of 7: up
                 // holds 3 and down holds 2, so up is taken (total 3); then up holds 2 and down
                 // holds 2, so both are taken (total 7) and the loop stops.
@@ -717,13 +721,7 @@ namespace ChartRendering
                     total += downCount;
                     down--;
                 }
-                // The target check comes before the exhaustion check, so reaching the target on
-                // the last slot still counts.
                 if (total >= target)
-                {
-                    break;
-                }
-                if (upCount < 0 && downCount < 0)
                 {
                     break;
                 }
@@ -808,8 +806,11 @@ namespace ChartRendering
                     }
                     down--;
                 }
-                // Volumes are doubles, so equality is tested with an epsilon. Two exhausted sides
-                // both read -1.0 and take this branch.
+                if (upVolume < 0.0 && downVolume < 0.0)
+                {
+                    break;
+                }
+                // Volumes are doubles, so equality is tested with an epsilon.
                 if (Math.Abs(upVolume - downVolume) < double.Epsilon)
                 {
                     upperIndex = up;
@@ -831,10 +832,6 @@ namespace ChartRendering
                     down--;
                 }
                 if (total >= target)
-                {
-                    break;
-                }
-                if (upVolume < 0.0 && downVolume < 0.0)
                 {
                     break;
                 }
