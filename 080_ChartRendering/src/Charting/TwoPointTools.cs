@@ -85,10 +85,11 @@ namespace Charting
             float dy = pt.y - state.ScaleFactor;
             if (Math.Abs(dx) <= float.Epsilon && Math.Abs(dy) <= float.Epsilon)
                 return;
-            // the start anchor carries the end anchor with it; the end anchor moves alone
+            // the start anchor carries the end anchor with it (both by the mouse delta, so the
+            // drawing keeps its shape); the end anchor moves alone
             if (state.LineInfo == ChartElement.StartPoint)
             {
-                StartPoint = pt;
+                StartPoint = new D2DPoint(StartPoint.x + dx, StartPoint.y + dy);
                 EndPoint = new D2DPoint(EndPoint.x + dx, EndPoint.y + dy);
             }
             else if (state.LineInfo == ChartElement.EndPoint)
