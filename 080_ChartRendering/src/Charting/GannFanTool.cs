@@ -137,9 +137,9 @@ internal sealed class GannFanTool : DrawingObjectBase
         ChartElement element = this.state.LineInfo;
         if (element == ChartElement.StartPoint)
         {
-            this.StartPoint = pt;
-            // Dragging the start anchor carries the end anchor by the same offset, so the whole
-            // fan moves; dragging the end anchor moves only that anchor.
+            this.StartPoint = new D2DPoint(this.StartPoint.x + dx, this.StartPoint.y + dy);
+            // Dragging the start anchor moves both anchors by the mouse delta, so the whole fan
+            // moves without changing shape; dragging the end anchor moves only that anchor.
             OnPanelsIndexesChangedArgs.OffsetPoint(ref this.EndPoint, dx, dy, 372, 'Ă');
             this.StartValue.X = this.Chart.PeriodAtPixel(this.StartPoint.x);
             this.EndValue.X = this.Chart.PeriodAtPixel(this.EndPoint.x);
