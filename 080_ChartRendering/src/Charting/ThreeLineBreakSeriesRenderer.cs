@@ -95,6 +95,7 @@ namespace Charting
                 Chart.BoxTops.Clear();
                 Chart.BoxBottoms.Clear();
                 Chart.BoxDirections.Clear();
+                mNoZero.Length = 0;
 
                 var renderBuffers = new List<PlotPoint>();
                 int i;
