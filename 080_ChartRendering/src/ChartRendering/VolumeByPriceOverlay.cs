@@ -46,6 +46,7 @@ namespace ChartRendering
 			// Bin size is the 14-period average range divided by the ATR factor. For example, a
 			// range of 2.0 with a factor of 4 gives bins 0.5 wide.
 			double priceRangeCompare = Normalize(Host.ComputeAverageRange(14) / volumeByPriceParameters.PriceRangeATRFactor);
+			if (double.IsNaN(priceRangeCompare) || double.IsInfinity(priceRangeCompare) || Math.Abs(priceRangeCompare) < double.Epsilon) return;
 
 			ConcurrentDictionary<int, VolumeBucket> dic_Drawings = new ConcurrentDictionary<int, VolumeBucket>();
 			int iBegin, iEnd;
@@ -60,8 +61,7 @@ namespace ChartRendering
 			{
 				double barOpen = barOpens[i], barClose = barCloses[i], barVolume = barVolumes[i];
 				// Bars are binned by close price only: close 101.3 with a bin size of 0.5 gives
-				// key 203, covering 101.25 to 101.75. A zero bin size divides to infinity and the
-				// key is undefined.
+				// key 203, covering 101.25 to 101.75.
 				int barPriceRounded = (int)Math.Round(barClose / priceRangeCompare);
 
 				// AddOrUpdate with a keep-existing update inserts a fresh bucket for a new key and
