@@ -68,6 +68,7 @@ namespace ChartRendering
 		  if (arrayOfDateTimeAsDouble.Length < 1) return;
 
 		  double buckedSize = Normalize(ChartHost.SumBarValues(14) / volumeByPrice.PriceRangeATRFactor);
+		  if (double.IsNaN(buckedSize) || double.IsInfinity(buckedSize) || Math.Abs(buckedSize) < double.Epsilon) return;
 
 		  // Every time we redraw, we want to recalculate all cache
 		  ConcurrentDictionary<int, PriceLevel> dictionary = new ConcurrentDictionary<int, PriceLevel>();
