@@ -365,5 +365,58 @@ namespace Tests.StepK080
             double[] closes = { 10, 11, 12, 13, 14, 12.5, 10.5, 9 };
             WithChart(PriceStyleEnum.psThreeLineBreak, closes, (chart, panel) => Assert.Equal(6, Plotted(chart)), p => ((ThreeLineBreakParameters)p).NumLines = 3);
         }
+
+        [Fact]
+        public void ThreeLineBreakKeepsItsBoxValuesWhenDrawnAgain()
+        {
+            // The seed line 10-11 is the only line; the chart draws it several times, and each draw
+            // must record the per-bar box values again after clearing them.
+            double[] closes = { 10, 11, 10.5, 10.6 };
+            WithChart(PriceStyleEnum.psThreeLineBreak, closes, (chart, panel) =>
+            {
+                int Tops() => ((System.Collections.ICollection)typeof(StockChartControl).GetProperty("BoxTops", Any).GetValue(chart)).Count;
+                int first = Tops();
+                Assert.True(first > 0, "no box values after drawing");
+                chart.Refresh();
+                Assert.Equal(first, Tops());
+            }, p => ((ThreeLineBreakParameters)p).NumLines = 3);
+        }
+
+        [Fact]
+        public void TpoValueAreaIsSetWhenBothSidesRunOutBeforeTheTarget()
+        {
+            Type provider = typeof(StockChartControl).Assembly.GetType("Charting.ChartTooltipProvider");
+            provider.GetField("PrimaryLabel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, "ABCDEFGHIJKLMNOPQRSTUVWXYZ");
+            // Day 2: A 99-101, then B, C, D at 100 alone: level 100 holds 4 of the 6 letters, 99 and 101
+            // one each. 70 % is 4 letters, but the levels around 100 hold only 2, so both sides run out:
+            // the value area spans every level, 99 to 102.
+            var bars = new DataFeed.BarSerie();
+            var day2 = new DateTime(2024, 1, 3, 10, 0, 0);
+            bars.Append(day2.AddDays(-1), 100, 101, 99, 100, 100);
+            bars.Append(day2.AddDays(-1).AddMinutes(30), 100, 101, 99, 100, 100);
+            bars.Append(day2, 100, 101, 99, 100, 100);
+            bars.Append(day2.AddMinutes(30), 100, 100, 100, 100, 100);
+            bars.Append(day2.AddMinutes(60), 100, 100, 100, 100, 100);
+            bars.Append(day2.AddMinutes(90), 100, 100, 100, 100, 100);
+            bars.Append(day2.AddDays(1), 100, 101, 99, 100, 100);
+            var selection = new DataFeed.ChartSelection { SymbolSelection = new AllDaySymbol { Symbol = "TPVA" }, Periodicity = DataFeed.Periodicity.Minutely, Interval = 30 };
+            WithChart(PriceStyleEnum.psTPO, bars, selection, 100, (chart, panel) =>
+            {
+                object renderer = typeof(StockChartControl).GetField("ActiveIndicator", Any)?.GetValue(chart) ?? typeof(StockChartControl).GetProperty("ActiveIndicator", Any).GetValue(chart);
+                object profile = System.Linq.Enumerable.First(System.Linq.Enumerable.Cast<object>((System.Collections.IEnumerable)provider.GetField("items", Any).GetValue(renderer)));
+                object focus = profile.GetType().GetField("Focus", Any).GetValue(profile);
+                Assert.Equal(6, (int)profile.GetType().GetField("HitCount", Any).GetValue(profile));
+                Assert.NotNull(focus);
+                Assert.Equal(102, (double)focus.GetType().GetMethod("GetUpper").Invoke(focus, null));
+                Assert.Equal(99, (double)focus.GetType().GetMethod("GetLower").Invoke(focus, null));
+            }, p =>
+            {
+                var tpo = (TPOParameters)p;
+                tpo.AutomaticPriceStep = false;
+                tpo.MinPriceStep = 1;
+                tpo.TpoTimeFrame = 20;
+                tpo.OpenRangeDurationInMin = 20;
+            });
+        }
     }
 }
