@@ -157,6 +157,7 @@ namespace SymbolSearch {
 			}
 			catch (Exception ex) {
 				Logger.DFSaxo.Error(ex);
+				loadingPanel.Enabled = true;
 			}
 			finally {
 				// Runs on success and failure alike, so the wait cursor is always reset and typing
