@@ -212,6 +212,7 @@ namespace SymbolSelection
 				&& (Environment.TickCount - timeout) <= 60000
 				&& !cts.IsCancellationRequested)
 			{
+				Application.DoEvents();
 				Thread.Sleep(50);
 			}
 
