@@ -218,7 +218,7 @@ namespace SymbolSelection
 
             // A WebSocketException leads to closing the socket and reconnecting. Any other error
             // closes the socket and shows a connection error dialog, with no reconnect.
-            if (c is System.Net.WebSockets.WebSocketException)
+            if (c is WebSocketSharp.WebSocketException)
             {
                 this.CloseSocket();
                 Connect();
