@@ -30,5 +30,38 @@ namespace Tests.StepJ078
             Assert.Equal(AssetType.Stock, stored.AssetType);
             Assert.False(stored.CanBeClosed);
         }
+
+        /// <summary>
+        /// Order and position deltas that carry an order id, an instrument id or an asset type write them into the
+        /// stored record, like every other field they supply.
+        /// </summary>
+        [Fact]
+        public void DeltasCarryIdsAndAssetType()
+        {
+            var position = JsonConvert.DeserializeObject<PositionStatic>("{\"AccountId\":\"A1\",\"AssetType\":\"Stock\",\"Uic\":211}");
+            position.MergeWith(JsonConvert.DeserializeObject<PositionStatic>("{\"AssetType\":\"FxSpot\",\"Uic\":21}"));
+            var order = new ActivityOrderResponse();
+            order.MergeWith(JsonConvert.DeserializeObject<ActivityOrderResponse>("{\"OrderId\":\"5001\"}"));
+            var related = new RelatedOrderInfo();
+            related.MergeWith(JsonConvert.DeserializeObject<RelatedOrderInfo>("{\"OrderId\":\"5002\"}"));
+
+            Assert.Equal(AssetType.FxSpot, position.AssetType);
+            Assert.Equal(21L, position.UIC);
+            Assert.Equal("5001", order.OrderID);
+            Assert.Equal("5002", related.OrderID);
+        }
+
+        /// <summary>
+        /// Instrument details whose deflation floor protection comes as a key and value object still load.
+        /// </summary>
+        [Fact]
+        public void InstrumentDetailsReadTheDeflationFloorObject()
+        {
+            var details = JsonConvert.DeserializeObject<InstrumentDetails>(
+                "{\"Description\":\"Bond\",\"DeflationFloorProtectionType\":{\"Key\":\"Floor\",\"Value\":\"Floored\"}}");
+
+            Assert.Equal("Bond", details.Description);
+            Assert.Equal("Floor", details.DeflationFloorProtectionType.Key);
+        }
     }
 }
