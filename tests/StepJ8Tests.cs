@@ -245,6 +245,61 @@ namespace Tests.StepJ8
             Assert.Equal("DELETE /openapi/trade/v2/orders/5001?AccountKey=K9 ", seen[0]);
             Assert.Equal("DELETE /openapi/trade/v2/orders/5002?AccountKey=K9 ", seen[1]);
         }
+
+        /// <summary>
+        /// A multi-leg draft order is cancelled with the same DELETE and account key as a single order.
+        /// </summary>
+        [Fact]
+        public void CancelOfADraftOrderNamesItsAccount()
+        {
+            var seen = new List<string>();
+            var replies = new Queue<string>(new[] { "{\"Orders\":[{\"OrderId\":\"6001\"}]}" });
+            var feed = FeedWithAccount();
+            string setting = App.Streaming.AuthFlow.BaseUrl;
+            var listener = Gateway(feed, replies, seen);
+            var legs = new MultiLegSymbol();
+            legs.TryAdd(Symbol("211"), 1);
+            var order = new SingleRealMarketOrder { Request = feed.GetDefaultMarketOrder(legs, 4), OrderID = "6001", BrokerParameters = new BrokerOrderParameters { Account = "K9" } };
+            order.Status = DataFeed.OrderStatus.InBook;
+            RealMarketOrder.Notifications[order.ID] = order;
+            try
+            {
+                Assert.True(feed.CancelOrder(order.ID, out string error), error);
+            }
+            finally
+            {
+                RealMarketOrder.Notifications.TryRemove(order.ID, out _);
+                listener.Close();
+                App.Streaming.AuthFlow.BaseUrl = setting;
+            }
+
+            Assert.Equal(new[] { "DELETE /openapi/trade/v2/orders/6001?AccountKey=K9 " }, seen);
+        }
+
+        /// <summary>
+        /// Two cached fills of one symbol opened at the same moment, sent without a position view, both count
+        /// towards the open position: 100 at 10 plus 50 at 13 gives 150 at 11.
+        /// </summary>
+        [Fact]
+        public void OpenPositionSumsFillsOpenedAtTheSameTime()
+        {
+            var feed = FeedWithAccount();
+            var symbol = Symbol("211");
+            symbol.BrokerOrderParameters = new BrokerOrderParameters { Account = "K9" };
+            var opened = new DateTime(2024, 3, 1, 9, 30, 0, DateTimeKind.Utc);
+            foreach (var fill in new[] { new[] { 100m, 10m }, new[] { 50m, 13m } })
+            {
+                var entry = new SaxoFeed.CacheEntry();
+                entry.SetSymbol(symbol);
+                entry.SetPosition(new SaxoBank.PositionResponse { PositionBase = new SaxoBank.PositionStatic { Amount = fill[0], OpenPrice = fill[1], ExecutionTimeOpen = opened } });
+                feed.PendingOrders[fill[0].ToString()] = entry;
+            }
+
+            OpenPosition position = feed.GetOpenPosition(symbol);
+
+            Assert.Equal(150, position.Quantity, 6);
+            Assert.Equal(11, position.AveragePrice, 6);
+        }
     }
     /// <summary>078 SaxoBank: the account view the feed hands the program.</summary>
     public class SaxoBankAccountViewTests
