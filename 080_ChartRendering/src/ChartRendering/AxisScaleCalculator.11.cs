@@ -92,15 +92,16 @@ namespace ChartRendering
             if ((List<AxisScaleCalculator>)resizedPanels == null) return;
             if (!(resizedPanels as List<AxisScaleCalculator>).Contains(this)) return;
 
-            PanelStatus = ChartPanelStatus.Maximized;
-            if (Chart.PanelsHeight > 0)
+            if (Chart.PanelsHeight > 0 && PanelStatus != ChartPanelStatus.Minimized)
             {
                 // Heights are saved as fractions of the total panel height so Restore can rebuild
                 // them after the chart is resized; e.g. MinValue 150 of 600 stores 0.25. Skipped
-                // when the total is zero to avoid dividing by it.
+                // when the total is zero to avoid dividing by it, and for a minimized panel,
+                // whose ratios were saved before it collapsed.
                 PreviousScale = MinValue / Chart.PanelsHeight;
                 ColorState.SavedMaxRatio = MaxValue / Chart.PanelsHeight;
             }
+            PanelStatus = ChartPanelStatus.Maximized;
 
             removedPanels = new List<AxisScaleCalculator>();
             // Every other enabled panel collapses without a relayout of its own; a single
