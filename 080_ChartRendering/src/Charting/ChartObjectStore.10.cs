@@ -71,13 +71,14 @@ namespace Charting
             // The panel's position and height are saved as fractions of the chart width, so
             // Restore can rebuild them after the chart has been resized. With a width of 800, a
             // lower bound of 200 gives 0.25.
-            PanelStatus = ChartPanelStatus.Maximized;
-            // A zero width would mean dividing by zero, so the old ratios are kept.
-            if (Chart.ChartWidth > 0)
+            // A zero width would mean dividing by zero, so the old ratios are kept; a minimized
+            // panel also keeps them, as they were saved before it collapsed.
+            if (Chart.ChartWidth > 0 && PanelStatus != ChartPanelStatus.Minimized)
             {
                 Cursors.LowerBoundRatio = LowerBound / Chart.ChartWidth;
                 Cursors.HeightRatio = Height / Chart.ChartWidth;
             }
+            PanelStatus = ChartPanelStatus.Maximized;
 
             List<ChartObjectStore> minimized = new List<ChartObjectStore>();
             foreach (ChartObjectStore panel in panels)
