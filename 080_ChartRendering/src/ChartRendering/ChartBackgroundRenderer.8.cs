@@ -60,15 +60,16 @@ namespace ChartRendering
 			{
 				return;
 			}
-			PanelStatus = ChartPanelStatus.Maximized;
 			// Saves the panel's edges as fractions of chart height so Restore can rebuild them
 			// after a resize, e.g. MinValue 150 over ChartHeight 600 gives 0.25. With zero height
-			// the old fractions are kept, avoiding a divide by zero.
-			if (Chart.ChartHeight > 0)
+			// the old fractions are kept, avoiding a divide by zero; a minimized panel keeps the
+			// fractions saved before it collapsed.
+			if (Chart.ChartHeight > 0 && PanelStatus != ChartPanelStatus.Minimized)
 			{
 				NormalizedTop = MinValue / Chart.ChartHeight;
 				LayerState.NormalizedBottom = BaseLine / Chart.ChartHeight;
 			}
+			PanelStatus = ChartPanelStatus.Maximized;
 			object c = new List<ChartBackgroundRenderer>();
 			foreach (object f in a as List<ChartBackgroundRenderer>)
 			{
