@@ -26,14 +26,15 @@ namespace App.Charting
                 return;
             }
 
-            PanelStatus = ChartPanelStatus.Maximized;
-            if (Chart.ActualHeight > 0)
+            if (Chart.ActualHeight > 0 && PanelStatus != ChartPanelStatus.Minimized)
             {
                 // Positions are stored as fractions of the chart height so Restore can rebuild
-                // them at a different height, e.g. top 150 in a 600 high chart gives 0.25.
+                // them at a different height, e.g. top 150 in a 600 high chart gives 0.25. A
+                // minimized panel keeps the fractions saved before it collapsed.
                 overlayParameters.TopRatio = ChartTop / Chart.ActualHeight;
                 RelativeBottom = Bottom / Chart.ActualHeight;
             }
+            PanelStatus = ChartPanelStatus.Maximized;
 
             var minimized = new List<ChartCache>();
             foreach (var item in panels)
