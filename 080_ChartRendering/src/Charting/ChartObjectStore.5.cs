@@ -268,8 +268,7 @@ namespace Charting
         }
 
         /// <summary>
-        /// The key is not normalised here, unlike the getters, so it has to be passed already in
-        /// stored form. X values are bar indices held as doubles.
+        /// The key is normalised as in the getters. X values are bar indices held as doubles.
         /// </summary>
         public bool SetPoints(string a, int x1, double y1, int x2, double y2)
         {
@@ -277,6 +276,7 @@ namespace Charting
             DrawingTool tool;
             DrawingObjectBase drawingObject;
 
+            a = AreaSeriesRenderer.ToLowerText<string>(a, 763, 'ˠ');
             if (Chart == null)
             {
                 return false;
