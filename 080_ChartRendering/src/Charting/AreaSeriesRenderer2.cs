@@ -98,11 +98,12 @@ namespace Charting
                     }
                 }
 
-                // This pass reuses the maxVolume left by the last valid bar of the first pass
-                // rather than each bar's own running maximum, and keeps adding to the position
-                // left by that pass.
+                // Once the total is final, this pass replaces the positions stored by the first
+                // pass: it starts from the left edge and uses each bar's own running maximum.
                 if (Chart.ShowVolume)
                 {
+                    Chart.priceLevels.Clear();
+                    position = 0d;
                     for (int index = Chart.FirstVisibleIndex; index < end; index++)
                     {
                         DateTime time = default(DateTime);
@@ -110,6 +111,7 @@ namespace Charting
                         PriceLevelGroup.ReadBar<BarSerieInterface>(handler.GetLineWidth(), index, ref time, ref open, ref high, ref low, ref close, ref volume, '\u02D7', 'ʎ');
                         if (DateTimeConversions.IsNearZero(open) || DateTimeConversions.IsNearZero(high) || DateTimeConversions.IsNearZero(low) || DateTimeConversions.IsNearZero(close) || DateTimeConversions.IsNearZero(volume))
                             continue;
+                        maxVolume = GetMaxVolume(index, handler.GetLineWidth());
                         double step = volume / maxVolume;
                         step /= ratioSum;
                         step = width * step;
@@ -128,6 +130,13 @@ namespace Charting
                 position = 0d;
                 int previousRight = 0;
                 double previousClose = 0d;
+                if (Chart.FirstVisibleIndex > 0 && Chart.FirstVisibleIndex <= count)
+                {
+                    DateTime time = default(DateTime);
+                    double open = 0d, high = 0d, low = 0d, close = 0d, volume = 0d;
+                    PriceLevelGroup.ReadBar<BarSerieInterface>(handler.GetLineWidth(), Chart.FirstVisibleIndex - 1, ref time, ref open, ref high, ref low, ref close, ref volume, '\u013C', 'ť');
+                    previousClose = close;
+                }
                 for (int index = Chart.FirstVisibleIndex; index < end; index++)
                 {
                     DateTime time = default(DateTime);
@@ -324,6 +333,7 @@ namespace Charting
                 DateTime time = default(DateTime);
                 double open = 0d, high = 0d, low = 0d, close = 0d, volume = 0d;
                 PriceLevelGroup.ReadBar<BarSerieInterface>(bars, count - 1, ref time, ref open, ref high, ref low, ref close, ref volume, '\u00D7', '\u008E');
+                max = count > 1 ? maxVolumes[count - 2] : double.NegativeInfinity;
                 max = RectangleTool.ClampMax(max, volume, 'Ʉ', 'ȴ');
                 maxVolumes[count - 1] = max;
             }
