@@ -322,6 +322,7 @@ namespace Charting
             if (maxVolumes.Count == count)
             {
                 PriceLevelGroup.ReadBar<BarSerieInterface>(series, count - 1, ref date, ref open, ref high, ref low, ref close, ref volume, 'Ν', 'ϧ');
+                max = count > 1 ? maxVolumes[count - 2] : double.NegativeInfinity;
                 max = RectangleTool.ClampMax(max, volume, 524, 'Ȑ');
                 maxVolumes[count - 1] = max;
                 return max;
