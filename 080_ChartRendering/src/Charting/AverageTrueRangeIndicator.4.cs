@@ -148,6 +148,7 @@ namespace Charting
                     break;
                 case TimeAndSalesDirection.SELL:
                     advance.Segment.State.LowerBound = advance.Segment.Delta;
+                    advance.Segment.State.SpanLength = 1;
                     levels.AddOrUpdate(price, advance.Segment.State,
                         new Func<double, DisplayItemState, DisplayItemState>(advance.Segment.ApplyVolumeDelta));
                     break;
