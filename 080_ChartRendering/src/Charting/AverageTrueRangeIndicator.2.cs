@@ -49,9 +49,9 @@ namespace Charting
 				double current_bar_this_index = base.Chart.XValueFromPixel(mouse_loc.x) + base.Chart.FirstVisibleIndex;
 				int index = (int)OhlcSeriesPainter.RoundValue(current_bar_this_index, 'F', 17);
 
-				// The last bar is excluded here, while the double-click path excludes index 0
-				// instead.
-				if ((index >= 0) && (index < (count - 1)))
+				// Any bar can be hit: with 100 bars indices 0 to 99 are valid. The double-click
+				// path excludes index 0.
+				if ((index >= 0) && (index < count))
 				{
 					PriceLevelGroup.ReadBar<BarSerieInterface>(GetLineWidth(), index, ref time, ref open, ref high, ref low, ref close, ref volume, 'Ī', 'Ő');
 
