@@ -123,7 +123,7 @@ namespace ChartRendering
 				}
 
 				// The second pass runs only after the total is final, so its positions use the
-				// complete sum.
+				// complete sum and each bar's own maximum.
 				if (base.Chart.ႣႣႰ)
 				{
 					ratio = 0.0;
@@ -137,6 +137,7 @@ namespace ChartRendering
 						{
 							continue;
 						}
+						maxVolume = GetMaxVolume(index, series);
 						offset = positionVolume / maxVolume;
 						offset /= totalRatio;
 						offset = width * offset;
