@@ -105,8 +105,8 @@ namespace ChartRendering
         if (Chart.StartPos < 0)
           Chart.StartPos = 0;
 
-        // BarPositions is rebuilt on every draw. The add-if-absent checks below mean the first
-        // pass to record an index wins.
+        // BarPositions is rebuilt on every draw. The fit-to-width pass replaces the entries of the
+        // first pass; the drawing pass adds only indices not yet recorded.
         Chart.BarPositions.Clear();
 
         // The end is exclusive: EndPos + 1, clamped against barCount.
@@ -418,10 +418,11 @@ namespace ChartRendering
         doubleValue = doubleHistogram[doubleHistogram.Count - 1];
 
       // When the cache is full, the last bar is re-smoothed on each call so that a live, changing
-      // bar updates. The previous value fed in is the last bar's own cached value, not its
-      // predecessor's.
+      // bar updates. The previous value fed in is its predecessor's cached value, so repeated
+      // calls give the same result.
       if (doubleHistogram.Count == barCount)
       {
+        doubleValue = barCount > 1 ? doubleHistogram[barCount - 2] : double.NegativeInfinity;
         DateTime lastDate = default(DateTime);
         double lastOpen = 0d, lastHigh = 0d, lastLow = 0d, lastClose = 0d, lastVolume = 0d;
         PriceStyleParametersSerialization.GetBarValues<BarSerieInterface>(series, barCount - 1,
