@@ -315,10 +315,11 @@ namespace Charting
             if (this.totalVolumes.Count > 0)
                 value = this.totalVolumes[this.totalVolumes.Count - 1];
             // When the cache already covers every bar, only the newest bar's entry is recomputed,
-            // from the previous cached tail value and that bar's volume. This lets a
-            // still-updating last bar change its volume without rebuilding the whole list.
+            // from the entry before it and that bar's volume. This lets a still-updating last bar
+            // change its volume without rebuilding the whole list.
             if (this.totalVolumes.Count == count)
             {
+                value = count > 1 ? this.totalVolumes[count - 2] : double.NegativeInfinity;
                 PriceLevelGroup.ReadBar<BarSerieInterface>(serie, count - 1, ref time, ref open, ref high, ref low, ref close, ref vol, 'Ȥ', 'ɞ');
                 value = RectangleTool.ClampMax(value, vol, 707, '˟');
                 this.totalVolumes[count - 1] = value;
