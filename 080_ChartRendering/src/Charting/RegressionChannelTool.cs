@@ -122,7 +122,7 @@ namespace Charting
             }
             D2DPoint handle = lines[2].StartPoint();
             // Handles are tested in order: upper start, upper end, lower start, lower end. If none
-            // is hit, the element keeps its earlier value.
+            // is hit, the whole channel is moved.
             if (PriceStyleParameters.IsPointClicked(ref handle, point, 8, 339, 'ŉ'))
             {
                 dragInfo.Element = ChartElement.UpperStart;
@@ -147,6 +147,10 @@ namespace Charting
                         if (PriceStyleParameters.IsPointClicked(ref handle, point, 8, 511, 'ǥ'))
                         {
                             dragInfo.Element = ChartElement.LowerEnd;
+                        }
+                        else
+                        {
+                            dragInfo.Element = ChartElement.Moving;
                         }
                     }
                 }
@@ -498,17 +502,17 @@ namespace Charting
             double sumY = 0d;
             double sumXX = 0d;
             double sumXY = 0d;
-            // A reversed range collapses to a single bar, so count below is zero.
+            // A reversed range collapses to a single bar.
             if (firstBar > lastBar)
             {
                 lastBar = firstBar;
             }
-            // Count is the gap between the two bars, not the number of bars: the last bar of the
-            // range is left out of the fit. For bars 10 to 14, count is 4 and the fit uses the
-            // closes of bars 10 to 13 at x = 1 to 4.
-            int count = lastBar - firstBar;
-            // Bars are numbered from 1 here, not from the bar index. For count 4 this gives sumX =
-            // 10 and sumXX = 30.
+            // Count is the number of bars in the range, the same bars the deviation search uses.
+            // For bars 10 to 14, count is 5 and the fit uses the closes of bars 10 to 14 at x = 1
+            // to 5.
+            int count = lastBar - firstBar + 1;
+            // Bars are numbered from 1 here, not from the bar index. For count 5 this gives sumX =
+            // 15 and sumXX = 55.
             for (int i = 1; i != count + 1; i++)
             {
                 int index = firstBar + i - 1;
@@ -519,16 +523,15 @@ namespace Charting
                 sumXY += close * i;
             }
             // These are the least-squares sums with the means folded in. Slope = covariance /
-            // variance. For count 4 the variance term is 30 - 100 / 4 = 5.
+            // variance. For count 5 the variance term is 55 - 225 / 5 = 10. A single bar has
+            // slope 0.
             double covariance = sumXY - sumX * sumY / count;
             double variance = sumXX - sumX * sumX / count;
-            double slope = covariance / variance;
-            // The mean close minus floor(count / 2) * slope. It is used as the channel value at
-            // the first drawn bar, not as the value at x = 0.
-            double intercept = 1d / count * sumY - (int)(count / 2d) * slope;
-            // The intercept cancels, so step = count * slope / (count - 1). It stretches the fit
-            // across count + 1 drawn bars. For count 4 and slope 1, step = 4 / 3.
-            double step = (count * slope + intercept - intercept) / (count - 1);
+            double slope = count > 1 ? covariance / variance : 0d;
+            // The fitted value at the first bar: the mean close minus (count - 1) / 2 * slope.
+            double intercept = 1d / count * sumY - (count - 1) / 2d * slope;
+            // The per-bar step is the fitted slope.
+            double step = slope;
 
             // Previous is zero only before the first bar, so the first bar is left out of the
             // deviation search. A bar whose channel value is itself zero is left out too.
