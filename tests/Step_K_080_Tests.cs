@@ -196,6 +196,28 @@ namespace Tests.StepK080
         }
 
         [Fact]
+        public void CandleVolumeFirstVisibleBarComparesWithTheCloseBeforeIt()
+        {
+            // Bar 3 rises from its open (100) to 105 but closes below bar 2 (120): shown from bar 3 on, it is a down bar.
+            var bars = new DataFeed.BarSerie();
+            double[,] ohlc = { { 100, 101, 99, 100 }, { 100, 111, 99, 110 }, { 110, 121, 109, 120 }, { 100, 106, 99, 105 }, { 105, 109, 104, 108 }, { 108, 111, 107, 110 } };
+            for (int i = 0; i < ohlc.GetLength(0); i++)
+                bars.Append(new DateTime(2024, 1, 1).AddDays(i), ohlc[i, 0], ohlc[i, 1], ohlc[i, 2], ohlc[i, 3], 1000);
+            CandlesVolumeParameters style = null;
+            WithChart(PriceStyleEnum.psCandleVolume, bars, new DataFeed.ChartSelection { Periodicity = DataFeed.Periodicity.Daily, Interval = 1 }, 100, (chart, panel) =>
+            {
+                chart.SetFirstLastVisibleRecord(3, bars.Count - 1);
+                chart.Refresh();
+                System.Windows.Forms.Application.DoEvents();
+                using (var bmp = new System.Drawing.Bitmap(chart.Width, chart.Height))
+                {
+                    chart.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, chart.Width, chart.Height));
+                    Assert.Equal(style.DownColor.ToGDIColor().ToArgb(), bmp.GetPixel(chart.GetXPixel(3), chart.GetYPixel(panel, 102.5)).ToArgb());
+                }
+            }, p => style = (CandlesVolumeParameters)p);
+        }
+
+        [Fact]
         public void RenkoAddsOneBoxPerBarOnlyBeyondAFullBox()
         {
             // Box size 2; the first close seeds an up box 100-102 (counted, not drawn). 105 and 107.5
@@ -417,6 +439,27 @@ namespace Tests.StepK080
                 tpo.TpoTimeFrame = 20;
                 tpo.OpenRangeDurationInMin = 20;
             });
+        }
+    }
+
+    /// <summary>
+    /// The footprint's price levels: a trade that opens a level counts as one trade on its side.
+    /// </summary>
+    public class TradeLevelTests
+    {
+        [Fact]
+        public void ASellTradeThatOpensALevelCountsOneSellTrade()
+        {
+            const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+            Type indicator = typeof(StockChartControl).Assembly.GetType("Charting.AverageTrueRangeIndicator");
+            Type state = indicator.GetNestedType("DisplayItemState", Any);
+            Type map = typeof(System.Collections.Concurrent.ConcurrentDictionary<,>).MakeGenericType(typeof(double), state);
+            object levels = Activator.CreateInstance(map);
+            indicator.GetMethod("ApplyLevelChange", Any).Invoke(null, new object[] { levels, 100.0, 5.0, calneVo.TimeAndSalesDirection.SELL });
+            object level = map.GetProperty("Item").GetValue(levels, new object[] { 100.0 });
+            Func<TradesAndVolumesDisplayItem, double> value = item => (double)state.GetMethod("GetDisplayValue").Invoke(level, new object[] { item, false });
+            Assert.Equal(5.0, value(TradesAndVolumesDisplayItem.SellVolume));
+            Assert.Equal(1.0, value(TradesAndVolumesDisplayItem.SellTrades));
         }
     }
 }
