@@ -157,8 +157,8 @@ namespace SymbolSearch
 					}
 					else
 					{
-						// Only the top-level tabs are searched, not the per-account tabs.
-						foreach (object obj in this.superTabControl1.Tabs)
+						// The per-account tabs are searched, not the top-level tabs.
+						foreach (object obj in this.superTabControl2.Tabs)
 						{
 							bool flag3 = !(obj is SuperTabItem);
 							if (!flag3)
@@ -168,7 +168,7 @@ namespace SymbolSearch
 								bool flag4 = ((SuperTabItem)obj).Text == c.Name;
 								if (flag4)
 								{
-									this.superTabControl1.SelectedTab = (obj as SuperTabItem);
+									this.superTabControl2.SelectedTab = (obj as SuperTabItem);
                                     break;
 								}
 							}
