@@ -163,14 +163,14 @@ namespace App.SymbolSelection
 				}));
 				return;
 			}
-			foreach (object obj in this._tabCtlAccounts.Tabs)
+			foreach (object obj in this._frmTabContainer.Tabs)
 			{
 				SuperTabItem superTabItem = (SuperTabItem)obj;
-				// Only the top-level tabs are searched, by exact, case-sensitive text; if no tab
+				// Only the per-account tabs are searched, by exact, case-sensitive text; if no tab
 				// matches, the selection is left as it is.
 				if (superTabItem != null && superTabItem.Text == c.Name)
 				{
-					this._tabCtlAccounts.SelectedTab = superTabItem;
+					this._frmTabContainer.SelectedTab = superTabItem;
 					return;
 				}
 			}
