@@ -86,6 +86,7 @@ namespace SymbolSearch {
 			catch {
 				return;
 			}
+			bool updating = false;
 			try {
 				loadingPanel.Enabled = false;
 				// Fewer than three typed characters clears the results instead of searching;
@@ -118,6 +119,7 @@ namespace SymbolSearch {
 				// search throws later.
 				resultsGrid.PrimaryGrid.Rows.Clear();
 				resultsGrid.PrimaryGrid.BeginDataUpdate();
+				updating = true;
 				if (ls != null) {
 					SortInstruments(ref ls);
 					List<SearchInstrumentsDescription> addedInstruments = new List<SearchInstrumentsDescription>();
@@ -152,11 +154,14 @@ namespace SymbolSearch {
 					}
 				}
 				((DevComponents.DotNetBar.SuperGrid.GridContainer)((DevComponents.DotNetBar.SuperGrid.SuperGridControl)resultsGrid).PrimaryGrid).ExpandAll();
+				updating = false;
 				((DevComponents.DotNetBar.SuperGrid.SuperGridControl)resultsGrid).PrimaryGrid.EndDataUpdate();
 				loadingPanel.Enabled = true;
 			}
 			catch (Exception ex) {
 				Logger.DFSaxo.Error(ex);
+				if (updating)
+					resultsGrid.PrimaryGrid.EndDataUpdate();
 				loadingPanel.Enabled = true;
 			}
 			finally {
