@@ -47,6 +47,7 @@ namespace App.SymbolSelection
 				return;
 			}
 
+			bool updating = false;
 			try
 			{
 				this.ResultTabItems.ContentPanel.Enabled = false;
@@ -92,6 +93,7 @@ namespace App.SymbolSelection
 				#region Rows
 				this.ResultTabItems.Grid.PrimaryGrid.Rows.Clear();
 				this.ResultTabItems.Grid.PrimaryGrid.BeginDataUpdate();
+				updating = true;
 
 				if (__res != null)
 				{
@@ -135,6 +137,7 @@ namespace App.SymbolSelection
 
 				// Rows are expanded so nested instruments are visible without user action.
 				this.ResultTabItems.Grid.PrimaryGrid.ExpandAll();
+				updating = false;
 				this.ResultTabItems.Grid.PrimaryGrid.EndDataUpdate();
 				#endregion Rows
 
@@ -145,6 +148,8 @@ namespace App.SymbolSelection
 			catch (Exception ex)
 			{
 				Logger.DFSaxo.Error(ex as Exception);
+				if (updating)
+					this.ResultTabItems.Grid.PrimaryGrid.EndDataUpdate();
 				this.ResultTabItems.ContentPanel.Enabled = true;
 			} finally
 			{
@@ -232,8 +237,8 @@ namespace App.SymbolSelection
 			if (ver == null)
 				return;
 
-			// Recursion happens only below selected rows. Children of an unselected parent are
-			// never visited.
+			// Only selected rows are resolved; child rows are visited whether or not their parent
+			// is selected.
 			foreach (var __gel in ver)
 			{
 				// A direct cast, so a non-GridRow item throws instead of being skipped.
@@ -241,11 +246,8 @@ namespace App.SymbolSelection
 				if (__row == null)
 					continue;
 
-				if (!__row.IsSelected)
-					continue;
-
 				var __srs = __row.Tag as SearchInstrumentsDescription;
-				if (__srs != null)
+				if (__row.IsSelected && __srs != null)
 				{
 					var __symbol = CreateSelection(__srs, accountDetails);
 					if (__symbol != null)
