@@ -209,6 +209,49 @@ namespace Tests.StepJ8
         }
 
         /// <summary>
+        /// A prepared multi-leg sell is posted with positive leg amounts and each leg's direction flipped by the sell:
+        /// ratio 1 sells 3, ratio -2 buys 6.
+        /// </summary>
+        [Fact]
+        public void PreparedMultiLegSellFlipsEachLegWithPositiveAmounts()
+        {
+            var bodies = new List<string>();
+            var replies = new Queue<string>(new[] { "{\"MultiLegOrderId\":\"7001\"}" });
+            var feed = FeedWithAccount();
+            string setting = App.Streaming.AuthFlow.BaseUrl;
+            var first = Symbol("211");
+            var second = Symbol("212");
+            first.BrokerOrderParameters = new BrokerOrderParameters { Account = "K9" };
+            second.BrokerOrderParameters = new BrokerOrderParameters { Account = "K9" };
+            var request = new MultiLegOrderRequest { Side = Side.Sell, Quantity = 3, MultiLeg = new MultiLegSymbol() };
+            request.MultiLeg[first] = 1;
+            request.MultiLeg[second] = -2;
+            var order = new SingleRealMarketOrder { BrokerParameters = first.BrokerOrderParameters };
+            var listener = Gateway(feed, replies, bodies);
+            try
+            {
+                RealMarketOrder.Notifications[order.ID] = order;
+                Assert.True(feed.SendPreparedOrder(request, order.ID, out string error), error);
+            }
+            finally
+            {
+                RealMarketOrder.Notifications.TryRemove(order.ID, out _);
+                listener.Close();
+                App.Streaming.AuthFlow.BaseUrl = setting;
+            }
+
+            Assert.StartsWith("POST /openapi/trade/v2/multilegorders ", bodies[0]);
+            var sent = Newtonsoft.Json.JsonConvert.DeserializeObject<SaxoBank.PlaceMultiLegOrderRequestBody>(bodies[0].Substring(bodies[0].IndexOf('{')));
+            var legs = new Dictionary<long, SaxoBank.OrderLeg>();
+            foreach (var leg in sent.Legs)
+                legs[leg.UIC.Value] = leg;
+            Assert.Equal(SaxoBank.BuySell.Sell, legs[211].BuySell);
+            Assert.Equal(3m, legs[211].Amount);
+            Assert.Equal(SaxoBank.BuySell.Buy, legs[212].BuySell);
+            Assert.Equal(6m, legs[212].Amount);
+        }
+
+        /// <summary>
         /// Cancelling a working order sends a DELETE on its broker order id with its account; it succeeds only when
         /// the broker lists that order as cancelled.
         /// </summary>
