@@ -43,9 +43,9 @@ internal sealed partial class FileImporter : IDisposable
 				return false;
 			}
 			// The stored contract value in column 9 must equal PointValue times LotSize of the
-			// future within double.Epsilon. For example, a point value of 50 with lot size 1 must
-			// be stored as exactly 50, otherwise the row is skipped.
-			if (Resources.AbsoluteValue(FeedHelpers.ReadDoubleColumn<DbDataReader>(reader, 9, '˙', 665) - future.PointValue * future.LotSize, 157, 'é') > double.Epsilon)
+			// future within a small relative tolerance, so ordinary rounding passes; e.g. 50 * 0.2 =
+			// 10.000000000000002 matches a stored 10. Any other value skips the row.
+			if (Resources.AbsoluteValue(FeedHelpers.ReadDoubleColumn<DbDataReader>(reader, 9, '˙', 665) - future.PointValue * future.LotSize, 157, 'é') > 1e-9 * Math.Max(1.0, Math.Abs(future.PointValue * future.LotSize)))
 			{
 				return false;
 			}
