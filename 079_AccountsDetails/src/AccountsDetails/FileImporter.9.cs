@@ -96,10 +96,11 @@ namespace AccountsDetails
                         if (ChartMarketOrderPanel.StringMatches<string, string>(right, NamedEntry.DecodeString(1292037230, null, 7, 3), 336, 280)
                             && ChartMarketOrderPanel.StringMatches<string, string>(right, BrokerOrderForm.DecodeString(1, typeof(FeedInitializer), 1185404174, 0), 748, 676))
                             continue;
-                        // Column 9 must equal PointValue × LotSize within double.Epsilon. For
-                        // example, a point value of 5 and a lot size of 1 need exactly 5. Options
-                        // of another contract size are dropped.
-                        if (OblaRel.Properties.Resources.AbsoluteValue(FeedHelpers.ReadDoubleColumn<DbDataReader>(reader, 9, 'ϯ', 943) - underlying.OptionsData.PointValue * underlying.OptionsData.LotSize, 607, 'ȫ') > double.Epsilon)
+                        // Column 9 must equal PointValue × LotSize within a small relative
+                        // tolerance, so ordinary rounding passes; e.g. 50 * 0.2 =
+                        // 10.000000000000002 matches a stored 10. Options of another contract
+                        // size are dropped.
+                        if (OblaRel.Properties.Resources.AbsoluteValue(FeedHelpers.ReadDoubleColumn<DbDataReader>(reader, 9, 'ϯ', 943) - underlying.OptionsData.PointValue * underlying.OptionsData.LotSize, 607, 'ȫ') > 1e-9 * Math.Max(1.0, Math.Abs(underlying.OptionsData.PointValue * underlying.OptionsData.LotSize)))
                             continue;
                         DateTime expiry = DateTime.MinValue;
                         // A failed parse leaves the row out. MinValue and MaxValue are rejected
