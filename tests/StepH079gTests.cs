@@ -1,7 +1,11 @@
 using System;
+using System.Data.SQLite;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
 using Xunit;
 
 namespace Tests.StepH079g
@@ -46,6 +50,44 @@ namespace Tests.StepH079g
                 beeSettings.Zenvirel.CMCPeriodsDataSource = url;
                 beeSettings.Zenvirel.CMCZipFileName = name;
                 Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void ImportReadsDotDecimalsUnderACommaCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+                var flags = BindingFlags.Static | BindingFlags.NonPublic;
+                var price = typeof(AccountsDetails.FileImporter).GetMethod("CreateDoubleParameter", flags);
+                var size = typeof(AccountsDetails.FileImporter).GetMethod("CreateNumericParameter", flags);
+                Assert.Equal(1.5, ((SQLiteParameter)price.Invoke(null, new object[] { "@p", "1.5" })).Value);
+                Assert.Equal(0.25, ((SQLiteParameter)size.Invoke(null, new object[] { "@s", "0.25", 1d })).Value);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void ImporterFindsTheSecurityZeroPriceAndSkipsAnOptionWithoutStockCode()
+        {
+            using (var connection = new SQLiteConnection("Data Source=:memory:"))
+            {
+                connection.Open();
+                using (var command = new SQLiteCommand("CREATE TABLE optiondata (price REAL, security INTEGER, root TEXT, expiration TEXT, strike REAL, openint REAL);"
+                    + "INSERT INTO optiondata VALUES (101.5, 0, 'FIB', '202406', NULL, NULL), (7, 1, 'FIB', '202406', NULL, NULL);", connection))
+                    command.ExecuteNonQuery();
+                var importer = (AccountsDetails.FileImporter)FormatterServices.GetUninitializedObject(typeof(AccountsDetails.FileImporter));
+                var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+                typeof(AccountsDetails.FileImporter).GetField("connection", flags).SetValue(importer, connection);
+                var price = typeof(AccountsDetails.FileImporter).GetMethod("GetPrice2", flags);
+                Assert.Equal(101.5, price.Invoke(importer, new object[] { new DataFeed.SymbolSelection { Symbol = "FIB.202406" } }));
+                var option = new DataFeed.SymbolSelection { Symbol = "MTA.ENI", OptionsData = new DataFeed.OptionsSymbol { Zenvirel_UnderlyingMarketCode = "MTA", Zenvirel_UnderlyingStockCode = null } };
+                Assert.Null(importer.GetOptionChain(option));
             }
         }
     }
