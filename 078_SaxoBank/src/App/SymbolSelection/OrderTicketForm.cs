@@ -342,9 +342,9 @@ namespace App.SymbolSelection
             // a positive quantity, and every other side gives a negative one.
             double quantity = buying ? numVolumeEntry.Value : -numVolumeEntry.Value;
             OrderType orderType = (OrderType)cboOrderType.SelectedItem;
-            // This passes the raw, unrounded input price, not m_Price. Any result other than an
-            // OrderRequest, including null, ends in a generic error and nothing is submitted.
-            object order_type = Provider.GetDefaultOrder(selectedSymbol, quantity, numOrderPrice.Value, TickCache.TryGetLast(selectedSymbol), orderType);
+            // This passes the tick-rounded m_Price used in the checks above. Any result other than
+            // an OrderRequest, including null, ends in a generic error and nothing is submitted.
+            object order_type = Provider.GetDefaultOrder(selectedSymbol, quantity, m_Price, TickCache.TryGetLast(selectedSymbol), orderType);
             if (!(order_type is OrderRequest))
             {
                 beeDialogs.ShowTaskError(SaxoBank.Resources.SaxoBank.OrderStr(), SaxoBank.Resources.SaxoBank.UnknownErrorStr(), true, null);
