@@ -173,5 +173,18 @@ namespace Tests.StepH2
             Assert.Equal(30, Montecarlo.HistoricalDataSimulation.CreateSimulationData(source, 30, 10, 0, 86400, -1, false).Count);
             Assert.Null(Montecarlo.HistoricalDataSimulation.CreateSimulationData(new BarSerie(bars.Take(4).ToList()), 30, 10, 0, 86400));
         }
+
+        [Fact]
+        public void CreateSimulationData_dates_simulated_bars_after_the_last_source_bar()
+        {
+            var bars = new List<Bar>();
+            for (int i = 0; i < 60; i++)
+                bars.Add(new Bar(new DateTime(2024, 1, 1).AddDays(i), 100 + i % 3, 102 + i % 3, 99 + i % 3, 101 + i % 3, 1000, 10));
+
+            var items = Montecarlo.HistoricalDataSimulation.CreateSimulationData(new BarSerie(bars), 10, 10, 0, 86400).GetItems();
+
+            Assert.Equal(70, items.Count);
+            Assert.All(items.Skip(60), b => Assert.True(b.Date > bars[59].Date));
+        }
     }
 }
