@@ -303,4 +303,15 @@ namespace Tests.StepG
         public void wshEventData(int reqId, string dataJson) { }
         public void userInfo(int reqId, string whiteBrandingId) { }
     }
+
+    public class OrderConditionTextTests
+    {
+        [Fact]
+        public void A_below_threshold_condition_keeps_its_whole_value_when_parsed_from_text()
+        {
+            var parsed = Assert.IsType<TimeCondition>(OrderCondition.Parse("TIME is < 20240105 09:30:00"));
+            Assert.False(parsed.IsMore);
+            Assert.Equal("20240105 09:30:00", parsed.Time);
+        }
+    }
 }
