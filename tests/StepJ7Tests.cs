@@ -14,15 +14,15 @@ namespace Tests.StepJ7
     /// <summary>070 MetaStock: the feed's symbol comparison, and its login control's folder check.</summary>
     public class MetaStockFeedRulesTests
     {
-        // Null sorts first; then the feed name decides; with the same feed, the first symbol's file path is
-        // compared with the second one's identifier (here its import ticker). Orders follow the same rule.
+        // Null sorts first; then the feed name decides; with the same feed, the file paths are compared, the
+        // same both ways round. Orders follow the same rule.
         [Fact]
-        public void Symbols_CompareByFeedThenFilePathAgainstIdentifier()
+        public void Symbols_CompareByFeedThenFilePath()
         {
             IDataFeed feed = new MetaStockDataFeed.DataFeed();
             var a = new SymbolSelection { DataFeed = "M", LocalSymbol = "/data/F1.DAT" };
-            var sameFile = new SymbolSelection { DataFeed = "M", LocalSymbol = "/other/F9.DAT", ImportTicker = "/data/F1.DAT" };
-            var laterFile = new SymbolSelection { DataFeed = "M", LocalSymbol = "/data/F1.DAT", ImportTicker = "/data/F2.DAT" };
+            var sameFile = new SymbolSelection { DataFeed = "M", LocalSymbol = "/data/F1.DAT", ImportTicker = "/other/F9.DAT" };
+            var laterFile = new SymbolSelection { DataFeed = "M", LocalSymbol = "/data/F2.DAT", ImportTicker = "/data/F1.DAT" };
             var otherFeed = new SymbolSelection { DataFeed = "N", LocalSymbol = "/data/F1.DAT", ImportTicker = "/data/F1.DAT" };
 
             Assert.Equal(0, feed.CompareRealtimeSymbols(null, null));
@@ -30,6 +30,7 @@ namespace Tests.StepJ7
             Assert.Equal(1, feed.CompareRealtimeSymbols(a, null));
             Assert.Equal(0, feed.CompareRealtimeSymbols(a, sameFile));
             Assert.True(feed.CompareRealtimeSymbols(a, laterFile) < 0);
+            Assert.True(feed.CompareRealtimeSymbols(laterFile, a) > 0);
             Assert.True(feed.CompareRealtimeSymbols(a, otherFeed) < 0);
             Assert.Equal(feed.CompareRealtimeSymbols(a, laterFile), feed.CompareOrderSymbols(a, laterFile));
         }
