@@ -197,8 +197,8 @@ namespace AccountsDetails
                     {
                         while (reader.Read())
                         {
-                            var k = reader.GetInt32(2);
-                            var v = reader.GetInt32(3);
+                            var k = reader.GetInt32(0);
+                            var v = reader.GetInt32(1);
 
 
                             // Dictionary.Add throws on a duplicate key, so one repeated key ends
@@ -221,8 +221,8 @@ namespace AccountsDetails
                     {
                         while (reader.Read())
                         {
-                            var k = reader.GetInt32(2);
-                            var v = reader.GetInt32(3);
+                            var k = reader.GetInt32(0);
+                            var v = reader.GetInt32(1);
 
 
                             // The same duplicate-key rule applies as for SymbolIdMap.
@@ -245,8 +245,8 @@ namespace AccountsDetails
                     {
                         while (reader.Read())
                         {
-                            var k = reader.GetInt32(2);
-                            var v = reader.GetInt32(3);
+                            var k = reader.GetInt32(0);
+                            var v = reader.GetInt32(1);
 
 
                             // The same duplicate-key rule applies as for SymbolIdMap.
