@@ -63,6 +63,34 @@ namespace Tests.StepH079h
             }
         }
 
+        [Fact]
+        public void BookSettingsKeepSavedDossierOfSymbol()
+        {
+            var bond = new BondAccount { Id = "B1", Alias = "Bond" };
+            bond.Dossiers.Add(MakeDossier("D1", "Alpha", "C1"));
+            bond.Dossiers.Add(MakeDossier("D2", "Zeta", "C2"));
+            foreach (var dossier in bond.Dossiers)
+                dossier.CashAccounts[0].Id = dossier.CashAccounts[0].IdCashAccount;
+            bond.DerivateAccounts.Add(new DerivateAccount { IdDerivateAccount = "DA1", CustomerCode = "" });
+            bond.Mifids.Add(new MifidService { ServiceId = "S1", Description = "Advice" });
+            XRemoting.Session.UserStateManager.BondAccounts.Add(bond);
+            try
+            {
+                var symbol = new SymbolSelection { DataFeed = "OblaRel", Symbol = "ENI", Name = "ENI" };
+                symbol.BrokerOrderParameters = new OblaRel.OblaRel().GetAllAccounts().Single(p => p.ZenvirelDossierID == "D2");
+                // the first dossier the lists select while they are filled must not replace the saved one
+                using (new OblaRel.ctlBookSettings(symbol))
+                {
+                    Assert.Equal("D2", symbol.BrokerOrderParameters.ZenvirelDossierID);
+                    Assert.Equal("C2", symbol.BrokerOrderParameters.ZenvirelCashAccountID);
+                }
+            }
+            finally
+            {
+                XRemoting.Session.UserStateManager.BondAccounts.Remove(bond);
+            }
+        }
+
         static IEnumerable<Control> All(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
         [Fact]
