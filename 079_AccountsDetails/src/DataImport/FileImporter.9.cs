@@ -83,7 +83,7 @@ namespace DataImport
                         // Only rows whose contract size equals PointValue times LotSize are kept.
                         // For example, a point value of 50 and a lot size of 2 accept only a size
                         // of 100.
-                        if (Math.Abs(reader.GetDouble(9) - selection.OptionsData.PointValue * selection.OptionsData.LotSize) > double.Epsilon)
+                        if (Math.Abs(reader.GetDouble(9) - selection.OptionsData.PointValue * selection.OptionsData.LotSize) > 1e-9 * Math.Max(1.0, Math.Abs(selection.OptionsData.PointValue * selection.OptionsData.LotSize)))
                             continue;
 
                         DateTime expiryDt = DateTime.MinValue;
