@@ -88,7 +88,6 @@ namespace Charting
                     (Owner as AverageTrueRangeIndicator)?.DrawGrid(g);
                 }
 
-                int barNumber = 0;
                 float lastX = 0f;
                 bool hasBarColors = false;
                 float bottom = (float)Owner.GetHost().BottomY;
@@ -104,17 +103,15 @@ namespace Charting
 
                 for (int index = Chart.FirstVisibleIndex; index < endIndex; index++)
                 {
-                    // Bars whose open or close is near zero are skipped without advancing
-                    // barNumber, so the remaining bars close up to the left instead of leaving a
-                    // gap.
+                    // Bars whose open or close is near zero are skipped; each drawn bar keeps its
+                    // own slot, so the line joins across the skipped one.
                     PriceLevelGroup.ReadBar<BarSerieInterface>(bars, index, ref time, ref open, ref high, ref low, ref close, ref volume, '\u034B', '\u0331');
                     if (DateTimeConversions.IsNearZero(open) || DateTimeConversions.IsNearZero(close))
                     {
                         continue;
                     }
 
-                    barNumber++;
-                    double x = GetBarX(barNumber);
+                    double x = GetBarX(index - Chart.FirstVisibleIndex + 1);
                     double y = Owner.ConvertToPixel(close);
                     D2DColor color = area.LineColor;
 
