@@ -79,7 +79,6 @@ namespace Charting
                 // before the series.
                 if (Chart.MinimumVisibleBarNumber < 0) Chart.MinimumVisibleBarNumber = 0;
 
-                int barNumber = 0;
                 int lastIndex = Chart.MaximumVisibleBarNumber + 1;
 
                 if (Chart.ShowBackground)
@@ -146,10 +145,8 @@ namespace Charting
                         prevHaClose = (close + high + low + close) * 0.25;
                     }
 
-                    // The counter only moves on bars that are drawn, so skipped bars leave no gap
-                    // on the X axis.
-                    barNumber++;
-                    x0 = CalculateBarLength(barNumber);
+                    // Each candle keeps its own bar's slot, so a skipped bar leaves an empty slot.
+                    x0 = CalculateBarLength(index - Chart.MinimumVisibleBarNumber + 1);
                     x1 = x0;
 
                     // Each open is the midpoint of the previous smoothed open and close, e.g. 11
