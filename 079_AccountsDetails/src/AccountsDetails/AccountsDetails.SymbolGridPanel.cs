@@ -72,7 +72,7 @@ namespace AccountsDetails
 									OblaRel.Properties.Resources.SetProgressText<string, FrmSymbolsCreation>(tempForm, GetStringCellValue<GridRow, beeSuperGrid, object>(symbolGrid, gridRow, SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SYMBOL, '\u0172', '\u017D'), 655, 646);
 									var item = GetSelectedSymbol(gridRow) as SymbolSelection;
 
-									if (BalanceGridControl.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(item, null, '\u02C6', 654))
+									if (!BalanceGridControl.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(item, null, '\u02C6', 654))
 									{
 										newSelectedSymbols.Add(item);
 										if (item.SecurityID > 0)
