@@ -200,8 +200,9 @@ namespace SymbolSelection
             while (IsLoaded.Value)
                 Thread.Sleep(50);
 
-            return ToSymbolSelection(
-                UnderlyingGrid.GetPreloadedSymbols("Local")?.FirstOrDefault(b => b.ID == id));
+            lock (ReloadLock)
+                return ToSymbolSelection(
+                    UnderlyingGrid.GetPreloadedSymbols("Local")?.FirstOrDefault(b => b.ID == id));
         }
 
         /// <summary>
@@ -225,6 +226,7 @@ namespace SymbolSelection
         public static List<ComboItem> SectorItems = new List<ComboItem>();
         public static List<ComboItem> AllItems = new List<ComboItem>();
         public static readonly ThreadSafeBool IsLoaded = new ThreadSafeBool(false);
+        private static readonly object ReloadLock = new object();
 
         /// <summary>
         /// Sets IsLoaded to true for the whole reload so that FindSymbolSelection waits until every
@@ -234,6 +236,7 @@ namespace SymbolSelection
         public static void Reload(bool force = false)
         {
             IsLoaded.Value = true;
+            lock (ReloadLock)
             try
             {
                 using (var conn = SymbolManagerConnector.Connection.GetConnection(SymbolManagerConnector.Connection.ForcedDBPermissions.SYMBOL_MANAGER,
