@@ -42,6 +42,7 @@ namespace OrderEntry
 			// immediately without reloading anything.
 			if (!IBAccountParametersPanel.TryAcquireFlag(IsLoading, false, true, '\u035E', '\u0334')) return;
 
+			lock (ReloadLock)
 			try
 			{
 				using (MySqlConnection Con = ExpirySelectionForm.OpenDatabaseConnection(default(SymbolManagerConnector.Connection.ForcedDBPermissions), ItemGridControl.ReadResourceString(79191525, 17, 2), 0L, 106, 54) as MySqlConnection)
@@ -170,8 +171,9 @@ namespace OrderEntry
 
 			try
 			{
-				// These are plain Lists, cleared and refilled without any locking, so readers
-				// running during a refresh can see partial contents.
+				// These are plain Lists, cleared and refilled under ReloadLock. Only
+				// FindSymbolSelection also takes that lock, so other readers running during a
+				// refresh can see partial contents.
 				CategoryItems.Clear();
 				CurrencyItems.Clear();
 
@@ -882,16 +884,19 @@ namespace OrderEntry
 
 			while (IsLoading.Value) Thread.Sleep(50);
 
-			var psdObject = SymbolManagerConnector.UnderlyingGrid.GetPreloadedSymbols(ctlBookSettings.DecodeString(5, 1650086696, null));
-			// If the preloaded symbols are not a list of PreloadedSymbolData, null is returned. An
-			// id that is not found also yields null, because BuildSymbolSelection returns null for
-			// a null psd.
-			if (psdObject is List<SymbolManagerConnector.UnderlyingGrid.PreloadedSymbolData> psds)
-				psd = psds.FirstOrDefault(x => x.ID == symbolManagerID);
-			else
-				return null;
+			lock (ReloadLock)
+			{
+				var psdObject = SymbolManagerConnector.UnderlyingGrid.GetPreloadedSymbols(ctlBookSettings.DecodeString(5, 1650086696, null));
+				// If the preloaded symbols are not a list of PreloadedSymbolData, null is returned. An
+				// id that is not found also yields null, because BuildSymbolSelection returns null for
+				// a null psd.
+				if (psdObject is List<SymbolManagerConnector.UnderlyingGrid.PreloadedSymbolData> psds)
+					psd = psds.FirstOrDefault(x => x.ID == symbolManagerID);
+				else
+					return null;
 
-			return BuildSymbolSelection(psd, orderParams);
+				return BuildSymbolSelection(psd, orderParams);
+			}
 		}
 
 		/// <summary>
@@ -965,6 +970,7 @@ namespace OrderEntry
 		public static ConcurrentDictionary<int, List<OptionContract>> OptionsByUnderlying;
 		public static ConcurrentDictionary<int, List<FuturesContract>> FuturesByUnderlying;
 		public static readonly ThreadSafeBool IsLoading;
+		private static readonly object ReloadLock = new object();
 		public static readonly ConcurrentDictionary<int, DateTime> ExpiryDates;
 		public static readonly ConcurrentDictionary<int, DateTime> SettlementDates;
 		public static List<ComboItem> CategoryItems;
