@@ -24,6 +24,7 @@ namespace Trading.Ui
         public static ConcurrentDictionary<int, List<FuturesRecord>> FuturesByUnderlying = new ConcurrentDictionary<int, List<FuturesRecord>>();
 
         public static ThreadSafeBool IsLoading = new ThreadSafeBool(false);
+        private static readonly object ReloadLock = new object();
         public static readonly ConcurrentDictionary<int, DateTime> StockExpiries = new ConcurrentDictionary<int, DateTime>();
         public static readonly ConcurrentDictionary<int, DateTime> FuturesExpiries = new ConcurrentDictionary<int, DateTime>();
 
@@ -40,6 +41,7 @@ namespace Trading.Ui
             IsLoading.Value = true;
             MySqlConnection conn = LannoVia.ctlLogin.CreateConnection(SymbolManagerConnector.Connection.ForcedDBPermissions.READ_ONLY, QuoteRecord.DecodeString(2, 1849357037, 'X'), 0L, '̨', 821) as MySqlConnection;
 
+            lock (ReloadLock)
             using (conn)
             {
                 try
@@ -600,20 +602,23 @@ namespace Trading.Ui
         public static DataFeed.SymbolSelection FindSymbolSelection(int symbolId, DataFeed.BrokerOrderParameters bo)
         {
             // Blocks the caller until Reload finishes, polling every 50 ms; Reload clears and
-            // refills the caches without locking, so reading them mid-reload could see empty or
-            // partial data. If Reload never resets the flag this loops forever, but its finally
-            // block always sets it back to false.
+            // refills the caches under ReloadLock, and the read below takes the same lock, so a
+            // Reload that starts after the wait cannot clear the caches mid-read. If Reload never
+            // resets the flag this loops forever, but its finally block always sets it back to false.
             while (IsLoading.Value)
                 Thread.Sleep(50);
 
-            var symbols = SymbolManagerConnector.UnderlyingGrid.GetPreloadedSymbols(OrderEntryPanel.DecodeString('1', 0, 1955416433));
+            lock (ReloadLock)
+            {
+                var symbols = SymbolManagerConnector.UnderlyingGrid.GetPreloadedSymbols(OrderEntryPanel.DecodeString('1', 0, 1955416433));
 
-            if (symbols == null)
-                return null;
+                if (symbols == null)
+                    return null;
 
-            // FirstOrDefault returns null when the id is not preloaded, and BuildSymbolSelection
-            // then returns null.
-            return BuildSymbolSelection(symbols.FirstOrDefault(x => x.ID == symbolId), bo);
+                // FirstOrDefault returns null when the id is not preloaded, and BuildSymbolSelection
+                // then returns null.
+                return BuildSymbolSelection(symbols.FirstOrDefault(x => x.ID == symbolId), bo);
+            }
         }
 
         /// <summary>
