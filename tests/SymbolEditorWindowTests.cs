@@ -44,7 +44,7 @@ namespace Tests.SymbolEditorWindow
         [Fact]
         public void Each_menu_item_opens_its_form_and_a_save_through_the_read_only_connection_is_refused()
         {
-            string name = "Step V " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "Symbol window test " + Guid.NewGuid().ToString("N").Substring(0, 8);
             var writer = new MySqlConnection(Connection.GetConnectionString(Connection.ForcedDBPermissions.READ_WRITE));
             writer.Open();
             Scalar(writer, "INSERT INTO `names` (`name__name__`) VALUES (@n)", new MySqlParameter("n", name));

@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using StockChartDX;
+using Xunit;
+
+namespace Tests.ChartTemplateSaveAndLoad
+{
+    /// <summary>
+    /// A chart's template saved to a file and loaded back (ctlChart.SaveChart, ctlChart.SetChartTemplate): the chart's
+    /// look at saving comes back on a chart that was changed since.
+    /// </summary>
+    public class ChartTemplateSavedAndLoadedTests
+    {
+        [Fact]
+        public void Template_saved_from_a_chart_restores_its_look_when_loaded()
+        {
+            Tests.ChartOnFeedBars.ChartOpensOnFeedBarsTests.WithChart(20, (form, chart) =>
+            {
+                string file = Path.Combine(Path.GetTempPath(), "charttemplate_" + Guid.NewGuid() + ".tpl");
+                try
+                {
+                    chart.StockChartX1.ThreeDStyle = true;
+                    chart.StockChartX1.XGrid = false;
+                    chart.StockChartX1.ScaleType = YAxisScaleType.SEMILOG;
+                    chart.SaveChart(file);
+                    Assert.True(File.Exists(file));
+
+                    chart.StockChartX1.ThreeDStyle = false;
+                    chart.StockChartX1.XGrid = true;
+                    chart.StockChartX1.ScaleType = YAxisScaleType.LINEAR;
+                    chart.SetChartTemplate(file, false);
+
+                    Assert.True(chart.StockChartX1.ThreeDStyle);
+                    Assert.False(chart.StockChartX1.XGrid);
+                    Assert.Equal(YAxisScaleType.SEMILOG, chart.StockChartX1.ScaleType);
+                    Assert.Equal(20, chart.StockChartX1.RecordCount);
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
+            });
+        }
+    }
+}

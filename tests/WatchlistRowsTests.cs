@@ -1,0 +1,33 @@
+using System.IO;
+using DataFeed;
+using lorreRia;
+using Xunit;
+
+namespace Tests.WatchlistRows
+{
+    /// <summary>
+    /// 012's watchlist rows: a row saved in the older layout (RowTag) is read back as a watchlist item (WatchlistItem).
+    /// </summary>
+    public class WatchlistRowTests
+    {
+        [Fact]
+        public void ARowSavedAsRowTagIsReadBackAsAWatchlistItemWithItsManualPosition()
+        {
+            var selection = new ChartSelection { SymbolSelection = new SymbolSelection { Symbol = "ESZ6", DataFeed = "TM002cNone" } };
+            var row = new RowTag(selection, false) { UserNotes = "watch the open" };
+            row.TakeProfitAmount.Value = 250;
+            row.SetManualOpenPosition(2, 101.5);
+
+            var ms = new MemoryStream();
+            new BinaryWriter(ms).Write(row);
+            ms.Position = 0;
+            WatchlistItem item = new BinaryReader(ms).ReadWatchlistItem();
+
+            Assert.Equal("ESZ6", item.ChartSelection.SymbolSelection.Symbol);
+            Assert.Equal("watch the open", item.UserNotes);
+            Assert.Equal(250, item.MoneyManagement.TakeProfitAmount.Value);
+            Assert.Equal(2, item.MoneyManagement.ManualOpenPosition.Value.Quantity);
+            Assert.Equal(101.5, item.MoneyManagement.ManualOpenPosition.Value.AveragePrice);
+        }
+    }
+}
