@@ -6,7 +6,7 @@ namespace galdaLio.Underlyings
         // m_scaleFactor (1 from the constructors) is the vega multiplier VegaMultiplier reads and the stream saves.
         private double m_scaleFactor;
 
-        // The pending-trade scan (StrategyContext.30) skips issuer underlyings; nothing marks one yet.
+        // The pending-trade scan (StrategyContext.PendingTrades) skips issuer underlyings; nothing marks one yet.
         public bool IsIssuer { get; set; }
 
         // The date format the FX option pieces show window dates in.

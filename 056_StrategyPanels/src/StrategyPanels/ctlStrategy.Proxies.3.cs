@@ -607,7 +607,7 @@ namespace IxroLio.Strategy.Forms.Settings
 {
     public partial class ctlStrategySettingsCurrencySimple
     {
-        // The symbol's expiry, tested against MinValue/MaxValue as StrategyContext.20 tests symbol.Expiry.
+        // The symbol's expiry, tested against MinValue/MaxValue as StrategyContext.SecurityRemoval tests symbol.Expiry.
         internal static DateTime ႭႼ(SymbolSelection selection, int key1, int key2)
         {
             return selection.Expiry;
