@@ -14,10 +14,10 @@ namespace galdaLio.Portfolio
             state.SyncState.Value = null;
             return value;
         }
-        // The date format PortfolioData.26.cs shows expiries in.
+        // The date format PortfolioData.Texts.cs shows expiries in.
         private static System.Globalization.DateTimeFormatInfo DateFormat => System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
 
-        // The backing fields of the properties in PortfolioData.2.cs, which no piece declares.
+        // The backing fields of the properties in PortfolioData.Figures.cs, which no piece declares.
         private double ႣႨ;
         private double ႣႰ;
         private double ႣႣ;
