@@ -58,7 +58,7 @@ namespace Tests.SecurityColumnsAndQuotes
     }
 
     // 027 Option: a new volatility re-prices the leg's theoretical quotes on a copy of its calculator,
-    // the value set taken as the underlying price (Option.12.cs, as the other version's UpdateTheoreticalPrices).
+    // the value set taken as the underlying price (Option.TheoreticalQuotation.cs, as the other version's UpdateTheoreticalPrices).
     public class TheoreticalQuotesTests
     {
         [Fact]

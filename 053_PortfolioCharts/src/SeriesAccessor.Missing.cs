@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The wrappers ChartDashboardControl.4 and PortfolioPartControl call on SeriesAccessor and no file
-    // holds: the option's trading class its net-price call takes (as Option.12 passes TradingClass) and the future's price
+    // holds: the option's trading class its net-price call takes (as Option.TheoreticalQuotation passes TradingClass) and the future's price
     // from its underlying (as PortfolioChartControl's futures read GetNetPrice); PortfolioPartControl's grid switch stands where its
     // twin PortfolioGridControl.2 sets AllowSelection. The trailing keys are obfuscation.
     internal sealed partial class SeriesAccessor

@@ -21,7 +21,7 @@ namespace galdaLio.Options
         public virtual double BreakEvenPoint => m_calculator != null ? m_calculator.BreakEvenPoint : double.NaN;
         public virtual double TimeValueStrikeRatio => GetTimeValueStrikeRatio(TimeValue);
 
-        // The tables the SQL export (Option.2.cs) writes the option and its commission costs to.
+        // The tables the SQL export (Option.DatabaseSaving.cs) writes the option and its commission costs to.
         internal const string TABLE_NAME = "Options";
         private static class BrokerCommissionCosts { internal const string TABLE_NAME = "BrokerCommissionCosts"; }
 
@@ -35,7 +35,7 @@ namespace galdaLio.Options
         protected string FormattingString => FormatPrice;
         protected static readonly NumberFormatInfo numberFormatInfo = CultureInfo.InvariantCulture.NumberFormat;
 
-        // The values Calculate stores (Option.10) under the names the property maps read.
+        // The values Calculate stores (Option.Calculation) under the names the property maps read.
         protected DateTime m_calculationDate;
         protected double m_contractExerciseValue, m_contractExerciseValueAmount, m_averageContractAmount;
         public virtual double BreakEvenPercent => cachedDelta;
