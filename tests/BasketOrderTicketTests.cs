@@ -84,7 +84,7 @@ namespace Tests.BasketOrderTicket
             Assert.Equal(TradeLimitPrice.USER_DEFINED_PRICE, Member(trade, "LimitPrice"));
             Assert.Equal(3d, (double)Member(trade, "Quantity"), 6);
             Assert.Equal(galdaLio.Trades.OrderSource.Portfolio, Member(trade, "Source"));
-            // This version's trade keeps the order's price in Commission (027 Trades/Trade.4.cs).
+            // This version's trade keeps the order's price in Commission (027 Trades/Trade.Construction.cs).
             Assert.Equal(2.35, (double)Member(trade, "Commission"), 6);
             Assert.Equal(1, Member(trade, "Direction"));
         }

@@ -12,7 +12,7 @@ namespace galdaLio.Strategies
     {
         internal static double ComputeExponential(double value, int key1, int key2) => Math.Exp(value);
 
-        // The "don't ask again" answer of the order confirmation dialog (Trade.8.cs passes it by ref).
+        // The "don't ask again" answer of the order confirmation dialog (Trade.DomOrders.cs passes it by ref).
         public bool SkipConfirmation;
     }
 }

@@ -7,8 +7,8 @@ namespace galdaLio.Trades
         // The requested quantity not yet filled (OptionsSeriesNodeOption sums it as the pending exposure).
         public virtual double RemainedPending => RequestQuantity - FilledQuantity;
 
-        // The state INT_GetRealizedParts (Trade.9.cs) hands to its parallel loop (written from that caller,
-        // in the form Trade.6.cs uses): each copy of the template calc moves one input to the value at the
+        // The state INT_GetRealizedParts (Trade.RealizedParts.cs) hands to its parallel loop (written from that caller,
+        // in the form Trade.AtNowParts.cs uses): each copy of the template calc moves one input to the value at the
         // fill, so each price difference isolates one factor.
         private sealed class OptionChainRefresher
         {
