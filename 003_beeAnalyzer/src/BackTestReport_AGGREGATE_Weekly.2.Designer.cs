@@ -191,7 +191,7 @@ namespace beeAnalyzer
 
                     case 75:
                         BackTestReportBase.Ⴓ<global::System.Windows.Forms.Control>(ႥႷ(), global::System.Windows.Forms.DockStyle.Fill, 'Ț', 609);
-                        global::ႷႷ.ႼႳ.Ⴄ<global::DevComponents.DotNetBar.SuperGrid.ExpressionColors>(BackTestReport_AGGREGATE_SingleNewMeasure.ႰႣ<global::DevComponents.DotNetBar.SuperGrid.SuperGridControl>(ႥႷ(), 'ϟ', 'κ'), BackTestReport_Analysis.ႣႤ('ˎ', 'ʁ'), 962, '\u0383');
+                        global::ႷႷ.ChartSettingsApplier.Ⴄ<global::DevComponents.DotNetBar.SuperGrid.ExpressionColors>(BackTestReport_AGGREGATE_SingleNewMeasure.ႰႣ<global::DevComponents.DotNetBar.SuperGrid.SuperGridControl>(ႥႷ(), 'ϟ', 'κ'), BackTestReport_Analysis.ႣႤ('ˎ', 'ʁ'), 962, '\u0383');
                         state = intTableA[270] - 47487;
                         break;
 
@@ -229,7 +229,7 @@ namespace beeAnalyzer
 
                     case 19:
                         BackTestReportBase.Ⴓ<global::System.Windows.Forms.Control>(ႥႳ(), global::System.Windows.Forms.DockStyle.Fill, 'ɹ', 514);
-                        global::ႷႷ.ႼႳ.Ⴄ<global::DevComponents.DotNetBar.SuperGrid.ExpressionColors>(BackTestReport_AGGREGATE_SingleNewMeasure.ႰႣ<global::DevComponents.DotNetBar.SuperGrid.SuperGridControl>(ႥႳ(), '̪', '\u034F'), BackTestReport_Analysis.ႣႤ('ħ', 'Ũ'), 873, '̨');
+                        global::ႷႷ.ChartSettingsApplier.Ⴄ<global::DevComponents.DotNetBar.SuperGrid.ExpressionColors>(BackTestReport_AGGREGATE_SingleNewMeasure.ႰႣ<global::DevComponents.DotNetBar.SuperGrid.SuperGridControl>(ႥႳ(), '̪', '\u034F'), BackTestReport_Analysis.ႣႤ('ħ', 'Ũ'), 873, '̨');
                         state = 41;
                         break;
 
@@ -377,7 +377,7 @@ namespace beeAnalyzer
 
                     case 0:
                         MyCommand.Ⴅ<global::DevComponents.DotNetBar.SuperTabItem, global::System.Windows.Forms.Control>(ႭႳ(), ႠႷ(), 283, 311);
-                        global::ႷႷ.ႼႳ.Ⴅ<global::DevComponents.DotNetBar.BaseItem>(ႭႳ(), false, 605, 548);
+                        global::ႷႷ.ChartSettingsApplier.Ⴅ<global::DevComponents.DotNetBar.BaseItem>(ႭႳ(), false, 605, 548);
                         state = 125;
                         break;
 
@@ -417,7 +417,7 @@ namespace beeAnalyzer
                         break;
 
                     case 129:
-                        global::ႷႷ.ႼႳ.Ⴅ<global::DevComponents.DotNetBar.BaseItem>(ႥႤႠ(), false, 464, 425);
+                        global::ႷႷ.ChartSettingsApplier.Ⴅ<global::DevComponents.DotNetBar.BaseItem>(ႥႤႠ(), false, 464, 425);
                         BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴀ<global::DevComponents.DotNetBar.BaseItem, string>(ႥႤႠ(), Informative.Ⴈ(3, 1284034469, null), 717, 710);
                         state = intTableB[162] - 63740;
                         break;
@@ -453,7 +453,7 @@ namespace beeAnalyzer
                         break;
 
                     case 50:
-                        global::ႷႷ.ႼႳ.Ⴅ<global::DevComponents.DotNetBar.BaseItem>(ႼႳ(), false, 880, 777);
+                        global::ႷႷ.ChartSettingsApplier.Ⴅ<global::DevComponents.DotNetBar.BaseItem>(ႼႳ(), false, 880, 777);
                         BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴀ<global::DevComponents.DotNetBar.BaseItem, string>(ႼႳ(), Informative.Ⴈ(1, 1284034489, null), 752, 763);
                         state = 91;
                         break;

@@ -91,7 +91,7 @@ namespace beeAnalyzer
 
                 // The colour is split into components and rebuilt with alpha 200, so winner
                 // markers are partly transparent in the configured winner colour.
-                BackTestReport_Analysis.ႣႰ<DataPointCustomProperties>(beeAnalyzer.My.MyApplication.Ⴄ<Series>(BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႰ<Chart>(ႨႼ(), 'ɨ', 515)[0], 195, 185)[ForIterationIntControl], BackTestReport_OrdersStats.ႤႷ(200, BackTestReport_ChartDotNet.TagPerPoints.ႷႳ(ref color, '\'', 32), beeAnalyzer.My.MyComputer.ႣႰ(ref color, 676, 674), global::ႷႷ.ႼႳ.Ⴗ(ref color, 811, 825), 311, 305), 671, 'ˊ');
+                BackTestReport_Analysis.ႣႰ<DataPointCustomProperties>(beeAnalyzer.My.MyApplication.Ⴄ<Series>(BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႰ<Chart>(ႨႼ(), 'ɨ', 515)[0], 195, 185)[ForIterationIntControl], BackTestReport_OrdersStats.ႤႷ(200, BackTestReport_ChartDotNet.TagPerPoints.ႷႳ(ref color, '\'', 32), beeAnalyzer.My.MyComputer.ႣႰ(ref color, 676, 674), global::ႷႷ.ChartSettingsApplier.Ⴗ(ref color, 811, 825), 311, 305), 671, 'ˊ');
             }
 
             global::ႷႷ.ႼႥ.Ⴓ<Series, string>(BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႰ<Chart>(ႨႼ(), ']', 54)[0], BackTestReport_Summary.ႳႷ(531602322, 0, 5L), 178, '¨');
@@ -132,7 +132,7 @@ namespace beeAnalyzer
                 // identical LOSER filter and order.
                 beeAnalyzer.My.Resources.Icon_Resource.Ⴈ<ChartElement, object>(beeAnalyzer.My.MyApplication.Ⴄ<Series>(loserSeries, 183, 205)[ForIterationIntControl], TagListLosers[ForIterationIntControl], 509, 'Ɯ');
 
-                BackTestReport_Analysis.ႣႰ<DataPointCustomProperties>(beeAnalyzer.My.MyApplication.Ⴄ<Series>(loserSeries, 248, 130)[ForIterationIntControl], BackTestReport_OrdersStats.ႤႷ(200, BackTestReport_ChartDotNet.TagPerPoints.ႷႳ(ref color2, 'ͩ', 878), beeAnalyzer.My.MyComputer.ႣႰ(ref color2, 770, 772), global::ႷႷ.ႼႳ.Ⴗ(ref color2, 1011, 993), 367, 361), 119, '"');
+                BackTestReport_Analysis.ႣႰ<DataPointCustomProperties>(beeAnalyzer.My.MyApplication.Ⴄ<Series>(loserSeries, 248, 130)[ForIterationIntControl], BackTestReport_OrdersStats.ႤႷ(200, BackTestReport_ChartDotNet.TagPerPoints.ႷႳ(ref color2, 'ͩ', 878), beeAnalyzer.My.MyComputer.ႣႰ(ref color2, 770, 772), global::ႷႷ.ChartSettingsApplier.Ⴗ(ref color2, 1011, 993), 367, 361), 119, '"');
             }
 
             BackTestReport_AGGREGATE_GANTT.ႰႠ<DataPointCustomProperties>(loserSeries, MarkerStyle.Circle, '\u0099', 221);

@@ -406,7 +406,7 @@ namespace ႷႷ
         }
     }
 
-    internal sealed partial class ႼႳ
+    internal sealed partial class ChartSettingsApplier
     {
         // Sets an item's GlobalItem flag (the designers set it false on each tab item).
         internal static void Ⴅ<T0>(T0 item, bool value, int a, int b) where T0 : BaseItem

@@ -139,7 +139,7 @@ namespace beeAnalyzer.My
 
 namespace ႷႷ
 {
-    internal sealed partial class ႼႳ
+    internal sealed partial class ChartSettingsApplier
     {
         // The blue part of Color.FromArgb(200, R, G, B) (BackTestReport_ChartDotNet.12.cs).
         internal static int Ⴗ(ref Color color, int key1, int key2) => color.B;

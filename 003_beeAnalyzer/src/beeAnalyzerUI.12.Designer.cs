@@ -364,7 +364,7 @@ namespace beeAnalyzer
 				return;
 			}
 			BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari chart = (BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari)MyNRichTextLabel.ႨႣ<BaseItem>(ActiveTabItem, 97, 35);
-			FORM_AggregateChart_CHARTS_Settings form = new FORM_AggregateChart_CHARTS_Settings(chart, global::ႷႷ.ႼႳ.ႷႨ(chart.ႠႥ()), chart.ႠႥ(), MyReportCompleto);
+			FORM_AggregateChart_CHARTS_Settings form = new FORM_AggregateChart_CHARTS_Settings(chart, global::ႷႷ.ChartSettingsApplier.ႷႨ(chart.ႠႥ()), chart.ႠႥ(), MyReportCompleto);
 			form.TopMost = true;
 			form.Show();
 		}

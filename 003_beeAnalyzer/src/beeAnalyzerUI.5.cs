@@ -78,7 +78,7 @@ namespace beeAnalyzer
                 // settings type gives null here, and that null is what the next lines pass on and
                 // store.
                 var settings = fenviLin.Aggregate_Chart_CHARTS_Settings.Load_FromFile(fileName) as fenviLin.Aggregate_Chart_CHARTS_Settings;
-                global::ႷႷ.ႼႳ.Ⴜ(child.ႠႥ(), settings);
+                global::ႷႷ.ChartSettingsApplier.Ⴜ(child.ႠႥ(), settings);
                 // The loaded settings replace the report template's aggregate-chart settings, so a
                 // later save writes these values and not the ones that were active before.
                 MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Charts_Settings = settings;
@@ -109,7 +109,7 @@ namespace beeAnalyzer
             // The settings window is non-modal and kept on top. It receives the chart's current
             // settings, the chart and the report, so its changes can apply live while this handler
             // has already returned.
-            new FORM_AggregateChart_GANTT_Settings(global::ႷႷ.ႼႳ.ႭႰ(child.ႥႳ()), child.ႥႳ(), MyReportCompleto) { TopMost = true }.Show();
+            new FORM_AggregateChart_GANTT_Settings(global::ႷႷ.ChartSettingsApplier.ႭႰ(child.ႥႳ()), child.ႥႳ(), MyReportCompleto) { TopMost = true }.Show();
         }
 
         // salva i setting del grafico gantt in un file .set
@@ -170,7 +170,7 @@ namespace beeAnalyzer
             try
             {
                 var settings = fenviLin.Aggregate_Chart_GANTT_Settings.Load_FromFile(fileName) as fenviLin.Aggregate_Chart_GANTT_Settings;
-                global::ႷႷ.ႼႳ.Ⴈ(item.ႥႳ(), settings);
+                global::ႷႷ.ChartSettingsApplier.Ⴈ(item.ႥႳ(), settings);
                 // Storing the settings in the template keeps the Gantt save command in step with
                 // what the chart now shows.
                 MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_GANTT_Settings = settings;

@@ -68,7 +68,7 @@ namespace beeAnalyzer
                 {
                     // Settings are applied to every chart before any redraw begins, so each chart
                     // is redrawn only once, with the new settings.
-                    global::ႷႷ.ႼႳ.ႭႭ(chart, (SingleSignal_Chart_Settings)settings);
+                    global::ႷႷ.ChartSettingsApplier.ႭႭ(chart, (SingleSignal_Chart_Settings)settings);
                 }
 
                 foreach (BackTestReport_ChartDotNet report in chartReports)
@@ -89,7 +89,7 @@ namespace beeAnalyzer
                     // The cast with "as" yields null if the loaded object is not a
                     // SingleSignal_Chart_Settings, while the cast above throws instead and lands
                     // in the catch.
-                    global::ႷႷ.ႼႳ.ႭႭ(chart, settings as SingleSignal_Chart_Settings);
+                    global::ႷႷ.ChartSettingsApplier.ႭႭ(chart, settings as SingleSignal_Chart_Settings);
                 }
 
                 foreach (BackTestReport_OrdersStats report in ordersStatsReports)

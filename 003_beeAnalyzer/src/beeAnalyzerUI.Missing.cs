@@ -167,7 +167,7 @@ namespace beeAnalyzer.My.Resources
 
 namespace ႷႷ
 {
-    internal sealed partial class ႼႳ
+    internal sealed partial class ChartSettingsApplier
     {
         // The chart's current GANTT settings (the settings form receives them; ApplyGanttSettings stores them there).
         internal static Aggregate_Chart_GANTT_Settings ႭႰ(beeAnalyzer.MyChart chart) => chart.My_Aggregate_Chart_GANTT_Settings;

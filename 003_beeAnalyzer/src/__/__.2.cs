@@ -7,7 +7,7 @@ namespace ႷႷ {
     using System.Reflection;
     using System.Runtime.CompilerServices;
     
-    internal sealed partial class ႼႳ {
+    internal sealed partial class ChartSettingsApplier {
 
         /// <summary>
         /// Stores the settings object itself on the chart, so later changes made through b also
@@ -18,7 +18,7 @@ namespace ႷႷ {
         }
 
         [System.Security.SecuritySafeCritical()]
-        static ႼႳ() {
+        static ChartSettingsApplier() {
             beeAnalyzer.BackTestReport_Annual.Ⴀ();
         }
 

@@ -5,7 +5,7 @@ using fenviLin;
 
 namespace ႷႷ
 {
-    internal sealed partial class ႼႳ
+    internal sealed partial class ChartSettingsApplier
     {
         /// <summary>
         /// Pushes one colour scheme onto a chart already built with its areas, axes, legends and

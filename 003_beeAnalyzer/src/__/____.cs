@@ -5,7 +5,7 @@ using fenviLin;
 
 namespace ႷႷ
 {
-	internal sealed partial class ႼႳ
+	internal sealed partial class ChartSettingsApplier
 	{
 		/// <summary>
 		/// Applies the theme colours and fonts to a chart. Only the first series, the first chart
