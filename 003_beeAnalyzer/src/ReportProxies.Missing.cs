@@ -144,13 +144,13 @@ namespace ႷႷ
         // The blue part of Color.FromArgb(200, R, G, B) (BackTestReport_ChartDotNet.12.cs).
         internal static int Ⴗ(ref Color color, int key1, int key2) => color.B;
 
-        // Stores the settings on the chart (the body of ႭႭ in __/__.2.cs, a flattened piece left out).
+        // Stores the settings on the chart (the body of ႭႭ in ChartSettingsApplier.Proxies.cs, a flattened piece left out).
         public static void ႭႭ(beeAnalyzer.MyChart chart, SingleSignal_Chart_Settings settings)
         {
             chart.My_SingleSignal_Chart_Settings = settings;
         }
 
-        // The chart's GANTT settings applied (beeAnalyzerUI.5.cs loads them from a file): ApplyGanttSettings (__/__.cs).
+        // The chart's GANTT settings applied (beeAnalyzerUI.5.cs loads them from a file): ApplyGanttSettings (ChartSettingsApplier.GanttSettings.cs).
         internal static void Ⴈ(beeAnalyzer.MyChart chart, Aggregate_Chart_GANTT_Settings settings)
         {
             ApplyGanttSettings(chart, settings);
