@@ -1,4 +1,4 @@
-// Call wrappers that the start's code calls (the spread view switch _MainFrm.View.cs LoadSpreadView, MainRibbonForm.20/21/23.cs,
+// Call wrappers that the start's code calls (the spread view switch MainRibbonForm.SpreadView.cs LoadSpreadView, MainRibbonForm.20/21/23.cs,
 // frmMain.Ribbon.cs) and that no file held: each does what its name and arguments say, pinned by the member it touches and by its
 // twin line in another build's copy of the same code (named beside each: MainRibbonForm.36.4.cs ApplyViewMode, 33.2.cs
 // Attach/DetachStrategyHandlers, 36.2.cs); the trailing arguments are obfuscation and are ignored, except in the key-switched
