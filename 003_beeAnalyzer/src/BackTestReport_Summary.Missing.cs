@@ -4,7 +4,7 @@
 // (the report's binding source, tab control, tabs and panels created and added, Dock only; the labels the bindings name,
 // each its own label, created here). ႨႠႳ is the tab control getter (get_SummaryTabControl: the constructor sets its
 // SelectedTabIndex). The label getters InitializeDataBindings (BackTestReport_Summary.2.Designer.cs) and
-// BindSummaryLabels (BackTestReport_Signal.____.cs) call are in no file and nothing sets them: each returns its own
+// BindSummaryLabels (BackTestReport_Summary.LabelBindings.cs) call are in no file and nothing sets them: each returns its own
 // label. The decoder tables BackTestReport_Summary.2.cs reads are not in the source (null: its DecodeString is
 // called by nothing built).
 using System.Windows.Forms;
