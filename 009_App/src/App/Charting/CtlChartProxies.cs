@@ -1022,7 +1022,7 @@ namespace App.Charting
         }
     }
 
-    // The designer (ctlChart__Design_.cs) sets the chart's properties in name order, as the Windows Forms
+    // The designer (ctlChart.InitializeComponent.cs) sets the chart's properties in name order, as the Windows Forms
     // designer writes them, so each key's property is the one whose name falls at its place in that list
     // (the written SetChartDisprinoTec, ApplyChartText and ApplyStockChartViewSettings keys fall the same way).
     internal partial class TradeState
