@@ -50,12 +50,12 @@ namespace ChartRendering
                     continue;
                 }
 
-                if (KagiChartPainter.IsUsableValue(low, 818, 772))
+                if (KagiChartPainter.IsInfiniteValue(low, 818, 772))
                 {
                     continue;
                 }
 
-                if (KagiChartPainter.IsUsableValue(high, 745, 735))
+                if (KagiChartPainter.IsInfiniteValue(high, 745, 735))
                 {
                     continue;
                 }
@@ -65,8 +65,8 @@ namespace ChartRendering
                 max = SeriesBuilder.RoundToTick(max, high, 'ȼ', 522);
             }
 
-            if (DoubleUtil.IsNaN(min) || KagiChartPainter.IsUsableValue(min, 75, 125) ||
-                DoubleUtil.IsNaN(max) || KagiChartPainter.IsUsableValue(max, 611, 597))
+            if (DoubleUtil.IsNaN(min) || KagiChartPainter.IsInfiniteValue(min, 75, 125) ||
+                DoubleUtil.IsNaN(max) || KagiChartPainter.IsInfiniteValue(max, 611, 597))
             {
                 // With no usable bounds, the range falls back to the sentinel values below.
                 BaseOffset = 1D;

@@ -60,7 +60,7 @@ namespace ChartRendering
       // highest price fall inside it.
       double tickSize = OnHLineMovedEventArgs.GetTickSize<SymbolSelection>(symbolSelection, min, 96, 67);
 
-      if (CursorController.IsInvalidValue(tickSize, 132, 'ð') == false && KagiChartPainter.IsUsableValue(tickSize, 953, 911))
+      if (CursorController.IsInvalidValue(tickSize, 132, 'ð') == false && KagiChartPainter.IsInfiniteValue(tickSize, 953, 911))
       {
         min = min - tickSize;
       }

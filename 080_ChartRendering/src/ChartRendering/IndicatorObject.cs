@@ -353,7 +353,7 @@ internal sealed class IndicatorObject : DrawingObject2
                     continue;
                 }
 
-                if (KagiChartPainter.IsUsableValue(min, 160, 150) || KagiChartPainter.IsUsableValue(max, 1014, 960))
+                if (KagiChartPainter.IsInfiniteValue(min, 160, 150) || KagiChartPainter.IsInfiniteValue(max, 1014, 960))
                 {
                     continue;
                 }

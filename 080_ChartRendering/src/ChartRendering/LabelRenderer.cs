@@ -47,7 +47,7 @@ namespace ChartRendering
 			if ( DoubleUtil.IsNaN( price ) )
 				return;
 
-			if ( KagiChartPainter.IsUsableValue( price, 876, 858 ) )
+			if ( KagiChartPainter.IsInfiniteValue( price, 876, 858 ) )
 				return;
 
 			float y = (float)c.PriceToPixel( price );

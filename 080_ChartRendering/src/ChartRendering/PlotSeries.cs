@@ -137,7 +137,7 @@ namespace ChartRendering
 
                     var value = lines[i];
 
-                    if (DoubleUtil.ႳႠ(value) || KagiChartPainter.IsUsableValue(value, 338, 356))
+                    if (DoubleUtil.ႳႠ(value) || KagiChartPainter.IsInfiniteValue(value, 338, 356))
                     {
                         continue;
                     }

@@ -14,7 +14,7 @@ namespace ChartRendering
             var state = new ProfileState();
             if (bars == null || bars.Count < 1 || settings == null)
                 return null;
-            if (CursorController.IsInvalidValue(tickSize, 993, 'Ε') || !KagiChartPainter.IsUsableValue(tickSize, 5, 51))
+            if (CursorController.IsInvalidValue(tickSize, 993, 'Ε') || !KagiChartPainter.IsInfiniteValue(tickSize, 5, 51))
                 return null;
             // Every level index below comes from dividing by tickSize, so a zero or near-zero tick
             // has to be rejected here, before the loop.

@@ -73,7 +73,7 @@ namespace ChartRendering
 
             if (CursorController.IsInvalidValue(maxVolume, 123, '\u000F')) return;
 
-            if (KagiChartPainter.IsUsableValue(maxVolume, 791, 801)) return;
+            if (KagiChartPainter.IsInfiniteValue(maxVolume, 791, 801)) return;
 
             // A zero maximum would make the width ratio below divide by zero.
             if (Math.Abs(maxVolume) < double.Epsilon) return;
@@ -201,7 +201,7 @@ namespace ChartRendering
 
             if (CursorController.IsInvalidValue(cursorPrice, 511, '\u018B')) return false;
 
-            if (KagiChartPainter.IsUsableValue(cursorPrice, 944, 902)) return false;
+            if (KagiChartPainter.IsInfiniteValue(cursorPrice, 944, 902)) return false;
 
             var increment = OnHLineMovedEventArgs.GetPriceStep<DataFeed.SymbolSelection>(Host.GetName(), cursorPrice, 89, 122);
 
