@@ -213,7 +213,7 @@ namespace ChartRendering
                     pv.Clear();
                     // Depending on this check, the crossing point also seeds the next band, so
                     // adjacent fills can meet at the same vertex.
-                    if (!ChartElement.IsPointValid(ref cp, 573, 545))
+                    if (!ChartElement.IsNaNPoint(ref cp, 573, 545))
                         pp.Add(cp);
 
                     // Flipped only after drawing, so the next band is coloured for the new side.

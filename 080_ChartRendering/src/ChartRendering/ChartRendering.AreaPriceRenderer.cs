@@ -179,7 +179,7 @@ namespace ChartRendering
                     var style = priceStyle.LineStyle;
                     foreach (var p in areaCache)
                     {
-                        if (!IsPointValid(ref lastP, 276, 264))
+                        if (!IsNaNPoint(ref lastP, 276, 264))
                         {
                             PointAndFigureRenderer.DrawLineSegment<D2DGraphics>(gfx, lastP, p.Item1, p.Item2, width, style, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 'υ', 1018);
                         }

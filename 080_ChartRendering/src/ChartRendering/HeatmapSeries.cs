@@ -444,7 +444,7 @@ namespace ChartRendering {
                     // The best bid and ask are drawn as step lines. When the level changes between
                     // columns, a point at the previous Y is added at the column edge to make the
                     // vertical riser; the first column has no previous Y, so it gets no riser.
-                    if (!ChartElement.IsPointValid(ref _bestBidPoint, 339, 335))
+                    if (!ChartElement.IsNaNPoint(ref _bestBidPoint, 339, 335))
                     {
                         if (!AreaIndicator.IsInvalidValue(_lastBidY, 219, 248) && ScoreTracker.ToAbsolute(_bestBidPoint.y - _lastBidY, '\u0308', 860) > float.Epsilon)
                             _bestBidPoints.Add(new D2DPoint(left, _lastBidY));
@@ -456,9 +456,9 @@ namespace ChartRendering {
                         _lastBidY = _bestBidPoint.y;
                     }
 
-                    // When the ask point is valid the rest of the loop body is skipped. Since the
+                    // When the ask point is NaN the rest of the loop body is skipped. Since the
                     // ask step is the last thing in the body, only the ask line is affected.
-                    if (ChartElement.IsPointValid(ref _bestAskPoint, 81, 77))
+                    if (ChartElement.IsNaNPoint(ref _bestAskPoint, 81, 77))
                         continue;
 
                     if (!AreaIndicator.IsInvalidValue(_lastAskY, 318, 285) && ScoreTracker.ToAbsolute(_bestAskPoint.y - _lastAskY, '{', 47) > float.Epsilon)

@@ -202,7 +202,7 @@ namespace ChartRendering
                     {
                         // The first point only seeds `_from`. Every later point draws a segment
                         // from the previous point.
-                        if (ChartElement.IsPointValid(ref _from, 457, 469))
+                        if (ChartElement.IsNaNPoint(ref _from, 457, 469))
                         {
                             _from = _tuple.Item1;
                             continue;

@@ -70,7 +70,7 @@ namespace ChartRendering
 				return;
 			}
 			// Without a usable anchor there is nothing to measure from.
-			if (ChartElement.IsPointValid(ref this.dragPoint, 749, 753))
+			if (ChartElement.IsNaNPoint(ref this.dragPoint, 749, 753))
 			{
 				return;
 			}

@@ -188,7 +188,7 @@ namespace ChartRendering
         {
             var anchor = AnchorPoint;
             if (graph == null) return;
-            if (ChartElement.IsPointValid(ref anchor, 744, 756)) return;
+            if (ChartElement.IsNaNPoint(ref anchor, 744, 756)) return;
             if (PointCache == null) return;
             if (((DrawingObject2)ChartHost)?.GetContext() == null) return;
             if (ValueRange == null) return;
