@@ -83,7 +83,7 @@ namespace ChartRendering
             if (HitTest(m))
             {
                 m_editHandleType = editHandleType;
-                m_control.BeginObjectEditing();
+                m_control.ClearObjectSelection();
                 // Editing is taken only when no other object is being edited, or when this one is
                 // already active.
                 if (m_control.GetEditingObjectCount() == 0 || bActive)
@@ -93,7 +93,7 @@ namespace ChartRendering
                     // already being dragged.
                     if (m_parameters.Target != DragTarget.DrawingObject)
                         m_currentPos = m;
-                    m_control.BeginObjectEditing();
+                    m_control.ClearObjectSelection();
                     bActive = true;
                     m_parameters.Target = DragTarget.DrawingObject;
                     m_control.Redraw(RedrawMode.DrawingObjects, true);
@@ -102,7 +102,7 @@ namespace ChartRendering
             }
 
             // A click away from the tool deactivates it; EndObjectEditing runs only when it was
-            // active, to pair with its earlier BeginObjectEditing.
+            // active.
             bool wasActive = bActive;
             bActive = false;
             m_Pane.MarkDirty();
@@ -184,7 +184,7 @@ namespace ChartRendering
                 if (AnchorsChanged(ref m_FirstAnchor, ref m_SecondAnchor))
                     Refresh();
                 bActive = active;
-                m_control.BeginObjectEditing();
+                m_control.ClearObjectSelection();
                 bActive = active;
                 m_control.NeedsRepaint = true;
                 m_control.EndObjectEditing();
