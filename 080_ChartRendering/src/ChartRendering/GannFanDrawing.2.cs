@@ -91,7 +91,7 @@ namespace ChartRendering
             // through and ends editing.
             if (this.HitTest(a) && this.IsSelected)
             {
-                this.ChartControl.BeginUpdate();
+                this.ChartControl.ClearObjectSelection();
                 if ((this.ChartControl.GetSelectedDrawingCount() == 0) || this.IsEditing)
                 {
                     this.ChartControl.IsUserDrawing = true;
@@ -111,15 +111,15 @@ namespace ChartRendering
                     {
                         this.dragStage = DrawingStage.End;
                     }
-                    this.ChartControl.BeginUpdate();
+                    this.ChartControl.ClearObjectSelection();
                     this.IsEditing = true;
                     this.dragTarget = DragTarget.Drawing;
                     this.ChartControl.Redraw(RedrawMode.Drawings, true);
                     return;
                 }
             }
-            // Editing state is captured before it is cleared, so EndUpdate pairs only with a
-            // BeginUpdate that an edit had opened.
+            // Editing state is captured before it is cleared, so EndUpdate runs only when an
+            // edit was under way.
             bool wasEditing = this.IsEditing;
             this.IsEditing = false;
             this.Renderer.MarkDirty();
@@ -233,7 +233,7 @@ namespace ChartRendering
                 {
                     this.SyncAnchors();
                 }
-                this.ChartControl.BeginUpdate();
+                this.ChartControl.ClearObjectSelection();
                 this.IsEditing = keepEditing;
                 this.ChartControl.AllowScroll = true;
                 this.ChartControl.EndUpdate();
