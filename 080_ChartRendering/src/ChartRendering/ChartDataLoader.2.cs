@@ -166,7 +166,7 @@ namespace ChartRendering
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
         public override bool CanResize(D2DPoint a)
         {
-            return IsLocked;
+            return Selected;
         }
         public override void BeginDrag(D2DPoint a)
         {
@@ -217,20 +217,20 @@ namespace ChartRendering
             // for y from 90 to 150, exclusive at both ends.
             if (topPosition - tolerance < a.y && bottomPosition + tolerance > a.y)
             {
-                // A click on the bar starts an object drag and locks the object; CanResize reports
-                // the lock, so resizing is allowed only while it is set.
+                // A click on the bar starts an object drag and selects the object; CanResize reports
+                // the selection, so resizing is allowed only while it is set.
                 Chart.BeginObjectDrag();
-                IsLocked = true;
+                Selected = true;
                 changed = true;
             }
             else if (Chart.GetSelectionCount() > 0)
             {
-                IsLocked = false;
+                Selected = false;
                 if (ChartId().ActiveObject == this)
                     ChartId().ActiveObject = null;
                 changed = true;
             }
-            // Layout and chart are refreshed only when the lock or the active object changed, so a
+            // Layout and chart are refreshed only when the selection or the active object changed, so a
             // missed click with no selection costs no redraw.
             if (changed)
             {

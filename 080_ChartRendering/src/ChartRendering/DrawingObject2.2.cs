@@ -36,7 +36,7 @@ namespace ChartRendering
 
 		public bool IsVisible;
 
-		public bool IsLocked;
+		public bool Selected;
 
 		public ObjectType Kind;
 
@@ -109,7 +109,7 @@ namespace ChartRendering
 			IsActive = true;
 			BackgroundColor = D2DColor.Transparent;
 			TextColor = D2DColor.Transparent;
-			IsLocked = false;
+			Selected = false;
 			IsVisible = true;
 			IsResizable = true;
 			LineColor = D2DColor.Red;

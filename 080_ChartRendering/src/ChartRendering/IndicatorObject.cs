@@ -75,7 +75,7 @@ internal sealed class IndicatorObject : DrawingObject2
 
     public override bool CanResize(D2DPoint point)
     {
-        return IsLocked;
+        return Selected;
     }
 
     public override bool HitTest(D2DPoint point)

@@ -396,13 +396,13 @@ namespace ChartRendering
             {
                 chart.ႷႷႭ();
 
-                this.owner.IsLocked = true;
+                this.owner.Selected = true;
 
                 changed = true;
             }
             else if (chart.ႷႷႷ() > 0)
             {
-                this.owner.IsLocked = false;
+                this.owner.Selected = false;
 
                 changed = true;
             }
@@ -597,9 +597,9 @@ namespace ChartRendering
                 return;
             }
 
-            // Markers show only while the owner is locked, which TryDragPoint sets when the line
+            // Markers show only while the owner is selected, which TryDragPoint sets when the line
             // is hit.
-            if (!this.owner.IsLocked)
+            if (!this.owner.Selected)
             {
                 return;
             }

@@ -235,7 +235,7 @@ namespace ChartRendering
 		{
 			if ( g == null ) return;
 
-			if ( !IsLocked ) return;
+			if ( !Selected ) return;
 
 			if ( Chart == null ) return;
 			if ( base.ChartId() == null ) return;

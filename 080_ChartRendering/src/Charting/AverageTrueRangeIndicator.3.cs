@@ -143,7 +143,7 @@ namespace Charting
         private void RenderOverlays(D2DGraphics graphics)
         {
             if (graphics == null) return;
-            if (!IsLocked) return;
+            if (!Selected) return;
             if (Chart == null) return;
             if (GetHost() == null) return;
             if (GetLineWidth() == null) return;

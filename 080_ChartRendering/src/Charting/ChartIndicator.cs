@@ -94,7 +94,7 @@ namespace Charting
         }
 
         public override bool HitTestHandle(D2DPoint p) => 
-            this.IsLocked;
+            this.Selected;
 
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace Charting
         protected ChartObjectStore Host;        
         public string Name;
         public bool IsVisible;
-        public bool IsLocked;
+        public bool Selected;
         public ObjectType Kind;
         public bool IsDeletable;
         public string Label;
@@ -63,7 +63,7 @@ namespace Charting
             IsEnabled = true;
             FillColor = D2DColor.Transparent;
             BackgroundColor = D2DColor.Transparent;
-            IsLocked = false;
+            Selected = false;
             IsVisible = true;
             IsDeletable = true;
             PrimaryColor = D2DColor.Red;

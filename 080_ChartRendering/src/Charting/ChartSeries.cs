@@ -247,7 +247,7 @@ namespace Charting
             ChartObjectStore panel = Panel;
             StockChartControl chart = Chart;
 
-            if(g == null || chart == null || panel == null || owner == null || !owner.IsLocked)
+            if(g == null || chart == null || panel == null || owner == null || !owner.Selected)
             {
                 return;
             }
@@ -378,12 +378,12 @@ namespace Charting
             if(point.y < Math.Max(y1, y2) && point.y >= Math.Min(y1, y2))
             {
                 chart.ResetDirtyFlags();
-                owner.IsLocked = true;
+                owner.Selected = true;
                 changed = true;
             }
             else if(chart.CountIndicatorEntries() > 0)
             {
-                owner.IsLocked = false;
+                owner.Selected = false;
                 changed = true;
             }
 

@@ -173,7 +173,7 @@ namespace Charting
 
                 group.OnMouseDown(location);
 
-                if (group.IsLocked == default)
+                if (group.Selected == default)
                     continue;
 
                 return;

@@ -250,14 +250,14 @@ namespace StockChartDX
     }
 
     /// <summary>
-    ///   Gets the key of the first changed, hidden, edited or locked chart object.
+    ///   Gets the key of the first changed, hidden, edited or selected chart object.
     /// </summary>
     private string BuildSeriesKey()
     {
       try
       {
         // The search goes panel by panel and stops at the first match. Within a panel, changed
-        // annotations win over hidden lines, then over objects being edited, then over locked
+        // annotations win over hidden lines, then over objects being edited, then over selected
         // indicators.
         foreach (ChartObjectStore store in this.seriesList)
         {
@@ -278,7 +278,7 @@ namespace StockChartDX
           }
           foreach (KeyValuePair<string, ChartIndicator2> pair in store.Indicators2)
           {
-            if (pair.Value.IsLocked)
+            if (pair.Value.Selected)
               return pair.Key;
           }
         }

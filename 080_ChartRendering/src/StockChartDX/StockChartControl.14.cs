@@ -247,7 +247,7 @@ namespace StockChartDX
         }
 
         /// <summary>
-        /// Clears lock, hidden, change and edit markers on every object of every panel, and
+        /// Clears selected, hidden, change and edit markers on every object of every panel, and
         /// repaints only panels where at least one marker was actually set.
         /// </summary>
         internal void ResetDirtyFlags()
@@ -261,9 +261,9 @@ namespace StockChartDX
                     changed = false;
                     foreach (var x in chart.Indicators2)
                     {
-                        if (x.Value.IsLocked)
+                        if (x.Value.Selected)
                         {
-                            x.Value.IsLocked = false;
+                            x.Value.Selected = false;
                             changed = true;
                         }
                     }

@@ -27,7 +27,7 @@ namespace StockChartDX
         }
 
         // the selection marks ResetDirtyFlags clears, one per kind of object
-        private static bool IsVisibleOf(KeyValuePair<string, ChartIndicator2> pair) => pair.Value.IsLocked;
+        private static bool IsVisibleOf(KeyValuePair<string, ChartIndicator2> pair) => pair.Value.Selected;
 
         private static bool IsEnabledOf(KeyValuePair<string, DrawingTool> pair) => pair.Value.Hidden;
 

@@ -173,7 +173,7 @@ namespace App.Charting
             if (g is null)
                 return;
 
-            if (!IsLocked)
+            if (!Selected)
                 return;
 
             if (Chart == null || GetPanel() == null || Bars() == null)

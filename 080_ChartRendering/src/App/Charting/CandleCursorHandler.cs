@@ -177,8 +177,8 @@ namespace App.Charting
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		public override bool OnMouseDoubleClick(D2DPoint point)
 		{
-			// A double click counts as handled only while the cursor is locked.
-			return IsLocked;
+			// A double click counts as handled only while the cursor is selected.
+			return Selected;
 		}
 
 		public override void OnMouseDown(D2DPoint point)
@@ -224,19 +224,19 @@ namespace App.Charting
 			if (highY - tolerance < point.y && lowY + tolerance > point.y)
 			{
 				Chart.ႥႰႨ();
-				IsLocked = true;
+				Selected = true;
 				handled = true;
 			}
 			else if (Chart.ႥႰႥ() > 0)
 			{
-				IsLocked = false;
+				Selected = false;
 				if (GetPanel().fs == this)
 				{
 					GetPanel().fs = null;
 				}
 				handled = true;
 			}
-			// The panel and chart are redrawn only when the lock state was changed.
+			// The panel and chart are redrawn only when the selection state was changed.
 			if (handled)
 			{
 				GetPanel().ႰႥ();

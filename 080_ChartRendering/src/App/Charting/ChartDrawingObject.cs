@@ -26,7 +26,7 @@ namespace App.Charting
         protected ChartCache Panel;
         public string Name;
         public string Text;
-        public bool IsLocked;
+        public bool Selected;
         public bool IsVisible;
         public ObjectType Kind;
         public bool IsMovable;
@@ -67,7 +67,7 @@ namespace App.Charting
                 IsCreated = true;
                 GlowColor = D2DColor.Transparent;
 
-                IsLocked = false;
+                Selected = false;
                 IsVisible = true;
                 IsMovable = true;
                 BorderColor = D2DColor.Red;

@@ -350,12 +350,12 @@ namespace App.Charting
             if (point.y < StyleFlags.GreaterOf(top, bottom, '\u0151', '\u0121') && point.y >= RectangleTool.CalculateLimit(top, bottom, 115, 112))
             {
                 chart.ႥႰႨ();
-                indicator.IsLocked = true;
+                indicator.Selected = true;
                 handled = true;
             }
             else if (chart.ႥႰႥ() > 0)
             {
-                indicator.IsLocked = false;
+                indicator.Selected = false;
                 handled = true;
             }
             if (!handled)
@@ -533,8 +533,8 @@ namespace App.Charting
             {
                 return;
             }
-            // Markers are drawn only while the indicator is locked, i.e. selected by a click.
-            if (!indicator.IsLocked)
+            // Markers are drawn only while the indicator is selected by a click.
+            if (!indicator.Selected)
             {
                 return;
             }
