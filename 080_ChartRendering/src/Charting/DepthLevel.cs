@@ -65,7 +65,7 @@ namespace Charting
             this.Price = double.NaN;
             this.Size = double.NaN;
         }
-        public bool HasData()
+        public bool IsEmpty()
         {
             if (DateTimeConversions.IsSignificant(this.Price))
             {

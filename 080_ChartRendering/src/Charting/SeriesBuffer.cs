@@ -143,7 +143,7 @@ namespace Charting {
             }
         }
         /// <summary>
-        /// True only if every non-null level in both arrays has data. With a count of zero it
+        /// True only if every non-null level in both arrays is empty. With a count of zero it
         /// returns true.
         /// </summary>
         public bool ValidateEntries() {
@@ -154,11 +154,11 @@ namespace Charting {
                 {
                     if (this.state.Items[i] != null)
                     {
-                        result &= this.state.Items[i].HasData();
+                        result &= this.state.Items[i].IsEmpty();
                     }
                     if (this.entries[i] != null)
                     {
-                        result &= this.entries[i].HasData();
+                        result &= this.entries[i].IsEmpty();
                     }
                 }
             }
