@@ -189,7 +189,7 @@ namespace ChartRendering
         }
 
         /// <summary>
-        /// Every level is checked with no early exit, so IsValid runs on all non-null levels even
+        /// Every level is checked with no early exit, so IsEmpty runs on all non-null levels even
         /// after one fails; with count zero the result is true.
         /// </summary>
         public bool AllItemsValid()
@@ -199,12 +199,12 @@ namespace ChartRendering
             {
                 if (this.primaryItems[index] != null)
                 {
-                    result &= this.primaryItems[index].IsValid();
+                    result &= this.primaryItems[index].IsEmpty();
                 }
 
                 if (this.secondaryItems[index] != null)
                 {
-                    result &= this.secondaryItems[index].IsValid();
+                    result &= this.secondaryItems[index].IsEmpty();
                 }
             }
             return result;

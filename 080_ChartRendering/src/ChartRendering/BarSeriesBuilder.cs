@@ -110,11 +110,11 @@ namespace ChartRendering
         {
             bool result = true;
             // Null entries are skipped; the result is true only if every present level in both
-            // sets reports valid.
+            // sets reports empty.
             for (int i = 0; i < count; i++)
             {
-                if (bars[i] != null) result &= bars[i].IsValid();
-                if (buffer.Ⴐ[i] != null) result &= buffer.Ⴐ[i].IsValid();
+                if (bars[i] != null) result &= bars[i].IsEmpty();
+                if (buffer.Ⴐ[i] != null) result &= buffer.Ⴐ[i].IsEmpty();
             }
             return result;
         }

@@ -55,7 +55,7 @@ namespace ChartRendering
 		/// Returns true only for the reset state: price and volume zero-checks fail and the offer
 		/// count is below zero.
 		/// </summary>
-		public bool IsValid()
+		public bool IsEmpty()
 		{
 			if (DateConversionExtensions.IsNotZero(this.Price))
 			{

@@ -58,7 +58,7 @@ namespace ChartRendering
 			Volume = double.NaN;
 		}
 
-		public bool IsValid()
+		public bool IsEmpty()
 		{
 			if (DateHelper.HasValue(Price)) return false;
 			if (DateHelper.HasValue(Volume)) return false;

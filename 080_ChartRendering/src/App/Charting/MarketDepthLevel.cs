@@ -52,7 +52,7 @@ namespace App.Charting
             Size = double.NaN;
         }
 
-        public bool IsValid()
+        public bool IsEmpty()
         {
             return double.IsNaN(Price) || double.IsNaN(Size) || Offers < 0;
         }

@@ -146,12 +146,12 @@ namespace App.Charting
                 {
                     if (this.panels[index] != null)
                     {
-                        ready &= this.panels[index].IsValid();
+                        ready &= this.panels[index].IsEmpty();
                     }
 
                     if (this.panelStore.Ⴐ[index] != null)
                     {
-                        ready &= this.panelStore.Ⴐ[index].IsValid();
+                        ready &= this.panelStore.Ⴐ[index].IsEmpty();
                     }
                 }
             }
