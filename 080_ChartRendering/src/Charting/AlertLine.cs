@@ -44,7 +44,7 @@ namespace Charting
 			// Pixel positions are refreshed before any checks, because the visibility test below
 			// reads StartPoint.y.
 			ConvertValuesToPixels();
-			if (IsMoving)
+			if (IsHidden)
 			{
 				return;
 			}

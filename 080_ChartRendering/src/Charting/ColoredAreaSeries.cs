@@ -37,7 +37,7 @@ namespace Charting
 			Scale = panel;
 			Chart = (panel != null) ? panel.Chart : null;
 			Color = color;
-			IsMoving = false;
+			IsHidden = false;
 			mActivePart = ArcsDragState.None;
 			mSelectionState = SelectionState.Inactive;
 			mStartMouseX = 0;
@@ -67,7 +67,7 @@ namespace Charting
 				Chart.needsRedraw = true;
 				HasChanged = false;
 				ConvertPixelsToValues();
-				IsMoving = false;
+				IsHidden = false;
 			}
 		}
 
@@ -87,7 +87,7 @@ namespace Charting
 			if (Chart == null)
 				return;
 
-			if (IsMoving)
+			if (IsHidden)
 				return;
 
 			if (HitTest(pt) && Selectable)
@@ -325,7 +325,7 @@ namespace Charting
 			if (Chart == null)
 				return;
 
-			if (IsMoving)
+			if (IsHidden)
 				return;
 
 			var lastPart = mActivePart;
@@ -612,7 +612,7 @@ namespace Charting
 			mParameters.Items[2].EndX = visibleBounds.right;
 
 			// The two vertical edge lines appear only while moving or dragging the whole channel.
-			if (IsMoving || mActivePart == ArcsDragState.Move)
+			if (IsHidden || mActivePart == ArcsDragState.Move)
 			{
 				ChartUtilities.DrawStyledLine(
 					gcDisplayWindow,
@@ -707,7 +707,7 @@ namespace Charting
 			}
 
 			ConvertValuesToPixels();
-			if (IsMoving)
+			if (IsHidden)
 				return;
 
 			var width = GetWidth();

@@ -22,7 +22,7 @@ namespace Charting
 
 		#region protected vars
 		protected bool IsAttached = false;
-		protected bool IsMoving = false;
+		protected bool IsHidden = false;
 		#endregion
 		
 		public D2DPoint StartPoint, EndPoint;
@@ -133,7 +133,7 @@ namespace Charting
 			Selectable = true;
 			HasChanged = false;
 			IsAttached = false;
-			IsMoving = false;
+			IsHidden = false;
 			Items.Clear();
 			ObjectKind = ObjectType.otSymbolObject;
 			Chart = null;

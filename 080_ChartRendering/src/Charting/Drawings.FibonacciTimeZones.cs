@@ -62,7 +62,7 @@ namespace Charting
             Scale = lc;
             Chart = lc != null ? lc.Chart : null;
             Color = color;
-            IsMoving = false;
+            IsHidden = false;
 
             param.Style = ChartElement.None;
             st = ChartItemBase.None;
@@ -90,7 +90,7 @@ namespace Charting
 
             HasChanged = false;
             ConvertPixelsToValues();
-            IsMoving = false;
+            IsHidden = false;
         }
 
         public override void OnStart(D2DPoint point)
@@ -108,7 +108,7 @@ namespace Charting
         public override void OnMouseMove(D2DPoint point)
         {
             if (Chart == null) return;
-            if (IsMoving) return;
+            if (IsHidden) return;
 
             if (HitTest(point) && Selectable)
             {
@@ -349,7 +349,7 @@ namespace Charting
         public override void OnMouseUp(D2DPoint point)
         {
             if (Chart == null) return;
-            if (IsMoving) return;
+            if (IsHidden) return;
 
             // The grabbed handle is captured before it is cleared. The completion event fires only
             // when a handle or the body was actually being edited.
@@ -401,7 +401,7 @@ namespace Charting
             if (g == null) return;
             if (Chart == null) return;
             if (Scale == null) return;
-            if (IsMoving) return;
+            if (IsHidden) return;
 
             // The anchors are ordered before the rectangle is built, so `StartPoint` is the
             // top-left. This keeps the width and height from `GetWidth`/`GetHeight` usable for the

@@ -28,7 +28,7 @@ namespace Charting
             Scale = store;
             Chart = (store != null) ? store.Chart : null;
             Color = color;
-            IsMoving = false;
+            IsHidden = false;
             state.Secondary = ArcsDragState.None;
             state.Primary = SelectionState.Idle;
             state.Weight = 0f;
@@ -55,7 +55,7 @@ namespace Charting
 
             HasChanged = false;
             ConvertPixelsToValues();
-            IsMoving = false;
+            IsHidden = false;
         }
 
         public override void OnStart(D2DPoint location)
@@ -72,7 +72,7 @@ namespace Charting
 
         public override void OnMouseMove(D2DPoint location)
         {
-            if (Chart == null || IsMoving)
+            if (Chart == null || IsHidden)
             {
                 return;
             }
@@ -271,7 +271,7 @@ namespace Charting
 
         public override void OnMouseUp(D2DPoint location)
         {
-            if (Chart == null || IsMoving)
+            if (Chart == null || IsHidden)
             {
                 return;
             }
@@ -414,7 +414,7 @@ namespace Charting
 
             // While a move is in progress the points are left in their current order, so the drag
             // deltas keep acting on the same points.
-            if (!IsMoving)
+            if (!IsHidden)
             {
                 if (StartPoint.x > EndPoint.x)
                 {

@@ -16,7 +16,7 @@ namespace Charting
             base.Scale = c;
             base.Chart = ((c != null) ? c.Chart : null);
             base.Color = oc;
-            base.IsMoving = false;
+            base.IsHidden = false;
             this.dragState = ChartElement.None;
             this.stateHolder.State = ChartItemBase.Normal;
             base.Key = fns;
@@ -41,7 +41,7 @@ namespace Charting
             }
             base.HasChanged = false;
             this.ConvertPixelsToValues();
-            base.IsMoving = false;
+            base.IsHidden = false;
         }
 
         public override void OnStart(unvell.D2DLib.D2DPoint point)
@@ -60,7 +60,7 @@ namespace Charting
 
         public override void OnMouseMove(unvell.D2DLib.D2DPoint point)
         {
-            bool flag = this.Chart == null || base.IsMoving || !base.Selectable;
+            bool flag = this.Chart == null || base.IsHidden || !base.Selectable;
             if (flag)
             {
                 return;
@@ -158,7 +158,7 @@ namespace Charting
 
         public override void OnMouseUp(unvell.D2DLib.D2DPoint point)
         {
-            bool flag = this.Chart == null || base.IsMoving;
+            bool flag = this.Chart == null || base.IsHidden;
             if (flag)
             {
                 return;
@@ -339,7 +339,7 @@ namespace Charting
 
         protected override void OnDraw(unvell.D2DLib.D2DGraphics gf)
         {
-            bool flag = gf != null && base.Scale != null && this.Chart != null && !base.IsMoving;
+            bool flag = gf != null && base.Scale != null && this.Chart != null && !base.IsHidden;
             if (flag)
             {
                 // Pixels are recomputed from stored values on every draw so the arcs follow

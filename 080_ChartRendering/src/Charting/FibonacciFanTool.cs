@@ -44,7 +44,7 @@ namespace Charting
 
             Color = color;
 
-            IsMoving = false;
+            IsHidden = false;
             dragState = ArcsDragState.None;
             selection = SelectionState.None;
 
@@ -76,7 +76,7 @@ namespace Charting
             // Anchors are stored as period and price, so a loaded object follows scrolling and
             // rescaling rather than fixed pixels.
             ConvertPixelsToValues();
-            IsMoving = false;
+            IsHidden = false;
         }
 
         public override void OnStart(D2DPoint pt)
@@ -95,7 +95,7 @@ namespace Charting
 
         public override void OnMouseMove(D2DPoint point)
         {
-            if (Chart == null || IsMoving)
+            if (Chart == null || IsHidden)
             {
                 return;
             }
@@ -249,7 +249,7 @@ namespace Charting
 
         public override void OnMouseUp(D2DPoint pt)
         {
-            if (Chart == null || IsMoving)
+            if (Chart == null || IsHidden)
             {
                 return;
             }
@@ -450,7 +450,7 @@ namespace Charting
                 return;
             }
 
-            if (IsMoving)
+            if (IsHidden)
             {
                 return;
             }

@@ -21,7 +21,7 @@ namespace Charting
             this.Scale = store;
             this.Chart = store != null ? store.Chart : null;
             this.Color = color;
-            this.IsMoving = false;
+            this.IsHidden = false;
             dragState.Source = SelectionState.Idle;
             dragState.Scale = 0f;
             lastY = 0f;
@@ -47,7 +47,7 @@ namespace Charting
 
             HasChanged = false;
             ConvertPixelsToValues();
-            IsMoving = false;
+            IsHidden = false;
         }
 
         public override void OnStart(D2DPoint point)
@@ -65,7 +65,7 @@ namespace Charting
             if (Chart == null) return;
             if (Scale == null) return;
             if (isEditing) return;
-            if (IsMoving) return;
+            if (IsHidden) return;
 
             if (HitTest(point) && Selectable)
             {
@@ -150,7 +150,7 @@ namespace Charting
                 return;
             }
 
-            if (IsMoving) return;
+            if (IsHidden) return;
 
             // The object stays selected if the release is over one of its points or a drag was in
             // progress.
@@ -188,7 +188,7 @@ namespace Charting
             if (g == null) return;
             if (Scale == null) return;
             if (Chart == null) return;
-            if (IsMoving) return;
+            if (IsHidden) return;
 
             points = GetPixelPoints(out failed);
             if (failed) return;

@@ -39,7 +39,7 @@ internal sealed class GannFanTool : DrawingObjectBase
         base.Scale = objParams;
         base.Chart = objParams?.Chart;
         base.Color = clr;
-        base.IsMoving = false;
+        base.IsHidden = false;
 
         this.state.LineInfo = ChartElement.None;
         this.state.BrushInfo = ChartItemBase.Released;
@@ -66,7 +66,7 @@ internal sealed class GannFanTool : DrawingObjectBase
             this.HasChanged = false;
             this.ConvertPixelsToValues();
         }
-        this.IsMoving = false;
+        this.IsHidden = false;
     }
 
     public override void OnStart(D2DPoint pt)
@@ -82,7 +82,7 @@ internal sealed class GannFanTool : DrawingObjectBase
     {
         if (this.Chart == null) return;
         if (this.Scale == null) return;
-        if (this.IsMoving) return;
+        if (this.IsHidden) return;
 
         if (this.HitTest(pt) && this.Selectable)
         {
@@ -177,7 +177,7 @@ internal sealed class GannFanTool : DrawingObjectBase
     {
         if (this.Chart == null) return;
         if (this.Scale == null) return;
-        if (this.IsMoving) return;
+        if (this.IsHidden) return;
 
         ChartElement element = this.state.LineInfo;
         this.state.LineInfo = ChartElement.None;
@@ -235,7 +235,7 @@ internal sealed class GannFanTool : DrawingObjectBase
         if (parent == null) return;
         if (this.Chart == null) return;
         if (this.Scale == null) return;
-        if (this.IsMoving) return;
+        if (this.IsHidden) return;
 
         float dx, dy;
 

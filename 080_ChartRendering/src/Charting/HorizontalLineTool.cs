@@ -42,7 +42,7 @@ namespace Charting
             Chart.ႠႠႳ = true;
             HasChanged = false;
             ConvertPixelsToValues();
-            IsMoving = false;
+            IsHidden = false;
         }
 
         public override bool HitTest(D2DPoint point)
@@ -61,7 +61,7 @@ namespace Charting
         public override void OnMouseMove(D2DPoint point)
         {
             // Hover handling is skipped while the object is being moved.
-            if (IsMoving)
+            if (IsHidden)
                 return;
 
             if (HitTest(point) && Selectable)
@@ -118,7 +118,7 @@ namespace Charting
 
         public override void OnMouseUp(D2DPoint point)
         {
-            if (IsMoving || !HasChanged)
+            if (IsHidden || !HasChanged)
                 return;
 
             if (isDragging)
@@ -203,7 +203,7 @@ namespace Charting
             // change since the last frame is applied. A line at or above the top edge, or below
             // the lower bound, is not drawn.
             ConvertValuesToPixels();
-            if (IsMoving)
+            if (IsHidden)
                 return;
             if (StartPoint.y <= 0f)
                 return;

@@ -53,7 +53,7 @@ namespace Charting
             Stroke = LineStyle.Dash;
             Price = price;
             ResetDefaults();
-            IsMoving = false;
+            IsHidden = false;
             isDragging = false;
             selectionState = SelectionState.Released;
             Key = key;
@@ -127,7 +127,7 @@ namespace Charting
             Chart.needsRedraw = true;
             HasChanged = false;
             ConvertPixelsToValues();
-            IsMoving = false;
+            IsHidden = false;
         }
 
         public override void ConvertValuesToPixels()
@@ -157,7 +157,7 @@ namespace Charting
             if (Chart == null || Scale == null)
                 return;
 
-            if (IsMoving || !Selectable)
+            if (IsHidden || !Selectable)
                 return;
 
             var hit = ContainsPoint(point);
@@ -189,7 +189,7 @@ namespace Charting
             if (Chart == null || Scale == null)
                 return;
 
-            if (IsMoving || !Selectable)
+            if (IsHidden || !Selectable)
                 return;
 
             // While hovered, selectionState stays Pressed; the drag anchor lastMouseY is reset on
@@ -271,9 +271,9 @@ namespace Charting
             if (Chart == null)
                 return;
 
-            // Nothing is drawn while IsMoving is set, and OnMouseUp and OnMouseMove also ignore
+            // Nothing is drawn while IsHidden is set, and OnMouseUp and OnMouseMove also ignore
             // input then.
-            if (!IsMoving)
+            if (!IsHidden)
             {
                 ConvertValuesToPixels();
 

@@ -47,7 +47,7 @@ namespace Charting
             Chart = store != null ? store.Chart : null;
 
             Color = drawingColour;
-            IsMoving = false;
+            IsHidden = false;
 
             _moveWhole = false;
             _moveStart = false;
@@ -104,7 +104,7 @@ namespace Charting
             // Stores chart values taken from the loaded pixel points, so the line keeps its price
             // and period when the view scrolls or zooms.
             ConvertPixelsToValues();
-            IsMoving = false;
+            IsHidden = false;
         }
 
         public override void OnStart(D2DPoint point)
@@ -118,7 +118,7 @@ namespace Charting
 
         public override void OnMouseMove(D2DPoint point)
         {
-            if (IsMoving)
+            if (IsHidden)
                 return;
 
             if (HitTest(point) && Selectable)
@@ -181,7 +181,7 @@ namespace Charting
 
         public override void OnMouseUp(D2DPoint point)
         {
-            if (IsMoving)
+            if (IsHidden)
                 return;
 
             // The line stays selected if the release lands on the line or a drag was in progress.
@@ -317,7 +317,7 @@ namespace Charting
             // scrolling and zooming.
             ConvertValuesToPixels();
 
-            if (IsMoving)
+            if (IsHidden)
                 return;
 
             // Nothing is drawn once the start lies right of the plot area, meaning beyond the plot

@@ -59,7 +59,7 @@ namespace Charting
 			this.Scale = chart;
 			this.Chart = (chart != null) ? chart.Chart : null;
 			base.Color = cfg;
-			this.IsMoving = false;
+			this.IsHidden = false;
 						
 			this.dragState.Secondary = ArcsDragState.NONE;
 			
@@ -97,7 +97,7 @@ namespace Charting
 			// Converting pixels to values here rebuilds the anchor values from the current segment
 			// positions as the object loads.
 			this.ConvertPixelsToValues();
-			this.IsMoving = false;
+			this.IsHidden = false;
 		}
 
 		/// <summary>
@@ -123,7 +123,7 @@ namespace Charting
 		{
 			if ((this.Chart == null) || (this.Scale == null))
 				return;
-			if (this.IsMoving)
+			if (this.IsHidden)
 				return;
 			if (this.HitTest(point) && this.Selectable)
 			{
@@ -262,7 +262,7 @@ namespace Charting
 		{
 			if ((this.Chart == null) || (this.Scale == null))
 				return;
-			if (this.IsMoving)
+			if (this.IsHidden)
 				return;
 			// The handle is read before it is reset, because drawing-complete is raised only when
 			// a handle drag, not a plain click, is ending.
@@ -328,7 +328,7 @@ namespace Charting
 				return;
 			if (this.Chart == null)
 				return;
-			if (this.IsMoving)
+			if (this.IsHidden)
 				return;
 
 			if (NormalizePoints(ref this.StartPoint, ref this.EndPoint))
@@ -509,7 +509,7 @@ namespace Charting
 					i++;
 				}
 
-				if (this.IsMoving || (this.dragState.Secondary == ArcsDragState.Move))
+				if (this.IsHidden || (this.dragState.Secondary == ArcsDragState.Move))
 				{
 					ChartUtilities.DrawStyledLine<unvell.D2DLib.D2DGraphics>(g, area.left, (float)(this.Scale.LowerBound + this.Scale.Offset), area.left, (float)this.Scale.Height, base.Color, this.LineWidth, DateTimeConversions.ToDashStyle(this.Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 37, 73);
 					g.DrawLine(area.right, (float)(this.Scale.LowerBound + this.Scale.Offset), area.right, (float)this.Scale.Height, base.Color, (float)this.LineWidth, DateTimeConversions.ToDashStyle(this.Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, (float[])null);

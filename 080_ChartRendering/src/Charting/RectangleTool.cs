@@ -20,7 +20,7 @@ namespace Charting
             Scale = scale;
             Chart = scale.Chart;
             base.Color = color;
-            IsMoving = false;
+            IsHidden = false;
             dragState.Secondary = ChartElement.None;
             dragState.Primary = ChartItemBase.Released;
             dragState.Weight = 0f;
@@ -45,7 +45,7 @@ namespace Charting
             }
             HasChanged = false;
             ConvertPixelsToValues();
-            IsMoving = false;
+            IsHidden = false;
         }
 
         public override void OnStart(D2DPoint point)
@@ -68,7 +68,7 @@ namespace Charting
                 return;
             }
 
-            if (IsMoving)
+            if (IsHidden)
             {
                 return;
             }
@@ -337,7 +337,7 @@ namespace Charting
                 return;
             }
 
-            if (IsMoving)
+            if (IsHidden)
             {
                 return;
             }
@@ -452,7 +452,7 @@ namespace Charting
                 return;
             }
 
-            if (IsMoving)
+            if (IsHidden)
             {
                 return;
             }

@@ -35,7 +35,7 @@ namespace Charting
             Scale = store;
             Chart = store.Chart;
             Color = color;
-            IsMoving = false;
+            IsHidden = false;
             dragInfo.Element = ChartElement.None;
             selectionState = ChartItemBase.Idle;
             dragInfo.Minimum = 0f;
@@ -60,7 +60,7 @@ namespace Charting
             }
             HasChanged = false;
             ConvertPixelsToValues();
-            IsMoving = false;
+            IsHidden = false;
         }
 
         public override void OnStart(D2DPoint point)
@@ -83,7 +83,7 @@ namespace Charting
             {
                 return;
             }
-            if (IsMoving)
+            if (IsHidden)
             {
                 return;
             }
@@ -329,7 +329,7 @@ namespace Charting
             {
                 return;
             }
-            if (IsMoving)
+            if (IsHidden)
             {
                 return;
             }
@@ -393,7 +393,7 @@ namespace Charting
             {
                 return;
             }
-            if (IsMoving)
+            if (IsHidden)
             {
                 return;
             }
@@ -626,7 +626,7 @@ namespace Charting
             lines[2].EndX = rect.right;
 
             // Vertical guides at both edges are shown only while the whole channel is being moved.
-            if (!IsMoving && dragInfo.Element == ChartElement.Moving)
+            if (!IsHidden && dragInfo.Element == ChartElement.Moving)
             {
                 ChartUtilities.DrawStyledLine<D2DGraphics>(graphics, rect.left, (float)(Scale.LowerBound + Scale.Offset), rect.left, (float)Scale.Height, Color, LineWidth, DateTimeConversions.ToDashStyle(Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 338, 318);
                 ChartUtilities.DrawStyledLine<D2DGraphics>(graphics, rect.right, (float)(Scale.LowerBound + Scale.Offset), rect.right, (float)Scale.Height, Color, LineWidth, DateTimeConversions.ToDashStyle(Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 637, 529);

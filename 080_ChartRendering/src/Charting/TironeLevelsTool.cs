@@ -37,7 +37,7 @@ namespace Charting
             this.Scale = parent;
             this.Chart = parent != null ? parent.Chart : null;
             this.Color = fill;
-            this.IsMoving = false;
+            this.IsHidden = false;
             this.state.Options = ArcsDragState.None;
             this.state.Source = SelectionState.Inactive;
             this.state.OffsetX = 0;
@@ -62,7 +62,7 @@ namespace Charting
             }
             this.HasChanged = false;
             this.ConvertPixelsToValues();
-            this.IsMoving = false;
+            this.IsHidden = false;
         }
 
         override public void OnStart(D2DPoint P)
@@ -86,7 +86,7 @@ namespace Charting
             {
                 return;
             }
-            if (this.IsMoving)
+            if (this.IsHidden)
             {
                 return;
             }
@@ -294,7 +294,7 @@ namespace Charting
             {
                 return;
             }
-            if (this.IsMoving)
+            if (this.IsHidden)
             {
                 return;
             }
@@ -350,9 +350,9 @@ namespace Charting
             {
                 return;
             }
-            if (!this.IsMoving)
+            if (!this.IsHidden)
             {
-                // Normalizing and pixel conversion are skipped while IsMoving, so the ClipRect
+                // Normalizing and pixel conversion are skipped while IsHidden, so the ClipRect
                 // from the last normal draw is reused.
                 if (DrawingObjectBase.NormalizePoints(ref this.StartPoint, ref this.EndPoint))
                 {
@@ -474,7 +474,7 @@ namespace Charting
 
             // While moving, vertical guides mark the left and right edges of the bar span over the
             // scale's height.
-            if (this.IsMoving || this.state.Options == ArcsDragState.Move)
+            if (this.IsHidden || this.state.Options == ArcsDragState.Move)
             {
                 float top = (float)(this.Scale.LowerBound + this.Scale.Offset);
                 float bottom = (float)this.Scale.Height;

@@ -20,7 +20,7 @@ namespace Charting
             Scale = store;
             Chart = store?.Chart;
             Color = color;
-            IsMoving = false;
+            IsHidden = false;
             state.LineInfo = ChartElement.None;
             state.BrushInfo = ChartItemBase.Released;
             Key = key;
@@ -38,7 +38,7 @@ namespace Charting
                 HasChanged = false;
                 ConvertPixelsToValues();
             }
-            IsMoving = false;
+            IsHidden = false;
         }
 
         public override void OnStart(D2DPoint pt)
@@ -49,7 +49,7 @@ namespace Charting
 
         public override void OnMouseMove(D2DPoint pt)
         {
-            if (Chart == null || Scale == null || IsMoving)
+            if (Chart == null || Scale == null || IsHidden)
                 return;
             if (HitTest(pt) && Selectable)
             {
@@ -104,7 +104,7 @@ namespace Charting
 
         public override void OnMouseUp(D2DPoint pt)
         {
-            if (Chart == null || Scale == null || IsMoving)
+            if (Chart == null || Scale == null || IsHidden)
                 return;
             ChartElement element = state.LineInfo;
             state.LineInfo = ChartElement.None;
@@ -138,7 +138,7 @@ namespace Charting
 
         protected override void OnDraw(D2DGraphics graphics)
         {
-            if (graphics == null || Chart == null || Scale == null || IsMoving)
+            if (graphics == null || Chart == null || Scale == null || IsHidden)
                 return;
             ConvertValuesToPixels();
             ClipRect = new D2DRect(Math.Min(StartPoint.x, EndPoint.x), Math.Min(StartPoint.y, EndPoint.y), Math.Abs(EndPoint.x - StartPoint.x), Math.Abs(EndPoint.y - StartPoint.y));

@@ -19,7 +19,7 @@ namespace Charting
             this.Scale = chartForm;
             this.Chart = ((chartForm == null) ? null : chartForm.Chart);
             this.Color = color;
-            this.IsMoving = false;
+            this.IsHidden = false;
             this.isDraggingLine = false;
             this.Key = date;
             this.LineWidth = 2;
@@ -36,7 +36,7 @@ namespace Charting
             }
             this.HasChanged = false;
             this.ConvertPixelsToValues();
-            this.IsMoving = false;
+            this.IsHidden = false;
         }
 
         public override bool HitTest(D2DPoint pos) {
@@ -58,7 +58,7 @@ namespace Charting
         public override void OnMouseMove(D2DPoint pos) {
             if ((this.Chart == null) || (this.Scale == null))
                 return;
-            if (this.IsMoving)
+            if (this.IsHidden)
                 return;
             if (this.HitTest(pos) && this.Selectable) {
                 this.Chart.ResetDirtyFlags();
@@ -115,7 +115,7 @@ namespace Charting
         public override void OnMouseUp(D2DPoint pos) {
             if ((this.Chart == null) || (this.Scale == null))
                 return;
-            if (this.IsMoving)
+            if (this.IsHidden)
                 return;
             if (this.isDraggingLine) {
                 this.Chart.isDragging = false;
@@ -171,7 +171,7 @@ namespace Charting
             // Pixels are recomputed from values on every draw so the line follows scrolling and
             // zooming.
             this.ConvertValuesToPixels();
-            if (this.IsMoving)
+            if (this.IsHidden)
                 return;
             EquiVolumeParameters.DrawStyledLine(g, this.StartPoint, this.EndPoint, this.Color, this.LineWidth, DateTimeConversions.ToDashStyle(this.Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 191, 252);
             object o = this.annotation.Text;
