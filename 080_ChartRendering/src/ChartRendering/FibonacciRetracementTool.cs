@@ -55,7 +55,7 @@ namespace ChartRendering
             this.context = chart;
             this.chartControl = ((chart != null) ? chart.Chart : null);
             this.lineColor = color;
-            this.isLocked = false;
+            this.isHidden = false;
             this.dragState.Context = (AnchorShape)0;
             this.dragState.Source = (AnchorSide)0;
             this.dragStartX = 0f;
@@ -90,7 +90,7 @@ namespace ChartRendering
             }
             this.isMoving = false;
             this.ႤႠ();
-            this.isLocked = false;
+            this.isHidden = false;
         }
 
         public override void HandleMouseUp(D2DPoint point)
@@ -112,7 +112,7 @@ namespace ChartRendering
             {
                 return;
             }
-            if (this.isLocked)
+            if (this.isHidden)
             {
                 return;
             }
@@ -254,7 +254,7 @@ namespace ChartRendering
             {
                 return;
             }
-            if (!this.isLocked)
+            if (!this.isHidden)
             {
                 AnchorShape previousContext = this.dragState.Context;
                 this.dragState.Context = (AnchorShape)0;
@@ -307,7 +307,7 @@ namespace ChartRendering
             {
                 return;
             }
-            if (this.isLocked)
+            if (this.isHidden)
             {
                 return;
             }
@@ -429,7 +429,7 @@ namespace ChartRendering
                 this.dragState.Items[i].EndX = rect.right;
                 this.dragState.Items[i].EndY = y;
                 // Labels are left out while an anchor or the whole object is being dragged.
-                if (this.dragState.Context != (AnchorShape)0 || this.isLocked)
+                if (this.dragState.Context != (AnchorShape)0 || this.isHidden)
                 {
                     continue;
                 }
@@ -447,7 +447,7 @@ namespace ChartRendering
             }
             // The bottom edge of the rectangle gets a separate price label and line, drawn in the
             // highlight color.
-            if (this.dragState.Context == (AnchorShape)0 && !this.isLocked)
+            if (this.dragState.Context == (AnchorShape)0 && !this.isHidden)
             {
                 textRect.top = rect.bottom - 6f;
                 textRect.bottom = textRect.top + 20f;
