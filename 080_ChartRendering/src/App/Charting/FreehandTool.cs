@@ -25,7 +25,7 @@ internal sealed class FreehandTool : ChartObjectBase
         Parent = csco;
         StockChart = ((csco != null) ? csco.Chart : null);
         PenColor = penColor;
-        IsLocked = false;
+        IsHidden = false;
         state.owner = ChannelState.Idle;
         startX = 0f;
         state.scale = 0f;
@@ -51,7 +51,7 @@ internal sealed class FreehandTool : ChartObjectBase
         }
         isPainted = false;
         ResetSelection();
-        IsLocked = false;
+        IsHidden = false;
     }
 
     public override void OnMouseUp(D2DPoint screenCoordinates)
@@ -77,7 +77,7 @@ internal sealed class FreehandTool : ChartObjectBase
         {
             return;
         }
-        if (IsLocked)
+        if (IsHidden)
         {
             return;
         }
@@ -170,7 +170,7 @@ internal sealed class FreehandTool : ChartObjectBase
             StockChart.OnDrawingCompleted(Id, ObjType);
             return;
         }
-        if (IsLocked)
+        if (IsHidden)
         {
             return;
         }
@@ -216,7 +216,7 @@ internal sealed class FreehandTool : ChartObjectBase
         {
             return;
         }
-        if (IsLocked)
+        if (IsHidden)
         {
             return;
         }
