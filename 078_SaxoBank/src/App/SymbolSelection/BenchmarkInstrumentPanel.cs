@@ -68,7 +68,7 @@ namespace App.SymbolSelection
             internal ConcurrentQueue<SaxoBank.WebSocketMessage> IncomingMessages;
             internal ConcurrentQueue<DataFeed.SymbolSelection> PendingSelections;
             internal Thread WorkerThread;
-            internal ThreadSafeBool IsRunning;
+            internal ThreadSafeBool StopRequested;
             internal ConcurrentDictionary<string, DataFeed.SymbolSelection> SubscriptionsBySymbol;
             internal SaxoBank.ActivitiesSubscriptionRequest ActivitiesRequest;
         }

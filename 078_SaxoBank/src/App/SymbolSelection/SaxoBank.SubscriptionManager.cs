@@ -206,7 +206,7 @@ namespace App.SymbolSelection
         /// </summary>
         private void ProcessOutgoingQueue()
         {
-            while (!session.IsRunning.Value)
+            while (!session.StopRequested.Value)
             {
                 try
                 {

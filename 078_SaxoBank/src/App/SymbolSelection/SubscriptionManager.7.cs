@@ -13,12 +13,12 @@ namespace App.SymbolSelection
     internal sealed partial class SubscriptionManager : IDisposable
     {
         /// <summary>
-        /// Loop body for the sync worker; it spins until session.IsRunning becomes true, and one
+        /// Loop body for the sync worker; it spins until session.StopRequested becomes true, and one
         /// cycle's failure is logged without ending the loop.
         /// </summary>
         private void SyncPositions()
         {
-            while (!session.IsRunning.Value)
+            while (!session.StopRequested.Value)
             {
                 try
                 {

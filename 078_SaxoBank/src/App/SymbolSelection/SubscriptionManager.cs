@@ -95,10 +95,10 @@ namespace App.SymbolSelection
             activityOrderQueue = new ConcurrentQueue<ActivityOrderResponse>();
             activityOrderCache = new ConcurrentDictionary<string, ActivityOrderResponse>();
             lastHeartbeat = new ThreadSafeObject<DateTime>(DateTime.MinValue);
-            session.IsRunning = new ThreadSafeBool(false);
+            session.StopRequested = new ThreadSafeBool(false);
             session.SubscriptionsBySymbol = new ConcurrentDictionary<string, DataFeed.SymbolSelection>();
             syncLock = new object();
-            SaxoBank.Resources.SaxoBank.ႤႭ<ThreadSafeBool>(session.IsRunning, false, 782, 768);
+            SaxoBank.Resources.SaxoBank.ႤႭ<ThreadSafeBool>(session.StopRequested, false, 782, 768);
             session.Client = client;
             // The authorization header is seeded only when a client with a non-null ႭႳ() exists.
             // Otherwise customHeaders starts empty until Authenticate succeeds.
@@ -122,7 +122,7 @@ namespace App.SymbolSelection
             {
                 // This runs before the joins, which wait up to 10000 ms for each thread and only
                 // then abort it.
-                SaxoBank.Resources.SaxoBank.ႤႭ<ThreadSafeBool>(session.IsRunning, true, 711, 713);
+                SaxoBank.Resources.SaxoBank.ႤႭ<ThreadSafeBool>(session.StopRequested, true, 711, 713);
                 if (session.WorkerThread != null)
                 {
                     // Threads are stopped before the socket is closed and the dictionaries are
