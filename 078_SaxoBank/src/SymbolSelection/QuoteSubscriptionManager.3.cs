@@ -124,7 +124,7 @@ namespace SymbolSelection
         /// </summary>
         private void RunLoop()
         {
-            while (!isRunning.Value)
+            while (!stopRequested.Value)
             {
                 try
                 {
