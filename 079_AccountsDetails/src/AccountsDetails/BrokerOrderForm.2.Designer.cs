@@ -11,7 +11,7 @@ namespace AccountsDetails
             internal calneVo.ThreadSafeBool IsRunning;
             internal calneVo.ThreadSafeBool IsLoaded;
             internal calneVo.ThreadSafeBool IsBusy;
-            internal calneVo.ThreadSafeBool IsClosing;
+            internal calneVo.ThreadSafeBool MessagesEnabled;
             internal System.Collections.Concurrent.ConcurrentDictionary<string, int> QuantitiesByKey;
             internal System.Collections.Concurrent.ConcurrentDictionary<string, double> PricesByKey;
             internal DataFeed.SymbolSelectionCache SymbolCache;

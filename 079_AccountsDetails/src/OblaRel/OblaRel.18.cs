@@ -49,7 +49,7 @@ namespace OblaRel
             {
                 try
                 {
-                    if (!orderCache.IsClosing.Value)
+                    if (!orderCache.MessagesEnabled.Value)
                     {
                         Thread.Sleep(50);
                         continue;

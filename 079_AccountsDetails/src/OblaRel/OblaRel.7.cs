@@ -322,9 +322,9 @@ namespace OblaRel
         MarketOrder.Symbol = Request.SymbolSelection;
         MarketOrder.Status = DataFeed.OrderStatus.PendingRequest;
 
-        // Order entry is disabled during submission. The finally block re-enables it on every
+        // Message handling pauses during submission. The finally block re-enables it on every
         // path, including early returns and exceptions.
-        orderCache.IsClosing.Value = false;
+        orderCache.MessagesEnabled.Value = false;
 
         try
         {
@@ -397,7 +397,7 @@ namespace OblaRel
         }
         finally
         {
-          orderCache.IsClosing.Value = true;
+          orderCache.MessagesEnabled.Value = true;
         }
       }
       catch (Exception ex)

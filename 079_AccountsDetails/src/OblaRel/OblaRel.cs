@@ -74,7 +74,7 @@ namespace OblaRel
             orderCache.IsRunning = new ThreadSafeBool(true);
             orderCache.IsLoaded = new ThreadSafeBool(false);
             orderCache.IsBusy = new ThreadSafeBool(false);
-            orderCache.IsClosing = new ThreadSafeBool(true);
+            orderCache.MessagesEnabled = new ThreadSafeBool(true);
             orderCache.QuantitiesByKey = new ConcurrentDictionary<string, int>();
             orderCache.PricesByKey = new ConcurrentDictionary<string, double>();
             orderCache.SymbolCache = new SymbolSelectionCache();
