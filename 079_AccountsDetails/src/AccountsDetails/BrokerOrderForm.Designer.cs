@@ -116,7 +116,7 @@ namespace AccountsDetails
             }                
 
             // repeat sleep/check cycle
-            while (SymbolCache.LoadedFlag.Value)
+            while (SymbolCache.IsLoading.Value)
             {
                 System.Threading.Thread.Sleep(10);
             }

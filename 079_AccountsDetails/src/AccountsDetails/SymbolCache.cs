@@ -31,7 +31,7 @@ namespace AccountsDetails
 
         public static ConcurrentDictionary<int, List<FuturesRecord>> FuturesByUnderlying = new ConcurrentDictionary<int, List<FuturesRecord>>();
 
-        public static readonly ThreadSafeBool LoadedFlag = new ThreadSafeBool(false);
+        public static readonly ThreadSafeBool IsLoading = new ThreadSafeBool(false);
 
         private static readonly object ReloadLock = new object();
 
@@ -49,9 +49,9 @@ namespace AccountsDetails
         /// <param name="force"></param>
         public static void ReloadAll(bool force = false)
         {
-            // While a reload runs, LoadedFlag is true, and FindSymbolSelection polls it every 50
+            // While a reload runs, IsLoading is true, and FindSymbolSelection polls it every 50
             // ms until it drops back to false.
-            LoadedFlag.Value = true;
+            IsLoading.Value = true;
 
             lock (ReloadLock)
             try
@@ -102,7 +102,7 @@ namespace AccountsDetails
             {
                 // Reset in finally so that waiters in FindSymbolSelection are released even when
                 // loading fails.
-                LoadedFlag.Value = false;
+                IsLoading.Value = false;
             }
 
         }
@@ -637,7 +637,7 @@ namespace AccountsDetails
         {
             // This blocks the calling thread for as long as a reload is running; on a UI thread
             // the form stops responding until the reload ends.
-            while (LoadedFlag.Value)
+            while (IsLoading.Value)
                 Thread.Sleep(50);
 
             lock (ReloadLock)
