@@ -197,7 +197,7 @@ namespace SymbolSelection
         /// </summary>
         public static DataFeed.SymbolSelection FindSymbolSelection(int id)
         {
-            while (IsLoaded.Value)
+            while (IsLoading.Value)
                 Thread.Sleep(50);
 
             lock (ReloadLock)
@@ -218,24 +218,24 @@ namespace SymbolSelection
 
         /// <summary>
         /// These shared static collections are rebuilt by Reload. Readers outside
-        /// FindSymbolSelection do not wait on IsLoaded.
+        /// FindSymbolSelection do not wait on IsLoading.
         /// </summary>
         public static Dictionary<int, int> BrokerCostIds = new Dictionary<int, int>();
         public static Dictionary<int, SymbolInfo> SymbolInfos = new Dictionary<int, SymbolInfo>();
         public static List<ComboItem> MarketItems = new List<ComboItem>();
         public static List<ComboItem> SectorItems = new List<ComboItem>();
         public static List<ComboItem> AllItems = new List<ComboItem>();
-        public static readonly ThreadSafeBool IsLoaded = new ThreadSafeBool(false);
+        public static readonly ThreadSafeBool IsLoading = new ThreadSafeBool(false);
         private static readonly object ReloadLock = new object();
 
         /// <summary>
-        /// Sets IsLoaded to true for the whole reload so that FindSymbolSelection waits until every
+        /// Sets IsLoading to true for the whole reload so that FindSymbolSelection waits until every
         /// cache below has been rebuilt. The finally block always resets it, even when opening the
         /// connection throws.
         /// </summary>
         public static void Reload(bool force = false)
         {
-            IsLoaded.Value = true;
+            IsLoading.Value = true;
             lock (ReloadLock)
             try
             {
@@ -263,7 +263,7 @@ namespace SymbolSelection
                     }
                 }
             }
-            finally { IsLoaded.Value = false; }
+            finally { IsLoading.Value = false; }
         }
     }
 }

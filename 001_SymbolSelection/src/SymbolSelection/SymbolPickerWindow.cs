@@ -62,7 +62,7 @@ namespace SymbolSelection
                 this.settingsControl.SymbolChanged += new EventHandler(this.settingsControl_Selected);
             }
 
-            while (SymbolCache.IsLoaded.Value) Thread.Sleep(10);
+            while (SymbolCache.IsLoading.Value) Thread.Sleep(10);
             this.settingsControl?.RunRefreshComboItems();
 
             this.Shown += new EventHandler(this.SymbolPickerWindow_Shown);
