@@ -38,7 +38,7 @@ internal sealed partial class FileImporter : IDisposable
 				{
 					StartAction ?? (StartAction = LogSourcePath),
 					OpenAction ?? (OpenAction = LogStarting),
-					Step03 ?? (Step03 = LogWarning),
+					LogWarningAction ?? (LogWarningAction = LogWarning),
 					ReadAction ?? (ReadAction = LogLoaded),
 					ParseAction ?? (ParseAction = LogParsed),
 					MapAction ?? (MapAction = LogSkipped),
