@@ -98,7 +98,7 @@ namespace App.Streaming
 			ShowSearchView();
 		}
 
-		private void ClearResults()
+		private void PopulateTreeOnUiThread()
 		{
 			PopulateTree();
 		}

@@ -21,7 +21,7 @@ namespace App.Streaming
 
             if (InvokeRequired)
             {
-                BeginInvoke(new MethodInvoker(ClearResults));
+                BeginInvoke(new MethodInvoker(PopulateTreeOnUiThread));
                 return;
             }
 
