@@ -61,7 +61,7 @@ namespace App.SymbolSelection
             RunPostLoadingActions();
         }
 
-        private void RefreshGroups()
+        private void RefreshTabsOnUiThread()
         {
             this.RefreshTabs();
         }

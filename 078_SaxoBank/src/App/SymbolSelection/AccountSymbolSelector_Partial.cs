@@ -190,7 +190,7 @@ namespace App.SymbolSelection
 
             if (this.InvokeRequired)
             {
-                this.Invoke(new MethodInvoker(RefreshGroups));
+                this.Invoke(new MethodInvoker(RefreshTabsOnUiThread));
 
                 return;
             }
