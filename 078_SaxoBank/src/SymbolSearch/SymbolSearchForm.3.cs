@@ -123,11 +123,11 @@ namespace SymbolSearch
             if (Disposing || IsDisposed)
                 return;
 
-            // Off the UI thread only ResetLoadingState is marshalled, not the rebuild itself; the
-            // tree is rebuilt only when called on the UI thread.
+            // Off the UI thread the call is marshalled to the UI thread, where RebuildTree runs
+            // again; the tree is rebuilt only on the UI thread.
             if (InvokeRequired)
             {
-                Invoke(new MethodInvoker(ResetLoadingState));
+                Invoke(new MethodInvoker(RebuildTreeOnUiThread));
                 return;
             }
 

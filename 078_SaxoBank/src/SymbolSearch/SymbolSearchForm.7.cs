@@ -256,7 +256,7 @@ namespace SymbolSearch
             RefreshTabs();
         }
 
-        private void ResetLoadingState()
+        private void RebuildTreeOnUiThread()
         {
             RebuildTree();
         }
