@@ -143,7 +143,7 @@ namespace DataImport
 			Changed(sender, e);
 		}
 
-		private void ResetLayout()
+		private void RefreshComboItemsOnUiThread()
 		{
 			RefreshComboItems();
 		}

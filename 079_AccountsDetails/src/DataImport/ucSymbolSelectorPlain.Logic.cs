@@ -86,7 +86,7 @@ namespace DataImport
     {
       if (InvokeRequired)
       {
-        Invoke(new MethodInvoker(ResetLayout));
+        Invoke(new MethodInvoker(RefreshComboItemsOnUiThread));
         return;
       }
 
