@@ -217,9 +217,9 @@ namespace ChartRendering
             // for y from 90 to 150, exclusive at both ends.
             if (topPosition - tolerance < a.y && bottomPosition + tolerance > a.y)
             {
-                // A click on the bar starts an object drag and selects the object; CanResize reports
+                // A click on the bar clears every selection and selects this object; CanResize reports
                 // the selection, so resizing is allowed only while it is set.
-                Chart.BeginObjectDrag();
+                Chart.ClearObjectSelection();
                 Selected = true;
                 changed = true;
             }
