@@ -299,7 +299,7 @@ namespace galdaLio
             averPL,
             lastPL,
             pl,
-            // the option details 047's chain shows in its call and put details columns (ctlChain.28); no file gives it a formatter in FormattedPropertiesMap
+            // the option details 047's chain shows in its call and put details columns (ctlChain.GridEvents); no file gives it a formatter in FormattedPropertiesMap
             Details
         };
     }

@@ -1,4 +1,4 @@
-// Stand-in for DevComponents DotNetBar SuperGrid (see SuperGrid.Grid.cs): members the option chain (047 ctlChain.11/.20/.24/.30,
+// Stand-in for DevComponents DotNetBar SuperGrid (see SuperGrid.Grid.cs): members the option chain (047 ctlChain.FullRedraw/.DragEvents/.FilterCounts/.RowProcessing,
 // OptionChainGridControl.9, WhatIfPlannerPanel) calls.
 using System.Collections;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using galdaLio.Underlyings;
 
 namespace galdaLio.Strategies
 {
-    // Members the option chain (047 ctlChain.9, ctlChain.33) calls and no version holds, written from their callers.
+    // Members the option chain (047 ctlChain.WindowMessages, ctlChain.QuoteUpdates) calls and no version holds, written from their callers.
     public partial class StrategyContext
     {
         /// <summary>

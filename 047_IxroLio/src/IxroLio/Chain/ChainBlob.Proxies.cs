@@ -223,7 +223,7 @@ namespace IxroLio.Chain.Resources
 
     internal sealed partial class ctlComparison
     {
-        // key ^ salt: 39 takes the handler off the strategy, 40 puts it on (ctlChain.34's two sites).
+        // key ^ salt: 39 takes the handler off the strategy, 40 puts it on (ctlChain.Properties's two sites).
         internal static void UpdateOptionSetPricesHandler(StrategyContext strategy, StrategyContext.OnOptionSetPricesDelegate handler, int key, char salt)
         {
             switch (key ^ salt)

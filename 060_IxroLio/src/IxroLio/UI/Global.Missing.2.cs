@@ -3,7 +3,7 @@ using System.Threading;
 
 namespace IxroLio.UI
 {
-    // Members the option chain (047 ctlChain.7, ctlChain.Events) calls on Global and no version holds, from their callers.
+    // Members the option chain (047 ctlChain.Commands, ctlChain.Events) calls on Global and no version holds, from their callers.
     public static partial class Global
     {
         /// <summary>Raises <paramref name="handler"/> with the given sender and arguments on a pool thread.</summary>

@@ -26,7 +26,7 @@ namespace IxroLio.Chain.Controls
         internal static string Message_FinalizeChainRealMarketRequestIfYouSelectContinueIHelp { get { return ""; } }
     
         // The XOR of the keys picks the check, as in its sibling IsControlReady. Where two stand together
-        // (ctlChain .23/.30/.31) 28 always comes first and 26 second: the usual IsDisposed || Disposing
+        // (ctlChain.Filters/.RowProcessing/.RealTime) 28 always comes first and 26 second: the usual IsDisposed || Disposing
         // guard before cross-thread work. 27 (the wait panel) and 29 are not known: they give false.
         internal static bool IsControlActive<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
         {

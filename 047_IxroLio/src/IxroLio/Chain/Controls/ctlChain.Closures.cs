@@ -1,9 +1,9 @@
-// The closure classes ctlChain's pieces create (.7 the three chain downloads,
-// .23 the expanded expiries and the custom strikes filter, .29 the reload and the refresh, .31 the connected
+// The closure classes ctlChain's pieces create (.Commands the three chain downloads,
+// .Filters the expanded expiries and the custom strikes filter, .ChainUpdate the reload and the refresh, .RealTime the connected
 // options), in no file, from their uses. The fields are the ones the pieces set; each method does what its sibling in
-// the source does (CustomExpiriesContext in .36 for the strikes filter, the method that made the capture
+// the source does (CustomExpiriesContext in .ClearingNested for the strikes filter, the method that made the capture
 // for the two captures handed to the UI thread) or, for the download callbacks, redraws the chain once the
-// download is complete (RedrawChainGridAfterDownloadComplete, .30).
+// download is complete (RedrawChainGridAfterDownloadComplete, .RowProcessing).
 using System;
 using System.Collections.Generic;
 using DataFeed;

@@ -1,4 +1,4 @@
-// Written from its uses: the window-message call ctlChain.11 makes to hand a chain update to the UI thread
+// Written from its uses: the window-message call ctlChain.FullRedraw makes to hand a chain update to the UI thread
 // (no file held its declaration).
 using System;
 using System.Runtime.InteropServices;

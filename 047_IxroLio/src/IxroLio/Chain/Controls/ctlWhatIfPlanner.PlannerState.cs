@@ -53,7 +53,7 @@ namespace IxroLio.Chain.Controls
             internal ContextMenuStrip updateContextMenu;
             internal ToolStripMenuItem updateMenuItem;
             internal ToolStripMenuItem volumeLayoutMenuItem;
-            // The state ctlChain reads (.2/.10/.13/.34, ctlChain_OnMouseDownEventHandler) and no file sets, typed by those reads
+            // The state ctlChain reads (.GridColumns/.ChainData/.GridSummaries/.Properties, ctlChain_OnMouseDownEventHandler) and no file sets, typed by those reads
             internal bool IsAdvancedMode;
             internal DateTime AnalysisDate;
             internal List<DataFeed.OptionChainTradingClassExpirySelection> Expiries;

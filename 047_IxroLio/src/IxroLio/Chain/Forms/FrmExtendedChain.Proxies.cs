@@ -69,7 +69,7 @@ namespace IxroLio.Chain.Forms
             return option.TradingClass;
         }
 
-        // key ^ salt picks the flag: 28 CanTrade (the underlying checks). 29, the Bid columns' flag (ctlChain.15.cs), is not written.
+        // key ^ salt picks the flag: 28 CanTrade (the underlying checks). 29, the Bid columns' flag (ctlChain.ComparisonRow.cs), is not written.
         internal static bool CanTradeSecurity<T0>(T0 security, int key, int salt) where T0 : Security
         {
             switch (key ^ salt)

@@ -97,7 +97,7 @@ namespace IxroLio.Chain.Resources
             return security.ProfitLossPriceType;
         }
 
-        // Key 58 at all three callers (FrmSelectChainViewMode, FrmExtendedChain, ctlChain.8), each right after
+        // Key 58 at all three callers (FrmSelectChainViewMode, FrmExtendedChain, ctlChain.Construction), each right after
         // InitializeComponent and before the CreateHandle fallback: the same place where 079's keyed twin
         // (SymbolGridPanel.PrepareControl) takes its CreateControl case.
         internal static void PrepareControl<T0>(T0 control, int key, int salt) where T0 : Control

@@ -11,7 +11,7 @@ namespace IxroLio.Chain.Controls
             Chain,
             Comparison,
             WhatIf,
-            // the modes ctlChain.6/.7/.28/.29 test
+            // the modes ctlChain.ColumnChooser/.Commands/.GridEvents/.ChainUpdate test
             Normal,
             Preview,
             ChainModeSingleStrategy
