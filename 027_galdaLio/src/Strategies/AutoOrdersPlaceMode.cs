@@ -17,7 +17,7 @@ namespace galdaLio.Strategies
         OpenAll,
         CloseOpenedAndOpenHedging,
         ReverseOpenedAndOpenHeding,
-        // the modes 047's comparison sets on its strategies' hedging (ctlComparison.5/.6)
+        // the modes 047's comparison sets on its strategies' hedging (ctlComparison.StrategyLoading/.StrategyFiles)
         Manual,
         Simulated,
     }

@@ -771,7 +771,7 @@ namespace galdaLio.Strategies
             ExerciseRisk = 244,
             QuickReturn = 245,
             NetPriceLast = 246,
-            // 047's ctlComparison.12: the comparison's strategy view columns.
+            // 047's ctlComparison.StrategyColumns: the comparison's strategy view columns.
             // No file gives them a getter in PropertiesMap, so the view has no value for them.
             MonteCarloStrategyPL = 247,
             TheoreticalStrategyPL = 248,

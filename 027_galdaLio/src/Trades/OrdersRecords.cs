@@ -32,7 +32,7 @@ namespace galdaLio.Trades
         [Display(Name = "What-If Settlement")] WHATIF_SETTLEMENT,
         // the order ticket's (060 frmBuySell) orders; its display text is not in the source
         Portfolio,
-        // the orders 047's option chain controls add (ctlComparison.4 establishes a comparison's trades); display texts not in the source
+        // the orders 047's option chain controls add (ctlComparison.StrategyClearing establishes a comparison's trades); display texts not in the source
         ToEstablish,
         // the what-if planner panel's underlying trades (047 WhatIfPlannerPanel.7)
         UserInput,

@@ -241,7 +241,7 @@ namespace DataFeed {
 		ModelData = 256,
 		// Its value is not in the source: the next free bit. Named by 047's simple chain (CtlSimpleChain.ChainUpdate); no reader tests it.
 		DownloadNeeded = 512,
-		// Their values are not in the source: the next free bits. Named by 047's option chain controls (ctlChain.Commands/.ChainUpdate, ctlComparison.7).
+		// Their values are not in the source: the next free bits. Named by 047's option chain controls (ctlChain.Commands/.ChainUpdate, ctlComparison.Recalculation).
 		MergeOptionsFromDotNetFiles = 1024,
 		ClearExisting = 2048,
 		Background = 4096,
@@ -338,7 +338,7 @@ namespace DataFeed {
 		Snap,
 		Trade,
 		Vwap,
-		// the limit prices 047's option chain controls map a P&L price to (ctlComparison.4/.9, OptionChainGridControl.10)
+		// the limit prices 047's option chain controls map a P&L price to (ctlComparison.StrategyClearing/.PayoffCommands, OptionChainGridControl.10)
 		Custom,
 		Mark,
 		Empty,
@@ -378,7 +378,7 @@ namespace DataFeed {
 		Mid,
 		BidAsk,
 		Theoretical,
-		// the P&L prices 047's option chain controls name (ctlComparison.4/.9/.11, OptionChainGridControl.10, ctlChain.ChainData/.VisibleItems): values not in the source
+		// the P&L prices 047's option chain controls name (ctlComparison.StrategyClearing/.PayoffCommands/.PriceModes, OptionChainGridControl.10, ctlChain.ChainData/.VisibleItems): values not in the source
 		Mark,
 		Model,
 		Current,

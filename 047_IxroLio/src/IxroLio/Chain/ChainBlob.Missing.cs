@@ -1,4 +1,4 @@
-// Members the chain controls (ctlChain.FullRedraw/.Redraw, ctlComparison.2/.3/.5/.15) call and no
+// Members the chain controls (ctlChain.FullRedraw/.Redraw, ctlComparison.Construction/.WorkingStrategies/.StrategyLoading/.QuickComparison) call and no
 // file holds, from their calls. Texts of resource and settings tables that are not in the source return no text.
 using System;
 using DevComponents.DotNetBar.SuperGrid;

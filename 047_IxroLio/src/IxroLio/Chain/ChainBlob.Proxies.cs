@@ -189,7 +189,7 @@ namespace IxroLio.Chain.Forms
             return 0.0;
         }
 
-        // ctlComparison.4 hands it the option's P&L price value, which has no setter on Security.
+        // ctlComparison.StrategyClearing hands it the option's P&L price value, which has no setter on Security.
         internal static void SetSecurityValue<T0>(T0 security, double value, int key, int salt) where T0 : galdaLio.Security
         {
         }

@@ -1,4 +1,4 @@
-// Members ctlChain's pieces (.Construction, .ChainData/.GridSummaries/.Expanding, .FilterCounts), ctlComparison's (.2, .15) and
+// Members ctlChain's pieces (.Construction, .ChainData/.GridSummaries/.Expanding, .FilterCounts), ctlComparison's (.Construction, .QuickComparison) and
 // WhatIfPlannerPanel's constructor call and no file holds. These bodies are not pinned by any caller beyond the
 // least they need: the configured column count is the grid's, every strike row is processed, the grid handlers
 // wired by the constructors do nothing, the context set on dispose is the part's strategy, the debug label is empty.

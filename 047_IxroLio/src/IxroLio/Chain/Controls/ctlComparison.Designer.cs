@@ -1,5 +1,5 @@
 // CtlComparison's designer is in no file. Its plainest form: the declared controls created and
-// added, Dock and Name only. The header and footer panels its resize handler sizes (ctlComparison.8) are the
+// added, Dock and Name only. The header and footer panels its resize handler sizes (ctlComparison.ChainCallbacks) are the
 // chain's panel and the strategies grid's. The chain's panel panelEx1 stands beside the wait panel pnlWait (ctlWhatIf's
 // ConfigureStrategyGrid sets both panels' child index on the control, and the reload brings one or the other to the front).
 using System.ComponentModel;

@@ -1,6 +1,6 @@
 // Written from its uses: members of ctlComparison that its pieces call and no file held (the labels its
-// handlers push to PushDebug, ctlComparison.8; the window-message post its redraw requests use, .16), and the event
-// over strategyChangedHandler, which .6 and .8 raise and no member let a listener join (056's ctlStrategy subscribes
+// handlers push to PushDebug, ctlComparison.ChainCallbacks; the window-message post its redraw requests use, .Nested), and the event
+// over strategyChangedHandler, which .StrategyFiles and .ChainCallbacks raise and no member let a listener join (056's ctlStrategy subscribes
 // it as OnStrategySubmitEvent).
 using System;
 using System.Runtime.InteropServices;

@@ -1,5 +1,5 @@
 // Members ctlWhatIf's pieces call and no file holds, from their callers:
-// the closures its strategy hand-offs create (as ctlComparison.16's StrategyHolder and
+// the closures its strategy hand-offs create (as ctlComparison.Nested's StrategyHolder and
 // WorkingStrategyInitializer) and the proxies it names on the chain classes (as their twins
 // in 027, 033 and 061).
 using System;
