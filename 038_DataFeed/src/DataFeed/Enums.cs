@@ -342,7 +342,7 @@ namespace DataFeed {
 		Custom,
 		Mark,
 		Empty,
-		// the limit prices 047's what-if control maps a P&L price to (ctlWhatIf.9/.11)
+		// the limit prices 047's what-if control maps a P&L price to (ctlWhatIf.Finalizing/.ChainCallbacks)
 		TradedOrMarket,
 		ClosingPrice,
 		Close,
@@ -388,7 +388,7 @@ namespace DataFeed {
 		SecondaryPrices,
 		StrategyCurve,
 		Event,
-		// the P&L prices 047's what-if control names (ctlWhatIf.9/.11)
+		// the P&L prices 047's what-if control names (ctlWhatIf.Finalizing/.ChainCallbacks)
 		ClosingPrice,
 		HighUncertainty,
 		// the P&L prices 056's ctlStrategy and StrategyPanel name (ctlStrategy.23/.General, StrategyPanel.3): values not in the source
@@ -531,7 +531,7 @@ namespace DataFeed {
         Cash,
         [Display(Name = "Physical Delivery")]
         Physical,
-        // the settlement methods 047's what-if control tests at expiry (ctlWhatIf.6)
+        // the settlement methods 047's what-if control tests at expiry (ctlWhatIf.OptionCalculation)
         Flat,
         Exercise,
     }

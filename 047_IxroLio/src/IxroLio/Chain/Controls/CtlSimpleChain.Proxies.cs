@@ -42,7 +42,7 @@ namespace IxroLio.Chain.Controls
         }
 
         // The XOR of the keys picks the flag: 88 where expired underlyings and options are skipped (frmWhatIfPlanner,
-        // ctlWhatIf .6/.9/.10/.13), the security's IsExpired; 89 at ctlChain's Last columns, whose Bid and Ask columns
+        // ctlWhatIf.OptionCalculation/.Finalizing/.VolatilitySurfaces/.DetachedChain), the security's IsExpired; 89 at ctlChain's Last columns, whose Bid and Ask columns
         // pass the BidExpired/AskExpired of the same security in its place: LastExpired.
         internal static bool IsSecurityExpired<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security
         {
@@ -57,7 +57,7 @@ namespace IxroLio.Chain.Controls
             }
         }
 
-        // Called without keys (ctlWhatIf .5 and ctlWhatIf.cs, which skip expired securities with it).
+        // Called without keys (ctlWhatIf.VolatilityFit and ctlWhatIf.cs, which skip expired securities with it).
         internal static bool IsSecurityExpired<T0>(T0 security) where T0 : galdaLio.Security
         {
             return security.IsExpired;

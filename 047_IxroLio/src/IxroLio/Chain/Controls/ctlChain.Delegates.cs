@@ -1,5 +1,5 @@
 // The event delegate types of the chain controls (signatures from their Invoke sites and the handlers the
-// callers attach: ctlChain.Properties/.Events/.EventFiring/.Redraw, ctlComparison.ChainCallbacks/.PayoffCommands/.StrategiesGrid, ctlWhatIf.10, FrmExtendedChain).
+// callers attach: ctlChain.Properties/.Events/.EventFiring/.Redraw, ctlComparison.ChainCallbacks/.PayoffCommands/.StrategiesGrid, ctlWhatIf.VolatilitySurfaces, FrmExtendedChain).
 using System;
 using System.Collections.Generic;
 using DataFeed;

@@ -63,7 +63,7 @@ namespace IxroLio.Chain.Controls
 {
     public partial class WhatIfSettings
     {
-        // ctlWhatIf.11 hands the option itself: its theoretical quotation's price (as GetTheoreticalPrice on a quotation)
+        // ctlWhatIf.ChainCallbacks hands the option itself: its theoretical quotation's price (as GetTheoreticalPrice on a quotation)
         internal static double GetTheoreticalPrice<T0>(T0 option, int key, int salt) where T0 : galdaLio.Options.Option
         {
             return option.TheoreticalQuote.Price;
@@ -72,7 +72,7 @@ namespace IxroLio.Chain.Controls
 
     public partial class CtlSimpleChain
     {
-        // ctlWhatIf.7 puts one handler on both trade events; ctlWhatIf.6 takes it off with two key pairs.
+        // ctlWhatIf.StrategyReloading puts one handler on both trade events; ctlWhatIf.OptionCalculation takes it off with two key pairs.
         internal static void UpdateTradeHandler<T0, T1>(T0 context, T1 handler, char key, char salt) where T0 : StrategyContext where T1 : Delegate
         {
             switch ((key ^ salt) - 120)

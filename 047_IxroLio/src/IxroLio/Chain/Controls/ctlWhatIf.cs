@@ -177,7 +177,7 @@ public partial class ctlWhatIf : ctlComparison
 						{
 							if (security != null && !CtlSimpleChain.IsSecurityExpired(security))
 							{
-								frmQuickComparison.SetWhatIfMode(security, true, 'ȶ', 604); // keys as ctlWhatIf.6's call
+								frmQuickComparison.SetWhatIfMode(security, true, 'ȶ', 604); // keys as ctlWhatIf.OptionCalculation's call
 							}
 						}
 					}

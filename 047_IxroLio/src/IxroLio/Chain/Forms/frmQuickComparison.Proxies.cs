@@ -128,7 +128,7 @@ namespace IxroLio.Chain.Forms
             security.WhatIfAnalysis = whatIf;
         }
 
-        // Key-switched (ctlWhatIf.6, its only caller): 98 reads the option's volatility (compared there
+        // Key-switched (ctlWhatIf.OptionCalculation, its only caller): 98 reads the option's volatility (compared there
         // with the theoretical volatility ChainHelpers.CalculateOptionVolatility gives), 99 its
         // underlying price (compared with the strike).
         internal static double GetUnderlyingPrice<T0>(T0 option, char key, char salt) where T0 : Option
@@ -143,7 +143,7 @@ namespace IxroLio.Chain.Forms
             return 0d;
         }
 
-        // ctlWhatIf.6 hands it the theoretical volatility it read the option's volatility against.
+        // ctlWhatIf.OptionCalculation hands it the theoretical volatility it read the option's volatility against.
         internal static void SetUnderlyingPrice<T0>(T0 option, double price, int key, char salt) where T0 : Option
         {
             option.Volatility = price;

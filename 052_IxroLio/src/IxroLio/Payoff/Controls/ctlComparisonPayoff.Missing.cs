@@ -1,4 +1,4 @@
-// The member 047's what-if control (ctlWhatIf.2, its constructor) calls on the payoff
+// The member 047's what-if control (ctlWhatIf.Properties, its constructor) calls on the payoff
 // chart and no file holds.
 namespace IxroLio.Payoff.Controls
 {

@@ -49,7 +49,7 @@ namespace IxroLio.Chain.Controls
 
                             // Expired securities and non-Security entries are skipped, so only
                             // live securities are put in what-if mode.
-                            frmQuickComparison.SetWhatIfMode(sec, true, 'ȶ', 604); // keys as ctlWhatIf.6's call
+                            frmQuickComparison.SetWhatIfMode(sec, true, 'ȶ', 604); // keys as ctlWhatIf.OptionCalculation's call
                             var underlying = sec as Underlying;
                             if (underlying == null) continue;
                             // Each underlying copies parity from the matching underlying of the

@@ -34,7 +34,7 @@ namespace IxroLio.Chain.Controls
                      continue;
                   if(CtlSimpleChain.IsSecurityExpired(o))
                      continue;
-                  OptionChainGridControl.ApplyOptionPricing(o, 0d, 238, '÷'); // keys as ctlWhatIf.6's volatility offset call
+                  OptionChainGridControl.ApplyOptionPricing(o, 0d, 238, '÷'); // keys as ctlWhatIf.OptionCalculation's volatility offset call
                }
             }
             if (null == underlying.HiddenOptions)
@@ -45,7 +45,7 @@ namespace IxroLio.Chain.Controls
                   continue;
                if(CtlSimpleChain.IsSecurityExpired(o))
                   continue;
-               OptionChainGridControl.ApplyOptionPricing(o, 0d, 238, '÷'); // keys as ctlWhatIf.6's volatility offset call
+               OptionChainGridControl.ApplyOptionPricing(o, 0d, 238, '÷'); // keys as ctlWhatIf.OptionCalculation's volatility offset call
             }
          }
       }

@@ -13,8 +13,8 @@ namespace IxroLio.Chain.Controls
 {
     internal static partial class ChainHelpers
     {
-        // The theoretical volatility of one option of the underlying at a date (ctlWhatIf.12 takes
-        // the typed volatility's offset from it; ctlWhatIf.6 prices the option with it).
+        // The theoretical volatility of one option of the underlying at a date (ctlWhatIf.ChainVolatility takes
+        // the typed volatility's offset from it; ctlWhatIf.OptionCalculation prices the option with it).
         internal static double CalculateOptionVolatility<T0, T1>(T0 underlying, OptionSeries series, T1 tradingClass, DateTime expiry, DateTime analysisDate, double strike, int key, int salt) where T0 : Underlying where T1 : class
         {
             return underlying.GetOptionVolatility(series, (string)(object)tradingClass, expiry, analysisDate, strike);
