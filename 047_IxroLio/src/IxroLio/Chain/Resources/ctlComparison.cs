@@ -33,7 +33,7 @@ namespace IxroLio.Chain.Resources
             internal CheckBoxX OptionEightBox;
             internal CheckBoxX OptionNineBox;
             internal CheckBoxX OptionTenBox;
-            // No piece creates it (only hidden and shown by CtlSimpleChain.2).
+            // No piece creates it (only hidden and shown by CtlSimpleChain.ChainUpdates).
             internal TextBox tbFilter;
             internal ProgressBarX Progress;
             internal System.Threading.Timer RedrawTimer;
@@ -44,7 +44,7 @@ namespace IxroLio.Chain.Resources
             internal Panel ContentPanel => GridsPanel;
             internal Panel DownloadPanel => StatusPanel;
             internal ProgressBarX ProgressBar => Progress;
-            // The option check boxes in the order CtlSimpleChain.2 sets them (the designer's order).
+            // The option check boxes in the order CtlSimpleChain.ChainUpdates sets them (the designer's order).
             internal CheckBoxX checkBoxX7 => OptionOneBox;
             internal CheckBoxX checkBoxX2 => OptionFourBox;
             internal CheckBoxX checkBoxX5 => OptionSixBox;
