@@ -1,5 +1,5 @@
 // Stand-in for DevComponents DotNetBar SuperGrid (see SuperGrid.Grid.cs): members the option chain (047 ctlChain.FullRedraw/.DragEvents/.FilterCounts/.RowProcessing,
-// OptionChainGridControl.9, WhatIfPlannerPanel) calls.
+// OptionChainGridControl.PriceCells, WhatIfPlannerPanel) calls.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

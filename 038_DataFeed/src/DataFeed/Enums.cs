@@ -338,7 +338,7 @@ namespace DataFeed {
 		Snap,
 		Trade,
 		Vwap,
-		// the limit prices 047's option chain controls map a P&L price to (ctlComparison.StrategyClearing/.PayoffCommands, OptionChainGridControl.10)
+		// the limit prices 047's option chain controls map a P&L price to (ctlComparison.StrategyClearing/.PayoffCommands, OptionChainGridControl.Selections)
 		Custom,
 		Mark,
 		Empty,
@@ -378,7 +378,7 @@ namespace DataFeed {
 		Mid,
 		BidAsk,
 		Theoretical,
-		// the P&L prices 047's option chain controls name (ctlComparison.StrategyClearing/.PayoffCommands/.PriceModes, OptionChainGridControl.10, ctlChain.ChainData/.VisibleItems): values not in the source
+		// the P&L prices 047's option chain controls name (ctlComparison.StrategyClearing/.PayoffCommands/.PriceModes, OptionChainGridControl.Selections, ctlChain.ChainData/.VisibleItems): values not in the source
 		Mark,
 		Model,
 		Current,

@@ -4,15 +4,15 @@ namespace OptionChainGrid
     {
         /// <summary>
         /// Ids of the grid's columns (each column tag carries one), written from the uses. The grid
-        /// has 27 tagged columns (InitializeColumns, .2): per call leg 4..1 a minus button, an
+        /// has 27 tagged columns (InitializeColumns, .ColumnSetup): per call leg 4..1 a minus button, an
         /// editable quantity and a plus button (widths 24/35/24), the main strategy's call column,
         /// the strike, the main put column, then per put leg 1..4 the same three. Each piece names
-        /// them its own way, so the names below stand for the same 27 values: .2 by the names after
-        /// the members, .4 the strike column of an expiry row Expiry, .5 the minus and plus cells
-        /// Position and Result, .6 the main and leg columns Current and Scenario, .9 Main, Compare
-        /// and CompareLeft/Right, .11 Leg, .12 Quantity, Minus and Plus, .13 Value, Minus and Plus.
+        /// them its own way, so the names below stand for the same 27 values: .ColumnSetup by the names after
+        /// the members, .ExpiryRows the strike column of an expiry row Expiry, .StrategyRows the minus and plus cells
+        /// Position and Result, .RowPricing the main and leg columns Current and Scenario, .PriceCells Main, Compare
+        /// and CompareLeft/Right, .CellEditing Leg, .CellDoubleClick Quantity, Minus and Plus, .CellClick Value, Minus and Plus.
         /// Which button of a leg is the minus one is not pinned by any file: the left one (its
-        /// header and default cell text come from the same table as .5's Position text) is taken.
+        /// header and default cell text come from the same table as .StrategyRows's Position text) is taken.
         /// </summary>
         internal enum ColumnId
         {
@@ -22,7 +22,7 @@ namespace OptionChainGrid
             Put1Minus, Put1Quantity, Put1Plus, Put2Minus, Put2Quantity, Put2Plus,
             Put3Minus, Put3Quantity, Put3Plus, Put4Minus, Put4Quantity, Put4Plus,
 
-            // InitializeColumns (.2)
+            // InitializeColumns (.ColumnSetup)
             spacer1 = Call4Minus, callBidQty = Call4Quantity, callBid = Call4Plus,
             Last = Call3Minus, callLastQty = Call3Quantity, spacer2 = Call3Plus,
             spacer3 = Call2Quantity, putLastQty = Call2Plus,
@@ -33,10 +33,10 @@ namespace OptionChainGrid
             putPriceQty = Put3Minus, putPrice = Put3Quantity, spacer9 = Put3Plus,
             putPriceStepQty2 = Put4Minus, putPriceStep2 = Put4Quantity, spacer10 = Put4Plus,
 
-            // the expiry row's label (.4)
+            // the expiry row's label (.ExpiryRows)
             Expiry = Strike,
 
-            // the leg columns (.6 Current/Scenario, .9 Main/Compare, .11 Leg, .13 Value)
+            // the leg columns (.RowPricing Current/Scenario, .PriceCells Main/Compare, .CellEditing Leg, .CellClick Value)
             CallCurrent = CallMain, PutCurrent = PutMain,
             CallScenario1 = Call1Quantity, CallScenario2 = Call2Quantity, CallScenario3 = Call3Quantity, CallScenario4 = Call4Quantity,
             PutScenario1 = Put1Quantity, PutScenario2 = Put2Quantity, PutScenario3 = Put3Quantity, PutScenario4 = Put4Quantity,
@@ -47,7 +47,7 @@ namespace OptionChainGrid
             Call1Value = Call1Quantity, Call2Value = Call2Quantity, Call3Value = Call3Quantity, Call4Value = Call4Quantity,
             Put1Value = Put1Quantity, Put2Value = Put2Quantity, Put3Value = Put3Quantity, Put4Value = Put4Quantity,
 
-            // the buttons (.5 Position/Result, .9 CompareLeft/Right)
+            // the buttons (.StrategyRows Position/Result, .PriceCells CompareLeft/Right)
             CallPosition1 = Call1Minus, CallPosition2 = Call2Minus, CallPosition3 = Call3Minus, CallPosition4 = Call4Minus,
             PutPosition1 = Put1Minus, PutPosition2 = Put2Minus, PutPosition3 = Put3Minus, PutPosition4 = Put4Minus,
             CallResult1 = Call1Plus, CallResult2 = Call2Plus, CallResult3 = Call3Plus, CallResult4 = Call4Plus,
