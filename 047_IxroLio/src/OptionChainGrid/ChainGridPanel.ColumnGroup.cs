@@ -9,10 +9,10 @@ namespace OptionChainGrid
 	{
 		/// <summary>
 		/// Written: the declaration of the expiry column group (not in the source), from what its pieces read.
-		/// ChainGridPanel.10 holds its setters and ApplyHeaderStyle over the fields below (Ⴜ: the header
+		/// ChainGridPanel.Nested holds its setters and ApplyHeaderStyle over the fields below (Ⴜ: the header
 		/// state, Ⴈ: the level shown as its price, bd: which of the colours Ⴗ and Ⴀ an enabled header takes);
-		/// ChainGridPanel.3, .5 and .7 read the properties. StrikePrice and IsActive are set by INT_Redraw
-		/// (ChainGridPanel.3) and only IsActive is read back (by ApplyHeaderStyle).
+		/// ChainGridPanel.Redraw, .TradeActions and .CellStyle read the properties. StrikePrice and IsActive are set by INT_Redraw
+		/// (ChainGridPanel.Redraw) and only IsActive is read back (by ApplyHeaderStyle).
 		/// </summary>
 		private sealed partial class ColumnGroup : ColumnGroupHeader
 		{
@@ -47,7 +47,7 @@ namespace OptionChainGrid
 			public bool IsActive { get; set; }
 
 			/// <summary>
-			/// Marks the header dirty only when the level changes, as the setters in ChainGridPanel.10 do.
+			/// Marks the header dirty only when the level changes, as the setters in ChainGridPanel.Nested do.
 			/// </summary>
 			public double Level
 			{

@@ -26,7 +26,7 @@ namespace IxroLio.Chain.Controls
         {
         }
 
-        // The list's disabled trades: ChainGridPanel.5 adds a trade from the chain only to an option that is not manually
+        // The list's disabled trades: ChainGridPanel.TradeActions adds a trade from the chain only to an option that is not manually
         // added and holds neither trades nor these, the test 027's RemoveUnusedOptions makes of an unused option
         // (ManuallyAdded, NumberOfTrades, NumberOfDisabledTrades).
         internal static int CountPlannedTrades<T0>(T0 trades, int key, char salt) where T0 : galdaLio.Trades.TradeList
