@@ -34,7 +34,7 @@ namespace galdaLio.Trades
         Portfolio,
         // the orders 047's option chain controls add (ctlComparison.StrategyClearing establishes a comparison's trades); display texts not in the source
         ToEstablish,
-        // the what-if planner panel's underlying trades (047 WhatIfPlannerPanel.7)
+        // the what-if planner panel's underlying trades (047 WhatIfPlannerPanel.InitializeComponent)
         UserInput,
         // the trades 059's premium intelligence grid puts in the strategies it saves (PremiumIntelligenceGrid.7)
         HistoricalOData,

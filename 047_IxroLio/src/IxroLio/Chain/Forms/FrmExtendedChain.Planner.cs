@@ -8,7 +8,7 @@ namespace IxroLio.Chain.Forms
     {
         // The XOR of the keys picks the panel value: 27 the frozen column count (OptionChainGridControl.ColumnSetup reads
         // FrozenColumnCount right after it), 26 the default row height (the 24 the planner designer and
-        // WhatIfPlannerPanel.7 give it, in the place ctlWhatIf's plain designer block sets DefaultRowHeight).
+        // WhatIfPlannerPanel.InitializeComponent give it, in the place ctlWhatIf's plain designer block sets DefaultRowHeight).
         internal static void SetGridRowLayout<T0>(T0 panel, int value, int key1, int key2) where T0 : GridPanel
         {
             switch (key1 ^ key2)
