@@ -57,7 +57,7 @@ namespace galdaLio.Analysis
         PnL = 16777216,
         TheoreticalPnL = 33554432,
         ExpectedPnL = 67108864,
-        // measures 059's payoff panel shows differences of (PayoffChartPanel.9); the point's indexer holds no value for them
+        // measures 059's payoff panel shows differences of (PayoffChartPanel.AnalysisValues); the point's indexer holds no value for them
         DeltaAdjusted = 134217728,
         Epsilon = 268435456,
         // The measure 056's ctlStrategy reports as the evaluator's output when no evaluator exists (ctlStrategy.3)

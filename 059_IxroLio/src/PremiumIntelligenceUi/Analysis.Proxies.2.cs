@@ -50,7 +50,7 @@ namespace IxroLio.Tools
     public partial class FrmExportSettings
     {
         // Its calls give two keys: 54 fills AnalysisGridPanel.3's Rho column, which pins it; 55 fills its ExpectedValue
-        // column (and PayoffChartPanel.7's reference label), a value the point does not hold under that name and no
+        // column (and PayoffChartPanel.PointSelection's reference label), a value the point does not hold under that name and no
         // caller pins: both read as the Rho column's, the least.
         [SecuritySafeCritical]
         internal static double GetAnalysisRate<T0>(T0 point, int key1, int key2) where T0 : AnalysisPointData

@@ -1,4 +1,4 @@
-// Proxy wrapper that the strategy evaluator's pieces (PayoffChartPanel.2/.3) calls and no file holds:
+// Proxy wrapper that the strategy evaluator's pieces (PayoffChartPanel.AxisDisplay/.DisplayRefresh) calls and no file holds:
 // the security's price decimals, which Security holds as PriceDecimalDigits; the trailing arguments are obfuscation and
 // are ignored.
 using galdaLio;

@@ -3,7 +3,7 @@ using System.Security;
 
 namespace PremiumIntelligenceUi
 {
-    // piece of PayoffChartPanel.11.cs: the math proxy the skew calculator calls
+    // piece of PayoffChartPanel.PayoffEvaluation.cs: the math proxy the skew calculator calls
     internal sealed partial class PayoffChartPanel
     {
         /// <summary>

@@ -433,7 +433,7 @@ namespace PremiumIntelligenceUi
         }
     }
 
-    // GetMetroColorParameters and GetPrimaryGrid moved from PayoffChartPanel.11.cs.
+    // GetMetroColorParameters and GetPrimaryGrid moved from PayoffChartPanel.PayoffEvaluation.cs.
     internal sealed partial class PayoffChartPanel
     {
         [SecuritySafeCritical]

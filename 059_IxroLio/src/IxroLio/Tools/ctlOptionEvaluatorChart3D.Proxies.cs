@@ -238,7 +238,7 @@ namespace IxroLio.Tools.Properties
 {
     internal sealed partial class Resources
     {
-        // ctlOptionEvaluatorChart3D.Chart_MouseWheel counts the chart control's charts, as PayoffChartPanel.5.cs counts its
+        // ctlOptionEvaluatorChart3D.Chart_MouseWheel counts the chart control's charts, as PayoffChartPanel.SurfacePalette.cs counts its
         // panels with the overload above.
         internal static int GetPanelCount(NChartCollection charts, short keyA, int keyB)
         {
@@ -402,7 +402,7 @@ namespace PremiumIntelligenceUi
             control.Name = name;
         }
 
-        // ClearPalette and GetWheelDelta moved from PayoffChartPanel.13.cs, which the 3D chart calls.
+        // ClearPalette and GetWheelDelta moved from PayoffChartPanel.Nested.cs, which the 3D chart calls.
         internal static void ClearPalette<T0>(T0 palette, short code1, int code2) where T0 : Nevron.Chart.NPalette
         {
             palette.Clear();

@@ -222,7 +222,7 @@ namespace PremiumIntelligenceUi
 {
     internal sealed partial class PayoffChartPanel
     {
-        // ReadText and ReadSymbolSelection moved from PayoffChartPanel.11.cs.
+        // ReadText and ReadSymbolSelection moved from PayoffChartPanel.PayoffEvaluation.cs.
         [SecuritySafeCritical]
         internal static string ReadText<T0>(T0 reader, short check1, int check2) where T0 : BinaryReader
         {

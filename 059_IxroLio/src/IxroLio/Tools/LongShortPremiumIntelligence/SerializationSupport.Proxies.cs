@@ -8,10 +8,10 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 {
     public static partial class SerializationSupport
     {
-        // 12 of its 15 calls give key1 ^ key2 = 18, pinned by PayoffChartPanel.9/.10's input switch, which under
+        // 12 of its 15 calls give key1 ^ key2 = 18, pinned by PayoffChartPanel.AnalysisValues/.ValueRendering's input switch, which under
         // InputParameterType.Volatility sets the difference between the chosen value and the point's own input through
-        // it, as its other cases read the point's RiskFreeRate and AnalysisDate. The other three (19: PayoffChartPanel.7's
-        // StatusLabel2 and .9's StatusLabel4; 802: AnalysisExportControl.8's ComputeProfit) are pinned by nothing: the same.
+        // it, as its other cases read the point's RiskFreeRate and AnalysisDate. The other three (19: PayoffChartPanel.PointSelection's
+        // StatusLabel2 and .AnalysisValues's StatusLabel4; 802: AnalysisExportControl.8's ComputeProfit) are pinned by nothing: the same.
         [SecuritySafeCritical]
         internal static double GetAnalysisValue<T0>(T0 point, char key1, int key2) where T0 : AnalysisPointData
         {
