@@ -36,7 +36,7 @@ namespace galdaLio.Trades
         ToEstablish,
         // the what-if planner panel's underlying trades (047 WhatIfPlannerPanel.InitializeComponent)
         UserInput,
-        // the trades 059's premium intelligence grid puts in the strategies it saves (PremiumIntelligenceGrid.7)
+        // the trades 059's premium intelligence grid puts in the strategies it saves (PremiumIntelligenceGrid.StrategySaving)
         HistoricalOData,
         // the workflow's orders, which 056's full-auto order notice captions (frmFullAutoOrderNotification); display text not in the source
         Workflow,

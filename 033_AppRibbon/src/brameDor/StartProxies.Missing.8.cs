@@ -40,7 +40,7 @@ namespace brameDor.Resources.Forms
 {
     internal partial class frmAbout
     {
-        // The event's chain element (PremiumIntelligenceGrid.7.cs sets ChainElement).
+        // The event's chain element (PremiumIntelligenceGrid.StrategySaving.cs sets ChainElement).
         [SecuritySafeCritical]
         internal static global::DataFeed.OptionChainElement GetOptionChainElement<T0>(T0 args, char key, int salt) where T0 : global::IxroLio.Tools.LongShortPremiumIntelligence.AddOptionToStrategyEventArgs
         {
@@ -53,7 +53,7 @@ namespace brameDor.Resources.Forms
 {
     internal partial class frmMain
     {
-        // The event's bid (PremiumIntelligenceGrid.7.cs sets Bid; its twin RibbonIcebergIVCompare.GetAsk reads Ask).
+        // The event's bid (PremiumIntelligenceGrid.StrategySaving.cs sets Bid; its twin RibbonIcebergIVCompare.GetAsk reads Ask).
         [SecuritySafeCritical]
         internal static double GetBid<T0>(T0 args, int key1, int key2) where T0 : global::IxroLio.Tools.LongShortPremiumIntelligence.AddOptionToStrategyEventArgs
         {

@@ -346,7 +346,7 @@ namespace DataFeed {
 		TradedOrMarket,
 		ClosingPrice,
 		Close,
-		// the limit price 059's premium intelligence grid trades its saved strategies' options at (PremiumIntelligenceGrid.7)
+		// the limit price 059's premium intelligence grid trades its saved strategies' options at (PremiumIntelligenceGrid.StrategySaving)
 		Hidden,
 		// the limit price 056's basket grid edits and shows (ctlBasket.8)
 		NextValid,

@@ -1,4 +1,4 @@
-// What the premium intelligence grid's pieces (PremiumIntelligenceGrid.cs, .2-.10, .Events, .ExportGridColumns) call
+// What the premium intelligence grid's pieces (PremiumIntelligenceGrid.cs, .GridEntries, .ColumnCategories, .SignalLoading, .VirtualRows, .SortState, .StrategySaving, .CellValues, .InitializeComponent, .MenuFilters, .Events, .ExportGridColumns) call
 // and no file holds: proxy wrappers in the classes the calls name, each doing what its name and arguments say
 // (the trailing char/int arguments are obfuscation), and the key types its string lookups take (typeof). The resource
 // texts' table is not in the source, so they give no text.
@@ -44,7 +44,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
 namespace DataFeed.Utilities
 {
-    // The settings file's check before it is read (PremiumIntelligenceGrid.4): the file is there and opens for reading.
+    // The settings file's check before it is read (PremiumIntelligenceGrid.SignalLoading): the file is there and opens for reading.
     internal static class OtherFunctions
     {
         internal static bool FileAvailableToRead(string fileName)

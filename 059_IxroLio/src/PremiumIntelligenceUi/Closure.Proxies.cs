@@ -62,7 +62,7 @@ namespace IxroLio.Tools
 
     public partial class ctlOptionEvaluatorChart3D
     {
-        // A type the string lookups of PayoffChartPanel.AnalysisValues and PremiumIntelligenceGrid.9 take as a key (typeof), in no
+        // A type the string lookups of PayoffChartPanel.AnalysisValues and PremiumIntelligenceGrid.InitializeComponent take as a key (typeof), in no
         // file: an empty key type, as ctlOptionEvaluatorChart2D.Keys.cs holds the others.
         internal sealed class SurfaceComputeState
         {

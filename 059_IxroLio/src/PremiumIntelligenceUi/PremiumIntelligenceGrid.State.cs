@@ -1,5 +1,5 @@
-// The premium intelligence grid's fields, in no file (no piece declares them; its designer .9 and the pieces set
-// and read them). Written typed by their use: the controls the designer .9 creates, the holder calculatorState the
+// The premium intelligence grid's fields, in no file (no piece declares them; its designer .InitializeComponent and the pieces set
+// and read them). Written typed by their use: the controls the designer .InitializeComponent creates, the holder calculatorState the
 // designer and the pieces reach through, the entry lists, the filters its owner CtlPremiumIntelligence sets, the
 // column tables its static constructor fills.
 using calneVo;

@@ -1,4 +1,4 @@
-// The data AddOptionToStrategyEventArgs carries (in no file): the members PremiumIntelligenceGrid.7.cs sets when a row asks
+// The data AddOptionToStrategyEventArgs carries (in no file): the members PremiumIntelligenceGrid.StrategySaving.cs sets when a row asks
 // for its option in a strategy (StrategyFileName ... Last) and 033's frmMain.cs.ofuscated.cs HandleAddOptionToStrategy reads;
 // typed by the values set there.
 using DataFeed;
