@@ -6,7 +6,7 @@
 // ctlOptionEvaluatorChart2D.Keys.cs holds the others. The grid panel setters of the AnalysisExportControl and
 // AnalysisGridPanel designers, key-switched like the part's other ones ((key1 ^ key2) - base): the designers set the
 // grid's properties in the order the part's plain designers of the same grid do (PremiumIntelligenceGrid.InitializeComponent,
-// ctlMarketStrategy.6: ... RowHeaderIndexOffset = 1, RowHeaderWidth = 40, ShowCheckBox, ShowDropShadow,
+// ctlMarketStrategy.InitializeComponent: ... RowHeaderIndexOffset = 1, RowHeaderWidth = 40, ShowCheckBox, ShowDropShadow,
 // ShowRowGridIndex = true, ShowTreeButton; AnalysisGridPanel's designer sets AllowRowHeaderResize = true plainly where
 // AnalysisExportControl's calls ApplyGridPanelOption with true), which pins key 27 of ConfigureGridPanel as
 // RowHeaderWidth, key 118 of SetGridPanelFlags as ShowRowGridIndex and key 37 of ApplyGridPanelOption as

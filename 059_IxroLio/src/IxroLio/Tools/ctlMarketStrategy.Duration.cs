@@ -2,7 +2,7 @@ using System;
 
 namespace IxroLio.Tools
 {
-    // piece of ctlMarketStrategy.7.cs: the duration proxy the option links call
+    // piece of ctlMarketStrategy.ControlProxies.cs: the duration proxy the option links call
     public partial class ctlMarketStrategy
     {
         /// <summary>

@@ -18,7 +18,7 @@ namespace IxroLio.Tools
 
         /// <summary>
         /// The underlying's last price for a result row, counted from 1 as the callers index CallResults[row - 1] beside
-        /// it (a guess from ctlMarketStrategy.3.cs and DpdChartControl.3.cs). Filled by the pass that fills the results,
+        /// it (a guess from ctlMarketStrategy.StrategyReport.cs and DpdChartControl.3.cs). Filled by the pass that fills the results,
         /// which is not in the source.
         /// </summary>
         public double GetLast(int row)

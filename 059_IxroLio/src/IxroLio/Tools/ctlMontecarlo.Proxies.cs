@@ -48,7 +48,7 @@ namespace IxroLio.Tools
 
     public partial class ctlVolatilityCalculator
     {
-        // The keys are optional: ctlMarketStrategy.2.cs calls it with none.
+        // The keys are optional: ctlMarketStrategy.ChartTheme.cs calls it with none.
         internal static Color BuildColor(int key1 = 0, int key2 = 0)
         {
             return Color.Empty;
@@ -266,7 +266,7 @@ namespace IxroLio.Tools.Forms
             return simulator.ProbEndLower(downLimit);
         }
 
-        // The keys are optional: ctlMarketStrategy.2.cs calls it with none.
+        // The keys are optional: ctlMarketStrategy.ChartTheme.cs calls it with none.
         internal static Color PickColor(char key1 = default, int key2 = 0)
         {
             return Color.Empty;
@@ -308,7 +308,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 {
     public partial class AddOptionToStrategyEventArgs
     {
-        // The keys are optional: ctlMarketStrategy.2.cs calls it with none.
+        // The keys are optional: ctlMarketStrategy.ChartTheme.cs calls it with none.
         internal static Color ResolveStatusColor(int key1 = 0, int key2 = 0)
         {
             return Color.Empty;

@@ -199,7 +199,7 @@ namespace IxroLio.Tools.Forms
 
 namespace IxroLio.Tools.Resources
 {
-    // As ctlMarketStrategy.7.cs writes it on the panel class; SymbolDefinition.cs's call names this
+    // As ctlMarketStrategy.ControlProxies.cs writes it on the panel class; SymbolDefinition.cs's call names this
     // class (through its 'using Resources;'), so this copy stays beside that one.
     internal sealed partial class ctlMarketStrategy
     {
