@@ -61,7 +61,7 @@ namespace IxroLio.Tools
             }
         }
 
-        /// <summary>The symbol's price decimals, read off its own price string (DpdChartControl.3.cs formats the strike axis with them).</summary>
+        /// <summary>The symbol's price decimals, read off its own price string (DpdChartControl.ChartSeries.cs formats the strike axis with them).</summary>
         public int NumDigits
         {
             get

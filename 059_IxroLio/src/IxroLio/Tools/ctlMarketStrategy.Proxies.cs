@@ -18,7 +18,7 @@ namespace IxroLio.Tools
 
         /// <summary>
         /// The underlying's last price for a result row, counted from 1 as the callers index CallResults[row - 1] beside
-        /// it (a guess from ctlMarketStrategy.StrategyReport.cs and DpdChartControl.3.cs). Filled by the pass that fills the results,
+        /// it (a guess from ctlMarketStrategy.StrategyReport.cs and DpdChartControl.ChartSeries.cs). Filled by the pass that fills the results,
         /// which is not in the source.
         /// </summary>
         public double GetLast(int row)
@@ -28,7 +28,7 @@ namespace IxroLio.Tools
 
         private readonly System.Collections.Generic.List<DateTime> lastDates = new System.Collections.Generic.List<DateTime>();
 
-        /// <summary>The time of that last price (DpdChartControl.3.cs titles the chart with it), counted from 1 like GetLast.</summary>
+        /// <summary>The time of that last price (DpdChartControl.ChartSeries.cs titles the chart with it), counted from 1 like GetLast.</summary>
         public DateTime GetLastDateTime(int row)
         {
             return lastDates[row - 1];

@@ -107,7 +107,7 @@ namespace IxroLio.Tools
 
     public partial class DpdChartControl
     {
-        // IsNaNValue and ComputeSqrtCeiling moved from DpdChartControl.6.cs, which the Monte Carlo panel and the premium intelligence entries call.
+        // IsNaNValue and ComputeSqrtCeiling moved from DpdChartControl.WorkspaceRestore.cs, which the Monte Carlo panel and the premium intelligence entries call.
         [SecuritySafeCritical]
         internal static bool IsNaNValue(double d, short e, int m)
         {

@@ -1,4 +1,4 @@
-// Proxy wrapper of ctlOptionEvaluator that DpdChartControl.2 (a strategy evaluator piece) calls and no file
+// Proxy wrapper of ctlOptionEvaluator that DpdChartControl.ChartAppearance (a strategy evaluator piece) calls and no file
 // holds: it does what its name and arguments say; the trailing char arguments are obfuscation.
 using System.Security;
 using System.Windows.Forms.DataVisualization.Charting;

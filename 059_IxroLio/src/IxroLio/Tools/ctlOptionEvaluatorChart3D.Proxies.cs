@@ -210,7 +210,7 @@ namespace IxroLio.Tools
 
     public partial class DpdChartControl
     {
-        // GetMessageId and SetItemBorder moved from DpdChartControl.6.cs, which the 3D chart calls.
+        // GetMessageId and SetItemBorder moved from DpdChartControl.WorkspaceRestore.cs, which the 3D chart calls.
         [SecuritySafeCritical]
         internal static int GetMessageId(ref Message d, char e, short m)
         {

@@ -122,7 +122,7 @@ namespace IxroLio.Tools
         }
     }
 
-    // Moved from DpdChartControl.6.cs, which SymbolDefinition calls;
+    // Moved from DpdChartControl.WorkspaceRestore.cs, which SymbolDefinition calls;
     // its SerializationSupport.Write is DataFeed's option chain writer, called in its extension form (IxroLio.Tools.SerializationSupport
     // holds none, and two parts hold a DataFeed.SerializationSupport).
     public partial class DpdChartControl
