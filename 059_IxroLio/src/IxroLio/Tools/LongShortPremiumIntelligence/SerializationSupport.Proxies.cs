@@ -11,14 +11,14 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
         // 12 of its 15 calls give key1 ^ key2 = 18, pinned by PayoffChartPanel.AnalysisValues/.ValueRendering's input switch, which under
         // InputParameterType.Volatility sets the difference between the chosen value and the point's own input through
         // it, as its other cases read the point's RiskFreeRate and AnalysisDate. The other three (19: PayoffChartPanel.PointSelection's
-        // StatusLabel2 and .AnalysisValues's StatusLabel4; 802: AnalysisExportControl.8's ComputeProfit) are pinned by nothing: the same.
+        // StatusLabel2 and .AnalysisValues's StatusLabel4; 802: AnalysisExportControl.Nested's ComputeProfit) are pinned by nothing: the same.
         [SecuritySafeCritical]
         internal static double GetAnalysisValue<T0>(T0 point, char key1, int key2) where T0 : AnalysisPointData
         {
             return point.Volatility;
         }
 
-        // Key-switched: AnalysisExportControl.4 sets each vertical range first from its input's GetMinimum (key1 ^ key2 = 29)
+        // Key-switched: AnalysisExportControl.AnalysisExport sets each vertical range first from its input's GetMinimum (key1 ^ key2 = 29)
         // and then from its GetMaximumValue (28).
         [SecuritySafeCritical]
         internal static void SetPayoffRange<T0>(T0 range, double value, char key1, int key2) where T0 : PayoffRange
