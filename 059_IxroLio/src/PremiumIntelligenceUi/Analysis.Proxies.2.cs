@@ -9,7 +9,7 @@ namespace PremiumIntelligenceUi
 {
     internal sealed partial class SelectionDialog
     {
-        // Every call gives one key; AnalysisGridPanel.3 fills the Delta column with it.
+        // Every call gives one key; AnalysisGridPanel.VirtualRows fills the Delta column with it.
         [SecuritySafeCritical]
         internal static double GetDelta<T0>(T0 point, int key1, char key2) where T0 : AnalysisPointData
         {
@@ -32,7 +32,7 @@ namespace IxroLio.Tools
 {
     public partial class ctlOptionEvaluator
     {
-        // The cell's value (AnalysisGridPanel.3 reads it as a number to colour the cell by sign).
+        // The cell's value (AnalysisGridPanel.VirtualRows reads it as a number to colour the cell by sign).
         [SecuritySafeCritical]
         internal static object ႥႤ<T0>(T0 cell, int key1, int key2) where T0 : GridCell
         {
@@ -49,7 +49,7 @@ namespace IxroLio.Tools
 
     public partial class FrmExportSettings
     {
-        // Its calls give two keys: 54 fills AnalysisGridPanel.3's Rho column, which pins it; 55 fills its ExpectedValue
+        // Its calls give two keys: 54 fills AnalysisGridPanel.VirtualRows's Rho column, which pins it; 55 fills its ExpectedValue
         // column (and PayoffChartPanel.PointSelection's reference label), a value the point does not hold under that name and no
         // caller pins: both read as the Rho column's, the least.
         [SecuritySafeCritical]
@@ -64,7 +64,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 {
     public partial class AddOptionToStrategyEventArgs
     {
-        // Every call gives one key; AnalysisGridPanel.3 fills the Gamma column with it.
+        // Every call gives one key; AnalysisGridPanel.VirtualRows fills the Gamma column with it.
         [SecuritySafeCritical]
         internal static double GetGammaValue<T0>(T0 point, int key1, int key2) where T0 : AnalysisPointData
         {

@@ -178,7 +178,7 @@ namespace PremiumIntelligenceUi
     {
     }
 
-    // PointDataHolder moved from AnalysisGridPanel.6.cs and CutoffFilter from AnalysisExportControl.Nested.cs; the panel's typeof names them.
+    // PointDataHolder moved from AnalysisGridPanel.Nested.cs and CutoffFilter from AnalysisExportControl.Nested.cs; the panel's typeof names them.
     internal sealed partial class AnalysisGridPanel
     {
         internal sealed class PointDataHolder

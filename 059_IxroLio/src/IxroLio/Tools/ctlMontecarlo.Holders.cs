@@ -48,7 +48,7 @@ namespace PremiumIntelligenceUi
 {
     internal sealed partial class AnalysisGridPanel
     {
-        // Moved from AnalysisGridPanel.5.cs.
+        // Moved from AnalysisGridPanel.ChartProxies.cs.
         [Serializable]
         internal sealed class DelegateCache
         {

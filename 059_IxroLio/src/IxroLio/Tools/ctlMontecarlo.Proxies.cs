@@ -415,7 +415,7 @@ namespace PremiumIntelligenceUi
 {
     internal sealed partial class AnalysisGridPanel
     {
-        // ApplyTitleForeColor moved from AnalysisGridPanel.5.cs.
+        // ApplyTitleForeColor moved from AnalysisGridPanel.ChartProxies.cs.
         [System.Security.SecuritySafeCritical]
         internal static void ApplyTitleForeColor<TTitle>(TTitle title, System.Drawing.Color color, char key1, short key2) where TTitle : System.Windows.Forms.DataVisualization.Charting.Title
         {

@@ -379,7 +379,7 @@ namespace PremiumIntelligenceUi
             control.BackColor = color;
         }
 
-        // Moved from AnalysisGridPanel.5.cs, which the 3D chart calls.
+        // Moved from AnalysisGridPanel.ChartProxies.cs, which the 3D chart calls.
         [System.Security.SecuritySafeCritical]
         internal static Nevron.GraphicsCore.NProjection ReadProjection<TChart>(TChart chart, char key1, char key2) where TChart : Nevron.Chart.NChart
         {

@@ -257,7 +257,7 @@ namespace PremiumIntelligenceUi
       }
     }
 
-    // also in AnalysisGridPanel.5.cs; the 2D option evaluator chart calls it
+    // also in AnalysisGridPanel.ChartProxies.cs; the 2D option evaluator chart calls it
     [System.Security.SecuritySafeCritical]
     internal static System.Windows.Forms.DataVisualization.Charting.Axis ReadAxisX<TArea>(TArea chartArea, int key1, int key2) where TArea : System.Windows.Forms.DataVisualization.Charting.ChartArea
     {
