@@ -358,7 +358,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
     public partial class CtlPremiumIntelligence
     {
         // A type the 3D chart's string lookups take as a key (typeof); it is also the premium intelligence panel's run state,
-        // whose members (in no file) Closure.Proxies.4.cs writes.
+        // whose members (in no file) Closure.PremiumPanelProxies.cs writes.
         internal sealed partial class CalculationState
         {
         }
