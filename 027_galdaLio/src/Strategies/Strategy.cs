@@ -25,7 +25,7 @@ namespace galdaLio.Strategies
         [Display(Name = "Alternative Underlying")] FUTURE,
         [Display(Name = "Put/Call Parity")] PUT_CALL_PARITY,
         [Display(Name = "Theoretical Dividends")] THEORETICAL_DIVIDENDS,
-        // the mode 059's premium intelligence scan sets on its strategies (CtlPremiumIntelligence.3); no text in the source
+        // the mode 059's premium intelligence scan sets on its strategies (CtlPremiumIntelligence.DataLoading); no text in the source
         Delta
     }
 

@@ -1,4 +1,4 @@
-// What CtlPremiumIntelligence's pieces (CtlPremiumIntelligence.cs, .2-.6: the premium intelligence panel) call and no file
+// What CtlPremiumIntelligence's pieces (CtlPremiumIntelligence.cs, .Commands, .DataLoading, .ViewState, .InitializeComponent, .Handlers: the premium intelligence panel) call and no file
 // holds: its run's state CalculationState, and proxy wrappers in the classes the calls name, each doing what its
 // name and arguments say (the trailing char/int arguments are obfuscation). The resource texts' table is not in the
 // source, so they give no text.

@@ -1,4 +1,4 @@
-// The grid's instance constructor, in no file (CtlPremiumIntelligence.5 creates the grid): what its pieces need (designer .InitializeComponent, handle and timer .StrategySaving/.MenuFilters post by, virtual rows .VirtualRows, columns .GridEntries, the handlers Dispose removes).
+// The grid's instance constructor, in no file (CtlPremiumIntelligence.InitializeComponent creates the grid): what its pieces need (designer .InitializeComponent, handle and timer .StrategySaving/.MenuFilters post by, virtual rows .VirtualRows, columns .GridEntries, the handlers Dispose removes).
 using System.Runtime.InteropServices;
 using System.Threading;
 
