@@ -1,7 +1,7 @@
 // Namespaces that files of this part name only in using directives and that no folder holds; no type of
 // theirs is used here, so they stay empty.
 namespace galdaLio.MarketStrategy { }
-// The option evaluator's input panel (ctlOptionEvaluatorStandAlone.2.cs) names the namespaces of 023's other
+// The option evaluator's input panel (ctlOptionEvaluatorStandAlone.Construction.cs) names the namespaces of 023's other
 // version; the classes it uses from them are built in elbeRen.
 namespace elbeRen.BAW { }
 namespace elbeRen.BlackScholes { }

@@ -8,7 +8,7 @@ namespace IxroLio.Tools
 {
     public partial class ctlOptionEvaluator
     {
-        // ctlOptionEvaluatorStandAlone.3 called the same proxy (key 13) GetDatePart; its calls are pointed here.
+        // ctlOptionEvaluatorStandAlone.Properties called the same proxy (key 13) GetDatePart; its calls are pointed here.
         internal static DateTime ႥႠ(ref DateTime date, int key1, char key2)
         {
             return date.Date;
@@ -36,7 +36,7 @@ namespace IxroLio.Tools
     {
         internal static void SetOptionParameters<T0>(T0 calculator, double value, int key1, char key2) where T0 : OptionCalc
         {
-            // ctlOptionEvaluatorStandAlone.4 (ApplyOptionSettings) pins the keys: it hands OptionSettings.Strike with
+            // ctlOptionEvaluatorStandAlone.OptionResults (ApplyOptionSettings) pins the keys: it hands OptionSettings.Strike with
             // key 70, OptionSettings.RiskFreeRate with 71 and OptionSettings.ForeignRiskFreeRate with 72.
             switch ((key1 ^ key2) - 70)
             {
