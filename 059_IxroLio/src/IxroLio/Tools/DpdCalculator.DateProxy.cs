@@ -1,4 +1,4 @@
-// Proxy wrapper of DpdCalculator that SymbolGridControl.6 (one of the strategy evaluator's pieces) calls and no file
+// Proxy wrapper of DpdCalculator that SymbolGridControl.ChainRows (one of the strategy evaluator's pieces) calls and no file
 // holds: it does what its name and arguments say; the trailing int arguments are obfuscation.
 using System;
 using System.Security;

@@ -49,7 +49,7 @@ namespace IxroLio.Tools
             }
         }
 
-        // Key-switched: SymbolGridControl.6 picks the expiries nearest to five horizons, 1 (key1 ^ key2 = 25), then 6,
+        // Key-switched: SymbolGridControl.ChainRows picks the expiries nearest to five horizons, 1 (key1 ^ key2 = 25), then 6,
         // 3, 2 and 1 (26), and keeps a pick only if it comes before the one picked just before it, so that they rise
         // from the last to the first: the first horizon's unit is longer than six of the others', a year against months.
         [SecuritySafeCritical]
@@ -80,7 +80,7 @@ namespace IxroLio.Tools.Forms
 
     internal static partial class frmOptionEvaluator
     {
-        // As its twin in SymbolGridControl.6 (formContext.Grid.GetCell(row, ColumnIdMain.Strikes)): the row's cell in the
+        // As its twin in SymbolGridControl.ChainRows (formContext.Grid.GetCell(row, ColumnIdMain.Strikes)): the row's cell in the
         // column the key names.
         [SecuritySafeCritical]
         internal static GridCell GetGridCell<T0, T1, T2>(T2 grid, T0 row, T1 columnId, int key1, int key2) where T0 : GridRow where T2 : beeSuperGrid

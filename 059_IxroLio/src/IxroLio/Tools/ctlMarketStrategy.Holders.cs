@@ -1,5 +1,5 @@
 // The market strategy panel keeps its calculator, chart and designer controls in SymbolGridControl.ChartPanelControls
-// (its field chartView). Moved from SymbolGridControl.7.cs.
+// (its field chartView). Moved from SymbolGridControl.Nested.cs.
 namespace PremiumIntelligenceUi
 {
     internal sealed partial class SymbolGridControl

@@ -1,5 +1,5 @@
 // Proxy wrapper of the market strategy panel's Resources twin that the strategy evaluator's pieces (AnalysisGridPanel.VirtualRows,
-// SymbolGridControl.6) calls and no file holds: it does what its name and arguments say; the trailing
+// SymbolGridControl.ChainRows) calls and no file holds: it does what its name and arguments say; the trailing
 // int arguments are obfuscation.
 using System.Security;
 using DevComponents.DotNetBar.SuperGrid;
