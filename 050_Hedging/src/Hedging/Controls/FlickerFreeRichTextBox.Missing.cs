@@ -15,7 +15,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal static partial class FlickerFreeRichTextBox
     {
         internal static Security CopySecurity(Security security, int key1, char key2)

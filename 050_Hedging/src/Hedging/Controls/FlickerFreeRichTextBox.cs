@@ -5,7 +5,7 @@ using IxroLio.UI;
 namespace Hedging.Controls
 {
     /// <summary>
-    /// Proxy holder of the hedging controls (the class is not in the source; written by H3).
+    /// Proxy holder of the hedging controls (the class is not in the source).
     /// </summary>
     internal static partial class FlickerFreeRichTextBox
     {

@@ -15,7 +15,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal sealed partial class HedgeFrequencyControl
     {
         internal static int AddRowStyle(TableLayoutRowStyleCollection styles, RowStyle style, char key1, int key2)

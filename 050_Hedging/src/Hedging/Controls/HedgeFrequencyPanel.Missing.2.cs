@@ -15,7 +15,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     sealed partial class HedgeFrequencyPanel
     {
         internal static void ApplyRedrawFlags(AbstractPartControl part, bool value, char key1, char key2)

@@ -9,7 +9,7 @@ using galdaLio.Strategies;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H3).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     sealed partial class HedgeFrequencyPanel
     {
         // Key-switched colour proxy: no call pins what colour a key stands for, so each returns the empty colour.

@@ -9,7 +9,7 @@ using galdaLio.Strategies;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H3).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal sealed partial class HedgeSettingsControl
     {
         internal static void SetControlColors<T0>(T0 control, Color color, char key1, char key2) where T0 : Control

@@ -16,7 +16,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal sealed partial class HedgeSettingsPanel
     {
         internal static object GetUnderlying(IDataFeed dataFeed, SymbolSelection selection, char key1, int key2)

@@ -9,7 +9,7 @@ using galdaLio.Strategies;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H3).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal sealed partial class HedgeSettingsPanel2
     {
         internal static int GetSeconds<T0>(T0 periodicity, int key1, int key2) where T0 : PeriodicityPair

@@ -16,7 +16,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal static partial class HedgeSettingsView
     {
         internal static int ShowTaskDialogResult<T0, T1, T2, T3, T4, T5>(T0 title, T1 message, string[] buttons, T3 owner, T4 footerText, T5 iconPath, bool dontShowAgain, T2 footerSymbol, int key1, char key2) where T3 : IWin32Window

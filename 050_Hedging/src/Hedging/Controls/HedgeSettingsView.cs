@@ -7,7 +7,7 @@ using galdaLio.Strategies;
 namespace Hedging.Controls
 {
     /// <summary>
-    /// Proxy holder of the hedging controls (the class is not in the source; written by H3). Its
+    /// Proxy holder of the hedging controls (the class is not in the source). Its
     /// string decoder reads a table that is not in the source, so it returns no text.
     /// </summary>
     internal static partial class HedgeSettingsView

@@ -17,7 +17,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal sealed partial class HedgingSettingsPanel
     {
         // The body is in no file of the tree; this is the least its callers need.

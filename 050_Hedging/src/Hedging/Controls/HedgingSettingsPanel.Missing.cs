@@ -2,7 +2,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H3).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal sealed partial class HedgingSettingsPanel
     {
         // Key-switched: the chart designer sets two options of each axis. Key 56, the first of each pair, is

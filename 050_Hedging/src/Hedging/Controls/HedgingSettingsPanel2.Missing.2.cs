@@ -17,7 +17,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal sealed partial class HedgingSettingsPanel2
     {
         internal static string FormatString(string format, object arg0, object arg1, object arg2, char key1, char key2)

@@ -9,7 +9,7 @@ using galdaLio.Strategies;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H3).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal sealed partial class HedgingSettingsPanel2
     {
         internal static Color GetCanvasColor(ref DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters parameters, int key1, int key2)

@@ -17,7 +17,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal sealed partial class PerformanceChartPanel
     {
         internal static object AddOptionToStrategy(StrategyContext context, Underlying underlying, OptionChainElement element, bool autoStartRealTime, bool hidden, char key1, char key2)

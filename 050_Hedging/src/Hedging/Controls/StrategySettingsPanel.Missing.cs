@@ -17,7 +17,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace Hedging.Controls
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     internal sealed partial class StrategySettingsPanel
     {
         internal static bool IsControlReady<T0>(T0 control, char key1, int key2) where T0 : Control

@@ -8,7 +8,7 @@ using galdaLio.Strategies;
 namespace IxroLio.Hedging.Resources
 {
     /// <summary>
-    /// Proxy holder of the hedging controls (the class is not in the source; written by H3). Its
+    /// Proxy holder of the hedging controls (the class is not in the source). Its
     /// string decoders read a table that is not in the source, so they return no text.
     /// </summary>
     internal static class ctlSettingsWizardOrders

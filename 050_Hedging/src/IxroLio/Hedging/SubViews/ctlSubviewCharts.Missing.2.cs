@@ -17,7 +17,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace IxroLio.Hedging.SubViews
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     public partial class ctlSubviewCharts
     {
         internal static void BeginGridUpdate(SuperGridControl grid, int key1, int key2)

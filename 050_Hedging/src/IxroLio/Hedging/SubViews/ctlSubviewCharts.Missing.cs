@@ -9,7 +9,7 @@ using galdaLio.Strategies;
 
 namespace IxroLio.Hedging.SubViews
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H3).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     public partial class ctlSubviewCharts
     {
         internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters GetMetroColorParameters(char key1, int key2)

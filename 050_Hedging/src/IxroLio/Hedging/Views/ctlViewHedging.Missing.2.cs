@@ -17,7 +17,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace IxroLio.Hedging.Views
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H4).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     public partial class ctlViewHedging
     {
         internal static Control.ControlCollection GetControlCollection(Control control, char key1, char key2)

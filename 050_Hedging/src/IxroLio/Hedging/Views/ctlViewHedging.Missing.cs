@@ -9,7 +9,7 @@ using galdaLio.Strategies;
 
 namespace IxroLio.Hedging.Views
 {
-    // Proxy wrappers the hedging controls call on this class (not in the source; written by H3).
+    // Proxy wrappers the hedging controls call on this class (not in the source).
     public partial class ctlViewHedging
     {
         internal static bool IsSecurityDisposed<T0>(T0 security, int key1, int key2) where T0 : Security

@@ -84,7 +84,7 @@ namespace IxroLio.UI.Controls
         // portfolio mode (.3's redraw, .12's menu and clear-history): set by the Strategy and Portfolio setters, as the other
         // version's (ctlPortfolioHistoryDataChart.16) set it
         private bool isPortfolio;
-        // read by the pieces and set by none (not pinned; Q32): the portfolio's history as the data source (.4; so a chart
+        // read by the pieces and set by none (not pinned): the portfolio's history as the data source (.4; so a chart
         // given only a portfolio shows its no-data title), the info panel hidden (.2), the compact layout (.10), the name in
         // the image's file name (.11) and the portfolio template in use (.5's ApplyTemplate)
         private bool usePortfolioData, overlayHidden, compactLayout, UseNameInFileName, historyChartConfigured;
