@@ -78,13 +78,14 @@ namespace Tests.ResultAnalyzerButtons
         }
 
         // Answers the window's modal questions as a user would: the question before another result is opened
-        // (its third choice, open), then the open-file dialog (the file given).
+        // (its third choice, open), then the open-file dialog (the file given). The window itself is passed
+        // over: its own dialog fields are not the dialog shown.
         private static Timer Answer(string file)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !(f is ResultAnalyzer)).ToList())
                 {
                     var choices = All(form).OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).ToList();
                     if (choices.Count == 3)
