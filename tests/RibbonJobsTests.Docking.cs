@@ -13,7 +13,7 @@ namespace Tests.RibbonProgram
     public partial class RibbonJobsTests
     {
         // Job 14: the scanner the search button docks is selected in its bar, so it is the dock manager's active item;
-        // the scanner tab's periodicity item (MainRibbonForm.45.cs, PeriodicityClosure.OnTimeframeSet) finds it through
+        // the scanner tab's periodicity item (MainRibbonForm.StockScannerTab.cs, PeriodicityClosure.OnTimeframeSet) finds it through
         // GetScanner and sets its rows' timeframe.
         [Fact]
         public void Job14_DockedScanner_IsTheActivePanel_ThatTheScannerTabsPeriodicityItemSets()
@@ -65,7 +65,7 @@ namespace Tests.RibbonProgram
             Assert.Equal("False", result["kept"]);
         }
 
-        // A bar of the dock manager other than the default one holds a single tab; UpdateBarsForItem (MainRibbonForm.55.cs)
+        // A bar of the dock manager other than the default one holds a single tab; UpdateBarsForItem (MainRibbonForm.DockItems.cs)
         // closes it, and the bar left empty leaves the manager's bars while they are being walked.
         private static void CloseOnlyTabOfExtraBar(RibbonJob job)
         {
@@ -90,7 +90,7 @@ namespace Tests.RibbonProgram
             Assert.Equal("10", result["maximum"]);
         }
 
-        // SetProgress (MainRibbonForm.54.cs) called off the window's thread hands its values to the window's thread
+        // SetProgress (MainRibbonForm.ProgressBar.cs) called off the window's thread hands its values to the window's thread
         // through a window message; the progress item stays shown with them.
         private static void SetProgressFromWorker(RibbonJob job)
         {

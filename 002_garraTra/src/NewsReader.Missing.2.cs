@@ -1,5 +1,5 @@
-// The two NewsReader members 033's news ribbon tab calls (MainRibbonForm.92.cs) and no file held: the filter its buttons
-// choose (read back as LastFilterType by the tab's state, frmRibbon.NewsReader.cs and MainRibbonForm.87.cs) and the search its box
+// The two NewsReader members 033's news ribbon tab calls (MainRibbonForm.FilterHandlers.cs) and no file held: the filter its buttons
+// choose (read back as LastFilterType by the tab's state, frmRibbon.NewsReader.cs and MainRibbonForm.OrderFilters.cs) and the search its box
 // sends (read back as LastSearchText).
 namespace garraTra
 {

@@ -1,4 +1,4 @@
-// The settings command 033's news ribbon tab calls (MainRibbonForm.69.cs OnNewsReaderOpen, through
+// The settings command 033's news ribbon tab calls (MainRibbonForm.MenuSelections.cs OnNewsReaderOpen, through
 // RibbonChart.RaiseSettingsClick) and no file held. The reader's one setting is the feed it loads (FeedAddress).
 namespace garraTra
 {

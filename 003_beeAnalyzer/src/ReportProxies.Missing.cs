@@ -106,7 +106,7 @@ namespace beeAnalyzer
 
     public partial class BackTestReport_Annual
     {
-        // The quick access toolbar dialog's glass turned off: twin line 033 MainRibbonForm.89.cs (SetGlassEnabled).
+        // The quick access toolbar dialog's glass turned off: twin line 033 MainRibbonForm.EventHandlers.cs (SetGlassEnabled).
         internal static void ႤႣ<T>(T form, bool value, int key1, int key2) where T : RibbonForm
         {
             form.EnableGlass = value;

@@ -74,19 +74,19 @@ namespace calneVo
         NinjaTrader_Integration = 1016,
         // its code is not in the source: a number no licence grants, so the open interest per strike chart (051) keeps its chart menu item hidden
         DeveloperAccess = 1017,
-        // Its code is not in the source: a number no licence grants, so the ribbon's orders, simulation, welcome, feeds, Monte Carlo and about items (033 MainRibbonForm.35.cs) stay hidden or disabled
+        // Its code is not in the source: a number no licence grants, so the ribbon's orders, simulation, welcome, feeds, Monte Carlo and about items (033 MainRibbonForm.StartTab.cs) stay hidden or disabled
         FullAccess = 1101,
-        // Its code is not in the source: a number no licence grants, so 033's chart tool buttons (MainRibbonForm.74.cs) stay refused
+        // Its code is not in the source: a number no licence grants, so 033's chart tool buttons (MainRibbonForm.ChartPanels.cs) stay refused
         PermChartTools = 1102,
         // Its code is not in the source: a number no licence grants, so 033's volatility calculator stays refused
         VolatilityCalculator = 1103,
         // Its code is not in the source: a number no licence grants, so 033's portfolio windows (MainForm.7.cs, MainForm.9.cs) stay refused
         Portfolio = 1104,
-        // Its code is not in the source: a number no licence grants, so 033's option strategy windows (MainRibbonForm.73.cs) stay refused
+        // Its code is not in the source: a number no licence grants, so 033's option strategy windows (MainRibbonForm.SymbolSelection.cs) stay refused
         OptionStrategies = 1105,
-        // Its code is not in the source: a number no licence grants, so 033's option evaluator messages (MainRibbonForm.65.cs) stay refused
+        // Its code is not in the source: a number no licence grants, so 033's option evaluator messages (MainRibbonForm.PortfolioCalculator.cs) stay refused
         OPZIONI_ICEBERG = 1106,
-        // Its code is not in the source: a number no licence grants, so 033's real-time and tick chart checks (MainRibbonForm.63.cs) refuse it
+        // Its code is not in the source: a number no licence grants, so 033's real-time and tick chart checks (MainRibbonForm.ChartApplyClicks.cs) refuse it
         TradingCommercial = 1107,
         // Its code is not in the source: a number no licence grants, so 033's welcome panel keeps its chart and forecasting items hidden
         Chart1 = 1108,
@@ -94,19 +94,19 @@ namespace calneVo
         grdvv_sidebar = 1109,
         // Its code is not in the source: a number no licence grants, so 033's trigger levels button stays hidden
         TriggerLevels = 1110,
-        // Its code is not in the source: a number no licence grants, so 033's tick chart check (MainRibbonForm.63.cs) refuses it
+        // Its code is not in the source: a number no licence grants, so 033's tick chart check (MainRibbonForm.ChartApplyClicks.cs) refuses it
         Tick = 1111,
         // Its code is not in the source: a number no licence grants, so 033's help button stays hidden
         Support = 1112,
-        // Its code is not in the source: a number no licence grants, so 033's scanner window (MainRibbonForm.73.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's scanner window (MainRibbonForm.SymbolSelection.cs) stays refused
         Scanner = 1113,
-        // Its code is not in the source: a number no licence grants, so 033's real-time chart check (MainRibbonForm.63.cs) refuses it
+        // Its code is not in the source: a number no licence grants, so 033's real-time chart check (MainRibbonForm.ChartApplyClicks.cs) refuses it
         RtData = 1114,
-        // Its code is not in the source: a number no licence grants, so 033's volatility analysis tool button (MainRibbonForm.74.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's volatility analysis tool button (MainRibbonForm.ChartPanels.cs) stays refused
         PermVolatilityAnalysis = 1115,
-        // Its code is not in the source: a number no licence grants, so 033's strategy planning tool button (MainRibbonForm.74.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's strategy planning tool button (MainRibbonForm.ChartPanels.cs) stays refused
         PermStrategyPlanning = 1116,
-        // Its code is not in the source: a number no licence grants, so 033's results tool button (MainRibbonForm.74.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's results tool button (MainRibbonForm.ChartPanels.cs) stays refused
         PermResults = 1117,
         // Its code is not in the source: a number no licence grants, so 033's news ribbon item stays hidden
         News = 1118,
@@ -120,9 +120,9 @@ namespace calneVo
         Data = 1122,
         // Its code is not in the source: a number no licence grants, so 033's conversion search button stays hidden
         ConversionSearch = 1123,
-        // Its code is not in the source: a number no licence grants, so 033's chart selection (MainRibbonForm.61.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's chart selection (MainRibbonForm.PanelOpeners.cs) stays refused
         Charting = 1124,
-        // Its code is not in the source: a number no licence grants, so 033's chart selector (MainRibbonForm.73.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's chart selector (MainRibbonForm.SymbolSelection.cs) stays refused
         ChartSelector = 1125,
         // Its code is not in the source: a number no licence grants, so 033's welcome panel keeps its administrator tools hidden
         AdminTools = 1126,
@@ -134,7 +134,7 @@ namespace calneVo
         WhatIf = 1129,
         Unbundle = 1130,
         ReportDesigner = 1131,
-        // Its code is not in the source: a number no licence grants, so 033's volatility comparison (MainRibbonForm.34.cs) stays refused
+        // Its code is not in the source: a number no licence grants, so 033's volatility comparison (MainRibbonForm.HistoricalImpliedComparison.cs) stays refused
         CUSTOM13 = 1132,
         // Its code is not in the source: a number no licence grants, so the portfolio settings' correlation tab (053 FrmPortfolioSettings) stays hidden
         LoadStrategy = 1133,
@@ -145,7 +145,7 @@ namespace calneVo
         UsabilityStrategyDiagnostic = 1136,
         // Its code is not in the source: a number no licence grants, so the OblaRel feed's (079) broker trading check refuses
         BrokerTrading = 1137,
-        // its code is not in the source: a number no licence grants, so 033's portfolio report export (MainRibbonForm.13.3) stays refused
+        // its code is not in the source: a number no licence grants, so 033's portfolio report export (MainRibbonForm.PortfolioReport) stays refused
         PortfolioReport = 1138
     }
 }

@@ -10,8 +10,8 @@ using brameDor.Resources.Forms.Ribbon;
 using brameDor.Resources.UserControls.Sidebar;
 using IxroLio.Volatility.Controls;
 
-// The other version's holders moved out of MainRibbonForm.106.cs: MenuItemSet and ButtonGroupState go with
-// MainRibbonForm.38.2.cs, whose AlertPanel is 98.2.cs AlertControls; the start's copies are 91.cs ItemSet and AlertFields.
+// The other version's holders moved out of MainRibbonForm.PeriodicityMenu.cs: MenuItemSet and ButtonGroupState go with
+// MainRibbonForm.38.2.cs, whose AlertPanel is 98.2.cs AlertControls; the start's copies are MainRibbonForm.SkewSelection.cs ItemSet and AlertFields.
 namespace App.Ribbon
 {
 	internal sealed partial class MainRibbonForm : DevComponents.DotNetBar.RibbonForm

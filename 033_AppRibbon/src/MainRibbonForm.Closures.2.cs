@@ -5,7 +5,7 @@ namespace App.Ribbon
 {
     sealed partial class MainRibbonForm
     {
-        // The closure class MainRibbonForm.2.cs's WireChartEvents creates for each chart (in no file): its field the one
+        // The closure class MainRibbonForm.ActiveChart.cs's WireChartEvents creates for each chart (in no file): its field the one
         // that method sets, its handlers typed as their twins in other versions' pieces take them (MainRibbonForm.4.2.cs,
         // 4.3.cs: EventHandler, and EventHandler<int> for OnRequestAddIndicator). OnChartClosed and OnChartIndexChanged
         // do what their twins do, in the start's names (frmMainCore2ExEx.DynObfusc.cs's OnChartClosed; 4.3.cs's

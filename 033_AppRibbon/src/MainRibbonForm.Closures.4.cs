@@ -1,4 +1,4 @@
-// The closure class of MainRibbonForm.2.cs's CreateChart (in no file): its fields are the
+// The closure class of MainRibbonForm.ActiveChart.cs's CreateChart (in no file): its fields are the
 // ones CreateChart sets, and its LoadChartIntoView is the call CreateChart marshals to the form's thread (the chart it builds there
 // is read back from Chart).
 using System;

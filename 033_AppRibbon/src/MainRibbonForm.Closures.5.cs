@@ -1,9 +1,9 @@
 // The closure classes (in no file) that the start's code creates to queue a ribbon
-// panel's input updates on the form's thread: ChartPanel7.BindPortfolio (MainRibbonForm.75.cs), GridState.BuildPortfolioView
-// (MainRibbonForm.6.Designer.cs), AboutButtonItem.BindStrategyControls (RibbonWindow.StrategyPosition.cs) and
-// CreateRibbonBar's load button (MainRibbonForm.18.cs). Each holds the fields its caller sets; each update step writes the
+// panel's input updates on the form's thread: ChartPanel7.BindPortfolio (MainRibbonForm.ParameterInputs.cs), GridState.BuildPortfolioView
+// (MainRibbonForm.RibbonLayout.Designer.cs), AboutButtonItem.BindStrategyControls (RibbonWindow.StrategyPosition.cs) and
+// CreateRibbonBar's load button (MainRibbonForm.LoadRibbonBar.cs). Each holds the fields its caller sets; each update step writes the
 // input's range into the inputs that the host's own load method (LoadInputs/PopulateInputs) fills from the same axis, as their
-// twins do (ChartImageMarker/StrikeDateHandler in MainRibbonForm.95.cs, ColumnSet/DateBindingClosure/PortfolioRefreshClosure in
+// twins do (ChartImageMarker/StrikeDateHandler in MainRibbonForm.ChartBinding.cs, ColumnSet/DateBindingClosure/PortfolioRefreshClosure in
 // Ribbon.Options.cs), then lays the panel out for the axis' selection.
 using System;
 using galdaLio.Analysis;
@@ -171,7 +171,7 @@ namespace App.Ribbon
             }
         }
 
-        // The load button of CreateRibbonBar (MainRibbonForm.18.cs). Not pinned by any caller (its click's body is in no file and
+        // The load button of CreateRibbonBar (MainRibbonForm.LoadRibbonBar.cs). Not pinned by any caller (its click's body is in no file and
         // no twin of its name is in another version's pieces): it does nothing.
         private sealed class ButtonLoadHandlers
         {
@@ -231,9 +231,9 @@ namespace App.Ribbon
         }
 
         // The hedging bar's two buttons (MainRibbonForm.StrategyTab.cs). The hedge button is the one whose check state
-        // MainRibbonForm.80.cs reads from the strategy's GlobalHedgeEnable: its click flips it into DeltaHedge and GlobalHedgeEnable
+        // MainRibbonForm.OptimizeTabState.cs reads from the strategy's GlobalHedgeEnable: its click flips it into DeltaHedge and GlobalHedgeEnable
         // as its twin DeltaHedgeHandler.OnDeltaHedgeToggled (MainRibbonForm.105.cs; the twin's first check calls a wrapper no file
-        // holds, whose rule is unknown, and is not carried). The global hedge button is the one MainRibbonForm.80.cs checks from the
+        // holds, whose rule is unknown, and is not carried). The global hedge button is the one MainRibbonForm.OptimizeTabState.cs checks from the
         // strategy's workflow manager: its click flips it into the manager's Enabled, as its twins ButtonMenuState.OnManagerToggled
         // and ManagerEnableHandler.OnManagerToggled.
         private sealed class ChartMenuHandlers

@@ -5,9 +5,9 @@ namespace App.Ribbon
 {
     sealed partial class MainRibbonForm
     {
-        // The closure class MainRibbonForm.26.cs creates for the parameters tab's two axis combos: its fields the ones that method
+        // The closure class MainRibbonForm.ParametersTab.cs creates for the parameters tab's two axis combos: its fields the ones that method
         // sets. The combos are the ones BacktestPanel reads (ModeComboBox, ModeCombo), so a change of either shows the inputs its
-        // axis needs, as 26.cs does once the tab is built (UpdateModeVisibility for the rows, UpdateTargetVisibility for the columns).
+        // axis needs, as MainRibbonForm.ParametersTab.cs does once the tab is built (UpdateModeVisibility for the rows, UpdateTargetVisibility for the columns).
         internal sealed class RibbonState
         {
             public MainRibbonForm Owner;

@@ -1,4 +1,4 @@
-// Members of MainRibbonForm that the click forwarders and menu items in MainRibbonForm.64/69/73.cs, MainRibbonForm.RibbonMenu.cs,
+// Members of MainRibbonForm that the click forwarders and menu items in MainRibbonForm.ChartMenuClicks/MenuSelections/SymbolSelection.cs, MainRibbonForm.RibbonMenu.cs,
 // MainRibbonForm.g.cs and MainRibbonForm_.cs call and that no other built file holds.
 using System;
 using System.IO;

@@ -1,11 +1,11 @@
-// Members of MainRibbonForm that the click forwarders in MainRibbonForm.61/63/65/70/73.cs call and that no built file holds.
+// Members of MainRibbonForm that the click forwarders in MainRibbonForm.PanelOpeners/ChartApplyClicks/PortfolioCalculator/CointegrationClicks/SymbolSelection.cs call and that no built file holds.
 using System;
 
 namespace App.Ribbon
 {
     internal sealed partial class MainRibbonForm
     {
-        // The forwarders of MainRibbonForm.65.cs run in the order of MainForm.Menu.cs's forwarded commands (ProcessActiveControl,
+        // The forwarders of MainRibbonForm.PortfolioCalculator.cs run in the order of MainForm.Menu.cs's forwarded commands (ProcessActiveControl,
         // OnOpenNewChildForm, OnConnectDataFeed, ..., OnShowMetroDialog, OnLoadSetSize), whose bodies are in the left-out
         // MainRibbonForm.61.4.cs. RouteActivePart's twin (ProcessActiveControl) hands the active chart, watchlist, scanner, monitor,
         // strategy or portfolio to members that no file holds (ProcessChart, ProcessWatchlist, ProcessScanner, RefreshMonitorCharts,

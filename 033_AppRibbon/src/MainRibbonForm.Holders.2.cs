@@ -1,8 +1,8 @@
-// AlertItemHolder's UpdateMonitorState, which MainRibbonForm.70.cs and 93.cs call
+// AlertItemHolder's UpdateMonitorState, which MainRibbonForm.CointegrationClicks.cs and MainRibbonForm.ToggleHandlers.cs call
 // and no file held, moved here from MainRibbonForm.101.cs, where it stood in AccountTabSection (another version's holder of
-// the same tab: its builder MainRibbonForm.50.2.cs and this holder's MainRibbonForm.5.Designer.cs set the tab and the
+// the same tab: its builder MainRibbonForm.50.2.cs and this holder's MainRibbonForm.MonitorTab.Designer.cs set the tab and the
 // three buttons in the same order), with this holder's names: MonitorDetailsButton = DetailsItem, ScanMonitorButton =
-// ArchiveItem, AlertsButton = AlertsItem. Also FinderToggleHandler's fields, which MainRibbonForm.91.cs reads and no file
+// ArchiveItem, AlertsButton = AlertsItem. Also FinderToggleHandler's fields, which MainRibbonForm.SkewSelection.cs reads and no file
 // declares (typed by their use).
 using DevComponents.DotNetBar;
 using lorriTix;

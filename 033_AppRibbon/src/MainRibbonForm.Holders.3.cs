@@ -1,7 +1,7 @@
 // A field and two holders of the form that the start's code names and no file of the start's build holds,
 // typed by their use. AboutTabPanel stands in other builds' field blocks (MainRibbonForm.118.cs, 20.3.cs; its type
-// AboutPanelState is built): MainRibbonForm.26.3.cs registers the chart tab it builds there. ActiveTabHolder and
-// RibbonTabHolder stand in no file: MainRibbonForm.36.cs and 47.cs register the tabs they build there.
+// AboutPanelState is built): MainRibbonForm.SmileTab.cs registers the chart tab it builds there. ActiveTabHolder and
+// RibbonTabHolder stand in no file: MainRibbonForm.WorkspaceTab.cs and MainRibbonForm.ExamplesTab.cs register the tabs they build there.
 
 namespace App.Ribbon
 {
@@ -9,13 +9,13 @@ namespace App.Ribbon
     {
         internal AboutPanelState AboutTabPanel;
 
-        // The tab MainRibbonForm.36.cs builds, registered before its panel and items.
+        // The tab MainRibbonForm.WorkspaceTab.cs builds, registered before its panel and items.
         internal static class ActiveTabHolder
         {
             public static DevComponents.DotNetBar.RibbonTabItem CurrentTab;
         }
 
-        // The examples tab (MainRibbonForm.47.cs BuildRibbonTabs13), registered before it is filled.
+        // The examples tab (MainRibbonForm.ExamplesTab.cs BuildRibbonTabs13), registered before it is filled.
         internal static class RibbonTabHolder
         {
             public static DevComponents.DotNetBar.RibbonTabItem ExamplesTab;

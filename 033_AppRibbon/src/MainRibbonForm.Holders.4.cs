@@ -7,7 +7,7 @@ namespace App.Ribbon
     internal sealed partial class MainRibbonForm
     {
         // The kind of a docked panel (CreateDockContainer uses it as the dock item's image index).
-        // Only Welcome = 1 is pinned (MainRibbonForm.50.cs docks the welcome panel as
+        // Only Welcome = 1 is pinned (MainRibbonForm.IndicatorMenus.cs docks the welcome panel as
         // (PanelKind)1); the other members follow in no pinned order.
         internal enum PanelKind
         {
@@ -48,13 +48,13 @@ namespace App.Ribbon
 
     internal sealed partial class MainRibbonForm
     {
-        // The strategy-tab click handlers' form (MainRibbonForm.17.cs sets it, MainRibbonForm.100.cs reads it).
+        // The strategy-tab click handlers' form (MainRibbonForm.EvaluatorRibbonBar.cs sets it, MainRibbonForm.MenuClickHandlers.cs reads it).
         private sealed partial class ChartActionHandlers
         {
             internal MainRibbonForm Form;
         }
 
-        // The payoff button and the handlers' state MainRibbonForm.19.cs sets.
+        // The payoff button and the handlers' state MainRibbonForm.TemplateRibbonBar.cs sets.
         private sealed partial class CrosshairClickClosure
         {
             internal ButtonItem PayoffButton;
@@ -72,7 +72,7 @@ namespace App.Ribbon
             internal Guid Id;
         }
 
-        // The volatility-skew tab's items MainRibbonForm.39.2.cs keeps on the account bar.
+        // The volatility-skew tab's items MainRibbonForm.VolatilitySkewTab.cs keeps on the account bar.
         internal sealed partial class AccountBarControl
         {
             public RibbonTabItem VolatilitySkewTab;

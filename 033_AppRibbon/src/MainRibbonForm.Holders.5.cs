@@ -5,7 +5,7 @@ namespace App.Ribbon
     {
         internal sealed partial class SettingsPanel
         {
-            // The five range groups of the analysis grid's inputs (MainRibbonForm.81.cs ApplyStrategyInputs reads their
+            // The five range groups of the analysis grid's inputs (MainRibbonForm.StrategyInputs.cs ApplyStrategyInputs reads their
             // SelectionButton, Minimum, Maximum, Step and focuses them: the members of AnalysisPanel); their builder is in no file.
             public AnalysisPanel CallPanel;
 
@@ -30,7 +30,7 @@ namespace App.Ribbon
             public DevComponents.DotNetBar.ComboBoxItem MoneynessFilterItem;
         }
 
-        // The skew tab's items (MainRibbonForm.29.cs) and the levels button (MainRibbonForm.40.cs), registered by their builders.
+        // The skew tab's items (MainRibbonForm.SkewChartsTab.cs) and the levels button (MainRibbonForm.CointegrationTab.cs), registered by their builders.
         internal static class RibbonState2
         {
             public static DevComponents.DotNetBar.RibbonTabItem Tab;

@@ -6,7 +6,7 @@ namespace App.Ribbon
     {
         /// <summary>
         /// Holder of the alerts tab's items (AlertPanel): the constructor creates it and
-        /// BuildRibbonTabs12 (MainRibbonForm.5.Designer.cs) sets its tab and buttons. No file held
+        /// BuildRibbonTabs12 (MainRibbonForm.MonitorTab.Designer.cs) sets its tab and buttons. No file held
         /// the class; its members are the ones the builders set.
         /// </summary>
         internal sealed partial class AlertItemHolder
@@ -19,7 +19,7 @@ namespace App.Ribbon
 
         /// <summary>
         /// Holder of the chart tab's items (Chart): the constructor creates it and BuildRibbonTabs8
-        /// (MainRibbonForm.43.cs) sets its tab and buttons. No file held the class; its members are
+        /// (MainRibbonForm.PairScannerTab.cs) sets its tab and buttons. No file held the class; its members are
         /// the ones the builder sets.
         /// </summary>
         internal sealed class AccountSection

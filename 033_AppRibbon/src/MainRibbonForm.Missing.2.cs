@@ -1,4 +1,4 @@
-// StrategyViewOpener, which MainRibbonForm.66.cs's ShowStrategyProperties
+// StrategyViewOpener, which MainRibbonForm.PortfolioMenus.cs's ShowStrategyProperties
 // calls and no file holds (no twin in any version).
 namespace App.Ribbon
 {

@@ -53,7 +53,7 @@ namespace App.Ribbon
         }
 
         /// <summary>
-        /// A key other than Enter in the analysis date input (MainRibbonForm.92.cs) restarts the delayed refresh: 500 ms
+        /// A key other than Enter in the analysis date input (MainRibbonForm.FilterHandlers.cs) restarts the delayed refresh: 500 ms
         /// after the last key the window refreshes (OnWindowRefresh, the refresh Enter runs at once), as its twin in
         /// MainRibbonForm.31.cs restarts refreshTimer on every key.
         /// </summary>
@@ -75,7 +75,7 @@ namespace App.Ribbon
         }
 
         /// <summary>
-        /// Runs the action on the main window's thread (frmMain, this form's former name, MainRibbonForm.47.cs), at once
+        /// Runs the action on the main window's thread (frmMain, this form's former name, MainRibbonForm.ExamplesTab.cs), at once
         /// when already there.
         /// </summary>
         internal static void SafeCall(Action action)
@@ -90,7 +90,7 @@ namespace App.Ribbon
         }
 
         /// <summary>
-        /// Opens a chart for each selection of the list (MainRibbonForm.47.cs LoadChartSelections), as the start opens
+        /// Opens a chart for each selection of the list (MainRibbonForm.ExamplesTab.cs LoadChartSelections), as the start opens
         /// one chart selection (CreateChartControl).
         /// </summary>
         internal void _LoadCharts(DataFeed.ChartSelectionList list)
@@ -106,7 +106,7 @@ namespace App.Ribbon
             /// <summary>
             /// Shows the strategy's what-if settings in the holder's inputs (DataHost.cs RefreshStrategy calls it): the
             /// body of its twin of the same holder, MainRibbonForm.75.3.cs, in the start's calls as its twin
-            /// AlertPanelHost.LoadStrategySettings (MainRibbonForm.86.cs): PriceInput2 the underlying price (the
+            /// AlertPanelHost.LoadStrategySettings (MainRibbonForm.ModeButtons.cs): PriceInput2 the underlying price (the
             /// security's tick or the settings' increment as step), PriceInput the price change, RateInput the volatility
             /// change, DateInput and DaysRemainingLabel the analysis date.
             /// </summary>
@@ -214,7 +214,7 @@ namespace App.Ribbon
 
             /// <summary>
             /// The what-if mode buttons (modes 0 to 3), as its twin of the same holder (MainRibbonForm.75.3.cs), the mode
-            /// read as AlertPanelHost.UpdateModeButtons (MainRibbonForm.86.cs) reads it.
+            /// read as AlertPanelHost.UpdateModeButtons (MainRibbonForm.ModeButtons.cs) reads it.
             /// </summary>
             public void UpdateModeButtons(ctlStrategy p)
             {
@@ -246,7 +246,7 @@ namespace App.Ribbon
     internal partial class OrderConfirmationControl
     {
         /// <summary>
-        /// The portfolio's 3D chart Z input (MainRibbonForm.76.cs SettingsTabHelper.SetZInput), as the evaluator's
+        /// The portfolio's 3D chart Z input (MainRibbonForm.OptionInputs.cs SettingsTabHelper.SetZInput), as the evaluator's
         /// SetChart3DZInput beside it sets the evaluator's.
         /// </summary>
         internal static void SetChart3DZInput(global::IxroLio.Portfolio.ctlIxroLioPortfolio portfolio, global::galdaLio.Analysis.OptionEvaluatorInput input, int key1, int key2)
@@ -282,7 +282,7 @@ namespace brameDor.Resources.Forms.Ribbon
 
     internal static partial class RibbonIcebergPortfolio
     {
-        // The portfolio files' extension (MainRibbonForm.12.cs, 12.3.cs; its strategy twin GetStrategyFileExtension).
+        // The portfolio files' extension (MainRibbonForm.PortfolioOpening.cs, 12.3.cs; its strategy twin GetStrategyFileExtension).
         internal static string GetPortfolioFileExtension()
         {
             return string.Empty;

@@ -17,10 +17,10 @@ namespace App.Ribbon
 	// taken here under the start's names: ChartImageRequest{OwnerForm, ImageArgs}.CreateChartImage is the start's
 	// ChartImageSaver{Form, Args}.SaveChartImage, and the args' ChartSelection is 016's CreateChartImageEventArgs.Selection
 	// (as RibbonIcebergOptionsEvaluator3D.GetChartSelectionFromArgs reads it); the UI thread's id is the start's RefreshCount
-	// (as FrmMain.Docking.cs's twin and MainRibbonForm.54.cs test it) and the flag set before Close is the start's isLoaded2
-	// (set as MainRibbonForm.54.cs sets it, read by frmMain.SplitView.cs where 53.3.cs's IsLoaded stands). Its step
+	// (as FrmMain.Docking.cs's twin and MainRibbonForm.ProgressBar.cs test it) and the flag set before Close is the start's isLoaded2
+	// (set as MainRibbonForm.ProgressBar.cs sets it, read by frmMain.SplitView.cs where 53.3.cs's IsLoaded stands). Its step
 	// UpdateRibbonState(null, null) is that build's watchlist handler (MainRibbonForm.46.3.cs, hooked to each watchlist in
-	// 45.3.cs), the start's UpdateWatchlistMenuChecks (MainRibbonForm.51.cs: the same body, hooked the same way).
+	// 45.3.cs), the start's UpdateWatchlistMenuChecks (MainRibbonForm.WatchlistView.cs: the same body, hooked the same way).
 	internal sealed partial class MainRibbonForm : DevComponents.DotNetBar.RibbonForm
 	{
 		internal void HandleCreateChartImage(CreateChartImageEventArgs p)

@@ -7,10 +7,10 @@ namespace App.Ribbon
 	// twins of the same shape in other versions' pieces (which keep them), under the start's names.
 	// ActivateSymbolView(Guid, SymbolSelection), where the start's ChartHandlers.UpdateChartSymbol (MainForm.9.cs) hands a
 	// pick with its view id when no chart takes it: ShowSymbolView (MainRibbonForm.63.2.cs; MainForm.5.2.cs's twin
-	// handler names it HandleSymbolSelection), its CreateChartByGuid the start's OpenChartById (MainRibbonForm.52.cs, the
+	// handler names it HandleSymbolSelection), its CreateChartByGuid the start's OpenChartById (MainRibbonForm.ChartOpening.cs, the
 	// same dialog flow; 61.2.cs holds the other), its selection and id tests and new id the start's AreEqual, AreGuidsEqual
-	// and CreateGuid. ShowAboutDialog(), the start's About command (MainRibbonForm.69.cs OnAboutSelected): ShowAboutDialog
-	// of MainRibbonForm.86.4.cs (as the start's EventHandlers.OnAboutClick, MainRibbonForm.89.cs, does it).
+	// and CreateGuid. ShowAboutDialog(), the start's About command (MainRibbonForm.MenuSelections.cs OnAboutSelected): ShowAboutDialog
+	// of MainRibbonForm.86.4.cs (as the start's EventHandlers.OnAboutClick, MainRibbonForm.EventHandlers.cs, does it).
 	internal sealed partial class MainRibbonForm : DevComponents.DotNetBar.RibbonForm
 	{
 		/// <summary>

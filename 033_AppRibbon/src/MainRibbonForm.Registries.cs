@@ -8,7 +8,7 @@ namespace App.Ribbon
 {
     internal sealed partial class MainRibbonForm
     {
-        // The cointegration tab's items (BuildRibbon16, MainRibbonForm.40.cs).
+        // The cointegration tab's items (BuildRibbon16, MainRibbonForm.CointegrationTab.cs).
         internal static class ItemRegistry
         {
             public static RibbonTabItem CointegrationTab;
@@ -28,7 +28,7 @@ namespace App.Ribbon
             public static beeDoubleInput LowLevelInput;
         }
 
-        // The strategy tab's items (InitializeRibbonMenus, MainRibbonForm.14.cs).
+        // The strategy tab's items (InitializeRibbonMenus, MainRibbonForm.StrategyRibbonMenus.cs).
         internal static class RibbonItemRegistry
         {
             public static RibbonTabItem StrategyTab;

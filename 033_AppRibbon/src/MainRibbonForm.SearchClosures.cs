@@ -1,6 +1,6 @@
-// The closure classes of MainRibbonForm.15.cs's last two search starters
-// (StartStrategySearch, ExecuteSearch) and the results step of its parameter search (MainRibbonForm.99.cs's
-// SearchEngineState.LoadResults), which no file holds. Their fields are the ones 15.cs sets; their bodies follow
+// The closure classes of MainRibbonForm.StrategySearch.cs's last two search starters
+// (StartStrategySearch, ExecuteSearch) and the results step of its parameter search (MainRibbonForm.PortfolioScopes.cs's
+// SearchEngineState.LoadResults), which no file holds. Their fields are the ones MainRibbonForm.StrategySearch.cs sets; their bodies follow
 // the twin closures of MainRibbonForm.89.3.cs / 90.3.cs (SettingsKey, ButtonImageKeys, StrategyResultsOpener,
 // SearchEventHandler) in plain calls.
 using System;
@@ -32,7 +32,7 @@ namespace App.Ribbon
             CreateDockContainer(resultsList, string.Empty, PanelKind.SearchResults, Guid.NewGuid());
         }
 
-        // Raised by the engine of a parameter search once it ends (MainRibbonForm.99.cs posts it).
+        // Raised by the engine of a parameter search once it ends (MainRibbonForm.PortfolioScopes.cs posts it).
         private sealed partial class SearchEngineState
         {
             internal void LoadResults()

@@ -14,13 +14,13 @@ using brameDor.Resources.Forms.Ribbon;
 
 namespace App.Ribbon
 {
-    // The start's panel openers its ribbon and welcome handlers call (MainRibbonForm.63/64/69/73/74/90.cs,
+    // The start's panel openers its ribbon and welcome handlers call (MainRibbonForm.ChartApplyClicks/ChartMenuClicks/MenuSelections/SymbolSelection/ChartPanels/ButtonClosures.cs,
     // WelcomePanel.2/3.cs) and the strategy-file opener. Their bodies stand only in other versions' pieces, which dock through
     // CreateDockItem/DockSide (OpenDpdPanel/OpenMarketStrategyPanel: 50.4.cs, 63.2.cs; CreateStrategyView:
     // CreateStrategyControl in 29.2.cs/22.4.cs; LoadChartsOnStartup: LoadChartsFromRibbon in 61.4.cs;
     // ScanStrategyFolder: LoadStrategyFolderAsync in 22.4.cs, the welcome buttons' twins in WelcomeControl.3.cs).
     // Here they dock through the start's CreateDockContainer/PanelKind, which does the same job, and use
-    // the start's own holders (ActiveStrategyCapture, FolderScanArgs in MainRibbonForm.90.cs).
+    // the start's own holders (ActiveStrategyCapture, FolderScanArgs in MainRibbonForm.ButtonClosures.cs).
     internal sealed partial class MainRibbonForm : RibbonForm
     {
         // The number the strategy tab titles carry (the twins count in ControlCount / sessionCount).
@@ -111,9 +111,9 @@ namespace App.Ribbon
             return control;
         }
 
-        // A strategy file opened as a strategy view (MainRibbonForm.20/22/38/58/93.cs; twin LoadStrategyControl(object,
+        // A strategy file opened as a strategy view (MainRibbonForm.StrategyOpening/OpenStrategies/WorkspaceLoading/58/ToggleHandlers.cs; twin LoadStrategyControl(object,
         // string, bool) in MainRibbonForm.29.2.cs), through the start's CreateStrategyControl and the steps its
-        // ShowStrategyOnUiThread takes after docking (MainRibbonForm.20.cs).
+        // ShowStrategyOnUiThread takes after docking (MainRibbonForm.StrategyOpening.cs).
         internal IxroLio.UI.AbstractPartControl OpenStrategyView(object sender, string name, bool addDockItem)
         {
             if (!File.Exists(name))

@@ -3,7 +3,7 @@
 // document by the saved data its own control gives (GetWorkspaceData, GetChartTemplate, SaveToStream);
 // LoadWorkspaceDocuments (ApplyWorkspace, MainRibbonForm.Ribbon.cs) opens them again kind by kind, as the start's own
 // openers open each, docked under the saved id. The strategy, portfolio, DPD, market strategy and IV comparison steps
-// of the restore are those of the start's restore of the older format (MainRibbonForm.38.cs), with its permission checks.
+// of the restore are those of the start's restore of the older format (MainRibbonForm.WorkspaceLoading.cs), with its permission checks.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -354,7 +354,7 @@ namespace App.Ribbon
                 {
                     if (item.Value == null)
                         continue;
-                    // As MainRibbonForm.38.cs: the strategy's file is opened unless it is missing from the map or from the
+                    // As MainRibbonForm.WorkspaceLoading.cs: the strategy's file is opened unless it is missing from the map or from the
                     // disk, or was written more than 60 s after the workspace; then the saved bytes are. A path under the
                     // saved user directory is moved under baseFolder.
                     bool fromFile = true;
@@ -427,7 +427,7 @@ namespace App.Ribbon
                     connectionState.ReportProgress(string.Empty, ++loaded, count);
                 }
 
-                // The welcome page comes last, as the start opens it (MainRibbonForm.50.cs).
+                // The welcome page comes last, as the start opens it (MainRibbonForm.IndicatorMenus.cs).
                 if (workspace.WelcomeID != Guid.Empty)
                 {
                     CreateDockContainer(new WelcomePanel(this), frmMain.LocalizedText58(), (PanelKind)1, workspace.WelcomeID);

@@ -1,6 +1,6 @@
 // Stand-in for DevComponents DotNetBar (see DotNetBar.cs): members 033's main window sets or wires at its start: the bar's tab closing
-// event (MainRibbonForm.Constructor.cs and 49.cs attach and detach their handlers), the manager's customize menu switch
-// (MainRibbonForm.g.cs), a dock tab's selected state (MainRibbonForm.59.cs), a gallery group's name and order and a label's
+// event (MainRibbonForm.Constructor.cs and MainRibbonForm.Closing.cs attach and detach their handlers), the manager's customize menu switch
+// (MainRibbonForm.g.cs), a dock tab's selected state (MainRibbonForm.WorkspaceClearing.cs), a gallery group's name and order and a label's
 // image-to-text spacing (the designer wrappers). They hold their values; the stand-in bar closes no tab, so it raises no closing.
 namespace DevComponents.DotNetBar
 {

@@ -19,7 +19,7 @@ namespace galdaLio.Portfolio
     {
         Day,
         Month,
-        // Named by 033's ribbon (MainRibbonForm.66.cs/.79.cs/.88.cs: the portfolio's grouping buttons) and held by no
+        // Named by 033's ribbon (MainRibbonForm.PortfolioMenus.cs/.RibbonState.cs/.WatchlistReportTabs.cs: the portfolio's grouping buttons) and held by no
         // version of this enum.
         Week,
         ByWeek,

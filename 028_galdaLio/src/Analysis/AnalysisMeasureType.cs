@@ -51,7 +51,7 @@ namespace galdaLio.Analysis
         /// Increase in the price of one option contract for a 1% increase in the underlying price [double]
         /// </summary>
         NotionalDelta = 4194304,
-        // Measures 033's option-evaluator output combo (MainRibbonForm.9.cs, entries 0-3) names and no version
+        // Measures 033's option-evaluator output combo (MainRibbonForm.EvaluatorSetup.cs, entries 0-3) names and no version
         // of this enum holds; each takes the next unused bit
         Theoretical = 8388608,
         PnL = 16777216,

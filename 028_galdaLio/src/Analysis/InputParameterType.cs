@@ -10,7 +10,7 @@ namespace galdaLio.Analysis
         AnalisysDate = 1,
         Volatility = 2,
         RiskFreeRate = 3,
-        // Named by 033's ribbon (MainRibbonForm.76.cs, .78.cs, .79.cs, .97.cs, .98.cs: strike/maturity axes, the price
+        // Named by 033's ribbon (MainRibbonForm.OptionInputs.cs, .EvaluatorInputs.cs, .RibbonState.cs, .DateRangeAppliers.cs, .RedrawHandlers.cs: strike/maturity axes, the price
         // and expiry inputs, the volatility input styles IV/PCTA/PCT/Manual, the asset inputs) and held by no version of this enum.
         Strike = 4,
         Maturity = 5,

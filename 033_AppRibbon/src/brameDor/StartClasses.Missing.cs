@@ -90,7 +90,7 @@ namespace brameDor.Resources.Forms.Ribbon
         internal static string GetLocalizedText13() { return string.Empty; }
 
         // Checked: MainRibbonForm.90.3.cs toggles an item with it, set to the opposite of
-        // MethodExtensions.GetItemChecked, as MainRibbonForm.91.cs's plain-named handlers toggle
+        // MethodExtensions.GetItemChecked, as MainRibbonForm.SkewSelection.cs's plain-named handlers toggle
         // Checked through RibbonStockScanner.ApplyButtonCheckState and IcebergStrategyPanel.IsButtonChecked.
         [SecuritySafeCritical]
         internal static void SetItemChecked<T0>(T0 item, bool isChecked, int key, int salt) where T0 : ButtonItem

@@ -1,4 +1,4 @@
-// Call wrappers in the form MainRibbonForm.70.cs, 22.cs and 9.cs call them: those calls carry no obfuscation keys, so each is
+// Call wrappers in the form MainRibbonForm.CointegrationClicks.cs, MainRibbonForm.OpenStrategies.cs and MainRibbonForm.EvaluatorSetup.cs call them: those calls carry no obfuscation keys, so each is
 // the keyless form of the wrapper of the same name beside it and does what that wrapper does when its key check passes;
 // the key-switched wrappers (several actions by key) get no keyless form, as no call pins their action.
 using System.Security;
@@ -21,7 +21,7 @@ namespace brameDor.Resources.Forms.Ribbon
             spreadView.SaveTemplate();
         }
 
-        // The keyless form of LoadPortfolioData (MainRibbonForm.22.cs): the portfolio of the strategy file.
+        // The keyless form of LoadPortfolioData (MainRibbonForm.OpenStrategies.cs): the portfolio of the strategy file.
         [SecuritySafeCritical]
         internal static global::galdaLio.Portfolio.PortfolioData LoadPortfolioData<T0>(T0 strategyFileName) where T0 : class
         {
@@ -112,7 +112,7 @@ namespace App.Ribbon
 {
     internal static partial class BinaryStreamExtensions
     {
-        // The keyless form of BeginInvokeControl (MainRibbonForm.9.cs): the delegate queued on the control's thread.
+        // The keyless form of BeginInvokeControl (MainRibbonForm.EvaluatorSetup.cs): the delegate queued on the control's thread.
         [SecuritySafeCritical]
         internal static global::System.IAsyncResult BeginInvokeControl<T0, T1>(T0 control, T1 method) where T0 : global::System.Windows.Forms.Control where T1 : global::System.Delegate
         {
@@ -151,7 +151,7 @@ namespace brameDor
 {
     internal static partial class frmCalcoliRapidiCommissioni
     {
-        // The keyless form (MainRibbonForm.70.cs) of the spread view's pair, as its twin RibbonChart_it.GetCointegrationPair
+        // The keyless form (MainRibbonForm.CointegrationClicks.cs) of the spread view's pair, as its twin RibbonChart_it.GetCointegrationPair
         // (RibbonChart.it.cs) reads it.
         [SecuritySafeCritical]
         internal static global::lorriTix.CointegrationPair GetCointegrationPair<T0>(T0 spreadView) where T0 : global::lorriTix.ctlSpreadViewControl
@@ -165,7 +165,7 @@ namespace brameDor.Resources.UserControls.Sidebar
 {
     internal static partial class chartBacktest
     {
-        // The keyless form (MainRibbonForm.70.cs) of the spread view's pair, as RibbonChart_it.GetCointegrationPair reads it.
+        // The keyless form (MainRibbonForm.CointegrationClicks.cs) of the spread view's pair, as RibbonChart_it.GetCointegrationPair reads it.
         [SecuritySafeCritical]
         internal static object GetSpreadPair<T0>(T0 spreadView) where T0 : global::lorriTix.ctlSpreadViewControl
         {

@@ -1,10 +1,10 @@
-// Call wrappers that the start's code calls and no file held: MainRibbonForm.41.cs (the overspread scanner's session
-// load/save and the result control's title, calculate-complete handler and alert data), MainRibbonForm.71.cs (the result
-// table's ribbon handlers), MainRibbonForm.70.cs (the spread view, monitor and account handlers; those calls carry no
+// Call wrappers that the start's code calls and no file held: MainRibbonForm.ScannerView.cs (the overspread scanner's session
+// load/save and the result control's title, calculate-complete handler and alert data), MainRibbonForm.PairClicks.cs (the result
+// table's ribbon handlers), MainRibbonForm.CointegrationClicks.cs (the spread view, monitor and account handlers; those calls carry no
 // obfuscation keys, so each is the keyless form of the wrapper of the same name beside it), the skew tab handlers
-// MainRibbonForm.39.2.cs wires (MainRibbonForm.79.2.SkewHandlers.cs), and the portfolio, result-table, conversion search and
-// option evaluator steps of MainRibbonForm.11.cs, 12.cs, 44.cs, 65.cs, 66.cs and 99.cs, and the ribbon bar steps of
-// MainRibbonForm.15.3.cs (after its twin, MainRibbonForm.17.cs's CreateRibbonBar). Each pinned one does what its name,
+// MainRibbonForm.VolatilitySkewTab.cs wires (MainRibbonForm.79.2.SkewHandlers.cs), and the portfolio, result-table, conversion search and
+// option evaluator steps of MainRibbonForm.OptionEvaluatorPanel.cs, MainRibbonForm.PortfolioOpening.cs, MainRibbonForm.ResultActions.cs, MainRibbonForm.PortfolioCalculator.cs, MainRibbonForm.PortfolioMenus.cs and MainRibbonForm.PortfolioScopes.cs, and the ribbon bar steps of
+// MainRibbonForm.StrategyBar.cs (after its twin, MainRibbonForm.EvaluatorRibbonBar.cs's CreateRibbonBar). Each pinned one does what its name,
 // arguments and the use of its result say, on the one member of the argument's class that fits, or as its twin (named
 // beside each); the trailing arguments are obfuscation and are ignored, except in the two key-switched ones (only the keys
 // a call pins). Those marked "Not pinned by any caller" are pinned by nothing (not their name, arguments, result, a twin
@@ -309,7 +309,7 @@ namespace brameDor.Resources.Forms.Ribbon
     internal static partial class RibbonIcebergOptionsEvaluator2D
     {
         // The result table's request to save its filters, raised with the table as sender (ctlCointegrationResult.OnFiltersSave(sender),
-        // whose handler, SaveCointegrationFilters in MainRibbonForm.89.cs, asks for the file and saves).
+        // whose handler, SaveCointegrationFilters in MainRibbonForm.EventHandlers.cs, asks for the file and saves).
         [SecuritySafeCritical]
         internal static void SaveCointegrationFilters<T0, T1>(T0 result, T1 sender, int key, char salt) where T0 : global::lorriTix.ctlCointegrationResult where T1 : global::lorriTix.ctlCointegrationResult
         {
@@ -342,7 +342,7 @@ namespace brameDor.Resources.Forms
 {
     internal static partial class Common
     {
-        // An option evaluator value MainRibbonForm.11.cs reads by key (key XOR salt): 84 the underlying price (its price range is 90% to
+        // An option evaluator value MainRibbonForm.OptionEvaluatorPanel.cs reads by key (key XOR salt): 84 the underlying price (its price range is 90% to
         // 110% of it, as the twin lines' Evaluator.OptionCalc.UnderlyingPrice), 83 the expiry date (the date range's end, from the analysis
         // date; the twin lines take it from the expiry date input). No call pins another key: it returns 0.
         [SecuritySafeCritical]
@@ -399,7 +399,7 @@ namespace brameDor.Resources.Forms.Ribbon
             portfolio.SavePortfolio((string)(object)fileName, waitForCompletion);
         }
 
-        // The bar's items, which the container is added to (its twin line in MainRibbonForm.17.cs's CreateRibbonBar: bar.Items.Add(container)).
+        // The bar's items, which the container is added to (its twin line in MainRibbonForm.EvaluatorRibbonBar.cs's CreateRibbonBar: bar.Items.Add(container)).
         [SecuritySafeCritical]
         internal static global::DevComponents.DotNetBar.SubItemsCollection ႳႭ<T0>(T0 bar, int key, char salt) where T0 : global::DevComponents.DotNetBar.RibbonBar
         {
@@ -490,7 +490,7 @@ namespace brameDor
             portfolio.LoadLayout();
         }
 
-        // The bar's text (its twin line in MainRibbonForm.17.cs's CreateRibbonBar: bar.Text).
+        // The bar's text (its twin line in MainRibbonForm.EvaluatorRibbonBar.cs's CreateRibbonBar: bar.Text).
         [SecuritySafeCritical]
         internal static void Ⴅ<T0, T1>(T0 control, T1 text, char key, char salt) where T0 : global::System.Windows.Forms.Control where T1 : class
         {
@@ -542,7 +542,7 @@ namespace brameDor
 {
     public static partial class DataManagerExt
     {
-        // The ribbon bar's licence key text (its twin line in MainRibbonForm.17.cs's CreateRibbonBar, the same step: SetLicenseKey, bar.LicenseKey).
+        // The ribbon bar's licence key text (its twin line in MainRibbonForm.EvaluatorRibbonBar.cs's CreateRibbonBar, the same step: SetLicenseKey, bar.LicenseKey).
         [SecuritySafeCritical]
         internal static void ႭႷ<T0, T1>(T0 bar, T1 licenseKey, int key, int salt) where T0 : global::DevComponents.DotNetBar.RibbonBar where T1 : class
         {
@@ -555,7 +555,7 @@ namespace brameDor.Resources.Forms
 {
     internal partial class frmOldFileFormatNotification
     {
-        // The item enabled or not (its twin line in MainRibbonForm.17.cs's CreateRibbonBar: RibbonChart.ConfigureBaseItem, whose key there
+        // The item enabled or not (its twin line in MainRibbonForm.EvaluatorRibbonBar.cs's CreateRibbonBar: RibbonChart.ConfigureBaseItem, whose key there
         // picks Enabled; every call of this one carries the same key).
         [SecuritySafeCritical]
         internal static void ႤႤ<T0>(T0 item, bool value, int key, char salt) where T0 : global::DevComponents.DotNetBar.BaseItem
@@ -569,7 +569,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal static partial class RibbonIcebergStrategyFinder
     {
-        // The separator above the menu's fourth item (its twin line in MainRibbonForm.17.cs's CreateRibbonBar: resetLayoutItem.BeginGroup = true).
+        // The separator above the menu's fourth item (its twin line in MainRibbonForm.EvaluatorRibbonBar.cs's CreateRibbonBar: resetLayoutItem.BeginGroup = true).
         [SecuritySafeCritical]
         internal static void ႤႨ<T0>(T0 item, bool value, int key, int salt) where T0 : global::DevComponents.DotNetBar.BaseItem
         {

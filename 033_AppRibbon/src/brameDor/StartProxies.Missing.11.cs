@@ -1,5 +1,5 @@
 // Call wrappers that the start's code calls and no file held (IcebergSettingsPanel.2.cs, IcebergStrategyPanel.Designer.cs,
-// MainForm.6/7/8/9.cs, MainRibbonForm.2/12/13/15/16/22/27/30/42/49/50/51/57/61/63/66/69/72/73/76/79/80/84/85/87/88/93/96/98.cs,
+// MainForm.6/7/8/9.cs, MainRibbonForm.ActiveChart/PortfolioOpening/PortfolioTab/StrategySearch/TradesTab/OpenStrategies/TimeframeTab/AccountToolsTab/PairMonitor/Closing/IndicatorMenus/WatchlistView/ActiveDock/PanelOpeners/ChartApplyClicks/PortfolioMenus/MenuSelections/PremiumClicks/SymbolSelection/OptionInputs/RibbonState/OptimizeTabState/OptionChain/AccountTiles/OrderFilters/WatchlistReportTabs/ToggleHandlers/FeedReconnect/RedrawHandlers.cs,
 // MainRibbonForm.AlertSection.cs, MainRibbonForm.Constructor.cs, MainRibbonForm.ToolHandlers.cs, MainTabbedForm.cs, WelcomeForm.cs,
 // WatchlistSettingsPanel.cs, GlobalWorkspace.cs, frmMain.IcebergStrategy.cs, frmMainCore2ExEx.DynObfusc.cs). Each pinned one does what
 // its name, arguments and the use of its result say, on the one member of the argument's class that fits, or as its twin (named beside
@@ -133,7 +133,7 @@ namespace brameDor
     internal partial class frmAbout
     {
         // The control is called from another thread than its own (Control.InvokeRequired: MainForm.9.cs then posts through
-        // InvokeOnControl, MainRibbonForm.50.cs resolves the owner on the main form's thread with Invoke).
+        // InvokeOnControl, MainRibbonForm.IndicatorMenus.cs resolves the owner on the main form's thread with Invoke).
         [SecuritySafeCritical]
         internal static bool IsControlReady<T0>(T0 control, int key, int salt) where T0 : Control
         {
@@ -174,7 +174,7 @@ namespace brameDor
 
     internal partial class frmCalcoliRapidi
     {
-        // Not pinned by any caller: MainRibbonForm.22.cs casts the result to frmVolatilitySurface; no open form is known here.
+        // Not pinned by any caller: MainRibbonForm.OpenStrategies.cs casts the result to frmVolatilitySurface; no open form is known here.
         [SecuritySafeCritical]
         internal static object GetVolatilitySurfaceForm<T0>(T0 strategy)
         {
@@ -380,7 +380,7 @@ namespace brameDor.Resources.Forms.Ribbon
 
     internal static partial class RibbonIcebergPortfolio
     {
-        // The portfolio control's data: MainRibbonForm.76.cs reads its expiry dates, as GetPortfolioData
+        // The portfolio control's data: MainRibbonForm.OptionInputs.cs reads its expiry dates, as GetPortfolioData
         // (RibbonIcebergPortfolio.Portfolio.cs) reads it.
         [SecuritySafeCritical]
         internal static global::galdaLio.Portfolio.PortfolioData GetPortfolioContext<T0>(T0 owner, char key, int salt) where T0 : global::IxroLio.Portfolio.ctlIxroLioPortfolio
@@ -925,7 +925,7 @@ namespace App.Ribbon
 {
     internal sealed partial class MainForm
     {
-        // The main form's instance (the field MainForm.2.cs sets; MainRibbonForm.5.cs casts the result to MainForm).
+        // The main form's instance (the field MainForm.2.cs sets; MainRibbonForm.PendingActions.cs casts the result to MainForm).
         [SecuritySafeCritical]
         internal static object ႨႠ(object unused)
         {
@@ -1137,7 +1137,7 @@ namespace App.Ribbon
 
     internal partial class ComponentHelpers
     {
-        // Pinned by its caller (MainRibbonForm.73.cs), which opens the column chooser on what it returns: the watchlist as
+        // Pinned by its caller (MainRibbonForm.SymbolSelection.cs), which opens the column chooser on what it returns: the watchlist as
         // its IWatchlist, whose ChooseColumns the grid watchlists (036's DataManagerUI2/DataManagerUIVirtual) override.
         [SecuritySafeCritical]
         internal static global::dalmeRel.IWatchlist GetWatchlistGrid<T0>(T0 watchlist, int key, int salt)
@@ -1255,7 +1255,7 @@ namespace App.Ribbon
 {
     internal partial class TradingSettingsPanel
     {
-        // The keyless form MainRibbonForm.9.cs calls (its calls carry no obfuscation keys): what the keyed twin beside it does under
+        // The keyless form MainRibbonForm.EvaluatorSetup.cs calls (its calls carry no obfuscation keys): what the keyed twin beside it does under
         // its pinned key (26): the control is disposed.
         [SecuritySafeCritical]
         internal static bool IsControlReady<T0>(T0 control) where T0 : Control
@@ -1302,7 +1302,7 @@ namespace brameDor.Resources.UserControls.Sidebar
 {
     internal partial class ctlSidebarExpert
     {
-        // The keyless form MainRibbonForm.70.cs's spread view handlers call (their calls carry no obfuscation keys) of the
+        // The keyless form MainRibbonForm.CointegrationClicks.cs's spread view handlers call (their calls carry no obfuscation keys) of the
         // key-switched ProcessSpreadView beside it: without a key no action of its four is chosen, and nothing else pins one (not
         // the handlers' names, OnSidebarExpertClick and the spread view's menu handlers): it does nothing.
         [SecuritySafeCritical]
@@ -1316,7 +1316,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal sealed partial class RibbonStockScanner
     {
-        // The keyless form MainRibbonForm.70.cs calls of the key-switched RestoreSpreadLayout beside it: without a key neither of its
+        // The keyless form MainRibbonForm.CointegrationClicks.cs calls of the key-switched RestoreSpreadLayout beside it: without a key neither of its
         // two actions is chosen, and nothing else pins one: it does nothing.
         [SecuritySafeCritical]
         internal static void RestoreSpreadLayout<T0>(T0 spreadView) where T0 : global::lorriTix.ctlSpreadViewControl
@@ -1385,7 +1385,7 @@ namespace App.Ribbon
 
     internal sealed partial class MainRibbonForm
     {
-        // The comparison tab's holder MainRibbonForm.33.cs fills (in no file, typed by use): the tab and its implied volatility toggle.
+        // The comparison tab's holder MainRibbonForm.ComparisonTab.cs fills (in no file, typed by use): the tab and its implied volatility toggle.
         internal static class RibbonState4
         {
             public static DevComponents.DotNetBar.RibbonTabItem ComparisonTab;

@@ -1,4 +1,4 @@
-// Call wrappers that the start's code calls and no file held (MainRibbonForm.11/52/61/73/86.cs, PowerSavingsPanel.cs). The
+// Call wrappers that the start's code calls and no file held (MainRibbonForm.OptionEvaluatorPanel/ChartOpening/PanelOpeners/SymbolSelection/ModeButtons.cs, PowerSavingsPanel.cs). The
 // wrapper of the same name held for another argument class (a constraint the argument does not meet) stands beside each; these take
 // the argument class the call passes and do what the name says on it. The trailing char/int arguments are obfuscation and are ignored.
 using System.Security;

@@ -1,4 +1,4 @@
-// Call wrappers that the start's code calls and no file held: LoadRibbonCharts' chart id (MainRibbonForm.4.cs)
+// Call wrappers that the start's code calls and no file held: LoadRibbonCharts' chart id (MainRibbonForm.ChartLoading.cs)
 // and the steps of the start's tab-closing handler
 // OnDockTabClosing2 (frmMain.SplitView.cs), each pinned by the member of the argument's class it touches or by its
 // twin line in another version's handler (MainRibbonForm.52.3.cs OnDockTabClosing, which closes the same controls in
@@ -95,8 +95,8 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal static partial class RibbonIcebergStrategyGeneral
     {
-        // LoadRibbonCharts (MainRibbonForm.4.cs) docks each restored chart under this id, as its twin line in
-        // MainRibbonForm.52.cs docks a new chart under ctl.ID.
+        // LoadRibbonCharts (MainRibbonForm.ChartLoading.cs) docks each restored chart under this id, as its twin line in
+        // MainRibbonForm.ChartOpening.cs docks a new chart under ctl.ID.
         [SecuritySafeCritical]
         internal static global::System.Guid GetChartGuid<T0>(T0 chart, int key, char salt) where T0 : global::beeChart.ctlChart2
         {

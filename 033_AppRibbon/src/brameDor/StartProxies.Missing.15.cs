@@ -1,4 +1,4 @@
-// Call wrappers that the start's code calls (MainRibbonForm.106.cs, the strategy tab's crosshair and periodicity
+// Call wrappers that the start's code calls (MainRibbonForm.PeriodicityMenu.cs, the strategy tab's crosshair and periodicity
 // handlers) on classes no file holds. IsItemChecked reads the item's check state, as its twin in another version's
 // crosshair handler (MainRibbonForm.91.3.cs, MethodExtensions.IsChecked) does before flipping it; GetItemTag reads the
 // item's tag, as its twin RibbonFile.GetItemTag does. GetStrategyPeriodicity is not pinned by any caller or twin (the

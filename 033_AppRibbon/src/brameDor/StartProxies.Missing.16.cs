@@ -187,7 +187,7 @@ namespace App.Ribbon
     internal sealed partial class TradingSettingsPanel
     {
         // Key-switched: the calls check different states of one control under different keys
-        // (MainRibbonForm.5.cs asks twice in a row of the same control). By key XOR salt (the
+        // (MainRibbonForm.PendingActions.cs asks twice in a row of the same control). By key XOR salt (the
         // scheme StreamExtensions.ReadControlFlags shows), 26 is pinned: OrderConfirmationControl.cs
         // guards its BeginInvoke with this || SettingsPanel.IsControlLive, where the plain
         // ThemeSettingsControl.cs guards its BeginInvoke with IsDisposed || Disposing. The other
@@ -209,7 +209,7 @@ namespace brameDor.Resources.Forms
 {
     internal sealed partial class frmAbout
     {
-        // Visible: MainRibbonForm.79.cs sets Visible directly in the branch beside its calls, to
+        // Visible: MainRibbonForm.RibbonState.cs sets Visible directly in the branch beside its calls, to
         // the same end. The main window's designer calls it under another key for its application
         // button, between the button's Name and its sub-items: ShowSubItems, as designers write it.
         [SecuritySafeCritical]
@@ -489,7 +489,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal sealed partial class RibbonOverSpreadScanner
     {
-        // The twin of LanguageSettingsPanel.MinimumOf (MainRibbonForm.53.cs bounds a count by both).
+        // The twin of LanguageSettingsPanel.MinimumOf (MainRibbonForm.DataFeedStatus.cs bounds a count by both).
         [SecuritySafeCritical]
         internal static int ComputeMaximum(int first, int second, int key, int salt)
         {

@@ -48,7 +48,7 @@ namespace brameDor
     {
         // Key-switched like MainWindowWorkspace.HideControl. 58: in the designers, where the plain
         // twin PowerSavingsPanel.2.cs calls layoutPanel.SuspendLayout() before this.SuspendLayout().
-        // 59 (MainForm.9.cs, MainRibbonForm.69.cs, outside the designers) is pinned by nothing.
+        // 59 (MainForm.9.cs, MainRibbonForm.MenuSelections.cs, outside the designers) is pinned by nothing.
         [SecuritySafeCritical]
         internal static void PrepareControl<T0>(T0 control, int key, int salt) where T0 : Control
         {
@@ -63,8 +63,8 @@ namespace brameDor
 
     internal partial class frmAbout
     {
-        // The domain's base folder: MainRibbonForm.39.2.cs, the plain builder beside
-        // MainRibbonForm.28.cs's, reads AppDomain.CurrentDomain.BaseDirectory at the same place.
+        // The domain's base folder: MainRibbonForm.VolatilitySkewTab.cs, the plain builder beside
+        // MainRibbonForm.VolatilityConeTab.cs's, reads AppDomain.CurrentDomain.BaseDirectory at the same place.
         [SecuritySafeCritical]
         internal static object ႣႤ<T0>(T0 domain, int key, int salt) where T0 : class
         {
@@ -93,7 +93,7 @@ namespace brameDor
 
     public partial class frmConnectDataFeed
     {
-        // MainRibbonForm.86.cs raises the value to the input's minimum with this, then caps it at
+        // MainRibbonForm.ModeButtons.cs raises the value to the input's minimum with this, then caps it at
         // the input's maximum with frmCalcoliRapidi.ႤႣ.
         [SecuritySafeCritical]
         internal static double MaxOf(double first, double second, int key, int salt)
@@ -122,7 +122,7 @@ namespace brameDor
 
     internal partial class frmCalcoliRapidi
     {
-        // The tab's panel: MainRibbonForm.39.2.cs, the plain builder beside MainRibbonForm.28.cs's,
+        // The tab's panel: MainRibbonForm.VolatilitySkewTab.cs, the plain builder beside MainRibbonForm.VolatilityConeTab.cs's,
         // sets skewTab.Panel = skewPanel at the same place.
         [SecuritySafeCritical]
         internal static void ႤႤ<T0, T1>(T1 tab, T0 panel, int key, int salt) where T0 : RibbonPanel where T1 : RibbonTabItem
@@ -213,7 +213,7 @@ namespace App.Ribbon
 
     internal sealed partial class ThemeSettingsControl
     {
-        // MainRibbonForm.39.2.cs, the plain builder beside these, sets expiryBar.ItemSpacing = 4.
+        // MainRibbonForm.VolatilitySkewTab.cs, the plain builder beside these, sets expiryBar.ItemSpacing = 4.
         [SecuritySafeCritical]
         internal static void SetRibbonItemSpacing<T0>(T0 bar, int spacing, int key, int salt) where T0 : RibbonBar
         {
@@ -320,7 +320,7 @@ namespace brameDor.Resources.Forms
     internal sealed partial class FrmSettings
     {
         // The name without folder and extension: MainRibbonForm.38.4.cs's twin of the
-        // MainRibbonForm.41.cs call sets data.Title = Path.GetFileNameWithoutExtension(fileName).
+        // MainRibbonForm.ScannerView.cs call sets data.Title = Path.GetFileNameWithoutExtension(fileName).
         [SecuritySafeCritical]
         internal static string ResolveStringValue<T0>(T0 path, int key, int salt) where T0 : class
         {
@@ -436,7 +436,7 @@ namespace brameDor.Resources.Forms.Ribbon
 
         // Key-switched, by key XOR salt. 25: in IntervalSettingsPanel.cs's designer the call stands
         // last in each control's block, where the same designer sets the other controls' TabIndex
-        // plainly. 26 (the ribbon builders' 120 in MainRibbonForm.26.cs, MainRibbonForm.53.cs) and
+        // plainly. 26 (the ribbon builders' 120 in MainRibbonForm.ParametersTab.cs, MainRibbonForm.DataFeedStatus.cs) and
         // the calculator drop-down's call in MainRibbonForm.g.cs are pinned by nothing.
         [SecuritySafeCritical]
         internal static void ApplyControlLayout<T0>(T0 control, int value, int key, int salt) where T0 : Control
@@ -452,8 +452,8 @@ namespace brameDor.Resources.Forms.Ribbon
 
     internal sealed partial class RibbonOverSpreadView
     {
-        // The second of the two images MainRibbonForm.15.3.cs sets on each button (after
-        // chartBacktest.ႷႨ): MainRibbonForm.28.cs sets Image, then HoverImage, plainly.
+        // The second of the two images MainRibbonForm.StrategyBar.cs sets on each button (after
+        // chartBacktest.ႷႨ): MainRibbonForm.VolatilityConeTab.cs sets Image, then HoverImage, plainly.
         [SecuritySafeCritical]
         internal static void ႰႭ<T0, T1>(T0 button, T1 image, int key, int salt) where T0 : ButtonItem where T1 : Image
         {
@@ -596,7 +596,7 @@ namespace brameDor.Resources.Forms.Ribbon
 
     internal sealed partial class RibbonChart
     {
-        // The menu item's command: the plain builders beside these (MainRibbonForm.39.2.cs) attach
+        // The menu item's command: the plain builders beside these (MainRibbonForm.VolatilitySkewTab.cs) attach
         // their item handlers to Click.
         [SecuritySafeCritical]
         internal static void ႳႭ<T0, T1>(T1 item, T0 handler, int key, int salt) where T0 : class where T1 : BaseItem
@@ -617,8 +617,8 @@ namespace brameDor.Resources.Forms.Ribbon
 
     internal sealed partial class RibbonIcebergVolatilityFinder
     {
-        // The twin of RibbonIcebergStrategyVegaInOut.GetStrategyContext: MainRibbonForm.91.cs's
-        // handlers test that at the places MainRibbonForm.106.cs's test this.
+        // The twin of RibbonIcebergStrategyVegaInOut.GetStrategyContext: MainRibbonForm.SkewSelection.cs's
+        // handlers test that at the places MainRibbonForm.PeriodicityMenu.cs's test this.
         [SecuritySafeCritical]
         internal static galdaLio.Strategies.StrategyContext GetVolatilityView<T0>(T0 part, int key, int salt) where T0 : IxroLio.UI.AbstractPartControl
         {
@@ -637,7 +637,7 @@ namespace brameDor.Resources.Forms.Ribbon
 
     internal sealed partial class RibbonIcebergStrategyGridAnalysis
     {
-        // Days: MainRibbonForm.83.4.cs's twin of the MainRibbonForm.78.cs checks reads
+        // Days: MainRibbonForm.83.4.cs's twin of the MainRibbonForm.EvaluatorInputs.cs checks reads
         // (date - now).TotalDays < 2.0.
         [SecuritySafeCritical]
         internal static double ConvertTimeSpanValue(ref TimeSpan span, int key, int salt)
@@ -676,8 +676,8 @@ namespace brameDor.Resources.UserControls.Sidebar
 {
     internal static partial class chartBacktest
     {
-        // The first of the two images MainRibbonForm.15.3.cs sets on each button (before
-        // RibbonOverSpreadView.ႰႭ): MainRibbonForm.28.cs sets Image, then HoverImage, plainly.
+        // The first of the two images MainRibbonForm.StrategyBar.cs sets on each button (before
+        // RibbonOverSpreadView.ႰႭ): MainRibbonForm.VolatilityConeTab.cs sets Image, then HoverImage, plainly.
         [SecuritySafeCritical]
         internal static void ႷႨ<T0, T1>(T0 button, T1 image, int key, int salt) where T0 : ButtonItem where T1 : Image
         {

@@ -61,7 +61,7 @@ namespace brameDor.Resources.Forms.Ribbon
     internal static partial class RibbonIcebergStrategySimpleGridAnalysis
     {
         // Asks the chart to save its changes before the layout closes: the twin line for 008's chart
-        // (MainRibbonForm.49.cs, RibbonFile.CanSaveChart) returns chart.QuerySaveChanges().
+        // (MainRibbonForm.Closing.cs, RibbonFile.CanSaveChart) returns chart.QuerySaveChanges().
         [SecuritySafeCritical]
         internal static bool SaveChangesPending<T0>(T0 chart, int key, int salt) where T0 : miraFen.ctlChart
         {
@@ -80,7 +80,7 @@ namespace brameDor.Resources.Forms.Ribbon
     }
 }
 
-// Key-switched chart commands the ribbon's chart handlers (MainRibbonForm.63.cs, MainForm.5.cs, MainRibbonForm.73.cs)
+// Key-switched chart commands the ribbon's chart handlers (MainRibbonForm.ChartApplyClicks.cs, MainForm.5.cs, MainRibbonForm.SymbolSelection.cs)
 // call on the active chart. These bodies are not pinned by any caller: the handlers, their buttons and the keys show
 // no command (no plain twin of these handlers is in the tree), so each does nothing.
 namespace brameDor.Resources.Forms

@@ -6,7 +6,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal sealed partial class RibbonIcebergStrategyVegaInOut
     {
-        // The ribbon's two-argument-less calls of IsAdminUser (MainRibbonForm.22.cs, StrategyTab.cs): the same user flag.
+        // The ribbon's two-argument-less calls of IsAdminUser (MainRibbonForm.OpenStrategies.cs, StrategyTab.cs): the same user flag.
         internal static bool IsAdminUser()
         {
             return global::calneVo.UserInfo.Admin;

@@ -1,4 +1,4 @@
-// Call wrappers the start's code calls and no file holds: MainRibbonForm.38.cs's workspace restore (the old
+// Call wrappers the start's code calls and no file holds: MainRibbonForm.WorkspaceLoading.cs's workspace restore (the old
 // WorkspaceData format), doing what their names say as the same steps read in its twin MainRibbonForm.70.2.cs
 // (StartsWith, Replace, StrategiesManagement.SetStrategyName, the portfolio's Name); the trailing char/int arguments
 // are obfuscation and are ignored.
@@ -51,7 +51,7 @@ namespace brameDor.Resources.Forms
 {
     internal static partial class Common
     {
-        // The warning's title and text MainRibbonForm.38.cs shows when a feed the workspace needs is not connected:
+        // The warning's title and text MainRibbonForm.WorkspaceLoading.cs shows when a feed the workspace needs is not connected:
         // resource texts, whose table is not in the source, so no text.
         internal static string GetWarningText()
         {

@@ -23,7 +23,7 @@ namespace brameDor.Resources.Forms.Ribbon
         }
 
         // Key-switched by key XOR salt, pinned by the line after the call in MainRibbonForm.94.cs: 81 the partially-filled filter.
-        // No twin pins the other keys (MainRibbonForm.51.cs, 87.cs, 88.cs): false.
+        // No twin pins the other keys (MainRibbonForm.WatchlistView.cs, MainRibbonForm.OrderFilters.cs, MainRibbonForm.WatchlistReportTabs.cs): false.
         [SecuritySafeCritical]
         internal static bool GetEditableState<T0>(T0 orderManager, int key, int salt) where T0 : global::DataFeed.ctlBaseOrderManager
         {
@@ -62,7 +62,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal static partial class RibbonIcebergOptionsEvaluator2D
     {
-        // The option evaluator bar's texts (MainRibbonForm.10.cs), as TextSeven beside them: the resource table is not in the source.
+        // The option evaluator bar's texts (MainRibbonForm.OptionsTab.cs), as TextSeven beside them: the resource table is not in the source.
         internal static string TextOne() { return string.Empty; }
         internal static string TextTwo() { return string.Empty; }
         internal static string TextThree() { return string.Empty; }
@@ -468,7 +468,7 @@ namespace brameDor.Resources.Forms
             }
         }
 
-        // Runs the loader's BeforeLoad callback before the portfolios load (MainRibbonForm.99.cs; MainRibbonForm.12.cs sets it to
+        // Runs the loader's BeforeLoad callback before the portfolios load (MainRibbonForm.PortfolioScopes.cs; MainRibbonForm.PortfolioOpening.cs sets it to
         // the redraw step).
         [SecuritySafeCritical]
         internal static void ႰႳ<T0>(T0 action, int key, int salt) where T0 : class
@@ -917,8 +917,8 @@ namespace brameDor.Forms.Subviews
     public partial class CtlSettingsSpeech
     {
         // Key-switched by key XOR salt, pinned by the line after each call in MainRibbonForm.94.cs, which shows the flag the call
-        // toggles: 120 the waiting-status filter, 121 the rejected-status filter. No twin pins the other keys (MainRibbonForm.51.cs,
-        // 87.cs, 88.cs): false.
+        // toggles: 120 the waiting-status filter, 121 the rejected-status filter. No twin pins the other keys (MainRibbonForm.WatchlistView.cs,
+        // MainRibbonForm.OrderFilters.cs, MainRibbonForm.WatchlistReportTabs.cs): false.
         [SecuritySafeCritical]
         internal static bool IsStatusFilterActive<T0>(T0 orderManager, int key, int salt) where T0 : global::DataFeed.ctlBaseOrderManager
         {

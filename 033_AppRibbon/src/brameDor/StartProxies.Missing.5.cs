@@ -1,5 +1,5 @@
-// Call wrappers that the main window's designer (MainRibbonForm.g.cs) and the cointegration handlers (MainRibbonForm.42.cs,
-// 71.cs) call and no file held: each does what its name and arguments say, pinned by the member it touches and, for
+// Call wrappers that the main window's designer (MainRibbonForm.g.cs) and the cointegration handlers (MainRibbonForm.PairMonitor.cs,
+// MainRibbonForm.PairClicks.cs) call and no file held: each does what its name and arguments say, pinned by the member it touches and, for
 // the designer's, by its twin lines in the other versions' designers (MainRibbonForm.3.2.Designer.cs and
 // frmMain_.InitializeComponent.cs, same control, same order; named beside each); the trailing arguments are obfuscation
 // and are ignored, except in the one key-switched wrapper (the pair picks the member by key XOR salt), which carries only
@@ -18,7 +18,7 @@ namespace brameDor.Resources.Forms.Ribbon
             control.ForeColor = color;
         }
 
-        // The pair's first asset's chart selection (CointegrationPair.AssetAChartSelection; MainRibbonForm.42.cs, 71.cs).
+        // The pair's first asset's chart selection (CointegrationPair.AssetAChartSelection; MainRibbonForm.PairMonitor.cs, MainRibbonForm.PairClicks.cs).
         [SecuritySafeCritical]
         internal static global::DataFeed.ChartSelection GetAssetAChartSelection<T0>(T0 pair, int key, int salt) where T0 : global::lorriTix.CointegrationPair
         {
@@ -144,7 +144,7 @@ namespace brameDor.Resources.Forms.Ribbon
             stroke.Rounding = rounding;
         }
 
-        // The pair's second asset's chart selection (CointegrationPair.AssetBChartSelection; MainRibbonForm.42.cs, 71.cs).
+        // The pair's second asset's chart selection (CointegrationPair.AssetBChartSelection; MainRibbonForm.PairMonitor.cs, MainRibbonForm.PairClicks.cs).
         [SecuritySafeCritical]
         internal static global::DataFeed.ChartSelection GetAssetBChartSelection<T0>(T0 pair, char key, char salt) where T0 : global::lorriTix.CointegrationPair
         {

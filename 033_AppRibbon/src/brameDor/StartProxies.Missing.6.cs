@@ -31,7 +31,7 @@ namespace brameDor.Resources.Forms.Ribbon
 
     internal sealed partial class RibbonPremiumIntelligence
     {
-        // Not pinned by any caller: the search engine's error text (MainRibbonForm.99.cs); SearchEngine holds no error text
+        // Not pinned by any caller: the search engine's error text (MainRibbonForm.PortfolioScopes.cs); SearchEngine holds no error text
         // (055's note on its twin CheckBoxHelper.GetErrorMessage), so there is none to read.
         [SecuritySafeCritical]
         internal static string GetSearchErrorMessage<T0>(T0 engine, int key, char salt) where T0 : global::IxroLio.Search.Engine.SearchEngine

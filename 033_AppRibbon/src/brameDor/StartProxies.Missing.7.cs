@@ -1,4 +1,4 @@
-// Call wrappers that the start's code calls (the spread view switch MainRibbonForm.SpreadView.cs LoadSpreadView, MainRibbonForm.20/21/23.cs,
+// Call wrappers that the start's code calls (the spread view switch MainRibbonForm.SpreadView.cs LoadSpreadView, MainRibbonForm.StrategyOpening/StrategyControl/StrategyEvents.cs,
 // frmMain.Ribbon.cs) and that no file held: each does what its name and arguments say, pinned by the member it touches and by its
 // twin line in another build's copy of the same code (named beside each: MainRibbonForm.36.4.cs ApplyViewMode, 33.2.cs
 // Attach/DetachStrategyHandlers, 36.2.cs); the trailing arguments are obfuscation and are ignored, except in the key-switched
@@ -144,7 +144,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal static partial class RibbonTPOImages
     {
-        // Whether the strategy's context is disposed (MainRibbonForm.20.cs OpenStrategyPage skips disposed ones).
+        // Whether the strategy's context is disposed (MainRibbonForm.StrategyOpening.cs OpenStrategyPage skips disposed ones).
         [SecuritySafeCritical]
         internal static bool IsContextDisposed<T0>(T0 context, char key1, char key2) where T0 : global::galdaLio.Strategies.StrategyContext
         {
@@ -157,7 +157,7 @@ namespace App.Ribbon
 {
     internal partial class SplashForm
     {
-        // The strategy's file name (MainRibbonForm.20.cs compares it with the file asked for).
+        // The strategy's file name (MainRibbonForm.StrategyOpening.cs compares it with the file asked for).
         [SecuritySafeCritical]
         internal static string GetFileName<T0>(T0 context, int key1, int key2) where T0 : global::galdaLio.Strategies.StrategyContext
         {
@@ -170,7 +170,7 @@ namespace App.Ribbon
 {
     internal static partial class ComboBoxHelper
     {
-        // The bar manager's bars, walked by MainRibbonForm.20.cs.
+        // The bar manager's bars, walked by MainRibbonForm.StrategyOpening.cs.
         [SecuritySafeCritical]
         internal static global::System.Collections.IEnumerator GetCollectionEnumerator<T0>(T0 collection, char key1, char key2) where T0 : global::System.Collections.CollectionBase
         {
@@ -183,7 +183,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal partial class RibbonIcebergStrategyGridAnalysis
     {
-        // Whether a bar's items hold the dock item (MainRibbonForm.20.cs).
+        // Whether a bar's items hold the dock item (MainRibbonForm.StrategyOpening.cs).
         [SecuritySafeCritical]
         internal static bool ContainsItem<T0, T1>(T1 items, T0 item, int key1, int key2) where T0 : global::DevComponents.DotNetBar.BaseItem where T1 : global::DevComponents.DotNetBar.SubItemsCollection
         {
@@ -196,14 +196,14 @@ namespace brameDor
 {
     public partial class FormGlobalLayout
     {
-        // The context's count of finished recalculations (MainRibbonForm.20.cs waits for it to move).
+        // The context's count of finished recalculations (MainRibbonForm.StrategyOpening.cs waits for it to move).
         [SecuritySafeCritical]
         internal static long GetRecalcCompletedCount<T0>(T0 context, int key1, int key2) where T0 : global::galdaLio.Strategies.StrategyContext
         {
             return context.NumOfRecalcCompleted;
         }
 
-        // Whether the strategy is suspended (MainRibbonForm.21.cs).
+        // Whether the strategy is suspended (MainRibbonForm.StrategyControl.cs).
         [SecuritySafeCritical]
         internal static bool IsSuspended<T0>(T0 context, int key1, int key2) where T0 : global::galdaLio.Strategies.StrategyContext
         {
@@ -216,7 +216,7 @@ namespace App.Ribbon
 {
     internal static partial class ThemeSelectorControl
     {
-        // The wait between polls of the recalculation count (MainRibbonForm.20.cs).
+        // The wait between polls of the recalculation count (MainRibbonForm.StrategyOpening.cs).
         [SecuritySafeCritical]
         internal static void SleepFor(int milliseconds, char key1, int key2)
         {
@@ -229,7 +229,7 @@ namespace App.Ribbon
 {
     internal partial class StrategyForm
     {
-        // The application's wait cursor, cleared before the missing-feeds message (MainRibbonForm.20.cs).
+        // The application's wait cursor, cleared before the missing-feeds message (MainRibbonForm.StrategyOpening.cs).
         [SecuritySafeCritical]
         internal static void SetWaitCursor(bool value, int key1, int key2)
         {
@@ -242,7 +242,7 @@ namespace brameDor.Resources.Forms
 {
     internal partial class frmAbout
     {
-        // The chain view mode the strategy's settings hold (MainRibbonForm.21.cs SelectChainViewMode, MainRibbonForm.80.cs).
+        // The chain view mode the strategy's settings hold (MainRibbonForm.StrategyControl.cs SelectChainViewMode, MainRibbonForm.OptimizeTabState.cs).
         [SecuritySafeCritical]
         internal static global::galdaLio.Strategies.ChainViewMode GetChainViewMode<T0>(T0 settings, int key1, int key2) where T0 : global::galdaLio.Strategies.StrategySettings
         {
@@ -272,7 +272,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal partial class RibbonIcebergStrategyVolatilityCone
     {
-        // The strategy's event wiring MainRibbonForm.23.cs SubscribeEvents makes; twin lines in MainRibbonForm.33.2.cs
+        // The strategy's event wiring MainRibbonForm.StrategyEvents.cs SubscribeEvents makes; twin lines in MainRibbonForm.33.2.cs
         // AttachStrategyHandlers (same events, same order). Key-switched by key XOR salt: 16 OnWhatIfRecalculating, 17 OnWhatIfRecalculated.
         [SecuritySafeCritical]
         internal static void AddStrategyEventHandler<T0, T1>(T0 strategy, T1 handler, int key, char salt) where T0 : global::IxroLio.Strategy.Controls.ctlStrategy where T1 : class
@@ -386,7 +386,7 @@ namespace brameDor.Resources.Forms.Ribbon
     }
 }
 
-// Resource texts ScanStrategyFolder (MainRibbonForm.StartPanels.cs) and MainRibbonForm.20/21.cs read; its resource table is not in the
+// Resource texts ScanStrategyFolder (MainRibbonForm.StartPanels.cs) and MainRibbonForm.StrategyOpening/StrategyControl.cs read; its resource table is not in the
 // source, so it returns no text.
 namespace brameDor.Resources.Forms.Ribbon
 {
@@ -398,7 +398,7 @@ namespace brameDor.Resources.Forms.Ribbon
             return string.Empty;
         }
 
-        // The choice dialog's texts (MainRibbonForm.20.cs OpenStrategyPage) and the load message (MainRibbonForm.21.cs).
+        // The choice dialog's texts (MainRibbonForm.StrategyOpening.cs OpenStrategyPage) and the load message (MainRibbonForm.StrategyControl.cs).
         internal static string ResourceText80()
         {
             return string.Empty;

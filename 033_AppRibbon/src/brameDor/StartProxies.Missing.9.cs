@@ -1,6 +1,6 @@
 // Call wrappers that the start's code calls and no file held: SuperGridView.cs (the settings grid the start's
 // settings panel holds; no twin), the control box lines of MainTabbedForm.cs's constructor, two of MainForm.2.cs's start
-// steps, MainRibbonForm.34.cs's comparison panel openers and MainRibbonForm.72.cs's ribbon handlers (the scanner, TPO chart
+// steps, MainRibbonForm.HistoricalImpliedComparison.cs's comparison panel openers and MainRibbonForm.PremiumClicks.cs's ribbon handlers (the scanner, TPO chart
 // and watchlist buttons). Each pinned one does what its name, arguments and the use of its result say, or as its twin (named
 // beside it); the trailing arguments are obfuscation and are ignored, except in the key-switched one (only the key a call
 // pins). Those marked "Not pinned by any caller" are pinned by nothing (not their name, arguments, result, a twin nor a

@@ -227,7 +227,7 @@ namespace brameDor
 {
     public partial class frmAccountsDetails
     {
-        // the selection the chart dialog built: its callers (MainRibbonForm.2.cs, 61.cs, 73.2.cs) pass a FrmSelectChart
+        // the selection the chart dialog built: its callers (MainRibbonForm.ActiveChart.cs, MainRibbonForm.PanelOpeners.cs, 73.2.cs) pass a FrmSelectChart
         [System.Security.SecuritySafeCritical]
         internal static DataFeed.ChartSelection GetChartSelection<T0>(T0 form, int key1, int key2) where T0 : DataFeed.FrmSelectChart
         {
@@ -412,7 +412,7 @@ namespace brameDor.Resources.Forms.Ribbon
     internal partial class RibbonStockScanner
     {
         // as its twin RibbonNewsReader.AddClickHandler (src/brameDor/StartProxies.cs); its type parameters in the order its one
-        // caller, MainRibbonForm.2.Designer.cs, gives them (handler, item)
+        // caller, MainRibbonForm.OptionChainTab.Designer.cs, gives them (handler, item)
         [SecuritySafeCritical]
         internal static void AddClickHandler<T0, T1>(T1 item, T0 handler, int key, int salt) where T1 : BaseItem where T0 : class
         {

@@ -7,7 +7,7 @@ namespace brameDor.Resources.UserControls.Sidebar
 {
     internal static partial class ctlSidebarAlerts
     {
-        // The result's add-pairs-to-monitor event (MainRibbonForm.44.cs subscribes the result's other events the same way on
+        // The result's add-pairs-to-monitor event (MainRibbonForm.ResultActions.cs subscribes the result's other events the same way on
         // the lines beside: create view, remove pair, filters save, create chart).
         [SecuritySafeCritical]
         internal static void AddPairsHandler(global::lorriTix.ctlCointegrationResult result, global::lorriTix.ctlCointegrationResult.OnAddPairsToMonitorDelegate handler, char key, int salt)
@@ -15,7 +15,7 @@ namespace brameDor.Resources.UserControls.Sidebar
             result.OnAddPairsToMonitor += handler;
         }
 
-        // The template's symbol selection (MainRibbonForm.63.cs compares it with template.Selection.SymbolSelection's orders
+        // The template's symbol selection (MainRibbonForm.ChartApplyClicks.cs compares it with template.Selection.SymbolSelection's orders
         // symbol on the same lines).
         [SecuritySafeCritical]
         internal static global::DataFeed.SymbolSelection GetSymbolSelection(global::miraFen.ChartTemplate template, char key, int salt)
@@ -23,7 +23,7 @@ namespace brameDor.Resources.UserControls.Sidebar
             return template.Selection.SymbolSelection;
         }
 
-        // The TPO chart saved as an image into the folder given (TPOChart.SaveAsImage(imagesFolder); MainRibbonForm.72.cs
+        // The TPO chart saved as an image into the folder given (TPOChart.SaveAsImage(imagesFolder); MainRibbonForm.PremiumClicks.cs
         // passes the image folder).
         [SecuritySafeCritical]
         internal static void SaveTpoImage<T0, T1>(T1 chart, T0 folder, int key, char salt) where T0 : class where T1 : global::velroLio.TPOChart

@@ -1,4 +1,4 @@
-// The About form (MainRibbonForm.89.cs OnAboutClick, MainRibbonForm.86.4.cs ShowAboutDialog open it with
+// The About form (MainRibbonForm.EventHandlers.cs OnAboutClick, MainRibbonForm.86.4.cs ShowAboutDialog open it with
 // new frmAbout().Show()); its designer part is in no file. It shows the program's version; its own texts
 // (brameDor.Resources.Forms.frmAbout) are hidden and their table is not in the source, so none is shown.
 using System.Windows.Forms;

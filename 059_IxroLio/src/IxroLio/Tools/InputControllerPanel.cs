@@ -24,7 +24,7 @@ namespace IxroLio.Tools
         LowerBarrier = 11,
         PremiumConvention = 12,
         DeltaConvention = 13,
-        // Named by 033's main window (MainRibbonForm.97.cs/.98.cs: the payoff chart's selected item) and held by no version
+        // Named by 033's main window (MainRibbonForm.DateRangeAppliers.cs/.RedrawHandlers.cs: the payoff chart's selected item) and held by no version
         // of this enum.
         OptionPrice = 14,
         BE = 15,

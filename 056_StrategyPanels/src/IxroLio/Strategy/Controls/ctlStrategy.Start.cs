@@ -1,4 +1,4 @@
-// The events 033's ribbon subscribes on the strategy panel (MainRibbonForm.23.cs
+// The events 033's ribbon subscribes on the strategy panel (MainRibbonForm.StrategyEvents.cs
 // SubscribeEvents, the same list in MainRibbonForm.18.3.cs, 25.4.cs and 33.2.cs) and no file declares. Each is the
 // event of a handler field this control already keeps and raises, as OnWhatIfInitializationComplete (ctlStrategy.4)
 // is of changedHandler; the field is the one raised at the moment the name and 033's handler give:

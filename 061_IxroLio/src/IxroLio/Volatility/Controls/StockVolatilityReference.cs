@@ -11,7 +11,7 @@ namespace IxroLio.Volatility.Controls
         HV75,
         HV100,
         HV150,
-        // Named by 033's MainRibbonForm.91.cs (the six volatility-reference buttons of the start's
+        // Named by 033's MainRibbonForm.SkewSelection.cs (the six volatility-reference buttons of the start's
         // ribbon) and held by no version of this enum.
         None,
         ReferenceOne,
@@ -19,7 +19,7 @@ namespace IxroLio.Volatility.Controls
         ReferenceThree,
         ReferenceFour,
         ReferenceFive,
-        // Named by 033's main window (MainRibbonForm.83.cs/.106.cs: the volatility-reference items) and held by no version of
+        // Named by 033's main window (MainRibbonForm.PeriodicityState.cs/.PeriodicityMenu.cs: the volatility-reference items) and held by no version of
         // this enum.
         BS,
         IV,
