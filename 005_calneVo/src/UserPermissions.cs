@@ -80,7 +80,7 @@ namespace calneVo
         PermChartTools = 1102,
         // Its code is not in the source: a number no licence grants, so 033's volatility calculator stays refused
         VolatilityCalculator = 1103,
-        // Its code is not in the source: a number no licence grants, so 033's portfolio windows (MainForm.7.cs, MainForm.9.cs) stay refused
+        // Its code is not in the source: a number no licence grants, so 033's portfolio windows (MainForm.Events.cs, MainForm.ChartHandlers.cs) stay refused
         Portfolio = 1104,
         // Its code is not in the source: a number no licence grants, so 033's option strategy windows (MainRibbonForm.SymbolSelection.cs) stay refused
         OptionStrategies = 1105,
@@ -90,7 +90,7 @@ namespace calneVo
         TradingCommercial = 1107,
         // Its code is not in the source: a number no licence grants, so 033's welcome panel keeps its chart and forecasting items hidden
         Chart1 = 1108,
-        // Its code is not in the source: a number no licence grants, so 033's new-feature notice for the sidebar (MainForm.2.cs) is not shown
+        // Its code is not in the source: a number no licence grants, so 033's new-feature notice for the sidebar (MainForm.Constructor.cs) is not shown
         grdvv_sidebar = 1109,
         // Its code is not in the source: a number no licence grants, so 033's trigger levels button stays hidden
         TriggerLevels = 1110,

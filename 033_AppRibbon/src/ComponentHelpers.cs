@@ -1,4 +1,4 @@
-// The data-feed login dialog that MainForm.2.cs opens before the ribbon window (its class was not in the
+// The data-feed login dialog that MainForm.Constructor.cs opens before the ribbon window (its class was not in the
 // source): pick a registered feed, fill in that feed's own LoginControl, OK or Cancel. MainForm then
 // logs in with DataManager(GetSelectedDataFeed()).Login(GetLoginInfo()).
 using System;

@@ -18,7 +18,7 @@ namespace App.Ribbon
     internal sealed partial class MainRibbonForm : RibbonForm
     {
         /// <summary>
-        /// The scanner's OnEnableDisableControls handler (MainForm.2.cs wires it through ChartHandlers.SetChartActive): the
+        /// The scanner's OnEnableDisableControls handler (MainForm.Constructor.cs wires it through ChartHandlers.SetChartActive): the
         /// scanner tab follows the scanner's controls, as its twin SetPreviewItemsEnabled (MainRibbonForm.63.2.cs) sets its
         /// tab; here the start's scanner tab ChartPanel2.ScannerTab (MainRibbonForm_.cs sets it).
         /// </summary>

@@ -11,7 +11,7 @@ using DevComponents.DotNetBar;
 
 namespace App.Ribbon
 {
-	// HandleCreateChartImage, which the start's ChartHandlers (MainForm.9.cs) and ChartImageSaver
+	// HandleCreateChartImage, which the start's ChartHandlers (MainForm.ChartHandlers.cs) and ChartImageSaver
 	// (frmMainCore2ExEx.DynObfusc.cs) call, stands in no file under that name; its twin of the same shape is SaveChartImage
 	// (MainRibbonForm.48.3.cs, which keeps it: the worker-thread request object {owner form, args}.method through Invoke),
 	// taken here under the start's names: ChartImageRequest{OwnerForm, ImageArgs}.CreateChartImage is the start's

@@ -5,7 +5,7 @@ namespace App.Ribbon
 {
 	// Two members the start's code calls on the window and no file holds under those names, taken from their
 	// twins of the same shape in other versions' pieces (which keep them), under the start's names.
-	// ActivateSymbolView(Guid, SymbolSelection), where the start's ChartHandlers.UpdateChartSymbol (MainForm.9.cs) hands a
+	// ActivateSymbolView(Guid, SymbolSelection), where the start's ChartHandlers.UpdateChartSymbol (MainForm.ChartHandlers.cs) hands a
 	// pick with its view id when no chart takes it: ShowSymbolView (MainRibbonForm.63.2.cs; MainForm.5.2.cs's twin
 	// handler names it HandleSymbolSelection), its CreateChartByGuid the start's OpenChartById (MainRibbonForm.ChartOpening.cs, the
 	// same dialog flow; 61.2.cs holds the other), its selection and id tests and new id the start's AreEqual, AreGuidsEqual

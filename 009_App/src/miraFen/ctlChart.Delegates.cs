@@ -1,5 +1,5 @@
 // The delegate types of ctlChart's static events (no file holds them); signatures from the handlers
-// the main form registers (033 MainForm.7.cs / MainForm.8.cs) and from the Invoke sites.
+// the main form registers (033 MainForm.Events.cs / MainForm.WindowForwarding.cs) and from the Invoke sites.
 using System;
 using DevComponents.DotNetBar;
 

@@ -1,5 +1,5 @@
 // Call wrappers that the start's code calls and no file held (IcebergSettingsPanel.2.cs, IcebergStrategyPanel.Designer.cs,
-// MainForm.6/7/8/9.cs, MainRibbonForm.ActiveChart/PortfolioOpening/PortfolioTab/StrategySearch/TradesTab/OpenStrategies/TimeframeTab/AccountToolsTab/PairMonitor/Closing/IndicatorMenus/WatchlistView/ActiveDock/PanelOpeners/ChartApplyClicks/PortfolioMenus/MenuSelections/PremiumClicks/SymbolSelection/OptionInputs/RibbonState/OptimizeTabState/OptionChain/AccountTiles/OrderFilters/WatchlistReportTabs/ToggleHandlers/FeedReconnect/RedrawHandlers.cs,
+// MainForm.DataFeeds/Events/WindowForwarding/ChartHandlers.cs, MainRibbonForm.ActiveChart/PortfolioOpening/PortfolioTab/StrategySearch/TradesTab/OpenStrategies/TimeframeTab/AccountToolsTab/PairMonitor/Closing/IndicatorMenus/WatchlistView/ActiveDock/PanelOpeners/ChartApplyClicks/PortfolioMenus/MenuSelections/PremiumClicks/SymbolSelection/OptionInputs/RibbonState/OptimizeTabState/OptionChain/AccountTiles/OrderFilters/WatchlistReportTabs/ToggleHandlers/FeedReconnect/RedrawHandlers.cs,
 // MainRibbonForm.AlertSection.cs, MainRibbonForm.Constructor.cs, MainRibbonForm.ToolHandlers.cs, MainTabbedForm.cs, WelcomeForm.cs,
 // WatchlistSettingsPanel.cs, GlobalWorkspace.cs, frmMain.IcebergStrategy.cs, frmMainCore2ExEx.DynObfusc.cs). Each pinned one does what
 // its name, arguments and the use of its result say, on the one member of the argument's class that fits, or as its twin (named beside
@@ -132,7 +132,7 @@ namespace brameDor
 
     internal partial class frmAbout
     {
-        // The control is called from another thread than its own (Control.InvokeRequired: MainForm.9.cs then posts through
+        // The control is called from another thread than its own (Control.InvokeRequired: MainForm.ChartHandlers.cs then posts through
         // InvokeOnControl, MainRibbonForm.IndicatorMenus.cs resolves the owner on the main form's thread with Invoke).
         [SecuritySafeCritical]
         internal static bool IsControlReady<T0>(T0 control, int key, int salt) where T0 : Control
@@ -925,7 +925,7 @@ namespace App.Ribbon
 {
     internal sealed partial class MainForm
     {
-        // The main form's instance (the field MainForm.2.cs sets; MainRibbonForm.PendingActions.cs casts the result to MainForm).
+        // The main form's instance (the field MainForm.Constructor.cs sets; MainRibbonForm.PendingActions.cs casts the result to MainForm).
         [SecuritySafeCritical]
         internal static object ႨႠ(object unused)
         {

@@ -23,7 +23,7 @@ namespace brameDor
         // PowerSavingsPanel.2.cs calls this.SuspendLayout() (the designers end with
         // this.ResumeLayout(false)); CtlSettingsMessages.cs's designer call at the same place gives
         // 771. 72: right after frmConnectDataFeed.InvalidateControl, where the plain twins
-        // MainRibbonForm.15.4.cs and 63.2.cs call Update(). 71 (MainForm.7.cs OnShown, MainForm.3.cs
+        // MainRibbonForm.15.4.cs and 63.2.cs call Update(). 71 (MainForm.Events.cs OnShown, MainForm.Closing.cs
         // ShutdownApplication): what the name says, the launcher window hides itself.
         [SecuritySafeCritical]
         internal static void HideControl<T0>(T0 control, int key, int salt) where T0 : Control
@@ -48,7 +48,7 @@ namespace brameDor
     {
         // Key-switched like MainWindowWorkspace.HideControl. 58: in the designers, where the plain
         // twin PowerSavingsPanel.2.cs calls layoutPanel.SuspendLayout() before this.SuspendLayout().
-        // 59 (MainForm.9.cs, MainRibbonForm.MenuSelections.cs, outside the designers) is pinned by nothing.
+        // 59 (MainForm.ChartHandlers.cs, MainRibbonForm.MenuSelections.cs, outside the designers) is pinned by nothing.
         [SecuritySafeCritical]
         internal static void PrepareControl<T0>(T0 control, int key, int salt) where T0 : Control
         {

@@ -80,7 +80,7 @@ namespace brameDor.Resources.Forms.Ribbon
     }
 }
 
-// Key-switched chart commands the ribbon's chart handlers (MainRibbonForm.ChartApplyClicks.cs, MainForm.5.cs, MainRibbonForm.SymbolSelection.cs)
+// Key-switched chart commands the ribbon's chart handlers (MainRibbonForm.ChartApplyClicks.cs, MainForm.Housekeeping.cs, MainRibbonForm.SymbolSelection.cs)
 // call on the active chart. These bodies are not pinned by any caller: the handlers, their buttons and the keys show
 // no command (no plain twin of these handlers is in the tree), so each does nothing.
 namespace brameDor.Resources.Forms

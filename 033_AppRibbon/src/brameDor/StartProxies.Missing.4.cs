@@ -433,8 +433,8 @@ namespace brameDor.Resources.Forms
 {
     internal static partial class Common
     {
-        // Key-switched by key XOR salt. 74: MainForm.6.cs's DoAskAuth call, which MainForm.2.cs writes plainly with
-        // calneVo.UserInfo.EMail. No twin pins the other keys (MainForm.2.cs's user value and old database folder): they
+        // Key-switched by key XOR salt. 74: MainForm.DataFeeds.cs's DoAskAuth call, which MainForm.Constructor.cs writes plainly with
+        // calneVo.UserInfo.EMail. No twin pins the other keys (MainForm.Constructor.cs's user value and old database folder): they
         // return no text.
         [SecuritySafeCritical]
         internal static string GetUserInfoValue(int key, int salt)
@@ -482,7 +482,7 @@ namespace App.Ribbon
 {
     internal static partial class ThemeSelectorControl
     {
-        // Key-switched by key XOR salt. 103: the wait for the trading room to disconnect (MainForm.3.cs), which MainForm.3.2.cs
+        // Key-switched by key XOR salt. 103: the wait for the trading room to disconnect (MainForm.Closing.cs), which MainForm.3.2.cs
         // writes as RibbonIcebergPortfolio.PumpEvents: pumps the window messages. No twin pins the other keys: they do nothing.
         [SecuritySafeCritical]
         internal static void ExecuteCommand(int key, int salt)
@@ -991,7 +991,7 @@ namespace App.Ribbon
 {
     internal static partial class ControlStateHelper
     {
-        // The trading room's open rooms (ctlTradingRoom.Rooms, which MainForm.5.cs reads beside it).
+        // The trading room's open rooms (ctlTradingRoom.Rooms, which MainForm.Housekeeping.cs reads beside it).
         [SecuritySafeCritical]
         internal static int CountRooms<T0>(T0 tradingRoom, int key, int salt) where T0 : class
         {

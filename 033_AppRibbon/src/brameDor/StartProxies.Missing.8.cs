@@ -1,5 +1,5 @@
 // Call wrappers that the start's code calls (frmMain.cs.ofuscated.cs: the premium intelligence panel and its "add the
-// option to the strategy" step; MainForm.2.cs; the constructor of MainTabbedForm.cs, the options dialog, whose twin is 008's
+// option to the strategy" step; MainForm.Constructor.cs; the constructor of MainTabbedForm.cs, the options dialog, whose twin is 008's
 // ChartOptionsForm constructor; MainRibbonForm.90.3.cs's search-results step, after its twin lines in 89.3.cs) and that
 // no file held: each does what its name and arguments say, pinned by
 // the member it touches (named beside each); the trailing arguments are obfuscation and are ignored, except in the
@@ -140,7 +140,7 @@ namespace brameDor.Resources.Forms
 {
     internal partial class frmDataLogin
     {
-        // Not pinned by any caller (MainForm.2.cs's start; the twin line in MainForm.2.2.cs is another proxy): as its siblings
+        // Not pinned by any caller (MainForm.Constructor.cs's start; the twin line in MainForm.2.2.cs is another proxy): as its siblings
         // AddRefreshHandler/AddChangedHandler (StartKeySwitched.Missing.cs), it does the least, nothing.
         [SecuritySafeCritical]
         internal static void AddChartClosedHandler<T0>(T0 target, int key, int salt) where T0 : class

@@ -1,5 +1,5 @@
 // Call wrappers that the start's code calls and no file held: SuperGridView.cs (the settings grid the start's
-// settings panel holds; no twin), the control box lines of MainTabbedForm.cs's constructor, two of MainForm.2.cs's start
+// settings panel holds; no twin), the control box lines of MainTabbedForm.cs's constructor, two of MainForm.Constructor.cs's start
 // steps, MainRibbonForm.HistoricalImpliedComparison.cs's comparison panel openers and MainRibbonForm.PremiumClicks.cs's ribbon handlers (the scanner, TPO chart
 // and watchlist buttons). Each pinned one does what its name, arguments and the use of its result say, or as its twin (named
 // beside it); the trailing arguments are obfuscation and are ignored, except in the key-switched one (only the key a call
@@ -350,7 +350,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal partial class RibbonChartImages
     {
-        // The configured Metro theme applied (MainForm.2.cs, once the predefined theme of that name is found), as its twin
+        // The configured Metro theme applied (MainForm.Constructor.cs, once the predefined theme of that name is found), as its twin
         // FrmViewer.ApplyMetroColorParameters (081: StyleManager.MetroColorGeneratorParameters).
         [SecuritySafeCritical]
         internal static void ApplyMetroTheme(global::DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters parameters, char key, int salt)
@@ -364,7 +364,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal static partial class RibbonIcebergStrategyTrades
     {
-        // A resource text (the bundled folder's name, MainForm.2.cs): its table is not in the source, so it returns no text.
+        // A resource text (the bundled folder's name, MainForm.Constructor.cs): its table is not in the source, so it returns no text.
         [SecuritySafeCritical]
         internal static string GetAlertButtonTag(int key, int salt)
         {

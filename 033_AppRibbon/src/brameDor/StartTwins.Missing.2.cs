@@ -105,7 +105,7 @@ namespace App.Ribbon
     internal partial class StrategyForm
     {
         // as its twin RibbonIcebergStrategyWhatIf.SetAnalyzerDialogManager (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergStrategyWhatIf.cs),
-        // on the chart its only caller (MainForm.2.cs) passes the manager of: miraFen's
+        // on the chart its only caller (MainForm.Constructor.cs) passes the manager of: miraFen's
         internal static void SetAnalyzerDialogManager<T0>(T0 manager, int tagA, int tagB)
             where T0 : global::miraFen.beeAnalyzerDialogManager {
             miraFen.ctlChart.AnalyzerDialogManager = manager;

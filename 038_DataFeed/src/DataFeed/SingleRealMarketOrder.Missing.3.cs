@@ -1,5 +1,5 @@
 // The two static members of SingleRealMarketOrder that 033's main window calls and no file held: the token source its shutdown
-// cancels and disposes (MainForm.3.cs: waiting order threads stop on it) and the extension data step its start runs (MainForm.2.cs),
+// cancels and disposes (MainForm.Closing.cs: waiting order threads stop on it) and the extension data step its start runs (MainForm.Constructor.cs),
 // which nothing pins (it does nothing).
 using System.Threading;
 

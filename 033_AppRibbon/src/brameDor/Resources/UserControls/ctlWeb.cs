@@ -1,4 +1,4 @@
-// Call wrappers used by the start (MainForm.2.cs, MainRibbonForm.Constructor.cs); the trailing key arguments are obfuscation.
+// Call wrappers used by the start (MainForm.Constructor.cs, MainRibbonForm.Constructor.cs); the trailing key arguments are obfuscation.
 using System.Security;
 using System.Threading;
 using System.Windows.Forms;

@@ -22,7 +22,7 @@ namespace brameDor.Resources.UserControls
 
         internal static string ResolveDataFeedName(char key, int id)
         {
-            // Key-switched by key XOR id: 6 is the program's documents folder (MainForm.2.cs's data and database
+            // Key-switched by key XOR id: 6 is the program's documents folder (MainForm.Constructor.cs's data and database
             // folders, Program.cs's backup folder beside it); the text under 7 is not pinned: no text.
             switch (key ^ id)
             {

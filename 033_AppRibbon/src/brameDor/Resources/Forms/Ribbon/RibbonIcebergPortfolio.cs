@@ -236,10 +236,10 @@ namespace brameDor.Resources.Forms.Ribbon
             velroLio.SerializationSupport.Write(writer, data);
         }
 
-        // The start steps InitializePortfolio (Program.cs, MainForm.2.cs) and ClosePortfolios (twice
-        // in MainForm.3.cs) and PrepareSignalReload (MainForm.7.cs) are key-switched wrappers of
+        // The start steps InitializePortfolio (Program.cs, MainForm.Constructor.cs) and ClosePortfolios (twice
+        // in MainForm.Closing.cs) and PrepareSignalReload (MainForm.Events.cs) are key-switched wrappers of
         // static calls: 92 (Program.cs, after the version is logged) starts the update check that
-        // MainForm.2.cs waits for (UpdateChecker.IsDownloadLinkNewer); an unpinned key does nothing
+        // MainForm.Constructor.cs waits for (UpdateChecker.IsDownloadLinkNewer); an unpinned key does nothing
         // (the shutdown's and the signal reload's steps have no plain twin line in either version).
         [SecuritySafeCritical]
         internal static void InitializePortfolio(int key, char salt)

@@ -1,4 +1,4 @@
-// Call wrappers used by the start (MainForm.2.cs); the trailing key arguments are obfuscation.
+// Call wrappers used by the start (MainForm.Constructor.cs); the trailing key arguments are obfuscation.
 using System.IO;
 using System.Security;
 

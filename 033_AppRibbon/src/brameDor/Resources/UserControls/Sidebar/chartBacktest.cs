@@ -1,4 +1,4 @@
-// Call wrappers used by the start (Program.cs, MainForm.2.cs); the trailing key arguments are obfuscation.
+// Call wrappers used by the start (Program.cs, MainForm.Constructor.cs); the trailing key arguments are obfuscation.
 using System.Security;
 
 namespace brameDor.Resources.UserControls.Sidebar
