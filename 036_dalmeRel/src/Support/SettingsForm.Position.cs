@@ -1,6 +1,6 @@
-// The manual open-position dialog that the watchlist grids open with a symbol's name (new SettingsForm(name), DataManagerUI2.38.cs,
+// The manual open-position dialog that the watchlist grids open with a symbol's name (new SettingsForm(name), DataManagerUI2.MenuHandlers.cs,
 // DataManagerUIVirtual.24.cs) is in no file of the tree: written from its callers. Its amount box becomes the position's quantity
-// and its balance box the average price (DataManagerUI2.48.cs, DataManagerUIVirtual.33.cs), read when the dialog completes.
+// and its balance box the average price (DataManagerUI2.RowLoadClosures.cs, DataManagerUIVirtual.33.cs), read when the dialog completes.
 // The name it is given is its title; no sizes or places are known: its boxes and buttons stand in a flow panel filling it.
 using System;
 using System.Windows.Forms;

@@ -22,7 +22,7 @@ namespace Support
 		// are one code, the second with Color.Lime). PickColorPair: 118 red (the down/alert colour on a light canvas, Coral on a
 		// dark one, as DataManagerUIVirtual.2.cs pairs them). PickColor 121, 123 and PickColorPair 119, 121 have no readable
 		// context: they give Color.Empty (the lead's ruling of 12-14; their callers ControlHelpers.cs, ChartSelectionForm.Designer.cs,
-		// DataManagerUI2.30.cs, .40.cs build).
+		// DataManagerUI2.GridRefresh.cs, .ColumnVisibility.cs build).
 		internal static Color PickColor(int key1, char key2)
 		{
 			switch ((key1 ^ key2) - 120)

@@ -19,7 +19,7 @@ namespace Support
     internal static class Currencies
     {
         // A symbol's CurrencyCode is the Name of its currency in the symbol manager's table; the text takes that currency's
-        // Symbol, as the watchlist grid's profit/loss cell does (DataManagerUI2.5.cs).
+        // Symbol, as the watchlist grid's profit/loss cell does (DataManagerUI2.ProfitLoss.cs).
         internal static string ToCurrency(string currencyCode, double value)
         {
             string symbol = null;
@@ -60,9 +60,9 @@ namespace dalmeRel.Resources
     {
         // 90 the row's quantity: SymbolSelection.GetOrderAmount's first argument in the money-management form, beside the
         // average price (as its watchlist-item version reads WatchlistMoneyManagement.Quantity there); 91 the row's range
-        // percent (DataManagerUI2.28.cs writes it into the RangeBarsPercent cell beside RangeBars); 92 the ask
-        // (DataManagerUI2.29.cs reads it as "ask" for the Quotes cell with UpdateUIAskPrice). Two calls read a key otherwise and
-        // are not followed: DataManagerUI2.5.cs puts key 90 in the Change column (so it shows the quantity), and
+        // percent (DataManagerUI2.RangeBars.cs writes it into the RangeBarsPercent cell beside RangeBars); 92 the ask
+        // (DataManagerUI2.RowCellUpdates.cs reads it as "ask" for the Quotes cell with UpdateUIAskPrice). Two calls read a key otherwise and
+        // are not followed: DataManagerUI2.ProfitLoss.cs puts key 90 in the Change column (so it shows the quantity), and
         // DataManagerUI2.Watchlist.cs fills gctLastPriceValue (a column the grid does not build) with key 91.
         internal static double GetRowPriceValue<T0>(T0 row, int keyA, int keyB) where T0 : RowTag
         {

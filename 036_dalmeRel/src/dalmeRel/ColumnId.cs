@@ -1,5 +1,5 @@
 // The watchlist grid's column ids (dalmeRel.ColumnId) are in no file of the tree: the names its callers use.
-// The grid builds its columns under the plain names (DataManagerUI2.4.cs); the row's open P/L is read as ProfitLoss and the
+// The grid builds its columns under the plain names (DataManagerUI2.ColumnTags.cs); the row's open P/L is read as ProfitLoss and the
 // watchlist's rows (DataManagerUI2.Watchlist.cs) fill the gct names of another version: those that stand for a built column
 // are that column (the symbol's name, descriptor, exchange, sector, notes); the others hit no built column.
 namespace dalmeRel

@@ -18,7 +18,7 @@ namespace dalmeRel
         }
 
         private sealed partial class OrderContext {
-            // The sell panel's submit (DataManagerUI2.33.cs), as ChartPanelState.PlaceOrderRequest submits the buy panel's,
+            // The sell panel's submit (DataManagerUI2.ChartPanel.cs), as ChartPanelState.PlaceOrderRequest submits the buy panel's,
             // with the comparison turned round: a trigger price below the row's price makes it a stop order.
             internal void ProcessOrder(OrderRequest e) {
                 OrderParameters.Visible = false;
@@ -65,7 +65,7 @@ namespace dalmeRel
 
 namespace DataFeedUI
 {
-    // Named only by a using static (DataManagerUI2.7.cs) and in no file of the tree; no member of it is used there.
+    // Named only by a using static (DataManagerUI2.ChartGroups.cs) and in no file of the tree; no member of it is used there.
     internal static class DataFeedUIExtensions
     {
     }

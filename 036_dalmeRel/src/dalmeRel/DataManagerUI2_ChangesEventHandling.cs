@@ -130,7 +130,7 @@ namespace dalmeRel
 
             // Second bars need their own feed flag, checked separately from tick bars.
             // DatafeedFeatures has no bit for second bars (SecondBars): they are checked as tick data, as SetAllTimeframe
-            // (DataManagerUI2.27.cs) checks Second beside Ticks.
+            // (DataManagerUI2.DragDrop.cs) checks Second beside Ticks.
             if (pair.Periodicity == Periodicity.Second
                 && !features.HasFlag(DatafeedFeatures.TickHistoricalData))
                 return;

@@ -1,5 +1,5 @@
 // The dialog in which the watchlist grids let the user pick several of the connected feeds (new FrmSelectDatafeedMultiple(null),
-// ShowDialog, GetSelection: DataManagerUI2.16.cs, DataManagerUIVirtual.14.cs) is in no file of the tree (038's class of that name
+// ShowDialog, GetSelection: DataManagerUI2.SymbolAdding.cs, DataManagerUIVirtual.14.cs) is in no file of the tree (038's class of that name
 // holds only call wrappers): written from its callers, as a checked list of DataManager.ConnectedDataFeeds. No sizes or places
 // are known: the list and its buttons stand in a flow panel filling it.
 using System;

@@ -39,7 +39,7 @@ namespace dalmeRel.Resources
 		}
 
 		// One behaviour: its two calls give the same key (338 ^ 270 = 120 ^ 36 = 92, read as the family's other proxies read
-		// theirs). The built call (DataManagerUI2.7.cs) returns on true and clears the flag after its load, so it answers whether
+		// theirs). The built call (DataManagerUI2.ChartGroups.cs) returns on true and clears the flag after its load, so it answers whether
 		// the flag was already held (the load runs once it takes the flag); DataManagerUIVirtual.17.cs (left out) reads it the
 		// other way round.
 		internal static bool TryLockBool<T0>(T0 flag, bool checkValue, bool newValue, int keyA, int keyB) where T0 : ThreadSafeBool
@@ -94,7 +94,7 @@ namespace dalmeRel.Resources
 			}
 		}
 
-		// The obfuscated inequality of the two parameters: DataManagerUI2.45.cs reads the broker account of the first one when
+		// The obfuscated inequality of the two parameters: DataManagerUI2.Closures.cs reads the broker account of the first one when
 		// it holds (its comment: "when broker parameters exist").
 		internal static bool AreBrokerOrdersEqual<T0, T1>(T0 first, T1 second, int keyA, int keyB) where T0 : BrokerOrderParameters where T1 : BrokerOrderParameters
 		{
@@ -109,7 +109,7 @@ namespace dalmeRel.Resources
 
 	internal static partial class ctlChart
 	{
-		// The depth-of-market window for a row's symbol; isExisting tells a window already open (DataManagerUI2.39.cs opens it
+		// The depth-of-market window for a row's symbol; isExisting tells a window already open (DataManagerUI2.BookWindows.cs opens it
 		// with frmBook.CreateBook the same way).
 		internal static FrmBaseDOM CreateBookForm<T0>(T0 symbol, double price, ref bool isExisting, int keyA, int keyB) where T0 : SymbolSelection
 		{
@@ -151,7 +151,7 @@ namespace Support
 			return DataManager.SelectDataFeed(defaultDataFeed);
 		}
 
-		// The column's tooltip: the header tooltip shows the column's header text with it (DataManagerUI2.23.cs).
+		// The column's tooltip: the header tooltip shows the column's header text with it (DataManagerUI2.GridEvents.cs).
 		internal static string GetColumnText<T0>(T0 column, int keyA, int keyB) where T0 : GridColumn
 		{
 			return column.ToolTip;
@@ -204,7 +204,7 @@ namespace dalmeRel
 				return count;
 			}
 
-			// The per-row callback on the grid's own thread (DataManagerUI2.8.cs): nothing in the tree says what it did.
+			// The per-row callback on the grid's own thread (DataManagerUI2.UIData.cs): nothing in the tree says what it did.
 			internal void ResetState()
 			{
 			}

@@ -27,8 +27,8 @@ namespace dalmeRel.Resources
 		}
 
 		// 38 the currency symbol: DataManagerUI2.Watchlist.cs hands it to ControlHelpers.SetCurrencySymbol (the cell's
-		// CurrencySymbol), and DataManagerUI2.5.cs replaces it with the order currency's Symbol when that one is known.
-		// Cases 37 (a key for the symbol's entries, DataManagerUI2.39.cs, .45.cs) and 39 (the currency code column) are not written.
+		// CurrencySymbol), and DataManagerUI2.ProfitLoss.cs replaces it with the order currency's Symbol when that one is known.
+		// Cases 37 (a key for the symbol's entries, DataManagerUI2.BookWindows.cs, .Closures.cs) and 39 (the currency code column) are not written.
 		internal static string GetSymbolName<T0>(T0 symbol, int keyA, int keyB) where T0 : SymbolSelection
 		{
 			switch ((keyA ^ keyB) - 38)
@@ -50,7 +50,7 @@ namespace dalmeRel.Resources
 			row.AutoSetRangeBarsPercent();
 		}
 
-		// Every caller returns early when it is true, beside a Disposing check (DataManagerUI2.48.cs pairs the same check with
+		// Every caller returns early when it is true, beside a Disposing check (DataManagerUI2.RowLoadClosures.cs pairs the same check with
 		// a literal IsDisposed): the control is disposed.
 		internal static bool IsControlVisible<T0>(T0 control, char keyA, char keyB) where T0 : Control
 		{
@@ -288,7 +288,7 @@ namespace Support
 		}
 
 		// 75 disposing: each caller returns on it beside the IsDisposed check (literal or frmWatchlistMoneyManagement.IsControlVisible).
-		// Cases 76, 77 and 78 (the price box and DOM window checks in DataManagerUI2.17.cs, .23.cs, .48.cs, DataManagerUIVirtual.3.cs) are not pinned: they give false like any unknown key (the lead's ruling of 12-14; DataManagerUI2's pieces build).
+		// Cases 76, 77 and 78 (the price box and DOM window checks in DataManagerUI2.GridReload.cs, .GridEvents.cs, .RowLoadClosures.cs, DataManagerUIVirtual.3.cs) are not pinned: they give false like any unknown key (the lead's ruling of 12-14; DataManagerUI2's pieces build).
 		internal static bool IsControlReady<T0>(T0 control, int keyA, char keyB) where T0 : Control
 		{
 			switch ((keyA ^ keyB) - 75)

@@ -7,7 +7,7 @@ namespace dalmeRel.Resources
 	internal static partial class frmWatchlistLoadFromPortfolio
 	{
 		// A file dialog on the folder with the filter; the chosen file name, or "" when none is chosen. The callers that save
-		// (DataManagerUI2.9/.10/.19, left out) use the same name: which dialog their keys pick is not known.
+		// (DataManagerUI2.ListFiles/.Templates/.ColumnLayout, left out) use the same name: which dialog their keys pick is not known.
 		internal static T0 ShowOpenOrSaveDialog<T0, T1, T2>(T0 filter, T1 folder, T2 title, int keyA, char keyB) where T0 : class
 		{
 			using (var dlg = new OpenFileDialog { Filter = filter as string, InitialDirectory = folder as string, Title = title as string })
