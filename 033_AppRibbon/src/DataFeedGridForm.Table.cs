@@ -1,6 +1,6 @@
 namespace App.Ribbon
 {
-    // The string table of DataFeedGridForm.DecryptString (DataFeedGridForm.5.cs)
+    // The string table of DataFeedGridForm.DecryptString (DataFeedGridForm.Decryption.cs)
     // is not in the source: it is written as zeros (long enough for the furthest offset its callers give), so the
     // decoder gives no text.
     internal sealed partial class DataFeedGridForm

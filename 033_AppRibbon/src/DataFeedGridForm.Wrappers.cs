@@ -3,7 +3,7 @@ namespace App.Ribbon
     /// <summary>
     /// String decoder and wrapper that the start and the resource classes call on this form; the
     /// decoder's string table is not in the source, so it returns no text.
-    /// AreStringsEqual is moved here from the left-out piece DataFeedGridForm.5.cs.
+    /// AreStringsEqual is moved here from the left-out piece DataFeedGridForm.Decryption.cs.
     /// </summary>
     internal sealed partial class DataFeedGridForm : DevComponents.DotNetBar.Metro.MetroForm
     {

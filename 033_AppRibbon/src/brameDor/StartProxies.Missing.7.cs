@@ -251,7 +251,7 @@ namespace brameDor.Resources.Forms
 
         // Key-switched by key XOR salt (twin lines in MainRibbonForm.33.2.cs): 114 OnHologramComplete += (SubscribeEvents),
         // 115 OnSetRecalculationProcess -= (UnsubscribeEvents): the panel's OnSelectWhatIfStrategy and OnSelectComparisonStrategy (the
-        // handler removed at 115 is the one SubscribeEvents adds to OnSelectComparisonStrategy, DataFeedGridForm.5.cs).
+        // handler removed at 115 is the one SubscribeEvents adds to OnSelectComparisonStrategy, DataFeedGridForm.Decryption.cs).
         [SecuritySafeCritical]
         internal static void UpdateSelectComparisonHandler<T0, T1>(T0 strategy, T1 handler, int key, char salt) where T0 : global::IxroLio.Strategy.Controls.ctlStrategy where T1 : class
         {
