@@ -31,7 +31,7 @@ namespace App.Ribbon
         }
 
         /// <summary>
-        /// The welcome page's close button (WelcomePanel.3.cs): closes the tab that hosts the start's welcome page
+        /// The welcome page's close button (WelcomePanel.Wrappers.cs): closes the tab that hosts the start's welcome page
         /// (a WelcomePanel docked by CreateDockContainer), as the start closes a tab (CloseDockItem).
         /// </summary>
         internal void CloseWelcomePage()
@@ -44,7 +44,7 @@ namespace App.Ribbon
         }
 
         /// <summary>
-        /// The welcome page's tutorial button (WelcomePanel.2.cs): opens the tutorial link, as its twin OnTutorialClick
+        /// The welcome page's tutorial button (WelcomePanel.ButtonHandlers.cs): opens the tutorial link, as its twin OnTutorialClick
         /// (WelcomeControl.2.cs); the link is a hidden text.
         /// </summary>
         internal void ShowTutorial()

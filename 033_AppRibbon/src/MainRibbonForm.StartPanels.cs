@@ -15,7 +15,7 @@ using brameDor.Resources.Forms.Ribbon;
 namespace App.Ribbon
 {
     // The start's panel openers its ribbon and welcome handlers call (MainRibbonForm.ChartApplyClicks/ChartMenuClicks/MenuSelections/SymbolSelection/ChartPanels/ButtonClosures.cs,
-    // WelcomePanel.2/3.cs) and the strategy-file opener. Their bodies stand only in other versions' pieces, which dock through
+    // WelcomePanel.ButtonHandlers/Wrappers.cs) and the strategy-file opener. Their bodies stand only in other versions' pieces, which dock through
     // CreateDockItem/DockSide (OpenDpdPanel/OpenMarketStrategyPanel: 50.4.cs, 63.2.cs; CreateStrategyView:
     // CreateStrategyControl in 29.2.cs/22.4.cs; LoadChartsOnStartup: LoadChartsFromRibbon in 61.4.cs;
     // ScanStrategyFolder: LoadStrategyFolderAsync in 22.4.cs, the welcome buttons' twins in WelcomeControl.3.cs).

@@ -8,8 +8,8 @@ namespace App.Ribbon
     {
         // Not pinned by any caller: the designer wires these ten handlers (tutorial, support, release notes, docs, forum, setup,
         // download, feedback, guide and contact buttons) and no file holds their bodies. Their siblings in WelcomePanel.cs and
-        // WelcomePanel.2.cs each open a web page whose address is hidden text or call one owner method; nothing pins which page or
-        // method each of these serves (WelcomePanel.3.cs's owner handlers serve the buttons' open actions), so they do nothing.
+        // WelcomePanel.ButtonHandlers.cs each open a web page whose address is hidden text or call one owner method; nothing pins which page or
+        // method each of these serves (WelcomePanel.Wrappers.cs's owner handlers serve the buttons' open actions), so they do nothing.
         private void OnTutorialButtonClick(object p, EventArgs e)
         {
         }
@@ -30,7 +30,7 @@ namespace App.Ribbon
         {
         }
 
-        // The portfolio tile: as each tile's click creates what its open action (WelcomePanel.3.cs) opens from a file (a chart,
+        // The portfolio tile: as each tile's click creates what its open action (WelcomePanel.Wrappers.cs) opens from a file (a chart,
         // a watchlist, a strategy), this one's open action imports portfolio files (OnExportClick, ShowOpenDialog) and its click
         // opens a new portfolio panel (OpenPortfolioPanel), with the same disable, refresh and hide steps as its siblings.
         private void OnNoticeButtonClick(object p, EventArgs e)
