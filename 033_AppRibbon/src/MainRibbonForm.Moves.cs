@@ -34,7 +34,7 @@ namespace App.Ribbon
         }
     }
 
-    // The messages-level read IcebergSettingsPanel.2.cs makes, moved from WelcomeControl.3.cs (left out; the start
+    // The messages-level read IcebergSettingsPanel.Options.cs makes, moved from WelcomeControl.3.cs (left out; the start
     // writes the level with RibbonOverSpreadScanner.SaveMessagesLevel, StartProxies.Missing.11.cs).
     internal sealed partial class WelcomeControl : UserControl
     {

@@ -1,4 +1,4 @@
-// Call wrappers that the start's code calls and no file held (IcebergSettingsPanel.2.cs, IcebergStrategyPanel.Designer.cs,
+// Call wrappers that the start's code calls and no file held (IcebergSettingsPanel.Options.cs, IcebergStrategyPanel.Designer.cs,
 // MainForm.DataFeeds/Events/WindowForwarding/ChartHandlers.cs, MainRibbonForm.ActiveChart/PortfolioOpening/PortfolioTab/StrategySearch/TradesTab/OpenStrategies/TimeframeTab/AccountToolsTab/PairMonitor/Closing/IndicatorMenus/WatchlistView/ActiveDock/PanelOpeners/ChartApplyClicks/PortfolioMenus/MenuSelections/PremiumClicks/SymbolSelection/OptionInputs/RibbonState/OptimizeTabState/OptionChain/AccountTiles/OrderFilters/WatchlistReportTabs/ToggleHandlers/FeedReconnect/RedrawHandlers.cs,
 // MainRibbonForm.AlertSection.cs, MainRibbonForm.Constructor.cs, MainRibbonForm.ToolHandlers.cs, MainTabbedForm.cs, WelcomeForm.cs,
 // WatchlistSettingsPanel.cs, GlobalWorkspace.cs, frmMain.IcebergStrategy.cs, frmMainCore2ExEx.DynObfusc.cs). Each pinned one does what
@@ -14,7 +14,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal partial class RibbonOverSpreadScanner
     {
-        // The messages level is written where IcebergSettingsPanel.2.cs reads it back (WelcomeControl.ComputeWorkerCount under its
+        // The messages level is written where IcebergSettingsPanel.Options.cs reads it back (WelcomeControl.ComputeWorkerCount under its
         // keys 653/719 returns beeSettings.IB.FutureChainMode).
         [SecuritySafeCritical]
         internal static void SaveMessagesLevel(int level, int key, char salt)
@@ -1370,7 +1370,7 @@ namespace brameDor
 
 namespace App.Ribbon
 {
-    // The proxy host IcebergSettingsPanel.2.cs calls (in no file).
+    // The proxy host IcebergSettingsPanel.Options.cs calls (in no file).
     internal static partial class GenericCaller
     {
         // Three path parts (the install folder, a folder and a file) made one path, empty when no such file is there (the caller then

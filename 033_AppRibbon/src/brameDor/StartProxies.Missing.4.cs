@@ -508,7 +508,7 @@ namespace App.Ribbon
 {
     internal partial class OrderConfirmationPanel
     {
-        // Key-switched by key XOR salt. 101: the strategy defaults group's canvas (IcebergSettingsPanel.2.cs), which 009's
+        // Key-switched by key XOR salt. 101: the strategy defaults group's canvas (IcebergSettingsPanel.Options.cs), which 009's
         // StrategySettingsPanel.cs, the same designer, sets plainly to Color.Transparent. No twin pins the other keys: they
         // return Color.Empty.
         [SecuritySafeCritical]
