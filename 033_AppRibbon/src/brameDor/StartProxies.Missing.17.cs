@@ -20,7 +20,7 @@ namespace brameDor
     {
         // Key-switched, by key XOR salt (the scheme StreamExtensions.ReadControlFlags shows). 70: in
         // the designers, right after the children's frmAbout.PrepareControl, where the plain twin
-        // PowerSavingsPanel.2.cs calls this.SuspendLayout() (the designers end with
+        // PowerSavingsPanel.Decoder.cs calls this.SuspendLayout() (the designers end with
         // this.ResumeLayout(false)); CtlSettingsMessages.cs's designer call at the same place gives
         // 771. 72: right after frmConnectDataFeed.InvalidateControl, where the plain twins
         // MainRibbonForm.15.4.cs and 63.2.cs call Update(). 71 (MainForm.Events.cs OnShown, MainForm.Closing.cs
@@ -47,7 +47,7 @@ namespace brameDor
     internal partial class frmAbout
     {
         // Key-switched like MainWindowWorkspace.HideControl. 58: in the designers, where the plain
-        // twin PowerSavingsPanel.2.cs calls layoutPanel.SuspendLayout() before this.SuspendLayout().
+        // twin PowerSavingsPanel.Decoder.cs calls layoutPanel.SuspendLayout() before this.SuspendLayout().
         // 59 (MainForm.ChartHandlers.cs, MainRibbonForm.MenuSelections.cs, outside the designers) is pinned by nothing.
         [SecuritySafeCritical]
         internal static void PrepareControl<T0>(T0 control, int key, int salt) where T0 : Control
