@@ -6,7 +6,7 @@
 // OptionsItemsHolder (81.3.cs), StatusPanel.ColumnSet (Ribbon.Options.cs), Program (Program.2.cs) and ColumnLayoutForm
 // (ColumnLayoutForm.cs); WatchlistPanel.ExpiryFilter stands in no file (WatchlistPanel in MainRibbonForm.WatchlistPanel.cs).
 // Users: MainRibbonForm.OptionChainTab.Designer.cs, MainRibbonForm.SkewChartsTab.cs, MainRibbonForm.OrdersTab.cs, MainTabbedForm.cs, SettingsView.cs, SuperGridView.cs,
-// WelcomeForm.cs, WelcomeView.2.cs, RibbonTPO.cs. The decoders' tables are not in the source, so the keys are never read.
+// WelcomeForm.cs, WelcomeView.AutoSave.cs, RibbonTPO.cs. The decoders' tables are not in the source, so the keys are never read.
 
 namespace App.Ribbon
 {
