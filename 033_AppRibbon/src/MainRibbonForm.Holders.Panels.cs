@@ -19,7 +19,7 @@ namespace App.Ribbon
         }
         internal sealed partial class ActionSet
         {
-            // Whether the filter combos act (the constructor creates it enabled; frmMain.Ribbon.2.cs reads IsEnabled).
+            // Whether the filter combos act (the constructor creates it enabled; frmMain.Ribbon.PremiumFilters.cs reads IsEnabled).
             private brameDor.Resources.Forms.Ribbon.RibbonTPO.RibbonTabSelection activation;
 
             // The series, signal and moneyness filter combos whose selected ComboItem the handlers read; their builder is in no file.
