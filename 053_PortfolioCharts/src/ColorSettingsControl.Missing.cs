@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The one-argument debug log the importers and SecurityFactory.2 call
-    // (as SuspendedContextPair.LogDebug's DebugFormat) and the selection's expiry ChartPartControl.8.2 returns, which no file
+    // (as SuspendedContextPair.LogDebug's DebugFormat) and the selection's expiry ChartPartControl.ChartState returns, which no file
     // holds; the trailing keys are obfuscation and are not read.
     internal sealed partial class ColorSettingsControl
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The strategy's margin offset ChartPartControl.2 adds up (ImportHelper's
+    // The strategy's margin offset ChartPartControl.Histogram adds up (ImportHelper's
     // GetStrategyOffset, the same keys) and the realized vega ChartPointRangeForm.4 adds to the unrealized one, which no file holds.
     internal static partial class GridFontHelper
     {

@@ -3,7 +3,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The custom labels' start ChartPartControl.2 and
+    // The custom labels' start ChartPartControl.Histogram and
     // PortfolioChartControl2.2 set, and GreeksSettingsControl.LoadSettings' picker setter and negative-values colour, which
     // no file holds.
     internal sealed partial class HistogramSettingsView

@@ -18,7 +18,7 @@ namespace PortfolioCharts
         internal static string ConcatStrings(string first, string second, int key1, int key2) => string.Concat(first, second);
     }
 
-    // ChartPartControl.7's accumulator colour: the strategy's own colour (as the twin closure in CryptoPRO.Portfolio reads
+    // ChartPartControl.Selectors's accumulator colour: the strategy's own colour (as the twin closure in CryptoPRO.Portfolio reads
     // ChartPartControl.GetContextColor, Color).
     internal sealed partial class SecurityAdjuster
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The focus ChartPartControl.8.3 moves to its owner (as its twin
+    // The focus ChartPartControl.ChartCacheContext moves to its owner (as its twin
     // PortfolioChartControl3.TryFocusControl, on the same key xor), which no file holds.
     internal sealed partial class PieChartSettingsPanel
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The axis title colour ChartPartControl.5 sets (as the twin
+    // The axis title colour ChartPartControl.Styling sets (as the twin
     // PortfolioSettingsPanel2.SetAxisTitleColor) and the type OptionsDialog's designer hands a decoder as key (it carries
     // nothing), which no file holds.
     internal sealed partial class PortfolioChartControl3

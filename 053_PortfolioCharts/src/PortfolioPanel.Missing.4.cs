@@ -3,7 +3,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 namespace PortfolioCharts
 {
     // The point text setter its bar fill calls, which no file holds; the
-    // twin lines in ChartPartControl.3 set point.Label to the same value text (or date and value) before they
+    // twin lines in ChartPartControl.SliderEvents set point.Label to the same value text (or date and value) before they
     // switch the shown label off.
     internal sealed partial class PortfolioPanel
     {

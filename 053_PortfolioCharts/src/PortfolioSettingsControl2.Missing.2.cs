@@ -5,7 +5,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The wrappers ChartPartControl.5, PortfolioCharts.bd and
+    // The wrappers ChartPartControl.Styling, PortfolioCharts.bd and
     // PortfolioHistoryControl.Settings (a control's back colour, the gradient's first colour beside the chart's
     // BackSecondaryColor), PortfolioCharts.bd/PortfolioExposureSettingsControl (the exposure grid colour),
     // PortfolioHistoryControl.Settings (the negative colour its cells take for values not above zero),

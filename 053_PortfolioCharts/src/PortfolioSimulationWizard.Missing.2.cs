@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The margins histogram's exclude-zero setting ChartPartControl.2 reads,
+    // The margins histogram's exclude-zero setting ChartPartControl.Histogram reads,
     // which no file holds.
     internal sealed partial class PortfolioSimulationWizard
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The strategy value ChartPartControl.2's margins histogram bars take,
+    // The strategy value ChartPartControl.Histogram's margins histogram bars take,
     // which no file holds (reading: the strategy's margin, as ChartPartControl.designer's GetStrategyValue reads first). The
     // keys are not read.
     internal sealed partial class PortfolioSimulationWizard

@@ -3,7 +3,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The axis line colour ChartPartControl.5, PortfolioCharts.bd and
+    // The axis line colour ChartPartControl.Styling, PortfolioCharts.bd and
     // PortfolioHistoryControl.Settings set through this class, which no file holds.
     internal sealed partial class PortfolioSimulationWizard
     {

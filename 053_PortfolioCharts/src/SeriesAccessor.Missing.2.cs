@@ -2,7 +2,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The portfolio's grouping period ChartPartControl.7.3 tests (SeriesAccessor)
+    // The portfolio's grouping period ChartPartControl.GreeksLoading tests (SeriesAccessor)
     // and SeriesPartControl.8 tests (ValuePickerForm), as PortfolioRecord.GetGroupingPeriod reads it; no file holds them there.
     internal sealed partial class SeriesAccessor
     {

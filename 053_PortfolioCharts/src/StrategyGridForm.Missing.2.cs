@@ -4,7 +4,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The wrappers ChartPartControl.7.3 and ColorSettingsControl call on this
+    // The wrappers ChartPartControl.GreeksLoading and ColorSettingsControl call on this
     // class and no file holds: a date's day (the expiry keys when not grouped by month, as its comment says); the history colour
     // pickers 1 and 3 saved (keys' xor 29 the background top, 30 the foreground, as picker 3 loads through GetForegroundColor
     // and the pickers run in the settings' order - a reading).

@@ -5,7 +5,7 @@ namespace IxroLio.Portfolio.Simulation.Views
 {
     // The history view's colours PortfolioSettingsControl3's load reads under one name,
     // told apart by the keys' xor in the settings' order (its pickers go top, bottom, foreground, as PortfolioSettingsPanel2's legs
-    // pickers): 29 the background top, 28 the foreground; the margins view's background top colour ChartPartControl.5 gives the chart's
+    // pickers): 29 the background top, 28 the foreground; the margins view's background top colour ChartPartControl.Styling gives the chart's
     // control (its bottom colour goes to the chart's secondary colour, as the twin PortfolioCharts.bd); the group column a hidden column
     // is still refreshed for (PortfolioPartControl, as the twin PortfolioViewForm tests IsGroupColumn) and the 3D chart's auto refresh
     // ctlAnalysis.ui sets before it selects the chart (as the twin SimulationAnalysisView), which no file holds.

@@ -10,7 +10,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class ChartPartControl
     {
-        // Fields ApplyChartStyling and SaveChartImage (ChartPartControl.5.cs) read under obfuscated
+        // Fields ApplyChartStyling and SaveChartImage (ChartPartControl.Styling.cs) read under obfuscated
         // names that no piece declares; they stand here as their own fields. The portfolio is the one the Portfolio
         // setter keeps (ChartPartControl.cs), read here under another name.
         private PortfolioData Ⴈ => this.portfolioData;
@@ -21,7 +21,7 @@ namespace PortfolioCharts
         private Series Ⴃ;
         private Series Ⴓ;
 
-        /// <summary>The chart and its series as ChartPartControl.5.cs reads them through jx.</summary>
+        /// <summary>The chart and its series as ChartPartControl.Styling.cs reads them through jx.</summary>
         private sealed class ChartViewSet
         {
             public Chart ChartView;
@@ -80,7 +80,7 @@ namespace PortfolioCharts
         public Series CurrentSeries;
         public Control PreviousFocus;
 
-        // ChartPartControl.2.cs and .3.cs read the designer's chart and the strategy value cache
+        // ChartPartControl.Histogram.cs and .SliderEvents.cs read the designer's chart and the strategy value cache
         // (which ChartPartControl.cs creates and clears) under these names.
         public Chart Chart => this.chart;
         public ConcurrentDictionary<string, double> StrategyValues => this.cacheDictionary;
