@@ -1,4 +1,4 @@
-// The logger names 053's GridPartControl.4, ChartPointRangeForm.2,
+// The logger names 053's GridPartControl.4, ChartPointRangeForm.HistogramUpdate,
 // StrategyChartPart.4 and ctlStrategyPropertiesGrid.Property call; each writes to the Main log like the members above.
 using System;
 

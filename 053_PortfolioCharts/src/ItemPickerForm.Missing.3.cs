@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // Two strategy figures ChartPointRangeForm.3/.4 read through
+    // Two strategy figures ChartPointRangeForm.HistogramRefresh/.ChartRefresh read through
     // ItemPickerForm, which no file holds. GetRealizedExposure is the realized delta added to the unrealized exposure (as the
     // gamma and vega rows there add their realized twins); reading: GetPositionValue, the first of the five figures a bar
     // needs one of, is the strategy's portfolio value.

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The tidy axis bound ChartPointRangeForm.6 takes (calneVo's NiceNumber with its
+    // The tidy axis bound ChartPointRangeForm.AxisLimits takes (calneVo's NiceNumber with its
     // rounding flag, as BloombergStrategyImporter.ComputeAdjustedValue, whose key types its caller's do not fit), which no file holds.
     internal static partial class JsonNetSerializer
     {

@@ -33,7 +33,7 @@ namespace galdaLio.Strategies
         public double GetAbsolute() => Math.Abs(MarginBaseline);
         public double GetGreeksWeight() => Math.Abs(MarginAdjusted);
 
-        // ChartPointRangeForm.2/.3 order the strategies by first expiry and underlying; reading: the beta-weighted figures
+        // ChartPointRangeForm.HistogramUpdate/.HistogramRefresh order the strategies by first expiry and underlying; reading: the beta-weighted figures
         // are the portfolio value, the 1% gamma and theta.
         public DateTime Expiration => GetPreferredExpiryDateTime();
         public double BetaNetLiq => PortfolioValue;
