@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The method BloombergImportForm.5 calls on each rate row before posting the rates, held only by the other version
+    // The method BloombergImportForm.Construction calls on each rate row before posting the rates, held only by the other version
     // (CurrencyRateControl.2.cs, left out): the direct rate goes back to the currency.
     internal sealed partial class CurrencyRateControl
     {

@@ -24,12 +24,12 @@ namespace IxroLio.Portfolio.Properties
             public GridColumn TickerColumn;
             public GridColumn NameColumn;
             public GridColumn LabelColumn;
-            // BloombergImportForm.5.cs casts it to SuperTabControl; .2 uses TabControl as one.
+            // BloombergImportForm.Construction.cs casts it to SuperTabControl; .RatesLoading uses TabControl as one.
             public Control Tabs;
             public SuperTabControl TabControl;
             public TextBoxX UserTextBox;
             public IContainer Chart;
-            // Only its Count is read (BloombergImportForm.2.cs); nothing pins the element type.
+            // Only its Count is read (BloombergImportForm.RatesLoading.cs); nothing pins the element type.
             public ICollection Securities;
         }
     }

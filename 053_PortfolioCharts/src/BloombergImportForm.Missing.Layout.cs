@@ -6,7 +6,7 @@ using beeUI;
 
 namespace PortfolioCharts
 {
-    // The layout BloombergImportForm.5's constructor calls and the grid's
+    // The layout BloombergImportForm.Construction's constructor calls and the grid's
     // BeginEdit handler it hooks, which no file holds; from the form's other pieces (the fields they use, RefreshGridRows'
     // five cells in column order, SelectRatesTab's rates tab at index 1 and its currency rows counted as Securities, as
     // src/BloombergImportForm.cs counts its currency controls) and its twins (that file's InitializeComponent); no texts.
