@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The view settings' hedge history chart settings ChartPartControl2.5
+    // The view settings' hedge history chart settings ChartPartControl2.HedgeSettings
     // reads (as PortfolioViewHedgeHistoryDataSettings), which no file holds.
     internal sealed partial class ExposureSettingsView
     {

@@ -5,7 +5,7 @@ using galdaLio.Portfolio;
 namespace PortfolioCharts
 {
     // The index clamp CashFlowChartPanel.5 applies (the smaller of two) and the hedge
-    // history chart's accent colour ChartPartControl2.5 reads beside the positive one (the settings' negative colour), which no file holds.
+    // history chart's accent colour ChartPartControl2.HedgeSettings reads beside the positive one (the settings' negative colour), which no file holds.
     internal sealed partial class HistoryChartForm
     {
         internal static int MinimumOf(int first, int second, int key1, char key2) => Math.Min(first, second);

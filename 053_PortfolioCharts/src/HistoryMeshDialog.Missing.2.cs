@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The hedge history entry's non-hedge delta share ChartPartControl2.2.2
+    // The hedge history entry's non-hedge delta share ChartPartControl2.Redraw
     // plots as its trend series, which no file holds; the keys are obfuscation and are not read.
     internal sealed partial class HistoryMeshDialog
     {

@@ -5,8 +5,8 @@ namespace PortfolioCharts
 {
     // The text appends ixrolio.portfolio_decompiled and GridPartControl.10 chain,
     // the grid's check-box switch GridPartControl.12 sets (as OptionsDialog.SetShowCheckBox) and the hedge history values
-    // ChartPartControl2.2.2 plots (the keys' xor 94 the price series, 95 the volume, 96 the drawdown: the non-hedge series and the
-    // hedge drawdown, paired by colour with the mark-to-market and unrealized settings as ChartPartControl2.5 says); no file holds them.
+    // ChartPartControl2.Redraw plots (the keys' xor 94 the price series, 95 the volume, 96 the drawdown: the non-hedge series and the
+    // hedge drawdown, paired by colour with the mark-to-market and unrealized settings as ChartPartControl2.HedgeSettings says); no file holds them.
     sealed internal partial class PortfolioColorSettingsControl2
     {
         internal static T1 AppendText<T0, T1>(T1 builder, T0 text, char key1, char key2) where T1 : class => (builder as StringBuilder).Append(text) as T1;

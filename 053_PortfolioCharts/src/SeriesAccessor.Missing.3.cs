@@ -4,7 +4,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The wrappers ChartPartControl2.2.2/.3.2 and HedgeHistoryChartPart's
+    // The wrappers ChartPartControl2.Redraw/.HedgeHistory and HedgeHistoryChartPart's
     // designer call on SeriesAccessor and no file holds: the periodicity's title (PeriodicityPair.ToString), a point's date
     // label (the axis label, as the twin BloombergImportApplier.SetCustomAxisLabels sets for HedgeHistoryChartPart's points)
     // and the hedge history's volume series value (NonHedgeUnRealized, as ChartPartControl2's volume series reads it).

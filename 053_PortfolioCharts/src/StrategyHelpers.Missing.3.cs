@@ -2,8 +2,8 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The hedge history's equity series value ChartPartControl2.2.2 plots
-    // (HedgeMarkToMarket: the series ChartPartControl2.5 colours with MarkToMarket beside the non-hedge price series) and the
+    // The hedge history's equity series value ChartPartControl2.Redraw plots
+    // (HedgeMarkToMarket: the series ChartPartControl2.HedgeSettings colours with MarkToMarket beside the non-hedge price series) and the
     // report's per-symbol divisor ixrolio.portfolio_decompiled reads (reading: the symbol's hedge weight, 0 when it has none);
     // no file holds them.
     internal static partial class StrategyHelpers

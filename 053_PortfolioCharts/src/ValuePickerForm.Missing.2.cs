@@ -1,4 +1,4 @@
-// The running-average wrapper ChartPartControl.ChartState's CacheClosure.Normalize calls on ValuePickerForm, which no file holds; as ChartPartControl2.7's XAverage(0.0, 50).
+// The running-average wrapper ChartPartControl.ChartState's CacheClosure.Normalize calls on ValuePickerForm, which no file holds; as ChartPartControl2.Construction's XAverage(0.0, 50).
 using calneVo;
 
 namespace PortfolioCharts
