@@ -2,7 +2,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The Greeks settings ChartPanel.7 reads for its third mode (the modes Unset,
+    // The Greeks settings ChartPanel.Settings reads for its third mode (the modes Unset,
     // Primary, Secondary take the view settings' unrealized, realized and totals Greeks in their order; the first is
     // PortfolioChartControl2.GetGreeksSettings' UnRealizedGreeks); no file holds the class.
     internal static partial class BaseItemHelper

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The label option ChartPanel.2's designer sets on the date axis (its end
+    // The label option ChartPanel.Layout.Designer sets on the date axis (its end
     // labels shown, as the twin ChartExportControl.7's designer sets the same axis directly), which no file holds; the keys are
     // obfuscation and are not read.
     internal static partial class BindingHelper

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // A strategy's theta ChartPanel.3 plots in its theta series (beside
+    // A strategy's theta ChartPanel.UnsetMode plots in its theta series (beside
     // GallalorImport.GetVegaMeasure's vega), which no file holds.
     internal static partial class BloombergCurrencyForm
     {

@@ -3,7 +3,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The holder ChartPanel.7 calls as BloombergCurrencyForm (the greeks chart's
+    // The holder ChartPanel.Settings calls as BloombergCurrencyForm (the greeks chart's
     // gradient bottom colour), which no file holds.
     internal static partial class BloombergCurrencyForm
     {

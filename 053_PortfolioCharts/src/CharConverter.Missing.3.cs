@@ -3,8 +3,8 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // ChartPanel.7's primary-mode greeks settings (the realized ones;
-    // Unset and Secondary take the others), ChartPanel.8's export time stamp and ChartPanel's designer series test, which
+    // ChartPanel.Settings's primary-mode greeks settings (the realized ones;
+    // Unset and Secondary take the others), ChartPanel.ImageExport's export time stamp and ChartPanel's designer series test, which
     // no file holds.
     internal static partial class CharConverter
     {

@@ -4,7 +4,7 @@ using galdaLio.Portfolio;
 namespace PortfolioCharts
 {
     // The chart's series SeriesPartControl binds by index and the
-    // greeks settings ChartPanel.7 draws in its unset mode (UnRealizedGreeks, as the twin PortfolioChartControl2.GetGreeksSettings
+    // greeks settings ChartPanel.Settings draws in its unset mode (UnRealizedGreeks, as the twin PortfolioChartControl2.GetGreeksSettings
     // reads); no file holds them on ChartAccess.
     internal static partial class ChartAccess
     {

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // Decoder-key types ctlMesh.InitializeComponent
-    // (ChartNameType), ChartPanel.2.Designer (ValuePickerForm.DelegateCache) and PayoffAnalysisControl.7.2
+    // (ChartNameType), ChartPanel.Layout.Designer (ValuePickerForm.DelegateCache) and PayoffAnalysisControl.7.2
     // (StrategyHedgeForm.NameSortCache) pass to the string decoders; they carry nothing and no file holds them.
     internal sealed class ChartNameType
     {

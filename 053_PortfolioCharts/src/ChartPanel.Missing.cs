@@ -2,7 +2,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // The key ChartPanel.3 orders the strategies by (their name, as ChartPanel.2
+    // The key ChartPanel.UnsetMode orders the strategies by (their name, as ChartPanel.PrimaryMode
     // orders the same bars), which no file holds.
     internal sealed partial class ChartPanel
     {

@@ -1,9 +1,9 @@
 namespace PortfolioCharts
 {
-    // A strategy bar label's colour ChartPanel.3 reads (the strategy's colour,
-    // as ChartPanel.2 colours the same labels) and the greeks view's colours ChartPanel.7 reads under one name, told apart by the
-    // keys' xor: 83 the disabled colour (ChartPanel.5 gives it a disabled series' legend cell), 84 the negative colour (the
-    // labels of values below zero, ChartPanel.5/.8), which no file holds.
+    // A strategy bar label's colour ChartPanel.UnsetMode reads (the strategy's colour,
+    // as ChartPanel.PrimaryMode colours the same labels) and the greeks view's colours ChartPanel.Settings reads under one name, told apart by the
+    // keys' xor: 83 the disabled colour (ChartPanel.SliderEvents gives it a disabled series' legend cell), 84 the negative colour (the
+    // labels of values below zero, ChartPanel.SliderEvents/.ImageExport), which no file holds.
     internal static partial class ColorReader
     {
         internal static System.Drawing.Color ReadColor<T0>(T0 strategy, char key1, char key2) where T0 : galdaLio.Strategies.StrategyContext => strategy.Color;

@@ -3,7 +3,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace IxroLio.Portfolio.Import
 {
-    // The grid line and axis label colour setters ChartPanel.7 and
+    // The grid line and axis label colour setters ChartPanel.Settings and
     // ChartPartControl3.3 call, which no file holds.
     public partial class GallalorImportPhysical
     {

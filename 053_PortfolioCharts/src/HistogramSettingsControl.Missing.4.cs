@@ -3,7 +3,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The chart's second back colour ChartPanel.7 sets (the gradient's bottom),
+    // The chart's second back colour ChartPanel.Settings sets (the gradient's bottom),
     // which no file holds.
     internal sealed partial class HistogramSettingsControl
     {

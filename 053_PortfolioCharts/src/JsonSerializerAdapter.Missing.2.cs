@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The test ChartPanel.8 puts the portfolio's name through before it
+    // The test ChartPanel.ImageExport puts the portfolio's name through before it
     // names the image file (as its twin ChartPointRangeForm.ImageSaving's string.IsNullOrEmpty), which no file holds.
     internal sealed partial class JsonSerializerAdapter
     {

@@ -1,11 +1,11 @@
-// Members PayoffAnalysisControl's built copy (.14, .7, .3.3) and ChartPanel.2's designer use and no file holds.
+// Members PayoffAnalysisControl's built copy (.14, .7, .3.3) and ChartPanel.Layout.Designer use and no file holds.
 using Nevron.Chart;
 
 namespace PortfolioCharts
 {
     internal sealed partial class PayoffAnalysisControl
     {
-        // decoder key type (ChartPanel.2's designer); .13's private one is another version's
+        // decoder key type (ChartPanel.Layout.Designer); .13's private one is another version's
         internal sealed class SimulationWorker
         {
         }

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The strategy's realized vega ChartPanel.3 plots per strategy, which no
+    // The strategy's realized vega ChartPanel.UnsetMode plots per strategy, which no
     // file holds.
     internal sealed partial class PortfolioCorrelationPanel
     {

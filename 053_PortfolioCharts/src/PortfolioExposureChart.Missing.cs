@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The types ChartPanel.2's designer, OptionsDialog's designer and PortfolioView2
+    // The types ChartPanel.Layout.Designer, OptionsDialog's designer and PortfolioView2
     // hand their decoders as keys (typeof), which no file holds; they carry nothing.
     internal sealed class PortfolioExposureChart
     {

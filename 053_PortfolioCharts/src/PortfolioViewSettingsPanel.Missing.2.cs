@@ -4,7 +4,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The series fill ChartPanel.8 sets after its border and the year
+    // The series fill ChartPanel.ImageExport sets after its border and the year
     // SeriesPartControl.8 keys its months by, which no file holds.
     internal sealed partial class PortfolioViewSettingsPanel
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The series points ChartPanel.8 and ChartPanel's designer walk,
+    // The series points ChartPanel.ImageExport and ChartPanel's designer walk,
     // which no file holds.
     internal static partial class ResourceLookup
     {

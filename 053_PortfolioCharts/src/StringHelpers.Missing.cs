@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The series' label colour ChartPanel.8 sets (the greeks' foreground,
+    // The series' label colour ChartPanel.ImageExport sets (the greeks' foreground,
     // before each point's own) and the task factory SeriesPartControl starts its recalculation on, which no file holds.
     internal static partial class StringHelpers
     {

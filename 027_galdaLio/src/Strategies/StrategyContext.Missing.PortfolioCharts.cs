@@ -16,7 +16,7 @@ namespace galdaLio.Strategies
         // AnalysisChartControl.10 marks the settings of a new context.
         public StrategySettings GetDefaultStrategySettings() => Settings;
 
-        // reading: ChartPanel.4 adds them to Delta/Gamma/Vega as StrategyChartPart.4 adds MktGreeksEffect: the greeks' un-realized effect.
+        // reading: ChartPanel.SecondaryMode adds them to Delta/Gamma/Vega as StrategyChartPart.4 adds MktGreeksEffect: the greeks' un-realized effect.
         public double NetDelta => UnRealizedDelta;
         public double NetGamma => UnRealizedGamma;
         public double NetVega => UnRealizedVega;

@@ -1,8 +1,8 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // The measure's name PortfolioAnalysisControl.3 titles the value axis with
-    // (as the twin PayoffAnalysisControl.7 titles it) and the greeks view's positive colour ChartPanel.7 gives the labels of values
-    // from zero up (ChartPanel.5/.8), which no file holds.
+    // (as the twin PayoffAnalysisControl.7 titles it) and the greeks view's positive colour ChartPanel.Settings gives the labels of values
+    // from zero up (ChartPanel.SliderEvents/.ImageExport), which no file holds.
     internal sealed partial class ctlStrategiesQuickAlerts
     {
         internal static string GetMeasureTitle(galdaLio.Analysis.AnalysisMeasureType measure, int key1, int key2)
