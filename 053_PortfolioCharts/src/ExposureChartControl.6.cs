@@ -22,7 +22,7 @@ namespace PortfolioCharts
         public void SaveChartImage()
         {
             string filename = $"portfolio-{DateTime.Now:yyyyMMdd-HHmmss}";
-            // The image is named after the portfolio (as ChartPartControl4.5 names its saved image).
+            // The image is named after the portfolio (as ChartPartControl4.Settings names its saved image).
             if (!string.IsNullOrEmpty(portfolioData?.Name))
                 filename = portfolioData.Name;
             // Suffix applies to both names, e.g. "portfolio-20240105-143000-chart.png".

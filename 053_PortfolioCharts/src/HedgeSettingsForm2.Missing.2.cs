@@ -2,7 +2,7 @@ namespace PortfolioCharts
 {
     // The wrappers the histograms call on HedgeSettingsForm2 and no file
     // holds: a chart area's X axis (CashFlowChartPanel.5 reads its minimum and maximum), an axis minimum
-    // (ctlExpositionByExpiryHistogram sets 0 before the maximum, as ChartPartControl4.4 does) and the cash-flow settings'
+    // (ctlExpositionByExpiryHistogram sets 0 before the maximum, as ChartPartControl4.Scale does) and the cash-flow settings'
     // positive value colour (CashFlowChartPanel.6's label colour for non-negative points).
     internal sealed partial class HedgeSettingsForm2
     {

@@ -4,7 +4,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 namespace PortfolioCharts
 {
     // The second background colour HedgeHistoryChartPart.3 gives its chart after
-    // the first (as the twin ChartPartControl4.6 sets BackColor, then BackSecondaryColor), which no file holds.
+    // the first (as the twin ChartPartControl4.Layout sets BackColor, then BackSecondaryColor), which no file holds.
     internal sealed partial class HistogramSettingsControl
     {
         internal static void ApplyChartValue(Chart chart, Color color, int key1, int key2) => chart.BackSecondaryColor = color;

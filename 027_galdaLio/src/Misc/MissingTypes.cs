@@ -72,7 +72,7 @@ namespace galdaLio.Portfolio
         public int TheoreticalTransparency = 255;
         public int StrategyAdjustedTransparency = 255;
         public int PortfolioAdjustedTransparency = 255;
-        // The names 053's charts and settings panels (HistogramSettingsView, ChartPartControl4.5, PortfolioSettingsPanel)
+        // The names 053's charts and settings panels (HistogramSettingsView, ChartPartControl4.Settings, PortfolioSettingsPanel)
         // give the grid (row 5) and the two background colours.
         public Color GridColor { get => BorderColor; set => BorderColor = value; }
         public Color BackgroundColor => BackgroundTopColor;
@@ -102,7 +102,7 @@ namespace galdaLio.Portfolio
                 ExcludeZeroStrategies = br.ReadBoolean()
             };
         }
-        // The flag ChartPartControl4.2 drops filtered strategies by (reading: ExcludeZeroStrategies, the settings' only
+        // The flag ChartPartControl4.Histogram drops filtered strategies by (reading: ExcludeZeroStrategies, the settings' only
         // exclusion flag, which the histogram settings view edits).
         public bool ShowFilter => ExcludeZeroStrategies;
     }

@@ -1,5 +1,5 @@
 // The PortfolioData members 053's StrategyChartPart.8/.9,
-// PortfolioAnalysisControl.8, StrategyPartControl and ChartPartControl4.2 call (Title: the existing field, made public), each the existing member of the
+// PortfolioAnalysisControl.8, StrategyPartControl and ChartPartControl4.Histogram call (Title: the existing field, made public), each the existing member of the
 // same meaning. This version holds no currency conversion setting: ConvertCurrency is off and the rate is 1.
 namespace galdaLio.Portfolio
 {

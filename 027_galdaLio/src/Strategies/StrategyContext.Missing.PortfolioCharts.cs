@@ -27,7 +27,7 @@ namespace galdaLio.Strategies
         // ChartPartControl3 orders and names the strategies by it.
         public string rStrategyIdentification => Name;
 
-        // reading: ChartPartControl4.2's margins histogram: the filter hides inactive strategies; bars are the absolute
+        // reading: ChartPartControl4.Histogram's margins histogram: the filter hides inactive strategies; bars are the absolute
         // baseline and adjusted margins.
         public bool IsFiltered(bool includeHidden) => !IsActive;
         public double GetAbsolute() => Math.Abs(MarginBaseline);
