@@ -3,7 +3,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // CashFlowChartPanel.6's minor-grid colour (keys 85: the top
+    // CashFlowChartPanel.Styling's minor-grid colour (keys 85: the top
     // background, as ChartPartControl.5.4's twin sets minor grids) and its grid text colour (84: the foreground), which no
     // file holds.
     internal partial class CashFlowValueResolver

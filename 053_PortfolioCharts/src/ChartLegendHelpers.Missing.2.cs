@@ -2,7 +2,7 @@ using System;
 
 namespace PortfolioCharts
 {
-    // The dividend date's month CashFlowChartPanel.9 groups by, which no file holds.
+    // The dividend date's month CashFlowChartPanel.HistogramRun groups by, which no file holds.
     internal partial class ChartLegendHelpers
     {
         internal static int GetMonth(ref DateTime date, int key1, int key2) => date.Month;

@@ -2,7 +2,7 @@ namespace PortfolioCharts
 {
     using System.Windows.Forms.DataVisualization.Charting;
 
-    // The chart's titles and legends CashFlowChartPanel.6 colours, which no
+    // The chart's titles and legends CashFlowChartPanel.Styling colours, which no
     // file holds.
     internal static partial class ChartTextHelper
     {

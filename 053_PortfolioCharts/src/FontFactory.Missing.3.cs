@@ -2,7 +2,7 @@ using System;
 
 namespace PortfolioCharts
 {
-    // The sign of a position's quantity CashFlowChartPanel.9 picks its side by,
+    // The sign of a position's quantity CashFlowChartPanel.HistogramRun picks its side by,
     // which no file holds.
     internal static partial class FontFactory
     {

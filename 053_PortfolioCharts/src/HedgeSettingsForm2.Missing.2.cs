@@ -1,9 +1,9 @@
 namespace PortfolioCharts
 {
     // The wrappers the histograms call on HedgeSettingsForm2 and no file
-    // holds: a chart area's X axis (CashFlowChartPanel.5 reads its minimum and maximum), an axis minimum
+    // holds: a chart area's X axis (CashFlowChartPanel.AxisScale reads its minimum and maximum), an axis minimum
     // (ctlExpositionByExpiryHistogram sets 0 before the maximum, as ChartPartControl4.Scale does) and the cash-flow settings'
-    // positive value colour (CashFlowChartPanel.6's label colour for non-negative points).
+    // positive value colour (CashFlowChartPanel.Styling's label colour for non-negative points).
     internal sealed partial class HedgeSettingsForm2
     {
         internal static System.Windows.Forms.DataVisualization.Charting.Axis ႣႳ<T0>(T0 area, int key1, char key2) where T0 : System.Windows.Forms.DataVisualization.Charting.ChartArea => area.AxisX;

@@ -4,7 +4,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The index clamp CashFlowChartPanel.5 applies (the smaller of two) and the hedge
+    // The index clamp CashFlowChartPanel.AxisScale applies (the smaller of two) and the hedge
     // history chart's accent colour ChartPartControl2.HedgeSettings reads beside the positive one (the settings' negative colour), which no file holds.
     internal sealed partial class HistoryChartForm
     {

@@ -2,7 +2,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The Y axis label format CashFlowChartPanel.5 sets from the scaled maximum (as
+    // The Y axis label format CashFlowChartPanel.AxisScale sets from the scaled maximum (as
     // it sets AxisY2's LabelStyle.Format directly), which no file holds.
     internal static partial class LabelStyleSetter
     {

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The legend test ChartPartControl.3.2 skips series by and the
-    // portfolio's disabled-strategy test ctlPortfolio, CashFlowChartPanel.9 and PortfolioChartControl.8 run, which no file holds.
+    // portfolio's disabled-strategy test ctlPortfolio, CashFlowChartPanel.HistogramRun and PortfolioChartControl.8 run, which no file holds.
     internal sealed partial class PortfolioTabView2
     {
         internal static bool IsLegendVisible<T0>(T0 series, char key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.DataPointCustomProperties => series.IsVisibleInLegend;

@@ -2,7 +2,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The enabled test CashFlowChartPanel.5 makes on each series before it scales an
+    // The enabled test CashFlowChartPanel.AxisScale makes on each series before it scales an
     // axis (as the plain series.Enabled test of its second pass), which no file holds.
     internal abstract partial class SecurityImporterBase
     {

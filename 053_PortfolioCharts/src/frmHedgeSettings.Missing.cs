@@ -4,7 +4,7 @@ using galdaLio.Portfolio;
 
 namespace IxroLio.Portfolio.Resources.Forms
 {
-    // The income-call colour CashFlowChartPanel.6 colours its series with,
+    // The income-call colour CashFlowChartPanel.Styling colours its series with,
     // the bottom background colour ChartPartControl2.HedgeSettings gives its exposition panel and chart (the top one goes to the chart panel),
     // the update PortfolioAnalysisControl.2 runs every 100 points, the grid text GridPartControl.12 sets and the file-name
     // cleaning PortfolioGridControl2.7 runs on its base name; no file holds them.

@@ -1,4 +1,4 @@
-// Stand-in for System.Windows.Forms.DataVisualization: a point's label tooltip (053's CashFlowChartPanel.3 and
+// Stand-in for System.Windows.Forms.DataVisualization: a point's label tooltip (053's CashFlowChartPanel.ChartEvents and
 // ChartExportControl.2 set it).
 namespace System.Windows.Forms.DataVisualization.Charting
 {

@@ -4,7 +4,7 @@ using galdaLio.Strategies;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The wrappers CashFlowChartPanel.6 (a series' border colour),
+    // The wrappers CashFlowChartPanel.Styling (a series' border colour),
     // ChartPointRangeForm.HistogramRefresh/.ChartRefresh (a strategy's delta, and its unrealized delta beside the realized one), ExposureChartControl (an
     // option's delta) and ColorSettingsControl (the history chart's second colour, which GallalorImport.GetHistoryDataColor reads
     // back) call, which no file holds; the keys are obfuscation and are not read.

@@ -7,8 +7,8 @@ namespace IxroLio.Portfolio.Resources.Controls
     // The wrappers callers name on this class and no file holds: the
     // portfolio's Monte Carlo days (AnalysisChartControl.3, as ctlGreeksHistogram.Missing.4's SetMontecarloDays); the breakdown
     // panel's picker 5 saved where ChartTextHelper.ႤႳ loads it from (same keys' xor 6, the underlyings' income); the larger
-    // of two ints (CashFlowChartPanel.5, PortfolioGridControl2.10: every call, keys' xor 58, clamps or widens upwards); the
-    // scaled label format (CashFlowChartPanel.5, as its next lines' Extensions.ScaleString); a point's Tag (ChartPanel.ImageExport
+    // of two ints (CashFlowChartPanel.AxisScale, PortfolioGridControl2.10: every call, keys' xor 58, clamps or widens upwards); the
+    // scaled label format (CashFlowChartPanel.AxisScale, as its next lines' Extensions.ScaleString); a point's Tag (ChartPanel.ImageExport
     // reads it as the point's value); the chart's titles (PortfolioChartControl2.2); the measure's title (as the twin
     // ctlStrategiesQuickAlerts.GetMeasureTitle); the date test SeriesPartControl.8 skips past dividends and expiries with
     // (strict, as the twins BloombergImportForm.CompareDates and ExecutionHelper.IsBefore its sister panel uses).

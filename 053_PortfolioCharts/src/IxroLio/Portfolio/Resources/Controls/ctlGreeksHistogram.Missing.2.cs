@@ -4,7 +4,7 @@ using galdaLio.Portfolio;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // Wrappers CashFlowChartPanel.6 (minor grids, as GetMajorGrid),
+    // Wrappers CashFlowChartPanel.Styling (minor grids, as GetMajorGrid),
     // ChartPartControl2.HedgeHistory (the periodicity's interval) and ColorSettingsControl (pickers 1 and 8, saved as the top background
     // and the realized colour) call, which no file holds.
     internal static partial class ctlGreeksHistogram
