@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The label option ChartPanel.Layout.Designer sets on the date axis (its end
-    // labels shown, as the twin ChartExportControl.7's designer sets the same axis directly), which no file holds; the keys are
+    // labels shown, as the twin ChartExportControl.Layout's designer sets the same axis directly), which no file holds; the keys are
     // obfuscation and are not read.
     internal static partial class BindingHelper
     {

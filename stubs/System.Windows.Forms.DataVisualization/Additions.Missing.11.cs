@@ -1,5 +1,5 @@
 // Stand-in for System.Windows.Forms.DataVisualization: a point's label tooltip (053's CashFlowChartPanel.ChartEvents and
-// ChartExportControl.2 set it).
+// ChartExportControl.Histogram set it).
 namespace System.Windows.Forms.DataVisualization.Charting
 {
 	public partial class DataPointCustomProperties
