@@ -3,7 +3,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The importers' positive-value check (SecurityFactory.3, BloombergSecurityImporter.5:
+    // The importers' positive-value check (SecurityFactory.3, BloombergSecurityImporter.StockCreation:
     // a strike, point value or barrier that fails it skips the row; the name ႰႰ is the same check, its keys' xor is IsPositive's 36), the
     // legs' background top colour PortfolioSettingsPanel2 saves (read back from the same picker) and the option's underlying price
     // SecurityFactory.4 sets, which no file holds.

@@ -3,7 +3,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // The strategy checks and date format BloombergStrategyImporter and SecurityImporterBase call; a strategy no longer usable is a disposed one, as the twin BloombergSecurityImporter.4 tests.
+    // The strategy checks and date format BloombergStrategyImporter and SecurityImporterBase call; a strategy no longer usable is a disposed one, as the twin BloombergSecurityImporter.SecurityCreation tests.
     internal partial class CashFlowValueResolver
     {
         internal static bool IsClosed<T0>(T0 context, char key1, char key2) where T0 : StrategyContext

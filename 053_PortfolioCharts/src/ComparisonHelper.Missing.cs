@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The wrappers BloombergSecurityImporter.3 and SecurityFactory call on
+    // The wrappers BloombergSecurityImporter.SecurityImport and SecurityFactory call on
     // ComparisonHelper (a decoder-key type) and no file holds: a negative delta rejects the row (as its comment says);
     // the exotic kind's text comparison (as PortfolioTabsControl.AreStringsEqual); the new underlying is added to the context
     // (as the twin BloombergImportApplier.4 after AbortDownloadThread). The trailing keys are obfuscation.

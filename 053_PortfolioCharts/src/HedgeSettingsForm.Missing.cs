@@ -5,7 +5,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // The description split BloombergSecurityImporter.2 reads, the
+    // The description split BloombergSecurityImporter.UnderlyingBuilding reads, the
     // payoff template's top background PayoffColorPanel writes, the history file SecurityPricer loads and the grid panel
     // options the grid parts set, which no file holds. ApplyGridPanelOptions is one name for several setters, told apart
     // by the keys: the twin PayoffAnalysisControl.12 sets the alternate row style and hides the row headers where .14 calls

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The NaN test BloombergSecurityImporter.2 makes on a row's sizes and
+    // The NaN test BloombergSecurityImporter.UnderlyingBuilding makes on a row's sizes and
     // the three-argument name SecurityFactory.5 formats, which no file holds.
     sealed internal partial class PortfolioColorSettingsControl2
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The imported symbol's name SecurityFactory and BloombergSecurityImporter.2 set
+    // The imported symbol's name SecurityFactory and BloombergSecurityImporter.UnderlyingBuilding set
     // (as the twin Proxies.Missing SetSymbolName, whose type arguments and keys differ from these calls'), which no file holds.
     internal sealed partial class PortfolioSettingsPanel4
     {

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The double-barrier kind SecurityFactory.4's touch import sorts its
-    // rows into (and .5 and BloombergSecurityImporter.2 take as a decoder key), which no file holds.
+    // rows into (and .5 and BloombergSecurityImporter.UnderlyingBuilding take as a decoder key), which no file holds.
     internal enum ExoticKind
     {
         Unknown,

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The decoder-key types BloombergSecurityImporter.3, SimulationSettingsPanel and
+    // The decoder-key types BloombergSecurityImporter.SecurityImport, SimulationSettingsPanel and
     // SecurityFactory.2 take (typeof), which no file holds; they carry nothing.
     internal sealed partial class SimulationAnalysisView
     {

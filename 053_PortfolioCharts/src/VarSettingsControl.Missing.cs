@@ -5,7 +5,7 @@ using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {
-    // The wrappers BloombergSecurityImporter.2, SecurityFactory/.5 and
+    // The wrappers BloombergSecurityImporter.UnderlyingBuilding, SecurityFactory/.5 and
     // RegionCodeMap call as VarSettingsControl (a security's symbol, a future's underlying, the lower of a pair, a region's
     // name), which no file holds.
     internal sealed partial class VarSettingsControl
