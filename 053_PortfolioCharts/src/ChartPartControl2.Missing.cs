@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The debug log line BloombergSecurityImporter.UnderlyingBuilding/.3 and SecurityFactory/.2
+    // The debug log line BloombergSecurityImporter.UnderlyingBuilding/.SecurityImport and SecurityFactory/.2
     // write through ChartPartControl2 (as its twin SeriesStyle.LogDebug in 008), which no file holds.
     internal sealed partial class ChartPartControl2
     {

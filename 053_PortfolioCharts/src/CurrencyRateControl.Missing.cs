@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The import rule's pattern BloombergSecurityImporter.UnderlyingBuilding/.3 match the
+    // The import rule's pattern BloombergSecurityImporter.UnderlyingBuilding/.SecurityImport match the
     // category with (as the twin BloombergStrategyImporter2.GetRegex) and the event's panel StrategyPartControl.5 tests,
     // which no file holds; the keys are not read.
     internal sealed partial class CurrencyRateControl

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // Two types the importers' decoders take as keys (SecurityImporterBase, BloombergStrategyImporter.3), which no
+    // Two types the importers' decoders take as keys (SecurityImporterBase, BloombergStrategyImporter.CashAndSwaps), which no
     // file holds.
     internal sealed class ExportKey { }
 

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The log proxies BloombergStrategyImporter.4 and SecurityImporterBase call when they skip a row or the
+    // The log proxies BloombergStrategyImporter.OptionsAndBonds and SecurityImporterBase call when they skip a row or the
     // downloader fails: logged as errors, as the twins
     // (ctlSimulationSummary.LogFormat, LabelStyleSetter.LogMessage).
     internal partial class LoggerHelper

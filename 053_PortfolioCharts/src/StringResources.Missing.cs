@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The message lookup BloombergStrategyImporter.2 calls; its table of
+    // The message lookup BloombergStrategyImporter.UnderlyingUpdate calls; its table of
     // texts is not in the source: it returns no text.
     internal static class StringResources
     {

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Import
 {
-    // The symbol name BloombergStrategyImporter.4 puts in a deposit's name, as its setter PortfolioGridControl.
+    // The symbol name BloombergStrategyImporter.OptionsAndBonds puts in a deposit's name, as its setter PortfolioGridControl.
     // SetSymbolName writes it, and a nested type a decoder takes as key.
     public static partial class CsvImport
     {

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Import
 {
-    // The name format BloombergStrategyImporter.3 gives a barrier option.
+    // The name format BloombergStrategyImporter.CashAndSwaps gives a barrier option.
     public static partial class GallalorImport
     {
         internal static string FormatWithArgs<T0>(T0 format, object[] args, int key1, char key2) where T0 : class

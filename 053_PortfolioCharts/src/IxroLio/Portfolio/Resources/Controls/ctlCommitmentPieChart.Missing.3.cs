@@ -4,9 +4,9 @@ using galdaLio;
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // The wrappers the importers (BloombergImportApplier.4,
-    // BloombergUnderlyingFactory.4, BloombergSecurityImporter.UnderlyingBuilding/.3, SecurityFactory.2) and ChartDashboardControl.4 call on this
+    // BloombergUnderlyingFactory.4, BloombergSecurityImporter.UnderlyingBuilding/.SecurityImport, SecurityFactory.2) and ChartDashboardControl.4 call on this
     // class, which no file holds: the date tests their comments and twins name, the security's expiry (as ChartSettingsHelper.
-    // SetExpiryDate) and the analysis price-percent flag (as the twin BloombergStrategyImporter.2 sets it).
+    // SetExpiryDate) and the analysis price-percent flag (as the twin BloombergStrategyImporter.UnderlyingUpdate sets it).
     internal sealed partial class ctlCommitmentPieChart
     {
         internal static bool IsAfter(DateTime date, DateTime limit, int key1, char key2) => date > limit;
