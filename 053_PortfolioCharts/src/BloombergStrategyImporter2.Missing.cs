@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // . The wrappers BloombergStrategyImporter2.2 calls under obfuscated names
+    // . The wrappers BloombergStrategyImporter2.UnderlyingCreation calls under obfuscated names
     // and no file holds, as its twins read the same in plain code (BloombergStrategyImporter.UnderlyingUpdate: the import and multiplier
     // rules, their patterns matched against the row's note, UseDeltaRatio; BloombergStrategyImporter.OptionsAndBonds: the future's
     // underlying). The trailing keys are obfuscation.

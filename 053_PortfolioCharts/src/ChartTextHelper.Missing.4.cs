@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The price digits and the symbol BloombergStrategyImporter sets and reads on a new currency cross, as the twin BloombergStrategyImporter2.4 (SetFixedPriceDecimalDigits).
+    // The price digits and the symbol BloombergStrategyImporter sets and reads on a new currency cross, as the twin BloombergStrategyImporter2.SecurityCreation (SetFixedPriceDecimalDigits).
     internal static partial class ChartTextHelper
     {
         internal static void SetPrecision<T0>(T0 security, int digits, int key1, int key2) where T0 : galdaLio.Security

@@ -3,7 +3,7 @@ using elbeRen;
 
 namespace PortfolioCharts
 {
-    // The absolute value and payment-side wrappers the strategy importers call (Math.Abs as the twin BloombergStrategyImporter2.4 and 051's twin), and the nested type a decoder takes as key.
+    // The absolute value and payment-side wrappers the strategy importers call (Math.Abs as the twin BloombergStrategyImporter2.SecurityCreation and 051's twin), and the nested type a decoder takes as key.
     internal partial class PortfolioAnalysisControl2
     {
         internal sealed class StrategyMarginAccumulator { }

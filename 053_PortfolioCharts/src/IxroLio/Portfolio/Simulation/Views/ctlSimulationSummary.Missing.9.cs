@@ -4,7 +4,7 @@ namespace IxroLio.Portfolio.Simulation.Views
     {
         /// <summary>
         /// The importer a BloombergStrategyImporter2 keeps for the simulation summary it is tied to
-        /// (BloombergStrategyImporter2.5.cs creates it and sets Importer). No file held the class.
+        /// (BloombergStrategyImporter2.Positions.cs creates it and sets Importer). No file held the class.
         /// </summary>
         internal sealed class SimulationSummaryData
         {

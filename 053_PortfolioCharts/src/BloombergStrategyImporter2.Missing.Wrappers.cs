@@ -15,7 +15,7 @@ namespace PortfolioCharts
 
 namespace PortfolioCharts
 {
-    // The rates headers and their ticker patterns BloombergStrategyImporter2.5 matches a ticker against.
+    // The rates headers and their ticker patterns BloombergStrategyImporter2.Positions matches a ticker against.
     internal partial class ChartLegendHelpers
     {
         internal static object GetRatesHeaders<T0>(T0 data, char key1, char key2) where T0 : galdaLio.BloombergImport.DbBloombergData
@@ -38,7 +38,7 @@ namespace IxroLio.Portfolio.Properties
 
 namespace PortfolioCharts
 {
-    // The description split and the culture its coupon parse falls back to (BloombergStrategyImporter2.2).
+    // The description split and the culture its coupon parse falls back to (BloombergStrategyImporter2.UnderlyingCreation).
     internal sealed partial class HedgeColorSettingsControl
     {
         internal static object SplitText<T0>(T0 text, char[] separators, System.StringSplitOptions options, int key1, int key2) where T0 : class
@@ -58,7 +58,7 @@ namespace PortfolioCharts
 
 namespace IxroLio.Portfolio.Resources
 {
-    // The security type test BloombergStrategyImporter2.2 picks the builder by (one key pair throughout: equality).
+    // The security type test BloombergStrategyImporter2.UnderlyingCreation picks the builder by (one key pair throughout: equality).
     internal sealed partial class Import
     {
         internal static bool ႠႠ<T0, T1>(T0 left, T1 right, char key1, int key2) where T0 : class where T1 : class
