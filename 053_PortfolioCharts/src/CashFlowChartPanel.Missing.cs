@@ -7,7 +7,7 @@ namespace PortfolioCharts
     // What CashFlowChartPanel.cs calls and no file holds, as the twin
     // CashFlowChartControl does: the background build's owner and result (INT_FullRedraw sets them, .9's Run fills Data, .10
     // posts it); the shared ratio's tests and values (on dispose any value becomes 0, on redraw a value above zero takes the
-    // 50-step average towards 0, as CashFlowChartControl.5's DelegateCache); the designer no file holds, as the twin
+    // 50-step average towards 0, as CashFlowChartControl.Nested's DelegateCache); the designer no file holds, as the twin
     // CashFlowChartControl.Designer: the chart with two areas, a legend, two titles and twelve series (the six bar
     // series of the constructor's pairs in the upper area, their line series on the lower area's Y2; a reading), the range
     // slider under the chart. No texts.

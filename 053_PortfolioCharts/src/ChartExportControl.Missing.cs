@@ -4,7 +4,7 @@ namespace PortfolioCharts
 {
     // The shared total's tests and values ChartExportControl.cs passes and no
     // file holds: on dispose any value becomes 0, on redraw a value above zero takes the 50-step average towards 0 (as the twin
-    // CashFlowChartControl.5's DelegateCache).
+    // CashFlowChartControl.Nested's DelegateCache).
     internal sealed partial class ChartExportControl
     {
         internal sealed class DelegateCache

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // CashFlowChartControl.5's Normalize step (the 50-step average
+    // CashFlowChartControl.Nested's Normalize step (the 50-step average
     // towards 0, as ExposureChartControl's twin ClampToRange), which no file holds.
     internal sealed partial class SuspendedStrategyPair
     {

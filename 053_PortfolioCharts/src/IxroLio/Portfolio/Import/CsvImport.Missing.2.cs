@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Import
 {
-    // Wrappers the charts call on CsvImport (CashFlowChartControl.2,
+    // Wrappers the charts call on CsvImport (CashFlowChartControl.SeriesEvents,
     // ChartDashboardPart.2, ChartPointRangeForm.AxisLimits, ExposureChartControl.Data, PortfolioAnalysisControl.2, PortfolioChartControl2,
     // PortfolioGridControl2.7), each as its twin elsewhere, which no file holds.
     public static partial class CsvImport
