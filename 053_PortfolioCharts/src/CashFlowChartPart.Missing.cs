@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The decoder-key types PayoffColorPanel, SecurityFactory.3/.5 and the chart state's
-    // label (CashFlowChartPart.7) take (typeof), which no file holds; they carry nothing.
+    // label (CashFlowChartPart.ChartState) take (typeof), which no file holds; they carry nothing.
     internal sealed partial class CashFlowChartPart
     {
         internal sealed class ProjectionCalculator { }

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace PortfolioCharts
 {
-    // The names CashFlowChartPart.3 reads its chart model's fields by (the
+    // The names CashFlowChartPart.SeriesEvents reads its chart model's fields by (the
     // positive label colour the constructor sets beside the bar colour, and the control focused before the chart took focus,
     // which Dispose clears), which no file holds under them.
     internal static partial class ChartCollectionHelper

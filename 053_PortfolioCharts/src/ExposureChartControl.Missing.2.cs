@@ -3,7 +3,7 @@ using galdaLio.Strategies;
 namespace PortfolioCharts
 {
     // The selectors ExposureChartControl.Data hands its sort and its four
-    // dictionaries' AddOrUpdate (an entry already there keeps its value, as the twin CashFlowChartPart.8's (k, v) => v; the
+    // dictionaries' AddOrUpdate (an entry already there keeps its value, as the twin CashFlowChartPart.CashFlowCalculation's (k, v) => v; the
     // strategies in name order), which no file holds.
     internal sealed partial class ExposureChartControl
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // CashFlowChartPart.2's text (its table is not in the source: no
+    // CashFlowChartPart.ChartRefresh's text (its table is not in the source: no
     // text) and the decoder-key types GridPartControl.12 and PayoffSettingsPanel pass, which no file holds.
     internal sealed partial class TextDecoder
     {
