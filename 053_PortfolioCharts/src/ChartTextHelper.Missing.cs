@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The wrappers BreakDownSettingsPanel, ChartDashboardPart.6 and
+    // The wrappers BreakDownSettingsPanel, ChartDashboardPart.Nested and
     // ctlPortfolio.FormsControl call on ChartTextHelper and no file holds. The breakdown panel's pickers 2 and 5 (keys XORed 8
     // and 6) read as its rows run: the two background colours before the foreground (picker 3), and the underlyings' income
     // before the options' income (row 6), as its named rows pair underlyings and options - a reading. The future's

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The cursor ChartDashboardPart.5's designer gives its first two menu
+    // The cursor ChartDashboardPart.ChartSetup's designer gives its first two menu
     // labels (keys' xor 88 both), which no file holds: the hand, as it gives the other menu labels.
     internal partial class ContainerInitializer
     {

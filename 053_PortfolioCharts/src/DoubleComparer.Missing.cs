@@ -3,7 +3,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The line colour ChartDashboardPart.2 gives a new series after its point colour
+    // The line colour ChartDashboardPart.SeriesRebuild gives a new series after its point colour
     // (the border colour, as the twins ChartZoomPanel and PortfolioChartControl2.13 set Color, BorderColor and BorderWidth), which no
     // file holds.
     internal static partial class DoubleComparer

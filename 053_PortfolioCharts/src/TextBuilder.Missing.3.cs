@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The series' chart area CashFlowChartPanel.AxisScale compares with the first
-    // area's name, and the strategy's name ChartDashboardPart.2 puts in a series name (as its twin ChartDashboardControl) and
+    // area's name, and the strategy's name ChartDashboardPart.SeriesRebuild puts in a series name (as its twin ChartDashboardControl) and
     // CryptoPRO.Portfolio's selector reads, which no file holds.
     internal static partial class TextBuilder
     {

@@ -1,4 +1,4 @@
-// The futures price ChartDashboardPart.6 asks ctlSimulationSummary for, which no file holds; as its twin SeriesAccessor.GetFuturePrice.
+// The futures price ChartDashboardPart.Nested asks ctlSimulationSummary for, which no file holds; as its twin SeriesAccessor.GetFuturePrice.
 using System;
 using galdaLio.Underlyings;
 
