@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // A decoder-key type BloombergImportApplier.4 takes (typeof), which no
+    // A decoder-key type BloombergImportApplier.SecurityCreation takes (typeof), which no
     // file holds; the decoder's table is not in the source, so the type holds nothing.
     internal sealed partial class BloombergImportApplier
     {

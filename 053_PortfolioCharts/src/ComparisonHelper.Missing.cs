@@ -3,7 +3,7 @@ namespace PortfolioCharts
     // The wrappers BloombergSecurityImporter.SecurityImport and SecurityFactory call on
     // ComparisonHelper (a decoder-key type) and no file holds: a negative delta rejects the row (as its comment says);
     // the exotic kind's text comparison (as PortfolioTabsControl.AreStringsEqual); the new underlying is added to the context
-    // (as the twin BloombergImportApplier.4 after AbortDownloadThread). The trailing keys are obfuscation.
+    // (as the twin BloombergImportApplier.SecurityCreation after AbortDownloadThread). The trailing keys are obfuscation.
     internal sealed partial class ComparisonHelper
     {
         internal static bool IsNegative(double value, char key1, char key2) => value < 0d;

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The symbol's name BloombergImportApplier.4 sets (as the twin
+    // The symbol's name BloombergImportApplier.SecurityCreation sets (as the twin
     // PortfolioWorkspace.SetSymbolName) and the decoder-key type PortfolioColorSettingsPanel hands its decoder, which no
     // file holds.
     internal abstract partial class SecurityBuilder

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The disposed check on an underlying BloombergImportApplier.4 and
+    // The disposed check on an underlying BloombergImportApplier.SecurityCreation and
     // BloombergUnderlyingFactory.4 make (as the twin HedgeChartControl.IsSecurityDisposed) and the grid's editor cell PortfolioPartControl
     // compares (as CorrelationSettingsControl.GetEditorCell), which no file holds with these keys.
     internal sealed partial class VarSettingsPanel

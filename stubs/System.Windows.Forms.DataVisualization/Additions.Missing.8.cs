@@ -1,5 +1,5 @@
 // Stand-in for System.Windows.Forms.DataVisualization: the label format of any point or series, as the real
-// DataPointCustomProperties holds it (053's PortfolioSettingsPanel2 and BloombergImportApplier.4 set it on points).
+// DataPointCustomProperties holds it (053's PortfolioSettingsPanel2 and BloombergImportApplier.SecurityCreation set it on points).
 namespace System.Windows.Forms.DataVisualization.Charting
 {
 	public partial class DataPointCustomProperties
