@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The symbol name BloombergUnderlyingFactory.4 gives a new selection (as
+    // The symbol name BloombergUnderlyingFactory.SecurityCreation gives a new selection (as
     // its twin PortfolioWorkspace.SetSymbolName) and the data's rates headers its IsImportable walks (as HedgeHistoryPanel.8's
     // twin GetRatesHeaders), which no file holds.
     internal sealed partial class BloombergUnderlyingFactory

@@ -2,7 +2,7 @@ using System;
 
 namespace PortfolioCharts
 {
-    // The dates BloombergImportApplier.SecurityCreation, BloombergUnderlyingFactory.4 and
+    // The dates BloombergImportApplier.SecurityCreation, BloombergUnderlyingFactory.SecurityCreation and
     // ChartDashboardControl.4 read as CharConverter (today, as their twins in 027's PortfolioViewMarginsPieChartSettings give), which no file holds.
     internal static partial class CharConverter
     {

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The disposed check on an underlying BloombergImportApplier.SecurityCreation and
-    // BloombergUnderlyingFactory.4 make (as the twin HedgeChartControl.IsSecurityDisposed) and the grid's editor cell PortfolioPartControl
+    // BloombergUnderlyingFactory.SecurityCreation make (as the twin HedgeChartControl.IsSecurityDisposed) and the grid's editor cell PortfolioPartControl
     // compares (as CorrelationSettingsControl.GetEditorCell), which no file holds with these keys.
     internal sealed partial class VarSettingsPanel
     {
