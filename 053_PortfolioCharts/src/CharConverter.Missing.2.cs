@@ -3,7 +3,7 @@ using System;
 namespace PortfolioCharts
 {
     // The dates BloombergImportApplier.SecurityCreation, BloombergUnderlyingFactory.SecurityCreation and
-    // ChartDashboardControl.4 read as CharConverter (today, as their twins in 027's PortfolioViewMarginsPieChartSettings give), which no file holds.
+    // ChartDashboardControl.Nested read as CharConverter (today, as their twins in 027's PortfolioViewMarginsPieChartSettings give), which no file holds.
     internal static partial class CharConverter
     {
         internal static DateTime GetToday(char key1, int key2) => DateTime.Today;

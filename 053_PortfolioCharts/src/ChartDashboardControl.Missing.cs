@@ -12,7 +12,7 @@ namespace PortfolioCharts
     // The chart handlers and series helpers ChartDashboardControl.cs wires
     // and calls, which none of its pieces holds; read as the twin ChartDashboardPart.SeriesRebuild/.ChartEvents (its axisMaximum, Loaded, Scale,
     // lastAxisMaximum and SelectedIndex are this control's holdings.BarWidth, holdings.IsVisible, lastValue, holdings.Opacity
-    // and lastFocusedIndex, as ChartDashboardControl.2 uses them). The series' colours and widths are set by ApplyState.
+    // and lastFocusedIndex, as ChartDashboardControl.ChartEvents uses them). The series' colours and widths are set by ApplyState.
     internal sealed partial class ChartDashboardControl
     {
         private void RefreshSeries()

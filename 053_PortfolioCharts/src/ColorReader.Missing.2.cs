@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // A future's underlying ChartDashboardControl.4 prices (as 047's and 062's
+    // A future's underlying ChartDashboardControl.Nested prices (as 047's and 062's
     // GetFutureUnderlying), which no file holds.
     internal static partial class ColorReader
     {

@@ -5,7 +5,7 @@ using galdaLio;
 namespace PortfolioCharts
 {
     // The wrappers the importers (BloombergImportApplier.SecurityCreation,
-    // BloombergUnderlyingFactory.SecurityCreation), ChartDashboardControl.4 and SeriesPartControl_2 call on this class, which no file holds
+    // BloombergUnderlyingFactory.SecurityCreation), ChartDashboardControl.Nested and SeriesPartControl_2 call on this class, which no file holds
     // (as StrategyChartPart.GetPriceDecimalDigits, PortfolioWorkspaceControl.FormatDate and Proxies.Missing.2's twins).
     internal sealed partial class JsonSerializerAdapter
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The wrappers ChartDashboardControl.4 and PortfolioPartControl call on SeriesAccessor and no file
+    // The wrappers ChartDashboardControl.Nested and PortfolioPartControl call on SeriesAccessor and no file
     // holds: the option's trading class its net-price call takes (as Option.TheoreticalQuotation passes TradingClass) and the future's price
     // from its underlying (as PortfolioChartControl's futures read GetNetPrice); PortfolioPartControl's grid switch stands where its
     // twin PortfolioGridControl.2 sets AllowSelection. The trailing keys are obfuscation.
