@@ -2,7 +2,7 @@ using System;
 
 namespace PortfolioCharts
 {
-    // The date comparison ChartSettingsHelper.4 and
+    // The date comparison ChartSettingsHelper.SecurityCreation and
     // ExposureChartControl's calculation make ("options expiring before the next monthly expiry are left out"),
     // which no file holds.
     internal sealed partial class GreeksSettingsControl

@@ -4,7 +4,7 @@ using galdaLio;
 
 namespace PortfolioCharts
 {
-    // The disposed test ChartSettingsHelper.4 makes on the
+    // The disposed test ChartSettingsHelper.SecurityCreation makes on the
     // underlying before it adds a security to it, which no file holds.
     internal sealed partial class PortfolioSettingsControl2
     {

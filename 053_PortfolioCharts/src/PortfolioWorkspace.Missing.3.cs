@@ -2,7 +2,7 @@ using DataFeed;
 
 namespace PortfolioCharts
 {
-    // The symbol-name setter ChartSettingsHelper.4 calls on the
+    // The symbol-name setter ChartSettingsHelper.SecurityCreation calls on the
     // symbol it builds for an imported stock or warrant, which no file holds (as PortfolioGridControl.SetSymbolName,
     // whose key types differ from these calls').
     internal sealed partial class PortfolioWorkspace

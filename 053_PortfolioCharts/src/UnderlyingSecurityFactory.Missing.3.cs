@@ -5,7 +5,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The ticker import ChartSettingsHelper.4 and BloombergImportRule.6
+    // The ticker import ChartSettingsHelper.SecurityCreation and BloombergImportRule.6
     // validate through (reading: SecurityImporterBase.ImportBloombergData, the twin BloombergUnderlyingFactory.SecurityCreation calls with
     // the same arguments) and the negative hedge picker's colour GreeksSettingsControl loads (reading: GridColor, the
     // greeks settings' colour no other picker takes; GallalorImportPhysical.SetNegativeHedgeColor saves it); no file holds them.

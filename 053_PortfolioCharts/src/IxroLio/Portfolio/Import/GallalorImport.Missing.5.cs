@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Import
 {
-    // The two-argument format proxy ChartSettingsHelper.4 builds a
+    // The two-argument format proxy ChartSettingsHelper.SecurityCreation builds a
     // warrant's symbol name with (the strike and the expiry in a decoded format), which no file holds (as
     // ctlCashFlowByExpiryHistogram.FormatString, whose key types differ from these calls').
     public static partial class GallalorImport

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The text comparison ChartSettingsHelper.5 and GallalorImport's
+    // The text comparison ChartSettingsHelper.Wrappers and GallalorImport's
     // pieces make (a rate entry's name against the currency, a row's symbol against the strategy, CUSIP or label),
     // which no file holds: whether the two texts are equal.
     internal static partial class ctlGreeksHistogram
