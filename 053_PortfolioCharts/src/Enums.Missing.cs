@@ -53,7 +53,7 @@ namespace PortfolioCharts
     {
         /// <summary>
         /// The key each legend label's Tag holds and the visibility flags are stored under
-        /// (ChartZoomPanel.3.cs reads the eight flags; ChartZoomPanel.4.cs's FlagHolder takes one);
+        /// (ChartZoomPanel.Labels.cs reads the eight flags; ChartZoomPanel.Nested.cs's FlagHolder takes one);
         /// ordered as its twin ChartDashboardPart.LabelKey.
         /// </summary>
         internal enum ItemId

@@ -3,7 +3,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The point colour setter PortfolioChartControl calls on its points and its series and the option's moneyness ChartZoomPanel.3 filters on; no file holds them.
+    // The point colour setter PortfolioChartControl calls on its points and its series and the option's moneyness ChartZoomPanel.Labels filters on; no file holds them.
     internal sealed partial class ItemPickerForm
     {
         internal static void SetColors<T0>(T0 point, Color color, int key1, int key2) where T0 : DataPointCustomProperties

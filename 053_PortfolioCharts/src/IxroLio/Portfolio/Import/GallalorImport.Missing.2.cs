@@ -5,7 +5,7 @@ namespace IxroLio.Portfolio.Import
 {
     // What the charts call on GallalorImport and no file holds: the
     // cut-off dates of the cash-flow run (today, as CharConverter.GetCurrentDate) and the dashboard run (now, as its twin
-    // ChartZoomPanel.4 takes it), a two-argument format, a strategy's vega (ChartPanel.UnsetMode's vega series) and three
+    // ChartZoomPanel.Nested takes it), a two-argument format, a strategy's vega (ChartPanel.UnsetMode's vega series) and three
     // decoder-key types (typeof; they carry nothing).
     public static partial class GallalorImport
     {
