@@ -3,7 +3,7 @@ using AnalysisPointData = galdaLio.Analysis.AnalysisPointData;
 
 namespace PortfolioCharts
 {
-    // The selectors AnalysisChartControl.3 snaps a point by and .10 clears
+    // The selectors AnalysisChartControl.AnalysisPoints snaps a point by and .10 clears
     // and sorts the points by, read as the twins PayoffAnalysisControl.2.3 and .9.3's ExpiryKeyCache read them, and the grid font
     // the FontSettings setter and the grid setup apply (the control's font until a setting is given), which no file holds.
     internal sealed partial class AnalysisChartControl

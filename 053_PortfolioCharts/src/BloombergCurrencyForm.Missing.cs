@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The evaluator input's step AnalysisChartControl.10 sets (its twin
+    // The evaluator input's step AnalysisChartControl.AnalysisWorker sets (its twin
     // PayoffAnalysisControl.10.3 sets the step there), which no file holds.
     internal static partial class BloombergCurrencyForm
     {

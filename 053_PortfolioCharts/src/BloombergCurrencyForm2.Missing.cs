@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The underlying's correlation AnalysisChartControl.10 and
+    // The underlying's correlation AnalysisChartControl.AnalysisWorker and
     // SimulationAnalysisView.7 scale the price range by, which no file holds.
     internal sealed partial class BloombergCurrencyForm2
     {

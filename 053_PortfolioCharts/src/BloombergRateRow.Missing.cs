@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The range's lower end AnalysisChartControl.10 sets (its twin
+    // The range's lower end AnalysisChartControl.AnalysisWorker sets (its twin
     // PayoffAnalysisControl.10.3 sets the minimum there), which no file holds.
     internal sealed partial class BloombergRateRow
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The holder AnalysisChartControl.10 calls as CharConverter (the
+    // The holder AnalysisChartControl.AnalysisWorker calls as CharConverter (the
     // selected input's percent flag, copied to the range's input as its twin PayoffAnalysisControl.10.3 does), which no file holds.
     internal static partial class CharConverter
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The holder AnalysisChartControl.10 calls as ControlBinder (a range's minimum,
+    // The holder AnalysisChartControl.AnalysisWorker calls as ControlBinder (a range's minimum,
     // which it sets as the evaluator input's minimum), which no file holds.
     internal static partial class ControlBinder
     {

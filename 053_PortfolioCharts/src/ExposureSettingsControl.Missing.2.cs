@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // AnalysisChartControl.3's column resize mode and ChartPanel.ImageExport's
+    // AnalysisChartControl.AnalysisPoints's column resize mode and ChartPanel.ImageExport's
     // alpha-applied colour, which no file holds.
     internal sealed partial class ExposureSettingsControl
     {

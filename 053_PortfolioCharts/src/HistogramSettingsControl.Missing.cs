@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The grid element's tag AnalysisChartControl.3 keeps each column's value
+    // The grid element's tag AnalysisChartControl.AnalysisPoints keeps each column's value
     // in, which no file holds.
     internal sealed partial class HistogramSettingsControl
     {

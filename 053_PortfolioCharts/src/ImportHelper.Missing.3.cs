@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The decoder overload AnalysisChartControl.3 calls (type, long
+    // The decoder overload AnalysisChartControl.AnalysisPoints calls (type, long
     // length), which no file holds; its string table is not in the source, so it gives no text.
     internal sealed partial class ImportHelper
     {

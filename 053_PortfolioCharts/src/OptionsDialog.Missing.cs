@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The measure name AnalysisChartControl.4 asks for a
+    // The measure name AnalysisChartControl.AnalysisGrid asks for a
     // galdaLio.Analysis measure, which no file holds; as the designer's overload does for the other enum.
     internal sealed partial class OptionsDialog
     {

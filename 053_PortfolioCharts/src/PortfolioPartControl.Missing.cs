@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The range's centre AnalysisChartControl.3 takes as a dimension's value
+    // The range's centre AnalysisChartControl.AnalysisPoints takes as a dimension's value
     // and copies to a scaled range's centre, and the column edit switch it sets, which no file holds.
     internal sealed partial class PortfolioPartControl
     {

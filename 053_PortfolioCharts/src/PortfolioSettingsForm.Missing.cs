@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The evaluator input's percent flag AnalysisChartControl.10 sets (its
+    // The evaluator input's percent flag AnalysisChartControl.AnalysisWorker sets (its
     // twin PayoffAnalysisControl.10.3 sets the percent flag there), which no file holds.
     internal sealed partial class PortfolioSettingsForm
     {

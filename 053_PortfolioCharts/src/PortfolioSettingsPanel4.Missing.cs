@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The correlation switch AnalysisChartControl.10 reads (the twin
+    // The correlation switch AnalysisChartControl.AnalysisWorker reads (the twin
     // PayoffColorPanel.UsesCorrelation reads the same flag, with keys that do not fit this call), which no file holds.
     internal sealed partial class PortfolioSettingsPanel4
     {

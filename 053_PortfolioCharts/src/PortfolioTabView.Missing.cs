@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The range's upper end AnalysisChartControl.10 sets (its twin
+    // The range's upper end AnalysisChartControl.AnalysisWorker sets (its twin
     // PayoffAnalysisControl.10.3 sets the maximum there), and the ruler's scale break cap PortfolioAnalysisControl.3 styles (its
     // twin PayoffAnalysisControl.5 styles the ruler's three caps), which no file holds.
     internal sealed partial class PortfolioTabView

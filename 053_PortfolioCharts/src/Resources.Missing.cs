@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Properties
 {
-    // The column width AnalysisChartControl.3 gives each result column, and
+    // The column width AnalysisChartControl.AnalysisPoints gives each result column, and
     // the inner major tick style and its length PortfolioAnalysisControl.3 styles (as its twin PayoffAnalysisControl.5 does
     // directly), which no file holds.
     internal sealed partial class Resources

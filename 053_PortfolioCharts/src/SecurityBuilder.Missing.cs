@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The point's analysis date AnalysisChartControl.3 matches as the time
+    // The point's analysis date AnalysisChartControl.AnalysisPoints matches as the time
     // dimension (beside the price, volatility and rate its siblings read), which no file holds.
     internal abstract partial class SecurityBuilder
     {

@@ -424,7 +424,7 @@ namespace PortfolioCharts
             internal DevComponents.DotNetBar.Controls.ProgressBarX ProgressBar;
             internal ProgressBar Progress;
             internal Control ContentPanel;
-            // AnalysisChartControl.4/.cs read these: the grid is the host, the sections built from the positive/negative colours are the prefixes
+            // AnalysisChartControl.AnalysisGrid/.cs read these: the grid is the host, the sections built from the positive/negative colours are the prefixes
             internal Control Host => Grid;
             internal string PositivePrefix => PositiveSection;
             internal string NegativePrefix => NegativeSection;

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The range's step PayoffAnalysisControl.10.3 and AnalysisChartControl.10
+    // The range's step PayoffAnalysisControl.10.3 and AnalysisChartControl.AnalysisWorker
     // hand to the evaluator input as its step, which no file holds.
     internal sealed partial class SimulationSettingsPanel
     {

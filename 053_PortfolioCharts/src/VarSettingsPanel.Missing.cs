@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The range's step count AnalysisChartControl.10 sets (its twin
+    // The range's step count AnalysisChartControl.AnalysisWorker sets (its twin
     // PayoffAnalysisControl.10.3 sets the steps there), which no file holds.
     internal sealed partial class VarSettingsPanel
     {

@@ -5,7 +5,7 @@ using galdaLio.Strategies;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // AnalysisChartControl.3's read-only column switch and decoder-key
+    // AnalysisChartControl.AnalysisPoints's read-only column switch and decoder-key
     // type, CashFlowChartPanel(.6/.9)'s transparency and dividend amount, the strategy exclusion ChartDashboardControl.Labels
     // and SeriesPartControl.8 test, PortfolioAnalysisControl.2's input kind and PortfolioChartControl2.8's date test, which
     // no file holds; CashFlowChartPanel's hidden subtitle text is a resource not in the source (empty).

@@ -6,7 +6,7 @@ using galdaLio.Underlyings;
 
 namespace IxroLio.Portfolio.Resources.Forms
 {
-    // The wrappers AnalysisChartControl.3/.10, ChartPanel.UnsetMode,
+    // The wrappers AnalysisChartControl.AnalysisPoints/.AnalysisWorker, ChartPanel.UnsetMode,
     // GridPartControl.10, PortfolioAnalysisControl, SimulationAnalysisView.7 and ixrolio.portfolio_decompiled call, which
     // no file holds. Readings: a hedge context is one set to delta hedge, an excluded strategy a suspended one, the primary
     // measure the delta (beside theta and vega), the underlying's value its last price, a ready portfolio one whose

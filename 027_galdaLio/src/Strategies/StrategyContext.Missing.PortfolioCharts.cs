@@ -13,7 +13,7 @@ namespace galdaLio.Strategies
             public double Delta, Gamma, Vega, Carry;
         }
 
-        // AnalysisChartControl.10 marks the settings of a new context.
+        // AnalysisChartControl.AnalysisWorker marks the settings of a new context.
         public StrategySettings GetDefaultStrategySettings() => Settings;
 
         // reading: ChartPanel.SecondaryMode adds them to Delta/Gamma/Vega as StrategyChartPart.4 adds MktGreeksEffect: the greeks' un-realized effect.

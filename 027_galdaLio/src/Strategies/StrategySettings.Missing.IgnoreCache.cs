@@ -1,4 +1,4 @@
-// IgnoreCache, which AnalysisChartControl.10 sets on a new base
+// IgnoreCache, which AnalysisChartControl.AnalysisWorker sets on a new base
 // context's settings before it is calculated; no file holds a cache flag on the settings, so it is a plain flag.
 namespace galdaLio.Strategies
 {

@@ -62,7 +62,7 @@ namespace galdaLio.Analysis
         Epsilon = 268435456,
         // The measure 056's ctlStrategy reports as the evaluator's output when no evaluator exists (ctlStrategy.3)
         ImpliedVolatility = 536870912,
-        // Measures 053's analysis views name (AnalysisChartControl.4 PDEV, PayoffAnalysisControl.3 Probability: the last two
+        // Measures 053's analysis views name (AnalysisChartControl.AnalysisGrid PDEV, PayoffAnalysisControl.3 Probability: the last two
         // bits)
         PDEV = 1073741824,
         Probability = int.MinValue

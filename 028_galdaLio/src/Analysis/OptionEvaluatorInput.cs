@@ -235,7 +235,7 @@ namespace galdaLio.Analysis
             return readItem;
         }
 
-        // The input's parameter and its underlying range, as AnalysisChartControl.2 names them.
+        // The input's parameter and its underlying range, as AnalysisChartControl.AnalysisRun names them.
         public InputParameterType StartInputType => InputParameter;
         public double MinUnderlying { get => Minimum; set => Minimum = value; }
         public double MaxUnderlying { get => Maximum; set => Maximum = value; }

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // A range's maximum, which AnalysisChartControl.10 sets as the evaluator
+    // A range's maximum, which AnalysisChartControl.AnalysisWorker sets as the evaluator
     // input's maximum, which no file holds.
     internal sealed partial class ctlCommitmentPieChart
     {

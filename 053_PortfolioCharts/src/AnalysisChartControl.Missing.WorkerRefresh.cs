@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The callback AnalysisChartControl.2 gives the worker, run once per
+    // The callback AnalysisChartControl.AnalysisRun gives the worker, run once per
     // position grid, which no file holds; it posts the progress message the control's WndProc steps its bar on.
     internal sealed partial class AnalysisChartControl
     {
