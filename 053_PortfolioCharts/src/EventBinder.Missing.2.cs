@@ -2,7 +2,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The holder ChartPartControl3.3 calls as EventBinder (an axis title, as the
+    // The holder ChartPartControl3.ViewSettings calls as EventBinder (an axis title, as the
     // same switch's other cases set it directly), which no file holds.
     internal static partial class EventBinder
     {

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Import
 {
-    // The currency text ChartPartControl3.2 shows a value in (as the twin
+    // The currency text ChartPartControl3.UnderlyingValues shows a value in (as the twin
     // PortfolioChartControl3.2's frmHedgeSettings.FormatCurrency formats it), which no file holds.
     public static partial class GallalorImport
     {

@@ -6,7 +6,7 @@ using galdaLio;
 namespace PortfolioCharts
 {
     // The holder SimulationAnalysisView's designer calls as HedgeChartControl (a
-    // panel style's border colour; the chart's back colour ChartPartControl3.3 sets, the disposal test ChartPartControl3.2 makes on a security), which no file holds.
+    // panel style's border colour; the chart's back colour ChartPartControl3.ViewSettings sets, the disposal test ChartPartControl3.UnderlyingValues makes on a security), which no file holds.
     internal static partial class HedgeChartControl
     {
         internal static ColorEx GetBorderColor<T0>(T0 style, int key1, int key2) where T0 : ItemStyle => style.BorderColor;

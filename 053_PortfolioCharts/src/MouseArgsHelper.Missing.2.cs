@@ -2,7 +2,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The holder ChartPartControl3.3 calls as MouseArgsHelper (the axis a mode's
+    // The holder ChartPartControl3.ViewSettings calls as MouseArgsHelper (the axis a mode's
     // label titles: AxisY2, as the same switch's other cases set it directly), which no file holds.
     internal static partial class MouseArgsHelper
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The number test ChartPartControl3.2 makes on a point's two values (not a
+    // The number test ChartPartControl3.UnderlyingValues makes on a point's two values (not a
     // finite number: NaN or infinite, as DoubleComparer.IsInvalid), which no file holds.
     internal sealed partial class PayoffSettingsPanel
     {

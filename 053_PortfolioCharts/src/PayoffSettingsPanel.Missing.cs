@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The ETF's underlying ChartPartControl3.2 projects the price of (as the twin
+    // The ETF's underlying ChartPartControl3.UnderlyingValues projects the price of (as the twin
     // PortfolioChartControl3.2's CurrencyRateEditor.GetUnderlying reads it), which no file holds.
     internal sealed partial class PayoffSettingsPanel
     {

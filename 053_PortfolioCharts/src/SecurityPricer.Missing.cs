@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The security's payoff at a price and date ChartPartControl3.2 plots for
+    // The security's payoff at a price and date ChartPartControl3.UnderlyingValues plots for
     // each security, which no file holds.
     internal abstract partial class SecurityPricer
     {

@@ -3,7 +3,7 @@ using galdaLio.Underlyings;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The projected price ChartPartControl3.2 values an underlying, future
+    // The projected price ChartPartControl3.UnderlyingValues values an underlying, future
     // or ETF at (its net price, as the twin PortfolioChartControl3.2's ctlSimulationSummary.GetSimulatedPrice reads it), which no file holds.
     internal static partial class ctlCashFlowByExpiryHistogram
     {

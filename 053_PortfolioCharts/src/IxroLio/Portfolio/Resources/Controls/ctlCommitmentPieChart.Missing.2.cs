@@ -3,7 +3,7 @@ using galdaLio.Portfolio;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The legs view's colours ChartPartControl3.3 reads under one name, told
+    // The legs view's colours ChartPartControl3.ViewSettings reads under one name, told
     // apart by the keys' xor (as SecurityFactory.GetNegativeValueColor's switch): 74 the foreground (the axes, as the twin
     // PortfolioChartControl colours them), 75 the positive, 76 the disabled and 77 the bottom back colour (as the twin's first,
     // third and secondary back colours), which no file holds.

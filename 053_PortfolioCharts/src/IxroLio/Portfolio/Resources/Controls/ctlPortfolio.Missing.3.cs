@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The label fore colour setter ChartPartControl3.3 calls and the
+    // The label fore colour setter ChartPartControl3.ViewSettings calls and the
     // evaluator input's maximum AnalysisChartControl.AnalysisWorker sets, which no file holds.
     internal static partial class ctlPortfolio
     {
