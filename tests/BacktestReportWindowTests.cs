@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.BacktestReportWindow
 {
     // The backtest report window (003_beeAnalyzer) through its controller: its project saved to disk, closed and opened
-    // again by the window's project handlers (beeAnalyzerUI.11.Designer.cs), the save-before-closing question obeyed;
+    // again by the window's project handlers (beeAnalyzerUI.WindowEvents.Designer.cs), the save-before-closing question obeyed;
     // its chart report drawn, switched between 2D and 3D by the window's switch, and saved as an image; the window
     // shown runs its setup, and a report label's figures show on its micro chart.
     public class ProjectTests

@@ -10,7 +10,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari
     {
         // In no file; written from its callers (the window redraws the report after applying loaded settings,
-        // beeAnalyzerUI.5.cs; ShowSpecificChart after choosing the chart type): the chart of the current type is
+        // beeAnalyzerUI.AggregateChartSettings.cs; ShowSpecificChart after choosing the chart type): the chart of the current type is
         // drawn by the monthly drawing pieces, which stand in other builds' files (Vari.3.cs, left out), so
         // the redraw keeps the chart as it is and repaints it.
         public void RedrawChart()

@@ -207,7 +207,7 @@ namespace beeAnalyzer
             dropDown.SelectedColor = color;
         }
 
-        // the default report template when no template file is loaded (beeAnalyzerUI.6.cs; CompleteReport makes
+        // the default report template when no template file is loaded (beeAnalyzerUI.ChartTemplates.cs; CompleteReport makes
         // it with ReportGeneralTemplate.Get_Default_ReportGeneralTemplate_brameDor())
         internal static ReportGeneralTemplate ႷႳ(int a, int b) => ReportGeneralTemplate.Get_Default_ReportGeneralTemplate_brameDor();
 
@@ -227,7 +227,7 @@ namespace beeAnalyzer
         // the report's chart (the window applies loaded settings to it)
         internal MyChart ႠႥ() => GetChart();
 
-        // the window's chart buttons (beeAnalyzerUI.7.Designer.cs): the chart type shown (CurrentChartType swaps
+        // the window's chart buttons (beeAnalyzerUI.ReportOpening.Designer.cs): the chart type shown (CurrentChartType swaps
         // the drawing buttons and annotations of that type) and the report redrawn
         public void ShowSpecificChart(ChartType chartType)
         {

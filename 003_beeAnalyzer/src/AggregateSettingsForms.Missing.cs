@@ -1,8 +1,8 @@
 using DevComponents.DotNetBar.Metro;
 using fenviLin;
 
-// The aggregate chart settings windows the report window opens (beeAnalyzerUI.7.cs,
-// beeAnalyzerUI.5.cs): no file holds their constructors or designers. Each is modeless (the callers set TopMost and
+// The aggregate chart settings windows the report window opens (beeAnalyzerUI.ChartButtons.cs,
+// beeAnalyzerUI.AggregateChartSettings.cs): no file holds their constructors or designers. Each is modeless (the callers set TopMost and
 // call Show) and receives the chart's settings, the chart and the complete report; the constructor keeps them. The
 // designers are in their plainest form (the form's Name only: no file declares any of their controls), as
 // the sibling settings windows derive from MetroForm (009 ChartSettingsForm).

@@ -3,7 +3,7 @@ using fenviLin;
 
 namespace beeAnalyzer
 {
-    // The constructor the report window calls (beeAnalyzerUI.8.cs, ႣႷႤႼ.cl: the window,
+    // The constructor the report window calls (beeAnalyzerUI.TreeNodes.cs, ႣႷႤႼ.cl: the window,
     // the charts node, the aggregate report, the window's documents bar, its help viewer, the backtests, the language),
     // in its plainest form, as the sibling aggregate reports' constructors: the designer first, then the window (Ⴀ.Ⴅ,
     // which the ribbon code reads), the report and the bar into the fields this class declares for them. No field

@@ -1,4 +1,4 @@
-// The aggregate summary report's constructor (beeAnalyzerUI.8.cs builds it on the aggregate
+// The aggregate summary report's constructor (beeAnalyzerUI.TreeNodes.cs builds it on the aggregate
 // node with the aggregate report, the help viewer and the image manager) and its designer in its plainest form: the
 // declared controls created and added, no texts, sizes or layout. The label getters the report's fill
 // (AssegnaValoriDelReport, BackTestReport_Aggregate_Summary.4.cs) calls are in no file and nothing sets them: each

@@ -34,7 +34,7 @@ namespace beeAnalyzer
             ((System.Windows.Forms.BindingSource)(object)bindingSource).DataSource = data;
         }
 
-        // the window's button setters (beeAnalyzerUI.4.designer.cs) take the old button's Click handler off
+        // the window's button setters (beeAnalyzerUI.ControlAccessors.Designer.cs) take the old button's Click handler off
         // with it, where their plain twins (SetButtonItem1, ...) write item.Click -= handler
         internal static void ႳႤ<T0, T1>(T0 item, T1 handler, int a, int b)
         {
@@ -167,7 +167,7 @@ namespace beeAnalyzer
     public partial class MyNRichTextLabel
     {
         // the tab item's Tag (the window tests it for the report it holds and casts it to that report, as its plain
-        // pieces do with the selected tab's Tag, beeAnalyzerUI.6.cs / .7.cs)
+        // pieces do with the selected tab's Tag, beeAnalyzerUI.ChartTemplates.cs / .7.cs)
         internal static object ႨႣ<T0>(T0 item, int a, int b)
         {
             return ((BaseItem)(object)item).Tag;
@@ -176,7 +176,7 @@ namespace beeAnalyzer
 
     public partial class beeAnalyzerUI
     {
-        // the selected report tab (the plain twin, AggregateChartSettings_Click in beeAnalyzerUI.7.cs, reads
+        // the selected report tab (the plain twin, AggregateChartSettings_Click in beeAnalyzerUI.ChartButtons.cs, reads
         // SuperTabControl_Reports.SelectedTab where SaveChartImageButton_Click reads this getter)
         internal SuperTabItem ႠႥႼ()
         {

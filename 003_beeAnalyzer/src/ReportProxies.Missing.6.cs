@@ -1,6 +1,6 @@
 // Proxies of the report window's constructors and common setup that their call sites or
 // twin lines pin: the settings the constructors read the ribbon's quick access layout from (beeAnalyzerUI.xaml.cs:
-// ႳႥႳ().QatLayout = ႼႷ.Ⴅ.QATLayout; its twin line, where the window saves the layout, beeAnalyzerUI.11.Designer.cs,
+// ႳႥႳ().QatLayout = ႼႷ.Ⴅ.QATLayout; its twin line, where the window saves the layout, beeAnalyzerUI.WindowEvents.Designer.cs,
 // writes My.MySettings.Default.QATLayout, so Ⴅ is the settings' Default), the tree's item notify hook (a tree and an
 // NLightUIItemNotifyEventHandler: its one event of that type), the form's icon setter (a form and an Icon), and two
 // setters their value's type pins: a form's start position (FormStartPosition) and a grid panel's lines (GridLines),

@@ -1,5 +1,5 @@
 // Proxies their call sites or plain twins pin. The file dialogs' setup in the report
-// window (beeAnalyzerUI.5/.6/.8.cs) sets, in the order of its plain twin (beeAnalyzerUI.7.cs: InitialDirectory,
+// window (beeAnalyzerUI.AggregateChartSettings.cs, beeAnalyzerUI.ChartTemplates.cs, beeAnalyzerUI.TreeNodes.cs) sets, in the order of its plain twin (beeAnalyzerUI.ChartButtons.cs: InitialDirectory,
 // Filter, FilterIndex, Title, RestoreDirectory), the title (a dialog and a string) and RestoreDirectory (a dialog and
 // a bool). The chart setters of the single measure reports and the GANTT report unhook and hook, around their plain
 // lines (MouseMove, PrePaint, SelectionRangeChanged), the events their plain twin BackTestReport_AGGREGATE_ChartDotNet_Equity

@@ -56,7 +56,7 @@ namespace beeAnalyzer
         // Twin BackTestReport_ChartDotNet.12.cs: Color.FromArgb(200, color.R, color.G, color.B).
         internal static Color ႤႷ(int alpha, int red, int green, int blue, int key1, int key2) => Color.FromArgb(alpha, red, green, blue);
 
-        // The report's one chart (beeAnalyzerUI.8.cs gathers the charts of the open order reports).
+        // The report's one chart (beeAnalyzerUI.TreeNodes.cs gathers the charts of the open order reports).
         internal MyChart ႭႳ() => _MyChart;
     }
 
@@ -150,7 +150,7 @@ namespace ႷႷ
             chart.My_SingleSignal_Chart_Settings = settings;
         }
 
-        // The chart's GANTT settings applied (beeAnalyzerUI.5.cs loads them from a file): ApplyGanttSettings (ChartSettingsApplier.GanttSettings.cs).
+        // The chart's GANTT settings applied (beeAnalyzerUI.AggregateChartSettings.cs loads them from a file): ApplyGanttSettings (ChartSettingsApplier.GanttSettings.cs).
         internal static void Ⴈ(beeAnalyzer.MyChart chart, Aggregate_Chart_GANTT_Settings settings)
         {
             ApplyGanttSettings(chart, settings);

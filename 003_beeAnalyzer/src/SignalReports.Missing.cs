@@ -70,7 +70,7 @@ namespace beeAnalyzer
         public void GetRowIndexOfSpecificDateRange(DateTime StartDate, DateTime End_date, ref GridPanel grid, ref List<int> lista) { }
     }
 
-    // The signal chart settings window the report window opens (beeAnalyzerUI.7.cs): no
+    // The signal chart settings window the report window opens (beeAnalyzerUI.ChartButtons.cs): no
     // file holds it. Modeless (the caller sets TopMost and calls Show); it receives the open chart reports, their
     // charts, the orders and measure reports with their charts and the complete report, and keeps them. The designer
     // in its plainest form (no file declares any of its controls), a MetroForm as the aggregate settings windows.

@@ -1,7 +1,7 @@
-// The report window's control getters that its image setup (ႠႷႤ, beeAnalyzerUI.6.Designer.cs)
+// The report window's control getters that its image setup (ႠႷႤ, beeAnalyzerUI.ButtonImages.Designer.cs)
 // and its common setup (InizializzazioneComune, beeAnalyzerUI.xaml.cs) call and no file holds, with no setter anywhere:
 // each returns its own field, created in the window's written designer (ႳႥႥ) as a control of the type its callers use;
-// and the handlers its accessors hook (beeAnalyzerUI.4.designer.cs) whose bodies are in no file: they do the least
+// and the handlers its accessors hook (beeAnalyzerUI.ControlAccessors.Designer.cs) whose bodies are in no file: they do the least
 // their callers need, nothing.
 using System;
 using DevComponents.DotNetBar;
@@ -281,7 +281,7 @@ namespace beeAnalyzer
             return nTreeViewEx1;
         }
 
-        // The click handlers of the buttons beeAnalyzerUI.4.designer.cs hooks: their bodies are in no file and what the
+        // The click handlers of the buttons beeAnalyzerUI.ControlAccessors.Designer.cs hooks: their bodies are in no file and what the
         // buttons do (no texts, no ribbon layout in any file) is not pinned, so they do nothing.
         private void ႭႳႤ(object sender, EventArgs e)
         {

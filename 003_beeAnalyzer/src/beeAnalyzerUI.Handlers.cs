@@ -2,8 +2,8 @@
 // file holds (each named by the handler field or delegate that hooks it, of that delegate's type). Their bodies are in
 // no file and nothing pins which of the window's buttons, tabs and items (no texts, no ribbon layout in any file) each
 // serves, so they do nothing, but where a twin says what it does (said at it). The dock manager's closing, item-click,
-// removed and popup events go to the named handlers of beeAnalyzerUI.11.Designer.cs, its active-container and tab
-// change events to those of beeAnalyzerUI.4.cs.
+// removed and popup events go to the named handlers of beeAnalyzerUI.WindowEvents.Designer.cs, its active-container and tab
+// change events to those of beeAnalyzerUI.DockTabs.cs.
 using System;
 using DevComponents.DotNetBar;
 

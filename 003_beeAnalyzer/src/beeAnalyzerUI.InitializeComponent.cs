@@ -333,7 +333,7 @@ namespace beeAnalyzer
         private static readonly object ႰႥႷ = new object();
 
         // The two handlers every constructor hooks to the form's Load: the window's load-time steps that nothing else
-        // calls, the ribbon's theme (OnRibbonLoad, beeAnalyzerUI.11.Designer.cs) and the common setup the three
+        // calls, the ribbon's theme (OnRibbonLoad, beeAnalyzerUI.WindowEvents.Designer.cs) and the common setup the three
         // constructors leave out (InizializzazioneComune, beeAnalyzerUI.xaml.cs: the ribbon panels, colours, the micro
         // chart list, the tree's item notify).
         private void ႠႭႥ(object sender, System.EventArgs e)

@@ -131,7 +131,7 @@ namespace beeAnalyzer
 
     public partial class MyChart
     {
-        // The chart's aggregate settings under the name the window reads and sets them (beeAnalyzerUI.7.cs).
+        // The chart's aggregate settings under the name the window reads and sets them (beeAnalyzerUI.ChartButtons.cs).
         public Aggregate_Chart_Settings Aggregate_Chart_Settings
         {
             get => My_Aggregate_Chart_Settings;

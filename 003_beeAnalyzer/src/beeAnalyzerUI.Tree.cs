@@ -1,7 +1,7 @@
 // The report window's tree builder. The window opens a report with
 // controller.Apri_Load_AssegnaReportAForm; the builder's body (GeneraALberoSottostanti, CreaNodoReport) is in no file
 // of this build. It is written from what pins it:
-//  - the display class of its signal nodes, beeAnalyzerUI.ႣႷႨႷ (beeAnalyzerUI.8.cs): one strategy's performance
+//  - the display class of its signal nodes, beeAnalyzerUI.ႣႷႨႷ (beeAnalyzerUI.TreeNodes.cs): one strategy's performance
 //    report, the window and thirteen report nodes, each report built on its own node (the orders report on the
 //    trades node, as ႣႷႨႷ.cr does, so the orders node is not one of them); the reports' constructors built here;
 //  - the node classes: MyNTreeNode_RootSignal (the window, the report bar, the performance report) opens child 0 as
@@ -137,7 +137,7 @@ namespace beeAnalyzer
             nodo.myreporttipe = typeof(T);
         }
 
-        // the reports of the nodes ႣႷႨႷ holds that beeAnalyzerUI.8.cs does not build, each with its constructor here
+        // the reports of the nodes ႣႷႨႷ holds that beeAnalyzerUI.TreeNodes.cs does not build, each with its constructor here
         // and the node the other build gives it
         internal sealed partial class ႣႷႨႷ
         {

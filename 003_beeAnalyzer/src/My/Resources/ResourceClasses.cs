@@ -7,7 +7,7 @@ namespace beeAnalyzer.My.Resources
     // The resource classes the report classes name. Their resource tables are
     // not in the source: a text gives no text, an image gives null. Icon_Resource and Immagini also hold
     // proxies; each sets what its call sites pin (the plain pieces beside them set the same members in the
-    // same order, e.g. beeAnalyzerUI.7.cs: InitialDirectory, Filter, FilterIndex, Title, RestoreDirectory).
+    // same order, e.g. beeAnalyzerUI.ChartButtons.cs: InitialDirectory, Filter, FilterIndex, Title, RestoreDirectory).
     internal sealed partial class Icon_Resource
     {
         internal static string ႣႤ(char key1, int key2) => "";
