@@ -219,7 +219,7 @@ namespace beeAnalyzer
 
         public partial class TagPerPoints
         {
-            // the colour's text for the rich label's colour token (Tools.8.cs: the template's colour token is
+            // the colour's text for the rich label's colour token (Tools.Formatting.cs: the template's colour token is
             // replaced with it); by ref: an instance member of Color giving text, its name
             internal static string Ⴃ(ref Color webTag, char a, char b) => webTag.Name;
         }

@@ -128,7 +128,7 @@ namespace beeAnalyzer
     // The axis proxies below set, in the obfuscated designer of BackTestReport_ChartDotNet_SingleNewMeasure
     // (.2.Designer.cs), what the plain designer of BackTestReport_AGGREGATE_GANTT (.Designer.cs) sets at the same
     // steps for each axis: IsLabelAutoFit, LabelStyle.Font, LabelStyle.ForeColor, LineColor, MajorGrid.LineColor,
-    // MajorGrid.LineDashStyle, MajorTickMark.LineColor, TitleFont, TitleForeColor (Tools.8.cs sets the same members
+    // MajorGrid.LineDashStyle, MajorTickMark.LineColor, TitleFont, TitleForeColor (Tools.Formatting.cs sets the same members
     // through the same proxies).
     public partial class Tools
     {

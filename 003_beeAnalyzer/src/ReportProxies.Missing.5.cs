@@ -5,7 +5,7 @@
 // position, a label's text, a grid column's header, name, width, editor, auto-size mode and cell styles, a cell style's
 // alignment, a grid's primary panel, the end of an annotation's placement, an axis's scale view, a style's border
 // pattern and corner type, a text lowered into a column name, a tab control's control box, an item's name, a grid row's
-// index, a path joined (TagPerCell.ႠႰ: BackTestReport_ChartDotNet.cs builds the checked icon's file with it and the unchecked one with Path.Combine, the same step), Tools' axis and title colouring under the names Tools.2.cs calls them; ႼႠ.Ⴜ is key-switched and no call pins a key, so it does nothing) and the holder of BackTestReport_AGGREGATE_Monthly's controls (Ⴗ),
+// index, a path joined (TagPerCell.ႠႰ: BackTestReport_ChartDotNet.cs builds the checked icon's file with it and the unchecked one with Path.Combine, the same step), Tools' axis and title colouring under the names Tools.ChartSettings.cs calls them; ႼႠ.Ⴜ is key-switched and no call pins a key, so it does nothing) and the holder of BackTestReport_AGGREGATE_Monthly's controls (Ⴗ),
 // its members typed by the accessors that wrap them; and the string decoders under the plain names some pieces call
 // them (same keys; their tables are not in the source, so they return no text). The trailing char/int arguments are
 // obfuscation.
@@ -342,14 +342,14 @@ namespace beeAnalyzer
     }
     public partial class Tools
     {
-        // ApplyAxisColors (Tools.8.cs) under the name Tools.2.cs calls it (its twins Tools.3.cs/Tools.4.cs call
+        // ApplyAxisColors (Tools.Formatting.cs) under the name Tools.ChartSettings.cs calls it (its twins Tools.AggregateColors.cs/Tools.ChartStyle.cs call
         // ApplyAxisColors at the same step with the same arguments).
         internal static void Ⴐ(System.Windows.Forms.DataVisualization.Charting.Axis axis, Color fore, Color textfore)
         {
             ApplyAxisColors(axis, fore, textfore);
         }
 
-        // ApplyTitleColors (Tools.8.cs) under the name Tools.2.cs calls it (as its twin Tools.3.cs does).
+        // ApplyTitleColors (Tools.Formatting.cs) under the name Tools.ChartSettings.cs calls it (as its twin Tools.AggregateColors.cs does).
         internal static void Ⴜ(Chart chart, Color color)
         {
             ApplyTitleColors(chart, color);

@@ -85,7 +85,7 @@ namespace beeAnalyzer
             }
         }
 
-        // Writes the report with the writer (Tools.9.cs saves it compressed): CompleteReport.SaveBinaryWriter.
+        // Writes the report with the writer (Tools.SignalColors.cs saves it compressed): CompleteReport.SaveBinaryWriter.
         internal static void ႭႣ<T0, T1>(T1 report, T0 writer, int key1, int key2) where T0 : System.IO.BinaryWriter where T1 : CompleteReport
         {
             report.SaveBinaryWriter(writer);
@@ -118,7 +118,7 @@ namespace beeAnalyzer
         internal static void Chart_Settings(Chart chart, SingleSignal_Chart_Settings settings, bool value) { }
 
         // The GANTT chart's settings applied with its refresh flag (backTestReport_AGGREGATE_GANTT.2.cs):
-        // ApplyAggregateGanttSettings (Tools.2.cs), the one helper of these types.
+        // ApplyAggregateGanttSettings (Tools.ChartSettings.cs), the one helper of these types.
         internal static void ProvaStampaEValore(MyChart chart, Aggregate_Chart_GANTT_Settings settings, bool refresh)
         {
             ApplyAggregateGanttSettings(chart, settings, refresh);

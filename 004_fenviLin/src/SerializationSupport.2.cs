@@ -81,7 +81,7 @@ namespace fenviLin
         ST_StopLoss = 7,
         ST_EXIT = 8,
         ST_TrailingStop = 9,
-        // Another build's position states, named by 003 Tools.9.cs (GetColor1BySygnalType, GetSynteticStringBySygnalType).
+        // Another build's position states, named by 003 Tools.SignalColors.cs (GetColor1BySygnalType, GetSynteticStringBySygnalType).
         Standby = 10,
         Long = 11,
         Short = 12,
