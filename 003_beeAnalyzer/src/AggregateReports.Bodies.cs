@@ -58,7 +58,7 @@ namespace beeAnalyzer
         internal Control Widget_TabUcGenericGraph2 => PrintPreviewButton;
     }
     // The drawing buttons' handlers GetRibbonBars hands to Tools.Ⴄ (freehand, line, clear, undo, redo, colour), written
-    // as their twins, the chart report's handlers given to the same call at the same places (BackTestReport_ChartDotNet.2.cs
+    // as their twins, the chart report's handlers given to the same call at the same places (BackTestReport_ChartDotNet.DrawingTools.cs
     // ClickFreeHand, ClickLine, ClickUndo, ColorBtn_Click; ClickClear, ClickRedo and DrawAnnotation as beeAnalyzerUI.Missing.cs has them),
     // on this report's chart and its drawing buttons in use.
     public partial class BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari

@@ -17,7 +17,7 @@ namespace beeAnalyzer
             }
         }
     }
-    // Pinned by the twin ResetChart bodies (BackTestReport_ChartDotNet.4.Designer.cs, obfuscated, and
+    // Pinned by the twin ResetChart bodies (BackTestReport_ChartDotNet.ChartReset.Designer.cs, obfuscated, and
     // BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.3.Designer.cs, plain), step by step.
     public partial class FORM_AggregateChart_SettingsForm
     {

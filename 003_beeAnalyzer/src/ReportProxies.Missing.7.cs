@@ -121,7 +121,7 @@ namespace beeAnalyzer
 {
     public partial class MyNTreeNode_AGGREGATE
     {
-        // adds two objects as the lines after its calls do (Operators.AddObject, BackTestReport_ChartDotNet.4.Designer.cs)
+        // adds two objects as the lines after its calls do (Operators.AddObject, BackTestReport_ChartDotNet.ChartReset.Designer.cs)
         internal static object ႳႥ<T0, T1>(T0 left, T1 right, char a, char b)
         {
             return Microsoft.VisualBasic.CompilerServices.Operators.AddObject(left, right);

@@ -310,7 +310,7 @@ namespace beeAnalyzer
                 (c._mybaktestReportUI.Current_BackTestReportBase as BackTestReport_ChartDotNet)?.SetNumberDimension(graphDimensions);
             }
 
-            // The shown chart report's MAE % chart (BackTestReport_ChartDotNet.10.cs), a scatter as its all-trades
+            // The shown chart report's MAE % chart (BackTestReport_ChartDotNet.AdverseExcursion.cs), a scatter as its all-trades
             // series, in the dimension the report shows.
             public static void MostraGraphs_Draw_MaximumAdverseExcursion_Perc(controller c)
             {
