@@ -119,7 +119,7 @@ namespace beeAnalyzer
     // _btnX_Action1, _btnX_Action2, whose setters hook the handlers; the drawing and reset code (twins of
     // BackTestReport_ChartDotNet.DrawingTools.cs and .4.Designer.cs, which use the report's one chart and its drawing
     // buttons at the same steps) names the chart ch and Chart_LEG and the drawing buttons W; the dimension, save and
-    // print handlers (twins of BackTestReport_AGGREGATE_ChartDotNet_Equity.6.cs) name it _ChartAggregateReport.
+    // print handlers (twins of BackTestReport_AGGREGATE_ChartDotNet_Equity.ChartEvents.cs) name it _ChartAggregateReport.
     public partial class BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari
     {
         internal MyChart Chart1 { get => vdoDaFare; set => vdoDaFare = value; }

@@ -120,7 +120,7 @@ namespace beeAnalyzer
 
         public partial class TagPerLegendAggregateChart
         {
-            // what a legend cell does when clicked (BackTestReport_AGGREGATE_ChartDotNet_Equity.5 makes one per cell)
+            // what a legend cell does when clicked (BackTestReport_AGGREGATE_ChartDotNet_Equity.EquityCurve.cs makes one per cell)
             public enum TipoDiAzione
             {
                 Visualizza,

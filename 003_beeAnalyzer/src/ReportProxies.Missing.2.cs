@@ -258,7 +258,7 @@ namespace ႷႷ
         // the area's X axis or secondary X axis: the designer of BackTestReport_ChartDotNet_SingleNewMeasure
         // (.2.Designer.cs) reads the first axis block (AxisX in the plain designer of BackTestReport_AGGREGATE_GANTT)
         // and the second (AxisX2) through this one proxy, so each call site's keys pin its axis. The keys of the
-        // two calls in BackTestReport_AGGREGATE_ChartDotNet_Equity.7.cs are not pinned: they give null.
+        // two calls in BackTestReport_AGGREGATE_ChartDotNet_Equity.LegendTag.cs are not pinned: they give null.
         internal static Axis Ⴗ<T0>(T0 area, int key1, int key2)
         {
             ChartArea chartArea = (ChartArea)(object)area;

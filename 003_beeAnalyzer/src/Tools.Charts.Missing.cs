@@ -64,7 +64,7 @@ namespace beeAnalyzer
 
         // the obfuscated pieces' name of ApplyAggregateChartSettings (Tools.cs): the equity report's pieces call it
         // with the chart, the aggregate chart settings and the refresh flag, where their plain twin
-        // (BackTestReport_AGGREGATE_ChartDotNet_Equity.5.cs) calls ApplyAggregateChartSettings
+        // (BackTestReport_AGGREGATE_ChartDotNet_Equity.EquityCurve.cs) calls ApplyAggregateChartSettings
         internal static void Ⴀ(MyChart chart, fenviLin.Aggregate_Chart_Settings settings, bool update)
         {
             ApplyAggregateChartSettings(chart, settings, update);
