@@ -209,7 +209,7 @@ namespace beeAnalyzer
 {
     partial class BackTestReport_AGGREGATE_SingleNewMeasure
     {
-        // GetCommonAppDataPath of this class (BackTestReport_AGGREGATE_SingleNewMeasure.4.Designer.cs): same shape; the keys go through to its own check
+        // GetCommonAppDataPath of this class (BackTestReport_AGGREGATE_SingleNewMeasure.ChartReset.Designer.cs): same shape; the keys go through to its own check
         internal static string ႰႨ(int a, int b) 
         {
             return GetCommonAppDataPath(a, (short)b);
