@@ -39,7 +39,7 @@ namespace beeAnalyzer
     public partial class MyNTreeNode_AGGREGATE
     {
         // The annotation selectable (keys 101) and movable (keys 102): the first and third of the three flags the twin
-        // DrawAnnotation (BackTestReport_ChartDotNet_SingleNewMeasure.3.cs) sets in the order AllowSelecting,
+        // DrawAnnotation (BackTestReport_ChartDotNet_SingleNewMeasure.Annotations.cs) sets in the order AllowSelecting,
         // AllowResizing, AllowMoving.
         internal static void Ⴄ<T>(T annotation, bool value, int key1, char key2) where T : Annotation
         {

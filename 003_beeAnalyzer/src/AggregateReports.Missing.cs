@@ -47,7 +47,7 @@ namespace beeAnalyzer
         internal Control ႠႰ() => Button2;
 
         // the drawing buttons unchecked before the colour change / save step (as the twin
-        // BackTestReport_ChartDotNet_SingleNewMeasure.2.cs ButtonXColorPicker_SelectedColorChanged calls
+        // BackTestReport_ChartDotNet_SingleNewMeasure.DrawButtons.cs ButtonXColorPicker_SelectedColorChanged calls
         // UncheckDrawButtons at the same step)
         private void ႥႤ() => UncheckDrawButtons();
 
@@ -256,7 +256,7 @@ namespace beeAnalyzer
         internal Control ႭႭ => BtnCopyToClipboard;
         internal Control ႨႣ => BtnExportToExcel;
 
-        // the colour swatch of the picker ႷႰ (twin: BackTestReport_ChartDotNet_SingleNewMeasure.2.cs
+        // the colour swatch of the picker ႷႰ (twin: BackTestReport_ChartDotNet_SingleNewMeasure.DrawButtons.cs
         // GetImageFromColor, 46 x 46 filled with the selected colour)
         private Image ႨႥ()
         {
@@ -272,7 +272,7 @@ namespace beeAnalyzer
         }
 
         // the drawing buttons unchecked before the colour change (twin: UncheckDrawButtons of
-        // BackTestReport_ChartDotNet_SingleNewMeasure.2.cs; the handler tests ႣႷ.ႷႰ and ႣႷ.Ⴜ)
+        // BackTestReport_ChartDotNet_SingleNewMeasure.DrawButtons.cs; the handler tests ႣႷ.ႷႰ and ႣႷ.Ⴜ)
         private void ႥႣ()
         {
             ႣႷ.ႷႰ.Checked = false;

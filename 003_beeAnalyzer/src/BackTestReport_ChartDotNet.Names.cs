@@ -65,7 +65,7 @@ namespace beeAnalyzer
 namespace beeAnalyzer
 {
     // The number of decimals the report rounds to, as the sibling reports have it
-    // (BackTestReport_ChartDotNet_SingleNewMeasure.3.cs, _AGGREGATE_ChartDotNet_Equity.4.cs, _AGGREGATE_GANTT_Custom.cs):
+    // (BackTestReport_ChartDotNet_SingleNewMeasure.Annotations.cs, _AGGREGATE_ChartDotNet_Equity.4.cs, _AGGREGATE_GANTT_Custom.cs):
     // the current culture's decimal digits, kept within 0..15.
     public partial class BackTestReport_ChartDotNet
     {

@@ -199,7 +199,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_ChartDotNet_SingleNewMeasure
     {
         internal bool ႰႥ;
-        // the drawing buttons and colour picker its ribbon bar creates (BackTestReport_ChartDotNet_SingleNewMeasure.3.Designer.cs)
+        // the drawing buttons and colour picker its ribbon bar creates (BackTestReport_ChartDotNet_SingleNewMeasure.RibbonBars.Designer.cs)
         internal DevComponents.DotNetBar.ButtonItem ႰႣ;
         internal DevComponents.DotNetBar.ButtonItem ႰႳ;
         internal DevComponents.DotNetBar.ButtonItem ႰႠ;

@@ -42,7 +42,7 @@ namespace beeAnalyzer
     }
 
     // The accessors of this report's four controls under the names its designer
-    // (BackTestReport_ChartDotNet_SingleNewMeasure.2.Designer.cs, ႭႭ) calls them: setters where it creates them, getters
+    // (BackTestReport_ChartDotNet_SingleNewMeasure.ChartLayout.Designer.cs, ႭႭ) calls them: setters where it creates them, getters
     // where it sets them up, both in the designer's own order (chart, button, two ButtonX), as the plain twin
     // designer of the aggregate charts report (Chart1, Button1, ButtonX1, ButtonX2). The two ButtonX follow the order
     // of their properties (BtnApri, BtnAggiungi), as there.

@@ -169,22 +169,22 @@ namespace beeAnalyzer
     {
         partial class TagPerPoints
         {
-            // SetStyle of this class (BackTestReport_ChartDotNet_SingleNewMeasure.7.cs): same shape; the keys go through to its own check
+            // SetStyle of this class (BackTestReport_ChartDotNet_SingleNewMeasure.PointTags.cs): same shape; the keys go through to its own check
             internal static void Ⴗ<T0>(T0 control, DevComponents.DotNetBar.eDotNetBarStyle style, int a, int b) where T0 : DevComponents.DotNetBar.BaseItemControl
             {
                 SetStyle(control, style, (char)a, (short)b);
             }
-            // SetCustomProperty of this class (BackTestReport_ChartDotNet_SingleNewMeasure.7.cs): same shape; the keys go through to its own check
+            // SetCustomProperty of this class (BackTestReport_ChartDotNet_SingleNewMeasure.PointTags.cs): same shape; the keys go through to its own check
             internal static void ႨႠ<T0, T1, T2>(T2 properties, T1 name, T0 value, int a, int b) where T0 : class where T1 : class where T2 : DataPointCustomProperties
             {
                 SetCustomProperty(properties, name, value, (short)a, (char)b);
             }
-            // SetTag of this class (BackTestReport_ChartDotNet_SingleNewMeasure.7.cs): same shape; the keys go through to its own check
+            // SetTag of this class (BackTestReport_ChartDotNet_SingleNewMeasure.PointTags.cs): same shape; the keys go through to its own check
             internal static void Ⴓ<T0, T1>(T0 element, T1 tag, int a, int b) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement
             {
                 SetTag(element, tag, a, (char)b);
             }
-            // GetPeriod of this class (BackTestReport_ChartDotNet_SingleNewMeasure.7.cs): same shape; the keys go through to its own check
+            // GetPeriod of this class (BackTestReport_ChartDotNet_SingleNewMeasure.PointTags.cs): same shape; the keys go through to its own check
             internal static string ႨႰ<T0>(T0 analysis, int a, int b) where T0 : Monthly_PeriodAnalysis_MarketToMarket
             {
                 return GetPeriod(analysis, a, b);

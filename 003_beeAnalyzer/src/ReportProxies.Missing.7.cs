@@ -201,7 +201,7 @@ namespace beeAnalyzer
 {
     public partial class BackTestresult_Example
     {
-        // the item's text: in the drawing buttons' designer (BackTestReport_ChartDotNet_SingleNewMeasure.3.Designer.cs) it
+        // the item's text: in the drawing buttons' designer (BackTestReport_ChartDotNet_SingleNewMeasure.RibbonBars.Designer.cs) it
         // stands where the plain twins (BackTestReport_AGGREGATE_ChartDotNet_Equity.RibbonBars.cs, _AGGREGATE_GANTT.cs) set Text,
         // between SubItemsExpandWidth and the image
         internal static void ႭႭ<T0, T1>(T0 item, T1 text, int a, int b) where T0 : DevComponents.DotNetBar.BaseItem

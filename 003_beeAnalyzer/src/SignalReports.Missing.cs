@@ -14,7 +14,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_ChartDotNet_SingleNewMeasure
     {
         // The constructor keeps AssegnaGrafico_MisuraGenerica's arguments as Ⴄ, Ⴜ, ႰႨ, ႰႰ, ႰႭ; RedrawChart
-        // (BackTestReport_ChartDotNet_SingleNewMeasure.3.cs) passes them back under the names below, in the same
+        // (BackTestReport_ChartDotNet_SingleNewMeasure.Annotations.cs) passes them back under the names below, in the same
         // parameter places (its mDateTimeValues and olddimensions read Ⴄ and ႰႰ). Ⴄ hides the base class's
         // annotation proxy of that name.
         internal new List<DateTime> Ⴄ;

@@ -21,7 +21,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_ChartDotNet
     {
         // A freehand or straight line annotation started on the chart, as the measure chart's DrawAnnotation
-        // (BackTestReport_ChartDotNet_SingleNewMeasure.3.cs) does it: the line in the colour picker's colour, width 2,
+        // (BackTestReport_ChartDotNet_SingleNewMeasure.Annotations.cs) does it: the line in the colour picker's colour, width 2,
         // shadow 2, selectable, resizable and movable, its placement begun; the report's drawing state marks it.
         public void DrawAnnotation(bool IsFreeDrawPlacement)
         {

@@ -235,7 +235,7 @@ namespace beeAnalyzer
             }
 
             // the annotation resizable: the second of the three flags the twin DrawAnnotation
-            // (BackTestReport_ChartDotNet_SingleNewMeasure.3.cs) sets in the order AllowSelecting, AllowResizing, AllowMoving
+            // (BackTestReport_ChartDotNet_SingleNewMeasure.Annotations.cs) sets in the order AllowSelecting, AllowResizing, AllowMoving
             internal static void Ⴅ<T0>(T0 annotation, bool value, int a, int b) where T0 : Annotation
             {
                 annotation.AllowResizing = value;
