@@ -4,7 +4,7 @@ using DevComponents.DotNetBar;
 
 namespace beeAnalyzer
 {
-    // Proxies of the report window and report classes, continuing ReportProxies.Missing.2.cs.
+    // Proxies of the report window and report classes, continuing ReportProxies.Missing.Charts.cs.
     public partial class BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari
     {
         public partial class TagPerInterval
