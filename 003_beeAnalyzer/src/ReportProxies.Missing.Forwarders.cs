@@ -18,7 +18,7 @@ namespace beeAnalyzer
         }
     }
     // Pinned by the twin ResetChart bodies (BackTestReport_ChartDotNet.ChartReset.Designer.cs, obfuscated, and
-    // BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.3.Designer.cs, plain), step by step.
+    // BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ChartReset.Designer.cs, plain), step by step.
     public partial class FORM_AggregateChart_SettingsForm
     {
         // the chart's areas (ChartAreas.Clear / ChartAreas.Add)
