@@ -51,7 +51,7 @@ namespace beeAnalyzer
 
     public partial class BackTestReport_AGGREGATE_GANTT
     {
-        // the scroll-bar handler's two buttons (InvertiAsseY..., .3.cs) under their other build's names: the two
+        // the scroll-bar handler's two buttons (InvertiAsseY..., .ChartMenu.cs) under their other build's names: the two
         // controls besides the reset-zoom button, hidden with the scroll bar sizes as in the twins (equity
         // report's load handler); which is which is not pinned, both are hidden together
         internal Control Widget_TabUcGenericGraph1 => Save_Button;
@@ -284,7 +284,7 @@ namespace beeAnalyzer
 
     public partial class BackTestReport_AGGREGATE_Weekly
     {
-        // the string decoder GetString's tables (.5.Designer.cs): not in the source
+        // the string decoder GetString's tables (.ControlAccessors.Designer.cs): not in the source
         internal static object ႣႷ;
         internal static object ႣႤ;
         internal static object ႣႥ;
@@ -294,7 +294,7 @@ namespace beeAnalyzer
 
     public partial class BackTestReport_AGGREGATE_GANTT
     {
-        // the list the GANTT drawing clears first (.2.cs); nothing adds to it
+        // the list the GANTT drawing clears first (.GanttChart.cs); nothing adds to it
         internal System.Collections.Generic.List<object> Formatters = new System.Collections.Generic.List<object>();
 
         public partial class TagPerPoints
@@ -302,7 +302,7 @@ namespace beeAnalyzer
             internal static void Ⴈ<T0>(T0 textBox, bool value, int a, int b) where T0 : DevComponents.DotNetBar.Controls.RichTextBoxEx { }
         }
 
-        // the other build's constants the click handler (.3.cs Crt2D_MouseClick, which nothing hooks) reads
+        // the other build's constants the click handler (.ChartMenu.cs Crt2D_MouseClick, which nothing hooks) reads
         internal static class Colore
         {
             internal static class TagPerPoints

@@ -102,7 +102,7 @@ namespace beeAnalyzer
                 set => _testo = value;
             }
 
-            // an axis' zoom reset of 100 steps (the twin, BackTestReport_AGGREGATE_GANTT.3.cs ResetZoom,
+            // an axis' zoom reset of 100 steps (the twin, BackTestReport_AGGREGATE_GANTT.ChartMenu.cs ResetZoom,
             // writes ScaleView.ZoomReset(100))
             internal static void Ⴗ<T0>(T0 view, int steps, int a, int b) where T0 : AxisScaleView
             {
@@ -193,7 +193,7 @@ namespace beeAnalyzer
 
         public partial class TagPerInterval
         {
-            // a colour's luminance, 0..255 (the plain twin, BackTestReport_AGGREGATE_GANTT.4.cs, calls
+            // a colour's luminance, 0..255 (the plain twin, BackTestReport_AGGREGATE_GANTT.PrePaint.cs, calls
             // calneVo.Extensions.Luminance on the Metro canvas colour)
             internal static int Ⴀ(Color color, char a, int b) => calneVo.Extensions.Luminance(color);
         }

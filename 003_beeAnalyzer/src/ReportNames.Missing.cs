@@ -12,7 +12,7 @@ namespace beeAnalyzer
     }
 
     // The step every drawing piece of this report calls before it syncs the window's
-    // dimension switch; as its twin in the GANTT report (BackTestReport_AGGREGATE_GANTT.3.cs): the chart's 3D style
+    // dimension switch; as its twin in the GANTT report (BackTestReport_AGGREGATE_GANTT.ChartMenu.cs): the chart's 3D style
     // follows the dimension (anything but _2D turns it on) and the report keeps the dimension shown.
     public partial class BackTestReport_ChartDotNet
     {

@@ -99,7 +99,7 @@ namespace beeAnalyzer
 
     public partial class BackTestReport_ChartDotNet_SingleNewMeasure
     {
-        // The window's report (its MyReportCompleto), as the GANTT report reads it (BackTestReport_AGGREGATE_GANTT.2.Designer.cs).
+        // The window's report (its MyReportCompleto), as the GANTT report reads it (BackTestReport_AGGREGATE_GANTT.Construction.Designer.cs).
         internal CompleteReport MyReportCompleto => MyUiController._mybaktestReportUI.MyReportCompleto;
     }
 
@@ -117,7 +117,7 @@ namespace beeAnalyzer
         internal static void Chart_Refresh(Chart chart) => chart.Refresh();
         internal static void Chart_Settings(Chart chart, SingleSignal_Chart_Settings settings, bool value) { }
 
-        // The GANTT chart's settings applied with its refresh flag (backTestReport_AGGREGATE_GANTT.2.cs):
+        // The GANTT chart's settings applied with its refresh flag (BackTestReport_AGGREGATE_GANTT.GanttChart.cs):
         // ApplyAggregateGanttSettings (Tools.ChartSettings.cs), the one helper of these types.
         internal static void ProvaStampaEValore(MyChart chart, Aggregate_Chart_GANTT_Settings settings, bool refresh)
         {
