@@ -36,12 +36,12 @@ namespace beeAnalyzer
     {
         partial class TagPerCell
         {
-            // GetProfit of this class (BackTestReport_Trades.6.cs): same shape; the keys go through to its own check
+            // GetProfit of this class (BackTestReport_Trades.ReportControls.cs): same shape; the keys go through to its own check
             internal static double ႠႣ<T0>(T0 trade, int a, int b) where T0 : Trade
             {
                 return GetProfit(trade, a, (short)b);
             }
-            // SetDockTabCloseButtonVisible of this class (BackTestReport_Trades.6.cs): same shape; the keys go through to its own check
+            // SetDockTabCloseButtonVisible of this class (BackTestReport_Trades.ReportControls.cs): same shape; the keys go through to its own check
             internal static void ႠႭ<T0>(T0 bar, bool visible, int a, int b) where T0 : Bar
             {
                 SetDockTabCloseButtonVisible(bar, visible, (short)a, (char)b);

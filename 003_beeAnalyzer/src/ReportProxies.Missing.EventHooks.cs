@@ -153,7 +153,7 @@ namespace beeAnalyzer
     }
 }
 
-// The grid style steps of the reports' ApplyGridStyle pieces (BackTestReport_Trades.2.cs, _AGGREGATE_Monthly.cs,
+// The grid style steps of the reports' ApplyGridStyle pieces (BackTestReport_Trades.GridStyle.cs, _AGGREGATE_Monthly.cs,
 // _AGGREGATE_Annual.Designer.cs, _AGGREGATE_Weekly.cs) in the order of their plain twin (BackTestReport_Monthly.Designer.cs,
 // ApplyGridStyle: HorizontalLinePattern, VerticalLinePattern, HeaderHLinePattern of the grid panel style, each None);
 // the first of the three is SetHorizontalLinePattern (BackTestReport_Summary_Piramiding.ႷႤ).
