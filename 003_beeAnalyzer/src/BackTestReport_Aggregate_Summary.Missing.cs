@@ -1,9 +1,9 @@
 // The aggregate summary report's constructor (beeAnalyzerUI.TreeNodes.cs builds it on the aggregate
 // node with the aggregate report, the help viewer and the image manager) and its designer in its plainest form: the
 // declared controls created and added, no texts, sizes or layout. The label getters the report's fill
-// (AssegnaValoriDelReport, BackTestReport_Aggregate_Summary.4.cs) calls are in no file and nothing sets them: each
+// (AssegnaValoriDelReport, BackTestReport_Aggregate_Summary.ReportValues.cs) calls are in no file and nothing sets them: each
 // returns its own label, created here. Below it, the base class's label Ⴃ that SummaryLabel06 reads and writes
-// (BackTestReport_Aggregate_Summary.2.cs) and the detail tab DetailTab reads (BackTestReport_Aggregate_Summary.3.cs).
+// (BackTestReport_Aggregate_Summary.SummaryLabels.cs) and the detail tab DetailTab reads (BackTestReport_Aggregate_Summary.ChartFields.cs).
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using fenviLin;
