@@ -3,9 +3,9 @@
 // twin BackTestReport_Time.2.Designer.cs calls InitializeComponent and then its binding setups: ႰႠႠ is the designer
 // (the report's binding source, tab control, tabs and panels created and added, Dock only; the labels the bindings name,
 // each its own label, created here). ႨႠႳ is the tab control getter (get_SummaryTabControl: the constructor sets its
-// SelectedTabIndex). The label getters InitializeDataBindings (BackTestReport_Summary.2.Designer.cs) and
+// SelectedTabIndex). The label getters InitializeDataBindings (BackTestReport_Summary.DataBindings.Designer.cs) and
 // BindSummaryLabels (BackTestReport_Summary.LabelBindings.cs) call are in no file and nothing sets them: each returns its own
-// label. The decoder tables BackTestReport_Summary.2.cs reads are not in the source (null: its DecodeString is
+// label. The decoder tables BackTestReport_Summary.Decoding.cs reads are not in the source (null: its DecodeString is
 // called by nothing built).
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -14,7 +14,7 @@ namespace beeAnalyzer
 {
     public partial class BackTestReport_Summary
     {
-        // The string tables of the decoder in BackTestReport_Summary.2.cs are not in the source.
+        // The string tables of the decoder in BackTestReport_Summary.Decoding.cs are not in the source.
         private static object ႳႭ, ႳႰ, ႳႨ, ႳႤ, ႳႼ, ႳႣ;
 
         private MyNRichTextLabel _ႰႰႰ;
