@@ -10,7 +10,7 @@ namespace beeAnalyzer
 public partial class BackTestReport_AGGREGATE_Monthly
 {
 	// The grid panels' column setup the constructor runs on its three grids before
-	// styling them. Its twin, the monthly report's constructor, runs InitializeGridColumns (BackTestReport_Monthly.3.Designer.cs)
+	// styling them. Its twin, the monthly report's constructor, runs InitializeGridColumns (BackTestReport_Monthly.Grid.Designer.cs)
 	// at the same step on its three grids (the same sequence: the panel's Name set between the first and second
 	// call, then the grid styling and the period panel's fill), over the same rows (Monthly_PeriodAnalysis_MarketToMarket):
 	// the body is that twin's.

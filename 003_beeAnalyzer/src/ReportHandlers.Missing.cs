@@ -2,7 +2,7 @@
 // constructors) and no file holds, each of the type of the delegate that hooks it. Their bodies are in no file, and
 // no named handler of the class is hooked by nothing for the same control and event, so each does nothing. (The
 // monthly grid's, the GANTT chart's mouse-move and selection, and the equity chart's double-click and mouse-down
-// events go to their named handlers: BackTestReport_Monthly.3.Designer.cs, _AGGREGATE_GANTT.ChartMenu.cs/.PrePaint.cs, _Equity.ChartEvents.cs.)
+// events go to their named handlers: BackTestReport_Monthly.Grid.Designer.cs, _AGGREGATE_GANTT.ChartMenu.cs/.PrePaint.cs, _Equity.ChartEvents.cs.)
 using System;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;

@@ -81,7 +81,7 @@ namespace beeAnalyzer
     {
         // The constructor runs ႨႨႷ on each of its three grids' panels where its twin BackTestReport_AGGREGATE_Monthly
         // runs GridPanel_Init on each of its grids: the class's one panel setup, InitializeGridColumns
-        // (BackTestReport_Monthly.3.Designer.cs, called by nothing else).
+        // (BackTestReport_Monthly.Grid.Designer.cs, called by nothing else).
         private void ႨႨႷ(GridPanel panel) => InitializeGridColumns(panel);
 
         // The grid whose rows the row handlers read as Monthly_PeriodAnalysis_MarketToMarket: the period grid (the

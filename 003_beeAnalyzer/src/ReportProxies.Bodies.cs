@@ -221,7 +221,7 @@ namespace beeAnalyzer
 {
     partial class BackTestReport_Monthly
     {
-        // SetSubItemsExpandWidth of this class (BackTestReport_Monthly.3.Designer.cs): same shape; the keys go through to its own check
+        // SetSubItemsExpandWidth of this class (BackTestReport_Monthly.Grid.Designer.cs): same shape; the keys go through to its own check
         internal static void ႭႠ<T0>(T0 @this, int buttonWidth, int a, int b) where T0 : ButtonItem
         {
             SetSubItemsExpandWidth(@this, buttonWidth, a, (char)b);
