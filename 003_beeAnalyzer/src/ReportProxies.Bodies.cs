@@ -54,17 +54,17 @@ namespace beeAnalyzer
 {
     partial class BackTestReport_AGGREGATE_Weekly
     {
-        // GetGridRow of this class (BackTestReport_AGGREGATE_Weekly.5.Designer.cs): same shape; the keys go through to its own check
+        // GetGridRow of this class (BackTestReport_AGGREGATE_Weekly.ControlAccessors.Designer.cs): same shape; the keys go through to its own check
         internal static GridContainer ႷႣ<T>(T args, int a, int b) where T : GridRowEventArgs
         {
             return GetGridRow(args, (short)a, (char)b);
         }
-        // GetTabStripColor of this class (BackTestReport_AGGREGATE_Weekly.5.Designer.cs): same shape; the keys go through to its own check
+        // GetTabStripColor of this class (BackTestReport_AGGREGATE_Weekly.ControlAccessors.Designer.cs): same shape; the keys go through to its own check
         internal static SuperTabColorTable ႷႠ<T>(T tabControl, int a, int b) where T : SuperTabControl
         {
             return GetTabStripColor(tabControl, a, b);
         }
-        // SetDisplayMoreColors of this class (BackTestReport_AGGREGATE_Weekly.5.Designer.cs): same shape; the keys go through to its own check
+        // SetDisplayMoreColors of this class (BackTestReport_AGGREGATE_Weekly.ControlAccessors.Designer.cs): same shape; the keys go through to its own check
         internal static void ႣႼ<T>(T picker, bool displayMoreColors, int a, int b) where T : ColorPickerDropDown
         {
             SetDisplayMoreColors(picker, displayMoreColors, (char)a, (short)b);
