@@ -19,7 +19,7 @@ namespace beeAnalyzer
 
     public partial class BackTestReport_Summary_Piramiding
     {
-        // The labels InitializeBindings (BackTestReport_Summary_Piramiding.3.Designer.cs) binds, each its own label.
+        // The labels InitializeBindings (BackTestReport_Summary_Piramiding.Bindings.Designer.cs) binds, each its own label.
         private MyNRichTextLabel LabelAverage, LabelOP, LabelFreeMoneyn, LabelFreeMoneyLeverage, LabelGainmax, LabelGainTot,
             LabelProfit, LabelDirectionalTotmoveSpot, LabelDrawDownPerc, LabelExpectation, LabelExpectationPerc,
             LabelExpectationPercOnMargin, LabelFreeMoneynTotal;

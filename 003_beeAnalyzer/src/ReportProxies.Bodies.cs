@@ -76,17 +76,17 @@ namespace beeAnalyzer
 {
     partial class BackTestReport_Summary_Piramiding
     {
-        // SetHorizontalLinePattern of this class (BackTestReport_Summary_Piramiding.3.Designer.cs): same shape; the keys go through to its own check
+        // SetHorizontalLinePattern of this class (BackTestReport_Summary_Piramiding.Bindings.Designer.cs): same shape; the keys go through to its own check
         internal static void ႷႤ<T>(T style, DevComponents.DotNetBar.SuperGrid.Style.LinePattern pattern, int a, int b) where T : DevComponents.DotNetBar.SuperGrid.Style.GridPanelVisualStyle
         {
             SetHorizontalLinePattern(style, pattern, (char)a, b);
         }
-        // SetChartType of this class (BackTestReport_Summary_Piramiding.3.Designer.cs): same shape; the keys go through to its own check
+        // SetChartType of this class (BackTestReport_Summary_Piramiding.Bindings.Designer.cs): same shape; the keys go through to its own check
         internal static void ႣႰ<T>(T series, System.Windows.Forms.DataVisualization.Charting.SeriesChartType chartType, int a, int b) where T : System.Windows.Forms.DataVisualization.Charting.Series
         {
             SetChartType(series, chartType, a, b);
         }
-        // IsNaNValue of this class (BackTestReport_Summary_Piramiding.3.Designer.cs): same shape; the keys go through to its own check
+        // IsNaNValue of this class (BackTestReport_Summary_Piramiding.Bindings.Designer.cs): same shape; the keys go through to its own check
         internal static bool ႠႼ(double value, int a, int b) 
         {
             return IsNaNValue(value, (char)a, (short)b);
