@@ -1,4 +1,4 @@
-// The result grid's sorter, which ctlCointegrationResult.16.cs (Grd_SortChanged) names and no file holds: written from
+// The result grid's sorter, which ctlCointegrationResult.GridEvents.cs (Grd_SortChanged) names and no file holds: written from
 // its caller. It orders the pairs by the grid's sort columns in turn, each by the pair's measure of that column
 // (CointegrationPair.GetMeasureValue of the column id its GenericColumnTag holds), descending where the column sorts so.
 using System.Collections;

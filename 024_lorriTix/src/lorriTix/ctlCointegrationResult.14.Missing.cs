@@ -1,4 +1,4 @@
-// Members that ctlCointegrationResult.14.cs (the filtered-results and remove-pair piece) names and that no file holds:
+// Members that ctlCointegrationResult.PairRemoval.cs (the filtered-results and remove-pair piece) names and that no file holds:
 // the question box of Bee.Definitions.Forms, the language lookup, the form invoker of lorriTix.forms and the title key of
 // the remove question.
 using System;

@@ -12,8 +12,8 @@ namespace lorriTix
 {
 	public partial class ctlCointegrationResult
 	{
-		// Named beside FireRemovePair/FireOnCreateChart (ctlCointegrationResult.2.cs) by the saved-view restore (.11, the monitor's .5) and the
-		// view context (.20): raises OnCreateView.
+		// Named beside FireRemovePair/FireOnCreateChart (ctlCointegrationResult.Construction.cs) by the saved-view restore (.CalculateThread.cs, the monitor's .CalculateThread.cs) and the
+		// view context (.ForcedPair.cs): raises OnCreateView.
 		internal void FireOnCreateViewEvent(CointegrationPair pair, TCointergationView view, SpreadViewTemplate template, System.Guid id)
 		{
 			if (onCreateView != null)
@@ -28,7 +28,7 @@ namespace lorriTix
 
 		// The listed pair of the given PairID: the main window's restore (033's MainRibbonForm.41.cs) looks up
 		// each saved alert setting by its key, which the saved data writes as the pair's PairID (ctlCointegrationMonitor.3,
-		// CtlCointegrationResult_it); the lookup's predicate is PairIdFilter (ctlCointegrationResult.20.cs), which no
+		// CtlCointegrationResult_it); the lookup's predicate is PairIdFilter (ctlCointegrationResult.ForcedPair.cs), which no
 		// other member creates.
 		public CointegrationPair GetPair(string pairId)
 		{
@@ -65,7 +65,7 @@ namespace lorriTix
 		{
 		}
 
-		// Called by AddManualPair (ctlCointegrationResult.cs); its thread context ForcedPairContext (ctlCointegrationResult.20.cs) pins
+		// Called by AddManualPair (ctlCointegrationResult.cs); its thread context ForcedPairContext (ctlCointegrationResult.ForcedPair.cs) pins
 		// the body: the forced pair is calculated on a registered worker thread, which CalculateForcedPairThread deregisters.
 		protected void CalculateForcedPair(ChartSelection cs0, ChartSelection cs1, double weight0, double weight1)
 		{
@@ -79,7 +79,7 @@ namespace lorriTix
 		}
 
 		// Called by CreateNewInstance (CtlCointegrationResult_it.cs) on a new scanner; its thread context CalculateState
-		// (ctlCointegrationResult.20.cs) pins the body as CalculateForcedPair's: the scan runs on a registered worker thread,
+		// (ctlCointegrationResult.ForcedPair.cs) pins the body as CalculateForcedPair's: the scan runs on a registered worker thread,
 		// which CalculateThread deregisters when it ends.
 		public void Calculate(List<ChartSelection> symbols, OverspreadScannerData data, bool forceRecalculation)
 		{

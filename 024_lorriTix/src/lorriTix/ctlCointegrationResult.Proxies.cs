@@ -46,7 +46,7 @@ namespace lorriTix.Resources.Classes
             return calneVo.LoadSave.GetLastException();
         }
 
-        // The column chooser counts the grid's frozen columns (ctlCointegrationResult.3.cs).
+        // The column chooser counts the grid's frozen columns (ctlCointegrationResult.TimerRefresh.cs).
         internal static bool IsColumnFrozen(GridColumn column, int key1, char key2)
         {
             return column.Frozen;
@@ -102,7 +102,7 @@ namespace lorriTix.Resources.Forms.MainForm
 {
     internal sealed partial class Scanner_it
     {
-        // MergeHistoricalData (ctlCointegrationResult.10.cs) stores the merged bars as the selection's history (read back by ChartSelection.LoadHistory).
+        // MergeHistoricalData (ctlCointegrationResult.DataImport.cs) stores the merged bars as the selection's history (read back by ChartSelection.LoadHistory).
         internal static void SaveSelectionHistory(DataFeed.ChartSelection selection, ref System.Collections.Generic.List<DataFeed.Bar> history, char key1, int key2)
         {
             selection.SaveHistory(ref history);
@@ -131,7 +131,7 @@ namespace lorriTix.Resources.Controls
 
 namespace lorriTix
 {
-    // A proxy class no file holds: the scan's every-tenth-pair repaint (ctlCointegrationResult.20.cs, ctlCointegrationMonitor.8.cs) names it.
+    // A proxy class no file holds: the scan's every-tenth-pair repaint (ctlCointegrationResult.ForcedPair.cs, ctlCointegrationMonitor.8.cs) names it.
     internal sealed partial class AssetActionsDialog
     {
         internal static void InvalidateControl<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
@@ -157,7 +157,7 @@ namespace App.Charting
 {
     internal partial class MarketOrderGrid
     {
-        // The result grid's out-of-memory catch (ctlCointegrationResult.19.cs) prints the exception's message.
+        // The result grid's out-of-memory catch (ctlCointegrationResult.PairWorker.cs) prints the exception's message.
         internal static void PrintValue(string value, int key1, char key2)
         {
             System.Console.WriteLine(value);

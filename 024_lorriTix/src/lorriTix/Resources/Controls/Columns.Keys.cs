@@ -1,4 +1,4 @@
-// The column-caption keys and lookup of the Columns resource class, as ctlCointegrationResult.15's column catalogue
+// The column-caption keys and lookup of the Columns resource class, as ctlCointegrationResult.AvailableColumns.cs's column catalogue
 // calls them (Columns.getName(Columns.KEY)). The resource table these keys read is not in the source (no Columns .resx in
 // the tree): getName follows the decoder rule and returns "".
 namespace lorriTix.Resources.Controls
