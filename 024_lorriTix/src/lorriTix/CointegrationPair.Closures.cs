@@ -1,4 +1,4 @@
-// The two closure classes RefreshPendingOrders (CointegrationPair.5.cs) names and no file holds, written from their uses there.
+// The two closure classes RefreshPendingOrders (CointegrationPair.PendingOrders.cs) names and no file holds, written from their uses there.
 using System;
 using System.Collections.Generic;
 using DataFeed;

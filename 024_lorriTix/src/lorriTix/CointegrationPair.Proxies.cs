@@ -9,7 +9,7 @@ using System.Threading;
 
 namespace lorriTix
 {
-    // The cell colour kinds CointegrationPair.GetCellColors switches on (CointegrationPair.10.cs).
+    // The cell colour kinds CointegrationPair.GetCellColors switches on (CointegrationPair.Constructor.cs).
     public enum CellColumnKind
     {
         Default,
@@ -29,7 +29,7 @@ namespace lorriTix
 
     public partial class TALNOTIXResult
     {
-        // The current time: GetTimeSpanBetween(Ⴄ(..), LastUpdate.Value) measures since LastUpdate, which CointegrationPair.3 sets from DateTime.UtcNow.
+        // The current time: GetTimeSpanBetween(Ⴄ(..), LastUpdate.Value) measures since LastUpdate, which CointegrationPair.PairUpdates.cs sets from DateTime.UtcNow.
         internal static DateTime Ⴄ(int key1, int key2)
         {
             return DateTime.UtcNow;
