@@ -1,4 +1,4 @@
-// The resource class lorriTix.Resources.Strings, whose texts AssetGridPanel.2 reads as default currency symbols. The class
+// The resource class lorriTix.Resources.Strings, whose texts AssetGridPanel.AssetValues.cs reads as default currency symbols. The class
 // and its table are not in the source: each text follows the decoder rule and is "".
 namespace lorriTix.Resources
 {
