@@ -1,4 +1,4 @@
-// The monitor's calculation closures: the fields its INT_CalculateThread (ctlCointegrationMonitor.5.cs) and the
+// The monitor's calculation closures: the fields its INT_CalculateThread (ctlCointegrationMonitor.CalculateThread.cs) and the
 // GridBuildState.ProcessPair piece (ctlCointegrationMonitor.Recalc.cs) use, and the two bodies no file holds, written
 // from those callers and from their siblings (CointegrationJob.ProcessSelection, ctlCointegrationResult's CalculationContext).
 namespace lorriTix

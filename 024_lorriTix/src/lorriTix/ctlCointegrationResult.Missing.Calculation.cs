@@ -27,7 +27,7 @@ namespace lorriTix
 		}
 
 		// The listed pair of the given PairID: the main window's restore (033's MainRibbonForm.41.cs) looks up
-		// each saved alert setting by its key, which the saved data writes as the pair's PairID (ctlCointegrationMonitor.3,
+		// each saved alert setting by its key, which the saved data writes as the pair's PairID (ctlCointegrationMonitor.PairLoading.cs,
 		// CtlCointegrationResult_it); the lookup's predicate is PairIdFilter (ctlCointegrationResult.ForcedPair.cs), which no
 		// other member creates.
 		public CointegrationPair GetPair(string pairId)
@@ -60,7 +60,7 @@ namespace lorriTix
 			return null;
 		}
 
-		// ctlCointegrationMonitor overrides it (ctlCointegrationMonitor.6.cs); the base result grid adds no forced pair.
+		// ctlCointegrationMonitor overrides it (ctlCointegrationMonitor.PairEvents.cs); the base result grid adds no forced pair.
 		protected virtual void CalculateForcedPairThread(ChartSelection cs0, ChartSelection cs1, double weight0, double weight1)
 		{
 		}

@@ -131,7 +131,7 @@ namespace lorriTix.Resources.Controls
 
 namespace lorriTix
 {
-    // A proxy class no file holds: the scan's every-tenth-pair repaint (ctlCointegrationResult.ForcedPair.cs, ctlCointegrationMonitor.8.cs) names it.
+    // A proxy class no file holds: the scan's every-tenth-pair repaint (ctlCointegrationResult.ForcedPair.cs, ctlCointegrationMonitor.CointegrationJob.cs) names it.
     internal sealed partial class AssetActionsDialog
     {
         internal static void InvalidateControl<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control

@@ -21,7 +21,7 @@ namespace App.Charting
 						
 			GRID = 0,
 			SPREAD = 1,
-			// Named by the monitor's settings call (ctlCointegrationMonitor.6), StrategySnapshot and AssetGridPanel.
+			// Named by the monitor's settings call (ctlCointegrationMonitor.PairEvents.cs), StrategySnapshot and AssetGridPanel.
 			Simulated,
 			RealMarket,
 			Alerts,
