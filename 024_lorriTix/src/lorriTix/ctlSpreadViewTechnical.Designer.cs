@@ -1,6 +1,6 @@
 // Its designer and the three indicator charts it names (sineWaveChart, rsiChart, macdChart)
 // are in no file. Plainest form: the six charts created and added to the view's background panel, Dock/Name only. The charts are the
-// controls the complete view draws the same series with (ctlSpreadViewComplete.2 UpdateViews): the sine wave on SpreadChartView2, the
+// controls the complete view draws the same series with (ctlSpreadViewComplete.Views.cs UpdateViews): the sine wave on SpreadChartView2, the
 // RSI on PairChartControl, the MACD on SpreadChartControl2.
 using System.Windows.Forms;
 using App.Charting;
