@@ -1,6 +1,6 @@
 // The members of the symbols dialog's control holder (App.Charting.MainRibbonForm.SpreadView) that its designer code creates and
 // its pieces read, and that no file holds: typed by their use in MainRibbonForm.Designer.cs; HasChanges is the unsaved-list
-// flag MainRibbonForm.2/.3 set and read. The ten the holder's own file declares (ctlSpreadViewTechnical.cs: the grid, the pair
+// flag MainRibbonForm.SymbolSelections.cs and MainRibbonForm.SymbolList.cs set and read. The ten the holder's own file declares (ctlSpreadViewTechnical.cs: the grid, the pair
 // count label, the period, backfill and tool buttons) were named there as MainRibbonForm.cs read them: renamed to the designer's
 // names, which MainRibbonForm.cs's reads follow.
 using System.ComponentModel;
