@@ -9,7 +9,7 @@ namespace beeOptimizer
     /// <summary>The label cell of the result grids (the selection and run columns).</summary>
     public class MyGridLabelEditControl : GridLabelXEditControl
     {
-        // proxy: the combo item's selected index (the twin call in ResultAnalyzer.11 reads SelectedIndex)
+        // proxy: the combo item's selected index (the twin call in ResultAnalyzer.Chart3DToolbar reads SelectedIndex)
         internal static int ႷႣ<T>(T item, int a, char b) where T : ComboBoxItem => item.SelectedIndex;
     }
 

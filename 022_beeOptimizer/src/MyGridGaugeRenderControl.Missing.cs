@@ -1,4 +1,4 @@
-// The colour ResultAnalyzer's NotifyResult (.6.cs) calls on this class and no file holds.
+// The colour ResultAnalyzer's NotifyResult (.RowSelection.cs) calls on this class and no file holds.
 using System.Drawing;
 
 namespace beeOptimizer

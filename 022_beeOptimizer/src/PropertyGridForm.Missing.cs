@@ -2,8 +2,8 @@ using System.Windows.Forms;
 
 namespace beeOptimizer
 {
-    // The window the ResultAnalyzer's property buttons open (.10, .13: new
-    // PropertyGridForm(obj).Show(); .9: PropertyGridForm.ShowThings(this)): a property grid, filling the window, on the
+    // The window the ResultAnalyzer's property buttons open (.ColumnsLayout, .Surface3D: new
+    // PropertyGridForm(obj).Show(); .HistoryFiles: PropertyGridForm.ShowThings(this)): a property grid, filling the window, on the
     // object it is given.
     public class PropertyGridForm : Form
     {

@@ -14,7 +14,7 @@ namespace beeOptimizer
     // created by the plain designer (ResultAnalyzer.InitializeComponent.cs).
     public partial class ResultAnalyzer
     {
-        // Backing fields of the accessors in ResultAnalyzer.cs and .4.Designer.cs; each type is the one its accessor declares.
+        // Backing fields of the accessors in ResultAnalyzer.cs and .Accessors.Designer.cs; each type is the one its accessor declares.
         private ComboBoxItem ႠႠ;
         private RibbonBar ႼႰ;
         private SuperTabControlPanel ႼႠ;
@@ -127,7 +127,7 @@ namespace beeOptimizer
             ႣႭႣ_ = value;
         }
 
-        // Controls the plain-named pieces (.2, .3, .6, .7, .8, .9, .10, .12, .13, .14, ResultAnalyzerCode.cs) use and no
+        // Controls the plain-named pieces (.Chart3D, .VisualSettings, .RowSelection, .ScaleBreak, .ChartZoom, .HistoryFiles, .ColumnsLayout, .ChartButtons, .Surface3D, .FormEvents, ResultAnalyzerCode.cs) use and no
         // designer declares; each type is the one its uses give.
         private NChartControl Actual_NChart;
         private NChartControl ctl1;
@@ -206,10 +206,10 @@ namespace beeOptimizer
 
         internal virtual Control GetSelectionDetailsControl() => SelectionDetailsControl;
 
-        // The 3D chart the chart-property buttons (.10) and the drag-mode setting (.3) act on.
+        // The 3D chart the chart-property buttons (.ColumnsLayout) and the drag-mode setting (.VisualSettings) act on.
         internal virtual NChartControl GetActual3dChart() => Actual_NChart;
 
-        // The result grid (.cs's ResultGrid) whose first column the show/hide buttons of .6 toggle.
+        // The result grid (.cs's ResultGrid) whose first column the show/hide buttons of .RowSelection toggle.
         internal virtual SuperGridControl GetResultsGrid() => ResultGrid;
 
         // The proxies of this class its pieces call, pinned by their argument and result types.
@@ -237,7 +237,7 @@ namespace beeOptimizer
             dialog.DefaultExt = extension;
         }
 
-        // The selectors of SetScaleBreak (.7): a point's largest and smallest Y value, a strip line's offset.
+        // The selectors of SetScaleBreak (.ScaleBreak): a point's largest and smallest Y value, a strip line's offset.
         private static double GetPointMaximum(DataPoint point)
         {
             return point.YValues.Max();
@@ -416,7 +416,7 @@ namespace beeOptimizer
         {
         }
 
-        // The ribbon's halt and run buttons (resultAnalyzer.3.Designer.cs): the window is made over a finished
+        // The ribbon's halt and run buttons (ResultAnalyzer.RibbonFields.Designer.cs): the window is made over a finished
         // result (008's optimizer runner, or a result file) and holds no optimiser, script or cancellation that
         // they could start or stop, and no container shows them, so nothing pins what they do: empty.
         private void halt_Click(object sender, EventArgs e)
@@ -455,7 +455,7 @@ namespace beeOptimizer
     public partial class ResultAnalyzer
     {
         // The paint callback's constructor, as .15 (ChartPaintCallback, the same class under its plain name) writes it:
-        // the owning window kept in its state, which the paint override of .16 reads (Ⴐ.Ⴀ).
+        // the owning window kept in its state, which the paint override of .PaintCallback reads (Ⴐ.Ⴀ).
         private sealed partial class ႰႠႥႠ
         {
             private readonly ႳႰ Ⴐ = new ႳႰ();

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace beeOptimizer
 {
     // Not in the source: the backing fields of the window's control accessors (ResultAnalyzer.cs,
-    // resultAnalyzer.3.Designer.cs, .2/.4/.6.Designer.cs); each field's type is the one its accessor declares.
+    // ResultAnalyzer.RibbonFields.Designer.cs, .ControlFields/.Accessors/.Construction.Designer.cs); each field's type is the one its accessor declares.
     public partial class ResultAnalyzer
     {
         private global::Nevron.UI.WinForm.Controls.NButton Ⴀ;

@@ -8,7 +8,7 @@ using Nevron.Chart.WinForm;
 
 namespace beeOptimizer
 {
-    // The window's InitializeComponent (ႭႥႨ, called by the constructor in .6.Designer.cs) in its
+    // The window's InitializeComponent (ႭႥႨ, called by the constructor in .Construction.Designer.cs) in its
     // plainest form: the declared controls created (through their accessors, which hook the handlers) and added, Name only.
     // The result grid is one control under the names the versions' pieces give it (ResultGrid; GridControl, whose
     // accessor hooks the virtual-row loader, the selection handler and _myGrid_ColumnChanged; SuperGrid1, which ShowResult
@@ -193,7 +193,7 @@ namespace beeOptimizer
             radioButton_DragPan = new RadioButton();
             radioButton_DragRotate = new RadioButton();
             radioButton_DragZoom = new RadioButton();
-            _miA128_Copy = new ToolStripMenuItem(); // declared in .3.cs (its Enabled follows the surface frame)
+            _miA128_Copy = new ToolStripMenuItem(); // declared in .VisualSettings.cs (its Enabled follows the surface frame)
             ButtonItem_ShowWireframe = new ButtonItem();
             ButtonItem_CoursorMode_Pan = new ButtonItem();
             ButtonItem_CoursorMode_Rotate = new ButtonItem();

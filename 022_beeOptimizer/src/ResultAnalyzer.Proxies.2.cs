@@ -2,7 +2,7 @@ using Nevron.Chart;
 
 namespace beeOptimizer
 {
-    // Pinned by .16's column set-up: the column's name from ColumnTAG._Nome (the line before sets its header from _headerText).
+    // Pinned by .PaintCallback's column set-up: the column's name from ColumnTAG._Nome (the line before sets its header from _headerText).
     public partial class Object_3DTools_Parameters_ComboBox
     {
         internal static void Ⴗ<T0, T1>(T1 column, T0 name, char a, int b) where T1 : DevComponents.DotNetBar.SuperGrid.GridColumn
@@ -14,7 +14,7 @@ namespace beeOptimizer
 
 namespace beeOptimizer
 {
-    // Pinned by Tools.cs's twin (the palette set-up tests surface.Values.Count where .11's palette handler calls this).
+    // Pinned by Tools.cs's twin (the palette set-up tests surface.Values.Count where .Chart3DToolbar's palette handler calls this).
     public partial class User_3D_Settings
     {
         internal static NDataSeriesDouble Ⴗ<T0>(T0 series, char a, int b) where T0 : NSurfaceSeriesBase
@@ -39,7 +39,7 @@ namespace beeOptimizer.My
     {
         internal sealed partial class Images
         {
-            // Pinned by its arguments: the series' shading mode (.3.cs passes ShadingMode.Smooth).
+            // Pinned by its arguments: the series' shading mode (.VisualSettings.cs passes ShadingMode.Smooth).
             internal static void PrepareNGridForPrinting_WithoutLegendText(NTriangulatedSurfaceSeries series, ShadingMode mode)
             {
                 series.ShadingMode = mode;

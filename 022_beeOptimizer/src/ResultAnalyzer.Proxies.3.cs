@@ -5,14 +5,14 @@ using Nevron.Chart.WinForm;
 
 namespace beeOptimizer
 {
-    // Obfuscated proxy wrappers .16's paint callback calls, in the classes the calls
+    // Obfuscated proxy wrappers .PaintCallback's paint callback calls, in the classes the calls
     // name; the trailing char/int arguments are obfuscation. Each says what pins it.
     public partial class Tools
     {
         internal sealed partial class ႰႠႨႣ
         {
-            // Pinned by .16: the chart control's watermarks, counted (Icon_resources.Ⴍ) and read by index
-            // (beeOptimizerBruteForce.ႰႠႤႤ.ႨႥ, cast to NWatermark). ResultAnalyzer.3.cs adds its watermarks to the
+            // Pinned by .PaintCallback: the chart control's watermarks, counted (Icon_resources.Ⴍ) and read by index
+            // (beeOptimizerBruteForce.ႰႠႤႤ.ႨႥ, cast to NWatermark). ResultAnalyzer.VisualSettings.cs adds its watermarks to the
             // control's Panels; the stand-in control has no Watermarks view, so they are taken from Panels here.
             internal static NWatermarkCollection Ⴐ<T0>(T0 chart, int a, int b) where T0 : NChartControl
             {
@@ -27,7 +27,7 @@ namespace beeOptimizer
     {
         internal sealed partial class ႰႠႤႤ
         {
-            // Pinned by .16: the watermark at an index of the collection (the loop runs 0 .. count - 1).
+            // Pinned by .PaintCallback: the watermark at an index of the collection (the loop runs 0 .. count - 1).
             internal static object ႨႥ<T0>(IList items, int index, int a, int b)
             {
                 return items[index];
@@ -39,7 +39,7 @@ namespace beeOptimizer
     {
         internal sealed partial class ႰႠႥႤ
         {
-            // Pinned by .16: the chart control's panels, enumerated for its callouts (ResultAnalyzer.3.cs adds them there).
+            // Pinned by .PaintCallback: the chart control's panels, enumerated for its callouts (ResultAnalyzer.VisualSettings.cs adds them there).
             internal static IEnumerable Ⴀ<T0>(T0 chart, int a, int b) where T0 : NChartControl
             {
                 return chart.Panels;
@@ -49,7 +49,7 @@ namespace beeOptimizer
 
     public partial class MyGridGaugeEditControl
     {
-        // Pinned by .16: anchors a callout to the model point built just before (.12 sets NRoundedRectangularCallout.Anchor
+        // Pinned by .PaintCallback: anchors a callout to the model point built just before (.ChartButtons sets NRoundedRectangularCallout.Anchor
         // the same way).
         internal static void Ⴗ<T0, T1>(NAnnotation callout, NAnchor anchor, int a, char b)
         {
@@ -59,7 +59,7 @@ namespace beeOptimizer
 
     public partial class ResultAnalyzer
     {
-        // Not pinned by any caller (which of the surface series' palette switches .11's palette handler sets to true):
+        // Not pinned by any caller (which of the surface series' palette switches .Chart3DToolbar's palette handler sets to true):
         // does nothing.
         public partial class TagPerPoints
         {
@@ -74,7 +74,7 @@ namespace beeOptimizer.My
 {
     internal sealed partial class MyComputer
     {
-        // Pinned by .16: the enumerator over the chart's panels (MoveNext/Current, disposed in the finally block).
+        // Pinned by .PaintCallback: the enumerator over the chart's panels (MoveNext/Current, disposed in the finally block).
         internal static IEnumerator Ⴐ<T0>(IEnumerable items, int a, char b)
         {
             return items.GetEnumerator();
@@ -85,7 +85,7 @@ namespace beeOptimizer.My
     {
         internal sealed partial class Icon_resources
         {
-            // Pinned by .16: the number of watermarks (the loop's upper bound is this minus one).
+            // Pinned by .PaintCallback: the number of watermarks (the loop's upper bound is this minus one).
             internal static int Ⴍ<T0>(ICollection items, int a, int b)
             {
                 return items.Count;

@@ -12,7 +12,7 @@ namespace beeOptimizer
     public partial class ResultAnalyzer
     {
         // The string table these decoders read is not in the source: they return no text.
-        // (.6.cs calls the same decoder under the plain name EncodedStrings.Get, with the same arguments.)
+        // (.RowSelection.cs calls the same decoder under the plain name EncodedStrings.Get, with the same arguments.)
         internal sealed class ႰႠႤႷ
         {
             internal static string Ⴃ(int a, object b, int c, int d) => string.Empty;
@@ -30,7 +30,7 @@ namespace beeOptimizer
                 disposable.Dispose();
             }
 
-            // A chart element's tag (.16 compares it with TagPerWatermark and reads its watermark type).
+            // A chart element's tag (.PaintCallback compares it with TagPerWatermark and reads its watermark type).
             internal static object ႣႥ<T0>(T0 element, int a, int b) where T0 : NChartElement
             {
                 return element.Tag;
@@ -43,7 +43,7 @@ namespace beeOptimizer
             internal static string Ⴄ(int a, int b, Type c) => string.Empty;
         }
 
-        // The series at an index of a chart's series (.11 casts it to its triangulated surface series).
+        // The series at an index of a chart's series (.Chart3DToolbar casts it to its triangulated surface series).
         internal sealed class ႰႠႥႼ
         {
             internal static NSeriesBase ႰႭ<T0>(T0 series, int index, int a, int b) where T0 : NSeriesCollection
@@ -57,7 +57,7 @@ namespace beeOptimizer
     {
         internal sealed partial class ႰႠႤႼ
         {
-            // Sets a button's checked state: .11's drag-mode handlers read it back with FormResultAnalyzer.ႣႠ and set
+            // Sets a button's checked state: .Chart3DToolbar's drag-mode handlers read it back with FormResultAnalyzer.ႣႠ and set
             // the third button's Checked directly in the same toggle.
             internal static void ႭႣ<T0>(T0 button, bool value, int a, char b) where T0 : ButtonItem
             {
@@ -95,7 +95,7 @@ namespace beeOptimizer
             return charts[index];
         }
 
-        // An item shown or hidden: .11's tab handler sets the same three tabs' Visible as the constructor does plainly.
+        // An item shown or hidden: .Chart3DToolbar's tab handler sets the same three tabs' Visible as the constructor does plainly.
         internal static void Ⴜ<T0>(T0 item, bool value, char a, char b) where T0 : BaseItem
         {
             item.Visible = value;
@@ -166,7 +166,7 @@ namespace beeOptimizer
 
     public partial class MyTextBoxEditControl
     {
-        // Whether a value is nothing: .16 skips the watermarks with no tag this way before testing the tag's type, and the
+        // Whether a value is nothing: .PaintCallback skips the watermarks with no tag this way before testing the tag's type, and the
         // constructor adds the trailing control it has just created only when this is false.
         internal static bool Ⴄ<T0>(T0 value, int a, char b)
         {
@@ -197,7 +197,7 @@ namespace ႠႠ
             return chartControl.Document;
         }
 
-        // The ribbon's selected tab: .11 selects the home tab this way where the constructor writes
+        // The ribbon's selected tab: .Chart3DToolbar selects the home tab this way where the constructor writes
         // ႭႣႰ().SelectedRibbonTabItem = ႭႰႳ().
         internal static void ႰႠ<T0, T1>(T0 ribbon, T1 tab, char a, int b) where T0 : DevComponents.DotNetBar.RibbonControl where T1 : DevComponents.DotNetBar.RibbonTabItem
         {
@@ -216,8 +216,8 @@ namespace ႠႠ
 
 namespace beeOptimizer
 {
-    // Pinned by the plain twin in .3.cs (ApplyShowMaxMin): nVector3DF.X = chart.Axis(StandardAxis.PrimaryX)
-    // .TransformScaleToModel(false, Actual_MaxXValue), which .16 writes as Tools.Ⴀ(MyGridGaugeRenderControl.Ⴈ(chart, axis), false, value).
+    // Pinned by the plain twin in .VisualSettings.cs (ApplyShowMaxMin): nVector3DF.X = chart.Axis(StandardAxis.PrimaryX)
+    // .TransformScaleToModel(false, Actual_MaxXValue), which .PaintCallback writes as Tools.Ⴀ(MyGridGaugeRenderControl.Ⴈ(chart, axis), false, value).
     public partial class MyGridGaugeRenderControl
     {
         internal static NAxis Ⴈ<T0>(T0 chart, StandardAxis axis, char a, char b) where T0 : NChart
@@ -237,7 +237,7 @@ namespace beeOptimizer
 
 namespace beeOptimizer.My
 {
-    // Pinned by .11's tab handler: the selected tab of the result tab strip (null-checked), its Tag tested for TabType as
+    // Pinned by .Chart3DToolbar's tab handler: the selected tab of the result tab strip (null-checked), its Tag tested for TabType as
     // the constructor sets it (ႣႭႭ().Tag = TabType.Grid, ...), the Tag passed through GetObjectValue before the cast.
     internal sealed partial class MyComputer
     {
@@ -405,7 +405,7 @@ namespace beeOptimizer
 
 namespace beeOptimizer
 {
-    // ColumnTAG.GetColum (.16): the new column's header text, width, render and editor types from the description's fields
+    // ColumnTAG.GetColum (.PaintCallback): the new column's header text, width, render and editor types from the description's fields
     // of those names; the default cell style's alignment as the else branch sets it plainly
     // (column.CellStyles.Default.Alignment = _Alignment).
     public partial class beeOptimizerBruteForce
@@ -468,7 +468,7 @@ namespace beeOptimizer
     {
         internal sealed partial class ႰႠႥႨ
         {
-            // The chart control's view: the same call as ControlAccessors.GetChartView (.11.Designer.cs), its plain twin.
+            // The chart control's view: the same call as ControlAccessors.GetChartView (.ControlAccessors.Designer.cs), its plain twin.
             internal static Nevron.Chart.View.NView ႤႰ<T0>(T0 chartControl, int a, int b) where T0 : NChartControl
             {
                 return (object)chartControl.View as Nevron.Chart.View.NView;
@@ -487,7 +487,7 @@ namespace beeOptimizer
             }
         }
 
-        // The wheel's delta (.11 divides it by 120, one notch).
+        // The wheel's delta (.Chart3DToolbar divides it by 120, one notch).
         internal sealed class ႰႠႨႷ
         {
             internal static int ႣႭ<T0>(T0 e, char a, int b) where T0 : MouseEventArgs
@@ -499,7 +499,7 @@ namespace beeOptimizer
 
     public partial class MyGridGaugeEditControl
     {
-        // The chart's projection (its one NProjection; .11 reads its zoom, .16 passes it to NModel3DToViewTransformation).
+        // The chart's projection (its one NProjection; .Chart3DToolbar reads its zoom, .PaintCallback passes it to NModel3DToViewTransformation).
         internal static Nevron.GraphicsCore.NProjection Ⴈ<T0>(T0 chart, char a, char b) where T0 : NChart
         {
             return chart.Projection;

@@ -70,7 +70,7 @@ namespace beeOptimizer
             internal System.ComponentModel.IContainer Ⴗ;
             internal ItemContainer Ⴜ;
 
-            // State the plain-named pieces (.2, .5, .10, .12, .13, .14, ResultAnalyzerCode.cs, resultAnalyzer.3.Designer.cs) read
+            // State the plain-named pieces (.Chart3D, .GridRows, .ColumnsLayout, .ChartButtons, .Surface3D, .FormEvents, ResultAnalyzerCode.cs, ResultAnalyzer.RibbonFields.Designer.cs) read
             // under names no file declares; each type is the one its uses give.
             internal string LayoutFileExtension;
             internal List<beeScripts.Param> SeriesList;

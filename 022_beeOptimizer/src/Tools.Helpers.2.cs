@@ -4,11 +4,11 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace beeOptimizer
 {
-    // Members .13's parameter grid, .12's histogram callout and Tools.cs call that no
+    // Members .Surface3D's parameter grid, .ChartButtons's histogram callout and Tools.cs call that no
     // file holds, each from its callers.
     public partial class Tools
     {
-        // .13 shows it in the row's range cell and passes it to the gauge renderer beside the parameter's start and end
+        // .Surface3D shows it in the row's range cell and passes it to the gauge renderer beside the parameter's start and end
         // values: the span the optimization runs over.
         public static double GetOptimizationRange(Param prm)
         {
@@ -31,7 +31,7 @@ namespace beeOptimizer
     {
         public partial class TagPerPoints
         {
-            // Not pinned by any caller (what .13's grid cells and gauge render parameters take from the parameter):
+            // Not pinned by any caller (what .Surface3D's grid cells and gauge render parameters take from the parameter):
             // returns the empty value of its type.
             public static object NoCheckNoKalkoNoHist(Param prm)
             {
@@ -49,7 +49,7 @@ namespace beeOptimizer
 
     public partial class beeOptimizerBruteForce
     {
-        // The texts of .12's histogram callout; the table they come from is not in the source: no text.
+        // The texts of .ChartButtons's histogram callout; the table they come from is not in the source: no text.
         internal static class coverChartWorstCase
         {
             internal static string Histogram => string.Empty;

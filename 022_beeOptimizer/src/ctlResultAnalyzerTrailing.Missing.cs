@@ -1,4 +1,4 @@
-// The members of the trailing-stop panel that ResultAnalyzer's NotifyResult (.6.cs) calls
+// The members of the trailing-stop panel that ResultAnalyzer's NotifyResult (.RowSelection.cs) calls
 // and no file holds. The designer declares three value labels (rows 0, 1 and 2 of its table); which mode
 // each one shows is not pinned by any caller (the rows' captions are in the resx, not in the source):
 // they are taken in row order for the modes in the order NotifyResult writes them (none, trailing, break-even).
