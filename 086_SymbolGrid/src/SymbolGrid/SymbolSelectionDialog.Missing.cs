@@ -1,6 +1,6 @@
 namespace SymbolGrid
 {
-    // The string table of SymbolSelectionDialog.GetCachedString (SymbolSelectionDialog.4.cs) is not in the source:
+    // The string table of SymbolSelectionDialog.GetCachedString (SymbolSelectionDialog.ReaderHelpers.cs) is not in the source:
     // it is written as zeros, so the decoder gives no text.
     internal sealed partial class SymbolSelectionDialog
     {
