@@ -1,5 +1,5 @@
 // The forward test panel's (ctlForwardTest) way of taking a strategy, in no file, written
-// from its pieces: setting Strategy starts a ContextHolder (ControlHelpers.7/.8) on the pool, which loads a suspended
+// from its pieces: setting Strategy starts a ContextHolder (ControlHelpers.ValueHelpers.cs, ControlHelpers.ResultPoster.cs) on the pool, which loads a suspended
 // paper-trading copy of the strategy into the panel; its ResultPoster then leaves the views' column layouts in runState
 // and posts the panel WM_USER + 1 (0x401), whose handler here takes them out (SnapshotHolder, DelegateCache's selector),
 // shows the copy in the views and puts the test at the curve's first test bar (CompletionCapture).

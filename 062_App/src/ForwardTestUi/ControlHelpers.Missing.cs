@@ -1,6 +1,6 @@
 // The forward test panel's (ctlForwardTest) fields, its state holder and the members its
-// pieces call that stand in no file, written from their callers (ControlHelpers.2-.9). The designer fields are the
-// ones InitializeComponent (ControlHelpers.4) creates; the holder keeps the rest of its controls and the run state.
+// pieces call that stand in no file, written from their callers (the ControlHelpers pieces). The designer fields are the
+// ones InitializeComponent (ControlHelpers.InitializeComponent.cs) creates; the holder keeps the rest of its controls and the run state.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
