@@ -1,5 +1,5 @@
 // Not in the source: wrappers the generator preview calls on ChartHelper that no piece holds; each does what its
-// name says, the trailing key arguments are obfuscation and are ignored. WriteInt is first-commit code moved from ChartHelper.5.cs.
+// name says, the trailing key arguments are obfuscation and are ignored. WriteInt is first-commit code moved from ChartHelper.FormAccessors.cs.
 using System;
 using System.IO;
 using System.Security;
