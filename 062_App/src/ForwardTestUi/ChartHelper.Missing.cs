@@ -22,7 +22,7 @@ namespace ForwardTestUi
 
     internal sealed partial class ChartStyleHelper
     {
-        // The string table of LookupString (ChartStyleHelper.6.cs) is not in the source: it is written as zeros, so the
+        // The string table of LookupString (ChartStyleHelper.ResourceLookup.cs) is not in the source: it is written as zeros, so the
         // decoder gives no text.
         static ChartStyleHelper()
         {
