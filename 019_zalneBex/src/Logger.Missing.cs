@@ -1,4 +1,4 @@
-// The logger names 053's GridPartControl.4, ChartPointRangeForm.HistogramUpdate,
+// The logger names 053's GridPartControl.ColumnChooser, ChartPointRangeForm.HistogramUpdate,
 // StrategyChartPart.4 and ctlStrategyPropertiesGrid.Property call; each writes to the Main log like the members above.
 using System;
 

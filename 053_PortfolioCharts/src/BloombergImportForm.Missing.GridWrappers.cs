@@ -4,7 +4,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace PortfolioCharts
 {
-    // The wrappers GridPartControl.12's designer calls on BloombergImportForm
+    // The wrappers GridPartControl.ControlBuilding's designer calls on BloombergImportForm
     // and no file holds: a grid panel switch (reading: AllowRowHeaderResize, the first switch of the twin
     // ctlStrategiesQuickAlerts.ConfigureGridPanel, where the designer lists the Allow* settings) and the detail panel style's
     // text alignment.

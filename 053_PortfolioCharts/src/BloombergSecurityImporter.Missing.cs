@@ -29,7 +29,7 @@ namespace PortfolioCharts
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // The blank-text test it calls on this class (as its twin
-    // BloombergStrategyImporter2.IsBlankText); SecurityFactory and GridPartControl.8 call it too.
+    // BloombergStrategyImporter2.IsBlankText); SecurityFactory and GridPartControl.StrategyFiles call it too.
     internal static partial class ctlExpositionByExpiryHistogram
     {
         internal static bool Ⴄ<T0>(T0 text, char key1, char key2) where T0 : class => string.IsNullOrEmpty(text as string);

@@ -2,7 +2,7 @@ using System;
 
 namespace PortfolioCharts
 {
-    // The time stamp GridPartControl.8 names its export files with, which no
+    // The time stamp GridPartControl.StrategyFiles names its export files with, which no
     // file holds.
     internal static partial class CollectionHelpers
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The owner form GridPartControl.8 raises the open-strategy event
+    // The owner form GridPartControl.StrategyFiles raises the open-strategy event
     // with, which no file holds; as PortfolioSettingsControl4.FindParentForm.
     internal static partial class CollectionHelpers
     {

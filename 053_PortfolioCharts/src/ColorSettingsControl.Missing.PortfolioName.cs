@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The portfolio's name ChartPartControl2.Redraw titles its chart with and
-    // GridPartControl.10 starts the export file name from (both keys' xor 120), as the twins BackgroundHelpers.GetPortfolioName
+    // GridPartControl.Export starts the export file name from (both keys' xor 120), as the twins BackgroundHelpers.GetPortfolioName
     // and FormRenameStrategy.GetPortfolioName read it; no file holds it on this class.
     internal sealed partial class ColorSettingsControl
     {

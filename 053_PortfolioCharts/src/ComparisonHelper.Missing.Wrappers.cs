@@ -3,7 +3,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // The wrappers ChartPartControl.GreeksLoading (zero amount), GridPartControl.12 (the
+    // The wrappers ChartPartControl.GreeksLoading (zero amount), GridPartControl.ControlBuilding (the
     // detail panel's colour scheme parts and fore colour, as ColorHelper's), SimulationAnalysisView's designer (an infinite bound) and
     // ixrolio.portfolio_decompiled (the strategy's label in its bar summary) call on ComparisonHelper; no file holds them.
     internal sealed partial class ComparisonHelper

@@ -4,7 +4,7 @@ using galdaLio.Portfolio;
 namespace PortfolioCharts
 {
     // The wrappers PortfolioPartControl (its one-row grid's row headers, as
-    // the twin list GridPartControl.20 turns them off) and PortfolioView.2 (the expiry exposure page's settings, beside the
+    // the twin list GridPartControl.ColumnPanelSetup turns them off) and PortfolioView.2 (the expiry exposure page's settings, beside the
     // underlying page's ExposureByUnderlying) call as ControlTextResources, which no file holds.
     internal static partial class ControlTextResources
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The open-strategy event GridPartControl.8 raises for a selected
+    // The open-strategy event GridPartControl.StrategyFiles raises for a selected
     // strategy's file, which no file holds; reading: as the twin PortfolioGridControl.FireOpenStrategy and its OpenStrategy
     // do through GlobalEvents.
     internal sealed partial class CorrelationSettingsControl

@@ -1,4 +1,4 @@
-// The option's strike and the strategy's maximum risk (its twin GridPartControl.16 reads host.Strategy.MaxRisk),
+// The option's strike and the strategy's maximum risk (its twin GridPartControl.AlertCommands reads host.Strategy.MaxRisk),
 // which the GridPartControl/PortfolioGridControl2 pieces call and no file holds; the trailing key arguments are obfuscation and are not read.
 namespace PortfolioCharts
 {

@@ -1,4 +1,4 @@
-// The grid wrapper GridPartControl.5 calls on CurrencyRateControl before it drops rows, which no file holds.
+// The grid wrapper GridPartControl.GridRefresh calls on CurrencyRateControl before it drops rows, which no file holds.
 namespace PortfolioCharts
 {
     internal sealed partial class CurrencyRateControl

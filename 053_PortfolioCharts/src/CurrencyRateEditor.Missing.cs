@@ -2,7 +2,7 @@ using System;
 
 namespace PortfolioCharts
 {
-    // The operand's source security GridPartControl.17 sets with int keys,
+    // The operand's source security GridPartControl.RiskAlerts sets with int keys,
     // which no file holds (as the char/short-keyed SetSourceSecurityId in CurrencyRateEditor.cs).
     sealed partial class CurrencyRateEditor
     {

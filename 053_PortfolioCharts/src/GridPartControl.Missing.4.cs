@@ -14,10 +14,10 @@ namespace PortfolioCharts
             Save
         }
 
-        /// <summary>Raised with the titles of the strategies a grid action handled (GridPartControl.9.cs).</summary>
+        /// <summary>Raised with the titles of the strategies a grid action handled (GridPartControl.StrategyActions.cs).</summary>
         public delegate void CellClickHandler(object sender, List<string> titles);
 
-        /// <summary>Raised with the strategy of the first selected row that has one (GridPartControl.3.cs).</summary>
+        /// <summary>Raised with the strategy of the first selected row that has one (GridPartControl.ColumnLayout.cs).</summary>
         public delegate void CellCache(object sender, StrategyContext context);
 
         // No piece raises this one and nothing pins its parameters: it is written as the least its

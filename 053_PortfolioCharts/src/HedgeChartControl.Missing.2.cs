@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The resume of a suspended strategy's file GridPartControl.8's
+    // The resume of a suspended strategy's file GridPartControl.StrategyFiles's
     // RedrawAfterUpdate runs, which no file holds; reading: as the twin PortfolioChartControl4.IsStrategyResumed.
     internal static partial class HedgeChartControl
     {

@@ -3,7 +3,7 @@ using DataFeed;
 namespace PortfolioCharts
 {
     // The main underlying's daily history ixrolio.portfolio_decompiled summarizes
-    // (a BarSummary is built from it) and the symbol its history is downloaded by, which GridPartControl.9 falls back from; no file
+    // (a BarSummary is built from it) and the symbol its history is downloaded by, which GridPartControl.StrategyActions falls back from; no file
     // holds them.
     internal static partial class HedgeChartControl
     {

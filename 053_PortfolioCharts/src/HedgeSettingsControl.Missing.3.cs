@@ -3,7 +3,7 @@ using galdaLio.Portfolio;
 namespace PortfolioCharts
 {
     // The wrappers ChartPartControl2.Redraw (the first of the hedge history's
-    // three P&L labels; reading: the hedge's unrealized P&L, as the first series plots the hedge), GridPartControl.9 (a
+    // three P&L labels; reading: the hedge's unrealized P&L, as the first series plots the hedge), GridPartControl.StrategyActions (a
     // trade finalized before recalculation; reading: placed as a paper trade, as ctlStrategyTrades.AutoFinalize finalizes a
     // due trade) and PortfolioGridControl2.4 (a text line, trimmed when the flag asks) call, which no file holds.
     internal sealed partial class HedgeSettingsControl

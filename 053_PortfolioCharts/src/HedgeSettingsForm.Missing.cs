@@ -9,7 +9,7 @@ namespace PortfolioCharts
     // payoff template's top background PayoffColorPanel writes, the history file SecurityPricer loads and the grid panel
     // options the grid parts set, which no file holds. ApplyGridPanelOptions is one name for several setters, told apart
     // by the keys: the twin PayoffAnalysisControl.12 sets the alternate row style and hides the row headers where .14 calls
-    // it, GridPartControl.20 expands the panel where .13 does; the one GridPartControl's constructor adds (53) no twin tells.
+    // it, GridPartControl.ColumnPanelSetup expands the panel where .AlertPanelSetup does; the one GridPartControl's constructor adds (53) no twin tells.
     internal sealed partial class HedgeSettingsForm
     {
         internal static string[] SplitString<T0>(T0 text, char[] separators, StringSplitOptions options, int key1, int key2) where T0 : class => ((string)(object)text).Split(separators, options);

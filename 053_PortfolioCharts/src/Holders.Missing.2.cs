@@ -106,7 +106,7 @@ namespace PortfolioCharts
 
     internal sealed partial class PortfolioSettingsPanel4
     {
-        // Filled by GridPartControl.12.cs (GridPartControl's designer).
+        // Filled by GridPartControl.ControlBuilding.cs (GridPartControl's designer).
         internal sealed partial class ControlHolder
         {
             internal System.Windows.Forms.ColorDialog colorDialog;

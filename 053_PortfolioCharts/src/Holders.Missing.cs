@@ -75,7 +75,7 @@ namespace PortfolioCharts
     {
         /// <summary>
         /// The strategy and grid container a GridPartControl alert panel shows, and whether it owns
-        /// its font (GridPartControl.13.cs; .15 passes Strategy by ref).
+        /// its font (GridPartControl.AlertPanelSetup.cs; .AlertEditing passes Strategy by ref).
         /// </summary>
         internal sealed class StrategyHost
         {

@@ -5,7 +5,7 @@ using galdaLio.Portfolio;
 namespace IxroLio.Portfolio.Resources
 {
     // The security multiplier CashFlowChartPanel.HistogramRun and ComputeContext
-    // multiply by, ChartPointRangeForm.AxisLimits's minimum, GridPartControl.12's column header height and GreeksSettingsControl's
+    // multiply by, ChartPointRangeForm.AxisLimits's minimum, GridPartControl.ControlBuilding's column header height and GreeksSettingsControl's
     // secondary marker colour (the picker it saves back with SetBackgroundBottomColor), which no file holds.
     internal sealed partial class Import
     {

@@ -5,7 +5,7 @@ using galdaLio.Portfolio;
 namespace PortfolioCharts
 {
     // The decoder-key types AnalysisChartControl.AnalysisPoints/.AnalysisGrid, ChartPartControl.SliderEvents and
-    // GridPartControl.12 hand their decoders (they carry nothing), GreeksSettingsControl's two colours (its keys' XOR 10 the
+    // GridPartControl.ControlBuilding hand their decoders (they carry nothing), GreeksSettingsControl's two colours (its keys' XOR 10 the
     // disabled colour, which its save writes back by the pair ChartPartControl.SetGreeksColors reads as DisabledColor, 11 the
     // delta colour of its delta picker) and HedgeHistoryPanel's crosshair offset, which no file holds.
     internal sealed partial class PortfolioChartControl

@@ -3,8 +3,8 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The text appends ixrolio.portfolio_decompiled and GridPartControl.10 chain,
-    // the grid's check-box switch GridPartControl.12 sets (as OptionsDialog.SetShowCheckBox) and the hedge history values
+    // The text appends ixrolio.portfolio_decompiled and GridPartControl.Export chain,
+    // the grid's check-box switch GridPartControl.ControlBuilding sets (as OptionsDialog.SetShowCheckBox) and the hedge history values
     // ChartPartControl2.Redraw plots (the keys' xor 94 the price series, 95 the volume, 96 the drawdown: the non-hedge series and the
     // hedge drawdown, paired by colour with the mark-to-market and unrealized settings as ChartPartControl2.HedgeSettings says); no file holds them.
     sealed internal partial class PortfolioColorSettingsControl2

@@ -3,7 +3,7 @@ namespace PortfolioCharts
     // The wrappers ExposureChartControl (PortfolioCharts.bd: its settings
     // are the by-underlying exposure, the chart ExposureChartControl.8 says it shows), PortfolioHistoryControl.Settings
     // (a grid's line colour) and StrategyPartControl.25 call, which no file holds. StrategyPartControl.25's two grid
-    // switches stand where its twin GridPartControl.20 sets AllowEdit and ShowTreeButtons; the keys XORed pick which.
+    // switches stand where its twin GridPartControl.ColumnPanelSetup sets AllowEdit and ShowTreeButtons; the keys XORed pick which.
     internal sealed partial class PortfolioSettingsForm
     {
         internal static galdaLio.Portfolio.PortfolioViewExposureSettings GetExposureSettings<T0>(T0 settings, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioViewSettings => settings.ExposureByUnderlying;

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The line ends GridPartControl.10's export and the report
+    // The line ends GridPartControl.Export's export and the report
     // (ixrolio.portfolio_decompiled) append, which no file holds.
     internal sealed partial class PortfolioSettingsPanel2
     {

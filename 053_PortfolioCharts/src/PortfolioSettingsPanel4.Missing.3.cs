@@ -3,8 +3,8 @@ using System.Windows.Forms;
 
 namespace PortfolioCharts
 {
-    // The wrappers GridPartControl.12's menus (a menu item's drop-down items),
-    // GridPartControl.6 (a grid column's group flag) and the portfolio export (the desktop folder) call, which no file holds; the
+    // The wrappers GridPartControl.ControlBuilding's menus (a menu item's drop-down items),
+    // GridPartControl.RowCells (a grid column's group flag) and the portfolio export (the desktop folder) call, which no file holds; the
     // keys are obfuscation and are not read.
     internal sealed partial class PortfolioSettingsPanel4
     {

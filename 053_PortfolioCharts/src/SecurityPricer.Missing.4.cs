@@ -2,7 +2,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // The strategy measures GridPartControl.9/.17 and the portfolio export
+    // The strategy measures GridPartControl.StrategyActions/.RiskAlerts and the portfolio export
     // read through SecurityPricer, and the what-if flag SimulationAnalysisView.7 sets on a temporary context's settings (as its
     // twin PortfolioAnalysisControl.8 does), which no file holds. The two keys XORed pick the getter; reading: 99 the downside
     // break-even (an export bar's Low beside the price as High), 100 the Monte Carlo max risk (the alert's second risk source

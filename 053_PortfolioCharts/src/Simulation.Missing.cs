@@ -5,7 +5,7 @@ using galdaLio;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The security row fill GridPartControl.22's FormatRow calls, which no
+    // The security row fill GridPartControl.ColumnPanelColumns's FormatRow calls, which no
     // file holds (027's Security.UpdateGridRow, which takes the same row, security, date and font).
     internal partial class Simulation
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The wrappers ChartPartControl2.HedgeSettings and GridPartControl.12 call on
+    // The wrappers ChartPartControl2.HedgeSettings and GridPartControl.ControlBuilding call on
     // SimulationSettingsPanel and no file holds: the legend's text colour and the colour dialog's full view.
     internal sealed partial class SimulationSettingsPanel
     {

@@ -2,7 +2,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace PortfolioCharts
 {
-    // The keyed row-height wrapper GridPartControl.12's designer calls, which
+    // The keyed row-height wrapper GridPartControl.ControlBuilding's designer calls, which
     // no file holds (as SetVirtualRowHeight(panel, height) in StrategyChartPart.12).
     internal sealed partial class StrategyChartPart
     {

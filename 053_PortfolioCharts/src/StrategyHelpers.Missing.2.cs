@@ -2,8 +2,8 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // The closed test GridPartControl.9 skips closed strategies with (as its
-    // comment says) and the gradient angle GridPartControl.12 gives the detail panel's style; no file holds them.
+    // The closed test GridPartControl.StrategyActions skips closed strategies with (as its
+    // comment says) and the gradient angle GridPartControl.ControlBuilding gives the detail panel's style; no file holds them.
     internal static partial class StrategyHelpers
     {
         internal static bool IsStrategyClosed<T0>(T0 context, char key1, int key2) where T0 : StrategyContext => context.IsClosed;

@@ -7,7 +7,7 @@ namespace PortfolioCharts
 {
     // The workflow panel's constructor StrategyPartControl.2 and
     // .ProcessData call on a strategy row, which no file holds; from ActiveStrategyBinder (.25) and the twin AlertGridPanel
-    // (GridPartControl.13): it joins the row and builds the six columns its pieces fill (header texts are hidden, left empty).
+    // (GridPartControl.AlertPanelSetup): it joins the row and builds the six columns its pieces fill (header texts are hidden, left empty).
     internal sealed partial class StrategyPartControl
     {
         internal sealed partial class WorkflowGridPanel

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // CashFlowChartPart.ChartRefresh's text (its table is not in the source: no
-    // text) and the decoder-key types GridPartControl.12 and PayoffSettingsPanel pass, which no file holds.
+    // text) and the decoder-key types GridPartControl.ControlBuilding and PayoffSettingsPanel pass, which no file holds.
     internal sealed partial class TextDecoder
     {
         internal sealed class StringCache { }

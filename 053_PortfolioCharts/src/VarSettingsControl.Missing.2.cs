@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The strategy rename GridPartControl.9 makes after its rename dialog, which
+    // The strategy rename GridPartControl.StrategyActions makes after its rename dialog, which
     // no file holds on this class: PortfolioData.RenameStrategy, giving back the new file name and the error text.
     internal sealed partial class VarSettingsControl
     {

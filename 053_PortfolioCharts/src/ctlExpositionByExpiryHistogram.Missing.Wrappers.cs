@@ -4,7 +4,7 @@ using DevComponents.DotNetBar.SuperGrid;
 namespace PortfolioCharts
 {
     // The wrappers CashFlowChartPart.SeriesEvents (the new point's index), ChartPartControl4.Layout
-    // (the legend's fixed text size, as the twin designers set IsTextAutoFit), GridPartControl.10/.13 (row headers, as the twin
+    // (the legend's fixed text size, as the twin designers set IsTextAutoFit), GridPartControl.Export/.AlertPanelSetup (row headers, as the twin
     // ctlViewHistoryMesh.SetPanelOption) and ixrolio.portfolio_decompiled call as
     // ctlExpositionByExpiryHistogram, which no file holds.
     internal partial class ctlExpositionByExpiryHistogram

@@ -2,7 +2,7 @@ using galdaLio;
 
 namespace IxroLio.Portfolio.Views
 {
-    // The keyed security-name wrapper GridPartControl.10 calls, which no
+    // The keyed security-name wrapper GridPartControl.Export calls, which no
     // file holds (the keyless one beside it, as Proxies.Missing.2's twin).
     public partial class ctlViewHistoryMesh
     {

@@ -242,7 +242,7 @@ namespace galdaLio.Portfolio
             OptionsTotalAmount,
             UnderlyingsTotalAmount,
             AtNowDailyChange,
-            // GridPartControl.9's column-cleared notice (053)
+            // GridPartControl.StrategyActions's column-cleared notice (053)
             StrategyToClear
         }
         private sealed partial class MarginAdjuster

@@ -792,7 +792,7 @@ namespace galdaLio.Strategies
             ID = 258,
             Parent = 259,
             DISPLAY_NAME = 260,
-            // 053's grids and charts: GridPartControl.3 (Comment), GridPartControl.6 (None, the icon columns),
+            // 053's grids and charts: GridPartControl.ColumnLayout (Comment), GridPartControl.RowCells (None, the icon columns),
             // PortfolioGridControl2.4 (Strategy, Symbol), PortfolioView3 (Size, CostOfRiskUnitsHistogram, DeltasInLots),
             // StrategyPartControl.8 (the chart/legs/alerts/workflows columns), StrategyPartControl (BackgroundColor) and
             // ctlPortfolioModel.Strategies (LINE_COLOR). No file gives them a getter in PropertiesMap.

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio
 {
-    // The types ColorSettingsControl's and GridPartControl.12's designers hand
+    // The types ColorSettingsControl's and GridPartControl.ControlBuilding's designers hand
     // decoders as keys (they carry nothing), which no file holds.
     public partial class ctlIxroLioPortfolio
     {

@@ -6,7 +6,7 @@ using galdaLio.Strategies;
 namespace IxroLio.Portfolio.Properties
 {
     // The wrappers the charts (a date's year, a rounded axis index), the greeks
-    // settings (the first marker picker: the settings' first colour, as SetBackgroundBottomColor takes the second), GridPartControl.9
+    // settings (the first marker picker: the settings' first colour, as SetBackgroundBottomColor takes the second), GridPartControl.StrategyActions
     // (a strategy's calculation date, as StrategyContext's own callers take it), PortfolioHistoryControl.7 (a menu item's strategy)
     // and PayoffRiskRewardForm's designer (two of the chart's switches: the settings menu and the timer, which the twin
     // ctlChartsCompound switches on) call, and the resource texts HedgeHistoryPanel.4 and ChartPartControl4.Settings read, which no file

@@ -7,7 +7,7 @@ namespace IxroLio.Portfolio.Views
 {
     // The wrappers HedgeColorSettingsControl (the fourth picker's colour, the
     // grid colour ChartLegendHelpers.SetHedgeHistoryColor writes back), PortfolioGridControl2.20 (the row headers, as the twin
-    // list GridPartControl.20 sets them), PortfolioPartControl (the portfolio's notes its Description column edits) and
+    // list GridPartControl.ColumnPanelSetup sets them), PortfolioPartControl (the portfolio's notes its Description column edits) and
     // SecurityFactory.5/.6 (an underlying's name in a future's or ETF's name) call as ctlViewHistoryMesh, and the two types
     // BloombergSecurityImporter.SecurityImport and StrategyPartControl.5 hand their decoders as keys (they carry nothing), which no file holds.
     public partial class ctlViewHistoryMesh

@@ -5,7 +5,7 @@ namespace IxroLio.Portfolio.Resources.Controls
 {
     // The wrappers callers name on this class and no file holds: the hedge
     // history's third label (ChartPartControl2.Redraw; reading: HedgeAtNow, third of its series' mark-to-market, unrealized and
-    // at-now); the settled strategies' result booked into the portfolio (GridPartControl.9; reading: CashAmount, as settling
+    // at-now); the settled strategies' result booked into the portfolio (GridPartControl.StrategyActions; reading: CashAmount, as settling
     // closes their trades); the report's main-symbol value (ixrolio.portfolio_decompiled; reading: HedgeTargetDelta, as
     // StrategyGridForm.GetPortfolioValue reads it); the scale's major grid style (SimulationAnalysisView.Designer, as
     // FormRenameStrategy.ResolveScaleGrid); the padded text (as StyleHelper.PadRightText); the row's cells refreshed by

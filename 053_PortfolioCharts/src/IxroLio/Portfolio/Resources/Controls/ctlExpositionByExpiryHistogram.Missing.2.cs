@@ -2,7 +2,7 @@ using System.Resources;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The empty-path check GridPartControl.9 and the resource read
+    // The empty-path check GridPartControl.StrategyActions and the resource read
     // SimulationAnalysisView.2's designer call, which no file holds.
     internal static partial class ctlExpositionByExpiryHistogram
     {

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The wrappers AnalysisChartControl.AnalysisGrid, GridPartControl.8/.12 and
+    // The wrappers AnalysisChartControl.AnalysisGrid, GridPartControl.StrategyFiles/.ControlBuilding and
     // HedgeHistoryChartPart's designer call on this class, which no file holds: the row's cells (as ႨႷ), the grid's text
     // colour (its back colour is set just before), the shutdown of a running strategy's file (the running twin of
     // IsStrategyResumed, which RedrawAfterUpdate runs on suspended ones) and a hedge history day's mark-to-market figures, key-

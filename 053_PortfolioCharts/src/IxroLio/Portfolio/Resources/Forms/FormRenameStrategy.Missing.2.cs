@@ -9,7 +9,7 @@ namespace IxroLio.Portfolio.Resources.Forms
     // settings' grid and disabled colours (PortfolioSettingsControl3's fourth and fifth general pickers, read back in the
     // settings' order), the rename prompt, the stop-loss amount, a grey, the portfolio's name, a cached bar series, the
     // strategy rename (PortfolioData.RenameStrategy) and the quick alerts' reference amount (its maximum risk, else its
-    // commitment, as the twin GridPartControl.17 reads it) that the portfolio window's forms and parts call, which no file holds.
+    // commitment, as the twin GridPartControl.RiskAlerts reads it) that the portfolio window's forms and parts call, which no file holds.
     internal static partial class FormRenameStrategy
     {
         internal static StrategyContext Ⴜ<T0>(T0 control, int key1, int key2) where T0 : IxroLio.UI.AbstractPartControl => control.Strategy;

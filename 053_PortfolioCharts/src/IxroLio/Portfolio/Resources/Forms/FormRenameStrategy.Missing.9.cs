@@ -15,7 +15,7 @@ namespace IxroLio.Portfolio.Resources.Forms
     // form itself is PortfolioCharts.HistoryMeshDialog, whose designer names it "FormRenameStrategy".)
     internal static partial class FormRenameStrategy
     {
-        /// <summary>The strategy a GridPartControl column panel shows (GridPartControl.20.cs).</summary>
+        /// <summary>The strategy a GridPartControl column panel shows (GridPartControl.ColumnPanelSetup.cs).</summary>
         internal sealed class ColumnRenameStrategy
         {
             public StrategyContext Context;
