@@ -3,7 +3,7 @@ using DevComponents.DotNetBar;
 
 namespace PortfolioCharts
 {
-    // The clone's name dialog ctlIxroLioPortfolio.3 opens: the application folder its
+    // The clone's name dialog ctlIxroLioPortfolio.Strategies opens: the application folder its
     // icon path starts from and the panel's colour scheme style its designer sets, which no file holds.
     internal sealed partial class PortfolioChartControl5
     {

@@ -24,7 +24,7 @@ namespace PortfolioCharts
 
 namespace PortfolioCharts
 {
-    // The clone's name dialog ctlIxroLioPortfolio.3 opens: the name box's border
+    // The clone's name dialog ctlIxroLioPortfolio.Strategies opens: the name box's border
     // style its designer sets the class and corner type on, which no file holds.
     internal sealed partial class PortfolioGridControl
     {

@@ -1,4 +1,4 @@
-// The designer no file holds (ctlIxroLioPortfolio.4's RunSimulation opens the
+// The designer no file holds (ctlIxroLioPortfolio.TabActions's RunSimulation opens the
 // wizard): the five pages, the controls and state holders the constructor and handlers read, wired to the handlers; the
 // texts are in no file, so none is set.
 namespace PortfolioCharts

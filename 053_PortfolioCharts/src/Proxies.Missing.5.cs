@@ -61,7 +61,7 @@ namespace PortfolioCharts
 
 namespace PortfolioCharts
 {
-    // The wrappers the control's Clone job (ctlIxroLioPortfolio.10) calls: the copy's folder, file and settings.
+    // The wrappers the control's Clone job (ctlIxroLioPortfolio.PortfolioSaver) calls: the copy's folder, file and settings.
     internal sealed partial class PortfolioPanel3
     {
         // as its twins (027 WarrantPut.EnsureDirectory, 048 CtlViewGammaExposure.EnsureDirectory)

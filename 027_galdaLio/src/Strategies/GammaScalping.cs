@@ -7,7 +7,7 @@ namespace galdaLio.Strategies
         Ask,
         Normal,
         Simple,
-        // Not in the source: named by 053's portfolio control (ctlIxroLioPortfolio.4, chain downloads).
+        // Not in the source: named by 053's portfolio control (ctlIxroLioPortfolio.TabActions, chain downloads).
         LimitIndividual
     }
 

@@ -248,7 +248,7 @@ namespace DataFeed {
 		QuickDownNoComputation = 8192,
 		Calls = 16384,
 		Puts = 32768,
-		// Their values are not in the source: the next free bits. Named by 053's portfolio control (ctlIxroLioPortfolio.4).
+		// Their values are not in the source: the next free bits. Named by 053's portfolio control (ctlIxroLioPortfolio.TabActions).
 		SourceIsInContinuousDownloadRun = 65536,
 		RaiseGuiErrors = 131072
 	}

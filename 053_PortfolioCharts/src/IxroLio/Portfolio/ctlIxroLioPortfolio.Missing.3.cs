@@ -12,10 +12,10 @@ namespace IxroLio.Portfolio
 {
     // The base every piece of the control declares (the built pieces declared none, so 033's ribbon could not
     // dock it as the part control it is); taken from pieces that are not built: the enum of the views
-    // the control tells its ribbon it shows (from ctlIxroLioPortfolio.10.cs), the list of open controls, the state
+    // the control tells its ribbon it shows (from ctlIxroLioPortfolio.PortfolioSaver.cs), the list of open controls, the state
     // holder with the portfolio and the properties and events 033's ribbon takes from it (Portfolio, ID, Title,
-    // OnOpenPortfolioFile, from ctlIxroLioPortfolio.cs; OnOpenPortfolioObject, from ctlIxroLioPortfolio.2.cs) and the
-    // chain reload its ribbon asks of each open control (ReloadEmptyChains, from ctlIxroLioPortfolio.4.cs).
+    // OnOpenPortfolioFile, from ctlIxroLioPortfolio.cs; OnOpenPortfolioObject, from ctlIxroLioPortfolio.Construction.cs) and the
+    // chain reload its ribbon asks of each open control (ReloadEmptyChains, from ctlIxroLioPortfolio.TabActions.cs).
     public partial class ctlIxroLioPortfolio : IxroLio.UI.AbstractPartControl
     {
         // No file holds the control's static constructor, which sets up this list as its siblings' (ctlChart,

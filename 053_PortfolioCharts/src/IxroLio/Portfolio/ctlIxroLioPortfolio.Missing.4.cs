@@ -4,7 +4,7 @@ using PortfolioCharts;
 
 namespace IxroLio.Portfolio
 {
-    // The controls ctlIxroLioPortfolio's designer (ctlIxroLioPortfolio.8.cs) creates and no piece
+    // The controls ctlIxroLioPortfolio's designer (ctlIxroLioPortfolio.Components.cs) creates and no piece
     // declares, typed as the designer creates them, and the two handlers it wires whose bodies are
     // in no file.
     public partial class ctlIxroLioPortfolio
