@@ -66,7 +66,7 @@ namespace PortfolioCharts
 
 namespace IxroLio.Portfolio.Resources.Forms
 {
-    // GallalorImport.2: the new forward's symbol.
+    // GallalorImport.StrategyFiles: the new forward's symbol.
     internal static partial class FormRenameStrategy
     {
         internal static void ႭႣ<T0, T1>(T0 security, T1 symbol, int key1, char key2) where T0 : galdaLio.Security where T1 : DataFeed.SymbolSelection

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The nested type GallalorImport.7's decoder call takes as its key (typeof),
+    // The nested type GallalorImport.RunImport's decoder call takes as its key (typeof),
     // which no file holds (its members: PortfolioHistoryControl.Missing.cs).
     internal sealed partial class PortfolioHistoryControl
     {

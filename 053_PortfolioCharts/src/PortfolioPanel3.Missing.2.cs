@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The trade's completion reason GallalorImport.3 sets on import and the
+    // The trade's completion reason GallalorImport.RecordFiles sets on import and the
     // cash-flow view's negative value colour ctlViewCashFlowHistogram.Settings reads (as the twin PortfolioChartControl2.
     // GetNegativeValueColor); no file holds them.
     internal sealed partial class PortfolioPanel3

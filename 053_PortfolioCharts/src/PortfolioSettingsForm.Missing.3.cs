@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The wrappers HedgeHistoryChartPart.Designer and GallalorImport.2 call,
+    // The wrappers HedgeHistoryChartPart.Designer and GallalorImport.StrategyFiles call,
     // which no file holds (reading: the hedge delta shown is the portfolio's hedge target delta; a strategy saved to a file
     // takes the file's name). The keys are not read.
     internal sealed partial class PortfolioSettingsForm

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The strategy save proxy GallalorImportPhysical and GallalorImport.2 call,
+    // The strategy save proxy GallalorImportPhysical and GallalorImport.StrategyFiles call,
     // which no file holds (StrategyContext.SaveToFile); the trailing keys are obfuscation.
     internal static partial class SimulationOptions
     {

@@ -13,7 +13,7 @@ namespace galdaLio.Trades
         // the outcomes 056's full-auto order notice shows (frmFullAutoOrderNotification); display texts not in the source
         Cancelled,
         Rejected,
-        // the outcomes 053's importers give imported trades (GallalorImport.2/.3/.4)
+        // the outcomes 053's importers give imported trades (GallalorImport.StrategyFiles/.RecordFiles/.Portfolio)
         Filled,
         Accounted,
         Combo

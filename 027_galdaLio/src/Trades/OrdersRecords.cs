@@ -40,7 +40,7 @@ namespace galdaLio.Trades
         HistoricalOData,
         // the workflow's orders, which 056's full-auto order notice captions (frmFullAutoOrderNotification); display text not in the source
         Workflow,
-        // the trades 053's Gallalor importer adds for a file's positions (GallalorImport.2); display text not in the source
+        // the trades 053's Gallalor importer adds for a file's positions (GallalorImport.StrategyFiles); display text not in the source
         PaperTrading
     }
 }

@@ -1,4 +1,4 @@
-// The fill 053's GallalorImport.4 gives an imported trade after placing
+// The fill 053's GallalorImport.Portfolio gives an imported trade after placing
 // it as paper trading, which no file holds: SetFilled marks the trade filled with the reason given (as PlacePaperTrading
 // does with its own), AverageFillPrice is the trade's filled price.
 namespace galdaLio.Trades

@@ -350,7 +350,7 @@ namespace DataFeed {
 		Hidden,
 		// the limit price 056's basket grid edits and shows (ctlBasket.8)
 		NextValid,
-		// the limit price 053's Gallalor importer adds an option's trades at (GallalorImport.4)
+		// the limit price 053's Gallalor importer adds an option's trades at (GallalorImport.Portfolio)
 		Position,
 	}
 

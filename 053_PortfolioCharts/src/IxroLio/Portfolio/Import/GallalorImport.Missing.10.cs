@@ -2,13 +2,13 @@ using System;
 
 namespace IxroLio.Portfolio.Import
 {
-    // Moved from src/Shells.Missing.cs: the rest of GallalorImport.6.cs's ImportRecord, whose
-    // IComparable needs the CompareTo below; with it GallalorImport.6.cs compiles and joins the build.
+    // Moved from src/Shells.Missing.cs: the rest of GallalorImport.Wrappers.cs's ImportRecord, whose
+    // IComparable needs the CompareTo below; with it GallalorImport.Wrappers.cs compiles and joins the build.
     public static partial class GallalorImport
     {
         internal sealed partial class ImportRecord
         {
-            // The fields the import reads that the built piece (GallalorImport.6.cs) does not
+            // The fields the import reads that the built piece (GallalorImport.Wrappers.cs) does not
             // declare, typed by use. ParseTradeRecord, which fills them from a file row, is in no
             // file.
             public string Strategy;

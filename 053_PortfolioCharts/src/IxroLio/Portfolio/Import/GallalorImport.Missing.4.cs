@@ -4,8 +4,8 @@ using PortfolioCharts;
 
 namespace IxroLio.Portfolio.Import
 {
-    // The row parsers GallalorImport.2 and .3 call, which no file holds, and
-    // the order .3's records.Sort() needs (by Venue, which its loop groups on); as the twins GallalorImportPhysical.ParseRecord
+    // The row parsers GallalorImport.StrategyFiles and .RecordFiles call, which no file holds, and
+    // the order .RecordFiles's records.Sort() needs (by Venue, which its loop groups on); as the twins GallalorImportPhysical.ParseRecord
     // and ImportRow.ParseRow read columns by name. The column names are hidden texts, read through the twin's wrapper
     // PortfolioRecord.DecodeString, whose table is not in the source (no text); their keys are in no file.
     public static partial class GallalorImport

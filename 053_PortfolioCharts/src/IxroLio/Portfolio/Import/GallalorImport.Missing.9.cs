@@ -1,9 +1,9 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The wrappers its .7 (the run over the conversion tool's files) and .2 (the
+    // The wrappers its .RunImport (the run over the conversion tool's files) and .StrategyFiles (the
     // strategy grouping) call and no file holds. The trailing keys are obfuscation, but for ႰႨ: one name the obfuscator
-    // gave the string equality and inequality, told apart by the keys (x^y = 63 where .2 starts a new strategy when
-    // "neither ordering matches", 64 where .7 picks a file's kind).
+    // gave the string equality and inequality, told apart by the keys (x^y = 63 where .StrategyFiles starts a new strategy when
+    // "neither ordering matches", 64 where .RunImport picks a file's kind).
     internal static partial class ctlCashFlowByExpiryHistogram
     {
         internal static bool ႰႨ<T0, T1>(T0 left, T1 right, int key1, int key2) where T0 : class where T1 : class
@@ -26,9 +26,9 @@ namespace PortfolioCharts
 
 namespace PortfolioCharts
 {
-    // The wrappers GallalorImport.5's two series imports (which .7 runs for the tool's two series file kinds)
+    // The wrappers GallalorImport.Series's two series imports (which .RunImport runs for the tool's two series file kinds)
     // call and no file holds: the line break their file text splits at, the field trim, the date and price parse, the
-    // decimal comma mend and the bar append (as the twins in 038, 040 and 033 do), and the nested decoder key type .5
+    // decimal comma mend and the bar append (as the twins in 038, 040 and 033 do), and the nested decoder key type .Series
     // passes (typeof; it carries nothing).
     internal sealed partial class PortfolioChartControl3
     {
@@ -107,7 +107,7 @@ namespace PortfolioCharts
 
 namespace PortfolioCharts
 {
-    // The wrappers GallalorImport.2's strategy import calls and no file holds: the header split, the folder and
+    // The wrappers GallalorImport.StrategyFiles's strategy import calls and no file holds: the header split, the folder and
     // file paths, the key and name formats, the strategy's currency exchange (mode, ISO code), the name set and the
     // release of a saved strategy (as PortfolioPanel3.DisposeContext does), and the nested decoder key type it passes.
     internal sealed partial class PortfolioForm
