@@ -1,4 +1,4 @@
-// The history zoom window ctlViewHistoryMesh.2/.4 open and recolour (PortfolioHistoryForm's instance members, which no
+// The history zoom window ctlViewHistoryMesh.Template/.HistogramLayout open and recolour (PortfolioHistoryForm's instance members, which no
 // file holds): the plainest form holding one docked history chart, its strategy
 // passed to the chart, its series kept, and the chart's template applied from the portfolio's history settings.
 using System.Windows.Forms;

@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace galdaLio.Portfolio
 {
-    // The history colours 053's ctlViewHistoryMesh.2 (ApplyTemplate) reads by names no piece declares; each returns the
+    // The history colours 053's ctlViewHistoryMesh.Template (ApplyTemplate) reads by names no piece declares; each returns the
     // existing colour of that use. Reading: the history series (0 and 1) as MarkToMarket, the mesh's accent as UnRealized, the
     // chart's back colour (and series 3) as BackgroundTopColor.
     public partial class PortfolioViewHistoryDataSettings
