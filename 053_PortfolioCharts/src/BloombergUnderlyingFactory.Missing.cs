@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The symbol name BloombergUnderlyingFactory.SecurityCreation gives a new selection (as
-    // its twin PortfolioWorkspace.SetSymbolName) and the data's rates headers its IsImportable walks (as HedgeHistoryPanel.8's
+    // its twin PortfolioWorkspace.SetSymbolName) and the data's rates headers its IsImportable walks (as HedgeHistoryPanel.Helpers's
     // twin GetRatesHeaders), which no file holds.
     internal sealed partial class BloombergUnderlyingFactory
     {

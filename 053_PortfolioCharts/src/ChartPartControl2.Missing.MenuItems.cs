@@ -6,7 +6,7 @@ using DataFeed;
 namespace PortfolioCharts
 {
     // The separator append GridPartControl.Export chains between a strategy's name and
-    // value, and the periodicity items' check ChartPartControl2.ChartEvents's menu opening calls (as the twin HedgeHistoryPanel.7's
+    // value, and the periodicity items' check ChartPartControl2.ChartEvents's menu opening calls (as the twin HedgeHistoryPanel.PeriodicityMenu's
     // SyncPeriodicityItems: an item is checked when its tag's period is the chart's; true when one is), which no file holds.
     internal sealed partial class ChartPartControl2
     {

@@ -2,7 +2,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The hedge history settings' second background colour HedgeHistoryPanel.5
+    // The hedge history settings' second background colour HedgeHistoryPanel.Settings
     // gives the secondary panel and the chart's BackSecondaryColor (the first is BackgroundTopColor), which no file holds.
     internal sealed partial class CorrelationPartControl
     {

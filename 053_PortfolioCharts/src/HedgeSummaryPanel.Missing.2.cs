@@ -2,7 +2,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The point-values getter HedgeHistoryPanel.8 reads a chart
+    // The point-values getter HedgeHistoryPanel.Helpers reads a chart
     // point's first value through, which no file holds.
     internal sealed partial class HedgeSummaryPanel
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The hedge history settings' disabled colour HedgeHistoryPanel.5
+    // The hedge history settings' disabled colour HedgeHistoryPanel.Settings
     // takes as its accent, which no file holds.
     internal sealed partial class ItemPickerForm
     {

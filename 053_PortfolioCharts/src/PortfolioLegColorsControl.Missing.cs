@@ -5,7 +5,7 @@ using IxroLio.Workflow;
 namespace PortfolioCharts
 {
     // The wrappers PortfolioHistoryControl.Settings (the history chart's
-    // foreground colour, as its twin HedgeHistoryPanel.5 colours legend and axes) and StrategyPartControl.Logic (the workflow
+    // foreground colour, as its twin HedgeHistoryPanel.Settings colours legend and axes) and StrategyPartControl.Logic (the workflow
     // item read from its file, as WorkflowItem.ReadFromFileBinary) call on this class, which no file holds.
     internal sealed partial class PortfolioLegColorsControl
     {

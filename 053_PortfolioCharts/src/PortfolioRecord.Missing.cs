@@ -3,7 +3,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The negative colour HedgeHistoryPanel.5 gives its alerts' second colour,
+    // The negative colour HedgeHistoryPanel.Settings gives its alerts' second colour,
     // which no file holds.
     internal sealed partial class PortfolioRecord
     {

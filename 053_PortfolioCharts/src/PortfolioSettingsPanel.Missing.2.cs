@@ -6,7 +6,7 @@ namespace PortfolioCharts
     // The wrappers the charts and the grid call on PortfolioSettingsPanel
     // and no file holds: a histogram series' border colour (ChartPointRangeForm.ImageSaving; ItemPickerForm.SetColors sets its fill),
     // a strategy file's name without folder and extension (GridPartControl.StrategyFiles's copy) and two hedge history colours
-    // (HedgeHistoryPanel.5: the keys' XOR 79 gives the positive colour beside PortfolioRecord's negative one, 80 the top
+    // (HedgeHistoryPanel.Settings: the keys' XOR 79 gives the positive colour beside PortfolioRecord's negative one, 80 the top
     // background its panel and chart take, beside the bottom one).
     internal sealed partial class PortfolioSettingsPanel
     {

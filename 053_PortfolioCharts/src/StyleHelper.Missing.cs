@@ -5,7 +5,7 @@ using DevComponents.DotNetBar;
 namespace PortfolioCharts
 {
     // The wrappers ChartPartControl.GreeksLoading (an expiry's year, the open-ended expiry
-    // check), ChartPartControl2.HedgeSettings (an axis's major grid, as the twin HedgeHistoryPanel.5 colours it beside the tick marks),
+    // check), ChartPartControl2.HedgeSettings (an axis's major grid, as the twin HedgeHistoryPanel.Settings colours it beside the tick marks),
     // GridPartControl.ControlBuilding (the panel style's two back colours, its keys' XOR 5 and 6 as the scheme parts 51 and 52 it sets them
     // to) and ixrolio.portfolio_decompiled (its report's padded columns) call as StyleHelper, which no file holds.
     internal static partial class StyleHelper

@@ -6,7 +6,7 @@ namespace IxroLio.Portfolio.Resources.Controls
 {
     // The strategy amount ChartPartControl.GreeksLoading plots before the maximum
     // risk (both calls' keys XOR to 56: one getter; reading: the strategy's total amount), the filter level GridPartControl.ControlBuilding's
-    // designer sets, and HedgeHistoryPanel.7's names for the periodicity items, which no file holds: each returns the item in
+    // designer sets, and HedgeHistoryPanel.PeriodicityMenu's names for the periodicity items, which no file holds: each returns the item in
     // the same place of HedgeHistoryPanel.cs's list (one minute, ten minutes, two hours, four hours, daily, weekly).
     internal sealed partial class ctlStrategiesQuickAlerts
     {

@@ -9,7 +9,7 @@ namespace IxroLio.Portfolio.Properties
     // settings (the first marker picker: the settings' first colour, as SetBackgroundBottomColor takes the second), GridPartControl.StrategyActions
     // (a strategy's calculation date, as StrategyContext's own callers take it), PortfolioHistoryControl.7 (a menu item's strategy)
     // and PayoffRiskRewardForm's designer (two of the chart's switches: the settings menu and the timer, which the twin
-    // ctlChartsCompound switches on) call, and the resource texts HedgeHistoryPanel.4 and ChartPartControl4.Settings read, which no file
+    // ctlChartsCompound switches on) call, and the resource texts HedgeHistoryPanel.AxesAndLabels and ChartPartControl4.Settings read, which no file
     // holds; the keys are obfuscation, except where they pick the switch. The resource table the texts come from is not in the
     // source, so each gives no text.
     internal sealed partial class Resources

@@ -4,7 +4,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     // HedgeHistoryChartPart's designer call on this class, which no file holds: the row's cells (as ႨႷ), the grid's text
     // colour (its back colour is set just before), the shutdown of a running strategy's file (the running twin of
     // IsStrategyResumed, which RedrawAfterUpdate runs on suspended ones) and a hedge history day's mark-to-market figures, key-
-    // switched as the twin HedgeHistoryPanel.2's series show: 47 the non-hedge one, 48 the hedge one.
+    // switched as the twin HedgeHistoryPanel.Redraw's series show: 47 the non-hedge one, 48 the hedge one.
     internal static partial class ctlPortfolio
     {
         internal static void CreateRowCells(DevComponents.DotNetBar.SuperGrid.GridRow row, DevComponents.DotNetBar.SuperGrid.GridPanel panel, int key1, int key2) => beeUI.GenericColumnTag.CreateRowCells(row, panel);
