@@ -7,7 +7,7 @@ namespace PortfolioCharts
     {
         /// <summary>
         /// One calculation's results: the background run (ExposureChartControl.Data.cs) fills the
-        /// per-symbol sums and totals of a new instance, PopulateCharts (.2) draws them and hands
+        /// per-symbol sums and totals of a new instance, PopulateCharts (.ChartFill) draws them and hands
         /// KeyOrder to pendingLabels. No file held the class; its members are typed by those uses,
         /// and the collections exist from the start since the run adds to them at once.
         /// </summary>
