@@ -3,7 +3,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 namespace PortfolioCharts
 {
     // The hedge history chart's third axis ChartPartControl2.HedgeSettings colours (line and
-    // labels, then its ticks, grid, title and strip line directly: AxisY2, as the twin HedgeHistoryChartPart.3) and the default value
+    // labels, then its ticks, grid, title and strip line directly: AxisY2, as the twin HedgeHistoryChartPart.Settings) and the default value
     // SimulationAnalysisView.7 sets on its range beside its maximum and minimum; no file holds them.
     internal sealed partial class AxisAccess
     {

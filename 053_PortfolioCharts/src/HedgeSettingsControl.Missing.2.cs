@@ -6,7 +6,7 @@ namespace PortfolioCharts
 {
     // The hedge history chart's colour getter and axis ChartPartControl2.HedgeSettings calls
     // (the keys' xor 104 the foreground every axis, title and legend takes, 105 the disabled legend text, as the twin
-    // HedgeHistoryChartPart.3 and ChartPartControl2.Construction's disabledColor show; the second axis, which also takes a title colour, is
+    // HedgeHistoryChartPart.Settings and ChartPartControl2.Construction's disabledColor show; the second axis, which also takes a title colour, is
     // AxisY as in the twin) and the step count SimulationAnalysisView.7 sets on its range; no file holds them.
     internal sealed partial class HedgeSettingsControl
     {

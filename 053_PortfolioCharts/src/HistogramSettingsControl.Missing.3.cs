@@ -3,7 +3,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The second background colour HedgeHistoryChartPart.3 gives its chart after
+    // The second background colour HedgeHistoryChartPart.Settings gives its chart after
     // the first (as the twin ChartPartControl4.Layout sets BackColor, then BackSecondaryColor), which no file holds.
     internal sealed partial class HistogramSettingsControl
     {
