@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The nested type HedgeSummaryPanel.4 (SaveChartToFile) hands its string decoder as a key, which no file holds; the decoder's table is
+    // The nested type HedgeSummaryPanel.ChartSettings (SaveChartToFile) hands its string decoder as a key, which no file holds; the decoder's table is
     // not in the source, so the type holds nothing.
     internal sealed partial class BloombergImportForm
     {

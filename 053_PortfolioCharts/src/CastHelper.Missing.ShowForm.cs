@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace PortfolioCharts
 {
-    // The wrapper HedgeSummaryPanel.4 (RefreshStrategyForms) calls to show a strategy's open chart window, which no
+    // The wrapper HedgeSummaryPanel.ChartSettings (RefreshStrategyForms) calls to show a strategy's open chart window, which no
     // file of this part holds; as its twin SymbolPickerWindow.ShowForm (001).
     internal static partial class CastHelper
     {

@@ -2,7 +2,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // The strategy's name HedgeSummaryPanel.6 reads through this class, which holds no such wrapper; as its
+    // The strategy's name HedgeSummaryPanel.NestedTypes reads through this class, which holds no such wrapper; as its
     // twins (HedgeSettingsPanel2.GetStrategyName, 052's frmPayoffTemplateSettings.GetStrategyName).
     internal sealed partial class CorrelationPartControl
     {

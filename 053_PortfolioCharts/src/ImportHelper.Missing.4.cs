@@ -2,7 +2,7 @@ using IxroLio.Payoff.Controls;
 
 namespace PortfolioCharts
 {
-    // The switch HedgeSummaryPanel.2 (BuildStrategyCharts) sets on each strategy's risk/reward chart under this name,
+    // The switch HedgeSummaryPanel.StrategyCharts (BuildStrategyCharts) sets on each strategy's risk/reward chart under this name,
     // which no file holds. As its neighbour GallalorImport.ApplyRiskRewardToggles, the keys pick the switch
     // ((key2 ^ key1) - 94); the calls set the chart's switches in the order ctlXHistoryRiskReward declares them, so
     // these three stand where HasCrosshair, UseTimerToRedrawHistoricalData and LimitDisplayHistoricalBars stand.

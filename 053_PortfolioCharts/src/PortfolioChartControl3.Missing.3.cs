@@ -5,9 +5,9 @@ using DevComponents.DotNetBar;
 
 namespace PortfolioCharts
 {
-    // Members HedgeSummaryPanel.6 names here and no file holds (RenameDialog's LayoutControls is PortfolioChartControl3.2's). The chart template
-    // HedgeSummaryPanel.6 hands to a strategy's chart window: the
-    // portfolio's VerticalCharts template, the one the panel's own charts take (HedgeSummaryPanel.4).
+    // Members HedgeSummaryPanel.NestedTypes names here and no file holds (RenameDialog's LayoutControls is PortfolioChartControl3.2's). The chart template
+    // HedgeSummaryPanel.NestedTypes hands to a strategy's chart window: the
+    // portfolio's VerticalCharts template, the one the panel's own charts take (HedgeSummaryPanel.ChartSettings).
     internal sealed partial class PortfolioChartControl3
     {
         internal static PayoffChartTemplate GetPayoffTemplate<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewSettings

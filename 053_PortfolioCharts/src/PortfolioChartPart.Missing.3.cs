@@ -2,7 +2,7 @@ using IxroLio.Payoff.Controls;
 
 namespace PortfolioCharts
 {
-    // PortfolioChartPart: no file holds the class. Here only the chart switch HedgeSummaryPanel.2 (BuildStrategyCharts)
+    // PortfolioChartPart: no file holds the class. Here only the chart switch HedgeSummaryPanel.StrategyCharts (BuildStrategyCharts)
     // sets through it; the part PortfolioWorkspaceControl creates and its other wrappers are not written.
     internal sealed partial class PortfolioChartPart
     {

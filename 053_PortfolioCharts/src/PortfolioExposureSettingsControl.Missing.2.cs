@@ -3,7 +3,7 @@ using IxroLio.Payoff.Controls;
 
 namespace PortfolioCharts
 {
-    // Wrappers HedgeSummaryPanel.2 (BuildStrategyCharts) calls and no file holds.
+    // Wrappers HedgeSummaryPanel.StrategyCharts (BuildStrategyCharts) calls and no file holds.
     internal sealed partial class PortfolioExposureSettingsControl
     {
         internal static void SetTooltipEnabled<T0>(T0 chart, bool value, char key1, int key2) where T0 : ctlXHistoryRiskReward

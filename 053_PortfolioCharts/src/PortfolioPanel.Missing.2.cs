@@ -2,7 +2,7 @@ using IxroLio.Payoff.Controls;
 
 namespace PortfolioCharts
 {
-    // The switch HedgeSummaryPanel.2 (BuildStrategyCharts) sets on each strategy's risk/reward chart under this name,
+    // The switch HedgeSummaryPanel.StrategyCharts (BuildStrategyCharts) sets on each strategy's risk/reward chart under this name,
     // which no file holds: the keys pick it ((key2 ^ key1) - 85) as in ImportHelper.SetChartOption; by the
     // chart's declaration order the two calls stand where InfoBarVisible (the panel shows its own info bar) and
     // AutoApplyStrategyTemplate stand.

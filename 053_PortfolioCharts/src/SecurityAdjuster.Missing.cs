@@ -3,7 +3,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // The template colour HedgeSummaryPanel.4 (ApplyChartSettings) reads as the panel's background and no file holds
+    // The template colour HedgeSummaryPanel.ChartSettings (ApplyChartSettings) reads as the panel's background and no file holds
     //: the template's top background colour, as CorrelationSettingsControl reads its template's.
     internal sealed partial class SecurityAdjuster
     {

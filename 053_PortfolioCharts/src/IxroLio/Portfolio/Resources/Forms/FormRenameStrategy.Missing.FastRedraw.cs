@@ -2,7 +2,7 @@ using IxroLio.UI;
 
 namespace IxroLio.Portfolio.Resources.Forms
 {
-    // The redraw HedgeSummaryPanel.6's ChartHolder.RefreshChart runs on one chart per INT_Redraw (the panel's fast
+    // The redraw HedgeSummaryPanel.NestedTypes's ChartHolder.RefreshChart runs on one chart per INT_Redraw (the panel's fast
     // redraw, round robin), which no file holds: the chart's own fast redraw.
     internal static partial class FormRenameStrategy
     {

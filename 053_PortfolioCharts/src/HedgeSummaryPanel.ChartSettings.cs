@@ -25,7 +25,7 @@ namespace PortfolioCharts
 
             var tmplt = chartsViewSettings.VerticalCharts;
             // The template's background colours the panel, its foreground every label below; the
-            // labels recoloured later (HedgeSummaryPanel.3.cs) read the same highlightColor.
+            // labels recoloured later (HedgeSummaryPanel.InfoBar.cs) read the same highlightColor.
             Color backColor = SecurityAdjuster.GetChartBackColor(tmplt, 347, 299);
             chartBindings.highlightColor = tmplt.ForegroundColor;
             firstColor = StateCodeAttribute.GetCrossedUpBarColor(tmplt, 360, 322);
