@@ -129,7 +129,7 @@ namespace IxroLio.UI.Controls
             /// </summary>
             Greeks = 2,
             Mesh = 3, // 053's ctlViewHistoryMesh (info panel of the mesh view)
-            Values = 4 // 053's HistoryChartForm.2 (the mode its form opens the chart in)
+            Values = 4 // 053's HistoryChartForm.Window (the mode its form opens the chart in)
         }
 
         /// <summary>
