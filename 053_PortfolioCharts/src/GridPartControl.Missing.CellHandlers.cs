@@ -13,7 +13,7 @@ namespace PortfolioCharts
     // The cell style and sort handlers GridPartControl.cs hooks to its grid
     // (from the twin PortfolioGridControl2.ApplyCellStyle/CompareCells in ctlPortfolio.FormsControl, shortest form), the
     // layout dialogs' filters and the log texts GridPartControl.Auxiliary reads, and the decoder-key types GridPartControl.StrategyFiles
-    // and .12 take, which no file holds. The resource table the texts come from is not in the source, so each gives no text.
+    // and .ControlBuilding take, which no file holds. The resource table the texts come from is not in the source, so each gives no text.
     internal sealed partial class GridPartControl
     {
         internal static class Constants

@@ -4,7 +4,7 @@ using IxroLio.Workflow;
 namespace PortfolioCharts
 {
     // What GridPartControl's pieces and the portfolio window's decoder calls read of its alert grid and no file holds: the column
-    // ids (.13 builds the six columns in this order), the two holders OnRunAlerts stores its new alerts in (as
+    // ids (.AlertPanelSetup builds the six columns in this order), the two holders OnRunAlerts stores its new alerts in (as
     // PortfolioGridControl2.AlertGridPanel's holders: the stored item is the one kept on a key clash) and the nested types
     // decoders take as keys (their table is not in the source: they hold nothing).
     internal sealed partial class GridPartControl
