@@ -7,7 +7,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     /// <summary>
     /// The resource class the importers, the option snapshot and the settings panels of
     /// ctlIxroLioPortfolio's files call (and take as a decoder key) and no file holds, as ctlGreeksHistogram is
-    /// (ctlGreeksHistogram.Missing.4.cs). Only the wrappers whose work their names, arguments and callers pin are written;
+    /// (ctlGreeksHistogram.Missing.DecodersAndWrappers.cs). Only the wrappers whose work their names, arguments and callers pin are written;
     /// the trailing char/int arguments are obfuscation.
     /// </summary>
     internal static partial class ctlCashFlowByExpiryHistogram

@@ -5,7 +5,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // The wrappers callers name on this class and no file holds: the
-    // portfolio's Monte Carlo days (AnalysisChartControl.AnalysisPoints, as ctlGreeksHistogram.Missing.4's SetMontecarloDays); the breakdown
+    // portfolio's Monte Carlo days (AnalysisChartControl.AnalysisPoints, as ctlGreeksHistogram.Missing.DecodersAndWrappers's SetMontecarloDays); the breakdown
     // panel's picker 5 saved where ChartTextHelper.ႤႳ loads it from (same keys' xor 6, the underlyings' income); the larger
     // of two ints (CashFlowChartPanel.AxisScale, PortfolioGridControl2.10: every call, keys' xor 58, clamps or widens upwards); the
     // scaled label format (CashFlowChartPanel.AxisScale, as its next lines' Extensions.ScaleString); a point's Tag (ChartPanel.ImageExport
