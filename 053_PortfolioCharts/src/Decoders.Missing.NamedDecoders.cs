@@ -1,7 +1,7 @@
 using System;
 
 // The decoders of these classes the obfuscated files also call under these names, in the shapes their
-// callers give; the classes' tables are not in the source (see Decoders.Missing.2.cs), so they give no text.
+// callers give; the classes' tables are not in the source (see Decoders.Missing.DecoderClasses.cs), so they give no text.
 namespace PortfolioCharts
 {
     internal static partial class AlignmentHelper
