@@ -222,9 +222,9 @@ namespace Charting
             return new EquiVolumeShadowModel(upperBox.Maximum(), lowerBox.Minimum());
         }
 
-        // The texts of the profile's hover lines (ChartTooltipProvider.4.cs), moved from the other version's
+        // The texts of the profile's hover lines (ChartTooltipProvider.HoverText.cs), moved from the other version's
         // PriceAggregator (its FormatCountSummary .. CreateBarLabels, in the order of its hover text); its values are
-        // PageCache2's as ChartTooltipProvider.10.cs fills them: Index = HitCount, VolumeTotal = Volume,
+        // PageCache2's as ChartTooltipProvider.ProfileBuilding.cs fills them: Index = HitCount, VolumeTotal = Volume,
         // Upper = Focus, HighPrice = High, OpenPrice (the low) = Weight, LowPrice (the first open) = Close,
         // ClosePrice = Open, AverageValue = Bias, BarsByPeriod = pages, LevelsByKey = bars; a bar's
         // Low/High/Rank/Index/Open = the box's Minimum/Maximum/Position/Count/Scale, a level's Radius = Spacing.
