@@ -17,7 +17,7 @@ namespace AccountsDetails
 {
     internal sealed partial class StrategyParametersForm
     {
-        // A message field's name (the feed's portfolio and position readers, OblaRel.13.cs/OblaRel.16.cs).
+        // A message field's name (the feed's portfolio and position readers, OblaRel.MessageRouting.cs/OblaRel.PositionMessages.cs).
         internal static string GetFieldName(Field field, int keyA, int keyB)
         {
             return field.Label;
@@ -126,7 +126,7 @@ namespace AccountsDetails
     internal sealed partial class ProgressForm
     {
         /// <summary>
-        /// (keyA XOR keyB) - 124: 0 the dates differ (the volume bars' day change, OblaRel.5.cs), 1 first
+        /// (keyA XOR keyB) - 124: 0 the dates differ (the volume bars' day change, OblaRel.History.cs), 1 first
         /// earlier than second (the import's expired rows, FileImporter.9.cs/FileImporter.12.cs).
         /// </summary>
         internal static bool CompareDateTimes(DateTime first, DateTime second, char keyA, int keyB)
@@ -212,7 +212,7 @@ namespace AccountsDetails
     {
         /// <summary>
         /// (keyA XOR keyB) 125: the window shows only options (SymbolSelectionFlags.OnlyOptions), else only
-        /// custom symbols (OnlyCustom); the feed's symbol window (OblaRel.3.cs).
+        /// custom symbols (OnlyCustom); the feed's symbol window (OblaRel.Symbols.cs).
         /// </summary>
         internal static void ApplySymbolFilter<T0>(T0 window, bool value, int keyA, int keyB) where T0 : SymbolSelectionWindow
         {
@@ -335,7 +335,7 @@ namespace AccountsDetails
 
         /// <summary>
         /// (keyA XOR keyB) - 124: 0 the bar's open, 1 its close, else its volume (the feed's volume and
-        /// tick bars, OblaRel.5.cs).
+        /// tick bars, OblaRel.History.cs).
         /// </summary>
         internal static void SetBarValues<T0>(T0 bar, double value, int keyA, char keyB) where T0 : BarInterface
         {
@@ -357,7 +357,7 @@ namespace AccountsDetails
     internal sealed partial class LoginPanel
     {
         /// <summary>
-        /// (keyA XOR keyB) 21: the series' end date, else its start date (the history request, OblaRel.5.cs).
+        /// (keyA XOR keyB) 21: the series' end date, else its start date (the history request, OblaRel.History.cs).
         /// </summary>
         internal static void SetSeriesDates<T0>(T0 parameters, DateTime date, int keyA, char keyB) where T0 : XRemoting.Flow.AdditionalSubscriptionParameters
         {
@@ -394,7 +394,7 @@ namespace OblaRel
     internal sealed partial class frmMIFID2
     {
         /// <summary>
-        /// (keyA XOR keyB) 83: the bar's open, else its high (the feed's volume and tick bars, OblaRel.5.cs).
+        /// (keyA XOR keyB) 83: the bar's open, else its high (the feed's volume and tick bars, OblaRel.History.cs).
         /// </summary>
         internal static double GetBarValue<T0>(T0 bar, char keyA, int keyB) where T0 : DataFeed.BarInterface
         {

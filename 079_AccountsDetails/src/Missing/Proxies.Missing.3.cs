@@ -97,7 +97,7 @@ namespace AccountsDetails
             return account.GetDerivateAccount(id);
         }
 
-        // The future block's market and id codes (OblaRel.2.cs), trimmed; both calls pass false.
+        // The future block's market and id codes (OblaRel.Positions.cs), trimmed; both calls pass false.
         internal static string TrimText(string text, bool flag, int keyA, int keyB)
         {
             return text?.Trim();
@@ -163,7 +163,7 @@ namespace AccountsDetails
 
 namespace OblaRel
 {
-    // The low-priority dispatcher the feed hands its order modifications to (OblaRel.8.cs): no file holds it; it
+    // The low-priority dispatcher the feed hands its order modifications to (OblaRel.OrderModification.cs): no file holds it; it
     // runs each call later on a pool thread.
     internal static class DispatchHandleProvider
     {
@@ -180,7 +180,7 @@ namespace OblaRel
 
     public partial class OblaRel
     {
-        // RestartSubscription restarts a quote subscription, made as Subscribe makes it (OblaRel.3.cs).
+        // RestartSubscription restarts a quote subscription, made as Subscribe makes it (OblaRel.Symbols.cs).
         private static SubscriptionType RestartSubscriptionType()
         {
             return SubscriptionType.Quote;

@@ -16,7 +16,7 @@ namespace AccountsDetails
         /// <summary>
         /// (keyA XOR keyB) minus 68: 0 whether the user is an administrator (the symbol grid's owner filter box is shown
         /// and checked for one, as in 067's symbol grid), 1 whether the user ticked "don't show again" in the last task
-        /// dialog (the feed's order warning, OblaRel.7.cs); else false.
+        /// dialog (the feed's order warning, OblaRel.SendPreparedOrder.cs); else false.
         /// </summary>
         internal static bool ShouldSkipPrompt(int keyA, int keyB)
         {

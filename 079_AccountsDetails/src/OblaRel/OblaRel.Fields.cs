@@ -1,5 +1,5 @@
-// Fields of the feed's order-modify worker that its pieces set and read (OblaRel.9.cs fills them,
-// OblaRel.20.cs works with them) and no piece declares; written from those callers.
+// Fields of the feed's order-modify worker that its pieces set and read (OblaRel.OrderEditing.cs fills them,
+// OblaRel.Closures.cs works with them) and no piece declares; written from those callers.
 using System;
 using DataFeed;
 

@@ -1,7 +1,7 @@
 namespace OblaRel
 {
     /// <summary>
-    /// The field ids of the broker's market data messages that the feed reads (OblaRel.14.cs).
+    /// The field ids of the broker's market data messages that the feed reads (OblaRel.MessageHandling.cs).
     /// </summary>
     public static class ZenvirelFieldDefs
     {

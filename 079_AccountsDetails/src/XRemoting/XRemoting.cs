@@ -199,7 +199,7 @@ namespace XRemoting.Data
         public string GetAsString() => System.Convert.ToString(Content, System.Globalization.CultureInfo.InvariantCulture);
     }
 
-    // The typed fields of an order message (the feed's order reader, OblaRel.18.cs).
+    // The typed fields of an order message (the feed's order reader, OblaRel.MessageLoop.cs).
     public class StringField : Field
     {
         public new string Value { get => base.Value as string; set => base.Value = value; }

@@ -11,10 +11,10 @@ namespace OblaRel
 {
     public partial class OblaRel
     {
-        // The folder of the account import in progress (OblaRel.17.cs sets it and starts the importer on it).
+        // The folder of the account import in progress (OblaRel.DataDownload.cs sets it and starts the importer on it).
         private readonly ThreadSafeObject<string> currentPath = new ThreadSafeObject<string>(string.Empty);
 
-        // One book level from a market data field (HandleMessage, OblaRel.14.cs): the level's
+        // One book level from a market data field (HandleMessage, OblaRel.MessageHandling.cs): the level's
         // price, the level's price by its second field id, the level's size.
         private static void SetLevelPrice(ConcurrentDictionary<int, MarketDepthItem> levels, int level, Field field)
         {
@@ -31,7 +31,7 @@ namespace OblaRel
             levels.GetOrAdd(level, key => new MarketDepthItem(null)).Size = Convert.ToDouble(field.Value, CultureInfo.InvariantCulture);
         }
 
-        // A portfolio field by its label (OblaRel.16.cs): its content as text.
+        // A portfolio field by its label (OblaRel.PositionMessages.cs): its content as text.
         private static bool IsField(Field field, string label, out string value)
         {
             value = null;
@@ -43,7 +43,7 @@ namespace OblaRel
 
         /// <summary>
         /// The shared instance whose methods back the feed's cached delegates: the helper window's
-        /// close (OblaRel.18.cs) and the quote subscriptions' reference counts (OblaRel.3.cs).
+        /// close (OblaRel.MessageLoop.cs) and the quote subscriptions' reference counts (OblaRel.Symbols.cs).
         /// </summary>
         internal sealed class BarSelectors
         {
@@ -60,7 +60,7 @@ namespace OblaRel
                 return value;
             }
 
-            // A new subscription's quantity (OblaRel.3.cs AddOrUpdate): 0 whether the symbol is new (the added value) or known.
+            // A new subscription's quantity (OblaRel.Symbols.cs AddOrUpdate): 0 whether the symbol is new (the added value) or known.
             internal int ReturnZero(string key, int value)
             {
                 return 0;
