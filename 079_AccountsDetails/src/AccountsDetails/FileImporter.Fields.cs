@@ -7,7 +7,7 @@ namespace AccountsDetails
     {
         private sealed partial class ParseOptions
         {
-            // The delegate slots the folder import fills once with its steps (Run, FileImporter.11.cs).
+            // The delegate slots the folder import fills once with its steps (Run, FileImporter.Nested.cs).
             internal Action OnStepOne;
             internal Action ExecuteSymbolQuery;
             internal Action BindUnderlying;
@@ -34,7 +34,7 @@ namespace AccountsDetails
 
         /// <summary>
         /// The shared instance whose methods back the import's cached delegates: the date merge of
-        /// the expiry cache (FileImporter.12.cs) and the sort of the found options (FileImporter.7.cs).
+        /// the expiry cache (FileImporter.PriceWorkers.cs) and the sort of the found options (FileImporter.OptionChain.cs).
         /// </summary>
         internal sealed class DelegateCache
         {

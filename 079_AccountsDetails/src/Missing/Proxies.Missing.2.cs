@@ -127,7 +127,7 @@ namespace AccountsDetails
     {
         /// <summary>
         /// (keyA XOR keyB) - 124: 0 the dates differ (the volume bars' day change, OblaRel.History.cs), 1 first
-        /// earlier than second (the import's expired rows, FileImporter.9.cs/FileImporter.12.cs).
+        /// earlier than second (the import's expired rows, FileImporter.OptionChainLoading.cs/FileImporter.PriceWorkers.cs).
         /// </summary>
         internal static bool CompareDateTimes(DateTime first, DateTime second, char keyA, int keyB)
         {
@@ -245,7 +245,7 @@ namespace AccountsDetails
 
         /// <summary>
         /// (keyA XOR keyB) - 98: 0 the series, 1 the ask, else the open interest parameter of the
-        /// import's insert (FileImporter.12.cs, in the statement's column order).
+        /// import's insert (FileImporter.PriceWorkers.cs, in the statement's column order).
         /// </summary>
         internal static System.Data.SQLite.SQLiteParameter CreateQuoteParameter<T0>(T0 statement, char keyA, int keyB) where T0 : OpenInterest.OpenInterestInsertStatement
         {
@@ -270,7 +270,7 @@ namespace AccountsDetails
 
         /// <summary>
         /// (keyA XOR keyB) - 56: 0 the multiplier, 1 the bid, else the last price parameter of the
-        /// import's insert (FileImporter.12.cs, in the statement's column order).
+        /// import's insert (FileImporter.PriceWorkers.cs, in the statement's column order).
         /// </summary>
         internal static System.Data.SQLite.SQLiteParameter CreateParameter<T0>(T0 statement, int keyA, char keyB) where T0 : OpenInterest.OpenInterestInsertStatement
         {

@@ -414,7 +414,7 @@ namespace AccountsDetails
 
     internal sealed partial class FileImporter
     {
-        // The folder import's state its steps read (FileImporter.11.cs): the importer and the folder.
+        // The folder import's state its steps read (FileImporter.Nested.cs): the importer and the folder.
         private sealed partial class ParseOptions
         {
             internal FileImporter Owner;
