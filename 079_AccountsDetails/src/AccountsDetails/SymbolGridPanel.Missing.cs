@@ -8,7 +8,7 @@ using static SymbolManagerConnector.UnderlyingGrid;
 namespace AccountsDetails
 {
     // The grid handlers SymbolGridPanel's constructor wires and no piece holds, written from what the grid and the
-    // fields they touch imply, as the same symbol grid of 067 (SymbolGrid/SymbolGridPanel.4.cs) does.
+    // fields they touch imply, as the same symbol grid of 067 (SymbolGrid/SymbolGridPanel.SortedSymbols.cs) does.
     internal sealed partial class SymbolGridPanel
     {
         // Set by a first Enter in the grid; a second Enter in a row confirms the selection.
