@@ -1,7 +1,7 @@
 namespace AccountsDetails
 {
     // The string tables of AccountTabsControl.LookupString (AccountTabsControl.2.cs) and
-    // ComponentHelpers.ResolveCachedString (ComponentHelpers.2.cs) are not in the source: they are written as
+    // ComponentHelpers.ResolveCachedString (ComponentHelpers.ResourceProxies.cs) are not in the source: they are written as
     // zeros (long enough for every key pair the files pass), so the decoders give no text.
     internal sealed partial class AccountTabsControl
     {
