@@ -1,6 +1,6 @@
 namespace AccountsDetails
 {
-    // The string tables of AccountTabsControl.LookupString (AccountTabsControl.2.cs) and
+    // The string tables of AccountTabsControl.LookupString (AccountTabsControl.Proxies.cs) and
     // ComponentHelpers.ResolveCachedString (ComponentHelpers.ResourceProxies.cs) are not in the source: they are written as
     // zeros (long enough for every key pair the files pass), so the decoders give no text.
     internal sealed partial class AccountTabsControl
