@@ -145,7 +145,7 @@ namespace Tests.LannoViaFeed
             Assert.Null(bars);
             Assert.Equal(error, asyncError);
         }
-        // The history store (LannoVia.22.cs, LannoVia.23.cs) on a store of its own in memory, with the tables the
+        // The history store (LannoVia.HistoryStore.cs, LannoVia.HistoryOptimization.cs) on a store of its own in memory, with the tables the
         // feed's hidden create statements would make.
         private static void WithHistoryStore(System.Action<System.Data.SQLite.SQLiteConnection> body)
         {

@@ -68,7 +68,7 @@ namespace LannoVia
         }
 
         /// <summary>
-        /// The control EditOrder's in-place overload (LannoVia.6.cs) makes on its parent's thread. Nothing pins it: it takes no
+        /// The control EditOrder's in-place overload (LannoVia.OrderEditing.cs) makes on its parent's thread. Nothing pins it: it takes no
         /// request, and the caller neither shows the control nor reads an edited request from it (its editedRequest is never
         /// set), so that overload ends with OnComplete(false) whatever it gives; no control is made.
         /// </summary>

@@ -1,4 +1,4 @@
-// The feed socket's message framing (LannoVia.Message, MessageParser), written from their callers in LannoVia.15.cs:
+// The feed socket's message framing (LannoVia.Message, MessageParser), written from their callers in LannoVia.MessageLoop.cs:
 // the server sends text lines "CODE>DATA" ending in '\n'; a line cut at the end of a read is kept for the next read.
 using System.Collections.Generic;
 using System.Text;

@@ -81,7 +81,7 @@ namespace LannoVia.Properties
         internal static string cancelConfirmationTimeout => string.Empty;
         internal static string cancelOrderConfirmationRejected => string.Empty;
 
-        // An obfuscated constant whose table is not in the source; its one use seeds m_lastSubscription (LannoVia.2.cs), which nothing reads.
+        // An obfuscated constant whose table is not in the source; its one use seeds m_lastSubscription (LannoVia.Login.cs), which nothing reads.
         internal static long ComputeSeed(int key1, int key2) => 0L;
 
         internal static void SetThreadName<T0, T1>(T1 thread, T0 name, char key1, char key2)
