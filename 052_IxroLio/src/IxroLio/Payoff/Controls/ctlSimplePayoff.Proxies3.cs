@@ -250,7 +250,7 @@ namespace IxroLio.Payoff.Controls
 {
     public partial class ctlXHistoryRiskReward
     {
-        // DecodeString's tables (ctlXHistoryRiskReward.23.cs) are not in the source: they hold no text. Every offset the
+        // DecodeString's tables (ctlXHistoryRiskReward.ChartProxies.cs) are not in the source: they hold no text. Every offset the
         // callers pass (13..2201) reads a zero slot, so each call returns the empty entry 0.
         private static readonly object blankArray = new char[4096];
         private static readonly object stringTable = new string[] { string.Empty };
