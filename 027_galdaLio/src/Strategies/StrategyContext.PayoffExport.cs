@@ -3,7 +3,7 @@ using calneVo;
 
 namespace galdaLio.Strategies
 {
-    // Members 052's ctlSimplePayoff.12.cs (ExportPayoffData, the payoff CSV export) reads and no file here holds;
+    // Members 052's ctlSimplePayoff.MenuHandlers.cs (ExportPayoffData, the payoff CSV export) reads and no file here holds;
     // nothing in the tree sets them, so the export takes its fall-back paths.
     public partial class StrategyContext
     {

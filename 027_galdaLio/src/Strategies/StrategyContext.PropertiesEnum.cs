@@ -726,7 +726,7 @@ namespace galdaLio.Strategies
             // ctlSimplePayoff.InternalPayoffChartManagement.cs: keys of the greek label's tooltip.
             UnderlyingZoomPercent = 210,
             FixedFXRate = 211,
-            // ctlSimplePayoff.11.cs: choose the crosshair series caption by unit.
+            // ctlSimplePayoff.ChartMouseAction.cs: choose the crosshair series caption by unit.
             cntInfobar_PriceLevels_format1 = 212,
             cntInfobar_PriceLevels_format2 = 213,
             cntInfobar_PriceLevels_format3 = 214,

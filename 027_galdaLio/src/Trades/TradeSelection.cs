@@ -10,7 +10,7 @@ namespace galdaLio.Trades
         ALL,
         PAPER_TRADING,
         REAL_MARKET,
-        // 052 ctlSimplePayoff.12.cs (CSV export) passes it to GetPayoffAt; held by no file here.
+        // 052 ctlSimplePayoff.MenuHandlers.cs (CSV export) passes it to GetPayoffAt; held by no file here.
         Selected
     }
 }

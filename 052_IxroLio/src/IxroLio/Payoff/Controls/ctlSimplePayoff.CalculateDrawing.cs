@@ -1,4 +1,4 @@
-// Written: CalculateDrawing, which WndProc (ctlSimplePayoff.2.cs, WM_USER + 7) calls and no file of this
+// Written: CalculateDrawing, which WndProc (ctlSimplePayoff.WndProc.cs, WM_USER + 7) calls and no file of this
 // version holds. Ported from the other version (Payoff/ctlSimplePayoff.4.cs) onto this version's fields:
 // myDrawingPanel.ResetDrawings -> ChartData.ResetState, SetMinimumPrice/SetMaximumPrice -> SetPayment/SetDetailAmount,
 // DrawPayoff(11 arguments) -> ChartData.Configure (same eleven argument types in the same order: at-expiry -> Grid,
