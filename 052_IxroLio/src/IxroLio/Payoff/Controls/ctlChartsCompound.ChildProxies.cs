@@ -17,7 +17,7 @@ namespace IxroLio.Payoff.Forms
         internal static CtlViewOpenInterest.SelectedViewEnum GetSelectedView<T0>(T0 view, int a, char b) where T0 : CtlViewOpenInterest { return view.SelectedView; }
     }
 
-    // ctlPortfolioHistoryDataColors.GetSelectedView stands in Forms/ctlPortfolioHistoryDataColors.2.cs (in the build).
+    // ctlPortfolioHistoryDataColors.GetSelectedView stands in Forms/ctlPortfolioHistoryDataColors.StaticProxies.cs (in the build).
 
     public partial class frmPayoffTemplateSettings
     {
