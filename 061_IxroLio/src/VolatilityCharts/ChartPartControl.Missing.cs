@@ -69,7 +69,7 @@ namespace IxroLio.Volatility.Forms
 {
     public partial class FrmTriggerLevels
     {
-        // The designer's call sits where the range slider's Value is set (the sibling designer, ImpliedVolatilityChart.8.cs,
+        // The designer's call sits where the range slider's Value is set (the sibling designer, ImpliedVolatilityChart.InitializeComponent.cs,
         // sets LargeChange, Maximum, Minimum, Range, SmallChange and then Value = 0).
         internal static void ConfigureRangeSlider<T0>(T0 slider, double value, char key1, int key2) where T0 : NRangeSlider => slider.Value = value;
     }

@@ -12,7 +12,7 @@ namespace VolatilityCharts
     internal sealed partial class ImpliedVolatilityChart
     {
         // The state one background load carries (INT_FullRedraw fills it, BuildPoints/PublishPoints in
-        // ImpliedVolatilityChart.11.cs read it); its fields stand in no file.
+        // ImpliedVolatilityChart.Nested.cs read it); its fields stand in no file.
         internal sealed partial class LoadState
         {
             internal ImpliedVolatilityChart Owner;
@@ -21,7 +21,7 @@ namespace VolatilityCharts
             internal List<VolatilityPoint> Entries;
         }
 
-        // No file holds the constructor. Written from what the pieces pin: the designer (ImpliedVolatilityChart.8.cs),
+        // No file holds the constructor. Written from what the pieces pin: the designer (ImpliedVolatilityChart.InitializeComponent.cs),
         // the thread-safe holders the loads hand over (readonly, so set here), the strip lines, series and markers the
         // pieces draw with, and the chart handlers. The designer's series carry no usable names (their names come from a
         // table that is not in the source), so each series field takes the designer's series in the order the legend

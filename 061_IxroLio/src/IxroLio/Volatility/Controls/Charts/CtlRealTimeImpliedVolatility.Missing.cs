@@ -57,7 +57,7 @@ namespace IxroLio.Volatility.Resources
         internal static string ChartTitleText() => "";
 
         // The call sites pin the key (key1 ^ key2): 82 is the area's back colour, 83 its second back colour (the designer
-        // .9.cs sets them in that order, as the sibling designer ImpliedVolatilityChart.8.cs sets BackColor and
+        // .9.cs sets them in that order, as the sibling designer ImpliedVolatilityChart.InitializeComponent.cs sets BackColor and
         // BackSecondaryColor).
         internal static void SetChartAreaColors<T0>(T0 area, Color color, int key1, int key2) where T0 : ChartArea
         {

@@ -111,7 +111,7 @@ namespace IxroLio.Volatility.Controls.Charts
         }
 
         /// <summary>Shows or hides the series whose legend item was clicked.</summary>
-        // Follows its first-commit sibling ImpliedVolatilityChart.6.cs:153 (ToggleSeriesOnLegendClick).
+        // Follows its first-commit sibling ImpliedVolatilityChart.Legend.cs:153 (ToggleSeriesOnLegendClick).
         private void ToggleSeriesOnLegendClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left)
