@@ -1,5 +1,5 @@
 // Stand-in for System.Windows.Forms.DataVisualization.Charting (the chart library): the horizontal line annotation
-// 061's RealTimeVolatilityPanel.5.cs names, modelled on VerticalLineAnnotation.
+// 061's RealTimeVolatilityPanel.ValueSelection.cs names, modelled on VerticalLineAnnotation.
 namespace System.Windows.Forms.DataVisualization.Charting
 {
 	public class HorizontalLineAnnotation : LineAnnotation

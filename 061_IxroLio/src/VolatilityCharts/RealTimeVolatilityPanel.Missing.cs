@@ -16,7 +16,7 @@ namespace IxroLio.Volatility.Resources
     {
         // RealTimeVolatilityPanel's state holder (its field realTimeView): the fields are typed from their uses in its
         // pieces; a struct, as the constructor fills its fields without creating it. ႭႠ, the context menu, is the one field
-        // its designer (.8.cs) names only by its obfuscated name.
+        // its designer (.InitializeComponent.cs) names only by its obfuscated name.
         internal struct ChartWorkerState
         {
             internal List<OptionChainTradingClassExpirySelection> Selections;
@@ -92,7 +92,7 @@ namespace VolatilityCharts
 {
     internal sealed partial class RealTimeVolatilityPanel
     {
-        // The tags of the legend menu's entries (.3.cs reads them, .4.cs sets them); no file holds the enum.
+        // The tags of the legend menu's entries (.MouseDown.cs reads them, .ChartEvents.cs sets them); no file holds the enum.
         private enum ItemState
         {
             HideAll,
@@ -101,7 +101,7 @@ namespace VolatilityCharts
             Updated,
         }
 
-        // Called first when the layout is reset (ApplyChartLayout) and after series are shown or hidden (.3.cs); no file
+        // Called first when the layout is reset (ApplyChartLayout) and after series are shown or hidden (.MouseDown.cs); no file
         // holds their bodies. Not pinned: they do nothing.
         private void ResetChart()
         {
