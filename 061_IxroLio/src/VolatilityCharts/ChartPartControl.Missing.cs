@@ -104,7 +104,7 @@ namespace VolatilityCharts
     }
 }
 
-// A key class the string lookups name (ChartPartControl.2.Designer.cs); the table is not in the source.
+// A key class the string lookups name (ChartPartControl.ChartLayout.Designer.cs); the table is not in the source.
 internal sealed class ChartResourceSource { }
 
 internal static partial class StringTable

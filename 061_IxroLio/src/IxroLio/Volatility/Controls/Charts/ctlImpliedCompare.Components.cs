@@ -85,7 +85,7 @@ namespace IxroLio.Volatility.Controls.Charts
         }
 
         /// <summary>Tags each series' last value on its Y axis.</summary>
-        // Follows its first-commit sibling ChartPartControl.2.cs:18 (Chart_PostPaint).
+        // Follows its first-commit sibling ChartPartControl.DataUpdates.cs:18 (Chart_PostPaint).
         private void OnChartPaint(object sender, PaintEventArgs e)
         {
             try
@@ -127,7 +127,7 @@ namespace IxroLio.Volatility.Controls.Charts
         }
 
         /// <summary>Applies the axis limits handed over with message 1028 (X, Y and Y2 minimum and maximum).</summary>
-        // Follows its first-commit sibling ChartPartControl.3.cs:63 (ApplyRangeBounds). Nothing built sets
+        // Follows its first-commit sibling ChartPartControl.Zoom.cs:63 (ApplyRangeBounds). Nothing built sets
         // chartState.ValueCache (CtlImpliedCompare.2.cs makes it empty), so message 1028 hands it null.
         private void UpdateStatistics(Tuple<double, double, double, double, double, double> limits)
         {
