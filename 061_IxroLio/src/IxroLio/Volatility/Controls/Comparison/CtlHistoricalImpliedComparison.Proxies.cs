@@ -1,4 +1,4 @@
-// Static proxies of CtlHistoricalImpliedComparison, moved (lines kept) out of CtlHistoricalImpliedComparison.12.cs so they
+// Static proxies of CtlHistoricalImpliedComparison, moved (lines kept) out of CtlHistoricalImpliedComparison.StaticConstructor.cs so they
 // build without the control's instance pieces; AddClickHandler is written from their callers
 // (ImpliedVolatilityChart2).
 using elbeRen;

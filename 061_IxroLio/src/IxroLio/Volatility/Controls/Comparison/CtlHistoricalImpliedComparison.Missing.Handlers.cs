@@ -1,4 +1,4 @@
-// The comparison view's handlers that its constructor and WndProc (CtlHistoricalImpliedComparison.2.cs)
+// The comparison view's handlers that its constructor and WndProc (CtlHistoricalImpliedComparison.Setup.cs)
 // hook and call and that no piece of the class holds; written from those calls and the messages the view posts.
 using System;
 using System.Windows.Forms.DataVisualization.Charting;
