@@ -10,8 +10,8 @@ namespace IxroLio.Volatility.Controls.Charts
 {
     public partial class CtlRealTimeImpliedVolatility
     {
-        // The selectors the redraw and the legend sort and pick with (.Designer.cs, .2.designer.cs). The same sorts stand
-        // written out in .2.cs (series, then expiry, then strike) and in galdaLio's StrategyContext (an expiry
+        // The selectors the redraw and the legend sort and pick with (.Designer.cs, .Legend.designer.cs). The same sorts stand
+        // written out in .FullRedraw.cs (series, then expiry, then strike) and in galdaLio's StrategyContext (an expiry
         // selection's Expiry).
         internal sealed class OptionSelectors
         {
@@ -34,7 +34,7 @@ namespace IxroLio.Volatility.Controls.Charts
             internal bool IsMatchingDate(DateTime date) => date > AnchorDate;
         }
 
-        // Called after the strategy or its main underlying changes (.2.cs); no file holds its body. Not pinned: does nothing.
+        // Called after the strategy or its main underlying changes (.FullRedraw.cs); no file holds its body. Not pinned: does nothing.
         private void UpdateChartLabels()
         {
         }
@@ -57,7 +57,7 @@ namespace IxroLio.Volatility.Resources
         internal static string ChartTitleText() => "";
 
         // The call sites pin the key (key1 ^ key2): 82 is the area's back colour, 83 its second back colour (the designer
-        // .9.cs sets them in that order, as the sibling designer ImpliedVolatilityChart.InitializeComponent.cs sets BackColor and
+        // .InitializeComponent.cs sets them in that order, as the sibling designer ImpliedVolatilityChart.InitializeComponent.cs sets BackColor and
         // BackSecondaryColor).
         internal static void SetChartAreaColors<T0>(T0 area, Color color, int key1, int key2) where T0 : ChartArea
         {
