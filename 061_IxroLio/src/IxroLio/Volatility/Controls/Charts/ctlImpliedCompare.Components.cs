@@ -128,7 +128,7 @@ namespace IxroLio.Volatility.Controls.Charts
 
         /// <summary>Applies the axis limits handed over with message 1028 (X, Y and Y2 minimum and maximum).</summary>
         // Follows its first-commit sibling ChartPartControl.Zoom.cs:63 (ApplyRangeBounds). Nothing built sets
-        // chartState.ValueCache (CtlImpliedCompare.2.cs makes it empty), so message 1028 hands it null.
+        // chartState.ValueCache (ctlImpliedCompare.Setup.cs makes it empty), so message 1028 hands it null.
         private void UpdateStatistics(Tuple<double, double, double, double, double, double> limits)
         {
             if (limits == null)

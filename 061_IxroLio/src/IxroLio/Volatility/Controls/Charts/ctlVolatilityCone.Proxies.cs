@@ -60,7 +60,7 @@ namespace IxroLio.Volatility.Controls.Views
     {
         internal static void StopHistory(Guid identifier, int key1, char key2) => HistoryContextManager.Stop(identifier);
         // The call sites pin the key (key1 ^ key2): 53 sets the axis minimum, 54 its maximum (the begin/end and floor/ceiling
-        // pairs of ctlImpliedCompare.5, ImpliedVolatilityChart.2 and ChartPartControl.3).
+        // pairs of ctlImpliedCompare.ChartEvents, ImpliedVolatilityChart.Overrides and ChartPartControl.Zoom).
         internal static void SetAxisRange<T0>(T0 axis, double value, char key1, int key2) where T0 : Axis
         {
             switch (key1 ^ key2)
