@@ -15,7 +15,7 @@ namespace IxroLio.Volatility.Properties
         internal static DateTime GetAcquiredDateTime<T0>(T0 surface, int key1, int key2) where T0 : beeTheoreticals.TheoreticalSurface => surface.AcquiredDateTime;
         internal static double GetStripLineOffset(StripLine stripLine, int key1, char key2) => stripLine.IntervalOffset;
         // (key1 ^ key2) 35 is the pointer's X and 36 its Y: every call site passes one of the two, in (X, Y) pairs to
-        // HitTest and to position.X / position.Y (ctlVolatilityCone.4, RealTimeVolatilityPanel.Redraw, ChartPartControl.Zoom).
+        // HitTest and to position.X / position.Y (ctlVolatilityCone.CurvesAndLegend, RealTimeVolatilityPanel.Redraw, ChartPartControl.Zoom).
         internal static int GetMouseCoordinate<T0>(T0 e, int key1, int key2) where T0 : MouseEventArgs => (key1 ^ key2) == 36 ? e.Y : e.X;
     }
 }
