@@ -166,7 +166,7 @@ namespace Tests.StrategyPayoffCharts
             double lowest, highest;
             mc.GetFinalPricesExtremes(out lowest, out highest);
             Assert.True(lowest < highest);
-            // The call sites' keys of the lower and upper level lines (ctlXHistoryRiskReward.8).
+            // The call sites' keys of the lower and upper level lines (ctlXHistoryRiskReward.PayoffRendering).
             Assert.Equal(lowest, (double)getValue.Invoke(null, new object[] { strategy, 825, 796 }));
             Assert.Equal(highest, (double)getValue.Invoke(null, new object[] { strategy, 981, 1011 }));
         }

@@ -10,7 +10,7 @@ namespace calneVo
         {
             English = 0,
             Italiano = 1,
-            // Named by 060's CtlFuturesTermStructure.2 (the help document it opens for Chinese)
+            // Named by 060's CtlFuturesTermStructure.Redraw (the help document it opens for Chinese)
             zh_CHS = 2,
             // Named by 024's CointegrationForm (the help document it opens for Spanish)
             Spanish = 3

@@ -1,5 +1,5 @@
 // A member of StrategyContext that a caller uses and no file holds, written from that caller
-// (052 ctlChartsCompound.4's OpenTemplateEditor, which opens the payoff template dialog on the strategy only when
+// (052 ctlChartsCompound.Commands's OpenTemplateEditor, which opens the payoff template dialog on the strategy only when
 // this gives a context).
 namespace galdaLio.Strategies
 {

@@ -33,7 +33,7 @@ namespace Support
 
         internal static DataPointCollection GetSeriesPoints<T0>(T0 series, int a, int b) where T0 : Series { return series.Points; }
 
-        // Both callers (ctlXHistoryRiskReward.5) take true as "differ": an open session (id not empty) is reused, a tick of
+        // Both callers (ctlXHistoryRiskReward.DataUpdates) take true as "differ": an open session (id not empty) is reused, a tick of
         // another session is dropped.
         internal static bool CompareGuids(Guid first, Guid second, char a, int b) { return first != second; }
 

@@ -19,8 +19,8 @@ namespace Support
 
         internal static SymbolSelection ToSymbolSelection<T0>(T0 security, char a, int b) where T0 : galdaLio.Security { return security.Symbol; }
 
-        // Every caller takes it as the at-expiry date when none is set (ctlXHistoryRiskReward.7, ctlSimplePayoff.4/.5), and
-        // ctlComparisonPayoff.7 drops a date before now: the strategy's preferred at-expiry date (the set one, else the first
+        // Every caller takes it as the at-expiry date when none is set (ctlXHistoryRiskReward.PayoffUpdate, ctlSimplePayoff.AtNowDrawing/.InfoBar), and
+        // ctlComparisonPayoff.Rebuild drops a date before now: the strategy's preferred at-expiry date (the set one, else the first
         // option expiry), not AnalysisDate (now when unset), which priced the at-expiry curve at today.
         internal static DateTime GetAnalysisDate<T0>(T0 strategy, char a, int b) where T0 : StrategyContext { return strategy.GetPreferredAnalysisDate(); }
 

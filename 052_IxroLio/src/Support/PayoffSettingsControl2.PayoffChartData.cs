@@ -1,4 +1,4 @@
-// Written: the PayoffChartData members ctlSimplePayoff's PayoffState reads and writes (ctlSimplePayoff.15/.16/.17)
+// Written: the PayoffChartData members ctlSimplePayoff's PayoffState reads and writes (ctlSimplePayoff.PayoffState/.PayoffStateProperties/.Nested)
 // beyond the ones the class holds; types taken from those uses.
 using System;
 using System.Collections.Generic;

@@ -30,7 +30,7 @@ namespace Support
             this.cbInfoBar.BeginUpdate();
             this.cbInfoBar.Items.Clear();
             // PriceSlopeChange and GammaAndWidth are 027's AtExpiry_AtNow and Probability_Exercise: each item's texts are
-            // those ctlSimplePayoff.9 shows for that selection
+            // those ctlSimplePayoff.Template shows for that selection
             this.cbInfoBar.Items.Add(new ComboItem(firstItemText, PayoffChartTemplate.InfoBarData.AtExpiry_AtNow));
 
             this.cbInfoBar.Items.Add(new ComboItem(secondItemText, PayoffChartTemplate.InfoBarData.Probability_Exercise));

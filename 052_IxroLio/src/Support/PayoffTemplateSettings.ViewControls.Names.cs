@@ -1,5 +1,5 @@
-// The names other versions' pieces of ctlChartsCompound give to the holder's charts and panels (ctlChartsCompound.2, .3, .4
-// and .cs): the same tab slot in the designer (.5) and in the create, release, save and print switches.
+// The names other versions' pieces of ctlChartsCompound give to the holder's charts and panels (ctlChartsCompound.MessageLoop, .ViewSetup, .Commands
+// and .cs): the same tab slot in the designer (.InitializeComponent) and in the create, release, save and print switches.
 namespace Support
 {
     internal sealed partial class PayoffTemplateSettings

@@ -66,7 +66,7 @@ namespace IxroLio.Payoff.Controls
 
 				bool zoomReverse = Math.Abs (PayoffTemplateSettings.GetDownsideBreakEven (strategy, 'ş', 'Ŭ')) > double.Epsilon;
 
-				// None is 027's AtExpiry_AtNow (0): the same header text and tooltip table as ctlSimplePayoff.9's default branch
+				// None is 027's AtExpiry_AtNow (0): the same header text and tooltip table as ctlSimplePayoff.Template's default branch
 				if (ctlPayoffTemplateOpenInterest.GetInfoBarData (strategy.PayoffTemplate, 'ʛ', 658) == PayoffChartTemplate.InfoBarData.AtExpiry_AtNow)
 				{
 					greekLabel.Text = zoomReverse ? IxroLio.Payoff.Resources.ctlSimplePayoff.GetSubtitleText () : IxroLio.Payoff.Resources.ctlSimplePayoff.GetHeaderText ();

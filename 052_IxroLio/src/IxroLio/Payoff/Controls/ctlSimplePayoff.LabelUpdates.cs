@@ -29,7 +29,7 @@ namespace IxroLio.Payoff.Controls
             // Credit box mode shows credit or debit depending on IsVisible, with the low value in
             // the line colour and the high value in the fill colour; any other mode shows a signed
             // change and a value.
-            // CreditBox is 027's AtExpiry_AtNow: the same header texts as ctlSimplePayoff.9's default branch
+            // CreditBox is 027's AtExpiry_AtNow: the same header texts as ctlSimplePayoff.Template's default branch
             if (e.InfoBar == PayoffChartTemplate.InfoBarData.AtExpiry_AtNow)
             {
                 ctlXHistoryRiskReward.SetControlText(greekLabel, e.IsVisible ? IxroLio.Payoff.Resources.ctlSimplePayoff.GetSubtitleText() : IxroLio.Payoff.Resources.ctlSimplePayoff.GetHeaderText(), 86, 2);

@@ -8,7 +8,7 @@ namespace IxroLio.Payoff.Controls
 {
     public partial class ctlSimplePayoff
     {
-        // Its body is in no file, and what it computes from the strategy and the price (ctlSimplePayoff.5, the info bar's
+        // Its body is in no file, and what it computes from the strategy and the price (ctlSimplePayoff.InfoBar, the info bar's
         // Offset) can't be worked out: the least its caller needs.
         private double IVAdjustedByTimeToExpiration(StrategyContext strategy, double price)
         {
@@ -19,9 +19,9 @@ namespace IxroLio.Payoff.Controls
     public partial class ctlChartsCompound
     {
         // Key-switched on a ^ b. 37 and 38 are the Monte Carlo simulation's lowest and highest final prices
-        // (ctlXHistoryRiskReward.8's simulated lower/upper level lines, which the left-out other version draws from
+        // (ctlXHistoryRiskReward.PayoffRendering's simulated lower/upper level lines, which the left-out other version draws from
         // MontecarloSimulation.GetFinalPricesExtremes). 40 (INT_FullRedraw's isSpotInvariant, which shows Titles[4]) and 36
-        // (ctlXHistoryRiskReward.4: tints the payoff area when above zero) are not pinned by their call sites: 0.
+        // (ctlXHistoryRiskReward.Overrides: tints the payoff area when above zero) are not pinned by their call sites: 0.
         internal static double GetStrategyValue(StrategyContext strategy, int a, int b)
         {
             int key = a ^ b;

@@ -70,8 +70,8 @@ namespace IxroLio.Payoff.Forms
         }
 
         // Key-switched on a ^ b. 118 and 119 give the control the focus (Control.Focus): the chart takes it when the mouse
-        // enters and the last focused control gets it back when it leaves (ctlXHistoryRiskReward.13), the host control on a
-        // reset or load, as the twin ctlComparisonPayoff.14 does with payoffChart.Focus() and activeControl.Focus().
+        // enters and the last focused control gets it back when it leaves (ctlXHistoryRiskReward.StripLines), the host control on a
+        // reset or load, as the twin ctlComparisonPayoff.MouseHandlers does with payoffChart.Focus() and activeControl.Focus().
         // 120, the worker's skip test (ctlSimplePayoff's ProcessPendingEntries), is not pinned: false, no panel skipped.
         internal static bool IsControlUsable<T0>(T0 control, char a, int b) where T0 : Control
         {
@@ -182,7 +182,7 @@ namespace IxroLio.Payoff.Forms
         // Its one caller resets the axis the X cursor is on when that is not the primary one.
         internal static Axis GetChartAxis(ChartArea area, char a, int b) { return area.AxisX2; }
 
-        // Key-switched on a ^ b: its two callers (ctlSimplePayoff.9, 123 and 124) colour the area's two cursors one after the
+        // Key-switched on a ^ b: its two callers (ctlSimplePayoff.Template, 123 and 124) colour the area's two cursors one after the
         // other with the same template colour (GetTemplateColor key 17 at both), so they need the two cursors; which key is
         // X and which Y shows no difference.
         internal static System.Windows.Forms.DataVisualization.Charting.Cursor GetChartCursor<T0>(T0 area, int a, char b) where T0 : ChartArea { return (a ^ b) == 123 ? area.CursorX : area.CursorY; }
@@ -234,9 +234,9 @@ namespace IxroLio.Payoff.Controls
 
     public partial class ctlComparisonPayoff
     {
-        // Key-switched on a ^ b: ctlXHistoryRiskReward.21 sets one stripe with key 118 (the half-opaque colour) and then 119
+        // Key-switched on a ^ b: ctlXHistoryRiskReward.ForeColorHandlers sets one stripe with key 118 (the half-opaque colour) and then 119
         // (the call colour), after SetStripLineColor (its key 118) has set BackColor to the faint one. Pinned: 118 is the
-        // second colour of the stripe's VerticalCenter gradient (BackSecondaryColor). 119 (also ctlSimplePayoff.17) is not
+        // second colour of the stripe's VerticalCenter gradient (BackSecondaryColor). 119 (also ctlSimplePayoff.Nested) is not
         // pinned: no effect.
         internal static void ApplyStripLineColor<T0>(T0 stripLine, Color color, char a, char b) where T0 : StripLine
         {

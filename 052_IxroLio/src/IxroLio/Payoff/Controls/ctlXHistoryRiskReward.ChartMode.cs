@@ -1,4 +1,4 @@
-// The mode the layout menu items carry in their Tag (written from its uses: ctlXHistoryRiskReward.3 tags the four
+// The mode the layout menu items carry in their Tag (written from its uses: ctlXHistoryRiskReward.Constructor tags the four
 // items RiskReward/History/SideBySide/Stacked, .20 checks the same four items against Bars/Candles/Line/Area).
 namespace IxroLio.Payoff.Controls
 {

@@ -155,7 +155,7 @@ namespace IxroLio.Payoff.Controls
                 chartContext.panel_infoBarValues, chartContext.TitleControl, chartContext.InfoLabelOne, chartContext.InfoLabelTwo,
                 chartContext.InfoLabelThree, chartContext.InfoLabelFour, chartContext.CrossedCallColorBox, chartContext.CrossedPutColorBox,
                 chartContext.AmountInput, chartContext.ComboBoxSelector });
-            // The info bar table's two rows (ctlXHistoryRiskReward.16 sets their heights).
+            // The info bar table's two rows (ctlXHistoryRiskReward.InfoBarPaint sets their heights).
             chartContext.panel_infoBarValues.RowStyles.Add(new RowStyle());
             chartContext.panel_infoBarValues.RowStyles.Add(new RowStyle());
             infoPanel.Dock = DockStyle.Top;

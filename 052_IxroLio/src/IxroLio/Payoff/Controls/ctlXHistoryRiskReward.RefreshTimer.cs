@@ -1,4 +1,4 @@
-// The refresh timer of the chart under the name ctlChartsCompound.2 reads it (RedrawPagerItem runs it only while the chart is shown).
+// The refresh timer of the chart under the name ctlChartsCompound.MessageLoop reads it (RedrawPagerItem runs it only while the chart is shown).
 namespace IxroLio.Payoff.Controls
 {
     public partial class ctlXHistoryRiskReward

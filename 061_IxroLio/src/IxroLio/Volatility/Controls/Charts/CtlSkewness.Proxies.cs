@@ -14,7 +14,7 @@ namespace IxroLio.Volatility.Controls.Charts
     public partial class ctlImpliedCompare
     {
         // The call sites pin the key (key1 ^ key2): 47 is read as X (scaled by a width), 48 as Y and 49 as Height (scaled
-        // by heights) of a chart area's position or inner plot position (CtlSkewness.2).
+        // by heights) of a chart area's position or inner plot position (CtlSkewness.SkewMarkers).
         internal static float GetPositionValue(ElementPosition position, char key1, int key2)
         {
             switch (key1 ^ key2)
