@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The grid element's tag StrategyPartControl.5 reads off a column and a
+    // The grid element's tag StrategyPartControl.CellToolTips reads off a column and a
     // row with char/int keys, which no file holds (the one in BloombergImportApplier.Wrappers takes a workflow diagram element).
     internal sealed partial class BloombergImportApplier
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The selection granularity StrategyPartControl.25 sets (as the twin
+    // The selection granularity StrategyPartControl.ActiveStrategyBinder sets (as the twin
     // AlertsPartControl.21), which no file holds.
     internal static partial class CastHelper
     {

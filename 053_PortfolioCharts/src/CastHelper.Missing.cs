@@ -7,7 +7,7 @@ namespace PortfolioCharts
 {
     // The wrappers ChartPointRangeForm.ChartRefresh (the second title's text),
     // GreeksSettingsControl (its third picker's colour, the foreground as the settings' order and its save's key pair show),
-    // HedgeHistoryPanel (its redraw signal's release) and StrategyPartControl.8 (a currency cell's symbol) call as CastHelper,
+    // HedgeHistoryPanel (its redraw signal's release) and StrategyPartControl.RowCells (a currency cell's symbol) call as CastHelper,
     // which no file holds.
     internal static partial class CastHelper
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The strategy's security StrategyPartControl.24 puts its
+    // The strategy's security StrategyPartControl.ConditionActions puts its
     // break-even alerts on (an underlying: its MainUnderlying, as the twin AlertsPartControl.17), which no file holds.
     internal sealed partial class ControlDockHelper
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The highlight reset StrategyPartControl.8 makes after writing a price
+    // The highlight reset StrategyPartControl.RowCells makes after writing a price
     // cell's value, which no file holds on this class: the cell's own ResetHighlight (034 PriceGridCell).
     internal sealed partial class CorrelationPartControl
     {

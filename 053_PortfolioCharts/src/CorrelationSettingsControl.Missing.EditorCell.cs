@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The grid's editor cell StrategyPartControl.17 compares its cells
+    // The grid's editor cell StrategyPartControl.WorkflowCells compares its cells
     // with (as the twin AlertsPartControl.13 reads SuperGrid.EditorCell), which no file holds.
     internal sealed partial class CorrelationSettingsControl
     {

@@ -4,7 +4,7 @@ using galdaLio.Portfolio;
 namespace PortfolioCharts
 {
     // The unrealized and realized colours ColorSettingsControl saves from its
-    // pickers 7 and 8 (as the twin HedgeSettingsForm.SetUnRealized) and the on-screen test StrategyPartControl.8 makes before it
+    // pickers 7 and 8 (as the twin HedgeSettingsForm.SetUnRealized) and the on-screen test StrategyPartControl.RowCells makes before it
     // binds a row's cells (as the twin HedgeSettingsForm.GetIsOnScreen); no file holds them here.
     internal sealed partial class CurrencyRateControl
     {

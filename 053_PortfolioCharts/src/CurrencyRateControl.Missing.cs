@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The import rule's pattern BloombergSecurityImporter.UnderlyingBuilding/.SecurityImport match the
-    // category with (as the twin BloombergStrategyImporter2.GetRegex) and the event's panel StrategyPartControl.5 tests,
+    // category with (as the twin BloombergStrategyImporter2.GetRegex) and the event's panel StrategyPartControl.CellToolTips tests,
     // which no file holds; the keys are not read.
     internal sealed partial class CurrencyRateControl
     {

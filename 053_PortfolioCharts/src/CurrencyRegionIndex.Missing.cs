@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The nested type StrategyPartControl.12's decoder call takes as its key
+    // The nested type StrategyPartControl.StrategyCommands's decoder call takes as its key
     // (typeof), which no file holds; it carries nothing.
     static partial class CurrencyRegionIndex
     {

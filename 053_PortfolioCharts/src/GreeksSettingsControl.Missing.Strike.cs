@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The option's strike StrategyPartControl.19's leg alert compares
+    // The option's strike StrategyPartControl.AlertApplying's leg alert compares
     // with the underlying, which no file holds.
     internal sealed partial class GreeksSettingsControl
     {

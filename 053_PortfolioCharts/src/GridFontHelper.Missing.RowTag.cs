@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The row's tag StrategyPartControl.25 reads its security from (as
+    // The row's tag StrategyPartControl.ActiveStrategyBinder reads its security from (as
     // the twin AlertsPartControl.22), which no file holds.
     internal static partial class GridFontHelper
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The second-operand wrapper StrategyPartControl.19's alert
+    // The second-operand wrapper StrategyPartControl.AlertApplying's alert
     // builders call on a workflow condition, which no file holds.
     internal sealed partial class HedgeHistoryPanel
     {

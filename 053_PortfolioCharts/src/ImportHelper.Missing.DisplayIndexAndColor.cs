@@ -4,7 +4,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The column-order setter StrategyPartControl.6 calls when it
+    // The column-order setter StrategyPartControl.Columns calls when it
     // shows the strategies grid's columns in the layout's order, which no file holds.
     internal sealed partial class ImportHelper
     {

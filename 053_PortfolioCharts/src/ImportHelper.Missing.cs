@@ -5,7 +5,7 @@ namespace PortfolioCharts
     // The strategy's figure PortfolioChartPart's margin pie sums (the margin baseline in
     // the asset's currency, as ChartPartControl.GetStrategyValue reads it) and the pie chart's secondary back colour (the twins
     // HedgeSettingsForm.GetDefaultColor and QuickAlertsPanel.GetColorOrDefault give the same gradient black) and the row of a grid cell
-    // StrategyPartControl.5's handlers check, which no file holds; ChartPartControl.Selectors's GetStrategyOffset is the same getter (its keys' xor
+    // StrategyPartControl.CellToolTips's handlers check, which no file holds; ChartPartControl.Selectors's GetStrategyOffset is the same getter (its keys' xor
     // is ႤႨ's 59).
     internal sealed partial class ImportHelper
     {

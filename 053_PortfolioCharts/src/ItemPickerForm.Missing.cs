@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
-    // The alert text StrategyPartControl.5 builds (as 025's and 083's AppendText) and the
-    // strategy's copy of a row's security StrategyPartControl.25 looks up (by its id, as StrategyContext.Initialization finds a loaded security), which no
+    // The alert text StrategyPartControl.CellToolTips builds (as 025's and 083's AppendText) and the
+    // strategy's copy of a row's security StrategyPartControl.ActiveStrategyBinder looks up (by its id, as StrategyContext.Initialization finds a loaded security), which no
     // file holds.
     internal sealed partial class ItemPickerForm
     {

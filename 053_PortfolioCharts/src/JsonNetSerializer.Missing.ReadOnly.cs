@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The read-only setter StrategyPartControl.25 calls on its panel (as
+    // The read-only setter StrategyPartControl.ActiveStrategyBinder calls on its panel (as
     // the twin AlertsPartControl.21 sets ReadOnly), which no file holds.
     internal static partial class JsonNetSerializer
     {

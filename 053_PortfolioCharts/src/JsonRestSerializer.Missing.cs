@@ -31,7 +31,7 @@ namespace PortfolioCharts
         internal static System.Drawing.Color GetHedgeHistoryColor<T0>(T0 settings, int key1, char key2) where T0 : galdaLio.Portfolio.PortfolioViewHedgeHistoryDataSettings => settings.DisabledColor;
     }
 
-    // StrategyPartControl.10's log line: a format text with the strategy's name.
+    // StrategyPartControl.StrategyOpening's log line: a format text with the strategy's name.
     internal sealed partial class HedgeHistoryPanel
     {
         internal static void LogError(zalneBex.Logger logger, string format, object arg, int key1, char key2) => logger.ErrorFormat(format, arg);

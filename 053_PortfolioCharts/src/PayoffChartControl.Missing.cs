@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The strategy's redraw mode StrategyPartControl.25's redraw tests,
+    // The strategy's redraw mode StrategyPartControl.ActiveStrategyBinder's redraw tests,
     // which no file holds; the keys are obfuscation and are not read.
     internal sealed partial class PayoffChartControl
     {

@@ -6,7 +6,7 @@ namespace PortfolioCharts
 {
     // The clip rectangle's reads and the chart's second background colour
     // SimulationChartPanel paints with (its keys' XOR picks: 42 the height it skips an empty area on, 43 the top it draws its
-    // border from), and the int StrategyPartControl.14 writes its column layout with, which no file holds.
+    // border from), and the int StrategyPartControl.WorkflowMenus writes its column layout with, which no file holds.
     internal sealed partial class PayoffSettingsPanel
     {
         internal static int GetRectangleValue(ref Rectangle rectangle, int key1, int key2)

@@ -3,7 +3,7 @@ using beeUI;
 
 namespace PortfolioCharts
 {
-    // Members StrategyPartControl.6 and ChartSettingsHelper.SecurityCreation name
+    // Members StrategyPartControl.Columns and ChartSettingsHelper.SecurityCreation name
     // here and no file holds: the strategies grid's column lookup by its property id (beeSuperGrid.GetColumnByID),
     // and a nested type ChartSettingsHelper.SecurityCreation hands a decoder as key (no text: its table is not in the source).
     internal sealed partial class PortfolioChartControl

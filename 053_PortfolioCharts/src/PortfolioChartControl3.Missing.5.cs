@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The row-header switch StrategyPartControl.25 sets on its panel
+    // The row-header switch StrategyPartControl.ActiveStrategyBinder sets on its panel
     // (ShowRowHeaders), which no file holds.
     internal sealed partial class PortfolioChartControl3
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The decoder-key type StrategyPartControl.21 takes (typeof), which
+    // The decoder-key type StrategyPartControl.WorkflowExecution takes (typeof), which
     // no file holds; it carries nothing.
     internal sealed partial class PortfolioChartPanel
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The strategy-extension lookup StrategyPartControl.18/.19/.24's
+    // The strategy-extension lookup StrategyPartControl.AlertEditing/.AlertApplying/.ConditionActions's
     // alert builders call (StrategyContext.FindExtension) and the operand's display text .17 fills its rows with (as the
     // twin AlertsPartControl.13, its ToString), which no file holds.
     internal sealed partial class PortfolioHistoryForm

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
-    // The alert text's trim StrategyPartControl.5 makes before it skips empty lines and
-    // the main underlying's symbol StrategyPartControl.10 names a strategy's file by (its symbol's text, as SecurityFactory sets
+    // The alert text's trim StrategyPartControl.CellToolTips makes before it skips empty lines and
+    // the main underlying's symbol StrategyPartControl.StrategyOpening names a strategy's file by (its symbol's text, as SecurityFactory sets
     // SymbolSelection.Symbol), which no file holds.
     internal sealed partial class PortfolioHistoryForm
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The font disposal StrategyPartControl.25's Dispose calls (as the
+    // The font disposal StrategyPartControl.ActiveStrategyBinder's Dispose calls (as the
     // twin AlertsPartControl.21), which no file holds.
     internal sealed partial class PortfolioLegColorsControl
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The grid's update start StrategyPartControl.25 calls (as the twin
+    // The grid's update start StrategyPartControl.ActiveStrategyBinder calls (as the twin
     // AlertsPartControl.21 calls BeginDataUpdate), which no file holds.
     internal sealed partial class PortfolioPanel
     {

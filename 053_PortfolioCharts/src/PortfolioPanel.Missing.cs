@@ -6,7 +6,7 @@ namespace PortfolioCharts
     // The exposure view's colours PortfolioExposureSettingsControl loads
     // under one name, told apart by the keys' xor in its picker order (32 the disabled colour, which its save writes through
     // SetDisabledColor; 33 the call outcome colour), the axis tick mark and the faded colour PortfolioCharts.bd and
-    // PortfolioHistoryControl style, and the column enumerator StrategyPartControl.5 walks; no file holds them.
+    // PortfolioHistoryControl style, and the column enumerator StrategyPartControl.CellToolTips walks; no file holds them.
     internal sealed partial class PortfolioPanel
     {
         internal static Color GetExposureColor<T0>(T0 settings, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioViewExposureSettings

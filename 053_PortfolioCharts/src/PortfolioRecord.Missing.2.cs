@@ -2,7 +2,7 @@ using System.IO;
 
 namespace PortfolioCharts
 {
-    // The record copy StrategyPartControl.14 reads before parsing, which no
+    // The record copy StrategyPartControl.WorkflowMenus reads before parsing, which no
     // file holds (as its twin GridPartControl.Commands copies it with calneVo.LoadSave.Read).
     internal sealed partial class PortfolioRecord
     {

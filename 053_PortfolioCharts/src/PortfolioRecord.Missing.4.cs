@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The operator setter StrategyPartControl.18/.19's alert
+    // The operator setter StrategyPartControl.AlertEditing/.AlertApplying's alert
     // builders call on a workflow condition, which no file holds.
     internal sealed partial class PortfolioRecord
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The event's cell StrategyPartControl.5's tooltip handler reads, which
+    // The event's cell StrategyPartControl.CellToolTips's tooltip handler reads, which
     // no file holds; the keys are obfuscation and are not read.
     internal sealed partial class PortfolioSettingsControl
     {

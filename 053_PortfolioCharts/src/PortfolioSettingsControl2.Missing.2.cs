@@ -9,7 +9,7 @@ namespace PortfolioCharts
     // PortfolioHistoryControl.Settings (a control's back colour, the gradient's first colour beside the chart's
     // BackSecondaryColor), PortfolioCharts.bd/PortfolioExposureSettingsControl (the exposure grid colour),
     // PortfolioHistoryControl.Settings (the negative colour its cells take for values not above zero),
-    // PortfolioSettingsControl3's designer (the fourth general picker, the grid colour) and StrategyPartControl.5 (a column's
+    // PortfolioSettingsControl3's designer (the fourth general picker, the grid colour) and StrategyPartControl.CellToolTips (a column's
     // sort) call as PortfolioSettingsControl2, which no file holds.
     internal sealed partial class PortfolioSettingsControl2
     {

@@ -2,7 +2,7 @@ namespace PortfolioCharts
 {
     // The wrappers ExposureChartControl (PortfolioCharts.bd: its settings
     // are the by-underlying exposure, the chart ExposureChartControl.8 says it shows), PortfolioHistoryControl.Settings
-    // (a grid's line colour) and StrategyPartControl.25 call, which no file holds. StrategyPartControl.25's two grid
+    // (a grid's line colour) and StrategyPartControl.ActiveStrategyBinder call, which no file holds. StrategyPartControl.ActiveStrategyBinder's two grid
     // switches stand where its twin GridPartControl.ColumnPanelSetup sets AllowEdit and ShowTreeButtons; the keys XORed pick which.
     internal sealed partial class PortfolioSettingsForm
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The alert editor's condition setter StrategyPartControl.18 calls
+    // The alert editor's condition setter StrategyPartControl.AlertEditing calls
     // (as the twin AlertsPartControl.14 sets Condition), which no file holds.
     internal sealed partial class PortfolioSettingsForm
     {

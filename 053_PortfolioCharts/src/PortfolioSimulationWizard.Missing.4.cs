@@ -2,7 +2,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace PortfolioCharts
 {
-    // The column-order getter StrategyPartControl.6 reads when it
+    // The column-order getter StrategyPartControl.Columns reads when it
     // collects the strategies grid's visible columns in their shown order, which no file holds.
     internal sealed partial class PortfolioSimulationWizard
     {

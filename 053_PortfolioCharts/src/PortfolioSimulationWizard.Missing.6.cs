@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The column-visibility test StrategyPartControl.17 fills its
+    // The column-visibility test StrategyPartControl.WorkflowCells fills its
     // alert rows by and the item disposal .24 calls (as the twin AlertsPartControl.13 reads Visible), which no file holds.
     internal sealed partial class PortfolioSimulationWizard
     {

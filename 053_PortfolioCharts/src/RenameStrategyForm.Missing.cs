@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The price cell's highlight reset StrategyPartControl.8 calls after a new
+    // The price cell's highlight reset StrategyPartControl.RowCells calls after a new
     // value, which no file holds; the keys are obfuscation and are not read.
     internal static partial class RenameStrategyForm
     {

@@ -2,7 +2,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace PortfolioCharts
 {
-    // The group-column test StrategyPartControl.8/.9 and
+    // The group-column test StrategyPartControl.RowCells/.SuspendedRows and
     // PortfolioGridControl make before they fill or hide a column (group columns are skipped, as GridPartControl.RowProperties
     // and PortfolioGridControl2.6 skip column.IsGroupColumn), which no file holds.
     internal sealed partial class SecurityAdjuster

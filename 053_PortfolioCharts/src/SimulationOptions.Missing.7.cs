@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The workflow-manager getter StrategyPartControl.19's alert
+    // The workflow-manager getter StrategyPartControl.AlertApplying's alert
     // builders call (WorkflowExtension.Manager, as HedgeSettingsForm's twin with other keys), which no file holds.
     internal static partial class SimulationOptions
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The leg row fill StrategyPartControl.26 calls, which no file
+    // The leg row fill StrategyPartControl.BinderRows calls, which no file
     // holds; reading: Security.UpdateGridRow, as the twin CtlStrategyMixedLegs fills its leg rows.
     internal sealed partial class StrategyGridForm
     {

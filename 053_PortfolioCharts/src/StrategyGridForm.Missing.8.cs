@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The container's rows, the control's font and the panel's cell font
-    // StrategyPartControl.25 reads and sets (as the twin AlertsPartControl.21/.22), which no file holds.
+    // StrategyPartControl.ActiveStrategyBinder reads and sets (as the twin AlertsPartControl.21/.22), which no file holds.
     internal sealed partial class StrategyGridForm
     {
         internal static DevComponents.DotNetBar.SuperGrid.GridItemsCollection GetGridRows<T0>(T0 container, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer => container.Rows;

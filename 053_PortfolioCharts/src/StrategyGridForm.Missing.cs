@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The text length StrategyPartControl.5 tests, the cell tooltip it
+    // The text length StrategyPartControl.CellToolTips tests, the cell tooltip it
     // cancels and the folder ctlReportsPortfolios takes of the assembly's location, which no file holds.
     internal sealed partial class StrategyGridForm
     {

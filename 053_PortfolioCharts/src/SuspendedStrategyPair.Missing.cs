@@ -2,7 +2,7 @@ using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {
-    // The underlying's 30-day historical volatility StrategyPartControl.12
+    // The underlying's 30-day historical volatility StrategyPartControl.StrategyCommands
     // writes per strategy, as the twin frmPendingOrdersWarning.GetHistoricalVolatility30 (056), which no file holds.
     internal sealed partial class SuspendedStrategyPair
     {

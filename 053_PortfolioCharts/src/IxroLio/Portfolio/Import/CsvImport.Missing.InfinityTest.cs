@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Import
 {
-    // The infinity test StrategyPartControl.18's stop-loss alert
+    // The infinity test StrategyPartControl.AlertEditing's stop-loss alert
     // calls, which no file holds.
     public static partial class CsvImport
     {

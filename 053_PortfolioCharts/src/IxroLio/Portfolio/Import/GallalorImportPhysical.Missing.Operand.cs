@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Import
 {
-    // The first-operand wrapper StrategyPartControl.17/.19's alert
+    // The first-operand wrapper StrategyPartControl.WorkflowCells/.AlertApplying's alert
     // builders call on a workflow condition and the decoder-key type .21 takes (it carries nothing), which no file holds.
     public partial class GallalorImportPhysical
     {

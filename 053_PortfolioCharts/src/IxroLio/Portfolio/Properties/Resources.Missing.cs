@@ -4,7 +4,7 @@ namespace IxroLio.Portfolio.Properties
     // read from their twins: ExposureChartControl's refresh runs as a task (its continuation is chained on the result);
     // PayoffAnalysisControl.14's grid flag stands where its twin .12 sets AllowDrop; PortfolioDashboard's tab switch where
     // the twin PortfolioView.2 sets CloseButtonOnTabsAlwaysDisplayed; PortfolioTabView's designer names the control box
-    // items (as PortfolioDashboard's designer sets ControlBox.*.Name); StrategyPartControl.18's remove question as
+    // items (as PortfolioDashboard's designer sets ControlBox.*.Name); StrategyPartControl.AlertEditing's remove question as
     // ShowTaskDialog (Resources.Designer, which is not built). The totals label's text is in the resource table, which is
     // not in the source (no text, as the twin .3 leaves it). The trailing keys are obfuscation.
     internal sealed partial class Resources

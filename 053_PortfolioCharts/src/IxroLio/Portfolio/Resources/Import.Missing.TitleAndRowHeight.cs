@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources
 {
-    // The title's visibility and row height StrategyPartControl.25 sets
+    // The title's visibility and row height StrategyPartControl.ActiveStrategyBinder sets
     // (as the twin AlertsPartControl.21), which no file holds.
     internal sealed partial class Import
     {

@@ -9,7 +9,7 @@ namespace IxroLio.Portfolio.Views
     // grid colour ChartLegendHelpers.SetHedgeHistoryColor writes back), PortfolioGridControl2.20 (the row headers, as the twin
     // list GridPartControl.ColumnPanelSetup sets them), PortfolioPartControl (the portfolio's notes its Description column edits) and
     // SecurityFactory.5/.6 (an underlying's name in a future's or ETF's name) call as ctlViewHistoryMesh, and the two types
-    // BloombergSecurityImporter.SecurityImport and StrategyPartControl.5 hand their decoders as keys (they carry nothing), which no file holds.
+    // BloombergSecurityImporter.SecurityImport and StrategyPartControl.CellToolTips hand their decoders as keys (they carry nothing), which no file holds.
     public partial class ctlViewHistoryMesh
     {
         internal static Color GetHedgeHistoryColor<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewHedgeHistoryDataSettings => settings.GridColor;

@@ -1,7 +1,7 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // Classes the files name (a using alias in AlertsPartControl.17.cs and
-    // StrategyPartControl.10.cs, and many wrapper calls) and no file holds; they hold no members here.
+    // StrategyPartControl.StrategyOpening.cs, and many wrapper calls) and no file holds; they hold no members here.
     internal static partial class ctlPortfolio
     {
     }

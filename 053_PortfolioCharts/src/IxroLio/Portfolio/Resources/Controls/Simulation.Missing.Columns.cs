@@ -2,7 +2,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The column-list getter StrategyPartControl.6 walks the
+    // The column-list getter StrategyPartControl.Columns walks the
     // strategies grid's columns with, which no file holds.
     internal partial class Simulation
     {

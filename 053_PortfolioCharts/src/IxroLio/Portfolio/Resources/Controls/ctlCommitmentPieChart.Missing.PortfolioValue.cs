@@ -9,7 +9,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     // closes their trades); the report's main-symbol value (ixrolio.portfolio_decompiled; reading: HedgeTargetDelta, as
     // StrategyGridForm.GetPortfolioValue reads it); the scale's major grid style (SimulationAnalysisView.Designer, as
     // FormRenameStrategy.ResolveScaleGrid); the padded text (as StyleHelper.PadRightText); the row's cells refreshed by
-    // StrategyPartControl.8 (reading: the row's own cell refresh, InvalidateRender); the resource texts (the margin
+    // StrategyPartControl.RowCells (reading: the row's own cell refresh, InvalidateRender); the resource texts (the margin
     // multiplier column's header, ctlCommitmentHistogram's title): their table is not in the source, so they are empty.
     internal sealed partial class ctlCommitmentPieChart
     {

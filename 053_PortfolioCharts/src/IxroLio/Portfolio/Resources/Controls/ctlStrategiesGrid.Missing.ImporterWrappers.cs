@@ -7,7 +7,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     // What the importers (the culture of the names' numbers, as the twin
     // PayoffSettingsPanel.GetCulture), RenameOptions (its summary's format provider), ChartPartControl.3.2 (a series' colour and a
     // legend item's border), OptionsDialog (the form's controls made before its handle, as the twin
-    // ctlSpreadViewTechnical in 024 does), GridPartControl and StrategyPartControl.10 call as this resource class, which no
+    // ctlSpreadViewTechnical in 024 does), GridPartControl and StrategyPartControl.StrategyOpening call as this resource class, which no
     // file holds. The resource table the texts come from is not in the source, so each gives no text.
     internal static partial class ctlStrategiesGrid
     {

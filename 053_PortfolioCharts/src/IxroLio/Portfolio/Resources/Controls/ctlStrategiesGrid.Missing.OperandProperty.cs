@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The operand's property setter StrategyPartControl.19's alert
+    // The operand's property setter StrategyPartControl.AlertApplying's alert
     // builders call (WorkflowOperand.SetFromProperty), which no file holds.
     internal static partial class ctlStrategiesGrid
     {

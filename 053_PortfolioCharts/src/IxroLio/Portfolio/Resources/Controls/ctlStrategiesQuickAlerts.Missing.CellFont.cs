@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The panel's cell font StrategyPartControl.25's ApplyFont sets (as
+    // The panel's cell font StrategyPartControl.ActiveStrategyBinder's ApplyFont sets (as
     // the twin AlertsPartControl.22), which no file holds.
     internal sealed partial class ctlStrategiesQuickAlerts
     {

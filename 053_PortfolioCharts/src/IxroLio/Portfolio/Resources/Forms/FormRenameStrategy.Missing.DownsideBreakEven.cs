@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Forms
 {
-    // The downside break-even StrategyPartControl.24 tests before it
+    // The downside break-even StrategyPartControl.ConditionActions tests before it
     // adds the alert on StrategyContext.Properties.DownsideBreakEven and the grid .25 takes its font from (the container's
     // SuperGrid, as the twin AlertsPartControl.21), which no file holds.
     internal static partial class FormRenameStrategy

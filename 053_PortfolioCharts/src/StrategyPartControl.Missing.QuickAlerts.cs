@@ -7,7 +7,7 @@ namespace PortfolioCharts
     using IxroLio.Workflow;
 
     // The quick-alert grid's strategy, its reload (as the twin
-    // AlertsPartControl.AlertGridPanel.LoadQuickAlerts) and column ids its pieces (.17-.24, .Logic) read, and the
+    // AlertsPartControl.AlertGridPanel.LoadQuickAlerts) and column ids its pieces (.WorkflowCells to .ConditionActions, .Logic) read, and the
     // decoder-key types the portfolio window's files take (typeof), which no file holds (the keys carry nothing).
     internal sealed partial class StrategyPartControl
     {

@@ -6,7 +6,7 @@ using galdaLio.Strategies;
 namespace PortfolioCharts
 {
     // The workflow panel's constructor StrategyPartControl.2 and
-    // .ProcessData call on a strategy row, which no file holds; from ActiveStrategyBinder (.25) and the twin AlertGridPanel
+    // .ProcessData call on a strategy row, which no file holds; from ActiveStrategyBinder (.ActiveStrategyBinder) and the twin AlertGridPanel
     // (GridPartControl.AlertPanelSetup): it joins the row and builds the six columns its pieces fill (header texts are hidden, left empty).
     internal sealed partial class StrategyPartControl
     {

@@ -9,10 +9,10 @@ using galdaLio;
 
 namespace PortfolioCharts
 {
-    // The legs grid's column commands StrategyPartControl.14's menu calls
+    // The legs grid's column commands StrategyPartControl.WorkflowMenus's menu calls
     // (from its twin GridPartControl's ColumnGridPanel: ChoosePropertyColumns in .22, LoadSecurities/SaveSecurities in
     // .Auxiliary; the filter and log texts give no text, their table is not in the source) and the workflow panel's refresh
-    // StrategyPartControl.8 calls (as its twin AlertGridPanel.ClearRows: rows stay, the ones on screen are filled again),
+    // StrategyPartControl.RowCells calls (as its twin AlertGridPanel.ClearRows: rows stay, the ones on screen are filled again),
     // which no file holds.
     internal sealed partial class StrategyPartControl
     {

@@ -1,8 +1,8 @@
 namespace PortfolioCharts
 {
     // The fields the strategy part's pieces use and no file declares:
-    // the workflow panel a right-click picks (.cs, .14), the menu items and panel .16's designer creates (.cs enables them,
-    // .9 hides the panel), the double-click mode .cs reads (the .4 field) and a decoder-key type ColorSettingsControl takes
+    // the workflow panel a right-click picks (.cs, .WorkflowMenus), the menu items and panel .16's designer creates (.cs enables them,
+    // .SuspendedRows hides the panel), the double-click mode .cs reads (the .Fields field) and a decoder-key type ColorSettingsControl takes
     // (typeof; it carries nothing).
     internal sealed partial class StrategyPartControl
     {

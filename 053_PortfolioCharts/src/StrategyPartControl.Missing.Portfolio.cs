@@ -5,7 +5,7 @@ namespace PortfolioCharts
 {
     // Members ctlIxroLioPortfolio calls on its strategies grid (the designer's strategyPartControl) and no
     // piece declares: the Portfolio its SetPortfolio fills and gridHost holds, and the subscription to the
-    // close request .4.cs raises through closeHandler.
+    // close request .Fields.cs raises through closeHandler.
     internal sealed partial class StrategyPartControl
     {
         public PortfolioData Portfolio
