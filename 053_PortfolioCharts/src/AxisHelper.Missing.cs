@@ -4,7 +4,7 @@ using galdaLio.Strategies;
 namespace PortfolioCharts
 {
     // The strategy's main underlying and amount ComputeContext sums by
-    // underlying, and the loss alert's reference amount PortfolioGridControl2.14 reads (its maximum risk, else its
+    // underlying, and the loss alert's reference amount PortfolioGridControl2.AlertCommands reads (its maximum risk, else its
     // commitment, as FormRenameStrategy's), which no file holds.
     internal partial class AxisHelper
     {

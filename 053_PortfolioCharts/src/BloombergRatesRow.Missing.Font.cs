@@ -1,4 +1,4 @@
-// The grid font wrapper PortfolioGridControl2.5's INT_AutoSize calls and no file holds; the font goes on the panel's default cell style as PortfolioGridControl.2 sets it; the keys are not read.
+// The grid font wrapper PortfolioGridControl2.Redraw's INT_AutoSize calls and no file holds; the font goes on the panel's default cell style as PortfolioGridControl.2 sets it; the keys are not read.
 namespace PortfolioCharts
 {
     internal sealed partial class BloombergRatesRow

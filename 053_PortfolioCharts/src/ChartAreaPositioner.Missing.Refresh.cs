@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The grid refresh PortfolioGridControl2.5 runs on the panel and
+    // The grid refresh PortfolioGridControl2.Redraw runs on the panel and
     // row it clears or removes, which no file holds; reading: a re-render of the element.
     internal static partial class ChartAreaPositioner
     {

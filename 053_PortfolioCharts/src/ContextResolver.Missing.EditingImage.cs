@@ -2,7 +2,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace PortfolioCharts
 {
-    // The grid panel switch PortfolioGridControl2.11 and .20 set on their
+    // The grid panel switch PortfolioGridControl2.AlertGridPanel and .AlertHolders set on their
     // panels (true on the editable list, false on the read-only one; the keys' xor is 6 in both, so one switch under two
     // names; reading: ShowEditingImage, the panel's editing marker); no file holds it.
     internal static partial class ContextResolver

@@ -3,7 +3,7 @@ using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {
-    // The strategy's underlying PortfolioGridControl2.4 leaves out of its
+    // The strategy's underlying PortfolioGridControl2.CellToolTips leaves out of its
     // legs, read through this class as its twin CastHelper.GetUnderlying (Proxies.Missing.2) reads it; no file holds it.
     internal static partial class ContextResolver
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The text of an alert's text-and-sound action PortfolioGridControl2.4
+    // The text of an alert's text-and-sound action PortfolioGridControl2.CellToolTips
     // reads as FontFactory, which no file holds.
     internal static partial class FontFactory
     {

@@ -4,7 +4,7 @@ using galdaLio.Strategies;
 namespace PortfolioCharts
 {
     // The sort keys GridPartControl.GridRefresh orders the active and suspended
-    // strategies by (their keys, as the twin PortfolioGridControl2.5 orders the same lists), which no file holds.
+    // strategies by (their keys, as the twin PortfolioGridControl2.Redraw orders the same lists), which no file holds.
     internal sealed partial class GridPartControl
     {
         internal sealed partial class FilterPredicates

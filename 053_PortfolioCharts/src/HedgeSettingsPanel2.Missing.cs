@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The two-part join PortfolioGridControl2.4 calls (its three-part
+    // The two-part join PortfolioGridControl2.CellToolTips calls (its three-part
     // overload in HedgeSettingsPanel2.cs); no file holds it.
     internal sealed partial class HedgeSettingsPanel2
     {

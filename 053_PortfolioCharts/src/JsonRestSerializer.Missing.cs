@@ -12,7 +12,7 @@ namespace PortfolioCharts
         internal static System.Drawing.Color GetHistoryColor(galdaLio.Portfolio.PortfolioViewHistoryDataSettings settings, int key1, int key2) => (key1 ^ key2) == 96 ? settings.Realized : settings.Commitment;
     }
 
-    // PortfolioGridControl2.4's quantity prefix joined to the security's text.
+    // PortfolioGridControl2.CellToolTips's quantity prefix joined to the security's text.
     internal abstract partial class SecurityImporterBase
     {
         internal static string ConcatStrings(string first, string second, int key1, int key2) => string.Concat(first, second);

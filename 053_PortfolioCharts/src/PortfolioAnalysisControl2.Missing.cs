@@ -4,7 +4,7 @@ using DevComponents.DotNetBar.SuperGrid;
 namespace PortfolioCharts
 {
     // The wrappers BreakDownSettingsPanel (the third picker's colour, as
-    // LoadSettings reads it) and PortfolioGridControl2.11/.20 (the panel's tree buttons, as the twin list GridPartControl.ColumnPanelSetup
+    // LoadSettings reads it) and PortfolioGridControl2.AlertGridPanel/.AlertHolders (the panel's tree buttons, as the twin list GridPartControl.ColumnPanelSetup
     // sets them, and the data source its ResetPanelState clears) call as PortfolioAnalysisControl2, which no file holds.
     internal partial class PortfolioAnalysisControl2
     {

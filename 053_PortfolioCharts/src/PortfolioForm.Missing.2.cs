@@ -6,7 +6,7 @@ namespace PortfolioCharts
     // order: background top, bottom, foreground, grid, disabled), the strategy's analysis date ctlPortfolio sets italic
     // text by, the item's command parameter PortfolioTabView's designer sets from its resources (in the designer's
     // property order, as the twin ctlVolatility.Designer sets CommandParameter between Category and Description), and the
-    // line break PortfolioGridControl2.4 joins an alert's condition and action with (the same getter as ႷႤ: its keys'
+    // line break PortfolioGridControl2.CellToolTips joins an alert's condition and action with (the same getter as ႷႤ: its keys'
     // xor is 122 too); no file holds them.
     internal sealed partial class PortfolioForm
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The open-strategy event PortfolioGridControl2.7 fires for a
+    // The open-strategy event PortfolioGridControl2.StrategyOpening fires for a
     // file, which no file holds; as its OpenStrategy does through GlobalEvents.
     internal sealed partial class PortfolioGridControl
     {

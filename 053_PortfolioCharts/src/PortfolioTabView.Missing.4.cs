@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The leg row fill PortfolioGridControl2.21 calls, which no file
+    // The leg row fill PortfolioGridControl2.SecurityRows calls, which no file
     // holds; reading: Security.UpdateGridRow, as the twin CtlStrategyMixedLegs fills its leg rows.
     internal sealed partial class PortfolioTabView
     {

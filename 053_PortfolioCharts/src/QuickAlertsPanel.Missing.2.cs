@@ -1,4 +1,4 @@
-// The quick alerts' delete/clear question PortfolioGridControl2.14 asks (as Resources.ShowTaskDialog, whose file
+// The quick alerts' delete/clear question PortfolioGridControl2.AlertCommands asks (as Resources.ShowTaskDialog, whose file
 // is not built), which no built file holds; the trailing key
 // arguments are obfuscation and are not read.
 namespace PortfolioCharts

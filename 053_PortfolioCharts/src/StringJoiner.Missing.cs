@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The joins PortfolioGridControl2.4 builds an alert's line with (the
+    // The joins PortfolioGridControl2.CellToolTips builds an alert's line with (the
     // condition's text, a separator and a decoded text joined, as its twin StrategyPartControl.CellToolTips joins them with
     // ControlDockHelper.Concat; a missing condition or action text stays null); no file holds the class.
     internal static class StringJoiner

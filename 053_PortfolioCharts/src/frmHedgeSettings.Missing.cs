@@ -7,7 +7,7 @@ namespace IxroLio.Portfolio.Resources.Forms
     // The income-call colour CashFlowChartPanel.Styling colours its series with,
     // the bottom background colour ChartPartControl2.HedgeSettings gives its exposition panel and chart (the top one goes to the chart panel),
     // the update PortfolioAnalysisControl.2 runs every 100 points, the grid text GridPartControl.ControlBuilding sets and the file-name
-    // cleaning PortfolioGridControl2.7 runs on its base name; no file holds them.
+    // cleaning PortfolioGridControl2.StrategyOpening runs on its base name; no file holds them.
     internal partial class frmHedgeSettings
     {
         internal static Color GetIncomeCallColor<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewCashFlowSettings => settings.IncomeCallColor;

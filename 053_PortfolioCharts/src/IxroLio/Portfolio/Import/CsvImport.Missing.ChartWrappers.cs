@@ -2,7 +2,7 @@ namespace IxroLio.Portfolio.Import
 {
     // Wrappers the charts call on CsvImport (CashFlowChartControl.SeriesEvents,
     // ChartDashboardPart.SeriesRebuild, ChartPointRangeForm.AxisLimits, ExposureChartControl.Data, PortfolioAnalysisControl.2, PortfolioChartControl2,
-    // PortfolioGridControl2.7), each as its twin elsewhere, which no file holds.
+    // PortfolioGridControl2.StrategyOpening), each as its twin elsewhere, which no file holds.
     public static partial class CsvImport
     {
         internal static string FormatValue<T0>(double value, T0 format, int key1, int key2) where T0 : class => value.ToString((string)(object)format);

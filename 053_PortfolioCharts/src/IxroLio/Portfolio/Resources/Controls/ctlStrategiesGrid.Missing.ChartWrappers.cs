@@ -7,7 +7,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     // as PortfolioAnalysisControl.2 pairs it with Silver on a light one; a date's month; a periodicity's interval), the grids (the
     // group-by row's watermark, as its twin Resources.SetWatermarkText; a currency cell's symbol) and SimulationAnalysisView.2's
     // designer (the chart's state) call as this resource class, and GridPartControl.StrategyFiles's obfuscated names of the file-name
-    // formats and save-error texts (as its twin PortfolioGridControl2.7 calls them), which no file holds; the keys are obfuscation.
+    // formats and save-error texts (as its twin PortfolioGridControl2.StrategyOpening calls them), which no file holds; the keys are obfuscation.
     internal static partial class ctlStrategiesGrid
     {
         internal static Color GetDefaultColor(int key1, int key2) => Color.DimGray;

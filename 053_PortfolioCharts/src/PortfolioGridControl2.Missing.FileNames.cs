@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The layout file name ColumnCacheEntry (PortfolioGridControl2.23)
+    // The layout file name ColumnCacheEntry (PortfolioGridControl2.SecuritiesSaving)
     // loads and saves its expanded rows' columns by, which no file holds; reading: the file is named after the member.
     internal sealed partial class PortfolioGridControl2
     {
