@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The types ChartPartControl4's designer hands its decoders as keys (typeof;
-    // NewLineTypeMarker also PortfolioChartControl2.2's designer), which no file holds; they carry nothing.
+    // NewLineTypeMarker also PortfolioChartControl2.ChartPopulation's designer), which no file holds; they carry nothing.
     internal sealed class ChartKeyHolder
     {
     }

@@ -3,7 +3,7 @@ using System.Drawing;
 namespace PortfolioCharts
 {
     // The strip line colour ChartDashboardPart.ChartSetup's chart takes (one key for
-    // its back, border and text colour), which no file holds; white, as its twin PortfolioChartControl2.2's designer gets
+    // its back, border and text colour), which no file holds; white, as its twin PortfolioChartControl2.ChartPopulation's designer gets
     // through ChartPartControl3.ResolveColor.
     internal static partial class ChartTextHelper
     {

@@ -4,7 +4,7 @@ using galdaLio.Portfolio;
 namespace PortfolioCharts
 {
     // The custom labels' start ChartPartControl.Histogram and
-    // PortfolioChartControl2.2 set, and GreeksSettingsControl.LoadSettings' picker setter and negative-values colour, which
+    // PortfolioChartControl2.ChartPopulation set, and GreeksSettingsControl.LoadSettings' picker setter and negative-values colour, which
     // no file holds.
     internal sealed partial class HistogramSettingsView
     {

@@ -8,7 +8,7 @@ namespace PortfolioCharts
     {
         internal static void SetColors<T0>(T0 point, Color color, int key1, int key2) where T0 : DataPointCustomProperties
         {
-            // The keys' xor 25 sets the gradient's second colour (PortfolioChartControl2.2 gives the expiry points a TopBottom
+            // The keys' xor 25 sets the gradient's second colour (PortfolioChartControl2.ChartPopulation gives the expiry points a TopBottom
             // gradient from 223 to 32 alpha); the other keys the fill.
             if ((key1 ^ key2) == 25)
                 point.BackSecondaryColor = color;

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The wrappers the charts call on PortfolioChartControl3 and no file
-    // holds: an axis label's text (ChartPartControl.Histogram, PortfolioChartControl2.2), a hedge history day's hedge unrealized
+    // holds: an axis label's text (ChartPartControl.Histogram, PortfolioChartControl2.ChartPopulation), a hedge history day's hedge unrealized
     // value (HedgeHistoryPanel.Redraw) and a strategy's main underlying (StrategyPartControl.AlertApplying; the option's GetUnderlying
     // takes a char key).
     internal sealed partial class PortfolioChartControl3

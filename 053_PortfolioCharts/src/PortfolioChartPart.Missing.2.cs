@@ -7,7 +7,7 @@ using galdaLio.Portfolio;
 namespace PortfolioCharts
 {
     // GreeksSettingsControl's delta colour, the pointer-leave wiring
-    // HedgeHistoryPanel clears its hover by and the series colour PortfolioChartControl2.2 shades its expiry points from, which
+    // HedgeHistoryPanel clears its hover by and the series colour PortfolioChartControl2.ChartPopulation shades its expiry points from, which
     // no file holds.
     internal sealed partial class PortfolioChartPart
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The exposure settings PortfolioChartControl2.5 styles its chart of
+    // The exposure settings PortfolioChartControl2.ExposureStyle styles its chart of
     // exposure by expiry date with, which no file holds.
     internal sealed partial class PortfolioPanel3
     {

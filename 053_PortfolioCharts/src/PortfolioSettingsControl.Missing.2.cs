@@ -5,7 +5,7 @@ using galdaLio.Strategies;
 namespace PortfolioCharts
 {
     // The wrappers the charts' axis maxima (ChartPartControl.Histogram,
-    // ChartPointRangeForm.AxisLimits, PortfolioChartControl2.2), StrategyPartControl.RowCells's currency cells and the cash-flow histogram's
+    // ChartPointRangeForm.AxisLimits, PortfolioChartControl2.ChartPopulation), StrategyPartControl.RowCells's currency cells and the cash-flow histogram's
     // grid colour call, and the decoder key type the designer names, which no file holds; the keys are obfuscation and are not read.
     internal sealed partial class PortfolioSettingsControl
     {

@@ -2,7 +2,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts
 {
-    // The wrappers ChartPartControl.Histogram and PortfolioChartControl2.2 call for an
+    // The wrappers ChartPartControl.Histogram and PortfolioChartControl2.ChartPopulation call for an
     // axis's custom labels and a label text's length, which no file holds; the keys are obfuscation and are not read.
     internal static partial class SimulationOptions
     {

@@ -50,7 +50,7 @@ namespace IxroLio.Portfolio.Resources.Forms
             public Color currColor;
             public Color m_chartBackGroundColor;
             public ThreadSafeBool m_streamingFormIsOn;
-            // Cleared once a fill ends (PortfolioChartControl2.2.cs); no piece creates it, so it
+            // Cleared once a fill ends (PortfolioChartControl2.ChartPopulation.cs); no piece creates it, so it
             // starts cleared here.
             public ThreadSafeBool IsUpdating = new ThreadSafeBool(false);
             public Control activeControl;

@@ -2,7 +2,7 @@ using System;
 
 namespace PortfolioCharts
 {
-    // The callback holder PortfolioChartControl2.8 passes to its
+    // The callback holder PortfolioChartControl2.CalculationWorker passes to its
     // expiry selection (the earliest expiry) and its date maps (a date already present keeps its value), whose shared
     // value tests the control's Dispose and redraw pass (as ExposureChartControl's twin: on dispose any value becomes 0,
     // on redraw a value above zero takes the 50-step average towards 0), and which ColorSettingsControl names as a

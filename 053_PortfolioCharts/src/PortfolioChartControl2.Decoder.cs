@@ -1949,7 +1949,7 @@ namespace PortfolioCharts
             // This call comes last, so the fields above are already set when it runs, whatever it
             // touches.
             BloombergCurrencyForm.EnsureResourceResolver();
-            // Joined from the repeat static constructor of PortfolioChartControl2.7.4.cs.
+            // Joined from the repeat static constructor of PortfolioChartControl2.Proxies.cs.
             SimulationOptions.RegisterResourceResolver();
         }
 

@@ -6,7 +6,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace PortfolioCharts
 {
-    // The chart's series reset/resume and point maker PortfolioChartControl2.2
+    // The chart's series reset/resume and point maker PortfolioChartControl2.ChartPopulation
     // calls (as the twins ExposureChartControl.8's ResetSeries and PortfolioChartControl.2's ResumeSeriesUpdates/CreateDataPoint,
     // another version's pieces) and the chart's wheel, enter, leave and legend-click handlers the constructor wires (as the twins
     // PortfolioChartControl.3.2's OnRangeSliderDrag, PortfolioChartControl.2's RestoreFocus/FocusStoredControl and this class's

@@ -6,7 +6,7 @@ namespace PortfolioCharts
     // The wrappers the portfolio window's panels, charts and editors call on
     // PortfolioChartControl2 (the breakdown chart's settings, an option's underlying, an empty point, the busy flag's test-and-set as its twins in 008/009 make it),
     // the decoder-key type PayoffColorPanel takes (typeof; it carries nothing) and the fields the class's own string decoder
-    // (.9.3) keeps its table, cache and key in, typed as that decoder reads them. No file holds them.
+    // (.Decoder) keeps its table, cache and key in, typed as that decoder reads them. No file holds them.
     internal sealed partial class PortfolioChartControl2
     {
         internal sealed class ChartDisplayMode { }

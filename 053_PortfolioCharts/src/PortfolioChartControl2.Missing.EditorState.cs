@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace PortfolioCharts
 {
-    // The chartState holder .11's and .8.4's editor-closing handlers remove
+    // The chartState holder .DateFilters's and .Closures's editor-closing handlers remove
     // their strategy from, which only the other versions declare; Ⴄ holds the open history editors by strategy (their HistoryEditors).
     internal sealed partial class PortfolioChartControl2
     {
