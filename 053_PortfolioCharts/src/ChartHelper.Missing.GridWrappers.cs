@@ -3,7 +3,7 @@ namespace PortfolioCharts
     using System.Windows.Forms;
     using DevComponents.DotNetBar.SuperGrid;
 
-    // Wrappers GridPartControl, PayoffAnalysisControl.14, SimulationAnalysisView and
+    // Wrappers GridPartControl, PayoffAnalysisControl.Construction, SimulationAnalysisView and
     // the report (ixrolio.portfolio_decompiled) call on ChartHelper, which no file holds. The grid flags follow the designer order
     // the calls keep (002's ctlPortfolio.9: ReadOnly before RowHeaderIndexOffset, ShowTreeButtons after ShowRowGridIndex); the
     // controls' call after InitializeComponent is their twins' CreateControl (PayoffChartControl, AnalysisChartControl).

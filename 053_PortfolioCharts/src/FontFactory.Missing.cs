@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The outer major tick style and the ruler's end cap PortfolioAnalysisControl.3 styles
-    // (its twin PayoffAnalysisControl.5 styles the same parts directly), which no file holds.
+    // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal static partial class FontFactory
     {
         internal static Nevron.Chart.NScaleTickStyle ScaleOf<T0>(T0 configurator, int key1, int key2) where T0 : Nevron.Chart.NScaleConfigurator => configurator.OuterMajorTickStyle;

@@ -2,7 +2,7 @@ namespace IxroLio.Portfolio.Import
 {
     // The underlying's bonds delta ratio PortfolioAnalysisControl.8 and
     // SimulationAnalysisView.7 scale the range by (as PortfolioChartControl2.BondsDeltaRatio reads it), and the tick switch PortfolioAnalysisControl.3 sets
-    // (its twin PayoffAnalysisControl.5 sets the ticks visible directly), which no file holds.
+    // (its twin PayoffAnalysisControl.ScaleFont sets the ticks visible directly), which no file holds.
     public partial class GallalorImportPhysical
     {
         internal static double PerOneBondPrice<T0>(T0 underlying, int key1 = 0, int key2 = 0) where T0 : galdaLio.Underlyings.Underlying => underlying.BondsDeltaRatioCalculated;

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The decoder-key type StrategyPartControl.ActiveStrategyBinder and
-    // PayoffAnalysisControl.11 take (typeof), which no file holds; it carries nothing.
+    // PayoffAnalysisControl.AnalysisCompletion take (typeof), which no file holds; it carries nothing.
     internal sealed class MessageTypeRef
     {
     }

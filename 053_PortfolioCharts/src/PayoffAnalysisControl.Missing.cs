@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The decoder-key type PayoffAnalysisControl.2 hands a decoder (typeof;
+    // The decoder-key type PayoffAnalysisControl.SimulationColumns hands a decoder (typeof;
     // it carries nothing), which no file holds.
     internal sealed partial class PayoffAnalysisControl
     {

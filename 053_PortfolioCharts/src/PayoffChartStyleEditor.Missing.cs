@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The ruler's fill PortfolioAnalysisControl.3 sets
-    // (its twin PayoffAnalysisControl.5 styles the same parts directly), which no file holds.
+    // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal sealed partial class PayoffChartStyleEditor
     {
         internal static void ApplyFill(Nevron.Chart.NRulerStyle ruler, Nevron.GraphicsCore.NFillStyle fill, int key1, int key2) => ruler.FillStyle = fill;

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The ruler's begin cap PortfolioAnalysisControl.3 styles
-    // (its twin PayoffAnalysisControl.5 styles the same parts directly), which no file holds.
+    // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal sealed partial class PortfolioSettingsControl2
     {
         internal static Nevron.GraphicsCore.NCapStyle RulerOf(Nevron.Chart.NRulerStyle ruler, int key1, int key2) => ruler.BeginCapStyle;

@@ -2,7 +2,7 @@ namespace PortfolioCharts
 {
     // The range's upper end AnalysisChartControl.AnalysisWorker sets (its twin
     // PayoffAnalysisControl.10.3 sets the maximum there), and the ruler's scale break cap PortfolioAnalysisControl.3 styles (its
-    // twin PayoffAnalysisControl.5 styles the ruler's three caps), which no file holds.
+    // twin PayoffAnalysisControl.ScaleFont styles the ruler's three caps), which no file holds.
     internal sealed partial class PortfolioTabView
     {
         internal static void SetMaxValue<T0>(T0 range, double value, int key1, int key2) where T0 : galdaLio.Analysis.PayoffRange => range.MaxValue = value;

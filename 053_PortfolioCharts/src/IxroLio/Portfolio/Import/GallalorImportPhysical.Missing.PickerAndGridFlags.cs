@@ -5,7 +5,7 @@ using galdaLio.Portfolio;
 namespace IxroLio.Portfolio.Import
 {
     // The wrappers GreeksSettingsControl, GridPartControl(.ControlBuilding) and
-    // PayoffAnalysisControl.14 call on GallalorImportPhysical and no file holds: the negative hedge picker's colour
+    // PayoffAnalysisControl.Construction call on GallalorImportPhysical and no file holds: the negative hedge picker's colour
     // (GridColor, which UnderlyingSecurityFactory.GetGreeksColor loads it from) and one grid panel switch under three names
     // (the keys' xor is 92 in every call; reading: MultiSelect, where GridPartControl.ControlBuilding's designer lists it between
     // GroupByRow and ReadOnly).

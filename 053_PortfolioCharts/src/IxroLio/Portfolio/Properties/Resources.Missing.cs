@@ -2,7 +2,7 @@ namespace IxroLio.Portfolio.Properties
 {
     // The wrappers the portfolio window's files call on Resources and no file holds,
     // read from their twins: ExposureChartControl's refresh runs as a task (its continuation is chained on the result);
-    // PayoffAnalysisControl.14's grid flag stands where its twin .12 sets AllowDrop; PortfolioDashboard's tab switch where
+    // PayoffAnalysisControl.Construction's grid flag stands where its twin .12 sets AllowDrop; PortfolioDashboard's tab switch where
     // the twin PortfolioView.2 sets CloseButtonOnTabsAlwaysDisplayed; PortfolioTabView's designer names the control box
     // items (as PortfolioDashboard's designer sets ControlBox.*.Name); StrategyPartControl.AlertEditing's remove question as
     // ShowTaskDialog (Resources.Designer, which is not built). The totals label's text is in the resource table, which is

@@ -6,7 +6,7 @@ namespace IxroLio.Portfolio.Resources
     // The setters BreakDownSettingsPanel and HedgeColorSettingsControl save
     // their second and third pickers with (the settings' order: top, bottom, fore), the non-zero test CurrencyRateEditor makes
     // before it inverts a rate, the decoder the designers call by this name (DateFormatPattern's: its table is not in the
-    // source) and the resource texts PayoffAnalysisControl.3.3 and PortfolioView3 read (not in the source: empty). No file
+    // source) and the resource texts PayoffAnalysisControl.SimulationGrid and PortfolioView3 read (not in the source: empty). No file
     // holds them.
     internal sealed partial class Import
     {

@@ -3,7 +3,7 @@ namespace IxroLio.Portfolio.Views
     // The nested types TextDecoder, SimulationSettingsPanel and GallalorImport.RunImport's
     // decoder calls take as their keys (typeof), which no file holds (they carry nothing), and the two wrappers
     // HedgeSummaryPanel calls, which no file holds: the layout add of .2 (as its twin in 007's BookMarketPressure) and the
-    // save dialog of .4 and PayoffAnalysisControl.4 (beeUI.Globals.SaveDialog: filter, folder, file name). The trailing keys are obfuscation.
+    // save dialog of .4 and PayoffAnalysisControl.ReportExport (beeUI.Globals.SaveDialog: filter, folder, file name). The trailing keys are obfuscation.
     public partial class ctlViewHistoryMesh
     {
         internal sealed class MeshItem

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The ruler cap PayoffAnalysisControl.5 clears (reading: the begin
+    // The ruler cap PayoffAnalysisControl.ScaleFont clears (reading: the begin
     // cap, beside HedgeHistoryChartPart.GetEndCapStyle) and the data folder SecurityImporterBase imports into (as the twin
     // GetDataFolder), which no file holds.
     internal static partial class ctlCashFlowByExpiryHistogram

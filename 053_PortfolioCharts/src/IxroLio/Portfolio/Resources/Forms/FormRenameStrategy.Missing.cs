@@ -1,7 +1,7 @@
 namespace IxroLio.Portfolio.Resources.Forms
 {
     // The tick style's line PortfolioAnalysisControl.3 colours
-    // (its twin PayoffAnalysisControl.5 styles the same parts directly), which no file holds.
+    // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal static partial class FormRenameStrategy
     {
         internal static Nevron.GraphicsCore.NStrokeStyle ResolveTick(Nevron.Chart.NScaleTickStyle style, int key1, int key2) => style.LineStyle;

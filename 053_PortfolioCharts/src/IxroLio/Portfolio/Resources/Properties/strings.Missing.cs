@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Properties
 {
-    // The resource text PayoffAnalysisControl.3.3 reads for its position
+    // The resource text PayoffAnalysisControl.SimulationGrid reads for its position
     // column; the resource table is not in the source, so it is empty.
     internal static class strings
     {

@@ -1,4 +1,4 @@
-// Members PayoffAnalysisControl's built copy (.14, .7, .3.3) and ChartPanel.Layout.Designer use and no file holds.
+// Members PayoffAnalysisControl's built copy (.Construction, .AxisSetup, .SimulationGrid) and ChartPanel.Layout.Designer use and no file holds.
 using Nevron.Chart;
 
 namespace PortfolioCharts
@@ -38,7 +38,7 @@ namespace IxroLio.Tools
 {
     internal static partial class Session
     {
-        // reading: the short date pattern PayoffAnalysisControl.3.3's date column headers use
+        // reading: the short date pattern PayoffAnalysisControl.SimulationGrid's date column headers use
         internal const string OfflineShortDate = "d";
     }
 }
