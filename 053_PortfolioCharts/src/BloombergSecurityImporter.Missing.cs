@@ -5,7 +5,7 @@ namespace PortfolioCharts
     // The wrappers .2, .3 and .5 call and no file holds, as the importers' twins
     // read the same (BloombergStrategyImporter2.Missing: the data's import rules; BloombergStrategyImporter2.UnderlyingCreation: the
     // coupon's second culture is the current one; SecurityFactory.2's twin line sets the option's foreign rate;
-    // StrategyChartPart.12: the price digits). The trailing keys are obfuscation.
+    // StrategyChartPart.ControlHolders: the price digits). The trailing keys are obfuscation.
     internal static partial class ChartHelper
     {
         internal static galdaLio.BloombergImport.DbBloombergImport[] ႠႥ<T0>(T0 data, int key1, int key2) where T0 : galdaLio.BloombergImport.DbBloombergData => data.BloombergImport;

@@ -3,7 +3,7 @@ namespace PortfolioCharts
     using System.Windows.Forms;
     using System.Windows.Forms.DataVisualization.Charting;
 
-    // Designer wrappers ChartPartControl4.Layout, StrategyChartPart.10 (the axis
+    // Designer wrappers ChartPartControl4.Layout, StrategyChartPart.InitializeComponent (the axis
     // labels' flag after ForeColor, IsStaggered as in PortfolioChartControl.Designer) and GridPartControl.ControlBuilding (the colour dialog's
     // AnyColor before FullOpen, as AlertsPartControl.Designer; the menu's items) and the hedge value HedgeHistoryChartPart plots,
     // which no file holds.

@@ -2,8 +2,8 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // The redraw stage the three refresh pieces (.2, .3, .4) set and the
-    // sort key .3 orders by (as .4's twin: the name), which no file holds; each piece names the stages its own way.
+    // The redraw stage the three refresh pieces (.GreeksRefresh, .PayoffRefresh, .SpreadsRiskRefresh) set and the
+    // sort key .PayoffRefresh orders by (as .SpreadsRiskRefresh's twin: the name), which no file holds; each piece names the stages its own way.
     internal sealed partial class StrategyChartPart
     {
         internal enum ChartStage { Keep, FullRange, FollowEnd, LastPoints, None = Keep, Unchanged = Keep, Reset = FullRange, ShowAll = FullRange, Follow = FollowEnd, Latest = LastPoints }

@@ -14,7 +14,7 @@ namespace IxroLio.Portfolio.Resources.Controls
 namespace IxroLio.Portfolio.Resources.Simulations
 {
     /// <summary>
-    /// The legend texts StrategyChartPart.6.cs matches a clicked legend item against. The resource
+    /// The legend texts StrategyChartPart.Axes.cs matches a clicked legend item against. The resource
     /// table these texts come from is not in the source, so each gives no text.
     /// </summary>
     internal static class Legend

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The types StrategyChartPart.10's designer hands its decoders as keys
+    // The types StrategyChartPart.InitializeComponent's designer hands its decoders as keys
     // (typeof; no text: their table is not in the source), which no file holds; they carry nothing.
     internal sealed partial class StrategyChartPart
     {
