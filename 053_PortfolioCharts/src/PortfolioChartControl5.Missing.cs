@@ -4,9 +4,9 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The history chart's settings and colour getters PortfolioChartControl5.5 themes with, read as its twin PortfolioHistoryControl.Settings does (strip lines in the foreground colour,
+    // The history chart's settings and colour getters PortfolioChartControl5.ViewSettings themes with, read as its twin PortfolioHistoryControl.Settings does (strip lines in the foreground colour,
     // back top/bottom, positive, negative, the titles' see-through foreground; the keys pick foreground or back top for one name), and the legend value cell's
-    // text setter PortfolioChartControl5.4 clears with (as .7 does); no file holds them.
+    // text setter PortfolioChartControl5.LegendCells clears with (as .ChartPaint does); no file holds them.
     internal sealed partial class PayoffChartStyleEditor
     {
         internal static PortfolioViewHistoryDataSettings GetHistoryDataSettings<T0>(T0 settings, char key1, int key2) where T0 : PortfolioViewSettings => settings.HistoryChart;

@@ -2,7 +2,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The unrealized percent and the axis tick mark PortfolioChartControl3.2 and PortfolioChartControl5.5 call; no file holds them. The tick mark: its designer colours it where the twin
+    // The unrealized percent and the axis tick mark PortfolioChartControl3.2 and PortfolioChartControl5.ViewSettings call; no file holds them. The tick mark: its designer colours it where the twin
     // PortfolioChartControl's colours MajorTickMark.
     internal static partial class CtlAnalysis
     {

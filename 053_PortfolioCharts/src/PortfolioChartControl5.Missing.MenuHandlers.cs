@@ -13,9 +13,9 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-    // The menu, legend and print handlers PortfolioChartControl5's designer (.10) and PrintChart (.7) wire,
+    // The menu, legend and print handlers PortfolioChartControl5's designer (.InitializeComponent) and PrintChart (.ChartPaint) wire,
     // which no piece of this version holds; from the other version's twins in PortfolioChartControl5.8.cs. GetAllTimestamps
-    // (INT_Redraw, .2): the dates of every strategy's history at the chart's periodicity.
+    // (INT_Redraw, .Redraw): the dates of every strategy's history at the chart's periodicity.
     internal sealed partial class PortfolioChartControl5
     {
         private HashSet<DateTime> GetAllTimestamps()
