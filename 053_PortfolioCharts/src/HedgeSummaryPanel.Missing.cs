@@ -2,7 +2,7 @@ using System;
 
 namespace PortfolioCharts
 {
-    // Members HedgeSummaryPanel's pieces (.3 RefreshInfoBar, .4 SaveChartToFile) and PayoffChartControl.6 call and no
+    // Members HedgeSummaryPanel's pieces (.3 RefreshInfoBar, .4 SaveChartToFile) and PayoffChartControl.Export call and no
     // file holds.
     internal sealed partial class HedgeSummaryPanel
     {

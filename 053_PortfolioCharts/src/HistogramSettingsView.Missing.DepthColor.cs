@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The line colour PayoffChartControl.3 gives the depth axis on a light
+    // The line colour PayoffChartControl.Surface gives the depth axis on a light
     // canvas, which no file holds; a colour the obfuscator hid, so it answers empty as the tree's colour proxies do
     // (SuspendedStrategyPair.PickHighlightColor, the dark side's colour). The trailing keys are obfuscation.
     internal sealed partial class HistogramSettingsView

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The nested type SimulationSettingsPanel's decoder calls take as a key (typeof),
-    // which no file holds (it carries nothing), and the surface's Z values wrapper PayoffChartControl.2 clears (as its twin
+    // which no file holds (it carries nothing), and the surface's Z values wrapper PayoffChartControl.ChartRefresh clears (as its twin
     // in 059's ctlOptionEvaluatorChart3D proxies; the trailing keys are obfuscation).
     internal sealed partial class ItemPickerForm
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The series clear wrapper PayoffChartControl.2 calls on the payoff
+    // The series clear wrapper PayoffChartControl.ChartRefresh calls on the payoff
     // surface's values, which no file holds (as its twin in 059's ctlStrategyAnalysis); the trailing keys are obfuscation.
     internal sealed partial class PortfolioChartControl
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The chart wrappers PayoffChartControl.2 calls when it fills the payoff
+    // The chart wrappers PayoffChartControl.ChartRefresh calls when it fills the payoff
     // surface, which no file holds (as their twins in 059's chart proxies); the trailing keys are obfuscation.
     internal sealed partial class PortfolioChartPart
     {

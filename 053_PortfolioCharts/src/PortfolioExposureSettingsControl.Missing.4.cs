@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The surface's values wrapper PayoffChartControl.2 clears beside its X and
+    // The surface's values wrapper PayoffChartControl.ChartRefresh clears beside its X and
     // Z values (OptionLegModel.GetXValuesSeries, ItemPickerForm.GetZValues), which no file holds; the trailing keys are
     // obfuscation.
     internal sealed partial class PortfolioExposureSettingsControl

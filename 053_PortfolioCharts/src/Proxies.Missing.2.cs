@@ -419,7 +419,7 @@ namespace PortfolioCharts
 {
     internal static partial class JsonNetSerializer
     {
-        // The day a date range starts from (RunAnalysis in .Methods, RefreshChart in PayoffChartControl.2), as the
+        // The day a date range starts from (RunAnalysis in .Methods, RefreshChart in PayoffChartControl.ChartRefresh), as the
         // same step's twin ctlOptionEvaluator.GetDatePart in 059's payoff chart: the date without its time
         internal static System.DateTime NormalizeDate(ref System.DateTime date, int key1, int key2)
         {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The series lookup PayoffChartControl.2 calls for the chart's first
+    // The series lookup PayoffChartControl.ChartRefresh calls for the chart's first
     // series, which no file holds (as its neighbour OptionLegModel.FindChartAt); the trailing keys are obfuscation.
     internal abstract partial class UnderlyingSecurityFactory
     {

@@ -8,7 +8,7 @@ using beeUI;
 
 namespace PortfolioCharts
 {
-    // The surface build's run PayoffChartControl.2 (RefreshChart) starts,
+    // The surface build's run PayoffChartControl.ChartRefresh (RefreshChart) starts,
     // which no file holds; as the twin SimulationAnalysisView.RunContext each strategy's grid is computed on a copy of its
     // context and summed point by point, then handed to the window procedure (PayoffChartControl.cs) to draw.
     internal sealed partial class PayoffChartControl
@@ -69,7 +69,7 @@ namespace PortfolioCharts
         }
     }
 
-    // Wrappers PayoffChartControl.2 calls with these key types, which no file holds: the Nevron chart's series (the
+    // Wrappers PayoffChartControl.ChartRefresh calls with these key types, which no file holds: the Nevron chart's series (the
     // built twin takes a Windows Forms chart) and the surface's value format.
     internal sealed partial class CashFlowSettingsPanel
     {

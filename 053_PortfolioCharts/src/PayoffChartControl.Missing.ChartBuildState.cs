@@ -6,7 +6,7 @@ namespace PortfolioCharts
     internal sealed partial class PayoffChartControl
     {
         /// <summary>
-        /// One surface build: PayoffChartControl.2.cs creates it with the chart, finds the surface,
+        /// One surface build: PayoffChartControl.ChartRefresh.cs creates it with the chart, finds the surface,
         /// sets the two inputs' types and the measure, the calculation sets the points, and
         /// RenderSurface (.3) draws them. No file held the class; its members are typed by those uses.
         /// </summary>
