@@ -2,7 +2,7 @@ using Nevron.Chart;
 
 namespace PortfolioCharts
 {
-    // The surface's palette switch PortfolioAnalysisControl.2 turns off, which no
+    // The surface's palette switch PortfolioAnalysisControl.Surface turns off, which no
     // file holds.
     internal static partial class AxisScaleHelper
     {

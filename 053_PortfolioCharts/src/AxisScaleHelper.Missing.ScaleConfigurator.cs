@@ -2,7 +2,7 @@ using Nevron.Chart;
 
 namespace PortfolioCharts
 {
-    // The scale configurator setter PortfolioAnalysisControl.2 puts on the
+    // The scale configurator setter PortfolioAnalysisControl.Surface puts on the
     // surface chart's axes, which no file holds.
     internal static partial class AxisScaleHelper
     {

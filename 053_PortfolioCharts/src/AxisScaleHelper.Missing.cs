@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The scale's ruler style PortfolioAnalysisControl.3 styles
+    // The scale's ruler style PortfolioAnalysisControl.AxisScale styles
     // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal static partial class AxisScaleHelper
     {

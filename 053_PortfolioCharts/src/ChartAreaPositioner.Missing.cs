@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The obfuscated helper class PortfolioAnalysisControl.2 calls as
+    // The obfuscated helper class PortfolioAnalysisControl.Surface calls as
     // ChartAreaPositioner, which no file holds: the surface's palette it clears before filling (partial: PortfolioGridControl2
     // calls other members on it).
     internal static partial class ChartAreaPositioner

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The holder PortfolioAnalysisControl.3 calls as DoubleComparer (its axis
+    // The holder PortfolioAnalysisControl.AxisScale calls as DoubleComparer (its axis
     // bounds are refused when not a finite number: NaN or infinite, a reading of the name), which no file holds.
     internal static partial class DoubleComparer
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The outer major tick style and the ruler's end cap PortfolioAnalysisControl.3 styles
+    // The outer major tick style and the ruler's end cap PortfolioAnalysisControl.AxisScale styles
     // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal static partial class FontFactory
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The grid flag PortfolioAnalysisControl.3 and PayoffAnalysisControl.5.2
+    // The grid flag PortfolioAnalysisControl.AxisScale and PayoffAnalysisControl.5.2
     // clear on a scale's major grid (their twin PayoffAnalysisControl.6.3 calls it SetExtendInChartArea), which no file holds;
     // the Nevron stand-in's NScaleGridStyle holds no such flag, so there is nothing to set.
     internal sealed partial class HedgeColorSettingsControl

@@ -3,7 +3,7 @@ using Nevron.Chart.WinForm;
 
 namespace PortfolioCharts
 {
-    // The chart control's charts PortfolioAnalysisControl.2 and .3 read, which
+    // The chart control's charts PortfolioAnalysisControl.Surface and .AxisScale read, which
     // no file holds.
     internal sealed partial class HistoryChartForm
     {

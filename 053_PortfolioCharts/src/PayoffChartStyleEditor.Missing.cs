@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The ruler's fill PortfolioAnalysisControl.3 sets
+    // The ruler's fill PortfolioAnalysisControl.AxisScale sets
     // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal sealed partial class PayoffChartStyleEditor
     {

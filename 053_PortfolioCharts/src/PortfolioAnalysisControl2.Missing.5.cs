@@ -2,7 +2,7 @@ using Nevron.Chart;
 
 namespace PortfolioCharts
 {
-    // The surface chart's standard axis PortfolioAnalysisControl.2 reads, which
+    // The surface chart's standard axis PortfolioAnalysisControl.Surface reads, which
     // no file holds.
     internal partial class PortfolioAnalysisControl2
     {

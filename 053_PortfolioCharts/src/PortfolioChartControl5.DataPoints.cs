@@ -135,7 +135,7 @@ namespace PortfolioCharts
             if (m.Periodicity == DataFeed.Periodicity.Daily ||
                 m.Periodicity == DataFeed.Periodicity.Weekly ||
                 m.Periodicity == DataFeed.Periodicity.Monthly)
-                caption = IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 3, 375084181, null); // the date pattern PortfolioAnalysisControl.3 reads (hidden text)
+                caption = IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 3, 375084181, null); // the date pattern PortfolioAnalysisControl.AxisScale reads (hidden text)
             else
                 caption = "";
             FullRedraw();

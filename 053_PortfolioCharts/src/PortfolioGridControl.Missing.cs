@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The ruler's border PortfolioAnalysisControl.3 colours
+    // The ruler's border PortfolioAnalysisControl.AxisScale colours
     // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal sealed partial class PortfolioGridControl
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The ruler's begin cap PortfolioAnalysisControl.3 styles
+    // The ruler's begin cap PortfolioAnalysisControl.AxisScale styles
     // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal sealed partial class PortfolioSettingsControl2
     {

@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace PortfolioCharts
 {
-    // The palette colour PortfolioAnalysisControl.2 makes from a colour and an
+    // The palette colour PortfolioAnalysisControl.Surface makes from a colour and an
     // alpha, which no file holds; the keys are obfuscation and are not read.
     internal sealed partial class PortfolioSettingsControl3
     {

@@ -4,7 +4,7 @@ namespace PortfolioCharts
     using System.Runtime.InteropServices;
     using galdaLio.Analysis;
 
-    // The analysis view model's points PortfolioAnalysisControl.2 stores and
+    // The analysis view model's points PortfolioAnalysisControl.Surface stores and
     // .3 tests (as its results), and its window .6 posts to (the handle ctlAnalysis.ui stores), which no file holds.
     internal sealed partial class PortfolioTabView
     {

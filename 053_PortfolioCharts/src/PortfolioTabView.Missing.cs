@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The range's upper end AnalysisChartControl.AnalysisWorker sets (its twin
-    // PayoffAnalysisControl.10.3 sets the maximum there), and the ruler's scale break cap PortfolioAnalysisControl.3 styles (its
+    // PayoffAnalysisControl.10.3 sets the maximum there), and the ruler's scale break cap PortfolioAnalysisControl.AxisScale styles (its
     // twin PayoffAnalysisControl.ScaleFont styles the ruler's three caps), which no file holds.
     internal sealed partial class PortfolioTabView
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // A point's analysis date, which PortfolioAnalysisControl.2 adds to the
+    // A point's analysis date, which PortfolioAnalysisControl.Surface adds to the
     // surface, which no file holds.
     internal static partial class RenameDialog2
     {

@@ -1,7 +1,7 @@
 namespace IxroLio.Portfolio.Properties
 {
     // The column width AnalysisChartControl.AnalysisPoints gives each result column, and
-    // the inner major tick style and its length PortfolioAnalysisControl.3 styles (as its twin PayoffAnalysisControl.ScaleFont does
+    // the inner major tick style and its length PortfolioAnalysisControl.AxisScale styles (as its twin PayoffAnalysisControl.ScaleFont does
     // directly), which no file holds.
     internal sealed partial class Resources
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The input's ends PortfolioAnalysisControl.3 reads as an axis' bounds,
+    // The input's ends PortfolioAnalysisControl.AxisScale reads as an axis' bounds,
     // told apart by the keys' xor (65 the minimum, 66 the maximum: each pair reads one first, the other second), which no file holds.
     internal static partial class TextBuilder
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The smaller of two values PortfolioAnalysisControl.2 keeps as the
+    // The smaller of two values PortfolioAnalysisControl.Surface keeps as the
     // surface's minimum (beside PortfolioChartControl2.MaxOfValues for its maximum), which no file holds.
     internal static partial class TextBuilder
     {

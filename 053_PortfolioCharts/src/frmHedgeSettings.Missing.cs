@@ -6,7 +6,7 @@ namespace IxroLio.Portfolio.Resources.Forms
 {
     // The income-call colour CashFlowChartPanel.Styling colours its series with,
     // the bottom background colour ChartPartControl2.HedgeSettings gives its exposition panel and chart (the top one goes to the chart panel),
-    // the update PortfolioAnalysisControl.2 runs every 100 points, the grid text GridPartControl.ControlBuilding sets and the file-name
+    // the update PortfolioAnalysisControl.Surface runs every 100 points, the grid text GridPartControl.ControlBuilding sets and the file-name
     // cleaning PortfolioGridControl2.StrategyOpening runs on its base name; no file holds them.
     internal partial class frmHedgeSettings
     {

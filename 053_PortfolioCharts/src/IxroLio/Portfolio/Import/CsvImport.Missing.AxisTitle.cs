@@ -2,7 +2,7 @@ using Nevron.Chart;
 
 namespace IxroLio.Portfolio.Import
 {
-    // An axis scale's title style, whose text PortfolioAnalysisControl.2 and .3
+    // An axis scale's title style, whose text PortfolioAnalysisControl.Surface and .AxisScale
     // set, which no file holds.
     public static partial class CsvImport
     {

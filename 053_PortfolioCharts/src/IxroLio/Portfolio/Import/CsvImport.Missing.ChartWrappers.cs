@@ -1,7 +1,7 @@
 namespace IxroLio.Portfolio.Import
 {
     // Wrappers the charts call on CsvImport (CashFlowChartControl.SeriesEvents,
-    // ChartDashboardPart.SeriesRebuild, ChartPointRangeForm.AxisLimits, ExposureChartControl.Data, PortfolioAnalysisControl.2, PortfolioChartControl2,
+    // ChartDashboardPart.SeriesRebuild, ChartPointRangeForm.AxisLimits, ExposureChartControl.Data, PortfolioAnalysisControl.Surface, PortfolioChartControl2,
     // PortfolioGridControl2.StrategyOpening), each as its twin elsewhere, which no file holds.
     public static partial class CsvImport
     {

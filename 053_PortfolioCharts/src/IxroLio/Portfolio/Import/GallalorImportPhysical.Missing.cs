@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Import
 {
-    // The surface's coordinate lists PortfolioAnalysisControl.2 fills and
+    // The surface's coordinate lists PortfolioAnalysisControl.Surface fills and
     // PortfolioAnalysisControl clears, told apart by the keys' xor: 79 the X input's (XValues), 80 the depth input's (ZValues),
     // as the twin CtlAnalysisSurface3D.Update fills them, which no file holds.
     public partial class GallalorImportPhysical

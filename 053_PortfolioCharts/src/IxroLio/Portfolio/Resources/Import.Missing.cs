@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources
 {
-    // The cap style PortfolioAnalysisControl.3 gives the ruler's caps
+    // The cap style PortfolioAnalysisControl.AxisScale gives the ruler's caps
     // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal sealed partial class Import
     {

@@ -6,7 +6,7 @@ namespace IxroLio.Portfolio.Resources.Controls
 {
     // The wrappers the charts' strategy loops (CashFlowChartControl.ExposureCalculation,
     // ExposureChartControl.Data, PortfolioChartControl2.CalculationWorker, SeriesPartControl.8, StrategyPartControl.RowCells), ChartPanel's
-    // designer, ChartPartControl(.2/.fixed) and PortfolioAnalysisControl.2 call on Simulation and no file holds.
+    // designer, ChartPartControl(.2/.fixed) and PortfolioAnalysisControl.Surface call on Simulation and no file holds.
     internal partial class Simulation
     {
         internal static bool IsStrategyExcluded<T0, T1>(T1 portfolio, T0 strategy, char key1, char key2) where T0 : StrategyContext where T1 : PortfolioData => portfolio.IsStrategyDisabled(strategy);

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The point's commitment PortfolioAnalysisControl.7 orders the merged
+    // The point's commitment PortfolioAnalysisControl.ChartState orders the merged
     // points by, which no file holds.
     internal sealed partial class ctlCommitmentPieChart
     {

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The grid colour PortfolioAnalysisControl.3 gives the depth axis on a
+    // The grid colour PortfolioAnalysisControl.AxisScale gives the depth axis on a
     // dark canvas (its ApplyAxisColors sets the same pair directly: DimGray on dark, Silver on light), which no file holds.
     internal static partial class ctlStrategiesGrid
     {

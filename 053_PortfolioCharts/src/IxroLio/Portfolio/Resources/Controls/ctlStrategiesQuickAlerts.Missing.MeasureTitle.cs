@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The measure's name PortfolioAnalysisControl.3 titles the value axis with
+    // The measure's name PortfolioAnalysisControl.AxisScale titles the value axis with
     // (as the twin PayoffAnalysisControl.AxisSetup titles it) and the greeks view's positive colour ChartPanel.Settings gives the labels of values
     // from zero up (ChartPanel.SliderEvents/.ImageExport), which no file holds.
     internal sealed partial class ctlStrategiesQuickAlerts

@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The stroke colour PortfolioAnalysisControl.3 gives the ticks and the ruler's border
+    // The stroke colour PortfolioAnalysisControl.AxisScale gives the ticks and the ruler's border
     // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal sealed partial class ctlStrategiesQuickAlerts
     {

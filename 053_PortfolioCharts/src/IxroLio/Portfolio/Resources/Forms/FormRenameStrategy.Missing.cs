@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Forms
 {
-    // The tick style's line PortfolioAnalysisControl.3 colours
+    // The tick style's line PortfolioAnalysisControl.AxisScale colours
     // (its twin PayoffAnalysisControl.ScaleFont styles the same parts directly), which no file holds.
     internal static partial class FormRenameStrategy
     {

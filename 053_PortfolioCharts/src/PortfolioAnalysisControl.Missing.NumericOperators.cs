@@ -3,7 +3,7 @@ using calneVo;
 
 namespace PortfolioCharts
 {
-    // The numeric checks and date format PortfolioAnalysisControl.8/.4 call, which no file holds.
+    // The numeric checks and date format PortfolioAnalysisControl.AnalysisRun/.MouseEvents call, which no file holds.
     internal sealed partial class PortfolioAnalysisControl
     {
         private static class beeNumericOperators
