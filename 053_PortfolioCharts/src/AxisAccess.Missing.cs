@@ -3,10 +3,10 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The importers' positive-value check (SecurityFactory.3, BloombergSecurityImporter.StockCreation:
+    // The importers' positive-value check (SecurityFactory.Forwards, BloombergSecurityImporter.StockCreation:
     // a strike, point value or barrier that fails it skips the row; the name ႰႰ is the same check, its keys' xor is IsPositive's 36), the
     // legs' background top colour PortfolioSettingsPanel2 saves (read back from the same picker) and the option's underlying price
-    // SecurityFactory.4 sets, which no file holds.
+    // SecurityFactory.EmptySecurities sets, which no file holds.
     internal sealed partial class AxisAccess
     {
         internal static bool IsPositive(double value, int key1, int key2) => value > 0;

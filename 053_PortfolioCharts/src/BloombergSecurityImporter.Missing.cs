@@ -4,7 +4,7 @@ namespace PortfolioCharts
 {
     // The wrappers .2, .3 and .5 call and no file holds, as the importers' twins
     // read the same (BloombergStrategyImporter2.Missing: the data's import rules; BloombergStrategyImporter2.UnderlyingCreation: the
-    // coupon's second culture is the current one; SecurityFactory.2's twin line sets the option's foreign rate;
+    // coupon's second culture is the current one; SecurityFactory.Import's twin line sets the option's foreign rate;
     // StrategyChartPart.ControlHolders: the price digits). The trailing keys are obfuscation.
     internal static partial class ChartHelper
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The decoder-key types PayoffColorPanel, SecurityFactory.3/.5 and the chart state's
+    // The decoder-key types PayoffColorPanel, SecurityFactory.Forwards/.Futures and the chart state's
     // label (CashFlowChartPart.ChartState) take (typeof), which no file holds; they carry nothing.
     internal sealed partial class CashFlowChartPart
     {

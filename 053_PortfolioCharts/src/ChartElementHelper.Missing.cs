@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The security's name BloombergSecurityImporter.UnderlyingBuilding and SecurityFactory.4
+    // The security's name BloombergSecurityImporter.UnderlyingBuilding and SecurityFactory.EmptySecurities
     // give the future and the option they build (Security.Name), and a decoder-key type SimulationSettingsPanel takes
     // (typeof; the key carries nothing), which no file holds; the trailing keys are not read.
     internal static partial class ChartElementHelper

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The decoder-key types SecurityFactory.2 hands a decoder (typeof; they
+    // The decoder-key types SecurityFactory.Import hands a decoder (typeof; they
     // carry nothing), which no file holds.
     internal sealed partial class ChartPartControl4
     {

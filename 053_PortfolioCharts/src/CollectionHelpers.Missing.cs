@@ -4,7 +4,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The importers' expiry text (SecurityFactory.3/.4, BloombergSecurityImporter.StockCreation: the
+    // The importers' expiry text (SecurityFactory.Forwards/.EmptySecurities, BloombergSecurityImporter.StockCreation: the
     // date in the decoded format, as the twins ControlHelper2.FormatDate and CashFlowValueResolver.FormatDate) and the legs' background
     // bottom colour PortfolioSettingsPanel2 saves (its load reads the same picker as the bottom colour), which no file holds.
     internal static partial class CollectionHelpers

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The one-argument debug log the importers and SecurityFactory.2 call
+    // The one-argument debug log the importers and SecurityFactory.Import call
     // (as SuspendedContextPair.LogDebug's DebugFormat) and the selection's expiry ChartPartControl.ChartState returns, which no file
     // holds; the trailing keys are obfuscation and are not read.
     internal sealed partial class ColorSettingsControl

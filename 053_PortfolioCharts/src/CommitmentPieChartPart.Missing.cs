@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The nested types PayoffColorPanel's designer and SecurityFactory.3 hand
+    // The nested types PayoffColorPanel's designer and SecurityFactory.Forwards hand
     // their decoders as keys (typeof), which no file holds; they carry nothing.
     internal sealed partial class CommitmentPieChartPart
     {

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The multiplier rule's price multiplier the importers read and the
-    // two-part join SecurityFactory.3 builds the forward's name and strike format with, which no file holds.
+    // two-part join SecurityFactory.Forwards builds the forward's name and strike format with, which no file holds.
     internal sealed partial class CorrelationSettingsControl
     {
         internal static double GetPriceMultiplier<T0>(T0 rule, char key1, int key2) where T0 : galdaLio.BloombergImport.DbBloombergMultipliers => rule.PriceMultiplier;

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The format SecurityFactory.3/.4 build the option's name with (the
+    // The format SecurityFactory.Forwards/.EmptySecurities build the option's name with (the
     // pattern and its argument list), which no file holds.
     internal sealed partial class GreeksSettingsPanel
     {

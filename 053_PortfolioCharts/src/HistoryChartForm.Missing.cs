@@ -8,7 +8,7 @@ namespace PortfolioCharts
 {
     // The wrappers ChartPartControl.3.2 (a series' colour for its legend
     // marker), PayoffColorPanel and PortfolioSettingsPanel2 (the foreground colours they save, as they load them) and
-    // SecurityFactory.2 (the forward's strike, as its comment reads) call on this class, which no file holds.
+    // SecurityFactory.Import (the forward's strike, as its comment reads) call on this class, which no file holds.
     internal sealed partial class HistoryChartForm
     {
         internal static Color GetPointColor<T0>(T0 properties, int key1, int key2) where T0 : DataPointCustomProperties => properties.Color;

@@ -2,7 +2,7 @@ using System;
 
 namespace PortfolioCharts
 {
-    // The wrappers SecurityFactory.3/.5 (a character replaced in a text)
+    // The wrappers SecurityFactory.Forwards/.Futures (a character replaced in a text)
     // and ctlReportsPortfolios.Properties (a new file id) call on this class, which no file holds.
     internal sealed partial class HistoryMeshDialog
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The positivity check SecurityFactory.5/.6 run on the imported
+    // The positivity check SecurityFactory.Futures/.Stocks run on the imported
     // strike, point value and barriers (as .3 does through AxisAccess.IsPositive), which no file holds.
     internal static partial class MouseArgsHelper
     {

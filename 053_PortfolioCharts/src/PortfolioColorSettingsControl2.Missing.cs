@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The NaN test BloombergSecurityImporter.UnderlyingBuilding makes on a row's sizes and
-    // the three-argument name SecurityFactory.5 formats, which no file holds.
+    // the three-argument name SecurityFactory.Futures formats, which no file holds.
     sealed internal partial class PortfolioColorSettingsControl2
     {
         internal static bool IsNotANumber(double value, int key1, int key2) => double.IsNaN(value);

@@ -4,7 +4,7 @@ using galdaLio.BloombergImport;
 namespace PortfolioCharts
 {
     // The wrappers the importers (BloombergSecurityImporter.SecurityImport,
-    // SecurityFactory.2) call on this class, which no file holds: the option's risk-free rate (as the twin
+    // SecurityFactory.Import) call on this class, which no file holds: the option's risk-free rate (as the twin
     // BloombergStrategyImporter2.Missing's SetForeignRiskFreeRate) and the Bloomberg data's analyses.
     internal sealed partial class PortfolioTabsControl
     {

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The decoder-key types BloombergSecurityImporter.SecurityImport, SimulationSettingsPanel and
-    // SecurityFactory.2 take (typeof), which no file holds; they carry nothing.
+    // SecurityFactory.Import take (typeof), which no file holds; they carry nothing.
     internal sealed partial class SimulationAnalysisView
     {
         internal sealed class CallbackCache { }

@@ -2,7 +2,7 @@ namespace PortfolioCharts
 {
     // The decoder-key types ChartPartControl3's designer,
     // StrategyChartPart.InitializeComponent, ChartPartControl.3's designer, GridPartControl.StrategyFiles, PortfolioChartControl2.ChartPopulation's designer and
-    // SecurityFactory.5 pass (typeof), which no file holds; the decoders' table is not in the source, so they carry nothing.
+    // SecurityFactory.Futures pass (typeof), which no file holds; the decoders' table is not in the source, so they carry nothing.
     internal sealed partial class SimulationChartPanel2
     {
         internal sealed class DisplayMode { }

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The name SecurityFactory.6 gives its new stock (027's UnderlyingStock
+    // The name SecurityFactory.Stocks gives its new stock (027's UnderlyingStock
     // is not partial, so the call is served here; the name goes to the security's Name, which passes it to its symbol).
     internal static class UnderlyingStockExtensions
     {

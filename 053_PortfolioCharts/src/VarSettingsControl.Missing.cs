@@ -12,7 +12,7 @@ namespace PortfolioCharts
     {
         internal static void ႤႥ<T0, T1>(T1 security, T0 symbol, int key1, int key2) where T0 : DataFeed.SymbolSelection where T1 : Security => security.Symbol = symbol;
         internal static void ႤႳ<T0, T1>(T0 future, T1 underlying, char key1, char key2) where T0 : UnderlyingFuture where T1 : Underlying => future.Underlying = underlying;
-        // SecurityFactory.5: Bu is the larger of Gamma and Vega, Bd the smaller.
+        // SecurityFactory.Futures: Bu is the larger of Gamma and Vega, Bd the smaller.
         internal static double ႥႣ(double first, double second, char key1, int key2) => Math.Min(first, second);
         internal static string GetRegionName(RegionInfo region, int key1, char key2) => region.EnglishName;
     }

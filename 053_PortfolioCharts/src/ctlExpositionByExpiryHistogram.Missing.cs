@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace PortfolioCharts
 {
-    // The empty-text test SecurityFactory.4 makes, the window message's id
+    // The empty-text test SecurityFactory.EmptySecurities makes, the window message's id
     // SeriesPartControl's WndProc compares, the task start its recalculation runs through, the pair's volatility term structure
     // SecurityPricer fills (without reading the database) and the title text PortfolioChartControl2 shows (a resource text not
     // in the source: empty); no file holds them.

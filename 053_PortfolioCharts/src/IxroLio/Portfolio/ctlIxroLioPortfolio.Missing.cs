@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio
 {
-    // The decoder-key types PortfolioView.2 and SecurityFactory.2/.3 hand
+    // The decoder-key types PortfolioView.2 and SecurityFactory.Import/.Forwards hand
     // their decoders, which no file holds.
     public partial class ctlIxroLioPortfolio
     {

@@ -6,7 +6,7 @@ using galdaLio.Portfolio;
 namespace IxroLio.Portfolio.Import
 {
     // The import's price multiplier (from the multiplier rule) and analysis
-    // multiplier (from the analysis rule) SecurityFactory.2 and BloombergSecurityImporter.SecurityImport set on the security, RenameDialog's
+    // multiplier (from the analysis rule) SecurityFactory.Import and BloombergSecurityImporter.SecurityImport set on the security, RenameDialog's
     // column style add, the axis grid PortfolioCharts.bd styles, the payoff template's grid colour PayoffColorPanel loads (its save
     // writes the same picker to GridColor), and the greeks view's colours GreeksSettingsPanel loads and saves under one name each,
     // told apart by the keys' xor in the panel's row order (background top/bottom, foreground 79, grid 80, then 123 positive,

@@ -8,7 +8,7 @@ namespace IxroLio.Portfolio.Views
     // The wrappers HedgeColorSettingsControl (the fourth picker's colour, the
     // grid colour ChartLegendHelpers.SetHedgeHistoryColor writes back), PortfolioGridControl2.AlertHolders (the row headers, as the twin
     // list GridPartControl.ColumnPanelSetup sets them), PortfolioPartControl (the portfolio's notes its Description column edits) and
-    // SecurityFactory.5/.6 (an underlying's name in a future's or ETF's name) call as ctlViewHistoryMesh, and the two types
+    // SecurityFactory.Futures/.Stocks (an underlying's name in a future's or ETF's name) call as ctlViewHistoryMesh, and the two types
     // BloombergSecurityImporter.SecurityImport and StrategyPartControl.CellToolTips hand their decoders as keys (they carry nothing), which no file holds.
     public partial class ctlViewHistoryMesh
     {

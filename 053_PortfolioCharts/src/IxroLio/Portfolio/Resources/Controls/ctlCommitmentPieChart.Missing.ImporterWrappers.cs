@@ -4,7 +4,7 @@ using galdaLio;
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // The wrappers the importers (BloombergImportApplier.SecurityCreation,
-    // BloombergUnderlyingFactory.SecurityCreation, BloombergSecurityImporter.UnderlyingBuilding/.SecurityImport, SecurityFactory.2) and ChartDashboardControl.Nested call on this
+    // BloombergUnderlyingFactory.SecurityCreation, BloombergSecurityImporter.UnderlyingBuilding/.SecurityImport, SecurityFactory.Import) and ChartDashboardControl.Nested call on this
     // class, which no file holds: the date tests their comments and twins name, the security's expiry (as ChartSettingsHelper.
     // SetExpiryDate) and the analysis price-percent flag (as the twin BloombergStrategyImporter.UnderlyingUpdate sets it).
     internal sealed partial class ctlCommitmentPieChart

@@ -1,7 +1,7 @@
 namespace IxroLio.Portfolio.Resources.Forms
 {
     // The text trim BloombergStrategyImporter gives a row's subtitle and footer after BloombergImportForm.NormalizeText
-    //: the twin SecurityFactory.5 makes the same two trims (NormalizeText twice);
+    //: the twin SecurityFactory.Futures makes the same two trims (NormalizeText twice);
     // and the output file's name a per-pair file takes after its pair (SecurityImporterBase.ImportPair).
     internal partial class frmHedgeSettings
     {

@@ -1,7 +1,7 @@
 namespace IxroLio.Portfolio.Resources.Forms
 {
     // The context check BloombergUnderlyingFactory.SecurityCreation runs before it builds
-    // (IsDisposed, as SecurityFactory.6's twin CreateStock checks), the focus PayoffRiskRewardForm's RestoreWindow gives (its
+    // (IsDisposed, as SecurityFactory.Stocks's twin CreateStock checks), the focus PayoffRiskRewardForm's RestoreWindow gives (its
     // twin RiskRewardForm calls Focus), the three-part join of PortfolioPartControl's error message and the busy flag
     // SeriesPartControl takes before a redraw; no file holds them.
     internal partial class frmHedgeSettings
