@@ -4,7 +4,7 @@ namespace PortfolioCharts
 {
     // The hedge history chart's third axis ChartPartControl2.HedgeSettings colours (line and
     // labels, then its ticks, grid, title and strip line directly: AxisY2, as the twin HedgeHistoryChartPart.Settings) and the default value
-    // SimulationAnalysisView.7 sets on its range beside its maximum and minimum; no file holds them.
+    // SimulationAnalysisView.RunContext sets on its range beside its maximum and minimum; no file holds them.
     internal sealed partial class AxisAccess
     {
         internal static Axis ႰႷ<T0>(T0 area, int key1, int key2) where T0 : ChartArea => area.AxisY2;

@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The underlying's correlation AnalysisChartControl.AnalysisWorker and
-    // SimulationAnalysisView.7 scale the price range by, which no file holds.
+    // SimulationAnalysisView.RunContext scale the price range by, which no file holds.
     internal sealed partial class BloombergCurrencyForm2
     {
         internal static double GetUnderlyingCorrelation<T0>(T0 portfolio, string underlyingName, int key1, int key2) where T0 : galdaLio.Portfolio.PortfolioData => portfolio.GetCorrelationValueForUnderlying(underlyingName);

@@ -3,7 +3,7 @@ using System;
 namespace PortfolioCharts
 {
     // The error log GridPartControl.StrategyActions writes (as the twin LogError of
-    // Proxies.Missing.2) and the range maximum SimulationAnalysisView.7 clears (as PortfolioTabView.SetMaxValue); no file
+    // Proxies.Missing.2) and the range maximum SimulationAnalysisView.RunContext clears (as PortfolioTabView.SetMaxValue); no file
     // holds them on BloombergImportForm.
     internal sealed partial class BloombergImportForm
     {

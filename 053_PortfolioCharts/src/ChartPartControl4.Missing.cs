@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The input's parameter type SimulationAnalysisView.3 picks the depth
+    // The input's parameter type SimulationAnalysisView.Surface picks the depth
     // axis's scale by (the root version of Proxies.Missing.2's GetInputParameterType), which no file holds.
     internal sealed partial class ChartPartControl4
     {

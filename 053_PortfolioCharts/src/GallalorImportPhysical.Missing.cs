@@ -1,7 +1,7 @@
 namespace IxroLio.Portfolio.Import
 {
     // The underlying's bonds delta ratio PortfolioAnalysisControl.AnalysisRun and
-    // SimulationAnalysisView.7 scale the range by (as PortfolioChartControl2.BondsDeltaRatio reads it), and the tick switch PortfolioAnalysisControl.AxisScale sets
+    // SimulationAnalysisView.RunContext scale the range by (as PortfolioChartControl2.BondsDeltaRatio reads it), and the tick switch PortfolioAnalysisControl.AxisScale sets
     // (its twin PayoffAnalysisControl.ScaleFont sets the ticks visible directly), which no file holds.
     public partial class GallalorImportPhysical
     {

@@ -7,7 +7,7 @@ namespace PortfolioCharts
     // The hedge history chart's colour getter and axis ChartPartControl2.HedgeSettings calls
     // (the keys' xor 104 the foreground every axis, title and legend takes, 105 the disabled legend text, as the twin
     // HedgeHistoryChartPart.Settings and ChartPartControl2.Construction's disabledColor show; the second axis, which also takes a title colour, is
-    // AxisY as in the twin) and the step count SimulationAnalysisView.7 sets on its range; no file holds them.
+    // AxisY as in the twin) and the step count SimulationAnalysisView.RunContext sets on its range; no file holds them.
     internal sealed partial class HedgeSettingsControl
     {
         internal static Color ႭႳ<T0>(T0 settings, int key1, int key2) where T0 : PortfolioViewHedgeHistoryDataSettings => (key1 ^ key2) == 105 ? settings.DisabledColor : settings.ForegroundColor;

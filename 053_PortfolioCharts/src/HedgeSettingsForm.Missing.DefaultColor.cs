@@ -4,7 +4,7 @@ namespace PortfolioCharts
 {
     // The keyed colour SimulationAnalysisView(.3/.Designer),
     // GridPartControl.ControlBuilding and other portfolio window files take from this form, which no file holds: keys 12 give the black of a
-    // light canvas (as GetDefaultColor), 13 the red first band of SimulationAnalysisView.3's rainbow palette (as
+    // light canvas (as GetDefaultColor), 13 the red first band of SimulationAnalysisView.Surface's rainbow palette (as
     // the twin PortfolioAnalysisControl.Surface starts it with RenameDialog.PickColor's red).
     internal sealed partial class HedgeSettingsForm
     {

@@ -3,7 +3,7 @@ using Nevron.Chart.WinForm;
 namespace PortfolioCharts
 {
     // The chart control's auto refresh setter SimulationAnalysisView's designer
-    // calls and the portfolio's bonds delta ratio switch SimulationAnalysisView.7 and AnalysisChartControl.AnalysisWorker read, which no file holds.
+    // calls and the portfolio's bonds delta ratio switch SimulationAnalysisView.RunContext and AnalysisChartControl.AnalysisWorker read, which no file holds.
     internal sealed partial class HistoryMeshDialog
     {
         internal static void SetAutoRefresh<T0>(T0 chart, bool value, int key1, int key2) where T0 : NChartControl => chart.AutoRefresh = value;

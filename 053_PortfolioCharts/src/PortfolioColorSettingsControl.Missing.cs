@@ -4,7 +4,7 @@ namespace PortfolioCharts
 {
     // The wrappers GridPartControl.RowCells (a currency cell's symbol, the strategy's own
     // per property), PayoffSettingsPanel/PortfolioSettingsPanel's width and transparency inputs (the caret back to the start, as
-    // the twin SecuritySelectionForm.ResetInput in 056) and SimulationAnalysisView.2's designer (the chart's input keys) call,
+    // the twin SecuritySelectionForm.ResetInput in 056) and SimulationAnalysisView.Simulation's designer (the chart's input keys) call,
     // which no file holds; the keys are obfuscation and are not read.
     internal sealed partial class PortfolioColorSettingsControl
     {

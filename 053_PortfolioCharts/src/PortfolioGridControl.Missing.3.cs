@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // Wrappers CashFlowChartPanel and ChartExportControl (the message's
-    // number their WndProc tests), GridPartControl.ControlBuilding (the detail panel style's border) and SimulationAnalysisView.7 (the
+    // number their WndProc tests), GridPartControl.ControlBuilding (the detail panel style's border) and SimulationAnalysisView.RunContext (the
     // range's minimum, as its twin SetMaxValue) call on PortfolioGridControl, which no file holds.
     internal sealed partial class PortfolioGridControl
     {

@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The chart background colour SimulationAnalysisView.2's designer
+    // The chart background colour SimulationAnalysisView.Simulation's designer
     // sets, which no file holds; reading: white, as ChartPartControl3.ResolveColor.
     internal sealed partial class PortfolioSettingsPanel3
     {

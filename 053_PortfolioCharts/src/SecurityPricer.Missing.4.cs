@@ -3,7 +3,7 @@ using galdaLio.Strategies;
 namespace PortfolioCharts
 {
     // The strategy measures GridPartControl.StrategyActions/.RiskAlerts and the portfolio export
-    // read through SecurityPricer, and the what-if flag SimulationAnalysisView.7 sets on a temporary context's settings (as its
+    // read through SecurityPricer, and the what-if flag SimulationAnalysisView.RunContext sets on a temporary context's settings (as its
     // twin PortfolioAnalysisControl.AnalysisRun does), which no file holds. The two keys XORed pick the getter; reading: 99 the downside
     // break-even (an export bar's Low beside the price as High), 100 the Monte Carlo max risk (the alert's second risk source
     // after MaxRisk), 101 the realized result (added to the portfolio value when a strategy is settled).

@@ -5,7 +5,7 @@ using galdaLio.Strategies;
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // The wrappers ChartExportControl's constructor (the highlight colour:
-    // white, as the twin ChartPartControl's constructor takes it from ChartPartControl3.ResolveColor), SimulationAnalysisView.7
+    // white, as the twin ChartPartControl's constructor takes it from ChartPartControl3.ResolveColor), SimulationAnalysisView.RunContext
     // (a new strategy's settings, which ApplyWhatIf takes as the twin PayoffAnalysisControl.10.3 passes them) and
     // GridPartControl's strategy summary (two of the portfolio's per-underlying figures; the keys' XOR picks the getter,
     // reading: 67 the correlation value, 68 the correlation volatility, in PortfolioData's order) call, which no file holds.

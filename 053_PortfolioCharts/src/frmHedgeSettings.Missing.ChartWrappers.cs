@@ -7,7 +7,7 @@ using galdaLio.Underlyings;
 namespace IxroLio.Portfolio.Resources.Forms
 {
     // The wrappers AnalysisChartControl.AnalysisPoints/.AnalysisWorker, ChartPanel.UnsetMode,
-    // GridPartControl.Export, PortfolioAnalysisControl, SimulationAnalysisView.7 and ixrolio.portfolio_decompiled call, which
+    // GridPartControl.Export, PortfolioAnalysisControl, SimulationAnalysisView.RunContext and ixrolio.portfolio_decompiled call, which
     // no file holds. Readings: a hedge context is one set to delta hedge, an excluded strategy a suspended one, the primary
     // measure the delta (beside theta and vega), the underlying's value its last price, a ready portfolio one whose
     // correlation data is ready, the control's preparation an Update before the repaint; the copy is Underlying.CreateCopy.

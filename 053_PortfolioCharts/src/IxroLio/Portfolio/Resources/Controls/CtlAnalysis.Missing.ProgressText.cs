@@ -1,6 +1,6 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
-    // The progress text SimulationAnalysisView.2 shows while it runs; the
+    // The progress text SimulationAnalysisView.Simulation shows while it runs; the
     // resource table is not in the source, so it is empty.
     internal static partial class CtlAnalysis
     {

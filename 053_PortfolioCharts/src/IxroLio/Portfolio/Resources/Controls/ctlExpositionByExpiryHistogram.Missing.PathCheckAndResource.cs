@@ -3,7 +3,7 @@ using System.Resources;
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // The empty-path check GridPartControl.StrategyActions and the resource read
-    // SimulationAnalysisView.2's designer call, which no file holds.
+    // SimulationAnalysisView.Simulation's designer call, which no file holds.
     internal static partial class ctlExpositionByExpiryHistogram
     {
         internal static bool IsNullOrEmpty<T0>(T0 text, char key1, char key2) where T0 : class => string.IsNullOrEmpty(text as string);

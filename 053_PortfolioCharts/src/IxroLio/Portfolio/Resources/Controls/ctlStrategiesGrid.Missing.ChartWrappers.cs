@@ -5,7 +5,7 @@ namespace IxroLio.Portfolio.Resources.Controls
 {
     // What the charts (the grid line and second colour on a dark canvas, DimGray,
     // as PortfolioAnalysisControl.Surface pairs it with Silver on a light one; a date's month; a periodicity's interval), the grids (the
-    // group-by row's watermark, as its twin Resources.SetWatermarkText; a currency cell's symbol) and SimulationAnalysisView.2's
+    // group-by row's watermark, as its twin Resources.SetWatermarkText; a currency cell's symbol) and SimulationAnalysisView.Simulation's
     // designer (the chart's state) call as this resource class, and GridPartControl.StrategyFiles's obfuscated names of the file-name
     // formats and save-error texts (as its twin PortfolioGridControl2.StrategyOpening calls them), which no file holds; the keys are obfuscation.
     internal static partial class ctlStrategiesGrid
