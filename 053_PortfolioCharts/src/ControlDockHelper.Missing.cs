@@ -1,7 +1,7 @@
 namespace PortfolioCharts
 {
     // The three-part join StrategyPartControl.CellToolTips builds a condition's text
-    // with, the strategy's main underlying it compares a security with, and the history figures PortfolioHistoryControl.2 charts
+    // with, the strategy's main underlying it compares a security with, and the history figures PortfolioHistoryControl.DataPoints charts
     // (its series kinds follow the history settings' colour order: kind 0 is AtNow plus UnAccounted as its call reads, so kinds
     // 5, 8 and 10, which this getter serves with the keys 92, 93 and 94, are ValueAtRisk, Gamma and Vega); no file holds them.
     internal sealed partial class ControlDockHelper

@@ -2,7 +2,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The history figure PortfolioHistoryControl.2 charts for two of its
+    // The history figure PortfolioHistoryControl.DataPoints charts for two of its
     // series (the XORed keys pick it, in the history settings' series order: realized, then gamma) and the exposure
     // settings' disabled colour PortfolioExposureSettingsControl saves, which no file holds.
     internal sealed partial class CorrelationPartControl

@@ -3,7 +3,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-    // The wrappers PortfolioHistoryControl.2/.Settings, the history
+    // The wrappers PortfolioHistoryControl.DataPoints/.Settings, the history
     // settings page (PortfolioSettingsControl3's designer) and ctlPortfolio's comparer call on this class, and a decoder-key
     // type PortfolioSettingsPanel2 and SecurityPricer take (typeof; the key carries nothing), which no file holds. Where one
     // name stands for two getters/setters the XORed keys pick (AtNow is the ReferencePrice series' part beside the

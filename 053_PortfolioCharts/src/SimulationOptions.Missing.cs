@@ -5,7 +5,7 @@ using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {
-    // The wrappers PortfolioCharts.bd, PortfolioHistoryControl.2/.Settings
+    // The wrappers PortfolioCharts.bd, PortfolioHistoryControl.DataPoints/.Settings
     // and StrategyPartControl.StrategyCommands call on this class, which no file holds: the secondary Y axis, the history chart's settings,
     // the history record's unaccounted amount (added to the unrealized figure, as .5 reads the same mode) and the underlying's
     // symbol (when it has no historical-data symbol).

@@ -7,7 +7,7 @@ namespace IxroLio.Portfolio.Properties
 {
     // The wrappers the charts (a date's year, a rounded axis index), the greeks
     // settings (the first marker picker: the settings' first colour, as SetBackgroundBottomColor takes the second), GridPartControl.StrategyActions
-    // (a strategy's calculation date, as StrategyContext's own callers take it), PortfolioHistoryControl.7 (a menu item's strategy)
+    // (a strategy's calculation date, as StrategyContext's own callers take it), PortfolioHistoryControl.SliderEvents (a menu item's strategy)
     // and PayoffRiskRewardForm's designer (two of the chart's switches: the settings menu and the timer, which the twin
     // ctlChartsCompound switches on) call, and the resource texts HedgeHistoryPanel.AxesAndLabels and ChartPartControl4.Settings read, which no file
     // holds; the keys are obfuscation, except where they pick the switch. The resource table the texts come from is not in the

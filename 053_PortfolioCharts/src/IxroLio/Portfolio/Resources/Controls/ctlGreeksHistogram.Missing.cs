@@ -5,7 +5,7 @@ namespace IxroLio.Portfolio.Resources.Controls
 {
     // The history chart's background colour PortfolioHistoryControl.Settings
     // gives its panel and chart, the income colour PortfolioExposureSettingsControl saves from its "in" picker, and the theta
-    // PortfolioHistoryControl.2 charts for its kind 9 (ControlDockHelper.GetHistoryMetric tells the kinds' order); no file
+    // PortfolioHistoryControl.DataPoints charts for its kind 9 (ControlDockHelper.GetHistoryMetric tells the kinds' order); no file
     // holds them.
     internal static partial class ctlGreeksHistogram
     {
