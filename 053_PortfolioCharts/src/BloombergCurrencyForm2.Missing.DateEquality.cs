@@ -1,6 +1,6 @@
 namespace PortfolioCharts
 {
-    // The date test SeriesPartControl.8 makes on a security's expiry against
+    // The date test SeriesPartControl.Recalculation makes on a security's expiry against
     // DateTime.MaxValue (the unset expiry), which no file holds: equality, as its name says.
     internal sealed partial class BloombergCurrencyForm2
     {

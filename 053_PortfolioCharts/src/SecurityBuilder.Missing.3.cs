@@ -2,7 +2,7 @@ using System;
 
 namespace PortfolioCharts
 {
-    // The month SeriesPartControl.8 builds a monthly bucket from (beside the year
+    // The month SeriesPartControl.Recalculation builds a monthly bucket from (beside the year
     // PortfolioViewSettingsPanel.GetYear gives) and the decoder-key type ChartPanel.Layout.Designer hands a decoder (typeof; it carries
     // nothing), which no file holds.
     internal abstract partial class SecurityBuilder

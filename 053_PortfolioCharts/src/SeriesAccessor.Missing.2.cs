@@ -3,7 +3,7 @@ using galdaLio.Portfolio;
 namespace PortfolioCharts
 {
     // The portfolio's grouping period ChartPartControl.GreeksLoading tests (SeriesAccessor)
-    // and SeriesPartControl.8 tests (ValuePickerForm), as PortfolioRecord.GetGroupingPeriod reads it; no file holds them there.
+    // and SeriesPartControl.Recalculation tests (ValuePickerForm), as PortfolioRecord.GetGroupingPeriod reads it; no file holds them there.
     internal sealed partial class SeriesAccessor
     {
         internal static PortfolioGroupByPeriod GetGroupByPeriod<T0>(T0 portfolio, int key1, char key2) where T0 : PortfolioData => portfolio.GroupingPeriod;

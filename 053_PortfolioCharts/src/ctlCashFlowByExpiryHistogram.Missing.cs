@@ -7,7 +7,7 @@ namespace IxroLio.Portfolio.Resources.Controls
 {
     // AnalysisChartControl.AnalysisPoints's read-only column switch and decoder-key
     // type, CashFlowChartPanel(.6/.9)'s transparency and dividend amount, the strategy exclusion ChartDashboardControl.Labels
-    // and SeriesPartControl.8 test, PortfolioAnalysisControl.Surface's input kind and PortfolioChartControl2.CalculationWorker's date test, which
+    // and SeriesPartControl.Recalculation test, PortfolioAnalysisControl.Surface's input kind and PortfolioChartControl2.CalculationWorker's date test, which
     // no file holds; CashFlowChartPanel's hidden subtitle text is a resource not in the source (empty).
     internal static partial class ctlCashFlowByExpiryHistogram
     {

@@ -2,7 +2,7 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // The NaN test ChartPanel.ImageExport and EUR.USD.OTC.No_Die skip points by,
-    // the dividend income SeriesPartControl.8 sums, the input range SimulationAnalysisView's designer reads (the keys pick
+    // the dividend income SeriesPartControl.Recalculation sums, the input range SimulationAnalysisView's designer reads (the keys pick
     // Minimum or Maximum), ChartPartControl2.HedgeSettings's minor-grid colour (the top background, as the twin ChartPartControl.5.4 sets
     // minor grids) and GridPartControl.StrategyActions's message texts (resources not in the source: empty).
     internal sealed partial class ctlStrategiesQuickAlerts

@@ -2,7 +2,7 @@ using galdaLio;
 
 namespace IxroLio.Portfolio.Import
 {
-    // The security's factor SeriesPartControl.8 multiplies its amount by
+    // The security's factor SeriesPartControl.Recalculation multiplies its amount by
     // (the multiplier, as Import.GetFactor); no file holds it on GallalorImport.
     public static partial class GallalorImport
     {

@@ -5,7 +5,7 @@ using galdaLio.Strategies;
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // The wrappers the charts' strategy loops (CashFlowChartControl.ExposureCalculation,
-    // ExposureChartControl.Data, PortfolioChartControl2.CalculationWorker, SeriesPartControl.8, StrategyPartControl.RowCells), ChartPanel's
+    // ExposureChartControl.Data, PortfolioChartControl2.CalculationWorker, SeriesPartControl.Recalculation, StrategyPartControl.RowCells), ChartPanel's
     // designer, ChartPartControl(.2/.fixed) and PortfolioAnalysisControl.Surface call on Simulation and no file holds.
     internal partial class Simulation
     {

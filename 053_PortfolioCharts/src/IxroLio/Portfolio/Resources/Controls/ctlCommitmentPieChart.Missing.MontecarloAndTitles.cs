@@ -10,7 +10,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     // of two ints (CashFlowChartPanel.AxisScale, PortfolioGridControl2.10: every call, keys' xor 58, clamps or widens upwards); the
     // scaled label format (CashFlowChartPanel.AxisScale, as its next lines' Extensions.ScaleString); a point's Tag (ChartPanel.ImageExport
     // reads it as the point's value); the chart's titles (PortfolioChartControl2.ChartPopulation); the measure's title (as the twin
-    // ctlStrategiesQuickAlerts.GetMeasureTitle); the date test SeriesPartControl.8 skips past dividends and expiries with
+    // ctlStrategiesQuickAlerts.GetMeasureTitle); the date test SeriesPartControl.Recalculation skips past dividends and expiries with
     // (strict, as the twins BloombergImportForm.CompareDates and ExecutionHelper.IsBefore its sister panel uses).
     internal sealed partial class ctlCommitmentPieChart
     {
