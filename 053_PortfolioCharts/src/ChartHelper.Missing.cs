@@ -2,7 +2,7 @@ namespace PortfolioCharts
 {
     // The FX conventions SecurityFactory builds an FX underlying with (the
     // pair's base currency, the premium in it when the row's currency is that one, and the delta and payment conventions set
-    // on the underlying), the option's moneyness SimulationChartPanel.4 flags out-of-the-money options by, the option's
+    // on the underlying), the option's moneyness SimulationChartPanel.ChartState flags out-of-the-money options by, the option's
     // foreign rate SecurityFactory.Import sets (as SetDividendYield on the twin line
     // of BloombergSecurityImporter), and the stock's symbol BloombergUnderlyingFactory.SecurityCreation sets (as RenameDialog2.SetSymbol), which
     // no file holds.

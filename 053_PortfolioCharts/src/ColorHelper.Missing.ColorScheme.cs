@@ -2,7 +2,7 @@ using DevComponents.DotNetBar;
 
 namespace PortfolioCharts
 {
-    // The holder SimulationAnalysisView's designer and SimulationChartPanel.4
+    // The holder SimulationAnalysisView's designer and SimulationChartPanel.ChartState
     // call as ColorHelper (a panel style colour's scheme part, its fore colour, the zero test on a price), which no file holds.
     internal static partial class ColorHelper
     {

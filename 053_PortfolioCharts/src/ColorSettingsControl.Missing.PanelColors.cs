@@ -5,7 +5,7 @@ using DevComponents.DotNetBar;
 namespace PortfolioCharts
 {
     // The panel colour and title colour setters and the option's underlying
-    // that SimulationAnalysisView's designer, ChartPanel.Settings, ChartPartControl3.UnderlyingValues and SimulationChartPanel.4 call, which no file holds.
+    // that SimulationAnalysisView's designer, ChartPanel.Settings, ChartPartControl3.UnderlyingValues and SimulationChartPanel.ChartState call, which no file holds.
     internal sealed partial class ColorSettingsControl
     {
         internal static void SetPanelCanvasColor<T0>(T0 panel, Color color, int key1, int key2) where T0 : PanelEx => panel.CanvasColor = color;

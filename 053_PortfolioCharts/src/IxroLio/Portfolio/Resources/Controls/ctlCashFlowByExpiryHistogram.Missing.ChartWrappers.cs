@@ -11,7 +11,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     // gives), a series' name, a legend item's colour, the greeks' top background GreeksSettingsPanel saves, the
     // risk-reward form's strategy (the twin FormRenameStrategy.Ⴜ reads it), the exposure's income colour, the commitment
     // settings, a panel's back colour the settings panels use and the future's underlying price at its expiry
-    // SimulationChartPanel.4 values (its net price, as the twin PortfolioChartControl reads it), which no file holds.
+    // SimulationChartPanel.ChartState values (its net price, as the twin PortfolioChartControl reads it), which no file holds.
     internal static partial class ctlCashFlowByExpiryHistogram
     {
         internal static string GetChartTitle() => GetTitle();

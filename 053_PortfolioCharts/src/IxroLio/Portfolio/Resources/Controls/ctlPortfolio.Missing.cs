@@ -1,7 +1,7 @@
 namespace IxroLio.Portfolio.Resources.Controls
 {
     // The wrappers PortfolioPartControl, SecurityFactory, SecurityPricer and
-    // SimulationChartPanel.4 call on this class and no file holds: the row's cells (as ctlStrategiesQuickAlerts.InitializeRow),
+    // SimulationChartPanel.ChartState call on this class and no file holds: the row's cells (as ctlStrategiesQuickAlerts.InitializeRow),
     // the fixed minimum tick (beside SetPriceDecimals' fixed digits), the history folder (the data folder, as
     // ctlStrategiesQuickAlerts.GetDataFolder) and the underlying's net price (as the twin OptionsDialog.CalculateNetPrice);
     // the trailing keys are obfuscation and are not read.

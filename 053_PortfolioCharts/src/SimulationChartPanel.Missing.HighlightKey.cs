@@ -5,7 +5,7 @@ namespace PortfolioCharts
         /// <summary>
         /// The key each legend label's Tag holds and the visibility flags are stored under. No file held the enum:
         /// SimulationChartPanel.cs sets the flags and tags the labels with eight members in one order, and
-        /// SimulationChartPanel.3.cs reads the flags back under eight other names in their own order. The two lists
+        /// SimulationChartPanel.LabelColors.cs reads the flags back under eight other names in their own order. The two lists
         /// name the same eight values, joined here by position.
         /// </summary>
         internal enum HighlightKey
