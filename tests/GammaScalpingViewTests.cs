@@ -27,7 +27,7 @@ namespace Tests.GammaScalpingView
                 form.Show();
                 view.Strategy = strategy;
                 view.FullRedraw();
-                // ctlStrategy listens to this event with its properties handler (ctlStrategy.6).
+                // ctlStrategy listens to this event with its properties handler (ctlStrategy.MonteCarloView).
                 int requests = 0;
                 view.OnRequestOpenStrategySettings += (sender, e) => requests++;
 

@@ -779,7 +779,7 @@ namespace galdaLio.Strategies
             ProfitableUnderlyingMovementPercent = 250,
             StrategyMargin = 251,
             StrategyCost = 252,
-            // 056's ctlStrategy.13: the position columns a stock or futures strategy swaps, and the analysis
+            // 056's ctlStrategy.UnderlyingAdding: the position columns a stock or futures strategy swaps, and the analysis
             // output 056's VaR settings panel shows. No file gives them a getter in PropertiesMap.
             Shares = 253,
             Contracts = 254,

@@ -1,4 +1,4 @@
-// Underlying.ResetUnderlyingAndOptionsStatus, which ctlStrategy.12 calls on a new
+// Underlying.ResetUnderlyingAndOptionsStatus, which ctlStrategy.Redraw calls on a new
 // underlying before its strategy adds it, and no file holds. The underlying's own reset member is ResetOptionsPrices
 // (its options' prices and greeks are zeroed so they are evaluated anew); no file settles more, so that is the body.
 namespace galdaLio.Underlyings

@@ -60,7 +60,7 @@ namespace galdaLio.Analysis
         // measures 059's payoff panel shows differences of (PayoffChartPanel.AnalysisValues); the point's indexer holds no value for them
         DeltaAdjusted = 134217728,
         Epsilon = 268435456,
-        // The measure 056's ctlStrategy reports as the evaluator's output when no evaluator exists (ctlStrategy.3)
+        // The measure 056's ctlStrategy reports as the evaluator's output when no evaluator exists (ctlStrategy.AnalysisProperties)
         ImpliedVolatility = 536870912,
         // Measures 053's analysis views name (AnalysisChartControl.AnalysisGrid PDEV, PayoffAnalysisControl.3 Probability: the last two
         // bits)

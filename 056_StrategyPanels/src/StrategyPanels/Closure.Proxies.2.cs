@@ -1,5 +1,5 @@
 // Proxy members its pieces call and no file holds, in the
-// classes the calls name, each pinned by a twin: FormatCurrency (ctlStrategy.10, StrategySummaryControl,
+// classes the calls name, each pinned by a twin: FormatCurrency (ctlStrategy.Notifications, StrategySummaryControl,
 // frmFullAutoOrderNotification) formats an amount with a currency symbol, as the same proxy of 027, 039 and 050
 // (calneVo.Extensions.ToCurrencyString); GetOptionChain/GetOptionsChain (StrategyPartControl.3, PositionImportControl,
 // PositionImportControl.4, StrategyPanel3, StrategyPanel3.4) read the underlying's OptionsChain, as the built

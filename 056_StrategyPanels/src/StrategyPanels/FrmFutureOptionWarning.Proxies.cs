@@ -50,7 +50,7 @@ namespace IxroLio.Strategy.Resources.Forms
             }
         }
 
-        // On closing (ctlStrategy.4), as every other view there.
+        // On closing (ctlStrategy.Construction), as every other view there.
         internal static void RunComparisonAction(ctlComparison comparison)
         {
             comparison.Dispose();

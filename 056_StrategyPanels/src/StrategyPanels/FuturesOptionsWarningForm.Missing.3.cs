@@ -1,5 +1,5 @@
 // FuturesOptionsWarningForm.GetUnderlyingVolatility. Its callers
-// (ctlStrategy.23's option builders) test it before they add the underlying's HistoricalVolatility200, as they test
+// (ctlStrategy.Nested's option builders) test it before they add the underlying's HistoricalVolatility200, as they test
 // each other figure before adding that same figure; so it reads HistoricalVolatility200. The keys are obfuscation.
 namespace StrategyPanels
 {

@@ -1,4 +1,4 @@
-// The proxies FuturesOptionsWarningForm (ctlStrategy.13/.18 show it) calls for its constructor, closing
+// The proxies FuturesOptionsWarningForm (ctlStrategy.UnderlyingAdding/.ViewCommands show it) calls for its constructor, closing
 // handler and InitializeComponent call and no file holds, in the classes the calls name. The icon steps as the twin lines
 // of BasketWarningForm's constructor (the application domain's base directory, the file test, the form's Icon); the
 // designer steps as the plain designer lines of the same DotNetBar properties (ctlStrategySettingsAdditionalPayoff's

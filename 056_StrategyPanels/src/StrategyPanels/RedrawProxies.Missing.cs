@@ -8,7 +8,7 @@ namespace StrategyPanels
 {
     internal sealed partial class PriceFilterDialog
     {
-        // The key XOR 14 is the redraw guard's second test, 16 the control's Enabled; 15 (ctlStrategy.21's chain loops,
+        // The key XOR 14 is the redraw guard's second test, 16 the control's Enabled; 15 (ctlStrategy.ChainLayout's chain loops,
         // guarded like the redraws after ImportPosition.FocusControl's IsDisposed) the same second test.
         internal static bool IsControlUsable<T0>(T0 control, int key1, int key2) where T0 : Control
         {

@@ -1,5 +1,5 @@
-// The proxy member of SecurityBasketControl that ctlStrategy.6 and .16 call
-// and no file holds: the underlying's Last (key XOR 2), as the plain twin ctlStrategy.15 reads it for the same step and
+// The proxy member of SecurityBasketControl that ctlStrategy.MonteCarloView and .DoubleTouchOptions call
+// and no file holds: the underlying's Last (key XOR 2), as the plain twin ctlStrategy.BinaryOptions reads it for the same step and
 // as ctlMontecarlo takes it as its initial price. ctlStrategyOpenPositions' call (key XOR 3) is pinned by no twin and
 // gives NaN.
 using galdaLio;

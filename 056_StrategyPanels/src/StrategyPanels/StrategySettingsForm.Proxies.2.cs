@@ -1,6 +1,6 @@
 // Proxy members of StrategySettingsForm that ctlStrategy and its pieces call and
 // no file holds. The show proxy's keys are pinned by its callers: the key XOR 24 shows a form just created, 25 brings an
-// existing one forward (ctlStrategy.20: "a second request brings the existing one forward").
+// existing one forward (ctlStrategy.WindowCommands: "a second request brings the existing one forward").
 using System.ComponentModel;
 using System.Windows.Forms;
 

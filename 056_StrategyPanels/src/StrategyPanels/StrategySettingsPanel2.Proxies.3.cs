@@ -1,5 +1,5 @@
 // The tab proxy of StrategySettingsPanel2 that ctlStrategy's pieces call and no
-// file holds: the tab control's selected tab (ctlStrategy.12 compares MainTabControl.SelectedTab with the same tabs, plainly).
+// file holds: the tab control's selected tab (ctlStrategy.Redraw compares MainTabControl.SelectedTab with the same tabs, plainly).
 using DevComponents.DotNetBar;
 
 namespace StrategyPanels

@@ -1,6 +1,6 @@
-// The proxy StrategySummaryControl.StartSecurityRealTime that ctlStrategy.23
+// The proxy StrategySummaryControl.StartSecurityRealTime that ctlStrategy.Nested
 // and StrategyPanel.9 call and no file holds: it starts the security's real-time data, its bool the recursive flag of
-// 027's Security.StartRealTime (ctlStrategy.23's comment: the future has live prices once the strategy can see it).
+// 027's Security.StartRealTime (ctlStrategy.Nested's comment: the future has live prices once the strategy can see it).
 using galdaLio;
 
 namespace StrategyPanels

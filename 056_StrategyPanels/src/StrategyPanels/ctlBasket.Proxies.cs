@@ -1,7 +1,7 @@
 // The proxy members of IxroLio.Strategy.Resources.ctlBasket and of the
 using DataFeed;
 // ctlBasket control that ctlStrategy and its pieces call and no file holds. Each does what its name, arguments and the
-// callers' twins say (PositionImportControl.9 for the quotation's greeks; ctlStrategy.15 for the exotic option's Name;
+// callers' twins say (PositionImportControl.9 for the quotation's greeks; ctlStrategy.BinaryOptions for the exotic option's Name;
 // StrategyPartControl.7's designer for the property bar; StrategyPanel.6 and StrategyPartControl.5 for the data panel's
 // underlying; CtlSimpleChain's ChainUpdate beside the chain's; ctlTrades' designer, which ends with ResumeLayout).
 using System;
@@ -197,7 +197,7 @@ namespace IxroLio.Strategy.Controls.Basket
             return Color.Empty;
         }
 
-        // The control box glyph's colour for a dark canvas (ctlStrategy.4), as its twins pick it (009's settings dialogs,
+        // The control box glyph's colour for a dark canvas (ctlStrategy.Construction), as its twins pick it (009's settings dialogs,
         // 086's symbol dialogs: white on a dark canvas, black on a light one).
         internal static Color GetStatusColor()
         {

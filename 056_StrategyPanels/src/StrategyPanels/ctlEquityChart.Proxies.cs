@@ -1,5 +1,5 @@
 // Proxy members of IxroLio.Strategy.Controls.Equity.ctlEquityChart that ctlStrategy's volatility commands call
-// and no file holds. Each calls the member of 061's ctlVolatility that its caller names (ctlStrategy.18: the
+// and no file holds. Each calls the member of 061's ctlVolatility that its caller names (ctlStrategy.ViewCommands: the
 // Volatility* method or property of the same name); where one proxy serves several callers, the key XOR picks the
 // caller's member, as in frmPendingOrdersWarning.ResetVolatilityView beside them.
 using DataFeed;

@@ -1,4 +1,4 @@
-// The proxy members its evaluator tools and grid inputs (ctlStrategy.5,
+// The proxy members its evaluator tools and grid inputs (ctlStrategy.ViewBuilding,
 // .19, .20) call on 059's ctlStrategyEvaluatorCompound and no file holds, in the classes the calls name. Each key pair
 // picks the compound member its caller is named after (StrategyAnalysis_ZoomTool -> SetZoomTool, ...GetVolatilityInput
 // -> GridVolatilityInput); the pairs of one proxy run on in the order of the key switch, as in the written twins
@@ -174,7 +174,7 @@ namespace IxroLio.Strategy.Resources
 {
     internal sealed partial class ctlGeneral
     {
-        // ctlStrategy.7 keeps the evaluator's settings on the portfolio form before the control leaves it
+        // ctlStrategy.ViewRelease keeps the evaluator's settings on the portfolio form before the control leaves it
         internal static StrategyEvaluatorSettings GetStrategySettings<T0>(T0 evaluator, int key1, int key2) where T0 : ctlStrategyEvaluatorCompound
         {
             if ((key2 ^ key1) - 23 == 0)
@@ -187,7 +187,7 @@ namespace IxroLio.Strategy.Resources
 
     internal static partial class ctlStrategyLegs
     {
-        // the upside break-even ctlStrategy.6 hands 059's ctlMontecarlo (upsideBEP), twin of ctlBasket.GetDownsideBreakEven
+        // the upside break-even ctlStrategy.MonteCarloView hands 059's ctlMontecarlo (upsideBEP), twin of ctlBasket.GetDownsideBreakEven
         internal static double GetStrategyMetric<T0>(T0 strategy, char key1, int key2) where T0 : galdaLio.Strategies.StrategyContext
         {
             if ((key2 ^ key1) - 21 == 0)

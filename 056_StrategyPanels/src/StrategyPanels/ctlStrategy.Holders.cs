@@ -126,7 +126,7 @@ namespace StrategyPanels
 {
     internal sealed partial class StrategySettingsForm
     {
-        // What changed in the settings; ctlStrategy.22 tests the values 0 and 2, no use names a member.
+        // What changed in the settings; ctlStrategy.FormHandlers tests the values 0 and 2, no use names a member.
         internal enum SettingsChangedArgs
         {
         }

@@ -1,8 +1,8 @@
 // Proxy members its pieces call and no file holds, in the classes the calls
 // name (IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage, whose resource designer is in no file, is
-// declared here as a holder). Each is pinned by its name and the method that calls it (ctlStrategy.17's payoff template
-// / save as image / print for the hedging view, ctlStrategy.18's workflow commands, one per Workflow* method,
-// ctlStrategy.2's hedging chart properties, ctlStrategy.8's apply/discard of hedging edits), by the member it reads or
+// declared here as a holder). Each is pinned by its name and the method that calls it (ctlStrategy.ChainCommands's payoff template
+// / save as image / print for the hedging view, ctlStrategy.ViewCommands's workflow commands, one per Workflow* method,
+// ctlStrategy.ViewProperties's hedging chart properties, ctlStrategy.TabChanging's apply/discard of hedging edits), by the member it reads or
 // sets on a built class, or by a twin (the strategy's underlying as SecuritySelectionForm.GetMainUnderlying, the file
 // name as 027's SerializationSupport.GetFileNameOnly). Where one proxy serves several calls, the key XOR picks the call,
 // as in the other proxies; calls sharing a key share the behaviour. None here is unpinned.
@@ -21,7 +21,7 @@ namespace IxroLio.Strategy.Resources.Forms
 {
     internal static partial class frmEnterWhatIfVolatilityMessage
     {
-        // 114: ApplyPayoffTemplate, 115: PayoffSaveAsImage, 116: PrintPayoff (ctlStrategy.17, the method of that name).
+        // 114: ApplyPayoffTemplate, 115: PayoffSaveAsImage, 116: PrintPayoff (ctlStrategy.ChainCommands, the method of that name).
         internal static void RunHedgingAction(ctlViewHedging view, int key1, char key2)
         {
             switch (key1 ^ key2)
@@ -73,7 +73,7 @@ namespace IxroLio.Strategy.Resources.Forms
             symbol.Name = name as string;
         }
 
-        // 93: the expiry colors, 94: the strike colors (ctlStrategy.20 copies both from the host's chain).
+        // 93: the expiry colors, 94: the strike colors (ctlStrategy.WindowCommands copies both from the host's chain).
         internal static void ApplyChainColors<T0>(T0 chain, Color[] colors, int key1, int key2) where T0 : ctlChain
         {
             switch (key1 ^ key2)
@@ -93,7 +93,7 @@ namespace IxroLio.Strategy.Forms.Basket
 {
     internal sealed partial class frmLoadFromPortfolio
     {
-        // 86: cancel the edits (ctlStrategy.18's WorkflowCancelChanges, the discard answer in ctlStrategy.8), 87: edit the
+        // 86: cancel the edits (ctlStrategy.ViewCommands's WorkflowCancelChanges, the discard answer in ctlStrategy.TabChanging), 87: edit the
         // selected workflow (WorkflowEdit).
         internal static void EditWorkflow<T0>(T0 list, int key1, char key2) where T0 : ctlWorkflowList
         {
@@ -180,7 +180,7 @@ namespace StrategyPanels
 {
     internal sealed partial class SecurityBasketControl
     {
-        // ctlStrategy.11's recalculation tick: takes the flag from the expected value to the new one and says whether it did.
+        // ctlStrategy.EventHandlers's recalculation tick: takes the flag from the expected value to the new one and says whether it did.
         internal static bool TestAndSetFlag<T0>(T0 flag, bool expected, bool value, int key1, char key2) where T0 : calneVo.ThreadSafeBool
         {
             if (flag.Value != expected)
@@ -259,7 +259,7 @@ namespace IxroLio.Strategy.Resources.Controls
             return string.Concat((string)(object)first, (string)(object)second, (string)(object)third);
         }
 
-        // Runs the method on the control's thread and waits (ctlStrategy.13 reads the holder's result right after).
+        // Runs the method on the control's thread and waits (ctlStrategy.UnderlyingAdding reads the holder's result right after).
         internal static object InvokeDelegate<T0, T1>(T1 control, T0 method, int key1, char key2) where T0 : Delegate where T1 : System.Windows.Forms.Control
         {
             return control.Invoke(method);
@@ -267,8 +267,8 @@ namespace IxroLio.Strategy.Resources.Controls
     }
 }
 
-// The hedging view's chart settings ctlStrategy.2 forwards (each named after the property whose accessor calls it), the
-// flags ctlStrategy.11 sets, and text helpers whose names say what they do.
+// The hedging view's chart settings ctlStrategy.ViewProperties forwards (each named after the property whose accessor calls it), the
+// flags ctlStrategy.EventHandlers sets, and text helpers whose names say what they do.
 namespace StrategyPanels
 {
     internal sealed partial class StrategySettingsPanel
@@ -289,7 +289,7 @@ namespace StrategyPanels
             return comparison.HasCrosshair;
         }
 
-        // ctlStrategy.17's ResetPayoffZoomPan, the hedging view's branch.
+        // ctlStrategy.ChainCommands's ResetPayoffZoomPan, the hedging view's branch.
         internal static void ResetZoom(ctlViewHedging view, int key1, char key2)
         {
             view.ResetPayoffZoomPan();
@@ -412,7 +412,7 @@ namespace IxroLio.Strategy.Resources.Controls
     }
 }
 
-// ctlStrategy.20 copies the host chain's colors to the extended chain, one ctlChain color property per line in the
+// ctlStrategy.WindowCommands copies the host chain's colors to the extended chain, one ctlChain color property per line in the
 // order ctlChain declares them (the last line, ColorStrikeSelectedText, is the plain twin); where one proxy serves
 // several lines the key XOR picks the property (the sequential keys follow that order, as frmPendingOrdersWarning's
 // SetChainColors does).
@@ -474,7 +474,7 @@ namespace IxroLio.Strategy.Forms.Settings
             return Color.Empty;
         }
 
-        // The extended chain's closing handler detaches what opening it attached (ctlStrategy.22, beside the add-option one).
+        // The extended chain's closing handler detaches what opening it attached (ctlStrategy.FormHandlers, beside the add-option one).
         internal static void ႠႥ(ctlChain chain, ctlChain.OnSetOptionQuantityDelegate handler, char key1, int key2)
         {
             chain.OnSetOptionQuantity -= handler;
@@ -568,8 +568,8 @@ namespace IxroLio.Strategy.Resources.Controls
     }
 }
 
-// ctlStrategy.16's double-touch options are marked exotic; ctlStrategy.8 captures the extended chain's window state beside
-// its location and size; ctlStrategy.20 pumps pending messages before building the form (its comment says so).
+// ctlStrategy.DoubleTouchOptions's double-touch options are marked exotic; ctlStrategy.TabChanging captures the extended chain's window state beside
+// its location and size; ctlStrategy.WindowCommands pumps pending messages before building the form (its comment says so).
 namespace StrategyPanels
 {
     internal sealed partial class StrategyParametersForm
@@ -619,7 +619,7 @@ namespace StrategyPanels
 {
     internal sealed partial class PriceFilterDialog
     {
-        // The same guard as IsControlUsable, whose keys it shares (ctlStrategy.20 returns early on it like the checks above it).
+        // The same guard as IsControlUsable, whose keys it shares (ctlStrategy.WindowCommands returns early on it like the checks above it).
         internal static bool IsControlEnabled<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
         {
             return IsControlUsable(control, key1, key2);

@@ -1,7 +1,7 @@
 // Proxy members its pieces call and no file holds, in the classes the
 // calls name. Each is pinned by a twin: the handler it attaches is detached by a plain line of the same view
-// (ctlStrategy.6: the comparison's OnFinalizeRealMarketRequest and OnStrategySubmitEvent, the what-if view's
-// OnWhatIfInitializationComplete), or it detaches what a plain line attaches (ctlStrategy.6: the gamma scalping view's
+// (ctlStrategy.MonteCarloView: the comparison's OnFinalizeRealMarketRequest and OnStrategySubmitEvent, the what-if view's
+// OnWhatIfInitializationComplete), or it detaches what a plain line attaches (ctlStrategy.MonteCarloView: the gamma scalping view's
 // OnRequestOpenStrategySettings and OnCreateOptionsEvaluator), or it does what its twin of the same name does
 // (StrategySettingsControl.CloseForm; frmVolatilitySurface.SaveToFile for the surfaces' save). The trailing keys are
 // obfuscation and are ignored.

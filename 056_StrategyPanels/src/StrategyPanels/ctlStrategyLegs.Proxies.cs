@@ -1,5 +1,5 @@
 // Proxy members of IxroLio.Strategy.Resources.ctlStrategyLegs that ctlStrategy's volatility commands call
-// and no file holds. Each calls the member of 061's ctlVolatility that its caller names (ctlStrategy.7, .18: the
+// and no file holds. Each calls the member of 061's ctlVolatility that its caller names (ctlStrategy.ViewRelease, .ViewCommands: the
 // Volatility* method or property of the same name); where one proxy serves several callers, the key XOR picks the
 // caller's member, as in frmPendingOrdersWarning.ResetVolatilityView beside them.
 using DataFeed;
@@ -14,7 +14,7 @@ namespace IxroLio.Strategy.Resources
             return view.SkewByStrikeCrosshair;
         }
 
-        // ctlStrategy.7 keeps the view's settings on the strategy form (ctlStrategy.5 hands them back with SetSettings).
+        // ctlStrategy.ViewRelease keeps the view's settings on the strategy form (ctlStrategy.ViewBuilding hands them back with SetSettings).
         internal static VolatilityViewSettings GetVolatilitySettings<T0>(T0 view, char key1, int key2) where T0 : ctlVolatility
         {
             return view.GetSettings();

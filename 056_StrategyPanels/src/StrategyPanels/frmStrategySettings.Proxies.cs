@@ -1,7 +1,7 @@
 // The proxy members of IxroLio.Strategy.Resources.Forms.frmStrategySettings
 // and of the settings form frmStrategySettings that ctlStrategy and its pieces call and no file holds. Each does what its
 // name, arguments and the callers say (the hosted views' plain members of the same name; PositionImportControl.9's
-// order for the option calculation's values; ctlStrategy.17, whose ApplyChartsSettings call is followed by the payoff
+// order for the option calculation's values; ctlStrategy.ChainCommands, whose ApplyChartsSettings call is followed by the payoff
 // view's ApplyPayoffTemplate, for the charts' template).
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
@@ -128,7 +128,7 @@ namespace IxroLio.Strategy.Forms.Settings
             }
         }
 
-        // Each caller skips the security when this is true (ctlStrategy.8/.11/.12, ctlBasket.9, StrategyPanel.9,
+        // Each caller skips the security when this is true (ctlStrategy.TabChanging/.EventHandlers/.Redraw, ctlBasket.9, StrategyPanel.9,
         // StrategySettingsPanel2.4; one key, 94, and 95 on the tab check); which state of the security it reads no
         // call, name or twin settles (the twin loop of StrategyPartControl.9 asks ctlBasket.IsBasket, in no file),
         // so it answers false and no security is skipped.

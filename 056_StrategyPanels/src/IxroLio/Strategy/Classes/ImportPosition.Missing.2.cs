@@ -1,4 +1,4 @@
-// ImportPosition.StopStrategy. ctlStrategy.9 stops the strategy it
+// ImportPosition.StopStrategy. ctlStrategy.StrategyBinding stops the strategy it
 // lets go (StopRealTime) and hands it to a pool thread that calls this after a short pause; 027's StrategiesManagement does
 // the same with a replaced strategy (StopRealTime, then Dispose after 10 ms), so this disposes it. The keys are obfuscation.
 namespace IxroLio.Strategy.Classes

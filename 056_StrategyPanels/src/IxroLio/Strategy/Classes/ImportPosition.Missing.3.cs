@@ -1,4 +1,4 @@
-// The proxy member of ImportPosition that ctlStrategy.21's two chain loops
+// The proxy member of ImportPosition that ctlStrategy.ChainLayout's two chain loops
 // call and no file holds. Those loops guard each chain as the redraw guards do (their twin StrategyPartControl.2's plain
 // INT_Redraw: IsDisposed, then Disposing), the second test being PriceFilterDialog.IsControlUsable's Disposing, so this
 // is the first: IsDisposed.

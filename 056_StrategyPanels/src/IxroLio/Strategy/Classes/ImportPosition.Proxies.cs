@@ -1,8 +1,8 @@
 // Proxy members of IxroLio.Strategy.Classes.ImportPosition that ctlStrategy's volatility commands call
-// and no file holds. Each calls the member of 061's ctlVolatility that its caller names (ctlStrategy.2: the
+// and no file holds. Each calls the member of 061's ctlVolatility that its caller names (ctlStrategy.ViewProperties: the
 // Volatility* method or property of the same name); where one proxy serves several callers, the key XOR picks the
 // caller's member, as in frmPendingOrdersWarning.ResetVolatilityView beside them. AddStatusMessageHandler (below,
-// ctlStrategy.5) hooks the workflow list's status messages, as FrmAccountMismatch.AddPaletteItemHandler its palette.
+// ctlStrategy.ViewBuilding) hooks the workflow list's status messages, as FrmAccountMismatch.AddPaletteItemHandler its palette.
 using DataFeed;
 using IxroLio.Volatility.Controls;
 

@@ -1,5 +1,5 @@
 // The holder portfolioForm's controls, which the pieces read and the designer creates
-// under its own names; the constructor (ctlStrategy.4) fills them right after InitializeComponent.
+// under its own names; the constructor (ctlStrategy.Construction) fills them right after InitializeComponent.
 namespace IxroLio.Strategy.Controls
 {
     public partial class ctlStrategy

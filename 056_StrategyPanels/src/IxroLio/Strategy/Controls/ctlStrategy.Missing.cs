@@ -1,4 +1,4 @@
-// The handler ctlStrategy.5 attaches to the evaluator view's view changes
+// The handler ctlStrategy.ViewBuilding attaches to the evaluator view's view changes
 // (ctlStrategyEvaluatorCompound.OnViewChanged) and no file holds. A view switch in the evaluator changes the evaluator
 // settings the portfolio form keeps, so it tells listeners the settings changed, as the handlers of the other hosted
 // views' tab changes (ctlStrategy.TabHandlers) and the control's own tab handler OnSelectedTabChanged do.

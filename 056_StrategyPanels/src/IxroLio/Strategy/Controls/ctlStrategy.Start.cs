@@ -1,6 +1,6 @@
 // The events 033's ribbon subscribes on the strategy panel (MainRibbonForm.StrategyEvents.cs
 // SubscribeEvents, the same list in MainRibbonForm.18.3.cs, 25.4.cs and 33.2.cs) and no file declares. Each is the
-// event of a handler field this control already keeps and raises, as OnWhatIfInitializationComplete (ctlStrategy.4)
+// event of a handler field this control already keeps and raises, as OnWhatIfInitializationComplete (ctlStrategy.Construction)
 // is of changedHandler; the field is the one raised at the moment the name and 033's handler give:
 // - OnWhatIfRecalculating: SettingsChanged, raised on a tab or hosted view switch (033 re-shows the ribbon's tab);
 // - OnWhatIfRecalculated / OnHolderInitializationComplete: DataReady (no basket trades left: after a refresh,

@@ -1,8 +1,8 @@
 // The pending-orders warning form, which no file holds (its text
 // holder IxroLio.Strategy.Resources.Forms.frmPendingOrdersWarning stands: title, message, OK, cancel and warning texts).
-// ctlStrategy.12/.22 keep it as the load form's ParentHost: it is made for the strategy, told the ids of the strategy's
+// ctlStrategy.Redraw/.FormHandlers keep it as the load form's ParentHost: it is made for the strategy, told the ids of the strategy's
 // non-finalized trades (AddNewGuids: true when an id is new, so the caller brings it forward), and raises SettingsChanged
-// with the user's answer, which ctlStrategy.22 reads as 0 (go on) and 2 (stored in ShowPendingOrdersWarning: warn no
+// with the user's answer, which ctlStrategy.FormHandlers reads as 0 (go on) and 2 (stored in ShowPendingOrdersWarning: warn no
 // more). Only those members; the texts are hidden (their resource table is not in the source), so the controls show none.
 using galdaLio.Strategies;
 using StrategyPanels;

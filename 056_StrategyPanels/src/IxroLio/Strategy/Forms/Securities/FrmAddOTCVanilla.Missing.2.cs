@@ -1,6 +1,6 @@
-// The proxy member of FrmAddOTCVanilla that ctlStrategy.16's exotic options
+// The proxy member of FrmAddOTCVanilla that ctlStrategy.DoubleTouchOptions's exotic options
 // call and no file holds. It stands for two setters and picks one by its keys, pinned by the plain twins of the same
-// steps: ctlStrategy.15 sets the option's UnderlyingPrice from the underlying's Last (key XOR 23), ctlStrategy.16's
+// steps: ctlStrategy.BinaryOptions sets the option's UnderlyingPrice from the underlying's Last (key XOR 23), ctlStrategy.DoubleTouchOptions's
 // double touch sets the Strike to the barriers' midpoint (key XOR 22).
 using galdaLio.Options;
 

@@ -1,5 +1,5 @@
 // Proxy members of IxroLio.Strategy.Forms.Securities.FrmAddOTCVanilla that ctlStrategy's volatility commands call
-// and no file holds. Each calls the member of 061's ctlVolatility that its caller names (ctlStrategy.5, .18, .19: the
+// and no file holds. Each calls the member of 061's ctlVolatility that its caller names (ctlStrategy.ViewBuilding, .ViewCommands, .AnalysisCommands: the
 // Volatility* method of the same name); where one proxy serves several callers, the key XOR picks the caller's member,
 // as in frmPendingOrdersWarning.ResetVolatilityView beside them.
 using DataFeed;
@@ -34,7 +34,7 @@ namespace IxroLio.Strategy.Forms.Securities
             }
         }
 
-        // ctlStrategy.5 hands the view the settings the strategy form keeps (ctlStrategy.7 reads them back with GetSettings).
+        // ctlStrategy.ViewBuilding hands the view the settings the strategy form keeps (ctlStrategy.ViewRelease reads them back with GetSettings).
         internal static void ApplyVolatilitySettings<T0, T1>(T0 view, T1 settings, int key1, char key2) where T0 : ctlVolatility where T1 : VolatilityViewSettings
         {
             view.SetSettings(settings);

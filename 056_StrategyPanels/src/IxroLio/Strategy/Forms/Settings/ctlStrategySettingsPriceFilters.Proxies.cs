@@ -1,7 +1,7 @@
 // Proxy members of IxroLio.Strategy.Forms.Settings.ctlStrategySettingsPriceFilters
-// that ctlStrategy's pieces call and no file holds, each the plain member its arguments name: ctlStrategy.5 copies the
+// that ctlStrategy's pieces call and no file holds, each the plain member its arguments name: ctlStrategy.ViewBuilding copies the
 // strategy chain's NumExpiries to the what-if and comparison chains (beside ExposureGridControl.SetStrikesFromAtm for
-// NumStrikesFromATM), ctlStrategy.20 reads the chain settings' NumExpiries (beside frmPendingOrdersWarning.GetNumStrikes).
+// NumStrikesFromATM), ctlStrategy.WindowCommands reads the chain settings' NumExpiries (beside frmPendingOrdersWarning.GetNumStrikes).
 // GetPrimaryGrid (below, for SecurityPickerForm): the grid's PrimaryGrid, as its twin 006 beeBook's GetPrimaryGrid.
 using galdaLio.Strategies;
 using IxroLio.Chain.Controls;

@@ -1,5 +1,5 @@
 // The strategy settings' running-strategies view, which no file
-// holds; only the member ctlStrategy.12's AddUnderlying calls. TryGetDefaultChainProvider gives the default data feed
+// holds; only the member ctlStrategy.Redraw's AddUnderlying calls. TryGetDefaultChainProvider gives the default data feed
 // (DataManager.GetDefaultDataFeed), whose symbol selector picks the underlying; null when there is none.
 using System.Windows.Forms;
 

@@ -1,5 +1,5 @@
 // The strategy settings' security viewer, which no file holds;
-// only the member ctlStrategy.12's CreateUnderlying calls. UpdateSecurityWithStrategies ties the new underlying to the
+// only the member ctlStrategy.Redraw's CreateUnderlying calls. UpdateSecurityWithStrategies ties the new underlying to the
 // strategy it is made for (Security.Strategy) before the chain callback is hooked and the strategy adds it.
 using galdaLio.Strategies;
 using galdaLio.Underlyings;

@@ -1,5 +1,5 @@
 // Proxy members of IxroLio.Strategy.Forms.Settings.frmStrategySettings
-// (the holder of the evaluator view's proxies beside them) that ctlStrategy.5 and .12 call and no file holds:
+// (the holder of the evaluator view's proxies beside them) that ctlStrategy.ViewBuilding and .Redraw call and no file holds:
 // AddFinalizeRequestHandler attaches the handler to the evaluator view's only event of its type, OnViewChanged (as its
 // namesake frmLoadFromPortfolio.AddFinalizeRequestHandler attaches to the comparison's event); GetTradeId gives a trade's
 // own id, ObjectID. The trailing keys are obfuscation and are ignored.

@@ -1,5 +1,5 @@
 // The account-mismatch form, which no file holds (only the static
-// proxy holders under its name stand; their declarations lose "static" so the form can be made). ctlStrategy.9 shows it
+// proxy holders under its name stand; their declarations lose "static" so the form can be made). ctlStrategy.StrategyBinding shows it
 // for the strategy with the strategy's accounts and the broker's accounts that do not match: it lists the two sets side
 // by side. Only the constructor it calls; its texts are hidden (no table in the source), so it shows no captions.
 using galdaLio.Strategies;

@@ -1,5 +1,5 @@
 // The proxy ctlStrategySettingsAdditionalPayoff.SelectFeed that
-// ctlStrategy.14 calls with a feed name and no file holds: 038's DataManager.SelectDataFeed(string), the one feed chooser
+// ctlStrategy.SecurityAdding calls with a feed name and no file holds: 038's DataManager.SelectDataFeed(string), the one feed chooser
 // taking a name (the connected feed, else the user's pick). The trailing keys are obfuscation and are ignored.
 using DataFeed;
 

@@ -1,5 +1,5 @@
 // Proxy members of IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage that ctlStrategy's volatility commands call
-// and no file holds. Each calls the member of 061's ctlVolatility that its caller names (ctlStrategy.2: the
+// and no file holds. Each calls the member of 061's ctlVolatility that its caller names (ctlStrategy.ViewProperties: the
 // Volatility* method or property of the same name); where one proxy serves several callers, the key XOR picks the
 // caller's member, as in frmPendingOrdersWarning.ResetVolatilityView beside them.
 // SetColumnSpan (below, for the settings panels' designer): the layout's own SetColumnSpan, as StrategySettingsPanel3.2's designer calls it.

@@ -1,4 +1,4 @@
-// The event field that ctlStrategy.22's trades, payoff and pricing
+// The event field that ctlStrategy.FormHandlers's trades, payoff and pricing
 // change handlers raise. No file names its event or subscribes to it, so nothing settles more than the field they read.
 using System;
 
