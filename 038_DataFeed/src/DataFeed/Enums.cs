@@ -391,7 +391,7 @@ namespace DataFeed {
 		// the P&L prices 047's what-if control names (ctlWhatIf.Finalizing/.ChainCallbacks)
 		ClosingPrice,
 		HighUncertainty,
-		// the P&L prices 056's ctlStrategy and StrategyPanel name (ctlStrategy.Nested/.General, StrategyPanel.3): values not in the source
+		// the P&L prices 056's ctlStrategy and StrategyPanel name (ctlStrategy.Nested/.General, StrategyPanel.ChainSettings): values not in the source
 		UnderlyingMidAskBidLast,
 		FullValuationForDatabasePrice,
 		IVNeutralPrice,

@@ -1,5 +1,5 @@
 // Out with them: the proxy members their full-chain setups
-// (StrategyPanel3.2, StrategyPanel.2) call and no file holds. Each sets the ctlChain member the plain twin
+// (StrategyPanel3.2, StrategyPanel.Construction) call and no file holds. Each sets the ctlChain member the plain twin
 // StrategyPartControl.2 sets at the same step, in the same order and with the same values (book off, editable, real time
 // on, control mode, 4 expiries, 9 strikes from the money, no selected expiry, no what-if, legend hidden, default layout),
 // and hooks the add-option handler as the twin does next. frmLoadFromPortfolio's SetChainFlag is called twice with

@@ -1,6 +1,6 @@
 // The proxy members its position import (StrategyPanel3.8) calls and
 // no file holds, in the classes the calls name. Each does what the plain twin line of the same import step does in
-// PositionImportControl.9 (and what the twin proxy of StrategyPanel.9 does where one is written): clear the security's
+// PositionImportControl.9 (and what the twin proxy of StrategyPanel.ImportContext does where one is written): clear the security's
 // trades, place the trade in paper trading, set its completion reason, fill time and underlying net price, unhide the
 // option made from the chain element, switch the copied calculator off and on, give it the trade's underlying net
 // price, solve the implied volatility from the fill price and hand on the trade's greeks quotation (twins

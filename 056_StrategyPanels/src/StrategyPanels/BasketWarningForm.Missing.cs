@@ -6,7 +6,7 @@ namespace StrategyPanels
 	internal sealed partial class BasketWarningForm
 	{
 		// The state of the strategy dividends panel
-		// StrategyEditorControl (StrategyPanel.11.cs, ctlStrategy.Static.cs). Its button field is
+		// StrategyEditorControl (StrategyEditorControl.cs, ctlStrategy.Static.cs). Its button field is
 		// DividendsButton, as the panel's designer sets and reads it.
 		[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
 		internal struct FormParts

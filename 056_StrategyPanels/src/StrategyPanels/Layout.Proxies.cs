@@ -1,5 +1,5 @@
 // The proxy members the strategy layout steps of StrategyPanel3.6
-// and PositionImportControl.6 call and no file holds, each as the twin StrategyPanel.7 does at the same step: the data
+// and PositionImportControl.6 call and no file holds, each as the twin StrategyPanel.StrategyLayout does at the same step: the data
 // panel's legs grid (Legs) and trades grid (Trades) whose columns are read and set, the order manager's layout applied
 // after its columns are set (NotifyLayoutChanged), the Iceberg logger of the catch. The trailing keys are obfuscation.
 using IxroLio.Strategy.UI;

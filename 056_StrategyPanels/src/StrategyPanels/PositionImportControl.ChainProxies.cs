@@ -2,7 +2,7 @@
 // calls and no file holds. Each sets the ctlChain member the plain twin StrategyPartControl.2 sets at the same step, in the
 // same order and with the same values (book off, editable, real time on, control mode, 4 expiries, 9 strikes from the
 // money, no selected expiry, no what-if, legend hidden, default layout), as 047's FrmExtendedChain sets a chain; the
-// twin StrategyPanel.2 calls its proxies in that order too. FrmAddOTCVanilla's ႠႼ is called twice with another key:
+// twin StrategyPanel.Construction calls its proxies in that order too. FrmAddOTCVanilla's ႠႼ is called twice with another key:
 // XOR 118 at the first step (book), 119 at the legend step. The trailing keys are obfuscation otherwise. Also two of
 // the basket handlers the same set-up attaches and Dispose detaches: empty, as the twin's OnControlClosed and
 // OnControlLoad attached to the same events (OnVisibleRequired, OnResizeRequired).

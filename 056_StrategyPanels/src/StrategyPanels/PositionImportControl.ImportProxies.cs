@@ -1,12 +1,12 @@
 // The proxy members its position import (PositionImportControl.4)
-// calls and no file holds, each as the twin StrategyPanel.5 does at the same step: the account of broker parameters
+// calls and no file holds, each as the twin StrategyPanel.PositionImport does at the same step: the account of broker parameters
 // (GetAccountString there; the plain twin StrategyPartControl.ImportPositions reads Account), the underlying's data feed
 // (FrmFutureOptionWarning.GetDataFeed), a symbol's feed (frmPendingOrdersWarning.FindDataFeed), and the log arguments:
 // the symbol's Identifier and Name and the invariant culture of the quantities (ctlStrategy.GetCultureFromKey; the
 // file's own last log line passes CultureInfo.InvariantCulture there). For StrategyPartControl.ImportPositions: its
-// empty-import dialog, as StrategyPanel.5's ShowTaskForm at the same step. The progress form of the three imports is
-// beeUI's frmProgress, as StrategyPanel.5's proxy names say (create, notify setup, show, stay on top). For
-// StrategyPanel.5: the account read and written back as the plain twin does. The trailing keys are obfuscation.
+// empty-import dialog, as StrategyPanel.PositionImport's ShowTaskForm at the same step. The progress form of the three imports is
+// beeUI's frmProgress, as StrategyPanel.PositionImport's proxy names say (create, notify setup, show, stay on top). For
+// StrategyPanel.PositionImport: the account read and written back as the plain twin does. The trailing keys are obfuscation.
 using System.Globalization;
 using DataFeed;
 using galdaLio.Underlyings;

@@ -42,7 +42,7 @@ namespace IxroLio.Strategy.Resources
 {
     internal static partial class ctlStrategy
     {
-        // PositionImportControl.5's layout save and load end when the chosen path is empty, as their twin StrategyPanel.6
+        // PositionImportControl.5's layout save and load end when the chosen path is empty, as their twin StrategyPanel.Layout
         // through ctlGeneral.IsNullOrEmptyText.
         internal static bool Ⴗ<T0>(T0 text, int key1, int key2) where T0 : class
         {

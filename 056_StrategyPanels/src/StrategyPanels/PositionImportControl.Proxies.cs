@@ -1,7 +1,7 @@
 // Out with them: the proxy classes their calls name
 // and no file holds, with only the members a caller or a plain twin pins: SecuritySelectionForm (the other version of
 // SecurityPickerForm: panel style's Border, group-by row's WatermarkText, grid Font), StrategyPartControl.2 and
-// StrategyPanel.8 (the parts' FullRedraw, Form.ActiveForm), PositionImportControl.2 (the GUI thread test, the teardown
+// StrategyPanel.StaticProxies (the parts' FullRedraw, Form.ActiveForm), PositionImportControl.2 (the GUI thread test, the teardown
 // that removes each chain handler the constructor adds, Logger.Iceberg). The string tables of the decoders are not in
 // the source, so the decoders return no text; ResourceHelpers' and LookupKeys' decoder calls, which read the same tables
 // (same key ranges and forms), point at ContextHelpers.DecodeString and LocalizedTextStore.GetText. The trailing keys are

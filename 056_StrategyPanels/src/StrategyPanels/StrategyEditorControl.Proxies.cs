@@ -3,7 +3,7 @@ using calneVo;
 
 namespace StrategyPanels
 {
-    // Proxy member of the strategy dividends panel StrategyEditorControl (StrategyPanel.11.cs, ctlStrategy.Static.cs; not static); only the called member.
+    // Proxy member of the strategy dividends panel StrategyEditorControl (StrategyEditorControl.cs, ctlStrategy.Static.cs; not static); only the called member.
     internal sealed partial class StrategyEditorControl
     {
         // The colour's luminance, the value frmStrategySettings reads through Luminance() for the same light/dark choice.

@@ -1,4 +1,4 @@
-// The proxies its import (StrategyPanel.9) calls and no file holds, in
+// The proxies its import (StrategyPanel.ImportContext) calls and no file holds, in
 // the classes the calls name, each the step the plain twin PositionImportControl.9 takes at the same place: the
 // security's trades cleared, the position's real average price for the symbol, the trade's FilledDateTime, the
 // calculator's CalcEnabled, the chain option's Underlying, the trade count (NumberOfTrades, as SecurityPickerForm's

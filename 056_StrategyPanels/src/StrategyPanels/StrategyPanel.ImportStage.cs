@@ -2,7 +2,7 @@ namespace StrategyPanels
 {
     internal sealed partial class StrategyPanel
     {
-        // The outcome the position import reports to its callback (StrategyPanel.5/.6/.9/.10, ctlStrategy.FormHandlers); no file
+        // The outcome the position import reports to its callback (StrategyPanel.PositionImport/.Layout/.ImportContext/.PanelState, ctlStrategy.FormHandlers); no file
         // declares it, its members are the ones those calls name.
         internal enum ImportStage
         {

@@ -1,9 +1,9 @@
 // StrategyPanel.FutureSelectionState, the state ShowFuturesSelector
-// (StrategyPanel.4) keeps for the futures selector's submit handler, which no file declares; its fields are the ones
-// StrategyPanel.4 sets and OnFuturesSelected the handler it attaches. The handler is the twin StrategyPartControl.9's
+// (StrategyPanel.UnderlyingLoading) keeps for the futures selector's submit handler, which no file declares; its fields are the ones
+// StrategyPanel.UnderlyingLoading sets and OnFuturesSelected the handler it attaches. The handler is the twin StrategyPartControl.9's
 // FuturesSelectionClosure.OnFuturesSelected: each selected future not yet in the strategy is created, tied to the
 // underlying with its expiry, started in real time and added. "Not yet in the strategy" is tested as this panel's own
-// position import does it for a future (StrategyPanel.9: a security with a symbol that compares equal, CompareForOrders),
+// position import does it for a future (StrategyPanel.ImportContext: a security with a symbol that compares equal, CompareForOrders),
 // as the twin's CompareRealtimeSymbols and basket test are members no file holds.
 using System;
 using System.Collections.Generic;

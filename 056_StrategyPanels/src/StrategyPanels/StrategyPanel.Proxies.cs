@@ -1,4 +1,4 @@
-// Proxies StrategyPanel.cs and StrategyPanel.3/.9 call
+// Proxies StrategyPanel.cs and StrategyPanel.ChainSettings/.ImportContext call
 // and no file holds, in the classes the calls name, each as the plain twin lines of PositionImportControl: the strike
 // count clamped to 33 and raised to 5 (PositionImportControl.cs, Math.Min/Math.Max), the option's pending trades
 // cleared before its traded quantity is read and the zero test on the gap (PositionImportControl.3,

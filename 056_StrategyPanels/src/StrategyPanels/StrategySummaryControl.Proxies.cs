@@ -1,5 +1,5 @@
 // The proxy StrategySummaryControl.StartSecurityRealTime that ctlStrategy.Nested
-// and StrategyPanel.9 call and no file holds: it starts the security's real-time data, its bool the recursive flag of
+// and StrategyPanel.ImportContext call and no file holds: it starts the security's real-time data, its bool the recursive flag of
 // 027's Security.StartRealTime (ctlStrategy.Nested's comment: the future has live prices once the strategy can see it).
 using galdaLio;
 

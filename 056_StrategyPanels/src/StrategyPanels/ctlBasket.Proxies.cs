@@ -2,7 +2,7 @@
 using DataFeed;
 // ctlBasket control that ctlStrategy and its pieces call and no file holds. Each does what its name, arguments and the
 // callers' twins say (PositionImportControl.9 for the quotation's greeks; ctlStrategy.BinaryOptions for the exotic option's Name;
-// StrategyPartControl.7's designer for the property bar; StrategyPanel.6 and StrategyPartControl.5 for the data panel's
+// StrategyPartControl.7's designer for the property bar; StrategyPanel.Layout and StrategyPartControl.5 for the data panel's
 // underlying; CtlSimpleChain's ChainUpdate beside the chain's; ctlTrades' designer, which ends with ResumeLayout).
 using System;
 using System.Drawing;

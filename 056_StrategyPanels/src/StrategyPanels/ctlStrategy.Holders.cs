@@ -90,7 +90,7 @@ namespace IxroLio.Strategy.Resources.Forms
 
 namespace IxroLio.Strategy.Forms.Basket
 {
-    // The load-from-portfolio dialog (StrategyPanel.9 opens it with the positions and reads them back); its body is in no
+    // The load-from-portfolio dialog (StrategyPanel.ImportContext opens it with the positions and reads them back); its body is in no
     // file, so it holds only the list it is given.
     internal sealed partial class frmLoadFromPortfolio : DevComponents.DotNetBar.Metro.MetroForm
     {
@@ -139,7 +139,7 @@ namespace StrategyPanels
 
     internal sealed partial class StrategyPanel
     {
-        // The import's state, set by ImportPositions (StrategyPanel.5) and read by Import (StrategyPanel.9).
+        // The import's state, set by ImportPositions (StrategyPanel.PositionImport) and read by Import (StrategyPanel.ImportContext).
         internal sealed partial class ImportContext
         {
             internal Action<ImportStage> callback;

@@ -91,7 +91,7 @@ namespace IxroLio.Strategy.Resources.Forms
         {
         }
 
-        // the third step of StrategyPanel.2's chain setup, as the plain twin StrategyPartControl.2
+        // the third step of StrategyPanel.Construction's chain setup, as the plain twin StrategyPartControl.2
         internal static void SetChainRealTime(ctlChain chain, bool value, int key1, char key2)
         {
             chain.CanHaveRealTime = value;
@@ -128,7 +128,7 @@ namespace IxroLio.Strategy.Forms.Settings
             }
         }
 
-        // Each caller skips the security when this is true (ctlStrategy.TabChanging/.EventHandlers/.Redraw, ctlBasket.9, StrategyPanel.9,
+        // Each caller skips the security when this is true (ctlStrategy.TabChanging/.EventHandlers/.Redraw, ctlBasket.9, StrategyPanel.ImportContext,
         // StrategySettingsPanel2.4; one key, 94, and 95 on the tab check); which state of the security it reads no
         // call, name or twin settles (the twin loop of StrategyPartControl.9 asks ctlBasket.IsBasket, in no file),
         // so it answers false and no security is skipped.

@@ -4,7 +4,7 @@
 // a cell's Value and GridRow, StyleManager's metro parameters and their CanvasColor as 009's and 086's twins),
 // StrategyPartControl.ImportPositions (the account stored on the symbol's order parameters), StrategyPanel (the
 // chain settings' NumStrikes, the charts' HasCrosshair, StrategySummaryControl.PumpMessages before the futures chain
-// is read), StrategyPanel.6 (the layout saved with SaveToFileBinary), PositionImportControl.9 (the trade's greeks
+// is read), StrategyPanel.Layout (the layout saved with SaveToFileBinary), PositionImportControl.9 (the trade's greeks
 // written after the implied volatility solve, key-switched, each the value its twin line writes). The string table of
 // ctlStrategySettingsAdditionalPayoff_it's decoder is not in the source, so it returns no text. The trailing keys are
 // obfuscation and are ignored.

@@ -1,7 +1,7 @@
 // More proxy members of IxroLio.Strategy.Resources.ctlGeneral that
 // ctlStrategy and its pieces call and no file holds. The comparison flag's key 11 sets the crosshair its getter reads
 // (StrategySettingsPanel.GetHasCrosshair beside it), 12 asks the view to reload after the trades were placed; the
-// control dimension's key 5 is the height and 6 the width (StrategyPanel.2 sizes heights and widths with them); the
+// control dimension's key 5 is the height and 6 the width (StrategyPanel.Construction sizes heights and widths with them); the
 // rest are the plain members of the same name.
 using System;
 using System.Windows.Forms;
@@ -55,7 +55,7 @@ namespace IxroLio.Strategy.Resources
             charts.HasCrosshair = value;
         }
 
-        // StrategyPanel.2's chain setup calls this twice, as the plain twin StrategyPartControl.2 sets its first two
+        // StrategyPanel.Construction's chain setup calls this twice, as the plain twin StrategyPartControl.2 sets its first two
         // members: key XOR 60 the book (false), 61 editing (true).
         internal static void SetChainFlags(ctlChain chain, bool value, int key1, int key2)
         {
