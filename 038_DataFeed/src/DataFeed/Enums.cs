@@ -168,7 +168,7 @@ namespace DataFeed {
 		// Named by 008's chart control (with Buy, among the sides that draw an order line as a buy) and by 079's order panel; no order panel of this version gives them.
 		Close,
 		Hold,
-		// the side 056's basket (ctlBasket.5) reads an order's side as when it gives none
+		// the side 056's basket (ctlBasket.MarketOrders) reads an order's side as when it gives none
 		UNDEFINED,
 		// Sides the OblaRel feed (079) sends and its market order panel offers
 		BuyPayUp,
@@ -348,7 +348,7 @@ namespace DataFeed {
 		Close,
 		// the limit price 059's premium intelligence grid trades its saved strategies' options at (PremiumIntelligenceGrid.StrategySaving)
 		Hidden,
-		// the limit price 056's basket grid edits and shows (ctlBasket.8)
+		// the limit price 056's basket grid edits and shows (ctlBasket.CellEditing)
 		NextValid,
 		// the limit price 053's Gallalor importer adds an option's trades at (GallalorImport.Portfolio)
 		Position,

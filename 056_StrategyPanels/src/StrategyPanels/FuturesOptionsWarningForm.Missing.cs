@@ -1,4 +1,4 @@
-// The proxy the basket's price-type command (ctlBasket.7) sets a trade's
+// The proxy the basket's price-type command (ctlBasket.ContextMenu) sets a trade's
 // request price with (Trade.SetRequestPrice, as the plain line of the other branch). The trailing keys are obfuscation and are ignored.
 using galdaLio.Trades;
 

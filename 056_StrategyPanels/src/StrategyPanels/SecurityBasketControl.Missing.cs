@@ -1,4 +1,4 @@
-// The proxy the basket (ctlBasket.6) and the full-auto order notice
+// The proxy the basket (ctlBasket.OpenPositions) and the full-auto order notice
 // (frmFullAutoOrderNotification) read a trade's value with: its filled amount in the security's currency (Trade.Amount_SecurityCurrency),
 // which the notice formats with the security's currency symbol. The trailing keys are obfuscation and are ignored.
 using galdaLio.Trades;

@@ -1,4 +1,4 @@
-// The proxy the basket's flatten step (ctlBasket.9) removes a trade from a
+// The proxy the basket's flatten step (ctlBasket.Nested) removes a trade from a
 // security's trade list with (TradeList.RemoveTrade, as its twin 060 frmUnderlyingInfo.RemoveTradeFromList). The trailing keys are obfuscation and are ignored.
 using galdaLio.Trades;
 

@@ -69,7 +69,7 @@ namespace StrategyPanels
             return string.Empty;
         }
 
-        // The basket grid's edit checks (ctlBasket.8) call this on the row's trade and refuse the edit when it is true;
+        // The basket grid's edit checks (ctlBasket.CellEditing) call this on the row's trade and refuse the edit when it is true;
         // which of the trade's states it reads (IsComplete, IsClosed, WhatIf, ...) no call, name or twin says, so it
         // answers false and the edit goes on.
         internal static bool ExecuteTradeAction(Trade trade)

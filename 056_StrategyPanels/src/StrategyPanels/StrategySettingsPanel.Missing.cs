@@ -1,4 +1,4 @@
-// The proxy the basket's price-type menu (ctlBasket.6) reads a grid row's
+// The proxy the basket's price-type menu (ctlBasket.OpenPositions) reads a grid row's
 // tag with (GridElement.Tag, as its twin 016 GeneratorPanel.GetGridTag). The trailing keys are obfuscation and are ignored.
 using DevComponents.DotNetBar.SuperGrid;
 

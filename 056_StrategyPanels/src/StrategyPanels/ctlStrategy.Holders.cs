@@ -114,7 +114,7 @@ namespace DataFeed.IB.Interaction
 {
     internal static class SharedWrapper
     {
-        // ctlBasket.3 marks a bought leg at the security's ask.
+        // ctlBasket.OrderPlacing marks a bought leg at the security's ask.
         internal static double GetAskPrice(Security security)
         {
             return security.Ask;

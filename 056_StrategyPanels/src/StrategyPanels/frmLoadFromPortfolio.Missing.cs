@@ -1,4 +1,4 @@
-// The proxy the basket (ctlBasket.9) opens a multi-leg symbol's book window
+// The proxy the basket (ctlBasket.Nested) opens a multi-leg symbol's book window
 // with: the window the symbol's feed makes for it (IDataFeed.CreateDOM(MultiLegSymbol, double));
 // created tells whether a window came back. The trailing keys are obfuscation and are ignored.
 using DataFeed;

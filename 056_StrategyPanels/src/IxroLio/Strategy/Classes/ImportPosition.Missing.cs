@@ -1,4 +1,4 @@
-// The proxy members of ImportPosition the basket (ctlBasket.6) calls and no file holds:
+// The proxy members of ImportPosition the basket (ctlBasket.OpenPositions) calls and no file holds:
 // placing a trade in its book window at a start position (the trade's own Place) and a book window's request tag
 // (as its twin BasketWarningForm.GetRequestTag; the tag frmLoadFromPortfolio.SetRequestTag sets). The trailing keys are obfuscation and are ignored.
 using System.Windows.Forms;

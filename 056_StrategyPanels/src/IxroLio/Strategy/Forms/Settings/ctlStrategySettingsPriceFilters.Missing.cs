@@ -1,4 +1,4 @@
-// The proxy the basket's price-type menu (ctlBasket.6) checks its commands with:
+// The proxy the basket's price-type menu (ctlBasket.OpenPositions) checks its commands with:
 // the command's Checked, as the plain line beside the calls sets it. The trailing keys are obfuscation and are ignored.
 using Nevron.UI.WinForm.Controls;
 
