@@ -1,5 +1,5 @@
 // ExposureGridControl.GetResourceObject, the designer resource
-// StrategySettingsPanel2.5 sets as its colour button's image, as the plain twin line of the panel's other colour button
+// StrategySettingsPanel2.InitializeComponent sets as its colour button's image, as the plain twin line of the panel's other colour button
 // (resources.GetObject). The trailing keys are obfuscation and are ignored.
 namespace StrategyPanels
 {

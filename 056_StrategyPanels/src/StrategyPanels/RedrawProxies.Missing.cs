@@ -1,6 +1,6 @@
 // The redraw proxies of PriceFilterDialog and SecuritySelectionForm that
 // ctlStrategy and its pieces call and no file holds, pinned by their plain twin StrategyPartControl.2 (INT_Redraw/INT_FullRedraw:
-// IsDisposed, then Disposing, then each part's FullRedraw) and by StrategySettingsPanel2.4, which copies the label's Enabled.
+// IsDisposed, then Disposing, then each part's FullRedraw) and by StrategySettingsPanel2.OrderParameters, which copies the label's Enabled.
 using System.Windows.Forms;
 using IxroLio.UI;
 

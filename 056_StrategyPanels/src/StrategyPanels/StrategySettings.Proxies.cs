@@ -130,7 +130,7 @@ namespace StrategyPanels
 
     internal sealed partial class FuturesOptionsWarningForm
     {
-        // Key-switched designer step: StrategySettingsPanel2.5 sets the interval input's range with it, 60 then 1, so the
+        // Key-switched designer step: StrategySettingsPanel2.InitializeComponent sets the interval input's range with it, 60 then 1, so the
         // keys XOR 113 give the maximum and 112 the minimum (MaxValue before MinValue, the designer's order).
         internal static void SetIntegerRange<T0>(T0 input, int value, int key1, int key2) where T0 : DevComponents.Editors.IntegerInput
         {

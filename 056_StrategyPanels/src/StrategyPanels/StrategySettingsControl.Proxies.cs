@@ -1,6 +1,6 @@
 // Out with them: proxy members of StrategySettingsControl
 // that their calls name and no file holds; each does what its name and arguments say (ComboSelectedValue as its twin in
-// StrategySettingsPanel2.3, ComboItem.GetComboValue; UnderlyingVolatility as the underlying's HistoricalVolatility, which
+// StrategySettingsPanel2.SettingsSaving, ComboItem.GetComboValue; UnderlyingVolatility as the underlying's HistoricalVolatility, which
 // reads 20 when unset, the value StrategyPanel.ImportContext passes over, and which ctlStrategy.MonteCarloView hands ctlMontecarlo as its
 // historical volatility). The trailing char/int arguments are obfuscation and are ignored, but in BringWorkflowForward,
 // which stands for two members and picks one by its keys like its twin StrategyPanel.ApplyWorkflowOrdering.

@@ -1,4 +1,4 @@
-// The designer proxies its layout (StrategySettingsPanel2.5)
+// The designer proxies its layout (StrategySettingsPanel2.InitializeComponent)
 // calls and no file holds, in the classes the calls name, each the plain designer step its name and arguments give
 // (a combo box's DrawMode, DropDownStyle, FormattingEnabled and Style, an input's BackgroundStyle and Value, a text
 // box's PreventEnterBeep, a button's AccessibleRole and colour rectangle), as the other designer proxies. The

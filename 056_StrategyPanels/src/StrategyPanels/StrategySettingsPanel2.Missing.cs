@@ -3,7 +3,7 @@
 // panel's designer (BackgroundStyle.Class of the time input; a check box's CheckedChanged, as the designers of 008, 039
 // attach it). SendWarningMessage is the session mode combo's change handler: it posts the panel's own message WM_USER + 4,
 // which its WndProc answers with RefreshControlStates (the custom hours inputs follow the combo's mode) and no other
-// line posts; posted as the panel's other messages are (UIExtensions.PostMessage on windowHandle, StrategySettingsPanel2.3).
+// line posts; posted as the panel's other messages are (UIExtensions.PostMessage on windowHandle, StrategySettingsPanel2.SettingsSaving).
 // Resources.Strings2 holds the session combo's first three texts (values 0 to 2) the panel's set-up names; its resource
 // table is not in the source, so they give no text. The trailing keys are obfuscation and are ignored.
 using System;

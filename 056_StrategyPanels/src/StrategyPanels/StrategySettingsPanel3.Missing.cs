@@ -1,5 +1,5 @@
 // StrategySettingsPanel3.SetButtonImage, the colour button's Image
-// StrategySettingsPanel2.5 sets, as the plain twin line of the panel's other colour button (((ButtonX)AccentColorButton).Image).
+// StrategySettingsPanel2.InitializeComponent sets, as the plain twin line of the panel's other colour button (((ButtonX)AccentColorButton).Image).
 // The trailing keys are obfuscation and are ignored.
 namespace StrategyPanels
 {

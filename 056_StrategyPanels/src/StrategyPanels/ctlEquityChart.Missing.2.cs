@@ -1,6 +1,6 @@
 // CtlEquityChart.TradeDateKeys, the key type
 // FuturesOptionsWarningForm hands the string decoder (only its name is used, as ctlStrategy.KeyToken), and SetPopupStyle,
-// the colour button's Style, as the plain twin line of StrategySettingsPanel2.5's other colour button
+// the colour button's Style, as the plain twin line of StrategySettingsPanel2.InitializeComponent's other colour button
 // (((PopupItemControl)AccentColorButton).Style), and SetAlignment, the panel style's Alignment FuturesOptionsWarningForm's
 // layout sets, as the proxy of the same name and arguments on ctlStrategySettingsAdditionalPayoff_it. The trailing
 // keys are obfuscation and are ignored.

@@ -1,8 +1,8 @@
 // Proxies its pieces call and no file holds, in the classes the calls
 // name. GetSecurityQuantity is the security's Quantity, as the proxy of the same name SecurityPickerForm calls (its
-// plain twin line formats security.Quantity); GetSettingFlag reads the setting StrategySettingsPanel2.3 writes for the
+// plain twin line formats security.Quantity); GetSettingFlag reads the setting StrategySettingsPanel2.SettingsSaving writes for the
 // same check box through frmStrategySettings.ApplyStrategySettings (SnapshotsEnabled), and ctlStrategy.WindowCommands and
-// StrategySettingsPanel2.2 read it back. The trailing keys are obfuscation and are ignored.
+// StrategySettingsPanel2.SettingsLoading read it back. The trailing keys are obfuscation and are ignored.
 using galdaLio;
 using galdaLio.Strategies;
 

@@ -1,5 +1,5 @@
 // FrmLoadFromPortfolio.SetPortfolioAlertColor, the second colour
-// button StrategySettingsPanel2.3 saves; the value ctlPayoff.GetQuickAlertColor reads back for the same button
+// button StrategySettingsPanel2.SettingsSaving saves; the value ctlPayoff.GetQuickAlertColor reads back for the same button
 // (PortfolioNonSignaledQuickAlertColor). The trailing keys are obfuscation and are ignored.
 using System.Drawing;
 using galdaLio.Strategies;

@@ -129,7 +129,7 @@ namespace IxroLio.Strategy.Forms.Settings
         }
 
         // Each caller skips the security when this is true (ctlStrategy.TabChanging/.EventHandlers/.Redraw, ctlBasket.Nested, StrategyPanel.ImportContext,
-        // StrategySettingsPanel2.4; one key, 94, and 95 on the tab check); which state of the security it reads no
+        // StrategySettingsPanel2.OrderParameters; one key, 94, and 95 on the tab check); which state of the security it reads no
         // call, name or twin settles (the twin loop of StrategyPartControl.9 asks ctlBasket.IsBasket, in no file),
         // so it answers false and no security is skipped.
         internal static bool IsTradable<T0>(T0 security, int key1, int key2) where T0 : Security

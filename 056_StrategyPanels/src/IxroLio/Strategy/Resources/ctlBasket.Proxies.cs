@@ -1,6 +1,6 @@
 // Designer proxy members of IxroLio.Strategy.Resources.ctlBasket that the left-out
 // settings panels' and dialogs' InitializeComponent call and no file holds, each doing the designer step its name and
-// arguments say, the tool tip's own SetToolTip (StrategySettingsPanel2.5, the panel's HelpToolTip).
+// arguments say, the tool tip's own SetToolTip (StrategySettingsPanel2.InitializeComponent, the panel's HelpToolTip).
 using System.Windows.Forms;
 
 namespace IxroLio.Strategy.Resources

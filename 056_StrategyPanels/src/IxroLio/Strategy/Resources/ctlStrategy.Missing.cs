@@ -1,4 +1,4 @@
-// CtlStrategy.AreBrokerOrdersEqual, the test StrategySettingsPanel2.4
+// CtlStrategy.AreBrokerOrdersEqual, the test StrategySettingsPanel2.OrderParameters
 // makes before pushing order parameters down a security tree (parameters equal to null: nothing to push), the same
 // comparison as the symbol twin FrmAccountMismatch.AreSymbolsEqual. The trailing keys are obfuscation and are ignored.
 using DataFeed;

@@ -1,6 +1,6 @@
 // Designer proxy members of IxroLio.Strategy.Resources.ctlStrategy that the left-out
 // settings panels' and dialogs' InitializeComponent call and no file holds, each doing the designer step its name and
-// arguments say, as its twin SecuritySelectionForm.AddControlToLayout does (StrategySettingsPanel2.5).
+// arguments say, as its twin SecuritySelectionForm.AddControlToLayout does (StrategySettingsPanel2.InitializeComponent).
 using System.Windows.Forms;
 
 namespace IxroLio.Strategy.Resources

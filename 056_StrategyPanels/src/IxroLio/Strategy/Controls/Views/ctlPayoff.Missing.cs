@@ -1,5 +1,5 @@
-// CtlPayoff.GetQuickAlertColor, the colour StrategySettingsPanel2.2
-// shows in its second colour button; StrategySettingsPanel2.3 writes the same button back through
+// CtlPayoff.GetQuickAlertColor, the colour StrategySettingsPanel2.SettingsLoading
+// shows in its second colour button; StrategySettingsPanel2.SettingsSaving writes the same button back through
 // frmLoadFromPortfolio.SetPortfolioAlertColor. One value under two names: the strategy's portfolio quick alert colour, the
 // one the portfolio view paints the strategy with (053's StrategyPartControl.3, ctlPortfolio),
 // PortfolioNonSignaledQuickAlertColor. The trailing keys are obfuscation and are ignored.

@@ -1,5 +1,5 @@
 // CtlStrategySettingsCurrencySimple.ႤႠ, the last step of the
-// session end time StrategySettingsPanel2.2 puts in its end input: today, 17 hours added (PriceFilterDialog.AddHoursToDate),
+// session end time StrategySettingsPanel2.SettingsLoading puts in its end input: today, 17 hours added (PriceFilterDialog.AddHoursToDate),
 // then 30 minutes, as the panel's comment gives the steps (17:30). ChangeCurrency: the simple chain step of
 // StrategyPanel.ApplyCurrencySettings, which ctlStrategy.ChainResume calls to undo ChainSuspend (StrategyPanel.CollapseExpiries
 // suspends the simple chain): CtlSimpleChain.ResumeChain, the counterpart of its SuspendChain. The trailing keys are

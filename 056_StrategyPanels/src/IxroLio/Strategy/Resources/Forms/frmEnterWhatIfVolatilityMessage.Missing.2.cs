@@ -1,7 +1,7 @@
 // Proxies of frmEnterWhatIfVolatilityMessage that
-// ExposureGridControl and StrategySettingsPanel2.2 call and no file holds. ႰႤ: the grid's selected elements (the delete
+// ExposureGridControl and StrategySettingsPanel2.SettingsLoading call and no file holds. ႰႤ: the grid's selected elements (the delete
 // key handler takes the rows of the selected cells). ႠႼ: the auto-finalize interval the panel's integer input shows, the
-// setting StrategySettingsPanel2.3 writes from the same input (AutoFinalizeIntervalMinutes). ႨႰ: the two order check
+// setting StrategySettingsPanel2.SettingsSaving writes from the same input (AutoFinalizeIntervalMinutes). ႨႰ: the two order check
 // boxes, key-switched (keys XOR 94 and 95, in the panel's order); the second is the admin-only box, forced on for other
 // users, so CanExecuteManualOrders; the first the setting beside it in StrategySettings, ProcessOrdersOnlyFromThisStrategy.
 using galdaLio.Strategies;

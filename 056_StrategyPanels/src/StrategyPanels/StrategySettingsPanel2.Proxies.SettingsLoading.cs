@@ -1,8 +1,8 @@
-// The proxies its settings load (StrategySettingsPanel2.2)
+// The proxies its settings load (StrategySettingsPanel2.SettingsLoading)
 // calls and no file holds, in the classes the calls name, each the plain step a line of the same piece gives: a combo's
 // selection by value (ComboItem.SetComboItem, as the profit/loss mode line), a date input's Value (as the custom
 // session lines), today's date and hours added to it (the session times anchored to today, DateTime.Now.Date), a text
-// box's Text and a colour picker's SelectedColor; and two plain designer steps of its layout (StrategySettingsPanel2.5),
+// box's Text and a colour picker's SelectedColor; and two plain designer steps of its layout (StrategySettingsPanel2.InitializeComponent),
 // a check box's BackgroundStyle (whose CornerType is set) and Style, as the other designer proxies. The trailing keys are
 // obfuscation and are ignored.
 using System;
