@@ -347,7 +347,7 @@ namespace DataFeed.ChartSources
 
 namespace App.Charting
 {
-    // Handlers the built constructor (ChartSourceAssetsSettingsPanel.7.cs) attaches; no piece in the
+    // Handlers the built constructor (ChartSourceAssetsSettingsPanel.Construction.cs) attaches; no piece in the
     // tree holds their bodies. The designer applies the texts and the grid edits its cells itself.
     internal sealed partial class ChartSourceAssetsSettingsPanel
     {
