@@ -111,7 +111,7 @@ namespace VolatilityCharts
         // The call sites pin it as an inequality: each passes null second and, on true, goes on to compare the first
         // selection itself (CompareSymbols reads it), so true means a selection is there to compare. Both call sites
         // give key 78 (ctlImpliedCompare.cs:106 and :140); as ==, a null first selection would pass and CompareSymbols
-        // would dereference it. The first commit writes the same proxy over != : 039 ControlHelper.2.cs:123
+        // would dereference it. The first commit writes the same proxy over != : 039 ControlHelper.Decoding.cs:123
         // AreSelectionsEqual, and 040 ObjectAccessors.cs:21 SymbolSelectionsMatch for its key 41 (== for its others).
         internal static bool AreSymbolSelectionsEqual<T0, T1>(T0 first, T1 second, char key1, int key2) where T0 : SymbolSelection where T1 : SymbolSelection => (SymbolSelection)first != (SymbolSelection)second;
     }
