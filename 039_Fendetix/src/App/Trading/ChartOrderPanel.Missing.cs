@@ -1,5 +1,5 @@
 // Written from its callers: the chart order panel's fields, its constructor and its Initialize are in no file.
-// The fields are those its designer (ChartOrderPanel.2.Designer.cs) creates, its holder is ChartOrderPanel.ControlSet;
+// The fields are those its designer (ChartOrderPanel.Components.Designer.cs) creates, its holder is ChartOrderPanel.ControlSet;
 // the constructor fills the order types and bracket modes as the sibling panel of 037 (ChartOrderEditor) does.
 using System;
 using System.ComponentModel;
