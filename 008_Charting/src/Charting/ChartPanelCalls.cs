@@ -81,7 +81,7 @@ namespace Charting
 
         internal static int GetStockChartIndex(AxSTOCKCHARTXLib.AxStockChartX chart)
         {
-            // Called without keys where ctlChart2.11.cs loops over the series names.
+            // Called without keys where ctlChart2.IndicatorAdding.cs loops over the series names.
             return chart.SeriesCount;
         }
 

@@ -92,7 +92,7 @@ namespace beeChart
 namespace Charting
 {
     // The main form's delegate holder, named only as a typeof() key of the string lookups (by Charting's
-    // ChartSettingsPanel2 and beeChart's ctlChart2.15, which uses Charting; not in the global namespace, where it
+    // ChartSettingsPanel2 and beeChart's ctlChart2.ChartEventHandlers, which uses Charting; not in the global namespace, where it
     // would hide other parts' MainForm from code that names theirs through a using, e.g. tests/StepS2Tests.cs).
     internal static class MainForm
     {

@@ -1,6 +1,6 @@
 // Members of miraFen.ctlChart that its pieces call and no piece holds, written from their callers in the
 // pieces and modelled on the same-named members of 008's beeChart.ctlChart2 (CtlChart2.menus.cs,
-// ctlChart2.29.cs), the same control written against the other chart library.
+// ctlChart2.RibbonDrawing.cs), the same control written against the other chart library.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -343,7 +343,7 @@ namespace miraFen
 
         // ctlChart.21 and ctlChart.33 hold another version's code (003's report window, EPeriodicity, CurrentScreen, ...)
         // and are left out; the members of theirs that the built pieces call are ported from 008's ctlChart2, the
-        // built version of this control (CtlChart2.menus.cs, ctlChart2.16.cs, ctlChart2.31.cs).
+        // built version of this control (CtlChart2.menus.cs, ctlChart2.Saving.cs, ctlChart2.RibbonGrouping.cs).
 
         // As 008's SetTweetTrades: a true status toggles the chart's tweets; a false one (not set up) asks, and on OK
         // raises OnActivateTwitter, whose handler sets it up.
@@ -420,7 +420,7 @@ namespace miraFen
         {
         }
             // Called by 033's ribbon (the main window's RefreshCharts; its designer and ctlSidebarExpert for the template);
-        // in no piece. Written as 008's ctlChart2.RibbonLoadChart/RibbonLoadTemplate (ctlChart2.29.cs) in this
+        // in no piece. Written as 008's ctlChart2.RibbonLoadChart/RibbonLoadTemplate (ctlChart2.RibbonDrawing.cs) in this
         // chart's names: a chart is created from the template's Selection (this chart's constructor takes a
         // ChartSelection) and its feed is the selection's symbol's DataFeed; the open dialog takes this chart's own
         // chart-file filter (SaveDialog's), the template dialog none (008's filter text is a string-table entry).

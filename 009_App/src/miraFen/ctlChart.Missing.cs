@@ -74,7 +74,7 @@ namespace miraFen
         }
 
         // RibbonSelectBook, which 033's RibbonOverSpreadView.ApplyChartSelection calls: its body stands only in
-        // ctlChart.33.cs (and as its twin in 008's ctlChart2.30.cs). Outside the simple book both select the book
+        // ctlChart.33.cs (and as its twin in 008's ctlChart2.RibbonCommands.cs). Outside the simple book both select the book
         // (SelectBook); .33 then raises the ribbon-items signal (ChartDisposing, the store of OnShowRibbonItems).
         // Their simple-book branch picks between two book tabs of their hosts' strips; this build's side panel
         // (MainTabsControl) holds one book tab, firstTab, and SimpleBook is true only while it is the selected one,

@@ -39,7 +39,7 @@ namespace beeChart
 			}
 			// Ordering is blocked while either panel reports a non-empty status string, and the
 			// user sees a message instead of the dialog. (The panels' strategy-name getters: the
-			// same test and messages as the trailing-stop check in ctlChart2.26.cs.)
+			// same test and messages as the trailing-stop check in ctlChart2.ContextMenu.cs.)
 			if (!Charting.ChartExtensions.IsStringEmpty(chartHost.ChartPanel.GetStrategyName(), 598, 528))
 			{
 				Charting.ProgressPanel.ShowTaskDialog<string, System.Windows.Forms.IWin32Window, string>(beeChart.Resources.ctlChart.LocalizedText35(), beeChart.Resources.ctlChart.LocalizedText34(), true, null, 334, 301);
