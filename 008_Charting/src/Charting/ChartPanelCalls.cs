@@ -527,7 +527,7 @@ namespace Charting
 
     internal sealed partial class DataEditForm
     {
-        /// <summary>The sell-side marker's bar value: the bar's high (the buy side's is the low, ComputeBarValue 101), as OrderSignalHandler.5.cs places its short and long markers.</summary>
+        /// <summary>The sell-side marker's bar value: the bar's high (the buy side's is the low, ComputeBarValue 101), as OrderSignalHandler.SignalProcessing.cs places its short and long markers.</summary>
         internal static double ReadBarValue<T0>(T0 bar, int key1, int key2) where T0 : DataFeed.BarInterface
         {
             return bar.High;

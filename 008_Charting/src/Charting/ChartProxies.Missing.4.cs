@@ -151,7 +151,7 @@ namespace beeChart.Resources
         }
     }
 
-    // Keyless forms OrderSignalHandler.4.cs calls (the signal step's back test and its net profit).
+    // Keyless forms OrderSignalHandler.Export.cs calls (the signal step's back test and its net profit).
     internal sealed partial class chartSignal
     {
         internal static PrinoTec.EasyScript.Trade RunBackTest<T0, T1, T2>(T2 script, T0 status, T1 bars, bool flag, int index) where T0 : PrinoTec.EasyScript.StrategyStatus where T1 : DataFeed.BarSerie where T2 : PrinoTec.EasyScript.Script
