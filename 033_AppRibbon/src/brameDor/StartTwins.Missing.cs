@@ -235,7 +235,7 @@ namespace brameDor.Resources.UserControls
 {
     internal partial class ctlWeb
     {
-        // as its twin OptimizationEstimateControl.SetLingua (008_Charting/src/Charting/ChartProxies.Missing.2.cs)
+        // as its twin OptimizationEstimateControl.SetLingua (008_Charting/src/Charting/ChartProxies.Missing.Lingua.cs)
         internal static void SetLingua<T0>(T0 ui, beeAnalyzer.Lingua lingua, int key1, int key2) where T0 : beeAnalyzer.beeAnalyzerUI
         {
             ui.Lingua = lingua;
