@@ -1,4 +1,4 @@
-// The proxy wrapper class ctlChart.17.cs names (no file holds it): loads the object a chart saved to a file,
+// The proxy wrapper class ctlChart.TemplateApplying.cs names (no file holds it): loads the object a chart saved to a file,
 // that is a chart template (ChartTemplate.Save/Load); the trailing numbers are obfuscation and are ignored.
 namespace miraFen
 {

@@ -1,6 +1,6 @@
 // Not in the source: the state classes of ctlChart's order lambdas that no piece holds. Their fields are
 // the ones the pieces set; the request methods make the data feed call those fields are the results of
-// (IDataFeed.ModifyOrder / CancelOrder), and the panel context follows MarketOrderContext (ctlChart.2.2.cs).
+// (IDataFeed.ModifyOrder / CancelOrder), and the panel context follows MarketOrderContext (ctlChart.NestedContexts.cs).
 // The completion callbacks' bodies are not in the source: they do nothing.
 using System;
 using System.Collections.Generic;

@@ -50,7 +50,7 @@ namespace miraFen
             mnuOpenSidebar = new System.Windows.Forms.ToolStripMenuItem();
             objectProperties.ChartSettingsItem = new System.Windows.Forms.ToolStripMenuItem();
             objectProperties.SelectChartItem = new System.Windows.Forms.ToolStripMenuItem();
-            // the item ctlChart.7 tags with the cancel item (true); no line of this designer creates it: created here, in no menu
+            // the item ctlChart.Initialization tags with the cancel item (true); no line of this designer creates it: created here, in no menu
             objectProperties.CloseMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             ctmDeleteSeries2 = new System.Windows.Forms.ContextMenuStrip(objectProperties.Components);
             mnuEditSeries2 = new System.Windows.Forms.ToolStripMenuItem();

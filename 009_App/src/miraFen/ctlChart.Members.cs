@@ -51,7 +51,7 @@ namespace miraFen
         }
 
         // Wired to the chart's OnOpenOpenPositionSettings (the open-position line's settings button). Its body is not in
-        // the source; what is left of it is ChartActionContext (ctlChart.2.2.cs): the open-position settings dialog
+        // the source; what is left of it is ChartActionContext (ctlChart.NestedContexts.cs): the open-position settings dialog
         // (FormOpenPositionSettings, whose OK writes the picked colours into the settings it is given), brought to the
         // front on its own thread once shown. It is opened over the chart's settings; on OK the chart redraws.
         private void OnShowPositionSettings(object sender, EventArgs e)
@@ -134,7 +134,7 @@ namespace miraFen
                 OpenCloseSidebar();
         }
 
-        // Like the other RibbonDraw commands (ctlChart.32): a new locked, dirty drawing object of the kind
+        // Like the other RibbonDraw commands (ctlChart.RibbonCommands): a new locked, dirty drawing object of the kind
         // and the drawing crosshair.
         public void RibbonDrawAlertLine()
         {
@@ -162,8 +162,8 @@ namespace miraFen
 
         // Its body is not in the source. Ported from 008's ctlChart2.ApplyChartTemplate (the same job against the other
         // chart library): fixed settings are kept unless overridden, the work runs on the control's thread, and the
-        // template's settings are written back where BuildChartTemplate reads them (ctlChart.16); the panels' indicators
-        // and coloured areas go through ApplyTemplate (ctlChart.17). The second argument is SetChartTemplate's useFreeze;
+        // template's settings are written back where BuildChartTemplate reads them (ctlChart.TemplateBuilding); the panels' indicators
+        // and coloured areas go through ApplyTemplate (ctlChart.TemplateApplying). The second argument is SetChartTemplate's useFreeze;
         // the fourth (true when a template is loaded, false when a group's chart follows another) is not pinned and is
         // not read.
         internal void ApplyChartTemplate(ChartTemplate template, bool useFreeze, bool ignoreFixedSettings, bool applyAll)
@@ -242,8 +242,8 @@ namespace miraFen
             }
         }
 
-        // Its body is not in the source. Called with the host of a new or pending order (ctlChart.28) and for each
-        // host when the same symbol reloads (ctlChart.11): the host is kept under its order's id, where the order
+        // Its body is not in the source. Called with the host of a new or pending order (ctlChart.OrderProcessing) and for each
+        // host when the same symbol reloads (ctlChart.BarsApplying): the host is kept under its order's id, where the order
         // panels and the cancel dialog find it; the order line's drawing is not in the source.
         private void HandleOrderUpdate(OrderChartHost host)
         {
@@ -253,7 +253,7 @@ namespace miraFen
         }
 
         // Its body is not in the source. Called before the queued order actions run and after an open position is
-        // requested: the hosts whose order is no longer there are dropped and disposed, as ctlChart.26/.28 drop one.
+        // requested: the hosts whose order is no longer there are dropped and disposed, as ctlChart.OrderPrices/.OrderProcessing drop one.
         private void RemoveCompletedOrders()
         {
             foreach (var pair in new Dictionary<Guid, OrderChartHost>(objectProperties.Sessions))
@@ -335,7 +335,7 @@ namespace miraFen
             StockChartX1.Update();
         }
 
-        // Read by ctlChart.26 after a signal (PlayedEvent is raised when the title differs from it); no piece declares
+        // Read by ctlChart.OrderPrices after a signal (PlayedEvent is raised when the title differs from it); no piece declares
         // either, nothing sets the description and nothing subscribes to the event, so the step does nothing.
         internal string Description { get; set; }
 
@@ -411,7 +411,7 @@ namespace miraFen
             objectProperties.SeriesHeader?.SetGroup(Array.IndexOf(calneVo.ChartGroup.Groups, SelectedChartGroup));
         }
 
-        // Called by the ribbon (ctlChart.20, .34); 008 has no such member. The left-out ctlChart.33 holds a body: it
+        // Called by the ribbon (ctlChart.RibbonEvents, .RibbonHandlers); 008 has no such member. The left-out ctlChart.33 holds a body: it
         // shows the overlay's editor (VolumeOverlayPanel.CreateForOverlay) in new ChartSelectionDialog(panel), a
         // dialog no file holds (ChartSelectionDialog here holds only proxies), and the editors this version creates
         // do not edit the overlay's parameters (the time-range one is no VolumeOverlayPanel, the volume-by-price

@@ -196,7 +196,7 @@ namespace App.Charting
 
     internal sealed partial class OptimizationProgressPanel
     {
-        // Not pinned: its one call (ctlChart.34) reads the next bar boundary from the last bar time, but the step is not
+        // Not pinned: its one call (ctlChart.RibbonHandlers) reads the next bar boundary from the last bar time, but the step is not
         // shown; it gives the time unchanged.
         internal static System.DateTime GetDateTimeValue(System.DateTime value, int key1, int key2)
         {
@@ -496,7 +496,7 @@ namespace App.Charting
         }
     }
 
-    // No file holds this class: only the proxies its calls name are here. (The price-style dialog ctlChart.20 and
+    // No file holds this class: only the proxies its calls name are here. (The price-style dialog ctlChart.RibbonEvents and
     // ChartSettingsForm open is App.ChartSettings.EditDataForm.)
     internal sealed partial class OptimizationDialog
     {
@@ -586,7 +586,7 @@ namespace App.Charting
 
         // The keys pick the call: the designers suspend layout with one, key 32 (ResumeLayout(false)
         // closes it). The other, key 31, is called by ctlChart's constructor right after
-        // InitializeComponent (ctlChart.6.cs), and no call site pins what it does: it does nothing here.
+        // InitializeComponent (ctlChart.Construction.cs), and no call site pins what it does: it does nothing here.
         internal static void RefreshControl<T0>(T0 control, int key1, int key2) where T0 : Control
         {
             if (((key1 ^ key2) - 32) == 0)
@@ -709,7 +709,7 @@ namespace App.Charting
         {
         }
 
-        // Not pinned: the selection holds no compression of its own and its one call (ctlChart.14) does not show which
+        // Not pinned: the selection holds no compression of its own and its one call (ctlChart.ChartSettings) does not show which
         // value it reads; it gives 0, which prepends the older history to the series as it stands.
         internal static int GetCompressionFactor<T0>(T0 selection, int key1, int key2) where T0 : DataFeed.ChartSelection
         {
@@ -832,7 +832,7 @@ namespace App.Charting
             }
         }
 
-        // ctlChart.2 calls it without keys.
+        // ctlChart.TemplateProperties calls it without keys.
         internal static string GetSymbolName(DataFeed.SymbolSelection selection, int key1 = 0, int key2 = 0)
         {
             return selection.Name;
@@ -1068,7 +1068,7 @@ namespace App.Charting
             return value.ToString((string)(object)format);
         }
 
-        // The chart posts its own messages with the value in WParam (ctlChart.20, ctlChart.28).
+        // The chart posts its own messages with the value in WParam (ctlChart.RibbonEvents, ctlChart.OrderProcessing).
         internal static System.IntPtr ReadMessageParam(ref Message message, int key1, int key2)
         {
             return message.WParam;
@@ -1131,7 +1131,7 @@ namespace App.Charting
             }
         }
 
-        // The keys pick the value: 92 the scale precision (ctlChart.11 passes the decimal digits), 93 the
+        // The keys pick the value: 92 the scale precision (ctlChart.BarsApplying passes the decimal digits), 93 the
         // visible record count (after Version in the designer's list).
         internal static void SetScaleAndRecordCount<T0>(T0 chart, int value, int key1, int key2) where T0 : StockChartControl
         {
@@ -1254,7 +1254,7 @@ namespace App.Charting
 
     internal sealed partial class ObjectPropertiesDialog
     {
-        // The series colour of a new load goes on each style's shadow, outline or line (ctlChart.11); for candles the
+        // The series colour of a new load goes on each style's shadow, outline or line (ctlChart.BarsApplying); for candles the
         // shadow, as for Heikin Ashi, candle volume and EquiVolume shadow.
         internal static void SetCandleColors<T0>(T0 parameters, unvell.D2DLib.D2DColor color, char key1, int key2) where T0 : CandlesParameters
         {
@@ -1327,7 +1327,7 @@ namespace App.Charting
             return GetChart()?.StrategySettings?.Settings;
         }
 
-        // 1 SeriesCount (ctlChart.11 walks the series by index up to it), 2 CurrentPanel (ctlChart.30: the series of
+        // 1 SeriesCount (ctlChart.BarsApplying walks the series by index up to it), 2 CurrentPanel (ctlChart.ContextMenu: the series of
         // the current panel).
         internal static int GetPanelIndex<T0>(T0 chart, int key1, int key2) where T0 : StockChartControl
         {
@@ -1427,7 +1427,7 @@ namespace App.Charting
 
     internal static partial class ChartSelectionExtensions
     {
-        // ctlChart.7 wires the chart's events in the order StockChartControl declares them, and the six proxies
+        // ctlChart.Initialization wires the chart's events in the order StockChartControl declares them, and the six proxies
         // that wire a plain EventHandler take the six plain events it does not wire directly: 22 OnZoom (OnZoomReset,
         // between OnItemDoubleClick and OnLButtonDown), 23 OnTradingButtonClicked (RaiseLineStudyChanged, which
         // raises the click handler).
@@ -1687,7 +1687,7 @@ namespace miraFen.Resources
             return string.Empty;
         }
 
-        // 78 AlwaysShowLastTick, 79 HorizontalSeparators (ctlChart.11 turns it on after a load); 80 falls
+        // 78 AlwaysShowLastTick, 79 HorizontalSeparators (ctlChart.BarsApplying turns it on after a load); 80 falls
         // between ShowFps and ShowRecordsForXLabels, where ShowIndicatorsInPanelTitle and
         // ShowIndicatorsLongNames both stand: not pinned, it changes nothing.
         internal static void ApplyChartOptions<T0>(T0 chart, bool value, char key1, char key2) where T0 : StockChartControl
@@ -2200,7 +2200,7 @@ namespace miraFen.Resources
             style.BorderRightWidth = width;
         }
 
-        // Called after the held copy of a panel's coloured areas is emptied (ctlChart.17), with the chart and the panel
+        // Called after the held copy of a panel's coloured areas is emptied (ctlChart.TemplateApplying), with the chart and the panel
         // but no area: what it adds is not shown, so it does nothing.
         internal static void AddToColoredAreas<T0>(T0 chart, int panelIndex) where T0 : StockChartControl
         {
@@ -2344,7 +2344,7 @@ namespace miraFen.Resources
 
 namespace miraFen
 {
-    // ImportDataFromFile (ctlChart.13) reads a file written by RibbonExportData through these.
+    // ImportDataFromFile (ctlChart.DataImport) reads a file written by RibbonExportData through these.
     internal static class ChartImportExtensions
     {
         // The file is a bar series saved by BarSerie.SaveToFile (the chart's export): it is read back by its pair.
@@ -2360,7 +2360,7 @@ namespace miraFen
         }
     }
 
-    // ctlChart.17 reads an indicator's "Market" value through another version's script properties; this version's
+    // ctlChart.TemplateApplying reads an indicator's "Market" value through another version's script properties; this version's
     // ScriptedIndicator holds none and its indicators are on the chart's own market: the properties are the indicator
     // itself, the value is its name, and no indicator is skipped.
     internal static class ScriptedIndicatorProperties
@@ -2376,7 +2376,7 @@ namespace miraFen
         }
     }
 
-    // The order panels' gate (ctlChart.25) and the title suffix (ctlChart.3); no file holds the class. What the
+    // The order panels' gate (ctlChart.OrderEntry) and the title suffix (ctlChart.Properties); no file holds the class. What the
     // warnings test (a trading session, a licence state) is not in the source, so the gate never lets an order panel
     // open: each warning is non-empty (only its emptiness is tested; it is never shown). The title has no suffix.
     internal static class BookNavigator
@@ -2412,7 +2412,7 @@ namespace miraFen
             return settings.CalculateBrokerCosts(quantity, price, pointValue, lotSize);
         }
 
-        // ctlChart.12 skips the dates before the start date with it (and those after the end with KagiStyleForm.IsEarlier).
+        // ctlChart.ChartState skips the dates before the start date with it (and those after the end with KagiStyleForm.IsEarlier).
         internal static bool IsStartAfterEnd(System.DateTime date, System.DateTime startDate, char key1, int key2)
         {
             return startDate > date;
@@ -2423,7 +2423,7 @@ namespace miraFen
             control.ShowFps = value;
         }
 
-        // ctlChart.19 calls it without the key arguments.
+        // ctlChart.MouseEvents calls it without the key arguments.
         internal static double CalculateExitPrice<T0>(T0 symbol, double profitLossTarget, double quantity, double entryPrice, bool roundToNearestTick, int key1 = 0, int key2 = 0) where T0 : DataFeed.SymbolSelection
         {
             return symbol.GetTakeProfitStopLossPrice(profitLossTarget, quantity, entryPrice, roundToNearestTick);

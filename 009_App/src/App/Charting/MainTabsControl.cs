@@ -213,7 +213,7 @@ namespace App.Charting
 
         public object GetOrderSettings() => SelectedIndex >= 0 && SelectedIndex < Items.Count ? Items[SelectedIndex] : null;
 
-        // ctlChart.11 refreshes the navigator and the toolbar once a chart selection has loaded; what they redraw
+        // ctlChart.BarsApplying refreshes the navigator and the toolbar once a chart selection has loaded; what they redraw
         // is not in the source (the list holds only its items), so they do nothing.
         public void RefreshView() { }
 

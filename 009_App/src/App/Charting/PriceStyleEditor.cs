@@ -1,5 +1,5 @@
 // The base class of the price style editors (no file holds it), written from its subclasses and callers:
-// ctlChart.20.cs and ChartSettingsForm.cs create the editor of a style, hand it the style's parameters
+// ctlChart.RibbonEvents.cs and ChartSettingsForm.cs create the editor of a style, hand it the style's parameters
 // and read them back when the dialog is confirmed.
 using System.Drawing;
 using System.Windows.Forms;

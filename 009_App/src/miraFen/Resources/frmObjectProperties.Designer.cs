@@ -172,7 +172,7 @@ namespace miraFen.Resources {
             internal global::DevComponents.DotNetBar.PanelEx HeaderPanel;
             internal global::DevComponents.DotNetBar.PanelEx FooterPanel;
             // ctlChart's designer creates these two (the outer panel, its child that holds the chart) in this order, under
-            // the names MainPanel and ChartContainer; ctlChart.25 places its panels in the outer one as ChartArea.
+            // the names MainPanel and ChartContainer; ctlChart.OrderEntry places its panels in the outer one as ChartArea.
             internal global::DevComponents.DotNetBar.PanelEx MainPanel { get => HeaderPanel; set => HeaderPanel = value; }
             internal global::DevComponents.DotNetBar.PanelEx ChartContainer { get => FooterPanel; set => FooterPanel = value; }
             internal global::DevComponents.DotNetBar.PanelEx ChartArea => HeaderPanel;

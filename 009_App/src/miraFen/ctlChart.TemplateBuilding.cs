@@ -80,7 +80,7 @@ namespace miraFen
                 ThreeDBars = StockChartX1.ThreeDStyle,
                 ShowXLine = StockChartX1.XGrid, // ScrollLines.ShowVerticalLine: the control holds its vertical grid lines as XGrid
                 ShowYLine = StockChartX1.YGrid, // ScrollLines.ShowHorizontalLine: held as YGrid
-                ShowPanelsSeparator = StockChartX1.HorizontalSeparators, // the control holds the panel separators under this name (ctlChart.14)
+                ShowPanelsSeparator = StockChartX1.HorizontalSeparators, // the control holds the panel separators under this name (ctlChart.ChartSettings)
                 DarvasBoxes = StockChartX1.DarvasBoxes,
                 UseSemiLogScale = StockChartX1.ScaleType == YAxisScaleType.SEMILOG,
                 ForeColor = StockChartX1.ChartForeColor.ToInt(),
