@@ -716,7 +716,7 @@ namespace App.Charting
             return 0;
         }
 
-        // Its name is obfuscated and its call (StrategyRunner.6: the status, a trade, the bars, -1) does not show what it
+        // Its name is obfuscated and its call (StrategyRunner.TradeSignal: the status, a trade, the bars, -1) does not show what it
         // does with the trade: not pinned, it does nothing.
         internal static void ႭႼ<T0, T1, T2>(T2 status, T1 trade, T0 bars, int index, char key1, int key2)
         {
@@ -1503,7 +1503,7 @@ namespace App.Charting
 
     internal sealed partial class OptimizationForm
     {
-        // StrategyRunner.5 calls the backtest step in its proxy form (type arguments and keys); the same step.
+        // StrategyRunner.OrderPreparing calls the backtest step in its proxy form (type arguments and keys); the same step.
         internal static PrinoTec.EasyScript.Trade RunBackTest<T0, T1, T2>(T0 script, T1 status, T2 serie, bool getOrders, int maxOrders, char key1, char key2) where T0 : PrinoTec.EasyScript.Script where T1 : PrinoTec.EasyScript.StrategyStatus where T2 : DataFeed.BarSerie
         {
             return RunBackTest((PrinoTec.EasyScript.Script)script, (PrinoTec.EasyScript.StrategyStatus)status, (DataFeed.BarSerie)serie, getOrders, maxOrders);
@@ -1512,7 +1512,7 @@ namespace App.Charting
 
     internal sealed partial class EquiVolumeShadowOptionsPanel
     {
-        // The strategy runner's notice (StrategyRunner.10 ShowNotification): the chart's title and the signal's caption
+        // The strategy runner's notice (StrategyRunner.Nested ShowNotification): the chart's title and the signal's caption
         // go to the notification window's strategy line.
         internal static void SetFrameSigma<T0, T1, T2>(T2 form, T0 title, T1 caption, char key1, char key2) where T0 : class where T1 : class where T2 : jallaLix.frmSignalNotification
         {
