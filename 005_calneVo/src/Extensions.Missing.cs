@@ -1,4 +1,4 @@
-// Two extensions of double that 051's option pain chart (OpenInterestChartControl.4.cs) calls and no file holds.
+// Two extensions of double that 051's option pain chart (OpenInterestChartControl.ChartRefresh.cs) calls and no file holds.
 using System;
 
 namespace calneVo

@@ -1,6 +1,6 @@
 // The IxroLio.OpenInterest.Resources.CtlViewOpenInterest proxies the open interest by expiry chart (OpenInterestChartPart)
 // calls and no file holds: each does what its name and arguments say (pinned by the same lines of the option pain chart's
-// designer, OpenInterestChartControl.8.cs, which sets those properties plainly); the trailing char/int arguments are
+// designer, OpenInterestChartControl.InitializeComponent.cs, which sets those properties plainly); the trailing char/int arguments are
 // obfuscation and are ignored, except where a member says it is key-switched.
 using System.Drawing;
 using System.Windows.Forms;
