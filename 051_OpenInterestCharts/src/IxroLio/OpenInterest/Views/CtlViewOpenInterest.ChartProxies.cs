@@ -13,7 +13,7 @@ namespace IxroLio.OpenInterest.Views
     public partial class CtlViewOpenInterest
     {
         // Key-switched: its callers give each series the template's main colour (125), secondary colour (126) and
-        // foreground colour (127). OpenInterestPanel.2 sets the put series' secondary colour and both series' border
+        // foreground colour (127). OpenInterestPanel.ExpiryData sets the put series' secondary colour and both series' border
         // colour (the foreground) in plain lines at the same step, and reads the call series' BackSecondaryColor right
         // after: 125 is Color, 126 BackSecondaryColor, 127 BorderColor.
         internal static void ApplyPointColors<T0>(T0 properties, Color color, int key1, char key2) where T0 : DataPointCustomProperties
