@@ -1,4 +1,4 @@
-// Namespaces that OpenInterestChartPanel.2.cs names only in using directives; no file holds them and no type of them is
+// Namespaces that OpenInterestChartPanel.StrategyContext.cs names only in using directives; no file holds them and no type of them is
 // used there.
 namespace beeUI.UI3 { }
 namespace DataFeed.Datafeeds { }

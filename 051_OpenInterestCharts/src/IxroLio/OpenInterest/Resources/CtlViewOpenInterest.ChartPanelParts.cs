@@ -30,7 +30,7 @@ namespace IxroLio.OpenInterest.Resources
         internal static int GetDecimalDigits(double value, int key1, int key2) { return calneVo.Extensions.GetDecimalDigits(value); }
 
         // Here rather than in CtlViewOpenInterest.ViewProxies.cs: the view and this chart both call it; the chart's own
-        // plain call beside it (OpenInterestChartPanel.5.cs, GetNetPrice(DateTime.Now, ...)) pins it.
+        // plain call beside it (OpenInterestChartPanel.Painting.cs, GetNetPrice(DateTime.Now, ...)) pins it.
         internal static DateTime GetCurrentTime(char key1, int key2) { return DateTime.Now; }
 
         internal static partial class ControlHelpers
