@@ -1,4 +1,4 @@
-// Written: the subscribe/unsubscribe members the open interest view (CtlViewOpenInterest.3.cs) calls on this panel and no
+// Written: the subscribe/unsubscribe members the open interest view (CtlViewOpenInterest.Tabs.cs) calls on this panel and no
 // file holds; each adds or removes the handler on the panel's event of its name (the view calls no RemoveSelectionChanged).
 using System;
 
