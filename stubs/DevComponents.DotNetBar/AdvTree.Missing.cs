@@ -1,5 +1,5 @@
 // Stand-in members of DevComponents AdvTree (the DotNetBar tree control) that the template selection form's designer
-// (055 FormSimpleTemplateSelection.7.cs) sets: drag-and-drop and column options, held as given.
+// (055 FormSimpleTemplateSelection.InitializeComponent.cs) sets: drag-and-drop and column options, held as given.
 namespace DevComponents.AdvTree
 {
     public partial class AdvTree

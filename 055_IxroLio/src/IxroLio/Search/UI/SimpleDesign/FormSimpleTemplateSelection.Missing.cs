@@ -1,5 +1,5 @@
 // Not in the source: what the template selection form's pieces use and no file holds. The designer fields that its
-// InitializeComponent (FormSimpleTemplateSelection.7.cs) creates and no piece declares; the kind of a template tree node;
+// InitializeComponent (FormSimpleTemplateSelection.InitializeComponent.cs) creates and no piece declares; the kind of a template tree node;
 // and the form's state holder CtlPayoffResultPreview.UiComponents (the pieces name the form's controls under other names
 // too: those calls are pointed at the designer's fields). Only these members.
 using System;
