@@ -70,7 +70,7 @@ namespace IxroLio.Search.Engine {
         UserDefined,
 
         // Another version's members, read by the underlying list's Method/Closest value column
-        // (055 CtlUnderlyingList.3.cs); no member of this version does the same.
+        // (055 CtlUnderlyingList.CellEvents.cs); no member of this version does the same.
         None,
         Closest,
     }
