@@ -1,6 +1,6 @@
 // Members of CalcoloListe its callers use and the source does not hold: the elapsed-time step,
 // the two summary rows of the annual table and the number formats of the monthly table (the
-// yearly rows in CalcoloListe.2.cs write the same values with "n0").
+// yearly rows in CalcoloListe.AnnualAnalysis.cs write the same values with "n0").
 using System;
 using System.Collections.Generic;
 using System.Linq;
