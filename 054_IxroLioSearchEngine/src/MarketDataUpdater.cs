@@ -1,7 +1,7 @@
 // Not in the source: the per-symbol market data refresh that AutoBrief2 (AutoBrief2/AutoBrief2.cs) runs
 // for its index and each underlying before a brief. Only the members AutoBrief2 calls. SymbolDataCollector.cs (left
 // out) is its older twin with another member set; this class refreshes through the built Underlying/StrategyContext
-// calls the search engine uses (SearchEngine.6 SetUnderlying) and stores nothing itself.
+// calls the search engine uses (SearchEngine.UnderlyingSetup SetUnderlying) and stores nothing itself.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

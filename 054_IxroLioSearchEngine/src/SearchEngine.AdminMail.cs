@@ -13,7 +13,7 @@ using galdaLio.Underlyings;
 namespace IxroLio.Search.Engine
 {
     /// <summary>
-    /// Moved here from SearchEngine.22.cs: the admin e-mail report and block list, which call decoders and proxies no
+    /// Moved here from SearchEngine.ExpirySelections.cs: the admin e-mail report and block list, which call decoders and proxies no
     /// file holds (SearchOptionMoneyness.DecryptString, SearchResultFilter.DecryptString, ...) and nothing in the
     /// build calls.
     /// </summary>

@@ -18,7 +18,7 @@ using SymbolManagerConnector2;
 namespace IxroLio.Search.Engine
 {
     /// <summary>
-    /// Moved here from SearchEngine.7.cs: ClearCurrentStrategy, which nothing calls, clears a chart synchronizer that
+    /// Moved here from SearchEngine.StrategySetup.cs: ClearCurrentStrategy, which nothing calls, clears a chart synchronizer that
     /// StrategyContext does not have.
     /// </summary>
     public partial class SearchEngine : IDisposable

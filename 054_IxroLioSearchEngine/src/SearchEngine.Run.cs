@@ -11,7 +11,7 @@ using System.Threading;
 namespace IxroLio.Search.Engine
 {
     /// <summary>
-    /// The search entry points (moved here from SearchEngine.12.cs): they start RunUpdateAndSearch, RunSearch and
+    /// The search entry points (moved here from SearchEngine.ReferenceValues.cs): they start RunUpdateAndSearch, RunSearch and
     /// RunUpdateChains, which no file holds.
     /// </summary>
     public partial class SearchEngine : IDisposable

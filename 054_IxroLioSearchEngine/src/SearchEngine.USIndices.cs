@@ -28,7 +28,7 @@ using System.IO.Compression;
 namespace IxroLio.Search.Engine
 {
     /// <summary>
-    /// Moved here from SearchEngine.2.cs: another version of SaveChainToDB, which stores US index regression rows
+    /// Moved here from SearchEngine.FuturesPrices.cs: another version of SaveChainToDB, which stores US index regression rows
     /// (USStockIndex, OptionModelAdmin, MetricType: in no file) instead of the chain the search reads back.
     /// </summary>
     public partial class SearchEngine : IDisposable
