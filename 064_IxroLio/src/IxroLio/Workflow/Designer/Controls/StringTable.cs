@@ -1,6 +1,6 @@
 namespace IxroLio.Workflow.Designer.Controls
 {
-    // Written: the string table ctlStrategyQuickAlerts.6.cs reads the alert text's line-break
+    // Written: the string table ctlStrategyQuickAlerts.OptionAlerts.cs reads the alert text's line-break
     // replacement from. Its table is not in the source, so the text is empty.
     internal static class StringTable
     {
