@@ -135,7 +135,7 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
     /// if their source row picks a security or an indicator, since other sources have nothing to
     /// choose there.
     /// Indicator is another version's name; here, by what it does, it is the workflow item source: the
-    /// only other one whose combo holds items (StrategyAlertEditor.2.cs). In StrategyAlertEditor.4.cs
+    /// only other one whose combo holds items (StrategyAlertEditor.Operand2Selection.cs). In StrategyAlertEditor.StrategyInputs.cs
     /// the same name heads the typed value's case.
     /// </summary>
     private void SetReadOnly(bool locked)
