@@ -1,5 +1,5 @@
 // Helpers the generated protobuf classes call through (src/protobuf/DeltaNeutralContractProto.cs,
-// Order.9.cs), written from those calls: each does what its call site needs with the Google.Protobuf
+// Order.MergeFrom.cs), written from those calls: each does what its call site needs with the Google.Protobuf
 // runtime; the trailing char/int arguments carry nothing.
 using Google.Protobuf;
 

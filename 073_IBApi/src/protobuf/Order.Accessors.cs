@@ -13,7 +13,7 @@ namespace IBApi.protobuf {
   public sealed partial class Order : pb::IMessage<Order>
       , pb::IBufferMessage
   {
-    // Presence bits of the fields Order.3.cs exposes (bits 16 to 30).
+    // Presence bits of the fields Order.VolatilityAndScale.cs exposes (bits 16 to 30).
     private int HasBits32;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
