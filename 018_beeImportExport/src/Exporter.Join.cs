@@ -1,6 +1,6 @@
 // The members of the Exporter form that its pieces use and no file holds, written from their callers: the
 // pieces name one control or field under several names (the InitializeComponent names, the accessors of
-// Exporter.3.Designer.cs, the fields of Exporter.Designer.cs and the obfuscated names); each name here leads to
+// Exporter.ControlAccessors.Designer.cs, the fields of Exporter.Designer.cs and the obfuscated names); each name here leads to
 // the one store.
 using System;
 using System.Collections.Generic;
