@@ -2,7 +2,7 @@ namespace PortfolioCharts
 {
     // The wrappers GridAccessor and ctlPortfolio.FormsControl call on
     // PortfolioTabView and no file holds: the grid switch stands where designers set MultiSelect (between GroupByRow and
-    // ReadOnly, as 006's ctlBook2.10); the comparison's first element. ႳႥႭ is a decoder-key type PortfolioTabView's
+    // ReadOnly, as 006's ctlBook2.InitializeComponent); the comparison's first element. ႳႥႭ is a decoder-key type PortfolioTabView's
     // designer takes (it carries nothing). The trailing keys are obfuscation.
     internal sealed partial class PortfolioTabView
     {

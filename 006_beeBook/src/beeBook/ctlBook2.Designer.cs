@@ -1,4 +1,4 @@
-// The designer fields of ctlBook2 (InitializeComponent in ctlBook2.10.cs): the declarations were not in the source;
+// The designer fields of ctlBook2 (InitializeComponent in ctlBook2.InitializeComponent.cs): the declarations were not in the source;
 // written from the controls InitializeComponent creates and the names its other pieces read.
 namespace beeBook
 {
