@@ -117,7 +117,7 @@ namespace App.Ribbon
 {
     internal partial class SuperGridView
     {
-        // as its twin AssemblyResolver.BeginInvokeOnControl (006_beeBook/src/beeBook/ButtonStyle.8.cs)
+        // as its twin AssemblyResolver.BeginInvokeOnControl (006_beeBook/src/beeBook/ButtonStyle.TabItems.cs)
         internal static IAsyncResult BeginInvokeOnControl<T0, T1>(T1 control, T0 method, int dummy1, int dummy2) where T0 : Delegate where T1 : Control
         {
             // Queues the delegate on the control's UI thread and returns at once. The
