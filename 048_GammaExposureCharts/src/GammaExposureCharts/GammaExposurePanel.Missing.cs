@@ -14,19 +14,19 @@ namespace GammaExposureCharts
     internal sealed partial class GammaExposurePanel
     {
         // Called after a new strategy is taken (with m_fullRedrawRequired raised) and by the view when it re-applies its
-        // charts: the sibling tab's strategy step ends the same way (GammaExposureChartControl.3.cs, InvalidateCanvas).
+        // charts: the sibling tab's strategy step ends the same way (GammaExposureChartControl.Plotting.cs, InvalidateCanvas).
         public void ApplyStrategy()
         {
             FastRedraw();
         }
 
-        // As the sibling tab's RefreshChart (GammaExposureChartControl.5.cs).
+        // As the sibling tab's RefreshChart (GammaExposureChartControl.Refresh.cs).
         public void RefreshChart()
         {
             SyntheticGexEstimator.RefreshChart(data.ExposureChart, '\0', 0);
         }
 
-        // As the sibling tab's SaveChartImage (GammaExposureChartControl.4.cs), on this panel's chart.
+        // As the sibling tab's SaveChartImage (GammaExposureChartControl.ChartEvents.cs), on this panel's chart.
         public void SaveChartImage()
         {
             var now = DateTime.Now;

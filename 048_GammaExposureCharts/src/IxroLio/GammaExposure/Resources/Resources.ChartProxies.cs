@@ -58,7 +58,7 @@ namespace IxroLio.GammaExposure.Resources
     internal static partial class CtlTradingClassExpiry
     {
         // The slider takes the Metro theme's colours, as every plain slider set-up of these charts does it
-        // (GammaExposurePanel.3, GammaExposureChartControl.2: UIStyler.SetMetroStyle).
+        // (GammaExposurePanel.3, GammaExposureChartControl.Constructor: UIStyler.SetMetroStyle).
         internal static void ApplyMetroStyle<T0>(T0 slider, int key1, char key2) where T0 : NRangeSlider
         {
             if (slider is NHRangeSlider horizontal)
@@ -166,7 +166,7 @@ namespace IxroLio.GammaExposure.Resources
         internal static void InitializeResolver() { }
 
         // Key-switched: its callers read two flags of the control before invoking on it; the expiries chart's twin
-        // (GammaExposureChartControl.3.cs ApplyStrategyState) reads IsDisposed, then Disposing.
+        // (GammaExposureChartControl.Plotting.cs ApplyStrategyState) reads IsDisposed, then Disposing.
         internal static bool ReadControlFlag<T0>(T0 control, char key1, int key2) where T0 : Control
         {
             switch ((key1 ^ key2) - 67)
