@@ -61,7 +61,7 @@ namespace GammaExposureCharts
         }
 
         // The slider's range is the visible span of point indices (GetPriceRange reads it so): the X axis shows it, as
-        // the sibling chart's slider handler sets it (GammaExposureChartControl2.6; a bound at the slider's end stays
+        // the sibling chart's slider handler sets it (GammaExposureChartControl2.RangeSelection; a bound at the slider's end stays
         // automatic, as in its MoveRange), and the axes are fitted again to the visible points (ApplyAxisSettings).
         private void OnRangeSliderChanged(object sender, RangeSliderEventArgs e)
         {

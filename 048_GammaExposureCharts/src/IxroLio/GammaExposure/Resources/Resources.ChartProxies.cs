@@ -21,7 +21,7 @@ namespace IxroLio.GammaExposure.Resources
 
         internal static LegendItemsCollection GetLegendItems(CustomizeLegendEventArgs args, char key1, int key2) { return args.LegendItems; }
 
-        // Key-switched, as its callers show (GammaExposureChartControl2.3's legend builder reads five colours of a series,
+        // Key-switched, as its callers show (GammaExposureChartControl2.StrategyLoading's legend builder reads five colours of a series,
         // selectors (key1 ^ key2) 40 to 44): 44 the marker border colour (it is set as the legend item's MarkerBorderColor),
         // 43 the colour (rebuilt channel by channel into the item's colour, applied last). 40, 41 and 42 are not pinned and
         // give no colour.
@@ -109,7 +109,7 @@ namespace IxroLio.GammaExposure.Resources
     {
         internal static int AddDataPoint<T0>(T0 points, double xValue, double yValue, char key1, int key2) where T0 : DataPointCollection { return points.AddXY(xValue, yValue); }
 
-        // Key-switched, as its callers show (GammaExposureChartControl2.3 sets four colours of a legend item in a row,
+        // Key-switched, as its callers show (GammaExposureChartControl2.StrategyLoading sets four colours of a legend item in a row,
         // selectors (key1 ^ key2) 126 to 129): 129 the item's colour (the series' colour rebuilt channel by channel). 126,
         // 127 and 128 are not pinned and set nothing.
         internal static void ApplyLegendItemColors(LegendItem item, Color color, char key1, int key2)
@@ -125,7 +125,7 @@ namespace IxroLio.GammaExposure.Resources
         internal static ChartAreaCollection GetChartAreas<T0>(T0 chart, int key1, int key2) where T0 : Chart { return chart.ChartAreas; }
 
         // Key-switched (the left-out GammaExposurePanel's calls pass selectors (key1 ^ key2) 26 to 29): 28 is the X axis, the
-        // strikes' axis a mouse position is turned into a strike on (GammaExposureChartControl2.7). The others are not pinned
+        // strikes' axis a mouse position is turned into a strike on (GammaExposureChartControl2.Painting). The others are not pinned
         // and give no axis.
         // Key-switched: (key1 ^ key2) 28 the X axis (the strikes chart); 26, 27, 28 and 29 are the Y, secondary Y, X and
         // secondary X axes of the history panel's designer (GammaExposurePanel.9.cs), which sets them in the designer's

@@ -88,7 +88,7 @@ namespace IxroLio.GammaExposure.Classes
 
         internal static int GetBarSerieCount<T0>(T0 serie, int key1, int key2) where T0 : BarSerieInterface { return serie.Count; }
 
-        // The strikes chart calls the same helper in plain form with the same arguments (GammaExposureChartControl2.6.cs).
+        // The strikes chart calls the same helper in plain form with the same arguments (GammaExposureChartControl2.RangeSelection.cs).
         internal static void ApplyAutoYScale<T0>(T0 chart, int areaIndex, bool cursorAxis, AxisType axisType, bool forceNewImageOnly, double margin, bool autoExpandYAxes, int key1, int key2) where T0 : Chart
         {
             beeUI.UIExtensions.AutoRecalculateYScale(chart, areaIndex, cursorAxis, axisType, forceNewImageOnly, margin, autoExpandYAxes);
