@@ -6,8 +6,8 @@ using galdaLio.Strategies;
 
 namespace GammaExposureCharts
 {
-    // pieces of GammaExposurePanel.11.cs and .10.cs: the proxies the gamma exposure calculator and charts call (ColorWithAlpha and
-    // ApplyMathOperation stand in GammaExposurePanel.10.cs)
+    // pieces of GammaExposurePanel.StyleProxies.cs and .EventHandlers.cs: the proxies the gamma exposure calculator and charts call (ColorWithAlpha and
+    // ApplyMathOperation stand in GammaExposurePanel.EventHandlers.cs)
     internal sealed partial class GammaExposurePanel
     {
         [SecuritySafeCritical]

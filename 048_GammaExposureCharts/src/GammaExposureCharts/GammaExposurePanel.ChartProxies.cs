@@ -1,5 +1,5 @@
 // In no file of the source: the strikes chart (GammaExposureChartControl2) calls ChangeTimer; it does what its name and arguments say.
-// The panel's other chart proxies stand in GammaExposurePanel.10.cs.
+// The panel's other chart proxies stand in GammaExposurePanel.EventHandlers.cs.
 namespace GammaExposureCharts
 {
     internal sealed partial class GammaExposurePanel

@@ -1,8 +1,8 @@
 // In no file of the source: the history panel's chart mode and legend targets.
 namespace GammaExposureCharts
 {
-    // The values are pinned by the panel's menu items: each item's Tag (GammaExposurePanel.3.cs) matches the mode that
-    // item is checked for (GammaExposurePanel.8.cs).
+    // The values are pinned by the panel's menu items: each item's Tag (GammaExposurePanel.Lifetime.cs) matches the mode that
+    // item is checked for (GammaExposurePanel.Painting.cs).
     internal enum PanelState
     {
         Bars = 0,
@@ -11,9 +11,9 @@ namespace GammaExposureCharts
         Area = 3
     }
 
-    // The tags of the panel's two summary legend items (GammaExposurePanel.2.cs): a click on the default one toggles
+    // The tags of the panel's two summary legend items (GammaExposurePanel.Legend.cs): a click on the default one toggles
     // IsLegendVisible, which colours the positive item's text; any other toggles IsAxisVisible, the negative item's
-    // (GammaExposurePanel.7.cs).
+    // (GammaExposurePanel.MouseHandlers.cs).
     internal enum LegendTarget
     {
         PositiveGamma = 0,

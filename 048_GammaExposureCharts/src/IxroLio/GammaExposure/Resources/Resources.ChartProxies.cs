@@ -58,7 +58,7 @@ namespace IxroLio.GammaExposure.Resources
     internal static partial class CtlTradingClassExpiry
     {
         // The slider takes the Metro theme's colours, as every plain slider set-up of these charts does it
-        // (GammaExposurePanel.3, GammaExposureChartControl.Constructor: UIStyler.SetMetroStyle).
+        // (GammaExposurePanel.Lifetime, GammaExposureChartControl.Constructor: UIStyler.SetMetroStyle).
         internal static void ApplyMetroStyle<T0>(T0 slider, int key1, char key2) where T0 : NRangeSlider
         {
             if (slider is NHRangeSlider horizontal)
@@ -128,8 +128,8 @@ namespace IxroLio.GammaExposure.Resources
         // strikes' axis a mouse position is turned into a strike on (GammaExposureChartControl2.Painting). The others are not pinned
         // and give no axis.
         // Key-switched: (key1 ^ key2) 28 the X axis (the strikes chart); 26, 27, 28 and 29 are the Y, secondary Y, X and
-        // secondary X axes of the history panel's designer (GammaExposurePanel.9.cs), which sets them in the designer's
-        // order X, X2, Y, Y2, and whose axis settings (GammaExposurePanel.5.cs) set 26's range from series 1 (the primary
+        // secondary X axes of the history panel's designer (GammaExposurePanel.InitializeComponent.cs), which sets them in the designer's
+        // order X, X2, Y, Y2, and whose axis settings (GammaExposurePanel.Axes.cs) set 26's range from series 1 (the primary
         // axis) and 27's minimum beside a plain AxisY2.Maximum.
         internal static Axis GetChartAxis<T0>(T0 area, char key1, int key2) where T0 : ChartArea
         {

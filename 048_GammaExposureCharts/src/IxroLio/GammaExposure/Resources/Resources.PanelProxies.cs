@@ -1,4 +1,4 @@
-// The proxies the history panel (GammaExposurePanel: its designer GammaExposurePanel.9.cs and pieces .4, .5, .10) calls
+// The proxies the history panel (GammaExposurePanel: its designer GammaExposurePanel.InitializeComponent.cs and pieces .DataPoints, .Axes, .EventHandlers) calls
 // and no file holds: each does what its name and arguments say; the trailing char/int arguments are obfuscation and are
 // ignored, except where a member says it is key-switched (selector key1 ^ key2). Where a designer call is key-switched,
 // the key is pinned by the designer's property order (alphabetical) and by the same designer's plain lines for a twin
@@ -82,8 +82,8 @@ namespace IxroLio.GammaExposure.Classes
 {
     public partial class GammaExposureData
     {
-        // The history panel reads the underlying's history before it draws (GammaExposurePanel.3.cs checks
-        // HistoricalData, then .4.cs fills the price series from this).
+        // The history panel reads the underlying's history before it draws (GammaExposurePanel.Lifetime.cs checks
+        // HistoricalData, then .DataPoints.cs fills the price series from this).
         internal static BarSerie GetBarSerie<T0>(T0 underlying, int key1, int key2) where T0 : Underlying { return underlying.HistoricalData; }
 
         internal static int GetBarSerieCount<T0>(T0 serie, int key1, int key2) where T0 : BarSerieInterface { return serie.Count; }
@@ -105,7 +105,7 @@ namespace IxroLio.GammaExposure.Classes
         internal static void SetItemAlignment<T0>(T0 style, StringAlignment alignment, int key1, int key2) where T0 : ItemStyle { style.Alignment = alignment; }
     }
 
-    // Key-switched steps of the exposure chart's designer (GammaExposurePanel.9), read against the sibling chart panels'
+    // Key-switched steps of the exposure chart's designer (GammaExposurePanel.InitializeComponent), read against the sibling chart panels'
     // designers, which set the same things in the same order in plain lines (051's OpenInterestPanel and
     // OpenInterestChartPanel, 061's chart parts).
     public partial class GammaExposureData
@@ -164,8 +164,8 @@ namespace GammaExposureCharts
     internal sealed partial class GammaExposureCalculator
     {
         // Key-switched: 32 the interval offset (the cursor line is hidden with a negative infinite offset under this key,
-        // GammaExposurePanel.8.cs, as InitializeStripLine hides it in plain code, .7.cs, and then follows the cursor
-        // value). 33 (AddStripLine's second argument, .10.cs, which nothing calls) is not pinned and does nothing.
+        // GammaExposurePanel.Painting.cs, as InitializeStripLine hides it in plain code, .MouseHandlers.cs, and then follows the cursor
+        // value). 33 (AddStripLine's second argument, .EventHandlers.cs, which nothing calls) is not pinned and does nothing.
         internal static void ConfigureStripLine(StripLine stripLine, double value, int key1, int key2)
         {
             switch (key1 ^ key2)
