@@ -5,7 +5,7 @@ using System;
 
 namespace IxroLio.GammaExposure.Views;
 
-// piece of CtlViewGammaExposure.7.cs: the chain proxies the gamma exposure calculator calls
+// piece of CtlViewGammaExposure.DataProxies.cs: the chain proxies the gamma exposure calculator calls
 public partial class CtlViewGammaExposure
 {
     internal static double ReadDoubleValue<T0>(T0 value, int key1, char key2)

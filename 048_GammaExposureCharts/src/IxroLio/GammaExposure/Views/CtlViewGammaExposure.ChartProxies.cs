@@ -1,5 +1,5 @@
 // In no file of the source: the strikes chart (GammaExposureChartControl2) calls InvokeEventHandler; it does what its name and arguments say.
-// The view's spline proxies stand in CtlViewGammaExposure.6.cs.
+// The view's spline proxies stand in CtlViewGammaExposure.LayoutProxies.cs.
 using System;
 
 namespace IxroLio.GammaExposure.Views

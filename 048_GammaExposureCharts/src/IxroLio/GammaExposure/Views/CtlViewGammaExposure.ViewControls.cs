@@ -17,7 +17,7 @@ using ResourceExpiry = IxroLio.GammaExposure.Resources.CtlTradingClassExpiry;
 
 namespace IxroLio.GammaExposure.Views
 {
-    // piece of CtlViewGammaExposure.8.cs: the controls of the gamma exposure charts
+    // piece of CtlViewGammaExposure.Nested.cs: the controls of the gamma exposure charts
     public partial class CtlViewGammaExposure
     {
         internal sealed class ViewControls
