@@ -1,5 +1,5 @@
 // The alert editor (frmEditor opens it for *.trd files of the conditions folder): not in the source,
-// written from its calls in frmEditor.5/.6 and the IEditor contract, in the way ctlEditorFunction edits
+// written from its calls in frmEditor.ScriptFiles/.OpenEditors and the IEditor contract, in the way ctlEditorFunction edits
 // a user function. It holds one AlertScript, whose condition is the text of its script editor.
 // The proxy wrappers the obfuscated files call on it are in ctlEditorAlert.Wrappers.cs.
 using System;

@@ -1,4 +1,4 @@
-// The script import of frmEditor, moved here from frmEditor.7.cs unchanged: it opens the beeImportExport
+// The script import of frmEditor, moved here from frmEditor.EditHandlers.cs unchanged: it opens the beeImportExport
 // Importer form, which 018 does not hold (its Importer class is the decoder holder), so it stays out of the build.
 using DevComponents.DotNetBar;
 using IndicatorSerialization;
