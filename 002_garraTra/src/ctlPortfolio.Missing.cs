@@ -10,7 +10,7 @@ namespace garraTra
 {
     public partial class ctlPortfolio
     {
-        // Designer fields that InitializeComponent (ctlPortfolio.9.cs) sets and the other pieces do not declare.
+        // Designer fields that InitializeComponent (ctlPortfolio.InitializeComponent.cs) sets and the other pieces do not declare.
         private ContextMenuStrip contextMenu;
         private ToolStripMenuItem removeGroupingMenuItem;
         private DevComponents.DotNetBar.Controls.ComboBoxEx portfolioComboBox;

@@ -5,7 +5,7 @@ namespace PortfolioCharts
 
     // Wrappers GridPartControl, PayoffAnalysisControl.Construction, SimulationAnalysisView and
     // the report (ixrolio.portfolio_decompiled) call on ChartHelper, which no file holds. The grid flags follow the designer order
-    // the calls keep (002's ctlPortfolio.9: ReadOnly before RowHeaderIndexOffset, ShowTreeButtons after ShowRowGridIndex); the
+    // the calls keep (002's ctlPortfolio.InitializeComponent: ReadOnly before RowHeaderIndexOffset, ShowTreeButtons after ShowRowGridIndex); the
     // controls' call after InitializeComponent is their twins' CreateControl (PayoffChartControl, AnalysisChartControl).
     internal static partial class ChartHelper
     {

@@ -2,7 +2,7 @@
 // WhatIfPlannerPanel, ctlQuickComparison) call and no file holds. Each does what its name, its arguments and the
 // call site say; the trailing key arguments are obfuscation (a key-switched one names the keys its sites pin).
 // The designer setters follow the order of the same grid set-up written plainly elsewhere in the tree
-// (002 ctlPortfolio.9: ColumnHeader.RowHeight 40, DefaultRowHeight 24, RowHeaderIndexOffset 1, RowHeaderWidth 40,
+// (002 ctlPortfolio.InitializeComponent: ColumnHeader.RowHeight 40, DefaultRowHeight 24, RowHeaderIndexOffset 1, RowHeaderWidth 40,
 // ShowRowDirtyMarker false, VirtualRowHeight 24).
 using System;
 using System.Drawing;

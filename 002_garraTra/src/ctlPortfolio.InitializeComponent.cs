@@ -118,7 +118,7 @@ namespace garraTra
             this.removeColumnMenuItem.Name = "ႷႤ.Ⴓ";
             resources.ApplyResources(this.removeColumnMenuItem, "ႷႤ.Ⴓ");
             // The three items after the book entry are the column chooser, load layout and save layout, wired to the
-            // handlers of ctlPortfolio.8.cs in the order they stand there (as 053's PortfolioPartControl menu). Five
+            // handlers of ctlPortfolio.MenuHandlers.cs in the order they stand there (as 053's PortfolioPartControl menu). Five
             // other wirings of this designer are repointed the same way to the handlers the class's pieces hold
             // (superGridControl_ColumnMoved to .6.cs's OnColumnChanged, contextMenu_Opening and sortMenuItem_Click to
             // .8.cs's UpdateMenuState and ApplySelectionList, the two combo boxes' handlers to .7.cs's
