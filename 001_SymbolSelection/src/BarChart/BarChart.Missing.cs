@@ -1,5 +1,5 @@
 // Members the BarChart feed calls and the tree does not hold, written from their callers: the history request
-// (BarChart.5.cs), the worker pool (BarChart.7.cs) and the edited-symbols file (BarChart.7.cs).
+// (BarChart.History.cs), the worker pool (BarChart.MultiLeg.cs) and the edited-symbols file (BarChart.MultiLeg.cs).
 using System;
 using DataFeed;
 using System.Collections.Generic;
@@ -29,7 +29,7 @@ namespace BarChart
         }
     }
 
-    // Bars kept in a local file per symbol (BarChart.6.cs GetHistoryAsync): <AppData>/BarChart/<currency>/<symbol>.csv,
+    // Bars kept in a local file per symbol (BarChart.AsyncHistory.cs GetHistoryAsync): <AppData>/BarChart/<currency>/<symbol>.csv,
     // one bar a line: date,open,high,low,close,volume (invariant culture). No file gives null.
     internal static class BarChartManager
     {

@@ -1,4 +1,4 @@
-// The BarChart feed's fixed texts and file locations, written from their callers (BarChart.7.cs): the class is
+// The BarChart feed's fixed texts and file locations, written from their callers (BarChart.MultiLeg.cs): the class is
 // not in the tree.
 using System;
 using System.IO;

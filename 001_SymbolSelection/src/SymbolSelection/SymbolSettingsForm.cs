@@ -1,4 +1,4 @@
-// The dialog the BarChart feed opens to edit one symbol (BarChart.3.cs EditSymbol): it hosts the symbol settings
+// The dialog the BarChart feed opens to edit one symbol (BarChart.Subscriptions.cs EditSymbol): it hosts the symbol settings
 // panel; OK copies the panel's new selection into the edited one. The class is not in the tree.
 using System;
 using System.Windows.Forms;
