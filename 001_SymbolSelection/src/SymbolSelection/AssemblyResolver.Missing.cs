@@ -1,5 +1,5 @@
 // Members of AssemblyResolver that the symbol grid and the BarChart feed call and the tree does not hold: the flag
-// and handler that AttachResourceResolver (AssemblyResolver.3.cs) wires (the flag stands in AssemblyResolver.cs,
+// and handler that AttachResourceResolver (AssemblyResolver.ResolverSetup.cs) wires (the flag stands in AssemblyResolver.cs,
 // another version's window, left out), the price check in its key-less call form, and the timer proxy.
 using System;
 using System.Reflection;
