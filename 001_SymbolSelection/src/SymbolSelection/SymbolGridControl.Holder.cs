@@ -1,4 +1,4 @@
-// The symbol grid's controls and state that SymbolGridControl's designer (SymbolGridControl.5.cs) and code keep in
+// The symbol grid's controls and state that SymbolGridControl's designer (SymbolGridControl.InitializeComponent.cs) and code keep in
 // the BarChart ChartLayout holder; the holder in BarChart.Designer.cs names another version's controls.
 namespace BarChart.Resources
 {
