@@ -26,14 +26,14 @@ namespace velroLio
         internal static string DecodeString(int id, char key1, int key2) { return ""; }
         internal static bool AreSymbolSelectionsDifferent<T0, T1>(T0 a, T1 b, int key1, int key2) where T0 : class where T1 : class { return !Equals(a, b); }
         internal static double CeilingValue(double value, int key1, int key2) { return Math.Ceiling(value); }
-        // Stops the chart's history request, as the chart's own reset does (TPOChart.2.cs: HistoryContextManager.Stop).
+        // Stops the chart's history request, as the chart's own reset does (TPOChart.Setup.cs: HistoryContextManager.Stop).
         internal static void StopHistory(Guid sessionId, char key1, int key2) { HistoryContextManager.Stop(sessionId); }
         internal static RectangleF ႭႰ(Graphics g, int key1, int key2) { return g.VisibleClipBounds; }
     }
 
     public partial class Quadrant
     {
-        // The price range slider's style after its palette is detached (TPOChart.2.cs): no call pins which, so it does nothing.
+        // The price range slider's style after its palette is detached (TPOChart.Setup.cs): no call pins which, so it does nothing.
         internal static void ApplyMetroStyle(Control control, int key1, int key2) { }
         internal static Color PickStyleColor(int key1, int key2) { return Color.Empty; }
         internal static byte[] ReadByteArray<T0>(T0 reader, int count, int key1, char key2) where T0 : BinaryReader { return reader.ReadBytes(count); }
@@ -87,7 +87,7 @@ namespace velroLio
     public partial class TPOPointInfo
     {
         internal static bool ReadFlag(BinaryReader br, int key1, int key2) { return br.ReadBoolean(); }
-        // The chart stops a running history request only (as its reset does, TPOChart.2.cs: sessionId != Guid.Empty).
+        // The chart stops a running history request only (as its reset does, TPOChart.Setup.cs: sessionId != Guid.Empty).
         internal static bool AreGuidsDifferent(Guid a, Guid b, int key1, int key2) { return a != b; }
         internal static Control ControlFromHandle(IntPtr handle, int key1, char key2) { return Control.FromHandle(handle); }
         internal static Color PickColor(char key1, char key2) { return Color.Empty; }
