@@ -1,5 +1,5 @@
 // Not in the source: the program's current data feed, which the gamma scalping panel's underlying picker
-// (GammaScalpingPanel.4.cs) reads as DataProvider.DataFeed; no file holds the class. It is 038's default feed.
+// (GammaScalpingPanel.UnderlyingGrid.cs) reads as DataProvider.DataFeed; no file holds the class. It is 038's default feed.
 namespace GammaScalpingControls
 {
     internal static class DataProvider

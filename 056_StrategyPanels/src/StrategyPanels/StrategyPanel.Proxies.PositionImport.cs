@@ -3,7 +3,7 @@
 // holds, in the classes the calls name, each as the plain twin line of the same step: the position import as
 // PositionImportControl.9 (CreateOption, FilledDateTime, UnderlyingNetPrice, CalculateVolatility, RiskFreeRate,
 // UnderlyingFuture.CreateFuture, AddSecurity), the pending trades counted beside the trades as PositionImportControl.3, the symbol's
-// Identifier as StrategyPanel.PositionImport, the crosshair flag as 049's GammaScalpingPanel.10, the
+// Identifier as StrategyPanel.PositionImport, the crosshair flag as 049's GammaScalpingPanel.StyleProxies, the
 // exposure curve's point as 027's WhatIfPlanElement.Wrappers (GetPoint), the volatility input's
 // designer steps as VolatilityPromptForm's (AutoSetIncrement, ButtonFreeText.Shortcut), the control height as
 // BasketWarningForm's; the rest as their names and arguments say (exception message and extended message, format,

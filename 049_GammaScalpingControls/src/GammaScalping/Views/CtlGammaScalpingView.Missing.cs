@@ -12,10 +12,10 @@ namespace IxroLio.GammaScalping.Views
     // The gamma scalping part's main view, in no file: 049's FuturesPartControl pieces name it (as a holder of
     // Proxies) and 056's ctlStrategy hosts it on its summary tab. from ctlStrategy's calls only: it
     // hands its strategy on, keeps the crosshair, zoom and image actions of its payoff charts, and raises the two
-    // events the strategy panel listens to. Its content follows the part's own wrappers (GammaScalpingPanel.7 and
-    // .10: a ctlChartsCompound whose payoff shows gamma scalping) and its sibling, the hedging view: the settings
+    // events the strategy panel listens to. Its content follows the part's own wrappers (GammaScalpingPanel.ResourceProxies and
+    // .StyleProxies: a ctlChartsCompound whose payoff shows gamma scalping) and its sibling, the hedging view: the settings
     // and status panel above, the charts below. Its legs grid, 057's CtlStrategyDataCompound (the StrategyDataView
-    // of its field holder, GammaScalpingPanel.11's StrategyLayoutControls), stands between them: the two events are
+    // of its field holder, GammaScalpingPanel.CalculationHelpers's StrategyLayoutControls), stands between them: the two events are
     // that grid's, handed on as ctlStrategy's other strategy panels hand on the same pair from it.
     public partial class CtlGammaScalpingView : AbstractPartControl
     {
