@@ -78,7 +78,7 @@ namespace BarChart
             internal void NotifyImpliedVolatility()
             {
                 global::SymbolSelection.SymbolSettingsControl.WaitForTask(global::BarChart.Resources.BarChart.DelayTask(50, 187, 234), 40, 84);
-                onComplete?.Invoke(Chart, id, false, global::SymbolSelection.LoginSettingsPanel.DecodeString(604231132, 6, 0L, 7L), (Dictionary<DateTime, double>)null);
+                onComplete?.Invoke(Chart, id, false, global::SymbolSelection.LoginSettingsPanel.DecodeString(604231132, 6, 0L, 7L), null);
             }
         }
 
@@ -191,7 +191,7 @@ namespace BarChart
                 }
                 // Unlike the symbol list, this passes a null dictionary, so handlers must test for
                 // null.
-                handler.Invoke(Chart, Guid.Empty, (ConcurrentDictionary<DataFeed.SymbolSelection, DataFeed.OpenPosition>)null);
+                handler.Invoke(Chart, Guid.Empty, null);
             }
         }
 

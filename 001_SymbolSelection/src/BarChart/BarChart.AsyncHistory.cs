@@ -113,8 +113,8 @@ namespace BarChart
 			{
 				// The Kind is cleared first because TimeZoneInfo.ConvertTime throws when a date's
 				// Kind disagrees with the given source zone.
-				DateTime dateTime = DateTime.SpecifyKind(((BarInterface)result).Date, DateTimeKind.Unspecified);
-				((BarInterface)result).Date = TimeZoneInfo.ConvertTime(dateTime, tz, TimeZoneInfo.Utc);
+				DateTime dateTime = DateTime.SpecifyKind(result.Date, DateTimeKind.Unspecified);
+				result.Date = TimeZoneInfo.ConvertTime(dateTime, tz, TimeZoneInfo.Utc);
 			}
 
 			// With no start time, only the newest BarsCount bars are kept. For example, 500
@@ -145,7 +145,7 @@ namespace BarChart
 				// When a start time is given, BarsCount is not applied and every bar from that
 				// time on is kept.
 				foreach (Bar bar in Result)
-					if (((BarInterface)bar).Date >= minIntradayTime)
+					if (bar.Date >= minIntradayTime)
 						finalResult.Add(bar);
 
 				Result = finalResult;
@@ -155,8 +155,8 @@ namespace BarChart
 			// one zone.
 			foreach (Bar bar in Result)
 			{
-				DateTime dateTime = DateTime.SpecifyKind(((BarInterface)bar).Date, DateTimeKind.Unspecified);
-				((BarInterface)bar).Date = TimeZoneInfo.ConvertTime(dateTime, TimeZoneInfo.Utc, TimeZoneInfo.Local);
+				DateTime dateTime = DateTime.SpecifyKind(bar.Date, DateTimeKind.Unspecified);
+				bar.Date = TimeZoneInfo.ConvertTime(dateTime, TimeZoneInfo.Utc, TimeZoneInfo.Local);
 			}
 
 			return Result;

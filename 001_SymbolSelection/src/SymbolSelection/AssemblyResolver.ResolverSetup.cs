@@ -131,9 +131,9 @@ namespace SymbolSelection
             // The casts make the comparison use the SymbolSelection operators; on unconstrained
             // generics == would compare references.
             if (key == 0)
-                return (DataFeed.SymbolSelection)first != (DataFeed.SymbolSelection)second;
+                return first != second;
             if (key == 1)
-                return (DataFeed.SymbolSelection)first == (DataFeed.SymbolSelection)second;
+                return first == second;
             return false;
         }
 

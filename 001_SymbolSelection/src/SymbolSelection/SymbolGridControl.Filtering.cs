@@ -32,7 +32,7 @@ namespace SymbolSelection
             // used for the filter. This makes the text comparison independent of the user's
             // decimal separator.
             string valueText = number.ToString(LoginSettingsPanel.DecodeString(604231629, 6, 11L, 3L),
-                (IFormatProvider)SymbolSettingsControl.GetInvariantCulture(809, 882));
+                SymbolSettingsControl.GetInvariantCulture(809, 882));
             string filterText = filter.ToString(LoginSettingsPanel.DecodeString(604231624, 3, 13L, 7L),
                 CultureInfo.InvariantCulture);
             return ContainsIgnoreCase(valueText, filterText);

@@ -131,7 +131,7 @@ namespace SymbolSelection
 			this.chartHost.SymbolGrid.GetCellStyle += GridDelegates.Instance.OnGetCellStyle;
 			this.chartHost.SymbolGrid.RowDoubleClick += new EventHandler<GridRowDoubleClickEventArgs>(this.OnGridRowDoubleClick);
 			this.chartHost.SymbolGrid.Scroll += new EventHandler<GridScrollEventArgs>(this.HandleGridScroll);
-			((Control)this.chartHost.SymbolGrid).KeyUp += new KeyEventHandler(this.HandleKeyDown);
+			this.chartHost.SymbolGrid.KeyUp += new KeyEventHandler(this.HandleKeyDown);
 			// Created with due time and period of -1, so the timer is idle until something calls
 			// Change on it. Its callback runs on a thread-pool thread, not the UI thread.
 			System.Threading.Timer resizeTimer = new System.Threading.Timer(new TimerCallback(this.AutoSizeGridColumns), null, -1, -1);

@@ -76,7 +76,7 @@ namespace SymbolSelection
 
         internal static string GetStringCellValue<T0, T1, T2>(T1 grid, T2 row, UnderlyingGrid.SecuritiesColumns column, char keyA, int keyB) where T1 : beeSuperGrid where T2 : GridRow
         {
-            GridColumn col = grid.GetColumnByID((object)column, row.GridPanel);
+            GridColumn col = grid.GetColumnByID(column, row.GridPanel);
             return col == null ? null : row.Cells[col.ColumnIndex].Value?.ToString();
         }
 
