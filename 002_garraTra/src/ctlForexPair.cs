@@ -64,18 +64,18 @@ namespace garraTra
             this.bidDirectionPicture.Image = this.trendImages.Images["arrow_right.ico"];
             // Feed_OnNewQuote compares incoming ticks against Tag. The handler is attached to the
             // whole feed, so ticks for other symbols arrive too and must be filtered out here.
-            this.Tag = (object)SymbolSelection;
+            this.Tag = SymbolSelection;
             // If no feed with this name is found, or it is not an IDataFeed, the tile stays on its
             // designer values and never updates.
             object/*IDataFeed*/ dataFeed = DataFeed.AvailableDataFeeds.GetByName(SymbolSelection.DataFeed);
             if (dataFeed is DataFeed.IDataFeed)
             {
                 (dataFeed as DataFeed.IDataFeed).OnNewQuote += Feed_OnNewQuote;
-                (dataFeed as DataFeed.IDataFeed).Subscribe(SymbolSelection, true, true, (DataFeed.OnSubscriptionCompletedDelegate)null);
+                (dataFeed as DataFeed.IDataFeed).Subscribe(SymbolSelection, true, true, null);
             }
             // Dispose relies on pair to unsubscribe, so pair must stay the selection that was
             // subscribed.
-            this.pair = SymbolSelection as DataFeed.SymbolSelection;
+            this.pair = SymbolSelection;
         }
 
         public void Dispose()
@@ -90,7 +90,7 @@ namespace garraTra
                 if (this.components != null)
                 {
                     this.components.Dispose();
-                    this.components = (System.ComponentModel.IContainer)null;
+                    this.components = null;
                 }
                 if (this.pair != null)
                 {
@@ -103,7 +103,7 @@ namespace garraTra
                         (dataFeed as DataFeed.IDataFeed).UnSubscribe(this.pair);
                     }
                     // Cleared so a second Dispose does not unsubscribe again.
-                    this.pair = (DataFeed.SymbolSelection)null;
+                    this.pair = null;
                 }
             }
         }
@@ -114,7 +114,7 @@ namespace garraTra
             // thread without blocking the feed.
             if (this.InvokeRequired)
             {
-                BeginInvoke((Delegate)new DataFeed.NewQuoteHandler(this.Feed_OnNewQuote), (object)e);
+                BeginInvoke(new DataFeed.NewQuoteHandler(this.Feed_OnNewQuote), e);
                 return;
             }
             if ((this.Tag as DataFeed.SymbolSelection) == e.SymbolSelection)
@@ -133,7 +133,7 @@ namespace garraTra
                 if (Math.Abs(num) < double.Epsilon)
                 {
                     this.bidPriceLabel.ForeColor = Color.RoyalBlue;
-                    this.bidPicture.Image = (Image)null;
+                    this.bidPicture.Image = null;
                     this.directionPicture.Image = this.trendImages.Images["arrow_right.ico"];
                 }
                 else if (num > 0.0)
@@ -170,7 +170,7 @@ namespace garraTra
                 {
                     this.bidDirectionPicture.Image = this.trendImages.Images["arrow_right.ico"];
                     this.priceLabel.ForeColor = Color.RoyalBlue;
-                    this.flagPicture.Image = (Image)null;
+                    this.flagPicture.Image = null;
                 }
                 else if (num > 0.0)
                 {
@@ -205,7 +205,7 @@ namespace garraTra
 
         private void InitializeComponent()
         {
-            this.components = (System.ComponentModel.IContainer)new System.ComponentModel.Container();
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(ctlForexPair));
             this.flagPicture = new System.Windows.Forms.PictureBox();
             this.sizeLabel = new System.Windows.Forms.Label();
@@ -238,7 +238,7 @@ namespace garraTra
             this.flagPicture.TabIndex = 46;
             this.flagPicture.TabStop = false;
             this.sizeLabel.BackColor = System.Drawing.Color.Transparent;
-            this.sizeLabel.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.sizeLabel.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.sizeLabel.ForeColor = Color.White;
             this.sizeLabel.Location = new Point(12, 38);
             this.sizeLabel.Name = "sizeLabel";
@@ -247,7 +247,7 @@ namespace garraTra
             this.sizeLabel.Text = "0";
             this.sizeLabel.TextAlign = ContentAlignment.TopCenter;
             this.priceLabel.BackColor = System.Drawing.Color.Transparent;
-            this.priceLabel.Font = new Font("Segoe UI", 15.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.priceLabel.Font = new Font("Segoe UI", 15.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.priceLabel.ForeColor = Color.White;
             this.priceLabel.Location = new Point(51, 10);
             this.priceLabel.Name = "priceLabel";
@@ -263,7 +263,7 @@ namespace garraTra
             this.directionPicture.TabIndex = 42;
             this.directionPicture.TabStop = false;
             this.symbolLabel.BackColor = System.Drawing.Color.Transparent;
-            this.symbolLabel.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.symbolLabel.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.symbolLabel.ForeColor = Color.White;
             this.symbolLabel.Location = new Point(6, 9);
             this.symbolLabel.Name = "symbolLabel";
@@ -276,7 +276,7 @@ namespace garraTra
             this.priceColorImages.Images.SetKeyName(0, "Hot.ico");
             this.priceColorImages.Images.SetKeyName(1, "Cold.ico");
             this.bidSizeLabel.BackColor = System.Drawing.Color.Transparent;
-            this.bidSizeLabel.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.bidSizeLabel.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.bidSizeLabel.ForeColor = Color.White;
             this.bidSizeLabel.Location = new Point(12, 38);
             this.bidSizeLabel.Name = "bidSizeLabel";
@@ -291,7 +291,7 @@ namespace garraTra
             this.bidPicture.TabIndex = 41;
             this.bidPicture.TabStop = false;
             this.bidPriceLabel.BackColor = System.Drawing.Color.Transparent;
-            this.bidPriceLabel.Font = new Font("Segoe UI", 15.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.bidPriceLabel.Font = new Font("Segoe UI", 15.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.bidPriceLabel.ForeColor = Color.White;
             this.bidPriceLabel.Location = new Point(51, 10);
             this.bidPriceLabel.Name = "bidPriceLabel";
@@ -312,7 +312,7 @@ namespace garraTra
             this.trendImages.Images.SetKeyName(1, "arrow_down.ico");
             this.trendImages.Images.SetKeyName(2, "arrow_right.ico");
             this.askLabel.BackColor = System.Drawing.Color.Transparent;
-            this.askLabel.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.askLabel.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.askLabel.ForeColor = Color.White;
             this.askLabel.Location = new Point(6, 9);
             this.askLabel.Name = "askLabel";
@@ -321,7 +321,7 @@ namespace garraTra
             this.askLabel.Text = "Ask";
             this.askLabel.TextAlign = ContentAlignment.TopCenter;
             this.spreadLabel.BackColor = Color.FromArgb(64, 64, 64);
-            this.spreadLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            this.spreadLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.spreadLabel.ForeColor = Color.Silver;
             this.spreadLabel.Location = new Point(166, 101);
             this.spreadLabel.Name = "spreadLabel";
@@ -330,7 +330,7 @@ namespace garraTra
             this.spreadLabel.Text = "";
             this.spreadLabel.TextAlign = ContentAlignment.TopCenter;
             this.changeLabel.BackColor = Color.FromArgb(64, 64, 64);
-            this.changeLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            this.changeLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.changeLabel.ForeColor = Color.Silver;
             this.changeLabel.Location = new Point(166, 24);
             this.changeLabel.Name = "changeLabel";
@@ -339,7 +339,7 @@ namespace garraTra
             this.changeLabel.Text = "";
             this.changeLabel.TextAlign = ContentAlignment.TopCenter;
             this.highLabel.BackColor = System.Drawing.Color.Transparent;
-            this.highLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            this.highLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.highLabel.ForeColor = Color.White;
             this.highLabel.Location = new Point(164, 23);
             this.highLabel.Name = "highLabel";
@@ -347,7 +347,7 @@ namespace garraTra
             this.highLabel.TabIndex = 34;
             this.highLabel.TextAlign = ContentAlignment.TopCenter;
             this.lowLabel.BackColor = Color.FromArgb(64, 64, 64);
-            this.lowLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            this.lowLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.lowLabel.ForeColor = Color.Silver;
             this.lowLabel.Location = new Point(2, 101);
             this.lowLabel.Name = "lowLabel";
@@ -356,7 +356,7 @@ namespace garraTra
             this.lowLabel.Text = "Ask size";
             this.lowLabel.TextAlign = ContentAlignment.TopCenter;
             this.openLabel.BackColor = Color.FromArgb(64, 64, 64);
-            this.openLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            this.openLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.openLabel.ForeColor = Color.Silver;
             this.openLabel.Location = new Point(2, 24);
             this.openLabel.Name = "openLabel";
@@ -365,7 +365,7 @@ namespace garraTra
             this.openLabel.Text = "Timestamp";
             this.openLabel.TextAlign = ContentAlignment.TopCenter;
             this.closeLabel.BackColor = System.Drawing.Color.Black;
-            this.closeLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            this.closeLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.closeLabel.ForeColor = Color.White;
             this.closeLabel.Location = new Point(1, 23);
             this.closeLabel.Name = "closeLabel";
@@ -373,7 +373,7 @@ namespace garraTra
             this.closeLabel.TabIndex = 31;
             this.closeLabel.TextAlign = ContentAlignment.TopCenter;
             this.headerLabel.BackColor = System.Drawing.Color.Black;
-            this.headerLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            this.headerLabel.Font = new Font("Segoe UI", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.headerLabel.ForeColor = Color.White;
             this.headerLabel.Location = new Point(1, 1);
             this.headerLabel.Name = "headerLabel";
@@ -384,24 +384,24 @@ namespace garraTra
             this.AutoScaleDimensions = new SizeF(7f, 14f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.FromArgb(224, 224, 224);
-            this.Controls.Add((Control)this.flagPicture);
-            this.Controls.Add((Control)this.sizeLabel);
-            this.Controls.Add((Control)this.priceLabel);
-            this.Controls.Add((Control)this.directionPicture);
-            this.Controls.Add((Control)this.symbolLabel);
-            this.Controls.Add((Control)this.bidSizeLabel);
-            this.Controls.Add((Control)this.bidPicture);
-            this.Controls.Add((Control)this.bidPriceLabel);
-            this.Controls.Add((Control)this.bidDirectionPicture);
-            this.Controls.Add((Control)this.askLabel);
-            this.Controls.Add((Control)this.spreadLabel);
-            this.Controls.Add((Control)this.changeLabel);
-            this.Controls.Add((Control)this.highLabel);
-            this.Controls.Add((Control)this.lowLabel);
-            this.Controls.Add((Control)this.openLabel);
-            this.Controls.Add((Control)this.closeLabel);
-            this.Controls.Add((Control)this.headerLabel);
-            this.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.Controls.Add(this.flagPicture);
+            this.Controls.Add(this.sizeLabel);
+            this.Controls.Add(this.priceLabel);
+            this.Controls.Add(this.directionPicture);
+            this.Controls.Add(this.symbolLabel);
+            this.Controls.Add(this.bidSizeLabel);
+            this.Controls.Add(this.bidPicture);
+            this.Controls.Add(this.bidPriceLabel);
+            this.Controls.Add(this.bidDirectionPicture);
+            this.Controls.Add(this.askLabel);
+            this.Controls.Add(this.spreadLabel);
+            this.Controls.Add(this.changeLabel);
+            this.Controls.Add(this.highLabel);
+            this.Controls.Add(this.lowLabel);
+            this.Controls.Add(this.openLabel);
+            this.Controls.Add(this.closeLabel);
+            this.Controls.Add(this.headerLabel);
+            this.Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.Name = "ctlForexPair";
             this.RightToLeft = RightToLeft.Yes;
             this.Size = new Size(328, 121);

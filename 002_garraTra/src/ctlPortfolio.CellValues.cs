@@ -164,7 +164,7 @@ namespace garraTra
 
 				bool isNew;
 				// The book is brought forward and shown whether or not CreateBook made a new one.
-				FrmBaseDOM book = frmBook.CreateBook(GetSymbolSelection(), price, out isNew) as FrmBaseDOM;
+				FrmBaseDOM book = frmBook.CreateBook(GetSymbolSelection(), price, out isNew);
 				if (book != null)
 				{
 					book.BringToFront();

@@ -45,7 +45,7 @@ namespace garraTra
 
             if (e.GridCell.GridColumn.Tag is GenericColumnTag gct)
             {
-                var columnTag = (ColumnKey)(object)gct.columnID;
+                var columnTag = (ColumnKey)gct.columnID;
 
                 Holding portfolioItem = e.GridCell.GridRow.Tag as Holding;
 
@@ -120,7 +120,7 @@ namespace garraTra
                 // result returns without saving the layout.
                 if (result == DialogResult.OK)
                 {
-                    ApplyColumnLayout(grid.PrimaryGrid, (List<Tuple<object, string>>)((frmChooseProperties)form).result);
+                    ApplyColumnLayout(grid.PrimaryGrid, ((frmChooseProperties)form).result);
                 }
                 else if (result == DialogResult.Retry)
                 {
@@ -204,7 +204,7 @@ namespace garraTra
 
                 if (!(tst is GenericColumnTag)) continue;
 
-                var tag = (ColumnKey)(object)(tst as GenericColumnTag).columnID;
+                var tag = (ColumnKey)tst.columnID;
 
                 // Line breaks in headers become spaces for the dialog, e.g. "Daily\r\nP/L" becomes
                 // "Daily P/L".
@@ -212,15 +212,15 @@ namespace garraTra
 
                 if (column.Visible)
                 {
-                    allColumns.Add(column.DisplayIndex, current as Tuple<object, string>);
+                    allColumns.Add(column.DisplayIndex, current);
                 }
 
                 if (columns == null) continue;
 
-                columns.Add(current as Tuple<object, string>);
+                columns.Add(current);
             }
 
-            return allColumns as SortedDictionary<int, Tuple<object, string>>;
+            return allColumns;
         }
 
         #endregion

@@ -26,7 +26,7 @@ namespace garraTra
 
             // Each saved integer becomes a ColumnKey with an empty title; an entry that fails is
             // skipped, so one bad value doesn't discard the rest of the layout.
-            foreach (var data in fileData as List<int>)
+            foreach (var data in fileData)
             {
                 try
                 {
@@ -34,7 +34,7 @@ namespace garraTra
                         (ColumnKey) data, string.Empty);
 
                     if (columnValue is Tuple<object, string>)
-                        columnOrder.Add(columnValue as Tuple<object, string>);
+                        columnOrder.Add(columnValue);
                 }
                 catch {; }
             }
@@ -56,7 +56,7 @@ namespace garraTra
                 {
                     // An entry whose Item1 does not unbox to int is dropped rather than failing
                     // the whole save.
-                    columnIDs.Add((int)(columnOrder as Tuple<object, string>).Item1);
+                    columnIDs.Add((int)columnOrder.Item1);
                 }
                 catch { ; }
             }
@@ -104,20 +104,20 @@ namespace garraTra
             {
                 if (dataFeed is IDataFeed)
                 {
-                    var accounts = (dataFeed as IDataFeed).GetAllAccounts();
+                    var accounts = dataFeed.GetAllAccounts();
 
                     if (accounts is List<BrokerOrderParameters>)
                     {
-                        foreach (var account in (accounts as List<BrokerOrderParameters>))
+                        foreach (var account in accounts)
                         {
                             if (account is null)
                                 continue;
 
-                            var accountString = (dataFeed as IDataFeed).GetAccountString(account);
-                            if (!string.IsNullOrEmpty(accountString as string))
+                            var accountString = dataFeed.GetAccountString(account);
+                            if (!string.IsNullOrEmpty(accountString))
                                 accountNumbers.Add(
-                                    accountString as string,
-                                    account as BrokerOrderParameters);
+                                    accountString,
+                                    account);
                         }
                     }
                 }
@@ -155,7 +155,7 @@ namespace garraTra
 
             if (account != null)
             {
-                var status = selectedItem.Text as string;
+                var status = selectedItem.Text;
 
                 if (!string.IsNullOrEmpty(status))
                     Text = string.Format(Resources.DataFeed.GetMessage(), status);
@@ -200,7 +200,7 @@ namespace garraTra
 
             foreach (var position in DisplayedPositions)
                 if (position is Holding)
-                    (position as Holding).SetProfitLossPrice(sortState.CachedProfitLoss);
+                    position.SetProfitLossPrice(sortState.CachedProfitLoss);
         }
 
         public override List<Byte> GetWorkspaceData()

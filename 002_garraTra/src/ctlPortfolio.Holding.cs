@@ -85,7 +85,7 @@ namespace garraTra
             {
                 if (GetSymbolSelection() == null)
                     return 0;
-                Tick tick = TickCache.GetCurrentSnapshot(GetSymbolSelection()) as Tick;
+                Tick tick = TickCache.GetCurrentSnapshot(GetSymbolSelection());
                 if (tick != null)
                     return tick.BidPrice;
                 return 0;
@@ -95,7 +95,7 @@ namespace garraTra
             {
                 if (GetSymbolSelection() == null)
                     return 0;
-                Tick tick = TickCache.GetCurrentSnapshot(GetSymbolSelection()) as Tick;
+                Tick tick = TickCache.GetCurrentSnapshot(GetSymbolSelection());
                 if (tick != null)
                     return tick.AskPrice;
                 return 0;
@@ -105,7 +105,7 @@ namespace garraTra
             {
                 if (GetSymbolSelection() == null)
                     return 0;
-                Tick tick = TickCache.GetCurrentSnapshot(GetSymbolSelection()) as Tick;
+                Tick tick = TickCache.GetCurrentSnapshot(GetSymbolSelection());
                 if (tick != null)
                     return tick.Price;
                 return 0;

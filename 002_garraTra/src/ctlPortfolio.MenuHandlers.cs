@@ -25,7 +25,7 @@ public partial class ctlPortfolio : ctlBasePortfolio
             memoryStream.Write(data.ToArray(), 0, data.Count);
             // Rewind after writing, or the reader would start at the end of the stream.
             memoryStream.Seek(0L, SeekOrigin.Begin);
-            using BinaryReader binaryReader = new(memoryStream as MemoryStream);
+            using BinaryReader binaryReader = new(memoryStream);
             obj = SortState.Load(binaryReader);
         }
         // Empty data or an unreadable state leaves the view untouched.
@@ -39,7 +39,7 @@ public partial class ctlPortfolio : ctlBasePortfolio
             {
                 // The saved symbol is applied only if the combo still lists it; otherwise the
                 // current choice stays.
-                selectedIndex = subscriptions.symbolCombo.Items.IndexOf((object)(obj as SortState).Notes);
+                selectedIndex = subscriptions.symbolCombo.Items.IndexOf((obj as SortState).Notes);
                 if (selectedIndex >= 0)
                 {
                     subscriptions.symbolCombo.SelectedIndex = selectedIndex;
@@ -120,7 +120,7 @@ public partial class ctlPortfolio : ctlBasePortfolio
             return;
         }
         // Only a book of type FrmBaseDOM receives the list; anything else ends here.
-        FrmBaseDOM positionBook = contextMenuOwner.OpenPositionBook() as FrmBaseDOM;
+        FrmBaseDOM positionBook = contextMenuOwner.OpenPositionBook();
         if (positionBook == null)
         {
             return;

@@ -20,7 +20,7 @@ namespace garraTra
            var l = GetWorkspaceData();
 
             // Only workspace data of type StockScannerData can be saved.
-            if (l as StockScannerData == null)
+            if (l == null)
                 return;
 
             exportDialog.FileName = "";
@@ -37,7 +37,7 @@ namespace garraTra
                 return;
             }
 
-            if ((l as StockScannerData).SaveToFile(exportDialog.FileName))
+            if (l.SaveToFile(exportDialog.FileName))
             {
                 // The name is updated and the save is logged only when SaveToFile reports success.
                 UpdateName(Path.GetFileNameWithoutExtension(exportDialog.FileName));
@@ -116,7 +116,7 @@ namespace garraTra
             foreach(System.Windows.Forms.ToolStripMenuItem i in this.periodMenu.Items)
             {
                
-                System.Windows.Forms.ToolStripMenuItem n = i as System.Windows.Forms.ToolStripMenuItem;
+                System.Windows.Forms.ToolStripMenuItem n = i;
                 if (n == null)
                     continue;
 

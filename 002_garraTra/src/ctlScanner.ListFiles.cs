@@ -175,7 +175,7 @@ namespace garraTra
         {
             // The alerts are read before the dialog opens.
             AlertIdentificationList list = new AlertIdentificationList(
-                    (IEnumerable<AlertIdentification>) ReadAlertIdentifications()
+                    ReadAlertIdentifications()
                 );
 
             exportDialog.FileName = "";
@@ -195,7 +195,7 @@ namespace garraTra
             if (exportDialog.ShowDialog() != DialogResult.OK)
                 return;
 
-            (list as AlertIdentificationList).SaveToFile(exportDialog.FileName);
+            list.SaveToFile(exportDialog.FileName);
         }
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace garraTra
                     // The row is matched by reference against the loader stored in LoadRowData.
                     // Clearing the tag below means a repeated callback from the same loader finds
                     // no row.
-                    if (gr.Cells[Columns.ColumnFirst].Tag == (object)history_loader)
+                    if (gr.Cells[Columns.ColumnFirst].Tag == history_loader)
                     {
                         rowWithLoader = gr;
                         break;

@@ -26,7 +26,7 @@ namespace garraTra
         {
             if (Columns.ListView.SelectedItems == null || Columns.ListView.SelectedItems.Count < 1) return;
 
-            ListViewItem litem = Columns.ListView.SelectedItems[0] as ListViewItem;
+            ListViewItem litem = Columns.ListView.SelectedItems[0];
             if (litem == null) return;
             int index = Columns.ListView.Items.IndexOf(litem);
 
@@ -85,7 +85,7 @@ namespace garraTra
                 {
                     // Runs on every exit, including the early returns after the dialog closes, so
                     // the dialog is always disposed.
-                    if (frm is jallaLix.frmAlertProperties) ((frmAlertProperties)frm).Dispose();
+                    if (frm is jallaLix.frmAlertProperties) frm.Dispose();
                 }
             }
         }
@@ -97,7 +97,7 @@ namespace garraTra
 
         public void AddSymbols()
         {
-            IDataFeed df = DataManager.SelectDataFeed() as IDataFeed;
+            IDataFeed df = DataManager.SelectDataFeed();
             if (df == null) return;
             object obj = df.SelectSymbols(SymbolSelectionFlags.MultiSelect, null, null);
 
@@ -109,7 +109,7 @@ namespace garraTra
 
             foreach (SymbolSelection select in selectedSymbols)
             {
-                AddSymbol(select as SymbolSelection);
+                AddSymbol(select);
             }
         }
 

@@ -44,7 +44,7 @@ namespace garraTra
                     // Rows that yield no selection are left out of the saved list.
                     if (v is ChartSelection)
                     {
-                        list.Add(v as ChartSelection);
+                        list.Add(v);
                     }
                 }
             }
@@ -72,7 +72,7 @@ namespace garraTra
                             row.Cells.Add(new GridCell());
                         }
                         row.Cells[alertColumn].Value = "";
-                        ApplySelectionToRow(v as ChartSelection, row);
+                        ApplySelectionToRow(v, row);
                         this.ClearRowCells(row);
                     }
                 }

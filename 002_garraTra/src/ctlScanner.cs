@@ -64,7 +64,7 @@ namespace garraTra
       EventHandler<bool> scanStateChanged = ScanStateChanged;
       if (scanStateChanged == null)
         return;
-      scanStateChanged((object) this, enable);
+      scanStateChanged(this, enable);
     }
 
     public void UpdateName(string name)
@@ -72,7 +72,7 @@ namespace garraTra
       EventHandler<string> messageRaised = this.messageRaised;
       if (messageRaised == null)
         return;
-      messageRaised((object) this, string.Format("스䂄低}漞ꡊ稀㲲䛱䌭㼈䡏䦆侁㜙㞓谛쑛좑난쇍葩㊛⪤属侐漢㢺꡽簵ꡯ䫺䞨䡃臘眺桎遌諓바㦷", garraTra.Resources.ctlScanner.LocalizedText22, name));
+      messageRaised(this, string.Format("스䂄低}漞ꡊ稀㲲䛱䌭㼈䡏䦆侁㜙㞓谛쑛좑난쇍葩㊛⪤属侐漢㢺꡽簵ꡯ䫺䞨䡃臘眺桎遌諓바㦷", garraTra.Resources.ctlScanner.LocalizedText22, name));
     }
 
     public void SetAllTimeframe(Periodicity periodicity, int interval)

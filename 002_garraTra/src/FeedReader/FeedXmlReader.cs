@@ -51,7 +51,7 @@ namespace FeedReader
             string stringToParse = base.ReadString();
             // A date element value that parses is returned re-formatted in the feed's standard
             // date format, not as the raw text.
-            if (VirtualListView.TryParseDate<string>(stringToParse as string, ref temp, 684, 708))
+            if (VirtualListView.TryParseDate<string>(stringToParse, ref temp, 684, 708))
             {
                 readString = (this.flags.IsRssDate || this.flags.IsAtomDate) ? FormatFeedDate(temp) : stringToParse;
             }
@@ -70,7 +70,7 @@ namespace FeedReader
                         if (dateLetMethod != null)
                         {
                             // Static method, so it is invoked with a null target.
-                            dateLetMethod.Invoke(null, new object[] { stringToParse as string, this });
+                            dateLetMethod.Invoke(null, new object[] { stringToParse, this });
                         }
                     }
                     if (this.flags.IsAtomDate)
@@ -88,7 +88,7 @@ namespace FeedReader
                     readString = FormatFeedDate(DateTimeOffset.MinValue);
                     return readString as string;
                 }
-                return stringToParse as string;
+                return stringToParse;
             }
             return readString as string;
         }

@@ -146,7 +146,7 @@ namespace FeedReader
 					// minus the sized columns. It is split evenly among Locked columns, e.g. 294
 					// px over 2 gives 147 each. Math.Round rounds .5 to even, so the shares may
 					// not add up exactly.
-					int sharedWidth = (int)System.Math.Round((double)remaining / (double)lockedCount);
+					int sharedWidth = (int)System.Math.Round(remaining / (double)lockedCount);
 					foreach (ColumnHeader columnHeader in this.Columns)
 					{
 						ColumnSettings settings;
