@@ -160,7 +160,7 @@ namespace beeAnalyzer
             // lockTaken must be false on entry or Monitor.Enter throws ArgumentException. When it
             // comes back true, the caller owns the lock and must call Monitor.Exit on the same
             // object.
-            Monitor.Enter((object)target, ref lockTaken);
+            Monitor.Enter(target, ref lockTaken);
         }
 
         [global::System.Security.SecuritySafeCritical]

@@ -263,7 +263,7 @@ namespace beeAnalyzer
       // The two numbers are passed on to BackTestReport_Analysis.ႣႳ unchanged. The double cast
       // through object means a node of any other type throws InvalidCastException here instead of
       // returning null, and a null result passes through as null.
-      return (MyNTreeNode_RootSignal) (object) BackTestReport_Analysis.ႣႳ<NLightUIItem>(this._MyNode, 73, 111);
+      return (MyNTreeNode_RootSignal) BackTestReport_Analysis.ႣႳ<NLightUIItem>(this._MyNode, 73, 111);
     }
 
     /// <summary>

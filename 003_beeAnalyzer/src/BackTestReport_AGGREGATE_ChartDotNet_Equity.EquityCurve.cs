@@ -57,16 +57,16 @@ namespace beeAnalyzer
             // Definire una lista per i dati
 
             for (int i = 0, loopTo = XValues; i <= loopTo; i++)
-                (data as List<Tuple<DateTime, double>>).Add(new Tuple<DateTime, double>(_AggregateResults.AGG_Vettore_Date[i], _AggregateResults.AGG_ALL_001_1_TotalNetProfit[i]));
+                data.Add(new Tuple<DateTime, double>(_AggregateResults.AGG_Vettore_Date[i], _AggregateResults.AGG_ALL_001_1_TotalNetProfit[i]));
 
             // Creazione della nuova lista finale
 
             var dataOrdinata = new List<Tuple<DateTime, double>>() {
-    (data as List<Tuple<DateTime, double>>)[0]
+    data[0]
 };
 
             // Processo di conservazione dell'ultimo valore per ogni data
-            int LA = (data as List<Tuple<DateTime, double>>).Count - 1;
+            int LA = data.Count - 1;
 
             // Only the latest entry per date is kept, because entries for the same date sit next
             // to each other when the input is date-ordered. Example: (d1,10),(d1,15),(d2,12)
@@ -75,7 +75,7 @@ namespace beeAnalyzer
             for (int i = 1, loopTo2 = LA; i <= loopTo2; i++)
             {
                 // Data del trade e valore del profitto
-                var profittoCorrente = (data as List<Tuple<DateTime, double>>)[i];
+                var profittoCorrente = data[i];
                 // Only the last element is compared, so merging works on runs of adjacent dates
                 // and not on all duplicates. IndexOf finds the first tuple equal by value. If an
                 // identical earlier tuple exists, that earlier slot could be the one replaced.
@@ -205,7 +205,7 @@ namespace beeAnalyzer
 
             for (int i = 0, loopTo6 = ListaVarTest.Count - 1; i <= loopTo6; i++)
             {
-                var Value = (fenviLin.BackTestResults)ListaVarTest[i];
+                var Value = ListaVarTest[i];
 
                 // The loop index prefix keeps series names unique even when two tests share data
                 // series, ID and timeframe. Chart series names must be unique.

@@ -47,7 +47,7 @@ namespace beeAnalyzer {
             SerieAggregate.Points[0].AxisLabel = "Aggregate";
 
             var AtMarket = MyAggregateBackTest.MyBackTestResults.GetAtMarketIntervals();
-            var AggregatePeriods = global::ChartSettings.TimePeriodHelpers.CombineIntervals(AtMarket as List<TimeInterval_Jalvizo>);
+            var AggregatePeriods = global::ChartSettings.TimePeriodHelpers.CombineIntervals(AtMarket);
 
             TagPerPoints TagAggregate = new TagPerPoints(String.Concat("Start: ", AggregateStart.ToString(), " End: ", AggregateEnd.ToString()));
             // A hard cast throws if the checked periods are not a TimePeriodCollection. The
@@ -65,7 +65,7 @@ namespace beeAnalyzer {
 
             // When this flag is off, the AtMarket series is still created but stays empty.
             if (MyUiController._mybaktestReportUI.MyReportCompleto._GANTT_MyGanttFunctions.ShowAtMarket)
-                foreach (TimeInterval_Jalvizo timePeriod in (List<TimeInterval_Jalvizo>)AtMarket)
+                foreach (TimeInterval_Jalvizo timePeriod in AtMarket)
                 {
                     int newPointIndex = SerieAtMarket.Points.AddXY(1, timePeriod.Interval_start, timePeriod.Interval_end);
 
@@ -83,7 +83,7 @@ namespace beeAnalyzer {
             /***************** STRATEGIES ******************/
             for (int i = 0; i <= MyBackTestResultsCollection.Count - 1; i++)
             {
-                BackTestResults MyBackTestResult_i = (BackTestResults)MyBackTestResultsCollection[i];
+                BackTestResults MyBackTestResult_i = MyBackTestResultsCollection[i];
 
                 DateTime Start_i = MyBackTestResult_i._Range_AnalysisStart;
                 DateTime End_i = MyBackTestResult_i._Range_AnalysisEnd;
@@ -114,7 +114,7 @@ namespace beeAnalyzer {
                 SerieStrategies.Points[i + 1].Color = Color_i;
 
                 var AtMarket_i = MyBackTestResult_i.GetAtMarketIntervals();
-                var Periods_i = global::ChartSettings.TimePeriodHelpers.CombineIntervals((List<TimeInterval_Jalvizo>)AtMarket_i);
+                var Periods_i = global::ChartSettings.TimePeriodHelpers.CombineIntervals(AtMarket_i);
                 TagPerPoints TagStrategy_i = new TagPerPoints(String.Concat(new string[] { ToolTip_i, "Start: ", Start_i.ToString(), " End: ", End_i.ToString() }));
                 TagStrategy_i.MyTimePeriodCollection = Periods_i as TimePeriodCollection;
                 SerieStrategies.Points[i + 1].Tag = TagStrategy_i;
@@ -122,7 +122,7 @@ namespace beeAnalyzer {
                 if (MyUiController._mybaktestReportUI.MyReportCompleto._GANTT_MyGanttFunctions.ShowAtMarket)
                 {
                     Series SerieAtMarket_i = _Graficochart.Series[1];
-                    foreach (TimeInterval_Jalvizo timePeriod in (List<TimeInterval_Jalvizo>)AtMarket_i)
+                    foreach (TimeInterval_Jalvizo timePeriod in AtMarket_i)
                     {
                         int newPointIndex = SerieAtMarket_i.Points.AddXY(i + 2, timePeriod.Interval_start, timePeriod.Interval_end);
 

@@ -87,12 +87,12 @@ namespace beeAnalyzer
             Ⴄ = myAggregatePerfomanceReport;
             Ⴈ = AnalyzerUI;
             var withBlock1 = this;
-            withBlock1.ႣႷ.Ⴅ = ValoriX as List<DateTime>;
+            withBlock1.ႣႷ.Ⴅ = ValoriX;
             ႠႰ = valoriY;
             var withBlock2 = this;
             {
                 var withBlock3 = Labels;
-                withBlock2.ႣႷ.Ⴀ = withBlock3 as List<string>;
+                withBlock2.ႣႷ.Ⴀ = withBlock3;
             }
 
             {

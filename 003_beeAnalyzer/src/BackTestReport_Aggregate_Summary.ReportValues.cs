@@ -22,7 +22,7 @@ namespace beeAnalyzer
 			// A report of another type fails on the first cast. A null report fails on the first
 			// member read, before any field changes.
 			object obj = this.MyStrategyAggregatePerformanceReport;
-			this.FormatStringOfMyNRichTextLabel((object)((AggregatePerfomanceReport)obj).AGG_ALL_001_1_TotalNetProfit[IndiceVettore], this.ႰႰႰ(), BackTestReport_Summary.ႳႷ(531608570, 6U, 3L));
+			this.FormatStringOfMyNRichTextLabel(((AggregatePerfomanceReport)obj).AGG_ALL_001_1_TotalNetProfit[IndiceVettore], this.ႰႰႰ(), BackTestReport_Summary.ႳႷ(531608570, 6U, 3L));
 			this.FormatStringOfMyNRichTextLabel(((AggregatePerfomanceReport)obj).AGG_ALL_003_1_GrossProfit[IndiceVettore], this.ႰႰႳ(), BackTestReport_Summary.ႳႷ(531608572, 0U, 14L));
 			this.FormatStringOfMyNRichTextLabel(((AggregatePerfomanceReport)obj).AGG_ALL_003_2_Commission[IndiceVettore], this.ႳႼႳ(), BackTestReport_Summary.ႳႷ(531608568, 4U, 1L));
 			// Count rows (trades, winners, losers, streaks, assets) pass null as the third

@@ -68,7 +68,7 @@ namespace beeAnalyzer
             // 
             _MyRichTextDataView.BackColor = System.Drawing.Color.Transparent;
             _MyRichTextDataView.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            _MyRichTextDataView.Font = new System.Drawing.Font("Segoe UI", 15.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
+            _MyRichTextDataView.Font = new System.Drawing.Font("Segoe UI", 15.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             _MyRichTextDataView.Location = new System.Drawing.Point(11, 11);
             _MyRichTextDataView.MyDynamicHelpKey = "BackTestReport_OrdersStats";
             _MyRichTextDataView.MyEnableOveredEffect = false;
@@ -400,7 +400,7 @@ namespace beeAnalyzer
             // orders never gets a key, so it gets no slice, and an empty order list leaves the pie
             // with no points.
             var dctNameWithIndexLst = new Dictionary<string, int>();
-            foreach (var lsOrder in ((List<Order>)MyStrategyPerformanceReport.Orders))
+            foreach (var lsOrder in MyStrategyPerformanceReport.Orders)
             {
                 int idxInLst = 0;
                 string lsKeyIndex = Tools.GetSynteticStringBySygnalType(lsOrder.FromEntryOrderType());

@@ -111,7 +111,7 @@ namespace beeAnalyzer
         internal static double ToDoubleValue<T>(T value, char key1, short key2)
         {
             // This uses Visual Basic conversion rules, so Nothing gives 0 and strings are parsed.
-            return Conversions.ToDouble((object)value);
+            return Conversions.ToDouble(value);
         }
 
         [SecuritySafeCritical]

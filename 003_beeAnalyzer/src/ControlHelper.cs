@@ -99,7 +99,7 @@ namespace ႷႷ
 		{
 			if ((key ^ check) - 55 == 0)
 			{
-				return Conversions.ToInteger((object)value);
+				return Conversions.ToInteger(value);
 			}
 			return 1;
 		}

@@ -110,7 +110,7 @@ public partial class Informative : MetroForm
 		{
 			return false;
 		}
-		return Conversions.ToBoolean((object)value);
+		return Conversions.ToBoolean(value);
 	}
 
 	[SecuritySafeCritical]
@@ -121,7 +121,7 @@ public partial class Informative : MetroForm
 		{
 			return null;
 		}
-		return tester.Calcola((string)(object)first, (string)(object)second, timeFrame, method, id, options) as BackTestResults;
+		return tester.Calcola((string)(object)first, (string)(object)second, timeFrame, method, id, options);
 	}
 
 	[SecuritySafeCritical]

@@ -32,7 +32,7 @@ namespace beeAnalyzer
         public Type MyBackGroundObject
         {
             get { return (MyTAGOBJ.GOTOREPORT); }
-            set { MyTAGOBJ.GOTOREPORT = value as Type; }
+            set { MyTAGOBJ.GOTOREPORT = value; }
         }
     }
 }

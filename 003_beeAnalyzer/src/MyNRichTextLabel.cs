@@ -92,8 +92,8 @@ namespace beeAnalyzer
             var createChartItem = new ToolStripMenuItem(BackTestReportBase_Aggregate.Ⴓ(null, 286984529, 1));
             // A null MyTitoloChart gives an empty title label.
             System.Windows.Forms.ToolStripStatusLabel titleLabel = new ToolStripStatusLabel(this.MyTitoloChart);
-            (titleLabel as System.Windows.Forms.ToolStripLabel).Font = new System.Drawing.Font((titleLabel as System.Windows.Forms.ToolStripLabel).Font, System.Drawing.FontStyle.Bold);
-            (titleLabel as System.Windows.Forms.ToolStripLabel).TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            titleLabel.Font = new System.Drawing.Font(titleLabel.Font, System.Drawing.FontStyle.Bold);
+            titleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             ToolStripSeparator separator = new ToolStripSeparator();
             contextMenu.Items.Add(titleLabel);
             contextMenu.Items.Add(separator);

@@ -33,7 +33,7 @@ namespace beeAnalyzer
             MyTagPerPoints.MybeeAnalyzerUI =  MybeeAnalyzerUI as beeAnalyzerUI;
             MyTagPerPoints.MyBarraDeiReport = MyBarraDeiReport as Bar;
 
-            MyTagPerPoints.MyStrategyPerformanceReportDALLAGGREGAZIONINEMU = MyStrategyPerformanceReport as StrategyPerformanceReport;
+            MyTagPerPoints.MyStrategyPerformanceReportDALLAGGREGAZIONINEMU = MyStrategyPerformanceReport;
             
 
         }

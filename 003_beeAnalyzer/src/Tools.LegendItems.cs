@@ -39,9 +39,9 @@ namespace beeAnalyzer
             tikerTitle.IsDockedInsideChartArea = true;
             tikerTitle.Alignment = ContentAlignment.TopLeft;
             // Alpha 32 of 255 gives a faint ticker caption in the watermark's colour.
-            tikerTitle.ForeColor = Color.FromArgb(32, (int)TextColor.R, (int)TextColor.G, (int)TextColor.B);
+            tikerTitle.ForeColor = Color.FromArgb(32, TextColor.R, TextColor.G, TextColor.B);
             tikerTitle.DockingOffset = 0;
-            tikerTitle.Font = new Font("Calibri", (float)TikerFontDim, FontStyle.Bold);
+            tikerTitle.Font = new Font("Calibri", TikerFontDim, FontStyle.Bold);
             tikerTitle.Tag = TagPerTitle.Filigrana;
         }
 

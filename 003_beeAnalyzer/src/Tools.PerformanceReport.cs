@@ -43,9 +43,9 @@ namespace beeAnalyzer
             StrategyPerformanceReport MyReport = new StrategyPerformanceReport(MyBackTestResult._RelatedSubOrder,
                     MyBackTestResult._506_1_PercentProfitable,
                     0,
-                    (_MyBackTester as BackTester)._Slippage,
+                    _MyBackTester._Slippage,
                     MyBackTestResult._003_3_LongTradeCommission,
-                   Convert.ToDouble(((BackTester)_MyBackTester).CapitaleIniziale),
+                   Convert.ToDouble(_MyBackTester.CapitaleIniziale),
                     MyBackTestResult._001_1_TotalNetProfit,
                     MyBackTestResult._200_026_LT_PercentProfitable,
                     MyBackTestResult._201_026_ST_PercentProfitable,
@@ -56,7 +56,7 @@ namespace beeAnalyzer
                     MyEndDate,
                     2,
                     MyBackTestResult,
-                    ((BackTester)_MyBackTester).ParamsList
+                    _MyBackTester.ParamsList
                     );
 
             // Orders are assigned by reference, so the report and the backtest result share one

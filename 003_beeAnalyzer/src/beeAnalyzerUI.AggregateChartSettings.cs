@@ -77,7 +77,7 @@ namespace beeAnalyzer
                 // The result of Load_FromFile is cast with "as", so a file that yields a different
                 // settings type gives null here, and that null is what the next lines pass on and
                 // store.
-                var settings = fenviLin.Aggregate_Chart_CHARTS_Settings.Load_FromFile(fileName) as fenviLin.Aggregate_Chart_CHARTS_Settings;
+                var settings = fenviLin.Aggregate_Chart_CHARTS_Settings.Load_FromFile(fileName);
                 global::ႷႷ.ChartSettingsApplier.Ⴜ(child.ႠႥ(), settings);
                 // The loaded settings replace the report template's aggregate-chart settings, so a
                 // later save writes these values and not the ones that were active before.
@@ -169,7 +169,7 @@ namespace beeAnalyzer
             string fileName = ႤႷႼ().FileName;
             try
             {
-                var settings = fenviLin.Aggregate_Chart_GANTT_Settings.Load_FromFile(fileName) as fenviLin.Aggregate_Chart_GANTT_Settings;
+                var settings = fenviLin.Aggregate_Chart_GANTT_Settings.Load_FromFile(fileName);
                 global::ႷႷ.ChartSettingsApplier.Ⴈ(item.ႥႳ(), settings);
                 // Storing the settings in the template keeps the Gantt save command in step with
                 // what the chart now shows.

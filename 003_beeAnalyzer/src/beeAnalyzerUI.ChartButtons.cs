@@ -126,7 +126,7 @@ namespace beeAnalyzer
             // DefaultImageSave_Folder is typed as object, so it is checked for Nothing before the
             // string compare; a null or empty value falls back to the user's Pictures folder,
             // which is then written back so later saves start there too.
-            if (Information.IsNothing(myUiController.DefaultImageSave_Folder) | Operators.CompareString((string)myUiController.DefaultImageSave_Folder, "", false) == 0)
+            if (Information.IsNothing(myUiController.DefaultImageSave_Folder) | Operators.CompareString(myUiController.DefaultImageSave_Folder, "", false) == 0)
             {
                 myUiController.DefaultImageSave_Folder = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
             }
@@ -135,7 +135,7 @@ namespace beeAnalyzer
             {
                 // CreateDirectory does nothing if the folder already exists. If it fails, the user
                 // is told, but the dialog still opens with that folder as its starting point.
-                Directory.CreateDirectory((string)myUiController.DefaultImageSave_Folder);
+                Directory.CreateDirectory(myUiController.DefaultImageSave_Folder);
             }
             catch (Exception ex)
             {
@@ -144,7 +144,7 @@ namespace beeAnalyzer
                 ProjectData.ClearProjectError();
             }
 
-            argdialog.InitialDirectory = (string)myUiController.DefaultImageSave_Folder;
+            argdialog.InitialDirectory = myUiController.DefaultImageSave_Folder;
             // "Chart" is only the suggested name. The PNG filter on its own does not force the
             // extension; the save routine receives the path exactly as the dialog returns it.
             argdialog.FileName = "Chart";
@@ -207,14 +207,14 @@ namespace beeAnalyzer
         private void ImageSave_Single_Click(object sender, EventArgs e)
         {
             var argdialog = new SaveFileDialog();
-            if (Information.IsNothing(myUiController.DefaultImageSave_Folder) | Operators.CompareString((string)myUiController.DefaultImageSave_Folder, "", false) == 0)
+            if (Information.IsNothing(myUiController.DefaultImageSave_Folder) | Operators.CompareString(myUiController.DefaultImageSave_Folder, "", false) == 0)
             {
                 myUiController.DefaultImageSave_Folder = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
             }
 
             try
             {
-                Directory.CreateDirectory((string)myUiController.DefaultImageSave_Folder);
+                Directory.CreateDirectory(myUiController.DefaultImageSave_Folder);
             }
             catch (Exception ex)
             {
@@ -223,7 +223,7 @@ namespace beeAnalyzer
                 ProjectData.ClearProjectError();
             }
 
-            argdialog.InitialDirectory = (string)myUiController.DefaultImageSave_Folder;
+            argdialog.InitialDirectory = myUiController.DefaultImageSave_Folder;
             argdialog.FileName = "Chart";
             argdialog.Filter = "PNG image (*.png)|*.png";
             if (argdialog.ShowDialog() != DialogResult.OK)

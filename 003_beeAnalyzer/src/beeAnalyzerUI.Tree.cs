@@ -40,7 +40,7 @@ namespace beeAnalyzer
             bool multipleResults = BTE_ResultNonEspansi.Count > 1;
             foreach (BackTestResults Risultato in BTE_ResultNonEspansi.Where(r => r != null))
             {
-                StrategyPerformanceReport PerfR = Tools.CreateStrategyPerformanceReport(Risultato) as StrategyPerformanceReport;
+                StrategyPerformanceReport PerfR = Tools.CreateStrategyPerformanceReport(Risultato);
                 _BackTestResults_StrategyPerformanceReport.Add(Risultato, PerfR);
                 MyNTreeNode resultNode = CreaNodoReport(PerfR);
                 ႳႨႤ().Nodes.Add(resultNode);

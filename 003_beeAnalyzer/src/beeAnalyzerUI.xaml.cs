@@ -100,7 +100,7 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
 
  _MicroChartCol = new System.Collections.Generic.List<DevComponents.DotNetBar.MicroChart>();
  _MyImageManager = SingletonImagesManager.getInstance();
- ႳႣ.ႠႷ = new beeAnalyzer.Informative() as beeAnalyzer.Informative;
+ ႳႣ.ႠႷ = new beeAnalyzer.Informative();
 
  ႠႷႨ(new System.Windows.Forms.Timer());
  ႳႣ.ႠႣ = new System.Collections.Generic.List<BackTestReportBase>();
@@ -224,7 +224,7 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
  /// </summary>
  public   void InizializzazioneComune()
  {
- foreach (DevComponents.DotNetBar.RibbonPanel Pannello in ((System.Collections.IEnumerable)MyNRichTextLabel.ႷႳ<System.Windows.Forms.Control>(ႳႥႳ(), 944, 'ϱ')).OfType<DevComponents.DotNetBar.RibbonPanel>())
+ foreach (DevComponents.DotNetBar.RibbonPanel Pannello in MyNRichTextLabel.ႷႳ<System.Windows.Forms.Control>(ႳႥႳ(), 944, 'ϱ').OfType<DevComponents.DotNetBar.RibbonPanel>())
  {
   MyPropertygridForm.ႤႣ<DevComponents.DotNetBar.RibbonPanel>(Pannello, false, 186, 159);
  }

@@ -37,7 +37,7 @@ namespace ChartSettings
             // Conversions.ToBoolean follows Visual Basic rules: numeric zero is false, any other
             // number is true, and strings like "True" or "1" parse; other values throw
             // InvalidCastException.
-            return Conversions.ToBoolean((object)value);
+            return Conversions.ToBoolean(value);
         }
 
         [SecuritySafeCritical()]
@@ -45,7 +45,7 @@ namespace ChartSettings
         {
             // lockTaken must be false on entry; it becomes true only once the lock is held, so the
             // caller's finally block should call Monitor.Exit only when it is set.
-            Monitor.Enter((object)lockObject, ref lockTaken);
+            Monitor.Enter(lockObject, ref lockTaken);
         }
 
         [SecuritySafeCritical()]
@@ -104,7 +104,7 @@ namespace ChartSettings
             // Operators.AddObject applies Visual Basic late-bound + rules, so two strings
             // concatenate, numbers add with widening, and Nothing on either side follows VB
             // semantics instead of throwing.
-            return Operators.AddObject((object)left, (object)right);
+            return Operators.AddObject(left, right);
         }
 
         [SecuritySafeCritical()]
