@@ -255,7 +255,7 @@ namespace fenviLin
         }
 
 
-        private const int MAGIC_NUMBER = (int)(850316771);
+        private const int MAGIC_NUMBER = 850316771;
         private const int BINARYWRITER_VERSION = 1;
 
         internal void Opr_Binary_Aggregate_Chart_GANTT_Settings(BinaryWriter _BinaryWriter)

@@ -63,7 +63,7 @@ namespace fenviLin
                     writer.Write(MAGIC_NUMBER);
                     // Format version, written right after the magic number. The reader reads it
                     // and throws it away, but it keeps the two streams lined up.
-                    writer.Write((int)1);
+                    writer.Write(1);
                     // BinaryWriter.Write(string) throws on null, so missing strings become empty.
                     // This also changes the fields on this instance.
                     if (_BackTestName == null)
@@ -101,7 +101,7 @@ namespace fenviLin
                     if (_ParamsList != null)
                     { writer.Write(_ParamsList.Count); }
                     else
-                    { writer.Write((int)0); }
+                    { writer.Write(0); }
 
                     // scrivo come sequenza NON ANCORA SERIALIZZATA nel BinaryWriter sul MemoryStream
                     if (_ParamsList != null)

@@ -54,7 +54,7 @@ namespace fenviLin
 
             // The first bar is found by the smallest Date, not by position, and then read back
             // with that date as the key, so keys and bar dates must agree or the lookup fails.
-            DateTime primaBarraDatetime = Serie_2_Ana.SerieDati.Values.Min(x => ((DataFeed.BarInterface)x).Date);
+            DateTime primaBarraDatetime = Serie_2_Ana.SerieDati.Values.Min(x => x.Date);
             DataFeed.BarInterface primaBarraData = Serie_2_Ana.SerieDati[primaBarraDatetime];
 
             // The last bar is taken from the dictionary's stored order; it is used for the end of
@@ -250,7 +250,7 @@ namespace fenviLin
             _cBackTestResults._082_1_CoefficientOfVariation[0] = 0;
 
             // Trade numbers are 1-based and follow the count already in the list.
-            Trade _Trade = new Trade(_cBackTestResults._Trades.Count + 1, curDataOrder.TradingSystem_ID, curDataOrder.Sottostante, (double)(int)curDataOrder.TimeFrame);
+            Trade _Trade = new Trade(_cBackTestResults._Trades.Count + 1, curDataOrder.TradingSystem_ID, curDataOrder.Sottostante, (int)curDataOrder.TimeFrame);
             _cBackTestResults._Trades.Add(_Trade);
 
             SubOrder oELEMENTO = new SubOrder() { 
@@ -808,7 +808,7 @@ namespace fenviLin
                 // it; the sub-order below then attaches to it.
                 if (NuovoTrade)
                 {
-                    _Trade = new Trade(_cBackTestResults._Trades.Count + 1, currentOrder.TradingSystem_ID, currentOrder.Sottostante, (double)(int)currentOrder.TimeFrame);
+                    _Trade = new Trade(_cBackTestResults._Trades.Count + 1, currentOrder.TradingSystem_ID, currentOrder.Sottostante, (int)currentOrder.TimeFrame);
                     _cBackTestResults._Trades.Add(_Trade);
                 }
 
@@ -875,16 +875,16 @@ namespace fenviLin
                 }
 
                 // --------  500_1_NumberWinningTrade --------
-                _cBackTestResults._500_1_NumberWinningTrade[J] = (Int32)FUNCTs.fn_500_1_NumberWinningTrade((Int32)_cBackTestResults._500_1_NumberWinningTrade[J - 1], _cBackTestResults._000_8_ClosedTradeVector[J], _Trade.Profit);
-                _cBackTestResults._500_2_NumberLosingTrade[J] = (Int32)FUNCTs.fn_500_2_NumberLosingTrade((Int32)_cBackTestResults._500_2_NumberLosingTrade[J - 1], _cBackTestResults._000_8_ClosedTradeVector[J], _Trade.Profit);
+                _cBackTestResults._500_1_NumberWinningTrade[J] = FUNCTs.fn_500_1_NumberWinningTrade((Int32)_cBackTestResults._500_1_NumberWinningTrade[J - 1], _cBackTestResults._000_8_ClosedTradeVector[J], _Trade.Profit);
+                _cBackTestResults._500_2_NumberLosingTrade[J] = FUNCTs.fn_500_2_NumberLosingTrade((Int32)_cBackTestResults._500_2_NumberLosingTrade[J - 1], _cBackTestResults._000_8_ClosedTradeVector[J], _Trade.Profit);
                 _cBackTestResults._501_1_LargestWinningTrade[J] = FUNCTs.fn_501_1_LargestWinningTrade(_cBackTestResults._501_1_LargestWinningTrade[J - 1], _cBackTestResults._000_8_ClosedTradeVector[J], _Trade.Profit);
                 _cBackTestResults._502_1_AverageWinningTrade[J] = FUNCTs.fn_502_1_AverageWinningTrade(_cBackTestResults._003_1_GrossProfit[J], _cBackTestResults._500_1_NumberWinningTrade[J]);
                 _cBackTestResults._502_2_AveragLoosingTrade[J] = FUNCTs.fn_502_2_AveragLoosingTrade(_cBackTestResults._004_1_GrossLoss[J], _cBackTestResults._500_2_NumberLosingTrade[J]);
                 _cBackTestResults._503_1_RatioAvgWinAvgLoss[J] = FUNCTs.fn_503_1_RatioAvgWinAvgLoss(_cBackTestResults._502_1_AverageWinningTrade[J], _cBackTestResults._502_2_AveragLoosingTrade[J]);
                 _cBackTestResults._504_1_ConsecutiveWinner[J] = FUNCTs.fn_504_1_ConsecutiveWinnerTrade(_Trade.Profit, (Int32)_cBackTestResults._504_1_ConsecutiveWinner[J - 1], _cBackTestResults._000_8_ClosedTradeVector[J]);
                 _cBackTestResults._504_2_MaxConsecutiveWinner[J] = FUNCTs.fn_504_2_MaxConsecutiveWinner((Int32)_cBackTestResults._504_1_ConsecutiveWinner[J], (Int32)_cBackTestResults._504_2_MaxConsecutiveWinner[J - 1]);
-                _cBackTestResults._504_3_NumBarsInWinnersTRADE[J] = (Int32)FUNCTs.fn_504_3_NumBarsInWinnersTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._504_3_NumBarsInWinnersTRADE[J - 1], _Trade.NumBars, _Trade.Profit);
-                _cBackTestResults._504_4_NumBarsInLooserTRADE[J] = (Int32)FUNCTs.fn_504_4_NumBarsInLooserTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._504_4_NumBarsInLooserTRADE[J - 1], _Trade.NumBars, _Trade.Profit);
+                _cBackTestResults._504_3_NumBarsInWinnersTRADE[J] = FUNCTs.fn_504_3_NumBarsInWinnersTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._504_3_NumBarsInWinnersTRADE[J - 1], _Trade.NumBars, _Trade.Profit);
+                _cBackTestResults._504_4_NumBarsInLooserTRADE[J] = FUNCTs.fn_504_4_NumBarsInLooserTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._504_4_NumBarsInLooserTRADE[J - 1], _Trade.NumBars, _Trade.Profit);
                 _cBackTestResults._505_1_AvgNumBarsInWinners[J] = FUNCTs.fn_505_1_AvgNumBarsInWinners((Int32)_cBackTestResults._500_1_NumberWinningTrade[J], (Int32)_cBackTestResults._500_1_NumberWinningTrade[J - 1], _cBackTestResults._505_1_AvgNumBarsInWinners[J - 1], _cBackTestResults._504_3_NumBarsInWinnersTRADE[J], _cBackTestResults._000_8_ClosedTradeVector[J]);
                 _cBackTestResults._506_1_PercentProfitable[J] = FUNCTs.fn_506_1_PercentProfitable(_cBackTestResults._500_1_NumberWinningTrade[J], _cBackTestResults._000_9_1_ClosedTradeCount[J]);
                 // The closed flag is passed as -1 for true and 0 for false.
@@ -916,8 +916,8 @@ namespace fenviLin
                 _cBackTestResults._200_020_LT_RatioAvgWinAvgLoss[J] = FUNCTs.fn_200_020_LT_RatioAvgWinAvgLoss(_cBackTestResults._200_018_LT_AverageWinningTrade[J], _cBackTestResults._200_019_LT_AverageLoosingTrade[J]);
                 _cBackTestResults._200_021_LT_ConsecutiveWinnerTrade[J] = FUNCTs.fn_200_021_LT_ConsecutiveWinnerTrade(_Trade.Profit, (Int32)_cBackTestResults._200_021_LT_ConsecutiveWinnerTrade[J - 1], _cBackTestResults._000_8_ClosedTradeVector[J], _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
                 _cBackTestResults._200_022_LT_MaxConsecutiveWinner[J] = FUNCTs.fn_200_022_LT_MaxConsecutiveWinner((Int32)_cBackTestResults._200_021_LT_ConsecutiveWinnerTrade[J], (Int32)_cBackTestResults._200_022_LT_MaxConsecutiveWinner[J - 1]);
-                _cBackTestResults._200_023_LT_NumBarsInWinnersTRADE[J] = (Int32)FUNCTs.fn_200_023_LT_NumBarsInWinnersTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._200_023_LT_NumBarsInWinnersTRADE[J - 1], _Trade.NumBars, _Trade.Profit, _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
-                _cBackTestResults._200_024_LT_NumBarsInLooserTRADE[J] = (Int32)FUNCTs.fn_200_024_LT_NumBarsInLooserTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._200_024_LT_NumBarsInLooserTRADE[J - 1], _Trade.NumBars, _Trade.Profit, _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
+                _cBackTestResults._200_023_LT_NumBarsInWinnersTRADE[J] = FUNCTs.fn_200_023_LT_NumBarsInWinnersTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._200_023_LT_NumBarsInWinnersTRADE[J - 1], _Trade.NumBars, _Trade.Profit, _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
+                _cBackTestResults._200_024_LT_NumBarsInLooserTRADE[J] = FUNCTs.fn_200_024_LT_NumBarsInLooserTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._200_024_LT_NumBarsInLooserTRADE[J - 1], _Trade.NumBars, _Trade.Profit, _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
                 _cBackTestResults._200_025_LT_AvgNumBarsInWinners[J] = FUNCTs.fn_200_025_LT_AvgNumBarsInWinners((Int32)_cBackTestResults._200_015_LT_NumberWinningTrade[J], (Int32)_cBackTestResults._200_015_LT_NumberWinningTrade[J - 1], _cBackTestResults._200_025_LT_AvgNumBarsInWinners[J - 1], _cBackTestResults._200_023_LT_NumBarsInWinnersTRADE[J], _cBackTestResults._000_8_ClosedTradeVector[J], _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
                 _cBackTestResults._200_026_LT_PercentProfitable[J] = FUNCTs.fn_200_026_LT_PercentProfitable(_cBackTestResults._200_015_LT_NumberWinningTrade[J], _cBackTestResults._200_0022_LT_TotalClosedTrade[J]);
                 _cBackTestResults._200_027_LT_LargestLosingTrade[J] = FUNCTs.fn_200_027_LT_LargestLosingTrade(_cBackTestResults._200_027_LT_LargestLosingTrade[J - 1], -(_cBackTestResults._000_8_ClosedTradeVector[J] ? 1 : 0), _Trade.Profit, _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
@@ -954,8 +954,8 @@ namespace fenviLin
                 _cBackTestResults._201_020_ST_RatioAvgWinAvgLoss[J] = FUNCTs.fn_201_020_ST_RatioAvgWinAvgLoss(_cBackTestResults._201_018_ST_AverageWinningTrade[J], _cBackTestResults._201_019_ST_AverageLoosingTrade[J]);
                 _cBackTestResults._201_021_ST_ConsecutiveWinnerTrade[J] = FUNCTs.fn_201_021_ST_ConsecutiveWinnerTrade(_Trade.Profit, (Int32)_cBackTestResults._201_021_ST_ConsecutiveWinnerTrade[J - 1], _cBackTestResults._000_8_ClosedTradeVector[J], _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
                 _cBackTestResults._201_022_ST_MaxConsecutiveWinner[J] = FUNCTs.fn_201_022_ST_MaxConsecutiveWinner((Int32)_cBackTestResults._201_021_ST_ConsecutiveWinnerTrade[J], (Int32)_cBackTestResults._201_022_ST_MaxConsecutiveWinner[J - 1]);
-                _cBackTestResults._201_023_ST_NumBarsInWinnersTRADE[J] = (Int32)FUNCTs.fn_201_023_ST_NumBarsInWinnersTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._201_023_ST_NumBarsInWinnersTRADE[J - 1], _Trade.NumBars, _Trade.Profit, _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
-                _cBackTestResults._201_024_ST_NumBarsInLooserTRADE[J] = (Int32)FUNCTs.fn_201_024_ST_NumBarsInLooserTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._201_024_ST_NumBarsInLooserTRADE[J - 1], _Trade.NumBars, _Trade.Profit, _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
+                _cBackTestResults._201_023_ST_NumBarsInWinnersTRADE[J] = FUNCTs.fn_201_023_ST_NumBarsInWinnersTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._201_023_ST_NumBarsInWinnersTRADE[J - 1], _Trade.NumBars, _Trade.Profit, _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
+                _cBackTestResults._201_024_ST_NumBarsInLooserTRADE[J] = FUNCTs.fn_201_024_ST_NumBarsInLooserTRADE(_cBackTestResults._000_8_ClosedTradeVector[J], (Int32)_cBackTestResults._201_024_ST_NumBarsInLooserTRADE[J - 1], _Trade.NumBars, _Trade.Profit, _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
                 _cBackTestResults._201_025_ST_AvgNumBarsInWinners[J] = FUNCTs.fn_201_025_ST_AvgNumBarsInWinners((Int32)_cBackTestResults._201_015_ST_NumberWinningTrade[J], (Int32)_cBackTestResults._201_015_ST_NumberWinningTrade[J - 1], _cBackTestResults._201_025_ST_AvgNumBarsInWinners[J - 1], _cBackTestResults._201_023_ST_NumBarsInWinnersTRADE[J], _cBackTestResults._000_8_ClosedTradeVector[J], _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
                 _cBackTestResults._201_026_ST_PercentProfitable[J] = FUNCTs.fn_201_026_ST_PercentProfitable(_cBackTestResults._201_015_ST_NumberWinningTrade[J], _cBackTestResults._201_0022_ST_TotalClosedTrade[J]);
                 _cBackTestResults._201_027_ST_LargestLosingTrade[J] = FUNCTs.fn_201_027_ST_LargestLosingTrade(_cBackTestResults._201_027_ST_LargestLosingTrade[J - 1], -(_cBackTestResults._000_8_ClosedTradeVector[J] ? 1 : 0), _Trade.Profit, _cBackTestResults._000_1_QuantitaTOTInPortafoglio[J - 1]);
@@ -1216,7 +1216,7 @@ namespace fenviLin
             {
                 // The analysis ends at the end of the last bar, e.g. a 15:55 bar with 5 minutes
                 // gives 16:00.
-                DateTime DataFineAnalisi = DateAndTime.DateAdd(DateInterval.Minute, (double)(int)TimeFrame_min, ultimaBarraData.Date);
+                DateTime DataFineAnalisi = DateAndTime.DateAdd(DateInterval.Minute, (int)TimeFrame_min, ultimaBarraData.Date);
 
                 // The period lists are built only when first read through Value; the lambdas keep
                 // the results object and the dates captured here.

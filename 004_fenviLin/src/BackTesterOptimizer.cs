@@ -135,7 +135,7 @@ namespace fenviLin
         public string CapitaleIniziale
         {
             get { return _CapitaleIniziale.ToString(); }
-            set { _CapitaleIniziale = (double)Conversions.ToDouble(value); }
+            set { _CapitaleIniziale = Conversions.ToDouble(value); }
         }
 
 

@@ -214,7 +214,7 @@ namespace fenviLin
 
 				if (count != 0)
 				{
-					percVincenti = (double)numVincenti / (double)count * 100.0;
+					percVincenti = numVincenti / (double)count * 100.0;
 				}
 				else
 				{
@@ -222,7 +222,7 @@ namespace fenviLin
 				}
 
 				double profittoNetto = profittoLordo + perditaLorda;
-				result.Add(new AnnualAnalysisMarketToMarket(keyValuePair.Key.ToString(), profittoNetto, rendimento, profitFactor, (double)count, percVincenti, list3, list4));
+				result.Add(new AnnualAnalysisMarketToMarket(keyValuePair.Key.ToString(), profittoNetto, rendimento, profitFactor, count, percVincenti, list3, list4));
 			}
 
 			// The two summary rows come after the yearly rows, in this order.

@@ -43,7 +43,7 @@ namespace fenviLin{
             int n = Trades.Count - 1;
             for (int i = 0; i <= n; i++)
             {
-                TradingObjects.Trade currettrade = Trades[i] as TradingObjects.Trade;
+                TradingObjects.Trade currettrade = Trades[i];
                 // Trades not yet calculated are skipped and count toward no day.
                 if (!currettrade.IsCalculated) continue;
                 DateTime CurrentDate =
@@ -119,7 +119,7 @@ namespace fenviLin{
                 // A day with no trades reports NaN for the win rate, not zero.
                 if (O != 0)
                 {
-                    @WP = (double)W / (double)O * 100.0;
+                    @WP = W / (double)O * 100.0;
                 }
                 else
                     @WP = double.NaN;
@@ -131,8 +131,8 @@ namespace fenviLin{
                 // charts.
                 var smalldate = (thisdate.Key).ToString("dd-MM-yyyy");  //rimuoviamo orario per evitare problemi di match su x in grafici MarketToMarket
                 DailyAnalysis.Add(new TradingObjects.DailyAnalysisMarketToMarket(smalldate
-                    , totalpnlforanalysis, totalpnl, PF, O, WP, (double)thisdate.Key.DayOfYear
-                    , CumTotal as List<double>, (List<string>)TradeLabels));
+                    , totalpnlforanalysis, totalpnl, PF, O, WP, thisdate.Key.DayOfYear
+                    , CumTotal, TradeLabels));
             }
 
             return DailyAnalysis;

@@ -86,7 +86,7 @@ namespace fenviLin
 				// A month with no trades gets a NaN win rate instead of a division by zero.
 				if (count != 0)
 				{
-					percentWinners = (double)winners / (double)count * 100.0;
+					percentWinners = winners / (double)count * 100.0;
 				}
 				else
 				{
@@ -94,7 +94,7 @@ namespace fenviLin
 				}
 				netProfit = grossProfit + grossLoss;
 				string monthName = CultureInfo.CurrentCulture.DateTimeFormat.GetAbbreviatedMonthName((int)current.Key);
-				Monthly_AverageAnalysis_MarketToMarket item = new Monthly_AverageAnalysis_MarketToMarket(monthName, netProfit, totalProfit, profitFactor, (double)count, percentWinners, (int)current.Key);
+				Monthly_AverageAnalysis_MarketToMarket item = new Monthly_AverageAnalysis_MarketToMarket(monthName, netProfit, totalProfit, profitFactor, count, percentWinners, (int)current.Key);
 				result.Add(item);
 			}
 			return result;
@@ -211,7 +211,7 @@ namespace fenviLin
                 }
                 if (count != 0)
                 {
-                    percentWinners = (double)winners / (double)count * 100.0;
+                    percentWinners = winners / (double)count * 100.0;
                 }
                 else
                 {
@@ -219,7 +219,7 @@ namespace fenviLin
                 }
                 netProfit = grossProfit + grossLoss;
                 string key = current.Key.ToString(PeriodKeyFormat);
-                Monthly_PeriodAnalysis_MarketToMarket item = new Monthly_PeriodAnalysis_MarketToMarket(key, netProfit, totalProfit, profitFactor, (double)count, percentWinners, current.Key.Month, current.Key.Year, cumProfits, tradeLines);
+                Monthly_PeriodAnalysis_MarketToMarket item = new Monthly_PeriodAnalysis_MarketToMarket(key, netProfit, totalProfit, profitFactor, count, percentWinners, current.Key.Month, current.Key.Year, cumProfits, tradeLines);
                 result.Add(item);
             }
             return result;

@@ -78,7 +78,7 @@ namespace fenviLin
                     {
                         // Share of trades with Profit > 0. For example, 3 winners out of 4 trades
                         // give 75. Break-even trades count as non-winners.
-                        insuccessi = (((double)tradList.Where(item => item.Profit > 0).Count()) / ((double)netTotalTradesTemp)) * 100;
+                        insuccessi = (tradList.Where(item => item.Profit > 0).Count() / ((double)netTotalTradesTemp)) * 100;
                     }
 
                     double totProfit;
@@ -167,7 +167,7 @@ namespace fenviLin
                     }
                     else
                     {
-                        insuccessi = (((double)tradList.Where(item => item.Profit > 0).Count()) / ((double)matiTotalTradesTemp)) * 100;
+                        insuccessi = (tradList.Where(item => item.Profit > 0).Count() / ((double)matiTotalTradesTemp)) * 100;
                     }
 
                     double totProfit;

@@ -29,7 +29,7 @@ namespace fenviLin
 			where T : BarInterface
 		{
 			// The date is read through BarInterface. The extra parameters a and b are not used.
-			return ((BarInterface)aPriceBar).Date;
+			return aPriceBar.Date;
 		}
 		#endregion
 

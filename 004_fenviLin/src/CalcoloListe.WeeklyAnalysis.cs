@@ -57,7 +57,7 @@ namespace fenviLin
             int trade_count = Trades.Count - 1;
             for (int i = 0; i <= trade_count; i++)
             {
-                Trade t = Trades[i] as Trade;
+                Trade t = Trades[i];
 
                 if (t.IsCalculated == true)
                 {
@@ -137,7 +137,7 @@ namespace fenviLin
                 if (trades_count == 0)
                     winquant = double.NaN;
                 else
-                    winquant = 100* ((double)winnum / (double)trades_count);
+                    winquant = 100* (winnum / (double)trades_count);
                 
                 double profitNet = profitwin + profitloss;
                 WeeklyAnalysisMarketToMarket rt = new WeeklyAnalysisMarketToMarket(kvp.Key.ToString("ddd dd MMM yyyy"), profitNet, profittotale, profitfactor, trades_count, winquant, DateAndTime.DatePart(DateInterval.WeekOfYear, kvp.Key, FirstDayOfWeek.Monday), cumprfts, tooltips); // La prima settimana sarà la numero 1

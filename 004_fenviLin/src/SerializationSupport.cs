@@ -1306,7 +1306,7 @@ namespace fenviLin
                 while ((k <= i))
                 {
                     object w = ReadSubOrder(br);
-                    ((List<SubOrder>)t).Add((SubOrder)w);
+                    t.Add((SubOrder)w);
                     k += 1;
                 }
             }
@@ -1422,7 +1422,7 @@ namespace fenviLin
                 while ((k <= i))
                 {
                     object w = ReadDailyAnalysisMarketToMarket(br);
-                    ((List<DailyAnalysisMarketToMarket>)t).Add((DailyAnalysisMarketToMarket)w);
+                    t.Add((DailyAnalysisMarketToMarket)w);
                     k += 1;
                 }
             }
@@ -1481,12 +1481,12 @@ namespace fenviLin
                 while ((k <= i))
                 {
                     object w = ReadWeeklyAnalysisMarketToMarket(br);
-                    ((List<WeeklyAnalysisMarketToMarket>)t).Add((WeeklyAnalysisMarketToMarket)w);
+                    t.Add((WeeklyAnalysisMarketToMarket)w);
                     k += 1;
                 }
             }
 
-            return (List<WeeklyAnalysisMarketToMarket>)t;
+            return t;
         }
 
         public static List<WeeklyRollingPeriodAnalysisMarketToMarket> ReadListOfWeeklyRollingPeriodAnalysisMarketToMarket(BinaryReader br)
@@ -1507,12 +1507,12 @@ namespace fenviLin
                 while ((k <= i))
                 {
                     object w = ReadWeeklyRollingPeriodAnalysisMarketToMarket(br);
-                    ((List<WeeklyRollingPeriodAnalysisMarketToMarket>)t).Add((WeeklyRollingPeriodAnalysisMarketToMarket)w);
+                    t.Add((WeeklyRollingPeriodAnalysisMarketToMarket)w);
                     k += 1;
                 }
             }
 
-            return (List<WeeklyRollingPeriodAnalysisMarketToMarket>)t;
+            return t;
         }
 
         public static List<Monthly_AverageAnalysis_MarketToMarket> ReadListOfMonthly_AverageAnalysis_MarketToMarket(BinaryReader br)
@@ -1530,12 +1530,12 @@ namespace fenviLin
                 while ((k <= i))
                 {
                     object w = ReadMonthly_AverageAnalysis_MarketToMarket(br);
-                    ((List<Monthly_AverageAnalysis_MarketToMarket>)t).Add((Monthly_AverageAnalysis_MarketToMarket)w);
+                    t.Add((Monthly_AverageAnalysis_MarketToMarket)w);
                     k += 1;
                 }
             }
 
-            return (List<Monthly_AverageAnalysis_MarketToMarket>)t;
+            return t;
         }
 
         public static List<Monthly_PeriodAnalysis_MarketToMarket> ReadListOfMonthly_PeriodAnalysis_MarketToMarket(BinaryReader br)
@@ -1556,12 +1556,12 @@ namespace fenviLin
                 while ((k <= i))
                 {
                     object w = ReadMonthly_PeriodAnalysis_MarketToMarket(br);
-                    ((List<Monthly_PeriodAnalysis_MarketToMarket>)t).Add((Monthly_PeriodAnalysis_MarketToMarket)w);
+                    t.Add((Monthly_PeriodAnalysis_MarketToMarket)w);
                     k += 1;
                 }
             }
 
-            return (List<Monthly_PeriodAnalysis_MarketToMarket>)t;
+            return t;
         }
 
         public static List<Monthly_RollingPeriodAnalysis_MarketToMarket> ReadListOfMonthly_RollingPeriodAnalysis_MarketToMarket(BinaryReader br)
@@ -1580,12 +1580,12 @@ namespace fenviLin
                 while ((k <= i))
                 {
                     object w = ReadMonthly_RollingPeriodAnalysis_MarketToMarket(br);
-                    ((List<Monthly_RollingPeriodAnalysis_MarketToMarket>)t).Add((Monthly_RollingPeriodAnalysis_MarketToMarket)w);
+                    t.Add((Monthly_RollingPeriodAnalysis_MarketToMarket)w);
                     k += 1;
                 }
             }
 
-            return (List<Monthly_RollingPeriodAnalysis_MarketToMarket>)t;
+            return t;
         }
 
         public static List<AnnualAnalysisMarketToMarket> ReadListOfAnnualAnalysisMarketToMarket(BinaryReader br)
@@ -1604,13 +1604,13 @@ namespace fenviLin
                 while ((k <= i))
                 {
                     object w = ReadAnnualAnalysisMarketToMarket(br);
-                    ((List<AnnualAnalysisMarketToMarket>)t).Add((AnnualAnalysisMarketToMarket)w);
+                    t.Add((AnnualAnalysisMarketToMarket)w);
                     k += 1;
                 }
 
             }
 
-            return (List<AnnualAnalysisMarketToMarket>)t;
+            return t;
         }
 
         public static List<AnnualRollingPeriodAnalysisMarketToMarket> ReadListOfAnnualRollingPeriodAnalysisMarketToMarket(BinaryReader br)
@@ -1629,12 +1629,12 @@ namespace fenviLin
                 while ((k <= i))
                 {
                     object w = ReadAnnualRollingPeriodAnalysisMarketToMarket(br);
-                    ((List<AnnualRollingPeriodAnalysisMarketToMarket>)t).Add((AnnualRollingPeriodAnalysisMarketToMarket)w);
+                    t.Add((AnnualRollingPeriodAnalysisMarketToMarket)w);
                     k += 1;
                 }
             }
 
-            return (List<AnnualRollingPeriodAnalysisMarketToMarket>)t;
+            return t;
         }
 
         public static List<Serie> ReadListOfSerie(BinaryReader br)
@@ -1729,10 +1729,10 @@ namespace fenviLin
             foreach (System.DateTime i_loopVariable in dateList)
             {
                 i = i_loopVariable;
-                (t as System.Collections.Generic.List<long>).Add(i.Ticks);
+                t.Add(i.Ticks);
             }
 
-            return t as System.Collections.Generic.List<long>;
+            return t;
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace fenviLin
 				foreach (KeyValuePair<DateTime, DataFeed.Bar> serieDatum in _SerieData)
 				{
 					// No line break follows each bar, so only the bars' own text separates them.
-					text = text + "[" + serieDatum.Key.ToString() + "]--> " + ((object)serieDatum.Value).ToString();
+					text = text + "[" + serieDatum.Key.ToString() + "]--> " + serieDatum.Value.ToString();
 				}
 			}
 			return text;

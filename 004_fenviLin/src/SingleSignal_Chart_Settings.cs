@@ -185,7 +185,7 @@ public class SingleSignal_Chart_Settings
 					// This field order is the file format. Read takes the fields back in exactly
 					// this order, so any change here must be made in both places.
 					Bin.Write(MAGIC_NUMBER);
-					Bin.Write((int)BINARYWRITER_VERSION);
+					Bin.Write(BINARYWRITER_VERSION);
 					Bin.Write(this.BackgroundTop_Color.ToArgb());
 					Bin.Write(this.backgroundBottom_Color.ToArgb());
 					Bin.Write(this.InnerBackgroundTop_color.ToArgb());

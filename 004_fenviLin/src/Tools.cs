@@ -68,7 +68,7 @@ public class Tools
 	{
 		double result = default(double);
 		
-		if ((int)ReferenceTimeFrame == 0)
+		if (ReferenceTimeFrame == 0)
 		{
 			return double.MaxValue;
 		}
@@ -195,15 +195,15 @@ public class Tools
 			if ((typeName.Contains("＃д䭩婩䌠ﯠꁫ麯̲耪")) & (typeName.Contains("SecureFlag")))
 			{
 				var _TypesList = Assembly.GetExecutingAssembly().FullName.Split(',');
-				if (_TypesList is string[] && ((string[])_TypesList).Length > 3)
+				if (_TypesList is string[] && _TypesList.Length > 3)
 				{
-					var _TypeInfo = ((string[])_TypesList)[3].Split('=');
-					if ((string[])_TypeInfo != null && ((string[])_TypeInfo).Length > 1)
+					var _TypeInfo = _TypesList[3].Split('=');
+					if (_TypeInfo != null && _TypeInfo.Length > 1)
 					{
 						typeName = typeName.Replace("饛覚", String.Format("{0}", _TypeInfo[1].Trim()));
 					}
-					_TypeInfo = ((string[])_TypesList)[1].Split('=');
-					if ((string[])_TypeInfo != null && ((string[])_TypeInfo).Length > 1)
+					_TypeInfo = _TypesList[1].Split('=');
+					if (_TypeInfo != null && _TypeInfo.Length > 1)
 					{
 						int _Index = typeName.IndexOf(" メﬃ＊⨔☛Ἴ戲효㠄♠忶Sh");
 						string _Head = typeName.Substring(0, _Index);

@@ -122,7 +122,7 @@ internal sealed class ႰႠႠ
 		bool result = true;
 		if ((key1 ^ key2) - 97 == 0)
 		{
-			result = (Assembly)first != (Assembly)second;
+			result = first != second;
 		}
 		return result;
 	}

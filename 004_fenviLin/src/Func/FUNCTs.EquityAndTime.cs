@@ -244,7 +244,7 @@ namespace fenviLin.Func
                 result = TimeSpan.Zero;
             }
             else
-                result = new TimeSpan((long)Math.Round((double)fn_605_8_TimeIn_WinTrades_idxCorrente.Ticks / (double)fn_500_1_NumberWinningTrade_idxCorrente));
+                result = new TimeSpan((long)Math.Round(fn_605_8_TimeIn_WinTrades_idxCorrente.Ticks / (double)fn_500_1_NumberWinningTrade_idxCorrente));
                                     
             return result;
         }
@@ -454,7 +454,7 @@ namespace fenviLin.Func
                 result = TimeSpan.Zero;
             }
             else
-                result = new TimeSpan((Int64)Math.Round((double)_605_6_SommatoriaFlatPeriod_LoseTrades_idxCorrente.Ticks / (double)_500_2_NumberLosingTrade_idxCorrente));
+                result = new TimeSpan((Int64)Math.Round(_605_6_SommatoriaFlatPeriod_LoseTrades_idxCorrente.Ticks / (double)_500_2_NumberLosingTrade_idxCorrente));
                         
             return result;
         }

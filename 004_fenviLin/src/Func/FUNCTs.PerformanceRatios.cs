@@ -19,7 +19,7 @@ namespace fenviLin.Func
             for (int i = 0; i <= num; i++)
                 NewSUM += Math.Pow(_029_1_TotalEfficyency_Array[i] - MediaAttuale, 2.0);
 
-            return Math.Sqrt(NewSUM / (double)NumeroElementi);
+            return Math.Sqrt(NewSUM / NumeroElementi);
         }
 
         public static double fn_072_1_1StdDeviationSTDDEV_MultiPass(double NewValue, double Mean_, double Delta, double NumeroElementi_menoUno)
@@ -72,7 +72,7 @@ namespace fenviLin.Func
                     _075_1_AverageEntryEfficiency = 0.0;
                 }
                 else
-                    _075_1_AverageEntryEfficiency = _075_0_Sommatoria_Entry_Efficiency_idxCorrente / (double)_TradesCount;
+                    _075_1_AverageEntryEfficiency = _075_0_Sommatoria_Entry_Efficiency_idxCorrente / _TradesCount;
             }
             else
                 _075_1_AverageEntryEfficiency = _075_1_AverageEntryEfficiency_idxPrecedente;

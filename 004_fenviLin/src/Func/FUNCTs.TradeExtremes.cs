@@ -155,7 +155,7 @@ namespace fenviLin.Func
                             {
                                 for (int j = barretraderopentime; j <= barretradergivencurrenttime; j++)
                                 {
-                                    double _valFinale = ((Bar)DataSerie.Values[j]).Low;
+                                    double _valFinale = DataSerie.Values[j].Low;
                                     if (_valFinale < _2_cbar_L_pb1) { _2_cbar_L_pb1 = _valFinale; }
                                     else { continue; }
                                 }
@@ -290,7 +290,7 @@ namespace fenviLin.Func
                             {
                                 for (int j = barretraderopentime; j <= barretradergivencurrenttime; j++)
                                 {
-                                    double _valFinale = ((Bar)DataSerie.Values[j]).High;
+                                    double _valFinale = DataSerie.Values[j].High;
                                     if (_valFinale > _2_cbar_H_pb1) { _2_cbar_H_pb1 = _valFinale; }
                                     else { continue; }
                                 }

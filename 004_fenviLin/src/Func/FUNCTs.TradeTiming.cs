@@ -21,7 +21,7 @@ namespace fenviLin.Func
 
             // The value is computed in double ticks and rounded back to whole ticks. For example,
             // 10 ticks over 3 losers gives 3 ticks.
-            functionReturnValue = new TimeSpan((long)Math.Round((double)fn_605_7_TimeIn_LoseTrades_idxCorrente.Ticks / (double)_500_2_NumberLosingTrade_idxCorrente));
+            functionReturnValue = new TimeSpan((long)Math.Round(fn_605_7_TimeIn_LoseTrades_idxCorrente.Ticks / (double)_500_2_NumberLosingTrade_idxCorrente));
 
             return functionReturnValue;
         }
@@ -42,7 +42,7 @@ namespace fenviLin.Func
 
             // The summed flat time is divided by the winning-trade count. For example, 6 hours
             // over 3 winners gives 2 hours.
-            functionReturnValue = new TimeSpan((long)Math.Round((double)_605_5_SommatoriaFlatPeriod_WinTrades_idxCorrente.Ticks / (double)_500_1_NumberWinningTrade_idxCorrente));
+            functionReturnValue = new TimeSpan((long)Math.Round(_605_5_SommatoriaFlatPeriod_WinTrades_idxCorrente.Ticks / (double)_500_1_NumberWinningTrade_idxCorrente));
 
             return functionReturnValue;
         }
@@ -59,7 +59,7 @@ namespace fenviLin.Func
                 return functionReturnValue;
             }
 
-            functionReturnValue = new TimeSpan((long)Math.Round((double)fn_605_4_SommatoriaFlatPeriod_idxCorrente.Ticks / (double)fn_005_1_TotalOpenedTrade_idxCorrente));
+            functionReturnValue = new TimeSpan((long)Math.Round(fn_605_4_SommatoriaFlatPeriod_idxCorrente.Ticks / (double)fn_005_1_TotalOpenedTrade_idxCorrente));
 
             return functionReturnValue;
         }
@@ -72,7 +72,7 @@ namespace fenviLin.Func
                 return TimeSpan.Zero;
             }
 
-            return new TimeSpan((long)Math.Round((double)fn_605_1_TimeInTheMarket_idxCorrente.Ticks / (double)TradeCounter));
+            return new TimeSpan((long)Math.Round(fn_605_1_TimeInTheMarket_idxCorrente.Ticks / (double)TradeCounter));
         }
         public static TimeSpan fn_605_1_TimeInTheMarket(TimeSpan fn_605_1_TimeInTheMarket_idxPrecedente,
                                                       DateTime tr_SubOrderOrder_idxCorrente_ExecutionDate,
@@ -285,7 +285,7 @@ namespace fenviLin.Func
             // a loss does.
             if (TRADE_Profit_idxCorrente > 0.00D)
             {
-                functionReturnValue = (double)(fn_504_1_ConsecutiveWinnerTrade_idxPrecedente + 1);
+                functionReturnValue = fn_504_1_ConsecutiveWinnerTrade_idxPrecedente + 1;
             }
             else
             {
@@ -341,7 +341,7 @@ namespace fenviLin.Func
             }
             else
             {
-                functionReturnValue = (double)fn_511_2_MaxConsecutiveLosers_idxPrecedente;
+                functionReturnValue = fn_511_2_MaxConsecutiveLosers_idxPrecedente;
             }
 
             return functionReturnValue;

@@ -214,7 +214,7 @@ namespace fenviLin.Func
             => fn_611_7_precedentContatorePeack_DW_idxCorrente == 0 ? 
                 TimeSpan.Zero : 
                 TimeSpan.FromDays
-                    (Math.Round((double)(
+                    (Math.Round((
                             fn_611_008_PrecedentLastPeak_DW_Date_idxCorrente - DataAvvioTS).Days
                     / (double)fn_611_7_precedentContatorePeack_DW_idxCorrente));
 

@@ -503,7 +503,7 @@ namespace fenviLin.TradingObjects
         /// </summary>
         public static bool operator ==(Order lsh, Order rsh)
         {
-            if ((object)lsh == null || (object)rsh == null) return (object)lsh == (object)rsh;
+            if ((object)lsh == null || (object)rsh == null) return lsh == (object)rsh;
             return lsh.Data_Esecuzione_Segnale.CompareTo(rsh.Data_Esecuzione_Segnale) == 0;
 
 
@@ -516,7 +516,7 @@ namespace fenviLin.TradingObjects
         }
         public static bool operator !=(Order lsh, Order rsh)
         {
-            if ((object)lsh == null || (object)rsh == null) return (object)lsh != (object)rsh;
+            if ((object)lsh == null || (object)rsh == null) return lsh != (object)rsh;
             return lsh.Data_Esecuzione_Segnale.CompareTo(rsh.Data_Esecuzione_Segnale) != 0;
 
 
