@@ -272,35 +272,35 @@ namespace calneVo
                         break;
                     case TypeCode.Byte:
                         byte bb = (byte)o;
-                        result = (double)bb;
+                        result = bb;
                         break;
                     case TypeCode.SByte:
                         sbyte sb = (sbyte)o;
-                        result = (double)sb;
+                        result = sb;
                         break;
                     case TypeCode.UInt16:
                         ushort us = (ushort)o;
-                        result = (double)us;
+                        result = us;
                         break;
                     case TypeCode.UInt32:
                         uint ui = (uint)o;
-                        result = (double)ui;
+                        result = ui;
                         break;
                     case TypeCode.UInt64:
                         ulong ul = (ulong)o;
-                        result = (double)ul;
+                        result = ul;
                         break;
                     case TypeCode.Int16:
                         short s = (short)o;
-                        result = (double)s;
+                        result = s;
                         break;
                     case TypeCode.Int32:
                         int i = (int)o;
-                        result = (double)i;
+                        result = i;
                         break;
                     case TypeCode.Int64:
                         long l = (long)o;
-                        result = (double)l;
+                        result = l;
                         break;
                     case TypeCode.Decimal:
                         decimal d = (decimal)o;

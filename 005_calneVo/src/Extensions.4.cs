@@ -163,8 +163,8 @@ namespace calneVo
             }
 
             dInterval = dInterval * ((decimal)Math.Pow(10, (int)Math.Floor(range2)));
-            dMin = dInterval * (decimal)(Math.Floor(dMin / dInterval));
-            dMax = dInterval * (decimal)(Math.Floor(dMax / dInterval) + 1);
+            dMin = dInterval * Math.Floor(dMin / dInterval);
+            dMax = dInterval * (Math.Floor(dMax / dInterval) + 1);
         }
 
         /// <summary>

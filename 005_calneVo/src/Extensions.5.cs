@@ -21,8 +21,8 @@ namespace calneVo
             }
             // Smoothing factor 2/(len+1): len 9 gives 0.2, so the result is 0.2*value + 0.8*prev.
             // len 1 gives 1, returning value unchanged; len -1 divides by zero.
-            double num = 2.0 / (double)(len + 1);
-            return num * value + ((double)1 - num) * prev;
+            double num = 2.0 / (len + 1);
+            return num * value + (1 - num) * prev;
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -280,7 +280,7 @@ namespace calneVo
         {
             // Weights 0.299, 0.587 and 0.114 add up to 1, so the result stays within 0 to 255;
             // pure white gives 255.
-            return (int)Math.Round(0.299 * (double)SplineFixedExtremes.ႥႳ(ref color, 987, '΄') + 0.587 * (double)l.ႷႨ(ref color, 689, 'ˈ') + 0.114 * (double)l.ႷႨ(ref color, 631, 'ȍ'));
+            return (int)Math.Round(0.299 * SplineFixedExtremes.ႥႳ(ref color, 987, '΄') + 0.587 * l.ႷႨ(ref color, 689, 'ˈ') + 0.114 * l.ႷႨ(ref color, 631, 'ȍ'));
         }
 
         public static Color Darken(this Color color, double factor = double.NaN)
@@ -292,9 +292,9 @@ namespace calneVo
             {
                 factor = 0.8;
             }
-            int alpha = (int)StringCipher.Ⴈ((double)SplineFixedExtremes.ႥႳ(ref color, 236, '³') * factor, 321, 302);
-            int red = (int)StringCipher.Ⴈ((double)l.ႷႨ(ref color, 944, 'ω') * factor, 310, 345);
-            int green = (int)StringCipher.Ⴈ((double)l.ႷႨ(ref color, 200, '²') * factor, 663, 760);
+            int alpha = (int)StringCipher.Ⴈ(SplineFixedExtremes.ႥႳ(ref color, 236, '³') * factor, 321, 302);
+            int red = (int)StringCipher.Ⴈ(l.ႷႨ(ref color, 944, 'ω') * factor, 310, 345);
+            int green = (int)StringCipher.Ⴈ(l.ႷႨ(ref color, 200, '²') * factor, 663, 760);
             // The three channels are clamped to 0..255 before Color.FromArgb, which throws on
             // values outside that range.
             alpha = Math.Min(255, Math.Max(alpha, 0));
@@ -314,9 +314,9 @@ namespace calneVo
             {
                 factor = 1.2;
             }
-            int num = (int)StringCipher.Ⴈ((double)SplineFixedExtremes.ႥႳ(ref color, 585, 'Ȗ') * factor, 270, 353);
-            int num2 = (int)StringCipher.Ⴈ((double)l.ႷႨ(ref color, 147, 'ê') * factor, 906, 997);
-            int num3 = (int)StringCipher.Ⴈ((double)l.ႷႨ(ref color, 932, 'Ϟ') * factor, 340, 315);
+            int num = (int)StringCipher.Ⴈ(SplineFixedExtremes.ႥႳ(ref color, 585, 'Ȗ') * factor, 270, 353);
+            int num2 = (int)StringCipher.Ⴈ(l.ႷႨ(ref color, 147, 'ê') * factor, 906, 997);
+            int num3 = (int)StringCipher.Ⴈ(l.ႷႨ(ref color, 932, 'Ϟ') * factor, 340, 315);
             num = Math.Min(255, Math.Max(num, 0));
             num2 = Math.Min(255, Math.Max(num2, 0));
             num3 = Math.Min(255, Math.Max(num3, 0));

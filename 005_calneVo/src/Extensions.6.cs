@@ -75,7 +75,7 @@ namespace calneVo
                 _basics = (value - min) * fullScale / (avg - min);
                 // The clamps keep the channel within 0..fullScale when value is outside min..max.
                 // FromArgb throws for components outside 0..255.
-                if (_basics > fullScale) _basics = (double)fullScale;
+                if (_basics > fullScale) _basics = fullScale;
                 if (_basics < 0) _basics = 0;
 
                 sg = StringCipher.Ⴈ(_basics, 418, 461);
@@ -85,7 +85,7 @@ namespace calneVo
             else
             {
                 sg = (value - avg) * fullScale / (max - avg);
-                if (sg > fullScale) sg = (double)fullScale;
+                if (sg > fullScale) sg = fullScale;
                 if (sg < 0) sg = 0;
 
                 // Inverting makes red fade from fullScale at the midpoint to 0 at max. Example:
@@ -126,7 +126,7 @@ namespace calneVo
             if (value < avg)
             {
                 b = (value - min) * fullScale / (avg - min);
-                if (b > fullScale) b = (double)fullScale;
+                if (b > fullScale) b = fullScale;
                 if (b < 0) b = 0;
 
                 c = (int)StringCipher.Ⴈ(b, 248, 151);
@@ -139,7 +139,7 @@ namespace calneVo
             }
 
             d = (value - avg) * fullScale / (max - avg);
-            if (d > fullScale) d = (double)fullScale;
+            if (d > fullScale) d = fullScale;
             if (d < 0) d = 0;
 
             d = fullScale - d;
@@ -186,7 +186,7 @@ namespace calneVo
                 _basics = (avg - min) == 0 ? 0 : calneVo.Resources.Texts.ႥႨ(
                     calneVo.Resources.Texts.ႥႨ(PlanningDailySettings.ႭႷ(value, min, 'Ğ', 305), PlanningDailySettings.ႭႤ(fullScale, 'ū', 334), 390, 'Ƥ'),
                     PlanningDailySettings.ႭႷ(avg, min, 'è', 199), 806, '\u0307');
-                if (_basics > PlanningDailySettings.ႭႤ(fullScale, '¨', 141)) _basics = (decimal)fullScale;
+                if (_basics > PlanningDailySettings.ႭႤ(fullScale, '¨', 141)) _basics = fullScale;
                 if (_basics < 0) _basics = 0;
 
                 return Color.FromArgb(fullScale, (int)Math.Round(_basics), 0);
@@ -194,7 +194,7 @@ namespace calneVo
 
             // If max equals avg, the only way to reach this line is value greater than avg, and
             // then the channel is taken as fullScale, as the clamp in the double overload gives.
-            sg = (max - avg) == 0 ? fullScale : (value - avg) * (decimal)fullScale / (max - avg);
+            sg = (max - avg) == 0 ? fullScale : (value - avg) * fullScale / (max - avg);
             if (sg > fullScale) sg = fullScale;
             if (sg < 0) sg = 0;
 
@@ -251,8 +251,8 @@ namespace calneVo
                     : Color.FromArgb(fullScale, c, 0);
             }
 
-            d = (max - avg) == 0 ? fullScale : (value - avg) * (decimal)fullScale / (max - avg);
-            if (d > fullScale) d = (decimal)fullScale;
+            d = (max - avg) == 0 ? fullScale : (value - avg) * fullScale / (max - avg);
+            if (d > fullScale) d = fullScale;
             if (d < 0) d = 0;
 
             d = fullScale - d;

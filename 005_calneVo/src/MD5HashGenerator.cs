@@ -28,7 +28,7 @@ namespace calneVo
             {
                 // If serialization fails, the byte array is null, hashing then throws inside
                 // MyStream, and the caller gets null rather than an exception.
-                return MyStream(ObjectToByteArray(sourceObject)) as string;
+                return MyStream(ObjectToByteArray(sourceObject));
             }
             catch (AmbiguousMatchException anEx)
             {

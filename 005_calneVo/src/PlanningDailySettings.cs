@@ -78,10 +78,10 @@ namespace calneVo
             {
                 // Load rejects the block unless this marker comes first, so both methods must
                 // write and check the same value.
-                binWriter.Write((Int32)43495146);
+                binWriter.Write(43495146);
                 // Load reads this version number but ignores it, so the tick count must always
                 // follow it.
-                binWriter.Write((Int32)1);
+                binWriter.Write(1);
                 binWriter.Write(Time.Ticks);
                 LoadSave.Write(writer, stream);
             }

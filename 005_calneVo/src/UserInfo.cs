@@ -140,13 +140,13 @@ namespace calneVo
 
                 var userEvents = unpacked.StringListSplit(Environment.NewLine + Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
 
-                if (userEvents is string[] && ((string[])userEvents).Length >= 1)
+                if (userEvents is string[] && userEvents.Length >= 1)
                 {
-                    var userdata = ((string[])userEvents)[0].StringListSplit(StringCipher.DataSeparator, StringSplitOptions.RemoveEmptyEntries);
+                    var userdata = userEvents[0].StringListSplit(StringCipher.DataSeparator, StringSplitOptions.RemoveEmptyEntries);
 
-                    if (userdata is string[] && ((string[])userdata).Length >= 1)
+                    if (userdata is string[] && userdata.Length >= 1)
                     {
-                        if (!int.TryParse(((string[])userdata)[0], out _userID))
+                        if (!int.TryParse(userdata[0], out _userID))
                         {
                             return false;
                         }
@@ -158,33 +158,33 @@ namespace calneVo
                         _eMail = userName;
                         _password = password;
 
-                        if (((string[])userdata).Length > 1)
+                        if (userdata.Length > 1)
                         {
                             int expiryCode;
-                            if (int.TryParse(((string[])userdata)[1], out expiryCode))
+                            if (int.TryParse(userdata[1], out expiryCode))
                             {
                                 if (expiryCode == -1)
                                     _expiry = DateTime.MaxValue;
-                                else if (!DateTime.TryParseExact(((string[])userdata)[1], "Unlimited", CultureInfo.InvariantCulture, DateTimeStyles.None, out _expiry))
+                                else if (!DateTime.TryParseExact(userdata[1], "Unlimited", CultureInfo.InvariantCulture, DateTimeStyles.None, out _expiry))
                                     _expiry = DateTime.MinValue;
                             }
                         }
-                        if (((string[])userdata).Length > 2)
+                        if (userdata.Length > 2)
                         {
                             int admin = 0;
-                            if (!int.TryParse(((string[])userdata)[2], out admin)) return false;
+                            if (!int.TryParse(userdata[2], out admin)) return false;
 
                             _admin = admin > 0;
                         }
 
                         _permissions.Clear();
 
-                        if (((string[])userdata).Length > 3)
+                        if (userdata.Length > 3)
                         {
                             int user;
-                            for (var i = 3; i < ((string[])userdata).Length; i++)
+                            for (var i = 3; i < userdata.Length; i++)
                             {
-                                if (!int.TryParse(((string[])userdata)[i], out user)) return false;
+                                if (!int.TryParse(userdata[i], out user)) return false;
                                 _permissions.Add(user);
                             }
                         }
@@ -194,10 +194,10 @@ namespace calneVo
                         Texts.LogError(nameof(Texts.StatusLoginFailureInfo));
                         return false;
                     }
-                    for (var i = 1; i < ((string[])userEvents).Length; i++)
+                    for (var i = 1; i < userEvents.Length; i++)
                     {
 
-                        string prod = ((string[])userEvents)[i];
+                        string prod = userEvents[i];
                         if (prod == nameof(Texts.SmartTraderEvent)) _permissions.Add(64);
                         if (prod == "brameDor") _permissions.Add(65);
                         if (prod == nameof(Texts.ThemePackageEvent)) _permissions.Add(67);
