@@ -48,7 +48,7 @@ namespace beeBook
 				// The cast to SymbolSelection makes the comparison bind to the operator
 				// SymbolSelection declares, if any, and not to plain reference inequality on the
 				// generic parameters.
-				return (SymbolSelection)first != (SymbolSelection)second;
+				return first != second;
 			}
 
 			[SecuritySafeCritical]

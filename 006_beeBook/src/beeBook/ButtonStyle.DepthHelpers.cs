@@ -65,7 +65,7 @@ namespace beeBook
 		{
 			if ((selectorA ^ selectorB) - 98 == 0)
 			{
-				return ((Enum)value).HasFlag((Enum)flag);
+				return value.HasFlag(flag);
 			}
 			return false;
 		}
@@ -88,10 +88,10 @@ namespace beeBook
 			switch ((selectorB ^ selectorA) - 19)
 			{
 			case 0:
-				((PriceGridCell)cell).Digits = value;
+				cell.Digits = value;
 				break;
 			case 1:
-				((PriceGridCell)cell).HighlightPeriod = value;
+				cell.HighlightPeriod = value;
 				break;
 			}
 		}
@@ -141,7 +141,7 @@ namespace beeBook
 		{
 			if ((selectorA ^ selectorB) - 100 == 0)
 			{
-				((PriceGridCell)cell).TestResetHighligh();
+				cell.TestResetHighligh();
 			}
 		}
 
@@ -179,7 +179,7 @@ namespace beeBook
 			if ((selectorA ^ selectorB) - 34 == 0)
 			{
 				// The cast throws if the source returns something other than an OpenPosition.
-				return (OpenPosition)source.GetOpenPosition();
+				return source.GetOpenPosition();
 			}
 			return null;
 		}
@@ -202,7 +202,7 @@ namespace beeBook
 			{
 				// The format must be a string holding at most placeholders {0} and {1}, or
 				// string.Format throws.
-				return string.Format((string)(object)format, (object)first, (object)second);
+				return string.Format((string)(object)format, first, second);
 			}
 			return null;
 		}

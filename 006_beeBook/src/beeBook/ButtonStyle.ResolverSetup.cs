@@ -51,7 +51,7 @@ namespace beeBook
 			internal static IDataFeed GetDataFeed<TBook>(TBook book, short guardA, int guardB) where TBook : CtlBaseBook
 			{
 				// Yields null when Datafeed does not implement IDataFeed, rather than throwing.
-				return book.Datafeed as IDataFeed;
+				return book.Datafeed;
 			}
 
 			[SecuritySafeCritical]
@@ -67,7 +67,7 @@ namespace beeBook
 			{
 				// Both sides are cast to SymbolSelection so any == overload defined on that type
 				// is used, not reference equality of the generic types.
-				return (SymbolSelection)first == (SymbolSelection)second;
+				return first == second;
 			}
 
 			[SecuritySafeCritical]
@@ -161,7 +161,7 @@ namespace beeBook
 			internal static MultiLegSymbol GetMultiLegSymbol<TBook>(TBook book, char guardA, char guardB) where TBook : CtlBaseBook
 			{
 				// Returns null when MLSymbol is not a MultiLegSymbol.
-				return book.MLSymbol as MultiLegSymbol;
+				return book.MLSymbol;
 			}
 
 			[SecuritySafeCritical]

@@ -104,7 +104,7 @@ namespace beeBook
 			{
 				// This direct cast throws if the tick's selection is some other type. Compare
 				// GetOrderSymbolSelection, which yields null instead.
-				return (SymbolSelection)tick.SymbolSelection;
+				return tick.SymbolSelection;
 			}
 
 			[SecuritySafeCritical]
@@ -112,7 +112,7 @@ namespace beeBook
 			{
 				// Both sides are cast to BrokerOrderParameters, so == is resolved on that type,
 				// not on T0 or T1. A subclass's own operator is never picked here.
-				return (BrokerOrderParameters)first == (BrokerOrderParameters)second;
+				return first == second;
 			}
 
 			[SecuritySafeCritical]
@@ -120,7 +120,7 @@ namespace beeBook
 			{
 				// The as cast yields null when the request's selection is not a SymbolSelection,
 				// so callers must check for null.
-				return request.SymbolSelection as SymbolSelection;
+				return request.SymbolSelection;
 			}
 
 			[SecuritySafeCritical]

@@ -225,7 +225,7 @@ namespace beeBook
         {
             if (bookView.ChartSource == null)
                 return;
-            var position = (OpenPosition)ButtonStyle.FindOpenPosition(bookView.ChartSource, 420, '\u0186');
+            var position = ButtonStyle.FindOpenPosition(bookView.ChartSource, 420, '\u0186');
             if (position == null)
                 return;
             // The position's average price is used only if the chart source accepts it as a price.

@@ -83,7 +83,7 @@ public partial class ctlBook2 : UserControl
         }
 
         double num6 = double.NaN;
-        OpenPosition openPosition = ButtonStyle.FindOpenPosition(bookView.ChartSource, 284, 'ľ') as OpenPosition;
+        OpenPosition openPosition = ButtonStyle.FindOpenPosition(bookView.ChartSource, 284, 'ľ');
         if (openPosition != null)
         {
             CtlBaseBook.BookHighlightStatus bookHighlightStatus2 = CtlBaseBook.BookHighlightStatus.Neutral;

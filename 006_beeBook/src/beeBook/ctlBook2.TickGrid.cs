@@ -110,9 +110,9 @@ namespace beeBook
             // Returns when the batch is empty, because no tick was taken.
             if (lastTick == null) return;
 
-            MarketDepthItem depthItem = new MarketDepthItem((MarketDepth)null) { Offers = 0, Price = lastTick.BidPrice, Size = lastTick.BidSize };
+            MarketDepthItem depthItem = new MarketDepthItem(null) { Offers = 0, Price = lastTick.BidPrice, Size = lastTick.BidSize };
             FillDepthRow(depthItem, 0, MarketDepthSide.Bid);
-            depthItem = new MarketDepthItem((MarketDepth)null) { Offers = 0, Price = lastTick.AskPrice, Size = lastTick.AskSize };
+            depthItem = new MarketDepthItem(null) { Offers = 0, Price = lastTick.AskPrice, Size = lastTick.AskSize };
             FillDepthRow(depthItem, 0, MarketDepthSide.Ask);
         }
     }

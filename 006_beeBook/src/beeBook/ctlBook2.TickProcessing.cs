@@ -165,7 +165,7 @@ namespace beeBook
 
             // Market order of the negated quantity flattens the position; NaN price means no limit
             // price.
-            ComboRealMarketOrder comb = bookView.ChartSource.CreateNewComboOrder(-p.Quantity, double.NaN, null) as ComboRealMarketOrder;
+            ComboRealMarketOrder comb = bookView.ChartSource.CreateNewComboOrder(-p.Quantity, double.NaN, null);
 
             HandleComboOrder(comb);
         }
@@ -213,7 +213,7 @@ namespace beeBook
                 return;
             }
 
-            ComboRealMarketOrder comb = bookView.ChartSource.CreateNewComboOrder(quantity, double.NaN, null) as ComboRealMarketOrder;
+            ComboRealMarketOrder comb = bookView.ChartSource.CreateNewComboOrder(quantity, double.NaN, null);
 
             HandleComboOrder(comb);
         }
@@ -231,7 +231,7 @@ namespace beeBook
                 return;
             }
 
-            ComboRealMarketOrder comb = bookView.ChartSource.CreateNewComboOrder(quantity, double.NaN, null) as ComboRealMarketOrder;
+            ComboRealMarketOrder comb = bookView.ChartSource.CreateNewComboOrder(quantity, double.NaN, null);
 
             HandleComboOrder(comb);
         }
@@ -255,7 +255,7 @@ namespace beeBook
                 return;
             }
 
-            ComboRealMarketOrder combOrder = bookView.ChartSource.CreateNewComboOrder(quantity, price, BuildSmartMove()) as ComboRealMarketOrder;
+            ComboRealMarketOrder combOrder = bookView.ChartSource.CreateNewComboOrder(quantity, price, BuildSmartMove());
 
             HandleComboOrder(combOrder);
             // Clears the timed move option after every limit order, so it must be turned on again
@@ -282,7 +282,7 @@ namespace beeBook
                 return;
             }
 
-            ComboRealMarketOrder combOrder = bookView.ChartSource.CreateNewComboOrder(quantity, price, BuildSmartMove()) as ComboRealMarketOrder;
+            ComboRealMarketOrder combOrder = bookView.ChartSource.CreateNewComboOrder(quantity, price, BuildSmartMove());
 
             HandleComboOrder(combOrder);
             askConfirmButton.Checked = false;

@@ -72,7 +72,7 @@ namespace beeBook.Resources
             [System.Security.SecuritySafeCritical]
             internal static Font GetControlFont<T0>(T0 target, short key1, short key2) where T0 : Control
             {
-                return (Font)target.Font;
+                return target.Font;
             }
 
             [System.Security.SecuritySafeCritical]

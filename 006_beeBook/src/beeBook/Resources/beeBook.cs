@@ -108,7 +108,7 @@ namespace beeBook.Resources {
             }
             // The "as" cast yields null when the feed does not implement IDataFeed, so null here
             // can mean either a bad pair or a non-matching feed.
-            return symbol.DataFeed as DataFeed.IDataFeed;
+            return symbol.DataFeed;
         }
         
         [System.Security.SecuritySafeCritical]
