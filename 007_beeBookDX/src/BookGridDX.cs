@@ -763,9 +763,9 @@ namespace beeBookDX
             switch ((keyB ^ keyA) - 123)
             {
                 case 0:
-                    return (SymbolSelection)first == (SymbolSelection)second;
+                    return first == second;
                 case 1:
-                    return (SymbolSelection)first != (SymbolSelection)second;
+                    return first != second;
                 default:
                     return false;
             }

@@ -32,7 +32,7 @@ namespace beeBookDX
         [SecuritySafeCritical]
         internal static void SetContextMenu<T0, T1>(T1 e, T0 g, short m, short v) where T0 : System.Windows.Forms.ContextMenu where T1 : Control
         {
-            e.ContextMenu = (ContextMenu)g ; 
+            e.ContextMenu = g ; 
         }
         [SecuritySafeCritical]
         internal static int GetMessageId(ref Message e, char g, int m)
@@ -56,12 +56,12 @@ namespace beeBookDX
         {
             // Runs the delegate synchronously on the control's UI thread and returns its result,
             // so calling from a worker thread blocks until the UI thread handles it.
-            return e.Invoke((Delegate)g) ; 
+            return e.Invoke(g) ; 
         }
         [SecuritySafeCritical]
         internal static void SetSelectedItem<T0, T1>(T1 e, T0 g, short m, char v) where T1 : System.Windows.Forms.ComboBox
         {
-            e.SelectedItem = (object)g ; 
+            e.SelectedItem = g ; 
         }
         [SecuritySafeCritical]
         internal static void SetIncrement<T0>(T0 e, double g, char m, short v) where T0 : DevComponents.Editors.DoubleInput
@@ -80,18 +80,18 @@ namespace beeBookDX
         [SecuritySafeCritical]
         internal static void LogInfo<T0, T1>(T1 e, T0 g, short m, int v) where T1 : zalneBex.Logger
         {
-            e.Info((object)g) ; 
+            e.Info(g) ; 
         }
         [SecuritySafeCritical]
         internal static void InitializeSymbol<T0, T1>(T0 e, T1 g, double m, int v, char x) where T0 : DataFeedUI.TextBoxPriceControl where T1 : DataFeed.SymbolSelection
         {
             // Passes m to SetupSymbol along with the symbol selection.
-            e.SetupSymbol((DataFeed.SymbolSelection)g,m) ; 
+            e.SetupSymbol(g,m) ; 
         }
         [SecuritySafeCritical]
         internal static DataFeed.SymbolSelection GetSymbolSelection<T0>(T0 e, char g, short m) where T0 : DataFeed.Tick
         {
-            return (DataFeed.SymbolSelection)(e.SymbolSelection) ; 
+            return e.SymbolSelection ; 
         }
         /// <summary>
         /// Trim all surrounding spaces both before and after
@@ -108,7 +108,7 @@ namespace beeBookDX
         {
             // The format string comes from g, and the value is passed by reference only to be
             // read, never changed.
-            return e.ToString((string)(object)g) as string ; 
+            return e.ToString((string)(object)g) ; 
         }
         /// <summary>
         /// ToColor

@@ -15,7 +15,7 @@ namespace beeBookDX
         internal static int ReadColorLuminance(ref D2DColor color, int key1, short key2)
         {
             // Truncates the luminance toward zero, dropping any fractional part.
-            return (int)color.Luminance();
+            return color.Luminance();
         }
 
         [SecuritySafeCritical]
@@ -24,7 +24,7 @@ namespace beeBookDX
         {
             // Returns null when the stored entry is not a TimeAndSales, as well as when none is
             // found.
-            return TimeAndSalesCollection.GetTimeAndSales(selection) as TimeAndSales;
+            return TimeAndSalesCollection.GetTimeAndSales(selection);
         }
 
         [SecuritySafeCritical]

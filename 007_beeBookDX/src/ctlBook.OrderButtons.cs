@@ -54,9 +54,9 @@ namespace beeBookDX
                 // In amount mode the size is money rather than units. For example, a long position
                 // of 10 at an average price of 25.5 is sent as an amount of -255.
                 if (SymbolSelection.UseAmountAsQuantity)
-                    amountQuantity = -(openPosition as OpenPosition).Quantity * (openPosition as OpenPosition).AveragePrice;
+                    amountQuantity = -openPosition.Quantity * openPosition.AveragePrice;
                 else
-                    amountQuantity = -(openPosition as OpenPosition).Quantity;
+                    amountQuantity = -openPosition.Quantity;
             }
             else
                 return;
@@ -232,7 +232,7 @@ namespace beeBookDX
         {
             var pendingOrders = SingleRealMarketOrder.GetPendingOrdersForSymbol(SymbolSelection);
 
-            if (!(pendingOrders is List<SingleRealMarketOrder>) || (pendingOrders as List<SingleRealMarketOrder>).Count < 1)
+            if (!(pendingOrders is List<SingleRealMarketOrder>) || pendingOrders.Count < 1)
             {
                 BookMicroChart.ShowTempMessage(beeBook.ResourceText11(), beeBook.ResourceText10(), true, null);
                 return;
@@ -244,7 +244,7 @@ namespace beeBookDX
 
             // Sorting by creation time and taking the last item picks the most recently created
             // order.
-            var lastOrder = (pendingOrders as List<SingleRealMarketOrder>).OrderBy(c => c.RequestDateTime).LastOrDefault();
+            var lastOrder = pendingOrders.OrderBy(c => c.RequestDateTime).LastOrDefault();
 
             if (lastOrder == null)
             {

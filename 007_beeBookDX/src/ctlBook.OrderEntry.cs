@@ -121,7 +121,7 @@ namespace beeBookDX
         {
             if (!AutoConnect && !string.IsNullOrEmpty(errorMessage))
             {
-                BookMicroChart.ShowErrorDialog(beeBookDX.Resources.beeBook.ResourceText16(), errorMessage, true, (IWin32Window)null);
+                BookMicroChart.ShowErrorDialog(beeBookDX.Resources.beeBook.ResourceText16(), errorMessage, true, null);
                 return;
             }
 

@@ -78,7 +78,7 @@ namespace beeBookDX
 					// MARKET values the position at the side it would close against: a long sells at
 					// the bid, a short buys at the ask. A flat or missing position keeps the last
 					// price.
-					OpenPosition exitPosition = openPosition as OpenPosition;
+					OpenPosition exitPosition = openPosition;
 					if (exitPosition != null && exitPosition.Quantity != 0d)
 					{
 						double ask = this.CurrentTickAsk.Value;
@@ -144,7 +144,7 @@ namespace beeBookDX
 			this.m_prevPLPrice = num;
 			if (openPosition is OpenPosition)
 			{
-				profitLoss = (openPosition as OpenPosition).GetProfitLoss(this.SymbolSelection.PointValue * this.SymbolSelection.LotSize, num);
+				profitLoss = openPosition.GetProfitLoss(this.SymbolSelection.PointValue * this.SymbolSelection.LotSize, num);
 			}
 			CtlBaseBook.BookHighlightStatus q = (CtlBaseBook.BookHighlightStatus)Math.Sign(profitLoss);
 			UpdateLabel(this.lblProfitLoss, profitLoss, true, q, true, false);
@@ -176,7 +176,7 @@ namespace beeBookDX
 			int luminance = (int)(0.299 * canvasColor.R + 0.587 * canvasColor.G + 0.114 * canvasColor.B);
 
 			var openPosition = this.m_openPosition.Value;
-			double quantity = openPosition is OpenPosition ? (openPosition as OpenPosition).Quantity : 0d;
+			double quantity = openPosition is OpenPosition ? openPosition.Quantity : 0d;
 			double target = this.m_targetQty.GetValueOrDefault();
 
 			// At the target both buttons are disabled; otherwise only the button that moves the
@@ -242,7 +242,7 @@ namespace beeBookDX
 				// milliseconds feeds a 30-sample moving average.
 				if (pendingRequestCount != 0)
 				{
-					double num = (double)sec - (double)pendingRequestCount;
+					double num = sec - (double)pendingRequestCount;
 					this.ButtonStyleToken.Interval = this.ButtonStyleToken.Interval.XAverage(num, 30);
 				}
 
