@@ -23,9 +23,9 @@ internal sealed class ChartPropertyApplier
         switch ((key ^ salt) - 121)
         {
             case 0:
-                return (object)((beeScripts.StrategyScript)script).Script1_Sell as string;
+                return (object)script.Script1_Sell as string;
             case 1:
-                return (object)((beeScripts.StrategyScript)script).Script2_ExitLong as string;
+                return (object)script.Script2_ExitLong as string;
             default:
                 return null;
         }
@@ -90,7 +90,7 @@ internal sealed class ChartPropertyApplier
     {
         if ((salt ^ key) - 29 == 0)
         {
-            ((Form)form).Close();
+            form.Close();
         }
     }
 
@@ -143,9 +143,9 @@ internal sealed class ChartPropertyApplier
         switch ((salt ^ key) - 16)
         {
             case 0:
-                return ((calneVo.BrokerCosts)costs).PerUnit;
+                return costs.PerUnit;
             case 1:
-                return ((calneVo.BrokerCosts)costs).ValueBased;
+                return costs.ValueBased;
             default:
                 return true;
         }
@@ -179,7 +179,7 @@ internal sealed class ChartPropertyApplier
         // an item with no tag.
         if ((key ^ salt) - 95 == 0)
         {
-            return ((ToolStripItem)item).Tag;
+            return item.Tag;
         }
 
         return null;

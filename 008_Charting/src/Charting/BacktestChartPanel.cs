@@ -98,7 +98,7 @@ namespace Charting
             string error = validator.Validate(code, UserFunctionManager.Instance);
             if (!string.IsNullOrEmpty(error))
             {
-                beeDialogs.ShowTaskError(beeChart.Resources.chartSignal.GetTooltipText(), beeChart.Resources.chartSignal.GetLabelText() + error, true, (IWin32Window)null);
+                beeDialogs.ShowTaskError(beeChart.Resources.chartSignal.GetTooltipText(), beeChart.Resources.chartSignal.GetLabelText() + error, true, null);
                 return false;
             }
 
@@ -110,7 +110,7 @@ namespace Charting
             // user.
             if (validator.SpecificUserID > 0 && UserInfo.ID != validator.SpecificUserID)
             {
-                beeDialogs.ShowTaskError(beeChart.Resources.chartSignal.GetHintText(), beeChart.Resources.chartSignal.GetWarningText(), true, (IWin32Window)null);
+                beeDialogs.ShowTaskError(beeChart.Resources.chartSignal.GetHintText(), beeChart.Resources.chartSignal.GetWarningText(), true, null);
                 return false;
             }
 
@@ -118,7 +118,7 @@ namespace Charting
             // permission.
             if (validator.SpecificEventID > 0 && !UserInfo.HasPermission(validator.SpecificEventID))
             {
-                beeDialogs.ShowTaskError(beeChart.Resources.chartSignal.GetHintText(), beeChart.Resources.chartSignal.GetWarningText(), true, (IWin32Window)null);
+                beeDialogs.ShowTaskError(beeChart.Resources.chartSignal.GetHintText(), beeChart.Resources.chartSignal.GetWarningText(), true, null);
                 return false;
             }
 
@@ -484,7 +484,7 @@ namespace Charting
             BackTestResults results = null;
             try
             {
-                results = tester.Calcola(strategyName.Value, Chart.GetSymbol(), timeFrame, ItaretionMethod.Parameters, reportId, BeckTestEngineOptions.Quotes) as BackTestResults;
+                results = tester.Calcola(strategyName.Value, Chart.GetSymbol(), timeFrame, ItaretionMethod.Parameters, reportId, BeckTestEngineOptions.Quotes);
             }
             catch
             {
@@ -566,11 +566,11 @@ namespace Charting
             {
                 if (option == ReportOption.Backtest)
                 {
-                    beeDialogs.ShowTaskError(beeChart.Resources.chartSignal.GetErrorText(), beeChart.Resources.chartSignal.GetTitleText(), true, (IWin32Window)null);
+                    beeDialogs.ShowTaskError(beeChart.Resources.chartSignal.GetErrorText(), beeChart.Resources.chartSignal.GetTitleText(), true, null);
                 }
                 else
                 {
-                    beeDialogs.ShowTaskError(beeChart.Resources.chartSignal.GetFooterText(), beeChart.Resources.chartSignal.GetHeaderText(), true, (IWin32Window)null);
+                    beeDialogs.ShowTaskError(beeChart.Resources.chartSignal.GetFooterText(), beeChart.Resources.chartSignal.GetHeaderText(), true, null);
                 }
                 return;
             }
@@ -594,7 +594,7 @@ namespace Charting
 
                 // Unlike RunAndReport and GenerateReport, this run applies the configured slippage
                 // ticks.
-                BackTester bprova = new BackTester(strategyName.Value, settings.InitialCapital, 1d, series, Orders2, params2, (double)settings.SlippageTicks);
+                BackTester bprova = new BackTester(strategyName.Value, settings.InitialCapital, 1d, series, Orders2, params2, settings.SlippageTicks);
 
                 beeAnalyzerUI analyzer = new beeAnalyzerUI(brameDorFolders.reportFolder, brameDorFolders.reportFolder, brameDorFolders.reportFolder, false, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
                 analyzer.Lingua = Lingua.ITA;
@@ -660,7 +660,7 @@ namespace Charting
                     // Each style is cloned and recoloured from the current signal style. Every old
                     // marker is removed, and RedrawSignals then adds all of them again under the
                     // same keys.
-                    SeriesStyle style = (SeriesStyle)entry.Value.Clone();
+                    SeriesStyle style = entry.Value.Clone();
                     switch (entry.Value.Symbol)
                     {
                         case SymbolType.soBuySymbolObject:

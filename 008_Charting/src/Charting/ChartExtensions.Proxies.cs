@@ -96,13 +96,13 @@ namespace Charting
 		[System.Security.SecuritySafeCritical]
 		internal static void ApplyMaxCost<T0>(T0 costs, double maximum, short key1, short key2) where T0 : calneVo.BrokerCosts
         {
-			((calneVo.BrokerCosts)costs).Max = maximum;
+			costs.Max = maximum;
 		}
 
 		[System.Security.SecuritySafeCritical]
 		internal static void ApplyMultiSelect<T0>(T0 listView, bool multiSelect, int key1, short key2) where T0 : System.Windows.Forms.ListView
         {
-			((System.Windows.Forms.ListView)listView).MultiSelect = multiSelect;
+			listView.MultiSelect = multiSelect;
 		}
 
 		[System.Security.SecuritySafeCritical]
@@ -158,7 +158,7 @@ namespace Charting
 		[System.Security.SecuritySafeCritical]
 		internal static void ApplyProfitLossPriceType<T0>(T0 book, DataFeed.ProfitLossPrice priceType, char key1, int key2) where T0 : beeBook.ctlBook2
         {
-			((beeBook.ctlBook2)book).ProfitLossPriceType = priceType;
+			book.ProfitLossPriceType = priceType;
         }
 
 		[System.Security.SecuritySafeCritical]

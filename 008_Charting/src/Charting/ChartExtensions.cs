@@ -70,7 +70,7 @@ internal static partial class ChartExtensions
         var num = chartStrategy.ႷႷ(c, 597, 539);
         for (var i = 0; i < num; i++)
         {
-            var bar = (BarInterface)BarAccessor.ႠႣ(c, i, 514, 625);
+            var bar = BarAccessor.ႠႣ(c, i, 514, 625);
             var dateTime = BarAccessor.Ⴐ(bar, 756, 669);
             var shifted = false;
             // SortedList.Add throws on a duplicate key, so a clashing timestamp is moved on with
@@ -98,14 +98,14 @@ internal static partial class ChartExtensions
         // With no source or no periodicity there is no time frame to give, so the caller gets null
         // rather than a series.
         if (e == null) return null;
-        var periodicityPair = (PeriodicityPair)beeChart.frmSelectChartGroup.ႰႼ(e, 703, 704);
+        var periodicityPair = beeChart.frmSelectChartGroup.ႰႼ(e, 703, 704);
         if (periodicityPair == null) return null;
         var interval = periodicityPair.ToTimeFrame();
         var sortedList = new SortedList<System.DateTime, DataFeed.Bar>();
         var num = chartStrategy.ႷႷ(c, 714, 644);
         for (var i = 0; i < num; i++)
         {
-            var bar = (BarInterface)BarAccessor.ႠႣ(c, i, 28, 111);
+            var bar = BarAccessor.ႠႣ(c, i, 28, 111);
             var dateTime = BarAccessor.Ⴐ(bar, 908, 997);
             var shifted = false;
             // Same duplicate-timestamp rule as the ChartSelection overload: shift until the key is
@@ -121,7 +121,7 @@ internal static partial class ChartExtensions
         }
 
         // The chart's symbol key fills both key positions. It is null if the key is not a string.
-        var keyToId = e.GetChartSymbolKey() as string;
+        var keyToId = e.GetChartSymbolKey();
         return new Serie(keyToId, e.GetChartName(false), keyToId, sortedList, interval);
     }
 

@@ -100,8 +100,8 @@ namespace Charting
                 this.state.AssetsSettings = (IChartSourceAssetsSettingsControl)(object)assetsControl;
                 if (this.state.AssetsSettings != null)
                 {
-                    beeChart.Resources.beeAnalyzerDialogManager.ApplyDock<Control>((Control)this.state.AssetsSettings, DockStyle.Fill, 'ʲ', 687);
-                    beeChart.Resources.frmStrategySettings.GetChildControls<Control>(this.contentPanel, 291, 'ţ').Add((Control)this.state.AssetsSettings);
+                    beeChart.Resources.beeAnalyzerDialogManager.ApplyDock<Control>(this.state.AssetsSettings, DockStyle.Fill, 'ʲ', 687);
+                    beeChart.Resources.frmStrategySettings.GetChildControls<Control>(this.contentPanel, 291, 'ţ').Add(this.state.AssetsSettings);
                     // The form is sized to the asset control's ideal size plus a margin of 40 wide
                     // and 119 high; for example, a 500 x 400 control gives 540 x 519.
                     int width = 40 + ChartSelectionForm.GetIdealWidth<IChartSourceAssetsSettingsControl>(this.state.AssetsSettings, 'ɽ', 589);
@@ -152,7 +152,7 @@ namespace Charting
                 // Price style 0 shows as index 1 only when the symbol's series exists and its type
                 // is not 501. Otherwise it shows as index 0. Other styles map to index style + 1;
                 // for example, style 3 shows as index 4.
-                case (STOCKCHARTXLib.PriceStyle)0:
+                case 0:
                     if (ChartPropertyApplier.ResolveSeriesPanel<AxStockChartX, string>(c.StockChartX1, beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(c.GetSymbol(), beeChart.Resources.frmOptimizeParameter.DecodeString(78271921, null, 7, '@'), 47, 11), 768, '̬') < 0)
                     {
                         OptimizationEstimateControl.SetSelectedIndex<ListControl>(this.settingsPanel.primaryCombo, 0, 'ƻ', 474);
@@ -236,7 +236,7 @@ namespace Charting
             this.settingsPanel.tertiaryCombo.SelectedIndex = (c.OrdersToTheRight ? 1 : 0);
             // Any price element other than 0 shows as index 1. Line 492 writes index 1 back as
             // element 1.
-            this.settingsPanel.secondaryCombo.SelectedIndex = ((c.PriceElement != (ChartPriceElement)0) ? 1 : 0);
+            this.settingsPanel.secondaryCombo.SelectedIndex = ((c.PriceElement != 0) ? 1 : 0);
             string text = c.StockChartX1.GetPanelsHeaderFontName();
             int size = c.StockChartX1.GetPanelsHeaderFontSize();
             bool flag = c.StockChartX1.GetPanelsHeaderFontBold();
@@ -262,7 +262,7 @@ namespace Charting
             {
                 fontStyle |= FontStyle.Strikeout;
             }
-            Font thisFont = new Font(text, (float)size, fontStyle);
+            Font thisFont = new Font(text, size, fontStyle);
             try
             {
                 this.state.FontSelection.SelectedFont = thisFont;
@@ -568,7 +568,7 @@ namespace Charting
                 this.state.Chart.IncludeDrawingsInTemplate = this.settingsPanel.optionCheckTen.Checked;
                 // The second argument passes false to SetOrdersToTheRight.
                 this.state.Chart.SetOrdersToTheRight(this.settingsPanel.tertiaryCombo.SelectedIndex != 0, false);
-                this.state.Chart.PriceElement = ((this.settingsPanel.secondaryCombo.SelectedIndex == 0) ? (ChartPriceElement)0 : (ChartPriceElement)1);
+                this.state.Chart.PriceElement = ((this.settingsPanel.secondaryCombo.SelectedIndex == 0) ? 0 : (ChartPriceElement)1);
             }
             catch
             {

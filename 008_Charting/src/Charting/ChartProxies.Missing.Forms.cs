@@ -133,7 +133,7 @@ namespace beeChart.Resources
         // The parameter dialog's title: the format text with the parameter's name (as chartStrategy.FormatMessage).
         internal static string Ⴄ<T0, T1>(T0 format, T1 argument, int key1, int key2) where T0 : class
         {
-            return string.Format(format as string, (object)argument);
+            return string.Format(format as string, argument);
         }
     }
 
@@ -194,7 +194,7 @@ namespace beeChart
         // The optimisation dialog's title: the format text with the parameter's name (as chartStrategy.FormatMessage).
         internal static string ႥႰ<T0, T1>(T0 format, T1 argument, int key1, int key2) where T0 : class
         {
-            return string.Format(format as string, (object)argument);
+            return string.Format(format as string, argument);
         }
     }
 }

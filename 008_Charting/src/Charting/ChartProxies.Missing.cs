@@ -110,7 +110,7 @@ namespace Charting
         // VolumeOverlayPanel.GetStrategyScript) gives it.
         internal static beeScripts.StrategyScript GetStrategyScript(string name, int key1, char key2)
         {
-            return (beeScripts.StrategyScript)jallaLix.EditorFileList.GetSignal(name);
+            return jallaLix.EditorFileList.GetSignal(name);
         }
     }
 

@@ -510,7 +510,7 @@ namespace Charting
 			if (lstExperts.SelectedItems.Count < 1)
 				return;
 
-			var item = lstExperts.SelectedItems[0] as ListViewItem;
+			var item = lstExperts.SelectedItems[0];
 			if (item == null)
 				return;
 
@@ -547,7 +547,7 @@ namespace Charting
 			if (ChartExtensions.IsStringEmpty(path, 746, 684))
 				return;
 
-			var list = TimeFrameSettingsPanel.LoadAlerts(path, 356, 'ź') as AlertIdentificationList;
+			var list = TimeFrameSettingsPanel.LoadAlerts(path, 356, 'ź');
 			if (list == null)
 				return;
 
@@ -613,7 +613,7 @@ namespace Charting
 				return;
 
 			// Right-click opens the advisor's script in the editor rather than its properties.
-			var expert = this.experts[n] as ExpertAdvisor;
+			var expert = this.experts[n];
 			if (expert == null)
 				return;
 

@@ -24,7 +24,7 @@ namespace Charting
 			{
 				return string.Empty;
 			}
-			DataFeed.BarInterface bar = (DataFeed.BarInterface)bars.GetItem((int)trade.Record);
+			DataFeed.BarInterface bar = bars.GetItem(trade.Record);
 			if (bar == null)
 			{
 				return string.Empty;

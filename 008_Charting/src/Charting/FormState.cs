@@ -67,7 +67,7 @@ namespace Charting
         [System.Security.SecuritySafeCritical]
         internal static beeScripts.Param FindScriptParam<T0, T1>(T0 script, T1 name, char key1, int key2) where T0 : ScriptBase where T1 : class
         {
-            object param = EditorUtils.GetParamByName((ScriptBase)script, (string)(object)name);
+            object param = EditorUtils.GetParamByName(script, (string)(object)name);
             // Yields null both when no parameter has that name and when the match is not a
             // beeScripts.Param.
             return param as beeScripts.Param;
@@ -76,13 +76,13 @@ namespace Charting
         [System.Security.SecuritySafeCritical]
         internal static void SetBarDate<T0>(T0 bar, DateTime date, int key1, char key2) where T0 : BarInterface
         {
-            ((BarInterface)bar).Date = date;
+            bar.Date = date;
         }
 
         [System.Security.SecuritySafeCritical]
         internal static void LogDebugFormat<T0, T1, T2>(T0 logger, T2 format, T1 argument, char key1 = default, char key2 = default) where T0 : Logger where T2 : class
         {
-            ((Logger)logger).DebugFormat((string)(object)format, (object)argument);
+            logger.DebugFormat((string)(object)format, argument);
         }
 
         [System.Security.SecuritySafeCritical]
@@ -102,13 +102,13 @@ namespace Charting
         internal static bool AreAssembliesDifferent<T0, T1>(T1 first, T0 second, int key1, short key2) where T0 : Assembly where T1 : Assembly
         {
             // Uses Assembly's inequality operator, so two nulls compare equal and return false.
-            return (Assembly)first != (Assembly)second;
+            return first != second;
         }
 
         [System.Security.SecuritySafeCritical]
         internal static void SetListViewCompatibleBehavior<T0>(T0 listView, bool value, short key1, short key2) where T0 : ListView
         {
-            ((ListView)listView).UseCompatibleStateImageBehavior = value;
+            listView.UseCompatibleStateImageBehavior = value;
         }
 
         [System.Security.SecuritySafeCritical]
@@ -141,7 +141,7 @@ namespace Charting
         internal static int GetMouseX<T0>(T0 args, short key1, short key2) where T0 : MouseEventArgs
         {
             // X is in client coordinates of the control that raised the event.
-            return ((MouseEventArgs)args).X;
+            return args.X;
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace Charting
         [System.Security.SecuritySafeCritical]
         internal static void AddKeyUpHandler<T0, T1>(T1 control, T0 handler, char key1, int key2) where T1 : Control
         {
-            ((Control)control).KeyUp += (KeyEventHandler)(object)handler;
+            control.KeyUp += (KeyEventHandler)(object)handler;
         }
 
         /// <summary>

@@ -64,31 +64,31 @@ namespace Charting
         this.BookView = book;
         // The book goes into HeaderPanel, which is attached to BookTab. Each later panel is paired
         // with its own host, and Dispose removes it from that same host.
-        this.panels.HeaderPanel.Controls.Add((Control) this.BookView);
+        this.panels.HeaderPanel.Controls.Add(this.BookView);
         this.ChartPanel = new OptimizerPanel()
         {
           Dock = DockStyle.Fill,
           AutoScroll = true,
           MinimumSize = new Size(0, 380)
         };
-        this.panels.FooterPanel.Controls.Add((Control) this.ChartPanel);
+        this.panels.FooterPanel.Controls.Add(this.ChartPanel);
         this.OptionsPanel = new StrategyPanel()
         {
           Dock = DockStyle.Fill,
           AutoScroll = true,
           MinimumSize = new Size(0, 380)
         };
-        this.panels.LeftPanel.Controls.Add((Control) this.OptionsPanel);
+        this.panels.LeftPanel.Controls.Add(this.OptionsPanel);
         this.StatusPanel = new AlertsPanel()
         {
           Dock = DockStyle.Fill
         };
-        this.panels.RightPanel.Controls.Add((Control) this.StatusPanel);
+        this.panels.RightPanel.Controls.Add(this.StatusPanel);
         this.ContentPanel = new ExpertListControl()
         {
           Dock = DockStyle.Fill
         };
-        this.contentHostPanel.Controls.Add((Control) this.ContentPanel);
+        this.contentHostPanel.Controls.Add(this.ContentPanel);
       }
       // This runs after InitializeComponent and replaces the fixed RGB 90,90,90 strip background
       // with the current theme canvas colour.
@@ -114,40 +114,40 @@ namespace Charting
       {
         if (this.BookView != null)
         {
-          this.panels.HeaderPanel.Controls.Remove((Control) this.BookView);
+          this.panels.HeaderPanel.Controls.Remove(this.BookView);
           this.BookView.Dispose();
-          this.BookView = (ctlBook2) null;
+          this.BookView = null;
         }
         if (this.ChartPanel != null)
         {
-          this.panels.FooterPanel.Controls.Remove((Control) this.ChartPanel);
+          this.panels.FooterPanel.Controls.Remove(this.ChartPanel);
           this.ChartPanel.Dispose();
-          this.ChartPanel = (OptimizerPanel) null;
+          this.ChartPanel = null;
         }
         if (this.OptionsPanel != null)
         {
-          this.panels.LeftPanel.Controls.Remove((Control) this.OptionsPanel);
+          this.panels.LeftPanel.Controls.Remove(this.OptionsPanel);
           this.OptionsPanel.Dispose();
-          this.OptionsPanel = (StrategyPanel) null;
+          this.OptionsPanel = null;
         }
         if (this.StatusPanel != null)
         {
-          this.panels.RightPanel.Controls.Remove((Control) this.StatusPanel);
+          this.panels.RightPanel.Controls.Remove(this.StatusPanel);
           this.StatusPanel.Dispose();
-          this.StatusPanel = (AlertsPanel) null;
+          this.StatusPanel = null;
         }
         if (this.ContentPanel != null)
         {
-          this.contentHostPanel.Controls.Remove((Control) this.ContentPanel);
+          this.contentHostPanel.Controls.Remove(this.ContentPanel);
           this.ContentPanel.Dispose();
-          this.ContentPanel = (ExpertListControl) null;
+          this.ContentPanel = null;
         }
         // Designer components are released after the hosted panels and before the base class
         // disposes the child controls.
         if (this.components != null)
         {
           this.components.Dispose();
-          this.components = (IContainer) null;
+          this.components = null;
         }
       }
       base.Dispose(disposing);
@@ -209,7 +209,7 @@ namespace Charting
       this.TabStrip.Location = new Point(0, 0);
       this.TabStrip.Name = beeChart.Resources.frmEditData.DecodeString(typeof (OptimizationEstimateControl.EstimateTimeState), 1554630314, 6);
       StrategySettingsForm.ConfigureTabs(this.TabStrip, true, 513, 'ɼ');
-      this.TabStrip.SelectedTabFont = new Font(IndexRangeEventArgs.ResolveString(0, 5, 1836971060, 8L), 9f, FontStyle.Bold, GraphicsUnit.Point, (byte) 0);
+      this.TabStrip.SelectedTabFont = new Font(IndexRangeEventArgs.ResolveString(0, 5, 1836971060, 8L), 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
       this.TabStrip.SelectedTabIndex = 0;
       this.TabStrip.Size = new Size(387, 453);
       this.TabStrip.TabAlignment = eTabStripAlignment.Top;
@@ -313,7 +313,7 @@ namespace Charting
       this.panels.RightPanel.TabIndex = 0;
       this.OptionsTab.AttachedControl = (Control) this.optionsTabPanel;
       this.OptionsTab.GlobalItem = false;
-      this.OptionsTab.Name = beeChart.Resources.frmOptimizeParameter.DecodeString(78270692, (string) null, 4, 'B');
+      this.OptionsTab.Name = beeChart.Resources.frmOptimizeParameter.DecodeString(78270692, null, 4, 'B');
       this.OptionsTab.PredefinedColor = eTabItemColor.Silver;
       this.OptionsTab.Text = ControllerSelectionForm.LookupString('}', 6, 1681118814);
       this.gridTabPanel.Controls.Add((Control) this.panels.LeftPanel);
@@ -358,7 +358,7 @@ namespace Charting
       this.panels.FooterPanel.DisabledBackColor = Color.Empty;
       this.panels.FooterPanel.Dock = DockStyle.Fill;
       this.panels.FooterPanel.Location = new Point(0, 0);
-      this.panels.FooterPanel.Name = beeChart.Resources.frmOptimizeParameter.DecodeString(78272045, (string) null, 5, '1');
+      this.panels.FooterPanel.Name = beeChart.Resources.frmOptimizeParameter.DecodeString(78272045, null, 5, '1');
       this.panels.FooterPanel.Size = new Size(363, 453);
       this.panels.FooterPanel.Style.Alignment = StringAlignment.Center;
       this.panels.FooterPanel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
@@ -391,7 +391,7 @@ namespace Charting
       this.AutoScaleMode = AutoScaleMode.Font;
       this.Controls.Add((Control) this.panels.BodyPanel);
       this.DoubleBuffered = true;
-      this.Font = new Font(IndexRangeEventArgs.ResolveString(20, 3, 1836971058, 12L), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+      this.Font = new Font(IndexRangeEventArgs.ResolveString(20, 3, 1836971058, 12L), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
       this.Name = beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(0, 4L, 1442577973, 2);
       this.Size = new Size(387, 453);
       ((ISupportInitialize) this.TabStrip).EndInit();
@@ -412,7 +412,7 @@ namespace Charting
     /// </summary>
     internal static Task DelayAsync(int milliseconds, char key1, short key2)
     {
-      return (key2 ^ key1) - 124 == 0 ? Task.Delay(milliseconds) : (Task) null;
+      return (key2 ^ key1) - 124 == 0 ? Task.Delay(milliseconds) : null;
     }
 
     /// <summary>
@@ -422,7 +422,7 @@ namespace Charting
     internal static void ExitMonitor<T0>(T0 lockObject, int key1, short key2)
     {
       if ((key1 ^ key2) - 8 == 0)
-        Monitor.Exit((object) lockObject);
+        Monitor.Exit(lockObject);
     }
 
     internal static string BuildPathText<T0, T1, T2>(
@@ -444,7 +444,7 @@ namespace Charting
         case 1:
           return ((string) (object) first).Replace((string) (object) second, (string) (object) third);
         default:
-          return (string) null;
+          return null;
       }
     }
 
@@ -456,7 +456,7 @@ namespace Charting
 
     internal static calneVo.BrokerCosts GetBrokerCosts<T0>(T0 settings, short key1, int key2) where T0 : calneVo.StrategySettings
     {
-      return (key1 ^ key2) - 81 == 0 ? settings.BrokerCosts : (calneVo.BrokerCosts) null;
+      return (key1 ^ key2) - 81 == 0 ? settings.BrokerCosts : null;
     }
 
     /// <summary>
@@ -535,7 +535,7 @@ namespace Charting
       where T3 : zalneBex.Logger
     {
       if ((key1 ^ key2) - 48 == 0)
-        logger.InfoFormat((string) (object) format, (object) arg0, (object) arg1);
+        logger.InfoFormat((string) (object) format, arg0, arg1);
     }
 
     /// <summary>
@@ -564,7 +564,7 @@ namespace Charting
 
     internal static double ToDouble<T0>(T0 value, char key1, char key2)
     {
-      return (key1 ^ key2) - 73 == 0 ? calneVo.Extensions.ConvertToDouble((object) value) : 0.37803251224794254;
+      return (key1 ^ key2) - 73 == 0 ? calneVo.Extensions.ConvertToDouble(value) : 0.37803251224794254;
     }
 
     internal static bool CanSubmitSettings<T0>(T0 control, char key1, short key2) where T0 : DataFeed.IChartSourceAssetsSettingsControl

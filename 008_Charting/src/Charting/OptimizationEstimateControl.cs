@@ -97,8 +97,8 @@ namespace Charting
                 ChartExtensions.ToTimeFrame(this.m_chart.Source.GetTimeFrame()),
                 this.m_chart.GetSymbol(),
                 1,
-                (IProgress<Tuple<int, int, TimeSpan>>)null,
-                (CancellationTokenSource)null,
+                null,
+                null,
                 this.m_settings.BrokerCosts);
 
             // Only one estimation runs at a time; the previous one is cancelled before being

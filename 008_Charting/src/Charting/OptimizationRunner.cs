@@ -313,7 +313,7 @@ namespace Charting
 				{
 					continue;
 				}
-				Param param = TextWrapper.FindScriptParam<ScriptBase, string>(script, text, 'ɤ', 582) as Param;
+				Param param = TextWrapper.FindScriptParam<ScriptBase, string>(script, text, 'ɤ', 582);
 				if (param == null)
 				{
 					continue;
@@ -342,7 +342,7 @@ namespace Charting
 				optimizerRanges.Clear();
 				foreach (string name in ruleList)
 				{
-					Param param = TextWrapper.FindScriptParam<ScriptBase, string>(script, name, 'Ť', 326) as Param;
+					Param param = TextWrapper.FindScriptParam<ScriptBase, string>(script, name, 'Ť', 326);
 					optimizerRanges.Add(new Param(ExportHelpers.GetDeclarationName(param, 'ƒ', 436), DataEditForm.GetParamLabel(param, 593, 517), ChartOrder.GetStartValue(param, 813, '\u0307'), beeChart.Resources.frmOrderCancelOrder.GetParamValue(param, 895, '\u031C'), beeChart.Resources.frmOrderCancelOrder.GetParamValue(param, 971, 'ί'), TradeParams.ReadAutoOptimize(param, 509, 'Ƶ'), IndexRangeEventArgs.GetParamText(param, '\u0326', 'ʹ'), IndexRangeEventArgs.GetParamText(param, '˃', 'ʐ')));
 				}
 				// Raised before the task starts, so listeners can update their state before any
@@ -486,7 +486,7 @@ namespace Charting
 				// Set for the length of the search. It is cleared in the catch block and again in
 				// OnOptimizeEnded, so it is reset whether the search succeeds or fails.
 				PrinoTec.EasyScript.Script.debugOptimizing = true;
-				beeOptimizerBase optimizer = new beeOptimizerBruteForce(script, list, (double)quantity, amount, 1d, Chart.Multiplier, strategyName.Value, optimizerTimeframe, Chart.GetSymbol(), 1d, new Progress<Tuple<int, int, TimeSpan>>(new Action<Tuple<int, int, TimeSpan>>(BacktesterDialogManager_OnOptimizeProgress)), cancellationSource, MainTabsControl.GetBrokerCosts(settings, 435, 482));
+				beeOptimizerBase optimizer = new beeOptimizerBruteForce(script, list, quantity, amount, 1d, Chart.Multiplier, strategyName.Value, optimizerTimeframe, Chart.GetSymbol(), 1d, new Progress<Tuple<int, int, TimeSpan>>(new Action<Tuple<int, int, TimeSpan>>(BacktesterDialogManager_OnOptimizeProgress)), cancellationSource, MainTabsControl.GetBrokerCosts(settings, 435, 482));
 				result.Result = optimizer.Optimize(true, beeChart.Resources.frmObjectProperties.GetUserFunctionManager(0, '}'), new Action<int>(BacktesterDialogManager_OnOptimizeProgress), Chart.Source, settings, false, false);
 			}
 			catch (Exception ex)
@@ -566,11 +566,11 @@ namespace Charting
 			}
 			analyzerState.Analyzer = new ResultAnalyzer(optres.Result, brameDorFolders.optimizationsFolder, brameDorFolders.layoutFolder, Optimizer_Chart_Settings.Default_Single_Chart_Settings, brameDorFolders.imageFolder)
 			{
-				myIDialogManager = (ResultAnalyzer.IDialogManager)beeChart.ctlChart2.OptimizerDialogManager
+				myIDialogManager = beeChart.ctlChart2.OptimizerDialogManager
 			};
 			analyzerState.Analyzer.OptimizationRowSelectionEvent += OptimizerWindow_OptimizationRowSelectionEvent;
-			((Form)analyzerState.Analyzer).FormClosed += OptimizerWindow_closed;
-			((Control)analyzerState.Analyzer).Show();
+			analyzerState.Analyzer.FormClosed += OptimizerWindow_closed;
+			analyzerState.Analyzer.Show();
 		}
 
 		/// <summary>

@@ -88,7 +88,7 @@ namespace Charting
         public OptimizeParameterForm()
         {
             this.InitializeComponent();
-            string iconPath = MainTabsControl.BuildPathText<string, string, string>(ProgressPanel2.GetAppDomain(667, '˞').BaseDirectory, beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(7, 4L, 1442576950, 6), IndexRangeEventArgs.ResolveString(13, 7, 1836971039, 6L), 583, 'ə') as string;
+            string iconPath = MainTabsControl.BuildPathText<string, string, string>(ProgressPanel2.GetAppDomain(667, '˞').BaseDirectory, beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(7, 4L, 1442576950, 6), IndexRangeEventArgs.ResolveString(13, 7, 1836971039, 6L), 583, 'ə');
             // The icon is optional. If the file is missing, the form keeps its default icon rather
             // than throwing.
             if (File.Exists(iconPath))
@@ -286,7 +286,7 @@ namespace Charting
         {
             // A direct cast: if the result array is not of this element type, it throws
             // InvalidCastException instead of returning null.
-            return (BackTestResultsOptimizzer[])result.VettoreRisultati;
+            return result.VettoreRisultati;
         }
 
         [SecuritySafeCritical]
@@ -294,7 +294,7 @@ namespace Charting
         {
             // Both string arguments go through "as". Non-string values arrive as null, and a
             // result of another type comes back as null.
-            return tester.Calcola(first as string, second as string, timeFrame, method, id, options) as BackTestResults;
+            return tester.Calcola(first as string, second as string, timeFrame, method, id, options);
         }
 
         [SecuritySafeCritical]

@@ -863,7 +863,7 @@ namespace Charting
 
                 // The param's range is reset from the original declaration before the editor
                 // opens, so each edit starts from the declared range and not from the last edit.
-                Param original = Optimizer.FindParam(name) as Param;
+                Param original = Optimizer.FindParam(name);
                 if (original != null)
                 {
                     param.StartValue = original.StartValue;
@@ -915,7 +915,7 @@ namespace Charting
             if (string.IsNullOrEmpty(name))
                 return;
 
-            Param param = EditorUtils.GetParamByName(Optimizer.script, name) as Param;
+            Param param = EditorUtils.GetParamByName(Optimizer.script, name);
             if (param != null)
                 e.Cancel = param.Optimize;
         }
@@ -944,7 +944,7 @@ namespace Charting
                 if (string.IsNullOrEmpty(name))
                     continue;
 
-                Param param = EditorUtils.GetParamByName(Optimizer.script, name) as Param;
+                Param param = EditorUtils.GetParamByName(Optimizer.script, name);
                 if (param == null)
                     continue;
 

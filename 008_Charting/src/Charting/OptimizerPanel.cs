@@ -44,7 +44,7 @@ namespace Charting
                       
             // Appends without clearing, so a second call adds five more values after the first
             // five.
-            SettingValues.Add((double) cbx_OrderColumnWidthMethod.SelectedIndex);    
+            SettingValues.Add(cbx_OrderColumnWidthMethod.SelectedIndex);    
             SettingValues.Add(onlyclosed.Checked ? 1 : 0);
             SettingValues.Add(useLargeLot.Checked ? 1 : 0);
             SettingValues.Add(MessageBox_ctlStrategySettingsBrokerCosts.Checked ? 1 : 0);

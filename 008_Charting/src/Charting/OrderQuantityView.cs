@@ -190,7 +190,7 @@ namespace Charting
 		internal static RealMarketOrder FindOrder(Guid orderId, short key1, int key2)
 		{
 			// Returns null when the lookup result is not a RealMarketOrder.
-			return RealMarketOrder.GetByID(orderId) as RealMarketOrder;
+			return RealMarketOrder.GetByID(orderId);
 		}
 
 		[SecuritySafeCritical]

@@ -72,7 +72,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 
 			if (chartHost.UseOpenPosition)
 			{
-				ProcessPositionOrder((OpenPosition)openPosition, timeFrameToSave);
+				ProcessPositionOrder(openPosition, timeFrameToSave);
 				CaptureClosePrice(chartHost.BuyScript, entrySignal, exitSignal, chartHost.CoverScript, num, num2);
 			}
 			else
@@ -121,9 +121,9 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 			var key = beeChart.Resources.frmObjectProperties.ConcatStrings(keyPrefix, keyId.ToString(), 916, 944);
 			var stringY = string.Empty;
 			var symbolType = SymbolType.soExitSymbolObject;
-			var bar = ChartGroupForm.GetBarInterface(barSeries, (int)record, 386, 'ǟ');
+			var bar = ChartGroupForm.GetBarInterface(barSeries, record, 386, 'ǟ');
 			var changeY = price;
-			var barInterface = bar as BarInterface;
+			var barInterface = bar;
 			// Trades whose record does not resolve to a bar are skipped entirely: no marker, no
 			// entry, and lastTrade is not updated.
 			if (barInterface == null)
@@ -151,7 +151,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					// position becomes 3.
 					orderQty = quantity - beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 620, 631);
 					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, quantity, 'ͮ', 879);
-					OptimizationEstimateControl.SetThreadSafeValue(barIndex, (int)record, 454, 450);
+					OptimizationEstimateControl.SetThreadSafeValue(barIndex, record, 454, 450);
 					signalPrimaryColor = Chart.SignalsStyle.ColorLongPrimary;
 					signalSecondaryColor = Chart.SignalsStyle.ColorLongSecondary;
 					signalExactColor = Chart.SignalsStyle.ColorLongExact;
@@ -165,7 +165,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					// net position of -3.
 					orderQty = -quantity - beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 886, 877);
 					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, -quantity, 'Ͽ', 1022);
-					OptimizationEstimateControl.SetThreadSafeValue(barIndex, (int)record, 771, 775);
+					OptimizationEstimateControl.SetThreadSafeValue(barIndex, record, 771, 775);
 					signalPrimaryColor = Chart.SignalsStyle.ColorShortPrimary;
 					signalSecondaryColor = Chart.SignalsStyle.ColorShortSecondary;
 					signalExactColor = Chart.SignalsStyle.ColorShortExact;
@@ -272,13 +272,13 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 
 			// The chart's bar position is the record plus one. The same values are also stored in
 			// signalEntries under the same key, so the marker and its entry stay paired.
-			Chart.StockChartX1.AddSymbolObjectExt(0, price, (int)record + 1, symbolType, key, stringY, changeY,
+			Chart.StockChartX1.AddSymbolObjectExt(0, price, record + 1, symbolType, key, stringY, changeY,
 			  ColorTranslator.ToOle(signalPrimaryColor), ColorTranslator.ToOle(signalSecondaryColor), ColorTranslator.ToOle(signalExactColor));
 
 			var seriesStyle = new SeriesStyle();
 			seriesStyle.Position = 0;
 			seriesStyle.Value = price;
-			seriesStyle.Size = (int)record + 1;
+			seriesStyle.Size = record + 1;
 			seriesStyle.Symbol = symbolType;
 			seriesStyle.Label = stringY;
 			seriesStyle.Scale = changeY;

@@ -23,7 +23,7 @@ namespace Charting
             // where a previous run left it.
             strategyStatus.currentRecord = -1;
 
-            object obj = beeChart.Resources.chartSignal.RunBackTest(chartHost.Script, strategyStatus, barSeries, for_last_bar_only, ((BarSerieInterface)barSeries).Count);
+            object obj = beeChart.Resources.chartSignal.RunBackTest(chartHost.Script, strategyStatus, barSeries, for_last_bar_only, barSeries.Count);
             // State is refreshed even when no trade comes back, so profit figures track every run.
             RunAndReport();
             if (!(obj is Trade))
@@ -31,7 +31,7 @@ namespace Charting
 
             // The index is recorded only when a trade was produced; an empty result leaves the
             // previous value.
-            lastBarIndex = ((BarSerieInterface)barSeries).Count - 1;
+            lastBarIndex = barSeries.Count - 1;
             return FormatTradeRow(obj as Trade, barSeries);
         }
 
@@ -65,7 +65,7 @@ namespace Charting
             if (t == null) return string.Empty;
             if (b == null) return string.Empty;
             // Assumes the trade's record is a valid index into the bar series.
-            BarInterface bar = ((BarSerieInterface)b).GetItem((int)t.Record);
+            BarInterface bar = b.GetItem(t.Record);
             if (bar == null) return string.Empty;
             return FormatCsvRow(t.Date, t.Record, beeChart.frmSelectChartGroup.GetTradeSignalText(t), t.Price, t.Quantity, bar.Close, bar.High, bar.Low);
         }

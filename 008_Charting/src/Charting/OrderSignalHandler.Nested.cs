@@ -40,7 +40,7 @@ namespace Charting
 		[SecuritySafeCritical]
 		internal static void SetOpenPrice<T0>(T0 bar, double price, char check, char token) where T0 : BarInterface
 		{
-			((BarInterface)bar).Open = price;
+			bar.Open = price;
 		}
 
 		[SecuritySafeCritical]
@@ -61,7 +61,7 @@ namespace Charting
 		{
 			// The coordinates are in the list view's client space, and the result is null when no
 			// item is at that point.
-			return ((ListView)listView).GetItemAt(x, y);
+			return listView.GetItemAt(x, y);
 		}
 
 		[SecuritySafeCritical]
@@ -80,7 +80,7 @@ namespace Charting
 		[SecuritySafeCritical]
 		internal static void SetReadOnly<T0>(T0 band, bool readOnly, int check, char token) where T0 : DataGridViewBand
 		{
-			((DataGridViewBand)band).ReadOnly = readOnly;
+			band.ReadOnly = readOnly;
 		}
 
 		[Serializable]

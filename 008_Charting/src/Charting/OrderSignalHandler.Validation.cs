@@ -57,10 +57,10 @@ namespace Charting
                     return false;
             }
 
-            chartHost.BuyScript = beeChart.Properties.Resources.GetStrategyBuyScript<StrategyScript>(script, 'ϣ', 979) as string;
+            chartHost.BuyScript = beeChart.Properties.Resources.GetStrategyBuyScript<StrategyScript>(script, 'ϣ', 979);
             entrySignal = ChartPropertyApplier.ReadStrategyScript<StrategyScript>(script, 301, 340);
             exitSignal = ChartPropertyApplier.ReadStrategyScript<StrategyScript>(script, 418, 472);
-            chartHost.CoverScript = CodeEventArgs.GetExitShortScript<StrategyScript>(script, 473, 'ǹ') as string;
+            chartHost.CoverScript = CodeEventArgs.GetExitShortScript<StrategyScript>(script, 473, 'ǹ');
 
             //store variables
             var savedValues = new SortedDictionary<string, string>(reportValues);
@@ -131,7 +131,7 @@ namespace Charting
             {
                 // The position found above is cast to OpenPosition without a type check. This
                 // block runs only when IsDeferred is still true after the marker check.
-                if ((position as OpenPosition).Quantity != 0.0)
+                if (position.Quantity != 0.0)
                 {
                     var res = beeChart.Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(beeChart.Resources.chartStrategy.GetResourceText26(), beeChart.Resources.chartStrategy.FormatMessage<string, object>(beeChart.Resources.chartStrategy.GetResourceText23(), Chart.Title, 89, 'G'), new string[] { beeChart.Resources.chartStrategy.GetResourceText24(), beeChart.Resources.chartStrategy.GetResourceText25(), beeChart.Resources.chartStrategy.GetResourceText22() }, null, beeChart.Resources.frmEditData.DecodeString(typeof(OptimizationRunner.OptimizationState), 1554630097, 7), beeChart.Resources.frmEditData.DecodeString(typeof(ChartStyleInfo), 1554630099, 5), false, beeChart.Resources.frmEditData.DecodeString(typeof(ctlChart2.OnGetCrosshairStatusDelegate), 1554630096, 6), '͞', 784);
                     // With an open position, answer 100 starts the strategy with its signals

@@ -56,7 +56,7 @@ namespace Charting
                     STOCKCHARTXLib.SymbolType symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
                     fenviLin.SignalType signalType = fenviLin.SignalType.ST_NoTrade;
 
-                    DataFeed.BarInterface bar = ChartGroupForm.GetBarInterface<DataFeed.BarSerieInterface>(barSeries, (int)record, 490, 'Ʒ') as DataFeed.BarInterface;
+                    DataFeed.BarInterface bar = ChartGroupForm.GetBarInterface<DataFeed.BarSerieInterface>(barSeries, (int)record, 490, 'Ʒ');
                     double barValue = price;
                     // When no bar exists at the record, the marker's bar value falls back to the
                     // trade price. Otherwise the value read depends on whether the position is
@@ -197,9 +197,9 @@ namespace Charting
                     // shows the signed size actually traded, so a closing exit reads as the amount
                     // that was closed.
                     if (quantity != 0)
-                        text = SignalColorEditor.ConcatStrings<string, string, string, string>(text, quantity.ToString(), IndexRangeEventArgs.ResolveString(17, 7, 1836971053, 15L), price.ToString((IFormatProvider)beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('}', 'w')), 338, 'Ů');
+                        text = SignalColorEditor.ConcatStrings<string, string, string, string>(text, quantity.ToString(), IndexRangeEventArgs.ResolveString(17, 7, 1836971053, 15L), price.ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('}', 'w')), 338, 'Ů');
                     else
-                        text = SignalColorEditor.ConcatStrings<string, string, string, string>(text, buysell.ToString(), IndexRangeEventArgs.ResolveString(24, 7, 1836971053, 13L), price.ToString((IFormatProvider)beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ġ', 'Ī')), 279, 'ī');
+                        text = SignalColorEditor.ConcatStrings<string, string, string, string>(text, buysell.ToString(), IndexRangeEventArgs.ResolveString(24, 7, 1836971053, 13L), price.ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ġ', 'Ī')), 279, 'ī');
 
                     // The chart symbol is drawn only when the trade's date matched a bar. The
                     // entry, trade and order below are still recorded for unmatched dates, at
@@ -224,7 +224,7 @@ namespace Charting
 
                     // A copy of the trade carries the shifted record, so the caller's trade list
                     // is left unchanged.
-                    object newTrade = new PrinoTec.EasyScript.Trade(t as PrinoTec.EasyScript.Trade);
+                    object newTrade = new PrinoTec.EasyScript.Trade(t);
                     (newTrade as PrinoTec.EasyScript.Trade).Record = (int)record;
                     lastTrade = (PrinoTec.EasyScript.Trade)newTrade;
                     strategyStatus.AppendOrder(newTrade as PrinoTec.EasyScript.Trade, barSeries, ((PrinoTec.EasyScript.Trade)newTrade).Record);

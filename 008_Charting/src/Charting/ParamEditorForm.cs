@@ -305,7 +305,7 @@ namespace Charting
 
 		internal static DataFeed.IChartSourceAssetsSettingsControl GetAssetsSettingsControl<T0>(T0 source, int key1, char key2) where T0 : DataFeed.IChartSource
 		{
-			return source.GetAssetsSettingsControl() as DataFeed.IChartSourceAssetsSettingsControl;
+			return source.GetAssetsSettingsControl();
 		}
 
 		internal static void SetControlEnabled<T0>(T0 control, bool enabled, short key1, short key2) where T0 : Control

@@ -60,18 +60,18 @@ namespace Charting {
             // This mode and the last one fill two boxes and read values[0] and values[1], so the
             // caller must pass at least two values. The two single-box modes need only one.
             if (beeChart.Resources.ctlSidebarBacktest.TextMatches<string, string>(kind, beeChart.Resources.frmEditData.DecodeString(typeof(BacktestChartPanel.CompletedRelay), 1554630259, 3), 366, 'Ţ')) {
-                beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(FirstValueBox, values[0].ToString(ControllerSelectionForm.LookupString('Â', 2, 1681117545), (System.IFormatProvider)beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('\u008E', '\u0084')), 214, 165);
+                beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(FirstValueBox, values[0].ToString(ControllerSelectionForm.LookupString('Â', 2, 1681117545), beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('\u008E', '\u0084')), 214, 165);
                 beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(ValueLabel, beeChart.Resources.frmEditData.DecodeString(typeof(beeChart.ctlChart2.DividendApplier), 1554630252, 2), 49, 66);
                 ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(FirstValueBox, true, 'g', '\\');
                 ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(ValueLabel, true, 'ʅ', 'ʾ');
                 beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(FirstUnitLabel, beeChart.Resources.frmEditData.DecodeString(typeof(beeChart.ctlChart2.PendingAction), 1554630310, 6), 531, 608);
-                beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(controls.InputBox, values[1].ToString(ControllerSelectionForm.LookupString('½', 0, 1681117547), (System.IFormatProvider)beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('͍', '͇')), 902, 1013);
+                beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(controls.InputBox, values[1].ToString(ControllerSelectionForm.LookupString('½', 0, 1681117547), beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('͍', '͇')), 902, 1013);
                 beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(MiddleLabel, beeChart.Resources.frmEditData.DecodeString(typeof(AlertsPanel.SendAlertClosure), 1554630165, 0), 302, 349);
                 ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(controls.InputBox, true, 'ˠ', '˛');
                 ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(MiddleLabel, true, '¸', '\u0083');
                 beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(SecondUnitLabel, beeChart.Resources.frmEditData.DecodeString(typeof(AlertsPanel.CounterCache), 1554630149, 0), 335, 316);
             } else if (beeChart.Resources.ctlSidebarBacktest.TextMatches<string, string>(kind, ControllerSelectionForm.LookupString('Ü', 5, 1681117473), 395, 'Ƈ')) {
-                beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(FirstValueBox, values[0].ToString(ControllerSelectionForm.LookupString('>', 0, 1681117547), (System.IFormatProvider)beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('ɐ', 'ɚ')), 962, 945);
+                beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(FirstValueBox, values[0].ToString(ControllerSelectionForm.LookupString('>', 0, 1681117547), beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('ɐ', 'ɚ')), 962, 945);
                 beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(ValueLabel, beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(14, 8L, 1442576751, 0), 723, 672);
                 ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(FirstValueBox, true, 'ϣ', 'Ϙ');
                 ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(ValueLabel, true, 'Γ', 'Ψ');
@@ -392,7 +392,7 @@ namespace Charting {
             this.ClientSize = new System.Drawing.Size(360, 142);
             this.Controls.Add(MainPanel);
             this.DoubleBuffered = true;
-            this.Font = new System.Drawing.Font(IndexRangeEventArgs.ResolveString(14, 7, 1836971062, 9L), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            this.Font = new System.Drawing.Font(IndexRangeEventArgs.ResolveString(14, 7, 1836971062, 9L), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ForeColor = System.Drawing.Color.Black;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
@@ -430,7 +430,7 @@ namespace Charting {
         }
         [System.Security.SecuritySafeCritical]
         internal static void RemoveOrderStatusHandler<T0, T1>(T1 source, T0 handler, char code1, short code2) where T0 : class where T1 : DataFeed.IChartSource {
-            ((DataFeed.IChartSource)source).OnOrderStatusNotification -= (DataFeed.OrderStatusNotificationHandler)(object)handler;
+            source.OnOrderStatusNotification -= (DataFeed.OrderStatusNotificationHandler)(object)handler;
         }
         /// <summary>
         /// Formats with the current thread culture, unlike the constructor branches, which pass a
@@ -442,11 +442,11 @@ namespace Charting {
         }
         [System.Security.SecuritySafeCritical]
         internal static void SetSupportMultiple<T0>(T0 window, bool supportMultiple, int code1, int code2) where T0 : DataFeed.SymbolSelectionWindow {
-            ((DataFeed.SymbolSelectionWindow)window).SupportMultiple = supportMultiple;
+            window.SupportMultiple = supportMultiple;
         }
         [System.Security.SecuritySafeCritical]
         internal static double GetLastPriceOf<T0>(T0 series, char code1, int code2) where T0 : DataFeed.BarSerieInterface {
-            return ((DataFeed.BarSerieInterface)series).GetLastPrice();
+            return series.GetLastPrice();
         }
         [System.Security.SecuritySafeCritical]
         internal static void SetSeriesStyle<T0, T1>(T0 chart, T1 seriesName, int style, short code1, char code2) where T0 : AxSTOCKCHARTXLib.AxStockChartX where T1 : class {
@@ -461,7 +461,7 @@ namespace Charting {
         }
         [System.Security.SecuritySafeCritical]
         internal static System.Drawing.Rectangle GetScreenBounds<T0>(T0 screen, short code1, char code2) where T0 : System.Windows.Forms.Screen {
-            return ((System.Windows.Forms.Screen)screen).Bounds;
+            return screen.Bounds;
         }
         [System.Security.SecuritySafeCritical]
         internal static void AddValueChangedHandler<T0, T1>(T1 slider, T0 handler, char code1, char code2) where T0 : class where T1 : Nevron.UI.WinForm.Controls.NRangeSlider {
@@ -469,7 +469,7 @@ namespace Charting {
         }
         [System.Security.SecuritySafeCritical]
         internal static void SetTextAlign<T0>(T0 label, System.Drawing.ContentAlignment alignment, short code1, char code2) where T0 : System.Windows.Forms.Label {
-            ((System.Windows.Forms.Label)label).TextAlign = alignment;
+            label.TextAlign = alignment;
         }
         [System.Security.SecuritySafeCritical]
         internal static void SetQatCustomizeLabel<T0, T1>(T0 localization, T1 text, int code1, char code2) where T0 : DevComponents.DotNetBar.RibbonLocalization where T1 : class {

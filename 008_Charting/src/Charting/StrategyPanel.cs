@@ -45,7 +45,7 @@ namespace Charting
 
         public void SetChart(beeChart.ctlChart2 chart)
         {
-            ((BacktestChartPanel)Engine).Chart = chart;
+            Engine.Chart = chart;
         }
 
         public jallaLix.frmSignalNotification GetNotification()
@@ -544,7 +544,7 @@ namespace Charting
                 return;
             }
 
-            DataFeed.BarInterface bar = SeriesStyle.GetLastBar(Engine.barSeries, 572, 624) as DataFeed.BarInterface;
+            DataFeed.BarInterface bar = SeriesStyle.GetLastBar(Engine.barSeries, 572, 624);
             if (bar == null)
                 return;
 

@@ -61,7 +61,7 @@ namespace Charting
 			{
 				return null;
 			}
-			return order.GetOrderHeader() as string;
+			return order.GetOrderHeader();
 		}
 
 		[SecuritySafeCritical]
@@ -115,7 +115,7 @@ namespace Charting
 			{
 				return null;
 			}
-			return source.GetOpenPosition() as OpenPosition;
+			return source.GetOpenPosition();
 		}
 
 		[SecuritySafeCritical]
@@ -127,7 +127,7 @@ namespace Charting
 				// null value throws.
 				return typeof(DataEditForm.BarDateFilter);
 			}
-			return ((object)value).GetType();
+			return value.GetType();
 		}
 
 		[SecuritySafeCritical]

@@ -117,7 +117,7 @@ namespace beeChart
                 chart.ManualChartOrders = new List<Trade>(ManualChartOrders);
 
                 //načte kresby z grafu
-                BarSerieInterface bars = GetDataFromChart() as BarSerie;
+                BarSerieInterface bars = GetDataFromChart();
                 // GetObjectNames can return something that is not a string array; null is turned
                 // into an empty list so the panel loop still adds every panel, each with no
                 // drawings.
@@ -297,32 +297,32 @@ namespace beeChart
                 }
 
                 //backtest settings
-                ((ChartBacktestSettings)chart.StrategySettings).Name = chartHost.OptionsPanel.GetStrategyName();
-                ((ChartBacktestSettings)chart.StrategySettings).Settings.QuantityAmountMode = chartHost.OptionsPanel.signalCombo.SelectedIndex == 0
+                chart.StrategySettings.Name = chartHost.OptionsPanel.GetStrategyName();
+                chart.StrategySettings.Settings.QuantityAmountMode = chartHost.OptionsPanel.signalCombo.SelectedIndex == 0
                     ? QuantityAmountMode.FixedQuantity
                     : calneVo.QuantityAmountMode.Amount;
                 ((ChartBacktestSettings)chart.StrategySettings).Settings.QuantityAmount = (double)chartHost.OptionsPanel.quantityInput.Value;
                 //proměnné strategie
-                ((ChartBacktestSettings)chart.StrategySettings).Parameters.Clear();
+                chart.StrategySettings.Parameters.Clear();
                 // Parameters is cleared first, so the template carries only the current strategy
                 // values; AddOrUpdate makes the last value win when a key repeats.
                 foreach (var chartStrategySetting in chartHost.OptionsPanel.Engine.reportValues)
                 {
-                    ((ChartBacktestSettings)chart.StrategySettings).Parameters.AddOrUpdate(chartStrategySetting.Key, chartStrategySetting.Value, (name, val) => chartStrategySetting.Value);
+                    chart.StrategySettings.Parameters.AddOrUpdate(chartStrategySetting.Key, chartStrategySetting.Value, (name, val) => chartStrategySetting.Value);
                 }
 
                 // When the strategy has its own settings object they replace the quantity mode and
                 // amount just taken from the options panel controls.
                 if (chartHost.OptionsPanel.Engine.settings != null)
                 {
-                    ((ChartBacktestSettings)chart.StrategySettings).Settings = new StrategySettings(chartHost.OptionsPanel.Engine.settings);
+                    chart.StrategySettings.Settings = new StrategySettings(chartHost.OptionsPanel.Engine.settings);
                 }
                 chart.StrategySettings.Orders = chartHost.OptionsPanel.Engine.GetOrders();
                 chart.StrategySettings.RealMarket = chartHost.OptionsPanel.Engine.IsDeferred;
 
                 // The data source is told where the first bar starts, but only when a strategy is
                 // named and there is at least one bar, since bar 0 would not exist otherwise.
-                if (!string.IsNullOrEmpty(((ChartBacktestSettings)chart.StrategySettings).Name) && bars.Count > 0)
+                if (!string.IsNullOrEmpty(chart.StrategySettings.Name) && bars.Count > 0)
                 {
                     backtest.Source.SetFirstBarDateTime(bars.GetItem(0).Date);
                 }

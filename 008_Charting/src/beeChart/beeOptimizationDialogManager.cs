@@ -29,7 +29,7 @@ namespace beeChart
             // The dialog text and the three button captions come from resources, not from the
             // Title and Message arguments. The cast to int lets the result be compared with the
             // fixed codes below.
-            int result = (int)Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(Resources.beeOptimizationDialogManager.GetHeaderText(), Resources.beeOptimizationDialogManager.GetMessageText(), new string[3]
+            int result = Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(Resources.beeOptimizationDialogManager.GetHeaderText(), Resources.beeOptimizationDialogManager.GetMessageText(), new string[3]
             {
         Resources.beeOptimizationDialogManager.GetCaption(),
         Resources.beeOptimizationDialogManager.GetLabelText(),
@@ -53,7 +53,7 @@ namespace beeChart
         {
             // Uses the same header, message and caption resources as
             // RichiestaSalvataggioSuChiusuraReport, so both prompts show the same wording.
-            int num = (int)Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(Resources.beeOptimizationDialogManager.GetHeaderText(), Resources.beeOptimizationDialogManager.GetMessageText(), new string[3]
+            int num = Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(Resources.beeOptimizationDialogManager.GetHeaderText(), Resources.beeOptimizationDialogManager.GetMessageText(), new string[3]
             {
         Resources.beeOptimizationDialogManager.GetCaption(),
         Resources.beeOptimizationDialogManager.GetLabelText(),
@@ -77,7 +77,7 @@ namespace beeChart
         {
             // This prompt has its own summary, help and three caption resources, so its wording
             // can differ from the closing prompts.
-            int num = (int)Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(Resources.beeOptimizationDialogManager.GetSummaryText(), Resources.beeOptimizationDialogManager.GetHelpText(), new string[3]
+            int num = Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(Resources.beeOptimizationDialogManager.GetSummaryText(), Resources.beeOptimizationDialogManager.GetHelpText(), new string[3]
             {
         Resources.beeOptimizationDialogManager.GetPromptText(),
         Resources.beeOptimizationDialogManager.GetNoteText(),

@@ -193,10 +193,10 @@ namespace beeChart
             Resources.chartSignal.InvokeDelegate<Control, Delegate>(this, new MethodInvoker(context.RunPending), 381, 328);
             if (!context.IsStrategyExecuting) return;
 
-            BarSerieInterface serie = Resources.frmSelectChartGroup.GetBarSeries<IChartSource>(backtest.SourceChart, '°', 212) as BarSerie;
+            BarSerieInterface serie = Resources.frmSelectChartGroup.GetBarSeries<IChartSource>(backtest.SourceChart, '°', 212);
             if (serie != null)
             {
-                BarInterface lastBar = serie.GetLastItem() as BarInterface;
+                BarInterface lastBar = serie.GetLastItem();
                 if (lastBar != null)
                     lastBar.Date = now;
             }

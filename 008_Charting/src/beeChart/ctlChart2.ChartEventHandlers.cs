@@ -80,7 +80,7 @@ namespace beeChart
       catch (Exception ex)
       {
         // Any other failure is logged and not rethrown, so the caller never sees it.
-        Logger.Main.Error((Exception) ex);
+        Logger.Main.Error(ex);
       }
     }
 
@@ -304,7 +304,7 @@ namespace beeChart
         if (backtest.SourceChart == null)
           return;
 
-        OpenPosition openPosition = ChartOrder.FindOpenPosition<IChartSource>(backtest.SourceChart, '\u0344', 852) as OpenPosition;
+        OpenPosition openPosition = ChartOrder.FindOpenPosition<IChartSource>(backtest.SourceChart, '\u0344', 852);
         if (openPosition == null)
           return;
         // A flat position has no distance to price, so nothing is set.
@@ -348,7 +348,7 @@ namespace beeChart
         return;
       }
 
-      hLineState.Line.ChangePrice(e.value, ((BarSerieInterface) backtest.Series).GetLastPrice());
+      hLineState.Line.ChangePrice(e.value, backtest.Series.GetLastPrice());
       horizontalLines.AddOrUpdate(e.hLineName, hLineState.Line, new Func<string, ChartHLine, ChartHLine>(hLineState.SelectLine));
     }
 

@@ -80,7 +80,7 @@ namespace beeChart
 
                 try
                 {
-                    metastockImporter = new MetastockImporter_((IDataFeed)null, folderChooser.SelectedPath, false);
+                    metastockImporter = new MetastockImporter_(null, folderChooser.SelectedPath, false);
                     ParameterInputForm.SetSupportMultiple(metastockImporter, false, 283, 290);
                     metastockImporter.ImportCompleted += new MetastockImporter_.ImportCompletedEventHandler(OnImportCompleted);
                     metastockImporter.ShowDialog();
@@ -130,7 +130,7 @@ namespace beeChart
 
                 List<Bar> historyBars = new List<Bar>();
 
-                foreach (var bar in ((BarSerieInterface)e.BarSerie).GetItems())
+                foreach (var bar in e.BarSerie.GetItems())
                 {
                     historyBars.Add(new Bar(bar));
                 }
@@ -225,10 +225,10 @@ namespace beeChart
                     if (backtest.Series == null)
                         return null;
 
-                    if (((BarSerieInterface)backtest.Series).Count < 1)
+                    if (backtest.Series.Count < 1)
                         return null;
 
-                    DateTime recordTime = ((BarSerieInterface)backtest.Series).GetItem(0).Date;
+                    DateTime recordTime = backtest.Series.GetItem(0).Date;
 
                     result = new List<Bar>();
 
@@ -281,13 +281,13 @@ namespace beeChart
                 // When the merged list ends up shorter than the chart's own series, it is only
                 // returned if it still reaches back at least as far as the chart's first bar; an
                 // empty list or one starting later returns null and nothing is loaded.
-                if (((BarSerieInterface)backtest.Series).Count > result.Count)
+                if (backtest.Series.Count > result.Count)
                 {
                     if (result.Count < 1)
                         return null;
 
-                    if (((BarSerieInterface)backtest.Series).Count > 0)
-                        if (((BarSerieInterface)backtest.Series).GetItem(0).Date < result[0].Date)
+                    if (backtest.Series.Count > 0)
+                        if (backtest.Series.GetItem(0).Date < result[0].Date)
                             return null;
                 }
 

@@ -34,7 +34,7 @@ namespace beeChart
                         if (source == null)
                             continue;
 
-                        PeriodicityPair tf = (PeriodicityPair)DataEditorControl.FindPeriodicity<IChartSource>(source, 344, 370);
+                        PeriodicityPair tf = DataEditorControl.FindPeriodicity<IChartSource>(source, 344, 370);
 
                         if (tf != null && SeriesStyle.GetPeriodicity<PeriodicityPair>(tf, 658, '\u02C2') == p &&
                             Charting.ParamEditorForm.GetInterval<PeriodicityPair>(tf, 650, 641) == range)

@@ -21,7 +21,7 @@ namespace beeChart
                 {
                     // The current template is kept only when one is returned, so a null result
                     // does not overwrite the stored template.
-                    var chartTemplate = (ChartTemplate)GetChartTemplate();
+                    var chartTemplate = GetChartTemplate();
                     if (chartTemplate != null)
                         template = chartTemplate;
                     backtest.SourceChart.SetHistoricalDataFromList(c);
@@ -90,7 +90,7 @@ namespace beeChart
 
             // Each bar's volume is appended against its date as a Julian date, so the volume
             // series lines up with the price bars on the same time axis.
-            foreach (BarInterface bar in ((BarSerieInterface)backtest.Series).GetList()) StockChartX1.AppendValue(symbol + Charting.SignalColorEditor.DecodeString(3, 1637666699, 24, 4L), DateTimeEx.ToJulianDate(Charting.StrategySettingsForm.GetBarDate<BarInterface>(bar, 400, 449)), bar.Volume);
+            foreach (BarInterface bar in backtest.Series.GetList()) StockChartX1.AppendValue(symbol + Charting.SignalColorEditor.DecodeString(3, 1637666699, 24, 4L), DateTimeEx.ToJulianDate(Charting.StrategySettingsForm.GetBarDate<BarInterface>(bar, 400, 449)), bar.Volume);
         }
 
         public void SetChartPriceStyle(PriceStyle ps)
@@ -118,7 +118,7 @@ namespace beeChart
         {
             // Resets the chart to price style 0 first, which also removes the volume series before
             // the series types are switched.
-            SetChartPriceStyle((PriceStyle)0);
+            SetChartPriceStyle(0);
             // Passing true selects series type 501, false selects 500; the same type is applied to
             // every series below.
             SeriesType seriesType = BarStyle ? (SeriesType)501 : (SeriesType)500;
@@ -152,7 +152,7 @@ namespace beeChart
             // Nothing is written unless the template is a ChartTemplate.
             if (!(chartTemplate is ChartTemplate))
                 return;
-            ChartTemplate.Save(chartTemplate as ChartTemplate, FileName);
+            ChartTemplate.Save(chartTemplate, FileName);
         }
     }
 }

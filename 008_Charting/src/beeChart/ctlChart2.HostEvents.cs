@@ -85,7 +85,7 @@ namespace beeChart
                 // from it, so concurrent subscribers are never lost.
                 current = Interlocked.CompareExchange(ref field, combined, previous);
             }
-            while ((object)current != (object)previous);
+            while (current != previous);
         }
 
         private static void RemoveStaticHandler<T>(ref T field, T value) where T : class
@@ -100,7 +100,7 @@ namespace beeChart
                 T reduced = (T)(object)Delegate.Remove((Delegate)(object)previous, (Delegate)(object)value);
                 current = Interlocked.CompareExchange(ref field, reduced, previous);
             }
-            while ((object)current != (object)previous);
+            while (current != previous);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace beeChart
             if (!File.Exists(fileName))
                 return;
 
-            ChartTemplate template = frmSelectChartGroup.LoadChartTemplate(fileName) as ChartTemplate;
+            ChartTemplate template = frmSelectChartGroup.LoadChartTemplate(fileName);
 
             if (template == null)
                 return;
@@ -91,7 +91,7 @@ namespace beeChart
                     return;
                 }
 
-                ConcurrentDictionary<string, TaSdkField> outputs = indicator.Calculate(backtest.Series, false, true) as ConcurrentDictionary<string, TaSdkField>;
+                ConcurrentDictionary<string, TaSdkField> outputs = indicator.Calculate(backtest.Series, false, true);
                 if (outputs == null || outputs.Count < 1)
                 {
                     Logger.Main.Error("The script didn't produce any output", "Analyzer.CalculateIndicatorsForPanes");

@@ -49,7 +49,7 @@ namespace beeChart
                     return;
                 }
 
-                ConcurrentDictionary<string, TaSdkField> outputs = (ConcurrentDictionary<string, TaSdkField>)v;
+                ConcurrentDictionary<string, TaSdkField> outputs = v;
                 if (outputs.Count < 1) return;
 
                 // Cleared only after an output is actually written, so a skipped first output
@@ -307,7 +307,7 @@ namespace beeChart
 
             ButtonItem t = (ButtonItem)sender;
 
-            ctlChart2 activeChart = activeChartGetter?.Invoke() as ctlChart2;
+            ctlChart2 activeChart = activeChartGetter?.Invoke();
             if (activeChart == null)
             {
                 Logger.Main.Debug("The request form is not a ctlChart2 as expected.");
@@ -323,7 +323,7 @@ namespace beeChart
         /// <param name="indicatorKey"></param>
         public void EditIndicator(string indicatorKey)
         {
-            TChartIndicator c = FindIndicatorByGroup(indicatorKey) as TChartIndicator;
+            TChartIndicator c = FindIndicatorByGroup(indicatorKey);
             if (c == null)
             {
                 return; 

@@ -75,7 +75,7 @@ namespace beeChart
 
             // A stop line only makes sense against an open position. If the lookup does not return
             // an OpenPosition, the method stops here.
-            DataFeed.OpenPosition position = Charting.ChartOrder.FindOpenPosition(backtest.SourceChart, 'ɺ', 618) as DataFeed.OpenPosition;
+            DataFeed.OpenPosition position = Charting.ChartOrder.FindOpenPosition(backtest.SourceChart, 'ɺ', 618);
             if (position == null)
                 return;
 

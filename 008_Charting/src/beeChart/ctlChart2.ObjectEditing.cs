@@ -22,7 +22,7 @@ namespace beeChart
         /// </summary>
         public void EditSelectedObject()
         {
-            string line_id = Resources.frmSelectChart.GetSelectedKey(StockChartX1, 'ή', 'ί') as string;
+            string line_id = Resources.frmSelectChart.GetSelectedKey(StockChartX1, 'ή', 'ί');
 
             // An empty or missing selection key ends the method before any chart query is made.
             if (line_id == ControllerSelectionForm.LookupString('l', 6, 1681117270))
@@ -141,7 +141,7 @@ namespace beeChart
                 // underline gives Bold | Underline, and no flags gives Regular.
                 FontStyle font_style = (bold ? FontStyle.Bold : FontStyle.Regular) | (italic ? FontStyle.Italic : FontStyle.Regular) | (strikeout ? FontStyle.Strikeout : FontStyle.Regular) | (underline ? FontStyle.Underline : FontStyle.Regular);
 
-                font = new Font(new FontFamily(font_name), (float)font_size, font_style);
+                font = new Font(new FontFamily(font_name), font_size, font_style);
             }
 
             // has_line ends up true only for an HSupport that already has an entry in

@@ -158,7 +158,7 @@ namespace beeChart
 			{
 				num2 = 0;
 			}
-			backtest.SourceChart.ShowStopLimitOrderDialog(orderSide, thisPrice, stopOrLimitOrder, ((DataFeed.BarSerieInterface)backtest.Series).GetLastPrice(), this, new System.Drawing.Point(num, num2), HandleMarketOrder);
+			backtest.SourceChart.ShowStopLimitOrderDialog(orderSide, thisPrice, stopOrLimitOrder, backtest.Series.GetLastPrice(), this, new System.Drawing.Point(num, num2), HandleMarketOrder);
 		}
 
 		public void ClearOrders(object sender, bool askConfirm)

@@ -28,7 +28,7 @@ namespace beeChart
             {
                 var ID = lst[i];
                 DataFeed.RealMarketOrder order;
-                if ((order = (DataFeed.RealMarketOrder)OrderQuantityView.FindOrder(ID, 419, 442)) != null && beeChart.Resources.ctlChartRibbon.IsOrderPending<DataFeed.RealMarketOrder>(order, 432, 'Ǵ'))
+                if ((order = OrderQuantityView.FindOrder(ID, 419, 442)) != null && beeChart.Resources.ctlChartRibbon.IsOrderPending<DataFeed.RealMarketOrder>(order, 432, 'Ǵ'))
                     continue;
 
                 // The flag is OR-ed in after the call so every ID is still processed and one true

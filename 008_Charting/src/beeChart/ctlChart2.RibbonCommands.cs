@@ -260,19 +260,19 @@ namespace beeChart
 			DateTime now = ChartSettingsPanel2.CurrentTimestamp('Į', 'ś');
 			object res3 = Resources.chartSignal.FormatText<string, object, object>(Resources.frmEditData.DecodeString(typeof(AlertsPanel.LoadAlertsClosure), 1554630342, 1), (string)res2, OrderSignalHandler.FormatDate<string>(ref now, Resources.frmOrderCancelOrder.DecodeCachedString(0, 14L, 1442576465, 5), 596, 600), 'Ϳ', '̽');
 
-			string res = Globals.SaveDialog(Resources.chartStrategy.FormatMessage<string, object>(IndexRangeEventArgs.ResolveString(12, 3, 1836971371, 10L), Resources.ctlChartRibbon.GetStringSix(), 502, 'Ǩ'), brameDorFolders.exportedFolder, res3 as string) as string;
+			string res = Globals.SaveDialog(Resources.chartStrategy.FormatMessage<string, object>(IndexRangeEventArgs.ResolveString(12, 3, 1836971371, 10L), Resources.ctlChartRibbon.GetStringSix(), 502, 'Ǩ'), brameDorFolders.exportedFolder, res3 as string);
 			// A cancelled or empty save dialog ends the export without writing anything.
 			if (string.IsNullOrEmpty(res))
 				return;
 
 			// A failed save is reported in a task error dialog and is not thrown.
-			if (((BarSerieInterface)backtest.Series).SaveToFile(res) == false)
+			if (backtest.Series.SaveToFile(res) == false)
 				beeDialogs.ShowTaskError(Resources.ctlChartRibbon.GetStringFive(), Resources.ctlChartRibbon.GetStringFour(), true, null);
 		}
 
 		public void RibbonImportNativeData()
 		{
-			string res = Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(Resources.chartStrategy.FormatMessage<string, object>(IndexRangeEventArgs.ResolveString(23, 8, 1836971360, 14L), Resources.ctlChartRibbon.GetStringSix(), 390, 'Ƙ'), brameDorFolders.exportedFolder, Resources.frmEditData.DecodeString(typeof(ExpertListControl.ExpertClosure), 1554630098, 4), 'ɢ', 512) as string;
+			string res = Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(Resources.chartStrategy.FormatMessage<string, object>(IndexRangeEventArgs.ResolveString(23, 8, 1836971360, 14L), Resources.ctlChartRibbon.GetStringSix(), 390, 'Ƙ'), brameDorFolders.exportedFolder, Resources.frmEditData.DecodeString(typeof(ExpertListControl.ExpertClosure), 1554630098, 4), 'ɢ', 512);
 			if (ChartExtensions.IsStringEmpty<string>(res, 35, 101))
 				return;
 
@@ -304,7 +304,7 @@ namespace beeChart
 
 		public void RibbonDiscussTradingRoom()
 		{
-			string discuss = GetTradingRoomName() as string;
+			string discuss = GetTradingRoomName();
 			// This acts as a toggle. A named room is stopped and the name cleared. With no room,
 			// the user picks one, and cancelling the pick leaves TradingRoomName and the ribbon
 			// unchanged.
@@ -315,7 +315,7 @@ namespace beeChart
 			}
 			else
 			{
-				discuss = SelectTradingRoom() as string;
+				discuss = SelectTradingRoom();
 				if (ChartExtensions.IsStringEmpty<string>(discuss, 280, 350))
 					return;
 			}

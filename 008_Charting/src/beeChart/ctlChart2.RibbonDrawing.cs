@@ -38,7 +38,7 @@ namespace beeChart
         /// Study numbers are cast from raw values. Each must match the library's study enum, or the
         /// ribbon button draws a different study.
         /// </summary>
-        private const StudyType EllipseStudy = (StudyType)0;
+        private const StudyType EllipseStudy = 0;
         private const StudyType RectangleStudy = (StudyType)1;
         private const StudyType SpeedLinesStudy = (StudyType)3;
         private const StudyType GannFanStudy = (StudyType)4;
@@ -58,7 +58,7 @@ namespace beeChart
             // confirmed connected.
             try
             {
-                var fileNames = (string[])Resources.beeAnalyzerDialogManager.OpenMultiSelectFiles<string, string>(
+                var fileNames = Resources.beeAnalyzerDialogManager.OpenMultiSelectFiles<string, string>(
                     Resources.chartStrategy.FormatMessage<string, object>(IndexRangeEventArgs.ResolveString(26, 2, 1836971210, 2L),
                         Resources.ctlChart.LocalizedText66(), 480, '\u01FE'),
                     brameDorFolders.chartFolder, 927, '\u0395');
@@ -78,14 +78,14 @@ namespace beeChart
                     // Invalid files, non-templates, templates without a source, and sources with
                     // no feed list are skipped silently. A skipped file contributes no feeds and
                     // no chart.
-                    if (!ChartOptionsForm.IsValidFile<string>((string)fileName, '\u01A8', 468)) continue;
-                    var file = frmSelectChartGroup.LoadChartTemplate<string>((string)fileName, 245, 183);
+                    if (!ChartOptionsForm.IsValidFile<string>(fileName, '\u01A8', 468)) continue;
+                    var file = frmSelectChartGroup.LoadChartTemplate<string>(fileName, 245, 183);
                     if (!(file is ChartTemplate)) continue;
-                    if ((file as ChartTemplate).Source == null) continue;
-                    var requiredDataFeeds = (file as ChartTemplate).Source.GetRequiredDataFeeds();
+                    if (file.Source == null) continue;
+                    var requiredDataFeeds = file.Source.GetRequiredDataFeeds();
                     if (requiredDataFeeds == null) continue;
                     foreach (var dataFeed in requiredDataFeeds) dataFeeds.Add(dataFeed);
-                    chartTemplates.Add((ChartTemplate)file);
+                    chartTemplates.Add(file);
                 }
 
                 // All-or-nothing check: if any feed from any selected template is offline, no
@@ -97,7 +97,7 @@ namespace beeChart
                         string.Join(IndexRangeEventArgs.ResolveString(6, 5, 1836971368, 5L), dataFeeds),
                         BacktestChartPanel.GetConnectedFeedName(964, '\u03E0'), '\u03EA', '\u03A8');
                     TextWrapper.ShowErrorDialog<IWin32Window, string, string>(Resources.Common.GetLocalizedText(),
-                        message as string, false, null, 298, 305);
+                        message, false, null, 298, 305);
                     return null;
                 }
 
@@ -140,13 +140,13 @@ namespace beeChart
                 brameDorFolders.templateFolder,
                 Resources.frmEditData.DecodeString(typeof(Resources.DataManager), 1554630103, 1), '\u01CE', 428);
             // An empty or null file name means the dialog was cancelled.
-            if (ChartExtensions.IsStringEmpty<string>(filename as string, 265, 335)) return;
-            var chartTemplate = frmSelectChartGroup.LoadChartTemplate<string>((string)filename, 245, 183);
+            if (ChartExtensions.IsStringEmpty<string>(filename, 265, 335)) return;
+            var chartTemplate = frmSelectChartGroup.LoadChartTemplate<string>(filename, 245, 183);
             if (chartTemplate is ChartTemplate)
             {
                 // This chart is updated first, then the template is pushed to the other charts.
-                ApplyChartTemplate((ChartTemplate)chartTemplate, true, false);
-                ApplyTemplateToCharts((ChartTemplate)chartTemplate);
+                ApplyChartTemplate(chartTemplate, true, false);
+                ApplyTemplateToCharts(chartTemplate);
             }
         }
 
@@ -161,11 +161,11 @@ namespace beeChart
                     Resources.chartStrategy.FormatMessage<string, object>(SignalColorEditor.DecodeString(8, 1637666164, 10, 8L),
                         Resources.ctlChartRibbon.GetStringThree(), 118, 'h'),
                     brameDorFolders.templateFolder);
-            if (ChartExtensions.IsStringEmpty<string>(filenameToSave as string, 258, 324)) return;
+            if (ChartExtensions.IsStringEmpty<string>(filenameToSave, 258, 324)) return;
             var template = GetChartTemplate();
             // A null template aborts the save, so an existing file is left untouched.
             if (template == null) return;
-            ChartTemplate.Save((ChartTemplate)template, (string)filenameToSave);
+            ChartTemplate.Save(template, filenameToSave);
         }
         // -----------------------------------------------------------------------------------------------------------------
         public void RibbonDrawClearAll()

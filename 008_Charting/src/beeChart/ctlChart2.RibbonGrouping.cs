@@ -76,7 +76,7 @@ namespace beeChart
             var tmp = ( (IDataFeed)selection ).SelectSymbols(
                 default( SymbolSelectionFlags ),
                 beeChart.Resources.chartSignal.AreSelectionsEqual<ChartSelection, ChartSelection>( current, null, 367, 337 ) ? current.SymbolSelection : null,
-                null ) as List<SymbolSelection>;
+                null );
             // Returns when the symbol picker yields no list or an empty one; only the first
             // selected symbol is used.
             if ( tmp == null || tmp.Count < 1 ) return;

@@ -28,12 +28,12 @@ namespace beeChart
 			// report is built by that panel and this chart's own orders are not used.
 			if (!ChartExtensions.IsStringEmpty<string>(chartHost.OptionsPanel.GetStrategyName(), 97, 39))
 			{
-				((BacktestChartPanel)chartHost.OptionsPanel.Engine).GenerateReport(cr);
+				chartHost.OptionsPanel.Engine.GenerateReport(cr);
 				return;
 			}
 			if (!ChartExtensions.IsStringEmpty<string>(chartHost.ChartPanel.GetStrategyName(), 573, 635))
 			{
-				((BacktestChartPanel)chartHost.ChartPanel.Optimizer).GenerateReport(cr);
+				chartHost.ChartPanel.Optimizer.GenerateReport(cr);
 				return;
 			}
 			if (cr == null)
@@ -64,7 +64,7 @@ namespace beeChart
 				try
 				{
 					string symbolKey = ExportHelpers.GetSymbolKey<IChartSource>(backtest.SourceChart, 498, 'Ǹ');
-					results = OptimizeParameterForm.RunBackTest<BackTester, string, string>(backTester, beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(15, 13L, 1442577052, 6), symbolKey, timeFrame, (ItaretionMethod)2, backtest.SessionId, (BeckTestEngineOptions)7, 253, '\u008D') as BackTestResults;
+					results = OptimizeParameterForm.RunBackTest<BackTester, string, string>(backTester, beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(15, 13L, 1442577052, 6), symbolKey, timeFrame, (ItaretionMethod)2, backtest.SessionId, (BeckTestEngineOptions)7, 253, '\u008D');
 				}
 				catch (Exception ex)
 				{

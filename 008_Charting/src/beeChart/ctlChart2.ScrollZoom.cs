@@ -76,9 +76,9 @@ namespace beeChart
                 {
                     var s_Id = ChartPropertyApplier.LookupPanelSeriesName(StockChartX1, n_Panel, i, 527, 'ɿ');
                     // Series names that contain a dot are skipped and get no last-value label.
-                    if ((s_Id as string).IndexOf('.') != -1)
+                    if (s_Id.IndexOf('.') != -1)
                         continue;
-                    double n_value = ChartExtensions.GetStockChartValue(StockChartX1, s_Id as string, n_LastRecord, 'ģ', 324);
+                    double n_value = ChartExtensions.GetStockChartValue(StockChartX1, s_Id, n_LastRecord, 'ģ', 324);
 
                     // This value is treated as "no value" for the last record, so no label is
                     // drawn for it.

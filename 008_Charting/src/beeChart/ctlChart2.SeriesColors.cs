@@ -69,7 +69,7 @@ namespace beeChart
                 {
                     return;
                 }
-                Results = (ConcurrentDictionary<string, TaSdkField>)c.script.Results;
+                Results = c.script.Results;
                 if (Results == null)
                 {
                     return;

@@ -94,7 +94,7 @@ namespace beeChart
                                     ChartExtensions.PeriodicityPairToTimeFrame
                                         (backtest.SourceChart.
                                              GetTimeFrame()),
-                                    0, o_OpenPositionTmp.Quantity > 0 ? fenviLin.SignalType.ST_Buy : fenviLin.SignalType.ST_Short, ChartSettingsPanel2.CurrentTimestamp('\u017E', '\u010B'), ChartSettingsPanel2.CurrentTimestamp('\u0256', '\u0223'), backtest.SourceChart.Type, 0, 0, 0, trade.Price, o_OpenPositionTmp.Quantity, 1, 0, (int)backtest.SourceChart.ID, backtest.Series.Count - 1, null);
+                                    0, o_OpenPositionTmp.Quantity > 0 ? fenviLin.SignalType.ST_Buy : fenviLin.SignalType.ST_Short, ChartSettingsPanel2.CurrentTimestamp('\u017E', '\u010B'), ChartSettingsPanel2.CurrentTimestamp('\u0256', '\u0223'), backtest.SourceChart.Type, 0, 0, 0, trade.Price, o_OpenPositionTmp.Quantity, 1, 0, backtest.SourceChart.ID, backtest.Series.Count - 1, null);
                                 // TryAdd keeps any order already stored under this trade id and
                                 // does not replace it.
                                 backtest.Orders.TryAdd(trade.ID, sign);
@@ -218,7 +218,7 @@ namespace beeChart
                     {
                         // The marker sits above the bar's high by the dividend amount; a dividend
                         // of 0.5 on a bar with high 120 is drawn at 120.5.
-                        v = (element as BarInterface).High + div;
+                        v = element.High + div;
                     }
                     else
                     {

@@ -122,9 +122,9 @@ namespace beeChart
                 chartHost.ChartPanel.SetChart(this);
                 chartHost.OptionsPanel.SetChart(this);
 
-                beeChart.Resources.DataManager.SetVisible<ToolStripItem>(chartMenuItem, frmSelectChartGroup.HasEnumFlag<Enum, Enum>((Enum)beeChart.Resources.frmEditData.GetOrdersFeatures<DataFeed.IChartSource>(c, 845, 859), (Enum)DataFeed.OrdersFeatures.ChartTrading, 778, 819), 698, 696);
+                beeChart.Resources.DataManager.SetVisible<ToolStripItem>(chartMenuItem, frmSelectChartGroup.HasEnumFlag<Enum, Enum>(beeChart.Resources.frmEditData.GetOrdersFeatures<DataFeed.IChartSource>(c, 845, 859), DataFeed.OrdersFeatures.ChartTrading, 778, 819), 698, 696);
 
-                string text = (string)beeChart.Resources.chartStrategy.FormatMessage<string, object>(beeChart.Resources.ctlChart.LocalizedText32(), beeChart.Resources.chartBacktest.DocumentTitleOf<DataFeed.IChartSource>(c, 738, 'ʸ'), 245, 'ë');
+                string text = beeChart.Resources.chartStrategy.FormatMessage<string, object>(beeChart.Resources.ctlChart.LocalizedText32(), beeChart.Resources.chartBacktest.DocumentTitleOf<DataFeed.IChartSource>(c, 738, 'ʸ'), 245, 'ë');
                 beeChart.Resources.ctlSidebarAlerts.SetControlText<string, Control>(lblLoadStatus, text, 637, 526);
 
                 EventHandler<string> handler = statusChanged;

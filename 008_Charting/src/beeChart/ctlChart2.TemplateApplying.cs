@@ -105,11 +105,11 @@ namespace beeChart
                     {
                         var firstItem = bs.GetItem(0);
                         if (firstItem is DataFeed.BarInterface)
-                            fvDate = ((DataFeed.BarInterface)firstItem).Date;
+                            fvDate = firstItem.Date;
 
                         firstItem = bs.GetItem(bs.Count - 1);
                         if (firstItem != null)
-                            lvDate = ((DataFeed.BarInterface)firstItem).Date;
+                            lvDate = firstItem.Date;
                     }
                 }
 
@@ -129,16 +129,16 @@ namespace beeChart
                     if (t.Signal == PrinoTec.EasyScript.SignalType.BUY)
                     {
                         newSymbol = STOCKCHARTXLib.SymbolType.soBuySymbolObject;
-                        newSymbolType = Charting.IndexRangeEventArgs.ResolveString(31, 5, 1836971094, 15L) as string;
+                        newSymbolType = Charting.IndexRangeEventArgs.ResolveString(31, 5, 1836971094, 15L);
                     }
                     else
                     {
                         newSymbol = STOCKCHARTXLib.SymbolType.soSellSymbolObject;
-                        newSymbolType = Charting.IndexRangeEventArgs.ResolveString(29, 2, 1836971098, 15L) as string;
+                        newSymbolType = Charting.IndexRangeEventArgs.ResolveString(29, 2, 1836971098, 15L);
                     }
 
                     string c = newSymbolType;
-                    newSymbolType = c + Math.Abs(t.Quantity).ToString() + Charting.IndexRangeEventArgs.ResolveString(8, 1, 1836971051, 10L) + t.Price.ToString((IFormatProvider)beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ɍ', 'Ɇ'));
+                    newSymbolType = c + Math.Abs(t.Quantity).ToString() + Charting.IndexRangeEventArgs.ResolveString(8, 1, 1836971051, 10L) + t.Price.ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ɍ', 'Ɇ'));
                     Charting.ControllerSelectionForm.GetChartDefaultColors(t.Signal == PrinoTec.EasyScript.SignalType.BUY, ref c1, ref c2, ref cc, 13, '\u000F');
 
                     string symbolKey = beeChart.Resources.frmOptimizeParameter.DecodeString(78271849, null, 7, '\u0003') + t.ID.ToString();
@@ -293,7 +293,7 @@ namespace beeChart
                             // If the matched bar lies after X2Date, the end moves one record
                             // further so the drawing still covers its stored end date.
                             var bar = bs.GetItem(Index);
-                            if ((bar is DataFeed.BarInterface) && (((DataFeed.BarInterface)bar).Date > d.X2Date))
+                            if ((bar is DataFeed.BarInterface) && (bar.Date > d.X2Date))
                                 Index++;
 
                             d.X2 = Index;
@@ -436,7 +436,7 @@ namespace beeChart
                 if (Template != null)
                     Logger.Main.Info(Charting.ControllerSelectionForm.LookupString('\u0083', 4, 1681117262) + Environment.NewLine + Template.ToString());
 
-                beeUI.beeDialogs.ShowTaskError(beeChart.Resources.DataManager.LookupTitle(), beeChart.Resources.DataManager.LookupLabel(), true, (IWin32Window)null);
+                beeUI.beeDialogs.ShowTaskError(beeChart.Resources.DataManager.LookupTitle(), beeChart.Resources.DataManager.LookupLabel(), true, null);
             }
         }
     }

@@ -26,8 +26,8 @@ namespace App.Optimization
 
 		static ResultsForm()
 		{
-			instance	= new ThreadSafeObject<ResultsForm>( (ResultsForm)null );
-			vchars		= new ThreadSafeObject<Dictionary<string,string>>( (Dictionary<string,string>)null );
+			instance	= new ThreadSafeObject<ResultsForm>( null );
+			vchars		= new ThreadSafeObject<Dictionary<string,string>>( null );
 		}
 
 

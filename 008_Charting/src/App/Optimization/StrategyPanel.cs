@@ -349,7 +349,7 @@ namespace App.Optimization
 
         internal static void LogDebug<T0, T1>(T1 logger, T0 message, short key1, int key2) where T1 : zalneBex.Logger
         {
-            logger.Debug((object)message);
+            logger.Debug(message);
         }
 
         internal static string[] SplitText<T0>(T0 text, char[] separators, int key1, short key2) where T0 : class

@@ -272,7 +272,7 @@ namespace beeChart.Resources
 		{
 			if (((selector ^ key) - 10) == 0)
 			{
-				return beeUI.Globals.OpenDialogMultiSelect((string)(object)filter, (string)(object)title) as string[];
+				return beeUI.Globals.OpenDialogMultiSelect((string)(object)filter, (string)(object)title);
 			}
 			return null;
 		}

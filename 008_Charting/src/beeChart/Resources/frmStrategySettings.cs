@@ -55,7 +55,7 @@ namespace beeChart.Resources
 
         internal static string GetExtendedMessage<T0>(T0 exception, int level, int key1, int key2) where T0 : Exception
         {
-            return calneVo.Extensions.ExtendedMessage(exception, level) as string;
+            return calneVo.Extensions.ExtendedMessage(exception, level);
         }
 
         internal static void SetFilter<T0, T1>(T1 dialog, T0 filter, int key1, char key2) where T0 : class where T1 : FileDialog
