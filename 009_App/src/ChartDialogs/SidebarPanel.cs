@@ -38,8 +38,8 @@ namespace ChartDialogs
 
             miraFen.Forms.SubViews.ctlObjectPropertiesAlert.ႷႥ<Control>(gb.Ⴀ, miraFen.Resources.ctlSidebarStrategy.Ⴄ(537, 612), 474, 'Ǒ');
 
-			((Control)gb.Ⴐ).BackColor = miraFen.Resources.ctlSidebarStrategy.Ⴄ(853, 808);
-            ((Control)gb.Ⴄ).BackColor = System.Drawing.Color.Transparent;
+			gb.Ⴐ.BackColor = miraFen.Resources.ctlSidebarStrategy.Ⴄ(853, 808);
+            gb.Ⴄ.BackColor = System.Drawing.Color.Transparent;
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace ChartDialogs
             TpoSettingsForm.SetCanvasColor<PanelControl>(this.gb.Ⴀ, ColorPickerPanel.PickDefaultColor(813, 839), 594, 605);
             ChartGroupForm.SetColorSchemeStyle<PanelControl>(this.gb.Ⴀ, DevComponents.DotNetBar.eDotNetBarStyle.Office2007, 98, 28);
             ProgressPanel.SetControlSpan<TableLayoutPanel, Control>(this.gb.Ⴐ, this.gb.Ⴀ, 2, 863, '͔');
-            miraFen.Resources.chartSignal.Ⴍ<Control>(this.gb.Ⴀ, '̠', 883).Add((Control)this.gb.Ⴄ);
+            miraFen.Resources.chartSignal.Ⴍ<Control>(this.gb.Ⴀ, '̠', 883).Add(this.gb.Ⴄ);
             miraFen.Forms.FormOpenPositionSettings.ႥႭ<GroupPanel>(this.gb.Ⴀ, System.Drawing.Color.Empty, 'ͩ', 'ͷ');
             miraFen.Resources.frmObjectProperties.Ⴗ<Control, string>(this.gb.Ⴀ, miraFen.frmSelectChartGroup.ႭႥ(838267269, null, 0), 208, '¯');
             VolumeOverlayForm.SetBackColor2Part<ElementStyle>(HeatmapSettingsForm.ႤႣ<PanelControl>(this.gb.Ⴀ, 646, 694), DevComponents.DotNetBar.eColorSchemePart.PanelBackground2, 'Ɓ', 'Ʒ');
@@ -209,7 +209,7 @@ namespace ChartDialogs
             switch ((key ^ salt) - 113)
             {
                 case 0:
-                    ((RenkoParameters)parameters).PriceSource = source;
+                    parameters.PriceSource = source;
                     break;
             }
         }
@@ -224,7 +224,7 @@ namespace ChartDialogs
                 case 0:
                     // Monitor.Enter sets lockTaken to true only once the lock is held, so the
                     // caller should release the lock only when lockTaken is true.
-                    Monitor.Enter((object)target, ref lockTaken);
+                    Monitor.Enter(target, ref lockTaken);
                     break;
             }
         }
@@ -268,7 +268,7 @@ namespace ChartDialogs
             switch ((key ^ salt) - 19)
             {
                 case 0:
-                    return ((StockChartControl)chart).GetVolumeOverlayParameters(overlay); // GetVolumeOverlayParams: held as GetVolumeOverlayParameters
+                    return chart.GetVolumeOverlayParameters(overlay); // GetVolumeOverlayParams: held as GetVolumeOverlayParameters
                 default:
                     return null;
             }
@@ -294,7 +294,7 @@ namespace ChartDialogs
             switch ((key ^ salt) - 14)
             {
                 case 0:
-                    return ((Control)control).Tag;
+                    return control.Tag;
                 default:
                     return null;
             }

@@ -74,10 +74,10 @@ namespace miraFen
 			bool isBacktest;
 			if (template != null
 				&& template.StrategySettings != null
-				&& ((ChartBacktestSettings)template.StrategySettings).Settings != null
+				&& template.StrategySettings.Settings != null
 				&& !string.IsNullOrEmpty(ChartSelectionExtensions.GetName((ChartBacktestSettings)template.StrategySettings, 835, 812)))
 			{
-				isBacktest = miraFen.Resources.ctlSidebarAlerts.GetExecMode(((ChartBacktestSettings)template.StrategySettings).Settings, 122, 'D') == StrategyExecMode.Backtest;
+				isBacktest = miraFen.Resources.ctlSidebarAlerts.GetExecMode(template.StrategySettings.Settings, 122, 'D') == StrategyExecMode.Backtest;
 			}
 			else
 			{
@@ -93,7 +93,7 @@ namespace miraFen
 				BarSerieInterface barSeries = HistoryContextManager.GetBarSeries(objectProperties.CurrentId.Value);
 				if (barSeries != null)
 				{
-					BarInterface lastBar = (BarInterface)barSeries.GetLastItem();
+					BarInterface lastBar = barSeries.GetLastItem();
 					if (lastBar != null)
 					{
 						lastBar.Date = dateTime;

@@ -221,7 +221,7 @@ namespace miraFen
                                 }
                             }
 
-                            IDataFeed dataFeed = Datafeed as IDataFeed;
+                            IDataFeed dataFeed = Datafeed;
                             // When the symbol differs from the one shown before, the order
                             // overlays for the old symbol are disposed. When it is the same
                             // symbol, each overlay is refreshed against the new bars.

@@ -33,9 +33,9 @@ namespace miraFen
             return null;
           }
           DateTime firstDate = default(DateTime);
-          if (((BarSerieInterface)objectProperties.BarSeries).Count >= 1)
+          if (objectProperties.BarSeries.Count >= 1)
           {
-            firstDate = ((BarSerieInterface)objectProperties.BarSeries).GetItem(0).Date;
+            firstDate = objectProperties.BarSeries.GetItem(0).Date;
           }
           bars = new List<Bar>();
           foreach (Bar bar in history)
@@ -82,7 +82,7 @@ namespace miraFen
         }
         // A merge is rejected if it would leave fewer bars than are already shown. Null means
         // there is nothing to apply.
-        if (((BarSerieInterface)objectProperties.BarSeries).Count > bars.Count)
+        if (objectProperties.BarSeries.Count > bars.Count)
         {
           return null;
         }
@@ -90,9 +90,9 @@ namespace miraFen
         {
           return null;
         }
-        if (((BarSerieInterface)objectProperties.BarSeries).Count > 0)
+        if (objectProperties.BarSeries.Count > 0)
         {
-          BarInterface first = ((BarSerieInterface)objectProperties.BarSeries).GetItem(0);
+          BarInterface first = objectProperties.BarSeries.GetItem(0);
           // A merge is also rejected if the result starts later than the displayed series, because
           // the earliest bars would be lost.
           if (first.Date < bars[0].Date)
@@ -240,7 +240,7 @@ namespace miraFen
       StockChartX1.ScaleType = options.YAxisScale;
       if (options.ChartFont != null)
       {
-        ((Control)StockChartX1).Font = options.ChartFont.ToFont();
+        StockChartX1.Font = options.ChartFont.ToFont();
       }
       StockChartX1.DisplaySymbol = DisplaySymbol;
       // Unfreezing comes after every property is set, so the chart redraws once with all the

@@ -44,7 +44,7 @@ namespace miraFen
 				var datafeed = StrategyOrderPanel.FindDataFeed(EffectiveOrdersSymbol, 709, 723);
 				if (datafeed is IDataFeed)
 				{
-					useDefinedSignal = ((IDataFeed)datafeed).CONFIG.Features.HasFlag(App.Charting.DatafeedFeaturesOff
+					useDefinedSignal = datafeed.CONFIG.Features.HasFlag(App.Charting.DatafeedFeaturesOff
 						.UseDefinedSignalForTrades); // no bit of DatafeedFeatures holds it: reported off
 				}
 
@@ -56,7 +56,7 @@ namespace miraFen
 					// The returned id is stored on the same request object whose ProcessPosition
 					// receives the async result.
 					var positionRequest = new ChartKeyPair { Chart = this, ChartGuid = Guid.Empty };
-					positionRequest.ChartGuid = ((IDataFeed)datafeed).GetOpenPositionBySymbolAsync(
+					positionRequest.ChartGuid = datafeed.GetOpenPositionBySymbolAsync(
 						EffectiveOrdersSymbol, positionRequest.ProcessPosition);
 				}
 
@@ -160,7 +160,7 @@ namespace miraFen
 				var datafeed = Datafeed;
 				if (datafeed is IDataFeed)
 				{
-					var divs = ((IDataFeed)datafeed).GetDividends(ChartSelection?.SymbolSelection);
+					var divs = datafeed.GetDividends(ChartSelection?.SymbolSelection);
 					if (divs != null) HandleDividends(divs);
 				}
 			}
@@ -224,7 +224,7 @@ namespace miraFen
 					if (KagiStyleForm.IsEarlier(endDate, date, 'ϖ', 948)) continue;
 
 					var index = VolumeOverlayPanel.GetIndexByDate2(objectProperties.BarSeries, date, 71, 36);
-					var bar = OptimizationDialog.GetBarItem(objectProperties.BarSeries, index, 497, 463) as BarInterface;
+					var bar = OptimizationDialog.GetBarItem(objectProperties.BarSeries, index, 497, 463);
 					if (bar == null) continue;
 
 					var rate = SignalColorSettingsPanel.ComputeNetDividend(keyValuePair.Value, 588, 596);

@@ -36,7 +36,7 @@ namespace miraFen
       if (miraFen.Resources.beeOptimizationDialogManager.ReadThreadSafeBool<ThreadSafeBool>(Closing, 320, 373))
         return;
       state.DataFeed = StrategyOrderPanel.FindDataFeed<DataFeed.SymbolSelection>(EffectiveOrdersSymbol, 790, 768);
-      if ((object) state.DataFeed == null)
+      if (state.DataFeed == null)
         return;
       // TestAndSet flips IsPlacingOrder from false to true only if it was false, so a second
       // request while an order is still being placed returns here instead of queuing another.
@@ -82,7 +82,7 @@ namespace miraFen
         // No stop is moved until price has reached the trailing amount.
         if (price < CandlesStyleEditor.GetTrailingAmount<ChartTrailingStop>(trailingStop, 244, 'á'))
           return;
-        IDataFeed dataFeed = (IDataFeed) StrategyOrderPanel.FindDataFeed<DataFeed.SymbolSelection>(EffectiveOrdersSymbol, 542, 520);
+        IDataFeed dataFeed = StrategyOrderPanel.FindDataFeed<DataFeed.SymbolSelection>(EffectiveOrdersSymbol, 542, 520);
         if (dataFeed == null)
           return;
         // Risk price is price lowered by the risk percent, e.g. price 200 with 2 percent gives 200

@@ -183,14 +183,14 @@ namespace miraFen
                     return;
 
 
-                List<BarInterface> backedItems = (serie.BarSerie as BarSerieInterface).GetItems();
+                List<BarInterface> backedItems = serie.BarSerie.GetItems();
                 List<Bar> ss = new List<Bar>();
 
                 foreach (var item in backedItems)
                 {
                     // Copies each item into a new Bar so the list no longer depends on the
                     // importer's series.
-                    ss.Add(new Bar(item as BarInterface));
+                    ss.Add(new Bar(item));
                 }
 
                 dialog.Close();

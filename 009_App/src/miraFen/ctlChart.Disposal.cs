@@ -62,7 +62,7 @@ namespace miraFen
 			}
 			if (OrdersSymbolSelection is SymbolSelection symbolSelection)
 			{
-				IDataFeed dataFeed = StrategyOrderPanel.FindDataFeed(symbolSelection, 860, 842) as IDataFeed;
+				IDataFeed dataFeed = StrategyOrderPanel.FindDataFeed(symbolSelection, 860, 842);
 				dataFeed?.UnSubscribe(symbolSelection);
 			}
 			if (chartHost != null)

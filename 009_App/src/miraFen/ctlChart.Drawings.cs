@@ -25,7 +25,7 @@ namespace miraFen
         /// </summary>
         private void UpdatePanelScales()
         {
-            ChartTemplate template = objectProperties.TemplateHolder.Value as ChartTemplate;
+            ChartTemplate template = objectProperties.TemplateHolder.Value;
             if (template == null || template.Panels == null) return;
             foreach (var panel in template.Panels)
             {
@@ -143,7 +143,7 @@ namespace miraFen
 
                 if (panelIndex >= 0)
                 {
-                    ChartTemplate template = objectProperties.TemplateHolder.Value as ChartTemplate;
+                    ChartTemplate template = objectProperties.TemplateHolder.Value;
                     if (template?.Panels == null) return;
 
                     var panel = template.Panels.Where(p => p.Index == panelIndex).FirstOrDefault();
@@ -219,7 +219,7 @@ namespace miraFen
 
                 if (!(template is ChartTemplate)) return;
 
-                var panel = (template as ChartTemplate).Panels?.FirstOrDefault(p => p.Index == panelIndex);
+                var panel = template.Panels?.FirstOrDefault(p => p.Index == panelIndex);
                 if (panel == null) return;
 
                 panel.ColoredAreas = StockChartX1.GetColoredAreas(panelIndex);
@@ -246,7 +246,7 @@ namespace miraFen
             var template = GetChartTemplate();
             if (!(template is ChartTemplate))
                 return;
-            ChartTemplate.Save(template as ChartTemplate, FileName);
+            ChartTemplate.Save(template, FileName);
 
         }
         public ChartTemplate GetChartTemplate(bool createDeepCopy = false)

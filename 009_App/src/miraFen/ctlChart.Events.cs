@@ -54,11 +54,9 @@ namespace miraFen
                     // successful swap from a lost race.
                     OnShowRibbonItems_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref this.ChartDisposing,
-                                                                     OnShowRibbonItems_EventHandler as
-                                                                     System.EventHandler,
-                                                                     OnShowRibbonItems_oldEventHandler as
-                                                                     System.EventHandler);
-                } while ((object)OnShowRibbonItems_baseEventHandler != (object)OnShowRibbonItems_oldEventHandler);
+                                                                     OnShowRibbonItems_EventHandler,
+                                                                     OnShowRibbonItems_oldEventHandler);
+                } while (OnShowRibbonItems_baseEventHandler != (object)OnShowRibbonItems_oldEventHandler);
 
             }
             remove
@@ -78,11 +76,9 @@ namespace miraFen
                                                      System.Delegate.Remove(OnShowRibbonItems_oldEventHandler, value);
                     OnShowRibbonItems_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref this.ChartDisposing,
-                                                                     OnShowRibbonItems_EventHandler as
-                                                                     System.EventHandler,
-                                                                     OnShowRibbonItems_oldEventHandler as
-                                                                     System.EventHandler);
-                } while ((object)OnShowRibbonItems_baseEventHandler != (object)OnShowRibbonItems_oldEventHandler);
+                                                                     OnShowRibbonItems_EventHandler,
+                                                                     OnShowRibbonItems_oldEventHandler);
+                } while (OnShowRibbonItems_baseEventHandler != (object)OnShowRibbonItems_oldEventHandler);
             }
         }
 
@@ -108,11 +104,9 @@ namespace miraFen
                                                                                value);
                     OnChartGroupChanged_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref this.objectProperties.ResizeHandler,
-                                                                     OnChartGroupChanged_EventHandler as
-                                                                     System.EventHandler,
-                                                                     OnChartGroupChanged_oldEventHandler as
-                                                                     System.EventHandler);
-                } while ((object)OnChartGroupChanged_baseEventHandler != (object)OnChartGroupChanged_oldEventHandler);
+                                                                     OnChartGroupChanged_EventHandler,
+                                                                     OnChartGroupChanged_oldEventHandler);
+                } while (OnChartGroupChanged_baseEventHandler != (object)OnChartGroupChanged_oldEventHandler);
 
             }
             remove
@@ -130,11 +124,9 @@ namespace miraFen
                                                                               value);
                     OnChartGroupChanged_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref this.objectProperties.ResizeHandler,
-                                                                     OnChartGroupChanged_EventHandler as
-                                                                     System.EventHandler,
-                                                                     OnChartGroupChanged_oldEventHandler as
-                                                                     System.EventHandler);
-                } while ((object)OnChartGroupChanged_baseEventHandler != (object)OnChartGroupChanged_oldEventHandler);
+                                                                     OnChartGroupChanged_EventHandler,
+                                                                     OnChartGroupChanged_oldEventHandler);
+                } while (OnChartGroupChanged_baseEventHandler != (object)OnChartGroupChanged_oldEventHandler);
             }
         }
 
@@ -157,11 +149,9 @@ namespace miraFen
                         (System.EventHandler) System.Delegate.Combine(OnShowRibbonItems_oldEventHandler, value);
                     OnShowRibbonItems_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref this.objectProperties.LoadHandler,
-                                                                     OnShowRibbonItems_EventHandler as
-                                                                     System.EventHandler,
-                                                                     OnShowRibbonItems_oldEventHandler as
-                                                                     System.EventHandler);
-                } while ((object)OnShowRibbonItems_baseEventHandler != (object)OnShowRibbonItems_oldEventHandler);
+                                                                     OnShowRibbonItems_EventHandler,
+                                                                     OnShowRibbonItems_oldEventHandler);
+                } while (OnShowRibbonItems_baseEventHandler != (object)OnShowRibbonItems_oldEventHandler);
             }
             remove
             {
@@ -176,10 +166,9 @@ namespace miraFen
                         (System.EventHandler) System.Delegate.Remove(OnShowRibbonItems_oldEventHandler, value);
                     OnShowRibbonItems_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref this.objectProperties.LoadHandler,
-                                                                     (System.EventHandler) OnShowRibbonItems_EventHandler,
-                                                                     OnShowRibbonItems_oldEventHandler as
-                                                                     System.EventHandler);
-                } while ((object)OnShowRibbonItems_baseEventHandler != (object)OnShowRibbonItems_oldEventHandler);
+                                                                     OnShowRibbonItems_EventHandler,
+                                                                     OnShowRibbonItems_oldEventHandler);
+                } while (OnShowRibbonItems_baseEventHandler != (object)OnShowRibbonItems_oldEventHandler);
             }
         }
 
@@ -202,11 +191,9 @@ namespace miraFen
                         (System.EventHandler<int>) Delegate.Combine(OnRequestAddIndicator_oldEventHandler, value);
                     OnRequestAddIndicator_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref this.addIndicatorHandler,
-                                                                     OnRequestAddIndicator_EventHandler as
-                                                                     System.EventHandler<int>,
-                                                                     OnRequestAddIndicator_oldEventHandler as
-                                                                     System.EventHandler<int>);
-                } while ((object)OnRequestAddIndicator_baseEventHandler != (object)OnRequestAddIndicator_oldEventHandler);
+                                                                     OnRequestAddIndicator_EventHandler,
+                                                                     OnRequestAddIndicator_oldEventHandler);
+                } while (OnRequestAddIndicator_baseEventHandler != (object)OnRequestAddIndicator_oldEventHandler);
             }
             remove
             {
@@ -221,11 +208,9 @@ namespace miraFen
                         (System.EventHandler<int>) System.Delegate.Remove(OnRequestAddIndicator_oldEventHandler, value);
                     OnRequestAddIndicator_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref this.addIndicatorHandler,
-                                                                     OnRequestAddIndicator_EventHandler as
-                                                                     System.EventHandler<int>,
-                                                                     OnRequestAddIndicator_oldEventHandler as
-                                                                     System.EventHandler<int>);
-                } while ((object)OnRequestAddIndicator_baseEventHandler != (object)OnRequestAddIndicator_oldEventHandler);
+                                                                     OnRequestAddIndicator_EventHandler,
+                                                                     OnRequestAddIndicator_oldEventHandler);
+                } while (OnRequestAddIndicator_baseEventHandler != (object)OnRequestAddIndicator_oldEventHandler);
 
             }
         }
@@ -246,13 +231,13 @@ namespace miraFen
                 {
                     OnSpeak_oldEventHandler = OnSpeak_baseEventHandler;
                     EventHandler<string> OnSpeak_EventHandler =
-                        (System.EventHandler<string>) Delegate.Combine(OnSpeak_oldEventHandler as EventHandler<string>,
+                        (System.EventHandler<string>) Delegate.Combine(OnSpeak_oldEventHandler,
                                                                        value);
                     OnSpeak_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref messageRaised,
-                                                                     OnSpeak_EventHandler as EventHandler<string>,
-                                                                     OnSpeak_oldEventHandler as EventHandler<string>);
-                } while ((object)OnSpeak_baseEventHandler != (object)OnSpeak_oldEventHandler);
+                                                                     OnSpeak_EventHandler,
+                                                                     OnSpeak_oldEventHandler);
+                } while (OnSpeak_baseEventHandler != (object)OnSpeak_oldEventHandler);
             }
             remove
             {
@@ -262,13 +247,13 @@ namespace miraFen
                 {
                     OnSpeak_oldEventHandler = OnSpeak_baseEventHandler;
                     EventHandler<string> OnSpeak_EventHandler =
-                        (System.EventHandler<string>) Delegate.Remove(OnSpeak_oldEventHandler as EventHandler<string>,
+                        (System.EventHandler<string>) Delegate.Remove(OnSpeak_oldEventHandler,
                                                                       value);
                     OnSpeak_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref messageRaised,
-                                                                     OnSpeak_EventHandler as EventHandler<string>,
-                                                                     OnSpeak_oldEventHandler as EventHandler<string>);
-                } while ((object)OnSpeak_baseEventHandler != (object)OnSpeak_oldEventHandler);
+                                                                     OnSpeak_EventHandler,
+                                                                     OnSpeak_oldEventHandler);
+                } while (OnSpeak_baseEventHandler != (object)OnSpeak_oldEventHandler);
             }
         }
 
@@ -287,15 +272,13 @@ namespace miraFen
                 {
                     OnWorkspaceReport_oldEventHandler = OnWorkspaceReport_baseEventHandler;
                     OnWorkspaceReport_EventHandler = (System.EventHandler)
-                                                     Delegate.Combine((System.EventHandler) OnWorkspaceReport_oldEventHandler,
+                                                     Delegate.Combine(OnWorkspaceReport_oldEventHandler,
                                                                       value);
                     OnWorkspaceReport_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref ChartClosed,
-                                                                     OnWorkspaceReport_EventHandler as
-                                                                     System.EventHandler,
-                                                                     OnWorkspaceReport_oldEventHandler as
-                                                                     System.EventHandler);
-                } while ((object)OnWorkspaceReport_baseEventHandler != (object)OnWorkspaceReport_oldEventHandler);
+                                                                     OnWorkspaceReport_EventHandler,
+                                                                     OnWorkspaceReport_oldEventHandler);
+                } while (OnWorkspaceReport_baseEventHandler != (object)OnWorkspaceReport_oldEventHandler);
 
             }
             remove
@@ -312,11 +295,9 @@ namespace miraFen
                                                      System.Delegate.Remove(OnWorkspaceReport_oldEventHandler, value);
                     OnWorkspaceReport_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref ChartClosed,
-                                                                     OnWorkspaceReport_EventHandler as
-                                                                     System.EventHandler,
-                                                                     OnWorkspaceReport_oldEventHandler as
-                                                                     System.EventHandler);
-                } while ((object)OnWorkspaceReport_baseEventHandler != (object)OnWorkspaceReport_oldEventHandler);
+                                                                     OnWorkspaceReport_EventHandler,
+                                                                     OnWorkspaceReport_oldEventHandler);
+                } while (OnWorkspaceReport_baseEventHandler != (object)OnWorkspaceReport_oldEventHandler);
             }
         }
 
@@ -336,14 +317,12 @@ namespace miraFen
                     OnSetStatusMessage_oldEventHandler = OnSetStatusMessage_baseEventHandler;
                     EventHandler<string> OnSetStatusMessage_EventHandler =
                         (System.EventHandler<string>)
-                        Delegate.Combine(OnSetStatusMessage_oldEventHandler as EventHandler<string>, value);
+                        Delegate.Combine(OnSetStatusMessage_oldEventHandler, value);
                     OnSetStatusMessage_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref ErrorRaised,
-                                                                     OnSetStatusMessage_EventHandler as
-                                                                     EventHandler<string>,
-                                                                     OnSetStatusMessage_oldEventHandler as
-                                                                     EventHandler<string>);
-                } while ((object)OnSetStatusMessage_baseEventHandler != (object)OnSetStatusMessage_oldEventHandler);
+                                                                     OnSetStatusMessage_EventHandler,
+                                                                     OnSetStatusMessage_oldEventHandler);
+                } while (OnSetStatusMessage_baseEventHandler != (object)OnSetStatusMessage_oldEventHandler);
             }
             remove
             {
@@ -355,14 +334,12 @@ namespace miraFen
                     OnSetStatusMessage_oldEventHandler = OnSetStatusMessage_baseEventHandler;
                     EventHandler<string> OnSetStatusMessage_EventHandler =
                         (System.EventHandler<string>)
-                        Delegate.Remove(OnSetStatusMessage_oldEventHandler as EventHandler<string>, value);
+                        Delegate.Remove(OnSetStatusMessage_oldEventHandler, value);
                     OnSetStatusMessage_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref ErrorRaised,
-                                                                     OnSetStatusMessage_EventHandler as
-                                                                     EventHandler<string>,
-                                                                     OnSetStatusMessage_oldEventHandler as
-                                                                     EventHandler<string>);
-                } while ((object)OnSetStatusMessage_baseEventHandler != (object)OnSetStatusMessage_oldEventHandler);
+                                                                     OnSetStatusMessage_EventHandler,
+                                                                     OnSetStatusMessage_oldEventHandler);
+                } while (OnSetStatusMessage_baseEventHandler != (object)OnSetStatusMessage_oldEventHandler);
             }
         }
 
@@ -383,15 +360,12 @@ namespace miraFen
                 {
                     OnGetActiveChart_oldEventHandler = OnGetActiveChart_baseEventHandler;
                     OnGetActiveChart_EventHandler = (OnGetActiveChartDelegate)
-                                                    Delegate.Combine(OnGetActiveChart_oldEventHandler as
-                                                                     OnGetActiveChartDelegate, value);
+                                                    Delegate.Combine(OnGetActiveChart_oldEventHandler, value);
                     OnGetActiveChart_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref activeChartGetter,
-                                                                     OnGetActiveChart_EventHandler as
-                                                                     OnGetActiveChartDelegate,
-                                                                     OnGetActiveChart_oldEventHandler as
-                                                                     OnGetActiveChartDelegate);
-                } while ((object)OnGetActiveChart_baseEventHandler != (object)OnGetActiveChart_oldEventHandler);
+                                                                     OnGetActiveChart_EventHandler,
+                                                                     OnGetActiveChart_oldEventHandler);
+                } while (OnGetActiveChart_baseEventHandler != (object)OnGetActiveChart_oldEventHandler);
             }
             remove
             {
@@ -404,15 +378,12 @@ namespace miraFen
                 {
                     OnGetActiveChart_oldEventHandler = OnGetActiveChart_baseEventHandler;
                     OnGetActiveChart_EventHandler = (OnGetActiveChartDelegate)
-                                                    Delegate.Remove(OnGetActiveChart_oldEventHandler as
-                                                                    OnGetActiveChartDelegate, value);
+                                                    Delegate.Remove(OnGetActiveChart_oldEventHandler, value);
                     OnGetActiveChart_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref activeChartGetter,
-                                                                     OnGetActiveChart_EventHandler as
-                                                                     OnGetActiveChartDelegate,
-                                                                     OnGetActiveChart_oldEventHandler as
-                                                                     OnGetActiveChartDelegate);
-                } while ((object)OnGetActiveChart_baseEventHandler != (object)OnGetActiveChart_oldEventHandler);
+                                                                     OnGetActiveChart_EventHandler,
+                                                                     OnGetActiveChart_oldEventHandler);
+                } while (OnGetActiveChart_baseEventHandler != (object)OnGetActiveChart_oldEventHandler);
             }
         }
 
@@ -432,15 +403,12 @@ namespace miraFen
                 {
                     OnGetCrosshairStatus_oldEventHandler = OnGetCrosshairStatus_baseEventHandler;
                     OnGetCrosshairStatus_EventHandler = (OnGetCrosshairStatusDelegate)
-                                                        Delegate.Combine(OnGetCrosshairStatus_oldEventHandler as
-                                                                         OnGetCrosshairStatusDelegate, value);
+                                                        Delegate.Combine(OnGetCrosshairStatus_oldEventHandler, value);
                     OnGetCrosshairStatus_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref crosshairStatusHandler,
-                                                                     OnGetCrosshairStatus_EventHandler as
-                                                                     OnGetCrosshairStatusDelegate,
-                                                                     OnGetCrosshairStatus_oldEventHandler as
-                                                                     OnGetCrosshairStatusDelegate);
-                } while ((object)OnGetCrosshairStatus_baseEventHandler != (object)OnGetCrosshairStatus_oldEventHandler);
+                                                                     OnGetCrosshairStatus_EventHandler,
+                                                                     OnGetCrosshairStatus_oldEventHandler);
+                } while (OnGetCrosshairStatus_baseEventHandler != (object)OnGetCrosshairStatus_oldEventHandler);
             }
             remove
             {
@@ -452,15 +420,12 @@ namespace miraFen
                 {
                     OnGetCrosshairStatus_oldEventHandler = OnGetCrosshairStatus_baseEventHandler;
                     OnGetCrosshairStatus_EventHandler = (OnGetCrosshairStatusDelegate)
-                                                        Delegate.Remove(OnGetCrosshairStatus_oldEventHandler as
-                                                                        OnGetCrosshairStatusDelegate, value);
+                                                        Delegate.Remove(OnGetCrosshairStatus_oldEventHandler, value);
                     OnGetCrosshairStatus_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref crosshairStatusHandler,
-                                                                     OnGetCrosshairStatus_EventHandler as
-                                                                     OnGetCrosshairStatusDelegate,
-                                                                     OnGetCrosshairStatus_oldEventHandler as
-                                                                     OnGetCrosshairStatusDelegate);
-                } while ((object)OnGetCrosshairStatus_baseEventHandler != (object)OnGetCrosshairStatus_oldEventHandler);
+                                                                     OnGetCrosshairStatus_EventHandler,
+                                                                     OnGetCrosshairStatus_oldEventHandler);
+                } while (OnGetCrosshairStatus_baseEventHandler != (object)OnGetCrosshairStatus_oldEventHandler);
             }
         }
 
@@ -482,14 +447,12 @@ namespace miraFen
                     OnSetCrosshairStatus_oldEventHandler = OnSetCrosshairStatus_baseEventHandler;
                     OnSetCrosshairStatus_EventHandler =
                         (System.EventHandler<bool>)
-                        Delegate.Combine((System.EventHandler<bool>) OnSetCrosshairStatus_oldEventHandler, value);
+                        Delegate.Combine(OnSetCrosshairStatus_oldEventHandler, value);
                     OnSetCrosshairStatus_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref ActiveChangedHandler,
-                                                                     OnSetCrosshairStatus_EventHandler as
-                                                                     EventHandler<bool>,
-                                                                     OnSetCrosshairStatus_oldEventHandler as
-                                                                     EventHandler<bool>);
-                } while ((object)OnSetCrosshairStatus_baseEventHandler != (object)OnSetCrosshairStatus_oldEventHandler);
+                                                                     OnSetCrosshairStatus_EventHandler,
+                                                                     OnSetCrosshairStatus_oldEventHandler);
+                } while (OnSetCrosshairStatus_baseEventHandler != (object)OnSetCrosshairStatus_oldEventHandler);
             }
             remove
             {
@@ -502,15 +465,13 @@ namespace miraFen
                 {
                     OnSetCrosshairStatus_oldEventHandler = OnSetCrosshairStatus_baseEventHandler;
                     OnSetCrosshairStatus_EventHandler =
-                        (System.EventHandler<bool>) Delegate.Remove((System.EventHandler<bool>)
+                        (System.EventHandler<bool>) Delegate.Remove(
                                                                     OnSetCrosshairStatus_oldEventHandler, value);
                     OnSetCrosshairStatus_baseEventHandler =
                         System.Threading.Interlocked.CompareExchange(ref ActiveChangedHandler,
-                                                                     OnSetCrosshairStatus_EventHandler as
-                                                                     EventHandler<bool>,
-                                                                     OnSetCrosshairStatus_oldEventHandler as
-                                                                     EventHandler<bool>);
-                } while ((object)OnSetCrosshairStatus_baseEventHandler != (object)OnSetCrosshairStatus_oldEventHandler);
+                                                                     OnSetCrosshairStatus_EventHandler,
+                                                                     OnSetCrosshairStatus_oldEventHandler);
+                } while (OnSetCrosshairStatus_baseEventHandler != (object)OnSetCrosshairStatus_oldEventHandler);
             }
         }
     }

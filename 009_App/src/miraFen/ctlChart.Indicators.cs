@@ -50,7 +50,7 @@ namespace miraFen
 				{
 					// A result dictionary with no entries means nothing was calculated. No group
 					// or panel is created, and the indicator is not stored.
-					if ((indicatorResults as ConcurrentDictionary<String, TaSdkField>).Count < 1)
+					if (indicatorResults.Count < 1)
 					{
 						if (update)
 							LineOnCloseSettingsForm.UpdateChart(StockChartX1, 'ψ', 971);
@@ -113,14 +113,14 @@ namespace miraFen
 
 				List<string> paramNames = null;
 
-				if (((ScriptBase)indicator.script).Params.Count > 0)
-					paramNames = ((ScriptBase)indicator.script).Params.Select(OrderKeySelectors.Instance.GetParamLabel).ToList();
+				if (indicator.script.Params.Count > 0)
+					paramNames = indicator.script.Params.Select(OrderKeySelectors.Instance.GetParamLabel).ToList();
 
-				StockChartX1.AddIndicatorGroup(groupName, shortName as string, miraFen.Resources.frmObjectProperties.GetIndicatorName(indicator, 933, 910), paramNames, panel);
+				StockChartX1.AddIndicatorGroup(groupName, shortName, miraFen.Resources.frmObjectProperties.GetIndicatorName(indicator, 933, 910), paramNames, panel);
 
 				for (var i = 0; i < indicator.script.Outputs.Count; i++)
 				{
-					var output = (indicator.script.Outputs[i] as TIndicatorOutput);
+					var output = indicator.script.Outputs[i];
 					if (output == null) 
 						continue;
 
@@ -236,7 +236,7 @@ namespace miraFen
 					if (indicator.Script.CustomColorsIndexed.ContainsKey(i))
 						colorData = indicator.Script.CustomColorsIndexed[i]?.Data;
 
-					StockChartX1.SetIndicatorValues(groupName, name, (IList<double>)data, colorData as IList<double>);
+					StockChartX1.SetIndicatorValues(groupName, name, data, colorData as IList<double>);
 				}
 
 				if (update)
@@ -312,7 +312,7 @@ namespace miraFen
 
 			// Nothing happens when no active chart is available, or when it is not a ctlChart.
 			var ctl = activeChartGetter?.Invoke();
-			(ctl as ctlChart)?.AddIndicator(BinaryExtensions.GetItemText<BaseItem>(btn, '͗', 864));
+			ctl?.AddIndicator(BinaryExtensions.GetItemText<BaseItem>(btn, '͗', 864));
 		}
     }
 }

@@ -440,7 +440,7 @@ namespace miraFen
                 foreach (string fileName in fileNames)
                 {
                     if (!System.IO.File.Exists(fileName)) continue;
-                    ChartTemplate template = ChartTemplate.Load(fileName) as ChartTemplate;
+                    ChartTemplate template = ChartTemplate.Load(fileName);
                     if (template == null || template.Selection == null || template.Selection.SymbolSelection == null) continue;
                     dataFeeds.Add(template.Selection.SymbolSelection.DataFeed);
                     chartTemplates.Add(template);
@@ -472,7 +472,7 @@ namespace miraFen
             string fileName = beeUI.Globals.OpenDialog(string.Empty, calneVo.brameDorFolders.templateFolder);
             // An empty file name means the dialog was cancelled.
             if (string.IsNullOrEmpty(fileName)) return;
-            ChartTemplate chartTemplate = ChartTemplate.Load(fileName) as ChartTemplate;
+            ChartTemplate chartTemplate = ChartTemplate.Load(fileName);
             if (chartTemplate != null)
             {
                 // This chart is updated first, then the template is pushed to the charts of its group.

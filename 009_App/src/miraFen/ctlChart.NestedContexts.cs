@@ -278,7 +278,7 @@ namespace miraFen
             /// </summary>
             internal void ApplyHLineMove()
             {
-                OpenPosition position = Owner.openPosition.Value as OpenPosition;
+                OpenPosition position = Owner.openPosition.Value;
                 // Skips the update when there is no position, the quantity is zero, or the average
                 // price is below double.Epsilon, so a zero or missing price is never used.
                 if (position == null || position.Quantity == 0d || position.AveragePrice < double.Epsilon)

@@ -81,7 +81,7 @@ namespace miraFen
             {
               beeDialogs.ShowTaskError(global::miraFen.Resources.ctlChart.LocalizedText010(),
                                        IntrabarsVolumeEditor.FormatLabel<object, string>(global::miraFen.Resources.ctlChart.LocalizedText009(), errorMessage, 893, '͎'),
-                                       true, (IWin32Window)null);
+                                       true, null);
               return;
             }
           }
@@ -186,7 +186,7 @@ namespace miraFen
         ColorSettingsPanel.SetRiskPercent(chart.trailingStop, End, 291, 265);
         global::miraFen.Resources.Common.UpdateRiskTicks(chart.trailingStop, Attempts, 422, 389);
 
-        ChartSettingsForm.GetLogger(168, 'Û').Info((object)string.Format(
+        ChartSettingsForm.GetLogger(168, 'Û').Info(string.Format(
           global::miraFen.Resources.ctlChartRibbon.DecodeString(0, 1405175706, typeof(HistoryLoader)),
           new object[]
           {

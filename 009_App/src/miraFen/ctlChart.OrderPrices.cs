@@ -93,7 +93,7 @@ namespace miraFen
                     {
                         // A new simulated order needs a time frame; without a chart selection,
                         // mktOrder stays null.
-                        fenviLin.TimeFrame? timeFrame = ChartSelection == null ? (fenviLin.TimeFrame?)null : ChartSelectionExtensions.ToTimeFrame(ChartSelection);
+                        fenviLin.TimeFrame? timeFrame = ChartSelection == null ? null : ChartSelectionExtensions.ToTimeFrame(ChartSelection);
                         if (timeFrame.HasValue)
                         {
                             var quantity = order.GetOrderStopPrice();

@@ -65,7 +65,7 @@ namespace miraFen
 			{
 				return;
 			}
-			IDataFeed feed = StrategyOrderPanel.FindDataFeed<SymbolSelection>(EffectiveOrdersSymbol, 872, 894) as IDataFeed;
+			IDataFeed feed = StrategyOrderPanel.FindDataFeed<SymbolSelection>(EffectiveOrdersSymbol, 872, 894);
 			if (feed == null)
 			{
 				return;
@@ -88,7 +88,7 @@ namespace miraFen
 					OrderChartHost host = new OrderChartHost(order);
 					HandleOrderUpdate(host);
 				}
-				zalneBex.Logger.Main.Debug((object)string.Concat(Resources.frmOptimizeParameter.DecodeString(16, 403852551, 0), order.ToString()));
+				zalneBex.Logger.Main.Debug(string.Concat(Resources.frmOptimizeParameter.DecodeString(16, 403852551, 0), order.ToString()));
 				// Returns before the final update, so New and Pending events never trigger the
 				// redraw message.
 				return;
@@ -167,7 +167,7 @@ namespace miraFen
 				};
 				ManualChartOrders.Add(trade);
 				ChartSelection chartSelection = ChartSelection;
-				fenviLin.TimeFrame? timeFrame = chartSelection == null ? (fenviLin.TimeFrame?)null : ChartSelectionExtensions.ToTimeFrame(chartSelection);
+				fenviLin.TimeFrame? timeFrame = chartSelection == null ? null : ChartSelectionExtensions.ToTimeFrame(chartSelection);
 				if (timeFrame.HasValue)
 				{
 					fenviLin.TradingObjects.Order tradingOrder = new fenviLin.TradingObjects.Order(Resources.chartSignal.DecodeStringFromTable(1, 132091839, '\u0015'), timeFrame.Value, 0, isBuy ? fenviLin.SignalType.ST_Buy : fenviLin.SignalType.ST_Sell, BarGridForm.GetNow(678, 643), BarGridForm.GetNow(990, 1019), EffectiveOrdersSymbol.Symbol, 0d, 0d, 0d, trade.Price, isBuy ? trade.Quantity : -trade.Quantity, EffectiveOrdersSymbol.LotSize, 0d, EffectiveOrdersSymbol.PointValue, ctlObjectPropertiesAlert.GetBarCount<BarSerieInterface>(objectProperties.BarSeries, 'ǌ', 427) - 1, orderQuantity);
@@ -190,7 +190,7 @@ namespace miraFen
 				{
 					// The buy label formats the price with the culture from GetCulture, while the
 					// sell label uses the invariant culture.
-					label = CancelOrderDialog.ConcatFourStrings(ValueEventArgs.DecodeString(4, 1311280852, null, 21), Resources.chartSignal.ComputeAbsoluteValue(filledQuantity, 1020, 'Π').ToString(), AreaStyleEditor.DecodeString(608904383, 1, 'V'), AlertSettingsForm.GetOrderPrice<RealMarketOrder>(order, 346, 260).ToString((IFormatProvider)DoubleInputPanel.GetCulture('ö', 171)), 'ǻ', 469);
+					label = CancelOrderDialog.ConcatFourStrings(ValueEventArgs.DecodeString(4, 1311280852, null, 21), Resources.chartSignal.ComputeAbsoluteValue(filledQuantity, 1020, 'Π').ToString(), AreaStyleEditor.DecodeString(608904383, 1, 'V'), AlertSettingsForm.GetOrderPrice<RealMarketOrder>(order, 346, 260).ToString(DoubleInputPanel.GetCulture('ö', 171)), 'ǻ', 469);
 					symbolType = ObjectType.otBuySymbolObject;
 				}
 				else
@@ -213,9 +213,9 @@ namespace miraFen
 				}
 				if (price < double.Epsilon)
 				{
-					price = ((BarSerieInterface)objectProperties.BarSeries).GetLastPrice();
+					price = objectProperties.BarSeries.GetLastPrice();
 				}
-				BarInterface lastBar = ((BarSerieInterface)objectProperties.BarSeries).GetLastItem() as BarInterface;
+				BarInterface lastBar = objectProperties.BarSeries.GetLastItem();
 				double markerPrice = price;
 				if (lastBar != null)
 				{
@@ -224,12 +224,12 @@ namespace miraFen
 					// resolved price.
 					markerPrice = isBuy ? lastBar.Low : lastBar.High;
 				}
-				StockChartX1.AddSymbolObjectExt(0, price, ((BarSerieInterface)objectProperties.BarSeries).Count - 1, symbolType, key, label, markerPrice, D2DColor.FromGDIColor(markerColor), D2DColor.FromGDIColor(lineColor), D2DColor.FromGDIColor(backColor));
+				StockChartX1.AddSymbolObjectExt(0, price, objectProperties.BarSeries.Count - 1, symbolType, key, label, markerPrice, D2DColor.FromGDIColor(markerColor), D2DColor.FromGDIColor(lineColor), D2DColor.FromGDIColor(backColor));
 				redraw = true;
 				break;
 			}
 			default:
-				zalneBex.Logger.Main.Debug((object)string.Concat(Resources.frmOptimizeParameter.DecodeString(14, 403852567, 1), order.ToString()));
+				zalneBex.Logger.Main.Debug(string.Concat(Resources.frmOptimizeParameter.DecodeString(14, 403852567, 1), order.ToString()));
 				return;
 			}
 			StockChartX1.Update();

@@ -42,7 +42,7 @@ namespace miraFen
                 return true;
             }
             var message = string.Format(Resources.ctlChart.LocalizedText003(), this.Title, orderId.ToString());
-            Logger.Main.Info((string)message);
+            Logger.Main.Info(message);
             return false;
         }
 
@@ -117,7 +117,7 @@ namespace miraFen
                 Resources.ctlOptimizationEstimate.IsControlReady<Control>(this, 'ȹ', 588) ||
                 Resources.beeOptimizationDialogManager.ReadThreadSafeBool<ThreadSafeBool>(this.Closing, 7, 50))
                 return false;
-            var selection = this.GetChartSelection() as ChartSelection;
+            var selection = this.GetChartSelection();
             TimeFrame timeFrame = ChartSelectionExtensions.ToTimeFrame(selection);
             var tester = new BackTester(Resources.chartSignal.DecodeStringFromTable(7, 132091833, '@'), 100000d, 1d, 0d);
             tester.DataSeries.Add(ChartSelectionExtensions.ToSerie(this.objectProperties.BarSeries, selection));
@@ -223,7 +223,7 @@ namespace miraFen
             }
             catch (Exception ex)
             {
-                Logger.Main.Error((Exception)ex);
+                Logger.Main.Error(ex);
             }
         }
 

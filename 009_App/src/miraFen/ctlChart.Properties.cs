@@ -16,7 +16,7 @@ namespace miraFen
         {
             get
             {
-                DataFeed.ChartSelection chartSelection = this.ChartSelection as DataFeed.ChartSelection;
+                DataFeed.ChartSelection chartSelection = this.ChartSelection;
                 // A chart without a symbol has no title, even if other selection settings exist.
                 if (chartSelection == null || chartSelection.SymbolSelection == null)
                 {
@@ -40,7 +40,7 @@ namespace miraFen
                 }
                 else
                 {
-                    DataFeed.OpenPosition position = this.openPosition.Value as DataFeed.OpenPosition;
+                    DataFeed.OpenPosition position = this.openPosition.Value;
                     // Abs lets short (negative) positions count as open as well as long ones. A
                     // zero quantity, or one within double.Epsilon of zero, adds no prefix.
                     if (position != null && Math.Abs(position.Quantity) > double.Epsilon)
@@ -65,12 +65,12 @@ namespace miraFen
                 if (!(ChartSelection is DataFeed.ChartSelection))
                     return DataFeed.Periodicity.Daily;
                 else
-                    return (ChartSelection as DataFeed.ChartSelection).Periodicity;
+                    return ChartSelection.Periodicity;
             }
             set
             {
                 if (ChartSelection is DataFeed.ChartSelection)
-                    (ChartSelection as DataFeed.ChartSelection).Periodicity = value;
+                    ChartSelection.Periodicity = value;
             }
         }
 
@@ -83,12 +83,12 @@ namespace miraFen
                 if (!(ChartSelection is DataFeed.ChartSelection))
                     return 1;
                 else
-                    return (ChartSelection as DataFeed.ChartSelection).Interval;
+                    return ChartSelection.Interval;
             }
             set 
             { 
                 if (ChartSelection is DataFeed.ChartSelection)
-                    (ChartSelection as DataFeed.ChartSelection).Interval = value; 
+                    ChartSelection.Interval = value; 
             }
         }
 
@@ -101,12 +101,12 @@ namespace miraFen
                 if (!(ChartSelection is DataFeed.ChartSelection))
                     return 250;
                 else
-                    return (ChartSelection as DataFeed.ChartSelection).BarsCount;
+                    return ChartSelection.BarsCount;
             }
             set
             {
                 if (ChartSelection is DataFeed.ChartSelection)
-                    (ChartSelection as DataFeed.ChartSelection).BarsCount = value;
+                    ChartSelection.BarsCount = value;
             }
         }
 
@@ -118,12 +118,12 @@ namespace miraFen
                 if (!(ChartSelection is DataFeed.ChartSelection))
                     return true;
                 else
-                    return (ChartSelection as DataFeed.ChartSelection).UseVolume;
+                    return ChartSelection.UseVolume;
             }
             set
             {
                 if (ChartSelection is DataFeed.ChartSelection)
-                    (ChartSelection as DataFeed.ChartSelection).UseVolume = value;
+                    ChartSelection.UseVolume = value;
             }
         }
 
@@ -136,7 +136,7 @@ namespace miraFen
                 if (!(ChartSelection is DataFeed.ChartSelection))
                     return null;
                 else
-                    return AvailableDataFeeds.GetByChartSelection(this.ChartSelection as DataFeed.ChartSelection);
+                    return AvailableDataFeeds.GetByChartSelection(this.ChartSelection);
             }
         }
 

@@ -179,7 +179,7 @@ namespace miraFen
             LineOnCloseSettingsForm.UpdateChart(StockChartX1, '\u0082', 129);
             // The new visible range is stored in the active template only when it is a
             // ChartTemplate, so it can be restored with the template.
-            ChartTemplate template = objectProperties.TemplateHolder.Value as ChartTemplate;
+            ChartTemplate template = objectProperties.TemplateHolder.Value;
             if (template != null)
             {
                 template.FirstVisibleRecord = firstRecord;
@@ -190,7 +190,7 @@ namespace miraFen
         public void RibbonHZoomOut()
         {
             Resources.FrmColoredAreas.ApplyStockChartViewSettings(StockChartX1, 10, '\u031D', 857);
-            ChartTemplate template = objectProperties.TemplateHolder.Value as ChartTemplate;
+            ChartTemplate template = objectProperties.TemplateHolder.Value;
             if (template != null)
             {
                 template.FirstVisibleRecord = Resources.CtlPriceStyleCandlesFootprint.GetFirstVisibleRecord(StockChartX1, 837, '\u0332');
@@ -229,7 +229,7 @@ namespace miraFen
             Resources.FrmColoredAreas.ResetStockChartScroll(StockChartX1, recordCount, 346, 352);
             LineOnCloseSettingsForm.UpdateChart(StockChartX1, 'ή', 941);
             UserEditing = false;
-            ChartTemplate template = objectProperties.TemplateHolder.Value as ChartTemplate;
+            ChartTemplate template = objectProperties.TemplateHolder.Value;
             if (template != null)
             {
                 template.FirstVisibleRecord = firstRecord;
@@ -278,7 +278,7 @@ namespace miraFen
             Resources.FrmColoredAreas.ResetStockChartScroll(StockChartX1, recordCount, 1016, 962);
             LineOnCloseSettingsForm.UpdateChart(StockChartX1, '˻', 760);
             UserEditing = false;
-            ChartTemplate template = objectProperties.TemplateHolder.Value as ChartTemplate;
+            ChartTemplate template = objectProperties.TemplateHolder.Value;
             if (template != null)
             {
                 template.FirstVisibleRecord = firstRecord;

@@ -37,12 +37,12 @@ namespace miraFen
                 return;
             if (e.PanelIndex < 0)
                 return;
-            var chartTemplate = objectProperties.TemplateHolder.Value as ChartTemplate;
+            var chartTemplate = objectProperties.TemplateHolder.Value;
             if (chartTemplate == null || chartTemplate.Panels == null)
                 return;
             // A panel is added only when no saved entry already has this index, so raising the
             // event twice for the same index does not create a duplicate.
-            var existingPanel = chartTemplate.Panels.FirstOrDefault((Func<PanelData, bool>)(a => a.Index == e.PanelIndex));
+            var existingPanel = chartTemplate.Panels.FirstOrDefault(a => a.Index == e.PanelIndex);
             if (existingPanel == null)
             {
                 var panel = new PanelData
@@ -59,10 +59,10 @@ namespace miraFen
                 return;
             if (e.PanelIndex < 0)
                 return;
-            var chartTemplate = objectProperties.TemplateHolder.Value as ChartTemplate;
+            var chartTemplate = objectProperties.TemplateHolder.Value;
             if (chartTemplate == null || chartTemplate.Panels == null)
                 return;
-            var panel = chartTemplate.Panels.Where((Func<PanelData, bool>)(a => a.Index == e.PanelIndex)).FirstOrDefault();
+            var panel = chartTemplate.Panels.Where(a => a.Index == e.PanelIndex).FirstOrDefault();
             if (panel == null)
                 return;
             chartTemplate.Panels.Remove(panel);
@@ -80,7 +80,7 @@ namespace miraFen
         }
         private void DeleteDrawingFromTemplate(object sender, OnDrawingDeletingEventArgs e)
         {
-            var chartTemplate = objectProperties.TemplateHolder.Value as ChartTemplate;
+            var chartTemplate = objectProperties.TemplateHolder.Value;
             if (chartTemplate == null || chartTemplate.Panels == null)
                 return;
             ChartHLine o;
@@ -93,7 +93,7 @@ namespace miraFen
             {
                 if (panel == null)
                     continue;
-                var d = panel.DrawingObjects?.FirstOrDefault((Func<StockChartDX.DrawingObject, bool>)(a => a.Key == e.Key));
+                var d = panel.DrawingObjects?.FirstOrDefault(a => a.Key == e.Key);
                 if (d == null)
                     continue;
                 panel.DrawingObjects.Remove(d);
@@ -113,7 +113,7 @@ namespace miraFen
             {
                 if (panel == null)
                     continue;
-                var d = panel.DrawingObjects?.FirstOrDefault((Func<StockChartDX.DrawingObject, bool>)(a => a.Key == e.Key));
+                var d = panel.DrawingObjects?.FirstOrDefault(a => a.Key == e.Key);
                 if (d == null)
                     continue;
                 panel.DrawingObjects.Remove(d);
@@ -137,13 +137,13 @@ namespace miraFen
             var o = PriceStyleEditor.CreateForStyle(e.Style, SymbolSelection);
             if (o == null)
                 return;
-            o.SetStyleParameters(p as PriceStyleParameters);
+            o.SetStyleParameters(p);
             using (var f = new App.ChartSettings.EditDataForm(this, o, e.ChangingStyle))
             {
                 if (BarGridForm.ShowDialogResult<Form>(f, 536, 524) != DialogResult.OK)
                     return;
                 miraFen.Resources.Common.ApplyPriceStyle<PriceStyleParameters, StockChartControl>(StockChartX1, e.Style, o.GetStyleParameters(), true, 'í', 129);
-                var t = objectProperties.TemplateHolder.Value as ChartTemplate;
+                var t = objectProperties.TemplateHolder.Value;
                 // Both the insert path and the update path store the editor's current parameters,
                 // so the template matches what was just applied to the chart.
                 if (t?.PriceStyleParametersMap != null)

@@ -77,7 +77,7 @@ namespace miraFen
                 // Only a ChartTemplate is linked to the new history id; other template types are
                 // left unchanged.
                 if (template is ChartTemplate)
-                    ((ChartTemplate)template).HistoricalDataID = this.objectProperties.CurrentId.Value;
+                    template.HistoricalDataID = this.objectProperties.CurrentId.Value;
             }
             catch (Exception ex)
             {

@@ -46,7 +46,7 @@ namespace miraFen
                         var callback = new OnGetOpenPositionBySymbolAsyncCompletedDelegate(orderState.UpdatePosition);
                         var dataFeed = StrategyOrderPanel.FindDataFeed(EffectiveOrdersSymbol, 286, 264);
                         if (dataFeed is IDataFeed)
-                            orderState.OrderId = (dataFeed as IDataFeed).GetOpenPositionBySymbolAsync(EffectiveOrdersSymbol, callback);
+                            orderState.OrderId = dataFeed.GetOpenPositionBySymbolAsync(EffectiveOrdersSymbol, callback);
                         // Completed orders are removed whether or not a position request was
                         // started.
                         RemoveCompletedOrders();
@@ -77,7 +77,7 @@ namespace miraFen
                             {
                                 // The session is looked up per order; a cast that fails yields a
                                 // null host, which is still passed on to RealIndicatorController_SignalEv.
-                                var host = GetSession(Resources.ctlSidebarAlerts.GetOrderId(order, 777, '\u0357')) as OrderChartHost;
+                                var host = GetSession(Resources.ctlSidebarAlerts.GetOrderId(order, 777, '\u0357'));
                                 RealIndicatorController_SignalEv(host, StrategySettingsControl.GetFilledQuantity(order, 459, 'ǿ'), AlertSettingsForm.GetOrderPrice(order, 875, 821), flag, order.FilledQuantitySecondCurrency);
                             }
                         }
@@ -301,7 +301,7 @@ namespace miraFen
                     selectionState.TradeId = Guid.Empty;
                     var d = new OnGetOpenPositionBySymbolAsyncCompletedDelegate(selectionState.ApplyPosition);
 
-                    selectionState.TradeId = (dataFeed as IDataFeed).GetOpenPositionBySymbolAsync(tick, d);
+                    selectionState.TradeId = dataFeed.GetOpenPositionBySymbolAsync(tick, d);
                 }
                 // Resetting the first bar time to MinValue makes ApplySelection treat the series
                 // as starting from the earliest data.
@@ -315,7 +315,7 @@ namespace miraFen
                 if (Resources.frmSelectChart.GetPanelTop(StockChartX1, StockChartX1.PanelCount - 1, 781, '\u0328') == VolumeOverlayPanel.GetPanelY2Value(StockChartX1, StockChartX1.PanelCount - 1, 'ʖ', 695))
                 {
                     if (cs.UseVolume)
-                        StockChartX1.SetPanelY1(StockChartX1.PanelCount - 1, (int)(((Control)StockChartX1).Height * 0.8));
+                        StockChartX1.SetPanelY1(StockChartX1.PanelCount - 1, (int)(StockChartX1.Height * 0.8));
                 }
 
                 if (notifyGroup)

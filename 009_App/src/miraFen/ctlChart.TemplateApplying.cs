@@ -92,7 +92,7 @@ namespace miraFen
             if (chartTemplate == null)
                 return;
 
-            var currentTemplate = objectProperties.TemplateHolder.Value as ChartTemplate;
+            var currentTemplate = objectProperties.TemplateHolder.Value;
 
             if (currentTemplate == null)
                 return;
@@ -141,7 +141,7 @@ namespace miraFen
                     var indicator1 = AddIndicator(indicatorData.Script, indicatorData.PanelIndex, false, -1, indicatorData.GroupName, indicatorData.SeriesNames);
                     if (indicator1 is TChartIndicator)
                     {
-                        (indicator1 as TChartIndicator).Position = indicatorData.Position;
+                        indicator1.Position = indicatorData.Position;
                     }
                 }
 
@@ -199,18 +199,18 @@ namespace miraFen
                 var indicator = item.Value;
                 if (indicator is TChartIndicator)
                 {
-                    if (string.Compare((indicator as TChartIndicator).GroupName, indicatorGroupName, true) == 0)
+                    if (string.Compare(indicator.GroupName, indicatorGroupName, true) == 0)
                     {
-                        return indicator as TChartIndicator;
+                        return indicator;
                     }
                     else
                     {
-                        var ps = (indicator as TChartIndicator).SeriesNames;
+                        var ps = indicator.SeriesNames;
                         foreach (var series in ps)
                         {
                             if (string.Compare(series.Value, indicatorGroupName, true) == 0)
                             {
-                                return indicator as TChartIndicator;
+                                return indicator;
                             }
                         }
                     }

@@ -37,7 +37,7 @@ namespace miraFen
                 // DrawingObjects.
                 if (objects == null)
                     continue;
-                foreach (string key in (List<string>)objects)
+                foreach (string key in objects)
                 {
                     var drawing = StockChartX1.GetDrawingObjectData(key); // ChartTools.GetDrawingObject: the control holds it as GetDrawingObjectData
                     // Only entries that resolve to a DrawingObject are stored; keys for other
@@ -46,7 +46,7 @@ namespace miraFen
                     {
                         continue;
                     }
-                    panel.DrawingObjects.Add(drawing as DrawingObject);
+                    panel.DrawingObjects.Add(drawing);
                 }
                 panels.Add(panel);
                 objects = StockChartX1.GetIndicatorsPerPanelIndex(i);
@@ -54,7 +54,7 @@ namespace miraFen
                 {
                     // Dictionary.Add throws if the same indicator key is reported on two panels,
                     // so each key must belong to one panel only.
-                    foreach (string key in (objects as List<string>))
+                    foreach (string key in objects)
                         indicatorPanels.Add(key, i);
                 }
             }

@@ -86,11 +86,11 @@ namespace miraFen
 
         public bool ShowTradingAccount
         {
-            get { return (objectProperties.TemplateHolder.Value as ChartTemplate)?.ShowOrdersAccount ?? false; }
+            get { return objectProperties.TemplateHolder.Value?.ShowOrdersAccount ?? false; }
             set
             {
                 if (objectProperties.TemplateHolder.Value != null)
-                    (objectProperties.TemplateHolder.Value as ChartTemplate).ShowOrdersAccount = value;
+                    objectProperties.TemplateHolder.Value.ShowOrdersAccount = value;
             }
         }
 
@@ -114,7 +114,7 @@ namespace miraFen
             set
             {
                 if (objectProperties.TemplateHolder.Value != null)
-                    (objectProperties.TemplateHolder.Value as ChartTemplate).ChartGroup = value;
+                    objectProperties.TemplateHolder.Value.ChartGroup = value;
                 // Listeners are notified even when no template exists and the group was not
                 // stored.
                 NotifyChartChanged();
@@ -123,11 +123,11 @@ namespace miraFen
 
         public Guid OptionsStrategyLinkID
         {
-            get { return objectProperties.TemplateHolder.Value is ChartTemplate? ((ChartTemplate)objectProperties.TemplateHolder.Value).OptionsStrategyLinkID :  Guid.Empty; }
+            get { return objectProperties.TemplateHolder.Value is ChartTemplate? objectProperties.TemplateHolder.Value.OptionsStrategyLinkID :  Guid.Empty; }
             set
             {
                 if (objectProperties.TemplateHolder.Value is ChartTemplate)
-                    ((ChartTemplate)objectProperties.TemplateHolder.Value).OptionsStrategyLinkID = value;
+                    objectProperties.TemplateHolder.Value.OptionsStrategyLinkID = value;
             }
         }
 
@@ -137,7 +137,7 @@ namespace miraFen
             set
             {
                 if (objectProperties.TemplateHolder.Value is ChartTemplate)
-                    (objectProperties.TemplateHolder.Value as ChartTemplate).SignalsStyle = value;
+                    objectProperties.TemplateHolder.Value.SignalsStyle = value;
             }
         }
 
@@ -155,7 +155,7 @@ namespace miraFen
                 if (objectProperties.TemplateHolder.Value == null)
                     return;
 
-                (objectProperties.TemplateHolder.Value as ChartTemplate).ShowIndicatorsLongNames = value;
+                objectProperties.TemplateHolder.Value.ShowIndicatorsLongNames = value;
             }
         }
 

@@ -240,7 +240,7 @@ namespace miraFen
                 if (oldSymbol != null)
                 {
                     var oldDataFeed = AvailableDataFeeds.GetBySymbolSelection(oldSymbol);
-                    (oldDataFeed as IDataFeed)?.UnSubscribe(oldSymbol);
+                    oldDataFeed?.UnSubscribe(oldSymbol);
                 }
 
                 if (chartTemplate != null) chartTemplate.OrdersSymbol = value;
@@ -249,7 +249,7 @@ namespace miraFen
                 // selection exists; otherwise the book keeps its previous symbol until one of
                 // those conditions is met.
                 if (ChartPanel.Visible && chartHost != null && chartHost.tabControl.SelectedTab == chartHost.firstTab && isInitialized2 && ChartSelection != null)
-                    chartHost.bookView?.ChangeChartSelection(EffectiveOrdersSymbol, ((DataFeed.BarSerieInterface)objectProperties.BarSeries).GetLastPrice(), true);
+                    chartHost.bookView?.ChangeChartSelection(EffectiveOrdersSymbol, objectProperties.BarSeries.GetLastPrice(), true);
                 // A null value clears the order symbol without subscribing anything, leaving the
                 // old symbol unsubscribed and no replacement feed active.
                 if (value != null)
@@ -259,7 +259,7 @@ namespace miraFen
                     // market data is subscribed for it.
                     if (dataFeed != null)
                     {
-                        (dataFeed as IDataFeed)?.Subscribe(value, true, true, null);
+                        dataFeed?.Subscribe(value, true, true, null);
                     }
                 }
             }

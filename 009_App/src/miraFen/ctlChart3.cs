@@ -17,12 +17,12 @@ namespace miraFen
     {
         public void EditIndicator(string indicatorKey)
         {
-            var scriptID = indicatorKey as string;
+            var scriptID = indicatorKey;
             object old = FindIndicatorByGroup(scriptID);
             if (!(old is TChartIndicator))
                 return;
 
-            using (var f = new brameDor.FrmIndicatorParameters2((old as TChartIndicator).Script, indicatorKey as string))
+            using (var f = new brameDor.FrmIndicatorParameters2((old as TChartIndicator).Script, indicatorKey))
             {
                 if (f.ShowDialog() == DialogResult.OK)
                 {
@@ -45,8 +45,8 @@ namespace miraFen
                     (old as TChartIndicator).PanelIndex = panelId;
 
                     // A script with no parameters passes null rather than an empty list.
-                    List<string> seriesname = ((ScriptBase)f.IndicatorItem.script).Params.Count > 0
-                        ? ((ScriptBase)f.IndicatorItem.script).Params.Select(x => x.Value).ToList()
+                    List<string> seriesname = f.IndicatorItem.script.Params.Count > 0
+                        ? f.IndicatorItem.script.Params.Select(x => x.Value).ToList()
                         : null;
                     StockChartX1.SetIndicatorParameters((old as TChartIndicator).GroupName, seriesname);
 
@@ -67,7 +67,7 @@ namespace miraFen
                             continue;
 
                         StockChartX1.SetIndicatorProperties((old as TChartIndicator).GroupName,
-                            name, unvell.D2DLib.D2DColor.FromGDIColor((output as TIndicatorOutput).DefaultColor), (output as TIndicatorOutput).Width, (StockChartDX.LineStyle)(output as TIndicatorOutput).LineStyle);
+                            name, unvell.D2DLib.D2DColor.FromGDIColor(output.DefaultColor), output.Width, (StockChartDX.LineStyle)output.LineStyle);
 
                     }
 

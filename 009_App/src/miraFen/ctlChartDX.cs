@@ -63,7 +63,7 @@ namespace miraFen
 
                 // The target's selection is copied so it is not altered before
                 // ChangeChartSelection receives the new values.
-                chartSelection = new ChartSelection((ChartSelection) cForm.ChartSelection);
+                chartSelection = new ChartSelection(cForm.ChartSelection);
 
                 // Charts already on this periodicity and interval are skipped, so they are not
                 // reloaded for no change.
@@ -150,7 +150,7 @@ namespace miraFen
 
                 // Each chart gets its own ScriptedIndicator built from the script, but shares the
                 // source's group name and placement arguments.
-                cForm.AddIndicator(new ScriptedIndicator(indicator.Script), panelIndex, show, insertIndex, indicator.GroupName, (Dictionary<int, string>)null);
+                cForm.AddIndicator(new ScriptedIndicator(indicator.Script), panelIndex, show, insertIndex, indicator.GroupName, null);
             }
         }
 

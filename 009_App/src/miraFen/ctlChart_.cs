@@ -103,7 +103,7 @@ namespace miraFen
                 {
                     return;
                 }
-                IDataFeed dataFeed = StrategyOrderPanel.FindDataFeed(EffectiveOrdersSymbol, 824, 814) as IDataFeed;
+                IDataFeed dataFeed = StrategyOrderPanel.FindDataFeed(EffectiveOrdersSymbol, 824, 814);
                 if (dataFeed == null)
                 {
                     return;

@@ -42,7 +42,7 @@ namespace miraFen
                 if (attribs == null)
                     return;
 
-                StockChartX1.SetObjectFont(tuple.guidText, attribs.Font.ToFont() as Font);
+                StockChartX1.SetObjectFont(tuple.guidText, attribs.Font.ToFont());
                 StockChartX1.SetObjectColor(tuple.guidText, attribs.Color);
                 StockChartX1.SetObjectStyle(tuple.guidText, attribs.Style);
                 StockChartX1.SetObjectWeight(tuple.guidText, attribs.Width);
@@ -57,7 +57,7 @@ namespace miraFen
                 if (attribs == null)
                     return;
 
-                StockChartX1.SetObjectFont(tuple.guidText, attribs.Font.ToFont() as Font);
+                StockChartX1.SetObjectFont(tuple.guidText, attribs.Font.ToFont());
                 StockChartX1.SetObjectColor(tuple.guidText, attribs.Color);
                 StockChartX1.SetObjectStyle(tuple.guidText, attribs.Style);
                 StockChartX1.SetObjectWeight(tuple.guidText, attribs.Width);
@@ -93,7 +93,7 @@ namespace miraFen
                 if (attribs == null)
                     return;
 
-                StockChartX1.SetObjectFont(tuple.objectKey, attribs.Font.ToFont() as Font);
+                StockChartX1.SetObjectFont(tuple.objectKey, attribs.Font.ToFont());
                 StockChartX1.SetObjectColor(tuple.objectKey, attribs.Color);
                 StockChartX1.SetObjectStyle(tuple.objectKey, attribs.Style);
                 StockChartX1.SetObjectWeight(tuple.objectKey, attribs.Width);
@@ -115,7 +115,7 @@ namespace miraFen
                 return;
 
             var font = textAttribs.Font.ToFont();
-            StockChartX1.SetObjectFont(name, font as Font);
+            StockChartX1.SetObjectFont(name, font);
             StockChartX1.SetObjectColor(name, textAttribs.Color);
             StockChartX1.SetObjectStyle(name, textAttribs.Style);
             StockChartX1.SetObjectWeight(name, textAttribs.Width);

@@ -30,7 +30,7 @@ namespace App.ChartSettings
 		public ControllerItem SelectedController
 		{
 			get { return selectedChartGroup; }
-			private set { selectedChartGroup = (ControllerItem)value; }
+			private set { selectedChartGroup = value; }
 		}
 		
 		public int ItemCount

@@ -120,9 +120,9 @@ namespace App.ChartSettings
             fenviLin.TimeFrame timeFrame = App.Charting.ChartSelectionExtensions.ToTimeFrame(this.ctlChart.GetChartSelection());
 
             var optimizer = new beeOptimizerBruteForce(
-                (ScriptBase)this.strategyScript,
+                this.strategyScript,
                 symbolSelectionsChartGroup,
-                (double)quantity,
+                quantity,
                 amount,
                 this.ctlChart.ChartSelection.SymbolSelection.LotSize,
                 this.ctlChart.ChartSelection.SymbolSelection.PointValue,

@@ -719,7 +719,7 @@ namespace App.Charting
             Dictionary<string, StyleSnapshot> dictionary = new Dictionary<string, StyleSnapshot>();
             foreach (KeyValuePair<string, StyleSnapshot> keyValuePair in this.SignalItems)
             {
-                StyleSnapshot snapshot = keyValuePair.Value.Clone() as StyleSnapshot;
+                StyleSnapshot snapshot = keyValuePair.Value.Clone();
                 switch (keyValuePair.Value.ObjectKind)
                 {
                     case ObjectType.otBuySymbolObject:

@@ -27,7 +27,7 @@ namespace App.Charting {
 				// Any other periodicity yields a time frame of 0, so callers get a value back
 				// rather than an exception.
 				default:
-					return (fenviLin.TimeFrame) 0;
+					return 0;
 			}
 		}
 		/// <summary>
@@ -48,7 +48,7 @@ namespace App.Charting {
 				case DataFeed.Periodicity.Monthly:
 					return (fenviLin.TimeFrame) 44640;
 				default:
-					return (fenviLin.TimeFrame) 0;
+					return 0;
 			}
 		}
 		/// <summary>
@@ -61,7 +61,7 @@ namespace App.Charting {
 			SortedList<DateTime, DataFeed.Bar> list = new SortedList<DateTime, DataFeed.Bar>();
 			int count = miraFen.Forms.SubViews.ctlObjectPropertiesAlert.GetBarCount<DataFeed.BarSerieInterface>(bars, 'ː', 695);
 			for (int index = 0; index < count; index++) {
-				DataFeed.BarInterface bar = (DataFeed.BarInterface) OptimizationDialog.GetBarItem<DataFeed.BarSerieInterface>(bars, index, 710, 760);
+				DataFeed.BarInterface bar = OptimizationDialog.GetBarItem<DataFeed.BarSerieInterface>(bars, index, 710, 760);
 				DateTime date = miraFen.Resources.FrmColoredAreas.GetBarDate<DataFeed.BarInterface>(bar, 698, 'ʝ');
 				bool shifted = false;
 				// Bars that share a timestamp would collide as keys in the sorted list, so each
@@ -122,7 +122,7 @@ namespace App.Charting {
 			return control.ClientSize;
 		}
 		internal static string PriceStyleToText(StockChartDX.PriceStyleEnum priceStyle, int key1, int key2) {
-			return StockChartDX.PriceStyleEnumExtensions.AsText(priceStyle) as string;
+			return StockChartDX.PriceStyleEnumExtensions.AsText(priceStyle);
 		}
 		internal static int ReadFromStream<T0>(T0 stream, byte[] buffer, int offset, int count, int key1, short key2) where T0 : Stream {
 			return stream.Read(buffer, offset, count);

@@ -105,7 +105,7 @@ namespace App.Charting
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(panel);
             this.DoubleBuffered = true;
-            this.Font = new System.Drawing.Font(AreaStyleEditor.DecodeString(608904272, 4, '+'), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.Font = new System.Drawing.Font(AreaStyleEditor.DecodeString(608904272, 4, '+'), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.Margin = new Padding(4, 3, 4, 3);
             this.Name = OptimizeParameterForm.DecodeText(4, 733481647, typeof(miraFen.ctlChart.MarketOrderContext));
             this.Size = new Size(454, 394);

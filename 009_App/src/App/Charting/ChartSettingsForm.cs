@@ -207,7 +207,7 @@ namespace App.Charting
 
         private void OnPriceStyleClick (object sender, EventArgs e)
         {
-            PriceStyleEditor editor = PriceStyleEditor.CreateForStyle(chartOptions.GetSelectedPriceStyle(), tabs.chart?.SymbolSelection) as PriceStyleEditor;
+            PriceStyleEditor editor = PriceStyleEditor.CreateForStyle(chartOptions.GetSelectedPriceStyle(), tabs.chart?.SymbolSelection);
             if (editor == null)
                 return;
 
@@ -254,8 +254,8 @@ namespace App.Charting
             if (tabs.chart == null)
                 return;
 
-            SymbolSelection symbol = chartSettings.SelectedSymbol as SymbolSelection;
-            IDataFeed dataFeed = StrategyOrderPanel.FindDataFeed(symbol, 153, 143) as IDataFeed;
+            SymbolSelection symbol = chartSettings.SelectedSymbol;
+            IDataFeed dataFeed = StrategyOrderPanel.FindDataFeed(symbol, 153, 143);
 
             // Without a symbol or a feed for it, nothing is applied. The main tab is shown and a
             // field is focused so the message points at the input to change.
@@ -422,7 +422,7 @@ namespace App.Charting
             // Closing is refused until the chart settings panel reports ready, and the refusal is
             // logged as a warning.
             e.Cancel = true;
-            zalneBex.Logger.Main.Warn((object)OptimizeParameterForm.DecodeText(8, 733481956, typeof(ctlChart.HorizontalLineTool)));
+            zalneBex.Logger.Main.Warn(OptimizeParameterForm.DecodeText(8, 733481956, typeof(ctlChart.HorizontalLineTool)));
         }
 
         private void CheckIfFilterOpen (object sender, EventArgs e)
@@ -454,7 +454,7 @@ namespace App.Charting
             if (dataFeed == null)
                 return;
 
-            List<SymbolSelection> selected = dataFeed.SelectSymbols(SymbolSelectionFlags.None, symbolSelection, (List<int>)null) as List<SymbolSelection>;
+            List<SymbolSelection> selected = dataFeed.SelectSymbols(SymbolSelectionFlags.None, symbolSelection, null);
             // A cancelled or empty pick keeps the previous orders symbol. Only the first selected
             // entry is used.
             if (selected == null || selected.Count < 1 || selected[0] == null)

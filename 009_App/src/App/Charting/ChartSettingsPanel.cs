@@ -210,7 +210,7 @@ namespace App.Charting
 			{
 				// For price styles that fix their own timeframe, that timeframe is applied and the
 				// timeframe inputs are locked.
-				var periodicityPair = OptimizationProgressPanel.GetPeriodicity(priceStyle, '\u038D', 989) as PeriodicityPair;
+				var periodicityPair = OptimizationProgressPanel.GetPeriodicity(priceStyle, '\u038D', 989);
 				if (periodicityPair != null)
 				{
 					ApplyPeriodicityPair(periodicityPair);
@@ -345,12 +345,12 @@ namespace App.Charting
 			RemoveHistoryParameters();
 			if (symbol != null)
 			{
-				ShowHistoryParameters(StrategyOrderPanel.FindDataFeed(symbol, 876, 890) as IDataFeed);
+				ShowHistoryParameters(StrategyOrderPanel.FindDataFeed(symbol, 876, 890));
 				return;
 			}
 			// With no symbol, the bar count falls back to the default data source's configured
 			// history size, if one exists.
-			var defaultDataFeed = DataManager.GetDefaultDataFeed() as IDataFeed;
+			var defaultDataFeed = DataManager.GetDefaultDataFeed();
 			if (defaultDataFeed != null)
 			{
 				PeriodInput.Value = defaultDataFeed.CONFIG.HistoryDefaultBarsCount;
@@ -389,7 +389,7 @@ namespace App.Charting
 
 		private void ApplyButton_Click(object sender, EventArgs e)
 		{
-			var dataFeed = BarGridForm.FindDataFeed(SelectedChart, 421, 505) as IDataFeed;
+			var dataFeed = BarGridForm.FindDataFeed(SelectedChart, 421, 505);
 			if (dataFeed == null)
 			{
 				return;
@@ -397,7 +397,7 @@ namespace App.Charting
 			var currentSymbol = ApplyButton?.Tag as SymbolSelection;
 			// Only the first returned symbol is used. An empty or null result leaves the panel
 			// unchanged.
-			var symbols = dataFeed.SelectSymbols(SymbolSelectionFlags.None, currentSymbol, (List<int>)null) as List<SymbolSelection>;
+			var symbols = dataFeed.SelectSymbols(SymbolSelectionFlags.None, currentSymbol, null);
 			if (symbols == null || symbols.Count < 1)
 			{
 				return;
@@ -464,7 +464,7 @@ namespace App.Charting
 			{
 				RemoveHistoryParameters();
 			}
-			HistoryParameters = (dataFeed != null ? dataFeed.GetHistoryParametersControl() : null) as CtlHistoryParameters;
+			HistoryParameters = dataFeed != null ? dataFeed.GetHistoryParametersControl() : null;
 			if (HistoryParameters == null)
 			{
 				return;

@@ -96,7 +96,7 @@ namespace App.Charting
 
                 return (item == null || item.Value == null)
                     ? default(PriceStyleEnum)
-                    : (PriceStyleEnum)(object)item.Value;
+                    : (PriceStyleEnum)item.Value;
             }
             catch { }
 
@@ -123,7 +123,7 @@ namespace App.Charting
                 {
                     // The unbox cast throws when an entry holds a value that is not a
                     // PriceStyleEnum; the catch skips that entry and moves on to the next one.
-                    if (((PriceStyleEnum)(object)(selectionControls.comboBox.Items[i] as beeUI.ComboItem).Value) == style)
+                    if (((PriceStyleEnum)(selectionControls.comboBox.Items[i] as beeUI.ComboItem).Value) == style)
                     {
                         // Setting SelectedIndex raises SelectedIndexChanged, so a programmatic
                         // selection also fires Changed.

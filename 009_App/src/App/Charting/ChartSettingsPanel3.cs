@@ -302,8 +302,8 @@ namespace App.Charting
 			base.Controls.Add(panel);
 			componentResourceManager.ApplyResources(this, miraFen.Resources.ctlChartRibbon.DecodeString(6, 1405175786, typeof(AlertsPanel.SignalRunner)));
 			base.Name = ValueEventArgs.DecodeString(0, 1311280843, null, 7);
-			((Control)layoutTable).ResumeLayout(false);
-			((Control)layoutTable).PerformLayout();
+			layoutTable.ResumeLayout(false);
+			layoutTable.PerformLayout();
 			((ISupportInitialize)controls.ValueInput).EndInit();
 			((ISupportInitialize)intervalInput).EndInit();
 			((ISupportInitialize)controls.CountInput).EndInit();

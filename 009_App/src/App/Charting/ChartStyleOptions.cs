@@ -46,11 +46,11 @@ namespace App.Charting
 		}
 		internal static void ApplyKagiBoxSize<T0>(T0 parameters, double boxSize, char guard, short salt) where T0 : StockChartDX.KagiParameters
 		{
-			((StockChartDX.KagiParameters)parameters).PointsBoxSize = boxSize;
+			parameters.PointsBoxSize = boxSize;
 		}
 		internal static int GetImbalanceConsecutive<T0>(T0 parameters, int salt, char guard) where T0 : StockChartDX.CandlesImbalanceParameters
 		{
-			return ((StockChartDX.CandlesImbalanceParameters)parameters).SupportResistanteConsecutiveImbalance;
+			return parameters.SupportResistanteConsecutiveImbalance;
 		}
 		/// <summary>
 		/// Returns the value the counter's Decrement call yields, so the counter itself changes on
@@ -66,11 +66,11 @@ namespace App.Charting
 		}
 		internal static double GetRequestQuantity<T0>(T0 order, char guard, short salt) where T0 : DataFeed.RealMarketOrder
 		{
-			return ((DataFeed.RealMarketOrder)order).RequestQuantity;
+			return order.RequestQuantity;
 		}
 		internal static void EditExpert<T0, T1>(T1 form, T0 expert, short salt, char guard) where T0 : jallaLix.ExpertAdvisor where T1 : jallaLix.frmExpertProperties
 		{
-			((jallaLix.frmExpertProperties)form).Edit((jallaLix.ExpertAdvisor)expert);
+			form.Edit(expert);
 		}
 		internal static void SetRibbonLabels<T0, T1>(T0 localization, T1 text, char guard, int salt) where T0 : DevComponents.DotNetBar.RibbonLocalization where T1 : class
 		{

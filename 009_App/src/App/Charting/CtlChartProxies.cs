@@ -230,7 +230,7 @@ namespace App.Charting
         // BacktestController2 hands the report window the charts' dialog manager (as App.PriceStyles.ChartGroupForm's copy does).
         internal static void AssignDialogManager<T0, T1>(T1 analyzerUI, T0 dialogManager, char key1, short key2) where T0 : beeAnalyzer.IDialogManager where T1 : beeAnalyzer.beeAnalyzerUI
         {
-            ((beeAnalyzer.beeAnalyzerUI)analyzerUI).myIDialogManager = (beeAnalyzer.IDialogManager)dialogManager;
+            analyzerUI.myIDialogManager = dialogManager;
         }
 
         // The pair of CtlPriceStyleTPOView.ComputeFirstLetterIndex (OptimizeParameterForm2's load and save).
@@ -315,7 +315,7 @@ namespace App.Charting
 
         internal static void LogFormatted<T0, T1, T2, T3>(T3 logger, T0 format, T1 arg0, T2 arg1, int key1, char key2) where T0 : class where T3 : zalneBex.Logger
         {
-            logger.DebugFormat((string)(object)format, (object)arg0, (object)arg1);
+            logger.DebugFormat((string)(object)format, arg0, arg1);
         }
     }
 
@@ -507,7 +507,7 @@ namespace App.Charting
 
         internal static DataFeed.SymbolSelection CloneSymbolSelection<T0>(T0 selection, char key1, char key2) where T0 : DataFeed.SymbolSelection
         {
-            return selection.CreateCopy() as DataFeed.SymbolSelection;
+            return selection.CreateCopy();
         }
 
         internal static void SetEnabledAndTabStop<T0>(T0 control, bool value, int key1, char key2) where T0 : Control
@@ -854,7 +854,7 @@ namespace App.Charting
 
         internal static void LogDebugMessage<T0, T1, T2>(T2 logger, T1 format, T0 arg0, int key1, int key2) where T1 : class where T2 : zalneBex.Logger
         {
-            logger.DebugFormat((string)(object)format, (object)arg0);
+            logger.DebugFormat((string)(object)format, arg0);
         }
 
         internal static DataFeed.OrderStatus GetOrderStatus<T0>(T0 order, int key1, char key2) where T0 : DataFeed.RealMarketOrder
@@ -1506,7 +1506,7 @@ namespace App.Charting
         // StrategyRunner.OrderPreparing calls the backtest step in its proxy form (type arguments and keys); the same step.
         internal static PrinoTec.EasyScript.Trade RunBackTest<T0, T1, T2>(T0 script, T1 status, T2 serie, bool getOrders, int maxOrders, char key1, char key2) where T0 : PrinoTec.EasyScript.Script where T1 : PrinoTec.EasyScript.StrategyStatus where T2 : DataFeed.BarSerie
         {
-            return RunBackTest((PrinoTec.EasyScript.Script)script, (PrinoTec.EasyScript.StrategyStatus)status, (DataFeed.BarSerie)serie, getOrders, maxOrders);
+            return RunBackTest(script, status, serie, getOrders, maxOrders);
         }
     }
 

@@ -28,7 +28,7 @@ namespace App.Charting
         [System.Security.SecuritySafeCritical]
         internal static double GetMinPriceStep<T0>(T0 parameters, char keyA, short keyB) where T0 : StockChartDX.TPOParameters
         {
-            return ((StockChartDX.TPOParameters)parameters).MinPriceStep;
+            return parameters.MinPriceStep;
         }
         
         /// <summary>
@@ -58,10 +58,10 @@ namespace App.Charting
             switch ((keyB ^ keyA) - 63)
             {
                 case 0:
-                    ((StockChartDX.StockChartControl)(chart)).BackGradientTop = color;
+                    chart.BackGradientTop = color;
                     break;
                 case 1:
-                    ((StockChartDX.StockChartControl)(chart)).DownColor = color;
+                    chart.DownColor = color;
                     break;
             }
         }
@@ -74,7 +74,7 @@ namespace App.Charting
         [System.Security.SecuritySafeCritical]
         internal static void AddSymbolObject<T0, T1, T2>(T1 chart, int first, double price, int second, StockChartDX.ObjectType objectType, T0 name, T2 text, double value, unvell.D2DLib.D2DColor color1, unvell.D2DLib.D2DColor color2, unvell.D2DLib.D2DColor color3, short keyA, int keyB) where T0 : class where T1 : StockChartDX.StockChartControl where T2 : class
         {
-            ((StockChartDX.StockChartControl)(chart)).AddSymbolObjectExt(first, price, second, objectType, (string)(object)name, (string)(object)text, value, color1, color2, color3);
+            chart.AddSymbolObjectExt(first, price, second, objectType, (string)(object)name, (string)(object)text, value, color1, color2, color3);
         }
 
         [System.Security.SecuritySafeCritical]
@@ -86,7 +86,7 @@ namespace App.Charting
         [System.Security.SecuritySafeCritical]
         internal static bool IsCancelled<T0>(T0 args, char keyA, int keyB) where T0 : System.ComponentModel.AsyncCompletedEventArgs
         {
-            return ((System.ComponentModel.AsyncCompletedEventArgs)(args)).Cancelled;
+            return args.Cancelled;
         }
 
         /// <summary>
@@ -95,14 +95,14 @@ namespace App.Charting
         [System.Security.SecuritySafeCritical]
         internal static bool RunUserScript<T0, T1>(T0 alert, T1 functionManager, int keyA, char keyB) where T0 : PrinoTec.EasyScript.Alert where T1 : beeUserFunctionManager.UserFunctionManager
         {
-            return ((PrinoTec.EasyScript.Alert)alert).RunScript((beeUserFunctionManager.UserFunctionManager)functionManager);
+            return alert.RunScript(functionManager);
         }
 
         
         [System.Security.SecuritySafeCritical]
         internal static void EditAlert<T0, T1>(T1 form, T0 alert, bool flag, short keyA, char keyB) where T0 : PrinoTec.EasyScript.Alert where T1 : jallaLix.frmAlertProperties
         {
-            ((jallaLix.frmAlertProperties)(form)).Edit((PrinoTec.EasyScript.Alert)(alert), flag);
+            form.Edit(alert, flag);
         }
 
 
@@ -112,7 +112,7 @@ namespace App.Charting
         [System.Security.SecuritySafeCritical]
         internal static void SetIndicatorGroup<T0, T1>(T1 identifier, T0 group, char keyA, int keyB) where T0 : class where T1 : StockChartDX.AreaSeriesIdentifier
         {
-            ((StockChartDX.AreaSeriesIdentifier)(identifier)).IndicatorGroup = (string)(object)(group);
+            identifier.IndicatorGroup = (string)(object)(group);
         }
 
 

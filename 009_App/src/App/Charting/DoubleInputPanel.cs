@@ -53,7 +53,7 @@ using System.ComponentModel.Design;
             ObjectSettings.SetControlName<string, System.Windows.Forms.Control>(this.labels.TitleLabel, VolumeOverlayPanel.DecodeString(1340935588, 'à', 1), 331, 362);
             TpoReferenceLinesForm.SetCanvasColor<DevComponents.DotNetBar.PanelEx>(this.panel, TpoPriceStyleEditor.ResolveColor('ƃ', 507), 496, 420);
             PriceStyleEditor.ApplyColorScheme<DevComponents.DotNetBar.PanelEx>(this.panel, (DevComponents.DotNetBar.eDotNetBarStyle)9, 'ͥ', 'ͻ');
-            miraFen.Resources.Images.GetChildControls<System.Windows.Forms.Control>(this.panel, 'ʺ', 691).Add((System.Windows.Forms.Control)this.layoutPanel);
+            miraFen.Resources.Images.GetChildControls<System.Windows.Forms.Control>(this.panel, 'ʺ', 691).Add(this.layoutPanel);
             MainTabsControl.SetDisabledBackColor<DevComponents.DotNetBar.PanelEx>(this.panel, System.Drawing.Color.Empty, 891, 830);
             miraFen.Resources.frmSelectChart.ApplyLocalizedResources<object, string, System.ComponentModel.ComponentResourceManager>(resources, this.panel, ValueEventArgs.DecodeString(1, 1311280808, null, 5), 529, 636);
             ObjectSettings.SetControlName<string, System.Windows.Forms.Control>(this.panel, ValueEventArgs.DecodeString(0, 1311280809, null, 21), 823, 790);

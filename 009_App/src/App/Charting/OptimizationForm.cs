@@ -94,7 +94,7 @@ namespace App.Charting
 		/// The result of BackTest2Step is cast with "as", so this returns null rather than throwing
 		/// when the step yields something other than a Trade. Callers must check for null.
 		/// </summary>
-		internal static Trade RunBackTest(Script script, StrategyStatus status, BarSerie serie, bool getOrders, int max_orders) { return script.BackTest2Step(status, serie, getOrders, max_orders) as Trade; }
+		internal static Trade RunBackTest(Script script, StrategyStatus status, BarSerie serie, bool getOrders, int max_orders) { return script.BackTest2Step(status, serie, getOrders, max_orders); }
 
 		internal static ExpertAdvisor GenerateExpertAdvisor(AlertIdentification alert) { return EditorUtils.GenerateExpert(alert); }
 

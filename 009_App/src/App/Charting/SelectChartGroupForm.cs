@@ -21,9 +21,9 @@ namespace App.Charting
                 VolumeOverlayPanel.DecodeString(1340935923, 'Á', 8));
 
             // A missing icon file is not an error; the form keeps its default icon.
-            if (System.IO.File.Exists((string)icon))
+            if (System.IO.File.Exists(icon))
             {
-                this.Icon = new Icon((string)icon);
+                this.Icon = new Icon(icon);
             }
         }
 
@@ -35,9 +35,9 @@ namespace App.Charting
                 miraFen.Resources.ctlChartRibbon.DecodeString(5, 1405175215, typeof(ExpertManagerControl.GaugeUpdateAction)),
                 VolumeOverlayPanel.DecodeString(1340935930, 'r', 1));
 
-            if (System.IO.File.Exists((string)icon))
+            if (System.IO.File.Exists(icon))
             {
-                SetFormIcon<OfficeForm, Icon>(this, new Icon((string)icon), 'ʕ', 690);
+                SetFormIcon<OfficeForm, Icon>(this, new Icon(icon), 'ʕ', 690);
             }
 
             var t = (object)cg;

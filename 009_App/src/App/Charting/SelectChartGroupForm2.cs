@@ -136,7 +136,7 @@ namespace App.Charting
 				controls.listView.EndUpdate();
 				return 0;
 			}
-			List<ColoredAreaData> list = chart.StockChartX1.GetColoredAreas(areaPanelIndex) as List<ColoredAreaData>;
+			List<ColoredAreaData> list = chart.StockChartX1.GetColoredAreas(areaPanelIndex);
 			if (list == null)
 			{
 				controls.listView.EndUpdate();

@@ -118,7 +118,7 @@ namespace App.Charting
 
 		public void SetSelectedChart(ctlChart chart)
 		{
-			((BacktestController2)Strategy).SetChart(chart);
+			Strategy.SetChart(chart);
 		}
 
 		public QuantityAmountMode GetQuantityMode()
@@ -364,7 +364,7 @@ namespace App.Charting
 				if (!previousParameters.TryGetValue(declarationName, out previous) || previous == null)
 					continue;
 
-				foreach (Param param in ((ScriptBase)Strategy.Script).Params)
+				foreach (Param param in Strategy.Script.Params)
 				{
 					if (param.Name == declarationName)
 					{
@@ -528,7 +528,7 @@ namespace App.Charting
 			dgParams.PrimaryGrid.BeginDataUpdate();
 			dgParams.PrimaryGrid.Rows.Clear();
 
-			foreach (Param param in ((ScriptBase)Strategy.Script).Params)
+			foreach (Param param in Strategy.Script.Params)
 			{
 				GridRow row = new GridRow();
 				dgParams.PrimaryGrid.Rows.Add(row);
@@ -571,14 +571,14 @@ namespace App.Charting
 			if (string.IsNullOrEmpty(declarationName))
 				return;
 
-			foreach (Param param in ((ScriptBase)Strategy.Script).Params)
+			foreach (Param param in Strategy.Script.Params)
 			{
 				if (param.Name != declarationName)
 					continue;
 
 				// The reference Param returned for this declaration name supplies the range and
 				// step that the row is reset to.
-				Param original = Strategy.CheckUserPermission(declarationName) as Param;
+				Param original = Strategy.CheckUserPermission(declarationName);
 				if (original == null)
 					break;
 
@@ -627,7 +627,7 @@ namespace App.Charting
 			if (string.IsNullOrEmpty(declarationName))
 				return;
 
-			Param param = EditorUtils.GetParamByName((ScriptBase)Strategy.Script, declarationName);
+			Param param = EditorUtils.GetParamByName(Strategy.Script, declarationName);
 			if (param == null)
 				return;
 
@@ -658,7 +658,7 @@ namespace App.Charting
 				if (string.IsNullOrEmpty(declarationName))
 					continue;
 
-				Param param = EditorUtils.GetParamByName((ScriptBase)Strategy.Script, declarationName);
+				Param param = EditorUtils.GetParamByName(Strategy.Script, declarationName);
 				if (param == null)
 					continue;
 
@@ -844,7 +844,7 @@ namespace App.Charting
 			// the template later does not select a signal that failed to start.
 			if (!ApplySettings(false))
 			{
-				ChartTemplate emptyTemplate = GetSelectedChart().GetChartTemplate(false) as ChartTemplate;
+				ChartTemplate emptyTemplate = GetSelectedChart().GetChartTemplate(false);
 				if (emptyTemplate == null)
 					return;
 
@@ -860,7 +860,7 @@ namespace App.Charting
 
 			signalCombo.Enabled = false;
 
-			ChartTemplate template = GetSelectedChart().GetChartTemplate(false) as ChartTemplate;
+			ChartTemplate template = GetSelectedChart().GetChartTemplate(false);
 			if (template == null)
 				return;
 

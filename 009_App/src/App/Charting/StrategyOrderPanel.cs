@@ -38,7 +38,7 @@ namespace App.Charting
             DataFeed.IDataFeed dataFeed = DataFeed.AvailableDataFeeds.GetBySymbolSelection(symbolSelection);
             // The cast throws if the feed returns a control of another type; a null result leaves
             // the panel without an editor, and the null check below covers that.
-            orderParameters = (DataFeed.StrategyOrderParameters)dataFeed.GetStrategyOrderParametersControl();
+            orderParameters = dataFeed.GetStrategyOrderParametersControl();
             if (orderParameters != null)
             {
                 parametersPanel.Controls.Add(orderParameters);
@@ -58,7 +58,7 @@ namespace App.Charting
         [System.Runtime.CompilerServices.SpecialName]
         public bool HasOrderParameters()
         {
-            return (object)orderParameters != null;
+            return orderParameters != null;
         }
 
         calneVo.StrategySettings BuildStrategySettings()

@@ -42,7 +42,7 @@ namespace App.Charting
                 CtlPriceSyleTPOOther.LogError<zalneBex.Logger, object>(ChartSettingsForm.GetLogger(659, '\u02E0'), DoubleInputPanel.ConcatStrings(chartSignal.DecodeString('\u00DE', 6L, 1604656069, 4), this.GetChart()?.Title, '\u0307', 882), 'h', 73);
                 return;
             }
-            this.backtestScript.BackTest2(this.GetStatus(), (DataFeed.BarSerieInterface)base.BarSeries, true, 0);
+            this.backtestScript.BackTest2(this.GetStatus(), BarSeries, true, 0);
         }
 
         private void ShowChartMessage(string a)

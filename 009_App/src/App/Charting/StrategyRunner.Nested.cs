@@ -35,7 +35,7 @@ namespace App.Charting
 				// whitespace or a trailing newline is not logged.
 				if (e.Result.Trim() != ValueEventArgs.DecodeString(8, 1311280996, null, 26))
 				{
-					Logger.Main.ErrorFormat(miraFen.Resources.chartSignal.DecodeStringFromTable(1, 132091480, 'Ý'), (object)e.Result);
+					Logger.Main.ErrorFormat(miraFen.Resources.chartSignal.DecodeStringFromTable(1, 132091480, 'Ý'), e.Result);
 				}
 			}
 

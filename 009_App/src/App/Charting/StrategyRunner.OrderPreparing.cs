@@ -95,7 +95,7 @@ namespace App.Charting
 
                 try
                 {
-                    trade = (PrinoTec.EasyScript.Trade)OptimizationForm.RunBackTest<Script, StrategyStatus, BarSerie>(backtestScript, GetStatus(), BarSeries, force, record, 'Ǌ', 'Ǯ');
+                    trade = OptimizationForm.RunBackTest<Script, StrategyStatus, BarSerie>(backtestScript, GetStatus(), BarSeries, force, record, 'Ǌ', 'Ǯ');
                     if (trade == null)
                         return null;
                     if (trade.Signal != SignalType.BUY && trade.Signal != SignalType.SELL)
@@ -138,7 +138,7 @@ namespace App.Charting
 
                 // The bar is looked up by the trade's own record, but Index is always the last bar
                 // in the series.
-                bar = ((BarSerieInterface)BarSeries).GetItem(trade.Record);
+                bar = BarSeries.GetItem(trade.Record);
                 if (!(bar is BarInterface))
                     return null;
 
@@ -146,7 +146,7 @@ namespace App.Charting
                 {
                     Trade = trade,
                     Bar = (BarInterface)bar,
-                    Index = ((BarSerieInterface)BarSeries).Count - 1
+                    Index = BarSeries.Count - 1
                 };
             }
             catch (Exception e)

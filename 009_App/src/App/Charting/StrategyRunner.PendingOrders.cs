@@ -36,7 +36,7 @@ namespace App.Charting
             {
                 return;
             }
-            object order = engine.DataFeed.GetDefaultMarketOrder((DataFeed.SymbolSelection)symbol, TradeState.GetTradeQuantity<PrinoTec.EasyScript.Trade>(state.Trade, 769, '͈'));
+            object order = engine.DataFeed.GetDefaultMarketOrder(symbol, TradeState.GetTradeQuantity<PrinoTec.EasyScript.Trade>(state.Trade, 769, '͈'));
 
             if (order is null)
             {
@@ -94,7 +94,7 @@ namespace App.Charting
         {
             try
             {
-                miraFen.Resources.frmSelectChart.LogFormatted<object, object, object, Logger, string>(PriceStyleEditor.GetDebugLogger(998, 925), ValueEventArgs.DecodeString(6, 1311280331, null, 7), orderId.ToString(), quantity.ToString(OptimizeParameterForm.DecodeText(4, 733481101, typeof(BacktestController.DelegateCache)), (IFormatProvider)DoubleInputPanel.GetCulture('ϸ', 933)), price.ToString(StrategySettingsDialog.DecodeString(null, 223099304, 6), (IFormatProvider)DoubleInputPanel.GetCulture('\u000F', 82)), 'ɚ', 521);
+                miraFen.Resources.frmSelectChart.LogFormatted<object, object, object, Logger, string>(PriceStyleEditor.GetDebugLogger(998, 925), ValueEventArgs.DecodeString(6, 1311280331, null, 7), orderId.ToString(), quantity.ToString(OptimizeParameterForm.DecodeText(4, 733481101, typeof(BacktestController.DelegateCache)), DoubleInputPanel.GetCulture('ϸ', 933)), price.ToString(StrategySettingsDialog.DecodeString(null, 223099304, 6), DoubleInputPanel.GetCulture('\u000F', 82)), 'ɚ', 521);
 
                 if (!PendingOrders.TryGetValue(orderId, out PendingOrder pending))
                 {
@@ -152,7 +152,7 @@ namespace App.Charting
             {
                 // Any failure is only logged, so the entry may stay in the pending map when an
                 // exception occurs before removal.
-                Logger.Main.Error((Exception)ex);
+                Logger.Main.Error(ex);
             }
         }
 
@@ -166,7 +166,7 @@ namespace App.Charting
             }
             catch (Exception ex)
             {
-                Logger.Main.Error((Exception)ex);
+                Logger.Main.Error(ex);
             }
         }
         #endregion
@@ -193,7 +193,7 @@ namespace App.Charting
                 return;
             }
 
-            beeDialogs.ShowTaskError(chartStrategy.LocalizedText33(), string.Format(chartStrategy.LocalizedText32(), GetChart()?.Title, reader.Args.Text), true, (System.Windows.Forms.IWin32Window)null);
+            beeDialogs.ShowTaskError(chartStrategy.LocalizedText33(), string.Format(chartStrategy.LocalizedText32(), GetChart()?.Title, reader.Args.Text), true, null);
         }
         #endregion
 

@@ -308,7 +308,7 @@ namespace App.Charting
                 else
                 {
                     double l_Amount = miraFen.Resources.chartSignal.ComputeAbsoluteValue(l_SignedQuantity, 924, 'π');
-                    l_State.Caption = CancelOrderDialog.ConcatFourStrings<string, string, string, string>(l_Label, TradeState.FormatValue<string>(ref l_Amount, OptimizeParameterForm.DecodeText(4, 733481101, typeof(miraFen.Resources.frmSelectChart)), 670, 660), AreaStyleEditor.DecodeString(608904378, 4, '\u0007'), l_Price.ToString((IFormatProvider)DoubleInputPanel.GetCulture('\u0001', 92)), '.', 0);
+                    l_State.Caption = CancelOrderDialog.ConcatFourStrings<string, string, string, string>(l_Label, TradeState.FormatValue<string>(ref l_Amount, OptimizeParameterForm.DecodeText(4, 733481101, typeof(miraFen.Resources.frmSelectChart)), 670, 660), AreaStyleEditor.DecodeString(608904378, 4, '\u0007'), l_Price.ToString(DoubleInputPanel.GetCulture('\u0001', 92)), '.', 0);
                 }
             }
             else
@@ -325,7 +325,7 @@ namespace App.Charting
                 else
                 {
                     double l_Amount = miraFen.Resources.chartSignal.ComputeAbsoluteValue(l_SignedQuantity, 965, 'Ι');
-                    l_State.Caption = CancelOrderDialog.ConcatFourStrings<string, string, string, string>(l_Label, TradeState.FormatValue<string>(ref l_Amount, OptimizeParameterForm.DecodeText(3, 733481098, typeof(ExpertManagerControl.ExpertLoader)), 169, 163), AreaStyleEditor.DecodeString(608904377, 7, 'o'), l_Price.ToString((IFormatProvider)DoubleInputPanel.GetCulture('͟', 770)), 'ā', 303);
+                    l_State.Caption = CancelOrderDialog.ConcatFourStrings<string, string, string, string>(l_Label, TradeState.FormatValue<string>(ref l_Amount, OptimizeParameterForm.DecodeText(3, 733481098, typeof(ExpertManagerControl.ExpertLoader)), 169, 163), AreaStyleEditor.DecodeString(608904377, 7, 'o'), l_Price.ToString(DoubleInputPanel.GetCulture('͟', 770)), 'ā', 303);
                 }
             }
 

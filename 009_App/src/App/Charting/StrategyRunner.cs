@@ -65,7 +65,7 @@ namespace App.Charting
 				// that equals the snapshot the new delegate was built from.
 				eventHandler = Interlocked.CompareExchange(ref this.Loaded, value, eventHandler2);
 			}
-			while ((object)eventHandler != (object)eventHandler2);
+			while (eventHandler != (object)eventHandler2);
 		}
 
 		public void RemoveStatusChanged(EventHandler<EventArgs> handler)
@@ -80,7 +80,7 @@ namespace App.Charting
 				EventHandler<EventArgs> value = (EventHandler<EventArgs>)(((MainTabsControl.RemoveDelegate<Delegate, Delegate>(eventHandler2, handler, 77, 77))));
 				eventHandler = Interlocked.CompareExchange(ref this.Loaded, value, eventHandler2);
 			}
-			while ((object)eventHandler != (object)eventHandler2);
+			while (eventHandler != (object)eventHandler2);
 		}
 
 		public void AddBacktestError(EventHandler<BacktestErrorArgs> handler)
@@ -95,7 +95,7 @@ namespace App.Charting
 				EventHandler<BacktestErrorArgs> value = (EventHandler<BacktestErrorArgs>)(((ControllerSelectionForm.DelegateCombiner<Delegate, Delegate>(eventHandler2, handler, 686, 703))));
 				eventHandler = Interlocked.CompareExchange(ref this.engine.errorHandler, value, eventHandler2);
 			}
-			while ((object)eventHandler != (object)eventHandler2);
+			while (eventHandler != (object)eventHandler2);
 		}
 
 		public void RemoveBacktestError(EventHandler<BacktestErrorArgs> handler)
@@ -110,7 +110,7 @@ namespace App.Charting
 				EventHandler<BacktestErrorArgs> value = (EventHandler<BacktestErrorArgs>)(((MainTabsControl.RemoveDelegate<Delegate, Delegate>(eventHandler2, handler, 482, 482))));
 				eventHandler = Interlocked.CompareExchange(ref this.engine.errorHandler, value, eventHandler2);
 			}
-			while ((object)eventHandler != (object)eventHandler2);
+			while (eventHandler != (object)eventHandler2);
 		}
 
 		public override ctlChart GetChart()
@@ -152,7 +152,7 @@ namespace App.Charting
 			{
 				// The cast assumes a non-null chart always carries ChartBacktestSettings; with no
 				// chart the result is null.
-				return ((ChartBacktestSettings)ctlChart.StrategySettings).Settings;
+				return ctlChart.StrategySettings.Settings;
 			}
 			StrategySettings result = null;
 			return result;
@@ -176,7 +176,7 @@ namespace App.Charting
 			ChartStrategySettings chartStrategySettings;
 			// Renaming is silently skipped when there is no chart or its settings are not
 			// ChartStrategySettings.
-			if ((chartStrategySettings = ((ctlChart != null) ? ctlChart.StrategySettings : null) as ChartStrategySettings) != null)
+			if ((chartStrategySettings = (ctlChart != null) ? ctlChart.StrategySettings : null) != null)
 			{
 				ctlStrategySettingsBrokerCosts.SetName<ChartBacktestSettings, string>(chartStrategySettings, name, 'v', 8);
 				return;
@@ -219,7 +219,7 @@ namespace App.Charting
 		{
 			ctlChart ctlChart = this.GetChart();
 			ChartStrategySettings chartStrategySettings;
-			if ((chartStrategySettings = ((ctlChart != null) ? ctlChart.StrategySettings : null) as ChartStrategySettings) != null)
+			if ((chartStrategySettings = (ctlChart != null) ? ctlChart.StrategySettings : null) != null)
 			{
 				miraFen.Resources.beeAnalyzerDialogManager.ApplyStrategyEnabled<ChartStrategySettings>(chartStrategySettings, enabled, '8', 110);
 				return;

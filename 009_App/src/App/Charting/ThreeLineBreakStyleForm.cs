@@ -55,7 +55,7 @@ namespace App.Charting
                 var param = value as ThreeLineBreakParameters;
                 if (param != null)
                 {
-                    options.Parameters = param as ThreeLineBreakParameters;
+                    options.Parameters = param;
                     ApplyParameters(param);
                 }
             }

@@ -71,8 +71,8 @@ namespace App.Charting
             {
                 // This instance is kept so that ReadParameters writes the user's edits back into
                 // it instead of building a new object.
-                tpoControls.TpoParameters = (StockChartDX.TPOParameters)type;
-                this.ApplyParameters((StockChartDX.TPOParameters)type);
+                tpoControls.TpoParameters = type;
+                this.ApplyParameters(type);
             }
         }
 
@@ -148,7 +148,7 @@ namespace App.Charting
                 StockChartDX.TPOOptionsReferenceLine an = nm.Tag as StockChartDX.TPOOptionsReferenceLine;
 
                 if (an is StockChartDX.TPOOptionsReferenceLine)
-                    tpoControls.TpoParameters.ReferenceLines.Add(an as StockChartDX.TPOOptionsReferenceLine);
+                    tpoControls.TpoParameters.ReferenceLines.Add(an);
             }
 
             return tpoControls.TpoParameters;

@@ -120,7 +120,7 @@ namespace App.Charting
         [System.Security.SecuritySafeCritical]
         internal static int GetPanelY2Value<T0>(T0 arg0, int arg1, char arg2, int arg3) where T0 : StockChartDX.StockChartControl
         {
-            return (arg0 as StockChartDX.StockChartControl).GetPanelY2(arg1);
+            return arg0.GetPanelY2(arg1);
         }
 
         [System.Security.SecuritySafeCritical]
@@ -135,7 +135,7 @@ namespace App.Charting
         [System.Security.SecuritySafeCritical]
         internal static int GetIndexByDate2<T0>(T0 arg0, System.DateTime arg1, short arg2, short arg3) where T0 : DataFeed.BarSerieInterface
         {
-            return (arg0 as DataFeed.BarSerieInterface).GetIndexByDate(arg1);
+            return arg0.GetIndexByDate(arg1);
         }
 
         [System.Security.SecuritySafeCritical]
@@ -143,13 +143,13 @@ namespace App.Charting
         {
             // A non-string arg1 becomes null through the as cast before it reaches
             // GetObjectEndValue.
-            return (arg0 as StockChartDX.StockChartControl).GetObjectY2Value(arg1 as string);
+            return arg0.GetObjectY2Value(arg1 as string);
         }
 
         [System.Security.SecuritySafeCritical]
         internal static StockChartDX.PriceStyleParameters CopyStyleParameters<T0>(T0 arg0, char arg1, short arg2) where T0 : StockChartDX.PriceStyleParameters
         {
-            return (arg0 as StockChartDX.PriceStyleParameters).CreateCopy();
+            return arg0.CreateCopy();
         }
 
         [System.Security.SecuritySafeCritical]
@@ -163,13 +163,13 @@ namespace App.Charting
         {
             // The cast throws InvalidCastException if the signal found is not a StrategyScript; a
             // non-string arg0 is passed on as null.
-            return (beeScripts.StrategyScript) jallaLix.EditorFileList.GetSignal(arg0 as string);
+            return jallaLix.EditorFileList.GetSignal(arg0 as string);
         }
 
         [System.Security.SecuritySafeCritical]
         internal static void SetMultiSelect<T0>(T0 arg0, bool arg1, char arg2, char arg3) where T0 : System.Windows.Forms.ListView
         {
-            (arg0 as System.Windows.Forms.ListView).MultiSelect = arg1;
+            arg0.MultiSelect = arg1;
         }
 
         [System.Security.SecuritySafeCritical]
@@ -183,7 +183,7 @@ namespace App.Charting
         {
             // ToArray returns a new array holding the stream's whole contents regardless of the
             // current Position.
-            return (arg0 as System.IO.MemoryStream).ToArray();
+            return arg0.ToArray();
         }
 
         [System.Security.SecuritySafeCritical]

@@ -214,7 +214,7 @@ namespace miraFen.Resources {
         [SecuritySafeCritical]
         internal static StockChartDX.PriceStyleParameters GetPriceStyleParameters<T0>(T0 chart, StockChartDX.PriceStyleEnum style, int keyA, short keyB) where T0 : StockChartControl
         {
-            return chart.GetPriceStyleParam(style) as StockChartDX.PriceStyleParameters;
+            return chart.GetPriceStyleParam(style);
         }
 
         [SecuritySafeCritical]

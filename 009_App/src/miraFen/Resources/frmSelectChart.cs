@@ -201,7 +201,7 @@ namespace miraFen.Resources
 		[SecuritySafeCritical]
 		internal static void LogFormatted<T0, T1, T2, T3, T4>(T3 logger, T4 format, T2 arg0, T0 arg1, T1 arg2, char key1, short key2) where T3 : zalneBex.Logger where T4 : class
 		{
-			logger.DebugFormat((string)(object)format, (object)arg0, (object)arg1, (object)arg2);
+			logger.DebugFormat((string)(object)format, arg0, arg1, arg2);
 		}
 
 		[SecuritySafeCritical]
@@ -220,7 +220,7 @@ namespace miraFen.Resources
 		[SecuritySafeCritical]
 		internal static void LogInfo<T0, T1, T2>(T2 logger, T1 format, T0 arg, short key1, char key2) where T1 : class where T2 : zalneBex.Logger
 		{
-			logger.InfoFormat((string)(object)format, (object)arg);
+			logger.InfoFormat((string)(object)format, arg);
 		}
 
 		/// <summary>
