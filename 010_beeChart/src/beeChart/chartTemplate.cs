@@ -22,8 +22,8 @@ namespace beeChart
   [Serializable]
   public partial class ChartTemplate
   {
-    private readonly ThreadSafeObject<ChartSelection> m_selection = new ThreadSafeObject<ChartSelection>((ChartSelection) null);
-    private readonly ThreadSafeObject<SymbolSelection> m_ordersSymbol = new ThreadSafeObject<SymbolSelection>((SymbolSelection) null);
+    private readonly ThreadSafeObject<ChartSelection> m_selection = new ThreadSafeObject<ChartSelection>(null);
+    private readonly ThreadSafeObject<SymbolSelection> m_ordersSymbol = new ThreadSafeObject<SymbolSelection>(null);
     public PriceStyle PriceStyle;
     public SeriesType SeriesType = SeriesType.stCandleChart;
     public double PriceStyleParameter1;
@@ -170,7 +170,7 @@ namespace beeChart
         TChartIndicator dest = new TChartIndicator(indicator.Value);
         // A fresh dictionary has no existing keys, so AddOrUpdate here acts as a plain add that
         // keeps the source keys.
-        this.Indicators.AddOrUpdate(indicator.Key, dest, (Func<Guid, TChartIndicator, TChartIndicator>) ((oldk, oldv) => dest));
+        this.Indicators.AddOrUpdate(indicator.Key, dest, (oldk, oldv) => dest);
       }
       foreach (Trade manualChartOrder in rhs.ManualChartOrders)
         this.ManualChartOrders.Add(new Trade(manualChartOrder));
@@ -181,7 +181,7 @@ namespace beeChart
       foreach (KeyValuePair<string, ChartHLine> hline in rhs.HLines)
       {
         ChartHLine dest = new ChartHLine(hline.Value);
-        this.HLines.AddOrUpdate(hline.Key, dest, (Func<string, ChartHLine, ChartHLine>) ((oldk, oldv) => dest));
+        this.HLines.AddOrUpdate(hline.Key, dest, (oldk, oldv) => dest);
       }
       this.ChartGroup = rhs.ChartGroup;
       this.EnableBackgroundText = rhs.EnableBackgroundText;
@@ -247,7 +247,7 @@ namespace beeChart
       t.ShadowColor = ColorTranslator.ToOle(intensity > 127 ? Color.FromArgb(127, 127, 127) : color1);
       t.SeparatorColor = ColorTranslator.ToOle(StyleManager.MetroColorGeneratorParameters.CanvasColor);
       // Volume colour is the same orange (255, 153, 0) under both themes.
-      t.VolumeColor = ColorTranslator.ToOle(Color.FromArgb((int) byte.MaxValue, 153, 0));
+      t.VolumeColor = ColorTranslator.ToOle(Color.FromArgb(byte.MaxValue, 153, 0));
     }
 
     /// <summary>
@@ -262,9 +262,9 @@ namespace beeChart
         // template on disk.
         using (FileStream fileStream = new FileStream(FileName, FileMode.Create))
         {
-          using (GZipStream c_gzipStream = new GZipStream((Stream) fileStream, CompressionMode.Compress))
+          using (GZipStream c_gzipStream = new GZipStream(fileStream, CompressionMode.Compress))
           {
-            using (BinaryWriter bw = new BinaryWriter((Stream) c_gzipStream))
+            using (BinaryWriter bw = new BinaryWriter(c_gzipStream))
               ChartTemplate.SaveBinaryWriter(bw);
           }
         }
@@ -272,7 +272,7 @@ namespace beeChart
       catch (Exception ex)
       {
         Logger.Main.Error(ex);
-        beeDialogs.ShowTaskError("Save", "Cannot write the theme file.", true, (System.Windows.Forms.IWin32Window) null);
+        beeDialogs.ShowTaskError("Save", "Cannot write the theme file.", true, null);
       }
     }
 
@@ -282,23 +282,23 @@ namespace beeChart
     /// </summary>
     public static ChartTemplate Load(string FileName)
     {
-      ChartTemplate chartTemplate = (ChartTemplate) null;
+      ChartTemplate chartTemplate = null;
       try
       {
         // FileShare.ReadWrite lets a template be read while another handle still has it open for
         // writing.
         using (FileStream fileStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
         {
-          using (GZipStream c_gzipStream = new GZipStream((Stream) fileStream, CompressionMode.Decompress))
+          using (GZipStream c_gzipStream = new GZipStream(fileStream, CompressionMode.Decompress))
           {
-            using (BinaryReader br = new BinaryReader((Stream) c_gzipStream))
+            using (BinaryReader br = new BinaryReader(c_gzipStream))
               chartTemplate = ChartTemplate.ReadBinaryReader(br);
           }
         }
       }
       catch
       {
-        chartTemplate = (ChartTemplate) null;
+        chartTemplate = null;
       }
       return chartTemplate;
     }
@@ -311,10 +311,10 @@ namespace beeChart
     {
       StringBuilder stringBuilder = new StringBuilder();
       stringBuilder.Append("Selection:").AppendLine(this.Selection?.ToString() ?? "null");
-      stringBuilder.Append("PriceStyle:").AppendLine(((object) this.PriceStyle).ToString());
-      stringBuilder.Append("SeriesType:").AppendLine(((object) this.SeriesType).ToString());
-      stringBuilder.Append("PriceStyleParameter1:").AppendLine(this.PriceStyleParameter1.ToString((IFormatProvider) Common.NumberFormatInfo));
-      stringBuilder.Append("PriceStyleParameter2:").AppendLine(this.PriceStyleParameter2.ToString((IFormatProvider) Common.NumberFormatInfo));
+      stringBuilder.Append("PriceStyle:").AppendLine(this.PriceStyle.ToString());
+      stringBuilder.Append("SeriesType:").AppendLine(this.SeriesType.ToString());
+      stringBuilder.Append("PriceStyleParameter1:").AppendLine(this.PriceStyleParameter1.ToString(Common.NumberFormatInfo));
+      stringBuilder.Append("PriceStyleParameter2:").AppendLine(this.PriceStyleParameter2.ToString(Common.NumberFormatInfo));
       stringBuilder.Append("RightEmptySpace:").AppendLine(this.RightEmptySpace.ToString());
       stringBuilder.Append("ThreeDBars:").AppendLine(this.ThreeDBars.ToString());
       stringBuilder.Append("ShowXLine:").AppendLine(this.ShowXLine.ToString());
@@ -369,7 +369,7 @@ namespace beeChart
         return;
       using (MemoryStream memoryStream = new MemoryStream())
       {
-        using (BinaryWriter binaryWriter = new BinaryWriter((Stream) memoryStream))
+        using (BinaryWriter binaryWriter = new BinaryWriter(memoryStream))
         {
           binaryWriter.Write(MAGIC_NUMBER);
           binaryWriter.Write(BINARYWRITER_VERSION);
@@ -493,17 +493,17 @@ namespace beeChart
     internal static ChartTemplate ReadBinaryReader(BinaryReader br)
     {
       if (br == null)
-        return (ChartTemplate) null;
+        return null;
       using (MemoryStream memoryStream = new MemoryStream())
       {
         // Copies the framed payload into memory so the source-header peek further down can seek
         // back.
         LoadSave.Read(br, memoryStream);
         memoryStream.Seek(0L, SeekOrigin.Begin);
-        using (BinaryReader binaryReader = new BinaryReader((Stream) memoryStream))
+        using (BinaryReader binaryReader = new BinaryReader(memoryStream))
         {
           if (binaryReader.ReadInt32() != MAGIC_NUMBER)
-            return (ChartTemplate) null;
+            return null;
           int version = binaryReader.ReadInt32();
           // The constructor applies theme colours, but the colour fields are overwritten here with
           // the saved values. The theme defaults come back only through ProtoAfterDeserialization.
@@ -551,10 +551,10 @@ namespace beeChart
             chartTemplate.BacktestSettings.Settings.QuantityAmount = binaryReader.ReadDouble();
             Dictionary<string, string> backtestParameters = LoadSave.ReadObject<Dictionary<string, string>>(binaryReader);
             if (backtestParameters != null)
-              chartTemplate.BacktestSettings.Parameters = new ConcurrentDictionary<string, string>((IEnumerable<KeyValuePair<string, string>>) backtestParameters);
+              chartTemplate.BacktestSettings.Parameters = new ConcurrentDictionary<string, string>(backtestParameters);
             Dictionary<string, string> strategyParameters = LoadSave.ReadObject<Dictionary<string, string>>(binaryReader);
             if (strategyParameters != null)
-              chartTemplate.StrategySettings.Parameters = new ConcurrentDictionary<string, string>((IEnumerable<KeyValuePair<string, string>>) strategyParameters);
+              chartTemplate.StrategySettings.Parameters = new ConcurrentDictionary<string, string>(strategyParameters);
             // This replaces the Settings object that QuantityMode and QuantityValue were just
             // written into above. Those two reads therefore only advance the stream, unless
             // ReadObject returns null and the fallback below creates fresh settings.
@@ -579,7 +579,7 @@ namespace beeChart
           // and ChartGroup stays null for such files.
           if (version < 4)
           {
-            chartTemplate.ChartGroup = (ChartGroup) null;
+            chartTemplate.ChartGroup = null;
             binaryReader.ReadString();
           }
           chartTemplate.EnableBackgroundText = binaryReader.ReadBoolean();
@@ -625,7 +625,7 @@ namespace beeChart
               // when saving. Two indicators sharing a script ID collapse into one, and the last
               // one read wins.
               if (ci != null)
-                chartTemplate.Indicators.AddOrUpdate(ci.script.ID, ci, (Func<Guid, TChartIndicator, TChartIndicator>) ((oldk, oldv) => ci));
+                chartTemplate.Indicators.AddOrUpdate(ci.script.ID, ci, (oldk, oldv) => ci);
             }
           }
           // Files before version 7 carry a counted list of strings here, which is skipped,
@@ -679,7 +679,7 @@ namespace beeChart
               // A null line is still consumed from the stream but not stored. A repeated key keeps
               // only the last line read.
               if (value != null)
-                chartTemplate.HLines.AddOrUpdate(key, value, (Func<string, ChartHLine, ChartHLine>) ((oldk, oldv) => value));
+                chartTemplate.HLines.AddOrUpdate(key, value, (oldk, oldv) => value);
             }
           }
           // Files up to version 1 have no flag here, so the field keeps its initializer value of

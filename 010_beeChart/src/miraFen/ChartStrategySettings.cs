@@ -160,7 +160,7 @@ namespace miraFen
             {
                 // Marker checked by ReadBinaryReader; a stream without it makes the reader return
                 // null instead of settings.
-                bw.Write((int)462142694);
+                bw.Write(462142694);
                 // Format version. Version 2 adds NotifyViaEmail after RealMarket; readers only
                 // read that flag when the version is above 1.
                 bw.Write(2);
@@ -208,7 +208,7 @@ namespace miraFen
             using (var ms = new MemoryStream())
             {
                 // read binary stream data into memory stream buffer
-                LoadSave.Read(reader, (MemoryStream)ms);
+                LoadSave.Read(reader, ms);
                 ms.Seek(0, SeekOrigin.Begin);
 
                 using (var br = new BinaryReader(ms))

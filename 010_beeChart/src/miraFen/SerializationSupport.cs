@@ -186,7 +186,7 @@ namespace miraFen
             where TTrade : PrinoTec.EasyScript.Trade
             where TWriter : System.IO.BinaryWriter
         {
-            PrinoTec.EasyScript.SerializationSupport.Write((System.IO.BinaryWriter)writer, (PrinoTec.EasyScript.Trade)trade);
+            PrinoTec.EasyScript.SerializationSupport.Write(writer, trade);
         }
         [SecuritySafeCritical]
         internal static void WriteBytes<TWriter>(TWriter writer, byte[] data, short key, int check)
@@ -208,7 +208,7 @@ namespace miraFen
         {
             // The chart source is read through the DataFeed helper, so its layout is whatever that
             // helper wrote.
-            return DataFeed.IChartSourceSerializationSupport.ReadIChartSource((System.IO.BinaryReader)reader);
+            return DataFeed.IChartSourceSerializationSupport.ReadIChartSource(reader);
         }
         [SecuritySafeCritical]
         internal static void SetValue<TBool>(TBool target, bool value, int key, short check)
@@ -253,7 +253,7 @@ namespace miraFen
         {
             // Enum.HasFlag throws ArgumentException when flag and value are of different enum
             // types; a zero flag always gives true.
-            return ((System.Enum)value).HasFlag((System.Enum)flag);
+            return value.HasFlag(flag);
         }
         // String decoder: its table is not in the source, so it returns no text.
         internal static string Ⴍ(char a, int b, int c, int d)

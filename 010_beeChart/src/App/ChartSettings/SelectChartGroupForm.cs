@@ -48,7 +48,7 @@ namespace App.ChartSettings
 
             // The group is kept by reference, so the OK handler changes the caller's object
             // directly rather than a copy.
-            _chartGroup = group as ChartGroup;
+            _chartGroup = group;
 
             // A null group leaves the controls at their designer defaults; the parameterless
             // constructor behaves the same way.
