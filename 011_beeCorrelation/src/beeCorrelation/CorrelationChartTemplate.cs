@@ -149,10 +149,10 @@ namespace beeCorrelation
             using (MemoryStream ms = new MemoryStream())
             using (BinaryWriter bwp = new BinaryWriter(ms))
             {
-                bwp.Write((int)MAGIC_NUMBER);
+                bwp.Write(MAGIC_NUMBER);
                 // This literal is written as the version; it must equal BINARYWRITER_VERSION and
                 // be raised with it when the layout changes.
-                bwp.Write((int)2);
+                bwp.Write(2);
 
                 // This must run before the flag is written below; otherwise the stream carries a
                 // stale flag.
@@ -197,7 +197,7 @@ namespace beeCorrelation
                 {
                     // Returns null on a wrong magic number after the whole block has been read, so
                     // the outer reader is still positioned past this block.
-                    if ((int)brp.ReadInt32() != MAGIC_NUMBER) return null;
+                    if (brp.ReadInt32() != MAGIC_NUMBER) return null;
 
                     int binaryReaderVersion = brp.ReadInt32();
 
@@ -219,7 +219,7 @@ namespace beeCorrelation
                     // Version 1 streams end after the colours and carry no flag, so the
                     // constructor's default of true stays and those colours are always replaced by
                     // theme defaults.
-                    if ((int)binaryReaderVersion > 1)
+                    if (binaryReaderVersion > 1)
                     {
                         result.m_isDefaultThemeColors = brp.ReadBoolean();
                     }

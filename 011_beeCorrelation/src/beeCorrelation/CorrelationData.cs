@@ -52,7 +52,7 @@ namespace beeCorrelation {
                     string name1 = list[i];
                     for (int j = i + 1; j < count; j++) {
                         string name2 = list[j];
-                        string key = CorrelationPair.CorrelationPairKey(name1, name2) as string;
+                        string key = CorrelationPair.CorrelationPairKey(name1, name2);
                         if (this.m_data.ContainsKey(key)) {
                             continue;
                         }
@@ -120,10 +120,10 @@ namespace beeCorrelation {
                 CorrelationPair pair;
                 // Both key orders are tried, so a pair can be looked up whichever name comes
                 // first, while it is stored only once under the sorted order.
-                if (this.m_data.TryGetValue(CorrelationPair.CorrelationPairKey(name1, name2) as string, out pair) && pair != null) {
+                if (this.m_data.TryGetValue(CorrelationPair.CorrelationPairKey(name1, name2), out pair) && pair != null) {
                     return pair.Value;
                 }
-                if (this.m_data.TryGetValue(CorrelationPair.CorrelationPairKey(name2, name1) as string, out pair) && pair != null) {
+                if (this.m_data.TryGetValue(CorrelationPair.CorrelationPairKey(name2, name1), out pair) && pair != null) {
                     return pair.Value;
                 }
                 return double.NaN;

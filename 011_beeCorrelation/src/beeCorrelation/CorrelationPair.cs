@@ -67,8 +67,8 @@ namespace beeCorrelation
                 }
                 // Asks for twice the period count so the correlation has room to warm up before
                 // its last output. With 10 periods, up to 20 closes are requested.
-                var l1 = ((BarSerieInterface)serie1).GetCloseAsList(2 * periods);
-                var l2 = ((BarSerieInterface)serie2).GetCloseAsList(2 * periods);
+                var l1 = serie1.GetCloseAsList(2 * periods);
+                var l2 = serie2.GetCloseAsList(2 * periods);
                 if (l1 == null)
                 {
                     Logger.Main.Error(Resources.data.CorrelationData.ctlCorrelation_CorrelationPair_Assembly1265645324 + CorrelationPairKey(n1, n2));
@@ -117,7 +117,7 @@ namespace beeCorrelation
             }
             catch (Exception ex)
             {
-                Logger.Main.Error(ex as Exception);
+                Logger.Main.Error(ex);
             }
         }
         public override string ToString()
