@@ -269,7 +269,7 @@ namespace lorreRia
             {
                 if (m_Bars != null && m_Bars.Count >= 1)
                 {
-                    IList<BarInterface> bars = ((BarSerieInterface)m_Bars).GetList();
+                    IList<BarInterface> bars = m_Bars.GetList();
 
                     if (bars != null)
                     {

@@ -211,7 +211,7 @@ namespace lorreRia
                 // count is updated.
                 if (null != m_Bars)
                 {
-                    ((BarSerieInterface)m_Bars).Truncate(BarsCount);
+                    m_Bars.Truncate(BarsCount);
                 }
                 ChartSelection.BarsCount = BarsCount;
             }

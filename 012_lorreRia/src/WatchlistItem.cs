@@ -183,7 +183,7 @@ namespace lorreRia
                 if (DataFeed.HistoryContextManager.GetBarSeries(internalID) is not DataFeed.BarSerie barSerie)
                     return 0;
 
-                return ((DataFeed.BarSerieInterface)barSerie).Count;
+                return barSerie.Count;
             }
         }
 
@@ -551,10 +551,10 @@ namespace lorreRia
                 if (DataFeed.HistoryContextManager.GetBarSeries(internalID) is not DataFeed.BarSerie bars)
                     return;
 
-                if (((DataFeed.BarSerieInterface)bars).Count < 1)
+                if (bars.Count < 1)
                     return;
 
-                if (((DataFeed.BarSerieInterface)bars).GetList() is not List<DataFeed.BarInterface> data)
+                if (bars.GetList() is not List<DataFeed.BarInterface> data)
                     return;
 
                 DateTime currentDay = DateTime.Now.Date;
@@ -605,7 +605,7 @@ namespace lorreRia
             if (!(last > 0))
             {
                 if (DataFeed.HistoryContextManager.GetBarSeries(internalID) is DataFeed.BarSerie bars)
-                    last = ((DataFeed.BarSerieInterface)bars).GetLastPrice();
+                    last = bars.GetLastPrice();
             }
 
             if (!(last > 0))

@@ -199,10 +199,10 @@ namespace lorreRia
             var dataFeed = AvailableDataFeeds.GetBySymbolSelection(m_owner?.ChartSelection?.SymbolSelection);
 
             // Without a data feed, no tick precision is known and the value is not returned.
-            if (null == dataFeed as IDataFeed)
+            if (null == dataFeed)
                 return null;
 
-            double tick = ((IDataFeed)dataFeed).GetMinTick(m_owner?.ChartSelection?.SymbolSelection, value);
+            double tick = dataFeed.GetMinTick(m_owner?.ChartSelection?.SymbolSelection, value);
             // One digit more than the tick uses. For example, a tick of 0.25 has 2 decimal digits,
             // so values are rounded to 3.
             int precision = 1 + tick.GetDecimalDigits();

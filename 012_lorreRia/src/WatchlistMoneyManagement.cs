@@ -104,9 +104,9 @@ namespace lorreRia
         /// </summary>
         private bool ExecMarketOrder(double plPrice)
         {
-            var pi = ManualOpenPosition.Value as OpenPosition;
+            var pi = ManualOpenPosition.Value;
             if (pi == null && RealMarketOpenPosition.Value is OpenPosition)
-                pi = RealMarketOpenPosition.Value as OpenPosition;
+                pi = RealMarketOpenPosition.Value;
             var qty = pi == null ? double.NaN : pi.Quantity;
 
             if (pi == null || qty.IsEqual(0))
@@ -387,8 +387,8 @@ namespace lorreRia
                     if (lastTrade is Tick)
                     {
                         last = lastTrade.Price;
-                        bid = (lastTrade as Tick).BidPrice;
-                        ask = (lastTrade as Tick).AskPrice;
+                        bid = lastTrade.BidPrice;
+                        ask = lastTrade.AskPrice;
                     }
 
                     // The last traded price is the fallback whenever the chosen bid or ask is

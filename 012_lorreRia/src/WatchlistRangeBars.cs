@@ -567,7 +567,7 @@ namespace lorreRia
                         {
                             break;
                         }
-                        (lstRangeBars as List<RangeBarStatus>).Add(rbPre);
+                        lstRangeBars.Add(rbPre);
                         k2++;
                     }
                     // The anchor moves the same way as in CalculateRangeBars, so counts here match

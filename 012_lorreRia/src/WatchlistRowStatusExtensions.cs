@@ -155,7 +155,7 @@ namespace lorreRia
 
 			// The cached object is cast directly, so an entry of another type under this key
 			// throws InvalidCastException.
-			return (Tick)TickCache.GetCacheDataByKey((string)(object)cacheKey);
+			return TickCache.GetCacheDataByKey((string)(object)cacheKey);
 		}
 
 		[SecuritySafeCritical]
@@ -333,7 +333,7 @@ namespace lorreRia
 
 			// Reads from the reader's current position; a mismatched gate returns before anything
 			// is consumed from the stream.
-			return reader.ReadChartSelection() as DataFeed.ChartSelection;
+			return reader.ReadChartSelection();
 		}
 
 		[SecuritySafeCritical]
@@ -370,7 +370,7 @@ namespace lorreRia
 				return null;
 			}
 
-			return EditorUtils.GenerateAlert(identification) as Alert;
+			return EditorUtils.GenerateAlert(identification);
 		}
 
 		/// <summary>
