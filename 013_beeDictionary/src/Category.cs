@@ -35,7 +35,7 @@ namespace beeDictionary
       try
       {
 
-        string DBConnection = (string)_BeeDUI.DBConnection;
+        string DBConnection = _BeeDUI.DBConnection;
         string SELECT = @"SELECT idioma,texto,id_addchar, imageindex,idioma_withparameters FROM idiomas where categoria=@categoria  order by datetext desc";
         lst.BeginUpdate();
         lst.Items.Clear();
@@ -67,14 +67,14 @@ namespace beeDictionary
                   imgIndex = Conversions.ToInteger(r[3]);
                   idioma_withparameters = Conversions.ToString(r[4]);
                   var itm = new ListViewItem(idioma);
-                  Obj obj = new Obj(idioma, txt, (beeDictionaryUI)_BeeDUI, TextViewer.textbox) { _category_id = category_id };
+                  Obj obj = new Obj(idioma, txt, _BeeDUI, TextViewer.textbox) { _category_id = category_id };
                   obj._imageindex = imgIndex;
                   obj._idioma_withparameters = idioma_withparameters;
                   // Each row's Tag holds its Obj, which carries the text, parameters and icon.
                   itm.Tag = obj;
                   itm.ImageIndex = imgIndex;
 
-                  lst.Items.Add((ListViewItem)itm);
+                  lst.Items.Add(itm);
                 }
                 r.Close();
               }
