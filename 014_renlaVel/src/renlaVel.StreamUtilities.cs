@@ -92,7 +92,7 @@ internal sealed class StreamUtilities
                     // product is seed * (seed + 1), which is always even, even after int
                     // wraparound, so parity is 0 and the method returns through state 3.
                     int parity = product % 2;
-                    renlaVel.SerializationSupport.ByteTable[1] = (byte)((uint)renlaVel.SerializationSupport.ByteTable[1] - (uint)LookupTables.Chars[99] & 32u);
+                    renlaVel.SerializationSupport.ByteTable[1] = (byte)(renlaVel.SerializationSupport.ByteTable[1] - (uint)LookupTables.Chars[99] & 32u);
                     state = parity != 0 ? 0 : 3;
                     break;
                 case 2:
