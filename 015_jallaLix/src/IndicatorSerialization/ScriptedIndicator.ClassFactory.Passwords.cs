@@ -39,7 +39,7 @@ namespace IndicatorSerialization
                 script.Params.Clear();
             }
 
-            string[] lines = (string[])jallaLix.Resources.Forms.frmSignalNotification.SplitStringList<string, string>(text, jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(2, null, 630845594, null), StringSplitOptions.None, 'ǋ', 'ǯ');
+            string[] lines = jallaLix.Resources.Forms.frmSignalNotification.SplitStringList<string, string>(text, jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(2, null, 630845594, null), StringSplitOptions.None, 'ǋ', 'ǯ');
 
             for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++)
             {
@@ -65,7 +65,7 @@ namespace IndicatorSerialization
                     continue;
                 }
 
-                string[] definitions = (string[])jallaLix.Resources.Forms.frmSignalNotification.SplitStringList<string, string>(body, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(12, 1, 1311665592), StringSplitOptions.RemoveEmptyEntries, '͊', 'ͮ');
+                string[] definitions = jallaLix.Resources.Forms.frmSignalNotification.SplitStringList<string, string>(body, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(12, 1, 1311665592), StringSplitOptions.RemoveEmptyEntries, '͊', 'ͮ');
 
                 // Empty entries are already removed, so a body made only of separators ends the
                 // whole parse with an error rather than being skipped.
@@ -209,7 +209,7 @@ namespace IndicatorSerialization
             }
 
             // This is only reached when the value is zero or could not be parsed as a double.
-            if (!int.TryParse(text, NumberStyles.Any, (IFormatProvider)CultureInfo.InvariantCulture, out integer))
+            if (!int.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out integer))
             {
                 integer = 0;
             }

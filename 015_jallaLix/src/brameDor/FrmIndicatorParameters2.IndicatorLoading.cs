@@ -45,14 +45,14 @@ namespace brameDor
             LookupException.GetGridRows<GridContainer>(
                 EditorResources.Common.GetPrimaryGrid<SuperGridControl>(parameterGrid, 669, 644), 74, ';').Clear();
 
-            if ((o as IndicatorScript).Params != null)
+            if (o.Params != null)
             {
                 var iParamCount = 0;
-                foreach (var obParam in (o as IndicatorScript).Params)
+                foreach (var obParam in o.Params)
                 {
                     if (obParam is Param)
                     {
-                        object strValue = EditorResources.ctlEditorAlert.GetParamValue<Param>(obParam as Param, 1000, 901);
+                        object strValue = EditorResources.ctlEditorAlert.GetParamValue<Param>(obParam, 1000, 901);
                         // Editing an existing indicator reads the value at the same index from
                         // activeIndicator. This assumes its Params list lines up with the script's
                         // by position, including entries that are not Param.
@@ -63,7 +63,7 @@ namespace brameDor
                         }
 
                         var row = new GridRow(
-                            EditorResources.ctlEditorIndicator.GetDeclarationName<Param>(obParam as Param, 'ʣ', '˶'),
+                            EditorResources.ctlEditorIndicator.GetDeclarationName<Param>(obParam, 'ʣ', '˶'),
                             strValue as string);
                         LookupException.GetGridRows<GridContainer>(
                             EditorResources.Common.GetPrimaryGrid<SuperGridControl>(parameterGrid, 457, 464), 980, 'Υ').Add(row);
@@ -86,7 +86,7 @@ namespace brameDor
                 outputControls[iCnt].Active = false;
 
             var i = 0;
-            foreach (var obj in (o as IndicatorScript).Outputs)
+            foreach (var obj in o.Outputs)
             {
                 outputControls[i].Active = true;
                 if (activeIndicator == null)
@@ -112,8 +112,8 @@ namespace brameDor
 
             // Script defaults are applied first, and the block below overrides them when editing
             // an existing indicator.
-            chkOverlap.Checked = (o as IndicatorScript).Overlay;
-            context.enableCheck.Checked = (o as IndicatorScript).HumanReadableYScale;
+            chkOverlap.Checked = o.Overlay;
+            context.enableCheck.Checked = o.HumanReadableYScale;
 
             if (activeIndicator != null)
             {

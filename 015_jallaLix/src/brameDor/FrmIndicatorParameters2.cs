@@ -47,7 +47,7 @@ namespace brameDor
                     wanted = Delegate.Combine(before, value);
                     // Lock-free add: retries until no other thread has swapped the handler list
                     // between the read and the exchange, so a concurrent subscribe is never lost.
-                    obj = Interlocked.CompareExchange(ref submitHandler, (OnSubmitDelegate)(wanted as OnSubmitDelegate), before as OnSubmitDelegate);
+                    obj = Interlocked.CompareExchange(ref submitHandler, wanted as OnSubmitDelegate, before as OnSubmitDelegate);
                 }
                 while (!ReferenceEquals(obj, before));
             }
@@ -63,7 +63,7 @@ namespace brameDor
                     wanted = Delegate.Remove(before, value);
                     // Same compare-and-swap loop as add. Removing a handler that was never added
                     // leaves the list unchanged, and the loop then ends on its first pass.
-                    obj = Interlocked.CompareExchange(ref submitHandler, (OnSubmitDelegate)(wanted as OnSubmitDelegate), before as OnSubmitDelegate);
+                    obj = Interlocked.CompareExchange(ref submitHandler, wanted as OnSubmitDelegate, before as OnSubmitDelegate);
                 }
                 while (!ReferenceEquals(obj, before));
             }

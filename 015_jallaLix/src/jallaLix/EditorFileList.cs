@@ -197,13 +197,13 @@ namespace jallaLix
                     // Replace black or white colours with one that contrasts with the canvas
                     if (script is IndicatorScript)
                     {
-                        if ((script as IndicatorScript).Outputs != null)
+                        if (script.Outputs != null)
                         {
                             // Computed once per indicator, before the loop, and shared by every
                             // output that needs recolouring.
                             Color canvasColor = ctlEditorFunction.GetInverseColor(StyleManager.MetroColorGeneratorParameters.CanvasColor, '\u03F7', 961);
 
-                            foreach (TIndicatorOutput output in (script as IndicatorScript).Outputs)
+                            foreach (TIndicatorOutput output in script.Outputs)
                             {
                                 if (output != null)
                                 {
@@ -215,7 +215,7 @@ namespace jallaLix
                                     if ((DefaultColor.R == 0 && DefaultColor.G == 0 && DefaultColor.B == 0) ||
                                         (DefaultColor.R == 255 && DefaultColor.G == 255 && DefaultColor.B == 255))
                                     {
-                                        (output as beeScripts.TIndicatorOutput).DefaultColor = Color.FromArgb(DefaultColor.A, canvasColor);
+                                        output.DefaultColor = Color.FromArgb(DefaultColor.A, canvasColor);
                                     }
                                 }
                             }

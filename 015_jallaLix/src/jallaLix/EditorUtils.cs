@@ -769,7 +769,7 @@ namespace jallaLix
                     continue;
 
                 if (p.Name.Trim().ToLower() == name)
-                    return p as Param;
+                    return p;
             }
 
             return null;
@@ -813,7 +813,7 @@ namespace jallaLix
         {
             // The cast throws InvalidCastException if the stored item is not an AlertScript,
             // whereas the other overload returns null in that case.
-            var alert = (AlertScript)EditorFileList.GetAlert(name);
+            var alert = EditorFileList.GetAlert(name);
 
             if (alert == null)
                 return null;
@@ -909,7 +909,7 @@ namespace jallaLix
                                              pars.StringListJoin(","),
                                              Environment.NewLine);
 
-                akey.AlertScript = (alert as AlertScript).Script0;
+                akey.AlertScript = alert.Script0;
 
                 // The reversed order here is that of ai.Parameters, not a sorted order, so the
                 // prefix protection of the grid overload holds only if the parameters are already
@@ -923,7 +923,7 @@ namespace jallaLix
             {
                 akey.AlertName = ai.ScriptName;
 
-                akey.AlertScript = (alert as AlertScript).Script0;
+                akey.AlertScript = alert.Script0;
             }
 
             return akey;
@@ -938,7 +938,7 @@ namespace jallaLix
         {
             // The cast throws if the stored item is not an ExpertScript. A null grid returns null
             // even when the expert exists.
-            var expert = (ExpertScript)EditorFileList.GetExpert(name);
+            var expert = EditorFileList.GetExpert(name);
             
             if (expert == null)
                 return null;
@@ -1011,7 +1011,7 @@ namespace jallaLix
             if (ai == null)
                 return null;
 
-            var expert = (ExpertScript)EditorFileList.GetExpert(ai.ScriptName);
+            var expert = EditorFileList.GetExpert(ai.ScriptName);
 
             if (expert == null)
                 return null;

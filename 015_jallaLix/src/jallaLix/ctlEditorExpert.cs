@@ -163,7 +163,7 @@ namespace jallaLix
             if (!File.Exists(fileName))
                 return false;
 
-            EncriptedScriptBase<ExpertScript> encrypted = ScriptBase.LoadEncriptedScriptBaseFromFile<ExpertScript>(fileName, Resources.Editors.ctlEditorExpert.DecodeString(13, 3, 1311664553)) as EncriptedScriptBase<ExpertScript>;
+            EncriptedScriptBase<ExpertScript> encrypted = ScriptBase.LoadEncriptedScriptBaseFromFile<ExpertScript>(fileName, Resources.Editors.ctlEditorExpert.DecodeString(13, 3, 1311664553));
             if (encrypted == null)
                 return false;
             // An empty password means the file is unprotected and no prompt is shown.
@@ -208,7 +208,7 @@ namespace jallaLix
 
             // This runs only after the password check has passed, so a protected script's content
             // is never placed in the panes before the check.
-            editor.Script = encrypted.Get_ScriptBase() as ExpertScript;
+            editor.Script = encrypted.Get_ScriptBase();
             if (editor.Script == null)
                 return false;
 

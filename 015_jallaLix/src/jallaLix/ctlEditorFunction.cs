@@ -136,7 +136,7 @@ namespace jallaLix
             if (!File.Exists(e))
                 return false;
 
-            EncriptedScriptBase<UfnScript> loaded = ScriptBase.LoadEncriptedScriptBaseFromFile<UfnScript>(e, Resources.Editors.ctlEditorExpert.DecodeString(21, 4, 1311664558)) as EncriptedScriptBase<UfnScript>;
+            EncriptedScriptBase<UfnScript> loaded = ScriptBase.LoadEncriptedScriptBaseFromFile<UfnScript>(e, Resources.Editors.ctlEditorExpert.DecodeString(21, 4, 1311664558));
             if (loaded == null)
                 return false;
             // The password stored in the file decides the path that follows. Empty opens directly.
@@ -356,7 +356,7 @@ namespace jallaLix
             {
                 if (!Resources.Editors.ctlEditorFunction.IsLetterOrDigit(frmSignalNotification.GetCharAt<string>(name, i, 625, 514), 'Ϻ', 938))
                 {
-                    beeDialogs.ShowTaskError(Resources.Editors.ctlEditorFunction.GetMessageText(), Resources.Editors.ctlEditorFunction.GetTooltipText(), true, (IWin32Window)null);
+                    beeDialogs.ShowTaskError(Resources.Editors.ctlEditorFunction.GetMessageText(), Resources.Editors.ctlEditorFunction.GetTooltipText(), true, null);
                     return;
                 }
             }
@@ -425,7 +425,7 @@ namespace jallaLix
                 {
                     if (!Resources.Editors.ctlEditorFunction.IsLetterOrDigit(frmSignalNotification.GetCharAt<string>(name, i, 432, 451), '!', 113))
                     {
-                        beeDialogs.ShowTaskError(Resources.Editors.ctlEditorFunction.GetMessageText(), Resources.Editors.ctlEditorFunction.GetTooltipText(), true, (IWin32Window)null);
+                        beeDialogs.ShowTaskError(Resources.Editors.ctlEditorFunction.GetMessageText(), Resources.Editors.ctlEditorFunction.GetTooltipText(), true, null);
                         return;
                     }
                 }
@@ -488,7 +488,7 @@ namespace jallaLix
             {
                 if (!Resources.Editors.ctlEditorFunction.IsLetterOrDigit(frmSignalNotification.GetCharAt<string>(name, i, 43, 88), 'n', 62))
                 {
-                    beeDialogs.ShowTaskError(Resources.Editors.ctlEditorFunction.GetMessageText(), Resources.Editors.ctlEditorFunction.GetTooltipText(), true, (IWin32Window)null);
+                    beeDialogs.ShowTaskError(Resources.Editors.ctlEditorFunction.GetMessageText(), Resources.Editors.ctlEditorFunction.GetTooltipText(), true, null);
                     return;
                 }
             }
@@ -866,7 +866,7 @@ namespace jallaLix
         /// </summary>
         internal static string FormatLocalized<T0, T1>(T0 format, T1 arg, char key1, int key2) where T0 : class
         {
-            return string.Format((string)(object)format, (object)arg);
+            return string.Format((string)(object)format, arg);
         }
 
         internal static string GetControlText<T0>(T0 control, int key1, short key2) where T0 : Control
@@ -894,7 +894,7 @@ namespace jallaLix
         /// </summary>
         internal static Form ShowTaskMessageBox<T0, T1, T2>(T2 text, T1 caption, bool flag, T0 owner, int key1, char key2) where T0 : IWin32Window where T1 : class where T2 : class
         {
-            return beeDialogs.ShowTaskMessage((string)(object)text, (string)(object)caption, flag, owner) as Form;
+            return beeDialogs.ShowTaskMessage((string)(object)text, (string)(object)caption, flag, owner);
         }
 
         internal static Color GetContrastColor(char key1, int key2)

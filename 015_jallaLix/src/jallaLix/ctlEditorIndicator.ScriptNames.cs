@@ -62,7 +62,7 @@ namespace jallaLix
 
             var script = EditorUtils.GetCurrentScript(brameDor.SerializationSupport.GetEditorTextBox(scriptEditor, 570, 551).Text, context.Script);
             var found = false;
-            var outputs = (ConcurrentDictionary<string, TaSdkField>)output.GetScriptOutput(script, out message, ctlEditorAlert.DecodeString('ơ', 481), ref found);
+            var outputs = output.GetScriptOutput(script, out message, ctlEditorAlert.DecodeString('ơ', 481), ref found);
             if (!string.IsNullOrEmpty(message))
                 return names;
             if (outputs == null)

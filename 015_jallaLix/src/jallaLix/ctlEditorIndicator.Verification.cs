@@ -56,7 +56,7 @@ namespace jallaLix
             bool missingFunctions;
             // This call also fills the dependencies field, so it is set even when verification
             // later fails on the outputs.
-            errMessage = EditorUtils.Verifica(scriptEditor, (ScriptBase)context.Script, out dependencies, out missingFunctions);
+            errMessage = EditorUtils.Verifica(scriptEditor, context.Script, out dependencies, out missingFunctions);
 
             // Missing user functions are reported with their own message and take priority over
             // any other message Verify returned.

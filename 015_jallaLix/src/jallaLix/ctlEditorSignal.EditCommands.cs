@@ -61,9 +61,9 @@ namespace jallaLix
                     defaultName = frmIndicatorSearch.CombinePath<string, string>(LookupException.GetEditorTitle<torleDexScriptEditor>(indicatorOutput.tradingEditor, 454, 497), Resources.Editors.ctlEditorIndicator.ResolveCachedString(2, 6, 1659748648), 'β', 941);
                 }
 
-                string filter = ctlEditorFunction.FormatLocalized<string, object>(Resources.Editors.ctlEditorIndicator.ResolveCachedString(8, 0, 1659748588), Resources.Editors.ctlEditorSignal.GetLabelText(), '@', 21) as string;
+                string filter = ctlEditorFunction.FormatLocalized<string, object>(Resources.Editors.ctlEditorIndicator.ResolveCachedString(8, 0, 1659748588), Resources.Editors.ctlEditorSignal.GetLabelText(), '@', 21);
                 // The host supplies the save prompt. An empty or null result is taken as a cancel.
-                string fileName = indicatorOutput.onSaveScript.Invoke(brameDorFolders.strategyFolder, filter, Resources.Editors.ctlEditorSignal.GetTitleText(), defaultName) as string;
+                string fileName = indicatorOutput.onSaveScript.Invoke(brameDorFolders.strategyFolder, filter, Resources.Editors.ctlEditorSignal.GetTitleText(), defaultName);
                 if (string.IsNullOrEmpty(fileName))
                 {
                     return;
@@ -124,7 +124,7 @@ namespace jallaLix
             // Here the filter is built with string.Format, while SaveWithPassword uses
             // FormatLocalized.
             string filter = string.Format(Resources.Editors.ctlEditorIndicator.ResolveCachedString(14, 5, 1659748585), Resources.Editors.ctlEditorSignal.GetLabelText());
-            string fileName = indicatorOutput.onSaveScript.Invoke(brameDorFolders.strategyFolder, filter, Resources.Editors.ctlEditorSignal.GetTitleText(), defaultName) as string;
+            string fileName = indicatorOutput.onSaveScript.Invoke(brameDorFolders.strategyFolder, filter, Resources.Editors.ctlEditorSignal.GetTitleText(), defaultName);
             if (string.IsNullOrEmpty(fileName))
             {
                 return;
@@ -153,7 +153,7 @@ namespace jallaLix
         public void CheckSave()
         {
             string title = Resources.Editors.ctlEditorSignal.GetTitleText();
-            string content = ctlEditorFunction.FormatLocalized<string, object>(Resources.Editors.ctlEditorSignal.GetTooltipText(), LookupException.GetEditorTitle<torleDexScriptEditor>(indicatorOutput.tradingEditor, 763, 716), 'α', 996) as string;
+            string content = ctlEditorFunction.FormatLocalized<string, object>(Resources.Editors.ctlEditorSignal.GetTooltipText(), LookupException.GetEditorTitle<torleDexScriptEditor>(indicatorOutput.tradingEditor, 763, 716), 'α', 996);
             string footer = Resources.Editors.ctlEditorSignal.GetFooterText();
             string header = Resources.Editors.ctlEditorSignal.GetHeaderText();
             EditorUtils.CheckToSave(

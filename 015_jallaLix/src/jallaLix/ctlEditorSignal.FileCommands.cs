@@ -195,7 +195,7 @@ namespace jallaLix
 				defaultName = brameDor.frmIndicatorSearch.CombinePath<string, string>(indicatorOutput.tradingEditor.Titolo, ".sig", '\u03A2', 957);
 			}
 			string filter = string.Format(Resources.Editors.ctlEditorIndicator.ResolveCachedString(12, 4, 1659748584), Resources.Editors.ctlEditorSignal.GetLabelText());
-			string filepath = (string)indicatorOutput.onSaveScript(brameDorFolders.strategyFolder, filter, Resources.Editors.ctlEditorSignal.GetTitleText(), defaultName);
+			string filepath = indicatorOutput.onSaveScript(brameDorFolders.strategyFolder, filter, Resources.Editors.ctlEditorSignal.GetTitleText(), defaultName);
 			if (!string.IsNullOrEmpty(filepath))
 			{
 				try

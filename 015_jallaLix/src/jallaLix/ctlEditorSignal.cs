@@ -194,7 +194,7 @@ namespace jallaLix
 
             // The file is read through an encrypted wrapper; the result is cast with "as", so a
             // file of another script type yields null here and the load returns false.
-            EncriptedScriptBase<StrategyScript> encrypted = ScriptBase.LoadEncriptedScriptBaseFromFile<StrategyScript>(fileName, Resources.Editors.ctlEditorExpert.DecodeString(7, 5, 1311664559)) as EncriptedScriptBase<StrategyScript>;
+            EncriptedScriptBase<StrategyScript> encrypted = ScriptBase.LoadEncriptedScriptBaseFromFile<StrategyScript>(fileName, Resources.Editors.ctlEditorExpert.DecodeString(7, 5, 1311664559));
             if (encrypted == null)
                 return false;
             string password = encrypted.Get_UserPassword_Password();
@@ -234,7 +234,7 @@ namespace jallaLix
 
             // Only reached once the password check passed or was skipped; a null here is still
             // treated as a failed load.
-            editor.indicatorOutput.strategyScript = encrypted.Get_ScriptBase() as StrategyScript;
+            editor.indicatorOutput.strategyScript = encrypted.Get_ScriptBase();
             if (editor.indicatorOutput.strategyScript == null)
                 return false;
 

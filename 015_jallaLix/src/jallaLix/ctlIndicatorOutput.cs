@@ -249,10 +249,10 @@ namespace jallaLix
 				break;
 			}
 			case 5:
-				e.Graphics.DrawString(jallaLix.Resources.Editors.ctlIndicatorOutput.GetLabelText(), e.Font, new SolidBrush(Color.Black), (float)e.Bounds.Left, (float)e.Bounds.Top);
+				e.Graphics.DrawString(jallaLix.Resources.Editors.ctlIndicatorOutput.GetLabelText(), e.Font, new SolidBrush(Color.Black), e.Bounds.Left, e.Bounds.Top);
 				break;
 			case 6:
-				e.Graphics.DrawString(jallaLix.Resources.Editors.ctlIndicatorOutput.GetText(), e.Font, new SolidBrush(Color.Black), (float)e.Bounds.Left, (float)e.Bounds.Top);
+				e.Graphics.DrawString(jallaLix.Resources.Editors.ctlIndicatorOutput.GetText(), e.Font, new SolidBrush(Color.Black), e.Bounds.Left, e.Bounds.Top);
 				break;
 			}
 		}

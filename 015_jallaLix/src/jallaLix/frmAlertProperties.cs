@@ -220,7 +220,7 @@ namespace jallaLix
             }
 
             name = comboAlerts.SelectedItem.ToString();
-            a = EditorUtils.GenerateAlert(name, gridMain) as Alert;
+            a = EditorUtils.GenerateAlert(name, gridMain);
 
             if (a == null)
                 return;

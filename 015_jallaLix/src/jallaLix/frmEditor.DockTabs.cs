@@ -58,7 +58,7 @@ namespace jallaLix
                         Control tabclient = GetTabControl(item);
                         if (tabclient == null) continue;
                         if (tabclient.GetType().Equals(controlType))
-                            return (Control)tabclient;
+                            return tabclient;
                     }
             }
             return null;

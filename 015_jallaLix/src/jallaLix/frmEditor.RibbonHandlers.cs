@@ -24,7 +24,7 @@ namespace jallaLix
 
             // The control is detached from its parent before it is disposed, so the parent's
             // control collection never keeps a disposed child.
-            Control tabControl = GetTabControl(e.DockContainerItem) as Control;
+            Control tabControl = GetTabControl(e.DockContainerItem);
             if (tabControl != null)
             {
                 if (tabControl.Parent != null)

@@ -173,7 +173,7 @@ namespace jallaLix
 			foreach (string file in openFileDialog.FileNames)
 			{
 				//filter documents
-				beeDockContainerItem ctContainer = FindDockItem(file) as beeDockContainerItem;
+				beeDockContainerItem ctContainer = FindDockItem(file);
 				if (ctContainer != null)
 				{
 					SelectDockingTabFromClientControl(GetTabControl(ctContainer));
@@ -230,7 +230,7 @@ namespace jallaLix
 			foreach (string file in openFileDialog.FileNames)
 			{
 				//filter documents
-				beeDockContainerItem ctContainer = FindDockItem(file) as beeDockContainerItem;
+				beeDockContainerItem ctContainer = FindDockItem(file);
 				if (ctContainer != null)
 				{
 					SelectDockingTabFromClientControl(GetTabControl(ctContainer));
@@ -277,7 +277,7 @@ namespace jallaLix
 			foreach (string file in openFileDialog.FileNames)
 			{
 				//filter documents
-				beeDockContainerItem ctContainer = FindDockItem(file) as beeDockContainerItem;
+				beeDockContainerItem ctContainer = FindDockItem(file);
 				if (ctContainer != null)
 				{
 					SelectDockingTabFromClientControl(GetTabControl(ctContainer));

@@ -39,7 +39,7 @@ namespace jallaLix
             // When a main form exists, the editor is constructed on its thread through Invoke, so
             // the window handle belongs to the interface thread; without one, it is built on the
             // calling thread.
-            Form mainForm = EditorResources.Common.GetMainForm(69, 'f') as Form;
+            Form mainForm = EditorResources.Common.GetMainForm(69, 'f');
             if (mainForm == null)
             {
                 return new frmEditor();
@@ -199,7 +199,7 @@ namespace jallaLix
                     brameDor.SerializationSupport.GetUserFunctionDescription(function, 722, 'ʺ'),
                     EditorResources.ctlEditorExpert.GetFunctionName(function, 899, '\u038D')
                     + IndicatorSerialization.LookupException.LookupString(1351681706, 5, null)
-                    + calneVo.Extensions.StringListJoin(arguments as List<string>, EditorResources.ctlIndicatorOutput.DecodeString(0, null, 630847420, null))
+                    + calneVo.Extensions.StringListJoin(arguments, EditorResources.ctlIndicatorOutput.DecodeString(0, null, 630847420, null))
                     + EditorResources.ctlEditorIndicator.ResolveCachedString(14, 6, 1659749774),
                     true);
                 autocompleteItems.Add(item);

@@ -161,7 +161,7 @@ namespace jallaLix
             ClientSize = new Size(364, 82);
             Controls.Add(panelEx1);
             DoubleBuffered = true;
-            Font = new Font(global::IndicatorSerialization.LookupException.LookupString(1351681094, 3, null), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            Font = new Font(global::IndicatorSerialization.LookupException.LookupString(1351681094, 3, null), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
