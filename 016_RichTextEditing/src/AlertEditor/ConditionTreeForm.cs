@@ -198,7 +198,7 @@ namespace AlertEditor
 				ConditionData data = ((o as NTreeNode).Tag) as ConditionData;
 				if (!(data is ConditionData))
 					continue;
-				conditions.Add(data as ConditionData);
+				conditions.Add(data);
 				NewParameterFromTreeNodes((o as NTreeNode).Nodes, data);
 			}
 			return conditions;

@@ -1140,17 +1140,17 @@ namespace AlertEditor
 
 		internal static DataFeed.ChartSelection ReadSelection<T0>(T0 reader, char key1, char key2) where T0 : BinaryReader
 		{
-			return DataFeed.SerializationSupport.ReadChartSelection(reader) as DataFeed.ChartSelection;
+			return DataFeed.SerializationSupport.ReadChartSelection(reader);
 		}
 
 		internal static calneVo.PlanningSettings ReadSettings<T0>(T0 reader, char key1, short key2) where T0 : BinaryReader
 		{
-			return (calneVo.PlanningSettings)calneVo.PlanningSerializationSupport.ReadPlanningSettings(reader);
+			return calneVo.PlanningSerializationSupport.ReadPlanningSettings(reader);
 		}
 
 		internal static brameDor.ScriptedIndicator ReadIndicator<T0>(T0 reader, int key1, char key2) where T0 : BinaryReader
 		{
-			return brameDor.SerializationSupport.ReadScriptedIndicator(reader) as brameDor.ScriptedIndicator;
+			return brameDor.SerializationSupport.ReadScriptedIndicator(reader);
 		}
 
 		/// <summary>

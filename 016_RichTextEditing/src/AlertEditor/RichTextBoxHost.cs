@@ -186,7 +186,7 @@ namespace AlertEditor
 		[SecuritySafeCritical]
 		internal static DataFeed.IDataFeed GetDataFeed<T0>(T0 selection, int key, char selector) where T0 : DataFeed.SymbolSelection
 		{
-			return (DataFeed.IDataFeed)DataFeed.AvailableDataFeeds.GetBySymbolSelection(selection);
+			return DataFeed.AvailableDataFeeds.GetBySymbolSelection(selection);
 		}
 
 		[SecuritySafeCritical]

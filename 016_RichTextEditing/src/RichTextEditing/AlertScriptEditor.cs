@@ -68,7 +68,7 @@ namespace RichTextEditing
                 EventHandler eventHandler3 = eventHandler2;
                 EventHandler value = (EventHandler)ConditionData.ModifyDelegate<Delegate, Delegate>(eventHandler3, eventHandler, 'Ǽ', 'Ɲ');
                 eventHandler2 = System.Threading.Interlocked.CompareExchange(ref controls.ChangeHandler, value, eventHandler3);
-                if ((object)eventHandler2 == (object)eventHandler3)
+                if (eventHandler2 == (object)eventHandler3)
                 {
                     break;
                 }
@@ -86,7 +86,7 @@ namespace RichTextEditing
                 EventHandler eventHandler2 = obj;
                 var arg = ConditionData.ModifyDelegate<Delegate, Delegate>(eventHandler2, eventHandler, '˓', 'ʱ');
                 obj = System.Threading.Interlocked.CompareExchange(ref controls.ChangeHandler, (EventHandler)arg, eventHandler2);
-                if ((object)obj == (object)eventHandler2)
+                if (obj == (object)eventHandler2)
                 {
                     break;
                 }
@@ -565,7 +565,7 @@ namespace RichTextEditing
             }
 
             // The general tab is hidden only when a panel is present and its Mode is 0.
-            if (generatorPanel != null && (int)generatorPanel.Mode == 0)
+            if (generatorPanel != null && generatorPanel.Mode == 0)
             {
                 PlanningRunner.SetItemVisibility<BaseItem>(controls.TabGeneral, false, 285, 'Ž');
             }

@@ -75,7 +75,7 @@ namespace RichTextEditing
                     ExpertDialog.ResolveDataSource(1018, 912),
                     GeneratorData.ResolveText(737002176, typeof(GeneratorPanel.PanelMode), typeof(ConditionTabsControl.TabColors), 6)),
                 GeneratorData.ResolveText(737002234, typeof(ExpertDestination), typeof(EmbeddedAssemblyLoader), 8),
-                'ʠ', '˔') as string[];
+                'ʠ', '˔');
 
             // With no template files found, the constructor stops here. The combo stays empty and
             // the Add menu gets neither the search entry nor the template submenu.
@@ -401,7 +401,7 @@ namespace RichTextEditing
 
             string[] directories = CreateChartImageEventArgs.GetSubdirectories<string>(directory, 'Ǭ', 'Ƹ') as string[];
             string[] files = UnconditionedData.GetFilesInDirectory<string, string>(
-                directory, ExpertDialog.ResolveString(1776586692, 0, 14), 'Ǯ', 'ƚ') as string[];
+                directory, ExpertDialog.ResolveString(1776586692, 0, 14), 'Ǯ', 'ƚ');
 
             Array.Sort(directories);
 
@@ -591,7 +591,7 @@ namespace RichTextEditing
                     return;
                 }
 
-                name = GeneratorPanel.GetSelectedIndicator<frmIndicatorSearch>(search, 'ʒ', 685) as string;
+                name = GeneratorPanel.GetSelectedIndicator<frmIndicatorSearch>(search, 'ʒ', 685);
             }
             finally
             {

@@ -24,7 +24,7 @@ namespace RichTextEditing
 			}
 			set
 			{
-			    formControls.Conditions = value as ConditionData;
+			    formControls.Conditions = value;
 			}
 		}
 		
@@ -76,7 +76,7 @@ namespace RichTextEditing
 				// so no concurrent add is lost.
 				EventHandler eventHandler3 = (EventHandler)ConditionData.ModifyDelegate<Delegate, Delegate>(eventHandler2, e, 'ʎ', '˯');
 				eventHandler = Interlocked.CompareExchange<EventHandler>(ref formControls.ClickHandler, eventHandler3, eventHandler2);
-				if ((object)eventHandler == (object)eventHandler2)
+				if (eventHandler == (object)eventHandler2)
 				{
 					return;
 				}
@@ -93,7 +93,7 @@ namespace RichTextEditing
 				// against the value it was computed from.
 				EventHandler eventHandler3 = (EventHandler)ConditionData.ModifyDelegate<Delegate, Delegate>(eventHandler2, e, 'θ', 'Ϛ');
 				eventHandler = Interlocked.CompareExchange<EventHandler>(ref formControls.ClickHandler, eventHandler3, eventHandler2);
-				if ((object)eventHandler == (object)eventHandler2)
+				if (eventHandler == (object)eventHandler2)
 				{
 					break;
 				}
@@ -162,7 +162,7 @@ namespace RichTextEditing
 						{
 							// Unnamed conditions get a label from their 1-based position. For
 							// example, index 0 shows 1.
-							value = ConditionTreeForm.FormatString<object, string>(GeneratorData.ResolveText(737002706, typeof(TextGenerator.DelegateCache), typeof(LibraryRichTextBox), 1), (object)(i + 1), 886, 804);
+							value = ConditionTreeForm.FormatString<object, string>(GeneratorData.ResolveText(737002706, typeof(TextGenerator.DelegateCache), typeof(LibraryRichTextBox), 1), i + 1, 886, 804);
 						}
 						else
 						{
@@ -292,7 +292,7 @@ namespace RichTextEditing
             conditions.Add(conditionData);
 
             string text = (EmbeddedAssemblyLoader.IsNullOrEmptyString<string>(conditionData.Name, 'ɞ', 524)
-                ? ConditionTreeForm.FormatString<object, string>(GeneratorData.ResolveText(737002707, typeof(GeneratorData.SymbolNameSelector), typeof(EmbeddedAssemblyLoader.ExplicitSizeMarker), 0), (object)conditions.Count, 678, 756)
+                ? ConditionTreeForm.FormatString<object, string>(GeneratorData.ResolveText(737002707, typeof(GeneratorData.SymbolNameSelector), typeof(EmbeddedAssemblyLoader.ExplicitSizeMarker), 0), conditions.Count, 678, 756)
                 : conditionData.Name);
 
             object obj = CreateChartImageEventArgs.CreateSuperTab<string, SuperTabControl>(formControls.TabControl, text, 46, 125);
@@ -394,7 +394,7 @@ namespace RichTextEditing
                     // other holders of the same list, such as a parent's SubItems, see the new
                     // contents.
                     conditions.Clear();
-                    conditions.AddRange((List<ConditionData>)selected);
+                    conditions.AddRange(selected);
                     ReloadTabs();
                 }
             }

@@ -175,13 +175,13 @@ namespace RichTextEditing
         [System.Security.SecuritySafeCritical]
         internal static void SetToolStripItemText<T0, T1>(T1 item, T0 text, int key1, int key2) where T0 : class where T1 : System.Windows.Forms.ToolStripItem
         {
-            ((System.Windows.Forms.ToolStripItem)item).Text = (string)(object)text;
+            item.Text = (string)(object)text;
         }
 
         [System.Security.SecuritySafeCritical]
         internal static string GetRichTextRtf<T0>(T0 richTextBox, short key1, short key2) where T0 : System.Windows.Forms.RichTextBox
         {
-            return ((System.Windows.Forms.RichTextBox)richTextBox).Rtf;
+            return richTextBox.Rtf;
         }
 
         [System.Security.SecuritySafeCritical]
@@ -232,7 +232,7 @@ namespace RichTextEditing
         [System.Security.SecuritySafeCritical]
         internal static double GetVariableLastValue<T0>(T0 variable, int key1, short key2) where T0 : Variable
         {
-            return ((Variable)variable).LastValue;
+            return variable.LastValue;
         }
 
         [System.Security.SecuritySafeCritical]
@@ -268,7 +268,7 @@ namespace RichTextEditing
         [System.Security.SecuritySafeCritical]
         internal static void WriteAlertScript<T0, T1>(T1 writer, T0 script, short key1, char key2) where T0 : AlertScript where T1 : System.IO.BinaryWriter
         {
-            beeScripts.SerializationSupport.Write((System.IO.BinaryWriter)writer, (AlertScript)script);
+            beeScripts.SerializationSupport.Write(writer, script);
         }
     }
 }

@@ -427,7 +427,7 @@ namespace RichTextEditing
 					// runs on a worker thread.
 					CreateChartImageEventArgs.InvokeControl<Control, Delegate>(TargetForm, m_FocusInvoker, 64, 'N');
 				}
-				beeUI.beeDialogs.ShowTaskMessage(ExpertDialog.ResolveString(1776586512, 8, 21), GeneratorData.ResolveText(737002095, typeof(EmbeddedAssemblyLoader.ExplicitSizeMarker), typeof(ConditionTabsControl.TabItemBridge), 4), true, (IWin32Window)null);
+				beeUI.beeDialogs.ShowTaskMessage(ExpertDialog.ResolveString(1776586512, 8, 21), GeneratorData.ResolveText(737002095, typeof(EmbeddedAssemblyLoader.ExplicitSizeMarker), typeof(ConditionTabsControl.TabItemBridge), 4), true, null);
 			}
 
 			internal void FocusTargetForm()

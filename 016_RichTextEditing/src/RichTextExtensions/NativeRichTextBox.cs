@@ -75,14 +75,14 @@ namespace RichTextExtensions
         [System.Security.SecuritySafeCritical]
         internal static void AddToolStripItems<T0>(T0 items, System.Windows.Forms.ToolStripItem[] range, short key1, int key2) where T0 : System.Windows.Forms.ToolStripItemCollection
         {
-            ((System.Windows.Forms.ToolStripItemCollection)items).AddRange(range);
+            items.AddRange(range);
         }
 
         [System.Security.SecuritySafeCritical]
         internal static void SetBulletIndent<T0>(T0 box, int indent,
                         int key1, int key2) where T0 : System.Windows.Forms.RichTextBox
         {
-            ((System.Windows.Forms.RichTextBox)box).BulletIndent = indent;
+            box.BulletIndent = indent;
         }
 
         [System.Security.SecuritySafeCritical]
@@ -136,7 +136,7 @@ namespace RichTextExtensions
         internal static void EndComboUpdate<T0>(T0 comboBox, int key1,
                         short key2) where T0 : System.Windows.Forms.ComboBox
         {
-            ((System.Windows.Forms.ComboBox)comboBox).EndUpdate();
+            comboBox.EndUpdate();
         }
 
         [System.Security.SecuritySafeCritical]
@@ -161,7 +161,7 @@ namespace RichTextExtensions
                         int key2) where T0 : calneVo.PlanningSettings
 where T1 : beeUI.Planning.CtlPlanner
         {
-            ((beeUI.Planning.CtlPlanner)planner).Settings = (calneVo.PlanningSettings)settings;
+            planner.Settings = settings;
         }
 
         [System.Security.SecuritySafeCritical]
@@ -248,7 +248,7 @@ where T1 : beeUI.Planning.CtlPlanner
         {
             // The reader must be positioned at a serialized chart selection, and the stream
             // advances past it.
-            return DataFeed.SerializationSupport.ReadChartSelection((System.IO.BinaryReader)reader);
+            return DataFeed.SerializationSupport.ReadChartSelection(reader);
         }
 
         [System.Security.SecuritySafeCritical]
@@ -257,7 +257,7 @@ where T1 : beeUI.Planning.CtlPlanner
         {
             // The reader must be positioned at a serialized alert script, and the stream advances
             // past it.
-            return beeScripts.SerializationSupport.ReadAlertScript((System.IO.BinaryReader)reader);
+            return beeScripts.SerializationSupport.ReadAlertScript(reader);
         }
     }
 }

@@ -62,7 +62,7 @@ namespace beeExpertGenerator
 				using (BinaryWriter w = new BinaryWriter(ms))
 				{
 					w.Write(245317848);		// structure id
-					w.Write((int)1);		// structure version
+					w.Write(1);		// structure version
 
 					if (string.IsNullOrEmpty(GroupName))
 		                GroupName = string.Empty;

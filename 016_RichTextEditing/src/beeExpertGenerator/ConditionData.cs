@@ -375,7 +375,7 @@ namespace beeExpertGenerator
                         ret.ChartWidth = _BufferReader.ReadInt32();
                         ret.ChartHeight = _BufferReader.ReadInt32();
                     }
-                    return ret as ConditionData;
+                    return ret;
                 }
             }
         }

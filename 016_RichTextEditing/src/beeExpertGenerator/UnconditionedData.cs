@@ -171,7 +171,7 @@ namespace beeExpertGenerator
 
         internal static bool AreSymbolSelectionsEqual<TLeft, TRight>(TLeft left, TRight right, int key, short check) where TLeft : SymbolSelection where TRight : SymbolSelection
         {
-            return (SymbolSelection)left == (SymbolSelection)right;
+            return left == right;
         }
 
         internal static object GetSelectedItem<TCombo>(TCombo comboBox, int key, int check) where TCombo : ToolStripComboBox
@@ -317,7 +317,7 @@ namespace beeExpertGenerator
 
         internal static PrinoTec.EasyScript.Script GetScriptObject<TAlert>(TAlert alert, int key, int check) where TAlert : PrinoTec.EasyScript.Alert
         {
-            return alert.ScriptObject as PrinoTec.EasyScript.Script;
+            return alert.ScriptObject;
         }
 
         internal static RTF.RTFBuilderbase AppendRtfDocument<TBuilder, TText>(TBuilder builder, TText rtf, char key, char check) where TBuilder : RTF.RTFBuilderbase where TText : class
@@ -332,7 +332,7 @@ namespace beeExpertGenerator
 
         internal static brameDor.ScriptedIndicator ReadIndicatorFrom<TReader>(TReader reader, char key, char check) where TReader : BinaryReader
         {
-            return brameDor.SerializationSupport.ReadScriptedIndicator(reader) as brameDor.ScriptedIndicator;
+            return brameDor.SerializationSupport.ReadScriptedIndicator(reader);
         }
 
         internal struct ChartRequest
