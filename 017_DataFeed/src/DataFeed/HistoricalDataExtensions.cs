@@ -79,7 +79,7 @@ namespace DataFeed
             foreach( var it in h2)
             {
                 // Elements already have type Bar, so this cast never yields null.
-                var lit = it as Bar;
+                var lit = it;
                 // Loaded bars before the existing last bar's time are skipped; a bar at exactly
                 // that time is kept.
                 if (lit.Date < from) { continue; }

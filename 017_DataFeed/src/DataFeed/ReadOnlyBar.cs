@@ -66,8 +66,8 @@ namespace DataFeed
         public ReadOnlyBar(DateTime dtDate, double dOpen, double dHigh, double dLow, double dClose, double lVolume, long lTickCount)
             : base(dtDate, dOpen, dHigh, dLow, dClose, lVolume, lTickCount) { }
 
-        public ReadOnlyBar(ReadOnlyBar src) : base((BarInterface)src) { }
-        public ReadOnlyBar(Bar src) : base((BarInterface)src) { }
+        public ReadOnlyBar(ReadOnlyBar src) : base(src) { }
+        public ReadOnlyBar(Bar src) : base(src) { }
         public ReadOnlyBar(BarInterface src) : base(src) { }
 
         public override BarInterface Clone()

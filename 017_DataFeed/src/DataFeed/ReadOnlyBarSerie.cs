@@ -177,7 +177,7 @@ namespace DataFeed
             {
                 using (BinaryWriter tmpbw = new BinaryWriter(ms))
                 {
-                    tmpbw.Write((int)MAGIC_NUMBER);
+                    tmpbw.Write(MAGIC_NUMBER);
                     // This is the format version that ReadBinaryReader branches on. Raise it only
                     // together with a matching branch in the reader.
                     tmpbw.Write(3);
@@ -200,7 +200,7 @@ namespace DataFeed
                                 tmpbw.Write(quoteBlank.Low);
                                 tmpbw.Write(quoteBlank.Close);
                                 tmpbw.Write(quoteBlank.Volume);
-                                tmpbw.Write((long)quoteBlank.TickCount);
+                                tmpbw.Write(quoteBlank.TickCount);
                                 continue;
                             }
 
