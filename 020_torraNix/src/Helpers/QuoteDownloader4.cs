@@ -79,7 +79,7 @@ namespace Helpers
 				// The response is closed only after its whole body has been read into a string.
 				QuoteRecord.CloseResponse(response, '̃', '\u0344');
 				int count = 1;
-				string[] lines = (string[])ProviderLimits.SplitText(RecordLayout.ReplaceText(data, Quote.DecodeString(symbol, 2060288654, 5), Quote.DecodeString(symbol, 2060288644, 3), 1, -1, CompareMethod.Binary, 506, 501), Quote.DecodeString(symbol, 2060288644, 6), -1, CompareMethod.Binary, 58, 6);
+				string[] lines = ProviderLimits.SplitText(RecordLayout.ReplaceText(data, Quote.DecodeString(symbol, 2060288654, 5), Quote.DecodeString(symbol, 2060288644, 3), 1, -1, CompareMethod.Binary, 506, 501), Quote.DecodeString(symbol, 2060288644, 6), -1, CompareMethod.Binary, 58, 6);
 				Quote[] quotes = null;
 				// Three lines or fewer give no records and a null result. The first line is
 				// skipped by the loop, which starts at index 1.
@@ -93,7 +93,7 @@ namespace Helpers
 						int last = lines.Length - 1;
 						for (int i = 1; i <= last; i++)
 						{
-							string[] fields = (string[])ProviderLimits.SplitText(lines[i], Quote.DecodeString(symbol, 2060288664, 6), -1, CompareMethod.Binary, 633, 581);
+							string[] fields = ProviderLimits.SplitText(lines[i], Quote.DecodeString(symbol, 2060288664, 6), -1, CompareMethod.Binary, 633, 581);
 							// Reaching the row dated fromDate ends the loop, so that row and all
 							// rows after it are left out.
 							if (QuoteRecord.CompareDates(QuoteDownloader.ToDateValue(RecordLayout.ReplaceText(QuoteRecord.FormatDate(ParseDate(fields[0]), 'Ǉ', 430), Quote.DecodeString(null, 2060288890, 0), Quote.DecodeString(symbol, 2060288523, 7), 1, -1, CompareMethod.Binary, 198, 201), 'ȓ', 'Ȃ'), fromDate, 'ɮ', 'Ȧ') == 0)
@@ -159,8 +159,8 @@ namespace Helpers
 				HttpWebResponse response = (HttpWebResponse)Converter.GetWebResponse((HttpWebRequest)MyApplication.CreateWebRequest(QuoteRecord.FormatText(Quote.DecodeString(symbol, 2060288887, 0), symbol, Quote.DecodeString(symbol, 2060288806, 5), 510, 404), 454, 'Ǥ'), 3, '.');
 				string data = RecordReader.ReadText(new StreamReader(PortfolioGroup.ExtractResponseStream(response, 938, 1015)), 683, 671);
 				QuoteRecord.CloseResponse(response, 'ȧ', 'ɠ');
-				string[] rows = (string[])ProviderLimits.SplitText(RecordLayout.ReplaceText(data, Quote.DecodeString(null, 2060288651, 0), Quote.DecodeString(symbol, 2060288641, 6), 1, -1, CompareMethod.Binary, 207, 192), Quote.DecodeString(symbol, 2060288647, 5), -1, CompareMethod.Binary, 162, 158);
-				string[] array = (string[])ProviderLimits.SplitText(rows[0], Quote.DecodeString(null, 2060288667, 5), -1, CompareMethod.Binary, 708, 760);
+				string[] rows = ProviderLimits.SplitText(RecordLayout.ReplaceText(data, Quote.DecodeString(null, 2060288651, 0), Quote.DecodeString(symbol, 2060288641, 6), 1, -1, CompareMethod.Binary, 207, 192), Quote.DecodeString(symbol, 2060288647, 5), -1, CompareMethod.Binary, 162, 158);
+				string[] array = ProviderLimits.SplitText(rows[0], Quote.DecodeString(null, 2060288667, 5), -1, CompareMethod.Binary, 708, 760);
 				// If the date field contains this marker, the quote is treated as unavailable and
 				// null is returned.
 				if (DailyRecord.FindIndex(array[2], Quote.DecodeString(symbol, 2060288200, 1), 'ʍ', 'ʇ') >= 0)
@@ -221,7 +221,7 @@ namespace Helpers
 			text = RecordLayout.ReplaceText(text, Quote.DecodeString(null, 2060288996, 7), Quote.DecodeString(text, 2060289019, 6), 1, -1, CompareMethod.Binary, 854, 857);
 			text = RecordLayout.ReplaceText(text, Quote.DecodeString(null, 2060289013, 3), Quote.DecodeString(text, 2060289014, 6), 1, -1, CompareMethod.Binary, 857, 854);
 			text = RecordLayout.ReplaceText(text, Quote.DecodeString(text, 2060288906, 7), Quote.DecodeString(text, 2060288897, 6), 1, -1, CompareMethod.Binary, 465, 478);
-			string[] array = (string[])ProviderLimits.SplitText(text, Quote.DecodeString(text, 2060288521, 1), -1, CompareMethod.Binary, 441, 389);
+			string[] array = ProviderLimits.SplitText(text, Quote.DecodeString(text, 2060288521, 1), -1, CompareMethod.Binary, 441, 389);
 
 			// A first or second part longer than two characters means the text is not in short
 			// numeric form. The date is then read by a different separator.
@@ -231,7 +231,7 @@ namespace Helpers
 				{
 					if (DailyRecord.FindIndex(text, Quote.DecodeString(text, 2060288526, 2), '͖', '͜') != 4)
 					{
-						string[] dateParts = (string[])ProviderLimits.SplitText(text, Quote.DecodeString(null, 2060288520, 4), -1, CompareMethod.Binary, 850, 878);
+						string[] dateParts = ProviderLimits.SplitText(text, Quote.DecodeString(null, 2060288520, 4), -1, CompareMethod.Binary, 850, 878);
 						// In this branch the parts are ordered month, day, year.
 						return new DateTime(Conversions.ToInteger(dateParts[2]), Conversions.ToInteger(dateParts[0]), Conversions.ToInteger(dateParts[1]));
 					}
@@ -243,7 +243,7 @@ namespace Helpers
 					return DateTime.MinValue;
 				}
 
-				string[] numericParts = (string[])ProviderLimits.SplitText(text, Quote.DecodeString(null, 2060288526, 2), -1, CompareMethod.Binary, 120, 68);
+				string[] numericParts = ProviderLimits.SplitText(text, Quote.DecodeString(null, 2060288526, 2), -1, CompareMethod.Binary, 120, 68);
 				// Here the parts are taken in year, month, day order. Each part's numeric value is
 				// used as its component.
 				return new DateTime(Conversions.ToInteger(numericParts[0]), Conversions.ToInteger(numericParts[1]), Conversions.ToInteger(numericParts[2]));

@@ -87,39 +87,39 @@ namespace Helpers
         /// </summary>
         public RecordLayout2()
         {
-            this.RecordStride = (short)53;
-            this.IdOffset = (short)0;
-            this.NameOffset = (short)1;
-            this.TypeOffset = (short)2;
-            this.SizeOffset = (short)3;
-            this.FlagOffset = (short)4;
-            this.PriceOffset = (short)0;
-            this.VolumeOffset = (short)1;
-            this.OpenOffset = (short)2;
-            this.CloseOffset = (short)3;
-            this.HighOffset = (short)4;
-            this.LowOffset = (short)5;
-            this.DateOffset = (short)6;
-            this.TimeOffset = (short)7;
-            this.Slot16Offset = (short)16;
-            this.Slot23Offset = (short)23;
-            this.Slot24Offset = (short)24;
-            this.Slot25Offset = (short)25;
-            this.Slot26Offset = (short)26;
-            this.Slot27Offset = (short)27;
-            this.Slot28Offset = (short)28;
-            this.Slot29Offset = (short)29;
-            this.Slot30Offset = (short)30;
-            this.Slot31Offset = (short)31;
-            this.Slot32Offset = (short)32;
-            this.Slot33Offset = (short)33;
-            this.Slot34Offset = (short)34;
-            this.Slot35Offset = (short)35;
-            this.Slot36Offset = (short)36;
-            this.Slot14Offset = (short)14;
-            this.Slot50Offset = (short)50;
-            this.Slot51Offset = (short)51;
-            this.Slot52Offset = (short)52;
+            this.RecordStride = 53;
+            this.IdOffset = 0;
+            this.NameOffset = 1;
+            this.TypeOffset = 2;
+            this.SizeOffset = 3;
+            this.FlagOffset = 4;
+            this.PriceOffset = 0;
+            this.VolumeOffset = 1;
+            this.OpenOffset = 2;
+            this.CloseOffset = 3;
+            this.HighOffset = 4;
+            this.LowOffset = 5;
+            this.DateOffset = 6;
+            this.TimeOffset = 7;
+            this.Slot16Offset = 16;
+            this.Slot23Offset = 23;
+            this.Slot24Offset = 24;
+            this.Slot25Offset = 25;
+            this.Slot26Offset = 26;
+            this.Slot27Offset = 27;
+            this.Slot28Offset = 28;
+            this.Slot29Offset = 29;
+            this.Slot30Offset = 30;
+            this.Slot31Offset = 31;
+            this.Slot32Offset = 32;
+            this.Slot33Offset = 33;
+            this.Slot34Offset = 34;
+            this.Slot35Offset = 35;
+            this.Slot36Offset = 36;
+            this.Slot14Offset = 14;
+            this.Slot50Offset = 50;
+            this.Slot51Offset = 51;
+            this.Slot52Offset = 52;
         }
 
         internal static int GetStringLength<T0>(T0 text, int key1, char key2) where T0 : class

@@ -64,7 +64,7 @@ namespace Helpers
             object result = pending;
             // The value returned by Update replaces the pending count, which is then converted
             // back to an int.
-            DailyRecord.ExchangeValue<object>(ref result, (object) info.Picture.Update(service, option, force), 578, 'ș');
+            DailyRecord.ExchangeValue<object>(ref result, info.Picture.Update(service, option, force), 578, 'ș');
             pending = StockHelpers.ConvertToInt<object>(result, 488, 420);
             // The file is saved before the flag is cleared, so a reader that sees 0 finds the
             // saved file.
@@ -92,13 +92,13 @@ namespace Helpers
         [SecuritySafeCritical]
         internal static bool IsNullObject<TValue>(TValue value, short keyA, short keyB)
         {
-            return Information.IsNothing((object) value);
+            return Information.IsNothing(value);
         }
 
         [SecuritySafeCritical]
         internal static byte ToByteValue<TValue>(TValue value, short keyA, char keyB)
         {
-            return System.Convert.ToByte((object) value);
+            return System.Convert.ToByte(value);
         }
 
         [SecuritySafeCritical]

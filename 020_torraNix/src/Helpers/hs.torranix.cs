@@ -57,7 +57,7 @@ namespace Helpers
                     GetThirdField(QuoteRecord.FormatDate(fromDate, '˧', 654)),
                     torraNix.Quote.DecodeString(symbol, 2060290711, 4)
                 }, 33, 26), 181, '\u0097');
-                WebResponse response = (WebResponse)torraNix.Fields.GetWebResponse<WebRequest>(request, 'ό', 1023);
+                WebResponse response = torraNix.Fields.GetWebResponse<WebRequest>(request, 'ό', 1023);
 
                 string text = RecordReader.ReadText<StreamReader>(new StreamReader(UpdateWorker.GetResponseStream<WebResponse>(response, 'ò', '\u008E')), 849, 869);
                 DailyRecord.CloseResponse<WebResponse>(response, 'Ʋ', 'ǲ');

@@ -54,7 +54,7 @@ namespace torraNix
             try
             {
                 stream = new FileStream(Filename, FileMode.Open);
-                reader = new StreamReader((System.IO.Stream)((System.IO.FileStream)stream));
+                reader = new StreamReader((System.IO.FileStream)stream);
 
                 string[] Temp = Strings.Split(Strings.Replace(((System.IO.TextReader)reader).ReadToEnd(), Quote.DecodeString(Filename, 2060288649, 2), Quote.DecodeString(Name, 2060288644, 3), 1, -1, CompareMethod.Binary), Quote.DecodeString(null, 2060288647, 5), -1, CompareMethod.Binary);
                 // Both the header and the final split element are skipped, so a file with N lines
@@ -130,7 +130,7 @@ namespace torraNix
             try
             {
                 stream = new System.IO.FileStream(Filename, FileMode.Create);
-                writer = new System.IO.StreamWriter((System.IO.Stream)((System.IO.FileStream)stream));
+                writer = new System.IO.StreamWriter((System.IO.FileStream)stream);
                 ((System.IO.StreamWriter)(writer)).WriteLine(Quote.DecodeString(null, 2060289180, 5) + Delimiter + Quote.DecodeString(null, 2060289168, 0) + Delimiter + Quote.DecodeString(Filename, 2060289195, 0) + Delimiter + Quote.DecodeString(Filename, 2060289194, 8) + Delimiter + Quote.DecodeString(null, 2060289215, 3) + Delimiter + Quote.DecodeString(null, 2060289201, 5) + Delimiter + Quote.DecodeString(null, 2060289097, 4));
 
                 // Uses QuoteData after LoadQuotes, so this relies on it being filled once loading

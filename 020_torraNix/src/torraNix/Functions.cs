@@ -58,7 +58,7 @@ namespace torraNix
 			// The implied leading bit is put back with 8388608 (bit 23), and 150 is taken off so
 			// that the exponent scales a 24-bit integer mantissa. For example, bytes 00 00 00 81
 			// give exponent 127, so the result is 8388608 × 2^-23, which is 1.
-			return (float)(sign * (mantissa | 8388608L) * Math.Pow(2d, (double)checked(exponent - 150L)));
+			return (float)(sign * (mantissa | 8388608L) * Math.Pow(2d, checked(exponent - 150L)));
 		}
 
 		/// <summary>
@@ -78,7 +78,7 @@ namespace torraNix
 			uint high = value.IntBits >> 16;
 			// This takes 2 off the exponent byte (512 is 2 shifted left 8) while it is still in
 			// the high byte of the upper half.
-			uint exponent = unchecked((uint)((long)(high & 65280U) - 512L));
+			uint exponent = unchecked((uint)((high & 65280U) - 512L));
 			// If taking 2 off borrowed into bit 15, the stored exponent was below 2. Such a value
 			// has no IEEE equivalent, so it is read as zero.
 			if ((exponent & 32768U) != (high & 32768U))
@@ -130,7 +130,7 @@ namespace torraNix
 			}
 			// A zero or malformed value gives a month or day of 0, and DateTime throws on that
 			// here. readDate catches the zero case first.
-			return checked(new DateTime((int)year, (int)month, (int)day));
+			return checked(new DateTime(year, (int)month, (int)day));
 		}
 
 		/// <summary>
@@ -161,7 +161,7 @@ namespace torraNix
 		{
 			byte high = bytes[checked((int)(offset + 1L))];
 			object low = bytes[checked((int)offset)];
-			return StockHelpers.ConvertToInt<object>(QuoteComparer.CombineObjects<object, object>((object)(short)(high << 8), low, 484, 504), 135, 203);
+			return StockHelpers.ConvertToInt<object>(QuoteComparer.CombineObjects<object, object>((short)(high << 8), low, 484, 504), 135, 203);
 		}
 
 		/// <summary>
@@ -222,7 +222,7 @@ namespace torraNix
 				value = checked((long)Math.Round(value / 100d));
 				year = checked((short)(1900L + value));
 			}
-			return checked(new DateTime((int)year, (int)month, (int)day));
+			return checked(new DateTime(year, (int)month, (int)day));
 		}
 
 		internal static float ReadFloatFromBytes(ref byte[] bytes, ref int offset)
@@ -251,7 +251,7 @@ namespace torraNix
 			short year = checked((short)(long)Math.Round(rest / 100d));
 			if (year > 0)
 			{
-				return checked(new DateTime((int)year, (int)month, (int)day));
+				return checked(new DateTime(year, (int)month, (int)day));
 			}
 			return DateTime.MinValue;
 		}

@@ -18,7 +18,7 @@ namespace torraNix
 			byte[] f = Functions.StringToBytes(File);
 
 			// File records start from 0
-			this.header.Count = checked((int)My.Resources.Resources.RoundValue((double)f.Length / (double)this.header.LastIndex - 2d, '¡', 154));
+			this.header.Count = checked((int)My.Resources.Resources.RoundValue(f.Length / (double)this.header.LastIndex - 2d, '¡', 154));
 			Fields.MeasureElapsed(Stopwatch, 368, 277);
 
 			// A file too short to hold any record past the header yields no dates, and FirtDate
@@ -214,7 +214,7 @@ namespace torraNix
 		{
 			List<Quote> finalResult = new List<Quote>();
 			byte[] f = Functions.StringToBytes(File);
-			this.header.Count = checked((int)My.Resources.Resources.RoundValue((double)f.Length / (double)this.header.LastIndex - 2d, '\r', 54));
+			this.header.Count = checked((int)My.Resources.Resources.RoundValue(f.Length / (double)this.header.LastIndex - 2d, '\r', 54));
 
 			if ( this.header.Count <= 0 )
 				return finalResult;

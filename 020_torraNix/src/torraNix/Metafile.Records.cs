@@ -80,7 +80,7 @@ public partial class Metafile
                 FileHelper fileHelper = new FileHelper();
                 // The first stride-sized block is not a record, hence the minus one. For example,
                 // 5 blocks give 4 records to scan.
-                int num3 = (int)torraNix.My.Resources.Resources.RoundValue((double)array.Length / (double)fileHelper.Slot01 - 1.0, 'ϥ', 990);
+                int num3 = (int)torraNix.My.Resources.Resources.RoundValue(array.Length / (double)fileHelper.Slot01 - 1.0, 'ϥ', 990);
                 for (; num < num3; num++)
                 {
                     string symbol = Symbol;
@@ -115,7 +115,7 @@ public partial class Metafile
             {
                 return -1;
             }
-            int num5 = (int)torraNix.My.Resources.Resources.RoundValue((double)array3.Length / (double)layout.RecordStride - 1.0, 'ȳ', 520);
+            int num5 = (int)torraNix.My.Resources.Resources.RoundValue(array3.Length / (double)layout.RecordStride - 1.0, 'ȳ', 520);
             for (; num < num5; num++)
             {
                 string symbol2 = Symbol;
@@ -147,7 +147,7 @@ public partial class Metafile
             Quote[] array2 = new Quote[1];
             // The parts are read as month/day/year. For example, "3/14/2021" gives year 2021,
             // month 3, day 14. A part that is missing or out of range throws.
-            DateTime date = new DateTime((int)ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, 'Ā', 343)[2], '˦', 751), (int)ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, 'Ǜ', 396)[0], '\u001C', 21), (int)ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, 'ɂ', 533)[1], '®', 167));
+            DateTime date = new DateTime(ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, 'Ā', 343)[2], '˦', 751), ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, 'Ǜ', 396)[0], '\u001C', 21), ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, 'ɂ', 533)[1], '®', 167));
             array2[0] = new Quote(ref date, ref QOpen, ref QHigh, ref QLow, ref QClose, ref QInterest, ref QVolume);
             if (!IsLoaded)
             {
@@ -191,7 +191,7 @@ public partial class Metafile
                 throw new Exception(Quote.DecodeString(null, 2060289665, 5) + Symbol + Quote.DecodeString(null, 2060289619, 7));
             }
             Quote[] array2 = new Quote[1];
-            DateTime date = new DateTime((int)ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, '˯', 696)[2], '˿', 758), (int)ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, 'Ŏ', 281)[0], 'ƣ', 426), (int)ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, 'ʒ', 709)[1], 'Ƽ', 437));
+            DateTime date = new DateTime(ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, '˯', 696)[2], '˿', 758), ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, 'Ŏ', 281)[0], 'ƣ', 426), ParseShort<string>(QuoteDownloader2.SplitString<string>(QDate, new char[1] { '/' }, 'ʒ', 709)[1], 'Ƽ', 437));
             array2[0] = new Quote(ref date, ref QTime, ref QOpen, ref QHigh, ref QLow, ref QClose, ref QInterest, ref QVolume);
             if (!IsLoaded)
             {

@@ -102,8 +102,8 @@ public partial class Metafile
                     // 65534 wrap because only two bytes are kept.
                     var bytesToAddToSymbolFile = new byte[2]
                     {
-              (byte) checked ((this.QuoteData.Length + 1) & (int) byte.MaxValue),
-              (byte) ((this.QuoteData.Length + 1 >> 8) & (int) byte.MaxValue)
+              (byte) checked ((this.QuoteData.Length + 1) & byte.MaxValue),
+              (byte) ((this.QuoteData.Length + 1 >> 8) & byte.MaxValue)
                     };
                     // The lock name includes the symbol, so saves of different symbols do not
                     // block each other.
@@ -181,8 +181,8 @@ public partial class Metafile
         var quoteBytes = Functions.SerializeQuotes(this.QuoteData, this.RecCount, this.StoredFields);
         var countBytes = new byte[2]
         {
-    (byte) checked ((this.QuoteData.Length + 1) & (int) byte.MaxValue),
-    (byte) ((this.QuoteData.Length + 1 >> 8) & (int) byte.MaxValue)
+    (byte) checked ((this.QuoteData.Length + 1) & byte.MaxValue),
+    (byte) ((this.QuoteData.Length + 1 >> 8) & byte.MaxValue)
         };
         var symbolMutex = new Mutex(false, "WriteSymbolFile" + this.Symbol);
         symbolMutex.WaitOne();

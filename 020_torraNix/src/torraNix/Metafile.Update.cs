@@ -42,7 +42,7 @@ namespace torraNix
 							history = yahoo.GetQuoteHistory(Symbol, startDate, QuoteDownloader.ToDateValue<string>(QuoteRecord.FormatDate(QuoteDownloader3.TruncateToDate(ref now, 391, 507), '\u00DB', 178), '\u03ED', '\u03FC'), AdjustSplits);
 							if (Delayed20min && history is Quote[])
 							{
-								Quote latest = (Quote)yahoo.GetLatestQuote(Symbol);
+								Quote latest = yahoo.GetLatestQuote(Symbol);
 								if (latest != null)
 								{
 									bool found = false;
@@ -75,7 +75,7 @@ namespace torraNix
 							}
 							else if (Delayed20min && !(history is Quote[]))
 							{
-								Quote latest = (Quote)yahoo.GetLatestQuote(Symbol);
+								Quote latest = yahoo.GetLatestQuote(Symbol);
 								if (latest != null)
 								{
 									history = new Quote[1];
@@ -94,7 +94,7 @@ namespace torraNix
 							// also does not check whether that date is already present.
 							if (Delayed20min && (Quote[])history != null)
 							{
-								Quote latest = (Quote)bse.GetQuote(Symbol);
+								Quote latest = bse.GetQuote(Symbol);
 								if (latest != null)
 								{
 									history = (Quote[])Utils.CopyArray(history, new Quote[((Quote[])history).Length + 1]);
@@ -112,7 +112,7 @@ namespace torraNix
 							history = google.DownloadQuotes(Symbol, startDate, QuoteDownloader.ToDateValue<string>(QuoteRecord.FormatDate(QuoteDownloader3.TruncateToDate(ref now, 841, 821), '\u0188', 481), '\u00CE', '\u00DF'), AdjustSplits);
 							if (Delayed20min && history is Quote[])
 							{
-								Quote latest = (Quote)google.FetchQuote(Symbol);
+								Quote latest = google.FetchQuote(Symbol);
 								if (latest != null)
 								{
 									bool found = false;
@@ -141,7 +141,7 @@ namespace torraNix
 							}
 							else if (Delayed20min && (Quote[])history == null)
 							{
-								Quote latest = (Quote)google.FetchQuote(Symbol);
+								Quote latest = google.FetchQuote(Symbol);
 								if (latest != null)
 								{
 									history = new Quote[1];
@@ -333,7 +333,7 @@ namespace torraNix
 				// The quote volume is cumulative for the day. Subtracting the previously seen
 				// total turns it into the volume since the last update. The raw total is kept in
 				// LastVolume for the next call.
-				Quote current = (Quote)downloader.FetchQuote(Symbol);
+				Quote current = downloader.FetchQuote(Symbol);
 				float currentVolume = current.QVolume;
 				// On the first call, when LastVolume is 0, the baseline comes from the newest
 				// fetched bar or from the last stored bar of the same date.

@@ -35,7 +35,7 @@ namespace torraNix
                 byte[] source = Functions.StringToBytes(FileHelper.ConcatToString<string, string>(SymbolList.NextFileName(845, 859), Quote.DecodeString(null, 2060288499, 1), 700, 722));
                 // Slots are counted as length divided by Slot01, minus one, then rounded. For
                 // example, 530 bytes with a Slot01 of 53 gives 10 - 1 = 9 records to scan.
-                int count = checked((int)My.Resources.Resources.RoundValue((double)source.Length / (double)helper.Slot01 - 1d, 'ǥ', 478));
+                int count = checked((int)My.Resources.Resources.RoundValue(source.Length / (double)helper.Slot01 - 1d, 'ǥ', 478));
                 QuoteRecord[] records = new QuoteRecord[Math.Max(count, 0)];
                 int kept = 0;
                 // An empty or one-slot source gives a count of zero or less, so the loop below
@@ -120,7 +120,7 @@ namespace torraNix
             RecordLayout2 readerLayout = new RecordLayout2();
             byte[] readerSource = Functions.StringToBytes(FileHelper.ConcatToString<string, string>(QuoteDownloader2.TransformString<string>(File, 512, 622), Quote.DecodeString(null, 2060289678, 0), 115, 29));
             // This uses the same slot arithmetic as above, with RecordStride as the divisor.
-            int total = checked((int)My.Resources.Resources.RoundValue((double)readerSource.Length / (double)readerLayout.RecordStride - 1d, 'ą', 318));
+            int total = checked((int)My.Resources.Resources.RoundValue(readerSource.Length / (double)readerLayout.RecordStride - 1d, 'ą', 318));
             RecordReader[] readers = new RecordReader[Math.Max(total, 0)];
             int stored = 0;
             int readerLast = checked(total - 1);
@@ -146,7 +146,7 @@ namespace torraNix
             byte[] dailySource = Functions.StringToBytes(FileHelper.ConcatToString<string, string>(QuoteDownloader2.TransformString<string>(File, 576, 558), Quote.DecodeString(null, 2060289810, 7), 509, 403));
             // total is reused here and from now on holds the slot count of the daily source, not
             // the reader source.
-            total = checked((int)My.Resources.Resources.RoundValue((double)dailySource.Length / (double)dailyLayout.HeaderOffset1 - 1d, 'Ă', 313));
+            total = checked((int)My.Resources.Resources.RoundValue(dailySource.Length / (double)dailyLayout.HeaderOffset1 - 1d, 'Ă', 313));
             DailyRecord[] dailyRecords = new DailyRecord[Math.Max(total, 0)];
             stored = 0;
             int dailyLast = checked(total - 1);
@@ -326,7 +326,7 @@ namespace torraNix
                 settings = SettingsBase.Synchronized(settingsSource);
             }
 
-            return settings as SettingsBase;
+            return settings;
         }
     }
 }

@@ -529,7 +529,7 @@ namespace torraNix
                 // divided by the record length, less one for the leading record. For example, a
                 // 308-byte file with 28-byte records gives 308 / 28 - 1 = 10. A freshly created
                 // file holds only the 28 zero bytes written at creation, so it gives 0.
-                return (double)Functions.StringToBytes(File).Length / (double)header.LastIndex - 1.0;
+                return Functions.StringToBytes(File).Length / (double)header.LastIndex - 1.0;
             }
         }
     }

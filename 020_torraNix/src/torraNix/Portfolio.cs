@@ -81,7 +81,7 @@ namespace torraNix
                     // 0.25. When no update is running it always reports 1. If the list is empty
                     // while an update runs, the divide gives NaN or infinity, and the cast to
                     // decimal throws.
-                    return (decimal)((double)updateSettings.Length / (double)securities.Count);
+                    return (decimal)(updateSettings.Length / (double)securities.Count);
                 }
                 else
                 {

@@ -78,7 +78,7 @@ namespace torraNix
 		[SecuritySafeCritical]
 		internal static object CombineObjects<TRight, TLeft>(TLeft left, TRight right, int keyA, int keyB)
 		{
-		    return Operators.OrObject((object)left, (object)right);
+		    return Operators.OrObject(left, right);
 		}
 
 		[SecuritySafeCritical]

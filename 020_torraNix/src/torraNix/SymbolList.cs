@@ -123,7 +123,7 @@ namespace torraNix
                 // 1000 bytes this gives 9 records.
                 int symbolCount = (int)Math.Round(System.Convert.ToDouble(data.Length / (double)limits.PrimaryLimit - 1d));
                 
-                GetSymbolDetailList = new SymbolFileRecord[(int)(symbolCount - 1 + 1)];
+                GetSymbolDetailList = new SymbolFileRecord[(symbolCount - 1 + 1)];
 
                 for (long i = 0, loopTo = symbolCount - 1; i <= loopTo; ++i)
                 {
