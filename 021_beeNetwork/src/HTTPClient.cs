@@ -78,7 +78,7 @@ namespace beeNetwork
             }
             catch (Exception iex)
             {
-                ex = iex as Exception;
+                ex = iex;
                 response = string.Empty;
                 return false;
             }
