@@ -102,12 +102,12 @@ public partial class ResultAnalyzer : RibbonForm
         {
             // Action is taken only when both selectors point at the same Param. Otherwise the
             // selection is left as it is.
-            if ((_GridItem as beeScripts.Param) == (_GridItem2 as beeScripts.Param))
+            if (_GridItem == _GridItem2)
             {
                 foreach (Object_3DTools_Parameters_ComboBox object_3DTools_Parameters_ComboBox in RibbonHomeTab_Ribbon_GridType.Items)
                 {
                     _Object_3DTools_Parameters_ComboBox = object_3DTools_Parameters_ComboBox;
-                    if ((_GridItem2 as beeScripts.Param) != (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
+                    if (_GridItem2 != _Object_3DTools_Parameters_ComboBox._myparams)
                     {
                         // SelectedIndex comes from the item's own stored index field, not from its
                         // position in the Items loop. The two must agree for the right row to be
@@ -120,12 +120,12 @@ public partial class ResultAnalyzer : RibbonForm
         }
         else if (argcont > 2)
         {
-            if ((_GridItem as beeScripts.Param) == (_GridItem2 as beeScripts.Param))
+            if (_GridItem == _GridItem2)
             {
                 foreach (Object_3DTools_Parameters_ComboBox object_3DTools_Parameters_ComboBox2 in RibbonHomeTab_Ribbon_GridType.Items)
                 {
                     _Object_3DTools_Parameters_ComboBox = object_3DTools_Parameters_ComboBox2;
-                    if ((_GridItem2 as beeScripts.Param) != (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
+                    if (_GridItem2 != _Object_3DTools_Parameters_ComboBox._myparams)
                     {
                         RibbonHomeTab_Ribbon_GridType.SelectedIndex = _Object_3DTools_Parameters_ComboBox.index;
                         break;
@@ -172,7 +172,7 @@ public partial class ResultAnalyzer : RibbonForm
                 foreach (Object_3DTools_Parameters_ComboBox object_3DTools_Parameters_ComboBox in ((IEnumerable)Chart_WhatIf_Window_Samples.Items).Cast<Object_3DTools_Parameters_ComboBox>())
                 {
                     _Object_3DTools_Parameters_ComboBox = object_3DTools_Parameters_ComboBox;
-                    if ((_GridItem as beeScripts.Param) != (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
+                    if (_GridItem != _Object_3DTools_Parameters_ComboBox._myparams)
                     {
                         // SelectedIndex is assigned only when it differs, so an unchanged
                         // selection is not written again.
@@ -192,7 +192,7 @@ public partial class ResultAnalyzer : RibbonForm
                 foreach (Object_3DTools_Parameters_ComboBox object_3DTools_Parameters_ComboBox2 in ((IEnumerable)Chart_WhatIf_Window_Samples.Items).Cast<Object_3DTools_Parameters_ComboBox>())
                 {
                     _Object_3DTools_Parameters_ComboBox = object_3DTools_Parameters_ComboBox2;
-                    if ((_GridItem as beeScripts.Param) != (_Object_3DTools_Parameters_ComboBox._myparams as beeScripts.Param))
+                    if (_GridItem != _Object_3DTools_Parameters_ComboBox._myparams)
                     {
                         Chart_WhatIf_Window_Samples.SelectedIndex = _Object_3DTools_Parameters_ComboBox.index;
                         break;

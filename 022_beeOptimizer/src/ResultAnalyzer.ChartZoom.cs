@@ -155,7 +155,7 @@ namespace beeOptimizer
             Chart1.ChartAreas[0].AxisY.ScaleView.ZoomReset(100);
             Chart1.ChartAreas[0].CursorX.SelectionStart = double.NaN;
             Chart1.ChartAreas[0].CursorX.SelectionEnd = double.NaN;
-            ((Control)ResetZoomButton).Visible = false;
+            ResetZoomButton.Visible = false;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace beeOptimizer
 
 			// A null or unreadable layout, or one with no visible-column list, returns before any
 			// column is touched, so the grid keeps its current layout.
-			ColumnsLayout loadedLayout = ColumnsLayout.Load_ColumnsLayout_FromFile(nomefile) as ColumnsLayout;
+			ColumnsLayout loadedLayout = ColumnsLayout.Load_ColumnsLayout_FromFile(nomefile);
 			if (loadedLayout == null)
 				return;
 			if (loadedLayout.ListaColonneVisibili == null)
@@ -109,7 +109,7 @@ namespace beeOptimizer
 		{
 
 			ColumnsLayout loadedLayout = ColumnsLayout.Load_ColumnsLayout_FromFile(
-				_NomeFileLayoutColonneCaricato) as ColumnsLayout;
+				_NomeFileLayoutColonneCaricato);
 			if (loadedLayout == null)
 				return;
 			if (loadedLayout.ListaColonneVisibili == null)

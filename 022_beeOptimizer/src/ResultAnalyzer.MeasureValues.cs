@@ -25,7 +25,7 @@ namespace beeOptimizer
             double valore = 0.0;
             // The cast and the indexing run before the null check, so an out-of-range indiceRiga
             // throws here rather than returning zero.
-            BackTestResultsOptimizzer RigaCorrente = (BackTestResultsOptimizzer)OpR.VettoreRisultati[indiceRiga];
+            BackTestResultsOptimizzer RigaCorrente = OpR.VettoreRisultati[indiceRiga];
             double IndiceDiRiga;
 
             if (RigaCorrente is not null)

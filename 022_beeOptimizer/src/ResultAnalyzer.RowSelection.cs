@@ -206,7 +206,7 @@ namespace beeOptimizer
             // it is. It is never hidden here.
             if (e.NewSelectionStart != e.NewSelectionEnd)
             {
-                ((Control)GetSelectionDetailsControl()).Visible = true;
+                GetSelectionDetailsControl().Visible = true;
             }
         }
     }

@@ -49,7 +49,7 @@ namespace beeOptimizer
 						// Reference comparison: the two parameters picked for the X and Y axes are
 						// marked selected and kept out of the grid; every other checked parameter
 						// becomes a grid row.
-						if ((object)param == (object)sourceTest | (object)param == (object)destinationTest)
+						if (param == sourceTest | param == destinationTest)
 						{
 							dictionary_for_parameterization_grid[param].IsSelected = true;
 						}

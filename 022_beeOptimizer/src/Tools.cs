@@ -728,7 +728,7 @@ namespace beeOptimizer
             // Decimal to double may lose precision for values with many digits.
             double Valore = Convert.ToDouble(Value);
             Linea.Text = Text;
-            Linea.Font = new Font(FontName, (float)CharDimension);
+            Linea.Font = new Font(FontName, CharDimension);
             Linea.ToolTip = Text;
             Linea.BorderColor = StripLineColor;
             Linea.IntervalType = DateTimeIntervalType.Auto;

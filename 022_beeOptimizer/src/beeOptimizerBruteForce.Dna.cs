@@ -20,7 +20,7 @@ namespace beeOptimizer
             // Eseguo un backtest
             var strategyStatus = new PrinoTec.EasyScript.StrategyStatus(StrategyName, NomeSottostante, TS_ID, TS_Name, Sorgente, Impostazioni, FunzioniUtente);
             var Script = new PrinoTec.EasyScript.Script();
-            object bt = Script.BackTest2(strategyStatus, (DataFeed.BarSerieInterface)BarSerie, false, 0); // Ottengo i trades
+            object bt = Script.BackTest2(strategyStatus, BarSerie, false, 0); // Ottengo i trades
             var trds = bt as List<PrinoTec.EasyScript.Trade>;
             // Se non ho trades torno null
             if (trds == null || trds.Count < 1)
@@ -184,7 +184,7 @@ namespace beeOptimizer
                                         _Commissione.Calculate(q, prezzo, fixedcost, varcost),
                                         fixedcost,
                                         record,
-                                        (double?)null);
+                                        null);
 
                     ListaOrdini.AddLast(o);
                 }

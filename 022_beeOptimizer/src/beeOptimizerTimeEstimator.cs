@@ -41,7 +41,7 @@ namespace beeOptimizer {
                 // Item2 is divided by the largest Item1 seen so far. For example, with Item1 = 200
                 // and Item2 = 50, percentage is 0.25. Before any report with Item1 above zero,
                 // tostalST is 0, and the double division gives Infinity or NaN.
-                percentage = ((double)CurSTEP.Item2) / tostalST;
+                percentage = CurSTEP.Item2 / tostalST;
                 // avgST is the elapsed milliseconds scaled by that fraction. For example, 4000 ms
                 // × 0.25 gives 1000.
                 avgST = ((double)progressStopWatch.Elapsed.TotalMilliseconds) * percentage;
@@ -75,7 +75,7 @@ namespace beeOptimizer {
                     }
                     return TimeSpan.Zero;
 
-                }, (object)cancelTokenSource.Token);
+                }, cancelTokenSource.Token);
 
                 // Waits at most TimeOut. The token source was built with the same TimeOut, so a
                 // run that stops on that token usually finishes inside the wait and is reported as
@@ -110,7 +110,7 @@ namespace beeOptimizer {
                     } catch (Exception) {
                     }
                     return TimeSpan.Zero;
-                }, (object)cancelTokenSource.Token);
+                }, cancelTokenSource.Token);
 
                 if(t.Wait(TimeOut)) {
                     if(cancelTokenSource.Token.IsCancellationRequested) {
