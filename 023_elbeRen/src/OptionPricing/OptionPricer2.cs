@@ -668,7 +668,7 @@ namespace OptionPricing
                     / (volatility * Math.Sqrt(time));
                 sum += FxPricingMath.PowerOf(upperBarrier / lowerBarrier, 2d * k * drift / (volatility * volatility), 231, 'Æ')
                         * (NormalDistribution.NormalCumulativeDistribution(a2) - NormalDistribution.NormalCumulativeDistribution(a1))
-                    - Math.Pow(Math.Pow(lowerBarrier, (double)(k + 1)) / (spot * Math.Pow(upperBarrier, (double)k)), 2d * drift / (volatility * volatility))
+                    - Math.Pow(Math.Pow(lowerBarrier, k + 1) / (spot * Math.Pow(upperBarrier, k)), 2d * drift / (volatility * volatility))
                         * (NormalDistribution.NormalCumulativeDistribution(b2) - NormalDistribution.NormalCumulativeDistribution(b1));
             }
 

@@ -218,7 +218,7 @@ namespace elbeRen
                     {
                         // The simulation curve uses a plain copy without the vanna-volga ratio
                         // check. Like the other curves here it is not scaled by the ratio.
-                        montecarloOp = CreateCopy() as OptionCalc;
+                        montecarloOp = CreateCopy();
                         montecarloOp.CalcEnabled = false;
                         montecarloOp.AnalysisDate = montecarloDate;
                         double x = xMin;
