@@ -128,7 +128,7 @@ namespace Cointegration {
                             seriesAssetIntersect.Remove(d);
                         }
 
-                        seriesAssetIntersect.Add(d, ime as Tuple<double, double>); // for this d value, retrieves prices
+                        seriesAssetIntersect.Add(d, ime); // for this d value, retrieves prices
                     }
                 }
 

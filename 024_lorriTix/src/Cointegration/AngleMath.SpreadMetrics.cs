@@ -80,7 +80,7 @@ namespace Cointegration
                 // Uses the full length, not the number of steps. For example 100 points with 4
                 // crossings gives an interval of 25.0. With no crossings the interval is 0.0, not
                 // infinity.
-                results.averageCrossInterval = ((numCross > 0) ? ((double)length / (double)numCross) : 0.0);
+                results.averageCrossInterval = ((numCross > 0) ? (length / (double)numCross) : 0.0);
                 // Divergence per average interval. For example a range of 2.0 over an interval of
                 // 25.0 gives 0.08.
                 results.spreadExtendOnCrossInterval = ((results.averageCrossInterval > 0.0) ? (results.spreadDivergence / results.averageCrossInterval) : 0.0);
@@ -102,7 +102,7 @@ namespace Cointegration
                 {
                     results.lastCrossZScore = length - lastCrossZScore;
                 }
-                results.averageCrossIntervalZScore = ((numCrossZScore > 0) ? ((double)length / (double)numCrossZScore) : 0.0);
+                results.averageCrossIntervalZScore = ((numCrossZScore > 0) ? (length / (double)numCrossZScore) : 0.0);
                 results.zscoreExtendOnCrossInterval = ((results.averageCrossIntervalZScore > 0.0) ? (results.zscoreDivergence / results.averageCrossIntervalZScore) : 0.0);
             }
             catch (Exception ex)

@@ -346,7 +346,7 @@ namespace Cointegration {
                 {
                     // The result is the bar-weighted average wait until the next crossing: with
                     // gaps of 4 and 2, (6 + 1) / (4 + 2) ≈ 1.17.
-                    result = ((double)totalSum / (double)totalLength);
+                    result = (totalSum / (double)totalLength);
                 }
             }
             catch (Exception ex)

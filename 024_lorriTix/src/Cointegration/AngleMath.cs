@@ -207,8 +207,8 @@ namespace Cointegration
                                                                               , requested.paramStatisticsPeriods));
 
                 cointegration.zscore1 = StandardizeResiduals(valuesProduct1Array
-                                                             , (double[])rolling1
-                                                             , (double[])rollingStdDev1);
+                                                             , rolling1
+                                                             , rollingStdDev1);
 
                 // The regression runs over the z-score, not the raw spread, using the R-squared
                 // window.

@@ -717,7 +717,7 @@ namespace Cointegration
             OrderRequest request;
             if (limitType == TradeLimitPrice.MARKET)
             {
-                request = feed.GetDefaultMarketOrder(symbol, target) as OrderRequest;
+                request = feed.GetDefaultMarketOrder(symbol, target);
             }
             else
             {
@@ -747,7 +747,7 @@ namespace Cointegration
                         orderType = OrderType.STOP;
                 }
 
-                request = feed.GetDefaultOrder(symbol, target, limitPrice, marketPrice, orderType) as OrderRequest;
+                request = feed.GetDefaultOrder(symbol, target, limitPrice, marketPrice, orderType);
             }
 
             if (request == null)
@@ -777,7 +777,7 @@ namespace Cointegration
                 if (string.IsNullOrEmpty(error))
                     error = "The order could not be placed.";
                 Logger.Overspread.Info(error);
-                beeDialogs.ShowTaskError("Order", error, false, (System.Windows.Forms.IWin32Window)null);
+                beeDialogs.ShowTaskError("Order", error, false, null);
                 return false;
             }
 

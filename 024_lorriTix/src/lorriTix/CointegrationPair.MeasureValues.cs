@@ -26,7 +26,7 @@ namespace lorriTix {
       object valueObject;
       try
       {
-        if (((object)Results) == null)
+        if (Results == null)
         {
           // Before any results exist the grid shows the values saved per column; a column with no
           // saved value gives an empty cell.
@@ -34,7 +34,7 @@ namespace lorriTix {
           return null;
         }
         // Both assets must be present, since most columns below read one or the other.
-        if(((object)AssetA) == null || ((object)Actions) == null) return null;
+        if(AssetA == null || Actions == null) return null;
         if (MainRibbonForm.IsSameSelection<ChartSelection, ChartSelection>(AssetA.selection, null, 804, 768) || MainRibbonForm.IsSameSelection<ChartSelection, ChartSelection>(Actions.selection, null, 902, 930)) return null;
         // Each case either assigns valueObject and breaks, or returns early with a default;
         // unknown columns give an empty cell.
@@ -141,8 +141,8 @@ namespace lorriTix {
           case TGridColumns.OPTIMIZED_AVG_LOSING: if (Results.optimalResult == null) return (0d); valueObject = Results.optimalResult.avgLosing; break;
           // The casts make this a fractional average. For example 25 bars in position over 2
           // trades gives 12.5, not 12.
-          case TGridColumns.STANDARD_AVG_BARS_TRADE: if (Results.standardResult == null) return (0d); if (Results.standardResult.numTrades <= 0) return (0d); valueObject = (double)Results.standardResult.barsInPosition / (double)Results.standardResult.numTrades; break;
-          case TGridColumns.OPTIMIZED_AVG_BARS_TRADE: if (Results.optimalResult == null) return (0d); if (Results.optimalResult.numTrades <= 0) return (0d); valueObject = (double)Results.optimalResult.barsInPosition / (double)Results.optimalResult.numTrades; break;
+          case TGridColumns.STANDARD_AVG_BARS_TRADE: if (Results.standardResult == null) return (0d); if (Results.standardResult.numTrades <= 0) return (0d); valueObject = Results.standardResult.barsInPosition / (double)Results.standardResult.numTrades; break;
+          case TGridColumns.OPTIMIZED_AVG_BARS_TRADE: if (Results.optimalResult == null) return (0d); if (Results.optimalResult.numTrades <= 0) return (0d); valueObject = Results.optimalResult.barsInPosition / (double)Results.optimalResult.numTrades; break;
           case TGridColumns.QQPLOT_AVG_DISTANCE: if (Results.qqplot == null) return (0d); valueObject = Results.qqplot.avgDistance; break;
           // The quality score is scaled by the cointegration factor and 1.1 and capped at 100. For
           // example a quality of 80 with a factor of 1.2 gives 105.6, which shows as 100.
@@ -154,7 +154,7 @@ namespace lorriTix {
             valueObject = SpreadChartControl2.FormatValue<string>(ref lastUpdate, PairChartControl.DecodeString(6, 34843112, 0, typeof(CointegrationMonitorView2.PairUpdateState)), 'Φ', 995);
             break;
           case TGridColumns.ASSET_A_LAST_BAR_DATETIME:
-            if (((object)AssetA.barSeries) == null) return (string.Empty);
+            if (AssetA.barSeries == null) return (string.Empty);
             object lastBarA = lorriTix.Resources.Classes.AssetInternalPosition.GetLastBarItem<BarSerieInterface>(AssetA.barSeries, '˷', 759);
             // Only a bar object gives a date; anything else shows an empty string.
             if (lastBarA is BarInterface)
@@ -165,11 +165,11 @@ namespace lorriTix {
             else valueObject = string.Empty;
             break;
           case TGridColumns.ASSET_B_LAST_BAR_DATETIME:
-            if (((object)Actions.barSeries) == null) return (string.Empty);
+            if (Actions.barSeries == null) return (string.Empty);
             object lastBarB = lorriTix.Resources.Classes.AssetInternalPosition.GetLastBarItem<BarSerieInterface>(Actions.barSeries, 'Ô', 212);
             // The explicit cast here throws if the item is not a BarInterface. That exception is
             // caught below and the cell is left empty.
-            if (((object)(BarInterface)lastBarB) != null)
+            if ((BarInterface)lastBarB != null)
             {
               DateTime lastBarDateB = ctlSpreadViewStategy.GetBarDate<BarInterface>((BarInterface)lastBarB, '\u0012', 69);
               valueObject = SpreadChartControl2.FormatValue<string>(ref lastBarDateB, lorriTix.Resources.Forms.MainForm.Common.DecodeString(null, null, 1098415470, 5), 'Ė', 339);

@@ -39,7 +39,7 @@ namespace lorriTix
             }
             catch (Exception ex)
             {
-                Logger.Overspread.Error(ex as Exception);
+                Logger.Overspread.Error(ex);
                 return string.Empty;
             }
         }
@@ -207,7 +207,7 @@ namespace lorriTix
             }
             catch (Exception ex)
             {
-                Logger.Overspread.Error(ex as Exception);
+                Logger.Overspread.Error(ex);
             }
         }
 

@@ -66,7 +66,7 @@ namespace lorriTix
         OnGetCalculationTypeDelegate.OnValueChanged wantToAdd, willHaveClients;
         do
         {
-          wantToAdd = hasClient as OnGetCalculationTypeDelegate.OnValueChanged;
+          wantToAdd = hasClient;
           // Combine with a null snapshot yields just the new handler, so the first subscriber
           // needs no special case.
           willHaveClients = (OnGetCalculationTypeDelegate.OnValueChanged)System.Delegate.Combine( wantToAdd, value );
@@ -79,7 +79,7 @@ namespace lorriTix
         OnGetCalculationTypeDelegate.OnValueChanged wantToRemove, willHaveClients;
         do
         {
-          wantToRemove = hasClient as OnGetCalculationTypeDelegate.OnValueChanged;
+          wantToRemove = hasClient;
           // Delegate.Remove yields null once the last handler is removed, which leaves the field
           // null again.
           willHaveClients = (OnGetCalculationTypeDelegate.OnValueChanged)System.Delegate.Remove( wantToRemove, value );
@@ -96,7 +96,7 @@ namespace lorriTix
         OnRedrawDelegate wantToAdd, willHaveClients;
         do
         {
-          wantToAdd = hasClient as OnRedrawDelegate;
+          wantToAdd = hasClient;
           // Same lock-free add as the calculation-type event: retry until the snapshot still
           // matches the field.
           willHaveClients = (OnRedrawDelegate)System.Delegate.Combine( wantToAdd, value );
@@ -109,7 +109,7 @@ namespace lorriTix
         OnRedrawDelegate wantToRemove, willHaveClients;
         do
         {
-          wantToRemove = hasClient as OnRedrawDelegate;
+          wantToRemove = hasClient;
           // Lock-free remove: retry until no other thread changed the field between read and
           // exchange.
           willHaveClients = (OnRedrawDelegate)System.Delegate.Remove( wantToRemove, value );
@@ -126,7 +126,7 @@ namespace lorriTix
         OnRealMarketUpdatedDelegate wantToAdd, willHaveClients;
         do
         {
-          wantToAdd = hasClient as OnRealMarketUpdatedDelegate;
+          wantToAdd = hasClient;
           // Same retrying compare-exchange add as the other events.
           willHaveClients = (OnRealMarketUpdatedDelegate)System.Delegate.Combine( wantToAdd, value );
         }
@@ -138,7 +138,7 @@ namespace lorriTix
         OnRealMarketUpdatedDelegate wantToRemove, willHaveClients;
         do
         {
-          wantToRemove = hasClient as OnRealMarketUpdatedDelegate;
+          wantToRemove = hasClient;
           // Same retrying compare-exchange remove; the field becomes null when the last handler
           // goes.
           willHaveClients = (OnRealMarketUpdatedDelegate)System.Delegate.Remove( wantToRemove, value );

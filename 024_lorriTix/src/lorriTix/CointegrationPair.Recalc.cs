@@ -90,7 +90,7 @@ namespace lorriTix
             }
             catch (Exception ex)
             {
-				Logger.Overspread.Error(ex as System.Exception);
+				Logger.Overspread.Error(ex);
                 result = false;
             }
             return result;
@@ -119,7 +119,7 @@ namespace lorriTix
 
                     // The result is treated as a Johansen result. Any other result type comes back
                     // as null, and the method returns false.
-                    JohansenCointegrationResults res = SpreadUtilities.ComputeCointegration(AssetA.barSeries, Actions.barSeries, new PeriodicityPair(AssetA.selection.Periodicity, AssetA.selection.Interval), commPerLot0, commPerLot1, parameters, calculation, ref invalidSerie0Data, ref invalidSerie1Data) as JohansenCointegrationResults;
+                    JohansenCointegrationResults res = SpreadUtilities.ComputeCointegration(AssetA.barSeries, Actions.barSeries, new PeriodicityPair(AssetA.selection.Periodicity, AssetA.selection.Interval), commPerLot0, commPerLot1, parameters, calculation, ref invalidSerie0Data, ref invalidSerie1Data);
 
                     if (res == null)
                         return false;
@@ -141,7 +141,7 @@ namespace lorriTix
             }
             catch (Exception ex)
             {
-				Logger.Overspread.Error(ex as System.Exception);
+				Logger.Overspread.Error(ex);
                 return false;
             }
         }

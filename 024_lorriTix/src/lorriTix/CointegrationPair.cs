@@ -386,7 +386,7 @@ namespace lorriTix
 		/// The amount is the last price times the whole-number quantity, so it can fall short of
 		/// the requested total because the quantity was truncated.
 		/// </summary>
-		public double RealMarketAssetAAmountNextOrder => AssetALastPrice * (double)RealMarketAssetAQtyNextOrder;
+		public double RealMarketAssetAAmountNextOrder => AssetALastPrice * RealMarketAssetAQtyNextOrder;
 
 		public double RealMarketAssetBAmountNextOrder
 		{
@@ -394,7 +394,7 @@ namespace lorriTix
 			{
 				double assetBLastPrice = AssetBLastPrice;
 				int realMarketAssetBQtyNextOrder = RealMarketAssetBQtyNextOrder;
-				return assetBLastPrice * (double)realMarketAssetBQtyNextOrder;
+				return assetBLastPrice * realMarketAssetBQtyNextOrder;
 			}
 		}
 

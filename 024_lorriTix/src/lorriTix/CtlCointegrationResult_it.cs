@@ -89,7 +89,7 @@ namespace lorriTix
                 {
                     foreach (CointegrationPair cp in Pairs)
                     {
-                        if ((object)cp == null)
+                        if (cp == null)
                             continue;
 
                         // Unhooks the handlers before disposing, so a stopped pair no longer calls
@@ -229,10 +229,10 @@ namespace lorriTix
             {
                 zalneBex.Logger.Overspread.Error(e);
 
-                string message = (string)frmSpreadGridView.GetExceptionMessage(e, -1);
+                string message = frmSpreadGridView.GetExceptionMessage(e, -1);
                 message = message.Replace(typeof(SpreadViewTemplate).ToString(), Resources.Classes.Filters.DecodeString(3, 'Ê', 1780461329, 12));
 
-                beeUI.beeDialogs.ShowTaskMessage(Resources.Controls.ctlCointegrationResult.GetTextT(), message, true, (System.Windows.Forms.IWin32Window)null);
+                beeUI.beeDialogs.ShowTaskMessage(Resources.Controls.ctlCointegrationResult.GetTextT(), message, true, null);
 
                 return null;
             }

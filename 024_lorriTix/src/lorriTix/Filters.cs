@@ -182,7 +182,7 @@ namespace lorriTix
       return false;
     }
 
-    private const int MAGIC_NUMBER = unchecked((int) 0x2E300690);
+    private const int MAGIC_NUMBER = unchecked(0x2E300690);
     private const int BINARYWRITER_VERSION = 1;
 
     internal void SaveBinaryWriter(BinaryWriter bw)

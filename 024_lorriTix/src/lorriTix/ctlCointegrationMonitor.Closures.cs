@@ -98,7 +98,7 @@ namespace lorriTix
                         series.SetFromList(history);
                         if (series.Count < selection.BarsCount && parent.owner.filesToImport != null && parent.owner.filesToImport.ContainsKey(selection.SymbolSelection))
                         {
-                            parent.owner.ImportDataFromFile(parent.owner.filesToImport[selection.SymbolSelection] as string, series, selection);
+                            parent.owner.ImportDataFromFile(parent.owner.filesToImport[selection.SymbolSelection], series, selection);
                         }
                         parent.owner.PairCache.TryAdd(selection.SymbolSelection.ToString(), new ChartFeedSubscriber(dataFeed, selection, series));
                         if (history.Count > parent.owner.m_scorePeriods)

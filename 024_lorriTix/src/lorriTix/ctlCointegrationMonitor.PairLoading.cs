@@ -62,13 +62,13 @@ namespace lorriTix
                     if (item.Value.Item1.SymbolSelection is not null)
                         fn.DataFeeds.Add(item.Value.Item1.SymbolSelection.DataFeed);
                     if (item.Value.Item2.SymbolSelection is not null)
-                        (fn as OverspreadScannerData).DataFeeds.Add(item.Value.Item2.SymbolSelection.DataFeed);
+                        fn.DataFeeds.Add(item.Value.Item2.SymbolSelection.DataFeed);
                 }
-                (fn as OverspreadScannerData).symbols = mxClasses;
-                (fn as OverspreadScannerData).activeAlerts.Clear();
+                fn.symbols = mxClasses;
+                fn.activeAlerts.Clear();
                 fn.alertsPositions.Clear();
                 #endregion
-                (fn as OverspreadScannerData).alertsSettings.Clear();
+                fn.alertsSettings.Clear();
                 if (Pairs is not null)
                     foreach (var mx in Pairs)
                     {
@@ -79,13 +79,13 @@ namespace lorriTix
                         {
                             id = mx.PairID;
                             if (mx.AssetsActions.Active is true)
-                                (fn as OverspreadScannerData).activeAlerts.Add(id as string);
+                                fn.activeAlerts.Add(id as string);
                             fn.alertsPositions.Add(id as string, mx.AssetsActions.Data.CurrentPosition);
-                            (fn as OverspreadScannerData).alertsSettings.Add(id as string, mx.AssetsActions.Data);
+                            fn.alertsSettings.Add(id as string, mx.AssetsActions.Data);
                         }
                     }
 
-                (fn as OverspreadScannerData).ordersSettings.Clear();
+                fn.ordersSettings.Clear();
                 foreach (var item in SymbolSettings)
                 {
                     if (item.Value is null)
@@ -93,7 +93,7 @@ namespace lorriTix
                     object tid = item.Key;
                     // Any existing entry for the key is removed first, so the last setting seen
                     // for a symbol is the one saved.
-                    if ((fn as OverspreadScannerData).ordersSettings.ContainsKey(tid as string))
+                    if (fn.ordersSettings.ContainsKey(tid as string))
                         fn.ordersSettings.Remove(tid as string);
                     fn.ordersSettings.Add(tid as string, item.Value);
                     if (item.Value.OrdersSymbol is not null)
@@ -138,16 +138,16 @@ namespace lorriTix
                         assetActions = null,
                         assetActionsData = (mc as ctlSpreadViewControl).Pair.AssetsActions.Data
                     };
-                    (fn as OverspreadScannerData).charts.Add(win as OverspreadViewData);
+                    fn.charts.Add(win as OverspreadViewData);
                 }
                 #endregion TradingPlatform
             }
             catch (Exception ex)
             {
-                zalneBex.Logger.Overspread.Error(ex as Exception);
+                zalneBex.Logger.Overspread.Error(ex);
                 fn = null;
             }
-            return fn as OverspreadScannerData;
+            return fn;
         }
         public bool LoadPairs(List<Tuple<ChartSelection, ChartSelection>> list)
         {

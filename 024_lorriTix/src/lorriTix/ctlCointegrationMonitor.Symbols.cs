@@ -44,7 +44,7 @@ namespace lorriTix
                     if (exist == false)
                     {
                         exists = true;
-                        symbols.Add((c as DataFeed.ChartSelection));
+                        symbols.Add(c);
                     }
             }
             return exists;
@@ -59,8 +59,8 @@ namespace lorriTix
             {
                 // Pairs that are not CointegrationPair, or have no AssetsActions, are skipped.
                 if (c is CointegrationPair)
-                    if (((CointegrationPair)c).AssetsActions != null)
-                        ((CointegrationPair)c).AssetsActions.ReCalculatePositions(true);
+                    if (c.AssetsActions != null)
+                        c.AssetsActions.ReCalculatePositions(true);
             }
             ContentPanel.RefreshMonitor(this);
         }

@@ -110,11 +110,11 @@ namespace lorriTix
                         // luminance range.
                         if (metroColorGenParameters.CanvasColor.Luminance() > 127)
                         {
-                            ((Control)lblDateTime).ForeColor = Color.MidnightBlue;
+                            lblDateTime.ForeColor = Color.MidnightBlue;
                         }
                         else
                         {
-                            ((Control)lblDateTime).ForeColor = Color.Orange;
+                            lblDateTime.ForeColor = Color.Orange;
                         }
                     }
                 }
@@ -133,11 +133,11 @@ namespace lorriTix
 
         private void AdjustPanelHeight(object sender, EventArgs e)
         {
-            Size size = ((Control)this).ClientSize;
+            Size size = this.ClientSize;
             // Keeps the content panel at a quarter of the client height, e.g. 400 px gives 100 px.
             int num = (int)Math.Round(size.Height * 0.25);
 
-            ((Control)ContentPanel).Height = num;
+            ContentPanel.Height = num;
         }
 
         private void ToggleSettingsPanel(object sender, EventArgs e)

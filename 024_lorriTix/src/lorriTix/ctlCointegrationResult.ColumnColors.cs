@@ -32,7 +32,7 @@ namespace lorriTix
                 return;
             // The bounds start at opposite infinities so the first numeric value sets both.
             double min = double.PositiveInfinity, max = double.NegativeInfinity;
-            var id = (TGridColumns)((beeUI.GenericColumnTag)t1).columnID;
+            var id = (TGridColumns)t1.columnID;
 
             // Calculate Min and Max of the column
             foreach (var data in Pairs)
@@ -80,7 +80,7 @@ namespace lorriTix
             }
 
             // Colorize the column
-            (t1 as beeUI.GenericColumnTag).ColorInfo = new beeUI.GenericColumnTag.ColumnColorizationInfo()
+            t1.ColorInfo = new beeUI.GenericColumnTag.ColumnColorizationInfo()
             {
                 MaxValue = max,
                 MinValue = min,
@@ -148,7 +148,7 @@ namespace lorriTix
             {
                 // The colour info is read back from the tag, so the stored range drives the colour
                 // rather than the locals.
-                var objColorInfo = (t1 as beeUI.GenericColumnTag).ColorInfo;
+                var objColorInfo = t1.ColorInfo;
                 var obj = data.GetMeasureValue(id);
                 if (obj == null)
                     continue;

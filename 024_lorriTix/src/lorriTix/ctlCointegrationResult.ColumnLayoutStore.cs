@@ -56,7 +56,7 @@ namespace lorriTix
             // below.
             if (theLayout is ColumnsLayoutData)
             {
-                SetColumnLayout(((ColumnsLayoutData)theLayout).visibleColumns);
+                SetColumnLayout(theLayout.visibleColumns);
                 return;
             }
 

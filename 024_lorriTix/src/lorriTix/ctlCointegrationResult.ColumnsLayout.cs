@@ -81,7 +81,7 @@ namespace lorriTix
         }
         catch (Exception ex)
         {
-          Logger.Overspread.Error((Exception) ex);
+          Logger.Overspread.Error(ex);
         }
       }
     }
@@ -150,7 +150,7 @@ namespace lorriTix
         }
         catch (Exception ex)
         {
-          Logger.Overspread.Error((Exception) ex);
+          Logger.Overspread.Error(ex);
         }
         finally
         {

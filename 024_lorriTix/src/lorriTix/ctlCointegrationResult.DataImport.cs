@@ -85,7 +85,7 @@ namespace lorriTix
 			history.MergeHistory(importedBars, periodicity);
 			history = Bar.CompressBars(history, periodicity);
 			lorriTix.Resources.Forms.MainForm.Scanner_it.SaveSelectionHistory(cs, ref history, '\u0259', 631);
-			List<Bar> merged = HistoricalDataExtensions.ToBarList(((BarSerieInterface)bars).GetItems());
+			List<Bar> merged = HistoricalDataExtensions.ToBarList(bars.GetItems());
 			merged.MergeHistory(history, periodicity);
 			merged = Bar.CompressBars(merged, periodicity);
 			if (cs.FirstBarDateTime != DateTime.MinValue)
@@ -93,7 +93,7 @@ namespace lorriTix
 				List<Bar> filtered = new List<Bar>();
 				foreach (Bar bar in merged)
 				{
-					if (lorriTix.Resources.Controls.ctlSpreadViewStatistical.CompareDates(((BarInterface)bar).Date, cs.FirstBarDateTime, 1017, 1015))
+					if (lorriTix.Resources.Controls.ctlSpreadViewStatistical.CompareDates(bar.Date, cs.FirstBarDateTime, 1017, 1015))
 					{
 						filtered.Add(bar);
 					}
@@ -114,8 +114,8 @@ namespace lorriTix
 			{
 				return false;
 			}
-			BarInterface first = ((BarSerieInterface)bars).GetItem(0);
-			if (first.Date < ((BarInterface)merged[0]).Date)
+			BarInterface first = bars.GetItem(0);
+			if (first.Date < merged[0].Date)
 			{
 				return false;
 			}
@@ -186,16 +186,16 @@ namespace lorriTix
 			{
 				return null;
 			}
-			string firstSymbol = (string)lorriTix.Resources.Controls.ctlSpreadViewStatistical.GetSymbolIdentifier(first.SymbolSelection, '\u023C', '\u0270');
-			string secondSymbol = (string)lorriTix.Resources.Controls.ctlSpreadViewStatistical.GetSymbolIdentifier(second.SymbolSelection, '\u00A7', '\u00EB');
+			string firstSymbol = lorriTix.Resources.Controls.ctlSpreadViewStatistical.GetSymbolIdentifier(first.SymbolSelection, '\u023C', '\u0270');
+			string secondSymbol = lorriTix.Resources.Controls.ctlSpreadViewStatistical.GetSymbolIdentifier(second.SymbolSelection, '\u00A7', '\u00EB');
 			foreach (OverspreadViewData view in data.charts)
 			{
 				if (view.symbol0 == null || view.symbol1 == null)
 				{
 					continue;
 				}
-				string viewFirstSymbol = (string)lorriTix.Resources.Controls.ctlSpreadViewStatistical.GetSymbolIdentifier(view.symbol0.SymbolSelection, '\u0138', '\u0174');
-				string viewSecondSymbol = (string)lorriTix.Resources.Controls.ctlSpreadViewStatistical.GetSymbolIdentifier(view.symbol1.SymbolSelection, '\u0318', '\u0354');
+				string viewFirstSymbol = lorriTix.Resources.Controls.ctlSpreadViewStatistical.GetSymbolIdentifier(view.symbol0.SymbolSelection, '\u0138', '\u0174');
+				string viewSecondSymbol = lorriTix.Resources.Controls.ctlSpreadViewStatistical.GetSymbolIdentifier(view.symbol1.SymbolSelection, '\u0318', '\u0354');
 				if (firstSymbol != viewFirstSymbol || secondSymbol != viewSecondSymbol)
 				{
 					continue;

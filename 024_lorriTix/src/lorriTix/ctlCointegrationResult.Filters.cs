@@ -220,7 +220,7 @@ namespace lorriTix
                 if (m_filters == null)
                     return;
 
-                TFilterElementList filters = TFilterElementList.LoadFromFile(fileName) as TFilterElementList;
+                TFilterElementList filters = TFilterElementList.LoadFromFile(fileName);
                 // The loaded list is copied into a new List, replacing the current filter
                 // elements; a file that does not yield a TFilterElementList leaves them unchanged.
                 if (filters != null)

@@ -67,7 +67,7 @@ namespace lorriTix
                     CointegrationPair row = ((GridRow)srow).Tag as CointegrationPair;
                     if (row is CointegrationPair)
                     {
-                        if ((CointegrationPair)row == (selectedItem as CointegrationPair))
+                        if (row == (selectedItem as CointegrationPair))
                         {
                             ((GridRow)srow).SetActive();
                             grd.PrimaryGrid.SetSelectedRows(((GridRow)srow).Index, 1, true);
@@ -110,7 +110,7 @@ namespace lorriTix
                     _filteredResults = Pairs;
                 }
                 // Force use for concrete List
-                pairs2Sort = new System.Collections.Generic.List<CointegrationPair>((System.Collections.Generic.List<CointegrationPair>)_filteredResults);
+                pairs2Sort = new System.Collections.Generic.List<CointegrationPair>(_filteredResults);
                 // Snapshot the sort columns into an array so the worker task never enumerates the
                 // grid's own collection off the GUI thread.
                 GridColumn[] sortedColumns = new System.Collections.Generic.List<GridColumn>(col).ToArray();
@@ -202,8 +202,8 @@ namespace lorriTix
                     continue;
                 // Static pairs are fully recalculated first, so the length check below sees fresh
                 // results.
-                if (((CointegrationPair)pair).IsStatic)
-                    (pair as CointegrationPair).FullRecalc();
+                if (pair.IsStatic)
+                    pair.FullRecalc();
                 if (pair.Results == null)
                     continue;
                 // The usable length is the shorter series; if either series is null, it stays 0
@@ -211,8 +211,8 @@ namespace lorriTix
                 int minimumValues = 0;
                 if (pair.Results.indexed0 != null && pair.Results.indexed1 != null)
                     minimumValues = Math.Min(
-                        (pair as CointegrationPair).Results.indexed0.Length,
-                        (pair as CointegrationPair).Results.indexed1.Length
+                        pair.Results.indexed0.Length,
+                        pair.Results.indexed1.Length
                     );
                 // Example: indexed0 has 100 values, indexed1 has 80, paramScorePeriods is 90; 80 <
                 // 90, so the warning is shown.
@@ -256,7 +256,7 @@ namespace lorriTix
                 {
                     defaultView = TCointergationView.VIEW_ASSETS_ZSCORE;
                 }
-                onCreateView(pair as CointegrationPair, defaultView, null, Guid.Empty);
+                onCreateView(pair, defaultView, null, Guid.Empty);
             }
         }
         #endregion

@@ -26,7 +26,7 @@ namespace lorriTix
 
                 // Opens one complete view per selected row. The null argument and Guid.Empty are
                 // passed unchanged, and with no subscriber nothing happens.
-                onCreateView?.Invoke(cointPair as CointegrationPair, TCointergationView.VIEW_COMPLETE, null, Guid.Empty);
+                onCreateView?.Invoke(cointPair, TCointergationView.VIEW_COMPLETE, null, Guid.Empty);
             }
 
         }
@@ -47,13 +47,13 @@ namespace lorriTix
 
                 // The first instrument of the pair is AssetA; rows without it, or without its
                 // selection, are skipped.
-                if ((cointPair as CointegrationPair).AssetA == null)
+                if (cointPair.AssetA == null)
                     continue;
 
-                if (((CointegrationPair)cointPair).AssetA.selection == null)
+                if (cointPair.AssetA.selection == null)
                     continue;
 
-                FireOnCreateChart((cointPair as CointegrationPair).AssetA.selection);
+                FireOnCreateChart(cointPair.AssetA.selection);
             }
         }
         #endregion Open results on symbol0
@@ -72,13 +72,13 @@ namespace lorriTix
 
                 // The second instrument of the pair is held in Actions, not in an AssetB-style
                 // member.
-                if (((CointegrationPair)cointPair).Actions == null)
+                if (cointPair.Actions == null)
                     continue;
 
-                if ((cointPair as CointegrationPair).Actions.selection == null)
+                if (cointPair.Actions.selection == null)
                     continue;
 
-                FireOnCreateChart(((CointegrationPair)cointPair).Actions.selection);
+                FireOnCreateChart(cointPair.Actions.selection);
             }
         }
         #endregion Open results on symbol1
@@ -95,24 +95,24 @@ namespace lorriTix
                 if (cointPair is CointegrationPair == false)
                     continue;
 
-                if ((cointPair as CointegrationPair).AssetA == null)
+                if (cointPair.AssetA == null)
                     continue;
 
-                if ((cointPair as CointegrationPair).AssetA.selection == null)
+                if (cointPair.AssetA.selection == null)
                     continue;
 
-                if (((CointegrationPair)cointPair).Actions == null)
+                if (cointPair.Actions == null)
                     continue;
 
-                if ((cointPair as CointegrationPair).Actions.selection == null)
+                if (cointPair.Actions.selection == null)
                     continue;
 
                 // A pair is charted only when both sides have a selection, so a row missing either
                 // side charts nothing. The single-side handlers would still chart the side that is
                 // present.
-                FireOnCreateChart((cointPair as CointegrationPair).AssetA.selection);
+                FireOnCreateChart(cointPair.AssetA.selection);
                 // Charts open in order: AssetA first, then Actions.
-                FireOnCreateChart(((CointegrationPair)cointPair).Actions.selection);
+                FireOnCreateChart(cointPair.Actions.selection);
             }
         }
         #endregion Open results on symbol0 and symbol1
@@ -134,21 +134,21 @@ namespace lorriTix
                 if (cointPair is CointegrationPair == false)
                     continue;
 
-                if ((cointPair as CointegrationPair).AssetA == null)
+                if (cointPair.AssetA == null)
                     continue;
 
-                if ((cointPair as CointegrationPair).AssetA.selection == null)
+                if (cointPair.AssetA.selection == null)
                     continue;
 
-                if ((cointPair as CointegrationPair).Actions == null)
+                if (cointPair.Actions == null)
                     continue;
 
-                if ((cointPair as CointegrationPair).Actions.selection == null)
+                if (cointPair.Actions.selection == null)
                     continue;
 
                 // Only pairs with both AssetA.selection and Actions.selection set are handed over;
                 // partial pairs are dropped silently.
-                cpList.Add((cointPair as CointegrationPair));
+                cpList.Add(cointPair);
             }
 
             // Fires once with the whole batch, not once per row. The list may be empty when no
@@ -172,13 +172,13 @@ namespace lorriTix
                 if (cointPair is CointegrationPair == false)
                     continue;
 
-                if ((cointPair as CointegrationPair).AssetA == null)
+                if (cointPair.AssetA == null)
                     continue;
 
-                if ((cointPair as CointegrationPair).AssetA.selection == null)
+                if (cointPair.AssetA.selection == null)
                     continue;
 
-                FireOnAddToWatchlist((cointPair as CointegrationPair).AssetA.selection);
+                FireOnAddToWatchlist(cointPair.AssetA.selection);
             }
         }
         #endregion Add symbol0 to Watchlist
@@ -196,13 +196,13 @@ namespace lorriTix
                 if (cointPair is CointegrationPair == false)
                     continue;
 
-                if ((cointPair as CointegrationPair).Actions == null)
+                if (cointPair.Actions == null)
                     continue;
 
-                if ((cointPair as CointegrationPair).Actions.selection == null)
+                if (cointPair.Actions.selection == null)
                     continue;
 
-                FireOnAddToWatchlist((cointPair as CointegrationPair).Actions.selection);
+                FireOnAddToWatchlist(cointPair.Actions.selection);
             }
         }
         #endregion Add symbol1 to Watchlist

@@ -95,7 +95,7 @@ namespace lorriTix
       if (grd.PrimaryGrid.GetSelectedRows().Count > 1)
       {
         // The dialog's result is compared with 100; any other answer cancels the whole removal.
-        if (Bee.Definitions.Forms.MessageBox.ShowQuestion(Resources.Controls.ctlCointegrationResult.GetTextI(), string.Format(Resources.Controls.ctlCointegrationResult.GetTextG(), (object)grd.PrimaryGrid.GetSelectedRows().Count), new string[] { Resources.Controls.ctlCointegrationResult.GetTextJ(), Resources.Controls.ctlCointegrationResult.GetTextH() }, null, Language.Current.GetButtonString(Bee.Definitions.Forms.ButtonNames.Yes), Language.Current.GetButtonString(Bee.Definitions.Forms.ButtonNames.No), false, Language.Current.GetString(ctlCointegrationResult_it.RemovePairQuestionTitle)) != 100)
+        if (Bee.Definitions.Forms.MessageBox.ShowQuestion(Resources.Controls.ctlCointegrationResult.GetTextI(), string.Format(Resources.Controls.ctlCointegrationResult.GetTextG(), grd.PrimaryGrid.GetSelectedRows().Count), new string[] { Resources.Controls.ctlCointegrationResult.GetTextJ(), Resources.Controls.ctlCointegrationResult.GetTextH() }, null, Language.Current.GetButtonString(Bee.Definitions.Forms.ButtonNames.Yes), Language.Current.GetButtonString(Bee.Definitions.Forms.ButtonNames.No), false, Language.Current.GetString(ctlCointegrationResult_it.RemovePairQuestionTitle)) != 100)
         {
           return;
         }
@@ -111,11 +111,11 @@ namespace lorriTix
 
           if (Pairs != null)
           {
-            Pairs.Remove(pair as CointegrationPair);
+            Pairs.Remove(pair);
           }
 
           if (_filteredResults != null)
-            _filteredResults.Remove(pair as CointegrationPair);
+            _filteredResults.Remove(pair);
 
           // Unhooking these handlers keeps a stopped pair from calling back into this control.
           pair.OnGetCalculationType -= OnGetCalculationType;

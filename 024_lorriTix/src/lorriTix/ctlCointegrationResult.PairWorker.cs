@@ -49,7 +49,7 @@ namespace lorriTix
 							break;
 						}
 
-						var viewData = FindMatchingOverspreadData(Context.ScannerData, Context.ChartSelections[index], Context.ChartSelections[other]) as OverspreadViewData;
+						var viewData = FindMatchingOverspreadData(Context.ScannerData, Context.ChartSelections[index], Context.ChartSelections[other]);
 
 						ChartFeedSubscriber first = null;
 						ChartFeedSubscriber second = null;

@@ -174,7 +174,7 @@ namespace lorriTix
                 {
                     value = this.calculation.ProgressBar.Maximum - 1;
                 }
-                double percent = (double)value * 100.0 / (double)this.calculation.ProgressBar.Maximum;
+                double percent = value * 100.0 / this.calculation.ProgressBar.Maximum;
                 percent = Math.Max(Math.Min(percent, 100.0), 0.0);
                 this.calculation.ProgressBar.Value = value;
                 this.calculation.ProgressBar.Text = string.Format(Resources.Classes.Filters.DecodeString(1, '\u00e3', 1780460630, 5), this.m_progressText, percent.ToString(Resources.Classes.Filters.DecodeString(1, 'p', 1780460614, current), System.Globalization.CultureInfo.InvariantCulture));

@@ -100,7 +100,7 @@ namespace lorriTix
 		{
 			// Only the first custom button cancels; any other answer, including closing the
 			// dialog, leaves the calculation running.
-			if ((int)mainCommon.ShowLocalizedTaskDialog<string, string, string, string, string, IWin32Window>(ast.GetTextE(), ast.GetTextC(), new string[]
+			if (mainCommon.ShowLocalizedTaskDialog<string, string, string, string, string, IWin32Window>(ast.GetTextE(), ast.GetTextC(), new string[]
 			{
 				ast.GetTextF(),
 				ast.GetTextD()

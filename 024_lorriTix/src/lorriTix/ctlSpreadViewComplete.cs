@@ -107,9 +107,9 @@ namespace lorriTix
                     return;
                 if (MainRibbonForm.IsSameSelection<ChartSelection, ChartSelection>(pair.Actions.selection, null, 879, 843))
                     return;
-                if ((object) pair.AssetA.barSeries == null)
+                if (pair.AssetA.barSeries == null)
                     return;
-                if ((object) pair.Actions.barSeries == null)
+                if (pair.Actions.barSeries == null)
                     return;
                 if (pair.Results == null)
                     return;

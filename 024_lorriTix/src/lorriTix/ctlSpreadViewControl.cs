@@ -397,7 +397,7 @@ namespace lorriTix
 
                     foreach (var ctl in instances)
                         if (ctl != null && !ctl.IsDisposed && !ctl.Disposing && ctl.Pair == pair)
-                            (ctl as ctlSpreadViewControl).Redraw(pair);
+                            ctl.Redraw(pair);
                 }
 
                 // A view type not listed here leaves spread null, so the method falls through and
@@ -721,7 +721,7 @@ namespace lorriTix
                 {
                     // Assigning here throws when no pair is attached. The catch only logs it, so
                     // the loaded template is dropped.
-                    this.pair.template = template as SpreadViewTemplate;
+                    this.pair.template = template;
 
                     this.ApplyTemplate();
                 }
@@ -766,7 +766,7 @@ namespace lorriTix
             if (string.IsNullOrEmpty(filename))
                 return;
 
-            LoadTemplate(filename as string);
+            LoadTemplate(filename);
         }
 
         public virtual void SaveTemplate()
@@ -788,7 +788,7 @@ namespace lorriTix
             if (string.IsNullOrEmpty(filename))
                 return;
 
-            SaveTemplate((string)filename);
+            SaveTemplate(filename);
         }
         #endregion
 
@@ -946,7 +946,7 @@ namespace lorriTix
 
                 // The cast with 'as' yields null if GetItems returns some other list type, and
                 // that case is treated as nothing to export.
-                List<BarInterface> serie = ((BarSerieInterface)c.barSeries).GetItems() as List<BarInterface>;
+                List<BarInterface> serie = c.barSeries.GetItems();
 
                 if (serie == null)
                 {
@@ -996,7 +996,7 @@ namespace lorriTix
                     serie2.SetFromList(serie1);
 
                     // Y la exportamos
-                    ((BarSerieInterface)serie2).SaveToFile(fileName);
+                    serie2.SaveToFile(fileName);
                 }
                 catch (Exception e)
                 {
@@ -1192,7 +1192,7 @@ namespace lorriTix
 
                     // The grid is redrawn only when the parent is a cointegration result view, so
                     // it can show the changed alert state.
-                    ctlCointegrationResult spread = Pair.Parent as ctlCointegrationResult;
+                    ctlCointegrationResult spread = Pair.Parent;
 
                     if (spread != null)
                     {

@@ -211,7 +211,7 @@ namespace lorriTix
       }
       catch (Exception ex)
       {
-        Logger.Overspread.Error(ex as Exception);
+        Logger.Overspread.Error(ex);
       }
     }
 
@@ -264,7 +264,7 @@ namespace lorriTix
       }
       catch (Exception ex)
       {
-        Logger.Overspread.Error(ex as Exception);
+        Logger.Overspread.Error(ex);
       }
     }
 
@@ -278,7 +278,7 @@ namespace lorriTix
       }
        catch (Exception ex)
       {
-        Logger.Overspread.Error(ex as Exception);
+        Logger.Overspread.Error(ex);
       }
     }
 

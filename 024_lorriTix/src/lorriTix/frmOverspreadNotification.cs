@@ -63,8 +63,8 @@ namespace lorriTix
             this.lblTitle.Text = title;
             this.viewControls.TitleLabel.Text = buySell1;
             this.viewControls.ValueLabel.Text = buySell2;
-            this.lblQty1.Text = qty1.ToString(lorriTix.Resources.Classes.Filters.DecodeCachedString(5, 26, null, 1323792955), (IFormatProvider)ctlSpreadViewTechnical.GetFormatProvider(507, 493));
-            this.lblQty2.Text = qty2.ToString(lorriTix.Resources.Classes.Filters.DecodeCachedString(8, 23, null, 1323792950), (IFormatProvider)ctlSpreadViewTechnical.GetFormatProvider(696, 686));
+            this.lblQty1.Text = qty1.ToString(lorriTix.Resources.Classes.Filters.DecodeCachedString(5, 26, null, 1323792955), ctlSpreadViewTechnical.GetFormatProvider(507, 493));
+            this.lblQty2.Text = qty2.ToString(lorriTix.Resources.Classes.Filters.DecodeCachedString(8, 23, null, 1323792950), ctlSpreadViewTechnical.GetFormatProvider(696, 686));
             this.lblName1.Text = name1;
             this.viewControls.UnitLabel.Text = name2;
             this.lblTime.Text = DateTime.Now.ToString(lorriTix.Resources.Forms.MainForm.Common.DecodeString(null, name1, 1098415467, 0));

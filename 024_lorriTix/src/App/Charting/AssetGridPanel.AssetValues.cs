@@ -132,14 +132,14 @@ namespace App.Charting
 
                             object s = (b == null ?
                                 lorriTix.Resources.Strings.SpreadCurrencyDefaultSuffix :
-                                (b as SymbolSelection).CurrencySymbol);
+                                b.CurrencySymbol);
 
                             // The currency columns only set the symbol and never assign a cell
                             // value.
                             var v = (a as GridCell as CurrencyGridCell);
                             if (v is CurrencyGridCell)
                             {
-                                (v as CurrencyGridCell).CurrencySymbol = (string)s;
+                                v.CurrencySymbol = (string)s;
                             }
                         }
                         continue;
@@ -152,12 +152,12 @@ namespace App.Charting
 
                             object s = (b == null ?
                                 lorriTix.Resources.Strings.SpreadCurrencyDefaultSuffix :
-                                (b as SymbolSelection).CurrencySymbol);
+                                b.CurrencySymbol);
 
                             var v = (a as GridCell as CurrencyGridCell);
                             if (v is CurrencyGridCell)
                             {
-                                (v as CurrencyGridCell).CurrencySymbol = (string)s;
+                                v.CurrencySymbol = (string)s;
                             }
                         }
                         continue;

@@ -84,7 +84,7 @@ namespace App.Charting
                     // The divisor counts every position from start onward, including pairs skipped
                     // above, so gaps shrink g[lag] rather than being averaged out. When lag
                     // reaches n - start or more, the inner loop is empty and g[lag] is 0.
-                    g[lag] = pip / (double)(n - start);
+                    g[lag] = pip / (n - start);
                     // Normalising by the lag-0 term makes kkk[0] equal 1 whenever g[0] is
                     // non-zero. A zero g[0] gives NaN or infinity in double arithmetic, not an
                     // exception.
@@ -238,7 +238,7 @@ namespace App.Charting
                         pip = pip + (u0 - u1) * (u2 - u1);
                     }
 
-                    g[lll] = pip / (double)(n - start);
+                    g[lll] = pip / (n - start);
                     // res[0] is 1 whenever g[0] is non-zero, so lmax is at least 1 in that case.
                     res[lll] = g[lll] / g[0];
 

@@ -19,7 +19,7 @@ namespace App.Charting
 				}
 				int length = c.Length;
 				double[] array = Cointegration.AngleMath.CreateFilled(length, double.NaN);
-				double[] array2 = ComputeRelativeStrength(c, e) as double[];
+				double[] array2 = ComputeRelativeStrength(c, e);
 				double[] array3;
 				double[] array4;
 				ComputeExtremes(array2, e, out array3, out array4);
@@ -46,7 +46,7 @@ namespace App.Charting
 						array[i] = array[i - 1];
 					}
 				}
-				result = (array as double[]);
+				result = array;
 			}
 			catch (Exception ex)
 			{
@@ -106,7 +106,7 @@ namespace App.Charting
 								// Plotting positions (j + 0.5) / n never reach 0 or 1, so each
 								// quantile is finite; for n = 4 they are 0.125, 0.375, 0.625,
 								// 0.875.
-								c.qqplot.theoretical[j] = ComputeNormalQuantile(((double)j + 0.5) / (double)num);
+								c.qqplot.theoretical[j] = ComputeNormalQuantile((j + 0.5) / num);
 							}
 							double num5 = 0.0;
 							int num6 = 0;
@@ -122,7 +122,7 @@ namespace App.Charting
 							}
 							if (num6 > 0)
 							{
-								double num8 = num5 / (double)num6;
+								double num8 = num5 / num6;
 								c.qqplot.avgDistance = num8;
 								// The average distance is limited to 0.2 to 1.5, then shifted to 0
 								// to 1.3 and scaled to a 0 to 100 penalty. For example, 0.5 gives

@@ -252,7 +252,7 @@ namespace App.Charting
     {
         internal static TableLayoutControlCollection GetLayoutControls<T0>(T0 layout, char key1, int key2) where T0 : TableLayoutPanel
         {
-            return layout.Controls as TableLayoutControlCollection;
+            return layout.Controls;
         }
 
         internal static void SetReadOnly<T0>(T0 column, bool value, int key1, int key2) where T0 : GridColumn

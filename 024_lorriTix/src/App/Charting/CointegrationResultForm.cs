@@ -952,7 +952,7 @@ namespace App.Charting
 
         internal static string ShowSaveDialog<T0, T1, T2>(T1 first, T0 second, T2 third, int keyA, short keyB) where T0 : class where T1 : class where T2 : class
         {
-            return Globals.SaveDialog(first as string, second as string, third as string) as string;
+            return Globals.SaveDialog(first as string, second as string, third as string);
         }
 
         internal static void SetGlobalItem<T0>(T0 item, bool value, int keyA, short keyB) where T0 : BaseItem

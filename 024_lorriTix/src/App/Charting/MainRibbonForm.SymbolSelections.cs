@@ -150,7 +150,7 @@ namespace App.Charting
 
 			try
 			{
-				ChartSelectionList selectionList = lorriTix.Resources.Forms.MainForm.Scanner.LoadSelectionList<string>(fileName, 'Δ', 'Ϙ') as ChartSelectionList;
+				ChartSelectionList selectionList = lorriTix.Resources.Forms.MainForm.Scanner.LoadSelectionList<string>(fileName, 'Δ', 'Ϙ');
 
 				if (selectionList == null)
 				{

@@ -144,7 +144,7 @@ namespace App.Charting
                 if (SpreadView.OptionsCheckItem.Checked)
                 {
                     // If the feed is not an IDataFeed, this cast throws rather than passing null.
-                    ApplyChartOptions(selection, (IDataFeed)dataFeed);
+                    ApplyChartOptions(selection, dataFeed);
                     selection.BarsCount = 3000;
                 }
 

@@ -139,7 +139,7 @@ namespace App.Charting
                             index = 0;
                         }
 
-                        BarInterface bar = lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(this.state.currentPair.Actions.barSeries, index, 542, 'ɽ') as BarInterface;
+                        BarInterface bar = lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(this.state.currentPair.Actions.barSeries, index, 542, 'ɽ');
                         if (bar != null)
                         {
                             double close = CointegrationResultForm.GetBarClose<BarInterface>(bar, 918, 1003);
@@ -162,7 +162,7 @@ namespace App.Charting
                             index = 0;
                         }
 
-                        BarInterface bar = lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(this.state.currentPair.AssetA.barSeries, index, 880, '̓') as BarInterface;
+                        BarInterface bar = lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(this.state.currentPair.AssetA.barSeries, index, 880, '̓');
                         if (bar != null)
                         {
                             double close = CointegrationResultForm.GetBarClose<BarInterface>(bar, 52, 73);

@@ -697,7 +697,7 @@ namespace App.Charting
             this.AutoScaleDimensions = new SizeF(7F, 14F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(controls.panel);
-            this.Font = new Font(lorriTix.Resources.Classes.Filters.DecodeCachedString(2, 16, null, 1323793349), 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.Font = new Font(lorriTix.Resources.Classes.Filters.DecodeCachedString(2, 16, null, 1323793349), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.Name = lorriTix.Resources.Controls.ctlSpreadViewComplete.DecodeString(null, 0, null, 542937486);
             this.Size = new Size(730, 437);
             controls.panel.ResumeLayout(false);

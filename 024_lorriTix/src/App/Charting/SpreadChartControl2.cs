@@ -99,7 +99,7 @@ namespace App.Charting
                     comparand = genericChartOnMouseMove;
                     genericChartOnMouseMove = System.Threading.Interlocked.CompareExchange(ref HandlerGenericChartOnMouseMove, (ctlSpreadViewComplete.TGenericChartOnMouseMove)Delegate.Combine(comparand, value), comparand);
                 }
-                while ((object)genericChartOnMouseMove != (object)comparand);
+                while (genericChartOnMouseMove != (object)comparand);
             }
             remove
             {
@@ -110,7 +110,7 @@ namespace App.Charting
                     comparand = genericChartOnMouseMove;
                     genericChartOnMouseMove = System.Threading.Interlocked.CompareExchange(ref HandlerGenericChartOnMouseMove, (ctlSpreadViewComplete.TGenericChartOnMouseMove)Delegate.Remove(comparand, value), comparand);
                 }
-                while ((object)genericChartOnMouseMove != (object)comparand);
+                while (genericChartOnMouseMove != (object)comparand);
             }
         }
 
@@ -128,7 +128,7 @@ namespace App.Charting
                     comparand = genericChartZoomIn;
                     genericChartZoomIn = System.Threading.Interlocked.CompareExchange(ref HandlerGenericChartZoomIn, (ctlSpreadViewComplete.TGenericChartZoomIn)Delegate.Combine(comparand, value), comparand);
                 }
-                while ((object)genericChartZoomIn != (object)comparand);
+                while (genericChartZoomIn != (object)comparand);
             }
             remove
             {
@@ -139,7 +139,7 @@ namespace App.Charting
                     comparand = genericChartZoomIn;
                     genericChartZoomIn = System.Threading.Interlocked.CompareExchange(ref HandlerGenericChartZoomIn, (ctlSpreadViewComplete.TGenericChartZoomIn)Delegate.Remove(comparand, value), comparand);
                 }
-                while ((object)genericChartZoomIn != (object)comparand);
+                while (genericChartZoomIn != (object)comparand);
             }
         }
 
@@ -157,7 +157,7 @@ namespace App.Charting
                     comparand = genericChartResetZoom;
                     genericChartResetZoom = System.Threading.Interlocked.CompareExchange(ref HandlerGenericChartResetZoom, (ctlSpreadViewComplete.TGenericChartResetZoom)Delegate.Combine(comparand, value), comparand);
                 }
-                while ((object)genericChartResetZoom != (object)comparand);
+                while (genericChartResetZoom != (object)comparand);
             }
             remove
             {
@@ -168,7 +168,7 @@ namespace App.Charting
                     comparand = genericChartResetZoom;
                     genericChartResetZoom = System.Threading.Interlocked.CompareExchange(ref HandlerGenericChartResetZoom, (ctlSpreadViewComplete.TGenericChartResetZoom)Delegate.Remove(comparand, value), comparand);
                 }
-                while ((object)genericChartResetZoom != (object)comparand);
+                while (genericChartResetZoom != (object)comparand);
             }
         }
 

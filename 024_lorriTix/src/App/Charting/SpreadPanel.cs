@@ -101,10 +101,10 @@ namespace App.Charting
             // Both the grid control and its parent form can be missing, for example when the panel
             // has no parent yet; in that case the fallback font is used.
             if (parent != null && CointegrationResultForm.GetGridControl<GridElement>(parent, 587, 519) != null)
-                form = SpreadUtilities.FindParentForm<System.Windows.Forms.Control>(CointegrationResultForm.GetGridControl<GridElement>(parent, 618, 550), 255, 224) as System.Windows.Forms.Form;
+                form = SpreadUtilities.FindParentForm<System.Windows.Forms.Control>(CointegrationResultForm.GetGridControl<GridElement>(parent, 618, 550), 255, 224);
 
             if (form != null)
-                tempFont = CointegrationMonitorForm.GetControlFont<System.Windows.Forms.Control>(form, 56, 'B') as Font;
+                tempFont = CointegrationMonitorForm.GetControlFont<System.Windows.Forms.Control>(form, 56, 'B');
 
             // Only a font created here is disposed; a font taken from the parent form belongs to
             // that form and is returned from before the using block.
@@ -147,7 +147,7 @@ namespace App.Charting
 
                 // Legs is only used when it is an IList of PairOrder; any other result counts as
                 // having no orders.
-                var tempResults = tempSelection.Legs() as IList<Cointegration.PairOrder>;
+                var tempResults = tempSelection.Legs();
                 if (tempResults is null || tempResults.Count < 1)
                     return;
 
@@ -193,7 +193,7 @@ namespace App.Charting
                 if (tempSelection is null)
                     return;
 
-                var tempResults = tempSelection.Legs() as IList<Cointegration.PairOrder>;
+                var tempResults = tempSelection.Legs();
                 if (tempResults is null || tempResults.Count < 1)
                     return;
 
@@ -373,7 +373,7 @@ namespace App.Charting
 
         internal static bool SelectionsDiffer<T0, T1>(T1 first, T0 second, short code1, short code2) where T0 : ChartSelection where T1 : ChartSelection
         {
-            return (ChartSelection)first != (ChartSelection)second;
+            return first != second;
         }
 
         internal static Periodicity GetPeriodicity<T0>(T0 pair, char code1, int code2) where T0 : PeriodicityPair

@@ -150,7 +150,7 @@ namespace App.Charting
 			}
 			catch(System.Exception e)
 			{
-				Logger.Overspread.Error (e as System.Exception);
+				Logger.Overspread.Error (e);
 			}
 		}
 		
@@ -187,7 +187,7 @@ namespace App.Charting
 			}
 			catch(Exception e)
 			{
-				Logger.Overspread.Error (e as Exception);
+				Logger.Overspread.Error (e);
 			}
 		}
 		public void ReleaseReference()
@@ -206,7 +206,7 @@ namespace App.Charting
 			}
 			catch(Exception e)
 			{
-				Logger.Overspread.Error (e as Exception);
+				Logger.Overspread.Error (e);
 			}
 		}
 		protected void BuildBars(Tick tick, BarSerie serie, ChartSelection selection, ref DateTime dtRef)
@@ -384,7 +384,7 @@ namespace App.Charting
 				{
 					// The cached snapshot fills in whichever side of the current tick is invalid.
 					// The midpoint replaces Price only when both sides end up valid.
-					Tick tsKQT = DataFeed.TickCache.GetCurrentSnapshot(selection.SymbolSelection) as Tick;
+					Tick tsKQT = DataFeed.TickCache.GetCurrentSnapshot(selection.SymbolSelection);
 
 					double ask = tick.AskPrice.IsValidPrice() ? tick.AskPrice : tsKQT.AskPrice;
 					double bid = tick.BidPrice.IsValidPrice() ? tick.BidPrice : tsKQT.BidPrice;

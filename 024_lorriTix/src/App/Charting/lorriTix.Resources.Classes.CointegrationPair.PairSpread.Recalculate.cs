@@ -25,13 +25,13 @@ namespace App.Charting
             using (BinaryWriter bw = new BinaryWriter(mss))
             {
                 // version
-                bw.Write((Int32)122437632);
+                bw.Write(122437632);
                 // Version 2 adds the asset side after the legs; Read only reads that field when
                 // the version is above 1.
-                bw.Write((Int32)2);
+                bw.Write(2);
 
                 int numtrades = trades == null ? 0 : trades.Count;
-                bw.Write((Int32)numtrades);
+                bw.Write(numtrades);
                 if (numtrades > 0)
                 {
                     for (int i = 0; i < numtrades; i++)

@@ -362,7 +362,7 @@ namespace App.Charting
                 return;
             }
 
-            Tick tick = TickCache.GetCurrentSnapshot(symbol) as Tick;
+            Tick tick = TickCache.GetCurrentSnapshot(symbol);
             if (tick == null) return;
 
             double price = double.NaN;
@@ -373,7 +373,7 @@ namespace App.Charting
                 price = tick.TryGetBidAskAverage();
                 if (!calneVo.Extensions.IsValidPrice(price))
                 {
-                    Tick current = TickCache.GetCurrentSnapshot(CurrentSymbol()) as Tick;
+                    Tick current = TickCache.GetCurrentSnapshot(CurrentSymbol());
                     if (current != null)
                         price = current.TryGetBidAskAverage();
                 }
@@ -383,7 +383,7 @@ namespace App.Charting
                 price = symbol.UseBidAskForRealtime ? tick.TryGetBidAskAverage() : tick.TryGetLast();
                 if (!calneVo.Extensions.IsValidPrice(price))
                 {
-                    Tick current = TickCache.GetCurrentSnapshot(CurrentSymbol()) as Tick;
+                    Tick current = TickCache.GetCurrentSnapshot(CurrentSymbol());
                     if (current != null)
                     {
                         price = current.TryGetLast();

@@ -25,7 +25,7 @@ namespace App.Grids
                 this.Icon = new Icon(iconPath);
             // Luminance above 127 on the canvas colour marks a light theme and picks the first
             // image; otherwise the dark-theme image.
-            this.iconPictureBox.Image = (Image)(calneVo.Extensions.Luminance(StyleManager.MetroColorGeneratorParameters.CanvasColor) > 127 ? frmNotifyOutOfMemory.ႼႤ() : frmNotifyOutOfMemory.ႼႣ());
+            this.iconPictureBox.Image = calneVo.Extensions.Luminance(StyleManager.MetroColorGeneratorParameters.CanvasColor) > 127 ? frmNotifyOutOfMemory.ႼႤ() : frmNotifyOutOfMemory.ႼႣ();
         }
 
         protected override void Dispose(bool disposing)

@@ -74,7 +74,7 @@ namespace lorriTix.Properties
             /// </summary>
             internal static void SetCurrencySymbol<T0, T1>(T0 cell, T1 symbol, short keyA, short keyB) where T0 : global::beeUI.CurrencyGridCell where T1 : class
             {
-                ((global::beeUI.CurrencyGridCell)cell).CurrencySymbol = (string)(object)symbol;
+                cell.CurrencySymbol = (string)(object)symbol;
             }
 
             internal static void SetAmbientEnabled<T0, T1>(T1 manager, T0 control, global::DevComponents.DotNetBar.eAmbientSettings settings, short keyA, short keyB) where T0 : global::System.Windows.Forms.Control where T1 : global::DevComponents.DotNetBar.StyleManagerAmbient

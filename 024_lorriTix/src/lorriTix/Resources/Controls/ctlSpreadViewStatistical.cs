@@ -168,7 +168,7 @@ namespace lorriTix.Resources.Controls
             {
                 return null;
             }
-            return string.Format((string)(object)format, (object)argument);
+            return string.Format((string)(object)format, argument);
         }
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace lorriTix.Resources.Controls
         {
             if ((selectorB ^ selectorA) - 42 == 0)
             {
-                logger.Error((object)message, exception);
+                logger.Error(message, exception);
             }
         }
 

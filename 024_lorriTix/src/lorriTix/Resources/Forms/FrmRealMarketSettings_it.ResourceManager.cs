@@ -66,13 +66,13 @@ namespace lorriTix.Resources.Forms
         [SecuritySafeCritical]
         internal static void LogError<T0, T1>(T0 c, T1 p, short t, int v) where T0 : Logger where T1 : Exception
         {
-            ((Logger)c).Error((Exception)p);
+            c.Error(p);
         }
 
         [SecuritySafeCritical]
         internal static double GetAmount<T0>(T0 c, char p, int t) where T0 : FrmSplitAmount
         {
-            return ((FrmSplitAmount)c).Amount;
+            return c.Amount;
         }
 
         [SecuritySafeCritical]
@@ -98,13 +98,13 @@ namespace lorriTix.Resources.Forms
         [SecuritySafeCritical]
         internal static int GetBarIndex<T0>(T0 c, DateTime p, int t, short v) where T0 : BarSerieInterface
         {
-            return ((BarSerieInterface)c).GetIndexByDate(p);
+            return c.GetIndexByDate(p);
         }
 
         [SecuritySafeCritical]
         internal static Delegate RemoveDelegate<T0, T1>(T0 c, T1 p, short t, short v) where T0 : Delegate where T1 : Delegate
         {
-            return Delegate.Remove((Delegate)c, (Delegate)p);
+            return Delegate.Remove(c, p);
         }
 
         [SecuritySafeCritical]

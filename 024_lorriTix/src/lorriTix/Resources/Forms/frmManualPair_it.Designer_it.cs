@@ -37,7 +37,7 @@ namespace lorriTix.Resources.Forms
 				global::System.Resources.ResourceManager manager = resourceMan_it;
 				// Rewrites a shared table entry on every read of this property, so reading
 				// ResourceManager has a side effect beyond returning the cached manager.
-				PairSpread.charTable[397] = (char)((uint)PairSpread.charTable[397] + (uint)PairSpread.charTable[104] & 128u);
+				PairSpread.charTable[397] = (char)(PairSpread.charTable[397] + (uint)PairSpread.charTable[104] & 128u);
 				return manager;
 			}
 		}
