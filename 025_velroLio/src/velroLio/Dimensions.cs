@@ -168,7 +168,7 @@ namespace velroLio
 		internal static bool AreAssembliesDifferent<T0, T1>( T0 first , T1 second , int keyA , short keyB ) where T0 : Assembly where T1 : Assembly
 		{
 			// Compares with the Assembly inequality operator rather than by plain reference.
-			return ( Assembly )first != ( Assembly )second;
+			return first != second;
 		}
 
 		[SecuritySafeCritical]

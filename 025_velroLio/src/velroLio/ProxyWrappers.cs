@@ -215,7 +215,7 @@ namespace App.Formatting
     /// <summary>Proxy wrappers the options dialog's layout code calls under this name.</summary>
     internal static class TPO
     {
-        internal static TableLayoutControlCollection Ⴃ<T0>(T0 panel, int key1, char key2) where T0 : TableLayoutPanel { return (TableLayoutControlCollection)panel.Controls; }
+        internal static TableLayoutControlCollection Ⴃ<T0>(T0 panel, int key1, char key2) where T0 : TableLayoutPanel { return panel.Controls; }
         internal static void ႨႠ<T0>(T0 tabs, int index, int key1, int key2) where T0 : SuperTabControl { tabs.SelectedTabIndex = index; }
         internal static void ႨႣ<T0, T1>(T1 form, T0 icon, int key1, char key2) where T0 : class where T1 : Form { form.Icon = icon as Icon; }
         internal static Color ႨႭ(char key1, int key2) { return Color.Empty; }

@@ -99,7 +99,7 @@ namespace velroLio
         {
             // When there is no current chart selection, the dialog opens with daily bars, interval
             // 5 and no symbol, so the user only has to pick an instrument.
-            var sel = Selection as ChartSelection;
+            var sel = Selection;
 
             if (sel is null)
             {

@@ -77,7 +77,7 @@ namespace velroLio
       this.GroupInfo.InfoLabel.BackColor = Quadrant.PickStyleColor(117, 43);
       this.GroupInfo.InfoLabel.BackgroundStyle.CornerType = eCornerType.Square;
       this.GroupInfo.InfoLabel.Dock = DockStyle.Fill;
-      this.GroupInfo.InfoLabel.Font = new Font(KeyResolver.DecodeString(75000418, 'M', 1), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+      this.GroupInfo.InfoLabel.Font = new Font(KeyResolver.DecodeString(75000418, 'M', 1), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
       this.GroupInfo.InfoLabel.Location = new Point(0, 0);
       this.GroupInfo.InfoLabel.Name = ChartOptionsForm.DecodeString('\u00AD', 6, 1082195330, 4);
       this.GroupInfo.InfoLabel.PaddingBottom = 4;
@@ -241,7 +241,7 @@ namespace velroLio
       this.GridView.BorderStyle = BorderStyle.None;
       this.GridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
       this.GridView.ColumnHeadersVisible = false;
-      this.GridView.Columns.AddRange(new DataGridViewColumn[] { (DataGridViewColumn) this.valueColumn });
+      this.GridView.Columns.AddRange(new DataGridViewColumn[] { this.valueColumn });
       this.GridView.Dock = DockStyle.Top;
       this.GridView.GridColor = Color.FromArgb(180, 180, 180);
       this.GridView.Location = new Point(0, 0);
@@ -263,7 +263,7 @@ namespace velroLio
       this.GroupInfo.MessageLayout.BackColor = Quadrant.PickStyleColor(700, 738);
       this.GroupInfo.MessageLayout.ColumnCount = 1;
       this.GroupInfo.MessageLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
-      this.GroupInfo.MessageLayout.Controls.Add((Control) this.StatusLabel, 0, 1);
+      this.GroupInfo.MessageLayout.Controls.Add(this.StatusLabel, 0, 1);
       this.GroupInfo.MessageLayout.Dock = DockStyle.Fill;
       this.GroupInfo.MessageLayout.Location = new Point(0, 0);
       this.GroupInfo.MessageLayout.Name = KeyResolver.DecodeString(75000372, 'Û', 2);
@@ -275,7 +275,7 @@ namespace velroLio
       this.GroupInfo.MessageLayout.TabIndex = 0;
       this.StatusLabel.AutoSize = true;
       this.StatusLabel.Dock = DockStyle.Fill;
-      this.StatusLabel.Font = new Font(KeyResolver.DecodeString(75000546, 'b', 6), 27.75f, FontStyle.Bold, GraphicsUnit.Point, (byte) 0);
+      this.StatusLabel.Font = new Font(KeyResolver.DecodeString(75000546, 'b', 6), 27.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
       this.StatusLabel.ForeColor = Color.DimGray;
       this.StatusLabel.Location = new Point(3, 255);
       this.StatusLabel.Name = KeyResolver.DecodeString(75000379, 'e', 8);
@@ -337,7 +337,7 @@ namespace velroLio
       this.headerPanel.TabIndex = 1;
       this.ControlPanel.CanvasColor = SystemColors.Control;
       this.ControlPanel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
-      this.ControlPanel.Controls.Add((Control) this.GroupInfo.MessageLayout);
+      this.ControlPanel.Controls.Add(this.GroupInfo.MessageLayout);
       this.ControlPanel.DisabledBackColor = Color.Empty;
       this.ControlPanel.Dock = DockStyle.Fill;
       this.ControlPanel.Location = new Point(213, 0);
@@ -357,7 +357,7 @@ namespace velroLio
       this.Controls.Add((Control) this.headerPanel);
       this.Controls.Add((Control) this.GroupInfo.SidePanel);
       this.DoubleBuffered = true;
-      this.Font = new Font(KeyResolver.DecodeString(75000548, 'ê', 0), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+      this.Font = new Font(KeyResolver.DecodeString(75000548, 'ê', 0), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
       this.Name = ChartOptionsForm.DecodeString('¶', 3, 1082195256, 15);
       this.Size = new Size(1103, 611);
       this.GroupInfo.TopPanel.ResumeLayout(false);

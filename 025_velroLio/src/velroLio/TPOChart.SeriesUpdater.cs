@@ -82,7 +82,7 @@ namespace velroLio
             return;
 
           Owner.barSeries = Series;
-          List<DateTime> dates = ((BarSerieInterface)Series).GetDateAsList(-1);
+          List<DateTime> dates = Series.GetDateAsList(-1);
           List<DateTime> days = new List<DateTime>();
           foreach (DateTime date in dates)
           {

@@ -276,7 +276,7 @@ namespace velroLio
 			{
 				// Loading is marshalled to the UI thread with a blocking Invoke; the history
 				// thread waits until the series data is applied.
-				base.Invoke((Delegate)new MethodInvoker(updater.LoadSeriesData));
+				base.Invoke(new MethodInvoker(updater.LoadSeriesData));
 				return;
 			}
 			WatermarkPainter.LogError(GetMainLogger(123, 'N'), KeyResolver.DecodeString(75000526, '\u0018', 6), 'ʐ', 681);

@@ -51,12 +51,12 @@ namespace velroLio
 
             if (pg != null)
             {
-                POC = (pg as TPOProfitGroupInfo).POC;
-                POCVol = (pg as TPOProfitGroupInfo).POCVo;
+                POC = pg.POC;
+                POCVol = pg.POCVo;
                 VAL = pg.VAL;
                 VAH = pg.VAH;
                 VALVol = pg.VALVo;
-                VAHVol = (pg as TPOProfitGroupInfo).VAHVo;
+                VAHVol = pg.VAHVo;
 
                 // Values are rounded to the symbol's tick size before display. If there is no
                 // symbol selection, the raw values are shown.
@@ -75,8 +75,8 @@ namespace velroLio
                 // missing, their values stay 0 and their segments are left out below.
                 if (pg.InitialBalance != null)
                 {
-                    IBL = (pg as TPOProfitGroupInfo).InitialBalance.Low;
-                    IBH = (pg as TPOProfitGroupInfo).InitialBalance.High;
+                    IBL = pg.InitialBalance.Low;
+                    IBH = pg.InitialBalance.High;
                     if (selection != null && selection.SymbolSelection != null)
                     {
                         IBL = Quadrant.RoundToTick(selection.SymbolSelection, IBL);

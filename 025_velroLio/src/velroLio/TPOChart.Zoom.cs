@@ -162,7 +162,7 @@ namespace velroLio
 			ContainerControl parentForm = TpoOptionsPanel.FindParentForm(this, 343, 314);
 			// Focus is taken only when this control's own form is the active one, so the chart
 			// does not steal focus from another window.
-			if ((object)activeForm != (object)parentForm)
+			if (activeForm != parentForm)
 			{
 				return;
 			}
@@ -170,7 +170,7 @@ namespace velroLio
 			IntPtr focusedHandle = TPOChart.GetFocus();
 			if (focusedHandle != IntPtr.Zero)
 			{
-				this.GroupInfo.HostControl = TPOPointInfo.ControlFromHandle(focusedHandle, 776, '\u036C') as Control;
+				this.GroupInfo.HostControl = TPOPointInfo.ControlFromHandle(focusedHandle, 776, '\u036C');
 			}
 			this.chartControl.Focus();
 		}

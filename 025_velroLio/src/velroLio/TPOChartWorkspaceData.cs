@@ -24,8 +24,8 @@ namespace velroLio
 				{
 					// Tag and version go first so the reader can reject a foreign block before
 					// reading any field.
-					w.Write((int)MAGIC_NUMBER);
-					w.Write((int)BINARYWRITER_VERSION);
+					w.Write(MAGIC_NUMBER);
+					w.Write(BINARYWRITER_VERSION);
 					
 					w.Write(Id.ToByteArray());
 					SerializationSupport.WriteOptions(w, options);

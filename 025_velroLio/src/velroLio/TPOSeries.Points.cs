@@ -66,7 +66,7 @@ namespace velroLio
         {
 
 
-            var h = points.GetItems() as List<BarInterface>;
+            var h = points.GetItems();
             if (h.Count > 0)
             {
                 var filter = new BarAfterFilter();
@@ -260,7 +260,7 @@ namespace velroLio
                 maxCount = Math.Max(3, maxCount);
                 // 1440 divided by TpoTimeFrame is the number of letter periods in a day. With a
                 // frame of 30 and a deepest level of 6 letters, the result is 48/6 = 8.
-                var letterHeight = (float)(1440 / tpoOptions.TpoTimeFrame) / (float)maxCount;
+                var letterHeight = 1440 / tpoOptions.TpoTimeFrame / (float)maxCount;
 
                 minStart = group.Infos.Min(i => i.Time.ToOADate());
                 maxStop = group.Infos.Max(i => i.Time.ToOADate());

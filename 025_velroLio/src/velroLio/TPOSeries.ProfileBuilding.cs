@@ -187,7 +187,7 @@ namespace velroLio
                     {
                         info.Color = options.LetterColor;
                         if (options.LetterColorShading)
-                            info.Color = BlendColor((float)number / (float)group.Infos.Count() * 0.8f, info.Color);
+                            info.Color = BlendColor(number / (float)group.Infos.Count() * 0.8f, info.Color);
                     }
                     else
                     {

@@ -133,7 +133,7 @@ public partial class TPOSeries : INCustomSeriesCallback
 
             var drawAsBlocks = CanFitLabels(context, graphics, profitGroupInfo, options.LetterFont);
 
-            var noLabel = (Font)FitLabelFont(context, graphics, options.LetterFont);
+            var noLabel = FitLabelFont(context, graphics, options.LetterFont);
 
             // Converts the point size to device pixels and keeps 80 % of it as the horizontal step
             // between letters. At 96 dpi and 9 pt that is 96/72 × 9 × 0.8 = 9.6 px.

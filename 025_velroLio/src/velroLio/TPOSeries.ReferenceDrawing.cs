@@ -22,7 +22,7 @@ namespace velroLio
                double num = referenceLine.Price;
                if (this.chart != null && this.chart.Selection != null && this.chart.Selection.SymbolSelection != null)
                   num = Quadrant.RoundToTick(this.chart.Selection.SymbolSelection, num, 938, 1015);
-               string text1 = num.ToString(KeyResolver.DecodeString(75000620, '±', 2), (IFormatProvider)CultureInfo.InvariantCulture);
+               string text1 = num.ToString(KeyResolver.DecodeString(75000620, '±', 2), CultureInfo.InvariantCulture);
                string label = referenceLine.Label;
                this.DrawPriceLabel(info, g, context, lineStart, lineEnd, ySupport, text1, label, this.options.ReferenceLinesColor);
             }
@@ -125,7 +125,7 @@ namespace velroLio
          string format = TpoOptionsPanel2.LookupString(null, 1327381885, null, 7);
          if (length > 0)
             format = ChartOptionsForm.DecodeString('[', 6, 1082194992, 5) + new string('#', length);
-         return price.ToString(format, (IFormatProvider)CultureInfo.InvariantCulture);
+         return price.ToString(format, CultureInfo.InvariantCulture);
       }
 
       private void DrawInitialBalance(

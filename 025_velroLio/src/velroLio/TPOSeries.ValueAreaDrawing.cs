@@ -96,8 +96,8 @@ namespace velroLio
 		private void DrawValueArea(TPOProfitGroupInfo group, NGraphics graphics, NChartRenderingContext2D context, int position)
 		{
 			NStrokeStyle nstrokeStyle = new NStrokeStyle(1f, options.ValueAreaColor);
-			double x = position + geometry.primaryWidth * (double)group.Duration;
-			double x2 = x + geometry.innerGap * (double)group.Duration;
+			double x = position + geometry.primaryWidth * group.Duration;
+			double x2 = x + geometry.innerGap * group.Duration;
 			// A value-area bound of zero or below counts as not yet computed and is replaced by
 			// the bar's high or low; the replacement is written back to the group.
 			if (group.VAH < double.Epsilon)
@@ -121,8 +121,8 @@ namespace velroLio
 			// width begins.
 			if (!options.HideIBLabels)
 			{
-				DrawPriceLabel(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, y, FormatPrice(y), "", options.ValueAreaColor);
-				DrawPriceLabel(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, y2, FormatPrice(y2), "", options.ValueAreaColor);
+				DrawPriceLabel(group, graphics, context, x, position + (1.0 - geometry.volumeShare) * group.Duration, y, FormatPrice(y), "", options.ValueAreaColor);
+				DrawPriceLabel(group, graphics, context, x, position + (1.0 - geometry.volumeShare) * group.Duration, y2, FormatPrice(y2), "", options.ValueAreaColor);
 			}
 		}
 
@@ -132,8 +132,8 @@ namespace velroLio
 		private void DrawValueAreaVolume(TPOProfitGroupInfo group, NGraphics graphics, NChartRenderingContext2D context, int position)
 		{
 			NStrokeStyle nstrokeStyle = new NStrokeStyle(1f, options.ValueAreaVolumeColor);
-			double x = position + geometry.primaryWidth * (double)group.Duration;
-			double x2 = x + geometry.innerGap * (double)group.Duration;
+			double x = position + geometry.primaryWidth * group.Duration;
+			double x2 = x + geometry.innerGap * group.Duration;
 			if (group.VAHVo < double.Epsilon)
 			{
 				group.VAHVo = group.Bar.High;
@@ -153,8 +153,8 @@ namespace velroLio
 			ChartOptionsForm.PaintRectangle2(graphics, fill, nstrokeStyle, marketProfilegroup, '\u0179', 329);
 			if (!options.HideIBLabels)
 			{
-				DrawPriceLabel(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, num, FormatPrice(num), "", options.ValueAreaVolumeColor);
-				DrawPriceLabel(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, num2, FormatPrice(num2), "", options.ValueAreaVolumeColor);
+				DrawPriceLabel(group, graphics, context, x, position + (1.0 - geometry.volumeShare) * group.Duration, num, FormatPrice(num), "", options.ValueAreaVolumeColor);
+				DrawPriceLabel(group, graphics, context, x, position + (1.0 - geometry.volumeShare) * group.Duration, num2, FormatPrice(num2), "", options.ValueAreaVolumeColor);
 			}
 		}
 
@@ -216,19 +216,19 @@ namespace velroLio
 			{
 				endPosition = position;
 			}
-			double x2 = position + this.geometry.topMargin * (double)earlierGroup.Duration;
-			double x3 = (double)endPosition + (1.0 - (double)layout.volumeShare) * (double)laterGroup.Duration;
+			double x2 = position + this.geometry.topMargin * earlierGroup.Duration;
+			double x3 = endPosition + (1.0 - layout.volumeShare) * laterGroup.Duration;
 			// Half a price step is added so the line sits in the middle of the POC row rather than
 			// on its lower edge.
 			double y = earlierGroup.POC + this.options.MinPriceStepReal / 2.0;
-			string text = this.FormatPrice((double)earlierGroup.POC);
+			string text = this.FormatPrice(earlierGroup.POC);
 			this.DrawPriceLabel(earlierGroup, graphics, context, x2, x3, y, text, "ᵖ", this.options.POCColor);
 		}
 
 		private void DrawVolumePocLine(TPOProfitGroupInfo group, NGraphics graphics, NChartRenderingContext2D context, int position)
 		{
-			double num = position + geometry.topMargin * (double)group.Duration;
-			double num2 = position + (1.0 - geometry.volumeShare) * (double)group.Duration;
+			double num = position + geometry.topMargin * group.Duration;
+			double num2 = position + (1.0 - geometry.volumeShare) * group.Duration;
 			double y = group.POCVo + this.options.MinPriceStepReal / 2.0;
 			string text = this.FormatPrice(group.POCVo);
 			this.DrawPriceLabel(group, graphics, context, num, num2, y, text, "ᵛóᶫ", this.options.POCVolumeLineColor);
@@ -240,7 +240,7 @@ namespace velroLio
 		/// </summary>
 		private static Color BlendColor(float factor, Color color)
 		{
-			return System.Drawing.Color.FromArgb((int)color.A, (int)((float)(255 - color.R) * factor + (float)color.R), (int)((float)(255 - color.G) * factor + (float)color.G), (int)((float)(255 - color.B) * factor + color.B));
+			return System.Drawing.Color.FromArgb(color.A, (int)((255 - color.R) * factor + color.R), (int)((255 - color.G) * factor + color.G), (int)((255 - color.B) * factor + color.B));
 		}
 	}
 }

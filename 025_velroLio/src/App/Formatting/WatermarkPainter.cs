@@ -311,7 +311,7 @@ namespace App.Formatting
         internal static void LogError<T0, T1>(T0 logger, T1 message, char key1, short key2) where T0 : Logger
         {
             // The message is passed as object, so any type can be logged.
-            logger.Error((object)message);
+            logger.Error(message);
         }
 
         [System.Security.SecuritySafeCritical]
