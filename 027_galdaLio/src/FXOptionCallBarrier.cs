@@ -33,7 +33,7 @@ using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; usi
         /// in an instance of this type of class. 
         /// </summary>
         /// <param name="src">Original FXOptionCallBarrier object from which copying the data.</param>
-        internal FXOptionCallBarrier(FXOptionCallBarrier src) : base((FXOptionCall)src) { }       
+        internal FXOptionCallBarrier(FXOptionCallBarrier src) : base(src) { }       
        
         protected override double GetVolatility()
         {
@@ -140,7 +140,7 @@ using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; usi
                 // The step-up runs only when the solved volatility is 0.2 or lower and both option
                 // readings are positive.
                 if ((res <= 0.2) &&
-                    FXOptionPutBarrier.SymbolsDiffer(m_symbol, (SymbolSelection)null, 'ϓ', 927) &&
+                    FXOptionPutBarrier.SymbolsDiffer(m_symbol, null, 'ϓ', 927) &&
                     (SecurityTypeProperties.ReadOptionMetric(OV, 'ι', 930) > double.Epsilon) &&
                     (OV.Price > double.Epsilon))
                 {

@@ -142,7 +142,7 @@ namespace Options.FX
 							lock (m_calculatorLock)
 							{
 								m_calculator.VannaVolgaATMVolatility = vi.ATM.Mid;
-								m_calculator.VannaVolgaRiskReversal25Volatility = (vi as elbeRen.FX.VolatilityTerm).RR25.Mid;
+								m_calculator.VannaVolgaRiskReversal25Volatility = vi.RR25.Mid;
 								m_calculator.VannaVolgaButterfly25Volatility = vi.BF25.Mid;
 							}
 						}

@@ -175,7 +175,7 @@ namespace galdaLio
 
             // If the strikes are not a List<double>, the ITM/OTM result is returned without an ATM
             // check.
-            var strikes = m_underlying.OptionsChain.GetStrikes(TradingClass, ExpiryDate) as List<double>;
+            var strikes = m_underlying.OptionsChain.GetStrikes(TradingClass, ExpiryDate);
             if (strikes == null)
                 return ret;
 
@@ -790,7 +790,7 @@ namespace galdaLio
 
             // The option trade is opened against the position and excluded from broker costs, as
             // is the underlying leg.
-            var trades = AddTrade(-excercise, TradeLimitPrice.EXERCISE_PRICE, 1e-323, OrderSource.EXERCISE) as List<Trade>;
+            var trades = AddTrade(-excercise, TradeLimitPrice.EXERCISE_PRICE, 1e-323, OrderSource.EXERCISE);
             if (trades != null && trades.Count > 0)
             {
                 foreach (var x in trades)
@@ -800,7 +800,7 @@ namespace galdaLio
             // The underlying leg is contracts × LotSize at the strike. Example: 2 contracts, lot
             // 100 buys 200 at the strike.
             excercise *= LotSize;
-            var underlyingTrades = m_underlying.Buy(excercise, TradeLimitPrice.USER_DEFINED_PRICE, Strike, OrderSource.EXERCISE) as List<Trade>;
+            var underlyingTrades = m_underlying.Buy(excercise, TradeLimitPrice.USER_DEFINED_PRICE, Strike, OrderSource.EXERCISE);
             if (underlyingTrades == null)
                 return;
 
@@ -833,7 +833,7 @@ namespace galdaLio
             else
                 excercise = exercisedQuantity;
 
-            var trades = AddTrade(-excercise, TradeLimitPrice.EXERCISE_PRICE, 1e-323, OrderSource.EXERCISE) as List<Trade>;
+            var trades = AddTrade(-excercise, TradeLimitPrice.EXERCISE_PRICE, 1e-323, OrderSource.EXERCISE);
             if (trades != null && trades.Count > 0)
             {
                 foreach (var temp in trades)
@@ -843,7 +843,7 @@ namespace galdaLio
             excercise *= LotSize;
             // The exercise amount is negative for a short, so −excercise is a positive size.
             // Example: −3 contracts, lot 100 sells 300 at the strike.
-            var underlyingTrades = m_underlying.Sell(-excercise, TradeLimitPrice.EXERCISE_PRICE, Strike, OrderSource.EXERCISE) as List<Trade>;
+            var underlyingTrades = m_underlying.Sell(-excercise, TradeLimitPrice.EXERCISE_PRICE, Strike, OrderSource.EXERCISE);
             if (underlyingTrades == null)
                 return;
 

@@ -242,7 +242,7 @@ namespace galdaLio
             // Without the permission the cache keeps whatever it already holds.
             if (!FXOptionTouchPutWindow.CheckPermission(UserPermissions.BLOOMBERG_DATA, 256, 340))
                 return;
-            var bdata = DbBloombergData.ReadBloombergData() as DbBloombergData;
+            var bdata = DbBloombergData.ReadBloombergData();
             if (bdata == null || bdata.BloombergRatesData == null)
                 return;
             // Cleared only after a successful read, so a failed read keeps the previous ratios.

@@ -23,19 +23,19 @@ namespace galdaLio
       private string FormatThetaPercent()
       {
          return ThetaPercent.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(PortfolioData), 1921023577),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(440, '\u01D7'));
+            SuspendedStrategyData.GetInvariantCulture(440, '\u01D7'));
       }
 
       private string FormatVegaPercent()
       {
          return VegaPercent.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(ChainDownloadStatus), 1921023583),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(64, '/'));
+            SuspendedStrategyData.GetInvariantCulture(64, '/'));
       }
 
       private string FormatRhoPercent()
       {
          return RhoPercent.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(FXOptionFendetixBlackScholesPut), 1921023577),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(323, '\u012C'));
+            SuspendedStrategyData.GetInvariantCulture(323, '\u012C'));
       }
 
       private string DescribeTradeStatus()
@@ -51,7 +51,7 @@ namespace galdaLio
       private string FormatPaperTradingQuantity()
       {
          return PaperTradingQuantity.ToString(PortfolioViewHistoryDataSettings.ResolveText(356351909, 9, 7, null),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(743, '\u0288'));
+            SuspendedStrategyData.GetInvariantCulture(743, '\u0288'));
       }
 
       private string FormatPaperTradingAverageLoadPrice()
@@ -67,7 +67,7 @@ namespace galdaLio
       private string FormatRealMarketQuantity()
       {
          return RealMarketQuantity.ToString(PortfolioViewHistoryDataSettings.ResolveText(356351909, 10, 7, null),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(800, '\u034F'));
+            SuspendedStrategyData.GetInvariantCulture(800, '\u034F'));
       }
 
       private string FormatRealMarketAverageLoadPrice()
@@ -119,7 +119,7 @@ namespace galdaLio
       private string FormatRiskFreeRate()
       {
          return RiskFreeRate.ToString(AssemblyResolver.ResolveText(8, 4, 330496648, null),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(131, '\u00EC'));
+            SuspendedStrategyData.GetInvariantCulture(131, '\u00EC'));
       }
 
       private string FormatContractExerciseValue()
@@ -134,7 +134,7 @@ namespace galdaLio
          // the user's locale.
          return string.Format(OptionVolatilitySnapshot.GetCachedString(5, 11, 13, 1108836444),
             m_hedgingWeightPercent.ToString(StrategyResources.GetResourceString(2, typeof(StrategiesManagement), 1625827200),
-               (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(626, '\u021D')));
+               SuspendedStrategyData.GetInvariantCulture(626, '\u021D')));
       }
 
       private string FormatPositionExerciseValue()
@@ -195,49 +195,49 @@ namespace galdaLio
       private string FormatVanna()
       {
          return Vanna.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(FutureMode), 1921023577),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(444, '\u01D3'));
+            SuspendedStrategyData.GetInvariantCulture(444, '\u01D3'));
       }
 
       private string FormatCharm()
       {
          return Charm.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(MultiTimeframeHistory<>), 1921023581),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(157, '\u00F2'));
+            SuspendedStrategyData.GetInvariantCulture(157, '\u00F2'));
       }
 
       private string FormatSpeed()
       {
          return Speed.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(PortfolioData), 1921023580),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(562, '\u025D'));
+            SuspendedStrategyData.GetInvariantCulture(562, '\u025D'));
       }
 
       private string FormatZomma()
       {
          return Zomma.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(SecurityTypeProperties), 1921023576),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(535, '\u0278'));
+            SuspendedStrategyData.GetInvariantCulture(535, '\u0278'));
       }
 
       private string FormatColorGreek()
       {
          return ColorGreek.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(Underlying), 1921023579),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(270, '\u0161'));
+            SuspendedStrategyData.GetInvariantCulture(270, '\u0161'));
       }
 
       private string FormatVeta()
       {
          return Veta.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(FXOptionDoubleTouch), 1921023580),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(842, '\u0325'));
+            SuspendedStrategyData.GetInvariantCulture(842, '\u0325'));
       }
 
       private string FormatVomma()
       {
          return Vomma.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(MultiTimeframeHistory<>), 1921023582),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(112, '\u001F'));
+            SuspendedStrategyData.GetInvariantCulture(112, '\u001F'));
       }
 
       private string FormatUltima()
       {
          return Ultima.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(0, typeof(FXOptionFendetixBlackScholesPut), 1921023578),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(922, '\u03F5'));
+            SuspendedStrategyData.GetInvariantCulture(922, '\u03F5'));
       }
 
       private string DescribeSessionLabel()
@@ -331,7 +331,7 @@ namespace galdaLio
          // the local copy is used and HedgeSmartMove is left as it was.
          double value = FXOptionCallWindowBarrierUpIn.TimeSpanToValue(ref moveTime, 256, '\u0168');
          return value.ToString(PortfolioViewHistoryDataSettings.ResolveText(356351606, 7, 6, null),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(496, '\u019F'));
+            SuspendedStrategyData.GetInvariantCulture(496, '\u019F'));
       }
 
       private string FormatContractDelta()
@@ -419,7 +419,7 @@ namespace galdaLio
       private string FormatHedgeMinQuantity()
       {
          return HedgeMinQuantity.ToString(PortfolioViewHistoryDataSettings.ResolveText(356351907, 16, 1, null),
-            (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(697, '\u02D6'));
+            SuspendedStrategyData.GetInvariantCulture(697, '\u02D6'));
       }
 
       private string FormatDeltaCorrectionAmount()

@@ -105,13 +105,13 @@ namespace galdaLio
 
 							if (volumeDirectionCell != null)
 							{
-								TimeAndSales timeSalesData = TimeAndSalesCollection.GetTimeAndSales(security.Symbol) as TimeAndSales;
+								TimeAndSales timeSalesData = TimeAndSalesCollection.GetTimeAndSales(security.Symbol);
 								// Continue skips only this column, so the cell keeps its previous
 								// direction, price, volume and time.
 								if (timeSalesData == null)
 									continue;
 
-								TimeAndSalesItem snapShotItem = timeSalesData.GetLastHistoryItem() as TimeAndSalesItem;
+								TimeAndSalesItem snapShotItem = timeSalesData.GetLastHistoryItem();
 								if (snapShotItem == null)
 									continue;
 

@@ -222,7 +222,7 @@ namespace galdaLio
                 prop_SpreadPercent = Ask < Double.Epsilon ? 0.0 : (Ask - Bid) * 100.0 / Ask;
                 // Bid size over ask size. For example, 300 / 100 gives 3.0. With no ask size the
                 // value is neutral at 1.0.
-                prop_MarketPressure = m_askSize < Double.Epsilon ? 1.0 : ((double)m_bidSize / (double)m_askSize);
+                prop_MarketPressure = m_askSize < Double.Epsilon ? 1.0 : (m_bidSize / m_askSize);
 
                 #region UnRealized
                 UnRealized_AssetCurrency = dUnRealized;

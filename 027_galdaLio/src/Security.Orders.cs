@@ -68,8 +68,8 @@ namespace galdaLio
                     return;
                 else
                 {
-                    string orderAccount = m_datafeed.GetAccountString(single.Request.BrokerParameters) as string;
-                    string symbolAccount = m_datafeed.GetAccountString(m_symbol.BrokerOrderParameters) as string;
+                    string orderAccount = m_datafeed.GetAccountString(single.Request.BrokerParameters);
+                    string symbolAccount = m_datafeed.GetAccountString(m_symbol.BrokerOrderParameters);
 
                     if (orderAccount != symbolAccount && !string.IsNullOrEmpty(orderAccount) && !string.IsNullOrEmpty(symbolAccount))
                     {

@@ -75,7 +75,7 @@ namespace galdaLio
 
         // The object cast compares references and bypasses any overloaded ==. Every non-null
         // symbol gets a BrokerCosts, a default one when none is stored.
-        if ((object)m_brokerCosts == null)
+        if (m_brokerCosts == null)
           m_brokerCosts = new BrokerCosts();
       }
       

@@ -38,9 +38,9 @@ namespace galdaLio
             {
                 double d = tick * Math.Pow(
                     10.0,
-                    (double)result);
+                    result);
                 int num = (int)d;
-                if (d - (double)num > 1E-07)
+                if (d - num > 1E-07)
                 {
                     continue;
                 }
@@ -268,7 +268,7 @@ namespace galdaLio
             }
             // Only incomplete trades count, summed by their requested quantity. A sum within
             // double.Epsilon of zero returns exactly 0.0.
-            double num = Enumerable.Sum(Enumerable.Select<galdaLio.Trades.Trade, double>(Enumerable.Where<galdaLio.Trades.Trade>((IEnumerable<galdaLio.Trades.Trade>)m_trades.Trades, ValueSelectors.Instance.IsTradeIncomplete), ValueSelectors.Instance.GetTradeRequestQuantity));
+            double num = Enumerable.Sum(Enumerable.Select<galdaLio.Trades.Trade, double>(Enumerable.Where<galdaLio.Trades.Trade>(m_trades.Trades, ValueSelectors.Instance.IsTradeIncomplete), ValueSelectors.Instance.GetTradeRequestQuantity));
             if (Math.Abs(num) < double.Epsilon)
             {
                 return 0.0;

@@ -103,7 +103,7 @@ namespace galdaLio
             get{ return m_riskFreeRate ?? (m_symbol != null ? galdaLio.Options.FX.FXOptionDoubleNoTouchWindow.GetRiskFreeRate(m_symbol, '\u01B0', '\u01B9') : elbeRen.OptionCalc.DEFAULT_RISK_FREE_RATE); }
             // Values that fail either check clear the override to null, so the getter falls back
             // to the symbol's rate or the default instead of keeping them.
-            set{ m_riskFreeRate = (double.IsNaN(value) || galdaLio.Strategies.CustomMarketSessionTimes.IsInfinite(value, '\u0368', 797)) ? (double?)null : value; }
+            set{ m_riskFreeRate = (double.IsNaN(value) || galdaLio.Strategies.CustomMarketSessionTimes.IsInfinite(value, '\u0368', 797)) ? null : value; }
         }
 
         public virtual double ForeignRiskFreeRate { get { return foreignRiskFreeRate; } set { foreignRiskFreeRate = value; } }

@@ -140,7 +140,7 @@ namespace galdaLio
                     // The open position comes from the data feed, not from the local trade list.
                     // Without a symbol or feed, or when the setting is off, offsetPosition stays
                     // null and the order is never split.
-                    offsetPosition = DataFeed.GetOpenPositionBySymbol(Symbol) as OpenPosition;
+                    offsetPosition = DataFeed.GetOpenPositionBySymbol(Symbol);
                 }
             }
 

@@ -76,7 +76,7 @@ namespace galdaLio
 			m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX;
 			// The calculator is cloned so the copy never shares its state with rhs.
 			if (rhs != null && rhs.m_calculator != null)
-				m_calculator = (OptionCalc) rhs.m_calculator.Clone();
+				m_calculator = rhs.m_calculator.Clone();
 			else
 				m_calculator = new OptionCalcBlackScholesCall();
 
@@ -751,7 +751,7 @@ namespace galdaLio
 				if (single.Status != OrderStatus.Cancelled && single.Status != OrderStatus.Filled && single.Status != OrderStatus.Partial)
 					return;
 
-				newtrade = new Trade(this as Security, single);
+				newtrade = new Trade(this, single);
 
 				if (newtrade != null)
 				{
@@ -892,7 +892,7 @@ namespace galdaLio
 			OpenPosition op = null;
 
 			if (m_strategy.Settings.AvoidStopAndReverseOrders && Symbol != null && this.DataFeed != null)
-				op = this.DataFeed.GetOpenPositionBySymbol(Symbol) as OpenPosition;
+				op = this.DataFeed.GetOpenPositionBySymbol(Symbol);
 
 			// Opposite order has bigger quantity than the open position.
 			//
@@ -964,11 +964,11 @@ namespace galdaLio
 		{
 			// AverageLoadTradeList supplies the AverageLoadPrice used by the average price
 			// properties.
-			return new Loader.AverageLoadTradeList(this as Security);
+			return new Loader.AverageLoadTradeList(this);
 		}
 		protected override TradeList GetNewTradeListInstance(TradeList rhs)
 		{
-			return new Loader.AverageLoadTradeList(this as Security, rhs);
+			return new Loader.AverageLoadTradeList(this, rhs);
 		}
 		internal override void WriteBinary(BinaryWriter w)
 		{
@@ -1126,7 +1126,7 @@ namespace galdaLio
 		/// </summary>
 		internal static renlaVel.Dividends ReadDividends<T0>(T0 reader, int unusedA, char unusedB) where T0 : BinaryReader
 		{
-			return reader.ReadDividends() as renlaVel.Dividends;
+			return reader.ReadDividends();
 		}
 		/// <summary>
 		/// Shows a control.

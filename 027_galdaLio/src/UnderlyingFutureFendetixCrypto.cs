@@ -91,7 +91,7 @@ namespace galdaLio
             {
                 if (!m_strategy.CanExecuteManualOrders)
                 {
-                    var result = DotNetBarHelper.ShowSimpleMessage2Buttons(Security.strTitleWarning, Security.strWarningOperatingOnBasicFuturesViaStrategyManagementPanel((string)Name, m_strategy.GetSuggestedName()),
+                    var result = DotNetBarHelper.ShowSimpleMessage2Buttons(Security.strTitleWarning, Security.strWarningOperatingOnBasicFuturesViaStrategyManagementPanel(Name, m_strategy.GetSuggestedName()),
                                                                             Security.strArrowTradeManagement, Security.strButtonTitleCancel, null, 350, 292);
                     if (result != 100)
                         return null;
@@ -114,7 +114,7 @@ namespace galdaLio
                     return null;
                 // Anything other than an OpenPosition comes back as null here, and the order then
                 // goes out unsplit.
-                var pos = this.DataFeed.GetOpenPositionBySymbol(Symbol) as OpenPosition;
+                var pos = this.DataFeed.GetOpenPositionBySymbol(Symbol);
 
                 // split only an order that reverses and exceeds the open position
                 if (pos != null && Math.Abs(pos.Quantity) > double.Epsilon
@@ -174,7 +174,7 @@ namespace galdaLio
                 Calculate();
 
             foreach (var trade in trades)
-                FireOnAddTrade(trade as Trade);
+                FireOnAddTrade(trade);
 
             return trades;
         }

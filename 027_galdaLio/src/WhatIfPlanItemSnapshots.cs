@@ -65,7 +65,7 @@ namespace galdaLio
                     using (BinaryWriter bw = new BinaryWriter(ms))
                     {
                         bw.Write(399063106);
-                        bw.Write((int)1);
+                        bw.Write(1);
                         // BinaryWriter.Write(string) throws on null, so null notes are normalised
                         // to empty. This also updates the field itself.
                         if (string.IsNullOrEmpty(_Notes))

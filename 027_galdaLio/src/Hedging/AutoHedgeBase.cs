@@ -85,7 +85,7 @@ namespace galdaLio.Hedging
                   if (trade.OrderStatus != OrderStatus.NoStatus)
                     continue;
 
-                  trades.Add(trade as Trade);
+                  trades.Add(trade);
                 }
               }
           }
@@ -237,15 +237,15 @@ namespace galdaLio.Hedging
 
               if (trades is List<Trade>)
               {
-                if ((trades as List<Trade>).Count > 0)
+                if (trades.Count > 0)
                 {
-                  foreach (Trade trade in (trades as List<Trade>))
+                  foreach (Trade trade in trades)
                   {
                     trade.SmartMove = (item as Security).HedgeSmartMove;
 
                     string comment = $"'{strategy.Name}' Option '{(item as Security).Name}' Gross Hedging Order ID {(trade as Trade).ObjectID}";
 
-                    if ((trade as Trade).SmartMove != null)
+                    if (trade.SmartMove != null)
                       comment += "\r\n" + trade.SmartMove;
 
                     Logger.Iceberg.Debug(comment);
@@ -260,10 +260,10 @@ namespace galdaLio.Hedging
 
                         Logger.Iceberg.Debug($"Strategy {strategy.Name} Option '{(item as Security).Name}' will paper trade sizeable Delta. Order ID = {(trade as Trade).ObjectID}");
 
-                        (trade as Trade).PlacePaperTrading();
+                        trade.PlacePaperTrading();
 
                         if (strategy != null)
-                          strategy.FireOnAddFullAutoTrade(item as Security, trade as Trade);
+                          strategy.FireOnAddFullAutoTrade(item as Security, trade);
 
                         break;
 
@@ -279,10 +279,10 @@ namespace galdaLio.Hedging
 
                         Logger.Iceberg.Debug($"Strategy {strategy.Name} Option '{(item as Security).Name}' is placed automatically, placing order ID = {(trade as Trade).ObjectID}");
 
-                        (trade as Trade).PlaceNoDOM(false);
+                        trade.PlaceNoDOM(false);
 
                         if (strategy != null)
-                          strategy.FireOnAddFullAutoTrade(item as Security, trade as Trade);
+                          strategy.FireOnAddFullAutoTrade(item as Security, trade);
 
                         break;
                     }
@@ -356,7 +356,7 @@ namespace galdaLio.Hedging
 
       try
       {
-        if (securities == null) return (List<Security>)new List<Security>();
+        if (securities == null) return new List<Security>();
 
         if (securities.Count < 1) return filtered;
 

@@ -90,8 +90,8 @@ namespace galdaLio.Hedging
                 // Passing false drops options whose HedgingEnabled is off from the total.
                 var deltaToProtect = CalculateDeltaProtect(GetSecuritiesToProtect(secs), false);
 
-                macroSecs = GetMacroAdjustmentSecurities(secs as List<Security>);
-                fineSecs = GetFineAdjustmentSecurities(secs as List<Security>);
+                macroSecs = GetMacroAdjustmentSecurities(secs);
+                fineSecs = GetFineAdjustmentSecurities(secs);
 
                 // Delta and adjustment securities are computed first, but trades are suggested
                 // only when conditions hold.

@@ -63,7 +63,7 @@ namespace galdaLio.Hedging
                 // The delta is taken from the securities to protect before that variable is reused
                 // for the macro adjustment list.
                 deltaProtect = CalculateDeltaProtect(securitiesToHeldge,false);
-                securitiesToHeldge = GetMacroAdjustmentSecurities(source as List<Security>);
+                securitiesToHeldge = GetMacroAdjustmentSecurities(source);
                 fineSecuties = GetFineAdjustmentSecurities(source);
                 // The gate is checked after all calculations, so the helpers still run even when
                 // nothing is applied.
@@ -120,8 +120,8 @@ namespace galdaLio.Hedging
 
                     // For example, a quantity of 10, a log delta of 0.4, a point value of 50 and a
                     // lot size of 1 give 200.
-                    delta = (secObject as Security).Quantity * Option.GetDeltaLog((securityOption as Option).Delta) * (securityOption as Option).PointValue *
-                            (securityOption as Option).LotSize;
+                    delta = (secObject as Security).Quantity * Option.GetDeltaLog(securityOption.Delta) * securityOption.PointValue *
+                            securityOption.LotSize;
                 }
 
                 // With the flags respected, underlyings fail the Option cast and are skipped. They

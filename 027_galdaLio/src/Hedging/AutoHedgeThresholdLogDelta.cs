@@ -59,7 +59,7 @@ namespace galdaLio.Hedging
                 // The delta must be computed from the protected set before securitiesToHeldge is
                 // overwritten by the macro adjustment list.
                 deltaProtect = CalculateDeltaProtect(securitiesToHeldge,false);
-                securitiesToHeldge = GetMacroAdjustmentSecurities(source as List<Security>);
+                securitiesToHeldge = GetMacroAdjustmentSecurities(source);
                 fineSecuties = GetFineAdjustmentSecurities(source);
                 if (!this.CheckHedgeConditions(true))
                     return;

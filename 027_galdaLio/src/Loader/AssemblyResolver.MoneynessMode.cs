@@ -72,8 +72,8 @@ namespace Loader
 			SetHedgeElement(Put);
 			var underlyingDataFeed = OptionFiniteDiffEuropeanPut.FindDataFeed(GetPrimarySymbol(), 1001, 946);
 
-			(underlyingDataFeed as IDataFeed)?.UnSubscribe(GetPrimarySymbol());
-			(underlyingDataFeed as IDataFeed)?.UnSubscribe(GetSecondarySymbol());
+			underlyingDataFeed?.UnSubscribe(GetPrimarySymbol());
+			underlyingDataFeed?.UnSubscribe(GetSecondarySymbol());
 
 			context.Price = barrier;
 

@@ -541,7 +541,7 @@ namespace Loader
 
                 // The list is built without a security, so any member that needs the security has
                 // none until one is supplied.
-                tradeList = new AverageLoadTradeList((galdaLio.Security)null);
+                tradeList = new AverageLoadTradeList(null);
                 galdaLio.Trades.TradeList.ReadTradesFrom(reader, tradeList);
 
                 return tradeList;

@@ -32,9 +32,9 @@ namespace Loader
 
 		public IReadOnlyDictionary<string, double> DeltaCorrelations() => deltaCorrelations;
 
-		public PortfolioData Portfolio() => (state.Portfolio as PortfolioData);
+		public PortfolioData Portfolio() => state.Portfolio;
 
-		private void SetPortfolio(PortfolioData portfolio) => state.Portfolio = portfolio as PortfolioData;
+		private void SetPortfolio(PortfolioData portfolio) => state.Portfolio = portfolio;
 
 		public void CalculateCorrelations()
 		{
@@ -55,13 +55,13 @@ namespace Loader
 				// Series are cached only when the portfolio reports them available, so later calls
 				// retry until then.
 				if (!unavailable)
-					state.BarSeries = data as Dictionary<string, BarSerie>;
+					state.BarSeries = data;
 			}
 			if (state.BarSeries == null)
 				return;
 			foreach (KeyValuePair<string, StrategyContext> pair in Portfolio().Strategies)
 			{
-				StrategyContext strategy = pair.Value as StrategyContext;
+				StrategyContext strategy = pair.Value;
 				if (strategy == null)
 					continue;
 				if (strategy.UserDefinedMainUnderlying == null)

@@ -199,7 +199,7 @@ order.FilledPrice = filledPrice;
 }
 internal static TimeAndSales FindTimeAndSales<TSelection>(TSelection selection, int key, char salt) where TSelection : SymbolSelection
 {
-return TimeAndSalesCollection.GetTimeAndSales(selection) as TimeAndSales;
+return TimeAndSalesCollection.GetTimeAndSales(selection);
 }
 internal static int ReadSeconds<TPeriod>(TPeriod periodicity, int key, int salt) where TPeriod : PeriodicityPair
 {

@@ -414,7 +414,7 @@ namespace Loader
 
 			NotifyChanged();
 
-			StrategyContext strategy = Strategy as StrategyContext;
+			StrategyContext strategy = Strategy;
 
 			if (strategy != null)
 				strategy.Changed = true;

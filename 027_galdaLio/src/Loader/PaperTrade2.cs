@@ -296,7 +296,7 @@ namespace Loader
             UpdateBrokerCosts(GetFilledQuantity());
             Instrument.Trades.ReCalculate();
             base.NotifyChanged();
-            var strategy = Strategy as StrategyContext;
+            var strategy = Strategy;
             if (strategy != null)
                 strategy.Changed = true;
             return true;
@@ -333,7 +333,7 @@ namespace Loader
             }
             UpdateBrokerCosts(0);
             base.NotifyChanged();
-            var strategyFX = Strategy as StrategyContext;
+            var strategyFX = Strategy;
             if (strategyFX != null)
                 strategyFX.Changed = true;
         }
@@ -464,7 +464,7 @@ namespace Loader
                     if (!canBePlaced)
                         return;
                     base.NotifyChanged();
-                    var q = Strategy as StrategyContext;
+                    var q = Strategy;
                     if (q != null)
                         q.Changed = true;
                     return;
@@ -478,7 +478,7 @@ namespace Loader
                     if (canBePlaced && Instrument != null && Instrument.Trades != null)
                         Instrument.Trades.ReCalculate();
                     base.NotifyChanged();
-                    var p = Strategy as StrategyContext;
+                    var p = Strategy;
                     if (p == null) return;
                     p.Changed = true;
                     break;

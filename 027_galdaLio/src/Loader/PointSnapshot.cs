@@ -144,7 +144,7 @@ namespace Loader
                 return null;
             }
 
-            return ((object)value).ToString();
+            return value.ToString();
         }
 
         [System.Security.SecuritySafeCritical]

@@ -312,7 +312,7 @@ namespace Loader
             {
                 return null;
             }
-            return SymbolManagerConnector.Connection.GetDividendsObjectBySecurityID(securityId) as Dividends;
+            return SymbolManagerConnector.Connection.GetDividendsObjectBySecurityID(securityId);
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace galdaLio.Misc
 			}
 			private set
 			{
-				indexGroups.Ⴐ = (value as System.Collections.Generic.List<int>);
+				indexGroups.Ⴐ = value;
 			}
 		}
 
@@ -89,7 +89,7 @@ namespace galdaLio.Misc
 			}
 			private set
 			{
-				indexGroups.Ⴗ = (System.Collections.Generic.List<int>)value;
+				indexGroups.Ⴗ = value;
 			}
 		}
 
@@ -104,7 +104,7 @@ namespace galdaLio.Misc
 			}
 			private set
 			{
-				indexGroups.Ⴄ = (value as System.Collections.Generic.List<int>);
+				indexGroups.Ⴄ = value;
 			}
 		}
 
@@ -235,7 +235,7 @@ namespace galdaLio.Misc
 				var layout = StrategyContext.GetDefaultLayout(b);
 
 				if (layout != null)
-					foreach (var item in (layout as System.Collections.Generic.List<StrategyContext.Properties>))
+					foreach (var item in layout)
 						StrategyProperties.Add((int)item);
 			}
 		}
@@ -256,7 +256,7 @@ namespace galdaLio.Misc
 				var layout = Security.GetDefaultLayout();
 
 				if (layout != null)
-					foreach (var item in (layout as System.Collections.Generic.List<Security.Properties>))
+					foreach (var item in layout)
 						LegsProperties.Add((int)item);
 			}
 		}
@@ -295,7 +295,7 @@ namespace galdaLio.Misc
 				var layout = galdaLio.Trades.Trade.GetDefaultLayout(false);
 
 				if ( layout != null )
-					foreach (var item in (layout as System.Collections.Generic.List<galdaLio.Trades.Trade.Properties>))
+					foreach (var item in layout)
 						TradesProperties.Add((int)item);
 			}
 		}
@@ -449,11 +449,11 @@ namespace galdaLio.Misc
 					// WriteLayout writes them.
 					return new StrategyLayout(false)
 					{
-						StrategyProperties = calneVo.LoadSave.ReadObject<List<int>>(reader as BinaryReader),
+						StrategyProperties = calneVo.LoadSave.ReadObject<List<int>>(reader),
 						LegsProperties = calneVo.LoadSave.ReadObject<List<int>>(reader),
 						ChainProperies = calneVo.LoadSave.ReadObject<List<int>>(reader),
 						TradesProperties = calneVo.LoadSave.ReadObject<List<int>>(reader),
-						OrderManagerProperties = calneVo.LoadSave.ReadObject<List<int>>(reader as BinaryReader)
+						OrderManagerProperties = calneVo.LoadSave.ReadObject<List<int>>(reader)
 
 					};
 				}
@@ -538,7 +538,7 @@ namespace galdaLio.Misc
 
 					if (state)
 					{
-						using (var xz = new System.IO.Compression.GZipStream((System.IO.FileStream)stream, System.IO.Compression.CompressionMode.Decompress, false))
+						using (var xz = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Decompress, false))
 						using (var br = new System.IO.BinaryReader(xz))
 						{
 							result = ReadLayout(br);
@@ -548,7 +548,7 @@ namespace galdaLio.Misc
 					{
 						using (var reader = new System.IO.BinaryReader(stream))
 						{
-							result = ReadLayout(reader as System.IO.BinaryReader);
+							result = ReadLayout(reader);
 						}
 					}
 				}

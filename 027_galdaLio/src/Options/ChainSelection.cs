@@ -53,7 +53,7 @@ namespace galdaLio.Options
             using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream())
             {
                 using (System.IO.BinaryWriter binaryWriter
-                    = new BinaryWriter(memoryStream as System.IO.MemoryStream))
+                    = new BinaryWriter(memoryStream))
                 {
                     // A missing trading class is replaced with an empty string so a text field is
                     // always written; this also changes the object itself.

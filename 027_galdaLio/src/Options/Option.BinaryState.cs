@@ -229,7 +229,7 @@ namespace galdaLio.Options
                 // The whole length-framed block is read into memory before deserialization, so a
                 // bad payload cannot leave the outer reader partway through a record.
                 LoadSave.Read(bw, (System.IO.MemoryStream)bw1);
-                return Deserialize(bw1 as System.IO.MemoryStream) as Option;
+                return Deserialize(bw1 as System.IO.MemoryStream);
             }
             finally
             {

@@ -250,7 +250,7 @@ namespace galdaLio.Options
         /// <summary>
         /// Copy constructor
         /// </summary>
-        protected Option(Option rhs) : base((Security)rhs)
+        protected Option(Option rhs) : base(rhs)
         {
             lock (rhs.m_calculatorLock)
             {

@@ -106,7 +106,7 @@ namespace galdaLio.Options
 				FXOptionBinaryPut.EnterLock<object>(lockObject, ref lockTaken, 'Ȑ', 547);
 				OptionCalc calculator = m_calculator;
 				OptionCalc copy;
-				if ((object)calculator == null)
+				if (calculator == null)
 				{
 					copy = null;
 				}
@@ -153,7 +153,7 @@ namespace galdaLio.Options
 			else
 			{
 				OptionChain chain = underlying.OptionsChain;
-				if ((object)chain == null)
+				if (chain == null)
 				{
 					element = null;
 				}
@@ -214,7 +214,7 @@ namespace galdaLio.Options
 			finally
 			{
 				// The copy belongs to this method and is disposed even if a step throws.
-				if ((object)calc != null)
+				if (calc != null)
 				{
 					((IDisposable)calc).Dispose();
 				}
@@ -305,7 +305,7 @@ namespace galdaLio.Options
 			}
 			finally
 			{
-				if ((object)calc != null)
+				if (calc != null)
 				{
 					((IDisposable)calc).Dispose();
 				}

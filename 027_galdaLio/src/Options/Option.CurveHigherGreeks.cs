@@ -39,7 +39,7 @@ namespace galdaLio.Options
          // Works on a disposable copy of the calculator so changing the analysis date and
          // underlying price leaves this option's own calculator untouched; the copy is disposed
          // even if a calculation throws.
-         using (OptionCalc optionCalc = (OptionCalc)CreateOptionCalcCopy()) {
+         using (OptionCalc optionCalc = CreateOptionCalcCopy()) {
 
             // Disabled before setting the analysis date so no calculation runs before the first
             // price is set.
@@ -84,7 +84,7 @@ namespace galdaLio.Options
          double price = xMin;
 
          int index = 0;
-         using (OptionCalc optionCalc = (OptionCalc)CreateOptionCalcCopy()) {
+         using (OptionCalc optionCalc = CreateOptionCalcCopy()) {
 
             optionCalc.CalcEnabled = false;
             optionCalc.AnalysisDate = analysisDate;
@@ -121,7 +121,7 @@ namespace galdaLio.Options
          double price = xMin;
 
          int index = 0;
-         using (OptionCalc optionCalc = (OptionCalc)CreateOptionCalcCopy()) {
+         using (OptionCalc optionCalc = CreateOptionCalcCopy()) {
 
             optionCalc.CalcEnabled = false;
             optionCalc.AnalysisDate = analysisDate;
@@ -158,7 +158,7 @@ namespace galdaLio.Options
          double price = xMin;
 
          int index = 0;
-         using (OptionCalc optionCalc = (OptionCalc)CreateOptionCalcCopy()) {
+         using (OptionCalc optionCalc = CreateOptionCalcCopy()) {
 
             optionCalc.CalcEnabled = false;
             optionCalc.AnalysisDate = analysisDate;
@@ -195,7 +195,7 @@ namespace galdaLio.Options
          double price = xMin;
 
          int index = 0;
-         using (OptionCalc optionCalc = (OptionCalc)CreateOptionCalcCopy()) {
+         using (OptionCalc optionCalc = CreateOptionCalcCopy()) {
 
             optionCalc.CalcEnabled = false;
             optionCalc.AnalysisDate = analysisDate;

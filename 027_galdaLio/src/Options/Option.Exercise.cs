@@ -54,18 +54,18 @@ namespace galdaLio.Options
 			{
 				if (calc is OptionCalc)
 				{
-					(calc as OptionCalc).CalcEnabled = false;
-					(calc as OptionCalc).UnderlyingPrice = m_underlying.Last;
+					calc.CalcEnabled = false;
+					calc.UnderlyingPrice = m_underlying.Last;
 
 					if (double.IsNaN(realMarketVolatility))
 					{
-						realMarketVolatility = GetVolatilityPercent((calc as OptionCalc).ExpiryDate);
+						realMarketVolatility = GetVolatilityPercent(calc.ExpiryDate);
 					}
 
-					(calc as OptionCalc).Volatility = realMarketVolatility;
-					(calc as OptionCalc).CalcEnabled = true;
+					calc.Volatility = realMarketVolatility;
+					calc.CalcEnabled = true;
 
-					double price = ((OptionCalc)calc).Price;
+					double price = calc.Price;
 
 					if (m_symbol != null)
 					{
@@ -80,13 +80,13 @@ namespace galdaLio.Options
 					}
 
 					theoreticalQuote.Price = price;
-					theoreticalQuote.Delta = (calc as OptionCalc).Delta;
-					theoreticalQuote.Gamma = (calc as OptionCalc).Gamma;
-					theoreticalQuote.Theta = (calc as OptionCalc).Theta;
-					theoreticalQuote.Vega = (calc as OptionCalc).Vega;
-					theoreticalQuote.Rho = (calc as OptionCalc).Rho;
+					theoreticalQuote.Delta = calc.Delta;
+					theoreticalQuote.Gamma = calc.Gamma;
+					theoreticalQuote.Theta = calc.Theta;
+					theoreticalQuote.Vega = calc.Vega;
+					theoreticalQuote.Rho = calc.Rho;
 					theoreticalQuote.ImplVolatility = realMarketVolatility;
-					theoreticalQuote.TimeValue = (calc as OptionCalc).TimeValue;
+					theoreticalQuote.TimeValue = calc.TimeValue;
 				}
 			}
 

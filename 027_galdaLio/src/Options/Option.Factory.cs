@@ -28,209 +28,209 @@ namespace galdaLio.Options
         // builds the call-side warrant. Changing either mapping changes what every unqualified
         // selection of that type creates.
         case SecurityType.FX_OPTION_BINARY_CALL:
-          option = new FX.FXOptionBinaryCall(df, symbolSelection) as Option;
+          option = new FX.FXOptionBinaryCall(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_BINARY_PUT:
-          option = new FX.FXOptionBinaryPut(df, symbolSelection) as Option;
+          option = new FX.FXOptionBinaryPut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_BLACKSCHOLES_CALL:
-          option = new FX.FXOptionEuropeanVanillaCall(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanVanillaCall(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_BLACKSCHOLES_PUT:
-          option = new FX.FXOptionEuropeanVanillaPut(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanVanillaPut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX:
-          option = new galdaLio.FXOptionFendetixBlackScholesCall(df, symbolSelection) as Option;
+          option = new galdaLio.FXOptionFendetixBlackScholesCall(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX:
-          option = new FX.FXOptionFendetixBlackScholesPut(df, symbolSelection) as Option;
+          option = new FX.FXOptionFendetixBlackScholesPut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX_CRYPTO:
-          option = new FX.FXOptionFendetixBlackScholesCallCrypto(df, symbolSelection) as Option;
+          option = new FX.FXOptionFendetixBlackScholesCallCrypto(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX_CRYPTO:
-          option = new FX.FXOptionFendetixBlackScholesPutCrypto(df, symbolSelection) as Option;
+          option = new FX.FXOptionFendetixBlackScholesPutCrypto(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_DOUBLE_NO_TOUCH:
-          option = new FX.FXOptionDoubleNoTouch(df, symbolSelection) as Option;
+          option = new FX.FXOptionDoubleNoTouch(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_DOUBLE_TOUCH:
-          option = new FX.FXOptionDoubleTouch(df, symbolSelection) as Option;
+          option = new FX.FXOptionDoubleTouch(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_EUROPEAN_CALL_DOWN_IN:
-          option = new FX.FXOptionEuropeanCallBarrierDownIn(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanCallBarrierDownIn(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_EUROPEAN_CALL_DOWN_OUT:
-          option = new FX.FXOptionEuropeanCallBarrierDownOut(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanCallBarrierDownOut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_EUROPEAN_CALL_UP_IN:
-          option = new FX.FXOptionEuropeanCallBarrierUpIn(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanCallBarrierUpIn(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_EUROPEAN_CALL_UP_OUT:
-          option = new FX.FXOptionEuropeanCallBarrierUpOut(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanCallBarrierUpOut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_IN:
-          option = new FX.FXOptionEuropeanPutBarrierDownIn(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanPutBarrierDownIn(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_OUT:
-          option = new FX.FXOptionEuropeanPutBarrierDownOut(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanPutBarrierDownOut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_EUROPEAN_PUT_UP_IN:
-          option = new FX.FXOptionEuropeanPutBarrierUpIn(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanPutBarrierUpIn(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_EUROPEAN_PUT_UP_OUT:
-          option = new FX.FXOptionEuropeanPutBarrierUpOut(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanPutBarrierUpOut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_TOUCH_CALL:
-          option = new FX.FXOptionTouchCall(df, symbolSelection) as Option;
+          option = new FX.FXOptionTouchCall(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_TOUCH_PUT:
-          option = new FX.FXOptionTouchPut(df, symbolSelection) as Option;
+          option = new FX.FXOptionTouchPut(df, symbolSelection);
 
           break;
               // The equity American call and put without a model suffix use the
               // Barone-Adesi-Whaley classes, the same classes CreateAmericanCall and
               // CreateAmericanPut return for BaroneAdesiWhaley.
               case SecurityType.OPTION_BAW_CALL:
-          option = new OptionBAWCall(df, symbolSelection) as Option;
+          option = new OptionBAWCall(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_BAW_PUT:
-          option = new OptionBAWPut(df, symbolSelection) as Option;
+          option = new OptionBAWPut(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_BINOMIAL_AMERICAN_CALL:
-          option = new OptionBinomialAmericanCall(df, symbolSelection) as Option;
+          option = new OptionBinomialAmericanCall(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_BINOMIAL_AMERICAN_PUT:
-          option = new OptionBinomialAmericanPut(df, symbolSelection) as Option;
+          option = new OptionBinomialAmericanPut(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_BINOMIAL_EUROPEAN_CALL:
-          option = new OptionBinomialEuropeanCall(df, symbolSelection) as Option;
+          option = new OptionBinomialEuropeanCall(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_BINOMIAL_EUROPEAN_PUT:
-          option = new OptionBinomialEuropeanPut(df, symbolSelection) as Option;
+          option = new OptionBinomialEuropeanPut(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_BLACKSCHOLES_CALL:
-          option = new OptionBlackScholesCall(df, symbolSelection) as Option;
+          option = new OptionBlackScholesCall(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_BLACKSCHOLES_PUT:
-          option = new OptionBlackScholesPut(df, symbolSelection) as Option;
+          option = new OptionBlackScholesPut(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_FINITEDIFF_AMERICAN_CALL:
-          option = new OptionFiniteDiffAmericanCall(df, symbolSelection) as Option;
+          option = new OptionFiniteDiffAmericanCall(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_FINITEDIFF_AMERICAN_PUT:
-          option = new OptionFiniteDiffAmericanPut(df, symbolSelection) as Option;
+          option = new OptionFiniteDiffAmericanPut(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_FINITEDIFF_EUROPEAN_CALL:
-          option = new OptionFiniteDiffEuropeanCall(df, symbolSelection) as Option;
+          option = new OptionFiniteDiffEuropeanCall(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_FINITEDIFF_EUROPEAN_PUT:
-          option = new OptionFiniteDiffEuropeanPut(df, symbolSelection) as Option;
+          option = new OptionFiniteDiffEuropeanPut(df, symbolSelection);
 
           break;
               // Future options come only in these two model and exercise pairings: binomial for
               // American and Black-Scholes for European. CreateAmericanCall and the other builders
               // below follow the same split.
               case SecurityType.OPTION_FUTURE_BINOMIAL_CALL:
-          option = new OptionFutureBinomialCall(df, symbolSelection) as Option;
+          option = new OptionFutureBinomialCall(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_FUTURE_BINOMIAL_PUT:
-          option = new OptionFutureBinomialPut(df, symbolSelection) as Option;
+          option = new OptionFutureBinomialPut(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_FUTURE_EUROPEAN_CALL:
-          option = new OptionFutureBlackScholesCall(df, symbolSelection) as Option;
+          option = new OptionFutureBlackScholesCall(df, symbolSelection);
 
           break;
               case SecurityType.OPTION_FUTURE_EUROPEAN_PUT:
-          option = new OptionFutureBlackScholesPut(df, symbolSelection) as Option;
+          option = new OptionFutureBlackScholesPut(df, symbolSelection);
 
           break;
               case SecurityType.WARRANT_EUROPEAN_CALL:
-          option = new WarrantCall(df, symbolSelection) as Option;
+          option = new WarrantCall(df, symbolSelection);
 
           break;
               case SecurityType.WARRANT_EUROPEAN_PUT:
-          option = new WarrantPut(df, symbolSelection) as Option;
+          option = new WarrantPut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_EUROPEAN_CALL_DOUBLE_OUT:
-          option = new FX.FXOptionEuropeanCallBarrierDoubleOut(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanCallBarrierDoubleOut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_EUROPEAN_PUT_DOUBLE_OUT:
-          option = new FX.FXOptionEuropeanPutBarrierDoubleOut(df, symbolSelection) as Option;
+          option = new FX.FXOptionEuropeanPutBarrierDoubleOut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_CALL_WINDOW_DOWN_OUT:
-          option = new FX.FXOptionCallWindowBarrierDownOut(df, symbolSelection) as Option;
+          option = new FX.FXOptionCallWindowBarrierDownOut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_CALL_WINDOW_UP_OUT:
-          option = new FX.FXOptionCallWindowBarrierUpOut(df, symbolSelection) as Option;
+          option = new FX.FXOptionCallWindowBarrierUpOut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_PUT_WINDOW_DOWN_OUT:
-          option = new FX.FXOptionPutWindowBarrierDownOut(df, symbolSelection) as Option;
+          option = new FX.FXOptionPutWindowBarrierDownOut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_PUT_WINDOW_UP_OUT:
-          option = new FX.FXOptionPutWindowBarrierUpOut(df, symbolSelection) as Option;
+          option = new FX.FXOptionPutWindowBarrierUpOut(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_BINARY_CALL_WINDOW:
-          option = new FX.FXOptionBinaryCallWindow(df, symbolSelection) as Option;
+          option = new FX.FXOptionBinaryCallWindow(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_BINARY_PUT_WINDOW:
-          option = new FX.FXOptionBinaryPutWindow(df, symbolSelection) as Option;
+          option = new FX.FXOptionBinaryPutWindow(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_DOUBLE_NO_TOUCH_WINDOW:
-          option = new FX.FXOptionDoubleNoTouchWindow(df, symbolSelection) as Option;
+          option = new FX.FXOptionDoubleNoTouchWindow(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_DOUBLE_TOUCH_WINDOW:
-          option = new FX.FXOptionDoubleTouchWindow(df, symbolSelection) as Option;
+          option = new FX.FXOptionDoubleTouchWindow(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_TOUCH_CALL_WINDOW:
-          option = new FX.FXOptionTouchCallWindow(df, symbolSelection) as Option;
+          option = new FX.FXOptionTouchCallWindow(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_TOUCH_PUT_WINDOW:
-          option = new FX.FXOptionTouchPutWindow(df, symbolSelection) as Option;
+          option = new FX.FXOptionTouchPutWindow(df, symbolSelection);
 
           break;
 
@@ -238,19 +238,19 @@ namespace galdaLio.Options
               // order of cases does not affect the result, because each type matches only one
               // case.
               case SecurityType.FX_OPTION_CALL_WINDOW_DOWN_IN:
-          option = new FX.FXOptionCallWindowBarrierDownIn(df, symbolSelection) as Option;
+          option = new FX.FXOptionCallWindowBarrierDownIn(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_CALL_WINDOW_UP_IN:
-          option = new FX.FXOptionCallWindowBarrierUpIn(df, symbolSelection) as Option;
+          option = new FX.FXOptionCallWindowBarrierUpIn(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_PUT_WINDOW_DOWN_IN:
-          option = new FX.FXOptionPutWindowBarrierDownIn(df, symbolSelection) as Option;
+          option = new FX.FXOptionPutWindowBarrierDownIn(df, symbolSelection);
 
           break;
               case SecurityType.FX_OPTION_PUT_WINDOW_UP_IN:
-          option = new FX.FXOptionPutWindowBarrierUpIn(df, symbolSelection) as Option;
+          option = new FX.FXOptionPutWindowBarrierUpIn(df, symbolSelection);
           break;
         // Any enum value added later yields null here until it gets its own case.
         default:

@@ -29,7 +29,7 @@ namespace galdaLio.Options
             }
 
             double gm0;
-            using (var calc = CreateOptionCalcCopy() as OptionCalc)
+            using (var calc = CreateOptionCalcCopy())
             {
                 // Calculation is switched off while the price is set and switched back on to
                 // recompute, so the copy's Delta reflects the bumped price.
@@ -57,7 +57,7 @@ namespace galdaLio.Options
             }
 
             double pm;
-            using (var calc = CreateOptionCalcCopy() as OptionCalc)
+            using (var calc = CreateOptionCalcCopy())
             {
                 DateTime analysisDate;
                 TimeSpan dateShift;
@@ -85,7 +85,7 @@ namespace galdaLio.Options
             }
 
             double pm;
-            using (var calc = CreateOptionCalcCopy() as OptionCalc)
+            using (var calc = CreateOptionCalcCopy())
             {
                 double v;
 
@@ -111,7 +111,7 @@ namespace galdaLio.Options
             }
 
             double pm;
-            using (var calc = CreateOptionCalcCopy() as OptionCalc)
+            using (var calc = CreateOptionCalcCopy())
             {
                 double r;
 

@@ -20,7 +20,7 @@ namespace galdaLio.Options
 
 			try
 			{
-				using (OptionCalc expression = CreateOptionCalcCopy() as OptionCalc)
+				using (OptionCalc expression = CreateOptionCalcCopy())
 				{
 					if (expression != null)
 					{
@@ -40,9 +40,9 @@ namespace galdaLio.Options
 				// The first quotation is kept as is; later ones are copied into the existing
 				// instance.
 				if (theoreticalQuote == null)
-					theoreticalQuote = (TheoreticalQuotation)item;
+					theoreticalQuote = item;
 				else
-					theoreticalQuote.CopyFrom((TheoreticalQuotation)item);
+					theoreticalQuote.CopyFrom(item);
 			}
 			catch (Exception ex)
 			{

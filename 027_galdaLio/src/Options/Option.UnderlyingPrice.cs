@@ -157,7 +157,7 @@ namespace galdaLio.Options
             try
             {
                 FXOptionBinaryPut.EnterLock<object>(calculatorLock, ref lockTaken, 'Ϻ', 969);
-                if ((object)m_calculator != null)
+                if (m_calculator != null)
                 {
                     return m_calculator.UnderlyingPrice;
                 }
@@ -194,7 +194,7 @@ namespace galdaLio.Options
                 FXOptionBinaryPut.EnterLock<object>(calculatorLock, ref lockTaken, 'ɇ', 628);
                 // Events from a calculator that is no longer the current one are ignored; the
                 // comparison is done under the lock because m_calculator can be replaced.
-                if ((object)result != (object)m_calculator)
+                if (result != m_calculator)
                 {
                     return;
                 }

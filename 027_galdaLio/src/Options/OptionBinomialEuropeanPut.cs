@@ -82,7 +82,7 @@ namespace galdaLio.Options
         /// </summary>
         internal static ChartSelection FindChartSelection(Guid id, short check1, int check2)
         {
-            return HistoryContextManager.GetChartSelection(id) as ChartSelection;
+            return HistoryContextManager.GetChartSelection(id);
         }
 
         internal static void CloseForm<T0>(T0 form, int check1, int check2) where T0 : Form

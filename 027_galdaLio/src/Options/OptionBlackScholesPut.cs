@@ -58,7 +58,7 @@ namespace galdaLio.Options
         {
             // Null gives false, a string must read "True" or "False" or it throws FormatException,
             // and a type with no boolean conversion throws InvalidCastException.
-            return Convert.ToBoolean((object)value);
+            return Convert.ToBoolean(value);
         }
 
         internal static ExoticType GetExoticType<T0>(T0 calculator, int check1, int check2) where T0 : OptionCalc

@@ -57,7 +57,7 @@ namespace galdaLio.Options
 		internal static OptionCalc CopyOptionCalc<T0>(T0 calc, short code, short tag) where T0 : OptionCalc
 		{
 			// The "as" cast yields null when the copy is not an OptionCalc.
-			return calc.CreateCopy() as OptionCalc;
+			return calc.CreateCopy();
 		}
 
 		[SecuritySafeCritical]

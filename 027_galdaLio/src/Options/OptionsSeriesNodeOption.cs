@@ -41,8 +41,8 @@ namespace galdaLio.Options
 			// current volatility is returned as is.
 			if(ppl < double.Epsilon)
 			{
-				double vol = (oc_m as OptionCalc).Volatility;
-				(oc_m as OptionCalc)?.Dispose();
+				double vol = oc_m.Volatility;
+				oc_m?.Dispose();
 				return vol;
 			}
 
@@ -63,14 +63,14 @@ namespace galdaLio.Options
 				highUnd = Volatility * 3;
 			}
 
-			double res = OptionFutureBinomialCall.ComputeVolatility(oc_m as OptionCalc, ppl, true, PriceDecimalDigits + 1, lowUnd, highUnd, hv, 327, 328);
+			double res = OptionFutureBinomialCall.ComputeVolatility(oc_m, ppl, true, PriceDecimalDigits + 1, lowUnd, highUnd, hv, 327, 328);
 
 			// The solved volatility is read back from the copy and written to the shared
 			// calculator under the lock.
 			lock (m_calculatorLock)
-				m_calculator.Volatility = (oc_m as OptionCalc).Volatility;
+				m_calculator.Volatility = oc_m.Volatility;
 
-			(oc_m as OptionCalc)?.Dispose();
+			oc_m?.Dispose();
 			return res;
 		}
 
@@ -88,7 +88,7 @@ namespace galdaLio.Options
 				if (!(oc_m is OptionCalc))
 					return false;
 
-				var oc_c = oc_m as OptionCalc;
+				var oc_c = oc_m;
 
 				FXOptionCallWindowBarrierUpIn.SetCalcEnabled(oc_c, false, '\u0350', 877);
 				FXOptionDoubleTouchWindow.SetAnalysisDate(oc_c, analysisDate, 780, 770);
@@ -158,7 +158,7 @@ namespace galdaLio.Options
 			{
 				// The copy is disposed on every exit path, including the early returns.
 				if (oc_m is OptionCalc)
-					(oc_m as OptionCalc).Dispose();
+					oc_m.Dispose();
 			}
 		}
 
@@ -222,7 +222,7 @@ namespace galdaLio.Options
             // against the current calculator price, scaled by point value and lot size.
             last *= 1.01;
 
-            using (var oc_m = CreateOptionCalcCopy() as OptionCalc)
+            using (var oc_m = CreateOptionCalcCopy())
 			{
 				FXOptionCallWindowBarrierUpIn.SetCalcEnabled(oc_m, false, '\u02FF', 706);
 				ChainSelection.SetUnderlyingPrice(oc_m, last, 853, 805);

@@ -653,10 +653,10 @@ namespace galdaLio.Portfolio
                     // stored data keeps what it already had.
                     if (result != null)
                     {
-                        (portfolioExtension as PortfolioExtension).SetExtensionData(result);
+                        portfolioExtension.SetExtensionData(result);
                     }
 
-                    ((PortfolioExtension)portfolioExtension).Portfolio = this;
+                    portfolioExtension.Portfolio = this;
                 }
                 catch (Exception exception)
                 {

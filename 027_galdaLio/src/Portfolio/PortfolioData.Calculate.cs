@@ -99,8 +99,8 @@ namespace galdaLio.Portfolio
                     // Both the probability and the dividend yield were summed per counted
                     // strategy, so dividing by num2 turns them into averages; with no strategies
                     // counted they keep their reset values.
-                    ProfitProbability = num / (double)num2;
-                    AvgDividendYield /= (double)num2;
+                    ProfitProbability = num / num2;
+                    AvgDividendYield /= num2;
                 }
                 MontecarloMaxProfitChange = MontecarloMaxProfit - AtNow;
                 MontecarloMaxRiskChange = MontecarloMaxRisk - AtNow;

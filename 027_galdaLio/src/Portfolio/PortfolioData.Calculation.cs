@@ -56,7 +56,7 @@ namespace galdaLio.Portfolio
                         if (!(objBar is BarInterface))
                             continue;
 
-                        var dUnderlyingPrice = ((BarInterface)objBar).Close;
+                        var dUnderlyingPrice = objBar.Close;
 
                         // Zero, NaN or infinite closes are skipped so they never become prices.
                         if (double.IsNaN(dUnderlyingPrice) || double.IsInfinity(dUnderlyingPrice) || Math.Abs(dUnderlyingPrice) < double.Epsilon)
@@ -155,9 +155,9 @@ namespace galdaLio.Portfolio
             // Trade cash difference to realize profit/loss
             var trades = option.AddTrade(-option.Quantity, TradeLimitPrice.USER_DEFINED_PRICE, OptionCashSettlement, OrderSource.SETTLEMENT);
 
-            if (trades is List<Trade> && ((List<Trade>)trades).Count > 0)
+            if (trades is List<Trade> && trades.Count > 0)
             {
-                foreach (Trade trade in (List<Trade>)trades)
+                foreach (Trade trade in trades)
                     trade.PlacePaperTrading();
             }
         }
@@ -189,9 +189,9 @@ namespace galdaLio.Portfolio
             // Add Trade to realize profit as per cash settled contract
             var trades = future.AddTrade(-future.Quantity, TradeLimitPrice.USER_DEFINED_PRICE, dSettlementPrice, OrderSource.SETTLEMENT);
 
-            if (trades is List<Trade> && ((List<Trade>)trades).Count > 0)
+            if (trades is List<Trade> && trades.Count > 0)
             {
-                foreach (Trade trade in (List<Trade>)trades)
+                foreach (Trade trade in trades)
                     trade.PlacePaperTrading();
             }
         }

@@ -462,7 +462,7 @@ namespace galdaLio.Portfolio
             {
                 // Compares by reference, so only the very same context instance matches, not an
                 // equal copy.
-                return (object)pair.Value == (object)Context;
+                return pair.Value == Context;
             }
         }
 

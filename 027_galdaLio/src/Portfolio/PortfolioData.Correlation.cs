@@ -56,7 +56,7 @@ namespace galdaLio.Portfolio
                         continue;
                     }
 
-                    var underlying = (Underlying)strategyMainUnderlying;
+                    var underlying = strategyMainUnderlying;
 
                     if (underlying.Name == runState.SeriesName)
                     {

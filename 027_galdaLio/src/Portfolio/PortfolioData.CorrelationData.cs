@@ -135,8 +135,8 @@ namespace galdaLio.Portfolio
                     if (x.Value.UserDefinedMainUnderlying == null || x.Value.UserDefinedMainUnderlying.Symbol == null) continue;
 
                     double num2 = 1.0;
-                    string index = galdaLio.Options.PutCallParity.PutCallParity.BuildKey<string, string>(EquityChartTemplate.GetIdentifier<SymbolSelection>(x.Value.UserDefinedMainUnderlying.Symbol, '\u02F3', 699), correlationIndexKey, '\u00B7', 908) as string;
-                    string s = galdaLio.Options.PutCallParity.PutCallParity.BuildKey<string, string>(correlationIndexKey, EquityChartTemplate.GetIdentifier<SymbolSelection>(x.Value.UserDefinedMainUnderlying.Symbol, '\u0380', 968), '\u025C', 599) as string;
+                    string index = galdaLio.Options.PutCallParity.PutCallParity.BuildKey<string, string>(EquityChartTemplate.GetIdentifier<SymbolSelection>(x.Value.UserDefinedMainUnderlying.Symbol, '\u02F3', 699), correlationIndexKey, '\u00B7', 908);
+                    string s = galdaLio.Options.PutCallParity.PutCallParity.BuildKey<string, string>(correlationIndexKey, EquityChartTemplate.GetIdentifier<SymbolSelection>(x.Value.UserDefinedMainUnderlying.Symbol, '\u0380', 968), '\u025C', 599);
                     CorrelationPair pair = null;
                     // The pair may be stored under either ordering of symbol and index, so both
                     // keys are tried. If neither is found, the factor stays 1.0 and the full delta

@@ -205,7 +205,7 @@ namespace galdaLio.Portfolio
                 {
                     // The file itself is gzip-compressed. Deserialize then runs its own
                     // decompression step on top of that, so both layers must be present.
-                    using (Stream gzipStream = new System.IO.Compression.GZipStream((System.IO.Stream)(stream1 as FileStream), System.IO.Compression.CompressionMode.Decompress))
+                    using (Stream gzipStream = new System.IO.Compression.GZipStream(stream1 as FileStream, System.IO.Compression.CompressionMode.Decompress))
                     {
                         using (BinaryReader binaryReader = new BinaryReader(gzipStream))
                         {
@@ -225,9 +225,9 @@ namespace galdaLio.Portfolio
             {
                 // Every failure, including truncated or corrupt data, is returned through the out
                 // parameter instead of being thrown. It is logged only when displayErrors is set.
-                exception = e as Exception;
+                exception = e;
                 if (displayErrors)
-                    zalneBex.Logger.Iceberg.Error(e as System.Exception);
+                    zalneBex.Logger.Iceberg.Error(e);
             }
 
             return portfolioData;

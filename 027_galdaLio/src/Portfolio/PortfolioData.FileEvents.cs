@@ -162,13 +162,13 @@ namespace galdaLio.Portfolio
                         if (sec.DataFeed == null)
                             continue;
                         string name = sec.DataFeed.DataFeedName;
-                        if (string.IsNullOrEmpty (name as string))
+                        if (string.IsNullOrEmpty (name))
                             continue;
                         // List.Contains keeps names unique; cost grows with the square of the
                         // number of securities.
-                        if (res.Contains (name as string)) 
+                        if (res.Contains (name)) 
                             continue;
-                        res.Add ((String) name);
+                        res.Add (name);
                     }
                 }
             }

@@ -419,7 +419,7 @@ namespace galdaLio.Portfolio {
                     galdaLio.Resources.Strategy.ႨႤ(),
                     string.Format(galdaLio.Resources.Strategy.ႨႠ(), Owner.Name, pair),
                     false,
-                    (System.Windows.Forms.IWin32Window)null);
+                    null);
             }
         }
 

@@ -95,7 +95,7 @@ namespace galdaLio.Portfolio
                 }
                 // The second and third arguments are passed as true and a deadline two seconds
                 // from now.
-                portfolio_data = LoadFromStream(data, true, DateTime.Now.AddSeconds(2)) as PortfolioData;
+                portfolio_data = LoadFromStream(data, true, DateTime.Now.AddSeconds(2));
                 if (portfolio_data == null)
                 {
                     return portfolio_data;

@@ -39,7 +39,7 @@ namespace galdaLio.Portfolio
                         {
                             // The cast yields null when the last bar is not a BarInterface. Its
                             // DateTime is then read before the null check.
-                            var lastBar = strategy.Value.UserDefinedMainUnderlying.HistoricalData.GetLastItem() as BarInterface;
+                            var lastBar = strategy.Value.UserDefinedMainUnderlying.HistoricalData.GetLastItem();
                             var lastDate = lastBar.Date;
                             if (lastBar == null)
                                 continue;
@@ -72,7 +72,7 @@ namespace galdaLio.Portfolio
                                 dates.Add(date);
                             // This replaces the underlying's real history with the simulated
                             // series.
-                            strategy.Value.UserDefinedMainUnderlying.SetHistoricalData(trends as BarSerie, null);
+                            strategy.Value.UserDefinedMainUnderlying.SetHistoricalData(trends, null);
                             strategy.Value.Settings.WHATIF = true;
                             strategy.Value.Settings.DisableTheoreticals = false;
 

@@ -30,7 +30,7 @@ namespace galdaLio.Portfolio
                 {
                     // A duplicate name would make Add throw, so HedgeStrategyNames is expected to
                     // hold distinct strings.
-                    HedgeWeights.Add(item as string, weight);
+                    HedgeWeights.Add(item, weight);
                 }
             }
         }
@@ -84,7 +84,7 @@ namespace galdaLio.Portfolio
                 {
                     var portfolioFileDateTime = File.GetLastWriteTime(fileName);
                     // The file's last write time is passed through as the portfolio's file date.
-                    var o = CreateFromHost(snapshot, true, portfolioFileDateTime) as PortfolioData;
+                    var o = CreateFromHost(snapshot, true, portfolioFileDateTime);
 
                     if (o == null)
                     {
@@ -95,7 +95,7 @@ namespace galdaLio.Portfolio
                     return o;
                 }
 
-                var portfolio = LoadFromFile2(fileName, true, out _) as PortfolioData;
+                var portfolio = LoadFromFile2(fileName, true, out _);
 
                 if (portfolio == null)
                 {
@@ -144,7 +144,7 @@ namespace galdaLio.Portfolio
 
                 if (lastException is Exception)
                 {
-                    Logger.Iceberg.Error(lastException as Exception);
+                    Logger.Iceberg.Error(lastException);
                 }
                 else
                 {
@@ -170,7 +170,7 @@ namespace galdaLio.Portfolio
             {
                 if (a == null)
                 {
-                    var lastException = PayoffData.GetLastLoadException(227, 190) as Exception;
+                    var lastException = PayoffData.GetLastLoadException(227, 190);
                     var message = string.Format(galdaLio.Resources.PortfolioData.LoadErrorFormat(),
                         lastException != null
                             ? FXOptionEuropeanCallBarrierDoubleOut.GetExceptionMessage(lastException, -1, 532, 570)

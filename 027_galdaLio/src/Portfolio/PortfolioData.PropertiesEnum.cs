@@ -39,7 +39,7 @@ namespace galdaLio.Portfolio
                     // Marks a load as active; the finally block below undoes it, so the count is
                     // restored even when loading throws.
                     Owner.ActiveCount.TestAndSet((DelegateCache.IntFilter2 ?? (DelegateCache.IntFilter2 = new Func<int, bool>(DelegateCache.BarDateExtractor.HasCoverage))), (DelegateCache.IntSelector ?? (DelegateCache.IntSelector = new Func<int, int>(DelegateCache.BarDateExtractor.IncrementValue))));
-                    CorrelationData correlation = new CorrelationData(SeriesByName, (EventHandler<int>)null, Horizon);
+                    CorrelationData correlation = new CorrelationData(SeriesByName, null, Horizon);
                     PricingCache cache = new PricingCache
                     {
                         Correlation = correlation
@@ -56,7 +56,7 @@ namespace galdaLio.Portfolio
 
                     if (referenceSerie != null)
                     {
-                        double[] closes = PortfolioHistoryData.LoadCloseSeries<BarSerieInterface>(referenceSerie, -1, 662, 700) as double[];
+                        double[] closes = PortfolioHistoryData.LoadCloseSeries<BarSerieInterface>(referenceSerie, -1, 662, 700);
                         // At least 42 closes are required, which is twice the 21-bar window used
                         // for both the volatility and its average.
                         if (closes != null && closes.Length >= 42)
@@ -87,7 +87,7 @@ namespace galdaLio.Portfolio
                             // whatever they hold when AddOrUpdate runs.
                             ValueCapture capture = new ValueCapture();
                             capture.Value = double.NaN;
-                            double[] entryCloses = PortfolioHistoryData.LoadCloseSeries<BarSerieInterface>(entry.Value, -1, 552, 514) as double[];
+                            double[] entryCloses = PortfolioHistoryData.LoadCloseSeries<BarSerieInterface>(entry.Value, -1, 552, 514);
                             if (entryCloses == null || entryCloses.Length < 42)
                             {
                                 continue;
@@ -277,7 +277,7 @@ namespace galdaLio.Portfolio
 
                 // Same rule as MarginAdjuster, but the percent comes from the suspended strategy's
                 // data instead of live settings.
-                return a + b * (double)SuspendedData.MarginMultiplierPercent / 100.0;
+                return a + b * SuspendedData.MarginMultiplierPercent / 100.0;
             }
         }
         private sealed class NotionalDeltaAccumulator
@@ -374,7 +374,7 @@ namespace galdaLio.Portfolio
             internal void ShowProgress()
             {
                 ProgressDialogLauncher a = this;
-                frmProgress frmProgress = new frmProgress(galdaLio.Resources.PortfolioData.ToCorrectBoxed(), false, (Action)null);
+                frmProgress frmProgress = new frmProgress(galdaLio.Resources.PortfolioData.ToCorrectBoxed(), false, null);
                 FXOptionTouchPut.SetCurrencySymbol<Form>(frmProgress, true, 'ɑ', 588);
                 a.Progress = frmProgress;
             }

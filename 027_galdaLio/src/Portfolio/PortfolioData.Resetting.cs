@@ -133,9 +133,9 @@ namespace galdaLio.Portfolio
                     {
                         // Disposed underlyings are left alone, so an abort is requested only on
                         // live instances.
-                        if (!(u as Underlying).IsDisposed)
+                        if (!u.IsDisposed)
                         {
-                            (u as Underlying).AbortDownloadThread();
+                            u.AbortDownloadThread();
                             continue;
                         }
                         else
@@ -162,8 +162,8 @@ namespace galdaLio.Portfolio
                     {
                         if (u is Underlying)
                         {
-                            if (!(u as Underlying).IsDisposed)
-                                (u as Underlying).ClearAbortDownloadFlag();
+                            if (!u.IsDisposed)
+                                u.ClearAbortDownloadFlag();
                         }
                         else
                             continue;

@@ -62,7 +62,7 @@ namespace galdaLio.Portfolio
                         continue;
                     }
 
-                    referenceUnderlying = item.Value.UserDefinedMainUnderlying as Underlying;
+                    referenceUnderlying = item.Value.UserDefinedMainUnderlying;
                     int tickId = referenceUnderlying.Symbol.TickID;
                     double trend = 0.0;
                     switch (parameters.TrendMode)
@@ -86,8 +86,8 @@ namespace galdaLio.Portfolio
                         return null;
                     }
                     referenceSerie = (BarSerie)simulated;
-                    closes = PortfolioHistoryData.LoadCloseSeries<BarSerieInterface>(referenceSerie, -1, 721, 763) as double[];
-                    dates = FXOptionPutBarrier.GetDateArray<BarSerieInterface>(referenceSerie, -1, 'ê', 241) as DateTime[];
+                    closes = PortfolioHistoryData.LoadCloseSeries<BarSerieInterface>(referenceSerie, -1, 721, 763);
+                    dates = FXOptionPutBarrier.GetDateArray<BarSerieInterface>(referenceSerie, -1, 'ê', 241);
                     // At least two closes are needed for a start-to-end return, and every close
                     // needs a matching date.
                     if (closes == null || dates == null || closes.Length != dates.Length || closes.Length < 2)
@@ -221,7 +221,7 @@ namespace galdaLio.Portfolio
                 {
                     if (bar != null)
                     {
-                        ((BarSerieInterface)referenceUnderlying.HistoricalData).Append(bar);
+                        referenceUnderlying.HistoricalData.Append(bar);
                     }
                 }
 

@@ -52,7 +52,7 @@ namespace galdaLio.Portfolio
             context.Settings.MontecarloETFStandardDeviations = this.MontecarloEtfStdDevs;
           }
           if (trades != null)
-            trades.AddRange((IEnumerable<Trade>) context.GetAllTrades());
+            trades.AddRange(context.GetAllTrades());
           // Everything below sums into running totals, so an exception partway through leaves the
           // totals partly updated even though the method returns false.
           this.UnRealized += context.UnRealized;
@@ -82,7 +82,7 @@ namespace galdaLio.Portfolio
           {
             // Expiries are added in ascending order, and ones already in the list are skipped, so
             // each date is stored once.
-            foreach (DateTime expiry in context.Expiries.Select<OptionChainTradingClassExpirySelection, DateTime>((Func<OptionChainTradingClassExpirySelection, DateTime>) (y => y.Expiry)).OrderBy<DateTime, DateTime>((Func<DateTime, DateTime>) (y => y)))
+            foreach (DateTime expiry in context.Expiries.Select<OptionChainTradingClassExpirySelection, DateTime>(y => y.Expiry).OrderBy<DateTime, DateTime>(y => y))
             {
               if (!this.expiryDates.Contains(expiry))
                 this.expiryDates.Add(expiry);
@@ -163,9 +163,9 @@ namespace galdaLio.Portfolio
             // Zip stops at the shorter sequence, so the running curve is cut to the length of the
             // shortest margin-point list seen so far. For example, 50 running values zipped with
             // 40 points leave 40.
-            strategyValue = ((IEnumerable<double>) strategyValue).Zip<double, double, double>((IEnumerable<double>) marginPoints, (Func<double, double, double>) ((x, y) => x + y)).ToArray<double>();
+            strategyValue = strategyValue.Zip<double, double, double>(marginPoints, (x, y) => x + y).ToArray<double>();
             if (context.Settings != null)
-              extendedResults = ((IEnumerable<double>) extendedResults).Zip<double, double, double>((IEnumerable<double>) context.MarginPoints, new Func<double, double, double>(marginAdjuster.ApplyMargin)).ToArray<double>();
+              extendedResults = extendedResults.Zip<double, double, double>(context.MarginPoints, new Func<double, double, double>(marginAdjuster.ApplyMargin)).ToArray<double>();
           }
           this.ExpectedDividends += context.ExpectedDividends;
           this.RealizedDividends += context.RealizedDividends;
@@ -204,7 +204,7 @@ namespace galdaLio.Portfolio
       catch (Exception ex)
       {
         // Any failure is logged and reported as false rather than passed up to the caller.
-        object obj = (object) ex;
+        object obj = ex;
         Logger.Iceberg.Error(obj as Exception);
         flag = false;
       }

@@ -75,7 +75,7 @@ namespace galdaLio.Portfolio
                 Application.UseWaitCursor = false;
                 // Any result other than 100 (cancel, or closing the dialog) aborts, leaving the
                 // paths already rewritten but the old Title in place.
-                if (beeDialogs.ShowTaskDialog(galdaLio.Resources.PortfolioData.MissingStrategiesTitle, message, new string[] { galdaLio.Resources.PortfolioData.MissingStrategiesContinue, galdaLio.Resources.PortfolioData.MissingStrategiesCancel }, (IWin32Window)null, "", "", false, "") != 100)
+                if (beeDialogs.ShowTaskDialog(galdaLio.Resources.PortfolioData.MissingStrategiesTitle, message, new string[] { galdaLio.Resources.PortfolioData.MissingStrategiesContinue, galdaLio.Resources.PortfolioData.MissingStrategiesCancel }, null, "", "", false, "") != 100)
                     return false;
 
                 Application.UseWaitCursor = true;

@@ -133,10 +133,10 @@ namespace galdaLio.Portfolio
                 {
                     // The tag and version come first and in this order because ReadFrom checks the
                     // tag and then branches on the version before reading any figures.
-                    bwPositions.Write((int)414913934);
+                    bwPositions.Write(414913934);
                     // Version 2 writes all twelve doubles; raising this number needs a matching
                     // branch in ReadFrom.
-                    bwPositions.Write((int)2);
+                    bwPositions.Write(2);
                     
                     // Write order must match the read order in ReadFrom exactly, since the figures
                     // are positional with no names or lengths.

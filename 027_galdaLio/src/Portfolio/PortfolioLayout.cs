@@ -51,23 +51,23 @@ namespace galdaLio.Portfolio
             var portfolioLayout = GetDefault();
             if (portfolioLayout is PortfolioLayout)
             {
-                if ((portfolioLayout as PortfolioLayout).Layout.SecondaryIndices == null)
+                if (portfolioLayout.Layout.SecondaryIndices == null)
                 {
-                    (portfolioLayout as PortfolioLayout).Layout.SecondaryIndices = new List<Int32>();
+                    portfolioLayout.Layout.SecondaryIndices = new List<Int32>();
                 }
-                if ((portfolioLayout as PortfolioLayout).Layout.PrimaryIndices == null)
+                if (portfolioLayout.Layout.PrimaryIndices == null)
                 {
-                    (portfolioLayout as PortfolioLayout).Layout.PrimaryIndices = new List<Int32>();
+                    portfolioLayout.Layout.PrimaryIndices = new List<Int32>();
                 }
-                if ((portfolioLayout as PortfolioLayout).dailyRealizedColumns == null)
+                if (portfolioLayout.dailyRealizedColumns == null)
                 {
-                    (portfolioLayout as PortfolioLayout).dailyRealizedColumns = new List<Int32>();
+                    portfolioLayout.dailyRealizedColumns = new List<Int32>();
                 }
             }
             
-            Layout.SecondaryIndices = rhs.Layout.SecondaryIndices != null ? new List<Int32>(rhs.Layout.SecondaryIndices) : portfolioLayout is PortfolioLayout ? (portfolioLayout as PortfolioLayout).Layout.SecondaryIndices : null;
-            Layout.PrimaryIndices = rhs.Layout.PrimaryIndices != null ? new List<Int32>(rhs.Layout.PrimaryIndices) : portfolioLayout is PortfolioLayout ? (portfolioLayout as PortfolioLayout).Layout.PrimaryIndices : null;
-            dailyRealizedColumns = rhs.dailyRealizedColumns != null ? new List<Int32>(rhs.dailyRealizedColumns) : portfolioLayout is PortfolioLayout ? (portfolioLayout as PortfolioLayout).dailyRealizedColumns : null;
+            Layout.SecondaryIndices = rhs.Layout.SecondaryIndices != null ? new List<Int32>(rhs.Layout.SecondaryIndices) : portfolioLayout is PortfolioLayout ? portfolioLayout.Layout.SecondaryIndices : null;
+            Layout.PrimaryIndices = rhs.Layout.PrimaryIndices != null ? new List<Int32>(rhs.Layout.PrimaryIndices) : portfolioLayout is PortfolioLayout ? portfolioLayout.Layout.PrimaryIndices : null;
+            dailyRealizedColumns = rhs.dailyRealizedColumns != null ? new List<Int32>(rhs.dailyRealizedColumns) : portfolioLayout is PortfolioLayout ? portfolioLayout.dailyRealizedColumns : null;
         }
 
         public List<PortfolioData.Properties> TotalsColumns
@@ -99,17 +99,17 @@ namespace galdaLio.Portfolio
             {
                 // This assigns the default's list instead of a copy. That is harmless because
                 // GetDefault builds a fresh instance each time.
-                Layout.SecondaryIndices = (portfolioLayout as PortfolioLayout).Layout.SecondaryIndices ?? new List<Int32>();
+                Layout.SecondaryIndices = portfolioLayout.Layout.SecondaryIndices ?? new List<Int32>();
             }
 
             if (strategies)
             {
-                Layout.PrimaryIndices = (portfolioLayout as PortfolioLayout).Layout.PrimaryIndices ?? new List<Int32>();
+                Layout.PrimaryIndices = portfolioLayout.Layout.PrimaryIndices ?? new List<Int32>();
             }
 
             if (dailyRealized)
             {
-                dailyRealizedColumns = (portfolioLayout as PortfolioLayout).dailyRealizedColumns ?? new List<Int32>();
+                dailyRealizedColumns = portfolioLayout.dailyRealizedColumns ?? new List<Int32>();
             }
         }
 
@@ -266,7 +266,7 @@ namespace galdaLio.Portfolio
             // Deserialize copies that block back before parsing.
             using (var ms = new System.IO.MemoryStream())
             {
-                using (var bw2 = new System.IO.BinaryWriter(ms as System.IO.MemoryStream))
+                using (var bw2 = new System.IO.BinaryWriter(ms))
                 {
                     // The header is CoreId and then the version, in that order. Deserialize
                     // rejects anything whose first Int32 differs from CoreId.
@@ -278,7 +278,7 @@ namespace galdaLio.Portfolio
                     // Daily columns were added in version 2. This must stay after the two older
                     // lists so version 1 readers keep the same offsets.
                     bw2.WriteObject(dailyRealizedColumns);
-                    bw.Write(ms as System.IO.MemoryStream);
+                    bw.Write(ms);
                 }
             }
         }
@@ -295,7 +295,7 @@ namespace galdaLio.Portfolio
                 LoadSave.Read(br, ms);
                 ms.Seek(0, System.IO.SeekOrigin.Begin);
 
-                using (var br2 = new System.IO.BinaryReader(ms as System.IO.MemoryStream))
+                using (var br2 = new System.IO.BinaryReader(ms))
                 {
                     if (br2.ReadInt32() != CoreId)
                         return null;
@@ -305,11 +305,11 @@ namespace galdaLio.Portfolio
                     // The constructor has already filled every list with defaults. A version 1
                     // file therefore keeps default daily columns, because that list is never read.
                     var layout = new PortfolioLayout();
-                    layout.Layout.SecondaryIndices = br2.ReadObject<List<Int32>>() as List<Int32>;
-                    layout.Layout.PrimaryIndices = br2.ReadObject<List<Int32>>() as List<Int32>;
+                    layout.Layout.SecondaryIndices = br2.ReadObject<List<Int32>>();
+                    layout.Layout.PrimaryIndices = br2.ReadObject<List<Int32>>();
                     if (version > 1)
                     {
-                        layout.dailyRealizedColumns = br2.ReadObject<List<Int32>>() as List<Int32>;
+                        layout.dailyRealizedColumns = br2.ReadObject<List<Int32>>();
                     }
 
                     // A missing or empty saved list is refilled with defaults, so a loaded layout

@@ -747,7 +747,7 @@ namespace galdaLio.Portfolio
         [SecuritySafeCritical]
         internal static bool AreSymbolSelectionsEqual<T0, T1>(T1 selection, T0 other, int key, char salt) where T0 : DataFeed.SymbolSelection where T1 : DataFeed.SymbolSelection
         {
-            return (DataFeed.SymbolSelection)selection == (DataFeed.SymbolSelection)other;
+            return selection == other;
         }
 
         [SecuritySafeCritical]

@@ -154,8 +154,8 @@ namespace galdaLio.Portfolio
                 bw.Write(BackgroundBottomColorArgb);
                 bw.Write(ForegroundColorArgb);
                 bw.Write(NotesColorArgb);
-                bw.Write((Boolean)_IsDefault);
-                LoadSave.Write(writer, (MemoryStream)buffer);
+                bw.Write(_IsDefault);
+                LoadSave.Write(writer, buffer);
             }
         }
         internal static PortfolioViewCommitmentSettings Deserialize(BinaryReader reader)
@@ -187,7 +187,7 @@ namespace galdaLio.Portfolio
                         settings._IsDefault = br.ReadBoolean();
 
                     settings.InitLoaded();
-                    return settings as PortfolioViewCommitmentSettings;
+                    return settings;
                 }
             }
         }
@@ -214,7 +214,7 @@ namespace galdaLio.Portfolio
             where T : DataFeed.SymbolSelection
         {
             if ((check1 ^ check2) - 0x65 == 0)
-                return selection.CreateCopy() as DataFeed.SymbolSelection;
+                return selection.CreateCopy();
             return null;
         }
         internal static void DeleteFile<T>(T path, char check1, int check2) where T : class

@@ -471,43 +471,43 @@ namespace galdaLio.Portfolio
             // The flag itself is not copied from the defaults and stays set.
             var defaults = new PortfolioViewExposureSettings();
 
-            backgroundTopColor = (defaults as PortfolioViewExposureSettings).backgroundTopColor;
+            backgroundTopColor = defaults.backgroundTopColor;
             {
-                var color = (defaults as PortfolioViewExposureSettings).colors.ProfitColor;
+                var color = defaults.colors.ProfitColor;
                 colors.ProfitColor = color;
             }
 
             {
-                var color = ((PortfolioViewExposureSettings)defaults).colors.LossColor;
+                var color = defaults.colors.LossColor;
                 colors.LossColor = color;
             }
 
-            gridColor = (defaults as PortfolioViewExposureSettings).gridColor;
-            disabledColor = ((PortfolioViewExposureSettings)defaults).disabledColor;
-            incomeColor = ((PortfolioViewExposureSettings)defaults).incomeColor;
+            gridColor = defaults.gridColor;
+            disabledColor = defaults.disabledColor;
+            incomeColor = defaults.incomeColor;
             {
-                var color = (defaults as PortfolioViewExposureSettings).colors.HeaderColor;
+                var color = defaults.colors.HeaderColor;
                 colors.HeaderColor = color;
             }
 
             {
-                var color = ((PortfolioViewExposureSettings)defaults).colors.SelectionColor;
+                var color = defaults.colors.SelectionColor;
                 colors.SelectionColor = color;
             }
 
             {
-                var color = ((PortfolioViewExposureSettings)defaults).colors.GridColor;
+                var color = defaults.colors.GridColor;
                 colors.GridColor = color;
             }
 
-            incomeTransparency = ((PortfolioViewExposureSettings)defaults).incomeTransparency;
+            incomeTransparency = defaults.incomeTransparency;
             {
-                var transparency = (defaults as PortfolioViewExposureSettings).colors.BorderWidth;
+                var transparency = defaults.colors.BorderWidth;
                 colors.BorderWidth = transparency;
             }
 
-            riskTransparency = (defaults as PortfolioViewExposureSettings).riskTransparency;
-            outcomePutTransparency = ((PortfolioViewExposureSettings)defaults).outcomePutTransparency;
+            riskTransparency = defaults.riskTransparency;
+            outcomePutTransparency = defaults.outcomePutTransparency;
         }
 
         #region Load / Save
@@ -534,8 +534,8 @@ namespace galdaLio.Portfolio
                         // Magic number, then format version 5. A new field must be appended at the
                         // end with a version bump and a matching version-gated read in
                         // Deserialize.
-                        binaryWriter.Write((Int32)900514436);
-                        binaryWriter.Write((Int32)5);
+                        binaryWriter.Write(900514436);
+                        binaryWriter.Write(5);
                         // Refreshes the flag before it is written, so the record shows whether the
                         // values are still the defaults at save time.
                         UpdateIsDefault();

@@ -398,7 +398,7 @@ namespace galdaLio.Portfolio
         [SecuritySafeCritical]
         internal static object ConvertEnumValue<T0, T1>(T1 enumType, T0 value, char t1, char t2) where T1 : Type
         {
-            return Enum.ToObject(enumType, (object)value);
+            return Enum.ToObject(enumType, value);
         }
 
         #endregion Functions

@@ -358,7 +358,7 @@ namespace galdaLio.Portfolio
 				// marker is read.
 				ChainSelection.ReadInto<MemoryStream, BinaryReader>(input, buffer as MemoryStream, ' ', 10);
 				GenericComparer.SeekStream<Stream>((MemoryStream)buffer, 0L, SeekOrigin.Begin, 125, '\u0003');
-				using (BinaryReader reader = new BinaryReader((Stream)((MemoryStream)buffer)))
+				using (BinaryReader reader = new BinaryReader((MemoryStream)buffer))
 				{
 					// Any other leading value means this is not a block of these settings, so
 					// nothing is read further and null is returned.

@@ -152,17 +152,17 @@ namespace galdaLio.Strategies
 
         internal static veltaNix.ValueItem ReadValueItem<T0>(T0 reader, short key1, int key2) where T0 : BinaryReader
         {
-            return veltaNix.SerializationSupport.ReadValueItem(reader) as veltaNix.ValueItem;
+            return veltaNix.SerializationSupport.ReadValueItem(reader);
         }
 
         internal static DataFeed.BarInterface GetLastBar<T0>(T0 series, char key1, int key2) where T0 : DataFeed.BarSerieInterface
         {
-            return series.GetLastItem() as DataFeed.BarInterface;
+            return series.GetLastItem();
         }
 
         internal static DataFeed.BarSerie FindBarSeries(Guid id, int key1, char key2)
         {
-            return DataFeed.HistoryContextManager.GetBarSeries(id) as DataFeed.BarSerie;
+            return DataFeed.HistoryContextManager.GetBarSeries(id);
         }
 
         internal static string GetOldFullPath<T0>(T0 args, int key1, int key2) where T0 : RenamedEventArgs

@@ -35,12 +35,12 @@ namespace galdaLio.Strategies
         public List<OptionChainTradingClassExpirySelection> CustomExpiries
         {
             get { return _chainViewSettings.ExpirySelections; }
-            set { _chainViewSettings.ExpirySelections = value as List<OptionChainTradingClassExpirySelection>; }
+            set { _chainViewSettings.ExpirySelections = value; }
         }
         public List<double> CustomStrikes
         {
             get { return _chainViewSettings.Values; }
-            set { _chainViewSettings.Values = value as List<double>; }
+            set { _chainViewSettings.Values = value; }
         }
 
         public int NumExpiries
@@ -285,7 +285,7 @@ namespace galdaLio.Strategies
                 }
             }
                 
-            return settings as ChainViewSettings;
+            return settings;
         }
 
         #endregion

@@ -80,7 +80,7 @@ namespace galdaLio.Strategies
     internal static CustomMarketSessionTimes DeserializeSessionTimes(BinaryReader a)
     {
       if (a == null)
-        return (CustomMarketSessionTimes) null;
+        return null;
       CustomMarketSessionTimes sessionTimes;
       using (MemoryStream memoryStream = new MemoryStream())
       {
@@ -91,7 +91,7 @@ namespace galdaLio.Strategies
         {
           // A wrong header gives null instead of an exception.
           if (binaryReader.ReadInt32() != 760953977)
-            return (CustomMarketSessionTimes) null;
+            return null;
           binaryReader.ReadInt32();
           sessionTimes = new CustomMarketSessionTimes();
           if (binaryReader.ReadBoolean())

@@ -147,14 +147,14 @@ namespace galdaLio.Strategies
                 if (Strategy == null) return null;
                 // A strategy without a file name can never match, since portfolios are looked up
                 // by the strategy file names they hold.
-                if (string.IsNullOrEmpty(Strategy.FileName as string)) return null;
+                if (string.IsNullOrEmpty(Strategy.FileName)) return null;
                 
                 object holder = null;
                 // Scans every known portfolio and returns the first one listing this strategy's
                 // file; if several list it, the earlier one in instances wins.
                 foreach (var p in PortfolioData.instances)
                 {
-                    if (p is PortfolioData && ((PortfolioData)p).StrategyNames.Contains(Strategy.FileName as string))
+                    if (p is PortfolioData && p.StrategyNames.Contains(Strategy.FileName))
                     {
                         holder = p;
                         break;

@@ -165,7 +165,7 @@ namespace galdaLio.Strategies
 		public double[] Levels
 		{
 			get => mData.Weights;
-			internal set => mData.Weights = value as double[];
+			internal set => mData.Weights = value;
 		}
 
 		public double ZeroLevel

@@ -86,7 +86,7 @@ namespace galdaLio.Strategies
 			if ((check ^ key) != 24)
 				return null;
 
-			return order.Symbol as SymbolSelection;
+			return order.Symbol;
 			}
 
 		[System.Security.SecuritySafeCritical]

@@ -23,7 +23,7 @@ namespace galdaLio.Strategies
       {
         // Disposing this writer also closes memoryStream; LoadSave.Write is called inside this
         // block, while the stream is still open.
-        using (BinaryWriter binaryWriter = new BinaryWriter((Stream) memoryStream))
+        using (BinaryWriter binaryWriter = new BinaryWriter(memoryStream))
         {
           // The first two values are written before any setting, so a reader meets them ahead of
           // every field below.

@@ -246,7 +246,7 @@ namespace galdaLio.Strategies
                     case 0: // string
                         {
                             string item = socket.ReadString();
-                            value = item as string;
+                            value = item;
                             break;
                         }
                     case 1: // boolean
@@ -371,7 +371,7 @@ namespace galdaLio.Strategies
                     case 18: // data feed
                         {
                             var item = AvailableDataFeeds.GetByName(socket.ReadString());
-                            value = item as IDataFeed;
+                            value = item;
                             break;
                         }
                     default:

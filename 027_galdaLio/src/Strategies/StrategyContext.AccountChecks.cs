@@ -28,19 +28,19 @@ namespace galdaLio.Strategies
                 {
                     if (!(security is Security))
                         continue;
-                    if (((Security)security).Symbol == null)
+                    if (security.Symbol == null)
                         continue;
 
-                    var feed = (security as Security).DataFeed;
+                    var feed = security.DataFeed;
                     if (feed != null)
                     {
                         feeds.Add(feed);
                         var account = feed.GetAccountString(
-                            (security as Security).Symbol.BrokerOrderParameters);
+                            security.Symbol.BrokerOrderParameters);
                         // Blank account strings are skipped, so a security with no account never
                         // causes a mismatch.
-                        if (!Strategy.IsNullOrWhiteSpace(account as string))
-                            openBrokerAccounts.Add(account as string);
+                        if (!Strategy.IsNullOrWhiteSpace(account))
+                            openBrokerAccounts.Add(account);
                     }
                 }
 
@@ -48,13 +48,13 @@ namespace galdaLio.Strategies
                 {
                     if (dataFeed is DataFeed.IDataFeed)
                     {
-                        var listOfAccounts = ((DataFeed.IDataFeed)dataFeed).GetAllAccountStrings();
+                        var listOfAccounts = dataFeed.GetAllAccountStrings();
                         if (listOfAccounts != null)
                         {
                             foreach (var o in listOfAccounts)
                             {
                                 if (!Strategy.IsNullOrWhiteSpace(o))
-                                    allOrdersBrokerAccounts.Add(o as string);
+                                    allOrdersBrokerAccounts.Add(o);
                             }
                         }
                     }
@@ -114,17 +114,17 @@ namespace galdaLio.Strategies
 
             var account = feed.GetAccountString(
                 requestSecurity.Symbol.BrokerOrderParameters);
-            if (Strategy.IsNullOrWhiteSpace(account as string))
+            if (Strategy.IsNullOrWhiteSpace(account))
                 return true;
-            openBrokerAccounts.Add(account as string);
+            openBrokerAccounts.Add(account);
 
-            var listOfAccounts = ((DataFeed.IDataFeed)feed).GetAllAccountStrings();
+            var listOfAccounts = feed.GetAllAccountStrings();
             if (listOfAccounts != null)
             {
                 foreach (var o in listOfAccounts)
                 {
                     if (!Strategy.IsNullOrWhiteSpace(o))
-                        allOrdersBrokerAccounts.Add(o as string);
+                        allOrdersBrokerAccounts.Add(o);
                 }
             }
 

@@ -37,7 +37,7 @@ namespace galdaLio.Strategies
                     // The cast yields null when the result is not a List<Security>, and the
                     // foreach then throws; the catch below logs it. Securities already seen are
                     // still recorded.
-                    foreach (var i in (securities as List<Security>))
+                    foreach (var i in securities)
                     {
                         if (i == null || i.IsDisposed)
                             continue;

@@ -76,14 +76,14 @@ namespace galdaLio.Strategies
             command.Parameters.Add(new SQLiteParameter(OptionBAWCall.DecodeString(9, 3, 1462271405))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value01
+              Value = PnlHistory.Current.Value01
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(PortfolioData), 1921018989))
             {
               // Booleans are stored as integers, 1 for true and 0 for false; Flag2 further down
               // follows the same rule.
               DbType = DbType.Int32,
-              Value = (object) (PnlHistory.Current.Flag1 ? 1 : 0)
+              Value = PnlHistory.Current.Flag1 ? 1 : 0
             });
             // The chart range is written as two doubles. With no AxisRange, both XMin and XMax are
             // written as -1 so the row always has values for these columns.
@@ -92,12 +92,12 @@ namespace galdaLio.Strategies
               command.Parameters.Add(new SQLiteParameter(WarrantPut.DecodeString(6, 35489606, null))
               {
                 DbType = DbType.Double,
-                Value = (object) PnlHistory.Current.AxisRange.XMin
+                Value = PnlHistory.Current.AxisRange.XMin
               });
               command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(3, typeof(PortfolioData), 1625831054))
               {
                 DbType = DbType.Double,
-                Value = (object) PnlHistory.Current.AxisRange.XMax
+                Value = PnlHistory.Current.AxisRange.XMax
               });
             }
             else
@@ -106,244 +106,244 @@ namespace galdaLio.Strategies
               command.Parameters.Add(new SQLiteParameter(WarrantPut.DecodeString(3, 35489603, null))
               {
                 DbType = DbType.Double,
-                Value = (object) -1
+                Value = -1
               });
               command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(6, typeof(PaperTrade2), 1625831051))
               {
                 DbType = DbType.Double,
-                Value = (object) -1
+                Value = -1
               });
             }
             command.Parameters.Add(new SQLiteParameter(FXOptionDoubleTouchWindow.ResolveString(0, 12, 827616155))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value02
+              Value = PnlHistory.Current.Value02
             });
             command.Parameters.Add(new SQLiteParameter(UnderlyingForward.DecodeString(1195227058, 0, 4L))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value03
+              Value = PnlHistory.Current.Value03
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionPutWindowBarrierUpIn.LookupString(8, 11, 1070608757))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value04
+              Value = PnlHistory.Current.Value04
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(PaperTrade3), 1921023603))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value05
+              Value = PnlHistory.Current.Value05
             });
             command.Parameters.Add(new SQLiteParameter(AssemblyResolver.GetString(8, 7, 330496878, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value06
+              Value = PnlHistory.Current.Value06
             });
             command.Parameters.Add(new SQLiteParameter(OptionVolatilitySnapshot.GetCachedString(0, 11, 10, 1108841533))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value07
+              Value = PnlHistory.Current.Value07
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionPutWindowBarrierUpIn.LookupString(6, 12, 1070605131))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value08
+              Value = PnlHistory.Current.Value08
             });
             command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(2, typeof(StrategyContext), 1625831097))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value09
+              Value = PnlHistory.Current.Value09
             });
             command.Parameters.Add(new SQLiteParameter(UnderlyingForward.DecodeString(1195222254, 7, 12L))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value10
+              Value = PnlHistory.Current.Value10
             });
             command.Parameters.Add(new SQLiteParameter(PortfolioViewHistoryDataSettings.ResolveText(356347226, 28, 8, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value11
+              Value = PnlHistory.Current.Value11
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionDoubleTouchWindow.ResolveString(2, 12, 827620562))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value12
+              Value = PnlHistory.Current.Value12
             });
             command.Parameters.Add(new SQLiteParameter(WarrantPut.DecodeString(8, 35489594, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value13
+              Value = PnlHistory.Current.Value13
             });
             command.Parameters.Add(new SQLiteParameter(AssemblyResolver.GetString(6, 8, 330492717, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value14
+              Value = PnlHistory.Current.Value14
             });
             command.Parameters.Add(new SQLiteParameter(OptionBAWCall.DecodeString(0, 5, 1462271362))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value15
+              Value = PnlHistory.Current.Value15
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(PortfolioData), 1921019001))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value16
+              Value = PnlHistory.Current.Value16
             });
             command.Parameters.Add(new SQLiteParameter(OptionVolatilitySnapshot.GetCachedString(5, 4, 25, 1108841487))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value17
+              Value = PnlHistory.Current.Value17
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionPutWindowBarrierUpIn.LookupString(7, 13, 1070605151))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value18
+              Value = PnlHistory.Current.Value18
             });
             command.Parameters.Add(new SQLiteParameter(PortfolioViewHistoryDataSettings.ResolveText(356351935, 31, 0, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value19
+              Value = PnlHistory.Current.Value19
             });
             command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(6, typeof(OrderSource), 1625827183))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value20
+              Value = PnlHistory.Current.Value20
             });
             command.Parameters.Add(new SQLiteParameter(OptionVolatilitySnapshot.GetCachedString(3, 9, 19, 1108838199))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value21
+              Value = PnlHistory.Current.Value21
             });
             command.Parameters.Add(new SQLiteParameter(OptionBAWCall.DecodeString(14, 4, 1462268122))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value22
+              Value = PnlHistory.Current.Value22
             });
             command.Parameters.Add(new SQLiteParameter(WarrantPut.DecodeString(6, 35493532, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value23
+              Value = PnlHistory.Current.Value23
             });
             command.Parameters.Add(new SQLiteParameter(AssemblyResolver.GetString(5, 4, 330492757, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value24
+              Value = PnlHistory.Current.Value24
             });
             command.Parameters.Add(new SQLiteParameter(OptionBAWCall.DecodeString(13, 0, 1462271610))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value25
+              Value = PnlHistory.Current.Value25
             });
             command.Parameters.Add(new SQLiteParameter(WarrantPut.DecodeString(4, 35493543, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value26
+              Value = PnlHistory.Current.Value26
             });
             command.Parameters.Add(new SQLiteParameter(OptionVolatilitySnapshot.GetCachedString(3, 11, 21, 1108841491))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value27
+              Value = PnlHistory.Current.Value27
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionPutWindowBarrierUpIn.LookupString(7, 4, 1070604972))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value28
+              Value = PnlHistory.Current.Value28
             });
             command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(6, typeof(RandomColorSource), 1625831081))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value29
+              Value = PnlHistory.Current.Value29
             });
             command.Parameters.Add(new SQLiteParameter(UnderlyingForward.DecodeString(1195222241, 0, 9L))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value30
+              Value = PnlHistory.Current.Value30
             });
             command.Parameters.Add(new SQLiteParameter(PortfolioViewHistoryDataSettings.ResolveText(356347204, 2, 3, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value31
+              Value = PnlHistory.Current.Value31
             });
             command.Parameters.Add(new SQLiteParameter(OptionBAWCall.DecodeString(9, 6, 1462269205))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value32
+              Value = PnlHistory.Current.Value32
             });
             // This column is always written as 0 and is not taken from the current analysis.
             command.Parameters.Add(new SQLiteParameter(WarrantPut.DecodeString(3, 35489560, null))
             {
               DbType = DbType.Double,
-              Value = (object) 0
+              Value = 0
             });
             command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(7, typeof(OptionFutureBlackScholesCall), 1625831129))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value33
+              Value = PnlHistory.Current.Value33
             });
             command.Parameters.Add(new SQLiteParameter(UnderlyingForward.DecodeString(1195222235, 8, 7L))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value34
+              Value = PnlHistory.Current.Value34
             });
             command.Parameters.Add(new SQLiteParameter(PortfolioViewHistoryDataSettings.ResolveText(356346544, 23, 8, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value35
+              Value = PnlHistory.Current.Value35
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionDoubleTouchWindow.ResolveString(2, 3, 827620557))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value36
+              Value = PnlHistory.Current.Value36
             });
             command.Parameters.Add(new SQLiteParameter(WarrantPut.DecodeString(6, 35489550, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value37
+              Value = PnlHistory.Current.Value37
             });
             command.Parameters.Add(new SQLiteParameter(AssemblyResolver.GetString(3, 4, 330492749, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value38
+              Value = PnlHistory.Current.Value38
             });
             command.Parameters.Add(new SQLiteParameter(OptionBAWCall.DecodeString(13, 2, 1462271593))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value39
+              Value = PnlHistory.Current.Value39
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(DailyRealizedDividend.Properties), 1921018957))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value40
+              Value = PnlHistory.Current.Value40
             });
             command.Parameters.Add(new SQLiteParameter(OptionVolatilitySnapshot.GetCachedString(0, 4, 16, 1108841696))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value41
+              Value = PnlHistory.Current.Value41
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionPutWindowBarrierUpIn.LookupString(1, 2, 1070604985))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value42
+              Value = PnlHistory.Current.Value42
             });
             command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(1, typeof(AutoHedgeNormal), 1625831116))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value43
+              Value = PnlHistory.Current.Value43
             });
             command.Parameters.Add(new SQLiteParameter(UnderlyingForward.DecodeString(1195221817, 5, 15L))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value44
+              Value = PnlHistory.Current.Value44
             });
             command.Parameters.Add(new SQLiteParameter(PortfolioViewHistoryDataSettings.ResolveText(356346540, 3, 5, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value45
+              Value = PnlHistory.Current.Value45
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionDoubleTouchWindow.ResolveString(0, 14, 827620607))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value46
+              Value = PnlHistory.Current.Value46
             });
             // A missing PrimaryTypeProperties is replaced in place so its four totals can be read.
             // This change stays on PnlHistory.Current after the method returns, so it also happens
@@ -356,22 +356,22 @@ namespace galdaLio.Strategies
             command.Parameters.Add(new SQLiteParameter(WarrantPut.DecodeString(1, 35489784, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.PrimaryTypeProperties.UnRealized_AssetCurrency
+              Value = PnlHistory.Current.PrimaryTypeProperties.UnRealized_AssetCurrency
             });
             command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(6, typeof(StrategyContext.OnMessageNotificationDelegate), 1625831165))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.PrimaryTypeProperties.Realized_AssetCurrency
+              Value = PnlHistory.Current.PrimaryTypeProperties.Realized_AssetCurrency
             });
             command.Parameters.Add(new SQLiteParameter(OptionBAWCall.DecodeString(0, 8, 1462271581))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.PrimaryTypeProperties.BrokerCosts
+              Value = PnlHistory.Current.PrimaryTypeProperties.BrokerCosts
             });
             command.Parameters.Add(new SQLiteParameter(PortfolioViewHistoryDataSettings.ResolveText(356346521, 2, 1, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.PrimaryTypeProperties.Delta_AssetCurrency
+              Value = PnlHistory.Current.PrimaryTypeProperties.Delta_AssetCurrency
             });
             // Same in-place replacement as for the primary properties, with the same lasting
             // effect on PnlHistory.Current.
@@ -380,109 +380,109 @@ namespace galdaLio.Strategies
             command.Parameters.Add(new SQLiteParameter(OptionVolatilitySnapshot.GetCachedString(8, 12, 24, 1108841725))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.SecondaryTypeProperties.UnRealized_AssetCurrency
+              Value = PnlHistory.Current.SecondaryTypeProperties.UnRealized_AssetCurrency
             });
             command.Parameters.Add(new SQLiteParameter(WarrantPut.DecodeString(1, 35489763, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.SecondaryTypeProperties.Realized_AssetCurrency
+              Value = PnlHistory.Current.SecondaryTypeProperties.Realized_AssetCurrency
             });
             command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(1, typeof(UnderlyingStock), 1625830676))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.SecondaryTypeProperties.BrokerCosts
+              Value = PnlHistory.Current.SecondaryTypeProperties.BrokerCosts
             });
             command.Parameters.Add(new SQLiteParameter(OptionBAWCall.DecodeString(0, 1, 1462271537))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.SecondaryTypeProperties.Delta_AssetCurrency
+              Value = PnlHistory.Current.SecondaryTypeProperties.Delta_AssetCurrency
             });
             command.Parameters.Add(new SQLiteParameter(PortfolioViewHistoryDataSettings.ResolveText(356346497, 16, 2, null))
             {
               DbType = DbType.Int32,
-              Value = (object) (PnlHistory.Current.Flag2 ? 1 : 0)
+              Value = PnlHistory.Current.Flag2 ? 1 : 0
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionDoubleTouchWindow.ResolveString(8, 13, 827616152))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value47
+              Value = PnlHistory.Current.Value47
             });
             command.Parameters.Add(new SQLiteParameter(UnderlyingForward.DecodeString(1195227050, 1, 13L))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value48
+              Value = PnlHistory.Current.Value48
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionPutWindowBarrierUpIn.LookupString(4, 2, 1070608715))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value49
+              Value = PnlHistory.Current.Value49
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionPutWindowBarrierUpIn.LookupString(4, 8, 1070608754))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value50
+              Value = PnlHistory.Current.Value50
             });
             command.Parameters.Add(new SQLiteParameter(UnderlyingForward.DecodeString(1195227039, 3, 2L))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value51
+              Value = PnlHistory.Current.Value51
             });
             command.Parameters.Add(new SQLiteParameter(UnderlyingForward.DecodeString(1195222176, 8, 1L))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value52
+              Value = PnlHistory.Current.Value52
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(MultiTimeframeHistory<>), 1921023557))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value53
+              Value = PnlHistory.Current.Value53
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(PutCallParity), 1921023555))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value54
+              Value = PnlHistory.Current.Value54
             });
             command.Parameters.Add(new SQLiteParameter(AssemblyResolver.GetString(3, 0, 330496670, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value55
+              Value = PnlHistory.Current.Value55
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionDoubleTouchWindow.ResolveString(8, 0, 827620581))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value56
+              Value = PnlHistory.Current.Value56
             });
             // Date1, Date2 and Date3 are passed as DateTime values, so the provider decides how
             // they are stored.
             command.Parameters.Add(new SQLiteParameter(WarrantPut.DecodeString(3, 35489736, null))
             {
               DbType = DbType.DateTime,
-              Value = (object) PnlHistory.Current.Date1
+              Value = PnlHistory.Current.Date1
             });
             command.Parameters.Add(new SQLiteParameter(AssemblyResolver.GetString(2, 11, 330492797, null))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value57
+              Value = PnlHistory.Current.Value57
             });
             command.Parameters.Add(new SQLiteParameter(OptionBAWCall.DecodeString(4, 7, 1462271523))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value58
+              Value = PnlHistory.Current.Value58
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(galdaLio.Resources.GammaScalping), 1921018974))
             {
               DbType = DbType.DateTime,
-              Value = (object) PnlHistory.Current.Date2
+              Value = PnlHistory.Current.Date2
             });
             command.Parameters.Add(new SQLiteParameter(OptionVolatilitySnapshot.GetCachedString(3, 1, 31, 1108841666))
             {
               DbType = DbType.DateTime,
-              Value = (object) PnlHistory.Current.Date3
+              Value = PnlHistory.Current.Date3
             });
             command.Parameters.Add(new SQLiteParameter(FXOptionPutWindowBarrierUpIn.LookupString(8, 14, 1070604932))
             {
               DbType = DbType.Double,
-              Value = (object) PnlHistory.Current.Value59
+              Value = PnlHistory.Current.Value59
             });
             // Falls back to the current local time when there is no selection, so the expiry
             // column is never left without a value.
@@ -499,7 +499,7 @@ namespace galdaLio.Strategies
             command.Parameters.Add(new SQLiteParameter(AssemblyResolver.GetString(2, 7, 330492774, null))
             {
               DbType = DbType.DateTime,
-              Value = (object) expiryDate
+              Value = expiryDate
             });
             // Exactly one row is inserted per call. Any SQL error, such as a placeholder with no
             // matching parameter, is raised here and handled by the catch below.

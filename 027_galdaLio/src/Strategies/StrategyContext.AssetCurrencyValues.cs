@@ -279,7 +279,7 @@ namespace galdaLio.Strategies
                 // The direct cast throws InvalidCastException when MainUnderlying is set but is
                 // not an Underlying. MainUnderlyingName uses an "is" test instead and returns an
                 // empty string in that case.
-                return MainUnderlying == null ? null : ((Underlying)MainUnderlying).DataFeed;
+                return MainUnderlying == null ? null : MainUnderlying.DataFeed;
             }
         }
 
@@ -289,7 +289,7 @@ namespace galdaLio.Strategies
             {
                 // Returns an empty string both when there is no main underlying and when it is not
                 // an Underlying.
-                return MainUnderlying is Underlying ? ((Underlying)MainUnderlying).Name : string.Empty;
+                return MainUnderlying is Underlying ? MainUnderlying.Name : string.Empty;
             }
         }
 

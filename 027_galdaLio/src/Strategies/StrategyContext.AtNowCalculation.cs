@@ -83,12 +83,12 @@ namespace galdaLio.Strategies
                 // Real-time updates are switched off for these securities while they are
                 // recalculated. The inner finally switches them back on, on every exit after this
                 // point, including the early returns and exceptions.
-                SetRealTimeEnabled((IList<Security>)securities, false);
+                SetRealTimeEnabled(securities, false);
                 bool flag1 = false;
                 object lockObject2;
                 try
                 {
-                    lockObject2 = (object)this;
+                    lockObject2 = this;
                     bool lockTaken2 = false;
                     try
                     {
@@ -104,7 +104,7 @@ namespace galdaLio.Strategies
                     // A full recalculation runs when processing the securities reports a change or
                     // a full recalc was flagged. The flag is read under the instance lock, where
                     // other threads may set it.
-                    if (TryProcessSecurities((IList<Security>)securities) || flag1)
+                    if (TryProcessSecurities(securities) || flag1)
                     {
                         this.Calculate(analysisDate, StrategyCalculationMode.CALCULATE_NORMAL);
                         return true;
@@ -114,7 +114,7 @@ namespace galdaLio.Strategies
                     // AnalysisDate.
                     if (analysisDateTime1 == DateTime.MinValue || analysisDateTime1 == DateTime.MaxValue)
                         analysisDateTime1 = this.AnalysisDate;
-                    Underlying underlying = this.GetFirstUnderlying() as Underlying;
+                    Underlying underlying = this.GetFirstUnderlying();
                     if (underlying != null)
                     {
                         strategyCalculationResults.NetPrice = underlying.GetNetPrice(analysisDateTime1, analysisDate, underlying.GetProfitLossPrice(ProfitLossPrice.MEDIAN));
@@ -130,7 +130,7 @@ namespace galdaLio.Strategies
                             return true;
                         }
                     }
-                    strategyCalculationResults.IsDirty = this.RunParallelAnalysis((IList<Security>)securities, analysisDateTime1);
+                    strategyCalculationResults.IsDirty = this.RunParallelAnalysis(securities, analysisDateTime1);
                     lockObject2 = this.simulationParameters.syncRoot;
                     bool lockTaken4 = false;
                     // Hedge suggestions are cleared before risk, payoff, margin and totals are
@@ -141,10 +141,10 @@ namespace galdaLio.Strategies
                         Monitor.Enter(lockObject2, ref lockTaken4);
                         if (this.AutoHedge != null)
                             this.AutoHedge.ClearSuggest(this.Securities);
-                        this.AggregateRisk(ref strategyCalculationResults, (IList<Security>)securities, underlying);
-                        this.CalculatePayoff(ref strategyCalculationResults, (IList<Security>)securities, underlying);
-                        this.ComputeMarginBaseline(ref strategyCalculationResults, (IList<Security>)securities, underlying, analysisDateTime1);
-                        this.RecalculateTotals(ref strategyCalculationResults, (IList<Security>)securities, analysisDateTime1, analysisDate);
+                        this.AggregateRisk(ref strategyCalculationResults, securities, underlying);
+                        this.CalculatePayoff(ref strategyCalculationResults, securities, underlying);
+                        this.ComputeMarginBaseline(ref strategyCalculationResults, securities, underlying, analysisDateTime1);
+                        this.RecalculateTotals(ref strategyCalculationResults, securities, analysisDateTime1, analysisDate);
                         if (this.AutoHedge != null)
                         {
                             this.AutoHedge.Suggest(this.Securities);
@@ -196,7 +196,7 @@ namespace galdaLio.Strategies
                 }
                 finally
                 {
-                    SetRealTimeEnabled((IList<Security>)securities, true);
+                    SetRealTimeEnabled(securities, true);
                 }
             }
             catch (Exception ex)

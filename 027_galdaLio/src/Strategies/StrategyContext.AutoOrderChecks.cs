@@ -203,7 +203,7 @@ namespace galdaLio.Strategies
             // errors is cleared on every call, so it holds only this run's messages.
             errors.Clear();
             DateTime analysisDate = AtNowAnalysisDate;
-            var securitiesToCheck = Securities as List<Security>;
+            var securitiesToCheck = Securities;
             // Sessions are checked first and a failure stops before prices are checked, so errors
             // then holds only session messages.
             if (!CheckAutoOrdersSessions(analysisDate, securitiesToCheck, filters, errors))

@@ -209,7 +209,7 @@ namespace galdaLio.Strategies
 
             // The "as" cast stores null when the value is not a PayoffChartTemplate, so the
             // property can go back to null.
-            set { this.simulationParameters.chartTemplate = value as PayoffChartTemplate; }
+            set { this.simulationParameters.chartTemplate = value; }
         }
 
         #endregion

@@ -195,7 +195,7 @@ VALUES(@valuationDate,@RicHash, @RefreshDate, @T_B, @L_RX, @R_Split, @F_Div_UN, 
             // The step divides by Length rather than Length - 1, so the last sample falls one step
             // short of EndValue. For example, Start 0, End 10, Length 5 gives samples 0, 2, 4, 6,
             // 8.
-            double num2 = (EndValue - StartValue) / (double)Length;
+            double num2 = (EndValue - StartValue) / Length;
 
             if (Vector.IsHardwareAccelerated)
             {

@@ -147,10 +147,10 @@ namespace galdaLio.Strategies
 				
 			if ((retchart = new PayoffChartData()) is PayoffChartData)
 			{
-				(retchart as PayoffChartData).XMin = xmin;
-				(retchart as PayoffChartData).XMax = xmax;
+				retchart.XMin = xmin;
+				retchart.XMax = xmax;
 				retchart.AtExpiryAnalysisDate = expiryDate;
-				(retchart as PayoffChartData).AtNowAnalysisDate = atnowDate;
+				retchart.AtNowAnalysisDate = atnowDate;
 				retchart.AtMontecarloDate = montecarloDate;
 				retchart.SetNumPoints(numSteps);
 				// A suspended strategy yields an empty chart with only the realized amount and
@@ -163,14 +163,14 @@ namespace galdaLio.Strategies
 							continue;
 						double xmin0 = xmin;
 						double xmax0 = xmax;
-						PayoffChartData tmpRet = (PayoffChartData)ss.GetPayoffChartData(xmin0, xmax0, numSteps, ref expiryDate, ref atnowDate, ref montecarloDate, spot);
+						PayoffChartData tmpRet = ss.GetPayoffChartData(xmin0, xmax0, numSteps, ref expiryDate, ref atnowDate, ref montecarloDate, spot);
 						if (tmpRet != null)
 						{
-							(retchart as PayoffChartData).SumWith(tmpRet as PayoffChartData, BaseRealized);
+							retchart.SumWith(tmpRet, BaseRealized);
 							if (applyCurrencyConversion)
 								ScaleByExchangeRate(ref tmpRet.AtExpiry, xmin, xmax, numSteps);
 							
-							(retchart as PayoffChartData).Legs.AddOrUpdate((ss as Security).ID, tmpRet.AtExpiry, (ky, val) => { return tmpRet.AtExpiry; });
+							retchart.Legs.AddOrUpdate(ss.ID, tmpRet.AtExpiry, (ky, val) => { return tmpRet.AtExpiry; });
 						}
 					}
 				}
@@ -182,27 +182,27 @@ namespace galdaLio.Strategies
 					ScaleByExchangeRate(ref retchart.AtExpiry, xmin, xmax, numSteps);
 					ScaleByExchangeRate(ref retchart.AtNow, xmin, xmax, numSteps);
 
-					ScaleByExchangeRate(ref (retchart as PayoffChartData).AtMontecarlo, xmin, xmax, numSteps);
+					ScaleByExchangeRate(ref retchart.AtMontecarlo, xmin, xmax, numSteps);
 					// The sensitivity curves are scaled only when not suspended, even if
 					// calculateSuspended filled them.
 					if (Suspended == false)
 					{						
-						ScaleByExchangeRate(ref (retchart as PayoffChartData).DeltaCurve, xmin, xmax, numSteps);
-						ScaleByExchangeRate(ref (retchart as PayoffChartData).GammaCurve, xmin, xmax, numSteps);
-						ScaleByExchangeRate(ref (retchart as PayoffChartData).ThetaCurve, xmin, xmax, numSteps);
-						ScaleByExchangeRate(ref (retchart as PayoffChartData).VegaCurve, xmin, xmax, numSteps);
-						ScaleByExchangeRate(ref (retchart as PayoffChartData).RhoCurve, xmin, xmax, numSteps);
+						ScaleByExchangeRate(ref retchart.DeltaCurve, xmin, xmax, numSteps);
+						ScaleByExchangeRate(ref retchart.GammaCurve, xmin, xmax, numSteps);
+						ScaleByExchangeRate(ref retchart.ThetaCurve, xmin, xmax, numSteps);
+						ScaleByExchangeRate(ref retchart.VegaCurve, xmin, xmax, numSteps);
+						ScaleByExchangeRate(ref retchart.RhoCurve, xmin, xmax, numSteps);
 
 					}
 				}
 
-				(retchart as PayoffChartData).AddRealizedAmount(totalRealized);
+				retchart.AddRealizedAmount(totalRealized);
 				if (syncAtNow)
 				{
 					FillPayoffChart(retchart, spot);
 				}
 
-				return (retchart as PayoffChartData);
+				return retchart;
 			}
 			return null;
 		}

@@ -25,7 +25,7 @@ public partial class StrategyContext : IDisposable
 			{
 				if (underlying is Underlying underlying2 && !underlying2.IsDisposed && underlying2.Dividends != null && underlying2.Dividends.RealizedDividends != null)
 				{
-					IEnumerator<KeyValuePair<DateTime, RealizedDividend>> enumerator2 = (underlying as Underlying).Dividends.RealizedDividends.GetEnumerator();
+					IEnumerator<KeyValuePair<DateTime, RealizedDividend>> enumerator2 = underlying.Dividends.RealizedDividends.GetEnumerator();
 					try
 					{
 						while (enumerator2.MoveNext())
@@ -47,7 +47,7 @@ public partial class StrategyContext : IDisposable
 							{
 								RealizedFromDividends = dividendScope.DividendAmount
 							};
-							dividendScope.Dividend = DailyRealizedDividend.FromRegularDividend(underlying as Underlying, current2.Value);
+							dividendScope.Dividend = DailyRealizedDividend.FromRegularDividend(underlying, current2.Value);
 							dividendScope.Item.Dividends.Add(dividendScope.Dividend);
 							// When two dividends fall on the same date, ApplyDividend merges the
 							// new item into the existing entry instead of replacing it.

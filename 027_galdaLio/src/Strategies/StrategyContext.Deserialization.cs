@@ -71,7 +71,7 @@ namespace galdaLio.Strategies
                 // also means a read past the end throws here and ends up in the catch.
                 LoadSave.Read(a, ms);
                 ms.Seek(0, SeekOrigin.Begin);
-                using (var MsBinaryReader = new BinaryReader(ms as MemoryStream))
+                using (var MsBinaryReader = new BinaryReader(ms))
                 {
                     // The first Int32 is a fixed file marker. Any other value means the data is
                     // not a strategy file, and reading stops before any state is built.

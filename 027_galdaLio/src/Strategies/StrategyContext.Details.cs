@@ -404,7 +404,7 @@ public partial class StrategyContext : IDisposable
         // Annualizes the return by scaling to a 365-day year. Example: a 10 % return with 30 days
         // left gives 10 * 365 / 30 ≈ 121.7 %. When under 0.001 days remain, one day is used
         // instead, so the factor stays finite and the result equals 365 times the return.
-        get { var PnL1 = MaxProfitReturnOnInvestment; var Time = DaysToExpiry; if (Time < 0.001) Time = 1.0; return PnL1 * ((double)365 / Time); }
+        get { var PnL1 = MaxProfitReturnOnInvestment; var Time = DaysToExpiry; if (Time < 0.001) Time = 1.0; return PnL1 * (365 / Time); }
     }
 
     public double ExpectedProfitRisk

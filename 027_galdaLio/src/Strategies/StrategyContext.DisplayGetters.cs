@@ -280,13 +280,13 @@ namespace galdaLio.Strategies
                         // with a null list counts as having no data.
                         if (extensionData.TryGetValue(S, out List<byte> dtx) && dtx != null)
                         {
-                            (Ext as StrategyExtension).SetExtensionData(dtx);
+                            Ext.SetExtensionData(dtx);
                         }
 
                         // The expiry is recorded even when no data was found, because Added is
                         // only used to report saved keys that no extension matched.
                         Added.Add(S);
-                        (Ext as StrategyExtension).Strategy = this;
+                        Ext.Strategy = this;
                     }
                     catch (Exception ex)
                     {

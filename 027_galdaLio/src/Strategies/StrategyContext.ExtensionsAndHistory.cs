@@ -38,7 +38,7 @@ namespace galdaLio.Strategies
                 List<StrategyExtension> copy = new List<StrategyExtension>( Extensions );
                 foreach ( var item in copy )
                 {
-                    var item2 = item as StrategyExtension;
+                    var item2 = item;
 
                     if ( item2 == null ) continue;
 

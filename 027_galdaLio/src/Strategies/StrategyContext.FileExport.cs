@@ -21,7 +21,7 @@ namespace galdaLio.Strategies
 				{
 					dbConnection.Open();
 
-					var dbTransaction = dbConnection.BeginTransaction() as SQLiteTransaction;
+					var dbTransaction = dbConnection.BeginTransaction();
 					try
 					{
 						// Short-circuit order matters: a step runs only if every earlier one

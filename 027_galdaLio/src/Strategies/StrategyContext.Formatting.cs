@@ -107,16 +107,16 @@ namespace galdaLio.Strategies
         /// Ratio and probability figures are formatted with an invariant culture, so the decimal
         /// separator does not depend on the machine's regional settings.
         /// </summary>
-        private string FormatKellyBetFraction() => KellyBetFraction.ToString(AssemblyResolver.DecodeString(3, 6, 330496643, null), (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(731, 'ʴ'));
-        private string FormatOdds() => Odds.ToString(AssemblyResolver.DecodeString(6, 2, 330496646, null), (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(866, '\u030D'));
+        private string FormatKellyBetFraction() => KellyBetFraction.ToString(AssemblyResolver.DecodeString(3, 6, 330496643, null), SuspendedStrategyData.GetInvariantCulture(731, 'ʴ'));
+        private string FormatOdds() => Odds.ToString(AssemblyResolver.DecodeString(6, 2, 330496646, null), SuspendedStrategyData.GetInvariantCulture(866, '\u030D'));
         private string FormatMaxProfit() => FXOptionFendetixBlackScholesCall.FormatCurrency(MaxProfit_AssetCurrency, CurrencySymbol, 364, 'Ŗ');
         private string FormatMaxRisk() => FXOptionFendetixBlackScholesCall.FormatCurrency(MaxRisk_AssetCurrency, CurrencySymbol, 739, '˙');
         private string FormatMontecarloMaxProfit() => FXOptionFendetixBlackScholesCall.FormatCurrency(MontecarloMaxProfit_AssetCurrency, CurrencySymbol, 358, 'Ŝ');
         private string FormatMontecarloMaxRisk() => FXOptionFendetixBlackScholesCall.FormatCurrency(MontecarloMaxRisk_AssetCurrency, CurrencySymbol, 113, 'K');
-        private string FormatProfitProbability() => ProfitProbability.ToString(AssemblyResolver.DecodeString(0, 4, 330496640, null), (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(268, 'ţ'));
+        private string FormatProfitProbability() => ProfitProbability.ToString(AssemblyResolver.DecodeString(0, 4, 330496640, null), SuspendedStrategyData.GetInvariantCulture(268, 'ţ'));
         private string FormatExpectedProfit() => FXOptionFendetixBlackScholesCall.FormatCurrency(ExpectedProfit_AssetCurrency, CurrencySymbol, 96, 'Z');
         private string FormatSyntheticProfit() => FXOptionFendetixBlackScholesCall.FormatCurrency(SyntheticProfit_AssetCurrency, CurrencySymbol, 709, '˿');
-        private string FormatReturnRateToExpiry() => ReturnRateToExpiry.ToString(AssemblyResolver.DecodeString(1, 11, 330496641, null), (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(461, 'Ƣ'));
+        private string FormatReturnRateToExpiry() => ReturnRateToExpiry.ToString(AssemblyResolver.DecodeString(1, 11, 330496641, null), SuspendedStrategyData.GetInvariantCulture(461, 'Ƣ'));
         private string FormatCommitment() => FXOptionFendetixBlackScholesCall.FormatCurrency(Commitment_AssetCurrency, CurrencySymbol, 741, '˟');
         private string FormatValueAtRisk() => FXOptionFendetixBlackScholesCall.FormatCurrency(ValueAtRisk_AssetCurrency, CurrencySymbol, 393, 'Ƴ');
         private string FormatUnRealized() => FXOptionFendetixBlackScholesCall.FormatCurrency(UnRealized_AssetCurrency, CurrencySymbol, 705, '˻');
@@ -150,16 +150,16 @@ namespace galdaLio.Strategies
         /// </summary>
         private string FormatUserDefinedRealized() => GetStrategyCurrencyString(UserDefinedRealized);
         private string FormatBrokerCosts() => GetStrategyCurrencyString(BrokerCosts);
-        private string FormatMaxProfitTotalAmount() => MaxProfitTotalAmount.ToString(AssemblyResolver.DecodeString(1, 5, 330496641, null), (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(679, 'ˈ'));
-        private string FormatMaxProfitRisk() => MaxProfitRisk.ToString(AssemblyResolver.DecodeString(4, 4, 330496644, null), (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(1008, 'Ο'));
-        private string FormatExpectedProfitRisk() => ExpectedProfitRisk.ToString(AssemblyResolver.DecodeString(5, 3, 330496645, null), (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(473, 'ƶ'));
+        private string FormatMaxProfitTotalAmount() => MaxProfitTotalAmount.ToString(AssemblyResolver.DecodeString(1, 5, 330496641, null), SuspendedStrategyData.GetInvariantCulture(679, 'ˈ'));
+        private string FormatMaxProfitRisk() => MaxProfitRisk.ToString(AssemblyResolver.DecodeString(4, 4, 330496644, null), SuspendedStrategyData.GetInvariantCulture(1008, 'Ο'));
+        private string FormatExpectedProfitRisk() => ExpectedProfitRisk.ToString(AssemblyResolver.DecodeString(5, 3, 330496645, null), SuspendedStrategyData.GetInvariantCulture(473, 'ƶ'));
         private string FormatDownsideBreakEvenPercent()
         {
             // When this check returns true, the percentage is left blank and the suffix is not
             // appended.
             if (FXOptionEuropeanVanillaPut.ToInt64Value(DownsideBreakEvenPercent, 'É', 176))
                 return string.Empty;
-            return DownsideBreakEvenPercent.ToString(AssemblyResolver.DecodeString(4, 7, 330496644, null), (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(33, 'N')) + FXOptionDoubleTouchWindow.ResolveString(1, 15, 827615519);
+            return DownsideBreakEvenPercent.ToString(AssemblyResolver.DecodeString(4, 7, 330496644, null), SuspendedStrategyData.GetInvariantCulture(33, 'N')) + FXOptionDoubleTouchWindow.ResolveString(1, 15, 827615519);
         }
         private string FormatUpsideBreakEvenPercent()
         {
@@ -167,7 +167,7 @@ namespace galdaLio.Strategies
             // appended.
             if (FXOptionEuropeanVanillaPut.ToInt64Value(UpsideBreakEvenPercent, 'ɺ', 515))
                 return string.Empty;
-            return UpsideBreakEvenPercent.ToString(AssemblyResolver.DecodeString(6, 7, 330496646, null), (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(1019, 'Δ')) + FXOptionDoubleTouchWindow.ResolveString(3, 9, 827615517);
+            return UpsideBreakEvenPercent.ToString(AssemblyResolver.DecodeString(6, 7, 330496646, null), SuspendedStrategyData.GetInvariantCulture(1019, 'Δ')) + FXOptionDoubleTouchWindow.ResolveString(3, 9, 827615517);
         }
         private string FormatDaysToExpiry()
         {

@@ -49,7 +49,7 @@ namespace galdaLio.Strategies
                     if (fut.Underlying != null)
                     {
                         a = fut.Underlying;
-                        (fut as UnderlyingFuture).Underlying.UserDefinedMainUnderlying = fut;
+                        fut.Underlying.UserDefinedMainUnderlying = fut;
                     }
                 }
 
@@ -59,7 +59,7 @@ namespace galdaLio.Strategies
                     if (etf.Underlying != null)
                     {
                         a = etf.Underlying;
-                        (etf as UnderlyingETF).Underlying.UserDefinedMainUnderlying = (etf as UnderlyingETF);
+                        etf.Underlying.UserDefinedMainUnderlying = etf;
                     }
                 }
 
@@ -69,20 +69,20 @@ namespace galdaLio.Strategies
                     if (forward.Underlying != null)
                     {
                         a = forward.Underlying;
-                        (forward as UnderlyingForward).Underlying.UserDefinedMainUnderlying = (forward as UnderlyingForward);
+                        forward.Underlying.UserDefinedMainUnderlying = forward;
                     }
                 }
 
 
                 // The chosen underlying must already be in the list; otherwise the links are
                 // cleared but the order, the event and the Changed flag stay as they were.
-                if (UnderlyingList.Contains((a as Underlying)))
+                if (UnderlyingList.Contains(a))
                 {
                     // The snapshot lets the list be restored if removing or inserting fails.
                     var temp = new List<Underlying>(UnderlyingList);
                     try
                     {
-                        UnderlyingList.Remove((a as Underlying));
+                        UnderlyingList.Remove(a);
                         UnderlyingList.Insert(0, a);
                     }
                     catch (Exception ex)
@@ -98,7 +98,7 @@ namespace galdaLio.Strategies
                         if (UnderlyingList.Count != temp.Count)
                         {
                             Logger.Iceberg.DebugFormat(Strategy.bob9, 507);
-                            UnderlyingList = temp as List<Underlying>;
+                            UnderlyingList = temp;
                         }
                     }
                 }
@@ -107,12 +107,12 @@ namespace galdaLio.Strategies
 
                 // The event is raised and the strategy marked changed only after a successful move
                 // to the front.
-                FireOnMainUnderlyingChanged((a as Underlying));
+                FireOnMainUnderlyingChanged(a);
                 this.Changed = true;
             }
             catch (Exception error)
             {
-                Logger.Iceberg.Error(error as Exception);
+                Logger.Iceberg.Error(error);
             }
             finally
             {
@@ -132,7 +132,7 @@ namespace galdaLio.Strategies
             foreach (var item in UnderlyingList)
                 if (item is Underlying)
                 {
-                    if ((item as Underlying).IsDisposed)
+                    if (item.IsDisposed)
                         continue;
                     if (item.Symbol == null)
                         continue;
@@ -141,8 +141,8 @@ namespace galdaLio.Strategies
                     var b = sourceStrategy.FindUnderlying(item.Symbol.TradingClass);
                     if (b != null)
                     {
-                        (item as Underlying).AbortDownloadThread();
-                        Underlying.CopyDownloadedData(item as Underlying,b as Underlying,deepCopy, true);
+                        item.AbortDownloadThread();
+                        Underlying.CopyDownloadedData(item,b,deepCopy, true);
                     }
                 }
         }
@@ -157,12 +157,12 @@ namespace galdaLio.Strategies
             foreach (var item in UnderlyingList)
                 if (item is Underlying)
                 {
-                    if (item as Underlying != null)
+                    if (item != null)
                         if (item.IsDisposed)
                             continue;
                     if (item.Symbol == null)
                         continue;
-                    (item as Underlying).StartDownload();
+                    item.StartDownload();
                 }
         }
 
@@ -182,24 +182,24 @@ namespace galdaLio.Strategies
             // The counter gives each security the next key, so the dictionary lists the whole tree
             // in the order it was visited. Each key is added only once, because the counter grows
             // after every add.
-            ss.Add(i++, (Security)a);
+            ss.Add(i++, a);
 
             // Futures and forwards are underlyings in turn, so their own hierarchies follow each
             // one, ordered by expiration and then name.
             if (a.Futures != null)
                 foreach (var b in a.Futures.OrderBy(o => o.ExpiryDate).ThenBy(o=>o.Name))
-                    Underlying_AddHierarchy((b as UnderlyingFuture) as Underlying, ref ss, ref i);
+                    Underlying_AddHierarchy(b, ref ss, ref i);
             if (a.Forwards != null)
                 foreach (var b in a.Forwards.OrderBy(o => o.ExpiryDate).ThenBy(o=>o.Name))
-                    Underlying_AddHierarchy((b as UnderlyingForward) as Underlying, ref ss, ref i);
+                    Underlying_AddHierarchy(b, ref ss, ref i);
             if (a.Options != null)
                 foreach (var b in a.Options.OrderBy(o => o.ExpiryDate).ThenBy(o => o.Strike).ThenBy(o => o.Series))
                 {
-                    if (b as Option == null)
+                    if (b == null)
                         continue;
-                    if ((b as Option).IsDisposed)
+                    if (b.IsDisposed)
                         continue;
-                    ss.Add(i++, (Security)(b as Option));
+                    ss.Add(i++, b);
                 }
 
         }

@@ -157,7 +157,7 @@ namespace galdaLio.Strategies
                 T combined = (T)(object)Delegate.Combine((Delegate)(object)previous, (Delegate)(object)value);
                 current = Interlocked.CompareExchange(ref field, combined, previous);
             }
-            while ((object)current != (object)previous);
+            while (current != previous);
         }
 
         /// <summary>
@@ -175,7 +175,7 @@ namespace galdaLio.Strategies
                 T remaining = (T)(object)Delegate.Remove((Delegate)(object)previous, (Delegate)(object)value);
                 current = Interlocked.CompareExchange(ref field, remaining, previous);
             }
-            while ((object)current != (object)previous);
+            while (current != previous);
         }
 
         #endregion

@@ -24,7 +24,7 @@ namespace galdaLio.Strategies
                 var o = s.Flat(source);
                 // Results from Flat that are not a List<Trade>, null included, add nothing.
                 if (o is List<Trade>) {
-                    res.AddRange(o as List<Trade>);
+                    res.AddRange(o);
                 }
             }
             return res;
@@ -97,7 +97,7 @@ namespace galdaLio.Strategies
         {
             // The direct cast throws if FindOption returns a security that is not an Option; only
             // null is handled.
-            Option option = (Option)FindOption(underlyingIdentifier, tradingClass, type, strike, expiry);
+            Option option = FindOption(underlyingIdentifier, tradingClass, type, strike, expiry);
             if (option == null) { return; }
             // Zeroing only happens when all three prices are real values (none is the FLAG marker)
             // and each is below double.Epsilon, so any FLAG or any positive price skips it.
@@ -114,9 +114,9 @@ namespace galdaLio.Strategies
             // FLAG means "leave unchanged", so each price is written only when it differs from
             // FLAG. A partial update keeps the other stored prices, but the event below still
             // receives the raw arguments, FLAG included.
-            if (bid != DailyRealizedItem.FLAG) { (option as Option).Bid = bid; }
-            if (ask != DailyRealizedItem.FLAG) { (option as Option).Ask = ask; }
-            if (last != DailyRealizedItem.FLAG) { ((Option)option).Last= last; }
+            if (bid != DailyRealizedItem.FLAG) { option.Bid = bid; }
+            if (ask != DailyRealizedItem.FLAG) { option.Ask = ask; }
+            if (last != DailyRealizedItem.FLAG) { option.Last= last; }
             FireOnOptionSetPrices(underlyingIdentifier, type, strike, expiry, tradingClass, bid, ask, last);
         }
 
@@ -131,9 +131,9 @@ namespace galdaLio.Strategies
         /// <param name="volatility">Volatility</param>
         public void ChangeOptionVolatility(string underlyingIdentifier, OptionSeries type, double strike, DateTime expiry, string tradingClass, double volatility)
         {
-            Option option = (Option)FindOption(underlyingIdentifier, tradingClass, type, strike, expiry);
+            Option option = FindOption(underlyingIdentifier, tradingClass, type, strike, expiry);
             if (option == null) { return; }
-            ((Option)option).Volatility = volatility;
+            option.Volatility = volatility;
             FireOnOptionSetVolatility(underlyingIdentifier, type, strike, expiry, tradingClass, volatility);
         }
 
@@ -155,7 +155,7 @@ namespace galdaLio.Strategies
             var option = FindOption(underlyingIdentifier, tradingClass, type, strike, expiry);
             // A lookup that fails or finds a non-option security is ignored without error.
             if (!(option is Option)) { return; }
-            (option as Option).TheoreticalVolatilityAdjustment = 0;
+            option.TheoreticalVolatilityAdjustment = 0;
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace galdaLio.Strategies
                 if (extensionTypeLocal == null) { return null; }
                 var extensionTypeLocalName = extensionTypeLocal.FullName;
                 var extensionTypeTargetName = extensionType.FullName;
-                if (string.Equals(extensionTypeLocalName, extensionTypeTargetName)) { return extension as StrategyExtension; }
+                if (string.Equals(extensionTypeLocalName, extensionTypeTargetName)) { return extension; }
             }
             return null;
         }

@@ -18,7 +18,7 @@ namespace galdaLio.Strategies
             if (string.IsNullOrEmpty(underlyingIdentifier))
                 return null;
 
-            var o = FindOption(underlyingIdentifier, tradingClass, optionType, strike, expiry) as Options.Option;
+            var o = FindOption(underlyingIdentifier, tradingClass, optionType, strike, expiry);
             if (o != null)
             {
                 // Reuse can only make an existing option visible; a hidden request never hides one

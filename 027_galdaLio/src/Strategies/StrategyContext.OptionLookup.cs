@@ -41,16 +41,16 @@ namespace galdaLio.Strategies
                 {
                     // The type test also skips null entries.
                     if (!(obj is Underlying item)) continue;
-                    if ((obj as Underlying).IsDisposed) continue;
+                    if (obj.IsDisposed) continue;
 
                     if (item.Symbol == null)
                         continue;
 
-                    if ((obj as Underlying).Options == null) continue;
-                    if (((Underlying)obj).Symbol.CompareForRealtime(underlying.Symbol) != 0)
+                    if (obj.Options == null) continue;
+                    if (obj.Symbol.CompareForRealtime(underlying.Symbol) != 0)
                         continue;
 
-                    options = new List<Option>(((Underlying)obj).Options);
+                    options = new List<Option>(obj.Options);
                     foreach (object obj2 in options)
                     {
                         if (!(obj2 is Option option2)) continue;
@@ -70,9 +70,9 @@ namespace galdaLio.Strategies
                         return (obj2 as Option);
                     }
                     // Hidden options are searched only after no listed option matched.
-                    if (((Underlying)obj).HiddenOptions != null)
+                    if (obj.HiddenOptions != null)
                     {
-                        hiddenOptions = new List<Option>(((Underlying)obj).HiddenOptions);
+                        hiddenOptions = new List<Option>(obj.HiddenOptions);
                         foreach (object obj2 in hiddenOptions)
                         {
                             if (!(obj2 is Option option2)) continue;
@@ -87,7 +87,7 @@ namespace galdaLio.Strategies
                             // A hidden match is stamped with the underlying's Last price before it
                             // is returned; a listed match is returned unchanged.
                             if (expiryDate.Date != expiry.Date) { continue; }
-                            (obj2 as Option).UnderlyingPrice = ((Underlying)obj).Last;
+                            (obj2 as Option).UnderlyingPrice = obj.Last;
                             return (obj2 as Option);
                         }
                     }
@@ -99,7 +99,7 @@ namespace galdaLio.Strategies
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
                 option = null;
             }
             finally
@@ -112,7 +112,7 @@ namespace galdaLio.Strategies
             }
             // Reached only when nothing matched or an exception was caught, so this is always
             // null.
-            return option as Option;
+            return option;
         }
 
         /// <summary>
@@ -138,16 +138,16 @@ namespace galdaLio.Strategies
                 foreach (var obj in list)
                 {
                     if ((obj is Underlying) == false) continue;
-                    if ((obj as Underlying).IsDisposed) continue;
+                    if (obj.IsDisposed) continue;
 
-                    if (((Underlying)obj).Symbol == null)
+                    if (obj.Symbol == null)
                         continue;
 
-                    if ((obj as Underlying).Options == null) continue;
-                    if (((Underlying)obj).Symbol.Identifier != underlyingIdentifier)
+                    if (obj.Options == null) continue;
+                    if (obj.Symbol.Identifier != underlyingIdentifier)
                         continue;
 
-                    options = new List<Option>((obj as Underlying).Options);
+                    options = new List<Option>(obj.Options);
                     foreach (object obj2 in options)
                     {
                         if ((obj2 is Option) == false) continue;
@@ -162,9 +162,9 @@ namespace galdaLio.Strategies
                         if (expiryDate.Date != expiry.Date) { continue; }
                         return (obj2 as Option);
                     }
-                    if ((obj as Underlying).HiddenOptions != null)
+                    if (obj.HiddenOptions != null)
                     {
-                        hiddenOptions = new List<Option>((obj as Underlying).HiddenOptions);
+                        hiddenOptions = new List<Option>(obj.HiddenOptions);
                         foreach (object obj2 in hiddenOptions)
                         {
                             if ((obj2 is Option) == false) continue;
@@ -187,7 +187,7 @@ namespace galdaLio.Strategies
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
                 option = null;
             }
             finally
@@ -196,7 +196,7 @@ namespace galdaLio.Strategies
                 if (options is List<Option>) { options.Clear(); options = null; }
                 if (hiddenOptions is List<Option>) { hiddenOptions.Clear(); hiddenOptions = null; }
             }
-            return option as Option;
+            return option;
         }
 
         #endregion // FindOption

@@ -292,7 +292,7 @@ namespace galdaLio.Strategies
                         for (; (i < NumPoints - Vector<double>.Count); i += Vector<double>.Count)
                         {
                             Vector<double> _TempResult = new Vector<double>(_Result, i);
-                            Vector<double> _Impact = new Vector<double>((double[])_ConvertedPrice, i);
+                            Vector<double> _Impact = new Vector<double>(_ConvertedPrice, i);
                             var _Value = _TempResult + _Impact;
 
                             if (_VectorRealized != null)
@@ -304,7 +304,7 @@ namespace galdaLio.Strategies
                         //fallback approach
                         for (; (i < NumPoints); i++)
                         {
-                            _Result[i] += ((double[])_ConvertedPrice)[i];
+                            _Result[i] += _ConvertedPrice[i];
 
                             if (_RealizedValue == 0)
                             {
@@ -317,9 +317,9 @@ namespace galdaLio.Strategies
                         // Without SIMD the sum is done element by element; the cap is applied in
                         // the same case as in the vector path.
                         if (_RealizedValue != 0)
-                            _Result = _Result.Zip((double[])_ConvertedPrice, (first, second) => first + second).ToArray();
+                            _Result = _Result.Zip(_ConvertedPrice, (first, second) => first + second).ToArray();
                         else
-                            _Result = _Result.Zip((double[])_ConvertedPrice, (first, second) => Math.Min(first + second, _RealizedValue)).ToArray();
+                            _Result = _Result.Zip(_ConvertedPrice, (first, second) => Math.Min(first + second, _RealizedValue)).ToArray();
                     }
                 }                
             }

@@ -58,7 +58,7 @@ namespace galdaLio.Strategies {
                     // The lookup value is used only when there is no history or no last bar.
                     if ((UserDefinedMainUnderlying.HistoricalData != null)) {
                         if ((UserDefinedMainUnderlying.HistoricalData.Count > 0)) {
-                            BarInterface Bar = (BarInterface)UserDefinedMainUnderlying.HistoricalData.GetLastItem();
+                            BarInterface Bar = UserDefinedMainUnderlying.HistoricalData.GetLastItem();
                             
                             if ((Bar != null)) {
                                 ((AnalysisPointData)Data).UnderlyingPrice = ((Bar)).Close;

@@ -211,7 +211,7 @@ namespace galdaLio.Strategies
                 if (minAtExpiry - offset < change.MaxDomainY) change.MaxDomainY = minAtExpiry - offset;
                 if (maxAtExpiry - offset > change.MaxRangeY) change.MaxRangeY = maxAtExpiry - offset;
             }
-            catch (Exception error) { zalneBex.Logger.Iceberg.Error(error as Exception); }
+            catch (Exception error) { zalneBex.Logger.Iceberg.Error(error); }
         }
     }
 }

@@ -75,7 +75,7 @@ namespace galdaLio.Strategies
                             num = 0.0;
                         }
                         ConcurrentDictionary<StrategyContext, Security> concurrentDictionary = new ConcurrentDictionary<StrategyContext, Security>();
-                        foreach (Security security in (list as List<Security>))
+                        foreach (Security security in list)
                         {
                             if (security == null || security.IsDisposed)
                             {
@@ -173,7 +173,7 @@ namespace galdaLio.Strategies
                                 // Both quantities are formatted with the invariant culture, so the
                                 // message does not depend on the user's regional settings.
                                 string message = string.Format(OptionVolatilitySnapshot.GetCachedString(6, 14, 3, 1108839363), securityName, text, num3.ToString(WarrantPut.DecodeString(8, 35495836, null), CultureInfo.InvariantCulture), num.ToString(WarrantPut.DecodeString(0, 35495828, null), CultureInfo.InvariantCulture));
-                                OptionFutureBinomialCall.ResolveLogger('8', 105).DebugFormat(WarrantPut.DecodeString(1, 35494762, null), (object)text, (object)message);
+                                OptionFutureBinomialCall.ResolveLogger('8', 105).DebugFormat(WarrantPut.DecodeString(1, 35494762, null), text, message);
                                 // Copies the static handler to a local first, so an unsubscribe
                                 // between the null check and the call cannot cause a null
                                 // reference.

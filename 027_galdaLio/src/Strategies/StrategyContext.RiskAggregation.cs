@@ -34,11 +34,11 @@ namespace galdaLio.Strategies
                 {
                     // Null, disposed and zero-quantity positions are skipped, so they never reach
                     // the sums or the long-only check.
-                    if (c == null || c.IsDisposed || (c as Security).Quantity == 0)
+                    if (c == null || c.IsDisposed || c.Quantity == 0)
                         continue;
 
                     // Any underlying or any short quantity clears the flag for the whole book.
-                    if ((c as Security) is Underlying || (c as Security).Quantity < 0)
+                    if (c is Underlying || c.Quantity < 0)
                         e = false;
 
                     v = c.Commitment_AssetCurrency; a.CommitmentAssetCurrency += v;

@@ -193,8 +193,8 @@ namespace galdaLio.Strategies
                 foreach (var security in securities)
                 {
                     if (!(security is Security)) continue;
-                    if ((security as Security).IsDisposed) continue;
-                    (security as Security).RealTimeEnabled = enabled;
+                    if (security.IsDisposed) continue;
+                    security.RealTimeEnabled = enabled;
                 }
             }
             catch (Exception exception)

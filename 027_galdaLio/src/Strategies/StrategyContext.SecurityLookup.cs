@@ -32,26 +32,26 @@ namespace galdaLio.Strategies
                 {
                     // A disposed underlying is skipped together with all its options, futures and
                     // forwards, even ones that are not disposed themselves.
-                    if (((Underlying)l).IsDisposed)
+                    if (l.IsDisposed)
                         continue;
-                    if (((Underlying)l).ID == id)
+                    if (l.ID == id)
                     {
-                        ps = l as Underlying;
+                        ps = l;
                         break;
                     }
-                    if (((Underlying)l).Options != null)
+                    if (l.Options != null)
                     {
-                        foreach (var l2 in ((Underlying)l).Options)
+                        foreach (var l2 in l.Options)
                         {
                             // The type test also drops null entries, since a null never matches an
                             // "is" check.
                             if (l2 is Option)
                             {
-                                if (!((Option)l2).IsDisposed)
+                                if (!l2.IsDisposed)
                                 {
-                                    if (((Option)l2).ID == id)
+                                    if (l2.ID == id)
                                     {
-                                        ps = l2 as Option;
+                                        ps = l2;
                                         break;
                                     }
                                 }
@@ -64,9 +64,9 @@ namespace galdaLio.Strategies
                             break;
                     }
 
-                    if ((l as Underlying).Futures != null)
+                    if (l.Futures != null)
                     {
-                        foreach (var l3 in (l as Underlying).Futures)
+                        foreach (var l3 in l.Futures)
                         {
                             // Futures entries are only null-checked, not type-tested, because the
                             // loop variable is used directly as a future.
@@ -76,7 +76,7 @@ namespace galdaLio.Strategies
                                 {
                                     if ((l3).ID == id)
                                     {
-                                        ps = l3 as UnderlyingFuture;
+                                        ps = l3;
                                         break;
                                     }
                                 }
@@ -85,17 +85,17 @@ namespace galdaLio.Strategies
                     }
                     if (ps != null)
                         break;
-                    if ((l as Underlying).Forwards != null)
+                    if (l.Forwards != null)
                     {
-                        foreach (var l4 in (l as Underlying).Forwards)
+                        foreach (var l4 in l.Forwards)
                         {
                             if (l4 is UnderlyingForward)
                             {
-                                if (!((UnderlyingForward)l4).IsDisposed)
+                                if (!l4.IsDisposed)
                                 {
-                                    if (((UnderlyingForward)l4).ID == id)
+                                    if (l4.ID == id)
                                     {
-                                        ps = l4 as UnderlyingForward;
+                                        ps = l4;
                                         break;
                                     }
                                 }
@@ -127,18 +127,18 @@ namespace galdaLio.Strategies
             {
                 if (l is Underlying)
                 {
-                    if (((Underlying)l).IsDisposed)
+                    if (l.IsDisposed)
                         continue;
                     // Securities without a Symbol can never match by identifier, so they are
                     // passed over instead of throwing.
-                    if (((Underlying)l).Symbol != null && ((Underlying)l).Symbol.Identifier == symbolIdentifier)
+                    if (l.Symbol != null && l.Symbol.Identifier == symbolIdentifier)
                     {
-                        ps = l as Underlying;
+                        ps = l;
                         break;
                     }
-                    if (((Underlying)l).Options != null)
+                    if (l.Options != null)
                     {
-                        foreach (var l2 in (l as Underlying).Options)
+                        foreach (var l2 in l.Options)
                         {
                             // Here entries are only null-checked before casting, so a non-null
                             // entry of another type in these collections would throw on the cast
@@ -147,9 +147,9 @@ namespace galdaLio.Strategies
                             {
                                 if (!l2.IsDisposed)
                                 {
-                                    if (l2.Symbol != null && ((Option)l2).Symbol.Identifier == symbolIdentifier)
+                                    if (l2.Symbol != null && l2.Symbol.Identifier == symbolIdentifier)
                                     {
-                                        ps = l2 as Option;
+                                        ps = l2;
                                         break;
                                     }
                                 }
@@ -159,17 +159,17 @@ namespace galdaLio.Strategies
                             break;
                     }
 
-                    if ((l as Underlying).Futures != null)
+                    if (l.Futures != null)
                     {
-                        foreach (var l3 in (l as Underlying).Futures)
+                        foreach (var l3 in l.Futures)
                         {
                             if (l3 != null)
                             {
                                 if (!l3.IsDisposed)
                                 {
-                                    if ((l3 as UnderlyingFuture).Symbol != null && ((UnderlyingFuture)l3).Symbol.Identifier == symbolIdentifier)
+                                    if (l3.Symbol != null && l3.Symbol.Identifier == symbolIdentifier)
                                     {
-                                        ps = l3 as UnderlyingFuture;
+                                        ps = l3;
                                         break;
                                     }
                                 }
@@ -180,17 +180,17 @@ namespace galdaLio.Strategies
                     // check is skipped when Options is null.
                     if (ps != null)
                         break;
-                    if ((l as Underlying).Forwards != null)
+                    if (l.Forwards != null)
                     {
-                        foreach (var l4 in (l as Underlying).Forwards)
+                        foreach (var l4 in l.Forwards)
                         {
                             if (l4 != null)
                             {
-                                if (!((UnderlyingForward)l4).IsDisposed)
+                                if (!l4.IsDisposed)
                                 {
-                                    if (((UnderlyingForward)l4).Symbol != null && ((UnderlyingForward)l4).Symbol.Identifier == symbolIdentifier)
+                                    if (l4.Symbol != null && l4.Symbol.Identifier == symbolIdentifier)
                                     {
-                                        ps = l4 as UnderlyingForward;
+                                        ps = l4;
                                         break;
                                     }
                                 }

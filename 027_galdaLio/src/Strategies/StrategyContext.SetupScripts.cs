@@ -61,7 +61,7 @@ namespace galdaLio.Strategies
                 {
                     if ((SQLiteCommand)d != null)
                     {
-                        ((IDisposable)(d as SQLiteCommand)).Dispose();
+                        (d as SQLiteCommand).Dispose();
                     }
                 }
                 // The statement text is put together from several fragments before the command is
@@ -90,7 +90,7 @@ namespace galdaLio.Strategies
                 {
                     if ((SQLiteCommand)e != null)
                     {
-                        ((IDisposable)(e as SQLiteCommand)).Dispose();
+                        (e as SQLiteCommand).Dispose();
                     }
                 }
                 // Same pattern as the steps above: build the text, run it once on the connection,
@@ -105,7 +105,7 @@ namespace galdaLio.Strategies
                 {
                     if ((SQLiteCommand)f != null)
                     {
-                        ((IDisposable)(f as SQLiteCommand)).Dispose();
+                        (f as SQLiteCommand).Dispose();
                     }
                 }
                 k = new SQLiteCommand(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String,
@@ -132,7 +132,7 @@ namespace galdaLio.Strategies
                 {
                     if ((SQLiteCommand)k != null)
                     {
-                        ((IDisposable)(k as SQLiteCommand)).Dispose();
+                        (k as SQLiteCommand).Dispose();
                     }
                 }
                 // This step's text comes from a single lookup rather than a combination of
@@ -148,7 +148,7 @@ namespace galdaLio.Strategies
                     // call. A constructed command always passes either check.
                     if (p is SQLiteCommand)
                     {
-                        ((IDisposable)(p as SQLiteCommand)).Dispose();
+                        (p as SQLiteCommand).Dispose();
                     }
                 }
                 s = new SQLiteCommand(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(
@@ -162,7 +162,7 @@ namespace galdaLio.Strategies
                 {
                     if (s is SQLiteCommand)
                     {
-                        ((IDisposable)(s as SQLiteCommand)).Dispose();
+                        (s as SQLiteCommand).Dispose();
                     }
                 }
                 t = new SQLiteCommand(PutCallParity.BuildKey<String, String>(OptionBAWCall.DecodeString(12, 2, 1462271137),
@@ -175,7 +175,7 @@ namespace galdaLio.Strategies
                 {
                     if (t is SQLiteCommand)
                     {
-                        ((IDisposable)(t as SQLiteCommand)).Dispose();
+                        (t as SQLiteCommand).Dispose();
                     }
                 }
                 u = new SQLiteCommand(PutCallParity.BuildKey<String, String>(PortfolioViewHistoryDataSettings.DecodeString(356347073, 8, 8, null),
@@ -188,7 +188,7 @@ namespace galdaLio.Strategies
                 {
                     if ((SQLiteCommand)u != null)
                     {
-                        ((IDisposable)(u as SQLiteCommand)).Dispose();
+                        (u as SQLiteCommand).Dispose();
                     }
                 }
                 v = new SQLiteCommand(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(Loader.OptionVolatilitySnapshot.GetCachedString(7, 0,
@@ -202,7 +202,7 @@ namespace galdaLio.Strategies
                 {
                     if (v is SQLiteCommand)
                     {
-                        ((IDisposable)(v as SQLiteCommand)).Dispose();
+                        (v as SQLiteCommand).Dispose();
                     }
                 }
                 x = new SQLiteCommand(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(
@@ -217,7 +217,7 @@ namespace galdaLio.Strategies
                 {
                     if (x is SQLiteCommand)
                     {
-                        ((IDisposable)(x as SQLiteCommand)).Dispose();
+                        (x as SQLiteCommand).Dispose();
                     }
                 }
                 y = new SQLiteCommand(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String,
@@ -230,13 +230,13 @@ namespace galdaLio.Strategies
                 // runs, so this behaves like the direct calls in the earlier steps.
                 try
                 {
-                    ((DbCommand)(SQLiteCommand)y).ExecuteNonQuery();
+                    ((SQLiteCommand)y).ExecuteNonQuery();
                 }
                 finally
                 {
                     if ((SQLiteCommand)y != null)
                     {
-                        ((IDisposable)(y as SQLiteCommand)).Dispose();
+                        (y as SQLiteCommand).Dispose();
                     }
                 }
                 // From here on the text is joined with String.Concat, which treats a null fragment
@@ -247,13 +247,13 @@ namespace galdaLio.Strategies
                 null)), Loader.AssemblyResolver.DecodeString(7, 12, 330495337, null)), a);
                 try
                 {
-                    ((DbCommand)(SQLiteCommand)@as).ExecuteNonQuery();
+                    ((SQLiteCommand)@as).ExecuteNonQuery();
                 }
                 finally
                 {
                     if (@as is SQLiteCommand)
                     {
-                        ((IDisposable)(@as as SQLiteCommand)).Dispose();
+                        (@as as SQLiteCommand).Dispose();
                     }
                 }
                 br = new SQLiteCommand(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(
@@ -265,13 +265,13 @@ namespace galdaLio.Strategies
                 typeof(PortfolioData), 1921020765)), a);
                 try
                 {
-                    ((DbCommand)(SQLiteCommand)br).ExecuteNonQuery();
+                    ((SQLiteCommand)br).ExecuteNonQuery();
                 }
                 finally
                 {
                     if ((SQLiteCommand)br != null)
                     {
-                        ((IDisposable)(br as SQLiteCommand)).Dispose();
+                        (br as SQLiteCommand).Dispose();
                     }
                 }
                 bw = new SQLiteCommand(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(
@@ -285,13 +285,13 @@ namespace galdaLio.Strategies
                 // command has been disposed.
                 try
                 {
-                    ((DbCommand)(SQLiteCommand)bw).ExecuteNonQuery();
+                    ((SQLiteCommand)bw).ExecuteNonQuery();
                 }
                 finally
                 {
                     if ((SQLiteCommand)bw != null)
                     {
-                        ((IDisposable)(bw as SQLiteCommand)).Dispose();
+                        (bw as SQLiteCommand).Dispose();
                     }
                 }
                 // Reached only when all twelve statements have run without an exception, so true
@@ -305,7 +305,7 @@ namespace galdaLio.Strategies
                 // Every failure inside the try reaches this handler and is logged. That includes
                 // SQL errors, a closed connection, and exceptions thrown while building a
                 // statement's text. The null-connection return above is not logged.
-                Logger.Iceberg.Error(by as Exception);
+                Logger.Iceberg.Error(by);
                 b = false;
             }
             // The single exit point for the connection-present path. It returns true after full

@@ -72,8 +72,8 @@ namespace galdaLio.Strategies
 						galdaLio.Serialization.SerializationSupport.WriteStrategySettings(InputExpWriter, Settings);
 						galdaLio.Serialization.SerializationSupport.WritePayoffChartTemplate(InputExpWriter, PayoffTemplate);
 						galdaLio.Serialization.SerializationSupport.WriteEquityChartTemplate(InputExpWriter, EquityTemplate);
-						galdaLio.Serialization.SerializationSupport.WriteSecurityPropertiesList(InputExpWriter, (List<Security.Properties>)null);
-						galdaLio.Serialization.SerializationSupport.WriteSecurityPropertiesList(InputExpWriter, (List<Security.Properties>)null);
+						galdaLio.Serialization.SerializationSupport.WriteSecurityPropertiesList(InputExpWriter, null);
+						galdaLio.Serialization.SerializationSupport.WriteSecurityPropertiesList(InputExpWriter, null);
 						galdaLio.Serialization.SerializationSupport.WriteSecurityPropertiesList(InputExpWriter, MixedViewColumns);
 						galdaLio.Serialization.SerializationSupport.WriteTradePropertiesList(InputExpWriter, TradeViewColumns);
 						galdaLio.Serialization.SerializationSupport.WriteStrategyContextPropertiesList(InputExpWriter, StrategyViewColumns);

@@ -184,7 +184,7 @@ namespace galdaLio.Strategies
                             if (Math.Abs(x) < double.Epsilon) x = 1.0;
                             if (MonetaryExchangeInfo.ReciprocatePrice) x = 1.0 / x;
                         }
-                        (data as SuspendedStrategyData).PayoffOffset *= x;                       
+                        data.PayoffOffset *= x;                       
                     }
                 }
                 // jetzt die Eigenschaften etc.
@@ -195,9 +195,9 @@ namespace galdaLio.Strategies
                     // for that property stay in place.
                     try
                     {
-                        (data as SuspendedStrategyData).FormattedProperties.Add(p, FormattedPropertiesMap[p].Invoke());
-                        (data as SuspendedStrategyData).Properties.Add(p, PropertiesMap[p].Invoke());
-                        (data as SuspendedStrategyData).PropertiesCurrencies.Add(p, GetPropertyCurrencySymbol(p));
+                        data.FormattedProperties.Add(p, FormattedPropertiesMap[p].Invoke());
+                        data.Properties.Add(p, PropertiesMap[p].Invoke());
+                        data.PropertiesCurrencies.Add(p, GetPropertyCurrencySymbol(p));
                     }
                     catch
                     {
@@ -211,7 +211,7 @@ namespace galdaLio.Strategies
                 Logger.Iceberg.Error(ex);
                 data = null;
             }
-            return (SuspendedStrategyData)data;
+            return data;
         }
 
         public void AbortDownloadData()
@@ -222,9 +222,9 @@ namespace galdaLio.Strategies
 
             foreach (var ul in UnderlyingList)
             {
-                if (ul is Underlyings.Underlying && !(ul as Underlyings.Underlying).IsDisposed)
+                if (ul is Underlyings.Underlying && !ul.IsDisposed)
                 {
-                    (ul as Underlyings.Underlying).AbortDownloadThread();
+                    ul.AbortDownloadThread();
                 }
             }
         }

@@ -60,23 +60,23 @@ namespace galdaLio.Strategies
 
                         foreach (Option opt in (List<Option>)optsInList)
                         {
-                            if (opt is not Option || (opt as Option).IsDisposed) continue;
+                            if (opt is not Option || opt.IsDisposed) continue;
 
-                            if ((opt as Option).Symbol == null) continue;
+                            if (opt.Symbol == null) continue;
 
-                            if ((opt as Option).Symbol.TradingClass != elem.Symbol.TradingClass)
+                            if (opt.Symbol.TradingClass != elem.Symbol.TradingClass)
                                 continue;
 
-                            if ((opt as Option).Series != elem.Series) continue;
+                            if (opt.Series != elem.Series) continue;
                             // A tolerance of double.Epsilon is effectively exact equality, so a
                             // strike of 100.0 does not match 100.0000001.
-                            if (Math.Abs((opt as Option).Strike - elem.Strike) > double.Epsilon)
+                            if (Math.Abs(opt.Strike - elem.Strike) > double.Epsilon)
                                 continue;
                             // Only the calendar day is compared, so expiries at 09:30 and 16:00 on
                             // the same day match.
-                            if ((opt as Option).ExpiryDate.Date != elem.Expiry.Date) continue;
+                            if (opt.ExpiryDate.Date != elem.Expiry.Date) continue;
 
-                            return opt as Option;
+                            return opt;
                         }
 
                         // Hidden options are checked only after the visible list gives no match,
@@ -87,19 +87,19 @@ namespace galdaLio.Strategies
 
                             foreach (Option opt in (List<Option>)optsInHiddenList)
                             {
-                                if (opt is not Option || (opt as Option).IsDisposed) continue;
+                                if (opt is not Option || opt.IsDisposed) continue;
 
-                                if ((opt as Option).Symbol == null) continue;
+                                if (opt.Symbol == null) continue;
 
-                                if ((opt as Option).Symbol.TradingClass != elem.Symbol.TradingClass)
+                                if (opt.Symbol.TradingClass != elem.Symbol.TradingClass)
                                     continue;
 
-                                if ((opt as Option).Series != elem.Series) continue;
-                                if (Math.Abs((opt as Option).Strike - elem.Strike) > double.Epsilon)
+                                if (opt.Series != elem.Series) continue;
+                                if (Math.Abs(opt.Strike - elem.Strike) > double.Epsilon)
                                     continue;
-                                if ((opt as Option).ExpiryDate.Date != elem.Expiry.Date) continue;
+                                if (opt.ExpiryDate.Date != elem.Expiry.Date) continue;
 
-                                return opt as Option;
+                                return opt;
                             }
                         }
 
@@ -216,19 +216,19 @@ namespace galdaLio.Strategies
                 // simple search
                 if ((u as Underlying).Options is not null)
                 {
-                    if ((u as Underlying).Options.Contains(sec)) return (Security)sec;
+                    if ((u as Underlying).Options.Contains(sec)) return sec;
                 }
 
                 // simple search
                 if ((u as Underlying).Futures is not null)
                 {
-                    if ((u as Underlying).Futures.Contains(sec)) return (Security)sec;
+                    if ((u as Underlying).Futures.Contains(sec)) return sec;
                 }
 
                 // simple search
                 if ((u as Underlying).Forwards is not null)
                 {
-                    if ((u as Underlying).Forwards.Contains(sec)) return (Security)sec;
+                    if ((u as Underlying).Forwards.Contains(sec)) return sec;
                 }
             }
 

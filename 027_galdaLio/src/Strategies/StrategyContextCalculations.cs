@@ -41,7 +41,7 @@ namespace galdaLio.Strategies
                 // This is true only when the trades come back as a List<Trade> with at least one
                 // item. Any other collection type counts as no basket trades, even if it is not
                 // empty.
-                HasBasketTrades = orders is List<Trade> && ((List<Trade>)orders).Count > 0;
+                HasBasketTrades = orders is List<Trade> && orders.Count > 0;
 
                 if (result != null)
                 {

@@ -131,7 +131,7 @@ namespace galdaLio.Strategies
         {
             get => _internals.ChartTemplate;
             // The "as" cast is a no-op here because value is already PayoffChartTemplate.
-            private set => _internals.ChartTemplate = value as PayoffChartTemplate;
+            private set => _internals.ChartTemplate = value;
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace galdaLio.Strategies
         public string StrategyCurrency
         {
             get => _internals.Name;
-            private set => _internals.Name = value as string;
+            private set => _internals.Name = value;
         }
 
         /// <summary>
@@ -517,7 +517,7 @@ namespace galdaLio.Strategies
                         // the stream position stays in step.
                         if (snapshot.StrategyProperties.ContainsKey(type))
                             continue;
-                        snapshot.StrategyProperties.Add(type, obj as SnapshotPropertyElement);
+                        snapshot.StrategyProperties.Add(type, obj);
                     }
 
                     var j = r.ReadInt32();
@@ -532,7 +532,7 @@ namespace galdaLio.Strategies
                             var obj = galdaLio.Serialization.SerializationSupport.ReadSnapshotPropertyElement(r);
                             if (propertiesList.ContainsKey(type))
                                 continue;
-                            propertiesList.Add(type, (SnapshotPropertyElement) obj);
+                            propertiesList.Add(type, obj);
                         }
 
                         // The properties of a duplicate leg are read and then discarded, keeping
@@ -559,7 +559,7 @@ namespace galdaLio.Strategies
                                 var obj = galdaLio.Serialization.SerializationSupport.ReadSnapshotPropertyElement(r);
                                 if (propertiesList.ContainsKey(type))
                                     continue;
-                                propertiesList.Add(type, (SnapshotPropertyElement) obj);
+                                propertiesList.Add(type, obj);
                             }
 
                             if (snapshot.TradesProperties.ContainsKey(guid))

@@ -128,8 +128,8 @@ namespace galdaLio.Strategies
                     // of its first occurrence.
                     foreach (StrategyContext.Properties property in strategyLayout)
                         foreach (var tag in listTags)
-                            if ((tag is beeUI.GenericColumnTag) && ((StrategyContext.Properties)((tag as beeUI.GenericColumnTag).columnID) == property) && !filteredTags.Contains(tag))
-                                filteredTags.Add(tag as beeUI.GenericColumnTag);
+                            if ((tag is beeUI.GenericColumnTag) && ((StrategyContext.Properties)(tag.columnID) == property) && !filteredTags.Contains(tag))
+                                filteredTags.Add(tag);
 
                     int pos = 0;
                     foreach (var tag in filteredTags)

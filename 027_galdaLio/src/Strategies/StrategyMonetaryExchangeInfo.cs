@@ -165,7 +165,7 @@ namespace galdaLio.Strategies
             }
             private set 
             {
-                _fState.CurrencyCulture = value as CultureInfo;    
+                _fState.CurrencyCulture = value;    
             }
         }
         
@@ -565,8 +565,8 @@ namespace galdaLio.Strategies
                 if (newRegionInfo.ISOCurrencySymbol != text)
                     continue;
                 
-                this.CurrencyCulture = culture as CultureInfo;
-                this.CurrencyRegionInfo = newRegionInfo as RegionInfo;
+                this.CurrencyCulture = culture;
+                this.CurrencyRegionInfo = newRegionInfo;
                 
                 break;
             }

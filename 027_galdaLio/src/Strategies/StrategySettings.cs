@@ -603,7 +603,7 @@ namespace galdaLio.Strategies
 				// A null list is stored as count 0. On load that yields the constructor's empty
 				// list.
 				if (CustomSessions == null)
-					writer.Write((int)0);
+					writer.Write(0);
 				else
 				{
 					writer.Write(CustomSessions.Count);

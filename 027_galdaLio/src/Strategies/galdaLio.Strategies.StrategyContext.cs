@@ -32,11 +32,11 @@ namespace galdaLio.Strategies
                         {
                             // Entries that are not a Security are skipped, so the identifier list
                             // can be shorter than Securities.
-                            if ((s as Security) == null)
+                            if (s == null)
                                 continue;
-                            if (!GreeksSnapshot.SymbolSelectionsEqual<DataFeed.SymbolSelection, DataFeed.SymbolSelection>((s as Security).Symbol, null, 988, 913))
+                            if (!GreeksSnapshot.SymbolSelectionsEqual<DataFeed.SymbolSelection, DataFeed.SymbolSelection>(s.Symbol, null, 988, 913))
                                 continue;
-                            ids.Add(EquityChartTemplate.GetIdentifier((s as Security).Symbol, 'Ƀ', 523));
+                            ids.Add(EquityChartTemplate.GetIdentifier(s.Symbol, 'Ƀ', 523));
                         }
                         SecuritiesIdentifiers = ids;
                     }

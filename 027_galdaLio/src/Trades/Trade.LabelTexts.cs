@@ -76,7 +76,7 @@ namespace galdaLio.Trades
 			// The cast to object keeps this a plain reference test, so any == overload on the
 			// quotation type is not called. Without a quotation, or for instruments that are not
 			// options, the column stays empty.
-			if ((object)Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
+			if (Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
 			return FXOptionPutWindowBarrierUpIn.GetImpliedVolatility<TheoreticalQuotation>(Quotation, 'Ϳ', 826).ToString(AssemblyResolver.Ⴈ(6, 9, 330496646, null), CultureInfo.InvariantCulture);
 		}
 
@@ -84,31 +84,31 @@ namespace galdaLio.Trades
 		{
 			// The same guard as in QuotationText; each quotation column repeats it so it never
 			// reads a missing quotation.
-			if ((object)Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
+			if (Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
 			return Quotation.Delta.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(FXOptionCallWindowBarrierUpOut), 1921023582), CultureInfo.InvariantCulture);
 		}
 
 		private string GreeksText()
 		{
-			if ((object)Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
+			if (Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
 			return GreeksComposition.ႤႰ<TheoreticalQuotation>(Quotation, 'ͱ', 808).ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(PortfolioData), 1921023582), CultureInfo.InvariantCulture);
 		}
 
 		private string SecurityQuotationText()
 		{
-			if ((object)Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
+			if (Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
 			return Quotation.Theta.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(UnderlyingFutureFendetix), 1921023576), CultureInfo.InvariantCulture);
 		}
 
 		private string OptionQuotationText()
 		{
-			if ((object)Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
+			if (Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
 			return AutoHedgeNormalLogDelta.ComputeQuotationValue<TheoreticalQuotation>(Quotation, 'Q', '\u0012').ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(Underlying), 1921023581), CultureInfo.InvariantCulture);
 		}
 
 		private string ValueQuotationText()
 		{
-			if ((object)Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
+			if (Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
 			return WarrantPut.CalculateRho<TheoreticalQuotation>(Quotation, 42, 56).ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(Properties), 1921023570), CultureInfo.InvariantCulture);
 		}
 

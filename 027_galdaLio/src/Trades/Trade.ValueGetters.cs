@@ -221,7 +221,7 @@ namespace galdaLio.Trades
         private string FormatCurrentValue()
         {
             // Formatted with invariant culture so the export does not vary with regional settings.
-            return Quantity.ToString(PortfolioViewHistoryDataSettings.ResolveText(356351910, 14, 4, null), (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(378, 'ĕ'));
+            return Quantity.ToString(PortfolioViewHistoryDataSettings.ResolveText(356351910, 14, 4, null), SuspendedStrategyData.GetInvariantCulture(378, 'ĕ'));
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace galdaLio.Trades
 
         private string FormatKu()
         {
-            return Commission.ToString((IFormatProvider)SuspendedStrategyData.GetInvariantCulture(743, 'ʈ'));
+            return Commission.ToString(SuspendedStrategyData.GetInvariantCulture(743, 'ʈ'));
         }
 
         private string FormatKyKey()
@@ -249,7 +249,7 @@ namespace galdaLio.Trades
         private string FormatFilledQuantity()
         {
             double quantity = GetFilledQuantity();
-            return quantity.ToString(PortfolioViewHistoryDataSettings.ResolveText(356351909, 31, 7, null), (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(682, '˅'));
+            return quantity.ToString(PortfolioViewHistoryDataSettings.ResolveText(356351909, 31, 7, null), SuspendedStrategyData.GetInvariantCulture(682, '˅'));
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace galdaLio.Trades
                 return PortfolioViewHistoryDataSettings.ResolveText(356351602, 30, 2, null);
             // Invariant culture keeps the decimal separator as '.' whatever the desktop locale is,
             // so exported values parse the same everywhere.
-            return price.ToString((IFormatProvider)SuspendedStrategyData.GetInvariantCulture(501, 'ƚ'));
+            return price.ToString(SuspendedStrategyData.GetInvariantCulture(501, 'ƚ'));
         }
 
         /// <summary>

@@ -291,11 +291,11 @@ namespace galdaLio.Trades
                 {
                     // Entries that are not PortfolioData are skipped rather than causing a
                     // failure.
-                    var data = item as PortfolioData;
+                    var data = item;
                     if (data == null || !data.StrategyNames.Contains(fileName))
                         continue;
 
-                    var portfolioData = item as PortfolioData;
+                    var portfolioData = item;
                     return portfolioData;
                 }
 
@@ -316,7 +316,7 @@ namespace galdaLio.Trades
 
                 // The name falls back to the portfolio file name, and then to an empty string, so
                 // callers never receive null.
-                var name = portfolio.Name as string;
+                var name = portfolio.Name;
                 if (string.IsNullOrWhiteSpace(name))
                     name = portfolio.PortfolioFileName;
                 if (string.IsNullOrWhiteSpace(name))
@@ -1025,7 +1025,7 @@ namespace galdaLio.Trades
                 //taking into account the changed value
                 if (Strategy is StrategyContext)
                 {
-                    (Strategy as StrategyContext).Changed = true;
+                    Strategy.Changed = true;
                 }
             }
         }

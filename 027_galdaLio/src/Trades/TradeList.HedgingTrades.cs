@@ -20,8 +20,8 @@ namespace galdaLio.Trades
             // Matches are gathered first and removed afterwards, because removing from Trades2
             // while enumerating it would throw.
             foreach (var trade in Trades2)
-                if (trade is Trade && (trade as Trade).WhatIf)
-                    listTrades.Add((Trade)trade);
+                if (trade is Trade && trade.WhatIf)
+                    listTrades.Add(trade);
 
             if (listTrades.Count > 0)
             {
@@ -29,9 +29,9 @@ namespace galdaLio.Trades
 
                 foreach (var coveringTrade in listTrades)
                 {
-                    Trades2.Remove((Trade)coveringTrade);
+                    Trades2.Remove(coveringTrade);
                     if (strategyContext != null)
-                        strategyContext.FireOnRemoveTrade(Instrument, (Trade)coveringTrade);
+                        strategyContext.FireOnRemoveTrade(Instrument, coveringTrade);
                 }
 
 
@@ -40,7 +40,7 @@ namespace galdaLio.Trades
                 this.ReCalculate();
 
                 if (strategyContext is StrategyContext)
-                    (strategyContext as StrategyContext).Changed = true;
+                    strategyContext.Changed = true;
             }
         }
 
@@ -54,18 +54,18 @@ namespace galdaLio.Trades
             // A hedging trade counts as pending only while it has neither a completion reason nor
             // an order status.
             foreach (var trade in Trades2)
-                if (trade is Trade && (trade as Trade).OrderSource == OrderSource.HEDGING && (trade as Trade).CompletionReason == OrderCompletionReason.NONE && (trade as Trade).OrderStatus == OrderStatus.NoStatus)
-                    listTrades.Add((Trade)trade);
+                if (trade is Trade && trade.OrderSource == OrderSource.HEDGING && trade.CompletionReason == OrderCompletionReason.NONE && trade.OrderStatus == OrderStatus.NoStatus)
+                    listTrades.Add(trade);
 
             var strategyContext = Strategy;
 
             foreach (var trade in listTrades)
             {
-                Trades2.Remove((Trade)trade);
+                Trades2.Remove(trade);
                 // Removal events fire only when the context is a StrategyContext and withEvents is
                 // set, while RemoveAllWhatIfTrades fires them for any non-null Strategy.
                 if (strategyContext is StrategyContext && withEvents)
-                    strategyContext.FireOnRemoveTrade(Instrument, (Trade)trade);
+                    strategyContext.FireOnRemoveTrade(Instrument, trade);
             }
 
             // With withEvents false the trades are still removed but the position is not
@@ -75,7 +75,7 @@ namespace galdaLio.Trades
                 this.ReCalculate();
 
                 if (strategyContext is StrategyContext)
-                    (strategyContext as StrategyContext).Changed = true;
+                    strategyContext.Changed = true;
             }
 
             return listTrades.Count > 0;
@@ -92,7 +92,7 @@ namespace galdaLio.Trades
                 if (trade == null)
                     continue;
                 else if (trade.OrderSource == OrderSource.HEDGING && trade.CompletionReason == OrderCompletionReason.NONE && trade.OrderStatus == OrderStatus.NoStatus)
-                    listTrades.Add(trade as Trade);
+                    listTrades.Add(trade);
 
             return (listTrades);
         }

@@ -56,9 +56,9 @@ namespace galdaLio.Trades
 			{
 				if (item is Trade)
 				{
-					(item as Trade).CompletionReason = OrderCompletionReason.NONE;
-					(item as Trade).SetOrderStatus(OrderStatus.NoStatus, true);
-					(item as Trade).SetFilledPrice(0);
+					item.CompletionReason = OrderCompletionReason.NONE;
+					item.SetOrderStatus(OrderStatus.NoStatus, true);
+					item.SetFilledPrice(0);
 				}
 			}
 			#endregion
@@ -142,7 +142,7 @@ namespace galdaLio.Trades
 
 				#region Read
 				br.ReadInt32();
-				var result = new TradeList((Security)null);
+				var result = new TradeList(null);
 
 				ReadTradesFrom(br, result);
 				#endregion
@@ -173,13 +173,13 @@ namespace galdaLio.Trades
 					if (mm == 15707578)
 						return LoadFromStream(mstr);
 					else if (mm == 625335828)
-						return TradePosition.ReadBinary(mstr) as TradeList;
+						return TradePosition.ReadBinary(mstr);
 					else if (mm == 622492692)
-						return AverageLoadTradeList.LoadBinary(mstr) as TradeList;
+						return AverageLoadTradeList.LoadBinary(mstr);
 					else if (mm == 800772236)
-						return UnrealizedTradeList.ReadBinary(mstr) as TradeList;
+						return UnrealizedTradeList.ReadBinary(mstr);
 					else if (mm == 959009068)
-						return BinaryTradeList.ReadFromStream(mstr) as TradeList;
+						return BinaryTradeList.ReadFromStream(mstr);
 					#endregion
 				}
 			}

@@ -263,7 +263,7 @@ namespace Loader
                 FXOptionDoubleNoTouchWindow.ReadBinaryInt32<BinaryReader>(reader, 341, 259);
                 // The restored position has no security attached, so calculations that need the
                 // instrument fall back to their defaults until one is set.
-                TradePosition position = new TradePosition((Security)null);
+                TradePosition position = new TradePosition(null);
                 ReadTradesFrom(reader, position);
                 return position;
             }

@@ -59,7 +59,7 @@ namespace galdaLio.Trades
 					{
 						// Copies are recalculated so that the paper-only pass does not change the
 						// trades in Trades2.
-						Trade theTrade = trade.CreateCopy() as Trade;
+						Trade theTrade = trade.CreateCopy();
 						paperTrades.Add(theTrade);
 					}
 				}

@@ -388,7 +388,7 @@ namespace galdaLio.Trades
                     {
                         if (item is Trade)
                         {
-                            (item as Trade).Dispose();
+                            item.Dispose();
                         }
                     }
 
@@ -403,7 +403,7 @@ namespace galdaLio.Trades
                     {
                         if (item is Trade)
                         {
-                            (item as Trade).Dispose();
+                            item.Dispose();
                         }
                     }
                     ArchivedTrades.Clear();
@@ -457,7 +457,7 @@ namespace galdaLio.Trades
                 foreach (var item in Trades2)
                 {
                     if (item is Trade)
-                        (item as Trade).Security = owner;
+                        item.Security = owner;
                 }
 
                 // The same null guard as for the open trades. Afterwards both lists are non-null.
@@ -468,7 +468,7 @@ namespace galdaLio.Trades
                 foreach (var item in ArchivedTrades)
                 {
                     if (item is Trade)
-                        (item as Trade).Security = owner;
+                        item.Security = owner;
                 }
 
             }

@@ -47,7 +47,7 @@ namespace galdaLio.Underlyings
             {
                 // History prefers the dedicated historical symbol and falls back to the trading
                 // symbol.
-                repack.Selection = underlying.HistoricalDataSymbol != null ? underlying.HistoricalDataSymbol : (SymbolSelection) underlying.Symbol;
+                repack.Selection = underlying.HistoricalDataSymbol != null ? underlying.HistoricalDataSymbol : underlying.Symbol;
             }
 
 	        _fullChainUpdateRequired = fullChainUpdateRequired;
@@ -235,7 +235,7 @@ namespace galdaLio.Underlyings
                 do
                 {
                     compareExchange = exchange;
-                    Delegate newValue = Delegate.Combine(compareExchange as HistoryContextEvents.OnNewQuoteDelegate, value as HistoryContextEvents.OnNewQuoteDelegate);
+                    Delegate newValue = Delegate.Combine(compareExchange as HistoryContextEvents.OnNewQuoteDelegate, value);
                     exchange = System.Threading.Interlocked.CompareExchange(ref _onNewQuote, newValue as HistoryContextEvents.OnNewQuoteDelegate, compareExchange as HistoryContextEvents.OnNewQuoteDelegate);
                 }
                 while (exchange as HistoryContextEvents.OnNewQuoteDelegate != compareExchange as HistoryContextEvents.OnNewQuoteDelegate);
@@ -249,7 +249,7 @@ namespace galdaLio.Underlyings
                 do
                 {
                     compareExchange = exchange;
-                    Delegate newValue = Delegate.Remove(compareExchange as HistoryContextEvents.OnNewQuoteDelegate, value as HistoryContextEvents.OnNewQuoteDelegate);
+                    Delegate newValue = Delegate.Remove(compareExchange as HistoryContextEvents.OnNewQuoteDelegate, value);
                     exchange = System.Threading.Interlocked.CompareExchange(ref _onNewQuote, newValue as HistoryContextEvents.OnNewQuoteDelegate, compareExchange as HistoryContextEvents.OnNewQuoteDelegate);
                 }
                 while (exchange as HistoryContextEvents.OnNewQuoteDelegate != compareExchange as HistoryContextEvents.OnNewQuoteDelegate);
@@ -426,13 +426,13 @@ namespace galdaLio.Underlyings
                     DateTime lastExpiry = DateTime.MinValue;
                     // If the chain returns something other than a List<string>, this is null and
                     // the count falls back to the 500-bar floor.
-                    var tradingClasses = chain.GetTradingClasses() as List<string>;
+                    var tradingClasses = chain.GetTradingClasses();
 
                     if (tradingClasses != null)
                     {
                         foreach (string tradingClass in tradingClasses)
                         {
-                            var expiries = chain.GetExpiries(tradingClass) as List<DateTime>;
+                            var expiries = chain.GetExpiries(tradingClass);
 
                             if ((expiries == null) || (expiries.Count <= 0))
                             {

@@ -75,7 +75,7 @@ namespace galdaLio.Underlyings
                 bw.Write((int)m_hedgeOrderDirection);
                 bw.Write(m_hedgeMinQuantity);
                 bw.Write(m_sampledRTVolatility);
-                bw.Write((Int32)Proto_legColor);
+                bw.Write(Proto_legColor);
                 // Dividends
                 FXOptionPutWindowBarrierUpIn.WriteDividends(bw, m_dividends, 570, 638);
 

@@ -164,7 +164,7 @@ namespace galdaLio.Underlyings
                 {
                     try
                     {
-                        if (option is not galdaLio.Options.Option || ((galdaLio.Options.Option)option).IsDisposed)
+                        if (option is not galdaLio.Options.Option || option.IsDisposed)
                             continue;
 
                         if (!double.IsNaN(value) && !double.IsInfinity(value))

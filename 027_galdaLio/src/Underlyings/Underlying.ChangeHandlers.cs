@@ -78,16 +78,16 @@ namespace galdaLio.Underlyings
 				if (tenorMonthCount < 2) tenorMonthCount = 2;
 				if (tenorMonthCount > 100) tenorMonthCount = 100;
 
-				var closes = ((BarSerieInterface)e).GetCloseAsList(-1);
+				var closes = e.GetCloseAsList(-1);
 				if (closes == null) return;
 				// With three or fewer closes nothing is computed and every stored statistic keeps
 				// its previous value.
 				if (closes.Count <= 3) return;
 
 				var closesField = new TaSdkField(closes);
-				var TaSdkFieldShort = FXOptionBinaryPut.ComputeHistoricalVolatility(closesField, 75, 365, 1d, 931, 996) as TaSdkField;
-				var TaSdkFieldMedium = FXOptionBinaryPut.ComputeHistoricalVolatility(closesField, 30, 365, 1d, 932, 995) as TaSdkField;
-				var TaSdkFieldLong = FXOptionBinaryPut.ComputeHistoricalVolatility(closesField, 200, 365, 1d, 620, 555) as TaSdkField;
+				var TaSdkFieldShort = FXOptionBinaryPut.ComputeHistoricalVolatility(closesField, 75, 365, 1d, 931, 996);
+				var TaSdkFieldMedium = FXOptionBinaryPut.ComputeHistoricalVolatility(closesField, 30, 365, 1d, 932, 995);
+				var TaSdkFieldLong = FXOptionBinaryPut.ComputeHistoricalVolatility(closesField, 200, 365, 1d, 620, 555);
 				TaSdkField TASD_kStrategy = PayoffChartTemplate.ComputeStandardDeviation(closesField, tenorMonthCount, 1d, 1, 801, '\u037A');
 
 				// When the strategy period is already 21 its result is reused rather than computed

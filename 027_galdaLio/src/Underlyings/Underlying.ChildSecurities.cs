@@ -105,7 +105,7 @@ namespace galdaLio.Underlyings
 		    {
 		        var f = PendingOptions.FirstOrDefault(t => t.ID == id);
 		        if (f is Option)
-		            opt = (Option)f;
+		            opt = f;
 
 		        // A visible instance with the same ID takes priority over the pending one found
 		        // above.
@@ -142,7 +142,7 @@ namespace galdaLio.Underlyings
 		        var tmphidopt = PendingOptions.FirstOrDefault(t => t.ID == id);
 		        if (tmphidopt != null)
 		        {
-		            opt = (Option)tmphidopt;
+		            opt = tmphidopt;
 		            return true;
 		        }
 

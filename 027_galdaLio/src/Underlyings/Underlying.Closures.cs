@@ -97,7 +97,7 @@ namespace galdaLio.Underlyings
                 if (offset >= Index)
                     offset = Index - 1;
 
-                var value = PayoffChartTemplate.ComputeStandardDeviation(Field, offset, 1d, 1) as TaSdkField;
+                var value = PayoffChartTemplate.ComputeStandardDeviation(Field, offset, 1d, 1);
 
                 // No value is stored when the deviation result is not a TaSdkField.
                 if (value == null)

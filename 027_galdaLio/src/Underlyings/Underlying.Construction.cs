@@ -320,8 +320,8 @@ namespace galdaLio.Underlyings
                     // Copies that do not come back as the expected type are silently dropped.
                     if (c is Option)
                     {
-                        (c as Option).Underlying = this;
-                        OptionList.Add(c as Option);
+                        c.Underlying = this;
+                        OptionList.Add(c);
                     }
                 }
             }
@@ -332,8 +332,8 @@ namespace galdaLio.Underlyings
                     var c = CreateCopy(o, true, false, true) as UnderlyingFuture;
                     if (c is UnderlyingFuture)
                     {
-                        (c as UnderlyingFuture).Underlying = this;
-                        Futures2.Add(c as UnderlyingFuture);
+                        c.Underlying = this;
+                        Futures2.Add(c);
                     }
                 }
             }
@@ -344,8 +344,8 @@ namespace galdaLio.Underlyings
                     var c = CreateCopy(o, true, false, true) as UnderlyingForward;
                     if (c is UnderlyingForward)
                     {
-                        (c as UnderlyingForward).Underlying = this;
-                        Forwards2.Add(c as UnderlyingForward);
+                        c.Underlying = this;
+                        Forwards2.Add(c);
                     }
                 }
             }

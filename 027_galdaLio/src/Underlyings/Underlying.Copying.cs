@@ -67,8 +67,8 @@ namespace galdaLio.Underlyings
 						Forwards2.Clear();
 						foreach (var obj in lstForwards)
 						{
-							(obj as UnderlyingForward)?.StopRealTime(true);
-							(obj as UnderlyingForward)?.Dispose();
+							obj?.StopRealTime(true);
+							obj?.Dispose();
 						}
 					}
 					
@@ -81,7 +81,7 @@ namespace galdaLio.Underlyings
 							{
 								o.StopRealTime(true);
 							}
-							(obj as Option)?.Dispose();
+							obj?.Dispose();
 						}
 					}
 					

@@ -69,7 +69,7 @@ namespace galdaLio.Underlyings
                             {
                                 // Inversion maps each price p to 1/p, e.g. 1.25 becomes 0.8; a
                                 // zero price yields positive infinity rather than an exception.
-                                prices = prices.Select(addPriceLine => ((double)1 / addPriceLine)).ToArray();
+                                prices = prices.Select(addPriceLine => (1 / addPriceLine)).ToArray();
                             }
                             builder.Field.Data = prices;
                             // Cleared only after a usable price array exists, so a failed or empty

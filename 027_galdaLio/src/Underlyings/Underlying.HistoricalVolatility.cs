@@ -34,14 +34,14 @@ namespace galdaLio.Underlyings
                 days = 100;
 
             object _e;
-            var d = ((BarSerieInterface)a).GetCloseAsList(-1);
+            var d = a.GetCloseAsList(-1);
 
             if (d is List<double> list && list.Count > 3)
             {
                 if (m_invertedPrices)
                     d = list.Select(value => 1 / value).ToList();
 
-                _e = PayoffChartTemplate.ComputeStandardDeviation(new TaSdkField(d as List<double>), days, 1d, 1, 344, 'ă');
+                _e = PayoffChartTemplate.ComputeStandardDeviation(new TaSdkField(d), days, 1d, 1, 344, 'ă');
 
                 if (_e is TaSdkField tasdk)
                 {

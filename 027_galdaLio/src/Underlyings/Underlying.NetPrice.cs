@@ -83,10 +83,10 @@ namespace galdaLio.Underlyings
             // When neither the parity calculator's selected expiries nor the chain's expiry list
             // matches finalDateTime, fall back to the chain's parity-trade trading class; this may
             // still be null or empty.
-            if(string.IsNullOrEmpty(parityTradingClass as string))
+            if(string.IsNullOrEmpty(parityTradingClass))
                 parityTradingClass = tradingClass as string;
 
-            return GetNetPrice(analysisDate, (string) parityTradingClass,
+            return GetNetPrice(analysisDate, parityTradingClass,
 				finalDateTime, lastPrice);
 		}
 

@@ -142,7 +142,7 @@ namespace galdaLio.Underlyings
         public double GetPutCallParityValue(double strike, double callPrice, double putPrice, double timeToExpiry)
         {
             bool isTotalReturn = m_symbol != null && m_symbol.TotalReturn;
-            IOptionPosition calculator = AssemblyResolver.CreateMoneynessMode(StrategyMoneynessMode.PUT_CALL_PARITY, this, isTotalReturn) as IOptionPosition;
+            IOptionPosition calculator = AssemblyResolver.CreateMoneynessMode(StrategyMoneynessMode.PUT_CALL_PARITY, this, isTotalReturn);
             // When no put-call-parity calculator can be created, the last price stands in as the
             // moneyness price.
             if (calculator == null)

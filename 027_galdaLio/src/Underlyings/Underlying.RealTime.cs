@@ -29,24 +29,24 @@ namespace galdaLio.Underlyings
                 var opts = OptionList == null ? null : new List<Option>(OptionList);
 
                 if (futures is List<UnderlyingFuture>)
-                    foreach (var future in (List<UnderlyingFuture>)futures)
+                    foreach (var future in futures)
                         if (future != null)
-                            if (!(future as UnderlyingFuture).IsDisposed)
-                                (future as UnderlyingFuture).StartRealTime(true);
+                            if (!future.IsDisposed)
+                                future.StartRealTime(true);
 
                 if (forwards is List<UnderlyingForward>)
-                    foreach (UnderlyingForward forward in (List<UnderlyingForward>)forwards)
+                    foreach (UnderlyingForward forward in forwards)
                         if (forward != null)
                             if (!forward.IsDisposed)
-                                (forward as UnderlyingForward).StartRealTime(true);
+                                forward.StartRealTime(true);
 
                 // Disposed or null children are skipped; starting with true carries the recursion
                 // down to each child's own dependents.
                 if (opts is List<Option>)
-                    foreach (Option op in (List<Option>)opts)
+                    foreach (Option op in opts)
                         if (op != null)
                             if (!op.IsDisposed)
-                                (op as Option).StartRealTime(true);
+                                op.StartRealTime(true);
             }
         }
 
@@ -64,28 +64,28 @@ namespace galdaLio.Underlyings
                 var combOpts = PendingOptions == null ? null : new List<Option>(PendingOptions);
                 
                 if (futures is List<UnderlyingFuture>)
-                    foreach (var future in (List<UnderlyingFuture>)futures)
+                    foreach (var future in futures)
                         if (future != null)
-                            if (!(future as UnderlyingFuture).IsDisposed)
-                                (future as UnderlyingFuture).StopRealTime(true);
+                            if (!future.IsDisposed)
+                                future.StopRealTime(true);
 
                 if (forwards is List<UnderlyingForward>)
-                    foreach (UnderlyingForward forward in (forwards as List<UnderlyingForward>))
+                    foreach (UnderlyingForward forward in forwards)
                         if (forward != null)
                             if (!forward.IsDisposed)
-                                (forward as UnderlyingForward).StopRealTime(true);
+                                forward.StopRealTime(true);
 
                 if (opts is List<Option>)
-                    foreach (Option op in (List<Option>)opts)
+                    foreach (Option op in opts)
                         if (op != null)
                             if (!op.IsDisposed)
-                                (op as Option).StopRealTime(true);
+                                op.StopRealTime(true);
 
                 if (combOpts is List<Option>)
-                    foreach (Option op in (combOpts as List<Option>))
+                    foreach (Option op in combOpts)
                         if (op != null)
                             if (!op.IsDisposed)
-                                (op as Option).StopRealTime(true);
+                                op.StopRealTime(true);
             }
         }
         
@@ -148,7 +148,7 @@ namespace galdaLio.Underlyings
             {
                 opttrs = m_trades.Trades;
                 if (opttrs is IList<Trade>)
-                    (result as List<Trade>).AddRange(opttrs as IList<Trade>);
+                    result.AddRange(opttrs as IList<Trade>);
             }
 
             if (OptionList != null)
@@ -156,24 +156,24 @@ namespace galdaLio.Underlyings
                 foreach (Option oop in OptionList)
                     if (oop != null)
                         if (!oop.IsDisposed)
-                            if (!(oop as Option).Hidden)
-                                (result as List<Trade>).AddRange((oop as Option).GetAllTrades());
+                            if (!oop.Hidden)
+                                result.AddRange(oop.GetAllTrades());
             }
             
             if (Futures2 != null)
             {
                 foreach (var future in Futures2)
                     if (future != null)
-                        if (!(future as UnderlyingFuture).IsDisposed)
-                            ((List<Trade>)result).AddRange(((UnderlyingFuture)future).GetAllTrades());
+                        if (!future.IsDisposed)
+                            result.AddRange(future.GetAllTrades());
             }
 
             if (Forwards2 != null)
             {
                 foreach (var forward in Forwards2)
                     if (forward != null)
-                        if (!(forward as UnderlyingForward).IsDisposed)
-                            (result as List<Trade>).AddRange((forward as UnderlyingForward).GetAllTrades());
+                        if (!forward.IsDisposed)
+                            result.AddRange(forward.GetAllTrades());
             }
 
             return result;

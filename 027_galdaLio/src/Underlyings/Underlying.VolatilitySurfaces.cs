@@ -41,15 +41,15 @@ namespace galdaLio.Underlyings
 				foreach (var item in OptionList)
 				{
 					if (item is Option)
-						(item as Option).Zero(true);
+						item.Zero(true);
 				}
 			// Pending options are reset too, so they also pick up new values once they become
 			// active.
 			if (PendingOptions != null)
 				foreach (var item in PendingOptions)
 				{
-					if (item as Option != null)
-						(item as Option).Zero(true);
+					if (item != null)
+						item.Zero(true);
 				}
 		}
 
@@ -141,7 +141,7 @@ namespace galdaLio.Underlyings
 						theoreticalName = string.Format(galdaLio.Strings.Theoreticals_Name, symbol.Name, fileDate.ToString(DateTimeFormats.DateTimeSeconds, System.Threading.Thread.CurrentThread.CurrentUICulture));
 					}
 
-					surfaces.SetSurfacesName(theoreticalName as string);
+					surfaces.SetSurfacesName(theoreticalName);
 				}
 			}
 			catch (Exception e)
@@ -186,7 +186,7 @@ namespace galdaLio.Underlyings
             var fileName = GetCurrentCacheFileName();
 
             // An empty file name skips saving without any error.
-            if (!string.IsNullOrEmpty(fileName as string))
+            if (!string.IsNullOrEmpty(fileName))
                 surfaces.SaveToFile(fileName);
             else
                 return;

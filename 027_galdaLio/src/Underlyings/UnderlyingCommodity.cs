@@ -137,7 +137,7 @@ namespace galdaLio.Underlyings
 
                     commodity.ReadBinaryReaderBase(reader, buildNumber, cloneMode);
                     commodity.INT_OnDeserialized();
-                    result = commodity as UnderlyingCommodity;
+                    result = commodity;
                 }
             }
             catch (Exception e)

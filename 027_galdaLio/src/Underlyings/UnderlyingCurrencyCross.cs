@@ -117,20 +117,20 @@ namespace galdaLio.Underlyings
                 // before anything reaches the caller's writer.
                 using ( var ms = new MemoryStream() )
                 {
-                    using ( var mbw = new BinaryWriter( ms as MemoryStream ) )
+                    using ( var mbw = new BinaryWriter( ms ) )
                     {
                         // Header written first: a type tag and then a version number of 1, ahead
                         // of the base fields.
-                        OptionFutureBlackScholesPut.WriteValue( mbw as BinaryWriter, 649377448, 38, '#' );
-                        OptionFutureBlackScholesPut.WriteValue( mbw as BinaryWriter, 1, 753, '\u02f4' );
-                        SaveBinaryWriterBase( mbw as BinaryWriter );
-                        UnderlyingFutureFendetix.WriteStreamData( w, ms as MemoryStream, 723, 669 );
+                        OptionFutureBlackScholesPut.WriteValue( mbw, 649377448, 38, '#' );
+                        OptionFutureBlackScholesPut.WriteValue( mbw, 1, 753, '\u02f4' );
+                        SaveBinaryWriterBase( mbw );
+                        UnderlyingFutureFendetix.WriteStreamData( w, ms, 723, 669 );
                     }
                 }
             }
             catch ( Exception exception )
             {
-                Logger.Iceberg.Error( exception as Exception );
+                Logger.Iceberg.Error( exception );
             }
         }
 
@@ -156,7 +156,7 @@ namespace galdaLio.Underlyings
                     {
                         var result = new UnderlyingCurrencyCross();
                         var len = FXOptionDoubleNoTouchWindow.ReadBinaryInt32( br, 833, 791 );
-                        result.ReadBinaryReaderBase( br as BinaryReader, len, dropOldSymbol );
+                        result.ReadBinaryReaderBase( br, len, dropOldSymbol );
                         // Runs only after the base fields are read, so post-load setup sees the
                         // restored state.
                         result.INT_OnDeserialized();

@@ -78,7 +78,7 @@ namespace galdaLio.Underlyings
                         command.Parameters.Add(new SQLiteParameter("@ratioMargin", DbType.Double) { Value = m_brokerCosts.RatioMargin });
                         // The boolean flag is stored as an integer: true becomes 1, and false
                         // becomes 0.
-                        command.Parameters.Add(new SQLiteParameter("@futureMargin", DbType.Int32) { Value = (int)(m_brokerCosts.HasFutureMarginPositionOpeningCosts == true ? 1 : 0) });
+                        command.Parameters.Add(new SQLiteParameter("@futureMargin", DbType.Int32) { Value = m_brokerCosts.HasFutureMarginPositionOpeningCosts == true ? 1 : 0 });
                         command.ExecuteNonQuery();
                     }
                 }
@@ -142,10 +142,10 @@ namespace galdaLio.Underlyings
                         {
                             if (en.Current is Option)
                             {
-                                if (((Option)en.Current).IsDisposed)
+                                if (en.Current.IsDisposed)
                                     continue;
 
-                                if (!((Option)en.Current).SaveToDatabase(conn))
+                                if (!en.Current.SaveToDatabase(conn))
                                     result = false;
                             }
                         }
@@ -163,10 +163,10 @@ namespace galdaLio.Underlyings
                         {
                             if (en.Current is Underlying)
                             {
-                                if (((Underlying)en.Current).IsDisposed)
+                                if (en.Current.IsDisposed)
                                     continue;
 
-                                if (!((Underlying)en.Current).SaveToDatabase(conn))
+                                if (!en.Current.SaveToDatabase(conn))
                                     result = false;
                             }
                         }

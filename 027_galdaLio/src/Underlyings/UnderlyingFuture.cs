@@ -581,7 +581,7 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
             UnderlyingFuture retVal;
             if (ss == null)
                 return null;
-            IDataFeed dataFeed = OptionFiniteDiffEuropeanPut.FindDataFeed(ss, 237, 182) as IDataFeed;
+            IDataFeed dataFeed = OptionFiniteDiffEuropeanPut.FindDataFeed(ss, 237, 182);
             if (ss.SuggestedSecurityType == null)
                 return null;
             switch (ss.SuggestedSecurityType.Value)

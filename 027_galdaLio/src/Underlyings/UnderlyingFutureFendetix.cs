@@ -172,7 +172,7 @@ namespace galdaLio.Underlyings
                 &&
                 (this.DataFeed != null)
                )
-                openPosition = this.DataFeed.GetOpenPositionBySymbol(Symbol) as OpenPosition;
+                openPosition = this.DataFeed.GetOpenPositionBySymbol(Symbol);
 
             // Splitting happens only when the order has the opposite sign of a non-zero open
             // position and is larger in size, so it would cross through flat; smaller or

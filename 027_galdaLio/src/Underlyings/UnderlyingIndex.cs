@@ -84,7 +84,7 @@ namespace galdaLio.Underlyings
                 using (var binaryWriter = new BinaryWriter(memoryStream))
                 {
                     binaryWriter.Write(140666348);
-                    binaryWriter.Write((Int32)1);
+                    binaryWriter.Write(1);
 
                     SaveBinaryWriterBase(binaryWriter);
 

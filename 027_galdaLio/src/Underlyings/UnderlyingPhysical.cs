@@ -54,8 +54,8 @@ namespace galdaLio.Underlyings
             // before being added again.
             m_formattedPropertiesMap.Remove(Security.Properties.Type);
             m_propertiesMap.Remove(Security.Properties.Type);
-            m_formattedPropertiesMap.Add(Security.Properties.Type, () => AssemblyResolver.GetString(2, 4, 330497914, (string)null));
-            m_propertiesMap.Add(Security.Properties.Type, () => AssemblyResolver.GetString(2, 3, 330497914, (string)null));
+            m_formattedPropertiesMap.Add(Security.Properties.Type, () => AssemblyResolver.GetString(2, 4, 330497914, null));
+            m_propertiesMap.Add(Security.Properties.Type, () => AssemblyResolver.GetString(2, 3, 330497914, null));
         }
         /// <summary>
         /// Each constructor sets the type after the base constructor has run, so this class always
@@ -86,14 +86,14 @@ namespace galdaLio.Underlyings
             {
                 if (writer == null)
                 {
-                    Resources.Security.LogError<object, Logger>(OptionFutureBinomialCall.ResolveLogger('ά', 1021), AssemblyResolver.GetString(7, 10, 330497908, (string)null), 980, 'ϵ');
+                    Resources.Security.LogError<object, Logger>(OptionFutureBinomialCall.ResolveLogger('ά', 1021), AssemblyResolver.GetString(7, 10, 330497908, null), 980, 'ϵ');
                     return;
                 }
 
                 // The header, version and base state go into a separate in-memory buffer first,
                 // and that buffer is then handed to the outer writer.
                 using (var memoryStream = new MemoryStream())
-                using (var binaryWriter = new BinaryWriter((MemoryStream)memoryStream))
+                using (var binaryWriter = new BinaryWriter(memoryStream))
                 {
                     // This header must stay equal to the value ReadBinaryData checks, or every
                     // saved item will be rejected on load.
@@ -133,7 +133,7 @@ namespace galdaLio.Underlyings
                 {
                     if (FXOptionDoubleNoTouchWindow.ReadBinaryInt32<BinaryReader>(reader, 901, 979) != 918231051)
                     {
-                        Resources.Security.LogError<object, Logger>(OptionFutureBinomialCall.ResolveLogger('P', 1), AssemblyResolver.GetString(7, 7, 330497665, (string)null), 1018, 'ϛ');
+                        Resources.Security.LogError<object, Logger>(OptionFutureBinomialCall.ResolveLogger('P', 1), AssemblyResolver.GetString(7, 7, 330497665, null), 1018, 'ϛ');
                         return null;
                     }
 
@@ -183,7 +183,7 @@ namespace galdaLio.Underlyings
             {
                 return null;
             }
-            return (TaSdkField)PrinoTec.EasyScript.TechnicalAnalysis.HistoricalVolatility((TaSdkField)field, periods);
+            return PrinoTec.EasyScript.TechnicalAnalysis.HistoricalVolatility(field, periods);
         }
 
         [System.Security.SecuritySafeCritical]

@@ -137,7 +137,7 @@ namespace galdaLio.Underlyings
     }
 
     public UnderlyingStock(UnderlyingStock rhs)
-      : base((Underlying) rhs)
+      : base(rhs)
     {
       this.m_securityType = SecurityType.UNDERLYING_STOCK;
     }
@@ -159,7 +159,7 @@ namespace galdaLio.Underlyings
         // last step, so if saving the base fields throws, nothing is written to it.
         using (MemoryStream memoryStream = new MemoryStream())
         {
-          using (BinaryWriter binaryWriter = new BinaryWriter((Stream) memoryStream))
+          using (BinaryWriter binaryWriter = new BinaryWriter(memoryStream))
           {
             // Header value that ReadBinaryData checks to recognise a stock record.
             OptionFutureBlackScholesPut.WriteValue<BinaryWriter>(binaryWriter, 342762119, 865, 'ͤ');
@@ -194,7 +194,7 @@ namespace galdaLio.Underlyings
         GenericComparer.SeekStream<Stream>(stream, 0L, SeekOrigin.Begin, 286, 'Š');
         // Disposing the BinaryReader also closes the stream passed in, so the caller cannot reuse
         // that stream after this call.
-        using (BinaryReader binaryReader = new BinaryReader((Stream) stream))
+        using (BinaryReader binaryReader = new BinaryReader(stream))
         {
           // This header value must match the first value written by WriteBinary. If it does not,
           // the data is rejected before any object is built.
@@ -254,7 +254,7 @@ namespace galdaLio.Underlyings
 
     private string FormatDividendYield()
     {
-      return this.m_dividendYield.ToString(AssemblyResolver.DecodeString(4, 14, 330496644, null), (IFormatProvider) SuspendedStrategyData.GetInvariantCulture(387, 'Ǭ')) + FXOptionDoubleTouchWindow.ResolveString(8, 6, 827615510);
+      return this.m_dividendYield.ToString(AssemblyResolver.DecodeString(4, 14, 330496644, null), SuspendedStrategyData.GetInvariantCulture(387, 'Ǭ')) + FXOptionDoubleTouchWindow.ResolveString(8, 6, 827615510);
     }
 
     /// <summary>
@@ -276,7 +276,7 @@ namespace galdaLio.Underlyings
     private string FormatNextDividendAmount()
     {
       double nextDividendAmount = this.NextDividendAmount;
-      return nextDividendAmount.ToString(PortfolioViewHistoryDataSettings.DecodeString(356351909, 12, 7, null), (IFormatProvider) SuspendedStrategyData.GetInvariantCulture(399, 'Ǡ'));
+      return nextDividendAmount.ToString(PortfolioViewHistoryDataSettings.DecodeString(356351909, 12, 7, null), SuspendedStrategyData.GetInvariantCulture(399, 'Ǡ'));
     }
 
     private string FormatExpectedDividendsAssetCurrency()
@@ -291,12 +291,12 @@ namespace galdaLio.Underlyings
 
     private object GetExpectedDividends()
     {
-      return (object) this.ExpectedDividends;
+      return this.ExpectedDividends;
     }
 
     private object GetRealizedDividends()
     {
-      return (object) this.RealizedDividends;
+      return this.RealizedDividends;
     }
 
     /// <summary>
@@ -306,20 +306,20 @@ namespace galdaLio.Underlyings
     private object GetNextDividendDate()
     {
       if (this.m_dividends == null)
-        return (object) DateTime.MinValue;
-      return (object) DeltaConventionHelper.GetNextDividendDate<renlaVel.Dividends>(this.m_dividends, 762, 'ʷ');
+        return DateTime.MinValue;
+      return DeltaConventionHelper.GetNextDividendDate<renlaVel.Dividends>(this.m_dividends, 762, 'ʷ');
     }
 
     private object GetLastRealizedDividendsDate()
     {
       if (this.m_dividends == null)
-        return (object) DateTime.MinValue;
-      return (object) PayoffChartTemplate.GetLastRealizedDate<renlaVel.Dividends>(this.m_dividends, 315, 361);
+        return DateTime.MinValue;
+      return PayoffChartTemplate.GetLastRealizedDate<renlaVel.Dividends>(this.m_dividends, 315, 361);
     }
 
     private object GetDividendYield()
     {
-      return (object) this.m_dividendYield;
+      return this.m_dividendYield;
     }
 
     /// <summary>
@@ -330,27 +330,27 @@ namespace galdaLio.Underlyings
     private object GetDaysToNextDividendDate()
     {
       if (this.m_dividends == null)
-        return (object) double.PositiveInfinity;
+        return double.PositiveInfinity;
       DateTime nextDividendDate = DeltaConventionHelper.GetNextDividendDate<renlaVel.Dividends>(this.m_dividends, 664, '˕');
       if (galdaLio.Resources.Security.DatesEqual(nextDividendDate, DateTime.MinValue, 78, '\u001D'))
-        return (object) double.PositiveInfinity;
+        return double.PositiveInfinity;
       TimeSpan timeToNextDividend = nextDividendDate - PortfolioViewMarginsPieChartSettings.GetCurrentDate(500, 468);
-      return (object) timeToNextDividend.TotalDays;
+      return timeToNextDividend.TotalDays;
     }
 
     private object GetNextDividendAmount()
     {
-      return (object) this.NextDividendAmount;
+      return this.NextDividendAmount;
     }
 
     private object GetExpectedDividendsAssetCurrency()
     {
-      return (object) this.ExpectedDividends_AssetCurrency;
+      return this.ExpectedDividends_AssetCurrency;
     }
 
     private object GetRealizedDividendsAssetCurrency()
     {
-      return (object) this.RealizedDividends_AssetCurrency;
+      return this.RealizedDividends_AssetCurrency;
     }
 
     /// <summary>
@@ -366,7 +366,7 @@ namespace galdaLio.Underlyings
     [SecuritySafeCritical]
     internal static void SetParameterValue<T0, T1>(T0 parameter, T1 value, short key1, short key2) where T0 : DbParameter
     {
-      parameter.Value = (object) value;
+      parameter.Value = value;
     }
 
     /// <summary>

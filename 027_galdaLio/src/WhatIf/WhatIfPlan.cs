@@ -31,7 +31,7 @@ namespace galdaLio.WhatIf
                         galdaLio.Serialization.SerializationSupport.WriteWhatIfPlanItem(bw2, item);
                     }
                 }
-                else bw2.Write((int)0);
+                else bw2.Write(0);
                 // The plan goes through a memory stream so it can be written as one counted block,
                 // and a reader always moves past exactly this block.
                 calneVo.LoadSave.Write(bw, ms);

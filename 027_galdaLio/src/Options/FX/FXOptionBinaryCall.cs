@@ -97,7 +97,7 @@ namespace galdaLio.Options.FX {
         }
 
         public FXOptionBinaryCall(FXOptionBinaryCall rhs)
-            : base((FXOptionCall)rhs) {
+            : base(rhs) {
             m_securityType = SecurityType.FX_OPTION_BINARY_CALL;
             // The type and exotic type are set after the base copy, so this class's values always
             // win.
@@ -107,7 +107,7 @@ namespace galdaLio.Options.FX {
                 // The source calculator is cloned under its lock so this copy does not share state
                 // with the source.
                 lock (rhs.m_calculatorLock) {
-                    m_calculator = (OptionCalc)rhs.m_calculator.Clone();
+                    m_calculator = rhs.m_calculator.Clone();
                 }
             }
             else {

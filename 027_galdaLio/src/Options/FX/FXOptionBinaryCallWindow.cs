@@ -135,8 +135,7 @@ namespace galdaLio.Options.FX
                 if (value == null || m_calculator == null)
                     return;
 
-                var vol = FXVolatilityTermStructure.GetInstance(new FXPairIdentifier(value.Name).ToString(), true)
-                    as FXVolatilityTermStructure;
+                var vol = FXVolatilityTermStructure.GetInstance(new FXPairIdentifier(value.Name).ToString(), true);
 
                 if (vol == null)
                     return;
@@ -161,9 +160,9 @@ namespace galdaLio.Options.FX
                     // sees a mix of old and new ATM, risk-reversal and butterfly values.
                     lock (m_calculatorLock)
                     {
-                        m_calculator.VannaVolgaATMVolatility = ((VolatilityTerm)volTerm).ATM.Mid;
-                        m_calculator.VannaVolgaRiskReversal25Volatility = ((VolatilityTerm)volTerm).RR25.Mid;
-                        m_calculator.VannaVolgaButterfly25Volatility = ((VolatilityTerm)volTerm).BF25.Mid;
+                        m_calculator.VannaVolgaATMVolatility = volTerm.ATM.Mid;
+                        m_calculator.VannaVolgaRiskReversal25Volatility = volTerm.RR25.Mid;
+                        m_calculator.VannaVolgaButterfly25Volatility = volTerm.BF25.Mid;
                     }
                 }
             }
@@ -201,7 +200,7 @@ namespace galdaLio.Options.FX
             // snapshot, and the two instances never share a calculator.
             if (rhs != null && rhs.m_calculator != null)
                 lock (rhs.m_calculatorLock)
-                    m_calculator = (OptionCalc)rhs.m_calculator.Clone();
+                    m_calculator = rhs.m_calculator.Clone();
             else
                 m_calculator = new FXOptionCalcBinaryCallWindow();
         }

@@ -81,13 +81,13 @@ namespace galdaLio.Options.FX
             m_calculator = new FXOptionCalcBinaryPut();
         }
 
-        public FXOptionBinaryPut(FXOptionBinaryPut rhs) : base((FXOptionPut)rhs)
+        public FXOptionBinaryPut(FXOptionBinaryPut rhs) : base(rhs)
         {
             m_securityType = global::DataFeed.SecurityType.FX_OPTION_BINARY_PUT;
             ExoticType = ExoticType.BINARY;
             // The calculator is copied under the source's lock so it cannot change mid-copy. With
             // no source or no source calculator, a fresh binary put calculator is built instead.
-            if (rhs != null && (object)rhs.m_calculator != null)
+            if (rhs != null && rhs.m_calculator != null)
             {
                 object obj = rhs.m_calculatorLock;
                 bool flag = false;
@@ -182,7 +182,7 @@ namespace galdaLio.Options.FX
             // unchanged and no lock is held.
             if (((keyB ^ keyA) - 51) == 0)
             {
-                Monitor.Enter((object)lockObject, ref lockTaken);
+                Monitor.Enter(lockObject, ref lockTaken);
             }
         }
 
@@ -237,9 +237,9 @@ namespace galdaLio.Options.FX
             switch ((keyA ^ keyB) - 46)
             {
                 case 0:
-                    return surfaces.MergedPut as TheoreticalSurface;
+                    return surfaces.MergedPut;
                 case 1:
-                    return surfaces.MergedCall as TheoreticalSurface;
+                    return surfaces.MergedCall;
                 default:
                     return null;
             }

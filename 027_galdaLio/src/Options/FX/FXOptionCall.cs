@@ -547,7 +547,7 @@ namespace galdaLio.Options.FX
                     // at expiry is used instead.
                     if (FXOptionEuropeanCallBarrierUpOut.GetTotalYears(ref x, 909, 'ο') >= 0.5)
 					{
-						using (OptionCalc coc = CreateOptionCalcCopy() as OptionCalc)
+						using (OptionCalc coc = CreateOptionCalcCopy())
                         {
                             // Calculation is switched off while the date, volatility and price are
                             // applied, then switched back on, so the copy is not recalculated
@@ -671,7 +671,7 @@ namespace galdaLio.Options.FX
 
                 if (FXOptionEuropeanCallBarrierUpOut.GetTotalYears(ref x, 209, 'ã') >= 0.5)
 				{
-					using (OptionCalc coc = CreateOptionCalcCopy() as OptionCalc)
+					using (OptionCalc coc = CreateOptionCalcCopy())
                     {
 						double[] v = PortfolioViewCashFlowSettings.GetPayoffCurve(coc, xMin, xMax, numSteps, analysisDate, 770, '̇') as double[];
 						// A missing or short curve from the copy leaves only the cost offset in
@@ -814,7 +814,7 @@ namespace galdaLio.Options.FX
 
             if (FXOptionEuropeanCallBarrierUpOut.GetTotalYears(ref x, 812, '̞') >= 0.5)
 			{
-				using (OptionCalc coc = CreateOptionCalcCopy() as OptionCalc)
+				using (OptionCalc coc = CreateOptionCalcCopy())
                 {
                     // The fixed volatility is applied with calculation switched off. Unlike
                     // GetCurvePayoff, this path then reads the curve from the copy without
@@ -911,7 +911,7 @@ namespace galdaLio.Options.FX
 
 			double volatility= PayoffRecalculateVolatility(referencePrice);
 
-			using (OptionCalc coc = CreateOptionCalcCopy() as OptionCalc)
+			using (OptionCalc coc = CreateOptionCalcCopy())
 			{
 				FXOptionCallWindowBarrierUpIn.SetCalcEnabled(coc, false, '̡', 796);
 
@@ -956,7 +956,7 @@ namespace galdaLio.Options.FX
 
             // The payoff is read from a calculator copy, so the shared calculator is not touched
             // here.
-            OptionCalc exercised = CreateOptionCalcCopy() as OptionCalc;
+            OptionCalc exercised = CreateOptionCalcCopy();
 			for (int i = 0; i < numSteps; i++)
 			{
                 arrPayoff[i] = FXOptionBinaryPutWindow.ComputePayoffAtExpiry(exercised, x, 982, 905);

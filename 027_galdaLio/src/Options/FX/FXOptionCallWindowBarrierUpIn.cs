@@ -253,7 +253,7 @@ namespace galdaLio.Options.FX
             if (rhs != null && rhs.m_calculator != null)
             {
                 lock (rhs.m_calculatorLock)
-                    m_calculator = (OptionCalc)rhs.m_calculator.Clone();
+                    m_calculator = rhs.m_calculator.Clone();
             }
             else
                 m_calculator = new FXOptionCalcBarrierEuropeanCallWindowUpIn();

@@ -81,7 +81,7 @@ namespace galdaLio.Options.FX
             {
                 // The strike is pushed into the calculator under its lock. With no calculator the
                 // value is dropped.
-                if (m_calculator != null) (m_calculator as OptionCalc).Strike = value;
+                if (m_calculator != null) m_calculator.Strike = value;
             }
         }
 
@@ -132,7 +132,7 @@ namespace galdaLio.Options.FX
                 // taken while another thread is changing it.
                 lock (rhs.m_calculatorLock)
                 {
-                    m_calculator = (rhs.m_calculator as OptionCalc).Clone();
+                    m_calculator = rhs.m_calculator.Clone();
                 }
             }
             else m_calculator = new FXOptionCalcDoubleTouch();
@@ -211,7 +211,7 @@ namespace galdaLio.Options.FX
                 // shared calculator lock.
                 if (ts.TotalDays >= 0.5)
                 {
-                    using (OptionCalc t = CreateOptionCalcCopy() as OptionCalc)
+                    using (OptionCalc t = CreateOptionCalcCopy())
                     {
                         t.CalcEnabled = false;
                         t.AnalysisDate = analysisDate;
@@ -272,7 +272,7 @@ namespace galdaLio.Options.FX
             Double averageLoad = 0.0;
 
             Double x = xMin;
-            Double step = (xMax - xMin) / (double)numSteps;
+            Double step = (xMax - xMin) / numSteps;
 
             switch (selection)
             {
@@ -329,7 +329,7 @@ namespace galdaLio.Options.FX
             OptionCalc[] copies = new OptionCalc[Environment.ProcessorCount];
             System.Threading.Tasks.Parallel.For(0, copies.Length, a =>
             {
-                copies[a] = CreateOptionCalcCopy() as OptionCalc;
+                copies[a] = CreateOptionCalcCopy();
                 copies[a].CalcEnabled = false;
             });
 
@@ -342,7 +342,7 @@ namespace galdaLio.Options.FX
                 // 4-5 and 6-9. When numSteps is below the processor count, nStep is 0 and the last
                 // worker computes every point.
                 Int32 e = ((u == copies.Length - 1) ? numSteps : (u * nStep + nStep));
-                IDisposable t = copies[u] as IDisposable;
+                IDisposable t = copies[u];
 
                 // BreakeComputations is cleared while inputs change and set again before Price is
                 // read, so Price reflects all of the new inputs together.
@@ -367,7 +367,7 @@ namespace galdaLio.Options.FX
 
             for (Int32 u = 0; u < copies.Length; u++)
             {
-                if ((copies[u] as IDisposable) is OptionCalc) { ((copies[u] as IDisposable) as OptionCalc).Dispose(); }
+                if (copies[u] is OptionCalc) { ((copies[u] as IDisposable) as OptionCalc).Dispose(); }
                 copies[u] = null;
             }
 
@@ -395,7 +395,7 @@ namespace galdaLio.Options.FX
             Double averageLoad = 0.0;
 
             Double x = xMin;
-            Double step = (xMax - xMin) / (double)numSteps;
+            Double step = (xMax - xMin) / numSteps;
 
             // An invalid or non-positive volatility falls back to the calculator's own volatility.
             // If that is also near zero, historical volatility is used.
@@ -403,12 +403,12 @@ namespace galdaLio.Options.FX
             {
                 lock (m_calculatorLock)
                 {
-                    if ((m_calculator as OptionCalc).Volatility < Double.Epsilon)
+                    if (m_calculator.Volatility < Double.Epsilon)
                     {
                         if (m_underlying != null) volatility = m_underlying.HistoricalVolatility;
-                        else volatility = (m_calculator as OptionCalc).Volatility;
+                        else volatility = m_calculator.Volatility;
                     }
-                    else volatility = (m_calculator as OptionCalc).Volatility;
+                    else volatility = m_calculator.Volatility;
                 }
             }
 
@@ -464,7 +464,7 @@ namespace galdaLio.Options.FX
             OptionCalc[] copies = new OptionCalc[Environment.ProcessorCount];
             System.Threading.Tasks.Parallel.For(0, copies.Length, a =>
             {
-                copies[a] = CreateOptionCalcCopy() as OptionCalc;
+                copies[a] = CreateOptionCalcCopy();
                 copies[a].CalcEnabled = false;
             });
 
@@ -472,7 +472,7 @@ namespace galdaLio.Options.FX
             System.Threading.Tasks.Parallel.For(0, copies.Length, u =>
             {
                 Int32 e = ((u == copies.Length - 1) ? numSteps : (u * nStep + nStep));
-                IDisposable t = copies[u] as IDisposable;
+                IDisposable t = copies[u];
 
                 for (Int32 i = u * nStep; i < e; i++)
                 {
@@ -488,7 +488,7 @@ namespace galdaLio.Options.FX
 
             for (Int32 u = 0; u < copies.Length; u++)
             {
-                if ((copies[u] as IDisposable) is OptionCalc) { ((copies[u] as IDisposable) as OptionCalc).Dispose(); }
+                if (copies[u] is OptionCalc) { ((copies[u] as IDisposable) as OptionCalc).Dispose(); }
                 copies[u] = null;
             }
 
@@ -538,7 +538,7 @@ namespace galdaLio.Options.FX
             #region Copies creation
             System.Threading.Tasks.Parallel.For(0, copies.Length, a =>
             {
-                copies[a] = CreateOptionCalcCopy() as OptionCalc;
+                copies[a] = CreateOptionCalcCopy();
                 copies[a].CalcEnabled = false;
                 // Every copy starts with the volatility from the reference price. A value below
                 // Double.Epsilon is replaced per point with historical volatility when an
@@ -556,7 +556,7 @@ namespace galdaLio.Options.FX
                 System.Threading.Tasks.Parallel.For(0, copies.Length, u =>
                 {
                     Int32 e = ((u == copies.Length - 1) ? numSteps : (u * nStep + nStep));
-                    IDisposable t = copies[u] as IDisposable;
+                    IDisposable t = copies[u];
 
                     for (Int32 i = u * nStep; i < e; i++)
                     {
@@ -576,7 +576,7 @@ namespace galdaLio.Options.FX
             System.Threading.Tasks.Parallel.For(0, copies.Length, u =>
             {
                 Int32 e = ((u == copies.Length - 1) ? numSteps : (u * nStep + nStep));
-                IDisposable t = copies[u] as IDisposable;
+                IDisposable t = copies[u];
 
                 for (Int32 i = u * nStep; i < e; i++)
                 {
@@ -663,7 +663,7 @@ namespace galdaLio.Options.FX
             // there, so the cost offset must be filled in first.
             if (dstBuffer == null || dstBuffer.Length < numSteps) return;
 
-            OptionCalc t = (CreateOptionCalcCopy() as OptionCalc);
+            OptionCalc t = CreateOptionCalcCopy();
             if (t == null) return;
 
             for (Int32 i = 0; i < numSteps; i++)

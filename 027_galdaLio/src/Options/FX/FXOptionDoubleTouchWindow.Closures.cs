@@ -23,7 +23,7 @@ namespace galdaLio.Options.FX
 
         internal static ulong ToUInt64Value<T0>(T0 value, int key1, int key2)
         {
-            return Convert.ToUInt64((object)value);
+            return Convert.ToUInt64(value);
         }
 
         internal static void SetAnalysisDate<T0>(T0 calc, DateTime analysisDate, short key1, short key2) where T0 : OptionCalc

@@ -218,7 +218,7 @@ namespace galdaLio.Options.FX
             // The copies are disposed and their slots cleared once every partition has finished.
             for (int l = 0; l < state.Calcs.Length; ++l)
             {
-                OptionCalc optionCalculator = state.Calcs[l] as OptionCalc;
+                OptionCalc optionCalculator = state.Calcs[l];
                 if (optionCalculator != null)
                     optionCalculator.Dispose();
 

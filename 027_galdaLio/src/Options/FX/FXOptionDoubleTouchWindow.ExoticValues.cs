@@ -72,7 +72,7 @@ namespace galdaLio.Options.FX
 			// between threads. A null copy makes that worker skip its slice of points.
 			Parallel.For(0, Environment.ProcessorCount, loopIndex =>
 			{
-				OptionCalc calc = CreateOptionCalcCopy() as OptionCalc;
+				OptionCalc calc = CreateOptionCalcCopy();
 				if (calc != null)
 					calc.Volatility = recalc_volatility;
 				calculators[loopIndex] = calc;
@@ -177,7 +177,7 @@ namespace galdaLio.Options.FX
 				return;
 
 			int i;
-			OptionCalc calc = CreateOptionCalcCopy() as OptionCalc;
+			OptionCalc calc = CreateOptionCalcCopy();
 			if (calc == null)
 				return;
 

@@ -25,7 +25,7 @@ namespace galdaLio.Options.FX
           end = Context.Count;
         }
 
-        var calc = Context.Calcs[index] as OptionCalc;
+        var calc = Context.Calcs[index];
 
         for (int i = start; i < end; i++)
         {

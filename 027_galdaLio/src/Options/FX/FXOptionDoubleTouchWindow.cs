@@ -177,7 +177,7 @@ namespace galdaLio.Options.FX
                 var maxDate = m_lastCalcAnalysisDate != DateTime.MinValue ? m_lastCalcAnalysisDate : DateTime.Today;
                 var timeToMaturity = (ExpiryDate - maxDate).TotalDays / 365.0d;
 
-                object volatilityTerm = (volSurface as FXVolatilityTermStructure).GetVolatilityTermByExpiry(timeToMaturity);
+                object volatilityTerm = volSurface.GetVolatilityTermByExpiry(timeToMaturity);
 
                 // The ATM, 25-delta risk reversal and 25-delta butterfly mid quotes for that
                 // maturity feed the calculator's vanna-volga inputs.
@@ -213,7 +213,7 @@ namespace galdaLio.Options.FX
         }
 
         public FXOptionDoubleTouchWindow(FXOptionDoubleTouchWindow rhs)
-            : base((Option)rhs)
+            : base(rhs)
         {
             m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH_WINDOW;
             ExoticType = ExoticType.TOUCH;
@@ -226,7 +226,7 @@ namespace galdaLio.Options.FX
             {
                 lock (rhs.m_calculatorLock)
                 {
-                    m_calculator = rhs.m_calculator.CreateCopy() as OptionCalc;
+                    m_calculator = rhs.m_calculator.CreateCopy();
                 }
             }
             else
@@ -293,9 +293,9 @@ namespace galdaLio.Options.FX
                     // never alters the shared calculator; the using block disposes the copy.
                     using (OptionCalc lifetimeCalculator = CreateOptionCalcCopy())
                     {
-                        (lifetimeCalculator as OptionCalc).CalcEnabled = false;
+                        lifetimeCalculator.CalcEnabled = false;
 
-                        ((OptionCalc)lifetimeCalculator).AnalysisDate = analysisDate;
+                        lifetimeCalculator.AnalysisDate = analysisDate;
 
                         double volatility = PayoffRecalculateVolatility(referencePrice);
 
@@ -309,11 +309,11 @@ namespace galdaLio.Options.FX
                             }
                         }
 
-                        (lifetimeCalculator as OptionCalc).Volatility = volatility;
+                        lifetimeCalculator.Volatility = volatility;
 
-                        (lifetimeCalculator as OptionCalc).UnderlyingPrice = xPrice;
+                        lifetimeCalculator.UnderlyingPrice = xPrice;
 
-                        (lifetimeCalculator as OptionCalc).CalcEnabled = true;
+                        lifetimeCalculator.CalcEnabled = true;
 
                         // Profit or loss equals the model price minus the average load price,
                         // times quantity scaled by point value and lot size; e.g. price 0.30, avg

@@ -60,9 +60,9 @@ namespace galdaLio.Options.FX
             // cloning.
             lock (m_calculatorLock)
             {
-              m_calculator.VannaVolgaATMVolatility = (vt as VolatilityTerm).ATM.Mid;
-              m_calculator.VannaVolgaRiskReversal25Volatility = (vt as VolatilityTerm).RR25.Mid;
-              m_calculator.VannaVolgaButterfly25Volatility = (vt as VolatilityTerm).BF25.Mid;
+              m_calculator.VannaVolgaATMVolatility = vt.ATM.Mid;
+              m_calculator.VannaVolgaRiskReversal25Volatility = vt.RR25.Mid;
+              m_calculator.VannaVolgaButterfly25Volatility = vt.BF25.Mid;
             }
           }
         }
@@ -198,7 +198,7 @@ namespace galdaLio.Options.FX
 
     internal static bool TypesDiffer<T0, T1>(T0 left, T1 right, short key, short salt) where T0 : Type where T1 : Type
     {
-      return (Type)left != (Type)right;
+      return left != right;
     }
 
     internal static double GetTotalRealized<T0>(T0 dividends, char key, short salt) where T0 : Dividends

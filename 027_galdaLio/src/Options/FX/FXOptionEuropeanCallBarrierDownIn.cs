@@ -49,7 +49,7 @@ namespace galdaLio.Options.FX
                         TimeSpan ts = (ExpiryDate - startDate);
                         // Whole days over a 365-day year; partial days are dropped, e.g. 91 days
                         // gives t = 91 / 365 ≈ 0.2493.
-                        double t = (double)ts.Days / 365d;
+                        double t = ts.Days / 365d;
 
                         object fxVolatilityTerm = volatilityTermStructure.GetVolatilityTermByExpiry(t);
 

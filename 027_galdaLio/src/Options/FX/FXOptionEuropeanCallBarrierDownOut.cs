@@ -46,7 +46,7 @@ namespace galdaLio.Options.FX
                         TimeSpan ts = (ExpiryDate - startDate);
                         // Day count over 365 with fractions of a day dropped, e.g. 182 days gives
                         // t ≈ 0.4986.
-                        double t = (double)ts.Days / 365d;
+                        double t = ts.Days / 365d;
 
                         object fxVolatilityTerm = volatilityTermStructure.GetVolatilityTermByExpiry(t);
 

@@ -120,7 +120,7 @@ namespace galdaLio.Options.FX
 			m_calculator = new elbeRen.FXOptionCalcBarrierEuropeanCallUpIn();
 		}
 
-		public FXOptionEuropeanCallBarrierUpIn(FXOptionEuropeanCallBarrierUpIn rhs) : base((FXOptionCallBarrier)rhs)
+		public FXOptionEuropeanCallBarrierUpIn(FXOptionEuropeanCallBarrierUpIn rhs) : base(rhs)
 		{
 			m_securityType = global::DataFeed.SecurityType.FX_OPTION_EUROPEAN_CALL_UP_IN;
 			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockOut;

@@ -41,7 +41,7 @@ namespace galdaLio.Options.FX
                     {
                         FXVolatilityTermStructure fxvolatilitytermstructure = null;
 
-                        fxvolatilitytermstructure = FXVolatilityTermStructure.GetInstance(new FXPairIdentifier(value.Name).ToString(), true) as FXVolatilityTermStructure;
+                        fxvolatilitytermstructure = FXVolatilityTermStructure.GetInstance(new FXPairIdentifier(value.Name).ToString(), true);
 
                         if (fxvolatilitytermstructure != null)
                         {

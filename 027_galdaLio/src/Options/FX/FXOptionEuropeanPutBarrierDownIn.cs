@@ -48,7 +48,7 @@ namespace galdaLio.Options.FX
                 // the current user time stands in for it.
                 var dte = m_lastCalcAnalysisDate == DateTime.MinValue ? 
                     Portfolio.PortfolioViewMarginsPieChartSettings.UserNow : m_lastCalcAnalysisDate; 
-                var isMarket = (TimeSpan)
+                var isMarket = 
                     galdaLio.WhatIf.WhatIfPlan.GetWhatIfPlanDate(ExpiryDate, dte, 546, '\u020F');
 
                 // The value from GetTotalYears is divided by 365 and used as the time point for
@@ -66,8 +66,8 @@ namespace galdaLio.Options.FX
                     lock (m_calculatorLock)
                     {
                         m_calculator.VannaVolgaATMVolatility = vt.ATM.Mid;
-                        m_calculator.VannaVolgaRiskReversal25Volatility = (volatilityDetails as VolatilityTerm).RR25.Mid;
-                        m_calculator.VannaVolgaButterfly25Volatility = (volatilityDetails as VolatilityTerm).BF25.Mid;
+                        m_calculator.VannaVolgaRiskReversal25Volatility = volatilityDetails.RR25.Mid;
+                        m_calculator.VannaVolgaButterfly25Volatility = volatilityDetails.BF25.Mid;
                     }
                 }
             }

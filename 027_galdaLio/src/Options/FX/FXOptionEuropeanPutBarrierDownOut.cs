@@ -177,7 +177,7 @@ namespace galdaLio.Options.FX
             value = LowerBarrier;
 
             // Invariant culture keeps the decimal separator independent of the machine locale.
-            return value.ToString(format as string, CultureInfo.InvariantCulture);
+            return value.ToString(format, CultureInfo.InvariantCulture);
         }
 
         private string? BarrierType_Formatted()

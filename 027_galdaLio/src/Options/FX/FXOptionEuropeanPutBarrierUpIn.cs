@@ -55,9 +55,9 @@ namespace galdaLio.Options.FX
                 // pricing never sees a mix of old and new values.
                 lock (l)
                 {
-                    m_calculator.VannaVolgaATMVolatility = (fXVol as VolatilityTerm).ATM.Mid;
-                    m_calculator.VannaVolgaRiskReversal25Volatility = (fXVol as VolatilityTerm).RR25.Mid;
-                    m_calculator.VannaVolgaButterfly25Volatility = (fXVol as VolatilityTerm).BF25.Mid;
+                    m_calculator.VannaVolgaATMVolatility = fXVol.ATM.Mid;
+                    m_calculator.VannaVolgaRiskReversal25Volatility = fXVol.RR25.Mid;
+                    m_calculator.VannaVolgaButterfly25Volatility = fXVol.BF25.Mid;
                 }
             }
         }
@@ -128,7 +128,7 @@ namespace galdaLio.Options.FX
             {
                 lock (rhs.m_calculatorLock)
                 {
-                    m_calculator = rhs.m_calculator.Clone() as OptionCalc;
+                    m_calculator = rhs.m_calculator.Clone();
                 }
             }
             else m_calculator = new FXOptionCalcBarrierEuropeanPutUpIn();

@@ -53,8 +53,8 @@ namespace galdaLio.Options.FX
                             lock (m_calculatorLock)
                             {
                                 m_calculator.VannaVolgaATMVolatility = values.ATM.Mid;
-                                m_calculator.VannaVolgaRiskReversal25Volatility = (values as VolatilityTerm).RR25.Mid;
-                                m_calculator.VannaVolgaButterfly25Volatility = (values as VolatilityTerm).BF25.Mid;
+                                m_calculator.VannaVolgaRiskReversal25Volatility = values.RR25.Mid;
+                                m_calculator.VannaVolgaButterfly25Volatility = values.BF25.Mid;
                             }
                         }
                     }

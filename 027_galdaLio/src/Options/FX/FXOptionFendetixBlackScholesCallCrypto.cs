@@ -233,7 +233,7 @@ namespace galdaLio.Options.FX
 			OpenPosition account = null;
 			if ((m_strategy.Settings.AvoidStopAndReverseOrders) && (Symbol != null) && (this.DataFeed != null))
 			{
-				account = this.DataFeed.GetOpenPositionBySymbol(Symbol) as OpenPosition;
+				account = this.DataFeed.GetOpenPositionBySymbol(Symbol);
 			}
 
 			// Split only when the order has the opposite sign to a nonzero open position and is
@@ -389,7 +389,7 @@ namespace galdaLio.Options.FX
 			}
 			catch (Exception exc)
             {
-                Logger.Iceberg.Error(exc as Exception);
+                Logger.Iceberg.Error(exc);
             }
 
             return 0;

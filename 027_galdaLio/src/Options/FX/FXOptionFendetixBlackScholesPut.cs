@@ -163,7 +163,7 @@ namespace galdaLio.Options.FX
         {
             m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX;
             if (rhs != null && rhs.m_calculator != null)
-                lock (rhs.m_calculatorLock) m_calculator = (elbeRen.OptionCalc)(rhs.m_calculator.Clone());
+                lock (rhs.m_calculatorLock) m_calculator = rhs.m_calculator.Clone();
             else m_calculator = new elbeRen.OptionCalcBlackScholesPut();
             OnSettingTheoreticalAskPrice = OnSettingTheoreticalAskPriceMethodHandler;
             OnSettingTheoreticalBidPrice = OnSettingTheoreticalBidPriceMethodHandler;
@@ -448,7 +448,7 @@ namespace galdaLio.Options.FX
             if (tmpSettleTrade != null)
                 m_trades.RemoveTrade(tmpSettleTrade, false);
 
-            List<Trade> newTrades = Flat(OrderSource.SETTLEMENT) as List<Trade>;
+            List<Trade> newTrades = Flat(OrderSource.SETTLEMENT);
             if (newTrades == null || newTrades.Count <= 0) return;
 
             foreach (var trade in newTrades)

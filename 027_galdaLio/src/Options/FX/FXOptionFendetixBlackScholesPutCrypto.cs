@@ -46,7 +46,7 @@ namespace galdaLio.Options.FX
                 // half-updated inputs.
                 lock (rhs.m_calculatorLock)
                 {
-                    m_calculator = (OptionCalc)rhs.m_calculator.Clone();
+                    m_calculator = rhs.m_calculator.Clone();
                 }
             }
             else
@@ -185,12 +185,12 @@ namespace galdaLio.Options.FX
             {
                 if (!PayoffHighlightElement.IsUserAdmin(942, 1011))
                 {
-                    string deniedMessage = SuspendedStrategyData.FormatText<object, string, object>(galdaLio.Resources.Security.GetManualOrdersDeniedText(), Name, m_strategy.GetSuggestedName(), 986, 1012) as string;
+                    string deniedMessage = SuspendedStrategyData.FormatText<object, string, object>(galdaLio.Resources.Security.GetManualOrdersDeniedText(), Name, m_strategy.GetSuggestedName(), 986, 1012);
                     FXOptionBinaryCallWindow.ShowErrorForm<IWin32Window, string, string>(galdaLio.Resources.Security.GetOwnerWindow(), deniedMessage, false, null, 210, 'Þ');
                     return (null);
                 }
 
-                string confirmMessage = SuspendedStrategyData.FormatText<object, string, object>(galdaLio.Resources.Security.GetManualOrdersConfirmText(), Name, m_strategy.GetSuggestedName(), 340, 378) as string;
+                string confirmMessage = SuspendedStrategyData.FormatText<object, string, object>(galdaLio.Resources.Security.GetManualOrdersConfirmText(), Name, m_strategy.GetSuggestedName(), 340, 378);
                 if (FXOptionTouchPutWindow.ShowDialog<string, string, string, IWin32Window, string, string>(galdaLio.Resources.Security.GetManualOrdersConfirmText(), confirmMessage, new string[] { galdaLio.Resources.Security.GetYesText(), galdaLio.Resources.Security.GetNoText() }, null, OptionBAWCall.DecodeString(11, 3, 1462267966), OptionBAWCall.DecodeString(1, 6, 1462267963), false, OptionBAWCall.DecodeString(13, 4, 1462267961), 236, 171) != 100)
                     return (null);
 
@@ -202,7 +202,7 @@ namespace galdaLio.Options.FX
 
             OpenPosition openPosition = null;
             if (m_strategy.Settings.AvoidStopAndReverseOrders && Symbol != null && this.DataFeed != null)
-                openPosition = this.DataFeed.GetOpenPositionBySymbol(Symbol) as OpenPosition;
+                openPosition = this.DataFeed.GetOpenPositionBySymbol(Symbol);
 
             // The split applies only when an open position exists, the order has the opposite sign
             // and it is larger than the position, so the order would reverse the position.

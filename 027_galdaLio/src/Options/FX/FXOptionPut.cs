@@ -562,7 +562,7 @@ namespace galdaLio.Options.FX
                 {
                     // A copy is priced so the shared m_calculator's inputs are not changed. The
                     // copy is disposed when the block ends.
-                    using (var calc = CreateOptionCalcCopy() as OptionCalc)
+                    using (var calc = CreateOptionCalcCopy())
                     {
                         // Calculation is switched off while the inputs are changed, then switched
                         // back on before GetPut reads the value.
@@ -694,7 +694,7 @@ namespace galdaLio.Options.FX
                 return results;
             }
 
-            using (var calc = CreateOptionCalcCopy() as OptionCalc)
+            using (var calc = CreateOptionCalcCopy())
             {
                 var value = calc.GetPayoff(xMin, xMax, numSteps, analysisDate);
                 // A missing or short array from the calculator leaves only the premium baseline.
@@ -842,7 +842,7 @@ namespace galdaLio.Options.FX
                 return results;
             }
 
-            using (var calc = CreateOptionCalcCopy() as OptionCalc)
+            using (var calc = CreateOptionCalcCopy())
             {
                 FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, false, 'ʕ', 680);
                 // Inputs are applied to the copy while its calculation is switched off. The shared
@@ -923,7 +923,7 @@ namespace galdaLio.Options.FX
 
             double newVolatility = PayoffRecalculateVolatility(referencePrice);
 
-            using (var calc = CreateOptionCalcCopy() as OptionCalc)
+            using (var calc = CreateOptionCalcCopy())
             {
                 FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, false, 'k', 86);
                 FXOptionCallWindowBarrierDownIn.ApplyCalculatorInputs(calc, newVolatility, 460, 428);
@@ -956,7 +956,7 @@ namespace galdaLio.Options.FX
             if (numSteps < 1)
                 return;
 
-            var calc = CreateOptionCalcCopy() as OptionCalc;
+            var calc = CreateOptionCalcCopy();
             if (calc == null)
                 return;
 

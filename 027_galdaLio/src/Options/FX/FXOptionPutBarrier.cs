@@ -166,7 +166,7 @@ namespace galdaLio.Options.FX
 				// The adjustment runs only when the solved volatility is at or below 0.2 and both
 				// the option value and the intrinsic value are positive.
 				if (res <= 0.2
-					&& GreeksSnapshot.SymbolSelectionsEqual(m_symbol, (SymbolSelection)null, 1023, 946)
+					&& GreeksSnapshot.SymbolSelectionsEqual(m_symbol, null, 1023, 946)
 					&& WarrantPut.CalculateOptionValue(optionCalc, 585, 595) > double.Epsilon
 					&& WhatIfPlanItem.GetIntrinsicValue(optionCalc, 621, '\u0206') > double.Epsilon)
 				{

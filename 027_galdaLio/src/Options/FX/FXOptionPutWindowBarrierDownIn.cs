@@ -127,7 +127,7 @@ namespace galdaLio.Options.FX
                 // Years use an Actual/365 count: 73 days gives 0.2 years. A past expiry gives a
                 // negative value.
                 var tauYears = ts.TotalDays / 365.0;
-                var term = ((elbeRen.FXVolatilityTermStructure)volatilityStructure).GetVolatilityTermByExpiry(tauYears);
+                var term = volatilityStructure.GetVolatilityTermByExpiry(tauYears);
                 // If interpolation gives no VolatilityTerm, the calculator keeps its previous
                 // vanna-volga inputs.
                 if (!(term is elbeRen.FX.VolatilityTerm))
@@ -137,9 +137,9 @@ namespace galdaLio.Options.FX
                 // and new terms.
                 lock (m_calculatorLock)
                 {
-                    m_calculator.VannaVolgaATMVolatility = ((elbeRen.FX.VolatilityTerm)term).ATM.Mid;
-                    m_calculator.VannaVolgaRiskReversal25Volatility = ((elbeRen.FX.VolatilityTerm)term).RR25.Mid;
-                    m_calculator.VannaVolgaButterfly25Volatility = ((elbeRen.FX.VolatilityTerm)term).BF25.Mid;
+                    m_calculator.VannaVolgaATMVolatility = term.ATM.Mid;
+                    m_calculator.VannaVolgaRiskReversal25Volatility = term.RR25.Mid;
+                    m_calculator.VannaVolgaButterfly25Volatility = term.BF25.Mid;
                 }
             }
         }

@@ -146,7 +146,7 @@ namespace galdaLio.Options.FX
 
                                  var vol = vs.GetVolatilityTermByExpiry(years);
                                  if (vol != null)
-                                     return (volatilitySurface, m_lastCalcAnalysisDate, vol as VolatilityTerm);
+                                     return (volatilitySurface, m_lastCalcAnalysisDate, vol);
 
                             }
 

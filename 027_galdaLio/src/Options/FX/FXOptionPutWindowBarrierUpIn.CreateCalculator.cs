@@ -16,21 +16,21 @@ namespace galdaLio.Options.FX
             switch (method)
             {
                 case OptionCalcMethod.BAW:
-                    return call ? new OptionCalcBAWCall() : (OptionCalc)new OptionCalcBAWPut();
+                    return call ? new OptionCalcBAWCall() : new OptionCalcBAWPut();
                 case OptionCalcMethod.BINOMIAL:
                     if (american)
-                        return call ? new OptionCalcBinomialAmericanCall() : (OptionCalc)new OptionCalcBinomialAmericanPut();
-                    return call ? new OptionCalcBinomialEuropeanCall() : (OptionCalc)new OptionCalcBinomialEuropeanPut();
+                        return call ? new OptionCalcBinomialAmericanCall() : new OptionCalcBinomialAmericanPut();
+                    return call ? new OptionCalcBinomialEuropeanCall() : new OptionCalcBinomialEuropeanPut();
                 case OptionCalcMethod.BLACKSCHOLES:
-                    return call ? new OptionCalcBlackScholesCall() : (OptionCalc)new OptionCalcBlackScholesPut();
+                    return call ? new OptionCalcBlackScholesCall() : new OptionCalcBlackScholesPut();
                 case OptionCalcMethod.FINITEDIFF:
                     if (american)
-                        return call ? new OptionCalcFiniteDiffAmericanCall() : (OptionCalc)new OptionCalcFiniteDiffAmericanPut();
-                    return call ? new OptionCalcFiniteDiffEuropeanCall() : (OptionCalc)new OptionCalcFiniteDiffEuropeanPut();
+                        return call ? new OptionCalcFiniteDiffAmericanCall() : new OptionCalcFiniteDiffAmericanPut();
+                    return call ? new OptionCalcFiniteDiffEuropeanCall() : new OptionCalcFiniteDiffEuropeanPut();
                 case OptionCalcMethod.FUTUREBINOMIAL:
-                    return call ? new OptionCalcFutureBinomialCall() : (OptionCalc)new OptionCalcFutureBinomialPut();
+                    return call ? new OptionCalcFutureBinomialCall() : new OptionCalcFutureBinomialPut();
                 case OptionCalcMethod.FUTUREBLACKSCHOLES:
-                    return call ? new OptionCalcFutureBlackScholesCall() : (OptionCalc)new OptionCalcFutureBlackScholesPut();
+                    return call ? new OptionCalcFutureBlackScholesCall() : new OptionCalcFutureBlackScholesPut();
                 default:
                     return null;
             }

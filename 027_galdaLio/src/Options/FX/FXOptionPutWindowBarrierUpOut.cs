@@ -70,7 +70,7 @@ namespace galdaLio.Options.FX
          // source; with no source calculator a fresh window up-and-out put calculator is made.
          if ((rhs != null) && (rhs.m_calculator != null))
          {
-            m_calculator = (OptionCalc)rhs.m_calculator.Clone();
+            m_calculator = rhs.m_calculator.Clone();
          }
          else
          {
@@ -306,17 +306,17 @@ namespace galdaLio.Options.FX
 
       private String BarrierTypeAsString()
       {
-         return ((BarrierKnockInOutEnum)UpperBarrierType).ToString();
+         return UpperBarrierType.ToString();
       }
 
       private Object BarrierAsObject()
       {
-         return (Double)UpperBarrier;
+         return UpperBarrier;
       }
 
       private Object BarrierTypeAsObject()
       {
-         return (BarrierKnockInOutEnum)UpperBarrierType;
+         return UpperBarrierType;
       }
 
       private String WindowStartDateAsString()
@@ -331,12 +331,12 @@ namespace galdaLio.Options.FX
 
       private Object WindowStartDateAsObject()
       {
-         return (DateTime)WindowStartDate;
+         return WindowStartDate;
       }
 
       private Object WindowEndDateAsObject()
       {
-         return (DateTime)WindowEndDate;
+         return WindowEndDate;
       }
 
       #endregion

@@ -53,9 +53,9 @@ namespace galdaLio.Options.FX
                         // pricing sees them change together.
                         lock (m_calculatorLock)
                         {
-                            m_calculator.VannaVolgaATMVolatility = ((elbeRen.FX.VolatilityTerm)vols).ATM.Mid;
-                            m_calculator.VannaVolgaRiskReversal25Volatility = ((elbeRen.FX.VolatilityTerm)vols).RR25.Mid;
-                            m_calculator.VannaVolgaButterfly25Volatility = ((elbeRen.FX.VolatilityTerm)vols).BF25.Mid;
+                            m_calculator.VannaVolgaATMVolatility = vols.ATM.Mid;
+                            m_calculator.VannaVolgaRiskReversal25Volatility = vols.RR25.Mid;
+                            m_calculator.VannaVolgaButterfly25Volatility = vols.BF25.Mid;
                         }
                     }
                 }

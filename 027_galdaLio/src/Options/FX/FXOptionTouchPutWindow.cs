@@ -158,7 +158,7 @@ namespace galdaLio.Options.FX
 
                         if (volAccess is elbeRen.FX.VolatilityTerm)
                         {
-                            var vol = (volAccess as elbeRen.FX.VolatilityTerm);
+                            var vol = volAccess;
 
                             // Only the mid values of the ATM, 25-delta risk reversal and 25-delta
                             // butterfly are used. All three are set under one lock so no reader
@@ -201,7 +201,7 @@ namespace galdaLio.Options.FX
         /// Конструктор копирования TouchPutWindow опциона.
         /// </summary>
         /// <param name="rhs">Опцион, который копируется в создавемый.</param>
-        public FXOptionTouchPutWindow(FXOptionTouchPutWindow rhs) : base((FXOptionPut)rhs)
+        public FXOptionTouchPutWindow(FXOptionTouchPutWindow rhs) : base(rhs)
         {
             m_securityType = SecurityType.FX_OPTION_TOUCH_PUT_WINDOW;
             ExoticType = ExoticType.TOUCH;

@@ -453,7 +453,7 @@ namespace galdaLio.Options.PutCallParity
                 {
                     string key = kvp.Key;
                     if (string.IsNullOrEmpty(key)) key = string.Empty;
-                    writer.Write(key as string);
+                    writer.Write(key);
                     int count = 0;
                     if (kvp.Value != null) count = kvp.Value.Count;
                     writer.Write(count);
