@@ -67,7 +67,7 @@ internal sealed class FileHelpers
     {
         if ((key2 ^ key1) - 33 == 0)
         {
-            return UserFolders.AppData as string;
+            return UserFolders.AppData;
         }
         return null;
     }
@@ -173,7 +173,7 @@ internal sealed class FileHelpers
             {
                 if ((key2 ^ key1) - 125 == 0)
                 {
-                    return Logger.Iceberg as Logger;
+                    return Logger.Iceberg;
                 }
                 return null;
             }
@@ -183,7 +183,7 @@ internal sealed class FileHelpers
             {
                 if ((key2 ^ key1) - 33 == 0)
                 {
-                    ((Logger)logger).Error((Exception)exception);
+                    logger.Error(exception);
                 }
             }
 
