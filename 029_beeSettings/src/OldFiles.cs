@@ -16,17 +16,17 @@ namespace beeSettings
 			try
 			{
 				var text = brameDor.ManualOrders.GetValue(254, 238);
-				if (brameDor.AutoOrders.Evaluate<string>(text as string, 'ƽ', 502))
+				if (brameDor.AutoOrders.Evaluate<string>(text, 'ƽ', 502))
 				{
 					return;
 				}
-				var value = Fendetix.ReadValue<string, string>((string)text, Watchlist.DecryptString(7, 1675985806, 10, 11L), '7', '1');
-				if (!brameDor.AutoOrders.Evaluate<string>(value as string, 'Ǣ', 430))
+				var value = Fendetix.ReadValue<string, string>(text, Watchlist.DecryptString(7, 1675985806, 10, 11L), '7', '1');
+				if (!brameDor.AutoOrders.Evaluate<string>(value, 'Ǣ', 430))
 				{
 					return;
 				}
 				var result = 0;
-				if (!SymbolManager.Login.TryParse<string>(Watchlist.ConvertString<string>(value as string, 517, 'ɵ'), ref result, 'ƣ', 'Ǻ'))
+				if (!SymbolManager.Login.TryParse<string>(Watchlist.ConvertString<string>(value, 517, 'ɵ'), ref result, 'ƣ', 'Ǻ'))
 				{
 					return;
 				}
@@ -55,7 +55,7 @@ namespace beeSettings
 		{
 			get
 			{
-				var value = (Settings)Settings.GetCurrent();
+				var value = Settings.GetCurrent();
 				if (value == null)
 				{
 					return 0;
@@ -64,7 +64,7 @@ namespace beeSettings
 			}
 			set
 			{
-				var value2 = (Settings)Settings.GetCurrent();
+				var value2 = Settings.GetCurrent();
 				if (value2 != null)
 				{
 					// This write key comes from a different DecryptString call than the read key,
