@@ -112,7 +112,7 @@ namespace veltaNix
                 AlertOnValue ao = AlertOnValue.ReadBinaryReader(ms);
                 if (ao is AlertBase)
                 {
-                    oAB = ao as AlertBase;
+                    oAB = ao;
 
                     return (AlertBase)oAB;
                 }

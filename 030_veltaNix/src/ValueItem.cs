@@ -342,7 +342,7 @@ namespace veltaNix
             {
                 // When an alert holds this exact item and it has no id yet, one is assigned
                 // through SetID before writing, so the registry holds it.
-                var ret = AlertBase.instances.Values.FirstOrDefault(ab => (object)ab.Item == (object)this) != null;
+                var ret = AlertBase.instances.Values.FirstOrDefault(ab => ab.Item == this) != null;
                 if (ret == true && m_id == Guid.Empty) { SetID(Guid.NewGuid()); }
 
                 // The write order must match the read order in ReadBinaryReader: magic, version,

@@ -206,8 +206,8 @@ namespace veltaNix
 			{
 			foreach ( var instance in instances )
 				{
-				if ( instance as frmAlertList!=null )
-					( instance as frmAlertList ).UpdateAlert( alert );
+				if ( instance!=null )
+					instance.UpdateAlert( alert );
 				}
 			}
 
@@ -237,14 +237,14 @@ namespace veltaNix
 			{
 			foreach ( var instance in instances )
 				{
-				if ( instance as frmAlertList==null )
+				if ( instance==null )
 					continue;
 
 				// Si fa notificare solo i suoi figli
-				if ( !( instance as frmAlertList ).m_sourceID.Equals( source ) )
+				if ( !instance.m_sourceID.Equals( source ) )
 					continue;
 
-				( instance as frmAlertList ).AddAlert( alert );
+				instance.AddAlert( alert );
 				}
 			}
 
@@ -285,8 +285,8 @@ namespace veltaNix
 			{
 			foreach ( var instance in instances )
 				{
-				if ( instance as frmAlertList!=null )
-					( instance as frmAlertList ).UpdateAlertRow( alert );
+				if ( instance!=null )
+					instance.UpdateAlertRow( alert );
 				}
 			}
 
@@ -312,7 +312,7 @@ namespace veltaNix
 				{
 				foreach ( var alert in list )
 					{
-					if ( alert as AlertBase==null )
+					if ( alert==null )
 						continue;
 
 					GridRow row=new GridRow();
