@@ -19,21 +19,21 @@ namespace beeTheoreticals
             switch (element.Symbol.SuggestedSecurityType)
             {
                 case SecurityType.OPTION_BAW_CALL: case SecurityType.OPTION_BAW_PUT:
-                    calc = call ? new OptionCalcBAWCall() : (OptionCalc)new OptionCalcBAWPut(); break;
+                    calc = call ? new OptionCalcBAWCall() : new OptionCalcBAWPut(); break;
                 case SecurityType.OPTION_BINOMIAL_AMERICAN_CALL: case SecurityType.OPTION_BINOMIAL_AMERICAN_PUT:
-                    calc = call ? new OptionCalcBinomialAmericanCall() : (OptionCalc)new OptionCalcBinomialAmericanPut(); break;
+                    calc = call ? new OptionCalcBinomialAmericanCall() : new OptionCalcBinomialAmericanPut(); break;
                 case SecurityType.OPTION_BINOMIAL_EUROPEAN_CALL: case SecurityType.OPTION_BINOMIAL_EUROPEAN_PUT:
-                    calc = call ? new OptionCalcBinomialEuropeanCall() : (OptionCalc)new OptionCalcBinomialEuropeanPut(); break;
+                    calc = call ? new OptionCalcBinomialEuropeanCall() : new OptionCalcBinomialEuropeanPut(); break;
                 case SecurityType.OPTION_FINITEDIFF_AMERICAN_CALL: case SecurityType.OPTION_FINITEDIFF_AMERICAN_PUT:
-                    calc = call ? new OptionCalcFiniteDiffAmericanCall() : (OptionCalc)new OptionCalcFiniteDiffAmericanPut(); break;
+                    calc = call ? new OptionCalcFiniteDiffAmericanCall() : new OptionCalcFiniteDiffAmericanPut(); break;
                 case SecurityType.OPTION_FINITEDIFF_EUROPEAN_CALL: case SecurityType.OPTION_FINITEDIFF_EUROPEAN_PUT:
-                    calc = call ? new OptionCalcFiniteDiffEuropeanCall() : (OptionCalc)new OptionCalcFiniteDiffEuropeanPut(); break;
+                    calc = call ? new OptionCalcFiniteDiffEuropeanCall() : new OptionCalcFiniteDiffEuropeanPut(); break;
                 case SecurityType.OPTION_FUTURE_BINOMIAL_CALL: case SecurityType.OPTION_FUTURE_BINOMIAL_PUT:
-                    calc = call ? new OptionCalcFutureBinomialCall() : (OptionCalc)new OptionCalcFutureBinomialPut(); break;
+                    calc = call ? new OptionCalcFutureBinomialCall() : new OptionCalcFutureBinomialPut(); break;
                 case SecurityType.OPTION_FUTURE_EUROPEAN_CALL: case SecurityType.OPTION_FUTURE_EUROPEAN_PUT:
-                    calc = call ? new OptionCalcFutureBlackScholesCall() : (OptionCalc)new OptionCalcFutureBlackScholesPut(); break;
+                    calc = call ? new OptionCalcFutureBlackScholesCall() : new OptionCalcFutureBlackScholesPut(); break;
                 default:
-                    calc = call ? new OptionCalcBlackScholesCall() : (OptionCalc)new OptionCalcBlackScholesPut(); break;
+                    calc = call ? new OptionCalcBlackScholesCall() : new OptionCalcBlackScholesPut(); break;
             }
             if (element.Symbol.SuggestedPremiumConvention.HasValue)
                 calc.PremiumConvention = element.Symbol.SuggestedPremiumConvention.Value;

@@ -94,24 +94,24 @@ namespace beeTheoreticals
 		/// </summary>
 		/// <param name="br">Поток BinaryReader, из которого чтение</param>
 		/// <returns>Восстановленная котировка</returns>
-		public static TheoreticalQuotation ReadTheoreticalQuotation(this BinaryReader br) => br == null ? (TheoreticalQuotation)null : br.ReadBoolean() ? (TheoreticalQuotation)null : TheoreticalQuotation.Deserialize(br);
+		public static TheoreticalQuotation ReadTheoreticalQuotation(this BinaryReader br) => br == null ? null : br.ReadBoolean() ? null : TheoreticalQuotation.Deserialize(br);
 		/// <summary>
 		/// Поставляет фитированную кривую теоретической котировки из BinaryReader
 		/// </summary>
 		/// <param name="q">Поток BinaryReader, из которого чтение</param>
 		/// <returns>Восстановленная кривая</returns>
-		internal static TheoreticalCurve ReadCurve(this BinaryReader q) => q == null ? (TheoreticalCurve)null : q.ReadBoolean() ? (TheoreticalCurve)null : TheoreticalCurve.ReadFrom(q);
+		internal static TheoreticalCurve ReadCurve(this BinaryReader q) => q == null ? null : q.ReadBoolean() ? null : TheoreticalCurve.ReadFrom(q);
 		/// <summary>
 		/// Поставляет поверхность теоретической котировки из BinaryReader
 		/// </summary>
 		/// <param name="br">Поток BinaryReader, из которого чтение</param>
 		/// <returns>Восстановленная поверхность</returns>
-		public static TheoreticalSurface ReadTheoreticalSurface(this BinaryReader br) => br == null ? (TheoreticalSurface)null : br.ReadBoolean() ? (TheoreticalSurface)null : TheoreticalSurface.ReadSurface(br);
+		public static TheoreticalSurface ReadTheoreticalSurface(this BinaryReader br) => br == null ? null : br.ReadBoolean() ? null : TheoreticalSurface.ReadSurface(br);
 		/// <summary>
 		/// Поставляет сохраненные поверхности теоретических котировок из BinaryReader
 		/// </summary>
 		/// <param name="br">Поток BinaryReader, из которого чтение</param>
 		/// <returns>Восстановленная коллекция</returns>
-		public static TheoreticalSurfacesCollection ReadTheoreticalSurfacesCollection(this BinaryReader br) => br == null ? (TheoreticalSurfacesCollection)null : br.ReadBoolean() ? (TheoreticalSurfacesCollection)null : TheoreticalSurfacesCollection.ReadBinary(br);
+		public static TheoreticalSurfacesCollection ReadTheoreticalSurfacesCollection(this BinaryReader br) => br == null ? null : br.ReadBoolean() ? null : TheoreticalSurfacesCollection.ReadBinary(br);
 	}
 }

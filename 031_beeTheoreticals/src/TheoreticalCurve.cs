@@ -133,17 +133,17 @@ namespace beeTheoreticals
             this._properties.UnderlyingPrice = rhs._properties.UnderlyingPrice;
             this._properties.Series = rhs._properties.Series;
             if (rhs._properties.CallPrices != null && rhs._properties.CallPrices.Count > 0)
-                this._properties.CallPrices = new SortedDictionary<double, double>((IDictionary<double, double>)rhs._properties.CallPrices);
+                this._properties.CallPrices = new SortedDictionary<double, double>(rhs._properties.CallPrices);
             else
                 this._properties.CallPrices = new SortedDictionary<double, double>();
             this._spline.SetPoints(this._properties.CallPrices);
             this._properties.Timestamp = rhs._properties.Timestamp;
             if (rhs._cacheOpenInterest != null && rhs._cacheOpenInterest.Count > 0)
-                this._cacheOpenInterest = new SortedDictionary<double, double>((IDictionary<double, double>)rhs._cacheOpenInterest);
+                this._cacheOpenInterest = new SortedDictionary<double, double>(rhs._cacheOpenInterest);
             else
                 this._cacheOpenInterest = new SortedDictionary<double, double>();
             if (rhs._properties.PutPrices != null && rhs._properties.PutPrices.Count > 0)
-                this._properties.PutPrices = new SortedDictionary<double, double>((IDictionary<double, double>)rhs._properties.PutPrices);
+                this._properties.PutPrices = new SortedDictionary<double, double>(rhs._properties.PutPrices);
             else
                 this._properties.PutPrices = new SortedDictionary<double, double>();
         }
@@ -166,7 +166,7 @@ namespace beeTheoreticals
             double strikePercent = strike / refPrice * 100.0 - 100.0;
             double maxValue = double.NegativeInfinity;
             double minValue = double.PositiveInfinity;
-            foreach (KeyValuePair<double, double> keyValuePair in new SortedDictionary<double, double>((IDictionary<double, double>)this._properties.CallPrices))
+            foreach (KeyValuePair<double, double> keyValuePair in new SortedDictionary<double, double>(this._properties.CallPrices))
             {
                 double value = keyValuePair.Value;
                 if (value > maxValue)
@@ -205,7 +205,7 @@ namespace beeTheoreticals
         {
             if (curveValues == null || curveValues.Count < 1)
                 return;
-            this._properties.CallPrices = new SortedDictionary<double, double>((IDictionary<double, double>)curveValues);
+            this._properties.CallPrices = new SortedDictionary<double, double>(curveValues);
             this._spline.SetPoints(this._properties.CallPrices);
         }
 
@@ -216,7 +216,7 @@ namespace beeTheoreticals
         {
             if (rhs == null || rhs._properties.CallPrices == null || rhs._properties.CallPrices.Count < 1)
                 return;
-            this._properties.CallPrices = new SortedDictionary<double, double>((IDictionary<double, double>)rhs._properties.CallPrices);
+            this._properties.CallPrices = new SortedDictionary<double, double>(rhs._properties.CallPrices);
             this._spline.SetPoints(this._properties.CallPrices);
         }
 
@@ -224,14 +224,14 @@ namespace beeTheoreticals
         {
             if (q == null || q.Count < 1)
                 return;
-            this._cacheOpenInterest = new SortedDictionary<double, double>((IDictionary<double, double>)q);
+            this._cacheOpenInterest = new SortedDictionary<double, double>(q);
         }
 
         internal void SetOpenInterest(SortedDictionary<double, double> q)
         {
             if (q == null || q.Count < 1)
                 return;
-            this._properties.PutPrices = new SortedDictionary<double, double>((IDictionary<double, double>)q);
+            this._properties.PutPrices = new SortedDictionary<double, double>(q);
         }
 
         /// <summary>
@@ -289,7 +289,7 @@ namespace beeTheoreticals
                 return;
             using (MemoryStream memoryStream = new MemoryStream())
             {
-                using (BinaryWriter bw1 = new BinaryWriter((Stream)memoryStream))
+                using (BinaryWriter bw1 = new BinaryWriter(memoryStream))
                 {
                     // Header is a magic number, then the format version. ReadFrom reads the fields
                     // in exactly this order, so any new field must go at the end under a higher
@@ -310,12 +310,12 @@ namespace beeTheoreticals
         internal static TheoreticalCurve ReadFrom(BinaryReader br)
         {
             if (br == null)
-                return (TheoreticalCurve)null;
+                return null;
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 br.Read(memoryStream);
                 memoryStream.Seek(0L, SeekOrigin.Begin);
-                using (BinaryReader binaryReader = new BinaryReader((Stream)memoryStream))
+                using (BinaryReader binaryReader = new BinaryReader(memoryStream))
                 {
                     TheoreticalCurve result;
                     // Only a stream that starts with the same magic number WriteTo writes is read.

@@ -260,7 +260,7 @@ namespace beeTheoreticals
 
                 OpenInterestDB.CreateDbStructure(lConnection2);
 
-                using (var transaction = (SQLite.SQLiteTransaction) lConnection2.BeginTransaction())
+                using (var transaction = lConnection2.BeginTransaction())
                 {
                     try
                     {
@@ -758,7 +758,7 @@ namespace beeTheoreticals
             else
             {
                 // With custom strikes, only those the chain actually lists are kept.
-                strikes = ((IEnumerable<double>)strikes).Intersect(settings.CustomStrikes).ToList();
+                strikes = strikes.Intersect(settings.CustomStrikes).ToList();
             }
 
             // Fewer than three candidates yields null, not an empty list.
@@ -797,7 +797,7 @@ namespace beeTheoreticals
             // Look-back is twice the calendar days to expiry, and at least 2. For example, 30 days
             // gives the last 60 closes.
             var lookbackDays = 2 * Math.Max((expiry - DateTime.Now).Days, 1);
-            var closes = ((BarSerieInterface)settings.DailySeries).GetCloseAsList(int.MaxValue);
+            var closes = settings.DailySeries.GetCloseAsList(int.MaxValue);
             closes = closes.Skip(Math.Max(0, closes.Count - lookbackDays)).ToList();
             var mean = closes.Average();
             // Population variance of those closes. The multiplier times its square root becomes an

@@ -151,7 +151,7 @@ namespace beeTheoreticals
         {
             // The format must be a string; a placeholder above {0} throws a FormatException
             // because only one argument is passed.
-            return string.Format((string)(object)format, (object)argument);
+            return string.Format((string)(object)format, argument);
         }
 
         internal static CancellationToken GetNoneToken(int key1, char key2)

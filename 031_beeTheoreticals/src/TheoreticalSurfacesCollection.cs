@@ -178,32 +178,32 @@ namespace beeTheoreticals
                 {
                     if (callSurface.Curves.ContainsKey(cp.Key)) continue;
                     callSurface.Curves.Add(cp.Key, cp.Value);
-                    ((TheoreticalSurface)callSurface).AcquiredDateTime = pair.Value.Item1.AcquiredDateTime;
-                    ((TheoreticalSurface)callSurface).AcquiredPoints = pair.Value.Item1.AcquiredPoints;
-                    ((TheoreticalSurface)callSurface).AcquiredUnderlyingLast = pair.Value.Item1.AcquiredUnderlyingLast;
-                    ((TheoreticalSurface)callSurface).ValidAcquiredPoints = pair.Value.Item1.ValidAcquiredPoints;
+                    callSurface.AcquiredDateTime = pair.Value.Item1.AcquiredDateTime;
+                    callSurface.AcquiredPoints = pair.Value.Item1.AcquiredPoints;
+                    callSurface.AcquiredUnderlyingLast = pair.Value.Item1.AcquiredUnderlyingLast;
+                    callSurface.ValidAcquiredPoints = pair.Value.Item1.ValidAcquiredPoints;
                     // The name is taken from the first class that has a non-empty one and is not
                     // overwritten afterwards.
-                    if (string.IsNullOrEmpty(((TheoreticalSurface)callSurface).Name)
+                    if (string.IsNullOrEmpty(callSurface.Name)
                         && !string.IsNullOrEmpty(pair.Value.Item1.Name))
-                        ((TheoreticalSurface)callSurface).Name = pair.Value.Item1.Name;
+                        callSurface.Name = pair.Value.Item1.Name;
                 }
                 // putSurface
                 foreach (var cp in pair.Value.Item2.Curves)
                 {
                     if (putSurface.Curves.ContainsKey(cp.Key)) continue;
                     putSurface.Curves.Add(cp.Key, cp.Value);
-                    ((TheoreticalSurface)putSurface).AcquiredDateTime = pair.Value.Item2.AcquiredDateTime;
-                    ((TheoreticalSurface)putSurface).AcquiredPoints = pair.Value.Item2.AcquiredPoints;
-                    ((TheoreticalSurface)putSurface).AcquiredUnderlyingLast = pair.Value.Item2.AcquiredUnderlyingLast;
-                    ((TheoreticalSurface)putSurface).ValidAcquiredPoints = pair.Value.Item2.ValidAcquiredPoints;
+                    putSurface.AcquiredDateTime = pair.Value.Item2.AcquiredDateTime;
+                    putSurface.AcquiredPoints = pair.Value.Item2.AcquiredPoints;
+                    putSurface.AcquiredUnderlyingLast = pair.Value.Item2.AcquiredUnderlyingLast;
+                    putSurface.ValidAcquiredPoints = pair.Value.Item2.ValidAcquiredPoints;
                     if (string.IsNullOrEmpty(putSurface.Name)
                         && !string.IsNullOrEmpty(pair.Value.Item2.Name))
                         putSurface.Name = pair.Value.Item2.Name;
                 }
             }
-            MergedCall = callSurface as TheoreticalSurface;
-            MergedPut = putSurface as TheoreticalSurface;
+            MergedCall = callSurface;
+            MergedPut = putSurface;
         }
 
         internal void WriteBinary(BinaryWriter w)
@@ -232,8 +232,8 @@ namespace beeTheoreticals
                         var k = pair.Key;
                         // BinaryWriter.Write(string) cannot take null, so a null key is stored as
                         // empty.
-                        if (string.IsNullOrEmpty(k as string)) k = string.Empty;
-                        v.Write(k as string);
+                        if (string.IsNullOrEmpty(k)) k = string.Empty;
+                        v.Write(k);
                         SerializationSupport.Write(v, pair.Value.Item1);
                         SerializationSupport.Write(v, pair.Value.Item2);
                     }
@@ -398,7 +398,7 @@ namespace beeTheoreticals
                 // dn is reused to hold the table name. A database lacking the
                 // TheoreticalsTradingClasses table yields null.
                 using (var cmdTheoreticalsTradingClass = new SQLiteCommand(@"SELECT tbl_name FROM sqlite_master WHERE type = 'table' AND name = 'TheoreticalsTradingClasses';", conn)) { dn = cmdTheoreticalsTradingClass.ExecuteScalar() as string; }
-                if (string.IsNullOrEmpty(dn as string)) { conn.Close(); return null; }
+                if (string.IsNullOrEmpty(dn)) { conn.Close(); return null; }
                 bool thxcl = default;
                 using (var cmdTheoreticalsTradingClassColumns = new SQLiteCommand($@"PRAGMA table_info({dn as string});", conn))
                 using (var readerTh = cmdTheoreticalsTradingClassColumns.ExecuteReader())
