@@ -63,7 +63,7 @@ namespace beeTheoreticalsUI.Forms
             }
         }
 
-        private static ComboItem AddComboItem(ComboBoxEx combo, object text, int value, char key, char selector) => (ComboItem) ComboItem.AddComboItem(combo, (string) text, value);
+        private static ComboItem AddComboItem(ComboBoxEx combo, object text, int value, char key, char selector) => ComboItem.AddComboItem(combo, (string) text, value);
         private static TableLayoutPanelCellPosition GetCellPosition(TableLayoutPanel panel, Control control, int key, short selector) => panel.GetPositionFromControl(control);
         private static bool AreSelectionsEqual(OptionChainTradingClassExpirySelection first, OptionChainTradingClassExpirySelection second, short key, char selector) => first == second;
         private static bool IsElementVisible(GridElement element, int key, int selector) => element.Visible;

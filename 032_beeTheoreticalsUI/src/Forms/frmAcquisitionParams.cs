@@ -183,13 +183,13 @@ namespace beeTheoreticalsUI.Forms
 
             // With no entries the method returns before the trading-class row is hidden or any
             // grid row is added.
-            if ((result as List<OptionChainTradingClassExpirySelection>).Count < 1)
+            if (result.Count < 1)
                 return;
 
             this.m_UnderlyingStrikes = this.m_Chain.GetAllStrikes().ToHashSet();
 
 
-            var tradingClasses = (result as List<OptionChainTradingClassExpirySelection>).Select(x => x.TradingClass).Distinct().ToList();
+            var tradingClasses = result.Select(x => x.TradingClass).Distinct().ToList();
             tradingClasses.Sort();
 
             if (tradingClasses.Count > 1)
@@ -225,13 +225,13 @@ namespace beeTheoreticalsUI.Forms
                 this.tlpAcquisitionParams.RowStyles[Pos.Row].Height = 0f;
             }
 
-            (result as List<OptionChainTradingClassExpirySelection>).Sort();
+            result.Sort();
             this.gridExpiries.PrimaryGrid.RowHeaderWidth = 128;
 
             // Batches the row additions until EndDataUpdate.
             this.gridExpiries.PrimaryGrid.BeginDataUpdate();
 
-            foreach (var opt in result as List<OptionChainTradingClassExpirySelection>)
+            foreach (var opt in result)
             {
                 if (opt == null)
                     continue;

@@ -485,7 +485,7 @@ namespace beeTheoreticalsUI.Forms
             // anything else keeps the surfaces unapplied.
             int choice = beeDialogs.ShowTaskDialog(Texts.AcquisitionDoneTitle(), Texts.AcquisitionDoneText(),
                 new string[] { Texts.AcquisitionDoneApply(), Texts.AcquisitionDoneApplyAndSave(), Texts.AcquisitionDoneKeep() },
-                (IWin32Window)null, "", "", false, "");
+                null, "", "", false, "");
 
             if (choice == 100 || choice == 101)
             {
@@ -556,7 +556,7 @@ namespace beeTheoreticalsUI.Forms
             // Percent of items done, e.g. done 3 of count 12 gives 25. A count of 0 gives 0 and
             // avoids dividing by zero.
             if (count > 0)
-                percent = (double)done / (double)count * 100d;
+                percent = done / (double)count * 100d;
 
             Logger.Iceberg.Info(itemName);
             string text = string.Format(Texts.ProgressFormat(), itemName, done, count, percent.ToString("", CultureInfo.InvariantCulture));
@@ -882,7 +882,7 @@ namespace beeTheoreticalsUI.Forms
             {
                 double percent = 0d;
                 if (surface.AcquiredPoints > 0)
-                    percent = (double)surface.ValidAcquiredPoints / (double)surface.AcquiredPoints * 100d;
+                    percent = surface.ValidAcquiredPoints / (double)surface.AcquiredPoints * 100d;
                 ctlSurface.PointsText = string.Format(Texts.PointsFormat(), surface.ValidAcquiredPoints, surface.AcquiredPoints, percent.ToString("", CultureInfo.InvariantCulture));
             }
             else
