@@ -160,7 +160,7 @@ namespace App.Ribbon
         static internal DataFeed.IDataFeed SelectDataFeedFor<T0>(T0 selection, short key, int salt) where T0 : DataFeed.SymbolSelection
         {
             // The cast yields null when the returned feed does not implement IDataFeed.
-            return DataFeed.DataManager.SelectDataFeed(selection) as DataFeed.IDataFeed;
+            return DataFeed.DataManager.SelectDataFeed(selection);
         }
 
         [System.Security.SecuritySafeCritical]
@@ -174,7 +174,7 @@ namespace App.Ribbon
         [System.Security.SecuritySafeCritical]
         static internal lorriTix.CointegrationPair GetCointegrationPair<T0>(T0 result, char key, char salt) where T0 : lorriTix.ctlCointegrationResult
         {
-            return result.GetPair() as lorriTix.CointegrationPair;
+            return result.GetPair();
         }
     }
 }

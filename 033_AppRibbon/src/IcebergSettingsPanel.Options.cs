@@ -199,7 +199,7 @@ namespace App.Ribbon
                     FrmSettings.RestoreHedgingConfirm(),
                     FrmSettings.RestoreHedgingCancel()
                 },
-                (IWin32Window)null,
+                null,
                 string.Empty,
                 imagePath,
                 false,
@@ -233,7 +233,7 @@ namespace App.Ribbon
                     FrmSettings.RestorePlanningConfirm(),
                     FrmSettings.RestorePlanningCancel()
                 },
-                (IWin32Window)null,
+                null,
                 string.Empty,
                 imagePath,
                 false,

@@ -30,7 +30,7 @@ namespace App.Ribbon
             // without the image.
             if (!File.Exists(imagePath))
                 imagePath = string.Empty;
-            int result = beeUI.beeDialogs.ShowTaskDialog(FrmSettings.GetStringResource04(), FrmSettings.GetStringResource02(), new string[] { FrmSettings.GetStringResource05(), FrmSettings.GetStringResource03() }, (IWin32Window)null, string.Empty, imagePath, false, brameDor.frmCalcoliRapidi.DecodeString(4, 1569610249, 14));
+            int result = beeUI.beeDialogs.ShowTaskDialog(FrmSettings.GetStringResource04(), FrmSettings.GetStringResource02(), new string[] { FrmSettings.GetStringResource05(), FrmSettings.GetStringResource03() }, null, string.Empty, imagePath, false, brameDor.frmCalcoliRapidi.DecodeString(4, 1569610249, 14));
             // Any return other than 100 unchecks the box; that re-raises CheckedChanged, which
             // exits early because the box is now unchecked.
             if (result.Equals(100))
@@ -54,7 +54,7 @@ namespace App.Ribbon
             string imagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, brameDor.Resources.Forms.Ribbon.RibbonOverSpreadWatchlist.DecodeString(96013309, 6, null), brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961344, null, 'J', 4));
             if (!File.Exists(imagePath))
                 imagePath = string.Empty;
-            int result = beeUI.beeDialogs.ShowTaskDialog(FrmSettings.GetStringResource08(), FrmSettings.GetStringResource06(), new string[] { FrmSettings.GetStringResource09(), FrmSettings.GetStringResource07() }, (IWin32Window)null, string.Empty, imagePath, false, brameDor.frmCalcoliRapidi.DecodeString(5, 1569610248, 14));
+            int result = beeUI.beeDialogs.ShowTaskDialog(FrmSettings.GetStringResource08(), FrmSettings.GetStringResource06(), new string[] { FrmSettings.GetStringResource09(), FrmSettings.GetStringResource07() }, null, string.Empty, imagePath, false, brameDor.frmCalcoliRapidi.DecodeString(5, 1569610248, 14));
 
             // Same rule as hedging: only a result of 100 keeps planning restore on; anything else
             // turns it back off.

@@ -67,7 +67,7 @@ namespace App.Ribbon
 
 			ComboBoxHelper.SetCanvasColor<DevComponents.DotNetBar.PanelEx>(panel, System.Drawing.Color.Empty, 118, 'd');
 			brameDor.Resources.Forms.frmAbout.SetPanelColorScheme<DevComponents.DotNetBar.PanelEx>(panel, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 114, 12);
-			brameDor.Resources.UserControls.Sidebar.ctlSidebarBacktest.GetControls<System.Windows.Forms.Control>(panel, 65, 117).Add((System.Windows.Forms.Control)layoutPanel);
+			brameDor.Resources.UserControls.Sidebar.ctlSidebarBacktest.GetControls<System.Windows.Forms.Control>(panel, 65, 117).Add(layoutPanel);
 			brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVegaInOut.SetDisabledBackColor<DevComponents.DotNetBar.PanelEx>(panel, System.Drawing.Color.Empty, 894, '̫');
 			ThemeSelectorControl.SetDock<System.Windows.Forms.Control>(panel, System.Windows.Forms.DockStyle.Fill, 905, 'ϲ');
 			brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilityRealTimeImplied.PlaceControl<System.Windows.Forms.Control>(panel, new System.Drawing.Point(0, 0), 130, 128);
@@ -121,20 +121,20 @@ namespace App.Ribbon
 			((System.Windows.Forms.Control)intervalInput).TabIndex = 1;
 			intervalInput.Value = 500;
 
-			((System.Windows.Forms.Control)unitLabel).AutoSize = true;
-			((System.Windows.Forms.Control)unitLabel).Dock = System.Windows.Forms.DockStyle.Fill;
-			((System.Windows.Forms.Control)unitLabel).Location = new System.Drawing.Point(737, 8);
-			((System.Windows.Forms.Control)unitLabel).Name = ThemeSelectorControl.ResolveText('¿', 10, 387665517, 7);
-			((System.Windows.Forms.Control)unitLabel).Size = new System.Drawing.Size(44, 28);
-			((System.Windows.Forms.Control)unitLabel).TabIndex = 2;
-			((System.Windows.Forms.Control)unitLabel).Text = brameDor.Resources.Forms.frmUIPreview.DecodeString(28, 5, 2, 1081817853);
+			unitLabel.AutoSize = true;
+			unitLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+			unitLabel.Location = new System.Drawing.Point(737, 8);
+			unitLabel.Name = ThemeSelectorControl.ResolveText('¿', 10, 387665517, 7);
+			unitLabel.Size = new System.Drawing.Size(44, 28);
+			unitLabel.TabIndex = 2;
+			unitLabel.Text = brameDor.Resources.Forms.frmUIPreview.DecodeString(28, 5, 2, 1081817853);
 			unitLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 
 			base.AutoScaleDimensions = new System.Drawing.SizeF(7f, 14f);
 			base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			base.Controls.Add((System.Windows.Forms.Control)panel);
 			this.DoubleBuffered = true;
-			this.Font = new System.Drawing.Font(SplashForm.DecodeString(14L, '<', 4, 727892892), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+			this.Font = new System.Drawing.Font(SplashForm.DecodeString(14L, '<', 4, 727892892), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			base.Name = brameDor.frmCalcoliRapidi.DecodeString(7, 1569610286, 6);
 			base.Size = new System.Drawing.Size(784, 522);
 			((System.Windows.Forms.Control)panel).ResumeLayout(false);

@@ -23,7 +23,7 @@ namespace App.Ribbon
         private static void ApplyRibbonState(int p)
         {
             LastUpdated.Value = DateTime.Now;
-            MainRibbonForm ribbonForm = MainRibbonForm.FindExistingInstance() as MainRibbonForm;
+            MainRibbonForm ribbonForm = MainRibbonForm.FindExistingInstance();
             if (ribbonForm == null)
             {
                 return;

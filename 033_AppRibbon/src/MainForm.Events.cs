@@ -80,7 +80,7 @@ namespace App.Ribbon {
 			FormGlobalLayout.SetAutoScaleDimensions<ContainerControl>(this, new SizeF(6f, 13f), 376, 256);
 			RibbonPremiumIntelligence.SetAutoScaleMode<ContainerControl>(this, AutoScaleMode.Font, 17, 'L');
 			ChartSizeHelper.SetClientSize<Form>(this, new Size(132, 38), 621, 'Ȃ');
-			RibbonIcebergStrategyHedgingCharts.SetFont<Control, Font>(this, new Font(ThemeSelectorControl.ResolveText('x', 20, 387665778, 4), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 2, 42);
+			RibbonIcebergStrategyHedgingCharts.SetFont<Control, Font>(this, new Font(ThemeSelectorControl.ResolveText('x', 20, 387665778, 4), 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0), 2, 42);
 			RibbonIcebergPortfolio.SetMaximizeBox<Form>(this, false, 226, 156);
 			MinimizeBox = false;
 			Name = RibbonIcebergStrategyHedgingSettings.DecodeString(1214040542, 'â', typeof(MainRibbonForm.ControlContext), 6);
@@ -148,7 +148,7 @@ namespace App.Ribbon {
 			if (TradingSettingsPanel.IsControlReady<Control>(this, 169, 179)) {
 				return;
 			}
-			Invoke((Delegate)new MethodInvoker(ShowPreviewState));
+			Invoke(new MethodInvoker(ShowPreviewState));
 		}
 
 		/// <summary>
@@ -158,7 +158,7 @@ namespace App.Ribbon {
 		private void ShowPreviewState() {
 			activeRequests = 0;
 			frmUIPreview.SetThreadSafeValue<ThreadSafeBool>(finderState.CancelFlag, false, 31, 103);
-			chartBacktest.GetLogger(178, 254).Debug((object)RibbonIcebergStrategyGeneral.DecodeResourceKey(5, 1, 1925661154, 1));
+			chartBacktest.GetLogger(178, 254).Debug(RibbonIcebergStrategyGeneral.DecodeResourceKey(5, 1, 1925661154, 1));
 		}
 
 		private void OnRefreshRequested() {

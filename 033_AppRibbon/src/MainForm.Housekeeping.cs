@@ -180,7 +180,7 @@ namespace App.Ribbon
 			if (ControlStateHelper.CountRooms(TradingRoom.TradingRoom.tradingRoom, 'ǥ', 'Ƴ') <= 0)
 				return;
 
-			MainRibbonForm form = MainRibbonForm.FindExistingInstance() as MainRibbonForm;
+			MainRibbonForm form = MainRibbonForm.FindExistingInstance();
 
 			if (form == null)
 				return;

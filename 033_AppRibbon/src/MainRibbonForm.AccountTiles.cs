@@ -38,7 +38,7 @@ namespace App.Ribbon
                     // The current selections are read before the item lists are cleared so they
                     // can be matched again against the refreshed chain.
                     var firstSelection = Common.ResolveOptionChainSelection<ctlStrategy>(p, 267, '\u016A') as OptionChainTradingClassExpirySelection;
-                    var secondSelection = frmDatafeedConnectionLost.GetOptionChainSelection<ctlStrategy>(p, 1016, 950) as OptionChainTradingClassExpirySelection;
+                    var secondSelection = frmDatafeedConnectionLost.GetOptionChainSelection<ctlStrategy>(p, 1016, 950);
                     var thirdSelection = TradingSettingsPanel.GetOptionChainSelection<ctlStrategy>(p, 755, 678) as OptionChainTradingClassExpirySelection;
 
                     // All three selectors are emptied before the context checks, so a strategy

@@ -33,7 +33,7 @@ namespace App.Ribbon
     {
       // The program folder is passed to both command bars and to the menu items, which load their
       // icons under it.
-      var caption = (string)(object)brameDor.frmAbout.GetDomainValue<AppDomain>(frmDataLogin.GetCurrentAppDomain(987, 994), 525, 'ɦ');
+      var caption = (string)brameDor.frmAbout.GetDomainValue<AppDomain>(frmDataLogin.GetCurrentAppDomain(987, 994), 525, 'ɦ');
 
       var tab = new RibbonTabItem();
       RibbonIcebergPortfolio.SetItemText<string, BaseItem>(tab, RibbonIcebergStrategyVolatilitySmile.GetLocalizedMessage(), 557, 614);

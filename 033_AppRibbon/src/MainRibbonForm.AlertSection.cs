@@ -72,7 +72,7 @@ namespace App.Ribbon
                     Security security = item as Security;
                     // Matching is by reference, not by value, so an equal but different Security
                     // instance is not selected.
-                    if (security != null && (object)security == RibbonTools.GetLegSecurity<ctlStrategy>(strategy, 282, '\u0116'))
+                    if (security != null && security == RibbonTools.GetLegSecurity<ctlStrategy>(strategy, 282, '\u0116'))
                     {
                         brameDor.Resources.UserControls.DataManager.SetSelectedComboItem<object, ComboBoxItem>(SecurityBox, item, '\u00E1', 176);
                         break;
@@ -110,7 +110,7 @@ namespace App.Ribbon
                     Security security = item as Security;
                     // The hedging security is matched by reference as well, so only the same
                     // instance that is in the list gets selected.
-                    if (security != null && (object)security == RibbonHelp.GetHedgingSecurity<ctlStrategy>(strategy, 843, 839))
+                    if (security != null && security == RibbonHelp.GetHedgingSecurity<ctlStrategy>(strategy, 843, 839))
                     {
                         brameDor.Resources.UserControls.DataManager.SetSelectedComboItem<object, ComboBoxItem>(AccountCombo, item, '\u029B', 714);
                         break;

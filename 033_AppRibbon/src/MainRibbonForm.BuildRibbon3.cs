@@ -22,7 +22,7 @@ namespace App.Ribbon
     {
       // Every icon path is resolved against this folder, so icons are read from the install
       // location and not from the working directory.
-      string baseDirectory = brameDor.frmAbout.GetBaseDirectory<AppDomain>(frmDataLogin.GetCurrentAppDomain(636, 581), 797, 'Ͷ') as string;
+      string baseDirectory = brameDor.frmAbout.GetBaseDirectory<AppDomain>(frmDataLogin.GetCurrentAppDomain(636, 581), 797, 'Ͷ');
       RibbonTabItem ribbonTabItem1 = new RibbonTabItem();
       RibbonIcebergPortfolio.SetItemText<string, BaseItem>(ribbonTabItem1, RibbonIcebergStrategyFinderResults.GetNoteText(), 872, 803);
       ctlWeb.SetItemStyle<BaseItem>(ribbonTabItem1, eDotNetBarStyle.StyleManagerControlled, 194, 235);

@@ -19,7 +19,7 @@ namespace App.Ribbon
             // All icon paths below are built from this base folder, so every icon must sit under
             // the install folder in the expected subfolder. Image.FromFile throws on a missing or
             // unreadable file, and the exception stops the tab from being built.
-            string basePath = brameDor.frmAbout.GetBaseDirectory<AppDomain>(frmDataLogin.GetCurrentAppDomain(660, 685), 102, '\r') as string;
+            string basePath = brameDor.frmAbout.GetBaseDirectory<AppDomain>(frmDataLogin.GetCurrentAppDomain(660, 685), 102, '\r');
 
             RibbonTabItem tabItem = new RibbonTabItem();
             RibbonIcebergPortfolio.SetItemText<string, BaseItem>(tabItem, RibbonIcebergPortfolio.GetRibbonText01(), 457, 386);

@@ -74,7 +74,7 @@ namespace App.Ribbon
                 if (TradingSettingsPanel.IsControlReady<Control>(Part, 961, 988))
                     return;
 
-                ((AbstractPartControl)Part).ImmediateAutoSize();
+                Part.ImmediateAutoSize();
             }
         }
 

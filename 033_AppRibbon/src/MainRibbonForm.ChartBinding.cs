@@ -23,7 +23,7 @@ namespace App.Ribbon
         {
             internal void OnCrosshairToggled(object sender, EventArgs e)
             {
-                ctlImpliedCompare ctlustomUserUI = Owner.GetImpliedCompare() as ctlImpliedCompare;
+                ctlImpliedCompare ctlustomUserUI = Owner.GetImpliedCompare();
                 if (ctlustomUserUI == null) return;
 
                 // The checked state is flipped only once a comparison chart exists. The chart's
@@ -250,7 +250,7 @@ namespace App.Ribbon
                 bool isExisting = false;
                 // isExisting is set by the callee. When it is true, an already open book is
                 // returned and its order-manager hook and start position are left as they are.
-                FrmBaseDOM dom = RibbonOverSpreadScanner.CreateBookForm(selection, 0d, ref isExisting, 841, 834) as FrmBaseDOM;
+                FrmBaseDOM dom = RibbonOverSpreadScanner.CreateBookForm(selection, 0d, ref isExisting, 841, 834);
                 if (dom == null) return;
 
                 if (!isExisting)

@@ -26,7 +26,7 @@ namespace App.Ribbon
                 // Anything other than a chart list, including null, is skipped without error.
                 if (rs is List<beeChart.ctlChart2>)
                 {
-                    List<beeChart.ctlChart2> lsOfCharts = rs as List<beeChart.ctlChart2>;
+                    List<beeChart.ctlChart2> lsOfCharts = rs;
 
                     if (lsOfCharts.Count < 1) return;
 

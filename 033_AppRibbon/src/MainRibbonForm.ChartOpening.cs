@@ -25,7 +25,7 @@ namespace App.Ribbon
             }
             else
             {
-                FrmSelectChart formselect = new FrmSelectChart(selection, (SymbolSelection)null);
+                FrmSelectChart formselect = new FrmSelectChart(selection, null);
                 try
                 {
                     if (formselect.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -48,7 +48,7 @@ namespace App.Ribbon
                     // modally is not disposed when it closes.
                     if (formselect is FrmSelectChart)
                     {
-                        ((System.IDisposable)(formselect as FrmSelectChart)).Dispose();
+                        ((System.IDisposable)formselect).Dispose();
                     }
                 }
             }
@@ -67,7 +67,7 @@ namespace App.Ribbon
             }
             else
             {
-                using (FrmSelectChart formselect = new FrmSelectChart(selection, (SymbolSelection)null))
+                using (FrmSelectChart formselect = new FrmSelectChart(selection, null))
                 {
                     if (formselect.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
@@ -95,7 +95,7 @@ namespace App.Ribbon
             }
             else
             {
-                FrmSelectChart formselect = new FrmSelectChart(selection, (SymbolSelection)null);
+                FrmSelectChart formselect = new FrmSelectChart(selection, null);
                 try
                 {
                     if (formselect.ShowDialog() == System.Windows.Forms.DialogResult.OK)

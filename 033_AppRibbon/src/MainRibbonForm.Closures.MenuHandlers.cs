@@ -46,7 +46,7 @@ namespace App.Ribbon
                 {
                     return;
                 }
-                galdaLio.Strategies.StrategyContext context = ((IxroLio.UI.AbstractPartControl)strategy).Strategy;
+                galdaLio.Strategies.StrategyContext context = strategy.Strategy;
                 if (context == null)
                 {
                     return;

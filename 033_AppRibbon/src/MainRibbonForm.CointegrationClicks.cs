@@ -82,7 +82,7 @@ namespace App.Ribbon
         /// </summary>
         private void OnCointegrationView0Click(object p, EventArgs @as)
         {
-            LoadSpreadView(GetSpreadView(), (TCointergationView)0);
+            LoadSpreadView(GetSpreadView(), 0);
         }
 
         private void OnCointegrationView1Click(object p, EventArgs @as)
@@ -381,7 +381,7 @@ namespace App.Ribbon
         {
             // Guid.Empty is passed with each view value; these tab buttons differ only in the
             // TCointergationView they route.
-            RouteViewAction((TCointergationView)0, Guid.Empty);
+            RouteViewAction(0, Guid.Empty);
         }
 
         private void OnCointegrationTab1Click(object p, EventArgs @as)
@@ -466,7 +466,7 @@ namespace App.Ribbon
                 return;
             }
 
-            ((ctlCointegrationResult)pod).LoadColumnLayout(pors);
+            pod.LoadColumnLayout(pors);
         }
 
         private void OnSaveColumnLayoutClick2(object p, EventArgs @as)
@@ -490,7 +490,7 @@ namespace App.Ribbon
                 return;
             }
 
-            ((ctlCointegrationResult)pod).SaveColumnLayout(pors);
+            pod.SaveColumnLayout(pors);
         }
 
         private void OnMonitorImagesClick(object p, EventArgs @as)
@@ -526,7 +526,7 @@ namespace App.Ribbon
                 return;
             }
 
-            ((ctlCointegrationResult)pord).LoadFilters(pors, true);
+            pord.LoadFilters(pors, true);
 
         }
 

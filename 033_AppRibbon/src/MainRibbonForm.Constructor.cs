@@ -102,30 +102,30 @@ namespace App.Ribbon {
                 // Images are appended in a fixed sequence, so each image's index in the list is
                 // its position here. Code that picks icons by index depends on this order, so
                 // insert or reorder entries only together with those users.
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 309, 'Ů').Add((Image)frmMainImages.LoadBitmapResource18());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 609, 'Ⱥ').Add((Image)frmMainImages.LoadBitmapResource11());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 940, 'Ϸ').Add((Image)frmMainImages.LoadBitmapResource19());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 707, 'ʘ').Add((Image)frmMainImages.LoadBitmapResource23());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 730, 'ʁ').Add((Image)frmMainImages.LoadBitmapResource02());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 215, '\u008C').Add((Image)frmMainImages.LoadBitmapResource13());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 236, '·').Add((Image)frmMainImages.LoadBitmapResource17());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 919, 'ό').Add((Image)frmMainImages.LoadBitmapResource21());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 265, 'Œ').Add((Image)frmMainImages.LoadBitmapResource28());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 293, 'ž').Add((Image)frmMainImages.LoadBitmapResource07());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 946, 'ϩ').Add((Image)frmMainImages.LoadBitmapResource09());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 917, 'ώ').Add((Image)frmMainImages.LoadBitmapResource12());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 388, 'ǟ').Add((Image)frmMainImages.LoadBitmapResource16());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 869, '\u033E').Add((Image)frmMainImages.LoadBitmapResource01());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 334, 'ĕ').Add((Image)frmMainImages.LoadBitmapResource24());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 854, '\u030D').Add((Image)frmMainImages.LoadBitmapResource27());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 527, 'ɔ').Add((Image)frmMainImages.LoadBitmapResource25());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 545, 'ɺ').Add((Image)frmMainImages.LoadBitmapResource29());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 393, 'ǒ').Add((Image)frmMainImages.LoadBitmapResource20());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 717, 'ʖ').Add((Image)frmMainImages.LoadBitmapResource22());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 962, 'Ι').Add((Image)frmMainImages.LoadBitmapResource26());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 595, 'Ȉ').Add((Image)frmMainImages.LoadBitmapResource30());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 576, 'ț').Add((Image)frmMainImages.LoadBitmapResource08());
-                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 398, 'Ǖ').Add((Image)frmMainImages.LoadBitmapResource04());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 309, 'Ů').Add(frmMainImages.LoadBitmapResource18());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 609, 'Ⱥ').Add(frmMainImages.LoadBitmapResource11());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 940, 'Ϸ').Add(frmMainImages.LoadBitmapResource19());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 707, 'ʘ').Add(frmMainImages.LoadBitmapResource23());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 730, 'ʁ').Add(frmMainImages.LoadBitmapResource02());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 215, '\u008C').Add(frmMainImages.LoadBitmapResource13());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 236, '·').Add(frmMainImages.LoadBitmapResource17());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 919, 'ό').Add(frmMainImages.LoadBitmapResource21());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 265, 'Œ').Add(frmMainImages.LoadBitmapResource28());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 293, 'ž').Add(frmMainImages.LoadBitmapResource07());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 946, 'ϩ').Add(frmMainImages.LoadBitmapResource09());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 917, 'ώ').Add(frmMainImages.LoadBitmapResource12());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 388, 'ǟ').Add(frmMainImages.LoadBitmapResource16());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 869, '\u033E').Add(frmMainImages.LoadBitmapResource01());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 334, 'ĕ').Add(frmMainImages.LoadBitmapResource24());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 854, '\u030D').Add(frmMainImages.LoadBitmapResource27());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 527, 'ɔ').Add(frmMainImages.LoadBitmapResource25());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 545, 'ɺ').Add(frmMainImages.LoadBitmapResource29());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 393, 'ǒ').Add(frmMainImages.LoadBitmapResource20());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 717, 'ʖ').Add(frmMainImages.LoadBitmapResource22());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 962, 'Ι').Add(frmMainImages.LoadBitmapResource26());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 595, 'Ȉ').Add(frmMainImages.LoadBitmapResource30());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 576, 'ț').Add(frmMainImages.LoadBitmapResource08());
+                RibbonOverSpreadScanner.GetImageCollection<ImageList>(settingsPanel.imageList, 398, 'Ǖ').Add(frmMainImages.LoadBitmapResource04());
 
                 // The dock manager handlers are attached before the ribbon builders run, so
                 // docking changes made while the sections are built already reach these handlers.

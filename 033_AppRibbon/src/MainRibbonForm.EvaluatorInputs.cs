@@ -76,7 +76,7 @@ namespace App.Ribbon
 						// preferred date unchanged.
 						if (RibbonIcebergStrategyGridAnalysis.ConvertTimeSpanValue(ref span, 179, 236) < 2.0 && strategyContext.Expiries != null && strategyContext.Expiries.Count > 0)
 						{
-							List<DateTime> expiries = ((IEnumerable<OptionChainTradingClassExpirySelection>)strategyContext.Expiries)
+							List<DateTime> expiries = strategyContext.Expiries
 								.Select(selection => selection.Expiry)
 								.Where(expiry => ViewControlHelpers.IsAfter(expiry, threshold, 156, 197))
 								.ToList();

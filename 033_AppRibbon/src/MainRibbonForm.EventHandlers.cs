@@ -174,13 +174,13 @@ namespace App.Ribbon {
                 // Users without the volatility calculator permission get no window and no message.
                 if (!RibbonIcebergStrategyVolatilityCone.HasUserPermission(UserPermissions.VolatilityCalculator, 327, 'ū'))
                     return;
-                ((Form)new IxroLio.Tools.Forms.frmVolatilityCalculator()).Show();
+                new IxroLio.Tools.Forms.frmVolatilityCalculator().Show();
             }
             internal void OnExpertGeneratorClick(object sender, EventArgs e) {
                 // The expert generator opens only for admin users; others see nothing.
                 if (!RibbonIcebergStrategyVegaInOut.IsAdminUser(476, 498))
                     return;
-                ((Form)new beeExpertGenerator.Forms.FrmExpertGenerator()).Show();
+                new beeExpertGenerator.Forms.FrmExpertGenerator().Show();
             }
             internal void OnDataManagerClick(object sender, EventArgs e) {
                 brameDor.Resources.UserControls.DataManager.ShutdownApplicationServices(863, '\u032A');

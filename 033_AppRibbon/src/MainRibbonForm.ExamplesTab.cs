@@ -48,10 +48,10 @@ namespace App.Ribbon
                         Periodicity = Periodicity.Hourly,
                         Interval = 1,
                         BarsCount = 250,
-                        SymbolSelection = symbol as SymbolSelection
+                        SymbolSelection = symbol
                     };
 
-                    user.Selections.Add(selection as ChartSelection);
+                    user.Selections.Add(selection);
                 }
 
                 // Every entry may have been skipped as null, so an empty batch is dropped here
@@ -61,7 +61,7 @@ namespace App.Ribbon
 
                 // Chart loading runs through MainRibbonForm.SafeCall, so this method can be called from a
                 // thread other than the UI thread.
-                MainRibbonForm.SafeCall((System.Action)delegate
+                MainRibbonForm.SafeCall(delegate
                  {
                      _LoadCharts(user);
                  });
@@ -70,7 +70,7 @@ namespace App.Ribbon
             {
                 // Any failure while building the batch is logged and swallowed, so callers never
                 // see an exception from this method.
-                Logger.Main.Error(ex as Exception);
+                Logger.Main.Error(ex);
             }
         }
         /// <summary>

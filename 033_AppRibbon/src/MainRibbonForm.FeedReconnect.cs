@@ -155,7 +155,7 @@ namespace App.Ribbon
 				updater.Parent = this;
 				// This is a direct cast, so a non-strategy control throws InvalidCastException
 				// instead of returning.
-				ctlStrategy strategy = (ctlStrategy)Form.GetStrategy();
+				ctlStrategy strategy = Form.GetStrategy();
 				if (strategy == null)
 				{
 					return;

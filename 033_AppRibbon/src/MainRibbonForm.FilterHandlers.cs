@@ -23,7 +23,7 @@ namespace App.Ribbon
         {
             internal void OnSkewSelectionChanged(object p, EventArgs @as)
             {
-                ctlStrategy strategy = this.Owner.GetStrategy() as ctlStrategy;
+                ctlStrategy strategy = this.Owner.GetStrategy();
                 if (strategy == null)
                 {
                     return;
@@ -89,7 +89,7 @@ namespace App.Ribbon
 
             internal void OnIgnoreSessionsClicked(object p, EventArgs @as)
             {
-                CtlHistoricalImpliedComparison comparison = this.Owner.GetHistoricalImpliedComparison() as CtlHistoricalImpliedComparison;
+                CtlHistoricalImpliedComparison comparison = this.Owner.GetHistoricalImpliedComparison();
                 if (comparison == null)
                 {
                     return;
@@ -130,7 +130,7 @@ namespace App.Ribbon
 
             internal void ApplyChartTitle(object p, EventArgs @as)
             {
-                ctlChart2 chart = this.Owner.ActiveChart as ctlChart2;
+                ctlChart2 chart = this.Owner.ActiveChart;
                 if (chart == null)
                 {
                     return;
@@ -341,7 +341,7 @@ namespace App.Ribbon
             /// </summary>
             internal void OnWaitingChanged(object p, EventArgs @as)
             {
-                ctlBaseOrderManager manager = this.Owner.GetOrderManager() as ctlBaseOrderManager;
+                ctlBaseOrderManager manager = this.Owner.GetOrderManager();
                 if (manager == null)
                 {
                     return;
@@ -354,7 +354,7 @@ namespace App.Ribbon
 
             internal void OnPartiallyFilledChanged(object p, EventArgs @as)
             {
-                ctlBaseOrderManager manager = this.Owner.GetOrderManager() as ctlBaseOrderManager;
+                ctlBaseOrderManager manager = this.Owner.GetOrderManager();
                 if (manager == null)
                 {
                     return;
@@ -365,7 +365,7 @@ namespace App.Ribbon
 
             internal void OnFilledChanged(object p, EventArgs @as)
             {
-                ctlBaseOrderManager manager = this.Owner.GetOrderManager() as ctlBaseOrderManager;
+                ctlBaseOrderManager manager = this.Owner.GetOrderManager();
                 if (manager == null)
                 {
                     return;
@@ -376,7 +376,7 @@ namespace App.Ribbon
 
             internal void OnCancelledChanged(object p, EventArgs @as)
             {
-                ctlBaseOrderManager manager = this.Owner.GetOrderManager() as ctlBaseOrderManager;
+                ctlBaseOrderManager manager = this.Owner.GetOrderManager();
                 if (manager == null)
                 {
                     return;
@@ -387,7 +387,7 @@ namespace App.Ribbon
 
             internal void OnRejectedChanged(object p, EventArgs @as)
             {
-                ctlBaseOrderManager manager = this.Owner.GetOrderManager() as ctlBaseOrderManager;
+                ctlBaseOrderManager manager = this.Owner.GetOrderManager();
                 if (manager == null)
                 {
                     return;

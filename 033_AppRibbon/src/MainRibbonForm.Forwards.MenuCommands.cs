@@ -74,7 +74,7 @@ namespace App.Ribbon
             }
             new beeOptimizer.ResultAnalyzer(result, brameDorFolders.optimizationsFolder, brameDorFolders.layoutFolder, beeOptimizer.Optimizer_Chart_Settings.Default_Single_Chart_Settings, brameDorFolders.imageFolder)
             {
-                myIDialogManager = (beeOptimizer.ResultAnalyzer.IDialogManager)AppStartup.OptimizationDialogManager
+                myIDialogManager = AppStartup.OptimizationDialogManager
             }.Show();
         }
 

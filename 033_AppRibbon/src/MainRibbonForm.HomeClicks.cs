@@ -57,8 +57,8 @@ namespace App.Ribbon
         }
         finally
         {
-          if ((object) indicatorSearch2 is frmIndicatorSearch)
-            ((IDisposable) (indicatorSearch2 as frmIndicatorSearch)).Dispose();
+          if (indicatorSearch2 is frmIndicatorSearch)
+            ((IDisposable) indicatorSearch2).Dispose();
         }
       }
     }

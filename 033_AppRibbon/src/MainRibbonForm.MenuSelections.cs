@@ -196,7 +196,7 @@ namespace App.Ribbon
                     continue;
 
                 var control = entry.Key.GetControlByType(typeof (garraTra.ctlPortfolio));
-                AttachControl(entry.Key, control as Control);
+                AttachControl(entry.Key, control);
                 RibbonChart.ShowControl<Control>(entry.Key, 'Ƞ', 628);
                 brameDor.frmAbout.PrepareControl<Control>(entry.Key, 869, 862);
                 attached = true;
@@ -212,8 +212,8 @@ namespace App.Ribbon
             };
             // The dock item is created before the title handler is subscribed. UpdateDockTitle
             // therefore always has a dock item to rename.
-            handler.DockItem = CreateDockContainer(handler.PortfolioControl, RibbonIcebergStrategyComparison.GetPortfolioTitle<DataFeed.ctlBasePortfolio>(handler.PortfolioControl, 'ͷ', 798), MainRibbonForm.PanelKind.Portfolio, ((DataFeed.ctlBasePortfolio)handler.PortfolioControl).ID);
-            ((DataFeed.ctlBasePortfolio)handler.PortfolioControl).OnTitleChanged += handler.UpdateDockTitle;
+            handler.DockItem = CreateDockContainer(handler.PortfolioControl, RibbonIcebergStrategyComparison.GetPortfolioTitle<DataFeed.ctlBasePortfolio>(handler.PortfolioControl, 'ͷ', 798), MainRibbonForm.PanelKind.Portfolio, handler.PortfolioControl.ID);
+            handler.PortfolioControl.OnTitleChanged += handler.UpdateDockTitle;
         }
         private void OnReportsSelected(object sender, System.EventArgs e)
         {

@@ -147,7 +147,7 @@ namespace App.Ribbon
 					// A missing strategy or settings object gives a null method, and
 					// GetValueOrDefault then selects combo index 0.
 					WhatIfSettlementMethod? whatIfSettlementMethod =
-						((AbstractPartControl)p).Strategy?.Settings?.WhatIfSettlementMethod;
+						p.Strategy?.Settings?.WhatIfSettlementMethod;
 					beeUI.ComboItem.SetComboItem(SettingsComboBox, (int)whatIfSettlementMethod.GetValueOrDefault());
 				}
 

@@ -58,7 +58,7 @@ namespace App.Ribbon
 				return;
 			}
 
-			ctlChart chart = CreateChart(p.Selection, null, Guid.Empty) as ctlChart;
+			ctlChart chart = CreateChart(p.Selection, null, Guid.Empty);
 
 			if (chart == null)
 			{

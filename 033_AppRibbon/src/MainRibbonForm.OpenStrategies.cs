@@ -19,7 +19,7 @@ namespace App.Ribbon
         /// </summary>
         private void SaveActiveStrategy()
         {
-            ctlStrategy strategyControl = GetStrategy() as ctlStrategy;
+            ctlStrategy strategyControl = GetStrategy();
             if (strategyControl == null || strategyControl.Strategy == null)
                 return;
 
@@ -139,7 +139,7 @@ namespace App.Ribbon
                 // cannot be loaded.
                 item.Tooltip = fileName;
 
-                PortfolioData portfolio = RibbonIcebergStrategyVolatilityCone.LoadPortfolioData(fileName) as PortfolioData;
+                PortfolioData portfolio = RibbonIcebergStrategyVolatilityCone.LoadPortfolioData(fileName);
                 if (portfolio == null)
                     continue;
 
@@ -153,10 +153,10 @@ namespace App.Ribbon
             if (strategyControl == null)
                 return;
 
-            MainRibbonForm form = FindOwnerForm(strategyControl) as MainRibbonForm;
+            MainRibbonForm form = FindOwnerForm(strategyControl);
             // Events from views that are not the active strategy of their window are ignored, so a
             // background tab cannot change the ribbon or the basket bar.
-            if (form == null || (object)form.GetStrategy() != strategyControl)
+            if (form == null || form.GetStrategy() != strategyControl)
                 return;
 
             form.ApplyControlRibbon(form.ResolveActiveControl(), true);
@@ -168,8 +168,8 @@ namespace App.Ribbon
             if (strategyControl == null)
                 return;
 
-            MainRibbonForm form = FindOwnerForm(strategyControl) as MainRibbonForm;
-            if (form == null || (object)form.GetStrategy() != strategyControl)
+            MainRibbonForm form = FindOwnerForm(strategyControl);
+            if (form == null || form.GetStrategy() != strategyControl)
                 return;
 
             // The basket bar is disabled while a refresh is in progress and enabled again when the
@@ -183,8 +183,8 @@ namespace App.Ribbon
             if (strategyControl == null)
                 return;
 
-            MainRibbonForm form = FindOwnerForm(strategyControl) as MainRibbonForm;
-            if (form == null || (object)form.GetStrategy() != strategyControl)
+            MainRibbonForm form = FindOwnerForm(strategyControl);
+            if (form == null || form.GetStrategy() != strategyControl)
                 return;
 
             ComponentHelpers.SetEnabled(form.LogView.BasketBar, true);

@@ -163,7 +163,7 @@ namespace App.Ribbon
                 }
                 // Any null link in Strategy, Settings or SnapshotsEnabled gives a null here, which
                 // GetValueOrDefault turns into false.
-                bool? snapshotsEnabled = ((IxroLio.UI.AbstractPartControl)p).Strategy?.Settings?.SnapshotsEnabled;
+                bool? snapshotsEnabled = p.Strategy?.Settings?.SnapshotsEnabled;
                 SnapshotsButton.Enabled = snapshotsEnabled.GetValueOrDefault();
                 // Checked mirrors Enabled, so a disabled snapshots button is never shown as
                 // checked.
@@ -276,7 +276,7 @@ namespace App.Ribbon
                 {
                     // Chart view 0 is the only view in which this button is enabled; its check
                     // shows whether trigger levels are open, whatever the view.
-                    ChartViewButton.Enabled = p.CurrentChartView == (IxroLio.Payoff.Controls.ctlChartsCompound.CurrentViewEnum)0;
+                    ChartViewButton.Enabled = p.CurrentChartView == 0;
                     ChartViewButton.Checked = p.TriggerLevelsOpened;
                 }
             }

@@ -40,7 +40,7 @@ namespace App.Ribbon
 					OptionChainTradingClassExpirySelection secondSelection =
 						(OptionChainTradingClassExpirySelection)(object)frmDatafeedConnectionLost.GetOptionChainSelection(p, 201, 132);
 					OptionChainTradingClassExpirySelection thirdSelection =
-						(OptionChainTradingClassExpirySelection)(object)Common.ResolveOptionChainSelection(p, 564, '\u0254');
+						(OptionChainTradingClassExpirySelection)Common.ResolveOptionChainSelection(p, 564, '\u0254');
 					int skewStrikeCount = RibbonIcebergStrategyCharts.GetSkewStrikeCount(p, '\u008D', '\u0095');
 
 					FirstComboItem.Items.Clear();
@@ -58,7 +58,7 @@ namespace App.Ribbon
 							RibbonFile.GetOptionChain<galdaLio.Underlyings.Underlying>(
 								RibbonIcebergSearchSpecificStrategyConversion.GetMainUnderlying<galdaLio.Strategies.StrategyContext>(
 									RibbonIcebergStrategyVegaInOut.GetStrategyContext<IxroLio.UI.AbstractPartControl>(p, 137, 130), 210, 131), '\u0303', '\u031D')
-								.GetTradingClassesAndExpiries() as List<OptionChainTradingClassExpirySelection>;
+								.GetTradingClassesAndExpiries();
 						if (expiries == null || expiries.Count < 1)
 						{
 							return;

@@ -225,7 +225,7 @@ namespace App.Ribbon
                 RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(RibbonIcebergStrategyHedgingSettings.DecodeString(1214038504, '.', typeof(frmStrategySettings), 2), RibbonOverSpreadScanner.LocalizedText04(), 910, '΅'),
                 brameDorFolders.layoutFolder,
                 frmCalcoliRapidi.DecodeString(1, 1569610252, 0),
-                '\u0080', '¾') as string;
+                '\u0080', '¾');
             // An empty file name means the dialog was cancelled, and the current column layout is
             // left unchanged.
             if (!RibbonIcebergStrategyComparison.IsStringEmpty<string>(fileName, 978, 913))
@@ -244,7 +244,7 @@ namespace App.Ribbon
                 RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(RibbonIcebergStrategyHedgingSettings.DecodeString(1214038508, '+', typeof(RibbonIcebergStrategyFinder), 6), RibbonOverSpreadScanner.LocalizedText04(), 189, '¶'),
                 brameDorFolders.layoutFolder,
                 frmCalcoliRapidi.DecodeString(2, 1569610255, 24),
-                'ʼ', 680) as string;
+                'ʼ', 680);
             // A cancelled save dialog gives an empty name, and nothing is written.
             if (!RibbonIcebergStrategyComparison.IsStringEmpty<string>(fileName, 145, 210))
             {
@@ -271,7 +271,7 @@ namespace App.Ribbon
                 RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(DataFeedGridForm.DecryptString(3, 470645582, 7, 'Ù'), RibbonOverSpreadScanner.LocalizedText08(), 77, 'F'),
                 brameDorFolders.filtersFolder,
                 frmCalcoliRapidi.DecodeString(7, 1569610250, 7),
-                'ͻ', 'ͅ') as string;
+                'ͻ', 'ͅ');
             // A cancelled open dialog leaves the current filters untouched; the true argument is
             // passed to LoadFilters unchanged.
             if (!RibbonIcebergStrategyComparison.IsStringEmpty<string>(fileName, 498, 433))

@@ -19,15 +19,15 @@ namespace App.Ribbon
     private static ctlCointegrationMonitor CreateMonitorFromPair(CointegrationPair p)
     {
       if (p == null)
-        return (ctlCointegrationMonitor) null;
-      ChartSelection chartSelection = RibbonIcebergPortfolio.GetAssetAChartSelection(p, 803, 885) as ChartSelection;
-      ChartSelection chartSelection2 = RibbonNew.GetAssetBChartSelection(p, 'i', '6') as ChartSelection;
+        return null;
+      ChartSelection chartSelection = RibbonIcebergPortfolio.GetAssetAChartSelection(p, 803, 885);
+      ChartSelection chartSelection2 = RibbonNew.GetAssetBChartSelection(p, 'i', '6');
       if (chartSelection == null || chartSelection2 == null)
-        return (ctlCointegrationMonitor) null;
+        return null;
       if (chartSelection.SymbolSelection == null || chartSelection2.SymbolSelection == null)
-        return (ctlCointegrationMonitor) null;
+        return null;
       if (p.parameters == null)
-        return (ctlCointegrationMonitor) null;
+        return null;
       // Only asset A's periodicity and interval decide the monitor's timeframe; asset B is checked
       // for presence but never compared.
       DataFeed.Periodicity periodicity = chartSelection.Periodicity;
@@ -55,23 +55,23 @@ namespace App.Ribbon
       }
       // A new monitor is only created when a main window exists to dock it into.
       if (MainRibbonForm.FindExistingInstance() == null)
-        return (ctlCointegrationMonitor) null;
+        return null;
       IDataFeed dataFeed;
       // A data feed that is not connected counts the same as no feed and yields null.
       if (!DataManager.ConnectedDataFeeds.TryGetValue(chartSelection.SymbolSelection.DataFeed, out dataFeed))
         dataFeed = null;
       if (dataFeed == null)
-        return (ctlCointegrationMonitor) null;
-      string Title = RibbonIcebergStrategyHedgingSettings.FormatText(RibbonOverSpreadScanner.LocalizedText23(), MainForm2.GetPeriodicityTitle(periodicity, selection, 'ņ', 'Ĕ'), 324, 'ŏ') as string;
+        return null;
+      string Title = RibbonIcebergStrategyHedgingSettings.FormatText(RibbonOverSpreadScanner.LocalizedText23(), MainForm2.GetPeriodicityTitle(periodicity, selection, 'ņ', 'Ĕ'), 324, 'ŏ');
       ctlCointegrationMonitor container1 = new ctlCointegrationMonitor(-1.0, p.parameters.paramNumBars, p.parameters.paramScorePeriods);
       container1.Dock = DockStyle.Fill;
       // Result events are wired before docking, so the panel is hooked up by the time it is shown.
       MainRibbonForm.FindExistingInstance().WireResultEvents(container1);
-      ((ctlCointegrationResult) container1).filesToImport = null;
-      ((ctlCointegrationResult) container1).Title = Title;
+      container1.filesToImport = null;
+      container1.Title = Title;
       // The monitor is docked as a document panel keyed by its ID, with the same title set on the
       // control.
-      MainRibbonForm.FindExistingInstance().CreateDockContainer(container1, Title, PanelKind.Document, ((ctlCointegrationResult) container1).ID);
+      MainRibbonForm.FindExistingInstance().CreateDockContainer(container1, Title, PanelKind.Document, container1.ID);
       return container1;
     }
 
@@ -103,21 +103,21 @@ namespace App.Ribbon
       }
       MainRibbonForm mainRibbonForm1 = MainRibbonForm.FindExistingInstance();
       if (mainRibbonForm1 == null)
-        return (ctlCointegrationMonitor) null;
+        return null;
       string Title;
       // A non-empty symbol becomes the panel title; otherwise the title is built from the
       // periodicity and interval.
       if (!RibbonIcebergStrategyComparison.IsStringEmpty(selectedSymbol, 566, 629))
         Title = selectedSymbol;
       else
-        Title = RibbonIcebergStrategyHedgingSettings.FormatText(RibbonOverSpreadScanner.LocalizedText23(), MainForm2.GetPeriodicityTitle(p, selectedIntv, '˂', 'ʐ'), 391, 'ƌ') as string;
+        Title = RibbonIcebergStrategyHedgingSettings.FormatText(RibbonOverSpreadScanner.LocalizedText23(), MainForm2.GetPeriodicityTitle(p, selectedIntv, '˂', 'ʐ'), 391, 'ƌ');
       CointegrationParams cointegrationParams = new CointegrationParams();
       ctlCointegrationMonitor container1 = new ctlCointegrationMonitor(-1.0, cointegrationParams.paramNumBars, cointegrationParams.paramScorePeriods);
       container1.Dock = DockStyle.Fill;
       mainRibbonForm1.WireResultEvents(container1);
-      ((ctlCointegrationResult) container1).filesToImport = null;
-      ((ctlCointegrationResult) container1).Title = Title;
-      mainRibbonForm1.CreateDockContainer(container1, Title, PanelKind.Document, ((ctlCointegrationResult) container1).ID);
+      container1.filesToImport = null;
+      container1.Title = Title;
+      mainRibbonForm1.CreateDockContainer(container1, Title, PanelKind.Document, container1.ID);
       return container1;
     }
   }

@@ -141,20 +141,20 @@ namespace App.Ribbon
                 {
                     if (!(current is MainRibbonForm))
                         continue;
-                    if (TradingSettingsPanel.IsControlReady(current as MainRibbonForm, 377, 356))
+                    if (TradingSettingsPanel.IsControlReady(current, 377, 356))
                         continue;
 
-                    foreach (var enumerator in (current as MainRibbonForm).GetDockItems())
+                    foreach (var enumerator in current.GetDockItems())
                     {
                         // A dock item can match either chart type; each match goes to its own
                         // list, and items holding neither are ignored.
                         var f = FindDockContainerControl(enumerator) as ctlChart2;
                         if (f is ctlChart2)
-                            (by as AnalyzerContext).SecondaryCharts.Add(f as ctlChart2);
+                            (by as AnalyzerContext).SecondaryCharts.Add(f);
                         var d = FindDockContainerControl(enumerator) as miraFen.ctlChart;
                         if (!(d is miraFen.ctlChart))
                             continue;
-                        (by as AnalyzerContext).PrimaryCharts.Add(d as miraFen.ctlChart);
+                        (by as AnalyzerContext).PrimaryCharts.Add(d);
                     }
                 }
 
@@ -193,7 +193,7 @@ namespace App.Ribbon
                            Interval = 5,
                            SymbolSelection = null
                        },
-                       (DataFeed.SymbolSelection)null))
+                       null))
             {
                 RibbonOverSpreadScanner.DisableChartOrderSelection(frmSelectChart, 385, 445);
                 // Periodicity and interval controls are hidden, so the preset intraday 5 interval

@@ -146,7 +146,7 @@ namespace App.Ribbon
 
 			internal void OnSkewStrikeSelection1(object sender, System.EventArgs e)
 			{
-				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategy() as IxroLio.Strategy.Controls.ctlStrategy;
+				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategy();
 				if (strategy == null)
 				{
 					return;
@@ -190,7 +190,7 @@ namespace App.Ribbon
 
 			internal void OnSkewStrikeSelection3(object sender, System.EventArgs e)
 			{
-				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategy() as IxroLio.Strategy.Controls.ctlStrategy;
+				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategy();
 				if (strategy == null)
 				{
 					return;
@@ -268,7 +268,7 @@ namespace App.Ribbon
 
 			internal void ApplySkewSelection(object sender, System.EventArgs e)
 			{
-				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategy() as IxroLio.Strategy.Controls.ctlStrategy;
+				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategy();
 				if (strategy == null)
 				{
 					return;

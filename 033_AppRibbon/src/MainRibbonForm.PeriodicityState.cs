@@ -33,7 +33,7 @@ namespace App.Ribbon
                     this.DayItem.Checked = false;
                     this.OtherPeriodicityItem.Checked = false;
 
-                    var pair = RibbonNewsReader.GetPeriodicityPair(p, 'α', 'ϕ') as PeriodicityPair;
+                    var pair = RibbonNewsReader.GetPeriodicityPair(p, 'α', 'ϕ');
                     if (pair == null) return;
 
                     switch (RibbonOverSpreadWatchlist.GetPeriodicity(pair, 'Ɍ', 'ɒ'))
@@ -208,7 +208,7 @@ namespace App.Ribbon
                 if (tmp == null)
                     return;
 
-                (tmp as IxroLio.Strategy.Controls.ctlStrategy).StockVolatilityReference = value;
+                tmp.StockVolatilityReference = value;
             }
         }
         internal sealed class AlertPanel3

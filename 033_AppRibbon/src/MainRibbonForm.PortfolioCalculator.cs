@@ -532,7 +532,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		// The cast yields null if the returned object is not a FrmHedgeSettings, and then no
 		// window is shown.
 		var hedgeSettings = brameDor.Resources.UserControls.Sidebar.ctlSidebarBacktest.OpenHedgeSettings(
-			RibbonIcebergPortfolio.GetPortfolioData(activePortfolio, 'Ɇ', 605), 583, 635) as FrmHedgeSettings;
+			RibbonIcebergPortfolio.GetPortfolioData(activePortfolio, 'Ɇ', 605), 583, 635);
 		if (hedgeSettings == null)
 		{
 			return;

@@ -56,7 +56,7 @@ namespace App.Ribbon
             var nResult = beeUI.Globals.OpenDialogMultiSelect(RibbonIcebergStrategyHedgingSettings.FormatText<object, string>("Import Portfolios Models Files", RibbonIcebergPortfolio.GetPortfolioFileFilter(), 204, 'Ç'), startPath);
             if (nResult is string[])
             {
-                if (((string[])nResult).Length >= 1) portfolios = (string[])nResult; else return;
+                if (nResult.Length >= 1) portfolios = nResult; else return;
             }
             else return;
 
@@ -171,7 +171,7 @@ namespace App.Ribbon
             Task.Run(new Action(runner.RunComparison));
 
             // Without an owning main form there is no tab to rename, so the method stops here.
-            MainRibbonForm form = FindOwnerForm(runner.Control) as MainRibbonForm;
+            MainRibbonForm form = FindOwnerForm(runner.Control);
             if (form == null) return;
 
             if (runner.Control.Portfolio != null && !string.IsNullOrEmpty(runner.Control.Portfolio.Name))

@@ -32,7 +32,7 @@ namespace App.Ribbon
 				{
 					return;
 				}
-				ctlIxroLioPortfolio strategiesPortfolio = GetPortfolio() as ctlIxroLioPortfolio;
+				ctlIxroLioPortfolio strategiesPortfolio = GetPortfolio();
 				if (strategiesPortfolio == null)
 				{
 					return;
@@ -42,7 +42,7 @@ namespace App.Ribbon
 					"Default basket",
 					"Selected strategies",
 					"All strategies"
-				}, (IWin32Window)null, "Label", "Additional events", false, "Error durò caricamento eventi");
+				}, null, "Label", "Additional events", false, "Error durò caricamento eventi");
 				ConcurrentDictionary<SuspendedStrategyData, string> concurrentDictionary = new ConcurrentDictionary<SuspendedStrategyData, string>();
 				List<SuspendedStrategyData> list = new List<SuspendedStrategyData>();
 				switch (num)
@@ -90,7 +90,7 @@ namespace App.Ribbon
 				}
 				try
 				{
-					List<Tuple<object, string>> properties = (List<Tuple<object, string>>)StrategyContext.GetAvailableProperties();
+					List<Tuple<object, string>> properties = StrategyContext.GetAvailableProperties();
 					StringBuilder stringBuilder = new StringBuilder();
 					SuspendedStrategyData first = list[0];
 					if (first == null)
@@ -284,7 +284,7 @@ namespace App.Ribbon
 				{
 					continue;
 				}
-				SuspendedStrategyData data = keyValuePair.Value.GetSuspendedData() as SuspendedStrategyData;
+				SuspendedStrategyData data = keyValuePair.Value.GetSuspendedData();
 				if (data == null)
 				{
 					continue;

@@ -368,7 +368,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		{
 			// Closes the search's dock tab, when one is still found by Id, before reporting the
 			// outcome.
-			beeDockContainerItem dockItem = (beeDockContainerItem)Context.Owner.FindDockContainerByGuid(Context.Id);
+			beeDockContainerItem dockItem = Context.Owner.FindDockContainerByGuid(Context.Id);
 			if (dockItem != null)
 			{
 				RibbonIcebergOptionsEvaluator2D.CloseBarDockTab<Bar, DockContainerItem>(Context.Owner.ribbonBar, dockItem, 613, 597);
@@ -377,7 +377,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 			// Otherwise the error text is shown.
 			if (RibbonIcebergStrategyComparison.IsStringEmpty<string>(RibbonPremiumIntelligence.GetSearchErrorMessage<SearchEngine>(Engine, 584, '\u025E'), 382, 317))
 			{
-				beeDialogs.ShowTaskMessage(RibbonIcebergStrategyFinder.GetCaptionText(), RibbonIcebergStrategyFinder.GetMessageText(), false, (IWin32Window)null);
+				beeDialogs.ShowTaskMessage(RibbonIcebergStrategyFinder.GetCaptionText(), RibbonIcebergStrategyFinder.GetMessageText(), false, null);
 			}
 			else
 			{

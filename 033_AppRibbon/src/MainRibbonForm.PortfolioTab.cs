@@ -12,7 +12,7 @@ namespace App.Ribbon
     {
         private void UpdateGroupingChecks(PortfolioGroupByPeriod p)
         {
-            ctlIxroLioPortfolio partControl = GetPortfolio() as ctlIxroLioPortfolio;
+            ctlIxroLioPortfolio partControl = GetPortfolio();
             if (partControl == null)
                 return;
 
@@ -29,12 +29,12 @@ namespace App.Ribbon
             // The checks are set from the portfolio's resulting period, not from the requested
             // one, so the buttons match what was actually applied.
             LogHost2.GroupByButton.Checked = partControl.Portfolio.GroupingPeriod == (PortfolioGroupByPeriod)1;
-            LogHost2.PeriodButton.Checked = partControl.Portfolio.GroupingPeriod == (PortfolioGroupByPeriod)0;
+            LogHost2.PeriodButton.Checked = partControl.Portfolio.GroupingPeriod == 0;
         }
 
         private void OpenPortfolioSettings()
         {
-            ctlIxroLioPortfolio partControl = GetPortfolio() as ctlIxroLioPortfolio;
+            ctlIxroLioPortfolio partControl = GetPortfolio();
             if (partControl == null)
                 return;
 
@@ -89,7 +89,7 @@ namespace App.Ribbon
             if (partControl == null)
                 return;
 
-            MainRibbonForm mainForm = FindOwnerForm(partControl) as MainRibbonForm;
+            MainRibbonForm mainForm = FindOwnerForm(partControl);
 
             if (mainForm == null)
                 return;

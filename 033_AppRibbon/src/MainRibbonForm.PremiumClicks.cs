@@ -306,7 +306,7 @@ namespace App.Ribbon
         /// </summary>
         private void OnSingleAssetChartOpenClick(object sender, EventArgs e)
         {
-            SingleAsset source = new SingleAsset((ChartSelection)null, (SymbolSelection)null);
+            SingleAsset source = new SingleAsset(null, null);
             using (FrmSelectSingleAssetChart form = new FrmSelectSingleAssetChart(source))
             {
                 // Any result other than OK, including closing the window, counts as a cancel. The
@@ -338,7 +338,7 @@ namespace App.Ribbon
         /// </summary>
         private void OnMultiAssetChartOpenClick(object sender, EventArgs e)
         {
-            CompositeAsset source = new CompositeAsset((MultipleAssetsChartSelection)null);
+            CompositeAsset source = new CompositeAsset(null);
             using (FrmSelectMultiAssetChart form = new FrmSelectMultiAssetChart(source))
             {
                 // On cancel the composite source is released, because no chart now owns it.

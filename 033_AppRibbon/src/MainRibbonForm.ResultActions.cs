@@ -12,7 +12,7 @@ namespace App.Ribbon
     {
         public void ShowSelectedResult()
         {
-            lorriTix.ctlCointegrationResult result = (lorriTix.ctlCointegrationResult)RibbonIcebergVolatilityFinder.CreateCointegrationResult(1015, 964);
+            lorriTix.ctlCointegrationResult result = RibbonIcebergVolatilityFinder.CreateCointegrationResult(1015, 964);
             // When no result panel is created, no events are wired and no tab opens.
             if (result == null)
             {
@@ -36,7 +36,7 @@ namespace App.Ribbon
             {
                 return;
             }
-            lorriTix.CointegrationPair pair = (lorriTix.CointegrationPair)DataFeedGridForm.GetCointegrationPair(result, 'ʺ', 'ʃ');
+            lorriTix.CointegrationPair pair = DataFeedGridForm.GetCointegrationPair(result, 'ʺ', 'ʃ');
             if (pair == null || pair.Results == null)
             {
                 return;
@@ -63,7 +63,7 @@ namespace App.Ribbon
             // if it still exists, otherwise open a new one under the view's own ID.
             if (RibbonIcebergStrategyFinderResults.AreGuidsDifferent(targetId, Guid.Empty, 163, 204))
             {
-                beeUI.beeDockContainerItem dockItem = (beeUI.beeDockContainerItem)FindDockContainerByGuid(targetId);
+                beeUI.beeDockContainerItem dockItem = FindDockContainerByGuid(targetId);
                 if (dockItem != null)
                 {
                     AssignControlToDock(spreadControl, dockItem);

@@ -23,7 +23,7 @@ namespace App.Ribbon
                 return;
 
             int cnt = refresher.Workspace.TotalDocumentCount;
-            string baseFolder = GlobalWorkspace.ResolveBaseFolder(972, 961) as string;
+            string baseFolder = GlobalWorkspace.ResolveBaseFolder(972, 961);
 
             RibbonIcebergIVCompare.SuspendBarLayout<Bar>(this.ribbonBar, 'ĕ', 'Ŏ');
             this.connectionState.Visible = true;

@@ -50,7 +50,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		// ones.
 		if (!DataFeed.DataManager.CheckAllDataFeedsConnected(data.DataFeeds))
 		{
-			string message = (string)RibbonNew.FormatMessage<object, string, object>(Common.GetHintText(), string.Join(ctlWelcome.DecodeString(604960867, null, '\0', 7), (IEnumerable<string>)data.DataFeeds), ctlWelcome.ResolveDataFeedName('ɦ', 609), 'ε', 951);
+			string message = RibbonNew.FormatMessage<object, string, object>(Common.GetHintText(), string.Join(ctlWelcome.DecodeString(604960867, null, '\0', 7), data.DataFeeds), ctlWelcome.ResolveDataFeedName('ɦ', 609), 'ε', 951);
 			RibbonOverSpreadScanner.ShowTaskDialog<string, string, IWin32Window>(Common.GetDialogText(), message, true, null, '̗', '̿');
 			return;
 		}
@@ -97,7 +97,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 		// The first pair's Item1 decides periodicity and interval for the caption; an empty pairs
 		// list leaves the caption unchanged.
-		ChartSelection selection = (ChartSelection)data.pairsList[0].Item1;
+		ChartSelection selection = data.pairsList[0].Item1;
 		if (ctlOptimizationEstimate.CompareChartSelections<ChartSelection, ChartSelection>(selection, null, 833, '̒'))
 		{
 			return;
@@ -129,12 +129,12 @@ internal sealed partial class MainRibbonForm : RibbonForm
 			{
 				return null;
 			}
-			ChartSelection selection = (ChartSelection)p.pairsList[0].Item1;
+			ChartSelection selection = p.pairsList[0].Item1;
 			if (ctlOptimizationEstimate.CompareChartSelections<ChartSelection, ChartSelection>(selection, null, 163, 'ð'))
 			{
 				return null;
 			}
-			ctlCointegrationMonitor monitor = FindOrCreateMonitor(selection.Periodicity, selection.Interval, p.Title) as ctlCointegrationMonitor;
+			ctlCointegrationMonitor monitor = FindOrCreateMonitor(selection.Periodicity, selection.Interval, p.Title);
 			if (monitor == null)
 			{
 				return null;
@@ -210,7 +210,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 			{
 				return;
 			}
-			CointegrationPair pair = WelcomePanel.FindCointegrationPair<ctlCointegrationResult, string>(context.Monitor, setting.Key, 'ļ', 295) as CointegrationPair;
+			CointegrationPair pair = WelcomePanel.FindCointegrationPair<ctlCointegrationResult, string>(context.Monitor, setting.Key, 'ļ', 295);
 			if (pair != null)
 			{
 				// Copies the stored alert data onto the matching pair's assets actions. Keys with

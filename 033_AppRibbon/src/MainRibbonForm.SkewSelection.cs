@@ -119,7 +119,7 @@ namespace App.Ribbon
                 {
                     return;
                 }
-                PeriodicityPair periodicity = RibbonIcebergVolatilityFinder.GetVolatilityTimeFrame<ctlStrategy>(strategy, 267, 271) as PeriodicityPair;
+                PeriodicityPair periodicity = RibbonIcebergVolatilityFinder.GetVolatilityTimeFrame<ctlStrategy>(strategy, 267, 271);
                 if (periodicity == null)
                 {
                     return;

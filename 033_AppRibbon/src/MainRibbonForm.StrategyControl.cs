@@ -32,7 +32,7 @@ namespace App.Ribbon
                     return null;
                 }
 
-                context = StrategyContext.LoadFromStream(p) as StrategyContext;
+                context = StrategyContext.LoadFromStream(p);
                 if (context == null)
                 {
                     // When loading yields no context, the loader's last recorded error is logged
@@ -137,20 +137,20 @@ namespace App.Ribbon
                 return;
             }
 
-            StrategyContext strategy = ((AbstractPartControl) p).Strategy;
+            StrategyContext strategy = p.Strategy;
             if (strategy == null)
             {
                 return;
             }
 
             string fileName =
-                brameDor.Resources.Forms.Ribbon.RibbonTPO.ReadSuggestedName<StrategyContext>(strategy, 353, 316) as string;
+                brameDor.Resources.Forms.Ribbon.RibbonTPO.ReadSuggestedName<StrategyContext>(strategy, 353, 316);
             fileName = brameDor.MainWindowWorkspace.ConcatStrings<string, string>(
                 brameDor.Resources.Forms.Ribbon.RibbonIcebergOptionsEvaluator3D.TrimText<string>(fileName, '\u033F', 890),
                 brameDor.frmCalcoliRapidi.ႣႰ(2, 1569610772, 20), 859, 894);
             string strategyFolder = Global.strategyFolder;
             string savePath =
-                brameDor.Resources.UserControls.DataManager.GetStrategyFile<StrategyContext>(strategy, 685, '\u0288') as string;
+                brameDor.Resources.UserControls.DataManager.GetStrategyFile<StrategyContext>(strategy, 685, '\u0288');
 
             // A path the strategy was saved to before overrides the default folder and suggested
             // file name in the dialog.
@@ -164,7 +164,7 @@ namespace App.Ribbon
                 brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(
                     brameDor.Resources.UserControls.ctlWelcome.DecodeString(604962422, null, ']', 6),
                     brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.ResourceText72(), 144, '\u009B'),
-                strategyFolder, fileName, '\u038C', 920) as string;
+                strategyFolder, fileName, '\u038C', 920);
 
             // An empty path means the dialog was cancelled; nothing is changed.
             if (string.IsNullOrEmpty(path))

@@ -45,7 +45,7 @@ namespace App.Ribbon
 						CallPanel.FocusStartDate();
 						if (!silent)
 						{
-							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextTwelve(), true, (IWin32Window)null);
+							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextTwelve(), true, null);
 						}
 						return;
 					}
@@ -56,7 +56,7 @@ namespace App.Ribbon
 						CallPanel.FocusStepInput();
 						if (!silent)
 						{
-							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextThirteen(), true, (IWin32Window)null);
+							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextThirteen(), true, null);
 						}
 						return;
 					}
@@ -74,7 +74,7 @@ namespace App.Ribbon
 						PutPanel.FocusStartDate();
 						if (!silent)
 						{
-							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextTen(), true, (IWin32Window)null);
+							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextTen(), true, null);
 						}
 						return;
 					}
@@ -83,7 +83,7 @@ namespace App.Ribbon
 						PutPanel.FocusStepInput();
 						if (!silent)
 						{
-							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextEleven(), true, (IWin32Window)null);
+							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextEleven(), true, null);
 						}
 						return;
 					}
@@ -101,7 +101,7 @@ namespace App.Ribbon
 						SpreadPanel.FocusStartDate();
 						if (!silent)
 						{
-							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextFourteen(), true, (IWin32Window)null);
+							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextFourteen(), true, null);
 						}
 						return;
 					}
@@ -110,7 +110,7 @@ namespace App.Ribbon
 						SpreadPanel.FocusStepInput();
 						if (!silent)
 						{
-							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextFifteen(), true, (IWin32Window)null);
+							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextFifteen(), true, null);
 						}
 						return;
 					}
@@ -128,7 +128,7 @@ namespace App.Ribbon
 						RiskFreeRateGroup.FocusStartDate();
 						if (!silent)
 						{
-							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextFive(), true, (IWin32Window)null);
+							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextFive(), true, null);
 						}
 						return;
 					}
@@ -137,7 +137,7 @@ namespace App.Ribbon
 						RiskFreeRateGroup.FocusStepInput();
 						if (!silent)
 						{
-							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextSix(), true, (IWin32Window)null);
+							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextSix(), true, null);
 						}
 						return;
 					}
@@ -157,7 +157,7 @@ namespace App.Ribbon
 						ForeignRiskFreeRateGroup.FocusStartDate();
 						if (!silent)
 						{
-							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextSeven(), true, (IWin32Window)null);
+							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextSeven(), true, null);
 						}
 						return;
 					}
@@ -166,7 +166,7 @@ namespace App.Ribbon
 						ForeignRiskFreeRateGroup.FocusStepInput();
 						if (!silent)
 						{
-							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextEight(), true, (IWin32Window)null);
+							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextEight(), true, null);
 						}
 						return;
 					}

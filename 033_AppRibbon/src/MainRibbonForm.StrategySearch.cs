@@ -73,7 +73,7 @@ namespace App.Ribbon
 
             // Returns quietly when no main window instance exists, so requests made before it is
             // created or after it closes are dropped.
-            MainRibbonForm form = (MainRibbonForm)FindExistingInstance();
+            MainRibbonForm form = FindExistingInstance();
             if (form == null)
                 return;
             if (TradingSettingsPanel.IsControlReady<Control>(form, 881, 876))
@@ -101,7 +101,7 @@ namespace App.Ribbon
             state.Args = D;
             state.Strategy = control;
 
-            MainRibbonForm form = FindExistingInstance() as MainRibbonForm;
+            MainRibbonForm form = FindExistingInstance();
             if (form == null)
                 return;
             if (TradingSettingsPanel.IsControlReady<Control>(form, 913, 908))
@@ -243,7 +243,7 @@ namespace App.Ribbon
             state.Amount = admittedMaxDrawdown;
             state.Label = drawdownType;
 
-            MainRibbonForm form = FindExistingInstance() as MainRibbonForm;
+            MainRibbonForm form = FindExistingInstance();
             if (form == null)
                 return;
             if (TradingSettingsPanel.IsControlReady<Control>(form, 489, 500))
@@ -272,7 +272,7 @@ namespace App.Ribbon
             // beeDialogs.ShowTaskError.
             if (!(search2 is SearchEngine))
             {
-                beeDialogs.ShowTaskError(RibbonIcebergStrategyFinder.GetFooterText(), RibbonIcebergStrategyFinder.GetHeaderText(), true, (IWin32Window)null);
+                beeDialogs.ShowTaskError(RibbonIcebergStrategyFinder.GetFooterText(), RibbonIcebergStrategyFinder.GetHeaderText(), true, null);
                 return;
             }
 

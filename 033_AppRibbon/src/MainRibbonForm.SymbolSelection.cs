@@ -24,7 +24,7 @@ namespace App.Ribbon
 		{
 			ctlWatchlist ctlWatchlist = GetWatchlist();
 			// Every watchlist command does nothing when no watchlist is available.
-			if ((object)ctlWatchlist == null)
+			if (ctlWatchlist == null)
 			{
 				return;
 			}
@@ -34,7 +34,7 @@ namespace App.Ribbon
 		private void OnToolsRibbonClick(object p, EventArgs @as)
 		{
 			ctlWatchlist ctlWatchlist = GetWatchlist();
-			if ((object)ctlWatchlist == null)
+			if (ctlWatchlist == null)
 			{
 				return;
 			}
@@ -44,7 +44,7 @@ namespace App.Ribbon
 		private void OnWatchlistRibbonClick(object p, EventArgs @as)
 		{
 			ctlWatchlist ctlWatchlist = GetWatchlist();
-			if ((object)ctlWatchlist == null)
+			if (ctlWatchlist == null)
 			{
 				return;
 			}
@@ -54,7 +54,7 @@ namespace App.Ribbon
 		private void OnVolatilityConeClick3(object p, EventArgs @as)
 		{
 			ctlWatchlist ctlWatchlist = GetWatchlist();
-			if ((object)ctlWatchlist == null)
+			if (ctlWatchlist == null)
 			{
 				return;
 			}
@@ -64,7 +64,7 @@ namespace App.Ribbon
 		private void OnSecondToolsRibbonClick(object p, EventArgs @as)
 		{
 			ctlWatchlist ctlWatchlist = GetWatchlist();
-			if ((object)ctlWatchlist == null)
+			if (ctlWatchlist == null)
 			{
 				return;
 			}
@@ -74,7 +74,7 @@ namespace App.Ribbon
 		private void OnChooseColumnsClick(object p, EventArgs @as)
 		{
 			ctlWatchlist ctlWatchlist = GetWatchlist();
-			if ((object)ctlWatchlist == null)
+			if (ctlWatchlist == null)
 			{
 				return;
 			}
@@ -241,12 +241,12 @@ namespace App.Ribbon
 				matcher.DockItem = (DockContainerItem)RibbonIcebergStrategyVolatilityCone.GetActiveDockContainer<DotNetBarManager>(barManager, 570, 630) as beeDockContainerItem;
 				// With no active dock container, the panel's last dock item is used instead. It
 				// may also be null, which skips the GUID update and the chart work below.
-				if ((object)matcher.DockItem == null)
+				if (matcher.DockItem == null)
 				{
 					matcher.DockItem = settingsPanel.LastDockItem as beeDockContainerItem;
 				}
 				// An empty GUID is never recorded in the recent list.
-				if ((object)matcher.DockItem != null && RibbonIcebergStrategyFinderResults.AreGuidsDifferent(StrategyForm.GetDockGuid(matcher.DockItem, 859, '̾'), Guid.Empty, 463, 416))
+				if (matcher.DockItem != null && RibbonIcebergStrategyFinderResults.AreGuidsDifferent(StrategyForm.GetDockGuid(matcher.DockItem, 859, '̾'), Guid.Empty, 463, 416))
 				{
 					// Removing the GUID before adding it moves it to the end, so the list holds
 					// each GUID once with the most recent last.
@@ -259,42 +259,42 @@ namespace App.Ribbon
 				{
 					settingsPanel.RecentDockGuids.RemoveAt(0);
 				}
-				Control control = (Control)FindDockContainerControl(matcher.DockItem);
+				Control control = FindDockContainerControl(matcher.DockItem);
 				ApplyControlRibbon(control, false);
 				miraFen.ctlChart chart = control as miraFen.ctlChart;
-				if ((object)chart != null)
+				if (chart != null)
 				{
 					RibbonIcebergStrategyGeneral.InvokeChartAction(chart, 826, 'Ͷ');
 				}
 				ctlStrategy strategy = control as ctlStrategy;
 				// The chart sync below applies only when the active control is a strategy view.
-				if ((object)strategy == null)
+				if (strategy == null)
 				{
 					return;
 				}
 				DataFeedGridForm.ResetStrategyView(strategy, 359, 381);
-				miraFen.ctlChart openChart = FindOpenChart() as miraFen.ctlChart;
-				if ((object)openChart == null)
+				miraFen.ctlChart openChart = FindOpenChart();
+				if (openChart == null)
 				{
 					return;
 				}
 				// With no strategy context there is no main underlying to read, so the chart keeps
 				// its current symbol.
-				if ((object)RibbonIcebergStrategyVegaInOut.GetStrategyContext<AbstractPartControl>(strategy, 561, 570) == null)
+				if (RibbonIcebergStrategyVegaInOut.GetStrategyContext<AbstractPartControl>(strategy, 561, 570) == null)
 				{
 					return;
 				}
 				SymbolSelection symbol = null;
-				bool hasMainUnderlying = (object)RibbonIcebergSearchSpecificStrategyConversion.GetMainUnderlying<StrategyContext>(RibbonIcebergStrategyVegaInOut.GetStrategyContext<AbstractPartControl>(strategy, 715, 704), 152, 201) != null;
+				bool hasMainUnderlying = RibbonIcebergSearchSpecificStrategyConversion.GetMainUnderlying<StrategyContext>(RibbonIcebergStrategyVegaInOut.GetStrategyContext<AbstractPartControl>(strategy, 715, 704), 152, 201) != null;
 				if (hasMainUnderlying)
 				{
-					symbol = global::App.Ribbon.SettingsPanel.GetSymbolSelection<Underlying>(RibbonIcebergSearchSpecificStrategyConversion.GetMainUnderlying<StrategyContext>(RibbonIcebergStrategyVegaInOut.GetStrategyContext<AbstractPartControl>(strategy, 569, 562), 426, 507), 'ķ', 307) as SymbolSelection;
+					symbol = global::App.Ribbon.SettingsPanel.GetSymbolSelection<Underlying>(RibbonIcebergSearchSpecificStrategyConversion.GetMainUnderlying<StrategyContext>(RibbonIcebergStrategyVegaInOut.GetStrategyContext<AbstractPartControl>(strategy, 569, 562), 426, 507), 'ķ', 307);
 				}
 				// Falls back to the user-defined main underlying when the context has none, or
 				// when its selection compares equal to null.
 				if (!hasMainUnderlying || frmAccountsDetails.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(symbol, null, 790, 887))
 				{
-					symbol = ((Security)((AbstractPartControl)strategy).Strategy.UserDefinedMainUnderlying).Symbol;
+					symbol = strategy.Strategy.UserDefinedMainUnderlying.Symbol;
 				}
 				if (symbol == null)
 				{
@@ -323,8 +323,8 @@ namespace App.Ribbon
 			bool alreadyOpen = false;
 			// When the book form for the symbol is already open, it is returned as is, without
 			// rewiring its handler or showing it again.
-			FrmBaseDOM dom = RibbonOverSpreadScanner.CreateBookForm(@as, 0.0, ref alreadyOpen, 904, 899) as FrmBaseDOM;
-			if ((object)dom == null)
+			FrmBaseDOM dom = RibbonOverSpreadScanner.CreateBookForm(@as, 0.0, ref alreadyOpen, 904, 899);
+			if (dom == null)
 			{
 				return;
 			}
@@ -350,8 +350,8 @@ namespace App.Ribbon
 		private void OpenDomWindow(object p, SymbolSelection @as)
 		{
 			bool alreadyOpen = false;
-			FrmBaseDOM dom = RibbonOverSpreadScanner.CreateBookForm(@as, 0.0, ref alreadyOpen, 706, 713) as FrmBaseDOM;
-			if ((object)dom == null)
+			FrmBaseDOM dom = RibbonOverSpreadScanner.CreateBookForm(@as, 0.0, ref alreadyOpen, 706, 713);
+			if (dom == null)
 			{
 				return;
 			}

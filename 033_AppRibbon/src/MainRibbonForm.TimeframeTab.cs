@@ -17,7 +17,7 @@ namespace App.Ribbon
         private void InitializeRibbon5()
         {
             #region - ribbon menu -
-            string barText = (string)(object)brameDor.frmAbout.GetAppDomainText(frmDataLogin.GetCurrentAppDomain(309, 268), 846, '̥');
+            string barText = (string)brameDor.frmAbout.GetAppDomainText(frmDataLogin.GetCurrentAppDomain(309, 268), 846, '̥');
 
             RibbonTabItem ctlTabLayout = new RibbonTabItem();
             ctlTabLayout.Text = RibbonIcebergStrategyVegaInOut.LookupMessageText();

@@ -81,7 +81,7 @@ namespace App.Ribbon
 			buttonContext.SeriesItem = seriesItem;
 			brameDor.Resources.Forms.Ribbon.RibbonOverSpreadScanner.AddRibbonItem<BaseItem, SubItemsCollection>(brameDor.Resources.Forms.Aphorisms.GetSubItems<BaseItem>(container, 744, '˨'), buttonContext.SeriesItem, 'Î', 237);
 
-			DataFeed.PeriodicityPair[] timeFrames = (DataFeed.PeriodicityPair[])galdaLio.Misc.MultiTimeframeHistoryConstants.AvailableTimeFrames;
+			DataFeed.PeriodicityPair[] timeFrames = galdaLio.Misc.MultiTimeframeHistoryConstants.AvailableTimeFrames;
 			// Each timeframe gets its own PeriodicityContext, so a click handler is bound to that
 			// one timeframe and not to a loop variable shared by all items.
 			for (int index = 0; index < timeFrames.Length; index++)

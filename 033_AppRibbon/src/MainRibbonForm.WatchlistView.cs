@@ -62,7 +62,7 @@ namespace App.Ribbon
                 // Only the first watchlist gets the plain title. Every later one gets the count
                 // formatted into the numbered text.
                 if (settingsPanel.Timeout > 1)
-                    title = RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(frmMain.LocalizedText57(), (object)settingsPanel.Timeout, 228, '\u00EF');
+                    title = RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(frmMain.LocalizedText57(), settingsPanel.Timeout, 228, '\u00EF');
                 else
                     title = frmMain.LocalizedText56();
                 RibbonWatchlist.SetWatchlistTitle<string, dalmeRel.ctlWatchlist>(watchlist, (string)title, 502, 404);
@@ -143,7 +143,7 @@ namespace App.Ribbon
                 return;
             foreach (DockContainerItem item in GetDockItems())
             {
-                if ((object)FindDockContainerControl(item) != (object)orderManager)
+                if (FindDockContainerControl(item) != orderManager)
                     continue;
                 if (RibbonIcebergStrategyComparison.IsStringEmpty<string>(chartStrategy.GetOrderManagerTitle<DataFeed.ctlBaseOrderManager>(orderManager, '\u037F', 797), 322, 257))
                     RibbonIcebergPortfolio.SetItemText<string, BaseItem>(item, frmMain.LocalizedText52(), 291, 360);
@@ -179,7 +179,7 @@ namespace App.Ribbon
             if (activeManager == null)
                 return;
             DataFeed.ctlBaseOrderManager orderManager = sender as DataFeed.ctlBaseOrderManager;
-            if ((object)activeManager != (object)orderManager)
+            if (activeManager != orderManager)
                 return;
             RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(AboutPage.CancelItem, CtlSettingsSpeech.IsStatusFilterActive<DataFeed.ctlBaseOrderManager>(orderManager, '\u01E5', 413), 777, '\u0345');
             RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(AboutPage.ModifyItem, RibbonOverSpreadWatchlist.GetEditableState<DataFeed.ctlBaseOrderManager>(orderManager, 26, 'K'), 685, '\u02E1');
@@ -199,7 +199,7 @@ namespace App.Ribbon
         /// </summary>
         private void UpdateWatchlistMenuChecks(object sender, System.EventArgs e)
         {
-            if ((object)ResolveActiveControl() != sender)
+            if (ResolveActiveControl() != sender)
                 return;
             DataFeed.ctlBaseOrderManager orderManager = null;
             dalmeRel.ctlWatchlist watchlist = sender as dalmeRel.ctlWatchlist;

@@ -22,21 +22,21 @@ namespace App.Ribbon
             string downloadUrl;
             if (UpdateChecker.FilePrivatePart % 2 != 0)
             {
-                downloadUrl = RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(frmCalcoliRapidi.DecodeString(6, 1569608243, 21), UpdateChecker.ProductVersion, 375, 'ż') as string;
+                downloadUrl = RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(frmCalcoliRapidi.DecodeString(6, 1569608243, 21), UpdateChecker.ProductVersion, 375, 'ż');
             }
             else
             {
-                string versionText = RibbonIcebergStrategyVolatilityCone.FormatText<string>(DataFeedGridForm.DecryptString(18, 470644595, 4, '´'), new object[] { UpdateChecker.FileMajorPart, UpdateChecker.FileMinorPart, UpdateChecker.FileBuildPart, UpdateChecker.FilePrivatePart + 1 }, 104, 88) as string;
-                downloadUrl = RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(frmCalcoliRapidi.DecodeString(2, 1569608247, 13), versionText, 466, 'Ǚ') as string;
+                string versionText = RibbonIcebergStrategyVolatilityCone.FormatText<string>(DataFeedGridForm.DecryptString(18, 470644595, 4, '´'), new object[] { UpdateChecker.FileMajorPart, UpdateChecker.FileMinorPart, UpdateChecker.FileBuildPart, UpdateChecker.FilePrivatePart + 1 }, 104, 88);
+                downloadUrl = RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(frmCalcoliRapidi.DecodeString(2, 1569608247, 13), versionText, 466, 'Ǚ');
             }
 
-            string filePath = OrderConfirmationControl.CreateTempFilePath('Ͱ', 881) as string;
+            string filePath = OrderConfirmationControl.CreateTempFilePath('Ͱ', 881);
             if (RibbonIcebergStrategySimpleGridAnalysis.FileExists<string>(filePath, 675, 737))
             {
                 RibbonIcebergStrategyFinderResults.DeleteFileFromPath<string>(filePath, 96, 118);
             }
 
-            filePath = global::App.Ribbon.SettingsPanel.BuildFileName<string, string>(filePath, ThemeSelectorControl.ResolveText('\u0003', 6, 387663426, 2), 72, 6) as string;
+            filePath = global::App.Ribbon.SettingsPanel.BuildFileName<string, string>(filePath, ThemeSelectorControl.ResolveText('\u0003', 6, 387663426, 2), 72, 6);
             if (RibbonIcebergStrategySimpleGridAnalysis.FileExists<string>(filePath, 263, 325))
             {
                 RibbonIcebergStrategyFinderResults.DeleteFileFromPath<string>(filePath, 996, 1010);
@@ -79,7 +79,7 @@ namespace App.Ribbon
                 GlobalWorkspace.GetWorkspaceAndSaveToFile();
             }
 
-            MainForm mainForm = MainForm.GetInstance(null) as MainForm;
+            MainForm mainForm = MainForm.GetInstance(null);
             if (mainForm == null || !TradingSettingsPanel.IsControlReady<Control>(mainForm, 556, 561))
             {
                 if (RibbonIcebergStrategySimpleGridAnalysis.FileExists<string>(filePath, 228, 166))
@@ -93,7 +93,7 @@ namespace App.Ribbon
 
             Process currentProcess = Process.GetCurrentProcess();
 
-            MainForm activeForm = MainForm.GetInstance(null) as MainForm;
+            MainForm activeForm = MainForm.GetInstance(null);
             if (activeForm != null && !activeForm.IsDisposed && !activeForm.Disposing)
             {
                 activeForm.IsEnabled = true;

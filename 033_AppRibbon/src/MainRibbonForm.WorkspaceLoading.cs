@@ -86,7 +86,7 @@ namespace App.Ribbon
                         if (!RibbonIcebergStrategyComparison.IsStringEmpty<string>(RibbonStockScanner.ReadUserDirectory<WorkspaceData>(Workspace, '\u0006', 56), 557, 622)
                             && RibbonTools.StartsWithText<string, string>(text, RibbonStockScanner.ReadUserDirectory<WorkspaceData>(Workspace, 'l', 82), 701, 767))
                         {
-                            text = RibbonIcebergStrategyHedgingSettings.ReplaceText<string, string, string>(text, RibbonStockScanner.ReadUserDirectory<WorkspaceData>(Workspace, 'ə', 615), baseFolder as string, 262, 344);
+                            text = RibbonIcebergStrategyHedgingSettings.ReplaceText<string, string, string>(text, RibbonStockScanner.ReadUserDirectory<WorkspaceData>(Workspace, 'ə', 615), baseFolder, 262, 344);
                         }
 
                         if (RibbonIcebergStrategySimpleGridAnalysis.FileExists<string>(text, 760, 698))
@@ -230,7 +230,7 @@ namespace App.Ribbon
                     if (!(control3 is ctlImpliedCompare))
                         continue;
 
-                    ((Control)(control3 as ctlImpliedCompare)).Dock = DockStyle.Fill;
+                    (control3 as ctlImpliedCompare).Dock = DockStyle.Fill;
                     refresh.Owner.CreateDockContainer(control3 as ctlImpliedCompare, RibbonIcebergIVCompare.GetStringFifth(), PanelKind.ImpliedCompare, keyValuePair5.Key);
                 }
 
@@ -241,8 +241,8 @@ namespace App.Ribbon
                     if (obj == null)
                         continue;
 
-                    if (((AbstractPartControl)obj).Strategy != null)
-                        ((AbstractPartControl)obj).Strategy.StartDownloadUnderlyingData();
+                    if (obj.Strategy != null)
+                        obj.Strategy.StartDownloadUnderlyingData();
                 }
             }
             catch (Exception exception)

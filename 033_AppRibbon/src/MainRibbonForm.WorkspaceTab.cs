@@ -40,7 +40,7 @@ namespace App.Ribbon
         {
             // Every icon path below is combined onto this base directory. If it is wrong, every
             // icon load fails.
-            string basePath = frmAbout.GetBaseDirectory<AppDomain>(frmDataLogin.GetCurrentAppDomain(46, 23), 505, 'ƒ') as string;
+            string basePath = frmAbout.GetBaseDirectory<AppDomain>(frmDataLogin.GetCurrentAppDomain(46, 23), 505, 'ƒ');
 
             RibbonTabItem tab = new RibbonTabItem();
             RibbonIcebergPortfolio.SetText<string, BaseItem>(tab, RibbonOpen.GetLocalizedText10(), 194, 137);

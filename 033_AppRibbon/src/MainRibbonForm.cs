@@ -14,7 +14,7 @@ namespace App.Ribbon
         {
             // Every icon path below starts from this base directory. It must be set before any
             // image is loaded.
-            string baseDirectory = brameDor.frmAbout.GetBaseDirectory<AppDomain>(brameDor.Resources.Forms.frmDataLogin.GetCurrentAppDomain(220, 229), 88, '3') as string;
+            string baseDirectory = brameDor.frmAbout.GetBaseDirectory<AppDomain>(brameDor.Resources.Forms.frmDataLogin.GetCurrentAppDomain(220, 229), 88, '3');
             var chartTab = new DevComponents.DotNetBar.RibbonTabItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(chartTab, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText02(), 889, 818);
             brameDor.Resources.UserControls.ctlWeb.SetItemStyle<DevComponents.DotNetBar.BaseItem>(chartTab, DevComponents.DotNetBar.eDotNetBarStyle.OfficeMobile2014, 598, 639);
@@ -139,11 +139,11 @@ namespace App.Ribbon
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(resetZoomButton, DevComponents.DotNetBar.eImagePosition.Left, 791, '\u032C');
             // The Tag values 1 and 2 tell the two zoom entries apart. Only resetZoomButton gets a
             // click handler here, so zoomOptionButton does nothing on its own.
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(resetZoomButton, (object)1, 660, 744);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(resetZoomButton, 1, 660, 744);
             var zoomOptionButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(zoomOptionButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText51(), 982, 925);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(zoomOptionButton, DevComponents.DotNetBar.eImagePosition.Left, 628, 'ɏ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(zoomOptionButton, (object)2, 313, 325);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(zoomOptionButton, 2, 313, 325);
             var studiesMenuButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(studiesMenuButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText09(), 223, 148);
             // studiesMenuButton opens a nested menu: objectsMenuButton, four study-group
@@ -184,96 +184,96 @@ namespace App.Ribbon
             // From here on, each leaf's Tag holds a StockChartX enum value cast to object. The
             // value is boxed as that enum type, so code that reads it must unbox to the same enum,
             // not to int.
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(alertsButton, (object)(STOCKCHARTXLib.ObjectType)8, 965, 953);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(alertsButton, (STOCKCHARTXLib.ObjectType)8, 965, 953);
             var commonToChartButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(commonToChartButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText37(), 468, 415);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(commonToChartButton, DevComponents.DotNetBar.eImagePosition.Left, 687, 'ʔ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(commonToChartButton, (object)(STOCKCHARTXLib.ObjectType)9, 113, 13);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(commonToChartButton, (STOCKCHARTXLib.ObjectType)9, 113, 13);
             var generalToChartButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(generalToChartButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText36(), 312, 371);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(generalToChartButton, DevComponents.DotNetBar.eImagePosition.Left, 723, '˨');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(generalToChartButton, (object)(STOCKCHARTXLib.ObjectType)10, 358, 282);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(generalToChartButton, (STOCKCHARTXLib.ObjectType)10, 358, 282);
             var previewFixButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(previewFixButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText38(), 905, 962);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(previewFixButton, DevComponents.DotNetBar.eImagePosition.Left, 82, 'i');
             brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyWhatIf.SetBeginGroup<DevComponents.DotNetBar.BaseItem>(previewFixButton, true, 'ʑ', 660);
             // previewFixButton starts a separated group inside objectsMenuButton's list, after the
             // three entries tagged as ObjectType.
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewFixButton, (object)(STOCKCHARTXLib.ObjectType)504, 999, 923);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewFixButton, (STOCKCHARTXLib.ObjectType)504, 999, 923);
             var commonFixButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(commonFixButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText19(), 334, 261);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(commonFixButton, DevComponents.DotNetBar.eImagePosition.Left, 270, 'ĵ');
             // Tags from here on are StudyType rather than ObjectType. Code that reads them has to
             // know which menu the item came from to cast it back correctly.
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(commonFixButton, (object)(STOCKCHARTXLib.StudyType)14, 883, 783);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(commonFixButton, (STOCKCHARTXLib.StudyType)14, 883, 783);
             var chartOverlayButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(chartOverlayButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText22(), 234, 161);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(chartOverlayButton, DevComponents.DotNetBar.eImagePosition.Left, 998, 'ϝ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(chartOverlayButton, (object)(STOCKCHARTXLib.StudyType)15, 587, 567);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(chartOverlayButton, (STOCKCHARTXLib.StudyType)15, 587, 567);
             var settingsOverlayButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(settingsOverlayButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText21(), 73, 2);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(settingsOverlayButton, DevComponents.DotNetBar.eImagePosition.Left, 993, 'Ϛ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(settingsOverlayButton, (object)(STOCKCHARTXLib.StudyType)2, 937, 981);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(settingsOverlayButton, (STOCKCHARTXLib.StudyType)2, 937, 981);
             var uiPreviewAltButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(uiPreviewAltButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText20(), 153, 210);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(uiPreviewAltButton, DevComponents.DotNetBar.eImagePosition.Left, 1017, 'ς');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(uiPreviewAltButton, (object)(STOCKCHARTXLib.StudyType)16, 150, 234);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(uiPreviewAltButton, (STOCKCHARTXLib.StudyType)16, 150, 234);
             var openFlagButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(openFlagButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText18(), 387, 456);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(openFlagButton, DevComponents.DotNetBar.eImagePosition.Left, 904, 'γ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(openFlagButton, (object)(STOCKCHARTXLib.StudyType)14, 785, 877);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(openFlagButton, (STOCKCHARTXLib.StudyType)14, 785, 877);
             var previewLayoutButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(previewLayoutButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText24(), 727, 668);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(previewLayoutButton, DevComponents.DotNetBar.eImagePosition.Left, 390, 'ƽ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewLayoutButton, (object)(STOCKCHARTXLib.StudyType)0, 94, 34);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewLayoutButton, (STOCKCHARTXLib.StudyType)0, 94, 34);
             var fileActionsButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(fileActionsButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText26(), 833, 778);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(fileActionsButton, DevComponents.DotNetBar.eImagePosition.Left, 461, 'Ƕ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(fileActionsButton, (object)(STOCKCHARTXLib.StudyType)1, 780, 880);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(fileActionsButton, (STOCKCHARTXLib.StudyType)1, 780, 880);
             var newItemButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(newItemButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText25(), 539, 592);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(newItemButton, DevComponents.DotNetBar.eImagePosition.Left, 258, 'Ĺ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(newItemButton, (object)(STOCKCHARTXLib.StudyType)13, 577, 573);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(newItemButton, (STOCKCHARTXLib.StudyType)13, 577, 573);
             var generalOptionsButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(generalOptionsButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText32(), 482, 425);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(generalOptionsButton, DevComponents.DotNetBar.eImagePosition.Left, 451, 'Ǹ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(generalOptionsButton, (object)(STOCKCHARTXLib.StudyType)3, 919, 1003);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(generalOptionsButton, (STOCKCHARTXLib.StudyType)3, 919, 1003);
             var previewThemeButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(previewThemeButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText29(), 719, 644);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(previewThemeButton, DevComponents.DotNetBar.eImagePosition.Left, 257, 'ĺ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewThemeButton, (object)(STOCKCHARTXLib.StudyType)4, 181, 201);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewThemeButton, (STOCKCHARTXLib.StudyType)4, 181, 201);
             var previewSizeButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(previewSizeButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText33(), 26, 81);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(previewSizeButton, DevComponents.DotNetBar.eImagePosition.Left, 652, 'ʷ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewSizeButton, (object)(STOCKCHARTXLib.StudyType)9, 722, 686);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewSizeButton, (STOCKCHARTXLib.StudyType)9, 722, 686);
             var commonSizeButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(commonSizeButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText30(), 436, 511);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(commonSizeButton, DevComponents.DotNetBar.eImagePosition.Left, 788, '\u032F');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(commonSizeButton, (object)(STOCKCHARTXLib.StudyType)10, 112, 12);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(commonSizeButton, (STOCKCHARTXLib.StudyType)10, 112, 12);
             var commonBordersButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(commonBordersButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText31(), 171, 224);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(commonBordersButton, DevComponents.DotNetBar.eImagePosition.Left, 191, '\u0084');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(commonBordersButton, (object)(STOCKCHARTXLib.StudyType)11, 599, 555);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(commonBordersButton, (STOCKCHARTXLib.StudyType)11, 599, 555);
             var expertGridButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(expertGridButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText28(), 585, 514);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(expertGridButton, DevComponents.DotNetBar.eImagePosition.Left, 43, '\u0010');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(expertGridButton, (object)(STOCKCHARTXLib.StudyType)12, 594, 558);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(expertGridButton, (STOCKCHARTXLib.StudyType)12, 594, 558);
             var fileExportButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(fileExportButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText12(), 794, 849);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(fileExportButton, DevComponents.DotNetBar.eImagePosition.Left, 13, '6');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(fileExportButton, (object)(STOCKCHARTXLib.StudyType)5, 3, 127);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(fileExportButton, (STOCKCHARTXLib.StudyType)5, 3, 127);
             var previewColorsButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(previewColorsButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText13(), 318, 373);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(previewColorsButton, DevComponents.DotNetBar.eImagePosition.Left, 298, 'đ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewColorsButton, (object)(STOCKCHARTXLib.StudyType)6, 190, 194);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewColorsButton, (STOCKCHARTXLib.StudyType)6, 190, 194);
             var fileImportButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(fileImportButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText15(), 550, 621);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(fileImportButton, DevComponents.DotNetBar.eImagePosition.Left, 43, '\u0010');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(fileImportButton, (object)(STOCKCHARTXLib.StudyType)8, 936, 980);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(fileImportButton, (STOCKCHARTXLib.StudyType)8, 936, 980);
             var expertSizingButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(expertSizingButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText14(), 810, 865);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(expertSizingButton, DevComponents.DotNetBar.eImagePosition.Left, 284, 'ħ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(expertSizingButton, (object)(STOCKCHARTXLib.StudyType)7, 158, 226);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(expertSizingButton, (STOCKCHARTXLib.StudyType)7, 158, 226);
             var generalStyleButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(generalStyleButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText10(), 219, 144);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(generalStyleButton, DevComponents.DotNetBar.eImagePosition.Left, 776, '\u0333');

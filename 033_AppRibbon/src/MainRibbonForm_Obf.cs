@@ -33,7 +33,7 @@ namespace App.Ribbon
 				if (RibbonIcebergStrategyVegaInOut.GetStrategyContext<AbstractPartControl>(strategy, 756, 767) == null)
 					return null;
 
-				StrategyContext context = RibbonIcebergStrategyVegaInOut.GetStrategyContext<AbstractPartControl>(strategy, 486, 493) as StrategyContext;
+				StrategyContext context = RibbonIcebergStrategyVegaInOut.GetStrategyContext<AbstractPartControl>(strategy, 486, 493);
 				InputParameterType parameterType;
 				double minimum;
 				double maximum;

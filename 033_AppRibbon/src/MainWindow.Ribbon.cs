@@ -242,7 +242,7 @@ namespace App.Ribbon
 					return;
 				}
 				string title = string.Format(brameDor.Resources.Forms.frmUIPreview.DecodeString(29, 9, 8, 1081817578), brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.ResourceText45());
-				string fileName = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilityRealTimeImplied.ShowSaveDialog<string, string, string>(title, IxroLio.UI.Global.templateFolder, brameDor.frmCalcoliRapidi.DecodeText(6, 1569610251, 20), 'ǒ', 454) as string;
+				string fileName = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilityRealTimeImplied.ShowSaveDialog<string, string, string>(title, IxroLio.UI.Global.templateFolder, brameDor.frmCalcoliRapidi.DecodeText(6, 1569610251, 20), 'ǒ', 454);
 				if (string.IsNullOrEmpty(fileName))
 				{
 					return;

@@ -241,7 +241,7 @@ namespace App.Ribbon
             if (!checkXNeverAskConfirm.Checked) return;
 
             if (StrategyChartPanel.ShowDialog(FrmSettings.ManualConfirmTitle(), FrmSettings.ManualConfirmText(),
-                    new string[] { FrmSettings.ManualConfirmYes(), FrmSettings.ManualConfirmNo() }, (IWin32Window)null,
+                    new string[] { FrmSettings.ManualConfirmYes(), FrmSettings.ManualConfirmNo() }, null,
                     RibbonWatchlist.GetString(1162288545, 0, null), RibbonWatchlist.GetString(1162288553, 8, null), false,
                     RibbonWatchlist.GetString(1162288553, 8, null), 81, 83) == 100)
                 _initial = true;
@@ -263,7 +263,7 @@ namespace App.Ribbon
             if (!checkBoxXNeverAskConfirm.Checked) return;
 
             if (StrategyChartPanel.ShowDialog(FrmSettings.AutoConfirmTitle(), FrmSettings.AutoConfirmText(),
-                    new string[] { FrmSettings.AutoConfirmYes(), FrmSettings.AutoConfirmNo() }, (IWin32Window)null,
+                    new string[] { FrmSettings.AutoConfirmYes(), FrmSettings.AutoConfirmNo() }, null,
                     RibbonWatchlist.GetString(1162288550, 7, null), RibbonWatchlist.GetString(1162288544, 1, null), false,
                     RibbonWatchlist.GetString(1162288549, 4, null), 579, 577) == 100)
                 _initialAuto = true;

@@ -62,7 +62,7 @@ namespace App.Ribbon
         void InitializeComponent()
         {
             var resources = new System.ComponentModel.ComponentResourceManager(typeof(PowerSavingsPanel));
-            panelControls.LayoutPanel = new beeTableLayoutPanel() as beeUI.beeTableLayoutPanel;
+            panelControls.LayoutPanel = new beeTableLayoutPanel();
             this.descriptionLabel = new System.Windows.Forms.Label();
             panelControls.CheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX() as DevComponents.DotNetBar.Controls.CheckBoxX;
             brameDor.frmAbout.PrepareControl(panelControls.LayoutPanel, 309, 271);
@@ -150,7 +150,7 @@ namespace App.Ribbon
         [System.Security.SecuritySafeCritical]
         static internal bool AreSameItem<T0, T1>(T0 first, T1 second, int key, char seed) where T0 : DataFeed.ConnectedItemInfo where T1 : DataFeed.ConnectedItemInfo
         {
-            return (DataFeed.ConnectedItemInfo)first == (DataFeed.ConnectedItemInfo)second;
+            return first == second;
         }
         [System.Security.SecuritySafeCritical]
         static internal void SetEnabledState<T0>(T0 item, bool enabled, char key, short seed) where T0 : System.Windows.Forms.ToolStripItem

@@ -136,7 +136,7 @@ namespace App.Ribbon
         {
             // SetObserved is called after the error is reported, so the unobserved exception does
             // not end the process.
-            UnhandledExceptionHandler(brameDor.Resources.Forms.Ribbon.RibbonChart.GetAggregateException<UnobservedTaskExceptionEventArgs>(e, 372, 381) as Exception);
+            UnhandledExceptionHandler(brameDor.Resources.Forms.Ribbon.RibbonChart.GetAggregateException<UnobservedTaskExceptionEventArgs>(e, 372, 381));
             e.SetObserved();
         }
 

@@ -121,7 +121,7 @@ namespace App.Ribbon
 				this.progressBar.Maximum = maximum;
 				this.progressBar.Value = value;
 				// For example, value 25 with maximum 200 gives 12.5.
-				double percent = (double)value / (double)maximum * 100.0;
+				double percent = value / (double)maximum * 100.0;
 				this.progressBar.Text = percent.ToString(SplashForm.DecodeString(2L, '*', 8, 727892763), CultureInfo.InvariantCulture) + RibbonIcebergStrategyGeneral.DecodeResourceKey(22, 31, 1925660673, 1);
 				// Invalidate followed by Update repaints at once, even if the message loop is
 				// busy.

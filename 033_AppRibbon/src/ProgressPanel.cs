@@ -32,7 +32,7 @@ namespace App.Ribbon
         protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             var pending = default(Tuple<string, int, int>);
-            switch ((int)m.Msg)
+            switch (m.Msg)
             {
                 // 0x401 is WM_USER + 1, the value ReportProgress and ReportStatus post as 1025;
                 // any other message must reach base.WndProc or normal control behaviour stops.
@@ -71,7 +71,7 @@ namespace App.Ribbon
         {
             // int.MinValue marks "keep the current maximum", which UpdateProgress checks for.
             var update = new Tuple<string, int, int>(message, value, int.MinValue);
-            viewState.sharedState.Value = update as Tuple<string, int, int>;
+            viewState.sharedState.Value = update;
             ChartSizeHelper.PostMessage(viewState.handleRef, 1025u, System.IntPtr.Zero, System.IntPtr.Zero, 'ʸ', 'ʾ');
         }
 
@@ -95,7 +95,7 @@ namespace App.Ribbon
             // gives a ratio of 0.125.
             if (maximum > 0)
             {            
-                ratio = (double)value / (double)maximum;
+                ratio = value / (double)maximum;
                 progressBar.Text = ratio.ToString(SplashForm.DecodeString(13L, '\u009B', 3, 727892452), PowerSavingsPanel.GetCultureInfo(611, 'Ɉ'));
             }
             else
@@ -134,7 +134,7 @@ namespace App.Ribbon
 
         internal static galdaLio.Analysis.OptionEvaluatorInput GetOptionEvaluatorInput<T0>(T0 strategy, short selector, short key) where T0 : IxroLio.Strategy.Controls.ctlStrategy
         {
-            return (galdaLio.Analysis.OptionEvaluatorInput)strategy.StrategyAnalysisGrid_GetUnderlyingInput();
+            return strategy.StrategyAnalysisGrid_GetUnderlyingInput();
         }
 
         internal static void WriteWorkspaceData<T0, T1>(T1 writer, T0 data, short selector, int key) where T0 : IxroLio.Tools.DpdWorkspaceData where T1 : System.IO.BinaryWriter

@@ -369,7 +369,7 @@ namespace App.Ribbon
 		/// </summary>
 		internal static SuspendedStrategyData LoadSuspendedData<T0>(T0 context, short key, short by) where T0 : StrategyContext
 		{
-			return context.GetSuspendedData() as SuspendedStrategyData;
+			return context.GetSuspendedData();
 		}
 
 		internal static bool ContainsItem<T0, T1>(T1 items, T0 item, short by, short df) where T0 : BaseItem where T1 : SubItemsCollection

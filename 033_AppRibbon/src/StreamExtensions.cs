@@ -31,7 +31,7 @@ namespace App.Ribbon
 			{
 				// The flag written first tells the reader whether a body follows. A null object
 				// writes only the flag, so the reader must check it before reading any body.
-				if ((object)data == null)
+				if (data == null)
 				{
 					brameDor.Resources.Forms.frmDataLogin.ႤႷ<BinaryWriter>(writer, false, 664, '˖');
 				}
@@ -235,7 +235,7 @@ namespace App.Ribbon
 			{
 				// A result that is not a Form comes back as null, the same as when the keys do not
 				// match.
-				return beeDialogs.ShowTaskMessage((string)(object)text, (string)(object)caption, option, owner) as System.Windows.Forms.Form;
+				return beeDialogs.ShowTaskMessage((string)(object)text, (string)(object)caption, option, owner);
 			}
 			return null;
 		}
@@ -305,7 +305,7 @@ namespace App.Ribbon
 			if ((key2 ^ key1) - 84 == 0)
 			{
 				// A result that is not a PortfolioData comes back as null.
-				return PortfolioData.GetPortfolioFromStrategyFileName((string)(object)strategyFileName) as PortfolioData;
+				return PortfolioData.GetPortfolioFromStrategyFileName((string)(object)strategyFileName);
 			}
 			return null;
 		}

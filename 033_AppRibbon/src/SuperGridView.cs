@@ -220,7 +220,7 @@ namespace App.Ribbon
                         KeyValuePair<string, string> entry = enumerator.Current;
                         // A key with no registered TitledNotifier gets no row, so the grid can
                         // hold fewer rows than the dictionary has entries.
-                        TitledNotifier notifier = SnapshotCache.Find(entry.Key) as TitledNotifier;
+                        TitledNotifier notifier = SnapshotCache.Find(entry.Key);
                         if (notifier == null)
                         {
                             continue;

@@ -36,15 +36,15 @@ namespace App.Ribbon
             cbTheme.EndUpdate();
 
             var actualTheme = beeSettings.brameDor.UI.Theme;
-            if (!String.IsNullOrEmpty(actualTheme as string))
+            if (!String.IsNullOrEmpty(actualTheme))
             {
-                var i = cbTheme.Items.IndexOf(actualTheme as string);
+                var i = cbTheme.Items.IndexOf(actualTheme);
                 // A stored theme that is not in the list leaves the combo box with no selection.
                 if ((i >= 0) && (i < cbTheme.Items.Count)) cbTheme.SelectedIndex = i;
             }
             // The theme loaded at start is kept so ApplyTheme can skip saving and the message when
             // the selection is unchanged.
-            backupTheme = actualTheme as string;
+            backupTheme = actualTheme;
         }
 
         public void ApplyTheme()

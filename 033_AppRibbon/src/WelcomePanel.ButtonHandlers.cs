@@ -169,7 +169,7 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)chartButton).Enabled = true;
+                chartButton.Enabled = true;
             }
         }
 
@@ -186,7 +186,7 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)reportButton).Enabled = true;
+                reportButton.Enabled = true;
             }
         }
 
@@ -207,7 +207,7 @@ namespace App.Ribbon
             }
             finally
             {
-                ((ToolStripItem)contextMenuItem).Enabled = true;
+                contextMenuItem.Enabled = true;
             }
         }
 
@@ -222,7 +222,7 @@ namespace App.Ribbon
             }
             finally
             {
-                ((ToolStripItem)WelcomeButtonSet.speakMenuItem).Enabled = true;
+                WelcomeButtonSet.speakMenuItem.Enabled = true;
             }
         }
 
@@ -239,7 +239,7 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)WelcomeButtonSet.refreshButton).Enabled = true;
+                WelcomeButtonSet.refreshButton.Enabled = true;
             }
         }
 
@@ -258,7 +258,7 @@ namespace App.Ribbon
                 }
                 finally
                 {
-                    ((Control)docsButton2).Enabled = true;
+                    docsButton2.Enabled = true;
                 }
             }
         }

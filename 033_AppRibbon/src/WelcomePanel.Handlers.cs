@@ -44,7 +44,7 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)WelcomeButtonSet.noticeButton).Enabled = true;
+                WelcomeButtonSet.noticeButton.Enabled = true;
             }
         }
 

@@ -24,7 +24,7 @@ namespace App.Ribbon
         {
             private const UserPermissions AnalysisPermission = (UserPermissions)82;
 
-            private const InputParameterType ParameterUnderlying = (InputParameterType)0;
+            private const InputParameterType ParameterUnderlying = 0;
             private const InputParameterType ParameterVolatility = (InputParameterType)1;
             private const InputParameterType ParameterTime = (InputParameterType)2;
             private const InputParameterType ParameterRate = (InputParameterType)3;

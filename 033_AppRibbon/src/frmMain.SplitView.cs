@@ -60,7 +60,7 @@ namespace App.Ribbon
 
                 RibbonIcebergStrategyVolatilityIndex.LogInfo<string, object, Logger>(chartBacktest.GetLogger(709, 649), brameDor.Resources.Forms.frmUIPreview.DecodeString(18, 4, 4, 1081818449), brameDor.Resources.Forms.frmAbout.GetItemText<BaseItem>(@as.DockContainerItem, 210, 'ú'), 832, 800);
 
-                var control = component as Control;
+                var control = component;
                 if (control is ctlChart2)
                 {
                     #region Chart2
@@ -154,7 +154,7 @@ namespace App.Ribbon
                     // Clears the monitor button's check state and hides the shared trading room,
                     // so the ribbon stays in step with the closed tab.
                     RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(ChartPanel3.ChartButton, false, 342, 'Ě');
-                    DataFeedGridForm.ApplyVisibility<ctlTradingRoom>(TradingRoom.TradingRoom.tradingRoom as ctlTradingRoom, false, 'Y', '5');
+                    DataFeedGridForm.ApplyVisibility<ctlTradingRoom>(TradingRoom.TradingRoom.tradingRoom, false, 'Y', '5');
                     #endregion TradingRoom
 
                 }

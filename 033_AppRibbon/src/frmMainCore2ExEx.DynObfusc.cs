@@ -22,7 +22,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		{
 			ChartDateRangeHandler handler = new ChartDateRangeHandler();
 			handler.Context = this;
-			IxroLio.Portfolio.ctlIxroLioPortfolio portfolio = Owner.GetPortfolio() as IxroLio.Portfolio.ctlIxroLioPortfolio;
+			IxroLio.Portfolio.ctlIxroLioPortfolio portfolio = Owner.GetPortfolio();
 			if (portfolio == null)
 			{
 				return;

@@ -75,7 +75,7 @@ namespace brameDor
 
         internal static void SetChartInput<T0, T1>(T1 p, T0 input, char unused1, char unused2) where T0 : galdaLio.Analysis.OptionEvaluatorInput where T1 : IxroLio.Tools.ctlOptionEvaluator
         {
-            p.Chart2D_Input = input as galdaLio.Analysis.OptionEvaluatorInput;
+            p.Chart2D_Input = input;
         }
 
         #endregion
@@ -93,7 +93,7 @@ namespace brameDor
 
         internal static void SetPriceIncrement<T0>(T0 p, double pincr, short unused1, char unused2) where T0 : IxroLio.Chain.Controls.WhatIfSettings
         {
-            (p as IxroLio.Chain.Controls.WhatIfSettings).PriceIncrement = pincr;
+            p.PriceIncrement = pincr;
         }
 
         #endregion
@@ -105,7 +105,7 @@ namespace brameDor
         /// </summary>
         internal static string GetStrategyFileName<TEventArgs>(TEventArgs e, short unused1, int unused2) where TEventArgs : IxroLio.Tools.LongShortPremiumIntelligence.AddOptionToStrategyEventArgs
         {
-            return e.StrategyFileName as string;
+            return e.StrategyFileName;
         }
 
         #endregion

@@ -88,17 +88,17 @@ namespace brameDor
 			// anything here.
 			if (!(w is GlobalWorkspace))
 				return;
-			(w as GlobalWorkspace).Name = Resources.Forms.FrmSettings.ResolveStringValue<string>(fileName, 1013, '\u03AC');
-			foreach (var mdi in (w as GlobalWorkspace).MainWindows)
+			w.Name = Resources.Forms.FrmSettings.ResolveStringValue<string>(fileName, 1013, '\u03AC');
+			foreach (var mdi in w.MainWindows)
 			{
 				if (mdi.Value != null)
 				{
 					// Every window carries the workspace name so it is written with each window
 					// record as well as at the end of the file.
-					mdi.Value.WorkspaceName = (w as GlobalWorkspace).Name;
+					mdi.Value.WorkspaceName = w.Name;
 				}
 			}
-			(w as GlobalWorkspace).SaveToFile(fileName);
+			w.SaveToFile(fileName);
 		}
 		public static void GetWorkspaceAndSaveToFile()
 		{
@@ -110,7 +110,7 @@ namespace brameDor
 				"w2",
 				'\u03D1',
 				965
-				) as string;
+				);
 
 			if (string.IsNullOrEmpty(FileName))
 				return;
@@ -147,7 +147,7 @@ namespace brameDor
 			#region Verify existence of Data Feeds
 			string Message = string.Empty;
 			bool NoDataFeedConnected = false;
-			object dfconn = (w as GlobalWorkspace).DataFeeds;
+			object dfconn = w.DataFeeds;
 			if (dfconn is List<string>)
 			{
 				NoDataFeedConnected = !DataFeed.DataManager.CheckAllDataFeedsConnected(dfconn as List<string>);
@@ -172,14 +172,14 @@ namespace brameDor
 				global::ViewControlHelpers.SetAlertsEnabled(false, 'E', '~');
 				MainRibbonForm.RefreshAllPanels();
 				RibbonOverSpreadScanner.ApplyStartupSettings(true, 779, '\u037B');
-				if ((w as GlobalWorkspace).ChartGroups != null)
+				if (w.ChartGroups != null)
 				{
-					ChartGroup.Groups = (w as GlobalWorkspace).ChartGroups;
+					ChartGroup.Groups = w.ChartGroups;
 				}
-				RibbonBroker.SetPaperTradingOnly((w as GlobalWorkspace).PaperTradingOnly, '\u0240', '\u0211');
+				RibbonBroker.SetPaperTradingOnly(w.PaperTradingOnly, '\u0240', '\u0211');
 				bool anyConvertedFiles = false;
 				var i = 0;
-				foreach (var mdi in (w as GlobalWorkspace).MainWindows)
+				foreach (var mdi in w.MainWindows)
 				{
 					if (mdi.Value == null)
 						continue;
@@ -215,7 +215,7 @@ namespace brameDor
 					var form = new MainRibbonForm();
 					form.RefreshDockItems();
 					form.Show();
-					foreach (var mdi in (w as GlobalWorkspace).MainWindows)
+					foreach (var mdi in w.MainWindows)
 					{
 						if (mdi.Value == null)
 							continue;
@@ -250,7 +250,7 @@ namespace brameDor
 
 			// The dialog also offers settings and strategy files; these fail the new-format read
 			// and go through the fallback chain in LoadFromFileAndApply.
-			FileName = (string)beeUI.Globals.OpenDialog(
+			FileName = beeUI.Globals.OpenDialog(
 				Localization.Workspaces + " (*.w2)|*.w2|" +
 				Localization.Settings + " (*.s2)|*.s2|" +
 				Localization.Strategy + " (*.super.blob)|*.super.blob",
@@ -537,7 +537,7 @@ namespace brameDor
 
         internal static string GetUnderlyingSymbol<T0>(T0 args, char selector1, int selector2) where T0 : IxroLio.Tools.LongShortPremiumIntelligence.AddOptionToStrategyEventArgs
         {
-            return args.UnderlyingSymbolIdentifier as string;
+            return args.UnderlyingSymbolIdentifier;
         }
 
         internal static Rectangle GetWorkingArea(short selector1, int selector2)

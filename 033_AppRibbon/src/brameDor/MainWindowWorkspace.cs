@@ -103,10 +103,10 @@ namespace brameDor
                             if (!(chartIndicator is lorreRia.DataManagerScriptedIndicator))
                                 continue;
 
-                            if (((lorreRia.DataManagerScriptedIndicator)chartIndicator).Script == null)
+                            if (chartIndicator.Script == null)
                                 continue;
 
-                            var scriptName = ((lorreRia.DataManagerScriptedIndicator)chartIndicator).Script.fileName;
+                            var scriptName = chartIndicator.Script.fileName;
                             if (!chartScripts.Contains(scriptName))
                                 chartScripts.Add(scriptName);
                         }
@@ -119,7 +119,7 @@ namespace brameDor
                             if (!(obj is lorreRia.DataManagerAlert))
                                 continue;
 
-                            var dataItem = (lorreRia.DataManagerAlert)obj;
+                            var dataItem = obj;
                             // Watchlist alerts only contribute a file when the resolved path
                             // exists on disk. Other sources are checked for existence later, when
                             // Files is filled.
@@ -158,7 +158,7 @@ namespace brameDor
 
                         // Scanner alerts are not checked for existence here. A missing file is
                         // dropped by the File.Exists check further down.
-                        var alertSourceFile = brameDor.Resources.Forms.Ribbon.RibbonNewsReader.ResolveAlertFileName<string>(brameDor.Resources.UserControls.Sidebar.frmStrategySettings.GetScriptName<PrinoTec.EasyScript.AlertIdentification>(obj as PrinoTec.EasyScript.AlertIdentification, 625, 'ȓ'), 'ʸ', 680);
+                        var alertSourceFile = brameDor.Resources.Forms.Ribbon.RibbonNewsReader.ResolveAlertFileName<string>(brameDor.Resources.UserControls.Sidebar.frmStrategySettings.GetScriptName<PrinoTec.EasyScript.AlertIdentification>(obj, 625, 'ȓ'), 'ʸ', 680);
                         if (string.IsNullOrEmpty(alertSourceFile))
                             continue;
 
@@ -185,7 +185,7 @@ namespace brameDor
                             if (!(depIndicatorEntry.Value is beeChart.TChartIndicator))
                                 continue;
 
-                            var depScript = (depIndicatorEntry.Value as beeChart.TChartIndicator).script;
+                            var depScript = depIndicatorEntry.Value.script;
                             if (depScript == null)
                                 continue;
 
@@ -238,7 +238,7 @@ namespace brameDor
                             if (!(depIndicatorEntry.Value is miraFen.TChartIndicator))
                                 continue;
 
-                            var depScript = (depIndicatorEntry.Value as miraFen.TChartIndicator).Script;
+                            var depScript = depIndicatorEntry.Value.Script;
                             if (depScript == null)
                                 continue;
 
@@ -721,14 +721,14 @@ namespace brameDor
                         // Remove then Add lets a duplicate key keep its last value instead of
                         // throwing.
                         workspace.Charts.Remove(key);
-                        workspace.Charts.Add(key, value as beeChart.ChartTemplate);
+                        workspace.Charts.Add(key, value);
                     }
 
                     var groups_size = reader.ReadInt32();
                     for (int n = 0; n < groups_size; n++)
                     {
                         Guid key = new Guid(reader.ReadBytes(16));
-                        var value = App.Ribbon.WelcomePanel.ReadChartGroupFrom<BinaryReader>(reader, 538, 610) as calneVo.ChartGroup;
+                        var value = App.Ribbon.WelcomePanel.ReadChartGroupFrom<BinaryReader>(reader, 538, 610);
 
                         if (value == null)
                             continue;
@@ -760,7 +760,7 @@ namespace brameDor
                             continue;
 
                         workspace.Scanners.Remove(key);
-                        workspace.Scanners.Add(key, (garraTra.StockScannerData)value);
+                        workspace.Scanners.Add(key, value);
                     }
 
                     var histos_size = reader.ReadInt32();
@@ -806,7 +806,7 @@ namespace brameDor
                     for (int n = 0; n < overspreads_size; n++)
                     {
                         Guid key = new Guid(reader.ReadBytes(16));
-                        var value = brameDor.Resources.Forms.frmDatafeedConnectionLost.ReadScannerData<BinaryReader>(reader, 74, 'G') as lorriTix.OverspreadScannerData;
+                        var value = brameDor.Resources.Forms.frmDatafeedConnectionLost.ReadScannerData<BinaryReader>(reader, 74, 'G');
 
                         if (value == null)
                             continue;
@@ -825,7 +825,7 @@ namespace brameDor
                             continue;
 
                         workspace.IVComparisons.Remove(key);
-                        workspace.IVComparisons.Add(key, value as IxroLio.Volatility.Controls.Charts.IVCompareData);
+                        workspace.IVComparisons.Add(key, value);
                     }
 
                     // workspace name
@@ -864,7 +864,7 @@ namespace brameDor
                                 continue;
 
                             workspace.ChartsDX.Remove(key);
-                            workspace.ChartsDX.Add(key, (miraFen.ChartTemplate)value);
+                            workspace.ChartsDX.Add(key, value);
                         }
                     }
 

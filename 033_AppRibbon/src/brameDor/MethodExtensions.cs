@@ -21,7 +21,7 @@ namespace brameDor
             {
                 // Both numbers must parse, otherwise null; int.TryParse also rejects values
                 // outside the int range.
-                if (int.TryParse(((string[])values)[0], out int x) && int.TryParse(((string[])values)[1], out int y))
+                if (int.TryParse(values[0], out int x) && int.TryParse(values[1], out int y))
                 {
                     return new Point(x, y);
                 }
@@ -35,7 +35,7 @@ namespace brameDor
 
             // Size reuses the point's X and Y as Width and Height, so "800x600" becomes Width 800,
             // Height 600.
-            return p.HasValue ? new Size(p.Value) : (Size?)null;
+            return p.HasValue ? new Size(p.Value) : null;
         }
 
         public static string PointToString(Point p)

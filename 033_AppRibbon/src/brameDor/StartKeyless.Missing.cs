@@ -38,7 +38,7 @@ namespace brameDor.Resources.UserControls.Sidebar
         [SecuritySafeCritical]
         internal static bool CompareChartSelections<T0, T1>(T0 first, T1 second) where T0 : global::DataFeed.ChartSelection where T1 : global::DataFeed.ChartSelection
         {
-            return (global::DataFeed.ChartSelection)first == (global::DataFeed.ChartSelection)second;
+            return first == second;
         }
     }
 }
@@ -51,7 +51,7 @@ namespace App.Ribbon
         [SecuritySafeCritical]
         internal static global::lorriTix.CointegrationPair GetCointegrationPair<T0>(T0 result) where T0 : global::lorriTix.ctlCointegrationResult
         {
-            return result.GetPair() as global::lorriTix.CointegrationPair;
+            return result.GetPair();
         }
     }
 }

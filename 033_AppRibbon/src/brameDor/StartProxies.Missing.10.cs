@@ -333,7 +333,7 @@ namespace brameDor.Resources.Forms.Ribbon
         [SecuritySafeCritical]
         internal static global::galdaLio.Strategies.StrategyContext GetStrategyContext<T0>(T0 part, char key, int salt) where T0 : global::IxroLio.UI.AbstractPartControl
         {
-            return part.Strategy as global::galdaLio.Strategies.StrategyContext;
+            return part.Strategy;
         }
     }
 }

@@ -27,7 +27,7 @@ namespace brameDor.Resources.Forms.Ribbon
         [SecuritySafeCritical]
         internal static Form ShowTaskDialog<T0, T1, T2>(T0 title, T1 message, bool modal, T2 owner, int key, int salt) where T0 : class where T1 : class where T2 : IWin32Window
         {
-            return beeUI.beeDialogs.ShowTaskMessage((string)(object)title, (string)(object)message, modal, owner) as Form;
+            return beeUI.beeDialogs.ShowTaskMessage((string)(object)title, (string)(object)message, modal, owner);
         }
     }
 

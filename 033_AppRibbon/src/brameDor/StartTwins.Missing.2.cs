@@ -94,7 +94,7 @@ namespace App.Ribbon
         // as its twin RibbonIcebergStrategyVolatilitySkew.GetSymbolSelection (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergStrategyVolatilitySkew.Designer.cs)
         [SecuritySafeCritical]
         internal static DataFeed.SymbolSelection GetSymbolSelection<T0>(T0 chart, int seed1, int seed2) where T0 : IxroLio.Volatility.Controls.Charts.ctlImpliedCompare {
-            return chart.Symbol1 as DataFeed.SymbolSelection;
+            return chart.Symbol1;
         }
 
     }
@@ -169,7 +169,7 @@ namespace App.Ribbon
         // as its twin RibbonIcebergStrategyVolatilitySkew.GetSymbolSelection (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergStrategyVolatilitySkew.Designer.cs)
         [SecuritySafeCritical]
         internal static DataFeed.SymbolSelection GetSymbolSelection<T0>(T0 chart, int seed1, int seed2) where T0 : IxroLio.Volatility.Controls.Charts.ctlImpliedCompare {
-            return chart.Symbol1 as DataFeed.SymbolSelection;
+            return chart.Symbol1;
         }
 
     }
@@ -429,7 +429,7 @@ namespace brameDor.Resources.Forms.Ribbon
         // as its twin ProgressPanel.GetOptionEvaluatorInput (src/ProgressPanel.cs)
         internal static galdaLio.Analysis.OptionEvaluatorInput GetOptionEvaluatorInput<T0>(T0 strategy, int selector, int key) where T0 : IxroLio.Strategy.Controls.ctlStrategy
         {
-            return (galdaLio.Analysis.OptionEvaluatorInput)strategy.StrategyAnalysisGrid_GetUnderlyingInput();
+            return strategy.StrategyAnalysisGrid_GetUnderlyingInput();
         }
 
     }

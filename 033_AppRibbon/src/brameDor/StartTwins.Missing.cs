@@ -178,7 +178,7 @@ namespace brameDor.Resources.Forms
         // as its twin SignalColorSettingsPanel.AssignDialogManager (009_App/src/App/Charting/CtlChartProxies.cs)
         internal static void AssignDialogManager<T0, T1>(T1 analyzerUI, T0 dialogManager, int key1, int key2) where T0 : beeAnalyzer.IDialogManager where T1 : beeAnalyzer.beeAnalyzerUI
         {
-            ((beeAnalyzer.beeAnalyzerUI)analyzerUI).myIDialogManager = (beeAnalyzer.IDialogManager)dialogManager;
+            analyzerUI.myIDialogManager = dialogManager;
         }
 
     }

@@ -39,7 +39,7 @@ namespace brameDor.Forms
             pictureBoxBackg.Dock = DockStyle.Fill;
             pictureBoxBackg.SizeMode = PictureBoxSizeMode.CenterImage;
             var objPictureBoxBackg = pictureBoxBackg;
-            uc.LogoPicture = objPictureBoxBackg as PictureBox;
+            uc.LogoPicture = objPictureBoxBackg;
 
             // Cell (0,1) puts the picture left of FooterLabel, which sits at (1,1).
             tableLayoutPanel1.Controls.Add(uc.LogoPicture, 0, 1);

@@ -110,8 +110,8 @@ namespace brameDor.Forms.Subviews
 			this.Controls.Add(this.layout.LayoutPanel);
 			this.DoubleBuffered = true;
 			this.Name = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyGeneral.DecodeResourceKey(8, 15, 1925660852, 4);
-			((System.Windows.Forms.Control)this.layout.LayoutPanel).ResumeLayout(false);
-			((System.Windows.Forms.Control)this.layout.LayoutPanel).PerformLayout();
+			this.layout.LayoutPanel.ResumeLayout(false);
+			this.layout.LayoutPanel.PerformLayout();
 			// Passing false resumes layout without forcing an immediate pass. The panel's
 			// PerformLayout call just before this has already arranged the children.
 			this.ResumeLayout(false);

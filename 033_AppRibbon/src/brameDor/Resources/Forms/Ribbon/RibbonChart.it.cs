@@ -82,7 +82,7 @@ namespace brameDor.Resources.Forms.Ribbon {
         [global::System.Security.SecuritySafeCriticalAttribute()]
         internal static string GetChartSourceTitle<TChartSource>(TChartSource chartSource, short key, int seed) where TChartSource : DataFeed.IChartSource {
             // The "as" cast yields null instead of throwing when the title is not a string.
-            return chartSource.GetDocumentTitle() as string;
+            return chartSource.GetDocumentTitle();
         }
         
         [global::System.Security.SecuritySafeCriticalAttribute()]

@@ -142,7 +142,7 @@ namespace brameDor.Resources.Forms.Ribbon {
 
         internal static global::DataFeed.PeriodicityPair GetTimeFramePeriodicity<T0>(T0 comparison, int key1, char key2) where T0 : global::IxroLio.Volatility.Controls.Charts.ctlImpliedCompare {
             // Returns null when TimeFrame is not a PeriodicityPair.
-            return comparison.TimeFrame as global::DataFeed.PeriodicityPair;
+            return comparison.TimeFrame;
         }
 
         internal static global::System.DateTime ConvertFromOADate(double value, short key1, char key2) {
@@ -192,12 +192,12 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static global::DataFeed.ChartSelection GetChartSelectionFromArgs<T0>(T0 args, char key1, short key2) where T0 : global::beeExpertGenerator.Forms.CreateChartImageEventArgs {
             // Direct cast: a Selection of another type throws InvalidCastException instead of
             // returning null.
-            return (global::DataFeed.ChartSelection)args.Selection;
+            return args.Selection;
         }
 
         internal static global::DataFeed.ChartSelection GetChartTemplateSelection<T0>(T0 template, short key1, int key2) where T0 : global::miraFen.ChartTemplate {
             // Returns null when the template's Selection is not a ChartSelection.
-            return template.Selection as global::DataFeed.ChartSelection;
+            return template.Selection;
         }
 
         internal static void StartHistoricalComparison<T0>(T0 comparison, short key1, char key2) where T0 : global::IxroLio.Volatility.Controls.Comparison.CtlHistoricalImpliedComparison {

@@ -251,12 +251,12 @@ internal sealed partial class RibbonNewsReader
         {
             // The "as" cast yields null when the timeframe is not a PeriodicityPair, so a matching
             // selector can still return null.
-            return strategy.HedgingChartsThresholdsTimeFrame as global::DataFeed.PeriodicityPair;
+            return strategy.HedgingChartsThresholdsTimeFrame;
         }
 
         if (selector == 1)
         {
-            return strategy.VegaInOutTimeFrame as global::DataFeed.PeriodicityPair;
+            return strategy.VegaInOutTimeFrame;
         }
 
         return null;

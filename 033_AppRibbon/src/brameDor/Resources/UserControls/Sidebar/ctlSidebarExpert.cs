@@ -44,7 +44,7 @@ namespace brameDor.Resources.UserControls.Sidebar
         {
             // The name must be a string or null. The result is null when the found feed is not an
             // IDataFeed.
-            return AvailableDataFeeds.GetByName((string)(object)name) as IDataFeed;
+            return AvailableDataFeeds.GetByName((string)(object)name);
         }
 
         internal static AppDomain GetCurrentDomain(int key1, int key2)
@@ -60,7 +60,7 @@ namespace brameDor.Resources.UserControls.Sidebar
         internal static SuspendedStrategyData LoadSuspendedData<T0>(T0 context, short key1, short key2) where T0 : StrategyContext
         {
             // This throws InvalidCastException if the context returns data of another type.
-            return (SuspendedStrategyData)context.GetSuspendedData();
+            return context.GetSuspendedData();
         }
 
         internal static void ProcessSpreadView<T0>(T0 view, short action, int key) where T0 : ctlSpreadViewControl
