@@ -178,7 +178,7 @@ namespace beeUI
                                             }
                                             if (stringFormat != null)
                                             {
-                                                ((IDisposable)stringFormat).Dispose();
+                                                stringFormat.Dispose();
                                             }
                                         }
                                     }

@@ -92,9 +92,9 @@ namespace beeUI
             if (cmb == null) return null;
 
             var item = new ComboItem(text, id);
-            cmb.Items.Add(item as ComboItem);
+            cmb.Items.Add(item);
 
-            return item as ComboItem;
+            return item;
         }
 
         public static void SetComboItem(DevComponents.DotNetBar.Controls.ComboBoxEx cmb, int id)

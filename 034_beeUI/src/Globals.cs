@@ -63,7 +63,7 @@ namespace beeUI
     public static string OpenDialog(string Filter, string Directory, string defaultExt = "")
     {
       Form mw;
-      mw = (Globals.MainFormInstance as Form);
+      mw = MainFormInstance;
       if (mw == null || mw.IsDisposed || mw.Disposing)
         return string.Empty;
       var result = string.Empty;
@@ -96,7 +96,7 @@ namespace beeUI
     public static string[] OpenDialogMultiSelect(string Filter, string Directory)
     {
       Form mw;
-      mw = (Globals.MainFormInstance as Form);
+      mw = MainFormInstance;
       // Returns null both when no usable main form exists and when the user cancels, unlike the
       // single-file dialogs which return an empty string.
       if (mw == null || mw.IsDisposed || mw.Disposing)
@@ -126,7 +126,7 @@ namespace beeUI
     public static string SaveDialog(string Filter, string Directory, string initialFileName = "")
     {
       Form mw;
-      mw = (Globals.MainFormInstance as Form);
+      mw = MainFormInstance;
       if (mw == null || mw.IsDisposed || mw.Disposing)
         return string.Empty;
       var result = string.Empty;
@@ -164,7 +164,7 @@ namespace beeUI
     }
     public static void ShowDesktopNotification(string messageText, Image img = null)
     {
-      var mw = (Globals.MainFormInstance as Form);
+      var mw = MainFormInstance;
       if (mw == null || mw.Disposing || mw.IsDisposed)
         return;
       // Invoke is used even on the UI thread; it blocks the caller until the alert has been shown.

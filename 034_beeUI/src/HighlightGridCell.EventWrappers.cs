@@ -14,7 +14,7 @@ namespace beeUI
         internal static void AddMouseMoveHandler<TControl, THandler>(TControl control, THandler handler, short key, int seed)
             where TControl : Control
             where THandler : System.Delegate
-            => ((Control)control).MouseMove += (MouseEventHandler)(object)handler;
+            => control.MouseMove += (MouseEventHandler)(object)handler;
 
         /// <summary>
         /// Returns the tag as stored, or null when none was set.
@@ -42,6 +42,6 @@ namespace beeUI
         internal static void AddDocumentCompletedHandler<THandler, TBrowser>(TBrowser browser, THandler handler, int key, short seed)
             where THandler : System.Delegate
             where TBrowser : WebBrowser
-            => ((WebBrowser)browser).DocumentCompleted += (WebBrowserDocumentCompletedEventHandler)(object)handler;
+            => browser.DocumentCompleted += (WebBrowserDocumentCompletedEventHandler)(object)handler;
     }
 }

@@ -174,7 +174,7 @@ namespace beeUI
                                                           ContentBounds.Y  + cStyle.Padding.Top,
                                                           ContentBounds.Width  - cStyle.Padding.Right  - 2,
                                                           ContentBounds.Height - cStyle.Padding.Bottom);
-                  renderInfo.Graphics.DrawString((string)text, (System.Drawing.Font)font, br2, contentBounds, form);
+                  renderInfo.Graphics.DrawString((string)text, font, br2, contentBounds, form);
                 }
               }
             }

@@ -28,7 +28,7 @@ namespace beeUI
             if (method == null)
                 return null;
             var msgType = method.GetParameters()[1].ParameterType;
-            return method.Invoke(null, new object[] { hWnd, msgType.IsEnum ? Enum.ToObject(msgType, (int)msg) : (object)(int)msg, wParam, lParam });
+            return method.Invoke(null, new object[] { hWnd, msgType.IsEnum ? Enum.ToObject(msgType, (int)msg) : (int)msg, wParam, lParam });
         }
 
         public static bool PostMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam)
@@ -69,7 +69,7 @@ namespace beeUI
             if (form == null || form.IsDisposed)
                 return;
             if (form.InvokeRequired)
-                form.BeginInvoke((Action)form.Close);
+                form.BeginInvoke(form.Close);
             else
                 form.Close();
         }

@@ -67,7 +67,7 @@ public partial class VolumeCellRenderer : Panel, IGridCellEditControl
 
     public object EditorValue
     {
-        get => (object)null;
+        get => null;
         set { }
     }
 

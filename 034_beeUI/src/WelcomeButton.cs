@@ -230,8 +230,8 @@ namespace beeUI
 				Int32 spare = Size.Height - tableLayoutPanel.Margin.Top - tableLayoutPanel.Margin.Bottom - height - (Int32)Math.Round(tableLayoutPanel.RowStyles[2].Height);
 				if (spare >= 0)
 				{
-					tableLayoutPanel.RowStyles[1].Height = (Single)height;
-					tableLayoutPanel.ColumnStyles[1].Width = (Single)width;
+					tableLayoutPanel.RowStyles[1].Height = height;
+					tableLayoutPanel.ColumnStyles[1].Width = width;
 					if (pictureBox != null)
 					{
 						pictureBox.SizeMode = PictureBoxSizeMode.CenterImage;
@@ -440,7 +440,7 @@ namespace beeUI
 					{
 						// The hint is right-aligned with a 6-pixel inset and is skipped when it is
 						// wider than the tile.
-						PointF location = new PointF((Single)(Width - 6 - textSize.Width), 6f);
+						PointF location = new PointF(Width - 6 - textSize.Width, 6f);
 						if (location.X >= 0f)
 						{
 							e.Graphics.DrawString(global::beeUI.Resources.beeUI.ႣႥႼ(), openLabelFont, brush, location);

@@ -53,7 +53,7 @@ namespace beeUI
             // through the main form with Invoke, which blocks until the dialog returns.
             if (MainThreadId != System.Threading.Thread.CurrentThread.ManagedThreadId)
             {
-                Form parentForm = Globals.MainFormInstance as Form;
+                Form parentForm = Globals.MainFormInstance;
 
                 // With no main form to marshal through, the dialog is not shown and 2 is returned.
                 return (parentForm != null) ? (int)parentForm.Invoke(new ShowTaskDialogDelegate(ShowTaskDialog), title, message, buttons, ownerWindow, footerText, iconPath, dontShowAgain, footerSymbol) : 2;
@@ -109,7 +109,7 @@ namespace beeUI
         {
             if (MainThreadId != System.Threading.Thread.CurrentThread.ManagedThreadId)
             {
-                Form parentForm = Globals.MainFormInstance as Form;
+                Form parentForm = Globals.MainFormInstance;
 
                 return (parentForm != null) ? (Form)parentForm.Invoke(new ShowTaskErrorDelegate(ShowTaskError), title, message, modal, ownerWindow) : null;
             }
@@ -133,11 +133,11 @@ namespace beeUI
                 {
                     // Modeless windows are tracked so Terminate can close them; the FormClosed
                     // handler drops each one from the set when it closes.
-                    OpenMessages.Add((Form)RetVal);
+                    OpenMessages.Add(RetVal);
 
-                    ((Form)RetVal).Show();
+                    RetVal.Show();
 
-                    ((Form)RetVal).FormClosed += (sender, args) => beeDialogs.OpenMessages.Remove((Form)RetVal);
+                    RetVal.FormClosed += (sender, args) => beeDialogs.OpenMessages.Remove(RetVal);
                 }
 
                 return RetVal;
@@ -150,7 +150,7 @@ namespace beeUI
         {
             if (MainThreadId != System.Threading.Thread.CurrentThread.ManagedThreadId)
             {
-                Form parentForm = Globals.MainFormInstance as Form;
+                Form parentForm = Globals.MainFormInstance;
 
                 return (parentForm != null) ? (Form)parentForm.Invoke(new ShowTaskMessageDelegate(ShowTaskMessage), title, message, modal, ownerWindow) : null;
             }
@@ -164,7 +164,7 @@ namespace beeUI
                     parent = ownerWindow;
 
                 if (parent == null)
-                    parent = (IWin32Window)Globals.MainFormInstance;
+                    parent = Globals.MainFormInstance;
 
                 if (modal)
                 {
@@ -183,11 +183,11 @@ namespace beeUI
                     if (RetVal == null)
                         return null;
 
-                    OpenMessages.Add((Form)RetVal);
+                    OpenMessages.Add(RetVal);
 
-                    ((Form)RetVal).Show(parent);
+                    RetVal.Show(parent);
 
-                    ((Form)RetVal).FormClosed += (sender, args) => beeDialogs.OpenMessages.Remove((Form)RetVal);
+                    RetVal.FormClosed += (sender, args) => beeDialogs.OpenMessages.Remove(RetVal);
 
                     return RetVal;
                 }

@@ -396,7 +396,7 @@ namespace beeUI.Resources
     internal static class frmProgress
     {
         internal static void Ⴅ<T>(T control, int a, int b) where T : Control => control.SuspendLayout();
-        internal static TableLayoutControlCollection Ⴄ<T>(T layout, int a, int b) where T : TableLayoutPanel => (TableLayoutControlCollection)layout.Controls;
+        internal static TableLayoutControlCollection Ⴄ<T>(T layout, int a, int b) where T : TableLayoutPanel => layout.Controls;
     }
 
     internal sealed partial class frmChoosePropertiesCategory

@@ -226,7 +226,7 @@ namespace beeUI
 			if (availableCategory == null) return;
 			if (textLookup == null) return;
 
-			subItems = availableCategory.GetSubItems() as SortedDictionary<string, PropertyCategory<T>>;
+			subItems = availableCategory.GetSubItems();
 			if ((subItems != null) && (subItems.Count > 0))
 			{
 				foreach (KeyValuePair<string, PropertyCategory<T>> current in subItems)
@@ -255,14 +255,14 @@ namespace beeUI
 				node, 0, 383, 'Ŵ'
 			);
 
-			subItems = category.GetSubItems() as SortedDictionary<string, PropertyCategory<T>>;
+			subItems = category.GetSubItems();
 			if ((subItems != null) && (subItems.Count > 0))
 			{
 				foreach (KeyValuePair<string, PropertyCategory<T>> current in subItems)
 					AddCategoryNode(current.Value, node, texts, tooltips);
 			}
 
-			children = category.GetChilds(texts, tooltips) as SortedDictionary<string, T>;
+			children = category.GetChilds(texts, tooltips);
 			if ((children != null) && (children.Count > 0))
 			{
 				foreach (KeyValuePair<string, T> child in children)
@@ -601,7 +601,7 @@ namespace beeUI
 
 			try
 			{
-				item = beeCheckBoxList.ႨႳ<ListView>(listSelected, 923, 907)[0] as ListViewItem;
+				item = beeCheckBoxList.ႨႳ<ListView>(listSelected, 923, 907)[0];
 				if (item == null) return;
 
 				// Removing the item and inserting it again moves it by one place. For example, an
@@ -626,7 +626,7 @@ namespace beeUI
 
 			try
 			{
-				item = beeCheckBoxList.ႨႳ<ListView>(listSelected, 772, 788)[0] as ListViewItem;
+				item = beeCheckBoxList.ႨႳ<ListView>(listSelected, 772, 788)[0];
 				if (item == null) return;
 
 				index = beeDockContainerItem.ႨႠ<ListViewItem>(item, 890, 861);
@@ -1045,7 +1045,7 @@ namespace beeUI
 			base.ClientSize = new global::System.Drawing.Size(640, 440);
 			base.Controls.Add(this.panelMain);
 			this.DoubleBuffered = true;
-			this.Font = new System.Drawing.Font(beeTableLayoutPanel.Ⴓ(null, 7, 127650586, null), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+			this.Font = new System.Drawing.Font(beeTableLayoutPanel.Ⴓ(null, 7, 127650586, null), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.MinimumSize = new global::System.Drawing.Size(400, 250);
 			base.Name = GenericColumnTag.Ⴀ(1, 1664856769, 4);
 			base.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterScreen;

@@ -76,7 +76,7 @@ namespace beeUI
                 num3 = bounds.Height - 150;
             }
             num2 = Math.Min(num2, num3);
-            tableLayoutPanel.RowStyles[1].Height = (float)num2;
+            tableLayoutPanel.RowStyles[1].Height = num2;
             // 89 is the fixed part around the message row; at the minimum row of 54 the form is
             // 143 high.
             this.Size = new Size(500, 89 + num2);

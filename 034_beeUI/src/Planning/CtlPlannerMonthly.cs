@@ -66,7 +66,7 @@ namespace beeUI.Planning
                     continue;
 
                 CtlPlannerMonthlyItem ctl = new CtlPlannerMonthlyItem() { Dock = DockStyle.Top };
-                ctl.Settings = item as PlanningMonthlySettingsItem;
+                ctl.Settings = item;
                 m += ctl.Height;
                 Controls.Add(ctl);
                 ctl.OnDelete += Item_OnDelete;
@@ -111,7 +111,7 @@ namespace beeUI.Planning
 
             // The row leaves the list and the panel at once, but its Height is still read
             // afterwards to shrink the scroll size.
-            settings.Remove(le.ctl.Settings as PlanningMonthlySettingsItem);
+            settings.Remove(le.ctl.Settings);
             Controls.Remove(le.ctl);
 
             Size size = new Size(0, 0);
@@ -140,18 +140,18 @@ namespace beeUI.Planning
 
             int height = 0;
 
-            settings.Add(settingsObj as PlanningMonthlySettingsItem);
+            settings.Add(settingsObj);
 
             // The current scroll height is extended by the new row's height rather than summing
             // all rows again.
             height = this.AutoScrollMinSize.Height;
 
             CtlPlannerMonthlyItem ctl = new CtlPlannerMonthlyItem() { Dock = DockStyle.Top };
-            ctl.Settings = settingsObj as PlanningMonthlySettingsItem;
+            ctl.Settings = settingsObj;
 
-            (ctl as CtlPlannerMonthlyItem).OnDelete += Item_OnDelete;
-            height += (ctl as CtlPlannerMonthlyItem).Height;
-            Controls.Add(ctl as CtlPlannerMonthlyItem);
+            ctl.OnDelete += Item_OnDelete;
+            height += ctl.Height;
+            Controls.Add(ctl);
 
             this.AutoScrollMinSize = new Size(0, height);
         }
