@@ -174,7 +174,7 @@ namespace beeUserFunctionManager
             }
 
             //Return the encrypted bytes from the memory stream.
-            return plainBytes as byte[];
+            return plainBytes;
         }
 
         /// <summary>Desencrypt a Byte() Array</summary>
@@ -314,7 +314,7 @@ namespace beeUserFunctionManager
             {
                 Password[CountLetter] = checked((byte)Tools.GetAsciiCode(letters[CountLetter], 200, 227));
             }
-            byte[] hash = ScriptHelpers.ReflectionHelper.ComputeHashBytes(new SHA512Managed(), Password, 985, 966) as byte[];
+            byte[] hash = ScriptHelpers.ReflectionHelper.ComputeHashBytes(new SHA512Managed(), Password, 985, 966);
             //================
             //Truncate to 256bits.
             //================
@@ -338,7 +338,7 @@ namespace beeUserFunctionManager
             {
                 Password[CountLetter] = checked((byte)Tools.GetAsciiCode(letters[CountLetter], 545, 522));
             }
-            byte[] hash = ScriptHelpers.ReflectionHelper.ComputeHashBytes(new SHA512Managed(), Password, 773, 794) as byte[];
+            byte[] hash = ScriptHelpers.ReflectionHelper.ComputeHashBytes(new SHA512Managed(), Password, 773, 794);
             //================
             //Truncate to 128bits.
             //================

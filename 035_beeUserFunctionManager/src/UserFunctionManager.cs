@@ -133,14 +133,14 @@ namespace beeUserFunctionManager
                             // an empty list of arguments
                             List<string> args = new List<string>();
                             // get the maximum possiblge index of argument in script
-                            int lastargindex = ((ScriptBase)script).Params.Count - 1;
+                            int lastargindex = script.Params.Count - 1;
                             // index of the current argument
                             int i = 0;
                             // continue until the maximum index
                             while (i <= lastargindex)
                             {
                                 // get the value of the parameter
-                                object value = ((ScriptBase)script).Params[i].ValueObj;
+                                object value = script.Params[i].ValueObj;
                                 // add as a string
                                 args.Add(value as string);
                                 // increment the argument index
@@ -149,11 +149,11 @@ namespace beeUserFunctionManager
                             // create a new function with the relevant properties
                             beeOptimizerUserFunction newfunction = new beeOptimizerUserFunction(
                                 Path.GetFileNameWithoutExtension(s), 
-                                ((UfnScript)script).O_LoadFrom, 
-                                (s as string), 
+                                script.O_LoadFrom, 
+                                s, 
                                 args);
                             // add the function to the new function list
-                            functions.Add((newfunction as beeOptimizerUserFunction).FunctionName, newfunction);
+                            functions.Add(newfunction.FunctionName, newfunction);
                         }
                         // log any errors
                         catch(Exception fileError) {
@@ -210,14 +210,14 @@ namespace beeUserFunctionManager
                             // an empty list of arguments
                             List<string> args = new List<string>();
                             // get the maximum possiblge index of argument in script
-                            int lastindex = ((ScriptBase)script).Params.Count - 1;
+                            int lastindex = script.Params.Count - 1;
                             // index of the current argument
                             int j = 0;
                             // continue until the maximum index
                             while (j <= lastindex)
                             {
                                 // get the value of the parameter
-                                object value = ((ScriptBase)script).Params[j].ValueObj;
+                                object value = script.Params[j].ValueObj;
                                 // add as a string
                                 args.Add(value as string);
                                 // increment the argument index
@@ -226,7 +226,7 @@ namespace beeUserFunctionManager
                             // create a new function with the relevant properties
                             beeOptimizerUserFunction newFtn = new beeOptimizerUserFunction(Path.GetFileNameWithoutExtension(s), script.O_LoadFrom, s, args);
                             // add the function to the new function list
-                            functions.Add((newFtn as beeOptimizerUserFunction).FunctionName, newFtn);
+                            functions.Add(newFtn.FunctionName, newFtn);
                         }
                         // log any errors
                         catch (Exception fileError)

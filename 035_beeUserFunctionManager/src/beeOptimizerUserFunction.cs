@@ -47,7 +47,7 @@ namespace beeUserFunctionManager
             _FunctionName = FunctionName;
             _Arguments = GetArguments();
             // The file name is kept in the StringBox, which FunctionFileName reads and writes.
-            _Data.Text = (FunctionFileName as string);
+            _Data.Text = FunctionFileName;
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace beeUserFunctionManager
             // The caller's list is stored as given, not copied, so later changes to that list
             // change this function's arguments.
             _Arguments = Args;
-            _Data.Text = (FunctionFileName as string);
+            _Data.Text = FunctionFileName;
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace beeUserFunctionManager
         public string FunctionFileName
         {
             get => _Data.Text;
-            set => _Data.Text = (value as string);
+            set => _Data.Text = value;
         }
 
         /// <summary>
