@@ -34,7 +34,7 @@ namespace Support
 
             // Both operands are cast to ChartSelection, so the == chosen is the one declared for
             // ChartSelection, not one declared on T0 or T1.
-            return (ChartSelection)first == (ChartSelection)second;
+            return first == second;
         }
 
         [System.Security.SecuritySafeCritical]

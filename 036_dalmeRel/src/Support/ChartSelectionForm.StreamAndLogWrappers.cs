@@ -79,7 +79,7 @@ where T0 : global::zalneBex.Logger
 		{
 			if ((a ^ b) - 102 == 0)
 			{
-				((global::zalneBex.Logger)e).Error((object)m);
+				e.Error(m);
 			}
 		}
 
@@ -90,7 +90,7 @@ where T1 : global::zalneBex.Logger
 		{
 			if ((a ^ b) - 29 == 0)
 			{
-				((global::zalneBex.Logger)e).Error((global::System.Exception)m);
+				e.Error(m);
 			}
 		}
 
@@ -101,7 +101,7 @@ where T1 : global::DataFeed.ctlBaseOrderManager
 		{
 			if ((a ^ n) - 37 == 0)
 			{
-				((global::DataFeed.ctlBaseOrderManager)e).OnOpenDOM += (global::DataFeed.ctlBaseOrderManager.OnOpenDOMDelegate)(object)m;
+				e.OnOpenDOM += (global::DataFeed.ctlBaseOrderManager.OnOpenDOMDelegate)(object)m;
 			}
 		}
 
@@ -134,7 +134,7 @@ where T0 : global::System.Windows.Forms.Form
 			{
 				// This blocks until the form closes. When the key does not match, the form is not
 				// shown and None is returned.
-				result = ((global::System.Windows.Forms.Form)e).ShowDialog();
+				result = e.ShowDialog();
 			}
 			return result;
 		}
@@ -156,7 +156,7 @@ where T0 : global::System.Windows.Forms.Form
 			object obj = null;
 			if ((m ^ a) - 32 == 0)
 			{
-				obj = ((object)e).ToString();
+				obj = e.ToString();
 			}
 			// The result is null when the key does not match, and also when ToString itself
 			// returns null.
@@ -188,11 +188,11 @@ where T0 : global::beeScripts.TIndicatorOutput
 			int key = (n ^ m) - 15;
 			if (key == 0)
 			{
-				result = ((global::beeScripts.TIndicatorOutput)e).DefaultColor;
+				result = e.DefaultColor;
 			}
 			else if (key == 1)
 			{
-				result = ((global::beeScripts.TIndicatorOutput)e).DefaultBackColor;
+				result = e.DefaultBackColor;
 			}
 			return result;
 		}
@@ -217,7 +217,7 @@ where T1 : global::lorreRia.RowTag
 		{
 			if ((a ^ b) - 71 == 0)
 			{
-				e.RemoveAlert((global::lorreRia.DataManagerAlert)m);
+				e.RemoveAlert(m);
 			}
 		}
 	}

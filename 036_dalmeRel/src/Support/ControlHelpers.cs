@@ -271,7 +271,7 @@ namespace Support
             this.AutoScaleDimensions = new SizeF(7f, 14f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(this.panel);
-            this.Font = new Font(SettingsForm.DecodeString(124039250, 2L, 5), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.Font = new Font(SettingsForm.DecodeString(124039250, 2L, 5), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.Name = dalmeRel.frmDataManagerIndicatorParameters2.DecryptString(14, 1661188880, 6);
             this.Size = new Size(320, 200);
             this.panel.ResumeLayout(false);

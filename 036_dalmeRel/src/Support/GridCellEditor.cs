@@ -82,7 +82,7 @@ namespace Support
         this.backBrush?.Dispose();
         this.textBrush?.Dispose();
         // Clearing the references makes a second Dispose call a no-op for these brushes.
-        this.upBrush = this.paintState.TextBrush = this.paintState.FillBrush = this.paintState.LineBrush = this.backBrush = this.textBrush = (SolidBrush) null;
+        this.upBrush = this.paintState.TextBrush = this.paintState.FillBrush = this.paintState.LineBrush = this.backBrush = this.textBrush = null;
         this.paintState.Format?.Dispose();
         this.paintState.Format = (StringFormat) null;
         this.paintState.Cell = (GridCell) null;

@@ -101,7 +101,7 @@ namespace dalmeRel
                     {
                         var groupSubGroup = new DataManagerRowsGroup();
                         rowsGroup.SubGroups.Add(groupSubGroup);
-                        BuildRowGroups(groupSubGroup as DataManagerRowsGroup, r, activeGroupColumn);
+                        BuildRowGroups(groupSubGroup, r, activeGroupColumn);
                     }
                 }
             }

@@ -27,7 +27,7 @@ namespace dalmeRel
             bool existing = false;
             // The selection is cloned so that setting BrokerOrderParameters below does not change
             // the watchlist row's own SymbolSelection.
-            var symbolSelection = tag.ChartSelection?.SymbolSelection?.CreateCopy() as SymbolSelection;
+            var symbolSelection = tag.ChartSelection?.SymbolSelection?.CreateCopy();
             var dataFeed = ChartSelectionForm.GetDataFeedForSelection(symbolSelection, 76, '\u001E');
 
             // Account order settings are applied only when the chosen account belongs to the same

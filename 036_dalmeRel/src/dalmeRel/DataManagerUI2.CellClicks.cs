@@ -86,7 +86,7 @@ namespace dalmeRel
                     symbol.BrokerOrderParameters = orderParam;
                 double price = tag.Bid;
                 double quantity = tag.FastTradingQuantity;
-                order = account.Feed.GetDefaultMarketOrder(symbol, -1d * quantity) as OrderRequest;
+                order = account.Feed.GetDefaultMarketOrder(symbol, -1d * quantity);
                 // Declining the confirmation clears the order, and the null check below then stops
                 // before anything is placed.
                 if (!FrmOrderConfirmation.AskOrderConfirm(order, price, ref isLoading))
@@ -101,7 +101,7 @@ namespace dalmeRel
                     symbol.BrokerOrderParameters = orderParam;
                 double price = tag.Ask;
                 double quantity = tag.FastTradingQuantity;
-                order = account.Feed.GetDefaultMarketOrder(symbol, quantity) as OrderRequest;
+                order = account.Feed.GetDefaultMarketOrder(symbol, quantity);
                 if (!FrmOrderConfirmation.AskOrderConfirm(order, price, ref isLoading))
                     order = null;
             }

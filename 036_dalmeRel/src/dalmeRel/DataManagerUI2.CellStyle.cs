@@ -38,7 +38,7 @@ namespace dalmeRel
             if (indicator == null || indicator.Item1 == null)
                 return;
             Tuple<Color, Color, Color, Color> styles =
-                rowTag.GetIndicatorStyle(indicator.Item1.ID, indicator.Item2) as Tuple<Color, Color, Color, Color>;
+                rowTag.GetIndicatorStyle(indicator.Item1.ID, indicator.Item2);
             if (styles == null)
                 return;
             // When all four colours share one ARGB value, the style carries no distinction, so the

@@ -58,7 +58,7 @@ namespace dalmeRel
             // The symbol selection is cloned so the broker parameters set below change only this
             // order and not the row's shared selection.
             var symbolSelection = state.Tag?.ChartSelection?.SymbolSelection != null
-                ? (SymbolSelection)state.Tag.ChartSelection.SymbolSelection.CreateCopy() : null;
+                ? state.Tag.ChartSelection.SymbolSelection.CreateCopy() : null;
             var brokerOrderParameters = (BrokerOrderParameters)null;
 
             var account = watchlistComboBox.SelectedItem as AccountItem;
@@ -156,7 +156,7 @@ namespace dalmeRel
             var dTick = state.Feed.RoundTick(state.Tag.ChartSelection.SymbolSelection,
                 Properties.Resources.GetRowPrice(state.Tag, 108, 'P'));
             var symbolSelection = state.Tag?.ChartSelection?.SymbolSelection != null
-                ? (SymbolSelection)state.Tag.ChartSelection.SymbolSelection.CreateCopy() : null;
+                ? state.Tag.ChartSelection.SymbolSelection.CreateCopy() : null;
             var brokerOrderParameters = (BrokerOrderParameters)null;
 
             var account = watchlistComboBox.SelectedItem as AccountItem;

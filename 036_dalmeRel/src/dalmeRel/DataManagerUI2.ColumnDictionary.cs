@@ -23,17 +23,17 @@ namespace dalmeRel
                 using (MemoryStream S = new MemoryStream())
                 using (BinaryWriter SS = new BinaryWriter(S))
                 {
-                    SS.Write((Int32)0x212CAE66);
-                    SS.Write((Int32)1);
+                    SS.Write(0x212CAE66);
+                    SS.Write(1);
                     Count = this.Count;
-                    SS.Write((Int32)Count);
+                    SS.Write(Count);
 
                     if (Count > 0)
                     {
                         foreach (KeyValuePair<int, DataManagerUIColumn> pair_1 in this)
                         {
                             pair = pair_1;
-                            SS.Write((Int32)pair.Key);
+                            SS.Write(pair.Key);
                             SS.WriteObject(pair.Value);
                         }
                     }

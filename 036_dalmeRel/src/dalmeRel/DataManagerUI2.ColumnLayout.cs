@@ -25,7 +25,7 @@ namespace dalmeRel
             if (!File.Exists(path)) return;
             try
             {
-                var columns = ColumnDictionary.LoadFromFile(path) as ColumnDictionary;
+                var columns = ColumnDictionary.LoadFromFile(path);
                 if (columns == null) return;
                 foreach (KeyValuePair<int, DataManagerUIColumn> entry in columns)
                 {
@@ -61,11 +61,11 @@ namespace dalmeRel
         public override void LoadColumnLayout()
         {
             string title = Resources.ctlChart.FormatString<string, object>(Support.SettingsForm.DecodeString(124040106, 1L, 6), Resources.CommonWatchlistScanner.GetResourceString06(), 902, '\u039E');
-            string folder = brameDorFolders.layoutFolder as string;
+            string folder = brameDorFolders.layoutFolder;
             // The layout folder is created first so the file dialog can open in it, even on first
             // use.
             Directory.CreateDirectory(folder);
-            string fileName = Resources.frmWatchlistLoadFromPortfolio.ShowOpenOrSaveDialog<string, string, string>(title, folder, Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(ctlWatchlist.OnGetWatchlistTitleDelegate), 4, 1935499198), 42, '>') as string;
+            string fileName = Resources.frmWatchlistLoadFromPortfolio.ShowOpenOrSaveDialog<string, string, string>(title, folder, Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(ctlWatchlist.OnGetWatchlistTitleDelegate), 4, 1935499198), 42, '>');
             // An empty or null name means the dialog was cancelled.
             if (string.IsNullOrEmpty(fileName)) return;
             LoadColumnState(fileName);
@@ -76,9 +76,9 @@ namespace dalmeRel
         public override void SaveColumnLayout()
         {
             string title = Resources.ctlChart.FormatString<string, object>(Support.SettingsForm.DecodeString(124040111, 10L, 3), Resources.CommonWatchlistScanner.GetResourceString06(), 762, '\u02E2');
-            string folder = brameDorFolders.layoutFolder as string;
+            string folder = brameDorFolders.layoutFolder;
             Directory.CreateDirectory(folder);
-            string fileName = Resources.frmWatchlistLoadFromPortfolio.ShowOpenOrSaveDialog<string, string, string>(title, folder, Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 8, 1935499186), 635, '\u026E') as string;
+            string fileName = Resources.frmWatchlistLoadFromPortfolio.ShowOpenOrSaveDialog<string, string, string>(title, folder, Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 8, 1935499186), 635, '\u026E');
             if (string.IsNullOrEmpty(fileName)) return;
             SaveColumnState(fileName);
         }

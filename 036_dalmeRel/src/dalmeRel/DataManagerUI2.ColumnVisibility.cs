@@ -161,7 +161,7 @@ namespace dalmeRel
 						return;
 				}
 
-				IDataFeed dataFeed = Support.ChartSelectionForm.GetDataFeedForSelection<SymbolSelection>(symbol, 588, 'Ȟ') as IDataFeed;
+				IDataFeed dataFeed = Support.ChartSelectionForm.GetDataFeedForSelection<SymbolSelection>(symbol, 588, 'Ȟ');
 				if (dataFeed == null)
 					return;
 
@@ -180,7 +180,7 @@ namespace dalmeRel
 				if (frmDataManagerIndicatorParameters2.GetSign(quantity, 'ɧ', 'ȭ') == -1 && currentPrice < price)
 					orderType = OrderType.LIMIT;
 
-				OrderRequest order = dataFeed.GetDefaultOrder(symbol, quantity, currentPrice, price, orderType) as OrderRequest;
+				OrderRequest order = dataFeed.GetDefaultOrder(symbol, quantity, currentPrice, price, orderType);
 				if (order == null)
 					return;
 

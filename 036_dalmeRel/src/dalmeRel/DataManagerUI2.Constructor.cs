@@ -265,7 +265,7 @@ namespace dalmeRel
                 if (acs is List<string>)
                     foreach (var item2 in (List<string>)acs)
                     {
-                        var op = new AccountItem { Feed = item.Value, Name = (string)item2 };
+                        var op = new AccountItem { Feed = item.Value, Name = item2 };
                         watchlistComboBox.Items.Add(op);
                     }
             }

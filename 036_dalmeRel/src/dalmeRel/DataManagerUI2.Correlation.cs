@@ -29,12 +29,12 @@ namespace dalmeRel
             // can be trusted yet.
             if (counts == Int32.MaxValue) 
             {
-                beeDialogs.ShowTaskMessage(dalmeRel.Resources.DataManagerUI2.LocalizedText76(), dalmeRel.Resources.DataManagerUI2.LocalizedText75(), true, (IWin32Window)null); 
+                beeDialogs.ShowTaskMessage(dalmeRel.Resources.DataManagerUI2.LocalizedText76(), dalmeRel.Resources.DataManagerUI2.LocalizedText75(), true, null); 
                 return; 
             }
             else if (counts < 3)
             {
-                beeDialogs.ShowTaskMessage(dalmeRel.Resources.DataManagerUI2.LocalizedText78(), dalmeRel.Resources.DataManagerUI2.LocalizedText77(), true, (IWin32Window)null);
+                beeDialogs.ShowTaskMessage(dalmeRel.Resources.DataManagerUI2.LocalizedText78(), dalmeRel.Resources.DataManagerUI2.LocalizedText77(), true, null);
                 return;
             }
 
@@ -75,8 +75,8 @@ namespace dalmeRel
 
             if (listofsymbols.Count > 0)
             {
-                string message = string.Format(dalmeRel.Resources.DataManagerUI2.LocalizedText72(), string.Join(",", listofsymbols as List<string>));
-                beeDialogs.ShowTaskMessage(dalmeRel.Resources.DataManagerUI2.LocalizedText73(), message, true, (IWin32Window)null);                
+                string message = string.Format(dalmeRel.Resources.DataManagerUI2.LocalizedText72(), string.Join(",", listofsymbols));
+                beeDialogs.ShowTaskMessage(dalmeRel.Resources.DataManagerUI2.LocalizedText73(), message, true, null);                
             }
         }
         #endregion public method
@@ -135,7 +135,7 @@ namespace dalmeRel
                     cell.AllowEdit = true;
                     cell.ReadOnly = false;
 
-                    cell.Value = string.Format(dalmeRel.Resources.DataManagerUI2.LocalizedText74(), (Object)dataManagerState.RowIndex);
+                    cell.Value = string.Format(dalmeRel.Resources.DataManagerUI2.LocalizedText74(), dataManagerState.RowIndex);
                 
                 }
 

@@ -146,7 +146,7 @@ namespace dalmeRel
                     var sl = SingleRealMarketOrder.GetPendingOrdersForSymbol(Resources.DataManagerUI2.GetSymbolSelection(frmBaseDom2, 311, 383));
                     // A form with one or more pending orders for its symbol stays open and is not
                     // queued.
-                    if (sl is List<SingleRealMarketOrder> && (sl as List<SingleRealMarketOrder>).Count >= 1)
+                    if (sl is List<SingleRealMarketOrder> && sl.Count >= 1)
                     {
                         continue;
                     }

@@ -44,7 +44,7 @@ namespace dalmeRel
             return;
         // The choice is stored before the null check, so a cancelled or empty result still
         // replaces the previous selection.
-        dataManagerState.ActiveChartSelection = form.GetChartSelection() as DataFeed.ChartSelection;
+        dataManagerState.ActiveChartSelection = form.GetChartSelection();
         }
       if (ChartSelectionForm.AreChartSelectionsEqual<DataFeed.ChartSelection, DataFeed.ChartSelection>(dataManagerState.ActiveChartSelection, null, '͞', 824))
         return;
@@ -116,7 +116,7 @@ namespace dalmeRel
  // A toggle removes the indicator, passing true where an edit passes false.
  if (!(val is DataManagerScriptedIndicator))
           return;
-     RemoveIndicator((DataManagerScriptedIndicator) val, true);
+     RemoveIndicator(val, true);
       }
     private void OnEditAlertClicked(object e, System.EventArgs m)
       {
@@ -209,7 +209,7 @@ namespace dalmeRel
         return;
       if (frmDataManagerIndicatorParameters2.AreSymbolSelectionsEqual<DataFeed.SymbolSelection, DataFeed.SymbolSelection>(frmDataManagerIndicatorParameters2.GetChartSelection<RowTag>(rowTagItem, 805, 878).SymbolSelection, null, 'į', 'Ā'))
         return;
-      var feed = SettingsForm.GetFeedForSelection<DataFeed.ChartSelection>(frmDataManagerIndicatorParameters2.GetChartSelection<RowTag>(rowTagItem, 847, 772), 575, 520) as IDataFeed;
+      var feed = SettingsForm.GetFeedForSelection<DataFeed.ChartSelection>(frmDataManagerIndicatorParameters2.GetChartSelection<RowTag>(rowTagItem, 847, 772), 575, 520);
       if (feed == null)
         return;
       if (!feed.EditSymbol(frmDataManagerIndicatorParameters2.GetChartSelection<RowTag>(rowTagItem, 517, 590).SymbolSelection))

@@ -30,7 +30,7 @@ namespace dalmeRel
             if (frmDataManagerIndicatorParameters2.GetChartSelection(row, 442, 497) == null) return;
             if (frmDataManagerIndicatorParameters2.GetChartSelection(row, 222, 149).SymbolSelection == null) return;
 
-            String symbolName = ChartSelectionForm.GetSymbolNameOrSector(frmDataManagerIndicatorParameters2.GetChartSelection(row, 421, 494).SymbolSelection, 396, 'ǂ') as String;
+            String symbolName = ChartSelectionForm.GetSymbolNameOrSector(frmDataManagerIndicatorParameters2.GetChartSelection(row, 421, 494).SymbolSelection, 396, 'ǂ');
             Object valueItem = null;
             GenericColumnTag columnTag = column.Tag as GenericColumnTag;
             // A column whose Tag is not a GenericColumnTag cannot be mapped to a value, so no
@@ -196,7 +196,7 @@ namespace dalmeRel
         {
             // A direct cast: a selected indicator of another type throws here, while null reaches
             // the check below and does nothing.
-            DataManagerScriptedIndicator indicator = (DataManagerScriptedIndicator)this.dataManagerState.SelectedIndicator;
+            DataManagerScriptedIndicator indicator = this.dataManagerState.SelectedIndicator;
             this.ClearSelection();
             if (indicator == null) return;
             EditorFileList.EditIndicator(Resources.DataManager.GetIndicatorName(indicator.Script, 'İ', 'Ų'));

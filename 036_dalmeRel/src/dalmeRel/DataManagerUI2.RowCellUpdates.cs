@@ -379,7 +379,7 @@ namespace dalmeRel
 
                                 // If there is no last history item, this cell is skipped and the
                                 // remaining cells and rows are still processed.
-                                TimeAndSalesItem timeAndSalesItem = timeAndSales.GetLastHistoryItem() as TimeAndSalesItem;
+                                TimeAndSalesItem timeAndSalesItem = timeAndSales.GetLastHistoryItem();
                                 if (!(timeAndSalesItem is TimeAndSalesItem))
                                     break;
 

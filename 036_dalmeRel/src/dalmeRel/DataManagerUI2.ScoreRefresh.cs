@@ -173,8 +173,8 @@ namespace dalmeRel
                     DateTime[] dates = new DateTime[barCount - 1];
                     double[] returns = new double[barCount - 1];
                     int trend = 0;
-                    double[] closes = dalmeRel.Resources.DataManager.GetCloseArray<BarSerieInterface>(reference, -1, '<', 8) as double[];
-                    DateTime[] referenceDates = ProgressForm.GetDateArray<BarSerieInterface>(reference, -1, 944, 922) as DateTime[];
+                    double[] closes = dalmeRel.Resources.DataManager.GetCloseArray<BarSerieInterface>(reference, -1, '<', 8);
+                    DateTime[] referenceDates = ProgressForm.GetDateArray<BarSerieInterface>(reference, -1, 944, 922);
                     // The reference must cover the full window, and its dates and closes must line
                     // up one-to-one, before they are indexed together.
                     if (closes == null || closes.Length < barCount)
@@ -236,8 +236,8 @@ namespace dalmeRel
                                 continue;
                             }
 
-                            double[] rowCloses = dalmeRel.Resources.DataManager.GetCloseArray<BarSerieInterface>(series, -1, 'ł', 374) as double[];
-                            DateTime[] rowDates = ProgressForm.GetDateArray<BarSerieInterface>(series, -1, 534, 572) as DateTime[];
+                            double[] rowCloses = dalmeRel.Resources.DataManager.GetCloseArray<BarSerieInterface>(series, -1, 'ł', 374);
+                            DateTime[] rowDates = ProgressForm.GetDateArray<BarSerieInterface>(series, -1, 534, 572);
                             if (rowCloses == null || rowCloses.Length < 1)
                             {
                                 continue;

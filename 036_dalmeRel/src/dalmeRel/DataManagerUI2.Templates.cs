@@ -38,7 +38,7 @@ namespace dalmeRel
                     }
                     return false;
                 }
-                var tmpDataFeeds = tmpData.GetDataFeedNames() as List<string>;
+                var tmpDataFeeds = tmpData.GetDataFeedNames();
                 // The template is rejected unless every feed it names is connected; the message
                 // lists the needed feeds joined by "|" next to the connected ones.
                 if (!DataFeed.DataManager.CheckAllDataFeedsConnected(tmpDataFeeds))
@@ -98,7 +98,7 @@ namespace dalmeRel
             string tmpPath = brameDorFolders.watchlistFolder;
             // The watchlist folder is created if needed so the dialog can open in it.
             ControlHelpers.CreateDirectory(tmpPath, 141, 218);
-            string tmpFilename = Resources.frmWatchlistLoadFromPortfolio.ShowOpenOrSaveDialog<string, string, string>(tmpFilter, tmpPath, string.Concat(FireOnGetWatchlistTitle(), Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(ctlWatchlist.OnGetActiveWatchlistDelegate), 0, 1935498393)), 128, '\u0095') as string;
+            string tmpFilename = Resources.frmWatchlistLoadFromPortfolio.ShowOpenOrSaveDialog<string, string, string>(tmpFilter, tmpPath, string.Concat(FireOnGetWatchlistTitle(), Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(ctlWatchlist.OnGetActiveWatchlistDelegate), 0, 1935498393)), 128, '\u0095');
             if (string.IsNullOrEmpty(tmpFilename))
             {
                 return;

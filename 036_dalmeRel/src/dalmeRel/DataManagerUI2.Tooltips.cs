@@ -35,7 +35,7 @@ namespace dalmeRel
                 if (rt.ChartSelection.SymbolSelection == null) return;
                 // Each early return leaves e.Cancel unset, so the grid's default cell tooltip
                 // still shows for rows without a usable symbol or bar series.
-                var bars = Resources.ctlChart.GetBarSeries(rt, 802, 814) as BarSerie;
+                var bars = Resources.ctlChart.GetBarSeries(rt, 802, 814);
                 if (bars == null) return;
                 if (frmDataManagerIndicatorParameters2.CountBarSeries(bars, 336, 'Č') < 3) return;
                 // From here on the grid's own tooltip is suppressed, including for non-chart

@@ -96,10 +96,10 @@ namespace dalmeRel
             CollectNestedRowTags(null, ref rows);
             foreach (var row in rows)
             {
-                var tag = row as RowTag;
+                var tag = row;
                 if (tag != null)
                     foreach (var alert in tag.QuickAlerts)
-                        quickAlerts.Add(alert as AlertBase);
+                        quickAlerts.Add(alert);
             }
 
             // The list window gets this panel's ID along with the collected alerts; an empty list
@@ -165,13 +165,13 @@ namespace dalmeRel
                         AlertBase _item = form.Alert;
                         if (_item != null)
                         {
-                            ((AlertBase)_item).OnEdited += tag.OnEditQuickAlert;
-                            (_item as AlertBase).OnRemove += tag.OnRemoveQuickAlert;
-                            (_item as AlertBase).OnShowList += tag.OnQuickAlertsShowList;
-                            ((AlertBase)_item).OnPaused += frmAlertList.NotifyAlertPaused;
+                            _item.OnEdited += tag.OnEditQuickAlert;
+                            _item.OnRemove += tag.OnRemoveQuickAlert;
+                            _item.OnShowList += tag.OnQuickAlertsShowList;
+                            _item.OnPaused += frmAlertList.NotifyAlertPaused;
 
-                            tag.QuickAlerts.Add(_item as AlertBase);
-                            frmAlertList.NotifyAlertAdded((AlertBase)_item, ID);
+                            tag.QuickAlerts.Add(_item);
+                            frmAlertList.NotifyAlertAdded(_item, ID);
                         }
                     }
                 }
@@ -190,7 +190,7 @@ namespace dalmeRel
             {
                 // Compares references, so only this exact tag instance counts as belonging to the
                 // panel.
-                if (row != null && (object)row == tag)
+                if (row != null && row == tag)
                     return true;
             }
 

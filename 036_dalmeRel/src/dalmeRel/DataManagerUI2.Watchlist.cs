@@ -101,7 +101,7 @@ namespace dalmeRel
             SetCellValue(e, ColumnId.gctBrokerImpliedVolatility, m.BrokerImpliedVolatility, false);
             SetCellValue(e, ColumnId.gctFastTradingQuantity, m.FastTradingQuantity, false);
 
-            SetCellValue(e, ColumnId.gctChartPeriodicity, DataFeed.ChartSelection.GetPeriodicityTitle(m.ChartSelection.Periodicity, m.ChartSelection.Interval) as string, false);
+            SetCellValue(e, ColumnId.gctChartPeriodicity, DataFeed.ChartSelection.GetPeriodicityTitle(m.ChartSelection.Periodicity, m.ChartSelection.Interval), false);
 
             WatchlistRowStatus xStatus = m.Status;
             // Only a download error adds the stored error message after the status text, for
@@ -122,7 +122,7 @@ namespace dalmeRel
             // is not a DataManagerScriptedIndicator is passed on as null.
             for (int iRow = 0; iRow < dataManagerState.ScriptedIndicators.Count; iRow++)
             {
-                DataManagerScriptedIndicator dmIndicatorItem = dataManagerState.ScriptedIndicators[iRow] as DataManagerScriptedIndicator;
+                DataManagerScriptedIndicator dmIndicatorItem = dataManagerState.ScriptedIndicators[iRow];
 
                 BuildIndicatorCells(e, dmIndicatorItem);
             }

@@ -203,7 +203,7 @@ namespace dalmeRel
             {
                 // The "as" cast keeps a null group as null, and ApplyGroupColor runs after every
                 // assignment, null included, so the grid colour follows the stored group.
-                dataManagerState.ActiveChartGroup = value as ChartGroup;
+                dataManagerState.ActiveChartGroup = value;
                 ApplyGroupColor();
             }
         }

@@ -104,7 +104,7 @@ namespace dalmeRel
                 return;
 
             IDataFeed feed = global::Support.SettingsForm.GetFeedForSelection<ChartSelection>(
-                frmDataManagerIndicatorParameters2.GetChartSelection<RowTag>(row, 1011, 952), 677, 658) as IDataFeed;
+                frmDataManagerIndicatorParameters2.GetChartSelection<RowTag>(row, 1011, 952), 677, 658);
 
             if (feed is null)
                 return;

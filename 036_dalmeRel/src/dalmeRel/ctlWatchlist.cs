@@ -234,10 +234,10 @@ namespace dalmeRel
         /// as given.
         /// </summary>
         [System.ComponentModel.Browsable(false), System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public virtual DataFeed.ctlBaseOrderManager OrderManager { get { return mOrderManager; } set { mOrderManager = value as DataFeed.ctlBaseOrderManager; } }
+        public virtual DataFeed.ctlBaseOrderManager OrderManager { get { return mOrderManager; } set { mOrderManager = value; } }
 
         [System.ComponentModel.Browsable(false), System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public virtual string Title { get { return mTitle; } set { mTitle = value as string; } }
+        public virtual string Title { get { return mTitle; } set { mTitle = value; } }
 
         [System.ComponentModel.Browsable(false), System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual Guid ID { get { return mID; } set { mID = value; } }
@@ -255,7 +255,7 @@ namespace dalmeRel
         /// Gruppo di grafici a cui è associato questa watchlist
         /// </summary>
         [System.ComponentModel.Browsable(false), System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public virtual ChartGroup SelectedChartGroup { get { return mChartGroup; } set { mChartGroup = value as ChartGroup; } }
+        public virtual ChartGroup SelectedChartGroup { get { return mChartGroup; } set { mChartGroup = value; } }
         #endregion Properties
 
         #region LoadAndSaveDataMethods

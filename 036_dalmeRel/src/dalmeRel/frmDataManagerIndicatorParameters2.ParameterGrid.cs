@@ -31,7 +31,7 @@ namespace dalmeRel
 			// Position of the current parameter, used to read the matching parameter of the
 			// existing indicator.
 			int num = 0;
-			System.Collections.Generic.List<beeScripts.Param>.Enumerator enumerator = ((beeScripts.ScriptBase)(beeScripts.IndicatorScript)scriptBase).Params.GetEnumerator();
+			System.Collections.Generic.List<beeScripts.Param>.Enumerator enumerator = ((beeScripts.IndicatorScript)scriptBase).Params.GetEnumerator();
 			try
 			{
 				while (enumerator.MoveNext())
@@ -64,11 +64,11 @@ namespace dalmeRel
 						// When editing an existing indicator, its current values are shown instead
 						// of the script defaults. This assumes its parameter list has the same
 						// order as the script's and is at least as long.
-						Resources.DataManagerUI2.SetGridCellValue<object, GridCell>(ChartSelectionForm.GetCellAtColumn<GridColumn, GridCellCollection>(Resources.frmWatchlistMoneyManagement.GetGridCells<GridRow>(gridRow, 893, 'ͭ'), this.indicatorState.TypeColumn, '\u0087', 146), Resources.DataManager.GetParamValue<beeScripts.Param>(((beeScripts.ScriptBase)this.indicatorState.PrimaryIndicator.Script.script).Params[num], 839, 845), 82, 'B');
+						Resources.DataManagerUI2.SetGridCellValue<object, GridCell>(ChartSelectionForm.GetCellAtColumn<GridColumn, GridCellCollection>(Resources.frmWatchlistMoneyManagement.GetGridCells<GridRow>(gridRow, 893, 'ͭ'), this.indicatorState.TypeColumn, '\u0087', 146), Resources.DataManager.GetParamValue<beeScripts.Param>(this.indicatorState.PrimaryIndicator.Script.script.Params[num], 839, 845), 82, 'B');
 					}
 					else
 					{
-						Resources.DataManagerUI2.SetGridCellValue<object, GridCell>(ChartSelectionForm.GetCellAtColumn<GridColumn, GridCellCollection>(Resources.frmWatchlistMoneyManagement.GetGridCells<GridRow>(gridRow, 988, 'ό'), this.indicatorState.TypeColumn, 'Ό', 921), Resources.DataManager.GetParamValue<beeScripts.Param>((beeScripts.Param)current2, 266, 256), 494, 'Ǿ');
+						Resources.DataManagerUI2.SetGridCellValue<object, GridCell>(ChartSelectionForm.GetCellAtColumn<GridColumn, GridCellCollection>(Resources.frmWatchlistMoneyManagement.GetGridCells<GridRow>(gridRow, 988, 'ό'), this.indicatorState.TypeColumn, 'Ό', 921), Resources.DataManager.GetParamValue<beeScripts.Param>(current2, 266, 256), 494, 'Ǿ');
 					}
 					num++;
 				}
@@ -92,9 +92,9 @@ namespace dalmeRel
 				while (enumerator3.MoveNext())
 				{
 					beeScripts.TIndicatorOutput current = enumerator3.Current;
-					if (Resources.frmWatchlistLoadFromPortfolio.GetShowInWatchlist<beeScripts.TIndicatorOutput>((beeScripts.TIndicatorOutput)current, 1019, 916))
+					if (Resources.frmWatchlistLoadFromPortfolio.GetShowInWatchlist<beeScripts.TIndicatorOutput>(current, 1019, 916))
 					{
-						SetOutputVisible(num2, true, string.Concat(scriptName, SettingsForm.DecodeString(124039473, 12L, 3), ((beeScripts.TIndicatorOutput)current).Name));
+						SetOutputVisible(num2, true, string.Concat(scriptName, SettingsForm.DecodeString(124039473, 12L, 3), current.Name));
 						if (this.indicatorState.SecondaryIndicator != null)
 						{
 							object obj2 = this.indicatorState.SecondaryIndicator.Series[num2];

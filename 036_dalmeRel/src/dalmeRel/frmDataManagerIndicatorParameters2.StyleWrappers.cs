@@ -61,7 +61,7 @@ namespace dalmeRel
 		{
 			// Both sides are cast to SymbolSelection, so == uses whatever operator SymbolSelection
 			// declares, or reference equality if it declares none.
-			return (DataFeed.SymbolSelection)first == (DataFeed.SymbolSelection)second;
+			return first == second;
 		}
 
 		/// <summary>

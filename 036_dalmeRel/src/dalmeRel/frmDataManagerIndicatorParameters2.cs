@@ -155,13 +155,13 @@ namespace dalmeRel
 			}
 			this.indicatorState.ParameterGrid.Font = this.Font;
 			this.indicatorState.ParameterGrid.PrimaryGrid.ColumnHeader.RowHeight = 22;
-			dalmeRel.Resources.DataManagerUI2.ConfigureGridPanel(this.indicatorState.ParameterGrid.PrimaryGrid, true, '\u0095', (short)148);
+			dalmeRel.Resources.DataManagerUI2.ConfigureGridPanel(this.indicatorState.ParameterGrid.PrimaryGrid, true, '\u0095', 148);
 			// Set after the panel configuration call so the grid is editable whatever that call
 			// leaves behind.
 			this.indicatorState.ParameterGrid.PrimaryGrid.ReadOnly = false;
-			dalmeRel.Properties.Resources.ApplyGridPanelOptions(this.indicatorState.ParameterGrid.PrimaryGrid, false, 'Ϋ', (short)933);
-			global::Support.ChartSelectionForm.ApplyGridPanelFlags(this.indicatorState.ParameterGrid.PrimaryGrid, false, '@', (short)92);
-			global::Support.ChartSelectionForm.ApplyGridPanelFlags(this.indicatorState.ParameterGrid.PrimaryGrid, false, 'e', (short)120);
+			dalmeRel.Properties.Resources.ApplyGridPanelOptions(this.indicatorState.ParameterGrid.PrimaryGrid, false, 'Ϋ', 933);
+			global::Support.ChartSelectionForm.ApplyGridPanelFlags(this.indicatorState.ParameterGrid.PrimaryGrid, false, '@', 92);
+			global::Support.ChartSelectionForm.ApplyGridPanelFlags(this.indicatorState.ParameterGrid.PrimaryGrid, false, 'e', 120);
 			this.indicatorState.ParameterGrid.PrimaryGrid.SelectionGranularity = SelectionGranularity.Cell;
 			// Both slots start as the same object.
 			this.indicatorState.SecondaryIndicator = Indicator;
@@ -263,11 +263,11 @@ namespace dalmeRel
 			}
 			this.indicatorState.ParameterGrid.Font = this.Font;
 			this.indicatorState.ParameterGrid.PrimaryGrid.ColumnHeader.RowHeight = 22;
-			dalmeRel.Resources.DataManagerUI2.ConfigureGridPanel(this.indicatorState.ParameterGrid.PrimaryGrid, true, '˂', (short)707);
+			dalmeRel.Resources.DataManagerUI2.ConfigureGridPanel(this.indicatorState.ParameterGrid.PrimaryGrid, true, '˂', 707);
 			this.indicatorState.ParameterGrid.PrimaryGrid.ReadOnly = false;
-			dalmeRel.Properties.Resources.ApplyGridPanelOptions(this.indicatorState.ParameterGrid.PrimaryGrid, false, 'Î', (short)192);
-			global::Support.ChartSelectionForm.ApplyGridPanelFlags(this.indicatorState.ParameterGrid.PrimaryGrid, false, 'ώ', (short)978);
-			global::Support.ChartSelectionForm.ApplyGridPanelFlags(this.indicatorState.ParameterGrid.PrimaryGrid, false, 'ņ', (short)347);
+			dalmeRel.Properties.Resources.ApplyGridPanelOptions(this.indicatorState.ParameterGrid.PrimaryGrid, false, 'Î', 192);
+			global::Support.ChartSelectionForm.ApplyGridPanelFlags(this.indicatorState.ParameterGrid.PrimaryGrid, false, 'ώ', 978);
+			global::Support.ChartSelectionForm.ApplyGridPanelFlags(this.indicatorState.ParameterGrid.PrimaryGrid, false, 'ņ', 347);
 			this.indicatorState.ParameterGrid.PrimaryGrid.SelectionGranularity = SelectionGranularity.Cell;
 			// Only the primary slot is cleared here, and SecondaryIndicator is not assigned.
 			this.indicatorState.PrimaryIndicator = null;
