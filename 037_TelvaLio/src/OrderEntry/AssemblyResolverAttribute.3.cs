@@ -10,7 +10,7 @@ namespace OrderEntry
             // Element e must be a string at runtime, or the cast throws InvalidCastException. Only
             // one argument is passed to Format, so the format may reference only {0}; a higher
             // index throws FormatException.
-            bw = string.Format((string)(object)e, (object)m);
+            bw = string.Format((string)(object)e, m);
             return (string)(object)bw;
         }
 

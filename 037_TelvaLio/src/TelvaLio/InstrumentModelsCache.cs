@@ -33,7 +33,7 @@ namespace TelvaLio
                 using (var w = new BinaryWriter(ms))
                 {
                     w.Write(MAGIC_NUMBER);
-                    w.Write((int)BINARYWRITER_VERSION);
+                    w.Write(BINARYWRITER_VERSION);
                     // Count is read before enumeration, and entries may be added or removed
                     // concurrently, so the written count can differ from the number of entries
                     // that follow.

@@ -63,7 +63,7 @@ namespace App.Streaming.Async
             // The argument is boxed into the single format slot, so only {0} is valid in the
             // format; a higher index throws FormatException and a null format throws
             // ArgumentNullException.
-            return string.Format((string)(object)format, (object)argument);
+            return string.Format((string)(object)format, argument);
         }
 
         [SecuritySafeCritical]
