@@ -38,7 +38,7 @@ namespace DataFeed
 
 				// Each alias is cast to string, so a non-string entry throws here.
 				foreach (var o in names)
-					if (name == (string)o)
+					if (name == o)
 						return feed.Value;
 			}
 

@@ -29,9 +29,9 @@ namespace DataFeed
                 {
                     original_handler = this.OnSettingsChangedDelegate;
                     current_handler = original_handler;
-                    new_handler = (EventHandler) Delegate.Combine((Delegate) current_handler, (Delegate) value);
+                    new_handler = (EventHandler) Delegate.Combine(current_handler, value);
                 }
-                while ((object) Interlocked.CompareExchange<EventHandler>(ref this.OnSettingsChangedDelegate, (EventHandler) new_handler, (EventHandler) current_handler) != (object) original_handler);
+                while (Interlocked.CompareExchange<EventHandler>(ref this.OnSettingsChangedDelegate, new_handler, current_handler) != (object) original_handler);
             }
             remove
             {
@@ -42,9 +42,9 @@ namespace DataFeed
                 {
                     original_handler = this.OnSettingsChangedDelegate;
                     current_handler = original_handler;
-                    new_handler = (EventHandler) Delegate.Remove((Delegate) current_handler, (Delegate) value);
+                    new_handler = (EventHandler) Delegate.Remove(current_handler, value);
                 }
-                while ((object) Interlocked.CompareExchange<EventHandler>(ref this.OnSettingsChangedDelegate, (EventHandler) new_handler, (EventHandler) current_handler) != (object) original_handler);
+                while (Interlocked.CompareExchange<EventHandler>(ref this.OnSettingsChangedDelegate, new_handler, current_handler) != (object) original_handler);
             }
         }
 

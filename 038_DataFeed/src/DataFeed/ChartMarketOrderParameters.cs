@@ -145,8 +145,8 @@ namespace DataFeed
 			if (e.Button != MouseButtons.Left) return;
 			// Subtracting (anchor - current) moves the panel with the pointer: anchor x 100 and
 			// current x 130 gives a Size of -30, so Location shifts right by 30.
-			Location -= new Size((int) _MouseDownLocation.Value.X - (int) sender.PointToScreen(new Point(e.X, e.Y)).X,
-				(int) _MouseDownLocation.Value.Y - (int) sender.PointToScreen(new Point(e.X, e.Y)).Y);
+			Location -= new Size(_MouseDownLocation.Value.X - sender.PointToScreen(new Point(e.X, e.Y)).X,
+				_MouseDownLocation.Value.Y - sender.PointToScreen(new Point(e.X, e.Y)).Y);
 			_MouseDownLocation = null;
 		}
 		private void Move(Control sender, MouseEventArgs e) {
@@ -156,8 +156,8 @@ namespace DataFeed
 			if ((sender == null) || (e == null)) return;
 			if (e.Button != MouseButtons.Left) return;
 			Point current = sender.PointToScreen(new Point(e.X, e.Y));
-			Location -= new Size((int) _MouseDownLocation.Value.X - (int) current.X,
-				(int) _MouseDownLocation.Value.Y - (int) current.Y);
+			Location -= new Size(_MouseDownLocation.Value.X - current.X,
+				_MouseDownLocation.Value.Y - current.Y);
 			// Moving the anchor to the current point makes each Move apply only the step since the
 			// previous event, so offsets are never added twice.
 			_MouseDownLocation = current;

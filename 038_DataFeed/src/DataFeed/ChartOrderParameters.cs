@@ -160,7 +160,7 @@ namespace DataFeed
                 foreach (OrderButtonPanel quantityPanel in _QuantityPanels.Entries)
                 {
                     if (quantityPanel != null)
-                        ((System.ComponentModel.Component)quantityPanel).Dispose();
+                        quantityPanel.Dispose();
                 }
                 // Clearing the list keeps a second Dispose call from disposing the same panels
                 // again.

@@ -224,7 +224,7 @@ namespace DataFeed
 
             BarSerie bs = new BarSerie();
             bs.SetFromList(bars);
-            ((BarSerieInterface)bs).SaveToFile(file);
+            bs.SaveToFile(file);
 
             //Restore last bar
             if (b != null)
@@ -382,49 +382,49 @@ namespace DataFeed
                     // A BarSize above 1 uses the format text with the number filled in. A BarSize
                     // of 1 or less uses the single-bar text.
                     if (BarSize > 1)
-                        sc = String.Format(Resources.DataFeed.LocalizedText064(), (object)BarSize);
+                        sc = String.Format(Resources.DataFeed.LocalizedText064(), BarSize);
                     else
                         sc = Resources.DataFeed.LocalizedText056();
                     break;
                 case Periodicity.Contracts:
                     if (BarSize > 1)
-                        sc = String.Format(Resources.DataFeed.LocalizedText063(), (object)BarSize);
+                        sc = String.Format(Resources.DataFeed.LocalizedText063(), BarSize);
                     else
                         sc = Resources.DataFeed.LocalizedText055();
                     break;
                 case Periodicity.Ticks:
                     if (BarSize > 1)
-                        sc = String.Format(Resources.DataFeed.LocalizedText062(), (object)BarSize);
+                        sc = String.Format(Resources.DataFeed.LocalizedText062(), BarSize);
                     else
                         sc = Resources.DataFeed.LocalizedText054();
                     break;
                 case Periodicity.Minutely:
                     if (BarSize > 1)
-                        sc = String.Format(Resources.DataFeed.LocalizedText060(), (object)BarSize);
+                        sc = String.Format(Resources.DataFeed.LocalizedText060(), BarSize);
                     else
                         sc = Resources.DataFeed.LocalizedText052();
                     break;
                 case Periodicity.Hourly:
                     if (BarSize > 1)
-                        sc = String.Format(Resources.DataFeed.LocalizedText059(), (object)BarSize);
+                        sc = String.Format(Resources.DataFeed.LocalizedText059(), BarSize);
                     else
                         sc = Resources.DataFeed.LocalizedText051();
                     break;
                 case Periodicity.Daily:
                     if (BarSize > 1)
-                        sc = String.Format(Resources.DataFeed.LocalizedText058(), (object)BarSize);
+                        sc = String.Format(Resources.DataFeed.LocalizedText058(), BarSize);
                     else
                         sc = Resources.DataFeed.LocalizedText050();
                     break;
                 case Periodicity.Weekly:
                     if (BarSize > 1)
-                        sc = String.Format(Resources.DataFeed.LocalizedText065(), (object)BarSize);
+                        sc = String.Format(Resources.DataFeed.LocalizedText065(), BarSize);
                     else
                         sc = Resources.DataFeed.LocalizedText057();
                     break;
                 case Periodicity.Monthly:
                     if (BarSize > 1)
-                        sc = String.Format(Resources.DataFeed.LocalizedText061(), (object)BarSize);
+                        sc = String.Format(Resources.DataFeed.LocalizedText061(), BarSize);
                     else
                         sc = Resources.DataFeed.LocalizedText053();
                     break;
@@ -448,35 +448,35 @@ namespace DataFeed
                     // Intraday and count-based titles always include BarSize. Only Daily, Weekly
                     // and Monthly use separate text for a size of 1. These strings name cache
                     // folders, so changing them loses the link to data that is already saved.
-                    sc = String.Format(App.Charting.ChartPriceEditor.ResolveAssemblyString(1, null, null, 1947108295), (object)BarSize);
+                    sc = String.Format(App.Charting.ChartPriceEditor.ResolveAssemblyString(1, null, null, 1947108295), BarSize);
                     break;
                 case Periodicity.Contracts:
-                    sc = String.Format(FrmSelectDatafeedMultiple.ResolveString(2139519990, typeof(FrmSelectChart), 7, null), (object)BarSize);
+                    sc = String.Format(FrmSelectDatafeedMultiple.ResolveString(2139519990, typeof(FrmSelectChart), 7, null), BarSize);
                     break;
                 case Periodicity.Ticks:
-                    sc = String.Format(OpenInterestByExpiry.ChartDataItem.ResolveString(20, 1632378325, null, 0), (object)BarSize);
+                    sc = String.Format(OpenInterestByExpiry.ChartDataItem.ResolveString(20, 1632378325, null, 0), BarSize);
                     break;
                 case Periodicity.Minutely:
-                    sc = String.Format(OpenInterestByStrike.ChartDataItem.ResolveLookupString(0, BarSize, 2081051516, BarSize), (object)BarSize);
+                    sc = String.Format(OpenInterestByStrike.ChartDataItem.ResolveLookupString(0, BarSize, 2081051516, BarSize), BarSize);
                     break;
                 case Periodicity.Hourly:
-                    sc = String.Format(OrderSideStringConverter.LookupString(BarSize, 1357626160, 1, typeof(OpenInterestByStrike.ChartDataItem)), (object)BarSize);
+                    sc = String.Format(OrderSideStringConverter.LookupString(BarSize, 1357626160, 1, typeof(OpenInterestByStrike.ChartDataItem)), BarSize);
                     break;
                 case Periodicity.Daily:
                     if (BarSize > 1)
-                        sc = String.Format(OpenInterestByExpiry.ChartDataItem.ResolveString(11, 1632378279, null, 5), (object)BarSize);
+                        sc = String.Format(OpenInterestByExpiry.ChartDataItem.ResolveString(11, 1632378279, null, 5), BarSize);
                     else
                         sc = FrmSelectDatafeedMultiple.ResolveString(2139519998, typeof(RealMarketOrderEvents), 7, null);
                     break;
                 case Periodicity.Weekly:
                     if (BarSize > 1)
-                        sc = String.Format(App.Charting.SingleAssetChartSource.DecodeString(3, 495259116, null), (object)BarSize);
+                        sc = String.Format(App.Charting.SingleAssetChartSource.DecodeString(3, 495259116, null), BarSize);
                     else
                         sc = App.Charting.SingleAssetChartSource.DecodeString(4, 495259135, null);
                     break;
                 case Periodicity.Monthly:
                     if (BarSize > 1)
-                        sc = String.Format(OpenInterestByStrike.ChartDataItem.ResolveLookupString(0, 5, 2081051466, BarSize), (object)BarSize);
+                        sc = String.Format(OpenInterestByStrike.ChartDataItem.ResolveLookupString(0, 5, 2081051466, BarSize), BarSize);
                     else
                         sc = OpenInterestByExpiry.ChartDataItem.ResolveString(16, 1632378301, null, 2);
                     break;
@@ -596,7 +596,7 @@ namespace DataFeed
         {
             if ((object)other == null)
                 return false;
-            if ((object)this == (object)other)
+            if (this == (object)other)
                 return true;
 
             return this == other;
@@ -705,7 +705,7 @@ namespace DataFeed
                 {
                     // The magic number and version lead the record so the reader can reject
                     // foreign data and tell old layouts from new ones.
-                    sw.Write((int)MAGIC_NUMBER);
+                    sw.Write(MAGIC_NUMBER);
                     sw.Write(BINARYWRITER_VERSION);
 
                     SerializationSupport.Write(sw, this.SymbolSelection);

@@ -532,7 +532,7 @@ namespace DataFeed
                 {
                     if (comboLeg.Value == null)
                         continue;
-                    if (comboLeg.Value.SymbolSelection == (SymbolSelection)null)
+                    if (comboLeg.Value.SymbolSelection == null)
                     {
                         errors.Add(FrmSelectDatafeedMultiple.ResolveString(2139520064, typeof(CtlHistoryParameters), 5, null));
                         return false;
@@ -781,7 +781,7 @@ namespace DataFeed
                 {
                     continue;
                 }
-                if (rmOrder.Symbol == (SymbolSelection)null)
+                if (rmOrder.Symbol == null)
                 {
                     errors.Add(global::ControlHelper.FormatText<object, string>(App.Charting.SingleAssetSettingsControl.DecodeString(1176217041, 2, '\u0089', 11), rmOrder.ID.ToString(), '\u036E', 786));
                     continue;
@@ -798,14 +798,14 @@ namespace DataFeed
                     {
                         errors.Add(text);
                     }
-                    OrderBracketsInfo.GetMainLogger('\u0218', 513).ErrorFormat(App.Charting.ChartPriceEditor.ResolveResourceString(29, 989108924, 7), (object)text);
+                    OrderBracketsInfo.GetMainLogger('\u0218', 513).ErrorFormat(App.Charting.ChartPriceEditor.ResolveResourceString(29, 989108924, 7), text);
                 }
             }
 
             if (errors.Count > 0)
             {
                 string fullErrorMessage = string.Format(DataFeed.Resources.BaseOrderManager.OrderCancelText(), string.Join(Environment.NewLine, errors));
-                beeUI.beeDialogs.ShowTaskError(DataFeed.Resources.BaseOrderManager.OrderRejectText(), fullErrorMessage, false, (IWin32Window)null);
+                beeUI.beeDialogs.ShowTaskError(DataFeed.Resources.BaseOrderManager.OrderRejectText(), fullErrorMessage, false, null);
             }
         }
 
@@ -830,7 +830,7 @@ namespace DataFeed
                 OrderRequest order = comboLeg.Value;
                 if (order == null)
                     continue;
-                if (order.SymbolSelection == (SymbolSelection)null)
+                if (order.SymbolSelection == null)
                 {
                     continue;
                 }
@@ -848,7 +848,7 @@ namespace DataFeed
                 {
                     // Without a usable request price, the current snapshot is used: the last price
                     // first, then the bid/ask midpoint.
-                    Tick snapshotTick = TickCache.GetCurrentSnapshot(order.SymbolSelection) as Tick;
+                    Tick snapshotTick = TickCache.GetCurrentSnapshot(order.SymbolSelection);
                     if (snapshotTick != null)
                     {
                         price = snapshotTick.TryGetLast();
@@ -978,7 +978,7 @@ namespace DataFeed
                 {
                     continue;
                 }
-                if (order.Symbol == (SymbolSelection)null)
+                if (order.Symbol == null)
                 {
                     continue;
                 }
@@ -1071,7 +1071,7 @@ namespace DataFeed
             {
                 if (comboLeg.Value == null)
                     continue;
-                if (comboLeg.Value.SymbolSelection == (SymbolSelection)null)
+                if (comboLeg.Value.SymbolSelection == null)
                 {
                     continue;
                 }
@@ -1107,7 +1107,7 @@ namespace DataFeed
                 {
                     continue;
                 }
-                if (comboLeg2.Value.SymbolSelection == (SymbolSelection)null)
+                if (comboLeg2.Value.SymbolSelection == null)
                 {
                     continue;
                 }

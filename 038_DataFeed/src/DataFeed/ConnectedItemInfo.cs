@@ -45,7 +45,7 @@ namespace DataFeed
 		/// </summary>
 		public static int Compare(ConnectedItemInfo infoA, ConnectedItemInfo infoB)
 		{
-			if ((object)infoA == (object)infoB)
+			if (infoA == (object)infoB)
 				return 0;
 
 			if ((object)infoA == null)

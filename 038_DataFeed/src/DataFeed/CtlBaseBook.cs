@@ -454,7 +454,7 @@ namespace DataFeed
 			}
 			var ml = ( sender as CtlBaseBook ).MLSymbol;
 			if( ml is MultiLegSymbol )
-				DefaultClearPendingOrders( datafeed as IDataFeed, ml as MultiLegSymbol, askConfirm );
+				DefaultClearPendingOrders( datafeed as IDataFeed, ml, askConfirm );
 		}
 		private static void DefaultClearPendingOrders( IDataFeed datafeed, SymbolSelection symbol, bool askConfirm )
 		{

@@ -35,7 +35,7 @@ namespace DataFeed
 			// The order type defaults to the first enum value until a request sets it.
 			if (this.cmbOrderType.Items.Count > 0) this.cmbOrderType.SelectedIndex = 0;
 
-			_DataFeed = datafeed as IDataFeed;
+			_DataFeed = datafeed;
 
 			this.numQuantity.ValueChangedTrigger = DevComponents.Editors.eTriggerType.Immediate;
 			this.numQuantity.ValueChanged += numQuantity_ValueChanged;
@@ -184,7 +184,7 @@ namespace DataFeed
 		{
 			if (request == null || request.SymbolSelection == null) return;
 			if (this._DataFeed == null) return;
-			this._Request = request as OrderRequest;
+			this._Request = request;
 
 			double spreadStep = 0;
 
@@ -199,7 +199,7 @@ namespace DataFeed
 			{
 				// The cached snapshot seeds bid, ask and last before live quotes arrive.
 				OnNewSymbolQuote(snap);
-				spreadStep = (snap as Tick).TryGetLast();
+				spreadStep = snap.TryGetLast();
 			}
 
 			this._DataFeed.OnNewQuote += this.OnNewSymbolQuote;
@@ -271,7 +271,7 @@ namespace DataFeed
 		{
 			if (request == null) return;
             if (this._DataFeed == null) return;
-			this._Request = request as OrderRequest;
+			this._Request = request;
 
 			double spreadStep = 0;
 
@@ -286,10 +286,10 @@ namespace DataFeed
 				if (snap != null)
 				{
 					OnNewMultiLegSymbolQuote(snap);
-					spreadStep = (snap as MultiLegTick).TryGetLast();
+					spreadStep = snap.TryGetLast();
 					// If there is no usable last price, the bid/ask average is used as the
 					// starting price.
-					if (double.IsNaN(spreadStep) || double.IsInfinity(spreadStep)) spreadStep = (snap as MultiLegTick).TryGetBidAskAverage();
+					if (double.IsNaN(spreadStep) || double.IsInfinity(spreadStep)) spreadStep = snap.TryGetBidAskAverage();
 				}
 
 				this._DataFeed.OnMultiLegNewQuote += this.OnNewMultiLegSymbolQuote;
@@ -560,7 +560,7 @@ namespace DataFeed
 				if (double.IsNaN(referencePrice)) referencePrice = price;
 
 				// The preview is always built as a limit order, whatever type is selected.
-				var order = this._DataFeed.GetDefaultOrder(multiLegRequest.MultiLeg, quantity, price, referencePrice, OrderType.LIMIT) as MultiLegOrderRequest;
+				var order = this._DataFeed.GetDefaultOrder(multiLegRequest.MultiLeg, quantity, price, referencePrice, OrderType.LIMIT);
 				if (order == null) return;
 
 				this.lblOrderAmount.Text = order.GetOrderAmountString(out double amount, 0d, 0d, true);

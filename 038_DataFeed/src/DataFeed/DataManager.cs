@@ -288,7 +288,7 @@ namespace DataFeed
 			{
 				return;
 			}
-			IDataFeed dataFeed = AvailableDataFeeds.GetByName(symbol.DataFeed) as IDataFeed;
+			IDataFeed dataFeed = AvailableDataFeeds.GetByName(symbol.DataFeed);
 			if (dataFeed == null)
 			{
 				return;
@@ -316,7 +316,7 @@ namespace DataFeed
 			{
 				return false;
 			}
-			dataFeed = AvailableDataFeeds.GetByName(Request.SymbolSelection.DataFeed) as IDataFeed;
+			dataFeed = AvailableDataFeeds.GetByName(Request.SymbolSelection.DataFeed);
 			if (dataFeed == null)
 			{
 				Error = "Not Connected";
@@ -386,10 +386,10 @@ namespace DataFeed
 					{
 					case OrderStatus.InBasket:
 					case OrderStatus.InBook:
-						num += (double)num2 * current.RequestQuantity;
+						num += num2 * current.RequestQuantity;
 						break;
 					case OrderStatus.Partial:
-						num += (double)num2 * (current.RequestQuantity - current.FilledQuantity);
+						num += num2 * (current.RequestQuantity - current.FilledQuantity);
 						break;
 					case OrderStatus.Filled:
 					case OrderStatus.Cancelled:
@@ -452,10 +452,10 @@ namespace DataFeed
 					{
 					case OrderStatus.InBasket:
 					case OrderStatus.InBook:
-						num += (double)num2 * current.RequestQuantity;
+						num += num2 * current.RequestQuantity;
 						break;
 					case OrderStatus.Partial:
-						num += (double)num2 * (current.RequestQuantity - current.FilledQuantity);
+						num += num2 * (current.RequestQuantity - current.FilledQuantity);
 						break;
 					case OrderStatus.Filled:
 					case OrderStatus.Cancelled:
@@ -623,7 +623,7 @@ namespace DataFeed
 			{
 				return;
 			}
-			DataManager.last_warning_time.AddOrUpdate(df, (long)now, (IDataFeed a, long b) => (long)now);
+			DataManager.last_warning_time.AddOrUpdate(df, now, (IDataFeed a, long b) => now);
 			// The image load and the notification run off the calling thread, so the caller isn't
 			// blocked by file access.
 			Task.Run(delegate
@@ -704,9 +704,9 @@ namespace DataFeed
 			{
 				if (current is DataManager)
 				{
-					if ((current as DataManager).df != null)
+					if (current.df != null)
 					{
-						(current as DataManager).df.PreloadSymbolsList();
+						current.df.PreloadSymbolsList();
 					}
 				}
 			}
@@ -751,7 +751,7 @@ namespace DataFeed
 				OnComplete?.Invoke(Guid.Empty, null);
 				return Guid.Empty;
 			}
-			IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(Request.SymbolSelection) as IDataFeed;
+			IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(Request.SymbolSelection);
 			if (dataFeed == null)
 			{
 				OnComplete?.Invoke(Guid.Empty, null);
@@ -790,7 +790,7 @@ namespace DataFeed
 				OnComplete?.Invoke(Guid.Empty, null);
 				return Guid.Empty;
 			}
-			IDataFeed dataFeed = Request.MultiLeg.DataFeed as IDataFeed;
+			IDataFeed dataFeed = Request.MultiLeg.DataFeed;
 			if (dataFeed == null)
 			{
 				OnComplete?.Invoke(Guid.Empty, null);
@@ -827,7 +827,7 @@ namespace DataFeed
 				});
 				return Guid.Empty;
 			}
-			IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(selection) as IDataFeed;
+			IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(selection);
 			if (dataFeed == null)
 			{
 				CustomThreadPool.RunAction(delegate

@@ -148,11 +148,11 @@ namespace DataFeed
 			{
 				using (BinaryWriter writer = new BinaryWriter(ms))
 				{
-					writer.Write((int)53991210);
-					writer.Write((int)(1));
+					writer.Write(53991210);
+					writer.Write(1);
 
 					int iCount = (Sessions != null) ? Sessions.Count : 0;
-					writer.Write((int)(iCount));
+					writer.Write(iCount);
 
 					if (iCount > 0)
 						for (int i = 0; i < iCount; ++i)

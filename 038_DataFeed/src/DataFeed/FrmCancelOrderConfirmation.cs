@@ -82,7 +82,7 @@ namespace DataFeed
 						lblDeposit.Text = mlOrder.BrokerParameters.Deposit;
 					}
 
-					string CURRENCY_SIGN = mlOrder.GetCurrencySymbol() as string;
+					string CURRENCY_SIGN = mlOrder.GetCurrencySymbol();
 					lblAmount.Text = DataFeedUtils.ConvertCurrencyToString(notification.OrderAmount, CURRENCY_SIGN, 104, 119);
 				}
 			}

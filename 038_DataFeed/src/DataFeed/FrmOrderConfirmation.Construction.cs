@@ -163,7 +163,7 @@ namespace DataFeed
 			{
 				return;
 			}
-			AccountsDetailsControl control = ((IDataFeed)dataFeed).GetAccountDetailsControl() as AccountsDetailsControl;
+			AccountsDetailsControl control = ((IDataFeed)dataFeed).GetAccountDetailsControl();
 			if (control == null)
 			{
 				return;

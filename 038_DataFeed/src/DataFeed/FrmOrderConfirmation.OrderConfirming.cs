@@ -63,7 +63,7 @@ namespace DataFeed
                             foreach (String item in errorMessages)
                                 errorMessage.AppendLine(item);
                         }
-                        beeUI.beeDialogs.ShowTaskError(Common.ResourceTextC1(), errorMessage.ToString(), true, (IWin32Window)null);
+                        beeUI.beeDialogs.ShowTaskError(Common.ResourceTextC1(), errorMessage.ToString(), true, null);
                         return false;
                     }
                 }
@@ -77,7 +77,7 @@ namespace DataFeed
             Double price = 0;
             if (double.IsNaN(theorePrice) || double.IsInfinity(theorePrice) || Math.Abs(theorePrice) < Double.Epsilon)
             {
-                Tick tick = (Tick)TickCache.GetCacheDataByKey(order.SymbolSelection.Identifier);
+                Tick tick = TickCache.GetCacheDataByKey(order.SymbolSelection.Identifier);
                 if (tick != null)
                     price = tick.TryGetLast();
             }
@@ -249,7 +249,7 @@ namespace DataFeed
                             foreach (String item in errorMessages)
                                 errText.AppendLine(item);
                         }
-                        beeUI.beeDialogs.ShowTaskError(Common.ResourceTextC1(), errText.ToString(), true, (IWin32Window)null);
+                        beeUI.beeDialogs.ShowTaskError(Common.ResourceTextC1(), errText.ToString(), true, null);
                         return false;
                     }
 

@@ -113,7 +113,7 @@ namespace DataFeed
             // when OK is accepted.
             private set 
             {
-                selection = value as ChartSelection;
+                selection = value;
             }
         }
         /// <summary>
@@ -232,7 +232,7 @@ namespace DataFeed
 
             if (Selection != null)
             {
-                IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(Selection) as IDataFeed;
+                IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(Selection);
                 if (dataFeed != null)
                 {
                     nudHistoricalDefaultBarsCount.Value = dataFeed.CONFIG.HistoryDefaultBarsCount;
@@ -359,7 +359,7 @@ namespace DataFeed
                 beeUI.ComboItem.SetComboItem(cboPeriodicity, (int)Selection.Periodicity);
                 chkFilterInputData.Checked = Selection.FilterData;
 
-                SetCurrentDataFeed((IDataFeed)AvailableDataFeeds.GetByChartSelection(Selection));
+                SetCurrentDataFeed(AvailableDataFeeds.GetByChartSelection(Selection));
             }
             else
             {
@@ -862,7 +862,7 @@ namespace DataFeed
                 RemoveHistoryParameters();
             }
 
-            sharedDatafeedSettingsControl = (CtlHistoryParameters)(dataFeed != null ? dataFeed.GetHistoryParametersControl() : null);
+            sharedDatafeedSettingsControl = dataFeed != null ? dataFeed.GetHistoryParametersControl() : null;
             if (sharedDatafeedSettingsControl == null) return;
 
             sharedDatafeedSettingsControl.OnSettingsChanged += sharedDatafeedSettingsControl_OnSettingsChanged;

@@ -73,7 +73,7 @@ namespace DataFeed
 				{
 					if (!string.IsNullOrEmpty(lastDataFeedName))
 					{
-						int num = comboDataFeeds.Items.IndexOf((IDataFeed)AvailableDataFeeds.GetByName(lastDataFeedName));
+						int num = comboDataFeeds.Items.IndexOf(AvailableDataFeeds.GetByName(lastDataFeedName));
 						// IndexOf returns -1 when the named feed is unknown or no longer
 						// connected.
 						if (num < 0)
@@ -89,7 +89,7 @@ namespace DataFeed
 				}
 				else
 				{
-					int num2 = comboDataFeeds.Items.IndexOf(AvailableDataFeeds.GetByName(defaultDataFeed) as IDataFeed);
+					int num2 = comboDataFeeds.Items.IndexOf(AvailableDataFeeds.GetByName(defaultDataFeed));
 					if (num2 < 0)
 					{
 						num2 = 0;

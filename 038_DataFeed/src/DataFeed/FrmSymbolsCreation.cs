@@ -79,7 +79,7 @@ namespace DataFeed
 			{
 				// Example: completed 37 of total 200 gives 18.5, shown as "18.5%". Invariant
 				// culture keeps the decimal point the same on every system.
-				double percent = 100.0 * (double)completed / (double)total;
+				double percent = 100.0 * completed / total;
 				this.progressBar.Text = percent.ToString("#,0.0", CultureInfo.InvariantCulture) + "%";
 			}
 			this.progressBar.Invalidate();
@@ -130,7 +130,7 @@ namespace DataFeed
 
 		internal static BarInterface GetFirstBarItem<T0>(T0 serie, short key1, short key2) where T0 : BarSerie
 		{
-			return (BarInterface)serie.GetFirstItem();
+			return serie.GetFirstItem();
 		}
 
 		internal static TimeSpan GetTimeDifference(DateTime first, DateTime second, short key1, short key2)

@@ -85,7 +85,7 @@ namespace DataFeed
 
                 using (var command = new SQLiteCommand("SELECT Time FROM SignalsF ORDER BY TIME DESC LIMIT 1",
                            cnn))
-                using (var reader = (SQLiteDataReader)command.ExecuteReader())
+                using (var reader = command.ExecuteReader())
                 {
                     if (reader.Read())
                     {
@@ -117,7 +117,7 @@ namespace DataFeed
 
                 using (var command = new SQLiteCommand("SELECT Time, DV FROM SignalsF ORDER BY Time",
                            cnn))
-                using (var reader = (SQLiteDataReader)command.ExecuteReader())
+                using (var reader = command.ExecuteReader())
                 {
                     while (reader.Read())
                     {

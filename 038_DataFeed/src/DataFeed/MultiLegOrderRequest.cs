@@ -156,7 +156,7 @@ namespace DataFeed
                 if (double.IsNaN(price))
                 {
                     // If we have a market order, then try to use the Last price (if it is not empty) or the BidAskAverage, take them from the cache if available
-                    Tick tick = MultiLegTickCache.GetCacheDataByKey(MultiLeg.Identifier) as Tick;
+                    Tick tick = MultiLegTickCache.GetCacheDataByKey(MultiLeg.Identifier);
                     // With no cached tick, or a tick with neither last nor bid/ask, price stays
                     // NaN and the returned amount is NaN, not zero.
                     if (tick != null)

@@ -154,7 +154,7 @@ namespace DataFeed
 
             // tp.Item1 is always greater than sequence, so a pending request for the same
             // identifier is kept and the new handler is not stored.
-            _delayedValues.AddOrUpdate(symbol.Identifier, tp, (Func<string, Tuple<int, NewMultiLegQuoteHandler>, Tuple<int, NewMultiLegQuoteHandler>>)((string a, Tuple<int, NewMultiLegQuoteHandler> b) =>
+            _delayedValues.AddOrUpdate(symbol.Identifier, tp, (string a, Tuple<int, NewMultiLegQuoteHandler> b) =>
             {
                 if (tp.Item1 > sequence)
                 {
@@ -164,7 +164,7 @@ namespace DataFeed
                 {
                     return tp;
                 }
-            }));
+            });
         }
 
         public static List<string> GetCacheKeys()

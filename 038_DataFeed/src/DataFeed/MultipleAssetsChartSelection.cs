@@ -275,7 +275,7 @@ namespace DataFeed
                             // still runs count times, so the fields after it stay aligned.
                             if ((assetElem is ChartSourceAssetElement) && (qtyAmount is QuantityAmountSelection))
                             {
-                                (retVal as MultipleAssetsChartSelection).Assets.Add(assetElem as ChartSourceAssetElement, qtyAmount as QuantityAmountSelection);
+                                (retVal as MultipleAssetsChartSelection).Assets.Add(assetElem, qtyAmount);
                             }
                         }
 
@@ -410,7 +410,7 @@ namespace DataFeed
                 zalneBex.Logger.Main.Error(ex);
                 retVal = null;
             }
-            return retVal as MultipleAssetsChartSelection;
+            return retVal;
             
         }
 

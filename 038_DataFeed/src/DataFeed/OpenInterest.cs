@@ -91,8 +91,8 @@ namespace DataFeed {
                                                                 "@fldAcquisitionDateTime, " +
                                                                 "@fldAcquisitionLast )", connection ) )
                     {
-                        (command as SQLiteCommand).Parameters.Add( "@fldAcquisitionDateTime", DbType.DateTime ).Value = acquistionDateTime;
-                        (command as SQLiteCommand).Parameters.Add( "@fldAcquisitionLast", DbType.Double ).Value = acquisitionLast;
+                        command.Parameters.Add( "@fldAcquisitionDateTime", DbType.DateTime ).Value = acquistionDateTime;
+                        command.Parameters.Add( "@fldAcquisitionLast", DbType.Double ).Value = acquisitionLast;
 
                         command.ExecuteNonQuery();
                     }
@@ -118,19 +118,19 @@ namespace DataFeed {
                         var positionParameter = new SQLiteParameter( "@fldPosition", DbType.Int32 );
                         var openInterestParameter = new SQLiteParameter( "@fldOpenInterest", DbType.Double );
 
-                        (command as SQLiteCommand).Parameters.Add( tradingClassParameter );
-                        (command as SQLiteCommand).Parameters.Add( expiryParameter );
-                        (command as SQLiteCommand).Parameters.Add( strikeParameter );
-                        (command as SQLiteCommand).Parameters.Add( positionParameter );
-                        (command as SQLiteCommand).Parameters.Add( openInterestParameter );
+                        command.Parameters.Add( tradingClassParameter );
+                        command.Parameters.Add( expiryParameter );
+                        command.Parameters.Add( strikeParameter );
+                        command.Parameters.Add( positionParameter );
+                        command.Parameters.Add( openInterestParameter );
 
                         var tradingClassesAndExpiries = chain.GetTradingClassesAndExpiries();
                         if( tradingClassesAndExpiries != null )
-                            foreach( var tradingClassAndExpiry in (tradingClassesAndExpiries as List<OptionChainTradingClassExpirySelection>) ) {
+                            foreach( var tradingClassAndExpiry in tradingClassesAndExpiries ) {
                                 if( !(tradingClassAndExpiry is OptionChainTradingClassExpirySelection) )
                                     continue;
 
-                                var tradingClass = (tradingClassAndExpiry as OptionChainTradingClassExpirySelection).TradingClass;
+                                var tradingClass = tradingClassAndExpiry.TradingClass;
                                 // fldTradingClass is NOT NULL, so a null class is stored as an
                                 // empty string. Load maps a missing class the same way so the keys
                                 // still match.
@@ -142,18 +142,18 @@ namespace DataFeed {
 
                                 // The lookup uses the class as returned by the selection, not the
                                 // normalized one, so the chain sees exactly the key it produced.
-                                var strikes = chain.GetStrikes( (tradingClassAndExpiry as OptionChainTradingClassExpirySelection).TradingClass, (tradingClassAndExpiry as OptionChainTradingClassExpirySelection).Expiry );
+                                var strikes = chain.GetStrikes( tradingClassAndExpiry.TradingClass, tradingClassAndExpiry.Expiry );
                                 if( strikes is List<double> )
-                                    foreach( var strike in strikes as List<double> ) {
+                                    foreach( var strike in strikes ) {
                                         strikeParameter.Value = strike;
-                                        chain.GetElements( (tradingClassAndExpiry as OptionChainTradingClassExpirySelection).TradingClass, (tradingClassAndExpiry as OptionChainTradingClassExpirySelection).Expiry, strike, out OptionChainElement lhs, out OptionChainElement rhs );
+                                        chain.GetElements( tradingClassAndExpiry.TradingClass, tradingClassAndExpiry.Expiry, strike, out OptionChainElement lhs, out OptionChainElement rhs );
                                         // Only strictly positive open interest is written. Zero or
                                         // negative values are never stored, so loading leaves
                                         // those elements at whatever value they already hold.
                                         if( lhs != null )
                                             if( lhs.OpenInterest > double.Epsilon ) {
-                                                ((SQLiteParameter)positionParameter).Value = (int)lhs.Series;
-                                                ((SQLiteParameter)openInterestParameter).Value = lhs.OpenInterest;
+                                                positionParameter.Value = (int)lhs.Series;
+                                                openInterestParameter.Value = lhs.OpenInterest;
 
                                                 // The primary key is class, expiry, strike and
                                                 // series. INSERT OR REPLACE keeps the last value if
@@ -162,8 +162,8 @@ namespace DataFeed {
                                             }
                                         if( rhs != null )
                                             if( rhs.OpenInterest > double.Epsilon ) {
-                                                ((SQLiteParameter)positionParameter).Value = (int)rhs.Series;
-                                                ((SQLiteParameter)openInterestParameter).Value = rhs.OpenInterest;
+                                                positionParameter.Value = (int)rhs.Series;
+                                                openInterestParameter.Value = rhs.OpenInterest;
 
                                                 command.ExecuteNonQuery();
                                             }
@@ -171,14 +171,14 @@ namespace DataFeed {
                             }
                     }
 
-                    (transaction as SQLiteTransaction).Commit();
+                    transaction.Commit();
                 }
                 catch {
-                    (transaction as SQLiteTransaction).Rollback();
+                    transaction.Rollback();
                 }
                 finally {
                     if( transaction is SQLiteTransaction )
-                        (transaction as SQLiteTransaction).Dispose();
+                        transaction.Dispose();
                 }
             }
         }
@@ -249,21 +249,21 @@ namespace DataFeed {
                                 // absent.
                                 var element = chain.GetElement( fldTradingClass, fldExpiry, fldStrike, fldPosition );
                                 if( element != null )
-                                    (element as OptionChainElement).OpenInterest = fldOpenInterest;
+                                    element.OpenInterest = fldOpenInterest;
                             }
 
                             reader.Close();
                         }
                     }
 
-                    (transaction as SQLiteTransaction).Commit();
+                    transaction.Commit();
                 }
                 catch {
-                    (transaction as SQLiteTransaction).Rollback();
+                    transaction.Rollback();
                 }
                 finally {
                     if( transaction is SQLiteTransaction )
-                        (transaction as SQLiteTransaction).Dispose();
+                        transaction.Dispose();
                 }
             }
         }
@@ -319,14 +319,14 @@ namespace DataFeed {
                         }
                     }
 
-                    (transaction as SQLiteTransaction).Commit();
+                    transaction.Commit();
                 }
                 catch {
-                    (transaction as SQLiteTransaction).Rollback();
+                    transaction.Rollback();
                 }
                 finally {
                     if( transaction is SQLiteTransaction )
-                        (transaction as SQLiteTransaction).Dispose();
+                        transaction.Dispose();
                 }
             }
         }
@@ -370,16 +370,16 @@ namespace DataFeed {
                 if( !(tradingClassAndExpiry is OptionChainTradingClassExpirySelection) )
                     continue;
 
-                var strikes = m_chain.GetStrikes( (tradingClassAndExpiry as OptionChainTradingClassExpirySelection).TradingClass, (tradingClassAndExpiry as OptionChainTradingClassExpirySelection).Expiry );
+                var strikes = m_chain.GetStrikes( tradingClassAndExpiry.TradingClass, tradingClassAndExpiry.Expiry );
                 if( strikes != null )
-                    foreach( var strike in strikes as List<double> ) {
-                        m_chain.GetElements( (tradingClassAndExpiry as OptionChainTradingClassExpirySelection).TradingClass, (tradingClassAndExpiry as OptionChainTradingClassExpirySelection).Expiry, strike, out OptionChainElement lhs, out OptionChainElement rhs );
+                    foreach( var strike in strikes ) {
+                        m_chain.GetElements( tradingClassAndExpiry.TradingClass, tradingClassAndExpiry.Expiry, strike, out OptionChainElement lhs, out OptionChainElement rhs );
                         if( lhs != null )
                             if( lhs.OpenInterest > double.Epsilon )
-                                openInterestByTradingClassAndExpiry.AddOrUpdate( tradingClassAndExpiry as OptionChainTradingClassExpirySelection, lhs.OpenInterest, ( expiry, aggregateOpenInterest ) => aggregateOpenInterest + lhs.OpenInterest );
+                                openInterestByTradingClassAndExpiry.AddOrUpdate( tradingClassAndExpiry, lhs.OpenInterest, ( expiry, aggregateOpenInterest ) => aggregateOpenInterest + lhs.OpenInterest );
                         if( rhs != null )
                             if( rhs.OpenInterest > double.Epsilon )
-                                openInterestByTradingClassAndExpiry.AddOrUpdate( tradingClassAndExpiry as OptionChainTradingClassExpirySelection, rhs.OpenInterest, ( expiry, aggregateOpenInterest ) => aggregateOpenInterest + rhs.OpenInterest );
+                                openInterestByTradingClassAndExpiry.AddOrUpdate( tradingClassAndExpiry, rhs.OpenInterest, ( expiry, aggregateOpenInterest ) => aggregateOpenInterest + rhs.OpenInterest );
                     }
             }
 
@@ -438,14 +438,14 @@ namespace DataFeed {
                                                                 "DELETE FROM `tblOpenInterestOptions`;", connection ) )
                         command.ExecuteNonQuery();
 
-                    (transaction as SQLiteTransaction).Commit();
+                    transaction.Commit();
                 }
                 catch {
-                    (transaction as SQLiteTransaction).Rollback();
+                    transaction.Rollback();
                 }
                 finally {
                     if( transaction is SQLiteTransaction )
-                        (transaction as SQLiteTransaction).Dispose();
+                        transaction.Dispose();
                 }
             }
         }

@@ -26,7 +26,7 @@ public partial class OpenInterestByExpiry : OpenInterest
         ConcurrentDictionary<DateTime, double> concurrentDictionary2 = new ConcurrentDictionary<DateTime, double>();
         // If the chain does not hand back a List, the method returns before Clear, so any totals
         // from an earlier load stay as they were.
-        List<OptionChainTradingClassExpirySelection> selections = this.m_chain.GetTradingClassesAndExpiries() as List<OptionChainTradingClassExpirySelection>;
+        List<OptionChainTradingClassExpirySelection> selections = this.m_chain.GetTradingClassesAndExpiries();
         if (selections == null)
             return;
         this.chartData.Clear();
@@ -34,7 +34,7 @@ public partial class OpenInterestByExpiry : OpenInterest
         {
             while (enumerator.MoveNext())
             {
-                if (enumerator.Current != (OptionChainTradingClassExpirySelection) null)
+                if (enumerator.Current != null)
                     this.AccumulateOpenInterest(concurrentDictionary1, concurrentDictionary2, enumerator.Current);
             }
         }
@@ -81,7 +81,7 @@ public partial class OpenInterestByExpiry : OpenInterest
       ConcurrentDictionary<DateTime, double> putchain,
       OptionChainTradingClassExpirySelection selection)
     {
-        if (callchain == null || putchain == null || this.m_chain == null || selection == (OptionChainTradingClassExpirySelection) null)
+        if (callchain == null || putchain == null || this.m_chain == null || selection == null)
             return;
         object obj = this.m_chain.GetStrikes(selection.TradingClass, selection.Expiry);
         if (obj == null)
@@ -100,9 +100,9 @@ public partial class OpenInterestByExpiry : OpenInterest
                 // interest adds no key and an expiry whose strikes are all zero gets no bar for
                 // that side.
                 if (chainElement1 != null && chainElement1.OpenInterest > double.Epsilon)
-                    callchain.AddOrUpdate(selection.Expiry, chainElement1.OpenInterest, (Func<DateTime, double, double>) ((deliverydate, val) => val + chainElement1.OpenInterest));
+                    callchain.AddOrUpdate(selection.Expiry, chainElement1.OpenInterest, (deliverydate, val) => val + chainElement1.OpenInterest);
                 if (chainElement2 != null && chainElement2.OpenInterest > double.Epsilon)
-                    putchain.AddOrUpdate(selection.Expiry, chainElement2.OpenInterest, (Func<DateTime, double, double>) ((deliverydate, val) => val + chainElement2.OpenInterest));
+                    putchain.AddOrUpdate(selection.Expiry, chainElement2.OpenInterest, (deliverydate, val) => val + chainElement2.OpenInterest);
             }
         }
     }

@@ -36,10 +36,10 @@ namespace DataFeed
 
         // A null selection means all classes and expiries are totalled; otherwise only the entry
         // equal to the chosen one is loaded.
-        if (selection != null && selection != s as OptionChainTradingClassExpirySelection)
+        if (selection != null && selection != s)
           continue;
 
-        LoadDataByStrike (callData, putData, s as OptionChainTradingClassExpirySelection);
+        LoadDataByStrike (callData, putData, s);
       }
 
       //Collect every strike that has call or put data
@@ -98,7 +98,7 @@ namespace DataFeed
       if (strikes is List <double> == false)
         return;
 
-      foreach (var strike in strikes as List <double>)
+      foreach (var strike in strikes)
       {
         OptionChainElement callElement;
         OptionChainElement putElement;

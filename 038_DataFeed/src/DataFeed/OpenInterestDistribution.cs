@@ -51,7 +51,7 @@ namespace DataFeed
                 if (!(strikes is List<double>))
                     continue;
 
-                foreach (var strike in (List<double>)strikes)
+                foreach (var strike in strikes)
                 {
                     OptionChainElement call, put;
 

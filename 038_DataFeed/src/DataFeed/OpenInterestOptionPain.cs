@@ -33,7 +33,7 @@ namespace DataFeed
             if (!(tradingClasses is List<OptionChainTradingClassExpirySelection>))
                 return result;
 
-            foreach (var tradingClass in tradingClasses as List<OptionChainTradingClassExpirySelection>)
+            foreach (var tradingClass in tradingClasses)
             {
                 if (tradingClass == null)
                     continue;
@@ -102,9 +102,9 @@ namespace DataFeed
             if (!(contracts is List<double>))
                 return;
 
-            foreach (double strikeUnderlying in contracts as List<double>)
+            foreach (double strikeUnderlying in contracts)
             {
-                foreach (double strikeCall in contracts as List<double>)
+                foreach (double strikeCall in contracts)
                 {
                     double diff = strikeUnderlying - strikeCall;
 
@@ -129,29 +129,29 @@ namespace DataFeed
                     if (!(chainElement is OptionChainElement))
                         continue;
 
-                    multiplier = (chainElement as OptionChainElement).Symbol != null ? (chainElement as OptionChainElement).Symbol.PointValue* (chainElement as OptionChainElement).Symbol.LotSize : 1;
+                    multiplier = chainElement.Symbol != null ? chainElement.Symbol.PointValue* chainElement.Symbol.LotSize : 1;
 
                     // A multiplier that fails price validation falls back to 1, so the contract is
                     // still counted unscaled.
                     if (!global::ControlHelper.ValidatePrice(multiplier, 627, 536))
                         multiplier = 1;
 
-                    if ((chainElement as OptionChainElement).OpenInterest < double.Epsilon)
+                    if (chainElement.OpenInterest < double.Epsilon)
                         continue;
 
                     // Only calls with nonzero open interest that reach this point feed the upper
                     // strike bound used for filtering below.
-                    maxStrikeCall = QuantityAmountSelection.ComputeMaximum(maxStrikeCall, (chainElement as OptionChainElement).Strike, 98, 61);
+                    maxStrikeCall = QuantityAmountSelection.ComputeMaximum(maxStrikeCall, chainElement.Strike, 98, 61);
                     // Each call adds weight × open interest × contract size to the sum for the
                     // settlement strike. For example, a weight of 5, open interest of 100 and a
                     // multiplier of 100 add 50,000.
-                    callOI.AddOrUpdate(strikeUnderlying, weight* (chainElement as OptionChainElement).OpenInterest * multiplier, (key, oldValue) => oldValue + weight * (chainElement as OptionChainElement).OpenInterest * multiplier);
+                    callOI.AddOrUpdate(strikeUnderlying, weight* chainElement.OpenInterest * multiplier, (key, oldValue) => oldValue + weight * chainElement.OpenInterest * multiplier);
                 }
             }
 
-            foreach (double strikeUnderlying in contracts as List<double>)
+            foreach (double strikeUnderlying in contracts)
             {
-                foreach (double strikeCall in contracts as List<double>)
+                foreach (double strikeCall in contracts)
                 {
                     // This is the mirror of the call pass: the put at strikeCall is weighted by
                     // how far it lies above the settlement strike.
@@ -173,19 +173,19 @@ namespace DataFeed
                     if (!(chainElement is OptionChainElement))
                         continue;
 
-                    if ((chainElement as OptionChainElement).OpenInterest < double.Epsilon)
+                    if (chainElement.OpenInterest < double.Epsilon)
                         continue;
 
                     // Only puts with nonzero open interest reach this line and feed the lower
                     // strike bound.
-                    minStrikePut = ChartOrderParameters.RoundToTick(minStrikePut, (chainElement as OptionChainElement).Strike, 927, 'ϩ');
+                    minStrikePut = ChartOrderParameters.RoundToTick(minStrikePut, chainElement.Strike, 927, 'ϩ');
 
-                    multiplier = (chainElement as OptionChainElement).Symbol != null ? (chainElement as OptionChainElement).Symbol.PointValue * (chainElement as OptionChainElement).Symbol.LotSize : 1;
+                    multiplier = chainElement.Symbol != null ? chainElement.Symbol.PointValue * chainElement.Symbol.LotSize : 1;
 
                     if (!global::ControlHelper.ValidatePrice(multiplier, 388, 495))
                         multiplier = 1;
 
-                    putOI.AddOrUpdate(strikeUnderlying, weight * (chainElement as OptionChainElement).OpenInterest * multiplier, (key, oldValue) => oldValue + weight * (chainElement as OptionChainElement).OpenInterest * multiplier);
+                    putOI.AddOrUpdate(strikeUnderlying, weight * chainElement.OpenInterest * multiplier, (key, oldValue) => oldValue + weight * chainElement.OpenInterest * multiplier);
                 }
             }
 

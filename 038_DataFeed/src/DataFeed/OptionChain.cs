@@ -623,8 +623,8 @@ namespace DataFeed
 			{
 				using (var bwtemp = new BinaryWriter(ms))
 				{
-					bwtemp.Write((int)MAGIC_NUMBER);
-					bwtemp.Write((int)BINARYWRITER_VERSION);
+					bwtemp.Write(MAGIC_NUMBER);
+					bwtemp.Write(BINARYWRITER_VERSION);
 					var l = GetElementsAsList();
 					var count = l?.Count??0;
 					bwtemp.Write(count);

@@ -348,8 +348,8 @@ namespace DataFeed
                 bw2.Write(IW_Symbol??String.Empty);
                 bw2.Write(IW_AdvSearchSymbol??String.Empty);
                 bw2.Write(IW_AdvSearchMarket??String.Empty);               
-                bw2.Write((int)IW_AdvSearchType);
-                bw2.Write((int)IW_AdvSearchSubtype);
+                bw2.Write(IW_AdvSearchType);
+                bw2.Write(IW_AdvSearchSubtype);
 
                 SerializationSupport.Write(bw2, IB_Symbol);
 

@@ -152,7 +152,7 @@ namespace DataFeed
 			if (other == null)
 				return false;
 
-			if ((object)this == (object)other)
+			if (this == other)
 				return true;
 
 			return	m_periodicity.Equals(other.Periodicity) &&

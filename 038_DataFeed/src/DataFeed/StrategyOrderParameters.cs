@@ -96,7 +96,7 @@ namespace DataFeed
         internal static Type GetObjectType<T0>(T0 value, short key1, short key2)
         {
             // Throws NullReferenceException when value is null.
-            return ((object)value).GetType();
+            return value.GetType();
         }
 
         internal static void SetMaxDegreeOfParallelism<T0>(T0 options, int degree, short key1, int key2) where T0 : ParallelOptions
@@ -137,7 +137,7 @@ namespace DataFeed
 
         internal static string SerializeToJson<T0>(T0 value, int key1, char key2)
         {
-            return JsonConvert.SerializeObject((object)value);
+            return JsonConvert.SerializeObject(value);
         }
 
         internal static bool CheckPermission(UserPermissions permission, char key1, char key2)

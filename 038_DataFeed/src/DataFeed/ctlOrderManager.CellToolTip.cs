@@ -177,7 +177,7 @@ namespace DataFeed
             // The status is assigned before the data feed check, so an order without an IDataFeed
             // still changes status but sends no notification.
             singleOrder.Status = newStatus;
-            IDataFeed dataFeed = singleOrder.DataFeed as IDataFeed;
+            IDataFeed dataFeed = singleOrder.DataFeed;
             if(!(dataFeed is IDataFeed))
                 return;
             ctlBaseOrderManager.OnOrderStatusNotification(dataFeed, singleOrder);

@@ -82,7 +82,7 @@ namespace DataFeed
             }
             catch (Exception err)
             {
-                zalneBex.Logger.Main.Error((Exception)err);
+                zalneBex.Logger.Main.Error(err);
             }
         }
 
@@ -105,7 +105,7 @@ namespace DataFeed
             }
             catch (Exception err)
             {
-                zalneBex.Logger.Main.Error(err as Exception);
+                zalneBex.Logger.Main.Error(err);
             }
         }
 
@@ -169,7 +169,7 @@ namespace DataFeed
             {
                 // Errors are shown to the user and reported as "not editable" instead of being
                 // thrown.
-                beeUI.beeDialogs.ShowTaskError(Resources.BaseOrderManager.OrderRejectText(), calneVo.Extensions.ExtendedMessage(err as Exception, -1), true, null);
+                beeUI.beeDialogs.ShowTaskError(Resources.BaseOrderManager.OrderRejectText(), calneVo.Extensions.ExtendedMessage(err, -1), true, null);
                 return false;
             }
         }
@@ -218,7 +218,7 @@ namespace DataFeed
             }
             catch (Exception err)
             {
-                beeUI.beeDialogs.ShowTaskError(Resources.BaseOrderManager.OrderRejectText(), calneVo.Extensions.ExtendedMessage(err as Exception, -1), true, null);
+                beeUI.beeDialogs.ShowTaskError(Resources.BaseOrderManager.OrderRejectText(), calneVo.Extensions.ExtendedMessage(err, -1), true, null);
             }
         }
     }

@@ -422,7 +422,7 @@ namespace DataFeed
           Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
           SingleAssetChartSource.DecodeString(1, 495257769, null),
           882,
-          785) as string;
+          785);
         // A cancelled dialog returns no name, and then nothing is written.
         if (string.IsNullOrEmpty(fileName))
         {

@@ -42,7 +42,7 @@ namespace DataFeed
                     if (editorder is null) continue;
                     if (!CanEdit(editorder)) continue;
 
-                    editorders.Add(editorder as SingleRealMarketOrder);
+                    editorders.Add(editorder);
                 }
 
                 // Nothing to cancel, so no dialog is shown.
@@ -74,16 +74,16 @@ namespace DataFeed
                 foreach (var e in editorders)
                 {
                     if (!(e is SingleRealMarketOrder)) continue;
-                    IDataFeed df = (e as SingleRealMarketOrder).DataFeed;
+                    IDataFeed df = e.DataFeed;
                     if (df is null) continue;
 
                     string cancelSt = string.Empty;
                     // A feed can return message text whether or not the cancel succeeded. That
                     // text is collected separately from the per-order failure line added below.
-                    var cancelres = (df as IDataFeed).CancelOrder((e as SingleRealMarketOrder).ID, out cancelSt);
+                    var cancelres = df.CancelOrder(e.ID, out cancelSt);
                     if (!String.IsNullOrEmpty(cancelSt)) orderIDs.Add(cancelSt);
-                    if (!cancelres) orderIDs.Add(string.Format(DataFeed.Resources.BaseOrderManager.ChartLabelText(), (e as SingleRealMarketOrder).OrderID));
-                    if (!cancelres) cancelorders.Add(e as SingleRealMarketOrder);
+                    if (!cancelres) orderIDs.Add(string.Format(DataFeed.Resources.BaseOrderManager.ChartLabelText(), e.OrderID));
+                    if (!cancelres) cancelorders.Add(e);
                 }
 
                 // When every cancel succeeded and the feeds returned no text, nothing is reported
@@ -111,8 +111,8 @@ namespace DataFeed
                     {
                         IDataFeed df = (cancelorder).DataFeed;
                         if (df is null) continue;
-                        canceldf = df as IDataFeed;
-                        ctlBaseOrderManager.OnOrderStatusNotification(canceldf, cancelorder as SingleRealMarketOrder);
+                        canceldf = df;
+                        ctlBaseOrderManager.OnOrderStatusNotification(canceldf, cancelorder);
                     }
 
 

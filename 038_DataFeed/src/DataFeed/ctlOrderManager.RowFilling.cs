@@ -22,7 +22,7 @@ namespace DataFeed
             // The grid can ask for a row past the end of the list when the order list shrinks
             // before the grid's row count is updated; such rows are left untouched.
             if (index >= loginControl.Orders.Count) return;
-            SingleRealMarketOrder order = loginControl.Orders[index] as SingleRealMarketOrder;
+            SingleRealMarketOrder order = loginControl.Orders[index];
             // Tag carries the order so later row handlers can reach it, and is set to null when
             // the entry is not a SingleRealMarketOrder.
             row.Tag = order;
@@ -68,7 +68,7 @@ namespace DataFeed
                         }
                     case ColumnKey.Source_Symbol:
                         {
-                            var symbol = (order as SingleRealMarketOrder).DataFeedSymbol;
+                            var symbol = order.DataFeedSymbol;
                             if (symbol.Length > 32)
                             {
                                 symbol = symbol.Substring(0, 32) + "...";
@@ -83,17 +83,17 @@ namespace DataFeed
                     case ColumnKey.Action: cell.Value = editable ? Resources.CtlBaseBook.Tial : Resources.CtlBaseBook.View; break;
                     case ColumnKey.Edit: cell.Value = editable ? Resources.ChartCustomColumnsSettings.Item : Resources.ChartCustomColumnsSettings.Value; break;
                     case ColumnKey.Filled_Time: cell.Value = order.FilledDateTime; break;
-                    case ColumnKey.Filled_Price: cell.Value = (order as SingleRealMarketOrder).FilledPrice; break;
-                    case ColumnKey.Filled_Quantity: cell.Value = (order as SingleRealMarketOrder).FilledQuantity; break;
+                    case ColumnKey.Filled_Price: cell.Value = order.FilledPrice; break;
+                    case ColumnKey.Filled_Quantity: cell.Value = order.FilledQuantity; break;
                     case ColumnKey.Order_ID: cell.Value = order.OrderID; break;
-                    case ColumnKey.Request_Time: cell.Value = (order as SingleRealMarketOrder).RequestDateTime; break;
-                    case ColumnKey.Request_Price: cell.Value = (order as SingleRealMarketOrder).RequestPrice; break;
-                    case ColumnKey.Request_Quantity: cell.Value = (order as SingleRealMarketOrder).RequestQuantity; break;
-                    case ColumnKey.Request_Trigger: cell.Value = (order as SingleRealMarketOrder).RequestTrigger; break;
+                    case ColumnKey.Request_Time: cell.Value = order.RequestDateTime; break;
+                    case ColumnKey.Request_Price: cell.Value = order.RequestPrice; break;
+                    case ColumnKey.Request_Quantity: cell.Value = order.RequestQuantity; break;
+                    case ColumnKey.Request_Trigger: cell.Value = order.RequestTrigger; break;
                     case ColumnKey.Side: cell.Value = order.RequestSide; break;
                     case ColumnKey.Status: cell.Value = order.Status; break;
-                    case ColumnKey.Account: cell.Value = (order as SingleRealMarketOrder).AccountString; break;
-                    case ColumnKey.User: cell.Value = (order as SingleRealMarketOrder).UserName; break;
+                    case ColumnKey.Account: cell.Value = order.AccountString; break;
+                    case ColumnKey.User: cell.Value = order.UserName; break;
                     case ColumnKey.Comment: cell.Value = order.Note; break;
                     case ColumnKey.OCO:
                         {
@@ -117,7 +117,7 @@ namespace DataFeed
                         }
                     case ColumnKey.Take_Profit:
                         {
-                            var SourceOrderStopLossTakeProfits = (order as SingleRealMarketOrder).BracketsTakeProfit as SingleRealMarketOrder;
+                            var SourceOrderStopLossTakeProfits = order.BracketsTakeProfit as SingleRealMarketOrder;
                             // A missing bracket order or request shows 0 rather than an empty
                             // cell.
                             if (SourceOrderStopLossTakeProfits == null || SourceOrderStopLossTakeProfits.Request == null)
@@ -130,14 +130,14 @@ namespace DataFeed
                                 // A positive limit price wins; otherwise the stop price is shown,
                                 // so a stop-type take-profit with a limit price of 0 shows its
                                 // trigger level.
-                                cell.Value = SourceOrderStopLossTakeProfits.Request.LimitPrice > 0 ? (SourceOrderStopLossTakeProfits as SingleRealMarketOrder).Request.LimitPrice : (SourceOrderStopLossTakeProfits as SingleRealMarketOrder).Request.StopPrice;
+                                cell.Value = SourceOrderStopLossTakeProfits.Request.LimitPrice > 0 ? SourceOrderStopLossTakeProfits.Request.LimitPrice : SourceOrderStopLossTakeProfits.Request.StopPrice;
                             }
 
                             break;
                         }
                     case ColumnKey.Stop_Loss:
                         {
-                            var SourceOrderStopLossTakeProfits = (order as SingleRealMarketOrder).BracketsStopLoss as SingleRealMarketOrder;
+                            var SourceOrderStopLossTakeProfits = order.BracketsStopLoss as SingleRealMarketOrder;
                             if (SourceOrderStopLossTakeProfits == null || SourceOrderStopLossTakeProfits.Request == null)
                             {
                                 cell.Value = 0;
@@ -147,13 +147,13 @@ namespace DataFeed
                             {
                                 // Same rule as take-profit: limit price if above zero, else stop
                                 // price.
-                                cell.Value = SourceOrderStopLossTakeProfits.Request.LimitPrice > 0 ? (SourceOrderStopLossTakeProfits as SingleRealMarketOrder).Request.LimitPrice : (SourceOrderStopLossTakeProfits as SingleRealMarketOrder).Request.StopPrice;
+                                cell.Value = SourceOrderStopLossTakeProfits.Request.LimitPrice > 0 ? SourceOrderStopLossTakeProfits.Request.LimitPrice : SourceOrderStopLossTakeProfits.Request.StopPrice;
                             }
                             break;
                         }
                     case ColumnKey.Parent_ID:
                         {
-                            var parentOrder = (order as SingleRealMarketOrder).ParentOrder as SingleRealMarketOrder;
+                            var parentOrder = order.ParentOrder as SingleRealMarketOrder;
                             if (parentOrder != null)
                             {
                                 cell.Value = parentOrder.OrderID;
@@ -167,7 +167,7 @@ namespace DataFeed
                                 break;
                             }
                         }
-                    case ColumnKey.Reason: cell.Value = (order as SingleRealMarketOrder).RejectedReason; break;
+                    case ColumnKey.Reason: cell.Value = order.RejectedReason; break;
                     default: break;
                 }
             }

@@ -116,7 +116,7 @@ namespace DataFeed
                 // The cast assumes FilterSort.Symbols holds a List<string>; any other collection
                 // type throws InvalidCastException inside the try, after the status filters were
                 // already applied.
-                loginControl.Symbols = (List<string>)symbols;
+                loginControl.Symbols = symbols;
                 activeColumn = ((FilterSort)obj).SortColumn;
                 sortDirection = ((FilterSort)obj).SortDirection;
             }
@@ -167,7 +167,7 @@ namespace DataFeed
             state.PortfolioEntries = new ConcurrentDictionary<string, ConcurrentDictionary<string, PortfolioEntry>>();
             // ActiveCount starts at the number of connected feeds, including null entries that are
             // skipped below and never send a request.
-            state.ActiveCount = new ThreadSafeLong((long)DataManager.ConnectedDataFeeds.Count);
+            state.ActiveCount = new ThreadSafeLong(DataManager.ConnectedDataFeeds.Count);
             state.OnComplete = new Action(state.SavePortfolio);
             var callback = new OnGetAllOpenPositionsAsyncCompletedDelegate(state.PopulatePortfolio);
             foreach (KeyValuePair<string, IDataFeed> pair in DataManager.ConnectedDataFeeds)

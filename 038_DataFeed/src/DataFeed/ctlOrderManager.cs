@@ -340,7 +340,7 @@ namespace DataFeed
 
                 case 1026:
                     {
-                        var value = orders.Set(null) as List<SingleRealMarketOrder>;
+                        var value = orders.Set(null);
                         if (value != null)
                             BindOrdersToGrid(value);
                         return;
@@ -351,7 +351,7 @@ namespace DataFeed
                         // 1027 takes the pending account text and leaves an empty string in its
                         // place, so each posted request adds its account once.
                         var asked = loginControl.StatusText.Set(string.Empty);
-                        AddAccount((string)asked);
+                        AddAccount(asked);
                         return;
                     }
 

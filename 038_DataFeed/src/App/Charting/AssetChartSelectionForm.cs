@@ -177,7 +177,7 @@ namespace App.Charting
         internal static DataFeed.BarInterface GetBarAt<T0>(T0 series, int index, char key1, short key2) where T0 : DataFeed.BarSerieInterface
         {
             // Returns null when the item at index is not a BarInterface rather than throwing.
-            return series.GetItem(index) as DataFeed.BarInterface;
+            return series.GetItem(index);
         }
 
         [SecuritySafeCritical]

@@ -184,7 +184,7 @@ namespace App.Charting
                     // Returns null when the subscriber's selection is not a ChartSelection,
                     // without looking at later aggregations.
                     if (entry.Value.subscribers.TryGetValue(guid, out var subscriber) && subscriber != null)
-                        return subscriber.GetSelection() as ChartSelection;
+                        return subscriber.GetSelection();
                 }
 
                 return null;
@@ -215,7 +215,7 @@ namespace App.Charting
                     // Returns null when the subscriber's series is not a BarSerie, without looking
                     // at later aggregations.
                     if (entry.Value.subscribers.TryGetValue(guid, out var subscriber) && subscriber != null)
-                        return subscriber.GetBarSerie() as BarSerie;
+                        return subscriber.GetBarSerie();
                 }
 
                 return null;

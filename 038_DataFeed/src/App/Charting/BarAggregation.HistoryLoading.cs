@@ -108,9 +108,9 @@ namespace App.Charting
                             var veryNewData = barSerie.GetBarList();
                             foreach (DataFeed.Bar item in history)
                             {
-                                ((List<DataFeed.Bar>)veryNewData).Insert(0, item);
+                                veryNewData.Insert(0, item);
                             }
-                            barSerie.SetFromList((List<DataFeed.Bar>)veryNewData);
+                            barSerie.SetFromList(veryNewData);
                         }
                         else
                         {
@@ -146,7 +146,7 @@ namespace App.Charting
                 try
                 {
                     EntryBuilder entry = new EntryBuilder();
-                    serie = (DataFeed.BarSerie)LoadBars(context.Selection);
+                    serie = LoadBars(context.Selection);
                     isActive.Value = false;
                     parameters.Id = guid;
                     entry.State = new BarSubscriber(guid, context.Selection, serie, historyContextEvents, lastUpdate.Value);

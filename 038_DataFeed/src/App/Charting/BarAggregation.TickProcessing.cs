@@ -108,7 +108,7 @@ namespace App.Charting
 								DateTime barEnd = lastUpdate.Value;
 								int step = (int)ChartMarketOrderParameters.ReadAndDecrement<ThreadSafeLong>(parameters.Counter, 485, 474);
 								CtlHistoryParameters.ApplyBarDate<BarInterface>(lastBar, barEnd, 310, 371);
-								((BarSerieInterface)barSerie).EditLast(lastBar);
+								barSerie.EditLast(lastBar);
 								while (ctlInfoFutureBlock.CompareDates(barEnd, tick.Time, 407, 498))
 								{
 									barEnd = OrderBracketsInfo.AddTimeOffset(ref barEnd, step, 898, 1009);
@@ -142,7 +142,7 @@ namespace App.Charting
 
 					if (!startNewBar)
 					{
-						((BarSerieInterface)barSerie).EditLast(nextBar);
+						barSerie.EditLast(nextBar);
 					}
 					else
 					{
@@ -165,8 +165,8 @@ namespace App.Charting
 										{
 											lastBar.TickCount = lastBar.TickCount + 1L;
 										}
-										((BarSerieInterface)barSerie).EditLast(lastBar);
-										((BarSerieInterface)barSerie).Append(nextBar);
+										barSerie.EditLast(lastBar);
+										barSerie.Append(nextBar);
 									}
 									else
 									{
@@ -177,14 +177,14 @@ namespace App.Charting
 										// bars of 100 and 100 are appended and a bar holding 40
 										// stays open.
 										lastBar.Volume = parameters.Selection.Interval;
-										((BarSerieInterface)barSerie).EditLast(lastBar);
+										barSerie.EditLast(lastBar);
 										while (volume > parameters.Selection.Interval)
 										{
 											double rest = volume - parameters.Selection.Interval;
 											if (nextBar != null)
 											{
 												nextBar.Volume = rest > parameters.Selection.Interval ? parameters.Selection.Interval : rest;
-												((BarSerieInterface)barSerie).Append(nextBar);
+												barSerie.Append(nextBar);
 												nextBar = new Bar(tick.Time, tick.Price, tick.Price, tick.Price, tick.Price, rest, 1L);
 											}
 											volume = rest;
@@ -198,7 +198,7 @@ namespace App.Charting
 									{
 										lastBar.Volume = parameters.Selection.Interval;
 									}
-									((BarSerieInterface)barSerie).EditLast(lastBar);
+									barSerie.EditLast(lastBar);
 									// Each pass appends a full or partial bar and carries the
 									// remainder on, so one large trade can produce several bars in
 									// a row.
@@ -208,7 +208,7 @@ namespace App.Charting
 										if (nextBar != null)
 										{
 											nextBar.Volume = rest > parameters.Selection.Interval ? parameters.Selection.Interval : rest;
-											((BarSerieInterface)barSerie).Append(nextBar);
+											barSerie.Append(nextBar);
 										}
 										nextBar = new Bar(tick.Time, tick.Price, tick.Price, tick.Price, tick.Price, rest, 1L);
 										volume = rest;
@@ -221,16 +221,16 @@ namespace App.Charting
 									// The closed bar is pinned to exactly Interval ticks.
 									lastBar.TickCount = parameters.Selection.Interval;
 								}
-								((BarSerieInterface)barSerie).EditLast(lastBar);
-								((BarSerieInterface)barSerie).Append(nextBar);
+								barSerie.EditLast(lastBar);
+								barSerie.Append(nextBar);
 								break;
 							default:
 								if (lastBar != null)
 								{
 									lastBar.TickCount = lastBar.TickCount + 1L;
 								}
-								((BarSerieInterface)barSerie).EditLast(lastBar);
-								((BarSerieInterface)barSerie).Append(nextBar);
+								barSerie.EditLast(lastBar);
+								barSerie.Append(nextBar);
 								break;
 						}
 					}

@@ -121,7 +121,7 @@ namespace App.Charting
                             }
                         }
 
-                        BarSerie cachedSerie = selectedManagerToAdd.LoadBars(chartSelection) as BarSerie;
+                        BarSerie cachedSerie = selectedManagerToAdd.LoadBars(chartSelection);
 
                         // change BarsCount if it is to low - do that by taking more bars however using
                         // exactly the same period
@@ -214,7 +214,7 @@ namespace App.Charting
                     if (!value.Value.parameters.IsActive)
                         break;
 
-                    IDataFeed datafeed = AvailableDataFeeds.GetByChartSelection(value.Value.parameters.Selection) as IDataFeed;
+                    IDataFeed datafeed = AvailableDataFeeds.GetByChartSelection(value.Value.parameters.Selection);
                     if (datafeed == null)
                         break;
 
@@ -294,7 +294,7 @@ namespace App.Charting
                     if (pair.Value == null || !pair.Value.parameters.IsActive)
                         continue;
 
-                    IDataFeed datafeed = AvailableDataFeeds.GetByChartSelection(pair.Value.parameters.Selection) as IDataFeed;
+                    IDataFeed datafeed = AvailableDataFeeds.GetByChartSelection(pair.Value.parameters.Selection);
                     if (datafeed == null)
                         continue;
 

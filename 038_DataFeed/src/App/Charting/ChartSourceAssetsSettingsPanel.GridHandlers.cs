@@ -64,7 +64,7 @@ namespace App.Charting
                     return;
                 }
                 var obj = metroForm.SelectedAsset();
-                AddAssetRow(obj as ChartSourceAssetElement);
+                AddAssetRow(obj);
             }
             finally
             {
@@ -78,7 +78,7 @@ namespace App.Charting
         }
         private void OnSelectSymbolsClicked(object a, EventArgs b)
         {
-            var obj = DataManager.SelectDataFeed(OpenInterestOptionPain.Ⴐ(8, 1488752766, 7, typeof(MultiLegTickCache))) as IDataFeed;
+            var obj = DataManager.SelectDataFeed(OpenInterestOptionPain.Ⴐ(8, 1488752766, 7, typeof(MultiLegTickCache)));
             if (obj == null)
             {
                 return;
@@ -211,7 +211,7 @@ namespace App.Charting
             {
                 fileName = FrmChartOrderQuantity.ႠႭ<string, string>(folder, ChartOrderParameters.Ⴗ<object, string>(OptionChainFilters.Ⴄ(null, 2029674983, 5, null), gridHost.textBox.Text, 737, '˕'), 'Ž', 279);
             }
-            var text = Globals.SaveDialog(IChartSourceAssetsSettingsControl.Ⴐ(1533701788, 8, 'P'), folder, fileName) as string;
+            var text = Globals.SaveDialog(IChartSourceAssetsSettingsControl.Ⴐ(1533701788, 8, 'P'), folder, fileName);
             // An empty result means the save dialog was cancelled, so nothing is written.
             if (string.IsNullOrEmpty(text))
             {

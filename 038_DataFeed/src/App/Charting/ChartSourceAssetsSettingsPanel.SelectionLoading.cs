@@ -58,7 +58,7 @@ namespace App.Charting
                 // adds no name.
                 if (element.DataSymbol != null)
                 {
-                    IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(element.DataSymbol) as IDataFeed;
+                    IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(element.DataSymbol);
                     if (dataFeed != null)
                     {
                         dataFeedNames.Add(dataFeed.DataFeedName);
@@ -67,7 +67,7 @@ namespace App.Charting
 
                 if (element.OrdersSymbol != null)
                 {
-                    IDataFeed ordersFeed = AvailableDataFeeds.GetBySymbolSelection(element.OrdersSymbol) as IDataFeed;
+                    IDataFeed ordersFeed = AvailableDataFeeds.GetBySymbolSelection(element.OrdersSymbol);
                     if (ordersFeed != null)
                     {
                         dataFeedNames.Add(ordersFeed.DataFeedName);
@@ -87,7 +87,7 @@ namespace App.Charting
                     DataFeed.Resources.DataFeed.DataFeedsNotConnectedMessage(),
                     requiredFeeds,
                     DataManager.GetConnectedDataFeeds());
-                beeDialogs.ShowTaskError(DataFeed.Resources.DataFeed.DataFeedsNotConnectedTitle(), message, true, (IWin32Window)null);
+                beeDialogs.ShowTaskError(DataFeed.Resources.DataFeed.DataFeedsNotConnectedTitle(), message, true, null);
                 return;
             }
 

@@ -496,7 +496,7 @@ namespace App.Charting
             AutoScaleMode = AutoScaleMode.Font;
             Controls.Add(_fields.ButtonPanel);
             DoubleBuffered = true;
-            Font = new Font(ChartPriceEditor.ResolveAssemblyString(4, null, null, 1947108124), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            Font = new Font(ChartPriceEditor.ResolveAssemblyString(4, null, null, 1947108124), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             Margin = new Padding(0);
             Name = OpenInterestByExpiry.ChartDataItem.ResolveString(30, 1632377512, null, 8);
             Size = new Size(300, 110);

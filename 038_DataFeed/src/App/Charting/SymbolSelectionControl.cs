@@ -303,7 +303,7 @@ namespace App.Charting
 			SymbolSelection current = PendingSymbol;
 
 			IDataFeed dataFeed =
-				DataManager.SelectDataFeed(current) as IDataFeed;
+				DataManager.SelectDataFeed(current);
 			if (dataFeed == null)
 				return;
 
@@ -333,7 +333,7 @@ namespace App.Charting
 			SymbolSelection current = SelectedSymbol;
 
 			IDataFeed dataFeed =
-				DataManager.SelectDataFeed(current) as IDataFeed;
+				DataManager.SelectDataFeed(current);
 			if (dataFeed == null)
 				return;
 

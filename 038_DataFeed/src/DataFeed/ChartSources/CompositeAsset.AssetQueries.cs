@@ -113,7 +113,7 @@ namespace DataFeed.ChartSources
                     return null;
                 // The snapshot starts at zero with no symbol and DateTime.MinValue, so when no
                 // component gives a tick the result is this empty tick, not null.
-                var lastTickSpread = new Tick((SymbolSelection) null, 0, DateTime.MinValue, 0, 0, 0, 0, 0);
+                var lastTickSpread = new Tick(null, 0, DateTime.MinValue, 0, 0, 0, 0, 0);
                 foreach (var productWithFactor in assetCounts)
                 {
                     var product = productWithFactor.Key;

@@ -101,7 +101,7 @@ namespace DataFeed.ChartSources
                             continue;
                         }
 
-                        var lastRecord = SecurityTypeExtensions.GetLastBar(bars, '\u00d7', 191) as BarInterface;
+                        var lastRecord = SecurityTypeExtensions.GetLastBar(bars, '\u00d7', 191);
                         if (lastRecord == null)
                         {
                             continue;
@@ -153,7 +153,7 @@ namespace DataFeed.ChartSources
                 {
                     // Update mode changes the composite's last bar in place; without one there is
                     // nothing to update.
-                    var openItem = SecurityTypeExtensions.GetLastBar(compositeBarSerie, '\u03ca', 930) as BarInterface;
+                    var openItem = SecurityTypeExtensions.GetLastBar(compositeBarSerie, '\u03ca', 930);
                     if (openItem == null)
                     {
                         return;
@@ -182,7 +182,7 @@ namespace DataFeed.ChartSources
                         // Takes the leg's latest bar that passes IsBarWithinRange instead of
                         // simply its last bar, so only bars matching the open composite bar are
                         // used.
-                        var lastRecord = ((BarSerieInterface)bars).GetLastItem(IsBarWithinRange) as BarInterface;
+                        var lastRecord = bars.GetLastItem(IsBarWithinRange);
                         if (lastRecord == null)
                         {
                             continue;

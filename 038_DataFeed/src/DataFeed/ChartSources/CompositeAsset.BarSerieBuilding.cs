@@ -40,7 +40,7 @@ namespace DataFeed.ChartSources
                             var bars = src.Key.GetBars();
                             if (bars is BarSerie)
                             {
-                                var b = (bars as BarSerie).GetFirstItem();
+                                var b = bars.GetFirstItem();
                                 if (b != null)
                                 {
                                     DateTime time = (b as Bar).Date;
@@ -70,11 +70,11 @@ namespace DataFeed.ChartSources
                             var bars = src.Key.GetBars();
                             if (bars is BarSerie)
                             {
-                                List<DateTime> list = (bars as BarSerie).GetDateAsList(-1);
+                                List<DateTime> list = bars.GetDateAsList(-1);
                                 List<DateTime> filteredList = list.Where(x => x >= firstBarStamp).ToList();
                                 if (filteredList is List<DateTime>)
                                 {
-                                    List<DateTime> filteredSortedList = filteredList as List<DateTime>;
+                                    List<DateTime> filteredSortedList = filteredList;
                                     if (filteredSortedList.Count >= 1)
                                     {
                                         filteredSortedList.Sort();
@@ -167,7 +167,7 @@ namespace DataFeed.ChartSources
                                     if (bars is BarSerie)
                                     {
                                         // find bar which has this date
-                                        var bar = ((BarSerieInterface)bars).GetLastItem(item =>
+                                        var bar = bars.GetLastItem(item =>
                                         {
                                             if (item is Bar)
                                             {
@@ -254,7 +254,7 @@ namespace DataFeed.ChartSources
                             BarSerieInterface bs1 = new BarSerie();
                             (bs1 as BarSerie).ZeroIsValidPrice = true;
                             result = (BarSerie)bs1;
-                            (bs1 as BarSerie).SetFromList(barList as List<Bar>);
+                            (bs1 as BarSerie).SetFromList(barList);
                         }
                     }
                 }

@@ -25,7 +25,7 @@ namespace DataFeed.ChartSources
                 foreach (KeyValuePair<SingleAssetChartSource, int> entry in assetCounts)
                 {
                     SingleAssetChartSource asset = entry.Key;
-                    if ((object)asset == null)
+                    if (asset == null)
                     {
                         continue;
                     }
@@ -137,7 +137,7 @@ namespace DataFeed.ChartSources
                     while (enumerator.MoveNext())
                     {
                         SingleAssetChartSource asset = enumerator.Current.Key;
-                        if ((object)asset != null)
+                        if (asset != null)
                         {
                             // The &= keeps visiting every asset after one fails, so all assets get
                             // the date; the result is true only if each one accepted it.

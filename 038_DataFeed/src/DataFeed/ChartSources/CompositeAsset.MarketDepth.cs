@@ -59,7 +59,7 @@ namespace DataFeed.ChartSources
                         var marketDepthItem = askOrder.Value;
 
                         if (marketDepthItem is MarketDepthItem && row >= 0 && row < this.marketDepth.NumRows &&
-                            ControlHelper.ValidatePrice(((MarketDepthItem)marketDepthItem).Price, 765, 662))
+                            ControlHelper.ValidatePrice(marketDepthItem.Price, 765, 662))
                         {
                             // A leg with a positive sign is bought on the ask side of the
                             // composite, so its asks feed composite asks. A leg with a zero or
@@ -81,7 +81,7 @@ namespace DataFeed.ChartSources
                         var row = bidOrder.Key;
                         var marketDepthItem = bidOrder.Value;
                         if (marketDepthItem is MarketDepthItem && row >= 0 && row < this.marketDepth.NumRows &&
-                            ControlHelper.ValidatePrice(((MarketDepthItem)marketDepthItem).Price, 600, 563))
+                            ControlHelper.ValidatePrice(marketDepthItem.Price, 600, 563))
                         {
                             if (resolvingSymbol.GetSymbolSelection() > 0)
                             {
@@ -128,7 +128,7 @@ namespace DataFeed.ChartSources
                             int number = marketDepthItem.Key;
                             if (marketDepthItem.Value is MarketDepthItem)
                             {
-                                if (number >= 0 && number <= maxCountOfRowsInMarketDepth && ControlHelper.ValidatePrice(((MarketDepthItem)marketDepthItem.Value).Price, 983, 956))
+                                if (number >= 0 && number <= maxCountOfRowsInMarketDepth && ControlHelper.ValidatePrice(marketDepthItem.Value.Price, 983, 956))
                                 {
                                     // A row missing from the composite book is skipped rather than
                                     // created.
@@ -150,7 +150,7 @@ namespace DataFeed.ChartSources
                             int number = marketDepthItem.Key;
                             if (marketDepthItem.Value is MarketDepthItem)
                             {
-                                if (number >= 0 && number <= maxCountOfRowsInMarketDepth && ControlHelper.ValidatePrice(((MarketDepthItem)marketDepthItem.Value).Price, 123, 16))
+                                if (number >= 0 && number <= maxCountOfRowsInMarketDepth && ControlHelper.ValidatePrice(marketDepthItem.Value.Price, 123, 16))
                                 {
                                     if (!this.marketDepth.BidOrders.TryGetValue(number, out MarketDepthItem item))
                                     {
@@ -172,7 +172,7 @@ namespace DataFeed.ChartSources
                             int number = marketDepthItem.Key;
                             if (marketDepthItem.Value is MarketDepthItem)
                             {
-                                if (number >= 0 && number <= maxCountOfRowsInMarketDepth && ControlHelper.ValidatePrice(((MarketDepthItem)marketDepthItem.Value).Price, 865, 778))
+                                if (number >= 0 && number <= maxCountOfRowsInMarketDepth && ControlHelper.ValidatePrice(marketDepthItem.Value.Price, 865, 778))
                                 {
                                     if (!this.marketDepth.BidOrders.TryGetValue(number, out MarketDepthItem item))
                                     {
@@ -192,7 +192,7 @@ namespace DataFeed.ChartSources
                             int number = marketDepthItem.Key;
                             if (marketDepthItem.Value is MarketDepthItem)
                             {
-                                if (number >= 0 && number <= maxCountOfRowsInMarketDepth && ControlHelper.ValidatePrice(((MarketDepthItem)marketDepthItem.Value).Price, 317, 342))
+                                if (number >= 0 && number <= maxCountOfRowsInMarketDepth && ControlHelper.ValidatePrice(marketDepthItem.Value.Price, 317, 342))
                                 {
                                     if (!this.marketDepth.AskOrders.TryGetValue(number, out MarketDepthItem item))
                                     {

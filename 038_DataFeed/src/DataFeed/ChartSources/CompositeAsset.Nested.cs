@@ -215,7 +215,7 @@ namespace DataFeed.ChartSources
 					
 					// A NaN price creates the combo at market with no limit price. A null result
 					// means no order could be built, so nothing is placed or reported.
-					var order = (ComboRealMarketOrder)Parent.Owner.CreateNewComboOrder(quantity, double.NaN, null);
+					var order = Parent.Owner.CreateNewComboOrder(quantity, double.NaN, null);
 					if (order == null)
 						return;
 					
@@ -325,7 +325,7 @@ namespace DataFeed.ChartSources
 					}
 					
 					// The price typed in the editor goes to the combo order as its limit price.
-					var order = (ComboRealMarketOrder)Closure.Owner.CreateNewComboOrder(quantity, price, null);
+					var order = Closure.Owner.CreateNewComboOrder(quantity, price, null);
 					if (order == null)
 						return;
 					

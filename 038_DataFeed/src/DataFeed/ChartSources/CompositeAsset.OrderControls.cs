@@ -43,7 +43,7 @@ namespace DataFeed.ChartSources
                 // panel never opens with a zero quantity.
                 double positionQuantity = 1;
                 var position = GetOpenPosition();
-                var posMatch = position as OpenPosition;
+                var posMatch = position;
                 if (posMatch != null)
                 {
                     positionQuantity = Math.Abs(posMatch.Quantity);
@@ -135,7 +135,7 @@ namespace DataFeed.ChartSources
                 var position = GetOpenPosition();
                 if (position is OpenPosition)
                 {
-                    rawPositionQuantity = Math.Abs(((OpenPosition)position).Quantity);
+                    rawPositionQuantity = Math.Abs(position.Quantity);
                     if (rawPositionQuantity < double.Epsilon)
                         rawPositionQuantity = 1;
                 }

@@ -46,7 +46,7 @@ namespace DataFeed.ChartSources
                             // Per-leg position in spread units: the leg's position quantity
                             // divided by the leg's symbol selection, truncated to int. Example: a
                             // position of 6 with a selection of 3 gives 2 spread units.
-                            int opQuant = (int)IChartSourceAssetsSettingsControl.ScaleValue((opPos as OpenPosition).Quantity / (assetObj as SingleAssetChartSource).GetSymbolSelection(), 228, '\u0084');
+                            int opQuant = (int)IChartSourceAssetsSettingsControl.ScaleValue(opPos.Quantity / (assetObj as SingleAssetChartSource).GetSymbolSelection(), 228, '\u0084');
                             // A leg holding less than one whole spread unit means there is no
                             // combined position, so the zero-filled position is returned rather
                             // than null.
@@ -77,7 +77,7 @@ namespace DataFeed.ChartSources
                             }
                             // Add throws on a duplicate key. The catch block then logs it and the
                             // method returns null.
-                            assetsWithOpenPositions.Add(assetObj as SingleAssetChartSource, (opPos as OpenPosition).AveragePrice);
+                            assetsWithOpenPositions.Add(assetObj as SingleAssetChartSource, opPos.AveragePrice);
                         }
                         else return openPosition;
                     }
@@ -238,12 +238,12 @@ namespace DataFeed.ChartSources
 
                 
 
-                if (!OrderLegCounts.ContainsKey(pOrder as ComboRealMarketOrder))
+                if (!OrderLegCounts.ContainsKey(pOrder))
                 {
                     return;
                 }
 
-                var requestPrice = (pOrder as ComboRealMarketOrder).GetRequestPrice();
+                var requestPrice = pOrder.GetRequestPrice();
                 if (requestPrice == null)
                     return;
                 // The order is left untouched when the rounded price equals the current request
@@ -263,9 +263,9 @@ namespace DataFeed.ChartSources
                 if (trigger!= null)
                     pOrder.RequestTrigger = price;
 
-                var requestOrderPrice= (pOrder as ComboRealMarketOrder).RequestPrice;
+                var requestOrderPrice= pOrder.RequestPrice;
                 if (requestOrderPrice != null)
-                    (pOrder as ComboRealMarketOrder).RequestPrice = price;
+                    pOrder.RequestPrice = price;
 
                 OrderPriceSide orderPriceSide = OrderPriceSide.OrderPriceMarket;
 

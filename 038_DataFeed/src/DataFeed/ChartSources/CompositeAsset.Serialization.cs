@@ -56,7 +56,7 @@ namespace DataFeed.ChartSources
 			}
 			catch(Exception e)
 			{
-				Logger.Main.Error(e as Exception);
+				Logger.Main.Error(e);
 				// The fallback formats without a currency symbol so a display value is still
 				// returned after an error.
 				return amount.ToCurrencyString(string.Empty);
@@ -145,11 +145,11 @@ namespace DataFeed.ChartSources
 						displayedChartName=ComboRealMarketOrder.ConcatStrings(ChartPriceEditor.ResolveAssemblyString(6, null, null, 1947107683), displayedChartName, 44, 57);
 					}
 				}
-				return (displayedChartName as string);
+				return displayedChartName;
 			}
 			catch( Exception e )
 			{
-				Logger.Main.Error(e as Exception);
+				Logger.Main.Error(e);
 				return string.Empty;
 			}
 		}
@@ -161,7 +161,7 @@ namespace DataFeed.ChartSources
 				foreach( var item in assetCounts )
 				{
 					if(!(item.Key is SingleAssetChartSource)) continue;
-					var tickValue=(item.Key as SingleAssetChartSource).GetMinTick(double.NaN)*(item.Key).GetMultiplier()*OrderSmartMove.AbsoluteValue((item.Key as SingleAssetChartSource).GetSymbolSelection(), 821, 784);
+					var tickValue=item.Key.GetMinTick(double.NaN)*(item.Key).GetMultiplier()*OrderSmartMove.AbsoluteValue(item.Key.GetSymbolSelection(), 821, 784);
 					if( item.Key.Selection!=null && item.Key.Selection.SymbolSelection!=null )
 					{
 						if( item.Key.Selection.SymbolSelection.UseBidAskForRealtime )
@@ -187,7 +187,7 @@ namespace DataFeed.ChartSources
 			}
 			catch( Exception e )
 			{
-				Logger.Main.Error(e as Exception);
+				Logger.Main.Error(e);
 				// On failure a small fixed step is returned so callers still get a positive price
 				// step.
 				return 0.001;

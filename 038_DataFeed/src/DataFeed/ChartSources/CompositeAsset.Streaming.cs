@@ -102,7 +102,7 @@ namespace DataFeed.ChartSources
 			}
 			catch (Exception ex)
 			{
-				OrderBracketsInfo.GetMainLogger('\u001A', 3).Error(ex as Exception);
+				OrderBracketsInfo.GetMainLogger('\u001A', 3).Error(ex);
 				assetMult = double.NaN;
 				return false;
 			}
@@ -144,7 +144,7 @@ namespace DataFeed.ChartSources
 			}
 			catch (Exception ex)
 			{
-				OrderBracketsInfo.GetMainLogger('\u02C2', 731).Error(ex as Exception);
+				OrderBracketsInfo.GetMainLogger('\u02C2', 731).Error(ex);
 				ret = false;
 			}
 			return ret;
@@ -175,7 +175,7 @@ namespace DataFeed.ChartSources
 			}
 			catch (Exception ex)
 			{
-				OrderBracketsInfo.GetMainLogger('\u00F3', 234).Error((ex as Exception));
+				OrderBracketsInfo.GetMainLogger('\u00F3', 234).Error(ex);
 				return false;
 			}
 		}

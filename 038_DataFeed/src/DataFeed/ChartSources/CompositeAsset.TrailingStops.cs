@@ -46,7 +46,7 @@ namespace DataFeed.ChartSources
 					return false;
 				}
 
-				OpenPosition position = GetOpenPosition() as OpenPosition;
+				OpenPosition position = GetOpenPosition();
 				if (position == null || position.Quantity == 0)
 				{
 					return false;

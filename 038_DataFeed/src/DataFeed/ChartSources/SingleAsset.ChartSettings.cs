@@ -43,7 +43,7 @@ namespace DataFeed.ChartSources
                         return true;
                     }
 
-                    var dataFeed = AvailableDataFeeds.GetBySymbolSelection(Selection2.SymbolSelection) as IDataFeed;
+                    var dataFeed = AvailableDataFeeds.GetBySymbolSelection(Selection2.SymbolSelection);
                     if (dataFeed == null)
                     {
                         return false;
@@ -52,7 +52,7 @@ namespace DataFeed.ChartSources
                     var features = dataFeed.CONFIG.Features;
                     // Periodicity value 0, Contracts and ContractsDays all need tick-level
                     // history; feeds without TickHistoricalData refuse them here.
-                    if (((int)timeFrame.Periodicity == 0
+                    if ((timeFrame.Periodicity == 0
                          || timeFrame.Periodicity == Periodicity.Contracts
                          || timeFrame.Periodicity == Periodicity.ContractsDays)
                         && !features.HasFlag(DatafeedFeatures.TickHistoricalData))
@@ -129,7 +129,7 @@ namespace DataFeed.ChartSources
         {
             bool retVal = false;
 
-            var dataFeed = AvailableDataFeeds.GetByChartSelection(Selection2) as IDataFeed;
+            var dataFeed = AvailableDataFeeds.GetByChartSelection(Selection2);
             // Without a resolvable feed the answer is false, meaning no differences from the
             // broker are expected.
             if (dataFeed != null
@@ -210,7 +210,7 @@ namespace DataFeed.ChartSources
                 // account or symbol.
                 if (Symbols == null)
                 {
-                    var exchangeSession = AvailableDataFeeds.GetByChartSelection(Selection2) as IDataFeed;
+                    var exchangeSession = AvailableDataFeeds.GetByChartSelection(Selection2);
                     if (exchangeSession == null)
                     {
                         return string.Empty;
@@ -220,7 +220,7 @@ namespace DataFeed.ChartSources
 
                 string dataFeedName = string.Empty;
                 string account = string.Empty;
-                var symbolSelectionManager = AvailableDataFeeds.GetBySymbolSelection(Symbols) as IDataFeed;
+                var symbolSelectionManager = AvailableDataFeeds.GetBySymbolSelection(Symbols);
                 if (symbolSelectionManager != null)
                 {
                     dataFeedName = symbolSelectionManager.DataFeedName;

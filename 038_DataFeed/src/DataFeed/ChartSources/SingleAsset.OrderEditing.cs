@@ -233,7 +233,7 @@ namespace DataFeed.ChartSources
                 if (dataFeed == null)
                     return false;
 
-                var tick = TickCache.GetCurrentSnapshot(symbol) as Tick;
+                var tick = TickCache.GetCurrentSnapshot(symbol);
                 if (tick == null)
                     return false;
 

@@ -46,7 +46,7 @@ namespace DataFeed.ChartSources
                 }
 
                 // Получаем данные по выбранному активу.
-                var symbol = GetSymbolSelection() as SymbolSelection;
+                var symbol = GetSymbolSelection();
                 if (symbol == null)
                     return;
 
@@ -246,7 +246,7 @@ namespace DataFeed.ChartSources
 
                 // The entry is built only when Selection2 is set; on a missing selection or an
                 // exception the caller gets null.
-                return item as ChartSourceAssetElement;
+                return item;
             }
             catch (Exception ex)
             {

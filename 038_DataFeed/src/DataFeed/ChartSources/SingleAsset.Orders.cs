@@ -107,14 +107,14 @@ namespace DataFeed.ChartSources
 				// the order.
 				if (smartMove == null)
 				{
-					(order as OrderRequest).SmartMove = new OrderSmartMove()
+					order.SmartMove = new OrderSmartMove()
 					{
 						Enabled = false
 					};
 				}
 				else
 				{
-					((OrderRequest)order).SmartMove = new OrderSmartMove(smartMove);
+					order.SmartMove = new OrderSmartMove(smartMove);
 				}
 
 				ComboRealMarketOrder comboOrder = new ComboRealMarketOrder(this)
@@ -125,7 +125,7 @@ namespace DataFeed.ChartSources
 
 				// The leg is accepted only if AddLeg answers with the order's own ID; any other
 				// answer means the combo was not built and null is returned.
-				if (comboOrder.AddLeg((OrderRequest)order) != ((OrderRequest)order).ID)
+				if (comboOrder.AddLeg(order) != order.ID)
 				{
 					return null;
 				}
@@ -180,7 +180,7 @@ public override bool CancelPendingOrders()
 				}
 
 				string message;
-				if (!(dataFeed as IDataFeed).CancelOrder((pendingOrder as SingleRealMarketOrder).ID, out message))
+				if (!(dataFeed as IDataFeed).CancelOrder(pendingOrder.ID, out message))
 				{
 					// An empty server message is replaced by a generic text so every failure has a
 					// readable line.

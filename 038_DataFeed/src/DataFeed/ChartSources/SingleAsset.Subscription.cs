@@ -56,12 +56,12 @@ namespace DataFeed.ChartSources
                 // without the position prefix.
                 if (!(orderManager is IDataFeed)) return chartTitle;
 
-                var position = (orderManager as IDataFeed).GetOpenPositionBySymbol(Selection2.SymbolSelection);
+                var position = orderManager.GetOpenPositionBySymbol(Selection2.SymbolSelection);
 
                 if (!(position is OpenPosition)) return chartTitle;
 
                 // A zero quantity counts as no position, so no prefix is added.
-                if ((position as OpenPosition).Quantity == 0) return chartTitle;
+                if (position.Quantity == 0) return chartTitle;
 
                 return ChartPriceEditor.ResolveAssemblyString(0, null, null, 1947107685) + chartTitle;
 
@@ -103,7 +103,7 @@ namespace DataFeed.ChartSources
 
                     #region Last from Tick
 
-                    var tick = TickCache.GetCurrentSnapshot(Selection2.SymbolSelection) as Tick;
+                    var tick = TickCache.GetCurrentSnapshot(Selection2.SymbolSelection);
 
                     if (tick != null)
                     {
@@ -121,7 +121,7 @@ namespace DataFeed.ChartSources
 
                 // The tick size can depend on the price level, which is why a last price is passed
                 // even when the caller gave none.
-                return (orderManager as IDataFeed).GetMinTick(Selection2.SymbolSelection, last);
+                return orderManager.GetMinTick(Selection2.SymbolSelection, last);
             }
             catch (Exception ex)
             {
@@ -151,10 +151,10 @@ namespace DataFeed.ChartSources
 
                 if (!(orderManager is IDataFeed)) return false;
 
-                (orderManager as IDataFeed).OnUpdateMarketDepth += OnUpdateMarketDepthHandler;
-                (orderManager as IDataFeed).OnOrderStatusNotification += HandleOrderStatus;
-                (orderManager as IDataFeed).OnPortfolioChanged += new PortfolioChangedDelegate(UpdatePortfolio);
-                (orderManager as IDataFeed).SubscribeMarketDepth(symbolSelection, 5, null);
+                orderManager.OnUpdateMarketDepth += OnUpdateMarketDepthHandler;
+                orderManager.OnOrderStatusNotification += HandleOrderStatus;
+                orderManager.OnPortfolioChanged += new PortfolioChangedDelegate(UpdatePortfolio);
+                orderManager.SubscribeMarketDepth(symbolSelection, 5, null);
 
                 // Marks cancel-orders state active, which BuildChartTitle reads when forming the
                 // title.
@@ -177,7 +177,7 @@ namespace DataFeed.ChartSources
                     context);
 
                 if (Symbols != null)
-                    (AvailableDataFeeds.GetBySymbolSelection(Symbols) as IDataFeed)?
+                    AvailableDataFeeds.GetBySymbolSelection(Symbols)?
                         .Subscribe(Symbols, true, true, null);
 
                 return true;
@@ -205,10 +205,10 @@ namespace DataFeed.ChartSources
 
                     if (orderManager is IDataFeed)
                     {
-                        (orderManager as IDataFeed).OnUpdateMarketDepth -= OnUpdateMarketDepthHandler;
-                        (orderManager as IDataFeed).OnOrderStatusNotification -= HandleOrderStatus;
-                        (orderManager as IDataFeed).OnPortfolioChanged -= UpdatePortfolio;
-                        (orderManager as IDataFeed).UnSubscribeMarketDepth(symbolSelection);
+                        orderManager.OnUpdateMarketDepth -= OnUpdateMarketDepthHandler;
+                        orderManager.OnOrderStatusNotification -= HandleOrderStatus;
+                        orderManager.OnPortfolioChanged -= UpdatePortfolio;
+                        orderManager.UnSubscribeMarketDepth(symbolSelection);
                     }
                 }
 
@@ -224,7 +224,7 @@ namespace DataFeed.ChartSources
                 if (this.Symbols != null)
                 {
                     var orderManagerLocal
-                        = AvailableDataFeeds.GetBySymbolSelection(this.Symbols) as IDataFeed;
+                        = AvailableDataFeeds.GetBySymbolSelection(this.Symbols);
 
                     if (orderManagerLocal != null) orderManagerLocal.UnSubscribe(this.Symbols);
                 }
@@ -292,16 +292,16 @@ namespace DataFeed.ChartSources
 
                 var quantity = 1.0;
 
-                var position = (orderManager as IDataFeed).GetOpenPositionBySymbol(symbolSelection);
+                var position = orderManager.GetOpenPositionBySymbol(symbolSelection);
 
                 if (position is OpenPosition)
-                    quantity = Math.Abs(((OpenPosition)position).Quantity);
+                    quantity = Math.Abs(position.Quantity);
 
                 // A flat position gives quantity 0, and an order of 0 is meaningless, so it falls
                 // back to 1.
                 if (quantity < Double.Epsilon) quantity = 1d;
 
-                controlCleanup.Parameters = (orderManager as IDataFeed).GetChartMarketOrderParametersControl();
+                controlCleanup.Parameters = orderManager.GetChartMarketOrderParametersControl();
 
                 var tradingMethodParametersControl = controlCleanup.Parameters;
 

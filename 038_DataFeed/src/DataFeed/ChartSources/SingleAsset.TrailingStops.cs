@@ -140,14 +140,14 @@ namespace DataFeed.ChartSources
             try
             {
                 var selection = GetSymbolSelection();            // following 5 lines : verify data feed is known
-                if (selection as SymbolSelection == null)
+                if (selection == null)
                     return;
                 // Without a selection or a logged-in feed the request is silently dropped.
-                var feed = AvailableDataFeeds.GetBySymbolSelection((SymbolSelection)selection);
-                if (feed as IDataFeed == null)
+                var feed = AvailableDataFeeds.GetBySymbolSelection(selection);
+                if (feed == null)
                     return;
                 else
-                    ((IDataFeed)feed).QuoteRequest((SymbolSelection)selection);
+                    feed.QuoteRequest(selection);
             }
             catch (Exception ex)
             {
@@ -161,12 +161,12 @@ namespace DataFeed.ChartSources
                 var selection = GetSymbolSelection();
                 // Costs are only computed when a broker cost entry is assigned (ID of 1 or more);
                 // otherwise, and on any error, zero is returned.
-                if (selection as SymbolSelection != null)
-                    if ((selection as SymbolSelection).BrokerCostsID >= 1)
+                if (selection != null)
+                    if (selection.BrokerCostsID >= 1)
                     {
-                        var costs = FrmSplitAmount.GetBrokerCosts((selection as SymbolSelection).BrokerCostsID, 595, 625);
-                        if (costs as BrokerCosts != null)
-                            return QuantityAmountSelection.CalculateBrokerCost(costs as BrokerCosts, quantity, price, (selection as SymbolSelection).PointValue, (selection as SymbolSelection).LotSize, 597, 633);
+                        var costs = FrmSplitAmount.GetBrokerCosts(selection.BrokerCostsID, 595, 625);
+                        if (costs != null)
+                            return QuantityAmountSelection.CalculateBrokerCost(costs, quantity, price, selection.PointValue, selection.LotSize, 597, 633);
                     }
                 return 0.0;
             }
@@ -191,16 +191,16 @@ namespace DataFeed.ChartSources
                 // A single order goes straight to the data manager, which returns its own request
                 // ID; the combo path below makes its own.
                 var singleOrder = order as SingleRealMarketOrder;                               // request for a single margin item or for a combo request?
-                if (singleOrder as SingleRealMarketOrder != null)                               // single margin item : simple request, let datamanager request to datafeed
+                if (singleOrder != null)                               // single margin item : simple request, let datamanager request to datafeed
                 {
-                    var request = (singleOrder as SingleRealMarketOrder).Request;
+                    var request = singleOrder.Request;
                     if (request == null)
                         return Guid.Empty;
                     else
                         if (request.SymbolSelection == null)
                         return Guid.Empty;
                     else
-                        return DataManager.GetMarginsAsync(request as OrderRequest, OnComplete);
+                        return DataManager.GetMarginsAsync(request, OnComplete);
                 }
 
                 var comboOrder = order as ComboRealMarketOrder;                                // this is a combo request, therefore a combo answer is expected
@@ -222,10 +222,10 @@ namespace DataFeed.ChartSources
                         if (legRequest == null)
                             return Guid.Empty;
                         else
-                            if ((legRequest as OrderRequest).SymbolSelection == null)
+                            if (legRequest.SymbolSelection == null)
                             return Guid.Empty;
 
-                        OrderRequest legOrder = legRequest as OrderRequest;
+                        OrderRequest legOrder = legRequest;
                         // The per-leg ID from the data manager is ignored in favour of the shared
                         // combo ID.
                         Action<Guid, MarginsItem> callback = (id, item) => OnComplete(requestID, item);        // callback
@@ -244,15 +244,15 @@ namespace DataFeed.ChartSources
             try
             {
                 var selection = GetSymbolSelection();            // following 5 lines : verify data feed is known
-                if (selection as SymbolSelection == null)
+                if (selection == null)
                     return false;
                 else
                 {
-                    var feed = AvailableDataFeeds.GetBySymbolSelection(selection as SymbolSelection);
-                    if (feed as IDataFeed == null)
+                    var feed = AvailableDataFeeds.GetBySymbolSelection(selection);
+                    if (feed == null)
                         return false;
                     else
-                        return ((IDataFeed)feed).CONFIG.Features.HasFlag(DatafeedFeatures.NonIntegerQuantityOrders);
+                        return feed.CONFIG.Features.HasFlag(DatafeedFeatures.NonIntegerQuantityOrders);
                 }
             }
             catch (Exception ex)

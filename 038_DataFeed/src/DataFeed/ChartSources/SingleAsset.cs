@@ -185,7 +185,7 @@ namespace DataFeed.ChartSources
 					return price;
 				}
 				// Without a symbol or a matching data feed, the price comes back unchanged.
-				IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(symbolSelection) as IDataFeed;
+				IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(symbolSelection);
 				if (dataFeed == null)
 				{
 					return price;
@@ -209,7 +209,7 @@ namespace DataFeed.ChartSources
 				{
 					return price;
 				}
-				IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(symbolSelection) as IDataFeed;
+				IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(symbolSelection);
 				if (dataFeed == null)
 				{
 					return price;
@@ -232,7 +232,7 @@ namespace DataFeed.ChartSources
 				{
 					return price;
 				}
-				IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(symbolSelection) as IDataFeed;
+				IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(symbolSelection);
 				if (dataFeed == null)
 				{
 					return price;
