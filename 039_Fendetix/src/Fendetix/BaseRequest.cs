@@ -220,18 +220,18 @@ namespace Fendetix
             // Casting to object makes the nullable box to null when it has no value, and appending
             // a null object adds nothing, so an absent flag prints as an empty value. A present
             // value prints as True or False.
-            tStringBuilder.Append("PostOnly=").Append((object)PostOnly).AppendLine();
+            tStringBuilder.Append("PostOnly=").Append(PostOnly).AppendLine();
             tStringBuilder.Append("Price=").Append(FormatNullable(Price)).AppendLine();
-            tStringBuilder.Append("ReduceOnly=").Append((object)ReduceOnly).AppendLine();
-            tStringBuilder.Append("SelfTrade=").Append((object)SelfTrade).AppendLine();
+            tStringBuilder.Append("ReduceOnly=").Append(ReduceOnly).AppendLine();
+            tStringBuilder.Append("SelfTrade=").Append(SelfTrade).AppendLine();
             tStringBuilder.Append("State=").Append(State).AppendLine();
             // Integer and timestamp members are printed with the current culture's default
             // formatting; only the doubles are forced to the invariant culture.
-            tStringBuilder.Append("TickDirection=").Append((object)TickDirection).AppendLine();
+            tStringBuilder.Append("TickDirection=").Append(TickDirection).AppendLine();
             // The raw millisecond count is printed as is, with no conversion to a date.
-            tStringBuilder.Append("Timestamp=").Append((object)Timestamp).AppendLine();
+            tStringBuilder.Append("Timestamp=").Append(Timestamp).AppendLine();
             tStringBuilder.Append("TradeID=").Append(TradeID).AppendLine();
-            tStringBuilder.Append("TradeSeq=").Append((object)TradeSeq).AppendLine();
+            tStringBuilder.Append("TradeSeq=").Append(TradeSeq).AppendLine();
 
             return tStringBuilder.ToString();
         }

@@ -60,7 +60,7 @@ namespace Fendetix
                                         // This is a direct cast, so a row that is not object[]
                                         // throws here. The outer catch then ends the whole update:
                                         // the bids are not applied and the callback is not raised.
-                                        var internalAskArray = (object[])data.Asks[i];
+                                        var internalAskArray = data.Asks[i];
                                         if (!(internalAskArray is null))
                                         {
                                             if (internalAskArray.Length >= 2)
@@ -123,7 +123,7 @@ namespace Fendetix
                                         {
                                             if (internalBidArray2.Length >= 2)
                                             {
-                                                var internalBidObject = (object[])internalBidArray2;
+                                                var internalBidObject = internalBidArray2;
                                                 var priceBid = internalBidObject[internalBidObject.Length - 2];
                                                 var sizeBid = internalBidObject[internalBidObject.Length - 1];
                                                 if (!(priceBid is null))

@@ -129,7 +129,7 @@ namespace Fendetix
                     if(!(Positions is List<FendetixPositionItem>))
                         continue;
 
-                    foreach(var Position in (List<FendetixPositionItem>)Positions)
+                    foreach(var Position in Positions)
                     {
                         if(Position == null)
                             continue;

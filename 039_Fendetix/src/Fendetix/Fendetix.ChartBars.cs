@@ -82,10 +82,10 @@ namespace Fendetix
 			}
 
 			FendetixError error;
-			List<Bar> bars = client.GetHistoricalBars(selection.SymbolSelection.Symbol, startTime, ControlHelper.GetUtcStamp(442, 482), resolution, selection.Periodicity, selection.Interval, selection.DatafeedKeepUpToDate, out error) as List<Bar>;
+			List<Bar> bars = client.GetHistoricalBars(selection.SymbolSelection.Symbol, startTime, ControlHelper.GetUtcStamp(442, 482), resolution, selection.Periodicity, selection.Interval, selection.DatafeedKeepUpToDate, out error);
 			if (error != null && error.Code != 0L)
 			{
-				errorMessage = ChartOrderPanel.FormatText<object, object, string>(ControlHelper.DecodeString(4, 4, null, 706866201), (object)error.Code, error.ErrorString, 'ɪ', 526);
+				errorMessage = ChartOrderPanel.FormatText<object, object, string>(ControlHelper.DecodeString(4, 4, null, 706866201), error.Code, error.ErrorString, 'ɪ', 526);
 				return null;
 			}
 			// A divisor of 1 means the exchange resolution already matches the request, so no
@@ -136,7 +136,7 @@ namespace Fendetix
 					long nextTicks = 0L;
 					OptionChainForm.ReadBarValues<BarInterface>(current, ref date, ref open, ref high, ref low, ref close, ref volume, ref ticks, 692, '˚');
 					OptionChainForm.ReadBarValues<BarInterface>(bar, ref nextDate, ref nextOpen, ref nextHigh, ref nextLow, ref nextClose, ref nextVolume, ref nextTicks, 45, 'C');
-					((BarInterface)current).SetValues(nextDate, open, Math.Max(high, nextHigh), Math.Min(low, nextLow), nextClose, volume + nextVolume, ticks + nextTicks);
+					current.SetValues(nextDate, open, Math.Max(high, nextHigh), Math.Min(low, nextLow), nextClose, volume + nextVolume, ticks + nextTicks);
 					count++;
 				}
 			}
@@ -145,13 +145,13 @@ namespace Fendetix
 				// The trailing group may be partial. Its date is moved forward in Multiplier steps
 				// until it lands on a step boundary. For example, with step 15 and Multiplier 5,
 				// 10:05 moves to 10:15.
-				DateTime lastDate = ((BarInterface)current).Date;
+				DateTime lastDate = current.Date;
 				int step = filter.Multiplier * filter.Divisor;
 				while ((int)Math.Round(lastDate.TimeOfDay.TotalMinutes) % step != 0)
 				{
 					lastDate = lastDate.AddMinutes(filter.Multiplier);
 				}
-				((BarInterface)current).Date = lastDate;
+				current.Date = lastDate;
 				merged.Add(current);
 			}
 			return merged;
@@ -166,13 +166,13 @@ namespace Fendetix
 			// extra.
 			int tradesCount = selection.Interval * selection.BarsCount + 100;
 			FendetixError error;
-			IList<GetLastTradesByInstrumentNameResultItem> trades = client.GetLastTrades(selection.SymbolSelection.Symbol, out error, tradesCount) as IList<GetLastTradesByInstrumentNameResultItem>;
+			IList<GetLastTradesByInstrumentNameResultItem> trades = client.GetLastTrades(selection.SymbolSelection.Symbol, out error, tradesCount);
 			if (trades == null || trades.Count < 1)
 			{
 				errorMessage = ChartOrderPanel.ResolveCachedText(8, 466072468, 4, typeof(MarketDataParams));
 				if (error != null && error.Code != 0L)
 				{
-					errorMessage = ChartOrderPanel.FormatText<object, object, string>(ControlHelper.DecodeString(6, 2, null, 706866207), (object)error.Code, error.ErrorString, 'ŧ', 259);
+					errorMessage = ChartOrderPanel.FormatText<object, object, string>(ControlHelper.DecodeString(6, 2, null, 706866207), error.Code, error.ErrorString, 'ŧ', 259);
 				}
 				return null;
 			}

@@ -156,12 +156,12 @@ namespace Fendetix
 				}
 				foreach (Bar bar in list)
 				{
-					DateTime date = ((BarInterface)bar).Date;
+					DateTime date = bar.Date;
 					// Only UTC dates are shifted, so bars already in local or unspecified time are
 					// left unchanged.
 					if (date.Kind == DateTimeKind.Utc)
 					{
-						((BarInterface)bar).Date = date.ToLocalTime();
+						bar.Date = date.ToLocalTime();
 					}
 				}
 			}

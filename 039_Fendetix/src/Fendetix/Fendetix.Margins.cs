@@ -160,10 +160,10 @@ namespace Fendetix
             if (indexName.ToLower() == ControlHelper.DecodeString(8, 7, null, 706866421)
                 || indexName.ToLower() == KeyValueGridControl.ResolveString(6, 77299658, typeof(AccountsTabsControl)))
             {
-                return BuildIndexMargins((TradingGetMarginsResult)marginResponse, platform, amount, unitPrice, indexName);
+                return BuildIndexMargins(marginResponse, platform, amount, unitPrice, indexName);
             }
 
-            return BuildMargins((TradingGetMarginsResult)marginResponse, platform, amount, unitPrice, indexName);
+            return BuildMargins(marginResponse, platform, amount, unitPrice, indexName);
         }
 
         public ctlBaseOrderManager GetOrderManagerControl()

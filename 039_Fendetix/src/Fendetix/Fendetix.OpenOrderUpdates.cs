@@ -234,7 +234,7 @@ namespace Fendetix
             }
             catch (Exception Ex)
             {
-                zalneBex.Logger.DFFendetix.Error(Ex as Exception);
+                zalneBex.Logger.DFFendetix.Error(Ex);
             }
         }
     }

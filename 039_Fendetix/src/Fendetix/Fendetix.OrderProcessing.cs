@@ -260,7 +260,7 @@ namespace Fendetix
                     return false;
                 }
 
-                filledQuantity = ((RealMarketOrder)context.Order).FilledQuantity;
+                filledQuantity = context.Order.FilledQuantity;
 
                 // Any status other than Canceled or PartiallyFilled is failure, because the
                 // remaining size could still change.

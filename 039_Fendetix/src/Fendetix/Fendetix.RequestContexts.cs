@@ -123,7 +123,7 @@ namespace Fendetix
                         foreach (var kvPair in Owner.positionStore.Positions)
                         {
                             var holder = new OpenPositionHolder();
-                            var openPosition = kvPair.Value as FendetixPositionItem;
+                            var openPosition = kvPair.Value;
 
                             if (openPosition == null)
                             {

@@ -138,8 +138,8 @@ namespace Fendetix
                     data.BestBidAmount.GetValueOrDefault(),
                     data.OpenInterest.GetValueOrDefault()
                 ) { DailyVolume = data.Stats?.Volume.GetValueOrDefault() ?? default };
-                global::Fendetix.Resources.Fendetix.ProcessTick((Tick)tick, 693, 'ʎ');
-                if (isActive.Value) positionStore.NewQuote?.Invoke(tick as Tick);
+                global::Fendetix.Resources.Fendetix.ProcessTick(tick, 693, 'ʎ');
+                if (isActive.Value) positionStore.NewQuote?.Invoke(tick);
             }
             catch (Exception ex)
             {

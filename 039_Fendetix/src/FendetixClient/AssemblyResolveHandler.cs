@@ -106,7 +106,7 @@ namespace FendetixClient
 			}
 			// Casting to the base type makes the == operator of BrokerOrderParameters apply, not
 			// one from a derived type.
-			return (DataFeed.BrokerOrderParameters)first == (DataFeed.BrokerOrderParameters)second;
+			return first == second;
 		}
 
 		[SecuritySafeCritical]
@@ -124,7 +124,7 @@ namespace FendetixClient
 		{
 			if ((keyA ^ keyB) - 40 == 0)
 			{
-				target.CopyFrom((DataFeed.SymbolSelection)source);
+				target.CopyFrom(source);
 			}
 		}
 
@@ -194,7 +194,7 @@ namespace FendetixClient
 			}
 			// Delegate.Combine returns the other argument when one is null, and null when both
 			// are.
-			return Delegate.Combine((Delegate)first, (Delegate)second);
+			return Delegate.Combine(first, second);
 		}
 
 		[SecuritySafeCritical]

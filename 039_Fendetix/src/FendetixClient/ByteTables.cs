@@ -88,7 +88,7 @@ namespace FendetixClient
 				}
 				if (!calneVo.Extensions.IsValidPrice(this.CachedAmount) && this.SymbolSelection != null)
 				{
-					Tick tick = TickCache.GetCacheDataByKey(this.SymbolSelection.Identifier) as Tick;
+					Tick tick = TickCache.GetCacheDataByKey(this.SymbolSelection.Identifier);
 					if (tick != null)
 					{
 						this.CachedAmount = tick.TryGetLast();
@@ -173,7 +173,7 @@ namespace FendetixClient
 			price = calneVo.Extensions.IsValidPrice(this.LimitPrice ?? double.NaN) ? this.LimitPrice.Value : this.StopPrice ?? double.NaN;
 			if (!calneVo.Extensions.IsValidPrice(price))
 			{
-				Tick tick = TickCache.GetCacheDataByKey(this.SymbolSelection.Identifier) as Tick;
+				Tick tick = TickCache.GetCacheDataByKey(this.SymbolSelection.Identifier);
 				if (tick == null)
 				{
 					// Returns 0 rather than NaN when no price source exists.

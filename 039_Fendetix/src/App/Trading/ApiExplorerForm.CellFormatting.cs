@@ -116,7 +116,7 @@ namespace App.Trading
         return;
 
       foreach (var pos in pendingOrders) {
-        var pendingOrder = RealMarketOrder.GetByID(pos) as RealMarketOrder;
+        var pendingOrder = RealMarketOrder.GetByID(pos);
 
         if (pendingOrder == null) continue;
 
@@ -166,7 +166,7 @@ namespace App.Trading
 
       // Rows outside the current time-and-sales range, or with no feed at all, keep their old tag
       // instead of throwing.
-      if (e == null || null == e.GridRow || 0 > e.Index || null == (how = TimeAndSalesCollection.GetTimeAndSales(SymbolSelection) as TimeAndSales) || e.Index >= ((TimeAndSales)how).Count)
+      if (e == null || null == e.GridRow || 0 > e.Index || null == (how = TimeAndSalesCollection.GetTimeAndSales(SymbolSelection)) || e.Index >= ((TimeAndSales)how).Count)
         return;
 
       var tick = ((TimeAndSales)how)[e.Index];

@@ -158,7 +158,7 @@ namespace App.Trading
                         {
                             TitleLabel2.Text = string.Format(
                                 global::Fendetix.Resources.beeBook.GetTextM(),
-                                SymbolSelection.OrdersQuantityBlockSize.ToString(LoginPanel.DecodeResourceStringWithForm(788259081, null, null, 1), (IFormatProvider)KeyValueGridControl.GetCulture(473, 444)),
+                                SymbolSelection.OrdersQuantityBlockSize.ToString(LoginPanel.DecodeResourceStringWithForm(788259081, null, null, 1), KeyValueGridControl.GetCulture(473, 444)),
                                 ScopeMarkerAttribute.GetSymbolLabel(SymbolSelection, '!', 'I'));
                         }
                         else
@@ -188,8 +188,8 @@ namespace App.Trading
                     if (SymbolSelection != null && SymbolSelection.BrokerOrderParameters != null && string.IsNullOrEmpty(SymbolSelection.BrokerOrderParameters.AccountString))
                         SymbolSelection.BrokerOrderParameters.AccountString = dataFeed.GetAccountString(SymbolSelection.BrokerOrderParameters);
 
-                    dataFeed.Subscribe(SelectedSymbol.Value, true, true, (OnSubscriptionCompletedDelegate)null);
-                    dataFeed.SubscribeMarketDepth(SelectedSymbol.Value, 5, (OnSubscriptionCompletedDelegate)null);
+                    dataFeed.Subscribe(SelectedSymbol.Value, true, true, null);
+                    dataFeed.SubscribeMarketDepth(SelectedSymbol.Value, 5, null);
 
                     // The request id is cleared first so a failed request call does not leave an
                     // old id in place.
@@ -208,7 +208,7 @@ namespace App.Trading
                         if (chartFeed is IDataFeed)
                         {
                             ((IDataFeed)chartFeed).OnNewQuote += ApplyLatestTick;
-                            ((IDataFeed)chartFeed).Subscribe(MicroChartSymbol, true, true, (OnSubscriptionCompletedDelegate)null);
+                            ((IDataFeed)chartFeed).Subscribe(MicroChartSymbol, true, true, null);
                         }
 
                         DepthChart.DataPoints.Clear();

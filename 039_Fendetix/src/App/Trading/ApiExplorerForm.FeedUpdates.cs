@@ -176,7 +176,7 @@ namespace App.Trading
                     return;
                 }
 
-                var dataFeed = PortfolioBook.GetDataFeed(SymbolMapper2.GetMicroChartSymbol(this, '\u01E4', 492), 286, '\u0144') as DataFeed.IDataFeed;
+                var dataFeed = PortfolioBook.GetDataFeed(SymbolMapper2.GetMicroChartSymbol(this, '\u01E4', 492), 286, '\u0144');
                 if (dataFeed == null)
                 {
                     return;
@@ -244,7 +244,7 @@ namespace App.Trading
 
             if (string.IsNullOrEmpty(accountString))
             {
-                var dataFeed = PortfolioBook.GetDataFeed(v, 858, '\u0300') as DataFeed.IDataFeed;
+                var dataFeed = PortfolioBook.GetDataFeed(v, 858, '\u0300');
                 if (dataFeed != null)
                 {
                     accountString = dataFeed.GetAccountString(v.BrokerOrderParameters);

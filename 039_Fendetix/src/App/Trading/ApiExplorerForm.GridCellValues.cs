@@ -73,7 +73,7 @@ namespace App.Trading
                     var snapshot = TickCache.GetCurrentSnapshot(SelectedSymbol.Value);
                     if (snapshot is Tick)
                     {
-                        var tick = (Tick)snapshot;
+                        var tick = snapshot;
                         double v = double.NaN;
                         switch (currentColumn)
                         {

@@ -114,7 +114,7 @@ namespace App.Trading
                 {
                     // Each trial font is disposed at the end of the pass; only its measured width
                     // is kept.
-                    using (Font font = new Font(ControlHelper.DecodeString(1, 1, null, 706864077), size, FontStyle.Regular, GraphicsUnit.Point, (byte)0))
+                    using (Font font = new Font(ControlHelper.DecodeString(1, 1, null, 706864077), size, FontStyle.Regular, GraphicsUnit.Point, 0))
                     {
                         if (TextRenderer.MeasureText(text, font).Width < label.ClientSize.Width)
                         {

@@ -177,7 +177,7 @@ namespace App.Trading
         /// </summary>
         void RefreshOrderEntry()
         {
-            IDataFeed feed = ControlHelper.GetDataFeed<CtlBaseBook>(this, 'Ⱦ', 623) as IDataFeed;
+            IDataFeed feed = ControlHelper.GetDataFeed<CtlBaseBook>(this, 'Ⱦ', 623);
             if (feed == null)
             {
                 return;
@@ -194,7 +194,7 @@ namespace App.Trading
             // Instant market orders need no price, so the reference price is skipped.
             if (type == OrderType.MARKET)
             {
-                OrderRequest marketOrder = feed.GetDefaultMarketOrder(SymbolSelection, quantity) as OrderRequest;
+                OrderRequest marketOrder = feed.GetDefaultMarketOrder(SymbolSelection, quantity);
                 if (marketOrder == null)
                 {
                     return;
@@ -234,7 +234,7 @@ namespace App.Trading
                     return;
                 }
 
-                OrderRequest request = feed.GetDefaultOrder(SymbolSelection, quantity, orderPrice, referencePrice, type) as OrderRequest;
+                OrderRequest request = feed.GetDefaultOrder(SymbolSelection, quantity, orderPrice, referencePrice, type);
                 if (request == null)
                 {
                     return;

@@ -35,7 +35,7 @@ namespace App.Trading
                     }
                     if (MicroChartSymbol != null)
                     {
-                        var dataFeedMC = AvailableDataFeeds.GetBySymbolSelection(MicroChartSymbol) as IDataFeed;
+                        var dataFeedMC = AvailableDataFeeds.GetBySymbolSelection(MicroChartSymbol);
                         if (dataFeedMC != null)
                         {
                             dataFeedMC.UnSubscribe(MicroChartSymbol);

@@ -105,7 +105,7 @@ namespace App.Trading
             {
                 // The "as" cast yields null if the book's feed is not an IDataFeed, so null can
                 // mean either a wrong key pair or a feed of another type.
-                return book.Datafeed as IDataFeed;
+                return book.Datafeed;
             }
             return null;
         }

@@ -14,15 +14,15 @@ namespace App.Trading
 		internal static string DecodeString(int seed, int key, string text, int salt)
 		{
 			int offset = salt ^ 706866156 ^ key;
-			char[] data = (char[])charKeys;
+			char[] data = charKeys;
 			// The cache slot comes from the same record as the text, so each offset always maps to
 			// one slot and is decoded at most once while that slot stays filled.
 			int slot = data[offset + 2] ^ data[offset];
-			string[] cache = (string[])stringCache;
+			string[] cache = stringCache;
 			string cached = cache[slot];
 			if (cached != null)
 				return cached;
-			string result = DecodeChars(data, (char[])charLookup, offset);
+			string result = DecodeChars(data, charLookup, offset);
 			cache[slot] = result;
 			return result;
 		}
@@ -32,13 +32,13 @@ namespace App.Trading
 			// Same scheme as DecodeString but with its own buffer, key pool and cache, so offsets
 			// from one must not be passed to the other.
 			int offset = salt ^ 544009628 ^ seed;
-			char[] data = (char[])charBuffer;
+			char[] data = charBuffer;
 			int slot = data[offset + 2] ^ data[offset];
-			string[] cache = (string[])cipherTableC;
+			string[] cache = cipherTableC;
 			string cached = cache[slot];
 			if (cached != null)
 				return cached;
-			string result = DecodeChars(data, (char[])charPool, offset);
+			string result = DecodeChars(data, charPool, offset);
 			cache[slot] = result;
 			return result;
 		}
@@ -77,7 +77,7 @@ namespace App.Trading
 		[SecuritySafeCritical]
 		internal static string ToText<T0>(T0 value, short key1, short key2)
 		{
-			return ((object)value).ToString();
+			return value.ToString();
 		}
 
 		[SecuritySafeCritical]
@@ -124,7 +124,7 @@ namespace App.Trading
 			where T0 : SymbolSelection
 			where T1 : SymbolSelection
 		{
-			return (SymbolSelection)first != (SymbolSelection)second;
+			return first != second;
 		}
 
 		[SecuritySafeCritical]

@@ -105,13 +105,13 @@ namespace App.Trading
                     return;
             }
 
-            var pendingOrders = DataManager.GetPendingOrders(SelectedSymbol.Value) as List<Guid>;
+            var pendingOrders = DataManager.GetPendingOrders(SelectedSymbol.Value);
             if (pendingOrders == null)
                 return;
 
             foreach (Guid orderId in pendingOrders)
             {
-                var order = RealMarketOrder.GetByID(orderId) as RealMarketOrder;
+                var order = RealMarketOrder.GetByID(orderId);
                 if (order == null)
                     continue;
                 if (!order.RequestPrice.HasValue && !order.RequestTrigger.HasValue)
@@ -170,7 +170,7 @@ namespace App.Trading
             if (e.Index < 0)
                 return;
 
-            var timeAndSales = TimeAndSalesCollection.GetTimeAndSales(CurrentSymbol) as TimeAndSales;
+            var timeAndSales = TimeAndSalesCollection.GetTimeAndSales(CurrentSymbol);
             if (timeAndSales == null)
                 return;
             // Rows beyond the current time-and-sales count stay untagged rather than throwing.

@@ -112,10 +112,10 @@ namespace App.Trading
         {
             // Without a SymbolSelection, the price gets a plain culture-based format. With one,
             // the symbol builds an HTML string.
-            SymbolSelection symbolSelection = SelectedSymbol.Value as SymbolSelection;
+            SymbolSelection symbolSelection = SelectedSymbol.Value;
             if (symbolSelection == null)
             {
-                return price.ToString(LoginPanel.DecodeResourceString(285622806, typeof(Fendetix.EmptyRequestParams), 0), (IFormatProvider)KeyValueGridControl.GetCulture(429, 456));
+                return price.ToString(LoginPanel.DecodeResourceString(285622806, typeof(Fendetix.EmptyRequestParams), 0), KeyValueGridControl.GetCulture(429, 456));
             }
 
             return symbolSelection.GetHTMLPriceString((double)price);

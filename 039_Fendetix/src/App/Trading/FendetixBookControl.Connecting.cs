@@ -37,7 +37,7 @@ namespace App.Trading
 
             try
             {
-                var dataFeed = ControlHelper.GetDataFeed(this, 'Ɛ', 449) as IDataFeed;
+                var dataFeed = ControlHelper.GetDataFeed(this, 'Ɛ', 449);
                 if (dataFeed == null)
                     return;
 
@@ -155,7 +155,7 @@ namespace App.Trading
                                 Fendetix.Resources.beeBook.GetTextM(),
                                 SymbolSelection.OrdersQuantityBlockSize.ToString(
                                     LoginPanel.DecodeResourceStringWithForm(788259085, null, null, 5),
-                                    (IFormatProvider)KeyValueGridControl.GetCulture(773, 864)),
+                                    KeyValueGridControl.GetCulture(773, 864)),
                                 ScopeMarkerAttribute.GetSymbolLabel(SymbolSelection, 'ǹ', 'Ƒ'),
                                 '\u000E', 106);
                         }

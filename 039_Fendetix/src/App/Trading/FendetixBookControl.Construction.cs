@@ -158,7 +158,7 @@ namespace App.Trading
 			this.OrderGrid.GetCellStyle += new EventHandler<GridGetCellStyleEventArgs>(this.StyleCell);
 			// Each order column is tagged with a DOM column value, and the shared cell handlers
 			// use that tag to tell which value to supply.
-			ControlHelper.SetElementTag<GridElement, object>(this.OrderStatusColumn, ((object)CtlBaseBook.DOMColumns.DOMColumnVL), 108, 15);
+			ControlHelper.SetElementTag<GridElement, object>(this.OrderStatusColumn, DOMColumns.DOMColumnVL, 108, 15);
 			ControlHelper.SetElementTag<GridElement, object>(this.OrderTypeColumn, CtlBaseBook.DOMColumns.DOMColumnVB, 785, 882);
 			ControlHelper.SetElementTag<GridElement, object>(this.OrderTimeColumn, CtlBaseBook.DOMColumns.DOMColumnBQ, 101, 6);
 			ControlHelper.SetElementTag<GridElement, object>(this.OrderPriceColumn, CtlBaseBook.DOMColumns.DOMColumnBP, 51, 80);

@@ -22,8 +22,8 @@ namespace App.Trading
 				var orderType = (OrderType) SymbolComboBox.SelectedItem;
 				StringResolver.LogDebugMessage<object, string, Logger>(ControlHelper.SelectLogger(365, '\u0141'), "Order type: {0}.", orderType.ToString(), 492, 413);
 
-				((Control) PriceInput).Enabled = orderType != OrderType.MARKET;
-				priceCaptionLabel.Enabled = ((Control) PriceInput).Enabled;
+				PriceInput.Enabled = orderType != OrderType.MARKET;
+				priceCaptionLabel.Enabled = PriceInput.Enabled;
 			}
 			else
 			{

@@ -25,7 +25,7 @@ namespace App.Trading
 			IDataFeed dataFeed = Datafeed;
 			if (dataFeed == null)
 				return;
-			DataFeed.OpenPosition openPosition = OpenPosition.Value as DataFeed.OpenPosition;
+			DataFeed.OpenPosition openPosition = OpenPosition.Value;
 			if (openPosition == null)
 				return;
 			// Closing means trading the opposite of the open quantity, so the sign is flipped: a
@@ -49,7 +49,7 @@ namespace App.Trading
 			string symbol = SymbolSelection.Symbol;
 			// Only a result of 100 from the dialog goes on to clear the orders; any other choice
 			// leaves them in place.
-			if (beeDialogs.ShowTaskDialog(Fendetix.Resources.beeBook.GetQuoteSubscriptionParamsText(), string.Format(Fendetix.Resources.beeBook.GetTextC(), symbol), new[] { string.Format(Fendetix.Resources.beeBook.GetTextE(), symbol), string.Format(Fendetix.Resources.beeBook.GetTextD(), symbol) }, (IWin32Window)null, Fendetix.Resources.beeBook.GetTextL(), Fendetix.Resources.beeBook.GetTextM(), false, Fendetix.Resources.beeBook.GetTextN()) != 100)
+			if (beeDialogs.ShowTaskDialog(Fendetix.Resources.beeBook.GetQuoteSubscriptionParamsText(), string.Format(Fendetix.Resources.beeBook.GetTextC(), symbol), new[] { string.Format(Fendetix.Resources.beeBook.GetTextE(), symbol), string.Format(Fendetix.Resources.beeBook.GetTextD(), symbol) }, null, Fendetix.Resources.beeBook.GetTextL(), Fendetix.Resources.beeBook.GetTextM(), false, Fendetix.Resources.beeBook.GetTextN()) != 100)
 				return;
 			FireOnClearPendingOrders(false);
 		}
@@ -60,7 +60,7 @@ namespace App.Trading
 				return;
 			m_lastOrderDateTime = now;
 			IDataFeed dataFeed = Datafeed;
-			if ((object)dataFeed == null)
+			if (dataFeed == null)
 				return;
 			if (!(SymbolComboBox.SelectedItem is OrderType))
 			{
@@ -121,7 +121,7 @@ namespace App.Trading
 				return;
 			m_lastOrderDateTime = now;
 			IDataFeed dataFeed = Datafeed;
-			if ((object)dataFeed == null)
+			if (dataFeed == null)
 				return;
 			if (!(SymbolComboBox.SelectedItem is OrderType))
 			{
@@ -181,8 +181,8 @@ namespace App.Trading
 				HistoryParametersControl.ShowTaskErrorDialog<IWin32Window, string, string>(Fendetix.Resources.beeBook.GetTextG(), Fendetix.Resources.beeBook.GetTextF(), true, null, 65, 113);
 				return;
 			}
-			IDataFeed dataFeed = PortfolioBook.GetDataFeed(SymbolSelection, 947, '\u03E9') as IDataFeed;
-			if ((object)dataFeed == null)
+			IDataFeed dataFeed = PortfolioBook.GetDataFeed(SymbolSelection, 947, '\u03E9');
+			if (dataFeed == null)
 				return;
 			// Ordering by placing time and taking the last element picks the most recently placed
 			// pending order.
@@ -199,7 +199,7 @@ namespace App.Trading
 			{
 				Rectangle position = new Rectangle(Fendetix.Resources.Fendetix.GetControlBounds<Control>(ButtonLayout, 797, 780), OrderAmountRequest.GetControlPosition<Control>(ButtonLayout, '\u02FE', '\u02B6'), ButtonLayout.Width, ButtonLayout.Height);
 				Action<bool, OrderRequest, Guid, string> callback = SubmitOrder;
-				dataFeed.EditOrder(((RealMarketOrder)singleRealMarketOrder).ID, callback, this, position);
+				dataFeed.EditOrder(singleRealMarketOrder.ID, callback, this, position);
 			}
 		}
 		/// <summary>

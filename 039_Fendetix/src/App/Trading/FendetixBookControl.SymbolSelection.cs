@@ -28,11 +28,11 @@ namespace App.Trading
 
             try
             {
-                ControlHelper.SelectLogger(790, '̺').Info(string.Format(HistoryParametersControl.ResolveResourceString(7, typeof(global::Fendetix.TradingGetMarginsResponse), 1528077000), LastValue.ToString(ControlHelper.DecodeText(3, '&', 544008737), (IFormatProvider)KeyValueGridControl.GetCulture(636, 537))));
+                ControlHelper.SelectLogger(790, '̺').Info(string.Format(HistoryParametersControl.ResolveResourceString(7, typeof(global::Fendetix.TradingGetMarginsResponse), 1528077000), LastValue.ToString(ControlHelper.DecodeText(3, '&', 544008737), KeyValueGridControl.GetCulture(636, 537))));
 
                 OpenPosition.Value = null;
 
-                IDataFeed IDF = ControlHelper.GetDataFeed<CtlBaseBook>(this, 'ʡ', 752) as IDataFeed;
+                IDataFeed IDF = ControlHelper.GetDataFeed<CtlBaseBook>(this, 'ʡ', 752);
                 if (IDF == null)
                 {
                     return;

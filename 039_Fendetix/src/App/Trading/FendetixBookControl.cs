@@ -177,9 +177,9 @@ namespace App.Trading
 		/// </summary>
 		protected override bool FireOnPlaceOrder(OrderRequest request, double price = 0.0)
 		{
-			if ((Func<object, OrderRequest, double, bool>)OnPlaceOrder != null)
+			if (OnPlaceOrder != null)
 			{
-				return ((Func<object, OrderRequest, double, bool>)OnPlaceOrder).Invoke(this, request, price);
+				return OnPlaceOrder.Invoke(this, request, price);
 			}
 			return KeyValueGridControl.PlaceOrderDefault<OrderRequest, object>(this, request, price, '\u02F3', 738);
 		}
@@ -190,9 +190,9 @@ namespace App.Trading
 		/// </summary>
 		protected override void FireOnClearPendingOrders(bool clearAll)
 		{
-			if ((Action<object, bool>)OnClearPendingOrders != null)
+			if (OnClearPendingOrders != null)
 			{
-				((Action<object, bool>)OnClearPendingOrders).Invoke(this, clearAll);
+				OnClearPendingOrders.Invoke(this, clearAll);
 				// Returning here keeps the default clear from also running after a handler has
 				// handled the request.
 				return;
@@ -234,7 +234,7 @@ namespace App.Trading
 			// than throwing.
 			protected set
 			{
-				this.SideColumn.SelectedSymbol = (value as SymbolSelection);
+				this.SideColumn.SelectedSymbol = value;
 			}
 		}
 
@@ -278,8 +278,8 @@ namespace App.Trading
 			// visible border margin appears only around an opaque background.
 			set
 			{
-				((Control)this.mainPanel).Padding = new Padding((value == ChartOrderPanel.GetTransparentColor('\u0211', 562)) ? 0 : 3);
-				((Control)this.mainPanel).BackColor = value;
+				this.mainPanel.Padding = new Padding((value == ChartOrderPanel.GetTransparentColor('\u0211', 562)) ? 0 : 3);
+				this.mainPanel.BackColor = value;
 			}
 		}
 

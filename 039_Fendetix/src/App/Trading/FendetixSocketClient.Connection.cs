@@ -223,10 +223,10 @@ internal sealed partial class FendetixSocketClient : IDisposable
                 request.Parameters.AccessToken = accessToken;
                 var obj = ConvertToString(request);
                 // A request that serializes to nothing is reported as failure and nothing is sent.
-                if (string.IsNullOrEmpty(obj as string))
+                if (string.IsNullOrEmpty(obj))
                     return false;
 
-                socket.Send(obj as string);
+                socket.Send(obj);
             }
             catch
             {
@@ -325,7 +325,7 @@ internal sealed partial class FendetixSocketClient : IDisposable
             var request = new GetFendetixTimeRequest();
             var requestJson = ConvertToString(request);
 
-            if (string.IsNullOrEmpty(requestJson as string))
+            if (string.IsNullOrEmpty(requestJson))
                 return;
 
             state.Attempts = 0;
@@ -336,7 +336,7 @@ internal sealed partial class FendetixSocketClient : IDisposable
             callbacks.AddOrUpdate(request.MessageID, state.Callback, state.SelectCallback);
 
             state.Attempts = Environment.TickCount;
-            outgoingMessages.Enqueue(requestJson as string);
+            outgoingMessages.Enqueue(requestJson);
 
             // This blocks until the reply handler sets the start ticks, so the caller stays on
             // hold for the whole round trip.
@@ -372,13 +372,13 @@ internal sealed partial class FendetixSocketClient : IDisposable
             var request = new SessionHelloRequest();
             var requestJson = ConvertToString(request);
 
-            if (string.IsNullOrEmpty(requestJson as string))
+            if (string.IsNullOrEmpty(requestJson))
                 return false;
 
             state.Handler = new Action<string>(state.ParseHelloResponse);
             callbacks.AddOrUpdate(request.MessageID, state.Handler, state.SelectHandler);
 
-            outgoingMessages.Enqueue(requestJson as string);
+            outgoingMessages.Enqueue(requestJson);
             WaitForValue(ref state.StartTicks);
 
             StringResolver.LogDebugMessage<object, string, log>(log.DFFendetix,

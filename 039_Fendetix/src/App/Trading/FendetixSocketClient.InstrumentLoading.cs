@@ -16,8 +16,8 @@ namespace App.Trading
         {
             try
             {
-                var perpetuals = GetSupportedIndexes("BTC-PERPETUAL,ETH-PERPETUAL") as string[];
-                var spots = GetSupportedIndexes("AUDIO-USDC,CELR-USDC,LPT-USDC,SOL-USDC,MATIC-USDC,SAND-USDC,XRP-USDC,DOT-USDC,ADA-USDC,ETH-USDC,BTC-USDC") as string[];
+                var perpetuals = GetSupportedIndexes("BTC-PERPETUAL,ETH-PERPETUAL");
+                var spots = GetSupportedIndexes("AUDIO-USDC,CELR-USDC,LPT-USDC,SOL-USDC,MATIC-USDC,SAND-USDC,XRP-USDC,DOT-USDC,ADA-USDC,ETH-USDC,BTC-USDC");
                 // Both lookups must return a string array. Otherwise nothing is loaded at all.
                 if (perpetuals == null || spots == null) return;
 

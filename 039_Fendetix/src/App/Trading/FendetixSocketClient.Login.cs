@@ -82,7 +82,7 @@ namespace App.Trading
             }
             // The context begins as null, and the wait loop polls it until the listener thread
             // fills it in.
-            host.Context = new ThreadSafeObject<HttpListenerContext>((HttpListenerContext)null);
+            host.Context = new ThreadSafeObject<HttpListenerContext>(null);
             Thread listenerThread = new Thread(new ThreadStart(host.SetContext));
             listenerThread.Start();
             LoginPanel.StartProcess<string>(authUrl, 629, '\u0242');

@@ -144,7 +144,7 @@ namespace App.Trading
 				Logger.DFFendetix.DebugFormat("Received responses for positions: {0} & {1}, {2}, {3} responses total", currency, kind, state.HasPositions, state.Positions == null ? 0 : state.Positions.Count);
 				return state.Positions;
 			} catch (Exception ex) {
-				Logger.DFFendetix.Error(ex as Exception);
+				Logger.DFFendetix.Error(ex);
 				return null;
 			}
 		}

@@ -286,7 +286,7 @@ namespace App.Trading
                         {
                             // The "as" cast turns any element that is not a FendetixInstrument into
                             // a null entry in the list instead of throwing.
-                            this.Instruments.Add(item as FendetixInstrument);
+                            this.Instruments.Add(item);
                         }
                     }
                 }
@@ -395,7 +395,7 @@ namespace App.Trading
                         {
                             // Elements that are not FendetixPositionItem are added as null rather
                             // than rejected.
-                            this.Positions.Add(item as FendetixPositionItem);
+                            this.Positions.Add(item);
                         }
                     }
                 }

@@ -61,7 +61,7 @@ namespace App.Trading
         StringResolver.AddJsonBodyRequest<object, RestRequest>(restRequest, body, 'ʛ', 'ˡ');
         OrderAmountRequest.AddRequestHeader<RestRequest, string, string>(restRequest, PortfolioBook.LookupString(null, 2116113871, 6, null), authorization, 662, 698);
         ScopeMarkerAttribute.SetRequestFormat(restRequest, DataFormat.Json, 304, 'ļ');
-        IRestResponse restResponse = (IRestResponse) OptionChainForm.ExecuteRequest<IRestRequest, RestClient>(restClient, restRequest, 'ú', 237);
+        IRestResponse restResponse = OptionChainForm.ExecuteRequest<IRestRequest, RestClient>(restClient, restRequest, 'ú', 237);
 
         FendetixError error;
         success = this.HandleLoginResponse(v, restResponse, out error);

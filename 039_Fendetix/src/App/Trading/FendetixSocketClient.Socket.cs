@@ -378,7 +378,7 @@ namespace App.Trading
 
                     // Converts the server's millisecond timestamp into a DateTime before the
                     // round-trip offset is added.
-                    DateTime serverTime = CharBuffers((ulong)response.Result.Value);
+                    DateTime serverTime = CharBuffers(response.Result.Value);
                     serverTime = SymbolMapper2.OffsetDateTimeMilliseconds(ref serverTime, elapsed, '˚', 725);
 
                     // Local time is read before the clock changes, so the log line can show the
@@ -404,7 +404,7 @@ namespace App.Trading
                     // Converted to local time only for the log. The value passed to SetSystemTime
                     // stays in UTC.
                     DateTime serverLocal = serverTime.ToLocalTime();
-                    logger.DebugFormat(format, (object)localText, (object)serverLocal.ToString(StringResolver.DecodeString(null, null, 1434606250, 5)));
+                    logger.DebugFormat(format, localText, serverLocal.ToString(StringResolver.DecodeString(null, null, 1434606250, 5)));
                 }
                 catch (Exception ex)
                 {
@@ -519,7 +519,7 @@ namespace App.Trading
                         return;
                     }
 
-                    handler.Invoke((object)Owner, LoginPanel.FormatString<object, string>(LoginPanel.DecodeResourceString(285623117, typeof(ChartOrderPanel.ResourceAnchor), 4), response.Result.Version, '˜', 700));
+                    handler.Invoke(Owner, LoginPanel.FormatString<object, string>(LoginPanel.DecodeResourceString(285623117, typeof(ChartOrderPanel.ResourceAnchor), 4), response.Result.Version, '˜', 700));
                 }
                 catch (Exception ex)
                 {

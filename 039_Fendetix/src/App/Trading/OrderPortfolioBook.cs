@@ -79,7 +79,7 @@ namespace App.Trading
             // double.Epsilon, so an empty or zero quote never overrides it.
             double price = CurrentTickLast.Value;
 
-            OpenPosition openPosition = m_openPosition.Value as OpenPosition;
+            OpenPosition openPosition = m_openPosition.Value;
             if (openPosition != null)
             {
                 quantity = openPosition.Quantity;

@@ -255,7 +255,7 @@ namespace App.Trading
 
 		internal static void LogDebugFormat<T0, T1, T2, T3>(T0 logger, T3 format, T2 arg0, T1 arg1, short key1, short key2) where T0 : zalneBex.Logger where T3 : class
 		{
-			logger.DebugFormat((string)(object)format, (object)arg0, (object)arg1);
+			logger.DebugFormat((string)(object)format, arg0, arg1);
 		}
 
 		internal static string EscapeUriData<T0>(T0 value, char key1, char key2) where T0 : class
@@ -284,7 +284,7 @@ namespace App.Trading
 
 		internal static void LogError<T0, T1, T2>(T0 logger, T2 message, T1 exception, int key1, short key2) where T0 : zalneBex.Logger where T1 : Exception
 		{
-			logger.Error((object)message, exception);
+			logger.Error(message, exception);
 		}
 
 		internal static void SetControlSize<T0>(T0 control, Size size, char key1, int key2) where T0 : Control

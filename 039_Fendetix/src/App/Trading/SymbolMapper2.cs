@@ -146,14 +146,14 @@ namespace App.Trading
                     router.Selection.QuantityFieldHint =
                         ChartOrderPanel.FormatText<object, object, string>(LoginPanel.DecodeResourceStringWithForm(788259622, null, null, 6),
                                                                           instrument.BaseCurrency,
-                                                                          router.Selection.OrdersQuantityBlockSize.ToString(KeyValueGridControl.ResolveString(3, 77298589, typeof(BookSubscriptionResponse)), (IFormatProvider)KeyValueGridControl.GetCulture(691, 726)),
+                                                                          router.Selection.OrdersQuantityBlockSize.ToString(KeyValueGridControl.ResolveString(3, 77298589, typeof(BookSubscriptionResponse)), KeyValueGridControl.GetCulture(691, 726)),
                                                                           '\u0196', 498);
                 }
                 else
                 {
                     router.Selection.QuantityFieldHint =
                         LoginPanel.FormatString<object, string>(PortfolioBook.LookupString(null, 2116114072, 2, null),
-                                                                router.Selection.OrdersQuantityBlockSize.ToString(KeyValueGridControl.ResolveString(7, 77298585, typeof(FendetixOpenOrder)), (IFormatProvider)KeyValueGridControl.GetCulture(80, 53)),
+                                                                router.Selection.OrdersQuantityBlockSize.ToString(KeyValueGridControl.ResolveString(7, 77298585, typeof(FendetixOpenOrder)), KeyValueGridControl.GetCulture(80, 53)),
                                                                 '\u01DA', 442);
                 }
             }
@@ -404,7 +404,7 @@ namespace App.Trading
         [SecuritySafeCritical]
         internal static SymbolSelection GetMicroChartSymbol<T0>(T0 book, char keyA, int keyB) where T0 : CtlBaseBook
         {
-            return book.MicroChartSymbol as SymbolSelection;
+            return book.MicroChartSymbol;
         }
 
         [SecuritySafeCritical]
