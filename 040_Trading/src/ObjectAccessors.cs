@@ -24,9 +24,9 @@ internal sealed class ObjectAccessors
 		// inequality. Every other value tests for equality.
 		if ((key ^ salt) - 40 == 1)
 		{
-			return (SymbolSelection)selection != (SymbolSelection)other;
+			return selection != other;
 		}
-		return (SymbolSelection)selection == (SymbolSelection)other;
+		return selection == other;
 	}
 
 	[SecuritySafeCritical]

@@ -124,8 +124,8 @@ namespace Evdalor
 					while (enumerator.MoveNext())
 					{
 						Bar current = enumerator.Current;
-						DateTime date = ((BarInterface)current).Date;
-						((BarInterface)current).Date = date.AddMinutes(interval);
+						DateTime date = current.Date;
+						current.Date = date.AddMinutes(interval);
 					}
 					break;
 				}
@@ -135,13 +135,13 @@ namespace Evdalor
 					while (enumerator2.MoveNext())
 					{
 						Bar current2 = enumerator2.Current;
-						DateTime date2 = ((BarInterface)current2).Date;
+						DateTime date2 = current2.Date;
 						date2 = date2.Date;
 						// Moving to the next midnight and stepping back one second gives the last
 						// second of the bar's day. A bar at 09:30 becomes 23:59:59 of the same
 						// day.
 						date2 = date2.AddDays(1.0);
-						((BarInterface)current2).Date = date2.AddSeconds(-1.0);
+						current2.Date = date2.AddSeconds(-1.0);
 					}
 					break;
 				}
@@ -152,7 +152,7 @@ namespace Evdalor
 					while (enumerator3.MoveNext())
 					{
 						Bar current3 = enumerator3.Current;
-						time = ((BarInterface)current3).Date;
+						time = current3.Date;
 						// Moves forward to the Sunday that ends the week. A Wednesday bar becomes
 						// the following Sunday at 23:59:59, and a Sunday bar keeps its own day.
 						while (time.DayOfWeek != DayOfWeek.Sunday)
@@ -161,7 +161,7 @@ namespace Evdalor
 						}
 						time = time.Date;
 						time = time.AddDays(1.0);
-						((BarInterface)current3).Date = time.AddSeconds(-1.0);
+						current3.Date = time.AddSeconds(-1.0);
 					}
 					break;
 				}
@@ -177,8 +177,8 @@ namespace Evdalor
 					while (enumerator.MoveNext())
 					{
 						Bar current = enumerator.Current;
-						time = ((BarInterface)current).Date;
-						((BarInterface)current).Date = time.AddMinutes(interval);
+						time = current.Date;
+						current.Date = time.AddMinutes(interval);
 					}
 				}
 				break;
@@ -208,7 +208,7 @@ namespace Evdalor
 					while (enumerator.MoveNext())
 					{
 						Bar current = enumerator.Current;
-						if (!(((BarInterface)current).Date < firstBarDateTime))
+						if (!(current.Date < firstBarDateTime))
 						{
 							list.Add(current);
 						}

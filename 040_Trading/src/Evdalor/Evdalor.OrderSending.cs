@@ -67,7 +67,7 @@ return false;
 try
 {
 m_tradingSocket.SendOrder(singleRealMarketOrder);
-Logger.DFEvdalor.DebugFormat(DataFeedAsyncConstants.MSG_ORDER_SENT_TO_SERVER, ((RealMarketOrder)singleRealMarketOrder).ID.ToString(), singleRealMarketOrder.OrderID);
+Logger.DFEvdalor.DebugFormat(DataFeedAsyncConstants.MSG_ORDER_SENT_TO_SERVER, singleRealMarketOrder.ID.ToString(), singleRealMarketOrder.OrderID);
 }
 catch (Exception ex)
 {
@@ -173,24 +173,24 @@ if (singleRealMarketOrder == null)
 Error = ErrorMessages.ERR55_RMO_Not_Found;
 return false;
 }
-if (((RealMarketOrder)singleRealMarketOrder).Status == OrderStatus.PendingRequest)
+if (singleRealMarketOrder.Status == OrderStatus.PendingRequest)
 {
 Error = ErrorMessages.ERR65_RMO_Has_Not_Been_Sent;
 return false;
 }
 // A linked take-profit/stop-loss pair is cancelled and placed again as a pair, so both legs keep
 // the same size.
-if (((RealMarketOrder)singleRealMarketOrder).Siblings.Count > 0)
+if (singleRealMarketOrder.Siblings.Count > 0)
 {
-SingleRealMarketOrder singleRealMarketOrder2 = ((IEnumerable<RealMarketOrder>)((RealMarketOrder)singleRealMarketOrder).Siblings).FirstOrDefault() as SingleRealMarketOrder;
+SingleRealMarketOrder singleRealMarketOrder2 = singleRealMarketOrder.Siblings.FirstOrDefault() as SingleRealMarketOrder;
 if (singleRealMarketOrder2 == null)
 {
-((RealMarketOrder)singleRealMarketOrder).Siblings.Clear();
+singleRealMarketOrder.Siblings.Clear();
 return INT_EditOrder(PreviousOrderID, Request, out OrderID, out Error);
 }
 if (!MarketDataFeed.IsOrderPending(singleRealMarketOrder2))
 {
-((RealMarketOrder)singleRealMarketOrder).Siblings.Clear();
+singleRealMarketOrder.Siblings.Clear();
 return INT_EditOrder(PreviousOrderID, Request, out OrderID, out Error);
 }
 OrderRequest siblingRequest = ErrorMessages.GetOrderRequest(singleRealMarketOrder2);
@@ -219,7 +219,7 @@ else
 Request.Quantity = remainingQty;
 }
 }
-if (!INT_CancelAndWait(((RealMarketOrder)singleRealMarketOrder2).ID, out executedQty, out Error))
+if (!INT_CancelAndWait(singleRealMarketOrder2.ID, out executedQty, out Error))
 {
 return false;
 }
@@ -255,7 +255,7 @@ Guid stopLossOrderID = Guid.Empty;
 // PlaceTakeProfitStopLoss takes the take-profit request first, so the arguments are swapped when
 // the edited order is the stop-loss leg. OrderID then returns whichever new ID matches the edited
 // leg.
-if (((RealMarketOrder)singleRealMarketOrder).BracketOrderType == BracketOrderType.StopLoss)
+if (singleRealMarketOrder.BracketOrderType == BracketOrderType.StopLoss)
 {
 bool placedAsStopLoss = PlaceTakeProfitStopLoss(siblingRequest, Request, out takeProfitOrderID, out stopLossOrderID, out Error);
 if (placedAsStopLoss)
@@ -282,7 +282,7 @@ Error = "Prepared order not found";
 Logger.DFEvdalor.Error(Error);
 return false;
 }
-OrderID = ((RealMarketOrder)Order).ID;
+OrderID = Order.ID;
 // The replacement is prepared and linked before the old order is cancelled, so a failure here
 // leaves the live order untouched.
 if (!ErrorMessages.EditOrderRequest(this, singleRealMarketOrder, Order))
@@ -312,7 +312,7 @@ return true;
 Request.Quantity = num;
 }
 // Sending uses the prepared order's ID, which is the same value already returned in OrderID.
-return SendPreparedOrder(Request, ((RealMarketOrder)Order).ID, out Error);
+return SendPreparedOrder(Request, Order.ID, out Error);
 }
 catch (Exception ex)
 {

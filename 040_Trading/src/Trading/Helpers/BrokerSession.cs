@@ -48,7 +48,7 @@ namespace Trading.Helpers
                 OrderStatusNotificationHandler combined = (OrderStatusNotificationHandler)MetricsSnapshot.CombineDelegates<Delegate, Delegate>(previous, handler, 651, 'ʚ');
                 current = Interlocked.CompareExchange(ref m_orderStatusNotificationHandler, combined, previous);
             }
-            while ((object)current != (object)previous);
+            while (current != (object)previous);
         }
 
         public void RemoveOrderStatusHandler(OrderStatusNotificationHandler handler)
@@ -63,7 +63,7 @@ namespace Trading.Helpers
                 OrderStatusNotificationHandler remaining = (OrderStatusNotificationHandler)ControlUtilities.RemoveDelegate<Delegate, Delegate>(previous, handler, '2', 36);
                 current = Interlocked.CompareExchange(ref m_orderStatusNotificationHandler, remaining, previous);
             }
-            while ((object)current != (object)previous);
+            while (current != (object)previous);
         }
 
         public BrokerSession(Evdalor.Evdalor evdalor, int port) : base(port)
@@ -103,12 +103,12 @@ namespace Trading.Helpers
         /// </summary>
         public void SendOrder(SingleRealMarketOrder order)
         {
-            OrderRequest request = (object)order == null ? null : Evdalor.Resources.ErrorMessages.GetOrderRequest<SingleRealMarketOrder>(order, 130, 224);
+            OrderRequest request = order == null ? null : Evdalor.Resources.ErrorMessages.GetOrderRequest<SingleRealMarketOrder>(order, 130, 224);
             if (socket == null)
             {
                 return;
             }
-            if ((object)request == null)
+            if (request == null)
             {
                 return;
             }
@@ -180,7 +180,7 @@ namespace Trading.Helpers
                     }
             }
 
-            zalneBex.Logger.DFEvdalor.DebugFormat(ConfigLoader.DecodeString(null, 9, 6, 939903487), (object)message);
+            zalneBex.Logger.DFEvdalor.DebugFormat(ConfigLoader.DecodeString(null, 9, 6, 939903487), message);
             // The order is cached before the send, so a reply that arrives at once can already
             // find it. A resend with the same id replaces the earlier entry.
             m_session.OrderCache.AddOrUpdate(orderId, order, (key, existing) => order);
@@ -195,12 +195,12 @@ namespace Trading.Helpers
         /// </summary>
         public void SendOrderReport(SingleRealMarketOrder order)
         {
-            OrderRequest request = (object)order == null ? null : Evdalor.Resources.ErrorMessages.GetOrderRequest<SingleRealMarketOrder>(order, 87, 53);
+            OrderRequest request = order == null ? null : Evdalor.Resources.ErrorMessages.GetOrderRequest<SingleRealMarketOrder>(order, 87, 53);
             if (socket == null)
             {
                 return;
             }
-            if ((object)request == null)
+            if (request == null)
             {
                 return;
             }
@@ -232,7 +232,7 @@ namespace Trading.Helpers
 
                 // Keys have the form ticker|account (see GetPositionKey), so the text before the
                 // first '|' is used as the ticker.
-                SymbolSelection symbol = Evdalor.Evdalor.GetSymbolFromTicker(GetTickerFromKey(entry.Key)) as SymbolSelection;
+                SymbolSelection symbol = Evdalor.Evdalor.GetSymbolFromTicker(GetTickerFromKey(entry.Key));
                 if (ObjectAccessors.SymbolSelectionsMatch<SymbolSelection, SymbolSelection>(symbol, null, 265, 288))
                     continue;
 
@@ -306,7 +306,7 @@ namespace Trading.Helpers
             {
                 if (CtlLogin.IsEmptyOrDirectory<string>(entry.Key, 244, 173))
                     continue;
-                if ((object)entry.Value == null)
+                if (entry.Value == null)
                     continue;
                 m_session.OrderCache.AddOrUpdate(entry.Key, entry.Value, (key, existing) => entry.Value);
             }
@@ -343,7 +343,7 @@ namespace Trading.Helpers
             string code = parts[0];
             if (code == null)
             {
-                zalneBex.Logger.DFEvdalor.DebugFormat(MarketDataFeed.LookupString(325513624, '>', 4), (object)message);
+                zalneBex.Logger.DFEvdalor.DebugFormat(MarketDataFeed.LookupString(325513624, '>', 4), message);
                 return;
             }
 
@@ -385,7 +385,7 @@ namespace Trading.Helpers
             }
             if (BracketOrderForm.IsStringEqual<string, string>(code, MarketDataFeed.LookupString(325513669, 'N', 8), 144, 242))
             {
-                zalneBex.Logger.DFEvdalor.Debug((object)MarketDataFeed.LookupString(325513647, '|', 6));
+                zalneBex.Logger.DFEvdalor.Debug(MarketDataFeed.LookupString(325513647, '|', 6));
                 return;
             }
             // This kind is matched with the == operator instead of IsStringEqual, so the
@@ -406,7 +406,7 @@ namespace Trading.Helpers
                 return;
             }
 
-            zalneBex.Logger.DFEvdalor.DebugFormat(MarketDataFeed.LookupString(325513624, '>', 4), (object)message);
+            zalneBex.Logger.DFEvdalor.DebugFormat(MarketDataFeed.LookupString(325513624, '>', 4), message);
         }
 
         /// <summary>
@@ -629,7 +629,7 @@ namespace Trading.Helpers
             {
                 order = null;
             }
-            if ((object)order == null)
+            if (order == null)
             {
                 return;
             }
@@ -643,7 +643,7 @@ namespace Trading.Helpers
             // Listeners are told before the dialog is shown. The dialog runs on the thread that
             // received the message.
             m_orderStatusNotificationHandler?.Invoke(null, order);
-            beeUI.beeDialogs.ShowTaskError(Evdalor.Resources.Evdalor.GetMessage29(), order.RejectedReason, true, (IWin32Window)null);
+            beeUI.beeDialogs.ShowTaskError(Evdalor.Resources.Evdalor.GetMessage29(), order.RejectedReason, true, null);
         }
 
         /// <summary>
@@ -697,7 +697,7 @@ namespace Trading.Helpers
                 ValueHelpers.SendBytes<Socket>(socket, AccountTabsControl.GetEncodedBytes<Encoding, string>(BracketOrderForm.GetTextEncoding(332, 320), reply, 800, 866), 821, '\u0379');
                 return;
             }
-            if ((object)order == null)
+            if (order == null)
             {
                 return;
             }
@@ -726,7 +726,7 @@ namespace Trading.Helpers
             {
                 order = null;
             }
-            if ((object)order == null)
+            if (order == null)
             {
                 return;
             }
@@ -805,7 +805,7 @@ namespace Trading.Helpers
             {
                 return string.Empty;
             }
-            return string.Format(QuoteSnapshot.DecodeString(11, 20, 1590637122, 1), (object)symbol, (object)m_session.Session?.m_defaultAccount?.Account);
+            return string.Format(QuoteSnapshot.DecodeString(11, 20, 1590637122, 1), symbol, m_session.Session?.m_defaultAccount?.Account);
         }
 
         private static string GetTickerFromKey(string key)

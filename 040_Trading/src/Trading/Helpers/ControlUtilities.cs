@@ -264,7 +264,7 @@ internal sealed class ControlUtilities
 	{
 		// Throws InvalidCastException when the editor's Result is not an OrderRequest, and returns
 		// null when Result is null.
-		return (OrderRequest)editor.Result;
+		return editor.Result;
 	}
 
 	[SecuritySafeCritical]

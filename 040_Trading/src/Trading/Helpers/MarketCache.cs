@@ -101,7 +101,7 @@ namespace Trading.Helpers
                 // one message whichever wait expires.
                 if (Environment.TickCount - waiter.StartTick > 60000)
                 {
-                    beeUI.beeDialogs.ShowTaskError(Evdalor.Resources.Evdalor.GetMessage29(), Evdalor.Resources.Evdalor.GetMessage28(), true, (IWin32Window)null);
+                    beeUI.beeDialogs.ShowTaskError(Evdalor.Resources.Evdalor.GetMessage29(), Evdalor.Resources.Evdalor.GetMessage28(), true, null);
                     return;
                 }
             }
@@ -419,7 +419,7 @@ namespace Trading.Helpers
                         UiHelpers.SleepFor(10, 665, 'ˉ');
                         if (Environment.TickCount - StartTick > 60000)
                         {
-                            beeUI.beeDialogs.ShowTaskError(Evdalor.Resources.Evdalor.GetMessage29(), Evdalor.Resources.Evdalor.GetMessage28(), true, (IWin32Window)null);
+                            beeUI.beeDialogs.ShowTaskError(Evdalor.Resources.Evdalor.GetMessage29(), Evdalor.Resources.Evdalor.GetMessage28(), true, null);
                             return false;
                         }
 
@@ -434,7 +434,7 @@ namespace Trading.Helpers
                     System.Threading.Thread.Sleep(10);
                     if (Environment.TickCount - StartTick > 60000)
                     {
-                        beeUI.beeDialogs.ShowTaskError(Evdalor.Resources.Evdalor.GetMessage29(), Evdalor.Resources.Evdalor.GetMessage28(), true, (IWin32Window)null);
+                        beeUI.beeDialogs.ShowTaskError(Evdalor.Resources.Evdalor.GetMessage29(), Evdalor.Resources.Evdalor.GetMessage28(), true, null);
                         return false;
                     }
                 }

@@ -131,7 +131,7 @@ namespace Trading.Helpers
         {
             // The format is cast to string, so any other type passed as T0 throws
             // InvalidCastException. Both arguments are boxed to object for the format call.
-            logger.ErrorFormat((string)(object)format, (object)firstArg, (object)secondArg);
+            logger.ErrorFormat((string)(object)format, firstArg, secondArg);
         }
     }
 }

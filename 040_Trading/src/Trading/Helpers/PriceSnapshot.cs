@@ -127,7 +127,7 @@ namespace Trading.Helpers
         {
 			// The as cast yields null when Account holds something other than a string, rather
 			// than throwing.
-			return parameters.Account as string;
+			return parameters.Account;
 		}
 
 		[global::System.Security.SecuritySafeCritical]
@@ -196,7 +196,7 @@ namespace Trading.Helpers
 		[global::System.Security.SecuritySafeCritical]
 		internal static void LogError<T, TU>(TU logger, T message, char key1, char key2) where TU : global::zalneBex.Logger
         {
-			logger.Error((object)message);
+			logger.Error(message);
 		}
 
 		[global::System.Security.SecuritySafeCritical]
