@@ -10,7 +10,7 @@ namespace PrinoTec.EasyScript
 		{
 			TaSdkField average = SimpleMovingAverage(source, periods, name);
 			int length = source.DataLength;
-			if (!TryCompareBars((double)periods, 1.0, (double)length, true))
+			if (!TryCompareBars(periods, 1.0, length, true))
 			{
 				return average;
 			}
@@ -191,7 +191,7 @@ namespace PrinoTec.EasyScript
 					num++;
 				}
 			}
-			double factor = 1.0 / (double)num;
+			double factor = 1.0 / num;
 			result = Multiply(result, factor, 0);
 			return result;
 		}

@@ -246,7 +246,7 @@ namespace PrinoTec.EasyScript
 				num = SourceSeries[a];
 				// Keeps the copied value below the bar index; e.g. at bar 10 a value of 12 becomes
 				// 9.
-				if (num >= (double)a)
+				if (num >= a)
 				{
 					num = a - 1;
 				}
@@ -254,7 +254,7 @@ namespace PrinoTec.EasyScript
 				// the upper cap and wins if the two conflict.
 				if (LimitValue >= 0)
 				{
-					if (num < (double)LimitValue)
+					if (num < LimitValue)
 					{
 						num = LimitValue;
 					}

@@ -122,7 +122,7 @@ namespace PrinoTec.EasyScript
 
         internal static string FormatText<T0, T1, T2>(T0 format, T1 first, T2 second, char tag, char check) where T0 : class
         {
-            return string.Format((string)(object)format, (object)first, (object)second);
+            return string.Format((string)(object)format, first, second);
         }
 
         internal static int FindIndex<T0>(T0 text, char value, int startIndex, short tag, short selector) where T0 : class

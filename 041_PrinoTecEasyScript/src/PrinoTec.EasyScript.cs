@@ -30,10 +30,10 @@ namespace PrinoTec.EasyScript
 
 					for (var i = 0; i < len; i++)
 					{
-						(newField as TaSdkField).Data[i] = barVolume[i];
+						newField.Data[i] = barVolume[i];
 					}
 
-					return (TaSdkField)newField;
+					return newField;
 				}
 			}
 
@@ -59,10 +59,10 @@ namespace PrinoTec.EasyScript
 
 					for (var i = 0; i < len; i++)
 					{
-						(newField as TaSdkField).Data[i] = ticksCount[i];
+						newField.Data[i] = ticksCount[i];
 					}
 
-					return (TaSdkField)newField;
+					return newField;
 				}
 			}
 

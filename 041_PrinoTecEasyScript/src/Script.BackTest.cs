@@ -56,7 +56,7 @@ namespace PrinoTec.EasyScript
         /// </summary>
         public string BackTest(string BuyScript, string SellScript, string ExitLongScript, string ExitShortScript, double SlipPct, int Quantity, double Amount, double LotSize, double PointValue, UserFunctionManager Ufm, SymbolSelection symbolSelection, BrokerCosts brokerCosts)
         {
-            conditionState.FunctionManager = Ufm as UserFunctionManager;
+            conditionState.FunctionManager = Ufm;
             this.TradeQuantity = Quantity;
             this.LotSize = LotSize;
             this.PointValue = PointValue;
@@ -125,7 +125,7 @@ namespace PrinoTec.EasyScript
                     if (MaxPositionOpen != null && iRecord - (CurrentTrade.Record - 1) > MaxPositionOpen[iRecord])
                     {
                         var ExitTrade = new Trade { Record = iRecord, Signal = SignalType.EXIT, Date = Date, Price = Open, Quantity = 0 };
-                        (liveTrades as List<Trade>).Add(ExitTrade as Trade);
+                        liveTrades.Add(ExitTrade);
                         CurrentTrade = ExitTrade;
                         AccumulatedProfit = AccumulatedLoss = 0.0;
                         Position = 0.0;
@@ -150,7 +150,7 @@ namespace PrinoTec.EasyScript
                             // for shorts, so the sign of delta flips with the direction.
                             double delta = (StopLoss[iRecord] / (Position * LotSize * PointValue));
                             var StopLossTrade = new Trade { Record = iRecord, Signal = SignalType.STOP_LOSS, Date = Date, Price = symbolSelection.RoundTick((CurrentTrade.Price - delta)), Quantity = 0 };
-                            (liveTrades as List<Trade>).Add(StopLossTrade as Trade);
+                            liveTrades.Add(StopLossTrade);
                             CurrentTrade = StopLossTrade;
                             AccumulatedProfit = AccumulatedLoss = 0.0;
                             Position = 0.0;
@@ -164,7 +164,7 @@ namespace PrinoTec.EasyScript
                         {
                             double delta = (TakeProfit[iRecord] / (Position * LotSize * PointValue));
                             var TakeProfitTrade = new Trade { Record = iRecord, Signal = SignalType.TAKE_PROFIT, Date = Date, Price = symbolSelection.RoundTick((CurrentTrade.Price + delta)), Quantity = 0 };
-                            (liveTrades as List<Trade>).Add(TakeProfitTrade as Trade);
+                            liveTrades.Add(TakeProfitTrade);
                             CurrentTrade = TakeProfitTrade;
                             AccumulatedProfit = AccumulatedLoss = 0.0;
                             Position = 0.0;
@@ -181,13 +181,13 @@ namespace PrinoTec.EasyScript
                             // 500, a 20% trail, a position of 5, a lot size of 10 and a point
                             // value of 1, the level is 400 / 50 = 8.
                             var StopLevel = (AccumulatedProfit - AccumulatedProfit * TrailingStopPercent[iRecord] / 100) / (Position * LotSize * PointValue);
-                            double stopPrice = symbolSelection.RoundTick(((CurrentTrade as Trade).Price + StopLevel));
+                            double stopPrice = symbolSelection.RoundTick((CurrentTrade.Price + StopLevel));
                             // The trailing exit fires only when the computed stop price falls
                             // inside this bar's range. Otherwise the position stays open.
                             if (stopPrice >= Low && stopPrice <= High)
                             {
                                 var TrailingStopPercentTrade = new Trade { Record = iRecord, Signal = SignalType.TRAILING_STOP, Date = Date, Price = stopPrice, Quantity = 0 };
-                                (liveTrades as List<Trade>).Add(TrailingStopPercentTrade as Trade);
+                                liveTrades.Add(TrailingStopPercentTrade);
                                 CurrentTrade = TrailingStopPercentTrade;
                                 AccumulatedProfit = AccumulatedLoss = 0.0;
                                 Position = 0.0;
@@ -267,8 +267,8 @@ namespace PrinoTec.EasyScript
                         signalTrade.Price = High;
                     if (signalTrade.Price < Low)
                         signalTrade.Price = Low;
-                    (liveTrades as List<Trade>).Add(signalTrade as Trade);
-                    CurrentTrade = signalTrade as Trade;
+                    liveTrades.Add(signalTrade);
+                    CurrentTrade = signalTrade;
                     AccumulatedProfit = AccumulatedLoss = 0.0;
                     // Position carries the signed quantity: positive for long, negative for short.
                     // Exit signals set it to their own quantity.
@@ -287,7 +287,7 @@ namespace PrinoTec.EasyScript
             for (int iTrade = 0; iTrade < lTradeCount; iTrade++)
             {
 
-                Trade trade = (Trade)liveTrades[iTrade];
+                Trade trade = liveTrades[iTrade];
                 sb.Append(trade.ToString());
                 sb.Append("\r\n");
             }

@@ -89,7 +89,7 @@ namespace PrinoTec.EasyScript
 
                 if (strategyStatus.sellScript != string.Empty)
                 {
-                    script = ParseScript(strategyStatus.sellScript, strategyStatus.Ufm, parserRules.MidProbe, supporteds as Dictionary<string, TaSdkField>, variables);
+                    script = ParseScript(strategyStatus.sellScript, strategyStatus.Ufm, parserRules.MidProbe, supporteds, variables);
                     if (script != string.Empty)
                     {
                         if (conditionState.ErrorHandler != null)
@@ -193,12 +193,12 @@ namespace PrinoTec.EasyScript
             catch (Exception ex)
             {
                 var msg = ex.ExtendedMessage();
-                System.Console.WriteLine(msg as string);
+                System.Console.WriteLine(msg);
                 if (conditionState.ErrorHandler != null)
                 {
                     if (lastError != msg)
                     {
-                        conditionState.ErrorHandler(this, new BacktestErrorArgs(msg as string));
+                        conditionState.ErrorHandler(this, new BacktestErrorArgs(msg));
                         lastError = Result;
                     }
                 }
@@ -224,12 +224,12 @@ namespace PrinoTec.EasyScript
             {
                 var msg = ex.ExtendedMessage();
 
-                System.Console.WriteLine(msg as string);
+                System.Console.WriteLine(msg);
                 if (conditionState.ErrorHandler != null)
                 {
-                    if (lastError != msg as string)
+                    if (lastError != msg)
                     {
-                        conditionState.ErrorHandler(this, new BacktestErrorArgs(msg as string));
+                        conditionState.ErrorHandler(this, new BacktestErrorArgs(msg));
                         lastError = Result;
                     }
                 }
@@ -347,12 +347,12 @@ namespace PrinoTec.EasyScript
             {
                 var msg = exc.ExtendedMessage();
 
-                System.Console.WriteLine(msg as string);
+                System.Console.WriteLine(msg);
                 if (conditionState.ErrorHandler != null)
                 {
-                    if (lastError != (msg as string))
+                    if (lastError != msg)
                     {
-                        conditionState.ErrorHandler(this, new BacktestErrorArgs((msg as string)));
+                        conditionState.ErrorHandler(this, new BacktestErrorArgs(msg));
                         lastError = Result;
                     }
                 }

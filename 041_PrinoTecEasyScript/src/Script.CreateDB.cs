@@ -61,7 +61,7 @@ namespace PrinoTec.EasyScript
 
             // The timestamp series length sets the bar count that every tracked field is aligned
             // to.
-            int num = (int)(obj as TaSdkField).DataLength;
+            int num = (obj as TaSdkField).DataLength;
 
             foreach (var keyValuePair in this.debuggedFields)
             {
@@ -112,8 +112,8 @@ namespace PrinoTec.EasyScript
                 {
                     list2.Add(keyValuePair2.Key + ": " + keyValuePair2.Value[i]);
                 }
-                obj2 = (string)obj2 + ", " + calneVo.Extensions.StringListJoin(list2, global::Engine.TradeSimulator.DecodeLookup(1743618121, null, 8));
-                list.Add(obj2 as string);
+                obj2 = obj2 + ", " + calneVo.Extensions.StringListJoin(list2, global::Engine.TradeSimulator.DecodeLookup(1743618121, null, 8));
+                list.Add(obj2);
             }
             // A trailing blank line follows the output block.
             list.Add(string.Empty);

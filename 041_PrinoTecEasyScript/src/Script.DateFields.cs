@@ -103,7 +103,7 @@ namespace PrinoTec.EasyScript
                 // 2024-03-07 gives 2024*10000 + 3*100 + 7 = 20240307.
                 data.Data[i] = (year * 10000) + (month * 100) + day;
             }
-            return data as TaSdkField;
+            return data;
         }
         private TaSdkField BuildTimeField()
         {
@@ -121,7 +121,7 @@ namespace PrinoTec.EasyScript
                 // so bars within the same minute get equal values.
                 data.Data[i] = (hour * 100) + minute;
             }
-            return data as TaSdkField;
+            return data;
         }
         private TaSdkField BuildDayField()
         {
@@ -135,7 +135,7 @@ namespace PrinoTec.EasyScript
                 var rc_ca = Results.dates[i];
                 data.Data[i] = rc_ca.Day;
             }
-            return data as TaSdkField;
+            return data;
         }
         private TaSdkField BuildMonthField()
         {
@@ -149,7 +149,7 @@ namespace PrinoTec.EasyScript
                 var rc_ca = Results.dates[i];
                 data.Data[i] = rc_ca.Month;
             }
-            return data as TaSdkField;
+            return data;
         }
         private TaSdkField BuildYearField()
         {
@@ -163,7 +163,7 @@ namespace PrinoTec.EasyScript
                 var rc_ca = Results.dates[i];
                 data.Data[i] = rc_ca.Year;
             }
-            return data as TaSdkField;
+            return data;
         }
         private TaSdkField BuildDayOfWeekField()
         {
@@ -178,7 +178,7 @@ namespace PrinoTec.EasyScript
                 // Uses the DayOfWeek enum value, so Sunday is 0 and Saturday is 6.
                 data.Data[i] = (int)rc_ca.DayOfWeek;
             }
-            return data as TaSdkField;
+            return data;
         }
     }
 

@@ -160,7 +160,7 @@ namespace PrinoTec.EasyScript
             // is reset only when the statement returns normally.
             for (int in_rin = 0; in_rin != runtime.Names.Count; in_rin++)
             {
-                var line = runtime.Names[in_rin] as string;
+                var line = runtime.Names[in_rin];
                 if (StrategyHelpers.IsEmptyText(line, 592, 'ȥ')) continue;
 
                 HasErrors = true;

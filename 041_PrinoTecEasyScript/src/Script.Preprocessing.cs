@@ -192,31 +192,31 @@ namespace PrinoTec.EasyScript
 
             // Each well-known name replaces its slot only when it is defined; an absent name
             // leaves the slot's earlier value in place.
-            Variable found = FindFirstVar(global::Engine.TradeSimulator.DecodeLookup(1743620082, null, 6)) as Variable;
+            Variable found = FindFirstVar(global::Engine.TradeSimulator.DecodeLookup(1743620082, null, 6));
             if (found != null)
                 SeventhVariable = found;
 
-            found = FindFirstVar(StringTables.DecodeString(7, 1232954649, 'î')) as Variable;
+            found = FindFirstVar(StringTables.DecodeString(7, 1232954649, 'î'));
             if (found != null)
                 PrimaryVariable = found;
 
-            found = FindFirstVar(global::Engine.ScriptState.DecodeString(typeof(TechnicalAnalysis.EaseOfMovement2), 2, 1652895923, null)) as Variable;
+            found = FindFirstVar(global::Engine.ScriptState.DecodeString(typeof(TechnicalAnalysis.EaseOfMovement2), 2, 1652895923, null));
             if (found != null)
                 SecondaryVariable = found;
 
-            found = FindFirstVar(global::Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis.ChaikinVolatilityState), 4L, 857716565, 3)) as Variable;
+            found = FindFirstVar(global::Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis.ChaikinVolatilityState), 4L, 857716565, 3));
             if (found != null)
                 TertiaryVariable = found;
 
-            found = FindFirstVar(global::Engine.ScriptState.DecodeString(typeof(TechnicalAnalysis.RandomWalkState2), 0, 1652895907, null)) as Variable;
+            found = FindFirstVar(global::Engine.ScriptState.DecodeString(typeof(TechnicalAnalysis.RandomWalkState2), 0, 1652895907, null));
             if (found != null)
                 FourthVariable = found;
 
-            found = FindFirstVar(global::Engine.TradeSimulator2.DecodeStringFromIntKey(606463052, 4, 8)) as Variable;
+            found = FindFirstVar(global::Engine.TradeSimulator2.DecodeStringFromIntKey(606463052, 4, 8));
             if (found != null)
                 FifthVariable = found;
 
-            found = FindFirstVar(global::Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis.WeightedMovingAverageState), 13L, 857715848, 1)) as Variable;
+            found = FindFirstVar(global::Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis.WeightedMovingAverageState), 13L, 857715848, 1));
             if (found != null)
                 SixthVariable = found;
 

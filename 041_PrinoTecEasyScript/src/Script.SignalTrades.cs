@@ -186,7 +186,7 @@ namespace PrinoTec.EasyScript
 
             // ParseScriptValue may take a setting out of the text; the current BarCount is passed
             // as the default.
-            BarCount = (int)ParseScriptValue(ref expression, global::Engine.ScriptState.DecodeString(typeof(TechnicalAnalysis.EnvelopeState2), 1, 1652895872, null), (double)BarCount, ufm);
+            BarCount = (int)ParseScriptValue(ref expression, global::Engine.ScriptState.DecodeString(typeof(TechnicalAnalysis.EnvelopeState2), 1, 1652895872, null), BarCount, ufm);
 
             Expressions.Clear();
 
@@ -283,12 +283,12 @@ namespace PrinoTec.EasyScript
                     continue;
                 }
 
-                var item = global::Engine.TradeSimulator.GetBarAt<BarSerieInterface>(m_records, ox, 812, '̫') as BarInterface;
+                var item = global::Engine.TradeSimulator.GetBarAt<BarSerieInterface>(m_records, ox, 812, '̫');
 
                 if (item != null)
                 {
                     Trade t = new Trade();
-                    Trade xx = t as Trade;
+                    Trade xx = t;
 
                     xx.Record = ox;
                     t.Signal = signal;
@@ -329,35 +329,35 @@ namespace PrinoTec.EasyScript
 
             // Each lookup replaces the stored variable only when it is found, so a missing name
             // keeps the previous value.
-            im = FindFirstVar(global::Engine.TradeSimulator.DecodeLookup(1743620087, null, 3)) as Variable;
+            im = FindFirstVar(global::Engine.TradeSimulator.DecodeLookup(1743620087, null, 3));
 
             if (im != null)
             {
                 SeventhVariable = im;
             }
 
-            im = FindFirstVar(StringTables.DecodeString(8, 1232954646, '\u0015')) as Variable;
+            im = FindFirstVar(StringTables.DecodeString(8, 1232954646, '\u0015'));
 
             if (im != null)
             {
                 PrimaryVariable = im;
             }
 
-            im = FindFirstVar(global::Engine.ScriptState.DecodeString(typeof(global::Engine.StrategyHelpers), 2, 1652895923, null)) as Variable;
+            im = FindFirstVar(global::Engine.ScriptState.DecodeString(typeof(global::Engine.StrategyHelpers), 2, 1652895923, null));
 
             if (im != null)
             {
                 SecondaryVariable = im;
             }
 
-            im = FindFirstVar(global::Engine.TradeSimulator2.DecodeStringFromIntKey(606463041, 9, 5)) as Variable;
+            im = FindFirstVar(global::Engine.TradeSimulator2.DecodeStringFromIntKey(606463041, 9, 5));
 
             if (im != null)
             {
                 FifthVariable = im;
             }
 
-            im = FindFirstVar(global::Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis.ChangeVolumeCalculator), 11L, 857715853, 4)) as Variable;
+            im = FindFirstVar(global::Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis.ChangeVolumeCalculator), 11L, 857715853, 4));
 
             if (im != null)
             {

@@ -70,14 +70,14 @@ namespace PrinoTec.EasyScript
 
             x = v;
 
-            TaSdkField TimeStampField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.DateTimeTicks], a, Fields) as TaSdkField;
-            TaSdkField OpenField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Open], b, Fields) as TaSdkField;
-            TaSdkField HighField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.High], e, Fields) as TaSdkField;
-            TaSdkField LowField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Low], f, Fields) as TaSdkField;
-            TaSdkField CloseField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Close], r, Fields) as TaSdkField;
+            TaSdkField TimeStampField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.DateTimeTicks], a, Fields);
+            TaSdkField OpenField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Open], b, Fields);
+            TaSdkField HighField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.High], e, Fields);
+            TaSdkField LowField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Low], f, Fields);
+            TaSdkField CloseField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Close], r, Fields);
 
-            TaSdkField BarNumberField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.BarNumber], x, Fields) as TaSdkField;
-            x = (TimeStampField as TaSdkField).DataLength;
+            TaSdkField BarNumberField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.BarNumber], x, Fields);
+            x = TimeStampField.DataLength;
 
             for (var i = 0; i < v; i++)
             {
@@ -198,19 +198,19 @@ namespace PrinoTec.EasyScript
             Fields.Clear();
             ClearAll();
 
-            TaSdkField TimeStampField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.DateTimeTicks], m_barCount, Fields) as TaSdkField;
+            TaSdkField TimeStampField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.DateTimeTicks], m_barCount, Fields);
 
-            TaSdkField OpenField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Open], m_barCount, Fields) as TaSdkField;
-            TaSdkField HighField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.High], m_barCount, Fields) as TaSdkField;
+            TaSdkField OpenField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Open], m_barCount, Fields);
+            TaSdkField HighField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.High], m_barCount, Fields);
 
-            TaSdkField LowField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Low], m_barCount, Fields) as TaSdkField;
-            TaSdkField CloseField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Close], m_barCount, Fields) as TaSdkField;
+            TaSdkField LowField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Low], m_barCount, Fields);
+            TaSdkField CloseField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.Close], m_barCount, Fields);
 
-            TaSdkField BarNumberField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.BarNumber], m_barCount, Fields) as TaSdkField;
+            TaSdkField BarNumberField = TechnicalAnalysis.AddField(PredefinedFieldsNames[PredefinedRecorsetFields.BarNumber], m_barCount, Fields);
 
             // Loops after this point use the field's actual length rather than the trimmed list
             // count.
-            m_barCount = (TimeStampField as TaSdkField).DataLength;
+            m_barCount = TimeStampField.DataLength;
 
             DateTime datetime = default(DateTime);
             double open = 0, high = 0, low = 0, close = 0, unusedValue = 0;

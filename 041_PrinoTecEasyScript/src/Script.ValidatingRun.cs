@@ -53,7 +53,7 @@ namespace PrinoTec.EasyScript
                     // from 100000.
                     volume += (long)((0.5 + rand.NextDouble()) * (volume / 20d));
 
-                    DataFeed.BarInterface bar = new DataFeed.ReadOnlyBar(dt, o, h, l, c, (double)volume);
+                    DataFeed.BarInterface bar = new DataFeed.ReadOnlyBar(dt, o, h, l, c, volume);
 
                     m_records.Append(bar);
 
@@ -184,7 +184,7 @@ namespace PrinoTec.EasyScript
 
                 // The bar count may be set by the script itself. When it is absent, the previous
                 // BarCount is passed as the fallback.
-                BarCount = (int)ParseScriptValue(ref script, ScriptState.DecodeString(typeof(TechnicalAnalysis.EnvelopeNameSource), 4, 1652895877, null), (double)BarCount, Ufm);
+                BarCount = (int)ParseScriptValue(ref script, ScriptState.DecodeString(typeof(TechnicalAnalysis.EnvelopeNameSource), 4, 1652895877, null), BarCount, Ufm);
 
                 Log.Clear();
 

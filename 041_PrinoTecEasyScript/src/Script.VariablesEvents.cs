@@ -16,11 +16,11 @@ namespace PrinoTec.EasyScript
 			// variables.
 			for (int i = 0; i < 10; i++)
 			{
-				if ((var = FindFirstVar(identifier) as Variable) != null)
+				if ((var = FindFirstVar(identifier)) != null)
 					return var;
 				Thread.Sleep(1);
 			}
-			if ((var = GetPredefinedVariable(identifier) as Variable) != null)
+			if ((var = GetPredefinedVariable(identifier)) != null)
 				return var;
 			// Unknown names do not throw: Result records the error and a fresh Variable is
 			// returned.
@@ -45,22 +45,22 @@ namespace PrinoTec.EasyScript
 			var lvalue = FindFirstVar(name);
 			if (lvalue != null)
 			{
-				if ((lvalue as Variable).Field != null)
+				if (lvalue.Field != null)
 				{
 					// The target series is copied only if it holds at least as many points as the
 					// fields; values past the source series length repeat the source scalar, e.g.
 					// source length 3, size 5 fills slots 3 and 4 with Value.
-					if (MathHelpers.size<double>((lvalue as Variable).Field) >= size)
+					if (MathHelpers.size<double>(lvalue.Field) >= size)
 					{
 						for (int i = 0; i < size; i++)
 						{
 							if (MathHelpers.size<double>(var.Field) > i)
-								(lvalue as Variable).Field[i] = var.Field[i];
-							else (lvalue as Variable).Field[i] = var.Value;
+								lvalue.Field[i] = var.Field[i];
+							else lvalue.Field[i] = var.Value;
 						}
 					}
 				}
-				((Variable)lvalue).Value = var.Value;
+				lvalue.Value = var.Value;
 			}
 			else
 			{
@@ -141,7 +141,7 @@ namespace PrinoTec.EasyScript
 				script = BuildMessage(lvalue, identifier);
 			}
 
-			var found = FindFirstVar(script) as Variable;
+			var found = FindFirstVar(script);
 			if (found != null)
 			{
 				// A clone is returned so the caller cannot modify the stored variable.

@@ -27,7 +27,7 @@ namespace PrinoTec.EasyScript
         public string Description
         {
             get { return m_description; }
-            private set { m_description = (String) value; }
+            private set { m_description = value; }
         }
 
         public ScriptErrorEventArgs(string description)

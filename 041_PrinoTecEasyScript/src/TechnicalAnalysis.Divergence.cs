@@ -63,23 +63,23 @@ namespace PrinoTec.EasyScript
                 // The first cciPeriods + 2 bars get the sentinel because each later test reads two
                 // bars back into the CCI warm-up.
                 if (i <= cciPeriods + 1)
-                    ((TaSdkField)top).Data[i] = NULL_VALUE;
-                else if ((cci as TaSdkField)[i] >= ((TaSdkField)cci)[i - 1]
-                    && ((TaSdkField)cci)[i - 1] <= ((TaSdkField)cci)[i - 2]
-                    && (cci as TaSdkField)[i - 1] < lowThreshold)
-                    (top as TaSdkField).Data[i] = (cci as TaSdkField)[i - 1];
-                else if (((TaSdkField)cci)[i] <= (cci as TaSdkField)[i - 1]
-                    && (cci as TaSdkField)[i - 1] >= ((TaSdkField)cci)[i - 2]
-                    && ((TaSdkField)cci)[i - 1] > highThreshold)
-                    ((TaSdkField)top).Data[i] = ((TaSdkField)cci)[i - 1];
+                    top.Data[i] = NULL_VALUE;
+                else if (cci[i] >= cci[i - 1]
+                    && cci[i - 1] <= cci[i - 2]
+                    && cci[i - 1] < lowThreshold)
+                    top.Data[i] = cci[i - 1];
+                else if (cci[i] <= cci[i - 1]
+                    && cci[i - 1] >= cci[i - 2]
+                    && cci[i - 1] > highThreshold)
+                    top.Data[i] = cci[i - 1];
                 else
-                    (top as TaSdkField).Data[i] = (highThreshold + lowThreshold) * 0.5;
+                    top.Data[i] = (highThreshold + lowThreshold) * 0.5;
 
                 retVals.Data[i] = 0.0;
             }
 
-            var llv = Lowest(top as TaSdkField, periods);
-            var hhv = Highest(top as TaSdkField, periods);
+            var llv = Lowest(top, periods);
+            var hhv = Highest(top, periods);
 
             var lows = Lowest(low, periods);
             var highs = Highest(high, periods);
@@ -102,10 +102,10 @@ namespace PrinoTec.EasyScript
                 if (i <= periods + cciPeriods)
                     continue;
 
-                if (((TaSdkField)top)[i] < lowThreshold)
+                if (top[i] < lowThreshold)
                 {
-                    var btw = ((TaSdkField)top)[i];
-                    var ctw = (llv as TaSdkField)[i];
+                    var btw = top[i];
+                    var ctw = llv[i];
 
                     // Only act when the lowest trough in the window lies below lowThreshold and is
                     // deeper than the current trough.
@@ -124,10 +124,10 @@ namespace PrinoTec.EasyScript
                     var slope = 0.0;
                     for (var j = 1; j <= periods; j += 1)
                     {
-                        if ((top as TaSdkField)[i - j] >= btw)
+                        if (top[i - j] >= btw)
                             continue;
 
-                        if (((TaSdkField)top)[i - j] > ctw)
+                        if (top[i - j] > ctw)
                         {
                             // Offsets of troughs lying between the current and the deepest value
                             // are stored in order, one offset per entry.
@@ -137,7 +137,7 @@ namespace PrinoTec.EasyScript
 
                         // bin is the offset of the bar equal to the window's lowest trough, and
                         // the scan stops there. If no bar matches, bin stays 0.
-                        if (Math.Abs((top as TaSdkField)[i - j] - ctw) >= double.Epsilon)
+                        if (Math.Abs(top[i - j] - ctw) >= double.Epsilon)
                             continue;
 
                         bin = j;
@@ -152,7 +152,7 @@ namespace PrinoTec.EasyScript
                         var low0 = div[n - 1];
                         // This draws a line from the current trough (offset 0) to the deepest one
                         // (offset bin). A stored trough below that line sets divergence.
-                        if ((top as TaSdkField)[i - low0] < btw + low0 * ((ctw - btw) / bin))
+                        if (top[i - low0] < btw + low0 * ((ctw - btw) / bin))
                             divergence = true;
 
                         n--;
@@ -184,12 +184,12 @@ namespace PrinoTec.EasyScript
                             if (dSlope > 0.0)
                                 if (dm > angle)
                                     if (filter)
-                                        ((TaSdkField)retVals).Data[i] = 1.0;
+                                        retVals.Data[i] = 1.0;
                 }
-                else if (((TaSdkField)top)[i] > highThreshold)
+                else if (top[i] > highThreshold)
                 {
-                    var btw = ((TaSdkField)top)[i];
-                    var ctw = (hhv as TaSdkField)[i];
+                    var btw = top[i];
+                    var ctw = hhv[i];
 
                     if (ctw <= highThreshold)
                         continue;
@@ -206,16 +206,16 @@ namespace PrinoTec.EasyScript
 
                     for (var j = 1; j <= periods; j += 1)
                     {
-                        if ((top as TaSdkField)[i - j] <= btw)
+                        if (top[i - j] <= btw)
                             continue;
 
-                        if ((top as TaSdkField)[i - j] < ctw)
+                        if (top[i - j] < ctw)
                         {
                             div[m] = j;
                             m += 1;
                         }
 
-                        if (Math.Abs((top as TaSdkField)[i - j] - ctw) >= double.Epsilon)
+                        if (Math.Abs(top[i - j] - ctw) >= double.Epsilon)
                             continue;
 
                         bin = j;
@@ -227,7 +227,7 @@ namespace PrinoTec.EasyScript
                     while (n >= 1)
                     {
                         var low0 = div[n - 1];
-                        if (((TaSdkField)top)[i - low0] > btw + low0 * ((ctw - btw) / bin))
+                        if (top[i - low0] > btw + low0 * ((ctw - btw) / bin))
                             divergence = true;
 
                         n--;
@@ -253,7 +253,7 @@ namespace PrinoTec.EasyScript
                         if (slope > 0.0)
                             if (aSlope < 0.0)
                                 if (am > angle)
-                                    ((TaSdkField)retVals).Data[i] = -1.0;
+                                    retVals.Data[i] = -1.0;
                 }
             }
 
@@ -312,10 +312,10 @@ namespace PrinoTec.EasyScript
             {
                 // A window with near-zero total range is skipped, and the index keeps its default
                 // there.
-                if (Math.Abs((sumDenom as TaSdkField)[i]) <= double.Epsilon)
+                if (Math.Abs(sumDenom[i]) <= double.Epsilon)
                     continue;
 
-                retVals.Data[i] = (sumNum as TaSdkField)[i] / (sumDenom as TaSdkField)[i];
+                retVals.Data[i] = sumNum[i] / sumDenom[i];
             }
 
             signal = SimpleMovingAverage(retVals, periods);

@@ -27,11 +27,11 @@ namespace PrinoTec.EasyScript
             var mAField = GetMAByType(close, Periods, MAType);
             // Bull power is high minus the moving average of close; bear power is that average
             // minus low.
-            tsBullPower = Difference(high, mAField as TaSdkField, Periods);
+            tsBullPower = Difference(high, mAField, Periods);
             // The name is set again because the difference result replaces the named field created
             // above.
             tsBullPower.Name = "BullPower";
-            tsBearPower = Difference(mAField as TaSdkField, low, Periods);
+            tsBearPower = Difference(mAField, low, Periods);
             tsBearPower.Name = "BearPower";
             outputs.AddOrUpdate(tsBullPower.Name, tsBullPower, (key, existingValue) => tsBullPower);
             outputs.AddOrUpdate(tsBearPower.Name, tsBearPower, (key, existingValue) => tsBearPower);
@@ -55,13 +55,13 @@ namespace PrinoTec.EasyScript
             for (int i = 1; i < size; i++)
             {
                 // An unchanged typical price counts as up, so its volume stays positive.
-                if ((typicalPrice as TaSdkField).Data[i] >= (typicalPrice as TaSdkField).Data[i-1])
+                if (typicalPrice.Data[i] >= typicalPrice.Data[i-1])
                     tsVolForce.Data[i] = volume.Data[i];
                 else
                     tsVolForce.Data[i] = -1 * volume.Data[i];
             }
             var macd = MACD(tsVolForce, ShortCycle, LongCycle, SignalPeriods, MAType, "MACD");
-            return GetField("MACD", macd as ConcurrentDictionary<string, TaSdkField>);
+            return GetField("MACD", macd);
         }
         public static ConcurrentDictionary<string, TaSdkField> HighLowBands(TaSdkField high, TaSdkField low, TaSdkField close, int periods)
         {
@@ -181,11 +181,11 @@ namespace PrinoTec.EasyScript
             var difference = new TaSdkField(size, "Difference");
             // Without enough bars, the result is an empty "Difference" field instead of a moving
             // average.
-            if (periods < 1 || size < periods) return difference as TaSdkField;
+            if (periods < 1 || size < periods) return difference;
             // This gives close minus open, so positive values mark bars that closed above their
             // open.
             difference = Difference(close, open, 0);
-            return GetMAByType(difference as TaSdkField, periods, MAType);
+            return GetMAByType(difference, periods, MAType);
         }
     }
 }

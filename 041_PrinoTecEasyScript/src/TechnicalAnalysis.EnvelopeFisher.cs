@@ -41,10 +41,10 @@ namespace PrinoTec.EasyScript
             // Shift is given as a percentage from 0 to 100. For example, 2.5 becomes 0.025, so Up
             // = ma * 1.025 and Down = ma * 0.975.
             shift /= 100.0;
-            upEnv = Multiply(ma as TaSdkField, shift, periods);
+            upEnv = Multiply(ma, shift, periods);
 
-            Up = Sum(ma as TaSdkField, upEnv as TaSdkField, periods);
-            Down = Difference(ma as TaSdkField, upEnv as TaSdkField, periods);
+            Up = Sum(ma, upEnv, periods);
+            Down = Difference(ma, upEnv, periods);
 
             Up.Name = "Up";
             Down.Name = "Down";
@@ -53,7 +53,7 @@ namespace PrinoTec.EasyScript
             output.AddOrUpdate(Up.Name, Up, (k, v) => Up);
             output.AddOrUpdate(Down.Name, Down, (k, v) => Down);
 
-            return output as ConcurrentDictionary<string, TaSdkField>;
+            return output;
         }
 
         /// <summary>
@@ -152,31 +152,31 @@ namespace PrinoTec.EasyScript
             if (range >= Size)
             {
                 notEnoughBars = true;
-                return output as TaSdkField;
+                return output;
             }
 
             if (shortCycle < 1 || shortCycle > Size)
             {
-                return (TaSdkField)output;
+                return output;
             }
 
             if (longCycle < 1 || longCycle > Size)
             {
-                return output as TaSdkField;
+                return output;
             }
 
             if (signalPeriods < 1 || signalPeriods > Size)
             {
-                return (TaSdkField)output;
+                return output;
             }
 
             macdIn = MACD(source, shortCycle, longCycle, signalPeriods, maType, "MACD");
 
-            fast = GetField("MACD", (ConcurrentDictionary<string, TaSdkField>)macdIn);
-            slow = GetField("MACD_signal", (ConcurrentDictionary<string, TaSdkField>)macdIn);
+            fast = GetField("MACD", macdIn);
+            slow = GetField("MACD_signal", macdIn);
 
             output = Difference(fast, slow, range);
-            return output as TaSdkField;
+            return output;
         }
 
         public static TaSdkField CenterOfGravity(TaSdkField source, int periods)
@@ -226,9 +226,9 @@ namespace PrinoTec.EasyScript
                 return result;
 
             output = Regression(source, periods);
-            tsf = GetField("Forecast", (ConcurrentDictionary<string, TaSdkField>)output);
+            tsf = GetField("Forecast", output);
             //(Close-TSF(Close, Length) ) / Close * 100
-            result = Multiply(Divide(Difference(source, tsf as TaSdkField, periods + 1), source, periods + 1), 100.0, periods + 1);
+            result = Multiply(Divide(Difference(source, tsf, periods + 1), source, periods + 1), 100.0, periods + 1);
 
             return result;
         }
@@ -243,7 +243,7 @@ namespace PrinoTec.EasyScript
             // length.
             firstROC = PriceROC(source, 14);
             secondROC = PriceROC(source, 11);
-            result = Sum(firstROC, secondROC as TaSdkField, 14);
+            result = Sum(firstROC, secondROC, 14);
             return WeightedMovingAverage(result, 10);
         }
 
@@ -276,8 +276,8 @@ namespace PrinoTec.EasyScript
             price = MedianPrice(high, low, "");
 
             //Calculating highest and lowest sequence value
-            Highest = TechnicalAnalysis.Highest(price as TaSdkField, periods);
-            Lowest = TechnicalAnalysis.Lowest(price as TaSdkField, periods);
+            Highest = TechnicalAnalysis.Highest(price, periods);
+            Lowest = TechnicalAnalysis.Lowest(price, periods);
 
             //Using a loop for the Fisher
             for (i = 0; i < Size; i++)

@@ -20,9 +20,9 @@ namespace PrinoTec.EasyScript
             // empty.
             if (item is TaSdkField)
             {
-                if ((item as TaSdkField).Data == null) return 0;
-                if (MathHelpers.size((item as TaSdkField).Data) < 1) return 0;
-                return MathHelpers.size((item as TaSdkField).Data);
+                if (item.Data == null) return 0;
+                if (MathHelpers.size(item.Data) < 1) return 0;
+                return MathHelpers.size(item.Data);
             }
             return 0;
         }
@@ -63,24 +63,24 @@ namespace PrinoTec.EasyScript
                     var v0 = new System.Numerics.Vector<double>(a.Data, index);
                     var v1 = new System.Numerics.Vector<double>(b.Data, index);
                     var v2 = v0 + v1;
-                    v2.CopyTo((res as TaSdkField).Data, index);
+                    v2.CopyTo(res.Data, index);
                     index += count;
                 }
                 // This scalar tail must run after the vector loop, because the loop always leaves
                 // between 1 and count elements for it when it ends at or past startIndex.
                 for (; index < n; index++)
                 {
-                    (res as TaSdkField).Data[index] = a.Data[index] + b.Data[index];
+                    res.Data[index] = a.Data[index] + b.Data[index];
                 }
-                return res as TaSdkField;
+                return res;
             }
             // Without hardware vectors, this path gives the same results element by element from
             // startIndex.
             for (int i = startIndex; i < n; i++)
             {
-                (res as TaSdkField).Data[i] = a.Data[i] + b.Data[i];
+                res.Data[i] = a.Data[i] + b.Data[i];
             }
-            return res as TaSdkField;
+            return res;
         }
 
 		public static TaSdkField Sum(TaSdkField a, double b, int startIndex = 0)
@@ -99,22 +99,22 @@ namespace PrinoTec.EasyScript
                 while (index < n - count)
                 {
                     var v1 = new System.Numerics.Vector<double>(a.Data, index) + v0;
-                    v1.CopyTo((res as TaSdkField).Data, index);
+                    v1.CopyTo(res.Data, index);
                     index += count;
                 }
                 for (; index < n; index++)
                 {
-                    (res as TaSdkField).Data[index] = a.Data[index] + b;
+                    res.Data[index] = a.Data[index] + b;
                 }
             }
             else
             {
                 for (int i = startIndex; i < n; i++)
                 {
-                    (res as TaSdkField).Data[i] = a.Data[i] + b;
+                    res.Data[i] = a.Data[i] + b;
                 }
             }
-            return res as TaSdkField;
+            return res;
         }
 
         /// <summary>
@@ -136,20 +136,20 @@ namespace PrinoTec.EasyScript
                     var v0 = new System.Numerics.Vector<double>(a.Data, index);
                     var v1 = new System.Numerics.Vector<double>(b.Data, index);
                     var v2 = v0 - v1;
-                    v2.CopyTo((res as TaSdkField).Data, index);
+                    v2.CopyTo(res.Data, index);
                     index += count;
                 }
                 for (; index < n; index++)
                 {
-                    (res as TaSdkField).Data[index] = a.Data[index] - b.Data[index];
+                    res.Data[index] = a.Data[index] - b.Data[index];
                 }
-                return res as TaSdkField;
+                return res;
             }
             for (int i = startIndex; i < n; i++)
             {
-                (res as TaSdkField).Data[i] = a.Data[i] - b.Data[i];
+                res.Data[i] = a.Data[i] - b.Data[i];
             }
-            return res as TaSdkField;
+            return res;
         }
 
 		public static TaSdkField Difference(TaSdkField a, double b, int startIndex = 0)
@@ -165,18 +165,18 @@ namespace PrinoTec.EasyScript
                 while (index < n - count)
                 {
                     var v1 = new System.Numerics.Vector<double>(a.Data, index) - v0;
-                    v1.CopyTo((res as TaSdkField).Data, index);
+                    v1.CopyTo(res.Data, index);
                     index += count;
                 }
                 for (; index < n; index++)
-                    (res as TaSdkField).Data[index] = a.Data[index] - b;
+                    res.Data[index] = a.Data[index] - b;
             }
             else
             {
                 for (int i = startIndex; i < n; i++)
-                    (res as TaSdkField).Data[i] = a.Data[i] - b;
+                    res.Data[i] = a.Data[i] - b;
             }
-            return res as TaSdkField;
+            return res;
         }
 		
 		/// <summary>
@@ -198,18 +198,18 @@ namespace PrinoTec.EasyScript
                 {
                     var v1 = new System.Numerics.Vector<double>(b.Data, index);
                     var v2 = v0 - v1;
-                    v2.CopyTo((res as TaSdkField).Data, index);
+                    v2.CopyTo(res.Data, index);
                     index += count;
                 }
                 for (; index < n; index++)
-                    (res as TaSdkField).Data[index] = a - b.Data[index];
+                    res.Data[index] = a - b.Data[index];
             }
             else
             {
                 for (int i = startIndex; i < n; i++)
-                    (res as TaSdkField).Data[i] = a - b.Data[i];
+                    res.Data[i] = a - b.Data[i];
             }
-            return res as TaSdkField;
+            return res;
         }
 
 		/// <summary>
@@ -230,18 +230,18 @@ namespace PrinoTec.EasyScript
                     var v0 = new System.Numerics.Vector<double>(a.Data, index);
                     var v1 = new System.Numerics.Vector<double>(b.Data, index);
                     var v2 = v0 * v1;
-                    v2.CopyTo((res as TaSdkField).Data, index);
+                    v2.CopyTo(res.Data, index);
                     index += count;
                 }
                 for (; index < n; index++)
-                    (res as TaSdkField).Data[index] = a.Data[index] * b.Data[index];
+                    res.Data[index] = a.Data[index] * b.Data[index];
             }
             else
             {
                 for (int i = startIndex; i < n; i++)
-                    (res as TaSdkField).Data[i] = a.Data[i] * b.Data[i];
+                    res.Data[i] = a.Data[i] * b.Data[i];
             }
-            return res as TaSdkField;
+            return res;
         }
 
         /// <summary>
@@ -261,18 +261,18 @@ namespace PrinoTec.EasyScript
                 while (index < n - count)
                 {
                     var v1 = new System.Numerics.Vector<double>(a.Data, index) * v0;
-                    v1.CopyTo((res as TaSdkField).Data, index);
+                    v1.CopyTo(res.Data, index);
                     index += count;
                 }
                 for (; index < n; index++)
-                    (res as TaSdkField).Data[index] = a.Data[index] * b;
+                    res.Data[index] = a.Data[index] * b;
             }
             else
             {
                 for (int i = startIndex; i < n; i++)
-                    (res as TaSdkField).Data[i] = a.Data[i] * b;
+                    res.Data[i] = a.Data[i] * b;
             }
-            return res as TaSdkField;
+            return res;
         }
 	}
 }

@@ -133,10 +133,10 @@ namespace PrinoTec.EasyScript
 
 
             // At least 2 periods are needed, since the residual divisor below is periods - 2.
-            if (TryCompareBars((double)periods, 2, length, true) == false)
+            if (TryCompareBars(periods, 2, length, true) == false)
                 return output;
 
-            if (TryCompareBars((double)smooth, 1, length, true) == false)
+            if (TryCompareBars(smooth, 1, length, true) == false)
                 return output;
 
             // n is the degrees of freedom of a linear fit over periods points.

@@ -129,19 +129,19 @@ namespace PrinoTec.EasyScript
 
             // Each intermediate stage must cover the full input length; otherwise the result is
             // null.
-            if (!(gf is TaSdkField) || (gf as TaSdkField).Data == null || (gf as TaSdkField).DataLength != size)
+            if (!(gf is TaSdkField) || gf.Data == null || gf.DataLength != size)
                 return null;
 
-            var genOsc = GenericOscillator((TaSdkField)gf, oscPeriods);
+            var genOsc = GenericOscillator(gf, oscPeriods);
 
-            if (!(genOsc is TaSdkField) || (genOsc as TaSdkField).Data == null || (genOsc as TaSdkField).DataLength != size)
+            if (!(genOsc is TaSdkField) || genOsc.Data == null || genOsc.DataLength != size)
                 return null;
 
             // The result is 2 × oscillator - 100.
-            var intermed = Multiply(genOsc as TaSdkField, 2.0d, 0);
+            var intermed = Multiply(genOsc, 2.0d, 0);
             var forecastOsc = Difference(intermed, 100.0d, 0);
 
-            return forecastOsc as TaSdkField;
+            return forecastOsc;
         }
 
         #endregion
@@ -165,7 +165,7 @@ namespace PrinoTec.EasyScript
             var result = new TaSdkField(size);
 
             if (!TryCompareBars(periods, 1d, size - 1, true))
-                return result as TaSdkField;
+                return result;
 
             int startIdx = 0;
             int endIdx = size - 1;
@@ -175,7 +175,7 @@ namespace PrinoTec.EasyScript
                 startIdx = lookback;
 
             if (startIdx > endIdx)
-                return result as TaSdkField;
+                return result;
 
             // The first window covers periods bars ending at startIdx. For example, periods 3 sums
             // indices 0 through 2, and the first output goes at index 2.
@@ -206,9 +206,9 @@ namespace PrinoTec.EasyScript
             // makes it zero, so the output is 0.
             var divisor = (sumX2 - sumX * sumX / periods) * (sumY2 - sumY * sumY / periods);
             if (divisor > double.Epsilon)
-                (result as TaSdkField).Data[startIdx] = (sumXY - sumX * sumY / periods) / Candlestick.SqrtValue(divisor, '\u0016', 106);
+                result.Data[startIdx] = (sumXY - sumX * sumY / periods) / Candlestick.SqrtValue(divisor, '\u0016', 106);
             else
-                (result as TaSdkField).Data[startIdx] = 0.0d;
+                result.Data[startIdx] = 0.0d;
 
             // Every later window writes to the next consecutive index.
             int outIdx = startIdx + 1;
@@ -234,12 +234,12 @@ namespace PrinoTec.EasyScript
 
                 divisor = (sumX2 - sumX * sumX / periods) * (sumY2 - sumY * sumY / periods);
                 if (divisor > double.Epsilon)
-                    (result as TaSdkField).Data[outIdx++] = (sumXY - sumX * sumY / periods) / Candlestick.SqrtValue(divisor, '\u00BD', 193);
+                    result.Data[outIdx++] = (sumXY - sumX * sumY / periods) / Candlestick.SqrtValue(divisor, '\u00BD', 193);
                 else
-                    (result as TaSdkField).Data[outIdx++] = 0.0d;
+                    result.Data[outIdx++] = 0.0d;
             }
 
-            return result as TaSdkField;
+            return result;
         }
 
         #endregion

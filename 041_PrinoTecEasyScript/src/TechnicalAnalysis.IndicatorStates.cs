@@ -556,8 +556,8 @@ namespace PrinoTec.EasyScript
 				// A result of 100 means the extreme is on the current bar, and 0 means it is
 				// Period bars back. For example, with Period 14 and the high 4 bars back, the
 				// result is (14 - 4) / 14 * 100, about 71.4.
-				AroonUp.Data[index] = ((double)Period - (index - highestIndex)) / (double)Period * 100.0;
-				AroonDown.Data[index] = ((double)Period - (index - lowestIndex)) / (double)Period * 100.0;
+				AroonUp.Data[index] = ((double)Period - (index - highestIndex)) / Period * 100.0;
+				AroonDown.Data[index] = ((double)Period - (index - lowestIndex)) / Period * 100.0;
 				// The oscillator runs from -100 to 100.
 				AroonOscillator.Data[index] = AroonUp.Data[index] - AroonDown.Data[index];
 			}

@@ -37,27 +37,27 @@ namespace PrinoTec.EasyScript
 
             // Each check rejects a window length outside 1..size. Any failure returns the empty
             // series.
-            if (!TryCompareBars((double)kPeriods, 1d, (double)size, true))
+            if (!TryCompareBars(kPeriods, 1d, size, true))
             {
                 return data;
             }
 
-            if (!TryCompareBars((double)kSmoothing, 1d, (double)size, true))
+            if (!TryCompareBars(kSmoothing, 1d, size, true))
             {
                 return data;
             }
 
-            if (!TryCompareBars((double)kDoubleSmoothing, 1d, (double)size, true))
+            if (!TryCompareBars(kDoubleSmoothing, 1d, size, true))
             {
                 return data;
             }
 
-            if (!TryCompareBars((double)(kPeriods + kSmoothing + 1 + kDoubleSmoothing + dPeriods), 1d, (double)size, true))
+            if (!TryCompareBars(kPeriods + kSmoothing + 1 + kDoubleSmoothing + dPeriods, 1d, size, true))
             {
                 return data;
             }
 
-            if (!TryCompareBars((double)dPeriods, 1d, (double)size, true))
+            if (!TryCompareBars(dPeriods, 1d, size, true))
             {
                 return data;
             }
@@ -168,7 +168,7 @@ namespace PrinoTec.EasyScript
                 return data;
             }
 
-            if (!TryCompareBars((double)periods, 1d, (double)size, true))
+            if (!TryCompareBars(periods, 1d, size, true))
             {
                 return data;
             }
@@ -218,7 +218,7 @@ namespace PrinoTec.EasyScript
                 return data;
             }
 
-            if (!TryCompareBars((double)periods, 1d, (double)size, true))
+            if (!TryCompareBars(periods, 1d, size, true))
             {
                 return data;
             }

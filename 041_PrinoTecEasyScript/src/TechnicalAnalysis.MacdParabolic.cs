@@ -108,7 +108,7 @@ namespace PrinoTec.EasyScript
 
             // The field returned by Difference is named and stored under that name. The signal is
             // keyed as name + "-signal", so the two keys differ even when name is empty.
-            difference = Difference(swappedlongCycleMA as TaSdkField, swappedshortCycleMA as TaSdkField, MathHelpers.ComputeExtremum(longCycle, shortCycle, 602, 614));
+            difference = Difference(swappedlongCycleMA, swappedshortCycleMA, MathHelpers.ComputeExtremum(longCycle, shortCycle, 602, 614));
             difference.Name = name;
             signal = GetMAByType(difference, signalPeriods, maType);
             signal.Name = name + "-signal";

@@ -46,7 +46,7 @@ namespace PrinoTec.EasyScript
             {
                 var directionalField = DirectionalMovementSystem(high, low, close, 1);
 
-                TaSdkField plusDmField = GetField("PlusDM", directionalField as ConcurrentDictionary<string, TaSdkField>);
+                TaSdkField plusDmField = GetField("PlusDM", directionalField);
 
                 if (plusDmField != null && plusDmField.Data != null && plusDmField.DataLength > 0)
                 {

@@ -29,10 +29,10 @@ namespace PrinoTec.EasyScript
                 // Cash value of one unit of price movement for one order unit. Example: PointValue
                 // 50, LotSize 2 gives 100.
                 PointValue = strategyStatus.PointValue * strategyStatus.LotSize;
-            quantity = (TaSdkField)Multiply(price, PointValue, 0);
+            quantity = Multiply(price, PointValue, 0);
             // Quantity = amount / (price * PointValue * LotSize). Example: amount 10000, price 20,
             // multiplier 100 gives 5.
-            return (TaSdkField)Divide(amount, quantity as TaSdkField, 0);
+            return Divide(amount, quantity as TaSdkField, 0);
         }
 
         public static TaSdkField GetMultiplier(ConcurrentDictionary<string, TaSdkField> ohlcv, StrategyStatus strategyStatus)

@@ -13,11 +13,11 @@ namespace PrinoTec.EasyScript
 			TaSdkField perD = new TaSdkField(length, Engine.ScriptState.DecodeLabel(typeof(Script.ConstantOperation), 10L, 857716186, 4), 0.0);
 			TaSdkField perK = new TaSdkField(length, Engine.TradeSimulator2.DecodeStringFromCharKey('£', 642964942, 3), 0.0);
 			TaSdkField schaff = new TaSdkField(length, Engine.ScriptState.DecodeText(3, null, 289584135), 0.0);
-			if (TryCompareBars((double)Periods, 1.0, (double)length, true))
+			if (TryCompareBars(Periods, 1.0, length, true))
 			{
-				if (TryCompareBars((double)ShortCycle, 1.0, (double)length, true))
+				if (TryCompareBars(ShortCycle, 1.0, length, true))
 				{
-					if (TryCompareBars((double)LongCycle, 1.0, (double)length, true))
+					if (TryCompareBars(LongCycle, 1.0, length, true))
 					{
 						ConcurrentDictionary<string, TaSdkField> macdField = MACD(source, ShortCycle, LongCycle, 2, MAType, Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis), 6L, 857716176, 2));
 						TaSdkField ssf = GetField(Engine.ScriptState.DecodeLabel(typeof(DelegateCache), 13L, 857716179, 1), macdField);
@@ -87,7 +87,7 @@ namespace PrinoTec.EasyScript
 		{
 			int t = GetSize(high);
 			TaSdkField twiggsMoneyFlow = new TaSdkField(t);
-			if (!TryCompareBars((double)Periods, 1.0, (double)t, true))
+			if (!TryCompareBars(Periods, 1.0, t, true))
 			{
 				return twiggsMoneyFlow;
 			}

@@ -134,7 +134,7 @@ namespace PrinoTec.EasyScript
                 } 
                 else
                 {
-                    dcPhase = 90.0 * (int)Math.Sign(real);
+                    dcPhase = 90.0 * Math.Sign(real);
                 }
 
                 if (imag < 0)

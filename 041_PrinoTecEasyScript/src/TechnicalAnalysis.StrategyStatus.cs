@@ -72,14 +72,14 @@ public static partial class TechnicalAnalysis
         Dictionary<string, string> dictionary = new Dictionary<string, string>();
         Variable[] variableArray = new Variable[8]
         {
-          (Variable) null,
-          (Variable) null,
-          (Variable) null,
-          (Variable) null,
-          (Variable) null,
-          (Variable) null,
-          (Variable) null,
-          (Variable) null
+          null,
+          null,
+          null,
+          null,
+          null,
+          null,
+          null,
+          null
         };
         for (int index = 0; index < 8; ++index)
         {

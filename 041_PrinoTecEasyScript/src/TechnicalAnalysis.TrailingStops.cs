@@ -34,7 +34,7 @@ namespace PrinoTec.EasyScript
 			double xAvg = ySum / periods;
 
 			TaSdkField summationResult = Summation(source, periods);
-			TaSdkField summationAvg = Divide(summationResult, (double)periods, 0);
+			TaSdkField summationAvg = Divide(summationResult, periods, 0);
 
 			double slope;
 
@@ -186,7 +186,7 @@ namespace PrinoTec.EasyScript
 
 			// Grid spacing is one ATR value split into numLevels steps, read once at index
 			// atrPeriods + 1 and then held constant for every bar.
-			gridSize = Divide(AverageTrueRange(high, low, close, atrPeriods, 1), (double)numLevels, 0).Data[Math.Min(atrPeriods + 1, length - 1)];
+			gridSize = Divide(AverageTrueRange(high, low, close, atrPeriods, 1), numLevels, 0).Data[Math.Min(atrPeriods + 1, length - 1)];
 
 			gridUpper.Data[atrPeriods] = close.Data[atrPeriods] + gridSize;
 			gridLower.Data[atrPeriods] = close.Data[atrPeriods] - gridSize;

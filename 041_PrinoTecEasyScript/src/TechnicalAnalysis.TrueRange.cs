@@ -83,7 +83,7 @@ namespace PrinoTec.EasyScript
 
             // Each index writes only its own slot and reads only the inputs, so iterations can run
             // in any order.
-            Parallel.For((int)1, size, new Action<int>((i) =>
+            Parallel.For(1, size, new Action<int>((i) =>
             {
                 double diff1 = (double)(high.Data[i] - low.Data[i]);
 

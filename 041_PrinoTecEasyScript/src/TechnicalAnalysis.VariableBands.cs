@@ -87,8 +87,8 @@ namespace PrinoTec.EasyScript
                 // both outputs.
                 if (rResults == null) continue;
 
-                TaSdkField kIndex = GetField(Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis), 3L, 857715995, 3), rResults) as TaSdkField;
-                TaSdkField pctDIndex = GetField(Engine.ScriptState.DecodeString(typeof(TechnicalAnalysis), 8, 1652895838, null), rResults) as TaSdkField;
+                TaSdkField kIndex = GetField(Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis), 3L, 857715995, 3), rResults);
+                TaSdkField pctDIndex = GetField(Engine.ScriptState.DecodeString(typeof(TechnicalAnalysis), 8, 1652895838, null), rResults);
 
                 if (kIndex != null) internalResults.Data[i] = kIndex.Data[i];
                 if (pctDIndex != null) pctDResults.Data[i] = pctDIndex.Data[i];
@@ -134,9 +134,9 @@ namespace PrinoTec.EasyScript
                 // A missing result leaves bar m at its default value in all three bands.
                 if (rResults == null) continue;
 
-                TaSdkField kUpper = GetField(Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis), 0L, 857716020, 4), rResults) as TaSdkField;
-                TaSdkField kMid = GetField(Engine.ScriptState.DecodeText(1, null, 289584379), rResults) as TaSdkField;
-                TaSdkField kLower = GetField(SerializationSupport.DecodeCachedString(6, null, 1586999568), rResults) as TaSdkField;
+                TaSdkField kUpper = GetField(Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis), 0L, 857716020, 4), rResults);
+                TaSdkField kMid = GetField(Engine.ScriptState.DecodeText(1, null, 289584379), rResults);
+                TaSdkField kLower = GetField(SerializationSupport.DecodeCachedString(6, null, 1586999568), rResults);
 
                 if (kUpper != null) upper.Data[m] = kUpper.Data[m];
                 if (kMid != null) mid.Data[m] = kMid.Data[m];
@@ -188,9 +188,9 @@ namespace PrinoTec.EasyScript
 
                 if (rResults == null) continue;
 
-                TaSdkField kUpper = GetField(Engine.ScriptState.DecodeString(typeof(TaSdkField), 2, 1652895824, null), rResults) as TaSdkField;
-                TaSdkField kLower = GetField(Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis), 8L, 857716029, 4), rResults) as TaSdkField;
-                TaSdkField kMid = GetField(Engine.ScriptState.DecodeText(3, null, 289584373), rResults) as TaSdkField;
+                TaSdkField kUpper = GetField(Engine.ScriptState.DecodeString(typeof(TaSdkField), 2, 1652895824, null), rResults);
+                TaSdkField kLower = GetField(Engine.ScriptState.DecodeLabel(typeof(TechnicalAnalysis), 8L, 857716029, 4), rResults);
+                TaSdkField kMid = GetField(Engine.ScriptState.DecodeText(3, null, 289584373), rResults);
 
                 if (kUpper != null) upper.Data[i] = kUpper.Data[i];
                 if (kLower != null) lower.Data[i] = kLower.Data[i];

@@ -28,11 +28,11 @@ namespace PrinoTec.EasyScript
             // copied into it.
             if (!TryCheckBarRange(minAF, double.NaN, double.NaN, out periods, true))
             {
-                return (TaSdkField) output;
+                return output;
             }
             if (!TryCheckBarRange(maxAF, double.NaN, double.NaN, out maxPeriods, true))
             {
-                return (TaSdkField) output;
+                return output;
             }
             // The loop's first bar comes from both checked values, so every bar before it keeps
             // the output's initial contents.
@@ -63,7 +63,7 @@ namespace PrinoTec.EasyScript
                 }
             }
 
-            return (TaSdkField) output;
+            return output;
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -88,7 +88,7 @@ namespace PrinoTec.EasyScript
             // value is also the first bar filled.
             if (!TryCheckBarRange(periods, 1, size, out periodsValue, true))
             {
-                return (TaSdkField) output;
+                return output;
             }
 
             for (int i = periodsValue; i < size; i++)
@@ -110,7 +110,7 @@ namespace PrinoTec.EasyScript
                 }
             }
 
-            return (TaSdkField) output;
+            return output;
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -142,7 +142,7 @@ namespace PrinoTec.EasyScript
             // Callers must handle a missing key.
             if (!TryCheckBarRange(periods, 1, size, out periodsValue, true))
             {
-                return outputs as ConcurrentDictionary<string, TaSdkField>;
+                return outputs;
             }
 
             for (int i = periodsValue; i < size; i++)
@@ -168,33 +168,33 @@ namespace PrinoTec.EasyScript
                     var ADXRResult = GetField(ADXRName, tdsFields);
                     if (pDIResult is TaSdkField)
                     {
-                        pDI.Data[i] = (pDIResult as TaSdkField)[i];
+                        pDI.Data[i] = pDIResult[i];
                     }
                     
-                    if ((mDIResult as TaSdkField) != null)
+                    if (mDIResult != null)
                     {
-                        mDI.Data[i] = (mDIResult as TaSdkField)[i];
+                        mDI.Data[i] = mDIResult[i];
                     }
                     
-                    if ((ADXResult as TaSdkField) != null)
+                    if (ADXResult != null)
                     {
-                        ADX.Data[i] = (ADXResult as TaSdkField)[i];
+                        ADX.Data[i] = ADXResult[i];
                     }
 
                     if (ADXRResult is TaSdkField)
                     {
-                        ADXR.Data[i] = (ADXRResult as TaSdkField)[i];
+                        ADXR.Data[i] = ADXRResult[i];
                     }
                 }
             }
 
             // Every series is published under its own name. AddOrUpdate keeps a repeated name from
             // throwing, and the later series wins.
-            outputs.AddOrUpdate(pDI.Name, pDI as TaSdkField, (key, oldValue) => pDI as TaSdkField);
-            outputs.AddOrUpdate(mDI.Name, mDI as TaSdkField, (key, oldValue) => mDI as TaSdkField);
-            (outputs as ConcurrentDictionary<string, TaSdkField>).AddOrUpdate(ADX.Name, ADX as TaSdkField, (key, oldValue) => ADX as TaSdkField);
-            outputs.AddOrUpdate(ADXR.Name, ADXR as TaSdkField, (key, oldValue) => ADXR as TaSdkField);
-            return outputs as ConcurrentDictionary<string, TaSdkField>;
+            outputs.AddOrUpdate(pDI.Name, pDI, (key, oldValue) => pDI);
+            outputs.AddOrUpdate(mDI.Name, mDI, (key, oldValue) => mDI);
+            outputs.AddOrUpdate(ADX.Name, ADX, (key, oldValue) => ADX);
+            outputs.AddOrUpdate(ADXR.Name, ADXR, (key, oldValue) => ADXR);
+            return outputs;
         }
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace PrinoTec.EasyScript
             // A failed range check returns an empty dictionary.
             if (!TryCheckBarRange(periods, 1, size, out periodsValue, true))
             {
-                return outputs as ConcurrentDictionary<string, TaSdkField>;
+                return outputs;
             }
 
             for (int i = periodsValue; i < size; i++)
@@ -243,25 +243,25 @@ namespace PrinoTec.EasyScript
                     var aroonOscResult = GetField(aroonOscName, tdsFields);
                     if (aroonDownResult is TaSdkField)
                     {
-                        aroonDown.Data[i] = (aroonDownResult as TaSdkField)[i];
+                        aroonDown.Data[i] = aroonDownResult[i];
                     }
                     
                     if (aroonUpResult is TaSdkField)
                     {
-                        aroonUp.Data[i] = (aroonUpResult as TaSdkField)[i];
+                        aroonUp.Data[i] = aroonUpResult[i];
                     }
                     
                     if (aroonOscResult is TaSdkField)
                     {
-                        aroonOsc.Data[i] = (aroonOscResult as TaSdkField)[i];
+                        aroonOsc.Data[i] = aroonOscResult[i];
                     }
                 }
             }
 
-            (outputs as ConcurrentDictionary<string, TaSdkField>).AddOrUpdate(aroonDown.Name, aroonDown as TaSdkField, (key, oldValue) => aroonDown as TaSdkField);
-            outputs.AddOrUpdate(aroonUp.Name, aroonUp as TaSdkField, (key, oldValue) => aroonUp as TaSdkField);
-            outputs.AddOrUpdate(aroonOsc.Name, aroonOsc as TaSdkField, (key, oldValue) => aroonOsc as TaSdkField);
-            return outputs as ConcurrentDictionary<string, TaSdkField>;
+            outputs.AddOrUpdate(aroonDown.Name, aroonDown, (key, oldValue) => aroonDown);
+            outputs.AddOrUpdate(aroonUp.Name, aroonUp, (key, oldValue) => aroonUp);
+            outputs.AddOrUpdate(aroonOsc.Name, aroonOsc, (key, oldValue) => aroonOsc);
+            return outputs;
         }
         /// <summary>
         /// Money flow index over per-bar periods, cached by integer period, with one bar copied per
@@ -277,7 +277,7 @@ namespace PrinoTec.EasyScript
             // A failed range check returns the named, full-length output with no bars filled.
             if (!TryCheckBarRange(periods, 1, size, out periodsValue, true))
             {
-                return (TaSdkField)output;
+                return output;
             }
             
             for (int i = periodsValue; i < size; ++i)
@@ -298,7 +298,7 @@ namespace PrinoTec.EasyScript
                 }
             }
 
-            return (TaSdkField)output;
+            return output;
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]

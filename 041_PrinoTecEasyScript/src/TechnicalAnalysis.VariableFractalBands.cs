@@ -12,7 +12,7 @@ namespace PrinoTec.EasyScript
 			int DataLength = GetSize(high);
 			
 			int start = 0;
-			if (TryCheckBarRange(periods, 1d, (double)DataLength, out start, true))
+			if (TryCheckBarRange(periods, 1d, DataLength, out start, true))
 			{
 				// Both output lines are named so their names can look up the matching series
 				// inside each fixed-period result.

@@ -17,7 +17,7 @@ namespace PrinoTec.EasyScript
 			int start = 0;
 			// Bars before start are never written and keep the value the new field was created
 			// with.
-			if (TryCheckBarRange(periods, 1d, (double)DataLength, out start, true))
+			if (TryCheckBarRange(periods, 1d, DataLength, out start, true))
 			{
 				// The cache keys on the (period, poles) pair, so each distinct pair is filtered
 				// only once. For example, periods 10,10,20 with poles fixed give two runs.
@@ -54,7 +54,7 @@ namespace PrinoTec.EasyScript
 			int DataLength = GetSize(high);
 			TaSdkField Result = new TaSdkField(DataLength);			
 			int start = 0;
-			if (TryCheckBarRange(periods, 1d, (double)DataLength, out start, true))
+			if (TryCheckBarRange(periods, 1d, DataLength, out start, true))
 			{
 				Dictionary<int, TaSdkField> fields = new Dictionary<int, TaSdkField>();
 

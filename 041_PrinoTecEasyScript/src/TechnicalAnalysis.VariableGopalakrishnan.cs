@@ -13,7 +13,7 @@ namespace PrinoTec.EasyScript
 			int start = 0;
 			// If the periods fail the range check, the result keeps its initial values for every
 			// bar.
-			if (TryCheckBarRange(Periods, 1d, (double)DataLength, out start, true))
+			if (TryCheckBarRange(Periods, 1d, DataLength, out start, true))
 			{
 				Dictionary<int, TaSdkField> fields = new Dictionary<int, TaSdkField>();
 

@@ -18,7 +18,7 @@ namespace PrinoTec.EasyScript
 
 			int start=0;
 			// When the check fails, no bar is filled, and the result stays as constructed.
-			if (TryCheckBarRange(periods, 1d, (double)DataLength, out start, true))
+			if (TryCheckBarRange(periods, 1d, DataLength, out start, true))
 			{
 				// The cache turns a per-bar period into one full computation per distinct value.
 				// For example, periods 5,5,8,8 cost two runs.

@@ -12,7 +12,7 @@ namespace PrinoTec.EasyScript
 			int DataLength = GetSize(high);
 			
 			int start = 0;
-			if (TryCheckBarRange(Periods, 1d, (double)DataLength, out start, true))
+			if (TryCheckBarRange(Periods, 1d, DataLength, out start, true))
 			{
 				// The output line names also select the high and low series inside each cached
 				// result.

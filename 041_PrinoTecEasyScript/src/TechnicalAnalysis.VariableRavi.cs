@@ -17,10 +17,10 @@ namespace PrinoTec.EasyScript
 						
 			int start = 0;
 			// Both cycle variables must pass the range check, or no bar is computed.
-			if (TryCheckBarRange(ShortCycle, 1d, (double)DataLength, out start, true))
+			if (TryCheckBarRange(ShortCycle, 1d, DataLength, out start, true))
 			{
 				int longStart = 0;
-				if (TryCheckBarRange(LongCycle, 1d, (double)DataLength, out longStart, true))
+				if (TryCheckBarRange(LongCycle, 1d, DataLength, out longStart, true))
 				{
 					// The two start bars are combined into one loop start, and bars before it are
 					// left unset.

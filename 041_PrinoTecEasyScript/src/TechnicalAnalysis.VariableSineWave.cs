@@ -167,8 +167,8 @@ namespace PrinoTec.EasyScript
                 {
                     // Results are looked up by name. If a name is absent, that bar of the matching
                     // output is left at its default.
-                    var sin = GetField(nameof(EasyScript.SineWave.Sine), sinewaveInfo) as TaSdkField;
-                    var lead = GetField(nameof(EasyScript.SineWave.Lead), sinewaveInfo) as TaSdkField;
+                    var sin = GetField(nameof(EasyScript.SineWave.Sine), sinewaveInfo);
+                    var lead = GetField(nameof(EasyScript.SineWave.Lead), sinewaveInfo);
 
                     if (sin != null)
                     {

@@ -47,7 +47,7 @@ namespace PrinoTec.EasyScript
                     return toReturn;
                 }
 
-                (toReturn as TaSdkField).Data[i] = tempLow.Data[i];
+                toReturn.Data[i] = tempLow.Data[i];
             }
 
             return toReturn;
@@ -103,7 +103,7 @@ namespace PrinoTec.EasyScript
                 if(tempStdDev == null){
                     return toReturn;
                 }else{
-                  (toReturn as TaSdkField).Data[i] = tempStdDev.Data[i];   
+                  toReturn.Data[i] = tempStdDev.Data[i];   
                 }
             }
             return toReturn;
@@ -145,7 +145,7 @@ namespace PrinoTec.EasyScript
                 if(tempVariance == null){
                     continue;
                 }else{
-                  (toReturn as TaSdkField).Data[i] = tempVariance.Data[i];   
+                  toReturn.Data[i] = tempVariance.Data[i];   
                 }
             }
             return toReturn;
@@ -268,7 +268,7 @@ namespace PrinoTec.EasyScript
                 if(tempTrend == null) {
                     return toReturn;
                 }else{
-                    (toReturn as TaSdkField).Data[i] = tempTrend.Data[i];
+                    toReturn.Data[i] = tempTrend.Data[i];
                 }             
             }
 
@@ -305,7 +305,7 @@ namespace PrinoTec.EasyScript
                 // Zero or negative periods give a sum of 0 and are neither computed nor cached.
                 if(tempPeriod <=0)
                 {
-                  (toReturn as TaSdkField).Data[i] = 0;
+                  toReturn.Data[i] = 0;
                   continue;
                 }
                 
@@ -318,12 +318,12 @@ namespace PrinoTec.EasyScript
                 
                 // A null scalar result is written as 0 for this bar rather than ending the loop.
                 if(tempSum == null){
-                  (toReturn as TaSdkField).Data[i] = 0;
+                  toReturn.Data[i] = 0;
                 }else{
-                  (toReturn as TaSdkField).Data[i] = tempSum.Data[i];
+                  toReturn.Data[i] = tempSum.Data[i];
                 }                 
               }else {
-                (toReturn as TaSdkField).Data[i] = 0;
+                toReturn.Data[i] = 0;
               }
             }
             return toReturn;

@@ -69,7 +69,7 @@ namespace PrinoTec.EasyScript
                 // A null result from the fixed-parameter overload is cached only until it is
                 // retried on the next bar with the same key. The bar is then left unset.
                 if (temp1 != null)
-                    ((TaSdkField)result).Data[ii] = temp1.Data[ii];
+                    result.Data[ii] = temp1.Data[ii];
 
             }
             return result;
@@ -126,13 +126,13 @@ namespace PrinoTec.EasyScript
                 var State_chan_down = GetField(chan_down.Name, temp1);
 
                 if (State_chan_up is TaSdkField)
-                    chan_up.Data[ii] = (State_chan_up as TaSdkField).Data[ii];
+                    chan_up.Data[ii] = State_chan_up.Data[ii];
 
                 if (State_chan_mid is TaSdkField)
-                    chan_mid.Data[ii] = (State_chan_mid as TaSdkField).Data[ii];
+                    chan_mid.Data[ii] = State_chan_mid.Data[ii];
 
                 if (State_chan_down is TaSdkField)
-                    chan_down.Data[ii] = (State_chan_down as TaSdkField).Data[ii];
+                    chan_down.Data[ii] = State_chan_down.Data[ii];
 
             }
             ((ConcurrentDictionary<string, TaSdkField>)DicOut).AddOrUpdate(chan_up.Name, chan_up, (key, oldValue) => chan_up);
@@ -186,10 +186,10 @@ namespace PrinoTec.EasyScript
                 var State_eti_r = GetField(eti_r.Name, temp1);
 
                 if (State_eti is TaSdkField)
-                    eti.Data[ii] = (State_eti as TaSdkField).Data[ii];
+                    eti.Data[ii] = State_eti.Data[ii];
 
                 if (State_eti_r is TaSdkField)
-                    eti_r.Data[ii] = (State_eti_r as TaSdkField).Data[ii];
+                    eti_r.Data[ii] = State_eti_r.Data[ii];
 
             }
             ((ConcurrentDictionary<string, TaSdkField>)DicOut).AddOrUpdate(eti.Name, eti, (key, oldValue) => eti);
@@ -236,7 +236,7 @@ namespace PrinoTec.EasyScript
                 if (temp1 == null)
                     continue;
 
-                ((TaSdkField)result).Data[ii] = temp1.Data[ii];
+                result.Data[ii] = temp1.Data[ii];
 
             }
 
@@ -301,7 +301,7 @@ namespace PrinoTec.EasyScript
                 }
 
                 if (temp1 != null)
-                    ((TaSdkField)result).Data[ii] = temp1.Data[ii];
+                    result.Data[ii] = temp1.Data[ii];
 
             }
             return result;
@@ -356,7 +356,7 @@ namespace PrinoTec.EasyScript
                 // The result is null-guarded like the other indicators. Bars whose parameter set
                 // yields no series keep their default value.
                 if (temp1 != null)
-                    ((TaSdkField)result).Data[ii] = temp1.Data[ii];
+                    result.Data[ii] = temp1.Data[ii];
 
             }
             return result;

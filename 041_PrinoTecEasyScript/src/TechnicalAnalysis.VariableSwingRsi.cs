@@ -237,7 +237,7 @@ namespace PrinoTec.EasyScript
 			// Periods must lie between 1 and the series length. If the check fails, the result is
 			// an all-default series of full length. Otherwise periodError is the first bar the
 			// loop fills, and earlier bars keep their default values.
-			if (!TryCheckBarRange(periods, 1, (double)length, out periodError, true)) return result as TaSdkField;
+			if (!TryCheckBarRange(periods, 1, length, out periodError, true)) return result as TaSdkField;
 
 			Dictionary<int, TaSdkField> cache = new Dictionary<int, TaSdkField>();
 
@@ -308,7 +308,7 @@ namespace PrinoTec.EasyScript
 
 			// The result has no name. The period bounds are the same as for the RSI: from 1 to the
 			// series length.
-			if (!TryCheckBarRange(periods, 1, (double)length, out periodError, true)) return result as TaSdkField;
+			if (!TryCheckBarRange(periods, 1, length, out periodError, true)) return result as TaSdkField;
 
 			Dictionary<int, TaSdkField> cache = new Dictionary<int, TaSdkField>();
 
@@ -359,7 +359,7 @@ namespace PrinoTec.EasyScript
 			int periodError = 0;
 
 			// If the period range check fails, an empty, named series is returned.
-			if (!TryCheckBarRange(periods, 1, (double)length, out periodError, true)) return result as TaSdkField;
+			if (!TryCheckBarRange(periods, 1, length, out periodError, true)) return result as TaSdkField;
 			Dictionary<int, TaSdkField> cache = new Dictionary<int, TaSdkField>();
 
 			for (int i = periodError; i < length; i++)
@@ -427,7 +427,7 @@ namespace PrinoTec.EasyScript
 			// All three settings must pass their checks, or an empty series is returned. Periods
 			// run from 1 to the length, and standard deviations from 0 to 100. Bar history has no
 			// value bounds.
-			if (!TryCheckBarRange(periods, 1, (double)length, out periodError, true)) return result as TaSdkField;
+			if (!TryCheckBarRange(periods, 1, length, out periodError, true)) return result as TaSdkField;
 			if (!TryCheckBarRange(standardDeviations, 0, 100, out sdError, false)) return result as TaSdkField;
 			if (!TryCheckBarRange(barHistory, double.NaN, double.NaN, out barError, true)) return result as TaSdkField;
 
@@ -513,7 +513,7 @@ namespace PrinoTec.EasyScript
 			int periodError = 0;
 
 			// If the range check fails, an empty, named series of full length is returned.
-			if (!TryCheckBarRange(periods, 1, (double)length, out periodError, true)) return result as TaSdkField;
+			if (!TryCheckBarRange(periods, 1, length, out periodError, true)) return result as TaSdkField;
 
 			Dictionary<int, TaSdkField> cache = new Dictionary<int, TaSdkField>();
 

@@ -40,7 +40,7 @@ namespace PrinoTec.EasyScript
             }
 
             // Step 5:  now that we have the sum... it is necessary to divide by the levels
-            response = Multiply(response, (1.0 / (double)levels), levels);
+            response = Multiply(response, (1.0 / levels), levels);
 
             // The first bars, where not every moving average is defined yet, are forced to zero.
             response.SetRange(levels, 0d);

@@ -25,7 +25,7 @@ namespace PrinoTec.EasyScript
 			// unfilled under the given name.
 			if (TryCheckBarRange(periods, 1.0, dataCount, out int getFieldStart, true) == false)
 			{
-				return result as TaSdkField;
+				return result;
 			}
 			var dict = new Dictionary<int, TaSdkField>();
 			for (int bar = getFieldStart; bar < dataCount; bar++)
@@ -49,7 +49,7 @@ namespace PrinoTec.EasyScript
 					result.Data[bar] = field.Data[bar];
 				}
 			}
-			return result as TaSdkField;
+			return result;
 		}
 
 		/// <summary>
@@ -108,7 +108,7 @@ namespace PrinoTec.EasyScript
 			// The regression outputs are looked up by the name of the time-series forecast entry,
 			// so that name must match the key the regression dictionary uses.
 			var regression = (Regression(source, periods));
-			var result = GetField(RegressionField.TimeSeriesForecast.ToString(), regression as ConcurrentDictionary<string, TaSdkField>);
+			var result = GetField(RegressionField.TimeSeriesForecast.ToString(), regression);
 			// The returned field gets the caller's name, so the regression output it came from is
 			// renamed as well.
 			result.Name = name;
@@ -127,7 +127,7 @@ namespace PrinoTec.EasyScript
 			var result = new TaSdkField(dataCount, name);
 			if (TryCheckBarRange(periods, 1.0, dataCount, out int getFieldStart, true) == false)
 			{
-				return result as TaSdkField;
+				return result;
 			}
 			var dict = new Dictionary<int, TaSdkField>();
 			for (int bar = getFieldStart; bar < dataCount; bar++)
@@ -144,7 +144,7 @@ namespace PrinoTec.EasyScript
 					result.Data[bar] = field.Data[bar];
 				}
 			}
-			return result as TaSdkField;
+			return result;
 		}
 
 		/// <summary>
@@ -159,7 +159,7 @@ namespace PrinoTec.EasyScript
 			var result = new TaSdkField(dataCount, name);
 			if (TryCheckBarRange(periods, 1.0, dataCount, out int getFieldStart, true) == false)
 			{
-				return result as TaSdkField;
+				return result;
 			}
 			var dict = new Dictionary<int, TaSdkField>();
 			for (int bar = getFieldStart; bar < dataCount; bar++)
@@ -178,7 +178,7 @@ namespace PrinoTec.EasyScript
 					result.Data[bar] = field.Data[bar];
 				}
 			}
-			return result as TaSdkField;
+			return result;
 		}
 
 		/// <summary>
@@ -230,7 +230,7 @@ namespace PrinoTec.EasyScript
 			var result = new TaSdkField(dataCount, name);
 			if (TryCheckBarRange(periods, 1.0, dataCount, out int getFieldStart, true) == false)
 			{
-				return result as TaSdkField;
+				return result;
 			}
 			// Bar 0 is seeded from the source before the loop, so it holds the source value even
 			// when the first valid bar is later; any later value from the loop overwrites it.
@@ -251,7 +251,7 @@ namespace PrinoTec.EasyScript
 				}
 
 			}
-			return result as TaSdkField;
+			return result;
 		}
 
 		/// <summary>

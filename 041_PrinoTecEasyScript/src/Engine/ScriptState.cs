@@ -78,7 +78,7 @@ namespace Engine
             // as different.
             if ((key ^ selector) - 12 == 0)
             {
-                return (global::DataFeed.ChartSelection)first != (global::DataFeed.ChartSelection)second;
+                return first != second;
             }
             return true;
         }
@@ -90,7 +90,7 @@ namespace Engine
             // yields true.
             if ((selector ^ key) - 46 == 0)
             {
-                return (global::DataFeed.SymbolSelection)first != (global::DataFeed.SymbolSelection)second;
+                return first != second;
             }
             return true;
         }
@@ -158,7 +158,7 @@ namespace Engine
             {
                 // Boxes the value so Convert picks the overload from its runtime type. A mismatch
                 // returns a fixed constant, not a conversion.
-                return System.Convert.ToDouble((object)value, (System.IFormatProvider)provider);
+                return System.Convert.ToDouble(value, provider);
             }
             return 0.6252465064091667;
         }

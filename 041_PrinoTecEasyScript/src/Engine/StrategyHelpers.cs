@@ -49,7 +49,7 @@ namespace Engine
 		[SecuritySafeCritical]
 		internal static int ResolveSlippage<T0>(T0 settings, short first, int second) where T0 : StrategySettings
 		{
-			return ((StrategySettings)settings).SlippageTicks;
+			return settings.SlippageTicks;
 		}
 
 		[SecuritySafeCritical]
@@ -103,7 +103,7 @@ namespace Engine
 		[SecuritySafeCritical]
 		internal static void ReadBarItem<T0>(T0 series, int index, ref DateTime time, ref double open, ref double high, ref double low, ref double close, ref double volume, int first, short second) where T0 : BarSerieInterface
 		{
-			((BarSerieInterface)series).GetItem(index, out time, out open, out high, out low, out close, out volume);
+			series.GetItem(index, out time, out open, out high, out low, out close, out volume);
 		}
 
 		[SecuritySafeCritical]
@@ -127,7 +127,7 @@ namespace Engine
 		[SecuritySafeCritical]
 		internal static void ReadLastBar<T0>(T0 series, ref DateTime time, ref double open, ref double high, ref double low, ref double close, ref double volume, char first, short second) where T0 : BarSerieInterface
 		{
-			((BarSerieInterface)series).GetLastItem(out time, out open, out high, out low, out close, out volume);
+			series.GetLastItem(out time, out open, out high, out low, out close, out volume);
 		}
 
 		[SecuritySafeCritical]

@@ -151,7 +151,7 @@ namespace Engine
             // read from the series is used.
             if (record >= 0)
             {
-                this.SetPositionSize(TradeSimulator2.CalculateProfit(AvailableCapital(), EntryValue(), StringTables.GetClosePrice((BarInterface)bars.GetItem(record), 936, '\u03AA'), fixedCommission, percentCommission));
+                this.SetPositionSize(TradeSimulator2.CalculateProfit(AvailableCapital(), EntryValue(), StringTables.GetClosePrice(bars.GetItem(record), 936, '\u03AA'), fixedCommission, percentCommission));
             }
             else
             {

@@ -820,7 +820,7 @@ namespace Engine
             // per bar or by current value, and a negative result falls back to the whole position.
             double quantity = SerializationSupport.EvaluateMathOp ( AvailableCapital ( ), 1018, '\u039E' );
 
-            Variable variable = Script.FindVariable ( ref variables, ScriptState.DecodeString ( typeof ( TechnicalAnalysis.RandomWalkState ), 4, 1652895762, null ) ) as Variable;
+            Variable variable = Script.FindVariable ( ref variables, ScriptState.DecodeString ( typeof ( TechnicalAnalysis.RandomWalkState ), 4, 1652895762, null ) );
 
             if ( variable != null )
             {
@@ -891,7 +891,7 @@ namespace Engine
             if ( status == null || status.settings == null )
                 return null;
 
-            Variable variable = Script.FindVariable ( ref variables, ScriptState.DecodeString ( typeof ( Trade ), 0, 1652895766, null ) ) as Variable;
+            Variable variable = Script.FindVariable ( ref variables, ScriptState.DecodeString ( typeof ( Trade ), 0, 1652895766, null ) );
 
             double quantity = 0d;
 
@@ -936,7 +936,7 @@ namespace Engine
             if ( status == null || status.settings == null )
                 return null;
 
-            Variable variable = Script.FindVariable ( ref variables, ScriptState.DecodeString ( typeof ( TechnicalAnalysis.RandomWalkState2 ), 8, 1652895774, null ) ) as Variable;
+            Variable variable = Script.FindVariable ( ref variables, ScriptState.DecodeString ( typeof ( TechnicalAnalysis.RandomWalkState2 ), 8, 1652895774, null ) );
 
             double quantity = 0d;
 
