@@ -198,7 +198,7 @@ namespace ExcelReport
                     return;
                 // NPOI rejects a duplicate sheet name by throwing, and the catch below absorbs it.
                 // A null name from GetMeasureName also ends up in that catch.
-                var pSheet = pWorkbook.CreateSheet(GetMeasureName(type, 690, '˗')) as ISheet;
+                var pSheet = pWorkbook.CreateSheet(GetMeasureName(type, 690, '˗'));
                 if (pSheet == null)
                     return;
                 var drawing = pSheet.CreateDrawingPatriarch();
