@@ -62,7 +62,7 @@ namespace IxroLio.Plugins
 			if (_extension == null) return;
 
 			//Makes the form of the specified extension visible.
-			Form frmToEngine = _extension.ExtensionForm as Form;
+			Form frmToEngine = _extension.ExtensionForm;
 			// ExtensionForm that is null or not a Form shows an error naming the extension instead
 			// of a window.
 			if (frmToEngine == null)
