@@ -94,7 +94,7 @@ namespace OptionChainGrid
 				editControlHolder.Editor.DisplayFormat = "DISPLAY_FORMAT_PREFIX" + new String('0', decimalDigits + 1);
 			else
 				editControlHolder.Editor.DisplayFormat = "INTEGER_DISPLAY_FORMAT";
-			((Control)editControlHolder.Editor).MouseWheel += editControlHolder.OnMouseWheel;
+			editControlHolder.Editor.MouseWheel += editControlHolder.OnMouseWheel;
 			e.Cancel = false;
 		}
 
@@ -217,7 +217,7 @@ namespace OptionChainGrid
 				case ColumnId.Sell:
 					// The option is created or fetched here so that a click on an element not yet
 					// in the strategy starts from its current quantity.
-					option = strategy.CreateOption(strategy.UserDefinedMainUnderlying, chainElement.GetChainElement(), true, false) as Option;
+					option = strategy.CreateOption(strategy.UserDefinedMainUnderlying, chainElement.GetChainElement(), true, false);
 					if (option == null)
 						return;
 
@@ -228,7 +228,7 @@ namespace OptionChainGrid
 					break;
 
 				case ColumnId.Buy:
-					option = strategy.CreateOption(strategy.UserDefinedMainUnderlying, chainElement.GetChainElement(), true, false) as Option;
+					option = strategy.CreateOption(strategy.UserDefinedMainUnderlying, chainElement.GetChainElement(), true, false);
 					if (option == null)
 						return;
 

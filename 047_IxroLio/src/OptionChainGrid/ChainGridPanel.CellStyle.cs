@@ -121,10 +121,10 @@
 			switch ((ColumnId)column_tag.columnID)
 			{
 				case ColumnId.Bid:
-					style.TextColor = (int)row.GetPriceMode() == 0 ? highlightColor : _missingPriceForm.downColor;
+					style.TextColor = row.GetPriceMode() == 0 ? highlightColor : _missingPriceForm.downColor;
 					return;
 				case ColumnId.Ask:
-					style.TextColor = (int)row.GetVolatilityMode() == 0 ? highlightColor : _missingPriceForm.downColor;
+					style.TextColor = row.GetVolatilityMode() == 0 ? highlightColor : _missingPriceForm.downColor;
 					return;
 				case ColumnId.Position:
 					// A pending order colour is overwritten further down whenever a nonzero

@@ -164,7 +164,7 @@ namespace OptionChainGrid
 				case ColumnId.Volume: value = row.GetVolume(); break;
 				default: return;
 			}
-			e.Value = value.HasValue ? (object)value.Value : null;
+			e.Value = value.HasValue ? value.Value : null;
 		}
 
 		/// <summary>

@@ -176,7 +176,7 @@ namespace OptionChainGrid
             this.grid.PrimaryGrid.ColumnHeader.GroupHeaders.Add(group as ColumnGroup);
             // The group is also kept in columnGroups, which RefreshRows needs to be non-null
             // before it does any work.
-            columnGroups.Add(group as ColumnGroup);
+            columnGroups.Add(group);
             // Only a standard position gets the extra columns that follow this group. Otherwise
             // numRows stays just past this group's columns.
             if (isStandardPosition)

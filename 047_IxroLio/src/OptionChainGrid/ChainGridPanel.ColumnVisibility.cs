@@ -166,7 +166,7 @@ namespace OptionChainGrid
 				var underlying = strategy?.MainUnderlying;
 				// The menu entry shows only when the contract is a feed that advertises contract
 				// search; a null strategy or underlying hides it.
-				bool showContract = (underlying?.DataFeed as IDataFeed) is IDataFeed iDataFeed && iDataFeed.CONFIG.Features.HasFlag(DatafeedFeatures.SymbolLookup);
+				bool showContract = (underlying?.DataFeed) is IDataFeed iDataFeed && iDataFeed.CONFIG.Features.HasFlag(DatafeedFeatures.SymbolLookup);
 
 				this.closeMenuItem.Visible = showContract;
 			}

@@ -66,7 +66,7 @@ namespace OptionChainGrid
                 OptionChain chain = underlying != null ? underlying.OptionsChain : null;
                 if (chain == null)
                 {
-                    bool? downloading = underlying != null ? underlying.IsDownloadingData : (bool?)null;
+                    bool? downloading = underlying != null ? underlying.IsDownloadingData : null;
                     if (downloading.HasValue && downloading.Value)
                     {
                         // While the underlying is still downloading its chain, keep the redraw
@@ -84,7 +84,7 @@ namespace OptionChainGrid
                 int columnIndex = 1;
                 AddColumns(ref columnIndex);
 
-                var selections = chain.GetTradingClassesAndExpiries() as List<OptionChainTradingClassExpirySelection>;
+                var selections = chain.GetTradingClassesAndExpiries();
 
                 if (selections == null)
                     return;
@@ -160,7 +160,7 @@ namespace OptionChainGrid
                     foreach (double strike in selectionStrikes)
                     {
                         OptionChainElement element =
-                            chain.GetElement(selection.TradingClass, selection.Expiry, strike, Series) as OptionChainElement;
+                            chain.GetElement(selection.TradingClass, selection.Expiry, strike, Series);
 
                         // Strikes with no option element or no symbol get no row, so that cell
                         // stays empty for this selection.

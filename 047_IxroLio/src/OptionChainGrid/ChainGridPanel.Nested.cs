@@ -217,7 +217,7 @@ namespace OptionChainGrid
             /// value down by two Increments, and a Delta smaller than 120 in size gives a step of
             /// 0. There is no clamping here, so any range limit depends on the editor itself.
             /// </summary>
-            internal void OnMouseWheel(object c, MouseEventArgs e) { int u = e.Delta / 120; beeGridDoubleInputEditControl sender = this.Editor; sender.Value = sender.Value + (double)u * this.Editor.Increment; }
+            internal void OnMouseWheel(object c, MouseEventArgs e) { int u = e.Delta / 120; beeGridDoubleInputEditControl sender = this.Editor; sender.Value = sender.Value + u * this.Editor.Increment; }
         }
     }
 }

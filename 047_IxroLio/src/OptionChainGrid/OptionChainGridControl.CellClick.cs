@@ -167,7 +167,7 @@ namespace OptionChainGrid
 			}
 			if (closure.Option != null)
 			{
-				closure.Option = FindOptionForSeries(this.strategyContexts[contextIndex], closure.Option.TradingClass, series, strike, ((galdaLio.Security)closure.Option).ExpiryDate);
+				closure.Option = FindOptionForSeries(this.strategyContexts[contextIndex], closure.Option.TradingClass, series, strike, closure.Option.ExpiryDate);
 			}
 			closure.Cell = this.gridHost.Grid.GetCell(e.GridCell.GridRow, valueColumn);
 			if (closure.Option == null || closure.Cell == null)

@@ -172,7 +172,7 @@ namespace OptionChainGrid
         private double SelectAdjustTarget(CellRemovalClosure closure, GridRow row, int contextIndex, OptionSeries series, double strike, ColumnId quantityColumn, double bump)
         {
             if (closure.Option != null)
-                closure.Option = FindOptionForSeries(strategyContexts[contextIndex], closure.Option.TradingClass, series, strike, ((Security)closure.Option).ExpiryDate);
+                closure.Option = FindOptionForSeries(strategyContexts[contextIndex], closure.Option.TradingClass, series, strike, closure.Option.ExpiryDate);
 
             closure.Cell = gridHost.Grid.GetCell(row, quantityColumn);
             return bump;

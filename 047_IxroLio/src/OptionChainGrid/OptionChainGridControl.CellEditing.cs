@@ -84,7 +84,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
                 if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[0], option.TradingClass, OptionSeries.CALL, strike,
-                        ((Security)option).ExpiryDate);
+                        option.ExpiryDate);
                 }
 
                 break;
@@ -92,7 +92,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
                 if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[1], option.TradingClass, OptionSeries.CALL, strike,
-                        ((Security)option).ExpiryDate);
+                        option.ExpiryDate);
                 }
 
                 break;
@@ -100,7 +100,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
                 if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[2], option.TradingClass, OptionSeries.CALL, strike,
-                        ((Security)option).ExpiryDate);
+                        option.ExpiryDate);
                 }
 
                 break;
@@ -108,7 +108,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
                 if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[3], option.TradingClass, OptionSeries.CALL, strike,
-                        ((Security)option).ExpiryDate);
+                        option.ExpiryDate);
                 }
 
                 break;
@@ -116,7 +116,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
                 if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[0], option.TradingClass, OptionSeries.PUT, strike,
-                        ((Security)option).ExpiryDate);
+                        option.ExpiryDate);
                 }
 
                 break;
@@ -124,7 +124,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
                 if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[1], option.TradingClass, OptionSeries.PUT, strike,
-                        ((Security)option).ExpiryDate);
+                        option.ExpiryDate);
                 }
 
                 break;
@@ -132,7 +132,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
                 if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[2], option.TradingClass, OptionSeries.PUT, strike,
-                        ((Security)option).ExpiryDate);
+                        option.ExpiryDate);
                 }
 
                 break;
@@ -140,7 +140,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
                 if (option != null)
                 {
                     option = FindOptionForSeries(strategyContexts[3], option.TradingClass, OptionSeries.PUT, strike,
-                        ((Security)option).ExpiryDate);
+                        option.ExpiryDate);
                 }
 
                 break;

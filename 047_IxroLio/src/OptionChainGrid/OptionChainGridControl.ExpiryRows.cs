@@ -36,25 +36,25 @@ namespace OptionChainGrid
 
             // Keeps only selections whose trading class matches the underlying symbol, ignoring
             // case. Other classes in the chain get no rows.
-            trs = (trs as List<OptionChainTradingClassExpirySelection>).Where(x => (strategy.UserDefinedMainUnderlying.Symbol.Symbol.ToUpper().Equals(x.TradingClass.ToUpper()))).ToList();
+            trs = trs.Where(x => (strategy.UserDefinedMainUnderlying.Symbol.Symbol.ToUpper().Equals(x.TradingClass.ToUpper()))).ToList();
 
-            if ((trs as List<OptionChainTradingClassExpirySelection>).Count < 1)
+            if (trs.Count < 1)
                 return;
 
             if (gridHost.expirySelections == null)
             {
                 // Without an explicit expiry selection, only the first visibleLevel entries in sort
                 // order are kept. With a visibleLevel of 3 and ten expiries, three remain.
-                trs = (trs as List<OptionChainTradingClassExpirySelection>).OrderBy(x => x).Take(visibleLevel).ToList();
+                trs = trs.OrderBy(x => x).Take(visibleLevel).ToList();
             }
 
             // Expiries that strategies use are added even when the visibleLevel cut dropped them.
             // The Contains check keeps each expiry from appearing twice.
             foreach (var tr in strategy.Expiries)
             {
-                if (!(trs as List<OptionChainTradingClassExpirySelection>).Contains(tr))
+                if (!trs.Contains(tr))
                 {
-                    (trs as List<OptionChainTradingClassExpirySelection>).Add(tr);
+                    trs.Add(tr);
                 }
             }
             foreach (var s in strategyContexts)
@@ -65,24 +65,24 @@ namespace OptionChainGrid
                     continue;
                 foreach (var tr in s.Expiries)
                 {
-                    if (!(trs as List<OptionChainTradingClassExpirySelection>).Contains(tr))
+                    if (!trs.Contains(tr))
                     {
-                        (trs as List<OptionChainTradingClassExpirySelection>).Add(tr);
+                        trs.Add(tr);
                     }
                 }
             }
-            (trs as List<OptionChainTradingClassExpirySelection>).Sort();
+            trs.Sort();
 
             if (trs == null)
                 return;
 
-            if ((trs as List<OptionChainTradingClassExpirySelection>).Count < 1)
+            if (trs.Count < 1)
                 return;
 
             var gnewrows = new List<GridRow>();
             var now = IxroLio.Chain.Resources.ctlChain.GetCurrentDateTime('\u0365', 807);
 
-            foreach (var tr in (trs as List<OptionChainTradingClassExpirySelection>))
+            foreach (var tr in trs)
             {
                 bool isUsed = false;
 
@@ -96,9 +96,9 @@ namespace OptionChainGrid
                     {
                         if (!(o is StrategyContext))
                             continue;
-                        if ((o as StrategyContext).Expiries == null)
+                        if (o.Expiries == null)
                             continue;
-                        if (!(o as StrategyContext).Expiries.Contains(tr))
+                        if (!o.Expiries.Contains(tr))
                             continue;
                         isUsed = true;
                         break;

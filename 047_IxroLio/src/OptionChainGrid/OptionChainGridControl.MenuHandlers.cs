@@ -46,9 +46,9 @@ namespace OptionChainGrid
             }
             // StartRealTime runs only when the security is not connected, so reconnecting an
             // option that is already streaming starts no second feed.
-            if (!((Security)option).Connected)
+            if (!option.Connected)
             {
-                ((Security)option).StartRealTime(true);
+                option.StartRealTime(true);
             }
         }
 
@@ -135,7 +135,7 @@ namespace OptionChainGrid
             }
             // If GetDistinctPrices does not return a List<double>, the 'as' cast passes null to
             // the dialog rather than throwing.
-            closure.Dialog = new frmCustomFilterStrikes(this.strategy, optionChain, this.GetDistinctPrices() as List<double>);
+            closure.Dialog = new frmCustomFilterStrikes(this.strategy, optionChain, this.GetDistinctPrices());
             closure.Dialog.OnSubmit += new EventHandler<EventArgs>(closure.OnStrikeFilterClosed);
             closure.Dialog.Show();
         }

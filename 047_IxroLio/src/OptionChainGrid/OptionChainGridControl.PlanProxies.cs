@@ -68,7 +68,7 @@ namespace OptionChainGrid
 				return null;
 			}
 			// This is null both on a key mismatch and when the child is not a WhatIfPlanItem.
-			return item.Child as WhatIfPlanItem;
+			return item.Child;
 		}
 
 		[System.Security.SecuritySafeCritical]

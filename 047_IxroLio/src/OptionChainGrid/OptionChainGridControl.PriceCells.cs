@@ -30,7 +30,7 @@ namespace OptionChainGrid
 			{
 				return;
 			}
-			System.Collections.IEnumerator columns = (System.Collections.IEnumerator)IxroLio.Chain.Resources.ctlComparison.GetCollectionEnumerator<System.Collections.CollectionBase>(IxroLio.Chain.Forms.FrmExtendedChain.GetGridColumns<DevComponents.DotNetBar.SuperGrid.GridPanel>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadPrimaryGrid<DevComponents.DotNetBar.SuperGrid.SuperGridControl>(gridHost.superGrid, 847, 781), 1013, 1008), 287, 298);
+			System.Collections.IEnumerator columns = IxroLio.Chain.Resources.ctlComparison.GetCollectionEnumerator<System.Collections.CollectionBase>(IxroLio.Chain.Forms.FrmExtendedChain.GetGridColumns<DevComponents.DotNetBar.SuperGrid.GridPanel>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadPrimaryGrid<DevComponents.DotNetBar.SuperGrid.SuperGridControl>(gridHost.superGrid, 847, 781), 1013, 1008), 287, 298);
 			try
 			{
 				while (columns.MoveNext())

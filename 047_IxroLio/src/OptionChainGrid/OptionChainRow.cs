@@ -304,7 +304,7 @@ namespace OptionChainGrid
                                 }
                                 // No completion callback is passed; the row is marked subscribed
                                 // as soon as Subscribe returns.
-                                row.state.Feed.Subscribe(row.GetChainElement().Symbol, true, true, (DataFeed.OnSubscriptionCompletedDelegate)null);
+                                row.state.Feed.Subscribe(row.GetChainElement().Symbol, true, true, null);
                                 row.SetSubscribed(true);
                                 count++;
                                 if (count > 32)
@@ -409,7 +409,7 @@ namespace OptionChainGrid
             Tuple<OptionChainRow, DataFeed.IDataFeed, DataFeed.SymbolSelection> remaining;
             while (unsubscribeQueue.TryDequeue(out remaining))
             {
-                if (remaining != null && remaining.Item2 != null && remaining.Item3 != (DataFeed.SymbolSelection)null)
+                if (remaining != null && remaining.Item2 != null && remaining.Item3 != null)
                 {
                     try
                     {
@@ -474,7 +474,7 @@ namespace OptionChainGrid
             {
                 return false;
             }
-            DataFeed.Tick tick = (DataFeed.Tick)IxroLio.Chain.Properties.Resources.GetCachedTick<string>(IxroLio.Chain.Forms.FrmExtendedChain.GetSymbolIdentifier<DataFeed.SymbolSelection>(GetChainElement().Symbol, 995, 'ί'), 'ˁ', 658);
+            DataFeed.Tick tick = IxroLio.Chain.Properties.Resources.GetCachedTick<string>(IxroLio.Chain.Forms.FrmExtendedChain.GetSymbolIdentifier<DataFeed.SymbolSelection>(GetChainElement().Symbol, 995, 'ί'), 'ˁ', 658);
             if (tick == null)
             {
                 return false;

@@ -30,7 +30,7 @@ namespace OptionChainGrid
         // element's series, strike and expiry.
         internal static object ToOptionCalc<T0>(T0 element, char key, char salt) where T0 : OptionChainElement
         {
-            OptionCalc calc = element.Series == OptionSeries.PUT ? (OptionCalc)new OptionCalcBlackScholesPut() : new OptionCalcBlackScholesCall();
+            OptionCalc calc = element.Series == OptionSeries.PUT ? new OptionCalcBlackScholesPut() : new OptionCalcBlackScholesCall();
             calc.CalcEnabled = false;
             calc.Strike = element.Strike;
             calc.ExpiryDate = element.Expiry;

@@ -178,7 +178,7 @@ namespace OptionChainGrid
                 return;
 
 			AddColumns(ctl);
-			using (var CaptionFont = new Font(CtlSimpleChain.ReadResourceString(null, 2, 193703829), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0))
+			using (var CaptionFont = new Font(CtlSimpleChain.ReadResourceString(null, 2, 193703829), 9f, FontStyle.Regular, GraphicsUnit.Point, 0))
 			{
 				CtlSimpleChain.ႣႰ(ctl, CaptionFont, 663, 732);
 				ctl.ExpandButtonType = ExpandButtonType.Square;
@@ -242,7 +242,7 @@ namespace OptionChainGrid
 				return;
 			}
 
-			using (var CaptionFont = new Font(CtlSimpleChain.ReadResourceString(null, 1, 193703830), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0))
+			using (var CaptionFont = new Font(CtlSimpleChain.ReadResourceString(null, 1, 193703830), 9f, FontStyle.Regular, GraphicsUnit.Point, 0))
 			{
 				GenericColumnTag.CreateColumns(ctl, elementsToCreateColumns, CaptionFont);
 			}

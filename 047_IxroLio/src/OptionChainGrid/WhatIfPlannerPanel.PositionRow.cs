@@ -135,7 +135,7 @@ internal sealed partial class WhatIfPlannerPanel : IxroLio.UI.AbstractPartContro
             // rather than cleared to zero.
             if (comparison is Underlying)
             {
-                double quantity = ((Security)comparison).Quantity;
+                double quantity = comparison.Quantity;
                 cell.Value = quantity;
                 ApplyValueBackground(cell, quantity);
             }

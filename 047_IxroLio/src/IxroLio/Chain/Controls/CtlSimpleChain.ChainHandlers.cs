@@ -48,7 +48,7 @@ namespace IxroLio.Chain.Controls
                 // current price unchanged.
                 if (ChainHelpers.IsPriceValid(chainHost.GetPrice(), 1017, 905))
                 {
-                    ((Security)strategy.UserDefinedMainUnderlying).Last =
+                    strategy.UserDefinedMainUnderlying.Last =
                         chainHost.GetPrice();
                 }
             }

@@ -44,7 +44,7 @@ namespace IxroLio.Chain.Controls {
     internal static int CompareExpirySelection<T0, T1>(T1 c, T0 e, short m, short u) where T1 : OptionChainTradingClassExpirySelection {
       // The selection is boxed to object, so the CompareTo(object) overload is used whatever type
       // T0 is.
-      return c.CompareTo((object)e);
+      return c.CompareTo(e);
     }
 
     internal static ColumnGroupHeaderCollection GetColumnGroupHeaders<T0>(T0 c, int e, short m) where T0 : GridColumnHeader {
@@ -61,7 +61,7 @@ namespace IxroLio.Chain.Controls {
     internal static ChainDownloadStatus GetOptionsChainDownloadStatus<T0>(T0 c, short e, short m) where T0 : Underlying {
       // The "as" cast returns null rather than throwing when the status object is not a
       // ChainDownloadStatus, so callers must handle null.
-      return c.OptionsChainDownloadStatus as ChainDownloadStatus;
+      return c.OptionsChainDownloadStatus;
     }
 
     /// <summary>
@@ -80,7 +80,7 @@ namespace IxroLio.Chain.Controls {
     internal static TableLayoutControlCollection GetTableLayoutControls<T0>(T0 c, short e, int m) where T0 : TableLayoutPanel {
       // This is a direct cast, so it throws InvalidCastException if the Controls collection is not
       // a TableLayoutControlCollection.
-      return (TableLayoutControlCollection)c.Controls;
+      return c.Controls;
     }
 
     internal static void SetControlColumnSpan<T0, T1>(T0 c, T1 e, int m, char u, int span) where T0 : TableLayoutPanel where T1 : Control {

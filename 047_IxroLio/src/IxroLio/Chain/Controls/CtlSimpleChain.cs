@@ -218,7 +218,7 @@ namespace IxroLio.Chain.Controls
             {
                 if (ctlQuickComparison.GetMainUnderlying(strategy, 83, 'o').HistoricalData != null)
                 {
-                    price = ((BarSerieInterface)ctlQuickComparison.GetMainUnderlying(strategy, 126, 'B').HistoricalData).GetLastPrice();
+                    price = ctlQuickComparison.GetMainUnderlying(strategy, 126, 'B').HistoricalData.GetLastPrice();
                 }
                 // Still no valid price: the helper window opens, the progress bar shows as paused,
                 // and the full redraw stays pending.
@@ -293,7 +293,7 @@ namespace IxroLio.Chain.Controls
                 return;
             }
 
-            string securityName = (string)IxroLio.Chain.Forms.FrmExtendedChain.GetSecurityName(ctlQuickComparison.GetMainUnderlying(strategy, 320, 'ż'), 137, 187);
+            string securityName = IxroLio.Chain.Forms.FrmExtendedChain.GetSecurityName(ctlQuickComparison.GetMainUnderlying(strategy, 320, 'ż'), 137, 187);
             chainHost = new WhatIfPlannerForm(securityName);
             chainHost.FormClosing += OnFormClosing;
             chainHost.Disposed += OnChainDisposed;

@@ -75,7 +75,7 @@ namespace IxroLio.Chain.Controls
                         // The option is added before its quantity is set, because
                         // FireOnSetOptionQuantity receives the result of the add.
                         var added = FireOnAddOption(row, op.Item1);
-                        FireOnSetOptionQuantity(row, op.Item1, (Option)added, Qrt);
+                        FireOnSetOptionQuantity(row, op.Item1, added, Qrt);
                         if (cCell != null)
                         {
                             cCell.Value = Qrt;
@@ -96,7 +96,7 @@ namespace IxroLio.Chain.Controls
                         // 1, the quantity becomes -1.
                         double Qrt = superGrid.GetDoubleCell(row, ChainColumns.CALL_QTY, 0) - currBlockQuantity;
                         var added = FireOnAddOption(row, op.Item1);
-                        FireOnSetOptionQuantity(row, op.Item1, added as Option, Qrt);
+                        FireOnSetOptionQuantity(row, op.Item1, added, Qrt);
                         if (cCell != null)
                         {
                             cCell.Value = Qrt;
@@ -110,7 +110,7 @@ namespace IxroLio.Chain.Controls
                         var result = FireOnAddOption(row, op.Item1);
                         if (result is Option)
                         {
-                            (result as Option).ManuallyAdded = true;
+                            result.ManuallyAdded = true;
                         }
                         // The prices come from the clicked chain option, not from the option the
                         // add returned. A symbol with no trading class passes null.
@@ -132,7 +132,7 @@ namespace IxroLio.Chain.Controls
                         }
                         double Qrt = superGrid.GetDoubleCell(row, ChainColumns.PUT_QTY, 0) + currBlockQuantity;
                         var added = FireOnAddOption(row, op.Item2);
-                        FireOnSetOptionQuantity(row, op.Item2, added as Option, Qrt);
+                        FireOnSetOptionQuantity(row, op.Item2, added, Qrt);
                         if (pCell != null)
                         {
                             pCell.Value = Qrt;
@@ -150,7 +150,7 @@ namespace IxroLio.Chain.Controls
                         // As with calls, the value can go below zero.
                         double Qrt = superGrid.GetDoubleCell(row, ChainColumns.PUT_QTY, 0) - currBlockQuantity;
                         var added = FireOnAddOption(row, op.Item2);
-                        FireOnSetOptionQuantity(row, op.Item2, added as Option, Qrt);
+                        FireOnSetOptionQuantity(row, op.Item2, added, Qrt);
                         if (pCell != null)
                         {
                             pCell.Value = Qrt;
@@ -163,7 +163,7 @@ namespace IxroLio.Chain.Controls
                         var result = FireOnAddOption(row, op.Item2);
                         if (result is Option)
                         {
-                            (result as Option).ManuallyAdded = true;
+                            result.ManuallyAdded = true;
                         }
                         strategy.FireOnOptionSetPrices(underlying.Symbol.Identifier, op.Item2.Series, op.Item2.Strike, op.Item2.ExpiryDate, op.Item2.Symbol?.TradingClass, op.Item2.Bid, op.Item2.Ask, op.Item2.Last);
                         return;

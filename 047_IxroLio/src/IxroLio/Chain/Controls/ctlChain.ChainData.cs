@@ -105,7 +105,7 @@ namespace IxroLio.Chain.Controls
             }
 
             CurrentChain = chain;
-            List<OptionChainTradingClassExpirySelection> cUnderlyingExpires = CurrentChain.GetTradingClassesAndExpiries() as List<OptionChainTradingClassExpirySelection>;
+            List<OptionChainTradingClassExpirySelection> cUnderlyingExpires = CurrentChain.GetTradingClassesAndExpiries();
             if ((cUnderlyingExpires == null) || (cUnderlyingExpires.Count < 1))
             {
                 superGrid.PrimaryGrid.NoRowsText = ChainResources.GetChainString11();
@@ -420,8 +420,8 @@ namespace IxroLio.Chain.Controls
                                     continue;
                                 }
 
-                                Option OPTIONCALL = strategy.CreateOption(underlying, ChainElementCALL, false, true) as Option;
-                                Option OPTIONPUT = strategy.CreateOption(underlying, ChainElementPUT, false, true) as Option;
+                                Option OPTIONCALL = strategy.CreateOption(underlying, ChainElementCALL, false, true);
+                                Option OPTIONPUT = strategy.CreateOption(underlying, ChainElementPUT, false, true);
 
                                 if (OPTIONCALL == null)
                                 {

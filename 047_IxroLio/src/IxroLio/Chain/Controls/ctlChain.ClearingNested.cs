@@ -59,7 +59,7 @@ namespace IxroLio.Chain.Controls
             // The price is applied only when the dialog was confirmed and the value passes
             // validation; otherwise the main underlying keeps its last price.
             if (chainForm.DialogResult == DialogResult.OK && ChainHelpers.IsPriceValid(chainForm.GetPrice(), 443, 459))
-                ((Security)strategy.UserDefinedMainUnderlying).Last = chainForm.GetPrice();
+                strategy.UserDefinedMainUnderlying.Last = chainForm.GetPrice();
         }
 
         private void OnUnderlyingCleared(object sender, EventArgs e)
@@ -338,7 +338,7 @@ namespace IxroLio.Chain.Controls
 
                 OptionChainGridControl.ApplyOptionPricing(option, Volatility, 376, 'Ţ');
                 option.WhatIfAnalysis = ChainOwner.WhatIf;
-                ((Security)option).Calculate(CalculationTime, false);
+                option.Calculate(CalculationTime, false);
             }
         }
 

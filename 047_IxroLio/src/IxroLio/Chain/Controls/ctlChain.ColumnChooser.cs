@@ -41,7 +41,7 @@ namespace IxroLio.Chain.Controls
                 // the tag is discarded.
                 var visibleText = GetColumnText(column, out columnID);
 
-                var entry = new Tuple<object, string>(columnID, (string)visibleText);
+                var entry = new Tuple<object, string>(columnID, visibleText);
 
                 // Hidden columns are skipped only after the entry is built, so the chooser
                 // receives the visible columns alone, keyed and ordered by their current display

@@ -69,13 +69,13 @@ namespace IxroLio.Chain.Controls
             // The "as" cast leaves a quote null when none is available. The Greek columns below
             // fall back to the quote only when it is non-null, so such a cell keeps its previous
             // value.
-            TheoreticalQuotation callQuote = ctlQuickComparison.GetTheoreticalQuote<Option>(call, 523, 554) as TheoreticalQuotation;
-            TheoreticalQuotation putQuote = ctlQuickComparison.GetTheoreticalQuote<Option>(put, 157, 188) as TheoreticalQuotation;
+            TheoreticalQuotation callQuote = ctlQuickComparison.GetTheoreticalQuote<Option>(call, 523, 554);
+            TheoreticalQuotation putQuote = ctlQuickComparison.GetTheoreticalQuote<Option>(put, 157, 188);
 
             // The call's leg is looked up in the strategy by trading class, series, strike and
             // expiry. A null result means the strategy holds no position in this option.
-            Option callLeg = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.FindOptionSeries<StrategyContext, Underlying, string>(strategy, underlying, frmQuickComparison.GetContract<galdaLio.Security>(call, 'Ϲ', 929)?.TradingClass, frmQuickComparison.GetOptionSeries<Option>(call, 1013, 'Ψ'), ctlWhatIfPlanner.GetOptionStrike<Option>(call, 364, 357), IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExpiryDate<galdaLio.Security>(call, 'Ś', 'Ŏ'), 965, 'θ') as Option;
-            Option putLeg = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.FindOptionSeries<StrategyContext, Underlying, string>(strategy, underlying, frmQuickComparison.GetContract<galdaLio.Security>(put, '\u0364', 828)?.TradingClass, frmQuickComparison.GetOptionSeries<Option>(put, 437, 'Ǩ'), ctlWhatIfPlanner.GetOptionStrike<Option>(put, 810, 803), IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExpiryDate<galdaLio.Security>(put, 'ȏ', 'ț'), 897, 'ϼ') as Option;
+            Option callLeg = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.FindOptionSeries<StrategyContext, Underlying, string>(strategy, underlying, frmQuickComparison.GetContract<galdaLio.Security>(call, 'Ϲ', 929)?.TradingClass, frmQuickComparison.GetOptionSeries<Option>(call, 1013, 'Ψ'), ctlWhatIfPlanner.GetOptionStrike<Option>(call, 364, 357), IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExpiryDate<galdaLio.Security>(call, 'Ś', 'Ŏ'), 965, 'θ');
+            Option putLeg = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.FindOptionSeries<StrategyContext, Underlying, string>(strategy, underlying, frmQuickComparison.GetContract<galdaLio.Security>(put, '\u0364', 828)?.TradingClass, frmQuickComparison.GetOptionSeries<Option>(put, 437, 'Ǩ'), ctlWhatIfPlanner.GetOptionStrike<Option>(put, 810, 803), IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExpiryDate<galdaLio.Security>(put, 'ȏ', 'ț'), 897, 'ϼ');
 
             // Without a leg the quantity stays 0 rather than being read from an empty trade list.
             if (null != callLeg)
@@ -144,7 +144,7 @@ namespace IxroLio.Chain.Controls
                         break;
 
                     case ChainColumns.CallConnectionColor:
-                        CtlSimpleChain.SetCellValue<object, GridCell>(cell, (object)(FrmExtendedChain.IsSecurityConnected<galdaLio.Security>(call, 446, 416) ? ctlWhatIfPlanner.GetColorByIndex(246, '¾') : ctlWhatIfPlanner.GetColorByIndex(850, '\u0315')), 404, 460);
+                        CtlSimpleChain.SetCellValue<object, GridCell>(cell, FrmExtendedChain.IsSecurityConnected<galdaLio.Security>(call, 446, 416) ? ctlWhatIfPlanner.GetColorByIndex(246, '¾') : ctlWhatIfPlanner.GetColorByIndex(850, '\u0315'), 404, 460);
                         break;
 
                     case ChainColumns.CallContractTimeValue:
@@ -172,7 +172,7 @@ namespace IxroLio.Chain.Controls
                         }
                         else
                         {
-                            CtlSimpleChain.SetCellValue<object, GridCell>(cell, (object)ctlQuickComparison.GetSecurityPrice<galdaLio.Security>(callLeg, '\0', 92), 118, 46);
+                            CtlSimpleChain.SetCellValue<object, GridCell>(cell, ctlQuickComparison.GetSecurityPrice<galdaLio.Security>(callLeg, '\0', 92), 118, 46);
                         }
                         break;
 
@@ -298,7 +298,7 @@ namespace IxroLio.Chain.Controls
                         break;
 
                     case ChainColumns.CALL_QTY:
-                        CtlSimpleChain.SetCellValue<object, GridCell>(cell, (object)callQuantity, 718, 662);
+                        CtlSimpleChain.SetCellValue<object, GridCell>(cell, callQuantity, 718, 662);
                         break;
 
                     // A leg colour is shown only for a leg that exists and is not hidden.
@@ -310,7 +310,7 @@ namespace IxroLio.Chain.Controls
                             if (null != colorCell)
                             {
                                 if (null != callLeg && !IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.IsOptionHidden<Option>(callLeg, 269, 279))
-                                    CtlSimpleChain.SetCellValue<object, GridCell>(colorCell, (object)OptionChainGrid.PropertyGridCell.GetLegColor<galdaLio.Security>(callLeg, 'Ǳ', 467), 878, 822);
+                                    CtlSimpleChain.SetCellValue<object, GridCell>(colorCell, OptionChainGrid.PropertyGridCell.GetLegColor<galdaLio.Security>(callLeg, 'Ǳ', 467), 878, 822);
                                 else
                                     CtlSimpleChain.SetCellValue<object, GridCell>(colorCell, null, 331, 275);
                             }
@@ -323,7 +323,7 @@ namespace IxroLio.Chain.Controls
                             if (null != colorCell)
                             {
                                 if (null != putLeg && !IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.IsOptionHidden<Option>(putLeg, 757, 751))
-                                    CtlSimpleChain.SetCellValue<object, GridCell>(colorCell, (object)OptionChainGrid.PropertyGridCell.GetLegColor<galdaLio.Security>(putLeg, 'ɯ', 589), 821, 877);
+                                    CtlSimpleChain.SetCellValue<object, GridCell>(colorCell, OptionChainGrid.PropertyGridCell.GetLegColor<galdaLio.Security>(putLeg, 'ɯ', 589), 821, 877);
                                 else
                                     CtlSimpleChain.SetCellValue<object, GridCell>(colorCell, null, 201, 145);
                             }
@@ -331,7 +331,7 @@ namespace IxroLio.Chain.Controls
                         break;
 
                     case ChainColumns.PUT_QTY:
-                        CtlSimpleChain.SetCellValue<object, GridCell>(cell, (object)putQuantity, 787, 843);
+                        CtlSimpleChain.SetCellValue<object, GridCell>(cell, putQuantity, 787, 843);
                         break;
 
                     case ChainColumns.PutBidColor:

@@ -26,7 +26,7 @@ namespace IxroLio.Chain.Controls
             var linked = new List<string>();
             foreach (var c in elements)
             {
-                var t = c as OptionChainElement;
+                var t = c;
                 if (t == null)
                     continue;
 
@@ -37,10 +37,10 @@ namespace IxroLio.Chain.Controls
 
                 // Identifiers are gathered once so each row check is a single lookup. Repeated
                 // identifiers are skipped.
-                if (linked.Contains(sym as string))
+                if (linked.Contains(sym))
                     continue;
 
-                linked.Add(sym as string);
+                linked.Add(sym);
             }
 
             foreach (GridRow gr in (superGrid.PrimaryGrid.Rows))

@@ -60,12 +60,12 @@ namespace IxroLio.Chain.Controls
                 if (tuple == null || tuple.Item1 == null || tuple.Item2 == null)
                     continue;
                 // A pair where either security has no symbol is left out of the drag text.
-                if (((Security)tuple.Item1).Symbol == null || ((Security)tuple.Item2).Symbol == null)
+                if (tuple.Item1.Symbol == null || tuple.Item2.Symbol == null)
                     continue;
                 // Each entry is the two identifiers joined by a comma and a space, for example
                 // "ABC, ABC 100C". Duplicates are found by this exact text, so the first
                 // occurrence keeps its place in the list.
-                string text = string.Format("{0}, {1}", ((Security)tuple.Item1).Symbol.Identifier, ((Security)tuple.Item2).Symbol.Identifier);
+                string text = string.Format("{0}, {1}", tuple.Item1.Symbol.Identifier, tuple.Item2.Symbol.Identifier);
                 if (!symbols.Contains(text))
                     symbols.Add(text);
             }
@@ -132,7 +132,7 @@ namespace IxroLio.Chain.Controls
                 do
                 {
                     quantityDelegate2 = quantityDelegate1;
-                    ctlChain.OnSetOptionQuantityDelegate quantityDelegate3 = (ctlChain.OnSetOptionQuantityDelegate)Delegate.Combine((Delegate)quantityDelegate2, (Delegate)value);
+                    ctlChain.OnSetOptionQuantityDelegate quantityDelegate3 = (ctlChain.OnSetOptionQuantityDelegate)Delegate.Combine(quantityDelegate2, value);
                     ctlChain.OnSetOptionQuantityDelegate quantityDelegate4 = Interlocked.CompareExchange(ref this.setOptionQuantityHandler, quantityDelegate3, quantityDelegate2);
                     quantityDelegate1 = quantityDelegate4;
                 }
@@ -145,7 +145,7 @@ namespace IxroLio.Chain.Controls
                 do
                 {
                     quantityDelegate2 = quantityDelegate1;
-                    ctlChain.OnSetOptionQuantityDelegate quantityDelegate3 = (ctlChain.OnSetOptionQuantityDelegate)Delegate.Remove((Delegate)quantityDelegate2, (Delegate)value);
+                    ctlChain.OnSetOptionQuantityDelegate quantityDelegate3 = (ctlChain.OnSetOptionQuantityDelegate)Delegate.Remove(quantityDelegate2, value);
                     ctlChain.OnSetOptionQuantityDelegate quantityDelegate4 = Interlocked.CompareExchange(ref this.setOptionQuantityHandler, quantityDelegate3, quantityDelegate2);
                     quantityDelegate1 = quantityDelegate4;
                 }

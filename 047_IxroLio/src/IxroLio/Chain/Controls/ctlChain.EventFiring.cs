@@ -160,7 +160,7 @@ namespace IxroLio.Chain.Controls
 		{
 			if (addOptionHandler != null && row != null && sourceOpt != null && underlying != null)
 			{
-				Option result = addOptionHandler(underlying, ((Security)sourceOpt).Symbol?.TradingClass, sourceOpt.Series, ctlWhatIfPlanner.GetOptionStrike<Option>(sourceOpt, 220, 213), IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExpiryDate<Security>(sourceOpt, 'ĝ', 'ĉ'));
+				Option result = addOptionHandler(underlying, sourceOpt.Symbol?.TradingClass, sourceOpt.Series, ctlWhatIfPlanner.GetOptionStrike<Option>(sourceOpt, 220, 213), IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExpiryDate<Security>(sourceOpt, 'ĝ', 'ĉ'));
 				if (sourceOpt.Series == OptionSeries.CALL)
 				{
 					ProcessLeftRow(row);
@@ -186,19 +186,19 @@ namespace IxroLio.Chain.Controls
 			}
 			// This is a reference comparison. The quantity is only set when the lookup hands back
 			// this exact destOption instance; an equal but distinct object is rejected.
-			if ((object)FrmMissingUnderlyingPrice.FindOptionSeries<StrategyContext, Underlying, string>(strategy, OptionChainGrid.WhatIfPlannerForm.GetUnderlying<Option>(destOption, 331, 271), ((Security)destOption).Symbol?.TradingClass, destOption.Series, ctlWhatIfPlanner.GetOptionStrike<Option>(destOption, 1016, 1009), IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExpiryDate<Security>(destOption, 'ƥ', 'Ʊ'), 6, '{') != destOption)
+			if (FrmMissingUnderlyingPrice.FindOptionSeries<StrategyContext, Underlying, string>(strategy, OptionChainGrid.WhatIfPlannerForm.GetUnderlying<Option>(destOption, 331, 271), destOption.Symbol?.TradingClass, destOption.Series, ctlWhatIfPlanner.GetOptionStrike<Option>(destOption, 1016, 1009), IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExpiryDate<Security>(destOption, 'ƥ', 'Ʊ'), 6, '{') != destOption)
 			{
 				return null;
 			}
-			if (!OptionChainGrid.OptionChainGridControl.SymbolSelectionsDiffer<SymbolSelection, SymbolSelection>(((Security)destOption).Symbol, null, 'Ǻ', 492))
+			if (!OptionChainGrid.OptionChainGridControl.SymbolSelectionsDiffer<SymbolSelection, SymbolSelection>(destOption.Symbol, null, 'Ǻ', 492))
 			{
 				return null;
 			}
 			// When the block-size check passes, the quantity is rounded to that block size.
 			// Otherwise it becomes a whole number.
-			if (ChainHelpers.IsPriceValid(((Security)destOption).Symbol.OrdersQuantityBlockSize, 871, 791))
+			if (ChainHelpers.IsPriceValid(destOption.Symbol.OrdersQuantityBlockSize, 871, 791))
 			{
-				qty = qty.RoundTick(((Security)destOption).Symbol.OrdersQuantityBlockSize);
+				qty = qty.RoundTick(destOption.Symbol.OrdersQuantityBlockSize);
 			}
 			else
 			{
@@ -275,9 +275,9 @@ namespace IxroLio.Chain.Controls
 		/// </summary>
 		protected void FireOnEditOptionVolatilityAdjustment(Option opt)
 		{
-			if (editVolatilityAdjustmentHandler != null && opt != null && OptionChainGrid.WhatIfPlannerForm.GetUnderlying<Option>(opt, 17, 85) != null && !OptionChainGrid.WhatIfPlannerForm.SymbolsMatch<SymbolSelection, SymbolSelection>(((Security)OptionChainGrid.WhatIfPlannerForm.GetUnderlying<Option>(opt, 1001, 941)).Symbol, null, 665, 699))
+			if (editVolatilityAdjustmentHandler != null && opt != null && OptionChainGrid.WhatIfPlannerForm.GetUnderlying<Option>(opt, 17, 85) != null && !OptionChainGrid.WhatIfPlannerForm.SymbolsMatch<SymbolSelection, SymbolSelection>(OptionChainGrid.WhatIfPlannerForm.GetUnderlying<Option>(opt, 1001, 941).Symbol, null, 665, 699))
 			{
-				editVolatilityAdjustmentHandler(this, FrmExtendedChain.GetSymbolIdentifier<SymbolSelection>(((Security)OptionChainGrid.WhatIfPlannerForm.GetUnderlying<Option>(opt, 949, 1009)).Symbol, 302, 'Ţ'), opt.Series, ctlWhatIfPlanner.GetOptionStrike<Option>(opt, 994, 1003), ((Security)opt).ExpiryDate, ((Security)opt).Symbol?.TradingClass, opt.TheoreticalVolatilityAdjustment);
+				editVolatilityAdjustmentHandler(this, FrmExtendedChain.GetSymbolIdentifier<SymbolSelection>(OptionChainGrid.WhatIfPlannerForm.GetUnderlying<Option>(opt, 949, 1009).Symbol, 302, 'Ţ'), opt.Series, ctlWhatIfPlanner.GetOptionStrike<Option>(opt, 994, 1003), opt.ExpiryDate, opt.Symbol?.TradingClass, opt.TheoreticalVolatilityAdjustment);
 				// The adjustment is recorded only after the handler has been notified, keyed by
 				// the option's joined symbol identifier.
 				IComparable jsymid = opt.JoinedSymbolIdentifier;

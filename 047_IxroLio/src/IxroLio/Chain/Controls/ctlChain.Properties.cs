@@ -110,7 +110,7 @@ namespace IxroLio.Chain.Controls
 
                     // Without a main underlying or a loaded options chain, the grid stays empty
                     // rather than keeping rows from the previous strategy.
-                    var sUnd = (Underlying)strategy.UserDefinedMainUnderlying;
+                    var sUnd = strategy.UserDefinedMainUnderlying;
                     if (sUnd != null && sUnd.OptionsChain != null)
                     {
                         SetChainData(sUnd, sUnd.OptionsChain, true);
@@ -227,7 +227,7 @@ namespace IxroLio.Chain.Controls
             set
             {
                 // The selected expiry is only stored here, and the grid is not refreshed.
-                planner.selectedExpiry = (OptionChainTradingClassExpirySelection)value;
+                planner.selectedExpiry = value;
             }
         }
 

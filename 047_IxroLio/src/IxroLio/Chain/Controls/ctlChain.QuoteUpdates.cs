@@ -129,7 +129,7 @@ namespace IxroLio.Chain.Controls
         {
             var option = FindOption(symbol, optionSeries, strike, expiration, tradingClass);
             if (!(option is OptionEx)) return;
-            (option as OptionEx).SetPrices(askPrice, bidPrice, lastPrice);
+            option.SetPrices(askPrice, bidPrice, lastPrice);
         }
 
         private void ExecuteStrategy(object s, Underlying underlyingItem)

@@ -51,8 +51,8 @@ namespace IxroLio.Chain.Controls
                         {
                             // The second option goes through the same lookup-and-hidden check
                             // before its row is processed.
-                            var put = strategy.FindOption(underlying, values.Item2.Symbol?.TradingClass, values.Item2.Series, values.Item2.Strike, ((galdaLio.Security)values.Item2).ExpiryDate);
-                            if (put is Option && !((Option)put).Hidden)
+                            var put = strategy.FindOption(underlying, values.Item2.Symbol?.TradingClass, values.Item2.Series, values.Item2.Strike, values.Item2.ExpiryDate);
+                            if (put is Option && !put.Hidden)
                             {
                                 ProcessUnderlyingRow(childRow);
                             }

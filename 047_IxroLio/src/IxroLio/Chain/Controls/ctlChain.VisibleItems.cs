@@ -64,7 +64,7 @@ namespace IxroLio.Chain.Controls
                                 double strike = (call_put as Tuple<Option, Option>).Item1.Strike;
                                 if (strikes.Contains(strike) == false)
                                 {
-                                    (strikes as List<double>).Add(strike);
+                                    strikes.Add(strike);
                                 }
                                 continue;
                             }
@@ -131,7 +131,7 @@ namespace IxroLio.Chain.Controls
                     {
                         if (underlying.HistoricalData.Count > 0)
                         {
-                            DataFeed.BarInterface lastBar = underlying.HistoricalData.GetLastItem() as DataFeed.BarInterface;
+                            DataFeed.BarInterface lastBar = underlying.HistoricalData.GetLastItem();
 
                             if (lastBar != null)
                             {

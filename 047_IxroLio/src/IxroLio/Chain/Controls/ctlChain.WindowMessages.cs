@@ -263,7 +263,7 @@ namespace IxroLio.Chain.Controls
                 {
                         // Set stores null and returns the previous list. A repeated message finds
                         // null, and filters are neither reapplied nor reported as changed.
-                        var expiries = planner.PendingChainSelections.Set((List<OptionChainTradingClassExpirySelection>)null);
+                        var expiries = planner.PendingChainSelections.Set(null);
                         if (expiries != null)
                         {
                             SetCustomFilterExpiries(expiries);

@@ -275,14 +275,14 @@ namespace IxroLio.Chain.Controls
 
                 if (tuple.Item1 != null)
                 {
-                    double volume = ((Security)tuple.Item1).DailyVolume;
+                    double volume = tuple.Item1.DailyVolume;
                     if (!double.IsInfinity(volume) && !double.IsNaN(volume))
                         callVolume = Math.Max(callVolume, volume);
                 }
 
                 if (tuple.Item2 != null)
                 {
-                    double volume = ((Security)tuple.Item2).DailyVolume;
+                    double volume = tuple.Item2.DailyVolume;
                     if (!double.IsInfinity(volume) && !double.IsNaN(volume))
                         putVolume = Math.Max(putVolume, volume);
                 }

@@ -54,7 +54,7 @@ namespace IxroLio.Chain.Controls
                     // The option is added to the strategy before its quantity is set, and the
                     // added instance (if any) is passed along with the row's leg.
                     var added = FireOnAddOption(cell.GridRow, option);
-                    FireOnSetOptionQuantity(cell.GridRow, option, added as Option, quantity);
+                    FireOnSetOptionQuantity(cell.GridRow, option, added, quantity);
                     changedHandler?.Invoke(this, EventArgs.Empty);
                     // Message 1028 is posted to the window handle after the quantity change.
                     Forms.frmQuickComparison.SendMessage(HWND, 1028u, IntPtr.Zero, IntPtr.Zero);
@@ -182,7 +182,7 @@ namespace IxroLio.Chain.Controls
                         // The calculation runs on a disposable copy so the option's own calculator
                         // is not changed; if the copy is not an OptionCalc, the price itself is
                         // compared with the volatility limits below.
-                        using (OptionCalc calc = option.GetCalcObjectCopy() as OptionCalc)
+                        using (OptionCalc calc = option.GetCalcObjectCopy())
                         {
                             if (calc != null)
                                 value = calc.CalculateVolatility(value, false, option.PriceDecimalDigits + 1, minVolatility, maxVolatility, historicalVolatility);

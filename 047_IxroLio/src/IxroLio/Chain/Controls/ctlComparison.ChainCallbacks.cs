@@ -117,7 +117,7 @@ namespace IxroLio.Chain.Controls
 
                 // Only the colour is copied; the matched leg is a separate object from the chain
                 // option.
-                optionComparison.LegColor = ((Security)option).LegColor;
+                optionComparison.LegColor = option.LegColor;
             }
             finally
             {
@@ -175,7 +175,7 @@ namespace IxroLio.Chain.Controls
                     var allTrades = this.m_workingStrategies[this.m_currentStrategyIndex].GetAllNonFinalizedTrades(false);
                     // The "as" cast yields null for any collection that is not a List of Trade, so
                     // this check relies on that concrete type.
-                    if (allTrades != null && (allTrades as List<Trade>).Count >= 1)
+                    if (allTrades != null && allTrades.Count >= 1)
                     {
                         return true;
                     }
@@ -308,7 +308,7 @@ namespace IxroLio.Chain.Controls
                 }
                 catch (System.Exception ex)
                 {
-                    ChainHelpers.GetDefaultLogger().Error(ex as Exception);
+                    ChainHelpers.GetDefaultLogger().Error(ex);
                 } finally
                 {
                     if (m_locker != null && bLocked)
@@ -414,7 +414,7 @@ namespace IxroLio.Chain.Controls
             }
             catch (System.Exception ex)
             {
-                zalneBex.Logger.Iceberg.Error(ex as Exception);
+                zalneBex.Logger.Iceberg.Error(ex);
                 // Failures are logged and reported as null, the same result as a rejected add.
                 return null;
             }

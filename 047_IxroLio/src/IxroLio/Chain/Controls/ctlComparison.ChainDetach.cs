@@ -90,7 +90,7 @@ namespace IxroLio.Chain.Controls
 
 					FireOnChainDetach(m_detachedChain);
 
-					ret = m_detachedChain as Forms.FrmExtendedChain;
+					ret = m_detachedChain;
 				}
 			}
 			finally
@@ -220,7 +220,7 @@ namespace IxroLio.Chain.Controls
 					double historicalVolatility = double.NaN;
 					double volatility = 0d;
 
-					Underlying underlying = strategy?.UserDefinedMainUnderlying as Underlying;
+					Underlying underlying = strategy?.UserDefinedMainUnderlying;
 					if (underlying != null && calneVo.Extensions.IsValidPrice(underlying.HistoricalVolatility))
 					{
 						historicalVolatility = underlying.HistoricalVolatility;
@@ -241,7 +241,7 @@ namespace IxroLio.Chain.Controls
 					// The volatility is solved on a copy of the option's calc object, so the
 					// option's own calc state is not touched during the solve. The using block
 					// disposes the copy.
-					using (OptionCalc calc = father.GetCalcObjectCopy() as OptionCalc)
+					using (OptionCalc calc = father.GetCalcObjectCopy())
 					{
 						if (calc != null)
 							volatility = calc.CalculateVolatility(e.Price, false, father.PriceDecimalDigits + 1, minVolatility, maxVolatility, historicalVolatility);

@@ -106,7 +106,7 @@ namespace IxroLio.Chain.Controls
                 {
                     this.chain.NumExpiries = numExpiries;
                     if (m_detachedChain != null)
-                        (this.m_detachedChain.chain as ctlChain).NumExpiries = numExpiries;
+                        this.m_detachedChain.chain.NumExpiries = numExpiries;
                     if (comparisonForm != null)
                         comparisonForm.NumExpiries = numExpiries;
                     StartRecalculateStrategies();
@@ -130,7 +130,7 @@ namespace IxroLio.Chain.Controls
                 {
                     this.chain.NumStrikesFromATM = numStrikes;
                     if (m_detachedChain != null)
-                        ((ctlChain)m_detachedChain.chain).NumStrikesFromATM = numStrikes;
+                        m_detachedChain.chain.NumStrikesFromATM = numStrikes;
                     if (comparisonForm != null)
                         comparisonForm.NumStrikesFromATM = numStrikes;
                     StartRecalculateStrategies();

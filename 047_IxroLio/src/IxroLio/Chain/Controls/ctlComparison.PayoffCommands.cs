@@ -58,7 +58,7 @@ namespace IxroLio.Chain.Controls
                 // Looks up the strategy's own option by underlying identifier, trading class,
                 // series, strike and expiry, so trades land on the strategy's instance and not on
                 // the chain's.
-                Option option = (Option)OptionChainGrid.PropertyGridCell.LocateOption<StrategyContext, string, string>(
+                Option option = OptionChainGrid.PropertyGridCell.LocateOption<StrategyContext, string, string>(
                     strategy,
                     IxroLio.Chain.Forms.FrmExtendedChain.GetSymbolIdentifier<DataFeed.SymbolSelection>(
                         IxroLio.Chain.Forms.frmQuickComparison.GetSymbol<Security>(OptionChainGrid.WhatIfPlannerForm.GetUnderlying<Option>(chainOption, 555, 623), '%', 125), 438, 'Ǻ'),
@@ -138,7 +138,7 @@ namespace IxroLio.Chain.Controls
                     // When AddTrade's result is not a List<Trade>, the cast gives null, so no
                     // trade is flagged and null is returned even though the strategy is still
                     // marked changed.
-                    trades = option.AddTrade(quantity, limitPrice, price, OrderSource.MANUAL) as List<Trade>;
+                    trades = option.AddTrade(quantity, limitPrice, price, OrderSource.MANUAL);
                     if (trades != null)
                     {
                         foreach (Trade trade in trades)

@@ -63,12 +63,12 @@ namespace IxroLio.Chain.Controls
 				if (e.Volatility < 0.2)
 				{
 					if (strategy != null)
-						ctlWhatIfPlanner.ClearVolatilityOffset<StrategyContext, string, string>(strategy, symbol, e.Option.Series, e.Option.Strike, ((Security)e.Option).ExpiryDate, e.Option.TradingClass, 675, 730);
+						ctlWhatIfPlanner.ClearVolatilityOffset<StrategyContext, string, string>(strategy, symbol, e.Option.Series, e.Option.Strike, e.Option.ExpiryDate, e.Option.TradingClass, 675, 730);
 
 					foreach (StrategyContext s in m_workingStrategies)
 					{
 						if (s != null)
-							ctlWhatIfPlanner.ClearVolatilityOffset<StrategyContext, string, string>(s, symbol, e.Option.Series, e.Option.Strike, ((Security)e.Option).ExpiryDate, e.Option.TradingClass, 369, 264);
+							ctlWhatIfPlanner.ClearVolatilityOffset<StrategyContext, string, string>(s, symbol, e.Option.Series, e.Option.Strike, e.Option.ExpiryDate, e.Option.TradingClass, 369, 264);
 					}
 
 					e.Handled = true;
@@ -90,22 +90,22 @@ namespace IxroLio.Chain.Controls
 					// e.g. typed 0.35 against a derived 0.30 gives an offset of 0.05.
 					double offset = e.Volatility - vol;
 					if (strategy != null)
-						OptionChainGridControl.ApplyVolatilityOffset<StrategyContext, string, string>(strategy, symbol, e.Option.Series, e.Option.Strike, ((Security)e.Option).ExpiryDate, e.Option.TradingClass, offset, 348, 'ĳ');
+						OptionChainGridControl.ApplyVolatilityOffset<StrategyContext, string, string>(strategy, symbol, e.Option.Series, e.Option.Strike, e.Option.ExpiryDate, e.Option.TradingClass, offset, 348, 'ĳ');
 
 					foreach (StrategyContext s in m_workingStrategies)
 					{
 						if (s != null)
-							OptionChainGridControl.ApplyVolatilityOffset<StrategyContext, string, string>(s, symbol, e.Option.Series, e.Option.Strike, ((Security)e.Option).ExpiryDate, e.Option.TradingClass, offset, 832, '̯');
+							OptionChainGridControl.ApplyVolatilityOffset<StrategyContext, string, string>(s, symbol, e.Option.Series, e.Option.Strike, e.Option.ExpiryDate, e.Option.TradingClass, offset, 832, '̯');
 					}
 				}
 
 				if (strategy != null)
-					strategy.SetOptionVolatility(symbol, e.Option.Series, e.Option.Strike, ((Security)e.Option).ExpiryDate, e.Option.TradingClass, e.Volatility);
+					strategy.SetOptionVolatility(symbol, e.Option.Series, e.Option.Strike, e.Option.ExpiryDate, e.Option.TradingClass, e.Volatility);
 
 				foreach (StrategyContext s in m_workingStrategies)
 				{
 					if (s != null)
-						s.SetOptionVolatility(symbol, e.Option.Series, e.Option.Strike, ((Security)e.Option).ExpiryDate, e.Option.TradingClass, e.Volatility);
+						s.SetOptionVolatility(symbol, e.Option.Series, e.Option.Strike, e.Option.ExpiryDate, e.Option.TradingClass, e.Volatility);
 				}
 
 				StartRecalculateStrategies();
@@ -163,7 +163,7 @@ namespace IxroLio.Chain.Controls
 				comparisonForm.CustomFilterExpiries = chain.GetCustomFilterExpiries();
 				comparisonForm.CustomFilterStrikes = chain.GetCustomFilterStrikes();
 
-				((Form)comparisonForm).Show();
+				comparisonForm.Show();
 			}
 			finally
 			{

@@ -173,7 +173,7 @@ namespace IxroLio.Chain.Controls
             }
             catch (Exception lException)
             {
-                Logger.Iceberg.Error(lException as Exception);
+                Logger.Iceberg.Error(lException);
             }
             finally
             {
@@ -240,7 +240,7 @@ namespace IxroLio.Chain.Controls
             }
             catch (Exception lException)
             {
-                Logger.Iceberg.Error(lException as Exception);
+                Logger.Iceberg.Error(lException);
             }
         }
 
@@ -277,7 +277,7 @@ namespace IxroLio.Chain.Controls
             if (m_workingStrategies != null)
                 foreach (var s in m_workingStrategies)
                     if (s != null)
-                        lResult.Add(s as StrategyContext);
+                        lResult.Add(s);
 
             return lResult;
         }
@@ -330,7 +330,7 @@ namespace IxroLio.Chain.Controls
                         if (s == null)
                             continue;
 
-                        if (IxroLio.Chain.Resources.ctlComparison.ReadHasBasketTrades<galdaLio.Strategies.StrategyContext>(s as StrategyContext, 809, '̚'))
+                        if (IxroLio.Chain.Resources.ctlComparison.ReadHasBasketTrades<galdaLio.Strategies.StrategyContext>(s, 809, '̚'))
                             return true;
                     }
                 }

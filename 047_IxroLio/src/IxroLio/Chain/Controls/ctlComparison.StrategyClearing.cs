@@ -102,7 +102,7 @@ namespace IxroLio.Chain.Controls
 					{
 						// Other securities are looked up by name in the strategy. A trade is
 						// skipped if no match is found.
-						security = FrmExtendedChain.FindSecurityByName<string, StrategyContext>(strategy, FrmExtendedChain.GetSymbolIdentifier<SymbolSelection>(frmQuickComparison.GetSymbol<Security>(tradeSecurity, 'ϴ', 940), 292, 'Ũ'), 301, 359) as Security;
+						security = FrmExtendedChain.FindSecurityByName<string, StrategyContext>(strategy, FrmExtendedChain.GetSymbolIdentifier<SymbolSelection>(frmQuickComparison.GetSymbol<Security>(tradeSecurity, 'ϴ', 940), 292, 'Ũ'), 301, 359);
 					}
 					if (security == null)
 					{

@@ -167,7 +167,7 @@ namespace IxroLio.Chain.Controls
 
                     // The column ID is stored as an int on the tag; the boxing cast turns it back
                     // into the enum value the strategy persists.
-                    var columnId = (StrategyContext.Properties) (object) t.columnID;
+                    var columnId = (StrategyContext.Properties) t.columnID;
 
                     columns.Add(gridColumn.DisplayIndex, columnId);
                 }

@@ -196,7 +196,7 @@ namespace IxroLio.Chain.Controls
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
             finally
             {

@@ -126,22 +126,22 @@ namespace IxroLio.Chain.Controls
                             continue;
 
                         // Find the matching underlying of the main strategy.
-                        var t_secondaryUnderlying = strategy.FindUnderlying((t_primaryUnderlying as Underlying).Symbol.Identifier);
+                        var t_secondaryUnderlying = strategy.FindUnderlying(t_primaryUnderlying.Symbol.Identifier);
                         if (t_secondaryUnderlying is Underlying == false)
                             continue;
 
                         // When the market data is copied from the main strategy, the copy needs no
                         // download or option chain of its own.
-                        if (ChainHelpers.CopyUnderlyingData(t_primaryUnderlying as Underlying,
-                                t_secondaryUnderlying as Underlying, true, true, '\u0239', 588))
+                        if (ChainHelpers.CopyUnderlyingData(t_primaryUnderlying,
+                                t_secondaryUnderlying, true, true, '\u0239', 588))
                             continue;
 
                         // The copy's own download is stopped and it is given a new option chain
                         // built from the main strategy's chain instead.
-                        Resources.ctlChain.AbortUnderlyingDownload(t_primaryUnderlying as Underlying, 418, 415);
-                        if (ctlQuickComparison.GetOptionsChain(t_secondaryUnderlying as Underlying, 975, '\u03E5') != null)
-                            Resources.FrmMissingUnderlyingPrice.SetUnderlyingOptionChain(t_primaryUnderlying as Underlying,
-                                new OptionChain(ctlQuickComparison.GetOptionsChain(t_secondaryUnderlying as Underlying, 832, '\u036A')),
+                        Resources.ctlChain.AbortUnderlyingDownload(t_primaryUnderlying, 418, 415);
+                        if (ctlQuickComparison.GetOptionsChain(t_secondaryUnderlying, 975, '\u03E5') != null)
+                            Resources.FrmMissingUnderlyingPrice.SetUnderlyingOptionChain(t_primaryUnderlying,
+                                new OptionChain(ctlQuickComparison.GetOptionsChain(t_secondaryUnderlying, 832, '\u036A')),
                                 779, '\u0367');
                     }
                 }

@@ -155,7 +155,7 @@ namespace IxroLio.Chain.Controls
 				catch (Exception ex)
 				{
 					Exception ex2 = ex;
-					Logger.Iceberg.Error((object)Settings.Default.StrategyLoadingError, ex2);
+					Logger.Iceberg.Error(Settings.Default.StrategyLoadingError, ex2);
 					// On failure the panel stays visible and shows the error text instead of the
 					// loading message.
 					lblWait.Text = Settings.Default.StrategyLoadingErrorMessage + ex2.ExtendedMessage(-1);
@@ -184,7 +184,7 @@ namespace IxroLio.Chain.Controls
 					}
 				}
 				// Only slots 0 to 3 are valid.
-				if ((object)strategy == null || m_currentStrategyIndex < 0 || m_currentStrategyIndex >= 4)
+				if (strategy == null || m_currentStrategyIndex < 0 || m_currentStrategyIndex >= 4)
 				{
 					return;
 				}
@@ -205,8 +205,8 @@ namespace IxroLio.Chain.Controls
 				try
 				{
 					PushDebug(IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182285852, null, 7));
-					StrategyContext strategyContext = m_workingStrategies[m_currentStrategyIndex] as StrategyContext;
-					if ((object)strategyContext == null)
+					StrategyContext strategyContext = m_workingStrategies[m_currentStrategyIndex];
+					if (strategyContext == null)
 					{
 						return;
 					}

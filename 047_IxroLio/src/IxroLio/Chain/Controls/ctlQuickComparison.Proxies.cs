@@ -34,7 +34,7 @@ namespace IxroLio.Chain.Controls
 
         internal static OptionChain GetOptionsChain<T0>(T0 underlying, int key = 0, char salt = '\0') where T0 : Underlying
         {
-            return underlying.OptionsChain as OptionChain;
+            return underlying.OptionsChain;
         }
 
         internal static CustomCollection<GridElement> GetGridRows<T0>(T0 container, char salt, int key) where T0 : GridContainer

@@ -85,7 +85,7 @@ namespace IxroLio.Chain.Controls
       this.ctlCompareChain.SelectionChanged += new EventHandler(this.ctlCompareChain_OnStrategyChanged);
       this.ctlComparison.ComparisonChanged += new ctlQuickComparison.ComparisonCallback(this.ctlComparison_OnWantsRedraw);
       this.ctlCompareChain.ComparisonRequested += new ctlQuickComparison.ComparisonCallback(this.ctlComparison_OnWantsRedraw);
-      this.m_timer = new System.Threading.Timer(new TimerCallback(this.TimerTick_Elapsed), (object) null, 200, 200);
+      this.m_timer = new System.Threading.Timer(new TimerCallback(this.TimerTick_Elapsed), null, 200, 200);
     }
 
     protected override void Dispose(bool disposing)
@@ -97,18 +97,18 @@ namespace IxroLio.Chain.Controls
           if (this.m_redrawForStrikes != null)
           {
             this.m_redrawForStrikes.Clear();
-            this.m_redrawForStrikes = (ConcurrentDictionary<Security, Action>) null;
+            this.m_redrawForStrikes = null;
           }
         }
         if (this.components != null)
         {
           this.components.Dispose();
-          this.components = (IContainer) null;
+          this.components = null;
         }
         if (this.m_timer != null)
         {
           this.m_timer.Dispose();
-          this.m_timer = (System.Threading.Timer) null;
+          this.m_timer = null;
         }
       }
       base.Dispose(disposing);
@@ -141,7 +141,7 @@ namespace IxroLio.Chain.Controls
       EventHandler afterFullRedraw = this.OnAfterFullRedraw;
       if (afterFullRedraw == null)
         return;
-      afterFullRedraw((object) this, EventArgs.Empty);
+      afterFullRedraw(this, EventArgs.Empty);
     }
 
     private void TimerTick_Elapsed(object state)
@@ -155,7 +155,7 @@ namespace IxroLio.Chain.Controls
         {
           if (this.m_redrawForStrikes == null)
             return;
-          dictionary = new Dictionary<Security, Action>((IDictionary<Security, Action>) this.m_redrawForStrikes);
+          dictionary = new Dictionary<Security, Action>(this.m_redrawForStrikes);
           this.m_redrawForStrikes.Clear();
         }
         foreach (KeyValuePair<Security, Action> keyValuePair in dictionary)
@@ -190,7 +190,7 @@ namespace IxroLio.Chain.Controls
         if (this.m_redrawForStrikes == null)
           return;
         wasEmpty = this.m_redrawForStrikes.IsEmpty;
-        this.m_redrawForStrikes.AddOrUpdate(s, action, (Func<Security, Action, Action>) ((o, oldAction) => action));
+        this.m_redrawForStrikes.AddOrUpdate(s, action, (o, oldAction) => action);
       }
       if (this.m_timer == null || !wasEmpty)
         return;
@@ -205,17 +205,17 @@ namespace IxroLio.Chain.Controls
       this.panelEx1 = new PanelEx();
       this.panelEx1.SuspendLayout();
       this.SuspendLayout();
-      this.ctlCompareChain.ExpirySelections = (List<OptionChainTradingClassExpirySelection>) null;
-      this.ctlCompareChain.ImpliedVolatilities = (List<double>) null;
+      this.ctlCompareChain.ExpirySelections = null;
+      this.ctlCompareChain.ImpliedVolatilities = null;
       this.ctlCompareChain.Dock = DockStyle.Fill;
-      this.ctlCompareChain.Font = new Font(CtlSimpleChain.ReadResourceString(null, 6, 193703825), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+      this.ctlCompareChain.Font = new Font(CtlSimpleChain.ReadResourceString(null, 6, 193703825), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
       this.ctlCompareChain.Location = new Point(0, 59);
       this.ctlCompareChain.Name = "ctlQuickComparisonPayoff";
       this.ctlCompareChain.VisibleLevel = 4;
       this.ctlCompareChain.DetailLevel = 9;
       this.ctlCompareChain.Size = new Size(1016, 482);
       this.ctlCompareChain.TabIndex = 2;
-      this.ctlCompareChain.StrategyContexts = (List<galdaLio.Strategies.StrategyContext>) null;
+      this.ctlCompareChain.StrategyContexts = null;
       this.m_colors.BackColor = FrmMissingUnderlyingPrice.GetStatusColor(116, 93);
       this.m_colors.Dock = DockStyle.Top;
       this.m_colors.Location = new Point(0, 50);
@@ -224,12 +224,12 @@ namespace IxroLio.Chain.Controls
       this.m_colors.TabIndex = 1;
       this.m_colors.Text = FrmMissingUnderlyingPrice.DecodeString(null, 215176796, 0);
       this.ctlComparison.Dock = DockStyle.Top;
-      this.ctlComparison.Font = new Font(CtlSimpleChain.ReadResourceString(null, 6, 193703825), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+      this.ctlComparison.Font = new Font(CtlSimpleChain.ReadResourceString(null, 6, 193703825), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
       this.ctlComparison.Location = new Point(0, 0);
       this.ctlComparison.Name = "ctlCompareSimpleChain";
       this.ctlComparison.Size = new Size(1016, 50);
       this.ctlComparison.TabIndex = 0;
-      this.ctlComparison.Strategies = (List<galdaLio.Strategies.StrategyContext>) null;
+      this.ctlComparison.Strategies = null;
       this.panelEx1.CanvasColor = Color.Empty;
       this.panelEx1.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
       this.panelEx1.Controls.Add((Control) this.ctlCompareChain);

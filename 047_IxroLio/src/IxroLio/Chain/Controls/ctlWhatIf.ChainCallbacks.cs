@@ -28,7 +28,7 @@ namespace IxroLio.Chain.Controls
                 }
 
                 OptionChainGridControl.ApplyOptionPricing(option, priceVol, 828, '\u0325');
-                ((Security)option).Calculate(AnalysisDate, false);
+                option.Calculate(AnalysisDate, false);
             }
             finally
             {
@@ -106,7 +106,7 @@ namespace IxroLio.Chain.Controls
             {
                 // Errors are logged and null returned, so a failed add leaves the chain unchanged
                 // instead of throwing.
-                zalneBex.Logger.Iceberg.Error(exception as Exception);
+                zalneBex.Logger.Iceberg.Error(exception);
                 return null;
             }
             finally
@@ -188,7 +188,7 @@ namespace IxroLio.Chain.Controls
                                 // pass the explicit price they read.
                                 lp = TradeLimitPrice.Last;
                                 // override with bid
-                                p = ((Security)option).Bid;
+                                p = option.Bid;
                             }
                             break;
 
@@ -204,7 +204,7 @@ namespace IxroLio.Chain.Controls
                         case ProfitLossPrice.LAST:
                             {
                                 lp = TradeLimitPrice.Last;
-                                p = ((Security)option).Last;
+                                p = option.Last;
                             }
                             break;
 
@@ -232,7 +232,7 @@ namespace IxroLio.Chain.Controls
                             break;
                     }
 
-                    result = ((Security)option).AddTrade(adjQty, lp, p, OrderSource.MANUAL);
+                    result = option.AddTrade(adjQty, lp, p, OrderSource.MANUAL);
                 
                     // Every trade returned is flagged as what-if so it is kept apart from real
                     // positions.
@@ -251,7 +251,7 @@ namespace IxroLio.Chain.Controls
             }
             catch (Exception exception)
             {
-                zalneBex.Logger.Iceberg.Error(exception as Exception);
+                zalneBex.Logger.Iceberg.Error(exception);
                 return null;
             }
             finally

@@ -92,7 +92,7 @@ public partial class ctlWhatIf : ctlComparison
             // were checked.
             foreach (UnderlyingFuture itFut in ctlQuickComparison.GetMainUnderlying(c, 313, 'ą').Futures)
             {
-                this.CalculateFuture(itFut as UnderlyingFuture);
+                this.CalculateFuture(itFut);
             }
         }
     }
@@ -112,7 +112,7 @@ public partial class ctlWhatIf : ctlComparison
         {
             foreach (UnderlyingFuture itFut in ctlQuickComparison.GetMainUnderlying(c, 472, 'Ǥ').Futures)
             {
-                this.CalculateFuture(itFut as UnderlyingFuture);
+                this.CalculateFuture(itFut);
             }
         }
     }

@@ -94,7 +94,7 @@ namespace IxroLio.Chain.Forms
     {
         internal static void WriteLog<T0, T1, T2>(T2 logger, T0 format, T1 argument, int key, char salt) where T0 : class where T2 : Logger
         {
-            logger.InfoFormat((string)(object)format, (object)argument);
+            logger.InfoFormat((string)(object)format, argument);
         }
 
         internal static object FindUnderlying<T0>(T0 context, Guid id, int key, int salt) where T0 : StrategyContext

@@ -184,7 +184,7 @@ namespace IxroLio.Chain.Controls
                     IntPtr handle = GetFocus();
                     if (ctlWhatIfPlanner.AreHandlesDifferent(handle, IntPtr.Zero, 614, 583))
                     {
-                        focusedControl = WhatIfPlannerForm.ControlFromHandle(handle, 'ͼ', 826) as Control;
+                        focusedControl = WhatIfPlannerForm.ControlFromHandle(handle, 'ͼ', 826);
                     }
                 }
             }

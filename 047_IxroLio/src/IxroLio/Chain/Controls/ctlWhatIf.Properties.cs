@@ -138,7 +138,7 @@ namespace IxroLio.Chain.Controls
 					var context = CurrentWorkingStrategy;
 					if (context != null)
 					{
-						m_detachedChain.chain.Strategy = (StrategyContext)context;
+						m_detachedChain.chain.Strategy = context;
 						m_detachedChain.chain.CanEdit = true;
 
 						// Chain data is loaded only when the strategy's underlying is a plain
@@ -322,8 +322,8 @@ namespace IxroLio.Chain.Controls
 			// dropped.
 			DateTime analysis_date = analysis_start_date.Date;
 
-			analysis_date = analysis_date.AddHours((double)analysis_start_date.Hour);
-			analysis_date = analysis_date.AddMinutes((double)analysis_start_date.Minute);
+			analysis_date = analysis_date.AddHours(analysis_start_date.Hour);
+			analysis_date = analysis_date.AddMinutes(analysis_start_date.Minute);
 
 			SetAnalysisDate(analysis_date, false);
 			cxtMenuStrategiesGrid.Items.Add(menuItemStrategy);

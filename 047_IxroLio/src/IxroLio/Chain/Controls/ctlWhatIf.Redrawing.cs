@@ -186,8 +186,8 @@ namespace IxroLio.Chain.Controls
         private void RedrawLegsAndPayoff()
         {
             RedrawStrategiesGrid();
-            ((AbstractPartControl)payoff).FullRedrawRequired = true;
-            ((AbstractPartControl)legs).FullRedrawRequired = true;
+            payoff.FullRedrawRequired = true;
+            legs.FullRedrawRequired = true;
             chain.RefreshGridSummaries();
         }
 
@@ -237,7 +237,7 @@ namespace IxroLio.Chain.Controls
                     m_detachedChain.chain.WhatIfUnderlyingPrice = value;
                 }
 
-                ((AbstractPartControl)payoff).FullRedrawRequired = true;
+                payoff.FullRedrawRequired = true;
 
                 // Strategies are repriced concurrently, so SetUnderlyingPriceForStrategy runs on
                 // pool threads and must not touch controls directly.
@@ -250,8 +250,8 @@ namespace IxroLio.Chain.Controls
                 // when every iteration has finished.
                 comparisonState.Settings.PriceChange = UnderlyingPriceChange;
 
-                ((AbstractPartControl)payoff).FullRedrawRequired = true;
-                ((AbstractPartControl)legs).FullRedrawRequired = true;
+                payoff.FullRedrawRequired = true;
+                legs.FullRedrawRequired = true;
             }
             finally
             {

@@ -34,7 +34,7 @@ namespace IxroLio.Chain.Controls
                 {
                     if (s == null) continue;
 
-                    (s as StrategyContext).Suspended = true;
+                    s.Suspended = true;
                     s.OnAddTrade += OnWorkingStrategyAddTrade;
                     // Removals go to the same handler as additions, since either change needs the
                     // same delayed recalculation.

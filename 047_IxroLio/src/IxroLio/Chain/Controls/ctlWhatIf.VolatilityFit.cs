@@ -106,7 +106,7 @@ namespace IxroLio.Chain.Controls
                var barData = frmQuickComparison.GetHistoricalBars(underlying) as BarSerie;
                if (barData != null && IxroLio.Chain.Properties.Resources.GetBarCount(barData) > 3)
                {
-                  var close = ((BarSerieInterface)barData).GetCloseAsList(-1);
+                  var close = barData.GetCloseAsList(-1);
                   if (close != null && close.Count > 0)
                   {
                      var closeField = new TaSdkField(close);

@@ -124,7 +124,7 @@ namespace IxroLio.Chain.Controls
             }
            catch (Exception e)
             {
-                Logger.Iceberg.Error(e as Exception);
+                Logger.Iceberg.Error(e);
             }
             finally
             {
@@ -262,7 +262,7 @@ namespace IxroLio.Chain.Controls
             }
            catch (Exception strategyContext)
             {
-                Logger.Iceberg.Error(strategyContext as Exception);
+                Logger.Iceberg.Error(strategyContext);
             }
             finally
             {

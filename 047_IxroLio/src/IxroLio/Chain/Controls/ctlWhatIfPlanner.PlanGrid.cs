@@ -695,7 +695,7 @@ namespace IxroLio.Chain.Controls
 
         internal static StrategyContext LoadStrategyFromFile<T0>(T0 fileName, char check1 = '\0', char check2 = '\0') where T0 : class
         {
-            return StrategyContext.LoadFromFile((string)(object)fileName) as StrategyContext;
+            return StrategyContext.LoadFromFile((string)(object)fileName);
         }
 
         internal static DateTime GetPreferredDate<T0>(T0 strategy, int check1 = 0, char check2 = '\0') where T0 : StrategyContext
@@ -709,7 +709,7 @@ namespace IxroLio.Chain.Controls
         /// </summary>
         internal static void TryLockObject<T0>(T0 target, int timeout, ref bool lockTaken, char check1, int check2)
         {
-            System.Threading.Monitor.TryEnter((object)target, timeout, ref lockTaken);
+            System.Threading.Monitor.TryEnter(target, timeout, ref lockTaken);
         }
 
         /// <summary>
@@ -737,7 +737,7 @@ namespace IxroLio.Chain.Controls
         /// </summary>
         internal static void TryLockObjectRef<T0>(T0 target, ref bool lockTaken, int check1, short check2)
         {
-            System.Threading.Monitor.TryEnter((object)target, ref lockTaken);
+            System.Threading.Monitor.TryEnter(target, ref lockTaken);
         }
 
         internal static bool GetThreadSafeBool<T0>(T0 flag, int check1, char check2) where T0 : ThreadSafeBool
@@ -788,7 +788,7 @@ namespace IxroLio.Chain.Controls
 
         internal static OptionChainElement GetOptionChainElement<T0, T1>(T0 chain, T1 tradingClass, DateTime expiry, double strike, OptionSeries series, short check1, int check2) where T0 : OptionChain where T1 : class
         {
-            return chain.GetElement((string)(object)tradingClass, expiry, strike, series) as OptionChainElement;
+            return chain.GetElement((string)(object)tradingClass, expiry, strike, series);
         }
 
         internal static void SetDock<T0>(T0 control, DockStyle dock, int check1, short check2) where T0 : Control
@@ -886,7 +886,7 @@ namespace IxroLio.Chain.Controls
 
         internal static string ShowOpenDialog<T0, T1, T2>(T1 title, T2 filter, T0 initialPath, char check1, short check2) where T0 : class where T1 : class where T2 : class
         {
-            return beeUI.Globals.OpenDialog((string)(object)title, (string)(object)filter, (string)(object)initialPath) as string;
+            return beeUI.Globals.OpenDialog((string)(object)title, (string)(object)filter, (string)(object)initialPath);
         }
 
         internal static string GetDownloadTitle<T0>(T0 status, char check1, int check2) where T0 : ChainDownloadStatus

@@ -45,7 +45,7 @@ namespace IxroLio.Chain.Forms
             this.chain.ColorExpirySelectedText = ctlQuickComparison.ResolveColor(82, 'p');
             this.chain.ColorExpiryText = ctlQuickComparison.ResolveColor(592, 'ɲ');
             this.chain.ColorStrikeBack = ctlQuickComparison.ResolveColor(487, 'ǆ');
-            this.chain.ColorStrikeSelectedBack = Color.FromArgb((int) byte.MaxValue, 223, 127);
+            this.chain.ColorStrikeSelectedBack = Color.FromArgb(byte.MaxValue, 223, 127);
             this.chain.ColorStrikeSelectedText = ctlQuickComparison.ResolveColor(18, '0');
             this.chain.ColorStrikeText = ctlQuickComparison.ResolveColor(434, 'Ɛ');
             this.chain.ControlMode = ctlChain.ChainControlMode.Chain;
@@ -65,7 +65,7 @@ namespace IxroLio.Chain.Forms
       {
         Color.White,
         Color.Black,
-        Color.FromArgb((int) byte.MaxValue, 223, 127),
+        Color.FromArgb(byte.MaxValue, 223, 127),
         Color.Black
       };
             this.chain.WhatIf = false;
@@ -222,7 +222,7 @@ namespace IxroLio.Chain.Forms
 			base.ClientSize = new Size(1008, 562);
 			base.Controls.Add(panelEx);
             DoubleBuffered = true;
-            Font = new Font(CtlSimpleChain.ReadResourceString(null, 4, 193703827), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            Font = new Font(CtlSimpleChain.ReadResourceString(null, 4, 193703827), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.MinimumSize = new Size(640, 480);
             base.Name = Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215177749, 1);
             base.StartPosition = FormStartPosition.CenterScreen;

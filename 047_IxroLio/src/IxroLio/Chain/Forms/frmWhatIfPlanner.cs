@@ -39,12 +39,12 @@ namespace IxroLio.Chain.Forms
     public static frmWhatIfPlanner ShowWindowForStrategy ( StrategyContext strategy )
     {
       foreach ( var window in _allWindows )
-        if ( (window as frmWhatIfPlanner).m_strategy == strategy )
+        if ( window.m_strategy == strategy )
         {
           // show this window!
-          (window as frmWhatIfPlanner).Show();
-          (window as frmWhatIfPlanner).BringToFront();
-          return ( window as frmWhatIfPlanner );
+          window.Show();
+          window.BringToFront();
+          return window;
         }
 
       frmWhatIfPlanner newWindow = new frmWhatIfPlanner ( strategy );

@@ -53,7 +53,7 @@ namespace IxroLio.Chain.WhatIfSnapshots
                 if (f != null)
                 {
                     if (f.Strategy == strategy)
-                        formsTmp.Add(f as FrmWhatIfPlanSnapshots);
+                        formsTmp.Add(f);
                 }
             }
             foreach (Form f in formsTmp)
