@@ -266,7 +266,7 @@ namespace GammaExposureCharts
                     EventHandler newHandler = (EventHandler)SyntheticGexEstimator.ApplyDelegateChange<Delegate, Delegate>(initialHandler, value, 449, 403);
                     comparandHandler = Interlocked.CompareExchange(ref this._worker.Handler, newHandler, initialHandler);
                 }
-                while ((object)initialHandler != (object)comparandHandler);
+                while (initialHandler != (object)comparandHandler);
             }
             remove
             {
@@ -281,7 +281,7 @@ namespace GammaExposureCharts
                     EventHandler newHandler = (EventHandler)Delegate.Remove(initialHandler, value);
                     comparandHandler = Interlocked.CompareExchange(ref this._worker.Handler, newHandler, initialHandler);
                 }
-                while ((object)initialHandler != (object)comparandHandler);
+                while (initialHandler != (object)comparandHandler);
             }
         }
         #endregion

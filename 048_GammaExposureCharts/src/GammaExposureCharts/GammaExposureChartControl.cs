@@ -54,11 +54,11 @@ namespace GammaExposureCharts
         /// </summary>
         public void ApplyChartTheme()
         {
-            if ((object)this.strategy == null)
+            if (this.strategy == null)
             {
                 return;
             }
-            if ((object)IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, 'ɦ', 'Ȉ') == null)
+            if (IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, 'ɦ', 'Ȉ') == null)
             {
                 return;
             }

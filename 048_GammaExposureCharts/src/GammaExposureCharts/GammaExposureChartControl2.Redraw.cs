@@ -80,7 +80,7 @@ namespace GammaExposureCharts
                         }
                         else
                         {
-                            ((System.Windows.Forms.ComboBox)viewModel.ExpiryCombo).BeginUpdate();
+                            viewModel.ExpiryCombo.BeginUpdate();
                             viewModel.ExpiryCombo.Items.Clear();
                             // The first entry wraps a null value. SelectedIndex 0 below picks it,
                             // so the dropdown starts on that entry, not on a particular expiry.
@@ -100,7 +100,7 @@ namespace GammaExposureCharts
                                 maxWidth = System.Math.Max(maxWidth, textSize.Width);
                             }
 
-                            ((System.Windows.Forms.ComboBox)viewModel.ExpiryCombo).DropDownWidth = ((System.Windows.Forms.Control)viewModel.ExpiryCombo).Width;
+                            viewModel.ExpiryCombo.DropDownWidth = viewModel.ExpiryCombo.Width;
                             // The dropdown is never narrower than the combo itself. It widens only
                             // when some entry is wider. For example, a 180 px entry in a 120 px
                             // combo gives 180 plus the scrollbar width plus 8.
@@ -110,7 +110,7 @@ namespace GammaExposureCharts
                             // The count is at least 1 because of the first entry, so this always
                             // selects index 0 here.
                             if (viewModel.ExpiryCombo.Items.Count > 0)
-                                ((System.Windows.Forms.ListControl)viewModel.ExpiryCombo).SelectedIndex = 0;
+                                viewModel.ExpiryCombo.SelectedIndex = 0;
                         }
                     }
                 }
@@ -123,7 +123,7 @@ namespace GammaExposureCharts
             }
             finally
             {
-                ((System.Windows.Forms.ComboBox)viewModel.ExpiryCombo).EndUpdate();
+                viewModel.ExpiryCombo.EndUpdate();
             }
         }
 
@@ -136,7 +136,7 @@ namespace GammaExposureCharts
                 return;
 
             galdaLio.Underlyings.Underlying underlying = strategy == null ? null : IxroLio.GammaExposure.Resources.CtlStrikes.GetUserDefinedUnderlying<galdaLio.Strategies.StrategyContext>(strategy, '̓', 795);
-            double? price = underlying == null ? (double?)null : IxroLio.GammaExposure.Views.CtlViewGammaExposure.ReadSecurityPrice<galdaLio.Security>(underlying, 825, 798);
+            double? price = underlying == null ? null : IxroLio.GammaExposure.Views.CtlViewGammaExposure.ReadSecurityPrice<galdaLio.Security>(underlying, 825, 798);
             // A missing underlying or price becomes NaN rather than zero, so ComputeGamma is never
             // given a false price of zero.
             loader.ComputeGamma(price.GetValueOrDefault(double.NaN));

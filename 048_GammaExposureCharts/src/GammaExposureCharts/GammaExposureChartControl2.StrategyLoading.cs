@@ -160,7 +160,7 @@ namespace GammaExposureCharts
                 CtlTradingClassExpiry.SetControlState(viewModel.TitleLabel, value, 'c', 67);
                 CtlTradingClassExpiry.SetControlState(viewModel.HintLabel, value, '²', 146);
                 CtlTradingClassExpiry.SetControlState(viewModel.ValueLabel, value, 'Ǟ', 510);
-                ((Control)viewModel.FooterLabel).Visible = value;
+                viewModel.FooterLabel.Visible = value;
                 // Hiding the panel also clears the displayed values, so no stale numbers are left
                 // behind when it is shown again.
                 if (!value)
@@ -200,7 +200,7 @@ namespace GammaExposureCharts
 
             // Setting the same strategy again is ignored, which skips the title, marker and
             // annotation refresh.
-            if ((object?)state.context == (object?)strategy)
+            if (state.context == (object?)strategy)
             {
                 return;
             }
@@ -209,7 +209,7 @@ namespace GammaExposureCharts
             // Titles and markers are only rebuilt when the new strategy has a user-defined
             // underlying; a null strategy still changes the base strategy and refreshes
             // annotations.
-            if ((object?)state.context != null && (object?)CtlStrikes.GetUserDefinedUnderlying(state.context, 'Ǆ', 461) != null)
+            if (state.context != null && (object?)CtlStrikes.GetUserDefinedUnderlying(state.context, 'Ǆ', 461) != null)
             {
                 viewModel.IsDirty = true;
                 IxroLio.GammaExposure.Views.CtlViewGammaExposure.ApplyToolStripItemState(viewModel.ContextMenuItem, viewModel.IsDirty, 718, 672);
@@ -224,12 +224,12 @@ namespace GammaExposureCharts
                 {
                     // The marker format ends with the underlying's price decimal digits, so marker
                     // labels follow that security's precision.
-                    spotMarker.Format = CtlStrikes.DecodeString(1028761976, null, 1) + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+                    spotMarker.Format = CtlStrikes.DecodeString(1028761976, null, 1) + strategy.UserDefinedMainUnderlying.PriceDecimalDigits;
                 }
 
                 if ((object?)NetPriceMarker != null)
                 {
-                    NetPriceMarker.Format = CtlStrikes.DecodeString(1028761982, null, 7) + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+                    NetPriceMarker.Format = CtlStrikes.DecodeString(1028761982, null, 7) + strategy.UserDefinedMainUnderlying.PriceDecimalDigits;
                 }
             }
 

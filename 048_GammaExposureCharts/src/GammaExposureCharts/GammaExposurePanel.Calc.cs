@@ -17,7 +17,7 @@ namespace GammaExposureCharts
             // that part: the Black-Scholes calculator of the element's series, at its expiry and strike.
             if (chainElement == null)
                 return null;
-            OptionCalc calc = chainElement.Series == OptionSeries.CALL ? new OptionCalcBlackScholesCall() : (OptionCalc)new OptionCalcBlackScholesPut();
+            OptionCalc calc = chainElement.Series == OptionSeries.CALL ? new OptionCalcBlackScholesCall() : new OptionCalcBlackScholesPut();
             calc.ExpiryDate = chainElement.Expiry;
             calc.Strike = chainElement.Strike;
             return calc;

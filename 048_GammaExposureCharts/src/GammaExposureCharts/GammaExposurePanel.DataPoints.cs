@@ -75,7 +75,7 @@ namespace GammaExposureCharts
 
 				if (data.ThresholdLine != null)
 				{
-					data.ThresholdLine.IntervalOffset = ((BarSerieInterface)strategy.UserDefinedMainUnderlying.HistoricalData).GetLastPrice();
+					data.ThresholdLine.IntervalOffset = strategy.UserDefinedMainUnderlying.HistoricalData.GetLastPrice();
 				}
 			}
 			catch (Exception ex)

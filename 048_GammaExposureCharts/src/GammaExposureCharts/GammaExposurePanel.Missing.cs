@@ -37,7 +37,7 @@ namespace GammaExposureCharts
 
             prefix = prefix + ".png";
 
-            var fname = Globals.SaveDialog("Save as PNG", Global.imagesFolder, prefix) as string;
+            var fname = Globals.SaveDialog("Save as PNG", Global.imagesFolder, prefix);
 
             if (String.IsNullOrEmpty(fname)) return;
 

@@ -85,7 +85,7 @@ namespace GammaExposureCharts
         {
             // GetItem returns an untyped item, and the cast throws InvalidCastException if the
             // item at index is not a BarInterface.
-            return (BarInterface)series.GetItem(index);
+            return series.GetItem(index);
         }
 
         [SecuritySafeCritical]
@@ -127,7 +127,7 @@ namespace GammaExposureCharts
             // Monitor.Enter sets lockTaken to true only once the lock is held, so the caller must
             // pass false and release with Monitor.Exit only when it comes back true; an
             // already-true flag makes Enter throw.
-            Monitor.Enter((object)target, ref lockTaken);
+            Monitor.Enter(target, ref lockTaken);
         }
 
         [SecuritySafeCritical]

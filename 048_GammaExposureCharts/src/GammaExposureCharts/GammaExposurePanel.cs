@@ -36,5 +36,4 @@ MethodInvoker(delegate(){ApplyStrategy(m);}),376,'ģ');return;}if(ReferenceEqual
 // Titles 2 and 3 show only when the charts are visible and the matching ShowLast or ShowDateTime
 // setting is on.
 IxroLio.GammaExposure.Views.CtlViewGammaExposure.ApplyToolStripItemState<ToolStripItem>(data.ExportMenuItem,ChartsVisible,950,984);IxroLio.GammaExposure.Resources.CtlViewGammaExposure.SetTitleVisible<Title>(IxroLio.GammaExposure.Resources.CtlViewGammaExposure.GetTitles<Chart>(data.ExposureChart,466,410)[2],ChartsVisible&&Iceberg.Charts.ShowLast,567,562);IxroLio.GammaExposure.Resources.CtlViewGammaExposure.GetTitles<Chart>(data.ExposureChart,565,637)
-[3].Visible=ChartsVisible&&Iceberg.Charts.ShowDateTime;data.ExposureChart.Titles[0].Text=((
-Security)m.UserDefinedMainUnderlying).Name;m_fullRedrawRequired=true;ApplyStrategy();}}}
+[3].Visible=ChartsVisible&&Iceberg.Charts.ShowDateTime;data.ExposureChart.Titles[0].Text=m.UserDefinedMainUnderlying.Name;m_fullRedrawRequired=true;ApplyStrategy();}}}

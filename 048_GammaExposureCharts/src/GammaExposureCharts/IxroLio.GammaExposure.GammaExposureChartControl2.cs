@@ -127,7 +127,7 @@ namespace GammaExposureCharts
 
             // The drag offset is a fraction of the plot width, capped at 1, so one move can pan by
             // at most the full visible span.
-            double xOffset = Math.Min((double)(mouseX - RefreshCounter) / (double)plotWidth, 1d);
+            double xOffset = Math.Min((mouseX - RefreshCounter) / (double)plotWidth, 1d);
             double deltaX = (viewModel.StrikeSlider.Range.End - viewModel.StrikeSlider.Range.Begin) * xOffset;
 
             // Begin and end shift by the same negative delta, which pans without changing the

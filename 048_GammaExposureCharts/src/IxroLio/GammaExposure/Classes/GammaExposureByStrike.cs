@@ -429,7 +429,7 @@ namespace IxroLio.GammaExposure.Classes
                 dbTransaction.Rollback();
                 // Errors here are logged and swallowed, so the caller cannot tell whether the
                 // clear succeeded.
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
 
             dbConnection.Close();

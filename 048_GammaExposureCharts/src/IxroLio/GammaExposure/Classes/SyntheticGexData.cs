@@ -121,11 +121,11 @@ namespace IxroLio.GammaExposure.Classes
                 if (lows == default)
                     return false;
 
-                var highs3BarVlReg = (fHighs3BarVLREG as PrinoTec.EasyScript.TaSdkField)?.Data;
+                var highs3BarVlReg = fHighs3BarVLREG?.Data;
                 if (highs3BarVlReg == default)
                     return false;
 
-                var bidAsk3BarVlReg = (fLows3BarVLREG as PrinoTec.EasyScript.TaSdkField)?.Data;
+                var bidAsk3BarVlReg = fLows3BarVLREG?.Data;
                 if (bidAsk3BarVlReg == default)
                     return false;
 
@@ -178,7 +178,7 @@ namespace IxroLio.GammaExposure.Classes
                 // update state variables 
                 RealTotalGex = totalGex;
                 RealGexAcquisitionDate = date;
-                SyntheticGexHistory = syntheticGex as List<double>;
+                SyntheticGexHistory = syntheticGex;
                 GexHedgeSignals = signals;
 
 

@@ -83,7 +83,7 @@ public partial class CtlViewGammaExposure : AbstractPartControl
     {
         // Both sides are cast to Assembly so the comparison uses Assembly's equality operator, not
         // reference equality on the generic parameters.
-        return (Assembly)first != (Assembly)second;
+        return first != second;
     }
 
     internal static eTabStripAlignment GetTabAlignment<T0>(T0 tabControl, short key1, char key2)

@@ -26,7 +26,7 @@ namespace IxroLio.GammaExposure.Views
         /// </summary>
         private void ExportOpenInterest()
         {
-            var chain = this.strategy?.UserDefinedMainUnderlying?.OptionsChain as DataFeed.OptionChain;
+            var chain = this.strategy?.UserDefinedMainUnderlying?.OptionsChain;
             if (chain == null) return;
             // The file name carries the UTC date, so a second export on the same day writes over
             // the same file.

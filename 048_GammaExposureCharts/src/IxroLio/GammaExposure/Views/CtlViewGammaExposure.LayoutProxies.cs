@@ -64,7 +64,7 @@ public partial class CtlViewGammaExposure : AbstractPartControl
 	[SecuritySafeCritical]
 	internal static Control.ControlCollection GetControlChildren<T0>(T0 m, int am, char an) where T0 : Control
 	{
-		return ((Control)m).Controls;
+		return m.Controls;
 	}
 
 	[SecuritySafeCritical]
@@ -94,7 +94,7 @@ public partial class CtlViewGammaExposure : AbstractPartControl
 	[SecuritySafeCritical]
 	internal static void SetToolItemTag<T0, T1>(T0 m, T1 am, char an, char ao) where T0 : ToolStripItem
 	{
-		((ToolStripItem)m).Tag = am;
+		m.Tag = am;
 	}
 
 	[SecuritySafeCritical]
@@ -109,13 +109,13 @@ public partial class CtlViewGammaExposure : AbstractPartControl
 	{
 		// Comparison goes through SymbolSelection's == operator after casting, so any equality
 		// overload on that type applies instead of the derived types' own.
-		return (SymbolSelection)m == (SymbolSelection)am;
+		return m == am;
 	}
 
 	[SecuritySafeCritical]
 	internal static void SetMenuItemChecked<T0>(T0 m, bool am, int an, char ao) where T0 : ToolStripMenuItem
 	{
-		((ToolStripMenuItem)m).Checked = am;
+		m.Checked = am;
 	}
 
 	[SecuritySafeCritical]
@@ -127,9 +127,9 @@ public partial class CtlViewGammaExposure : AbstractPartControl
 		switch ((an ^ ao) - 107)
 		{
 		case 0:
-			return TechnicalAnalysis.Highest((TaSdkField)m, am); // TASDK is in no file: 041's TechnicalAnalysis holds its HHV and LLV over a fixed period as Highest and Lowest
+			return TechnicalAnalysis.Highest(m, am); // TASDK is in no file: 041's TechnicalAnalysis holds its HHV and LLV over a fixed period as Highest and Lowest
 		case 1:
-			return TechnicalAnalysis.Lowest((TaSdkField)m, am);
+			return TechnicalAnalysis.Lowest(m, am);
 		default:
 			// Callers get null rather than an exception for an unmatched selector pair and must
 			// check for it.

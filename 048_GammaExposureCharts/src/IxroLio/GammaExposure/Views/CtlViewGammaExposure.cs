@@ -300,8 +300,8 @@ public partial class CtlViewGammaExposure : AbstractPartControl
 	public CtlViewGammaExposure()
 	{
 		expiryController = new IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.TabLoadState();
-		theoreticalSurfaces = new ThreadSafeObject<Tuple<bool, TheoreticalSurfacesCollection>>((Tuple<bool, TheoreticalSurfacesCollection>)null);
-		exportRequest = new ThreadSafeObject<Tuple<string, int, int, int>>((Tuple<string, int, int, int>)null);
+		theoreticalSurfaces = new ThreadSafeObject<Tuple<bool, TheoreticalSurfacesCollection>>(null);
+		exportRequest = new ThreadSafeObject<Tuple<string, int, int, int>>(null);
 		expiryController.IsRunning = new ThreadSafeBool(false);
 		pendingControls = new ConcurrentQueue<Control>();
 		// MinValue marks that no refresh has happened yet, so the first refresh is never treated
@@ -382,7 +382,7 @@ public partial class CtlViewGammaExposure : AbstractPartControl
 		{
 			// Set(null) takes the pending value and clears the slot in one step, so several posts
 			// with one value apply it once. A post that finds the slot already empty does nothing.
-			object item = theoreticalSurfaces.Set((Tuple<bool, TheoreticalSurfacesCollection>)null);
+			object item = theoreticalSurfaces.Set(null);
 			if (item is Tuple<bool, TheoreticalSurfacesCollection> surfaces)
 			{
 				RefreshSurfaces(surfaces.Item1, surfaces.Item2);
@@ -391,7 +391,7 @@ public partial class CtlViewGammaExposure : AbstractPartControl
 		}
 		case 1026u:
 		{
-			object item = exportRequest.Set((Tuple<string, int, int, int>)null);
+			object item = exportRequest.Set(null);
 			if (item is Tuple<string, int, int, int> progress)
 			{
 				UpdateProgress(progress.Item1, progress.Item2, progress.Item3, progress.Item4);
