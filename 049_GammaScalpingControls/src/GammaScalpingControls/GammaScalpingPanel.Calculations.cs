@@ -17,7 +17,7 @@ namespace GammaScalpingControls
             {
                 // The result is cast directly to Form, so a non-Form return from the dialog helper
                 // throws InvalidCastException here.
-                return (Form)beeUI.beeDialogs.ShowTaskMessage(title, message, flag, owner);
+                return beeUI.beeDialogs.ShowTaskMessage(title, message, flag, owner);
             }
 
             internal static GridPanel GetPrimaryGridPanel(SuperGridControl grid)
@@ -100,7 +100,7 @@ namespace GammaScalpingControls
             {
                 // Returns null when the trade's Symbol is not a DataFeed.SymbolSelection; callers
                 // must handle that case.
-                return trade.Symbol as DataFeed.SymbolSelection;
+                return trade.Symbol;
             }
 
             internal static void SetColorSchemeStyle(PanelEx panel, DevComponents.DotNetBar.eDotNetBarStyle style)

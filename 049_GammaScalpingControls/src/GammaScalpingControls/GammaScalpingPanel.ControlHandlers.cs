@@ -154,7 +154,7 @@ namespace GammaScalpingControls
                         // warning and the strategy keeps running.
                         if (Math.Abs(quantity) > double.Epsilon)
                         {
-                                Calculations.ShowTaskDialog(CtlSettingsAndStatus.StopWarningText, CtlSettingsAndStatus.StopWarningCaption, true, (IWin32Window)null, 514, 513);
+                                Calculations.ShowTaskDialog(CtlSettingsAndStatus.StopWarningText, CtlSettingsAndStatus.StopWarningCaption, true, null, 514, 513);
                                 return;
                         }
                         // Stop only when the confirmation dialog returns 100. Any other result,
@@ -162,7 +162,7 @@ namespace GammaScalpingControls
                         if (beeDialogs.ShowTaskDialog(CtlSettingsAndStatus.ConfirmStopTitle,
                                 CtlSettingsAndStatus.ConfirmStopText,
                                 new string[] { CtlSettingsAndStatus.ConfirmStopYes, CtlSettingsAndStatus.ConfirmStopNo },
-                                (IWin32Window)null,
+                                null,
                                 Resources.DecodeString(4, 9, 2, 1981604787),
                                 Resources.DecodeString(6, 5, 2, 1981604785),
                                 false,
@@ -257,7 +257,7 @@ namespace GammaScalpingControls
                 // are tracked separately.
                 if (gridState.PendingResult != null)
                         base.EndInvoke(gridState.PendingResult);
-                gridState.PendingResult = base.BeginInvoke(new MethodInvoker(ApplySecondaryLayout)) as IAsyncResult;
+                gridState.PendingResult = base.BeginInvoke(new MethodInvoker(ApplySecondaryLayout));
         }
     }
 }

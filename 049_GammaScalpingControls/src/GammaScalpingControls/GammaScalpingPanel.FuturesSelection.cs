@@ -53,7 +53,7 @@ private sealed class FuturesSelectionContext
 									&& !Resources.ReadSecurityFlag(current2, 192, 222)
 									&& !Resources.AreEqual<SymbolSelection, SymbolSelection>(Resources.GetSymbolSelection(current2, 'Ž', 'ĵ'), null, 'Ļ', 292)
 									&& Resources.GetRealtimeSource(current2, 742, 755) != null
-									&& Resources.GetRealtimeSource(current2, 562, 551).CompareRealtimeSymbols(Resources.GetSymbolSelection(current2, 'ɹ', 'ȱ'), current as SymbolSelection) == 0)
+									&& Resources.GetRealtimeSource(current2, 562, 551).CompareRealtimeSymbols(Resources.GetSymbolSelection(current2, 'ɹ', 'ȱ'), current) == 0)
 								{
 									flag2 = true;
 									break;
@@ -71,11 +71,11 @@ private sealed class FuturesSelectionContext
 					}
 					// Selections that do not produce an UnderlyingFuture are dropped silently and
 					// do not count toward the first-added rule.
-					Underlying underlying = AssemblyResolver.CreateUnderlyingFuture(current as SymbolSelection, '\u032F', 884);
+					Underlying underlying = AssemblyResolver.CreateUnderlyingFuture(current, '\u032F', 884);
 					if (underlying is UnderlyingFuture)
 					{
 						AssignUnderlying(underlying as UnderlyingFuture, AssemblyResolver.GetMainUnderlying(AssemblyResolver.GetStrategy(Owner, 'z', 126), 214, 226), 'Ø', 241);
-						(underlying as UnderlyingFuture).ExpiryDate = (current as SymbolSelection).EffectiveExpiry;
+						(underlying as UnderlyingFuture).ExpiryDate = current.EffectiveExpiry;
 						(underlying as UnderlyingFuture).StartRealTime(true);
 						Owner.Strategy.AddSecurity(underlying as UnderlyingFuture);
 						// Only the first future added in this pass becomes TradeUnderlying; later

@@ -115,7 +115,7 @@ namespace GammaScalpingControls
         internal static galdaLio.Underlyings.Underlying GetTradeUnderlying<TStrategy>(TStrategy strategy, char unusedA, char unusedB) where TStrategy : galdaLio.GammaScalping
         {
             // Gives null when TradeUnderlying is not an Underlying, so callers must handle null.
-            return strategy.TradeUnderlying as galdaLio.Underlyings.Underlying;
+            return strategy.TradeUnderlying;
         }
         internal static void SetDisplayIndex<TColumn>(TColumn column, int displayIndex, char unusedA, char unusedB) where TColumn : DevComponents.DotNetBar.SuperGrid.GridColumn
         {

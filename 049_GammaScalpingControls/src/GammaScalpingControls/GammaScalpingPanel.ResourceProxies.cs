@@ -59,7 +59,7 @@ namespace GammaScalpingControls
         internal static Form GetMainForm(char check1, short check2)
         {
             // The direct cast throws InvalidCastException if MainFormInstance is not a Form.
-            return (Form)beeUI.Globals.MainFormInstance;
+            return beeUI.Globals.MainFormInstance;
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace GammaScalpingControls
         /// </summary>
         internal static DataFeed.FrmBaseDOM CreateDomForm<T0>(T0 security, FormStartPosition startPosition, int check1, char check2) where T0 : galdaLio.Security
         {
-            return (DataFeed.FrmBaseDOM)security.CreateDOM(startPosition);
+            return security.CreateDOM(startPosition);
         }
 
         internal static Control.ControlCollection GetControls<T0>(T0 control, char check1, char check2) where T0 : Control

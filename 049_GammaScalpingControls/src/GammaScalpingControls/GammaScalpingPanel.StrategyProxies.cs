@@ -27,7 +27,7 @@ namespace GammaScalpingControls
 			/// </summary>
 			internal static StrategyContext GetStrategy<T0>(T0 control, char key, short check) where T0 : AbstractPartControl
 			{
-				return control.Strategy as StrategyContext;
+				return control.Strategy;
 			}
 
 			/// <summary>
@@ -35,7 +35,7 @@ namespace GammaScalpingControls
 			/// </summary>
 			internal static Underlying GetMainUnderlying<T0>(T0 context, short key, int check) where T0 : StrategyContext
 			{
-				return (Underlying)context.UserDefinedMainUnderlying;
+				return context.UserDefinedMainUnderlying;
 			}
 
 			/// <summary>
@@ -43,7 +43,7 @@ namespace GammaScalpingControls
 			/// </summary>
 			internal static UnderlyingFuture CreateUnderlyingFuture<T0>(T0 selection, char key, int check) where T0 : SymbolSelection
 			{
-				return UnderlyingFuture.CreateFuture(selection) as UnderlyingFuture;
+				return UnderlyingFuture.CreateFuture(selection);
 			}
 
 			internal static Assembly GetRequestingAssembly<T0>(T0 args, int key, char check) where T0 : ResolveEventArgs
@@ -97,7 +97,7 @@ namespace GammaScalpingControls
 			/// </summary>
 			internal static string FormatString<T0, T1>(T1 format, T0 argument, short key, short check) where T1 : class
 			{
-				return string.Format((string)(object)format, (object)argument);
+				return string.Format((string)(object)format, argument);
 			}
 
 			internal static string GetDocumentsFolderPath(char key, int check)

@@ -106,7 +106,7 @@ namespace GammaScalpingControls
             // The trade underlying is set only when the strategy has a gamma-scalping part; the
             // security is still added and shown when it has none.
             if (Strategy.GammaScalping != null)
-			    Strategy.GammaScalping.TradeUnderlying = security as Underlying;
+			    Strategy.GammaScalping.TradeUnderlying = security;
 
 			// Refreshes the underlying list so the new hedge underlying appears.
 			PopulateUnderlyings();
@@ -146,12 +146,12 @@ namespace GammaScalpingControls
 
             // Already selected an underlying - open dialog
             context.SelectFuturesForm = new frmSelectFutures(
-                ((Security)Strategy.MainUnderlying).Symbol,
+                Strategy.MainUnderlying.Symbol,
                 null,
                 true,
                 true);
 
-            ((Control)context.SelectFuturesForm).Show();
+            context.SelectFuturesForm.Show();
             // The handler is attached after Show, so the form is already visible before submit
             // handling is wired up.
             context.SelectFuturesForm.OnSubmit += context.AddSelectedFutures;
@@ -177,11 +177,11 @@ namespace GammaScalpingControls
 
                     Alignment = Alignment.MiddleCenter,
 
-                    HeaderText = tag as string,
+                    HeaderText = tag,
 
                     ReadOnly = true,
 
-                    Tooltip = desc as string,
+                    Tooltip = desc,
                 });
             }
 
@@ -221,7 +221,7 @@ namespace GammaScalpingControls
             var underlying = Strategy?.MainUnderlying;
             var symbol = underlying == null
                 ? null
-                : ((Security)underlying).Symbol;
+                : underlying.Symbol;
 
             if (symbol == null)
                 return;
@@ -240,7 +240,7 @@ namespace GammaScalpingControls
                     // Infinite or NaN prices show as an empty cell instead of a number.
                     e.FormattedValue = double.IsInfinity(price) || double.IsNaN(price)
                         ? string.Empty
-						: ((Security)Strategy.UserDefinedMainUnderlying).Symbol.GetPriceString(price);
+						: Strategy.UserDefinedMainUnderlying.Symbol.GetPriceString(price);
                     break;
 
                 default:

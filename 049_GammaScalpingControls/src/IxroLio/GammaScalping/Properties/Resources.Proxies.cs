@@ -40,7 +40,7 @@ namespace IxroLio.GammaScalping.Properties
             where T0 : SymbolSelection
             where T1 : SymbolSelection
         {
-            return (SymbolSelection)first == (SymbolSelection)second;
+            return first == second;
         }
 
         internal static void DisposeTimer<T0>(T0 timer, char key, int check) where T0 : class
