@@ -87,7 +87,7 @@ namespace Hedging.Controls
         {
             // The path reaches LoadFromFile only if it is a string; any other reference type
             // arrives as null.
-            return StrategyContext.LoadFromFile(path as string) as StrategyContext;
+            return StrategyContext.LoadFromFile(path as string);
         }
 
         internal static void DeleteFileAt<T0>(T0 path, int key, char salt) where T0 : class

@@ -245,7 +245,7 @@ namespace Hedging.Controls
                 return null;
             // name must be a string for the cast; the result is null when the keys don't match or
             // the selected feed is not an IDataFeed.
-            return DataFeed.DataManager.SelectDataFeed((string)(object)name) as DataFeed.IDataFeed;
+            return DataFeed.DataManager.SelectDataFeed((string)(object)name);
         }
 
         internal static DevComponents.Editors.InputButtonSettings GetButtonSettings<T0>(T0 control, short key1, char key2) where T0 : DevComponents.Editors.VisualControlBase

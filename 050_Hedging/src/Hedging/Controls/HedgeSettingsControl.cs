@@ -132,7 +132,7 @@ namespace Hedging.Controls
                 // The 'as' cast means any ordered collection that is not a List<Security> leaves
                 // the grid untouched. Because this return is inside the try block, EndUpdate still
                 // runs even though BeginUpdate was never called.
-                List<Security> orderedSecurities = this.strategy.GetOrderedSecuritiesList() as List<Security>;
+                List<Security> orderedSecurities = this.strategy.GetOrderedSecuritiesList();
                 if (orderedSecurities == null)
                     return;
 
@@ -621,7 +621,7 @@ namespace Hedging.Controls
                 if (source == null || ctlViewHedging.IsSecurityDisposed(source, 574, 586))
                     continue;
 
-                Security target = SecurityChartControl.FindSecurityById(this.strategyContext, HedgeFrequencyControl.GetSecurityId(source, 775, '\u0345'), '\u011C', 300) as Security;
+                Security target = SecurityChartControl.FindSecurityById(this.strategyContext, HedgeFrequencyControl.GetSecurityId(source, 775, '\u0345'), '\u011C', 300);
                 if (target == null || ctlViewHedging.IsSecurityDisposed(target, 629, 513))
                     continue;
 
@@ -671,7 +671,7 @@ namespace Hedging.Controls
                 if (source == null || ctlViewHedging.IsSecurityDisposed(source, 998, 914))
                     continue;
 
-                Security target = SecurityChartControl.FindSecurityById(this.strategy, HedgeFrequencyControl.GetSecurityId(source, 564, '\u0276'), 'Y', 105) as Security;
+                Security target = SecurityChartControl.FindSecurityById(this.strategy, HedgeFrequencyControl.GetSecurityId(source, 564, '\u0276'), 'Y', 105);
                 if (target == null || ctlViewHedging.IsSecurityDisposed(target, 245, 129))
                     continue;
 

@@ -169,7 +169,7 @@ namespace Hedging.Controls
                 List<Security> ls;
                 // If the ordered list is not a List<Security>, the method returns before the grid
                 // is touched, so the existing rows stay on screen.
-                if ((ls = strategy.GetOrderedSecuritiesList() as List<Security>) == null) return;
+                if ((ls = strategy.GetOrderedSecuritiesList()) == null) return;
 
                 // keep only the options we are interested in
                 ls = ls.Where(c => c is Option && !ctlViewHedging.ReadSecurityFlag<Security>(c, 463, 450)).ToList();

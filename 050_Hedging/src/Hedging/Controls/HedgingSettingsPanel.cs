@@ -364,7 +364,7 @@ namespace Hedging.Controls
             Underlying und = SecurityChartControl.FindSecurityById(context, underlyingID, 'G', 119) as Underlying;
             if (und == null) return;
 
-            UnderlyingFuture fut = HedgeSettingsPanel3.ToUnderlyingFuture(selection, 'ϛ', 987) as UnderlyingFuture;
+            UnderlyingFuture fut = HedgeSettingsPanel3.ToUnderlyingFuture(selection, 'ϛ', 987);
             if (fut == null) return;
 
             if (StrategyHedgePanel.AreGuidsEqual(securityID, Guid.Empty, 'Ú', 157))
@@ -414,10 +414,10 @@ namespace Hedging.Controls
             if (strategy == null) return;
             if (strategy.Securities == null) return;
 
-            IDataFeed dataFeed = HedgeFrequencyPanel2.GetDataFeed(HedgeSettingsPanel3.LookupResourceText(6, 543690279, null, null), 154, '\u008E') as IDataFeed;
+            IDataFeed dataFeed = HedgeFrequencyPanel2.GetDataFeed(HedgeSettingsPanel3.LookupResourceText(6, 543690279, null, null), 154, '\u008E');
             if (dataFeed == null) return;
 
-            var selection = dataFeed.SelectSymbols(SymbolSelectionFlags.ContractHead, null, new List<int> { 1 }) as List<SymbolSelection>;
+            var selection = dataFeed.SelectSymbols(SymbolSelectionFlags.ContractHead, null, new List<int> { 1 });
             if (selection == null) return;
             if (selection.Count < 1) return;
             if (FlickerFreeRichTextBox.CompareSymbolSelections<SymbolSelection, SymbolSelection>(selection[0], null, 438, 510)) return;
@@ -457,12 +457,12 @@ namespace Hedging.Controls
             if (strategy == null) return;
             if (strategy.Securities == null) return;
 
-            IDataFeed dataFeed = HedgeFrequencyPanel2.GetDataFeed(HedgeSettingsPanel3.LookupResourceText(0, 543690273, null, null), 686, 'ʺ') as IDataFeed;
+            IDataFeed dataFeed = HedgeFrequencyPanel2.GetDataFeed(HedgeSettingsPanel3.LookupResourceText(0, 543690273, null, null), 686, 'ʺ');
             if (dataFeed == null) return;
 
             // The int lists passed to SelectSymbols differ per button (1 for front month, 2, 6, 8
             // here, 10, 12 for back month). Only the first selection is used.
-            var selection = dataFeed.SelectSymbols(SymbolSelectionFlags.ContractHead, null, new List<int>() { 2, 6, 8 }) as List<SymbolSelection>;
+            var selection = dataFeed.SelectSymbols(SymbolSelectionFlags.ContractHead, null, new List<int>() { 2, 6, 8 });
             if (selection == null) return;
             if (selection.Count < 1) return;
             if (FlickerFreeRichTextBox.CompareSymbolSelections<SymbolSelection, SymbolSelection>(selection[0], null, 545, 617)) return;
@@ -498,10 +498,10 @@ namespace Hedging.Controls
             if (strategy == null) return;
             if (strategy.Securities == null) return;
 
-            IDataFeed dataFeed = HedgeFrequencyPanel2.GetDataFeed(HedgeSettingsPanel3.LookupResourceText(3, 543690274, null, null), 939, 'ο') as IDataFeed;
+            IDataFeed dataFeed = HedgeFrequencyPanel2.GetDataFeed(HedgeSettingsPanel3.LookupResourceText(3, 543690274, null, null), 939, 'ο');
             if (dataFeed == null) return;
 
-            var selection = (List<SymbolSelection>)dataFeed.SelectSymbols(SymbolSelectionFlags.ContractHead, null, new List<int> { 10, 12 });
+            var selection = dataFeed.SelectSymbols(SymbolSelectionFlags.ContractHead, null, new List<int> { 10, 12 });
             if (selection == null) return;
             if (selection.Count < 1) return;
             if (FlickerFreeRichTextBox.CompareSymbolSelections<SymbolSelection, SymbolSelection>(selection[0], null, 295, 367)) return;
@@ -566,7 +566,7 @@ namespace Hedging.Controls
 
                 // dataFeed may be null here. INT_AddHedgeFuture then returns without adding, but
                 // the ID is still recorded and any still becomes true.
-                IDataFeed dataFeed = ctlSettingsWizardSecurities.GetDataFeed(underlying, 510, 417) as IDataFeed;
+                IDataFeed dataFeed = ctlSettingsWizardSecurities.GetDataFeed(underlying, 510, 417);
 
                 bool any = false;
 
@@ -718,7 +718,7 @@ namespace Hedging.Controls
             if (strategyContext == null) return;
             if (strategy == null) return;
 
-            List<Security> securities = strategy.GetOrderedSecuritiesList() as List<Security>;
+            List<Security> securities = strategy.GetOrderedSecuritiesList();
             if (securities == null) return;
 
             foreach (Security sec in securities)
@@ -726,7 +726,7 @@ namespace Hedging.Controls
                 if (sec == null) continue;
                 if (ctlViewHedging.IsSecurityDisposed(sec, 356, 272)) continue;
 
-                Security target = SecurityChartControl.FindSecurityById(strategyContext, HedgeFrequencyControl.GetSecurityId(sec, 878, '̬'), 'Ƶ', 389) as Security;
+                Security target = SecurityChartControl.FindSecurityById(strategyContext, HedgeFrequencyControl.GetSecurityId(sec, 878, '̬'), 'Ƶ', 389);
                 if (target == null) continue;
                 if (ctlViewHedging.IsSecurityDisposed(target, 269, 377)) continue;
 
@@ -763,7 +763,7 @@ namespace Hedging.Controls
 
             SelectedSecurityIds.Clear();
 
-            List<Security> securities = strategyContext.GetOrderedSecuritiesList() as List<Security>;
+            List<Security> securities = strategyContext.GetOrderedSecuritiesList();
             if (securities == null) return;
 
             // Only strategyContext securities that pass the flag check restore their value.
@@ -773,7 +773,7 @@ namespace Hedging.Controls
                 if (sec == null) continue;
                 if (ctlViewHedging.IsSecurityDisposed(sec, 290, 342)) continue;
 
-                Security target = SecurityChartControl.FindSecurityById(strategy, HedgeFrequencyControl.GetSecurityId(sec, 494, 'Ƭ'), 'G', 119) as Security;
+                Security target = SecurityChartControl.FindSecurityById(strategy, HedgeFrequencyControl.GetSecurityId(sec, 494, 'Ƭ'), 'G', 119);
                 if (target == null) continue;
                 if (ctlViewHedging.IsSecurityDisposed(target, 815, 859)) continue;
 

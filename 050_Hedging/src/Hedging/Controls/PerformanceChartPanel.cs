@@ -267,7 +267,7 @@ namespace Hedging.Controls
         {
             m_lastFocus = null;
 
-            if ((object)TradeStatisticsPanel.GetActiveForm(167, 158) != (object)SecurityChartControl.FindFormOf(this, 527, 596))
+            if (TradeStatisticsPanel.GetActiveForm(167, 158) != SecurityChartControl.FindFormOf(this, 527, 596))
                 return;
 
             IntPtr focused = GetFocus();
@@ -505,7 +505,7 @@ namespace Hedging.Controls
         {
             internal static bool IsNonZeroTrade(Trade trade)
             {
-                return (int)HedgingSettingsPanel2.GetTradeCompletionReason(trade, 90, 117) != 0;
+                return HedgingSettingsPanel2.GetTradeCompletionReason(trade, 90, 117) != 0;
             }
 
             internal static bool IsManualOrder(Trade trade)

@@ -599,7 +599,7 @@ namespace Hedging.Controls
 
         internal static Security FindSecurityById<T0>(T0 context, Guid id, char key1, int key2) where T0 : StrategyContext
         {
-            return (Security)context.FindSecurity(id);
+            return context.FindSecurity(id);
         }
 
         internal static void SetOptionThreshold<T0>(T0 option, double value, char key1, int key2) where T0 : Option

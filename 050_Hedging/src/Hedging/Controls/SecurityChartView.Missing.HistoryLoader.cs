@@ -93,7 +93,7 @@ namespace Hedging.Controls
 
         internal static Form ShowTaskDialog<TOwner, TMessage, TTitle>(TTitle title, TMessage message, bool flag, TOwner owner, char key1, int key2) where TOwner : IWin32Window where TMessage : class where TTitle : class
         {
-            return beeUI.beeDialogs.ShowTaskMessage(title as string, message as string, flag, owner) as Form;
+            return beeUI.beeDialogs.ShowTaskMessage(title as string, message as string, flag, owner);
         }
 
         // Not pinned by any caller: which value of a history entry it reads is in no file.

@@ -233,7 +233,7 @@ namespace Hedging.Controls
                 _chartData.Titles[1].Text = HedgeSettingsPanel3.LookupResourceText(5, 543690676, null, null);
                 return;
             }
-            loader.SelectedUnderlying = loader.SelectedOption.Underlying as Underlying;
+            loader.SelectedUnderlying = loader.SelectedOption.Underlying;
             // The load needs an underlying with a symbol selection and a data feed. Without any of
             // these, the chart is cleared and an explanatory title is shown.
             if (loader.SelectedUnderlying == null
@@ -286,7 +286,7 @@ namespace Hedging.Controls
                 BarsCount = _barsCount,
                 Interval = HedgeFrequencyPanel2.GetInterval<DataFeed.PeriodicityPair>(_periodicity, '̎', '̜'),
                 Periodicity = _periodicity.Periodicity,
-                SymbolSelection = ((Security)loader.SelectedUnderlying).Symbol,
+                SymbolSelection = loader.SelectedUnderlying.Symbol,
             };
             loader.HistoryError = _periodicity.Periodicity >= DataFeed.Periodicity.Daily
                 ? HedgeSettingsPanel3.LookupResourceText(2, 543690645, null, null)
@@ -479,7 +479,7 @@ namespace Hedging.Controls
             ctlSubviewCharts.SetChartBackColor<Chart>(_chartData, Color.FromArgb(26, 26, 26), 'Ȝ', 611);
             HedgingSettingsPanel.SetAxisOptions<Axis>(chartArea1.AxisX, false, 'β', 906);
             HedgingSettingsPanel.SetAxisOptions<Axis>(chartArea1.AxisX, false, 'Ȩ', 529);
-            chartArea1.AxisX.LabelStyle.Font = new Font(ResourceText.LookupString(1417207995, 14, 6, typeof(PositionChartPart.AxisRangeUpdater)), 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            chartArea1.AxisX.LabelStyle.Font = new Font(ResourceText.LookupString(1417207995, 14, 6, typeof(PositionChartPart.AxisRangeUpdater)), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             chartArea1.AxisX.LabelStyle.ForeColor = HedgingOptionsView.ChooseColor('ĕ', 'Ă');
             chartArea1.AxisX.LineColor = HedgingOptionsView.ChooseColor('˹', 'ˮ');
             chartArea1.AxisX.MajorGrid.LineColor = Color.FromArgb(60, 60, 60);
@@ -487,7 +487,7 @@ namespace Hedging.Controls
             chartArea1.AxisX.MajorTickMark.LineColor = HedgingOptionsView.ChooseColor('̰', '̧');
             HedgingSettingsPanel.SetAxisOptions<Axis>(chartArea1.AxisY, false, 'Ŏ', 374);
             HedgingSettingsPanel.SetAxisOptions<Axis>(chartArea1.AxisY, false, '\u009E', 167);
-            chartArea1.AxisY.LabelStyle.Font = new Font(ResourceText.LookupString(1417207994, 15, 7, typeof(TradeStatisticsPanel)), 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            chartArea1.AxisY.LabelStyle.Font = new Font(ResourceText.LookupString(1417207994, 15, 7, typeof(TradeStatisticsPanel)), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             chartArea1.AxisY.LabelStyle.ForeColor = HedgingOptionsView.ChooseColor('Ɛ', 'Ƈ');
             chartArea1.AxisY.LineColor = HedgingOptionsView.ChooseColor('.', '9');
             chartArea1.AxisY.MajorGrid.LineColor = HedgingOptionsView.ChooseColor('ϩ', 'ϰ');
@@ -495,24 +495,24 @@ namespace Hedging.Controls
             chartArea1.AxisY.MajorTickMark.LineColor = HedgingOptionsView.ChooseColor('˸', '˯');
             ctlSubviewCharts.SetStripLineColors<StripLine>(stripLine1, HedgingOptionsView.ChooseColor('ɫ', 'ɰ'), 89, '\u000E');
             ctlSubviewCharts.SetStripLineColors<StripLine>(stripLine1, HedgingOptionsView.ChooseColor('˿', 'ˤ'), 587, 'ȓ');
-            stripLine1.Font = new Font(ResourceText.LookupString(1417207993, 12, 4, typeof(ColorHelpers)), 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            stripLine1.Font = new Font(ResourceText.LookupString(1417207993, 12, 4, typeof(ColorHelpers)), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             SecurityChartControl.SetStripLineColor<StripLine>(stripLine1, HedgingOptionsView.ChooseColor('Į', 'ĵ'), 'ʪ', 719);
             stripLine1.IntervalOffset = 55D;
             stripLine1.Text = ResourceText.LookupString(1417207979, 11, 1, typeof(HedgeSettingsView));
             ctlSubviewCharts.SetStripLineColors<StripLine>(stripLine2, HedgeFrequencyPanel.GetColorForIndex(121, 107), 556, 'ɻ');
             ctlSubviewCharts.SetStripLineColors<StripLine>(stripLine2, HedgeFrequencyPanel.GetColorForIndex(942, 956), 977, 'Ή');
-            stripLine2.Font = new Font(ResourceText.LookupString(1417207989, 15, 8, typeof(ctlSubviewSettings.TradeEventState)), 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            stripLine2.Font = new Font(ResourceText.LookupString(1417207989, 15, 8, typeof(ctlSubviewSettings.TradeEventState)), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             SecurityChartControl.SetStripLineColor<StripLine>(stripLine2, HedgeFrequencyPanel.GetColorForIndex(1019, 1001), '\u0083', 230);
             stripLine2.IntervalOffset = 45D;
             stripLine2.Text = HedgeSettingsPanel3.LookupResourceText(3, 543690651, null, null);
             chartArea1.AxisY.StripLines.Add(stripLine1);
             chartArea1.AxisY.StripLines.Add(stripLine2);
             chartArea1.AxisY.Title = ResourceText.LookupString(1417207977, 5, 5, typeof(HedgingSettingsPanel2));
-            chartArea1.AxisY.TitleFont = new Font(ResourceText.LookupString(1417207993, 1, 4, typeof(FlickerFreeRichTextBox)), 9F, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            chartArea1.AxisY.TitleFont = new Font(ResourceText.LookupString(1417207993, 1, 4, typeof(FlickerFreeRichTextBox)), 9F, FontStyle.Bold, GraphicsUnit.Point, 0);
             chartArea1.AxisY.TitleForeColor = HedgingOptionsView.ChooseColor('ȵ', 'Ȣ');
             HedgingSettingsPanel.SetAxisOptions<Axis>(chartArea1.AxisY2, false, 'η', 911);
             HedgingSettingsPanel.SetAxisOptions<Axis>(chartArea1.AxisY2, false, 'ı', 264);
-            chartArea1.AxisY2.LabelStyle.Font = new Font(ResourceText.LookupString(1417207993, 3, 4, typeof(HedgeSettingsView.PredicateCache)), 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            chartArea1.AxisY2.LabelStyle.Font = new Font(ResourceText.LookupString(1417207993, 3, 4, typeof(HedgeSettingsView.PredicateCache)), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             chartArea1.AxisY2.LabelStyle.ForeColor = HedgingOptionsView.ChooseColor('Ⱦ', 'ȩ');
             chartArea1.AxisY2.LineColor = HedgingOptionsView.ChooseColor('Ⱦ', 'ȩ');
             chartArea1.AxisY2.MajorGrid.LineColor = Color.FromArgb(60, 60, 60);
@@ -520,13 +520,13 @@ namespace Hedging.Controls
             chartArea1.AxisY2.MajorTickMark.LineColor = HedgingOptionsView.ChooseColor('ʓ', 'ʄ');
             ctlSubviewCharts.SetStripLineColors<StripLine>(stripLine3, HedgingOptionsView.ChooseColor('ɗ', 'Ɍ'), 827, 'ͬ');
             ctlSubviewCharts.SetStripLineColors<StripLine>(stripLine3, HedgingOptionsView.ChooseColor('R', 'I'), 510, 'Ʀ');
-            stripLine3.Font = new Font(ResourceText.LookupString(1417207995, 13, 6, typeof(StrategyReportPanel.SecurityFilters)), 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            stripLine3.Font = new Font(ResourceText.LookupString(1417207995, 13, 6, typeof(StrategyReportPanel.SecurityFilters)), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             SecurityChartControl.SetStripLineColor<StripLine>(stripLine3, HedgingOptionsView.ChooseColor('̈', '̓'), 'à', 133);
             stripLine3.IntervalOffset = 45D;
             stripLine3.Text = ResourceText.LookupString(1417207976, 0, 2, typeof(SecurityChartControl));
             ctlSubviewCharts.SetStripLineColors<StripLine>(stripLine4, HedgeFrequencyPanel.GetColorForIndex(779, 793), 1021, 'Ϊ');
             ctlSubviewCharts.SetStripLineColors<StripLine>(stripLine4, HedgeFrequencyPanel.GetColorForIndex(968, 986), 15, 'W');
-            stripLine4.Font = new Font(ResourceText.LookupString(1417207997, 0, 0, typeof(ႭႭႤ)), 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            stripLine4.Font = new Font(ResourceText.LookupString(1417207997, 0, 0, typeof(ႭႭႤ)), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             SecurityChartControl.SetStripLineColor<StripLine>(stripLine4, HedgeFrequencyPanel.GetColorForIndex(995, 1009), 'ļ', 345);
             stripLine4.IntervalOffset = 55D;
             stripLine4.Text = HedgeSettingsPanel3.LookupResourceText(0, 543690648, null, null);
@@ -534,7 +534,7 @@ namespace Hedging.Controls
             chartArea1.AxisY2.StripLines.Add(stripLine4);
             chartArea1.AxisY2.TextOrientation = TextOrientation.Rotated270;
             chartArea1.AxisY2.Title = ResourceText.LookupString(1417207972, 9, 8, typeof(HedgingSettingsPanel.HedgeFilterCache));
-            chartArea1.AxisY2.TitleFont = new Font(ResourceText.LookupString(1417207995, 7, 6, typeof(PositionChartPart.TradeFilters)), 9.75F, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            chartArea1.AxisY2.TitleFont = new Font(ResourceText.LookupString(1417207995, 7, 6, typeof(PositionChartPart.TradeFilters)), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
             chartArea1.AxisY2.TitleForeColor = HedgingOptionsView.ChooseColor('̂', '̕');
             ctlSubviewSettings.SetChartAreaBackColor<ChartArea>(chartArea1, HedgingOptionsView.ChooseColor('ƶ', 'ƪ'), 381, 'ī');
             chartArea1.BackGradientStyle = GradientStyle.TopBottom;
@@ -561,17 +561,17 @@ namespace Hedging.Controls
             title1.Alignment = ContentAlignment.BottomLeft;
             title1.DockedToChartArea = ResourceText.LookupString(1417208026, 9, 4, typeof(HedgeSettingsPanel3));
             title1.Docking = Docking.Bottom;
-            title1.Font = new Font(ResourceText.LookupString(1417207996, 4, 1, typeof(HedgeSettingsPanel2)), 11.25F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            title1.Font = new Font(ResourceText.LookupString(1417207996, 4, 1, typeof(HedgeSettingsPanel2)), 11.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             title1.ForeColor = HedgingOptionsView.ChooseColor('ŝ', 'Ŋ');
             title1.Name = HedgeSettingsPanel3.LookupResourceText(4, 543690625, null, null);
             title1.Text = HedgeSettingsPanel3.LookupResourceText(8, 543690626, null, null);
             title2.Alignment = ContentAlignment.MiddleLeft;
             title2.DockedToChartArea = ResourceText.LookupString(1417208028, 11, 2, typeof(HedgeSettingsPanel3));
-            title2.Font = new Font(ResourceText.LookupString(1417207989, 14, 8, typeof(ResourceText)), 36F, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            title2.Font = new Font(ResourceText.LookupString(1417207989, 14, 8, typeof(ResourceText)), 36F, FontStyle.Bold, GraphicsUnit.Point, 0);
             title2.ForeColor = Color.FromArgb(32, 255, 255, 255);
             title2.Name = ResourceText.LookupString(1417208036, 15, 7, typeof(OptionsSettingsView));
             title2.Text = ResourceText.LookupString(1417208040, 11, 0, typeof(ColorHelpers));
-            title3.Font = new Font(ResourceText.LookupString(1417207998, 5, 3, typeof(OptionsSettingsView.PredicateCache)), 9.75F, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            title3.Font = new Font(ResourceText.LookupString(1417207998, 5, 3, typeof(OptionsSettingsView.PredicateCache)), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
             title3.ForeColor = HedgingOptionsView.ChooseColor('̉', '̞');
             title3.Name = HedgeSettingsPanel3.LookupResourceText(5, 543690745, null, null);
             title3.Text = HedgeSettingsPanel3.LookupResourceText(0, 543690725, null, null);
@@ -747,7 +747,7 @@ namespace Hedging.Controls
             AutoScaleDimensions = new SizeF(7F, 14F);
             AutoScaleMode = AutoScaleMode.Font;
             Controls.Add(_mainPanel);
-            Font = new Font(ResourceText.LookupString(1417207998, 0, 3, typeof(ctlSubviewCharts)), 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            Font = new Font(ResourceText.LookupString(1417207998, 0, 3, typeof(ctlSubviewCharts)), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             Name = HedgeSettingsPanel3.LookupResourceText(2, 543690502, null, null);
             Size = new Size(916, 520);
             ((ISupportInitialize)_chartData).EndInit();

@@ -190,7 +190,7 @@ namespace Hedging.Controls
             // branch; any other key pair falls through to the default result (null, default, or no
             // action).
             if ((key1 ^ key2) - 125 == 0)
-                return ((StrategyContext) context).Settings;
+                return context.Settings;
 
             return null;
         }

@@ -34,7 +34,7 @@ namespace Hedging.Controls
 
         internal static galdaLio.Trades.Trade CloneTrade(galdaLio.Trades.Trade trade, int key1, char key2)
         {
-            return (galdaLio.Trades.Trade)trade.CreateCopy();
+            return trade.CreateCopy();
         }
 
         internal static TickMark GetMajorTickMark(Axis axis, int key1, int key2)
