@@ -145,7 +145,7 @@ namespace OpenInterestCharts
 
          if(null != m_DataPoint)
          {
-            object m_Price = m_X.ToString("0.0", (IFormatProvider)CtlTradingClassExpiry.AssemblyResolver.ResolveCulture('\u0199', '\u01F8'));
+            object m_Price = m_X.ToString("0.0", CtlTradingClassExpiry.AssemblyResolver.ResolveCulture('\u0199', '\u01F8'));
             string m_Text = m_Series_Chart.Name + "\n" + "S: " + (m_Price as string) + "\n" + "@: " + (m_Format as string);
             // The tag holds the strike, the value and the tooltip text, in that order.
             m_DataPoint.Tag = new Tuple<double, double, string>(m_X, m_Y, m_Text);

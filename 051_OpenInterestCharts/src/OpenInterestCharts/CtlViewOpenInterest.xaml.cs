@@ -110,7 +110,7 @@ namespace OpenInterestCharts
 			{
 				Form activeForm = IxroLio.OpenInterest.Resources.CtlViewOpenInterest.GetActiveForm(679, 'ʐ');
 				object parentForm = IxroLio.OpenInterest.Resources.CtlViewOpenInterest.ControlHelpers.GetControlForm<Control>(this, 'ē', 'Ĝ');
-				if ((object)activeForm != (object)(parentForm as Form))
+				if (activeForm != parentForm as Form)
 				{
 					return;
 				}

@@ -16,15 +16,15 @@ namespace OpenInterestCharts {
             double price = 0;
             // With a null context or no user-defined main underlying, the database, time frame and
             // title are left unchanged.
-            if ((object)context != null) {
-                if ((object)context.UserDefinedMainUnderlying != null) {
+            if (context != null) {
+                if (context.UserDefinedMainUnderlying != null) {
                     dragState.Database = new OpenInterestByExpiryDB(CtlViewOpenInterest.ControlHelpers.GetSymbolSelection<Security>(context.UserDefinedMainUnderlying, '˗', 690));
                     // Fills the time frame and the latest price by reference. The price starts at
                     // 0, so 0 is what reaches the title if nothing is loaded.
                     CtlTradingClassExpiry.AssemblyResolver.ReadLastPrice<OpenInterestDB>(dragState.Database, ref dragState.LastUpdate, ref price, 448, 'Ǿ');
                     // Uses the symbol's own price formatting when a security is resolved.
                     // Otherwise it falls back to a fixed, culture-invariant number format.
-                    defaultTitle = CtlViewOpenInterest.ControlHelpers.GetSymbolSelection<Security>(context.UserDefinedMainUnderlying, 'Ð', 181) != null ? ((Security)context.UserDefinedMainUnderlying).Symbol.GetPriceString(price) : price.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787434, null, 1), System.Globalization.CultureInfo.InvariantCulture);
+                    defaultTitle = CtlViewOpenInterest.ControlHelpers.GetSymbolSelection<Security>(context.UserDefinedMainUnderlying, 'Ð', 181) != null ? context.UserDefinedMainUnderlying.Symbol.GetPriceString(price) : price.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787434, null, 1), System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -34,7 +34,7 @@ namespace OpenInterestCharts {
 
             // Does nothing when there is no strategy or no payoff template, so the chart keeps its
             // current colours.
-            if ((object)strategy != null) {
+            if (strategy != null) {
                 if (CtlViewOpenInterest.ControlHelpers.GetPayoffTemplate<StrategyContext>(strategy, '5', 62) != null) {
                     CtlTradingClassExpiry.ApplyPayoffToChart<PayoffChartTemplate, Chart>(CtlViewOpenInterest.ControlHelpers.GetPayoffTemplate<StrategyContext>(strategy, 'Ƿ', 508), this.chart, 175, 210);
                     titles = CtlViewOpenInterest.ControlHelpers.GetChartTitles<Chart>(this.chart, 'ǖ', 'Ǐ').GetEnumerator();

@@ -43,7 +43,7 @@ namespace OpenInterestCharts
 
 				// Security.Key is another version's member; its only use is the currency FormatCurrency takes, so the
 				// underlying's currency symbol is given here (a guess).
-				string key = strategy?.UserDefinedMainUnderlying == null ? string.Empty : ((Security)strategy.UserDefinedMainUnderlying).Symbol.CurrencySymbol;
+				string key = strategy?.UserDefinedMainUnderlying == null ? string.Empty : strategy.UserDefinedMainUnderlying.Symbol.CurrencySymbol;
 				// Both series stay suspended until the finally block, so the chart repaints once
 				// rather than once per added point.
 				chartCall.Points.SuspendUpdates();
@@ -98,7 +98,7 @@ namespace OpenInterestCharts
 						//
 						if (strategy?.UserDefinedMainUnderlying != null)
 						{
-							double last = ((Security)strategy.UserDefinedMainUnderlying).Last;
+							double last = strategy.UserDefinedMainUnderlying.Last;
 							chartView.ChartView.ChartAreas[0].AxisX.StripLines[0].IntervalOffset = last;
 
 							DateTime preferredAnalysisDate = strategy.GetPreferredAnalysisDate();
@@ -106,7 +106,7 @@ namespace OpenInterestCharts
 							// The net price line is moved only when it differs from last by more
 							// than one tick. Otherwise the second strip line keeps its earlier
 							// position.
-							if (Math.Abs(indicatedNetPrice - last) > ((Security)strategy.UserDefinedMainUnderlying).MinTick)
+							if (Math.Abs(indicatedNetPrice - last) > strategy.UserDefinedMainUnderlying.MinTick)
 							{
 								chartView.ChartView.ChartAreas[0].AxisX.StripLines[1].IntervalOffset = indicatedNetPrice;
                             }

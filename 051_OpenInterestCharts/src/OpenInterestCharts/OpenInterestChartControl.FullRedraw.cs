@@ -25,7 +25,7 @@ namespace OpenInterestCharts
          chartView.ChartView.Titles[2].Text = contextMenuItem.Enabled ? IxroLio.OpenInterest.Resources.CtlStrikes.LastTitleEnabledText() : IxroLio.OpenInterest.Resources.CtlStrikes.LastTitleDisabledText();
          chartView.ChartView.Titles[3].Text = string.Empty;
 
-         if ((object)strategy == null || IxroLio.OpenInterest.Views.CtlViewOpenInterest.NeedsFullRecalc(strategy, '\u0322', 854))
+         if (strategy == null || IxroLio.OpenInterest.Views.CtlViewOpenInterest.NeedsFullRecalc(strategy, '\u0322', 854))
          {
             chartView.ChartView.Titles[2].Text = string.Format(IxroLio.OpenInterest.Resources.CtlStrikes.LastTitleFormat(), chartView.Symbol);
             chartView.ChartView.Titles[3].Text = string.Format(IxroLio.OpenInterest.Resources.CtlStrikes.DateTimeTitleFormat(), lastUpdate.ToString(IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.DecodeResourceString(1116787424, null, 6)));
@@ -34,7 +34,7 @@ namespace OpenInterestCharts
 
          string tradingClass;
          Underlying underlying = strategy.UserDefinedMainUnderlying;
-         if ((object)underlying == null)
+         if (underlying == null)
          {
             tradingClass = null;
          }
@@ -58,13 +58,13 @@ namespace OpenInterestCharts
          statusText = tradingClass;
          UpdateOpenInterest(strategy);
 
-         if ((object)optionPainDb == null)
+         if (optionPainDb == null)
          {
             return;
          }
 
          // Any result other than a List of expiry selections leaves the drop-down as it was.
-         object expiries = ((OpenInterestDB)optionPainDb).GetExpiries();
+         object expiries = optionPainDb.GetExpiries();
          if (!(expiries is List<OptionChainTradingClassExpirySelection>))
             return;
 
@@ -83,8 +83,8 @@ namespace OpenInterestCharts
             {
                if (current is OptionChainTradingClassExpirySelection)
                {
-                  expiryComboBox.Items.Add((OptionChainTradingClassExpirySelection)current);
-                  var size = TextRenderer.MeasureText(((OptionChainTradingClassExpirySelection)current).ToString(), this.Font);
+                  expiryComboBox.Items.Add(current);
+                  var size = TextRenderer.MeasureText(current.ToString(), this.Font);
                   num = Math.Max(num, size.Width);
                }
             }
@@ -104,7 +104,7 @@ namespace OpenInterestCharts
          catch (Exception e)
          {
             // Errors are logged and not rethrown, so a failed fill leaves a partly filled list.
-            Logger.Iceberg.Error(e as Exception);
+            Logger.Iceberg.Error(e);
          }
          finally
          {

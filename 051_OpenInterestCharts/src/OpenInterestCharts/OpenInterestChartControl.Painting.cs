@@ -135,7 +135,7 @@ namespace OpenInterestCharts
 			}
 			// The timer callback runs on a pool thread, so chart setup is marshalled to the UI
 			// thread.
-			base.Invoke((Delegate)new MethodInvoker(ConfigureChart));
+			base.Invoke(new MethodInvoker(ConfigureChart));
 		}
 
 		public void ResetStatus()

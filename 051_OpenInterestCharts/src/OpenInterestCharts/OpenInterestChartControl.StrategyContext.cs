@@ -91,7 +91,7 @@ namespace OpenInterestCharts
                 CtlViewOpenInterest.ControlHelpers.SetTitleVisible<Title>(CtlViewOpenInterest.ControlHelpers.GetChartTitles<Chart>(chartView.ChartView, 'ʳ', 'ʪ')[2], openInterestSupported, 'Ș', 535);
                 CtlViewOpenInterest.ControlHelpers.SetTitleVisible<Title>(CtlViewOpenInterest.ControlHelpers.GetChartTitles<Chart>(chartView.ChartView, 'ʐ', 'ʉ')[3], openInterestSupported, 'Ĕ', 283);
                 CtlViewOpenInterest.ControlHelpers.GetChartTitles<Chart>(chartView.ChartView, '̙', '̀')[1].Text =
-                    ((Security)CtlTradingClassExpiry.AssemblyResolver.GetMainUnderlying<StrategyContext>(context, 'Ŕ', 'ċ')).Name;
+                    CtlTradingClassExpiry.AssemblyResolver.GetMainUnderlying<StrategyContext>(context, 'Ŕ', 'ċ').Name;
 
                 // A new underlying makes the data drawn so far out of date, so the next paint has
                 // to rebuild the whole chart.
@@ -102,13 +102,13 @@ namespace OpenInterestCharts
                     // The marker format ends in the underlying's price decimal count, so labels
                     // round to the same precision as the underlying's prices.
                     priceMarker.Format = CtlTradingClassExpiry.DecodeResourceString(1116786876, null, 2)
-                        + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits.ToString();
+                        + strategy.UserDefinedMainUnderlying.PriceDecimalDigits.ToString();
                 }
 
                 if (chartView.ValueMarker != null)
                 {
                     chartView.ValueMarker.Format = CtlTradingClassExpiry.DecodeResourceString(1116786873, null, 7)
-                        + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits.ToString();
+                        + strategy.UserDefinedMainUnderlying.PriceDecimalDigits.ToString();
                 }
             }
 
@@ -137,7 +137,7 @@ namespace OpenInterestCharts
             chartView.Symbol = CtlViewOpenInterest.ControlHelpers.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(
                     CtlViewOpenInterest.ControlHelpers.GetSymbolSelection<Security>(CtlTradingClassExpiry.AssemblyResolver.GetMainUnderlying<StrategyContext>(context, 'ǩ', 'ƶ'), '˼', 665),
                     null, 678, 714)
-                ? ((Security)context.UserDefinedMainUnderlying).Symbol.GetPriceString(price)
+                ? context.UserDefinedMainUnderlying.Symbol.GetPriceString(price)
                 : price.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787436, null, 7), CultureInfo.InvariantCulture);
         }
 

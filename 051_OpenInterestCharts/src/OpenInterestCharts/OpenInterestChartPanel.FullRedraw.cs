@@ -38,7 +38,7 @@ namespace OpenInterestCharts
 
                 // When the underlying's symbol matches the one already shown, only the titles are
                 // refreshed and no data is reloaded.
-                if ((key as string) == chartView.Symbol)
+                if (key == chartView.Symbol)
                 {
                     titles[2].Text = string.Format(CtlStrikes.LastTitleFormat(), titleText);
                     titles[3].Text = string.Format(CtlStrikes.DateTimeTitleFormat(), chartView.LastUpdate.ToString(ExpiryHelpers.DecodeResourceString(1116787425, null, 7)));
@@ -47,12 +47,12 @@ namespace OpenInterestCharts
 
                 // The symbol is stored before loading, so a later redraw with the same symbol
                 // takes the early return above and skips the reload.
-                chartView.Symbol = key as string;
+                chartView.Symbol = key;
                 LoadOpenInterest(strategy);
                 if (chartView.Database == null)
                     return;
 
-                var expiries = ((OpenInterestDB)(chartView.Database)).GetExpiries();
+                var expiries = chartView.Database.GetExpiries();
                 if (!(expiries is List<OptionChainTradingClassExpirySelection>))
                     return;
 
@@ -65,10 +65,10 @@ namespace OpenInterestCharts
 
                 var max_width = 0;
 
-                using (var enum1 = ((List<OptionChainTradingClassExpirySelection>)expiries).GetEnumerator())
+                using (var enum1 = expiries.GetEnumerator())
                     while (enum1.MoveNext())
                     {
-                        var item = (OptionChainTradingClassExpirySelection)enum1.Current;
+                        var item = enum1.Current;
                         // Null expiries are neither listed nor measured.
                         if (item == null)
                             continue;
@@ -92,7 +92,7 @@ namespace OpenInterestCharts
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
             finally
             {

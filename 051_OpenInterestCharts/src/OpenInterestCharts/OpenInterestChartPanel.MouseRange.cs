@@ -149,7 +149,7 @@ namespace OpenInterestCharts
 
                 // Focus is taken only when this panel's form is the active one, so the chart never
                 // steals focus from another window.
-                if (Form.ActiveForm != this.FindForm() as Form)
+                if (Form.ActiveForm != this.FindForm())
                 {
                     return;
                 }
@@ -241,7 +241,7 @@ namespace OpenInterestCharts
             // drag on a 500 px plot over a span of 20 shifts the range by 2. Capped at 1 so one
             // move never shifts more than a full span.
             double ratio = Math.Min(
-                (double)(mouseX - selectedIndex) / (double)plotWidth,
+                (mouseX - selectedIndex) / (double)plotWidth,
                 1d
             );
 

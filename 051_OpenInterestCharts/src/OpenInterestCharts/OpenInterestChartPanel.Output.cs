@@ -102,7 +102,7 @@ namespace OpenInterestCharts
                     // The document prints only when the user confirms the dialog.
                     if (oPrintDialog.ShowDialog() == DialogResult.OK)
                     {
-                        (oPrintDialog as PrintDialog).Document.Print();
+                        oPrintDialog.Document.Print();
                     }
                 }
                 finally

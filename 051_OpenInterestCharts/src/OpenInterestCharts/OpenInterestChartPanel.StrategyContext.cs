@@ -48,7 +48,7 @@ namespace OpenInterestCharts
                 // Defaults to hidden, so a symbol with no resolvable feed shows no open-interest
                 // menu item or extra titles.
                 bool supported = false;
-                IDataFeed feed = (IDataFeed)ViewHelpers.ResolveDataFeed<SymbolSelection>(((Security)e.UserDefinedMainUnderlying).Symbol, 306, 301);
+                IDataFeed feed = (IDataFeed)ViewHelpers.ResolveDataFeed<SymbolSelection>(e.UserDefinedMainUnderlying.Symbol, 306, 301);
                 if (feed != null)
                     supported = feed.CONFIG.Features.HasFlag(DatafeedFeatures.OpenInterest);
                 chartView.ApplyTemplateMenuItem.Visible = supported;
@@ -56,15 +56,15 @@ namespace OpenInterestCharts
                 // least four titles or this indexing throws.
                 chartView.Chart.Titles[2].Visible = supported;
                 chartView.Chart.Titles[3].Visible = supported;
-                chartView.Chart.Titles[0].Text = ((Security)e.UserDefinedMainUnderlying).Name;
+                chartView.Chart.Titles[0].Text = e.UserDefinedMainUnderlying.Name;
                 // A usable context makes the next draw rebuild everything, and the markers take its
                 // underlying's decimals (inside this test, as the twin charts have it: the view sets a
                 // null strategy on a fresh panel).
                 m_fullRedrawRequired = true;
                 if (valueMarker != null)
-                    valueMarker.Format = "N" + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+                    valueMarker.Format = "N" + strategy.UserDefinedMainUnderlying.PriceDecimalDigits;
                 if (chartView.SecondaryMarker != null)
-                    chartView.SecondaryMarker.Format = "N" + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+                    chartView.SecondaryMarker.Format = "N" + strategy.UserDefinedMainUnderlying.PriceDecimalDigits;
             }
             RefreshChartElements();
         }
@@ -72,15 +72,15 @@ namespace OpenInterestCharts
         {
             if (e == null) return; 
             if (e.UserDefinedMainUnderlying == null) return; 
-            Security main = e.UserDefinedMainUnderlying as Security;
-            chartView.Database = new OpenInterestByStrikeDB(((Security)main).Symbol);
+            Security main = e.UserDefinedMainUnderlying;
+            chartView.Database = new OpenInterestByStrikeDB(main.Symbol);
             double last = 0;
             // Fills the reference and the last price through refs; last starts at 0, so a helper
             // that writes nothing leaves the title showing zero.
             ExpiryHelpers.AssemblyResolver.ReadLastPrice<OpenInterestDB>(chartView.Database, ref chartView.LastUpdate, ref last, 185, '\u0087');
             // Falls back to invariant "N" formatting, two decimals, when the underlying has no
             // symbol.
-            titleText = ((Security)main).Symbol != null ? ((Security)e.UserDefinedMainUnderlying).Symbol.GetPriceString(last) : last.ToString("N", CultureInfo.InvariantCulture);
+            titleText = main.Symbol != null ? e.UserDefinedMainUnderlying.Symbol.GetPriceString(last) : last.ToString("N", CultureInfo.InvariantCulture);
         }
         public void RefreshChartElements()
         {

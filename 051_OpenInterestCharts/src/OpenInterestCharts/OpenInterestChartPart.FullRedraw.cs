@@ -106,7 +106,7 @@ namespace OpenInterestCharts
                 chart.Series[0].Points.SuspendUpdates();
                 chart.Series[0].Points.Clear();
 
-                data = dragState.Database.GetChartData((OptionChainTradingClassExpirySelection)null);
+                data = dragState.Database.GetChartData(null);
 
                 if (data is SortedDictionary<OptionChainTradingClassExpirySelection, OpenInterestByExpiryDB.ChartDataItem>)
                 {

@@ -67,7 +67,7 @@ namespace OpenInterestCharts
 				sizeF = m.Graphics.MeasureString(text, font);
 				// Centring is done within the margins by splitting the unused width evenly on both
 				// sides.
-				m.Graphics.DrawString(text, font, Brushes.Black, m.MarginBounds.X + (m.MarginBounds.Width - sizeF.Width) / 2f, (float)m.MarginBounds.Y);
+				m.Graphics.DrawString(text, font, Brushes.Black, m.MarginBounds.X + (m.MarginBounds.Width - sizeF.Width) / 2f, m.MarginBounds.Y);
 				// Each line advances by 1.5 times its measured height to leave a gap; a 20-unit
 				// title moves the next line down by 30.
 				num += (int)(sizeF.Height * 1.5);
@@ -77,14 +77,14 @@ namespace OpenInterestCharts
 				{
 					text = DateTime.Now.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787335, null, 3));
 					sizeF = m.Graphics.MeasureString(text, font2);
-					m.Graphics.DrawString(text, font2, Brushes.Black, m.MarginBounds.X + (m.MarginBounds.Width - sizeF.Width) / 2f, (float)(m.MarginBounds.Y + num));
+					m.Graphics.DrawString(text, font2, Brushes.Black, m.MarginBounds.X + (m.MarginBounds.Width - sizeF.Width) / 2f, m.MarginBounds.Y + num);
 					num += (int)(sizeF.Height * 1.5);
 				}
 				finally
 				{
 					if (font2 != null)
 					{
-						((IDisposable)font2).Dispose();
+						font2.Dispose();
 					}
 				}
 			}
@@ -92,7 +92,7 @@ namespace OpenInterestCharts
 			{
 				if (font != null)
 				{
-					((IDisposable)font).Dispose();
+					font.Dispose();
 				}
 			}
 			

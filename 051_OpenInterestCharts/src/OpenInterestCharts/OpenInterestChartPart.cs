@@ -293,10 +293,10 @@ internal sealed partial class OpenInterestChartPart : AbstractPartControl
 			ClassExpiry.AssemblyResolver.SetItemEnabled<ToolStripItem>(dragState.middleMenuItem, flag, 196, 207);
 			ResourceHelpers.ControlHelpers.SetTitleVisible(((Collection<Title>)ResourceHelpers.ControlHelpers.GetChartTitles(chart, 'Ν', '΄'))[2], flag, 'ʦ', 681);
 			((Collection<Title>)ResourceHelpers.ControlHelpers.GetChartTitles(chart, '̔', '̍'))[3].Visible = flag;
-			chart.Titles[1].Text = ((Security)context.UserDefinedMainUnderlying).Name;
+			chart.Titles[1].Text = context.UserDefinedMainUnderlying.Name;
 			double num = 1.0;
 			// Common stocks get a price line offset of 0.7; every other security type uses 1.0.
-			if (((Security)context.UserDefinedMainUnderlying).SecurityType == SecurityType.UNDERLYING_STOCK)
+			if (context.UserDefinedMainUnderlying.SecurityType == SecurityType.UNDERLYING_STOCK)
 			{
 				num = 0.7;
 			}

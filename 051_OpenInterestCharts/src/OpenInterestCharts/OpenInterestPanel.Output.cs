@@ -203,10 +203,10 @@ namespace OpenInterestCharts
                 // print the document
                 using (PrintDialog tPrintDialog = new PrintDialog())
                 {
-                    ((tPrintDialog as PrintDialog)).Document = tDocument;
-                    if ((tPrintDialog as PrintDialog).ShowDialog() == DialogResult.OK)
+                    tPrintDialog.Document = tDocument;
+                    if (tPrintDialog.ShowDialog() == DialogResult.OK)
                     {
-                        ((tPrintDialog as PrintDialog).Document).Print();
+                        (tPrintDialog.Document).Print();
                     }
                 }
             }

@@ -75,7 +75,7 @@ namespace IxroLio.OpenInterest.Charts
             }
             catch ( Exception ex )
             {
-                Logger.Iceberg.Error ( ex as Exception ) ;
+                Logger.Iceberg.Error ( ex ) ;
             }
 
         }
@@ -108,7 +108,7 @@ namespace IxroLio.OpenInterest.Charts
             }
             catch ( Exception ex )
             {
-                Logger.Iceberg.Error ( ex as Exception ) ;
+                Logger.Iceberg.Error ( ex ) ;
             }
         }
 

@@ -154,7 +154,7 @@ namespace IxroLio.OpenInterest.Charts
                 toolStripMenuItemCopy.Enabled = hasDistribution;
                 chartGex.Titles[2].Visible = hasDistribution;
                 chartGex.Titles[3].Visible = hasDistribution;
-                chartGex.Titles[0].Text = ((Security)context.UserDefinedMainUnderlying).Name;
+                chartGex.Titles[0].Text = context.UserDefinedMainUnderlying.Name;
 
                 // Forces the next paint to rebuild the whole chart instead of updating it
                 // incrementally.
@@ -162,9 +162,9 @@ namespace IxroLio.OpenInterest.Charts
                 // The marker label format ends with the underlying's PriceDecimalDigits, so values
                 // show with that many decimals.
                 if (PrimaryMarker != null)
-                    PrimaryMarker.Format = CtlTradingClassExpiry.DecodeResourceString(1116786879, null, 1) + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits.ToString();
+                    PrimaryMarker.Format = CtlTradingClassExpiry.DecodeResourceString(1116786879, null, 1) + strategy.UserDefinedMainUnderlying.PriceDecimalDigits.ToString();
                 if (SecondaryMarker != null)
-                    SecondaryMarker.Format = CtlTradingClassExpiry.DecodeResourceString(1116786872, null, 6) + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits.ToString();
+                    SecondaryMarker.Format = CtlTradingClassExpiry.DecodeResourceString(1116786872, null, 6) + strategy.UserDefinedMainUnderlying.PriceDecimalDigits.ToString();
             }
 
             ApplyTemplate();
@@ -183,7 +183,7 @@ namespace IxroLio.OpenInterest.Charts
             // With a symbol the price is formatted by the security's own rules; otherwise an
             // invariant-culture format is used so the text does not vary with regional settings.
             chartState.PriceText = context.UserDefinedMainUnderlying.Symbol != null
-                ? ((Security)context.UserDefinedMainUnderlying).Symbol.GetPriceString(price)
+                ? context.UserDefinedMainUnderlying.Symbol.GetPriceString(price)
                 : price.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787427, null, 8), CultureInfo.InvariantCulture);
         }
     }

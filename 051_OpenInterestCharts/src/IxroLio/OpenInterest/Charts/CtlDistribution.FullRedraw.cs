@@ -39,7 +39,7 @@ namespace IxroLio.OpenInterest.Charts {
       CurrentValueText = symbol;
       RefreshDistribution(strategy);
       if (distributionDb == null) return;
-      List<OptionChainTradingClassExpirySelection> expiries = ((global::OpenInterest.OpenInterestDB)distributionDb).GetExpiries() as List<OptionChainTradingClassExpirySelection>;
+      List<OptionChainTradingClassExpirySelection> expiries = distributionDb.GetExpiries();
       if (expiries != null) {
         try {
           // Sorting relies on the expiry type's own ordering.

@@ -182,14 +182,14 @@ namespace IxroLio.OpenInterest.Charts
                 float plotHeight = chartArea.InnerPlotPosition.Height * areaHeight / 100f;
                 Rectangle plotArea = new Rectangle((int)Math.Round((double)plotLeft), (int)Math.Round((double)plotTop), (int)Math.Round((double)plotWidth), (int)Math.Round((double)plotHeight));
 
-                double last = ((Security)strategy.UserDefinedMainUnderlying).Last;
+                double last = strategy.UserDefinedMainUnderlying.Last;
                 PrimaryMarker?.Paint(m.Graphics, Font, plotArea, last, (double)markerOffset);
 
                 DateTime analysisDate = strategy.GetPreferredAnalysisDate();
                 double theoPrice = strategy.UserDefinedMainUnderlying.GetNetPrice(DateTime.Now, analysisDate, last);
                 // The theoretical-price marker is drawn only when it differs from the last price
                 // by more than one minimum tick. This avoids a second marker on top of the first.
-                if (Math.Abs(theoPrice - last) > ((Security)strategy.UserDefinedMainUnderlying).MinTick)
+                if (Math.Abs(theoPrice - last) > strategy.UserDefinedMainUnderlying.MinTick)
                 {
                     SecondaryMarker?.Paint(m.Graphics, Font, plotArea, theoPrice, (double)markerOffset);
                 }

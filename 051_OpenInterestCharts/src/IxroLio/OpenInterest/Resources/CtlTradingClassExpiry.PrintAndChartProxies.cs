@@ -38,7 +38,7 @@ namespace IxroLio.OpenInterest.Resources
 			internal static void ApplyComponentResources<T0, T1, T2>(T1 resources, T0 value, T2 objectName, int key1, char key2) where T1 : ComponentResourceManager where T2 : class
 			{
 				if (((key1 ^ key2) - 74) == 0)
-					resources.ApplyResources((object)value, (string)(object)objectName);
+					resources.ApplyResources(value, (string)(object)objectName);
 			}
 
 			[SecuritySafeCritical]

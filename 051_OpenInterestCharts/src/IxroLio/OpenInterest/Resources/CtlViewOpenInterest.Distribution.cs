@@ -19,7 +19,7 @@ namespace IxroLio.OpenInterest.Resources
             // The underlying's price of the given kind, as 048's twin of the view passes it to frmAcquisitionParams.
             internal static double GetProfitLoss<T0>(T0 security, ProfitLossPrice priceType, char key1, char key2) where T0 : Security { return security.GetProfitLossPrice(priceType); }
 
-            internal static string FormatText<T0, T1>(T0 format, T1 arg0, int key1, int key2) where T0 : class { return string.Format((string)(object)format, (object)arg0); }
+            internal static string FormatText<T0, T1>(T0 format, T1 arg0, int key1, int key2) where T0 : class { return string.Format((string)(object)format, arg0); }
         }
     }
 

@@ -131,7 +131,7 @@ namespace IxroLio.OpenInterest.Views
             // Guards the division; for example 25 of 200 gives 12.5, and a maximum of zero shows
             // 0.
             if (p_iMax > 0)
-                progress = (double)p_iProgress / (double)p_iMax * 100;
+                progress = p_iProgress / (double)p_iMax * 100;
 
             state.StatusLabel.Text = string.Format(ResourceStrings.DecodeResourceString(1116788357, null, 4), sNotifier, Environment.NewLine, numContracts.ToString());
             progressBar.Text = progress.ToString(ResourceStrings.DecodeResourceString(1116787508, null, 0), CultureInfo.InvariantCulture) + ResourceStrings.DecodeResourceString(1116788334, null, 0);

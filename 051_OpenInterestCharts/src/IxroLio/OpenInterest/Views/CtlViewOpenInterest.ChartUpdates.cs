@@ -79,7 +79,7 @@ namespace IxroLio.OpenInterest.Views
                             else
                                 strikes = strikes.OrderBy(adjuster.ApplyOffset).Take(loader.defaultCount).ToList();
 
-                            if (!(strikes is List<double>) || (strikes as List<double>).Count < 1)
+                            if (!(strikes is List<double>) || strikes.Count < 1)
                                 continue;
 
                             foreach (var strike in strikes)
@@ -105,7 +105,7 @@ namespace IxroLio.OpenInterest.Views
                     if (numOfOptions < double.Epsilon)
                     {
                         ShowErrorDialog(IxroLio.OpenInterest.Resources.CtlViewOpenInterest.GetColumnTitle(),
-                            IxroLio.OpenInterest.Resources.CtlViewOpenInterest.GetHeaderText(), false, (IWin32Window)null);
+                            IxroLio.OpenInterest.Resources.CtlViewOpenInterest.GetHeaderText(), false, null);
                     }
                 }
 

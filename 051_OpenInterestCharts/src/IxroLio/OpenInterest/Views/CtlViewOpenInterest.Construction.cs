@@ -204,7 +204,7 @@ namespace IxroLio.OpenInterest.Views
                     handler = change;
                     newHandler = (EventHandler)Delegate.Combine(handler, value);
                     change = Interlocked.CompareExchange<EventHandler>(ref changeHandler, newHandler, handler);
-                } while ((object)change != (object)handler);
+                } while (change != (object)handler);
             }
             remove
             {
@@ -215,7 +215,7 @@ namespace IxroLio.OpenInterest.Views
                     handler = change;
                     newHandler = (EventHandler)Delegate.Remove(handler, value);
                     change = Interlocked.CompareExchange<EventHandler>(ref changeHandler, newHandler, handler);
-                } while ((object)change != (object)handler);
+                } while (change != (object)handler);
             }
         }
         public event EventHandler OnOpenSettings
@@ -229,7 +229,7 @@ namespace IxroLio.OpenInterest.Views
                     handler = change;
                     newHandler = (EventHandler)Delegate.Combine(handler, value);
                     change = Interlocked.CompareExchange<EventHandler>(ref state.RefreshHandler, newHandler, handler);
-                } while ((object)change != (object)handler);
+                } while (change != (object)handler);
             }
             remove
             {
@@ -240,7 +240,7 @@ namespace IxroLio.OpenInterest.Views
                     handler = change;
                     newHandler = (EventHandler)Delegate.Remove(handler, value);
                     change = Interlocked.CompareExchange<EventHandler>(ref state.RefreshHandler, newHandler, handler);
-                } while ((object)change != (object)handler);
+                } while (change != (object)handler);
             }
         }
         private void RaiseOpenSettings(object sender, EventArgs e)

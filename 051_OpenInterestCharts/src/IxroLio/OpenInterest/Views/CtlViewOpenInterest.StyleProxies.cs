@@ -113,7 +113,7 @@ namespace IxroLio.OpenInterest.Views
 		{
 			// The "as string" conversion yields null instead of throwing if ToScaledString returns
 			// anything other than a string.
-			return value.ToScaledString(scale) as string;
+			return value.ToScaledString(scale);
 		}
 
 		internal static Assembly GetTypeAssembly<T0>(T0 type, short keyA, int keyB)

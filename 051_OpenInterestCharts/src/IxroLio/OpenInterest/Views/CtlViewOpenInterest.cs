@@ -169,9 +169,9 @@ namespace IxroLio.OpenInterest.Views
         stringBuilder.Append(ExpiryResources.FormatDateValue<string>(ref expiry, ExpiryResources.DecodeResourceString(1116787374, null, 6), 627, 517)).Append(',');
         // Strike and open interest use the invariant culture, so a decimal comma from the user's
         // locale can't split a field.
-        stringBuilder.Append(chartDataItem.Strike.ToString(ExpiryResources.DecodeResourceString(1116787435, null, 0), (IFormatProvider) CultureInfo.InvariantCulture)).Append(',');
+        stringBuilder.Append(chartDataItem.Strike.ToString(ExpiryResources.DecodeResourceString(1116787435, null, 0), CultureInfo.InvariantCulture)).Append(',');
         stringBuilder.Append(chartDataItem.Series.ToString()).Append(',');
-        stringBuilder.Append(chartDataItem.OpenInterest.ToString(ExpiryResources.DecodeResourceString(1116787436, null, 7), (IFormatProvider) CultureInfo.InvariantCulture)).AppendLine();
+        stringBuilder.Append(chartDataItem.OpenInterest.ToString(ExpiryResources.DecodeResourceString(1116787436, null, 7), CultureInfo.InvariantCulture)).AppendLine();
       }
       File.WriteAllText(fileName, stringBuilder.ToString());
     }
