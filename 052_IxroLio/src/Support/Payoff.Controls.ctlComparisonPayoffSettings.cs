@@ -424,7 +424,7 @@ namespace Support
 
         internal static bool SymbolSelectionsDiffer<T0, T1>(T0 first, T1 second, char key1, int key2) where T0 : DataFeed.SymbolSelection where T1 : DataFeed.SymbolSelection
         {
-            return (DataFeed.SymbolSelection)first != (DataFeed.SymbolSelection)second;
+            return first != second;
         }
 
         internal static DateTime GetFixedAnalysisDate<T0>(T0 template, char key1, short key2) where T0 : PayoffChartTemplate
@@ -482,7 +482,7 @@ namespace Support
         /// </summary>
         internal static TableLayoutControlCollection GetPanelControls<T0>(T0 panel, short key1, int key2) where T0 : TableLayoutPanel
         {
-            return panel.Controls as TableLayoutControlCollection;
+            return panel.Controls;
         }
 
         internal static void AssignStrategy<T0, T1>(T0 calculator, T1 context, short key1, char key2) where T0 : IxroLio.Tools.TriggerLevelsCalculator where T1 : StrategyContext
@@ -498,7 +498,7 @@ namespace Support
         internal static DataFeed.BarSerie GetHistoricalBars<T0>(T0 underlying, short key1, short key2) where T0 : galdaLio.Underlyings.Underlying
         {
             // This is an "as" cast, so the result is null when HistoricalData is not a BarSerie.
-            return underlying.HistoricalData as DataFeed.BarSerie;
+            return underlying.HistoricalData;
         }
 
         internal static void RedrawPart<T0>(T0 part, int key1, int key2) where T0 : IxroLio.UI.AbstractPartControl

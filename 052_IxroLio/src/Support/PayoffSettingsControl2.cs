@@ -68,8 +68,8 @@ namespace Support
 		public void DisplaySettings(StrategyContext strategy, PayoffChartTemplate settings, PortfolioViewHistoryDataSettings chartSettings)
 		{
 			((IPayoffSettingsView)panelState.Context).DisplaySettings(strategy, settings, chartSettings);
-			((IPayoffSettingsView)payoffSettingsPanel).DisplaySettings(strategy, settings, chartSettings);
-			((IPayoffSettingsView)panelState.Images).DisplaySettings(strategy, settings, chartSettings);
+			payoffSettingsPanel.DisplaySettings(strategy, settings, chartSettings);
+			panelState.Images.DisplaySettings(strategy, settings, chartSettings);
 		}
 
 		public bool ApplySettings(StrategyContext strategy, PayoffChartTemplate settings, PortfolioViewHistoryDataSettings chartSettings)

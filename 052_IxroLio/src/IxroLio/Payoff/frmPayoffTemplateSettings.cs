@@ -56,7 +56,7 @@ namespace IxroLio.Payoff.Forms
             m_strategy = strategy;
             if (m_strategy != null)
                 DisplaySettings(m_strategy, m_strategy.PayoffTemplate,
-                    m_strategy.Settings?.HistoryDataSettings as galdaLio.Portfolio.PortfolioViewHistoryDataSettings ?? new galdaLio.Portfolio.PortfolioViewHistoryDataSettings());
+                    m_strategy.Settings?.HistoryDataSettings ?? new galdaLio.Portfolio.PortfolioViewHistoryDataSettings());
             else
                 buttonOK.Enabled = false;
         }
@@ -118,7 +118,7 @@ namespace IxroLio.Payoff.Forms
             // If the strategy has no history settings, or they are of another type, a fresh
             // default object is used. Panel changes to it are then not held by the strategy.
             galdaLio.Portfolio.PortfolioViewHistoryDataSettings hssettings =
-                m_strategy.Settings?.HistoryDataSettings as galdaLio.Portfolio.PortfolioViewHistoryDataSettings
+                m_strategy.Settings?.HistoryDataSettings
                 ?? new galdaLio.Portfolio.PortfolioViewHistoryDataSettings();
             if (ApplySettings(m_strategy, m_strategy.PayoffTemplate, hssettings))
             {

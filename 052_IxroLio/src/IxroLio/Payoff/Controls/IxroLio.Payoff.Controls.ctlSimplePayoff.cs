@@ -27,14 +27,14 @@ namespace IxroLio.Payoff.Controls
           {
             // Copy the shared map and then clear it, so panels queued while this pass runs are
             // kept for the next pass instead of being lost.
-            Dictionary<ctlSimplePayoff, int> concurrentDictionary1 = new Dictionary<ctlSimplePayoff, int>((IDictionary<ctlSimplePayoff, int>) ctlSimplePayoff.Support);
+            Dictionary<ctlSimplePayoff, int> concurrentDictionary1 = new Dictionary<ctlSimplePayoff, int>(Support);
             ctlSimplePayoff.Support.Clear();
             bool changesRequired = false;
             // Panels with the highest queued value are serviced first.
             foreach (KeyValuePair<ctlSimplePayoff, int> keyValuePair in concurrentDictionary1.OrderByDescending<KeyValuePair<ctlSimplePayoff, int>, int>(DescendingKeySelector ?? (DescendingKeySelector = new Func<KeyValuePair<ctlSimplePayoff, int>, int>(Instance.SelectEntryValue))))
             {
               ctlSimplePayoff key = keyValuePair.Key;
-              if ((object) key == null)
+              if (key == null)
                 continue;
               if (ctlPayoffTemplateOpenInterest.IsControlDisposed<Control>(key, 741, '˗'))
                 continue;
@@ -108,7 +108,7 @@ namespace IxroLio.Payoff.Controls
           }
         }
         // Clears the stored worker reference once no panel instances remain.
-        ctlSimplePayoff.workerThread.Value = (Thread) null;
+        ctlSimplePayoff.workerThread.Value = null;
       }
 
       /// <summary>

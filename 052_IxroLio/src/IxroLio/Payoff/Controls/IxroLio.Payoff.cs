@@ -116,7 +116,7 @@ public partial class ctlSimplePayoff : IxroLio.UI.AbstractPartControl
 
             // The as-cast yields null when the range is not a Tuple<double, double>, and that
             // skips the marker.
-            var priceRange = ChartData?.GetRange() as Tuple<double, double>;
+            var priceRange = ChartData?.GetRange();
             if (PriceMarker != null && ChartData != null && priceRange != null && CurrentPriceSeries != null)
             {
                 if (strategy != null && ctlXHistoryRiskReward.GetUnderlying(strategy, 693, 740) != null)
@@ -133,13 +133,13 @@ public partial class ctlSimplePayoff : IxroLio.UI.AbstractPartControl
                 PriceMarker.Paint(e.Graphics, Font, plotArea, priceRange.Item1, areaOffset);
             }
 
-            var detailRange = ChartData?.GetDetailRange() as Tuple<double, double>;
+            var detailRange = ChartData?.GetDetailRange();
             if (chartView.UnderlyingMarker != null && ChartData != null && detailRange != null && chartView.UnderlyingSeries != null)
             {
                 if (strategy != null && strategy.UserDefinedMainUnderlying != null)
                 {
                     string format = ctlXHistoryRiskReward.DecodeString(6, 0, 1851094514);
-                    int digits = ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+                    int digits = strategy.UserDefinedMainUnderlying.PriceDecimalDigits;
                     chartView.UnderlyingMarker.Format = format + digits.ToString();
                 }
 

@@ -31,7 +31,7 @@ namespace IxroLio.Payoff.Controls
         /// </summary>
         protected override void WndProc(ref Message m)
         {
-            switch ((uint)PayoffSettingsControl.GetMessageId(ref m, 'Ď', 'œ'))
+            switch (PayoffSettingsControl.GetMessageId(ref m, 'Ď', 'œ'))
             {
                 // Sent as 1025 (0x401) by OnPagerTabChanged. Each tab switch redraws the selected
                 // view here rather than inside the tab event.
@@ -274,7 +274,7 @@ namespace IxroLio.Payoff.Controls
                 if (ChartControls.VerticalView != null)
                     ctlPortfolioHistoryDataColors.SetTimerEnabled<Timer>(
                         ChartControls.VerticalView.RefreshTimer,
-                        (object)current == (object)ChartControls.VerticalView, 481, 441);
+                        current == ChartControls.VerticalView, 481, 441);
             }
             catch (Exception exception)
             {

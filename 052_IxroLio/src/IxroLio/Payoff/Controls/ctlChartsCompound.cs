@@ -96,11 +96,11 @@ namespace IxroLio.Payoff.Controls
             }
             if (ChartControls.GammaExposureView != null)
             {
-               ((AbstractPartControl)ChartControls.GammaExposureView).Strategy = value;
+               ChartControls.GammaExposureView.Strategy = value;
             }
             if (ChartControls.FuturesTermStructure != null)
             {
-               ((AbstractPartControl)ChartControls.FuturesTermStructure).Strategy = value;
+               ChartControls.FuturesTermStructure.Strategy = value;
             }
          }
       }
@@ -298,7 +298,7 @@ namespace IxroLio.Payoff.Controls
             }
             if (ChartControls.FuturesTermStructure != null)
             {
-               ((Component)ChartControls.FuturesTermStructure).Dispose();
+               ChartControls.FuturesTermStructure.Dispose();
                ChartControls.FuturesTermStructure = null;
             }
             // Designer-created components are released last, after the charts that may depend on

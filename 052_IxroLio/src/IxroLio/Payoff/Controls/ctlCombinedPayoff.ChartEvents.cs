@@ -53,7 +53,7 @@ namespace IxroLio.Payoff.Controls
         return;
       IntPtr num = GetFocus();
       if (num != IntPtr.Zero)
-        this.chartView.HostControl = IxroLio.Payoff.Forms.frmComparisonPayoffSettings.FindControlByHandle(num, 360, 312) as Control;
+        this.chartView.HostControl = IxroLio.Payoff.Forms.frmComparisonPayoffSettings.FindControlByHandle(num, 360, 312);
       // Focus goes to the chart so it receives mouse wheel input.
       this.chartView.RiskChart.Focus();
     }
@@ -131,7 +131,7 @@ namespace IxroLio.Payoff.Controls
 
     private void BuildLegend(object e, CustomizeLegendEventArgs m)
     {
-      if (m.LegendName == ctlChartsCompound.DecodeStringTable((string) null, 6, 15L, 925477961))
+      if (m.LegendName == ctlChartsCompound.DecodeStringTable(null, 6, 15L, 925477961))
         return;
       m.LegendItems.Clear();
       // The two fixed curves always come first, followed by the rest sorted by legend text without

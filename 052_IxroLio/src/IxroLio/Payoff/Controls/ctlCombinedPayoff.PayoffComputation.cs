@@ -181,7 +181,7 @@ namespace IxroLio.Payoff.Controls
                         ref dtmSimulationExpiry,
                         true,
                         false,
-                        blnActualPayoff) as galdaLio.Strategies.PayoffChartData;
+                        blnActualPayoff);
                     if (x == null) { continue; }
                     if (x.AtExpiry == null) { continue; }
                     if (x.AtNow == null) { continue; }

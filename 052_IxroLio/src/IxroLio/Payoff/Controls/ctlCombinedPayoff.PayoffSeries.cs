@@ -24,7 +24,7 @@ namespace IxroLio.Payoff.Controls
 
             try
             {
-                if ((object)e == null) return;
+                if (e == null) return;
                 if (IsDisposed) return;
                 if (e.Payoffs == null) return;
                 if (e.Prices == null) return;
@@ -132,7 +132,7 @@ namespace IxroLio.Payoff.Controls
             catch (Exception BucoINTRO)
             {
                 var _x = BucoINTRO;
-                Logger.Iceberg.Error(_x as Exception);
+                Logger.Iceberg.Error(_x);
             }
             finally
             {

@@ -50,7 +50,7 @@ namespace IxroLio.Payoff.Controls
     {
         internal static Logger GetLogger() { return Logger.Iceberg; }
 
-        internal static PortfolioViewPayoffSettings GetPortfolioPayoffSettings(PortfolioViewSettings settings) { return settings.Payoff as PortfolioViewPayoffSettings; }
+        internal static PortfolioViewPayoffSettings GetPortfolioPayoffSettings(PortfolioViewSettings settings) { return settings.Payoff; }
 
         internal static DashStyle GetSingleStrategyDashStyle(PortfolioViewPayoffSettings settings) { return settings.SingleStrategyDashStyle; }
     }

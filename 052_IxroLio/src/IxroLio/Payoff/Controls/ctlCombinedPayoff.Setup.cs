@@ -30,7 +30,7 @@ namespace IxroLio.Payoff.Controls
 
             cFile += ".png";
 
-            var SaveFile = beeUI.Globals.SaveDialog("Save Chart as image", IxroLio.UI.Global.imagesFolder, cFile) as String;
+            var SaveFile = beeUI.Globals.SaveDialog("Save Chart as image", IxroLio.UI.Global.imagesFolder, cFile);
 
             // A cancelled dialog yields null or empty, and nothing is saved.
             if (String.IsNullOrEmpty(SaveFile))

@@ -53,7 +53,7 @@ namespace IxroLio.Payoff.Controls
                     _payoffDate = DateTime.Now;
                 }
 
-                var _context = SelectStrategy(_settings, out var _expDate) as StrategyContext;
+                var _context = SelectStrategy(_settings, out var _expDate);
                 // The expiry returned by SelectStrategy is replaced by the nearest expiry to the
                 // payoff date. That value is what the parity lookup and net price use.
                 _expDate = ResolveNearestExpiry(_payoffDate, _settings);
@@ -67,7 +67,7 @@ namespace IxroLio.Payoff.Controls
                     var _toDate = _payoffDate;
                     var _analysisDate = _payoffDate;
 
-                    var _payoffChartData = (PayoffChartData)_context.GetPayoffChartData(_min, _max, 750, ref _fromDate, ref _toDate, ref _analysisDate, true, true, false);
+                    var _payoffChartData = _context.GetPayoffChartData(_min, _max, 750, ref _fromDate, ref _toDate, ref _analysisDate, true, true, false);
 
                     _atNowPayoff = _payoffChartData.AtNow;
 
@@ -83,19 +83,19 @@ namespace IxroLio.Payoff.Controls
                         switch (strategy.PayoffTemplate.SelectedGreek)
                         {
                             case StrategyContext.Properties.Delta:
-                                _greekPayoff = _payoffChartData.DeltaCurve as double[];
+                                _greekPayoff = _payoffChartData.DeltaCurve;
                                 break;
                             case StrategyContext.Properties.Gamma:
-                                _greekPayoff = _payoffChartData.GammaCurve as double[];
+                                _greekPayoff = _payoffChartData.GammaCurve;
                                 break;
                             case StrategyContext.Properties.Theta:
-                                _greekPayoff = _payoffChartData.ThetaCurve as double[];
+                                _greekPayoff = _payoffChartData.ThetaCurve;
                                 break;
                             case StrategyContext.Properties.Vega:
-                                _greekPayoff = _payoffChartData.VegaCurve as double[];
+                                _greekPayoff = _payoffChartData.VegaCurve;
                                 break;
                             case StrategyContext.Properties.Rho:
-                                _greekPayoff = _payoffChartData.RhoCurve as double[];
+                                _greekPayoff = _payoffChartData.RhoCurve;
                                 break;
                         }
 
@@ -255,7 +255,7 @@ namespace IxroLio.Payoff.Controls
                     if (_strategyUnderlying != null && _strategyUnderlying.HistoricalData != null && _strategyUnderlying.HistoricalData.Count >= StdDevDays)
                     {
                         var _closes = new TaSdkField(_strategyUnderlying.HistoricalData.GetCloseAsList(-1));
-                        var stdDev = TechnicalAnalysis.StandardDeviation(_closes, StdDevDays, StdDevDeviations, 1) as TaSdkField;
+                        var stdDev = TechnicalAnalysis.StandardDeviation(_closes, StdDevDays, StdDevDeviations, 1);
 
                         if (stdDev != null && stdDev.Data != null && stdDev.DataLength > 0)
                         {
@@ -315,7 +315,7 @@ namespace IxroLio.Payoff.Controls
             {
                 // Any failure is logged and swallowed, so values set before the exception remain
                 // in the calculator.
-                zalneBex.Logger.Iceberg.Error((Exception)_logException);
+                zalneBex.Logger.Iceberg.Error(_logException);
             }
         }
     }

@@ -59,7 +59,7 @@ namespace IxroLio.Payoff.Controls
                 this.Labels.Amount = double.NaN;
                 FillColor = ctlChartsCompound.GetLookupColor('ϟ', 'Α');
                 this.BorderColor = ctlChartsCompound.GetLookupColor('Σ', 'ϭ');
-                this.Labels.Caption = string.Empty as string;
+                this.Labels.Caption = string.Empty;
                 this.Labels.Caption = caption;
                 this.Labels.Amount = amount;
                 this.Magnitude = magnitude;

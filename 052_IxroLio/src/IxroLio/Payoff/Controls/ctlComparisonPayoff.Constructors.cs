@@ -236,7 +236,7 @@ namespace IxroLio.Payoff.Controls
                 strikePrice = double.NaN;
                 this.settings.Tolerance = double.NaN;
                 label = ctlChartsCompound.DecodeStringTable(null, 7, 6L, 925478572);
-                this.settings.Label = ctlXHistoryRiskReward.DecodeString(2, 1, 1851094369) as string;
+                this.settings.Label = ctlXHistoryRiskReward.DecodeString(2, 1, 1851094369);
                 greeksCache = new ConcurrentDictionary<double, double>(2, 750);
                 impliedVolatilityCache = new ConcurrentDictionary<double, double>(2, 750);
                 deltaCache = new ConcurrentDictionary<double, double>(2, 750);

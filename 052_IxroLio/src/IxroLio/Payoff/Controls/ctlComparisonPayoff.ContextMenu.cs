@@ -75,14 +75,14 @@ namespace IxroLio.Payoff.Controls
             global::Support.ColorSettingsPanel.ApplyItemState<ToolStripItem>(exposure.ZoomMenuItem, mainStrategyItem.Checked, 341, 266);
             global::Support.ColorSettingsPanel.ApplyItemState<ToolStripItem>(exportMenuItem, exposure.ExportMenuItem.Checked, 152, 199);
             global::Support.ColorSettingsPanel.ApplyItemState<ToolStripItem>(exposure.ResetMenuItem, copyMenuItem.Checked, 363, 308);
-            ((ToolStripItem)exposure.CopyMenuItem).Visible = exposure.CopyMenuItem.Checked;
-            ((ToolStripItem)resetMenuItem).Visible = exposure.PrintMenuItem.Checked;
+            exposure.CopyMenuItem.Visible = exposure.CopyMenuItem.Checked;
+            resetMenuItem.Visible = exposure.PrintMenuItem.Checked;
         }
 
         public void SaveAsImage()
         {
             DateTime now = Forms.ctlPayoffTemplateGammaExposure.GetTimestamp('̿', 'Ϳ');
-            string e = ctlChartsCompound.ConcatToString<string, string>(ctlXHistoryRiskReward.DecodeString(6, 5, 1851094377), global::Support.PayoffSettingsControl2.FormatDate<string>(ref now, ctlChartsCompound.DecodeStringTable(null, 8, 13L, 925478718), 'Ȍ', 607) as string, 'ʳ', 701) as string;
+            string e = ctlChartsCompound.ConcatToString<string, string>(ctlXHistoryRiskReward.DecodeString(6, 5, 1851094377), global::Support.PayoffSettingsControl2.FormatDate<string>(ref now, ctlChartsCompound.DecodeStringTable(null, 8, 13L, 925478718), 'Ȍ', 607), 'ʳ', 701);
             // When a strategy with a non-empty name exists, its name is used as the file name
             // instead of the date-based default.
             if (strategy != null && !global::Support.PayoffSettingsControl2.IsNullOrEmptyText<string>(Forms.frmPayoffTemplateSettings.GetStrategyName<galdaLio.Strategies.StrategyContext>(strategy, 729, 671), '̘', '͖'))
@@ -91,7 +91,7 @@ namespace IxroLio.Payoff.Controls
             }
             // The suffix is appended after the name is chosen, so both default and strategy names
             // get it.
-            e = ctlChartsCompound.ConcatToString<string, string>(e, ctlChartsCompound.DecodeStringTable(null, 5, 4L, 925478659), 'ě', 277) as string;
+            e = ctlChartsCompound.ConcatToString<string, string>(e, ctlChartsCompound.DecodeStringTable(null, 5, 4L, 925478659), 'ě', 277);
             exposure.SaveDialog.InitialDirectory = Global.imagesFolder;
             exposure.SaveDialog.FileName = e;
             if (exposure.SaveDialog.ShowDialog() == DialogResult.OK)
@@ -125,7 +125,7 @@ namespace IxroLio.Payoff.Controls
                 {
                     if (printDialog != null)
                     {
-                        ((IDisposable)printDialog).Dispose();
+                        printDialog.Dispose();
                     }
                 }
             }
@@ -152,7 +152,7 @@ namespace IxroLio.Payoff.Controls
             try
             {
                 DateTime now = Forms.ctlPayoffTemplateGammaExposure.GetTimestamp('̛', '͛');
-                string title = ctlChartsCompound.ConcatToString<string, string>(ctlXHistoryRiskReward.DecodeString(6, 3, 1851094383), global::Support.PayoffSettingsControl2.FormatDate<string>(ref now, ctlChartsCompound.DecodeStringTable(null, 2, 3L, 925478708), '͵', 806) as string, 'ß', 209) as string;
+                string title = ctlChartsCompound.ConcatToString<string, string>(ctlXHistoryRiskReward.DecodeString(6, 3, 1851094383), global::Support.PayoffSettingsControl2.FormatDate<string>(ref now, ctlChartsCompound.DecodeStringTable(null, 2, 3L, 925478708), '͵', 806), 'ß', 209);
                 // A non-empty strategy name replaces the default date-based title.
                 if (strategy != null && !global::Support.PayoffSettingsControl2.IsNullOrEmptyText<string>(Forms.frmPayoffTemplateSettings.GetStrategyName<galdaLio.Strategies.StrategyContext>(strategy, 876, 810), 'ß', '\u0091'))
                 {
@@ -174,7 +174,7 @@ namespace IxroLio.Payoff.Controls
                 try
                 {
                     now = Forms.ctlPayoffTemplateGammaExposure.GetTimestamp('Ŏ', 'Ď');
-                    string subtitle = global::Support.PayoffSettingsControl2.FormatDate<string>(ref now, ctlChartsCompound.DecodeStringTable(null, 6, 11L, 925478663), 'η', 996) as string;
+                    string subtitle = global::Support.PayoffSettingsControl2.FormatDate<string>(ref now, ctlChartsCompound.DecodeStringTable(null, 6, 11L, 925478663), 'η', 996);
                     ez = m.Graphics.MeasureString(subtitle, fe);
                     Graphics subtitleGraphics = m.Graphics;
                     Brush subtitleBrush = Forms.frmComparisonPayoffSettings.ResolveBrush('ɭ', 636);
@@ -190,7 +190,7 @@ namespace IxroLio.Payoff.Controls
                 {
                     if (fe != null)
                     {
-                        ((IDisposable)fe).Dispose();
+                        fe.Dispose();
                     }
                 }
             }
@@ -198,7 +198,7 @@ namespace IxroLio.Payoff.Controls
             {
                 if (fd != null)
                 {
-                    ((IDisposable)fd).Dispose();
+                    fd.Dispose();
                 }
             }
             // The chart gets the margin area below the header. ey holds the title and date
@@ -216,10 +216,10 @@ namespace IxroLio.Payoff.Controls
                 // pixels scales the margin rectangle by DPI/100. At 600 DPI, a margin X of 50
                 // becomes 300 pixels. Without this the chart would print into a rectangle far too
                 // small.
-                x.X = (int)((float)x.X * (m.Graphics.DpiX / 100f));
-                x.Y = (int)((float)x.Y * (m.Graphics.DpiY / 100f));
-                x.Width = (int)((float)x.Width * (m.Graphics.DpiX / 100f));
-                x.Height = (int)((float)x.Height * (m.Graphics.DpiY / 100f));
+                x.X = (int)(x.X * (m.Graphics.DpiX / 100f));
+                x.Y = (int)(x.Y * (m.Graphics.DpiY / 100f));
+                x.Width = (int)(x.Width * (m.Graphics.DpiX / 100f));
+                x.Height = (int)(x.Height * (m.Graphics.DpiY / 100f));
             }
             payoffChart.Printing.PrintPaint(m.Graphics, x);
         }

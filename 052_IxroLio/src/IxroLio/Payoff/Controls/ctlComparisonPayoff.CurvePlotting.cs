@@ -147,7 +147,7 @@ namespace IxroLio.Payoff.Controls
             catch (Exception exc)
             {
                 // Painting errors are logged so a failed overlay does not break the chart paint.
-                Logger.Iceberg.Error(exc as Exception);
+                Logger.Iceberg.Error(exc);
             }
             return;
         }

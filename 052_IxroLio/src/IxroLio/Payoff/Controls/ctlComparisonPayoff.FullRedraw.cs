@@ -66,8 +66,8 @@ namespace IxroLio.Payoff.Controls
 
                 _ = calculator.Label;
 
-                var priceRange = calculator.PriceRange as Tuple<double, double>;
-                var returnRange = calculator.ReturnRange as Tuple<double, double>;
+                var priceRange = calculator.PriceRange;
+                var returnRange = calculator.ReturnRange;
 
                 double minX = lastPrice;
                 double maxX = exposure.CursorValue;

@@ -20,7 +20,7 @@ namespace IxroLio.Payoff.Controls
                   activeControl = null;
                   // Focus moves only while this control's form is active. The previously focused
                   // control is remembered so leaving the chart can give focus back.
-                  if (Form.ActiveForm != (FindParentForm<Control>(this, 'ʅ', '˧') as Form))
+                  if (Form.ActiveForm != FindParentForm<Control>(this, 'ʅ', '˧'))
                       return;
                   IntPtr focused = GetFocus();
                   if (focused != IntPtr.Zero)

@@ -77,7 +77,7 @@ namespace IxroLio.Payoff.Controls
         calculator.Threshold = end;
 
         DateTime selectedExpiry;
-        StrategyContext hpStrategyContext = SelectStrategy(list, out selectedExpiry) as StrategyContext;
+        StrategyContext hpStrategyContext = SelectStrategy(list, out selectedExpiry);
 
         Underlying under = hpStrategyContext != null ? hpStrategyContext.UserDefinedMainUnderlying : null;
         if (under == null)
@@ -120,7 +120,7 @@ namespace IxroLio.Payoff.Controls
           finalExpiry = ResolveDate(strategy, calculator.Maturity, nearestExpiry);
           SetExpiryDate(exposure.PeriodComboBox, finalExpiry);
           PayoffChartData actualChartPayoff = strategy.GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
-            strategy.PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
+            strategy.PayoffTemplate?.SyncAtNow ?? true);
           rightPayoff = actualChartPayoff?.AtExpiry;
           FillSecurityPayoffs(strategy, start, end, priceStep, CurrentPrice, actualChartPayoff, ref calculator.spotPriceCacheBySecurity);
         }
@@ -141,14 +141,14 @@ namespace IxroLio.Payoff.Controls
             finalExpiry = ResolveDate(list[0], calculator.StartDate, nearestExpiry);
             SetExpiryDate(strategyComboBox, finalExpiry);
             PayoffChartData chartData = list[0].GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
-              list[0].PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
+              list[0].PayoffTemplate?.SyncAtNow ?? true);
             left1 = chartData?.AtExpiry;
             // The now-curve and the selected curve come only from the context chosen as the main
             // one, whichever slot it occupies.
             if (hpStrategyContext == list[0])
             {
               atNow = chartData?.AtNow;
-              curve = SelectCurve(chartData) as double[];
+              curve = SelectCurve(chartData);
               // ToCurve reads exactly 750 entries, so a curve of any other length is dropped
               // rather than indexed past its end.
               if (curve == null || curve.Length != 750)
@@ -164,12 +164,12 @@ namespace IxroLio.Payoff.Controls
             finalExpiry = ResolveDate(list[1], calculator.EndDate, nearestExpiry);
             SetExpiryDate(StrategyComboBox, finalExpiry);
             PayoffChartData chartData = list[1].GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
-              list[1].PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
+              list[1].PayoffTemplate?.SyncAtNow ?? true);
             left2 = chartData?.AtExpiry;
             if (hpStrategyContext == list[1])
             {
               atNow = chartData?.AtNow;
-              curve = SelectCurve(chartData) as double[];
+              curve = SelectCurve(chartData);
               if (curve == null || curve.Length != 750)
               {
                 curve = null;
@@ -183,12 +183,12 @@ namespace IxroLio.Payoff.Controls
             finalExpiry = ResolveDate(list[2], calculator.ValueDate, nearestExpiry);
             SetExpiryDate(expiryComboBox, finalExpiry);
             PayoffChartData chartData = list[2].GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
-              list[2].PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
+              list[2].PayoffTemplate?.SyncAtNow ?? true);
             left3 = chartData?.AtExpiry;
             if (hpStrategyContext == list[2])
             {
               atNow = chartData?.AtNow;
-              curve = SelectCurve(chartData) as double[];
+              curve = SelectCurve(chartData);
               if (curve == null || curve.Length != 750)
               {
                 curve = null;
@@ -202,12 +202,12 @@ namespace IxroLio.Payoff.Controls
             finalExpiry = ResolveDate(list[3], calculator.Delivery, nearestExpiry);
             SetExpiryDate(exposure.SymbolComboBox, finalExpiry);
             PayoffChartData chartData = list[3].GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
-              list[3].PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
+              list[3].PayoffTemplate?.SyncAtNow ?? true);
             left4 = chartData?.AtExpiry;
             if (hpStrategyContext == list[3])
             {
               atNow = chartData?.AtNow;
-              curve = SelectCurve(chartData) as double[];
+              curve = SelectCurve(chartData);
               if (curve == null || curve.Length != 750)
               {
                 curve = null;
@@ -271,7 +271,7 @@ namespace IxroLio.Payoff.Controls
         bool parityFlag = true;
 
         if (settings.MoneynessMode.IsParityCalculatorUsed()
-            && under.GetPutCallParity(under.GetTradingClassAtExpiry(nearestExpiry) as string, finalExpiry, out parity, out parityFlag)
+            && under.GetPutCallParity(under.GetTradingClassAtExpiry(nearestExpiry), finalExpiry, out parity, out parityFlag)
             && parity != null)
         {
           // In what-if mode the forward is spot less the parity basis, skipped when the basis is
@@ -382,10 +382,10 @@ namespace IxroLio.Payoff.Controls
         if (spotPoint != null
             && strategy.UserDefinedMainUnderlying != null
             && strategy.UserDefinedMainUnderlying.HistoricalData != null
-            && ((BarSerieInterface)strategy.UserDefinedMainUnderlying.HistoricalData).Count >= StdDevDays)
+            && strategy.UserDefinedMainUnderlying.HistoricalData.Count >= StdDevDays)
         {
-          TaSdkField closes = new TaSdkField(((BarSerieInterface)strategy.UserDefinedMainUnderlying.HistoricalData).GetCloseAsList(-1));
-          TaSdkField deviation = TechnicalAnalysis.StandardDeviation(closes, StdDevDays, StdDevDeviations, 1) as TaSdkField;
+          TaSdkField closes = new TaSdkField(strategy.UserDefinedMainUnderlying.HistoricalData.GetCloseAsList(-1));
+          TaSdkField deviation = TechnicalAnalysis.StandardDeviation(closes, StdDevDays, StdDevDeviations, 1);
 
           if (deviation != null && deviation.Data != null && deviation.DataLength > 0)
           {
@@ -432,7 +432,7 @@ namespace IxroLio.Payoff.Controls
           return;
         }
 
-        BarSerieInterface history = (BarSerieInterface)strategy.UserDefinedMainUnderlying.HistoricalData;
+        BarSerieInterface history = strategy.UserDefinedMainUnderlying.HistoricalData;
         int lastIndex = history.Count - 1;
         // The window covers ExcursionDays bars back from the last one and is clamped to the first
         // bar when the history is shorter.

@@ -55,7 +55,7 @@ namespace IxroLio.Payoff.Controls
                     {
                         // The as cast yields null when Title is null or not a string, so callers
                         // must handle a null label text.
-                        return settings.Title as string;
+                        return settings.Title;
                     }
                 }
             }

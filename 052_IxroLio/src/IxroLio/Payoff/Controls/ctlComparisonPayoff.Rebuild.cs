@@ -166,7 +166,7 @@ namespace IxroLio.Payoff.Controls
 
                 if (strategy != null)
                 {
-                    Underlying underlying = ctlXHistoryRiskReward.GetUnderlying(strategy, 606, 527) as Underlying;
+                    Underlying underlying = ctlXHistoryRiskReward.GetUnderlying(strategy, 606, 527);
 
                     if (underlying != null)
                     {
@@ -182,8 +182,8 @@ namespace IxroLio.Payoff.Controls
                             newserie.Index = Math.Sign(difference);
 
                             var bars = PayoffColorSettingsPanel.GetHistoricalBars(underlying, 101, 110);
-                            newserie.High = ctlSimplePayoff.ComputeSeriesMetric((BarSerie)bars, newserie.Low, expiry, maxDateTime, out newserie.Total);
-                            newserie.Count = bars is BarSerie ? frmPayoffTemplateSettings.GetBarSerieCount(bars as BarSerie, 109, 112) : 0;
+                            newserie.High = ctlSimplePayoff.ComputeSeriesMetric(bars, newserie.Low, expiry, maxDateTime, out newserie.Total);
+                            newserie.Count = bars is BarSerie ? frmPayoffTemplateSettings.GetBarSerieCount(bars, 109, 112) : 0;
                         }
 
                         object feed = frmPayoffTemplateSettings.GetSecurityDataFeed(underlying, 'χ', 'ϰ');

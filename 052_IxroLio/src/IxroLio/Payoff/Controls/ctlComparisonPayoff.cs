@@ -135,7 +135,7 @@ namespace IxroLio.Payoff.Controls
                 {
                     if (strategy.MainUnderlying != null)
                     {
-                        num = (int) strategy.MainUnderlying.PriceDecimalDigits;
+                        num = strategy.MainUnderlying.PriceDecimalDigits;
                         num1 = strategy.MainUnderlying.MinTick;
                         // A tick width of zero carries no precision, so the security's rounding is
                         // used on its own.

@@ -292,7 +292,7 @@ namespace IxroLio.Payoff.Controls
 
                     if (underlying.HistoricalData != null)
                     {
-                        int last_index = ((DataFeed.BarSerieInterface)underlying.HistoricalData).Count - 1;
+                        int last_index = underlying.HistoricalData.Count - 1;
                         // The window reaches back that many bars from the last one, and is cut at
                         // the first bar when history is shorter.
                         int first_index = last_index - strategy.PayoffTemplate.UnderlyingExcursionDays;
@@ -302,7 +302,7 @@ namespace IxroLio.Payoff.Controls
                         double lowest = double.NaN;
                         double highest = double.NaN;
 
-                        ((DataFeed.BarSerieInterface)underlying.HistoricalData).GetHighestLowest(first_index, last_index, ref highest, ref lowest);
+                        underlying.HistoricalData.GetHighestLowest(first_index, last_index, ref highest, ref lowest);
 
                         ChartData.SetConvexity(highest);
                         ChartData.SetDuration(lowest);

@@ -87,7 +87,7 @@ namespace IxroLio.Payoff.Controls
                 if (strategy.PayoffTemplate.ShowGreek || strategy.PayoffTemplate.ShowAtNow || strategy.PayoffTemplate.ShowAtExpiry || strategy.PayoffTemplate.ShowMontecarloLines)
                 {
                     chartData = global::Support.PayoffTemplateControl.CreatePayoffChartData(strategy, x0, x1, 750, ref targetDate, ref valuationDate, ref expiryDate,
-                        true, CalculateSuspended, showLegs, 1011, 903) as PayoffChartData;
+                        true, CalculateSuspended, showLegs, 1011, 903);
 
                     if (chartData != null)
                     {

@@ -173,7 +173,7 @@ namespace IxroLio.Payoff.Controls
             double num = x - xMin;
             // Bucket width per sample. Example: xMin 100, xMax 200 and 50 samples give 2.0, so x =
             // 150 lands near index 25.
-            double num2 = (xMax - xMin) / (double)values.Length;
+            double num2 = (xMax - xMin) / values.Length;
             if (num2 < double.Epsilon)
             {
                 return 0.0;

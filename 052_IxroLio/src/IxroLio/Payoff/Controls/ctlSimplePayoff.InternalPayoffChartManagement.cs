@@ -444,7 +444,7 @@ namespace IxroLio.Payoff.Controls
 					chartView.SecondaryPriceMarker.Format = labelFormat;
 				}
 
-				ConcurrentDictionary<double, double> optionPrices = ChartData.OptionPriceCache as ConcurrentDictionary<double, double>;
+				ConcurrentDictionary<double, double> optionPrices = ChartData.OptionPriceCache;
 				if (optionPrices != null && optionPrices.Count > 0)
 				{
 					// Option prices are filtered to the visible window and sorted by price so the

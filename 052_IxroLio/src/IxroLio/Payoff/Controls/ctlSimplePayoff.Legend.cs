@@ -144,7 +144,7 @@ namespace IxroLio.Payoff.Controls
             {
                 // Errors are logged and not thrown, so a failed rebuild never breaks chart
                 // painting. Entries added before the failure stay in the legend.
-                Logger.Iceberg.Error(e_ as Exception);
+                Logger.Iceberg.Error(e_);
             }
         }
 

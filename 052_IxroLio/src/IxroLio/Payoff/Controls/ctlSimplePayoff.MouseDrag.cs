@@ -81,11 +81,11 @@ public partial class ctlSimplePayoff : AbstractPartControl
     {
         try
         {
-            this.hostControl = (Control)null;
+            this.hostControl = null;
             Form activeForm = ctlPayoffTemplateGammaExposure.GetActiveForm(118, 60);
             // The focused control is recorded only when this control's form is active, so focus is
             // never taken back to another window.
-            if ((object)activeForm == (object)(ctlComparisonPayoff.FindParentForm<Control>(this, '\u02A4', '\u02C6') as Form))
+            if (activeForm == ctlComparisonPayoff.FindParentForm<Control>(this, '\u02A4', '\u02C6'))
             {
                 IntPtr focused = GetFocus();
                 if (ctlPayoffTemplateGammaExposure.AreHandlesDifferent(focused, IntPtr.Zero, 786, '\u0312'))
@@ -140,7 +140,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
             ColorSettingsPanel.DisposeObject<System.Threading.Timer>(this.chartView.DragTimer, 990, 941);
 
         // Period -1 makes this a one-shot callback on a thread-pool thread.
-        this.chartView.DragTimer = new System.Threading.Timer(new System.Threading.TimerCallback(this.OnDragTimer), (object)zoomArgs, 100, -1);
+        this.chartView.DragTimer = new System.Threading.Timer(new System.Threading.TimerCallback(this.OnDragTimer), zoomArgs, 100, -1);
     }
 
     private void OnDragTimer(object s)
@@ -164,7 +164,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
         if (this.chartView.DragTimer != null)
         {
             ColorSettingsPanel.DisposeObject<System.Threading.Timer>(this.chartView.DragTimer, 688, 707);
-            this.chartView.DragTimer = (System.Threading.Timer)null;
+            this.chartView.DragTimer = null;
         }
 
         // Skips ranges that are empty or inverted after zooming.

@@ -57,7 +57,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
     // does not linger.
     if (PayoffColorSettingsPanel.GetDisplayFlag<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0230', '\u0266'))
     {
-      string currency = ctlXHistoryRiskReward.InfoBarData.GetCurrencySymbol<StrategyContext>(strategy, 846, '\u035F') as string;
+      string currency = ctlXHistoryRiskReward.InfoBarData.GetCurrencySymbol<StrategyContext>(strategy, 846, '\u035F');
       OpenInterestPayoffPanel.SetAxisTitle<Axis, string>(this.chartView.Chart.ChartAreas[0].AxisY2, PayoffTemplateSettings.FormatString<string, object, object, object>(ctlXHistoryRiskReward.DecodeString(2, 0, 1851094997), PayoffSettingsControl2.IsNullOrEmptyText<string>(currency, '\u0381', '\u03CF'), ctlChartsCompound.DecodeStringTable(null, 8, 11L, 925478563), currency, 557, '\u023C'), 797, '\u0313');
     }
     else
@@ -115,19 +115,19 @@ public partial class ctlSimplePayoff : AbstractPartControl
     {
       this.breakEvenLabel.Text = PayoffResources.GetTitleText();
       this.greekLabel.Text = PayoffResources.GetHeaderText();
-      this.toolTip.SetToolTip((Control) this.breakEvenLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 159]);
-      this.toolTip.SetToolTip((Control) this.greekLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 123]);
-      this.toolTip.SetToolTip((Control) this.dateLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 159]);
-      this.toolTip.SetToolTip((Control) this.footerLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 123]);
+      this.toolTip.SetToolTip(this.breakEvenLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 159]);
+      this.toolTip.SetToolTip(this.greekLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 123]);
+      this.toolTip.SetToolTip(this.dateLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 159]);
+      this.toolTip.SetToolTip(this.footerLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 123]);
     }
     else
     {
       this.breakEvenLabel.Text = PayoffResources.GetChartText();
       this.greekLabel.Text = PayoffResources.GetTooltipText();
-      this.toolTip.SetToolTip((Control) this.breakEvenLabel, PayoffResources.GetAxisText());
-      this.toolTip.SetToolTip((Control) this.greekLabel, PayoffResources.GetLegendText());
-      this.toolTip.SetToolTip((Control) this.dateLabel, PayoffResources.GetAxisText());
-      this.toolTip.SetToolTip((Control) this.footerLabel, PayoffResources.GetLegendText());
+      this.toolTip.SetToolTip(this.breakEvenLabel, PayoffResources.GetAxisText());
+      this.toolTip.SetToolTip(this.greekLabel, PayoffResources.GetLegendText());
+      this.toolTip.SetToolTip(this.dateLabel, PayoffResources.GetAxisText());
+      this.toolTip.SetToolTip(this.footerLabel, PayoffResources.GetLegendText());
     }
     // Both captions are cleared after every template apply, whichever info-bar selection is
     // active, so text from the previous selection never stays visible; they stay empty until set

@@ -164,7 +164,7 @@ namespace IxroLio.Payoff.Controls
                         // which can differ from Underlying above.
                         chartView.ValueMarker.Format =
                             ctlXHistoryRiskReward.DecodeString(11, 8, 1851094522) +
-                            ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits.ToString();
+                            strategy.UserDefinedMainUnderlying.PriceDecimalDigits.ToString();
                     }
                 }
 

@@ -72,7 +72,7 @@ namespace IxroLio.Payoff.Controls
             // nothing.
             if ((m ^ x) == 81)
             {
-                return e.UserDefinedMainUnderlying as Underlying;
+                return e.UserDefinedMainUnderlying;
             }
             return null;
         }
@@ -154,7 +154,7 @@ namespace IxroLio.Payoff.Controls
         {
             if ((x ^ m) == 32)
             {
-                return e.Payoff as PayoffData;
+                return e.Payoff;
             }
             return null;
         }
@@ -205,7 +205,7 @@ namespace IxroLio.Payoff.Controls
         {
             if ((m ^ x) == 37)
             {
-                return e.OptionsChain as OptionChain;
+                return e.OptionsChain;
             }
             return null;
         }

@@ -188,18 +188,18 @@ namespace IxroLio.Payoff.Controls
 
             // Overlay items carry a VerticalOverlay value; "none" clears the overlays and each
             // other item toggles its own.
-            Resources.ctlSimplePayoff.SetToolStripItemTag(noneMenuItem, (object)PayoffChartTemplate.VerticalOverlay.None, 218, 131);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.NinthMenuItem, (object)PayoffChartTemplate.VerticalOverlay.DPD, 703, 742);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(oiMenuItem, (object)PayoffChartTemplate.VerticalOverlay.OpenInterest, 707, 666);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(gexMenuItem, (object)PayoffChartTemplate.VerticalOverlay.GammaExposure, 768, 857);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.TenthMenuItem, (object)PayoffChartTemplate.VerticalOverlay.GexHistory, 883, 810);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(noneMenuItem, PayoffChartTemplate.VerticalOverlay.None, 218, 131);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.NinthMenuItem, PayoffChartTemplate.VerticalOverlay.DPD, 703, 742);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(oiMenuItem, PayoffChartTemplate.VerticalOverlay.OpenInterest, 707, 666);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(gexMenuItem, PayoffChartTemplate.VerticalOverlay.GammaExposure, 768, 857);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.TenthMenuItem, PayoffChartTemplate.VerticalOverlay.GexHistory, 883, 810);
 
             // Layout items carry a ChartMode value and all share one handler, which tells them
             // apart by the tag.
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.EleventhMenuItem, (object)ChartMode.RiskReward, 446, 487);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.TwelfthMenuItem, (object)ChartMode.History, 501, 428);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(modeMenuItemTwo, (object)ChartMode.SideBySide, 2, 91);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.ThirteenthMenuItem, (object)ChartMode.Stacked, 42, 115);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.EleventhMenuItem, ChartMode.RiskReward, 446, 487);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.TwelfthMenuItem, ChartMode.History, 501, 428);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(modeMenuItemTwo, ChartMode.SideBySide, 2, 91);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.ThirteenthMenuItem, ChartMode.Stacked, 42, 115);
 
             PayoffColorSettingsPanel.AddOpeningHandler(contextMenu, new System.ComponentModel.CancelEventHandler(OnMenuOpening), '˹', 733);
             frmPayoffTemplateSettings.AddClickHandler(noneMenuItem, new EventHandler(ResetOverlays), 'ȥ', 625);

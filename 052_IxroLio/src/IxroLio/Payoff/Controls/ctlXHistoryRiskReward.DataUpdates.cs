@@ -65,7 +65,7 @@ namespace IxroLio.Payoff.Controls
             // match the current strategy. Any mismatch tears it down before a new one is opened.
             if (ColorSettingsPanel.CompareGuids(chartContext.SessionId, Guid.Empty, '\t', 38))
             {
-                ChartSelection selection = ctlPayoffTemplateGammaExposure.GetChartSelection(chartContext.SessionId, 'ͭ', 'ͥ') as ChartSelection;
+                ChartSelection selection = ctlPayoffTemplateGammaExposure.GetChartSelection(chartContext.SessionId, 'ͭ', 'ͥ');
 
                 if (frmPayoffTemplateSettings.AreChartSelectionsDifferent<ChartSelection, ChartSelection>(selection, null, 809, '̻') &&
                     PayoffColorSettingsPanel.SymbolSelectionsDiffer<SymbolSelection, SymbolSelection>(selection.SymbolSelection, null, 'ː', 656) &&
@@ -134,7 +134,7 @@ namespace IxroLio.Payoff.Controls
                 // the time frame is daily with an interval of 1. Otherwise the title shows a
                 // message and no data is loaded.
                 if (strategy.UserDefinedMainUnderlying.HistoricalData == null ||
-                    ((BarSerieInterface)strategy.UserDefinedMainUnderlying.HistoricalData).Count <= 0 ||
+                    strategy.UserDefinedMainUnderlying.HistoricalData.Count <= 0 ||
                     TimeFrame == null ||
                     TimeFrame.Periodicity != Periodicity.Daily ||
                     TimeFrame.Interval != 1)
@@ -151,9 +151,9 @@ namespace IxroLio.Payoff.Controls
             object format = ctlChartsCompound.DecodeStringTable(null, 5, 9L, 925478690);
             // Example: with PriceDecimalDigits = 3, the decoded prefix is followed by "###". With
             // zero or fewer digits, the default table format is kept.
-            if (((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits > 0)
+            if (strategy.UserDefinedMainUnderlying.PriceDecimalDigits > 0)
                 format = DecodeString(8, 8, 1851094501) +
-                         new string('#', ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits);
+                         new string('#', strategy.UserDefinedMainUnderlying.PriceDecimalDigits);
 
             seriesState.LastMarker.LabelFormat = format as string;
             seriesState.chartArea.AxisY.LabelStyle.Format = (string)format;

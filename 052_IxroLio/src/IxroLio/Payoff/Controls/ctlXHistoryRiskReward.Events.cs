@@ -18,7 +18,7 @@ EventHandler previous;
 do
 {
 previous = current;
-EventHandler combined = (EventHandler)(object)ColorSettingsPanel.MergeDelegates<Delegate, Delegate>(previous, value, 1022, 'η');
+EventHandler combined = (EventHandler)ColorSettingsPanel.MergeDelegates<Delegate, Delegate>(previous, value, 1022, 'η');
 // CompareExchange stores the new list only if the field still holds the one it was built from;
 // otherwise the loop rebuilds from the latest value, so concurrent subscribers never overwrite
 // each other.
@@ -33,7 +33,7 @@ EventHandler previous;
 do
 {
 previous = current;
-EventHandler remaining = (EventHandler)(object)ColorSettingsPanel.MergeDelegates<Delegate, Delegate>(previous, value, 153, 'Ó');
+EventHandler remaining = (EventHandler)ColorSettingsPanel.MergeDelegates<Delegate, Delegate>(previous, value, 153, 'Ó');
 // Removal follows the same retry rule as adding, so a handler added by another thread mid-removal
 // is not lost.
 current = Interlocked.CompareExchange(ref chartDoubleClick, remaining, previous);
@@ -52,7 +52,7 @@ EventHandler previous;
 do
 {
 previous = current;
-EventHandler combined = (EventHandler)(object)ColorSettingsPanel.MergeDelegates<Delegate, Delegate>(previous, value, 164, 'í');
+EventHandler combined = (EventHandler)ColorSettingsPanel.MergeDelegates<Delegate, Delegate>(previous, value, 164, 'í');
 current = Interlocked.CompareExchange(ref infoBarChanged, combined, previous);
 }
 while (current != previous);
@@ -64,7 +64,7 @@ EventHandler previous;
 do
 {
 previous = current;
-EventHandler remaining = (EventHandler)(object)ColorSettingsPanel.MergeDelegates<Delegate, Delegate>(previous, value, 196, '\u008E');
+EventHandler remaining = (EventHandler)ColorSettingsPanel.MergeDelegates<Delegate, Delegate>(previous, value, 196, '\u008E');
 current = Interlocked.CompareExchange(ref infoBarChanged, remaining, previous);
 }
 while (current != previous);

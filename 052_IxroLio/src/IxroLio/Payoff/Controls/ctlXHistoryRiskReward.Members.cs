@@ -82,7 +82,7 @@ namespace IxroLio.Payoff.Controls
             double high = double.NegativeInfinity;
             for (int i = 0; i < chartContext.BarSeries.Count; i++)
             {
-                DataFeed.BarInterface bar = chartContext.BarSeries.GetItem(i) as DataFeed.BarInterface;
+                DataFeed.BarInterface bar = chartContext.BarSeries.GetItem(i);
                 if (bar == null)
                     continue;
                 DateTime time; double open; double barHigh; double barLow; double close; double volume;

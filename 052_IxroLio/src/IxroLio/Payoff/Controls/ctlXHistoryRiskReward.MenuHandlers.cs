@@ -33,9 +33,9 @@ namespace IxroLio.Payoff.Controls
                 return;
             }
             if (m > double.Epsilon)
-                ((Control)e).ForeColor = gridColor;
+                e.ForeColor = gridColor;
             else
-                ((Control)e).ForeColor = chartContext.BorderColor;
+                e.ForeColor = chartContext.BorderColor;
         }
 
         /// <summary>

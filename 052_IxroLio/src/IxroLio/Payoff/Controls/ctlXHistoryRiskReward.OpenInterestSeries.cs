@@ -113,7 +113,7 @@ public partial class ctlXHistoryRiskReward : AbstractPartControl
 			current.Enabled = !current.Enabled;
 			flag = current.Enabled;
 		}
-		((Control)emptyLabel).ForeColor = (flag ? chartContext.CallColor : chartContext.PutColor);
+		emptyLabel.ForeColor = (flag ? chartContext.CallColor : chartContext.PutColor);
 	}
 
 	private void UpdateSecondaryForeColor()
@@ -128,7 +128,7 @@ public partial class ctlXHistoryRiskReward : AbstractPartControl
 			current.Enabled = !current.Enabled;
 			flag = current.Enabled;
 		}
-		((Control)chartContext.TopLabel).ForeColor = (flag ? chartContext.CallColor : chartContext.PutColor);
+		chartContext.TopLabel.ForeColor = (flag ? chartContext.CallColor : chartContext.PutColor);
 	}
 
 	private static void UpdateLabelText(Label label, List<Series> seriesList, double value)
@@ -179,6 +179,6 @@ public partial class ctlXHistoryRiskReward : AbstractPartControl
 			label.Text = string.Empty;
 			return;
 		}
-		label.Text = item.ToScaledString(1) + ctlChartsCompound.DecodeStringTable(null, 5, 6L, 925478702) + value.ToString(ctlChartsCompound.DecodeStringTable(null, 2, 5L, 925478679), (IFormatProvider)CultureInfo.InvariantCulture);
+		label.Text = item.ToScaledString(1) + ctlChartsCompound.DecodeStringTable(null, 5, 6L, 925478702) + value.ToString(ctlChartsCompound.DecodeStringTable(null, 2, 5L, 925478679), CultureInfo.InvariantCulture);
 	}
 }

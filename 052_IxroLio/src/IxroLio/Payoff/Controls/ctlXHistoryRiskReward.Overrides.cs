@@ -149,7 +149,7 @@ namespace IxroLio.Payoff.Controls
                     {
                         // Same take-and-clear pattern for the chart state; a null or
                         // non-ChartState value is ignored.
-                        ChartState state = sharedState.Set(null) as ChartState;
+                        ChartState state = sharedState.Set(null);
                         if (state != null)
                         {
                             RenderPayoffChart(state);

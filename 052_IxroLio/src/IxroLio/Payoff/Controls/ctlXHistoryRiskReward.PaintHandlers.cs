@@ -46,7 +46,7 @@ namespace IxroLio.Payoff.Controls {
           seriesState.lastValueMarker.Paint(m.Graphics, this.Font, seriesState.plotBounds, 0, AxisType.Primary, seriesState.lossLine.IntervalOffset, seriesState.lossLine.BorderColor);
 
         if (!double.IsInfinity(chartState.UpperBand.IntervalOffset)) {
-          var upperText = chartState.UpperBand.IntervalOffset.ToString(frmComparisonPayoffSettings.DecodeString(null, 1854201368, 8), (IFormatProvider)CultureInfo.InvariantCulture);
+          var upperText = chartState.UpperBand.IntervalOffset.ToString(frmComparisonPayoffSettings.DecodeString(null, 1854201368, 8), CultureInfo.InvariantCulture);
           chartState.HorizontalMarker.Paint(m.Graphics, this.Font, chartState.PlotBounds, chartState.UpperBand.IntervalOffset, upperText, 0d);
         }
 

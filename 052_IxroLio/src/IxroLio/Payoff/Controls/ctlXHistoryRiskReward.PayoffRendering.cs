@@ -27,7 +27,7 @@ namespace IxroLio.Payoff.Controls
                 if (e == null)
                     return;
 
-                PayoffChartData payoff = (PayoffChartData)e.chartData;
+                PayoffChartData payoff = e.chartData;
                 if (payoff == null || payoff.AtExpiry == null || payoff.AtNow == null)
                     return;
                 // Both curves must match the sample count, or indexing by i below would run past
@@ -171,8 +171,8 @@ namespace IxroLio.Payoff.Controls
                 // trigger levels
                 if (strategy.PayoffTemplate.ShowTriggerLevels)
                 {
-                    IList<double> yLevels = (IList<double>)e.yValues;
-                    IList<double> xLevels = (IList<double>)e.xValues;
+                    IList<double> yLevels = e.yValues;
+                    IList<double> xLevels = e.xValues;
 
                     // Only as many trigger levels are shown as there are strip lines. Extra levels
                     // are dropped, and a null list counts as zero. Strip lines beyond the supplied
@@ -203,10 +203,10 @@ namespace IxroLio.Payoff.Controls
                 // A default label format is used unless the main underlying reports a positive
                 // number of decimal digits. In that case the format is built by appending the
                 // digit count.
-                string format = ctlChartsCompound.DecodeStringTable(null, 4, 14L, 925478719) as string;
+                string format = ctlChartsCompound.DecodeStringTable(null, 4, 14L, 925478719);
                 if (strategy != null && strategy.UserDefinedMainUnderlying != null)
                 {
-                    int digits = ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+                    int digits = strategy.UserDefinedMainUnderlying.PriceDecimalDigits;
                     if (digits > 0)
                         format = DecodeString(4, 4, 1851094518) + digits.ToString();
                 }

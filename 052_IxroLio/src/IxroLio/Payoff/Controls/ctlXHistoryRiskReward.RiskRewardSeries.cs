@@ -41,7 +41,7 @@ namespace IxroLio.Payoff.Controls
 				{
 					//sto lavorando sul real time sulla barra corrente
 					//in questo caso uso semplicemente l'ultima barra disponibile
-					BarInterface bar=(BarInterface)chartContext.BarSeries.GetItem(chartContext.BarSeries.Count-1);
+					BarInterface bar=chartContext.BarSeries.GetItem(chartContext.BarSeries.Count-1);
 					if (bar!=null)
 					{
 						point=seriesState.callSeries.Points[seriesState.callSeries.Points.Count-1];
@@ -90,7 +90,7 @@ namespace IxroLio.Payoff.Controls
 				else
 				{
 					//recupero la barra precedente
-					BarInterface bar=chartContext.BarSeries.GetItem(chartContext.BarSeries.Count-barToSkip) as BarInterface;
+					BarInterface bar=chartContext.BarSeries.GetItem(chartContext.BarSeries.Count-barToSkip);
 					if (bar!=null)
 					{
 						point=seriesState.callSeries.Points[seriesState.callSeries.Points.Count-1];
@@ -115,7 +115,7 @@ namespace IxroLio.Payoff.Controls
 					{
 						// Index Count-1-ii walks from the oldest new bar to the newest as ii falls
 						// to 0.
-						BarInterface previous=(BarInterface)chartContext.BarSeries.GetItem(chartContext.BarSeries.Count-1-ii);
+						BarInterface previous=chartContext.BarSeries.GetItem(chartContext.BarSeries.Count-1-ii);
 						if (previous==null) continue;
 						//ora recupero i dati storici
 						DateTime time;
@@ -218,7 +218,7 @@ namespace IxroLio.Payoff.Controls
 			{
 				// Errors are logged and swallowed, so a failed update leaves the chart partly
 				// updated.
-				Logger.Iceberg.Error(er as Exception);
+				Logger.Iceberg.Error(er);
 			}
 		}
     }

@@ -158,29 +158,29 @@ namespace IxroLio.Payoff.Controls
             footerLabel2.ForeColor = chartContext.LabelColor;
             chartContext.InfoLabelFour.ForeColor = chartContext.LabelColor;
             titleLabel2.ForeColor = chartContext.LabelColor;
-            ((Control)chartContext.FooterLabel).ForeColor = chartContext.LabelColor;
-            ((Control)rewardLabel).ForeColor = chartContext.LabelColor;
-            ((Control)dpdValueLabel).ForeColor = chartContext.LabelColor;
+            chartContext.FooterLabel.ForeColor = chartContext.LabelColor;
+            rewardLabel.ForeColor = chartContext.LabelColor;
+            dpdValueLabel.ForeColor = chartContext.LabelColor;
 
-            referenceValue = calneVo.Extensions.ConvertToDouble(((Control)chartContext.FooterLabel).Tag);
-            currentValue = calneVo.Extensions.ConvertToDouble(((Control)chartContext.HintLabel).Tag);
+            referenceValue = calneVo.Extensions.ConvertToDouble(chartContext.FooterLabel.Tag);
+            currentValue = calneVo.Extensions.ConvertToDouble(chartContext.HintLabel.Tag);
             // Exact equality within double.Epsilon keeps the neutral label colour; a reference
             // above the current value means the value fell and takes the down colour, otherwise
             // the rising colour (gridColor) is used.
             if (Math.Abs(referenceValue - currentValue) < double.Epsilon)
             {
-                ((Control)chartContext.HintLabel).ForeColor = chartContext.LabelColor;
+                chartContext.HintLabel.ForeColor = chartContext.LabelColor;
             }
             else if (referenceValue > currentValue)
             {
-                ((Control)chartContext.HintLabel).ForeColor = chartContext.DownColor;
+                chartContext.HintLabel.ForeColor = chartContext.DownColor;
             }
             else
             {
-                ((Control)chartContext.HintLabel).ForeColor = gridColor;
+                chartContext.HintLabel.ForeColor = gridColor;
             }
 
-            ((Control)maxLabel).ForeColor = chartContext.LabelColor;
+            maxLabel.ForeColor = chartContext.LabelColor;
             // These legend labels are coloured through ApplyLabelColor and not by setting
             // ForeColor directly.
             ApplyLabelColor(chartContext.TitleLabel);
@@ -188,24 +188,24 @@ namespace IxroLio.Payoff.Controls
             ApplyLabelColor(statusLabel3);
 
             // overlay color swatches
-            ((Control)chartContext.CrossedCallColorBox).BackColor = template.Crossed_DPD_OI_CallColor;
-            ((Control)chartContext.CrossedPutColorBox).BackColor = template.Crossed_DPD_OI_PutColor;
-            ((Control)chartContext.LeftPanel).BackColor = template.OpenInterestCallSecondaryColor;
-            ((Control)chartContext.RightPanel).BackColor = template.OpenInterestPutSecondaryColor;
-            ((Control)axisPanel).BackColor = template.GexCallSecondaryColor;
-            ((Control)chartPanel).BackColor = template.GexPutSecondaryColor;
-            ((Control)legendPanel).BackColor = template.GexNetSecondaryColor;
-            ((Control)hintLabel).ForeColor = chartContext.LabelColor;
-            ((Control)chartContext.FirstCaption).ForeColor = chartContext.LabelColor;
-            ((Control)footerLabel).ForeColor = chartContext.LabelColor;
-            ((Control)captionLabelThree).ForeColor = template.Crossed_DPD_OI_CallColor;
-            ((Control)captionLabelFour).ForeColor = template.Crossed_DPD_OI_PutColor;
-            ((Control)chartContext.FourthCaption).ForeColor = template.OpenInterestCallSecondaryColor;
-            ((Control)priceLabel).ForeColor = template.OpenInterestPutSecondaryColor;
-            ((Control)chartContext.SecondCaption).ForeColor = template.GexCallSecondaryColor;
-            ((Control)chartContext.ThirdCaption).ForeColor = template.GexPutSecondaryColor;
-            ((Control)captionLabelOne).ForeColor = template.GexNetSecondaryColor;
-            ((Control)bottomPanel).BackColor = template.GexAggColor;
+            chartContext.CrossedCallColorBox.BackColor = template.Crossed_DPD_OI_CallColor;
+            chartContext.CrossedPutColorBox.BackColor = template.Crossed_DPD_OI_PutColor;
+            chartContext.LeftPanel.BackColor = template.OpenInterestCallSecondaryColor;
+            chartContext.RightPanel.BackColor = template.OpenInterestPutSecondaryColor;
+            axisPanel.BackColor = template.GexCallSecondaryColor;
+            chartPanel.BackColor = template.GexPutSecondaryColor;
+            legendPanel.BackColor = template.GexNetSecondaryColor;
+            hintLabel.ForeColor = chartContext.LabelColor;
+            chartContext.FirstCaption.ForeColor = chartContext.LabelColor;
+            footerLabel.ForeColor = chartContext.LabelColor;
+            captionLabelThree.ForeColor = template.Crossed_DPD_OI_CallColor;
+            captionLabelFour.ForeColor = template.Crossed_DPD_OI_PutColor;
+            chartContext.FourthCaption.ForeColor = template.OpenInterestCallSecondaryColor;
+            priceLabel.ForeColor = template.OpenInterestPutSecondaryColor;
+            chartContext.SecondCaption.ForeColor = template.GexCallSecondaryColor;
+            chartContext.ThirdCaption.ForeColor = template.GexPutSecondaryColor;
+            captionLabelOne.ForeColor = template.GexNetSecondaryColor;
+            bottomPanel.BackColor = template.GexAggColor;
 
             // panel tints blended from the canvas color
             blendedColor = DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor;
@@ -217,7 +217,7 @@ namespace IxroLio.Payoff.Controls
                 (127 * blendedColor.R + 128 * Color.Lime.R) / 255,
                 (127 * blendedColor.G + 128 * Color.Lime.G) / 255,
                 (127 * blendedColor.B + 128 * Color.Lime.B) / 255);
-            ((Control)chartContext.SidePanel).BackColor = blendedColor;
+            chartContext.SidePanel.BackColor = blendedColor;
 
             // Reads the canvas colour again because blendedColor now holds the lime mix; blending
             // from that would tint the red panel with green. For a white canvas the result is
@@ -227,10 +227,10 @@ namespace IxroLio.Payoff.Controls
                 (127 * blendedColor.R + 128 * Color.Red.R) / 255,
                 (127 * blendedColor.G + 128 * Color.Red.G) / 255,
                 (127 * blendedColor.B + 128 * Color.Red.B) / 255);
-            ((Control)topPanel).BackColor = blendedColor;
+            topPanel.BackColor = blendedColor;
 
-            ((Control)statusLabel).ForeColor = seriesState.ShowMarkers ? chartContext.LabelColor : chartContext.DisabledLabelColor;
-            ((Control)chartContext.ExtraLabelTwo).ForeColor = seriesState.ShowLabels ? chartContext.LabelColor : chartContext.DisabledLabelColor;
+            statusLabel.ForeColor = seriesState.ShowMarkers ? chartContext.LabelColor : chartContext.DisabledLabelColor;
+            chartContext.ExtraLabelTwo.ForeColor = seriesState.ShowLabels ? chartContext.LabelColor : chartContext.DisabledLabelColor;
 
             // A template with no saved time frame leaves the current time frame as it is.
             if (!(template.LastSelectedTimeFrame == null))

@@ -435,7 +435,7 @@ namespace IxroLio.Payoff.Forms
 
         internal static DataFeed.ChartSelection GetChartSelection(Guid id, char key1, char key2)
         {
-            return ((key1 ^ key2) - 8 == 0) ? DataFeed.HistoryContextManager.GetChartSelection(id) as DataFeed.ChartSelection : null;
+            return ((key1 ^ key2) - 8 == 0) ? DataFeed.HistoryContextManager.GetChartSelection(id) : null;
         }
 
         /// <summary>

@@ -16,10 +16,10 @@ namespace IxroLio.Payoff.Resources
         internal static string GetRewardLabel() { return ""; }
         internal static string GetRiskLabel() { return ""; }
 
-        internal static void LogError<T0, T1>(T1 logger, T0 message, int a, int b) where T1 : Logger { logger.Error((object)message); }
-        internal static void LogMessage<T0, T1>(T1 logger, T0 message, int a, int b) where T1 : Logger { logger.Info((object)message); }
-        internal static void WriteLog<T0, T1>(T1 logger, T0 message, int a, int b) where T1 : Logger { logger.Info((object)message); }
-        internal static void WriteLogMessage<T0, T1>(T1 logger, T0 message, int a, int b) where T1 : Logger { logger.Info((object)message); }
+        internal static void LogError<T0, T1>(T1 logger, T0 message, int a, int b) where T1 : Logger { logger.Error(message); }
+        internal static void LogMessage<T0, T1>(T1 logger, T0 message, int a, int b) where T1 : Logger { logger.Info(message); }
+        internal static void WriteLog<T0, T1>(T1 logger, T0 message, int a, int b) where T1 : Logger { logger.Info(message); }
+        internal static void WriteLogMessage<T0, T1>(T1 logger, T0 message, int a, int b) where T1 : Logger { logger.Info(message); }
 
         internal static bool AreDatesEqual(DateTime first, DateTime second, int a, int b) { return first == second; }
 
