@@ -209,7 +209,7 @@ namespace PortfolioCharts
                 AlignmentHelper.SetColumnFlag(column, true, 878, 813);
                 column.HeaderText = ExecutionHelper.FormatText<object, string>(prefix,
                     value.ToString(PortfolioChartControl2.DecodeString(1773931829, 3, '¼', null),
-                        (IFormatProvider)IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetFormatProvider(830, '̠')),
+                        IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetFormatProvider(830, '̠')),
                     'Ȣ', 'ȉ');
                 column.AutoSizeMode = ColumnAutoSizeMode.None;
                 IxroLio.Portfolio.Properties.Resources.SetColumnWidth(column, 100, 93, ' ');

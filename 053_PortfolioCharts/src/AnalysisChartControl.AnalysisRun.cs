@@ -246,7 +246,7 @@ namespace PortfolioCharts {
 
                 this.analysisPoints = snapshot.Points;
                 // The `as` cast gives null when the scenario map is not this dictionary type.
-                this.gridContext.AnalysisPoints = snapshot.PointsByScenario as Dictionary<string, List<AnalysisPointData>>;
+                this.gridContext.AnalysisPoints = snapshot.PointsByScenario;
 
                 this.BuildResultColumns(snapshot.PayoffRangeHigh, snapshot.DefaultParameterKind);
                 this.BuildAnalysisGrid(snapshot.PayoffRangeLow, snapshot.Points, snapshot.ParameterKind, snapshot.DefaultParameterKind);

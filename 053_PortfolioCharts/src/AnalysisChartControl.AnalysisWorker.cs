@@ -56,10 +56,10 @@ namespace PortfolioCharts
                         strategyContext2 = this.Contexts.Select(i => i.Value).FirstOrDefault<StrategyContext>();
                         // If Contexts is empty or the first entry yields no Underlying, the base
                         // context keeps its own default BaseSecurity.
-                        Underlying underlying2 = ((strategyContext2 != null) ? PortfolioChartControl2.ResolveUserUnderlying(strategyContext2, 'n', 76) : null) as Underlying;
+                        Underlying underlying2 = (strategyContext2 != null) ? PortfolioChartControl2.ResolveUserUnderlying(strategyContext2, 'n', 76) : null;
                         if (underlying2 != null)
                         {
-                            underlying = IxroLio.Portfolio.Import.GallalorImportPhysical.CloneUnderlying(underlying2, true, true, true, 'r', '\u0002') as Underlying;
+                            underlying = IxroLio.Portfolio.Import.GallalorImportPhysical.CloneUnderlying(underlying2, true, true, true, 'r', '\u0002');
                         }
                     }
                     bool flag2 = underlying != null;
@@ -101,7 +101,7 @@ namespace PortfolioCharts
                     StrategyContext strategyContext3 = null;
                     try
                     {
-                        strategyContext3 = GridAccessor.CreateAnalysisCopy(i.Value, this.Owner.gridContext.CancellationSource, -1, ';', 838) as StrategyContext;
+                        strategyContext3 = GridAccessor.CreateAnalysisCopy(i.Value, this.Owner.gridContext.CancellationSource, -1, ';', 838);
                         if (strategyContext3 == null || SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'Ȝ', 'Ȱ') == null)
                         {
                             continue;
@@ -169,7 +169,7 @@ namespace PortfolioCharts
                         this.Owner.evaluatorInputs.Add(i.Key, inputParameter2);
                         this.Owner.optionInputsByName.Add(i.Key, obj6);
                         this.Owner.gridContext.PayoffRanges.Add(i.Key, range);
-                        List<AnalysisPointData> contextPoints = strategyContext3.GetParametricPayoff(range, this.Owner.secondaryPayoffRange, this.Owner.tertiaryPayoffRange, this.Owner.gridContext.AnalysisParameters, payoffRange, this.Owner.gridContext.CancellationSource, null, true) as List<AnalysisPointData>;
+                        List<AnalysisPointData> contextPoints = strategyContext3.GetParametricPayoff(range, this.Owner.secondaryPayoffRange, this.Owner.tertiaryPayoffRange, this.Owner.gridContext.AnalysisParameters, payoffRange, this.Owner.gridContext.CancellationSource, null, true);
                         // Summing pairs points only by position, so a grid with a different point
                         // count is dropped. The inputs and range added just above stay recorded
                         // for this key.

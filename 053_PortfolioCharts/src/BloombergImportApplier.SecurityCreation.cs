@@ -37,7 +37,7 @@ namespace PortfolioCharts
 
             // The ETF's display name comes from the underlying's name, while ImportTicker below
             // still carries the snapshot label.
-            string name = ExecutionHelper.FormatText<object, string>(BloombergRateRow.DecodeString(typeof(ValuePickerForm), 15L, 4, 785071687), JsonSerializerAdapter.GetSecurityName<Security>(underlying, 86, 64), '˅', 'ˮ') as string;
+            string name = ExecutionHelper.FormatText<object, string>(BloombergRateRow.DecodeString(typeof(ValuePickerForm), 15L, 4, 785071687), JsonSerializerAdapter.GetSecurityName<Security>(underlying, 86, 64), '˅', 'ˮ');
 
             var symbolSelection = new DataFeed.SymbolSelection();
             SecurityBuilder.SetSymbolName<DataFeed.SymbolSelection, string>(symbolSelection, name, '͑', 'ͺ');
@@ -127,12 +127,12 @@ namespace PortfolioCharts
             // become a WarrantPut here.
             if (snapshot.Series == DataFeed.OptionSeries.CALL)
             {
-                name = SuspendedStrategy.FormatText<string, object, object>(PortfolioView2.DecodeString(8, 10, 6, 499292399), snapshot.Dividend.ToString(priceFormat, (IFormatProvider)IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetCulture(974, 'ϐ')), JsonSerializerAdapter.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011337, null, 1, typeof(VarSettingsPanel)), 189, 191), 825, 866) as string;
+                name = SuspendedStrategy.FormatText<string, object, object>(PortfolioView2.DecodeString(8, 10, 6, 499292399), snapshot.Dividend.ToString(priceFormat, IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetCulture(974, 'ϐ')), JsonSerializerAdapter.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011337, null, 1, typeof(VarSettingsPanel)), 189, 191), 825, 866);
                 option = new WarrantCall();
             }
             else
             {
-                name = SuspendedStrategy.FormatText<string, object, object>(ColorReader.DecodeString(typeof(IxroLio.Portfolio.Import.CsvImport), 14, 8, 1164517684), snapshot.Dividend.ToString(priceFormat, (IFormatProvider)IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetCulture(71, 'Y')), JsonSerializerAdapter.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011342, null, 6, typeof(ChartPanel.RefreshPhase)), 656, 658), 691, 744) as string;
+                name = SuspendedStrategy.FormatText<string, object, object>(ColorReader.DecodeString(typeof(IxroLio.Portfolio.Import.CsvImport), 14, 8, 1164517684), snapshot.Dividend.ToString(priceFormat, IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetCulture(71, 'Y')), JsonSerializerAdapter.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011342, null, 6, typeof(ChartPanel.RefreshPhase)), 656, 658), 691, 744);
                 option = new WarrantPut();
             }
 

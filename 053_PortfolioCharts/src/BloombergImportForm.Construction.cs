@@ -73,7 +73,7 @@ namespace PortfolioCharts
                     ? HedgeSettingsForm.GetDefaultColor()
                     : ChartPartControl3.ResolveColor('\0', '\0');
             ((SuperTabControl) this.chartHost.Tabs).SelectedTabIndex = 0;
-            ((Form) this).TopMost = true;
+            this.TopMost = true;
             // Data must be assigned before BuildCurrencyRows runs, because that method returns
             // without adding rows when Data or Data.Currencies is null.
             this.chartHost.Data = data;

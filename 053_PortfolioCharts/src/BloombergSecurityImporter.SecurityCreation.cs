@@ -42,8 +42,8 @@ namespace PortfolioCharts
             // With 2 price digits the format becomes "0.###", so a StepSize of 101.5 prints as
             // "101.5" and trailing zeros are dropped. With 0 digits the format stays "0" and 101.5
             // prints as "102".
-            if ((int)underlying.PriceDecimalDigits > 0)
-                columns = columns + "." + new String('#', (int)underlying.PriceDecimalDigits + 1);
+            if (underlying.PriceDecimalDigits > 0)
+                columns = columns + "." + new String('#', underlying.PriceDecimalDigits + 1);
 
             string symbol = "FWD";
             // The invariant culture keeps the decimal point as "." whatever the machine locale is,
@@ -127,8 +127,8 @@ namespace PortfolioCharts
             // The format gets one more optional digit than the underlying shows, the same rule as
             // for forwards. Unlike the forward ticker, the option ticker has no "-" between strike
             // and date.
-            if ((int)underlying.PriceDecimalDigits > 0)
-                columns = "0." + new String('#', (int)underlying.PriceDecimalDigits + 1);
+            if (underlying.PriceDecimalDigits > 0)
+                columns = "0." + new String('#', underlying.PriceDecimalDigits + 1);
 
             Option option = null;
 

@@ -115,7 +115,7 @@ namespace PortfolioCharts
 
                         if (bloombergData != null && ChartHelper.GetImports(bloombergData, 432, 416) != null)
                         {
-                            DbBloombergImport[] imports = ChartHelper.GetImports(bloombergData, 150, 134) as DbBloombergImport[];
+                            DbBloombergImport[] imports = ChartHelper.GetImports(bloombergData, 150, 134);
 
                             for (int n = 0; n < imports.Length; n++)
                             {
@@ -212,7 +212,7 @@ namespace PortfolioCharts
 
                             if (bloombergData != null && ChartHelper.GetImports(bloombergData, 394, 410) != null)
                             {
-                                DbBloombergImport[] imports = ChartHelper.GetImports(bloombergData, 619, 635) as DbBloombergImport[];
+                                DbBloombergImport[] imports = ChartHelper.GetImports(bloombergData, 619, 635);
 
                                 for (int n = 0; n < imports.Length; n++)
                                 {
@@ -306,7 +306,7 @@ namespace PortfolioCharts
                 CurrencyMatchFilter currencyFilter = new CurrencyMatchFilter();
                 currencyFilter.CurrencyName = sender.Currency;
 
-                KeyValuePair<int, CurrencyDescription> currency = ((IEnumerable<KeyValuePair<int, CurrencyDescription>>)Connection.currencies)
+                KeyValuePair<int, CurrencyDescription> currency = Connection.currencies
                     .FirstOrDefault(new Func<KeyValuePair<int, CurrencyDescription>, bool>(currencyFilter.Matches));
 
                 if (currency.Value != null && currency.Value.Name == currencyFilter.CurrencyName)
@@ -394,7 +394,7 @@ namespace PortfolioCharts
             if (!string.IsNullOrEmpty(security.Symbol.ImportTicker) && bloombergData != null
                 && PortfolioTabsControl.GetBloombergAnalyses(bloombergData, '\u03E0', '\u03E9') != null)
             {
-                DbBloombergAnalysis[] analyses = PortfolioTabsControl.GetBloombergAnalyses(bloombergData, 'z', 's') as DbBloombergAnalysis[];
+                DbBloombergAnalysis[] analyses = PortfolioTabsControl.GetBloombergAnalyses(bloombergData, 'z', 's');
 
                 for (int n = 0; n < analyses.Length; n++)
                 {
@@ -486,9 +486,9 @@ namespace PortfolioCharts
             object trades = null;
             // A quantity of zero, or one within Epsilon of it, goes to Sell.
             if (quantity > double.Epsilon)
-                trades = security.Buy((double)lots, TradeLimitPrice.Custom, sender.Delta * priceFactor, OrderSource.MANUAL);
+                trades = security.Buy(lots, TradeLimitPrice.Custom, sender.Delta * priceFactor, OrderSource.MANUAL);
             else
-                trades = security.Sell((double)lots, TradeLimitPrice.Custom, sender.Delta * priceFactor, OrderSource.MANUAL);
+                trades = security.Sell(lots, TradeLimitPrice.Custom, sender.Delta * priceFactor, OrderSource.MANUAL);
 
             List<Trade> tradeList = trades as List<Trade>;
 

@@ -91,24 +91,24 @@ namespace PortfolioCharts
 			{
 				return null;
 			}
-			string format = frmHedgeSettings.GetString(8, 1271193181, null, typeof(GallalorImport)) as string;
+			string format = frmHedgeSettings.GetString(8, 1271193181, null, typeof(GallalorImport));
 			// Digits after the decimal point grow with the underlying's price precision: one more
 			// '#' than its decimal digit count, so 2 digits give "###" and the strike is shown
 			// with up to three optional decimals.
 			if (StrategyChartPart.GetPriceDecimalDigits<galdaLio.Security>(underlying, 18, 73) > 0)
 			{
-				format = BloombergImportForm.JoinValues<string, string, string>(format, ctlGreeksHistogram.DecodeText(20, 1, 456479464), new string('#', StrategyChartPart.GetPriceDecimalDigits<galdaLio.Security>(underlying, 1, 90) + 1), '\u0252', '\u0267') as string;
+				format = BloombergImportForm.JoinValues<string, string, string>(format, ctlGreeksHistogram.DecodeText(20, 1, 456479464), new string('#', StrategyChartPart.GetPriceDecimalDigits<galdaLio.Security>(underlying, 1, 90) + 1), '\u0252', '\u0267');
 			}
 			galdaLio.Options.Option option = null;
 			string name = string.Empty;
 			if (entry.Series == DataFeed.OptionSeries.CALL)
 			{
-				name = PortfolioSettingsPanel3.FormatText<string, object, object>(ctlGreeksHistogram.DecodeText(31, 4, 456482136), entry.StepSize.ToString(format, (IFormatProvider)PortfolioChartControl2.GetInvariantCulture('\u0311', 801)), CollectionHelpers.FormatDate<string>(ref entry.EndDate, TextDecoder.LookupString(1020528886, 10, 3), '\u00b7', 956), 686, 765) as string;
+				name = PortfolioSettingsPanel3.FormatText<string, object, object>(ctlGreeksHistogram.DecodeText(31, 4, 456482136), entry.StepSize.ToString(format, PortfolioChartControl2.GetInvariantCulture('\u0311', 801)), CollectionHelpers.FormatDate<string>(ref entry.EndDate, TextDecoder.LookupString(1020528886, 10, 3), '\u00b7', 956), 686, 765);
 				option = new galdaLio.Options.WarrantCall();
 			}
 			else
 			{
-				name = PortfolioSettingsPanel3.FormatText<string, object, object>(ctlGreeksHistogram.LookupText(null, 1713408818, 4, 3), entry.StepSize.ToString(format, (IFormatProvider)PortfolioChartControl2.GetInvariantCulture('\u028e', 702)), CollectionHelpers.FormatDate<string>(ref entry.EndDate, TextDecoder.LookupString(1020528885, 10, 0), '\u0081', 186), 501, 422) as string;
+				name = PortfolioSettingsPanel3.FormatText<string, object, object>(ctlGreeksHistogram.LookupText(null, 1713408818, 4, 3), entry.StepSize.ToString(format, PortfolioChartControl2.GetInvariantCulture('\u028e', 702)), CollectionHelpers.FormatDate<string>(ref entry.EndDate, TextDecoder.LookupString(1020528885, 10, 0), '\u0081', 186), 501, 422);
 				option = new galdaLio.Options.WarrantPut();
 			}
 			DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
@@ -120,14 +120,14 @@ namespace PortfolioCharts
 			// The readable name goes into the ticker, while the import ticker keeps the row's
 			// label so imported prices can still be matched to this warrant.
 			symbolSelection.ImportTicker = entry.Label;
-			((galdaLio.Security)option).Name = name;
+			option.Name = name;
 			option.Strike = entry.StepSize;
 			// The warrant starts from the underlying's last price at creation time.
-			option.UnderlyingPrice = ((galdaLio.Security)underlying).Last;
-			((galdaLio.Security)option).ExpiryDate = entry.EndDate;
-			((galdaLio.Security)option).Symbol = symbolSelection;
-			((galdaLio.Security)option).SetFixedPriceDecimalDigits(8);
-			((galdaLio.Security)option).SetFixedMinTick(1.0E-08);
+			option.UnderlyingPrice = underlying.Last;
+			option.ExpiryDate = entry.EndDate;
+			option.Symbol = symbolSelection;
+			option.SetFixedPriceDecimalDigits(8);
+			option.SetFixedMinTick(1.0E-08);
 			// The warrant is attached to its underlying rather than added to the context directly,
 			// unlike stocks in CreateStock.
 			underlying.AddOption(ref option);
@@ -153,7 +153,7 @@ namespace PortfolioCharts
 			{
 				return false;
 			}
-			galdaLio.BloombergImport.DbBloombergRatesHeader[] headers = PortfolioSettingsPanel2.GetBloombergRatesHeaders<galdaLio.BloombergImport.DbBloombergData>(data, 897, 1013) as galdaLio.BloombergImport.DbBloombergRatesHeader[];
+			galdaLio.BloombergImport.DbBloombergRatesHeader[] headers = PortfolioSettingsPanel2.GetBloombergRatesHeaders<galdaLio.BloombergImport.DbBloombergData>(data, 897, 1013);
 			for (int index = 0; index < headers.Length; index++)
 			{
 				galdaLio.BloombergImport.DbBloombergRatesHeader header = headers[index];

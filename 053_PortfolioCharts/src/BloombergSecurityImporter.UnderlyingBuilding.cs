@@ -34,7 +34,7 @@ namespace PortfolioCharts
 					bool useNotional = true;
 					if (bloombergData != null)
 					{
-						DbBloombergImport[] imports = ChartHelper.ႠႥ<DbBloombergData>(bloombergData, 473, 457) as DbBloombergImport[];
+						DbBloombergImport[] imports = ChartHelper.ႠႥ<DbBloombergData>(bloombergData, 473, 457);
 						if (imports != null)
 						{
 							foreach (object entry in imports)
@@ -174,7 +174,7 @@ namespace PortfolioCharts
 				}
 				else if (!IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.Ⴄ<string>(description, 'ǀ', 'ƕ'))
 				{
-					string[] parts = HedgeSettingsForm.SplitString<string>(description, new char[] { ' ' }, StringSplitOptions.None, 260, 348) as string[];
+					string[] parts = HedgeSettingsForm.SplitString<string>(description, new char[] { ' ' }, StringSplitOptions.None, 260, 348);
 					if (parts != null && parts.Length != 0
 						&& !IxroLio.Portfolio.Import.GallalorImport.ႭႳ<IFormatProvider, string>(parts[parts.Length - 1], NumberStyles.Any, PortfolioChartControl2.GetInvariantCulture('̲', 770), ref coupon, 'Ǝ', 446)
 						&& !IxroLio.Portfolio.Import.GallalorImport.ႭႳ<IFormatProvider, string>(parts[parts.Length - 1], NumberStyles.Any, ComponentDisposer.ႰႭ(226, 166), ref coupon, 'ƾ', 398))

@@ -45,7 +45,7 @@ namespace PortfolioCharts
             string name = ChartTextHelper.GetString(19, 141281127, 7);
             name = HedgeSettingsPanel2.ConcatStrings<string, string, string>(
                 name,
-                settings.Padding.ToString(strikeFormat, (IFormatProvider)PayoffSettingsPanel.GetCulture('g', 17)),
+                settings.Padding.ToString(strikeFormat, PayoffSettingsPanel.GetCulture('g', 17)),
                 ChartTextHelper.GetString(28, 141280588, 1),
                 (char)175, 224);
             name = ConcatStrings<string, string>(
@@ -125,7 +125,7 @@ namespace PortfolioCharts
             {
                 name = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.FormatString<string, object, object>(
                     PortfolioChartControl2.DecodeText(4, 975720116, null),
-                    settings.Padding.ToString(strikeFormat, (IFormatProvider)PayoffSettingsPanel.GetCulture('\u001B', 109)),
+                    settings.Padding.ToString(strikeFormat, PayoffSettingsPanel.GetCulture('\u001B', 109)),
                     ControlHelper2.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 8, 375084190, null), 663, 761),
                     'ͭ', '̓');
                 option = new galdaLio.Options.FX.FXOptionEuropeanVanillaCall();
@@ -134,7 +134,7 @@ namespace PortfolioCharts
             {
                 name = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.FormatString<string, object, object>(
                     IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196070, 2, 10, 12),
-                    settings.Padding.ToString(strikeFormat, (IFormatProvider)PayoffSettingsPanel.GetCulture('÷', 129)),
+                    settings.Padding.ToString(strikeFormat, PayoffSettingsPanel.GetCulture('÷', 129)),
                     ControlHelper2.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 6, 375084176, null), 462, 416),
                     '-', 'S');
                 option = new galdaLio.Options.FX.FXOptionEuropeanVanillaPut();
@@ -284,10 +284,10 @@ namespace PortfolioCharts
                     settings.Series == DataFeed.OptionSeries.CALL
                         ? IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.DecodeString(634196094, 1, 9, 2)
                         : PortfolioTabView2.LookupString(1879562433, typeof(SuspendedStrategyPair), 3, '='),
-                    settings.Padding.ToString(strikeFormat, (IFormatProvider)PayoffSettingsPanel.GetCulture('ɶ', 512)),
+                    settings.Padding.ToString(strikeFormat, PayoffSettingsPanel.GetCulture('ɶ', 512)),
                     ControlHelper2.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 5, 375084179, null), 985, 951),
                     barrierText,
-                    settings.UpperBound.ToString(strikeFormat, (IFormatProvider)PayoffSettingsPanel.GetCulture('͢', 788))
+                    settings.UpperBound.ToString(strikeFormat, PayoffSettingsPanel.GetCulture('͢', 788))
                 },
                 524, 'ɿ');
 

@@ -84,10 +84,10 @@ namespace PortfolioCharts
 			bool flag7 = option != null;
 			if (flag7)
 			{
-				((Security)option).Name = text2;
+				option.Name = text2;
 				// The underlying's last price is copied at creation time.
-				option.UnderlyingPrice = ((Security)underlying).Last;
-				((Security)option).ExpiryDate = settings.EndDate;
+				option.UnderlyingPrice = underlying.Last;
+				option.ExpiryDate = settings.EndDate;
 				option.Exotic = true;
 				option.Strike = settings.UpperBound;
 				// A touch call's barrier is UpperBound and a touch put's barrier is the same value
@@ -101,13 +101,13 @@ namespace PortfolioCharts
 				{
 					option.LowerBarrier = settings.UpperBound;
 				}
-				((Security)option).ExoticPayout_AssetCurrency = settings.Baseline;
-				((Security)option).Symbol = symbolSelection2;
-				((Security)option).SetFixedPriceDecimalDigits(8);
-				((Security)option).SetFixedMinTick(1.0E-08);
-				((Security)option).OptionPremiumConvention = ((Security)underlying).OptionPremiumConvention;
-				((Security)option).OptionDeltaConvention = ((Security)underlying).OptionDeltaConvention;
-				((Security)option).OptionPaymentForeignDomestic = ((Security)underlying).OptionPaymentForeignDomestic;
+				option.ExoticPayout_AssetCurrency = settings.Baseline;
+				option.Symbol = symbolSelection2;
+				option.SetFixedPriceDecimalDigits(8);
+				option.SetFixedMinTick(1.0E-08);
+				option.OptionPremiumConvention = underlying.OptionPremiumConvention;
+				option.OptionDeltaConvention = underlying.OptionDeltaConvention;
+				option.OptionPaymentForeignDomestic = underlying.OptionPaymentForeignDomestic;
 				// AddOption takes the option by ref, so the returned reference is whatever the
 				// underlying leaves in it.
 				underlying.AddOption(ref option);
@@ -202,19 +202,19 @@ namespace PortfolioCharts
 			bool flag8 = option != null;
 			if (flag8)
 			{
-				((Security)option).Name = text2;
+				option.Name = text2;
 				option.Strike = settings.Padding;
-				option.UnderlyingPrice = ((Security)underlying).Last;
-				((Security)option).ExpiryDate = settings.EndDate;
+				option.UnderlyingPrice = underlying.Last;
+				option.ExpiryDate = settings.EndDate;
 				option.Exotic = true;
 				option.LowerBarrier = d2;
 				option.UpperBarrier = d;
-				((Security)option).Symbol = symbolSelection2;
-				((Security)option).SetFixedPriceDecimalDigits(8);
-				((Security)option).SetFixedMinTick(1.0E-08);
-				((Security)option).OptionPremiumConvention = ((Security)underlying).OptionPremiumConvention;
-				((Security)option).OptionDeltaConvention = ((Security)underlying).OptionDeltaConvention;
-				((Security)option).OptionPaymentForeignDomestic = ((Security)underlying).OptionPaymentForeignDomestic;
+				option.Symbol = symbolSelection2;
+				option.SetFixedPriceDecimalDigits(8);
+				option.SetFixedMinTick(1.0E-08);
+				option.OptionPremiumConvention = underlying.OptionPremiumConvention;
+				option.OptionDeltaConvention = underlying.OptionDeltaConvention;
+				option.OptionPaymentForeignDomestic = underlying.OptionPaymentForeignDomestic;
 				underlying.AddOption(ref option);
 			}
 			return option;

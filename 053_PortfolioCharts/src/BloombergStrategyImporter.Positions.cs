@@ -37,7 +37,7 @@ namespace PortfolioCharts
 
       // The ETF name is a looked-up label joined with the underlying's security name. Symbol and
       // security share it.
-      string name = ExecutionHelper.Concat<object, string>(PortfolioTabView2.LookupString(1879562398, typeof(ChartDashboardPart.LabelKey), 4, 'D'), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 347, 334), 'ƹ', 461) as string;
+      string name = ExecutionHelper.Concat<object, string>(PortfolioTabView2.LookupString(1879562398, typeof(ChartDashboardPart.LabelKey), 4, 'D'), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 347, 334), 'ƹ', 461);
 
       SymbolSelection symbol = new SymbolSelection();
       PortfolioGridControl.SetSymbolName<SymbolSelection, string>(symbol, name, 240, 'È');
@@ -202,7 +202,7 @@ namespace PortfolioCharts
       // A key mismatch returns null, as does a margins histogram of another type.
       if ((key1 ^ key2) - 55 != 0)
         return null;
-      return settings.MarginsHistogram as galdaLio.Portfolio.PortfolioViewMarginsHistogramSettings;
+      return settings.MarginsHistogram;
     }
 
     internal static bool AreSymbolsEqual<T0, T1>(T0 first, T1 second, short key1, short key2) where T0 : SymbolSelection where T1 : SymbolSelection

@@ -55,7 +55,7 @@ namespace PortfolioCharts
             {
                 // The rejection is both logged and shown to the user before giving up, so the same
                 // text appears in both places.
-                string message = ExecutionHelper.Concat<object, string>(KeyHelpers.GetText(5, 4L, 5, 1133357378), ticker, '\u0099', 237) as string;
+                string message = ExecutionHelper.Concat<object, string>(KeyHelpers.GetText(5, 4L, 5, 1133357378), ticker, '\u0099', 237);
                 OptionPanelState.LogError<Logger, object>(RenameDialog.GetLogger('ɧ', 538), message, 899, 916);
                 ctlCashFlowByExpiryHistogram.ShowMessage<IWin32Window, string, string>(IxroLio.Portfolio.Resources.Import.GetOwnerWindow(description, 3, 375084375, null), message, true, null, '̎', 882);
                 return null;
@@ -128,7 +128,7 @@ namespace PortfolioCharts
                 if (RegionNameMap.TryGetRegionName(currency, out string region))
                     PortfolioGridControl.SetCurrencySymbol<string>(ChartTextHelper.GetSymbol<Security>(underlying, 812, 864), region, 106, 14);
 
-                ((Security)underlying).Symbol.Currency = currency;
+                underlying.Symbol.Currency = currency;
             } // Chiusura if
 
             if (bloombergData != null)
@@ -167,7 +167,7 @@ namespace PortfolioCharts
                         if (noHistory.Value.Regex == null)
                             continue;
 
-                        if (noHistory.Value.Regex.IsMatch(((Security)underlying).Symbol.Name))
+                        if (noHistory.Value.Regex.IsMatch(underlying.Symbol.Name))
                         {
                             underlying.SetHistoricalVolatilityStandardDeviation(noHistory.Value.HistoricalVolatility, noHistory.Value.StandardDeviation);
                             break;

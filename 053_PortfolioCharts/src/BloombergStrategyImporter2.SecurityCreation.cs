@@ -35,13 +35,13 @@ namespace PortfolioCharts
             // than the underlying's price decimals. For example, 4 decimals give "#####", so a
             // strike such as 1.23456 keeps its fifth digit while trailing zeros are dropped.
             if (PortfolioGridControl.GetPriceDecimals<Security>(underlying, 43, 63) > 0)
-                format = HedgeColorSettingsControl.ConcatText<string, string, string>(format, ctlCommitmentPieChart.DecodeString(1864659054, 8, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 8, 28) + 1), 473, 406) as string;
+                format = HedgeColorSettingsControl.ConcatText<string, string, string>(format, ctlCommitmentPieChart.DecodeString(1864659054, 8, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 8, 28) + 1), 473, 406);
 
             // The name is built from a prefix, the strike in the chosen format and culture, a
             // separator and the formatted expiry date.
             string text = ChartTextHelper.ႨႨ(0, 141281121, 1);
-            text = HedgeColorSettingsControl.ConcatText<string, string, string>(text, settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Ɇ', 560)), ChartTextHelper.ႨႨ(22, 141280589, 0), 668, 723) as string;
-            text = BloombergStrategyImporter.ConcatStrings<string, string>(text, CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 407, 505), 683, 748) as string;
+            text = HedgeColorSettingsControl.ConcatText<string, string, string>(text, settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Ɇ', 560)), ChartTextHelper.ႨႨ(22, 141280589, 0), 668, 723);
+            text = BloombergStrategyImporter.ConcatStrings<string, string>(text, CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 407, 505), 683, 748);
 
             DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
             PortfolioGridControl.SetSymbolName<DataFeed.SymbolSelection, string>(symbolSelection, text, 211, 'ë');
@@ -93,7 +93,7 @@ namespace PortfolioCharts
             string format = frmHedgeSettings.Ⴓ(634196060, 0, 13, 13);
             // Same widening as for forwards: one '#' more than the underlying's price decimals.
             if (PortfolioGridControl.GetPriceDecimals<Security>(underlying, 711, 723) > 0)
-                format = BloombergStrategyImporter.ConcatStrings<string, string>(ctlCommitmentPieChart.DecodeString(1864659040, 6, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 640, 660) + 1), 76, 11) as string;
+                format = BloombergStrategyImporter.ConcatStrings<string, string>(ctlCommitmentPieChart.DecodeString(1864659040, 6, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 640, 660) + 1), 76, 11);
 
             string text;
             Option option;
@@ -101,12 +101,12 @@ namespace PortfolioCharts
             // becomes a put.
             if (settings.Series == DataFeed.OptionSeries.CALL)
             {
-                text = ctlCashFlowByExpiryHistogram.Format<string, object, object>(PortfolioChartControl2.DecodeText(1, 975720113, null), settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Á', 183)), CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 686, 704), 'î', '\u0090') as string;
+                text = ctlCashFlowByExpiryHistogram.Format<string, object, object>(PortfolioChartControl2.DecodeText(1, 975720113, null), settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Á', 183)), CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 686, 704), 'î', '\u0090');
                 option = new OptionBlackScholesCall();
             }
             else
             {
-                text = ctlCashFlowByExpiryHistogram.Format<string, object, object>(frmHedgeSettings.Ⴓ(634196066, 6, 12, 2), settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Ǟ', 424)), CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 85, 59), '˝', 'ʣ') as string;
+                text = ctlCashFlowByExpiryHistogram.Format<string, object, object>(frmHedgeSettings.Ⴓ(634196066, 6, 12, 2), settings.Padding.ToString(format, PayoffSettingsPanel.GetCulture('Ǟ', 424)), CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084183, null), 85, 59), '˝', 'ʣ');
                 option = new OptionBlackScholesPut();
             }
 
@@ -200,9 +200,9 @@ namespace PortfolioCharts
             // Open-ended futures get a name without an expiry date; dated ones append the
             // formatted EndDate.
             if (PortfolioGridControl.AreSameDate(settings.EndDate, DateTime.MaxValue, 692, 765))
-                text = ExecutionHelper.Concat<object, string>(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 8, 375084654, null), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 276, 257), 'ū', 287) as string;
+                text = ExecutionHelper.Concat<object, string>(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 8, 375084654, null), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 276, 257), 'ū', 287);
             else
-                text = ctlCashFlowByExpiryHistogram.Format<string, object, object>(ChartTextHelper.ႨႨ(4, 141281143, 4), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 216, 205), CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 3, 375084181, null), 675, 717), 'ü', '\u0082') as string;
+                text = ctlCashFlowByExpiryHistogram.Format<string, object, object>(ChartTextHelper.ႨႨ(4, 141281143, 4), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 216, 205), CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 3, 375084181, null), 675, 717), 'ü', '\u0082');
 
             DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
             PortfolioGridControl.SetSymbolName<DataFeed.SymbolSelection, string>(symbolSelection, text, 8, '0');
@@ -243,7 +243,7 @@ namespace PortfolioCharts
 
             // The name depends only on the underlying, so two positions on the same underlying get
             // the same symbol name.
-            string text = ExecutionHelper.Concat<object, string>(PortfolioTabView2.LookupString(1879562395, typeof(ctlViewHistoryMesh), 1, '®'), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 744, 765), 'ǖ', 418) as string;
+            string text = ExecutionHelper.Concat<object, string>(PortfolioTabView2.LookupString(1879562395, typeof(ctlViewHistoryMesh), 1, '®'), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 744, 765), 'ǖ', 418);
 
             DataFeed.SymbolSelection symbolSelection = new DataFeed.SymbolSelection();
             PortfolioGridControl.SetSymbolName<DataFeed.SymbolSelection, string>(symbolSelection, text, 397, 'Ƶ');

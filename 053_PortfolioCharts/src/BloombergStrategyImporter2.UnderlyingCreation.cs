@@ -41,7 +41,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 		}
 
 		Security security = null;
-		string securityType = (string)ResolveSecurityCode(ref settings, ticker, description, source);
+		string securityType = ResolveSecurityCode(ref settings, ticker, description, source);
 
 		if (ImportHelpers.ႠႠ<string, string>(securityType, frmHedgeSettings.Ⴓ(634195988, 7, 8, 9), 'Ώ', 952)) {
 			DateTime expiry = settings.EndDate;
@@ -52,7 +52,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 				useOpacity = true;
 
 				if (bloombergData != null && CashFlowValueResolver.ႭႷ<DbBloombergData>(bloombergData, '̆', 887) != null) {
-					var imports = (DbBloombergImport[])CashFlowValueResolver.ႭႷ<DbBloombergData>(bloombergData, 'o', 30);
+					var imports = CashFlowValueResolver.ႭႷ<DbBloombergData>(bloombergData, 'o', 30);
 
 					foreach (var import in imports) {
 						if (import == null || PortfolioSettingsControl3.GetRegex<DbBloombergImport>(import, 138, 236) == null)
@@ -79,7 +79,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 				multiplier = settings.Opacity;
 
 				if (bloombergData != null && ctlStrategiesQuickAlerts.ႠႳ<DbBloombergData>(bloombergData, 360, 'Ŀ') != null) {
-					var multipliers = (DbBloombergMultipliers[])ctlStrategiesQuickAlerts.ႠႳ<DbBloombergData>(bloombergData, 309, 'Ţ');
+					var multipliers = ctlStrategiesQuickAlerts.ႠႳ<DbBloombergData>(bloombergData, 309, 'Ţ');
 
 					foreach (var rule in multipliers) {
 						if (rule == null || ctlCommitmentPieChart.GetRegex<DbBloombergMultipliers>(rule, 686, 683) == null)

@@ -76,7 +76,7 @@ namespace PortfolioCharts
 
 			// setup current contract
 			IDisposable result = FindSecurity(ref strategyContext, gallalorRow.Caption, gallalorRow.Heading);
-			string securityType = gallalorRow.Tooltip as string;
+			string securityType = gallalorRow.Tooltip;
 
 			// For these two types a valid Opacity replaces the quantity. A matching import rule
 			// can veto this unless its AvoidNotionalDelta flag is set, and only the first matching

@@ -122,7 +122,7 @@ namespace PortfolioCharts
 			}
 			// If the portfolio has no view settings, the load stops quietly and no picker is
 			// touched.
-			if ((object)StrategyHedgeForm.GetViewSettings(this.portfolioData, 773, 821) == null)
+			if (StrategyHedgeForm.GetViewSettings(this.portfolioData, 773, 821) == null)
 			{
 				return;
 			}
@@ -160,7 +160,7 @@ namespace PortfolioCharts
 			bool flag = this.portfolioData == null;
 			if (!flag)
 			{
-				bool flag2 = (object)StrategyHedgeForm.GetViewSettings(this.portfolioData, 237, 221) == null;
+				bool flag2 = StrategyHedgeForm.GetViewSettings(this.portfolioData, 237, 221) == null;
 				if (!flag2)
 				{
 					object obj = PortfolioChartControl2.GetBreakDownSettings(StrategyHedgeForm.GetViewSettings(this.portfolioData, 225, 209), 513, 553);

@@ -131,7 +131,7 @@ namespace PortfolioCharts
 			IntPtr handle = GetFocus();
 			if (FormRenameStrategy.HandlesDiffer(handle, IntPtr.Zero, 928, 1004))
 			{
-				chartData.ChartHost = PortfolioPanel3.ControlFromHandle(handle, 617, 555) as Control;
+				chartData.ChartHost = PortfolioPanel3.ControlFromHandle(handle, 617, 555);
 			}
 			chart.Focus();
 		}

@@ -38,7 +38,7 @@ namespace PortfolioCharts
                 if (value == chartModel.Portfolio)
                     return;
 
-                chartModel.Portfolio = value as PortfolioData;
+                chartModel.Portfolio = value;
                 ApplyChartStyles();
                 // Marks that the next redraw must recompute the data, not only repaint.
                 m_fullRedrawRequired = true;

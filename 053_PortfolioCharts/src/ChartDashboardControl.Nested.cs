@@ -178,7 +178,7 @@ namespace PortfolioCharts
                     var highPrice = price + highOffset;
                     // The 250 points match the divisor used for priceStep, so point i lies at
                     // priceMin + i * priceStep percent.
-                    var payoff = security.GetCurvePayoff(lowPrice, highPrice, 250, DateTime.MaxValue, true, default(TradeSelection)) as double[];
+                    var payoff = security.GetCurvePayoff(lowPrice, highPrice, 250, DateTime.MaxValue, true, default(TradeSelection));
                     if (payoff == null)
                         continue;
                     // Keeps every stored curve at the same length as the price axis.

@@ -171,7 +171,7 @@ namespace PortfolioCharts
             if (m.Msg == 1025)
             {
                 // Whatever Set returns is applied only if it is a ChartState.
-                var state = pendingState.Set(null) as ChartState; if (state != null)
+                var state = pendingState.Set(null); if (state != null)
                     ApplyState(state); return;
             }
             base.WndProc(ref m);

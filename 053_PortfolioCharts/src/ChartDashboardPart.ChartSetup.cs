@@ -53,7 +53,7 @@ namespace PortfolioCharts
             // Without a forced zero, the axis range follows the plotted prices instead of being
             // stretched down to zero.
             chartArea.AxisX.IsStartedFromZero = false;
-            chartArea.AxisX.LabelStyle.Font = new System.Drawing.Font("Arial", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            chartArea.AxisX.LabelStyle.Font = new System.Drawing.Font("Arial", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             chartArea.AxisX.LabelStyle.ForeColor = PortfolioColorPanel.PickColor('϶', 'Β');
             chartArea.AxisX.LabelStyle.Format = "";
             chartArea.AxisX.LineColor = PortfolioColorPanel.PickColor('˥', 'ʁ');
@@ -62,17 +62,17 @@ namespace PortfolioCharts
             chartArea.AxisX.MajorTickMark.LineColor = PortfolioColorPanel.PickColor('[', '?');
             stripLine1.BackColor = ChartTextHelper.GetStripColor('Ϝ', 982);
             stripLine1.BorderColor = ChartTextHelper.GetStripColor('̂', 776);
-            stripLine1.Font = new System.Drawing.Font("Arial", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            stripLine1.Font = new System.Drawing.Font("Arial", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             stripLine1.ForeColor = ChartTextHelper.GetStripColor('Ǫ', 480);
             // The strip line is added with no interval or offset of its own, so where it shows is
             // set by whatever assigns those at run time.
             chartArea.AxisX.StripLines.Add(stripLine1);
             chartArea.AxisX.Title = "Underlying\nPrice";
-            chartArea.AxisX.TitleFont = new System.Drawing.Font("Arial", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
+            chartArea.AxisX.TitleFont = new System.Drawing.Font("Arial", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             chartArea.AxisX.TitleForeColor = PortfolioColorPanel.PickColor('\u03A2', 'φ');
             chartArea.AxisY.IsLabelAutoFit = false;
             chartArea.AxisY.IsStartedFromZero = false;
-            chartArea.AxisY.LabelStyle.Font = new System.Drawing.Font("Arial", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            chartArea.AxisY.LabelStyle.Font = new System.Drawing.Font("Arial", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             chartArea.AxisY.LabelStyle.ForeColor = PortfolioColorPanel.PickColor('Μ', 'ϸ');
             chartArea.AxisY.LineColor = PortfolioColorPanel.PickColor('ˮ', 'ʊ');
             chartArea.AxisY.MajorGrid.LineColor = IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.GetGridLineColor(483, 436);
@@ -85,7 +85,7 @@ namespace PortfolioCharts
             chartArea.AxisY.StripLines.Add(stripLine2);
             chartArea.AxisY.TextOrientation = TextOrientation.Horizontal;
             chartArea.AxisY.Title = "s";
-            chartArea.AxisY.TitleFont = new System.Drawing.Font("Arial", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
+            chartArea.AxisY.TitleFont = new System.Drawing.Font("Arial", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             chartArea.AxisY.TitleForeColor = PortfolioColorPanel.PickColor('Ͼ', 'Κ');
             chartArea.BackColor = PortfolioChartControl3.PickColor(428, 446);
             chartArea.BackGradientStyle = GradientStyle.TopBottom;
@@ -98,7 +98,7 @@ namespace PortfolioCharts
             // Docked at the top, the legend takes space from the plot area above the chart area,
             // not over it.
             legend.Docking = Docking.Top;
-            legend.Font = new System.Drawing.Font("Arial", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            legend.Font = new System.Drawing.Font("Arial", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             legend.ForeColor = PortfolioColorPanel.PickColor('ǵ', 'Ƒ');
             // Text auto-fit is off so legend entries keep the 9 pt font regardless of how many
             // there are.
@@ -117,7 +117,7 @@ namespace PortfolioCharts
             // area, not inside it.
             title.DockedToChartArea = "";
             title.Docking = Docking.Bottom;
-            title.Font = new System.Drawing.Font("Arial", 11.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            title.Font = new System.Drawing.Font("Arial", 11.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             title.ForeColor = PortfolioColorPanel.PickColor('n', '\n');
             title.Name = "";
             title.Text = "";
@@ -311,7 +311,7 @@ namespace PortfolioCharts
             this.chartState.MenuLabel7.Click += new System.EventHandler(this.HandleLabelClick);
             this.headerLabel.AutoSize = true;
             this.headerLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.headerLabel.Font = new System.Drawing.Font("Arial", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
+            this.headerLabel.Font = new System.Drawing.Font("Arial", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             // X of 41 is the 38 px icon column plus the label's 3 px left margin. The header sits
             // in column 1, beside the icon in column 0 of the same row.
             this.headerLabel.Location = new System.Drawing.Point(41, 3);
@@ -363,7 +363,7 @@ namespace PortfolioCharts
             base.AutoScaleDimensions = new System.Drawing.SizeF(7f, 14f);
             base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             base.Controls.Add(this.footerPanel);
-            this.Font = new System.Drawing.Font("Arial", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            this.Font = new System.Drawing.Font("Arial", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             // The lower bound keeps the docked left menu and the chart from collapsing when the
             // host shrinks the control.
             this.MinimumSize = new System.Drawing.Size(250, 100);

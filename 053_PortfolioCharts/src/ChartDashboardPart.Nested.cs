@@ -243,7 +243,7 @@ namespace PortfolioCharts
                     double from = price + lowerOffset;
                     double to = price + upperOffset;
 
-                    double[] curvePayoff = security.GetCurvePayoff(from, to, 250, DateTime.MaxValue, true, TradeSelection.ALL) as double[];
+                    double[] curvePayoff = security.GetCurvePayoff(from, to, 250, DateTime.MaxValue, true, TradeSelection.ALL);
                     // Only a curve with exactly 250 points is stored, so every curve lines up with
                     // the same Step grid. Any other result leaves the security without a curve.
                     if (curvePayoff != null && curvePayoff.Length == 250)

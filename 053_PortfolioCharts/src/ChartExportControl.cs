@@ -25,7 +25,7 @@ namespace PortfolioCharts
         /// This holds the state that the window procedure draws next; null means nothing is
         /// pending.
         /// </summary>
-        private readonly ThreadSafeObject<ChartExportControl.ChartState> pendingRequest = new ThreadSafeObject<ChartExportControl.ChartState>((ChartExportControl.ChartState)null);
+        private readonly ThreadSafeObject<ChartExportControl.ChartState> pendingRequest = new ThreadSafeObject<ChartExportControl.ChartState>(null);
 
         /// <summary>
         /// This total is static and shared by every instance, so disposing any one panel resets it
@@ -54,7 +54,7 @@ namespace PortfolioCharts
             {
                 // Assigning the same instance again is a no-op, so it neither reapplies view
                 // settings nor forces a full redraw.
-                if ((object)value == (object)this.portfolioData)
+                if (value == this.portfolioData)
                     return;
                 this.portfolioData = value;
                 this.ApplyViewSettings();
@@ -72,7 +72,7 @@ namespace PortfolioCharts
             {
                 // This panel charts the whole portfolio rather than a single strategy, so it
                 // reports no active strategy and ignores assignments.
-                return (StrategyContext)null;
+                return null;
             }
             set
             {
@@ -109,7 +109,7 @@ namespace PortfolioCharts
         {
             this.controlHost = new PortfolioAnalysisControl.ChartControls();
             this.mirroredSeries = new Dictionary<Series, Series>();
-            this.controlHost.SharedLabels = new ThreadSafeObject<List<string>>((List<string>)null);
+            this.controlHost.SharedLabels = new ThreadSafeObject<List<string>>(null);
             this.controlHost.IsBusy = new ThreadSafeBool(false);
             this.accentColor = PortfolioColorPanel.PickColor('Ő', 'Ĵ');
             Color ⴕ = ctlStrategiesGrid.Ⴃ(131, 212);
@@ -149,7 +149,7 @@ namespace PortfolioCharts
                 if (this.components != null)
                 {
                     this.components.Dispose();
-                    this.components = (IContainer)null;
+                    this.components = null;
                 }
                 this.portfolioData = (PortfolioData)null;
                 this.equitySeries = (Series)null;
@@ -164,7 +164,7 @@ namespace PortfolioCharts
                 // present.
                 if (this.controlHost.SharedLabels.Value != null)
                     this.controlHost.SharedLabels.Value.Clear();
-                this.activeControl = (Control)null;
+                this.activeControl = null;
                 // Resets the shared total to zero without any condition, since the accepting
                 // predicate takes every value.
                 ChartExportControl.sharedTotal.TestAndSet(new Func<double, bool>(ChartExportControl.DelegateCache.Instance.AcceptAll), new Func<double, double>(ChartExportControl.DelegateCache.Instance.ZeroValue));

@@ -61,7 +61,7 @@ namespace PortfolioCharts
                     if (ssc == null)
                         continue;
 
-                    string strategyName = ssc.Name as string;
+                    string strategyName = ssc.Name;
                     // Strategies with every Greek, Gamma included, at zero get no bars and no
                     // label. xCounter counts only plotted strategies, so labels stay aligned with
                     // points.

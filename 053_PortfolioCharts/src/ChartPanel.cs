@@ -43,7 +43,7 @@ namespace PortfolioCharts
                 // flag. Assigning the same portfolio again does nothing.
                 if (value != Context.Portfolio)
                 {
-                    Context.Portfolio = value as PortfolioData;
+                    Context.Portfolio = value;
                     UpdateChartSettings();
                     m_fullRedrawRequired = true;
                 }

@@ -91,7 +91,7 @@ namespace PortfolioCharts
                         // The expiries are sorted ascending and the earliest one is taken. The
                         // Count check above means the list is not empty here, so FirstOrDefault
                         // does not fall back to a default date.
-                        DateTime firstExpiry = ((IEnumerable<OptionChainTradingClassExpirySelection>)strategy.Expiries)
+                        DateTime firstExpiry = strategy.Expiries
                             .Select(new Func<OptionChainTradingClassExpirySelection, DateTime>(DelegateCache.Instance.SelectExpiry))
                             .OrderBy(new Func<DateTime, DateTime>(DelegateCache.Instance.NormalizeDate))
                             .FirstOrDefault();

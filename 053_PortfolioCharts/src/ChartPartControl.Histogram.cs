@@ -44,7 +44,7 @@ namespace PortfolioCharts
 
 				// Strategies are keyed by name below, so two strategies sharing a name merge into
 				// one bar through the accumulator callbacks instead of overwriting each other.
-				foreach (KeyValuePair<string, StrategyContext> pair in Enumerable.OrderBy((IEnumerable<KeyValuePair<string, StrategyContext>>)portfolioData.Strategies, new Func<KeyValuePair<string, StrategyContext>, string>(SelectorCache.Instance.FormatContextValue)))
+				foreach (KeyValuePair<string, StrategyContext> pair in Enumerable.OrderBy(portfolioData.Strategies, new Func<KeyValuePair<string, StrategyContext>, string>(SelectorCache.Instance.FormatContextValue)))
 				{
 					ContextAccumulator accumulator = new ContextAccumulator();
 					accumulator.Pair = pair;
@@ -82,24 +82,24 @@ namespace PortfolioCharts
 
 				// Both bar series are sorted by key so each strategy's two points land in the same
 				// slot.
-				foreach (KeyValuePair<string, double> pair in Enumerable.OrderBy((IEnumerable<KeyValuePair<string, double>>)chartHost.StrategyValues, new Func<KeyValuePair<string, double>, string>(SelectorCache.Instance.SelectKeyWithChecksum)))
+				foreach (KeyValuePair<string, double> pair in Enumerable.OrderBy(chartHost.StrategyValues, new Func<KeyValuePair<string, double>, string>(SelectorCache.Instance.SelectKeyWithChecksum)))
 					BuildDataPoint(primarySeries, pair.Key, pair.Value, true);
 
-				foreach (KeyValuePair<string, double> pair in Enumerable.OrderBy((IEnumerable<KeyValuePair<string, double>>)valueCache, new Func<KeyValuePair<string, double>, string>(SelectorCache.Instance.SelectKeyAlt)))
+				foreach (KeyValuePair<string, double> pair in Enumerable.OrderBy(valueCache, new Func<KeyValuePair<string, double>, string>(SelectorCache.Instance.SelectKeyAlt)))
 					BuildDataPoint(secondarySeries2, pair.Key, pair.Value, true);
 
 				CustomLabel label;
 				int position = 0;
-				foreach (KeyValuePair<string, double> pair in Enumerable.OrderBy((IEnumerable<KeyValuePair<string, double>>)chartHost.StrategyValues, new Func<KeyValuePair<string, double>, string>(SelectorCache.Instance.SelectKeyPlain)))
+				foreach (KeyValuePair<string, double> pair in Enumerable.OrderBy(chartHost.StrategyValues, new Func<KeyValuePair<string, double>, string>(SelectorCache.Instance.SelectKeyPlain)))
 				{
 					// Incremented before use so the first label spans 0.5 to 1.5, centred on point
 					// 1. Point N sits at x = N.
 					position++;
-					string text = PortfolioHistoryForm.TrimText<string>(pair.Key, 185, 176) as string;
+					string text = PortfolioHistoryForm.TrimText<string>(pair.Key, 185, 176);
 					// Names longer than 12 characters are cut to their first 10 characters plus a
 					// suffix. A 15-character name shows as 10 characters plus the suffix.
 					if (SimulationOptions.GetTextLength<string>(text, 655, 761) > 12)
-						text = HedgeSummaryPanel.ConcatText<string, string>(PortfolioHistoryForm.TrimText<string>(OptionLegModel.GetSubstring<string>(text, 0, 10, '\u03A6', 959), 225, 232), PortfolioWorkspaceControl.LookupStringB('\u00C7', 7, 864652584), 879, 810) as string;
+						text = HedgeSummaryPanel.ConcatText<string, string>(PortfolioHistoryForm.TrimText<string>(OptionLegModel.GetSubstring<string>(text, 0, 10, '\u03A6', 959), 225, 232), PortfolioWorkspaceControl.LookupStringB('\u00C7', 7, 864652584), 879, 810);
 
 					label = new CustomLabel();
 					// The indexer throws if the key is missing. That cannot happen here because
@@ -172,7 +172,7 @@ namespace PortfolioCharts
 				if (Math.Abs(defaultPadding) < double.Epsilon)
 					defaultPadding = stopwatch.ElapsedMilliseconds;
 				else
-					defaultPadding = calneVo.Extensions.XAverage(defaultPadding, (double)stopwatch.ElapsedMilliseconds, 50);
+					defaultPadding = calneVo.Extensions.XAverage(defaultPadding, stopwatch.ElapsedMilliseconds, 50);
 			}
 		}
 	}

@@ -32,60 +32,60 @@ namespace PortfolioCharts
 			{
 				// This foreground color is kept in ႰႨ and reused below for every series label and
 				// for the second area's custom labels.
-				this.ႰႨ = OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, '_', 72);
+				this.ႰႨ = OptionLegModel.GetForegroundColor(settings, '_', 72);
 
-				PortfolioSettingsControl2.SetControlBackColor<Control>(this.jx.ChartView, ctlSimulationSummary.GetMarginsColor(settings as PortfolioViewMarginsHistogramSettings, 967, 898), 714, 662);
-				ChartSettingsHelper.SetChartBackColor(this.jx.ChartView, UnderlyingSecurityFactory.GetSettingsColor(settings as PortfolioViewMarginsHistogramSettings, 346, 286), '˄', 687);
+				PortfolioSettingsControl2.SetControlBackColor<Control>(this.jx.ChartView, ctlSimulationSummary.GetMarginsColor(settings, 967, 898), 714, 662);
+				ChartSettingsHelper.SetChartBackColor(this.jx.ChartView, UnderlyingSecurityFactory.GetSettingsColor(settings, 346, 286), '˄', 687);
 
 				// Assumes the chart has at least one legend and one title, and at least two chart
 				// areas. A missing one throws here.
-				ChartSettingsHelper.SetLegendForeColor(this.jx.ChartView.Legends[0], OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, '̩', 830), 66, 3);
-				OptionPanelState.SetTitleForeColor(this.jx.ChartView.Titles[0], OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, 'Ǫ', 509), 10, 118);
+				ChartSettingsHelper.SetLegendForeColor(this.jx.ChartView.Legends[0], OptionLegModel.GetForegroundColor(settings, '̩', 830), 66, 3);
+				OptionPanelState.SetTitleForeColor(this.jx.ChartView.Titles[0], OptionLegModel.GetForegroundColor(settings, 'Ǫ', 509), 10, 118);
 
-				PortfolioSimulationWizard.SetAxisLineColor(this.jx.ChartView.ChartAreas[0].AxisX, OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, '̦', 817), 'ô', 'ó');
-				this.jx.ChartView.ChartAreas[0].AxisX.LabelStyle.ForeColor = OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, 'ɕ', 578);
-				this.jx.ChartView.ChartAreas[0].AxisX.MajorTickMark.LineColor = OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, 'Ġ', 311);
+				PortfolioSimulationWizard.SetAxisLineColor(this.jx.ChartView.ChartAreas[0].AxisX, OptionLegModel.GetForegroundColor(settings, '̦', 817), 'ô', 'ó');
+				this.jx.ChartView.ChartAreas[0].AxisX.LabelStyle.ForeColor = OptionLegModel.GetForegroundColor(settings, 'ɕ', 578);
+				this.jx.ChartView.ChartAreas[0].AxisX.MajorTickMark.LineColor = OptionLegModel.GetForegroundColor(settings, 'Ġ', 311);
 
-				PortfolioSimulationWizard.SetAxisLineColor(this.jx.ChartView.ChartAreas[1].AxisX, OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, '˦', 753), 'Ŀ', 'ĸ');
-				this.jx.ChartView.ChartAreas[1].AxisX.LabelStyle.ForeColor = OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, 'Ə', 408);
-				this.jx.ChartView.ChartAreas[1].AxisX.MajorTickMark.LineColor = OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, '˹', 750);
+				PortfolioSimulationWizard.SetAxisLineColor(this.jx.ChartView.ChartAreas[1].AxisX, OptionLegModel.GetForegroundColor(settings, '˦', 753), 'Ŀ', 'ĸ');
+				this.jx.ChartView.ChartAreas[1].AxisX.LabelStyle.ForeColor = OptionLegModel.GetForegroundColor(settings, 'Ə', 408);
+				this.jx.ChartView.ChartAreas[1].AxisX.MajorTickMark.LineColor = OptionLegModel.GetForegroundColor(settings, '˹', 750);
 
-				PortfolioSimulationWizard.SetAxisLineColor(this.jx.ChartView.ChartAreas[0].AxisY, OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, 'υ', 978), 'ž', 'Ź');
-				this.jx.ChartView.ChartAreas[0].AxisY.LabelStyle.ForeColor = OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, 'ǔ', 451);
-				this.jx.ChartView.ChartAreas[0].AxisY.MajorTickMark.LineColor = OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, 'f', 113);
-				PortfolioChartControl3.SetAxisTitleColor(this.jx.ChartView.ChartAreas[0].AxisY, OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, '\u03A2', 949), 821, 797);
+				PortfolioSimulationWizard.SetAxisLineColor(this.jx.ChartView.ChartAreas[0].AxisY, OptionLegModel.GetForegroundColor(settings, 'υ', 978), 'ž', 'Ź');
+				this.jx.ChartView.ChartAreas[0].AxisY.LabelStyle.ForeColor = OptionLegModel.GetForegroundColor(settings, 'ǔ', 451);
+				this.jx.ChartView.ChartAreas[0].AxisY.MajorTickMark.LineColor = OptionLegModel.GetForegroundColor(settings, 'f', 113);
+				PortfolioChartControl3.SetAxisTitleColor(this.jx.ChartView.ChartAreas[0].AxisY, OptionLegModel.GetForegroundColor(settings, '\u03A2', 949), 821, 797);
 
 				// The second area draws its values on the secondary Y axis, so AxisY2 is styled
 				// here, not AxisY.
-				PortfolioSimulationWizard.SetAxisLineColor(this.jx.ChartView.ChartAreas[1].AxisY2, OptionLegModel.GetForegroundColor(settings as PortfolioViewMarginsHistogramSettings, 'ì', 251), 'ʔ', 'ʓ');
-				this.jx.ChartView.ChartAreas[1].AxisY2.LabelStyle.ForeColor = (settings as PortfolioViewMarginsHistogramSettings).ForegroundColor;
-				this.jx.ChartView.ChartAreas[1].AxisY2.MajorTickMark.LineColor = (settings as PortfolioViewMarginsHistogramSettings).ForegroundColor;
+				PortfolioSimulationWizard.SetAxisLineColor(this.jx.ChartView.ChartAreas[1].AxisY2, OptionLegModel.GetForegroundColor(settings, 'ì', 251), 'ʔ', 'ʓ');
+				this.jx.ChartView.ChartAreas[1].AxisY2.LabelStyle.ForeColor = settings.ForegroundColor;
+				this.jx.ChartView.ChartAreas[1].AxisY2.MajorTickMark.LineColor = settings.ForegroundColor;
 
-				this.jx.ChartView.ChartAreas[0].AxisX.MajorGrid.LineColor = (settings as PortfolioViewMarginsHistogramSettings).GridColor;
-				this.jx.ChartView.ChartAreas[0].AxisY.MajorGrid.LineColor = (settings as PortfolioViewMarginsHistogramSettings).GridColor;
+				this.jx.ChartView.ChartAreas[0].AxisX.MajorGrid.LineColor = settings.GridColor;
+				this.jx.ChartView.ChartAreas[0].AxisY.MajorGrid.LineColor = settings.GridColor;
 
-				this.jx.ChartView.ChartAreas[1].AxisX.MajorGrid.LineColor = (settings as PortfolioViewMarginsHistogramSettings).GridColor;
-				this.jx.ChartView.ChartAreas[1].AxisY2.MajorGrid.LineColor = (settings as PortfolioViewMarginsHistogramSettings).GridColor;
+				this.jx.ChartView.ChartAreas[1].AxisX.MajorGrid.LineColor = settings.GridColor;
+				this.jx.ChartView.ChartAreas[1].AxisY2.MajorGrid.LineColor = settings.GridColor;
 
-				this.Ⴍ.BorderColor = (settings as PortfolioViewMarginsHistogramSettings).TheoreticalColor;
+				this.Ⴍ.BorderColor = settings.TheoreticalColor;
 				// Color.FromArgb keeps the RGB of the chosen color and replaces only its alpha, so
 				// a transparency of 128 gives a half-transparent fill. Values outside 0 to 255
 				// throw. The border keeps the chosen color's own alpha.
-				this.Ⴍ.Color = Color.FromArgb((settings as PortfolioViewMarginsHistogramSettings).TheoreticalTransparency, (settings as PortfolioViewMarginsHistogramSettings).TheoreticalColor);
+				this.Ⴍ.Color = Color.FromArgb(settings.TheoreticalTransparency, settings.TheoreticalColor);
 
 				// Copies from Ⴍ, so it must come after Ⴍ is set above.
 				this.Ⴃ.BorderColor = this.Ⴍ.BorderColor;
 				this.Ⴃ.Color = this.Ⴍ.Color;
 
-				this.Ⴅ.BorderColor = (settings as PortfolioViewMarginsHistogramSettings).StrategyAdjustedColor;
-				this.Ⴅ.Color = Color.FromArgb((settings as PortfolioViewMarginsHistogramSettings).StrategyAdjustedTransparency, (settings as PortfolioViewMarginsHistogramSettings).StrategyAdjustedColor);
+				this.Ⴅ.BorderColor = settings.StrategyAdjustedColor;
+				this.Ⴅ.Color = Color.FromArgb(settings.StrategyAdjustedTransparency, settings.StrategyAdjustedColor);
 
 				// Copies from Ⴅ, so it must come after Ⴅ is set above.
 				this.Ⴓ.BorderColor = this.Ⴅ.BorderColor;
 				this.Ⴓ.Color = this.Ⴅ.Color;
 
-				this.jx.Series.BorderColor = (settings as PortfolioViewMarginsHistogramSettings).PortfolioAdjustedColor;
-				this.jx.Series.Color = Color.FromArgb((settings as PortfolioViewMarginsHistogramSettings).PortfolioAdjustedTransparency, (settings as PortfolioViewMarginsHistogramSettings).PortfolioAdjustedColor);
+				this.jx.Series.BorderColor = settings.PortfolioAdjustedColor;
+				this.jx.Series.Color = Color.FromArgb(settings.PortfolioAdjustedTransparency, settings.PortfolioAdjustedColor);
 
 				this.Ⴍ.LabelForeColor = this.ႰႨ;
 				this.Ⴅ.LabelForeColor = this.ႰႨ;
@@ -114,7 +114,7 @@ namespace PortfolioCharts
 			// The enum name gives the extension, so "Growth" becomes "Growth.Png".
 			name = name + "." + ChartImageFormat.Png.ToString();
 
-			var file = (string)beeUI.Globals.SaveDialog("Imagen en formato PNG|*.png", Global.imagesFolder, name as string);
+			var file = beeUI.Globals.SaveDialog("Imagen en formato PNG|*.png", Global.imagesFolder, name);
 
 			// A cancelled dialog gives no path, and nothing is written.
 			if (string.IsNullOrEmpty(file))

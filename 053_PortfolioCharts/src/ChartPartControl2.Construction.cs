@@ -69,7 +69,7 @@ namespace PortfolioCharts
       set
       {
         // Setting the same instance again skips the hedge reapply and the full redraw.
-        if ((object) value == (object) this.state.Portfolio)
+        if (value == this.state.Portfolio)
           return;
         this.state.Portfolio = value;
         this.ApplyHedgeSettings();
@@ -130,16 +130,16 @@ namespace PortfolioCharts
       this.chart.MouseMove += new MouseEventHandler(this.UpdateHoverIndex);
       this.chart.PrePaint += new EventHandler<ChartPaintEventArgs>(this.PaintMarkers);
       // Each menu item's Tag holds the resolution it selects, from one minute up to weekly.
-      this.state.ZoomInMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minutely, 1);
-      this.contextMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minutely, 5);
-      this.state.ZoomOutMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minutely, 10);
-      this.state.ResetZoomMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minutely, 15);
-      this.state.ExportMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Minutely, 30);
-      this.state.PrintMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Hourly, 1);
-      this.state.SettingsMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Hourly, 2);
-      this.hideMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Hourly, 4);
-      this.menuDaily.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Daily, 1);
-      this.exportMenuItem.Tag = (object) new PeriodicityPair(DataFeed.Periodicity.Weekly, 1);
+      this.state.ZoomInMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minutely, 1);
+      this.contextMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minutely, 5);
+      this.state.ZoomOutMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minutely, 10);
+      this.state.ResetZoomMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minutely, 15);
+      this.state.ExportMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Minutely, 30);
+      this.state.PrintMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Hourly, 1);
+      this.state.SettingsMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Hourly, 2);
+      this.hideMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Hourly, 4);
+      this.menuDaily.Tag = new PeriodicityPair(DataFeed.Periodicity.Daily, 1);
+      this.exportMenuItem.Tag = new PeriodicityPair(DataFeed.Periodicity.Weekly, 1);
       // Keeps the menu check in step with the daily default set above.
       this.menuDaily.Checked = true;
     }
@@ -151,12 +151,12 @@ namespace PortfolioCharts
         if (this.state.RenderCompleted != null)
         {
           this.state.RenderCompleted.Dispose();
-          this.state.RenderCompleted = (ManualResetEvent) null;
+          this.state.RenderCompleted = null;
         }
         if (this.components != null)
         {
           this.components.Dispose();
-          this.components = (IContainer) null;
+          this.components = null;
         }
         // Drops references so the disposed control keeps no portfolio or series alive.
         this.state.Portfolio = (PortfolioData) null;

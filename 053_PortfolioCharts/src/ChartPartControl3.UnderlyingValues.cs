@@ -101,7 +101,7 @@ namespace PortfolioCharts
                 case ChartMode.Expiry2:
                     // For futures the percent comes straight from the unrealized percent, rather
                     // than from the percent helper used for underlyings and ETFs.
-                    price = ((Security)future).UnRealizedPercent;
+                    price = future.UnRealizedPercent;
                     risk = price.ToString(ctlGreeksHistogram.DecodeString(29, 7, 456479965), CultureInfo.InvariantCulture) + ChartPartControl4.DecodeString(5, label, 1202621360, null);
                     break;
             }
@@ -113,7 +113,7 @@ namespace PortfolioCharts
                 });
                 if (dataPoint != null)
                 {
-                    dataPoint.Tag = string.Format(ctlGreeksHistogram.DecodeString(22, 7, 456479958), label, ((Security)future).Name, risk);
+                    dataPoint.Tag = string.Format(ctlGreeksHistogram.DecodeString(22, 7, 456479958), label, future.Name, risk);
                 }
             }
             return price;
@@ -165,7 +165,7 @@ namespace PortfolioCharts
                 });
                 if (dataPoint != null)
                 {
-                    dataPoint.Tag = string.Format(ctlGreeksHistogram.DecodeString(26, 7, 456479958), label, ((Security)etf).Name, risk);
+                    dataPoint.Tag = string.Format(ctlGreeksHistogram.DecodeString(26, 7, 456479958), label, etf.Name, risk);
                 }
             }
             return price;
@@ -201,11 +201,11 @@ namespace PortfolioCharts
                     // Profit or loss for options is read in the asset currency and formatted with
                     // the option's own currency symbol. It does not go through the shared value
                     // and formatting helpers used in the other methods.
-                    price = ((Security)option).UnRealized_AssetCurrency;
-                    risk = calneVo.Extensions.ToCurrencyString(price, ((Security)option).CurrencySymbol);
+                    price = option.UnRealized_AssetCurrency;
+                    risk = calneVo.Extensions.ToCurrencyString(price, option.CurrencySymbol);
                     break;
                 case ChartMode.Expiry2:
-                    price = ((Security)option).UnRealizedPercent;
+                    price = option.UnRealizedPercent;
                     risk = price.ToString(ctlGreeksHistogram.DecodeString(18, 4, 456479966), CultureInfo.InvariantCulture) + ChartPartControl4.DecodeString(6, null, 1202621363, null);
                     break;
                 case ChartMode.Commitments:
@@ -239,7 +239,7 @@ namespace PortfolioCharts
                 {
                     // The tooltip text is set only when Add returned a point. The value is still
                     // returned either way.
-                    dataPoint.Tag = string.Format(ctlGreeksHistogram.DecodeString(29, 2, 456479955), label, ((Security)option).Name, risk);
+                    dataPoint.Tag = string.Format(ctlGreeksHistogram.DecodeString(29, 2, 456479955), label, option.Name, risk);
                 }
             }
             return price;

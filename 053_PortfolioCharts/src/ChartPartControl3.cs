@@ -178,17 +178,17 @@ namespace PortfolioCharts
                 {
                     List<double> m_IVs = new List<double>();
 
-                    foreach (StrategyContext m_Strategy in m_Strategies as List<StrategyContext>)
+                    foreach (StrategyContext m_Strategy in m_Strategies)
                     {
                         object m_Strategy_IM = m_Strategy; if (m_Strategy_IM == null) { continue; }
 
-                        if ((m_Strategy as StrategyContext).Securities == null) { continue; }
+                        if (m_Strategy.Securities == null) { continue; }
 
-                        string m_StrategyIdentification = (m_Strategy as StrategyContext).rStrategyIdentification;
+                        string m_StrategyIdentification = m_Strategy.rStrategyIdentification;
 
                         // Iterates over a copy so changes to the strategy's list during the loop
                         // cannot break the enumeration.
-                        foreach (Security m_Security in new List<Security>((m_Strategy as StrategyContext).Securities))
+                        foreach (Security m_Security in new List<Security>(m_Strategy.Securities))
                         {
                             double m_value = GetSecurityValue(m_Security, m_now, m_StrategyIdentification);
 

@@ -15,7 +15,7 @@ namespace PortfolioCharts
 			if (!(chartState.Portfolio.ChartsViewSettings.MarginsHistogram is PortfolioViewMarginsHistogramSettings)) return;
 			// The cast cannot fail here because the type test above returns early for any other
 			// settings object, including null.
-			PortfolioViewMarginsHistogramSettings viewSettings = (PortfolioViewMarginsHistogramSettings)chartState.Portfolio.ChartsViewSettings.MarginsHistogram;
+			PortfolioViewMarginsHistogramSettings viewSettings = chartState.Portfolio.ChartsViewSettings.MarginsHistogram;
 
 			// The foreground colour is cached in backColor and reused below for every series label
 			// and custom axis label, so labels always follow the foreground rather than the

@@ -137,7 +137,7 @@ namespace PortfolioCharts
 				}
 				else
 				{
-					Tolerance = calneVo.Extensions.XAverage(Tolerance, (double)stopwatch.ElapsedMilliseconds, 50);
+					Tolerance = calneVo.Extensions.XAverage(Tolerance, stopwatch.ElapsedMilliseconds, 50);
 				}
 			}
 		}

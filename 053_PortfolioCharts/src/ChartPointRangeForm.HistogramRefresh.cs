@@ -64,20 +64,20 @@ namespace PortfolioCharts
 
                         if (!(item is StrategyContext)) continue;
 
-                        object underlyingShareSecurityKey = HedgeSettingsPanel2.GetStrategyName((StrategyContext)item, '-', 32);
+                        object underlyingShareSecurityKey = HedgeSettingsPanel2.GetStrategyName(item, '-', 32);
                         // A strategy whose five figures are all zero gets no bar and no label, and
                         // the counter does not move, so the remaining bars stay contiguous.
-                        if (Math.Abs(ItemPickerForm.GetPositionValue((StrategyContext)item, 373, 'ē')) < double.Epsilon
-                            && Math.Abs(IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetAnalysisTotal((StrategyContext)item, 841, 873)) < double.Epsilon
-                            && Math.Abs(ChartPartControl.GetStrategyValue(item as StrategyContext, 773, 813)) < double.Epsilon
-                            && Math.Abs(HedgeSettingsPanel2.GetRiskValue((StrategyContext)item, 627, 'ɒ')) < double.Epsilon
-                            && Math.Abs(PortfolioExposureSettingsControl.GetValueAtRisk((StrategyContext)item, 'Ǣ', 477)) < double.Epsilon)
+                        if (Math.Abs(ItemPickerForm.GetPositionValue(item, 373, 'ē')) < double.Epsilon
+                            && Math.Abs(IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetAnalysisTotal(item, 841, 873)) < double.Epsilon
+                            && Math.Abs(ChartPartControl.GetStrategyValue(item, 773, 813)) < double.Epsilon
+                            && Math.Abs(HedgeSettingsPanel2.GetRiskValue(item, 627, 'ɒ')) < double.Epsilon
+                            && Math.Abs(PortfolioExposureSettingsControl.GetValueAtRisk(item, 'Ǣ', 477)) < double.Epsilon)
                             continue;
 
-                        delta = IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetAnalysisTotal(item as StrategyContext, 439, 407);
-                        gamma = ChartPartControl.GetStrategyValue((StrategyContext)item, 946, 922);
-                        theta = HedgeSettingsPanel2.GetRiskValue(item as StrategyContext, 705, 'ˠ');
-                        i = PortfolioExposureSettingsControl.GetValueAtRisk(item as StrategyContext, 'Ń', 380);
+                        delta = IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetAnalysisTotal(item, 439, 407);
+                        gamma = ChartPartControl.GetStrategyValue(item, 946, 922);
+                        theta = HedgeSettingsPanel2.GetRiskValue(item, 705, 'ˠ');
+                        i = PortfolioExposureSettingsControl.GetValueAtRisk(item, 'Ń', 380);
 
                         sumDelta += delta;
                         sumGamma += gamma;
@@ -93,7 +93,7 @@ namespace PortfolioCharts
 
                         CustomLabel customPosition = new CustomLabel();
 
-                        customPosition.ForeColor = SecurityAdjuster.ResolveColor((StrategyContext)item, '\u0001', 8);
+                        customPosition.ForeColor = SecurityAdjuster.ResolveColor(item, '\u0001', 8);
 
                         // The label spans half a unit on each side of the bar. For example, the
                         // third bar sits at 3, and its label covers 2.5 to 3.5.
@@ -198,7 +198,7 @@ namespace PortfolioCharts
                 }
                 else
                 {
-                    Tolerance = calneVo.Extensions.XAverage(Tolerance, (double)(s as Stopwatch).ElapsedMilliseconds, 50);
+                    Tolerance = calneVo.Extensions.XAverage(Tolerance, (s as Stopwatch).ElapsedMilliseconds, 50);
                 }
             }
         }

@@ -72,7 +72,7 @@ namespace PortfolioCharts {
             namef = namef + PortfolioWorkspaceControl.LookupStringB(',', 3, 864652310);
             var save = beeUI.Globals.SaveDialog(PortfolioRecord.DecodeString(null, 6, 491054114, '\u001F'), IxroLio.UI.Global.imagesFolder, namef);
             // An empty or null result means the dialog was cancelled, so nothing is saved.
-            if (String.IsNullOrEmpty((string)save))
+            if (String.IsNullOrEmpty(save))
                 return;
             // The image is always written as PNG, whatever extension the chosen path has.
             model.Chart.SaveImage((string)save, ChartImageFormat.Png);

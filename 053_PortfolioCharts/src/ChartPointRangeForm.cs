@@ -32,7 +32,7 @@ namespace PortfolioCharts
                 {
                     return;
                 }
-                this.model.Portfolio = (value as PortfolioData);
+                this.model.Portfolio = value;
                 this.ApplyGreeksSettings();
                 // Only flags the need; the full redraw happens on a later redraw pass, not inside
                 // this setter.

@@ -109,7 +109,7 @@ namespace PortfolioCharts
 			{
 				value = GallalorImport.FormatString<object, object, string>(
 					HedgeSettingsPanel.DecryptString(1272593492, 4, typeof(OptionLegModel)),
-					leg.HighPrice.ToString(text, (IFormatProvider)PortfolioHistoryControl.GetInvariantCulture('\u0098', '\u0090')),
+					leg.HighPrice.ToString(text, PortfolioHistoryControl.GetInvariantCulture('\u0098', '\u0090')),
 					PortfolioWorkspaceControl.FormatDate<string>(ref leg.LastUpdate, ctlViewHistoryMesh.ResolveCachedText(0, 1365469646, typeof(PortfolioChartControl.DeviationAccumulator)), 'ɵ', 587),
 					706,
 					'ʵ');
@@ -119,7 +119,7 @@ namespace PortfolioCharts
 			{
 				value = GallalorImport.FormatString<object, object, string>(
 					ctlViewHistoryMesh.ResolveCachedText(3, 1365469708, typeof(PortfolioPanel)),
-					leg.HighPrice.ToString(text, (IFormatProvider)PortfolioHistoryControl.GetInvariantCulture('Ƅ', 'ƌ')),
+					leg.HighPrice.ToString(text, PortfolioHistoryControl.GetInvariantCulture('Ƅ', 'ƌ')),
 					PortfolioWorkspaceControl.FormatDate<string>(ref leg.LastUpdate, ctlViewHistoryMesh.ResolveCachedText(3, 1365469645, typeof(PortfolioChartPart.StrategyAmountAccumulator)), 'Ɛ', 430),
 					923,
 					'Ϭ');
@@ -138,14 +138,14 @@ namespace PortfolioCharts
 				// the formatted strike and expiry text.
 				symbolSelection.ImportTicker = leg.SessionToken;
 
-				((Security)optionPosition).Name = value;
+				optionPosition.Name = value;
 				optionPosition.Strike = leg.HighPrice;
 				// The underlying's last price is copied at creation time.
 				optionPosition.UnderlyingPrice = underlying.Last;
-				((Security)optionPosition).ExpiryDate = leg.LastUpdate;
-				((Security)optionPosition).Symbol = symbolSelection;
-				((Security)optionPosition).SetFixedPriceDecimalDigits(8);
-				((Security)optionPosition).SetFixedMinTick(1e-08);
+				optionPosition.ExpiryDate = leg.LastUpdate;
+				optionPosition.Symbol = symbolSelection;
+				optionPosition.SetFixedPriceDecimalDigits(8);
+				optionPosition.SetFixedMinTick(1e-08);
 				// The option is only attached to the underlying, not to a strategy context.
 				underlying.AddOption(ref optionPosition);
 			}
@@ -163,7 +163,7 @@ namespace PortfolioCharts
 				return false;
 			}
 
-			DbBloombergRatesHeader[] headers = (DbBloombergRatesHeader[])HedgeHistoryPanel.GetRatesHeaders(data, 'F', 91);
+			DbBloombergRatesHeader[] headers = HedgeHistoryPanel.GetRatesHeaders(data, 'F', 91);
 			for (int num = 0; num < headers.Length; num++)
 			{
 				DbBloombergRatesHeader header = headers[num];
@@ -205,13 +205,13 @@ namespace PortfolioCharts
 		[SecuritySafeCritical]
 		internal static void SetControlSize<TControl>(TControl control, Size size, int key1, short key2) where TControl : Control
 		{
-			((Control)control).Size = size;
+			control.Size = size;
 		}
 
 		[SecuritySafeCritical]
 		internal static object GetControlTag<TControl>(TControl control, char key1, short key2) where TControl : Control
 		{
-			return ((Control)control).Tag;
+			return control.Tag;
 		}
 
 		[SecuritySafeCritical]
@@ -229,7 +229,7 @@ namespace PortfolioCharts
 		[SecuritySafeCritical]
 		internal static Color GetDisabledColor<TSettings>(TSettings settings, short key1, char key2) where TSettings : PortfolioViewHistoryDataSettings
 		{
-			return ((PortfolioViewHistoryDataSettings)settings).DisabledColor;
+			return settings.DisabledColor;
 		}
 
 		#endregion

@@ -93,7 +93,7 @@ namespace PortfolioCharts
             {
                 // An entry with no description never matches, so a null value needs no check in
                 // the caller.
-                if ((object)entry.Value == null)
+                if (entry.Value == null)
                 {
                     return false;
                 }

@@ -96,7 +96,7 @@ namespace PortfolioCharts
                         if (context != null)
                             m = context.AnalysisDate;
 
-                        spot = u.GetNetPrice(m, option.TradingClass, option.ExpiryDate, (option.Underlying as Security).Last);
+                        spot = u.GetNetPrice(m, option.TradingClass, option.ExpiryDate, option.Underlying.Last);
                         // Out-of-the-money options are still charted but marked as not included.
                         included = option.Moneyness != OptionMoneyness.OTM;
                     }
@@ -117,7 +117,7 @@ namespace PortfolioCharts
                         if (context != null)
                             m = context.AnalysisDate;
 
-                        spot = u.GetNetPrice(m, future.ExpiryDate, (future.Underlying as Security).Last);
+                        spot = u.GetNetPrice(m, future.ExpiryDate, future.Underlying.Last);
                     }
 
                     if (double.IsInfinity(spot))

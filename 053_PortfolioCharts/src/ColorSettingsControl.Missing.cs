@@ -6,7 +6,7 @@ namespace PortfolioCharts
     internal sealed partial class ColorSettingsControl
     {
         internal static void LogDebugMessage<T0, T1, T2>(T1 logger, T0 format, T2 arg, int key1, int key2) where T0 : class where T1 : zalneBex.Logger
-            => logger.DebugFormat((string)(object)format, (object)arg);
+            => logger.DebugFormat((string)(object)format, arg);
         internal static System.DateTime GetExpiry<T0>(T0 selection, int key1, char key2) where T0 : DataFeed.OptionChainTradingClassExpirySelection => selection.Expiry;
     }
 }

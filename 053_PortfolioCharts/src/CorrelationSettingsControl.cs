@@ -90,7 +90,7 @@ namespace PortfolioCharts
 
             // The "as" cast yields null for any other template type, which falls into the early
             // return below.
-            CorrelationChartTemplate pData = this.portfolio.ChartsViewSettings.Correlation as CorrelationChartTemplate;
+            CorrelationChartTemplate pData = this.portfolio.ChartsViewSettings.Correlation;
             if (pData == null)
                 return;
 
@@ -122,7 +122,7 @@ namespace PortfolioCharts
                 return;
             } // if
 
-            CorrelationChartTemplate pData = this.portfolio.ChartsViewSettings.Correlation as CorrelationChartTemplate;
+            CorrelationChartTemplate pData = this.portfolio.ChartsViewSettings.Correlation;
             if (pData == null)
                 return;
 

@@ -121,7 +121,7 @@ namespace PortfolioCharts
 
 				// A missing or non-Underlying main security gives no price to compare against, so
 				// no alerts are added.
-				Underlying underlying = host.Context.MainUnderlying as Underlying;
+				Underlying underlying = host.Context.MainUnderlying;
 				if (underlying == null) return;
 
 				var extension = host.Context.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;

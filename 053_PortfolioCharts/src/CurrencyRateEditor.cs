@@ -168,7 +168,7 @@ namespace PortfolioCharts
 
         internal static galdaLio.Underlyings.Underlying GetUnderlying<T0>(T0 etf, short code, short key) where T0 : galdaLio.Underlyings.UnderlyingETF
         {
-            return (galdaLio.Underlyings.Underlying)etf.Underlying;
+            return etf.Underlying;
         }
 
         internal static void SetItemTag<T0, T1>(T1 item, T0 tag, short code, int key) where T1 : DevComponents.DotNetBar.BaseItem

@@ -110,8 +110,8 @@ namespace PortfolioCharts
                     counter++;
                     // Points sit at x = 1, 2, 3…, so label N spans N-0.5 to N+0.5 and centres
                     // under point N.
-                    customLabel.FromPosition = (double)counter - 0.5;
-                    customLabel.ToPosition = (double)counter + 0.5;
+                    customLabel.FromPosition = counter - 0.5;
+                    customLabel.ToPosition = counter + 0.5;
                     this.chartHost.chart.ChartAreas[0].AxisX.CustomLabels.Add(customLabel);
                 }
                 // The summary area has a single category at x = 1, hence one label spanning 0.5 to

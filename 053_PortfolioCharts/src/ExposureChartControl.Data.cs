@@ -170,7 +170,7 @@ namespace PortfolioCharts
                 }
                 catch (Exception e)
                 {
-                    Logger.Iceberg.Error(e as Exception);
+                    Logger.Iceberg.Error(e);
                     // Totals and series are cleared together so the chart never mixes partial
                     // figures with earlier ones.
                     Snapshot.StartValue = Snapshot.EndValue = Snapshot.StepValue = Snapshot.ScaleValue = 0d;

@@ -33,11 +33,11 @@ using Nevron.UI.WinForm.Controls;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
-		private System.ComponentModel.IContainer components = ((System.ComponentModel.IContainer)(null));
+		private System.ComponentModel.IContainer components = null;
 		/// <summary>
 		/// Default tooltip.
 		/// </summary>
-		private System.Windows.Forms.ToolTip toolTip = ((System.Windows.Forms.ToolTip)(null));
+		private System.Windows.Forms.ToolTip toolTip = null;
 		private CorrelationSettingsControl.ChartControls chartHost;
 		[System.Runtime.InteropServices.DllImport("user32.dll")]
 		private static extern System.IntPtr GetFocus();
@@ -85,9 +85,9 @@ using Nevron.UI.WinForm.Controls;
 		public ExposureChartControl()
 		{
 			chartHost = new CorrelationSettingsControl.ChartControls();
-			pendingRequest = new calneVo.ThreadSafeObject<ExposureChartControl.CalculationState>((ExposureChartControl.CalculationState)(null));
+			pendingRequest = new calneVo.ThreadSafeObject<ExposureChartControl.CalculationState>(null);
 			seriesMap = new System.Collections.Generic.Dictionary<System.Windows.Forms.DataVisualization.Charting.Series, System.Windows.Forms.DataVisualization.Charting.Series>();
-			pendingLabels = new calneVo.ThreadSafeObject<System.Collections.Generic.List<string>>((System.Collections.Generic.List<string>)(null));
+			pendingLabels = new calneVo.ThreadSafeObject<System.Collections.Generic.List<string>>(null);
 			isBusy = new calneVo.ThreadSafeBool(false);
 			// This call is required by the Windows Form Designer.
 			InitializeChartControls();
@@ -156,7 +156,7 @@ using Nevron.UI.WinForm.Controls;
 			// message never reaches base.WndProc.
 			if (ItemPickerForm.HandleMessage(ref m, 334, 'Ī') == 1025)
 			{
-				var request = pendingRequest.Set((CalculationState)null) as CalculationState;
+				var request = pendingRequest.Set(null);
 				if (request != null) PopulateCharts(request);
 				return;
 			}

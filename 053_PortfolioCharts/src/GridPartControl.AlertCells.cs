@@ -111,7 +111,7 @@ namespace PortfolioCharts
                     // to 8 fall back to the enum name.
                     switch (condition.Operator)
                     {
-                        case (WorkflowOperator)0:
+                        case 0:
                             e.FormattedValue = ChartPartControl3.DecodeString(6, typeof(BloombergImportForm.ActionState), typeof(ChartPartControl.ChartSnapshot), 1105043925);
                             break;
                         case (WorkflowOperator)1:

@@ -238,7 +238,7 @@ namespace PortfolioCharts
 
                                     // Null entries in the snapshot are skipped rather than
                                     // disposed.
-                                    if (pair.Value != (WorkflowItem)null)
+                                    if (pair.Value != null)
                                     {
                                         pair.Value.Dispose();
                                     }

@@ -43,7 +43,7 @@ namespace PortfolioCharts
 				{
 					// No grid font to borrow, so a 9 point regular font is created here and marked
 					// as owned so that Dispose releases it.
-					labelFont = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(1, 1854806376, 6L), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+					labelFont = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(1, 1854806376, 6L), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 					host.OwnsFont = true;
 				}
 				// Any failure while building columns or applying the font is swallowed, so the

@@ -91,7 +91,7 @@ namespace PortfolioCharts
             PortfolioLayout temp = new PortfolioLayout();
             // The cast requires StrategiesColumns to be a List, so another collection type throws
             // here.
-            columns = (List<StrategyContext.Properties>)temp.StrategiesColumns;
+            columns = temp.StrategiesColumns;
 
             if (columns == null)
             {

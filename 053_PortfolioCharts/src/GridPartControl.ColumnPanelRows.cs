@@ -115,7 +115,7 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				var list = this.holder.Context.GetOrderedSecuritiesList() as System.Collections.Generic.List<galdaLio.Security>;
+				var list = this.holder.Context.GetOrderedSecuritiesList();
 				if (list == null)
 				{
 					return;

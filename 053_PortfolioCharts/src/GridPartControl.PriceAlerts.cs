@@ -27,7 +27,7 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				Underlying underlying = SimulationSettingsPanel.GetMainUnderlying(this.host.Strategy, 'ǔ', 402) as Underlying;
+				Underlying underlying = SimulationSettingsPanel.GetMainUnderlying(this.host.Strategy, 'ǔ', 402);
 				if (underlying == null)
 				{
 					return;
@@ -123,7 +123,7 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				Underlying underlying = SimulationSettingsPanel.GetMainUnderlying(this.host.Strategy, '\u001F', 89) as Underlying;
+				Underlying underlying = SimulationSettingsPanel.GetMainUnderlying(this.host.Strategy, '\u001F', 89);
 				if (underlying == null)
 				{
 					return;

@@ -122,7 +122,7 @@ namespace PortfolioCharts
 
                     // Property 0 is excluded from the raw-value assignment. Any cell that reaches
                     // this point still gets the formatted text below.
-                    if (property != (galdaLio.Strategies.StrategyContext.Properties)0)
+                    if (property != 0)
                     {
                         if (suspended.Properties.ContainsKey(property))
                             cell.Value = suspended.Properties[property];

@@ -18,10 +18,10 @@ namespace PortfolioCharts
                 // Searches a snapshot of the portfolio map so the lookup is not affected if the
                 // map changes while it is being walked. Matching is by reference, so an equal but
                 // separate context is not found.
-                System.Collections.Generic.Dictionary<string, galdaLio.Strategies.StrategyContext> portfolioStrategies = new System.Collections.Generic.Dictionary<string, galdaLio.Strategies.StrategyContext>((System.Collections.Generic.IDictionary<string, galdaLio.Strategies.StrategyContext>)controls.Portfolio.Strategies);
+                System.Collections.Generic.Dictionary<string, galdaLio.Strategies.StrategyContext> portfolioStrategies = new System.Collections.Generic.Dictionary<string, galdaLio.Strategies.StrategyContext>(controls.Portfolio.Strategies);
                 foreach (System.Collections.Generic.KeyValuePair<string, galdaLio.Strategies.StrategyContext> pair in portfolioStrategies)
                 {
-                    if ((object)pair.Value == (object)m)
+                    if (pair.Value == m)
                     {
                         key = pair.Key;
                         break;
@@ -129,8 +129,8 @@ namespace PortfolioCharts
 
                 if (!saved)
                 {
-                    zalneBex.Logger.Iceberg.Error((object)BloombergSecurityImporter.DecodeString('\u0099', 790973416, null, 0), calneVo.LoadSave.GetLastException());
-                    beeUI.beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႳႥ(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႠႼ(), true, (System.Windows.Forms.IWin32Window)this);
+                    zalneBex.Logger.Iceberg.Error(BloombergSecurityImporter.DecodeString('\u0099', 790973416, null, 0), calneVo.LoadSave.GetLastException());
+                    beeUI.beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႳႥ(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.ႠႼ(), true, this);
                     return;
                 }
 
@@ -248,7 +248,7 @@ namespace PortfolioCharts
 
                 // An item with a loaded context is opened from memory. Otherwise its title is
                 // treated as a file path and is opened only if that file exists.
-                if ((object)item.GetContext() != null)
+                if (item.GetContext() != null)
                 {
                     OpenStrategy(item.GetContext());
                     continue;
@@ -292,7 +292,7 @@ namespace PortfolioCharts
                     continue;
                 }
 
-                if ((object)item.GetContext() != null)
+                if (item.GetContext() != null)
                 {
                     SaveStrategy(item.GetContext());
                 }
@@ -319,7 +319,7 @@ namespace PortfolioCharts
             bool changed = false;
             foreach (SuspendedContextPair item in selected)
             {
-                if (item == null || (object)item.GetContext() == null)
+                if (item == null || item.GetContext() == null)
                 {
                     continue;
                 }
@@ -356,7 +356,7 @@ namespace PortfolioCharts
             bool changed = false;
             foreach (SuspendedContextPair item in selected)
             {
-                if (item == null || (object)item.GetSuspendedData() == null)
+                if (item == null || item.GetSuspendedData() == null)
                 {
                     continue;
                 }

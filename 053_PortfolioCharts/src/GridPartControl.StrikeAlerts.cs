@@ -26,7 +26,7 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				Underlying underlying = (Underlying)host.Strategy.MainUnderlying;
+				Underlying underlying = host.Strategy.MainUnderlying;
 				if (underlying == null)
 				{
 					return;

@@ -455,7 +455,7 @@ namespace PortfolioCharts {
 			AutoScaleMode = AutoScaleMode.Font;
 			Controls.Add(panelEx);
 			DoubleBuffered = true;
-			Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			Name = "";
 			Size = new Size(590, 384);
 			tableLayoutPanel.ResumeLayout(false);

@@ -57,7 +57,7 @@ namespace PortfolioCharts
                 if (!(item as Series).IsVisibleInLegend) continue;
                 text = (item as Series).LegendText;
                 // An empty legend text falls back to the series name.
-                if (string.IsNullOrEmpty((string)text)) text = (item as Series).Name;
+                if (string.IsNullOrEmpty(text)) text = (item as Series).Name;
 
                 legendItem = new LegendItem();
 

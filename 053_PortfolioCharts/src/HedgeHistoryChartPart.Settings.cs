@@ -25,7 +25,7 @@ namespace PortfolioCharts
             // recoloured.
             if (PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartControls.Portfolio, 'K', 15) == null) return;
             PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(
-                PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartControls.Portfolio, '\u00E1', 165), '\u009C', 180) as PortfolioViewHedgeHistoryDataSettings;
+                PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartControls.Portfolio, '\u00E1', 165), '\u009C', 180);
             // The "as" cast yields null when the settings are of another type, so that case also
             // leaves the panel untouched.
             if (settings == null) return;

@@ -16,7 +16,7 @@ namespace PortfolioCharts
         {
             // The "as" cast returns null rather than throwing when the headers are not a
             // DbBloombergRatesHeader array, so callers must handle null.
-            return data.BloombergRatesHeader as DbBloombergRatesHeader[];
+            return data.BloombergRatesHeader;
         }
 
         internal static Point GetCursorLocation(char check, char code)

@@ -115,14 +115,14 @@ namespace PortfolioCharts
                 // left frozen.
                 ResumeSeriesUpdates();
 
-                (time as Stopwatch).Stop();
+                time.Stop();
                 // The first measured redraw seeds the running average directly, because averaging
                 // it against a zero start would drag the figure toward zero; every later redraw is
                 // folded in through XAverage with a length of 50.
                 if (Math.Abs(BaseScale) < Double.Epsilon)
-                    BaseScale = (double)(time as Stopwatch).ElapsedMilliseconds;
+                    BaseScale = time.ElapsedMilliseconds;
                 else
-                    BaseScale = BaseScale.XAverage(((Stopwatch)time).ElapsedMilliseconds, 50);
+                    BaseScale = BaseScale.XAverage(time.ElapsedMilliseconds, 50);
             }
         }
 

@@ -15,7 +15,7 @@ namespace PortfolioCharts {
 
 			// The settings are fetched a second time here rather than reusing the result checked
 			// above, so the earlier null check only proves that the first call returned a value.
-			var settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings(portfolioData, 967, 958), 'ÿ', 172) as PortfolioViewHedgeHistoryDataSettings;
+			var settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings(portfolioData, 967, 958), 'ÿ', 172);
 			// Settings of any other type leave the colours unchanged, because the cast gives null.
 			if (settings == null)
 				return;

@@ -68,8 +68,8 @@ namespace PortfolioCharts
             _ = base.Handle;
             // Items are added after InitializeComponent because the selector is created there;
             // each item carries its ComboChoice as a boxed value that GetSelectedValue unboxes.
-            layout.Selector.Items.Add(new beeUI.ComboItem(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetString(634196313, 6, 13, 2), (object)(ComboChoice)0));
-            layout.Selector.Items.Add(new beeUI.ComboItem(PortfolioChartControl2.DecodeText(7, 975720145, null), (object)(ComboChoice)1));
+            layout.Selector.Items.Add(new beeUI.ComboItem(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetString(634196313, 6, 13, 2), (ComboChoice)0));
+            layout.Selector.Items.Add(new beeUI.ComboItem(PortfolioChartControl2.DecodeText(7, 975720145, null), (ComboChoice)1));
             // Preselects the first entry, choice 0, so the dialog opens with a selection;
             // GetSelectedValue's fallback only applies if this is later cleared.
             layout.Selector.SelectedIndex = 0;
@@ -220,7 +220,7 @@ namespace PortfolioCharts
 
         internal static IxroLio.Workflow.WorkflowManager GetWorkflowManager<T0>(T0 extension, char unused1, int unused2) where T0 : IxroLio.Workflow.WorkflowExtension
         {
-            return (IxroLio.Workflow.WorkflowManager)extension.Manager;
+            return extension.Manager;
         }
 
         internal static System.Windows.Forms.Control GetParentControl<T0>(T0 control, short unused1, short unused2) where T0 : System.Windows.Forms.Control

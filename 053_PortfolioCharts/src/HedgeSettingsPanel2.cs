@@ -69,7 +69,7 @@ namespace PortfolioCharts
                 {
                     components.Dispose();
                 }
-                this.components = (System.ComponentModel.IContainer)null;
+                this.components = null;
                 // Clearing the reference makes a later ApplySettings or UpdatePortfolio return
                 // early instead of touching a released portfolio.
                 portfolioData = null;
@@ -503,7 +503,7 @@ namespace PortfolioCharts
             base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             base.Controls.Add(dw.PreviewPanel);
             this.DoubleBuffered = true;
-            this.Font = new System.Drawing.Font(CorrelationPartControl.ResolveText(7, null, 5, 659709411), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            this.Font = new System.Drawing.Font(CorrelationPartControl.ResolveText(7, null, 5, 659709411), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             base.Name = ItemPickerForm.LookUpString(null, 1379917829, null, 5);
             base.Size = new System.Drawing.Size(533, 384);
             dw.LayoutPanel.ResumeLayout(false);
@@ -645,7 +645,7 @@ namespace PortfolioCharts
         [System.Security.SecuritySafeCritical]
         internal static void LogDebug<T0, T1>(T0 logger, T1 message, char key, char check) where T0 : zalneBex.Logger
         {
-            logger.Debug((object)message);
+            logger.Debug(message);
         }
 
         [System.Security.SecuritySafeCritical]

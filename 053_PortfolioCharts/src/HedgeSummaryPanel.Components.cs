@@ -297,7 +297,7 @@ namespace PortfolioCharts
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(chartLayout);
             this.Controls.Add(chartPanel2);
-            this.Font = new System.Drawing.Font(CorrelationPartControl.ResolveText(13, null, 2, 659709412), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            this.Font = new System.Drawing.Font(CorrelationPartControl.ResolveText(13, null, 2, 659709412), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Name = ItemPickerForm.LookUpString(null, 1379919253, null, 6);
             this.Size = new System.Drawing.Size(885, 577);
             chartPanel2.ResumeLayout(false);

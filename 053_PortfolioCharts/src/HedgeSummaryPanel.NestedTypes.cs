@@ -114,7 +114,7 @@ internal sealed partial class HedgeSummaryPanel : AbstractPartControl
 			StrategyContext strategy = entry.Value;
 			// Callers get a null name for an entry with no context, so a selected list may contain
 			// nulls.
-			if ((object)strategy == null)
+			if (strategy == null)
 			{
 				return null;
 			}

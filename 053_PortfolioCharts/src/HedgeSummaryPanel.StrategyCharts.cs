@@ -69,13 +69,13 @@ namespace PortfolioCharts {
 					// and index 4, it spans 6 - 4 = 2 columns.
 					if ( index == visibleCount - 1 )
 						columnSpan = columns * rows - index;
-					((TableLayoutPanel)chartLayout).SetColumnSpan(chart, columnSpan);
+					chartLayout.SetColumnSpan(chart, columnSpan);
 					HistoryControls.Add(chart);
 
 					chart.OnChartDoubleClick += new EventHandler(state.OpenStrategyWindow);
 					chart.OnInfoBarChanged += new EventHandler(RefreshInfoBar);
 
-					((AbstractPartControl)chart).Strategy = state.StrategyEntry.Value;
+					chart.Strategy = state.StrategyEntry.Value;
 					if ( Portfolio2.ChartsViewSettings != null )
 					{
 						chart.ApplyTemplate(Portfolio2.ChartsViewSettings.VerticalCharts);

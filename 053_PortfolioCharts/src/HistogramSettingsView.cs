@@ -68,7 +68,7 @@ namespace PortfolioCharts
                 return;
             }
 
-            var format = GallalorImport.GetMarginsHistogramSettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings(portfolioData, 356, 285), 221, 156) as PortfolioViewMarginsHistogramSettings;
+            var format = GallalorImport.GetMarginsHistogramSettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings(portfolioData, 356, 285), 221, 156);
             if (format == null)
             {
                 return;
@@ -107,7 +107,7 @@ namespace PortfolioCharts
                 return;
             }
 
-            var format = GallalorImport.GetMarginsHistogramSettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings(portfolioData, 852, 813), 5, 68) as PortfolioViewMarginsHistogramSettings;
+            var format = GallalorImport.GetMarginsHistogramSettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings(portfolioData, 852, 813), 5, 68);
             if (format == null)
             {
                 return;

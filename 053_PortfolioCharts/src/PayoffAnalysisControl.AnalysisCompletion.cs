@@ -69,7 +69,7 @@ namespace PortfolioCharts
                     // grid was written.
                     if (!File.Exists(tempFile))
                     {
-                        beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption(), HedgeHistoryPanel.DecodeString(null, 5, 1728778877, '³'), true, (IWin32Window)null);
+                        beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption(), HedgeHistoryPanel.DecodeString(null, 5, 1728778877, '³'), true, null);
                         return;
                     }
 
@@ -79,7 +79,7 @@ namespace PortfolioCharts
                         PortfolioRecord.DecodeString(null, 1, 491054340, 'Y'));
                     if (!File.Exists(converterPath))
                     {
-                        beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption(), PortfolioWorkspaceControl.LookupString(2016743389, 1, null, '7'), true, (IWin32Window)null);
+                        beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption(), PortfolioWorkspaceControl.LookupString(2016743389, 1, null, '7'), true, null);
                         return;
                     }
 
@@ -95,7 +95,7 @@ namespace PortfolioCharts
                     if (process == null)
                     {
                         PortfolioRecord.GetLogger('\0', 91).Error(PortfolioRecord.DecodeString(null, 0, 491054369, '\u0014'));
-                        beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption(), ctlViewHistoryMesh.ResolveCachedText(2, 1365469693, typeof(StateCodeAttribute)), true, (IWin32Window)null);
+                        beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption(), ctlViewHistoryMesh.ResolveCachedText(2, 1365469693, typeof(StateCodeAttribute)), true, null);
                         return;
                     }
 
@@ -108,15 +108,15 @@ namespace PortfolioCharts
                     }
                     if (process.ExitCode != 0)
                     {
-                        PortfolioRecord.GetLogger('η', 1004).ErrorFormat(IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(13, 692730130, null, 1), (object)process.ExitCode);
-                        beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption(), string.Format(PortfolioWorkspaceControl.LookupString(2016743371, 8, null, '\u0093'), (object)process.ExitCode), true, (IWin32Window)null);
+                        PortfolioRecord.GetLogger('η', 1004).ErrorFormat(IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(13, 692730130, null, 1), process.ExitCode);
+                        beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption(), string.Format(PortfolioWorkspaceControl.LookupString(2016743371, 8, null, '\u0093'), process.ExitCode), true, null);
                         return;
                     }
 
                     if (!File.Exists(FilePath))
                     {
-                        zalneBex.Logger.Iceberg.Error((object)PortfolioWorkspaceControl.LookupStringB('x', 0, 864652517));
-                        beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption(), HedgeSettingsPanel.DecryptString(1272594075, 0, typeof(IxroLio.Portfolio.Resources.Import)), true, (IWin32Window)null);
+                        zalneBex.Logger.Iceberg.Error(PortfolioWorkspaceControl.LookupStringB('x', 0, 864652517));
+                        beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption(), HedgeSettingsPanel.DecryptString(1272594075, 0, typeof(IxroLio.Portfolio.Resources.Import)), true, null);
                         return;
                     }
 

@@ -52,7 +52,7 @@ namespace PortfolioCharts
                 ctlViewHistoryMesh.TryAddSecurity<Security, StrategyContext>(baseStrategy, underlyingCopy, 506, 'Ƈ');
               }
               GreeksSettingsControl.RunCalculation<StrategyContext>(baseStrategy, PortfolioPanel3.GetTimestamp('ͥ', '͢'), default(StrategyCalculationMode), 25, 71);
-              List<AnalysisPointData> basePoints = baseStrategy.GetParametricPayoff(Owner.chartHost.PrimaryPayoffRange, Owner.chartHost.SecondaryPayoffRange, Owner.currentPayoff, Owner.chartHost.TertiaryPayoffRange, emptyRange, Owner.cancelSource, null, true) as List<AnalysisPointData>;
+              List<AnalysisPointData> basePoints = baseStrategy.GetParametricPayoff(Owner.chartHost.PrimaryPayoffRange, Owner.chartHost.SecondaryPayoffRange, Owner.currentPayoff, Owner.chartHost.TertiaryPayoffRange, emptyRange, Owner.cancelSource, null, true);
               if (basePoints != null && basePoints.Count > 0)
               {
                 Parallel.ForEach(basePoints, DelegateCache.Instance.ProcessPoint);
@@ -167,7 +167,7 @@ namespace PortfolioCharts
             Owner.optionInputCache.Add(item.Key, secondaryInput);
             Owner.payoffRanges.Add(item.Key, strategyRange);
 
-            List<AnalysisPointData> strategyPoints = strategy.GetParametricPayoff(strategyRange, Owner.chartHost.SecondaryPayoffRange, Owner.currentPayoff, Owner.chartHost.TertiaryPayoffRange, emptyRange, Owner.cancelSource, null, true) as List<AnalysisPointData>;
+            List<AnalysisPointData> strategyPoints = strategy.GetParametricPayoff(strategyRange, Owner.chartHost.SecondaryPayoffRange, Owner.currentPayoff, Owner.chartHost.TertiaryPayoffRange, emptyRange, Owner.cancelSource, null, true);
             // A curve is kept only when it has the same point count as the reference, because the
             // totals at the end pair points by index; for example, 50 reference points and 49
             // strategy points means the strategy is left out.

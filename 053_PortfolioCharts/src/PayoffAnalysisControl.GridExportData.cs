@@ -40,7 +40,7 @@ namespace PortfolioCharts
 
 			string currencyFormat = string.Empty;
 			var currencyText = Simulation.DecodeText(18, 692730319, m, 3);
-			currencyFormat = StateCodeAttribute.FormatText<object, string>(ImportHelper.DecodeText(840861104, 0, null, typeof(PayoffAnalysisControl)), currencyText as string, 'ɞ', 'ɰ');
+			currencyFormat = StateCodeAttribute.FormatText<object, string>(ImportHelper.DecodeText(840861104, 0, null, typeof(PayoffAnalysisControl)), currencyText, 'ɞ', 'ɰ');
 
 			// The latest expiry becomes the preferred one. If the portfolio has no expiries, this
 			// is default(DateTime).

@@ -80,7 +80,7 @@ namespace PortfolioCharts
 
                 // The strategies are copied into a new dictionary, so the background task iterates
                 // its own collection and not the live portfolio's.
-                state.Contexts = new Dictionary<string, StrategyContext>((IDictionary<string, StrategyContext>)this.Portfolio.Strategies);
+                state.Contexts = new Dictionary<string, StrategyContext>(this.Portfolio.Strategies);
                 state.Results.primaryInput = HedgeSettingsPanel.GetInputParameterType(this.SelectedOption, '¤', '\u0083');
                 state.Results.secondaryInput = HedgeSettingsPanel.GetInputParameterType(this.OptionInput, '͂', 'ͥ');
 
@@ -280,7 +280,7 @@ namespace PortfolioCharts
                 this.analysisPoints = inputs.points;
                 // The cast fails with an exception if pointsBySeries is not a Dictionary. That
                 // exception is logged by the catch block below.
-                this.chartHost.AnalysisPointsByKey = (Dictionary<string, List<AnalysisPointData>>)inputs.pointsBySeries;
+                this.chartHost.AnalysisPointsByKey = inputs.pointsBySeries;
                 this.DefSimColumns(inputs.secondaryRange, inputs.secondaryInput);
                 this.PopulateGrid(inputs.payoffRange, inputs.points, inputs.primaryInput, inputs.secondaryInput);
             }

@@ -156,7 +156,7 @@ namespace PortfolioCharts
 				context.Callback = new System.Action(RefreshLayout);
 				// The strategies are copied into a new dictionary so the background task works on
 				// a snapshot and is not affected by later changes to the portfolio.
-				context.Contexts = new System.Collections.Generic.Dictionary<string, galdaLio.Strategies.StrategyContext>((System.Collections.Generic.IDictionary<string, galdaLio.Strategies.StrategyContext>)HostWindow.Portfolio.Strategies);
+				context.Contexts = new System.Collections.Generic.Dictionary<string, galdaLio.Strategies.StrategyContext>(HostWindow.Portfolio.Strategies);
 				actionButton.Text = PortfolioWorkspaceControl.LookupStringB('r', 5, 864652436);
 				actionButton.Enabled = true;
 				actionButton.Visible = true;

@@ -35,7 +35,7 @@ namespace PortfolioCharts
 
             var s = Globals.SaveDialog(PortfolioRecord.DecodeString(null, 7, 491054115, '\u0094'), Global.imagesFolder, m);
             // An empty result means the dialog was cancelled, so nothing is written.
-            if (!string.IsNullOrEmpty(s as string))
+            if (!string.IsNullOrEmpty(s))
             {
                 chartControl.ImageExporter.SaveToFile(s as string, (INImageFormat)new NPngImageFormat());
             }

@@ -32,7 +32,7 @@ namespace PortfolioCharts
                     StrategyContext copy = null;
                     try
                     {
-                        copy = pair.Value.CreateCopyForAnalysis(Owner.cancellationSource, -1) as StrategyContext;
+                        copy = pair.Value.CreateCopyForAnalysis(Owner.cancellationSource, -1);
                         List<AnalysisPointData> points = copy?.GetParametricPayoff(Owner.priceRange, Owner.payoffRange, Owner.HostWindow.AuxiliaryRange, Owner.payoffRange2, foreignRange, Owner.cancellationSource, null, true);
                         if (points != null)
                         {

@@ -229,7 +229,7 @@ namespace PortfolioCharts
                 {
                     // When the axis input is AnalisysDate the value is an OLE Automation date and
                     // is shown as a date; otherwise it is formatted as a number.
-                    text1 = num3.ToString(PortfolioWorkspaceControl.LookupStringB('\r', 7, 864652313), (IFormatProvider)CultureInfo.InvariantCulture);
+                    text1 = num3.ToString(PortfolioWorkspaceControl.LookupStringB('\r', 7, 864652313), CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -238,14 +238,14 @@ namespace PortfolioCharts
 
                 if (this.HostWindow.DepthAxisInput.InputParameter != InputParameterType.AnalisysDate)
                 {
-                    text2 = num2.ToString(PortfolioWorkspaceControl.LookupStringB('U', 8, 864652310), (IFormatProvider)CultureInfo.InvariantCulture);
+                    text2 = num2.ToString(PortfolioWorkspaceControl.LookupStringB('U', 8, 864652310), CultureInfo.InvariantCulture);
                 }
                 else
                 {
                     text2 = DateTime.FromOADate(num2).ToString(ctlViewHistoryMesh.ResolveCachedText(3, 1365469645, typeof(GallalorImport.ImportRecord)));
                 }
 
-                this.statusLabel.Text = string.Format(CorrelationPartControl.ResolveText(16, null, 1, 659709429), axisTitle3, num.ToString(HedgeHistoryPanel.DecodeString(null, 1, 1728778756, 'W'), (IFormatProvider)CultureInfo.InvariantCulture), axisTitle1, text1, axisTitle2, text2);
+                this.statusLabel.Text = string.Format(CorrelationPartControl.ResolveText(16, null, 1, 659709429), axisTitle3, num.ToString(HedgeHistoryPanel.DecodeString(null, 1, 1728778756, 'W'), CultureInfo.InvariantCulture), axisTitle1, text1, axisTitle2, text2);
             }
 
             catch (Exception value)

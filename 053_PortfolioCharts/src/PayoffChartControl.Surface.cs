@@ -24,7 +24,7 @@ namespace PortfolioCharts
 					int count = 0;
 					// Points are sorted on four keys before adding, so the X, Z and value lists
 					// are filled in one fixed order for the surface.
-					var orderedPoints = ((IEnumerable<AnalysisPointData>)m.Points)
+					var orderedPoints = m.Points
 						.OrderBy<AnalysisPointData, double>(PayoffAnalysisControl.DelegateCache.Instance.ComputeTheta)
 						.ThenBy<AnalysisPointData, double>(PayoffAnalysisControl.DelegateCache.Instance.ComputeRho)
 						.ThenBy<AnalysisPointData, double>(PayoffAnalysisControl.DelegateCache.Instance.ComputeIntrinsic)
@@ -132,7 +132,7 @@ namespace PortfolioCharts
 				HostWindow.ProgressPanel.Visible = false;
 				// This cast assumes Points holds a List of AnalysisPointData; m is dereferenced
 				// here even when the null check above failed.
-				HostWindow.Points = (List<AnalysisPointData>)m.Points;
+				HostWindow.Points = m.Points;
 				chartControl.AutoRefresh = true;
 				chartControl.Refresh();
 				if ((object)m.Chart != null)

@@ -5,6 +5,6 @@ namespace PortfolioCharts
     internal sealed partial class PayoffSettingsPanel
     {
         internal static galdaLio.Underlyings.Underlying GetUnderlying<T0>(T0 etf, int key1, char key2) where T0 : galdaLio.Underlyings.UnderlyingETF
-            => (galdaLio.Underlyings.Underlying)etf.Underlying;
+            => etf.Underlying;
     }
 }

@@ -177,7 +177,7 @@ namespace PortfolioCharts
     {
       // The as cast returns null when the instance found is not an FXVolatilityTermStructure, so
       // callers must handle null as well as a missing name.
-      return elbeRen.FXVolatilityTermStructure.GetInstance((string)(object)name, create) as elbeRen.FXVolatilityTermStructure;
+      return elbeRen.FXVolatilityTermStructure.GetInstance((string)(object)name, create);
     }
 
     [System.Security.SecuritySafeCritical]

@@ -57,7 +57,7 @@ namespace PortfolioCharts
                     if (canCalculate)
                     {
                         ctx.InitPortfolio(new PortfolioData(), default(StrategyCalculationMode));
-                        List<AnalysisPointData> toCalculateWithGreeks = ctx.GetParametricPayoff(Owner.payoffRange2, Owner.viewModel.XInputType, Owner.viewModel.YInputType, Owner.payoffRange, scenarioRange, Owner.cancellationSource, null, true) as List<AnalysisPointData>;
+                        List<AnalysisPointData> toCalculateWithGreeks = ctx.GetParametricPayoff(Owner.payoffRange2, Owner.viewModel.XInputType, Owner.viewModel.YInputType, Owner.payoffRange, scenarioRange, Owner.cancellationSource, null, true);
                         // Greeks are computed in parallel, and only on a complete grid. A partial
                         // result leaves RenderState.Points unchanged.
                         if (toCalculateWithGreeks != null && toCalculateWithGreeks.Count == SCENARIO_COUNT)
@@ -147,7 +147,7 @@ namespace PortfolioCharts
                     }
                     catch (System.Exception ex)
                     {
-                        zalneBex.Logger.Iceberg.Error(ex as Exception);
+                        zalneBex.Logger.Iceberg.Error(ex);
                         failed = true;
                         continue;
                     }
@@ -173,16 +173,16 @@ namespace PortfolioCharts
                     {
                         // A list whose length differs from the base grid is skipped rather than
                         // merged, because index pairing would go out of range or misalign.
-                        if ((res as List<AnalysisPointData>).Count != RenderState.Points.Count)
+                        if (res.Count != RenderState.Points.Count)
                             continue;
                         if (Owner.cancellationSource.IsCancellationRequested)
                             return;
                         for(int jjj=0;jjj < RenderState.Points.Count;jjj++)
                         {
                             var toCalc = RenderState.Points[jjj];
-                            var element = (res as List<AnalysisPointData>)[jjj];
+                            var element = res[jjj];
                             if (toCalc is AnalysisPointData && element is AnalysisPointData)
-                                (toCalc as AnalysisPointData).SumResultsWith(element as AnalysisPointData);
+                                toCalc.SumResultsWith(element);
                         }
                     }
                 }

@@ -69,7 +69,7 @@ namespace PortfolioCharts
             // default and the portfolio name.
             fileName = fileName + PortfolioTabView2.LookupString(1879563564, typeof(JsonRestSerializer), 8, '\u0088');
 
-            string path = Globals.SaveDialog("Choose folder to save chart", Global.imagesFolder, fileName) as string;
+            string path = Globals.SaveDialog("Choose folder to save chart", Global.imagesFolder, fileName);
 
             // A null or empty result from the dialog ends the call without writing any file.
             if (string.IsNullOrEmpty(path))

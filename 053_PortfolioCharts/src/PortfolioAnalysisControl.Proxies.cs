@@ -115,7 +115,7 @@ namespace PortfolioCharts
 		[SecuritySafeCritical]
 		internal static void SetContextMenu<T, U>(U control, T menu, int key, short salt) where T : ContextMenuStrip where U : Control
 		{
-			control.ContextMenuStrip = (ContextMenuStrip)menu;
+			control.ContextMenuStrip = menu;
 		}
 
 		[SecuritySafeCritical]

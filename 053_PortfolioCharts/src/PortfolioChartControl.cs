@@ -356,18 +356,18 @@ namespace PortfolioCharts
                     // tied to an expiry.
                     double price = underlying.GetNetPrice(day, DateTime.MaxValue, ChartPartControl.GetSecurityValue(underlying, 136, 165));
                     value = PortfolioPanel3.GetPayoff(underlying, price, DateTime.MaxValue, price, true, default(TradeSelection), 'ϝ', 1015);
-                    text = calneVo.Extensions.ToCurrencyString(value, ((Security)underlying).CurrencySymbol);
+                    text = calneVo.Extensions.ToCurrencyString(value, underlying.CurrencySymbol);
                 }
                 break;
                 case ControlKind.Outcome:
                 {
                     value = ChartPartControl.GetSecurityValue(underlying, 505, 471);
-                    text = calneVo.Extensions.ToCurrencyString(value, ((Security)underlying).CurrencySymbol);
+                    text = calneVo.Extensions.ToCurrencyString(value, underlying.CurrencySymbol);
                 }
                 break;
                 case ControlKind.OutcomePercent:
                 {
-                    value = ((Security)underlying).UnRealizedPercent;
+                    value = underlying.UnRealizedPercent;
                     text = value.ToString(PortfolioRecord.DecodeString(null, 3, 491054252, 'Ý'), CultureInfo.InvariantCulture) + ctlViewHistoryMesh.ResolveCachedText(7, 1365469496, typeof(ChartPartControl.ContextAccumulator));
                 }
                 break;
@@ -380,7 +380,7 @@ namespace PortfolioCharts
             // underlying in that text.
             DataPoint dpoint = parts.ChartSeries.Points.Add(value);
             if(null != dpoint)
-                dpoint.Tag = string.Format("{0}, U-{1} @{2:n10}", strategyName, ((Security)underlying).Name, text);
+                dpoint.Tag = string.Format("{0}, U-{1} @{2:n10}", strategyName, underlying.Name, text);
             return value;
         }
 
@@ -404,18 +404,18 @@ namespace PortfolioCharts
                     // expiry, and the payoff is then valued at that expiry.
                     double price = HistogramSettingsView.ComputeNetPrice(option.Underlying, day, ctlCashFlowByExpiryHistogram.GetSeriesCode(option, 'Ł', 357), ChartSettingsHelper.GetExpiryDate(option, 221, 178), ChartPartControl.GetSecurityValue(option.Underlying, 198, 235), 'Ǻ', 'ƪ');
                     value = PortfolioPanel3.GetPayoff(option, price, ChartSettingsHelper.GetExpiryDate(option, 181, 218), price, true, default(TradeSelection), '\u032C', 774);
-                    text = calneVo.Extensions.ToCurrencyString(value, ((Security)option).CurrencySymbol);
+                    text = calneVo.Extensions.ToCurrencyString(value, option.CurrencySymbol);
                 }
                 break;
                 case ControlKind.Outcome:
                 {
-                    value = ((Security)option).UnRealized_AssetCurrency;
-                    text = calneVo.Extensions.ToCurrencyString(value, ((Security)option).CurrencySymbol);
+                    value = option.UnRealized_AssetCurrency;
+                    text = calneVo.Extensions.ToCurrencyString(value, option.CurrencySymbol);
                 }
                 break;
                 case ControlKind.OutcomePercent:
                 {
-                    value = ((Security)option).UnRealizedPercent;
+                    value = option.UnRealizedPercent;
                     text = value.ToString(PortfolioRecord.DecodeString(null, 8, 491054247, 'Ù'), CultureInfo.InvariantCulture) + ctlViewHistoryMesh.ResolveCachedText(1, 1365469502, typeof(ChartPartControl.SelectorCache));
                 }
                 break;
@@ -438,7 +438,7 @@ namespace PortfolioCharts
                     // The same shift is weighted by the position value. For example, 1.05 with a
                     // position value of 20000 gives 0.05 * 20000 = 1000.
                     value = (PortfolioSettingsPanel.GetOptionStrike(option, '\u000E', 'X') - 1d) * PayoffChartForm.GetPositionValue(option, 'Ɯ', 284);
-                    text = calneVo.Extensions.ToCurrencyString(value, ((Security)option).CurrencySymbol);
+                    text = calneVo.Extensions.ToCurrencyString(value, option.CurrencySymbol);
                 }
                 break;
             }
@@ -448,7 +448,7 @@ namespace PortfolioCharts
 
             DataPoint dpoint = parts.ChartSeries.Points.Add(value);
             if(null != dpoint)
-                dpoint.Tag = string.Format("{0}, O-{1} @{2:n10}", strategyName, ((Security)option).Name, text);
+                dpoint.Tag = string.Format("{0}, O-{1} @{2:n10}", strategyName, option.Name, text);
             return value;
         }
 
@@ -473,18 +473,18 @@ namespace PortfolioCharts
                         price = uFuture.GetNetPrice(day, ChartSettingsHelper.GetExpiryDate(uFuture, 202, 165), ChartPartControl.GetSecurityValue(uFuture, 858, 887));
 
                     value = PortfolioPanel3.GetPayoff(uFuture, price, ChartSettingsHelper.GetExpiryDate(uFuture, 826, 853), price, true, default(TradeSelection), 'Õ', 255);
-                    text = calneVo.Extensions.ToCurrencyString(value, ((Security)uFuture).CurrencySymbol);
+                    text = calneVo.Extensions.ToCurrencyString(value, uFuture.CurrencySymbol);
                 }
                 break;
                 case ControlKind.Outcome:
                 {
                     value = ChartPartControl.GetSecurityValue(uFuture, 441, 407);
-                    text = calneVo.Extensions.ToCurrencyString(value, ((Security)uFuture).CurrencySymbol);
+                    text = calneVo.Extensions.ToCurrencyString(value, uFuture.CurrencySymbol);
                 }
                 break;
                 case ControlKind.OutcomePercent:
                 {
-                    value = ((Security)uFuture).UnRealizedPercent;
+                    value = uFuture.UnRealizedPercent;
                     text = value.ToString(PortfolioRecord.DecodeString(null, 8, 491054247, ','), CultureInfo.InvariantCulture) + ctlViewHistoryMesh.ResolveCachedText(5, 1365469498, typeof(PortfolioSimulationWizard));
                 }
                 break;
@@ -495,7 +495,7 @@ namespace PortfolioCharts
 
             DataPoint dpoint = parts.ChartSeries.Points.Add(value);
             if(null != dpoint)
-                dpoint.Tag = string.Format("{0}, uF-{1} @{2:n10}", strategyName, ((Security)uFuture).Name, text);
+                dpoint.Tag = string.Format("{0}, uF-{1} @{2:n10}", strategyName, uFuture.Name, text);
             return value;
         }
 
@@ -520,18 +520,18 @@ namespace PortfolioCharts
                         price = uEtf.GetNetPrice(day, DateTime.MaxValue, ChartPartControl.GetSecurityValue(uEtf, 965, 1000));
 
                     value = PortfolioPanel3.GetPayoff(uEtf, price, DateTime.MaxValue, price, true, default(TradeSelection), 'þ', 212);
-                    text = calneVo.Extensions.ToCurrencyString(value, ((Security)uEtf).CurrencySymbol);
+                    text = calneVo.Extensions.ToCurrencyString(value, uEtf.CurrencySymbol);
                 }
                 break;
                 case ControlKind.Outcome:
                 {
                     value = ChartPartControl.GetSecurityValue(uEtf, 531, 573);
-                    text = calneVo.Extensions.ToCurrencyString(value, ((Security)uEtf).CurrencySymbol);
+                    text = calneVo.Extensions.ToCurrencyString(value, uEtf.CurrencySymbol);
                 }
                 break;
                 case ControlKind.OutcomePercent:
                 {
-                    value = ((Security)uEtf).UnRealizedPercent;
+                    value = uEtf.UnRealizedPercent;
                     text = value.ToString(PortfolioRecord.DecodeString(null, 7, 491054248, 'u'), CultureInfo.InvariantCulture) + ctlViewHistoryMesh.ResolveCachedText(5, 1365469498, typeof(HedgeSummaryPanel.StrategyPredicates));
                 }
                 break;
@@ -542,7 +542,7 @@ namespace PortfolioCharts
 
             DataPoint dpoint = parts.ChartSeries.Points.Add(value);
             if(null != dpoint)
-                dpoint.Tag = string.Format("{0}, uE-{1} @{2:n10}", strategyName, ((Security)uEtf).Name, text);
+                dpoint.Tag = string.Format("{0}, uE-{1} @{2:n10}", strategyName, uEtf.Name, text);
             return value;
         }
 
@@ -564,7 +564,7 @@ namespace PortfolioCharts
 
             // The view settings are read again here, after the null check above, and must resolve
             // to PortfolioViewLegs. Any other type leaves the colors unchanged.
-            PortfolioViewLegs settings = SeriesAccessor.GetLegs(PortfolioSettingsForm.GetChartsViewSettings(parts.Portfolio, 856, 801), 469, 408) as PortfolioViewLegs;
+            PortfolioViewLegs settings = SeriesAccessor.GetLegs(PortfolioSettingsForm.GetChartsViewSettings(parts.Portfolio, 856, 801), 469, 408);
             if(null == settings)
                 return;
 

@@ -85,7 +85,7 @@ namespace PortfolioCharts
                                 // Value exposure is the average load price times the transformed
                                 // quantity, position value and lot size; the strike amount below
                                 // uses the same factors with the strike in place of the price.
-                                accumulator.BaseOffset = HedgeHistoryChartPart.GetAverageLoadPrice<galdaLio.Security>(option as galdaLio.Options.Option, 'Ʋ', 510) * PortfolioPanel.ApplyMathFunction(IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetQuantity<galdaLio.Security>(security as galdaLio.Security, '˽', 650), '\u0001', 102) * PayoffChartForm.GetPositionValue<galdaLio.Security>(security as galdaLio.Security, 'ī', 340) * PayloadAttribute.GetLotSize<galdaLio.Security>(security as galdaLio.Security, 595, 533);
+                                accumulator.BaseOffset = HedgeHistoryChartPart.GetAverageLoadPrice<galdaLio.Security>(option as galdaLio.Options.Option, 'Ʋ', 510) * PortfolioPanel.ApplyMathFunction(IxroLio.Portfolio.Resources.Controls.CtlAnalysis.GetQuantity<galdaLio.Security>(security, '˽', 650), '\u0001', 102) * PayoffChartForm.GetPositionValue<galdaLio.Security>(security, 'ī', 340) * PayloadAttribute.GetLotSize<galdaLio.Security>(security, 595, 533);
                                 // The accumulator's BaseOffset is set just before this call so the
                                 // update delegate bound to it can combine that amount with a value
                                 // already stored for the same group date; the first option in a
@@ -227,7 +227,7 @@ namespace PortfolioCharts
                     // If anything fails, the totals are reset to zero and all four maps are
                     // emptied, so the chart never shows a partial result. ExpiryDates is not
                     // cleared here.
-                    zalneBex.Logger.Iceberg.Error(ex as Exception);
+                    zalneBex.Logger.Iceberg.Error(ex);
                     State.StepSize = State.RangeMaximum = State.RangeMinimum = State.Baseline = 0;
                     State.CallExposureByDate.Clear();
                     State.PutExposureByDate.Clear();

@@ -76,7 +76,7 @@ namespace PortfolioCharts
         {
             // The "as" cast returns null when BreakDownChart holds a different settings type, so
             // callers must check for null and not assume a value.
-            return settings.BreakDownChart as PortfolioViewBreakDownSettings;
+            return settings.BreakDownChart;
         }
 
         [System.Security.SecuritySafeCritical]
@@ -92,7 +92,7 @@ namespace PortfolioCharts
         {
             // The "as" cast returns null when the option's underlying is not an Underlying, and
             // callers must handle that case.
-            return option.Underlying as Underlying;
+            return option.Underlying;
         }
 
         [System.Security.SecuritySafeCritical]

@@ -24,9 +24,9 @@ namespace PortfolioCharts
             // The suffix is appended to both the named and the default file names.
             en = BloombergStrategyImporter.ConcatStrings<string, string>(en, PortfolioWorkspaceControl.LookupStringB('ñ', 3, 864652310), 913, 980);
 
-            var saveFileDialog1 = beeUI.Globals.SaveDialog(PortfolioRecord.DecodeString(null, 2, 491054118, 'f'), IxroLio.UI.Global.imagesFolder, en as string);
+            var saveFileDialog1 = beeUI.Globals.SaveDialog(PortfolioRecord.DecodeString(null, 2, 491054118, 'f'), IxroLio.UI.Global.imagesFolder, en);
             // An empty path means the dialog was cancelled, so nothing is written.
-            if (String.IsNullOrEmpty(saveFileDialog1 as string))
+            if (String.IsNullOrEmpty(saveFileDialog1))
             {
                 return;
             }

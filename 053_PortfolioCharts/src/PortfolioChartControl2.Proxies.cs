@@ -27,7 +27,7 @@ namespace PortfolioCharts
         internal static Underlying ResolveUserUnderlying<T0>(T0 context, char key1, short key2) where T0 : StrategyContext
         {
             // Yields null when no user-defined main underlying is set or it is not an Underlying.
-            return context.UserDefinedMainUnderlying as Underlying;
+            return context.UserDefinedMainUnderlying;
         }
 
         [SecuritySafeCritical]
@@ -114,7 +114,7 @@ namespace PortfolioCharts
         {
             // Yields null when the future's underlying is missing or is not an Underlying, so
             // callers must handle null.
-            return future.Underlying as Underlying;
+            return future.Underlying;
         }
 
         [SecuritySafeCritical]
@@ -122,7 +122,7 @@ namespace PortfolioCharts
         {
             // Both operands are cast to the base type, so this compares the references (or
             // whatever operator the base type defines), never a derived type's overload.
-            return (DataFeed.SymbolSelection)first == (DataFeed.SymbolSelection)second;
+            return first == second;
         }
 
         [SecuritySafeCritical]

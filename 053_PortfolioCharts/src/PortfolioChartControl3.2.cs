@@ -206,7 +206,7 @@ namespace PortfolioCharts
                 DataPoint point = ChartPartControl.GetSeriesPoints<Series>(series, 359, 301)[AxisHelper.GetPointIndex<HitTestResult>(hit, 'ɡ', 532)];
                 if (point != null && PortfolioTabView2.GetElementTag<ChartElement>(point, 'Ě', 'Ē') != null)
                 {
-                    text = (string)PortfolioGridControl.ToText<object>(PortfolioTabView2.GetElementTag<ChartElement>(point, 'Ȉ', 'Ȁ'), 295, 291);
+                    text = PortfolioGridControl.ToText<object>(PortfolioTabView2.GetElementTag<ChartElement>(point, 'Ȉ', 'Ȁ'), 295, 291);
                 }
             }
 
@@ -352,7 +352,7 @@ namespace PortfolioCharts
                 }
                 else
                 {
-                    averageRedrawTime = calneVo.Extensions.XAverage(averageRedrawTime, (double)stopwatch.ElapsedMilliseconds, 50);
+                    averageRedrawTime = calneVo.Extensions.XAverage(averageRedrawTime, stopwatch.ElapsedMilliseconds, 50);
                 }
             }
         }
@@ -789,28 +789,28 @@ namespace PortfolioCharts
 
             ResourceImport.SetAxisMarginVisible<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 536, 'ȑ'), false, 566, 565);
             OptionPanelState.SetLabelEnabled<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 294, 'į'), '\u0382', 'Υ'), false, 35, '$');
-            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 40, '!'), '«', '\u008C'), new Font(FontFactory.ႨႨ(16, 141280514, 2), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 699, 727);
+            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 40, '!'), '«', '\u008C'), new Font(FontFactory.ႨႨ(16, 141280514, 2), 9f, FontStyle.Regular, GraphicsUnit.Point, 0), 699, 727);
             Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 827, '̲'), '»', '\u009C'), PortfolioColorPanel.PickColor('Ė', 'Ų'), 472, 482);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 1012, 'Ͻ'), PortfolioColorPanel.PickColor('Š', 'Ą'), 1021, 901);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 754, '˻'), 440, 437), GridFontHelper.GetColor(230, 177), 692, 'ʓ');
             RenameDialog.SetLineDashStyle<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 736, '˩'), 560, 573), ChartDashStyle.Dot, 694, 682);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 28, '\u0015'), '̯', 831), PortfolioColorPanel.PickColor('%', 'A'), 77, 'j');
-            AxisHelper.SetTitleFont<Axis, Font>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 562, 'Ȼ'), new Font(FontFactory.ႨႨ(12, 141280520, 8), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 225, '¾');
+            AxisHelper.SetTitleFont<Axis, Font>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 562, 'Ȼ'), new Font(FontFactory.ႨႨ(12, 141280520, 8), 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0), 225, '¾');
             HistoryChartForm.SetTitleColor<Axis>(PortfolioGridControl.GetAxisX<ChartArea>(chartArea, 739, '˪'), PortfolioColorPanel.PickColor('Þ', 'º'), 458, 400);
 
             ResourceImport.SetAxisMarginVisible<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 1017, 941), false, 659, 656);
-            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 1022, 938), 'ʛ', 'ʼ'), new Font(FontFactory.ႨႨ(13, 141280520, 8), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 619, 519);
+            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 1022, 938), 'ʛ', 'ʼ'), new Font(FontFactory.ႨႨ(13, 141280520, 8), 9f, FontStyle.Regular, GraphicsUnit.Point, 0), 619, 519);
             Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 952, 1004), '̬', '̋'), PortfolioColorPanel.PickColor('Π', 'τ'), 629, 591);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 8, 92), PortfolioColorPanel.PickColor('\u00A0', 'Ä'), 854, 814);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 240, 164), 139, 134), GridFontHelper.GetColor(46, 121), 568, 'ȟ');
             RenameDialog.SetLineDashStyle<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 922, 974), 901, 904), ChartDashStyle.Dot, 712, 724);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 108, 56), '\u0344', 852), PortfolioColorPanel.PickColor('ö', '\u0092'), 324, 'ţ');
-            AxisHelper.SetTitleFont<Axis, Font>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 155, 207), new Font(FontFactory.ႨႨ(18, 141280513, 1), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 772, '͛');
+            AxisHelper.SetTitleFont<Axis, Font>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 155, 207), new Font(FontFactory.ႨႨ(18, 141280513, 1), 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0), 772, '͛');
             HistoryChartForm.SetTitleColor<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 430, 506), PortfolioColorPanel.PickColor('ϳ', 'Η'), 149, 207);
 
             ResourceImport.SetAxisMarginVisible<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 981, 998), false, 485, 486);
             StrategyHedgeForm.SetStartFromZero<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 970, 1017), false, 875, 782);
-            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 652, 703), 'Ņ', 'Ţ'), new Font(FontFactory.ႨႨ(3, 141280515, 3), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 100, 8);
+            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 652, 703), 'Ņ', 'Ţ'), new Font(FontFactory.ႨႨ(3, 141280515, 3), 9f, FontStyle.Regular, GraphicsUnit.Point, 0), 100, 8);
             Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 653, 702), 'Ə', 'ƨ'), PortfolioColorPanel.PickColor('͔', '̰'), 842, 880);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 692, 647), PortfolioColorPanel.PickColor('϶', 'Β'), 532, 620);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 621, 606), 347, 342), GridFontHelper.GetColor(21, 66), 165, '\u0082');
@@ -821,7 +821,7 @@ namespace PortfolioCharts
             PortfolioSettingsPanel2.GetStripLines<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 207, 252), 258, 316).Add(stripLine);
             BloombergUnderlyingFactory.SetTextOrientation<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 377, 330), TextOrientation.Rotated270, 852, '̡');
             ChartPartControl2.ApplyAxisTitle<string, Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 221, 238), PortfolioChartControl2.DecodeText(1, 975719578, null), 504, 486);
-            AxisHelper.SetTitleFont<Axis, Font>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 265, 314), new Font(FontFactory.ႨႨ(29, 141280516, 4), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 499, 'Ƭ');
+            AxisHelper.SetTitleFont<Axis, Font>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 265, 314), new Font(FontFactory.ႨႨ(29, 141280516, 4), 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0), 499, 'Ƭ');
             HistoryChartForm.SetTitleColor<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 965, 1014), PortfolioColorPanel.PickColor('Ƭ', 'ǈ'), 596, 526);
             PortfolioTabView2.SetChartAreaBackColor<ChartArea>(chartArea, PickColor(131, 145), 'ʖ', 695);
             ExecutionHelper.SetName<ChartNamedElement, string>(chartArea, ctlGreeksHistogram.DecodeName(1085295285, null, 1, typeof(ChartDashboardPart.FlagHolder)), '̿', 'ͤ');
@@ -830,7 +830,7 @@ namespace PortfolioCharts
 
             ChartPartControl.ApplyLegendColors<Legend>(legend, PickColor(300, 318), 142, 217);
             PortfolioForm.SetLegendOption<Legend>(legend, false, 314, 375);
-            ctlGreeksHistogram.SetLegendFont<Font, Legend>(legend, new Font(FontFactory.ႨႨ(18, 141280517, 5), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 813, 'Ͱ');
+            ctlGreeksHistogram.SetLegendFont<Font, Legend>(legend, new Font(FontFactory.ႨႨ(18, 141280517, 5), 9f, FontStyle.Regular, GraphicsUnit.Point, 0), 813, 'Ͱ');
             GallalorImport.SetLegendForeColor<Legend>(legend, PortfolioColorPanel.PickColor('ġ', 'Ņ'), '̕', 813);
             RenameDialog.SetLegendTextAutoFit<Legend>(legend, false, '/', 115);
             ExecutionHelper.SetName<ChartNamedElement, string>(legend, ctlCommitmentPieChart.DecodeString(1864660913, 8, null), 'Ż', 'Ġ');
@@ -853,7 +853,7 @@ namespace PortfolioCharts
             PortfolioChartControl5.SetTitleAlignment<Title>(chartTitle, ContentAlignment.BottomLeft, 722, 693);
             PayoffChartStyleEditor.SetTitleDockedArea<string, Title>(chartTitle, ctlGreeksHistogram.DecodeName(1085295292, null, 8, typeof(PortfolioGridControl2.ReportSettings)), 'Á', 137);
             HedgeSettingsForm.SetTitleDocking<Title>(chartTitle, Docking.Bottom, '\u008C', '´');
-            PortfolioLine.SetTitleFont<Font, Title>(chartTitle, new Font(FontFactory.ႨႨ(9, 141280518, 6), 11.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 'ͱ', 865);
+            PortfolioLine.SetTitleFont<Font, Title>(chartTitle, new Font(FontFactory.ႨႨ(9, 141280518, 6), 11.25f, FontStyle.Regular, GraphicsUnit.Point, 0), 'ͱ', 865);
             OptionPanelState.SetTitleForeColor<Title>(chartTitle, PortfolioColorPanel.PickColor('Ǜ', 'ƿ'), 836, 794);
             ExecutionHelper.SetName<ChartNamedElement, string>(chartTitle, frmHedgeSettings.DecodeString(634196904, 4, 11, 0), '̺', '͡');
             PortfolioChartControl5.SetTitleText<Title, string>(chartTitle, ctlCommitmentPieChart.DecodeString(1864660912, 3, null), 89, '0');

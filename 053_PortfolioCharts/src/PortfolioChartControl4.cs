@@ -369,7 +369,7 @@ namespace PortfolioCharts
 				if (Math.Abs(averageRedrawMs) < double.Epsilon)
 					averageRedrawMs = stopwatch.ElapsedMilliseconds;
 				else
-					averageRedrawMs = calneVo.Extensions.XAverage(averageRedrawMs, (double)stopwatch.ElapsedMilliseconds, 50);
+					averageRedrawMs = calneVo.Extensions.XAverage(averageRedrawMs, stopwatch.ElapsedMilliseconds, 50);
 			}
 		}
 
@@ -419,7 +419,7 @@ namespace PortfolioCharts
 			if (PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartState.portfolioData, '\u0307', 835) == null)
 				return;
 
-			PortfolioViewBreakDownSettings settings = ChartStripLineStyles.ႠႥ<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartState.portfolioData, '\u03F2', 950), ']', 23) as PortfolioViewBreakDownSettings;
+			PortfolioViewBreakDownSettings settings = ChartStripLineStyles.ႠႥ<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(chartState.portfolioData, '\u03F2', 950), ']', 23);
 			if (settings == null)
 				return;
 
@@ -548,7 +548,7 @@ namespace PortfolioCharts
 			legend1.Alignment = StringAlignment.Center;
 			legend1.BackColor = PortfolioCorrelationPanel.MakeColor(785, 786);
 			legend1.Docking = Docking.Top;
-			legend1.Font = new Font(PortfolioChartControl2.DecodeString(1773931820, 4, '$', null), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			legend1.Font = new Font(PortfolioChartControl2.DecodeString(1773931820, 4, '$', null), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			legend1.ForeColor = SecurityBuilder.PickColor(297, 346);
 			legend1.IsTextAutoFit = false;
 			legend1.Name = ResourceLookup.ႥႠ('\u00C6', 8, typeof(PortfolioChartControl2.LegendCellHolder), 1188599189);
@@ -642,7 +642,7 @@ namespace PortfolioCharts
 			AutoScaleDimensions = new SizeF(7f, 14f);
 			AutoScaleMode = AutoScaleMode.Font;
 			Controls.Add(chartState.panel);
-			Font = new Font(PortfolioChartControl2.DecodeString(1773931820, 4, 'D', null), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			Font = new Font(PortfolioChartControl2.DecodeString(1773931820, 4, 'D', null), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			Name = ControlTextResources.Ⴐ(typeof(ChartDashboardControl), 4, 0, 1164518427);
 			Size = new Size(983, 558);
 			((ISupportInitialize)chartState.chart).EndInit();

@@ -56,7 +56,7 @@ namespace PortfolioCharts
 					{
 						continue;
 					}
-					ConcurrentDictionary<DateTime, PortfolioHistoryData> history = (ConcurrentDictionary<DateTime, PortfolioHistoryData>)strategy.HistoryData.GetDataFromPeriodicity(state.greekScenario);
+					ConcurrentDictionary<DateTime, PortfolioHistoryData> history = strategy.HistoryData.GetDataFromPeriodicity(state.greekScenario);
 					if (history == null)
 					{
 						continue;
@@ -164,7 +164,7 @@ namespace PortfolioCharts
 			}
 			catch (Exception exception)
 			{
-				Logger.Iceberg.Error(exception as Exception);
+				Logger.Iceberg.Error(exception);
 			}
 		}
 

@@ -131,7 +131,7 @@ namespace PortfolioCharts
                 sw.Stop();
                 // A zero average means no sample yet, so the first redraw time seeds it directly
                 // instead of being blended.
-                averageRedrawMs = Math.Abs(averageRedrawMs) < Double.Epsilon ? sw.ElapsedMilliseconds : Extensions.XAverage(averageRedrawMs, (double)sw.ElapsedMilliseconds, 50);
+                averageRedrawMs = Math.Abs(averageRedrawMs) < Double.Epsilon ? sw.ElapsedMilliseconds : Extensions.XAverage(averageRedrawMs, sw.ElapsedMilliseconds, 50);
 
                 // Runs on every early return too, with totCounter still 0.
                 ApplySliderRange(totCounter);

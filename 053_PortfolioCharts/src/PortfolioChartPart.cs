@@ -428,7 +428,7 @@ namespace PortfolioCharts
                 }
                 else
                 {
-                    _averageElapsedMs = calneVo.Extensions.XAverage(_averageElapsedMs, (double)stopwatch.ElapsedMilliseconds, 50);
+                    _averageElapsedMs = calneVo.Extensions.XAverage(_averageElapsedMs, stopwatch.ElapsedMilliseconds, 50);
                 }
             }
         }
@@ -566,7 +566,7 @@ namespace PortfolioCharts
             resources.ApplyResources(_chart, CorrelationPartControl.ResolveText(29, null, 3, 659709353));
             legend1.Alignment = StringAlignment.Center;
             legend1.BackColor = PortfolioGridControl.GetTransparentOrDefault(329, 260);
-            legend1.Font = new Font(CorrelationPartControl.ResolveText(7, null, 1, 659709415), 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            legend1.Font = new Font(CorrelationPartControl.ResolveText(7, null, 1, 659709415), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             legend1.ForeColor = CashFlowSettingsPanel.MakeColor('\u0301', '\u033E');
             legend1.IsEquallySpacedItems = true;
             legend1.IsTextAutoFit = false;
@@ -575,20 +575,20 @@ namespace PortfolioCharts
             _chart.Name = CorrelationPartControl.ResolveText(23, null, 2, 659709352);
             series1.ChartArea = PortfolioRecord.DecodeString(null, 3, 491054141, '\u0007');
             series1.ChartType = SeriesChartType.Pie;
-            series1.Font = new Font(CorrelationPartControl.ResolveText(15, null, 0, 659709414), 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            series1.Font = new Font(CorrelationPartControl.ResolveText(15, null, 0, 659709414), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             series1.Legend = PortfolioWorkspaceControl.LookupStringB('\u0014', 4, 864652684);
             series1.Name = CorrelationPartControl.ResolveText(10, null, 5, 659709346);
             series1.SmartLabelStyle.AllowOutsidePlotArea = LabelOutsidePlotAreaStyle.Yes;
             series1.SmartLabelStyle.CalloutLineColor = CashFlowSettingsPanel.MakeColor('\u0251', '\u022E');
             _chart.Series.Add(series1);
-            SetTitleFont<Font, Title>(title1, new Font(CorrelationPartControl.ResolveText(14, null, 0, 659709414), 9.75F, FontStyle.Bold, GraphicsUnit.Point, (byte)0), 5, 8);
+            SetTitleFont<Font, Title>(title1, new Font(CorrelationPartControl.ResolveText(14, null, 0, 659709414), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0), 5, 8);
             title1.ForeColor = CashFlowSettingsPanel.MakeColor('\u018C', '\u01F3');
             title1.Name = HedgeSettingsPanel.DecryptString(1272594174, 0, typeof(IxroLio.Portfolio.Properties.Resources));
             title1.Text = HedgeSettingsPanel.DecryptString(1272594085, 5, typeof(PortfolioSettingsPanel));
             title2.Alignment = ContentAlignment.BottomLeft;
             title2.DockedToChartArea = PortfolioRecord.DecodeString(null, 6, 491054136, '5');
             title2.Docking = Docking.Bottom;
-            SetTitleFont<Font, Title>(title2, new Font(CorrelationPartControl.ResolveText(22, null, 8, 659709422), 11.25F, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 201, 196);
+            SetTitleFont<Font, Title>(title2, new Font(CorrelationPartControl.ResolveText(22, null, 8, 659709422), 11.25F, FontStyle.Regular, GraphicsUnit.Point, 0), 201, 196);
             title2.ForeColor = CashFlowSettingsPanel.MakeColor('u', '\n');
             title2.Name = PortfolioWorkspaceControl.LookupString(2016743214, 0, null, '\u00C5');
             title2.Text = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(22, 692729858, null, 2);

@@ -21,7 +21,7 @@ namespace PortfolioCharts
                 {
                     // The result is cast with "as", so settings of any other type give null and
                     // the whole update is skipped rather than throwing.
-                    var settings = PortfolioSettingsForm.GetExposureSettings<galdaLio.Portfolio.PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(portfolioData, 34, 91), 960, 916) as galdaLio.Portfolio.PortfolioViewExposureSettings;
+                    var settings = PortfolioSettingsForm.GetExposureSettings<galdaLio.Portfolio.PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(portfolioData, 34, 91), 960, 916);
                     if (settings != null)
                     {
                         // The foreground colour is stored in a field rather than a local, so it

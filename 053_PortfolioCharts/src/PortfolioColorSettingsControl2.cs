@@ -65,7 +65,7 @@ namespace PortfolioCharts
                 // Only the concrete PortfolioViewBreakDownSettings type is read. If the breakdown
                 // settings are another type or null, the buttons keep whatever colours they
                 // already show.
-                PortfolioViewBreakDownSettings settingView = PortfolioValue.ChartsViewSettings.BreakDownChart as PortfolioViewBreakDownSettings;
+                PortfolioViewBreakDownSettings settingView = PortfolioValue.ChartsViewSettings.BreakDownChart;
 
                 if (settingView != null)
                 {
@@ -99,7 +99,7 @@ namespace PortfolioCharts
             {
                 // The same type test as the load path applies here. When it fails, nothing is
                 // written, and the user's picks are dropped without notice.
-                PortfolioViewBreakDownSettings settingView = PortfolioValue.ChartsViewSettings.BreakDownChart as PortfolioViewBreakDownSettings;
+                PortfolioViewBreakDownSettings settingView = PortfolioValue.ChartsViewSettings.BreakDownChart;
 
                 if (settingView != null)
                 {

@@ -117,7 +117,7 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, 'ǩ', 429), 'Ɗ', 418) as PortfolioViewHedgeHistoryDataSettings;
+			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, 'ǩ', 429), 'Ɗ', 418);
 			if (settings == null)
 			{
 				return;
@@ -150,7 +150,7 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, '&', 98), 'ʈ', 672) as PortfolioViewHedgeHistoryDataSettings;
+			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(PortfolioSettingsForm.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, '&', 98), 'ʈ', 672);
 			if (settings == null)
 			{
 				return;
@@ -493,7 +493,7 @@ namespace PortfolioCharts
 			base.AutoScaleMode = AutoScaleMode.Font;
 			base.Controls.Add(panelMain);
 			this.DoubleBuffered = true;
-			this.Font = new Font(PortfolioChartControl2.DecodeString(1773931821, 5, '4', null), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			this.Font = new Font(PortfolioChartControl2.DecodeString(1773931821, 5, '4', null), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			base.Name = ResourceLookup.DecodeString('Ï', 7, typeof(IxroLio.Portfolio.Import.GallalorImport.ႠႠႣ), 1188601483);
 			base.Size = new Size(590, 384);
 			layoutTable.ResumeLayout(false);

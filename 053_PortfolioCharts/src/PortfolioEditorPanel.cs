@@ -509,12 +509,12 @@ namespace PortfolioCharts
 			// above turn later calls into no-ops.
 			if (disposing && this.chartControl != null)
 			{
-				((Component)this.chartControl).Dispose();
+				this.chartControl.Dispose();
 				this.chartControl = null;
 			}
 			if (disposing && this.analysisControl != null)
 			{
-				((Component)this.analysisControl).Dispose();
+				this.analysisControl.Dispose();
 				this.analysisControl = null;
 			}
 			IContainer components = this.components;

@@ -39,7 +39,7 @@ namespace PortfolioCharts
             {
                 if (components != null)
                 {
-                    ((IDisposable)components).Dispose();
+                    components.Dispose();
                     components = null;
                 }
                 // Dropping the reference makes any later LoadSettings or SaveSettingsFromControls

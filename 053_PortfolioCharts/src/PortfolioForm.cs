@@ -69,7 +69,7 @@ namespace PortfolioCharts
 
             // The ETF deviations row is collapsed to zero height. Its value is still loaded and
             // applied.
-            TableLayoutPanelCellPosition pos = ((TableLayoutPanel)LayoutPanel).GetCellPosition(this.ValueInput);
+            TableLayoutPanelCellPosition pos = LayoutPanel.GetCellPosition(this.ValueInput);
             if (pos.Row >= 0 && pos.Row < this.LayoutPanel.RowCount) {
                 this.ValueInput.Visible = false;
                 this.LayoutPanel.RowStyles[pos.Row].Height = 0;

@@ -30,7 +30,7 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				Underlying underlying = (Underlying)CastHelper.GetUnderlying<StrategyContext>(strategyContext, 345, 368);
+				Underlying underlying = CastHelper.GetUnderlying<StrategyContext>(strategyContext, 345, 368);
 				if (underlying == null)
 				{
 					return;
@@ -148,7 +148,7 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				Underlying underlying = (Underlying)CastHelper.GetUnderlying<StrategyContext>(strategyContext, 444, 405);
+				Underlying underlying = CastHelper.GetUnderlying<StrategyContext>(strategyContext, 444, 405);
 				if (underlying == null)
 				{
 					return;

@@ -111,13 +111,13 @@ namespace PortfolioCharts
                     case ColumnId.REPEAT:
                         // int.MaxValue marks an endless repeat; it is shown as resource text
                         // instead of the raw number, and any other count is shown as digits.
-                        if (((WorkflowExecutor)execWorkflowTextAndSound).RepeatCount == int.MaxValue)
+                        if (execWorkflowTextAndSound.RepeatCount == int.MaxValue)
                         {
                             e.FormattedValue = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864658972, 0, null);
                         }
                         else
                         {
-                            e.FormattedValue = ((WorkflowExecutor)execWorkflowTextAndSound).RepeatCount.ToString();
+                            e.FormattedValue = execWorkflowTextAndSound.RepeatCount.ToString();
                         }
                         break;
                 }
@@ -276,7 +276,7 @@ namespace PortfolioCharts
                         case ColumnId.REPEAT:
                             // Stored as a number so an endless repeat stays int.MaxValue in the
                             // cell and is turned into text only when formatted.
-                            gridCell.Value = ((WorkflowExecutor)execWorkflowTextAndSound).RepeatCount;
+                            gridCell.Value = execWorkflowTextAndSound.RepeatCount;
                             break;
 
                         case ColumnId.ACTIVE:

@@ -157,7 +157,7 @@ namespace PortfolioCharts
                 // The entries are copied before the store is cleared, so each item can still be
                 // disposed after it is no longer reachable through the store. Disposing while
                 // enumerating the live collection would have to run alongside removal.
-                Dictionary<Guid, WorkflowItem> queries = new Dictionary<Guid, WorkflowItem>((IDictionary<Guid, WorkflowItem>)manager.Manager.QuickAlerts);
+                Dictionary<Guid, WorkflowItem> queries = new Dictionary<Guid, WorkflowItem>(manager.Manager.QuickAlerts);
                 manager.Manager.QuickAlerts.Clear();
                 foreach (KeyValuePair<Guid, WorkflowItem> pair in queries)
                 {

@@ -157,7 +157,7 @@ namespace PortfolioCharts
                     PortfolioTabView2.LookupString(1879562756, typeof(ctlCashFlowByExpiryHistogram), 3, 'è'),
                     IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 3, 375083328, null));
 
-                var tag = WorkflowItem.ReadFromFileBinary(path) as WorkflowItem;
+                var tag = WorkflowItem.ReadFromFileBinary(path);
                 WorkflowItem.GetItemElements(tag, out Condition, out Executor);
                 if (Condition == null)
                     return null;

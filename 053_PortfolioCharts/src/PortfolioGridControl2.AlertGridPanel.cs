@@ -45,7 +45,7 @@ namespace PortfolioCharts
                 // release in Dispose.
                 if (gridContainer != null && HedgeSettingsForm2.GetSuperGrid<GridElement>(gridContainer, 499, 'Ɖ') != null)
                 {
-                    layout.LabelFont = PortfolioAnalysisControl2.GetControlFont<Control>(HedgeSettingsForm2.GetSuperGrid<GridElement>(gridContainer, 226, '\u0098'), 593, 'ɑ') as Font;
+                    layout.LabelFont = PortfolioAnalysisControl2.GetControlFont<Control>(HedgeSettingsForm2.GetSuperGrid<GridElement>(gridContainer, 226, '\u0098'), 593, 'ɑ');
                     // The panel is added to the container's rows only in this branch. Without a
                     // container it stays detached until someone else adds it.
                     PortfolioMarginsSettingsControl.GetRows<GridContainer>(container, 801, 848).Add(this);

@@ -415,14 +415,14 @@ namespace PortfolioCharts
                 // it as owned.
                 if (container != null && HedgeSettingsForm2.GetSuperGrid(container, 823, '͍') != null)
                 {
-                    chooserPresenter.HeaderFont = PortfolioAnalysisControl2.GetControlFont(HedgeSettingsForm2.GetSuperGrid(container, 291, 'ř'), 598, 'ɖ') as Font;
+                    chooserPresenter.HeaderFont = PortfolioAnalysisControl2.GetControlFont(HedgeSettingsForm2.GetSuperGrid(container, 291, 'ř'), 598, 'ɖ');
                     PortfolioMarginsSettingsControl.GetRows(parent, 724, 677).Add(this);
                 }
                 else
                 {
                     // A 9 pt regular font created here belongs to this panel and is released in
                     // Dispose.
-                    chooserPresenter.HeaderFont = new Font(FontFactory.GetFontName(26, 141280520, 8), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+                    chooserPresenter.HeaderFont = new Font(FontFactory.GetFontName(26, 141280520, 8), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
                     // Marks the header font as owned so Dispose knows to release it.
                     chooserPresenter.IsActive = true;
                 }

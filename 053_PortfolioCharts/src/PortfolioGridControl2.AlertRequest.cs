@@ -21,7 +21,7 @@ namespace PortfolioCharts
                 if (strategyContext == null) return;
                 if (strategyContext.Options == null) return;
 
-                var mUnderlying = CastHelper.GetUnderlying(strategyContext, 691, 666) as Underlying;
+                var mUnderlying = CastHelper.GetUnderlying(strategyContext, 691, 666);
                 if (mUnderlying == null) return;
 
                 var mWorkflowExtension =

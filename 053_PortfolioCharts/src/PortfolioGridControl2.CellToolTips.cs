@@ -113,7 +113,7 @@ namespace PortfolioCharts
                 }
             }
 
-            List<Security> securities = pair.GetContext().GetOrderedSecuritiesList() as List<Security>;
+            List<Security> securities = pair.GetContext().GetOrderedSecuritiesList();
             if (securities != null && securities.Count > 0)
             {
                 // A blank line separates the alert section from the positions section, but only
@@ -130,7 +130,7 @@ namespace PortfolioCharts
                         continue;
                     }
                     // The strategy's underlying is left out, so only the traded legs are listed.
-                    if ((object)security == (object)ContextResolver.GetUnderlying(pair.GetContext(), 795, 818))
+                    if (security == ContextResolver.GetUnderlying(pair.GetContext(), 795, 818))
                     {
                         continue;
                     }
@@ -147,7 +147,7 @@ namespace PortfolioCharts
                     {
                         double quantity = StrategyHedgeForm.GetQuantity(security, 153, 216);
                         text = SecurityImporterBase.ConcatStrings(
-                            quantity.ToString(TextBuilder.GetText(2, 6L, 12, 1133357764), (IFormatProvider)PayoffSettingsPanel.GetCulture('Ϊ', 988)),
+                            quantity.ToString(TextBuilder.GetText(2, 6L, 12, 1133357764), PayoffSettingsPanel.GetCulture('Ϊ', 988)),
                             FontFactory.GetText(25, 141280587, 6), 808, 879);
                     }
                     text = HedgeSettingsPanel2.ConcatStrings(text, IxroLio.Portfolio.Import.CsvImport.GetSecurityText(security, 90, 79), 440, 511);

@@ -43,7 +43,7 @@ internal sealed partial class PortfolioGridControl2 : AbstractPartControl
 
         public void SaveSecurities()
         {
-            var properties = GetOrderedProperties() as List<galdaLio.Security.Properties>;
+            var properties = GetOrderedProperties();
             if (properties == null) return;
 
             List<int> expanded = new List<int>();

@@ -108,7 +108,7 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				List<Security> securities = chooserPresenter.OwnerContext.GetOrderedSecuritiesList() as List<Security>;
+				List<Security> securities = chooserPresenter.OwnerContext.GetOrderedSecuritiesList();
 				if (securities == null)
 				{
 					return;

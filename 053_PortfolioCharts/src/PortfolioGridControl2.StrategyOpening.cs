@@ -28,7 +28,7 @@ namespace PortfolioCharts
 				string sStrategyKey = string.Empty;
 				// Iterates over a copy, so a change to portfolioData.Strategies made during the
 				// loop cannot invalidate the enumeration.
-				Dictionary<string, StrategyContext> strategies = new Dictionary<string, StrategyContext>((IDictionary<string, StrategyContext>)portfolioData.Strategies);
+				Dictionary<string, StrategyContext> strategies = new Dictionary<string, StrategyContext>(portfolioData.Strategies);
 				foreach(KeyValuePair<string, StrategyContext> pair in strategies)
 				{
 					// Matches by reference, not by value. A different StrategyContext instance
@@ -74,7 +74,7 @@ namespace PortfolioCharts
 				else
 				{
 					DateTime dtNow;
-					Underlying underlying = CastHelper.GetUnderlying<StrategyContext>(m, 227, 174) as Underlying;
+					Underlying underlying = CastHelper.GetUnderlying<StrategyContext>(m, 227, 174);
 					if(underlying != null)
 					{
 						string sSymbol		= IxroLio.Portfolio.Import.CsvImport.GetSymbol<Security>(underlying, 550, 563);
@@ -253,7 +253,7 @@ namespace PortfolioCharts
 		{
 			// The selection is read before ClearMenuContext runs, so the loop works on the
 			// list as it stood when the click happened.
-			List<SuspendedStrategyPair> items = exportState.Items as List<SuspendedStrategyPair>;
+			List<SuspendedStrategyPair> items = exportState.Items;
 			ClearMenuContext();
 
 			if(items == null)
@@ -289,7 +289,7 @@ namespace PortfolioCharts
 		#region *** OnSaveSelectedClick ***
 		private void OnSaveSelectedClick(object sender, EventArgs e)
 		{
-			List<SuspendedStrategyPair> items = exportState.Items as List<SuspendedStrategyPair>;
+			List<SuspendedStrategyPair> items = exportState.Items;
 			ClearMenuContext();
 
 			if(items == null)
@@ -313,7 +313,7 @@ namespace PortfolioCharts
 		#region *** OnEditSettingsClick ***
 		private void OnEditSettingsClick(object sender, EventArgs e)
 		{
-			List<SuspendedStrategyPair> items = exportState.Items as List<SuspendedStrategyPair>;
+			List<SuspendedStrategyPair> items = exportState.Items;
 			ClearMenuContext();
 
 			if(items == null)

@@ -178,7 +178,7 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			StrategyContext strategy = pair.GetContext() as StrategyContext;
+			StrategyContext strategy = pair.GetContext();
 			if (strategy == null)
 			{
 				return;
@@ -192,7 +192,7 @@ namespace PortfolioCharts
 			object obj = strategy.UserDefinedMainUnderlying.HistoricalDataSymbol;
 			if (obj == null)
 			{
-				obj = ((Security)strategy.UserDefinedMainUnderlying).Symbol;
+				obj = strategy.UserDefinedMainUnderlying.Symbol;
 				if (obj as SymbolSelection == null)
 				{
 					return;

@@ -179,10 +179,10 @@ namespace PortfolioCharts
           ctlStrategiesQuickAlerts.GetPeriodicity(p, 892, 778) == Periodicity.Weekly ||
           ctlStrategiesQuickAlerts.GetPeriodicity(p, 614, 528) == Periodicity.Monthly)
       {
-        this.chartHost.Title = (string)IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(3, 1365469645, typeof(HedgeHistoryPanel.MeshViewModel));
+        this.chartHost.Title = IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(3, 1365469645, typeof(HedgeHistoryPanel.MeshViewModel));
       } else
       {
-        this.chartHost.Title = (string)HedgeSettingsPanel.DecryptString(1272593949, 7, typeof(StrategyPartControl.CellLoadHandler));
+        this.chartHost.Title = HedgeSettingsPanel.DecryptString(1272593949, 7, typeof(StrategyPartControl.CellLoadHandler));
       }
       
       FullRedraw();

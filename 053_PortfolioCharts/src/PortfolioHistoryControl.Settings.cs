@@ -25,7 +25,7 @@ namespace PortfolioCharts
             if (PortfolioSettingsForm.GetChartsViewSettings(portfolio, 63, 70) == null)
                 return;
 
-            var settings = (PortfolioViewHistoryDataSettings)SimulationOptions.GetHistoryChartSettings(
+            var settings = SimulationOptions.GetHistoryChartSettings(
                 PortfolioSettingsForm.GetChartsViewSettings(portfolio, 1010, 907), 137, 158);
             // A missing history chart settings object leaves every colour as it was.
             if (settings == null)

@@ -69,15 +69,15 @@ namespace PortfolioCharts
         {
             // When the portfolio, its view settings or a PortfolioViewLegs instance is missing,
             // nothing is loaded and the pickers keep their designer defaults.
-            if (Portfolio != null) if (Portfolio.ChartsViewSettings != null) if (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs != null)
+            if (Portfolio != null) if (Portfolio.ChartsViewSettings != null) if (Portfolio.ChartsViewSettings.Legs != null)
                     {
-                        SelColBackTop.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundTopColor;
-                        SelColBackBottom.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundBottomColor;
-                        SelColFore.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).ForegroundColor;
-                        SelColNeg.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).NegativeValueColor;
-                        SelColGrid.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).GridColor;
-                        SelColPos.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).PositiveValueColor;
-                        SelColDiseabled.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).DisabledColor;
+                        SelColBackTop.SelectedColor = Portfolio.ChartsViewSettings.Legs.BackgroundTopColor;
+                        SelColBackBottom.SelectedColor = Portfolio.ChartsViewSettings.Legs.BackgroundBottomColor;
+                        SelColFore.SelectedColor = Portfolio.ChartsViewSettings.Legs.ForegroundColor;
+                        SelColNeg.SelectedColor = Portfolio.ChartsViewSettings.Legs.NegativeValueColor;
+                        SelColGrid.SelectedColor = Portfolio.ChartsViewSettings.Legs.GridColor;
+                        SelColPos.SelectedColor = Portfolio.ChartsViewSettings.Legs.PositiveValueColor;
+                        SelColDiseabled.SelectedColor = Portfolio.ChartsViewSettings.Legs.DisabledColor;
                     }
         }
 
@@ -91,15 +91,15 @@ namespace PortfolioCharts
             // nothing and the chosen colours are dropped without any error.
             if (Portfolio != null)
                 if (Portfolio.ChartsViewSettings != null)
-                    if (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs != null)
+                    if (Portfolio.ChartsViewSettings.Legs != null)
                     {
-                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundTopColor = SelColBackTop.SelectedColor;
-                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundBottomColor = SelColBackBottom.SelectedColor;
-                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).ForegroundColor = SelColFore.SelectedColor;
-                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).NegativeValueColor = SelColNeg.SelectedColor;
-                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).GridColor = SelColGrid.SelectedColor;
-                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).PositiveValueColor = SelColPos.SelectedColor;
-                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).DisabledColor = SelColDiseabled.SelectedColor;
+                        Portfolio.ChartsViewSettings.Legs.BackgroundTopColor = SelColBackTop.SelectedColor;
+                        Portfolio.ChartsViewSettings.Legs.BackgroundBottomColor = SelColBackBottom.SelectedColor;
+                        Portfolio.ChartsViewSettings.Legs.ForegroundColor = SelColFore.SelectedColor;
+                        Portfolio.ChartsViewSettings.Legs.NegativeValueColor = SelColNeg.SelectedColor;
+                        Portfolio.ChartsViewSettings.Legs.GridColor = SelColGrid.SelectedColor;
+                        Portfolio.ChartsViewSettings.Legs.PositiveValueColor = SelColPos.SelectedColor;
+                        Portfolio.ChartsViewSettings.Legs.DisabledColor = SelColDiseabled.SelectedColor;
                     }
 
         }

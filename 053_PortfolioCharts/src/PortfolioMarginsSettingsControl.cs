@@ -118,7 +118,7 @@ namespace PortfolioCharts
             }
             // The cast uses "as", so when the margins histogram entry is missing or of another
             // type, settings is null and loading is skipped rather than throwing.
-            PortfolioViewMarginsHistogramSettings settings = BloombergStrategyImporter.GetMarginsHistogram<PortfolioViewSettings>(StrategyHedgeForm.GetViewSettings<PortfolioData>(this.Portfolio, 682, 666), '.', 25) as PortfolioViewMarginsHistogramSettings;
+            PortfolioViewMarginsHistogramSettings settings = BloombergStrategyImporter.GetMarginsHistogram<PortfolioViewSettings>(StrategyHedgeForm.GetViewSettings<PortfolioData>(this.Portfolio, 682, 666), '.', 25);
             if (settings != null)
             {
                 IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ<ColorPickerButton>(this.marginsTopColorPicker, PortfolioSettingsControl2.ႨႭ<PortfolioViewMarginsHistogramSettings>(settings, 224, 160), 'ϭ', 900);
@@ -154,7 +154,7 @@ namespace PortfolioCharts
             }
             // Same lookup and "as" cast as LoadSettings; the two methods must target the same
             // settings object, or saved values will not be read back.
-            PortfolioViewMarginsHistogramSettings settings = BloombergStrategyImporter.GetMarginsHistogram<PortfolioViewSettings>(StrategyHedgeForm.GetViewSettings<PortfolioData>(this.Portfolio, 143, 191), 'Ϫ', 989) as PortfolioViewMarginsHistogramSettings;
+            PortfolioViewMarginsHistogramSettings settings = BloombergStrategyImporter.GetMarginsHistogram<PortfolioViewSettings>(StrategyHedgeForm.GetViewSettings<PortfolioData>(this.Portfolio, 143, 191), 'Ϫ', 989);
             if (settings != null)
             {
                 PortfolioAnalysisControl.ApplyMarginsTopColor<PortfolioViewMarginsHistogramSettings>(settings, ControlHelper2.ႭႣ<ColorPickerButton>(this.marginsTopColorPicker, '\u0302', 882), 'ˤ', 679);

@@ -33,7 +33,7 @@ namespace PortfolioCharts
 			}
 			set
 			{
-				this.portfolio = (value as PortfolioData);
+				this.portfolio = value;
 				// A new portfolio needs a full redraw. The columns are rearranged at once from its
 				// layout.
 				this.m_fullRedrawRequired = true;
@@ -648,7 +648,7 @@ namespace PortfolioCharts
 				{
 					Logger.Iceberg.Error(message);
 				}
-				beeDialogs.ShowTaskError(ctlStrategiesQuickAlerts.ႣႠ(), message, true, (IWin32Window)null);
+				beeDialogs.ShowTaskError(ctlStrategiesQuickAlerts.ႣႠ(), message, true, null);
 				return;
 			}
 			this.portfolio.PortfolioLayout.TotalsColumns = list;
@@ -671,7 +671,7 @@ namespace PortfolioCharts
 			// further here.
 			if (!ControlBinder.ႨႰ<PortfolioData, string>(this.portfolio, path, 915, 1009))
 			{
-				beeDialogs.ShowTaskError(ctlStrategiesQuickAlerts.ႣႠ(), ctlStrategiesQuickAlerts.ႣႳ(), true, (IWin32Window)null);
+				beeDialogs.ShowTaskError(ctlStrategiesQuickAlerts.ႣႠ(), ctlStrategiesQuickAlerts.ႣႳ(), true, null);
 			}
 		}
 

@@ -43,7 +43,7 @@ namespace PortfolioCharts
             if (portfolioData == null || portfolioData.ChartsViewSettings == null)
                 return;
 
-            PortfolioViewCommitmentSettings settings = portfolioData.ChartsViewSettings.Commitment as PortfolioViewCommitmentSettings;
+            PortfolioViewCommitmentSettings settings = portfolioData.ChartsViewSettings.Commitment;
             if (settings == null)
                 return;
 
@@ -63,7 +63,7 @@ namespace PortfolioCharts
             if (portfolioData == null || portfolioData.ChartsViewSettings == null)
                 return;
 
-            PortfolioViewCommitmentSettings settings = portfolioData.ChartsViewSettings.Commitment as PortfolioViewCommitmentSettings;
+            PortfolioViewCommitmentSettings settings = portfolioData.ChartsViewSettings.Commitment;
             if (settings == null)
                 return;
 

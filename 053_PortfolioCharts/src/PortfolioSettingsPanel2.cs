@@ -305,7 +305,7 @@ namespace PortfolioCharts
 		[SecuritySafeCritical]
 		internal static void LogWarning<T0, T1>(T1 logger, T0 message, char key1, char key2) where T1 : zalneBex.Logger
 		{
-			logger.Warn((object)message);
+			logger.Warn(message);
 		}
 
 		[SecuritySafeCritical]

@@ -46,7 +46,7 @@ using IxroLio.Portfolio.Resources.Controls;
 		public PortfolioSettingsPanel3(PortfolioData pfData) 
 		{
 			Initialization();
-			this.cfPortfolioData= pfData as PortfolioData ;
+			this.cfPortfolioData= pfData ;
 			BindControls();		
 		}
 	
@@ -66,7 +66,7 @@ using IxroLio.Portfolio.Resources.Controls;
 			PortfolioViewSettings  pfuiSettings = this.cfPortfolioData.ChartsViewSettings ;
 			// The as cast yields null for any other Legs type, and that case is treated like
 			// missing settings.
-			PortfolioViewLegs legPortfolio = pfuiSettings.Legs as PortfolioViewLegs  ;
+			PortfolioViewLegs legPortfolio = pfuiSettings.Legs  ;
 			if(legPortfolio==null)
 				return;
 
@@ -93,7 +93,7 @@ using IxroLio.Portfolio.Resources.Controls;
 			if(this.cfPortfolioData.ChartsViewSettings==null)
 				return;
 
-			PortfolioViewLegs legPortfolio = this.cfPortfolioData.ChartsViewSettings.Legs as PortfolioViewLegs;
+			PortfolioViewLegs legPortfolio = this.cfPortfolioData.ChartsViewSettings.Legs;
 			if(legPortfolio==null)
 				return;
 

@@ -64,11 +64,11 @@ namespace PortfolioCharts
                 if (this.parts.Container != null)
                 {
                     this.parts.Container.Dispose();
-                    this.parts.Container = (IContainer)null;
+                    this.parts.Container = null;
                 }
                 // Dropping the portfolio reference keeps a disposed panel from holding the
                 // portfolio data alive.
-                this.PortfolioSource = (PortfolioData)null;
+                this.PortfolioSource = null;
             }
             base.Dispose(disposing);
         }
@@ -79,7 +79,7 @@ namespace PortfolioCharts
                 return;
             // Both load and save stop without touching anything when this lookup on the portfolio
             // yields null, so the pickers keep whatever colours they already show.
-            if ((object)IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.PortfolioSource, '¼', 'ã') == null)
+            if (IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.PortfolioSource, '¼', 'ã') == null)
                 return;
             object settings = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႠႰ<PortfolioViewSettings>(IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.PortfolioSource, 'Ż', 'Ĥ'), 5, '}');
             // A direct cast throws InvalidCastException if the settings object is not commitment
@@ -102,7 +102,7 @@ namespace PortfolioCharts
             // With no portfolio, saving does nothing and the pickers' values are dropped.
             if (this.PortfolioSource == null)
                 return;
-            if ((object)IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.PortfolioSource, '̡', ';') == null)
+            if (IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.PortfolioSource, '̡', ';') == null)
                 return;
             object settings = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႠႰ<PortfolioViewSettings>(IxroLio.Portfolio.Resources.Controls.Simulation.Ⴀ<PortfolioData>(this.PortfolioSource, 'ʉ', '˖'), 190, 'Æ');
             // SaveColors checks the type before writing; unlike LoadColors, a settings object of
@@ -152,7 +152,7 @@ namespace PortfolioCharts
             this.notesColorLabel.Name = "label2";
             this.parts.Panel.CanvasColor = Color.Empty;
             this.parts.Panel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.parts.Panel.Controls.Add((Control)this.tableLayoutPanel);
+            this.parts.Panel.Controls.Add(this.tableLayoutPanel);
             this.parts.Panel.DisabledBackColor = Color.Empty;
             resources.ApplyResources(this.parts.Panel, "panelEx2");
             this.parts.Panel.Name = "panelEx2";

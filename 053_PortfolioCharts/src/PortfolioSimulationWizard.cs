@@ -351,7 +351,7 @@ namespace PortfolioCharts
 					return;
 
 				state.Parameters.Mode = PortfolioSimulationMode.Correlated;
-				state.Parameters.ReferenceUnderlying = ((Security)underlying).ID.ToString();
+				state.Parameters.ReferenceUnderlying = underlying.ID.ToString();
 			}
 
 			if (noTrendCheckBox.Checked)
@@ -379,13 +379,13 @@ namespace PortfolioCharts
 
 					// Trends are keyed by security ID text; repeated underlyings overwrite one
 					// key, the last slider winning.
-					state.Parameters.IndividualTrend[((Security)underlying).ID.ToString()] = slider.Value;
+					state.Parameters.IndividualTrend[underlying.ID.ToString()] = slider.Value;
 				}
 			}
 
             // Only the date part is kept, dropping the time of day from the picker.
             state.Parameters.EndDate = state.EndDateInput.Value.Date;
-            state.Parameters.VolatilityChange = (double)state.VolatilitySlider.Value;
+            state.Parameters.VolatilityChange = state.VolatilitySlider.Value;
 
             DialogResult = DialogResult.OK;
 			Close();

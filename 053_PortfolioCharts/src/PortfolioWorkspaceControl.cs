@@ -309,7 +309,7 @@ namespace PortfolioCharts
             this.tabControl.SelectedTabFont = new Font("", 9f, FontStyle.Bold);
             this.tabControl.SelectedTabIndex = 0;
             this.tabControl.Size = new Size(1062, 553);
-            this.tabControl.TabFont = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.tabControl.TabFont = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.tabControl.TabIndex = 1;
             this.tabControl.Tabs.AddRange(new BaseItem[] {
                 this.chartPartTab,
@@ -331,7 +331,7 @@ namespace PortfolioCharts
             this.cashFlowPanel.TabItem = this.cashFlowTab;
 
             this.cashFlowChart.Dock = DockStyle.Fill;
-            this.cashFlowChart.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.cashFlowChart.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.cashFlowChart.Location = new Point(0, 0);
             this.cashFlowChart.Name = "";
             this.cashFlowChart.Size = new Size(1062, 528);
@@ -352,7 +352,7 @@ namespace PortfolioCharts
             this.exposurePanel.TabItem = this.exposureTab;
 
             this.exposureChart.Dock = DockStyle.Fill;
-            this.exposureChart.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.exposureChart.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.exposureChart.Location = new Point(0, 0);
             this.exposureChart.Name = "";
             this.exposureChart.Size = new Size(1062, 528);
@@ -373,7 +373,7 @@ namespace PortfolioCharts
             this.portfolioChart2Panel.TabItem = this.portfolioChart2Tab;
 
             this.portfolioChart2.Dock = DockStyle.Fill;
-            this.portfolioChart2.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.portfolioChart2.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.portfolioChart2.Location = new Point(0, 0);
             this.portfolioChart2.Name = "";
             this.portfolioChart2.Size = new Size(1062, 528);
@@ -394,7 +394,7 @@ namespace PortfolioCharts
             this.chartPanelContainer.TabItem = this.chartPanelTab;
 
             this.chartPanel.Dock = DockStyle.Fill;
-            this.chartPanel.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.chartPanel.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.chartPanel.Location = new Point(0, 0);
             this.chartPanel.Name = "";
             this.chartPanel.Size = new Size(1062, 528);
@@ -435,7 +435,7 @@ namespace PortfolioCharts
             this.portfolioChartPartPanel.TabItem = this.portfolioChartPartTab;
 
             this.chartPartControl.Dock = DockStyle.Fill;
-            this.chartPartControl.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.chartPartControl.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.chartPartControl.Location = new Point(0, 0);
             this.chartPartControl.Name = "";
             this.chartPartControl.Size = new Size(1062, 528);
@@ -451,7 +451,7 @@ namespace PortfolioCharts
             this.AutoScaleDimensions = new SizeF(7f, 14f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(this.tabControl);
-            this.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.Font = new Font("", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.Name = "";
             this.Size = new Size(1062, 553);
             ((ISupportInitialize)this.tabControl).EndInit();
@@ -627,7 +627,7 @@ namespace PortfolioCharts
 
         internal static bool AreSameAssembly<T0, T1>(T1 first, T0 second, char key1, short key2) where T0 : System.Reflection.Assembly where T1 : System.Reflection.Assembly
         {
-            return (System.Reflection.Assembly)first != (System.Reflection.Assembly)second;
+            return first != second;
         }
 
         internal static DateTime GetAnalysisDate<T0>(T0 context, int key1, char key2) where T0 : StrategyContext

@@ -75,7 +75,7 @@ namespace PortfolioCharts
                 return;
             // The cast fails with an exception if CommitmentSettings holds some other type; a null
             // value passes the cast and is skipped below.
-            var objectValue = (PortfolioViewCommitmentSettings) Portfolio.ChartsViewSettings.Commitment;
+            var objectValue = Portfolio.ChartsViewSettings.Commitment;
             if (objectValue != null)
             {
                 colorPickerTop.SelectedColor = objectValue.BackgroundTopColor;
@@ -93,7 +93,7 @@ namespace PortfolioCharts
         {
             if (Portfolio == null || Portfolio.ChartsViewSettings == null)
                 return;
-            var objectValue = (PortfolioViewCommitmentSettings) Portfolio.ChartsViewSettings.Commitment;
+            var objectValue = Portfolio.ChartsViewSettings.Commitment;
             if (objectValue != null)
             {
                 objectValue.BackgroundTopColor = colorPickerTop.SelectedColor;

@@ -153,10 +153,10 @@ namespace PortfolioCharts
       stringBuilder3.AppendLine();
       StringBuilder stringBuilder4 = stringBuilder1.Append(ChartPartControl3.DecodeString(3, typeof (PortfolioSettingsForm), typeof (GridPartControl.ActionHandler), 1105045134)).Append(this.GetDescription());
       stringBuilder4.AppendLine();
-      stringBuilder1.Append(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(5, 1271193296, (object) null, typeof (IxroLio.Portfolio.ctlIxroLioPortfolio.PortfolioViewType))).Append(this.GetName()).AppendLine();
+      stringBuilder1.Append(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(5, 1271193296, null, typeof (IxroLio.Portfolio.ctlIxroLioPortfolio.PortfolioViewType))).Append(this.GetName()).AppendLine();
       // The ratio is formatted with the invariant culture so the decimal separator does not change
       // with the user's regional settings.
-      stringBuilder1.Append(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႷႷ((object) null, 1713409151, 13, 0)).Append(this.GetRatio().ToString(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႷႷ((object) null, 1713410007, 15, 0), (IFormatProvider) System.Globalization.CultureInfo.InvariantCulture));
+      stringBuilder1.Append(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႷႷ(null, 1713409151, 13, 0)).Append(this.GetRatio().ToString(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႷႷ(null, 1713410007, 15, 0), System.Globalization.CultureInfo.InvariantCulture));
       return stringBuilder1.ToString();
     }
 

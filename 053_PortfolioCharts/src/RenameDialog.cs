@@ -396,7 +396,7 @@ namespace PortfolioCharts
         {
             if ((key1 ^ key2) == 105)
             {
-                return selection.Identifier as string;
+                return selection.Identifier;
             }
             return null;
         }
@@ -442,7 +442,7 @@ namespace PortfolioCharts
         {
             if ((key1 ^ key2) == 3)
             {
-                return rates.Name as string;
+                return rates.Name;
             }
             return null;
         }

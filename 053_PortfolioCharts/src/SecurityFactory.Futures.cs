@@ -359,7 +359,7 @@ namespace PortfolioCharts
             // vp was just constructed, so this branch always runs.
             if (vp != null)
             {
-                (vp as Underlying).AbortDownloadThread();
+                vp.AbortDownloadThread();
                 m.AddFuture(vp);
             }
 

@@ -249,7 +249,7 @@ namespace PortfolioCharts
 
                     if (!string.IsNullOrEmpty(StrategyChartPart.GetSymbolSelection(security, 210, 220).ImportTicker))
                     {
-                        DbBloombergAnalysis[] analyses = PortfolioTabsControl.GetBloombergAnalyses(dbBloombergData, 'Α', 'Θ') as DbBloombergAnalysis[];
+                        DbBloombergAnalysis[] analyses = PortfolioTabsControl.GetBloombergAnalyses(dbBloombergData, 'Α', 'Θ');
 
                         if (analyses != null)
                         {
@@ -335,9 +335,9 @@ namespace PortfolioCharts
             // The sign of the size decides the direction: a positive size buys and anything else
             // sells. Quantity is always built from the absolute size.
             if (row.LowerBound > double.Epsilon)
-                trades = security.Buy(quantity, DataFeed.TradeLimitPrice.Custom, row.Delta * priceMultiplier, default(OrderSource)) as List<Trade>;
+                trades = security.Buy(quantity, DataFeed.TradeLimitPrice.Custom, row.Delta * priceMultiplier, default(OrderSource));
             else
-                trades = security.Sell(quantity, DataFeed.TradeLimitPrice.Custom, row.Delta * priceMultiplier, default(OrderSource)) as List<Trade>;
+                trades = security.Sell(quantity, DataFeed.TradeLimitPrice.Custom, row.Delta * priceMultiplier, default(OrderSource));
 
             if (trades != null && trades.Count > 0)
             {
@@ -369,26 +369,26 @@ namespace PortfolioCharts
                 UnderlyingFuture future = security as UnderlyingFuture;
                 if (future != null && future.Underlying != null)
                 {
-                    Security target = (Security)future.Underlying;
+                    Security target = future.Underlying;
                     target.Ask = target.Bid = target.Last = row.OffsetValue;
                 }
 
                 if (forward != null && forward.Underlying != null)
                 {
-                    Security target = (Security)forward.Underlying;
+                    Security target = forward.Underlying;
                     target.Ask = target.Bid = target.Last = row.OffsetValue;
                 }
 
                 UnderlyingETF etf = security as UnderlyingETF;
                 if (etf != null && etf.Underlying != null)
                 {
-                    Security target = (Security)etf.Underlying;
+                    Security target = etf.Underlying;
                     target.Ask = target.Bid = target.Last = row.OffsetValue;
                 }
 
                 if (option != null && option.Underlying != null)
                 {
-                    Security target = (Security)option.Underlying;
+                    Security target = option.Underlying;
                     target.Ask = target.Bid = target.Last = row.OffsetValue;
                 }
             }

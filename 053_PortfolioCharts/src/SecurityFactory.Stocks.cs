@@ -88,7 +88,7 @@ namespace PortfolioCharts
 			if (BloombergImportForm.CompareDates(selection.EndDate, today, 0, 0))
 				return null;
 
-			string strikeFormat = frmHedgeSettings.DecodeString(3, 1271193174, null, typeof(SimulationChartPanel.ConstantFilter)) as string;
+			string strikeFormat = frmHedgeSettings.DecodeString(3, 1271193174, null, typeof(SimulationChartPanel.ConstantFilter));
 			// Extra '#' placeholders are appended only when the underlying quotes decimals: one
 			// more than its digit count, so two price digits give three optional strike decimals.
 			if (StrategyChartPart.GetPriceDecimalDigits(parent) > 0)

@@ -115,7 +115,7 @@ namespace PortfolioCharts
 					// currency code itself is applied either way.
 					PayoffColorPanel.SetCurrencySymbol<string, SymbolSelection>(StrategyChartPart.GetSymbolSelection<Security>(underlying, 1008, 1022), name, '̉', '͚');
 				}
-				((Security)underlying).Symbol.Currency = currency;
+				underlying.Symbol.Currency = currency;
 			}
 			if (bloombergData == null)
 			{
@@ -144,7 +144,7 @@ namespace PortfolioCharts
 			// the historical volatility and standard deviation.
 			foreach (KeyValuePair<string, DbBloombergNoHistory> noHistory in bloombergData.NoHistory)
 			{
-				if (noHistory.Value == null || noHistory.Value.Regex == null || !noHistory.Value.Regex.IsMatch(((Security)underlying).Symbol.Name))
+				if (noHistory.Value == null || noHistory.Value.Regex == null || !noHistory.Value.Regex.IsMatch(underlying.Symbol.Name))
 				{
 					continue;
 				}

@@ -645,7 +645,7 @@ namespace PortfolioCharts
 						string cachePath = ctlViewHistoryMesh.CombinePath<string, string>(dataFolder, ticker, 'Ý', 209);
 						if (HedgeSettingsForm.IsValidPath<string>(cachePath, 79, 'A'))
 						{
-							BarSerieInterface serie = FormRenameStrategy.LoadSerie<string>(cachePath, 793, '̪') as BarSerieInterface;
+							BarSerieInterface serie = FormRenameStrategy.LoadSerie<string>(cachePath, 793, '̪');
 							if (serie != null)
 							{
 								BarsHolder holder = new BarsHolder();
@@ -698,7 +698,7 @@ namespace PortfolioCharts
 					}
 					if (ctlStrategiesGrid.GetExitCode<Process>(process, 274, 'İ') != 0)
 					{
-						LoggerHelper.LogFormat<Logger, object, string>(Simulation.GetLogger('Ǻ', 384), ctlGreeksHistogram.DecodeString(1085296381, null, 7, typeof(SelectionForm.IdentityKeySelector)), (object)ctlStrategiesGrid.GetExitCode<Process>(process, 848, 'Ͳ'), 'ʕ', 677);
+						LoggerHelper.LogFormat<Logger, object, string>(Simulation.GetLogger('Ǻ', 384), ctlGreeksHistogram.DecodeString(1085296381, null, 7, typeof(SelectionForm.IdentityKeySelector)), ctlStrategiesGrid.GetExitCode<Process>(process, 848, 'Ͳ'), 'ʕ', 677);
 						return false;
 					}
 				}
@@ -717,7 +717,7 @@ namespace PortfolioCharts
 				// Fewer than 10 lines means no data row.
 				if (lines == null || lines.Length < 10)
 				{
-					ctlSimulationSummary.LogFormat<string, object, object, Logger>(Simulation.GetLogger('͎', 820), ctlGreeksHistogram.GetString(0, 205946107, 13), (object)(lines != null ? lines.Length : 0), context.FilePath, '\u0002', 26);
+					ctlSimulationSummary.LogFormat<string, object, object, Logger>(Simulation.GetLogger('͎', 820), ctlGreeksHistogram.GetString(0, 205946107, 13), lines != null ? lines.Length : 0, context.FilePath, '\u0002', 26);
 					return false;
 				}
 				string headerLine = lines[7];
@@ -758,7 +758,7 @@ namespace PortfolioCharts
 						DateTime lastDate = DateTime.MinValue;
 						if (holder.Bars.Count > 0)
 						{
-							lastDate = ((BarInterface)holder.Bars[holder.Bars.Count - 1]).Date;
+							lastDate = holder.Bars[holder.Bars.Count - 1].Date;
 						}
 						string dateText = values[column - 1].Trim();
 						string priceText = values[column].Trim();
@@ -805,7 +805,7 @@ namespace PortfolioCharts
 					BarSerie serie = new BarSerie();
 					serie.SetFromList(list);
 					string path = Path.Combine(dataFolder, entry.Key);
-					((BarSerieInterface)serie).SaveToFile(path);
+					serie.SaveToFile(path);
 				}
 				if (importVolatility)
 				{

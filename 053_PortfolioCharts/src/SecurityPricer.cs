@@ -198,7 +198,7 @@ namespace PortfolioCharts
             if (context == null)
                 return null;
 
-            List<Security> securities = context.GetOrderedSecuritiesList() as List<Security>;
+            List<Security> securities = context.GetOrderedSecuritiesList();
             if (securities == null || securities.Count < 1)
                 return null;
 
@@ -393,7 +393,7 @@ namespace PortfolioCharts
                         {
                             // Symbols matching any no-history pattern get no history request and
                             // no stored bars are loaded for them.
-                            DbBloombergNoHistory[] noHistory = ChartPartControl2.GetBloombergNoHistory(data, 238, 255) as DbBloombergNoHistory[];
+                            DbBloombergNoHistory[] noHistory = ChartPartControl2.GetBloombergNoHistory(data, 238, 255);
                             if (noHistory != null)
                             {
                                 for (int i = 0; i < noHistory.Length; i++)
@@ -419,7 +419,7 @@ namespace PortfolioCharts
                         string historyFile = Path.Combine(historyFolder, symbol);
                         if (File.Exists(historyFile))
                         {
-                            BarSerieInterface series = HedgeSettingsForm.LoadBarSeries(historyFile, 829, 790) as BarSerieInterface;
+                            BarSerieInterface series = HedgeSettingsForm.LoadBarSeries(historyFile, 829, 790);
                             if (series != null)
                             {
                                 DateTime lastDate = PayoffSettingsPanel.GetLastDate(series, 868, '\u030E');
@@ -528,7 +528,7 @@ namespace PortfolioCharts
                         // must rise row by row or later, older rows are skipped.
                         DateTime lastDate = DateTime.MinValue;
                         if (bars.Count > 0)
-                            lastDate = ((BarInterface)bars[bars.Count - 1]).Date;
+                            lastDate = bars[bars.Count - 1].Date;
 
                         string dateText = cells[column - 1].Trim();
                         string valueText = cells[column].Trim();
@@ -565,7 +565,7 @@ namespace PortfolioCharts
                     bars.Sort();
                     BarSerie series = new BarSerie();
                     series.SetFromList(bars);
-                    ((BarSerieInterface)series).SaveToFile(Path.Combine(historyFolder, entry.Key));
+                    series.SaveToFile(Path.Combine(historyFolder, entry.Key));
                 }
 
                 if (loadVolatility)

@@ -25,10 +25,10 @@ namespace PortfolioCharts
 
             var viewSettings = portfolioData.ChartsViewSettings.Cashflow;
 
-            if (viewSettings as PortfolioViewCashFlowSettings == null)
+            if (viewSettings == null)
                 return;
 
-            var _viewSettings = viewSettings as PortfolioViewCashFlowSettings;
+            var _viewSettings = viewSettings;
 
             lineColorLow = _viewSettings.PositiveValueFontColor;
             lineColorHigh = _viewSettings.NegativeValueFontColor;

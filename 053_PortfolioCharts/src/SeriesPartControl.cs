@@ -195,7 +195,7 @@ namespace PortfolioCharts
          {
             var data_source = sharedState.Set(null);
             if (null != data_source)
-               RefreshChart(data_source as ChartState);
+               RefreshChart(data_source);
             return;
          }
          base.WndProc(ref m);

@@ -102,7 +102,7 @@ namespace PortfolioCharts
 					{
 						// Each strategy is priced on a copy, which the finally block disposes even
 						// when the strategy is skipped with continue or its pricing throws.
-						strategyContext3 = PortfolioAnalysisControl.CreateAnalysisContext(pair.Value, Owner.cancellationSource, -1, 'Ľ', 'Ķ') as StrategyContext;
+						strategyContext3 = PortfolioAnalysisControl.CreateAnalysisContext(pair.Value, Owner.cancellationSource, -1, 'Ľ', 'Ķ');
 						if (strategyContext3 == null || SimulationSettingsPanel.GetMainUnderlying(strategyContext3, 'ɔ', 530) == null)
 						{
 							continue;
@@ -127,7 +127,7 @@ namespace PortfolioCharts
 								strategyRange = SimulationAnalysisView.ScalePayoffRange(correlationRatio, Owner.ChartViewModel.Ⴈ);
 							}
 						}
-						List<AnalysisPointData> list2 = (List<AnalysisPointData>)strategyContext3.GetParametricPayoff(strategyRange, Owner.payoffRange, Owner.alternatePayoffRange, Owner.ChartViewModel.Ⴅ, range, Owner.cancellationSource, null, true);
+						List<AnalysisPointData> list2 = strategyContext3.GetParametricPayoff(strategyRange, Owner.payoffRange, Owner.alternatePayoffRange, Owner.ChartViewModel.Ⴅ, range, Owner.cancellationSource, null, true);
 						if (list2 != null && list2.Count == 5776)
 						{
 							if (HistoryMeshDialog.ShouldUseBondsDelta(Owner.ChartViewModel.at, 665, '˯'))

@@ -152,7 +152,7 @@ namespace PortfolioCharts
                 this.bottomPanel.Visible = false;
                 // Runs even after the early return at the top of the method, so a null snapshot
                 // reaches this line as well.
-                if (snapshot != null) this.ChartViewModel.Points = (List<AnalysisPointData>)snapshot.Points;
+                if (snapshot != null) this.ChartViewModel.Points = snapshot.Points;
 
                 // AutoRefresh is switched back on here, and the following refresh shows the
                 // finished series.

@@ -142,8 +142,8 @@ namespace PortfolioCharts
 				}
 				// Detach the owner and portfolio so the simulation holds no reference to this
 				// disposed panel.
-				simulation.OwnerControl=null as Control;
-				simulation.PortfolioData=null as galdaLio.Portfolio.PortfolioData;
+				simulation.OwnerControl=null;
+				simulation.PortfolioData=null;
 				if(highlightStates!=null)
 				{
 					highlightStates.Clear();
@@ -153,7 +153,7 @@ namespace PortfolioCharts
 				{
 					simulation.Labels.Clear();
 				}
-				simulation.Labels=null as List<Label>;
+				simulation.Labels=null;
 				SharedUnderlyingPrice.TestAndSet(DelegateCache.Instance.AcceptPrice,DelegateCache.Instance.ComputeScaledPrice);
 			}
 			base.Dispose(disposing);

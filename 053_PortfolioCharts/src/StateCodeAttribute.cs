@@ -28,7 +28,7 @@ namespace PortfolioCharts
             // The format is cast through object to string, so a format argument that is not a
             // string throws InvalidCastException rather than being converted. A null format makes
             // String.Format throw ArgumentNullException.
-            return global::System.String.Format((global::System.String) (object) format, (global::System.Object) argument);
+            return global::System.String.Format((global::System.String) (object) format, argument);
         }
 
         [global::System.Security.SecuritySafeCriticalAttribute]

@@ -79,8 +79,8 @@ namespace PortfolioCharts
 						obj = new CustomLabel
 						{
 							ForeColor = strategy.Color,
-							FromPosition = ((double)num9 - 0.5),
-							ToPosition = ((double)num9 + 0.5)
+							FromPosition = (num9 - 0.5),
+							ToPosition = (num9 + 0.5)
 						};
 						(obj as CustomLabel).Text = fullDescription;
 						(obj as CustomLabel).ToolTip = fullDescription;

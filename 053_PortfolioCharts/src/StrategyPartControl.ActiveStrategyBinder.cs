@@ -42,7 +42,7 @@ namespace PortfolioCharts
                 }
                 else
                 {
-                    gridFont = new System.Drawing.Font(CorrelationPartControl.ResolveText(16, null, 4, 659709410), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+                    gridFont = new System.Drawing.Font(CorrelationPartControl.ResolveText(16, null, 4, 659709410), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
                     // isReadOnly also records that this panel created gridFont itself, which
                     // Dispose uses to decide whether to release it.
                     isReadOnly = true;

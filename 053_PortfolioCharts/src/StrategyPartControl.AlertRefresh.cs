@@ -27,7 +27,7 @@ namespace PortfolioCharts
 
 				if (strategyContext.Options == null) return;
 
-				var underlying = strategyContext.MainUnderlying as Underlying;
+				var underlying = strategyContext.MainUnderlying;
 				if (underlying == null) return;
 
 				var by = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;

@@ -23,7 +23,7 @@ namespace PortfolioCharts
                 // The list is consumed below. Securities that already have a row are removed from
                 // it, so whatever is left needs a new row. A result that is not a List<Security>
                 // stops the rebuild and leaves the rows as they are.
-                List<Security> securities = strategyContext.GetOrderedSecuritiesList() as List<Security>;
+                List<Security> securities = strategyContext.GetOrderedSecuritiesList();
                 if (securities == null)
                     return;
 

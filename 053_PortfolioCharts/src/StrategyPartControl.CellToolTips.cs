@@ -53,7 +53,7 @@ namespace PortfolioCharts
             StrategyContext.Properties property = (StrategyContext.Properties)columnTag.columnID;
             SuspendedStrategyPair pair = null;
             StrategyContext context = null;
-            if (property == (StrategyContext.Properties)0)
+            if (property == 0)
             {
                 pair = BloombergImportApplier.GetElementTag<GridElement>(ImportHelper.GetGridRow<GridCell>(PortfolioSettingsControl.GetGridCell<GridCellEventArgs>(e, 824, 880), 412, 413), 'Ƴ', 466) as SuspendedStrategyPair;
                 context = pair != null ? pair.GetContext() : null;
@@ -116,7 +116,7 @@ namespace PortfolioCharts
 
             // A positions section follows the alerts. It is separated by a new line only when
             // alert text was already written.
-            List<Security> securities = pair.GetContext().GetOrderedSecuritiesList() as List<Security>;
+            List<Security> securities = pair.GetContext().GetOrderedSecuritiesList();
             if (securities != null && securities.Count > 0)
             {
                 if (StrategyGridForm.GetTextLength<StringBuilder>(text, '^', 'B') > 0)
@@ -130,7 +130,7 @@ namespace PortfolioCharts
 
                     // The main security is always listed. Any other security is listed only if it
                     // has at least one trade.
-                    if ((object)security != (object)ControlDockHelper.GetMainSecurity<StrategyContext>(pair.GetContext(), 773, 771))
+                    if (security != ControlDockHelper.GetMainSecurity<StrategyContext>(pair.GetContext(), 773, 771))
                     {
                         List<Trade> allTrades = security.GetAllTrades();
                         if ((allTrades != null ? allTrades.Count : 0) < 1)
@@ -144,7 +144,7 @@ namespace PortfolioCharts
                     if (PortfolioPanel.ApplyMathFunction(ChartPartControl.GetSecurityValue<Security>(security, 'ʕ', 738), 'ʇ', 736) > double.Epsilon)
                     {
                         double value = ChartPartControl.GetSecurityValue<Security>(security, '¼', 203);
-                        securityText = AlignmentHelper.Concat<string, string>(value.ToString(HedgeHistoryPanel.DecodeString(null, 7, 1728778754, 'Y'), (IFormatProvider)PortfolioHistoryControl.GetInvariantCulture('̐', '̘')), HedgeSettingsPanel.DecryptString(1272593948, 2, typeof(PortfolioViewHost)), 615, 546);
+                        securityText = AlignmentHelper.Concat<string, string>(value.ToString(HedgeHistoryPanel.DecodeString(null, 7, 1728778754, 'Y'), PortfolioHistoryControl.GetInvariantCulture('̐', '̘')), HedgeSettingsPanel.DecryptString(1272593948, 2, typeof(PortfolioViewHost)), 615, 546);
                     }
 
                     securityText = AlignmentHelper.Concat<string, string>(securityText, PortfolioHistoryForm.GetSecurityText<Security>(security, 458, 492), 647, 706);
@@ -167,7 +167,7 @@ namespace PortfolioCharts
 
             // If the tooltip is already visible for this same strategy, the method returns without
             // rebuilding it, which avoids flicker while the mouse moves within the row.
-            if (ctlStrategiesQuickAlerts.GetTooltipVisible<SuperTooltip>(superTooltip, 278, 'ė') && (object)selectedStrategy.Value == (object)pair)
+            if (ctlStrategiesQuickAlerts.GetTooltipVisible<SuperTooltip>(superTooltip, 278, 'ė') && selectedStrategy.Value == pair)
                 return;
 
             MetroColorGeneratorParameters colorParameters = SecurityAdjuster.ResolveColorParameters('˘', '˭');
@@ -224,7 +224,7 @@ namespace PortfolioCharts
             if ((object)CurrencyRateControl.GetGridEventPanel<GridEventArgs>(e, 95, 'x') != (object)ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 245, 181))
                 return;
 
-            IEnumerator enumerator = (IEnumerator)PortfolioPanel.GetCollectionEnumerator<CollectionBase>(PortfolioLine.GetColumns<GridPanel>(ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 230, 166), 82, '/'), '̿', '̊');
+            IEnumerator enumerator = PortfolioPanel.GetCollectionEnumerator<CollectionBase>(PortfolioLine.GetColumns<GridPanel>(ctlCommitmentPieChart.GetPrimaryGrid<SuperGridControl>(gridHost.ResultGrid, 230, 166), 82, '/'), '̿', '̊');
             try
             {
                 while (enumerator.MoveNext())

@@ -102,7 +102,7 @@ namespace PortfolioCharts
             StrategyContext.Properties property = (StrategyContext.Properties)tag.columnID;
             // The indexer throws for a property missing from PropertiesHeaders, even though the
             // header is never read after this point.
-            string header = StrategyContext.PropertiesHeaders[property] as string;
+            string header = StrategyContext.PropertiesHeaders[property];
             Tuple<StrategyContext.Properties, string> entry = new Tuple<StrategyContext.Properties, string>(property, header);
 
             if (HedgeSettingsPanel2.IsVisible<GridElement>(column, 199, 172))

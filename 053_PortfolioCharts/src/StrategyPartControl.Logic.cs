@@ -107,7 +107,7 @@ namespace PortfolioCharts
                     return null;
 
                 string fileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Simulation", "Simulation.xml");
-                var item = PortfolioLegColorsControl.LoadWorkflowItem(fileName, '{', 83) as IxroLio.Workflow.WorkflowItem;
+                var item = PortfolioLegColorsControl.LoadWorkflowItem(fileName, '{', 83);
 
                 IxroLio.Workflow.WorkflowItem.GetItemElements(item, out condition, out executor);
                 if (condition == null || executor == null)

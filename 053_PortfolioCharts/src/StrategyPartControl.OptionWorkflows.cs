@@ -30,7 +30,7 @@ namespace PortfolioCharts
                     return;
 
                 galdaLio.Underlyings.Underlying u = 
-                    this.strategyContext.MainUnderlying as galdaLio.Underlyings.Underlying;
+                    this.strategyContext.MainUnderlying;
 
                 if (u == null)
                     return;

@@ -40,7 +40,7 @@ namespace PortfolioCharts
                 using (var fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 using (var gzip = new System.IO.Compression.GZipStream(fileStream, System.IO.Compression.CompressionMode.Decompress, false))
                 using (var reader = new BinaryReader(gzip))
-                    return (List<galdaLio.Strategies.StrategyContext.Properties>)DeserializeStrategies(reader);
+                    return DeserializeStrategies(reader);
             }
             catch (Exception ex)
             {

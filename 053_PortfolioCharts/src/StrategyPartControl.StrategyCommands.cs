@@ -96,10 +96,10 @@ namespace PortfolioCharts
 
                 if (ul == null) continue;
 
-                var symbol = (SymbolSelection)PortfolioDashboard.GetHistoricalSymbol(ul, 871, '\u031D');
+                var symbol = PortfolioDashboard.GetHistoricalSymbol(ul, 871, '\u031D');
 
                 if (symbol == null)
-                    symbol = (SymbolSelection)SimulationOptions.GetSecuritySymbol(ul, 572, '\u021E');
+                    symbol = SimulationOptions.GetSecuritySymbol(ul, 572, '\u021E');
 
                 // A row with no usable symbol is skipped; later strategies still get their charts.
                 if (symbol == null) continue;

@@ -295,7 +295,7 @@ namespace PortfolioCharts
 
             // A direct cast, unlike the pattern checks in the other handlers: a non-null list of
             // another type throws here instead of returning.
-            var selectedItems = (List<SuspendedStrategyPair>)items;
+            var selectedItems = items;
             if (selectedItems == null)
                 return;
 

@@ -26,7 +26,7 @@ namespace PortfolioCharts
                     return;
                 }
 
-                Underlying underlying = strategyContext.MainUnderlying as Underlying;
+                Underlying underlying = strategyContext.MainUnderlying;
                 if (underlying == null)
                 {
                     return;
@@ -139,7 +139,7 @@ namespace PortfolioCharts
                     return;
                 }
 
-                Underlying underlying = strategyContext.MainUnderlying as Underlying;
+                Underlying underlying = strategyContext.MainUnderlying;
                 if (underlying == null)
                 {
                     return;

@@ -201,7 +201,7 @@ namespace PortfolioCharts
             // null.
             object symbol = strategyContext.UserDefinedMainUnderlying.HistoricalDataSymbol;
             if (symbol == null)
-                symbol = ((Security)strategyContext.UserDefinedMainUnderlying).Symbol;
+                symbol = strategyContext.UserDefinedMainUnderlying.Symbol;
 
             // Nothing is announced unless the symbol is a SymbolSelection.
             var selection = symbol as SymbolSelection;

@@ -116,7 +116,7 @@ namespace PortfolioCharts
         internal static Underlying GetMainUnderlying<T0>(T0 context, short key1, short key2) where T0 : StrategyContext
         {
             // This returns null when MainUnderlying is not an Underlying instance.
-            return context.MainUnderlying as Underlying;
+            return context.MainUnderlying;
         }
 
         [SecuritySafeCritical]
@@ -177,7 +177,7 @@ namespace PortfolioCharts
         [SecuritySafeCritical]
         internal static void LogDebug<T0, T1, T2, T3, T4>(T0 logger, T3 format, T2 arg0, T4 arg1, T1 arg2, char key1, int key2) where T0 : Logger where T3 : class
         {
-            ((Logger)logger).DebugFormat((string)((object)format), (object)arg0, (object)arg1, (object)arg2);
+            logger.DebugFormat((string)((object)format), arg0, arg1, arg2);
         }
 
         [SecuritySafeCritical]

@@ -56,7 +56,7 @@ namespace PortfolioCharts
             // InvalidCastException when format is not a string. The third type parameter goes into
             // placeholder {0} and the second into {1}, so the type order differs from the argument
             // order.
-            return string.Format((string)(object)format, (object)first, (object)second);
+            return string.Format((string)(object)format, first, second);
         }
 
         /// <summary>

@@ -59,7 +59,7 @@ namespace PortfolioCharts
 		public PortfolioData PortfolioData
 		{
 			get => viewModel.PortfolioData;
-			set => viewModel.PortfolioData = value as PortfolioData;
+			set => viewModel.PortfolioData = value;
 		}
 
 		[Browsable(browsable: false)]
@@ -68,7 +68,7 @@ namespace PortfolioCharts
 		public OptionEvaluatorInput OptionInput
 		{
 			get => viewModel.EvaluatorInput;
-			set => viewModel.EvaluatorInput = (OptionEvaluatorInput)value;
+			set => viewModel.EvaluatorInput = value;
 		}
 
 		[DesignerSerializationVisibility(visibility: DesignerSerializationVisibility.
@@ -78,7 +78,7 @@ namespace PortfolioCharts
 		{
 			get => viewModel.HistoryEvaluatorInput;
 			set => viewModel.HistoryEvaluatorInput =
-				       (OptionEvaluatorInput)value;
+				       value;
 		}
 
 		[Browsable(browsable: false)]

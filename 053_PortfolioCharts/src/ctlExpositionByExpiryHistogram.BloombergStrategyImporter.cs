@@ -77,7 +77,7 @@ namespace PortfolioCharts
         internal static IRestResponse ExecuteRestRequest<T0, T1>(T0 client, T1 request, char key1, int key2) where T0 : RestClient where T1 : IRestRequest
         {
             // The as cast yields null rather than throwing if the result is not an IRestResponse.
-            return client.Execute(request) as IRestResponse;
+            return client.Execute(request);
         }
 
         [System.Security.SecuritySafeCritical]
@@ -90,7 +90,7 @@ namespace PortfolioCharts
         [System.Security.SecuritySafeCritical]
         internal static Regex GetBloombergRegex<T0>(T0 data, char key1, short key2) where T0 : DbBloombergNoHistory
         {
-            return ((DbBloombergNoHistory)data).Regex;
+            return data.Regex;
         }
 
         [System.Security.SecuritySafeCritical]

@@ -26,7 +26,7 @@ namespace PortfolioCharts
                 {
                     // The layout is looked up twice; only a non-empty saved column list replaces
                     // the current columns, so an empty or missing list leaves them as they are.
-                    List<StrategyContext.Properties> columns = ChartPointRangeForm.GetPortfolioLayout(m_pfolio, 230, 'Ú').StrategiesColumns as List<StrategyContext.Properties>;
+                    List<StrategyContext.Properties> columns = ChartPointRangeForm.GetPortfolioLayout(m_pfolio, 230, 'Ú').StrategiesColumns;
                     if (columns != null && columns.Count > 0)
                         this.ApplyColumns(columns);
                 }
@@ -67,7 +67,7 @@ namespace PortfolioCharts
             if (!(eleItem is SuspendedContextPair))
                 return;
 
-            StrategyContext strategy = eleItem.GetContext() as StrategyContext;
+            StrategyContext strategy = eleItem.GetContext();
             if (!(strategy is StrategyContext))
                 return;
 
@@ -108,7 +108,7 @@ namespace PortfolioCharts
             ResetState();
             // Fresh state is cleared first; when nothing is selected the strategy list stays null
             // and every selection-based entry is disabled.
-            lstText = GetSelectedStrategies() as List<SuspendedContextPair>;
+            lstText = GetSelectedStrategies();
             if (lstText != null && lstText.Count > 0)
                 this.strategies = lstText;
 
@@ -123,7 +123,7 @@ namespace PortfolioCharts
             selRows_pfolioOpen = selRows && this.strategies.Any(x => x.GetContext() != null);
             // Display needs at least one open strategy holding options, so a selection of
             // option-free strategies leaves it disabled.
-            selRows_optionStrat = selRows && this.strategies.Any(x => x.GetContext() != null && (x.GetContext() as StrategyContext).Options.Count > 0);
+            selRows_optionStrat = selRows && this.strategies.Any(x => x.GetContext() != null && x.GetContext().Options.Count > 0);
 
             controls.ViewMenuItem.Enabled = selRows;
             this.exportMenuItem2.Enabled = selRows;
@@ -250,7 +250,7 @@ namespace PortfolioCharts
                 return;
             }
 
-            StrategyContext strategy = itemEle.GetContext() as StrategyContext;
+            StrategyContext strategy = itemEle.GetContext();
             if ((strategy is StrategyContext) && strategy.UserDefinedMainUnderlying != null)
             {
                 object varSymbol = strategy.UserDefinedMainUnderlying.HistoricalDataSymbol;
@@ -258,7 +258,7 @@ namespace PortfolioCharts
                 // is a symbol selection no chart event is raised.
                 if (!(varSymbol is DataFeed.SymbolSelection))
                 {
-                    varSymbol = ((galdaLio.Security)strategy.UserDefinedMainUnderlying).Symbol;
+                    varSymbol = strategy.UserDefinedMainUnderlying.Symbol;
                 }
 
                 if ((varSymbol is DataFeed.SymbolSelection))

@@ -58,7 +58,7 @@ namespace PortfolioCharts {
                         PortfolioMarginsSettingsControl.DeleteFile < string > (OutputPath, 978, 932);
                     }
                     string arguments = PortfolioSettingsPanel3.FormatText < string, object, object > (ChartPartControl2.DecodeString(8, 1813050164, typeof(PortfolioChartControl2), 2L), exportPath, OutputPath, 209, 130);
-                    System.Diagnostics.Process converter = (object)IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.StartProcess < string, string > (converterPath, arguments, 895, 778) as System.Diagnostics.Process;
+                    System.Diagnostics.Process converter = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.StartProcess < string, string > (converterPath, arguments, 895, 778) as System.Diagnostics.Process;
                     if (converter == null) {
                         OptionPanelState.LogError < zalneBex.Logger, object > (IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetLogger(626, 581), IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.DecodeString(14, 2, 456480122), '®', '\u009B');
                         BloombergImportForm.ShowTaskErrorDialog < string, string, System.Windows.Forms.IWin32Window > (IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetDialogTitle(), ChartPartControl4.DecodeString(7, null, 1202621238, null), true, null, 'ͬ', 835);
@@ -78,15 +78,15 @@ namespace PortfolioCharts {
                     // A nonzero exit code counts as failure even if a report file was produced,
                     // and the code is both logged and shown to the user.
                     if (OptionPanelState.GetProcessExitCode < System.Diagnostics.Process > (converter, 793, 770) != 0) {
-                        IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetLogger(522, 573).ErrorFormat(ChartElementHelper.DecodeString(5, 8, typeof(PortfolioChartControl.AmountState), 27350656), (object)converter.ExitCode);
-                        beeUI.beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetDialogTitle(), string.Format(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.DecodeMessage(null, 1713409796, 2, 6), (object)converter.ExitCode), true, (System.Windows.Forms.IWin32Window)null);
+                        IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetLogger(522, 573).ErrorFormat(ChartElementHelper.DecodeString(5, 8, typeof(PortfolioChartControl.AmountState), 27350656), converter.ExitCode);
+                        beeUI.beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetDialogTitle(), string.Format(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.DecodeMessage(null, 1713409796, 2, 6), converter.ExitCode), true, null);
                         return;
                     }
                     // A zero exit code is not enough on its own; the report must also exist before
                     // it is opened.
                     if (!System.IO.File.Exists(OutputPath)) {
-                        zalneBex.Logger.Iceberg.Error((object)ChartPartControl2.DecodeString(6, 1813050164, typeof(PortfolioView.SignMode), 0L));
-                        beeUI.beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetDialogTitle(), TextDecoder.LookupString(1020528838, 0, 6), true, (System.Windows.Forms.IWin32Window)null);
+                        zalneBex.Logger.Iceberg.Error(ChartPartControl2.DecodeString(6, 1813050164, typeof(PortfolioView.SignMode), 0L));
+                        beeUI.beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetDialogTitle(), TextDecoder.LookupString(1020528838, 0, 6), true, null);
                         return;
                     }
                     // Opens the report with the program Windows associates with its file type.

@@ -45,7 +45,7 @@ namespace PortfolioCharts
 
                 var columnID = (StrategyContext.Properties) uiTag.columnID;
 
-                var columnName = StrategyContext.PropertiesHeaders[columnID] as string;
+                var columnName = StrategyContext.PropertiesHeaders[columnID];
 
                 var itemC = new Tuple<StrategyContext.Properties, string>(columnID, columnName);
 

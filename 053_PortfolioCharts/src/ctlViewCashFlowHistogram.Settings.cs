@@ -18,8 +18,7 @@ partial class CashFlowChartControl
 		if (PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(portfolioData, 878, 791) is null) return;
 
 		var settings = PayoffChartControl.GetCashFlowSettings<PortfolioViewSettings>(
-			PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(portfolioData, 263, 382), 460, 'Ǌ')
-			as PortfolioViewCashFlowSettings;
+			PortfolioSettingsForm.GetChartsViewSettings<PortfolioData>(portfolioData, 263, 382), 460, 'Ǌ');
 		// The cast yields null when the settings are not cash-flow settings; that also leaves the
 		// chart unchanged.
 		if (settings is null) return;

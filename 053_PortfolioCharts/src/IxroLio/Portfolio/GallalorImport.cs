@@ -142,7 +142,7 @@ namespace IxroLio.Portfolio
 
                     // Last tie-breaker: rows equal on Notes and Strategy order by SettlementDate,
                     // earlier first; an unset date stays DateTime.MaxValue and sorts last.
-                    return ((IComparable)SettlementDate).CompareTo(((ImportRow)gallalor).SettlementDate);
+                    return ((IComparable)SettlementDate).CompareTo(gallalor.SettlementDate);
                 }
             }
 
@@ -194,7 +194,7 @@ namespace IxroLio.Portfolio
 
                     // Exit keys order only by execution date, so two exits on the same date
                     // compare equal whatever their Score.
-                    return KeyDate.CompareTo(((ImportKey)gallalor).KeyDate);
+                    return KeyDate.CompareTo(gallalor.KeyDate);
                 }
             }
 

@@ -74,8 +74,8 @@ namespace IxroLio.Portfolio
                 var strategiesColumns = data?.PortfolioLayout?.StrategiesColumns;
                 // Only a non-empty List of properties is applied; any other type or an empty list
                 // leaves the grid's columns unchanged.
-                if (strategiesColumns is List<StrategyContext.Properties> && ((List<StrategyContext.Properties>)strategiesColumns).Count > 0)
-                    strategyPartControl.ApplyColumnsToGrid(strategiesColumns as List<StrategyContext.Properties>);
+                if (strategiesColumns is List<StrategyContext.Properties> && strategiesColumns.Count > 0)
+                    strategyPartControl.ApplyColumnsToGrid(strategiesColumns);
 
                 ApplyTemplate();
 

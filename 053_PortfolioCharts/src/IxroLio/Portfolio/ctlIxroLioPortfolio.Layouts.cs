@@ -203,7 +203,7 @@ namespace IxroLio.Portfolio
             // read.
             if (!File.Exists(fileName))
                 return;
-            PortfolioLayout layout = PortfolioLayout.LoadFromFile(fileName) as PortfolioLayout;
+            PortfolioLayout layout = PortfolioLayout.LoadFromFile(fileName);
             // If loading yields nothing, or something that is not a PortfolioLayout, the load
             // stops and nothing is changed.
             if (layout == null)

@@ -110,7 +110,7 @@ namespace IxroLio.Portfolio
 
          // Built with no strategy context; it shows the whole portfolio's daily realized results
          // in the portfolio's currency symbol, or none when there is no portfolio.
-         dailyRealizedControl = new CtlDailyRealizedGeneric((StrategyContext) null, quickAlerts.Portfolio) {Dock = DockStyle.Fill};
+         dailyRealizedControl = new CtlDailyRealizedGeneric(null, quickAlerts.Portfolio) {Dock = DockStyle.Fill};
          dailyRealizedControl
                   .DrawData(quickAlerts.Portfolio?.GetDailyRealized(), quickAlerts.Portfolio?.CurrencySymbol ?? string.Empty);
          alertsPanel.Controls.Add(dailyRealizedControl);

@@ -57,7 +57,7 @@ namespace IxroLio.Portfolio
                     {
                         continue;
                     }
-                    StrategyContext value = strategy.Value as StrategyContext;
+                    StrategyContext value = strategy.Value;
                     // Strategies whose positions are loaded manually are left out.
                     if (value.Settings.LoadPositionManually)
                     {

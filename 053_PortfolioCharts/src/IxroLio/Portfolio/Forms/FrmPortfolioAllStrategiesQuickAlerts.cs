@@ -63,7 +63,7 @@ namespace IxroLio.Portfolio.Forms
             if (!_dict.TryGetValue(portfolio, out form))
                 form = null;
             if (form != null)
-                (form as Form).Close();
+                form.Close();
         }
 
         /// <summary>

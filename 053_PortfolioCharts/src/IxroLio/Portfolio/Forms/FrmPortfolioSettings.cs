@@ -110,7 +110,7 @@ namespace IxroLio.Portfolio.Forms
             {
                 if (item is FrmPortfolioSettings && item.portfolio == portfolio)
                 {
-                    frm = item as FrmPortfolioSettings;
+                    frm = item;
                     break;
                 }
             }

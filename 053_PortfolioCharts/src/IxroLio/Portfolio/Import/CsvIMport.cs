@@ -130,10 +130,10 @@ namespace IxroLio.Portfolio.Import
                 {
                     // Skips null and empty rows, so only rows with at least one field are read.
                     if (!(col is string[])) continue;
-                    if ((col as string[]).Length < 1) continue;
+                    if (col.Length < 1) continue;
 
-                    var row = col as string[];
-                    var secondarycol = SecurityImporterBase.ParseString(ref row, ref tickerlist, CorrelationPartControl.ResolveText(31, null, 5, 659709483), Simulation.DecodeText(13, 692731149, null, 5)) as string;
+                    var row = col;
+                    var secondarycol = SecurityImporterBase.ParseString(ref row, ref tickerlist, CorrelationPartControl.ResolveText(31, null, 5, 659709483), Simulation.DecodeText(13, 692731149, null, 5));
 
                     if (string.IsNullOrEmpty(secondarycol)) continue;
                     // The first non-empty value becomes the reference that later rows are compared

@@ -190,7 +190,7 @@ namespace IxroLio.Portfolio.Import
                 // Theta is used as the traded quantity and Gamma as the fill price; every
                 // resulting trade is marked as already accounted and gets the maturity date as
                 // both request and fill time when that date is set.
-                List<Trade> trades = security.AddTrade(item.Context.Theta, TradeLimitPrice.Mid, price, default(OrderSource)) as List<Trade>;
+                List<Trade> trades = security.AddTrade(item.Context.Theta, TradeLimitPrice.Mid, price, default(OrderSource));
                 if (trades != null)
                 {
                     foreach (Trade trade in trades)

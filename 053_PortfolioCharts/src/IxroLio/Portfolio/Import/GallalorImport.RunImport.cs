@@ -75,7 +75,7 @@ namespace IxroLio.Portfolio.Import {
                         // Only some kinds yield strategy lines; the others are handled by their
                         // own calls and add nothing here.
                         if (val != null)
-                            strings.AddRange((IEnumerable<string>) val);
+                            strings.AddRange(val);
                         ++num;
                         PortfolioSettingsControl2.ReportProgress<frmProgress>(ProgressForm, num, files.Length, 'Ϥ', 'Ͼ');
                     }
@@ -91,8 +91,8 @@ namespace IxroLio.Portfolio.Import {
                         Name = portfolioName
                     };
                     // Every collected strategy line goes into the one new portfolio.
-                    portfolioData.AddMultipleStrategies((IList<string>) strings, true);
-                    portfolioData.SaveToFile(Path.Combine(OutputFolder, string.Format(PortfolioWorkspaceControl.LookupString(2016742805, 7, null, 'd'), (object) portfolioName)), false);
+                    portfolioData.AddMultipleStrategies(strings, true);
+                    portfolioData.SaveToFile(Path.Combine(OutputFolder, string.Format(PortfolioWorkspaceControl.LookupString(2016742805, 7, null, 'd'), portfolioName)), false);
                     portfolioData.Dispose();
                 } catch (Exception ex) {
                     // Failures are logged and shown to the user; the files are still removed and
@@ -115,7 +115,7 @@ namespace IxroLio.Portfolio.Import {
                     // A portfolio is offered for opening whenever OutputFolder has a value; a
                     // failure clears it, so nothing is offered then.
                     if (!string.IsNullOrEmpty(OutputFolder))
-                        GlobalEvents.FireOnRequestOpenPortfolioDialog((object) null, OutputFolder);
+                        GlobalEvents.FireOnRequestOpenPortfolioDialog(null, OutputFolder);
                 }
             }
         }

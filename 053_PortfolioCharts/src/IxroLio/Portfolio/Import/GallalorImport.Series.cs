@@ -82,7 +82,7 @@ namespace IxroLio.Portfolio.Import
 			string iniFile = Path.Combine(UserFolders.AppData, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(10, 692731227, null, 2));
 			Directory.CreateDirectory(iniFile);
 			string text = Path.Combine(iniFile, HedgeHistoryPanel.DecodeString(null, 7, 1728779703, '\\'));
-			((BarSerieInterface)serie).SaveToFile(text);
+			serie.SaveToFile(text);
 		}
 
 		private static void ImportGroupedSeries(string content)
@@ -204,7 +204,7 @@ namespace IxroLio.Portfolio.Import
 						{
 							continue;
 						}
-						((BarSerieInterface)barSerie).SaveToFile(fileName);
+						barSerie.SaveToFile(fileName);
 					}
 				}
 			}

@@ -221,7 +221,7 @@ namespace IxroLio.Portfolio.Import
                 // Trades go in at the strike as paper trades. The list is only looked at when
                 // AddTrade returns a List<Trade>; otherwise the row adds no trade and the loop
                 // moves on.
-                var trades = security.AddTrade(quantity, TradeLimitPrice.Custom, strike, OrderSource.PaperTrading) as List<Trade>;
+                var trades = security.AddTrade(quantity, TradeLimitPrice.Custom, strike, OrderSource.PaperTrading);
                 if (trades == null) continue;
                 foreach (var trade in trades)
                 {

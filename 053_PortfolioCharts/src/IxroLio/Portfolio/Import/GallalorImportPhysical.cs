@@ -204,7 +204,7 @@ namespace IxroLio.Portfolio.Import
                         // If AddTrade's result is not a List<Trade>, the `as` cast yields null.
                         // The underlying is then taken out of the context again and the row is
                         // skipped.
-                        List<Trade> trades = underlying.AddTrade(record.Strike, TradeLimitPrice.USER_DEFINED_PRICE, record.Delta, OrderSource.MANUAL) as List<Trade>;
+                        List<Trade> trades = underlying.AddTrade(record.Strike, TradeLimitPrice.USER_DEFINED_PRICE, record.Delta, OrderSource.MANUAL);
                         if (trades == null)
                         {
                             context.RemoveSecurity(underlying, true);

@@ -17,7 +17,7 @@ namespace IxroLio.Portfolio.Views
             if (portfolioData == null || portfolioData.ChartsViewSettings == null)
                 return;
 
-            var ViewSettings = portfolioData.ChartsViewSettings.HistoryChart as PortfolioViewHistoryDataSettings;
+            var ViewSettings = portfolioData.ChartsViewSettings.HistoryChart;
             // If the history settings are missing or of another type, the current colours stay
             // unchanged.
             if (ViewSettings == null)
