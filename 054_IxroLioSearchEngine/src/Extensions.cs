@@ -130,7 +130,7 @@ namespace IxroLio.Search.Engine
 
 		internal static void LogInfo<T0, T1, T2, T3>(T1 logger, T2 format, T0 arg0, T3 arg1, char key, int check) where T1 : Logger where T2 : class
 		{
-			logger.InfoFormat((string)(object)format, (object)arg0, (object)arg1);
+			logger.InfoFormat((string)(object)format, arg0, arg1);
 		}
 
 		internal static double GetDelta<T0>(T0 security, int key, char check) where T0 : Security
@@ -149,7 +149,7 @@ namespace IxroLio.Search.Engine
 		internal static int GetHashCodeOf<T0>(T0 value, short key, int check)
 		{
 			// A null value throws NullReferenceException rather than yielding zero.
-			return ((object)value).GetHashCode();
+			return value.GetHashCode();
 		}
 
 		internal static char ReadChar<T0>(T0 reader, int key, char check) where T0 : BinaryReader

@@ -432,7 +432,7 @@ namespace IxroLio.Search.Engine
                                 // The loaded option chain is preferred. The serialized contract in
                                 // the row is used only when the chain has no matching element.
                                 SymbolSelection symbol = null;
-                                OptionChainElement chainElement = m_dummyUnderlying.OptionsChain.GetElement(tradingClass, expiry, strike, series) as OptionChainElement;
+                                OptionChainElement chainElement = m_dummyUnderlying.OptionsChain.GetElement(tradingClass, expiry, strike, series);
                                 if (chainElement != null)
                                 {
                                     symbol = chainElement.Symbol;

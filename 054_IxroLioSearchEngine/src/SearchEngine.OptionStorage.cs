@@ -65,7 +65,7 @@ namespace IxroLio.Search.Engine
                 // quote never reaches this point.
                 dbMid = ((t as Tick).BidPrice + (t as Tick).AskPrice) / 2.0;
 
-                ocOne = elem.Series == OptionSeries.CALL ? (OptionCalc)new OptionCalcBlackScholesCall() : new OptionCalcBlackScholesPut();
+                ocOne = elem.Series == OptionSeries.CALL ? new OptionCalcBlackScholesCall() : new OptionCalcBlackScholesPut();
 
                 dbUnderlyingPrice = underlying.GetNetPrice(analysisDate, elem.TradingClass, elem.Expiry, underlying.Last);
 
@@ -228,7 +228,7 @@ namespace IxroLio.Search.Engine
             finally
             {
                 if (ocOne is OptionCalc)
-                    (ocOne as OptionCalc).Dispose();
+                    ocOne.Dispose();
             }
         }
 

@@ -30,7 +30,7 @@ namespace IxroLio.Search.Engine
                 double referenceStrike = defaultReferenceStrike;
                 if (referenceLeg.ReferenceLeg != 0)
                 {
-                    SearchResultLeg resultLeg = TrovaResultLeg(referenceLeg.ReferenceLeg) as SearchResultLeg;
+                    SearchResultLeg resultLeg = TrovaResultLeg(referenceLeg.ReferenceLeg);
                     if (resultLeg == null)
                     {
                         return true;
@@ -120,7 +120,7 @@ namespace IxroLio.Search.Engine
 
                 if (referenceLeg.ReferenceLeg != 0)
                 {
-                    SearchResultLeg resultLeg = TrovaResultLeg(referenceLeg.ReferenceLeg) as SearchResultLeg;
+                    SearchResultLeg resultLeg = TrovaResultLeg(referenceLeg.ReferenceLeg);
                     if (resultLeg == null)
                     {
                         return true;

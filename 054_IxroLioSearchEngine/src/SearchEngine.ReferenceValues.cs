@@ -179,7 +179,7 @@ namespace IxroLio.Search.Engine
                     // A non-zero ReferenceLeg points at an already resolved leg, whose expiry
                     // becomes the base; if that leg is not found or is not a SearchResultLeg, no
                     // filter list is built.
-                    SearchResultLeg resultLeg = TrovaResultLeg(referenceLeg.ReferenceLeg) as SearchResultLeg;
+                    SearchResultLeg resultLeg = TrovaResultLeg(referenceLeg.ReferenceLeg);
                     if (resultLeg == null)
                         return null;
 

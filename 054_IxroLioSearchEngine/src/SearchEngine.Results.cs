@@ -40,7 +40,7 @@ namespace IxroLio.Search.Engine
             context.Settings.AutoCalculate = false;
             try
             {
-                var underlying = Underlying.CreateCopy(m_dummyUnderlying, true, true, false) as Underlying;
+                var underlying = Underlying.CreateCopy(m_dummyUnderlying, true, true, false);
                 if (underlying == null)
                     return;
 
@@ -208,7 +208,7 @@ namespace IxroLio.Search.Engine
                     leg.Expiry = future.ExpiryDate;
                     leg.Symbol = futureSymbol;
 
-                    var underlying1 = future.Underlying as Underlying;
+                    var underlying1 = future.Underlying;
                     underlying1?.AddFuture(future);
                 }
 

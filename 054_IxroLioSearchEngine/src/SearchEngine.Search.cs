@@ -102,7 +102,7 @@ namespace IxroLio.Search.Engine
                         foreach (var filter in m_currentSearchStrategy.SortItems)
                         {
                             if (filter is null) continue;
-                            selcriteria.Add((filter as SearchResultSortItem).ToString());
+                            selcriteria.Add(filter.ToString());
                         }
                         m_adminReport.Append($"{Environment.NewLine}");
                         m_adminReport.Append($"Sort Criteria: { string.Join(", ", selcriteria) }");
@@ -134,7 +134,7 @@ namespace IxroLio.Search.Engine
                     }
                     // Results that did not pass the filters are the raw set minus the filtered
                     // list. For example, with 10 raw results and 4 kept, 6 are removed.
-                    var removalResult = m_currentStrategyResults?.Except(filterResult as List<SearchResultStrategyInfo>)?.ToList();
+                    var removalResult = m_currentStrategyResults?.Except(filterResult)?.ToList();
                     if (removalResult is not null)
                     {
                         m_adminReport.Append($"{Environment.NewLine}Removed Results: {removalResult.Count} {Environment.NewLine}");
@@ -143,12 +143,12 @@ namespace IxroLio.Search.Engine
                         // result no longer holds memory.
                         foreach (var item in removalResult)
                         {
-                            if (File.Exists((item as SearchResultStrategyInfo).FileName))
-                                File.Delete((item as SearchResultStrategyInfo).FileName);
-                            (item as SearchResultStrategyInfo).StrategyFormattedProperties.Clear();
-                            (item as SearchResultStrategyInfo).StrategyProperties.Clear();
-                            (item as SearchResultStrategyInfo).Legs = null;
-                            (item as SearchResultStrategyInfo).PayoffYValues = null;
+                            if (File.Exists(item.FileName))
+                                File.Delete(item.FileName);
+                            item.StrategyFormattedProperties.Clear();
+                            item.StrategyProperties.Clear();
+                            item.Legs = null;
+                            item.PayoffYValues = null;
                         }
 
                     }

@@ -50,7 +50,7 @@ namespace IxroLio.Search.Engine
                 // expiry filter when called from simple search or preview.
                 Func<DateTime, DateTime, bool> moneynessCompare = m_dummyUnderlying?.PricingParameters.PricingModel == PricingModel.ModifiedCorrado
                     ? SearchOptionMoneynessCompare.LT
-                    : (Func<DateTime, DateTime, bool>)SearchOptionMoneynessCompare.GE; //strange hack that works
+                    : SearchOptionMoneynessCompare.GE; //strange hack that works
 
                 if (strategy.ChainFilters.CustomExpiries != null && strategy.ChainFilters.CustomExpiries.Count > 0)
                 {
@@ -104,7 +104,7 @@ namespace IxroLio.Search.Engine
                             var expiries = m_dummyUnderlying.OptionsChain.GetExpiries((string)tradingClass);
 
                             if (expiries is List<DateTime>)
-                                foreach (var expiry in expiries as List<DateTime>)
+                                foreach (var expiry in expiries)
                                 {
                                     // Strikes are gathered only for expiries that survived the
                                     // filters above, so this block must run after the expiry list
@@ -113,7 +113,7 @@ namespace IxroLio.Search.Engine
 
                                     var tempStrikes = m_dummyUnderlying.OptionsChain.GetStrikes(tradingClass as string, expiry);
                                     if (tempStrikes is List<double>)
-                                        foreach (var tempStrike in (List<double>)tempStrikes)
+                                        foreach (var tempStrike in tempStrikes)
                                             containedStrikes.Add(tempStrike);
                                 }
                         }

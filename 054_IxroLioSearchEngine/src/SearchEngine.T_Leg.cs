@@ -30,10 +30,10 @@ namespace IxroLio.Search.Engine
                 if (r2 == null)
                     continue;
 
-                if ((r2 as SearchResultLeg).LegIndex != index)
+                if (r2.LegIndex != index)
                     continue;
 
-                lRet = r2 as SearchResultLeg;
+                lRet = r2;
                 break;
             }
 
@@ -77,7 +77,7 @@ namespace IxroLio.Search.Engine
 
                     // Each leg is copied because m_currentResult keeps being overwritten by the
                     // recursion while the worker runs.
-                    lStrategy.Legs.Add(new SearchResultLeg(r as SearchResultLeg));
+                    lStrategy.Legs.Add(new SearchResultLeg(r));
                 }
 
                 lStrategy.SearchStrategyName = m_currentSearchStrategy.Name;

@@ -384,7 +384,7 @@ namespace IxroLio.Search.Engine
 					// reuse this underlying's price.
 					SaveChainToDB(baseUnderlying);
 
-					((Security)baseUnderlying).StopRealTime(true);
+					baseUnderlying.StopRealTime(true);
 				}
 
 				m_phase.Value = SearchPhase.INVALID;
@@ -397,7 +397,7 @@ namespace IxroLio.Search.Engine
 				var distinct = new HashSet<double>();
 				foreach (var expiry in m_expiries)
 				{
-					var all = baseUnderlying.OptionsChain.GetStrikes(expiry) as List<double>;
+					var all = baseUnderlying.OptionsChain.GetStrikes(expiry);
 					if (all == null)
 					{
 						continue;

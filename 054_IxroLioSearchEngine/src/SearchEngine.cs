@@ -87,7 +87,7 @@ namespace IxroLio.Search.Engine
                 {
                     // Only underlyings that have started loading and have no data yet keep the
                     // loop waiting; one that never started loading is not waited for.
-                    if (und is Underlying && (und as Underlying).IsDownloadingData)
+                    if (und is Underlying && und.IsDownloadingData)
                     {
                         loading = true;
                         break;

@@ -76,7 +76,7 @@ namespace IxroLio.Search.Engine
                 if (m_dummyStrategy != null)
                     m_dummyStrategy.Dispose();
 
-                Security x = new UnderlyingStock((IDataFeed)null, underlying);
+                Security x = new UnderlyingStock(null, underlying);
                 if (!(x is Underlying))
                     return false;
 
@@ -193,7 +193,7 @@ namespace IxroLio.Search.Engine
                 HashSet<double> hsStrikes = new HashSet<double>();
                 foreach (DateTime dtExp in m_expiries)
                 {
-                    List<double> strikes = m_dummyUnderlying.OptionsChain.GetStrikes(dtExp) as List<double>;
+                    List<double> strikes = m_dummyUnderlying.OptionsChain.GetStrikes(dtExp);
                     if (strikes == null)
                         continue;
                     foreach (double dblStrike in strikes)

@@ -77,7 +77,7 @@ namespace IxroLio.Search.Engine
                 return;
 
             //***************
-            var l = elem.Symbol.SaveToStream() as List<byte>;
+            var l = elem.Symbol.SaveToStream();
             if (l == null)
             {
                 Logger.Iceberg.Error("");
@@ -123,7 +123,7 @@ namespace IxroLio.Search.Engine
                     // The blob parameter is sized to the serialized symbol length.
                     var lob = cmd.Parameters.Add("@lob", DbType.Binary, l.Count);
                     if (lob is SQLiteParameter)
-                        ((SQLiteParameter)lob).Value = l.ToArray();
+                        lob.Value = l.ToArray();
                     else
                         Logger.Iceberg.Error("SQLiteParameter cast fail");
                     cmd.ExecuteNonQuery();

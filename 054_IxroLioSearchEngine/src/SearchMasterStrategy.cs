@@ -335,7 +335,7 @@ namespace IxroLio.Search.Engine
                 using (var gzip = new GZipStream(file, CompressionMode.Decompress))
                 using (var reader = new BinaryReader(gzip))
                 {
-                    result = Read(reader) as SearchMasterStrategy;
+                    result = Read(reader);
                     if (result != null)
                     {
                         // FileName is set only on a successful read, so Name then reflects the
@@ -352,7 +352,7 @@ namespace IxroLio.Search.Engine
                 // Any read failure, such as a missing file, bad gzip data, a truncated record or a
                 // duplicate key, is returned here as null plus the exception. It is logged only
                 // when logErrors is set.
-                outException = exception as Exception;
+                outException = exception;
                 if (logErrors)
                 {
                     SearchLeg.Ⴜ(41, 106).Error(exception);
@@ -360,7 +360,7 @@ namespace IxroLio.Search.Engine
 
                 result = null;
             }
-            return result as SearchMasterStrategy;
+            return result;
         }
 
         internal void Write(BinaryWriter writer)
@@ -525,7 +525,7 @@ namespace IxroLio.Search.Engine
                             // Entries whose value is not Dividends are dropped after being read,
                             // which keeps the stream position correct.
                             if (!(value is Dividends)) continue;
-                            result.Dividends.Add(key, (Dividends) value);
+                            result.Dividends.Add(key, value);
                         }
                     }
 
@@ -578,7 +578,7 @@ namespace IxroLio.Search.Engine
                             // after both parts are read, so the following fields stay aligned.
                             if (String.IsNullOrEmpty(key) == true) continue;
                             if (!(value is TradingClassFilter)) continue;
-                            result.TradingClassFilters.Add(key, (TradingClassFilter)value);
+                            result.TradingClassFilters.Add(key, value);
                         }
                     }
 

@@ -161,7 +161,7 @@ namespace IxroLio.Search.Engine
                     {
                         if (rItem is SearchResultFilter)
                         {
-                            Filters.Add(new SearchResultFilter((SearchResultFilter)rItem));
+                            Filters.Add(new SearchResultFilter(rItem));
                         }
                     }
                 }
@@ -173,7 +173,7 @@ namespace IxroLio.Search.Engine
                     {
                         if (rItem is SearchResultSortItem)
                         {
-                            SortItems.Add(new SearchResultSortItem(rItem as SearchResultSortItem));
+                            SortItems.Add(new SearchResultSortItem(rItem));
                         }
                     }
                 }
@@ -570,7 +570,7 @@ namespace IxroLio.Search.Engine
             {
                 if (stream is MemoryStream)
                 {
-                    (stream as MemoryStream).Dispose();
+                    stream.Dispose();
                 }
             }
         }
@@ -811,7 +811,7 @@ namespace IxroLio.Search.Engine
                     {
                         if (memReader is BinaryReader)
                         {
-                            (memReader as BinaryReader).Dispose();
+                            memReader.Dispose();
                         }
                     }
                 }
@@ -822,7 +822,7 @@ namespace IxroLio.Search.Engine
             {
                 if (stream is MemoryStream)
                 {
-                    (stream as MemoryStream).Dispose();
+                    stream.Dispose();
                 }
             }
         }

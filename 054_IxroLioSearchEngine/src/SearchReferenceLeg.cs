@@ -76,10 +76,10 @@ namespace IxroLio.Search.Engine
             {
                 LoadSave.Read(binReader, mem);
                 var alg = SearchReferenceLegStrikes.Read(mem);
-                SearchReferenceLeg legWithExpiry = alg as SearchReferenceLegStrikes;
+                SearchReferenceLeg legWithExpiry = alg;
                 if (legWithExpiry == null)
                     legWithExpiry = SearchReferenceLegExpiries.Load(mem);
-                return legWithExpiry as SearchReferenceLeg;
+                return legWithExpiry;
             }
         }
     }
@@ -148,7 +148,7 @@ namespace IxroLio.Search.Engine
             using (var mem = new MemoryStream())
             {
                 LoadSave.Read(binReader, mem);
-                return Read(mem) as SearchReferenceLegStrikes;
+                return Read(mem);
             }
         }
         internal static SearchReferenceLegStrikes Read(Stream memReader)

@@ -62,8 +62,8 @@ namespace IxroLio.Search.Engine
             using (var w = new BinaryWriter(ms))
             {
                 // File version...
-                w.Write((int)906611405);
-                w.Write((int)1);
+                w.Write(906611405);
+                w.Write(1);
                 // Data...
                 w.Write((int)_property);
                 w.Write((int)_operator);

@@ -211,7 +211,7 @@ namespace IxroLio.Search.Engine
                     {
                         Symbol = binaryReader.ReadSymbolSelection(false),
                         LegIndex = binaryReader.ReadChar(),
-                        Quantity = ((version > 1) ? binaryReader.ReadDouble() : ((double)binaryReader.ReadInt32())),
+                        Quantity = ((version > 1) ? binaryReader.ReadDouble() : binaryReader.ReadInt32()),
                         LegType = (SecurityType)binaryReader.ReadInt32(),
                         Strike = binaryReader.ReadDouble(),
                         Expiry = new DateTime(binaryReader.ReadInt64()),

@@ -77,8 +77,8 @@ namespace IxroLio.Search.Engine
 				// through LoadSave.Write; the field order here must match ReadFrom.
 				using (MemoryStream stream = new MemoryStream()) {
 					using (BinaryWriter writer = new BinaryWriter(stream)) {
-						writer.Write((int)0x30FD3761);
-						writer.Write((int)1);
+						writer.Write(0x30FD3761);
+						writer.Write(1);
 						writer.Write((int)Property);
 						writer.Write((int)Direction);
 

@@ -646,11 +646,11 @@ namespace IxroLio.Search.Engine
                     // Every record starts with this marker followed by the format version. Load
                     // rejects any other marker, so both must stay in step with Load, and the
                     // version must go up whenever a field is added.
-                    bufFile.Write((int)962190233);
+                    bufFile.Write(962190233);
                     // Version 3 adds ResultIndex and version 2 adds Underlying. Load checks this
                     // number before reading either field, so files written at versions 1 and 2
                     // still load.
-                    bufFile.Write((int)3);
+                    bufFile.Write(3);
 
                     int numOfLegs = 0;
 
@@ -663,7 +663,7 @@ namespace IxroLio.Search.Engine
                     
                     for (int idx = 0; idx < numOfLegs; idx++)
                     {
-                        SearchResultLeg leg = Legs[idx] as SearchResultLeg;
+                        SearchResultLeg leg = Legs[idx];
                         SerializationSupport.Write(bufFile, leg);
                     }
 
@@ -716,7 +716,7 @@ namespace IxroLio.Search.Engine
 
                             // Null labels are stored as empty strings, so they come back from Load
                             // as empty strings, not null.
-                            string value = label.Value as string;
+                            string value = label.Value;
 
                             if (value == null)
                             {

@@ -82,7 +82,7 @@ namespace IxroLio.Search.Engine
         {
             get { return expiriesFilter; }
             // The cast does not change a List value; a null value clears the filter.
-            set { expiriesFilter = value as List<DateTime>; }
+            set { expiriesFilter = value; }
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace IxroLio.Search.Engine
                 {
                     foreach (var leg in rhs.Legs)
                     {
-                        this.Legs.Add(new SearchLeg(leg as SearchLeg));
+                        this.Legs.Add(new SearchLeg(leg));
                     }
                 }
 
@@ -117,7 +117,7 @@ namespace IxroLio.Search.Engine
                     {
                         if (filt is SearchResultFilter)
                         {
-                            this.Filters.Add(new SearchResultFilter((filt as SearchResultFilter)));
+                            this.Filters.Add(new SearchResultFilter(filt));
                         }
                     }
                 }
@@ -130,7 +130,7 @@ namespace IxroLio.Search.Engine
                     {
                         if (si != null)
                         {
-                            this.SortItems.Add(new SearchResultSortItem(si as SearchResultSortItem));
+                            this.SortItems.Add(new SearchResultSortItem(si));
                         }
                     }
                 }
@@ -243,7 +243,7 @@ namespace IxroLio.Search.Engine
                 {
                     if (tmp is SearchLeg leg)
                     {
-                        name.Append((leg as SearchLeg).GetNamePreview());
+                        name.Append(leg.GetNamePreview());
                     }
                 }
             }
@@ -361,7 +361,7 @@ namespace IxroLio.Search.Engine
             {
                 if (stream is MemoryStream)
                 {
-                    ((MemoryStream)stream).Dispose();
+                    stream.Dispose();
                 }
             }
         }
@@ -405,7 +405,7 @@ namespace IxroLio.Search.Engine
                             for (int i = 0; i < count; ++i)
                             {
                                 var leg = SerializationSupport.ReadSearchLeg(mainReader);
-                                returnValue.Legs.Add(leg as SearchLeg);
+                                returnValue.Legs.Add(leg);
                             }
                         }
 
@@ -417,7 +417,7 @@ namespace IxroLio.Search.Engine
                                 for (int i = 0; i < count; ++i)
                                 {
                                     var leg = SerializationSupport.ReadSearchResultFilter(mainReader);
-                                    returnValue.Filters.Add(leg as SearchResultFilter);
+                                    returnValue.Filters.Add(leg);
                                 }
                             }
 
@@ -437,8 +437,8 @@ namespace IxroLio.Search.Engine
                             // instead.
                             if (fileVersion < 5)
                             {
-                                returnValue.ChainFilters.MinExpiryDays = (double)mainReader.ReadInt32();
-                                returnValue.ChainFilters.MaxExpiryDays = (double)mainReader.ReadInt32();
+                                returnValue.ChainFilters.MinExpiryDays = mainReader.ReadInt32();
+                                returnValue.ChainFilters.MaxExpiryDays = mainReader.ReadInt32();
                                 returnValue.ChainFilters.NumStrikesFromATM = mainReader.ReadInt32();
                             }
                         }
@@ -482,7 +482,7 @@ namespace IxroLio.Search.Engine
                     var dbParamsFromFile = LoadFromFile(fileName, false, out ex);
                     if (dbParamsFromFile != null)
                     {
-                        if ((dbParamsFromFile as SearchStrategy).Owner >= 0)
+                        if (dbParamsFromFile.Owner >= 0)
                         {
                             return SaveResult.PERMISSION_DENIED;
                         }

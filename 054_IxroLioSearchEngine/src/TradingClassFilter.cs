@@ -117,7 +117,7 @@ namespace IxroLio.Search.Engine
         [SecuritySafeCritical]
         internal static bool AssembliesDiffer<T0, T1>(T1 first, T0 second) where T0 : Assembly where T1 : Assembly
         {
-            return (Assembly)first != (Assembly)second;
+            return first != second;
         }
 
         [SecuritySafeCritical]

@@ -59,7 +59,7 @@ namespace IxroLio.Search.Engine.AutoBrief2
             underlyingSymbols = new List<SymbolSelection>();
             daysOfWeek = new List<DayOfWeek>();
             timeOfDay = TimeSpan.Zero;
-            error = new ThreadSafeObject<string>((string)null);
+            error = new ThreadSafeObject<string>(null);
 
             // Picks the first free "PresetNN" name, starting at count + 1. With two briefs, one
             // already named Preset03, the loop tries Preset03, sees it taken, and settles on

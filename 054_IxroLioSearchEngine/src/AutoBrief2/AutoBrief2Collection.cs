@@ -151,7 +151,7 @@ namespace IxroLio.Search.Engine.AutoBrief2 {
                   // can therefore end up shorter than the count stored in the file.
                   if (deserializeNullable == null)
                     continue;
-                  Briefs.Add((AutoBrief2)deserializeNullable);
+                  Briefs.Add(deserializeNullable);
                 }
               }
             }
