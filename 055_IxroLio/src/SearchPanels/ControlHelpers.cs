@@ -91,7 +91,7 @@ namespace SearchPanels {
             if ((check1 ^ check2) - 125 != 0) {
                 return 1;
             }
-            return ((System.Windows.Forms.TableLayoutColumnStyleCollection)styles).Add((System.Windows.Forms.ColumnStyle)style);
+            return styles.Add(style);
         }
 
         [System.Security.SecuritySafeCritical]
@@ -134,7 +134,7 @@ namespace SearchPanels {
             if ((check1 ^ check2) - 102 != 0) {
                 return null;
             }
-            return ((System.Windows.Forms.ToolStrip)toolStrip).Items as System.Windows.Forms.ToolStripItemCollection;
+            return toolStrip.Items;
         }
 
         [System.Security.SecuritySafeCritical]
@@ -188,7 +188,7 @@ namespace SearchPanels {
             if ((check1 ^ check2) - 21 != 0) {
                 return true;
             }
-            return ((System.Data.Common.DbDataReader)reader).IsDBNull(ordinal);
+            return reader.IsDBNull(ordinal);
         }
 
         [System.Security.SecuritySafeCritical]
@@ -228,7 +228,7 @@ namespace SearchPanels {
             // Message is boxed to object, so any type can be logged; nothing is logged on a
             // mismatched code pair.
             if ((check1 ^ check2) - 106 == 0) {
-                ((zalneBex.Logger)logger).Error((object)message);
+                logger.Error(message);
             }
         }
 
@@ -239,13 +239,13 @@ namespace SearchPanels {
             }
             // Returns null both on a mismatched code pair and when ExtendedMessage returns
             // something other than a string.
-            return calneVo.Extensions.ExtendedMessage((System.Exception)exception, depth) as string;
+            return calneVo.Extensions.ExtendedMessage(exception, depth);
         }
 
         [System.Security.SecuritySafeCritical]
         internal static void SetControlCursor<T0, T1>(T1 control, T0 cursor, int check1, char check2) where T0 : class where T1 : System.Windows.Forms.Control {
             if ((check1 ^ check2) - 62 == 0) {
-                ((System.Windows.Forms.Control)control).Cursor = (System.Windows.Forms.Cursor)(object)cursor;
+                control.Cursor = (System.Windows.Forms.Cursor)(object)cursor;
             }
         }
     }

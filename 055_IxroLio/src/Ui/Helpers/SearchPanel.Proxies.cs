@@ -28,7 +28,7 @@ namespace Ui.Helpers {
 		/// null instead of failing. flag and token are unused.
 		/// </summary>
 		internal static Form ShowTaskErrorForm<T0, T1, T2>(T2 title, T1 message, bool showDetails, T0 owner, short flag, int token) where T0 : IWin32Window where T1 : class where T2 : class {
-			return beeDialogs.ShowTaskError(title as string, message as string, showDetails, owner as IWin32Window);
+			return beeDialogs.ShowTaskError(title as string, message as string, showDetails, owner);
 		}
 
 		internal static void SetBackColor<T0>(T0 control, Color color, int flag, int token) where T0 : Control {
@@ -39,7 +39,7 @@ namespace Ui.Helpers {
 		/// The "as string" cast makes this return null when GetString yields a non-string.
 		/// </summary>
 		internal static string GetPhaseText(SearchPhase phase, int flag, short token) {
-			return phase.GetString() as string;
+			return phase.GetString();
 		}
 
 		/// <summary>

@@ -125,12 +125,12 @@ namespace IxroLio.Search.UI.Controls
 
             if (ex == null)
             {
-                beeUI.beeDialogs.ShowTaskError(Resources.SearchUI.LocalizedString19(), Resources.SearchUI.LocalizedString13(), true, (IWin32Window)null);
+                beeUI.beeDialogs.ShowTaskError(Resources.SearchUI.LocalizedString19(), Resources.SearchUI.LocalizedString13(), true, null);
 
                 return;
             }
 
-            beeUI.beeDialogs.ShowTaskError(Resources.SearchUI.LocalizedString19(), Resources.SearchUI.LocalizedString13() + Environment.NewLine + calneVo.Extensions.ExtendedMessage(ex, -1), true, (IWin32Window)null);
+            beeUI.beeDialogs.ShowTaskError(Resources.SearchUI.LocalizedString19(), Resources.SearchUI.LocalizedString13() + Environment.NewLine + calneVo.Extensions.ExtendedMessage(ex, -1), true, null);
         }
 
         public List<StrategyContext.Properties> GetColumnsLayout()

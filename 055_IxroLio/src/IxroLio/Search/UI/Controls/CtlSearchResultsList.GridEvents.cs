@@ -176,7 +176,7 @@ namespace IxroLio.Search.UI.Controls
                 return;
 
 			object value = cell.GridColumn.Tag as GenericColumnTag;
-            Properties? columnID = value != null ? (Properties)((GenericColumnTag)value).columnID : null as Properties?;
+            Properties? columnID = value != null ? (Properties)((GenericColumnTag)value).columnID : null;
             if (columnID == null || !NumericProperties.Contains(columnID.Value))
                 return;
 

@@ -198,14 +198,14 @@ namespace IxroLio.Search.UI.Controls
 			this.filterTextBox.TabIndex = 0;
 			this.filterTextBox.Visible = false;
 			this.gridHost.PayoffPreview.Dock = DockStyle.Fill;
-			this.gridHost.PayoffPreview.Font = new Font(TableLayoutHelper.GetText(null, 1911053957, 8), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			this.gridHost.PayoffPreview.Font = new Font(TableLayoutHelper.GetText(null, 1911053957, 8), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.gridHost.PayoffPreview.ForeColor = Color.White;
 			this.gridHost.PayoffPreview.Location = new Point(681, 0);
 			this.gridHost.PayoffPreview.Name = StrategyPanel.LookupDecodedString(620196292, 9, 2);
 			this.gridHost.PayoffPreview.Size = new Size(180, 146);
 			this.gridHost.PayoffPreview.TabIndex = 2;
 			this.DetailView.Dock = DockStyle.Left;
-			this.DetailView.Font = new Font(TableLayoutHelper.GetText(null, 1911053964, 1), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			this.DetailView.Font = new Font(TableLayoutHelper.GetText(null, 1911053964, 1), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.DetailView.SetResult(null);
 			this.DetailView.Location = new Point(325, 0);
 			this.DetailView.Margin = new Padding(4, 3, 4, 3);
@@ -216,7 +216,7 @@ namespace IxroLio.Search.UI.Controls
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.Controls.Add(this.gridHost.BottomPanel);
 			this.DoubleBuffered = true;
-			this.Font = new Font(TableLayoutHelper.GetText(null, 1911053963, 6), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			this.Font = new Font(TableLayoutHelper.GetText(null, 1911053963, 6), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.Name = TableLayoutHelper.GetText(null, 1911054310, 1);
 			this.Size = new Size(861, 451);
 			this.Resize += new EventHandler(this.ApplyLayout);

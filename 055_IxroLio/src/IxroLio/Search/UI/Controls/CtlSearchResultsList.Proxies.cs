@@ -19,7 +19,7 @@ namespace IxroLio.Search.UI.Controls
 
         internal static string ResolveAppDataFolder(short key1, int key2)
         {
-            return UserFolders.AppData as string;
+            return UserFolders.AppData;
         }
 
         /// <summary>

@@ -64,11 +64,11 @@ namespace IxroLio.Search.UI.DesignControls
                 {
                     // With an exception the file name and extended message are logged; without one
                     // only the file name is logged.
-                    SearchUI.SelectLogger(118, 4).ErrorFormat(StrategyEditorControl2.DecodeStringEntry(6, typeof(SearchUI.ResourceKeys), null, 1048176808), (object)res[i], (object)SearchPanels.ControlHelpers.GetExtendedMessage(exception, -1, 779, 863));
+                    SearchUI.SelectLogger(118, 4).ErrorFormat(StrategyEditorControl2.DecodeStringEntry(6, typeof(SearchUI.ResourceKeys), null, 1048176808), res[i], SearchPanels.ControlHelpers.GetExtendedMessage(exception, -1, 779, 863));
                 }
                 else
                 {
-                    Logger.Iceberg.ErrorFormat(CtlDesigner.DecodeStringTable(8L, typeof(StrategyEditorControl2.AddLegHandler), 192678240, 8), (object)res[i]);
+                    Logger.Iceberg.ErrorFormat(CtlDesigner.DecodeStringTable(8L, typeof(StrategyEditorControl2.AddLegHandler), 192678240, 8), res[i]);
                 }
             }
             // Tabs are rebuilt only when at least one file was appended, so a selection of only

@@ -164,7 +164,7 @@ namespace IxroLio.Search.UI.DesignControls
         /// </summary>
         private void BindStrategy(SearchMasterStrategy ms)
         {
-            dataView.MasterStrategy = ms as SearchMasterStrategy;
+            dataView.MasterStrategy = ms;
 
             if (dataView.MasterStrategy == null)
             {
@@ -232,7 +232,7 @@ namespace IxroLio.Search.UI.DesignControls
                     // advances. Tab colours and fallback names therefore follow the position in
                     // the list, not the count of tabs built. For example, if entry 1 is skipped,
                     // entry 2 becomes the second tab yet is formatted and coloured with index 2.
-                    SearchParameters strategy = dataView.MasterStrategy.Strategies[i] as SearchParameters;
+                    SearchParameters strategy = dataView.MasterStrategy.Strategies[i];
                     if (strategy == null)
                     {
                         continue;

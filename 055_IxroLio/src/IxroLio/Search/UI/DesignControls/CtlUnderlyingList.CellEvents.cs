@@ -44,10 +44,10 @@ public partial class CtlUnderlyingList : UserControl
 		case ColumnId.StartDate:
 		case ColumnId.EndDate:
 		{
-			string format = CtlDesigner.DecodeStringTable(10L, typeof(StrategyEditorControl2.ColumnTagSource), 192675928, 7) as string;
+			string format = CtlDesigner.DecodeStringTable(10L, typeof(StrategyEditorControl2.ColumnTagSource), 192675928, 7);
 			if (columnId == ColumnId.Expiration)
 			{
-				format = TableLayoutHelper.GetText(null, 1911053016, 4) as string;
+				format = TableLayoutHelper.GetText(null, 1911053016, 4);
 			}
 			DateTime date = (DateTime)e.GridCell.Value;
 			// DateTime.MinValue marks an unset date and gets placeholder text instead of a

@@ -156,7 +156,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 
             Exception error;
             // On a failed load the error is discarded and the grid keeps its current rows.
-            LookupTables tables = LookupTables.Load(fileName, false, out error) as LookupTables;
+            LookupTables tables = LookupTables.Load(fileName, false, out error);
 
             if (tables == null) return;
 

@@ -59,7 +59,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             if (viewState.SearchEngine == null || e.Index >= viewState.SearchEngine.Count)
                 return;
 
-            SearchResultStrategyInfo searchResult = viewState.SearchEngine[e.Index] as SearchResultStrategyInfo;
+            SearchResultStrategyInfo searchResult = viewState.SearchEngine[e.Index];
             if (searchResult == null)
                 return;
 

@@ -87,7 +87,7 @@ namespace IxroLio.Search.UI.SimpleDesign
                                     // Entries that are not ResultItem are dropped, so Items may
                                     // hold fewer than the stored count.
                                     if (element is ResultItem)
-                                        myDesk.Items.Add(element as ResultItem);
+                                        myDesk.Items.Add(element);
                                 }
                             }
 

@@ -92,7 +92,7 @@ namespace IxroLio.Search.UI.SimpleDesign {
             internal bool Matches(IxroLio.Search.Engine.SearchResultStrategyInfo info) {
                 // Results that lack the criteria's property never match, whatever the operator or
                 // threshold.
-                if (!((Dictionary<galdaLio.Strategies.StrategyContext.Properties, object>)info.StrategyProperties).TryGetValue(Criteria.StrategyProperties, out object raw)) {
+                if (!info.StrategyProperties.TryGetValue(Criteria.StrategyProperties, out object raw)) {
                     return false;
                 }
 
@@ -149,13 +149,13 @@ namespace IxroLio.Search.UI.SimpleDesign {
             /// Each of these lookups returns null when the key is absent, whatever its name
             /// suggests.
             /// </summary>
-            internal object GetPropertyValue(IxroLio.Search.Engine.SearchResultStrategyInfo info) => info.StrategyProperties.TryGetValue(Key, out object value) ? value : (object)null;
+            internal object GetPropertyValue(IxroLio.Search.Engine.SearchResultStrategyInfo info) => info.StrategyProperties.TryGetValue(Key, out object value) ? value : null;
 
-            internal object GetPropertyOrDefault(IxroLio.Search.Engine.SearchResultStrategyInfo info) => info.StrategyProperties.TryGetValue(Key, out object value) ? value : (object)null;
+            internal object GetPropertyOrDefault(IxroLio.Search.Engine.SearchResultStrategyInfo info) => info.StrategyProperties.TryGetValue(Key, out object value) ? value : null;
 
-            internal object GetPropertyOrNull(IxroLio.Search.Engine.SearchResultStrategyInfo info) => info.StrategyProperties.TryGetValue(Key, out object value) ? value : (object)null;
+            internal object GetPropertyOrNull(IxroLio.Search.Engine.SearchResultStrategyInfo info) => info.StrategyProperties.TryGetValue(Key, out object value) ? value : null;
 
-            internal object GetPropertyOrZero(IxroLio.Search.Engine.SearchResultStrategyInfo info) => info.StrategyProperties.TryGetValue(Key, out object value) ? value : (object)null;
+            internal object GetPropertyOrZero(IxroLio.Search.Engine.SearchResultStrategyInfo info) => info.StrategyProperties.TryGetValue(Key, out object value) ? value : null;
         }
 
         [Serializable]

@@ -30,7 +30,7 @@ namespace IxroLio.Search.UI.SimpleDesign
                     tables.Items.Add(item);
             }
 
-            string fileName = IxroLio.Search.UI.AutoBrief.CtlAutoBriefItemEditor.ShowSaveDialog<string, string, string>(global::SearchPanels.StrategyEditorControl2.DecodeStringEntry(4, typeof(global::SearchPanels.SearchResultsGrid.ResourceKey), null, 1048178574), IxroLio.UI.Global.filtersFolder, IxroLio.Search.UI.AutoBrief2.CtlCollectionEditor.ResolveText(typeof(global::SearchPanels.MainRibbonForm), 2121843707, null, 6), 366, 273) as string;
+            string fileName = IxroLio.Search.UI.AutoBrief.CtlAutoBriefItemEditor.ShowSaveDialog<string, string, string>(global::SearchPanels.StrategyEditorControl2.DecodeStringEntry(4, typeof(global::SearchPanels.SearchResultsGrid.ResourceKey), null, 1048178574), IxroLio.UI.Global.filtersFolder, IxroLio.Search.UI.AutoBrief2.CtlCollectionEditor.ResolveText(typeof(global::SearchPanels.MainRibbonForm), 2121843707, null, 6), 366, 273);
 
             // A null or empty name means the user cancelled the dialog, so nothing is written and
             // the collected items are dropped.

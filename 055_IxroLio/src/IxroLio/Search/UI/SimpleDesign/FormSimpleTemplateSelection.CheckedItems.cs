@@ -41,7 +41,7 @@ namespace IxroLio.Search.UI.SimpleDesign
         {
             // Swap the pending progress out for null, so each published update is applied once. If
             // nothing new was published since the last tick, leave the bar and status alone.
-            Tuple<int, int, string, string> progress = resultPreview.labelSetup.Set((Tuple<int, int, string, string>)null);
+            Tuple<int, int, string, string> progress = resultPreview.labelSetup.Set(null);
             if (progress == null)
             {
                 return;

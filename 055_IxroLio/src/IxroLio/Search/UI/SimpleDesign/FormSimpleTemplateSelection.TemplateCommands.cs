@@ -232,7 +232,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             if (!(loaded is SearchStrategy))
                 return;
 
-            (payoffPreview as Control).Tag = searchState.TemplateName;
+            payoffPreview.Tag = searchState.TemplateName;
             payoffPreview.DrawPreview((SearchStrategy)loaded, true);
         }
 

@@ -235,7 +235,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 
             // Queued on the message loop, so the refresh runs after the constructor has returned
             // rather than inside it.
-            BeginInvoke((System.Delegate)new MethodInvoker(OnRefreshRequested));
+            BeginInvoke(new MethodInvoker(OnRefreshRequested));
         }
 
         protected override void Dispose(bool disposing)

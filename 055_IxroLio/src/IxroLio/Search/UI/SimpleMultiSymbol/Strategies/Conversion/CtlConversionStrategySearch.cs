@@ -56,7 +56,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 				// An unsaved panel is numbered by its position in Instances plus one. The number
 				// can shift when an earlier panel is disposed.
 				int number = Instances.IndexOf(this) + 1;
-				return SearchPanels.SearchMainForm.FormatText<object, string>(SearchPanels.StrategyEditorControl2.DecodeStringEntry(2, typeof(SearchPanels.SearchResultSortControl), null, 1048178684), (object)number, 29, '"');
+				return SearchPanels.SearchMainForm.FormatText<object, string>(SearchPanels.StrategyEditorControl2.DecodeStringEntry(2, typeof(SearchPanels.SearchResultSortControl), null, 1048178684), number, 29, '"');
 			}
 		}
 
@@ -158,7 +158,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			// At most 10 underlyings can be picked in the list.
 			underlyingList.MaxNumUnderlying = 10;
 			// Constructed with a null engine. StartSearch assigns the engine once a search begins.
-			parts.InProgressView = new CtlSearchInProgress((SearchEngine)null)
+			parts.InProgressView = new CtlSearchInProgress(null)
 			{
 				Dock = DockStyle.Fill,
 				WithProgressBar = false
@@ -291,7 +291,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			SearchEngine engine = result as SearchEngine;
 			if (engine == null)
 			{
-				beeUI.beeDialogs.ShowTaskError(SearchPanels.StrategyEditorControl2.DecodeStringEntry(2, typeof(SearchPanels.ReferenceLegEditor), null, 1048178625), SearchPanels.StrategyPanel.LookupDecodedString(620196151, 8, 3), true, (IWin32Window)null);
+				beeUI.beeDialogs.ShowTaskError(SearchPanels.StrategyEditorControl2.DecodeStringEntry(2, typeof(SearchPanels.ReferenceLegEditor), null, 1048178625), SearchPanels.StrategyPanel.LookupDecodedString(620196151, 8, 3), true, null);
 				return;
 			}
 			// The previous results engine is detached and disposed before the new engine is shown
@@ -318,17 +318,17 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			state.ChainsToSkip = underlyingList.ChainsToSkip;
 			state.Dividends = underlyingList.Dividends;
 			state.TradingClassFilters = underlyingList.TradingClassFilters;
-			string folder = SearchPanels.ControlHelpers.CombinePaths<string, string, string>(SearchPanels.StrategyEditorControl.GetDocumentsFolder('Ĝ', 260), DesignControls.CtlDesigner.DecodeStringTable(0L, typeof(SearchPanels.MainRibbonForm.ButtonSetRef), 192675843, 1), AutoBrief2.CtlCollectionEditor.ResolveText(typeof(SimpleDesign.CtlSimpleResultsList.ResultItem), 2121843283, null, 5), 912, 944) as string;
+			string folder = SearchPanels.ControlHelpers.CombinePaths<string, string, string>(SearchPanels.StrategyEditorControl.GetDocumentsFolder('Ĝ', 260), DesignControls.CtlDesigner.DecodeStringTable(0L, typeof(SearchPanels.MainRibbonForm.ButtonSetRef), 192675843, 1), AutoBrief2.CtlCollectionEditor.ResolveText(typeof(SimpleDesign.CtlSimpleResultsList.ResultItem), 2121843283, null, 5), 912, 944);
 			string text = string.Empty;
 			// With an existing file name, the save dialog opens in that file's folder and offers
 			// the same name. Otherwise it opens in the default folder under the documents folder.
 			if (!SearchPanels.SearchLegEditor.IsNullOrEmpty<string>(fileName, 782, 785))
 			{
-				folder = SearchPanels.SearchResultsGrid.GetDirectory<string>(fileName, 291, 343) as string;
-				text = SearchPanels.LegStrikesEditor.GetFileNameWithoutPath<string>(fileName, 15, 'X') as string;
+				folder = SearchPanels.SearchResultsGrid.GetDirectory<string>(fileName, 291, 343);
+				text = SearchPanels.LegStrikesEditor.GetFileNameWithoutPath<string>(fileName, 15, 'X');
 			}
 			SearchPanels.ImagePreviewControl.EnsureDirectory<string>(folder, 'ǻ', 'Ƭ');
-			string path = beeUI.Globals.SaveDialog(SearchPanels.StrategyPanel.LookupDecodedString(620196575, 2, 1), folder, text) as string;
+			string path = beeUI.Globals.SaveDialog(SearchPanels.StrategyPanel.LookupDecodedString(620196575, 2, 1), folder, text);
 			// A cancelled dialog returns an empty path, and nothing is saved.
 			if (string.IsNullOrEmpty(path))
 			{
@@ -345,7 +345,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 
 		public void LoadFromFile()
 		{
-			string text = SearchPanels.ControlHelpers.CombinePaths<string, string, string>(SearchPanels.StrategyEditorControl.GetDocumentsFolder('˃', 731), DesignControls.CtlDesigner.DecodeStringTable(6L, typeof(SearchPanels.LegEditorControl3.ActionInvoker), 192675846, 4), AutoBrief2.CtlCollectionEditor.ResolveText(typeof(DesignControls.CtlUnderlyingList.SelectionItem), 2121843282, null, 4), 462, 494) as string;
+			string text = SearchPanels.ControlHelpers.CombinePaths<string, string, string>(SearchPanels.StrategyEditorControl.GetDocumentsFolder('˃', 731), DesignControls.CtlDesigner.DecodeStringTable(6L, typeof(SearchPanels.LegEditorControl3.ActionInvoker), 192675846, 4), AutoBrief2.CtlCollectionEditor.ResolveText(typeof(DesignControls.CtlUnderlyingList.SelectionItem), 2121843282, null, 4), 462, 494);
 			SearchPanels.ImagePreviewControl.EnsureDirectory<string>(text, 'ͽ', '̪');
 			object obj = SearchPanels.ExpiryOptionsPanel.ShowOpenDialog(SearchPanels.StrategyPanel.LookupDecodedString(620196566, 0, 8), text, AutoBrief2.CtlCollectionEditor.ResolveText(typeof(SimpleDesign.FormSimpleTemplateSelection.ChainDisplay), 2121843705, null, 4), 826, '̰');
 			string text2 = (string)obj;
