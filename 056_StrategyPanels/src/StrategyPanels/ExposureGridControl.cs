@@ -77,7 +77,7 @@ namespace StrategyPanels
             {
                 // Setting the context reloads the grid straight away, so assign it only once the
                 // grid and columns exist, which the constructor guarantees.
-                state.context = value as StrategyContext;
+                state.context = value;
 
                 LoadExposure();
             }
@@ -91,10 +91,10 @@ namespace StrategyPanels
                 state.components.Dispose();
 
                 state.components
-                    = null as System.ComponentModel.IContainer;
+                    = null;
 
                 state.context
-                    = null as StrategyContext;
+                    = null;
             }
 
             base.Dispose(disposing);
@@ -190,7 +190,7 @@ namespace StrategyPanels
             }
             catch (Exception ex)
             {
-                zalneBex.Logger.Iceberg.Error(ex as Exception);
+                zalneBex.Logger.Iceberg.Error(ex);
             }
             finally
             {
@@ -218,7 +218,7 @@ namespace StrategyPanels
             if (this.grid.PrimaryGrid.Rows.Count < 1)
             {
                 state.context.InitialExposure
-                    = (Spline)null;
+                    = null;
 
                 return;
             }
@@ -229,8 +229,8 @@ namespace StrategyPanels
             {
                 var row = (GridRow)x;
 
-                var price = StrategySettingsForm.GetGridDoubleCell(this.grid, row, (object)FormResources.Price, double.NaN, 'ī', 352);
-                var exposure = StrategySettingsForm.GetGridDoubleCell(this.grid, row, (object)FormResources.Exposure, double.NaN, 'Ǯ', 421);
+                var price = StrategySettingsForm.GetGridDoubleCell(this.grid, row, FormResources.Price, double.NaN, 'ī', 352);
+                var exposure = StrategySettingsForm.GetGridDoubleCell(this.grid, row, FormResources.Exposure, double.NaN, 'Ǯ', 421);
 
                 // A row is saved only when both cells parse as numbers; a half-filled row is
                 // dropped without a message.
@@ -250,7 +250,7 @@ namespace StrategyPanels
             if (spline.Count < 1)
             {
                 state.context.InitialExposure
-                    = (Spline)null;
+                    = null;
 
                 return;
             }
@@ -301,7 +301,7 @@ namespace StrategyPanels
                         continue;
                     }
 
-                    var price = StrategySettingsForm.GetGridDoubleCell(this.grid, row, (object)FormResources.Price, double.NaN, 'ȫ', 608);
+                    var price = StrategySettingsForm.GetGridDoubleCell(this.grid, row, FormResources.Price, double.NaN, 'ȫ', 608);
 
                     var cell = IxroLio.Strategy.Resources.ctlBasket.FindGridCell(this.grid, row, (object)FormResources.Exposure, 525, 'ɽ') as GridCell;
 
@@ -338,7 +338,7 @@ namespace StrategyPanels
             {
                 // An exception stops the loop, so rows already multiplied keep their new value and
                 // later rows keep the old one.
-                zalneBex.Logger.Iceberg.Error(ex as Exception);
+                zalneBex.Logger.Iceberg.Error(ex);
             }
             finally
             {
@@ -393,7 +393,7 @@ namespace StrategyPanels
             switch ((FormResources)columnTag.columnID)
             {
                 case FormResources.Price:
-                    var digits = (state.context.UserDefinedMainUnderlying as Security).PriceDecimalDigits;
+                    var digits = state.context.UserDefinedMainUnderlying.PriceDecimalDigits;
 
                     var format = PriceFilterDialog.DecodeString(null, 652988130, 2, 2);
 
@@ -413,7 +413,7 @@ namespace StrategyPanels
 
                 case FormResources.Exposure:
                     e.FormattedValue
-                        = calneVo.Extensions.ToCurrencyString(x, (state.context.UserDefinedMainUnderlying as Security).CurrencySymbol);
+                        = calneVo.Extensions.ToCurrencyString(x, state.context.UserDefinedMainUnderlying.CurrencySymbol);
 
                     break;
             }

@@ -25,7 +25,7 @@ namespace StrategyPanels
             // The as-cast leaves the context null for any object that is not a StrategyContext;
             // the label is refreshed on every set, so it always shows the current context's
             // underlying.
-            set { this.parts.Context = value as StrategyContext; this.UpdateUnderlyingLabel(); }
+            set { this.parts.Context = value; this.UpdateUnderlyingLabel(); }
         }
 
 		protected override void Dispose(bool disposing)
@@ -47,8 +47,8 @@ namespace StrategyPanels
 			string underlyingName = string.Empty;
             // The label goes blank when there is no context or when the main underlying is not an
             // Underlying.
-            if (this.parts.Context != null && this.parts.Context.UserDefinedMainUnderlying as Underlying != null)
-                underlyingName = (this.parts.Context.UserDefinedMainUnderlying as Underlying).Name;
+            if (this.parts.Context != null && this.parts.Context.UserDefinedMainUnderlying != null)
+                underlyingName = this.parts.Context.UserDefinedMainUnderlying.Name;
 
             this.underlyingLabel.Text = underlyingName;
         }
@@ -58,7 +58,7 @@ namespace StrategyPanels
             Dividends dividends = null;
             if (this.parts.Context != null)
             {
-                Underlying underlying = this.parts.Context.UserDefinedMainUnderlying as Underlying;
+                Underlying underlying = this.parts.Context.UserDefinedMainUnderlying;
                 if (underlying != null)
                 {
                     // The first edit works on a copy of the underlying's dividends; later edits
@@ -86,7 +86,7 @@ namespace StrategyPanels
         {
             if (this.parts.Context != null)
             {
-                Underlying underlying = this.parts.Context.UserDefinedMainUnderlying as Underlying;
+                Underlying underlying = this.parts.Context.UserDefinedMainUnderlying;
                 if (underlying != null)
                     if (this.parts.Dividends != null)
                         underlying.Dividends.CopyFrom(this.parts.Dividends);

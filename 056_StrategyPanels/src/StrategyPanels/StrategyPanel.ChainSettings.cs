@@ -70,7 +70,7 @@ namespace StrategyPanels
             object bbuu = IxroLio.Strategy.Resources.ctlBasket.GetUnderlying(DataPanel, 'ƈ', 415);
             // The chain views are refreshed only when the panel's data source already holds this
             // same underlying instance; an equal but different object is ignored.
-            if (!(bbuu is Underlying) || (bbuu != (object)u))
+            if (!(bbuu is Underlying) || (bbuu != u))
                 return;
 
             ctlChain tChain = ChainControl;
@@ -175,15 +175,15 @@ namespace StrategyPanels
             switch (GetProfitLossPriceType<Security>(u, 669, 766))
             {
                 case ProfitLossPrice.BID: limit = TradeLimitPrice.LIMIT_PRICE;
-                    limitPrice = (u as Security).Bid;
+                    limitPrice = u.Bid;
                     break;
 
                 case ProfitLossPrice.ASK: limit = TradeLimitPrice.LIMIT_PRICE;
-                    limitPrice = (u as Security).Ask;
+                    limitPrice = u.Ask;
                     break;
 
                 case ProfitLossPrice.Last: limit = TradeLimitPrice.LIMIT_PRICE;
-                    limitPrice = (u as Security).Last;
+                    limitPrice = u.Last;
                     break;
 
                 case ProfitLossPrice.Close: limit = TradeLimitPrice.MARKET;
@@ -201,7 +201,7 @@ namespace StrategyPanels
 
             // The trade carries only the difference, never the full target, so calling again with
             // the same target adds nothing.
-            List<Trade> newOptionTrades = (u as Security).AddTrade(positionOnOption, limit, limitPrice, OrderSource.MANUAL);
+            List<Trade> newOptionTrades = u.AddTrade(positionOnOption, limit, limitPrice, OrderSource.MANUAL);
             // The recalculation flag is set only after the trade is in place, so the payoff is
             // rebuilt with the new position included.
             strategy.ImmediateRecalc = true;

@@ -220,7 +220,7 @@ namespace StrategyPanels
 				BasketControl.FullRedraw();
 				// AutoFinalize runs before DataPanel's full redraw.
 				DataPanel.AutoFinalize();
-				((AbstractPartControl)DataPanel).FullRedraw();
+				DataPanel.FullRedraw();
 			}
 			catch (Exception ex)
 			{

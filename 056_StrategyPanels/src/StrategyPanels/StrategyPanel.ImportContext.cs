@@ -118,7 +118,7 @@ namespace StrategyPanels
                             IxroLio.Strategy.Forms.Settings.ctlStrategySettingsPriceFilters.ClearTrades<TradeList>(StrategySettingsPanel3.GetTrades<Security>(security, '̴', 866), 207, 211);
 
                             double securityPrice = StrategyEditorControl.GetAveragePrice<OpenPosition, SymbolSelection>(position.Position, ImportPosition.ResolveSymbol<Security>(security, 630, 553), 122, 113);
-                            List<Trade> securityTrades = security.AddTrade(position.Position.Quantity, (TradeLimitPrice)7, securityPrice, (OrderSource)0);
+                            List<Trade> securityTrades = security.AddTrade(position.Position.Quantity, (TradeLimitPrice)7, securityPrice, 0);
                             // A security with no resulting trades skips the position without
                             // marking anything pending.
                             if (securityTrades == null || securityTrades.Count < 1)
@@ -241,7 +241,7 @@ namespace StrategyPanels
                                         existingQuantity = position.Position.Quantity * position.Position.AveragePrice;
 
                                     double existingPrice = StrategyEditorControl.GetAveragePrice<OpenPosition, SymbolSelection>(position.Position, ImportPosition.ResolveSymbol<Security>(existing, 40, 119), 139, 128);
-                                    List<Trade> existingTrades = existing.AddTrade(existingQuantity, (TradeLimitPrice)7, existingPrice, (OrderSource)0);
+                                    List<Trade> existingTrades = existing.AddTrade(existingQuantity, (TradeLimitPrice)7, existingPrice, 0);
                                     if (existingTrades == null || existingTrades.Count < 1)
                                         continue;
 
@@ -285,7 +285,7 @@ namespace StrategyPanels
                                         futureQuantity = position.Position.Quantity * position.Position.AveragePrice;
 
                                     double futurePrice = StrategyEditorControl.GetAveragePrice<OpenPosition, SymbolSelection>(position.Position, ImportPosition.ResolveSymbol<Security>(future, 31, 64), 681, 674);
-                                    List<Trade> futureTrades = ((Security)future).AddTrade(futureQuantity, (TradeLimitPrice)7, futurePrice, (OrderSource)0);
+                                    List<Trade> futureTrades = future.AddTrade(futureQuantity, (TradeLimitPrice)7, futurePrice, 0);
                                     // A future that yields no trades skips the whole position and
                                     // does not fall through to the option branch.
                                     if (futureTrades == null || futureTrades.Count < 1)
@@ -338,7 +338,7 @@ namespace StrategyPanels
                         option.Trades.Clear();
                         double averagePrice = position.Position.GetRealAveragePrice(option.Symbol);
 
-                        List<Trade> optionTrades = option.AddTrade(position.Position.Quantity, (TradeLimitPrice)7, averagePrice, (OrderSource)0);
+                        List<Trade> optionTrades = option.AddTrade(position.Position.Quantity, (TradeLimitPrice)7, averagePrice, 0);
                         if (optionTrades == null || optionTrades.Count < 1)
                             continue;
 
@@ -366,7 +366,7 @@ namespace StrategyPanels
                             // The copy is disposed when the block ends, so every greek must be
                             // read from it inside this block. A null copy skips only this trade,
                             // and the option keeps its booked trade without greeks.
-                            using (OptionCalc calc = option.GetCalcObjectCopy() as OptionCalc)
+                            using (OptionCalc calc = option.GetCalcObjectCopy())
                             {
                                 if (calc == null)
                                     continue;

@@ -66,7 +66,7 @@ namespace StrategyPanels
                     }
                     else
                     {
-                        var dataFeed = IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetDataFeed<Security>(state.Instrument, 355, 299) as IDataFeed;
+                        var dataFeed = IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetDataFeed<Security>(state.Instrument, 355, 299);
 
                         // A missing feed and a symbol comparison that returns true both end the
                         // load with NoDataFeed, without issuing a request.
@@ -141,7 +141,7 @@ namespace StrategyPanels
 
                 var security = DataPanel.GetSelectedUnderlying();
                 // The cast throws if the selected security is not an Underlying.
-                ApplyUnderlying((Underlying)security);
+                ApplyUnderlying(security);
 
                 // Zoom and pan are reset after the underlying changes so the payoff chart is not
                 // left on the old price range.
@@ -197,7 +197,7 @@ namespace StrategyPanels
             var @object = IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff.JoinOrSave<string, string, string>(
                 StrategySettingsPanel.DecodeString(1232473277, 5, typeof(IxroLio.Strategy.Controls.ctlStrategy.ExpiryFilter), null),
                 IxroLio.UI.Global.layoutFolder,
-                IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735067, 13L, 0, 4), 184, '÷') as string;
+                IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735067, 13L, 0, 4), 184, '÷');
 
             if (IxroLio.Strategy.Resources.ctlGeneral.IsNullOrEmptyText<string>(@object, 48, 54))
             {

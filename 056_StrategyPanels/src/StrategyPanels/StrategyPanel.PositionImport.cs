@@ -71,7 +71,7 @@ namespace StrategyPanels
             // The futures chain may come back as something other than a list; then only the
             // underlying and the options are candidates.
             if (v is IList<SymbolSelection>)
-                y.AddRange(v as IList<SymbolSelection>);
+                y.AddRange(v);
 
             context.hasPending = false;
             // Option matching casts the chain to List<OptionChainElement> below, so any other
@@ -90,7 +90,7 @@ namespace StrategyPanels
             var n = 0;
 
             var m = dictPositionPerFuture.Count;
-            frmProgress frm = IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.CreateProgressForm<Action, string>(ctlGeneral.GetLocalizedText10(), false, null, 43, '7') as frmProgress;
+            frmProgress frm = IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.CreateProgressForm<Action, string>(ctlGeneral.GetLocalizedText10(), false, null, 43, '7');
 
             if (frm != null)
             {
@@ -124,7 +124,7 @@ namespace StrategyPanels
                 // and the answer is written back into the symbol's broker parameters.
                 if (string.IsNullOrEmpty(brokerLeg))
                 {
-                    var legDatafeed = frmPendingOrdersWarning.FindDataFeed<SymbolSelection>(symbol, 412, 458) as IDataFeed;
+                    var legDatafeed = frmPendingOrdersWarning.FindDataFeed<SymbolSelection>(symbol, 412, 458);
                     if (legDatafeed != null)
                     {
                         brokerLeg = legDatafeed.GetAccountString(symbol.BrokerOrderParameters);
@@ -198,7 +198,7 @@ namespace StrategyPanels
                 // continued.
                 if (!found)
                 {
-                    foreach (var chain in (List<OptionChainElement>)positions)
+                    foreach (var chain in positions)
                     {
                         if (chain == null)
                             continue;
@@ -223,7 +223,7 @@ namespace StrategyPanels
                             Datafeed = datafeed,
                             ChainElement = chain,
                             Position = position,
-                            Security = (Option)w,
+                            Security = w,
                             Future = null
                         };
 

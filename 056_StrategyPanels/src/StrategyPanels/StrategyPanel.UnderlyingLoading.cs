@@ -66,7 +66,7 @@ namespace StrategyPanels
                 return;
             }
 
-            state.selectionForm = new IxroLio.UI.Forms.Securities.frmSelectFutures(IxroLio.Strategy.Classes.ImportPosition.ResolveSymbol<Security>(state.underlying, 898, 989), (string)null, true, true);
+            state.selectionForm = new IxroLio.UI.Forms.Securities.frmSelectFutures(IxroLio.Strategy.Classes.ImportPosition.ResolveSymbol<Security>(state.underlying, 898, 989), null, true, true);
             StrategySettingsForm.ShowAndFocus<Control>(state.selectionForm, 333, 341);
             // The submit handler is attached after ShowAndFocus returns. The selection then
             // arrives through FutureSelectionState rather than from this method.

@@ -93,15 +93,15 @@ namespace StrategyPanels
                         ChainControl.SetCustomFilterStrikes(settings.CustomStrikes);
                     }
 
-                    ((IxroLio.UI.AbstractPartControl)ChainControl).Strategy = value;
+                    ChainControl.Strategy = value;
                 }
 
                 if (SimpleChainControl != null)
                 {
-                    ((IxroLio.UI.AbstractPartControl)SimpleChainControl).Strategy = value;
+                    SimpleChainControl.Strategy = value;
                 }
 
-                ((IxroLio.UI.AbstractPartControl)ChartsPanel).Strategy = value;
+                ChartsPanel.Strategy = value;
 
                 // Subscribe only after every child view has the new strategy, so a security added
                 // during the hand-off does not reach a half-updated panel.

@@ -33,11 +33,11 @@ namespace StrategyPanels
         return;
       if (FrmAccountMismatch.AreSymbolsEqual<SymbolSelection, SymbolSelection>(ImportPosition.ResolveSymbol<Security>(e, 413, 450), null, 519, 636))
         return;
-      if ((object)FrmFutureOptionWarning.GetDataFeed<Security>(e, 686, 742) == null)
+      if (FrmFutureOptionWarning.GetDataFeed<Security>(e, 686, 742) == null)
         return;
       // Only securities fed by this panel's own data feed are changed; a security on another feed
       // is left alone along with everything below it.
-      if ((object)FrmFutureOptionWarning.GetDataFeed<Security>(e, 83, 27) != (object)this.dataFeed)
+      if (FrmFutureOptionWarning.GetDataFeed<Security>(e, 83, 27) != this.dataFeed)
         return;
       // The parameters object m is assigned, not copied, so every symbol reached shares the same
       // instance.
@@ -72,7 +72,7 @@ namespace StrategyPanels
         return;
       // Any result that is not a List<OptionChainElement> ends the walk here without touching
       // chain entries.
-      List<OptionChainElement> elements = SecurityBasketControl.GetOptionChain<Underlying>(security, 773, '\u035E').GetElementsAsList() as List<OptionChainElement>;
+      List<OptionChainElement> elements = SecurityBasketControl.GetOptionChain<Underlying>(security, 773, '\u035E').GetElementsAsList();
       if (elements == null)
         return;
       foreach (OptionChainElement current in elements)

@@ -87,7 +87,7 @@ namespace StrategyPanels
 
                     // If the feed returns something other than a List, this is null. No accounts
                     // are listed or selected, but the combo is still enabled.
-                    List<BrokerOrderParameters> accounts = dataFeed.GetAllAccounts() as List<BrokerOrderParameters>;
+                    List<BrokerOrderParameters> accounts = dataFeed.GetAllAccounts();
                     if (accounts != null)
                     {
                         foreach (BrokerOrderParameters account in accounts)
@@ -99,7 +99,7 @@ namespace StrategyPanels
                                 account.AccountString = dataFeed.GetAccountString(account);
                             }
 
-                            ComboItem item = new ComboItem(account.AccountString, (object)account);
+                            ComboItem item = new ComboItem(account.AccountString, account);
                             ChainCombo.Items.Add(item);
                             maxWidth = Math.Max(maxWidth, TextRenderer.MeasureText(item.Text, this.Font).Width);
                         }
@@ -115,7 +115,7 @@ namespace StrategyPanels
                     }
 
                     // This cast throws if the main underlying is not a Security.
-                    Security underlying = (Security)Context.UserDefinedMainUnderlying;
+                    Security underlying = Context.UserDefinedMainUnderlying;
                     if (underlying.Symbol != null && underlying.Symbol.BrokerOrderParameters != null && accounts != null)
                     {
                         // The index matches the combo only because each account is added to the
@@ -161,7 +161,7 @@ namespace StrategyPanels
                 // otherwise the earlier values stay.
                 if (Context.Settings.CustomSessions != null && Context.Settings.CustomSessions.Count > 0)
                 {
-                    CustomMarketSessionTimes session = Context.Settings.CustomSessions[0] as CustomMarketSessionTimes;
+                    CustomMarketSessionTimes session = Context.Settings.CustomSessions[0];
                     if (session != null && session.StartTime.HasValue && session.EndTime.HasValue)
                     {
                         // Anchors the stored times of day to today's date, e.g. today at midnight
@@ -215,7 +215,7 @@ namespace StrategyPanels
                 // Hiding the controls alone leaves an empty row in the table layout. Setting that
                 // row's height to zero collapses the gap.
                 TableLayoutPanelCellPosition position = ((TableLayoutPanel)SettingsControls.LayoutPanel).GetPositionFromControl(SettingsControls.SecondLabel);
-                ((TableLayoutPanel)SettingsControls.LayoutPanel).RowStyles[position.Row].Height = 0f;
+                SettingsControls.LayoutPanel.RowStyles[position.Row].Height = 0f;
             }
         }
     }

@@ -70,7 +70,7 @@ namespace StrategyPanels
                 // The notice appears only when the chain view really changed, not on every save.
                 if (previousView != this.Context.Settings.ChainView)
                 {
-                    beeDialogs.ShowTaskMessage(frmStrategySettings.LocalizedText12, frmStrategySettings.LocalizedText11, false, (IWin32Window)null);
+                    beeDialogs.ShowTaskMessage(frmStrategySettings.LocalizedText12, frmStrategySettings.LocalizedText11, false, null);
                 }
             }
             // Order parameters are applied only when the chain combo is enabled, a data feed
@@ -88,7 +88,7 @@ namespace StrategyPanels
                         {
                             // Each underlying is passed as a Security; one that is not a Security
                             // arrives as null.
-                            this.ApplyOrderParameters(underlying as Security, parameters);
+                            this.ApplyOrderParameters(underlying, parameters);
                         }
                     }
                 }
@@ -124,7 +124,7 @@ namespace StrategyPanels
             }
             if (this.SettingsControls.ComboBox.SelectedIndex < 0)
             {
-                beeDialogs.ShowTaskMessage(frmStrategySettings.LocalizedText09, frmStrategySettings.LocalizedText07, true, (IWin32Window)null);
+                beeDialogs.ShowTaskMessage(frmStrategySettings.LocalizedText09, frmStrategySettings.LocalizedText07, true, null);
                 UIExtensions.PostMessage(this.windowHandle, 1027u, IntPtr.Zero, IntPtr.Zero);
                 return false;
             }

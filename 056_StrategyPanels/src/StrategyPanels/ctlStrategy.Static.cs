@@ -78,7 +78,7 @@ namespace StrategyPanels
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.Transparent;
             this.Controls.Add(this.layoutPanel);
-            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.Name = "StrategyPanel";
             this.Size = new Size(588, 392);
             this.layoutPanel.ResumeLayout(false);

@@ -119,7 +119,7 @@ namespace IxroLio.Strategy.Classes
             }
             set
             {
-                Fposition.Position = value as OpenPosition;
+                Fposition.Position = value;
             }
         }
         public DateTime FilledDateTime

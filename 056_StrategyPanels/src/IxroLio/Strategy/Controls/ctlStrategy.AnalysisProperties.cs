@@ -237,7 +237,7 @@ namespace IxroLio.Strategy.Controls
                     ctlComparison.OnSelectComparisonStrategyDelegate combined = (ctlComparison.OnSelectComparisonStrategyDelegate)Delegate.Combine(previous, value);
                     current = Interlocked.CompareExchange(ref selectComparisonHandler2, combined, previous);
                 }
-                while ((object)current != (object)previous);
+                while (current != (object)previous);
             }
             remove
             {
@@ -251,7 +251,7 @@ namespace IxroLio.Strategy.Controls
                     ctlComparison.OnSelectComparisonStrategyDelegate reduced = (ctlComparison.OnSelectComparisonStrategyDelegate)Delegate.Remove(previous, value);
                     current = Interlocked.CompareExchange(ref selectComparisonHandler2, reduced, previous);
                 }
-                while ((object)current != (object)previous);
+                while (current != (object)previous);
             }
         }
 
@@ -269,7 +269,7 @@ namespace IxroLio.Strategy.Controls
                     ctlComparison.OnSelectComparisonStrategyDelegate combined = (ctlComparison.OnSelectComparisonStrategyDelegate)Delegate.Combine(previous, value);
                     current = Interlocked.CompareExchange(ref selectComparisonHandler, combined, previous);
                 }
-                while ((object)current != (object)previous);
+                while (current != (object)previous);
             }
             remove
             {
@@ -281,7 +281,7 @@ namespace IxroLio.Strategy.Controls
                     ctlComparison.OnSelectComparisonStrategyDelegate reduced = (ctlComparison.OnSelectComparisonStrategyDelegate)Delegate.Remove(previous, value);
                     current = Interlocked.CompareExchange(ref selectComparisonHandler, reduced, previous);
                 }
-                while ((object)current != (object)previous);
+                while (current != (object)previous);
             }
         }
     }

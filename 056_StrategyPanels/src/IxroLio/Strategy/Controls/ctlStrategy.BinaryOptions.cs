@@ -33,7 +33,7 @@ namespace IxroLio.Strategy.Controls
 					return;
 				}
 				string numberFormat = "1,2,3,4,5,6,7,8,9,0,Decimal,Period";
-				int priceDigits = ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+				int priceDigits = strategy.UserDefinedMainUnderlying.PriceDecimalDigits;
 				// One more '#' than the underlying's decimal digits, e.g. 4 digits gives five '#'.
 				if (priceDigits > 0)
 				{
@@ -59,21 +59,21 @@ namespace IxroLio.Strategy.Controls
 				{
 					state.option = new FXOptionBinaryPut();
 				}
-				((Security)state.option).Name = name;
+				state.option.Name = name;
 				state.option.Strike = form.LowerPrice();
-				state.option.UnderlyingPrice = ((Security)strategy.UserDefinedMainUnderlying).Last;
-				((Security)state.option).ExpiryDate = form.SelectedDate();
+				state.option.UnderlyingPrice = strategy.UserDefinedMainUnderlying.Last;
+				state.option.ExpiryDate = form.SelectedDate();
 				state.option.Exotic = true;
 				// The lower barrier is always the strike, since both come from LowerPrice.
 				state.option.LowerBarrier = form.LowerPrice();
-				((Security)state.option).ExoticPayout_AssetCurrency = form.UpperPrice();
-				((Security)state.option).Symbol = symbol;
+				state.option.ExoticPayout_AssetCurrency = form.UpperPrice();
+				state.option.Symbol = symbol;
 				if (state.option == null)
 				{
 					return;
 				}
-				((Security)state.option).SetFixedPriceDecimalDigits(8);
-				((Security)state.option).SetFixedMinTick(1E-08);
+				state.option.SetFixedPriceDecimalDigits(8);
+				state.option.SetFixedMinTick(1E-08);
 				// Passed by ref, so state holds whatever reference AddOption leaves there when the
 				// deferred action runs.
 				strategy.UserDefinedMainUnderlying.AddOption(ref state.option);
@@ -103,7 +103,7 @@ namespace IxroLio.Strategy.Controls
 					return;
 				}
 				string numberFormat = "1,2,3,4,5,6,7,8,9,0,Decimal,Period";
-				int priceDigits = ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+				int priceDigits = strategy.UserDefinedMainUnderlying.PriceDecimalDigits;
 				if (priceDigits > 0)
 				{
 					numberFormat = numberFormat + "\u0002*1" + new string('#', priceDigits + 1);
@@ -124,20 +124,20 @@ namespace IxroLio.Strategy.Controls
 				{
 					state.option = new FXOptionTouchPut();
 				}
-				((Security)state.option).Name = name;
+				state.option.Name = name;
 				state.option.Strike = form.LowerPrice();
-				state.option.UnderlyingPrice = ((Security)strategy.UserDefinedMainUnderlying).Last;
-				((Security)state.option).ExpiryDate = form.SelectedDate();
+				state.option.UnderlyingPrice = strategy.UserDefinedMainUnderlying.Last;
+				state.option.ExpiryDate = form.SelectedDate();
 				state.option.Exotic = true;
 				state.option.LowerBarrier = form.LowerPrice();
-				((Security)state.option).ExoticPayout_AssetCurrency = form.UpperPrice();
-				((Security)state.option).Symbol = symbol;
+				state.option.ExoticPayout_AssetCurrency = form.UpperPrice();
+				state.option.Symbol = symbol;
 				if (state.option == null)
 				{
 					return;
 				}
-				((Security)state.option).SetFixedPriceDecimalDigits(8);
-				((Security)state.option).SetFixedMinTick(1E-08);
+				state.option.SetFixedPriceDecimalDigits(8);
+				state.option.SetFixedMinTick(1E-08);
 				// Passed by ref, so ScheduleOptionVolatility sees the reference AddOption leaves in
 				// option.
 				strategy.UserDefinedMainUnderlying.AddOption(ref state.option);

@@ -59,15 +59,15 @@ namespace IxroLio.Strategy.Controls
                     
                 // Expiries and strikes are read once. The same values go to every target chain and
                 // to the strategy's settings.
-                var expiries = ((ctlChain)chain).GetCustomFilterExpiries();
-                var strikes = ((ctlChain)chain).GetCustomFilterStrikes();
+                var expiries = chain.GetCustomFilterExpiries();
+                var strikes = chain.GetCustomFilterStrikes();
                 
                 foreach (var c in chains)
                 {
                     // The sender is excluded here too, so its own filters are not reapplied.
                     if (c is ctlChain otherChain && !ImportPosition.FocusControl<Control>(otherChain, 570, 589) && !PriceFilterDialog.IsControlUsable<Control>(otherChain, 643, 652) && otherChain != chain)
                     {
-                        otherChain.SetAllFilters(((ctlChain)chain).NumExpiries, ((ctlChain)chain).NumStrikesFromATM, expiries, strikes);
+                        otherChain.SetAllFilters(chain.NumExpiries, chain.NumStrikesFromATM, expiries, strikes);
                     }
                 }
 
@@ -77,11 +77,11 @@ namespace IxroLio.Strategy.Controls
                 {
                     if (SecurityBasketControl.GetChainViewSettings<StrategyContext>(strategy, 'ʇ', 'ʍ') != null)
                     {
-                        SecurityBasketControl.GetChainViewSettings<StrategyContext>(strategy, 'ȳ', 'ȹ').NumExpiries = ((ctlChain)chain).NumExpiries;
+                        SecurityBasketControl.GetChainViewSettings<StrategyContext>(strategy, 'ȳ', 'ȹ').NumExpiries = chain.NumExpiries;
 
                         // The stored strike count comes from the sender's NumStrikesFromATM, so it
                         // matches the chain the filters were copied from.
-                        strategy.ChainViewSettings.NumStrikes = ((ctlChain)chain).NumStrikesFromATM;
+                        strategy.ChainViewSettings.NumStrikes = chain.NumStrikesFromATM;
                         strategy.ChainViewSettings.CustomExpiries = expiries;
                         strategy.ChainViewSettings.CustomStrikes = strikes;
                     }

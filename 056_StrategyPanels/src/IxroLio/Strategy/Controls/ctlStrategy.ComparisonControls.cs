@@ -337,7 +337,7 @@ namespace IxroLio.Strategy.Controls
                 return null;
             }
             
-            frmVolatilitySurface frm = new frmVolatilitySurface((Underlying)underlying);
+            frmVolatilitySurface frm = new frmVolatilitySurface(underlying);
             SecuritySelectionForm.SetStrategy(frm, strategy, 388, 'ƞ');
             // Subscribing before Show means the first edit already reaches this panel.
             frm.OnEditComplete += OnVolatilityEditComplete;
@@ -364,14 +364,14 @@ namespace IxroLio.Strategy.Controls
                 return;
             }
 
-            var frm = new frmVolatilitySurface((Underlying)underlying);
+            var frm = new frmVolatilitySurface(underlying);
             // The form is only set up and shown when the user completes the load dialog; otherwise
             // it is neither shown nor disposed here.
-            if ((frm as frmVolatilitySurface).OpenFromFile())
+            if (frm.OpenFromFile())
             {
-                SecuritySelectionForm.SetStrategy(frm as frmVolatilitySurface, strategy, 944, 'Ϊ');
-                (frm as frmVolatilitySurface).OnEditComplete += OnVolatilityEditComplete;
-                (frm as frmVolatilitySurface).Show();
+                SecuritySelectionForm.SetStrategy(frm, strategy, 944, 'Ϊ');
+                frm.OnEditComplete += OnVolatilityEditComplete;
+                frm.Show();
             }
         }
 
@@ -392,17 +392,17 @@ namespace IxroLio.Strategy.Controls
 
             // A hidden designer form is used only to save the surfaces; the finally block disposes
             // it even if saving fails.
-            var frm = new frmVolatilitySurface(underlying as Underlying);
+            var frm = new frmVolatilitySurface(underlying);
             try
             {
-                IxroLio.Strategy.Controls.Equity.ctlEquityChart.SaveSurfaceToFile(frm as frmVolatilitySurface, 590, 617);
+                IxroLio.Strategy.Controls.Equity.ctlEquityChart.SaveSurfaceToFile(frm, 590, 617);
                 StrategySettingsControl.CloseForm<Form>(frm, 'ʔ', 731);
             }
             finally
             {
                 if (frm is frmVolatilitySurface)
                 {
-                    ((frmVolatilitySurface)frm).Dispose();
+                    frm.Dispose();
                 }
             }
         }

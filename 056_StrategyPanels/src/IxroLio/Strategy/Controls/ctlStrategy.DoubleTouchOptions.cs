@@ -48,8 +48,8 @@ namespace IxroLio.Strategy.Controls
                     priceFormat = ctlStrategySettingsAdditionalPayoff.JoinOrSave<string, string, string>(priceFormat, ctlStrategySettingsCurrencySimple.DecodeString(0, '\u001D', 9664228), new string('#', IxroLio.Strategy.Resources.ctlStrategy.GetSecurityPriceDigits<Security>(strategy.UserDefinedMainUnderlying, 159, 'ë') + 1), 296, 'Ŧ');
 
                 string template = FrmAccountMismatch.DecodeString(997735330, 12L, 9, 6);
-                string lowerText = dialog.LowerPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('ϊ', 'ο'));
-                string upperText = dialog.UpperPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('º', 'Ï'));
+                string lowerText = dialog.LowerPrice.ToString(priceFormat, IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('ϊ', 'ο'));
+                string upperText = dialog.UpperPrice.ToString(priceFormat, IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('º', 'Ï'));
                 DateTime selectedDate = dialog.SelectedDate;
                 string description = StrategySummaryControl.FormatTemplate<object, object, string, object>(template, lowerText, upperText, SecuritySelectionForm.FormatDate<string>(ref selectedDate, PriceFilterDialog.DecodeString(null, 652988203, 5, 3), 307, 378), 82, '\u000E');
 
@@ -72,10 +72,10 @@ namespace IxroLio.Strategy.Controls
                 state.option.Strike = (dialog.LowerPrice + dialog.UpperPrice) / 2d;
                 state.option.LowerBarrier = dialog.LowerPrice;
                 state.option.UpperBarrier = dialog.UpperPrice;
-                ((Security)state.option).ExoticPayout_AssetCurrency = dialog.StepPrice;
-                ((Security)state.option).Symbol = symbol;
-                ((Security)state.option).SetFixedPriceDecimalDigits(8);
-                ((Security)state.option).SetFixedMinTick(1e-08);
+                state.option.ExoticPayout_AssetCurrency = dialog.StepPrice;
+                state.option.Symbol = symbol;
+                state.option.SetFixedPriceDecimalDigits(8);
+                state.option.SetFixedMinTick(1e-08);
 
                 // Here the state's own field is passed by ref, so if AddOption replaces the
                 // instance, state.option follows it and the deferred volatility step works
@@ -113,8 +113,8 @@ namespace IxroLio.Strategy.Controls
                     priceFormat = ctlStrategySettingsAdditionalPayoff.JoinOrSave<string, string, string>(priceFormat, ctlStrategySettingsCurrencySimple.DecodeString(8, '\u00AD', 9664236), new string('#', IxroLio.Strategy.Resources.ctlStrategy.GetSecurityPriceDigits<Security>(strategy.UserDefinedMainUnderlying, 727, 'ʣ') + 1), 426, 'Ǥ');
 
                 string template = PriceFilterDialog.DecodeString(null, 652988114, 2, 11);
-                string lowerText = dialog.LowerPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0006', 's'));
-                string upperText = dialog.UpperPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('ă', 'Ŷ'));
+                string lowerText = dialog.LowerPrice.ToString(priceFormat, IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0006', 's'));
+                string upperText = dialog.UpperPrice.ToString(priceFormat, IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('ă', 'Ŷ'));
                 DateTime selectedDate = dialog.SelectedDate;
                 string description = StrategySummaryControl.FormatTemplate<object, object, string, object>(template, lowerText, upperText, SecuritySelectionForm.FormatDate<string>(ref selectedDate, PriceFilterDialog.DecodeString(null, 652988201, 7, 9), 254, 183), 831, 'ͣ');
 
@@ -130,16 +130,16 @@ namespace IxroLio.Strategy.Controls
                 StrategyParametersForm.SetOptionExotic<Option>(state.option, true, 'μ', 'ϖ');
                 FrmAddOTCVanilla.ApplyOptionPrices<Option>(state.option, (dialog.LowerPrice + dialog.UpperPrice) / 2d, 687, 'ʹ');
                 Basket.ctlBasket.SetBarriers<Option>(state.option, dialog.LowerPrice, '̵', 807);
-                ((Option)state.option).UpperBarrier = dialog.UpperPrice;
-                ((Security)state.option).ExoticPayout_AssetCurrency = dialog.StepPrice;
-                ((Security)state.option).Symbol = symbol;
+                state.option.UpperBarrier = dialog.UpperPrice;
+                state.option.ExoticPayout_AssetCurrency = dialog.StepPrice;
+                state.option.Symbol = symbol;
 
                 // AddOption takes the option by ref, so a local copy of the target is passed here;
                 // any reassignment by AddOption lands in this local and not in state.option,
                 // which the volatility action later reads.
                 Option option = state.option;
-                ((Security)state.option).SetFixedPriceDecimalDigits(8);
-                ((Security)state.option).SetFixedMinTick(1e-08);
+                state.option.SetFixedPriceDecimalDigits(8);
+                state.option.SetFixedMinTick(1e-08);
 
                 strategy.UserDefinedMainUnderlying.AddOption(ref option);
                 m_fullRedrawRequired = true;
@@ -174,7 +174,7 @@ namespace IxroLio.Strategy.Controls
                 // whatIfControl is cast to ctlComparison, so it must be that type whenever the
                 // extra tab is selected.
                 if (whatIfControl != null)
-                    ((ctlComparison)whatIfControl).SetExpiriesFilter(numExpiries);
+                    whatIfControl.SetExpiriesFilter(numExpiries);
             }
         }
 
@@ -200,7 +200,7 @@ namespace IxroLio.Strategy.Controls
             if (StrategySettingsPanel2.GetSelectedTabItem<SuperTabControl>(portfolioForm.MainTabControl, 123, 94) == portfolioForm.ExtraTab)
             {
                 if (whatIfControl != null)
-                    ((ctlComparison)whatIfControl).SetStrikesFilter(numStrikes);
+                    whatIfControl.SetStrikesFilter(numStrikes);
             }
         }
 
@@ -227,7 +227,7 @@ namespace IxroLio.Strategy.Controls
             if (StrategySettingsPanel2.GetSelectedTabItem<SuperTabControl>(portfolioForm.MainTabControl, 765, 728) == portfolioForm.ExtraTab)
             {
                 if (whatIfControl != null)
-                    ((ctlComparison)whatIfControl).CustomExpiriesFilter();
+                    whatIfControl.CustomExpiriesFilter();
             }
         }
 

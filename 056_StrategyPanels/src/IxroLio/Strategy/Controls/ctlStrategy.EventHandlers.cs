@@ -220,7 +220,7 @@ namespace IxroLio.Strategy.Controls
                 portfolioForm.ComparisonView.NeedReload = true;
 
             if (whatIfControl != null)
-                ((IxroLio.Chain.Controls.ctlComparison)whatIfControl).NeedReload = true;
+                whatIfControl.NeedReload = true;
 
             // Basket strategies notify the change handler and refresh non-finalized trades, then
             // return before DataReady is raised and the parent host is closed.

@@ -234,7 +234,7 @@ public partial class ctlStrategy : AbstractPartControl
         internal void OnSettingsChanged(object sender, StrategySettingsForm.SettingsChangedArgs e)
         {
             // isInitialized is true only when the args equal 0. The value 2 is also stored as the int 2.
-            ctlStrategy.isInitialized = e == (StrategySettingsForm.SettingsChangedArgs)0;
+            ctlStrategy.isInitialized = e == 0;
             if (e == (StrategySettingsForm.SettingsChangedArgs)2)
                 beeSettings.Iceberg.Strategy.ShowPendingOrdersWarning = (int)e;
         }
@@ -257,7 +257,7 @@ public partial class ctlStrategy : AbstractPartControl
 
         internal bool HasCompletionReason(galdaLio.Trades.Trade trade)
         {
-            return (int)StrategySettingsControl.TradeCompletionReason(trade, 158, 187) != 0;
+            return StrategySettingsControl.TradeCompletionReason(trade, 158, 187) != 0;
         }
     }
 
@@ -343,9 +343,9 @@ public partial class ctlStrategy : AbstractPartControl
             if (Tab == Owner.portfolioForm.ExtraTab && Owner.whatIfControl != null)
             {
                 Owner.WhatIfChainDetach();
-                ((ctlComparison)Owner.whatIfControl).DetachedChainLocation = Location;
-                ((ctlComparison)Owner.whatIfControl).DetachedChainSize = Size;
-                ((ctlComparison)Owner.whatIfControl).DetachedChainWindowState = WindowState;
+                Owner.whatIfControl.DetachedChainLocation = Location;
+                Owner.whatIfControl.DetachedChainSize = Size;
+                Owner.whatIfControl.DetachedChainWindowState = WindowState;
             }
         }
     }

@@ -37,7 +37,7 @@ namespace IxroLio.Strategy.Controls
 
             try
             {
-                var underlying = strategy.MainUnderlying as Underlying;
+                var underlying = strategy.MainUnderlying;
                 if (underlying == null)
                     return;
 
@@ -96,7 +96,7 @@ namespace IxroLio.Strategy.Controls
                 var bars = IxroLio.Strategy.Controls.Basket.ctlBasket.GetHistoricalBarSeries<Underlying>(underlying, '\u0103', '\u0153');
                 if (bars != null)
                 {
-                    var closes = ((BarSerieInterface)bars).GetCloseAsList(-1) as List<double>;
+                    var closes = bars.GetCloseAsList(-1);
                     if (closes != null && closes.Count > 0)
                     {
                         var last = closes[closes.Count - 1];

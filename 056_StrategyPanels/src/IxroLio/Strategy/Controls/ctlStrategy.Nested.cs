@@ -118,13 +118,13 @@ namespace IxroLio.Strategy.Controls
         }
         if(owner.whatIfControl != null)
         {
-          Resources.Forms.frmPendingOrdersWarning.AssignStrategy<AbstractPartControl, StrategyContext>(((Chain.Controls.ctlComparison) owner.whatIfControl).chain,
+          Resources.Forms.frmPendingOrdersWarning.AssignStrategy<AbstractPartControl, StrategyContext>(owner.whatIfControl.chain,
             owner.strategy, 642, 751);
-          ((AbstractPartControl) ((Chain.Controls.ctlComparison) owner.whatIfControl).legs).FullRedrawRequired = true;
+          owner.whatIfControl.legs.FullRedrawRequired = true;
         }
         if(owner.portfolioForm.HedgingView != null)
         {
-          ((AbstractPartControl) owner.portfolioForm.HedgingView.settings.legs).FullRedrawRequired = true;
+          owner.portfolioForm.HedgingView.settings.legs.FullRedrawRequired = true;
         }
       }
     }
@@ -192,7 +192,7 @@ namespace IxroLio.Strategy.Controls
                 }
                 else
                 {
-                  ((Security) (underlyingSecurity as Underlying)).Dispose();
+                  (underlyingSecurity as Underlying).Dispose();
                 }
               }
             }
@@ -278,7 +278,7 @@ namespace IxroLio.Strategy.Controls
         // The point value is divided by the underlying P/L price and rounded to a whole number.
         // For example, a point value of 50000 over a price of 2000 gives 25. A zero price would
         // give an infinite quotient.
-        ImportPosition.ResolveSymbol<Security>(option, 303, 368).PointValue = Math.Round(ImportPosition.ResolveSymbol<Security>(option, 527, 592).PointValue / ((Security) option).GetProfitLossPrice(ProfitLossPrice.UnderlyingMidAskBidLast));
+        ImportPosition.ResolveSymbol<Security>(option, 303, 368).PointValue = Math.Round(ImportPosition.ResolveSymbol<Security>(option, 527, 592).PointValue / option.GetProfitLossPrice(ProfitLossPrice.UnderlyingMidAskBidLast));
       }
     }
     private sealed class BinaryOptionState
@@ -314,7 +314,7 @@ namespace IxroLio.Strategy.Controls
       }
       internal void UpdateOptionPointValueFromOption()
       {
-        ImportPosition.ResolveSymbol<Security>(option, 424, 503).PointValue = Math.Round(ImportPosition.ResolveSymbol<Security>(option, 575, 608).PointValue / ((Security) option).GetProfitLossPrice(ProfitLossPrice.UnderlyingMidAskBidLast));
+        ImportPosition.ResolveSymbol<Security>(option, 424, 503).PointValue = Math.Round(ImportPosition.ResolveSymbol<Security>(option, 575, 608).PointValue / option.GetProfitLossPrice(ProfitLossPrice.UnderlyingMidAskBidLast));
       }
     }
     private sealed partial class PendingOptionAction

@@ -207,7 +207,7 @@ namespace IxroLio.Strategy.Controls
         private void UpdateWarningVisibility()
         {
             // A strategy without an underlying leaves the tab visibility as it is.
-            var underlying = (Underlying)strategy.MainUnderlying;
+            var underlying = strategy.MainUnderlying;
             if (underlying == null)
                 return;
 

@@ -24,7 +24,7 @@ namespace IxroLio.Strategy.Controls
 			{
 				return;
 			}
-			List<SymbolSelection> symbols = dataFeed.SelectSymbols(0, (SymbolSelection)null, (List<int>)null) as List<SymbolSelection>;
+			List<SymbolSelection> symbols = dataFeed.SelectSymbols(0, null, null);
 			// Only the first selected symbol is used; an empty or missing list adds nothing.
 			if (symbols == null || symbols.Count < 1)
 			{
@@ -36,7 +36,7 @@ namespace IxroLio.Strategy.Controls
 			{
 				return;
 			}
-			Underlying underlying = CreateUnderlying(dataFeed, symbols[0]) as Underlying;
+			Underlying underlying = CreateUnderlying(dataFeed, symbols[0]);
 			if (underlying != null)
 			{
 				strategy.AddSecurity(underlying);
@@ -71,14 +71,14 @@ namespace IxroLio.Strategy.Controls
 				{
 					return;
 				}
-				Security mainUnderlying = (Security)strategy.UserDefinedMainUnderlying;
+				Security mainUnderlying = strategy.UserDefinedMainUnderlying;
 				string priceFormat = PriceFilterDialog.DecodeString(null, 652988133, 5, 1);
 				int priceDigits = IxroLio.Strategy.Resources.ctlStrategy.GetSecurityPriceDigits<Security>(mainUnderlying, 202, '¾');
 				if (priceDigits > 0)
 				{
 					// The pattern gets one more '#' than the underlying's price digits, so with 4
 					// digits the labels carry up to 5 decimals.
-					priceFormat = (string)IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff.JoinOrSave<string, string, string>(priceFormat, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(5, '\u0003', 9664225), new string('#', priceDigits + 1), 743, '\u02A9');
+					priceFormat = IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff.JoinOrSave<string, string, string>(priceFormat, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(5, '\u0003', 9664225), new string('#', priceDigits + 1), 743, '\u02A9');
 				}
 
 				// Cleared before either branch assigns it, so the null check below only passes
@@ -90,7 +90,7 @@ namespace IxroLio.Strategy.Controls
 				DateTime expiry = form.ExpiryDate;
 				if (form.SelectedSeries == OptionSeries.CALL)
 				{
-					name = StrategySettingsPanel2.FormatString<string, object, object>(PriceFilterDialog.DecodeString(null, 652988148, 8, 9), form.MinPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u01FA', '\u018F')), SecuritySelectionForm.FormatDate<string>(ref expiry, PriceFilterDialog.DecodeString(null, 652988204, 2, 1), 744, 673), 829, '\u033B');
+					name = StrategySettingsPanel2.FormatString<string, object, object>(PriceFilterDialog.DecodeString(null, 652988148, 8, 9), form.MinPrice.ToString(priceFormat, IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u01FA', '\u018F')), SecuritySelectionForm.FormatDate<string>(ref expiry, PriceFilterDialog.DecodeString(null, 652988204, 2, 1), 744, 673), 829, '\u033B');
 					if (barrierType == BarrierKnockInOutEnum.KnockIn)
 					{
 						name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, PriceFilterDialog.DecodeString(null, 652988108, 1, 8), '\u0300', '\u037D');
@@ -99,7 +99,7 @@ namespace IxroLio.Strategy.Controls
 					{
 						name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, StrategySettingsForm.DecodeString(12, 5, 274859599), '\u0262', '\u021F');
 					}
-					name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, form.MaxPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0249', '\u023C')), '\u010C', '\u0171');
+					name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, form.MaxPrice.ToString(priceFormat, IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0249', '\u023C')), '\u010C', '\u0171');
 
 					IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetSymbolName<string, SymbolSelection>(symbol, name, '\u03B1', 964);
 					symbol.LotSize = 1d;
@@ -118,7 +118,7 @@ namespace IxroLio.Strategy.Controls
 				}
 				else
 				{
-					name = StrategySettingsPanel2.FormatString<string, object, object>(IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, 'ß', 9664233), form.MinPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0091', 'ä')), SecuritySelectionForm.FormatDate<string>(ref expiry, PriceFilterDialog.DecodeString(null, 652988203, 5, 7), 840, 769), 387, '\u0185');
+					name = StrategySettingsPanel2.FormatString<string, object, object>(IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, 'ß', 9664233), form.MinPrice.ToString(priceFormat, IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0091', 'ä')), SecuritySelectionForm.FormatDate<string>(ref expiry, PriceFilterDialog.DecodeString(null, 652988203, 5, 7), 840, 769), 387, '\u0185');
 					if (barrierType == BarrierKnockInOutEnum.KnockIn)
 					{
 						name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, PriceFilterDialog.DecodeString(null, 652988107, 6, 10), '\u0262', '\u021F');
@@ -127,7 +127,7 @@ namespace IxroLio.Strategy.Controls
 					{
 						name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, StrategySettingsForm.DecodeString(9, 2, 274859592), '\u0004', 'y');
 					}
-					name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, form.MaxPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0309', '\u037C')), '\u0132', '\u014F');
+					name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, form.MaxPrice.ToString(priceFormat, IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0309', '\u037C')), '\u0132', '\u014F');
 
 					IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetSymbolName<string, SymbolSelection>(symbol, name, '\u010D', 376);
 					symbol.LotSize = 1d;
@@ -148,12 +148,12 @@ namespace IxroLio.Strategy.Controls
 					return;
 				}
 
-				((Security)builder.option).Name = name;
+				builder.option.Name = name;
 				builder.option.Strike = form.MinPrice;
 				// The option is priced from the main underlying's last price at the moment it is
 				// created.
 				builder.option.UnderlyingPrice = mainUnderlying.Last;
-				((Security)builder.option).ExpiryDate = form.ExpiryDate;
+				builder.option.ExpiryDate = form.ExpiryDate;
 				builder.option.Exotic = true;
 				// Strike always comes from MinPrice and the barrier from MaxPrice; which side gets
 				// set depends only on their order, not on the call/put choice. E.g. MinPrice 1.10,
@@ -169,10 +169,10 @@ namespace IxroLio.Strategy.Controls
 					builder.option.LowerBarrier = form.MaxPrice;
 				}
 				builder.option.BarrierKIO = barrierType;
-				((Security)builder.option).Symbol = symbol;
+				builder.option.Symbol = symbol;
 
-				((Security)builder.option).SetFixedPriceDecimalDigits(8);
-				((Security)builder.option).SetFixedMinTick(1e-08);
+				builder.option.SetFixedPriceDecimalDigits(8);
+				builder.option.SetFixedMinTick(1e-08);
 				// Passed by ref, so the underlying may hand back a different instance in
 				// builder.option; the run-once action below works on that field, not on a local
 				// copy.

@@ -202,7 +202,7 @@ namespace IxroLio.Strategy.Controls
 				{
 					string message = string.Format(Resources.ctlStrategy.GetLocalizedText02(), etf.Name, etf.ETFFactor.ToString(Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, 'e', 9664218), CultureInfo.InvariantCulture));
 
-					if (beeDialogs.ShowTaskDialog(Resources.ctlStrategy.GetLocalizedText04(), message, new string[] { Resources.ctlStrategy.GetLocalizedText03(), Resources.ctlStrategy.GetLocalizedText01() }, (IWin32Window)null, FrmAccountMismatch.DecodeString(997735070, 0L, 1, 1), FrmAccountMismatch.DecodeString(997735069, 15L, 6, 2), false, FrmAccountMismatch.DecodeString(997735069, 4L, 5, 2)) != 101)
+					if (beeDialogs.ShowTaskDialog(Resources.ctlStrategy.GetLocalizedText04(), message, new string[] { Resources.ctlStrategy.GetLocalizedText03(), Resources.ctlStrategy.GetLocalizedText01() }, null, FrmAccountMismatch.DecodeString(997735070, 0L, 1, 1), FrmAccountMismatch.DecodeString(997735069, 15L, 6, 2), false, FrmAccountMismatch.DecodeString(997735069, 4L, 5, 2)) != 101)
 						etf.ETFFactor = 1d;
 				}
 

@@ -30,7 +30,7 @@ namespace IxroLio.Strategy.Controls
             {
                 ctlPayoff payoff = new ctlPayoff();
                 payoff.Dock = DockStyle.Fill;
-                ((AbstractPartControl)payoff).Strategy = strategy;
+                payoff.Strategy = strategy;
                 portfolioForm.PayoffView = payoff;
 
                 FuturesOptionsWarningForm.RefreshPartControl<AbstractPartControl>(portfolioForm.PayoffView, '6', 31);
@@ -51,7 +51,7 @@ namespace IxroLio.Strategy.Controls
                 ctlComparison comparison = new ctlComparison();
                 comparison.Dock = DockStyle.Fill;
                 ctlStrategySettingsAdditionalPayoff.SetAutoSuspend<ctlComparison>(comparison, false, 62, '5');
-                ((AbstractPartControl)comparison).Strategy = strategy;
+                comparison.Strategy = strategy;
                 portfolioForm.ComparisonView = comparison;
 
                 FrmFutureOptionWarning.AddSelectComparisonHandler<ctlComparison, ctlComparison.OnSelectComparisonStrategyDelegate>(portfolioForm.ComparisonView, new ctlComparison.OnSelectComparisonStrategyDelegate(RaiseComparisonSelected), 169, '\u009F');
@@ -81,7 +81,7 @@ namespace IxroLio.Strategy.Controls
                 portfolioForm.ComparisonView.OnChainLayoutChanged += new EventHandler(ApplyChainLayout);
                 portfolioForm.ComparisonView.OnChainFiltersChanged += new EventHandler(ApplyChainFilters);
                 portfolioForm.ComparisonView.OnChainDetach += new EventHandler(OnExtendedChainShown);
-                ((AbstractPartControl)portfolioForm.ComparisonView).ImmediateAutoSize();
+                portfolioForm.ComparisonView.ImmediateAutoSize();
 
                 // The pending-redraw flag is cleared before the view is docked into the left
                 // panel.
@@ -108,13 +108,13 @@ namespace IxroLio.Strategy.Controls
                 FrmFutureOptionWarning.AddSelectComparisonHandler<ctlComparison, ctlComparison.OnSelectComparisonStrategyDelegate>(whatIfControl, new ctlComparison.OnSelectComparisonStrategyDelegate(RaiseComparisonChanged), 206, '\u00F8');
                 SecurityBasketControl.AddTabSelectedHandler<ctlComparison, EventHandler>(whatIfControl, new EventHandler(SuspendOnPanelTabSelected), 3, 56);
                 frmEnterWhatIfVolatilityMessage.AddChangedHandler<ctlWhatIf, EventHandler>(whatIfControl, new EventHandler(RaiseChanged), 937, '\u03EA');
-                ((AbstractPartControl)whatIfControl).Strategy = strategy;
+                whatIfControl.Strategy = strategy;
 
                 // Unlike the comparison view, no chain layout is copied here; only the expiry
                 // count, strikes from ATM, selected expiry and custom filters.
                 if (strategyHost != null && strategyHost.ChainControl != null)
                 {
-                    ctlChain chain = ((ctlComparison)whatIfControl).chain;
+                    ctlChain chain = whatIfControl.chain;
                     ctlStrategySettingsPriceFilters.SetChainNumExpiries<ctlChain>(chain, strategyHost.ChainControl.NumExpiries, 410, 460);
                     ExposureGridControl.SetStrikesFromAtm<ctlChain>(chain, strategyHost.ChainControl.NumStrikesFromATM, '\u016E', 319);
                     frmLoadFromPortfolio.SetSelectedExpiry<ctlChain, OptionChainTradingClassExpirySelection>(chain, Properties.Resources.GetSelectedExpiry<ctlChain>(strategyHost.ChainControl, 298, 327), 576, 540);
@@ -122,8 +122,8 @@ namespace IxroLio.Strategy.Controls
                     chain.SetCustomFilterStrikes(strategyHost.ChainControl.GetCustomFilterStrikes());
                 }
 
-                ((ctlComparison)whatIfControl).OnChainDetach += new EventHandler(OnExtendedChainOpened);
-                ((AbstractPartControl)whatIfControl).ImmediateAutoSize();
+                whatIfControl.OnChainDetach += new EventHandler(OnExtendedChainOpened);
+                whatIfControl.ImmediateAutoSize();
                 portfolioForm.IsClosing = false;
 
                 portfolioForm.FooterPanel.Controls.Add(whatIfControl);
@@ -143,7 +143,7 @@ namespace IxroLio.Strategy.Controls
                 evaluatorControl.Dock = DockStyle.Fill;
 
                 FuturesOptionsWarningForm.RefreshPartControl<AbstractPartControl>(evaluatorControl, '\u0164', 333);
-                ((AbstractPartControl)evaluatorControl).Strategy = strategy;
+                evaluatorControl.Strategy = strategy;
                 // Redraw is enabled before stored evaluator settings are applied, and stored
                 // settings are applied only when present.
                 StrategySettingsControl.SetRedrawEnabled<ctlStrategyEvaluatorCompound>(evaluatorControl, true, 498, 401);
@@ -172,7 +172,7 @@ namespace IxroLio.Strategy.Controls
                 // The hedging view is docked before its strategy is assigned, the reverse of the
                 // payoff, comparison and workflow views.
                 headerPanel2.Controls.Add(portfolioForm.HedgingView);
-                ((AbstractPartControl)portfolioForm.HedgingView).Strategy = strategy;
+                portfolioForm.HedgingView.Strategy = strategy;
             }
         }
 
@@ -182,7 +182,7 @@ namespace IxroLio.Strategy.Controls
             {
                 ctlWorkflowList workflow = new ctlWorkflowList();
                 workflow.Dock = DockStyle.Fill;
-                ((AbstractPartControl)workflow).Strategy = strategy;
+                workflow.Strategy = strategy;
                 portfolioForm.WorkflowList = workflow;
 
                 IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.AddPaletteItemHandler<ctlWorkflowList, OnPaletteItemSelectedDelegate>(portfolioForm.WorkflowList, new OnPaletteItemSelectedDelegate(RaisePaletteItemSelected), 988, 1002);
@@ -192,7 +192,7 @@ namespace IxroLio.Strategy.Controls
                 portfolioForm.WorkflowList.OnEnterEdit += new EventHandler<EventArgs>(OnBasketChanged);
                 portfolioForm.WorkflowList.OnExitEdit += new EventHandler<EventArgs>(OnSettingsChanged);
 
-                ((AbstractPartControl)portfolioForm.WorkflowList).ImmediateAutoSize();
+                portfolioForm.WorkflowList.ImmediateAutoSize();
                 legendPanel.Controls.Add(portfolioForm.WorkflowList);
             }
         }
@@ -213,7 +213,7 @@ namespace IxroLio.Strategy.Controls
                 volatilityControl.OnTabChanged += new EventHandler<EventArgs>(ctlVolatility_OnTabChanged);
                 FuturesOptionsWarningForm.RefreshPartControl<AbstractPartControl>(volatilityControl, '\u00DD', 244);
                 portfolioForm.BottomPanel.Controls.Add(volatilityControl);
-                ((AbstractPartControl)volatilityControl).Strategy = strategy;
+                volatilityControl.Strategy = strategy;
             }
         }
     }

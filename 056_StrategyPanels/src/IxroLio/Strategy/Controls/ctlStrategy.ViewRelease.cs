@@ -33,7 +33,7 @@ namespace IxroLio.Strategy.Controls
 
             // Settings are captured before the control leaves the screen so that the next view
             // built for the portfolio form can restore them.
-            portfolioForm.EvaluatorSettings = (StrategyEvaluatorSettings)IxroLio.Strategy.Resources.ctlGeneral.GetStrategySettings<ctlStrategyEvaluatorCompound>(evaluatorControl, 762, 749);
+            portfolioForm.EvaluatorSettings = IxroLio.Strategy.Resources.ctlGeneral.GetStrategySettings<ctlStrategyEvaluatorCompound>(evaluatorControl, 762, 749);
 
             if (SecurityBasketControl.GetParentControl<Control>(evaluatorControl, 591, 516) != null)
                 FrmAccountMismatch.GetControls<Control>(SecurityBasketControl.GetParentControl<Control>(evaluatorControl, 951, 1020), '\u0313', 777).Remove(evaluatorControl);
@@ -66,7 +66,7 @@ namespace IxroLio.Strategy.Controls
 
             // The "as" cast yields null if HedgingView is not a ctlViewHedging, so whatever reads
             // pendingControls may receive a null entry.
-            pendingControls.Enqueue(ctl as ctlViewHedging);
+            pendingControls.Enqueue(ctl);
 
             UIExtensions.PostMessage(HWND, 1044u, IntPtr.Zero, IntPtr.Zero);
         }
@@ -95,14 +95,14 @@ namespace IxroLio.Strategy.Controls
             if (volatilityControl == null)
                 return;
 
-            portfolioForm.VolatilitySettings = (VolatilityViewSettings)IxroLio.Strategy.Resources.ctlStrategyLegs.GetVolatilitySettings<ctlVolatility>(volatilityControl, '\u0119', 260);
+            portfolioForm.VolatilitySettings = IxroLio.Strategy.Resources.ctlStrategyLegs.GetVolatilitySettings<ctlVolatility>(volatilityControl, '\u0119', 260);
 
             if (SecurityBasketControl.GetParentControl<Control>(volatilityControl, 637, 566) != null)
                 FrmAccountMismatch.GetControls<Control>(SecurityBasketControl.GetParentControl<Control>(volatilityControl, 711, 652), '\u01FD', 487).Remove(volatilityControl);
 
             // The view data is read here, before the control is queued and the field cleared,
             // because afterwards volatilityControl is null and the data is no longer reachable.
-            portfolioForm.ByteBuffer = (List<byte>)volatilityControl.GetViewData();
+            portfolioForm.ByteBuffer = volatilityControl.GetViewData();
 
             // dispose
             var ctl = volatilityControl;
@@ -126,7 +126,7 @@ namespace IxroLio.Strategy.Controls
             var ctl = portfolioForm.MonteCarloView;
             portfolioForm.MonteCarloView = null;
 
-            pendingControls.Enqueue(ctl as ctlMontecarlo);
+            pendingControls.Enqueue(ctl);
 
             UIExtensions.PostMessage(HWND, 1044u, IntPtr.Zero, IntPtr.Zero);
         }

@@ -67,7 +67,7 @@ namespace IxroLio.Strategy.Controls
             // otherwise the method goes straight to the snapshot check.
             if (!IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.GetSettingFlag<galdaLio.Strategies.StrategySettings>(StrategyPanels.StrategySummaryControl.GetSettings<galdaLio.Strategies.StrategyContext>(strategy, 827, '̝'), 'Ϭ', 939))
             {
-                var trades = strategy.GetAllTrades() as System.Collections.Generic.List<galdaLio.Trades.Trade>;
+                var trades = strategy.GetAllTrades();
                 // Only trades accepted by HasCompletionReason are counted, and the count picks which
                 // of two messages the dialog shows.
                 trades = System.Linq.Enumerable.ToList<galdaLio.Trades.Trade>(System.Linq.Enumerable.Where<galdaLio.Trades.Trade>(trades, DelegateCache.ExpirySelector.HasCompletionReason));
@@ -213,7 +213,7 @@ namespace IxroLio.Strategy.Controls
                 // Custom expiry and strike lists are passed as they stand even when empty or null;
                 // which filter wins is left to SetAllFilters, given both counts and both lists.
                 extendedChainForm.chain.SetAllFilters(numExpiries, numStrikes, customExpiries as System.Collections.Generic.List<DataFeed.OptionChainTradingClassExpirySelection>, (System.Collections.Generic.List<double>)customStrikes);
-                ((IxroLio.UI.AbstractPartControl)extendedChainForm.chain).Strategy = strategy;
+                extendedChainForm.chain.Strategy = strategy;
                 // The option handlers need strategyHost, so they are attached only when it is set.
                 if (strategyHost != null)
                 {

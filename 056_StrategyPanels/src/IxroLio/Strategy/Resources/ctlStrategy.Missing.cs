@@ -9,7 +9,7 @@ namespace IxroLio.Strategy.Resources
     {
         internal static bool AreBrokerOrdersEqual<T0, T1>(T0 first, T1 second, int key1, int key2) where T0 : BrokerOrderParameters where T1 : BrokerOrderParameters
         {
-            return (BrokerOrderParameters)first == (BrokerOrderParameters)second;
+            return first == second;
         }
     }
 }

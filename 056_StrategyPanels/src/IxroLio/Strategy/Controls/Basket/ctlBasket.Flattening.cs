@@ -23,7 +23,7 @@ namespace IxroLio.Strategy.Controls.Basket
                 return;
 
             IEnumerable<Security> securities = null;
-            var activeDatafeed = strategy.MainUnderlying?.DataFeed as DataFeed.IDataFeed;
+            var activeDatafeed = strategy.MainUnderlying?.DataFeed;
             var blockPendingTrades = false;
 
             if (activeDatafeed != null)
@@ -45,18 +45,18 @@ namespace IxroLio.Strategy.Controls.Basket
                 if (!(sec is Security))
                     continue;
 
-                if (StrategySettings.GetSettings(sec as Security).DontConsiderUntilNextRun == true)
+                if (StrategySettings.GetSettings(sec).DontConsiderUntilNextRun == true)
                     continue;
 
                 // Skip securities without position.
-                if (Math.Abs((sec as Security).Quantity) < double.Epsilon)
+                if (Math.Abs(sec.Quantity) < double.Epsilon)
                     continue;
 
                 // Avoid underlying or not options.
-                if (!(sec as Security is Option))
+                if (!(sec is Option))
                     continue;
 
-                unflatableSecurities.Add(sec as Security);
+                unflatableSecurities.Add(sec);
             }
             // With no candidates the dialog is never shown.
             if (unflatableSecurities.Count <= 0)
@@ -83,19 +83,19 @@ namespace IxroLio.Strategy.Controls.Basket
                     // The same filters are applied again to the securities the user returned, so
                     // the form's selection cannot add securities the candidate list would have
                     // left out.
-                    if (StrategySettings.GetSettings(tagName as Security).DontConsiderUntilNextRun == true)
+                    if (StrategySettings.GetSettings(tagName).DontConsiderUntilNextRun == true)
                         continue;
 
                     // Skip securities without position.
-                    if (Math.Abs((tagName as Security).Quantity) < double.Epsilon)
+                    if (Math.Abs(tagName.Quantity) < double.Epsilon)
                         continue;
 
                     // Avoid underlying or not options.
-                    if (!(tagName as Security is Option))
+                    if (!(tagName is Option))
                         continue;
 
                     // List of trades:
-                    var flatTrades = (tagName as Security).Flat(default(OrderSource));
+                    var flatTrades = tagName.Flat(default(OrderSource));
                     // A security whose Flat call returns null adds no trades, and null entries
                     // inside the result are dropped.
                     if (flatTrades == null)

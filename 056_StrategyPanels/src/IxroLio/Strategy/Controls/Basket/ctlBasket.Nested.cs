@@ -41,7 +41,7 @@ namespace IxroLio.Strategy.Controls.Basket
 
         internal static Form GetMainForm(char keyA, short keyB)
         {
-            return beeUI.Globals.MainFormInstance as Form;
+            return beeUI.Globals.MainFormInstance;
         }
 
         private sealed class FlattenContext
@@ -94,7 +94,7 @@ namespace IxroLio.Strategy.Controls.Basket
             internal bool MatchesSecurity(Trade trade)
             {
                 // Reference comparison: a trade matches only the same security instance.
-                return (object)global::IxroLio.Strategy.Resources.ctlBasket.GetSecurityFromTrade<Trade>(trade, 'Β', 'ξ') == (object)Security;
+                return global::IxroLio.Strategy.Resources.ctlBasket.GetSecurityFromTrade<Trade>(trade, 'Β', 'ξ') == Security;
             }
         }
 

@@ -94,7 +94,7 @@ namespace IxroLio.Strategy.Controls.Basket
                             else
                             {
                                 cell.Value = string.Empty;
-                                (cell as PriceGridCell).TestResetHighligh();
+                                cell.TestResetHighligh();
                             }
                         }
                         break;

@@ -101,7 +101,7 @@ namespace IxroLio.Strategy.Forms.Basket
 			uiThreadId = Thread.CurrentThread.ManagedThreadId;
 
 			controlGroup.IconBox.Image = (calneVo.Extensions.Luminance(StyleManager.MetroColorGeneratorParameters.CanvasColor) > 127)
-				? (Image)IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.GetLocalizedBitmap()
+				? IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.GetLocalizedBitmap()
 				: IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.GetLocalizedImage();
 		}
 

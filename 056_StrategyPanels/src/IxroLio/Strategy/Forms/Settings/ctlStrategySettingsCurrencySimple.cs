@@ -42,7 +42,7 @@ namespace IxroLio.Strategy.Forms.Settings
             }
             set
             {
-                _StrategyContext = value as StrategyContext;
+                _StrategyContext = value;
                 // Setting the strategy rebuilds the list at once, so assign it only after the
                 // underlying and its symbol are in place.
                 LoadSettings();
