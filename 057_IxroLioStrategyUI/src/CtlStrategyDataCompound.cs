@@ -553,7 +553,7 @@ namespace IxroLio.Strategy.UI
             if (dailyRealizedControl != null)
                 return;
             // The daily report is built for this strategy alone; no portfolio data is passed.
-            dailyRealizedControl = new CtlDailyRealizedGeneric(strategy, (PortfolioData)null)
+            dailyRealizedControl = new CtlDailyRealizedGeneric(strategy, null)
             {
                 Dock = DockStyle.Fill
             };
