@@ -41,7 +41,7 @@ namespace App.ChartStyling
         {
             // A format that is not a string reaches ToCurrencyString as null, since "as" yields
             // null instead of throwing.
-            return calneVo.Extensions.ToCurrencyString(value, format as string) as string;
+            return calneVo.Extensions.ToCurrencyString(value, format as string);
         }
 
         [SecuritySafeCritical]

@@ -188,7 +188,7 @@ namespace IxroLio.StrategyEvolution
             {
                 // The argument is boxed to object, so exactly one placeholder, {0}, is filled. Any
                 // higher index in the format throws FormatException.
-                return string.Format((string)(object)format, (object)argument);
+                return string.Format((string)(object)format, argument);
             }
             return null;
         }

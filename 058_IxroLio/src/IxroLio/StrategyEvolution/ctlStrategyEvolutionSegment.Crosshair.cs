@@ -70,10 +70,10 @@ namespace IxroLio.StrategyEvolution
       // crosshair value.
       context.ReferenceValue = frmStrategyEvolution.RoundToTick(context.ReferenceValue, ResourceHelpers.GetSnapshotValue(this.state.ContextSnapshot, 'ų', 256), 343, 278);
 
-      ((Control) this.state.ValueLabel).Text = context.ReferenceValue.ToString((IFormatProvider) CultureInfo.InvariantCulture);
-      ((Control) this.axisLabel).Text = change.ToString(ResourceHelpers.DecodeString(6, 6, 883301542), (IFormatProvider) CultureInfo.InvariantCulture) + ResourceHelpers.DecodeString(3, 14, 883301560);
-      ((Control) this.state.StatusLabel).Text = calneVo.Extensions.ToCurrencyString(secondValue, this.state.ContextSnapshot.StrategyCurrency);
-      ((Control) this.state.CaptionLabel).Text = calneVo.Extensions.ToCurrencyString(firstValue, this.state.ContextSnapshot.StrategyCurrency);
+      this.state.ValueLabel.Text = context.ReferenceValue.ToString(CultureInfo.InvariantCulture);
+      this.axisLabel.Text = change.ToString(ResourceHelpers.DecodeString(6, 6, 883301542), CultureInfo.InvariantCulture) + ResourceHelpers.DecodeString(3, 14, 883301560);
+      this.state.StatusLabel.Text = calneVo.Extensions.ToCurrencyString(secondValue, this.state.ContextSnapshot.StrategyCurrency);
+      this.state.CaptionLabel.Text = calneVo.Extensions.ToCurrencyString(firstValue, this.state.ContextSnapshot.StrategyCurrency);
 
       MetroColorGeneratorParameters parameters = StyleManager.MetroColorGeneratorParameters;
       int luminance = calneVo.Extensions.Luminance(parameters.CanvasColor);
@@ -81,9 +81,9 @@ namespace IxroLio.StrategyEvolution
       Color color1 = luminance > 127 ? System.Drawing.Color.Green : System.Drawing.Color.PaleGreen;
       Color color2 = luminance > 127 ? System.Drawing.Color.Red : System.Drawing.Color.Coral;
 
-      ((Control) this.axisLabel).ForeColor = change > 0.0 ? color1 : color2;
-      ((Control) this.state.StatusLabel).ForeColor = secondValue > 0.0 ? color1 : color2;
-      ((Control) this.state.CaptionLabel).ForeColor = firstValue > 0.0 ? color1 : color2;
+      this.axisLabel.ForeColor = change > 0.0 ? color1 : color2;
+      this.state.StatusLabel.ForeColor = secondValue > 0.0 ? color1 : color2;
+      this.state.CaptionLabel.ForeColor = firstValue > 0.0 ? color1 : color2;
     }
 
     protected override void Dispose(bool disposing)

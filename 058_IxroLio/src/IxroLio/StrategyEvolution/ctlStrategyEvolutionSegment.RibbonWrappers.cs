@@ -199,7 +199,7 @@ namespace IxroLio.StrategyEvolution
             {
                 // The "as" cast gives null when the snapshot's template is of another type, so
                 // callers must handle null even when the selector and key match.
-                return snapshot.PayoffTemplate as PayoffChartTemplate;
+                return snapshot.PayoffTemplate;
             }
             return null;
         }

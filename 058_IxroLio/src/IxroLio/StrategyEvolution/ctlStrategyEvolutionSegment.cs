@@ -23,7 +23,7 @@ namespace IxroLio.StrategyEvolution
 			get { return state.ContextSnapshot; }
 			set
 			{
-				state.ContextSnapshot = value as StrategyContextSnapshot;
+				state.ContextSnapshot = value;
 				mixedLegsView.Snapshot = value;
 				state.TradesSnapshot.Snapshot = value;
 				state.PropertiesPanel.Snapshot = value;

@@ -78,7 +78,7 @@ namespace IxroLio.StrategyEvolution
             intervalInput.Value = 1;
             // The mode buttons mirror the workspace's current mode rather than forcing one, so the
             // view and the buttons start in agreement.
-            firstModeButton.Checked = workspace.Mode == (StrategyWorkspaceControl.WorkspaceMode)0;
+            firstModeButton.Checked = workspace.Mode == 0;
             secondModeButton.Checked = !firstModeButton.Checked;
             // The ValueChanged handler is attached only after Value has been set to 1, so the
             // initial assignment does not fire it.
@@ -186,7 +186,7 @@ namespace IxroLio.StrategyEvolution
             secondModeButton.Checked = false;
             if (workspace != null)
             {
-                workspace.Mode = (StrategyWorkspaceControl.WorkspaceMode)0;
+                workspace.Mode = 0;
             }
         }
 
