@@ -122,7 +122,7 @@ namespace PremiumIntelligenceUi
                 // decimal separator.
                 string xDueAsString = AppResources.FormatString<string, object>(
                     valueFormat,
-                    xDue.ToString(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(ExportFormatResources), 6, 518043650), (IFormatProvider)ctlOptionEvaluatorChart2D.GetInvariantCulture(370, 360)),
+                    xDue.ToString(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(ExportFormatResources), 6, 518043650), ctlOptionEvaluatorChart2D.GetInvariantCulture(370, 360)),
                     994, 'υ');
                 if (premiumControl.SecondInput.InputParameter == InputParameterType.AnalisysDate)
                 {

@@ -254,9 +254,9 @@ namespace PremiumIntelligenceUi {
                     {
                         SymbolGridControl.DeleteFile<string>(this.FilePath, 'Ǌ', 471);
                     }
-                    string arguments = PremiumEntryList.FormatText<object, string, object>(IxroLio.Tools.LongShortPremiumIntelligence.SymbolDefinitionList.DecodeString(6, null, 235150683), str, this.FilePath, 446, 'Ƹ') as string;
+                    string arguments = PremiumEntryList.FormatText<object, string, object>(IxroLio.Tools.LongShortPremiumIntelligence.SymbolDefinitionList.DecodeString(6, null, 235150683), str, this.FilePath, 446, 'Ƹ');
 
-                    Process process = frmOptionEvaluator.StartProcess<string, string>(fileName, arguments, 'ˢ', 'ˋ') as Process;
+                    Process process = frmOptionEvaluator.StartProcess<string, string>(fileName, arguments, 'ˢ', 'ˋ');
                     if (process == null)
                     {
                         ctlOptionEvaluatorChart3D.ShowErrorForm<string, string, IWin32Window>(IxroLio.Tools.Resources.ResourceStrings.GetText07(), IxroLio.Tools.ctlMontecarlo.GetCachedString(8, 12, 300328110), true, null, 'Y', 'B');
@@ -279,14 +279,14 @@ namespace PremiumIntelligenceUi {
                         catch (System.ComponentModel.Win32Exception)
                         {
                         }
-                        beeUI.beeDialogs.ShowTaskError(IxroLio.Tools.Resources.ResourceStrings.GetText07(), IxroLio.Tools.ctlMontecarlo.GetCachedString(1, 23, 300328103), true, (IWin32Window) null);
+                        beeUI.beeDialogs.ShowTaskError(IxroLio.Tools.Resources.ResourceStrings.GetText07(), IxroLio.Tools.ctlMontecarlo.GetCachedString(1, 23, 300328103), true, null);
                         return;
                     }
                     // Success needs both a zero exit code and an output file. A converter that
                     // exits cleanly without writing is reported as an error.
                     if (PremiumEntryList.GetProcessExitCode<Process>(process, 800, 814) != 0 || !File.Exists(this.FilePath))
                     {
-                        beeUI.beeDialogs.ShowTaskError(IxroLio.Tools.Resources.ResourceStrings.GetText07(), IxroLio.Tools.ctlMontecarlo.GetCachedString(1, 23, 300328103), true, (IWin32Window) null);
+                        beeUI.beeDialogs.ShowTaskError(IxroLio.Tools.Resources.ResourceStrings.GetText07(), IxroLio.Tools.ctlMontecarlo.GetCachedString(1, 23, 300328103), true, null);
                         return;
                     }
                     // Opens the result with its associated application through the shell.

@@ -239,7 +239,7 @@ namespace PremiumIntelligenceUi
             {
                 // Set(null) takes the pending state and clears the slot in one step, so each
                 // posted result is rendered once; a second 1026 with nothing pending passes null.
-                this.RenderState(this.analysisState.Set(null) as AnalysisState);
+                this.RenderState(this.analysisState.Set(null));
             }
             else
             {

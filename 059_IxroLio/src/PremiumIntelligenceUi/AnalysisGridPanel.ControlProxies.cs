@@ -99,7 +99,7 @@ namespace PremiumIntelligenceUi
         case 0:
           // Casting to Assembly makes this use the Assembly inequality operator rather than
           // comparing references of the generic types.
-          return (first as Assembly) != (second as Assembly);
+          return first != second;
         default:
           return false;
       }

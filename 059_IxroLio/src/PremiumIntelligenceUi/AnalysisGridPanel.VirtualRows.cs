@@ -34,13 +34,13 @@ namespace PremiumIntelligenceUi
       GridRow gridRow = PremiumIntelligenceData.GetRow<GridVirtualRowEventArgs>(e, 294, 269);
       if (gridRow == null)
         return;
-      AnalysisPointData point = this.calcState.Ⴐ[PIEntry.GetRowIndex<GridVirtualRowEventArgs>(e, '$', '\b')] as AnalysisPointData;
+      AnalysisPointData point = this.calcState.Ⴐ[PIEntry.GetRowIndex<GridVirtualRowEventArgs>(e, '$', '\b')];
       if (point == null)
         return;
 
       // The column enumerator is disposed in the finally block so the row fill releases it even if
       // setting a cell throws.
-      IEnumerator columns = frmVolatilityCalculator.EnumerateCollection<CollectionBase>(PayoffChartPanel.GetColumns<GridPanel>(AddOptionToStrategyEventArgs.GetGridPanel<GridEventArgs>(e, 398, 481), '̿', 824), 230, 130) as IEnumerator;
+      IEnumerator columns = frmVolatilityCalculator.EnumerateCollection<CollectionBase>(PayoffChartPanel.GetColumns<GridPanel>(AddOptionToStrategyEventArgs.GetGridPanel<GridEventArgs>(e, 398, 481), '̿', 824), 230, 130);
       try
       {
         while (columns.MoveNext())

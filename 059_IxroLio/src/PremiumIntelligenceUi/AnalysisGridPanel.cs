@@ -103,7 +103,7 @@ namespace PremiumIntelligenceUi
                         {
                             // Only expiries on a later calendar date than today count, so an
                             // expiry falling later today is skipped.
-                            expiries = ((IEnumerable<OptionChainTradingClassExpirySelection>)strategy.Expiries)
+                            expiries = strategy.Expiries
                                 .Select(e => e.Expiry)
                                 .Where(e => e.Date > now.Date)
                                 .ToList();
@@ -151,7 +151,7 @@ namespace PremiumIntelligenceUi
         public AnalysisGridPanel()
             : base()
         {
-            calcState.Evaluations = new ThreadSafeObject<List<AnalysisPointData>>((List<AnalysisPointData>)null);
+            calcState.Evaluations = new ThreadSafeObject<List<AnalysisPointData>>(null);
             calcState.Cancellation = new CancellationTokenSource();
 
             this.InitializeComponent();

@@ -191,7 +191,7 @@ namespace PremiumIntelligenceUi
                     IxroLio.Tools.Properties.Resources.SetControlText<Control, string>(RhoLabel,
                         price.ToString(
                             IxroLio.Tools.SerializationSupport.JoinStrings<string, string>(IxroLio.Tools.ProbabilityMapCalculator.DecodeString(438896270, null, 1, null), decimals.ToString(), 409, 397),
-                            (IFormatProvider)IxroLio.Tools.ctlOptionEvaluatorChart2D.GetInvariantCulture(808, 818)),
+                            IxroLio.Tools.ctlOptionEvaluatorChart2D.GetInvariantCulture(808, 818)),
                         '\u0351', 817);
                     break;
 

@@ -207,7 +207,7 @@ namespace PremiumIntelligenceUi
 
                     // The cancellation source is passed as null, so once started this computation
                     // cannot be cancelled from here and runs to completion or to an exception.
-                    Points = strategyContext.GetParametricPayoff(Owner.firstPayoffRange, Owner.payoffRangeSecond, Owner.PayoffRange, Owner.analysisSource.payoffRange, range, (CancellationTokenSource)null, ProgressCallback, true);
+                    Points = strategyContext.GetParametricPayoff(Owner.firstPayoffRange, Owner.payoffRangeSecond, Owner.PayoffRange, Owner.analysisSource.payoffRange, range, null, ProgressCallback, true);
                 }
                 catch (Exception ex)
                 {

@@ -116,7 +116,7 @@ namespace PremiumIntelligenceUi
                 {
                     // The payoff point has to be stored before UpdateLabels and RefreshChart,
                     // because both read from analysisSource.
-                    analysisSource.analysisPoint = (AnalysisPointData)CtlAnalysisChartSettingsAxis.GetPayoffPoint(context, IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetTimestamp(106, 0), true, '̬', 832);
+                    analysisSource.analysisPoint = CtlAnalysisChartSettingsAxis.GetPayoffPoint(context, IxroLio.Tools.LongShortPremiumIntelligence.SerializationSupport.GetTimestamp(106, 0), true, '̬', 832);
                     UpdateLabels();
                     RefreshChart();
                 }

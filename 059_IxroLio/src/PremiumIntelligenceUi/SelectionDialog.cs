@@ -37,7 +37,7 @@ namespace PremiumIntelligenceUi
 			{
 				// Items are sorted by the encoded display key, not the raw symbol; two symbols
 				// encoding to the same key make Add throw.
-				var key=(string)PremiumIntelligenceData.EncodeName(o,'\u0336','\u0334');
+				var key=PremiumIntelligenceData.EncodeName(o,'\u0336','\u0334');
 				tmp.Add(key,o);
 			}
 

@@ -40,7 +40,7 @@ namespace PremiumIntelligenceUi
             int selected = 17;
 
             object cellValue = e.GridCell.Value;
-            double? value = cellValue == null ? (double?)null : cellValue.ConvertToDoubleOrNull();
+            double? value = cellValue == null ? null : cellValue.ConvertToDoubleOrNull();
 
             if (value.HasValue && !double.IsInfinity(value.Value) && !double.IsNaN(value.Value))
             {

@@ -50,7 +50,7 @@ namespace PremiumIntelligenceUi
 
                 if (sdef.Expiries == null)
                 {
-                    var s = (string)IxroLio.Tools.ctlOptionEvaluatorChart3D.GetTradingClass<DataFeed.OptionChain>(e, 'Ƙ', 440);
+                    var s = IxroLio.Tools.ctlOptionEvaluatorChart3D.GetTradingClass<DataFeed.OptionChain>(e, 'Ƙ', 440);
 
                     var z0 = e.GetExpiries(s);
 
@@ -157,7 +157,7 @@ namespace PremiumIntelligenceUi
                         {
                             sdef.NumStrikes = z.Value;
 
-                            var z6 = formContext.Grid.GetCell(d, (object)ColumnIdMain.Strikes);
+                            var z6 = formContext.Grid.GetCell(d, ColumnIdMain.Strikes);
 
                             if( z6 != null )
                                 z6.Value = z.Value;
@@ -190,7 +190,7 @@ namespace PremiumIntelligenceUi
             }
             catch (Exception z8)
             {
-                Logger.Iceberg.Error(z8 as Exception);
+                Logger.Iceberg.Error(z8);
             }
         }
 
@@ -228,7 +228,7 @@ namespace PremiumIntelligenceUi
             if (!superGrid.PrimaryGrid.Rows.Contains(d))
                 return;
 
-            if (!(IxroLio.Tools.Forms.frmOptionEvaluator.GetGridCell<GridRow, object, beeUI.beeSuperGrid>(superGrid, d, (object)ColumnIdVolatility.Status, 281, 286) is Cell c))
+            if (!(IxroLio.Tools.Forms.frmOptionEvaluator.GetGridCell<GridRow, object, beeUI.beeSuperGrid>(superGrid, d, ColumnIdVolatility.Status, 281, 286) is Cell c))
                 return;
 
             c.Value = e;
@@ -269,7 +269,7 @@ namespace PremiumIntelligenceUi
                 if (!(tag is SymbolDefinition sdef))
                     continue;
 
-                if (!(IxroLio.Tools.Forms.frmOptionEvaluator.GetGridCell<GridRow, object, beeUI.beeSuperGrid>(formContext.Grid, dGridRow, (object)ColumnIdMain.Last, 390, 385) is Cell cell))
+                if (!(IxroLio.Tools.Forms.frmOptionEvaluator.GetGridCell<GridRow, object, beeUI.beeSuperGrid>(formContext.Grid, dGridRow, ColumnIdMain.Last, 390, 385) is Cell cell))
                     continue;
 
                 IxroLio.Tools.Resources.ctlMarketStrategy.SetCellValue<GridCell, object>(cell, sdef.Last, 204, 215);

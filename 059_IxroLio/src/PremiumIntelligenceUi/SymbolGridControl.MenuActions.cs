@@ -66,7 +66,7 @@ namespace PremiumIntelligenceUi
             this.selectedSymbol = null;
             if (!removed)
                 return;
-            beeDialogs.ShowTaskMessage(IxroLio.Tools.Resources.CtlPremiumIntelligence.LookupString013(), string.Format(IxroLio.Tools.Resources.CtlPremiumIntelligence.LookupString012(), (object)symbol), true, (IWin32Window)null);
+            beeDialogs.ShowTaskMessage(IxroLio.Tools.Resources.CtlPremiumIntelligence.LookupString013(), string.Format(IxroLio.Tools.Resources.CtlPremiumIntelligence.LookupString012(), symbol), true, null);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -77,7 +77,7 @@ namespace PremiumIntelligenceUi
             bool cleared = premiumControl != null && premiumControl.ClearAllCaches();
             if (!cleared)
                 return;
-            beeDialogs.ShowTaskMessage(IxroLio.Tools.Resources.CtlPremiumIntelligence.LookupString013(), IxroLio.Tools.Resources.CtlPremiumIntelligence.LookupString010(), true, (IWin32Window)null);
+            beeDialogs.ShowTaskMessage(IxroLio.Tools.Resources.CtlPremiumIntelligence.LookupString013(), IxroLio.Tools.Resources.CtlPremiumIntelligence.LookupString010(), true, null);
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace IxroLio.Tools
 
                     // The feed and symbol were read from the old calculator before it was
                     // disposed, so the new one uses the same pair.
-                    chartView.Calculator = new DpdCalculator(dataFeed as IDataFeed, symbol, true);
+                    chartView.Calculator = new DpdCalculator(dataFeed, symbol, true);
                     chartView.Calculator.OnError += new DpdCalculator.OnErrorDelegate(ShowError);
                     chartView.Calculator.OnRedraw += new DpdCalculator.OnRedrawDelegate(PopulateStrategyReport);
                     doRedraw = true;
@@ -115,7 +115,7 @@ namespace IxroLio.Tools
             // The warning is also shown when no calculator exists, for example after a constructor
             // was given a null feed or symbol.
             if (!doRedraw)
-                beeDialogs.ShowTaskError(Resources.ctlMarketStrategy.GetHeaderText(), Resources.ctlMarketStrategy.GetDescription(), true, (IWin32Window)null);
+                beeDialogs.ShowTaskError(Resources.ctlMarketStrategy.GetHeaderText(), Resources.ctlMarketStrategy.GetDescription(), true, null);
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -205,7 +205,7 @@ namespace IxroLio.Tools
             }
             else
             {
-                beeDialogs.ShowTaskError(Resources.ctlMarketStrategy.GetPlaceholderText(), Resources.ctlMarketStrategy.GetFooterText(), true, (IWin32Window)null);
+                beeDialogs.ShowTaskError(Resources.ctlMarketStrategy.GetPlaceholderText(), Resources.ctlMarketStrategy.GetFooterText(), true, null);
             }
         }
 
@@ -259,7 +259,7 @@ namespace IxroLio.Tools
             }
             else
             {
-                beeDialogs.ShowTaskError(Resources.ctlMarketStrategy.GetPlaceholderText(), Resources.ctlMarketStrategy.GetFooterText(), true, (IWin32Window)null);
+                beeDialogs.ShowTaskError(Resources.ctlMarketStrategy.GetPlaceholderText(), Resources.ctlMarketStrategy.GetFooterText(), true, null);
             }
         }
         #endregion

@@ -193,7 +193,7 @@ namespace IxroLio.Tools
             if (giorni % 2 == 0) priceArrayDim = (giorni + 1) * (giorni / 2);                               // pari
             else priceArrayDim = (giorni + 1) * (int)PayoffChartPanel.ApplyMathFunction(((double)(giorni) / 2), 567, 602) + (giorni + 1) / 2; // dispari
 
-            var closeList = ((BarSerieInterface)serie).GetCloseAsList(-1);
+            var closeList = serie.GetCloseAsList(-1);
             // The close list must reach liveIndex, because the loop reads prices up to liveIndex -
             // 1.
             if (closeList == null || closeList.Count < liveIndex) return;

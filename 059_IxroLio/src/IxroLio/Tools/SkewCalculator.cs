@@ -198,7 +198,7 @@ namespace IxroLio.Tools
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
         }
 
@@ -296,9 +296,9 @@ namespace IxroLio.Tools
 
                         var putOption = state.StrategyContext?.AddOption(state.StrategyContext?.UserDefinedMainUnderlying, putElement, true, true);
 
-                        if (putOption as Option == null)
+                        if (putOption == null)
                             continue;
-                        putLinks.SetOption(putOption as Option, counter++);
+                        putLinks.SetOption(putOption, counter++);
                     }
                 }
             }
@@ -335,7 +335,7 @@ namespace IxroLio.Tools
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
                 return null;
             }
 
@@ -372,7 +372,7 @@ namespace IxroLio.Tools
             }
             catch (Exception ex)
             {
-                zalneBex.Logger.Iceberg.Error(ex as Exception);
+                zalneBex.Logger.Iceberg.Error(ex);
                 return null;
             }
 
@@ -412,13 +412,13 @@ namespace IxroLio.Tools
                     }
                     catch (Exception ex)
                     {
-                        Logger.Iceberg.Error(ex as Exception);
+                        Logger.Iceberg.Error(ex);
                     }
                 }), 867, 848);
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
         }
 
@@ -442,7 +442,7 @@ namespace IxroLio.Tools
             }
             catch (Exception ex)
             {
-                PremiumIntelligenceData.GetLogger(556, 555).Error(ex as Exception);
+                PremiumIntelligenceData.GetLogger(556, 555).Error(ex);
             }
         }
 
@@ -526,7 +526,7 @@ namespace IxroLio.Tools
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
         }
 

@@ -697,8 +697,8 @@ namespace IxroLio.Tools
                 return double.NaN;
             }
 
-            var vTradingClass = ctlOptionEvaluatorChart3D.GetTradingClass(dfOptionChain, 'b', 66) as string;
-            var vDate = dfOptionChain.GetExpiries(vTradingClass) as List<DateTime>;
+            var vTradingClass = ctlOptionEvaluatorChart3D.GetTradingClass(dfOptionChain, 'b', 66);
+            var vDate = dfOptionChain.GetExpiries(vTradingClass);
 
             if (vDate == null || vDate.Count < 2)
             {
@@ -829,8 +829,8 @@ namespace IxroLio.Tools
                 return;
             }
 
-            var vTradingClass = ctlOptionEvaluatorChart3D.GetTradingClass(vOC, 'Ȩ', 520) as string;
-            var vExpiries = vOC.GetExpiries(vTradingClass) as List<DateTime>;
+            var vTradingClass = ctlOptionEvaluatorChart3D.GetTradingClass(vOC, 'Ȩ', 520);
+            var vExpiries = vOC.GetExpiries(vTradingClass);
 
             if (vExpiries == null || vExpiries.Count < 2)
             {
@@ -897,7 +897,7 @@ namespace IxroLio.Tools
             // 500 one-minute bars of the main underlying feed CalculateVWAP. Responses are matched
             // on _HistorySymbolId, so data from an earlier request is dropped.
             var v8 = new DataFeed.ChartSelection();
-            v8.SymbolSelection = ((galdaLio.Security)_Strategy.UserDefinedMainUnderlying).Symbol;
+            v8.SymbolSelection = _Strategy.UserDefinedMainUnderlying.Symbol;
             v8.Periodicity = DataFeed.Periodicity.Minutely;
             v8.Interval = 1;
             v8.BarsCount = 500;
@@ -989,7 +989,7 @@ namespace IxroLio.Tools
                 case 22:
                 case 36:
                 case 39:
-                    return ((galdaLio.Security)a).MinTick;
+                    return a.MinTick;
 
                 case 3:
                 case 4:

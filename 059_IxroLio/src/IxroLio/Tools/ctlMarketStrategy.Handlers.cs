@@ -14,7 +14,7 @@ namespace IxroLio.Tools
         {
             // Hides the first chart title before the error dialog is shown.
             chartView.PayoffChart.Titles[0].Visible = false;
-            beeDialogs.ShowTaskError(Resources.ResourceStrings.GetText07(), message, true, (IWin32Window)null);
+            beeDialogs.ShowTaskError(Resources.ResourceStrings.GetText07(), message, true, null);
         }
 
         /// <summary>

@@ -167,7 +167,7 @@ namespace IxroLio.Tools
 			// Parameters are re-read so the layout panel background follows the current canvas
 			// colour.
 			parameters = DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
-			((Control)layoutPanel).BackColor = parameters.CanvasColor;
+			layoutPanel.BackColor = parameters.CanvasColor;
 		}
 	}
 }

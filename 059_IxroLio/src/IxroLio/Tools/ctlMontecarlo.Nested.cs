@@ -54,7 +54,7 @@ namespace IxroLio.Tools
             /// </summary>
             internal double MinValue(DataPoint point)
             {
-                return Enumerable.Min((IEnumerable<double>)ctlVolatilityCalculator.GetDataPointValues<DataPoint>(point, '¼', 'ã'));
+                return Enumerable.Min(ctlVolatilityCalculator.GetDataPointValues<DataPoint>(point, '¼', 'ã'));
             }
 
             internal bool MarkValid(DataPoint point)
@@ -64,7 +64,7 @@ namespace IxroLio.Tools
 
             internal double MaxValue(DataPoint point)
             {
-                return Enumerable.Max((IEnumerable<double>)ctlVolatilityCalculator.GetDataPointValues<DataPoint>(point, 'ø', '§'));
+                return Enumerable.Max(ctlVolatilityCalculator.GetDataPointValues<DataPoint>(point, 'ø', '§'));
             }
         }
 
@@ -100,11 +100,11 @@ namespace IxroLio.Tools
                 args[0] = elapsed.ToString();
                 // Invariant culture keeps the decimal separator the same in the log whatever the
                 // machine locale.
-                args[1] = Minimum.ToString(ctlMontecarlo.GetCachedString(7, 2, 300327684), (IFormatProvider)ctlOptionEvaluatorChart2D.GetInvariantCulture(441, 419));
-                args[2] = Maximum.ToString(ctlMontecarlo.GetCachedString(6, 9, 300327685), (IFormatProvider)ctlOptionEvaluatorChart2D.GetInvariantCulture(344, 322));
+                args[1] = Minimum.ToString(ctlMontecarlo.GetCachedString(7, 2, 300327684), ctlOptionEvaluatorChart2D.GetInvariantCulture(441, 419));
+                args[2] = Maximum.ToString(ctlMontecarlo.GetCachedString(6, 9, 300327685), ctlOptionEvaluatorChart2D.GetInvariantCulture(344, 322));
                 args[3] = Index.ToString();
                 args[4] = Total.ToString();
-                args[5] = Mean.ToString(ctlMontecarlo.GetCachedString(4, 1, 300327687), (IFormatProvider)CultureInfo.InvariantCulture);
+                args[5] = Mean.ToString(ctlMontecarlo.GetCachedString(4, 1, 300327687), CultureInfo.InvariantCulture);
                 logger.DebugFormat(format, args);
             }
         }
@@ -141,7 +141,7 @@ namespace IxroLio.Tools
 
                 // Mean must be set before the next line because the squared deviations are taken
                 // from it. Average throws InvalidOperationException when SampleCount is zero.
-                calculator.Mean = Enumerable.Average((IEnumerable<double>)samples);
+                calculator.Mean = Enumerable.Average(samples);
                 // Population form: the sum is divided by SampleCount, not SampleCount - 1. For
                 // samples 1 and 3 the mean is 2, the squared deviations are 1 and 1, and the
                 // variance is 2 / 2 = 1.

@@ -101,8 +101,8 @@ namespace IxroLio.Tools
             SetLabelValue(simulationState.GridLabel5, lowerProbability);
             SetLabelValue(statusLabel, rangeProbability);
             SetLabelValue(ChartNoteLabel, outsideProbability);
-            Properties.Resources.SetControlText(ValueLabel, highestPrice.ToString(format, (IFormatProvider)ctlOptionEvaluatorChart2D.GetInvariantCulture(821, 815)), 'ł', 290);
-            Properties.Resources.SetControlText(NoteLabel, lowestPrice.ToString(format, (IFormatProvider)ctlOptionEvaluatorChart2D.GetInvariantCulture(756, 750)), 'ǩ', 393);
+            Properties.Resources.SetControlText(ValueLabel, highestPrice.ToString(format, ctlOptionEvaluatorChart2D.GetInvariantCulture(821, 815)), 'ł', 290);
+            Properties.Resources.SetControlText(NoteLabel, lowestPrice.ToString(format, ctlOptionEvaluatorChart2D.GetInvariantCulture(756, 750)), 'ǩ', 393);
 
             // The second block repeats the clamping above for the path-based probabilities.
             double pathUpperProbability = double.NaN;
@@ -186,7 +186,7 @@ namespace IxroLio.Tools
                 Properties.Resources.SetControlText(label, SymbolDefinitionList.DecodeString(2, null, 235148736), 'Ɵ', 511);
                 return;
             }
-            label.Text = value.ToString(SymbolDefinitionList.DecodeString(3, null, 235150391), (IFormatProvider)ctlOptionEvaluatorChart2D.GetInvariantCulture(521, 531))
+            label.Text = value.ToString(SymbolDefinitionList.DecodeString(3, null, 235150391), ctlOptionEvaluatorChart2D.GetInvariantCulture(521, 531))
                 + frmVolatilityCalculator.LookupString(typeof(SkewCalculator.StrikeUpdateContext), 1, 518044331);
         }
     }

@@ -48,7 +48,7 @@ namespace IxroLio.Tools
 
                 // All stepping is done on a disposable copy, so the object returned by
                 // OnGetOptionCalcObject keeps its own volatility and rate after the sweep.
-                using (OptionCalc _valueCalc = FrmExportSettings.CreateOptionCalcCopy(_currentOptionCalc, 818, 849) as OptionCalc)
+                using (OptionCalc _valueCalc = FrmExportSettings.CreateOptionCalcCopy(_currentOptionCalc, 818, 849))
                 {
                     // The copy is seeded with _from before the loop, so the first point matches
                     // the left end of the range.
@@ -124,7 +124,7 @@ namespace IxroLio.Tools
 
                 // The sweep runs on a copy that is disposed after the loop, so the caller's model
                 // object is never changed.
-                using (OptionCalc ValueCalc = FrmExportSettings.CreateOptionCalcCopy(_currentOptionCalc, 679, 708) as OptionCalc)
+                using (OptionCalc ValueCalc = FrmExportSettings.CreateOptionCalcCopy(_currentOptionCalc, 679, 708))
                 {
                     // The copy is seeded with _from before the first point is computed.
                     ProbabilityMapCalculator.SetOptionParameters(ValueCalc, _from, 346, 'ĝ');

@@ -89,7 +89,7 @@ public partial class ctlOptionEvaluatorChart2D : UserControl
 			double step = (maxPrice - minPrice) / 300.0;
 			// All work is done on a copy, which is disposed afterwards, so the caller's OptionCalc
 			// is left unchanged.
-			using (OptionCalc calcCopy = FrmExportSettings.CreateOptionCalcCopy<OptionCalc>(optionCalc, 219, 184) as OptionCalc)
+			using (OptionCalc calcCopy = FrmExportSettings.CreateOptionCalcCopy<OptionCalc>(optionCalc, 219, 184))
 			{
 				object result = PropertyAccessors.CalculatePayoff(calcCopy, minPrice, maxPrice, 300, global::PremiumIntelligenceUi.AnalysisGridPanel.ReadExpiryDate<OptionCalc>(calcCopy, 'ű', 'đ'), IxroLio.Tools.LongShortPremiumIntelligence.SymbolDefinitionList.GetAnalysisDate<OptionCalc>(calcCopy, 678, 'ʱ'), global::PremiumIntelligenceUi.AnalysisGridPanel.ReadExpiryDate<OptionCalc>(calcCopy, 'ȧ', 'ɇ'), 'Ώ', 1019);
 				PayoffData payoff = result as PayoffData;
@@ -165,7 +165,7 @@ public partial class ctlOptionEvaluatorChart2D : UserControl
 			// The step is in days, since OA dates count days. For example, a 30-day range gives
 			// 0.1 day per sample.
 			double step = (endDate - startDate) / 300.0;
-			using (OptionCalc calcCopy = FrmExportSettings.CreateOptionCalcCopy<OptionCalc>(optionCalc, 341, 310) as OptionCalc)
+			using (OptionCalc calcCopy = FrmExportSettings.CreateOptionCalcCopy<OptionCalc>(optionCalc, 341, 310))
 			{
 				double date = startDate;
 				// The copy's analysis date starts at startDate, so point 0 is valued at the left

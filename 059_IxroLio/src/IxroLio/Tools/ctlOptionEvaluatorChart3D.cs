@@ -1285,7 +1285,7 @@ namespace IxroLio.Tools
             if (((check ^ key) - 32) != 0)
                 return null;
 
-            return chain.GetDefaultTradingClass() as string;
+            return chain.GetDefaultTradingClass();
         }
 
         internal static void SetExpandButtonType<T0>(T0 grid, DevComponents.DotNetBar.SuperGrid.ExpandButtonType type, char key, short check) where T0 : DevComponents.DotNetBar.SuperGrid.SuperGridControl
@@ -1305,7 +1305,7 @@ namespace IxroLio.Tools
             if (((check ^ key) - 27) != 0)
                 return null;
 
-            return beeUI.beeDialogs.ShowTaskError((string)(object)text, (string)(object)caption, showDetails, owner) as Form;
+            return beeUI.beeDialogs.ShowTaskError((string)(object)text, (string)(object)caption, showDetails, owner);
         }
 
         internal static double GetMinimumTick(int symbolId, double price, int key, short check)

@@ -154,7 +154,7 @@ namespace IxroLio.Tools
             ctlOptionEvaluatorChart3D.SetDoubleInputValue(SpotPriceInput, 10.0, 170, 171);
             // The expiry defaults to the next expiry after the current timestamp, using expiry
             // mode 0, so the option never starts already expired.
-            ctlMarketStrategy.SetDateInputValue(ExpiryDateInput, DpdCalculator.GetNextExpiryDate(SerializationSupport.GetTimestamp(870, 780), (ExpiryMode)0, 118, '\u001F'), 466, 417);
+            ctlMarketStrategy.SetDateInputValue(ExpiryDateInput, DpdCalculator.GetNextExpiryDate(SerializationSupport.GetTimestamp(870, 780), 0, 118, '\u001F'), 466, 417);
             // The valuation date is the current timestamp.
             ctlMarketStrategy.SetDateInputValue(ValuationDateInput, SerializationSupport.GetTimestamp(688, 730), 762, 649);
             ctlOptionEvaluatorChart3D.SetDoubleInputValue(VolatilityInput, 10.0, 81, 80);

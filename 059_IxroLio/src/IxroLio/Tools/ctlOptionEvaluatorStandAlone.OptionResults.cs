@@ -39,7 +39,7 @@ namespace IxroLio.Tools
             // so ordinary input edits reuse the existing instance.
             if (currentEngine != OptionSettings.PricingEngine)
             {
-                Type engineType = Properties.Resources.ResolveType<string>(OptionSettings.PricingEngine, 'ȹ', 'Ȏ') as Type;
+                Type engineType = Properties.Resources.ResolveType<string>(OptionSettings.PricingEngine, 'ȹ', 'Ȏ');
                 if (engineType == null)
                 {
                     return;

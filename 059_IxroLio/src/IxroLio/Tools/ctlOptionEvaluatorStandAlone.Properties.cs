@@ -27,7 +27,7 @@ public partial class ctlOptionEvaluatorStandAlone : UserControl
       // caller's object is never stored.
       if (this.Evaluator.CalcObject != null)
         this.Evaluator.CalcObject.Dispose();
-      this.Evaluator.CalcObject = (OptionCalc) value.CreateCopy();
+      this.Evaluator.CalcObject = value.CreateCopy();
       // If copying fails, the fields keep their old values and no change event is raised.
       if (this.Evaluator.CalcObject == null)
         return;
@@ -58,7 +58,7 @@ public partial class ctlOptionEvaluatorStandAlone : UserControl
         // value, so the evaluator owns exactly one live copy.
         if (this.Evaluator.CalcObject != null)
           this.Evaluator.CalcObject.Dispose();
-        this.Evaluator.CalcObject = (OptionCalc) value.CreateCopy();
+        this.Evaluator.CalcObject = value.CreateCopy();
         this.SelectConvention(value.PremiumConvention);
         this.SelectConvention(value.DeltaConvention);
       }
@@ -76,7 +76,7 @@ public partial class ctlOptionEvaluatorStandAlone : UserControl
       EventHandler<OptionCalc> handler = this.Evaluator.CalcObjectChanged;
       if (handler == null)
         return;
-      handler((object) this, this.Evaluator.CalcObject);
+      handler(this, this.Evaluator.CalcObject);
     }
   }
 
@@ -292,8 +292,8 @@ public partial class ctlOptionEvaluatorStandAlone : UserControl
     this.OptionSettings = snapshot;
     // The selection event fires only when a handler exists and the snapshot's selection is
     // non-zero. The results refresh in either case.
-    if (this.Evaluator.SelectionChanged != null && (int) snapshot.GetSelection() != 0)
-      this.Evaluator.SelectionChanged((object) this, snapshot.GetSelection());
+    if (this.Evaluator.SelectionChanged != null && snapshot.GetSelection() != 0)
+      this.Evaluator.SelectionChanged(this, snapshot.GetSelection());
     this.RefreshOptionResults();
   }
 }

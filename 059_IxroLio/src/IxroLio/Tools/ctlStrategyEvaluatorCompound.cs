@@ -812,7 +812,7 @@ namespace IxroLio.Tools
 
 			// The font and the dialog are disposed when done; a new FontData is built from the
 			// selected font. Nothing changes unless the user confirms with OK.
-			using (Font _font = (Font)ctlMontecarlo.ResolveFont(m_fontData, 463, 471))
+			using (Font _font = ctlMontecarlo.ResolveFont(m_fontData, 463, 471))
 			{
 				using (frmAnalysisChartSettings _dialog = new frmAnalysisChartSettings(_font, m_axisInput))
 				{

@@ -261,7 +261,7 @@ namespace IxroLio.Tools
             if (!(item is OptionCalc))
                 return;
 
-            OptionCalc _item = item as OptionCalc;
+            OptionCalc _item = item;
 
             // Calculation is switched off before the setters and back on after them. Keep every
             // setter between these two calls so the pricer never runs on a half-filled set of

@@ -36,7 +36,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
                 var symbolDefinition = data.SymbolDefinitions.Symbols.FirstOrDefault(s => s.Symbol == item.Underlying);
                 // When no symbol matches, FirstOrDefault yields null and the result keeps no
                 // definition.
-                item.SetDefinition(symbolDefinition as SymbolDefinition);
+                item.SetDefinition(symbolDefinition);
             }
 
             primaryController.ShowSymbolDefinitions(data.SymbolDefinitions);
@@ -51,7 +51,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
             foreach (var o in data.SymbolDefinitions.Symbols) {
                 if (o?.Symbol == null) continue;
 
-                var id      = SymbolDefinitionList.GetIdentifier(o.Symbol, '\u0315', '\u0301') as string;
+                var id      = SymbolDefinitionList.GetIdentifier(o.Symbol, '\u0315', '\u0301');
                 // Each cache entry holds one symbol definition and only the results whose
                 // Underlying equals that symbol.
                 var value   = new PremiumIntelligenceData() {
@@ -171,14 +171,14 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
         internal bool RemoveSymbolCache(SymbolSelection underlying)
         {
             if (underlying == null) return false;
-            var id = SymbolDefinitionList.GetIdentifier(underlying, 'g', 's') as string;
+            var id = SymbolDefinitionList.GetIdentifier(underlying, 'g', 's');
             return strategy.PremiumData.TryRemove(id, out var _);
         }
 
         internal bool HasSymbolCache(SymbolSelection underlying)
         {
             if (underlying == null) return false;
-            var id = SymbolDefinitionList.GetIdentifier(underlying, '\u0378', '\u036C') as string;
+            var id = SymbolDefinitionList.GetIdentifier(underlying, '\u0378', '\u036C');
             return strategy.PremiumData.ContainsKey(id);
         }
  

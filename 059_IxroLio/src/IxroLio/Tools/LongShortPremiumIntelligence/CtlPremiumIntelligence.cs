@@ -149,7 +149,7 @@ public partial class CtlPremiumIntelligence : UserControl
 	{
 		get
 		{
-			string text = IxroLio.Tools.Resources.CtlPremiumIntelligence.LookupString048() as string;
+			string text = IxroLio.Tools.Resources.CtlPremiumIntelligence.LookupString048();
 			// With no workspace name, the title is the bare resource text; otherwise the name is
 			// prefixed.
 			if (string.IsNullOrEmpty(strategy.SymbolText))

@@ -974,7 +974,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
             double vegaToTheta = Math.Abs(vega) / Math.Max(Math.Abs(theta), 1E-06);
             // The time factor grows with the square root of the days left. For example, 91 days
             // gives sqrt(91/365), about 0.5.
-            double timeFactor = Math.Sqrt((double)dte / 365.0);
+            double timeFactor = Math.Sqrt(dte / 365.0);
             return deltaFactor * vegaToTheta * timeFactor;
         }
 
@@ -1011,7 +1011,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
             double deltaFactor = ctlOptionEvaluator.ApplyBoundFunction(1.0, 2.0 * PayoffChartPanel.ApplyMathFunction(delta, 228, 143), ';', '͗');
             double deltaScore = 1.0 - deltaFactor;
             double thetaYield = PayoffChartPanel.ApplyMathFunction(theta, 1023, 916) / ctlOptionEvaluator.ApplyBoundFunction(optionPrice, 1E-06, '\u0099', '³');
-            double expectedMove = underlyingPrice * iv * DpdChartControl.ComputeSqrtCeiling((double)dte / 365.0, 'Ȧ', 'ɛ');
+            double expectedMove = underlyingPrice * iv * DpdChartControl.ComputeSqrtCeiling(dte / 365.0, 'Ȧ', 'ɛ');
             double premiumToMove = optionPrice / ctlOptionEvaluator.ApplyBoundFunction(expectedMove, 1E-06, 'Û', 'ñ');
             // The rank factor stays in the range 0.5 to 1.5.
             double rankFactor = 0.5 + Clamp(ivRank / 100.0, 0.0, 1.0);
@@ -1056,7 +1056,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
             {
                 return 0.0;
             }
-            double result = 100.0 * (double)below / (double)count;
+            double result = 100.0 * below / count;
             return result;
         }
 

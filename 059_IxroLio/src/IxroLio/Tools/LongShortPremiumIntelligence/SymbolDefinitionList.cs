@@ -150,9 +150,9 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
             }
             catch (Exception ex)
             {
-                outException = ex as Exception;
+                outException = ex;
                 if (logErrors)
-                    zalneBex.Logger.Iceberg.Error(ex as Exception);
+                    zalneBex.Logger.Iceberg.Error(ex);
                 return null;
             }
         }
