@@ -11,7 +11,7 @@ namespace App.OptionInfo
         {
             // The title and message arrive as reference types and are passed on through an "as
             // string" cast, so any value that is not a string reaches the dialog as null.
-            return beeDialogs.ShowTaskMessage(title as string, message as string, flag, owner) as System.Windows.Forms.Form;
+            return beeDialogs.ShowTaskMessage(title as string, message as string, flag, owner);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace App.OptionStrategyEditors
                 return null;
             // The value is boxed, so value types are also formatted through the single {0}
             // placeholder.
-            return string.Format((string)(object)format, (object)value);
+            return string.Format((string)(object)format, value);
         }
     }
 }

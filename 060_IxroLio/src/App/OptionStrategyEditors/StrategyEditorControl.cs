@@ -109,7 +109,7 @@ namespace App.OptionStrategyEditors
 		{
 			IxroLio.UI.Resources.ctlPortfolioHistoryDataChart.ႷႣ<Control>(inputs.FirstInput, UnderlyingEditor.GetCheckedState<CheckBoxX>(overrideCheckBox, 968, 'δ'), '͵', 'ͩ');
 			IxroLio.UI.Resources.ctlPortfolioHistoryDataChart.ႷႣ<Control>(inputs.SecondInput, UnderlyingEditor.GetCheckedState<CheckBoxX>(overrideCheckBox, 312, 'ń'), 'Ϟ', 'ς');
-			((System.Windows.Forms.Control)inputs.ThirdInput).Enabled = overrideCheckBox.Checked;
+			inputs.ThirdInput.Enabled = overrideCheckBox.Checked;
 		}
 
 		private void InitializeComponent()
@@ -184,7 +184,7 @@ namespace App.OptionStrategyEditors
             inputs.ThirdInput.DisplayFormat = IxroLio.UI.Forms.Securities.frmUnderlyingInfo.ႠႤ(1690285120, typeof(IxroLio.UI.Forms.Chain.frmCustomFilterStrikes.StrikeFilterItem), null, 8);
             resources.ApplyResources(inputs.ThirdInput, IxroLio.UI.Forms.Securities.frmUnderlyingInfo.ႠႤ(1690285685, typeof(IxroLio.UI.GlobalEvents.OnOpenStrategyDelegate), null, 7));
             inputs.ThirdInput.Increment = 1d;
-            ((System.Windows.Forms.Control)inputs.ThirdInput).Name = IxroLio.UI.Forms.Securities.frmUnderlyingInfo.ႠႤ(1690285680, typeof(IxroLio.UI.Controls.CtlDailyRealizedGeneric.RealizedColumn), null, 2);
+            inputs.ThirdInput.Name = IxroLio.UI.Forms.Securities.frmUnderlyingInfo.ႠႤ(1690285680, typeof(IxroLio.UI.Controls.CtlDailyRealizedGeneric.RealizedColumn), null, 2);
             inputs.ThirdInput.ShowUpDown = true;
             inputs.ThirdInput.ValueChangedTrigger = (DevComponents.Editors.eTriggerType)2;
             backgroundPanel.CanvasColor = System.Drawing.Color.Empty;
@@ -205,8 +205,8 @@ namespace App.OptionStrategyEditors
             base.Controls.Add((System.Windows.Forms.Control)backgroundPanel);
             this.DoubleBuffered = true;
             base.Name = IxroLio.UI.Resources.CtlFuturesTermStructure.Ⴓ(null, 1909685076, 1);
-            ((System.Windows.Forms.Control)inputs.InputTable).ResumeLayout(false);
-            ((System.Windows.Forms.Control)inputs.InputTable).PerformLayout();
+            inputs.InputTable.ResumeLayout(false);
+            inputs.InputTable.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.inputs.FirstInput)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.inputs.SecondInput)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.inputs.ThirdInput)).EndInit();

@@ -19,7 +19,7 @@ namespace App.OptionStrategyEditors
 		[SecuritySafeCritical]
 		internal static Exception GetLastException(short seed1, char seed2)
 		{
-			return calneVo.LoadSave.GetLastException() as Exception;
+			return calneVo.LoadSave.GetLastException();
 		}
     
         internal static bool IsExpanded(DevComponents.DotNetBar.SuperGrid.GridRow row)

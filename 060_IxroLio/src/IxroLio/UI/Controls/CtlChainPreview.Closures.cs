@@ -69,8 +69,8 @@ namespace IxroLio.UI.Controls
 
                         // The tick size depends on the option's own price, which is why it is read
                         // after calculation has been enabled.
-                        if (callElement.Symbol != null) minTickCall = callElement.Symbol.GetMinTick(((OptionCalc)call).Price);
-                        if (putElement.Symbol != null) minTickPut = putElement.Symbol.GetMinTick(((OptionCalc)put).Price);
+                        if (callElement.Symbol != null) minTickCall = callElement.Symbol.GetMinTick(call.Price);
+                        if (putElement.Symbol != null) minTickPut = putElement.Symbol.GetMinTick(put.Price);
 
                         legs.Call = new ElementState { Option2 = call, MinTick = minTickCall, Element = callElement };
                         legs.Put = new ElementState { Option2 = put, MinTick = minTickPut, Element = putElement };
@@ -80,8 +80,8 @@ namespace IxroLio.UI.Controls
                         Owner.elementCache.AddOrUpdate(callElement, legs.Call, legs.GetCall);
                         Owner.elementCache.AddOrUpdate(putElement, legs.Put, legs.GetPut);
 
-                        ((OptionCalc)call).CalcEnabled = false;
-                        ((OptionCalc)put).CalcEnabled = false;
+                        call.CalcEnabled = false;
+                        put.CalcEnabled = false;
                     }
                 }
             }

@@ -97,11 +97,11 @@ namespace IxroLio.UI.Controls
             // non-Underlying security makes the method return without opening a form.
             if (security == null && strategy != null) security = strategy.MainUnderlying;
             if (!(security is Underlying)) return;
-            var chain = (security as Underlying).OptionsChain;
+            var chain = security.OptionsChain;
             if (chain == null) return;
 
             // show custom filter expiries form
-            var filterExpForm = new FrmCustomFilterExpiries(chain, GetVisibleExpiries() as List<OptionChainTradingClassExpirySelection>);
+            var filterExpForm = new FrmCustomFilterExpiries(chain, GetVisibleExpiries());
             closedHandler.ExpiriesForm = filterExpForm;
             // The handler keeps the form and this owner, so the submitted selection can be applied
             // back to this control when the form submits.
@@ -122,11 +122,11 @@ namespace IxroLio.UI.Controls
             // part's security is not an Underlying.
             if (!(security is Underlying) && strategy != null) security = strategy.MainUnderlying;
             if (!(security is Underlying)) return;
-            var chain = (security as Underlying).OptionsChain;
+            var chain = security.OptionsChain;
             if (chain == null) return;
 
             // show custom filter strikes form
-            var filterStrForm = new IxroLio.UI.Forms.Chain.frmCustomFilterStrikes(strategy, chain, GetVisibleStrikes() as List<double>);
+            var filterStrForm = new IxroLio.UI.Forms.Chain.frmCustomFilterStrikes(strategy, chain, GetVisibleStrikes());
             closedHandler.StrikesForm = filterStrForm;
             filterStrForm.OnSubmit += closedHandler.OnStrikesClosed;
             filterStrForm.Show();

@@ -111,7 +111,7 @@ namespace IxroLio.UI.Controls
                 // or clears it when null; either way a full redraw is flagged.
                 strategy = value;
                 if (strategy != null)
-                    underlyingInfo.Underlying = frmSelectOptions.GetUnderlying(strategy, 'ʖ', 766) as Underlying;
+                    underlyingInfo.Underlying = frmSelectOptions.GetUnderlying(strategy, 'ʖ', 766);
                 else
                     underlyingInfo.Underlying = null;
 
@@ -126,7 +126,7 @@ namespace IxroLio.UI.Controls
         {
             get => underlyingInfo.Underlying;
             // Non-Underlying values become null through the "as" cast.
-            set { underlyingInfo.Underlying = value as Underlying; m_fullRedrawRequired = true; }
+            set { underlyingInfo.Underlying = value; m_fullRedrawRequired = true; }
         }
 
         /// <summary>Retrieves or binds the number of selected strikes from the ATM.</summary>

@@ -36,7 +36,7 @@ namespace IxroLio.UI.Controls
                 DialogResult dlgResult;
 
                 using (frmChoosePropertiesCategory<Trade.Properties> form = new frmChoosePropertiesCategory<Trade.Properties>(this.GetVisibleColumns(),
-                        Trade.Categories, Trade.PropertiesHeaders, (Dictionary<Trade.Properties, string>)null))
+                        Trade.Categories, Trade.PropertiesHeaders, null))
                 {
                     // Lets the form offer the Retry result, which is handled below as restoring
                     // the default layout.

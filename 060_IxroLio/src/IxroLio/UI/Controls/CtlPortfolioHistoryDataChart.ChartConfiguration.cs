@@ -19,7 +19,7 @@ namespace IxroLio.UI.Controls
         /// </summary>
         private void ConfigureHistoryChart()
         {
-            var template = strategy?.Settings?.HistoryDataSettings as PortfolioViewHistoryDataSettings;
+            var template = strategy?.Settings?.HistoryDataSettings;
             if (template == null)
                 return;
 

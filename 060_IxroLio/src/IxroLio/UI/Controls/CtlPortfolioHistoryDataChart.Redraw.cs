@@ -58,7 +58,7 @@ namespace IxroLio.UI.Controls
                 // When there is no exchange info or no culture, digits stays null and the default
                 // of two is kept.
                 int? digits = numberFormat == null
-                    ? (int?)null
+                    ? null
                     : Resources.ctlStrategyHistoricalGreeksComposition.GetDecimalDigits(numberFormat, 300, 374);
 
                 if (digits.HasValue)

@@ -22,7 +22,7 @@ namespace IxroLio.UI.Controls
         internal static string ReadElementString<T0>(T0 element, char first, char second) where T0 : SnapshotPropertyElement
         {
             // The as cast yields null instead of throwing when ElementString is not a string.
-            return element.ElementString as string;
+            return element.ElementString;
         }
 
         internal static void SetControlHeight<T0>(T0 control, int height, int first, int second) where T0 : Control

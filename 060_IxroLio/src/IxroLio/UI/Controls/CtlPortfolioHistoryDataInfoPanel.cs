@@ -634,7 +634,7 @@ namespace IxroLio.UI.Controls
             AutoScaleMode       = System.Windows.Forms.AutoScaleMode.Font;
             Controls.Add(panel);
             DoubleBuffered = true;
-            Font           = new System.Drawing.Font(CtlPortfolioHistoryDataChart.DecodeString(13, 26, 1119915471, 1), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            Font           = new System.Drawing.Font(CtlPortfolioHistoryDataChart.DecodeString(13, 26, 1119915471, 1), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             Name           = CtlDailyRealizedGeneric.DecodeString(5, null, null, 823595805);
             Size           = new System.Drawing.Size(692, 80);
             panel.ResumeLayout(false);

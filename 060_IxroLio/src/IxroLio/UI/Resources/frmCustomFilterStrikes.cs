@@ -146,7 +146,7 @@ namespace IxroLio.UI.Resources {
         internal static double ConvertValueToDouble<T0>(T0 value, char key, int salt) {
             // The value is cast to object before conversion, so a value-type argument is boxed on
             // every call.
-            return calneVo.Extensions.ConvertToDouble((object)value);
+            return calneVo.Extensions.ConvertToDouble(value);
         }
 
         [global::System.Security.SecuritySafeCritical]

@@ -44,7 +44,7 @@ namespace IxroLio.UI.Controls.Parts
                 string key = pair[0];
                 string data = pair[1];
 
-                galdaLio.Underlyings.Underlying underlying = strategy.FindUnderlying(key) as galdaLio.Underlyings.Underlying;
+                galdaLio.Underlyings.Underlying underlying = strategy.FindUnderlying(key);
 
                 if (underlying == null || underlying.OptionsChain == null)
                     continue;
@@ -91,7 +91,7 @@ namespace IxroLio.UI.Controls.Parts
             if (opt != null)
                 return opt;
 
-            galdaLio.Underlyings.Underlying sec = strategy.FindUnderlying(underlyingIdentifier) as galdaLio.Underlyings.Underlying;
+            galdaLio.Underlyings.Underlying sec = strategy.FindUnderlying(underlyingIdentifier);
 
             if (sec == null)
                 return null;
@@ -99,7 +99,7 @@ namespace IxroLio.UI.Controls.Parts
             // Every series other than Call becomes a put.
             opt = elem.Series == DataFeed.OptionSeries.CALL
                     ? new OptionBlackScholesCall(sec.DataFeed, elem.Symbol)
-                    : (galdaLio.Options.Option)new OptionBlackScholesPut(sec.DataFeed, elem.Symbol);
+                    : new OptionBlackScholesPut(sec.DataFeed, elem.Symbol);
 
             // The underlying's order settings are copied (CopyFrom). Deposit and order type are then
             // assigned directly, so they match the underlying whatever the copy holds.

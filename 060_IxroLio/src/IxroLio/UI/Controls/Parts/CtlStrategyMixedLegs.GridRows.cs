@@ -183,11 +183,11 @@ namespace IxroLio.UI.Controls.Parts
             {
                 case StrategyMoneynessMode.UNDERLYING_WITH_DIVIDENDS:
                     if (strategy.MainUnderlying != null)
-                        title = IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleForwardPrefix() + ((Security)strategy.MainUnderlying).Name;
+                        title = IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleForwardPrefix() + strategy.MainUnderlying.Name;
                     break;
                 case StrategyMoneynessMode.UNDERLYING_NO_DIVIDENDS:
                     if (strategy.MainUnderlying != null)
-                        title = IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleSpotPrefix() + ((Security)strategy.MainUnderlying).Name;
+                        title = IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleSpotPrefix() + strategy.MainUnderlying.Name;
                     break;
                 case StrategyMoneynessMode.FUTURE:
                     // The reference future takes precedence over the nearest future.

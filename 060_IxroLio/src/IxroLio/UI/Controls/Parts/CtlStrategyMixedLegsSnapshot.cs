@@ -56,7 +56,7 @@ namespace IxroLio.UI.Controls.Parts
             }
             set
             {
-                _snapshot = value as StrategyContextSnapshot;
+                _snapshot = value;
                 // A null or empty LegsColumns keeps the current column layout.
                 if (_snapshot != null && _snapshot.LegsColumns != null && _snapshot.LegsColumns.Count > 0)
                 {
@@ -397,7 +397,7 @@ namespace IxroLio.UI.Controls.Parts
             {
                 // A form shown with ShowDialog is not disposed on close, so it is disposed here.
                 if (colChooose is frmChoosePropertiesCategory<Security.Properties>)
-                    (colChooose as frmChoosePropertiesCategory<Security.Properties>).Dispose();
+                    colChooose.Dispose();
             }
         }
 
@@ -432,7 +432,7 @@ namespace IxroLio.UI.Controls.Parts
             {
                 Logger.Iceberg.Error(message + IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909684384, 0));
             }
-            beeDialogs.ShowTaskError(IxroLio.UI.Resources.ctlStrategyMixedLegs.LocalizedText14(), message, false, (IWin32Window)null);
+            beeDialogs.ShowTaskError(IxroLio.UI.Resources.ctlStrategyMixedLegs.LocalizedText14(), message, false, null);
         }
 
         private void apply_layout_Click(object sender, EventArgs e)
@@ -457,7 +457,7 @@ namespace IxroLio.UI.Controls.Parts
                 {
                     Logger.Iceberg.Error(message + IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909684386, 2));
                 }
-                beeDialogs.ShowTaskError(IxroLio.UI.Resources.ctlStrategyMixedLegs.LocalizedText14(), message, false, (IWin32Window)null);
+                beeDialogs.ShowTaskError(IxroLio.UI.Resources.ctlStrategyMixedLegs.LocalizedText14(), message, false, null);
                 return;
             }
 

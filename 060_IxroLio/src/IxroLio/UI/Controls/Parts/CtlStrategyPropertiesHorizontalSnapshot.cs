@@ -108,9 +108,9 @@ namespace IxroLio.UI.Controls.Parts
 
             // Any missing link in the chain leaves the default layout without Monte Carlo.
             if (strategy != null && strategy.UserDefinedMainUnderlying != null &&
-                ((Security)strategy.UserDefinedMainUnderlying).Symbol != null)
+                strategy.UserDefinedMainUnderlying.Symbol != null)
             {
-                useMonteCarlo = ((Security)strategy.UserDefinedMainUnderlying).Symbol
+                useMonteCarlo = strategy.UserDefinedMainUnderlying.Symbol
                     .UseMontecarloMaxProfitLossAsDefault;
             }
 
@@ -387,7 +387,7 @@ namespace IxroLio.UI.Controls.Parts
 
             // The file holds property ids as ints in display order, the format written by
             // OnSaveLayoutClick.
-            var loaded = LoadSave.LoadFromFile<List<int>>(path) as List<int>;
+            var loaded = LoadSave.LoadFromFile<List<int>>(path);
             if (loaded == null)
                 return;
 
@@ -437,7 +437,7 @@ namespace IxroLio.UI.Controls.Parts
             if (LoadSave.SaveToFile<List<int>>(inputList, savePath))
                 return;
 
-            var ex = UnderlyingDetailsPanel.GetLastException(331, 'Ŵ') as Exception;
+            var ex = UnderlyingDetailsPanel.GetLastException(331, 'Ŵ');
 
             // Without a recorded exception, only the generic message is shown. Otherwise the
             // exception's text is appended.

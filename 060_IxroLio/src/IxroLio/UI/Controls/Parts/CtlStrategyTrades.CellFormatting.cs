@@ -99,7 +99,7 @@ namespace IxroLio.UI.Controls.Parts
                                 return;
                             }
 
-                            Security futureUnderlying = (Security)underlyingFuture.Underlying;
+                            Security futureUnderlying = underlyingFuture.Underlying;
                             symbol = futureUnderlying.Symbol;
                             decimalDigits = futureUnderlying.PriceDecimalDigits;
                         }

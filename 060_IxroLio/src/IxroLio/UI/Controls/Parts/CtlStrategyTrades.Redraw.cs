@@ -30,7 +30,7 @@ namespace IxroLio.UI.Controls.Parts
 			{
 				gridHolder.SuperGrid.BeginUpdate();
 
-				trade = strategy.GetAllTrades() as List<Trade>;
+				trade = strategy.GetAllTrades();
 
 				if (trade != null && trade.Count > 0)
 				{

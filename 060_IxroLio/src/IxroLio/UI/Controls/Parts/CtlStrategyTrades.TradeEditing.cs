@@ -60,7 +60,7 @@ namespace IxroLio.UI.Controls.Parts
             {
                 if (calc is OptionCalc)
                 {
-                    OptionCalc oc = calc as OptionCalc;
+                    OptionCalc oc = calc;
                     // Calculation stays off while inputs are assigned, so each setter does not
                     // trigger a recalculation.
                     oc.CalcEnabled = false;
@@ -75,7 +75,7 @@ namespace IxroLio.UI.Controls.Parts
                         double minVolatility = double.NaN;
                         double maxVolatility = double.NaN;
                         double historicalVolatility = double.NaN;
-                        Underlying und = o.Underlying as Underlying;
+                        Underlying und = o.Underlying;
                         if (und != null
                             && (und.Connected || !double.IsNaN(und.HistoricalVolatility))
                             && Math.Abs(und.HistoricalVolatility - 20) > double.Epsilon)
@@ -150,7 +150,7 @@ namespace IxroLio.UI.Controls.Parts
 
             if (selectedTrades.Count == 1)
             {
-                Trade trade = selectedTrades[0] as Trade;
+                Trade trade = selectedTrades[0];
                 if (trade == null || trade.Security == null) return;
 
                 string msg1 = Resources.ctlStrategyTrades.Object3;

@@ -450,7 +450,7 @@ namespace IxroLio.UI.Controls.Parts
 					{
 						// Assumes FormattedPropertiesMap holds every key that PropertiesMap holds.
 						// A missing key throws, is logged, and ends this pass.
-						string valueWithCurrency = strategy.FormattedPropertiesMap[enumProperty].Invoke() as string;
+						string valueWithCurrency = strategy.FormattedPropertiesMap[enumProperty].Invoke();
 						string currentText = valueCell.Value as string;
 						// Unchanged text is not rewritten, so cells that did not change are not
 						// touched.
@@ -675,9 +675,9 @@ namespace IxroLio.UI.Controls.Parts
 				listProperties = loadedLayout.StrategyPropertiesList;
 			}
 			bool useMontecarlo = false;
-			if (((Security)strategy.UserDefinedMainUnderlying) != null && ((Security)strategy.UserDefinedMainUnderlying).Symbol != null)
+			if (strategy.UserDefinedMainUnderlying != null && strategy.UserDefinedMainUnderlying.Symbol != null)
 			{
-				useMontecarlo = ((Security)strategy.UserDefinedMainUnderlying).Symbol.UseMontecarloMaxProfitLossAsDefault;
+				useMontecarlo = strategy.UserDefinedMainUnderlying.Symbol.UseMontecarloMaxProfitLossAsDefault;
 			}
 			// Falls back to the default layout whenever no stored list of properties is found.
 			strategy.StrategyViewColumns = listProperties is List<StrategyContext.Properties> ?

@@ -631,7 +631,7 @@ namespace IxroLio.UI.Controls.Parts
 			finally
 			{
 				if (dlg is beeUI.frmChoosePropertiesCategory<Trade.Properties>)
-				    (dlg as beeUI.frmChoosePropertiesCategory<Trade.Properties>).Dispose();
+				    dlg.Dispose();
 			}
 		}
 
@@ -639,19 +639,19 @@ namespace IxroLio.UI.Controls.Parts
 		public void MnuLoadColumnsLayout_Click(object sender, EventArgs e)
 		{
 			var fileName = GetLayoutFileToLoad();
-			if (string.IsNullOrWhiteSpace((string)fileName))
+			if (string.IsNullOrWhiteSpace(fileName))
 				return;
 
-			LoadColumnsLayout(fileName as string);
+			LoadColumnsLayout(fileName);
 		}
 
 		public void MnuSaveColumnsLayout_Click(object sender, EventArgs e)
 		{
 			var fileName = GetLayoutFileToSave();
-			if (string.IsNullOrWhiteSpace((string)fileName))
+			if (string.IsNullOrWhiteSpace(fileName))
 				return;
 
-			SaveColumnsLayout(fileName as string);
+			SaveColumnsLayout(fileName);
 		}
 
 		private static string GetLayoutFileToLoad()

@@ -165,13 +165,13 @@ namespace IxroLio.UI.Forms.Basket
             // the dark ones.
             if (metroColorParam.CanvasColor.Luminance() > 127)
             {
-                _my_Parts.PrimaryButtonStyle = ButtonsStyles.BUTTONS_STYLES.BuyLightNormal as ButtonStyle;
-                _my_Parts.SecondaryButtonStyle = ButtonsStyles.BUTTONS_STYLES.SellLightNormal as ButtonStyle;
+                _my_Parts.PrimaryButtonStyle = ButtonsStyles.BUTTONS_STYLES.BuyLightNormal;
+                _my_Parts.SecondaryButtonStyle = ButtonsStyles.BUTTONS_STYLES.SellLightNormal;
             }
             else
             {
-                _my_Parts.PrimaryButtonStyle = ButtonsStyles.BUTTONS_STYLES.BuyDarkNormal as ButtonStyle;
-                _my_Parts.SecondaryButtonStyle = ButtonsStyles.BUTTONS_STYLES.SellDarkNormal as ButtonStyle;
+                _my_Parts.PrimaryButtonStyle = ButtonsStyles.BUTTONS_STYLES.BuyDarkNormal;
+                _my_Parts.SecondaryButtonStyle = ButtonsStyles.BUTTONS_STYLES.SellDarkNormal;
             }
             this._BtnBuy.MouseEnter += OnMouseEnterBuy; this._BtnBuy.MouseLeave += OnMouseLeaveBuy; _my_Parts.ApplyButton.MouseEnter += OnMouseEnterSell; _my_Parts.ApplyButton.MouseLeave += OnMouseLeaveSell;
             // Applies the default (not hover) colors once, so the buttons are styled before the

@@ -134,7 +134,7 @@ namespace IxroLio.UI.Forms.Chain
 
 				trading_classes.Sort();
 
-				if ((trading_classes as List<string>)!.Count > 1)
+				if (trading_classes!.Count > 1)
 				{
 					_cmbTradingClasses.BeginUpdate();
 					_cmbTradingClasses.Items.Clear();

@@ -399,7 +399,7 @@ namespace IxroLio.UI.Forms.Portfolio
             // TimeFrame is updated before the dictionary lookup, so date formatting follows the
             // newly chosen interval.
             TimeFrame = selectedTimeframe;
-            var selectedSecurityPortfolioHistoryData = controls.historyData.GetDataFromPeriodicity(selectedTimeframe) as ConcurrentDictionary<DateTime, PortfolioHistoryData>;
+            var selectedSecurityPortfolioHistoryData = controls.historyData.GetDataFromPeriodicity(selectedTimeframe);
             if (selectedSecurityPortfolioHistoryData == null)
                 return;
 
@@ -472,7 +472,7 @@ namespace IxroLio.UI.Forms.Portfolio
             if (selectedRow == null)
                 return;
 
-            var selectedSecurityPortfolioHistoryData = controls.historyData.GetDataFromPeriodicity(TimeFrame) as ConcurrentDictionary<DateTime, PortfolioHistoryData>;
+            var selectedSecurityPortfolioHistoryData = controls.historyData.GetDataFromPeriodicity(TimeFrame);
             if (selectedSecurityPortfolioHistoryData == null)
                 return;
 
@@ -538,7 +538,7 @@ namespace IxroLio.UI.Forms.Portfolio
             if (column == null || column == controls.adjustedColumn)
                 return;
 
-            var selectedSecurityPortfolioHistoryData = controls.historyData.GetDataFromPeriodicity(TimeFrame) as ConcurrentDictionary<DateTime, PortfolioHistoryData>;
+            var selectedSecurityPortfolioHistoryData = controls.historyData.GetDataFromPeriodicity(TimeFrame);
             if (selectedSecurityPortfolioHistoryData == null)
                 return;
 
@@ -641,7 +641,7 @@ namespace IxroLio.UI.Forms.Portfolio
             // Intervals with no history dictionary are skipped rather than ending the loop.
             foreach (DataFeed.PeriodicityPair timeframe in cmBoxIntervals2.Items)
             {
-                var timeframeData = controls.historyData.GetDataFromPeriodicity(timeframe) as ConcurrentDictionary<DateTime, PortfolioHistoryData>;
+                var timeframeData = controls.historyData.GetDataFromPeriodicity(timeframe);
                 if (timeframeData == null)
                     continue;
 

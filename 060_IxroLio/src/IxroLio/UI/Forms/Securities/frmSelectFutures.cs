@@ -311,7 +311,7 @@ namespace IxroLio.UI.Forms.Securities
                 return;
             }
 
-            IDataFeed obj = AvailableDataFeeds.GetBySymbolSelection(selection) as IDataFeed;
+            IDataFeed obj = AvailableDataFeeds.GetBySymbolSelection(selection);
             if (obj == null)
             {
                 handle.UpdateSymbols();
@@ -470,7 +470,7 @@ namespace IxroLio.UI.Forms.Securities
 
             return _selections.Any(delegate (Tuple<string, DateTime, double> selection)
             {
-                if (selection != null && string.Equals(selection.Item1, x.TradingClass) && selection.Item2 == x.EffectiveExpiry && Math.Abs(selection.Item3 - x.PointValue * (double)x.LotSize) < double.Epsilon)
+                if (selection != null && string.Equals(selection.Item1, x.TradingClass) && selection.Item2 == x.EffectiveExpiry && Math.Abs(selection.Item3 - x.PointValue * x.LotSize) < double.Epsilon)
                 {
                     return true;
                 }

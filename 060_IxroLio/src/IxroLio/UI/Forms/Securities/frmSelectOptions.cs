@@ -44,7 +44,7 @@ namespace IxroLio.UI.Forms.Securities
             m_results = new List<OptionChainElement>();
 
             var baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            var iconPath = SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685225, 7), IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.DecodeString(2031247018, 3L, 0, 0), '\u0081', 147) as string;
+            var iconPath = SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685225, 7), IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.DecodeString(2031247018, 3L, 0, 0), '\u0081', 147);
 
             // Without the icon file the form keeps its default icon instead of throwing.
             if (File.Exists(iconPath))
@@ -280,12 +280,12 @@ namespace IxroLio.UI.Forms.Securities
 
             // Unlike the form icon, these images are loaded without an existence check, and
             // Image.FromFile throws if a file is absent.
-            expiriesButton.Image = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685228, 2), UnderlyingEditor.LookupText(null, 351885453, 1, null), '+', 57) as string, true);
-            expiriesButton.HoverImage = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685227, 5), CtlDailyRealizedGeneric.DecodeString(6, null, baseDirectory, 823596551), '\u001B', 9) as string, true);
-            strikesButton.Image = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685230, 0), IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.DecodeString(2031247210, 4L, 15, 0), '\u0366', 884) as string, true);
-            strikesButton.HoverImage = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685227, 5), UnderlyingEditor.LookupText(null, 351885524, 5, null), '^', 76) as string, true);
-            compactButton.Image = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685222, 8), CtlDailyRealizedGeneric.DecodeString(4, null, baseDirectory, 823596579), '\u03FF', 1005) as string, true);
-            compactButton.HoverImage = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685231, 1), IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.DecodeString(2031247169, 14L, 11, 7), 'h', 122) as string, true);
+            expiriesButton.Image = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685228, 2), UnderlyingEditor.LookupText(null, 351885453, 1, null), '+', 57), true);
+            expiriesButton.HoverImage = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685227, 5), CtlDailyRealizedGeneric.DecodeString(6, null, baseDirectory, 823596551), '\u001B', 9), true);
+            strikesButton.Image = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685230, 0), IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.DecodeString(2031247210, 4L, 15, 0), '\u0366', 884), true);
+            strikesButton.HoverImage = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685227, 5), UnderlyingEditor.LookupText(null, 351885524, 5, null), '^', 76), true);
+            compactButton.Image = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685222, 8), CtlDailyRealizedGeneric.DecodeString(4, null, baseDirectory, 823596579), '\u03FF', 1005), true);
+            compactButton.HoverImage = Image.FromFile(SecurityDetailsControl.ResolveFilePath(baseDirectory, IxroLio.UI.Resources.CtlFuturesTermStructure.ResolveText(null, 1909685231, 1), IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.DecodeString(2031247169, 14L, 11, 7), 'h', 122), true);
 
             ribbonBar.Items.Add(container);
 

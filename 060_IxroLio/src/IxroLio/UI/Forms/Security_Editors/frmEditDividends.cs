@@ -196,7 +196,7 @@ namespace IxroLio.UI.Forms.Security_Editors
 
                     c = _dgDividends.GetCell(row, ColumnID.Dividend);
                     var tag = i.Value.DividendAmount;
-                    c.Value = tag.ToString(_pdd, (IFormatProvider)IxroLio.UI.Controls.CtlPortfolioHistoryDataChart.ResolveCulture('\n', '\u001F'));
+                    c.Value = tag.ToString(_pdd, IxroLio.UI.Controls.CtlPortfolioHistoryDataChart.ResolveCulture('\n', '\u001F'));
 
                     c = _dgDividends.GetCell(row, ColumnID.Taxation);
                     c.Value = i.Value.TaxationPercent.ToString("0.##", CultureInfo.InvariantCulture);
