@@ -85,6 +85,6 @@ namespace ImpliedVolatilityCharts
         /// <summary>
         /// This returns null if Expiry2 does not hold a string.
         /// </summary>
-        internal static string GetExpiry<T>(T calculator, int token1, int token2) where T : IxroLio.Tools.TriggerLevelsCalculator => calculator.Expiry2 as string;
+        internal static string GetExpiry<T>(T calculator, int token1, int token2) where T : IxroLio.Tools.TriggerLevelsCalculator => calculator.Expiry2;
     }
 }

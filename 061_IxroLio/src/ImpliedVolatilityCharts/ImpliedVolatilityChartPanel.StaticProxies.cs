@@ -53,7 +53,7 @@ namespace ImpliedVolatilityCharts
         internal static void ClearStyles<TStyles>(TStyles styles, int key, char token)
             where TStyles : TableLayoutStyleCollection
         {
-            ((TableLayoutStyleCollection)styles).Clear();
+            styles.Clear();
         }
 
         [SecuritySafeCritical]
@@ -149,7 +149,7 @@ namespace ImpliedVolatilityCharts
         internal static bool IsDownloading<TUnderlying>(TUnderlying underlying, short key, int token)
             where TUnderlying : Underlying
         {
-            return ((Underlying)underlying).IsDownloadingData;
+            return underlying.IsDownloadingData;
         }
 
         [SecuritySafeCritical]

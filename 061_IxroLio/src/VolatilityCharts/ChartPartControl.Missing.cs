@@ -33,7 +33,7 @@ namespace IxroLio.Volatility.Resources
 {
     internal partial class CtlHistoricalImpliedComparison
     {
-        internal static galdaLio.Trades.TradeList GetTradeList<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security => security.Trades as galdaLio.Trades.TradeList;
+        internal static galdaLio.Trades.TradeList GetTradeList<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security => security.Trades;
     }
 
     internal partial class CtlRealTimeImpliedVolatility

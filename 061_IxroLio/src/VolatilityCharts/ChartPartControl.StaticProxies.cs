@@ -84,7 +84,7 @@ namespace VolatilityCharts
 		internal static string FormatText<T0, T1, T2>(T0 format, T2 first, T1 second, int key, short check) where T0 : class
 		{
 			if ((key ^ check) == 43)
-				return string.Format((string)(object)format, (object)first, (object)second);
+				return string.Format((string)(object)format, first, second);
 			return null;
 		}
 

@@ -306,7 +306,7 @@ namespace VolatilityCharts
 			ResetValues();
 			SetRunStatus(RunStatus.Running);
 			state.Completed?.Invoke(this, EventArgs.Empty);
-			DataFeed.IDataFeed feed = (DataFeed.IDataFeed)StringTable.GetDataFeed<DataFeed.SymbolSelection>(GetSymbolSelection(), 801, 864);
+			DataFeed.IDataFeed feed = StringTable.GetDataFeed<DataFeed.SymbolSelection>(GetSymbolSelection(), 801, 864);
 			if (feed == null)
 			{
 				RaiseLog(string.Format(Res.CtlHistoricalImpliedComparison.LocalizedText05(), GetSymbolKey()));
@@ -592,7 +592,7 @@ namespace VolatilityCharts
 				// Put-call parity moneyness is set before the put-call parity selection is filled in (the
 				// enum has no Delta member; the run reads put-call parity values, so that mode is taken).
 				state.Context.Settings.MoneynessMode = StrategyMoneynessMode.PUT_CALL_PARITY;
-				PutCallParity putCallParity = (PutCallParity)underlying.PutCallParityCalculator;
+				PutCallParity putCallParity = underlying.PutCallParityCalculator;
 				if (putCallParity == null)
 				{
 					RaiseLog(string.Format(Res.CtlHistoricalImpliedComparison.LocalizedText08(), GetSymbolKey()));

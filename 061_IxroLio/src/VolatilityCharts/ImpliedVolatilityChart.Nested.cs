@@ -53,36 +53,36 @@ namespace VolatilityCharts
 
                 if (!HasAllPoints(m_close)) return;
 
-                TaSdkField m_iceberg = ChartPartControl.ComputeIcebergIndex(m_high, m_low, m_close, 'ɶ', 546) as TaSdkField;
+                TaSdkField m_iceberg = ChartPartControl.ComputeIcebergIndex(m_high, m_low, m_close, 'ɶ', 546);
                 if (!HasAllPoints(m_iceberg)) return;
 
                 // Historical volatility over 30 bars, annualised with 365; the later calls differ
                 // only in the 50, 75, 100 and 150 bar windows.
-                TaSdkField m_hv30 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 30, 365, 1d, 'ɂ', 583) as TaSdkField;
+                TaSdkField m_hv30 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 30, 365, 1d, 'ɂ', 583);
                 if (!HasAllPoints(m_hv30)) return;
 
-                TaSdkField m_hv50 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 50, 365, 1d, 'ɀ', 581) as TaSdkField;
+                TaSdkField m_hv50 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 50, 365, 1d, 'ɀ', 581);
                 if (!HasAllPoints(m_hv50)) return;
 
-                TaSdkField m_hv75 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 75, 365, 1d, '\u034F', 842) as TaSdkField;
+                TaSdkField m_hv75 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 75, 365, 1d, '\u034F', 842);
                 if (!HasAllPoints(m_hv75)) return;
 
-                TaSdkField m_hv100 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 100, 365, 1d, 'ɟ', 602) as TaSdkField;
+                TaSdkField m_hv100 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 100, 365, 1d, 'ɟ', 602);
                 if (!HasAllPoints(m_hv100)) return;
 
-                TaSdkField m_hv150 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 150, 365, 1d, 'Ǘ', 466) as TaSdkField;
+                TaSdkField m_hv150 = IVCompareDataSerializationSupport.ComputeHistoricalVolatility(m_close, 150, 365, 1d, 'Ǘ', 466);
                 if (!HasAllPoints(m_hv150)) return;
 
                 TaSdkField m_index = ChartPartControl.ComputeIndicator(
                     IxroLio.Volatility.Properties.Resources.ComputeIndicator<TaSdkField>(m_iceberg, 30, 456, 442)
                     , 5
                     , 594
-                    , 'ə') as TaSdkField;
+                    , 'ə');
                 if (!HasAllPoints(m_index)) return;
 
                 // The smoothed series is built from m_index, so it must be computed after m_index
                 // and checked separately.
-                TaSdkField m_smoothed = ctlVolatilityCone.ApplyIndicator<TaSdkField>(m_index, 6, '\u0383', 921) as TaSdkField;
+                TaSdkField m_smoothed = ctlVolatilityCone.ApplyIndicator<TaSdkField>(m_index, 6, '\u0383', 921);
                 if (!HasAllPoints(m_smoothed)) return;
 
                 bool m_hasCurrent = false;

@@ -40,7 +40,7 @@ namespace VolatilityCharts
                     }
                 }
 
-                IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetControlText<string, Control>(this.viewState.SpotLabel, priceChange.ToString(IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762111, 3, 11), (IFormatProvider)SnapshotCache.GetCulture('ʐ', 640)), 277, 312);
+                IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetControlText<string, Control>(this.viewState.SpotLabel, priceChange.ToString(IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762111, 3, 11), SnapshotCache.GetCulture('ʐ', 640)), 277, 312);
                 // Only a strictly positive change uses the rise colour; zero shows the fall
                 // colour.
                 IxroLio.Volatility.Properties.Resources.SetControlForeColor<Control>(this.viewState.SpotLabel, priceChange > 0d ? this.upColor : this.downColor, 661, 658);
@@ -74,8 +74,8 @@ namespace VolatilityCharts
 
             this.viewState.VolatilityLabel.Text = string.Format(
                 IxroLio.Volatility.Properties.Resources.LookupString(7, null, 684263813, typeof(IxroLio.Volatility.Controls.Comparison.RunStatus)),
-                volatilityChange.ToString(IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762106, 6, 11), (IFormatProvider)SnapshotCache.GetCulture('í', 253)),
-                volatilityChangePercent.ToString(IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762108, 0, 3), (IFormatProvider)SnapshotCache.GetCulture('ϻ', 1003)));
+                volatilityChange.ToString(IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762106, 6, 11), SnapshotCache.GetCulture('í', 253)),
+                volatilityChangePercent.ToString(IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762108, 0, 3), SnapshotCache.GetCulture('ϻ', 1003)));
 
             // Changes within ±0.05 get the neutral colour.
             if (Math.Abs(volatilityChange) <= 0.05)

@@ -99,7 +99,7 @@ using System;
         {
             // The "as" cast yields null when Strategy is not a StrategyContext, so callers must
             // check for null instead of expecting an exception.
-            return calculator.Strategy as global::galdaLio.Strategies.StrategyContext;
+            return calculator.Strategy;
         }
 
         [SecuritySafeCritical]

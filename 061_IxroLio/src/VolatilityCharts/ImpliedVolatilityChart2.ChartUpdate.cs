@@ -81,7 +81,7 @@ namespace VolatilityCharts
             else
             {
                 viewState.SpotLabel.Text = viewState.MaxValue.ToString(
-                    IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762108, 0, 9), (IFormatProvider)SnapshotCache.GetCulture('Ί', 922));
+                    IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762108, 0, 9), SnapshotCache.GetCulture('Ί', 922));
                 // Only a strictly positive skew gets upColor. Zero and negative values get
                 // downColor.
                 viewState.SpotLabel.ForeColor = viewState.MaxValue > 0 ? upColor : downColor;
@@ -134,10 +134,10 @@ namespace VolatilityCharts
             Action<Series, SortedDictionary<double, double>> _drStdPointsAdding = SeriesHandlers.Instance.CopyPoints;
             _drStdPointsAdding(_dynCallRealtimeSeries, _ts.CallData);
             _drStdPointsAdding(_dynPutRealtimeSeries, _ts.PutData);
-            _drStdPointsAdding(_dynCallDataSeries, (_ts as TStrikeSkewChartData).CallRealtimeData);
-            _drStdPointsAdding(_dynPutDataSeries, (_ts as TStrikeSkewChartData).PutRealtimeData);
+            _drStdPointsAdding(_dynCallDataSeries, _ts.CallRealtimeData);
+            _drStdPointsAdding(_dynPutDataSeries, _ts.PutRealtimeData);
             
-            return _ts as TStrikeSkewChartData;
+            return _ts;
         }
 
         internal void ApplyChartData(TStrikeSkewChartData data)
@@ -155,7 +155,7 @@ namespace VolatilityCharts
             viewState.ExpirySelection = new OptionChainTradingClassExpirySelection(_context.SkewData.TradingClass, _context.SkewData.Expiry);
 
             var _on_apply = new Action(_context.UpdateSeries);
-            viewState.PendingActions.Add(_on_apply as Action);
+            viewState.PendingActions.Add(_on_apply);
         }
     }
 }

@@ -40,7 +40,7 @@ namespace VolatilityCharts
           distanceCalculator.Reference = ImpliedVolatilityChart.GetNetPriceValue<string, Underlying>(IxroLio.Volatility.Controls.Charts.IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(this.strategy, 153, 145), IxroLio.Volatility.Resources.CtlSkewness.GetAnalysisDate<StrategyContext>(this.strategy, 231, '¤'), IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 980, 902), IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 175, 242), IxroLio.Volatility.Controls.Charts.IVCompareDataSerializationSupport.GetLastPrice<Security>(IxroLio.Volatility.Controls.Charts.IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(this.strategy, 423, 431), 672, 'ˮ'), 220, 133);
           // Strikes are ordered by ComputeDeviation from the reference price and capped at
           // StrikeCount, so viewState.Strikes holds the nearest strikes, not the whole chain.
-          List<double> list = ((IEnumerable<double>) GetOptionsChain<Underlying>(IxroLio.Volatility.Controls.Charts.IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(this.strategy, 489, 481), 'ɇ', 618).GetStrikes(IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 313, 363), IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 687, 754))).OrderBy<double, double>(new Func<double, double>(distanceCalculator.ComputeDeviation)).Take<double>(this.StrikeCount).ToList<double>();
+          List<double> list = GetOptionsChain<Underlying>(IxroLio.Volatility.Controls.Charts.IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(this.strategy, 489, 481), 'ɇ', 618).GetStrikes(IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 313, 363), IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 687, 754)).OrderBy<double, double>(new Func<double, double>(distanceCalculator.ComputeDeviation)).Take<double>(this.StrikeCount).ToList<double>();
           this.viewState.Strikes = list;
           // The nearest-first order is only used for Take; viewState.Strikes is kept in ascending
           // strike order.
@@ -57,7 +57,7 @@ namespace VolatilityCharts
               // Take alone would also cap the list; the count check only avoids building a new
               // list when there are few strikes.
               if (strikes.Count > this.StrikeCount)
-                strikes = ((IEnumerable<double>) strikes).Take<double>(this.StrikeCount).ToList<double>();
+                strikes = strikes.Take<double>(this.StrikeCount).ToList<double>();
               SortedDictionary<double, SortedDictionary<OptionSeries, OptionChainElement>> elementsByStrike = new SortedDictionary<double, SortedDictionary<OptionSeries, OptionChainElement>>();
               OptionChainElement elementCall = null;
               OptionChainElement elementPut = null;
@@ -80,26 +80,26 @@ namespace VolatilityCharts
               OptionCalcBlackScholesPut blackScholesPut = new OptionCalcBlackScholesPut();
               // Both calculators stay disabled while shared inputs are set, so each setter does
               // not trigger a recalculation on its own.
-              SetCalcEnabled<OptionCalc>((OptionCalc) blackScholesCall, false, 'Ƈ', 430);
-              SetCalcEnabled<OptionCalc>((OptionCalc) blackScholesPut, false, 'ʄ', 685);
-              IxroLio.Volatility.Properties.Resources.SetAnalysisDate<OptionCalc>((OptionCalc) blackScholesCall, now, 'ú', 207);
-              IxroLio.Volatility.Properties.Resources.SetAnalysisDate<OptionCalc>((OptionCalc) blackScholesPut, now, '˕', 736);
-              IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.SetExpiryDate<OptionCalc>((OptionCalc) blackScholesCall, IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 424, 501), 930, 1012);
-              IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.SetExpiryDate<OptionCalc>((OptionCalc) blackScholesPut, IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 393, 468), 692, 738);
-              IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetOptionParameters<OptionCalc>((OptionCalc) blackScholesCall, OptionCalc.DEFAULT_RISK_FREE_RATE, '\u037E', '͈'); // key U+037E (text tools fold it into U+003B): SetOptionParameters acts only on its pair
-              IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetOptionParameters<OptionCalc>((OptionCalc) blackScholesPut, OptionCalc.DEFAULT_RISK_FREE_RATE, 'Þ', 'è');
+              SetCalcEnabled<OptionCalc>(blackScholesCall, false, 'Ƈ', 430);
+              SetCalcEnabled<OptionCalc>(blackScholesPut, false, 'ʄ', 685);
+              IxroLio.Volatility.Properties.Resources.SetAnalysisDate<OptionCalc>(blackScholesCall, now, 'ú', 207);
+              IxroLio.Volatility.Properties.Resources.SetAnalysisDate<OptionCalc>(blackScholesPut, now, '˕', 736);
+              IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.SetExpiryDate<OptionCalc>(blackScholesCall, IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 424, 501), 930, 1012);
+              IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.SetExpiryDate<OptionCalc>(blackScholesPut, IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 393, 468), 692, 738);
+              IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetOptionParameters<OptionCalc>(blackScholesCall, OptionCalc.DEFAULT_RISK_FREE_RATE, '\u037E', '͈'); // key U+037E (text tools fold it into U+003B): SetOptionParameters acts only on its pair
+              IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetOptionParameters<OptionCalc>(blackScholesPut, OptionCalc.DEFAULT_RISK_FREE_RATE, 'Þ', 'è');
               // Both calculators use the reference price rather than the last traded price as the
               // underlying price, so deltas match the price the strikes were chosen around.
-              UiPropertyHelpers.SetUnderlyingPrice<OptionCalc>((OptionCalc) blackScholesCall, distanceCalculator.Reference, 'ˑ', '˚');
-              UiPropertyHelpers.SetUnderlyingPrice<OptionCalc>((OptionCalc) blackScholesPut, distanceCalculator.Reference, 'ʤ', 'ʯ');
+              UiPropertyHelpers.SetUnderlyingPrice<OptionCalc>(blackScholesCall, distanceCalculator.Reference, 'ˑ', '˚');
+              UiPropertyHelpers.SetUnderlyingPrice<OptionCalc>(blackScholesPut, distanceCalculator.Reference, 'ʤ', 'ʯ');
               foreach (KeyValuePair<double, SortedDictionary<OptionSeries, OptionChainElement>> keyValuePair in (IEnumerable<KeyValuePair<double, SortedDictionary<OptionSeries, OptionChainElement>>>) elementsByStrike)
               {
                 double key = keyValuePair.Key;
                 SortedDictionary<OptionSeries, OptionChainElement> elements = keyValuePair.Value;
                 if (elements != null)
                 {
-                  OptionChainElement callElement = (OptionChainElement) null;
-                  OptionChainElement putElement = (OptionChainElement) null;
+                  OptionChainElement callElement = null;
+                  OptionChainElement putElement = null;
                   if (elements.TryGetValue(OptionSeries.CALL, out callElement))
                   {
                     if (callElement != null)
@@ -111,13 +111,13 @@ namespace VolatilityCharts
                       {
                         // Volatility and strike are changed while disabled, and re-enabling
                         // recalculates once, so the delta read next belongs to this strike.
-                        SetCalcEnabled<OptionCalc>((OptionCalc) blackScholesCall, false, 'Ǉ', 494);
-                        IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetOptionParameters<OptionCalc>((OptionCalc) blackScholesCall, callImpliedVolatility, '̤', '̓');
-                        IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.SetOptionStrike<OptionCalc>((OptionCalc) blackScholesCall, key, 572, 'ș');
-                        SetCalcEnabled<OptionCalc>((OptionCalc) blackScholesCall, true, '͔', 893);
+                        SetCalcEnabled<OptionCalc>(blackScholesCall, false, 'Ǉ', 494);
+                        IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetOptionParameters<OptionCalc>(blackScholesCall, callImpliedVolatility, '̤', '̓');
+                        IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.SetOptionStrike<OptionCalc>(blackScholesCall, key, 572, 'ș');
+                        SetCalcEnabled<OptionCalc>(blackScholesCall, true, '͔', 893);
                         var entry = new ChainEntry()
                         {
-                          Maximum = IxroLio.Volatility.Controls.Charts.IVCompareDataSerializationSupport.GetOptionDelta<OptionCalc>((OptionCalc) blackScholesCall, 777, 847),
+                          Maximum = IxroLio.Volatility.Controls.Charts.IVCompareDataSerializationSupport.GetOptionDelta<OptionCalc>(blackScholesCall, 777, 847),
                           Minimum = callImpliedVolatility
                         };
                         // Entries are keyed by delta, so a later strike with the exact same delta
@@ -137,13 +137,13 @@ namespace VolatilityCharts
                       double putImpliedVolatility = underlying.GetOptionVolatility(OptionSeries.PUT, this.viewState.ExpirySelection.TradingClass, this.viewState.ExpirySelection.Expiry, now, key);
                       if (putImpliedVolatility > 0.2 && putImpliedVolatility < 1000.0)
                       {
-                        ((OptionCalc) blackScholesPut).CalcEnabled = false;
-                        ((OptionCalc) blackScholesPut).Volatility = putImpliedVolatility;
-                        ((OptionCalc) blackScholesPut).Strike = key;
-                        ((OptionCalc) blackScholesPut).CalcEnabled = true;
+                        blackScholesPut.CalcEnabled = false;
+                        blackScholesPut.Volatility = putImpliedVolatility;
+                        blackScholesPut.Strike = key;
+                        blackScholesPut.CalcEnabled = true;
                         // Put deltas are negative, so they share the table with positive call
                         // deltas without key clashes except at zero.
-                        double delta = (double) ((OptionCalc) blackScholesPut).Delta;
+                        double delta = (double) blackScholesPut.Delta;
                         var entry = new ChainEntry()
                         {
                           Maximum = delta,
@@ -157,14 +157,14 @@ namespace VolatilityCharts
                   }
                 }
               }
-              ((OptionCalc) blackScholesCall).Dispose();
-              ((OptionCalc) blackScholesPut).Dispose();
+              blackScholesCall.Dispose();
+              blackScholesPut.Dispose();
               // Call and put deltas are in one table, so the nearest to +0.25 may be a put entry
               // if no call delta is closer, and the reverse for -0.25.
-              double nearestCallDelta = ((IEnumerable<double>) dictionary.Keys.ToList<double>()).FindNearest(0.25);
-              double nearestPutDelta = ((IEnumerable<double>) dictionary.Keys.ToList<double>()).FindNearest(-0.25);
-              ChainEntry callEntry = (ChainEntry) null;
-              ChainEntry putEntry = (ChainEntry) null;
+              double nearestCallDelta = dictionary.Keys.ToList<double>().FindNearest(0.25);
+              double nearestPutDelta = dictionary.Keys.ToList<double>().FindNearest(-0.25);
+              ChainEntry callEntry = null;
+              ChainEntry putEntry = null;
               double callVolatility = 0.0;
               double putVolatility = 0.0;
               // With an empty table the lookups find nothing and both volatilities stay 0.0, which

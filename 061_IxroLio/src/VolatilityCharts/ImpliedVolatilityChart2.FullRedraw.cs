@@ -103,7 +103,7 @@ namespace VolatilityCharts
                     ResourceHelpers.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, 532, 585))
                 .OrderBy(distance.GetLevelDistance)
                 .Take(StrikeCount)
-                .ToList() as List<double>;
+                .ToList();
             // OrderBy and Take pick the StrikeCount strikes closest to distance.Level, in order of
             // closeness; sorting again puts them in ascending strike order for plotting. With a
             // level of 100 and strikes 90, 95, 105, 110 and a count of 3, the closest three come

@@ -46,7 +46,7 @@ namespace VolatilityCharts
                     // null before the price is read.
                     if (this.viewState.PriceMarker != null && this.strategy != null && IxroLio.Volatility.Controls.Charts.IVCompareDataSerializationSupport.GetMainUnderlying<galdaLio.Strategies.StrategyContext>(this.strategy, 174, 166) != null)
                     {
-                        var e1 = IxroLio.Volatility.Controls.Charts.IVCompareDataSerializationSupport.GetMainUnderlying<galdaLio.Strategies.StrategyContext>(this.strategy, 974, 966).GetNetPrice(IxroLio.Volatility.Resources.CtlSkewness.GetAnalysisDate<galdaLio.Strategies.StrategyContext>(this.strategy, 471, 'Ɣ'), this.viewState.ExpirySelection.TradingClass, this.viewState.ExpirySelection.Expiry, ((galdaLio.Security)this.strategy.UserDefinedMainUnderlying).Last);
+                        var e1 = IxroLio.Volatility.Controls.Charts.IVCompareDataSerializationSupport.GetMainUnderlying<galdaLio.Strategies.StrategyContext>(this.strategy, 974, 966).GetNetPrice(IxroLio.Volatility.Resources.CtlSkewness.GetAnalysisDate<galdaLio.Strategies.StrategyContext>(this.strategy, 471, 'Ɣ'), this.viewState.ExpirySelection.TradingClass, this.viewState.ExpirySelection.Expiry, this.strategy.UserDefinedMainUnderlying.Last);
                         // A price at or below double.Epsilon counts as no price. The marker keeps
                         // its previous colour, but CurrentPrice is still overwritten and the
                         // marker is still painted with that value.

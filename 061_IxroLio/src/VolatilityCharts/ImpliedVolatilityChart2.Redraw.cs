@@ -122,7 +122,7 @@ namespace VolatilityCharts
                             SnapshotCache.GetTradingClass(callElement, '\u015B', '\u0101'),
                             callElement.Series,
                             callElement.Strike,
-                            callElement.Expiry) as Option;
+                            callElement.Expiry);
                         if (callOption != null)
                         {
                             double callVolatility = GetImpliedVolatility(callOption);
@@ -183,7 +183,7 @@ namespace VolatilityCharts
                         SnapshotCache.GetTradingClass(putElement, '\u020A', '\u0250'),
                         putElement.Series,
                         putElement.Strike,
-                        putElement.Expiry) as Option;
+                        putElement.Expiry);
                     if (putOption == null)
                     {
                         continue;

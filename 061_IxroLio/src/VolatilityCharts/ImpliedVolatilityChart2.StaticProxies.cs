@@ -25,7 +25,7 @@ internal sealed partial class ImpliedVolatilityChart2 : IxroLio.UI.AbstractPartC
 
 	internal static OptionChain GetOptionsChain<TUnderlying>(TUnderlying underlying, char key, int salt) where TUnderlying : Underlying
 	{
-		return (OptionChain)underlying.OptionsChain;
+		return underlying.OptionsChain;
 	}
 
 	internal static double GetXValue<TPoint>(TPoint point, char key, short salt) where TPoint : DataPoint

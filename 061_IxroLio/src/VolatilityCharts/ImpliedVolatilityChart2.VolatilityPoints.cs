@@ -78,7 +78,7 @@ namespace VolatilityCharts
             }
             catch (Exception exception)
             {
-                zalneBex.Logger.Iceberg.Error(exception as Exception);
+                zalneBex.Logger.Iceberg.Error(exception);
             }
             finally
             {

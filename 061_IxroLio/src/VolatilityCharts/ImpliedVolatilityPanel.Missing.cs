@@ -95,7 +95,7 @@ namespace VolatilityCharts
             get { return strategy; }
             set
             {
-                if ((object)strategy == value) return;
+                if (strategy == value) return;
                 strategy = value;
                 spotSeries.Strategy = value;
                 callSeries.Strategy = value;

@@ -91,10 +91,10 @@ namespace VolatilityCharts
 			// of total 12 gives 25.
 			if (total > 0)
 			{
-				percent = (double)current / (double)total * 100d;
+				percent = current / (double)total * 100d;
 			}
 			SnapshotCache.LogDebug(ImpliedVolatilityChart.ResolveLogger(247, 141), text, 'Ͼ', 'ϓ');
-			string status = string.Format(IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.GetResourceString2(), text, current, total, percent.ToString(StringTable.LookupString(0L, 7, 1668618780, null), (IFormatProvider)SnapshotCache.GetCulture('˪', 762)));
+			string status = string.Format(IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.GetResourceString2(), text, current, total, percent.ToString(StringTable.LookupString(0L, 7, 1668618780, null), SnapshotCache.GetCulture('˪', 762)));
 			captionLabel.Text = status;
 			realTimeView.RetryCount = maximum;
 			realTimeView.ProgressValue = total;

@@ -199,7 +199,7 @@ namespace VolatilityCharts
             // is remembered then.
             focused = GetFocus();
             if (ctlVolatility.IntPtrNotEquals(focused, IntPtr.Zero, 189, 168))
-                realTimeView.HostControl = SerializationExtensions.GetControlFromHandle(focused, 136, 197) as Control;
+                realTimeView.HostControl = SerializationExtensions.GetControlFromHandle(focused, 136, 197);
 
             // The chart takes focus so that it receives mouse wheel events.
             realTimeView.PriceChart.Focus();

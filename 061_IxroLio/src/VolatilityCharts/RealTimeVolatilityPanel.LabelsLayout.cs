@@ -144,7 +144,7 @@ namespace VolatilityCharts
 				if (!string.IsNullOrEmpty(strategyName))
 					fileName = strategyName + IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 1, 1604672983);
 			}
-			string path = Globals.SaveDialog(StringTable.LookupString(15L, 6, 1668619018, null), Global.imagesFolder, fileName) as string;
+			string path = Globals.SaveDialog(StringTable.LookupString(15L, 6, 1668619018, null), Global.imagesFolder, fileName);
 			// An empty result from the dialog means nothing is saved.
 			if (string.IsNullOrEmpty(path)) return;
 			realTimeView.PriceChart.SaveImage(path, ImageFormat.Png);

@@ -57,7 +57,7 @@ namespace IxroLio.Volatility.Resources
     {
         // As the same wrapper in 039 (EmbeddedAssemblyResolver.4.cs): the task message dialog with title and text.
         internal static Form ShowTaskForm<T0, T1, T2>(T2 title, T1 message, bool flag, T0 owner, char key1, int key2) where T0 : IWin32Window where T1 : class where T2 : class
-            => beeUI.beeDialogs.ShowTaskMessage(title as string, message as string, flag, owner) as Form;
+            => beeUI.beeDialogs.ShowTaskMessage(title as string, message as string, flag, owner);
     }
 
     internal partial class ctlImpliedVolatilityStandard

@@ -286,7 +286,7 @@ namespace VolatilityCharts
 
             if (realTimeView.StatusLabel != null)
             {
-                realTimeView.StatusLabel.Text = value.ToString((IFormatProvider)SnapshotCache.GetCulture('\u02FF', 751));
+                realTimeView.StatusLabel.Text = value.ToString(SnapshotCache.GetCulture('\u02FF', 751));
             }
 
             foreach (Series series in realTimeView.PriceChart.Series)

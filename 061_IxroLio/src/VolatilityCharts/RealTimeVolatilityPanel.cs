@@ -207,7 +207,7 @@ namespace VolatilityCharts
 			((Collection<StripLine>)((Collection<ChartArea>)realTimeView.PriceChart.ChartAreas)[0].AxisX.StripLines)[1].BorderColor = ((luminance > 127) ? Color.Navy : Color.Yellow);
 			((Collection<StripLine>)((Collection<ChartArea>)realTimeView.PriceChart.ChartAreas)[0].AxisX.StripLines)[1].BackColor = ((luminance > 127) ? Color.Navy : Color.Yellow);
 			((Collection<StripLine>)((Collection<ChartArea>)realTimeView.PriceChart.ChartAreas)[0].AxisX.StripLines)[1].ForeColor = ((luminance > 127) ? Color.Navy : Color.Yellow);
-			((ToolStripItem)realTimeView.MenuItem).Click += StartAcquisition;
+			realTimeView.MenuItem.Click += StartAcquisition;
 			// The timer is hooked up last, after theming and handlers, so a tick never sees a
 			// partly set-up chart.
 			refreshTimer.Tick += OnRefreshTimerTick;
@@ -264,7 +264,7 @@ namespace VolatilityCharts
 			{
 				// Same take-and-clear swap as for surfaces. Only the most recent progress tuple is
 				// reported, and progress posted between two messages is dropped, not queued.
-				Tuple<string, int, int, int> progress = realTimeView.SharedState.Set((Tuple<string, int, int, int>)null) as Tuple<string, int, int, int>;
+				Tuple<string, int, int, int> progress = realTimeView.SharedState.Set(null);
 				if (progress != null)
 				{
 					ReportProgress(progress.Item1, progress.Item2, progress.Item3, progress.Item4);
@@ -276,7 +276,7 @@ namespace VolatilityCharts
 				// Swapping in null takes the pending result and clears the slot in one step.
 				// Several posted 1028 messages apply at most one result, and a message that
 				// arrives after the slot is empty does nothing.
-				Tuple<bool, TheoreticalSurfacesCollection> result = pendingSurfaces.Set((Tuple<bool, TheoreticalSurfacesCollection>)null) as Tuple<bool, TheoreticalSurfacesCollection>;
+				Tuple<bool, TheoreticalSurfacesCollection> result = pendingSurfaces.Set(null);
 				if (result != null)
 				{
 					ApplyAcquisitionResult(result.Item1, result.Item2);

@@ -229,7 +229,7 @@ namespace VolatilityCharts
         {
             // This returns null when the selection is null or is some other selection type, so
             // callers must check for null.
-            return d.Selection as OptionChainTradingClassExpirySelection;
+            return d.Selection;
         }
 
         internal static void SetStripLineTextAlignment<T0>(T0 d, System.Drawing.StringAlignment m, short @as, int br)
@@ -247,9 +247,9 @@ namespace VolatilityCharts
             switch ((@as ^ m) - 23)
             {
                 case 0:
-                    return ((EventWaitHandle)d).Set();
+                    return d.Set();
                 case 1:
-                    return ((EventWaitHandle)d).Reset();
+                    return d.Reset();
                 default:
                     return false;
             }
@@ -263,7 +263,7 @@ namespace VolatilityCharts
         internal static void SetUnderlyingPrice<T0>(T0 d, double m, char @as, char br)
             where T0 : OptionCalc
         {
-            ((OptionCalc)d).UnderlyingPrice = m;
+            d.UnderlyingPrice = m;
         }
 
         internal static int GetColorArgb(ref System.Drawing.Color d, int m, char @as)
@@ -276,7 +276,7 @@ namespace VolatilityCharts
         internal static System.Drawing.Color GetForeColor<T0>(T0 d, char m, int @as)
             where T0 : Control
         {
-            return ((Control)d).ForeColor;
+            return d.ForeColor;
         }
 
         internal static object GetElementTag<T0>(T0 d, short m, char @as)
@@ -288,7 +288,7 @@ namespace VolatilityCharts
         internal static object GetToolItemTag<T0>(T0 d, char m, int @as)
             where T0 : ToolStripItem
         {
-            return ((ToolStripItem)d).Tag;
+            return d.Tag;
         }
 
         internal static void SetLegendCellForeColor<T0>(T0 d, System.Drawing.Color m, short @as, int br)
@@ -309,7 +309,7 @@ namespace VolatilityCharts
         internal static void DisposeComponent<T0>(T0 d, char m, int @as)
             where T0 : Component
         {
-            ((Component)d).Dispose();
+            d.Dispose();
         }
 
         internal static DevComponents.DotNetBar.SuperGrid.GridColumnHeader GetColumnHeader<T0>(T0 d, char m, char @as)
@@ -342,7 +342,7 @@ namespace VolatilityCharts
             where T1 : galdaLio.Security
         {
             // The bool result comes straight from AddSecurity and is returned unchanged.
-            return ((StrategyContext)d).AddSecurity((galdaLio.Security)m);
+            return d.AddSecurity(m);
         }
 
         internal static string GetFileBaseName<T0>(T0 d, short m, int @as)
@@ -356,7 +356,7 @@ namespace VolatilityCharts
         internal static void SetMaximizeBox<T0>(T0 d, bool m, short @as, char br)
             where T0 : System.Windows.Forms.Form
         {
-            ((System.Windows.Forms.Form)d).MaximizeBox = m;
+            d.MaximizeBox = m;
         }
 
         internal static double GetTriggerDelta<T0>(T0 d, int m, char @as)

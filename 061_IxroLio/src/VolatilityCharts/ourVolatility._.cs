@@ -74,7 +74,7 @@ namespace VolatilityCharts
                 case 0:
                     // The casts make this compare with Assembly's own inequality operator on the
                     // two values.
-                    return (System.Reflection.Assembly)first != (System.Reflection.Assembly)second;
+                    return first != second;
             }
             return false;
         }
@@ -103,7 +103,7 @@ namespace VolatilityCharts
             switch ((keyB ^ keyA) - 41)
             {
                 case 0:
-                    return underlying.UserDefinedMainUnderlying as galdaLio.Underlyings.Underlying;
+                    return underlying.UserDefinedMainUnderlying;
             }
             return null;
         }

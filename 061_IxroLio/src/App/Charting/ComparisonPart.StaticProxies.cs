@@ -90,7 +90,7 @@ namespace App.Charting
             // The casts only widen to the base types that SerializationSupport.Write accepts. The
             // order of writes to the stream follows the order of calls, so callers must match it
             // when reading back.
-            ((System.IO.BinaryWriter)writer).Write((DataFeed.SymbolSelection)selection);
+            writer.Write(selection);
         }
 
         [System.Security.SecuritySafeCritical]

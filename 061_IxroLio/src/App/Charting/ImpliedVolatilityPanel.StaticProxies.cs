@@ -29,7 +29,7 @@ internal sealed partial class ImpliedVolatilityPanel : AbstractPartControl
 
     internal static Underlying GetMainUnderlying<T0>(T0 context, short key, short salt) where T0 : StrategyContext
     {
-        return (salt ^ key) == 89 ? context.UserDefinedMainUnderlying as Underlying : null;
+        return (salt ^ key) == 89 ? context.UserDefinedMainUnderlying : null;
     }
 
     internal static OptionChain GetOptionChain<T0>(T0 underlying, int key, char salt) where T0 : Underlying
@@ -159,6 +159,6 @@ internal sealed partial class ImpliedVolatilityPanel : AbstractPartControl
     /// </summary>
     internal static TradeList GetTradeList<T0>(T0 security, int key, int salt) where T0 : Security
     {
-        return (salt ^ key) == 52 ? security.Trades as TradeList : null;
+        return (salt ^ key) == 52 ? security.Trades : null;
     }
 }

@@ -122,8 +122,8 @@ namespace IxroLio.Volatility.Classes
                     // The payload is built in a memory stream first and handed to bw only at the
                     // end. An exception before that point leaves bw without any part of this
                     // object.
-                    writer.Write((int)MAGIC_NUMBER);
-                    writer.Write((int)BINARYWRITER_VERSION);
+                    writer.Write(MAGIC_NUMBER);
+                    writer.Write(BINARYWRITER_VERSION);
                     // BinaryWriter.Write(string) throws on null, so an empty string is stored
                     // instead. The value is written last, as the version 2 field.
                     if(TradingClass == null)
@@ -135,9 +135,9 @@ namespace IxroLio.Volatility.Classes
                     // Each point takes 16 bytes (two doubles) after a 4-byte count. For example, 3
                     // points take 4 + 48 = 52 bytes.
                     if(CallData != null)
-                        writer.Write((int)CallData.Count);
+                        writer.Write(CallData.Count);
                     else
-                        writer.Write((int)0);
+                        writer.Write(0);
                     foreach(KeyValuePair<double, double> pair in CallData)
                     {
                         writer.Write(pair.Key);
@@ -145,9 +145,9 @@ namespace IxroLio.Volatility.Classes
                     }
 
                     if(PutData != null)
-                        writer.Write((int)PutData.Count);
+                        writer.Write(PutData.Count);
                     else
-                        writer.Write((int)0);
+                        writer.Write(0);
                     foreach(KeyValuePair<double, double> pair in PutData)
                     {
                         writer.Write(pair.Key);
@@ -155,9 +155,9 @@ namespace IxroLio.Volatility.Classes
                     }
 
                     if(CallRealtimeData != null)
-                        writer.Write((int)CallRealtimeData.Count);
+                        writer.Write(CallRealtimeData.Count);
                     else
-                        writer.Write((int)0);
+                        writer.Write(0);
                     foreach(KeyValuePair<double, double> pair in CallRealtimeData)
                     {
                         writer.Write(pair.Key);
@@ -165,9 +165,9 @@ namespace IxroLio.Volatility.Classes
                     }
 
                     if(PutRealtimeData != null)
-                        writer.Write((int)PutRealtimeData.Count);
+                        writer.Write(PutRealtimeData.Count);
                     else
-                        writer.Write((int)0);
+                        writer.Write(0);
                     foreach(KeyValuePair<double, double> pair in PutRealtimeData)
                     {
                         writer.Write(pair.Key);

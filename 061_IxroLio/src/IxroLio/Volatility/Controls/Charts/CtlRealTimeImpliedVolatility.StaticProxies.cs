@@ -40,7 +40,7 @@ namespace IxroLio.Volatility.Controls.Charts
         {
             // The result comes back as object and is cast to TaSdkField, so a result of any other
             // type throws InvalidCastException here.
-            object result = TechnicalAnalysis.StandardDeviation((TaSdkField)field, periods, standardDeviations, movingAverageType);
+            object result = TechnicalAnalysis.StandardDeviation(field, periods, standardDeviations, movingAverageType);
             return (TaSdkField)result;
         }
 

@@ -108,7 +108,7 @@ namespace IxroLio.Volatility.Controls.Charts
 
 				// The value marker uses the underlying's price precision rather than the strike
 				// precision.
-				int priceDigits = ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+				int priceDigits = strategy.UserDefinedMainUnderlying.PriceDecimalDigits;
 				this.axisMarker.Format = priceDigits > 0
 					? string.Concat(IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 7, 1604673247), new string('#', priceDigits))
 					: StringTable.LookupString(9L, 4, 1668618961, null);

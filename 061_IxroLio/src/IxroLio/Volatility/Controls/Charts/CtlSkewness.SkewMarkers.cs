@@ -102,7 +102,7 @@ namespace IxroLio.Volatility.Controls.Charts
 
                 // The status can be absent before the first calculation. In that case only the
                 // level and skew markers are drawn this time.
-                SkewnessStatus status = (SkewnessStatus)skewCalculator.Status;
+                SkewnessStatus status = skewCalculator.Status;
                 if (status == null)
                 {
                     return;

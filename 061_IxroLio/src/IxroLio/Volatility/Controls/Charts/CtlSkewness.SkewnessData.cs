@@ -53,8 +53,8 @@ namespace IxroLio.Volatility.Controls.Charts
 				object symbolId = string.Empty;
 				if (this.strategy != null && this.strategy.UserDefinedMainUnderlying != null)
 				{
-					num = this.strategy.UserDefinedMainUnderlying.GetNetPrice(this.strategy.AnalysisDate, this.Selection.TradingClass, this.Selection.Expiry, ((Security)this.strategy.UserDefinedMainUnderlying).Last);
-					symbolId = ((Security)this.strategy.UserDefinedMainUnderlying).Symbol?.Identifier;
+					num = this.strategy.UserDefinedMainUnderlying.GetNetPrice(this.strategy.AnalysisDate, this.Selection.TradingClass, this.Selection.Expiry, this.strategy.UserDefinedMainUnderlying.Last);
+					symbolId = this.strategy.UserDefinedMainUnderlying.Symbol?.Identifier;
 				}
 				DateTime now = DateTime.Now;
 				// DaysToExpiry is fractional and measured from the snapshot time, not the analysis
@@ -153,7 +153,7 @@ namespace IxroLio.Volatility.Controls.Charts
 			{
 				return;
 			}
-			string symbolId = ((Security)this.strategy.UserDefinedMainUnderlying).Symbol?.Identifier;
+			string symbolId = this.strategy.UserDefinedMainUnderlying.Symbol?.Identifier;
 			object fileName = VolatilityViewSettings.ShowOpenDialog(StringTable.LookupString(11L, 3, 1668618754, null), Global.skewnessFolder, IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 1, 1604673242), '·', 896);
 			if (string.IsNullOrEmpty(fileName as string))
 			{
@@ -185,7 +185,7 @@ namespace IxroLio.Volatility.Controls.Charts
 				{
 					this.simplifiedView.LowerStrip.Text = string.Format(IxroLio.Volatility.Resources.CtlSkewness.GetStockVolatilityReferenceText(), skewnessStatus.UnderlyingPrice.ToString(IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762278, 8, 12), CultureInfo.InvariantCulture));
 				}
-				double underlyingPrice = this.strategy.UserDefinedMainUnderlying.GetNetPrice(this.strategy.AnalysisDate, this.Selection.TradingClass, this.Selection.Expiry, ((Security)this.strategy.UserDefinedMainUnderlying).Last);
+				double underlyingPrice = this.strategy.UserDefinedMainUnderlying.GetNetPrice(this.strategy.AnalysisDate, this.Selection.TradingClass, this.Selection.Expiry, this.strategy.UserDefinedMainUnderlying.Last);
 				// Rescales the saved strike by the ratio of today's net price to the saved price,
 				// keeping its distance from the underlying in percent: saved 110 at price 100,
 				// today 120, gives 132. CheckPriceValid above must pass first, or this divides by

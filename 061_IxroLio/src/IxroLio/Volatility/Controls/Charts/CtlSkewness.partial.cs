@@ -76,7 +76,7 @@ public partial class CtlSkewness : AbstractPartControl
             simplifiedView.HistoricalSeries.Points.AddXY(status.CallStrike, status.CallVolatility);
             simplifiedView.HistoricalSeries.Points.ResumeUpdates();
             double skewness = IxroLio.Volatility.Resources.CtlSkewness.GetSkewness(status);
-            headerLabel.Text = skewness.ToString(StringTable.LookupString(12L, 1, 1668618778, null), (IFormatProvider)VolatilityCharts.SnapshotCache.GetCulture());
+            headerLabel.Text = skewness.ToString(StringTable.LookupString(12L, 1, 1668618778, null), VolatilityCharts.SnapshotCache.GetCulture());
             string text = string.Empty;
             Color color = simplifiedView.UpperColor;
             // A NaN snapshot skew would make the change NaN, so that case shows no change text and

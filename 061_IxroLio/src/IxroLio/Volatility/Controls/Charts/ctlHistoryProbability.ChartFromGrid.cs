@@ -164,7 +164,7 @@ namespace IxroLio.Volatility.Controls.Charts
             // The tick size is looked up for this value before rounding, so the step may depend on
             // the price level.
             value = StringTable.ComputeTickPrice(value, tickSize, 571, 525);
-            string format = StringTable.LookupString(12L, 0, 1668618965, null) as string;
+            string format = StringTable.LookupString(12L, 0, 1668618965, null);
             int decimals = IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.GetDecimalPlaces(tickSize, 178, 232);
             // One more '#' than the tick's decimal places is allowed, e.g. tick 0.05 gives two
             // places and a three-digit optional pattern.

@@ -95,8 +95,8 @@ namespace IxroLio.Volatility.Controls.Charts
                 if (compareCloseField == null || compareCloseField.Data == null || compareCloseField.DataLength != this.Owner.chartState.BarData.Count)
                     return;
 
-                TaSdkField primaryValues = ChartPartControl.ComputeIcebergIndex(highField, lowField, closeField, 'ƃ', 471) as TaSdkField;
-                TaSdkField compareValues = ChartPartControl.ComputeIcebergIndex(compareHighField, compareLowField, compareCloseField, 'ʦ', 754) as TaSdkField;
+                TaSdkField primaryValues = ChartPartControl.ComputeIcebergIndex(highField, lowField, closeField, 'ƃ', 471);
+                TaSdkField compareValues = ChartPartControl.ComputeIcebergIndex(compareHighField, compareLowField, compareCloseField, 'ʦ', 754);
 
                 // The derived arrays are indexed with the same index as the date arrays below, so
                 // their lengths must match the bar counts.
@@ -106,7 +106,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 if (compareValues == null || compareValues.Data == null || compareValues.DataLength != this.Owner.chartState.BarData.Count)
                     return;
 
-                List<double> compareDateList = new List<double>((IEnumerable<double>)compareDateField.Data);
+                List<double> compareDateList = new List<double>(compareDateField.Data);
 
                 // Pairs bars by exact date value: a primary bar is kept only when its date also
                 // appears in the compare series, so the output holds only dates present in both

@@ -56,7 +56,7 @@ namespace IxroLio.Volatility.Controls.Charts
             IntPtr focused = GetFocus();
             if (ctlVolatility.IntPtrNotEquals(focused, IntPtr.Zero, 39, 50))
             {
-                chartState.HostControl = SerializationExtensions.GetControlFromHandle(focused, 432, 509) as Control;
+                chartState.HostControl = SerializationExtensions.GetControlFromHandle(focused, 432, 509);
             }
             chart.Focus();
         }

@@ -48,14 +48,14 @@ namespace IxroLio.Volatility.Controls.Charts
 
                     // Both series need at least 30 bars; anything shorter gets the notice instead
                     // of a chart.
-                    if (barSeries == null || ((BarSerieInterface)barSeries).Count < 30)
+                    if (barSeries == null || barSeries.Count < 30)
                     {
                         chart.Titles[1].Text = Properties.Resources.LookupString(1, null, 684264146, typeof(Resources.CtlHistoricalImpliedComparison)) + chartState.SymbolPicker.Name;
                         chart.Titles[1].Visible = true;
                         return;
                     }
 
-                    if (chartState.BarData == null || ((BarSerieInterface)chartState.BarData).Count < 30)
+                    if (chartState.BarData == null || chartState.BarData.Count < 30)
                     {
                         chart.Titles[1].Text = Properties.Resources.LookupString(5, null, 684264150, typeof(Views.CtlSkewnessSimplifiedView)) + symbolSelection.Name;
                         chart.Titles[1].Visible = true;
@@ -138,7 +138,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 return;
             }
 
-            if (((BarSerieInterface)barSeries).Count < 30)
+            if (barSeries.Count < 30)
             {
                 return;
             }
@@ -148,7 +148,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 return;
             }
 
-            if (((BarSerieInterface)chartState.BarData).Count < 30)
+            if (chartState.BarData.Count < 30)
             {
                 return;
             }

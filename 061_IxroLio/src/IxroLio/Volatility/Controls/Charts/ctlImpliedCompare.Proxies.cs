@@ -113,7 +113,7 @@ namespace VolatilityCharts
         // give key 78 (ctlImpliedCompare.cs:106 and :140); as ==, a null first selection would pass and CompareSymbols
         // would dereference it. The first commit writes the same proxy over != : 039 ControlHelper.Decoding.cs:123
         // AreSelectionsEqual, and 040 ObjectAccessors.cs:21 SymbolSelectionsMatch for its key 41 (== for its others).
-        internal static bool AreSymbolSelectionsEqual<T0, T1>(T0 first, T1 second, char key1, int key2) where T0 : SymbolSelection where T1 : SymbolSelection => (SymbolSelection)first != (SymbolSelection)second;
+        internal static bool AreSymbolSelectionsEqual<T0, T1>(T0 first, T1 second, char key1, int key2) where T0 : SymbolSelection where T1 : SymbolSelection => first != second;
     }
 }
 

@@ -41,7 +41,7 @@ namespace IxroLio.Volatility.Controls.Charts
     /// </summary>
     internal static double ToDoubleValue<T>(T value, int key, char salt)
     {
-      return ((object) value).ConvertToDouble();
+      return value.ConvertToDouble();
     }
 
     internal static int ReadYValuesPerPoint<T>(T series, int key, int salt) where T : Series
@@ -184,7 +184,7 @@ namespace IxroLio.Volatility.Controls.Charts
         string message;
         // A result that is not a List<Bar> is treated as no data. The feed message is read but not
         // used.
-        List<Bar> bars = dataFeed.GetHistory(chartSelection, out message, Guid.Empty) as List<Bar>;
+        List<Bar> bars = dataFeed.GetHistory(chartSelection, out message, Guid.Empty);
         // On empty or missing history, loadedSeries keeps its earlier value, which is null unless
         // set before the call.
         if (bars == null || bars.Count < 1)

@@ -188,13 +188,13 @@ public partial class ctlImpliedCompare : UserControl
         }
         set
         {
-            if ((object)value == null)
+            if (value == null)
             {
                 return;
             }
             // Two timeframes count as equal when they resolve to the same number of seconds, so an
             // equivalent timeframe given as a different object starts no refresh.
-            if ((object)periodicity != null
+            if (periodicity != null
                 && SnapshotCache.GetSeconds(periodicity, 'Ȱ', 592) == SnapshotCache.GetSeconds(value, '\u0086', 230))
             {
                 return;
@@ -217,7 +217,7 @@ public partial class ctlImpliedCompare : UserControl
         }
         set
         {
-            if ((object)value == null)
+            if (value == null)
             {
                 return;
             }
@@ -238,12 +238,12 @@ public partial class ctlImpliedCompare : UserControl
         }
         set
         {
-            if ((object)value == null)
+            if (value == null)
             {
                 return;
             }
             // Stored in the shared chart state rather than a field of this control, unlike Serie1.
-            chartState.BarData = value as BarSerie;
+            chartState.BarData = value;
             DrawChartAsync();
         }
     }

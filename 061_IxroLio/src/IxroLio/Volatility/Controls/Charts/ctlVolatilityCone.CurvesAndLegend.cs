@@ -88,7 +88,7 @@ namespace IxroLio.Volatility.Controls.Charts
 
                 double strike = value.Key;
 
-                string strikeText = strike.ToString(IxroLio.Volatility.Properties.Resources.LookupString(4, null, 684263563, typeof(ImpliedVolatilityChart2)), (IFormatProvider)SnapshotCache.GetCulture('ƀ', 400));
+                string strikeText = strike.ToString(IxroLio.Volatility.Properties.Resources.LookupString(4, null, 684263563, typeof(ImpliedVolatilityChart2)), SnapshotCache.GetCulture('ƀ', 400));
 
                 DateTime curveExpiry = IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.GetEffectiveExpiryDate<TheoreticalCurve>((TheoreticalCurve)curve, 'ͷ', 789);
 

@@ -74,7 +74,7 @@ namespace IxroLio.Volatility.Controls.Charts
                         return;
 
                     DateTime today = UiPropertyHelpers.GetTimestamp(363, 311);
-                    object closeValues = ((BarSerieInterface)Bars).GetCloseAsList(-1);
+                    object closeValues = Bars.GetCloseAsList(-1);
                     List<double> closes = closeValues as List<double>;
                     if (closes == null || closes.Count < 1)
                         return;

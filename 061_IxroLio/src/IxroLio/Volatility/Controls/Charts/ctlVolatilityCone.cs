@@ -120,7 +120,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 }
                 // Dropping the data and series references lets the collections be collected once
                 // the chart is gone.
-                chartHost.Expiries = null as List<DateTime>;
+                chartHost.Expiries = null;
                 chartHost.DateStamps         = null;
                 volatilityValues    = null;
                 chartHost.SeriesValues     = null;

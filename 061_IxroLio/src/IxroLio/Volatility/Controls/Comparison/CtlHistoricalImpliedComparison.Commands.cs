@@ -143,7 +143,7 @@ namespace IxroLio.Volatility.Controls.Comparison
             // as null.
             // The feed's picker has no Mask flag; the picked list fills several rows, so it opens for several symbols.
             var s = f.SelectSymbols(SymbolSelectionFlags.MultiSelect, null, null);
-            PopulateGrid(s as List<SymbolSelection>, true);
+            PopulateGrid(s, true);
             
         }
 

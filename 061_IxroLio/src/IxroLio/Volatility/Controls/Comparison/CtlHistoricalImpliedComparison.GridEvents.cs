@@ -157,7 +157,7 @@ namespace IxroLio.Volatility.Controls.Comparison
                 if (row != data)
                     continue;
 
-                object[] values = GetRowValues(row) as object[];
+                object[] values = GetRowValues(row);
                 // Copies only as many values as both the array and the row hold, so a short or
                 // missing array cannot overrun.
                 int count = Math.Min((values == null) ? 0 : values.Length, gridRow.Cells.Count);

@@ -43,12 +43,12 @@ namespace IxroLio.Volatility.Controls.Comparison
                     return;
                 if (selectionList.Selections.Count < 1)
                     return;
-                var dataFeeds = selectionList.GetDataFeedNames() as List<string>;
+                var dataFeeds = selectionList.GetDataFeedNames();
                 // Loading stops when any feed named in the file is not connected, so a list is
                 // never half-loaded with rows that cannot receive data.
-                if (!DataManager.CheckAllDataFeedsConnected((IList<string>) dataFeeds))
+                if (!DataManager.CheckAllDataFeedsConnected(dataFeeds))
                 {
-                    string message = ChartPartControl.FormatText<string, object, object>(Resources.CtlHistoricalImpliedComparison.LocalizedText31(), dataFeeds.StringListJoin(Resources.CtlHistoricalImpliedComparison.DecodeString(null, 2, 1604672781)), VolatilityViewSettings.GetConnectedFeeds(483, 498), 376, 339) as string;
+                    string message = ChartPartControl.FormatText<string, object, object>(Resources.CtlHistoricalImpliedComparison.LocalizedText31(), dataFeeds.StringListJoin(Resources.CtlHistoricalImpliedComparison.DecodeString(null, 2, 1604672781)), VolatilityViewSettings.GetConnectedFeeds(483, 498), 376, 339);
                     global::IxroLio.Volatility.Properties.Resources.ShowErrorDialog<string, string, IWin32Window>(Resources.CtlHistoricalImpliedComparison.LocalizedText32(), message, true, null, 310, 'Ă');
                     return;
                 }
@@ -101,7 +101,7 @@ namespace IxroLio.Volatility.Controls.Comparison
                 return;
             if (!saveToFile.SaveToFile(filename))
                 return;
-            Logger.Main.InfoFormat(Resources.ctlImpliedRealTime.BuildText(289761760, 7, 14), (object) Path.GetFileName(filename));
+            Logger.Main.InfoFormat(Resources.ctlImpliedRealTime.BuildText(289761760, 7, 14), Path.GetFileName(filename));
         }
         public bool IsEmpty()
         {
@@ -212,7 +212,7 @@ namespace IxroLio.Volatility.Controls.Comparison
             }
             // A sender that is not a runner is logged with an empty key instead of failing.
             string symbolKey = (sender as ComparisonRunner)?.GetSymbolKey() ?? string.Empty;
-            Logger.Iceberg.Error((object) string.Format(Resources.ctlImpliedRealTime.BuildText(289761565, 4, 3), symbolKey, message));
+            Logger.Iceberg.Error(string.Format(Resources.ctlImpliedRealTime.BuildText(289761565, 4, 3), symbolKey, message));
         }
     }
 }

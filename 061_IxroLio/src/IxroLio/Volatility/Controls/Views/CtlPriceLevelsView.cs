@@ -301,7 +301,7 @@ namespace IxroLio.Volatility.Controls.Views
                 for (int i = 0, loopTo1 = downLevelLabelsN - 1; i <= loopTo1; i++)
                 {
                     var lbl = downLevelLabels[i];
-                    if (lbl is System.Windows.Forms.Label) ((System.Windows.Forms.Label)lbl).Text = downLevels[i].ToString(priceFormat_Standard, System.Globalization.CultureInfo.InvariantCulture);
+                    if (lbl is System.Windows.Forms.Label) lbl.Text = downLevels[i].ToString(priceFormat_Standard, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
         }

@@ -101,7 +101,7 @@ public partial class CtlSkewnessSimplifiedView : AbstractPartControl
         {
             // Reference comparison: assigning the same strategy again skips the push to the charts
             // and the selection reset.
-            if ((object)strategy == value)
+            if (strategy == value)
             {
                 return;
             }
@@ -499,7 +499,7 @@ public partial class CtlSkewnessSimplifiedView : AbstractPartControl
         base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         base.Controls.Add(this.layout.MainPanel);
         this.DoubleBuffered = true;
-        this.Font = new System.Drawing.Font("Calibri", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+        this.Font = new System.Drawing.Font("Calibri", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         base.Name = "ictlStockVolatility";
         base.Size = new System.Drawing.Size(1072, 568);
         this.layout.MainPanel.ResumeLayout(false);
