@@ -46,7 +46,7 @@ namespace ForwardTestUi
         {
             // Casting through object means this succeeds only if Symbol already holds a
             // DataFeed.SymbolSelection; any other runtime type throws InvalidCastException.
-            return (DataFeed.SymbolSelection)(object)((galdaLio.Security)security).Symbol;
+            return (DataFeed.SymbolSelection)(object)security.Symbol;
         }
 
         [System.Security.SecuritySafeCritical]

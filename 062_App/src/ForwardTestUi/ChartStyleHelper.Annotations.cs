@@ -76,7 +76,7 @@ namespace ForwardTestUi
 			}
 			((List<DateTime>)obj).Sort();
 			// FindNearest needs at least one plotted date, so an empty series draws no labels.
-			if ((displayData as List<DateTime>).Count <= 0)
+			if (displayData.Count <= 0)
 			{
 				return;
 			}
@@ -189,7 +189,7 @@ namespace ForwardTestUi
 				return;
 			}
 			(obj as List<DateTime>).Sort();
-			if ((displayData as List<DateTime>).Count <= 0)
+			if (displayData.Count <= 0)
 			{
 				return;
 			}

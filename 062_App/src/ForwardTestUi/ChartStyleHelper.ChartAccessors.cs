@@ -89,7 +89,7 @@ namespace ForwardTestUi
 				// The operator compares the two values as Assembly, so Assembly's own inequality
 				// operator decides the result. It is true when they differ, and false whenever the
 				// key pair does not match.
-				return (System.Reflection.Assembly)first != (System.Reflection.Assembly)second;
+				return first != second;
 			}
 			return false;
 		}
@@ -171,10 +171,10 @@ namespace ForwardTestUi
 			switch ((salt ^ key) - 99)
 			{
 			case 0:
-				beeTheoreticalsUI.Forms.frmVolatilitySurface.CloseByStrategy((galdaLio.Strategies.StrategyContext)strategy);
+				beeTheoreticalsUI.Forms.frmVolatilitySurface.CloseByStrategy(strategy);
 				break;
 			case 1:
-				((galdaLio.Strategies.StrategyContext)strategy).Dispose();
+				strategy.Dispose();
 				break;
 			}
 		}
@@ -184,7 +184,7 @@ namespace ForwardTestUi
 		{
 			if ((salt ^ key) - 104 == 0)
 			{
-				return calneVo.LoadSave.GetLastException() as Exception;
+				return calneVo.LoadSave.GetLastException();
 			}
 			return null;
 		}
@@ -198,16 +198,16 @@ namespace ForwardTestUi
 			switch ((salt ^ key) - 34)
 			{
 			case 0:
-				((galdaLio.Strategies.StrategySettings)settings).WHATIF = value;
+				settings.WHATIF = value;
 				break;
 			case 1:
-				((galdaLio.Strategies.StrategySettings)settings).GlobalHedgeEnable = value;
+				settings.GlobalHedgeEnable = value;
 				break;
 			case 2:
-				((galdaLio.Strategies.StrategySettings)settings).GlobalAlertsEnable = value;
+				settings.GlobalAlertsEnable = value;
 				break;
 			case 3:
-				((galdaLio.Strategies.StrategySettings)settings).VerifyUnderlyingBidAsk = value;
+				settings.VerifyUnderlyingBidAsk = value;
 				break;
 			}
 		}
@@ -217,7 +217,7 @@ namespace ForwardTestUi
 		{
 			if ((salt ^ key) - 4 == 0)
 			{
-				((galdaLio.Strategies.StrategySettings)settings).HedgingPlaceMode = mode;
+				settings.HedgingPlaceMode = mode;
 			}
 		}
 	}

@@ -208,7 +208,7 @@ namespace ForwardTestUi
 
             if (previewModel.Forward != null && previewModel.Forward.AdaptedTimeframe)
             {
-                beeUI.beeDialogs.ShowTaskMessage(ctlGeneratorPreview.GetLocalizedTitle(), ctlGeneratorPreview.GetLocalizedText(), true, (IWin32Window)null);
+                beeUI.beeDialogs.ShowTaskMessage(ctlGeneratorPreview.GetLocalizedTitle(), ctlGeneratorPreview.GetLocalizedText(), true, null);
             }
         }
     }

@@ -97,7 +97,7 @@ namespace ForwardTestUi
       {
         // Only releases the lock when the call key matches; otherwise the monitor stays held, so a
         // wrong key leaves the lock owned by this thread and can block other threads.
-        Monitor.Exit((object)lockObject);
+        Monitor.Exit(lockObject);
       }
     }
 

@@ -48,7 +48,7 @@ namespace ForwardTestUi
                 // error the run ends quietly and leaves the panel without a strategy.
                 if (this.Control.strategy == null)
                 {
-                    Exception error = ChartStyleHelper.GetLastLoadSaveException('ǫ', 387) as Exception;
+                    Exception error = ChartStyleHelper.GetLastLoadSaveException('ǫ', 387);
                     if (error != null)
                     {
                         throw error;

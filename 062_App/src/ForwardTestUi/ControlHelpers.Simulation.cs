@@ -119,7 +119,7 @@ namespace ForwardTestUi
 
                 if (!inProgressDue)
                 {
-                    beeUI.beeDialogs.ShowTaskMessage(frmSimulation.GetText5(), frmSimulation.GetText3(), true, (IWin32Window)null);
+                    beeUI.beeDialogs.ShowTaskMessage(frmSimulation.GetText5(), frmSimulation.GetText3(), true, null);
                     return;
                 }
 

@@ -29,7 +29,7 @@ namespace ForwardTestUi
 			// An iteration outside 0 to bar count minus one has no current bar and yields
 			// DateTime.MinValue.
 			if (forwardTestState.Iterations < 0 || forwardTestState.Iterations >= IxroLio.WhatIf.Resources.ctlGeneratorPreview.GetBarCount<BarSerieInterface>(forwardTestState.Curve.Bars, 'Ϊ', 'Β')) return DateTime.MinValue; 
-			forwardTestState.CurrentBar = IxroLio.WhatIf.Resources.ctlGeneratorPreview.GetBarItem<BarSerieInterface>(forwardTestState.Curve.Bars , forwardTestState.Iterations, 531, 'ɘ') as BarInterface;
+			forwardTestState.CurrentBar = IxroLio.WhatIf.Resources.ctlGeneratorPreview.GetBarItem<BarSerieInterface>(forwardTestState.Curve.Bars , forwardTestState.Iterations, 531, 'ɘ');
 
 			var bar = forwardTestState.CurrentBar; 
 			if (bar == null) return DateTime.MinValue;
@@ -44,7 +44,7 @@ namespace ForwardTestUi
 			// recalculation happens.
 			if (p < 0 || p >= IxroLio.WhatIf.Resources.ctlGeneratorPreview.GetBarCount<BarSerieInterface>(forwardTestState.Curve.Bars, '̇', '̿')) return; 
 			forwardTestState.Iterations = p; 
-			forwardTestState.CurrentBar = (BarInterface)IxroLio.WhatIf.Resources.ctlGeneratorPreview.GetBarItem<BarSerieInterface>(forwardTestState.Curve.Bars , p, 917, 'Ϟ');
+			forwardTestState.CurrentBar = IxroLio.WhatIf.Resources.ctlGeneratorPreview.GetBarItem<BarSerieInterface>(forwardTestState.Curve.Bars , p, 917, 'Ϟ');
 
 			var bar = forwardTestState.CurrentBar; 
 			if (bar == null) return;

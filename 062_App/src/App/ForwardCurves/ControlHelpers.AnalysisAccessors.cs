@@ -118,7 +118,7 @@ namespace App.ForwardCurves
         {
             // The cast assumes the series holds bars; an item of another type throws
             // InvalidCastException.
-            return (BarInterface)series.GetLastItem();
+            return series.GetLastItem();
         }
 
         [System.Security.SecuritySafeCritical]

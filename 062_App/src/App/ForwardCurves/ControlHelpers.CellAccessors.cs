@@ -41,7 +41,7 @@ namespace App.ForwardCurves
         [System.Security.SecuritySafeCritical]
         internal static IxroLio.Workflow.WorkflowItem GetWorkflow<T0>(T0 designer, short keyA, short keyB) where T0 : ctlFlowChartDesigner
         {
-            return designer.Workflow as IxroLio.Workflow.WorkflowItem;
+            return designer.Workflow;
         }
 
         /// <summary>

@@ -237,7 +237,7 @@ namespace App.ForwardCurves
         /// </summary>
         internal static StrategyExtension FindStrategyExtension<T, TType>(T strategy, TType extensionType, char key1, short key2) where T : StrategyContext where TType : Type
         {
-            return strategy.FindExtension(extensionType) as StrategyExtension;
+            return strategy.FindExtension(extensionType);
         }
 
         internal static WorkflowManager GetWorkflowManager<T>(T extension, short key1, short key2) where T : WorkflowExtension
@@ -617,7 +617,7 @@ namespace App.ForwardCurves
 
         internal static TaSdkField CalculateHistoricalVolatilityField<T>(T field, int periods, int barHistory, double factor, char key1, char key2) where T : TaSdkField
         {
-            return (TaSdkField)TechnicalAnalysis.HistoricalVolatility(field, periods, barHistory, factor);
+            return TechnicalAnalysis.HistoricalVolatility(field, periods, barHistory, factor);
         }
 
         /// <summary>
@@ -627,7 +627,7 @@ namespace App.ForwardCurves
         /// </summary>
         internal static bool AreSymbolSelectionsEqual<TRight, TLeft>(TLeft left, TRight right, short key1, int key2) where TRight : SymbolSelection where TLeft : SymbolSelection
         {
-            return (SymbolSelection)left == (SymbolSelection)right;
+            return left == right;
         }
 
         internal static void WriteBooleanValue<T>(T writer, bool value, short key1, short key2) where T : BinaryWriter
@@ -734,7 +734,7 @@ namespace App.ForwardCurves
         /// </summary>
         internal static galdaLio.Underlyings.Underlying GetFutureUnderlying<T>(T future, short key1, int key2) where T : UnderlyingFuture
         {
-            return future.Underlying as galdaLio.Underlyings.Underlying;
+            return future.Underlying;
         }
 
         internal static double CalculateNetPrice<T>(T underlying, DateTime from, DateTime to, double price, short key1, short key2) where T : galdaLio.Underlyings.Underlying
@@ -752,7 +752,7 @@ namespace App.ForwardCurves
         /// </summary>
         internal static galdaLio.Underlyings.Underlying GetOptionUnderlying<T>(T option, short key1, char key2) where T : galdaLio.Options.Option
         {
-            return (galdaLio.Underlyings.Underlying)option.Underlying;
+            return option.Underlying;
         }
 
         internal static int GetSelectedTabIndex<T>(T tabControl, char key1, int key2) where T : SuperTabControl

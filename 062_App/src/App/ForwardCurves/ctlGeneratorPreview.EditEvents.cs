@@ -50,7 +50,7 @@ namespace App.ForwardCurves
                         // in the curve gives -1; both skip the neighbour update.
                         if (index > 0)
                         {
-                            var previous = (ForwardCurveSegment)forwardCurve.Segments[index - 1];
+                            var previous = forwardCurve.Segments[index - 1];
                             if (previous != null)
                             {
                                 // The previous segment's end price is kept equal to this segment's
@@ -100,7 +100,7 @@ namespace App.ForwardCurves
                         {
                             if (index < forwardCurve.Segments.Count - 1)
                             {
-                                var next = (ForwardCurveSegment)forwardCurve.Segments[index + 1];
+                                var next = forwardCurve.Segments[index + 1];
                                 if (next != null)
                                 {
                                     // The next segment's start price follows this segment's end
@@ -145,7 +145,7 @@ namespace App.ForwardCurves
                         var index = forwardCurve.Segments.IndexOf(t);
                         if (index > 0)
                         {
-                            var previous = (ForwardCurveSegment)forwardCurve.Segments[index - 1];
+                            var previous = forwardCurve.Segments[index - 1];
                             if (previous != null)
                             {
                                 previous.EndDate = startDate;
@@ -194,7 +194,7 @@ namespace App.ForwardCurves
                             {
                                 // An "as" cast here yields null for a non-segment entry, and the
                                 // null check then skips the update.
-                                var next = forwardCurve.Segments[index + 1] as ForwardCurveSegment;
+                                var next = forwardCurve.Segments[index + 1];
                                 if (next != null)
                                 {
                                     next.StartDate = endDate;

@@ -225,7 +225,7 @@ namespace IxroLio.WhatIf
 
                     if (!timedOut)
                     {
-                        serie.SetFromList(((BarSerieInterface)strategy.MainUnderlying.HistoricalData).GetList());
+                        serie.SetFromList(strategy.MainUnderlying.HistoricalData.GetList());
                         initialRecordCount = serie.Count;
                         Script script = new Script();
 

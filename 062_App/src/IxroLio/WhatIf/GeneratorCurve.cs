@@ -114,7 +114,7 @@ namespace IxroLio.WhatIf
 	                        // Direction is read as a percentage and turned into a probability of
 	                        // an up move around 0.5. Example: Direction 70 gives 0.2, so 0.7 when
 	                        // the end price is above the start and 0.3 when it is below.
-	                        _directionXXX = ((double)(_tmpSegment.Direction) / 100.0) - 0.5;
+	                        _directionXXX = (_tmpSegment.Direction / 100.0) - 0.5;
 
 	                        if (_tmpSegment.StartPrice > _tmpSegment.EndPrice)
 	                        	_directionXXX = 0.5 - _directionXXX;
@@ -186,7 +186,7 @@ namespace IxroLio.WhatIf
 		                	// fewer than MAX_CHART_POINTS. Example: 10000 points over 4096 gives
 		                	// 2.44, rounded to 2, keeping about 5000 points; the first and last
 		                	// points are always kept.
-		                	System.Int32 _tickRate = (int)Math.Round((double)m_temp.Count / (double)MAX_CHART_POINTS);
+		                	System.Int32 _tickRate = (int)Math.Round(m_temp.Count / (double)MAX_CHART_POINTS);
 			                foreach (KeyValuePair<DateTime, double> _tmp in m_temp)
 			                {
 			                	// The step is at least 2 here, because this branch runs only when

@@ -75,7 +75,7 @@ namespace IxroLio.WhatIf.Resources
         internal static BarInterface GetBarItem<T0>(T0 bars, int index, int key1, int key2) where T0 : BarSerieInterface => bars.GetItem(index);
         internal static DateTime GetBarDate<T0>(T0 bar, int key1, int key2) where T0 : BarInterface => bar.Date;
         internal static Underlying GetMainUnderlying<T0>(T0 strategy, int key1, int key2) where T0 : StrategyContext => strategy.MainUnderlying;
-        internal static Underlying GetFutureUnderlying<T0>(T0 future, int key1, int key2) where T0 : UnderlyingFuture => future.Underlying as Underlying;
+        internal static Underlying GetFutureUnderlying<T0>(T0 future, int key1, int key2) where T0 : UnderlyingFuture => future.Underlying;
         internal static double GetLastPrice<T0>(T0 security, int key1, int key2) where T0 : Security => security.Last;
         // The option's volatility from its underlying's surface for its series, class, expiry, date and strike.
         internal static double ComputeOptionVolatility<T0, T1>(T1 underlying, OptionSeries series, T0 tradingClass, DateTime expiry, DateTime when, double strike, int key1, int key2) where T0 : class where T1 : Underlying
