@@ -29,7 +29,7 @@ namespace IxroLio.Workflow
 				// A null writer writes nothing at all, not even the flag.
 				return;
 			}
-			if ((object)t == null)
+			if (t == null)
 			{
 				// Only the flag is written for a null part, so the matching reader returns null
 				// without calling the part's loader.
@@ -46,7 +46,7 @@ namespace IxroLio.Workflow
 			{
 				return;
 			}
-			if ((object)t == null)
+			if (t == null)
 			{
 				bw.Write(true);
 				return;
@@ -174,7 +174,7 @@ namespace IxroLio.Workflow
 
 		internal static string GetCurrencySymbol<T>(T security, int key, char check) where T : galdaLio.Security
 		{
-			return security.CurrencySymbol as string;
+			return security.CurrencySymbol;
 		}
 
 		/// <summary>
@@ -188,19 +188,19 @@ namespace IxroLio.Workflow
 		internal static string FormatValue<TValue, TFormat>(TFormat format, TValue value, int key, int check) where TFormat : class
 		{
 			// The format object must really be a string, or the cast throws InvalidCastException.
-			return string.Format((string)(object)format, (object)value);
+			return string.Format((string)(object)format, value);
 		}
 
 		internal static void LogDebugPair<TLogger, TSecond, TFirst, TFormat>(TLogger logger, TFormat format, TFirst first, TSecond second, char check, int key) where TLogger : zalneBex.Logger where TFormat : class
 		{
 			// The format must be a string. Both arguments are boxed and passed in order as {0} and
 			// {1}.
-			logger.DebugFormat((string)(object)format, (object)first, (object)second);
+			logger.DebugFormat((string)(object)format, first, second);
 		}
 
 		internal static TableLayoutControlCollection GetControls<T>(T panel, short key, int check) where T : TableLayoutPanel
 		{
-			return panel.Controls as TableLayoutControlCollection;
+			return panel.Controls;
 		}
 
 		internal static ElementStyle GetBackgroundStyle<T>(T control, int key, short check) where T : VisualControlBase
@@ -278,18 +278,18 @@ namespace IxroLio.Workflow
 
 		internal static double ToDouble<T>(T value, short key, char check)
 		{
-			return calneVo.Extensions.ConvertToDouble((object)value);
+			return calneVo.Extensions.ConvertToDouble(value);
 		}
 
 		internal static StrategyExtension FindExtension<TContext, TType>(TContext context, TType type, int key, int check) where TContext : StrategyContext where TType : Type
 		{
 			// The cast throws if the extension that is found is not a StrategyExtension.
-			return (StrategyExtension)context.FindExtension((Type)type);
+			return context.FindExtension(type);
 		}
 
 		internal static void LogDebug<TLogger, TFormat, TArg>(TLogger logger, TFormat format, TArg arg, int key, int check) where TLogger : zalneBex.Logger where TFormat : class
 		{
-			logger.DebugFormat((string)(object)format, (object)arg);
+			logger.DebugFormat((string)(object)format, arg);
 		}
 
 		internal static void SetVerifyBidAskPricesMustBeDifferent<T>(T filters, bool value, short key, short check) where T : PriceFilters

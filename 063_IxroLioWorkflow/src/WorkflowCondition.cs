@@ -113,7 +113,7 @@ namespace IxroLio.Workflow
                 ownerManager = owner.Manager;
             }
 
-            WorkflowCondition thisWorkflowCondition = (WorkflowCondition)this;
+            WorkflowCondition thisWorkflowCondition = this;
             m_operand1 = new WorkflowOperand(ref ownerStrategy, ref ownerManager, ref thisWorkflowCondition);
             m_operand2 = new WorkflowOperand(ref ownerStrategy, ref ownerManager, ref thisWorkflowCondition);
         }
@@ -130,7 +130,7 @@ namespace IxroLio.Workflow
                 m_owner = null;
                 StrategyContext ownerStrategy = null;
                 WorkflowManager ownerManager = null;
-                WorkflowCondition thisWorkflowCondition = (WorkflowCondition)this;
+                WorkflowCondition thisWorkflowCondition = this;
                 m_operand1 = new WorkflowOperand(ref ownerStrategy, ref ownerManager, ref thisWorkflowCondition);
                 m_operand2 = new WorkflowOperand(ref ownerStrategy, ref ownerManager, ref thisWorkflowCondition);
             }
@@ -408,7 +408,7 @@ namespace IxroLio.Workflow
             {
                 StrategyContext ownerStrategy = m_owner.Strategy;
                 WorkflowManager ownerManager = m_owner.Manager;
-                WorkflowCondition thisWorkflowCondition = (WorkflowCondition)this;
+                WorkflowCondition thisWorkflowCondition = this;
 
                 if (m_operand1 != null)
                 {

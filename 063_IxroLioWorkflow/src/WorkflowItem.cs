@@ -71,8 +71,8 @@ namespace IxroLio.Workflow
 				{
 					using (BinaryWriter ew = new BinaryWriter(ms))
 					{
-						ew.Write((int)MAGIC_NUMBER);
-						ew.Write((int)BINARYWRITER_VERSION);
+						ew.Write(MAGIC_NUMBER);
+						ew.Write(BINARYWRITER_VERSION);
 						ew.Write((int)m_type);
 						SerializationSupport.Write(ew, m_condition);
 						SerializationSupport.Write(ew, m_executor);

@@ -433,7 +433,7 @@ namespace IxroLio.Workflow
 					// This keeps a running average of per-alert execution time in milliseconds,
 					// with a length of 50 passed to XAverage. The result is rounded back to long
 					// after each alert.
-					m_avgQATime = (long)Math.Round(((double)m_avgQATime).XAverage((double)sw.ElapsedMilliseconds, 50));
+					m_avgQATime = (long)Math.Round(((double)m_avgQATime).XAverage(sw.ElapsedMilliseconds, 50));
 				}
 			}
 			catch { }

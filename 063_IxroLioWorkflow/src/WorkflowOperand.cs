@@ -90,7 +90,7 @@ namespace IxroLio.Workflow
                 if (value == null)
                 {
                     m_sourceType = WorkflowItemSource.CustomValue;
-                    m_property = (double)double.NaN;
+                    m_property = double.NaN;
                     return;
                 }
 
@@ -118,7 +118,7 @@ namespace IxroLio.Workflow
             set { m_sourceWorkflowID = value; }
         }
 
-        protected object m_property = (double)double.NaN;
+        protected object m_property = double.NaN;
         public object Property
         {
             get { return m_property; }

@@ -76,10 +76,10 @@ namespace IxroLio.Workflow.Executors
             using ( System.IO.MemoryStream ms = new System.IO.MemoryStream() )
             using( System.IO.BinaryWriter bw1 = new System.IO.BinaryWriter( ms ) )
             {
-                bw1.Write((int)MAGIC_NUMBER);
+                bw1.Write(MAGIC_NUMBER);
                 // Literal 1 must stay equal to BINARYWRITER_VERSION; the reader skips this value
                 // without checking it.
-                bw1.Write((int)1);
+                bw1.Write(1);
                 INT_SaveBinaryWriter(bw1);
 
                 // The header and body are written to a separate stream first so the whole record

@@ -121,10 +121,10 @@ namespace IxroLio.Workflow.Executors
 			using (System.IO.BinaryWriter br = new System.IO.BinaryWriter(ms))
 			{
 				// Write the magic number
-				br.Write((int)MAGIC_NUMBER);
+				br.Write(MAGIC_NUMBER);
 
 				// Write the version
-				br.Write((int)BINARYWRITER_VERSION);
+				br.Write(BINARYWRITER_VERSION);
 
 				// Write base class values first
 				INT_SaveBinaryWriter(br);

@@ -180,7 +180,7 @@ namespace IxroLio.Workflow.Edit.Frames
 
             // Without a selected security, or with the "[New item]" entry selected, the step is
             // saved with Guid.Empty as its security ID.
-            item.SecurityID = security != null ? (security as Security).ID : Guid.Empty;
+            item.SecurityID = security != null ? security.ID : Guid.Empty;
 
 			item.Abbreviation = txtSymbol.Text;
 
@@ -188,7 +188,7 @@ namespace IxroLio.Workflow.Edit.Frames
 			// Continuous running is stored as int.MaxValue, the same marker Display checks for.
 			if (chkRealtime.Checked == true)
 			{
-				(item as IxroLio.Workflow.Executors.ExecWorkflowFlatSingle).RepeatCount = int.MaxValue;
+				item.RepeatCount = int.MaxValue;
 
 			}
 			else

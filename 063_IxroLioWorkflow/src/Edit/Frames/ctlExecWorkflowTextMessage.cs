@@ -244,15 +244,15 @@ namespace IxroLio.Workflow.Edit.Frames
 
             if (executor == null) return;
 
-            (executor as ExecWorkflowTextMessage).Text = txtTextMessage.Text;
-            (executor as ExecWorkflowTextMessage).SendEmail = cbEmailMessage.Checked;
+            executor.Text = txtTextMessage.Text;
+            executor.SendEmail = cbEmailMessage.Checked;
 
-            (executor as ExecWorkflowTextMessage).Abbreviation = txtAbbreviation.Text;
+            executor.Abbreviation = txtAbbreviation.Text;
             
             // Save writes Int32.MaxValue back when chkRepeat is checked, which is the same marker
             // Display reads, so endless repetition survives a save and reload.
-            if ( chkRepeat.Checked ) (executor as ExecWorkflowTextMessage).RepeatCount = Int32.MaxValue;
-            else (executor as ExecWorkflowTextMessage).RepeatCount = ceRepeatCount.Value;
+            if ( chkRepeat.Checked ) executor.RepeatCount = Int32.MaxValue;
+            else executor.RepeatCount = ceRepeatCount.Value;
         }
 
         #endregion

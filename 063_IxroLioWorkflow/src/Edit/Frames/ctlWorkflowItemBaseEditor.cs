@@ -295,7 +295,7 @@ namespace IxroLio.Workflow.Edit.Frames
             if (underlying == null)
                 return added;
 
-            using (frmSelectFutures frm = new frmSelectFutures(underlying.Symbol, (string)null, true, true))
+            using (frmSelectFutures frm = new frmSelectFutures(underlying.Symbol, null, true, true))
             {
                 if (frm.ShowDialog() != DialogResult.OK)
                     return added;
@@ -319,15 +319,15 @@ namespace IxroLio.Workflow.Edit.Frames
                             if (!(result is UnderlyingFuture))
                                 continue;
 
-                            (result as UnderlyingFuture).Underlying = underlying;
+                            result.Underlying = underlying;
 
-                            (result as UnderlyingFuture).ExpiryDate = value.Expiry;
+                            result.ExpiryDate = value.Expiry;
 
-                            (result as UnderlyingFuture).StartRealTime(true);
+                            result.StartRealTime(true);
 
                             // Each future is linked to the underlying, given the expiry from the
                             // dialog and started real-time before it is added to the strategy.
-                            m_executor.Strategy.AddSecurity(result as UnderlyingFuture);
+                            m_executor.Strategy.AddSecurity(result);
 
                             added = true;
                         }
@@ -351,7 +351,7 @@ namespace IxroLio.Workflow.Edit.Frames
             if (m_executor.Strategy.MainUnderlying == null)
                 return added;
 
-            using (frmSelectOptions frm = new frmSelectOptions(m_executor.Strategy, (Underlying)null))
+            using (frmSelectOptions frm = new frmSelectOptions(m_executor.Strategy, null))
             {
                 if (frm.ShowDialog() != DialogResult.OK)
                     return added;
