@@ -45,7 +45,7 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
         }
         catch (Exception foo)
         {
-            Logger.Iceberg.Error((Exception)foo);
+            Logger.Iceberg.Error(foo);
         }
         
     }
@@ -85,7 +85,7 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
         }
         catch (Exception foo)
         {
-            Logger.Iceberg.Error((Exception)foo);
+            Logger.Iceberg.Error(foo);
         }
 
         refreshTimer.Enabled = (true);
@@ -157,7 +157,7 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
         }
         catch (Exception foo)
         {
-            Logger.Iceberg.Error((Exception)foo);
+            Logger.Iceberg.Error(foo);
         }
     }
 
@@ -233,7 +233,7 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
         }
         catch (Exception foo)
         {
-            Logger.Iceberg.Error((Exception)foo);
+            Logger.Iceberg.Error(foo);
         }
     }
 
@@ -289,7 +289,7 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
         }
         catch (Exception foo)
         {
-            Logger.Iceberg.Error((Exception)foo);
+            Logger.Iceberg.Error(foo);
         }
     }
 }

@@ -56,7 +56,7 @@ namespace StrategyAlertEditors
 						// are cleared.
 						Resources.ctlStrategyQuickAlerts.SetOperandSourceId<WorkflowOperand>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(condition, 760, '˹'), Guid.Empty, 148, 198);
 						IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.SetSourceWorkflowId<WorkflowOperand>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(condition, 524, 'ȍ'), Guid.Empty, 799, 833);
-						IxroLio.Workflow.Designer.frmEditStrategyAlert.AssignOperandProperty<WorkflowOperand, object>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(condition, 576, 'Ɂ'), (object)Resources.ctlWorkflowProperties.GetDoubleValue<DevComponents.Editors.DoubleInput>(ThresholdInput, 'ǂ', 439), 77, 9);
+						IxroLio.Workflow.Designer.frmEditStrategyAlert.AssignOperandProperty<WorkflowOperand, object>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(condition, 576, 'Ɂ'), Resources.ctlWorkflowProperties.GetDoubleValue<DevComponents.Editors.DoubleInput>(ThresholdInput, 'ǂ', 439), 77, 9);
 						break;
 					}
 				case WorkflowItemSource.StrategyProperties:

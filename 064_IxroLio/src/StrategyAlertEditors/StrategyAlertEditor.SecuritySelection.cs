@@ -99,7 +99,7 @@ namespace StrategyAlertEditors
 					{
 						if (AlertFormResources.ShowFormDialog<Form>(frmSelectFutures, 'Ȇ', 'ȯ') == DialogResult.OK)
 						{
-							List<SymbolSelection> selectedFutures = (List<SymbolSelection>)frmSelectFutures.GetSelectedFutures();
+							List<SymbolSelection> selectedFutures = frmSelectFutures.GetSelectedFutures();
 							if (selectedFutures != null)
 							{
 								// Its return value is discarded; only the call itself happens
@@ -109,7 +109,7 @@ namespace StrategyAlertEditors
 								{
 									// Selections that do not produce a future are skipped without
 									// affecting the result.
-									UnderlyingFuture underlyingFuture = (UnderlyingFuture)QuickAlertResources.GetUnderlyingFuture<SymbolSelection>(symbolSelection, '\u038D', 946);
+									UnderlyingFuture underlyingFuture = QuickAlertResources.GetUnderlyingFuture<SymbolSelection>(symbolSelection, '\u038D', 946);
 									if (underlyingFuture != null)
 									{
 										// The underlying and expiry are set before real-time data

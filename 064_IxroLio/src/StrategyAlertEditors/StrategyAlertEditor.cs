@@ -268,7 +268,7 @@ namespace StrategyAlertEditors
         {
             // Any earlier working condition is disposed and cleared before a new one is built.
             // Without this, every repopulate would leave the previous condition undisposed.
-            if (!((object)alertState.SecondaryCondition == null))
+            if (!(alertState.SecondaryCondition == null))
             {
                 IxroLio.Workflow.Designer.Properties.Resources.DisposeSerializable<IxroLio.UI.WorkflowSerializable>(alertState.SecondaryCondition, 'ș', 574);
                 alertState.SecondaryCondition = null;
@@ -277,14 +277,14 @@ namespace StrategyAlertEditors
             // When PrimaryCondition is null, the working condition is built with a null parent
             // item instead. That way the binding steps below always have a non-null
             // SecondaryCondition.
-            if ((object)alertState.PrimaryCondition != null)
+            if (alertState.PrimaryCondition != null)
             {
-                alertState.SecondaryCondition = (IxroLio.Workflow.WorkflowCondition)(new IxroLio.Workflow.WorkflowCondition(ref alertState.PrimaryCondition));
+                alertState.SecondaryCondition = new IxroLio.Workflow.WorkflowCondition(ref alertState.PrimaryCondition);
             }
             else
             {
                 IxroLio.Workflow.WorkflowItem parentItem = null;
-                alertState.SecondaryCondition = (IxroLio.Workflow.WorkflowCondition)(new IxroLio.Workflow.WorkflowCondition(ref parentItem));
+                alertState.SecondaryCondition = new IxroLio.Workflow.WorkflowCondition(ref parentItem);
             }
 
             // The first operand is bound to the left-hand controls, in this order: FirstCombo,
@@ -296,7 +296,7 @@ namespace StrategyAlertEditors
             {
                 if (IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetOperator<IxroLio.Workflow.WorkflowOperatorClass>(operatorClass, 700, 667) == IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetConditionOperator<IxroLio.Workflow.WorkflowCondition>(alertState.SecondaryCondition, 621, 614))
                 {
-                    IxroLio.Workflow.Designer.Properties.Resources.SetSelectedItem<object, System.Windows.Forms.ComboBox>(ConditionComboBox, operatorClass as IxroLio.Workflow.WorkflowOperatorClass, 846, 836);
+                    IxroLio.Workflow.Designer.Properties.Resources.SetSelectedItem<object, System.Windows.Forms.ComboBox>(ConditionComboBox, operatorClass, 846, 836);
                     break;
                 }
             }

@@ -35,21 +35,21 @@ namespace StrategyAlertEditors
             where TContext : galdaLio.Strategies.StrategyContext
         {
             // Lookup is by Guid only.
-            return ((galdaLio.Strategies.StrategyContext)context).FindSecurity(securityId);
+            return context.FindSecurity(securityId);
         }
 
         [SecuritySafeCritical]
         internal static IxroLio.Workflow.WorkflowManager GetItemManager<TItem>(TItem item, int key, char check)
             where TItem : IxroLio.Workflow.WorkflowItem
         {
-            return ((IxroLio.Workflow.WorkflowItem)item).Manager;
+            return item.Manager;
         }
 
         [SecuritySafeCritical]
         internal static bool EvaluateCondition<TCondition>(TCondition condition, int key, short check)
             where TCondition : IxroLio.Workflow.WorkflowCondition
         {
-            return ((IxroLio.Workflow.WorkflowCondition)condition).EvaluateSingle();
+            return condition.EvaluateSingle();
         }
 
         [SecuritySafeCritical]
@@ -102,7 +102,7 @@ namespace StrategyAlertEditors
             // A name that is not a string becomes null through the "as" cast, which
             // ResourceManager.GetString rejects with an ArgumentNullException rather than
             // returning null.
-            return resourceManager.GetString(name as string, culture) as string;
+            return resourceManager.GetString(name as string, culture);
         }
 
         [SecuritySafeCritical]
@@ -111,7 +111,7 @@ namespace StrategyAlertEditors
             where TFirst : System.Reflection.Assembly
             where TSecond : System.Reflection.Assembly
         {
-            return (System.Reflection.Assembly)first != (System.Reflection.Assembly)second;
+            return first != second;
         }
 
         [SecuritySafeCritical]
@@ -138,7 +138,7 @@ namespace StrategyAlertEditors
             ) where TExecutor : IxroLio.Workflow.Executors.ExecWorkflowTextAndSound
         {
             // Yields null when Sound holds something other than a string.
-            return executor.Sound as string;
+            return executor.Sound;
         }
 
         [SecuritySafeCritical]
@@ -149,14 +149,14 @@ namespace StrategyAlertEditors
         {
             // The cast throws InvalidCastException if format is not a string; a null format makes
             // string.Format throw ArgumentNullException.
-            return string.Format((string)(object)format, (object)argument) as string;
+            return string.Format((string)(object)format, argument);
         }
 
         [SecuritySafeCritical]
         internal static void RemoveElementAddedHandler<THandler, TDesigner>(TDesigner designer, THandler handler, char key, short check)
             where TDesigner : IxroLio.Workflow.Diagram.Designer
         {
-            ((IxroLio.Workflow.Diagram.Designer)designer).ElementCreated -= (IxroLio.Workflow.Diagram.Designer.ElementCreatedEventHandler)(object)handler;
+            designer.ElementCreated -= (IxroLio.Workflow.Diagram.Designer.ElementCreatedEventHandler)(object)handler;
         }
 
         [SecuritySafeCritical]

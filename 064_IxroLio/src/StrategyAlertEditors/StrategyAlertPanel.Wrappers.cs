@@ -41,7 +41,7 @@ namespace StrategyAlertEditors
         {
             // Returns null when the extension found is not a StrategyExtension, as well as when
             // none is found.
-            return ctx.FindExtension(extensionType) as StrategyExtension;
+            return ctx.FindExtension(extensionType);
         }
 
         [SecuritySafeCritical]
@@ -116,7 +116,7 @@ namespace StrategyAlertEditors
             where T0 : StrategyContext
         {
             // Throws InvalidCastException when Settings is of a different type.
-            return (StrategySettings)context.Settings;
+            return context.Settings;
         }
 
         [SecuritySafeCritical]

@@ -65,7 +65,7 @@ namespace IxroLio.Workflow.Designer
             // titleLabel
             // 
             this.titleLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.titleLabel.Font = new System.Drawing.Font(IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.DecodeString(null, 465019278, 6), 9f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
+            this.titleLabel.Font = new System.Drawing.Font(IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.DecodeString(null, 465019278, 6), 9f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.titleLabel.ForeColor = IxroLio.Workflow.Designer.frmEditStrategyAlert.GetStatusColor(513, 623);
             this.titleLabel.Location = new System.Drawing.Point(0, 0);
             this.titleLabel.Name = IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.DecodeString(null, 5, 1340963569);
@@ -268,7 +268,7 @@ namespace IxroLio.Workflow.Designer
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.designerState.MainPanel);
             this.DoubleBuffered = true;
-            this.Font = new System.Drawing.Font(IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.DecodeString(null, 465019273, 1), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            this.Font = new System.Drawing.Font(IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.DecodeString(null, 465019273, 1), 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Name = IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.DecodeString(null, 5, 1340963702);
             this.Size = new System.Drawing.Size(923, 566);
             this.designerState.MainPanel.ResumeLayout(false);

@@ -35,7 +35,7 @@ namespace IxroLio.Workflow.Designer
             }
             catch (Exception exc)
             {
-                Logger.Iceberg.Error(exc as Exception);
+                Logger.Iceberg.Error(exc);
             }
         }
 
@@ -65,7 +65,7 @@ namespace IxroLio.Workflow.Designer
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
 
         }
@@ -93,7 +93,7 @@ namespace IxroLio.Workflow.Designer
             }
             catch (Exception ex)
             {
-               Logger.Iceberg.Error(ex as Exception);
+               Logger.Iceberg.Error(ex);
                item = name;
             }
             return item;
@@ -164,7 +164,7 @@ namespace IxroLio.Workflow.Designer
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
         }
 
@@ -203,7 +203,7 @@ namespace IxroLio.Workflow.Designer
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
         }
 
@@ -235,7 +235,7 @@ namespace IxroLio.Workflow.Designer
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
         }
 
@@ -267,7 +267,7 @@ namespace IxroLio.Workflow.Designer
             }
             catch (Exception exc)
             {
-                Logger.Iceberg.Error(exc as Exception);
+                Logger.Iceberg.Error(exc);
             }
         }
 
@@ -314,7 +314,7 @@ namespace IxroLio.Workflow.Designer
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
         }
 
@@ -331,7 +331,7 @@ namespace IxroLio.Workflow.Designer
             }
             catch (Exception ex)
             {
-                Logger.Iceberg.Error(ex as Exception);
+                Logger.Iceberg.Error(ex);
             }
         }
 
@@ -386,7 +386,7 @@ namespace IxroLio.Workflow.Designer
             }
             catch (Exception exc)
             {
-                Logger.Iceberg.Error(exc as Exception);
+                Logger.Iceberg.Error(exc);
             }
         }
     }

@@ -194,7 +194,7 @@ namespace IxroLio.Workflow.Designer
               StrategyContext context = Resources.ctlStrategyQuickAlerts.GetStrategyContext(condition.Owner, 169, 159);
               if (context != null)
               {
-                Security workflowOperandSecurity = StrategyAlertPanel.FindSecurityInContext(context, StrategyAlertEditor.GetSourceSecurityId(operand, 730, 697), 682, 744) as Security;
+                Security workflowOperandSecurity = StrategyAlertPanel.FindSecurityInContext(context, StrategyAlertEditor.GetSourceSecurityId(operand, 730, 697), 682, 744);
                 if (workflowOperandSecurity != null)
                 {
                   cbxWorkflowItems.SelectedItem = workflowOperandSecurity;

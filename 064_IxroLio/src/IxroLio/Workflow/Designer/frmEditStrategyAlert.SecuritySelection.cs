@@ -29,7 +29,7 @@ namespace IxroLio.Workflow.Designer
 				IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.IsControlReady<Control>(ExpiryCombo, 477, 404);
 				return;
 			}
-			((Control)alertOptions.ResourceTools).Focus();
+			alertOptions.ResourceTools.Focus();
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace IxroLio.Workflow.Designer
 			}
 			else
 			{
-				((Control)alertOptions.minValueInput).Focus();
+				alertOptions.minValueInput.Focus();
 			}
 		}
 
@@ -55,7 +55,7 @@ namespace IxroLio.Workflow.Designer
 			}
 			else
 			{
-				((Control)alertOptions.ResourceTools).Focus();
+				alertOptions.ResourceTools.Focus();
 			}
 		}
 
@@ -217,7 +217,7 @@ namespace IxroLio.Workflow.Designer
 			{
 				return flag;
 			}
-			using (frmSelectFutures val = new frmSelectFutures(GetSymbolSelection<Security>(GetMainUnderlying<StrategyContext>(IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.GetStrategyContext<WorkflowItem>(IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetOwnerItem<WorkflowCondition>(SecondaryCondition, 774, 796), 569, 527), '°', 138), 837, 768), (string)null, true, true))
+			using (frmSelectFutures val = new frmSelectFutures(GetSymbolSelection<Security>(GetMainUnderlying<StrategyContext>(IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.GetStrategyContext<WorkflowItem>(IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetOwnerItem<WorkflowCondition>(SecondaryCondition, 774, 796), 569, 527), '°', 138), 837, 768), null, true, true))
 			{
 				if (IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.ShowFormDialog<Form>(val, 'ͱ', '͘') != DialogResult.OK)
 				{
@@ -276,7 +276,7 @@ namespace IxroLio.Workflow.Designer
 			{
 				return flag;
 			}
-			using (frmSelectOptions val = new frmSelectOptions(IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.GetStrategyContext<WorkflowItem>(IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetOwnerItem<WorkflowCondition>(SecondaryCondition, 469, 463), 907, 957), (Underlying)null))
+			using (frmSelectOptions val = new frmSelectOptions(IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.GetStrategyContext<WorkflowItem>(IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetOwnerItem<WorkflowCondition>(SecondaryCondition, 469, 463), 907, 957), null))
 			{
 				if (IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.ShowFormDialog<Form>(val, 'Ʃ', 'ƀ') != DialogResult.OK)
 				{

@@ -55,7 +55,7 @@ public partial class frmEditStrategyAlert : MetroForm {
 
     internal static Document GetWorkflowDocument<TItem>(TItem item, int key1, short key2) where TItem : WorkflowItem {
         // Returns null when the item's document is not a Document.
-        return item.Document as Document;
+        return item.Document;
     }
 
     internal static string GetSpecialFolderPath(Environment.SpecialFolder folder, char key1, int key2) {

@@ -45,7 +45,7 @@ namespace IxroLio.Workflow.Designer
             }
             set
             {
-                alertOptions.rhomboidNode = value as RhomboidNode;
+                alertOptions.rhomboidNode = value;
             }
         }
 

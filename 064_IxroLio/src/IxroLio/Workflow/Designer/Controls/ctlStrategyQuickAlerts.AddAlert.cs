@@ -85,7 +85,7 @@ namespace IxroLio.Workflow.Designer.Controls
                 return;
             // Option alerts compare against the underlying's price, so without a usable underlying
             // no alert can be built.
-            galdaLio.Underlyings.Underlying underlying = IxroLio.Workflow.Designer.Resources.ctlConditionEditor.GetUserDefinedUnderlying(strategy, 780, '\u033D') as galdaLio.Underlyings.Underlying;
+            galdaLio.Underlyings.Underlying underlying = IxroLio.Workflow.Designer.Resources.ctlConditionEditor.GetUserDefinedUnderlying(strategy, 780, '\u033D');
             if (underlying == null)
                 return;
             WorkflowExtension extension = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;

@@ -119,7 +119,7 @@ namespace IxroLio.Workflow.Designer.Controls
         return null;
       // Every new alert starts from the DailyChannelBreak pattern file under the common
       // application data folder, loaded fresh on each call.
-      object rUserAlertDefaultWorkflow = (WorkflowItem)LoadWorkflowItem(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), $"IxroLio", $"Workflow", $"Workflow.Pattern.DailyChannelBreak.xml"), '\0', 0);
+      object rUserAlertDefaultWorkflow = LoadWorkflowItem(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), $"IxroLio", $"Workflow", $"Workflow.Pattern.DailyChannelBreak.xml"), '\0', 0);
       WorkflowItem.GetItemElements(rUserAlertDefaultWorkflow as WorkflowItem, out newCondition, out newActivity);
       // A template without a waiting condition and a text-and-sound activity yields no item, and
       // both out values stay usable only when non-null.

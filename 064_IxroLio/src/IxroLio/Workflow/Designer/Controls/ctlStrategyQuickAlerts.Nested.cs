@@ -41,7 +41,7 @@ namespace IxroLio.Workflow.Designer.Controls
             // cannot pair with a small positive key1.
             if ((key2 ^ key1) - 65 == 0)
             {
-                return ((IxroLio.Workflow.Diagram.Designer)designer).MouseWheelZoomEnabled;
+                return designer.MouseWheelZoomEnabled;
             }
 
             return false;
@@ -56,7 +56,7 @@ namespace IxroLio.Workflow.Designer.Controls
         {
             if ((key1 ^ key2) - 113 == 0)
             {
-                return ((MouseEventArgs)args).Button;
+                return args.Button;
             }
 
             return MouseButtons.None;
@@ -71,7 +71,7 @@ namespace IxroLio.Workflow.Designer.Controls
         {
             if ((key1 ^ key2) - 97 == 0)
             {
-                ((Control)control).Margin = margin;
+                control.Margin = margin;
             }
         }
 
@@ -84,7 +84,7 @@ namespace IxroLio.Workflow.Designer.Controls
         {
             if ((key2 ^ key1) - 77 == 0)
             {
-                ((System.Windows.Forms.Control)control).Size = size;
+                control.Size = size;
             }
         }
 

@@ -27,7 +27,7 @@ namespace IxroLio.Workflow.Designer.Controls
 			{
 				return;
 			}
-			Underlying underlying = (Underlying)Resources.ctlConditionEditor.GetUserDefinedUnderlying<StrategyContext>(base.strategy, 754, '˃');
+			Underlying underlying = Resources.ctlConditionEditor.GetUserDefinedUnderlying<StrategyContext>(base.strategy, 754, '˃');
 			if (underlying == null)
 			{
 				return;
@@ -82,7 +82,7 @@ namespace IxroLio.Workflow.Designer.Controls
 					// The panel is redrawn in full after any alert has been added.
 					m_fullRedrawRequired = true;
 				}
-				else if (StrategyAlertPanel.GetOptionSeries<Option>(option, 'S', 47) == OptionSeries.PUT && Resources.frmEditStrategyAlert.GetOptionLevel<Option>(option, 546, 'Ȁ') > ((Security)underlying).Last)
+				else if (StrategyAlertPanel.GetOptionSeries<Option>(option, 'S', 47) == OptionSeries.PUT && Resources.frmEditStrategyAlert.GetOptionLevel<Option>(option, 546, 'Ȁ') > underlying.Last)
 				{
 					OptionAlertHolder optionAlertHolder = new OptionAlertHolder();
 					optionAlertHolder.item = CreateWorkflowItem(out workflowCondition, out execWorkflowTextAndSound);
@@ -91,12 +91,12 @@ namespace IxroLio.Workflow.Designer.Controls
 						continue;
 					}
 					workflowCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
-					workflowCondition.Operand1.SourceSecurityID = ((Security)underlying).ID;
+					workflowCondition.Operand1.SourceSecurityID = underlying.ID;
 					// This is the mirror of the call case: the put alert fires once the
 					// underlying's last price rises above the put's strike.
 					workflowCondition.Operator = WorkflowOperator.Greater;
 					workflowCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
-					workflowCondition.Operand2.SourceSecurityID = ((Security)option).ID;
+					workflowCondition.Operand2.SourceSecurityID = option.ID;
 					// Newlines are replaced first and the second replacement follows, then the
 					// ends are trimmed, so the text stays on one line.
 					execWorkflowTextAndSound.Text = workflowCondition.ToString().Replace(Environment.NewLine, Resources.frmEditStrategyAlert.DecodeString(null, 0, 1340963007)).Replace(Resources.ctlStrategyQuickAlerts.DecodeString(null, 465020172, 0), Resources.frmEditStrategyAlert.DecodeString(null, 4, 1340963003)).Trim();
@@ -120,7 +120,7 @@ namespace IxroLio.Workflow.Designer.Controls
 			{
 				return;
 			}
-			Underlying underlying = Resources.ctlConditionEditor.GetUserDefinedUnderlying<StrategyContext>(base.strategy, 780, '̽') as Underlying;
+			Underlying underlying = Resources.ctlConditionEditor.GetUserDefinedUnderlying<StrategyContext>(base.strategy, 780, '̽');
 			if (underlying == null)
 			{
 				return;
@@ -167,7 +167,7 @@ namespace IxroLio.Workflow.Designer.Controls
 				return;
 			}
 			workflowCondition.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
-			workflowCondition.Operand1.SourceSecurityID = ((Security)underlying).ID;
+			workflowCondition.Operand1.SourceSecurityID = underlying.ID;
 			// The upside alert uses greater-than-or-equal, so it fires when the price reaches the
 			// upside break-even or rises above it. Operand2 reads the break-even from the
 			// strategy, so it has no source security.

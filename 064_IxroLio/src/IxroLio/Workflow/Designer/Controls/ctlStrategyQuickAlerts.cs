@@ -140,7 +140,7 @@ namespace IxroLio.Workflow.Designer.Controls
 			}
 			catch (Exception exc)
 			{
-				Logger.Iceberg.Error(exc as Exception);
+				Logger.Iceberg.Error(exc);
 			}
 			finally
 			{

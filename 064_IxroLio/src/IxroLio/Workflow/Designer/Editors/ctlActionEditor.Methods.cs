@@ -70,7 +70,7 @@ namespace IxroLio.Workflow.Designer.Editors {
                     selectionEnabled = true;
                 }
 
-                editor = StrategyAlertEditors.StrategyAlertEditor.CreateEditorFrame<WorkflowExecutor>(editedExecutor, 772, '͇') as ctlWorkflowItemBaseEditor;
+                editor = StrategyAlertEditors.StrategyAlertEditor.CreateEditorFrame<WorkflowExecutor>(editedExecutor, 772, '͇');
 
                 if (editor == null)
                 {

@@ -49,7 +49,7 @@ namespace IxroLio.Workflow.Designer.Editors {
                 {
                     // The Tag must be a Type; ShowExecutor and ActionsGrid_SelectionChanged
                     // compare it with "as Type" and ignore rows whose Tag is not one.
-                    Tag = (c as ComboItem).Value
+                    Tag = c.Value
                 };
                 actionsGrid.PrimaryGrid.Rows.Add(row);
             }
