@@ -32,7 +32,7 @@ namespace App.Labels
 
     internal sealed partial class ElementRenderer
     {
-        internal static bool AreTypesEqual<T0, T1>(T0 first, T1 second, char key, char salt) where T0 : Type where T1 : Type => (Type)first == (Type)second;
+        internal static bool AreTypesEqual<T0, T1>(T0 first, T1 second, char key, char salt) where T0 : Type where T1 : Type => first == second;
 
         internal static void WriteStreamTo<T0, T1>(T1 bw, T0 ms, char key, int salt) where T0 : MemoryStream where T1 : BinaryWriter => LoadSave.Write(bw, ms);
 

@@ -26,11 +26,11 @@ namespace App.Labels
                     Size size = z.Size;
                     // num serves as the diamond's horizontal centre in the vertex list below, so
                     // half the size is added to the location coordinate.
-                    num = num3 + (int)GeometryHelpers.RuntimeUtilities.RoundOrAbs((double)LabelResolver.GetSizeDimension(ref size, 466, 463) / 2.0, 587, 562);
+                    num = num3 + (int)GeometryHelpers.RuntimeUtilities.RoundOrAbs(LabelResolver.GetSizeDimension(ref size, 466, 463) / 2.0, 587, 562);
                     Point location2 = z.Location;
                     int num4 = LabelResolver.GetPointCoordinate(ref location2, 526, 565);
                     Size size2 = z.Size;
-                    num2 = num4 + (int)GeometryHelpers.RuntimeUtilities.RoundOrAbs((double)LabelResolver.GetSizeDimension(ref size2, 142, 144) / 2.0, 640, 761);
+                    num2 = num4 + (int)GeometryHelpers.RuntimeUtilities.RoundOrAbs(LabelResolver.GetSizeDimension(ref size2, 142, 144) / 2.0, 640, 761);
                     Point location3 = z.Location;
                     Point location4 = z.Location;
                     Size size3 = z.Size;

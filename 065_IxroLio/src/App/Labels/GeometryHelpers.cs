@@ -13,7 +13,7 @@ namespace App.Labels
         public static double GetAngleDegrees(Point o)
 		{
 			// normal cartesian plan 
-			double result = Math.Atan2((double)(- o.Y), (double)(o.X)) * 180 / Math.PI;
+			double result = Math.Atan2(- o.Y, o.X) * 180 / Math.PI;
 
 			// result is -180 < result <= 180, because Atan2 returns an angle counted counter-clockwise between -PI and +PI
 			

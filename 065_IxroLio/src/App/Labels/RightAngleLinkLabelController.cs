@@ -423,7 +423,7 @@ namespace App.Labels
 		{
 			if ((key ^ salt) - 15 == 0)
 			{
-				return (Type)first == (Type)second;
+				return first == second;
 			}
 			return true;
 		}

@@ -116,7 +116,7 @@ namespace IxroLio.Workflow.Diagram
             switch (activeDocument.LinkType)
             {
                 case LinkType.Straight:
-                    eventState.LinkLine = new StraightLinkElement(ConnectorElement, activeConnector) as BaseLinkElement;
+                    eventState.LinkLine = new StraightLinkElement(ConnectorElement, activeConnector);
                     break;
                 case LinkType.RightAngle:
                     eventState.LinkLine = new RightAngleLinkElement(ConnectorElement, activeConnector);
@@ -182,7 +182,7 @@ namespace IxroLio.Workflow.Diagram
                 }
 
                 var linkElement = activeDocument.AddLink(eventState.LinkLine.Connector1, eventState.LinkLine.Connector2);
-                RaiseElementConnected(new IxroLio.Workflow.Diagram.ElementConnectEventArgs(((BaseLinkElement)linkElement).Connector1.ParentElement, ((BaseLinkElement)linkElement).Connector2.ParentElement, (BaseLinkElement)linkElement));
+                RaiseElementConnected(new IxroLio.Workflow.Diagram.ElementConnectEventArgs(linkElement.Connector1.ParentElement, linkElement.Connector2.ParentElement, linkElement));
             }
 
             // The preview line is detached from both connectors and disposed on every path that
@@ -238,8 +238,8 @@ namespace IxroLio.Workflow.Diagram
             {
                 int x = ResourceText.GetRectangleValue(ref b, 559, 639);
                 int y = RoundedShapeElement.GetEdge(ref b, 718, 'ʖ');
-                x = (int)GeometryHelpers.RuntimeUtilities.RoundOrAbs((double)x / (double)DragTool.GridSize, 652, 757) * DragTool.GridSize;
-                y = (int)GeometryHelpers.RuntimeUtilities.RoundOrAbs((double)y / (double)DragTool.GridSize, 504, 385) * DragTool.GridSize;
+                x = (int)GeometryHelpers.RuntimeUtilities.RoundOrAbs(x / (double)DragTool.GridSize, 652, 757) * DragTool.GridSize;
+                y = (int)GeometryHelpers.RuntimeUtilities.RoundOrAbs(y / (double)DragTool.GridSize, 504, 385) * DragTool.GridSize;
 
                 // Types not listed here keep the rectangle as drawn.
                 switch (activeDocument.ElementType)

@@ -161,7 +161,7 @@ namespace IxroLio.Workflow.Diagram
             }
             set
             {
-                eventState.LastMessage = value as string;
+                eventState.LastMessage = value;
                 eventState.LastMessageDateTime = DateTime.Now;
                 Invalidate();
             }
@@ -187,7 +187,7 @@ namespace IxroLio.Workflow.Diagram
             }
             set
             {
-                eventState.ChartName = value as string;
+                eventState.ChartName = value;
                 Invalidate();
             }
         }

@@ -26,7 +26,7 @@ namespace IxroLio.Workflow.Diagram
         /// <param name="el">Element</param>
         public ElementEventArgs(BaseElement el)
         {
-            _element = el as BaseElement;
+            _element = el;
         }
 
         #endregion

@@ -61,7 +61,7 @@ namespace IxroLio.Workflow.Diagram
 
 			// With height 40 the radius is 20; a width under the height makes the straight edges
 			// run backwards.
-			int radius = (int)(rec.Height / 2);
+			int radius = rec.Height / 2;
 			using(Brush b = GetBrush(rec))
 			{
 				using(GraphicsPath gp = new GraphicsPath())
@@ -78,7 +78,7 @@ namespace IxroLio.Workflow.Diagram
 				}
 			}
 
-			using(Pen p = new Pen(borderColor, (float)borderWidth))
+			using(Pen p = new Pen(borderColor, borderWidth))
 			{
                 // The outline is drawn as separate arcs and lines over the fill.
                 g.DrawArc(p, rec.Right - rec.Height, rec.Top, rec.Height, rec.Height, 270, 180);

@@ -66,7 +66,7 @@ namespace IxroLio.Workflow.Diagram
             {		
                 // Fill first and border second, so the border is drawn over the fill's edge.
                 g.FillEllipse(brush, rec);
-                Pen pen = new Pen(borderColor, (float)borderWidth);
+                Pen pen = new Pen(borderColor, borderWidth);
                 try
                 {
                     g.DrawEllipse(pen, rec);
@@ -290,7 +290,7 @@ namespace IxroLio.Workflow.Diagram
             base.INT_SaveBinaryWriter(b);
             // The layout is base fields, then this int, then the ellipse. INT_ReadBinaryReader
             // must read them in the same order.
-            b.Write((int)1);
+            b.Write(1);
             SerializationSupport.SaveEllipseElement(b, ellipse);
         }
 

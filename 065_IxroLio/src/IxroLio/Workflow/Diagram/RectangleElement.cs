@@ -161,8 +161,8 @@ public class RectangleElement : BaseElement, IControllable
 		{
 			// Opacity is a percentage that replaces each colour's alpha. For example, 50 gives 255
 			// * 0.5 = 127.5, truncated to 127. At 100 the colours keep their own alpha.
-			color2 = Color.FromArgb((int)(255f * ((float)opacity / 100f)), fillColor2);
-			color = Color.FromArgb((int)(255f * ((float)opacity / 100f)), fillColor1);
+			color2 = Color.FromArgb((int)(255f * (opacity / 100f)), fillColor2);
+			color = Color.FromArgb((int)(255f * (opacity / 100f)), fillColor1);
 		}
 		// An empty or equal second colour gives a solid fill of the first colour.
 		if (fillColor2 != Color.Empty)

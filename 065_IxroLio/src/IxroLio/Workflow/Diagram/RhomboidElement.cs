@@ -77,7 +77,7 @@ namespace IxroLio.Workflow.Diagram
 			try
 			{
 				g.FillPolygon(b, points);
-				using(Pen p = new Pen(borderColor, (float)borderWidth))
+				using(Pen p = new Pen(borderColor, borderWidth))
 				{
 					g.DrawPolygon(p, points);
 				}
@@ -115,7 +115,7 @@ namespace IxroLio.Workflow.Diagram
 			using(BinaryWriter msbw = new BinaryWriter(ms))
 			{
 				// The magic number goes first so ReadBinaryReader can reject foreign data.
-				msbw.Write((Int32)MAGIC_NUMBER);
+				msbw.Write(MAGIC_NUMBER);
 
 				INT_SaveBinaryWriter(msbw);
 

@@ -261,7 +261,7 @@ namespace IxroLio.Workflow.Diagram {
                 path.CloseAllFigures();
                 DrawText(g, path);
             } finally {
-                if (path != null) (path as IDisposable).Dispose();
+                if (path != null) path.Dispose();
             }
         }
 
