@@ -362,7 +362,7 @@ namespace IxroLio.Workflow.Designer
 			}
 			catch (Exception e)
 			{
-				Logger.Iceberg.Error(e as Exception);
+				Logger.Iceberg.Error(e);
 			}
 			finally
 			{
@@ -984,7 +984,7 @@ namespace IxroLio.Workflow.Designer
 				{
 					continue;
 				}
-				var condition = (rhomboid as IxroLio.Workflow.Diagram.RhomboidNode)
+				var condition = rhomboid
 					.Tag as IxroLio.Workflow.WorkflowCondition;
 				if (!(condition is IxroLio.Workflow.WorkflowCondition))
 				{
@@ -994,9 +994,9 @@ namespace IxroLio.Workflow.Designer
 				// design colours while editing.
 				condition.ClearEvaluated();
 				// design
-				(rhomboid as IxroLio.Workflow.Diagram.RhomboidNode).FillColor1 = System.Drawing.Color.FromArgb(164, 128, 0);
-				(rhomboid as IxroLio.Workflow.Diagram.RhomboidNode).FillColor2 = System.Drawing.Color.FromArgb(82, 64, 0);
-				(rhomboid as IxroLio.Workflow.Diagram.RhomboidNode).BorderColor = System.Drawing.Color.DarkOrange;
+				rhomboid.FillColor1 = System.Drawing.Color.FromArgb(164, 128, 0);
+				rhomboid.FillColor2 = System.Drawing.Color.FromArgb(82, 64, 0);
+				rhomboid.BorderColor = System.Drawing.Color.DarkOrange;
 			}
 			this.FlowChart.Invalidate();
 		}
