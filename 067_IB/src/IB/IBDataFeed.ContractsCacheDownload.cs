@@ -114,7 +114,7 @@ namespace IB
                         if (progress != null)
                         {
                             // Starts the progress bar at 0 of the expected row count.
-                            progress.NotifyProgress(0, (int)results_count);
+                            progress.NotifyProgress(0, results_count);
                             progress.NotifyMessage(Properties.Resources.ctlIBAccounts_INT_DownloadAndMergeContractsCache_Clearingup);
                         }
                         long total_count = 0L;
@@ -224,7 +224,7 @@ namespace IB
                             total_count += c;
                             if (progress != null)
                             {
-                                progress.NotifyProgress((int)total_count, (int)results_count);
+                                progress.NotifyProgress((int)total_count, results_count);
                             }
                             // A page is taken as full when 5000 rows were read from it. Only
                             // then is OFFSET moved on by 5000, so the second page reads rows 5000

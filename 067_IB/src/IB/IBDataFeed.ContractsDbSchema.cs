@@ -202,9 +202,9 @@ namespace IB
                                     // rolls back every row copied so far. Only conId, localSymbol
                                     // and expiryDate are allowed to be null.
                                     symbolNameParameter.Value = reader.GetString(0);
-                                    conIdParameter.Value = reader.IsDBNull(1) ? (object)DBNull.Value : reader.GetInt32(1);
-                                    symbolParameter.Value = reader.IsDBNull(2) ? (object)DBNull.Value : reader.GetString(2);
-                                    expiryParameter.Value = reader.IsDBNull(3) ? DBNull.Value : (object)reader.GetDateTime(3);
+                                    conIdParameter.Value = reader.IsDBNull(1) ? DBNull.Value : reader.GetInt32(1);
+                                    symbolParameter.Value = reader.IsDBNull(2) ? DBNull.Value : reader.GetString(2);
+                                    expiryParameter.Value = reader.IsDBNull(3) ? DBNull.Value : reader.GetDateTime(3);
 
                                     insertCommand.ExecuteNonQuery();
                                 }

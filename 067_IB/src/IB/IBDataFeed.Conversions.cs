@@ -270,7 +270,7 @@ namespace IB
                     ? int.MaxValue
                     : value < Convert.ToDecimal(int.MinValue)
                         ? int.MinValue
-                        : (int)Convert.ToInt32(value);
+                        : Convert.ToInt32(value);
             }
             catch
             {
@@ -291,7 +291,7 @@ namespace IB
                     ? long.MaxValue
                     : value < Convert.ToDecimal(long.MinValue)
                         ? long.MinValue
-                        : (long)Convert.ToInt64(value);
+                        : Convert.ToInt64(value);
             }
             catch
             {

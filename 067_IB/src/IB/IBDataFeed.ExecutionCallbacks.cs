@@ -228,7 +228,7 @@ namespace IB
         public virtual void error(string str)
         {
             if (!string.IsNullOrEmpty(str))
-                Logger.DFIB.Error((object)str);
+                Logger.DFIB.Error(str);
         }
     }
 }

@@ -224,7 +224,7 @@ namespace IB
 
                 // Any other timeframe ends one period after the bar start, so a 300 s bar at
                 // 10:00:00 becomes 10:05:00.
-                return barDt.AddSeconds((double)timeframeSeconds);
+                return barDt.AddSeconds(timeframeSeconds);
             }
         }
 

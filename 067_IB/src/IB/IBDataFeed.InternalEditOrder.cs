@@ -152,7 +152,7 @@ namespace IB
                         {
                             // INFO: All requested shares are filled so we don't need to place any new order
                             zalneBex.Logger.DFIB.Debug("Edited order quantity is already filled, no new order is placed");
-                            beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText10, string.Format(ResourceBatch.LocalizedText08, (object)origin_decidable_order.Symbol, (object)diff), true, null);
+                            beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText10, string.Format(ResourceBatch.LocalizedText08, origin_decidable_order.Symbol, diff), true, null);
                             Error = string.Empty;
                             return true;
                         }

@@ -282,7 +282,7 @@ namespace IB
 
         internal static string GetEquityWithLoan(OrderState info, char key1, int key2) => info.EquityWithLoanChange;
 
-        internal static Form GetMainForm(int key1, int key2) => Globals.MainFormInstance as Form;
+        internal static Form GetMainForm(int key1, int key2) => Globals.MainFormInstance;
 
         internal static string GetBaseDirectory(int key1, char key2) => UserFolders.AppData;
 

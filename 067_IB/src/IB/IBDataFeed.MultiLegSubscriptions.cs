@@ -146,7 +146,7 @@ namespace IB
             // The order that was already announced is marked RequestReject so listeners see it
             // end.
             frmLoginNotice.SetOrderMessage(notification, Error);
-            ((RealMarketOrder)notification).Status = OrderStatus.NoExec;
+            notification.Status = OrderStatus.NoExec;
           }
 
           return false;
@@ -186,7 +186,7 @@ namespace IB
                 return false;
             }
 
-            if (((ConcurrentDictionary<SymbolSelection, Double>)Request.MultiLeg).Count < 1)
+            if (Request.MultiLeg.Count < 1)
             {
                 Error = Resources.ResourceBatch.LocalizedText16;
                 return false;
@@ -220,22 +220,22 @@ namespace IB
             int orderId = System.Threading.Interlocked.Increment(ref m_OrderID) - 1;
             SingleRealMarketOrder xq = new SingleRealMarketOrder();
             xq.Tag = Request.Tag;
-            ((RealMarketOrder)xq).FilledPrice = 0d;
-            ((RealMarketOrder)xq).RequestQuantity = 0d;
-            ((SingleRealMarketOrder)xq).OrderID = orderId.ToString() + ctlBookSettings.DecryptString(1, 1650087688, null);
-            ((RealMarketOrder)xq).RequestSide = Request.Side;
-            ((RealMarketOrder)xq).RequestQuantity = Request.Quantity;
-            ((RealMarketOrder)xq).RequestDateTime = DateTime.Now;
-            ((RealMarketOrder)xq).RequestPrice = Request.LimitPrice;
-            ((RealMarketOrder)xq).RequestTrigger = Request.StopPrice;
+            xq.FilledPrice = 0d;
+            xq.RequestQuantity = 0d;
+            xq.OrderID = orderId.ToString() + ctlBookSettings.DecryptString(1, 1650087688, null);
+            xq.RequestSide = Request.Side;
+            xq.RequestQuantity = Request.Quantity;
+            xq.RequestDateTime = DateTime.Now;
+            xq.RequestPrice = Request.LimitPrice;
+            xq.RequestTrigger = Request.StopPrice;
             xq.Request = Request;
-            ((RealMarketOrder)xq).Status = OrderStatus.NoStatus;
+            xq.Status = OrderStatus.NoStatus;
             xq.Symbol = null;
             notification = xq;
             string Account = string.Empty;
             // The order account is the first non-empty leg account met; ConcurrentDictionary
             // enumeration order is not defined, so with differing accounts the pick is arbitrary.
-            using (var enumerator = ((ConcurrentDictionary<SymbolSelection, Double>)Request.MultiLeg).GetEnumerator())
+            using (var enumerator = Request.MultiLeg.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
@@ -252,11 +252,11 @@ namespace IB
                 }
             }
 
-            if (((SingleRealMarketOrder)notification).BrokerParameters == (BrokerOrderParameters)null)
+            if (notification.BrokerParameters == null)
             {
-              ((SingleRealMarketOrder)notification).BrokerParameters = (BrokerOrderParameters)new IBDataFeed.IBBrokerOrderParameters();
+              notification.BrokerParameters = new IBDataFeed.IBBrokerOrderParameters();
             }
-            ((SingleRealMarketOrder)notification).BrokerParameters.Account = Account;
+            notification.BrokerParameters.Account = Account;
             RealMarketOrder.Notifications.AddOrUpdate(notification.ID, notification, (k, ses) => xq);
             OrderStatusNotificationHandler ya = orderStatusHandler;
             // With no handler attached the order is still reported as prepared.

@@ -34,7 +34,7 @@ namespace IB
             // Must run before the chain is requested, because it may change the selection used by
             // every route below.
             AdjustFTMIBFutures(selection);
-            Logger.DFIB.DebugFormat("{0}: requesting option chain for IB symbol {1}", (object)selection, (object)selection.OptionsData.IB_Symbol);
+            Logger.DFIB.DebugFormat("{0}: requesting option chain for IB symbol {1}", selection, selection.OptionsData.IB_Symbol);
 
             bool flag1 = OrderEntry.IBAccountParametersPanel.GetFutureChainMode(916, 962) == 1;
 
@@ -47,7 +47,7 @@ namespace IB
                 OptionChain result = null;
                 try
                 {
-                    Logger.DFIB.DebugFormat("{0}: trying fast option chain download", (object)selection);
+                    Logger.DFIB.DebugFormat("{0}: trying fast option chain download", selection);
 
                     if (flag2)
                     {
@@ -74,7 +74,7 @@ namespace IB
                         }
                         else if (flag1)
                         {
-                            Logger.DFIB.DebugFormat("Requesting contract details for Symbol {0}", (object)selection);
+                            Logger.DFIB.DebugFormat("Requesting contract details for Symbol {0}", selection);
 
                             if (OnProgress != null)
                                 OnProgress.Invoke(0, 1, "INFO: Requesting FOP contract details", null, requestId);
@@ -105,7 +105,7 @@ namespace IB
                             // the ultra-fast fallback below is never tried.
                             if (!request.Wait(null))
                             {
-                                Logger.DFIB.DebugFormat("No results obtained for futures chain : {0}", (object)selection);
+                                Logger.DFIB.DebugFormat("No results obtained for futures chain : {0}", selection);
                                 return null;
                             }
 
@@ -113,7 +113,7 @@ namespace IB
                             // handler cannot change the list during the loop.
                             lock (request.Locker)
                             {
-                                Logger.DFIB.DebugFormat("Results obtained conversion to OptionChain : {0}", (object)selection);
+                                Logger.DFIB.DebugFormat("Results obtained conversion to OptionChain : {0}", selection);
 
                                 if (request.Contracts != null && request.Contracts.Count > 0)
                                 {
@@ -145,7 +145,7 @@ namespace IB
 
                                     // This message is logged even when elements were added. The
                                     // progress call after it reports the step finished (1 of 1).
-                                    Logger.DFIB.DebugFormat("Empty results for futures chain retrieval; concerned symbol is {0}", (object)selection);
+                                    Logger.DFIB.DebugFormat("Empty results for futures chain retrieval; concerned symbol is {0}", selection);
 
                                     if (OnProgress != null)
                                         OnProgress.Invoke(1, 1, "INFO: Empty results for FOP contract results", null, requestId);
@@ -218,7 +218,7 @@ namespace IB
                 // Clearing id makes the finally block skip loading open interest and saving a
                 // chain that failed part way.
                 id = string.Empty;
-                dailyChain = (OptionChain)null;
+                dailyChain = null;
             }
             finally
             {

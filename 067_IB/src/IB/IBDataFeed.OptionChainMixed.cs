@@ -239,7 +239,7 @@ namespace IB
 
                     foreach (var td in queryTT)
                     {
-                        DateTime expiry = ((OptionChainTradingClassExpirySelection)td).Expiry;
+                        DateTime expiry = td.Expiry;
 
                         if (OnProgress != null) OnProgress(done, queryTT.Count, string.Format(Properties.Resources.Additional__0_2__2037113697, expiry.ToString(Properties.Resources.Additional__3_1076821386)), null, requestId);
 

@@ -63,10 +63,10 @@ namespace IB
             // only that the edit started. OnComplete reports the outcome later from the
             // continuation thread, with the order ID returned by the edit.
             Task.Run(() =>
-                EditOrder(oldNotify as RealMarketOrder, originalRequest)).ContinueWith((task) =>
+                EditOrder(oldNotify, originalRequest)).ContinueWith((task) =>
                  {
-                     bool Result = (task as Task<KeyValuePair<bool, Guid>>).Result.Key;
-                     Guid OrderID = (task as Task<KeyValuePair<bool, Guid>>).Result.Value;
+                     bool Result = task.Result.Key;
+                     Guid OrderID = task.Result.Value;
                      if (Result)
                          OnComplete?.Invoke(true, null, OrderID, null);
                      else
@@ -119,11 +119,11 @@ namespace IB
                     (editControl as dynamic).GetOrderParameters(originalRequest);
                     while (editComplete.Value == false || editedRequest == null)
                         Thread.Sleep(100);
-                    Result = EditOrder(oldNotify as RealMarketOrder, editedRequest).Key;
+                    Result = EditOrder(oldNotify, editedRequest).Key;
                     return Result;
                 }).ContinueWith((task) =>
                 {
-                    Result = (task as Task<bool>).Result;
+                    Result = task.Result;
                     // The continuation reports the original order ID, not one returned by the
                     // edit.
                     OrderID = PreviousOrderID;

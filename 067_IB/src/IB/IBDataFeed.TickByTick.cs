@@ -184,7 +184,7 @@ namespace IB
                         continue;
                     }
 
-                    contract.BrokerOrderParameters = (BrokerOrderParameters)item.BrokerParameters.CreateCopy();
+                    contract.BrokerOrderParameters = item.BrokerParameters.CreateCopy();
 
                     // Same account_conId format as the PnL request keys, so PnL updates land on
                     // this position.

@@ -89,7 +89,7 @@ namespace IB
 
                         if (barsChunks[n] != null)
                         {
-                            barsSoFar += barsChunks[n].Select(x => ((BarInterface)x).Volume).Sum();
+                            barsSoFar += barsChunks[n].Select(x => x.Volume).Sum();
                         }
                         if (barsSoFar > volumeNeeded) break;
                     }
@@ -153,7 +153,7 @@ namespace IB
                     }
 
                     // Adds the last partial bar only if it received data.
-                    if (((BarInterface)currentBar).Date != DateTime.MinValue)
+                    if (currentBar.Date != DateTime.MinValue)
                     {
                         consolidatedBars.Add(currentBar);
                     }
@@ -276,7 +276,7 @@ namespace IB
                             if (cachedBars != null && cachedBars.Count > 0)
                             {
                                 cachedCount = cachedBars.Count;
-                                lastCachedDate = ((BarInterface)cachedBars[cachedCount - 1]).Date;
+                                lastCachedDate = cachedBars[cachedCount - 1].Date;
                             }
                         }
 
@@ -467,9 +467,9 @@ namespace IB
                         }
 
                         // Keeps the trailing partial bar with its real tick count.
-                        if (((BarInterface)newBar).Date != DateTime.MinValue)
+                        if (newBar.Date != DateTime.MinValue)
                         {
-                            ((BarInterface)newBar).TickCount = tickCount;
+                            newBar.TickCount = tickCount;
                             tickBars.Add(newBar);
                         }
 

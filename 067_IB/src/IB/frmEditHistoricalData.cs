@@ -85,7 +85,7 @@ namespace IB
             {
                 // A result that is not a HashSet<string> becomes null, and the list then stays
                 // empty.
-                tables = store.LoadSymbolNames(this.symbol) as HashSet<string>;
+                tables = store.LoadSymbolNames(this.symbol);
             }
 
             cmbHistoricalBars.BeginUpdate();
@@ -411,7 +411,7 @@ namespace IB
 
                     success = updateSQL("Volume", DbType.Int64, volume, bar.Date);
                     if (success)
-                        bar.Volume = (double)volume;
+                        bar.Volume = volume;
 
                     break;
                 case ColumnId.TickCount:
@@ -492,7 +492,7 @@ namespace IB
 
                 var bar = this.viewBars[index];
                 bars.Add(bar);
-                keys.Add(((BarInterface)bar).Date);
+                keys.Add(bar.Date);
                 if (!e.SelectedRows.GetNextIndex(ref index))
                     break;
             }

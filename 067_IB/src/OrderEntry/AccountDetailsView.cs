@@ -40,7 +40,7 @@ namespace OrderEntry
             // Reading Handle forces the window handle to be created if CreateHandle did not.
             IntPtr h = this.Handle;
 
-            customUIControl.Feed = m as IBDataFeed;
+            customUIControl.Feed = m;
 
             SuperTabLinearGradientColorTable tabBackground = this.superTabControl1.TabStripColor.Background;
             MetroColorGeneratorParameters metroParameters = StyleManager.MetroColorGeneratorParameters;

@@ -94,7 +94,7 @@ namespace OrderEntry
                     }
                 }
                 else
-                    dataWriter.Write((int)0);
+                    dataWriter.Write(0);
 
                 // The whole record is assembled in memory first and handed to LoadSave as one
                 // unit, which lets ReadContract pull exactly this record back into its own stream.

@@ -35,7 +35,7 @@ namespace OrderEntry
             // preselected so an order never starts with an empty account.
             foreach (string k in Container.DataFeed.GetAccounts(string.Empty))
             {
-                Container.ComboBox.Items.Add(k as string);
+                Container.ComboBox.Items.Add(k);
             }
 
             if (Container.ComboBox.Items.Count > 0)
@@ -86,8 +86,8 @@ namespace OrderEntry
         /// <param name="side"></param>
         public override void Initialize(SymbolSelection symbol, SymbolSelection neighbor, Side side)
         {
-            Container.BSymbol = symbol as SymbolSelection;
-            Container.ParentInvestor = neighbor as SymbolSelection;
+            Container.BSymbol = symbol;
+            Container.ParentInvestor = neighbor;
 
             // With a second symbol, rows 2 and 3 of the table, holding the link button and the
             // second quantity, are shown with a label naming each symbol.
@@ -183,7 +183,7 @@ namespace OrderEntry
             double quantity = (side == Side.Buy || side == Side.BuyToCover || side == Side.BuyToOpen)
                 ? Edit.Value
                 : -Edit.Value;
-            OrderRequest order = Container.DataFeed.GetDefaultMarketOrder(Container.BSymbol, quantity) as OrderRequest;
+            OrderRequest order = Container.DataFeed.GetDefaultMarketOrder(Container.BSymbol, quantity);
 
             // DateTime.MinValue is set on each leg as its expiration date.
             order.ExpirationDate = DateTime.MinValue;
@@ -220,7 +220,7 @@ namespace OrderEntry
             double invQuantity = (side == Side.Buy || side == Side.BuyToCover || side == Side.BuyToOpen)
                 ? Container.NPQuantity.Value
                 : -Container.NPQuantity.Value;
-            order = Container.DataFeed.GetDefaultMarketOrder(Container.ParentInvestor, invQuantity) as OrderRequest;
+            order = Container.DataFeed.GetDefaultMarketOrder(Container.ParentInvestor, invQuantity);
 
             order.ExpirationDate = DateTime.MinValue;
             order.BrokerParameters.Account = Container.ComboBox.Text;

@@ -62,7 +62,7 @@ namespace OrderEntry
 			this.backgroundPanel.SuspendLayout();
 			this.controls.Layout.SuspendLayout();
 			((ISupportInitialize)this.pictureBox).BeginInit();
-			((Control)this).SuspendLayout();
+			this.SuspendLayout();
 			this.backgroundPanel.CanvasColor = Color.Empty;
 			this.backgroundPanel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
 			this.backgroundPanel.Controls.Add(this.controls.Layout);
@@ -107,17 +107,17 @@ namespace OrderEntry
 			this.controls.FooterLabel.Name = "labelx1";
 			componentResourceManager.ApplyResources(this, "$this");
 			this.AutoScaleMode = AutoScaleMode.Font;
-			((Control)this).Controls.Add(this.backgroundPanel);
+			this.Controls.Add(this.backgroundPanel);
 			this.DoubleBuffered = true;
 			base.FormBorderStyle = FormBorderStyle.FixedSingle;
 			base.MaximizeBox = false;
 			base.MinimizeBox = false;
-			((Control)this).Name = "frmNotice";
+			this.Name = "frmNotice";
 			this.backgroundPanel.ResumeLayout(false);
 			this.controls.Layout.ResumeLayout(false);
 			this.controls.Layout.PerformLayout();
 			((ISupportInitialize)this.pictureBox).EndInit();
-			((Control)this).ResumeLayout(false);
+			this.ResumeLayout(false);
 		}
 
 		private void OnFormClosing(object sender, FormClosingEventArgs e)

@@ -269,7 +269,7 @@ namespace OrderEntry
         /// </summary>
         internal static DataFeed.FuturesSymbol GetFuturesSymbol<T0>(T0 block, int c, char e) where T0 : DataFeed.ctlInfoFutureBlock
         {
-            return block.Symbol as DataFeed.FuturesSymbol;
+            return block.Symbol;
         }
 
         internal static string GetPaperMessage(int b, short c)
@@ -288,7 +288,7 @@ namespace OrderEntry
         /// </summary>
         internal static DataFeed.SymbolSelection GetSymbolSelection<T0>(T0 order, int c, char e) where T0 : DataFeed.SingleRealMarketOrder
         {
-            return (DataFeed.SymbolSelection)order.Symbol;
+            return order.Symbol;
         }
 
         /// <summary>
@@ -341,7 +341,7 @@ namespace OrderEntry
         /// </summary>
         internal static DataFeed.SymbolSelection GetTickSymbolSelection<T0>(T0 tick, short c, short e) where T0 : DataFeed.Tick
         {
-            return tick.SymbolSelection as DataFeed.SymbolSelection;
+            return tick.SymbolSelection;
         }
 
         internal static string GetPeriodicityText(DataFeed.Periodicity periodicity, int interval, int e, char f)

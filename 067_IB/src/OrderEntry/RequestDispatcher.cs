@@ -198,7 +198,7 @@ namespace OrderEntry
 			{
 				if (client != null)
 				{
-					((EClient)client).reqMarketDepth(TickerId, Contract, NumRows, IsSmartDepth, Options);
+					client.reqMarketDepth(TickerId, Contract, NumRows, IsSmartDepth, Options);
 				}
 			}
 		}
@@ -452,7 +452,7 @@ namespace OrderEntry
 			{
 				if (client != null)
 				{
-					((EClient)client).reqHistoricalTicks(RequestId, Contract, StartDateTime, EndDateTime, NumberOfTicks, WhatToShow, UseRth, IgnoreSize, Options);
+					client.reqHistoricalTicks(RequestId, Contract, StartDateTime, EndDateTime, NumberOfTicks, WhatToShow, UseRth, IgnoreSize, Options);
 				}
 			}
 		}

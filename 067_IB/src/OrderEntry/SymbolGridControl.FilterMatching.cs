@@ -44,7 +44,7 @@ namespace OrderEntry
             if (IB.frmLoginNotice.IsMissingValue(number, 687, 671))
                 return true;
 
-            string text = number.ToString(ContractQuote.DecodeCachedString(869979388, 5, 14), (IFormatProvider)SymbolSelectionFile.ResolveInvariantCulture(873, '\u030F'));
+            string text = number.ToString(ContractQuote.DecodeCachedString(869979388, 5, 14), SymbolSelectionFile.ResolveInvariantCulture(873, '\u030F'));
             string filterText = filterValue.ToString(ContractQuote.DecodeCachedString(869979384, 1, 1), CultureInfo.InvariantCulture);
             return ContainsIgnoreCase(text, filterText);
         }

@@ -172,7 +172,7 @@ namespace OrderEntry
                 // The signed-in user's email and password are placed into the argument string
                 // through a resource format, so beeBaseItems.UserInfo must already hold them when
                 // this runs.
-                string arguments = string.Format(ChartOrderForm.DecodeResourceString(null, 32552800, 3, 7L), (object)calneVo.UserInfo.EMail, (object)calneVo.UserInfo.Password);
+                string arguments = string.Format(ChartOrderForm.DecodeResourceString(null, 32552800, 3, 7L), calneVo.UserInfo.EMail, calneVo.UserInfo.Password);
                 // Nothing here catches a failed launch, so an exception from Process.Start reaches
                 // whatever raised the event.
                 Process.Start(path, arguments);

@@ -216,7 +216,7 @@ namespace OrderEntry
             {
                 // A failed reload is logged and swallowed, so the grid keeps whatever rows it
                 // already showed.
-                MarketOrderForm.GetLogger(414, 'Ƶ').Error(ex as Exception);
+                MarketOrderForm.GetLogger(414, 'Ƶ').Error(ex);
             }
             finally
             {

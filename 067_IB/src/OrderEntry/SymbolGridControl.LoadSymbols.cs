@@ -58,13 +58,13 @@ namespace OrderEntry
 
                         if (symbol != null)
                         {
-                            var cp = IBDataFeed.GetContract(symbol as SymbolSelection, false);
-                            dataFeed.GetContractIdFromSymbolAndContract(symbol as SymbolSelection, cp);
-                            symbols.Add((SymbolSelection)symbol);
+                            var cp = IBDataFeed.GetContract(symbol, false);
+                            dataFeed.GetContractIdFromSymbolAndContract(symbol, cp);
+                            symbols.Add(symbol);
                             // Only stored instruments (SecurityID above zero) get their last-use
                             // date updated; the HashSet keeps each ID once.
-                            if (((SymbolSelection)symbol).SecurityID > 0)
-                                existedSecurityIds.Add((symbol as SymbolSelection).SecurityID);
+                            if (symbol.SecurityID > 0)
+                                existedSecurityIds.Add(symbol.SecurityID);
                         }
                         // Counts skipped and unresolved rows too, so progress reaches the total.
                         addedSymbols++;

@@ -251,7 +251,7 @@ namespace OrderEntry
                 {
                     context.Selection = null;
                     Invoke(new MethodInvoker(context.ApplySelection));
-                    return context.Selection as SymbolSelection;
+                    return context.Selection;
                 }
 
                 // A row never filled by PopulateVirtualRow has no PreloadedSymbolData in Tag and
@@ -262,7 +262,7 @@ namespace OrderEntry
                     return null;
                 }
 
-                return ContractCache.BuildSymbolSelection(_Symbol, context.OrderParameters) as SymbolSelection;
+                return ContractCache.BuildSymbolSelection(_Symbol, context.OrderParameters);
             }
             catch (Exception e)
             {

@@ -196,7 +196,7 @@ namespace OrderEntry
 
             // The handler named OnGridKeyDown is attached to KeyUp, so it runs when the key is
             // released.
-            gridHost.GridControl.KeyUp += (KeyEventHandler)this.OnGridKeyDown;
+            gridHost.GridControl.KeyUp += this.OnGridKeyDown;
 
             // Created stopped (Infinite due time and period); it only fires after something calls
             // Change on it.

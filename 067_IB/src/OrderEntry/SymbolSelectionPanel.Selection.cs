@@ -48,7 +48,7 @@ namespace OrderEntry
 			SymbolSelection result;
 			try
 			{
-				string code = (string)ctlBookSettings.DecodeText(7, 1650086698, null);
+				string code = ctlBookSettings.DecodeText(7, 1650086698, null);
 
 				// Without a chosen item, TickID stays -1. The same -1 default applies to broker
 				// costs, category and currency when nothing matches.
@@ -110,7 +110,7 @@ namespace OrderEntry
 				// previous selection.
 				if (this.symbolSelection != null)
 				{
-					symbolSelection = (SymbolSelection)frmCustomFilterExpiries.CloneSymbolSelection(this.symbolSelection);
+					symbolSelection = frmCustomFilterExpiries.CloneSymbolSelection(this.symbolSelection);
 					frmLoginNotice.SetSelectionText(symbolSelection, string.Empty);
 				}
 				else

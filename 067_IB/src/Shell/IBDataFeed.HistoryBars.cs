@@ -104,7 +104,7 @@ public partial class IBDataFeed : IDataFeed, EWrapper
             while (index < Result.Count)
             {
                 // A null bar counts as DateTime.MinValue, so a leading null is trimmed as Excess.
-                var date = Result[index] == null ? DateTime.MinValue : ((BarInterface)Result[index]).Date;
+                var date = Result[index] == null ? DateTime.MinValue : Result[index].Date;
                 if (date >= initialDateTime)
                     break;
 

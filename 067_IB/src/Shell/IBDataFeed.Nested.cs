@@ -369,7 +369,7 @@ namespace IB
                             // Clones the shared contract-map entry so that setting
                             // BrokerOrderParameters below never changes m_contractsMap. A contract
                             // id missing from the map skips the entry.
-                            DataFeed.SymbolSelection selection = contractSelection != null ? (DataFeed.SymbolSelection)contractSelection.CreateCopy() : null;
+                            DataFeed.SymbolSelection selection = contractSelection != null ? contractSelection.CreateCopy() : null;
                             if (selection == null)
                                 continue;
 

@@ -39,7 +39,7 @@ namespace SymbolGrid {
         }
 
         internal static void LogError<T0, T1>(T1 logger, T0 message, short key, int shift) where T1 : zalneBex.Logger {
-            logger.Error((object)message);
+            logger.Error(message);
         }
 
         internal static void OpenConnection<T0>(T0 connection, int key, int shift) where T0 : DbConnection {
@@ -108,7 +108,7 @@ namespace SymbolGrid {
         internal static DataFeed.MultiLegTick ProcessMultiLegTick<T0>(T0 tick, int key, int shift) where T0 : DataFeed.MultiLegTick {
             // The "as" cast yields null when the cache returns something other than a
             // MultiLegTick.
-            return DataFeed.MultiLegTickCache.ProcessTick(tick) as DataFeed.MultiLegTick;
+            return DataFeed.MultiLegTickCache.ProcessTick(tick);
         }
 
         internal static DataFeed.ChartSelectionList LoadChartSelectionList<T0>(T0 obj, short key, short shift) where T0 : class {

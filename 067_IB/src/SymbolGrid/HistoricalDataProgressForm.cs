@@ -75,7 +75,7 @@ namespace SymbolGrid {
                 // and avoids dividing by zero.
                 double val = 0d;
                 if (total > 0) {
-                    val = ((double)loaded / (double)total) * 100;
+                    val = (loaded / (double)total) * 100;
                 }
 
                 prgBar.Text = val.ToString("F0", CultureInfo.InvariantCulture) + "%";

@@ -42,7 +42,7 @@ namespace SymbolGrid
         {
             // The "as" yields null when the dialog result is not a string, so callers must handle
             // null.
-            return Globals.OpenDialog((string)(object)first, (string)(object)second, (string)(object)third) as string;
+            return Globals.OpenDialog((string)(object)first, (string)(object)second, (string)(object)third);
         }
 
         internal static void SetBarClose<T0>(T0 bar, double close, int check1, short check2) where T0 : BarInterface
@@ -67,7 +67,7 @@ namespace SymbolGrid
         internal static OptionChain LoadOptionChain<T0>(T0 fileName, int check1, short check2) where T0 : class
         {
             // The "as" turns a non-OptionChain result into null rather than throwing.
-            return OptionChain.LoadFromFile((string)(object)fileName) as OptionChain;
+            return OptionChain.LoadFromFile((string)(object)fileName);
         }
 
         /// <summary>

@@ -105,17 +105,17 @@ namespace SymbolGrid
             switch ((selector ^ key) - 85)
             {
                 case 0:
-                    logger.DebugFormat((string)(object)format, (object)argument);
+                    logger.DebugFormat((string)(object)format, argument);
                     break;
                 case 1:
-                    logger.ErrorFormat((string)(object)format, (object)argument);
+                    logger.ErrorFormat((string)(object)format, argument);
                     break;
             }
         }
 
         internal static void LogError<T0, T1, T2, T3>(T2 logger, T3 format, T0 first, T1 second, char keyA, char keyB) where T2 : Logger where T3 : class
         {
-            logger.ErrorFormat((string)(object)format, (object)first, (object)second);
+            logger.ErrorFormat((string)(object)format, first, second);
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace App.Trading
         internal static Type GetRuntimeType<T0>(T0 instance, short key1, int key2)
         {
             // A null instance throws NullReferenceException here.
-            return ((object)instance).GetType();
+            return instance.GetType();
         }
 
         internal static Keys GetKeyCode<T0>(T0 args, char key1, int key2) where T0 : KeyEventArgs
@@ -116,7 +116,7 @@ namespace App.Trading
         {
             // Monitor.Exit throws SynchronizationLockException unless the calling thread holds the
             // lock, so this must pair with a prior Monitor.Enter on the same object.
-            Monitor.Exit((object)lockObject);
+            Monitor.Exit(lockObject);
         }
 
         internal static int GetTickCount(char key1, char key2)
