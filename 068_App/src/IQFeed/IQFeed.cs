@@ -790,7 +790,7 @@ namespace IQFeed
                         switch (i)
                         {
                             case 0:
-                                chartSelection.Periodicity = (Periodicity)0;
+                                chartSelection.Periodicity = 0;
                                 chartSelection.Interval = 1;
                                 break;
                             case 1:
@@ -868,7 +868,7 @@ namespace IQFeed
                         SelectionWindowHelpers.SetBarPrices<BarInterface>(current, FeedSession.PickMax(price, QuoteRecord.GetBarValue<BarInterface>(current, 696, '˻'), 895, 881), 266, 'ŏ');
                         QuoteRecord.SetBarValue<BarInterface>(current, LoginPanel.MinOf(price, QuoteRecord.GetBarValue<BarInterface>(current, 739, 'ʧ'), 117, 30), 983, 'Ͽ');
                         SelectionWindowHelpers.SetBarPrices<BarInterface>(current, price, 1021, 'λ');
-                        current.Volume = Resources.IQFeed.GetVolume<BarInterface>(current, 721, 673) + ((BarInterface)tick).Volume;
+                        current.Volume = Resources.IQFeed.GetVolume<BarInterface>(current, 721, 673) + tick.Volume;
 
                         while (current.Volume > selection.Interval)
                         {
@@ -876,7 +876,7 @@ namespace IQFeed
                             current.Volume = selection.Interval;
 
                             bars.Add((Bar)current);
-                            current = new Bar(((BarInterface)tick).Date, price, price, price, price, overflow, 1L);
+                            current = new Bar(tick.Date, price, price, price, price, overflow, 1L);
                         }
                     }
 
@@ -945,7 +945,7 @@ namespace IQFeed
 
                     foreach (var bar in result.Bars)
                     {
-                        if (((BarInterface)bar).Date >= firstBarDateTime)
+                        if (bar.Date >= firstBarDateTime)
                         {
                             filtered.Add(bar);
                         }

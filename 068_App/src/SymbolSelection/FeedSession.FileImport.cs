@@ -35,7 +35,7 @@ namespace App.SymbolSelection
 				using (System.IO.Stream buffered = new BufferedStream(fstream)) {
 					using (System.IO.TextReader js = new StreamReader(buffered)) {
 						// transaction improves time
-						using (System.Data.SQLite.SQLiteTransaction tr = ((System.Data.SQLite.SQLiteConnection)Connection).BeginTransaction()) {
+						using (System.Data.SQLite.SQLiteTransaction tr = Connection.BeginTransaction()) {
 							using (System.Data.SQLite.SQLiteCommand attach = new System.Data.SQLite.SQLiteCommand("ATTACH DATABASE @file AS tmpdb", Connection)) {
 								attach.ExecuteNonQuery();
 							}
@@ -141,7 +141,7 @@ namespace App.SymbolSelection
 		{
 			// The format must actually be a string at runtime, or the cast throws
 			// InvalidCastException.
-			return string.Format((string)(object)format, (object)arg);
+			return string.Format((string)(object)format, arg);
 		}
 	}
 	#endregion

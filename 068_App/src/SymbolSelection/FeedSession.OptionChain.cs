@@ -177,7 +177,7 @@ namespace App.SymbolSelection
 
                 UiDispatcher dispatcher = new UiDispatcher();
                 dispatcher.Window = null;
-                Form mainForm = beeUI.Globals.MainFormInstance as Form;
+                Form mainForm = beeUI.Globals.MainFormInstance;
                 if (mainForm != null)
                     mainForm.Invoke(new MethodInvoker(dispatcher.CreateWindow));
 

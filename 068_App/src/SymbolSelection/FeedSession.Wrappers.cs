@@ -142,7 +142,7 @@ namespace App.SymbolSelection
 			// The Monitor.Enter overload with ref lockTaken sets lockTaken to true only if the
 			// lock was actually acquired, so the caller should release it only when lockTaken is
 			// true. The char arguments are not used.
-			Monitor.Enter((object)lockObject, ref lockTaken);
+			Monitor.Enter(lockObject, ref lockTaken);
 		}
 
 		[SecuritySafeCritical]

@@ -52,7 +52,7 @@ namespace App.SymbolSelection
             // below are sent on an unconnected socket.
             try
             {
-                session.Socket.Connect(ep as IPEndPoint);
+                session.Socket.Connect(ep);
                 ThreadRegistry.StartWorker(session);
             }
             catch (SocketException ex)

@@ -196,7 +196,7 @@ namespace App.SymbolSelection
             where T0 : global::System.Reflection.Assembly
             where T1 : global::System.Reflection.Assembly
         {
-            return (global::System.Reflection.Assembly)first != (global::System.Reflection.Assembly)second;
+            return first != second;
         }
 
         [global::System.Security.SecuritySafeCritical]
@@ -225,7 +225,7 @@ namespace App.SymbolSelection
         {
             // Socket.Connect blocks the calling thread until the connection succeeds or fails.
             // Calling it on the UI thread freezes the form for that time.
-            socket.Connect((global::System.Net.EndPoint)endPoint);
+            socket.Connect(endPoint);
         }
 
         [global::System.Security.SecuritySafeCritical]
@@ -341,7 +341,7 @@ namespace App.SymbolSelection
         {
             return double.TryParse((string)(object)text,
                                    styles,
-                                   (global::System.IFormatProvider)provider,
+                                   provider,
                                    out result);
         }
 
@@ -439,7 +439,7 @@ namespace App.SymbolSelection
             object result = beeUI.beeDialogs.ShowTaskError((string)(object)title,
                                                            (string)(object)message,
                                                            flag,
-                                                           (global::System.Windows.Forms.IWin32Window)owner);
+                                                           owner);
             return (global::System.Windows.Forms.Form)result;
         }
 
@@ -454,11 +454,11 @@ namespace App.SymbolSelection
             switch ((key2 ^ key1) - 66)
             {
                 case 0:
-                    return ((DataFeed.BarInterface)bar).Open;
+                    return bar.Open;
                 case 1:
-                    return ((DataFeed.BarInterface)bar).High;
+                    return bar.High;
                 case 2:
-                    return ((DataFeed.BarInterface)bar).Low;
+                    return bar.Low;
                 default:
                     return 0.24155112350973615;
             }
@@ -477,13 +477,13 @@ namespace App.SymbolSelection
             switch ((key1 ^ key2) - 39)
             {
                 case 0:
-                    ((DataFeed.BarInterface)bar).Open = value;
+                    bar.Open = value;
                     break;
                 case 1:
-                    ((DataFeed.BarInterface)bar).Low = value;
+                    bar.Low = value;
                     break;
                 case 2:
-                    ((DataFeed.BarInterface)bar).Volume = value;
+                    bar.Volume = value;
                     break;
             }
         }

@@ -120,7 +120,7 @@ namespace App.SymbolSelection
 
         private static bool CompareSymbolSelections<T0, T1>(T0 first, T1 second, int key1, int key2) where T0 : SymbolSelection where T1 : SymbolSelection
         {
-            return (SymbolSelection)first == (SymbolSelection)second;
+            return first == second;
         }
 
         private void SetControlsEnabled(bool enabled)

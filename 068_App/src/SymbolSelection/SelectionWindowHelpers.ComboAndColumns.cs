@@ -110,8 +110,8 @@ namespace App.SymbolSelection
 				{
 					continue;
 				}
-				string symbol = SubscriptionManager.GetCellText(this.symbolGrid, row, (object)ColumnId.Symbol, 325, '\u0109') as string;
-				string description = SubscriptionManager.GetCellText(this.symbolGrid, row, (object)ColumnId.Description, 960, '\u038C') as string;
+				string symbol = SubscriptionManager.GetCellText(this.symbolGrid, row, ColumnId.Symbol, 325, '\u0109') as string;
+				string description = SubscriptionManager.GetCellText(this.symbolGrid, row, ColumnId.Description, 960, '\u038C') as string;
 				SymbolSelection selection = new SymbolSelection
 				{
 					Symbol = symbol

@@ -203,7 +203,7 @@ namespace App.SymbolSelection
 				// value.
 				query.LastParameter = new SQLiteParameter(LoginPanel.LookupCachedString(null, 4, 559563995, null), DbType.String)
 				{
-					Value = string.Format(LoginPanel.LookupCachedString(null, 4, 559564075, null), ((Control) context.SearchBox).Text.ToLower())
+					Value = string.Format(LoginPanel.LookupCachedString(null, 4, 559564075, null), context.SearchBox.Text.ToLower())
 				};
 			}
 
