@@ -263,7 +263,7 @@ namespace LannoVia
                     return false;
                 }
 
-                filled = (first.oldNotify as RealMarketOrder).FilledQuantity;
+                filled = first.oldNotify.FilledQuantity;
                 // Executed counts as a confirmed outcome as well as Canceled, since an order that
                 // filled before the cancel is also final; any other status is a rejection.
                 if (first.oldNotify.Status != OrderStatus.Cancelled

@@ -180,7 +180,7 @@ namespace LannoVia
                         }
                         // Volume is stored as an integer and is widened to double for the Bar
                         // constructor.
-                        Bar bar = new Bar(new DateTime(Timestamp), Open, High, Low, Close, (double)Volume, TickCount);
+                        Bar bar = new Bar(new DateTime(Timestamp), Open, High, Low, Close, Volume, TickCount);
                         if (bar != null)
                         {
                             bars.Add(bar);

@@ -188,7 +188,7 @@ public partial class LannoVia : IDataFeed
 				}
 				catch (Exception ex2)
 				{
-					Logger.DFIWBank.Error((object)string.Format(Properties.Resources.DecryptString(864819155, 8L, null, 5), Data), ex2);
+					Logger.DFIWBank.Error(string.Format(Properties.Resources.DecryptString(864819155, 8L, null, 5), Data), ex2);
 					return;
 				}
 			}

@@ -32,7 +32,7 @@ namespace LannoVia
                     AccountSelectorPanel.SetShowOnlyOptions<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.OnlyOptions) == SymbolSelectionFlags.OnlyOptions, 609, '\u0203');
                     SymbolGridControl.SetShowOnlyPredefined<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.OnlyPredefined) == SymbolSelectionFlags.OnlyPredefined, 609, 568);
                     PropertyGridControl.ConfigureSymbolWindow<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.OnlyCustom) == SymbolSelectionFlags.OnlyCustom, '\u035F', 819);
-                    selectionWindow.FilterCategories = (IList<int>)filterCategories;
+                    selectionWindow.FilterCategories = filterCategories;
                     if (previousSymbol != null)
                         selectionWindow.Initialize(previousSymbol);
                     // The picks are cached and returned only when the dialog is confirmed with OK.
@@ -294,7 +294,7 @@ namespace LannoVia
           out string Error)
         {
             // The out values are set first so every early return leaves them defined.
-            notification = (SingleRealMarketOrder)null;
+            notification = null;
             Error = string.Empty;
             // Without a login control, request or selection, the method returns false with Error
             // left empty.
@@ -318,17 +318,17 @@ namespace LannoVia
             SingleRealMarketOrder realMarketOrder = new SingleRealMarketOrder();
             realMarketOrder.Tag = Request.Tag;
             PropertyGridControl.SetFilledPrice<RealMarketOrder>(realMarketOrder, 0.0, 687, '\u02B5');
-            ((RealMarketOrder)realMarketOrder).FilledQuantity = 0.0;
+            realMarketOrder.FilledQuantity = 0.0;
             realMarketOrder.OrderID = string.Empty;
-            ((RealMarketOrder)realMarketOrder).RequestSide = Request.Side;
-            ((RealMarketOrder)realMarketOrder).RequestQuantity = Request.Quantity;
-            ((RealMarketOrder)realMarketOrder).RequestDateTime = DateTime.Now;
-            ((RealMarketOrder)realMarketOrder).RequestPrice = Request.LimitPrice;
-            ((RealMarketOrder)realMarketOrder).RequestTrigger = Request.StopPrice;
+            realMarketOrder.RequestSide = Request.Side;
+            realMarketOrder.RequestQuantity = Request.Quantity;
+            realMarketOrder.RequestDateTime = DateTime.Now;
+            realMarketOrder.RequestPrice = Request.LimitPrice;
+            realMarketOrder.RequestTrigger = Request.StopPrice;
             // The request is kept on the order so later status handling can reach the original
             // parameters.
             realMarketOrder.Request = Request;
-            ((RealMarketOrder)realMarketOrder).Status = OrderStatus.New;
+            realMarketOrder.Status = OrderStatus.New;
             realMarketOrder.Symbol = Request.SymbolSelection;
             notification = realMarketOrder;
             // Listeners are told about the New order before it is sent, so a failed send can leave

@@ -143,7 +143,7 @@ public partial class ctlLogin : LoginControl
 	{
 		// The key arguments are ignored. If the server is not a string, a null server name is
 		// passed on.
-		return (MySqlConnection)SymbolManagerConnector.Connection.GetConnection(conn, server as string, port);
+		return SymbolManagerConnector.Connection.GetConnection(conn, server as string, port);
 	}
 
 	[SecuritySafeCritical]
@@ -241,7 +241,7 @@ public partial class ctlLogin : LoginControl
 	internal static FuturesSymbol GetFuturesSymbol<T0>(T0 parent, int key1, short key2)
 		where T0 : ctlInfoFutureBlock
 	{
-		return (FuturesSymbol)parent.Symbol;
+		return parent.Symbol;
 	}
 
 	[SecuritySafeCritical]
@@ -296,7 +296,7 @@ public partial class ctlLogin : LoginControl
 	{
 		// This compares with ChartSelection's own equality operator, if it defines one, rather
 		// than with the generic types.
-		return (ChartSelection)item == (ChartSelection)other;
+		return item == other;
 	}
 
 	[SecuritySafeCritical]
@@ -315,7 +315,7 @@ public partial class ctlLogin : LoginControl
 	[SecuritySafeCritical]
 	internal static BrokerCosts GetBrokerCosts(int idx, char key1, int key2)
 	{
-		return (BrokerCosts)SymbolManagerConnector.Connection.GetBrokerCosts(idx);
+		return SymbolManagerConnector.Connection.GetBrokerCosts(idx);
 	}
 
 	[SecuritySafeCritical]

@@ -160,7 +160,7 @@ namespace Trading.Ui
 		[SecuritySafeCritical]
 		internal static ComboBox.ObjectCollection GetItems<T0>(T0 comboBox, int unusedA, int unusedB) where T0 : ComboBoxEx
 		{
-			return comboBox.Items as ComboBox.ObjectCollection;
+			return comboBox.Items;
 		}
 
 		[SecuritySafeCritical]

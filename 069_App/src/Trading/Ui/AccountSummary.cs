@@ -48,13 +48,13 @@ namespace Trading.Ui
        /// null and any text is stored unchanged, the same as the setters without the cast.
        /// </summary>
        [global::System.ComponentModel.Description("Ordini Live")]
-       public string LiveOrders { get { return this.record.Value03; } set { this.record.Value03 = (value as string); } }
+       public string LiveOrders { get { return this.record.Value03; } set { this.record.Value03 = value; } }
 
        [global::System.ComponentModel.Description("Profit/Loss Realizzato")]
        public string RealizedProfitLoss { get { return this.record.Value04; } set { this.record.Value04 = value; } }
 
        [global::System.ComponentModel.Description("Commissioni Cash (ordini eseguiti)")]
-       public string CashCommissions { get { return this.record.Value05; } set { this.record.Value05 = (value as string); } }
+       public string CashCommissions { get { return this.record.Value05; } set { this.record.Value05 = value; } }
 
        [global::System.ComponentModel.Description("Margini Vincolati e Profit/Loss Potenziale")]
        public string MarginsLinkedAndPotentialPL { get { return this.marginsLinkedAndPotentialPL; } set { this.marginsLinkedAndPotentialPL = value; } }
@@ -69,7 +69,7 @@ namespace Trading.Ui
        public string PotentialCashProfitLoss { get { return this.potentialCashProfitLoss; } set { this.potentialCashProfitLoss = value; } }
 
        [global::System.ComponentModel.Description("Derivati, Ordini Live e Profit/Loss Potenziale")]
-       public string DerivativesLiveOrdersPotentialPL { get { return this.record.Value07; } set { this.record.Value07 = (value as string); } }
+       public string DerivativesLiveOrdersPotentialPL { get { return this.record.Value07; } set { this.record.Value07 = value; } }
 
        [global::System.ComponentModel.Description("Fido")]
        public string Fido { get { return this.fido; } set { this.fido = value; } }
@@ -89,13 +89,13 @@ namespace Trading.Ui
        public string SecuritiesCollateralLiquidity { get { return this.securitiesCollateralLiquidity; } set { this.securitiesCollateralLiquidity = value; } }
 
        [global::System.ComponentModel.Description("Controvalore Posizione Cash")]
-       public string CashPositionValue { get { return this.record.Value08; } set { this.record.Value08 = (value as string); } }
+       public string CashPositionValue { get { return this.record.Value08; } set { this.record.Value08 = value; } }
 
        [global::System.ComponentModel.Description("Controvalore Posizione Short")]
        public string ShortPositionValue { get { return this.shortPositionValue; } set { this.shortPositionValue = value; } }
 
        [global::System.ComponentModel.Description("Margine Posizioni Short e Ordini")]
-       public string ShortPositionsAndOrdersMargin { get { return this.record.Value09; } set { this.record.Value09 = (value as string); } }
+       public string ShortPositionsAndOrdersMargin { get { return this.record.Value09; } set { this.record.Value09 = value; } }
 
        [global::System.ComponentModel.Description("Ordini Live Long Cash")]
        public string LongCashLiveOrders { get { return this.record.Value10; } set { this.record.Value10 = value; } }
@@ -107,7 +107,7 @@ namespace Trading.Ui
        public string MarginedCashPositionValue { get { return this.marginedCashPositionValue; } set { this.marginedCashPositionValue = value; } }
 
        [global::System.ComponentModel.Description("Margini Vincolati (Superservizi)")]
-       public string LinkedMarginsSuperservices { get { return this.record.Value12; } set { this.record.Value12 = (value as string); } }
+       public string LinkedMarginsSuperservices { get { return this.record.Value12; } set { this.record.Value12 = value; } }
 
        [global::System.ComponentModel.Description("Derivati (Superservizi)")]
        public string DerivativesSuperservices { get { return this.derivativesSuperservices; } set { this.derivativesSuperservices = value; } }
@@ -122,7 +122,7 @@ namespace Trading.Ui
        public string MarginedPositionsPotentialPL { get { return this.marginedPositionsPotentialPL; } set { this.marginedPositionsPotentialPL = value; } }
 
        [global::System.ComponentModel.Description("Profit/Loss Potenziale (Superderivati)")]
-       public string SuperderivativesPotentialPL { get { return this.record.Value15; } set { this.record.Value15 = (value as string); } }
+       public string SuperderivativesPotentialPL { get { return this.record.Value15; } set { this.record.Value15 = value; } }
 
        [global::System.ComponentModel.Description("Ordini Live non Marginati")]
        public string LiveUnmarginedOrders { get { return this.record.Value16; } set { this.record.Value16 = value; } }
@@ -138,10 +138,10 @@ namespace Trading.Ui
        /// null-checked, so every record-backed getter and setter needs the record assigned first.
        /// </summary>
        [global::System.ComponentModel.Description("Totale Asset non Marginato")]
-       public string TotalAssetUnmargined { get { return this.record.Value17; } set { this.record.Value17 = (value as string); } }
+       public string TotalAssetUnmargined { get { return this.record.Value17; } set { this.record.Value17 = value; } }
 
        [global::System.ComponentModel.Description("Controvalore Posizioni non Marginate")]
-       public string UnmarginedPositionValue { get { return this.record.Value18; } set { this.record.Value18 = (value as string); } }
+       public string UnmarginedPositionValue { get { return this.record.Value18; } set { this.record.Value18 = value; } }
 
        [global::System.ComponentModel.Description("Profit/Loss Potenziale Posizioni non Marginate")]
        public string UnmarginedPositionsPotentialPL { get { return this.record.Value19; } set { this.record.Value19 = value; } }

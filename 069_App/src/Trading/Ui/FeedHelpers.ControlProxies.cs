@@ -55,7 +55,7 @@ namespace Trading.Ui
 			// The format argument is cast to string, so any other reference type throws
 			// InvalidCastException; null goes through and makes string.Format throw
 			// ArgumentNullException.
-			return string.Format((string)(object)format, (object)argument);
+			return string.Format((string)(object)format, argument);
 		}
 
 		[System.Security.SecuritySafeCritical]
@@ -77,7 +77,7 @@ namespace Trading.Ui
 		[System.Security.SecuritySafeCritical]
 		internal static void SuspendControlLayout<T0>(T0 control, short key1, int key2) where T0 : Control
 		{
-			((Control)control).SuspendLayout();
+			control.SuspendLayout();
 		}
 
 		[System.Security.SecuritySafeCritical]
@@ -104,7 +104,7 @@ namespace Trading.Ui
 		[System.Security.SecuritySafeCritical]
 		internal static string ObjectToString<T0>(T0 value, int key1, int key2)
 		{
-			return ((object)value).ToString();
+			return value.ToString();
 		}
 
 		[System.Security.SecuritySafeCritical]
@@ -122,7 +122,7 @@ namespace Trading.Ui
 		[System.Security.SecuritySafeCritical]
 		internal static void SetTableColumnSpan<T0, T1>(T1 table, T0 control, int span, int key1, int key2) where T0 : Control where T1 : TableLayoutPanel
 		{
-			((TableLayoutPanel)table).SetColumnSpan((Control)control, span);
+			table.SetColumnSpan(control, span);
 		}
 
 		/// <summary>
@@ -150,7 +150,7 @@ namespace Trading.Ui
 		[System.Security.SecuritySafeCritical]
 		internal static void SetOrderStatus<T0>(T0 order, OrderStatus status, char key1, short key2) where T0 : RealMarketOrder
 		{
-			((RealMarketOrder)order).Status = status;
+			order.Status = status;
 		}
 
 		/// <summary>

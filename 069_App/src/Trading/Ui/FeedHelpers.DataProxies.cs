@@ -37,7 +37,7 @@ namespace Trading.Ui {
         [SecuritySafeCritical]
         internal static void SetBarDate<T>(T b, DateTime f, char k, int o) where T : BarInterface
         {
-            ((BarInterface)b).Date = f;
+            b.Date = f;
         }
 
         [SecuritySafeCritical]
@@ -49,7 +49,7 @@ namespace Trading.Ui {
         [SecuritySafeCritical]
         internal static int GetControlHeight<T>(T b, short f, char k) where T : Control
         {
-            return ((Control)b).Height;
+            return b.Height;
         }
 
         [SecuritySafeCritical]

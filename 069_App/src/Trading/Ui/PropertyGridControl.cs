@@ -291,7 +291,7 @@ namespace Trading.Ui
             //
             pnlMain.CanvasColor = System.Drawing.SystemColors.Control;
             pnlMain.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            pnlMain.Controls.Add((System.Windows.Forms.Control)ctlText);
+            pnlMain.Controls.Add(ctlText);
             pnlMain.DisabledBackColor = System.Drawing.Color.Empty;
             pnlMain.Dock = System.Windows.Forms.DockStyle.Fill;
             pnlMain.Location = new System.Drawing.Point(0, 0);
@@ -317,7 +317,7 @@ namespace Trading.Ui
             this.Controls.Add((System.Windows.Forms.Control)pnlMain);
             this.DoubleBuffered = true;
             this.Font = new System.Drawing.Font(OrderEntryPanel.DecodeString('\u008B', 5, 1955417612), 9f,
-                System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+                System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.ForeColor = System.Drawing.Color.White;
             this.Name                    =
                 LannoVia.Resources.ErrCodes.DecodeString(268000432, 2, 7, 12);

@@ -72,12 +72,12 @@ namespace Trading.Ui
           return false;
         // The counts are copied before the loop so the worker thread can change the live
         // dictionary while resubscribe requests are queued.
-        foreach (KeyValuePair<string, int> keyValuePair in new Dictionary<string, int>((IDictionary<string, int>) SubscriptionHub.symbolCounts))
+        foreach (KeyValuePair<string, int> keyValuePair in new Dictionary<string, int>(symbolCounts))
         {
           if (keyValuePair.Key != null && keyValuePair.Value > 0)
           {
             string mappedSymbol = SubscriptionHub.FindCachedValue(keyValuePair.Key);
-            SymbolSelection selection = SubscriptionHub.feed?.CreateSymbolSelection(keyValuePair.Key, SymbolDetailsPanel.DecodeString(1063057488, 3, 31)) as SymbolSelection;
+            SymbolSelection selection = SubscriptionHub.feed?.CreateSymbolSelection(keyValuePair.Key, SymbolDetailsPanel.DecodeString(1063057488, 3, 31));
             // Resubscribe requests go through the same queue as normal traffic, so they are sent
             // in order after any request already pending, and they leave the subscriber counts
             // unchanged.
@@ -160,7 +160,7 @@ namespace Trading.Ui
             });
             if (isNew)
             {
-              string message = FeedHelpers.FormatMessage<object, string>(OrderEntryPanel.DecodeString('\u0082', 8, 1955416149), request.statusMessage, 240, 234) as string;
+              string message = FeedHelpers.FormatMessage<object, string>(OrderEntryPanel.DecodeString('\u0082', 8, 1955416149), request.statusMessage, 240, 234);
               PropertyGridControl.LogDebug<string, zalneBex.Logger, object>(OrderEntryPanel.GetLogger('Ś', 291), LannoVia.Resources.ErrCodes.DecodeString(268000112, 21, 2, 5), message, 924, 'ϣ');
               SubscriptionHub.SendMessage(message);
               SymbolSelectionForm.DisplayConnectionsWarning<IDataFeed>(SubscriptionHub.feed, SubscriptionHub.symbolCounts.Count, 50, 926, 929);
@@ -188,7 +188,7 @@ namespace Trading.Ui
               // The count is removed only after it reaches zero, so a symbol that gets subscribed
               // again later starts fresh at 1 and is sent once more.
               SubscriptionHub.symbolCounts.TryRemove(request.Selection.Symbol, out int _);
-              string message = FeedHelpers.FormatMessage<object, string>(OrderEntryPanel.DecodeString('µ', 2, 1955416131), request.statusMessage, 64, 90) as string;
+              string message = FeedHelpers.FormatMessage<object, string>(OrderEntryPanel.DecodeString('µ', 2, 1955416131), request.statusMessage, 64, 90);
               OrderEntryPanel.GetLogger('Ǘ', 430).DebugFormat(LannoVia.Resources.ErrCodes.DecodeString(268000151, 1, 4, 14), message);
               SubscriptionHub.SendMessage(message);
             }
@@ -211,7 +211,7 @@ namespace Trading.Ui
     {
       if (SymbolSelectionForm.IsEmptyOrMissingFile<string>(message, 448, 'ǘ'))
         return;
-      byte[] data = SymbolSelectionForm.GetBytes<Encoding, string>(LannoVia.Properties.Resources.GetDefaultEncoding(311, 'Ŏ'), OrderEntryForm.ConcatStrings<string, string>(message, SymbolDetailsPanel.DecodeString(1063057912, 8, 27), 'ń', 328), 453, 486) as byte[];
+      byte[] data = SymbolSelectionForm.GetBytes<Encoding, string>(LannoVia.Properties.Resources.GetDefaultEncoding(311, 'Ŏ'), OrderEntryForm.ConcatStrings<string, string>(message, SymbolDetailsPanel.DecodeString(1063057912, 8, 27), 'ń', 328), 453, 486);
       try
       {
         // When no socket is set, the message is dropped without any error or log entry.

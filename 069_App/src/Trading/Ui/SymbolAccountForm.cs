@@ -300,7 +300,7 @@ namespace Trading.Ui
         private void tabSupport_SymbolSelectionChanged(object sender, EventArgs e)
         {
             multipleSelection.Clear();
-            SymbolSelection selection = supportLists.SelectedSymbol as SymbolSelection;
+            SymbolSelection selection = supportLists.SelectedSymbol;
             if (selection != null)
             {
                 multipleSelection.Add(selection);

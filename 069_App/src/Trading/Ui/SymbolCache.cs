@@ -39,7 +39,7 @@ namespace Trading.Ui
             // Set before any cache is cleared so FindSymbolSelection waits; the finally block
             // resets it even when a loader throws, which keeps waiters from spinning forever.
             IsLoading.Value = true;
-            MySqlConnection conn = LannoVia.ctlLogin.CreateConnection(SymbolManagerConnector.Connection.ForcedDBPermissions.READ_ONLY, QuoteRecord.DecodeString(2, 1849357037, 'X'), 0L, '̨', 821) as MySqlConnection;
+            MySqlConnection conn = LannoVia.ctlLogin.CreateConnection(SymbolManagerConnector.Connection.ForcedDBPermissions.READ_ONLY, QuoteRecord.DecodeString(2, 1849357037, 'X'), 0L, '̨', 821);
 
             lock (ReloadLock)
             using (conn)
@@ -220,7 +220,7 @@ namespace Trading.Ui
                 FuturesByUnderlying.Clear();
 
                 string sql = string.Empty;
-                string filter = SymbolSelectionForm.GetUserDbFilter(325, 'ĥ') as string;
+                string filter = SymbolSelectionForm.GetUserDbFilter(325, 'ĥ');
 
                 // With no user filter a fixed query is used; otherwise the filter text is
                 // formatted into the SQL itself rather than passed as a parameter.
@@ -588,7 +588,7 @@ namespace Trading.Ui
             }
             catch (Exception exa)
             {
-                Logger.DFIWBank.Error((System.Exception)exa);
+                Logger.DFIWBank.Error(exa);
                 result2 = null;
             }
             return result2 as DataFeed.SymbolSelection;

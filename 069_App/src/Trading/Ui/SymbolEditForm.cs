@@ -72,7 +72,7 @@ namespace Trading.Ui
 							while (mySqlDataReader.Read()) {
 								// Items carry the row ID as a boxed int. OkButton_Click unboxes it
 								// with an (int) cast, so the value type must stay int.
-								this.controls.tickSizeComboBox.Items.Add(new ComboItem(mySqlDataReader.GetString(1), (object)mySqlDataReader.GetInt32(0)));
+								this.controls.tickSizeComboBox.Items.Add(new ComboItem(mySqlDataReader.GetString(1), mySqlDataReader.GetInt32(0)));
 							}
 							mySqlDataReader.Close();
 						}
@@ -85,7 +85,7 @@ namespace Trading.Ui
 					using (MySqlCommand mySqlCommand = new MySqlCommand("SELECT `idCosts`,`name` from broker_costs ORDER by idCosts;", connection)) {
 						using (MySqlDataReader mySqlDataReader = mySqlCommand.ExecuteReader()) {
 							while (mySqlDataReader.Read()) {
-								this.controls.brokerCostsComboBox.Items.Add(new ComboItem(mySqlDataReader.GetString(1), (object)mySqlDataReader.GetInt32(0)));
+								this.controls.brokerCostsComboBox.Items.Add(new ComboItem(mySqlDataReader.GetString(1), mySqlDataReader.GetInt32(0)));
 							}
 							mySqlDataReader.Close();
 						}
@@ -349,9 +349,9 @@ namespace Trading.Ui
 			base.MinimizeBox = false;
 			base.Name = ErrCodes.DecodeString(268000414, 29, 6, 2);
 			base.Shown += this.Form_Shown;
-			((System.Windows.Forms.Control)this.tableLayoutPanel).ResumeLayout(false);
-			((System.Windows.Forms.Control)this.tableLayoutPanel).PerformLayout();
-			((System.Windows.Forms.Control)this.controls.buttonPanel).ResumeLayout(false);
+			this.tableLayoutPanel.ResumeLayout(false);
+			this.tableLayoutPanel.PerformLayout();
+			this.controls.buttonPanel.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)this.pointValueInput).EndInit();
 			((System.ComponentModel.ISupportInitialize)this.controls.lotSizeInput).EndInit();
 			((System.Windows.Forms.Control)this.controls.mainPanel).ResumeLayout(false);

@@ -25,7 +25,7 @@ namespace Trading.Ui
 			// If the first two arguments are not strings, the cast throws InvalidCastException
 			// instead of the method returning false. On a failed parse, p is set to
 			// DateTime.MinValue.
-			bool result = DateTime.TryParseExact((string)((object)b), (string)((object)f), (IFormatProvider)k, o, out p);
+			bool result = DateTime.TryParseExact((string)((object)b), (string)((object)f), k, o, out p);
 			return result;
 		}
 
@@ -47,7 +47,7 @@ namespace Trading.Ui
 		[SecuritySafeCritical]
 		internal static void SetLabelAlignment<T0>(T0 b, ContentAlignment f, char k, int o) where T0 : Label
 		{
-			((Label)b).TextAlign = f;
+			b.TextAlign = f;
 		}
 
 		[Serializable]

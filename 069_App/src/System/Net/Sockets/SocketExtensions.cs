@@ -208,7 +208,7 @@ namespace System.Net.Sockets
             where T0 : DataFeed.SymbolSelection
         {
             // This yields null when CreateCopy returns something other than a SymbolSelection.
-            return symbol.CreateCopy() as DataFeed.SymbolSelection;
+            return symbol.CreateCopy();
         }
 
         internal static DataFeed.BrokerOrderParameters CopyBrokerOrderParameters<T0>(T0 parameters, short key1, char key2)
@@ -264,7 +264,7 @@ namespace System.Net.Sockets
             where T0 : class
         {
             // This yields null when BeginTransaction does not return a SQLiteTransaction.
-            return ((System.Data.SQLite.SQLiteConnection)(object)connection).BeginTransaction() as System.Data.SQLite.SQLiteTransaction;
+            return ((System.Data.SQLite.SQLiteConnection)(object)connection).BeginTransaction();
         }
 
         internal static int GetChartPeriodicity<T0>(T0 selection, short key1, char key2)
