@@ -697,8 +697,8 @@ namespace MetaStockDataFeed
             if (!MetastockDataPreview.TagPerPoints.IsAdminUser(215, '\u009A') & UiHelpers.CheckPermission(calneVo.UserPermissions.Metastock, '±', 210))
             {
                 var errors = My.Resources.MetaStockDataFeed.LocalizedString11();
-                My.Resources.immaginiBottoni.LogError<object, Logger>(images.GetLogger(981, 'Ϩ'), errors as string, 'ý', 216);
-                MetastockDataPreview.TagPerPoints.ShowTaskErrorDialog<IWin32Window, string, string>(My.Resources.MetaStockDataFeed.LocalizedString07(), errors as string, true, null, 'Ϭ', 937);
+                My.Resources.immaginiBottoni.LogError<object, Logger>(images.GetLogger(981, 'Ϩ'), errors, 'ý', 216);
+                MetastockDataPreview.TagPerPoints.ShowTaskErrorDialog<IWin32Window, string, string>(My.Resources.MetaStockDataFeed.LocalizedString07(), errors, true, null, 'Ϭ', 937);
                 result = false;
             }
             else

@@ -22,7 +22,7 @@ namespace MetaStockDataFeed
                 // Both bounds are inclusive, so bars dated exactly on the start or end date are
                 // kept. If the start is after the end, the list is empty and an empty series is
                 // still raised.
-                object barList = global::System.Linq.Enumerable.ToList(global::System.Linq.Enumerable.Where((global::System.Collections.Generic.IEnumerable<global::DataFeed.BarInterface>)((global::torraNix.Metafile)metafile).GetBarSerie(false).GetItems(), metastockBar => (metastockBar.Date.CompareTo(get_StartDateInput().Value) >= 0) && (global::System.DateTime.Compare(metastockBar.Date, get_EndDateInput().Value) <= 0)));
+                object barList = global::System.Linq.Enumerable.ToList(global::System.Linq.Enumerable.Where(((global::torraNix.Metafile)metafile).GetBarSerie(false).GetItems(), metastockBar => (metastockBar.Date.CompareTo(get_StartDateInput().Value) >= 0) && (global::System.DateTime.Compare(metastockBar.Date, get_EndDateInput().Value) <= 0)));
                 ((global::DataFeed.BarSerie)barSerie).Append((global::System.Collections.Generic.List<global::DataFeed.BarInterface>)barList);
 
                 // Subscribers are only notified for a file node, after the filtered bars have been

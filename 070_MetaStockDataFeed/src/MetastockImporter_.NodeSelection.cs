@@ -304,7 +304,7 @@ namespace MetaStockDataFeed
                     // lost.
                     importCompletedEvent = Interlocked.CompareExchange(ref this.importCompletedHandler, value2, claleAndler);
                 }
-                while ((object)importCompletedEvent != (object)claleAndler);
+                while (importCompletedEvent != (object)claleAndler);
             }
 
             remove
@@ -319,7 +319,7 @@ namespace MetaStockDataFeed
                     // returns the list unchanged when the handler is not subscribed.
                     importCompletedEvent = Interlocked.CompareExchange(ref this.importCompletedHandler, value2, claleAndler);
                 }
-                while ((object)importCompletedEvent != (object)claleAndler);
+                while (importCompletedEvent != (object)claleAndler);
             }
         }
     }

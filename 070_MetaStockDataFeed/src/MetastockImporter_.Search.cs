@@ -47,7 +47,7 @@ public partial class MetastockImporter_ : SymbolSelectionWindow
 		// selection goes through the portfolio match plus child file match below instead.
 		if (metafile_FileName == string.Empty && Portfolio_Path != string.Empty)
 		{
-			IEnumerator enumerator = (IEnumerator)MyApplication.GetCollectionEnumerator<CollectionBase>(MetastockDataPreview.GetNodeCollection<AdvTree>(get_SymbolTree(), 16, 51), 510, 460);
+			IEnumerator enumerator = MyApplication.GetCollectionEnumerator<CollectionBase>(MetastockDataPreview.GetNodeCollection<AdvTree>(get_SymbolTree(), 16, 51), 510, 460);
 			try
 			{
 				while (enumerator.MoveNext())
@@ -103,7 +103,7 @@ public partial class MetastockImporter_ : SymbolSelectionWindow
 
 		if (!MyApplication.IsNullObject<object>(Portfolio_Path, '̴', 769))
 		{
-			IEnumerator enumerator2 = (IEnumerator)MyApplication.GetCollectionEnumerator<CollectionBase>(MetastockDataPreview.GetNodeCollection<AdvTree>(get_SymbolTree(), 560, 531), 212, 230);
+			IEnumerator enumerator2 = MyApplication.GetCollectionEnumerator<CollectionBase>(MetastockDataPreview.GetNodeCollection<AdvTree>(get_SymbolTree(), 560, 531), 212, 230);
 			try
 			{
 				while (enumerator2.MoveNext())
@@ -206,13 +206,13 @@ public partial class MetastockImporter_ : SymbolSelectionWindow
 		{
 			if (seachText != string.Empty)
 			{
-				IEnumerator enumerator = (IEnumerator)MyApplication.GetCollectionEnumerator<CollectionBase>(MetastockDataPreview.GetNodeCollection<AdvTree>(get_SymbolTree(), 6, 37), 389, 439);
+				IEnumerator enumerator = MyApplication.GetCollectionEnumerator<CollectionBase>(MetastockDataPreview.GetNodeCollection<AdvTree>(get_SymbolTree(), 6, 37), 389, 439);
 				try
 				{
 					while (enumerator.MoveNext())
 					{
 						Node item = (Node)enumerator.Current;
-						IEnumerator enumerator2 = (IEnumerator)MyApplication.GetCollectionEnumerator<CollectionBase>(immaginiBottoni.GetChildNodes<Node>(item, 881, 857), 876, 862);
+						IEnumerator enumerator2 = MyApplication.GetCollectionEnumerator<CollectionBase>(immaginiBottoni.GetChildNodes<Node>(item, 881, 857), 876, 862);
 						try
 						{
 							while (enumerator2.MoveNext())
@@ -265,7 +265,7 @@ public partial class MetastockImporter_ : SymbolSelectionWindow
 			{
 				// An empty search makes every file node under each top-level node visible again,
 				// undoing any earlier filter.
-				IEnumerator enumerator4 = (IEnumerator)MyApplication.GetCollectionEnumerator<CollectionBase>(MetastockDataPreview.GetNodeCollection<AdvTree>(get_SymbolTree(), 207, 236), 0, 50);
+				IEnumerator enumerator4 = MyApplication.GetCollectionEnumerator<CollectionBase>(MetastockDataPreview.GetNodeCollection<AdvTree>(get_SymbolTree(), 207, 236), 0, 50);
 				try
 				{
 					while (enumerator4.MoveNext())
