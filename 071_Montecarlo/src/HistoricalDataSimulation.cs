@@ -65,7 +65,7 @@ namespace Montecarlo
 								double avgAbsChange = 0;
 								double avgDirec = 0;
 								
-								TaSdkField avC = rChange as TaSdkField;
+								TaSdkField avC = rChange;
 								
 								if(avC != null && avC.Data != null && (avC.DataLength >= 1)) {
 									
@@ -382,9 +382,9 @@ namespace Montecarlo
 														newClose = Connection.RoundTick(tickID, newClose);
 													}
 													
-													Bar newBar = new Bar(sampleTime, opV, hV, lV, newClose, (double)tickVolumeValue, volumeValue);
+													Bar newBar = new Bar(sampleTime, opV, hV, lV, newClose, tickVolumeValue, volumeValue);
 											
-													((BarSerieInterface)(resultData)).Append(newBar);
+													resultData.Append(newBar);
 													
 													sampleTime = sampleTime.AddSeconds((secondsPeriodicity));
 									

@@ -160,7 +160,7 @@ namespace Montecarlo
                 // volatility; e.g. xs 250 gives step 2.5 and 100 columns.
                 if (!nocheckXSize && xs > 100)
                 {
-                    step = (double)xs / 100.0;
+                    step = xs / 100.0;
                     xs = 100;
                 }
 
@@ -310,7 +310,7 @@ namespace Montecarlo
                 // each step using twice the volatility.
                 if (xs > MAX_DAYS_PER_SIMULATION)
                 {
-                    step = (double)xs / (double)MAX_DAYS_PER_SIMULATION;
+                    step = xs / (double)MAX_DAYS_PER_SIMULATION;
                     xs = MAX_DAYS_PER_SIMULATION;
                 }
 
@@ -723,7 +723,7 @@ namespace Montecarlo
 
             if (Vector.IsHardwareAccelerated)
             {
-                int vCount = (int)Vector<double>.Count;
+                int vCount = Vector<double>.Count;
                 var upLimitT = new Vector<double>(upLimit);
                 long[] results = new long[vCount];
                 int i;
@@ -773,7 +773,7 @@ namespace Montecarlo
 
             if (Vector.IsHardwareAccelerated)
             {
-                int vCount = (int)Vector<double>.Count;
+                int vCount = Vector<double>.Count;
                 var downLimitT = new Vector<double>(downLimit);
                 long[] results = new long[vCount];
                 int i;
@@ -885,7 +885,7 @@ namespace Montecarlo
 
             if (Vector.IsHardwareAccelerated)
             {
-                int vCount = (int)Vector<double>.Count;
+                int vCount = Vector<double>.Count;
                 var lowLimitT = new Vector<double>(lowLimit);
                 var highLimitT = new Vector<double>(highLimit);
                 long[] results = new long[vCount];
