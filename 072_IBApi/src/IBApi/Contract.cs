@@ -293,7 +293,7 @@ namespace IBApi
                 // dictionary hash always excludes it. Because Equals still compares TradingClass,
                 // contracts that differ only there share a bucket but stay unequal.
                 if (
-                   IsComboAndUnderlyingConIdEquals((List<ComboLeg>)null)
+                   IsComboAndUnderlyingConIdEquals(null)
                    && (attributesToExclude & AttributeToExclude.TradingClass) == AttributeToExclude.None
                 )
                 {

@@ -36,7 +36,7 @@ namespace IBApi
         internal static void NotifyWaiters<T0>(T0 lockObject, short check1, int check2)
         {
             // The caller must hold the lock on lockObject, or PulseAll throws.
-            System.Threading.Monitor.PulseAll((object)lockObject);
+            System.Threading.Monitor.PulseAll(lockObject);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace App.Transport
             {
                 throw new IndexOutOfRangeException();
             }
-            return ((this.bits & (((int) 1) << index)) != 0);
+            return ((this.bits & (1 << index)) != 0);
         }
 
         [SecuritySafeCritical]
