@@ -10,7 +10,7 @@ namespace IBApi
         public EMessage(byte[] buf)
         {
             // Stores the caller's array itself, not a copy; a null buffer stays null.
-            this.bytes = buf as byte[];
+            this.bytes = buf;
         }
 
         public byte[] GetBuf()

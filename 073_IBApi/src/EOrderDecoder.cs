@@ -614,7 +614,7 @@ namespace IBApi
             if (serverVersion >= 151)
             {
                 int usePriceMgmtAlgo = eDecoder.ReadIntMax();
-                order.UsePriceMgmtAlgo = usePriceMgmtAlgo == int.MaxValue ? (bool?)null : usePriceMgmtAlgo != 0;
+                order.UsePriceMgmtAlgo = usePriceMgmtAlgo == int.MaxValue ? null : usePriceMgmtAlgo != 0;
             }
         }
 

@@ -52,9 +52,9 @@ namespace IBApi
             // An unlisted kind falls through every case and yields null, so Type is only set on a
             // real instance.
             if (result != null)
-                (result as OrderCondition).Type = type;
+                result.Type = type;
 
-            return result as OrderCondition;
+            return result;
         }
         /// <summary>
         /// Serializes conditions using the target stream provided
