@@ -738,7 +738,7 @@ namespace OpenInterest {
             if (dailySeries == null) 
                 return null;
 
-            List<DateTime> dates= ((BarSerieInterface)dailySeries).GetDateAsList(int.MaxValue);
+            List<DateTime> dates= dailySeries.GetDateAsList(int.MaxValue);
             if (dates==null || dates.Count<1) 
                 return null;
 
@@ -757,7 +757,7 @@ namespace OpenInterest {
                 }
 
                 string insertSql = "INSERT OR REPLACE INTO underlying_prices (date, open, high, low, close, volume) VALUES (@date, @open, @high, @low, @close, @volume);";
-                int n = ((BarSerieInterface)dailySeries).Count;
+                int n = dailySeries.Count;
 
                 // One prepared command with reused parameters is run once per bar; null items are
                 // skipped.
@@ -777,7 +777,7 @@ namespace OpenInterest {
                     insertCmd.Parameters.Add(param_volume);
 
                     for (int i = 0; i < n; ++i) {
-                        var item = ((BarSerieInterface)dailySeries).GetItem(i);
+                        var item = dailySeries.GetItem(i);
                         if (item == null) 
                             continue;
 
