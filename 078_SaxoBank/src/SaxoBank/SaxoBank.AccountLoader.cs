@@ -33,7 +33,7 @@ namespace SaxoBank
           {
             accountKey = Owner.accounts[0].AccountKey;
           }
-          IEnumerable<AssetType> assetTypes = ((IEnumerable)BalanceDetailsControl.GetEnumValues<Type>(typeof(AssetType), 'ɖ', 579)).Cast<AssetType>();
+          IEnumerable<AssetType> assetTypes = BalanceDetailsControl.GetEnumValues<Type>(typeof(AssetType), 'ɖ', 579).Cast<AssetType>();
           int total = assetTypes.Count();
           int index = 0;
           foreach (AssetType assetType in assetTypes)

@@ -74,7 +74,7 @@ namespace SaxoBank
                         ExecuteSchemaUpdate(cacheKey);
                         // Twice the requested count is loaded so enough older bars remain after
                         // the overlap with fresh data is cut away.
-                        cachedBarsList = LoadBars(cacheKey, Selection.BarsCount * 2) as List<Bar>;
+                        cachedBarsList = LoadBars(cacheKey, Selection.BarsCount * 2);
                     }
 
                     if (cachedBarsList != null && cachedBarsList.Count > 0)
@@ -316,7 +316,7 @@ namespace SaxoBank
                     if (firstBar != null)
                     {
                         DateTime firstBarDate = firstBar.Date;
-                        cachedBarsList = cachedBarsList.Where(cachedBar => DateTime.Compare(((BarInterface)cachedBar).Date, firstBarDate) < 0).ToList();
+                        cachedBarsList = cachedBarsList.Where(cachedBar => DateTime.Compare(cachedBar.Date, firstBarDate) < 0).ToList();
 
                         cachedBarsList.Sort();
                         newBarsList.InsertRange(0, cachedBarsList);
@@ -350,7 +350,7 @@ namespace SaxoBank
                     List<Bar> _FilteredBarsList = new List<Bar>();
                     foreach (Bar bar in newBarsList)
                     {
-                        if (((BarInterface)bar).Date >= firstBarUtc)
+                        if (bar.Date >= firstBarUtc)
                         {
                             _FilteredBarsList.Add(bar);
                         }

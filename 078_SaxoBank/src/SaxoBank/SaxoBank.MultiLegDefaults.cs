@@ -34,7 +34,7 @@ namespace SaxoBank
                 return null;
             }
             var order = new MarketOrderDraft();
-            ((OrderRequest)order).SymbolSelection = null;
+            order.SymbolSelection = null;
             order.MultiLeg = Selection;
             // The sign of the quantity carries the side; the order itself always holds a positive
             // size.
@@ -48,8 +48,8 @@ namespace SaxoBank
         {
             // May be null on bad input; the price step is then given a null order.
             var order = GetDefaultMarketOrder(Selection, Quantity);
-            SetOrderPrice(order as MultiLegOrderRequest, currentPrice, LimitPrice, OrderType);
-            return (MultiLegOrderRequest)order;
+            SetOrderPrice(order, currentPrice, LimitPrice, OrderType);
+            return order;
         }
         public double RoundTick(MultiLegSymbol Selection, double Price)
         {
@@ -104,7 +104,7 @@ namespace SaxoBank
                 if (sel.Value == 0)
                     continue;
                 OpenPositionRecord record;
-                if (!OpenPositionRecord.Instances.TryGetValue(BuildSymbolKey(sel.Key) as string, out record))
+                if (!OpenPositionRecord.Instances.TryGetValue(BuildSymbolKey(sel.Key), out record))
                 {
                     return OpenPosition.Empty;
                 }
@@ -139,7 +139,7 @@ namespace SaxoBank
                 return OpenPosition.Empty;
             // Sizes the combination by its most limiting leg, keeping the common sign. Example:
             // leg ratios 4 and 6 give 4; ratios -2 and -5 give -2.
-            var result = ((double)dir) * ratio.Select(x => Math.Abs(x)).Min();
+            var result = dir * ratio.Select(x => Math.Abs(x)).Min();
             return new OpenPosition()
             {
                 Quantity = result,

@@ -39,7 +39,7 @@ namespace SaxoBank
 
             if (!forceDownload && File.Exists(cachedChainPath))
             {
-                OptionChain optionChain = DocumentRecord.LoadOptionChain(cachedChainPath, 609, 'Ʌ') as OptionChain;
+                OptionChain optionChain = DocumentRecord.LoadOptionChain(cachedChainPath, 609, 'Ʌ');
 
                 if (optionChain != null)
                 {
@@ -93,7 +93,7 @@ namespace SaxoBank
             if (!long.TryParse(selection.LocalSymbol, out instrumentId))
                 return null;
 
-            InstrumentDetails instrument = InstrumentCache2.FetchInstrumentDetails(assetType.Value, instrumentId, true, restClient) as InstrumentDetails;
+            InstrumentDetails instrument = InstrumentCache2.FetchInstrumentDetails(assetType.Value, instrumentId, true, restClient);
             if (instrument == null)
                 return null;
 
@@ -410,7 +410,7 @@ namespace SaxoBank
                         symbolElement.PointValue = priceFactor;
                         symbolElement.Expiry = expiry;
 
-                        symbolElement.ExchangeSessions = exchangeSessions as ExchangeSessionsCollection;
+                        symbolElement.ExchangeSessions = exchangeSessions;
 
                         if (selection.BrokerOrderParameters != null)
                             symbolElement.BrokerOrderParameters = BrokerOrderParameters.CreateCopyOrEmpty(selection.BrokerOrderParameters);

@@ -223,9 +223,9 @@ namespace SaxoBank
             // side and quantity set above before pricing by OrderType.
             var res = GetDefaultMarketOrder(Selection, Quantity);
 
-            SetOrderPrice(res as OrderRequest, currentPrice, LimitStopPrice, OrderType);
+            SetOrderPrice(res, currentPrice, LimitStopPrice, OrderType);
 
-            return (OrderRequest)res;
+            return res;
 
         }
 

@@ -32,7 +32,7 @@ namespace SaxoBank
 			// Any broker order type not matched below is described as IFD.
 			string orderType = StringsResEN.IfdOrderType;
 
-			string s = (string)Request.BrokerOrderType;
+			string s = Request.BrokerOrderType;
 
 			if (s == SaxoBank.LmtBuy)
 			{
@@ -193,39 +193,39 @@ namespace SaxoBank
 				return false;
 			}
 
-			(slOrderR as SingleRealMarketOrder).BracketOrderType = BracketOrderType.StopLoss;
-			(tpOrderR as SingleRealMarketOrder).BracketOrderType = BracketOrderType.TakeProfit;
+			slOrderR.BracketOrderType = BracketOrderType.StopLoss;
+			tpOrderR.BracketOrderType = BracketOrderType.TakeProfit;
 			
-			(slOrderR as RealMarketOrder).OcoIDs.AddOrUpdate((tpOrderR as RealMarketOrder).ID, this, OffsetLookupSlot);
-			(tpOrderR as RealMarketOrder).OcoIDs.AddOrUpdate((slOrderR as RealMarketOrder).ID, this, ClearLookupSlot);
+			slOrderR.OcoIDs.AddOrUpdate(tpOrderR.ID, this, OffsetLookupSlot);
+			tpOrderR.OcoIDs.AddOrUpdate(slOrderR.ID, this, ClearLookupSlot);
 
 
 			// The stop-loss is sent first; if it fails, neither leg reached the broker, so both
 			// prepared orders are only marked cancelled locally.
-			if (!SendPreparedOrder(slRequest, (slOrderR as RealMarketOrder).ID, out Error))
+			if (!SendPreparedOrder(slRequest, slOrderR.ID, out Error))
 			{
-				(slOrderR as RealMarketOrder).Status = DataFeed.OrderStatus.Cancelled;
-				(tpOrderR as RealMarketOrder).Status = DataFeed.OrderStatus.Cancelled;
+				slOrderR.Status = DataFeed.OrderStatus.Cancelled;
+				tpOrderR.Status = DataFeed.OrderStatus.Cancelled;
 				return false;
 			}
 
 			// If the take-profit fails after the stop-loss was accepted, the live stop-loss is
 			// cancelled so no unpaired leg remains; the cancel error is not reported.
-			if (!SendPreparedOrder(tpRequest, (tpOrderR as RealMarketOrder).ID, out Error))
+			if (!SendPreparedOrder(tpRequest, tpOrderR.ID, out Error))
 			{
 				string cancelError = string.Empty;
-				CancelOrder((slOrderR as RealMarketOrder).ID, out cancelError);
-				(tpOrderR as RealMarketOrder).Status = DataFeed.OrderStatus.Cancelled;
+				CancelOrder(slOrderR.ID, out cancelError);
+				tpOrderR.Status = DataFeed.OrderStatus.Cancelled;
 				return false;
 			}
 
 			Logger.DFSaxo.DebugFormat(
 				StringsResEN.InfoMessage,
-				(tpOrderR as RealMarketOrder).ID.ToString(),
-				(slOrderR as RealMarketOrder).ID.ToString());
+				tpOrderR.ID.ToString(),
+				slOrderR.ID.ToString());
 
-			slOrderID = (slOrderR as RealMarketOrder).ID;
-			tpOrderID = (tpOrderR as RealMarketOrder).ID;
+			slOrderID = slOrderR.ID;
+			tpOrderID = tpOrderR.ID;
 
 			return true;
 		}

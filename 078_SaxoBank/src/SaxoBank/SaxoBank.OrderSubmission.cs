@@ -39,13 +39,13 @@ namespace SaxoBank
         {
           if (!PrepareOrder(request, out var preparedOrder, out error))
           {
-            zalneBex.Logger.DFSaxo.Error((object)error);
+            zalneBex.Logger.DFSaxo.Error(error);
             return false;
           }
           if (preparedOrder == null)
           {
             error = Resources.SaxoBank.LocalizedText33();
-            zalneBex.Logger.DFSaxo.Error((object)error);
+            zalneBex.Logger.DFSaxo.Error(error);
             return false;
           }
           // The id is set before linking and sending, so a failure after this point still reports
@@ -54,7 +54,7 @@ namespace SaxoBank
           if (!ComboBoxHelper.TryLinkOrders(this, singleRealMarketOrder, preparedOrder, 502, 425))
           {
             error = Resources.SaxoBank.LocalizedText15();
-            zalneBex.Logger.DFSaxo.Error((object)error);
+            zalneBex.Logger.DFSaxo.Error(error);
             return false;
           }
           if (!GetOrderFill(id, out var filledQuantity, out error))
@@ -70,9 +70,9 @@ namespace SaxoBank
             // sent.
             if (remainingQuantity <= 0.0)
             {
-              zalneBex.Logger.DFSaxo.Debug((object)JsonRestSerializer.LookupCachedName(1906112805, 4, null));
+              zalneBex.Logger.DFSaxo.Debug(JsonRestSerializer.LookupCachedName(1906112805, 4, null));
               beeUI.beeDialogs.ShowTaskMessage(Resources.SaxoBank.LocalizedText13(),
-                string.Format(Resources.SaxoBank.LocalizedText11(), (object)AuthFlow.GetFilledQuantity(singleRealMarketOrder, 918, 988), (object)remainingQuantity),
+                string.Format(Resources.SaxoBank.LocalizedText11(), AuthFlow.GetFilledQuantity(singleRealMarketOrder, 918, 988), remainingQuantity),
                 true, null);
               error = string.Empty;
               return true;
@@ -143,7 +143,7 @@ namespace SaxoBank
         // success with an empty id.
         if (Math.Abs(quantity) < double.Epsilon)
         {
-          zalneBex.Logger.DFSaxo.Debug((object)JsonRestSerializer.LookupCachedName(1906112809, 8, null));
+          zalneBex.Logger.DFSaxo.Debug(JsonRestSerializer.LookupCachedName(1906112809, 8, null));
           beeUI.beeDialogs.ShowTaskMessage(Resources.SaxoBank.LocalizedText13(), Resources.SaxoBank.LocalizedText12(), true, null);
           takeProfitStopLossOrderId = Guid.Empty;
           error = string.Empty;
@@ -198,31 +198,31 @@ namespace SaxoBank
         if (AuthFlow.CheckPermission(467, 457))
         {
           Error = Resources.SaxoBank.GetPaperTradingMessage(855, 852);
-          zalneBex.Logger.DFSaxo.Error((object)Error);
+          zalneBex.Logger.DFSaxo.Error(Error);
           return false;
         }
         if (restClient == null)
         {
           Error = Resources.SaxoBank.LocalizedText19();
-          zalneBex.Logger.DFSaxo.ErrorFormat(AppHelpers.ResolveLabel(199654289, null, 8), (object)Error);
+          zalneBex.Logger.DFSaxo.ErrorFormat(AppHelpers.ResolveLabel(199654289, null, 8), Error);
           return false;
         }
         if (!(AccountDetailsControl.FindOrder(OrderID, 40, '5') is SingleRealMarketOrder order))
         {
-          Error = string.Format(Resources.SaxoBank.LocalizedText25(), (object)OrderID);
-          zalneBex.Logger.DFSaxo.ErrorFormat(NotBookedDetailPanel.DecodeString(null, 0, 26, 226538476), (object)Error, (object)OrderID.ToString());
+          Error = string.Format(Resources.SaxoBank.LocalizedText25(), OrderID);
+          zalneBex.Logger.DFSaxo.ErrorFormat(NotBookedDetailPanel.DecodeString(null, 0, 26, 226538476), Error, OrderID.ToString());
           return false;
         }
         if (!DocumentRecord.IsOrderPending(order, 744, 734))
         {
           Error = Resources.SaxoBank.LocalizedText40();
-          zalneBex.Logger.DFSaxo.ErrorFormat(NotBookedDetailPanel.DecodeString(null, 4, 23, 226538472), (object)Error, (object)OrderID.ToString());
+          zalneBex.Logger.DFSaxo.ErrorFormat(NotBookedDetailPanel.DecodeString(null, 4, 23, 226538472), Error, OrderID.ToString());
           return false;
         }
         if (order.Status == DataFeed.OrderStatus.Editing)
         {
           Error = Resources.SaxoBank.LocalizedText39();
-          zalneBex.Logger.DFSaxo.ErrorFormat(NotBookedDetailPanel.DecodeString(null, 7, 27, 226538475), (object)Error, (object)OrderID.ToString());
+          zalneBex.Logger.DFSaxo.ErrorFormat(NotBookedDetailPanel.DecodeString(null, 7, 27, 226538475), Error, OrderID.ToString());
           return false;
         }
         // Bracket legs that are inactive or waiting have not reached the broker. They are
@@ -230,14 +230,14 @@ namespace SaxoBank
         // notifications, with no request sent.
         if (order.BracketOrderType != BracketOrderType.None && (order.Status == DataFeed.OrderStatus.InBasket || order.Status == DataFeed.OrderStatus.InBasket))
         {
-          zalneBex.Logger.DFSaxo.DebugFormat(JsonRestSerializer.LookupCachedString(1039703229, null, 0), (object)order.ID.ToString());
+          zalneBex.Logger.DFSaxo.DebugFormat(JsonRestSerializer.LookupCachedString(1039703229, null, 0), order.ID.ToString());
           order.Status = DataFeed.OrderStatus.Cancelled;
           OrderStatusNotificationHandler statusHandler = orderStatusHandler;
           statusHandler?.Invoke(this, order);
           RealMarketOrder.Notifications.TryRemove(order.ID, out _);
           return true;
         }
-        zalneBex.Logger.DFSaxo.DebugFormat(StreamingClient.DecodeString(null, typeof(StreamingClient.MultiLegSubscribeContext), 377744692, 7), (object)order.OrderID);
+        zalneBex.Logger.DFSaxo.DebugFormat(StreamingClient.DecodeString(null, typeof(StreamingClient.MultiLegSubscribeContext), 377744692, 7), order.OrderID);
         // The status is set to PendingCancel before sending, so a repeat cancel or a new attached
         // order for this order is refused while the request is in flight.
         order.Status = DataFeed.OrderStatus.Editing;

@@ -230,7 +230,7 @@ namespace SaxoBank
                 // outcome of the pre-check.
                 try
                 {
-                    var instrumentDetails = InstrumentCache2.FetchInstrumentDetails(assetType.Value, uic, true, restClient) as InstrumentDetails;
+                    var instrumentDetails = InstrumentCache2.FetchInstrumentDetails(assetType.Value, uic, true, restClient);
 
                     var complex = instrumentDetails?.IsComplex;
                     if (complex.GetValueOrDefault())

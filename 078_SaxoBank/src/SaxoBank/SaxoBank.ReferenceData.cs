@@ -46,15 +46,15 @@ namespace SaxoBank
                     }
                     // These schema statements run before any download, so the tables exist even if
                     // every request fails.
-                    using (SQLiteCommand command = new SQLiteCommand(Others.PriceQualitySQL, (SQLiteConnection)conn))
+                    using (SQLiteCommand command = new SQLiteCommand(Others.PriceQualitySQL, conn))
                     {
                         command.ExecuteNonQuery();
                     }
-                    using (SQLiteCommand command = new SQLiteCommand(Others.AssetTypeCreateSql, (SQLiteConnection)conn))
+                    using (SQLiteCommand command = new SQLiteCommand(Others.AssetTypeCreateSql, conn))
                     {
                         command.ExecuteNonQuery();
                     }
-                    using (SQLiteCommand command = new SQLiteCommand(Others.RegionCreateSql, (SQLiteConnection)conn))
+                    using (SQLiteCommand command = new SQLiteCommand(Others.RegionCreateSql, conn))
                     {
 
                         command.ExecuteNonQuery();
@@ -191,7 +191,7 @@ namespace SaxoBank
 
                         if (response.StatusCode == HttpStatusCode.OK)
                         {
-                            var rapi = JsonConvert.DeserializeObject<GetAllExchangesResponse>((response as IRestResponse).Content);
+                            var rapi = JsonConvert.DeserializeObject<GetAllExchangesResponse>(response.Content);
                             if (rapi != null)
                             {
 
@@ -199,7 +199,7 @@ namespace SaxoBank
                                     this.exchanges.AddRange(rapi.Exchanges);
                                 while (!string.IsNullOrEmpty(rapi.NextURL))
                                 {
-                                    url = (rapi as GetAllExchangesResponse).NextURL;
+                                    url = rapi.NextURL;
                                     request = new RestRequest(url, Method.GET);
                                     response = this.restClient.Execute(request);
                                     while (response.StatusCode == (HttpStatusCode)429)
@@ -222,10 +222,10 @@ namespace SaxoBank
                                     }
 
                                     if (response.StatusCode != HttpStatusCode.OK) break;
-                                    rapi = JsonConvert.DeserializeObject<GetAllExchangesResponse>((response as IRestResponse).Content);
+                                    rapi = JsonConvert.DeserializeObject<GetAllExchangesResponse>(response.Content);
                                     if (rapi == null) break;
-                                    if ((rapi as GetAllExchangesResponse).Exchanges != null)
-                                        this.exchanges.AddRange((rapi as GetAllExchangesResponse).Exchanges);
+                                    if (rapi.Exchanges != null)
+                                        this.exchanges.AddRange(rapi.Exchanges);
                                 }
                             }
 
@@ -246,8 +246,8 @@ namespace SaxoBank
                         {
                             if (item is ExchangeDescription)
                             {
-                                if (!string.IsNullOrEmpty((item as ExchangeDescription).CountryCode))
-                                    hs.Add((item as ExchangeDescription).CountryCode);
+                                if (!string.IsNullOrEmpty(item.CountryCode))
+                                    hs.Add(item.CountryCode);
                             }
                         }
 
@@ -299,9 +299,9 @@ namespace SaxoBank
                                     // Countries are keyed by their three-letter code, so rows
                                     // without one are not stored. The whole object goes into the
                                     // second column as JSON.
-                                    if (String.IsNullOrEmpty((item as CountryDescription).ISO3LettersCode)) continue;
-                                    parameterISOCode.Value = (item as CountryDescription).ISO3LettersCode;
-                                    parameterCountryDescription.Value = JsonConvert.SerializeObject((item as CountryDescription));
+                                    if (String.IsNullOrEmpty(item.ISO3LettersCode)) continue;
+                                    parameterISOCode.Value = item.ISO3LettersCode;
+                                    parameterCountryDescription.Value = JsonConvert.SerializeObject(item);
                                     cmdCountry.ExecuteNonQuery();
                                 }
                             }
@@ -320,9 +320,9 @@ namespace SaxoBank
                                 if (item is ExchangeDescription)
                                 {
                                     // Exchanges without an id have no key and are skipped.
-                                    if (string.IsNullOrEmpty((item as ExchangeDescription).ExchangeID)) continue;
-                                    parameterExchangeId.Value = (item as ExchangeDescription).ExchangeID;
-                                    parameterExchangeDescription.Value = JsonConvert.SerializeObject(item as ExchangeDescription);
+                                    if (string.IsNullOrEmpty(item.ExchangeID)) continue;
+                                    parameterExchangeId.Value = item.ExchangeID;
+                                    parameterExchangeDescription.Value = JsonConvert.SerializeObject(item);
                                     cmdExchange.ExecuteNonQuery();
                                 }
                             }
@@ -332,7 +332,7 @@ namespace SaxoBank
                     catch (Exception ex)
                     {
                         transaction.Rollback();
-                        Logger.DFSaxo.Error(ex as Exception);
+                        Logger.DFSaxo.Error(ex);
                     }
                     finally
                     {

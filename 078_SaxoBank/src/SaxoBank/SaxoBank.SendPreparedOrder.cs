@@ -87,7 +87,7 @@ namespace SaxoBank
 
             // GetAccount must return a non-empty string key. Any other type gives a null key and
             // the order is refused.
-            string aStringAccountKey = GetAccount(aRealMarketOrder) as string;
+            string aStringAccountKey = GetAccount(aRealMarketOrder);
             if (String.IsNullOrEmpty(aStringAccountKey))
             { 
                 Error = Resources.SaxoBank.LocalizedText23();
@@ -212,7 +212,7 @@ namespace SaxoBank
                 }
                 catch (Exception aException)
                 {
-                    Logger.DFSaxo.Error(aException as Exception);
+                    Logger.DFSaxo.Error(aException);
                     anOrderResponse = null;
                 }
 
@@ -288,7 +288,7 @@ namespace SaxoBank
             }
             catch (Exception ex)
             {
-                Logger.DFSaxo.Error(ex as Exception);
+                Logger.DFSaxo.Error(ex);
                 return false;
             }
             finally

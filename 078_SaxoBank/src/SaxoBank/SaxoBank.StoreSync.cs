@@ -79,7 +79,7 @@ namespace SaxoBank
                     finally
                     {
                         if (cmd1 != null)
-                            ((System.IDisposable)cmd1).Dispose();
+                            cmd1.Dispose();
                     }
                 }
                 // All deletes are committed together, and any exception rolls back the whole
@@ -176,7 +176,7 @@ namespace SaxoBank
                             finally
                             {
                                 if (cmd != null)
-                                    ((System.IDisposable)cmd).Dispose();
+                                    cmd.Dispose();
                             }
                         }
                         // Commits only after every exchange's statement succeeded. A failure rolls

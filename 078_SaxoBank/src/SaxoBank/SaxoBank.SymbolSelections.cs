@@ -42,7 +42,7 @@ namespace SaxoBank
 				{
 					// Only results with the same asset type as c are kept. Entries that are null
 					// or not a SymbolSelection are skipped.
-					foreach (SearchInstrumentsDescription item in ((IEnumerable<SearchInstrumentsDescription>)e).Where((SearchInstrumentsDescription x) => 
+					foreach (SearchInstrumentsDescription item in e.Where((SearchInstrumentsDescription x) => 
 						(x.AssetType == c.AssetType)))
 					{
 						if (item == null)
@@ -56,8 +56,8 @@ namespace SaxoBank
 							string errorText = (obj as SymbolSelection).Symbol;
 							// The contract size is point value times lot size, so 10 × 1000 gives
 							// 10000.
-							double contractSize = (obj as SymbolSelection).PointValue * (double)((SymbolSelection)obj).LotSize;
-							IComparable obj2 = FrmSymbolSelection.FormatText<object, object, string>(errorTitle, errorText, contractSize.ToString("c/m", (IFormatProvider)MarginOverviewPanel.ResolveCulture('m', '/')), 47, 73);
+							double contractSize = (obj as SymbolSelection).PointValue * ((SymbolSelection)obj).LotSize;
+							IComparable obj2 = FrmSymbolSelection.FormatText<object, object, string>(errorTitle, errorText, contractSize.ToString("c/m", MarginOverviewPanel.ResolveCulture('m', '/')), 47, 73);
 							AccountDetailsControl.SetSymbolDescription<SymbolSelection, string>((SymbolSelection)obj, (string)obj2, 228, 163);
 							list.Add(obj as SymbolSelection);
 						}

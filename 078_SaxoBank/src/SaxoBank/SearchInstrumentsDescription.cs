@@ -306,7 +306,7 @@ namespace SaxoBank
 
                             if (instrumentsDetails == null)
                             {
-                                Logger.DFSaxo.ErrorFormat("Instrument details response could not be read: {0}", (object)httpResponse.Content);
+                                Logger.DFSaxo.ErrorFormat("Instrument details response could not be read: {0}", httpResponse.Content);
 
                                 return;
                             }

@@ -6,7 +6,7 @@ namespace SymbolSearch {
         /// parameters are never read.
         /// </summary>
         [System.Security.SecuritySafeCritical]internal static void AttachFormClosed<T0,T1>(T1 c, T0 e, short l, char o) where T0 : class where T1 : System.Windows.Forms.Form{
-            ((System.Windows.Forms.Form)(c)).FormClosed += (System.Windows.Forms.FormClosedEventHandler)((object)(e));
+            c.FormClosed += (System.Windows.Forms.FormClosedEventHandler)((object)(e));
         }
         [System.Security.SecuritySafeCritical]internal static void SetDateTimeFormat<T0,T1>(T1 c, T0 e, int l, short o) where T0 : class where T1 : Newtonsoft.Json.Converters.IsoDateTimeConverter{
             c.DateTimeFormat = (string)((object)(e));
@@ -20,7 +20,7 @@ namespace SymbolSearch {
         [System.Security.SecuritySafeCritical]internal static System.IO.Stream OpenRequestStream<T0>(T0 c, short e, short l) where T0 : System.Net.WebRequest{
             // GetRequestStream may block until the connection is made; the caller owns the
             // returned stream and must dispose it.
-            System.IDisposable t = (System.IDisposable)(c.GetRequestStream());
+            System.IDisposable t = c.GetRequestStream();
             return (object)t as System.IO.Stream;
         }
         [System.Security.SecuritySafeCritical]internal static void AddListenerPrefix<T0,T1>(T1 c, T0 e, char l, short o) where T0 : class where T1 : System.Net.HttpListenerPrefixCollection{

@@ -29,7 +29,7 @@ namespace App.Streaming
             if (ampBenchmarkInstrument.BenchmarkInstrumentUic.HasValue)
                 rows.Add(new AccountDetailRow() {Name = "BenchInstrUic", Text = ampBenchmarkInstrument.BenchmarkInstrumentUic.Value.ToString(), Description = ""});
 
-            AccountDetailRow.FillRows(rows as List<AccountDetailRow>, this);
+            AccountDetailRow.FillRows(rows, this);
         }
 
     }

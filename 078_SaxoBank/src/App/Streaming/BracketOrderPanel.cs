@@ -307,7 +307,7 @@ namespace App.Streaming
             double quantity = buying ? ctlAccountBalance1.countInput.Value : -ctlAccountBalance1.countInput.Value;
             DataFeed.OrderType type = (DataFeed.OrderType)orderTypeCombo.SelectedItem;
             // The order is built from the tick-rounded m_Price used in the checks above.
-            var order = (OrderRequest)ctlAccountBalance1.bank.GetDefaultOrder(symbol, quantity, m_Price, TickCache.TryGetLast(symbol), type);
+            var order = ctlAccountBalance1.bank.GetDefaultOrder(symbol, quantity, m_Price, TickCache.TryGetLast(symbol), type);
             // A null order from the bank aborts the submit without any message.
             if (order == null)
                 return;

@@ -113,7 +113,7 @@ namespace App.Streaming
 			// Both sides are cast to ChartSelection so the comparison uses ChartSelection's
 			// equality operator. Without the cast, == on the generic parameters would compare
 			// references only.
-			return (global::DataFeed.ChartSelection)left == (global::DataFeed.ChartSelection)right;
+			return left == right;
 		}
 
 		[System.Security.SecuritySafeCritical]

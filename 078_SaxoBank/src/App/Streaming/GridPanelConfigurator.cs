@@ -135,7 +135,7 @@ namespace App.Streaming
 
 		internal static bool AreDifferentAssemblies<T0, T1>(T0 first, T1 second, char key1, char key2) where T0 : System.Reflection.Assembly where T1 : System.Reflection.Assembly
 		{
-			return (System.Reflection.Assembly)first != (System.Reflection.Assembly)second;
+			return first != second;
 		}
 
 		internal static void WriteBytes<T0>(T0 stream, byte[] buffer, int offset, int count, int key1, short key2) where T0 : System.IO.Stream
@@ -173,7 +173,7 @@ namespace App.Streaming
 
 		internal static string GetChartTitle<T0>(T0 chart, short key1, int key2) where T0 : DataFeed.ChartSelection
 		{
-			return chart.GetTitle() as string;
+			return chart.GetTitle();
 		}
 
 		internal static bool IsInfiniteValue(double value, int key1, int key2)

@@ -61,7 +61,7 @@ namespace App.Streaming
                 return false;
             }
 
-            var match = results.FirstOrDefault(x => x.Identifier == description.Identifier) as SearchInstrumentsDescription;
+            var match = results.FirstOrDefault(x => x.Identifier == description.Identifier);
 
             // No entry with the same identifier was found, so the entry is listed.
             if (!(match is SearchInstrumentsDescription))
@@ -69,7 +69,7 @@ namespace App.Streaming
                 return true;
             }
 
-            var index = results.IndexOf(match as SearchInstrumentsDescription);
+            var index = results.IndexOf(match);
 
             if (index < 0)
             {

@@ -189,7 +189,7 @@ internal sealed partial class InstrumentSearchWindow : SymbolSelectionWindow
             zalneBex.Logger.DFSaxo.Error(error);
         }
 
-        return result as List<SearchInstrumentsDescription>;
+        return result;
     }
 
     private static void SortInstruments(ref List<SearchInstrumentsDescription> assets)

@@ -112,7 +112,7 @@ namespace App.Streaming
 				}
 			}
 			base.DialogResult = DialogResult.OK;
-			((Form)this).Close();
+			this.Close();
 		}
 
 		private void PopulateResults(List<SearchInstrumentsDescription> results)

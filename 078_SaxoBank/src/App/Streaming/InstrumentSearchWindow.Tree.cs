@@ -174,7 +174,7 @@ namespace App.Streaming
             {
                 // Errors are logged and not rethrown. A group that got no children stays empty and
                 // is tried again the next time it is selected.
-                Logger.DFSaxo.Error((Exception)ex);
+                Logger.DFSaxo.Error(ex);
             }
             finally
             {

@@ -30,7 +30,7 @@ namespace App.Streaming
                     rows.Add(new BenchmarkRow()
                     {
                         Header1 = NotBookedDetailPanel.DecodeString(null, 0, 6, 226540361),
-                        Header2 = c.Exposure.Value.ToString(PayloadAttribute.DecodeString(null, 1173309162, 7), (IFormatProvider)MarginOverviewPanel.ResolveCulture('ɩ', 'ȫ')),
+                        Header2 = c.Exposure.Value.ToString(PayloadAttribute.DecodeString(null, 1173309162, 7), MarginOverviewPanel.ResolveCulture('ɩ', 'ȫ')),
                         Header3 = AccountSelector.DecodeString(13, 10, 985543346, 5)
                     });
                 }
@@ -38,7 +38,7 @@ namespace App.Streaming
                     rows.Add(new BenchmarkRow()
                     {
                         Header1 = JsonRestSerializer.LookupCachedString(1039701960, null, 5),
-                        Header2 = c.Line.Value.ToString(PayloadAttribute.DecodeString(null, 1173309167, 2), (IFormatProvider)MarginOverviewPanel.ResolveCulture('Ĳ', 'Ű')),
+                        Header2 = c.Line.Value.ToString(PayloadAttribute.DecodeString(null, 1173309167, 2), MarginOverviewPanel.ResolveCulture('Ĳ', 'Ű')),
                         Header3 = StreamingClient.DecodeString(null, typeof(StreamingClient.ActivityMatch), 377742843, 3)
                     });
                 }
@@ -46,7 +46,7 @@ namespace App.Streaming
                     rows.Add(new BenchmarkRow()
                     {
                         Header1 = AppHelpers.ResolveText(null, 595813852, 5, null),
-                        Header2 = c.UtilizationPct.Value.ToString(PayloadAttribute.DecodeString(null, 1173308964, 4), (IFormatProvider)MarginOverviewPanel.ResolveCulture('ϯ', 'έ')),
+                        Header2 = c.UtilizationPct.Value.ToString(PayloadAttribute.DecodeString(null, 1173308964, 4), MarginOverviewPanel.ResolveCulture('ϯ', 'έ')),
                         Header3 = JsonRestSerializer.LookupCachedName(1906110831, 4, null)
                     });
                 }
@@ -79,7 +79,7 @@ namespace App.Streaming
                     rows.Add(new BenchmarkRow()
                     {
                         Header1 = NotBookedDetailPanel.DecodeString(null, 8, 25, 226540179),
-                        Header2 = c.CollateralAvailable.Value.ToString(PayloadAttribute.DecodeString(null, 1173309164, 1), (IFormatProvider)MarginOverviewPanel.ResolveCulture('Þ', '\u009C')),
+                        Header2 = c.CollateralAvailable.Value.ToString(PayloadAttribute.DecodeString(null, 1173309164, 1), MarginOverviewPanel.ResolveCulture('Þ', '\u009C')),
                         Header3 = AccountSelector.DecodeString(21, 20, 985543556, 3)
                     });
                 }
@@ -98,7 +98,7 @@ namespace App.Streaming
                     rows.Add(new BenchmarkRow()
                     {
                         Header1 = AccountSelector.DecodeString(29, 4, 985543675, 1),
-                        Header2 = c.MarginAvailable.Value.ToString(PayloadAttribute.DecodeString(null, 1173309165, 0), (IFormatProvider)MarginOverviewPanel.ResolveCulture('İ', 'Ų')),
+                        Header2 = c.MarginAvailable.Value.ToString(PayloadAttribute.DecodeString(null, 1173309165, 0), MarginOverviewPanel.ResolveCulture('İ', 'Ų')),
                         Header3 = PayloadAttribute.DecodeString(null, 1173309027, 8)
                     });
                 }
@@ -106,7 +106,7 @@ namespace App.Streaming
                     rows.Add(new BenchmarkRow()
                     {
                         Header1 = StreamingClient.DecodeString(null, typeof(PreCheckOrderResponse), 377742426, 0),
-                        Header2 = c.MarginCollateralNotAvailable.Value.ToString(PayloadAttribute.DecodeString(null, 1173309162, 7), (IFormatProvider)MarginOverviewPanel.ResolveCulture('Ν', 'ϟ')),
+                        Header2 = c.MarginCollateralNotAvailable.Value.ToString(PayloadAttribute.DecodeString(null, 1173309162, 7), MarginOverviewPanel.ResolveCulture('Ν', 'ϟ')),
                         Header3 = StreamingClient.DecodeString(null, typeof(CollateralMonitoringMode), 377742426, 0)
                     });
                 }
@@ -114,7 +114,7 @@ namespace App.Streaming
                     rows.Add(new BenchmarkRow()
                     {
                         Header1 = JsonRestSerializer.LookupCachedName(1906110790, 0, null),
-                        Header2 = c.MarginUsedByCurrentPositions.Value.ToString(PayloadAttribute.DecodeString(null, 1173309162, 7), (IFormatProvider)MarginOverviewPanel.ResolveCulture('͠', '̢')),
+                        Header2 = c.MarginUsedByCurrentPositions.Value.ToString(PayloadAttribute.DecodeString(null, 1173309162, 7), MarginOverviewPanel.ResolveCulture('͠', '̢')),
                         Header3 = ComboBoxHelper.DecodeString(e, 5, 1590166970)
                     });
                 }
@@ -122,7 +122,7 @@ namespace App.Streaming
                     rows.Add(new BenchmarkRow()
                     {
                         Header1 = NotBookedDetailPanel.DecodeString(null, 5, 23, 226540199),
-                        Header2 = c.MarginUtilizationPct.Value.ToString(PayloadAttribute.DecodeString(null, 1173308960, 0), (IFormatProvider)MarginOverviewPanel.ResolveCulture('ȹ', 'ɻ')),
+                        Header2 = c.MarginUtilizationPct.Value.ToString(PayloadAttribute.DecodeString(null, 1173308960, 0), MarginOverviewPanel.ResolveCulture('ȹ', 'ɻ')),
                         Header3 = AccountSelector.DecodeString(26, 24, 985543181, 4)
                     });
                 }
@@ -130,7 +130,7 @@ namespace App.Streaming
                     rows.Add(new BenchmarkRow()
                     {
                         Header1 = JsonRestSerializer.LookupCachedString(1039701972, null, 1),
-                        Header2 = c.NetEquityForMargin.Value.ToString(PayloadAttribute.DecodeString(null, 1173309157, 8), (IFormatProvider)MarginOverviewPanel.ResolveCulture('c', '!')),
+                        Header2 = c.NetEquityForMargin.Value.ToString(PayloadAttribute.DecodeString(null, 1173309157, 8), MarginOverviewPanel.ResolveCulture('c', '!')),
                         Header3 = StreamingClient.DecodeString(null, typeof(ComboBoxHelper), 377742778, 6)
                     });
                 }
@@ -192,7 +192,7 @@ namespace App.Streaming
                     rows.Add(new BenchmarkRow()
                     {
                         Header1 = JsonRestSerializer.LookupCachedName(1906110625, 6, null),
-                        Header2 = c.Margin.Value.ToString(PayloadAttribute.DecodeString(null, 1173309166, 3), (IFormatProvider)MarginOverviewPanel.ResolveCulture('Ȇ', 'Ʉ')),
+                        Header2 = c.Margin.Value.ToString(PayloadAttribute.DecodeString(null, 1173309166, 3), MarginOverviewPanel.ResolveCulture('Ȇ', 'Ʉ')),
                         Header3 = AppHelpers.ResolveText(null, 595813483, 6, null)
                     });
                 }

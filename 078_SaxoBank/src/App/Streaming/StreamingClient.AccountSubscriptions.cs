@@ -46,7 +46,7 @@ namespace App.Streaming
                             // An empty or missing snapshot is a normal outcome and results in no
                             // position updates.
                             if (responseObject.Snapshot.Data.Length > 0) {
-                                var objs = (responseObject as PositionsSubscriptionResponse).Snapshot.Data;
+                                var objs = responseObject.Snapshot.Data;
                                 // Each position in the snapshot is passed to HandlePositionUpdate
                                 // in the order the server sent them.
                                 for (int i = 0; i < objs.Length; i++) {
@@ -232,13 +232,13 @@ namespace App.Streaming
                         {
                             if (responseObject.Snapshot.Results.Length > 0)
                             {
-                                var snapshots = (responseObject as TradeMessagesSubscriptionResponse).Snapshot.Results;
+                                var snapshots = responseObject.Snapshot.Results;
                                 for (int i = 0; i < snapshots.Length; i++)
                                 {
                                     var snapshot = snapshots[i];
                                     // Each result is passed to ShowTradeMessage one at a time, in
                                     // the order received.
-                                    this.ShowTradeMessage(snapshot as TradeMessageResponse);
+                                    this.ShowTradeMessage(snapshot);
                                 }
                             }
                         }

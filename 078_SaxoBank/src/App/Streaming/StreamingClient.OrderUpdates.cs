@@ -176,7 +176,7 @@ internal sealed partial class StreamingClient : IDisposable
 
             if (changed)
             {
-                this.OrderStatusChanged?.Invoke((IDataFeed)this.session.Feed, vault);
+                this.OrderStatusChanged?.Invoke(this.session.Feed, vault);
             }
         }
         catch (Exception ex)
@@ -259,7 +259,7 @@ internal sealed partial class StreamingClient : IDisposable
 
                             try
                             {
-                                atItem = (iter as JToken).ToObject<TradeMessageResponsePositionDepreciation>();
+                                atItem = iter.ToObject<TradeMessageResponsePositionDepreciation>();
                             }
                             catch
                             {
@@ -271,7 +271,7 @@ internal sealed partial class StreamingClient : IDisposable
 
                             try
                             {
-                                atItem = (iter as JToken).ToObject<TradeMessageResponsePriceAlert>();
+                                atItem = iter.ToObject<TradeMessageResponsePriceAlert>();
                             }
                             catch
                             {
@@ -283,7 +283,7 @@ internal sealed partial class StreamingClient : IDisposable
 
                             try
                             {
-                                atItem = (iter as JToken).ToObject<TradeMessageResponseTradeConfirmation>();
+                                atItem = iter.ToObject<TradeMessageResponseTradeConfirmation>();
                             }
                             catch
                             {

@@ -45,7 +45,7 @@ namespace App.Streaming {
             }
             catch (Exception ex)
             {
-                ClientDetailsPanel.GetLogger(223, 'Ñ').Error(ex as Exception);
+                ClientDetailsPanel.GetLogger(223, 'Ñ').Error(ex);
             }
         }
 
@@ -97,20 +97,20 @@ namespace App.Streaming {
                 // side of the book as it was.
                 if (Math.Abs(ask) > double.Epsilon || Math.Abs(askSize) > double.Epsilon)
                 {
-                    if (((DataFeed.MarketDepth)subscription.MultiLegDepth()).AskOrders != null)
+                    if (subscription.MultiLegDepth().AskOrders != null)
                     {
                         // Only level 0, the best ask, is updated from a multi-leg quote; deeper
                         // levels are never touched here.
-                        if (((DataFeed.MarketDepth)subscription.MultiLegDepth()).AskOrders.TryGetValue(0, out askItem) == false)
+                        if (subscription.MultiLegDepth().AskOrders.TryGetValue(0, out askItem) == false)
                             askItem = null;
                     }
                 }
 
                 if (Math.Abs(bid) > double.Epsilon || Math.Abs(bidSize) > double.Epsilon)
                 {
-                    if (((DataFeed.MarketDepth)subscription.MultiLegDepth()).BidOrders != null)
+                    if (subscription.MultiLegDepth().BidOrders != null)
                     {
-                        if (((DataFeed.MarketDepth)subscription.MultiLegDepth()).BidOrders.TryGetValue(0, out bidItem) == false)
+                        if (subscription.MultiLegDepth().BidOrders.TryGetValue(0, out bidItem) == false)
                             bidItem = null;
                     }
                 }
@@ -207,7 +207,7 @@ namespace App.Streaming {
             }
             catch (Exception ex)
             {
-                Logger.DFSaxo.Error(ex as Exception);
+                Logger.DFSaxo.Error(ex);
             }
         }
 
@@ -234,7 +234,7 @@ namespace App.Streaming {
             }
             catch (Exception ex)
             {
-                ClientDetailsPanel.GetLogger(520, 'Ȇ').Error(ex as Exception);
+                ClientDetailsPanel.GetLogger(520, 'Ȇ').Error(ex);
             }
         }
 
@@ -267,7 +267,7 @@ namespace App.Streaming {
             }
             catch (Exception ex)
             {
-                ClientDetailsPanel.GetLogger(838, '͈').Error(ex as Exception);
+                ClientDetailsPanel.GetLogger(838, '͈').Error(ex);
             }
         }
 
@@ -323,7 +323,7 @@ namespace App.Streaming {
             }
             catch (Exception ex)
             {
-                Logger.DFSaxo.Error(ex as Exception);
+                Logger.DFSaxo.Error(ex);
             }
         }
     }

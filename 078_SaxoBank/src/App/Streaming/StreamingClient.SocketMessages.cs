@@ -40,13 +40,13 @@ namespace App.Streaming
         /// </summary>
         private void ResetSubscriptions(WebSocketMessage c)
         {
-            object stream = (object)DeserializePayload<ResetSubscriptionsControlMessage>(c);
+            object stream = DeserializePayload<ResetSubscriptionsControlMessage>(c);
             // If the payload does not deserialize to a reset message or lists no targets, nothing
             // is reset.
             if (!(stream is ResetSubscriptionsControlMessage) || (stream as ResetSubscriptionsControlMessage).TargetReferenceIDs == null)
                 return;
             List<string> referenceIds = new List<string>();
-            string[] targetIds = (string[])(stream as ResetSubscriptionsControlMessage).TargetReferenceIDs;
+            string[] targetIds = (stream as ResetSubscriptionsControlMessage).TargetReferenceIDs;
             for (int index = 0; index < targetIds.Length; index++)
             {
                 string s = targetIds[index];
@@ -206,7 +206,7 @@ namespace App.Streaming
             else
             {
                 this.CloseSocket();
-                beeDialogs.ShowTaskError(SaxoBank.Resources.SaxoBank.LocalizedText43(), SaxoBank.Resources.SaxoBank.LocalizedText42(), true, (IWin32Window)null);
+                beeDialogs.ShowTaskError(SaxoBank.Resources.SaxoBank.LocalizedText43(), SaxoBank.Resources.SaxoBank.LocalizedText42(), true, null);
             }
         }
     }

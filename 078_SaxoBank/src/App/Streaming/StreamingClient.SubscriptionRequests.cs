@@ -209,12 +209,12 @@ namespace  App.Streaming  {
 
            if  (  orderResponse  ==   null  )   return  ;
 
-           if  (  (   orderResponse   as   PriceSubscriptionMultiLegResponse  )  .  Snapshot  ==   null  )   return  ;
+           if  (  orderResponse  .  Snapshot  ==   null  )   return  ;
 
            // Multi-leg snapshots are matched against ActivitySubscriptions, not
            // quoteSubscriptions. An unregistered ReferenceID means the first snapshot is not
            // published.
-           if   (   ActivitySubscriptions   .  TryGetValue   (   (   orderResponse   as   PriceSubscriptionMultiLegResponse  )  .  ReferenceID  ,   out var  subscription  )   &&   subscription   !=   null  )  
+           if   (   ActivitySubscriptions   .  TryGetValue   (   orderResponse  .  ReferenceID  ,   out var  subscription  )   &&   subscription   !=   null  )  
          {
               PublishMultiLegTick   (   subscription  ,   orderResponse  .  Snapshot  ) ;
         }

@@ -91,7 +91,7 @@ namespace App.Streaming
             }
             catch (Exception exc)
             {
-                zalneBex.Logger.DFSaxo.Error(exc as Exception);
+                zalneBex.Logger.DFSaxo.Error(exc);
             }
         }
         #endregion Private Methods

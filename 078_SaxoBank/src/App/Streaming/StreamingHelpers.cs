@@ -254,7 +254,7 @@ namespace App.Streaming
         internal static AssetType? ToAssetType(string securityType)
         {
             AssetType assetType;
-            return Enum.TryParse(securityType, out assetType) && Enum.IsDefined(typeof(AssetType), assetType) ? assetType : (AssetType?)null;
+            return Enum.TryParse(securityType, out assetType) && Enum.IsDefined(typeof(AssetType), assetType) ? assetType : null;
         }
 
         internal static AssetType? GetAssetType(string securityType) { return ToAssetType(securityType); }

@@ -61,16 +61,16 @@ namespace App.Streaming
             using (BinaryWriter MsWriter = new BinaryWriter(ms))
             {
                 // Εδώ αποθηκεύονταιαι οι πληροφορίες του
-                MsWriter.Write((Int32)252458846);
+                MsWriter.Write(252458846);
                 // The format number is written here and skipped on load, so it must stay the
                 // second Int32 in the layout.
-                MsWriter.Write((Int32)1);
+                MsWriter.Write(1);
                 // BinaryWriter.Write(string) throws on null, so an unset name is stored as empty.
                 if (string.IsNullOrEmpty(Name)) Name = string.Empty;
                 // Field order (count, name, time stamp) must match the read order in Load.
-                MsWriter.Write((Int32)(Count));
+                MsWriter.Write(Count);
                 MsWriter.Write((Name));
-                MsWriter.Write((Int64)(Timestamp));
+                MsWriter.Write(Timestamp);
                 LoadSave.Write(bw, ms);
             }
         }

@@ -51,7 +51,7 @@ namespace SaxoBank.Resources.Forms
 
         internal static SymbolSelection GetSymbolSelection(OrderRequest request)
         {
-            return request.SymbolSelection as SymbolSelection;
+            return request.SymbolSelection;
         }
 
         internal static void LogDebug<T0, T1, T2>(T1 logger, T0 format, T2 arg, char keyA, char keyB) where T1 : Logger
