@@ -166,7 +166,7 @@ namespace AccountsDetails
 		[SecuritySafeCritical]
 		internal static void LogDebug<TLogger, TMessage>(TLogger logger, TMessage message, short key1, char key2) where TLogger : zalneBex.Logger
 		{
-			logger.Debug((object)message);
+			logger.Debug(message);
 		}
 	}
 }

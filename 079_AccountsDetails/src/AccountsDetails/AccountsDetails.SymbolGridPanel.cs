@@ -70,7 +70,7 @@ namespace AccountsDetails
 								if (gridRow != null)
 								{
 									OblaRel.Properties.Resources.SetProgressText<string, FrmSymbolsCreation>(tempForm, GetStringCellValue<GridRow, beeSuperGrid, object>(symbolGrid, gridRow, SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SYMBOL, '\u0172', '\u017D'), 655, 646);
-									var item = GetSelectedSymbol(gridRow) as SymbolSelection;
+									var item = GetSelectedSymbol(gridRow);
 
 									if (!BalanceGridControl.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(item, null, '\u02C6', 654))
 									{

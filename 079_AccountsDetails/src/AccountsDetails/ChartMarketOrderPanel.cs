@@ -251,9 +251,9 @@ namespace AccountsDetails {
 			if (order == null)
 				return;
 
-			(order as OrderRequest).BrokerParameters = brokerOrderParameters as BrokerOrderParameters;
+			order.BrokerParameters = brokerOrderParameters;
 
-			SubmitOrder(order as OrderRequest);
+			SubmitOrder(order);
 		}
 		#region Buy Button
 		/// <summary>

@@ -55,7 +55,7 @@ namespace AccountsDetails
         internal static XRemoting.Data.BalanceManager GetCashBalanceManager(char key, short seed)
         {
             // Returns null when the session's manager is not a BalanceManager.
-            return XRemoting.Session.CashAccountBalanceManager as XRemoting.Data.BalanceManager;
+            return XRemoting.Session.CashAccountBalanceManager;
         }
 
         [SecuritySafeCritical]

@@ -26,7 +26,7 @@ namespace AccountsDetails
             // share one slot. Whichever string fills that slot first is the one every later call
             // returns.
             index = keys[offset + 2] ^ index;
-            string[] cache = (string[])(object)stringCache;
+            string[] cache = (string[])stringCache;
             string cached = cache[index];
             // A filled slot skips decoding entirely, so each slot is decoded at most once.
             if (cached != null)
@@ -174,7 +174,7 @@ namespace AccountsDetails
         {
             if ((keyA ^ keyB) - 11 == 0)
             {
-                return calneVo.Extensions.ConvertToDouble((object)value);
+                return calneVo.Extensions.ConvertToDouble(value);
             }
 
             // A key mismatch returns this fixed number, not a converted value.

@@ -55,7 +55,7 @@ namespace AccountsDetails
 								// The arguments 270 and 'Đ' pass to FetchBrokerCosts unchanged;
 								// when it yields null the commission box keeps its previous text
 								// rather than being cleared.
-								bcCosts_ = (BrokerCosts)FetchBrokerCosts(selection.OptionsData.BrokerCostsID, 270, 'Đ');
+								bcCosts_ = FetchBrokerCosts(selection.OptionsData.BrokerCostsID, 270, 'Đ');
 								if(bcCosts_ != null)
 									controls.CurrencyTextBox.Text = bcCosts_.Name.TrimExt();	
 				

@@ -46,12 +46,12 @@ namespace AccountsDetails
 
             // The order of these three lookups sets precedence: a value found here hides any
             // stored under security 1 or 2.
-            using (var r = new SQLiteCommand("SELECT * FROM optiondata WHERE security = 0 AND root = @root AND expiration = @expiry", connection) as SQLiteCommand)
+            using (var r = new SQLiteCommand("SELECT * FROM optiondata WHERE security = 0 AND root = @root AND expiration = @expiry", connection))
             {
                 r.Parameters.Add(new SQLiteParameter("@root", System.Data.DbType.String) { Value = root });
                 r.Parameters.Add(new SQLiteParameter("@expiry", System.Data.DbType.String ) { Value = expiry });
 
-                using (var dr = r.ExecuteReader() as SQLiteDataReader)
+                using (var dr = r.ExecuteReader())
                     if (dr != null)
                     {
                         // Only the first row is read; a NULL in its first column falls through to
@@ -63,12 +63,12 @@ namespace AccountsDetails
                     }
             }
 
-            using (var r = new SQLiteCommand("SELECT * FROM optiondata WHERE security = 1 AND root = @root AND expiration = @expiry", connection) as SQLiteCommand)
+            using (var r = new SQLiteCommand("SELECT * FROM optiondata WHERE security = 1 AND root = @root AND expiration = @expiry", connection))
             {
                 r.Parameters.Add(new SQLiteParameter("@root", System.Data.DbType.String) { Value = root });
                 r.Parameters.Add(new SQLiteParameter("@expiry", System.Data.DbType.String) { Value = expiry });
 
-                using (var dr = r.ExecuteReader() as SQLiteDataReader)
+                using (var dr = r.ExecuteReader())
                     if (dr != null)
                     {
                         if (dr.Read() && !dr.IsDBNull(0))
@@ -79,12 +79,12 @@ namespace AccountsDetails
             }
 
             // This last lookup reads openint explicitly, so column 0 here is that field.
-            using (var r = new SQLiteCommand("SELECT openint FROM optiondata WHERE security = 2 AND root = @root AND expiration = @expiry", connection) as SQLiteCommand)
+            using (var r = new SQLiteCommand("SELECT openint FROM optiondata WHERE security = 2 AND root = @root AND expiration = @expiry", connection))
             {
                 r.Parameters.Add(new SQLiteParameter("@root", System.Data.DbType.String) { Value = root });
                 r.Parameters.Add(new SQLiteParameter("@expiry", System.Data.DbType.String) { Value = expiry });
 
-                using (var dr = r.ExecuteReader() as SQLiteDataReader)
+                using (var dr = r.ExecuteReader())
                     if (dr != null )
                     {
                         if (dr.Read() && !dr.IsDBNull(0))

@@ -91,7 +91,7 @@ internal sealed partial class FileImporter : IDisposable
 			// rejected.
 			adjuster.BaseValue = AccountTabsControl.IsColumnNull<DbDataReader>(reader, 30, 'ʍ', 743) ? 0d : FeedHelpers.ReadDoubleColumn<DbDataReader>(reader, 30, 'Ù', 153);
 			double contractValue = future.LotSize * future.PointValue;
-			string name = ProgressForm.FormatText<string, object, object>(NamedEntry.DecodeString(1292041614, null, 0, 5), description, contractValue.ToString(NamedEntry.DecodeString(1292040613, null, 6, 15), (IFormatProvider)ComponentHelpers.GetCulture(')', 75)), 433, 402);
+			string name = ProgressForm.FormatText<string, object, object>(NamedEntry.DecodeString(1292041614, null, 0, 5), description, contractValue.ToString(NamedEntry.DecodeString(1292040613, null, 6, 15), ComponentHelpers.GetCulture(')', 75)), 433, 402);
 			SymbolSelection selection = new SymbolSelection
 			{
 				BrokerCostsID = future.BrokerCostsID,
@@ -183,7 +183,7 @@ internal sealed partial class FileImporter : IDisposable
 			{
 				return;
 			}
-			OptionCalc calc = SymbolGridPanel.ResolveOptionCalc<OptionChainElement>(pricedElement, '\u007F', 'K') as OptionCalc;
+			OptionCalc calc = SymbolGridPanel.ResolveOptionCalc<OptionChainElement>(pricedElement, '\u007F', 'K');
 			// Calculation is switched off while the analysis date, underlying price and implied
 			// volatility are set, then switched back on. This way the greeks are computed once
 			// from the complete set of inputs.
@@ -225,24 +225,24 @@ internal sealed partial class FileImporter : IDisposable
 				Resources.SetParameterValue<object, DbParameter>(LoginPanel.CreateQuoteParameter<OpenInterestInsertStatement>(InsertStatement, 'Χ', 963), ChartOrderPanel.GetOpenInterest<OptionChainElement>(pricedElement, 601, 554), 955, 896);
 				Resources.SetParameterValue<object, DbParameter>(ComponentHelpers.BuildOptionParameter<OpenInterestInsertStatement>(InsertStatement, 143, 235), ComponentHelpers.GetVolatility<OptionCalc>(calc, 132, 'á'), 839, 892);
 				Resources.SetParameterValue<object, DbParameter>(ComponentHelpers.BuildOptionParameter<OpenInterestInsertStatement>(InsertStatement, 126, 27), NamedEntry.GetDelta<OptionCalc>(calc, 574, 609), 939, 912);
-				((DbParameter)ComponentHelpers.BuildOptionParameter<OpenInterestInsertStatement>(InsertStatement, 309, 339)).Value = calc.Theta;
-				((DbParameter)InsertStatement.Vega).Value = calc.Vega;
-				((DbParameter)InsertStatement.Rho).Value = calc.Rho;
-				((DbParameter)InsertStatement.Gamma).Value = calc.Gamma;
-				((DbParameter)InsertStatement.Vanna).Value = calc.Vanna;
-				((DbParameter)InsertStatement.Charm).Value = calc.Charm;
-				((DbParameter)InsertStatement.Speed).Value = calc.Speed;
-				((DbParameter)InsertStatement.Zomma).Value = calc.Zomma;
-				((DbParameter)InsertStatement.Color).Value = calc.Color;
-				((DbParameter)InsertStatement.Veta).Value = calc.Veta;
-				((DbParameter)InsertStatement.Vomma).Value = calc.Vomma;
-				((DbParameter)InsertStatement.Ultima).Value = calc.Ultima;
-				((DbParameter)InsertStatement.DeltaPercent).Value = deltaPercent;
-				((DbParameter)InsertStatement.ThetaPercent).Value = thetaPercent;
-				((DbParameter)InsertStatement.VegaPercent).Value = vegaPercent;
-				((DbParameter)InsertStatement.RhoPercent).Value = rhoPercent;
-				((DbParameter)InsertStatement.GammaPercent).Value = gammaPercent;
-				((DbParameter)InsertStatement.BaseVolatility).Value = 20.0;
+				ComponentHelpers.BuildOptionParameter<OpenInterestInsertStatement>(InsertStatement, 309, 339).Value = calc.Theta;
+				InsertStatement.Vega.Value = calc.Vega;
+				InsertStatement.Rho.Value = calc.Rho;
+				InsertStatement.Gamma.Value = calc.Gamma;
+				InsertStatement.Vanna.Value = calc.Vanna;
+				InsertStatement.Charm.Value = calc.Charm;
+				InsertStatement.Speed.Value = calc.Speed;
+				InsertStatement.Zomma.Value = calc.Zomma;
+				InsertStatement.Color.Value = calc.Color;
+				InsertStatement.Veta.Value = calc.Veta;
+				InsertStatement.Vomma.Value = calc.Vomma;
+				InsertStatement.Ultima.Value = calc.Ultima;
+				InsertStatement.DeltaPercent.Value = deltaPercent;
+				InsertStatement.ThetaPercent.Value = thetaPercent;
+				InsertStatement.VegaPercent.Value = vegaPercent;
+				InsertStatement.RhoPercent.Value = rhoPercent;
+				InsertStatement.GammaPercent.Value = gammaPercent;
+				InsertStatement.BaseVolatility.Value = 20.0;
 				InsertStatement.Execute();
 			}
 			finally

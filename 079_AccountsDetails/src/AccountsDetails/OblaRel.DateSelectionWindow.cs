@@ -38,7 +38,7 @@ namespace AccountsDetails
 		{
 			// Caption and message pass through "as string", so a non-string argument arrives as
 			// null rather than throwing. The result is null if the dialog does not return a Form.
-			return beeUI.beeDialogs.ShowTaskError( caption as string, message as string, showDetails, owner ) as System.Windows.Forms.Form;
+			return beeUI.beeDialogs.ShowTaskError( caption as string, message as string, showDetails, owner );
 		}
 
 		[System.Security.SecuritySafeCritical]

@@ -25,7 +25,7 @@ namespace AccountsDetails
 		{
 			DateTime now = StrategyParametersForm.GetCurrentTime(872, '\u032E');
 			DateTime today = AccountTabsControl.GetDatePart(ref now, 287, 285);
-			string storedText = BrokerOrderForm.GetUserSettingText(788, '\u0328') as string;
+			string storedText = BrokerOrderForm.GetUserSettingText(788, '\u0328');
 			// When this check passes, the stored text is never parsed and today's date is returned
 			// straight away.
 			if (LoginPanel.HasValueOrFile<string>(storedText, '\u0230', '\u0201'))

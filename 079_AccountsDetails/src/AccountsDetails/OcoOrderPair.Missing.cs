@@ -29,7 +29,7 @@ namespace AccountsDetails
                 var request = AccountTabsControl.GetRequest(secondOrder, 'ê', 188);
                 request.LimitPriceType = AccountTabsControl.LookupString(null, 3, 1658871171, null);
                 request.LimitPrice = null; request.StopPrice = null;
-                if (!dataFeed.SendPreparedOrder(request as OrderRequest, secondOrder.ID, out errorMessage))
+                if (!dataFeed.SendPreparedOrder(request, secondOrder.ID, out errorMessage))
                 {
                     zalneBex.Logger.DFZenvirel.Error(errorMessage);
                     beeUI.beeDialogs.ShowTaskError(OblaRel.Resources.Zenvirel.ႤႣႠ(), errorMessage, false, null);

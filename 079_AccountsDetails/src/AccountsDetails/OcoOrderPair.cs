@@ -224,7 +224,7 @@ namespace AccountsDetails
                 var request = AccountTabsControl.GetRequest(firstOrder, 'ê', 188);
                 request.LimitPriceType = AccountTabsControl.LookupString(null, 3, 1658871171, null);
                 request.LimitPrice = null; request.StopPrice = null;
-                if (!dataFeed.SendPreparedOrder(request as OrderRequest, firstOrder.ID, out errorMessage))
+                if (!dataFeed.SendPreparedOrder(request, firstOrder.ID, out errorMessage))
                 {
                     zalneBex.Logger.DFZenvirel.Error(errorMessage);
                     beeUI.beeDialogs.ShowTaskError(OblaRel.Resources.Zenvirel.ႤႣႠ(), errorMessage, false, null);
@@ -309,7 +309,7 @@ namespace AccountsDetails
                 return false;
             }
 
-            OrderRequest oldRequest = AccountTabsControl.GetRequest(oldOrder, '%', 115) as OrderRequest;
+            OrderRequest oldRequest = AccountTabsControl.GetRequest(oldOrder, '%', 115);
             if (oldRequest == null)
             {
                 errorMessage = NamedEntry.DecodeString(1292040405, null, 0, 5);

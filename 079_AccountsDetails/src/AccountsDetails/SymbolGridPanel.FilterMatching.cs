@@ -50,7 +50,7 @@ namespace AccountsDetails
 			{
 				return true;
 			}
-			string text = number.ToString(ComponentHelpers.ResolveCachedString(1714043837, 4, null), (IFormatProvider)ComponentHelpers.GetCulture('Ͳ', 784));
+			string text = number.ToString(ComponentHelpers.ResolveCachedString(1714043837, 4, null), ComponentHelpers.GetCulture('Ͳ', 784));
 			// The filter is formatted with the invariant culture, while the cell uses the culture
 			// from GetCulture. Both sides must end up in the same notation for the text comparison
 			// to work.

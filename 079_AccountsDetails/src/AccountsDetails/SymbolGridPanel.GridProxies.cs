@@ -152,7 +152,7 @@ namespace AccountsDetails
             where T1 : beeUI.beeSuperGrid
         {
             // The "as" cast yields null when the cell value is not a string.
-            return grid.GetStringCell(row, (object)column) as string;
+            return grid.GetStringCell(row, column);
         }
 
         [System.Security.SecuritySafeCritical]
@@ -174,7 +174,7 @@ namespace AccountsDetails
         internal static void LogError<T0, T1>(T1 logger, T0 message, short key1, short key2)
             where T1 : zalneBex.Logger
         {
-            logger.Error((object)message);
+            logger.Error(message);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace AccountsDetails
         {
             if (element == null)
                 return null;
-            OptionCalc calc = element.Series == OptionSeries.CALL ? new OptionCalcBlackScholesCall() : (OptionCalc)new OptionCalcBlackScholesPut();
+            OptionCalc calc = element.Series == OptionSeries.CALL ? new OptionCalcBlackScholesCall() : new OptionCalcBlackScholesPut();
             calc.ExpiryDate = element.Expiry;
             calc.Strike = element.Strike;
             return calc;

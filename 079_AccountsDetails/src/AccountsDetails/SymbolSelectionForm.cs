@@ -164,7 +164,7 @@ namespace AccountsDetails
             {
                 StrategyParametersForm.SearchGroupIndex<object, GridItemsCollection, beeUI.beeSuperGrid>(
                     searchPage.superGrid, searchPage.superGrid.PrimaryGrid.Rows, filterCategory,
-                    (object)UnderlyingGrid.SecuritiesColumns.CATEGORY, false, 179, 175);
+                    UnderlyingGrid.SecuritiesColumns.CATEGORY, false, 179, 175);
                 // If the category filter leaves a single visible row, that row is selected for the
                 // user.
                 searchPage.superGrid.AutoSelectRowIfOnlyVisible(searchPage.superGrid.PrimaryGrid);
@@ -439,7 +439,7 @@ namespace AccountsDetails
             OblaRel.Properties.Resources.ႳႣ<GridContainer>(matchingGridRow, true, 631, 518);
             LoginPanel.SetActiveGridCell<GridPanel, GridCell>(
                 searchPage.superGrid.PrimaryGrid,
-                NamedEntry.GetGridCell<object, GridRow, beeUI.beeSuperGrid>(searchPage.superGrid, matchingGridRow, (object)UnderlyingGrid.SecuritiesColumns.SYMBOL, '̤', 799),
+                NamedEntry.GetGridCell<object, GridRow, beeUI.beeSuperGrid>(searchPage.superGrid, matchingGridRow, UnderlyingGrid.SecuritiesColumns.SYMBOL, '̤', 799),
                 474, 415);
             searchPage.superGrid.PrimaryGrid.SetActiveRow(matchingGridRow);
             matchingGridRow.EnsureVisible();

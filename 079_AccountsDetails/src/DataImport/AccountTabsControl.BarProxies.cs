@@ -42,7 +42,7 @@ namespace DataImport
         internal static string GetGridCellText<T0, T1, T2>(T0 grid, T1 row, T2 column, char mode, int key) where T0 : beeUI.beeSuperGrid where T1 : GridRow
         {
             // The result is null when the cell value is not a string.
-            return grid.GetStringCell(row, column) as string;
+            return grid.GetStringCell(row, column);
         }
 
         internal static Cursor GetWaitCursor(short key, int mode)

@@ -55,7 +55,7 @@ namespace DataImport {
         {
             // Returns null when the form's Result is not an OrderRequest, so callers must check
             // before using it.
-            return form.Result as DataFeed.OrderRequest;
+            return form.Result;
         }
         //...................................................................
         [System.Security.SecuritySafeCritical]

@@ -75,7 +75,7 @@ namespace DataImport
             switch ((key2 ^ key1) - 55)
             {
                 case 0:
-                    return (BrokerOrderParameters) first != (BrokerOrderParameters) second;
+                    return first != second;
                 default:
                     return true;
             }
@@ -139,7 +139,7 @@ namespace DataImport
             switch ((key1 ^ key2) - 89)
             {
                 case 0:
-                    return (SymbolSelection) first == (SymbolSelection) second;
+                    return first == second;
                 default:
                     return false;
             }

@@ -131,7 +131,7 @@ namespace DataImport
       {
         if (string.IsNullOrEmpty(NotesBox.Text))
         {
-          NameValuePair.ShowTaskDialog(OblaRel.Resources.Zenvirel.DataFeed(), OblaRel.Resources.Zenvirel.Select_Symbol(), true, (IWin32Window)null, 368, '\u0144');
+          NameValuePair.ShowTaskDialog(OblaRel.Resources.Zenvirel.DataFeed(), OblaRel.Resources.Zenvirel.Select_Symbol(), true, null, 368, '\u0144');
           NotesBox.Focus();
           return null;
         }
@@ -154,7 +154,7 @@ namespace DataImport
         // with CurrencyID 1.
         if (controls.SymbolPicker != null)
         {
-          ss = SymbolSelectionForm.CopySymbolSelection(controls.SymbolPicker, 815, 880) as SymbolSelection;
+          ss = SymbolSelectionForm.CopySymbolSelection(controls.SymbolPicker, 815, 880);
           if (NotesBox.Text != controls.SymbolPicker.Symbol)
             NameValuePair.SetSymbolName(ss, NotesBox.Text, 818, 859);
         }

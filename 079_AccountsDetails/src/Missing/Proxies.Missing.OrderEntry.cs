@@ -34,7 +34,7 @@ namespace AccountsDetails
 
         internal static SymbolSelection CopySymbolSelection<T0>(T0 selection, short key1, int key2) where T0 : SymbolSelection
         {
-            return selection.CreateCopy() as SymbolSelection;
+            return selection.CreateCopy();
         }
     }
 }

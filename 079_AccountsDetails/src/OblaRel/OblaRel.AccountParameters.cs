@@ -26,7 +26,7 @@ public partial class OblaRel : DataFeed.IDataFeed {
 	internal static DataFeed.BrokerOrderParameters BuildAccountParameters(XRemoting.Data.BondAccount bondAccount, XRemoting.Data.CashAccount cashAccount, XRemoting.Data.DerivateAccount derivateAccount, XRemoting.Data.Dossier dossier, XRemoting.Data.MifidService mifidService) {
 		// Every part is required. One missing part gives null rather than a partial parameter set,
 		// so callers must handle null.
-		if ((object) bondAccount == null || (object) cashAccount == null || (object) mifidService == null || (object) dossier == null || (object) derivateAccount == null) return null;
+		if (bondAccount == null || cashAccount == null || mifidService == null || dossier == null || derivateAccount == null) return null;
 			DataFeed.BrokerOrderParameters parameters = new DataFeed.BrokerOrderParameters();
 			AccountsDetails.FeedHelpers.SetBondAccount(parameters, AccountsDetails.SymbolSelectionForm.GetBondAccountId(bondAccount, 324, 258), global::OblaRel.Properties.Resources.GetAccountAlias(bondAccount, '̝', 894), 997, 923);
 			AccountsDetails.SymbolSelectionForm.SetCashAccount(parameters, AccountsDetails.FeedHelpers.ReadCashAccountId(cashAccount, 778, 826), AccountsDetails.SymbolSelectionControl.GetCashAccountAlias(cashAccount, 555, 557), 'ų', 292);

@@ -279,7 +279,7 @@ namespace OblaRel
                     }
                     else
                     {
-                        Logger.DFZenvirel.Error((object)FeedHelpers.CombinePaths(BrokerOrderForm.DecodeString(4, typeof(OpenPositionCallbackClosure), 1185398922, 28), ErrorMessage, 668, 711));
+                        Logger.DFZenvirel.Error(FeedHelpers.CombinePaths(BrokerOrderForm.DecodeString(4, typeof(OpenPositionCallbackClosure), 1185398922, 28), ErrorMessage, 668, 711));
                     }
                 }
                 catch (Exception ex)
@@ -292,7 +292,7 @@ namespace OblaRel
 
             private void LogCancelError()
             {
-                Logger.DFZenvirel.Error((object)FeedHelpers.CombinePaths(BrokerOrderForm.DecodeString(4, typeof(SymbolSelectionForm.ShowOnlyPredefinedClosure), 1185398922, 24), ErrorMessage, 597, 526));
+                Logger.DFZenvirel.Error(FeedHelpers.CombinePaths(BrokerOrderForm.DecodeString(4, typeof(SymbolSelectionForm.ShowOnlyPredefinedClosure), 1185398922, 24), ErrorMessage, 597, 526));
             }
 
             /// <summary>

@@ -214,7 +214,7 @@ namespace OblaRel
                 // requested for them.
                 if (Selection.Periodicity != Periodicity.Volume && Selection.Periodicity != Periodicity.DailyVolume)
                 {
-                    var Updates = (Serie)global::OblaRel.Properties.Resources.GetSerie<InstrumentKey, AdditionalSubscriptionParameters>(Key, Parameters, default(SubscribeUpdateModes), 140, '\u00E3');
+                    var Updates = global::OblaRel.Properties.Resources.GetSerie<InstrumentKey, AdditionalSubscriptionParameters>(Key, Parameters, default(SubscribeUpdateModes), 140, '\u00E3');
                     if (Updates == null)
                     {
                         Error = AccountTabsControl.LookupString(null, 8, 1658870821, null);

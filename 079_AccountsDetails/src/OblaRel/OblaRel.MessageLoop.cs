@@ -78,7 +78,7 @@ namespace OblaRel
                             continue;
                         sb1.Append("|"+field.Label + "=");
                         if (field is StringField)
-                            sb1.Append((field as StringField).Value as string);
+                            sb1.Append((field as StringField).Value);
                         else if (field is IntegerField)
                             sb1.Append((field as IntegerField).Value.ToString());
                         else if (field is DecimalField)

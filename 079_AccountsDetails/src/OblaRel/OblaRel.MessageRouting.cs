@@ -60,7 +60,7 @@ namespace OblaRel
                 int askSize = 0;
                 int bidSize = 0;
                 int volume = 0;
-                foreach (Field field in (ReadOnlyCollection<Field>)StrategyParametersForm.GetFields(message, 'ʂ', 642))
+                foreach (Field field in StrategyParametersForm.GetFields(message, 'ʂ', 642))
                 {
                     // Fields without content are skipped, so a missing value leaves its default of
                     // zero or empty.
@@ -162,7 +162,7 @@ namespace OblaRel
                 }
 
                 DateTime now = DateTime.Now;
-                SymbolSelection selection = GetSymbolSelection(key) as SymbolSelection;
+                SymbolSelection selection = GetSymbolSelection(key);
                 double openInterest = importer?.GetPrice(selection) ?? 0d;
                 Tick tick = new Tick(selection, price, now, tradedVolume, bid, ask, bidSize, askSize)
                 {

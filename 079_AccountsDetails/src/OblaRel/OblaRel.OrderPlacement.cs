@@ -118,7 +118,7 @@ namespace OblaRel
             Request.Quantity = LoginPanel.RoundValue(Request.Quantity, Request.SymbolSelection == null ? 0 : Request.SymbolSelection.OrdersQuantityDecimalDigits, '\u0173', 315);
 
             SingleRealMarketOrder newOrder = new SingleRealMarketOrder();
-            ComponentHelpers.SetOrderTag<object, RealMarketOrder>(newOrder, (object)Request.Tag, 789, 878);
+            ComponentHelpers.SetOrderTag<object, RealMarketOrder>(newOrder, Request.Tag, 789, 878);
             ComponentHelpers.SetFilledPrice<RealMarketOrder>(newOrder, 0d, '\u03E9', 953);
             frmMIFID2.SetFilledQuantity<RealMarketOrder>(newOrder, 0d, 283, 371);
             ChartMarketOrderPanel.SetRequestTime<RealMarketOrder>(newOrder, StrategyParametersForm.GetCurrentTime(323, '\u0105'), 893, 841);

@@ -60,7 +60,7 @@ namespace OblaRel
         var Parameters = frmMIFID2.GetParameterReference(Request.BrokerParameters, '\u01F0', 474);
 
         BondAccount Account = AccountsDetails.SymbolGridPanel.GetBondAccountByName(
-          AccountsDetails.SymbolSelectionControl.GetUserStateManager('\u01B5', 437), Parameters, 998, 945) as BondAccount;
+          AccountsDetails.SymbolSelectionControl.GetUserStateManager('\u01B5', 437), Parameters, 998, 945);
 
         if (Account == null)
         {
@@ -82,7 +82,7 @@ namespace OblaRel
 
         // Cash account ids are matched to AccountName as invariant-culture strings using ordinal
         // equality, so differing case or formatting will not match.
-        if (((IEnumerable<CashAccount>)InstrDossier.CashAccounts)
+        if (InstrDossier.CashAccounts
               .Where(Cash => string.Equals(
                 Convert.ToString(Cash.Id, CultureInfo.InvariantCulture),
                 Convert.ToString(AccountName, CultureInfo.InvariantCulture)))

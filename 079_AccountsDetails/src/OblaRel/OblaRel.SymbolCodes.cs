@@ -144,7 +144,7 @@ namespace OblaRel
                             // success with an empty reject, and newOrderId still holds the
                             // prepared order's id.
                             Logger.DFZenvirel.Debug(ComponentHelpers.ResolveCachedString(1714041322, 5, null));
-                            beeUI.beeDialogs.ShowTaskMessage(global::OblaRel.Resources.Zenvirel.LocalizedStringFourteen(), string.Format(global::OblaRel.Resources.Zenvirel.LocalizedStringTwelve(), (object)SymbolSelectionForm.GetFilledQuantity(existing, 374, 322), (object)remaining), true, (IWin32Window)null);
+                            beeUI.beeDialogs.ShowTaskMessage(global::OblaRel.Resources.Zenvirel.LocalizedStringFourteen(), string.Format(global::OblaRel.Resources.Zenvirel.LocalizedStringTwelve(), SymbolSelectionForm.GetFilledQuantity(existing, 374, 322), remaining), true, null);
                             reject = string.Empty;
                             return true;
                         }
@@ -161,7 +161,7 @@ namespace OblaRel
                     existing.Siblings.Clear();
                     return PlaceOrder2(orderId, request, out newOrderId, out reject);
                 }
-                OrderRequest siblingRequest = AccountTabsControl.GetRequest(sibling, 'f', 48) as OrderRequest;
+                OrderRequest siblingRequest = AccountTabsControl.GetRequest(sibling, 'f', 48);
                 if (siblingRequest == null)
                 {
                     reject = ComponentHelpers.ResolveCachedString(1714041109, 1, null);
@@ -194,7 +194,7 @@ namespace OblaRel
                 if (Math.Abs(quantity) < double.Epsilon)
                 {
                     Logger.DFZenvirel.Debug(ComponentHelpers.ResolveCachedString(1714041322, 5, null));
-                    beeUI.beeDialogs.ShowTaskMessage(global::OblaRel.Resources.Zenvirel.LocalizedStringFourteen(), global::OblaRel.Resources.Zenvirel.LocalizedStringThirteen(), true, (IWin32Window)null);
+                    beeUI.beeDialogs.ShowTaskMessage(global::OblaRel.Resources.Zenvirel.LocalizedStringFourteen(), global::OblaRel.Resources.Zenvirel.LocalizedStringThirteen(), true, null);
                     newOrderId = Guid.Empty;
                     reject = string.Empty;
                     return true;

@@ -226,7 +226,7 @@ namespace OblaRel
                 {
                     // The queue, with RouteMessage as its dequeue callback, has to exist before
                     // the two subscriptions, because both deliver into it.
-                    orderCache.Queue = (XRemoting.Flow.MessageQueue)SymbolGridPanel.CreateMessageQueue<XRemoting.Flow.AutoDispatchQueue.MessageDequeuedDelegate>(new XRemoting.Flow.AutoDispatchQueue.MessageDequeuedDelegate(RouteMessage), 946, 919);
+                    orderCache.Queue = SymbolGridPanel.CreateMessageQueue<XRemoting.Flow.AutoDispatchQueue.MessageDequeuedDelegate>(new XRemoting.Flow.AutoDispatchQueue.MessageDequeuedDelegate(RouteMessage), 946, 919);
 
                     XRemoting.Data.OrdersFilter filter = new XRemoting.Data.OrdersFilter();
                     // Orders are filtered from the current time, so orders placed before this
@@ -236,7 +236,7 @@ namespace OblaRel
                     // OrdersComplete is kept in ordersSubscription and OrdersDone in
                     // orderCache.ActiveSubscription, both on the same queue and filter.
                     ordersSubscription = StrategyParametersForm.SubscribeToQueue<XRemoting.Flow.MessageQueue, XRemoting.Data.OrdersFilter>(XRemoting.Flow.SubscriptionType.OrdersComplete, XRemoting.Flow.SubscribeUpdateModes.OnceAndIterative, orderCache.Queue, filter, 887, 880);
-                    orderCache.ActiveSubscription = (XRemoting.Flow.Subscription)StrategyParametersForm.SubscribeToQueue<XRemoting.Flow.MessageQueue, XRemoting.Data.OrdersFilter>(XRemoting.Flow.SubscriptionType.OrdersDone, XRemoting.Flow.SubscribeUpdateModes.OnceAndIterative, orderCache.Queue, filter, 942, 937);
+                    orderCache.ActiveSubscription = StrategyParametersForm.SubscribeToQueue<XRemoting.Flow.MessageQueue, XRemoting.Data.OrdersFilter>(XRemoting.Flow.SubscriptionType.OrdersDone, XRemoting.Flow.SubscribeUpdateModes.OnceAndIterative, orderCache.Queue, filter, 942, 937);
 
                     // The birth date is saved only once the session reports logged in.
                     login_form.SaveBirthday();
@@ -287,7 +287,7 @@ namespace OblaRel
                     }
                     else
                     {
-                        beeUI.beeDialogs.ShowTaskMessage(DataFeedName, XRemoting.Session.InformativaTrading, true, (IWin32Window)null);
+                        beeUI.beeDialogs.ShowTaskMessage(DataFeedName, XRemoting.Session.InformativaTrading, true, null);
                     }
                 }
                 // ShowDialog blocks, so loginCompleted fires only after the notice has been

@@ -250,7 +250,7 @@ namespace OblaRel
       {
         if (bondAccount != null)
         {
-          this.cbPotziehungskonto.Items.Add((object)new NamedEntry(bondAccount.Id, bondAccount.Alias, bondAccount));
+          this.cbPotziehungskonto.Items.Add(new NamedEntry(bondAccount.Id, bondAccount.Alias, bondAccount));
         }
       }
       this.m_restoring = true;
@@ -282,7 +282,7 @@ namespace OblaRel
       {
         if (dossier != null)
         {
-          this.cbDossier.Items.Add((object)new NamedEntry(dossier.Id, dossier.Alias, dossier));
+          this.cbDossier.Items.Add(new NamedEntry(dossier.Id, dossier.Alias, dossier));
         }
       }
       if (this.cbDossier.Items.Count > 0)
@@ -295,7 +295,7 @@ namespace OblaRel
         {
           // Falls back to the ID when the alias is empty, so the entry never shows blank.
           string text = string.IsNullOrEmpty(derivateAccount.Alias) ? derivateAccount.Id : derivateAccount.Alias;
-          this.cbDerivateAccount.Items.Add((object)new NamedEntry(derivateAccount.Id, text, derivateAccount));
+          this.cbDerivateAccount.Items.Add(new NamedEntry(derivateAccount.Id, text, derivateAccount));
         }
       }
       if (this.cbDerivateAccount.Items.Count > 0)
@@ -306,7 +306,7 @@ namespace OblaRel
       {
         if (mifidService != null)
         {
-          this.cbMifidService.Items.Add((object)new NamedEntry(mifidService.ServiceId, mifidService.Description, mifidService));
+          this.cbMifidService.Items.Add(new NamedEntry(mifidService.ServiceId, mifidService.Description, mifidService));
         }
       }
       if (this.cbMifidService.Items.Count > 0)
@@ -331,7 +331,7 @@ namespace OblaRel
       {
         if (cashAccount != null)
         {
-          this.cbCashAccount.Items.Add((object)new NamedEntry(cashAccount.Id, cashAccount.Alias, cashAccount));
+          this.cbCashAccount.Items.Add(new NamedEntry(cashAccount.Id, cashAccount.Alias, cashAccount));
         }
       }
       if (this.cbCashAccount.Items.Count > 0)
