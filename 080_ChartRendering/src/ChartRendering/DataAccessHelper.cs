@@ -19,14 +19,14 @@ namespace ChartRendering
     internal static void SetParameterValue<T0, T1>(T1 parameter, T0 value, int guard, char seed) where T1 : DbParameter
     {
       // The value is boxed into the parameter, so a value type is copied at this point.
-      parameter.Value = (object) value;
+      parameter.Value = value;
     }
 
     [SecuritySafeCritical]
     internal static double ReadDepthSize<T0>(T0 item, char guard, int seed) where T0 : MarketDepthItem
     {
       // The cast to the base type selects the base Size member even if a derived type hides it.
-      return ((MarketDepthItem) item).Size;
+      return item.Size;
     }
 
     [SecuritySafeCritical]

@@ -22,7 +22,7 @@ namespace Charting
     /// matched against what was last painted. It is null until the first Draw, and both methods
     /// return false in that case.
     /// </summary>
-    private readonly ThreadSafeObject<List<AreaSeriesRenderer.PlotItem>> mLastCells = new ThreadSafeObject<List<AreaSeriesRenderer.PlotItem>>((List<AreaSeriesRenderer.PlotItem>) null);
+    private readonly ThreadSafeObject<List<AreaSeriesRenderer.PlotItem>> mLastCells = new ThreadSafeObject<List<AreaSeriesRenderer.PlotItem>>(null);
 
     public AreaSeriesRenderer(ChartObjectStore store) => this.MyChart = store;
 
@@ -51,12 +51,12 @@ namespace Charting
       List<AreaSeriesRenderer.PlotItem> items = new List<AreaSeriesRenderer.PlotItem>();
       // The price series is laid out first, ordered by SortOrder. Indicators follow in a second
       // pass, so the price entry always leads the strip.
-      foreach (KeyValuePair<string, ChartIndicator2> pair in ((IEnumerable<KeyValuePair<string, ChartIndicator2>>) this.MyChart.Indicators2).OrderBy<KeyValuePair<string, ChartIndicator2>, int>((Func<KeyValuePair<string, ChartIndicator2>, int>) (p => p.Value.SortOrder)))
+      foreach (KeyValuePair<string, ChartIndicator2> pair in this.MyChart.Indicators2.OrderBy<KeyValuePair<string, ChartIndicator2>, int>(p => p.Value.SortOrder))
       {
         if (pair.Value is AverageTrueRangeIndicator)
           this.AddPlotItem(graphics, pair.Value, items, ref x, ref y, backgroundLuminance);
       }
-      foreach (KeyValuePair<string, ChartIndicator2> pair in ((IEnumerable<KeyValuePair<string, ChartIndicator2>>) this.MyChart.Indicators2).OrderBy<KeyValuePair<string, ChartIndicator2>, int>((Func<KeyValuePair<string, ChartIndicator2>, int>) (p => p.Value.SortOrder)))
+      foreach (KeyValuePair<string, ChartIndicator2> pair in this.MyChart.Indicators2.OrderBy<KeyValuePair<string, ChartIndicator2>, int>(p => p.Value.SortOrder))
       {
         if (pair.Value is ChartIndicator)
           this.AddPlotItem(graphics, pair.Value, items, ref x, ref y, backgroundLuminance);
@@ -75,11 +75,11 @@ namespace Charting
         // Antialiasing is switched off so the 1 px frame lands on whole pixels, then the caller's
         // setting is restored.
         graphics.Antialias = false;
-        AreaOpacityEnumExtensions.DrawRectangleStyled<D2DGraphics>(graphics, item.ItemBounds, textColor, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, (float[]) null, 42, 101);
+        AreaOpacityEnumExtensions.DrawRectangleStyled<D2DGraphics>(graphics, item.ItemBounds, textColor, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 42, 101);
         graphics.Antialias = antialias;
         // A series that is null is drawn as disabled.
         AreaSeriesRenderer.DrawColorBox(graphics, item.BarBounds, item.Colors, textColor, item.Series?.IsEnabled ?? false);
-        D2DWinFormExtensions.DrawText(graphics, item.Title, textColor, ((Control) this.MyChart.Chart).Font, item.LegendBounds, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, ((Control) this.MyChart.Chart).Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, ((Control) this.MyChart.Chart).Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
+        D2DWinFormExtensions.DrawText(graphics, item.Title, textColor, this.MyChart.Chart.Font, item.LegendBounds, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, this.MyChart.Chart.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, this.MyChart.Chart.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
         // Price labels are drawn only when both were created. AddPlotItem sets them together, and
         // only for a loaded price series.
         if (item.BottomLabel != null && item.TopLabel != null)
@@ -125,7 +125,7 @@ namespace Charting
         if (item == null || !KagiParameters.RectContainsPoint(ref item.ItemBounds, point, 294, 361))
           continue;
         // The menu anchor is the entry's bottom-left corner, 1 px below it.
-        int left = (int) OhlcSeriesPainter.RoundValue((double) item.ItemBounds.left, 'ű', 294);
+        int left = (int) OhlcSeriesPainter.RoundValue(item.ItemBounds.left, 'ű', 294);
         int top = (int) OhlcSeriesPainter.RoundValue((double) (item.ItemBounds.bottom + 1f), 'Υ', 1010);
         AverageTrueRangeIndicator priceSeries = item.Series as AverageTrueRangeIndicator;
         if (priceSeries != null)
@@ -193,7 +193,7 @@ namespace Charting
       if (priceSeries != null)
       {
         item.Title = this.MyChart?.Chart?.PriceStyle.AsText() ?? LocalizedStrings.GetStyleText();
-        item.Title = string.Format(TradesAndVolumesTotalCandleDisplayItemExtensions.ResolveText(typeof (TradesAndVolumesDisplayItemExtensions), 7, 1772198484), (object) TooltipTexts.GetPriceLabel(), (object) item.Title);
+        item.Title = string.Format(TradesAndVolumesTotalCandleDisplayItemExtensions.ResolveText(typeof (TradesAndVolumesDisplayItemExtensions), 7, 1772198484), TooltipTexts.GetPriceLabel(), item.Title);
         // Labels exist only when the series is loaded and GetFillColor returns a value. Otherwise
         // the entry is just swatch and title.
         if (priceSeries.GetIsLoaded() && priceSeries.GetFillColor() != null)
@@ -203,14 +203,14 @@ namespace Charting
           {
             Caption = AreaSeriesRenderer.PlotItem.DefaultTitle,
             Value = priceSeries.GetTickSize(),
-            ValueText = symbol == null ? (string) null : SpeedLinesTool.FormatProfitLoss<SymbolSelection>(symbol, (double) priceSeries.GetTickSize(), ')', 17)
+            ValueText = symbol == null ? null : SpeedLinesTool.FormatProfitLoss<SymbolSelection>(symbol, (double) priceSeries.GetTickSize(), ')', 17)
           };
           symbol = priceSeries.GetFillColor();
           item.TopLabel = new AreaSeriesRenderer.LabelLayout()
           {
             Caption = AreaSeriesRenderer.PlotItem.DefaultSubtitle,
             Value = priceSeries.GetQuantity(),
-            ValueText = symbol == null ? (string) null : SpeedLinesTool.FormatProfitLoss<SymbolSelection>(symbol, (double) priceSeries.GetQuantity(), 'ͯ', 855)
+            ValueText = symbol == null ? null : SpeedLinesTool.FormatProfitLoss<SymbolSelection>(symbol, (double) priceSeries.GetQuantity(), 'ͯ', 855)
           };
         }
         // A background luminance above 127 is treated as light and gets the stronger green and
@@ -228,14 +228,14 @@ namespace Charting
           item.Title = longNames ? indicator.BuildFullDescription() : indicator.BuildDescription();
           // Swatch colours follow the series Index order, and null series are skipped. An
           // indicator with no series draws no swatch.
-          foreach (KeyValuePair<string, ChartSeries> pair in ((IEnumerable<KeyValuePair<string, ChartSeries>>) indicator.GetSeries()).OrderBy<KeyValuePair<string, ChartSeries>, int>((Func<KeyValuePair<string, ChartSeries>, int>) (s => s.Value == null ? 0 : s.Value.Index)))
+          foreach (KeyValuePair<string, ChartSeries> pair in indicator.GetSeries().OrderBy<KeyValuePair<string, ChartSeries>, int>(s => s.Value == null ? 0 : s.Value.Index))
           {
             if (pair.Value != null)
               item.Colors.Add(pair.Value.Color);
           }
         }
       }
-      D2DSize size = this.MyChart.Chart.MeasureText(graphics, item.Title, ((Control) this.MyChart.Chart).Font);
+      D2DSize size = this.MyChart.Chart.MeasureText(graphics, item.Title, this.MyChart.Chart.Font);
       this.LayoutItem(graphics, item, ref x, ref y, size, rows);
       rows.Add(item);
     }
@@ -284,10 +284,10 @@ namespace Charting
       float height = item.LegendBounds.Height - 4f;
       if (item.BottomLabel == null || item.TopLabel == null)
         return;
-      item.BottomLabel.TextSize = this.MyChart.Chart.MeasureText(graphics, item.BottomLabel.Caption, ((Control) this.MyChart.Chart).Font);
-      item.BottomLabel.ValueSize = this.MyChart.Chart.MeasureText(graphics, item.BottomLabel.ValueText, ((Control) this.MyChart.Chart).Font);
-      item.TopLabel.TextSize = this.MyChart.Chart.MeasureText(graphics, item.TopLabel.Caption, ((Control) this.MyChart.Chart).Font);
-      item.TopLabel.ValueSize = this.MyChart.Chart.MeasureText(graphics, item.TopLabel.ValueText, ((Control) this.MyChart.Chart).Font);
+      item.BottomLabel.TextSize = this.MyChart.Chart.MeasureText(graphics, item.BottomLabel.Caption, this.MyChart.Chart.Font);
+      item.BottomLabel.ValueSize = this.MyChart.Chart.MeasureText(graphics, item.BottomLabel.ValueText, this.MyChart.Chart.Font);
+      item.TopLabel.TextSize = this.MyChart.Chart.MeasureText(graphics, item.TopLabel.Caption, this.MyChart.Chart.Font);
+      item.TopLabel.ValueSize = this.MyChart.Chart.MeasureText(graphics, item.TopLabel.ValueText, this.MyChart.Chart.Font);
       // The row height is the tallest of the title and the four label texts. The swatch and legend
       // are resized to match below.
       height = Math.Max(height, item.BottomLabel.TextSize.height);
@@ -343,14 +343,14 @@ namespace Charting
         return;
       // The swatch is split evenly among colours. For example, a 12 px box with 3 colours gives
       // three 4 px stripes.
-      float width = bounds.Width / (float) colors.Count;
+      float width = bounds.Width / colors.Count;
       for (int index = 0; index < colors.Count; ++index)
-        graphics.FillRectangle(bounds.left + (float) index * width, bounds.top, width, bounds.Height, colors[index]);
+        graphics.FillRectangle(bounds.left + index * width, bounds.top, width, bounds.Height, colors[index]);
       // A disabled series gets an X drawn over its swatch.
       if (enabled)
         return;
-      graphics.DrawLine(bounds.left, bounds.top, bounds.right, bounds.bottom, lineColor, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, (float[]) null);
-      graphics.DrawLine(bounds.left, bounds.bottom, bounds.right, bounds.top, lineColor, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, (float[]) null);
+      graphics.DrawLine(bounds.left, bounds.top, bounds.right, bounds.bottom, lineColor, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
+      graphics.DrawLine(bounds.left, bounds.bottom, bounds.right, bounds.top, lineColor, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
     }
 
     private D2DColor FillSelection(
@@ -402,16 +402,16 @@ namespace Charting
         bottomValueColor = item.BottomLabel.Value > 0M ? upColor : downColor;
       if (PointAndFigureRenderer.NormalizeDecimal(item.TopLabel.Value, 'ʮ', 756) > 0M)
         topValueColor = item.TopLabel.Value > 0M ? upColor : downColor;
-      D2DWinFormExtensions.DrawText(graphics, AreaSeriesRenderer.PlotItem.DefaultTitle, textColor, ((Control) this.MyChart.Chart).Font, item.BottomLabel.Bounds, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, ((Control) this.MyChart.Chart).Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, ((Control) this.MyChart.Chart).Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
-      D2DWinFormExtensions.DrawText(graphics, item.BottomLabel.ValueText, bottomValueColor, ((Control) this.MyChart.Chart).Font, item.BottomLabel.ValueBounds, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, ((Control) this.MyChart.Chart).Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, ((Control) this.MyChart.Chart).Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
-      D2DWinFormExtensions.DrawText(graphics, AreaSeriesRenderer.PlotItem.DefaultSubtitle, textColor, ((Control) this.MyChart.Chart).Font, item.TopLabel.Bounds, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, ((Control) this.MyChart.Chart).Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, ((Control) this.MyChart.Chart).Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
-      D2DWinFormExtensions.DrawText(graphics, item.TopLabel.ValueText, topValueColor, ((Control) this.MyChart.Chart).Font, item.TopLabel.ValueBounds, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, ((Control) this.MyChart.Chart).Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, ((Control) this.MyChart.Chart).Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
+      D2DWinFormExtensions.DrawText(graphics, AreaSeriesRenderer.PlotItem.DefaultTitle, textColor, this.MyChart.Chart.Font, item.BottomLabel.Bounds, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, this.MyChart.Chart.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, this.MyChart.Chart.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
+      D2DWinFormExtensions.DrawText(graphics, item.BottomLabel.ValueText, bottomValueColor, this.MyChart.Chart.Font, item.BottomLabel.ValueBounds, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, this.MyChart.Chart.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, this.MyChart.Chart.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
+      D2DWinFormExtensions.DrawText(graphics, AreaSeriesRenderer.PlotItem.DefaultSubtitle, textColor, this.MyChart.Chart.Font, item.TopLabel.Bounds, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, this.MyChart.Chart.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, this.MyChart.Chart.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
+      D2DWinFormExtensions.DrawText(graphics, item.TopLabel.ValueText, topValueColor, this.MyChart.Chart.Font, item.TopLabel.ValueBounds, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, this.MyChart.Chart.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, this.MyChart.Chart.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
     }
 
     [SecuritySafeCritical]
     internal static double ReadDoubleFrom<T0>(T0 reader, char code, short key) where T0 : BinaryReader
     {
-      if (((int) key ^ (int) code) - 44 != 0)
+      if ((key ^ code) - 44 != 0)
         return 0.5288326161534038;
       return reader.ReadDouble();
     }
@@ -419,15 +419,15 @@ namespace Charting
     [SecuritySafeCritical]
     internal static string ToLowerText<T0>(T0 text, short code, char key) where T0 : class
     {
-      if (((int) key ^ (int) code) - 27 != 0)
-        return (string) null;
+      if ((key ^ code) - 27 != 0)
+        return null;
       return ((string) (object) text).ToLower();
     }
 
     [SecuritySafeCritical]
     internal static void SetChecked<T0>(T0 checkBox, bool value, char code, char key) where T0 : CheckBox
     {
-      if (((int) key ^ (int) code) - 88 != 0)
+      if ((key ^ code) - 88 != 0)
         return;
       checkBox.Checked = value;
     }

@@ -24,7 +24,7 @@ namespace Charting
             Chart = chart;
             // Re-attaching to the same host keeps the cached running maxima; a different host has
             // a different series, so the cache is emptied and rebuilt on the next draw.
-            if ((object)Owner == (object)host)
+            if (Owner == host)
                 return;
             Owner = host;
             maxVolumes.Clear();
@@ -37,12 +37,12 @@ namespace Charting
                 var handler = Owner as AverageTrueRangeIndicator;
                 if (handler == null)
                     return;
-                if ((object)handler.GetLineWidth() == null)
+                if (handler.GetLineWidth() == null)
                     return;
                 int count = OnOpenColoredAreasSettingsArgs.GetBarCount<BarSerieInterface>(handler.GetLineWidth(), 'B', 66);
                 if (count < 1)
                     return;
-                if ((object)Chart == null)
+                if (Chart == null)
                     return;
 
                 // Falls back to default parameters when the chart has none stored for this price
@@ -186,7 +186,7 @@ namespace Charting
                         // Stores the candle centre only if an earlier pass has not already stored
                         // a position for this index.
                         if (!Chart.priceLevels.ContainsKey(index))
-                            Chart.priceLevels.Add(index, (double)center);
+                            Chart.priceLevels.Add(index, center);
 
                         // Body top is the higher price's panel coordinate, which is the close for
                         // rising bars and the open otherwise.
@@ -288,9 +288,9 @@ namespace Charting
 
                 if (style.DrawLastPriceLine)
                 {
-                    float lastPriceY = (float)Owner.ConvertToPixel(((BarSerieInterface)handler.GetLineWidth()).GetLastPrice());
+                    float lastPriceY = (float)Owner.ConvertToPixel(handler.GetLineWidth().GetLastPrice());
                     width = Chart.plotWidth - Chart.rightPadding;
-                    graphics.DrawLine(0f, lastPriceY, (float)width, lastPriceY, style.LastPriceLineColor, style.LastPriceLineWidth, style.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
+                    graphics.DrawLine(0f, lastPriceY, width, lastPriceY, style.LastPriceLineColor, style.LastPriceLineWidth, style.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                 }
             }
             catch (Exception ex)
@@ -301,7 +301,7 @@ namespace Charting
 
         private CandlesVolumeParameters GetParameters()
         {
-            if ((object)Chart == null)
+            if (Chart == null)
                 return null;
             PriceStyleParameters parameters;
             if (!Chart.priceStyleParameters.TryGetValue(PriceStyleEnum.psCandleVolume, out parameters))
@@ -316,7 +316,7 @@ namespace Charting
         /// </summary>
         private double GetMaxVolume(int index, BarSerie bars)
         {
-            if ((object)bars == null)
+            if (bars == null)
                 return 0d;
             int count = OnOpenColoredAreasSettingsArgs.GetBarCount<BarSerieInterface>(bars, '1', 42);
             // Starts below any real volume so the first bar's volume always becomes the first

@@ -23,7 +23,7 @@ namespace Charting
         {
             try
             {
-                BarSerie bars = (Owner as AverageTrueRangeIndicator)?.GetLineWidth() as BarSerie;
+                BarSerie bars = (Owner as AverageTrueRangeIndicator)?.GetLineWidth();
                 int barCount = bars != null
                     ? OnOpenColoredAreasSettingsArgs.GetBarCount<BarSerieInterface>(bars, 'ϖ', 991)
                     : 0;

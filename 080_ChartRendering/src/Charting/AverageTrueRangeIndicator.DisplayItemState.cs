@@ -69,7 +69,7 @@ namespace Charting
                             CandlesFootprintImbalanceAborptionParameters.ResolveText(6, null, 1181158804),
                             value.ToString(
                                 TradesAndVolumesTotalCandleDisplayItemExtensions.ResolveText(typeof(HorizontalLineTool), 8, 1772198858),
-                                (IFormatProvider)DrawingTool.GetCulture(437, 462)));
+                                DrawingTool.GetCulture(437, 462)));
                     // None shows nothing, even though GetDisplayValue returns 0 for it.
                     case TradesAndVolumesDisplayItem.None:
                         return string.Empty;

@@ -185,7 +185,7 @@ namespace Charting
 				{
 					while (index < a)
 					{
-						BarInterface bar = PriceHelpers.GetBar<BarSerieInterface>(GetLineWidth(), ((num - 1) - index), '\u008A', 195) as BarInterface;
+						BarInterface bar = PriceHelpers.GetBar<BarSerieInterface>(GetLineWidth(), ((num - 1) - index), '\u008A', 195);
 						if (bar != null)
 						{
 							double height = 0.0;
@@ -194,7 +194,7 @@ namespace Charting
 							// Each bar's true range needs the prior close, so the oldest bar in
 							// the series cannot contribute; if no previous bar exists the loop
 							// stops early.
-							BarInterface previous = PriceHelpers.GetBar<BarSerieInterface>(GetLineWidth(), ((num - 2) - index), 'Ǻ', 435) as BarInterface;
+							BarInterface previous = PriceHelpers.GetBar<BarSerieInterface>(GetLineWidth(), ((num - 2) - index), 'Ǻ', 435);
 							if (previous == null)
 							{
 								break;
@@ -216,7 +216,7 @@ namespace Charting
 					}
 					// Divides by a even when the loop stopped early, so missing bars count as zero
 					// range.
-					return (result / ((double)a));
+					return (result / a);
 				}
 				return double.NaN;
 			}

@@ -92,7 +92,7 @@ namespace Charting
                 Interlocked.Exchange(ref _settings.EndTicks, 0L);
                 Volatile.Write(ref IsDirty, true);
 
-                var buffer = _settings.Context?.ApplyMarketDepth(marketDepth) as SeriesBuffer;
+                var buffer = _settings.Context?.ApplyMarketDepth(marketDepth);
                 if (buffer == null) return;
 
                 ApplyIndicatorSeries(buffer, -1);

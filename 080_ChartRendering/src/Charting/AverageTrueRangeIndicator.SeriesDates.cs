@@ -14,7 +14,7 @@ namespace Charting
     {
         private void LoadSeriesDates()
         {
-            object dateList = ((BarSerieInterface)GetLineWidth()).GetDateAsList(-1);
+            object dateList = GetLineWidth().GetDateAsList(-1);
             if (!(dateList is List<DateTime>) || ((List<DateTime>)dateList).Count < 1)
             {
                 return;
@@ -102,7 +102,7 @@ namespace Charting
 
         private void ReloadSeriesDates()
         {
-            object dateList = ((BarSerieInterface)GetLineWidth()).GetDateAsList(-1);
+            object dateList = GetLineWidth().GetDateAsList(-1);
             if (!(dateList is List<DateTime>) || ((List<DateTime>)dateList).Count < 1)
             {
                 return;

@@ -102,9 +102,9 @@ namespace Charting
             ApplyLevelChange(levels, price, volume, direction);
             var message = string.Format(OnChangeTimeframeArgs.GetCachedString(2, null, null, 2146730817),
                 price.ToString(CandlesFootprintImbalanceAborptionParameters.LookupString(2, null, 1181158808),
-                    (IFormatProvider)DrawingTool.GetCulture(462, 437)),
+                    DrawingTool.GetCulture(462, 437)),
                 volume.ToString(CandlesFootprintImbalanceAborptionParameters.LookupString(1, null, 1181158811),
-                    (IFormatProvider)DrawingTool.GetCulture(857, 802)),
+                    DrawingTool.GetCulture(857, 802)),
                 direction.ToString());
             LogMessage(message);
         }

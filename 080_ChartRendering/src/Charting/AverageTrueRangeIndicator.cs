@@ -61,7 +61,7 @@ namespace Charting
 
         public new calneVo.ChartGroup GetBackgroundColor() => this._settings.Group;
 
-        public void ChartGroup(calneVo.ChartGroup p_ChartGroup) => this._settings.Group = p_ChartGroup as calneVo.ChartGroup;
+        public void ChartGroup(calneVo.ChartGroup p_ChartGroup) => this._settings.Group = p_ChartGroup;
 
         public new Func<double, string> GetHost() => this._cursorPriceFormatter;
 
@@ -91,7 +91,7 @@ namespace Charting
             // exists for the current overlay mode.
             if (this.Chart != null && this.Chart.VolumeOverlay != StockChartDX.VolumeOverlay.Disabled && this._coloredAreaItems.TryGetValue(this.Chart.VolumeOverlay, out ValuePanelElement result))
                 return result;
-            return (ValuePanelElement)null;
+            return null;
         }
 
         public bool GetIsLoaded() => this._showProgressBar;
@@ -117,7 +117,7 @@ namespace Charting
             do
             {
                 comparand = eventHandler1;
-                eventHandler2 = (EventHandler)Delegate.Combine((Delegate)comparand, (Delegate)value);
+                eventHandler2 = (EventHandler)Delegate.Combine(comparand, value);
                 // Lock-free add: if another thread swapped the delegate after it was read,
                 // CompareExchange returns that newer value and the loop combines again, so no
                 // concurrent subscription is lost.
@@ -136,7 +136,7 @@ namespace Charting
                 comparand = eventHandler1;
                 // Same retry loop as AddChangedHandler; removing a handler that was never added
                 // leaves the delegate unchanged.
-                eventHandler2 = (EventHandler)Delegate.Remove((Delegate)comparand, (Delegate)value);
+                eventHandler2 = (EventHandler)Delegate.Remove(comparand, value);
                 eventHandler1 = Interlocked.CompareExchange<EventHandler>(ref this._settings.Completed, eventHandler2, comparand);
             }
             while (eventHandler1 != comparand);
@@ -157,7 +157,7 @@ namespace Charting
                 if (this._settings.PollTimer != null)
                 {
                     this._settings.PollTimer.Dispose();
-                    this._settings.PollTimer = (Timer)null;
+                    this._settings.PollTimer = null;
                 }
                 CacheEntry.Release(this._areaPainter);
                 PageCache.Release(this._settings.Context);
@@ -178,7 +178,7 @@ namespace Charting
         {
             // Returns null when there is no control or it holds no colored areas.
             if (p_DxControl == null || p_DxControl.ColoredAreas.Count < 1)
-                return (AverageTrueRangeIndicator)null;
+                return null;
             // The first entry after ordering by the cached sort key wins, not insertion order.
             return p_DxControl.ColoredAreas.OrderBy<KeyValuePair<Guid, AverageTrueRangeIndicator>, int>(DelegateCache.Instance.GetSortKey).FirstOrDefault<KeyValuePair<Guid, AverageTrueRangeIndicator>>().Value;
         }
@@ -203,9 +203,9 @@ namespace Charting
             if (count == 1)
             {
                 DataFeed.BarSerie barSerie = p_DxControl.ColoredAreas.Values.FirstOrDefault<AverageTrueRangeIndicator>()?.GetLineWidth();
-                List<DateTime> dates1 = barSerie != null ? ((DataFeed.BarSerieInterface)barSerie).GetDateAsList(-1) : (List<DateTime>)null;
+                List<DateTime> dates1 = barSerie != null ? barSerie.GetDateAsList(-1) : null;
                 if (dates1 is List<DateTime>)
-                    dates.AddRange((IEnumerable<DateTime>)(dates1 as List<DateTime>));
+                    dates.AddRange(dates1);
                 return;
             }
             // With several areas the dates are merged as a set and then sorted, e.g. {1, 2} and
@@ -214,14 +214,14 @@ namespace Charting
             foreach (KeyValuePair<Guid, AverageTrueRangeIndicator> keyValuePair in p_DxControl.ColoredAreas)
             {
                 DataFeed.BarSerie barSerie = keyValuePair.Value?.GetLineWidth();
-                List<DateTime> dates2 = barSerie != null ? ((DataFeed.BarSerieInterface)barSerie).GetDateAsList(-1) : (List<DateTime>)null;
+                List<DateTime> dates2 = barSerie != null ? barSerie.GetDateAsList(-1) : null;
                 if (dates2 is List<DateTime>)
                 {
-                    foreach (DateTime dateTime in dates2 as List<DateTime>)
+                    foreach (DateTime dateTime in dates2)
                         dateTimeSet.Add(dateTime);
                 }
             }
-            dates.AddRange((IEnumerable<DateTime>)dateTimeSet);
+            dates.AddRange(dateTimeSet);
             dates.Sort();
         }
 

@@ -167,7 +167,7 @@ namespace Charting
 					var temp = new List<TradeRecord>();
 					using (var c = new SQLiteCommand(b, this.connection))
 					{
-						using (var a = c.ExecuteReader() as SQLiteDataReader)
+						using (var a = c.ExecuteReader())
 						{
 							while (a.Read())
 							{

@@ -122,7 +122,7 @@ gstops[0]=new D2DGradientStop(0f,color);
 gstops[1]=new D2DGradientStop(1f,endColor);
 var fb=LineSegment.CreateGradientBrush<D2DDevice>(SpeedLinesTool.GetDevice<D2DControl>(Chart,'ɠ',523),rr.left,rr.top,rr.left,rr.bottom,gstops,D2DGradientExtendMode.Clamp,default(D2DGradientGamma),'͐','̚');
 // The brush is disposed even when the fill throws.
-try{FibonacciTimeZones.FillRectangleWithBrush<D2DGraphics,D2DBrush>(gr,rr,fb as D2DLinearGradientBrush,'ǻ',400);}finally{fb?.Dispose();}
+try{FibonacciTimeZones.FillRectangleWithBrush<D2DGraphics,D2DBrush>(gr,rr,fb,'ǻ',400);}finally{fb?.Dispose();}
 if(DrawOutlines){if(outlineclr!=D2DColor.Transparent)gr.DrawRectangle(rr,outlineclr,1f,D2DDashStyle.Solid,D2DCapStyle.Flat,D2DCapStyle.Flat,D2DCapStyle.Round,D2DLineJoinStyle.Miter,null);}
 }
 private CandlesParameters GetCandlesParameters(){

@@ -193,7 +193,7 @@ namespace Charting
                     // pass already stored one.
                     int center = (int)OhlcSeriesPainter.RoundValue((left + right) * 0.5, 'ͪ', 829);
                     if (!Chart.priceLevels.ContainsKey(i))
-                        Chart.priceLevels.Add(i, (double)center);
+                        Chart.priceLevels.Add(i, center);
 
                     // The first series bar compares close with open because it has no previous
                     // close. Every other bar compares with the preceding bar's close.
@@ -270,11 +270,11 @@ namespace Charting
 
                 if (parameters.DrawLastPriceLine)
                 {
-                    float lastPriceY = (float)Owner.ConvertToPixel(((BarSerieInterface)owner.GetLineWidth()).GetLastPrice());
+                    float lastPriceY = (float)Owner.ConvertToPixel(owner.GetLineWidth().GetLastPrice());
                     // The last-price line spans past the candle-width margin that was removed from
                     // plotWidth for the bars.
                     plotWidth = Chart.plotWidth - Chart.rightPadding;
-                    g.DrawLine(0f, lastPriceY, (float)plotWidth, lastPriceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
+                    g.DrawLine(0f, lastPriceY, plotWidth, lastPriceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                 }
             }
             catch (Exception exc)

@@ -170,7 +170,7 @@ namespace Charting
             }
             catch (Exception e)
             {
-                this.Chart?.ႤႭႼ(e as Exception);
+                this.Chart?.ႤႭႼ(e);
                 return false;
             }
         }
@@ -355,12 +355,12 @@ namespace Charting
             foreach (var pair in this.GetSeries().OrderBy(val => val.Value.Index))
             {
                 var value = pair.Value;
-                var data = (value as ChartSeries).GetValues();
+                var data = value.GetValues();
                 if (data == null)
                     continue;
                 if (data.Count < 1)
                     continue;
-                var tuple = new Tuple<D2DColor, double>((value as ChartSeries).Color, (data as IList<double>)[(data as IList<double>).Count - 1]);
+                var tuple = new Tuple<D2DColor, double>(value.Color, data[data.Count - 1]);
                 result.Add(tuple);
             }
 

@@ -198,7 +198,7 @@ namespace Charting
                     format = VolumeByPriceParameters.BarColoringEnumExtensions.ConcatText(OpenPositionSettingsExtensions.DecodeString(4, 5L, 1323761962), new string('0', decimals), 'Ͷ', 846);
                 else
                     format = OpenPositionSettingsExtensions.DecodeString(5, 12L, 1323761959);
-                label = value.ToString(format, (IFormatProvider)DrawingTool.GetCulture(537, 610));
+                label = value.ToString(format, DrawingTool.GetCulture(537, 610));
             }
 
             var size = Chart.MeasureText(graphics, label, AlertLine.GetControlFont<Control>(Chart, 7, '\t'));

@@ -53,12 +53,12 @@ namespace Charting
 
                         try
                         {
-                            g.FillRectangle(panelRect, brush as D2DLinearGradientBrush);
+                            g.FillRectangle(panelRect, brush);
                         }
                         finally
                         {
                             if (brush is D2DLinearGradientBrush)
-                                (brush as D2DLinearGradientBrush).Dispose();
+                                brush.Dispose();
                         }
                     }
                     else
@@ -83,12 +83,12 @@ namespace Charting
 
                         try
                         {
-                            g.FillRectangle(panelRect, brush as D2DLinearGradientBrush);
+                            g.FillRectangle(panelRect, brush);
                         }
                         finally
                         {
                             if (brush is D2DLinearGradientBrush)
-                                (brush as D2DLinearGradientBrush).Dispose();
+                                brush.Dispose();
                         }
                     }
                     else

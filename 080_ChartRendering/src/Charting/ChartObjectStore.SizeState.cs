@@ -62,7 +62,7 @@ namespace Charting
             if (PanelStatus == ChartPanelStatus.Maximized || Chart == null || Renderer == null)
                 return;
 
-            List<ChartObjectStore> panels = Chart.GetOrderedSeries() as List<ChartObjectStore>;
+            List<ChartObjectStore> panels = Chart.GetOrderedSeries();
             // Only a panel that is in the chart's ordered series list can change state; a detached
             // panel, or a series that is not a List, leaves everything untouched.
             if (panels == null || !panels.Contains(this))
@@ -102,7 +102,7 @@ namespace Charting
             if (PanelStatus == ChartPanelStatus.Minimized || Chart == null || Renderer == null)
                 return;
 
-            List<ChartObjectStore> panels = Chart.GetOrderedSeries() as List<ChartObjectStore>;
+            List<ChartObjectStore> panels = Chart.GetOrderedSeries();
             if (panels == null || !panels.Contains(this))
                 return;
 
@@ -143,7 +143,7 @@ namespace Charting
             if (Chart == null)
                 return;
 
-            List<ChartObjectStore> panels = Chart.GetOrderedSeries() as List<ChartObjectStore>;
+            List<ChartObjectStore> panels = Chart.GetOrderedSeries();
             if (panels == null || !panels.Contains(this))
                 return;
 

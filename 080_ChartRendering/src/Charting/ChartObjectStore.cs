@@ -190,7 +190,7 @@ namespace Charting
 
                 SymbolSelection selection = indicator.GetSecondaryColor()?.SymbolSelection;
                 if (!ChartCursorHandler.AreSymbolsEqual<SymbolSelection, SymbolSelection>(selection, null, 138, 172))
-                    return PriceHelpers.FormatPrice<SymbolSelection>(indicator.GetSecondaryColor().SymbolSelection, value, 282, 348) as string;
+                    return PriceHelpers.FormatPrice<SymbolSelection>(indicator.GetSecondaryColor().SymbolSelection, value, 282, 348);
             }
 
             if (Indicators2.Keys.Any(DelegateCache.Instance.IsKnownKey))

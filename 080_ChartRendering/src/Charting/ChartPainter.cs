@@ -80,7 +80,7 @@ namespace Charting
                 return;
             }
 
-            D2DRect rect = new D2DRect(0f, state.Chart.ChartWidth + state.Chart.topMargin, (float)state.Chart.plotWidth, state.Chart.bottomMargin);
+            D2DRect rect = new D2DRect(0f, state.Chart.ChartWidth + state.Chart.topMargin, state.Chart.plotWidth, state.Chart.bottomMargin);
 
             VolumeByPriceParameters.BarColoringEnumExtensions.FillRect(graphics, rect, state.Chart.BackGradientTop, 'ƍ', 470);
             AreaOpacityEnumExtensions.DrawRectangleStyled(graphics, rect, state.Chart.ForeColor, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 180, 251);

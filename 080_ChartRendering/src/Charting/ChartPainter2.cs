@@ -308,7 +308,7 @@ namespace Charting
             }
             else
             {
-                var segments = D2DBezierSegment.CreateSegments(lineStart, lineEnd) as D2DBezierSegment[];
+                var segments = D2DBezierSegment.CreateSegments(lineStart, lineEnd);
                 if (segments != null)
                 {
                     g.DrawBeziers(segments, label.Color, 1f, D2DDashStyle.Solid);
@@ -465,7 +465,7 @@ namespace Charting
 
                 for (int i = 0; i < seriesCount; i++)
                 {
-                    var series = indicator.FindSeriesByIndex(i) as ChartSeries;
+                    var series = indicator.FindSeriesByIndex(i);
                     if (series == null) continue;
 
                     double value = series.GetValueAt(barIndex);
@@ -494,7 +494,7 @@ namespace Charting
 
                 double price = tool.StartPoint.Y;
                 LabelEntry label;
-                var properties = tool.GetProperties() as Dictionary<string, string>;
+                var properties = tool.GetProperties();
                 // Property pairs take precedence. The plain display text is used only when there
                 // are none, and a tool with neither is skipped.
                 if (properties != null && properties.Count > 0)

@@ -193,7 +193,7 @@ namespace Charting
                     {
                         if((float)(y - Width) >= top && (float)(y + Width) <= bottom)
                         {
-                            g.DrawEllipse(new D2DPoint((float)x, (float)y), new D2DSize((float)Width, (float)Width), color, Width, D2DDashStyle.Solid);
+                            g.DrawEllipse(new D2DPoint((float)x, (float)y), new D2DSize(Width, Width), color, Width, D2DDashStyle.Solid);
                         }
                     }
                     else if(Style == LineStyle.Histogram)
@@ -201,10 +201,10 @@ namespace Charting
                         // The bar runs from the value to the zero line, with both ends clamped to
                         // the band. With top=20, bottom=300 and zeroY=340, the bar ends at 300.
                         y = Math.Min(Math.Max(y, top), bottom);
-                        float baseY = Math.Min(Math.Max((float)zeroY, top), bottom);
+                        float baseY = Math.Min(Math.Max(zeroY, top), bottom);
 
-                        g.DrawLine((float)x, (float)y, (float)x, baseY, color, (float)Width, D2DDashStyle.Solid,
-                            D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, (float[])null);
+                        g.DrawLine((float)x, (float)y, (float)x, baseY, color, Width, D2DDashStyle.Solid,
+                            D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                     }
                     else if(first)
                     {
@@ -223,8 +223,8 @@ namespace Charting
                         y = Math.Min(Math.Max(y, top), bottom);
                         fromY = Math.Min(Math.Max(fromY, top), bottom);
 
-                        g.DrawLine((float)x, (float)y, fromX, fromY, color, (float)Width, dashStyle,
-                            D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, (float[])null);
+                        g.DrawLine((float)x, (float)y, fromX, fromY, color, Width, dashStyle,
+                            D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                     }
 
                     // Stores the clamped y, so the next segment starts from the edge.
@@ -261,7 +261,7 @@ namespace Charting
 
             float top = (float)(panel.LowerBound + panel.Offset);
             float bottom = (float)panel.Height;
-            double lastMarkerX = chart.XPixelFromPeriod((int)(chart.GetVisibleCount2() - seriesValues.Count), false);
+            double lastMarkerX = chart.XPixelFromPeriod(chart.GetVisibleCount2() - seriesValues.Count, false);
             int end = chart.LastIndex + 1;
             int counter = 0;
 

@@ -134,7 +134,7 @@ namespace Charting
             // With a non-matching code f and g keep whatever values the caller passed in.
             if ((o ^ m) - 49 == 0)
             {
-                ((BarSerieInterface)a).GetHighestLowest(c, e, ref f, ref g);
+                a.GetHighestLowest(c, e, ref f, ref g);
             }
         }
     }

@@ -23,12 +23,12 @@ namespace Charting
 
 			BarSerie serie = indicator.GetLineWidth();
 			int? barCount = serie == null
-				? (int?)null
+				? null
 				: OnOpenColoredAreasSettingsArgs.GetBarCount<BarSerieInterface>(serie, 'ɔ', 605);
 			if (barCount.GetValueOrDefault() < 1)
 				return false;
 
-			TPOParameters parameters = (TPOParameters)GetTpoParameters();
+			TPOParameters parameters = GetTpoParameters();
 			if (parameters == null)
 				return false;
 

@@ -21,7 +21,7 @@ namespace Charting
 		/// <returns>If false - the click event will be handled also by other indicators/objects/etc.</returns>
 		public override bool HitTest(D2DPoint mousePosition)
 		{
-			var indicatorSettings = GetTpoParameters() as TPOParameters;
+			var indicatorSettings = GetTpoParameters();
 			if (indicatorSettings == null)
 			{
 				return false;
@@ -76,7 +76,7 @@ namespace Charting
 				return;
 			}
 
-			var indicatorSettings = GetTpoParameters() as TPOParameters;
+			var indicatorSettings = GetTpoParameters();
 			if (indicatorSettings == null)
 			{
 				return;
@@ -90,7 +90,7 @@ namespace Charting
 				Layout.Source = null;
 			}
 
-			var pages = BuildTpoBlocks(indicatorSettings, indicator) as List<PageCache2>;
+			var pages = BuildTpoBlocks(indicatorSettings, indicator);
 			if (pages == null || pages.Count < 1)
 			{
 				return;
@@ -186,7 +186,7 @@ namespace Charting
 				return;
 			}
 
-			var indicatorSettings = GetTpoParameters() as TPOParameters;
+			var indicatorSettings = GetTpoParameters();
 			if (indicatorSettings == null)
 			{
 				return;
@@ -270,7 +270,7 @@ namespace Charting
 					DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip, 935, 'ϣ');
 			}
 
-			System.Drawing.Font chartFont = ((System.Windows.Forms.Control)Chart).Font;
+			System.Drawing.Font chartFont = Chart.Font;
 
 			var indicatorNameRect = new D2DRect(panelRect.left + 4f, detailRect.bottom, indicatorNameSize.width, indicatorNameSize.height);
 			D2DWinFormExtensions.DrawText(graph, indicatorName, foreColor, chartFont, indicatorNameRect, DWriteTextAlignment.Trailing, DWriteParagraphAlignment.Center,

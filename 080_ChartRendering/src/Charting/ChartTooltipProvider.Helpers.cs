@@ -106,7 +106,7 @@ namespace Charting
                 // Number of earliest pages to scan, rounded half away from zero. For example,
                 // Scale 30 and percent 25 give 7.5, which rounds to 8 pages. A percent of 0 gives
                 // 0, and the range stays empty.
-                int num = (int)FibonacciTimeZones.RoundValue(((double)this.Scale * percent / 100), 0, MidpointRounding.AwayFromZero, 697, 737);
+                int num = (int)FibonacciTimeZones.RoundValue((this.Scale * percent / 100), 0, MidpointRounding.AwayFromZero, 697, 737);
                 // Page keys are sorted ascending so that Take picks the lowest-keyed pages. The
                 // order of the dictionary's own keys is not relied on.
                 IEnumerator<int> enumerator = Enumerable.Take(Enumerable.OrderBy(this.Prices.pages.Keys, ChartTooltipProvider.DelegateCache.IntIdentity ?? (ChartTooltipProvider.DelegateCache.IntIdentity = ChartTooltipProvider.DelegateCache.Instance.IdentityInt)), num).GetEnumerator();

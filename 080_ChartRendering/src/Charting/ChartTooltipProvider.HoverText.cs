@@ -15,7 +15,7 @@ namespace Charting
             DetailItem = null;
             PlotBox noBox = null;
             this.Layout.Target = noBox;
-            StockChartDX.TPOParameters parameters = GetTpoParameters() as StockChartDX.TPOParameters;
+            StockChartDX.TPOParameters parameters = GetTpoParameters();
             if (parameters == null)
                 return false;
             AverageTrueRangeIndicator owner = Owner as AverageTrueRangeIndicator;

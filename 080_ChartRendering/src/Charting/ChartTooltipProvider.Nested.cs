@@ -223,7 +223,7 @@ internal sealed partial class ChartTooltipProvider : SeriesIndicator
 		{
 			// Pages before the chart's first visible index are rejected, and the depth bound is
 			// inclusive.
-			if (page.PageIndex >= ((SeriesIndicator)Owner).Chart.FirstVisibleIndex)
+			if (page.PageIndex >= Owner.Chart.FirstVisibleIndex)
 			{
 				return page.Depth <= Limit;
 			}
@@ -304,9 +304,9 @@ internal sealed partial class ChartTooltipProvider : SeriesIndicator
 			}
 			object lowText = PriceHelpers.FormatPrice(indicator.GetSecondaryColor().SymbolSelection, ChartUtilities.GetRoundedPrice(indicator.GetSecondaryColor().SymbolSelection, lowPrice, 563, 518), 910, 968);
 			object highText = PriceHelpers.FormatPrice(indicator.GetSecondaryColor().SymbolSelection, ChartUtilities.GetRoundedPrice(indicator.GetSecondaryColor().SymbolSelection, highPrice, 548, 529), 968, 910);
-			D2DColor backGradientTop = ((SeriesIndicator)Owner).Chart.BackGradientTop;
+			D2DColor backGradientTop = Owner.Chart.BackGradientTop;
 			int topLuminance = OnChangeChartStyleParametersEventArgs.GetLuminance(ref backGradientTop, 201, '½');
-			backGradientTop = ((SeriesIndicator)Owner).Chart.BackGradientBottom;
+			backGradientTop = Owner.Chart.BackGradientBottom;
 			// Background luminance is the mean of the gradient's top and bottom ends, e.g. (40 +
 			// 200) / 2 = 120.
 			int backgroundLuminance = (topLuminance + OnChangeChartStyleParametersEventArgs.GetLuminance(ref backGradientTop, 880, '̄')) / 2;
@@ -339,7 +339,7 @@ internal sealed partial class ChartTooltipProvider : SeriesIndicator
 
 		internal void DrawLabel(string text, float y)
 		{
-			D2DSize d2DSize = ((SeriesIndicator)Context.Owner).Chart.MeasureText(Context.Graphics, text, AlertLine.GetControlFont<Control>(((SeriesIndicator)Context.Owner).Chart, 738, 'ˬ'));
+			D2DSize d2DSize = Context.Owner.Chart.MeasureText(Context.Graphics, text, AlertLine.GetControlFont<Control>(Context.Owner.Chart, 738, 'ˬ'));
 			// The label is right-aligned 4 pixels inside Right + Offset and vertically centred on
 			// the price line, e.g. a 40x12 label at y = 100 spans 60..100 minus 4 across and
 			// 94..106 down.
@@ -348,7 +348,7 @@ internal sealed partial class ChartTooltipProvider : SeriesIndicator
 			{
 				VolumeByPriceParameters.BarColoringEnumExtensions.FillRect(Context.Graphics, d2DRect, Color, 'ș', 578);
 			}
-			HeikinAshiSeriesRenderer.DrawText<D2DGraphics, string, Font>(Context.Graphics, text, TextColor, AlertLine.GetControlFont<Control>(((SeriesIndicator)Context.Owner).Chart, 752, '˾'), d2DRect, DWriteTextAlignment.Center, DWriteParagraphAlignment.Center, ChartPageState.IsBold<Font>(AlertLine.GetControlFont<Control>(((SeriesIndicator)Context.Owner).Chart, 284, 'Ē'), 759, 'ʮ') ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, LocalizedStrings.IsItalic<Font>(AlertLine.GetControlFont<Control>(((SeriesIndicator)Context.Owner).Chart, 854, '͘'), 323, 348) ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip, 763, 'ʿ');
+			HeikinAshiSeriesRenderer.DrawText<D2DGraphics, string, Font>(Context.Graphics, text, TextColor, AlertLine.GetControlFont<Control>(Context.Owner.Chart, 752, '˾'), d2DRect, DWriteTextAlignment.Center, DWriteParagraphAlignment.Center, ChartPageState.IsBold<Font>(AlertLine.GetControlFont<Control>(Context.Owner.Chart, 284, 'Ē'), 759, 'ʮ') ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, LocalizedStrings.IsItalic<Font>(AlertLine.GetControlFont<Control>(Context.Owner.Chart, 854, '͘'), 323, 348) ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip, 763, 'ʿ');
 			// The connector stops at the label's left edge so it never crosses the text.
 			Context.Graphics.DrawLine(Context.Left, y, d2DRect.left, y, Color, 1f, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
 		}

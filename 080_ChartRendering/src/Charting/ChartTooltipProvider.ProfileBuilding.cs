@@ -225,9 +225,9 @@ namespace Charting
 
                 Func<double, EquiVolumeShadowModel> getValueArea = state.BuildRange;
 
-                state.Prices.Anchor = getValueArea((double)parameters.InitialBalance1Percent);
-                state.Prices.Leader = getValueArea((double)parameters.InitialBalance2Percent);
-                state.Prices.Selection = getValueArea((double)parameters.InitialBalance3Percent);
+                state.Prices.Anchor = getValueArea(parameters.InitialBalance1Percent);
+                state.Prices.Leader = getValueArea(parameters.InitialBalance2Percent);
+                state.Prices.Selection = getValueArea(parameters.InitialBalance3Percent);
             }
 
             // The weighted price is computed only after all volume has been accumulated.

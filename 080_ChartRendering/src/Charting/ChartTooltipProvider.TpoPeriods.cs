@@ -17,13 +17,13 @@ namespace Charting
             // At least two bars are needed, because bar 0 only sets the reference period and the
             // scan begins at bar 1.
             if (num < 2) return -1;
-            DataFeed.BarInterface first = PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), 0, '\u0121', 360) as DataFeed.BarInterface;
+            DataFeed.BarInterface first = PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), 0, '\u0121', 360);
             if (first == null) return -1;
             DateTime firstDate = ColoredAreaDataExtensions.GetBarDate<DataFeed.BarInterface>(first, '\u02DC', '\u02D4');
             DateTime firstDay = ChartCursorHandler.GetDatePart(ref firstDate, 461, 453);
             for (int pos = 1; pos < num; pos++)
             {
-                DataFeed.BarInterface bar = (DataFeed.BarInterface)PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), pos, '3', 122);
+                DataFeed.BarInterface bar = PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), pos, '3', 122);
                 if (bar == null) continue;
                 DateTime barDate = ColoredAreaDataExtensions.GetBarDate<DataFeed.BarInterface>(bar, '\u039E', '\u0396');
                 // Only a bar on a later calendar day than the first bar counts, so the first,
@@ -41,12 +41,12 @@ namespace Charting
             DataFeed.BarSerie series = indicator?.GetLineWidth();
             int num = series == null ? 0 : OnOpenColoredAreasSettingsArgs.GetBarCount<DataFeed.BarSerieInterface>(series, '\u0235', 572);
             if (num < 2) return -1;
-            DataFeed.BarInterface first = PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), 0, '\u036A', 803) as DataFeed.BarInterface;
+            DataFeed.BarInterface first = PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), 0, '\u036A', 803);
             if (first == null) return -1;
             int firstWeek = DateTimeConversions.GetIsoWeekOfYear(ColoredAreaDataExtensions.GetBarDate<DataFeed.BarInterface>(first, '\u00C9', '\u00C1'));
             for (int pos = 1; pos < num; pos++)
             {
-                DataFeed.BarInterface bar = (DataFeed.BarInterface)PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), pos, '\u00B3', 250);
+                DataFeed.BarInterface bar = PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), pos, '\u00B3', 250);
                 if (bar == null) continue;
                 DateTime barDate = ColoredAreaDataExtensions.GetBarDate<DataFeed.BarInterface>(bar, '\u03DD', '\u03D5');
                 // Any week number other than the first bar's counts as the start of a new week,
@@ -78,7 +78,7 @@ namespace Charting
             bool inSession = false;
             for (int pos = startBar; pos < num; pos++)
             {
-                DataFeed.BarInterface bar = (DataFeed.BarInterface)PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), pos, '\u0288', 705);
+                DataFeed.BarInterface bar = PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), pos, '\u0288', 705);
                 if (bar == null) continue;
                 DateTime barDate = ColoredAreaDataExtensions.GetBarDate<DataFeed.BarInterface>(bar, '\u03FF', '\u03F7');
                 // Trading hours are loaded for each bar's own timestamp, and the session values
@@ -135,7 +135,7 @@ namespace Charting
             bool inSession = false;
             for (int pos = startBar; pos < num; pos++)
             {
-                DataFeed.BarInterface bar = PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), pos, '\u0309', 832) as DataFeed.BarInterface;
+                DataFeed.BarInterface bar = PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), pos, '\u0309', 832);
                 if (bar == null) continue;
                 DateTime barDate = ColoredAreaDataExtensions.GetBarDate<DataFeed.BarInterface>(bar, '\u01C7', '\u01CF');
                 SeriesIndicator.LoadTradingHours<SymbolSelection>(symbolSelection, barDate, ref sessionStart, ref sessionEnd, ref inSession, 512, 548);
@@ -172,14 +172,14 @@ namespace Charting
             List<DataFeed.BarInterface> list = new List<DataFeed.BarInterface>();
             // The reference date is taken from the bar at startIndex. That bar is cast straight to
             // BarInterface without a null check.
-            DateTime value = ColoredAreaDataExtensions.GetBarDate<DataFeed.BarInterface>((DataFeed.BarInterface)PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), startIndex, '\u02A5', 748), '\u0373', '\u037B');
+            DateTime value = ColoredAreaDataExtensions.GetBarDate<DataFeed.BarInterface>(PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), startIndex, '\u02A5', 748), '\u0373', '\u037B');
             int startBar = startIndex;
             TimeSpan sessionStart = default(TimeSpan);
             TimeSpan sessionEnd = default(TimeSpan);
             bool inSession = false;
             for (int pos = startIndex; pos < num; pos++)
             {
-                DataFeed.BarInterface bar = (DataFeed.BarInterface)PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), pos, '\u000E', 71);
+                DataFeed.BarInterface bar = PriceHelpers.GetBar<DataFeed.BarSerieInterface>(indicator.GetLineWidth(), pos, '\u000E', 71);
                 if (bar == null) continue;
                 DateTime barDate = ColoredAreaDataExtensions.GetBarDate<DataFeed.BarInterface>(bar, '\u03C0', '\u03C8');
                 SeriesIndicator.LoadTradingHours<SymbolSelection>(symbolSelection, barDate, ref sessionStart, ref sessionEnd, ref inSession, 382, 346);

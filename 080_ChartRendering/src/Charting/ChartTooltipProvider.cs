@@ -117,7 +117,7 @@ namespace Charting
 			{
 				return;
 			}
-			TPOParameters parameters = GetTpoParameters() as TPOParameters;
+			TPOParameters parameters = GetTpoParameters();
 			if (parameters == null)
 			{
 				return;

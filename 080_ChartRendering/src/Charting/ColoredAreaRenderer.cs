@@ -182,7 +182,7 @@ namespace Charting
                 return;
             }
 
-            var chartControl = this.Series1.GetHost().Chart as StockChartControl;
+            var chartControl = this.Series1.GetHost().Chart;
             if (chartControl == null)
             {
                 return;
@@ -470,7 +470,7 @@ namespace Charting
 
             // Without a host chart the series cannot be resolved again when the template is
             // loaded, so no identifier is made.
-            var chartControl = series.GetHost()?.Chart as StockChartControl;
+            var chartControl = series.GetHost()?.Chart;
             if (chartControl == null)
             {
                 return null;

@@ -427,11 +427,11 @@ namespace Charting
 			if (barLast < 0) 
 				barLast = 0;
 
-			var dataFeed = AverageTrueRangeIndicator.GetBarSeriesForControl(Chart) as BarSerie;
+			var dataFeed = AverageTrueRangeIndicator.GetBarSeriesForControl(Chart);
 			if (dataFeed == null)
 				return;
 
-			var barRange = OnPanelsIndexesChangedArgs.GetCloseValues<BarSerieInterface>(dataFeed, -1, 'č', 294) as double[];
+			var barRange = OnPanelsIndexesChangedArgs.GetCloseValues<BarSerieInterface>(dataFeed, -1, 'č', 294);
 			if (barRange == null)
 				return;
 

@@ -324,7 +324,7 @@ namespace Charting
                 // Data is written from position 0; any bytes past the new length keep their old
                 // values.
                 EmbeddedAssemblyLoader.SetStreamPosition<Stream>(stream, 0L, 34, 13);
-                stream.Write(buffer as byte[], 0, (int)length);
+                stream.Write(buffer, 0, (int)length);
             }
             catch
             {

@@ -361,7 +361,7 @@ namespace Charting
                     return;
                 }
 
-                float barWidth = (float)(Chart.plotWidth - Chart.rightPadding - Chart.CandleWidth) / (float)numBarsInGraph;
+                float barWidth = (Chart.plotWidth - Chart.rightPadding - Chart.CandleWidth) / (float)numBarsInGraph;
                 // The cell width never drops below 2 px, even when the bars are narrower, so
                 // levels stay visible when zoomed out.
                 float halfWidth = Math.Max(barWidth * 0.5f, 1f);

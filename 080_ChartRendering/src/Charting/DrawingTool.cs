@@ -309,12 +309,12 @@ namespace Charting
 			int? num;
 			if (Chart == null)
 			{
-				num = ((int?)null);
+				num = null;
 			}
 			else
 			{
 				List<DateTime> timestamps = Chart.Timestamps;
-				num = ((timestamps != null) ? new int?(timestamps.Count) : ((int?)null));
+				num = ((timestamps != null) ? new int?(timestamps.Count) : null);
 			}
 			int? num2 = num;
 			int valueOrDefault = num2.GetValueOrDefault();

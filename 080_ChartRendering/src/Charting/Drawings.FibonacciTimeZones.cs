@@ -483,7 +483,7 @@ namespace Charting
                 ChartUtilities.DrawStyledLine<D2DGraphics>(g, x, top, x, bottom, Color, LineWidth, DateTimeConversions.ToDashStyle(Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 500, 408);
                 // The pixel position is cached so that `HitTest` can test the lines without
                 // recomputing the ratios.
-                param.Points[i] = new LineSegment((double)x, (double)rect.top, (double)x, (double)rect.bottom);
+                param.Points[i] = new LineSegment((double)x, rect.top, (double)x, rect.bottom);
             }
         }
 
@@ -506,7 +506,7 @@ namespace Charting
         {
             // The result is converted with `as`, so this returns null when the dialog object is
             // not a `Form`.
-            return beeUI.beeDialogs.ShowTaskError((string)(object)description, (string)(object)message, alertSound, owner) as Form;
+            return beeUI.beeDialogs.ShowTaskError((string)(object)description, (string)(object)message, alertSound, owner);
         }
 
         [System.Security.SecuritySafeCritical]

@@ -315,7 +315,7 @@ namespace Charting
 
                     OrderLine.DrawDot(gf, this.EndPoint, width, width, stroke_color, base.LineWidth, DateTimeConversions.ToDashStyle(base.Stroke), unvell.D2DLib.D2DCapStyle.Flat, unvell.D2DLib.D2DCapStyle.Flat, unvell.D2DLib.D2DCapStyle.Round, unvell.D2DLib.D2DLineJoinStyle.Miter, null, 504, 'Ǹ');
                     // The label is the ratio as a percentage, so 0.618 is shown from 61.8.
-                    string caption = (100f * num).ToString(AverageTrueRangeIndicator.DisplayItemState.LookupString(5, null, 371910489), (System.IFormatProvider)DrawingTool.GetCulture(322, 313)) + AverageTrueRangeIndicator.DisplayItemState.LookupString(8, null, 371910478);
+                    string caption = (100f * num).ToString(AverageTrueRangeIndicator.DisplayItemState.LookupString(5, null, 371910489), DrawingTool.GetCulture(322, 313)) + AverageTrueRangeIndicator.DisplayItemState.LookupString(8, null, 371910478);
                     unvell.D2DLib.D2DSize size = this.Chart.MeasureText(gf, caption, AlertLine.GetControlFont(this.Chart, 564, 'Ⱥ'));
                     float leftx = this.EndPoint.x - size.width * 0.5f;
                     // Labels sit where each arc meets the vertical through EndPoint, on the

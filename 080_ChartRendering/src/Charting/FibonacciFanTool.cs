@@ -436,11 +436,11 @@ namespace Charting
             // These pairs must match the ones HitTest passes to IsNearLine: f1 with data.EndPoint,
             // f2 with data.ControlPoint, and data.StartPoint with f3.
             f1 = new D2DPoint(fromPoint.x, fromPoint.y);
-            data.EndPoint = new D2DPoint((float)fullW, f1Y);
+            data.EndPoint = new D2DPoint(fullW, f1Y);
             f2 = new D2DPoint(fromPoint.x, fromPoint.y);
-            data.ControlPoint = new D2DPoint((float)fullW, f2Y);
+            data.ControlPoint = new D2DPoint(fullW, f2Y);
             data.StartPoint = new D2DPoint(fromPoint.x, fromPoint.y);
-            f3 = new D2DPoint((float)fullW, f3Y);
+            f3 = new D2DPoint(fullW, f3Y);
         }
 
         protected override void OnDraw(D2DGraphics graphics)

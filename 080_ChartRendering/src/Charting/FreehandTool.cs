@@ -121,7 +121,7 @@ namespace Charting
 
             // Clicks are accepted only inside the plot area: from the left edge to the plot width
             // minus the right padding, and vertically from the scale's lower bound plus offset.
-            bounds = new D2DRect(0f, (float)(Scale.LowerBound + Scale.Offset), (float)(Scale.Chart.plotWidth - Scale.Chart.rightPadding), (float)(Scale.Height - Scale.LowerBound - Scale.Offset));
+            bounds = new D2DRect(0f, (float)(Scale.LowerBound + Scale.Offset), Scale.Chart.plotWidth - Scale.Chart.rightPadding, (float)(Scale.Height - Scale.LowerBound - Scale.Offset));
             if (!KagiParameters.RectContainsPoint(ref bounds, point, 514, 589)) return;
 
             period = Chart.PeriodAtPixel(point.x);

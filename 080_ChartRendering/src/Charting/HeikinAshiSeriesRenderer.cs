@@ -324,9 +324,9 @@ namespace Charting
                 if (hap.DrawLastPriceLine)
                 {
                     //LastPriceLineColor
-                    float LastPrice = (float)Owner.ConvertToPixel(((BarSerieInterface)(oSerie as BarSerie)).GetLastPrice());
+                    float LastPrice = (float)Owner.ConvertToPixel((oSerie as BarSerie).GetLastPrice());
                     int rightBound = Chart.ClientWidth - Chart.VerticalScaleWidth;
-                    g.DrawLine(0f, LastPrice, (float)rightBound, LastPrice, hap.LastPriceLineColor, hap.LastPriceLineWidth, hap.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
+                    g.DrawLine(0f, LastPrice, rightBound, LastPrice, hap.LastPriceLineColor, hap.LastPriceLineWidth, hap.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                 }
             }
             catch (Exception ex)
@@ -361,7 +361,7 @@ namespace Charting
 
             // The brush spans from top to bottom of the rectangle and is disposed once the fill is
             // done.
-            using (D2DLinearGradientBrush brush = LineSegment.CreateGradientBrush<D2DDevice>(SpeedLinesTool.GetDevice<D2DControl>(Chart, 'Φ', 973), c.left, c.top, c.left, c.bottom, stops, D2DGradientExtendMode.Clamp, D2DGradientGamma.Gamma2_2, 'ɀ', 'Ȋ') as D2DLinearGradientBrush)
+            using (D2DLinearGradientBrush brush = LineSegment.CreateGradientBrush<D2DDevice>(SpeedLinesTool.GetDevice<D2DControl>(Chart, 'Φ', 973), c.left, c.top, c.left, c.bottom, stops, D2DGradientExtendMode.Clamp, D2DGradientGamma.Gamma2_2, 'ɀ', 'Ȋ'))
             {
                 FibonacciTimeZones.FillRectangleWithBrush<D2DGraphics, D2DBrush>(g, c, brush, '´', 223);
             }

@@ -179,15 +179,15 @@ namespace Charting
         {
             StartValue.Y = price;
             EndValue.Y = price;
-            string format = OpenPositionSettingsExtensions.DecodeString(5, 8L, 1323761959) as string;
+            string format = OpenPositionSettingsExtensions.DecodeString(5, 8L, 1323761959);
             // A positive decimal count builds a format with that many zero places.
             if (Chart.ႠႠႤ > 0)
             {
                 format = VolumeByPriceParameters.BarColoringEnumExtensions.ConcatText<string, string>(
                     OpenPositionSettingsExtensions.DecodeString(4, 3L, 1323761962),
-                    new string('0', Chart.ႠႠႤ), 'Λ', 931) as string;
+                    new string('0', Chart.ႠႠႤ), 'Λ', 931);
             }
-            priceText = price.ToString(format, (IFormatProvider)DrawingTool.GetCulture(554, 593));
+            priceText = price.ToString(format, DrawingTool.GetCulture(554, 593));
         }
 
         public override void Refresh()
@@ -224,7 +224,7 @@ namespace Charting
             ChartUtilities.DrawStyledLine<D2DGraphics>(g, left, y, right, y, Color, LineWidth, dashStyle,
                 D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 154, 246);
 
-            string label = Scale.FormatLabel(StartValue.Y) as string;
+            string label = Scale.FormatLabel(StartValue.Y);
             priceText = label;
 
             D2DSize textSize = Chart.ႷႠႣ(g, label, TextFont);

@@ -364,9 +364,9 @@ namespace Charting
 
         if (parameters.DrawLastPriceLine)
         {
-          float lastPriceY = (float)this.Owner.ConvertToPixel(((BarSerieInterface)barSerie).GetLastPrice());
+          float lastPriceY = (float)this.Owner.ConvertToPixel(barSerie.GetLastPrice());
           int lineEnd = base.Chart.plotWidth - base.Chart.rightPadding;
-          graphics.DrawLine(0f, lastPriceY, (float)lineEnd, lastPriceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, (float[])null);
+          graphics.DrawLine(0f, lastPriceY, lineEnd, lastPriceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
         }
       }
       catch (Exception ex)
@@ -412,7 +412,7 @@ namespace Charting
       {
         return;
       }
-      IDataFeed dataFeed = AreaSeriesRenderer2.GetDataFeed<SymbolSelection>(symbol, 758, 'ˈ') as IDataFeed;
+      IDataFeed dataFeed = AreaSeriesRenderer2.GetDataFeed<SymbolSelection>(symbol, 758, 'ˈ');
       float leftX = (float)(x - this.colorBand.Position - wickOffset - textWidth);
       float rightX = (float)(x + this.colorBand.Position + wickOffset);
       // Levels are drawn in ascending price. The ask cell is on the left of the body and the bid
@@ -459,7 +459,7 @@ namespace Charting
         }
         if (bidSize.width <= HeikinAshiParameters.MeasureRectFactor(ref bidRect, 598, 'ɽ') && bidSize.height <= PlotBox.ScaleHeight(ref bidRect, 593, 618))
         {
-          Font chartFont = ((Control)base.Chart).Font;
+          Font chartFont = Chart.Font;
           D2DWinFormExtensions.DrawText(graphics, pair.Value.Bid.Text, pair.Value.Bid.TextColor, chartFont, bidRect, DWriteTextAlignment.Center, DWriteParagraphAlignment.Center, chartFont.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, chartFont.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
         }
       }

@@ -170,7 +170,7 @@ namespace Charting
                     // The line stops at the price scale. Unlike GetBarX, it does not subtract
                     // RightMargin.
                     var right = Chart.plotWidth - Chart.PriceScaleWidth;
-                    graphics.DrawLine(0f, priceY, (float)right, priceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
+                    graphics.DrawLine(0f, priceY, right, priceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                 }
             }
             catch (Exception ex)
@@ -246,7 +246,7 @@ namespace Charting
         [System.Security.SecuritySafeCritical]
         internal static bool AreSymbolsEqual<T0, T1>(T0 first, T1 second, int seed, char check) where T0 : SymbolSelection where T1 : SymbolSelection
         {
-            return (SymbolSelection)first == (SymbolSelection)second;
+            return first == second;
         }
 
         [System.Security.SecuritySafeCritical]

@@ -335,8 +335,8 @@ namespace Charting
 							dojiTop = dojiBottom - 1d;
 
 						graphics.DrawLine((float)(leftX - _barWidthHalf - wickOffset), (float)dojiTop, (float)(rightX + _barWidthHalf + wickOffset), (float)dojiBottom,
-										  Owner.GetPrimaryColor(), (float)Owner.GetLineWidth(), DateTimeConversions.ToDashStyle(Owner.GetStrokeStyle()),
-										  D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, (float[])null);
+										  Owner.GetPrimaryColor(), Owner.GetLineWidth(), DateTimeConversions.ToDashStyle(Owner.GetStrokeStyle()),
+										  D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
 					}
 
 					ConcurrentDictionary<double, AverageTrueRangeIndicator.DisplayItemState> levels;
@@ -353,11 +353,11 @@ namespace Charting
 
 				if (cff.DrawLastPriceLine)
 				{
-					var lastPriceY = (float)Owner.ConvertToPixel(((BarSerieInterface)barSerie).GetLastPrice());
+					var lastPriceY = (float)Owner.ConvertToPixel(barSerie.GetLastPrice());
 					int lineRight = Chart.plotWidth - Chart.rightPadding;
 
-					graphics.DrawLine(0f, lastPriceY, (float)lineRight, lastPriceY, cff.LastPriceLineColor, cff.LastPriceLineWidth, cff.LastPriceLineStyle,
-									  D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, (float[])null);
+					graphics.DrawLine(0f, lastPriceY, lineRight, lastPriceY, cff.LastPriceLineColor, cff.LastPriceLineWidth, cff.LastPriceLineStyle,
+									  D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
 				}
 			}
 			catch (Exception ex)
@@ -406,7 +406,7 @@ namespace Charting
 			var positiveColor = luminance > 127 ? D2DColor.Green : D2DColor.PaleGreen;
 			var negativeColor = luminance > 127 ? D2DColor.Red : D2DColor.Coral;
 
-			var dataFeed = AreaSeriesRenderer2.GetDataFeed<SymbolSelection>(loader.GetSecondaryColor().SymbolSelection, 758, 'ˈ') as IDataFeed;
+			var dataFeed = AreaSeriesRenderer2.GetDataFeed<SymbolSelection>(loader.GetSecondaryColor().SymbolSelection, 758, 'ˈ');
 
 			var validTimes = times.Where(d => d.Value != null);
 
@@ -800,25 +800,25 @@ namespace Charting
 					{
 						var prefix = AverageTrueRangeIndicator.DisplayItemState.LookupString(3, null, 775985698);
 						var sum = itemsElements.Sum(d => d.Value.BoundsSum);
-						return BitmapRenderer.FormatText<string, string>(prefix, sum.ToString(AverageTrueRangeIndicator.DisplayItemState.LookupString(6, null, 2037042855), (IFormatProvider)DrawingTool.GetCulture(333, 350)), 95, (char)26);
+						return BitmapRenderer.FormatText<string, string>(prefix, sum.ToString(AverageTrueRangeIndicator.DisplayItemState.LookupString(6, null, 2037042855), DrawingTool.GetCulture(333, 350)), 95, (char)26);
 					}
 				case TradesAndVolumesTotalCandleDisplayItem.Delta:
 					{
 						var prefix = AverageTrueRangeIndicator.DisplayItemState.LookupString(9, null, 1539749184);
 						var sum = itemsElements.Sum(d => d.Value.Range);
-						return BitmapRenderer.FormatText<string, string>(prefix, sum.ToString(AverageTrueRangeIndicator.DisplayItemState.LookupString(7, null, 2037042854), (IFormatProvider)DrawingTool.GetCulture(995, 1008)), 906, (char)975);
+						return BitmapRenderer.FormatText<string, string>(prefix, sum.ToString(AverageTrueRangeIndicator.DisplayItemState.LookupString(7, null, 2037042854), DrawingTool.GetCulture(995, 1008)), 906, (char)975);
 					}
 				case TradesAndVolumesTotalCandleDisplayItem.TotalBuyVolume:
 					{
 						var prefix = AverageTrueRangeIndicator.DisplayItemState.LookupString(5, null, 1562233513);
 						var sum = itemsElements.Sum(d => d.Value.LowerBound);
-						return BitmapRenderer.FormatText<string, string>(prefix, sum.ToString(AverageTrueRangeIndicator.DisplayItemState.LookupString(7, null, 2037042854), (IFormatProvider)DrawingTool.GetCulture(427, 440)), 820, (char)881);
+						return BitmapRenderer.FormatText<string, string>(prefix, sum.ToString(AverageTrueRangeIndicator.DisplayItemState.LookupString(7, null, 2037042854), DrawingTool.GetCulture(427, 440)), 820, (char)881);
 					}
 				case TradesAndVolumesTotalCandleDisplayItem.TotalSellVolume:
 					{
 						var prefix = AverageTrueRangeIndicator.DisplayItemState.LookupString(0, null, 1699189238);
 						var sum = itemsElements.Sum(d => d.Value.UpperBound);
-						return BitmapRenderer.FormatText<string, string>(prefix, sum.ToString(AverageTrueRangeIndicator.DisplayItemState.LookupString(0, null, 2037042849), (IFormatProvider)DrawingTool.GetCulture(61, 46)), 1021, (char)952);
+						return BitmapRenderer.FormatText<string, string>(prefix, sum.ToString(AverageTrueRangeIndicator.DisplayItemState.LookupString(0, null, 2037042849), DrawingTool.GetCulture(61, 46)), 1021, (char)952);
 					}
 				case TradesAndVolumesTotalCandleDisplayItem.DeltaPercent:
 					{

@@ -183,7 +183,7 @@ namespace Charting
                     float lastClose = (float)Owner.ConvertToPixel(SupportResistanceZonesLengthExtensions.GetLastPriceValue<BarSerieInterface>(serie as BarSerie, 655, '\u02F0'));
                     // The last-price line stops at the left edge of the price axis.
                     int lastRight = Chart.ChartAreaWidth - Chart.PriceAxisWidth;
-                    g.DrawLine(0f, lastClose, (float)lastRight, lastClose, ohlcParameters.LastPriceLineColor, ohlcParameters.LastPriceLineWidth, ohlcParameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
+                    g.DrawLine(0f, lastClose, lastRight, lastClose, ohlcParameters.LastPriceLineColor, ohlcParameters.LastPriceLineWidth, ohlcParameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                 }
             }
             catch (Exception ex)

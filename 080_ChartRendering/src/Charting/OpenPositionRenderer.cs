@@ -72,7 +72,7 @@ namespace Charting
                     return;
                 }
 
-                var symbol = owner.GetFillColor() as SymbolSelection;
+                var symbol = owner.GetFillColor();
                 if (symbol == null)
                 {
                     return;
@@ -100,11 +100,11 @@ namespace Charting
 
                 string positionText = VolumeOverlayParameters.FormatText<object, object, string>(
                     OnChangeTimeframeArgs.GetCachedString(8, null, null, 2146730764),
-                    quantity.ToString(CandlesFootprintImbalanceAborptionParameters.GetString(5, null, 1181158815), DrawingTool.GetCulture(968, 947) as IFormatProvider),
-                    owner.FormatValue(averagePrice), 24, 23) as string;
-                string profitText = SpeedLinesTool.FormatProfitLoss<SymbolSelection>(symbol, profitLoss, '\u0244', 636) as string;
+                    quantity.ToString(CandlesFootprintImbalanceAborptionParameters.GetString(5, null, 1181158815), DrawingTool.GetCulture(968, 947)),
+                    owner.FormatValue(averagePrice), 24, 23);
+                string profitText = SpeedLinesTool.FormatProfitLoss<SymbolSelection>(symbol, profitLoss, '\u0244', 636);
 
-                Font font = ((Control)chart).Font;
+                Font font = chart.Font;
                 D2DSize textSize = chart.MeasureText(g, CandlesFootprintImbalanceAborptionParameters.GetString(2, null, 1181158531), font);
                 D2DSize lineSize = chart.MeasureText(g, positionText, font);
                 D2DSize fundsSize = chart.MeasureText(g, profitText, font);
@@ -262,7 +262,7 @@ namespace Charting
 
             if (KagiParameters.RectContainsPoint(ref layout.Bounds, location, 639, 560))
             {
-                var symbol = owner?.GetFillColor() as SymbolSelection;
+                var symbol = owner?.GetFillColor();
                 // The position is re-checked because it may have changed since the last draw.
                 if (symbol == null || layout.Position == null
                     || !DateTimeConversions.IsSignificant(layout.Position.Quantity)

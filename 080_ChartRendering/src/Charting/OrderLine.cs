@@ -355,12 +355,12 @@ namespace Charting
                 side == OrderSide.Buy
                     ? TradesAndVolumesTotalCandleDisplayItemExtensions.ResolveText(typeof(RealTimeVolumeParameters.DrawSideEnum), 3, 1772197996)
                     : TradesAndVolumesTotalCandleDisplayItemExtensions.ResolveText(typeof(ChartTypes.SideKind), 0, 1772197990),
-                orderLabel, 300, 291) as string;
+                orderLabel, 300, 291);
 
-            var q = (string)BitmapRenderer.FormatText<string, object>(
+            var q = BitmapRenderer.FormatText<string, object>(
                 RealTimeVolumeParameters.DecodeText('s', 1536572911, 3),
                 Price.ToString(CandlesFootprintImbalanceAborptionParameters.ResolveString(1, null, 1181158811),
-                               (IFormatProvider)DrawingTool.GetCulture(638, 517)),
+                               DrawingTool.GetCulture(638, 517)),
                 406, 'ǹ');
 
             D2DSize res = Chart.MeasureText(a, o, TextFont);
@@ -405,7 +405,7 @@ namespace Charting
                 new D2DGradientStop(1, f)
             };
 
-            using (var brush = (D2DLinearGradientBrush)OnMouseButtonEventArgs.CreateGradientBrush<D2DDevice>(
+            using (var brush = OnMouseButtonEventArgs.CreateGradientBrush<D2DDevice>(
                        SpeedLinesTool.GetDevice<D2DControl>(Chart, 'ˇ', 684),
                        new D2DPoint(0, outline.top), new D2DPoint(0, outline.bottom), stops,
                        default(D2DGradientExtendMode), default(D2DGradientGamma), 605, 602))

@@ -436,13 +436,13 @@ namespace Charting
                     // are added, not by their names.
                     using (SQLiteCommand dbCommand = new SQLiteCommand("INSERT INTO Depths (Time, VolumeType, Level, TotalVolumes, Volume, OpenInterest, Sticky) VALUES (?, ?, ?, ?, ?, ?, ?)", connection))
                     {
-                        SQLiteParameter timeParameter = (SQLiteParameter)dbCommand.Parameters.Add("@Time", System.Data.DbType.Int64);
-                        SQLiteParameter volumeTypeParameter = (SQLiteParameter)dbCommand.Parameters.Add("@VolumeType", System.Data.DbType.Int32);
-                        SQLiteParameter levelParameter = (SQLiteParameter)dbCommand.Parameters.Add("@Level", System.Data.DbType.Int32);
-                        SQLiteParameter totalVolumesParameter = (SQLiteParameter)dbCommand.Parameters.Add("@TotalVolumes", System.Data.DbType.Int32);
-                        SQLiteParameter volumeParameter = (SQLiteParameter)dbCommand.Parameters.Add("@Volume", System.Data.DbType.Double);
-                        SQLiteParameter openInterestParameter = (SQLiteParameter)dbCommand.Parameters.Add("@OpenInterest", System.Data.DbType.Double);
-                        SQLiteParameter stickyParameter = (SQLiteParameter)dbCommand.Parameters.Add("@Sticky", System.Data.DbType.Int32);
+                        SQLiteParameter timeParameter = dbCommand.Parameters.Add("@Time", System.Data.DbType.Int64);
+                        SQLiteParameter volumeTypeParameter = dbCommand.Parameters.Add("@VolumeType", System.Data.DbType.Int32);
+                        SQLiteParameter levelParameter = dbCommand.Parameters.Add("@Level", System.Data.DbType.Int32);
+                        SQLiteParameter totalVolumesParameter = dbCommand.Parameters.Add("@TotalVolumes", System.Data.DbType.Int32);
+                        SQLiteParameter volumeParameter = dbCommand.Parameters.Add("@Volume", System.Data.DbType.Double);
+                        SQLiteParameter openInterestParameter = dbCommand.Parameters.Add("@OpenInterest", System.Data.DbType.Double);
+                        SQLiteParameter stickyParameter = dbCommand.Parameters.Add("@Sticky", System.Data.DbType.Int32);
                         while (!pending.IsEmpty && pending.TryDequeue(out var result) && result != null)
                         {
                             // Time is stored as UTC ticks. LoadPages rebuilds it with

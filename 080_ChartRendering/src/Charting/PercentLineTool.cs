@@ -585,7 +585,7 @@ namespace Charting
                 }
                 else
                 {
-                    D2DBezierSegment[] segments = D2DBezierSegment.CreateSegments(labelAnchor, lineAnchor) as D2DBezierSegment[];
+                    D2DBezierSegment[] segments = D2DBezierSegment.CreateSegments(labelAnchor, lineAnchor);
                     if (segments != null)
                         g.DrawBeziers(segments, Color, borderWidth, DateTimeConversions.ToDashStyle(Stroke));
                 }

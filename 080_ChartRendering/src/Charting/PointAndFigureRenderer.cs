@@ -325,7 +325,7 @@ namespace Charting
 					return;
 				}
 				// Visible width is shared equally among the counted columns.
-				int columnWidth = (int)PriceStyleEnumExtensions.FloorValue((float)(width - base.Chart.RightMargin) / (float)columns, 277, 292);
+				int columnWidth = (int)PriceStyleEnumExtensions.FloorValue((width - base.Chart.RightMargin) / (float)columns, 277, 292);
 				// The state is reset so the drawing pass rebuilds the columns from scratch.
 				columns = 0;
 				for (int i = base.Chart.FirstVisibleBar; i < end; i++)
@@ -470,7 +470,7 @@ namespace Charting
 							lowerY = Owner.ConvertToPixel(price);
 							price += boxSize;
 							upperY = Owner.ConvertToPixel(price);
-							graphics.DrawEllipse((float)columnX, (float)upperY, (float)columnWidth, (float)(lowerY - upperY), downColor, (float)lineWidth, DateTimeConversions.ToDashStyle(lineStyle), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
+							graphics.DrawEllipse((float)columnX, (float)upperY, columnWidth, (float)(lowerY - upperY), downColor, lineWidth, DateTimeConversions.ToDashStyle(lineStyle), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
 						}
 					}
 				}
@@ -478,9 +478,9 @@ namespace Charting
 				// used for the columns.
 				if (parameters.DrawLastPriceLine)
 				{
-					float lastPriceY = (float)Owner.ConvertToPixel(((DataFeed.BarSerieInterface)indicator.GetLineWidth()).GetLastPrice());
+					float lastPriceY = (float)Owner.ConvertToPixel(indicator.GetLineWidth().GetLastPrice());
 					width = base.Chart.plotWidth - base.Chart.PriceScaleWidth;
-					graphics.DrawLine(0f, lastPriceY, (float)width, lastPriceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
+					graphics.DrawLine(0f, lastPriceY, width, lastPriceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
 				}
 			}
 			catch (Exception ex)
@@ -637,7 +637,7 @@ namespace Charting
 				{
 					return;
 				}
-				int columnWidth = (int)PriceStyleEnumExtensions.FloorValue((float)(width - base.Chart.RightMargin) / (float)columns, 64, 113);
+				int columnWidth = (int)PriceStyleEnumExtensions.FloorValue((width - base.Chart.RightMargin) / (float)columns, 64, 113);
 				columns = 0;
 				for (int i = base.Chart.FirstVisibleBar; i < end; i++)
 				{
@@ -773,9 +773,9 @@ namespace Charting
 				}
 				if (parameters.DrawLastPriceLine)
 				{
-					float lastPriceY = (float)Owner.ConvertToPixel(((DataFeed.BarSerieInterface)indicator.GetLineWidth()).GetLastPrice());
+					float lastPriceY = (float)Owner.ConvertToPixel(indicator.GetLineWidth().GetLastPrice());
 					width = base.Chart.plotWidth - base.Chart.PriceScaleWidth;
-					graphics.DrawLine(0f, lastPriceY, (float)width, lastPriceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
+					graphics.DrawLine(0f, lastPriceY, width, lastPriceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
 				}
 			}
 			catch (Exception ex)
@@ -804,8 +804,8 @@ namespace Charting
 			{
 				columnDirection = 1;
 			}
-			base.Chart.ColumnDirections.Add(new PriceRange(barDate, (double)columnDirection));
-			base.Chart.BoxCounts.Add(new PriceRange(barDate, (double)boxes));
+			base.Chart.ColumnDirections.Add(new PriceRange(barDate, columnDirection));
+			base.Chart.BoxCounts.Add(new PriceRange(barDate, boxes));
 			int total = base.Chart.ColumnDirections.Count;
 			if (total <= 1)
 			{

@@ -235,7 +235,7 @@ namespace Charting
                                 SpeedLinesTool.GetDevice<D2DControl>(this.Chart, 'Θ', 1011),
                                 0f, r0.top,
                                 0f, r0.bottom,
-                                stops, D2DGradientExtendMode.Clamp, D2DGradientGamma.Gamma_2_2, '\'', 'm') as D2DLinearGradientBrush)
+                                stops, D2DGradientExtendMode.Clamp, D2DGradientGamma.Gamma_2_2, '\'', 'm'))
                             {
                                 FibonacciTimeZones.FillRectangleWithBrush<D2DGraphics, D2DBrush>(g, r0, brush, 'ƥ', 462);
                             }
@@ -271,9 +271,9 @@ namespace Charting
 
                 if (pp.DrawLastPriceLine)
                 {
-                    float y = (float)this.Owner.ConvertToPixel(((BarSerieInterface)serie).GetLastPrice());
+                    float y = (float)this.Owner.ConvertToPixel(serie.GetLastPrice());
                     plotWidth = this.Chart.plotWidth - this.Chart.rightPadding;
-                    g.DrawLine(0f, y, (float)plotWidth, y, pp.LastPriceLineColor, pp.LastPriceLineWidth, pp.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
+                    g.DrawLine(0f, y, plotWidth, y, pp.LastPriceLineColor, pp.LastPriceLineWidth, pp.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                 }
             }
             catch (Exception ex)

@@ -20,13 +20,13 @@ namespace Charting
         [System.Security.SecuritySafeCritical]
         internal static DataFeed.BarInterface GetBar<T0>(T0 series, int index, char key1, short key2) where T0 : DataFeed.BarSerieInterface
         {
-            return (BarInterface)series.GetItem(index);
+            return series.GetItem(index);
         }
 
         [System.Security.SecuritySafeCritical]
         internal static DataFeed.SymbolSelection GetSymbol<T0>(T0 tick, int key1, short key2) where T0 : DataFeed.Tick
         {
-            return (DataFeed.SymbolSelection)tick.SymbolSelection;
+            return tick.SymbolSelection;
         }
 
         internal sealed class ClosureState

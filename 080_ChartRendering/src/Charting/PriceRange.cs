@@ -32,7 +32,7 @@ namespace Charting
 		{
 			// Both arguments are cast to ChartSelection first, so an inequality operator declared
 			// on ChartSelection applies rather than one on a derived type.
-			return (ChartSelection)first != (ChartSelection)second;
+			return first != second;
 		}
 
 		[SecuritySafeCritical]

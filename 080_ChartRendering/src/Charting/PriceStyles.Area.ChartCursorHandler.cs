@@ -32,7 +32,7 @@ namespace Charting
 
 		public void DrawChart(D2DGraphics a, StockChartControl c)
 		{
-			renderState.Control = c as StockChartControl;
+			renderState.Control = c;
 			if (c == null) return;
 			if ((c.Timestamps == null) || (c.Timestamps.Count < 1)) return;
 
@@ -210,7 +210,7 @@ namespace Charting
 							textRect.top = d.top + 3;
 							textRect.bottom = d.bottom - 3;
 							textRect.left = xpixel + 3;
-							textRect.right = (int)(xpixel + textWidth + 3);
+							textRect.right = xpixel + textWidth + 3;
 							a.DrawText(barText, c.ForeColor, c.Font, textRect, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, c.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, c.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
 							minX = (int)Math.Ceiling(textRect.right);
 							labelIndex++;
@@ -238,7 +238,7 @@ namespace Charting
 							textRect.top = d.top + 3;
 							textRect.bottom = d.bottom - 3;
 							textRect.left = xpixel + 3;
-							textRect.right = (int)(xpixel + pixels_for_years + 3);
+							textRect.right = xpixel + pixels_for_years + 3;
 							a.DrawText(text, c.ForeColor, c.Font, textRect, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, c.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, c.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
 							minX = (int)Math.Ceiling(textRect.right);
 							labelIndex++;
@@ -278,7 +278,7 @@ namespace Charting
 							textRect.top = d.top + 3;
 							textRect.bottom = d.bottom - 3;
 							textRect.left = xpixel + 3;
-							textRect.right = (int)(xpixel + pixels_for_months + 3);
+							textRect.right = xpixel + pixels_for_months + 3;
 							a.DrawText(text, c.ForeColor, c.Font, textRect, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, c.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, c.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
 							minX = (int)Math.Ceiling(textRect.right);
 							labelIndex++;
@@ -311,7 +311,7 @@ namespace Charting
 							textRect.top = d.top + 3;
 							textRect.bottom = d.bottom - 3;
 							textRect.left = xpixel + 3;
-							textRect.right = (int)(xpixel + nThirdInterval + 4);
+							textRect.right = xpixel + nThirdInterval + 4;
 							a.DrawText(text, c.ForeColor, c.Font, textRect, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, c.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, c.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
 							minX = (int)Math.Ceiling(textRect.right);
 							labelIndex++;
@@ -344,7 +344,7 @@ namespace Charting
 							textRect.top = d.top + 3;
 							textRect.bottom = d.bottom - 3;
 							textRect.left = xpixel + 3;
-							textRect.right = (int)(xpixel + nThirdInterval + 3);
+							textRect.right = xpixel + nThirdInterval + 3;
 							a.DrawText(text, c.ForeColor, c.Font, textRect, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, c.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, c.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
 							minX = (int)Math.Ceiling(textRect.right);
 							labelIndex++;
@@ -374,7 +374,7 @@ namespace Charting
 							textRect.top = d.top + 3;
 							textRect.bottom = d.bottom - 3;
 							textRect.left = xpixel + 3;
-							textRect.right = (int)(xpixel + nThirdInterval + 3);
+							textRect.right = xpixel + nThirdInterval + 3;
 							a.DrawText(text, c.ForeColor, c.Font, textRect, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, c.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, c.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
 							minX = (int)Math.Ceiling(textRect.right);
 							labelIndex++;
@@ -493,7 +493,7 @@ namespace Charting
 			D2DSize r = c.MeasureText(a, gg, c.Font);
 			// The box is centred on the crosshair x and sits in the axis strip from ChartWidth,
 			// topMargin high.
-			var b = new D2DRect(x - r.width*0.5f, (float)c.ChartWidth, r.width, c.topMargin);
+			var b = new D2DRect(x - r.width*0.5f, c.ChartWidth, r.width, c.topMargin);
 			a.FillRectangle(b, c.CrossHairTextBackgroundColor);
 			// The outline is skipped when it would not be visible against the box.
 			if ((c.CrossHairTextOutlineColor != D2DColor.Transparent) && (c.CrossHairTextOutlineColor != c.CrossHairTextBackgroundColor))
@@ -508,12 +508,12 @@ namespace Charting
 		public static DateTimeParts FromJulian(double julianDate)
 		{
 			CJulian.CalendarDate timeOut = CJulian.FromJDate(julianDate);
-			DateTimeParts o = new DateTimeParts((int) timeOut.Month,
-				(int) timeOut.Day,
-				(int) timeOut.Year,
-				(int) timeOut.Hour,
-				(int) timeOut.Minute,
-				(int) timeOut.Second);
+			DateTimeParts o = new DateTimeParts(timeOut.Month,
+				timeOut.Day,
+				timeOut.Year,
+				timeOut.Hour,
+				timeOut.Minute,
+				timeOut.Second);
 			return o;
 		}
 

@@ -456,7 +456,7 @@ namespace Charting
 			
 			System.Collections.Generic.List<unvell.D2DLib.D2DPoint> points = new System.Collections.Generic.List<unvell.D2DLib.D2DPoint>();
 
-			BarSerie serie = AverageTrueRangeIndicator.GetBarSeriesForControl(this.Chart) as BarSerie;
+			BarSerie serie = AverageTrueRangeIndicator.GetBarSeriesForControl(this.Chart);
 			if (serie != null)
 			{
 				// The bounds start at the opposite infinities so that the first bar read replaces
@@ -512,7 +512,7 @@ namespace Charting
 				if (this.IsHidden || (this.dragState.Secondary == ArcsDragState.Move))
 				{
 					ChartUtilities.DrawStyledLine<unvell.D2DLib.D2DGraphics>(g, area.left, (float)(this.Scale.LowerBound + this.Scale.Offset), area.left, (float)this.Scale.Height, base.Color, this.LineWidth, DateTimeConversions.ToDashStyle(this.Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 37, 73);
-					g.DrawLine(area.right, (float)(this.Scale.LowerBound + this.Scale.Offset), area.right, (float)this.Scale.Height, base.Color, (float)this.LineWidth, DateTimeConversions.ToDashStyle(this.Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, (float[])null);
+					g.DrawLine(area.right, (float)(this.Scale.LowerBound + this.Scale.Offset), area.right, (float)this.Scale.Height, base.Color, this.LineWidth, DateTimeConversions.ToDashStyle(this.Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
 				}
 				if (this.HasChanged)
 				{

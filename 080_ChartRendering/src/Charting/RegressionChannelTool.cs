@@ -474,7 +474,7 @@ namespace Charting
             // Only a concrete bar series can be read into arrays; any other series draws nothing
             // at all, not even the handles.
             DataFeed.BarSerieInterface series = AverageTrueRangeIndicator.GetBarSeriesForControl(Chart);
-            if (!((object)series is DataFeed.BarSerie))
+            if (!(series is DataFeed.BarSerie))
             {
                 return;
             }

@@ -89,7 +89,7 @@ namespace Charting
             if (Chart.FirstVisibleIndex < 0)
                 Chart.FirstVisibleIndex = 0;
 
-            var barSerie = indicator.GetLineWidth() as BarSerie;
+            var barSerie = indicator.GetLineWidth();
             if (barSerie == null)
                 return;
 
@@ -103,7 +103,7 @@ namespace Charting
             // 120, the scan stops at bar 99.
             int lastIndex = DepthLevel.ClampValue(Chart.LastIndex, barCount - 1, 368, 336);
 
-            ((BarSerieInterface)barSerie).GetHighestLowest(Chart.FirstVisibleIndex, lastIndex, ref max, ref min);
+            barSerie.GetHighestLowest(Chart.FirstVisibleIndex, lastIndex, ref max, ref min);
         }
 
         public virtual void Reset()

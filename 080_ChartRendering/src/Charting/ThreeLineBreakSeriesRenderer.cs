@@ -52,7 +52,7 @@ namespace Charting
             {
                 // Validates the environment
                 if (g == null || Chart == null || Owner == null) return;
-                var barSeries = (BarSerie)(Owner as AverageTrueRangeIndicator)?.GetLineWidth();
+                var barSeries = (Owner as AverageTrueRangeIndicator)?.GetLineWidth();
                 if (barSeries == null) return;
                 var barCount = OnOpenColoredAreasSettingsArgs.GetBarCount<BarSerieInterface>(barSeries, 'Ł', 328);
                 if (barCount < 1) return;
@@ -402,7 +402,7 @@ namespace Charting
                     new D2dColorStop(1f, D2dColor.Transparent)
                 };
 
-                using (var lgb = (D2DLinearGradientBrush)LineSegment.CreateGradientBrush<D2DDevice>(
+                using (var lgb = LineSegment.CreateGradientBrush<D2DDevice>(
                            SpeedLinesTool.GetDevice<D2DControl>(Chart, 'ɖ', 573), 0f, rect.top, 0f, rect.bottom, stops,
                            default(D2DGradientExtendMode), default(D2DGradientGamma), 'Ə', 'ǅ'))
                 {

@@ -479,7 +479,7 @@ namespace Charting
                 float top = (float)(this.Scale.LowerBound + this.Scale.Offset);
                 float bottom = (float)this.Scale.Height;
                 ChartUtilities.DrawStyledLine(g, rect.left, top, rect.left, bottom, this.Color, this.LineWidth, DateTimeConversions.ToDashStyle(this.Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null, 1004, 896);
-                g.DrawLine(rect.right, top, rect.right, bottom, this.Color, (float)this.LineWidth, DateTimeConversions.ToDashStyle(this.Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
+                g.DrawLine(rect.right, top, rect.right, bottom, this.Color, this.LineWidth, DateTimeConversions.ToDashStyle(this.Stroke), D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
             }
             if (this.HasChanged)
             {

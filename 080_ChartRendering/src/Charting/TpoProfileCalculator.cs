@@ -137,7 +137,7 @@ namespace Charting
 		internal static SymbolSelection GetSymbolSelection<T0>(T0 depth, short key1, char key2) where T0 : MarketDepth
 		{
 			// The result is null if SymbolSelection is not a SymbolSelection instance.
-			return depth.SymbolSelection as SymbolSelection;
+			return depth.SymbolSelection;
 		}
 
 		internal static double ComputeMinTick<T0>(T0 selection, double price, short key1, char key2) where T0 : SymbolSelection

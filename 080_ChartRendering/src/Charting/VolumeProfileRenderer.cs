@@ -48,7 +48,7 @@ namespace Charting
             // Without a host, the price falls back to a one-decimal format.
             string formattedPrice = this.host != null
                 ? this.host.FormatValue(price)
-                : price.ToString("F1", (IFormatProvider)DrawingTool.GetCulture(400, 491));
+                : price.ToString("F1", DrawingTool.GetCulture(400, 491));
             // The price goes under the "Date" key and the volume under "Price", and RenderOverlay
             // uses the same layout.
             otherValues.Add("Date", formattedPrice);
@@ -247,7 +247,7 @@ namespace Charting
                 if (@params.DisplayValues && height >= textSize.height)
                 {
                     graphics.DrawText(
-                        kvp.Value.ToString("F1", (IFormatProvider)DrawingTool.GetCulture(914, 1001)),
+                        kvp.Value.ToString("F1", DrawingTool.GetCulture(914, 1001)),
                         currentBorder,
                         AlertLine.GetControlFont<Control>(chart, 301, 'ģ'),
                         new D2DRect(x, y1 - height * 0.5f, width, height),

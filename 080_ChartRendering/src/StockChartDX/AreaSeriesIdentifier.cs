@@ -30,8 +30,8 @@ namespace StockChartDX
                 {
                     using (BinaryWriter rw = new BinaryWriter(ms))
                     {
-                        rw.Write((int)891962621);
-                        rw.Write((int)SERIALIZATION_VERSION);
+                        rw.Write(891962621);
+                        rw.Write(SERIALIZATION_VERSION);
 
                         // Null strings are replaced on the instance itself because
                         // BinaryWriter.Write(string) throws on null, so saving changes this
@@ -46,7 +46,7 @@ namespace StockChartDX
 
                         // The flag byte tells the reader whether 16 GUID bytes follow, so a
                         // missing ID takes one byte instead of an empty GUID.
-                        rw.Write((bool)this.HistoricalSeriesID.HasValue);
+                        rw.Write(this.HistoricalSeriesID.HasValue);
                         if (this.HistoricalSeriesID.HasValue)
                         {
                             rw.Write(this.HistoricalSeriesID.Value.ToByteArray());

@@ -57,13 +57,13 @@ namespace StockChartDX
             // Integer-only inverse of DaysFromDate. Every division truncates, and the steps depend
             // on that. Example: 2451545 gives year 2000, month 1, day 1.
             x = julian_days + 68569;
-            temp1 = (int)(4 * x / 146097);
-            x = x - (int)((146097 * temp1 + 3) / 4);
-            temp2 = (int)(4000 * (x + 1) / 1461001);
-            x = x - (int)(1461 * temp2 / 4) + 31;
-            temp3 = (int)(80 * x / 2447);
-            day2 = (Int16)(x - (int)(2447 * temp3 / 80));
-            x = (int)(temp3 / 11);
+            temp1 = 4 * x / 146097;
+            x = x - (146097 * temp1 + 3) / 4;
+            temp2 = 4000 * (x + 1) / 1461001;
+            x = x - 1461 * temp2 / 4 + 31;
+            temp3 = 80 * x / 2447;
+            day2 = (Int16)(x - 2447 * temp3 / 80);
+            x = temp3 / 11;
             month2 = (Int16)(temp3 + 2 - 12 * x);
             // The Int16 casts limit results to years up to 32767.
             year2 = (Int16)(100 * (temp1 - 49) + temp2 + x);

@@ -221,7 +221,7 @@ namespace StockChartDX
 
                         (this as ICandleColorsParameters).SaveBinaryWriter(paramBW);
                         (this as IFootprintParameters).SaveBinaryWriter(paramBW);
-                        paramBW.Write((bool)this.DrawLastPriceLine);
+                        paramBW.Write(this.DrawLastPriceLine);
 
                         D2DColor c = this.LastPriceLineColor;
                         paramBW.Write(SeriesBuffer.ColorToIndex(ref c, 'ϳ', 918));
@@ -295,7 +295,7 @@ namespace StockChartDX
                     retVal.TickGrouping = 1;
                 }
 
-                return retVal as PriceStyleParameters;
+                return retVal;
             }
 
         }

@@ -49,7 +49,7 @@ namespace StockChartDX
     /// </summary>
     public static ChartFont FromFont(System.Drawing.Font f)
     {
-      if (f == null) return (ChartFont)null;
+      if (f == null) return null;
 
       return new ChartFont()
       {
@@ -81,7 +81,7 @@ namespace StockChartDX
           // Marker checked by ReadFrom; a block starting with any other value is rejected and read
           // as null.
           ms2.Write(136438252);
-          ms2.Write((int)1);
+          ms2.Write(1);
           // A null name becomes empty because BinaryWriter.Write(string) throws on null; this also
           // changes the instance.
           if (string.IsNullOrEmpty(FontName)) FontName = string.Empty;
@@ -98,7 +98,7 @@ namespace StockChartDX
 
     internal static ChartFont ReadFrom(System.IO.BinaryReader br)
     {
-      if (br == null) return (ChartFont)null;
+      if (br == null) return null;
 
       using (var ms = new MemoryStream())
       {
@@ -130,7 +130,7 @@ namespace StockChartDX
 
   public static class ChartFontSerializationSupport
   {
-      internal static bool AreSelectionsEqual<T0, T1>(T1 first, T0 second, int key, int salt) where T0 : global::DataFeed.ChartSelection where T1 : global::DataFeed.ChartSelection => (global::DataFeed.ChartSelection)first == (global::DataFeed.ChartSelection)second;
+      internal static bool AreSelectionsEqual<T0, T1>(T1 first, T0 second, int key, int salt) where T0 : global::DataFeed.ChartSelection where T1 : global::DataFeed.ChartSelection => first == second;
       internal static void StartRendering<T0>(T0 g, char key, char salt) where T0 : global::unvell.D2DLib.D2DGraphics => g.BeginRender();
 
     public static void Write(this BinaryWriter bw, ChartFont f)
@@ -149,8 +149,8 @@ namespace StockChartDX
 
     public static ChartFont ReadChartFont(this BinaryReader br)
     {
-      if (br == null) return (ChartFont)null;
-      if (br.ReadBoolean()) return (ChartFont)null;
+      if (br == null) return null;
+      if (br.ReadBoolean()) return null;
       return ChartFont.ReadFrom(br);
     }
   }

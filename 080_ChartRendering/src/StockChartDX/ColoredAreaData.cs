@@ -68,8 +68,8 @@ namespace StockChartDX
                 {
                     using (BinaryWriter rw = new BinaryWriter(ms))
                     {
-                        rw.Write((int)143955414);
-                        rw.Write((int)SERIALIZATION_VERSION);
+                        rw.Write(143955414);
+                        rw.Write(SERIALIZATION_VERSION);
 
                         // Same as in AreaSeriesIdentifier: a null name is replaced by an empty
                         // string on the object, because the writer rejects null strings.

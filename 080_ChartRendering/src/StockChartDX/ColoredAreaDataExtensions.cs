@@ -97,7 +97,7 @@ namespace StockChartDX
             // When the check fails, the default DateTime is returned instead of the bar's date.
             if (((c ^ e) - 8) != 0)
                 return new System.DateTime();
-            return ((DataFeed.BarInterface)(a)).Date;
+            return a.Date;
         }
 
         internal sealed class ItemHolder

@@ -13,7 +13,7 @@ namespace StockChartDX
     /// </summary>
     public class OnOpenColoredAreasSettingsArgs : EventArgs
     {
-        internal static int GetBarCount<T0>(T0 bars, char key, int salt) where T0 : global::DataFeed.BarSerieInterface => (int)bars.Count;
+        internal static int GetBarCount<T0>(T0 bars, char key, int salt) where T0 : global::DataFeed.BarSerieInterface => bars.Count;
         internal static bool IsControlHandleReady<T0>(T0 control, int key, char salt) where T0 : global::System.Windows.Forms.Control => control.IsHandleCreated;
 
         /// <summary>

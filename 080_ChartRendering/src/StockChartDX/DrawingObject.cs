@@ -171,9 +171,9 @@ namespace StockChartDX
       s5.Append(OnChangeTimeframeArgs.GetCachedString(0, null, null, 2146730268)).AppendLine(Key);
       s5.Append(OpenPositionSettingsExtensions.DecodeString(6, 15L, 1323761692)).AppendLine(this.ObjectType.ToString());
       s5.Append(PriceStyleParameters.LookupString(251988870, 'Ð', 10L, 3)).AppendLine(X1.ToString());
-      s5.Append(TradesAndVolumesTotalCandleDisplayItemExtensions.ResolveText(typeof(RenkoParameters.PriceSourceEnum), 8, 1772198432)).AppendLine(Y1.ToString((IFormatProvider)DrawingTool.GetCulture(755, 648)));
+      s5.Append(TradesAndVolumesTotalCandleDisplayItemExtensions.ResolveText(typeof(RenkoParameters.PriceSourceEnum), 8, 1772198432)).AppendLine(Y1.ToString(DrawingTool.GetCulture(755, 648)));
       s5.Append(RealTimeVolumeParameters.DecodeString('_', 1536572420, 5)).AppendLine(X2.ToString());
-      s5.Append(CandlesFootprintImbalanceAborptionParameters.DecodeString(2, null, 1181159330)).AppendLine(Y2.ToString((IFormatProvider)DrawingTool.GetCulture(327, 316)));
+      s5.Append(CandlesFootprintImbalanceAborptionParameters.DecodeString(2, null, 1181159330)).AppendLine(Y2.ToString(DrawingTool.GetCulture(327, 316)));
       s5.Append(AverageTrueRangeIndicator.DisplayItemState.LookupString(7, null, 371910149)).AppendLine(Selectable.ToString());
       s5.Append(PriceStyleParameters.LookupString(251988888, 'S', 6L, 3)).AppendLine(Text);
       s5.Append(OnChangeTimeframeArgs.GetCachedString(6, null, null, 2146730259)).AppendLine(OrderLine.FormatValue<object>(Font, 'Ű', 363));

@@ -295,7 +295,7 @@ namespace StockChartDX
         internal static double GetOpenPrice<T>(T bar, char key1, char key2) where T : BarInterface
         {
             if ((key2 ^ key1) - 85 == 0)
-                return ((BarInterface)bar).Open;
+                return bar.Open;
             return 0.20582927692630884;
         }
 

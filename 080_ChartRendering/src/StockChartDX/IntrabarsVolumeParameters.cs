@@ -61,8 +61,8 @@ namespace StockChartDX
                 {
                     // The marker and version must stay first, and the remaining fields must keep
                     // this order and width, because LoadFromStream reads them back positionally.
-                    writer.Write((int)937680216);
-                    writer.Write((int)1);
+                    writer.Write(937680216);
+                    writer.Write(1);
                     writer.Write((int)GroupingTimeFrame);
                     writer.Write(Color.ToInt());
                     writer.Write(MaxVolumeColor.ToInt());
@@ -143,7 +143,7 @@ namespace StockChartDX
             {
                 // Any other leading value leaves the stream unparsed and the method returns null,
                 // so callers must handle a null result.
-                if (reader.ReadInt32() == ((int)937680216))
+                if (reader.ReadInt32() == 937680216)
                 {
                     // The version field is read only to advance the stream; every version is
                     // parsed with the same field order.

@@ -23,7 +23,7 @@ namespace StockChartDX
             where T0 : D2DDevice
         {
             // The "as" cast gives null when the device does not return a D2DLinearGradientBrush.
-            return device.CreateLinearGradientBrush(startPoint, endPoint, gradientStops, extendMode, gamma) as D2DLinearGradientBrush;
+            return device.CreateLinearGradientBrush(startPoint, endPoint, gradientStops, extendMode, gamma);
         }
     }
 }

@@ -36,12 +36,12 @@ namespace StockChartDX
 			if (bw == null) return;
 			using (var ms = new MemoryStream())
 			{
-				using (var writer = new BinaryWriter(ms as MemoryStream))
+				using (var writer = new BinaryWriter(ms))
 				{
 					// Marker, then format number. FromStream returns null when the first int
 					// differs, and it reads the fields in exactly this order.
-					writer.Write((int)472292421);
-					writer.Write((int)1);
+					writer.Write(472292421);
+					writer.Write(1);
 					writer.Write((int)DrawSide);
 					writer.Write(Color.ToInt());
 					writer.Write(MaxVolumeColor.ToInt());

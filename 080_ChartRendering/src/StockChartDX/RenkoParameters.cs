@@ -207,8 +207,8 @@ namespace StockChartDX
                 using (BinaryWriter _bw = new BinaryWriter(ms))
                 {
                     // save signature and version
-                    _bw.Write((Int32)850867577);
-                    _bw.Write((Int32)2);
+                    _bw.Write(850867577);
+                    _bw.Write(2);
 
                     _bw.Write((Int32)this.SizeMode);
                     _bw.Write((Int32)this.PriceSource);
@@ -235,7 +235,7 @@ namespace StockChartDX
         internal static PriceStyleParameters ReadParameters(MemoryStream ms)
         {
 
-            if (ms == null) return (PriceStyleParameters)null;
+            if (ms == null) return null;
 
             ms.Seek(0, SeekOrigin.Begin);
 
@@ -244,7 +244,7 @@ namespace StockChartDX
 
                 // The signature check is the only guard: a stream holding another style's data is
                 // rejected here and the caller gets null rather than misread settings.
-                if (br.ReadInt32() != 850867577) return (PriceStyleParameters)null;
+                if (br.ReadInt32() != 850867577) return null;
 
                 int version = br.ReadInt32();
 

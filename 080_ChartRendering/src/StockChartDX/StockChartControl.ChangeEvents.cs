@@ -79,7 +79,7 @@ namespace StockChartDX
                 // the loop retries against that newer list.
                 current = Interlocked.CompareExchange(ref field, (T)Delegate.Combine(previous, value), previous);
             }
-            while ((object)current != (object)previous);
+            while (current != (object)previous);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace StockChartDX
                 previous = current;
                 current = Interlocked.CompareExchange(ref field, (T)Delegate.Remove(previous, value), previous);
             }
-            while ((object)current != (object)previous);
+            while (current != (object)previous);
         }
     }
 }

@@ -156,7 +156,7 @@ namespace StockChartDX
                 {
                     // The key is lowercased, so names that differ only in case replace one another
                     // on the panel.
-                    seriesList[panelIndex].Lines.AddOrUpdate(name.ToLower(), (DrawingTool)symbol, (key, existing) =>
+                    seriesList[panelIndex].Lines.AddOrUpdate(name.ToLower(), symbol, (key, existing) =>
                     {
                         try
                         {
@@ -213,7 +213,7 @@ namespace StockChartDX
                 // name wins. Null is returned if no panel has one, or if an exception is handled.
                 foreach (var panel in seriesList)
                 {
-                    var segment = panel.GetPoints(name) as LineSegment;
+                    var segment = panel.GetPoints(name);
                     if (segment != null)
                         return segment;
                 }

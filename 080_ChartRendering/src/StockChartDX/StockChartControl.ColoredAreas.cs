@@ -89,8 +89,8 @@ namespace StockChartDX
                 return Guid.Empty;
             }
 
-            ChartIndicator2 firstSeries = FindSeries(series1) as ChartIndicator2;
-            ChartIndicator2 secondSeries = FindSeries(series2) as ChartIndicator2;
+            ChartIndicator2 firstSeries = FindSeries(series1);
+            ChartIndicator2 secondSeries = FindSeries(series2);
             if (firstSeries == null || secondSeries == null)
             {
                 return Guid.Empty;
@@ -126,8 +126,8 @@ namespace StockChartDX
                 return Guid.Empty;
             }
 
-            ChartIndicator2 firstSeries = FindSeries(series1) as ChartIndicator2;
-            ChartIndicator2 secondSeries = FindSeries(series2) as ChartIndicator2;
+            ChartIndicator2 firstSeries = FindSeries(series1);
+            ChartIndicator2 secondSeries = FindSeries(series2);
             if (firstSeries == null || secondSeries == null)
             {
                 return Guid.Empty;
@@ -183,8 +183,8 @@ namespace StockChartDX
             // The name is assigned before the series are checked, so a failed lookup returns false
             // with the new name already applied and the rest of the area unchanged.
             item.Name = name;
-            ChartIndicator2 firstSeries = FindSeries(series1) as ChartIndicator2;
-            ChartIndicator2 secondSeries = FindSeries(series2) as ChartIndicator2;
+            ChartIndicator2 firstSeries = FindSeries(series1);
+            ChartIndicator2 secondSeries = FindSeries(series2);
             if (firstSeries == null || secondSeries == null)
             {
                 return false;
@@ -270,7 +270,7 @@ namespace StockChartDX
             }
             // Takes a copy of the key names, so later changes to the panel do not affect the
             // returned list.
-            return ((IEnumerable<string>)d2DPanel.Indicators2.Keys).ToList();
+            return d2DPanel.Indicators2.Keys.ToList();
         }
 
         /// <summary>

@@ -268,15 +268,15 @@ namespace StockChartDX
 					// moves is handled only once, using the latest one.
 					var mouseArgs = chartState.PendingMouseMove.Set(null);
 					if (mouseArgs is MouseEventArgs)
-						ProcessMouseMove(mouseArgs as MouseEventArgs);
+						ProcessMouseMove(mouseArgs);
 					break;
 
 				case 1031:
 					// The pending name is cleared when it is taken, so a repeated message does
 					// nothing.
 					var seriesName = activeScriptName.Set(null);
-					if (!RenkoParameters.IsEmptyString(seriesName as string, 38, 97))
-						RemoveSeries(seriesName as string);
+					if (!RenkoParameters.IsEmptyString(seriesName, 38, 97))
+						RemoveSeries(seriesName);
 					break;
 					
 				default:
@@ -330,7 +330,7 @@ namespace StockChartDX
 				{
 					// In design mode no chart data exists, so a gray placeholder with centered
 					// text is drawn.
-					D2DRect bounds = new D2DRect(0, 0, (float)plotWidth, (float)ChartWidth);
+					D2DRect bounds = new D2DRect(0, 0, plotWidth, ChartWidth);
 					VolumeByPriceParameters.BarColoringEnumExtensions.FillRect(g, bounds, D2DColor.DarkGray, '˹', 674);
 					g.DrawText(TradesAndVolumesTotalCandleDisplayItemExtensions.ResolveText(typeof(CharReaderHelper), 7, 1772198403), D2DColor.White, Font, bounds, DWriteTextAlignment.Center, DWriteParagraphAlignment.Center, DWriteFontWeight.Normal, DWriteFontStyle.Normal, DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.None);
 				}

@@ -235,9 +235,9 @@ namespace StockChartDX
                     {
                         if (item is ChartObjectStore)
                         {
-                            if ((item as ChartObjectStore).IsCrosshairVisible)
+                            if (item.IsCrosshairVisible)
                             {
-                                (item as ChartObjectStore).IsDragging = true;
+                                item.IsDragging = true;
                             }
                         }
                     }
@@ -317,7 +317,7 @@ namespace StockChartDX
                         {
                             // Controls with suspended updates are skipped here and show the new
                             // setting only when they are next redrawn.
-                            if (!(c as StockChartControl).chartState.UpdatesSuspended)
+                            if (!c.chartState.UpdatesSuspended)
                             {
                                 c.Update();
                             }

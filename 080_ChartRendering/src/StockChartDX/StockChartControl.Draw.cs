@@ -220,7 +220,7 @@ namespace StockChartDX
                     {
                         // The symbol is anchored only at (x1, y1); x2 and y2 are not used for
                         // symbols.
-                        var symbol = new SymbolDrawingObject((double)x1, y1, symbol_kind, guid, name, objType, seriesList[pageIndex]);
+                        var symbol = new SymbolDrawingObject(x1, y1, symbol_kind, guid, name, objType, seriesList[pageIndex]);
                         // Symbols are keyed by guid exactly as passed, without lowercasing. An
                         // existing entry with that key is replaced.
                         seriesList[pageIndex].Lines.AddOrUpdate(guid, symbol, (key, existing) => symbol);

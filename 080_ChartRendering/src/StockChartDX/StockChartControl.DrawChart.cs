@@ -97,7 +97,7 @@ namespace StockChartDX
                         {
                             DrawPriceMarkers(graphics, indicator);
                         }
-                        else if ((object)indicator is ChartIndicator && AlwaysShowLastTick)
+                        else if (indicator is ChartIndicator && AlwaysShowLastTick)
                         {
                             DrawPriceMarkers(graphics, indicator);
                         }

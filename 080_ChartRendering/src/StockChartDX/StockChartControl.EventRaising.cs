@@ -26,7 +26,7 @@ namespace StockChartDX
                 X = (int)Math.Round(px),
                 Y = (int)Math.Round(py)
             };
-            orderQuantityHandler?.Invoke(this, eventArgs as OnOrderQuantityChangeRequestedEventArgs);
+            orderQuantityHandler?.Invoke(this, eventArgs);
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace StockChartDX
             {
                 SeriesName = seriesName
             };
-            chartState.DeleteSeriesHandler?.Invoke(this, eventArgs as OnDeleteSeriesEventArgs);
+            chartState.DeleteSeriesHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -70,7 +70,7 @@ namespace StockChartDX
             {
                 Key = key
             };
-            orderCancelledHandler?.Invoke(this, eventArgs as OnOrderCancelledEventArgs);
+            orderCancelledHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -82,7 +82,7 @@ namespace StockChartDX
                 Key = key,
                 Price = price
             };
-            chartState.OrderPriceChangedHandler?.Invoke(this, eventArgs as OnOrderPriceChangedEventArgs);
+            chartState.OrderPriceChangedHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -118,7 +118,7 @@ namespace StockChartDX
                 HLineName = hlineName,
                 Value = newValue
             };
-            chartState.HLineMovedHandler?.Invoke(this, eventArgs as OnHLineMovedEventArgs);
+            chartState.HLineMovedHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -130,7 +130,7 @@ namespace StockChartDX
                 Name = hlineName,
                 StudyType = obj
             };
-            chartState.UserDrawingCompleteHandler?.Invoke(this, eventArgs as OnUserDrawingCompleteEventArgs);
+            chartState.UserDrawingCompleteHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -141,7 +141,7 @@ namespace StockChartDX
             {
                 HLineName = hlineName
             };
-            hLineDeletedHandler?.Invoke(this, eventArgs as OnHLineDeletedEventArgs);
+            hLineDeletedHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -152,7 +152,7 @@ namespace StockChartDX
             {
                 Key = key
             };
-            drawingDeletingHandler?.Invoke(this, eventArgs as OnDrawingDeletingEventArgs);
+            drawingDeletingHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -163,7 +163,7 @@ namespace StockChartDX
             {
                 PanelIndex = panelIndx
             };
-            panelRemovedHandler?.Invoke(this, eventArgs as OnPanelAddedRemovedEventArgs);
+            panelRemovedHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -174,7 +174,7 @@ namespace StockChartDX
             {
                 PanelIndex = panelIndx
             };
-            panelAddedRemovedHandler?.Invoke(this, eventArgs as OnPanelAddedRemovedEventArgs);
+            panelAddedRemovedHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -188,7 +188,7 @@ namespace StockChartDX
                 X = px,
                 Y = py
             };
-            chartState.MouseDownHandler?.Invoke(this, eventArgs as OnMouseButtonEventArgs);
+            chartState.MouseDownHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -200,7 +200,7 @@ namespace StockChartDX
                 X = px,
                 Y = py
             };
-            chartState.MouseUpHandler?.Invoke(this, eventArgs as OnMouseButtonEventArgs);
+            chartState.MouseUpHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -212,7 +212,7 @@ namespace StockChartDX
                 X = px,
                 Y = py
             };
-            chartState.MouseMoveHandler?.Invoke(this, eventArgs as OnMouseButtonEventArgs);
+            chartState.MouseMoveHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -224,7 +224,7 @@ namespace StockChartDX
                 X = px,
                 Y = py
             };
-            chartState.MouseClickHandler?.Invoke(this, eventArgs as OnMouseButtonEventArgs);
+            chartState.MouseClickHandler?.Invoke(this, eventArgs);
         }
 
         /// <summary>
@@ -304,7 +304,7 @@ namespace StockChartDX
                 Periodicity = periodicity,
                 Interval = interval
             };
-            chartState.TimeframeChangedHandler?.Invoke(this, eventArgs as OnChangeTimeframeArgs);
+            chartState.TimeframeChangedHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -318,7 +318,7 @@ namespace StockChartDX
             {
                 Selection = selection
             };
-            chartSelectionHandler?.Invoke(this, eventArgs as OnChangeChartSelectionArgs);
+            chartSelectionHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -340,7 +340,7 @@ namespace StockChartDX
             {
                 Tooltip = tooltip
             };
-            changeTooltipHandler?.Invoke(this, eventArgs as OnChangeTooltipArgs);
+            changeTooltipHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -351,7 +351,7 @@ namespace StockChartDX
             {
                 PanelIndex = panelIndex
             };
-            chartState.AddIndicatorRequestedHandler?.Invoke(this, eventArgs as OnRequestAddIndicatorArgs);
+            chartState.AddIndicatorRequestedHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -362,7 +362,7 @@ namespace StockChartDX
             {
                 PanelIndex = panelIndex
             };
-            coloredAreasHandler?.Invoke(this, eventArgs as OnOpenColoredAreasSettingsArgs);
+            coloredAreasHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -373,7 +373,7 @@ namespace StockChartDX
             {
                 IndicatorName = indicatorName
             };
-            editIndicatorScriptHandler?.Invoke(this, eventArgs as OnEditIndicatorScriptArgs);
+            editIndicatorScriptHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -384,7 +384,7 @@ namespace StockChartDX
             {
                 ChangedIndexes = changedIndexes
             };
-            panelsIndexHandler?.Invoke(this, eventArgs as OnPanelsIndexesChangedArgs);
+            panelsIndexHandler?.Invoke(this, eventArgs);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -442,7 +442,7 @@ namespace StockChartDX
             }
             catch (Exception ex)
             {
-                HandleException(ex as Exception);
+                HandleException(ex);
             }
         }
 
@@ -471,7 +471,7 @@ namespace StockChartDX
             }
             catch (Exception ex)
             {
-                HandleException(ex as Exception);
+                HandleException(ex);
             }
         }
 
@@ -495,7 +495,7 @@ namespace StockChartDX
             }
             catch (Exception ex)
             {
-                HandleException(ex as Exception);
+                HandleException(ex);
             }
         }
 
@@ -523,7 +523,7 @@ namespace StockChartDX
             }
             catch (Exception ex)
             {
-                HandleException(ex as Exception);
+                HandleException(ex);
             }
         }
 
@@ -548,7 +548,7 @@ namespace StockChartDX
             }
             catch (Exception ex)
             {
-                HandleException(ex as Exception);
+                HandleException(ex);
             }
         }
 

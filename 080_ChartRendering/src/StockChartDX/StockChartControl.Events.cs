@@ -15,11 +15,11 @@ namespace StockChartDX
             // The handler list lives on chartState, so code holding that state can raise the event
             // without going through this control. Delegate.Combine ignores a null side, so adding
             // null leaves the list unchanged.
-            add => chartState.AddIndicatorRequested = (EventHandler<OnRequestAddIndicatorArgs>) Delegate.Combine(chartState.AddIndicatorRequested as EventHandler<OnRequestAddIndicatorArgs>, value as EventHandler<OnRequestAddIndicatorArgs>);
+            add => chartState.AddIndicatorRequested = (EventHandler<OnRequestAddIndicatorArgs>) Delegate.Combine(chartState.AddIndicatorRequested, value);
             // Delegate.Remove drops the last matching entry and does nothing if the handler was
             // never added. Removing the final handler leaves null, which the ?.Invoke raise sites
             // expect.
-            remove => chartState.AddIndicatorRequested = (EventHandler<OnRequestAddIndicatorArgs>) Delegate.Remove(chartState.AddIndicatorRequested as EventHandler<OnRequestAddIndicatorArgs>, value as EventHandler<OnRequestAddIndicatorArgs>);
+            remove => chartState.AddIndicatorRequested = (EventHandler<OnRequestAddIndicatorArgs>) Delegate.Remove(chartState.AddIndicatorRequested, value);
         }
 
         #endregion OnRequestAddIndicator
@@ -110,7 +110,7 @@ namespace StockChartDX
                 Name = Name
             };
             // Selection goes to subscribers held on chartState.
-            chartState.ItemSelected?.Invoke(this, onMouseItemArgs as OnItemMouseEventArgs);
+            chartState.ItemSelected?.Invoke(this, onMouseItemArgs);
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         internal void RaiseItemHovered(ObjectType Object, string Name)
@@ -122,7 +122,7 @@ namespace StockChartDX
             };
             // Hover goes to the control's own itemMouseHandler field, not to chartState.
             // Subscribing to one of these does not receive the other.
-            itemMouseHandler?.Invoke(this, onMouseItemArgs as OnItemMouseEventArgs);
+            itemMouseHandler?.Invoke(this, onMouseItemArgs);
         }
         #endregion === Mouse Events ===
     }

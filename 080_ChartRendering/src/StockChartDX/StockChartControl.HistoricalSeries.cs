@@ -29,7 +29,7 @@ namespace StockChartDX
                         var d = c.FindDrawing(key);
                         if (d is DrawingObject)
                         {
-                            return d as DrawingObject;
+                            return d;
                         }
                     }
                 }
@@ -138,7 +138,7 @@ namespace StockChartDX
                     continue;
                 }
 
-                ChartObjectStore item = orderedInverse as ChartObjectStore;
+                ChartObjectStore item = orderedInverse;
                 if (item == null || !item.IsCrosshairVisible)
                 {
                     continue;

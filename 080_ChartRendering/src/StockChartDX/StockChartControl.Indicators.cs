@@ -33,9 +33,9 @@ namespace StockChartDX
             {
                 // Only ChartObjectStore panels with IsCrosshairVisible set are searched. Hidden
                 // panels are skipped even when they hold a matching indicator.
-                if (panel is ChartObjectStore && (panel as ChartObjectStore).IsCrosshairVisible)
+                if (panel is ChartObjectStore && panel.IsCrosshairVisible)
                 {
-                    foreach (var indc in (panel as ChartObjectStore).Indicators2)
+                    foreach (var indc in panel.Indicators2)
                     {
                         // Only AverageTrueRangeIndicator entries can take the open position. Other
                         // indicator types are passed over.
@@ -70,13 +70,13 @@ namespace StockChartDX
 
             var localPanelObject = seriesList[panelIndex];
 
-            var indicator = new ChartIndicator(groupIdentifier, displayName, extendedName, (localPanelObject as ChartObjectStore))
+            var indicator = new ChartIndicator(groupIdentifier, displayName, extendedName, localPanelObject)
             {
                 Symbols = parameters
             };
 
-            (localPanelObject as ChartObjectStore).Indicators2.AddOrUpdate(groupIdentifier.ToLower(), indicator, (k, v) => indicator);
-            (localPanelObject as ChartObjectStore).IsDragging = true;
+            localPanelObject.Indicators2.AddOrUpdate(groupIdentifier.ToLower(), indicator, (k, v) => indicator);
+            localPanelObject.IsDragging = true;
         }
 
         public string AddIndicatorLine(
@@ -88,11 +88,11 @@ namespace StockChartDX
             {
                 // Linked panels and panels whose crosshair is hidden are skipped. The first
                 // visible, unlinked panel that holds the group gets the new line.
-                if (localPanelObject is ChartObjectStore && !(localPanelObject as ChartObjectStore).ReadLinkedFlag() && (localPanelObject as ChartObjectStore).IsCrosshairVisible)
+                if (localPanelObject is ChartObjectStore && !localPanelObject.ReadLinkedFlag() && localPanelObject.IsCrosshairVisible)
                 {
                     ChartIndicator2 indicator;
 
-                    if ((localPanelObject as ChartObjectStore).Indicators2.TryGetValue(groupIdentifier.ToLower(), out indicator))
+                    if (localPanelObject.Indicators2.TryGetValue(groupIdentifier.ToLower(), out indicator))
                     {
                         var group = indicator as ChartIndicator;
 
@@ -103,7 +103,7 @@ namespace StockChartDX
                             return returned;
                         }
 
-                        (localPanelObject as ChartObjectStore).IsDragging = true;
+                        localPanelObject.IsDragging = true;
                     }
                 }
             }
@@ -121,17 +121,17 @@ namespace StockChartDX
         {
             foreach (var localPanelObject in seriesList)
             {
-                if (localPanelObject is ChartObjectStore && !(localPanelObject as ChartObjectStore).ReadLinkedFlag() && (localPanelObject as ChartObjectStore).IsCrosshairVisible)
+                if (localPanelObject is ChartObjectStore && !localPanelObject.ReadLinkedFlag() && localPanelObject.IsCrosshairVisible)
                 {
                     ChartIndicator2 indicator;
 
-                    if ((localPanelObject as ChartObjectStore).Indicators2.TryGetValue(groupIdentifier.ToLower(), out indicator))
+                    if (localPanelObject.Indicators2.TryGetValue(groupIdentifier.ToLower(), out indicator))
                     {
                         var group = indicator as ChartIndicator;
 
                         // The label result is cast with `as string`, so a non-string return value
                         // comes back as null, not as an empty string.
-                        if (group != null) return group.AddLabel(title, value, lineColor, lineWeight, lineStyle, titleAlignment) as string;
+                        if (group != null) return group.AddLabel(title, value, lineColor, lineWeight, lineStyle, titleAlignment);
                     }
                 }
             }
@@ -150,7 +150,7 @@ namespace StockChartDX
                 {
                     ChartIndicator2 indicator;
 
-                    if ((localPanelObject as ChartObjectStore).Indicators2.TryGetValue(groupIdentifier.ToLower(), out indicator))
+                    if (localPanelObject.Indicators2.TryGetValue(groupIdentifier.ToLower(), out indicator))
                     {
                         var group = indicator as ChartIndicator;
 
@@ -159,7 +159,7 @@ namespace StockChartDX
                             // The caller's list is stored by reference, with no copy made.
                             group.Symbols = parameters;
 
-                            (localPanelObject as ChartObjectStore).IsDragging = true;
+                            localPanelObject.IsDragging = true;
 
                             return;
                         }
@@ -172,11 +172,11 @@ namespace StockChartDX
         {
             foreach (var localPanelObject in seriesList)
             {
-                if (localPanelObject is ChartObjectStore && !(localPanelObject as ChartObjectStore).ReadLinkedFlag() && (localPanelObject as ChartObjectStore).IsCrosshairVisible)
+                if (localPanelObject is ChartObjectStore && !localPanelObject.ReadLinkedFlag() && localPanelObject.IsCrosshairVisible)
                 {
                     ChartIndicator2 indicator;
 
-                    if ((localPanelObject as ChartObjectStore).Indicators2.TryGetValue(groupIdentifier.ToLower(), out indicator))
+                    if (localPanelObject.Indicators2.TryGetValue(groupIdentifier.ToLower(), out indicator))
                     {
                         var group = indicator as ChartIndicator;
 
@@ -201,7 +201,7 @@ namespace StockChartDX
                 {
                     ChartIndicator2 indicator;
 
-                    if ((localPanelObject as ChartObjectStore).Indicators2.TryGetValue(groupIdentifier.ToLower(), out indicator))
+                    if (localPanelObject.Indicators2.TryGetValue(groupIdentifier.ToLower(), out indicator))
                     {
                         var group = indicator as ChartIndicator;
 
@@ -209,7 +209,7 @@ namespace StockChartDX
                         {
                             // If no series has this name, nothing is changed, but the method still
                             // returns and does not look at other panels.
-                            var line = group.FindSeries(name) as ChartSeries;
+                            var line = group.FindSeries(name);
 
                             if (line != null)
                             {

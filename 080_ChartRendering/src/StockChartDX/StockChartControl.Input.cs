@@ -96,7 +96,7 @@ namespace StockChartDX
                 baseIndex = 0;
                 IsDragging = false;
                 // Needs the panel loop above to have run, since seriesList[0] must exist here.
-                this.chartState.ActivePanel = seriesList[0] as ChartObjectStore;
+                this.chartState.ActivePanel = seriesList[0];
                 dragStartIndex = -1;
                 this.chartState.IsPanning = false;
                 PanelHost = new ChartPainter2(this);

@@ -65,7 +65,7 @@ namespace StockChartDX
                     // If v is null, the cast yields null and the check below stops before Count. A
                     // result that is not a List<string> throws, and the catch turns that into
                     // null.
-                    List<string> v2 = (List<string>)v;
+                    List<string> v2 = v;
                     // Only a non-empty list is returned. Empty lists fall through to the next
                     // series.
                     if ((v != null) && (v2.Count > 0))

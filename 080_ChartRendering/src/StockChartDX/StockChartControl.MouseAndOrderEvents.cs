@@ -79,7 +79,7 @@ namespace StockChartDX
                 T combined = Delegate.Combine(previous as Delegate, value as Delegate) as T;
                 current = Interlocked.CompareExchange(ref handler, combined, previous);
             }
-            while ((object)current != (object)previous);
+            while (current != previous);
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace StockChartDX
                 T reduced = Delegate.Remove(previous as Delegate, value as Delegate) as T;
                 current = Interlocked.CompareExchange(ref handler, reduced, previous);
             }
-            while ((object)current != (object)previous);
+            while (current != previous);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace StockChartDX
                 // With plotWidth 800, rightPadding 50, chartHeight 30, a visible count of 100 and
                 // baseIndex 10, scale is 720 / 90 = 8. When the visible count equals baseIndex the
                 // division is by zero and gives an infinite or NaN double, not an exception.
-                double scale = (double)(plotWidth - rightPadding - chartHeight) / (double)(GetVisibleCount() - baseIndex);
+                double scale = (plotWidth - rightPadding - chartHeight) / (double)(GetVisibleCount() - baseIndex);
                 int visible = (int)PriceStyleEnumExtensions.FloorValue(chartHeight / scale, 557, 540);
                 int count = CountSeriesItems();
                 int first = lastIndex - visible;

@@ -249,7 +249,7 @@ namespace StockChartDX
 						DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
 				}
 
-				return (int)Math.Ceiling((double)textRect.bottom);
+				return (int)Math.Ceiling(textRect.bottom);
 			}
 			catch (Exception ex)
 			{

@@ -284,7 +284,7 @@ public partial class StockChartControl : D2DControl
 		{
 			return;
 		}
-		ChartObjectStore previous = FindPanel(panel.ActiveIndex - 1) as ChartObjectStore;
+		ChartObjectStore previous = FindPanel(panel.ActiveIndex - 1);
 		if (previous == null)
 		{
 			return;
@@ -324,7 +324,7 @@ public partial class StockChartControl : D2DControl
 		}
 		// Moving down is the same swap as moving the next panel up, so the bounds logic lives in
 		// one place. The last panel has no next panel and is left as is.
-		ChartObjectStore next = FindPanel(panel.ActiveIndex + 1) as ChartObjectStore;
+		ChartObjectStore next = FindPanel(panel.ActiveIndex + 1);
 		if (next != null)
 		{
 			MoveSeriesUp(next);

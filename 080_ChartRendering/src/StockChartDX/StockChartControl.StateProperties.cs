@@ -629,7 +629,7 @@ namespace StockChartDX
 				// offset, divided by the visible records not yet shifted into that offset. With
 				// 800 width, 20 padding, 60 offset, 100 visible and a base of 0, that is 720 / 100
 				// = 7.2.
-				double num = (double)(plotWidth - rightPadding - chartHeight) / (double)(GetVisibleCount() - baseIndex);
+				double num = (plotWidth - rightPadding - chartHeight) / (double)(GetVisibleCount() - baseIndex);
 				// How many records fit in the left offset at that spacing; with 60 / 7.2 that
 				// rounds to about 8.
 				int num2 = (int)OhlcSeriesPainter.RoundValue(chartHeight / num, 'ǥ', 434);

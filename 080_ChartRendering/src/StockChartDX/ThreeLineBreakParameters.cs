@@ -232,7 +232,7 @@ namespace StockChartDX
 					// Fixed marker checked by ReadParameters before any field is read; changing it
 					// makes every saved record unreadable.
 					w.Write ( 611151269 );
-					w.Write ( ( int ) 2 ); // version
+					w.Write ( 2 ); // version
 
 					// Field order must match ReadParameters exactly, since fields are read back by
 					// position with no names or lengths.
@@ -293,7 +293,7 @@ namespace StockChartDX
 					param.BorderColor = D2DColor.FromInt ( br.ReadInt32 ( ) );
 				}
 
-				return param as PriceStyleParameters;
+				return param;
 			}
 		}
 

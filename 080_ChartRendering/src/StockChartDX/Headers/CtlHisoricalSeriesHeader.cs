@@ -61,7 +61,7 @@ namespace StockChartDX.Headers
 
             _PeriodsCombo.Items.Clear();
             foreach (var tf in PeriodicityPair.COMMON_TIMEFRAMES)
-                _PeriodsCombo.Items.Add(tf as PeriodicityPair);
+                _PeriodsCombo.Items.Add(tf);
 
             _ComboBarsCount.Items.Clear();
             foreach (var barsCount in _barsCount)
@@ -202,7 +202,7 @@ namespace StockChartDX.Headers
 
                     var timeframes = PeriodicityPair.COMMON_TIMEFRAMES;
                     for (int i = 0; i < timeframes.Length; i++)
-                        _PeriodsCombo.Items.Add(timeframes[i] as PeriodicityPair);
+                        _PeriodsCombo.Items.Add(timeframes[i]);
                 }
 
                 var selected = -1;

@@ -10,7 +10,7 @@ namespace StockChartDX.PriceStyles.Settings {
 
     public class LineOnCloseParameters : PriceStyleParameters {
         internal static System.Drawing.Color ToGdiColor(ref global::unvell.D2DLib.D2DColor color, char key, char salt) => color.ToGDIColor();
-        internal static DataFeed.BarInterface GetFirstBar<T>(T serie, int key, int salt) where T : DataFeed.BarSerie => (DataFeed.BarInterface)serie.GetItem(0);
+        internal static DataFeed.BarInterface GetFirstBar<T>(T serie, int key, int salt) where T : DataFeed.BarSerie => serie.GetItem(0);
 
         /// <summary>
         /// Defines different ways to draw Line on Close chart

@@ -50,7 +50,7 @@ namespace StockChartDX.PriceStyles.Settings.Interfaces
             if (dest == null)
                 return;
 
-            if ((object)owner == null)
+            if (owner == null)
                 return;
 
             var colGrandientTop = owner.BackGradientTop;

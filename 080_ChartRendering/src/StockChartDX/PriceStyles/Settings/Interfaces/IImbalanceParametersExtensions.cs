@@ -102,7 +102,7 @@ namespace StockChartDX.PriceStyles.Settings.Interfaces
 										wr.Write(177005756);
 										// Format version. The reader currently reads and discards
 										// it.
-										wr.Write((int)1);
+										wr.Write(1);
 
 										// Field order and types must match ReadBinaryReader
 										// exactly. ImbalanceRatio is read back as a double.
@@ -178,7 +178,7 @@ namespace StockChartDX.PriceStyles.Settings.Interfaces
 								par = null;
 						}
 
-						return par as IImbalanceParameters;
+						return par;
 				}
 		}
 }
