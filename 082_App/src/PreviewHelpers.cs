@@ -22,7 +22,7 @@ static class PreviewHelpers
     {
         // Compares through the base Assembly type, so the Assembly inequality operator decides the
         // result rather than plain reference comparison of the generic arguments.
-        return (System.Reflection.Assembly)first != (System.Reflection.Assembly)second;
+        return first != second;
     }
 
     [System.Security.SecuritySafeCritical]
@@ -137,7 +137,7 @@ static class PreviewHelpers
         short key,
         short salt) where T : System.Windows.Forms.ScrollableControl
     {
-        ((System.Windows.Forms.ScrollableControl)control).AutoScroll = autoScroll;
+        control.AutoScroll = autoScroll;
     }
 
     /// <summary>
@@ -194,9 +194,8 @@ static class PreviewHelpers
         System.Windows.Forms.RowStyle
     {
         // Returns the index at which the collection placed the new row style.
-        return ((System.Windows
-            .Forms.TableLayoutRowStyleCollection)
-            rowStyles).Add((System.Windows.Forms.RowStyle)
+        return 
+            rowStyles.Add(
                 rowStyle);
     }
 }
