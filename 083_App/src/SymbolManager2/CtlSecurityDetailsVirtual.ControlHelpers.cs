@@ -29,7 +29,7 @@ namespace SymbolManager2
             if (cached != null)
                 return cached;
 
-            char[] key = (char[])(object)cachedArray;
+            char[] key = (char[])cachedArray;
             int position = offset;
             StringBuilder builder = new StringBuilder();
             char mask = table[position];

@@ -77,7 +77,7 @@ namespace App.GridEditing
 					{
 						if ((style as CellVisualStyle).Font != null)
 						{
-							System.Drawing.Size size = TextRenderer.MeasureText((item as beeUI.ComboItem).Text, (style as CellVisualStyle).Font);
+							System.Drawing.Size size = TextRenderer.MeasureText(item.Text, (style as CellVisualStyle).Font);
 							if (size.Width > maxWidth)
 								maxWidth = size.Width;
 						}
@@ -85,7 +85,7 @@ namespace App.GridEditing
 						int val = -1;
 						try
 						{
-							val = (int)(item as beeUI.ComboItem).Value;
+							val = (int)item.Value;
 						}
 						catch { val = -1; }
 						// If no item carries the stored code, selectedIndex stays -1 and the

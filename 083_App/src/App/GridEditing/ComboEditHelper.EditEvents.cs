@@ -58,7 +58,7 @@ namespace App.GridEditing
             {
                 font = filterColumnHeaderVisualStyle.Font;
             }
-            ComboCache comboCache = LoadItems(font) as ComboCache;
+            ComboCache comboCache = LoadItems(font);
             if (!(comboCache is ComboCache))
             {
                 return;
@@ -159,7 +159,7 @@ namespace App.GridEditing
             // the edit instead of saving.
             try
             {
-                num = (int)(object)selectedItem.Value;
+                num = (int)selectedItem.Value;
             }
             catch
             {

@@ -50,7 +50,7 @@ namespace App.GridEditing
             {
                 try
                 {
-                    int aa = (int)(((ComboItem)item).Value);
+                    int aa = (int)(item.Value);
                 }
                 catch { }
                 cbEditor.Items.Add(item);
@@ -97,7 +97,7 @@ namespace App.GridEditing
             curName = -1;
             try
             {
-                curName = (Int32)(((ComboItem)tmpComboItem).Value);
+                curName = (Int32)(tmpComboItem.Value);
             }
             catch
             {
@@ -140,7 +140,7 @@ namespace App.GridEditing
                 {
                     if (cmd != null)
                     {
-                        ((IDisposable)cmd).Dispose();
+                        cmd.Dispose();
                     }
                 }
                 transactions.Commit();
@@ -148,7 +148,7 @@ namespace App.GridEditing
             catch (Exception Ex)
             {
                 transactions.Rollback();
-                zalneBex.Logger.SymbolManager.Error(Ex as Exception);
+                zalneBex.Logger.SymbolManager.Error(Ex);
                 e.Cancel = true;
                 return;
             }
@@ -157,7 +157,7 @@ namespace App.GridEditing
                 if (transactions != null) ((IDisposable)transactions).Dispose();
             }
             подкурс.Value = curName;
-            e.GridCell.Value = ((ComboItem)tmpComboItem).Text;
+            e.GridCell.Value = tmpComboItem.Text;
             e.Cancel = false;
             ColumnAutoSizeMode модеауторазмера = e.GridCell.GridColumn.AutoSizeMode;
             //изменить модеа рзмера так чтобу не ужимало колонку

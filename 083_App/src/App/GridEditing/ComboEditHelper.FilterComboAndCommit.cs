@@ -34,7 +34,7 @@ namespace App.GridEditing
             FilterColumnHeaderVisualStyle columnHeaderVisualStyle = value as FilterColumnHeaderVisualStyle;
             Font font = columnHeaderVisualStyle != null ? columnHeaderVisualStyle.Font : null;
 
-            ComboCache cache = LoadComboData(font) as ComboCache;
+            ComboCache cache = LoadComboData(font);
             if (cache == null || cache.Items == null)
                 return;
 

@@ -20,7 +20,7 @@ namespace App.GridEditing
             // Cancel first so that every early return below leaves the edit cancelled; only the
             // last line of the method clears it.
             DataFeedWizardForm2.SetCancel<CancelEventArgs>(m, true, 846, '\u0319');
-            if ((object)AppSettings.ConnectionPrimary == null)
+            if (AppSettings.ConnectionPrimary == null)
             {
                 return;
             }
@@ -59,7 +59,7 @@ namespace App.GridEditing
                 // with a null font.
                 font = BrokerCostsWizardForm.GetFont<VisualStyle>(cellStyle, 12, 93);
             }
-            ComboCache cache = LoadComboData(font) as ComboCache;
+            ComboCache cache = LoadComboData(font);
             if (cache == null || cache.Items == null)
             {
                 return;
@@ -126,7 +126,7 @@ namespace App.GridEditing
             // Cancelled up front for the same reason as in FillGridComboEditor: every early return
             // keeps it cancelled.
             DataFeedWizardForm2.SetCancel<CancelEventArgs>(m, true, 358, 'ı');
-            if ((object)AppSettings.ConnectionPrimary == null)
+            if (AppSettings.ConnectionPrimary == null)
             {
                 return;
             }
@@ -159,7 +159,7 @@ namespace App.GridEditing
             {
                 font = BrokerCostsWizardForm.GetFont<VisualStyle>(cellStyle, 320, 273);
             }
-            ComboCache cache = LoadComboData(font) as ComboCache;
+            ComboCache cache = LoadComboData(font);
             if (cache == null || cache.Items == null)
             {
                 return;

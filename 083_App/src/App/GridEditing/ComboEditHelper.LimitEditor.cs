@@ -42,7 +42,7 @@ namespace App.GridEditing
 			//
 			VisualStyle vs = m.GridCell.GetEffectiveStyle(StyleType.Default);
 			Font font = (vs is CellVisualStyle) ? (vs as CellVisualStyle).Font : null;
-			ComboCache actItem = LoadComboSource(font) as ComboCache;
+			ComboCache actItem = LoadComboSource(font);
 			if (actItem == null) return;
 			if (actItem.Items == null) return;
 			//
@@ -71,7 +71,7 @@ namespace App.GridEditing
 				// If values repeat, the last matching item wins, since the index is overwritten on
 				// each match.
 				if (id == gcV) selOldId = iId;
-				cb.Items.Add(item as ComboItem);
+				cb.Items.Add(item);
 				iId++;
 			};
 			//
@@ -114,7 +114,7 @@ namespace App.GridEditing
 			//
 			VisualStyle vs = m.GridCell.GetEffectiveStyle(StyleType.Default);
 			Font font = (vs is CellVisualStyle) ? (vs as CellVisualStyle).Font : null;
-			ComboCache actItem = LoadComboSource(font) as ComboCache;
+			ComboCache actItem = LoadComboSource(font);
 			if (actItem == null) return;
 			if (actItem.Items == null) return;
 			//
@@ -130,7 +130,7 @@ namespace App.GridEditing
 				try { id = (int)item.Value; }
 				catch { id = int.MinValue; }
 				if (id == limit) selOldId = iId;
-				cb.Items.Add(item as ComboItem);
+				cb.Items.Add(item);
 				iId++;
 			};
 			//

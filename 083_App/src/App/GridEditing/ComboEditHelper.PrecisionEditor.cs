@@ -8,7 +8,7 @@ namespace App.GridEditing {
             // Editing is refused unless the primary connection exists and is open; the cast
             // assumes it derives from DbConnection and throws otherwise.
             if (AppSettings.ConnectionPrimary == null) { return; }
-            if (((System.Data.Common.DbConnection)AppSettings.ConnectionPrimary).State != System.Data.ConnectionState.Open) { return; }
+            if (AppSettings.ConnectionPrimary.State != System.Data.ConnectionState.Open) { return; }
 
             if (m == null) { return; }
             if (m.GridCell == null) { return; }
@@ -30,7 +30,7 @@ namespace App.GridEditing {
 
             // The cell font is passed along with the request for the cached list; it is null when
             // the default style is not a CellVisualStyle.
-            var comboCache = LoadItems(cellFont) as ComboCache;
+            var comboCache = LoadItems(cellFont);
             if (comboCache == null) { return; }
 
             var comboboxDataSource = comboCache.Items;
@@ -101,7 +101,7 @@ namespace App.GridEditing {
             m.Cancel = true;
 
             if (AppSettings.ConnectionPrimary == null) { return; }
-            if (((System.Data.Common.DbConnection)AppSettings.ConnectionPrimary).State != System.Data.ConnectionState.Open) { return; }
+            if (AppSettings.ConnectionPrimary.State != System.Data.ConnectionState.Open) { return; }
 
             if (m == null) { return; }
             if (m.GridCell == null) { return; }
@@ -121,7 +121,7 @@ namespace App.GridEditing {
                 cellFont = (standardCellStyle as DevComponents.DotNetBar.SuperGrid.Style.CellVisualStyle).Font;
             }
 
-            var comboCache = LoadItems(cellFont) as ComboCache;
+            var comboCache = LoadItems(cellFont);
             if (comboCache == null) { return; }
 
             var comboboxDataSource = comboCache.Items;

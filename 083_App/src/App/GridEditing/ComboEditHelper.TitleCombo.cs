@@ -93,7 +93,7 @@ namespace App.GridEditing
 					ItemGridForm.SetParameterValue<DbParameter, object>(filterParameter, ComboBoxHelpers.ComputeChecksum(785, 817), 913, 994);
 					extraParameter = filterParameter;
 				}
-				MySqlCommand command = new MySqlCommand(sql, (MySqlConnection)(AppSettings.ConnectionPrimary));
+				MySqlCommand command = new MySqlCommand(sql, AppSettings.ConnectionPrimary);
 				try
 				{
 					if (extraParameter is MySqlParameter)
@@ -176,7 +176,7 @@ namespace App.GridEditing
 				StringBuilder allText = new StringBuilder();
 
 				MySqlParameter[] parameters = parameter is MySqlParameter ? new MySqlParameter[1] { parameter as MySqlParameter } : Array.Empty<MySqlParameter>();
-				MySqlDataReader reader = DataGridForm.ExecuteReader<string, string>(BrokerSelectionForm.GetConnectionString(SymbolManagerConnector.Connection.ForcedDBPermissions.READ_ONLY, 903, 911), sql, parameters, 982, 991) as MySqlDataReader;
+				MySqlDataReader reader = DataGridForm.ExecuteReader<string, string>(BrokerSelectionForm.GetConnectionString(SymbolManagerConnector.Connection.ForcedDBPermissions.READ_ONLY, 903, 911), sql, parameters, 982, 991);
 				try
 				{
 					while (SymbolManager2.Resources.NewSecurities.Common.ReadNextRow<DbDataReader>(reader, 10, 26))
@@ -184,7 +184,7 @@ namespace App.GridEditing
 						int categoryId = Common.ReadInt<DbDataReader>(reader, 0, 652, 660);
 						// In fixed-only mode, ids missing from FixedCategoriesList are skipped.
 						// Their text is also left out of the width measurement.
-						if (fixedOnly && !Enumerable.Contains<AppSettings.FixedCategories>((IEnumerable<AppSettings.FixedCategories>)AppSettings.FixedCategoriesList, (AppSettings.FixedCategories)categoryId))
+						if (fixedOnly && !Enumerable.Contains<AppSettings.FixedCategories>(AppSettings.FixedCategoriesList, (AppSettings.FixedCategories)categoryId))
 							continue;
 						string text = Common.ReadString<DbDataReader>(reader, 1, 837, 838);
 						FormDividends.AppendText<StringBuilder, string>(allText, text, 893, 811);

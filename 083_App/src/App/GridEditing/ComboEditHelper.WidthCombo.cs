@@ -180,7 +180,7 @@ namespace App.GridEditing
 					while (SymbolManager2.Resources.NewSecurities.Common.ReadNextRow<System.Data.Common.DbDataReader>(reader, 774, 790))
 					{
 						int value = SymbolManager2.Resources.Forms.Common.ReadInt<System.Data.Common.DbDataReader>(reader, 0, 343, 335);
-						string name = SymbolManager2.Resources.Forms.Common.ReadString<System.Data.Common.DbDataReader>(reader, 1, 675, 672) as string;
+						string name = SymbolManager2.Resources.Forms.Common.ReadString<System.Data.Common.DbDataReader>(reader, 1, 675, 672);
 						cache.Items.Add(new beeUI.ComboItem(name, value));
 						// Each name is appended to one builder, and the whole text is measured
 						// once below, so the dropdown width follows the longest rendered line.

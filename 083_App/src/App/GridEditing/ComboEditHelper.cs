@@ -96,7 +96,7 @@ namespace App.GridEditing
 
             // The same LoadComboCache call serves every column, so the item list depends only on
             // the font and the empty-row flag, not on which column is being edited.
-            var cache = LoadComboCache(cellVisualStyle != null ? cellVisualStyle.Font : null, pWithEmptyRow) as ComboCache;
+            var cache = LoadComboCache(cellVisualStyle != null ? cellVisualStyle.Font : null, pWithEmptyRow);
             if (cache == null || cache.Items == null)
                 return;
 
@@ -187,7 +187,7 @@ namespace App.GridEditing
             var visualStyle = e.GridCell.GetEffectiveStyle(StyleType.Default);
             var cellVisualStyle = visualStyle as CellVisualStyle;
 
-            var cache = LoadComboCache(cellVisualStyle != null ? cellVisualStyle.Font : null, pWithEmptyRow) as ComboCache;
+            var cache = LoadComboCache(cellVisualStyle != null ? cellVisualStyle.Font : null, pWithEmptyRow);
             if (cache == null || cache.Items == null)
                 return;
 

@@ -45,7 +45,7 @@ namespace App.GridEditing
 		{
 			// The cast boxes a value-type argument into a new object that was never locked, so
 			// Exit would throw; pass only reference types.
-			Monitor.Exit((object)lockObject);
+			Monitor.Exit(lockObject);
 		}
 
 		internal static void ApplyDisplayPosition<T0>(T0 settings, int position, char key1, short key2) where T0 : InputButtonSettings

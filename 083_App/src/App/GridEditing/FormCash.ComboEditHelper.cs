@@ -149,7 +149,7 @@ namespace App.GridEditing
 						{
 							Value = recordId
 						});
-						((DbCommand)mySqlCommand).ExecuteNonQuery();
+						mySqlCommand.ExecuteNonQuery();
 					}
 					// Commit happens before the grid is touched, so the cells only show a choice
 					// once it is stored.

@@ -605,7 +605,7 @@ namespace App.GridEditing
     {
         internal static TableLayoutControlCollection GetControls<T0>(T0 panel, char key1, int key2) where T0 : TableLayoutPanel
         {
-            return panel.Controls as TableLayoutControlCollection;
+            return panel.Controls;
         }
 
         internal static DateTime GetUtcTimestamp(int key1, char key2)

@@ -75,9 +75,9 @@ namespace App.GridEditing
                     SymbolManagerForm.AddDelayedAction<Action>(10, closeAction, 416, 'Ɲ');
                     return;
                 }
-                BrokerEditForm.GetSymbolManagerLogger(185, 'Ñ').Debug((object)ComboBoxHelpers.GetCachedString('Ê', 4, 1185771442, null));
+                BrokerEditForm.GetSymbolManagerLogger(185, 'Ñ').Debug(ComboBoxHelpers.GetCachedString('Ê', 4, 1185771442, null));
                 ComboEditHelper.ApplyGridFont(this.Font);
-                zalneBex.Logger.SymbolManager.Debug((object)SymbolManager2.CtlSecurityDetailsVirtual.DecodeString(2069680108, 15, 9, 6));
+                zalneBex.Logger.SymbolManager.Debug(SymbolManager2.CtlSecurityDetailsVirtual.DecodeString(2069680108, 15, 9, 6));
                 // Both connection slots share one MySqlConnection object, so closing or disposing
                 // one also affects the other.
                 AppSettings.ConnectionSecondary = AppSettings.ConnectionPrimary;
@@ -169,7 +169,7 @@ namespace App.GridEditing
             SymbolManager2.Editors.FormIBContractID.SetAutoScaleDimensions<ContainerControl>(this, new SizeF(7f, 14f), 712, 678);
             FileBrowserForm.SetAutoScaleMode<ContainerControl>(this, AutoScaleMode.Font, '«', '\u0099');
             SymbolManager2.Resources.Forms.FormIBContractID.SetFormClientSize<Form>(this, new Size(132, 38), 'ȉ', 621);
-            OptionChainForm.SetControlFont<Font, Control>(this, new Font(ComboBoxHelpers.GetCachedString('Ã', 4, 1185774677, null), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), '~', 20);
+            OptionChainForm.SetControlFont<Font, Control>(this, new Font(ComboBoxHelpers.GetCachedString('Ã', 4, 1185774677, null), 9f, FontStyle.Regular, GraphicsUnit.Point, 0), '~', 20);
             DataFeedForm.ApplyMaximizeBox<Form>(this, false, 176, 233);
             base.MinimizeBox = false;
             base.Name = BrokerCostsWizardForm.DecodeString(1329793790, '`', 1);

@@ -143,7 +143,7 @@ namespace App.GridEditing
                         transaction.Rollback();
                         saved = false;
                         Logger.SymbolManager.Error(ex);
-                        beeDialogs.ShowTaskError(Common.ResourceText35(), calneVo.Extensions.ExtendedMessage(ex, -1), true, (IWin32Window)null);
+                        beeDialogs.ShowTaskError(Common.ResourceText35(), calneVo.Extensions.ExtendedMessage(ex, -1), true, null);
                     }
                 }
             }
@@ -176,7 +176,7 @@ namespace App.GridEditing
                         transaction.Rollback();
                         saved = false;
                         Logger.SymbolManager.Error(ex);
-                        beeDialogs.ShowTaskError(Common.ResourceText35(), calneVo.Extensions.ExtendedMessage(ex, -1), true, (IWin32Window)null);
+                        beeDialogs.ShowTaskError(Common.ResourceText35(), calneVo.Extensions.ExtendedMessage(ex, -1), true, null);
                     }
                 }
             }

@@ -11,7 +11,7 @@ namespace App.GridEditing
 			using (MySql.Data.MySqlClient.MySqlCommand mySqlCommand = new MySql.Data.MySqlClient.MySqlCommand(BrokerCostsWizardForm.DecodeString(1329798722, '\b', 0), AppSettings.ConnectionPrimary))
 			{
 				SymbolManager2.Resources.Forms.Common.GetCommandParameters(mySqlCommand, 285, 309).Add(new MySql.Data.MySqlClient.MySqlParameter(SymbolManager2.CtlSecurityDetailsVirtual.DecodeString(2069681217, 12, 30, 7), MySql.Data.MySqlClient.MySqlDbType.Int32)).Value = m;
-				using (MySql.Data.MySqlClient.MySqlDataReader mySqlDataReader = BrokerAssignmentForm.ExecuteReaderSafely(mySqlCommand, 'ā', 379) as MySql.Data.MySqlClient.MySqlDataReader)
+				using (MySql.Data.MySqlClient.MySqlDataReader mySqlDataReader = BrokerAssignmentForm.ExecuteReaderSafely(mySqlCommand, 'ā', 379))
 				{
 					while (mySqlDataReader.Read())
 					{

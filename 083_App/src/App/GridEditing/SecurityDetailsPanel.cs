@@ -53,7 +53,7 @@ namespace App.GridEditing
                     _newHandler = Interlocked.CompareExchange(ref this.itemChanged, _desiredHandler, _oldHandler);
                     // Compare by reference, because a delegate with equal contents is still a
                     // different instance from the one read.
-                    if ((object)_newHandler == (object)_oldHandler)
+                    if (_newHandler == (object)_oldHandler)
                         break;
                     _oldHandler = _newHandler;
                 }                
@@ -69,7 +69,7 @@ namespace App.GridEditing
                 {
                     _desiredHandler = (EventHandler)System.Delegate.Remove(_oldHandler, value);
                     _newHandler = Interlocked.CompareExchange(ref this.itemChanged, _desiredHandler, _oldHandler);
-                    if((object)_newHandler == (object)_oldHandler)
+                    if(_newHandler == (object)_oldHandler)
                         break;
                     _oldHandler = _newHandler;
                 }
@@ -91,7 +91,7 @@ namespace App.GridEditing
                 {
                     _desiredHandler = (EventHandler)System.Delegate.Combine(_oldHandler, value);
                     _newHandler = Interlocked.CompareExchange(ref this.detailsControls.ClickHandler, _desiredHandler, _oldHandler);
-                    if ((object)_newHandler == (object)_oldHandler)
+                    if (_newHandler == (object)_oldHandler)
                         break;
                     _oldHandler = _newHandler;
                 }
@@ -105,7 +105,7 @@ namespace App.GridEditing
                 {
                     _desiredHandler = (EventHandler)System.Delegate.Remove(_oldHandler, value);
                     _newHandler = Interlocked.CompareExchange(ref this.detailsControls.ClickHandler, _desiredHandler, _oldHandler);
-                    if ((object)_newHandler == (object)_oldHandler)
+                    if (_newHandler == (object)_oldHandler)
                         break;
                     _oldHandler = _newHandler;
                 }
@@ -200,10 +200,10 @@ namespace App.GridEditing
                     {
                         using (MySqlCommand _mySqlCommand = new MySqlCommand("INSERT INTO tbl_virtual_securities (ID_Wizard, Currency, Name) Values (@ID_Wizard, @Currency, @Name)", AppSettings.ConnectionPrimary))
                         {
-                            ((MySqlCommand)_mySqlCommand).Parameters.Add(new MySqlParameter("ID_Wizard", MySqlDbType.Int32) { Value = UserInfo.SymbolManagerID });
-                            ((MySqlCommand)_mySqlCommand).Parameters.Add(new MySqlParameter("Currency", MySqlDbType.String) { Value = this.currencyTextBox.Text });
-                            ((MySqlCommand)_mySqlCommand).Parameters.Add(new MySqlParameter("Name", MySqlDbType.String) { Value = this.detailsControls.DetailsTextBox.Text });
-                            ((MySqlCommand)_mySqlCommand).ExecuteNonQuery();
+                            _mySqlCommand.Parameters.Add(new MySqlParameter("ID_Wizard", MySqlDbType.Int32) { Value = UserInfo.SymbolManagerID });
+                            _mySqlCommand.Parameters.Add(new MySqlParameter("Currency", MySqlDbType.String) { Value = this.currencyTextBox.Text });
+                            _mySqlCommand.Parameters.Add(new MySqlParameter("Name", MySqlDbType.String) { Value = this.detailsControls.DetailsTextBox.Text });
+                            _mySqlCommand.ExecuteNonQuery();
                         }
                         _potransaction.Commit();
                     }
@@ -227,7 +227,7 @@ namespace App.GridEditing
             EventHandler _oldHandler = this.detailsControls.ClickHandler;
             if (_oldHandler == null)
                 return;
-            _oldHandler((object)this, EventArgs.Empty);
+            _oldHandler(this, EventArgs.Empty);
         }
 
         private void CancelButton_Click(object sender, EventArgs e)
@@ -236,7 +236,7 @@ namespace App.GridEditing
             EventHandler _oldHandler = this.itemChanged;
             if (_oldHandler == null)
                 return;
-            _oldHandler((object)this, EventArgs.Empty);
+            _oldHandler(this, EventArgs.Empty);
         }
 
         /// <summary>

@@ -93,7 +93,7 @@ namespace App.GridEditing
 			base.ClientSize = new Size(482, 128);
 			base.Controls.Add(this.preview.Panel);
 			this.Cursor = Cursors.WaitCursor;
-			this.Font = new Font(ComboBoxHelpers.GetCachedString('¥', 0, 1185774673, null), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			this.Font = new Font(ComboBoxHelpers.GetCachedString('¥', 0, 1185774673, null), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			base.FormBorderStyle = FormBorderStyle.None;
 			base.Name = FormWizardCommissioni.DecodeString(235224992, '3', 7);
 			base.StartPosition = FormStartPosition.CenterScreen;
