@@ -39,7 +39,7 @@ namespace SymbolManagerConnector
                     using (MySqlCommand command =
                         new MySqlCommand("SELECT `exchange_id`,`description` FROM `market_name` WHERE " +
                                          Connection.GetUserDBFilter() + " AND `language_code`='EN'", db))
-                    using (MySqlDataReader reader = command.ExecuteReader() as MySqlDataReader)
+                    using (MySqlDataReader reader = command.ExecuteReader())
                     {
                         while (reader.Read())
                         {
@@ -68,7 +68,7 @@ namespace SymbolManagerConnector
                     using (MySqlCommand command =
                         new MySqlCommand(MarketDescription.Ⴗ(4, null, 286833277, 9L) +
                                          Connection.GetUserDBFilter() + MarketDescription.Ⴗ(1, null, 286833234, 10L), db))
-                    using (MySqlDataReader reader = command.ExecuteReader() as MySqlDataReader)
+                    using (MySqlDataReader reader = command.ExecuteReader())
                     {
                         while (reader.Read())
                         {
@@ -261,7 +261,7 @@ namespace SymbolManagerConnector
                 // Nothing is cached on this path, so the next call tries the lookup again.
                 if (market == null)
                 {
-                    Logger.SymbolManager.WarnFormat("GetCurrentSessions: unmapped MarketID: {0}", (object)marketID);
+                    Logger.SymbolManager.WarnFormat("GetCurrentSessions: unmapped MarketID: {0}", marketID);
                     result = null;
                 }
                 else
@@ -317,20 +317,20 @@ namespace SymbolManagerConnector
                     currentSessions = sessionList;
                     currentSessionsExpire = tomorrow;
                     var stringBuilder = new StringBuilder();
-                    stringBuilder.AppendFormat(MarketDescription.Ⴗ(6, null, 286833445, 6L), (object)marketID);
+                    stringBuilder.AppendFormat(MarketDescription.Ⴗ(6, null, 286833445, 6L), marketID);
                     foreach (Tuple<DateTime, DateTime> tuple in sessionList)
                     {
                         stringBuilder.AppendFormat(MarketDescription.Ⴗ(0, null, 286833422, 2L),
-                            (object)tuple.Item1.DayOfWeek.ToString().PadLeft(9),
-                            (object)tuple.Item1.ToString(MarketDescription.Ⴗ(1, null, 286833432, 6L)));
+                            tuple.Item1.DayOfWeek.ToString().PadLeft(9),
+                            tuple.Item1.ToString(MarketDescription.Ⴗ(1, null, 286833432, 6L)));
                         stringBuilder.AppendFormat(MarketDescription.Ⴗ(4, null, 286833510, 4L),
-                            (object)tuple.Item2.DayOfWeek.ToString().PadLeft(9),
-                            (object)tuple.Item2.ToString(MarketDescription.Ⴗ(2, null, 286833435, 14L)));
+                            tuple.Item2.DayOfWeek.ToString().PadLeft(9),
+                            tuple.Item2.ToString(MarketDescription.Ⴗ(2, null, 286833435, 14L)));
                         stringBuilder.AppendLine();
                     }
 
                     Logger.SymbolManager.DebugFormat("{0}",
-                        (object)stringBuilder.ToString());
+                        stringBuilder.ToString());
                     result = sessionList;
                 }
 

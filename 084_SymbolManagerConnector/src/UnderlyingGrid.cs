@@ -735,7 +735,7 @@ namespace SymbolManagerConnector
                 pnl.EndDataUpdate();
                 // Columns are auto-sized after EndDataUpdate, so the widths are measured against
                 // the final set of rows.
-                GridStyle.AutoSizeColumns(pnl, (Font)null);
+                GridStyle.AutoSizeColumns(pnl, null);
                 
                 return true;
             }
