@@ -27,7 +27,7 @@ namespace TradingRoom
 				{
 					string userPrompt = data["UserPrompt"] ?? genericErrorMessage;
 
-					Controller.tradingRoom.UpdateStatusBar(userPrompt as string);
+					Controller.tradingRoom.UpdateStatusBar(userPrompt);
 				}
 			}
 		}
