@@ -318,8 +318,8 @@ namespace Obbeno
         {
             if (Request == null)
                 return;
-            Request.LimitPrice = OrderType == OrderType.LIMIT ? OrderPrice : (double?)null;
-            Request.StopPrice = OrderType == OrderType.STOP ? OrderPrice : (double?)null;
+            Request.LimitPrice = OrderType == OrderType.LIMIT ? OrderPrice : null;
+            Request.StopPrice = OrderType == OrderType.STOP ? OrderPrice : null;
             Request.GenericOrderType = OrderType;
         }
         public void SetOrderPrice(MultiLegOrderRequest Request, double Price, double OrderPrice, OrderType OrderType) { }

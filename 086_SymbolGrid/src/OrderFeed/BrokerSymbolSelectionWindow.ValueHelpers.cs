@@ -48,7 +48,7 @@ namespace OrderFeed
 		[System.Security.SecuritySafeCritical]
 		internal static void LogError<T0, T1>(T0 b, T1 f, int k, char p) where T0 : zalneBex.Logger
 		{
-			b.Error((object)f);
+			b.Error(f);
 		}
 
 		[System.Security.SecuritySafeCritical]
@@ -71,7 +71,7 @@ namespace OrderFeed
 			where T0 : class
 		{
 			// Only placeholders {0} to {2} are valid; a higher index throws FormatException.
-			return string.Format((string)(object)b, (object)f, (object)k, (object)p);
+			return string.Format((string)(object)b, f, k, p);
 		}
 
 		[System.Security.SecuritySafeCritical]

@@ -22,7 +22,7 @@ internal sealed partial class ControlBinder
   {
     // The format must really be a string at run time; any other reference type makes the cast
     // throw InvalidCastException.
-    return string.Format((string)(object)format, (object)argument);
+    return string.Format((string)(object)format, argument);
   }
 
   /// <summary>
@@ -140,7 +140,7 @@ internal sealed partial class ControlBinder
   internal static double ConvertToDoubleValue<T0>(T0 value, char check, char key)
   {
     // The value is boxed before conversion, so the converter sees an object even for value types.
-    return calneVo.Extensions.ConvertToDouble((object)value);
+    return calneVo.Extensions.ConvertToDouble(value);
   }
 
   /// <summary>
@@ -219,6 +219,6 @@ internal sealed partial class ControlBinder
   {
     // The format and the three arguments are passed boxed, so value-type arguments are formatted
     // from their boxed copies.
-    logger.ErrorFormat((string)(object)format, (object)first, (object)second, (object)third);
+    logger.ErrorFormat((string)(object)format, first, second, third);
   }
 }

@@ -25,7 +25,7 @@ namespace SymbolGrid
 
 		internal static TableLayoutControlCollection GetTableLayoutControlCollection<T0>(T0 target, char key1, short key2) where T0 : TableLayoutPanel
 		{
-			return ((TableLayoutPanel)target).Controls as TableLayoutControlCollection;
+			return target.Controls;
 		}
 
 		internal static void SetDisabledBackColor<T0>(T0 target, Color value, char key1, short key2) where T0 : GroupPanel
@@ -55,12 +55,12 @@ namespace SymbolGrid
 
 		internal static void SetDropDownStyle<T0>(T0 target, ComboBoxStyle value, int key1, int key2) where T0 : ComboBox
 		{
-			((ComboBox)target).DropDownStyle = value;
+			target.DropDownStyle = value;
 		}
 
 		internal static void SetDialogResult<T0>(T0 target, DialogResult value, int key1, int key2) where T0 : Form
 		{
-			((Form)target).DialogResult = value;
+			target.DialogResult = value;
 		}
 
 		internal static Assembly LoadAssembly(byte[] rawAssembly, byte[] rawSymbolStore, SecurityContextSource securityContextSource, int key1, int key2)
@@ -113,7 +113,7 @@ namespace SymbolGrid
 
 		internal static string GetOrderId<T0>(T0 order, int key1, short key2) where T0 : SingleRealMarketOrder
 		{
-			return ((SingleRealMarketOrder)order).OrderID;
+			return order.OrderID;
 		}
 
 		/// <summary>

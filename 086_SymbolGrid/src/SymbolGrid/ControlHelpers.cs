@@ -176,7 +176,7 @@ namespace SymbolGrid
 		{
 			if ((key2 ^ key1) - 84 == 0)
 			{
-				return (System.Windows.Forms.Form)beeDialogs.ShowTaskError((string)(object)message, (string)(object)caption, option, owner);
+				return beeDialogs.ShowTaskError((string)(object)message, (string)(object)caption, option, owner);
 			}
 			return null;
 		}

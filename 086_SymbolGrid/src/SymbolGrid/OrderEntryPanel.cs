@@ -202,7 +202,7 @@ namespace SymbolGrid
                 // cases.
                 SymbolSelection retVal
                     = controls.SymbolSelection != null
-                    ? (SymbolSelection)controls.SymbolSelection.CreateCopy()
+                    ? controls.SymbolSelection.CreateCopy()
                     : new SymbolSelection() { CurrencyID = 1 };
                 //CurrencyID = 1 - see table 'Curenncy'
                 retVal.SecurityID = -1;

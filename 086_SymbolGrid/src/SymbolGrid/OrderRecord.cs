@@ -470,7 +470,7 @@ namespace SymbolGrid
 		[SecuritySafeCritical]
 		internal static double ConvertToDouble<T0>(T0 value, int key1, int key2)
 		{
-			return calneVo.Extensions.ConvertToDouble((object)value);
+			return calneVo.Extensions.ConvertToDouble(value);
 		}
 
 		[SecuritySafeCritical]
@@ -498,7 +498,7 @@ namespace SymbolGrid
 		[SecuritySafeCritical]
 		internal static string GetGridCellText<T0, T1, T2>(T0 grid, T1 row, T2 column, int key1, int key2) where T0 : beeUI.beeSuperGrid where T1 : GridRow
 		{
-			return grid.GetStringCell(row, (object)column);
+			return grid.GetStringCell(row, column);
 		}
 
 		[SecuritySafeCritical]
@@ -563,7 +563,7 @@ namespace SymbolGrid
 		[SecuritySafeCritical]
 		internal static bool AreOrderParametersEqual<T0, T1>(T0 left, T1 right, short key1, int key2) where T0 : BrokerOrderParameters where T1 : BrokerOrderParameters
 		{
-			return (BrokerOrderParameters)left == (BrokerOrderParameters)right;
+			return left == right;
 		}
 
 		[SecuritySafeCritical]

@@ -66,7 +66,7 @@ namespace SymbolGrid
                 {
                     IsLoading.Value = false;
                     if (con is MySqlConnection)
-                        (con as MySqlConnection).Close();
+                        con.Close();
                 }
             }
         }
@@ -215,7 +215,7 @@ namespace SymbolGrid
                 // An empty or whitespace filter selects the unfiltered symbol map query; otherwise
                 // the filter text is inserted into the query by string.Format rather than passed
                 // as a parameter.
-                var filter = OrderRecord.GetUserDbFilter(278, 283) as string;
+                var filter = OrderRecord.GetUserDbFilter(278, 283);
                 string query;
                 if (string.IsNullOrWhiteSpace(filter))
                     query = Resources.SL_GetSymbolMap;

@@ -117,7 +117,7 @@ namespace SymbolGrid {
 				if (defSymbolGuiSettings != null) {
 					// Edits go onto the result of CreateCopy, not onto defSymbolGuiSettings
 					// itself. A cancel then leaves the displayed definition untouched.
-					symbol = (SymbolSelection)defSymbolGuiSettings.CreateCopy();
+					symbol = defSymbolGuiSettings.CreateCopy();
 					// The name is only reset when the user changed the code.
 					if (SymbolBox.Text != defSymbolGuiSettings.Symbol) Obbeno.Properties.Resources.SetSymbolName(symbol, SymbolBox.Text, 686, 686);
 				} else {

@@ -237,7 +237,7 @@ namespace SymbolGrid
             }
             catch (Exception ex)
             {
-                Logger.DFObbeno.Error(ex as Exception);
+                Logger.DFObbeno.Error(ex);
                 return null;
             }
         }

@@ -15,7 +15,7 @@ namespace SymbolGrid
 		[SecuritySafeCritical]
 		internal static bool ArePropertiesEqual<T0, T1>(T1 b, T0 f, char k, char p) where T0 : PropertyInfo where T1 : PropertyInfo
 		{
-			return (PropertyInfo)b == (PropertyInfo)f;
+			return b == f;
 		}
 
 		[SecuritySafeCritical]

@@ -45,22 +45,22 @@ namespace SymbolGrid {
           if(row == null) {
             continue;
           }
-          ShowMessage(frmSymbolsCreation as FrmSymbolsCreation, ValueTriple.GetCellText(controlSet.Grid, row, (object)SecuritiesColumns.SYMBOL, 'ͺ', 784), 37, 35);
-          SymbolSelection rowData = (SymbolSelection)BuildSymbolSelection(row);
+          ShowMessage(frmSymbolsCreation as FrmSymbolsCreation, ValueTriple.GetCellText(controlSet.Grid, row, SecuritiesColumns.SYMBOL, 'ͺ', 784), 37, 35);
+          SymbolSelection rowData = BuildSymbolSelection(row);
           if(rowData == null) {
             continue;
           }
-          symbols.Add(rowData as SymbolSelection);
+          symbols.Add(rowData);
           if(rowData.SecurityID > 0) {
             // The set drops duplicate security IDs and skips IDs of zero or less.
-            symIDs.Add((rowData as SymbolSelection).SecurityID);
+            symIDs.Add(rowData.SecurityID);
           }
           checkedRows++;
           ReportProgress(frmSymbolsCreation as FrmSymbolsCreation, totalRows, checkedRows, 650, 749);
         }
         UnderlyingGrid.UpdateLastUseDateForSymbols(((IList<int>)System.Linq.Enumerable.ToArray(symIDs)));
       } catch(Exception ex) {
-        Logger.DFObbeno.Error(ex as Exception);
+        Logger.DFObbeno.Error(ex);
       } finally {
         (frmSymbolsCreation as Form).Close();
         frmSymbolsCreation.Dispose();

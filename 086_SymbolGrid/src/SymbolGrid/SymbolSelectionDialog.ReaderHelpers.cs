@@ -125,7 +125,7 @@ namespace SymbolGrid
 
         internal static string ToInvariantString<T0>(T0 b, char f, char k)
         {
-            return ((object)b).ToString();
+            return b.ToString();
         }
 
         internal static object GetElementTag<T0>(T0 b, char f, int k) where T0 : GridElement

@@ -101,7 +101,7 @@ namespace SymbolGrid
 			{
 				// The result is the inequality of the two parameter sets, and a key mismatch also
 				// yields true.
-				return (BrokerOrderParameters)b != (BrokerOrderParameters)f;
+				return b != f;
 			}
 			return true;
 		}
@@ -192,7 +192,7 @@ namespace SymbolGrid
 			{
 				// The copy becomes null if CreateCopy returns something other than a
 				// SymbolSelection.
-				return b.CreateCopy() as SymbolSelection;
+				return b.CreateCopy();
 			}
 			return null;
 		}

@@ -55,7 +55,7 @@ namespace SymbolGrid
 
                     foreach (var item in SymbolCache.ComboItems)
                     {
-                        controls.SymbolCombo.Items.Add((beeUI.ComboItem)item);
+                        controls.SymbolCombo.Items.Add(item);
                     }
 
                     LineSplitter.RefreshComboBox<ComboBox>(controls.SymbolCombo, 851, 840);
@@ -67,7 +67,7 @@ namespace SymbolGrid
                         // The "as" cast adds null for a currency entry that is not a
                         // beeUI.ComboItem, whereas the symbol loop's direct cast throws and ends
                         // up in the catch.
-                        controls.SessionCombo.Items.Add(item as beeUI.ComboItem);
+                        controls.SessionCombo.Items.Add(item);
                     }
 
                     controls.SessionCombo.EndUpdate();

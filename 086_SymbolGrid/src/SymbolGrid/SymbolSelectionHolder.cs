@@ -143,7 +143,7 @@ namespace SymbolGrid
 
 		internal static string GetSymbolIdentifier<T0>(T0 selection, char key1, int key2) where T0 : SymbolSelection
 		{
-			return selection.Identifier as string;
+			return selection.Identifier;
 		}
 
 		internal static void RefreshSharedData(short key1, int key2)
@@ -182,7 +182,7 @@ namespace SymbolGrid
 		{
 			// The cached result is cast back to Tick, so a value of another type comes back as
 			// null.
-			return TickCache.ProcessTick(tick) as Tick;
+			return TickCache.ProcessTick(tick);
 		}
 
 		internal static long GetElapsedMilliseconds<T0>(T0 stopwatch, char key1, short key2) where T0 : Stopwatch

@@ -72,7 +72,7 @@ namespace SymbolGrid
                 }
                 catch (Exception ex)
                 {
-                    zalneBex.Logger.DFObbeno.Error(ex as Exception);
+                    zalneBex.Logger.DFObbeno.Error(ex);
                 }
                 finally
                 {
@@ -123,13 +123,13 @@ namespace SymbolGrid
                             {
                                 Value = calneVo.UserInfo.SymbolManagerID
                             });
-                            using (MySqlDataReader mySqlDataReader = (MySqlDataReader)SymbolSelectionDialog.RunReader(mySqlCommand, '͂', 'ͼ'))
+                            using (MySqlDataReader mySqlDataReader = SymbolSelectionDialog.RunReader(mySqlCommand, '͂', 'ͼ'))
                             {
                                 while (mySqlDataReader.Read())
                                 {
                                     // Column 2 is the display text and column 0 the integer value
                                     // of each item.
-                                    obj = new ComboItem(SymbolSelectionDialog.ReadStringColumn(mySqlDataReader, 2, 'Á', '²'), (object)mySqlDataReader.GetInt32(0));
+                                    obj = new ComboItem(SymbolSelectionDialog.ReadStringColumn(mySqlDataReader, 2, 'Á', '²'), mySqlDataReader.GetInt32(0));
                                     ComboItems.Add((ComboItem)obj);
                                 }
                                 SymbolGridPanel.CloseReader(mySqlDataReader, 'Ȁ', 562);
@@ -146,7 +146,7 @@ namespace SymbolGrid
                             {
                                 while (mySqlDataReader.Read())
                                 {
-                                    obj2 = new ComboItem(mySqlDataReader.GetString(2), (object)mySqlDataReader.GetInt32(0));
+                                    obj2 = new ComboItem(mySqlDataReader.GetString(2), mySqlDataReader.GetInt32(0));
                                     LoadedComboItems.Add(obj2 as ComboItem);
                                 }
                                 mySqlDataReader.Close();
@@ -192,7 +192,7 @@ namespace SymbolGrid
                         }
                         using (MySqlCommand mySqlCommand = new MySqlCommand(obj4 as string, b))
                         {
-                            using (MySqlDataReader mySqlDataReader = (MySqlDataReader)SymbolSelectionDialog.RunReader(mySqlCommand, '\u0002', '<'))
+                            using (MySqlDataReader mySqlDataReader = SymbolSelectionDialog.RunReader(mySqlCommand, '\u0002', '<'))
                             {
                                 while (mySqlDataReader.Read())
                                 {
@@ -219,7 +219,7 @@ namespace SymbolGrid
                         obj4 = Bootstrap.GetText(448979219, typeof(SymbolSelectionForm.DelegateCache), 7);
                         using (MySqlCommand mySqlCommand = new MySqlCommand(obj4 as string, b))
                         {
-                            using (MySqlDataReader mySqlDataReader = (MySqlDataReader)SymbolSelectionDialog.RunReader(mySqlCommand, '̳', '̍'))
+                            using (MySqlDataReader mySqlDataReader = SymbolSelectionDialog.RunReader(mySqlCommand, '̳', '̍'))
                             {
                                 while (mySqlDataReader.Read())
                                 {
@@ -272,7 +272,7 @@ namespace SymbolGrid
                         obj4 = CollectionChecks.DecodeText(7, 2, 1019076475, 8);
                         using (MySqlCommand mySqlCommand = new MySqlCommand((string)obj4, b))
                         {
-                            using (MySqlDataReader mySqlDataReader = (MySqlDataReader)SymbolSelectionDialog.RunReader(mySqlCommand, 'Ĕ', 'Ī'))
+                            using (MySqlDataReader mySqlDataReader = SymbolSelectionDialog.RunReader(mySqlCommand, 'Ĕ', 'Ī'))
                             {
                                 while (mySqlDataReader.Read())
                                 {
@@ -363,7 +363,7 @@ namespace SymbolGrid
                             {
                                 Value = UserInfo.SymbolManagerID
                             });
-                            using (MySqlDataReader mySqlDataReader = (MySqlDataReader)SymbolSelectionDialog.RunReader((MySqlCommand)obj4, 'Ð', 'î'))
+                            using (MySqlDataReader mySqlDataReader = SymbolSelectionDialog.RunReader((MySqlCommand)obj4, 'Ð', 'î'))
                             {
                                 while (mySqlDataReader.Read())
                                 {
@@ -384,7 +384,7 @@ namespace SymbolGrid
                             {
                                 Value = UserInfo.SymbolManagerID
                             });
-                            using (MySqlDataReader mySqlDataReader = (MySqlDataReader)SymbolSelectionDialog.RunReader(mySqlCommand, 'ţ', 'ŝ'))
+                            using (MySqlDataReader mySqlDataReader = SymbolSelectionDialog.RunReader(mySqlCommand, 'ţ', 'ŝ'))
                             {
                                 while (mySqlDataReader.Read())
                                 {
@@ -580,7 +580,7 @@ namespace SymbolGrid
             }
             catch (Exception ex)
             {
-                Logger.DFObbeno.Error(ex as Exception);
+                Logger.DFObbeno.Error(ex);
             }
             return null;
         }
@@ -607,7 +607,7 @@ namespace SymbolGrid
             }
             // FirstOrDefault returns null when no row has this ID, and BuildSymbolSelection then
             // returns null.
-            return BuildSymbolSelection((obj as List<UnderlyingGrid.PreloadedSymbolData>).FirstOrDefault(symbol => symbol.ID == b), f);
+            return BuildSymbolSelection(obj.FirstOrDefault(symbol => symbol.ID == b), f);
         }
 
         /// <summary>
