@@ -87,7 +87,7 @@ internal sealed class ResourceStringDecoder
             return true;
         }
 
-        return (Assembly)left != (Assembly)right;
+        return left != right;
     }
 
     [SecuritySafeCritical]

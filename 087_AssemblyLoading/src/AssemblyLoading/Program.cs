@@ -86,7 +86,7 @@ namespace AssemblyLoading
                         string directory = AssemblyResolver.TransformPathString<string>(Path.GetDirectoryName(outputFilename), 748, 'ʞ');
                         string fileName = AssemblyResolver.TransformPathString<string>(Path.GetFileNameWithoutExtension(outputFilename), 38, 'U');
                         string sheetFileName = AssemblyResolver.ResourceHelpers.FormatString<object, string, object>(ResourceStringDecoder.DecodeString('*', 926472701, 6), sheet.SheetName, fileName, 946, 'ϴ') as string;
-                        string sheetPath = (string)ResourceStringDecoder.PathStreamHelpers.CombinePaths<string, string>(directory, sheetFileName, 'à', 'Á');
+                        string sheetPath = ResourceStringDecoder.PathStreamHelpers.CombinePaths<string, string>(directory, sheetFileName, 'à', 'Á');
                         if (!IsInsideDirectory(directory, sheetPath))
                         {
                             result = false;
@@ -117,7 +117,7 @@ namespace AssemblyLoading
                     string directory = AssemblyResolver.TransformPathString<string>(Path.GetDirectoryName(outputFilename), 186, 'È');
                     string fileName = AssemblyResolver.TransformPathString<string>(Path.GetFileNameWithoutExtension(outputFilename), 665, '˪');
                     string sheetFileName = AssemblyResolver.ResourceHelpers.FormatString<object, string, object>(ResourceStringDecoder.DecodeString('¾', 926472698, 1), sheet.SheetName, fileName, 58, '|') as string;
-                    string sheetPath = (string)ResourceStringDecoder.PathStreamHelpers.CombinePaths<string, string>(directory, sheetFileName, 'ì', 'Í');
+                    string sheetPath = ResourceStringDecoder.PathStreamHelpers.CombinePaths<string, string>(directory, sheetFileName, 'ì', 'Í');
                     if (!IsInsideDirectory(directory, sheetPath))
                     {
                         continue;
