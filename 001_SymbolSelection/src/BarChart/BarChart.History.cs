@@ -207,8 +207,7 @@ namespace BarChart
 
                         bars = newMergedSel;
 
-                        var hFinal = HistoryFinalization(ref bars, ref Selection, zoneInfo);
-                        return hFinal;
+                        return HistoryFinalization(ref bars, ref Selection, zoneInfo);
                     }
 
                     Error = "سابقه قیمتی وجود ندارد";
