@@ -137,8 +137,7 @@ namespace garraTra
 				{
 					using (Stream fs = System.IO.File.Open(fileName, FileMode.Open))
 					{
-						StockScannerData ret = (StockScannerData)new BinaryFormatter() { Binder = new ScannerFileBinder() }.Deserialize(fs);
-						return ret;
+						return (StockScannerData)new BinaryFormatter() { Binder = new ScannerFileBinder() }.Deserialize(fs);
 					}
 				}
 				catch (Exception ex)
