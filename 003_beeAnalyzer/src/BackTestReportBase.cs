@@ -761,8 +761,7 @@ namespace beeAnalyzer
                 }
             }
 
-            var ret = Assegna_DynHelp_HandlerAControlliLabel_;
-            return ret;
+            return Assegna_DynHelp_HandlerAControlliLabel_;
         }
 
         protected void MYremove_Handler()

@@ -19,8 +19,7 @@ namespace beeAnalyzer
         {
             get
             {
-                MyChart myChart = Ⴗ;
-                return myChart;
+                return Ⴗ;
             }
             // Synchronized locks on the instance, so two assignments cannot interleave between the
             // detach and the attach and leave handlers on the wrong control.
@@ -57,8 +56,7 @@ namespace beeAnalyzer
         {
             get
             {
-                Button button = Ⴍ;
-                return button;
+                return Ⴍ;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
@@ -154,8 +152,7 @@ namespace beeAnalyzer
         {
             get
             {
-	            GraphDimensions ⴐ = Ⴐ;
-	            return ⴐ;
+	            return Ⴐ;
             }
             set
             {

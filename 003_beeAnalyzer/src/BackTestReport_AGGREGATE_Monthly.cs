@@ -17,8 +17,7 @@ namespace beeAnalyzer
         {
             get
             {
-                MyNRichTextLabel myNRichTextLabel_MainLabel = this.Ⴀ;
-                return myNRichTextLabel_MainLabel;
+                return this.Ⴀ;
             }
 
             // Synchronized makes the setter lock on this instance. The getter takes no lock.
@@ -33,8 +32,7 @@ namespace beeAnalyzer
         {
             get
             {
-                MyNRichTextLabel mainSummary = this._MyNRichTextLabel_MainSummary;
-                return mainSummary;
+                return this._MyNRichTextLabel_MainSummary;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -48,8 +46,7 @@ namespace beeAnalyzer
         {
             get
             {
-                MyNRichTextLabel myNRichTextLabel = this.Ⴗ.Ⴗ;
-                return myNRichTextLabel;
+                return this.Ⴗ.Ⴗ;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -63,8 +60,7 @@ namespace beeAnalyzer
         {
             get
             {
-                MySuperGrid superGrid_cumulative = this.Ⴗ.Ⴓ;
-                return superGrid_cumulative;
+                return this.Ⴗ.Ⴓ;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -78,8 +74,7 @@ namespace beeAnalyzer
         {
             get
             {
-                MySuperGrid mySuperGrid1 = this.Ⴅ;
-                return mySuperGrid1;
+                return this.Ⴅ;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -127,8 +122,7 @@ namespace beeAnalyzer
         {
             get
             {
-                SuperTabControl stabItem_Stats = this.Ⴗ.Ⴐ;
-                return stabItem_Stats;
+                return this.Ⴗ.Ⴐ;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -170,8 +164,7 @@ namespace beeAnalyzer
         {
             get
             {
-                DevComponents.DotNetBar.SuperTabControlPanel superTabControlPanelDetail = this._SuperTabControlPanel_Detail;
-                return superTabControlPanelDetail;
+                return this._SuperTabControlPanel_Detail;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -185,8 +178,7 @@ namespace beeAnalyzer
         {
             get
             {
-                DevComponents.DotNetBar.SuperTabItem superTabItemDetail = this._SuperTabItem_detail;
-                return superTabItemDetail;
+                return this._SuperTabItem_detail;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -214,8 +206,7 @@ namespace beeAnalyzer
         {
             get
             {
-                DevComponents.DotNetBar.SuperTabItem superTabItemGrid = this._SuperTabItem_Grid;
-                return superTabItemGrid;
+                return this._SuperTabItem_Grid;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -229,8 +220,7 @@ namespace beeAnalyzer
         {
             get
             {
-                PanelEx tblSummary = this._Tbl_Summary;
-                return tblSummary;
+                return this._Tbl_Summary;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -244,8 +234,7 @@ namespace beeAnalyzer
         {
             get
             {
-                PanelEx pnlColumnSummary = this._Pnl_ColumnSummary;
-                return pnlColumnSummary;
+                return this._Pnl_ColumnSummary;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -259,8 +248,7 @@ namespace beeAnalyzer
         {
             get
             {
-                PanelEx pnlMain = this._Pnl_Main;
-                return pnlMain;
+                return this._Pnl_Main;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]

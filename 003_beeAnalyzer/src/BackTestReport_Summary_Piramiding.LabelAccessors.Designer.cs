@@ -76,8 +76,7 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel ႠႣ()
         {
-            MyNRichTextLabel label = Ⴄ;
-            return label;
+            return Ⴄ;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -88,8 +87,7 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel ႠႳ()
         {
-            MyNRichTextLabel label = Ⴅ;
-            return label;
+            return Ⴅ;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -124,8 +122,7 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel ႠႰ()
         {
-            MyNRichTextLabel label = ႳႤ.Ⴃ;
-            return label;
+            return ႳႤ.Ⴃ;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -138,8 +135,7 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel ႥႨ()
         {
-            MyNRichTextLabel label = ႳႤ.Ⴓ;
-            return label;
+            return ႳႤ.Ⴓ;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -237,8 +233,7 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel ႨႣႨ()
         {
-            MyNRichTextLabel label = ႰႠ;
-            return label;
+            return ႰႠ;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -297,8 +292,7 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel ႨႨႨ()
         {
-            MyNRichTextLabel label = ႰႭ;
-            return label;
+            return ႰႭ;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -309,8 +303,7 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel ႨႨႤ()
         {
-            MyNRichTextLabel label = ႳႤ.ႠႰ;
-            return label;
+            return ႳႤ.ႠႰ;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]

@@ -362,8 +362,7 @@ namespace beeAnalyzer
 			get
 			{
 				// The local variable only holds the reference. It is not a copy.
-				List<double> result = _Summary_AllTrades_AverageLosingTrade;
-				return result;
+				return _Summary_AllTrades_AverageLosingTrade;
 			}
 			set
 			{
@@ -418,8 +417,7 @@ namespace beeAnalyzer
         {
 			get
 			{
-				List<double> result = _Summary_AllTrades_AccountSizeRequired;
-				return result;
+				return _Summary_AllTrades_AccountSizeRequired;
 			}
 			set
 			{
@@ -456,8 +454,7 @@ namespace beeAnalyzer
         {
 			get
 			{
-				List<double> result = _Summary_AllTrades_MaxConsecutiveWinners;
-				return result;
+				return _Summary_AllTrades_MaxConsecutiveWinners;
 			}
 			set
 			{

@@ -534,8 +534,7 @@ namespace beeAnalyzer
             get
             {
                 // The local variable holds the same list reference, not a copy.
-                List<double> retval = _Summary_Piramiding_AverageLosingTrade;
-                return retval;
+                return _Summary_Piramiding_AverageLosingTrade;
             }
 
             set
@@ -554,8 +553,7 @@ namespace beeAnalyzer
             get
             {
                 // Same reference as the field, so the caller shares the stored list.
-                List<double> retval = _Summary_Piramiding_AvgTradeWinLoss;
-                return retval;
+                return _Summary_Piramiding_AvgTradeWinLoss;
             }
 
             set
@@ -589,8 +587,7 @@ namespace beeAnalyzer
             {
                 // Same reference as the field. Values written through it replace the seeded
                 // GetNotANumberDouble entries.
-                List<double> retval = _Summary_Piramiding_AvgNumBarsInLosers;
-                return retval;
+                return _Summary_Piramiding_AvgNumBarsInLosers;
             }
 
             set
