@@ -98,13 +98,12 @@ namespace fenviLin
                 // touching the shared static instances. Both backgrounds and the series colour are
                 // then taken from the live style, so only the grid, text and inner-background
                 // colours come from the preset.
-                Aggregate_Chart_Settings result = new Aggregate_Chart_Settings(value)
+                return new Aggregate_Chart_Settings(value)
                 {
                     BackgroundTop_Color = StyleManager.MetroColorGeneratorParameters.CanvasColor,
                     backgroundBottom_Color = StyleManager.MetroColorGeneratorParameters.CanvasColor,
                     AggregateSerie_color = StyleManager.MetroColorGeneratorParameters.BaseColor
                 };
-                return result;
             }
         }
         private static readonly Aggregate_Chart_Settings Default_Dark_Aggregate_Chart_Settings;

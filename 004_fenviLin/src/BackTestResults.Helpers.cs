@@ -120,15 +120,13 @@ namespace fenviLin
         {
             // Min throws on an empty sequence, so _RelatedSubOrder must contain at least one
             // order.
-            DateTime Min = (from Order in _RelatedSubOrder select Order.Data_Esecuzione_Segnale).Min();
-            return Min;
+            return (from Order in _RelatedSubOrder select Order.Data_Esecuzione_Segnale).Min();
 
         }
 
         public DateTime Get_End_Date()
         {
-            DateTime Max = (from Order in _RelatedSubOrder select Order.Data_Esecuzione_Segnale).Max();
-            return Max;
+            return (from Order in _RelatedSubOrder select Order.Data_Esecuzione_Segnale).Max();
         }
 
         /// <summary>

@@ -290,8 +290,7 @@ namespace fenviLin.Func
         public static double fn_077_1_AvgTrade1STDDEVEntryEff_1VAL(double _075_1_AverageEntryEfficiency_idxCorrente, double _080_1_StdDeviationSTDDEVExitEff_idxCorrente)
         {
             // Average minus one standard deviation, e.g. 0.6 - 0.15 gives 0.45.
-            double AvgTrade1STDDEV = _075_1_AverageEntryEfficiency_idxCorrente - _080_1_StdDeviationSTDDEVExitEff_idxCorrente;
-            return AvgTrade1STDDEV;
+            return _075_1_AverageEntryEfficiency_idxCorrente - _080_1_StdDeviationSTDDEVExitEff_idxCorrente;
         }
 
         public static double fn_078_1_CoefficientOfVariation(double _075_1_AverageEntryEfficiency_idxCorrente, double _080_1_StdDeviationSTDDEVExitEff_idxCorrente)
@@ -343,8 +342,7 @@ namespace fenviLin.Func
 
         public static double fn_081_1_AvgTrade1STDDEVExitEff_1VAL(double _079_1_AverageExitEfficiency_idxCorrente, double _080_1_StdDeviationSTDDEVExitEff_idxCorrente)
         {
-            double AvgTrade1STDDEV = _079_1_AverageExitEfficiency_idxCorrente - _080_1_StdDeviationSTDDEVExitEff_idxCorrente;
-            return AvgTrade1STDDEV;
+            return _079_1_AverageExitEfficiency_idxCorrente - _080_1_StdDeviationSTDDEVExitEff_idxCorrente;
         }
 
         public static double fn_082_1_CoefficientOfVariation(double _079_1_AverageExitEfficiency_idxCorrente, double _080_1_StdDeviationSTDDEVExitEff_idxCorrente)
@@ -384,8 +382,7 @@ namespace fenviLin.Func
 
         public static double fn_073_1_Avgtrade1STDDEVTotalEff_1VAL(double _071_1_AverageTotalEfficiency_idxCorrente, double _072_1_1StdDeviationSTDDEVTotalEff_idxCorrente)
         {
-            double AvgTrade1STDDEV = _071_1_AverageTotalEfficiency_idxCorrente - _072_1_1StdDeviationSTDDEVTotalEff_idxCorrente;
-            return AvgTrade1STDDEV;
+            return _071_1_AverageTotalEfficiency_idxCorrente - _072_1_1StdDeviationSTDDEVTotalEff_idxCorrente;
         }
 
         public static object fn_071_1_AverageTotalEfficiency(bool _000_8_ClosedTradeVector_idCorrente, double _071_1_AverageTotalEfficiency_idxPrecedente, double _071_0_Sommatoria_Total_Efficiency_idxCorrente, int _TradesCount)

@@ -25,8 +25,7 @@ namespace fenviLin.Func
         public static double fn_072_1_1StdDeviationSTDDEV_MultiPass(double NewValue, double Mean_, double Delta, double NumeroElementi_menoUno)
         {
             // Returns 0 whatever the inputs are.
-            double NewSUM = 0.0;
-            return NewSUM;
+            return 0.0;
         }
 
         public static double fn_074_1_CoefficientOfVariation(double _071_1_AverageTotalEfficiency_idxCorrente, double _072_1_1StdDeviationSTDDEVTotalEff_idxCorrente)
@@ -48,14 +47,12 @@ namespace fenviLin.Func
         /// </summary>
         public static double fn_067_1_OutlierTrades()
         {
-            var fn_067_1_OutlierTrades = default(double);
-            return fn_067_1_OutlierTrades;
+            return default(double);
         }
 
         public static double fn_066_1_AdjNetPrftMaxDrawdown()
         {
-            var fn_066_1_AdjNetPrftMaxDrawdown = default(double);
-            return fn_066_1_AdjNetPrftMaxDrawdown;
+            return default(double);
         }
 
         /// <summary>
@@ -93,45 +90,37 @@ namespace fenviLin.Func
         }
         public static double fn_061_1_AvgTrade1STDDEVDrawdown_1VAL()
         {
-            var fn_061_1_AvgTrade1STDDEVDrawdown_1VAL = default(double);
-            return fn_061_1_AvgTrade1STDDEVDrawdown_1VAL;
+            return default(double);
         }
         public static double fn_060_1_1StdDeviationSTDDEVDrawdown()
         {
-            var fn_060_1_1StdDeviationSTDDEVDrawdown = default(double);
-            return fn_060_1_1StdDeviationSTDDEVDrawdown;
+            return default(double);
         }
         public static double fn_056_1_1AvgTradeSTDDEVRunUp_1VAL()
         {
-            var fn_056_1_1AvgTradeSTDDEVRunUp_1VAL = default(double);
-            return fn_056_1_1AvgTradeSTDDEVRunUp_1VAL;
+            return default(double);
         }
         public static double fn_057_1_CoefficientOfVariationRunUp_1VAL()
         {
-            var fn_057_1_CoefficientOfVariationRunUp_1VAL = default(double);
-            return fn_057_1_CoefficientOfVariationRunUp_1VAL;
+            return default(double);
         }
         public static double fn_055_1_1StdDeviationSTDDEVRunUp()
         {
-            var fn_055_1_1StdDeviationSTDDEVRunUp = default(double);
-            return fn_055_1_1StdDeviationSTDDEVRunUp;
+            return default(double);
         }
         public static double fn_052_1_CoefficientOfVariation()
         {
-            var fn_052_1_CoefficientOfVariation = default(double);
-            return fn_052_1_CoefficientOfVariation;
+            return default(double);
         }
 
         public static double fn_051_1_1STDDeviationSTDEV_1VAL()
         {
-            var fn_051_1_1STDDeviationSTDEV_1VAL = default(double);
-            return fn_051_1_1STDDeviationSTDEV_1VAL;
+            return default(double);
 
         }
         public static double fn_050_1_AVGTradeSTDDEV()
         {
-            var fn_050_1_AVGTradeSTDDEV = default(double);
-            return fn_050_1_AVGTradeSTDDEV;
+            return default(double);
         }
         public static double fn_048_1_SelectGrossLoss()
         {
@@ -180,8 +169,7 @@ namespace fenviLin.Func
         }
         public static double fn_040_1_RINAIndex()
         {
-            var fn_040_1_RINAIndex = default(double);
-            return fn_040_1_RINAIndex;
+            return default(double);
         }
         public static double fn_039_1_BuyHoldReturn(double PrizeClose_PrimaBarraDellaSTrategia, double CurrentSubOrder_C)
         {
@@ -197,8 +185,7 @@ namespace fenviLin.Func
         }
         public static double fn_038_1_KRatio()
         {
-            var fn_038_1_KRatio = default(double);
-            return fn_038_1_KRatio;
+            return default(double);
         }
         public static double fn_036_1_ReturnRetracementRatio()
         {

@@ -538,8 +538,7 @@ namespace fenviLin.Func
         /// </summary>
         public static double fn_200_035_LT_AccountSizeRequired(double fn_200_032_LT_MaxIntradayDrowdown_idxCorrente, double fn_200_03405_LT_maxValoreInvestimento_idxCorrente)
         {
-            double result = fn_200_03405_LT_maxValoreInvestimento_idxCorrente - fn_200_032_LT_MaxIntradayDrowdown_idxCorrente;
-            return result;
+            return fn_200_03405_LT_maxValoreInvestimento_idxCorrente - fn_200_032_LT_MaxIntradayDrowdown_idxCorrente;
         }
     }
 }

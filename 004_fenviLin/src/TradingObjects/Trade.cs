@@ -494,8 +494,7 @@ namespace fenviLin.TradingObjects
                             // Fields are read in exactly the order SaveBinaryWriter writes them.
                             // Any change to one side must be mirrored on the other, or every later
                             // field is misread.
-                            var A = new Trade() { _Calcolato = DataProve.BooleanCheckValue(BR2), _TradeNum = BR2.ReadInt32(), _TradeSystemID = DataProve.StringCheckValue(BR2), _Sottostante = DataProve.StringCheckValue(BR2), _TimeFrameMin = BR2.ReadDouble(), _Profit = BR2.ReadDouble(), _PercProfitTRADE = BR2.ReadDouble(), _CumProfit = BR2.ReadDouble(), _RunUp = BR2.ReadDouble(), _DrawDown = BR2.ReadDouble(), _EntryEff = BR2.ReadDouble(), _ExitEff = BR2.ReadDouble(), _TotalEff = BR2.ReadDouble(), _StartDate = new DateTime(BR2.ReadInt64()), _EndDate = new DateTime(BR2.ReadInt64()), _NumBars = BR2.ReadInt32(), _Duration = new TimeSpan(BR2.ReadInt64()), _LinkedOrder = SerializationSupport.ReadListOfSubOrder(BR2) };
-                            return A;
+                            return new Trade() { _Calcolato = DataProve.BooleanCheckValue(BR2), _TradeNum = BR2.ReadInt32(), _TradeSystemID = DataProve.StringCheckValue(BR2), _Sottostante = DataProve.StringCheckValue(BR2), _TimeFrameMin = BR2.ReadDouble(), _Profit = BR2.ReadDouble(), _PercProfitTRADE = BR2.ReadDouble(), _CumProfit = BR2.ReadDouble(), _RunUp = BR2.ReadDouble(), _DrawDown = BR2.ReadDouble(), _EntryEff = BR2.ReadDouble(), _ExitEff = BR2.ReadDouble(), _TotalEff = BR2.ReadDouble(), _StartDate = new DateTime(BR2.ReadInt64()), _EndDate = new DateTime(BR2.ReadInt64()), _NumBars = BR2.ReadInt32(), _Duration = new TimeSpan(BR2.ReadInt64()), _LinkedOrder = SerializationSupport.ReadListOfSubOrder(BR2) };
                         }
                     }
                 }

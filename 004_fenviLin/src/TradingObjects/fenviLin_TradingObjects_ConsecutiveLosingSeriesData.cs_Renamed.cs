@@ -71,8 +71,7 @@ namespace fenviLin.TradingObjects
         {
             get
             {
-                double result = this._PercNumOfSeries;
-                return result;
+                return this._PercNumOfSeries;
             }
             set
             {
@@ -84,8 +83,7 @@ namespace fenviLin.TradingObjects
         {
             get
             {
-                double result = this._NumOfSeries;
-                return result;
+                return this._NumOfSeries;
             }
             set
             {
