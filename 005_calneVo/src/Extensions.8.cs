@@ -30,8 +30,7 @@ namespace calneVo
 
             TimeSpan elapsedTime = dt - Ⴅ;
             // Rounds to the nearest millisecond, e.g. 1500.4 ms gives 1500.
-            ulong millis = (ulong)Math.Round(elapsedTime.TotalMilliseconds);
-            return millis;
+            return (ulong)Math.Round(elapsedTime.TotalMilliseconds);
 
         }
 

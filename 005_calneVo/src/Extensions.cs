@@ -104,15 +104,13 @@ namespace calneVo
         public static string ToCurrencyFormat(this double v)
         {
             // Always two decimals in the current culture, whatever its own currency precision.
-            var val = v.ToString("C2", CultureInfo.CurrentCulture);
-            return val;
+            return v.ToString("C2", CultureInfo.CurrentCulture);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static string ToCurrencyFormat(this decimal v)
         {
-            var val = v.ToString("C2", CultureInfo.CurrentCulture);
-            return val;
+            return v.ToString("C2", CultureInfo.CurrentCulture);
         }
 
         public static string ToScaledString(this double value, int decimalDigits = 1)

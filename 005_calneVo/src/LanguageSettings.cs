@@ -84,8 +84,7 @@ namespace calneVo
             // fail.
             Directory.CreateDirectory(appDataPath);
 
-            string languageFilePath = Path.Combine(appDataPath, _language_file_name);
-            return languageFilePath;
+            return Path.Combine(appDataPath, _language_file_name);
         }
     } // class LanguageSettings
 }

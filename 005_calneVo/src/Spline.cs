@@ -21,8 +21,7 @@ namespace calneVo
         try
         {
           Monitor.Enter(varLocker_, ref varLocked_);
-          List<double> result = Enumerable.ToList(points.Keys);
-          return result;
+          return Enumerable.ToList(points.Keys);
         }
         finally
         {

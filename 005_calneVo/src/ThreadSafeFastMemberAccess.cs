@@ -300,8 +300,7 @@ namespace calneVo
         {
             // CompareExchange returns the prior value, so equality with checkValue means the swap
             // happened.
-            var result = Interlocked.CompareExchange(ref m_value, newValue, checkValue) == checkValue;
-            return result;
+            return Interlocked.CompareExchange(ref m_value, newValue, checkValue) == checkValue;
         }
 
 
@@ -320,8 +319,7 @@ namespace calneVo
             // This decrements only if the current value is checkValue. For example, a checkValue
             // of 5 stores 4 only when the value is still 5.
             var nv = checkValue - 1;
-            var result = TestAndSet(checkValue, nv);
-            return result;
+            return TestAndSet(checkValue, nv);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -415,9 +413,8 @@ namespace calneVo
             // CompareExchange compares bit patterns and returns the prior value. No positive
             // difference is below double.Epsilon, so this is true only when the prior value equals
             // checkValue exactly, and a NaN checkValue never reports success.
-            bool result = Math.Abs(Interlocked.CompareExchange(ref m_value, newValue, checkValue) - checkValue) 
-                             < double.Epsilon;
-            return result;                      
+            return Math.Abs(Interlocked.CompareExchange(ref m_value, newValue, checkValue) - checkValue) 
+                             < double.Epsilon;                      
         }
 
 
