@@ -59,8 +59,7 @@ namespace Charting
 			{
 				lock (sync)
 				{
-					ConcurrentDictionary<string, ExpertAdvisor> result = this.experts;
-					return result;
+					return this.experts;
 				}
 			}
 		}
@@ -69,8 +68,7 @@ namespace Charting
 		{
 			lock (sync)
 			{
-				ctlChart2 result = this.chart;
-				return result;
+				return this.chart;
 			}
 		}
 
@@ -296,8 +294,7 @@ namespace Charting
 		public TradeParams GetStatistics()
 		{
 			var list = GetCheckedExperts();
-			var result = CalculateSignals(list);
-			return result;
+			return CalculateSignals(list);
 		}
 
 		public void UpdateGauge(ctlChart2 chart, TradeParams signals)

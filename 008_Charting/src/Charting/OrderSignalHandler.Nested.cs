@@ -127,8 +127,7 @@ namespace Charting
 			{
 				// The commission uses the owner's settings with this context's Size and a fixed
 				// factor of 1.0, so Owner must be set before Compute is called.
-				double result = TradeParams.ComputeCommission<StrategySettings>(this.Owner.settings, price, quantity, this.Size, 1.0, 36, 'c');
-				return result;
+				return TradeParams.ComputeCommission<StrategySettings>(this.Owner.settings, price, quantity, this.Size, 1.0, 36, 'c');
 			}
 		}
 
@@ -174,8 +173,7 @@ namespace Charting
 			internal string GetName(string s)
 			{
 				// The argument is ignored; the stored Name is returned as is.
-				string name = this.Name;
-				return name;
+				return this.Name;
 			}
 
 			internal bool IsDue(DateTime time)

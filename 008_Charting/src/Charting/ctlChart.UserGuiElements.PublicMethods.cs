@@ -24,8 +24,7 @@ namespace Charting
 
 		public DateTime GetTimestamp()
 		{
-			DateTime running = timeStamp;
-			return running;
+			return timeStamp;
 		}
 
 		public void SetTimestamp(DateTime value)

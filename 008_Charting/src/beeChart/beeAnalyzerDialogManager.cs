@@ -24,8 +24,7 @@ namespace beeChart
             }, form, Resources.frmEditData.DecodeString(typeof(ctlChart2.HLineAddState), 1554630097, 7), Resources.frmEditData.DecodeString(typeof(ctlStrategySettingsBrokerCosts.BrokerCostSettings), 1554630100, 2), false, Resources.frmEditData.DecodeString(typeof(Charting.ExpertListControl.AlertClosure), 1554630102, 0), 'ǭ', 419);
             // Only code 100, the first button, allows closing; every other result, including
             // dismissal, returns false.
-            bool result = dialogResult == 100;
-            return result;
+            return dialogResult == 100;
         }
         /// <summary>
         /// Asks whether to save the report before closing it and maps the button pressed to Yes, No
