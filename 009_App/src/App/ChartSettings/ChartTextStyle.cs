@@ -60,14 +60,13 @@ namespace App.ChartSettings
 
                     // Fields are read in the exact order SaveTo writes them, so a change to either
                     // method must be made to both.
-                    var ret = new ChartTextStyle() { 
+                    return new ChartTextStyle() { 
                         IsEnabled = sr.ReadBoolean(),
                         Color = TpoParametersEditor.ColorFromInt(sr.ReadInt32(), 433, 'Ǽ'),
                         Style = (LineStyle)sr.ReadInt32(),
                         Width = sr.ReadInt32(),
                         Font = ChartFontSerializationSupport.ReadChartFont(sr),
                     };
-                    return ret;
                 }
             }
             #endregion

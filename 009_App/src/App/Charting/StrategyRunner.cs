@@ -163,8 +163,7 @@ namespace App.Charting
 			ctlChart ctlChart = this.GetChart();
 			if (ctlChart != null)
 			{
-				string result = ChartSelectionExtensions.GetName<ChartBacktestSettings>(ctlChart.StrategySettings, 243, 156);
-				return result;
+				return ChartSelectionExtensions.GetName<ChartBacktestSettings>(ctlChart.StrategySettings, 243, 156);
 			}
 			string result2 = null;
 			return result2;

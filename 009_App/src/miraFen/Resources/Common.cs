@@ -69,16 +69,14 @@ namespace miraFen.Resources {
         ///   Looks up a localized string.
         /// </summary>
         internal static string GetLocalizedText2() {
-            string obj = ResourceManager.GetString("select", resourceCulture);
-            return obj;
+            return ResourceManager.GetString("select", resourceCulture);
         }
         
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string GetLocalizedText3() {
-            string obj = ResourceManager.GetString("miraFen", resourceCulture);
-            return obj;
+            return ResourceManager.GetString("miraFen", resourceCulture);
         }
         
         /// <summary>

@@ -36,8 +36,7 @@ namespace miraFen.Resources {
                     ResourceManager resourceManager = new ResourceManager("miraFen.Resources.beeAnalyzerDialogManager", global::miraFen.beeAnalyzerDialogManager.GetTypeAssembly<Type>(typeof(beeAnalyzerDialogManager), 'ê', 'ó'));
                     resourceMan = resourceManager;
                 }
-                ResourceManager result = resourceMan;
-                return result;
+                return resourceMan;
             }
         }
 
@@ -57,22 +56,19 @@ namespace miraFen.Resources {
         [SpecialName]
         internal static string ResourceString01()
         {
-            string result = CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, frmOptimizeParameter.DecodeString(8, 403852676, 8), resourceCulture, 162, 128);
-            return result;
+            return CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, frmOptimizeParameter.DecodeString(8, 403852676, 8), resourceCulture, 162, 128);
         }
 
         [SpecialName]
         internal static string ResourceString02()
         {
-            string result = CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, AreaStyleEditor.DecodeString(608904411, 5, '÷'), resourceCulture, 207, 237);
-            return result;
+            return CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, AreaStyleEditor.DecodeString(608904411, 5, '÷'), resourceCulture, 207, 237);
         }
 
         [SpecialName]
         internal static string ResourceString03()
         {
-            string result = CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, OptimizeParameterForm.DecodeText(0, 733481407, typeof(MainTabsControl.SymbolLoader)), resourceCulture, 616, 586);
-            return result;
+            return CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, OptimizeParameterForm.DecodeText(0, 733481407, typeof(MainTabsControl.SymbolLoader)), resourceCulture, 616, 586);
         }
 
         [SpecialName]
@@ -90,8 +86,7 @@ namespace miraFen.Resources {
         [SpecialName]
         internal static string ResourceString06()
         {
-            string result = CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, StrategySettingsDialog.DecodeString(null, 223099282, 7), resourceCulture, 354, 320);
-            return result;
+            return CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, StrategySettingsDialog.DecodeString(null, 223099282, 7), resourceCulture, 354, 320);
         }
 
         [SpecialName]
@@ -115,15 +110,13 @@ namespace miraFen.Resources {
         [SpecialName]
         internal static string ResourceString10()
         {
-            string result = CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, ChartStyleOptions.DecodeString(1035087292, 2, '\u0087'), resourceCulture, 908, 942);
-            return result;
+            return CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, ChartStyleOptions.DecodeString(1035087292, 2, '\u0087'), resourceCulture, 908, 942);
         }
 
         [SpecialName]
         internal static string ResourceString11()
         {
-            string result = CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, frmOptimizeParameter.DecodeString(29, 403852691, 5), resourceCulture, 81, 115);
-            return result;
+            return CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, frmOptimizeParameter.DecodeString(29, 403852691, 5), resourceCulture, 81, 115);
         }
 
         [SpecialName]
@@ -141,8 +134,7 @@ namespace miraFen.Resources {
         [SpecialName]
         internal static string ResourceString14()
         {
-            string result = CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, VolumeOverlayPanel.DecodeString(1340935613, 'É', 0), resourceCulture, 310, 276);
-            return result;
+            return CandlesFootprintEditor.GetLocalizedString<System.Globalization.CultureInfo, ResourceManager, string>(ResourceManager, VolumeOverlayPanel.DecodeString(1340935613, 'É', 0), resourceCulture, 310, 276);
         }
 
         [SecuritySafeCritical]

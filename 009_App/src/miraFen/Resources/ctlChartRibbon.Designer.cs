@@ -62,73 +62,59 @@ namespace miraFen.Resources {
         }
 
         internal static string LocalizedTextOne() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, StrategySettingsDialog.DecodeString(null, 223099329, 7), resourceCulture, 240, 210);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, StrategySettingsDialog.DecodeString(null, 223099329, 7), resourceCulture, 240, 210);
         }
         
         internal static string LocalizedTextTwo() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, AreaStyleEditor.DecodeString(608904401, 5, '\u0099'), resourceCulture, 51, 17);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, AreaStyleEditor.DecodeString(608904401, 5, '\u0099'), resourceCulture, 51, 17);
         }
         
         internal static string LocalizedTextThree() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, AreaStyleEditor.DecodeString(608904230, 3, '\u009F'), resourceCulture, 515, 545);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, AreaStyleEditor.DecodeString(608904230, 3, '\u009F'), resourceCulture, 515, 545);
         }
         
         internal static string LocalizedTextFour() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, AreaStyleEditor.DecodeString(608904403, 2, ' '), resourceCulture, 12, 46);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, AreaStyleEditor.DecodeString(608904403, 2, ' '), resourceCulture, 12, 46);
         }
         
         internal static string LocalizedTextFive() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, ChartStyleOptions.DecodeString(1035087234, 3, '/'), resourceCulture, 789, 823);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, ChartStyleOptions.DecodeString(1035087234, 3, '/'), resourceCulture, 789, 823);
         }
         
         internal static string LocalizedTextSix() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, DecodeString(4, 1405175738, typeof(miraFen.ctlChart.CancelContext)), resourceCulture, 929, 899);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, DecodeString(4, 1405175738, typeof(miraFen.ctlChart.CancelContext)), resourceCulture, 929, 899);
         }
         
         internal static string LocalizedTextSeven() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, VolumeOverlayPanel.DecodeString(1340935468, '\u001E', 5), resourceCulture, 776, 810);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, VolumeOverlayPanel.DecodeString(1340935468, '\u001E', 5), resourceCulture, 776, 810);
         }
         
         internal static string LocalizedTextEight() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, DecodeString(3, 1405175783, typeof(ChartStyleOptions)), resourceCulture, 539, 569);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, DecodeString(3, 1405175783, typeof(ChartStyleOptions)), resourceCulture, 539, 569);
         }
         
         internal static string LocalizedTextNine() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, DecodeString(6, 1405175741, typeof(frmStrategySettings)), resourceCulture, 721, 755);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, DecodeString(6, 1405175741, typeof(frmStrategySettings)), resourceCulture, 721, 755);
         }
         
         internal static string LocalizedTextTen() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, StrategySettingsDialog.DecodeString(null, 223099350, 3), resourceCulture, 141, 175);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, StrategySettingsDialog.DecodeString(null, 223099350, 3), resourceCulture, 141, 175);
         }
         
         internal static string LocalizedTextEleven() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, chartSignal.DecodeString('È', 5L, 1604655620, 7), resourceCulture, 812, 782);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, chartSignal.DecodeString('È', 5L, 1604655620, 7), resourceCulture, 812, 782);
         }
         
         internal static string LocalizedTextTwelve() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, frmOptimizeParameter.DecodeString(3, 403852762, 0), resourceCulture, 39, 5);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, frmOptimizeParameter.DecodeString(3, 403852762, 0), resourceCulture, 39, 5);
         }
         
         internal static string LocalizedTextThirteen() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, AreaStyleEditor.DecodeString(608904428, 2, 'ã'), resourceCulture, 456, 490);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, AreaStyleEditor.DecodeString(608904428, 2, 'ã'), resourceCulture, 456, 490);
         }
         
         internal static string LocalizedTextFourteen() {
-            string s = CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, chartSignal.DecodeStringFromTable(5, 132091699, 'ù'), resourceCulture, 846, 876);
-            return s;
+            return CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(Manager, chartSignal.DecodeStringFromTable(5, 132091699, 'ù'), resourceCulture, 846, 876);
         }
         
         internal static string DecodeString(int offset, int seed, System.Type owner) {

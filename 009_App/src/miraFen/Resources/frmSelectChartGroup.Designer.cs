@@ -51,8 +51,7 @@ namespace miraFen.Resources
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
 		internal static string GetLocalizedString()
 		{
-			string text = global::App.Charting.CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(ResourceManager, "popupMove", resourceCulture, 836, 870);
-			return text;
+			return global::App.Charting.CandlesFootprintEditor.GetLocalizedString<global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager, string>(ResourceManager, "popupMove", resourceCulture, 836, 870);
 		}
 
 		[global::System.Security.SecuritySafeCritical]
