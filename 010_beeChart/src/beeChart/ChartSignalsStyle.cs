@@ -247,8 +247,7 @@ namespace beeChart
             // were set.
             var defSettings = new ChartSignalsStyle();
 
-            bool bIsDefault =
-                (ColorLongPrimary.ToArgb() == defSettings.ColorLongPrimary.ToArgb()) &&
+            return (ColorLongPrimary.ToArgb() == defSettings.ColorLongPrimary.ToArgb()) &&
                 (ColorLongSecondary.ToArgb() == defSettings.ColorLongSecondary.ToArgb()) &&
                 (ColorLongExact.ToArgb() == defSettings.ColorLongExact.ToArgb()) &&
                 (ColorShortPrimary.ToArgb() == defSettings.ColorShortPrimary.ToArgb()) &&
@@ -266,8 +265,6 @@ namespace beeChart
                 (ColorTrailingStopPrimary.ToArgb() == defSettings.ColorTrailingStopPrimary.ToArgb()) &&
                 (ColorTrailingStopSecondary.ToArgb() == defSettings.ColorTrailingStopSecondary.ToArgb()) &&
                 (ColorTrailingStopExact.ToArgb() == defSettings.ColorTrailingStopExact.ToArgb());
-            
-            return bIsDefault;
         }
 
         /// <summary>

@@ -54,8 +54,7 @@ namespace beeChart
 			string[] names = System.Linq.Enumerable.ToArray<string>(seriesNames.Keys);
 			if (names.Length > 0) 
 			{
-				string name = names[0];
-				return name;
+				return names[0];
 			}
 			
 			return base.ToString();

@@ -188,15 +188,13 @@ namespace beeChart
                     // The version number is read and discarded. Every version is parsed with the
                     // version 1 field layout.
                     reader.ReadInt32();
-                    ChartHLine line = new ChartHLine()
+                    return new ChartHLine()
                     {
                         Price = reader.ReadDouble(),
                         WithAlert = reader.ReadBoolean(),
                         Direction = (HLineDirection)reader.ReadInt32(),
                         SoundFile = reader.ReadString()
                     };
-
-                    return line;
                 }
             }
         }
