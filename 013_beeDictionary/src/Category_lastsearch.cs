@@ -90,8 +90,7 @@ namespace beeDictionary
             (sendtoList1 as ButtonItem).Tag = this;
             (sendtoList1 as ButtonItem).Click += insertTextbutton_click;
 
-            var menu = tmp.ToArray();
-            return menu;
+            return tmp.ToArray();
         }
         public void insertTextbutton_click(System.Object sender, System.EventArgs e)
         {
