@@ -176,8 +176,7 @@ namespace AlertEditor
 		public List<ConditionData> GetConditions()
 		{
 			// Top-level nodes go into a fresh list, not the one passed to Conditions.
-			List<ConditionData> conditionDatas = NewParameterFromTreeNodes(treeViewEx1.Nodes, null);
-			return conditionDatas;
+			return NewParameterFromTreeNodes(treeViewEx1.Nodes, null);
 		}
 
 		List<ConditionData> NewParameterFromTreeNodes(NTreeNodeCollection nodes, ConditionData parent)

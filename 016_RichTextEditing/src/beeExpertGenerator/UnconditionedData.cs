@@ -133,14 +133,12 @@ namespace beeExpertGenerator
                     // and the same two strings are read after it.
                     streamReader.ReadInt32();
                     
-                    UnconditionedData result = new UnconditionedData
+                    return new UnconditionedData
                     {
                         Script = streamReader.ReadString(),
                         
                         AdvisorText = streamReader.ReadString()
                     };
-                    
-                    return result;
                 }
             }
         }
