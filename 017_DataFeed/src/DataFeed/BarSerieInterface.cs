@@ -887,8 +887,7 @@ namespace DataFeed
                 // The length-prefixed block written by SaveBinaryWriter is copied into memory so
                 // that it can be handed to the MemoryStream overload.
                 LoadSave.Read(br, ms);
-                var bsi = ReadBinaryReader(ms);
-                return bsi;
+                return ReadBinaryReader(ms);
             }
         }
 
