@@ -24,8 +24,7 @@ namespace Helpers
 
         public int ReadProgress()
         {
-            int x = info.Size;
-            return x;
+            return info.Size;
         }
 
         /// <summary>
