@@ -81,8 +81,7 @@ namespace beeOptimizer
                 MemoryStream v = new MemoryStream(r);
                 using(v)
                 {
-                    OptimizationResult _OptimizationResult = (OptimizationResult)binaryFormatter.Deserialize(v);
-                    return _OptimizationResult;
+                    return (OptimizationResult)binaryFormatter.Deserialize(v);
                 }
             }
             catch (Exception)

@@ -64,12 +64,12 @@ namespace beeOptimizer
                 // Copies the shared static template so callers can change the result without
                 // altering the defaults, then takes background and signal colors from the current
                 // theme, read anew on every get.
-                Optimizer_Chart_Settings res = new Optimizer_Chart_Settings(defaultSettings){
+                return new Optimizer_Chart_Settings(defaultSettings){
                     backgroundBottom_Color = My.MyApplication.Get_MainFormPanelCustom_Colors().CanvasColorLight,
                     BackgroundTop_Color = DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor,
                     SignalSerie_color =
                         DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.BaseColor
-}; return res;
+};
 	        }
 	    }
         public Optimizer_Chart_Settings()

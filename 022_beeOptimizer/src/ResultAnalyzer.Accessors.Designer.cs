@@ -58,8 +58,7 @@ namespace beeOptimizer
 
 		internal virtual SaveFileDialog GetSaveFileDialog()
 		{
-			SaveFileDialog saveFileDialog = this.ႳႨ;
-			return saveFileDialog;
+			return this.ႳႨ;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -142,8 +141,7 @@ namespace beeOptimizer
 
 		internal virtual ComboBoxItem GetComboBoxItem1()
 		{
-			ComboBoxItem comboBoxItem = this.m.ႰႼ;
-			return comboBoxItem;
+			return this.m.ႰႼ;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -167,8 +165,7 @@ namespace beeOptimizer
 
 		internal virtual RibbonBar GetRibbonBar3()
 		{
-			RibbonBar ribbonBar = this.ႥႥ;
-			return ribbonBar;
+			return this.ႥႥ;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -205,8 +202,7 @@ namespace beeOptimizer
 
 		internal virtual ComboBoxItem GetComboBoxItem2()
 		{
-			ComboBoxItem comboBoxItem = this.ႥႠ;
-			return comboBoxItem;
+			return this.ႥႠ;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -259,8 +255,7 @@ namespace beeOptimizer
 
 		internal virtual ButtonItem GetButtonItem4()
 		{
-			ButtonItem buttonItem = this.ႷႰ;
-			return buttonItem;
+			return this.ႷႰ;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -372,8 +367,7 @@ namespace beeOptimizer
 
 		internal virtual RibbonBar GetRibbonBar5()
 		{
-			RibbonBar ribbonBar = this.m.ႤႣ;
-			return ribbonBar;
+			return this.m.ႤႣ;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]

@@ -15,8 +15,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_GridControl1 = Ⴐ;
-                return m_GridControl1;
+                return Ⴐ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -52,8 +51,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_btnRefreshView1 = Ⴃ;
-                return m_btnRefreshView1;
+                return Ⴃ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -78,8 +76,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_btnLoad1 = Ⴍ;
-                return m_btnLoad1;
+                return Ⴍ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -104,8 +101,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_btnSaveData1 = Ⴓ;
-                return m_btnSaveData1;
+                return Ⴓ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -123,8 +119,7 @@ namespace beeOptimizer
         {
             get
             {
-                var lblLog1 = Ⴅ;
-                return lblLog1;
+                return Ⴅ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -142,8 +137,7 @@ namespace beeOptimizer
         {
             get
             {
-                var OpenFileDialog11 = Ⴗ;
-                return OpenFileDialog11;
+                return Ⴗ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -161,8 +155,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_chartOOS1 = Ⴈ;
-                return m_chartOOS1;
+                return Ⴈ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -198,8 +191,7 @@ namespace beeOptimizer
         {
             get
             {
-                var btnClear1 = Ⴀ;
-                return btnClear1;
+                return Ⴀ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -224,8 +216,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_btnDefyningColumns1 = m.Ⴐ;
-                return m_btnDefyningColumns1;
+                return m.Ⴐ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -250,8 +241,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_panelEx11 = ႰႤ;
-                return m_panelEx11;
+                return ႰႤ;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -266,8 +256,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_panelEx21 = m.Ⴄ;
-                return m_panelEx21;
+                return m.Ⴄ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -297,8 +286,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_cmsVisible1 = ႰႣ;
-                return m_cmsVisible1;
+                return ႰႣ;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -313,8 +301,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_itemFilterToVisible1 = ႰႭ;
-                return m_itemFilterToVisible1;
+                return ႰႭ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -339,8 +326,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_itemFilterToAll1 = ႰႳ;
-                return m_itemFilterToAll1;
+                return ႰႳ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -370,8 +356,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_GoTop1 = ႰႥ;
-                return m_GoTop1;
+                return ႰႥ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -396,8 +381,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_GoEnd1 = ႰႷ;
-                return m_GoEnd1;
+                return ႰႷ;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -422,8 +406,7 @@ namespace beeOptimizer
         {
             get
             {
-                var m_RibbonControl1 = ႰႨ;
-                return m_RibbonControl1;
+                return ႰႨ;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]

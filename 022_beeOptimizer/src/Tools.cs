@@ -439,9 +439,7 @@ namespace beeOptimizer
         /// </summary>
         public static MatchCollection GetMatchCollectionListOfParamInScript(string Script)
         {
-            MatchCollection Matches = Regex.Matches(Script, CostStorageClass.MatchParameters);
-
-            return Matches;
+            return Regex.Matches(Script, CostStorageClass.MatchParameters);
         }
 
         /// <summary>

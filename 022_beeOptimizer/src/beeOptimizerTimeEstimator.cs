@@ -69,8 +69,7 @@ namespace beeOptimizer {
                     try {
                         // Any exception is swallowed and the result becomes TimeSpan.Zero, which
                         // is then reported as a finished estimate unless the token was cancelled.
-                        var returnValue =  m_Optimizer.GetEstimatedNeededTime(cancelTokenSource, Ufm, df, CS, OrdersSymbol, settings, true, m_Progress, progressStopWatch);
-                        return returnValue;
+                        return m_Optimizer.GetEstimatedNeededTime(cancelTokenSource, Ufm, df, CS, OrdersSymbol, settings, true, m_Progress, progressStopWatch);
                     } catch (Exception) {
                     }
                     return TimeSpan.Zero;
