@@ -29,16 +29,12 @@ namespace elbeRen
         /// </summary>
         public static DateTime GetNextExpiry(DateTime startDate, ExpiryMode expMode)
         {
-            DateTime dat = ExpiryCalculator.NextExpiryDate(startDate, expMode);
-
-            return dat;
+            return ExpiryCalculator.NextExpiryDate(startDate, expMode);
         }
 
         public static DateTime GetPrevExpiry(DateTime startDate, ExpiryMode expMode)
         {
-            DateTime dat = ExpiryCalculator.PreviousExpiryDate(startDate, expMode);
-
-            return dat;
+            return ExpiryCalculator.PreviousExpiryDate(startDate, expMode);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace elbeRen
         {
             get
             {
-                bool ret = m_useSimulatedGreeks; return ret;
+                return m_useSimulatedGreeks;
             }
             set
             {

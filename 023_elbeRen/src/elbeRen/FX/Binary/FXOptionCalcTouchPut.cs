@@ -223,9 +223,7 @@ namespace elbeRen.FX.Binary
 
 		public override double GetPayoffAtExpiry(double underlyingPrice)
 		{
-			var payoff = OptionValuation.EvaluateIndicator(Strike, underlyingPrice);
-
-			return payoff;
+			return OptionValuation.EvaluateIndicator(Strike, underlyingPrice);
 		}
 		#endregion Binary Payoff
 
