@@ -231,10 +231,7 @@ namespace Cointegration
 				
 				// Rational approximation of the upper-tail quantile, given t = sqrt(-2 ln p) for
 				// the tail probability p.
-				double res = t - ((c[2] * t + c[1]) * t + c[0]) / (((d[2] * t + d[1]) * t + d[0]) * t + 1.0);
-				
-
-				return res;
+				return t - ((c[2] * t + c[1]) * t + c[0]) / (((d[2] * t + d[1]) * t + d[0]) * t + 1.0);
 			}
 			catch( Exception ex)
 			{

@@ -313,9 +313,7 @@ namespace Cointegration
         {
             var timeInterval = date - epoch;
 
-            var result = (long)timeInterval.TotalSeconds;
-
-            return result;
+            return (long)timeInterval.TotalSeconds;
         }
         /// <summary>
         /// The double is read as DateTime ticks of 100 ns, so 10,000,000 ticks past epoch gives 1.
@@ -327,9 +325,7 @@ namespace Cointegration
 
             var timeInterval = date - epoch;
 
-            var result = (long)timeInterval.TotalSeconds;
-
-            return result;
+            return (long)timeInterval.TotalSeconds;
         }
         /// <summary>
         /// The argument is added as seconds, not ticks, making this the inverse of ToEpochSeconds.

@@ -178,8 +178,7 @@ namespace lorriTix
             DateTime old = LastUpdate.Value;
 
             // A negative span means the computed next tick is already past.
-            TimeSpan ts = ctlSpreadViewComplete.OffsetTime(ref old, PairState.RowIndex, 401, 468) - now;
-            return ts;
+            return ctlSpreadViewComplete.OffsetTime(ref old, PairState.RowIndex, 401, 468) - now;
         }
 
         public PeriodicityPair GetTimeFrame()

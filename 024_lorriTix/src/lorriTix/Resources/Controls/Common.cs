@@ -74,8 +74,7 @@ namespace lorriTix.Resources.Controls
         [DebuggerNonUserCode]
         internal static string GetLabel()
         {
-            string str = ResourceManager.GetString(lorriTix.ctlSpreadViewTechnical.DecodeString(13, 0, 1381633483, null), resourceCulture);
-            return str;
+            return ResourceManager.GetString(lorriTix.ctlSpreadViewTechnical.DecodeString(13, 0, 1381633483, null), resourceCulture);
         }
 
         [DebuggerNonUserCode]
