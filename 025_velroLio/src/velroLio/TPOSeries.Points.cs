@@ -133,13 +133,11 @@ namespace velroLio
                 }
             }
 
-            var result = new TPOMouseLocationInfo
+            return new TPOMouseLocationInfo
             {
                 PointInfo = res,
                 PriceLevelGroup = priceGroup
             };
-
-            return result;
         }
 
         private bool IsPastFirstLetterStart(TPOPoint c)
