@@ -440,8 +440,7 @@ namespace galdaLio
             /// </summary>
             internal string EmptyText01()
             {
-                string result = string.Empty;
-                return result;
+                return string.Empty;
             }
             internal string EmptyText02()
             {
@@ -473,8 +472,7 @@ namespace galdaLio
             }
             internal string EmptyText09()
             {
-                string result = string.Empty;
-                return result;
+                return string.Empty;
             }
             internal string EmptyText10()
             {
@@ -482,8 +480,7 @@ namespace galdaLio
             }
             internal string EmptyText11()
             {
-                string result = string.Empty;
-                return result;
+                return string.Empty;
             }
             internal string EmptyText12()
             {
@@ -519,8 +516,7 @@ namespace galdaLio
             }
             internal string EmptyText20()
             {
-                string result = string.Empty;
-                return result;
+                return string.Empty;
             }
             internal string EmptyText21()
             {
@@ -560,8 +556,7 @@ namespace galdaLio
             }
             internal string EmptyText30()
             {
-                string result = string.Empty;
-                return result;
+                return string.Empty;
             }
             internal string EmptyText31()
             {
@@ -569,8 +564,7 @@ namespace galdaLio
             }
             internal string EmptyText32()
             {
-                string result = string.Empty;
-                return result;
+                return string.Empty;
             }
             internal string EmptyText33()
             {
@@ -578,13 +572,11 @@ namespace galdaLio
             }
             internal string EmptyText34()
             {
-                string result = string.Empty;
-                return result;
+                return string.Empty;
             }
             internal string EmptyText35()
             {
-                string result = string.Empty;
-                return result;
+                return string.Empty;
             }
             internal string EmptyText36()
             {
@@ -612,8 +604,7 @@ namespace galdaLio
             }
             internal string EmptyText38()
             {
-                string result = string.Empty;
-                return result;
+                return string.Empty;
             }
             internal string EmptyText39()
             {
@@ -657,8 +648,7 @@ namespace galdaLio
             }
             internal string EmptyText49()
             {
-                string result = string.Empty;
-                return result;
+                return string.Empty;
             }
             internal string EmptyText50()
             {

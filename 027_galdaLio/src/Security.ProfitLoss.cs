@@ -53,8 +53,7 @@ namespace galdaLio
 
         public virtual double GetCommitment()
         {
-            double num = 0.0;
-            return num;
+            return 0.0;
         }
 
         protected virtual double GetUnRealized(double price = double.NaN)

@@ -138,8 +138,7 @@ namespace galdaLio
 
         private string GetTradeVolumeText()
         {
-            string volume = m_tradeVolume.ToString(PortfoliosTableDefinition.SHARE_VOLUME_UNITS_DIGITS_FORMAT, CultureInfo.InvariantCulture);
-            return volume;
+            return m_tradeVolume.ToString(PortfoliosTableDefinition.SHARE_VOLUME_UNITS_DIGITS_FORMAT, CultureInfo.InvariantCulture);
         }
 
         private string GetDailyVolumeText()

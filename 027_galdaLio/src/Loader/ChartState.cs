@@ -78,8 +78,7 @@ namespace Loader
 		{
 			get
 			{
-				double delta = this.delta;
-				return delta;
+				return this.delta;
 			}
 			set
 			{
@@ -127,8 +126,7 @@ namespace Loader
 		{
 			get
 			{
-				double rho = this.rho;
-				return rho;
+				return this.rho;
 			}
 			set
 			{
@@ -164,8 +162,7 @@ namespace Loader
 		{
 			get
 			{
-				double price = this.price;
-				return price;
+				return this.price;
 			}
 			set
 			{

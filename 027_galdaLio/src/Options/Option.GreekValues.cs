@@ -38,8 +38,7 @@ namespace galdaLio.Options
                 calc.CalcEnabled = true;
                 gm0 = calc.Delta;
             }
-            double result = (gm0 - L) * PositionMultiplier;
-            return result;
+            return (gm0 - L) * PositionMultiplier;
         }
 
         /// <summary>
@@ -206,8 +205,7 @@ namespace galdaLio.Options
 
         protected virtual bool CalculateThreshold()
         {
-            bool checkDelta = false;
-            return checkDelta;
+            return false;
         }
 
         /// <summary>

@@ -98,9 +98,7 @@ namespace galdaLio.Strategies
             // read instead of coming from a stored field.
             get
             {
-                var mainUnderlying = GetFirstUnderlying();
-
-                return mainUnderlying;
+                return GetFirstUnderlying();
             }
         }
 

@@ -19,8 +19,7 @@ namespace galdaLio.Strategies
 	{
 		public double[] GetCurvePayoff(double xMin, double xMax, int numSteps, DateTime analysisDate, bool showDividends = true, bool withRealized = true, TradeSelection selection = TradeSelection.ALL, bool withInitialExposure = true, bool applyCurrencyConversion = true)
 		{
-			var res = GetCurvePayoffs(xMin, xMax, numSteps, analysisDate, showDividends, withRealized, selection, null, withInitialExposure, applyCurrencyConversion);
-			return res;
+			return GetCurvePayoffs(xMin, xMax, numSteps, analysisDate, showDividends, withRealized, selection, null, withInitialExposure, applyCurrencyConversion);
 		}
 		/// <summary>
 		/// Sums one sensitivity curve over all positions. Result has nsteps points spread over
@@ -103,8 +102,7 @@ namespace galdaLio.Strategies
 		}
 		public double[] GetCurveTheta(double xMin, double xMax, int numSteps, DateTime analysisDate, bool applyCurrencyConversion = true)
 		{
-			var res = ComputeCurve(AnalysisMeasureType.Theta, xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
-			return res;
+			return ComputeCurve(AnalysisMeasureType.Theta, xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
 		}
 		public double[] GetCurveVega(double xMin, double xMax, int numSteps, DateTime analysisDate, bool applyCurrencyConversion = true)
 		{

@@ -239,8 +239,7 @@ namespace galdaLio.Strategies
             // This scales annual volatility to the holding period using 252 trading days. For
             // example, a deviation of 1.645, volatility 20 and period 20 give
             // 1.645*0.2*sqrt(20)/sqrt(252), about 0.0927.
-            var y = varStdev * (px / 100.0) * Math.Sqrt(Settings.HoldingPeriod) / Math.Sqrt(252.0);
-            return y;
+            return varStdev * (px / 100.0) * Math.Sqrt(Settings.HoldingPeriod) / Math.Sqrt(252.0);
         }
     }
 }

@@ -364,8 +364,7 @@ namespace galdaLio.Trades
         /// </summary>
         public virtual Trade CreateCopy()
         {
-            Trade trade = new Trade(this);
-            return trade;
+            return new Trade(this);
         }
 
         public virtual double GetQuantity()

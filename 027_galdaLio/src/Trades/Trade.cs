@@ -295,8 +295,7 @@ namespace galdaLio.Trades
                     if (data == null || !data.StrategyNames.Contains(fileName))
                         continue;
 
-                    var portfolioData = item;
-                    return portfolioData;
+                    return item;
                 }
 
                 return null;

@@ -303,8 +303,7 @@ namespace galdaLio.Trades
 
             // Same-direction example: average 0.20 over 10 plus value 0.30 over 5 gives 3.5 / 15 ≈
             // 0.2333.
-            double @return = (average * quantity + addedQuantity * value) / (quantity + addedQuantity);
-            return @return;
+            return (average * quantity + addedQuantity * value) / (quantity + addedQuantity);
         }
     }
 }

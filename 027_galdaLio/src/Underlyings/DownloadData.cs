@@ -65,8 +65,7 @@ namespace galdaLio.Underlyings
         {
             get
             {
-                var result = _daily;
-                return result;
+                return _daily;
             }
             private set { _daily = value; }
         }
@@ -75,8 +74,7 @@ namespace galdaLio.Underlyings
         {
             get
             {
-                var result = _chain;
-                return result;
+                return _chain;
             }
             private set { _chain = value; }
         }
@@ -85,8 +83,7 @@ namespace galdaLio.Underlyings
         {
             get
             {
-                var result = _downloaders.Value > 0;
-                return result;
+                return _downloaders.Value > 0;
             }
         }
 
@@ -94,8 +91,7 @@ namespace galdaLio.Underlyings
         {
             get
             {
-                var result = _securityDownload.Value;
-                return result;
+                return _securityDownload.Value;
             }
         }
 
@@ -103,8 +99,7 @@ namespace galdaLio.Underlyings
         {
             get
             {
-                ChartSelection result = HistoryContextManager.GetChartSelection(DailyID);
-                return result;
+                return HistoryContextManager.GetChartSelection(DailyID);
             }
         }
 
@@ -112,8 +107,7 @@ namespace galdaLio.Underlyings
         {
             get
             {
-                var result = repack.SecondId;
-                return result;
+                return repack.SecondId;
             }
             private set { repack.SecondId = value; }
         }
@@ -122,8 +116,7 @@ namespace galdaLio.Underlyings
         {
             get
             {
-                var result = _historyError1D;
-                return result;
+                return _historyError1D;
             }
             private set { _historyError1D = value; }
         }

@@ -83,9 +83,7 @@ namespace galdaLio.Underlyings
                 Func<string, DateTime, double> getNetPriceFunction = (symbol, expiration) =>
                 {
                     // The net price as of today, from the last price (as NetPriceProvider).
-                    var result = this.GetNetPrice(DateTime.Today, symbol, expiration, GetProfitLossPrice(ProfitLossPrice.LAST));
-
-                    return result;
+                    return this.GetNetPrice(DateTime.Today, symbol, expiration, GetProfitLossPrice(ProfitLossPrice.LAST));
                 };
 
                 var getDividendsFunction = new Func<string, DateTime, Dividends>((symbol, expiry) => { return this.GetDividendsForDate(expiry); });
@@ -218,9 +216,7 @@ namespace galdaLio.Underlyings
 
                 Func<string, DateTime, double> getNetPriceFunction = (symbol, expiration) =>
                 {
-                    var result = this.GetNetPrice(DateTime.Today, symbol, expiration, GetProfitLossPrice(ProfitLossPrice.LAST));
-
-                    return result;
+                    return this.GetNetPrice(DateTime.Today, symbol, expiration, GetProfitLossPrice(ProfitLossPrice.LAST));
                 };
 
                 if (chain != null)

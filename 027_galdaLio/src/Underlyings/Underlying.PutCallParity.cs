@@ -185,8 +185,7 @@ namespace galdaLio.Underlyings
 
         public double GetMoneynessPriceNoCalculator(double strike, double callPrice, double putPrice, double timeToExpiry)
         {
-            double lastPrice = Last;
-            return lastPrice;
+            return Last;
         }
 
         private void SetupDownloader()

@@ -170,9 +170,7 @@ namespace galdaLio.Options.FX
 
 		private string GetUpperBarrierTypeFormatted()
 		{
-			string value = (UpperBarrierType).ToString();
-
-			return value;
+			return (UpperBarrierType).ToString();
 		}
 
 		private object GetUpperBarrier()

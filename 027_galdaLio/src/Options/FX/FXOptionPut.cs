@@ -454,9 +454,7 @@ namespace galdaLio.Options.FX
                 avgPrice *= AverageExchangeRate;
             }
 
-            double increase = result - avgPrice;
-
-            return increase;
+            return result - avgPrice;
         }
         /// <summary>
         /// Returns 0 when no calculator exists yet. The result is never negative, because a
