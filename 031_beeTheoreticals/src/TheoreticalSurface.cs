@@ -506,8 +506,7 @@ namespace beeTheoreticals
             // 1/3 of the 60-day value.
             double gamma = dist1 / lmbd;
             double alpha = dist0 / lmbd;
-            double y2 = (a0 * gamma) + (a1 * alpha);
-            return y2;
+            return (a0 * gamma) + (a1 * alpha);
         }
 
         /// <summary>
