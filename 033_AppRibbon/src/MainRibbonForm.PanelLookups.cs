@@ -142,8 +142,7 @@ namespace App.Ribbon
 		{
 			// The strategy settings key is the item id held by the settings panel; no copy is kept
 			// here, so reading it later reflects any change made through the panel.
-			Guid skin = settingsPanel.ItemId;
-			return skin;
+			return settingsPanel.ItemId;
 		}
 		internal void SetSettingsKey(Guid p)
 		{

@@ -44,8 +44,7 @@ namespace brameDor
         }
         public static string SizeToString(Size sz)
         {
-            string res = string.Format("{0}x{1}", sz.Width, sz.Height);
-            return res;
+            return string.Format("{0}x{1}", sz.Width, sz.Height);
         }
 
         [System.Security.SecuritySafeCritical]

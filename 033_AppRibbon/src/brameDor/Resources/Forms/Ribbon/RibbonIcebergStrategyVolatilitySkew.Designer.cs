@@ -55,14 +55,13 @@ using System.Windows.Forms;
         internal static string LocalizedText01()
         {
             var key = App.Ribbon.SplashForm.DecodeString(1L, '\u00FB', 5, 727892900);
-            var text = RibbonStockScanner.GetResourceString<ResourceManager, CultureInfo, string>(
+            return RibbonStockScanner.GetResourceString<ResourceManager, CultureInfo, string>(
                 ResourceManager,
                 key,
                 resourceCulture,
                 0x2E8,
                 0x2E9
             );
-            return text;
         }
 
         internal static string LocalizedText02() {
