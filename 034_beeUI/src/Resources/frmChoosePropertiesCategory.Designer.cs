@@ -57,50 +57,43 @@ namespace beeUI.Resources
         
         internal static string Handlers {
             get {
-                string obj = FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, AppControl.Ⴈ(6, 2, '¶', 88498598), resourceCulture, 864, 816);
-                return obj;
+                return FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, AppControl.Ⴈ(6, 2, '¶', 88498598), resourceCulture, 864, 816);
             }
         }
         
         internal static string Labels {
             get {
-                string obj = FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, GenericColumnTag.Ⴀ(6, 1664856843, 0), resourceCulture, 765, 685);
-                return obj;
+                return FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, GenericColumnTag.Ⴀ(6, 1664856843, 0), resourceCulture, 765, 685);
             }
         }
         
         internal static string Behaviors {
             get {
-                string obj = FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, HelperIcon.Ⴅ(6, 3, typeof(global::beeUI.PriceGridCell2.Status), 1736367285), resourceCulture, 842, 794);
-                return obj;
+                return FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, HelperIcon.Ⴅ(6, 3, typeof(global::beeUI.PriceGridCell2.Status), 1736367285), resourceCulture, 842, 794);
             }
         }
         
         internal static string Title {
             get {
-                string t = FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, beeTableLayoutPanel.Ⴓ(null, 6, 127650617, null), resourceCulture, 326, 278);
-                return t;
+                return FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, beeTableLayoutPanel.Ⴓ(null, 6, 127650617, null), resourceCulture, 326, 278);
             }
         }
         
         internal static string Bottom {
             get {
-                string obj = FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, ComboItem.Ⴀ(8, typeof(BidAskVolumeCell), 1560824304), resourceCulture, 6, 86);
-                return obj;
+                return FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, ComboItem.Ⴀ(8, typeof(BidAskVolumeCell), 1560824304), resourceCulture, 6, 86);
             }
         }
         
         internal static string Numerics {
             get {
-                string obj = FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, AppControl.Ⴈ(3, 1, 'µ', 88498607), resourceCulture, 664, 712);
-                return obj;
+                return FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, AppControl.Ⴈ(3, 1, 'µ', 88498607), resourceCulture, 664, 712);
             }
         }
         
         internal static string Ratings {
             get {
-                string t = FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, GenericColumnTag.Ⴀ(5, 1664856844, 1), resourceCulture, 757, 677);
-                return t;
+                return FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, GenericColumnTag.Ⴀ(5, 1664856844, 1), resourceCulture, 757, 677);
             }
         }
         
