@@ -161,8 +161,7 @@ namespace Support
     {
       get
       {
-        GridCell gridCell = this.paintState.Cell;
-        return gridCell;
+        return this.paintState.Cell;
       }
       set => this.paintState.Cell = (GridElement) value as GridCell;
     }
