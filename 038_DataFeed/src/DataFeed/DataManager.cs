@@ -553,8 +553,7 @@ namespace DataFeed
 				return o.IsPending;
 			}).Select(delegate(SingleRealMarketOrder o)
 			{
-				Guid iD = o.ID;
-				return iD;
+				return o.ID;
 			}).ToList<Guid>();
 		}
 		public static string GetOrderHeaderText(Guid orderID)

@@ -169,8 +169,7 @@ namespace DataFeed
 
         public static List<string> GetCacheKeys()
         {
-            var result = new List<string>(_cache.Keys);
-            return result;
+            return new List<string>(_cache.Keys);
         }
 
         public static MultiLegTick GetCacheDataByKey(string key)

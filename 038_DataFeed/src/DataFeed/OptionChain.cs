@@ -344,8 +344,7 @@ namespace DataFeed
 			}
 
 			if (exp == null) return new List<double>();
-			var rval = exp.Keys.OrderBy(strike => strike).ToList();
-			return rval;
+			return exp.Keys.OrderBy(strike => strike).ToList();
 
 		}
 

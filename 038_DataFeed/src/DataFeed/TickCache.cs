@@ -174,8 +174,7 @@ namespace DataFeed
         public static List<string> GetCacheKeys()
         {
             // Returns a copy of the keys, so callers can iterate while the cache changes.
-            List<string> list = new List<string>(ticks.Keys);
-            return list;
+            return new List<string>(ticks.Keys);
         }
 
         public static Tick GetCacheDataByKey(string key)

@@ -115,12 +115,10 @@ namespace DataFeed
         public static List<int> GetDefaultLayout()
         {
             // порядок отображения колонок задается явно
-            var layout = new List<int>
+            return new List<int>
             {
                 0, 1, 4, 5, 6, 11, 12, 13, 7, 8, 15, 16, 17, 14, 2, 3, 10, 9, 18, 19, 20, 21, 22, 23
             };
-
-            return layout;
         }
 
         /// <summary>

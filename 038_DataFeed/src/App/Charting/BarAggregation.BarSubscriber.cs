@@ -113,8 +113,7 @@ namespace App.Charting
       [System.Runtime.CompilerServices.SpecialName]
       public ProfitLossPrice GetPriceMode()
       {
-        ProfitLossPrice profitLossPrice = this.owner.ProfitLossValue;
-        return profitLossPrice;
+        return this.owner.ProfitLossValue;
       }
 
       [System.Runtime.CompilerServices.SpecialName]

@@ -243,8 +243,7 @@ namespace DataFeed.ChartSources
                     return false;
                 }
                 // Any periodicity below DAILY counts as intraday and gets intraday axis labels.
-                bool result = selection.Timeframe.Periodicity < Periodicity.Daily;
-                return result;
+                return selection.Timeframe.Periodicity < Periodicity.Daily;
             }
             catch (Exception ex)
             {

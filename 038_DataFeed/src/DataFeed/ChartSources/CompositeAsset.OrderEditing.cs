@@ -143,8 +143,7 @@ namespace DataFeed.ChartSources
             {
                 // NaN means there is no trailing stop, and it is also returned on failure.
                 if (trailingStop == null) return double.NaN;
-                var lastOrderPrice = trailingStop.LastOrderPrice;
-                return lastOrderPrice;
+                return trailingStop.LastOrderPrice;
 
             }
             catch (Exception exception)

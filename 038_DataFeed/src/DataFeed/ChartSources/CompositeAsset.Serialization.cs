@@ -51,8 +51,7 @@ namespace DataFeed.ChartSources
 				}
 			   // Used when the assets do not share one known symbol; priceDecimals zeros are added
 			   // to the format, so 3 yields three decimal places.
-			   var displayValue=priceDecimals>0?amount.ToString(OpenInterestExport.ChartDataItem.LookupString(8, 241598090, 3)+new string('0',priceDecimals), CultureInfo.InvariantCulture):amount.ToString(OpenInterestExport.ChartDataItem.LookupString(2, 241598084, 11), CultureInfo.InvariantCulture);
-				return displayValue;
+			   return priceDecimals>0?amount.ToString(OpenInterestExport.ChartDataItem.LookupString(8, 241598090, 3)+new string('0',priceDecimals), CultureInfo.InvariantCulture):amount.ToString(OpenInterestExport.ChartDataItem.LookupString(2, 241598084, 11), CultureInfo.InvariantCulture);
 			}
 			catch(Exception e)
 			{
