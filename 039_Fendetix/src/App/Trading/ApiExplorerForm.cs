@@ -232,8 +232,7 @@ namespace App.Trading
 			{
 				// This reads the ThreadSafeObject holder, not the CurrentSymbol field; the two are
 				// kept separately.
-				SymbolSelection value = this.SelectedSymbol.Value;
-				return value;
+				return this.SelectedSymbol.Value;
 			}
 		}
 
@@ -290,8 +289,7 @@ namespace App.Trading
 			{
 				// The colour is read from AmountOptions.mainPanel, the same control the setter
 				// paints, not from this control.
-				Color result = global::Fendetix.Resources.Fendetix.GetBackColor<Control>(this.AmountOptions.mainPanel, 384, 385);
-				return result;
+				return global::Fendetix.Resources.Fendetix.GetBackColor<Control>(this.AmountOptions.mainPanel, 384, 385);
 			}
 			set
 			{

@@ -188,8 +188,7 @@ namespace App.Trading
 			// pending order.
 			SingleRealMarketOrder singleRealMarketOrder = list.OrderBy(delegate (SingleRealMarketOrder i)
 			{
-				DateTime placingTimeStamp = i.RequestDateTime;
-				return placingTimeStamp;
+				return i.RequestDateTime;
 			}).LastOrDefault();
 			if (singleRealMarketOrder == null)
 			{

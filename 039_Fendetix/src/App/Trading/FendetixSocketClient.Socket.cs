@@ -256,8 +256,7 @@ namespace App.Trading
 
             internal bool KindMatches(FendetixInstrument instrument)
             {
-                bool matches = PortfolioBook.AreStringsEqual<string, string>(instrument.Kind, StringResolver.DecodeString(null, null, 1434606582, 3), 672, 'ʀ');
-                return matches;
+                return PortfolioBook.AreStringsEqual<string, string>(instrument.Kind, StringResolver.DecodeString(null, null, 1434606582, 3), 672, 'ʀ');
             }
 
             internal string Identity(string value)

@@ -202,9 +202,7 @@ namespace App.Trading
 
             // Set once when the client is built and never changed afterwards, so this read needs
             // no synchronisation.
-            bool isTestNetValue = this.isTestNet;
-
-            return isTestNetValue;
+            return this.isTestNet;
 
         }
 
@@ -214,8 +212,7 @@ namespace App.Trading
 
             // The value returned as the API key is the state object's ConnectionUrl field. Reads
             // and writes of the key go through that field only.
-            string apiKey = this.subscriptionState.ConnectionUrl;
-            return apiKey;
+            return this.subscriptionState.ConnectionUrl;
         }
 
         private void SetApiKey(string v)
@@ -227,8 +224,7 @@ namespace App.Trading
         {
             // The value returned as the API secret is the state object's SessionToken field,
             // paired with SetApiSecret below.
-            string apiSecret = this.subscriptionState.SessionToken;
-            return apiSecret;
+            return this.subscriptionState.SessionToken;
         }
 
         private void SetApiSecret(string v)

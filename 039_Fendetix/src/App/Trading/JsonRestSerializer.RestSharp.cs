@@ -67,8 +67,7 @@ namespace App.Trading
             using(var jsonTextWriter = new JsonTextWriter(stringWriter))
             {
                 this._serializer.serializer.Serialize(jsonTextWriter, obj);
-                var result = stringWriter.ToString();
-                return result;
+                return stringWriter.ToString();
             }
         }
     }

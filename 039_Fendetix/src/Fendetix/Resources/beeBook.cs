@@ -85,8 +85,7 @@ namespace Fendetix.Resources
 
         internal static string GetSessionHelloResponseText()
         {
-            string result = Manager.GetString(HistoryParametersControl.ResolveResourceString(7, typeof(SessionHelloResponse), 1528077979), resourceCulture);
-            return result;
+            return Manager.GetString(HistoryParametersControl.ResolveResourceString(7, typeof(SessionHelloResponse), 1528077979), resourceCulture);
         }
 
         internal static string GetTextH()
@@ -111,8 +110,7 @@ namespace Fendetix.Resources
 
         internal static string GetTextK()
         {
-            string result = Manager.GetString(LoginPanel.DecodeResourceString(285622786, typeof(FendetixBookControl.LambdaCache), 1), resourceCulture);
-            return result;
+            return Manager.GetString(LoginPanel.DecodeResourceString(285622786, typeof(FendetixBookControl.LambdaCache), 1), resourceCulture);
         }
 
         internal static string GetSubAccountPortfolioItemText()
@@ -127,8 +125,7 @@ namespace Fendetix.Resources
 
         internal static string GetTextM()
         {
-            string result = Manager.GetString(LoginPanel.DecodeResourceStringWithForm(788259592, null, null, 2), resourceCulture);
-            return result;
+            return Manager.GetString(LoginPanel.DecodeResourceStringWithForm(788259592, null, null, 2), resourceCulture);
         }
 
         internal static string GetTextN()
