@@ -80,8 +80,7 @@ return true;
 public bool SendPreparedOrder(MultiLegOrderRequest Request, Guid OrderID, out string Error)
 {
 Error = ErrorMessages.ERR129_Multileg_Order_Not_Supported;
-bool result = false;
-return result;
+return false;
 }
 public void SetOrderPrice(OrderRequest Request, double LastPrice, double OrderPrice, OrderType OrderType)
 {

@@ -36,11 +36,10 @@ namespace Trading.Helpers
             // Bid and Ask take their culture from GetCultureInfo, while Last always uses the
             // invariant culture, so Last's decimal separator does not follow the machine's
             // regional settings.
-            string r = string.Format(QuoteSnapshot.DecodeString(15, 18, 1590637871, 7),
+            return string.Format(QuoteSnapshot.DecodeString(15, 18, 1590637871, 7),
                 Bid.ToString(MarketDataFeed.LookupString(325514640, '\u007F', 2), BracketOrderForm.GetCultureInfo(612, 593)),
                 Ask.ToString(MarketDataFeed.LookupString(325514646, '\u0082', 4), BracketOrderForm.GetCultureInfo(522, 575)),
                 Last.ToString(MarketDataFeed.LookupString(325514644, 'R', 6), CultureInfo.InvariantCulture));
-            return r;
         }
 
 		[global::System.Security.SecuritySafeCritical]
