@@ -291,8 +291,7 @@ namespace PrinoTec.EasyScript
                 sb.Append(trade.ToString());
                 sb.Append("\r\n");
             }
-            var backtestResults = sb.ToString();
-            return backtestResults;
+            return sb.ToString();
         }
     }
 }

@@ -99,8 +99,7 @@ namespace PrinoTec.EasyScript
         {
             get
             {
-                var result = hasErrors;
-                return result;
+                return hasErrors;
             }
             set
             {

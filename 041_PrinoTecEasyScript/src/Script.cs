@@ -336,8 +336,7 @@ namespace PrinoTec.EasyScript
         }
         bool TryEvaluateNumberChecked(string fieldName, string text, ref double value)
         {
-            bool result = TryEvaluateNumberStrict(fieldName, text, ref value, true);
-            return result;
+            return TryEvaluateNumberStrict(fieldName, text, ref value, true);
         }
         /// <summary>
         /// value is set to 0 before parsing, so it is 0 on any failure. The cast to int truncates

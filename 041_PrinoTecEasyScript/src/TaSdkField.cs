@@ -246,9 +246,7 @@ namespace PrinoTec.EasyScript
 
             double sum = Sum();
 
-            double avg = sum / length;
-
-            return avg;
+            return sum / length;
         }
 
         /// <summary>

@@ -139,9 +139,7 @@ namespace PrinoTec.EasyScript
 
             // The result is 2 × oscillator - 100.
             var intermed = Multiply(genOsc, 2.0d, 0);
-            var forecastOsc = Difference(intermed, 100.0d, 0);
-
-            return forecastOsc;
+            return Difference(intermed, 100.0d, 0);
         }
 
         #endregion

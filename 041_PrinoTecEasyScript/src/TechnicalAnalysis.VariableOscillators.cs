@@ -370,8 +370,7 @@ namespace PrinoTec.EasyScript
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static TaSdkField ChaikinVolatility(TaSdkField high, TaSdkField low, Variable periods, Variable roc, int maType)
         {
-            var Result = ChaikinVolatility(high, low, periods, roc, maType, String.Empty);
-            return Result;
+            return ChaikinVolatility(high, low, periods, roc, maType, String.Empty);
         }
         #endregion
     }

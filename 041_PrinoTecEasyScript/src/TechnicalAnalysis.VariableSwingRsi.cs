@@ -286,8 +286,7 @@ namespace PrinoTec.EasyScript
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		public static TaSdkField RelativeStrengthIndex(TaSdkField source, Variable periods)
 		{
-			var result = RelativeStrengthIndex(source, periods, string.Empty);
-			return result;
+			return RelativeStrengthIndex(source, periods, string.Empty);
 		}
 	}
 
