@@ -416,8 +416,7 @@ namespace IxroLio.Classes
             {
                 try
                 {
-                    WorkspaceData deserialized = LoadSave.LoadFromFile<WorkspaceData>(fileName);
-                    return deserialized;
+                    return LoadSave.LoadFromFile<WorkspaceData>(fileName);
                 }
                 catch
                 {
