@@ -62,9 +62,7 @@ namespace OptionChainGrid
             // once per expiry rather than once per row.
             List<OptionChainTradingClassExpirySelection> otpTradingClassList = (rows as List<OptionChainRow>).Select(row =>
             {
-                OptionChainTradingClassExpirySelection optTC = row.GetChainSelection();
-
-                return optTC;
+                return row.GetChainSelection();
             }).Distinct().ToList();
 
             underlingPrice = PropertyGridCell.GetProfitLoss<Security>(
