@@ -53,8 +53,7 @@ namespace GammaExposureCharts
         [SecuritySafeCritical]
         internal static string GetSymbolIdentifier<T0>(T0 selection, short key1, char key2) where T0 : SymbolSelection
         {
-            string identifier = selection.Identifier;
-            return identifier;
+            return selection.Identifier;
         }
 
         internal static string GetSymbolIdentifier(SymbolSelection selection)
