@@ -87,13 +87,12 @@ namespace IxroLio.OpenInterest.Resources
         [global::System.Runtime.CompilerServices.SpecialName]
         internal static string Text5()
         {
-            string m = IxroLio.OpenInterest.Views.CtlViewOpenInterest.GetLocalizedString<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(
+            return IxroLio.OpenInterest.Views.CtlViewOpenInterest.GetLocalizedString<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(
                 ResourceManager,
                 CtlTradingClassExpiry.DecodeResourceString(1116787001, null, 1),
                 resourceCulture,
                 284,
                 '\u0166');
-            return m;
         }
     }
 }
