@@ -193,8 +193,7 @@ namespace IxroLio.Payoff.Controls
 
             public OptionSeries GetSeries()
             {
-                OptionSeries result = chartContext.OptionData;
-                return result;
+                return chartContext.OptionData;
             }
 
             private void SetSeries(OptionSeries series)
