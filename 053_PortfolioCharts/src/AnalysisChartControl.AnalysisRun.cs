@@ -295,9 +295,7 @@ namespace PortfolioCharts {
             return numStepUnderlying > 0;
         }
         private bool TryGetStepRange(out double underlyingMin, out double underlyingMax, out int numStepUnderlying) {
-            bool bResult = AnalysisChartControl.TryComputeSteps(this.SelectedOption, out underlyingMin, out underlyingMax, out numStepUnderlying);
-
-            return bResult;
+            return AnalysisChartControl.TryComputeSteps(this.SelectedOption, out underlyingMin, out underlyingMax, out numStepUnderlying);
         }
     }
 }

@@ -138,8 +138,7 @@ namespace PortfolioCharts
 		{
 			// The false argument is passed through unchanged to the shared FX loader, whose result
 			// is returned as is.
-			bool result = SecurityPricer.LoadFxData(ref symbols, false, data);
-			return result;
+			return SecurityPricer.LoadFxData(ref symbols, false, data);
 		}
 
 		public override bool MatchesRatesHeader(string ticker, galdaLio.BloombergImport.DbBloombergData data)

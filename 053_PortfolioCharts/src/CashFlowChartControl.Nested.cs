@@ -133,14 +133,12 @@ namespace PortfolioCharts
             {
                 // The test is strictly greater than Double.Epsilon, so a result of 0 counts as not
                 // positive. NaN also fails, because any comparison with NaN is false.
-                bool result = PortfolioPanel.ApplyMathFunction(value, '\u0332', 853) > Double.Epsilon;
-                return result;
+                return PortfolioPanel.ApplyMathFunction(value, '\u0332', 853) > Double.Epsilon;
             }
 
             internal double Normalize(double value)
             {
-                double result = SuspendedStrategyPair.CalculateAverageValue(value, 0, 50, ',', 88);
-                return result;
+                return SuspendedStrategyPair.CalculateAverageValue(value, 0, 50, ',', 88);
             }
 
             internal double SelectValue(DateTime date, double value)
@@ -151,8 +149,7 @@ namespace PortfolioCharts
 
             internal double KeepValue(DateTime date, double value)
             {
-                double result = value;
-                return result;
+                return value;
             }
 
             internal double ReturnValue(DateTime date, double value)
@@ -175,8 +172,7 @@ namespace PortfolioCharts
             /// </summary>
             internal DateTime KeyDate(KeyValuePair<DateTime, double> entry)
             {
-                DateTime result = entry.Key;
-                return result;
+                return entry.Key;
             }
 
             internal DateTime ToKey(KeyValuePair<DateTime, double> entry)
@@ -196,14 +192,12 @@ namespace PortfolioCharts
 
             internal DateTime DateOf(KeyValuePair<DateTime, double> entry)
             {
-                DateTime result = entry.Key;
-                return result;
+                return entry.Key;
             }
 
             internal DateTime EntryDateOf(KeyValuePair<DateTime, double> entry)
             {
-                DateTime result = entry.Key;
-                return result;
+                return entry.Key;
             }
 
             internal DateTime EntryKey(KeyValuePair<DateTime, double> entry)

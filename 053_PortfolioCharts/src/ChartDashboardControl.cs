@@ -78,7 +78,7 @@ namespace PortfolioCharts
         [Browsable(false)]
         public static double SharedValue
         {
-            get { double value = cachedValue.Value; return value; }
+            get { return cachedValue.Value; }
         }
         private static readonly ThreadSafeObject<double> cachedValue = new ThreadSafeObject<double>();
 

@@ -107,8 +107,7 @@ namespace PortfolioCharts
             // skipped instead of being assigned, so members left null in a reply keep whatever
             // value the target type's constructor gave them.
             jsonSerializer.NullValueHandling = NullValueHandling.Ignore;
-            JsonRestSerializer result = new JsonRestSerializer(jsonSerializer);
-            return result;
+            return new JsonRestSerializer(jsonSerializer);
         }
 
         static JsonRestSerializer()

@@ -61,8 +61,7 @@ namespace PortfolioCharts
 		[SecuritySafeCritical]
 		internal static bool IsDisposing<T>(T control, short key, int salt) where T : Control
 		{
-			bool result = control.Disposing;
-			return result;
+			return control.Disposing;
 		}
 
 		[SecuritySafeCritical]
@@ -108,8 +107,7 @@ namespace PortfolioCharts
 		[SecuritySafeCritical]
 		internal static object GetItemTag<T>(T item, char key, char salt) where T : ToolStripItem
 		{
-			object result = item.Tag;
-			return result;
+			return item.Tag;
 		}
 
 		[SecuritySafeCritical]
@@ -124,8 +122,7 @@ namespace PortfolioCharts
 			// Both arguments are cast to string, so a non-string reference throws
 			// InvalidCastException; null passes the cast. The != is string equality, so two
 			// distinct instances with the same characters count as equal.
-			bool result = (string)(object)first != (string)(object)second;
-			return result;
+			return (string)(object)first != (string)(object)second;
 		}
 
 		[SecuritySafeCritical]
@@ -138,8 +135,7 @@ namespace PortfolioCharts
 		[SecuritySafeCritical]
 		internal static int GetIncomeCallTransparency<T>(T settings, char key, int salt) where T : galdaLio.Portfolio.PortfolioViewCashFlowSettings
 		{
-			int result = settings.IncomeCallTransparency;
-			return result;
+			return settings.IncomeCallTransparency;
 		}
 
 		[SecuritySafeCritical]

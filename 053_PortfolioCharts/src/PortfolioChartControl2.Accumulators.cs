@@ -48,8 +48,7 @@ namespace PortfolioCharts
 
             internal double ApplyAdjustmentChecked(DateTime date, double value)
             {
-                double result = value + this.Adjustment;
-                return result;
+                return value + this.Adjustment;
             }
 
             internal double ApplyAdjustment(DateTime date, double value)
@@ -64,8 +63,7 @@ namespace PortfolioCharts
 
             internal double AddIncrement(DateTime date, double value)
             {
-                double result = value + this.Increment;
-                return result;
+                return value + this.Increment;
             }
         }
 
@@ -78,8 +76,7 @@ namespace PortfolioCharts
             /// </summary>
             internal double ApplyFactor(DateTime date, double value)
             {
-                double result = value + this.Factor;
-                return result;
+                return value + this.Factor;
             }
         }
     }

@@ -20,8 +20,7 @@ namespace PortfolioCharts
         {
             internal DateTime GetDate(KeyValuePair<DateTime , PortfolioHistoryData> pair)
             {
-                DateTime date = pair.Key;
-                return date;
+                return pair.Key;
             }
 
             internal PortfolioHistoryData GetPortfolio(KeyValuePair<DateTime , PortfolioHistoryData> pair)

@@ -145,19 +145,14 @@ namespace PortfolioCharts
 		/// <inheritdoc />
 		public override bool ValidateSymbols(ref HashSet<string> symbols, DbBloombergData repos)
 		{
-			var ret = LoadFxData(ref symbols, true, repos);
-
-			return ret;
+			return LoadFxData(ref symbols, true, repos);
 		}
 
 		/// <inheritdoc />
 		public override bool MatchesRatesHeader(string text, DbBloombergData repos)
 		{
 			// Always false: no text is recognised as a rates header.
-			var ret = false;
-
-
-			return ret;
+			return false;
 		}
 	}
 }

@@ -9,14 +9,12 @@ namespace PortfolioCharts
 	{
 		public galdaLio.Strategies.StrategyContext GetContext()
 		{
-			var result = Item1;
-			return result;
+			return Item1;
 		}
 
 		public galdaLio.Strategies.SuspendedStrategyData GetSuspendedData()
 		{
-			var result = Item2;
-			return result;
+			return Item2;
 		}
 
 		public string Label = string.Empty;

@@ -50,8 +50,7 @@ namespace IxroLio.Portfolio.Resources {
 		
 		[global::System.Runtime.CompilerServices.SpecialName()]
 		internal static string GetResourceTextB() {
-			string s = global::IxroLio.Portfolio.Simulation.Views.ctlSimulationSummary.GetResourceString<string, global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, global::PortfolioCharts.HedgeSettingsPanel.DecryptString(1272593541, 8, typeof(global::PortfolioCharts.PortfolioHistoryControl.DelegateCache)), resourceCulture, 'Ϡ', 1000);
-			return s;
+			return global::IxroLio.Portfolio.Simulation.Views.ctlSimulationSummary.GetResourceString<string, global::System.Globalization.CultureInfo, global::System.Resources.ResourceManager>(ResourceManager, global::PortfolioCharts.HedgeSettingsPanel.DecryptString(1272593541, 8, typeof(global::PortfolioCharts.PortfolioHistoryControl.DelegateCache)), resourceCulture, 'Ϡ', 1000);
 		}
 		
 		[global::System.Runtime.CompilerServices.SpecialName()]
