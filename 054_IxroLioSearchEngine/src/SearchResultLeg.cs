@@ -135,13 +135,11 @@ namespace IxroLio.Search.Engine
             // The quantity pattern uses the same format for negative values, so the sign is
             // dropped. For example, -1500 prints as "1,500". The prices print with two to three
             // decimals, so 1.5 prints as "1.50".
-            string result = string.Format("{0} {1} @ {2} x {3}",
+            return string.Format("{0} {1} @ {2} x {3}",
                 quantity.ToString("#,##0;#,##0", CultureInfo.InvariantCulture),
                 symbol,
                 Bid.ToString("0.00#", CultureInfo.InvariantCulture),
                 Ask.ToString("0.00#", CultureInfo.InvariantCulture));
-
-            return result;
         }
 
         internal void Save(BinaryWriter writer)
