@@ -91,8 +91,7 @@ namespace PremiumIntelligenceUi
         /// </summary>
         private bool TryGetAdjustedRange(out double minValue, out double maxValue, out int count)
         {
-            bool b = TryGetPriceRange(SecondaryEvaluatorInput, out minValue, out maxValue, out count);
-            return b;
+            return TryGetPriceRange(SecondaryEvaluatorInput, out minValue, out maxValue, out count);
         }
 
         /// <summary>

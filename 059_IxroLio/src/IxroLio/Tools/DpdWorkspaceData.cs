@@ -93,12 +93,11 @@ namespace IxroLio.Tools
                     // version
                     FrmExportSettings.ReadInt32Value<BinaryReader>(reader, 837, '\u034F');
 
-                    DpdWorkspaceData wData = new DpdWorkspaceData()
+                    return new DpdWorkspaceData()
                     {
                         StrikeStep = FrmExportSettings.ReadDoubleValue<BinaryReader>(reader, 286, 293),
                         Symbol = PayoffChartPanel.ReadSymbolSelection<BinaryReader>(reader, true, 257, '\u0102')
                     };
-                    return wData;
                 }
             }
         }

@@ -304,8 +304,7 @@ namespace IxroLio.Tools
         { 
             get 
             {
-                OptionEvaluatorInput remx = chart3D.XInput;
-                return remx; 
+                return chart3D.XInput; 
             }
             set => chart3D.XInput = value; 
         }
@@ -324,8 +323,7 @@ namespace IxroLio.Tools
         { 
             get 
             {
-                AnalysisMeasureType remm = chart3D.OutputMeasure;
-                return remm; 
+                return chart3D.OutputMeasure; 
             }
             set => chart3D.OutputMeasure = value;
         }
@@ -336,8 +334,7 @@ namespace IxroLio.Tools
         {
             get
             {
-                Chart3DTool remt = chart3D.CurrentTool;
-                return remt; 
+                return chart3D.CurrentTool; 
             }
         }
 
@@ -347,8 +344,7 @@ namespace IxroLio.Tools
         { 
             get 
             {
-                bool remb = chart3D.RedrawEnabled;
-                return remb;
+                return chart3D.RedrawEnabled;
             }
             set => chart3D.RedrawEnabled = value;
         }

@@ -1056,8 +1056,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
             {
                 return 0.0;
             }
-            double result = 100.0 * below / count;
-            return result;
+            return 100.0 * below / count;
         }
 
         private static double Clamp(double value, double min, double max)
@@ -1364,8 +1363,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
         private static double ComputeTargetMove(double optionPrice, double delta, double targetRatio = 0.5)
         {
             double effectiveDelta = ctlOptionEvaluator.ApplyBoundFunction(PayoffChartPanel.ApplyMathFunction(delta, 348, 311), 0.05, 'È', 'â');
-            double move = optionPrice * targetRatio / effectiveDelta;
-            return move;
+            return optionPrice * targetRatio / effectiveDelta;
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
