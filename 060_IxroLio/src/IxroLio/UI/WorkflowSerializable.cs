@@ -56,8 +56,7 @@ public static void AddReaderDelegate(ReadBinaryReaderDelegate readerDelegate)
 						// The first WorkflowSerializable result wins. Other results are ignored.
 						if (result is WorkflowSerializable)
 						{
-							WorkflowSerializable workflowObject = (WorkflowSerializable)result;
-							return workflowObject;
+							return (WorkflowSerializable)result;
 						}
 					}
 				}

@@ -35,8 +35,7 @@ namespace IxroLio.UI.Controls.Parts
 					sortedDictionary.Add(gridColumn.DisplayIndex, properties);
 				}
 			}
-			List<Trade.Properties> result = sortedDictionary.Values.ToList();
-			return result;
+			return sortedDictionary.Values.ToList();
 		}
 
 		public virtual List<int> GetCurrentLayout()
