@@ -50,7 +50,7 @@ namespace VolatilityCharts {
             }
 
             public double GetLevel () {
-                var res = this.settings.Value; return res;
+                return this.settings.Value;
             }
 
             public void SetLevel ( double chips ) {
