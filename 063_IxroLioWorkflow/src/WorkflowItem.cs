@@ -1065,8 +1065,7 @@ namespace IxroLio.Workflow
 		public static List<byte> OnSerializeTag(object tag)
 		{
 			ElementTag et = new ElementTag(tag);
-			List<byte> result = (et != null) ? et.SaveToStreamBinary() : null;
-			return result;
+			return (et != null) ? et.SaveToStreamBinary() : null;
 		}
 
 		/// <summary>

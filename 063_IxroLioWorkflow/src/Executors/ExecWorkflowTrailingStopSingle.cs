@@ -83,7 +83,7 @@ namespace IxroLio.Workflow.Executors
     {
       if (rhs == null) return null;
 
-      var result = new ExecWorkflowTrailingStopSingle(ref owner)
+      return new ExecWorkflowTrailingStopSingle(ref owner)
       {
         m_id = rhs.m_id,
         m_securityID = rhs.m_securityID,
@@ -92,8 +92,6 @@ namespace IxroLio.Workflow.Executors
         m_abbreviation = rhs.m_abbreviation,
         m_repeat = rhs.m_repeat
       };
-
-      return result;
     }
 
     #endregion
