@@ -101,8 +101,7 @@ namespace App.Labels
 			// Integer division: a width of 101 gives a half of 50. With bounds 100x50 and point
 			// (80, 10), the result is (30, -15).
 			Point halfSize = new Point(bounds.Width / 2, bounds.Height / 2);
-			Point relativeOrigin = new Point(point.X - halfSize.X, point.Y - halfSize.Y);
-			return relativeOrigin;
+			return new Point(point.X - halfSize.X, point.Y - halfSize.Y);
 		}
 
 		/// <summary>

@@ -2034,8 +2034,7 @@ namespace IxroLio.Workflow.Diagram
 					try
 					{
 						br = new BinaryReader(ms);
-						Document doc = ReadBinaryReader(br);
-						return doc;
+						return ReadBinaryReader(br);
 					}
 					finally
 					{

@@ -135,8 +135,7 @@ namespace IxroLio.Workflow.Diagram {
         /// </summary>
         public Color FillColor2 {
             get {
-                var ass = rhomboid.FillColor2;
-                return ass;
+                return rhomboid.FillColor2;
             }
             set { rhomboid.FillColor2 = value; }
         }
