@@ -75,9 +75,7 @@ namespace IB
                     if (s == null) continue;
                     s.BrokerOrderParameters = parameters;
                     if (CompareOrderSymbols(Selection, s) != 0) continue;
-                    var da = p.Value;
-
-                    return da;
+                    return p.Value;
                 }
             }
 

@@ -241,8 +241,7 @@ namespace IB
             // The tick size is looked up with the price, so the tick applied can depend on the
             // price level.
             double MinTick = GetMinTick(symbol, price);
-            double result = price.RoundTick(MinTick);
-            return result;
+            return price.RoundTick(MinTick);
         }
     }
 }

@@ -258,8 +258,7 @@ namespace IB
 
         public Logger GetLoggerInstance()
         {
-            var logger = MarketOrderForm.GetLogger(521, 'Ȣ');
-            return logger;
+            return MarketOrderForm.GetLogger(521, 'Ȣ');
         }
 
         #region Callbacks
