@@ -30,8 +30,7 @@ namespace LannoVia
             // The download runs on a pool thread through HistoryRequest, which always calls onCompleted.
             HistoryRequest request = new HistoryRequest { Bank = this, Selection = Selection, HistoryContextID = HistoryContextID, onCompleted = onCompleted, id = Guid.NewGuid() };
             Task.Run(new Action(request.RunGetHistory));
-            Guid id = request.id;
-            return id;
+            return request.id;
         }
 
         public void StopHistory(Guid id) 
@@ -54,8 +53,7 @@ namespace LannoVia
             // The feed has no implied volatility history: ImpliedVolatilityRequest reports that on a pool thread.
             ImpliedVolatilityRequest request = new ImpliedVolatilityRequest { Bank = this, onComplete = onComplete, id = Guid.NewGuid() };
             Task.Run(new Action(request.RunImpliedVolatility));
-            Guid id = request.id;
-            return id;
+            return request.id;
         }
 
         private static void AdjustDate(List<Bar> bars, ChartSelection cs)

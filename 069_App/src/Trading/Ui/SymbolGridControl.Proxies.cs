@@ -25,8 +25,7 @@ namespace Trading.Ui
 			// If the first two arguments are not strings, the cast throws InvalidCastException
 			// instead of the method returning false. On a failed parse, p is set to
 			// DateTime.MinValue.
-			bool result = DateTime.TryParseExact((string)((object)b), (string)((object)f), k, o, out p);
-			return result;
+			return DateTime.TryParseExact((string)((object)b), (string)((object)f), k, o, out p);
 		}
 
 		/// <summary>
