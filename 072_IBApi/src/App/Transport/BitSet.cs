@@ -41,8 +41,7 @@ namespace App.Transport
         internal static int ReadInt<T0>(T0 reader, char first, int second) where T0: BinaryReader
         {
             // Consumes four little-endian bytes. If fewer remain, EndOfStreamException is thrown.
-            int value = reader.ReadInt32();
-            return value;
+            return reader.ReadInt32();
         }
     }
 }
