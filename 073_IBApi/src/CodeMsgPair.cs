@@ -32,8 +32,7 @@ namespace IBApi
         {
             get
             {
-                string str = message;
-                return str;
+                return message;
             }
         }
     }
