@@ -184,12 +184,11 @@ namespace unvell.D2DLib
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		public static D2DColor Clamp(D2DColor c)
 		{
-			D2DColor result = new D2DColor(
+			return new D2DColor(
 				Clamp(c.a, 0f, 1f),
 				Clamp(c.r, 0f, 1f),
 				Clamp(c.g, 0f, 1f),
 				Clamp(c.b, 0f, 1f));
-			return result;
 		}
 	}
 }
