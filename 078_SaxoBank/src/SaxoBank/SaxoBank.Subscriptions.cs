@@ -78,13 +78,11 @@ namespace SaxoBank
             if (accountobj == null)
                 return null;
 
-            var value = new BrokerOrderParameters()
+            return new BrokerOrderParameters()
             {
                 Name = accountobj.DisplayName,
                 Account = accountobj.AccountID
             };
-
-            return value;
         }
 
         public void DisableRealTimeNotifications()
@@ -132,8 +130,7 @@ namespace SaxoBank
 
             // The lambda lets the tick size be recomputed at each price, so stepping across a
             // tick-band boundary uses that band's tick.
-            var nexttick = Connection.GetNextTick(x => GetMinTick(selection, x), price);
-            return nexttick;
+            return Connection.GetNextTick(x => GetMinTick(selection, x), price);
         }
 
         public double GetPrevTick(SymbolSelection selection, double price)
@@ -141,8 +138,7 @@ namespace SaxoBank
             if (selection == null)
                 return price;
 
-            var prevtick = Connection.GetPrevTick(x => GetMinTick(selection, x), price);
-            return prevtick;
+            return Connection.GetPrevTick(x => GetMinTick(selection, x), price);
         }
 
         public int GetSubscribedCount()
@@ -163,9 +159,7 @@ namespace SaxoBank
                 return Price;
 
             var minTick = GetMinTick(Selection, Price);
-            var roundedValue = Price.RoundTick(minTick);
-
-            return roundedValue;
+            return Price.RoundTick(minTick);
         }
 
         public void Subscribe(SymbolSelection Selection, bool withPreciseVolume = true, bool withCache = true, OnSubscriptionCompletedDelegate onComplete = null)

@@ -80,8 +80,7 @@ namespace SaxoBank
 
 		public bool EditSymbol(SymbolSelection Selection)
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 
 		public void FillInfoFutureBlock(ctlInfoFutureBlock control)

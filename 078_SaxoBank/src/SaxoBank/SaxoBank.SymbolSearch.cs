@@ -31,8 +31,7 @@ namespace SaxoBank
             }
             // The identification joins the security type, local symbol and the fixed suffix with
             // no separator, so the result depends only on these two fields of the selection.
-            string result = string.Format("{0}{1}{2}", Selection.SecurityType, Selection.LocalSymbol, "SaxoBank");
-            return result;
+            return string.Format("{0}{1}{2}", Selection.SecurityType, Selection.LocalSymbol, "SaxoBank");
         }
 
         /// <inheritdoc/>

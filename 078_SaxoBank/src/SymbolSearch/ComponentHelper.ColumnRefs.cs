@@ -28,8 +28,7 @@ namespace SymbolSearch {
             c.Add((string)(object)(e));
         }
         [System.Security.SecuritySafeCritical]internal static bool IsTokenCancelled<T0>(T0 c, int e, short l) where T0 : System.Threading.CancellationTokenSource{
-            bool t = c.IsCancellationRequested;
-            return t;
+            return c.IsCancellationRequested;
         }
         internal sealed class ColumnRefs {
             internal DevComponents.DotNetBar.PanelEx ContentPanel;

@@ -173,8 +173,7 @@ namespace App.Streaming
         /// </summary>
         private static T DeserializePayload<T>(WebSocketMessage c)
         {
-            var d = JsonConvert.DeserializeObject<T>(Encoding.UTF8.GetString(c.Payload));
-            return d;
+            return JsonConvert.DeserializeObject<T>(Encoding.UTF8.GetString(c.Payload));
         }
         #endregion Private Static Methods
     }
