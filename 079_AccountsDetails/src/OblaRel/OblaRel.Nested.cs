@@ -167,8 +167,7 @@ namespace OblaRel
 
 			internal double ComputeMinTick(double price)
 			{
-				double minTick = Feed.GetMinTick(Symbol, price);
-				return minTick;
+				return Feed.GetMinTick(Symbol, price);
 			}
 		}
 
@@ -251,8 +250,7 @@ namespace OblaRel
 			/// </summary>
 			internal bool MatchesAccount(XRemoting.Data.CashAccount account)
 			{
-				bool matches = FeedHelpers.ReadCashAccountId<XRemoting.Data.CashAccount>(account, 743, 727) == AccountName;
-				return matches;
+				return FeedHelpers.ReadCashAccountId<XRemoting.Data.CashAccount>(account, 743, 727) == AccountName;
 			}
 
 			/// <summary>

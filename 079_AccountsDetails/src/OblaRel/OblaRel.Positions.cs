@@ -302,15 +302,13 @@ namespace OblaRel
             // Order here is account, product, currency, operator, operation: "A1", "P", "EUR",
             // "O", "B" gives "A1-P-EUR-O-B". Currency and product swap places relative to the
             // position key in GetOpenPositionBySymbol, so the two strings are not interchangeable.
-            var _s = String.Format("{0}-{1}-{2}-{3}-{4}",
+            return String.Format("{0}-{1}-{2}-{3}-{4}",
                                    _account,
                                    _product,
                                    _currency,
                                    _operator,
                                    _operation
                                    );
-
-            return _s;
         }
         #endregion
 

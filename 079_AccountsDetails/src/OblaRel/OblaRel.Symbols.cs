@@ -237,9 +237,7 @@ namespace OblaRel
         /// </summary>
         public bool EditSymbol(SymbolSelection Selection)
         {
-            bool means = false;
-
-            return means;
+            return false;
         }
 
         public void Subscribe(SymbolSelection Selection, bool withPreciseVolume = true, bool withCache = true,
