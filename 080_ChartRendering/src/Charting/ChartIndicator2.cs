@@ -131,8 +131,7 @@ namespace Charting
         public virtual bool HandleDoubleClick(D2DPoint location)
         {
             // The base item never asks for its property form on double click.
-            bool shouldShowPropForm = false; 
-            return shouldShowPropForm;
+            return false;
         }
         public virtual void OnMouseMove(D2DPoint location)
         {

@@ -65,8 +65,7 @@ internal sealed partial class ChartTooltipProvider : SeriesIndicator
 
 		internal int GetInnerKey(KeyValuePair<int, PlotBox> entry)
 		{
-			int key = entry.Key;
-			return key;
+			return entry.Key;
 		}
 
 		internal int Increment(int index, int value)

@@ -508,13 +508,12 @@ namespace Charting
 		public static DateTimeParts FromJulian(double julianDate)
 		{
 			CJulian.CalendarDate timeOut = CJulian.FromJDate(julianDate);
-			DateTimeParts o = new DateTimeParts(timeOut.Month,
+			return new DateTimeParts(timeOut.Month,
 				timeOut.Day,
 				timeOut.Year,
 				timeOut.Hour,
 				timeOut.Minute,
 				timeOut.Second);
-			return o;
 		}
 
 		private static double GetJulianDateAt(int a, int c, StockChartControl e, int f = -1)

@@ -35,8 +35,7 @@ namespace StockChartDX
 		{
 			get
 			{
-				D2DColor result = this.colorSet.Fill;
-				return result;
+				return this.colorSet.Fill;
 			}
 			set
 			{
@@ -76,8 +75,7 @@ namespace StockChartDX
 		{
 			get
 			{
-				D2DColor result = this.upOutlineColor;
-				return result;
+				return this.upOutlineColor;
 			}
 			set
 			{
@@ -113,8 +111,7 @@ namespace StockChartDX
 		{
 			get
 			{
-				bool isShown = this.colorSet.IsShown;
-				return isShown;
+				return this.colorSet.IsShown;
 			}
 			set
 			{
@@ -142,8 +139,7 @@ namespace StockChartDX
 		{
 			get
 			{
-				float width = this.lastPriceLineWidth;
-				return width;
+				return this.lastPriceLineWidth;
 			}
 			set
 			{

@@ -56,8 +56,7 @@ namespace StockChartDX
             // body.
             if (MathHelpers.ReadFlag(a, 663, 714))
                 return null;
-            AreaSeriesIdentifier o = AreaSeriesIdentifier.ReadBinary(a);
-            return o;
+            return AreaSeriesIdentifier.ReadBinary(a);
         }
 
         public static StockChartDX.ColoredAreaData ReadColoredAreaData(this System.IO.BinaryReader br)
@@ -66,8 +65,7 @@ namespace StockChartDX
                 return null;
             if (MathHelpers.ReadFlag(br, 715, 662))
                 return null;
-            ColoredAreaData p = ColoredAreaData.ReadColoredArea(br);
-            return p;
+            return ColoredAreaData.ReadColoredArea(br);
         }
 
         [SecuritySafeCritical]

@@ -98,9 +98,7 @@ namespace StockChartDX
 
                         if (group != null)
                         {
-                            var returned = group.AddSeries(name, title, lineColor, lineWeight, lineStyle);
-
-                            return returned;
+                            return group.AddSeries(name, title, lineColor, lineWeight, lineStyle);
                         }
 
                         localPanelObject.IsDragging = true;
