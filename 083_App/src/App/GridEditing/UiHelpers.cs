@@ -74,8 +74,7 @@ internal static class UiHelpers
 	[MethodImpl(MethodImplOptions.AggressiveInlining)]
 	public static string FormatSize(Size size)
 	{
-		string result = string.Format(FormWizardCommissioni.DecodeString(235224232, 'Y', 3), FuturesForm.GetWidth(ref size, 584, '\u0236'), BrokerEditForm.GetSizeHeight(ref size, 434, 499));
-		return result;
+		return string.Format(FormWizardCommissioni.DecodeString(235224232, 'Y', 3), FuturesForm.GetWidth(ref size, 584, '\u0236'), BrokerEditForm.GetSizeHeight(ref size, 434, 499));
 	}
 
 	internal static ConnectionState GetConnectionState<T0>(T0 connection, short key1, short key2) where T0 : DbConnection

@@ -52,8 +52,7 @@ namespace SymbolManager2.Resources.Forms {
         }
         
         internal static string LookupText() {
-            string str = Resources.GetString(global::App.GridEditing.DataFeedForm.DecodeString(4, 6L, 1083097603), resourceCulture);
-            return str;
+            return Resources.GetString(global::App.GridEditing.DataFeedForm.DecodeString(4, 6L, 1083097603), resourceCulture);
         }
         
         internal static string LookupLabel() {
