@@ -20,7 +20,7 @@ namespace beeAnalyzer
         // constructor) and the legend cells' images, which are the checked/unchecked image files the
         // constructor builds (the active cell is the one whose tag is made with the true flag).
         internal AggregatePerfomanceReport _AggregateResults => ႷႠ;
-        internal List<BackTestResults> ListaVarTest => ႷႷ;
+        internal List<BackTestResults> ListaVarTest => _ListaVarTest;
         internal LegendSeriesNames _LegendSeries => new LegendSeriesNames(ႭႥ);
 
         internal sealed class LegendSeriesNames
@@ -125,19 +125,19 @@ namespace beeAnalyzer
         // the aggregate report and backtests the constructor stores (ww.Ⴀ, ႷႷ), the window (Ⴐ), the
         // reset-zoom button (ႥႷ(), shown on a selection: Widget_TabUcGenericGraph3 in ResetZoom; the last ButtonX,
         // BtnShareLinkHITO, as the equity twin's reset button is its last ButtonX, ButtonX2)
-        internal ColorPickerDropDown RedColorPicker => ႨႷ;
-        internal ButtonItem DrawSeriePolylineToolStripMenuItem => ႷႣ;
+        internal ColorPickerDropDown RedColorPicker => _RedColorPicker;
+        internal ButtonItem DrawSeriePolylineToolStripMenuItem => _DrawSeriePolylineToolStripMenuItem;
         internal FieldsHolder MyAggregateBackTest => ww;
-        internal List<BackTestResults> MyBackTestResultsCollection => ႷႷ;
-        internal beeAnalyzerUI Controlli_Agg_ => Ⴐ;
+        internal List<BackTestResults> MyBackTestResultsCollection => _MyBackTestResultsCollection;
+        internal beeAnalyzerUI Controlli_Agg_ => _Controlli_Agg_;
         internal Control Widget_TabUcGenericGraph3 => ႥႷ();
         internal Control ႥႷ() => BtnShareLinkHITO;
 
         internal partial class FieldsHolder
         {
-            internal GraphDimensions GraphDimensions { get => Ⴄ; set => Ⴄ = value; }
-            internal AggregatePerfomanceReport MyBackTestResults => Ⴀ;
-            internal ButtonItem DrawSeriesAnnotationToolStripMenuItem => Ⴗ;
+            internal GraphDimensions GraphDimensions { get => _GraphDimensions; set => _GraphDimensions = value; }
+            internal AggregatePerfomanceReport MyBackTestResults => _MyBackTestResults;
+            internal ButtonItem DrawSeriesAnnotationToolStripMenuItem => _DrawSeriesAnnotationToolStripMenuItem;
         }
 
         // the chart type the click handler (.3.cs) tests: the one the drawing sets (Chart_DatePeriod_Selector)
@@ -248,7 +248,7 @@ namespace beeAnalyzer
 
         // the colour picker the annotation's line colour comes from (ႷႰ, the picker the ribbon bar creates;
         // its change handler recolours ႷႰ)
-        internal ColorPickerDropDown AnnotationColorPicker => ႷႰ;
+        internal ColorPickerDropDown AnnotationColorPicker => _AnnotationColorPicker;
 
         // the two buttons the load handler ႼႳ hides with the scroll bar sizes (as the twins hide theirs:
         // BackTestReport_ChartDotNet_SingleNewMeasure.vb.cs panel1/panel2); BtnAction stays. Which is which is
@@ -263,7 +263,7 @@ namespace beeAnalyzer
             Image objImage = new Bitmap(46, 46);
             using (var graphic = Graphics.FromImage(objImage))
             {
-                using (var brush = new SolidBrush(ႷႰ.SelectedColor))
+                using (var brush = new SolidBrush(_AnnotationColorPicker.SelectedColor))
                 {
                     graphic.FillRectangle(brush, new Rectangle(0, 0, 46, 46));
                 }

@@ -76,7 +76,7 @@ namespace beeAnalyzer
         {
 			get
 			{
-				return this.Ⴈ;
+				return this._vdoDaFare;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
@@ -87,24 +87,24 @@ namespace beeAnalyzer
 				EventHandler<ChartPaintEventArgs> value5 = new EventHandler<ChartPaintEventArgs>(this.ႥႭ);
 				EventHandler<ChartPaintEventArgs> value6 = new EventHandler<ChartPaintEventArgs>(this.ႥႣ);
 				EventHandler<CursorEventArgs> value7 = new EventHandler<CursorEventArgs>(this.ႥႷ);
-				if (this.Ⴈ != null)
+				if (this._vdoDaFare != null)
 				{
-					this.Ⴈ.Click -= value2;
-					((Control)this.Ⴈ).MouseDown -= value3;
-					((Control)this.Ⴈ).MouseMove -= value4;
-					this.Ⴈ.PostPaint -= value5;
-					this.Ⴈ.PrePaint -= value6;
-					this.Ⴈ.SelectionRangeChanged -= value7;
+					this._vdoDaFare.Click -= value2;
+					((Control)this._vdoDaFare).MouseDown -= value3;
+					((Control)this._vdoDaFare).MouseMove -= value4;
+					this._vdoDaFare.PostPaint -= value5;
+					this._vdoDaFare.PrePaint -= value6;
+					this._vdoDaFare.SelectionRangeChanged -= value7;
 				}
-				this.Ⴈ = value;
-				if (this.Ⴈ != null)
+				this._vdoDaFare = value;
+				if (this._vdoDaFare != null)
 				{
-					this.Ⴈ.Click += value2;
-					((Control)this.Ⴈ).MouseDown += value3;
-					((Control)this.Ⴈ).MouseMove += value4;
-					this.Ⴈ.PostPaint += value5;
-					this.Ⴈ.PrePaint += value6;
-					this.Ⴈ.SelectionRangeChanged += value7;
+					this._vdoDaFare.Click += value2;
+					((Control)this._vdoDaFare).MouseDown += value3;
+					((Control)this._vdoDaFare).MouseMove += value4;
+					this._vdoDaFare.PostPaint += value5;
+					this._vdoDaFare.PrePaint += value6;
+					this._vdoDaFare.SelectionRangeChanged += value7;
 				}
 			}
 		}
@@ -112,50 +112,50 @@ namespace beeAnalyzer
         {
             get
             {
-                return this.Ⴐ;
+                return this._CurrentChartType;
             }
             set
             {
-                this.Ⴐ = value;
-                if (!Information.IsNothing(this.Ⴀ.Ⴗ))
+                this._CurrentChartType = value;
+                if (!Information.IsNothing(this.Ⴀ._ChartMain))
                 {
-                    if (this.Ⴀ.Ⴗ._btn_LineDraw.Checked | this.Ⴀ.Ⴗ._btn_FreehandDraw.Checked)
+                    if (this.Ⴀ._ChartMain._btn_LineDraw.Checked | this.Ⴀ._ChartMain._btn_FreehandDraw.Checked)
                     {
                         if (this.vdoDaFare.Annotations.Count > 0)
                         {
                             this.vdoDaFare.Annotations[this.vdoDaFare.Annotations.Count - 1].EndPlacement();
                             this.vdoDaFare.Annotations.Remove(this.vdoDaFare.Annotations[this.vdoDaFare.Annotations.Count - 1]);
-                            this.Ⴀ.Ⴗ._btn_LineDraw.Checked = false;
-                            this.Ⴀ.Ⴗ._btn_FreehandDraw.Checked = false;
-                            this.Ⴀ.Ⴗ.AnnotazioneInCorso = false;
+                            this.Ⴀ._ChartMain._btn_LineDraw.Checked = false;
+                            this.Ⴀ._ChartMain._btn_FreehandDraw.Checked = false;
+                            this.Ⴀ._ChartMain.AnnotazioneInCorso = false;
                         }
                     }
-                    this.Ⴀ.Ⴗ.AnnotationsCollection.Clear();
+                    this.Ⴀ._ChartMain.AnnotationsCollection.Clear();
                     foreach (Annotation current in this.vdoDaFare.Annotations)
                     {
-                        this.Ⴀ.Ⴗ.AnnotationsCollection.Add(current);
+                        this.Ⴀ._ChartMain.AnnotationsCollection.Add(current);
                     }
                 }
                 this.vdoDaFare.Annotations.Clear();
 
-                switch (this.Ⴐ)
+                switch (this._CurrentChartType)
                 {
                     case ChartType.Aggregate_Monthly_Standard:
                         {
-                            this.Ⴀ.Ⴗ = this.Ⴀ.Ⴓ[0];
+                            this.Ⴀ._ChartMain = this.Ⴀ.Ⴓ[0];
                             break;
                         }
 
                     case ChartType.Aggregate_Monthly_Averaged:
                         {
-                            this.Ⴀ.Ⴗ = this.Ⴀ.Ⴓ[1];
+                            this.Ⴀ._ChartMain = this.Ⴀ.Ⴓ[1];
                             break;
                         }
                 }
 
-                if (!Information.IsNothing(this.Ⴀ.Ⴗ))
+                if (!Information.IsNothing(this.Ⴀ._ChartMain))
                 {
-                    foreach (Annotation current1 in this.Ⴀ.Ⴗ.AnnotationsCollection)
+                    foreach (Annotation current1 in this.Ⴀ._ChartMain.AnnotationsCollection)
                     {
                         this.vdoDaFare.Annotations.Add(current1);
                     }
@@ -171,13 +171,13 @@ namespace beeAnalyzer
 			{
 				this.InitDrawingButtons();
 			}
-			if (Information.IsNothing(this.Ⴀ.Ⴗ))
+			if (Information.IsNothing(this.Ⴀ._ChartMain))
 			{
 				result = null;
 			}
 			else
 			{
-				result = Tools.Ⴄ(ref this.Ⴀ.Ⴗ._btn_FreehandDraw, ref this.Ⴀ.Ⴗ._btn_LineDraw, ref this.Ⴀ.Ⴗ._btn_Clear, ref this.Ⴀ.Ⴗ._btn_Undo, ref this.Ⴀ.Ⴗ._btn_Redo, ref this.Ⴀ.Ⴗ._btn_ColorPikerDD, ref MyUiController._mybaktestReportUI._MyImageManager, new Tools.ButtonItem_Click(this.ႨႨ), new Tools.ButtonItem_Click(this.ႨႭ), new Tools.ButtonItem_Click(this.ႨႷ), new Tools.ButtonItem_Click(this.ႨႣ), new Tools.ButtonItem_Click(this.ႨႥ), new Tools.ButtonItem_Click(this.ႨႠ)) as List<RibbonBar>;
+				result = Tools.Ⴄ(ref this.Ⴀ._ChartMain._btn_FreehandDraw, ref this.Ⴀ._ChartMain._btn_LineDraw, ref this.Ⴀ._ChartMain._btn_Clear, ref this.Ⴀ._ChartMain._btn_Undo, ref this.Ⴀ._ChartMain._btn_Redo, ref this.Ⴀ._ChartMain._btn_ColorPikerDD, ref MyUiController._mybaktestReportUI._MyImageManager, new Tools.ButtonItem_Click(this.ႨႨ), new Tools.ButtonItem_Click(this.ႨႭ), new Tools.ButtonItem_Click(this.ႨႷ), new Tools.ButtonItem_Click(this.ႨႣ), new Tools.ButtonItem_Click(this.ႨႥ), new Tools.ButtonItem_Click(this.ႨႠ)) as List<RibbonBar>;
 			}
 			return result;
 		}

@@ -11,7 +11,7 @@ public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity : BackTestRepor
 	{
 		// Any GraphDimensions value other than zero turns 3D on; zero means flat.
 		ႭႰ().ChartAreas[0].Area3DStyle.Enable3D = GraphDimensions != 0;
-		Ⴐ = GraphDimensions;
+		_CurrentChartDimension = GraphDimensions;
 	}
 
 	public void SalvaImmagine(string FileNamen)

@@ -19,7 +19,7 @@ namespace beeAnalyzer
         {
             get
             {
-                return Ⴗ;
+                return _EquityChart;
             }
             // Synchronized locks on the instance, so two assignments cannot interleave between the
             // detach and the attach and leave handlers on the wrong control.
@@ -31,7 +31,7 @@ namespace beeAnalyzer
                 MouseEventHandler mouseMoveHandler = new MouseEventHandler(ႨႥ);
                 EventHandler<CursorEventArgs> selectionHandler = new EventHandler<CursorEventArgs>(ႼႷ);
                 MyChart myChart;
-                if ((myChart = Ⴗ) != null)
+                if ((myChart = _EquityChart) != null)
                 {
                     // Removal works with a freshly built delegate because delegate equality
                     // compares target and method, not the delegate object.
@@ -41,8 +41,8 @@ namespace beeAnalyzer
                     myChart.SelectionRangeChanged -= selectionHandler;
                 }
                 // Assigning null is allowed and leaves the view with no chart events wired.
-                Ⴗ = value;
-                if ((myChart = Ⴗ) != null)
+                _EquityChart = value;
+                if ((myChart = _EquityChart) != null)
                 {
                     myChart.DoubleClick += doubleClickHandler;
                     myChart.MouseDown += mouseDownHandler;
@@ -56,19 +56,19 @@ namespace beeAnalyzer
         {
             get
             {
-                return Ⴍ;
+                return _Button1;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler clickHandler = new EventHandler(ႨႷ);
                 Button button;
-                if ((button = Ⴍ) != null)
+                if ((button = _Button1) != null)
                 {
                     button.Click -= clickHandler;
                 }
-                Ⴍ = value;
-                if ((button = Ⴍ) != null)
+                _Button1 = value;
+                if ((button = _Button1) != null)
                 {
                     button.Click += clickHandler;
                 }
@@ -129,19 +129,19 @@ namespace beeAnalyzer
         {
             get
             {
-                return Ⴓ;
+                return _ButtonX2;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler clickHandler = new EventHandler(ႨႼ);
                 DevComponents.DotNetBar.ButtonX buttonX;
-                if ((buttonX = Ⴓ) != null)
+                if ((buttonX = _ButtonX2) != null)
                 {
                     buttonX.Click -= clickHandler;
                 }
-                Ⴓ = value;
-                if ((buttonX = Ⴓ) != null)
+                _ButtonX2 = value;
+                if ((buttonX = _ButtonX2) != null)
                 {
                     buttonX.Click += clickHandler;
                 }
@@ -152,11 +152,11 @@ namespace beeAnalyzer
         {
             get
             {
-	            return Ⴐ;
+	            return _CurrentChartDimension;
             }
             set
             {
-	            Ⴐ = value;
+	            _CurrentChartDimension = value;
             }
         }
 
@@ -180,7 +180,7 @@ namespace beeAnalyzer
             Ⴜ = barraDeiDocumentiCheContieneIReport;
             _MyNode = (MyNTreeNode)MyNode;
             ႷႠ = MyAggregatePerfomanceReport;
-            ႷႷ = results_NONEspansi;
+            _ListaVarTest = results_NONEspansi;
             ႷႭ = Lingua;
             ႷႣ = AggreateSummaryNode;
             ႷႨ = ListaNodiDeireport;

@@ -10,9 +10,9 @@ namespace beeAnalyzer
     {
         private void PrimaryAnnotationButton_Click(object sender, EventArgs e)
         {
-            if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ႷႣ, 454, 423))
+            if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(_DrawSeriePolylineToolStripMenuItem, 454, 423))
             {
-                beeAnalyzer.My.MyApplication.Ⴃ<ButtonItem>(ႷႣ, false, '͓', '̑');
+                beeAnalyzer.My.MyApplication.Ⴃ<ButtonItem>(_DrawSeriePolylineToolStripMenuItem, false, '͓', '̑');
                 if (ႥႳ().Annotations.Count > 0)
                 {
                     BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 896, 'Ω');
@@ -38,15 +38,15 @@ namespace beeAnalyzer
             }
 
             UncheckAnnotationButtons();
-            ႷႣ.Checked = true;
+            _DrawSeriePolylineToolStripMenuItem.Checked = true;
             DrawAnnotation(true);
         }
 
         private void SecondaryAnnotationButton_Click(object sender, EventArgs e)
         {
-            if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ww.Ⴗ, 955, 986))
+            if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ww._DrawSeriesAnnotationToolStripMenuItem, 955, 986))
             {
-                beeAnalyzer.My.MyApplication.Ⴃ<ButtonItem>(ww.Ⴗ, false, '\u0010', 'R');
+                beeAnalyzer.My.MyApplication.Ⴃ<ButtonItem>(ww._DrawSeriesAnnotationToolStripMenuItem, false, '\u0010', 'R');
                 if (ႥႳ().Annotations.Count > 0)
                 {
                     BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴅ<Annotation>(ႥႳ().Annotations[ႥႳ().Annotations.Count - 1], 302, 'ć');
@@ -72,14 +72,14 @@ namespace beeAnalyzer
             }
 
             UncheckAnnotationButtons();
-            ww.Ⴗ.Checked = true;
+            ww._DrawSeriesAnnotationToolStripMenuItem.Checked = true;
             DrawAnnotation(false);
         }
 
         private void UncheckAnnotationButtons()
         {
-            beeAnalyzer.My.MyApplication.Ⴃ<ButtonItem>(ww.Ⴗ, false, '·', 'υ');
-            ႷႣ.Checked = false;
+            beeAnalyzer.My.MyApplication.Ⴃ<ButtonItem>(ww._DrawSeriesAnnotationToolStripMenuItem, false, '·', 'υ');
+            _DrawSeriePolylineToolStripMenuItem.Checked = false;
         }
 
         private void AggregateGantChartUndo_Click(object sender, EventArgs e)
@@ -100,7 +100,7 @@ namespace beeAnalyzer
             foreach (Annotation elem in annotationCopy)
                 ႥႳ().Annotations.Remove(elem);
 
-            if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ww.Ⴗ, 132, 229) | BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ႷႣ, 224, 129))
+            if (BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(ww._DrawSeriesAnnotationToolStripMenuItem, 132, 229) | BackTestReport_AGGREGATE_Daily.ႰႤ<ButtonItem>(_DrawSeriePolylineToolStripMenuItem, 224, 129))
             {
                 UncheckAnnotationButtons();
                 if (ႥႳ().Annotations.Count > 0)

@@ -15,11 +15,11 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return ww.Ⴄ;
+				return ww._GraphDimensions;
 			}
 			set
 			{
-				ww.Ⴄ = value;
+				ww._GraphDimensions = value;
 			}
 		}
 
@@ -35,11 +35,11 @@ namespace beeAnalyzer
 			AggregateAtMarketValue = 93.358;
 			ႥႤ();
 			MyPropertygridForm.Ⴈ<Chart>(MyChart, 789, 784);
-			Ⴐ = AnalyzerUI;
+			_Controlli_Agg_ = AnalyzerUI;
 			Ⴀ = barraDeiDocumentiCheContieneIReport;
 			ww.Ⴅ = MyNode;
-            ww.Ⴀ = MyAggregatePerfomanceReport as AggregatePerfomanceReport;
-            ႷႷ = results_NonEspansi;
+            ww._MyBackTestResults = MyAggregatePerfomanceReport as AggregatePerfomanceReport;
+            _MyBackTestResultsCollection = results_NonEspansi;
 			eu = Lingua;
 			ww.Ⴓ = AggreateSummaryNode as MyNTreeNode;
             ww.Ⴍ = ListaNodiDeireport as Dictionary<BackTestResults, MyNTreeNode>;
@@ -59,19 +59,19 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return Ⴗ;
+				return _Save_Button;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
 				EventHandler value2 = ႨႣ;
-				ButtonBase button = Ⴗ;
+				ButtonBase button = _Save_Button;
 				if (button != null)
 				{
 					MyNTreeNode_AGGREGATE.Ⴈ<EventHandler, Control>(button as Button, value2, 'Y', 123);
 				}
-				Ⴗ = value;
-				ButtonBase button2 = Ⴗ;
+				_Save_Button = value;
+				ButtonBase button2 = _Save_Button;
 				if (button2 != null)
 				{
 					((Control)(button2 as Button)).Click += value2;
@@ -83,19 +83,19 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return Ⴈ;
+				return _PrintPreviewButton;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
 				EventHandler handler = ႨႥ;
-				IButtonControl button = Ⴈ;
+				IButtonControl button = _PrintPreviewButton;
 				if (button is ButtonX)
 				{
 					MyNTreeNode_AGGREGATE.Ⴈ<EventHandler, Control>(button as ButtonX, handler, 'ǿ', 477);
 				}
-				Ⴈ = value;
-				IButtonControl button2 = Ⴈ;
+				_PrintPreviewButton = value;
+				IButtonControl button2 = _PrintPreviewButton;
 				if (button2 is ButtonX)
 				{
 					((Control)button2).Click += handler;

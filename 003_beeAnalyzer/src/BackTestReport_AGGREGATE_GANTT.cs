@@ -30,7 +30,7 @@ namespace beeAnalyzer
             ribbonBar.Tag = argtag;
             ribbonBar.AutoOverflowEnabled = true;
 
-            if (ႷႣ == null)
+            if (_DrawSeriePolylineToolStripMenuItem == null)
             {
                 SubButton1 = new ButtonItem();
                 SubButton1.Click += ႠႤ;
@@ -41,21 +41,21 @@ namespace beeAnalyzer
                 // The field is assigned before the images are looked up, so it already holds the
                 // button if an image lookup throws; a later call then reuses this partly set-up
                 // button instead of building a new one.
-                ႷႣ = SubButton1;
+                _DrawSeriePolylineToolStripMenuItem = SubButton1;
                 SubButton1.Image = MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestresult_Example.Ⴀ(1975284859, 23, 7, 2)];
                 SubButton1.HoverImage = MyUiController._mybaktestReportUI._MyImageManager.MyImagesCollection[BackTestReport_Summary.ႳႷ(531607690, 4, 0L)];
             }
             else
             {
-                SubButton1 = ႷႣ;
+                SubButton1 = _DrawSeriePolylineToolStripMenuItem;
             }
 
             // SubButton1 and SubButton2 are the sub-options of the chart-type button;
             // SelectedColorChanged reads their Checked state to decide whether to refresh.
-            if (ww.Ⴗ == null)
+            if (ww._DrawSeriesAnnotationToolStripMenuItem == null)
             {
                 SubButton2 = new ButtonItem();
-                ww.Ⴗ = SubButton2;
+                ww._DrawSeriesAnnotationToolStripMenuItem = SubButton2;
                 SubButton2.Click += ႠႥ;
                 SubButton2.ImagePosition = eImagePosition.Top;
                 SubButton2.Name = global::ႷႷ.ႼႠ.Ⴀ(1376381420, 7, typeof(BackTestReport_Monthly.n));
@@ -66,7 +66,7 @@ namespace beeAnalyzer
             }
             else
             {
-                SubButton2 = ww.Ⴗ;
+                SubButton2 = ww._DrawSeriesAnnotationToolStripMenuItem;
             }
 
             if (ew == null)
@@ -122,10 +122,10 @@ namespace beeAnalyzer
 
             // The colour picker is kept in ႨႷ so that SelectedColorChanged can reach it; that
             // handler does nothing while ႨႷ is null.
-            if (ႨႷ == null)
+            if (_RedColorPicker == null)
             {
                 ButtonColors = new ColorPickerDropDown();
-                ႨႷ = ButtonColors;
+                _RedColorPicker = ButtonColors;
                 ButtonColors.SelectedColorChanged += ButtonColors_SelectedColorChanged;
                 ButtonColors.ImagePosition = eImagePosition.Top;
                 ButtonColors.Name = global::ႷႷ.ႼႠ.Ⴀ(1376381215, 8, typeof(BackTestReport_Daily));
@@ -139,7 +139,7 @@ namespace beeAnalyzer
             }
             else
             {
-                ButtonColors = ႨႷ;
+                ButtonColors = _RedColorPicker;
             }
 
             // Only the chart-type button is created anew on each call; it parents the two reused
@@ -179,14 +179,14 @@ namespace beeAnalyzer
         /// </summary>
         private void ButtonColors_SelectedColorChanged(object sender, EventArgs e)
         {
-            if (ႨႷ == null)
+            if (_RedColorPicker == null)
             {
                 return;
             }
-            ႨႷ.Image = Tools.GetImageColorForDD(ႨႷ);
+            _RedColorPicker.Image = Tools.GetImageColorForDD(_RedColorPicker);
             // Both ww.Ⴗ and ႷႣ are dereferenced here, so this handler assumes GetRibbonBars has
             // already created both sub-buttons.
-            if (ww.Ⴗ.Checked || ႷႣ.Checked) {
+            if (ww._DrawSeriesAnnotationToolStripMenuItem.Checked || _DrawSeriePolylineToolStripMenuItem.Checked) {
                 // The report is redrawn first, so the annotation taken below is the one added by
                 // this redraw.
                 ႠႣ();

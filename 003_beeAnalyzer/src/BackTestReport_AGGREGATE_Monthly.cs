@@ -17,14 +17,14 @@ namespace beeAnalyzer
         {
             get
             {
-                return this.Ⴀ;
+                return this._MyNRichTextLabel_MainLabel;
             }
 
             // Synchronized makes the setter lock on this instance. The getter takes no lock.
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                this.Ⴀ = value;
+                this._MyNRichTextLabel_MainLabel = value;
             }
         }
 
@@ -150,13 +150,13 @@ namespace beeAnalyzer
         {
             get
             {
-                return this.Ⴜ;
+                return this._STabItem_Summary;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                this.Ⴜ = value;
+                this._STabItem_Summary = value;
             }
         }
 
@@ -262,13 +262,13 @@ namespace beeAnalyzer
         {
             get
             {
-                return this.ႠႤ;
+                return this._PanelEx1;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                this.ႠႤ = value;
+                this._PanelEx1 = value;
             }
         }
 

@@ -95,11 +95,11 @@ namespace beeAnalyzer
                     buttonItem5 = ႠႼ;
 
                 ColorPickerDropDown colorPicker;
-                if (ႷႰ == null)
+                if (_AnnotationColorPicker == null)
                 {
                     colorPicker = new ColorPickerDropDown();
-                    ႷႰ = colorPicker;
-                    ႷႰ.SelectedColorChanged += new System.EventHandler(ColorPickerDropDown1_SelectedColorChanged);
+                    _AnnotationColorPicker = colorPicker;
+                    _AnnotationColorPicker.SelectedColorChanged += new System.EventHandler(ColorPickerDropDown1_SelectedColorChanged);
                     colorPicker.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
                     colorPicker.Name = "";
                     colorPicker.SubItemsExpandWidth = 14;
@@ -109,7 +109,7 @@ namespace beeAnalyzer
                     colorPicker.Image = ႨႥ();
                 }
                 else
-                    colorPicker = ႷႰ;
+                    colorPicker = _AnnotationColorPicker;
 
                 var parentItem = new ButtonItem();
                 parentItem.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
@@ -141,7 +141,7 @@ namespace beeAnalyzer
 
         private void ColorPickerDropDown1_SelectedColorChanged(object sender, System.EventArgs e)
         {
-            ႷႰ.Image = ႨႥ();
+            _AnnotationColorPicker.Image = ႨႥ();
             if (ႣႷ.ႷႰ.Checked | ႣႷ.Ⴜ.Checked)
             {
                 ႥႣ();

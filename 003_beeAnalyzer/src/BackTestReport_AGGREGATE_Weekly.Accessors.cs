@@ -60,7 +60,7 @@ namespace beeAnalyzer
     // file) with the other controls, the timer and the flag the constructor sets. Both names hide the base's proxies.
     public partial class BackTestReport_AGGREGATE_Weekly
     {
-        internal new MySuperGrid Ⴓ;
+        internal new MySuperGrid _tableAggregate;
         internal new FieldsHolder Ⴜ = new FieldsHolder();
 
         internal class FieldsHolder

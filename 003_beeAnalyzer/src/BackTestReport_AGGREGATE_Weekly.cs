@@ -19,10 +19,10 @@ namespace beeAnalyzer
     {
         internal virtual MyNRichTextLabel lblViewRicco_LastXYears
         {
-            get { return Ⴈ; }
+            get { return _lblViewRicco_LastXYears; }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { Ⴈ = value; }
+            set { _lblViewRicco_LastXYears = value; }
         }
 
         internal virtual MyNRichTextLabel lblViewRicco_Total
@@ -35,7 +35,7 @@ namespace beeAnalyzer
 
         internal virtual MySuperGrid tableAggregate
         {
-            get { return Ⴓ; }
+            get { return _tableAggregate; }
 
             // Moves the RowHeaderClick handler from the old grid to the new one, so replacing the
             // grid never leaves a handler on a discarded control or attaches it twice.
@@ -43,28 +43,28 @@ namespace beeAnalyzer
             set
             {
                 EventHandler<GridRowHeaderClickEventArgs> handler = sgSummary_RowHeaderClick;
-                if (Ⴓ != null)
-                    Ⴓ.RowHeaderClick -= handler;
-                Ⴓ = value;
-                if (Ⴓ != null)
-                    Ⴓ.RowHeaderClick += handler;
+                if (_tableAggregate != null)
+                    _tableAggregate.RowHeaderClick -= handler;
+                _tableAggregate = value;
+                if (_tableAggregate != null)
+                    _tableAggregate.RowHeaderClick += handler;
             }
         }
 
         internal virtual MySuperGrid tableAggregate_1min
         {
-            get { return Ⴃ; }
+            get { return _tableAggregate_1min; }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { Ⴃ = value; }
+            set { _tableAggregate_1min = value; }
         }
 
         internal virtual ReflectionLabel lblTotalWinning
         {
-            get { return Ⴀ; }
+            get { return _lblTotalWinning; }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { Ⴀ = value; }
+            set { _lblTotalWinning = value; }
         }
 
         internal virtual ReflectionLabel lblTotalLossing
@@ -117,42 +117,42 @@ namespace beeAnalyzer
 
         internal virtual SuperTabControlPanel SuperTabControlPanel1
         {
-            get { return ႨႤ; }
+            get { return _SuperTabControlPanel1; }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႤ = value; }
+            set { _SuperTabControlPanel1 = value; }
         }
 
         internal virtual PanelEx PanelEx1
         {
-            get { return ႨႳ; }
+            get { return _PanelEx1; }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႳ = value; }
+            set { _PanelEx1 = value; }
         }
 
         internal virtual SuperTabItem SuperTabItem1
         {
-            get { return ႨႣ; }
+            get { return _SuperTabItem1; }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႣ = value; }
+            set { _SuperTabItem1 = value; }
         }
 
         internal virtual SuperTabControlPanel SuperTabControlPanel3
         {
-            get { return ႨႠ; }
+            get { return _SuperTabControlPanel3; }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႠ = value; }
+            set { _SuperTabControlPanel3 = value; }
         }
 
         internal virtual PanelEx PanelEx2
         {
-            get { return ႨႭ; }
+            get { return _PanelEx2; }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႭ = value; }
+            set { _PanelEx2 = value; }
         }
 
         internal virtual SuperTabItem SuperTabItem3
@@ -165,18 +165,18 @@ namespace beeAnalyzer
 
         internal virtual beeUI.beeTableLayoutPanel TopTablePanel
         {
-            get { return ႨႰ; }
+            get { return _TopTablePanel; }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႰ = value; }
+            set { _TopTablePanel = value; }
         }
 
         internal virtual beeUI.beeTableLayoutPanel TablePanelContainer
         {
-            get { return ႨႼ; }
+            get { return _TablePanelContainer; }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႼ = value; }
+            set { _TablePanelContainer = value; }
         }
 
         public BackTestReport_AGGREGATE_Weekly(Nevron.UI.WinForm.Controls.NTreeNode MyNode, AggregatePerfomanceReport MyAggregatePerfomanceReport, ref IDynamicHelpViewer VisualizzatoreDynamicHelp, SingletonImagesManager MySingheltonImageManager)

@@ -42,16 +42,16 @@ namespace beeAnalyzer
         {
             // Unlike ChartView, this label lives in a field of this form, so each report instance
             // keeps its own copy independent of Ⴃ.
-            get { return ႨႷႣ; }
+            get { return _PrimaryChart; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႷႣ = value; }
+            set { _PrimaryChart = value; }
         }
 
         internal virtual MyNRichTextLabel SecondaryChart
         {
-            get { return ႨႷႥ; }
+            get { return _SecondaryChart; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႷႥ = value; }
+            set { _SecondaryChart = value; }
         }
 
         internal virtual MyNRichTextLabel TrendLabel
@@ -63,9 +63,9 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel ValueLabel
         {
-            get { return ႨႨႷ; }
+            get { return _ValueLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႨႷ = value; }
+            set { _ValueLabel = value; }
         }
 
         internal virtual MyNRichTextLabel LeftLabel
@@ -84,51 +84,51 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel ZoneLabel
         {
-            get { return ႨႨႤ; }
+            get { return _ZoneLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႨႤ = value; }
+            set { _ZoneLabel = value; }
         }
 
         internal virtual MyNRichTextLabel GridLabel
         {
-            get { return ႨႨႭ; }
+            get { return _GridLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႨႭ = value; }
+            set { _GridLabel = value; }
         }
 
         internal virtual MyNRichTextLabel AxisLabel
         {
-            get { return ႨႨႰ; }
+            get { return _AxisLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႨႰ = value; }
+            set { _AxisLabel = value; }
         }
 
         internal virtual MyNRichTextLabel OffsetLabel
         {
-            get { return ႨႨႳ; }
+            get { return _OffsetLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႨႳ = value; }
+            set { _OffsetLabel = value; }
         }
 
         internal virtual MyNRichTextLabel ScaleLabel
         {
-            get { return ႨႨႣ; }
+            get { return _ScaleLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႨႣ = value; }
+            set { _ScaleLabel = value; }
         }
 
         internal virtual MyNRichTextLabel ShiftLabel
         {
-            get { return ႨႨႥ; }
+            get { return _ShiftLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႨႥ = value; }
+            set { _ShiftLabel = value; }
         }
 
         internal virtual MyNRichTextLabel MarkerLabel
         {
-            get { return ႨႨႼ; }
+            get { return _MarkerLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႨႼ = value; }
+            set { _MarkerLabel = value; }
         }
 
         internal virtual MyNRichTextLabel BadgeLabel
@@ -140,30 +140,30 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel HintLabel
         {
-            get { return ႨႠႨ; }
+            get { return _HintLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႠႨ = value; }
+            set { _HintLabel = value; }
         }
 
         internal virtual MyNRichTextLabel FooterLabel
         {
-            get { return ႨႠႠ; }
+            get { return _FooterLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႠႠ = value; }
+            set { _FooterLabel = value; }
         }
 
         internal virtual MyNRichTextLabel CaptionLabel
         {
-            get { return ႨႠႤ; }
+            get { return _CaptionLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႠႤ = value; }
+            set { _CaptionLabel = value; }
         }
 
         internal virtual MyNRichTextLabel SubtitleLabel
         {
-            get { return ႨႠႭ; }
+            get { return _SubtitleLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႠႭ = value; }
+            set { _SubtitleLabel = value; }
         }
 
         internal virtual MyNRichTextLabel HeadingLabel
@@ -182,23 +182,23 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel SummaryLabel
         {
-            get { return ႨႠႣ; }
+            get { return _SummaryLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႠႣ = value; }
+            set { _SummaryLabel = value; }
         }
 
         internal virtual MyNRichTextLabel CommentLabel
         {
-            get { return ႨႠႥ; }
+            get { return _CommentLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႠႥ = value; }
+            set { _CommentLabel = value; }
         }
 
         internal virtual MyNRichTextLabel RemarkLabel
         {
-            get { return ႨႠႼ; }
+            get { return _RemarkLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႠႼ = value; }
+            set { _RemarkLabel = value; }
         }
 
         internal virtual MyNRichTextLabel StatusLabel
@@ -210,9 +210,9 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel ToolTipLabel
         {
-            get { return ႨႤႨ; }
+            get { return _ToolTipLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႤႨ = value; }
+            set { _ToolTipLabel = value; }
         }
 
         /// <summary>
@@ -221,23 +221,23 @@ namespace beeAnalyzer
         /// </summary>
         internal virtual BindingSource DataBindingSource
         {
-            get { return ႨႤႠ; }
+            get { return _DataBindingSource; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႤႠ = value; }
+            set { _DataBindingSource = value; }
         }
 
         internal virtual MyNRichTextLabel ExtraLabel
         {
-            get { return ႨႤႤ; }
+            get { return _ExtraLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႤႤ = value; }
+            set { _ExtraLabel = value; }
         }
 
         internal virtual MyNRichTextLabel TotalLabel
         {
-            get { return ႨႤႭ; }
+            get { return _TotalLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႤႭ = value; }
+            set { _TotalLabel = value; }
         }
 
         internal virtual MyNRichTextLabel ProfitLabel
@@ -249,9 +249,9 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel LossLabel
         {
-            get { return ႨႤႳ; }
+            get { return _LossLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႤႳ = value; }
+            set { _LossLabel = value; }
         }
 
         internal virtual MyNRichTextLabel WinLabel
@@ -263,65 +263,65 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel DrawdownLabel
         {
-            get { return ႨႤႥ; }
+            get { return _DrawdownLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႤႥ = value; }
+            set { _DrawdownLabel = value; }
         }
 
         internal virtual MyNRichTextLabel RatioLabel
         {
-            get { return ႨႤႼ; }
+            get { return _RatioLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႤႼ = value; }
+            set { _RatioLabel = value; }
         }
 
         internal virtual MyNRichTextLabel CountLabel
         {
-            get { return ႨႭႷ; }
+            get { return _CountLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႭႷ = value; }
+            set { _CountLabel = value; }
         }
 
         internal virtual MyNRichTextLabel AverageLabel
         {
-            get { return ႨႭႨ; }
+            get { return _AverageLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႭႨ = value; }
+            set { _AverageLabel = value; }
         }
 
         internal virtual MyNRichTextLabel MedianLabel
         {
-            get { return ႨႭႠ; }
+            get { return _MedianLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႭႠ = value; }
+            set { _MedianLabel = value; }
         }
 
         internal virtual MyNRichTextLabel HighLabel
         {
-            get { return ႨႭႤ; }
+            get { return _HighLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႭႤ = value; }
+            set { _HighLabel = value; }
         }
 
         internal virtual MyNRichTextLabel LowLabel
         {
-            get { return ႨႭႭ; }
+            get { return _LowLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႭႭ = value; }
+            set { _LowLabel = value; }
         }
 
         internal virtual MyNRichTextLabel VolumeLabel
         {
-            get { return ႨႭႰ; }
+            get { return _VolumeLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႭႰ = value; }
+            set { _VolumeLabel = value; }
         }
 
         internal virtual MyNRichTextLabel ReturnLabel
         {
-            get { return ႨႭႳ; }
+            get { return _ReturnLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႭႳ = value; }
+            set { _ReturnLabel = value; }
         }
 
         internal virtual MyNRichTextLabel RiskLabel
@@ -333,23 +333,23 @@ namespace beeAnalyzer
 
         internal virtual MyNRichTextLabel SharpeLabel
         {
-            get { return ႨႭႥ; }
+            get { return _SharpeLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႭႥ = value; }
+            set { _SharpeLabel = value; }
         }
 
         internal virtual MyNRichTextLabel SortinoLabel
         {
-            get { return ႨႭႼ; }
+            get { return _SortinoLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႭႼ = value; }
+            set { _SortinoLabel = value; }
         }
 
         internal virtual MyNRichTextLabel CalmarLabel
         {
-            get { return ႨႰႷ; }
+            get { return _CalmarLabel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႰႷ = value; }
+            set { _CalmarLabel = value; }
         }
 
         internal virtual MyNRichTextLabel NotesLabel
@@ -361,9 +361,9 @@ namespace beeAnalyzer
 
         internal virtual SuperTabControl TabControl
         {
-            get { return ႨႰႠ; }
+            get { return _TabControl; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႰႠ = value; }
+            set { _TabControl = value; }
         }
 
         /// <summary>
@@ -379,37 +379,37 @@ namespace beeAnalyzer
 
         internal virtual PanelEx HeaderPanel
         {
-            get { return ႨႰႭ; }
+            get { return _HeaderPanel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႰႭ = value; }
+            set { _HeaderPanel = value; }
         }
 
         internal virtual SuperTabItem SummaryTab
         {
-            get { return ႨႰႰ; }
+            get { return _SummaryTab; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႰႰ = value; }
+            set { _SummaryTab = value; }
         }
 
         internal virtual SuperTabControlPanel ContentPanel
         {
-            get { return ႨႰႳ; }
+            get { return _ContentPanel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႰႳ = value; }
+            set { _ContentPanel = value; }
         }
 
         internal virtual PanelEx FooterPanel
         {
-            get { return ႨႰႣ; }
+            get { return _FooterPanel; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set { ႨႰႣ = value; }
+            set { _FooterPanel = value; }
         }
 
         internal virtual SuperTabItem DetailTab
         {
             // Only a getter is declared, so DetailTab cannot be replaced through this property,
             // unlike SummaryTab. No Synchronized lock is taken on this read.
-            get { return ႨႰႥ; }
+            get { return _DetailTab; }
         }
     }
 }

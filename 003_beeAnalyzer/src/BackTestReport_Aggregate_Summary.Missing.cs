@@ -29,7 +29,7 @@ namespace beeAnalyzer
             summaryTabItem1 = new SuperTabItem();
             summaryTabItem2 = new SuperTabItem();
             summaryTabItem3 = new SuperTabItem();
-            ႨႰႥ = new SuperTabItem();
+            _DetailTab = new SuperTabItem();
             richTextLabel1 = new MyNRichTextLabel();
             richTextLabel2 = new MyNRichTextLabel();
             richTextLabel3 = new MyNRichTextLabel();
@@ -147,7 +147,7 @@ namespace beeAnalyzer
             _ႤႼႳ = new MyNRichTextLabel();
             _ႤႭႰ = new MyNRichTextLabel();
             SuspendLayout();
-            summaryTabControl.Tabs.AddRange(new BaseItem[] { summaryTabItem1, summaryTabItem2, summaryTabItem3, ႨႰႥ });
+            summaryTabControl.Tabs.AddRange(new BaseItem[] { summaryTabItem1, summaryTabItem2, summaryTabItem3, _DetailTab });
             summaryTabControl.Dock = DockStyle.Fill;
             summaryTabControl.Name = nameof(summaryTabControl);
             richTextLabel1.Name = nameof(richTextLabel1);
@@ -287,7 +287,7 @@ namespace beeAnalyzer
             ResumeLayout(false);
         }
 
-        private SuperTabItem ႨႰႥ;
+        private SuperTabItem _DetailTab;
         private MyNRichTextLabel _ႰႰႰ;
         private MyNRichTextLabel _ႰႰႳ;
         private MyNRichTextLabel _ႳႼႳ;

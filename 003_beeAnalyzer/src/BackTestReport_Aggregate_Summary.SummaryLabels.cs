@@ -37,12 +37,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.Ⴀ;
+				return this._SummaryLabel01;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.Ⴀ = value;
+				this._SummaryLabel01 = value;
 			}
 		}
 
@@ -81,12 +81,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.Ⴐ;
+				return this._SummaryLabel04;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.Ⴐ = value;
+				this._SummaryLabel04 = value;
 			}
 		}
 
@@ -179,12 +179,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႨႠ;
+				return this._SummaryLabel11;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႨႠ = value;
+				this._SummaryLabel11 = value;
 			}
 		}
 
@@ -192,12 +192,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႨႤ;
+				return this._SummaryLabel12;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႨႤ = value;
+				this._SummaryLabel12 = value;
 			}
 		}
 
@@ -218,12 +218,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႨႰ;
+				return this._SummaryLabel14;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႨႰ = value;
+				this._SummaryLabel14 = value;
 			}
 		}
 
@@ -231,12 +231,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႨႳ;
+				return this._SummaryLabel15;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႨႳ = value;
+				this._SummaryLabel15 = value;
 			}
 		}
 
@@ -244,12 +244,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႨႣ;
+				return this._SummaryLabel16;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႨႣ = value;
+				this._SummaryLabel16 = value;
 			}
 		}
 
@@ -257,12 +257,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႨႥ;
+				return this._SummaryLabel17;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႨႥ = value;
+				this._SummaryLabel17 = value;
 			}
 		}
 
@@ -270,12 +270,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႨႼ;
+				return this._SummaryLabel18;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႨႼ = value;
+				this._SummaryLabel18 = value;
 			}
 		}
 
@@ -283,12 +283,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႠႷ;
+				return this._SummaryLabel19;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႠႷ = value;
+				this._SummaryLabel19 = value;
 			}
 		}
 
@@ -296,12 +296,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႠႨ;
+				return this._SummaryLabel20;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႠႨ = value;
+				this._SummaryLabel20 = value;
 			}
 		}
 
@@ -309,12 +309,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႠႠ;
+				return this._SummaryLabel21;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႠႠ = value;
+				this._SummaryLabel21 = value;
 			}
 		}
 
@@ -322,12 +322,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႠႤ;
+				return this._SummaryLabel22;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႠႤ = value;
+				this._SummaryLabel22 = value;
 			}
 		}
 
@@ -348,12 +348,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႠႰ;
+				return this._SummaryLabel24;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႠႰ = value;
+				this._SummaryLabel24 = value;
 			}
 		}
 
@@ -361,12 +361,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႠႳ;
+				return this._SummaryLabel25;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႠႳ = value;
+				this._SummaryLabel25 = value;
 			}
 		}
 
@@ -374,12 +374,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႠႣ;
+				return this._SummaryLabel26;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႠႣ = value;
+				this._SummaryLabel26 = value;
 			}
 		}
 
@@ -387,12 +387,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႠႥ;
+				return this._SummaryLabel27;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႠႥ = value;
+				this._SummaryLabel27 = value;
 			}
 		}
 
@@ -413,12 +413,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႤႷ;
+				return this._SummaryLabel29;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႤႷ = value;
+				this._SummaryLabel29 = value;
 			}
 		}
 
@@ -452,12 +452,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႤႤ;
+				return this._SummaryLabel32;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႤႤ = value;
+				this._SummaryLabel32 = value;
 			}
 		}
 
@@ -465,12 +465,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႤႭ;
+				return this._SummaryLabel33;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႤႭ = value;
+				this._SummaryLabel33 = value;
 			}
 		}
 
@@ -478,12 +478,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႤႰ;
+				return this._SummaryLabel34;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႤႰ = value;
+				this._SummaryLabel34 = value;
 			}
 		}
 
@@ -521,12 +521,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႤႥ;
+				return this._SummaryLabel36;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႤႥ = value;
+				this._SummaryLabel36 = value;
 			}
 		}
 
@@ -534,12 +534,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႤႼ;
+				return this._SummaryLabel37;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႤႼ = value;
+				this._SummaryLabel37 = value;
 			}
 		}
 
@@ -547,12 +547,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႭႷ;
+				return this._SummaryLabel38;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႭႷ = value;
+				this._SummaryLabel38 = value;
 			}
 		}
 
@@ -573,12 +573,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႭႠ;
+				return this._SummaryLabel40;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႭႠ = value;
+				this._SummaryLabel40 = value;
 			}
 		}
 
@@ -586,12 +586,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႭႤ;
+				return this._SummaryLabel41;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႭႤ = value;
+				this._SummaryLabel41 = value;
 			}
 		}
 
@@ -599,12 +599,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႭႭ;
+				return this._SummaryLabel42;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႭႭ = value;
+				this._SummaryLabel42 = value;
 			}
 		}
 
@@ -638,12 +638,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႭႣ;
+				return this._SummaryLabel45;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႭႣ = value;
+				this._SummaryLabel45 = value;
 			}
 		}
 
@@ -651,12 +651,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႭႥ;
+				return this._SummaryLabel46;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႭႥ = value;
+				this._SummaryLabel46 = value;
 			}
 		}
 
@@ -664,12 +664,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႭႼ;
+				return this._SummaryLabel47;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႭႼ = value;
+				this._SummaryLabel47 = value;
 			}
 		}
 
@@ -677,12 +677,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႰႷ;
+				return this._SummaryLabel48;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႰႷ = value;
+				this._SummaryLabel48 = value;
 			}
 		}
 
@@ -690,12 +690,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႰႨ;
+				return this._SummaryLabel49;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႰႨ = value;
+				this._SummaryLabel49 = value;
 			}
 		}
 
@@ -703,12 +703,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႰႠ;
+				return this._SummaryLabel50;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႰႠ = value;
+				this._SummaryLabel50 = value;
 			}
 		}
 
@@ -716,12 +716,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return this.ႰႤ;
+				return this._SummaryLabel51;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				this.ႰႤ = value;
+				this._SummaryLabel51 = value;
 			}
 		}
 

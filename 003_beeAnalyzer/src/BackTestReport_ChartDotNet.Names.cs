@@ -129,7 +129,7 @@ namespace beeAnalyzer
         internal MyChart ch => vdoDaFare;
         internal MyChart Chart_LEG => vdoDaFare;
         internal MyChart _ChartAggregateReport => vdoDaFare;
-        internal RibbonTabDrawingButton W => Ⴀ.Ⴗ;
+        internal RibbonTabDrawingButton W => Ⴀ._ChartMain;
 
         // the holder of the report's fields that the obfuscated pieces reach through Ⴀ (types from their uses)
         internal ChartsHolder Ⴀ = new ChartsHolder();
@@ -140,10 +140,10 @@ namespace beeAnalyzer
             internal DevComponents.DotNetBar.ButtonX Ⴍ;
             internal DevComponents.DotNetBar.ButtonX Ⴐ;
             internal System.Collections.Generic.List<RibbonTabDrawingButton> Ⴓ;
-            internal RibbonTabDrawingButton Ⴗ;
+            internal RibbonTabDrawingButton _ChartMain;
 
             // the plain pieces' name of the drawing buttons in use (they read its AnnotazioneInCorso)
-            internal RibbonTabDrawingButton ChartMain { get => Ⴗ; set => Ⴗ = value; }
+            internal RibbonTabDrawingButton ChartMain { get => _ChartMain; set => _ChartMain = value; }
         }
     }
 }
@@ -156,10 +156,10 @@ namespace beeAnalyzer
     // Get_MyChart()), and its designer (ႭႳ, called by the constructor before EquityChart is used).
     public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity
     {
-        internal MyChart Ⴗ;
-        internal System.Windows.Forms.Button Ⴍ;
+        internal MyChart _EquityChart;
+        internal System.Windows.Forms.Button _Button1;
         // the field of ButtonX2 (its name hides the base's string decoder Ⴓ, which this class calls qualified)
-        internal new DevComponents.DotNetBar.ButtonX Ⴓ;
+        internal new DevComponents.DotNetBar.ButtonX _ButtonX2;
         internal EquityHolder ႭႥ = new EquityHolder();
 
         internal class EquityHolder

@@ -147,12 +147,12 @@ namespace beeAnalyzer
         {
             get
             {
-                return Ⴗ;
+                return _CurrentChartType;
             }
 
             set
             {
-                Ⴗ = value;
+                _CurrentChartType = value;
                 if (ႣႤ is object)
                 {
                     // A line or freehand drawing still in progress is the last annotation on the
@@ -187,7 +187,7 @@ namespace beeAnalyzer
                 // created by CreateDrawingButtons, and ႣႣ must exist before this setter runs. A
                 // value with no case leaves ႣႤ unchanged, so the previous chart type's drawings
                 // are restored.
-                switch (Ⴗ)
+                switch (_CurrentChartType)
                 {
                     case ChartType.EQ_Line:
                         {

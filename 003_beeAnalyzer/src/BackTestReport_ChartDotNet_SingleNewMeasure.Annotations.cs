@@ -169,8 +169,8 @@ namespace beeAnalyzer
 
         private Button ToolStripButton13;
         private GraphDimensions axb;
-        private List<DateTime> mDateTimeValues => Ⴄ;
-        private string olddimensions => ႰႰ;
+        private List<DateTime> mDateTimeValues => _mDateTimeValues;
+        private string olddimensions => _olddimensions;
         private bool mIsInFreeDrawPlacement;
         private ColorPickerDropDown ToolStripButton9;
         private MyNTreeNode_AGGREGATE.NTreeNodeMeasure mMeasureNode;

@@ -18,7 +18,7 @@ public partial class BackTestReport_ChartDotNet_SingleNewMeasure : BackTestRepor
 	{
 		get
 		{
-			return Ⴐ;
+			return _BtnUpdateGraphSignal;
 		}
 		// Synchronized locks the instance, so two concurrent assignments cannot interleave the
 		// detach and attach steps.
@@ -26,13 +26,13 @@ public partial class BackTestReport_ChartDotNet_SingleNewMeasure : BackTestRepor
 		set
 		{
 			EventHandler value2 = ႼႷ;
-			Button button = Ⴐ;
+			Button button = _BtnUpdateGraphSignal;
 			if (button != null)
 			{
 				MyNTreeNode_AGGREGATE.Ⴈ<EventHandler, Control>(button, value2, 'Ø', 250);
 			}
-			Ⴐ = value;
-			button = Ⴐ;
+			_BtnUpdateGraphSignal = value;
+			button = _BtnUpdateGraphSignal;
 			if (button != null)
 			{
 				button.Click += value2;
@@ -132,11 +132,11 @@ public partial class BackTestReport_ChartDotNet_SingleNewMeasure : BackTestRepor
 	{
 		get
 		{
-			return Ⴗ;
+			return _CurrentChartDimension;
 		}
 		set
 		{
-			Ⴗ = value;
+			_CurrentChartDimension = value;
 		}
 	}
 
@@ -157,11 +157,11 @@ public partial class BackTestReport_ChartDotNet_SingleNewMeasure : BackTestRepor
 		ႭႭ();
 		MyPropertygridForm.Ⴈ<Chart>(chart, 598, 595);
 		xg = AnalyzerUI;
-		Ⴄ = ValoriX;
-		Ⴜ = valoriY;
-		ႰႨ = Labels;
-		ႰႰ = Titolo;
-		ႰႭ = GrandezzaMisurata;
+		_mDateTimeValues = ValoriX;
+		_mMisuraSerieDouble = valoriY;
+		_mFwdArrow = Labels;
+		_olddimensions = Titolo;
+		_mAlert = GrandezzaMisurata;
 		xf = ChartType.Signal_GenericMeasure;
 		// Layout is suspended while label handlers are assigned to every child control, so the
 		// panel lays out once at the end.

@@ -115,7 +115,7 @@ namespace beeAnalyzer
             }
 
             // The chosen dimension is stored even when it matches neither case.
-            Ⴗ = GraphDimensions;
+            _CurrentChartDimension = GraphDimensions;
         }
 
         public void SalvaImmagine(string FileNamen)

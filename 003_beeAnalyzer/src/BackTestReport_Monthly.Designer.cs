@@ -17,13 +17,13 @@ namespace beeAnalyzer
         {
             get
             {
-                return Ⴍ;
+                return _MyTitleControl;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                Ⴍ = value;
+                _MyTitleControl = value;
             }
         }
 
@@ -32,13 +32,13 @@ namespace beeAnalyzer
         {
             get
             {
-                return Ⴃ;
+                return _tabStrip;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                Ⴃ = value;
+                _tabStrip = value;
             }
         }
 
@@ -47,13 +47,13 @@ namespace beeAnalyzer
         {
             get
             {
-                return Ⴄ;
+                return _SuperTabControlPanel3;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                Ⴄ = value;
+                _SuperTabControlPanel3 = value;
             }
         }
 
@@ -62,13 +62,13 @@ namespace beeAnalyzer
         {
             get
             {
-                return Ⴜ;
+                return _panelEx2;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                Ⴜ = value;
+                _panelEx2 = value;
             }
         }
 
@@ -77,13 +77,13 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႨႷ;
+                return _superTabItem1;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                ႨႷ = value;
+                _superTabItem1 = value;
             }
         }
 
@@ -92,13 +92,13 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႨႨ;
+                return _SuperTabControlPanel1;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                ႨႨ = value;
+                _SuperTabControlPanel1 = value;
             }
         }
 
@@ -107,13 +107,13 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႨႳ;
+                return _TabItem1;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                ႨႳ = value;
+                _TabItem1 = value;
             }
         }
 
@@ -122,13 +122,13 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႨႣ;
+                return _TableLayoutPanel2;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                ႨႣ = value;
+                _TableLayoutPanel2 = value;
             }
         }
 

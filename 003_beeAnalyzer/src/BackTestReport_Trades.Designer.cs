@@ -22,13 +22,13 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return Ⴅ;
+				return _LabelName;
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				Ⴅ = value;
+				_LabelName = value;
 			}
 		}
 
@@ -50,13 +50,13 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return Ⴀ;
+				return _mtTradesGrid1;
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				Ⴀ = value;
+				_mtTradesGrid1 = value;
 			}
 		}
 
@@ -64,13 +64,13 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return Ⴈ;
+				return _ButtonShowTradeSummaryGrid;
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				Ⴈ = value;
+				_ButtonShowTradeSummaryGrid = value;
 			}
 		}
 
@@ -106,13 +106,13 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return Ⴓ;
+				return _ConfigurationTabcontrol;
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				Ⴓ = value;
+				_ConfigurationTabcontrol = value;
 			}
 		}
 
@@ -288,13 +288,13 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return ႣႤ;
+				return _ProgressBarX1;
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				ႣႤ = value;
+				_ProgressBarX1 = value;
 			}
 		}
 

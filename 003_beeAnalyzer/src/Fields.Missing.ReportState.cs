@@ -22,17 +22,17 @@ namespace beeAnalyzer
     public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity
     {
         internal ButtonItem ႭႷ;
-        internal List<BackTestResults> ႷႷ;
+        internal List<BackTestResults> _ListaVarTest;
     }
 
     public partial class BackTestReport_AGGREGATE_GANTT
     {
-        internal List<BackTestResults> ႷႷ;
+        internal List<BackTestResults> _MyBackTestResultsCollection;
     }
 
     public partial class BackTestReport_AGGREGATE_Monthly
     {
-        internal MyNRichTextLabel Ⴀ;
+        internal MyNRichTextLabel _MyNRichTextLabel_MainLabel;
         internal MySuperGrid Ⴅ;
     }
 

@@ -35,10 +35,10 @@ namespace beeAnalyzer
     {
         internal ChartType xf;
         internal beeAnalyzerUI xg;
-        internal List<double> Ⴜ;
-        internal List<string> ႰႨ;
-        internal string ႰႰ;
-        internal string ႰႭ;
+        internal List<double> _mMisuraSerieDouble;
+        internal List<string> _mFwdArrow;
+        internal string _olddimensions;
+        internal string _mAlert;
         internal ChartType MyChartType;
     }
 
@@ -70,7 +70,7 @@ namespace beeAnalyzer
 
     public partial class BackTestReport_Aggregate_Summary
     {
-        private MyNRichTextLabel ႨႷႣ;
+        private MyNRichTextLabel _PrimaryChart;
     }
 
     public partial class BackTestReport_Trades

@@ -16,8 +16,8 @@ namespace beeAnalyzer
     {
         internal GraphDimensions GraphDimension;
         internal System.Windows.Forms.Button Ⴄ;
-        internal MyChart Ⴈ;
-        internal ChartType Ⴐ;
+        internal MyChart _vdoDaFare;
+        internal ChartType _CurrentChartType;
     }
 }
 
@@ -26,7 +26,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity
     {
         internal List<List<Annotation>> RedoAnnotationList;
-        internal GraphDimensions Ⴐ;
+        internal GraphDimensions _CurrentChartDimension;
     }
 }
 
@@ -38,10 +38,10 @@ namespace beeAnalyzer
         internal System.Windows.Forms.Button buttonChartSettings;
         internal DevComponents.DotNetBar.ButtonX buttonExportSeries;
         internal DevComponents.DotNetBar.ButtonX buttonGenerator;
-        internal ButtonX Ⴈ;
+        internal ButtonX _PrintPreviewButton;
         internal List<string> ႨႨ;
         internal MyChart Ⴍ;
-        internal Button Ⴗ;
+        internal Button _Save_Button;
     }
 }
 
@@ -49,8 +49,8 @@ namespace beeAnalyzer
 {
     public partial class BackTestReport_AGGREGATE_Monthly
     {
-        internal beeTableLayoutPanel ႠႤ;
-        internal SuperTabItem Ⴜ;
+        internal beeTableLayoutPanel _PanelEx1;
+        internal SuperTabItem _STabItem_Summary;
     }
 }
 
@@ -59,17 +59,17 @@ namespace beeAnalyzer
     public partial class BackTestReport_AGGREGATE_Weekly
     {
         internal PanelEx et;
-        internal ReflectionLabel Ⴀ;
-        internal MySuperGrid Ⴃ;
-        internal MyNRichTextLabel Ⴈ;
-        internal SuperTabControlPanel ႨႠ;
-        internal SuperTabItem ႨႣ;
-        internal SuperTabControlPanel ႨႤ;
+        internal ReflectionLabel _lblTotalWinning;
+        internal MySuperGrid _tableAggregate_1min;
+        internal MyNRichTextLabel _lblViewRicco_LastXYears;
+        internal SuperTabControlPanel _SuperTabControlPanel3;
+        internal SuperTabItem _SuperTabItem1;
+        internal SuperTabControlPanel _SuperTabControlPanel1;
         internal SuperTabItem ႨႨ;
-        internal PanelEx ႨႭ;
-        internal beeUI.beeTableLayoutPanel ႨႰ;
-        internal PanelEx ႨႳ;
-        internal beeUI.beeTableLayoutPanel ႨႼ;
+        internal PanelEx _PanelEx2;
+        internal beeUI.beeTableLayoutPanel _TopTablePanel;
+        internal PanelEx _PanelEx1;
+        internal beeUI.beeTableLayoutPanel _TablePanelContainer;
     }
 }
 
@@ -77,78 +77,78 @@ namespace beeAnalyzer
 {
     public partial class BackTestReport_Aggregate_Summary
     {
-        internal MyNRichTextLabel Ⴀ;
-        internal MyNRichTextLabel ႠႠ;
-        internal MyNRichTextLabel ႠႣ;
-        internal MyNRichTextLabel ႠႤ;
-        internal MyNRichTextLabel ႠႥ;
-        internal MyNRichTextLabel ႠႨ;
-        internal MyNRichTextLabel ႠႰ;
-        internal MyNRichTextLabel ႠႳ;
-        internal MyNRichTextLabel ႠႷ;
-        internal MyNRichTextLabel ႤႤ;
-        internal MyNRichTextLabel ႤႥ;
-        internal MyNRichTextLabel ႤႭ;
-        internal MyNRichTextLabel ႤႰ;
-        internal MyNRichTextLabel ႤႷ;
-        internal MyNRichTextLabel ႤႼ;
-        internal MyNRichTextLabel ႨႠ;
-        internal MyNRichTextLabel ႨႠႠ;
-        internal MyNRichTextLabel ႨႠႣ;
-        internal MyNRichTextLabel ႨႠႤ;
-        internal MyNRichTextLabel ႨႠႥ;
-        internal MyNRichTextLabel ႨႠႨ;
-        internal MyNRichTextLabel ႨႠႭ;
-        internal MyNRichTextLabel ႨႠႼ;
-        internal MyNRichTextLabel ႨႣ;
-        internal MyNRichTextLabel ႨႤ;
-        internal BindingSource ႨႤႠ;
-        internal MyNRichTextLabel ႨႤႤ;
-        internal MyNRichTextLabel ႨႤႥ;
-        internal MyNRichTextLabel ႨႤႨ;
-        internal MyNRichTextLabel ႨႤႭ;
-        internal MyNRichTextLabel ႨႤႳ;
-        internal MyNRichTextLabel ႨႤႼ;
-        internal MyNRichTextLabel ႨႥ;
-        internal MyNRichTextLabel ႨႨႣ;
-        internal MyNRichTextLabel ႨႨႤ;
-        internal MyNRichTextLabel ႨႨႥ;
-        internal MyNRichTextLabel ႨႨႭ;
-        internal MyNRichTextLabel ႨႨႰ;
-        internal MyNRichTextLabel ႨႨႳ;
-        internal MyNRichTextLabel ႨႨႷ;
-        internal MyNRichTextLabel ႨႨႼ;
-        internal MyNRichTextLabel ႨႭႠ;
-        internal MyNRichTextLabel ႨႭႤ;
-        internal MyNRichTextLabel ႨႭႥ;
-        internal MyNRichTextLabel ႨႭႨ;
-        internal MyNRichTextLabel ႨႭႭ;
-        internal MyNRichTextLabel ႨႭႰ;
-        internal MyNRichTextLabel ႨႭႳ;
-        internal MyNRichTextLabel ႨႭႷ;
-        internal MyNRichTextLabel ႨႭႼ;
-        internal MyNRichTextLabel ႨႰ;
-        internal SuperTabControl ႨႰႠ;
-        internal PanelEx ႨႰႣ;
-        internal PanelEx ႨႰႭ;
-        internal SuperTabItem ႨႰႰ;
-        internal SuperTabControlPanel ႨႰႳ;
-        internal MyNRichTextLabel ႨႰႷ;
-        internal MyNRichTextLabel ႨႳ;
-        internal MyNRichTextLabel ႨႷႥ;
-        internal MyNRichTextLabel ႨႼ;
-        internal MyNRichTextLabel ႭႠ;
-        internal MyNRichTextLabel ႭႣ;
-        internal MyNRichTextLabel ႭႤ;
-        internal MyNRichTextLabel ႭႥ;
-        internal MyNRichTextLabel ႭႭ;
-        internal MyNRichTextLabel ႭႷ;
-        internal MyNRichTextLabel ႭႼ;
-        internal MyNRichTextLabel Ⴐ;
-        internal MyNRichTextLabel ႰႠ;
-        internal MyNRichTextLabel ႰႤ;
-        internal MyNRichTextLabel ႰႨ;
-        internal MyNRichTextLabel ႰႷ;
+        internal MyNRichTextLabel _SummaryLabel01;
+        internal MyNRichTextLabel _SummaryLabel21;
+        internal MyNRichTextLabel _SummaryLabel26;
+        internal MyNRichTextLabel _SummaryLabel22;
+        internal MyNRichTextLabel _SummaryLabel27;
+        internal MyNRichTextLabel _SummaryLabel20;
+        internal MyNRichTextLabel _SummaryLabel24;
+        internal MyNRichTextLabel _SummaryLabel25;
+        internal MyNRichTextLabel _SummaryLabel19;
+        internal MyNRichTextLabel _SummaryLabel32;
+        internal MyNRichTextLabel _SummaryLabel36;
+        internal MyNRichTextLabel _SummaryLabel33;
+        internal MyNRichTextLabel _SummaryLabel34;
+        internal MyNRichTextLabel _SummaryLabel29;
+        internal MyNRichTextLabel _SummaryLabel37;
+        internal MyNRichTextLabel _SummaryLabel11;
+        internal MyNRichTextLabel _FooterLabel;
+        internal MyNRichTextLabel _SummaryLabel;
+        internal MyNRichTextLabel _CaptionLabel;
+        internal MyNRichTextLabel _CommentLabel;
+        internal MyNRichTextLabel _HintLabel;
+        internal MyNRichTextLabel _SubtitleLabel;
+        internal MyNRichTextLabel _RemarkLabel;
+        internal MyNRichTextLabel _SummaryLabel16;
+        internal MyNRichTextLabel _SummaryLabel12;
+        internal BindingSource _DataBindingSource;
+        internal MyNRichTextLabel _ExtraLabel;
+        internal MyNRichTextLabel _DrawdownLabel;
+        internal MyNRichTextLabel _ToolTipLabel;
+        internal MyNRichTextLabel _TotalLabel;
+        internal MyNRichTextLabel _LossLabel;
+        internal MyNRichTextLabel _RatioLabel;
+        internal MyNRichTextLabel _SummaryLabel17;
+        internal MyNRichTextLabel _ScaleLabel;
+        internal MyNRichTextLabel _ZoneLabel;
+        internal MyNRichTextLabel _ShiftLabel;
+        internal MyNRichTextLabel _GridLabel;
+        internal MyNRichTextLabel _AxisLabel;
+        internal MyNRichTextLabel _OffsetLabel;
+        internal MyNRichTextLabel _ValueLabel;
+        internal MyNRichTextLabel _MarkerLabel;
+        internal MyNRichTextLabel _MedianLabel;
+        internal MyNRichTextLabel _HighLabel;
+        internal MyNRichTextLabel _SharpeLabel;
+        internal MyNRichTextLabel _AverageLabel;
+        internal MyNRichTextLabel _LowLabel;
+        internal MyNRichTextLabel _VolumeLabel;
+        internal MyNRichTextLabel _ReturnLabel;
+        internal MyNRichTextLabel _CountLabel;
+        internal MyNRichTextLabel _SortinoLabel;
+        internal MyNRichTextLabel _SummaryLabel14;
+        internal SuperTabControl _TabControl;
+        internal PanelEx _FooterPanel;
+        internal PanelEx _HeaderPanel;
+        internal SuperTabItem _SummaryTab;
+        internal SuperTabControlPanel _ContentPanel;
+        internal MyNRichTextLabel _CalmarLabel;
+        internal MyNRichTextLabel _SummaryLabel15;
+        internal MyNRichTextLabel _SecondaryChart;
+        internal MyNRichTextLabel _SummaryLabel18;
+        internal MyNRichTextLabel _SummaryLabel40;
+        internal MyNRichTextLabel _SummaryLabel45;
+        internal MyNRichTextLabel _SummaryLabel41;
+        internal MyNRichTextLabel _SummaryLabel46;
+        internal MyNRichTextLabel _SummaryLabel42;
+        internal MyNRichTextLabel _SummaryLabel38;
+        internal MyNRichTextLabel _SummaryLabel47;
+        internal MyNRichTextLabel _SummaryLabel04;
+        internal MyNRichTextLabel _SummaryLabel50;
+        internal MyNRichTextLabel _SummaryLabel51;
+        internal MyNRichTextLabel _SummaryLabel49;
+        internal MyNRichTextLabel _SummaryLabel48;
     }
 }
 
@@ -162,7 +162,7 @@ namespace beeAnalyzer
         internal DevComponents.DotNetBar.ButtonX Ⴄ;
         internal MyChart Ⴅ;
         internal DevComponents.DotNetBar.ButtonX Ⴍ;
-        internal ChartType Ⴗ;
+        internal ChartType _CurrentChartType;
     }
 }
 
@@ -173,8 +173,8 @@ namespace beeAnalyzer
         internal ButtonX xc;
         internal ButtonX xd;
         internal MyChart xe;
-        internal Button Ⴐ;
-        internal GraphDimensions Ⴗ;
+        internal Button _BtnUpdateGraphSignal;
+        internal GraphDimensions _CurrentChartDimension;
     }
 }
 
@@ -182,14 +182,14 @@ namespace beeAnalyzer
 {
     public partial class BackTestReport_Monthly
     {
-        internal DevComponents.DotNetBar.SuperTabControl Ⴃ;
-        internal DevComponents.DotNetBar.SuperTabControlPanel Ⴄ;
-        internal beeUI.beeTableLayoutPanel ႨႣ;
-        internal DevComponents.DotNetBar.SuperTabControlPanel ႨႨ;
-        internal DevComponents.DotNetBar.SuperTabItem ႨႳ;
-        internal DevComponents.DotNetBar.SuperTabItem ႨႷ;
-        internal MyNRichTextLabel Ⴍ;
-        internal DevComponents.DotNetBar.PanelEx Ⴜ;
+        internal DevComponents.DotNetBar.SuperTabControl _tabStrip;
+        internal DevComponents.DotNetBar.SuperTabControlPanel _SuperTabControlPanel3;
+        internal beeUI.beeTableLayoutPanel _TableLayoutPanel2;
+        internal DevComponents.DotNetBar.SuperTabControlPanel _SuperTabControlPanel1;
+        internal DevComponents.DotNetBar.SuperTabItem _TabItem1;
+        internal DevComponents.DotNetBar.SuperTabItem _superTabItem1;
+        internal MyNRichTextLabel _MyTitleControl;
+        internal DevComponents.DotNetBar.PanelEx _panelEx2;
     }
 }
 
@@ -319,12 +319,12 @@ namespace beeAnalyzer
         internal SuperTabControl _SuperTabControl1;
         internal SuperTabItem _SuperTabItem2;
         internal SuperTabItem _tabPageContainerItem;
-        internal MySuperGrid Ⴀ;
-        internal ProgressBarX ႣႤ;
-        internal MyNRichTextLabel Ⴅ;
+        internal MySuperGrid _mtTradesGrid1;
+        internal ProgressBarX _ProgressBarX1;
+        internal MyNRichTextLabel _LabelName;
         internal ReflectionLabel ႥႤ;
-        internal System.Windows.Forms.Button Ⴈ;
-        internal Nevron.UI.WinForm.Controls.NTabControl Ⴓ;
+        internal System.Windows.Forms.Button _ButtonShowTradeSummaryGrid;
+        internal Nevron.UI.WinForm.Controls.NTabControl _ConfigurationTabcontrol;
     }
 }
 
@@ -334,43 +334,43 @@ namespace beeAnalyzer
     {
         internal Informative ReportAsyncForm;
         internal System.Windows.Forms.Timer _LoginTimer;
-        internal DevComponents.DotNetBar.ButtonItem ႣႠ;
-        internal DevComponents.DotNetBar.ButtonItem ႣႣ;
-        internal DevComponents.DotNetBar.ButtonItem ႣႥ;
-        internal DevComponents.DotNetBar.ButtonItem ႣႨ;
-        internal DevComponents.DotNetBar.ButtonItem ႣႭ;
-        internal DevComponents.DotNetBar.ButtonItem ႣႰ;
+        internal DevComponents.DotNetBar.ButtonItem _RibbonButton10;
+        internal DevComponents.DotNetBar.ButtonItem _RibbonButton16;
+        internal DevComponents.DotNetBar.ButtonItem _RibbonButton15;
+        internal DevComponents.DotNetBar.ButtonItem _RibbonButton14;
+        internal DevComponents.DotNetBar.ButtonItem _RibbonButton12;
+        internal DevComponents.DotNetBar.ButtonItem _RibbonButton9;
         internal GalleryContainer ႤႣ;
         internal RibbonBar ႤႥ;
         internal SwitchButtonItem ႤႨ;
         internal ButtonItem ႤႰ;
-        internal ButtonItem ႥႠ;
-        internal DevComponents.DotNetBar.ButtonItem ႥႥ;
-        internal DevComponents.DotNetBar.ButtonItem ႥႨ;
-        internal DevComponents.DotNetBar.ButtonItem ႥႭ;
+        internal ButtonItem _RibbonButton1;
+        internal DevComponents.DotNetBar.ButtonItem _RibbonButton5;
+        internal DevComponents.DotNetBar.ButtonItem _RibbonButton4;
+        internal DevComponents.DotNetBar.ButtonItem _RibbonButton2;
         internal ButtonItem ႥႰ;
-        internal DevComponents.DotNetBar.RibbonBar ႥႷ;
-        internal DevComponents.DotNetBar.ButtonItem ႥႼ;
+        internal DevComponents.DotNetBar.RibbonBar _MainRibbonBar;
+        internal DevComponents.DotNetBar.ButtonItem _RibbonButton7;
         internal LabelItem ႨႤ;
         internal LabelItem ႨႥ;
         internal ButtonItem ႨႳ;
         internal RibbonBar ႨႷ;
         internal ButtonItem ႭႣ;
         internal RibbonBar ႰႠႠ;
-        internal ButtonItem ႰႠႣ;
-        internal ButtonItem ႰႠႥ;
+        internal ButtonItem _ButtonItem3;
+        internal ButtonItem _ButtonItem2;
         internal RibbonTabItem ႰႠႰ;
-        internal DevComponents.DotNetBar.ButtonItem ႰႤႥ;
-        internal DevComponents.DotNetBar.ButtonItem ႰႤႷ;
-        internal BackTestReportBase ႰႥႥ;
-        internal controller ႰႥႭ;
-        internal string ႰႨႣ;
-        internal DevComponents.Editors.ComboItem ႰႨႳ;
-        internal string ႰႨႼ;
-        internal ButtonItem ႰႭႤ;
-        internal RibbonTabItem ႰႭႨ;
-        internal ButtonItem ႰႭႭ;
-        internal ButtonItem ႰႭႷ;
+        internal DevComponents.DotNetBar.ButtonItem _ButtonItem6;
+        internal DevComponents.DotNetBar.ButtonItem _ButtonItem5;
+        internal BackTestReportBase _Current_BackTestReportBase;
+        internal controller _myUiController;
+        internal string _DefaultSignalChartTemplateFolder;
+        internal DevComponents.Editors.ComboItem _PreviewManyStrategySeparatrix;
+        internal string _DefaultGeneralTemplateFolder;
+        internal ButtonItem _ButtonItem13;
+        internal RibbonTabItem _RibbonTabItem1;
+        internal ButtonItem _ButtonItem12;
+        internal ButtonItem _ButtonItem11;
         internal OpenFileDialog ႰႰႤ;
         internal RibbonBar ႰႰႨ;
         internal SaveFileDialog ႰႰႭ;
@@ -379,7 +379,7 @@ namespace beeAnalyzer
         internal ButtonItem ႰႰႷ;
         internal RibbonTabItem ႰႳႣ;
         internal RibbonBar ႰႳႨ;
-        internal ButtonItem ႰႷႥ;
-        internal SwitchButtonItem ႰႷႳ;
+        internal ButtonItem _ButtonItem8;
+        internal SwitchButtonItem _SwitchButtonItem1;
     }
 }

@@ -13,14 +13,14 @@ namespace beeAnalyzer
 
         internal partial class FieldsHolder
         {
-            internal AggregatePerfomanceReport Ⴀ;
+            internal AggregatePerfomanceReport _MyBackTestResults;
             internal DevComponents.DotNetBar.ButtonX Ⴃ;
-            internal GraphDimensions Ⴄ;
+            internal GraphDimensions _GraphDimensions;
             internal Nevron.UI.WinForm.Controls.NTreeNode Ⴅ;
             internal DevComponents.DotNetBar.ButtonItem Ⴈ;
             internal Dictionary<BackTestResults, MyNTreeNode> Ⴍ;
             internal MyNTreeNode Ⴓ;
-            internal DevComponents.DotNetBar.ButtonItem Ⴗ;
+            internal DevComponents.DotNetBar.ButtonItem _DrawSeriesAnnotationToolStripMenuItem;
         }
     }
 

@@ -181,11 +181,11 @@ namespace beeAnalyzer
     public partial class BackTestReport_AGGREGATE_GANTT
     {
         // drawing buttons and colour picker its ribbon code creates
-        internal DevComponents.DotNetBar.ButtonItem ႷႣ;
-        internal DevComponents.DotNetBar.ColorPickerDropDown ႨႷ;
+        internal DevComponents.DotNetBar.ButtonItem _DrawSeriePolylineToolStripMenuItem;
+        internal DevComponents.DotNetBar.ColorPickerDropDown _RedColorPicker;
         internal DevComponents.DotNetBar.ButtonItem ႷႼ;
         internal DevComponents.DotNetBar.ButtonItem ew;
-        internal beeAnalyzerUI Ⴐ;
+        internal beeAnalyzerUI _Controlli_Agg_;
         internal DevComponents.DotNetBar.Bar Ⴀ;
         internal Lingua eu;
         internal bool ev;
@@ -215,7 +215,7 @@ namespace beeAnalyzer
     public partial class BackTestReport_AGGREGATE_SingleNewMeasure
     {
         // drawing buttons and colour picker its ribbon code creates
-        internal DevComponents.DotNetBar.ColorPickerDropDown ႷႰ;
+        internal DevComponents.DotNetBar.ColorPickerDropDown _AnnotationColorPicker;
         internal DevComponents.DotNetBar.ButtonItem ႠႨ;
         internal DevComponents.DotNetBar.ButtonItem ႠႤ;
         internal DevComponents.DotNetBar.ButtonItem ႠႼ;

@@ -17,10 +17,10 @@ namespace beeAnalyzer
         // (BackTestReport_ChartDotNet_SingleNewMeasure.Annotations.cs) passes them back under the names below, in the same
         // parameter places (its mDateTimeValues and olddimensions read Ⴄ and ႰႰ). Ⴄ hides the base class's
         // annotation proxy of that name.
-        internal new List<DateTime> Ⴄ;
-        private List<double> mMisuraSerieDouble => Ⴜ;
-        private List<string> mFwdArrow => ႰႨ;
-        private string mAlert => ႰႭ;
+        internal new List<DateTime> _mDateTimeValues;
+        private List<double> mMisuraSerieDouble => _mMisuraSerieDouble;
+        private List<string> mFwdArrow => _mFwdArrow;
+        private string mAlert => _mAlert;
 
         // Not pinned by any caller: the first step of ResetChart (its body is in no file, as the sibling reports'
         // PrepareChartReset), the drawing buttons and the placement end the unhooked menu handlers read, and the

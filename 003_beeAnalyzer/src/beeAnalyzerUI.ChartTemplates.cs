@@ -249,7 +249,7 @@ namespace beeAnalyzer
             // If the loaded object is not a ReportGeneralTemplate, the 'as' cast stores null in
             // the report before the refresh.
             MyReportCompleto.MyReportGeneralTemplate = template as ReportGeneralTemplate;
-            ႰႥႭ.RefreshGeneralTemplate();
+            _myUiController.RefreshGeneralTemplate();
         }
 
         private void SaveTemplateButton_Click(object sender, EventArgs e)
@@ -319,7 +319,7 @@ namespace beeAnalyzer
             // The template is applied to the report before the refresh, so RefreshGeneralTemplate
             // draws the restored settings.
             BackTestReport_ChartDotNet.ႣႷႨႤ.Ⴀ<ReportGeneralTemplate, CompleteReport>(MyReportCompleto, (ReportGeneralTemplate)template, 592, 'ȟ');
-            ႰႥႭ.RefreshGeneralTemplate();
+            _myUiController.RefreshGeneralTemplate();
         }
 
         private void CopyDockLayout_MouseClick(object sender, MouseEventArgs e)

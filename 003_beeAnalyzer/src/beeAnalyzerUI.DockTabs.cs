@@ -76,7 +76,7 @@ public partial class beeAnalyzerUI : RibbonForm
         {
             // Only the first control of the panel is treated as the report.
             if (panel.Controls.Count > 0 && panel.Controls[0] is BackTestReportBase report)
-                ႰႥႭ.RIBBON_AggiornaRibbonInBaseANuovoReportInMostra(report, tabCount);
+                _myUiController.RIBBON_AggiornaRibbonInBaseANuovoReportInMostra(report, tabCount);
         }
     }
 

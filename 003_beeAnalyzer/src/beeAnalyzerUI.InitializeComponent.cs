@@ -300,9 +300,9 @@ namespace beeAnalyzer
             ReportsBar = new Bar();
             ႰႠႠ = new RibbonBar();
             ႰႠႰ = new RibbonTabItem();
-            ႰႤႥ = new DevComponents.DotNetBar.ButtonItem();
-            ႰႤႷ = new DevComponents.DotNetBar.ButtonItem();
-            ႰႨႳ = new DevComponents.Editors.ComboItem();
+            _ButtonItem6 = new DevComponents.DotNetBar.ButtonItem();
+            _ButtonItem5 = new DevComponents.DotNetBar.ButtonItem();
+            _PreviewManyStrategySeparatrix = new DevComponents.Editors.ComboItem();
             ႰႰႤ = new OpenFileDialog();
             ႰႰႨ = new RibbonBar();
             ႰႰႭ = new SaveFileDialog();

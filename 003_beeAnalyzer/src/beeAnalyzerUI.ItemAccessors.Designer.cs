@@ -317,6 +317,6 @@ public partial class beeAnalyzerUI : RibbonForm
 
 	internal virtual ButtonItem GetButtonItem10()
 	{
-		return ႥႠ;
+		return _RibbonButton1;
 	}
 }

@@ -47,7 +47,7 @@ namespace beeAnalyzer
             // The chart is not built here: Lazy runs the constructor on first Value read, so the
             // lists are captured by reference and any change the caller makes before opening shows
             // in the chart.
-            NuovoNodo.Tag = new Lazy<BackTestReport_ChartDotNet_SingleNewMeasure>(new Func<BackTestReport_ChartDotNet_SingleNewMeasure>(() => new BackTestReport_ChartDotNet_SingleNewMeasure(NuovoNodo, SPR, ႰႥႭ, this, ValoriX, valoriY, Labels, Titolo, GrandezzaMisurata)));
+            NuovoNodo.Tag = new Lazy<BackTestReport_ChartDotNet_SingleNewMeasure>(new Func<BackTestReport_ChartDotNet_SingleNewMeasure>(() => new BackTestReport_ChartDotNet_SingleNewMeasure(NuovoNodo, SPR, _myUiController, this, ValoriX, valoriY, Labels, Titolo, GrandezzaMisurata)));
             NuovoNodo.myreporttipe = typeof(BackTestReport_ChartDotNet_SingleNewMeasure);
 
             // The node must be in the tree before it is selected and opened, since the open call
@@ -74,7 +74,7 @@ namespace beeAnalyzer
             NuovoNodo.Image = _MyImageManager.MyImagesCollection["GFX/AGGREGATE/AggregatedBacktest_16x16.png"];
 
             NuovoNodo.Indicator = IndicatoreNodoReport;
-            NuovoNodo.Tag = new Lazy<BackTestReport_AGGREGATE_SingleNewMeasure>(new Func<BackTestReport_AGGREGATE_SingleNewMeasure>(() => new BackTestReport_AGGREGATE_SingleNewMeasure(NuovoNodo, APR, ႰႥႭ, this, ValoriX, valoriY, Labels, Titolo, GrandezzaMisurata)));
+            NuovoNodo.Tag = new Lazy<BackTestReport_AGGREGATE_SingleNewMeasure>(new Func<BackTestReport_AGGREGATE_SingleNewMeasure>(() => new BackTestReport_AGGREGATE_SingleNewMeasure(NuovoNodo, APR, _myUiController, this, ValoriX, valoriY, Labels, Titolo, GrandezzaMisurata)));
             NuovoNodo.myreporttipe = typeof(BackTestReport_AGGREGATE_SingleNewMeasure);
 
             NodoPadre.Nodes.Add((Nevron.UI.WinForm.Controls.NTreeNode)NuovoNodo);

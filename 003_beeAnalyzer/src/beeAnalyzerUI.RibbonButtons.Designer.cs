@@ -9,20 +9,20 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႥႠ;
+                return _RibbonButton1;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler handler = new EventHandler(ႠႤႣ);
-                if (ႥႠ != null)
+                if (_RibbonButton1 != null)
                 {
-                    ႥႠ.Click -= handler;
+                    _RibbonButton1.Click -= handler;
                 }
-                ႥႠ = value;
-                if (ႥႠ != null)
+                _RibbonButton1 = value;
+                if (_RibbonButton1 != null)
                 {
-                    ႥႠ.Click += handler;
+                    _RibbonButton1.Click += handler;
                 }
             }
         }
@@ -31,12 +31,12 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႥႷ;
+                return _MainRibbonBar;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                ႥႷ = value;
+                _MainRibbonBar = value;
             }
         }
 
@@ -44,12 +44,12 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႥႭ;
+                return _RibbonButton2;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                ႥႭ = value;
+                _RibbonButton2 = value;
             }
         }
 
@@ -79,20 +79,20 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႥႨ;
+                return _RibbonButton4;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler handler = new EventHandler(ႠႣႠ);
-                if (ႥႨ != null)
+                if (_RibbonButton4 != null)
                 {
-                    ႥႨ.Click -= handler;
+                    _RibbonButton4.Click -= handler;
                 }
-                ႥႨ = value;
-                if (ႥႨ != null)
+                _RibbonButton4 = value;
+                if (_RibbonButton4 != null)
                 {
-                    ႥႨ.Click += handler;
+                    _RibbonButton4.Click += handler;
                 }
             }
         }
@@ -101,20 +101,20 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႥႥ;
+                return _RibbonButton5;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler handler = new EventHandler(ႠႣႭ);
-                if (ႥႥ != null)
+                if (_RibbonButton5 != null)
                 {
-                    ႥႥ.Click -= handler;
+                    _RibbonButton5.Click -= handler;
                 }
-                ႥႥ = value;
-                if (ႥႥ != null)
+                _RibbonButton5 = value;
+                if (_RibbonButton5 != null)
                 {
-                    ႥႥ.Click += handler;
+                    _RibbonButton5.Click += handler;
                 }
             }
         }
@@ -145,20 +145,20 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႥႼ;
+                return _RibbonButton7;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler handler = new EventHandler(ႠႣႰ);
-                if (ႥႼ != null)
+                if (_RibbonButton7 != null)
                 {
-                    ႥႼ.Click -= handler;
+                    _RibbonButton7.Click -= handler;
                 }
-                ႥႼ = value;
-                if (ႥႼ != null)
+                _RibbonButton7 = value;
+                if (_RibbonButton7 != null)
                 {
-                    ႥႼ.Click += handler;
+                    _RibbonButton7.Click += handler;
                 }
             }
         }
@@ -180,20 +180,20 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႣႰ;
+                return _RibbonButton9;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler handler = new EventHandler(ႠႣႨ);
-                if (ႣႰ != null)
+                if (_RibbonButton9 != null)
                 {
-                    ႣႰ.Click -= handler;
+                    _RibbonButton9.Click -= handler;
                 }
-                ႣႰ = value;
-                if (ႣႰ != null)
+                _RibbonButton9 = value;
+                if (_RibbonButton9 != null)
                 {
-                    ႣႰ.Click += handler;
+                    _RibbonButton9.Click += handler;
                 }
             }
         }
@@ -202,20 +202,20 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႣႠ;
+                return _RibbonButton10;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler handler = new EventHandler(ႠႣႼ);
-                if (ႣႠ != null)
+                if (_RibbonButton10 != null)
                 {
-                    ႣႠ.Click -= handler;
+                    _RibbonButton10.Click -= handler;
                 }
-                ႣႠ = value;
-                if (ႣႠ != null)
+                _RibbonButton10 = value;
+                if (_RibbonButton10 != null)
                 {
-                    ႣႠ.Click += handler;
+                    _RibbonButton10.Click += handler;
                 }
             }
         }
@@ -246,12 +246,12 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႣႭ;
+                return _RibbonButton12;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                ႣႭ = value;
+                _RibbonButton12 = value;
             }
         }
 
@@ -281,20 +281,20 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႣႨ;
+                return _RibbonButton14;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler handler = new EventHandler(ႠႰႷ);
-                if (ႣႨ != null)
+                if (_RibbonButton14 != null)
                 {
-                    ႣႨ.Click -= handler;
+                    _RibbonButton14.Click -= handler;
                 }
-                ႣႨ = value;
-                if (ႣႨ != null)
+                _RibbonButton14 = value;
+                if (_RibbonButton14 != null)
                 {
-                    ႣႨ.Click += handler;
+                    _RibbonButton14.Click += handler;
                 }
             }
         }
@@ -303,20 +303,20 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႣႥ;
+                return _RibbonButton15;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler handler = new EventHandler(ႠႰႤ);
-                if (ႣႥ != null)
+                if (_RibbonButton15 != null)
                 {
-                    ႣႥ.Click -= handler;
+                    _RibbonButton15.Click -= handler;
                 }
-                ႣႥ = value;
-                if (ႣႥ != null)
+                _RibbonButton15 = value;
+                if (_RibbonButton15 != null)
                 {
-                    ႣႥ.Click += handler;
+                    _RibbonButton15.Click += handler;
                 }
             }
         }
@@ -325,12 +325,12 @@ namespace beeAnalyzer
         {
             get
             {
-                return ႣႣ;
+                return _RibbonButton16;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                ႣႣ = value;
+                _RibbonButton16 = value;
             }
         }
 

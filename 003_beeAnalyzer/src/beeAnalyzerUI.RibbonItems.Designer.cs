@@ -30,19 +30,19 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return ႰႠႥ;
+				return _ButtonItem2;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
 				EventHandler value2 = ႠႨႼ;
-				global::DevComponents.DotNetBar.ButtonItem buttonItem = ႰႠႥ;
+				global::DevComponents.DotNetBar.ButtonItem buttonItem = _ButtonItem2;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click -= value2;
 				}
-				ႰႠႥ = value;
-				buttonItem = ႰႠႥ;
+				_ButtonItem2 = value;
+				buttonItem = _ButtonItem2;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click += value2;
@@ -54,19 +54,19 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return ႰႠႣ;
+				return _ButtonItem3;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
 				EventHandler value2 = ႠႼႥ;
-				global::DevComponents.DotNetBar.ButtonItem buttonItem = ႰႠႣ;
+				global::DevComponents.DotNetBar.ButtonItem buttonItem = _ButtonItem3;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click -= value2;
 				}
-				ႰႠႣ = value;
-				buttonItem = ႰႠႣ;
+				_ButtonItem3 = value;
+				buttonItem = _ButtonItem3;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click += value2;
@@ -78,12 +78,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return ႰႷႳ;
+				return _SwitchButtonItem1;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				ႰႷႳ = value;
+				_SwitchButtonItem1 = value;
 			}
 		}
 
@@ -117,19 +117,19 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return ႰႷႥ;
+				return _ButtonItem8;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
 				EventHandler value2 = ႠႼႷ;
-				global::DevComponents.DotNetBar.ButtonItem buttonItem = ႰႷႥ;
+				global::DevComponents.DotNetBar.ButtonItem buttonItem = _ButtonItem8;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click -= value2;
 				}
-				ႰႷႥ = value;
-				buttonItem = ႰႷႥ;
+				_ButtonItem8 = value;
+				buttonItem = _ButtonItem8;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click += value2;
@@ -215,19 +215,19 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return ႰႭႷ;
+				return _ButtonItem11;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
 				EventHandler value2 = ႠႼႣ;
-				global::DevComponents.DotNetBar.ButtonItem buttonItem = ႰႭႷ;
+				global::DevComponents.DotNetBar.ButtonItem buttonItem = _ButtonItem11;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click -= value2;
 				}
-				ႰႭႷ = value;
-				buttonItem = ႰႭႷ;
+				_ButtonItem11 = value;
+				buttonItem = _ButtonItem11;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click += value2;
@@ -239,19 +239,19 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return ႰႭႭ;
+				return _ButtonItem12;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
 				EventHandler value2 = ႠႼႨ;
-				global::DevComponents.DotNetBar.ButtonItem buttonItem = ႰႭႭ;
+				global::DevComponents.DotNetBar.ButtonItem buttonItem = _ButtonItem12;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click -= value2;
 				}
-				ႰႭႭ = value;
-				buttonItem = ႰႭႭ;
+				_ButtonItem12 = value;
+				buttonItem = _ButtonItem12;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click += value2;
@@ -263,19 +263,19 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return ႰႭႤ;
+				return _ButtonItem13;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
 				EventHandler value2 = ႠႼႰ;
-				global::DevComponents.DotNetBar.ButtonItem buttonItem = ႰႭႤ;
+				global::DevComponents.DotNetBar.ButtonItem buttonItem = _ButtonItem13;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click -= value2;
 				}
-				ႰႭႤ = value;
-				buttonItem = ႰႭႤ;
+				_ButtonItem13 = value;
+				buttonItem = _ButtonItem13;
 				if (buttonItem != null)
 				{
 					((BaseItem)buttonItem).Click += value2;
@@ -287,12 +287,12 @@ namespace beeAnalyzer
 		{
 			get
 			{
-				return ႰႭႨ;
+				return _RibbonTabItem1;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				ႰႭႨ = value;
+				_RibbonTabItem1 = value;
 			}
 		}
 

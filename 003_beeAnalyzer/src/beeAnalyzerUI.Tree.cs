@@ -143,55 +143,55 @@ namespace beeAnalyzer
         {
             internal BackTestReport_Annual ct()
             {
-                IDynamicHelpViewer viewer = cn.ႰႥႭ;
+                IDynamicHelpViewer viewer = cn._myUiController;
                 BackTestReport_Annual report = new BackTestReport_Annual(Ⴓ, cm, ref viewer, cn._MyImageManager);
-                cn.ႰႥႭ = (controller)viewer;
+                cn._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_Monthly cu()
             {
-                IDynamicHelpViewer viewer = cn.ႰႥႭ;
+                IDynamicHelpViewer viewer = cn._myUiController;
                 BackTestReport_Monthly report = new BackTestReport_Monthly(Ⴗ, cm, ref viewer, cn._MyImageManager);
-                cn.ႰႥႭ = (controller)viewer;
+                cn._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_Weekly cv()
             {
-                IDynamicHelpViewer viewer = cn.ႰႥႭ;
+                IDynamicHelpViewer viewer = cn._myUiController;
                 BackTestReport_Weekly report = new BackTestReport_Weekly(Ⴈ, cm, ref viewer, cn._MyImageManager);
-                cn.ႰႥႭ = (controller)viewer;
+                cn._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_Daily cw()
             {
-                IDynamicHelpViewer viewer = cn.ႰႥႭ;
+                IDynamicHelpViewer viewer = cn._myUiController;
                 BackTestReport_Daily report = new BackTestReport_Daily(Ⴅ, cm, ref viewer, cn._MyImageManager);
-                cn.ႰႥႭ = (controller)viewer;
+                cn._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_Settings cy()
             {
-                IDynamicHelpViewer viewer = cn.ႰႥႭ;
+                IDynamicHelpViewer viewer = cn._myUiController;
                 BackTestReport_Settings report = new BackTestReport_Settings(ႤႭ, cm, ref viewer, cn._MyImageManager);
-                cn.ႰႥႭ = (controller)viewer;
+                cn._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_Params cz()
             {
-                IDynamicHelpViewer viewer = cn.ႰႥႭ;
+                IDynamicHelpViewer viewer = cn._myUiController;
                 BackTestReport_Params report = new BackTestReport_Params(ႤႤ, cm, ref viewer, cn._MyImageManager);
-                cn.ႰႥႭ = (controller)viewer;
+                cn._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_ChartDotNet da()
             {
-                return new BackTestReport_ChartDotNet(ႤႣ, cm, cn.ႰႥႭ, cn);
+                return new BackTestReport_ChartDotNet(ႤႣ, cm, cn._myUiController, cn);
             }
         }
     }

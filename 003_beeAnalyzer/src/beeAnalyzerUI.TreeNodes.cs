@@ -125,7 +125,7 @@ namespace beeAnalyzer
 
             internal BackTestReport_ChartDotNet_SingleNewMeasure bt()
             {
-                return new BackTestReport_ChartDotNet_SingleNewMeasure(Ⴀ, br, bs.ႰႥႭ, bs, Ⴈ, Ⴅ, Ⴓ, Ⴃ, Ⴗ);
+                return new BackTestReport_ChartDotNet_SingleNewMeasure(Ⴀ, br, bs._myUiController, bs, Ⴈ, Ⴅ, Ⴓ, Ⴃ, Ⴗ);
             }
         }
 
@@ -146,7 +146,7 @@ namespace beeAnalyzer
 
             internal BackTestReport_AGGREGATE_SingleNewMeasure bx()
             {
-                return new BackTestReport_AGGREGATE_SingleNewMeasure(Ⴍ, Ⴄ, Ⴃ.ႰႥႭ, Ⴃ, bu, Ⴐ, Ⴗ, bv, bw);
+                return new BackTestReport_AGGREGATE_SingleNewMeasure(Ⴍ, Ⴄ, Ⴃ._myUiController, Ⴃ, bu, Ⴐ, Ⴗ, bv, bw);
             }
         }
 
@@ -174,11 +174,11 @@ namespace beeAnalyzer
             {
                 // The view takes the help viewer by ref and may replace it, so the viewer is
                 // copied out, passed in, and written back to the form.
-                IDynamicHelpViewer viewer = cc.ႰႥႭ;
+                IDynamicHelpViewer viewer = cc._myUiController;
                 BackTestReport_Aggregate_Summary report = new BackTestReport_Aggregate_Summary(Ⴓ, Ⴅ, ref viewer, cc._MyImageManager);
                 // The cast back to controller throws if the view has swapped in a viewer of a
                 // different type.
-                cc.ႰႥႭ = (controller)viewer;
+                cc._myUiController = (controller)viewer;
                 return report;
             }
 
@@ -187,66 +187,66 @@ namespace beeAnalyzer
                 // The comparison, equity and GANTT views also take a Bar from the form as well as
                 // the full results list and node map.
                 Bar bar = cc.ႳႣႳ();
-                IDynamicHelpViewer viewer = cc.ႰႥႭ;
+                IDynamicHelpViewer viewer = cc._myUiController;
                 BackTestReport_AGGREGATE_Comparision report = new BackTestReport_AGGREGATE_Comparision(cc, bar, Ⴐ, Ⴅ, bz, ref viewer, cc._MyImageManager, cc.ႳႣ.ႣႣ, Ⴓ, Ⴗ);
-                cc.ႰႥႭ = (controller)viewer;
+                cc._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_AGGREGATE_Annual cf()
             {
-                IDynamicHelpViewer viewer = cc.ႰႥႭ;
+                IDynamicHelpViewer viewer = cc._myUiController;
                 BackTestReport_AGGREGATE_Annual report = new BackTestReport_AGGREGATE_Annual(Ⴈ, Ⴅ, ref viewer, cc._MyImageManager);
-                cc.ႰႥႭ = (controller)viewer;
+                cc._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_AGGREGATE_Monthly cg()
             {
-                IDynamicHelpViewer viewer = cc.ႰႥႭ;
+                IDynamicHelpViewer viewer = cc._myUiController;
                 BackTestReport_AGGREGATE_Monthly report = new BackTestReport_AGGREGATE_Monthly(ca, Ⴅ, ref viewer, cc._MyImageManager);
-                cc.ႰႥႭ = (controller)viewer;
+                cc._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_AGGREGATE_Weekly ch()
             {
-                IDynamicHelpViewer viewer = cc.ႰႥႭ;
+                IDynamicHelpViewer viewer = cc._myUiController;
                 BackTestReport_AGGREGATE_Weekly report = new BackTestReport_AGGREGATE_Weekly(cb, Ⴅ, ref viewer, cc._MyImageManager);
-                cc.ႰႥႭ = (controller)viewer;
+                cc._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_AGGREGATE_Daily ci()
             {
-                IDynamicHelpViewer viewer = cc.ႰႥႭ;
+                IDynamicHelpViewer viewer = cc._myUiController;
                 BackTestReport_AGGREGATE_Daily report = new BackTestReport_AGGREGATE_Daily(Ⴃ, Ⴅ, ref viewer, cc._MyImageManager);
-                cc.ႰႥႭ = (controller)viewer;
+                cc._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_AGGREGATE_ChartDotNet_Equity cj()
             {
                 Bar bar = cc.ႳႣႳ();
-                IDynamicHelpViewer viewer = cc.ႰႥႭ;
+                IDynamicHelpViewer viewer = cc._myUiController;
                 BackTestReport_AGGREGATE_ChartDotNet_Equity report = new BackTestReport_AGGREGATE_ChartDotNet_Equity(cc, bar, Ⴀ, Ⴅ, bz, ref viewer, cc._MyImageManager, cc.ႳႣ.ႣႣ, Ⴓ, Ⴗ);
-                cc.ႰႥႭ = (controller)viewer;
+                cc._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_AGGREGATE_GANTT ck()
             {
                 Bar bar = cc.ႳႣႳ();
-                IDynamicHelpViewer viewer = cc.ႰႥႭ;
+                IDynamicHelpViewer viewer = cc._myUiController;
                 BackTestReport_AGGREGATE_GANTT report = new BackTestReport_AGGREGATE_GANTT(cc, bar, Ⴄ, Ⴅ, bz, ref viewer, cc._MyImageManager, cc.ႳႣ.ႣႣ, Ⴓ, Ⴗ);
-                cc.ႰႥႭ = (controller)viewer;
+                cc._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari cl()
             {
                 // This view gets the help viewer by value, so nothing is written back to the form.
-                return new BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari(cc, Ⴍ, Ⴅ, cc.ႳႣႳ(), cc.ႰႥႭ, bz, cc.ႳႣ.ႣႣ);
+                return new BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari(cc, Ⴍ, Ⴅ, cc.ႳႣႳ(), cc._myUiController, bz, cc.ႳႣ.ႣႣ);
             }
         }
 
@@ -270,25 +270,25 @@ namespace beeAnalyzer
 
             internal BackTestReport_Summary co()
             {
-                IDynamicHelpViewer viewer = cn.ႰႥႭ;
+                IDynamicHelpViewer viewer = cn._myUiController;
                 BackTestReport_Summary report = new BackTestReport_Summary(Ⴍ, cm, ref viewer, cn._MyImageManager);
-                cn.ႰႥႭ = (controller)viewer;
+                cn._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_WinLoss cp()
             {
-                IDynamicHelpViewer viewer = cn.ႰႥႭ;
+                IDynamicHelpViewer viewer = cn._myUiController;
                 BackTestReport_WinLoss report = new BackTestReport_WinLoss(Ⴄ, cm, ref viewer, cn._MyImageManager);
-                cn.ႰႥႭ = (controller)viewer;
+                cn._myUiController = (controller)viewer;
                 return report;
             }
 
             internal BackTestReport_Trades cq()
             {
-                IDynamicHelpViewer viewer = cn.ႰႥႭ;
+                IDynamicHelpViewer viewer = cn._myUiController;
                 BackTestReport_Trades report = new BackTestReport_Trades(Ⴃ, cm, ref viewer, cn._MyImageManager);
-                cn.ႰႥႭ = (controller)viewer;
+                cn._myUiController = (controller)viewer;
                 return report;
             }
 
@@ -299,12 +299,12 @@ namespace beeAnalyzer
             {
                 // This view takes the form's viewer field directly by ref, so any replacement goes
                 // straight into the field, with no copy and no cast.
-                return new BackTestReport_OrdersStats(Ⴃ, cm, ref cn.ႰႥႭ, cn._MyImageManager);
+                return new BackTestReport_OrdersStats(Ⴃ, cm, ref cn._myUiController, cn._MyImageManager);
             }
 
             internal BackTestReport_Analysis cs()
             {
-                return new BackTestReport_Analysis(Ⴀ, cm, cn.ႰႥႭ, cn._MyImageManager);
+                return new BackTestReport_Analysis(Ⴀ, cm, cn._myUiController, cn._MyImageManager);
             }
         }
     }

@@ -24,7 +24,7 @@ namespace beeAnalyzer
 			}
 			if (itemCount == 0)
 			{
-				this.ႰႥႭ.RIBBON_AggiornaRibbonInBaseANuovoReportInMostra(null, false);
+				this._myUiController.RIBBON_AggiornaRibbonInBaseANuovoReportInMostra(null, false);
 				this.CurrentBaseItem = null;
 			}
 		}
@@ -97,7 +97,7 @@ namespace beeAnalyzer
 				return;
 			}
 			ISpecializedRibbonBar report = (BackTestReportBase)panel.Controls[0];
-			this.ႰႥႭ.RIBBON_AggiornaRibbonInBaseANuovoReportInMostra((BackTestReportBase)report, true);
+			this._myUiController.RIBBON_AggiornaRibbonInBaseANuovoReportInMostra((BackTestReportBase)report, true);
 		}
 		
 		private void OnUnusedEvent1(object sender, EventArgs e)
@@ -122,7 +122,7 @@ namespace beeAnalyzer
 		
 		private void OnFormClosing(object sender, FormClosingEventArgs e)
 		{
-			if (this.ႰႥႭ.SicurodiUscireRichiediSalvataggioPrimaDiUscire(true, true))
+			if (this._myUiController.SicurodiUscireRichiediSalvataggioPrimaDiUscire(true, true))
 			{
 				e.Cancel = false;
 			}
@@ -165,17 +165,17 @@ namespace beeAnalyzer
 		
 		private void OnCloseProjectClick(object sender, EventArgs e)
 		{
-			this.ႰႥႭ.ChiudiIlProgettoCorrente(My.MySettings.Default.SalvataggioReport_SalvarePrimaDiChiudere, true);
+			this._myUiController.ChiudiIlProgettoCorrente(My.MySettings.Default.SalvataggioReport_SalvarePrimaDiChiudere, true);
 		}
 		
 		private void OnOpenProjectClick(object sender, EventArgs e)
 		{
-			this.ႰႥႭ.LoadProgettoDaFileSuDisco();
+			this._myUiController.LoadProgettoDaFileSuDisco();
 		}
 		
 		private void OnSaveProjectClick(object sender, EventArgs e)
 		{
-			this.ႰႥႭ.SalvaProgettoCorrente(this.ႳႣ.ႣႠ, this.ႳႣ.ႣႠ, this.myUiController.DefaultSave_Folder);
+			this._myUiController.SalvaProgettoCorrente(this.ႳႣ.ႣႠ, this.ႳႣ.ႣႠ, this.myUiController.DefaultSave_Folder);
 		}
 		
 		private void OnCloseCurrentTabClick(object sender, EventArgs e)
@@ -214,7 +214,7 @@ namespace beeAnalyzer
 			}
 			if (((Bar)iRenderingSupport).Items.Count == 0)
 			{
-				this.ႰႥႭ.AssegnaTitoloApplicazione("");
+				this._myUiController.AssegnaTitoloApplicazione("");
 			}
 		}
 	}

@@ -155,7 +155,7 @@ namespace beeAnalyzer
         {
             get
             {
-                return this.ႰႤႷ;
+                return this._ButtonItem5;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
@@ -163,13 +163,13 @@ namespace beeAnalyzer
                 // The backing field sits on the form itself, not on ႳႣ. The handler still follows
                 // each reassignment.
                 EventHandler handler = new EventHandler(this.ButtonItem5_Click);
-                DevComponents.DotNetBar.ButtonItem item = this.ႰႤႷ;
+                DevComponents.DotNetBar.ButtonItem item = this._ButtonItem5;
                 if (item != null)
                 {
                     item.Click -= handler;
                 }
-                this.ႰႤႷ = value;
-                item = this.ႰႤႷ;
+                this._ButtonItem5 = value;
+                item = this._ButtonItem5;
                 if (item != null)
                 {
                     item.Click += handler;
@@ -220,20 +220,20 @@ namespace beeAnalyzer
         {
             get
             {
-                return this.ႰႤႥ;
+                return this._ButtonItem6;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
                 // Same rewiring as ButtonItem5, applied to ButtonItem6_Click.
                 EventHandler handler = new EventHandler(this.ButtonItem6_Click);
-                DevComponents.DotNetBar.ButtonItem item = this.ႰႤႥ;
+                DevComponents.DotNetBar.ButtonItem item = this._ButtonItem6;
                 if (item != null)
                 {
                     item.Click -= handler;
                 }
-                this.ႰႤႥ = value;
-                item = this.ႰႤႥ;
+                this._ButtonItem6 = value;
+                item = this._ButtonItem6;
                 if (item != null)
                 {
                     item.Click += handler;
@@ -283,12 +283,12 @@ namespace beeAnalyzer
         {
             get
             {
-                return this.ႰႨႳ;
+                return this._PreviewManyStrategySeparatrix;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                this.ႰႨႳ = value;
+                this._PreviewManyStrategySeparatrix = value;
             }
         }
 
@@ -381,11 +381,11 @@ namespace beeAnalyzer
         {
             get
             {
-                return this.ႰႨႣ;
+                return this._DefaultSignalChartTemplateFolder;
             }
             set
             {
-                this.ႰႨႣ = value;
+                this._DefaultSignalChartTemplateFolder = value;
             }
         }
 
@@ -393,11 +393,11 @@ namespace beeAnalyzer
         {
             get
             {
-                return this.ႰႨႼ;
+                return this._DefaultGeneralTemplateFolder;
             }
             set
             {
-                this.ႰႨႼ = value;
+                this._DefaultGeneralTemplateFolder = value;
             }
         }
 
@@ -440,11 +440,11 @@ namespace beeAnalyzer
         {
             get
             {
-                return this.ႰႥႥ;
+                return this._Current_BackTestReportBase;
             }
             set
             {
-                this.ႰႥႥ = value;
+                this._Current_BackTestReportBase = value;
             }
         }
 
@@ -452,11 +452,11 @@ namespace beeAnalyzer
         {
             get
             {
-                return this.ႰႥႭ;
+                return this._myUiController;
             }
             set
             {
-                this.ႰႥႭ = value;
+                this._myUiController = value;
             }
         }
 

@@ -53,10 +53,10 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
 
  
  //##CONTROLLER
- ႰႥႭ = new controller(this);
+ _myUiController = new controller(this);
 
- ႰႥႭ.DefaultSave_Folder = Default_Report_SaveFolder;
- ႰႥႭ.DefaultOpen_Folder = Default_Report_LoadFolder;
+ _myUiController.DefaultSave_Folder = Default_Report_SaveFolder;
+ _myUiController.DefaultOpen_Folder = Default_Report_LoadFolder;
  this.DefaultAggregateChartTemplateFolder = DefaultAggregateChartTemplateFolder;
  this.DefaultSignalChartTemplateFolder = DefaultSignalChartTemplateFolder;
  DefaultAggregateChart_GANTT_TemplateFolder = DefaultAggregate_GANTT_ChartTemplateFolder;
@@ -73,7 +73,7 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
  ႳႥႳ().CanCustomize = true;
 
  //## APRO IL REPORT
- ႰႥႭ.Apri_Load_AssegnaReportAForm(
+ _myUiController.Apri_Load_AssegnaReportAForm(
  Report, 
  GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile,
  beeAnalyzer.Lingua.Default);
@@ -124,10 +124,10 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
 
  
  //##CONTROLLER
- ႰႥႭ = new controller(this);
+ _myUiController = new controller(this);
 
- ႰႥႭ.DefaultSave_Folder = Default_Report_SaveFolder;
- ႰႥႭ.DefaultOpen_Folder = DefaultReport_LoadFolder;
+ _myUiController.DefaultSave_Folder = Default_Report_SaveFolder;
+ _myUiController.DefaultOpen_Folder = DefaultReport_LoadFolder;
  this.DefaultAggregateChartTemplateFolder = DefaultAggregateChartTemplateFolder;
  this.DefaultSignalChartTemplateFolder = DefaultSignalChartTemplateFolder;
  DefaultAggregateChart_GANTT_TemplateFolder = DefaultAggregate_GANTT_ChartTemplateFolder;
@@ -144,7 +144,7 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
  ႳႥႳ().CanCustomize = true;
 
  //## APRO IL REPORT
- ႰႥႭ.Apri_Load_AssegnaReportAForm(
+ _myUiController.Apri_Load_AssegnaReportAForm(
  CompleteBackTestReport, 
  ReportTemplateApplicationMode,
  beeAnalyzer.Lingua.Default);
@@ -187,10 +187,10 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
 
  
  //##CONTROLLER
- ႰႥႭ = new controller(this);
+ _myUiController = new controller(this);
 
- ႰႥႭ.DefaultSave_Folder = Default_Report_SaveFolder;
- ႰႥႭ.DefaultOpen_Folder = Default_Report_LoadFolder;
+ _myUiController.DefaultSave_Folder = Default_Report_SaveFolder;
+ _myUiController.DefaultOpen_Folder = Default_Report_LoadFolder;
  this.DefaultAggregateChartTemplateFolder = DefaultAggregateChartTemplateFolder;
  this.DefaultSignalChartTemplateFolder = DefaultSignalChartTemplateFolder;
  DefaultAggregateChart_GANTT_TemplateFolder = DefaultAggregate_GANTT_ChartTemplateFolder;
@@ -209,7 +209,7 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
  ႳႥႳ().CanCustomize = true;
 
  //## APRO IL REPORT
- ႰႥႭ.Apri_Load_AssegnaReportAForm(
+ _myUiController.Apri_Load_AssegnaReportAForm(
  Report, 
  ReportTemplateApplicationMode,
  beeAnalyzer.Lingua.Default);
@@ -245,7 +245,7 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
  ႰႨႠ = BackTestReport_ChartDotNet_SingleNewMeasure.ႤႤ<DevComponents.DotNetBar.Bar>(ႳႣႳ(), 727, 694);
  beeAnalyzer.My.Resources.Immagini.Ⴜ<DevComponents.DotNetBar.BaseItem>(ႳႠႤ(), false, 'ǜ', 444);
  ႳႣ.ႣႣ = beeAnalyzer.Lingua.ITA;
- ႰႥႭ.ShowDynamicHelp(BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 0, 1061735885));
+ _myUiController.ShowDynamicHelp(BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 0, 1061735885));
  object Icona = Tools.ႥႨ(BackTestReport_AGGREGATE_ChartDotNet_Equity.ႣႠ<System.Drawing.Bitmap>(beeAnalyzer.My.Resources.Icon_Resource.ႠႳ(), 74, 109), 'Ȍ', 607);
  BackTestReport_AGGREGATE_ChartDotNet_Equity.TagPerLegendAggregateChart.Ⴐ<System.Windows.Forms.Form, System.Drawing.Icon>(this, Icona as System.Drawing.Icon, 'Ŏ', 'Ĺ');
  beeAnalyzer.My.MyApplication.ႣႤ<DevComponents.DotNetBar.Bar>(ႳႳႤ(), DevComponents.DotNetBar.eGrabHandleStyle.Office2007, 691, 650);
