@@ -343,7 +343,7 @@ namespace beeImportExport
             My.MyComputer.SetTextBoxText<string, System.Windows.Forms.TextBox>(GetTextBox2(), My.Resources.Icone.ႭႷ<string, string>(Importer.ႠႳ(5, 74297219, 'º'), UserName, 'ʻ', 703), 'Ƙ', 446);
             My.MyComputer.SetTextBoxText<string, System.Windows.Forms.TextBox>(GetTextBox1(), string.Empty, 'û', 221);
             ႥႼ = My_FunctionFolder;
-            ႳႥ.Ⴍ = My_conditionFolder;
+            ႳႥ._AlertsPath = My_conditionFolder;
             ႣႥ = My_expertAdvisorFolder;
             ႣႣ = My_SignalsFolder;
             ႣႠ = My_IndicatorFolder;
@@ -356,7 +356,7 @@ namespace beeImportExport
 
         public Exporter(string UserName, string My_FunctionFolder, string My_conditionFolder, string My_expertAdvisorFolder, string My_SignalsFolder, string My_IndicatorFolder, string RootFolderForSave, string ProposedFileName, beeScripts.ScriptBase RootScriptBase, string RootScriptBase_FileName, System.Collections.Generic.List<string> Ufn_Dipendencies, beeUserFunctionManager.UserFunctionManager Ufn_Manager) : this(UserName, My_FunctionFolder, My_conditionFolder, My_expertAdvisorFolder, My_SignalsFolder, My_IndicatorFolder, RootFolderForSave, ProposedFileName)
         {
-            ႳႥ.ႳႣ = RootScriptBase;
+            ႳႥ._ExportThis = RootScriptBase;
             ႣႼ = Ufn_Dipendencies;
             ႠႤ = Ufn_Manager;
             ႠႥ = RootScriptBase_FileName;

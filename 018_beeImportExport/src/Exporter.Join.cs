@@ -29,11 +29,11 @@ namespace beeImportExport
             internal PanelEx Ⴗ;
             internal TextBoxX Ⴈ;
             internal Label Ⴄ;
-            internal string Ⴍ;
+            internal string _AlertsPath;
             internal bool Ⴜ;
-            internal beeScripts.ScriptBase ႳႣ;
-            internal beeScripts.ScriptBase ExportThis { get { return ႳႣ; } }
-            internal string AlertsPath { get { return Ⴍ; } }
+            internal beeScripts.ScriptBase _ExportThis;
+            internal beeScripts.ScriptBase ExportThis { get { return _ExportThis; } }
+            internal string AlertsPath { get { return _AlertsPath; } }
         }
 
         // The fields of Exporter.Designer.cs under their obfuscated names.

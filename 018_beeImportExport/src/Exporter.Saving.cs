@@ -41,7 +41,7 @@ namespace beeImportExport
                 FileSystem.CreateDirectory(workPath);
 
                 DirectoryInfo fi1 = new DirectoryInfo(ႥႼ);
-                DirectoryInfo fi2 = new DirectoryInfo(ႳႥ.Ⴍ);
+                DirectoryInfo fi2 = new DirectoryInfo(ႳႥ._AlertsPath);
                 DirectoryInfo fi3 = new DirectoryInfo(ႣႥ);
                 DirectoryInfo fi4 = new DirectoryInfo(ႣႣ);
                 DirectoryInfo fi5 = new DirectoryInfo(ႣႠ);
@@ -67,7 +67,7 @@ namespace beeImportExport
                 // Root nodes 0 to 4 pair in order with the five source folders. The tree needs at
                 // least five roots, and the two orders must stay in step.
                 ExportNode((NTreeListNode)Ⴅ.Nodes[0], dest1, ႥႼ);
-                ExportNode((NTreeListNode)Ⴅ.Nodes[1], dest2, ႳႥ.Ⴍ);
+                ExportNode((NTreeListNode)Ⴅ.Nodes[1], dest2, ႳႥ._AlertsPath);
                 ExportNode((NTreeListNode)Ⴅ.Nodes[2], dest3, ႣႥ);
                 ExportNode((NTreeListNode)Ⴅ.Nodes[3], dest4, ႣႣ);
                 ExportNode((NTreeListNode)Ⴅ.Nodes[4], dest5, ႣႠ);

@@ -36,7 +36,7 @@ namespace beeImportExport {
             altri.Text = Importer.ႠႳ(3, 74295697, 'æ');
             TreeListResources.Nodes.Add(altri);
             ႣႷ = Importer.ႠႳ(3, 74295686, '8');
-            this.AddFilesTreeNode<AlertScript>(altri, ႳႥ.Ⴍ);
+            this.AddFilesTreeNode<AlertScript>(altri, ႳႥ._AlertsPath);
             altri.Expand();
 
             var experts = new NTreeListNode();
