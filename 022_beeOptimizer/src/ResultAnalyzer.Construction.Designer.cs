@@ -156,7 +156,7 @@ namespace beeOptimizer
         [MethodImpl(MethodImplOptions.Synchronized)]
         internal virtual void SetResultTableContainer(ItemContainer value)
         {
-            ႰႤႼ = value;
+            _ItemContainer2 = value;
         }
 
         internal virtual ItemContainer GetAnalyzerTabContainer()

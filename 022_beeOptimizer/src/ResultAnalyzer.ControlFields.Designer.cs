@@ -15,7 +15,7 @@ namespace beeOptimizer
         {
             get
             {
-                return Ⴐ;
+                return _GridControl;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -24,7 +24,7 @@ namespace beeOptimizer
                 EventHandler<GridVirtualRowEventArgs> obj0 = new EventHandler<GridVirtualRowEventArgs>(Grid_LoadVirtualRow);
                 EventHandler<GridEventArgs> obj1 = new EventHandler<GridEventArgs>(Grid_SelectionChanged);
                 var obj2 = new EventHandler<GridColumnEventArgs>(_myGrid_ColumnChanged);
-                var grid = Ⴐ;
+                var grid = _GridControl;
                 if (grid is not null)
                 {
                     grid.LoadVirtualRow -= obj0;
@@ -32,8 +32,8 @@ namespace beeOptimizer
                     grid.ColumnMoved -= obj2;
                 }
 
-                Ⴐ = value;
-                grid = Ⴐ;
+                _GridControl = value;
+                grid = _GridControl;
                 if (grid is not null)
                 {
                     grid.LoadVirtualRow += obj0;
@@ -51,18 +51,18 @@ namespace beeOptimizer
         {
             get
             {
-                return Ⴃ;
+                return _btnRefreshView;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler obj = Refresh_Click;
-                var button = Ⴃ;
+                var button = _btnRefreshView;
                 if (button is not null)
                     button.Click -= obj;
-                Ⴃ = value;
-                button = Ⴃ;
+                _btnRefreshView = value;
+                button = _btnRefreshView;
                 if (button is not null)
                     button.Click += obj;
             }
@@ -76,18 +76,18 @@ namespace beeOptimizer
         {
             get
             {
-                return Ⴍ;
+                return _btnLoad;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler obj = apriFileStorico1_Click;
-                var button = Ⴍ;
+                var button = _btnLoad;
                 if (button is not null)
                     button.Click -= obj;
-                Ⴍ = value;
-                button = Ⴍ;
+                _btnLoad = value;
+                button = _btnLoad;
                 if (button is not null)
                     button.Click += obj;
             }
@@ -101,13 +101,13 @@ namespace beeOptimizer
         {
             get
             {
-                return Ⴓ;
+                return _btnSaveData;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
-                Ⴓ = value;
+                _btnSaveData = value;
             }
         }
 
@@ -119,13 +119,13 @@ namespace beeOptimizer
         {
             get
             {
-                return Ⴅ;
+                return _lblLog;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
-                Ⴅ = value;
+                _lblLog = value;
             }
         }
 
@@ -155,7 +155,7 @@ namespace beeOptimizer
         {
             get
             {
-                return Ⴈ;
+                return _chartOOS;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
@@ -164,7 +164,7 @@ namespace beeOptimizer
                 var obj0 = new global::System.EventHandler<global::System.Windows.Forms.DataVisualization.Charting.CursorEventArgs>(Chart_SelectionRangeChanged);
                 var obj1 = new global::System.Windows.Forms.MouseEventHandler(Chart1_MouseDown);
                 var obj2 = new global::System.Windows.Forms.MouseEventHandler(Chart1_MouseMove);
-                var chart = Ⴈ;
+                var chart = _chartOOS;
                 if (chart is not null)
                 {
                     chart.SelectionRangeChanged -= obj0;
@@ -172,8 +172,8 @@ namespace beeOptimizer
                     chart.MouseMove -= obj2;
                 }
 
-                Ⴈ = value;
-                chart = Ⴈ;
+                _chartOOS = value;
+                chart = _chartOOS;
                 if (chart is not null)
                 {
                     chart.SelectionRangeChanged += obj0;
@@ -191,18 +191,18 @@ namespace beeOptimizer
         {
             get
             {
-                return Ⴀ;
+                return _btnClear;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler obj = btnClear_Click;
-                var button = Ⴀ;
+                var button = _btnClear;
                 if (button is not null)
                     button.Click -= obj;
-                Ⴀ = value;
-                button = Ⴀ;
+                _btnClear = value;
+                button = _btnClear;
                 if (button is not null)
                     button.Click += obj;
             }
@@ -241,11 +241,11 @@ namespace beeOptimizer
         {
             get
             {
-                return ႰႤ;
+                return _panelEx1;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႰႤ = value;
+            set => _panelEx1 = value;
         }
 
 
@@ -286,11 +286,11 @@ namespace beeOptimizer
         {
             get
             {
-                return ႰႣ;
+                return _cmsVisible;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႰႣ = value;
+            set => _cmsVisible = value;
         }
 
 
@@ -301,18 +301,18 @@ namespace beeOptimizer
         {
             get
             {
-                return ႰႭ;
+                return _itemFilterToVisible;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler obj = ItemFilterToVisible_Click;
-                var item = ႰႭ;
+                var item = _itemFilterToVisible;
                 if (item is not null)
                     item.Click -= obj;
-                ႰႭ = value;
-                item = ႰႭ;
+                _itemFilterToVisible = value;
+                item = _itemFilterToVisible;
                 if (item is not null)
                     item.Click += obj;
             }
@@ -326,21 +326,21 @@ namespace beeOptimizer
         {
             get
             {
-                return ႰႳ;
+                return _itemFilterToAll;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler obj = ItemFilterToAll_Click;
-                var item = ႰႳ;
+                var item = _itemFilterToAll;
                 if (item is not null)
                 {
                     item.Click -= obj;
                 }
 
-                ႰႳ = value;
-                item = ႰႳ;
+                _itemFilterToAll = value;
+                item = _itemFilterToAll;
                 if (item is not null)
                 {
                     item.Click += obj;
@@ -356,18 +356,18 @@ namespace beeOptimizer
         {
             get
             {
-                return ႰႥ;
+                return _GoTop;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler obj = GoTop_Click;
-                var button = ႰႥ;
+                var button = _GoTop;
                 if (button is not null)
                     button.Click -= obj;
-                ႰႥ = value;
-                button = ႰႥ;
+                _GoTop = value;
+                button = _GoTop;
                 if (button is not null)
                     button.Click += obj;
             }
@@ -381,18 +381,18 @@ namespace beeOptimizer
         {
             get
             {
-                return ႰႷ;
+                return _GoEnd;
             }
 
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
                 EventHandler obj = GoEnd_Click;
-                var button = ႰႷ;
+                var button = _GoEnd;
                 if (button is not null)
                     button.Click -= obj;
-                ႰႷ = value;
-                button = ႰႷ;
+                _GoEnd = value;
+                button = _GoEnd;
                 if (button is not null)
                     button.Click += obj;
             }

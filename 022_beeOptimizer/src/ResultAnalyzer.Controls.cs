@@ -15,16 +15,16 @@ namespace beeOptimizer
     public partial class ResultAnalyzer
     {
         // Backing fields of the accessors in ResultAnalyzer.cs and .Accessors.Designer.cs; each type is the one its accessor declares.
-        private ComboBoxItem ႠႠ;
+        private ComboBoxItem _ComboDistribution;
         private RibbonBar ႼႰ;
-        private SuperTabControlPanel ႼႠ;
-        private PanelEx ႼႼ;
-        private ExpandableSplitter ႰႤႤ;
-        private SuperTabItem ႰႤႰ;
-        private SuperTabControlPanel ႰႤႣ;
-        private SuperTabItem ႰႤႥ;
-        private SuperTabControlPanel ႰႤႷ;
-        private PanelEx ႰႤႨ;
+        private SuperTabControlPanel _SuperTabControlPanel20;
+        private PanelEx _PanelEx2;
+        private ExpandableSplitter _ExpandableSplitter1;
+        private SuperTabItem _SuperTabItem1;
+        private SuperTabControlPanel _SuperTabControlPanel2;
+        private SuperTabItem _SuperTabItem2;
+        private SuperTabControlPanel _SuperTabControlPanel3;
+        private PanelEx _PanelEx1;
         private ButtonItem ႳႷ;
         private SaveFileDialog ႳႨ;
         private ButtonItem ႥႤ;

@@ -26,36 +26,36 @@ namespace beeOptimizer
         internal virtual RibbonBar postProcessBar
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႰႼ = value;
-            get => ႰႼ;
+            set => _postProcessBar = value;
+            get => _postProcessBar;
         }
 
         internal virtual ApplicationButton ABtn0002
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႣႤ = value;
-            get => ႣႤ;
+            set => _ABtn0002 = value;
+            get => _ABtn0002;
         }
 
         internal virtual ItemContainer AbtnOpenFeed
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႣႰ = value;
-            get => ႣႰ;
+            set => _AbtnOpenFeed = value;
+            get => _AbtnOpenFeed;
         }
 
         internal virtual ItemContainer ItemContainer3
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႣႣ = value;
-            get => ႣႣ;
+            set => _ItemContainer3 = value;
+            get => _ItemContainer3;
         }
 
         internal virtual ItemContainer ItemContainer4
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႣႭ = value;
-            get => ႣႭ;
+            set => _ItemContainer4 = value;
+            get => _ItemContainer4;
         }
 
         internal virtual ButtonItem halt
@@ -64,16 +64,16 @@ namespace beeOptimizer
             set
             {
                 EventHandler value2 = halt_Click;
-                ButtonItem halt2 = ႣႳ;
+                ButtonItem halt2 = _halt;
                 if (halt2 != null)
                     halt2.Click -= value2;
 
-                ႣႳ = value;
-                halt2 = ႣႳ;
+                _halt = value;
+                halt2 = _halt;
                 if (halt2 != null)
                     halt2.Click += value2;
             }
-            get => ႣႳ;
+            get => _halt;
         }
 
         internal virtual ButtonItem run
@@ -82,16 +82,16 @@ namespace beeOptimizer
             set
             {
                 EventHandler value2 = run_Click;
-                ButtonItem run2 = ႣႥ;
+                ButtonItem run2 = _run;
                 if (run2 != null)
                     run2.Click -= value2;
 
-                ႣႥ = value;
-                run2 = ႣႥ;
+                _run = value;
+                run2 = _run;
                 if (run2 != null)
                     run2.Click += value2;
             }
-            get => ႣႥ;
+            get => _run;
         }
 
         internal virtual ItemContainer ItemContainer0002
@@ -129,15 +129,15 @@ namespace beeOptimizer
         internal virtual QatCustomizeItem QatCustomizeItem0002
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႣႼ = value;
-            get => ႣႼ;
+            set => _QatCustomizeItem0002 = value;
+            get => _QatCustomizeItem0002;
         }
 
         internal virtual DevComponents.Editors.ComboItem HelpMeToolStripMenuItem
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႭႤ = value;
-            get => ႭႤ;
+            set => _HelpMeToolStripMenuItem = value;
+            get => _HelpMeToolStripMenuItem;
         }
 
         internal virtual DevComponents.Editors.ComboItem OlpToolStripMenuItem
@@ -150,8 +150,8 @@ namespace beeOptimizer
         internal virtual DevComponents.Editors.ComboItem OptimizerSynchronizationToolStripMenuItem
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႭႣ = value;
-            get => ႭႣ;
+            set => _OptimizerSynchronizationToolStripMenuItem = value;
+            get => _OptimizerSynchronizationToolStripMenuItem;
         }
 
         internal virtual RibbonBar menubar
@@ -189,8 +189,8 @@ namespace beeOptimizer
         internal virtual DevComponents.Editors.ComboItem DataFeedSynchronizationToolStripMenuItem
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႭႨ = value;
-            get => ႭႨ;
+            set => _DataFeedSynchronizationToolStripMenuItem = value;
+            get => _DataFeedSynchronizationToolStripMenuItem;
         }
 
         internal virtual DevComponents.Editors.ComboItem sayCanZero
@@ -203,8 +203,8 @@ namespace beeOptimizer
         internal virtual DevComponents.Editors.ComboItem ComboItem1
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႭႼ = value;
-            get => ႭႼ;
+            set => _ComboItem1 = value;
+            get => _ComboItem1;
         }
 
         internal virtual RibbonBar RibbonBar1
@@ -217,8 +217,8 @@ namespace beeOptimizer
         internal virtual ItemContainer ItemContainer5
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            set => ႳႰ = value;
-            get => ႳႰ;
+            set => _ItemContainer5 = value;
+            get => _ItemContainer5;
         }
 
         internal virtual ButtonItem ButtonItem4
@@ -227,16 +227,16 @@ namespace beeOptimizer
             set
             {
                 EventHandler value2 = ButtonItem4_Click;
-                ButtonItem button = ႳႣ;
+                ButtonItem button = _ButtonItem4;
                 if (button != null)
                     button.Click -= value2;
 
-                ႳႣ = value;
-                button = ႳႣ;
+                _ButtonItem4 = value;
+                button = _ButtonItem4;
                 if (button != null)
                     button.Click += value2;
             }
-            get => ႳႣ;
+            get => _ButtonItem4;
         }
 
         internal virtual ButtonItem ButtonItem5
@@ -245,16 +245,16 @@ namespace beeOptimizer
             set
             {
                 EventHandler value2 = ButtonItem5_Click;
-                ButtonItem button = ႳႭ;
+                ButtonItem button = _ButtonItem5;
                 if (button != null)
                     button.Click -= value2;
 
-                ႳႭ = value;
-                button = ႳႭ;
+                _ButtonItem5 = value;
+                button = _ButtonItem5;
                 if (button != null)
                     button.Click += value2;
             }
-            get => ႳႭ;
+            get => _ButtonItem5;
         }
 
         internal virtual ButtonItem ButtonItem6

@@ -14,7 +14,7 @@ public partial class ResultAnalyzer : RibbonForm
     /// </summary>
     internal virtual ButtonItem OptimizeSelected
     {
-        get => ႠႥ;
+        get => _OptimizeSelected;
         // Synchronized makes the setter lock on this form instance, so two threads cannot
         // interleave the unhook, store and hook steps.
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -25,26 +25,26 @@ public partial class ResultAnalyzer : RibbonForm
             EventHandler handler = ႷႥႣ;
             // The null checks let the property be cleared to null, or set for the first time,
             // without throwing.
-            if (ႠႥ != null)
-                ႠႥ.Click -= handler;
-            ႠႥ = value;
-            if (ႠႥ != null)
-                ႠႥ.Click += handler;
+            if (_OptimizeSelected != null)
+                _OptimizeSelected.Click -= handler;
+            _OptimizeSelected = value;
+            if (_OptimizeSelected != null)
+                _OptimizeSelected.Click += handler;
         }
     }
 
     internal virtual ButtonItem ExportSelected
     {
-        get => ႠႷ;
+        get => _ExportSelected;
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
             EventHandler handler = ႷႥႠ;
-            if (ႠႷ != null)
-                ႠႷ.Click -= handler;
-            ႠႷ = value;
-            if (ႠႷ != null)
-                ႠႷ.Click += handler;
+            if (_ExportSelected != null)
+                _ExportSelected.Click -= handler;
+            _ExportSelected = value;
+            if (_ExportSelected != null)
+                _ExportSelected.Click += handler;
         }
     }
 
@@ -67,7 +67,7 @@ public partial class ResultAnalyzer : RibbonForm
 
     internal virtual ComboBoxItem ComboDistribution
     {
-        get => ႠႠ;
+        get => _ComboDistribution;
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
@@ -75,27 +75,27 @@ public partial class ResultAnalyzer : RibbonForm
             // Both delegates point at the same method, so while a combo is assigned the method
             // runs twice for each SelectedIndexChanged.
             EventHandler secondHandler = ႷႥႷ;
-            if (ႠႠ != null)
+            if (_ComboDistribution != null)
             {
                 // Both removals are needed because each -= takes off only one of the two
                 // subscriptions.
-                ႠႠ.SelectedIndexChanged -= handler;
-                ႠႠ.SelectedIndexChanged -= secondHandler;
+                _ComboDistribution.SelectedIndexChanged -= handler;
+                _ComboDistribution.SelectedIndexChanged -= secondHandler;
             }
-            ႠႠ = value;
-            if (ႠႠ != null)
+            _ComboDistribution = value;
+            if (_ComboDistribution != null)
             {
                 // Hooking happens after the store, so the handlers see the new combo through the
                 // property when they fire.
-                ႠႠ.SelectedIndexChanged += handler;
-                ႠႠ.SelectedIndexChanged += secondHandler;
+                _ComboDistribution.SelectedIndexChanged += handler;
+                _ComboDistribution.SelectedIndexChanged += secondHandler;
             }
         }
     }
 
     internal virtual ComboBoxItem ComboControls
     {
-        get => ႠႼ;
+        get => _ComboControls;
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
@@ -103,16 +103,16 @@ public partial class ResultAnalyzer : RibbonForm
             // As with ComboDistribution, the method is subscribed twice and must be unsubscribed
             // twice when the combo is replaced.
             EventHandler secondHandler = ႷႥႰ;
-            if (ႠႼ != null)
+            if (_ComboControls != null)
             {
-                ႠႼ.SelectedIndexChanged -= handler;
-                ႠႼ.SelectedIndexChanged -= secondHandler;
+                _ComboControls.SelectedIndexChanged -= handler;
+                _ComboControls.SelectedIndexChanged -= secondHandler;
             }
-            ႠႼ = value;
-            if (ႠႼ != null)
+            _ComboControls = value;
+            if (_ComboControls != null)
             {
-                ႠႼ.SelectedIndexChanged += handler;
-                ႠႼ.SelectedIndexChanged += secondHandler;
+                _ComboControls.SelectedIndexChanged += handler;
+                _ComboControls.SelectedIndexChanged += secondHandler;
             }
         }
     }
@@ -145,16 +145,16 @@ public partial class ResultAnalyzer : RibbonForm
 
     internal virtual ButtonItem MainMenu
     {
-        get => ႼႣ;
+        get => _MainMenu;
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
             EventHandler handler = ႷႭႭ;
-            if (ႼႣ != null)
-                ႼႣ.Click -= handler;
-            ႼႣ = value;
-            if (ႼႣ != null)
-                ႼႣ.Click += handler;
+            if (_MainMenu != null)
+                _MainMenu.Click -= handler;
+            _MainMenu = value;
+            if (_MainMenu != null)
+                _MainMenu.Click += handler;
         }
     }
 
@@ -221,37 +221,37 @@ public partial class ResultAnalyzer : RibbonForm
 
     internal virtual SuperTabControlPanel SuperTabControlPanel20
     {
-        get => this.ႼႠ;
+        get => this._SuperTabControlPanel20;
         [MethodImpl(MethodImplOptions.Synchronized)]
-        set => this.ႼႠ = value;
+        set => this._SuperTabControlPanel20 = value;
     }
 
     internal virtual PanelEx PanelEx2
     {
-        get => this.ႼႼ;
+        get => this._PanelEx2;
         [MethodImpl(MethodImplOptions.Synchronized)]
-        set => this.ႼႼ = value;
+        set => this._PanelEx2 = value;
     }
 
     internal virtual ExpandableSplitter ExpandableSplitter1
     {
-        get => this.ႰႤႤ;
+        get => this._ExpandableSplitter1;
         [MethodImpl(MethodImplOptions.Synchronized)]
-        set => this.ႰႤႤ = value;
+        set => this._ExpandableSplitter1 = value;
     }
 
     internal virtual SuperTabItem SuperTabItem1
     {
-        get => this.ႰႤႰ;
+        get => this._SuperTabItem1;
         [MethodImpl(MethodImplOptions.Synchronized)]
-        set => this.ႰႤႰ = value;
+        set => this._SuperTabItem1 = value;
     }
 
     internal virtual SuperTabControlPanel SuperTabControlPanel2
     {
-        get => this.ႰႤႣ;
+        get => this._SuperTabControlPanel2;
         [MethodImpl(MethodImplOptions.Synchronized)]
-        set => this.ႰႤႣ = value;
+        set => this._SuperTabControlPanel2 = value;
     }
 
     internal virtual PanelEx PanelEx4
@@ -270,23 +270,23 @@ public partial class ResultAnalyzer : RibbonForm
 
     internal virtual SuperTabItem SuperTabItem2
     {
-        get => this.ႰႤႥ;
+        get => this._SuperTabItem2;
         [MethodImpl(MethodImplOptions.Synchronized)]
-        set => this.ႰႤႥ = value;
+        set => this._SuperTabItem2 = value;
     }
 
     internal virtual SuperTabControlPanel SuperTabControlPanel3
     {
-        get => this.ႰႤႷ;
+        get => this._SuperTabControlPanel3;
         [MethodImpl(MethodImplOptions.Synchronized)]
-        set => this.ႰႤႷ = value;
+        set => this._SuperTabControlPanel3 = value;
     }
 
     internal virtual PanelEx PanelEx1
     {
-        get => this.ႰႤႨ;
+        get => this._PanelEx1;
         [MethodImpl(MethodImplOptions.Synchronized)]
-        set => this.ႰႤႨ = value;
+        set => this._PanelEx1 = value;
     }
 
     internal virtual SuperTabItem SuperTabItem3
@@ -298,8 +298,8 @@ public partial class ResultAnalyzer : RibbonForm
 
     internal virtual ItemContainer ItemContainer2
     {
-        get => this.ႰႤႼ;
+        get => this._ItemContainer2;
         [MethodImpl(MethodImplOptions.Synchronized)]
-        set => this.ႰႤႼ = value;
+        set => this._ItemContainer2 = value;
     }
 }
