@@ -28,7 +28,7 @@ namespace OptionChainGrid
 
 			private HeaderState Ⴜ;
 
-			private double Ⴈ;
+			private double _Level;
 
 			private bool bd;
 
@@ -53,13 +53,13 @@ namespace OptionChainGrid
 			{
 				get
 				{
-					return Ⴈ;
+					return _Level;
 				}
 				set
 				{
-					if (Ⴈ != value)
+					if (_Level != value)
 					{
-						Ⴈ = value; Ⴜ.isActive = true;
+						_Level = value; Ⴜ.isActive = true;
 					}
 				}
 			}

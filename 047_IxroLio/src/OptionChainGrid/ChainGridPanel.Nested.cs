@@ -93,11 +93,11 @@ namespace OptionChainGrid
                 {
                     // Without a symbol selection the quantity is formatted directly, with the
                     // invariant culture.
-                    priceText = PropertyGridCell.FormatPriceString<SymbolSelection>(SymbolSelection, this.Ⴈ, Ⴜ.quantity, false, 'ǣ', 'ƽ');
+                    priceText = PropertyGridCell.FormatPriceString<SymbolSelection>(SymbolSelection, this._Level, Ⴜ.quantity, false, 'ǣ', 'ƽ');
                 }
                 else
                 {
-                    priceText = this.Ⴈ.ToString(CtlSimpleChain.ReadResourceString(null, 3, 193703348) + Ⴜ.quantity.ToString(), CultureInfo.InvariantCulture);
+                    priceText = this._Level.ToString(CtlSimpleChain.ReadResourceString(null, 3, 193703348) + Ⴜ.quantity.ToString(), CultureInfo.InvariantCulture);
                 }
                 ColumnHeaderVisualStyle columnHeaderVisualStyle = base.HeaderStyles.Default;
                 string headerText;
