@@ -8,7 +8,7 @@ namespace IxroLio.UI.Controls
     {
         private void InitializeChartControls()
         {
-            df.Ⴐ = new System.ComponentModel.Container();
+            df._Components = new System.ComponentModel.Container();
             ChartArea chartArea1 = new ChartArea();
             StripLine stripLine1 = new StripLine();
             StripLine stripLine2 = new StripLine();
@@ -26,12 +26,12 @@ namespace IxroLio.UI.Controls
             Title      title1 = new Title();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CtlStrategyGreeksChart));
             chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
-            chartContextMenu = new System.Windows.Forms.ContextMenuStrip(df.Ⴐ);
-            df.Ⴗ = new System.Windows.Forms.ToolStripMenuItem();
+            chartContextMenu = new System.Windows.Forms.ContextMenuStrip(df._Components);
+            df._editItem = new System.Windows.Forms.ToolStripMenuItem();
             df.Ⴈ = new System.Windows.Forms.ToolStripSeparator();
             df.Ⴀ = new System.Windows.Forms.ToolStripMenuItem();
             contextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            df.Ⴍ = new System.Windows.Forms.ToolTip(df.Ⴐ);
+            df.Ⴍ = new System.Windows.Forms.ToolTip(df._Components);
             saveDialog = new System.Windows.Forms.SaveFileDialog();
             df.Ⴃ = new Nevron.UI.WinForm.Controls.NHRangeSlider();
             df.Ⴅ = new DevComponents.DotNetBar.PanelEx();
@@ -239,7 +239,7 @@ namespace IxroLio.UI.Controls
             // chartContextMenu
             // 
             chartContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            df.Ⴗ,
+            df._editItem,
             df.Ⴈ,
             df.Ⴀ,
             contextMenuItem});
@@ -249,9 +249,9 @@ namespace IxroLio.UI.Controls
             // 
             // df.Ⴗ
             // 
-            df.Ⴗ.Name = CtlDailyRealizedGeneric.DecodeString(4, null, null, 823595870);
-            resources.ApplyResources(df.Ⴗ, CtlPortfolioHistoryDataChart.DecodeString(17, 28, 1119915322, 5));
-            df.Ⴗ.Click += new System.EventHandler(ATool_Save_image_Click);
+            df._editItem.Name = CtlDailyRealizedGeneric.DecodeString(4, null, null, 823595870);
+            resources.ApplyResources(df._editItem, CtlPortfolioHistoryDataChart.DecodeString(17, 28, 1119915322, 5));
+            df._editItem.Click += new System.EventHandler(ATool_Save_image_Click);
             // 
             // df.Ⴈ
             // 

@@ -7,18 +7,18 @@ namespace IxroLio.UI
     {
         internal sealed class PartSettings
         {
-            internal System.ComponentModel.IContainer Ⴐ;
-            internal System.Windows.Forms.ToolStripMenuItem Ⴗ;
+            internal System.ComponentModel.IContainer _Components;
+            internal System.Windows.Forms.ToolStripMenuItem _editItem;
             internal System.Windows.Forms.ToolStripSeparator Ⴈ;
             internal System.Windows.Forms.ToolStripMenuItem Ⴀ;
             internal System.Windows.Forms.ToolTip Ⴍ;
             internal Nevron.UI.WinForm.Controls.NHRangeSlider Ⴃ;
             internal DevComponents.DotNetBar.PanelEx Ⴅ;
 
-            internal System.ComponentModel.IContainer Components { get => Ⴐ; set => Ⴐ = value; }
+            internal System.ComponentModel.IContainer Components { get => _Components; set => _Components = value; }
             internal Nevron.UI.WinForm.Controls.NHRangeSlider RangeSlider => Ⴃ;
             internal Nevron.UI.WinForm.Controls.NHRangeSlider m_nRangeSlider => Ⴃ;
-            internal System.Windows.Forms.ToolStripMenuItem editItem => Ⴗ;
+            internal System.Windows.Forms.ToolStripMenuItem editItem => _editItem;
         }
     }
 }
