@@ -40,7 +40,7 @@ namespace IBApi
             return new BinaryReader(tcpStream).ReadBytes(msgSize);
         }
 
-        public bool AsyncEConnect { get => Ⴗ; set => Ⴗ = value; }
+        public bool AsyncEConnect { get => _AsyncEConnect; set => _AsyncEConnect = value; }
 
         private static readonly string encodedVersion = string.Concat(100.ToString(), string.Concat("..", 203));
     }

@@ -11,7 +11,7 @@ namespace IBApi
         private string az => encodedVersion;
 
         // Backing field of AsyncEConnect.
-        private bool Ⴗ;
+        private bool _AsyncEConnect;
 
         protected bool CheckConnection()
         {
