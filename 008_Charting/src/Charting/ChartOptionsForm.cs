@@ -166,28 +166,28 @@ namespace Charting
                         OptimizationEstimateControl.SetSelectedIndex<ListControl>(this.settingsPanel.primaryCombo, 1, 'μ', 989);
                     }
                     break;
-                case (STOCKCHARTXLib.PriceStyle)1:
+                case STOCKCHARTXLib.PriceStyle.psPointAndFigure:
                     OptimizationEstimateControl.SetSelectedIndex<ListControl>(this.settingsPanel.primaryCombo, 2, 'Ʊ', 464);
                     break;
-                case (STOCKCHARTXLib.PriceStyle)2:
+                case STOCKCHARTXLib.PriceStyle.psRenko:
                     OptimizationEstimateControl.SetSelectedIndex<ListControl>(this.settingsPanel.primaryCombo, 3, '¹', 216);
                     break;
-                case (STOCKCHARTXLib.PriceStyle)3:
+                case STOCKCHARTXLib.PriceStyle.psKagi:
                     OptimizationEstimateControl.SetSelectedIndex<ListControl>(this.settingsPanel.primaryCombo, 4, 'Ē', 371);
                     break;
-                case (STOCKCHARTXLib.PriceStyle)4:
+                case STOCKCHARTXLib.PriceStyle.psThreeLineBreak:
                     OptimizationEstimateControl.SetSelectedIndex<ListControl>(this.settingsPanel.primaryCombo, 5, 'ƿ', 478);
                     break;
-                case (STOCKCHARTXLib.PriceStyle)5:
+                case STOCKCHARTXLib.PriceStyle.psEquiVolume:
                     OptimizationEstimateControl.SetSelectedIndex<ListControl>(this.settingsPanel.primaryCombo, 6, 'ť', 260);
                     break;
-                case (STOCKCHARTXLib.PriceStyle)6:
+                case STOCKCHARTXLib.PriceStyle.psEquiVolumeShadow:
                     OptimizationEstimateControl.SetSelectedIndex<ListControl>(this.settingsPanel.primaryCombo, 7, '͋', 810);
                     break;
-                case (STOCKCHARTXLib.PriceStyle)7:
+                case STOCKCHARTXLib.PriceStyle.psCandleVolume:
                     OptimizationEstimateControl.SetSelectedIndex<ListControl>(this.settingsPanel.primaryCombo, 8, 'ǩ', 392);
                     break;
-                case (STOCKCHARTXLib.PriceStyle)8:
+                case STOCKCHARTXLib.PriceStyle.psHeikinAshi:
                     OptimizationEstimateControl.SetSelectedIndex<ListControl>(this.settingsPanel.primaryCombo, 9, 'đ', 368);
                     break;
             }
@@ -476,63 +476,63 @@ namespace Charting
                         this.state.Chart.ChangeStyle(true);
                         break;
                     case 2:
-                        this.state.Chart.CurrentPriceStyle = (STOCKCHARTXLib.PriceStyle)1;
+                        this.state.Chart.CurrentPriceStyle = STOCKCHARTXLib.PriceStyle.psPointAndFigure;
                         // Parameters are applied only if the user confirmed the parameters dialog.
                         // Otherwise only CurrentPriceStyle is recorded, and the chart's own price
                         // style call is skipped.
                         if (this.priceStyleParams.Count >= 2)
                         {
-                            MainTabsControl.SetPriceStyle<AxStockChartX>(chart, (STOCKCHARTXLib.PriceStyle)1, 735, 713);
+                            MainTabsControl.SetPriceStyle<AxStockChartX>(chart, STOCKCHARTXLib.PriceStyle.psPointAndFigure, 735, 713);
                             beeOptimizationDialogManager.SetPriceStyleParam<AxStockChartX>(chart, 1, this.priceStyleParams[0], 'ͻ', 878);
                             beeOptimizationDialogManager.SetPriceStyleParam<AxStockChartX>(chart, 2, this.priceStyleParams[1], 'Ʀ', 435);
                             ChartSettingsPanel.ResetChartSeries<AxStockChartX>(chart, 777, 867);
                         }
                         break;
                     case 3:
-                        this.state.Chart.CurrentPriceStyle = (STOCKCHARTXLib.PriceStyle)2;
+                        this.state.Chart.CurrentPriceStyle = STOCKCHARTXLib.PriceStyle.psRenko;
                         // This style takes one parameter, at slot 1.
                         if (this.priceStyleParams.Count >= 1)
                         {
-                            MainTabsControl.SetPriceStyle<AxStockChartX>(chart, (STOCKCHARTXLib.PriceStyle)2, 609, 631);
+                            MainTabsControl.SetPriceStyle<AxStockChartX>(chart, STOCKCHARTXLib.PriceStyle.psRenko, 609, 631);
                             beeOptimizationDialogManager.SetPriceStyleParam<AxStockChartX>(chart, 1, this.priceStyleParams[0], '2', 39);
                             ChartSettingsPanel.ResetChartSeries<AxStockChartX>(chart, 501, 415);
                         }
                         break;
                     case 4:
-                        this.state.Chart.CurrentPriceStyle = (STOCKCHARTXLib.PriceStyle)3;
+                        this.state.Chart.CurrentPriceStyle = STOCKCHARTXLib.PriceStyle.psKagi;
                         if (this.priceStyleParams.Count >= 2)
                         {
-                            MainTabsControl.SetPriceStyle<AxStockChartX>(chart, (STOCKCHARTXLib.PriceStyle)3, 496, 486);
+                            MainTabsControl.SetPriceStyle<AxStockChartX>(chart, STOCKCHARTXLib.PriceStyle.psKagi, 496, 486);
                             beeOptimizationDialogManager.SetPriceStyleParam<AxStockChartX>(chart, 1, this.priceStyleParams[0], 'Έ', 925);
                             beeOptimizationDialogManager.SetPriceStyleParam<AxStockChartX>(chart, 2, this.priceStyleParams[1], '˜', 713);
                             ChartSettingsPanel.ResetChartSeries<AxStockChartX>(chart, 961, 939);
                         }
                         break;
                     case 5:
-                        this.state.Chart.CurrentPriceStyle = (STOCKCHARTXLib.PriceStyle)4;
+                        this.state.Chart.CurrentPriceStyle = STOCKCHARTXLib.PriceStyle.psThreeLineBreak;
                         if (this.priceStyleParams.Count >= 1)
                         {
-                            MainTabsControl.SetPriceStyle<AxStockChartX>(chart, (STOCKCHARTXLib.PriceStyle)4, 813, 827);
+                            MainTabsControl.SetPriceStyle<AxStockChartX>(chart, STOCKCHARTXLib.PriceStyle.psThreeLineBreak, 813, 827);
                             beeOptimizationDialogManager.SetPriceStyleParam<AxStockChartX>(chart, 1, this.priceStyleParams[0], 'ν', 936);
                             ChartSettingsPanel.ResetChartSeries<AxStockChartX>(chart, 214, 188);
                         }
                         break;
                     case 6:
                         // Indices 6 to 9 take no parameters, so the style is set directly.
-                        this.state.Chart.CurrentPriceStyle = (STOCKCHARTXLib.PriceStyle)5;
-                        MainTabsControl.SetPriceStyle<AxStockChartX>(chart, (STOCKCHARTXLib.PriceStyle)5, 1021, 1003);
+                        this.state.Chart.CurrentPriceStyle = STOCKCHARTXLib.PriceStyle.psEquiVolume;
+                        MainTabsControl.SetPriceStyle<AxStockChartX>(chart, STOCKCHARTXLib.PriceStyle.psEquiVolume, 1021, 1003);
                         break;
                     case 7:
-                        this.state.Chart.CurrentPriceStyle = (STOCKCHARTXLib.PriceStyle)6;
-                        MainTabsControl.SetPriceStyle<AxStockChartX>(chart, (STOCKCHARTXLib.PriceStyle)6, 952, 942);
+                        this.state.Chart.CurrentPriceStyle = STOCKCHARTXLib.PriceStyle.psEquiVolumeShadow;
+                        MainTabsControl.SetPriceStyle<AxStockChartX>(chart, STOCKCHARTXLib.PriceStyle.psEquiVolumeShadow, 952, 942);
                         break;
                     case 8:
-                        this.state.Chart.CurrentPriceStyle = (STOCKCHARTXLib.PriceStyle)7;
-                        MainTabsControl.SetPriceStyle<AxStockChartX>(chart, (STOCKCHARTXLib.PriceStyle)7, 801, 823);
+                        this.state.Chart.CurrentPriceStyle = STOCKCHARTXLib.PriceStyle.psCandleVolume;
+                        MainTabsControl.SetPriceStyle<AxStockChartX>(chart, STOCKCHARTXLib.PriceStyle.psCandleVolume, 801, 823);
                         break;
                     case 9:
-                        this.state.Chart.CurrentPriceStyle = (STOCKCHARTXLib.PriceStyle)8;
-                        MainTabsControl.SetPriceStyle<AxStockChartX>(chart, (STOCKCHARTXLib.PriceStyle)8, 278, 256);
+                        this.state.Chart.CurrentPriceStyle = STOCKCHARTXLib.PriceStyle.psHeikinAshi;
+                        MainTabsControl.SetPriceStyle<AxStockChartX>(chart, STOCKCHARTXLib.PriceStyle.psHeikinAshi, 278, 256);
                         break;
                 }
                 this.state.Chart.VolumeColor = beeChart.Resources.Common.GetSelectedColor<ColorPickerButton>(this.state.Colors.ChartColorButton, '˯', '˽');
@@ -568,7 +568,7 @@ namespace Charting
                 this.state.Chart.IncludeDrawingsInTemplate = this.settingsPanel.optionCheckTen.Checked;
                 // The second argument passes false to SetOrdersToTheRight.
                 this.state.Chart.SetOrdersToTheRight(this.settingsPanel.tertiaryCombo.SelectedIndex != 0, false);
-                this.state.Chart.PriceElement = ((this.settingsPanel.secondaryCombo.SelectedIndex == 0) ? 0 : (ChartPriceElement)1);
+                this.state.Chart.PriceElement = ((this.settingsPanel.secondaryCombo.SelectedIndex == 0) ? 0 : ChartPriceElement.BidAskMedian);
             }
             catch
             {

@@ -37,14 +37,14 @@ namespace beeChart
             }, form, Resources.frmEditData.DecodeString(typeof(Charting.AlertsPanel.SendAlertClosure), 1554630097, 7), Resources.frmEditData.DecodeString(typeof(ctlChart2.LineSelector), 1554630100, 2), false, Resources.frmEditData.DecodeString(typeof(Resources.frmEditData), 1554630098, 4), 'Ƹ', 502);
             // Any result other than 100 or 101, including an unexpected code, falls through to
             // 102, so the caller always gets one of three values.
-            RichiestaSalvataggioSuChiusuraReport_ReturnValues returnValue = (RichiestaSalvataggioSuChiusuraReport_ReturnValues)102;
+            RichiestaSalvataggioSuChiusuraReport_ReturnValues returnValue = RichiestaSalvataggioSuChiusuraReport_ReturnValues.CancellaRichiesta;
             if (result == 100)
             {
-                returnValue = (RichiestaSalvataggioSuChiusuraReport_ReturnValues)100;
+                returnValue = RichiestaSalvataggioSuChiusuraReport_ReturnValues.OK_SalvaIlReportPrimaDiChiudere;
             }
             if (result == 101)
             {
-                returnValue = (RichiestaSalvataggioSuChiusuraReport_ReturnValues)101;
+                returnValue = RichiestaSalvataggioSuChiusuraReport_ReturnValues.No_ChiudiLlReportSubitoeNONSalvareIlReportCorrente;
             }
             return returnValue;
         }
@@ -61,14 +61,14 @@ namespace beeChart
             }, form, Resources.frmEditData.DecodeString(typeof(ctlChart2.OrderUiAction), 1554630103, 1), Resources.frmEditData.DecodeString(typeof(ctlChart2.DividendLoadState), 1554630096, 6), false, Resources.frmEditData.DecodeString(typeof(ctlChart2.OrderUiAction), 1554630099, 5), '\u007F', 49);
             // Starts at 102 so that any dialog result besides 100 and 101 maps to it. The two
             // checks below can only narrow it to those two codes.
-            MostraRichiestaSalvataggioSuReportAperto_ReturnValues result = (MostraRichiestaSalvataggioSuReportAperto_ReturnValues)102;
+            MostraRichiestaSalvataggioSuReportAperto_ReturnValues result = MostraRichiestaSalvataggioSuReportAperto_ReturnValues.CancellaRichiesta;
             if (num == 100)
             {
-                result = (MostraRichiestaSalvataggioSuReportAperto_ReturnValues)100;
+                result = MostraRichiestaSalvataggioSuReportAperto_ReturnValues.SalvaPrimaDiChiudere;
             }
             if (num == 101)
             {
-                result = (MostraRichiestaSalvataggioSuReportAperto_ReturnValues)101;
+                result = MostraRichiestaSalvataggioSuReportAperto_ReturnValues.ChiudiSubito;
             }
             return result;
         }
@@ -85,14 +85,14 @@ namespace beeChart
             }, form, Resources.frmEditData.DecodeString(typeof(Charting.ProgressPanel), 1554630110, 8), Resources.frmEditData.DecodeString(typeof(Charting.OptimizationEstimateControl.EstimateTimeState), 1554630097, 7), false, Resources.frmEditData.DecodeString(typeof(Charting.ReportFooter), 1554630101, 3), '˾', 688);
             // Defaults to 102. Only a dialog result of exactly 100 or 101 replaces it, so codes
             // outside that pair never reach the caller.
-            RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues result = (RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues)102;
+            RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues result = RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.CancellaRichiesta;
             if (num == 100)
             {
-                result = (RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues)100;
+                result = RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.OK_SalvaIlReportCorrente;
             }
             if (num == 101)
             {
-                result = (RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues)101;
+                result = RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.No_ApriIlNuovoReporteNONSalvareIlReportAttuale;
             }
             return result;
         }

@@ -83,7 +83,7 @@ namespace beeChart
             ClearSeries();
             int panelIndex = Resources.beeOptimizationDialogManager.ResolvePanelSize<AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, 15, 107);
             string symbol = GetSymbol();
-            Resources.ctlSidebarStrategy.AddChartSeries<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(symbol, Charting.SignalColorEditor.DecodeString(1, 1637666697, 15, 1L), 903, 931), (SeriesType)503, panelIndex, 504, 'Ư');
+            Resources.ctlSidebarStrategy.AddChartSeries<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(symbol, Charting.SignalColorEditor.DecodeString(1, 1637666697, 15, 1L), 903, 931), SeriesType.stVolumeChart, panelIndex, 504, 'Ư');
             Resources.frmStrategySettings.SetSeriesColor<string, AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(symbol, Charting.SignalColorEditor.DecodeString(4, 1637666700, 0, 3L), 75, 111), (uint)Charting.TextWrapper.ToOleColor(backtest.ChartColor, 851, 840), 'ũ', 'ē');
 
             Charting.ChartGroupForm.SetSeriesWeight<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(symbol, Charting.SignalColorEditor.DecodeString(6, 1637666702, 24, 6L), 632, 604), 3, 'ɸ', 615);
@@ -99,9 +99,9 @@ namespace beeChart
             {
                 // Only these three price styles get a volume series; every other style removes it,
                 // so switching styles never leaves a stale one behind.
-                case (PriceStyle)5:
-                case (PriceStyle)6:
-                case (PriceStyle)7:
+                case PriceStyle.psEquiVolume:
+                case PriceStyle.psEquiVolumeShadow:
+                case PriceStyle.psCandleVolume:
                     PopulateChart();
                     break;
                 default:
@@ -121,7 +121,7 @@ namespace beeChart
             SetChartPriceStyle(0);
             // Passing true selects series type 501, false selects 500; the same type is applied to
             // every series below.
-            SeriesType seriesType = BarStyle ? (SeriesType)501 : (SeriesType)500;
+            SeriesType seriesType = BarStyle ? SeriesType.stCandleChart : SeriesType.stStockBarChart;
             Charting.CodeEventArgs.SetSeriesType<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(GetSymbol(), Resources.frmOrderCancelOrder.DecodeString(771366252, 5, 17), 937, 909), seriesType, 501, 392);
             Charting.CodeEventArgs.SetSeriesType<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(GetSymbol(), Resources.frmOrderCancelOrder.DecodeCachedString(3, 12L, 1442577044, 6), 245, 209), seriesType, 201, 180);
             Charting.CodeEventArgs.SetSeriesType<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(GetSymbol(), Charting.ControllerSelectionForm.LookupString('³', 8, 1681118151), 819, 791), seriesType, 721, 684);

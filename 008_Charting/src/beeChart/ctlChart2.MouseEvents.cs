@@ -11,17 +11,17 @@ namespace beeChart
 {
     public partial class ctlChart2 : System.Windows.Forms.UserControl
     {
-        private const ObjectType SeriesObjectType = (ObjectType)497;
-        private const ObjectType IndicatorObjectType = (ObjectType)500;
-        private const ObjectType IndicatorObjectType2 = (ObjectType)501;
-        private const ObjectType SeriesObjectType2 = (ObjectType)502;
-        private const ObjectType SymbolObjectType = (ObjectType)503;
-        private const ObjectType DrawingObjectType = (ObjectType)504;
-        private const ObjectType PlotAreaObjectType = (ObjectType)505;
-        private const ObjectType IndicatorObjectType3 = (ObjectType)506;
-        private const ObjectType UserObjectType = (ObjectType)601;
+        private const ObjectType SeriesObjectType = ObjectType.otIndicator;
+        private const ObjectType IndicatorObjectType = ObjectType.otStockBarChart;
+        private const ObjectType IndicatorObjectType2 = ObjectType.otCandleChart;
+        private const ObjectType SeriesObjectType2 = ObjectType.otLineChart;
+        private const ObjectType SymbolObjectType = ObjectType.otVolumeChart;
+        private const ObjectType DrawingObjectType = ObjectType.otTextObject;
+        private const ObjectType PlotAreaObjectType = ObjectType.otSymbolObject;
+        private const ObjectType IndicatorObjectType3 = ObjectType.otStockBarChartHLC;
+        private const ObjectType UserObjectType = ObjectType.otLineObject;
         private const ObjectType LineStudyObjectType = (ObjectType)604;
-        private const SelectedObjectType NullSelectedObjectType = (SelectedObjectType)17;
+        private const SelectedObjectType NullSelectedObjectType = SelectedObjectType.sotOrder;
         private const SelectedObjectType TrailingStopStudyType = (SelectedObjectType)14;
         private const FillStyle TrailingStopFillStyle = (FillStyle)1;
         private const ZOrder TrailingStopZOrder = (ZOrder)1;

@@ -30,9 +30,9 @@ namespace beeChart
         /// Object types used only to count existing symbols. Each must pair with the symbol kind of
         /// the same number above.
         /// </summary>
-        private const ObjectType BuySymbolObject = (ObjectType)8;
-        private const ObjectType SellSymbolObject = (ObjectType)9;
-        private const ObjectType ExitSymbolObject = (ObjectType)10;
+        private const ObjectType BuySymbolObject = ObjectType.otCleanBuySymbolObject;
+        private const ObjectType SellSymbolObject = ObjectType.otCleanSellSymbolObject;
+        private const ObjectType ExitSymbolObject = ObjectType.otCleanExitSymbolObject;
 
         /// <summary>
         /// Study numbers are cast from raw values. Each must match the library's study enum, or the

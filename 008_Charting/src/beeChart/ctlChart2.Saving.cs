@@ -64,7 +64,7 @@ namespace beeChart
 				try
 				{
 					string symbolKey = ExportHelpers.GetSymbolKey<IChartSource>(backtest.SourceChart, 498, 'Ǹ');
-					results = OptimizeParameterForm.RunBackTest<BackTester, string, string>(backTester, beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(15, 13L, 1442577052, 6), symbolKey, timeFrame, (ItaretionMethod)2, backtest.SessionId, (BeckTestEngineOptions)7, 253, '\u008D');
+					results = OptimizeParameterForm.RunBackTest<BackTester, string, string>(backTester, beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(15, 13L, 1442577052, 6), symbolKey, timeFrame, ItaretionMethod.ByExecutedOrders, backtest.SessionId, (BeckTestEngineOptions)7, 253, '\u008D');
 				}
 				catch (Exception ex)
 				{

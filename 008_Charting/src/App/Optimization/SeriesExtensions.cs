@@ -36,11 +36,11 @@ namespace App.Optimization
                 case Periodicity.Hourly:
                     return ((TimeFrame)(c.Interval * 60));
                 case Periodicity.Daily:
-                    return ((TimeFrame)1440);
+                    return (TimeFrame.d_1_days);
                 case Periodicity.Weekly:
-                    return ((TimeFrame)10080);
+                    return (TimeFrame.d_7_days);
                 case Periodicity.Monthly:
-                    return ((TimeFrame)44640);
+                    return (TimeFrame.mo_1_Month);
             }
             // Any other periodicity yields a zero time frame rather than throwing, so callers may
             // receive 0.
@@ -60,11 +60,11 @@ namespace App.Optimization
                 case Periodicity.Hourly:
                     return ((TimeFrame)(beeChart.Resources.ctlOptimizationEstimate.ႳႣ<PeriodicityPair>(c, 646, 675) * 60));
                 case Periodicity.Daily:
-                    return ((TimeFrame)1440);
+                    return (TimeFrame.d_1_days);
                 case Periodicity.Weekly:
-                    return ((TimeFrame)10080);
+                    return (TimeFrame.d_7_days);
                 case Periodicity.Monthly:
-                    return ((TimeFrame)44640);
+                    return (TimeFrame.mo_1_Month);
             }
             return 0;
         }
