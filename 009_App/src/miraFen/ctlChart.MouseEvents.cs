@@ -53,7 +53,7 @@ namespace miraFen
 
             // The previous exit line is always deleted first, so a stale line disappears even when
             // one of the checks below returns early.
-            StockChartX1.RemoveObject((ObjectType)3, miraFen.Resources.chartSignal.DecodeStringFromTable(6, 132091849, 'è'));
+            StockChartX1.RemoveObject(ObjectType.otLineStudyObject, miraFen.Resources.chartSignal.DecodeStringFromTable(6, 132091849, 'è'));
 
             if (trailingStop == null) return;
             // A zero or negative trailing amount or risk percent means no trailing stop is active,
@@ -84,13 +84,13 @@ namespace miraFen
             int firstRecord = StockChartX1.FirstVisibleRecord;
             int lastRecord = StockChartX1.LastVisibleRecord;
 
-            StockChartX1.CreateLineStudy(miraFen.Resources.chartSignal.DecodeStringFromTable(3, 132091852, '±'), 0, (ObjectType)32, firstRecord, exitPrice, lastRecord, exitPrice, false, StrategySettingsDialog.DecodeString(null, 223099179, 4));
+            StockChartX1.CreateLineStudy(miraFen.Resources.chartSignal.DecodeStringFromTable(3, 132091852, '±'), 0, ObjectType.otHorizontalLine, firstRecord, exitPrice, lastRecord, exitPrice, false, StrategySettingsDialog.DecodeString(null, 223099179, 4));
             StockChartX1.SetObjectFont(miraFen.Resources.chartSignal.DecodeStringFromTable(0, 132091855, 'M'), new Font(miraFen.Resources.chartSignal.DecodeString('F', 11L, 1604655677, 7), 8f, FontStyle.Regular));
             StockChartX1.SetObjectColor(miraFen.Resources.chartSignal.DecodeStringFromTable(5, 132091850, '\u008C'), D2DColor.FromGDIColor(lineColor));
             StockChartX1.SetObjectStyle(miraFen.Resources.chartSignal.DecodeStringFromTable(0, 132091855, '\u009C'), LineStyle.Dash);
             StockChartX1.SetObjectWeight(miraFen.Resources.chartSignal.DecodeStringFromTable(1, 132091854, 'y'), 1);
             StockChartX1.SetObjectFillStyle(miraFen.Resources.chartSignal.DecodeStringFromTable(3, 132091852, 'ú'), FillStyle.fsTransparent); // Hollow: another version's name for the transparent fill
-            StockChartX1.SetObjectZOrder(miraFen.Resources.chartSignal.DecodeStringFromTable(6, 132091849, 'b'), (ZOrder)1);
+            StockChartX1.SetObjectZOrder(miraFen.Resources.chartSignal.DecodeStringFromTable(6, 132091849, 'b'), ZOrder.zOrderFront);
 
             // Both anchor values are set to the exit price again after styling, so the line stays
             // horizontal at that price.
@@ -121,7 +121,7 @@ namespace miraFen
 
             switch (e.ObjectType)
             {
-                case (ObjectType)11:
+                case ObjectType.otLineChart:
                 {
                     // IsPaused is set before each menu is shown so that OnContextMenuOpening skips
                     // the empty-space menu; OnPropertiesClosed clears it again.
@@ -130,7 +130,7 @@ namespace miraFen
                     StockChartX1.Update();
                     return;
                 }
-                case (ObjectType)12:
+                case ObjectType.otVolumeChart:
                 {
                     // A series whose name does not contain the chart symbol plus the suffix gets
                     // the delete menu; the main price series gets the format menu.
@@ -147,9 +147,9 @@ namespace miraFen
                     }
                     return;
                 }
-                case (ObjectType)13:
-                case (ObjectType)14:
-                case (ObjectType)15:
+                case ObjectType.otStockBarChart:
+                case ObjectType.otStockBarChartHLC:
+                case ObjectType.otCandleChart:
                 {
                     // For these types a menu is shown only when the name matches the current
                     // caption.
@@ -158,7 +158,7 @@ namespace miraFen
                 }
             }
 
-            if (StockChartX1.GetObjectTypeByName(lastSymbol) == (ObjectType)17)
+            if (StockChartX1.GetObjectTypeByName(lastSymbol) == ObjectType.otOrder)
             {
                 objectProperties.IsPaused = true;
                 ctmFormatChart2.Show(location);

@@ -156,7 +156,7 @@ namespace miraFen
                     this.EnableControls(false);
                     // The return skips EnableControls(true), so controls stay disabled while
                     // drawing. The value returned by UncheckShownObject is kept in editIndex.
-                    this.editIndex = this.StockChartX1.UncheckShownObject(unchecked((ObjectType)(-1)));
+                    this.editIndex = this.StockChartX1.UncheckShownObject(unchecked(ObjectType.All));
                     return;
                 }
                 this.EnableControls(true);

@@ -19,11 +19,11 @@ namespace App.Charting {
 				case DataFeed.Periodicity.Hourly:
 					return (fenviLin.TimeFrame) (selection.Interval * 60);
 				case DataFeed.Periodicity.Daily:
-					return (fenviLin.TimeFrame) 1440;
+					return fenviLin.TimeFrame.d_1_days;
 				case DataFeed.Periodicity.Weekly:
-					return (fenviLin.TimeFrame) 10080;
+					return fenviLin.TimeFrame.d_7_days;
 				case DataFeed.Periodicity.Monthly:
-					return (fenviLin.TimeFrame) 44640;
+					return fenviLin.TimeFrame.mo_1_Month;
 				// Any other periodicity yields a time frame of 0, so callers get a value back
 				// rather than an exception.
 				default:
@@ -42,11 +42,11 @@ namespace App.Charting {
 				case DataFeed.Periodicity.Hourly:
 					return (fenviLin.TimeFrame) (miraFen.Resources.FrmColoredAreas.GetPeriodicityInterval<DataFeed.PeriodicityPair>(pair, 938, 898) * 60);
 				case DataFeed.Periodicity.Daily:
-					return (fenviLin.TimeFrame) 1440;
+					return fenviLin.TimeFrame.d_1_days;
 				case DataFeed.Periodicity.Weekly:
-					return (fenviLin.TimeFrame) 10080;
+					return fenviLin.TimeFrame.d_7_days;
 				case DataFeed.Periodicity.Monthly:
-					return (fenviLin.TimeFrame) 44640;
+					return fenviLin.TimeFrame.mo_1_Month;
 				default:
 					return 0;
 			}
