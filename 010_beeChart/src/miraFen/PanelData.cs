@@ -149,7 +149,7 @@ namespace miraFen
             // -1 is passed through unchanged as a raw value outside the named members. Apart from
             // CHART_BRING_TOP, every other value becomes CHART_SEND_BOTTOM.
             if((int)z == -1)
-                return (ZOrder)(-1);
+                return ZOrder.zOrderBack;
             if(z == STOCKCHARTXLib.ZOrder.CHART_BRING_TOP)
                 return ZOrder.zOrderFront;
             return ZOrder.zOrderBack;
