@@ -64,63 +64,63 @@ namespace lorriTix
                 ColorizeColumn(GetColumn(TGridColumns.COINTEGRATION), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 // RATIO and PROFIT_RATIO are the only columns given the last two arguments, 0 and
                 // 2, with 1 as the third argument.
-                ColorizeColumn(GetColumn(TGridColumns.RATIO), (GenericColumnTag.TColorizeOrder)1, 1d, null, null, null, 0d, 2d);
-                ColorizeColumn(GetColumn(TGridColumns.ASSET_A_WEIGHT), (GenericColumnTag.TColorizeOrder)1, 1d, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.ASSET_B_WEIGHT), (GenericColumnTag.TColorizeOrder)1, 1d, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.RATIO), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, 1d, null, null, null, 0d, 2d);
+                ColorizeColumn(GetColumn(TGridColumns.ASSET_A_WEIGHT), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, 1d, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.ASSET_B_WEIGHT), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, 1d, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.CONFIDENCE_LEVEL), 0, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.ESTIMATED_BARS_TO_ZERO), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.ESTIMATED_BARS_TO_ZERO), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.MAX_SPREAD_DIVERGENCE), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.SPREAD_ZERO_CROSSES), 0, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.AVERAGE_SPREAD_CROSSING_INTERVAL), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.BARS_FROM_ZERO), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.AVERAGE_SPREAD_CROSSING_INTERVAL), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.BARS_FROM_ZERO), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
                 // The z-score level columns pair as mirror images: the minimum and down levels
                 // take -2 and the maximum and up levels take 2.
-                ColorizeColumn(GetColumn(TGridColumns.MIN_ZSCORE), (GenericColumnTag.TColorizeOrder)1, -2d, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.MAX_ZSCORE), (GenericColumnTag.TColorizeOrder)1, 2d, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.MIN_ZSCORE), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, -2d, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.MAX_ZSCORE), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, 2d, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.ZSCORE_LAST_VALUE), 0, 0d, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_PL), 0, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_UP_LEVEL), (GenericColumnTag.TColorizeOrder)1, 2d, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_DOWN_LEVEL), (GenericColumnTag.TColorizeOrder)1, -2d, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_UP_LEVEL), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, 2d, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_DOWN_LEVEL), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, -2d, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_NUM_TRADES), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_DRAWDOWN), 0, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_BARS_IN_MARKET), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_BARS_IN_MARKET), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.STANDARD_PL), 0, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.STANDARD_UP_LEVEL), (GenericColumnTag.TColorizeOrder)1, 2d, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.STANDARD_DOWN_LEVEL), (GenericColumnTag.TColorizeOrder)1, -2d, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.STANDARD_UP_LEVEL), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, 2d, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.STANDARD_DOWN_LEVEL), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, -2d, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.STANDARD_NUM_TRADES), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.STANDARD_DRAWDOWN), 0, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.STANDARD_BARS_IN_MARKET), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.STANDARD_BARS_IN_MARKET), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.HISTORICAL_BARS), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.ASSET_A_INDEXED_PRICE), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.ASSET_B_INDEXED_PRICE), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.ASSET_A_ZSCORE), 0, 0d, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.ASSET_B_ZSCORE), 0, 0d, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.ZSCORE_DIVERGENCE), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.ZSCORE_DIVERGENCE), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.ZSCORE_NUM_CROSSINGS), 0, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.ZSCORE_AVERAGE_INTERVAL), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.ZSCORE_LAST_CROSS), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.PROFIT_RATIO), (GenericColumnTag.TColorizeOrder)1, 1d, null, null, null, 0d, 2d);
+                ColorizeColumn(GetColumn(TGridColumns.ZSCORE_AVERAGE_INTERVAL), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.ZSCORE_LAST_CROSS), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.PROFIT_RATIO), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, 1d, null, null, null, 0d, 2d);
                 ColorizeColumn(GetColumn(TGridColumns.ASSET_A_LASTPRICE), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.ASSET_B_LASTPRICE), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.RSQUARED), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_AVG_TRADE), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.STANDARD_AVG_TRADE), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.STANDARD_NUM_WINNING), 0, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.STANDARD_NUM_LOSING), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.STANDARD_NUM_LOSING), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.STANDARD_AVG_WINNING), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.STANDARD_AVG_LOSING), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_NUM_WINNING), 0, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_NUM_LOSING), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_NUM_LOSING), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_AVG_WINNING), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_AVG_LOSING), 0, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.STANDARD_AVG_BARS_TRADE), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
-                ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_AVG_BARS_TRADE), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.STANDARD_AVG_BARS_TRADE), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
+                ColorizeColumn(GetColumn(TGridColumns.OPTIMIZED_AVG_BARS_TRADE), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
 
                 // The two QQ-plot columns are shaded only when this permission check passes.
                 // Otherwise their cells keep the cleared colours from the loop above.
                 if (ControlPanelForm.CheckPermission((UserPermissions)66, 'Ɗ', 413))
                 {
-                    ColorizeColumn(GetColumn(TGridColumns.QQPLOT_AVG_DISTANCE), (GenericColumnTag.TColorizeOrder)1, double.NaN, null, null, null, double.NaN, double.NaN);
+                    ColorizeColumn(GetColumn(TGridColumns.QQPLOT_AVG_DISTANCE), GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING, double.NaN, null, null, null, double.NaN, double.NaN);
                     ColorizeColumn(GetColumn(TGridColumns.QQPLOT_QUALITY), 0, double.NaN, null, null, null, double.NaN, double.NaN);
                 }
             }
