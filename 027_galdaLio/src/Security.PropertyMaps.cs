@@ -79,8 +79,8 @@ namespace galdaLio
                 case Properties.NotionalDelta:
                 case Properties.AccruedBondRateo:
                 case Properties.UnRealizedBondRateo:
-                case (Properties)274:
-                case (Properties)275:
+                case Properties.ContractIntrinsicValue:
+                case Properties.PositionIntrinsicValue:
                 case Properties.DailyPL:
                     // Both the strategy and its exchange info must be set; if either is null, the
                     // leg's own symbol is kept, so a leg outside a strategy still shows a symbol.

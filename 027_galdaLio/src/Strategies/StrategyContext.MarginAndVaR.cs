@@ -126,7 +126,7 @@ namespace galdaLio.Strategies
                     }
 
                     var px = security.GetNetPrice(date, pricingDate,
-                        security.GetProfitLossPrice((ProfitLossPrice) 2));
+                        security.GetProfitLossPrice(ProfitLossPrice.LAST));
 
                     // A missing, infinite or non-positive price cannot be stressed, so the
                     // baseline stays zero.

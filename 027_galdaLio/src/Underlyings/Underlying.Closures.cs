@@ -139,7 +139,7 @@ namespace galdaLio.Underlyings
                 if (Owner.PricingState.IsRunning.Value)
                     return;
 
-                var flags = (OptionsChainDownloadFlags)0;
+                var flags = OptionsChainDownloadFlags.Default;
 
                 // Explicit flags win; otherwise the strategy's Simple chain view selects the
                 // Simple download, and anything else downloads with no flags.
