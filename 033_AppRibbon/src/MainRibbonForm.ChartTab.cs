@@ -247,24 +247,24 @@ namespace App.Ribbon
             // Tag holds a StockChartX ObjectType built from an integer by a cast. The cast
             // compiles for any integer, even one the enum does not name. Code reading Tag must
             // unbox it as ObjectType, not as int.
-            buttonObject1.Tag = (STOCKCHARTXLib.ObjectType)8;
+            buttonObject1.Tag = STOCKCHARTXLib.ObjectType.otCleanBuySymbolObject;
 
             DevComponents.DotNetBar.ButtonItem buttonObject2 = new DevComponents.DotNetBar.ButtonItem();
             buttonObject2.Text = brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText37();
             buttonObject2.ImagePosition = DevComponents.DotNetBar.eImagePosition.Left;
-            buttonObject2.Tag = (STOCKCHARTXLib.ObjectType)9;
+            buttonObject2.Tag = STOCKCHARTXLib.ObjectType.otCleanSellSymbolObject;
 
             DevComponents.DotNetBar.ButtonItem buttonObject3 = new DevComponents.DotNetBar.ButtonItem();
             buttonObject3.Text = brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText36();
             buttonObject3.ImagePosition = DevComponents.DotNetBar.eImagePosition.Left;
-            buttonObject3.Tag = (STOCKCHARTXLib.ObjectType)10;
+            buttonObject3.Tag = STOCKCHARTXLib.ObjectType.otCleanExitSymbolObject;
 
             DevComponents.DotNetBar.ButtonItem buttonObject4 = new DevComponents.DotNetBar.ButtonItem();
             buttonObject4.Text = brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText38();
             buttonObject4.ImagePosition = DevComponents.DotNetBar.eImagePosition.Left;
             // The separator splits this fourth drawing-object entry from the first three.
             buttonObject4.BeginGroup = true;
-            buttonObject4.Tag = (STOCKCHARTXLib.ObjectType)504;
+            buttonObject4.Tag = STOCKCHARTXLib.ObjectType.otTextObject;
 
             DevComponents.DotNetBar.ButtonItem buttonStudy1 = new DevComponents.DotNetBar.ButtonItem();
             buttonStudy1.Text = brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText19();

@@ -87,22 +87,22 @@ namespace App.Ribbon
 
         private void OnCointegrationView1Click(object p, EventArgs @as)
         {
-            LoadSpreadView(GetSpreadView(), (TCointergationView)1);
+            LoadSpreadView(GetSpreadView(), TCointergationView.VIEW_STATISTICAL);
         }
 
         private void OnCointegrationView4Click(object p, EventArgs @as)
         {
-            LoadSpreadView(GetSpreadView(), (TCointergationView)4);
+            LoadSpreadView(GetSpreadView(), TCointergationView.VIEW_ASSETS_ZSCORE);
         }
 
         private void OnCointegrationView3Click(object p, EventArgs @as)
         {
-            LoadSpreadView(GetSpreadView(), (TCointergationView)3);
+            LoadSpreadView(GetSpreadView(), TCointergationView.VIEW_ZSCORE);
         }
 
         private void OnCointegrationView2Click(object p, EventArgs @as)
         {
-            LoadSpreadView(GetSpreadView(), (TCointergationView)2);
+            LoadSpreadView(GetSpreadView(), TCointergationView.VIEW_COMPLETE);
         }
 
         private void OnSpreadSettingsClick(object p, EventArgs @as)
@@ -386,22 +386,22 @@ namespace App.Ribbon
 
         private void OnCointegrationTab1Click(object p, EventArgs @as)
         {
-            RouteViewAction((TCointergationView)1, Guid.Empty);
+            RouteViewAction(TCointergationView.VIEW_STATISTICAL, Guid.Empty);
         }
 
         private void OnCointegrationTab4Click(object p, EventArgs @as)
         {
-            RouteViewAction((TCointergationView)4, Guid.Empty);
+            RouteViewAction(TCointergationView.VIEW_ASSETS_ZSCORE, Guid.Empty);
         }
 
         private void OnCointegrationTab3Click(object p, EventArgs @as)
         {
-            RouteViewAction((TCointergationView)3, Guid.Empty);
+            RouteViewAction(TCointergationView.VIEW_ZSCORE, Guid.Empty);
         }
 
         private void OnCointegrationTab2Click(object p, EventArgs @as)
         {
-            RouteViewAction((TCointergationView)2, Guid.Empty);
+            RouteViewAction(TCointergationView.VIEW_COMPLETE, Guid.Empty);
         }
 
         private void OnMonitorResultsAction(object p, EventArgs @as)

@@ -17,7 +17,7 @@ namespace App.Ribbon {
 	internal sealed partial class MainRibbonForm : DevComponents.DotNetBar.RibbonForm {
 
 		private const ctlStrategy.StrategyView DefaultView = 0;
-		private const ctlStrategy.StrategyView SnapshotView = (ctlStrategy.StrategyView)18;
+		private const ctlStrategy.StrategyView SnapshotView = ctlStrategy.StrategyView.GammaScalping;
 		private const eProgressBarItemColor OverloadColor = (eProgressBarItemColor)2;
 
 		private void RefreshDataFeedStatus(object p, EventArgs @as)

@@ -29,7 +29,7 @@ namespace App.Ribbon
             try
             {
                 beeAnalyzer.beeAnalyzerUI analyzer = new beeAnalyzer.beeAnalyzerUI(brameDorFolders.reportFolder, brameDorFolders.reportFolder, brameDorFolders.reportFolder, false, brameDorFolders.templateFolder,
-                    brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, (beeAnalyzer.GeneralReportTemplateApplicationMode_Enum)1);
+                    brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, beeAnalyzer.GeneralReportTemplateApplicationMode_Enum.UseCompleteReport);
                 brameDor.Resources.UserControls.ctlWeb.SetLingua(analyzer, beeAnalyzer.Lingua.ENG, 'ʩ', 644);
                 brameDor.Resources.Forms.Common.AssignDialogManager(analyzer, AppStartup.AnalyzerDialogManager, 376, 373);
                 analyzer.Show();

@@ -230,7 +230,7 @@ namespace App.Ribbon
                     {
                         // Chain view mode 2 disables the four buttons that follow; every other
                         // mode enables them.
-                        enabled = brameDor.Resources.Forms.frmAbout.GetChainViewMode<galdaLio.Strategies.StrategySettings>(brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyComparison.GetStrategySettings<galdaLio.Strategies.StrategyContext>(brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVegaInOut.GetStrategyContext<IxroLio.UI.AbstractPartControl>(p, 74, 65), 765, 644), 308, 381) != (galdaLio.Strategies.ChainViewMode)2;
+                        enabled = brameDor.Resources.Forms.frmAbout.GetChainViewMode<galdaLio.Strategies.StrategySettings>(brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyComparison.GetStrategySettings<galdaLio.Strategies.StrategyContext>(brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVegaInOut.GetStrategyContext<IxroLio.UI.AbstractPartControl>(p, 74, 65), 765, 644), 308, 381) != galdaLio.Strategies.ChainViewMode.Simple;
                     }
                     if (ResetButton != null)
                     {

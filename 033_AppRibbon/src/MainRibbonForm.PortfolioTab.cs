@@ -28,7 +28,7 @@ namespace App.Ribbon
             }
             // The checks are set from the portfolio's resulting period, not from the requested
             // one, so the buttons match what was actually applied.
-            LogHost2.GroupByButton.Checked = partControl.Portfolio.GroupingPeriod == (PortfolioGroupByPeriod)1;
+            LogHost2.GroupByButton.Checked = partControl.Portfolio.GroupingPeriod == PortfolioGroupByPeriod.Month;
             LogHost2.PeriodButton.Checked = partControl.Portfolio.GroupingPeriod == 0;
         }
 

@@ -37,7 +37,7 @@ namespace App.Ribbon
             {
                 return;
             }
-            List<SymbolSelection> symbols = dataFeed.SelectSymbols((SymbolSelectionFlags)2, null, null);
+            List<SymbolSelection> symbols = dataFeed.SelectSymbols(SymbolSelectionFlags.OnlyOptions, null, null);
             if (symbols == null || symbols.Count < 1 || symbols[0] == null)
             {
                 return;
@@ -58,7 +58,7 @@ namespace App.Ribbon
             {
                 return;
             }
-            List<SymbolSelection> symbols = dataFeed.SelectSymbols((SymbolSelectionFlags)2, null, null);
+            List<SymbolSelection> symbols = dataFeed.SelectSymbols(SymbolSelectionFlags.OnlyOptions, null, null);
             if (symbols == null || symbols.Count < 1 || symbols[0] == null)
             {
                 return;

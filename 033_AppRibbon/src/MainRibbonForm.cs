@@ -184,22 +184,22 @@ namespace App.Ribbon
             // From here on, each leaf's Tag holds a StockChartX enum value cast to object. The
             // value is boxed as that enum type, so code that reads it must unbox to the same enum,
             // not to int.
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(alertsButton, (STOCKCHARTXLib.ObjectType)8, 965, 953);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(alertsButton, STOCKCHARTXLib.ObjectType.otCleanBuySymbolObject, 965, 953);
             var commonToChartButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(commonToChartButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText37(), 468, 415);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(commonToChartButton, DevComponents.DotNetBar.eImagePosition.Left, 687, 'ʔ');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(commonToChartButton, (STOCKCHARTXLib.ObjectType)9, 113, 13);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(commonToChartButton, STOCKCHARTXLib.ObjectType.otCleanSellSymbolObject, 113, 13);
             var generalToChartButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(generalToChartButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText36(), 312, 371);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(generalToChartButton, DevComponents.DotNetBar.eImagePosition.Left, 723, '˨');
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(generalToChartButton, (STOCKCHARTXLib.ObjectType)10, 358, 282);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(generalToChartButton, STOCKCHARTXLib.ObjectType.otCleanExitSymbolObject, 358, 282);
             var previewFixButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(previewFixButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText38(), 905, 962);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(previewFixButton, DevComponents.DotNetBar.eImagePosition.Left, 82, 'i');
             brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyWhatIf.SetBeginGroup<DevComponents.DotNetBar.BaseItem>(previewFixButton, true, 'ʑ', 660);
             // previewFixButton starts a separated group inside objectsMenuButton's list, after the
             // three entries tagged as ObjectType.
-            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewFixButton, (STOCKCHARTXLib.ObjectType)504, 999, 923);
+            brameDor.Resources.Forms.frmMain.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(previewFixButton, STOCKCHARTXLib.ObjectType.otTextObject, 999, 923);
             var commonFixButton = new DevComponents.DotNetBar.ButtonItem();
             brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.SetItemText<string, DevComponents.DotNetBar.BaseItem>(commonFixButton, brameDor.Resources.Forms.Ribbon.RibbonChart.GetResourceText19(), 334, 261);
             brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<DevComponents.DotNetBar.ButtonItem>(commonFixButton, DevComponents.DotNetBar.eImagePosition.Left, 270, 'ĵ');

@@ -25,15 +25,15 @@ namespace App.Ribbon
             private const UserPermissions AnalysisPermission = (UserPermissions)82;
 
             private const InputParameterType ParameterUnderlying = 0;
-            private const InputParameterType ParameterVolatility = (InputParameterType)1;
-            private const InputParameterType ParameterTime = (InputParameterType)2;
-            private const InputParameterType ParameterRate = (InputParameterType)3;
+            private const InputParameterType ParameterVolatility = InputParameterType.AnalisysDate;
+            private const InputParameterType ParameterTime = InputParameterType.Volatility;
+            private const InputParameterType ParameterRate = InputParameterType.RiskFreeRate;
 
-            private const Chart3DTool Chart3DToolOne = (Chart3DTool)1;
-            private const Chart3DTool Chart3DToolTwo = (Chart3DTool)2;
-            private const Chart3DTool Chart3DToolThree = (Chart3DTool)3;
+            private const Chart3DTool Chart3DToolOne = Chart3DTool.Rotate;
+            private const Chart3DTool Chart3DToolTwo = Chart3DTool.Zoom;
+            private const Chart3DTool Chart3DToolThree = Chart3DTool.Pan;
 
-            private const AnalysisMeasureType DefaultOutputMeasure = (AnalysisMeasureType)1;
+            private const AnalysisMeasureType DefaultOutputMeasure = AnalysisMeasureType.AtNow;
 
             public MainRibbonForm Owner;
             public RibbonTabItem RibbonTab;
