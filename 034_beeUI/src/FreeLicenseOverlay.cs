@@ -21,6 +21,6 @@ namespace beeUI
         /// English (0) and Italiano (1), so this value (2) is never the current language and
         /// the help button opens the default help page.
         /// </summary>
-        public static readonly LanguageSettings.Language ChineseLanguage = (LanguageSettings.Language)2;
+        public static readonly LanguageSettings.Language ChineseLanguage = LanguageSettings.Language.zh_CHS;
     }
 }
