@@ -133,14 +133,14 @@ namespace Support
       DatafeedFeatures features = (feed as IDataFeed).CONFIG.Features;
       int periodicityValue = (int)periodicity;
 
-      if ((periodicityValue == 0 || periodicityValue == -2 || periodicityValue == -3) && (features & (DatafeedFeatures)8192) == 0)
+      if ((periodicityValue == 0 || periodicityValue == -2 || periodicityValue == -3) && (features & DatafeedFeatures.TickHistoricalData) == 0)
       {
         cmbWatchlist.Focus();
         beeDialogs.ShowTaskMessage(dalmeRel.Resources.CommonWatchlistScanner.GetResourceString37(), dalmeRel.Resources.CommonWatchlistScanner.GetResourceString36(), true, (IWin32Window)null);
         return;
       }
 
-      if (periodicityValue == 5 && (features & (DatafeedFeatures)32768) == 0)
+      if (periodicityValue == 5 && (features & DatafeedFeatures.MonthlyHistoricalData) == 0)
       {
         cmbWatchlist.Focus();
         beeDialogs.ShowTaskMessage(dalmeRel.Resources.CommonWatchlistScanner.GetResourceString37(), dalmeRel.Resources.CommonWatchlistScanner.GetResourceString36(), true, (IWin32Window)null);

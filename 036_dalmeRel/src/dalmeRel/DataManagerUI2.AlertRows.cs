@@ -165,9 +165,9 @@ namespace dalmeRel
                 // The unsigned cast folds the range check for ids 43 to 45 into one compare: ids
                 // below 43 wrap to large values and fail it. Column 50 stays non-editable whatever
                 // its ReadOnly flag says.
-                if (columnId == (ColumnId)4 || (uint)((int)columnId - 43) <= 2u)
+                if (columnId == ColumnId.Alert || (uint)((int)columnId - 43) <= 2u)
                     cell.Value = 0d;
-                else if (columnId == (ColumnId)50)
+                else if (columnId == ColumnId.Column1)
                     cell.AllowEdit = false;
 
                 // Micro chart cells start with an empty list as their tag.
