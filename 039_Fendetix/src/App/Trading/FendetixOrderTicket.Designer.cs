@@ -103,9 +103,9 @@ namespace App.Trading
 
             switch (_side)
             {
-                case (Side)0:
-                case (Side)2:
-                case (Side)3:
+                case Side.Buy:
+                case Side.BuyIntraday:
+                case Side.BuyOvernight:
                     if (lightTheme)
                     {
                         _submitButton.BackColor = StringResolver.GetGreenColor('ɤ', 'ɞ');
@@ -125,10 +125,10 @@ namespace App.Trading
                     _submitButton.Text = FendetixStrings.GetStringG();
                     break;
 
-                case (Side)1:
-                case (Side)4:
-                case (Side)5:
-                case (Side)6:
+                case Side.Sell:
+                case Side.SellIntraday:
+                case Side.SellOvernight:
+                case Side.ShortOvernight:
                     if (lightTheme)
                     {
                         _submitButton.BackColor = Color.Maroon;
