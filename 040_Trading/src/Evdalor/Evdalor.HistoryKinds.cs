@@ -276,7 +276,7 @@ namespace Evdalor
                 // A minimum date marks a bar that has not yet received any data.
                 if (ActualBar.Date != DateTime.MinValue)
                 {
-                    if (Selection.Periodicity == (Periodicity)(-3))
+                    if (Selection.Periodicity == Periodicity.ContractsDays)
                     {
                         if (ActualBar.Date.Date != BarTF.Date.Date)
                         {
