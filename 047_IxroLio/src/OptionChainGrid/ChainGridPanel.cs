@@ -67,7 +67,7 @@ namespace OptionChainGrid
 		/// <summary>
 		/// Starts from a fixed cast value and not from the enum's default.
 		/// </summary>
-		private OptionSeries optionSeries = (OptionSeries)78;
+		private OptionSeries optionSeries = OptionSeries.NONE;
 
 		private HashSet<ColumnId> expandedGroups;
 

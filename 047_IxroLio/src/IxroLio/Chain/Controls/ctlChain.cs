@@ -164,7 +164,7 @@ namespace IxroLio.Chain.Controls
             {
                 // The underlying's price is held in the Volatility field of the state, so the
                 // what-if branch below overwrites this same field.
-                state.Volatility = PropertyGridCell.GetProfitLoss<Security>(underlying, (ProfitLossPrice)2, 920, 'Α');
+                state.Volatility = PropertyGridCell.GetProfitLoss<Security>(underlying, ProfitLossPrice.LAST, 920, 'Α');
                 state.CalculationTime = IxroLio.Chain.Resources.ctlChain.GetCurrentDateTime('Ʋ', 496);
 
                 if (WhatIf)
@@ -304,7 +304,7 @@ namespace IxroLio.Chain.Controls
             if (superGrid.GetColumnByID(default(ChainColumns), superGrid.PrimaryGrid) is GridColumn firstColumn)
                 superGrid.PrimaryGrid.Columns.Remove(firstColumn);
 
-            if (superGrid.GetColumnByID((ChainColumns)62, superGrid.PrimaryGrid) is GridColumn column)
+            if (superGrid.GetColumnByID(ChainColumns.PUT_ADD, superGrid.PrimaryGrid) is GridColumn column)
                 superGrid.PrimaryGrid.Columns.Remove(column);
         }
     }
