@@ -115,10 +115,10 @@ public partial class ctlSimplePayoff : AbstractPartControl
     {
       this.breakEvenLabel.Text = PayoffResources.GetTitleText();
       this.greekLabel.Text = PayoffResources.GetHeaderText();
-      this.toolTip.SetToolTip(this.breakEvenLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 159]);
-      this.toolTip.SetToolTip(this.greekLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 123]);
-      this.toolTip.SetToolTip(this.dateLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 159]);
-      this.toolTip.SetToolTip(this.footerLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 123]);
+      this.toolTip.SetToolTip(this.breakEvenLabel, StrategyContext.PropertiesTooltips[StrategyContext.Properties.AtExpiry]);
+      this.toolTip.SetToolTip(this.greekLabel, StrategyContext.PropertiesTooltips[StrategyContext.Properties.UnRealized]);
+      this.toolTip.SetToolTip(this.dateLabel, StrategyContext.PropertiesTooltips[StrategyContext.Properties.AtExpiry]);
+      this.toolTip.SetToolTip(this.footerLabel, StrategyContext.PropertiesTooltips[StrategyContext.Properties.UnRealized]);
     }
     else
     {
