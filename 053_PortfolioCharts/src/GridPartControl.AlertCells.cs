@@ -114,28 +114,28 @@ namespace PortfolioCharts
                         case 0:
                             e.FormattedValue = ChartPartControl3.DecodeString(6, typeof(BloombergImportForm.ActionState), typeof(ChartPartControl.ChartSnapshot), 1105043925);
                             break;
-                        case (WorkflowOperator)1:
+                        case WorkflowOperator.Less:
                             e.FormattedValue = IxroLio.Portfolio.Properties.Resources.DecodeString(7, 1854806906, 4L);
                             break;
-                        case (WorkflowOperator)2:
+                        case WorkflowOperator.Equal:
                             e.FormattedValue = ChartPartControl3.DecodeString(3, typeof(ChartPartControl3.DelegateCache), typeof(PortfolioChartControl2.CutoffDateFilter), 1105043932);
                             break;
-                        case (WorkflowOperator)3:
+                        case WorkflowOperator.Greater:
                             e.FormattedValue = IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806905, 10L);
                             break;
-                        case (WorkflowOperator)4:
+                        case WorkflowOperator.GreaterEqual:
                             e.FormattedValue = ChartPartControl3.DecodeString(7, typeof(ChartPartControl2), typeof(TextDecoder.StringTableEntry), 1105043921);
                             break;
-                        case (WorkflowOperator)5:
+                        case WorkflowOperator.Different:
                             e.FormattedValue = IxroLio.Portfolio.Properties.Resources.DecodeString(2, 1854806902, 7L);
                             break;
-                        case (WorkflowOperator)6:
+                        case WorkflowOperator.Crosses:
                             e.FormattedValue = condition.Operator.ToString();
                             break;
-                        case (WorkflowOperator)7:
+                        case WorkflowOperator.CrossesAbove:
                             e.FormattedValue = IxroLio.Portfolio.Properties.Resources.DecodeString(1, 1854806853, 7L);
                             break;
-                        case (WorkflowOperator)8:
+                        case WorkflowOperator.CrossesBelow:
                             e.FormattedValue = ChartPartControl3.DecodeString(0, typeof(SimulationSettingsPanel), typeof(StringTableKey), 1105043919);
                             break;
                         default:

@@ -299,9 +299,9 @@ namespace PortfolioCharts
 
                 StrategyContext.Properties[] properties = new StrategyContext.Properties[3]
                 {
-                    (StrategyContext.Properties)65,
+                    StrategyContext.Properties.Color,
                     default(StrategyContext.Properties),
-                    (StrategyContext.Properties)84
+                    StrategyContext.Properties.StatusColor
                 };
                 PortfolioColorSettingsControl.PopulateGridColumns<GridPanel>(controls.SuperGrid.PrimaryGrid, new object[4]
                 {
