@@ -250,24 +250,24 @@ namespace IxroLio.Search.Engine
                 // type is not filtered.
                 switch (leg.LegType)
                 {
-                    case (SecurityType)6:
-                    case (SecurityType)8:
-                    case (SecurityType)10:
-                    case (SecurityType)12:
-                    case (SecurityType)14:
-                    case (SecurityType)16:
-                    case (SecurityType)18:
-                    case (SecurityType)20:
+                    case SecurityType.OPTION_BAW_CALL:
+                    case SecurityType.OPTION_BINOMIAL_AMERICAN_CALL:
+                    case SecurityType.OPTION_BINOMIAL_EUROPEAN_CALL:
+                    case SecurityType.OPTION_BLACKSCHOLES_CALL:
+                    case SecurityType.OPTION_FINITEDIFF_AMERICAN_CALL:
+                    case SecurityType.OPTION_FINITEDIFF_EUROPEAN_CALL:
+                    case SecurityType.OPTION_FUTURE_BINOMIAL_CALL:
+                    case SecurityType.OPTION_FUTURE_EUROPEAN_CALL:
                         belowPrice = moneynessRange.Moneyness == OptionMoneyness.OTM;
                         break;
-                    case (SecurityType)7:
-                    case (SecurityType)9:
-                    case (SecurityType)11:
-                    case (SecurityType)13:
-                    case (SecurityType)15:
-                    case (SecurityType)17:
-                    case (SecurityType)19:
-                    case (SecurityType)21:
+                    case SecurityType.OPTION_BAW_PUT:
+                    case SecurityType.OPTION_BINOMIAL_AMERICAN_PUT:
+                    case SecurityType.OPTION_BINOMIAL_EUROPEAN_PUT:
+                    case SecurityType.OPTION_BLACKSCHOLES_PUT:
+                    case SecurityType.OPTION_FINITEDIFF_AMERICAN_PUT:
+                    case SecurityType.OPTION_FINITEDIFF_EUROPEAN_PUT:
+                    case SecurityType.OPTION_FUTURE_BINOMIAL_PUT:
+                    case SecurityType.OPTION_FUTURE_EUROPEAN_PUT:
                         belowPrice = moneynessRange.Moneyness != OptionMoneyness.OTM;
                         break;
                     default:
