@@ -53,7 +53,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 			/// This value is kept only when an item is built without deserialization. Deserialize
 			/// always overwrites it.
 			/// </summary>
-			public StrategyContext.Properties StrategyProperties = (StrategyContext.Properties)42;
+			public StrategyContext.Properties StrategyProperties = StrategyContext.Properties.DownsideBreakEvenPercent;
 			public bool IsActive;
 			public bool IsExact;
 			public SearchOperator Operator;
