@@ -118,7 +118,7 @@ namespace StrategyPanels
                             IxroLio.Strategy.Forms.Settings.ctlStrategySettingsPriceFilters.ClearTrades<TradeList>(StrategySettingsPanel3.GetTrades<Security>(security, '̴', 866), 207, 211);
 
                             double securityPrice = StrategyEditorControl.GetAveragePrice<OpenPosition, SymbolSelection>(position.Position, ImportPosition.ResolveSymbol<Security>(security, 630, 553), 122, 113);
-                            List<Trade> securityTrades = security.AddTrade(position.Position.Quantity, (TradeLimitPrice)7, securityPrice, 0);
+                            List<Trade> securityTrades = security.AddTrade(position.Position.Quantity, TradeLimitPrice.USER_DEFINED_PRICE, securityPrice, 0);
                             // A security with no resulting trades skips the position without
                             // marking anything pending.
                             if (securityTrades == null || securityTrades.Count < 1)
@@ -131,7 +131,7 @@ namespace StrategyPanels
 
                                 StrategySettingsForm.ExecuteTradeAction<Trade>(trade, 'ˡ', 759);
                                 trade.SetFilledPrice(securityPrice, position.Position.AveragePriceSecondCurrency);
-                                StrategySettingsForm.SetCompletionReason<Trade>(trade, (OrderCompletionReason)2, 480, 487);
+                                StrategySettingsForm.SetCompletionReason<Trade>(trade, OrderCompletionReason.REAL_MARKET, 480, 487);
 
                                 // The fill date is copied only when it is neither MinValue nor
                                 // MaxValue.
@@ -241,7 +241,7 @@ namespace StrategyPanels
                                         existingQuantity = position.Position.Quantity * position.Position.AveragePrice;
 
                                     double existingPrice = StrategyEditorControl.GetAveragePrice<OpenPosition, SymbolSelection>(position.Position, ImportPosition.ResolveSymbol<Security>(existing, 40, 119), 139, 128);
-                                    List<Trade> existingTrades = existing.AddTrade(existingQuantity, (TradeLimitPrice)7, existingPrice, 0);
+                                    List<Trade> existingTrades = existing.AddTrade(existingQuantity, TradeLimitPrice.USER_DEFINED_PRICE, existingPrice, 0);
                                     if (existingTrades == null || existingTrades.Count < 1)
                                         continue;
 
@@ -251,7 +251,7 @@ namespace StrategyPanels
                                             continue;
 
                                         StrategySettingsForm.ExecuteTradeAction<Trade>(trade, 'ħ', 305);
-                                        StrategySettingsForm.SetCompletionReason<Trade>(trade, (OrderCompletionReason)2, 726, 721);
+                                        StrategySettingsForm.SetCompletionReason<Trade>(trade, OrderCompletionReason.REAL_MARKET, 726, 721);
 
                                         if (StrategyLegsResources.AreDatesDifferent(position.FilledDateTime, DateTime.MinValue, 940, 984)
                                             && StrategyLegsResources.AreDatesDifferent(position.FilledDateTime, DateTime.MaxValue, 441, 461))
@@ -285,7 +285,7 @@ namespace StrategyPanels
                                         futureQuantity = position.Position.Quantity * position.Position.AveragePrice;
 
                                     double futurePrice = StrategyEditorControl.GetAveragePrice<OpenPosition, SymbolSelection>(position.Position, ImportPosition.ResolveSymbol<Security>(future, 31, 64), 681, 674);
-                                    List<Trade> futureTrades = future.AddTrade(futureQuantity, (TradeLimitPrice)7, futurePrice, 0);
+                                    List<Trade> futureTrades = future.AddTrade(futureQuantity, TradeLimitPrice.USER_DEFINED_PRICE, futurePrice, 0);
                                     // A future that yields no trades skips the whole position and
                                     // does not fall through to the option branch.
                                     if (futureTrades == null || futureTrades.Count < 1)
@@ -297,7 +297,7 @@ namespace StrategyPanels
                                             continue;
 
                                         StrategySettingsForm.ExecuteTradeAction<Trade>(trade, '\u009F', 137);
-                                        StrategySettingsForm.SetCompletionReason<Trade>(trade, (OrderCompletionReason)2, 500, 499);
+                                        StrategySettingsForm.SetCompletionReason<Trade>(trade, OrderCompletionReason.REAL_MARKET, 500, 499);
 
                                         if (StrategyLegsResources.AreDatesDifferent(position.FilledDateTime, DateTime.MinValue, 182, 194)
                                             && StrategyLegsResources.AreDatesDifferent(position.FilledDateTime, DateTime.MaxValue, 194, 182))
@@ -338,7 +338,7 @@ namespace StrategyPanels
                         option.Trades.Clear();
                         double averagePrice = position.Position.GetRealAveragePrice(option.Symbol);
 
-                        List<Trade> optionTrades = option.AddTrade(position.Position.Quantity, (TradeLimitPrice)7, averagePrice, 0);
+                        List<Trade> optionTrades = option.AddTrade(position.Position.Quantity, TradeLimitPrice.USER_DEFINED_PRICE, averagePrice, 0);
                         if (optionTrades == null || optionTrades.Count < 1)
                             continue;
 
@@ -350,7 +350,7 @@ namespace StrategyPanels
                                 continue;
 
                             trade.PlacePaperTrading();
-                            trade.CompletionReason = (OrderCompletionReason)2;
+                            trade.CompletionReason = OrderCompletionReason.REAL_MARKET;
 
                             // MinValue and MaxValue are treated as "no fill date", so in that case
                             // the trade keeps the date it was given when placed.
