@@ -154,15 +154,15 @@ namespace IxroLio.StrategyEvolution
             DataFeed.PeriodicityPair periodicity = new DataFeed.PeriodicityPair();
             if (periodicity3Button.Checked)
             {
-                periodicity.Periodicity = (DataFeed.Periodicity)3;
+                periodicity.Periodicity = DataFeed.Periodicity.Daily;
             }
             if (periodicity2Button.Checked)
             {
-                periodicity.Periodicity = (DataFeed.Periodicity)2;
+                periodicity.Periodicity = DataFeed.Periodicity.Hourly;
             }
             if (periodicity1Button.Checked)
             {
-                periodicity.Periodicity = (DataFeed.Periodicity)1;
+                periodicity.Periodicity = DataFeed.Periodicity.Minutely;
             }
             // The interval comes straight from the input, whose MinValue is 1, so it is at least
             // 1.
