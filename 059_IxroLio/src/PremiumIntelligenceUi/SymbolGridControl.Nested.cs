@@ -183,7 +183,7 @@ namespace PremiumIntelligenceUi
                 // Download progress goes to the panel's row-update queue; the chain id tags the
                 // request so the result can be matched to its row.
                 display.Chain = feed != null
-                    ? feed.GetOptionChain(this.Symbol.Symbol, (DataFeed.OptionsChainDownloadFlags)2, new DataFeed.ChainDownloadProgressDelegate(this.Panel.QueueRowUpdate), new Guid?(this.ChainId))
+                    ? feed.GetOptionChain(this.Symbol.Symbol, DataFeed.OptionsChainDownloadFlags.INCLUDE_LEAPS, new DataFeed.ChainDownloadProgressDelegate(this.Panel.QueueRowUpdate), new Guid?(this.ChainId))
                     : null;
 
                 if (display.Chain == null)

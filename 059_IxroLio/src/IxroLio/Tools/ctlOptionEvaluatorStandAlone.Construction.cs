@@ -170,29 +170,29 @@ namespace IxroLio.Tools
             // 1, 3, so a combo index does not match its enum value.
             SerializationSupport.BeginComboUpdate(PremiumConventionCombo, 72, 44);
             ctlStrategyEvaluator.GetComboItems(PremiumConventionCombo, 76, 11).Clear();
-            ctlStrategyEvaluator.GetComboItems(PremiumConventionCombo, 894, 825).Add(new ComboItem(ctlMontecarlo.GetCachedString(5, 0, 300329697), (DataFeed.FXPremiumConvention)0));
-            ctlStrategyEvaluator.GetComboItems(PremiumConventionCombo, 728, 671).Add(new ComboItem(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(OptionSeriesLinks), 2, 518043974), (DataFeed.FXPremiumConvention)2));
-            ctlStrategyEvaluator.GetComboItems(PremiumConventionCombo, 1008, 951).Add(new ComboItem(SymbolDefinitionList.DecodeString(7, null, 235150987), (DataFeed.FXPremiumConvention)1));
-            ctlStrategyEvaluator.GetComboItems(PremiumConventionCombo, 627, 564).Add(new ComboItem(ctlMontecarlo.GetCachedString(7, 16, 300329688), (DataFeed.FXPremiumConvention)3));
+            ctlStrategyEvaluator.GetComboItems(PremiumConventionCombo, 894, 825).Add(new ComboItem(ctlMontecarlo.GetCachedString(5, 0, 300329697), DataFeed.FXPremiumConvention.DOMESTIC_PER_FOREIGN));
+            ctlStrategyEvaluator.GetComboItems(PremiumConventionCombo, 728, 671).Add(new ComboItem(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(OptionSeriesLinks), 2, 518043974), DataFeed.FXPremiumConvention.PERCENT_DOMESTIC));
+            ctlStrategyEvaluator.GetComboItems(PremiumConventionCombo, 1008, 951).Add(new ComboItem(SymbolDefinitionList.DecodeString(7, null, 235150987), DataFeed.FXPremiumConvention.PERCENT_FOREIGN));
+            ctlStrategyEvaluator.GetComboItems(PremiumConventionCombo, 627, 564).Add(new ComboItem(ctlMontecarlo.GetCachedString(7, 16, 300329688), DataFeed.FXPremiumConvention.FOREIGN_PER_DOMESTIC));
             PremiumIntelligenceUi.PremiumEntryList.EndComboUpdate(PremiumConventionCombo, 'υ', 997);
             // The change handler is attached only after the items are filled, so filling the combo
             // does not raise it. The default selection on the next line may raise it, because the
             // handler is already attached.
             SymbolDefinitionList.AddSelectedIndexChangedHandler(PremiumConventionCombo, new EventHandler(OnStrikeChanged), 866, 'Ͱ');
             // Premium convention 0 is the starting selection.
-            SelectConvention((DataFeed.FXPremiumConvention)0);
+            SelectConvention(DataFeed.FXPremiumConvention.DOMESTIC_PER_FOREIGN);
             // The delta-convention items are enum values 0 to 4, added in order.
             SerializationSupport.BeginComboUpdate(DeltaConventionCombo, 96, 4);
             ctlStrategyEvaluator.GetComboItems(DeltaConventionCombo, 694, 753).Clear();
-            ctlStrategyEvaluator.GetComboItems(DeltaConventionCombo, 697, 766).Add(new ComboItem(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(TriggerLevelsCalculator.ContractValueSelector), 5, 518043986), (DataFeed.FXDeltaConvention)0));
-            ctlStrategyEvaluator.GetComboItems(DeltaConventionCombo, 467, 404).Add(new ComboItem(SymbolDefinitionList.DecodeString(8, null, 235151088), (DataFeed.FXDeltaConvention)1));
-            ctlStrategyEvaluator.GetComboItems(DeltaConventionCombo, 569, 638).Add(new ComboItem(ctlMontecarlo.GetCachedString(6, 28, 300329648), (DataFeed.FXDeltaConvention)2));
-            ctlStrategyEvaluator.GetComboItems(DeltaConventionCombo, 221, 154).Add(new ComboItem(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(Resources.ctlMarketStrategy), 3, 518044064), (DataFeed.FXDeltaConvention)3));
-            ctlStrategyEvaluator.GetComboItems(DeltaConventionCombo, 982, 913).Add(new ComboItem(SymbolDefinitionList.DecodeString(4, null, 235151079), (DataFeed.FXDeltaConvention)4));
+            ctlStrategyEvaluator.GetComboItems(DeltaConventionCombo, 697, 766).Add(new ComboItem(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(TriggerLevelsCalculator.ContractValueSelector), 5, 518043986), DataFeed.FXDeltaConvention.DELTA_SPOT_PIPS));
+            ctlStrategyEvaluator.GetComboItems(DeltaConventionCombo, 467, 404).Add(new ComboItem(SymbolDefinitionList.DecodeString(8, null, 235151088), DataFeed.FXDeltaConvention.DELTA_SPOT_PERCENT));
+            ctlStrategyEvaluator.GetComboItems(DeltaConventionCombo, 569, 638).Add(new ComboItem(ctlMontecarlo.GetCachedString(6, 28, 300329648), DataFeed.FXDeltaConvention.DELTA_FORWARD_PIPS));
+            ctlStrategyEvaluator.GetComboItems(DeltaConventionCombo, 221, 154).Add(new ComboItem(IxroLio.Tools.Forms.frmVolatilityCalculator.LookupString(typeof(Resources.ctlMarketStrategy), 3, 518044064), DataFeed.FXDeltaConvention.DELTA_FORWARD_PERCENT));
+            ctlStrategyEvaluator.GetComboItems(DeltaConventionCombo, 982, 913).Add(new ComboItem(SymbolDefinitionList.DecodeString(4, null, 235151079), DataFeed.FXDeltaConvention.DELTA_SIMPLE));
             PremiumIntelligenceUi.PremiumEntryList.EndComboUpdate(DeltaConventionCombo, 'ʂ', 674);
             SymbolDefinitionList.AddSelectedIndexChangedHandler(DeltaConventionCombo, new EventHandler(OnExpiryChanged), 189, '¯');
             // Delta convention 4, the last item added, is the starting selection.
-            SelectConvention((DataFeed.FXDeltaConvention)4);
+            SelectConvention(DataFeed.FXDeltaConvention.DELTA_SIMPLE);
             // The model list maps display names to calculator types. Because the dictionary is
             // sorted, the combo shows models in string order of their names, not in the order they
             // are written here. Two equal names would throw when the initializer runs.
