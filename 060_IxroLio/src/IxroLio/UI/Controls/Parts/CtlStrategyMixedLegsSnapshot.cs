@@ -20,14 +20,14 @@ namespace IxroLio.UI.Controls.Parts
     /// </summary>
     public partial class CtlStrategyMixedLegsSnapshot : AbstractPartControl
     {
-        private const Security.Properties FixedWidthColumn = (Security.Properties)16;
-        private const Security.Properties ExtraDigitColumn = (Security.Properties)3;
-        private const Security.Properties FirstPriceDigitsColumn = (Security.Properties)5;
-        private const Security.Properties LastPriceDigitsColumn = (Security.Properties)7;
-        private const Security.Properties DigitsReferenceProperty = (Security.Properties)12;
-        private const Security.Properties RestrictedColumn = (Security.Properties)23;
-        private const Security.Properties FirstRestrictedColumn = (Security.Properties)264;
-        private const Security.Properties LastRestrictedColumn = (Security.Properties)265;
+        private const Security.Properties FixedWidthColumn = Security.Properties.Name;
+        private const Security.Properties ExtraDigitColumn = Security.Properties.AveragePrice;
+        private const Security.Properties FirstPriceDigitsColumn = Security.Properties.Bid;
+        private const Security.Properties LastPriceDigitsColumn = Security.Properties.Last;
+        private const Security.Properties DigitsReferenceProperty = Security.Properties.MinTick;
+        private const Security.Properties RestrictedColumn = Security.Properties.MarketPressure;
+        private const Security.Properties FirstRestrictedColumn = Security.Properties.BidAskVolume;
+        private const Security.Properties LastRestrictedColumn = Security.Properties.LastVolumeDirection;
         private const UserPermissions RestrictedColumnsPermission = (UserPermissions)85;
 
         private string _layoutFolder;
