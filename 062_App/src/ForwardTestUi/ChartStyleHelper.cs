@@ -11,7 +11,7 @@ namespace ForwardTestUi
 {
     internal sealed partial class ChartStyleHelper : UserControl
     {
-        private const Periodicity LabelledPeriodicity = (Periodicity)3;
+        private const Periodicity LabelledPeriodicity = Periodicity.Daily;
 
         public void RefreshChartSeries()
         {

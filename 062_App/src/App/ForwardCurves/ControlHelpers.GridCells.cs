@@ -61,7 +61,7 @@ internal sealed partial class ControlHelpers : UserControl
                 GenericColumnTag columnTag = ctlForwardTest.Ⴜ<GridElement>(ctlGeneratorPreview.ႷႰ<GridCell>(GetEventCell<GridCellEventArgs>(e, 476, '\u01C8'), '\u0216', '\u0259'), 146, 173) as GenericColumnTag;
                 // Only column 5 gets the rise, fall or flat text colour; every other column of a
                 // valid segment keeps the theme text colour.
-                if (columnTag != null && (ColumnId)columnTag.columnID == (ColumnId)5)
+                if (columnTag != null && (ColumnId)columnTag.columnID == ColumnId.StartPrice)
                 {
                     // A price change smaller than the threshold in forwardTestState counts as
                     // flat, so tiny rounding differences are not shown as a rise or fall. For
@@ -161,10 +161,10 @@ internal sealed partial class ControlHelpers : UserControl
             {
                 // Column 2 can be edited on every segment. Column 3 can be edited only on the
                 // first segment, since the curve's opening value belongs to that segment alone.
-                case (ColumnId)2:
+                case ColumnId.ExpiryDate:
                     canEdit = true;
                     break;
-                case (ColumnId)3:
+                case ColumnId.TimeSpan:
                     canEdit = isFirstSegment;
                     break;
             }
