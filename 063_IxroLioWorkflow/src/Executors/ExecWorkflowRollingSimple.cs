@@ -253,7 +253,7 @@ namespace IxroLio.Workflow.Executors
                         // computed from a zero price.
                         if (flatPrice < double.Epsilon)
                         {
-                            flatPrice = legToFlat.GetProfitLossPrice((ProfitLossPrice)6);
+                            flatPrice = legToFlat.GetProfitLossPrice(ProfitLossPrice.MARKET);
                         }
 
                         if (flatPrice < double.Epsilon)
@@ -281,7 +281,7 @@ namespace IxroLio.Workflow.Executors
                         // back to another price and then refuses the roll.
                         if (openPrice < double.Epsilon)
                         {
-                            openPrice = legToOpen.GetProfitLossPrice((ProfitLossPrice)6);
+                            openPrice = legToOpen.GetProfitLossPrice(ProfitLossPrice.MARKET);
                         }
 
                         if (openPrice < double.Epsilon)
