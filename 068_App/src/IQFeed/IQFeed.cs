@@ -567,10 +567,10 @@ namespace IQFeed
             {
                 using (var selectionForm = new SelectionWindowHelpers(this, state.Session))
                 {
-                    SubscriptionManager.ApplySelectionWindowOptions<SymbolSelectionWindow>(selectionForm, Resources.IQFeed.IsFlagSet<Enum, Enum>(flags, (SymbolSelectionFlags)1, 'x', '\u0002'), 740, '˚');
-                    SubscriptionManager.ApplySelectionWindowOptions<SymbolSelectionWindow>(selectionForm, Resources.IQFeed.IsFlagSet<Enum, Enum>(flags, (SymbolSelectionFlags)2, 'Ⱥ', 'ɀ'), 284, 'ģ');
-                    SubscriptionManager.ApplyPredefinedFilters<SymbolSelectionWindow>(selectionForm, Resources.IQFeed.IsFlagSet<Enum, Enum>(flags, (SymbolSelectionFlags)4, 'ʯ', '˕'), 'u', 97);
-                    SubscriptionManager.ApplyPredefinedFilters<SymbolSelectionWindow>(selectionForm, Resources.IQFeed.IsFlagSet<Enum, Enum>(flags, (SymbolSelectionFlags)8, 'ʕ', '˯'), 'ϓ', 966);
+                    SubscriptionManager.ApplySelectionWindowOptions<SymbolSelectionWindow>(selectionForm, Resources.IQFeed.IsFlagSet<Enum, Enum>(flags, SymbolSelectionFlags.MultiSelect, 'x', '\u0002'), 740, '˚');
+                    SubscriptionManager.ApplySelectionWindowOptions<SymbolSelectionWindow>(selectionForm, Resources.IQFeed.IsFlagSet<Enum, Enum>(flags, SymbolSelectionFlags.OnlyOptions, 'Ⱥ', 'ɀ'), 284, 'ģ');
+                    SubscriptionManager.ApplyPredefinedFilters<SymbolSelectionWindow>(selectionForm, Resources.IQFeed.IsFlagSet<Enum, Enum>(flags, SymbolSelectionFlags.OnlyPredefined, 'ʯ', '˕'), 'u', 97);
+                    SubscriptionManager.ApplyPredefinedFilters<SymbolSelectionWindow>(selectionForm, Resources.IQFeed.IsFlagSet<Enum, Enum>(flags, SymbolSelectionFlags.OnlyCustom, 'ʕ', '˯'), 'ϓ', 966);
                     selectionForm.FilterCategories = filterCategories;
                     if (previousSymbol != null)
                     {
@@ -794,19 +794,19 @@ namespace IQFeed
                                 chartSelection.Interval = 1;
                                 break;
                             case 1:
-                                chartSelection.Periodicity = (Periodicity)1;
+                                chartSelection.Periodicity = Periodicity.Minutely;
                                 chartSelection.Interval = 1;
                                 break;
                             case 2:
-                                chartSelection.Periodicity = (Periodicity)1;
+                                chartSelection.Periodicity = Periodicity.Minutely;
                                 chartSelection.Interval = 5;
                                 break;
                             case 3:
-                                chartSelection.Periodicity = (Periodicity)1;
+                                chartSelection.Periodicity = Periodicity.Minutely;
                                 chartSelection.Interval = 30;
                                 break;
                             case 4:
-                                chartSelection.Periodicity = (Periodicity)3;
+                                chartSelection.Periodicity = Periodicity.Daily;
                                 chartSelection.Interval = 1;
                                 break;
                         }
@@ -1031,7 +1031,7 @@ namespace IQFeed
                                          OnSubscriptionCompletedDelegate onComplete = null)
         {
             if (onComplete != null)
-                LoginPanel.RaiseSubscriptionCompleted<OnSubscriptionCompletedDelegate, SymbolSelection>(onComplete, Selection, (SubscriptionConnectionResult)3, 855, '͟');
+                LoginPanel.RaiseSubscriptionCompleted<OnSubscriptionCompletedDelegate, SymbolSelection>(onComplete, Selection, SubscriptionConnectionResult.NOT_CONNECTED, 855, '͟');
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -1265,7 +1265,7 @@ namespace IQFeed
         public void Subscribe(MultiLegSymbol Selection, bool withPreciseVolume = true, bool withCache = true, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
         {
             if (onComplete != null)
-                LoginPanel.RaiseMultiLegCompleted<OnMultiLegSubscriptionCompletedDelegate, MultiLegSymbol>(onComplete, Selection, (SubscriptionConnectionResult)3, 1022, 913);
+                LoginPanel.RaiseMultiLegCompleted<OnMultiLegSubscriptionCompletedDelegate, MultiLegSymbol>(onComplete, Selection, SubscriptionConnectionResult.NOT_CONNECTED, 1022, 913);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -1278,7 +1278,7 @@ namespace IQFeed
         public void SubscribeMarketDepth(MultiLegSymbol Selection, int numRows, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
         {
             if (onComplete != null)
-                LoginPanel.RaiseMultiLegCompleted<OnMultiLegSubscriptionCompletedDelegate, MultiLegSymbol>(onComplete, Selection, (SubscriptionConnectionResult)3, 674, 717);
+                LoginPanel.RaiseMultiLegCompleted<OnMultiLegSubscriptionCompletedDelegate, MultiLegSymbol>(onComplete, Selection, SubscriptionConnectionResult.NOT_CONNECTED, 674, 717);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
