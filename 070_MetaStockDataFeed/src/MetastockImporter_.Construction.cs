@@ -142,7 +142,7 @@ namespace MetaStockDataFeed
     /// <summary>
     /// Passes -1 cast to Periodicity as the timeframe and always allows multiple selection.
     /// </summary>
-    public MetastockImporter_(IDataFeed dataFeed, string RootDirectory, bool isSymbolSelectionWindows) : this(dataFeed, RootDirectory, unchecked((Periodicity)(-1)), isSymbolSelectionWindows, true)
+    public MetastockImporter_(IDataFeed dataFeed, string RootDirectory, bool isSymbolSelectionWindows) : this(dataFeed, RootDirectory, unchecked(Periodicity.All), isSymbolSelectionWindows, true)
     {
     }
 
