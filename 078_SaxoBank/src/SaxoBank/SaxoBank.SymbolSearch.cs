@@ -54,10 +54,10 @@ namespace SaxoBank
             {
                 using (InstrumentSearchWindow searchWindow = new InstrumentSearchWindow(this, restClient))
                 {
-                    AccountDetailsControl.SetSelectionOption(searchWindow, flags.HasFlag((SymbolSelectionFlags)1), '\\', 14);
-                    AppHelpers.SetShowOnlyOptions(searchWindow, flags.HasFlag((SymbolSelectionFlags)2), 408, 470);
-                    AccountDetailsControl.SetSelectionOption(searchWindow, flags.HasFlag((SymbolSelectionFlags)4), '\u022B', 632);
-                    AccountDetailsPanel.SetShowOnlyCustom(searchWindow, flags.HasFlag((SymbolSelectionFlags)8), 109, 'm');
+                    AccountDetailsControl.SetSelectionOption(searchWindow, flags.HasFlag(SymbolSelectionFlags.MultiSelect), '\\', 14);
+                    AppHelpers.SetShowOnlyOptions(searchWindow, flags.HasFlag(SymbolSelectionFlags.OnlyOptions), 408, 470);
+                    AccountDetailsControl.SetSelectionOption(searchWindow, flags.HasFlag(SymbolSelectionFlags.OnlyPredefined), '\u022B', 632);
+                    AccountDetailsPanel.SetShowOnlyCustom(searchWindow, flags.HasFlag(SymbolSelectionFlags.OnlyCustom), 109, 'm');
                     searchWindow.FilterCategories = filterCategories;
 
                     if (previousSymbol != null)
