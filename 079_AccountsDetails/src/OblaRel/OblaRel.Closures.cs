@@ -235,9 +235,9 @@ namespace OblaRel
 
         private sealed class CancelOrderClosure
         {
-            private const OrderStatus StatusBlockingCancel = (OrderStatus)8;
-            private const OrderStatus StatusCancelled = (OrderStatus)4;
-            private const OrderStatus StatusCancelFailed = (OrderStatus)7;
+            private const OrderStatus StatusBlockingCancel = OrderStatus.Editing;
+            private const OrderStatus StatusCancelled = OrderStatus.Cancelled;
+            private const OrderStatus StatusCancelFailed = OrderStatus.PartialAndConcluded;
 
             public Guid OrderId;
             public OblaRel Owner;

@@ -188,16 +188,16 @@ namespace OblaRel
                 using (BrokerOrderForm symbolWindow = new BrokerOrderForm(this))
                 {
                     ChartOrderPanel.SetSupportMultiple<SymbolSelectionWindow>(symbolWindow,
-                        LoginPanel.HasEnumFlag<Enum, Enum>(flags, (SymbolSelectionFlags)1, 879, 842), 'X', 55);
+                        LoginPanel.HasEnumFlag<Enum, Enum>(flags, SymbolSelectionFlags.MultiSelect, 879, 842), 'X', 55);
 
                     ProgressForm.ApplySymbolFilter<SymbolSelectionWindow>(symbolWindow,
-                        LoginPanel.HasEnumFlag<Enum, Enum>(flags, (SymbolSelectionFlags)2, 889, 860), 814, 851);
+                        LoginPanel.HasEnumFlag<Enum, Enum>(flags, SymbolSelectionFlags.OnlyOptions, 889, 860), 814, 851);
 
                     BalanceGridControl.SetShowOnlyPredefined<SymbolSelectionWindow>(symbolWindow,
-                        LoginPanel.HasEnumFlag<Enum, Enum>(flags, (SymbolSelectionFlags)4, 328, 365), '\u0083', 161);
+                        LoginPanel.HasEnumFlag<Enum, Enum>(flags, SymbolSelectionFlags.OnlyPredefined, 328, 365), '\u0083', 161);
 
                     ProgressForm.ApplySymbolFilter<SymbolSelectionWindow>(symbolWindow,
-                        LoginPanel.HasEnumFlag<Enum, Enum>(flags, (SymbolSelectionFlags)8, 312, 285), 558, 592);
+                        LoginPanel.HasEnumFlag<Enum, Enum>(flags, SymbolSelectionFlags.OnlyCustom, 312, 285), 558, 592);
 
                     symbolWindow.FilterCategories = filterCategories;
                     if (!BalanceGridControl.AreSymbolSelectionsEqual<SymbolSelection, SymbolSelection>(previousSymbol, null, '΅', 973))
