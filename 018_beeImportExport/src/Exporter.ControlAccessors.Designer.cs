@@ -12,22 +12,22 @@ namespace beeImportExport
     {
         internal virtual Nevron.UI.WinForm.Controls.NTreeList GetTreeList()
         {
-            return Ⴅ;
+            return TreeList;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         internal virtual void SetTreeList(Nevron.UI.WinForm.Controls.NTreeList e)
         {
             Nevron.UI.WinForm.Controls.NLightUIItemNotifyEventHandler handler = new Nevron.UI.WinForm.Controls.NLightUIItemNotifyEventHandler(ႠႰႣ);
-            Nevron.UI.WinForm.Controls.NTreeList current = Ⴅ;
+            Nevron.UI.WinForm.Controls.NTreeList current = TreeList;
 
             if (current != null)
             {
                 Importer.ႰႷ<Nevron.UI.WinForm.Controls.NItemsControl, Nevron.UI.WinForm.Controls.NLightUIItemNotifyEventHandler>(current, handler, 550, 539);
             }
 
-            Ⴅ = e;
-            current = Ⴅ;
+            TreeList = e;
+            current = TreeList;
 
             if (current != null)
             {
@@ -165,13 +165,13 @@ namespace beeImportExport
 
         internal virtual System.Windows.Forms.SaveFileDialog GetSaveFileDialog()
         {
-            return Ⴜ;
+            return SaveFileDialog;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         internal virtual void SetSaveFileDialog(System.Windows.Forms.SaveFileDialog e)
         {
-            Ⴜ = e;
+            SaveFileDialog = e;
         }
 
         internal virtual DevComponents.DotNetBar.ButtonX GetButton6()
@@ -264,13 +264,13 @@ namespace beeImportExport
 
         internal virtual beeUI.beeTableLayoutPanel GetTableLayoutPanel()
         {
-            return ႥႨ;
+            return TableLayoutPanel;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         internal virtual void SetTableLayoutPanel(beeUI.beeTableLayoutPanel e)
         {
-            ႥႨ = e;
+            TableLayoutPanel = e;
         }
 
         internal virtual DevComponents.DotNetBar.Controls.TextBoxX GetTextBox1()
@@ -325,9 +325,9 @@ namespace beeImportExport
         {
             ႳႥ = new Exporter.ႭႳ();
             ႠႰ.ႼႰ.Ⴃ<System.Windows.Forms.Form, System.EventHandler>(this, new System.EventHandler(LoadScriptsOnce), 636, 'Ȅ');
-            ႣႷ = Importer.ႠႳ(1, 74295754, '\u0006');
+            ExportValue1 = Importer.ႠႳ(1, 74295754, '\u0006');
             ႳႥ.Ⴜ = false;
-            ႣႳ = false;
+            ExportFlag = false;
             ႠႤႤ();
             ႠႰ.ႼႰ.Ⴀ<System.Windows.Forms.Control>(GetButton1(), false, 346, 'ŝ');
 
@@ -339,14 +339,14 @@ namespace beeImportExport
             ႠႰ.ႼႰ.Ⴀ<System.Windows.Forms.Control>(GetLabelX(), false, 702, 'ʹ');
             string fileName = My.Resources.Icone.ႭႷ<string, string>(RootFolderForSave, ProposedFileName, '̾', 828);
             ႠႰ.ႼႰ.ႨႤ<string, System.Windows.Forms.FileDialog>(GetSaveFileDialog(), fileName, 'ɂ', 637);
-            ႣႨ = RootFolderForSave;
+            ExportValue6 = RootFolderForSave;
             My.MyComputer.SetTextBoxText<string, System.Windows.Forms.TextBox>(GetTextBox2(), My.Resources.Icone.ႭႷ<string, string>(Importer.ႠႳ(5, 74297219, 'º'), UserName, 'ʻ', 703), 'Ƙ', 446);
             My.MyComputer.SetTextBoxText<string, System.Windows.Forms.TextBox>(GetTextBox1(), string.Empty, 'û', 221);
-            ႥႼ = My_FunctionFolder;
+            ExportValue2 = My_FunctionFolder;
             ႳႥ._AlertsPath = My_conditionFolder;
-            ႣႥ = My_expertAdvisorFolder;
-            ႣႣ = My_SignalsFolder;
-            ႣႠ = My_IndicatorFolder;
+            ExportValue3 = My_expertAdvisorFolder;
+            ExportValue4 = My_SignalsFolder;
+            ExportValue5 = My_IndicatorFolder;
             ((Nevron.UI.WinForm.Controls.NTreeViewEx)GetTreeList()).LineVisibility = (Nevron.UI.WinForm.Controls.TreeViewAdornerVisibility)3;
             GetTreeList().ShowFixedColumnLine = true;
             GetTreeList().ShowRowHeader = false;
@@ -357,9 +357,9 @@ namespace beeImportExport
         public Exporter(string UserName, string My_FunctionFolder, string My_conditionFolder, string My_expertAdvisorFolder, string My_SignalsFolder, string My_IndicatorFolder, string RootFolderForSave, string ProposedFileName, beeScripts.ScriptBase RootScriptBase, string RootScriptBase_FileName, System.Collections.Generic.List<string> Ufn_Dipendencies, beeUserFunctionManager.UserFunctionManager Ufn_Manager) : this(UserName, My_FunctionFolder, My_conditionFolder, My_expertAdvisorFolder, My_SignalsFolder, My_IndicatorFolder, RootFolderForSave, ProposedFileName)
         {
             ႳႥ._ExportThis = RootScriptBase;
-            ႣႼ = Ufn_Dipendencies;
-            ႠႤ = Ufn_Manager;
-            ႠႥ = RootScriptBase_FileName;
+            ExportItems = Ufn_Dipendencies;
+            UserFunctionManager = Ufn_Manager;
+            ExportValue7 = RootScriptBase_FileName;
             ႳႥ.Ⴜ = true;
         }
 
@@ -367,17 +367,17 @@ namespace beeImportExport
         {
             if (ႳႥ.Ⴜ)
             {
-                if (!ႣႳ)
+                if (!ExportFlag)
                 {
                     My.MyApplication.Ⴈ(608, 'Ȩ');
-                    ႣႳ = true;
+                    ExportFlag = true;
                     LoadScripts_ExportThis();
                 }
             }
-            else if (!ႣႳ)
+            else if (!ExportFlag)
             {
                 My.MyApplication.Ⴈ(550, 'ɮ');
-                ႣႳ = true;
+                ExportFlag = true;
                 LoadScripts();
             }
         }

@@ -37,27 +37,27 @@ namespace beeImportExport
         }
 
         // The fields of Exporter.Designer.cs under their obfuscated names.
-        private NTreeList Ⴅ { get { return treeList; } set { treeList = value; } }
+        private NTreeList TreeList { get { return treeList; } set { treeList = value; } }
         private ButtonX Ⴈ { get { return buttonX1; } set { buttonX1 = value; } }
         private ButtonX Ⴗ { get { return buttonX2; } set { buttonX2 = value; } }
         private ButtonX Ⴍ { get { return buttonX3; } set { buttonX3 = value; } }
         private ButtonX ႥႥ { get { return buttonX4; } set { buttonX4 = value; } }
         private CheckBoxX Ⴐ { get { return checkBoxX1; } set { checkBoxX1 = value; } }
-        private SaveFileDialog Ⴜ { get { return saveFileDialog; } set { saveFileDialog = value; } }
-        private beeTableLayoutPanel ႥႨ { get { return tableLayoutPanel; } set { tableLayoutPanel = value; } }
+        private SaveFileDialog SaveFileDialog { get { return saveFileDialog; } set { saveFileDialog = value; } }
+        private beeTableLayoutPanel TableLayoutPanel { get { return tableLayoutPanel; } set { tableLayoutPanel = value; } }
         private TextBoxX ႥႳ { get { return textBoxX1; } set { textBoxX1 = value; } }
         private LabelX ႥႰ { get { return labelX1; } set { labelX1 = value; } }
-        private string ႣႷ { get { return exportValue1; } set { exportValue1 = value; } }
-        private string ႥႼ { get { return exportValue2; } set { exportValue2 = value; } }
-        private string ႣႥ { get { return exportValue3; } set { exportValue3 = value; } }
-        private string ႣႣ { get { return exportValue4; } set { exportValue4 = value; } }
-        private string ႣႠ { get { return exportValue5; } set { exportValue5 = value; } }
-        private string ႣႨ { get { return exportValue6; } set { exportValue6 = value; } }
-        private string ႠႥ { get { return exportValue7; } set { exportValue7 = value; } }
-        private bool ႣႳ { get { return exportFlag; } set { exportFlag = value; } }
-        private List<string> ႣႼ { get { return exportItems; } set { exportItems = value; } }
-        private beeUserFunctionManager.UserFunctionManager ႠႤ { get { return userFunctionManager; } set { userFunctionManager = value; } }
-        private int ႠႣ { get { return exportCount; } set { exportCount = value; } }
+        private string ExportValue1 { get { return exportValue1; } set { exportValue1 = value; } }
+        private string ExportValue2 { get { return exportValue2; } set { exportValue2 = value; } }
+        private string ExportValue3 { get { return exportValue3; } set { exportValue3 = value; } }
+        private string ExportValue4 { get { return exportValue4; } set { exportValue4 = value; } }
+        private string ExportValue5 { get { return exportValue5; } set { exportValue5 = value; } }
+        private string ExportValue6 { get { return exportValue6; } set { exportValue6 = value; } }
+        private string ExportValue7 { get { return exportValue7; } set { exportValue7 = value; } }
+        private bool ExportFlag { get { return exportFlag; } set { exportFlag = value; } }
+        private List<string> ExportItems { get { return exportItems; } set { exportItems = value; } }
+        private beeUserFunctionManager.UserFunctionManager UserFunctionManager { get { return userFunctionManager; } set { userFunctionManager = value; } }
+        private int ExportCount { get { return exportCount; } set { exportCount = value; } }
         private ref ExportCompletedEventHandler ႠႠ { get { return ref exportCompletedHandler; } }
         private ExportContext ႳႥ { get { return exportContext; } set { exportContext = value; } }
 

@@ -40,11 +40,11 @@ namespace beeImportExport
                     new DirectoryInfo(workPath).Delete(true);
                 FileSystem.CreateDirectory(workPath);
 
-                DirectoryInfo fi1 = new DirectoryInfo(ႥႼ);
+                DirectoryInfo fi1 = new DirectoryInfo(ExportValue2);
                 DirectoryInfo fi2 = new DirectoryInfo(ႳႥ._AlertsPath);
-                DirectoryInfo fi3 = new DirectoryInfo(ႣႥ);
-                DirectoryInfo fi4 = new DirectoryInfo(ႣႣ);
-                DirectoryInfo fi5 = new DirectoryInfo(ႣႠ);
+                DirectoryInfo fi3 = new DirectoryInfo(ExportValue3);
+                DirectoryInfo fi4 = new DirectoryInfo(ExportValue4);
+                DirectoryInfo fi5 = new DirectoryInfo(ExportValue5);
 
                 string path1 = Path.Combine(workPath, fi1.Name);
                 string path2 = Path.Combine(workPath, fi2.Name);
@@ -66,19 +66,19 @@ namespace beeImportExport
 
                 // Root nodes 0 to 4 pair in order with the five source folders. The tree needs at
                 // least five roots, and the two orders must stay in step.
-                ExportNode((NTreeListNode)Ⴅ.Nodes[0], dest1, ႥႼ);
-                ExportNode((NTreeListNode)Ⴅ.Nodes[1], dest2, ႳႥ._AlertsPath);
-                ExportNode((NTreeListNode)Ⴅ.Nodes[2], dest3, ႣႥ);
-                ExportNode((NTreeListNode)Ⴅ.Nodes[3], dest4, ႣႣ);
-                ExportNode((NTreeListNode)Ⴅ.Nodes[4], dest5, ႣႠ);
+                ExportNode((NTreeListNode)TreeList.Nodes[0], dest1, ExportValue2);
+                ExportNode((NTreeListNode)TreeList.Nodes[1], dest2, ႳႥ._AlertsPath);
+                ExportNode((NTreeListNode)TreeList.Nodes[2], dest3, ExportValue3);
+                ExportNode((NTreeListNode)TreeList.Nodes[3], dest4, ExportValue4);
+                ExportNode((NTreeListNode)TreeList.Nodes[4], dest5, ExportValue5);
 
                 var name = Path.GetRandomFileName();
 
                 string zipped = Path.Combine(SpecialDirectories.Desktop, name);
-                zipped = ႣႨ;
+                zipped = ExportValue6;
 
                 // From here on, progress is shown out of 100 in steps of 25.
-                ႠႣ = 100;
+                ExportCount = 100;
                 ProgressEx(0);
                 Application.DoEvents();
                 // ZipFile.CreateFromDirectory throws if the target file already exists.
@@ -129,7 +129,7 @@ namespace beeImportExport
 
         private void ProgressEx(int value)
         {
-            ControlForm.Text = value.ToString() + Importer.ႠႳ(5, 74295738, '¥') + ႠႣ.ToString();
+            ControlForm.Text = value.ToString() + Importer.ႠႳ(5, 74295738, '¥') + ExportCount.ToString();
         }
 
         public event ExportCompletedEventHandler ExportCompleted
@@ -189,7 +189,7 @@ namespace beeImportExport
             int index = -1;
             // ProgressEx shows the value next to ႠႣ, so while copying, the count runs from 0 up to
             // count - 1.
-            ႠႣ = count - 1;
+            ExportCount = count - 1;
             if (count < 1)
                 return;
 

@@ -71,7 +71,7 @@ public partial class Exporter : MetroForm
         try
         {
             ReadOnlyCollection<string> files = Microsoft.VisualBasic.FileIO.FileSystem.GetFiles(folder, Microsoft.VisualBasic.FileIO.SearchOption.SearchAllSubDirectories);
-            ႠႣ = files.Count;
+            ExportCount = files.Count;
             int num = 0;
             foreach (string file in files)
             {
@@ -114,7 +114,7 @@ public partial class Exporter : MetroForm
     {
         ReadOnlyCollection<string> readOnlyCollection = new ReadOnlyCollection<string>(files);
         List<Tuple<FileInfo, bool>> list = new List<Tuple<FileInfo, bool>>();
-        ႠႣ = readOnlyCollection.Count;
+        ExportCount = readOnlyCollection.Count;
         int num = 0;
         foreach (string file in readOnlyCollection)
         {
@@ -156,29 +156,29 @@ public partial class Exporter : MetroForm
 
     private void BrowseFile_Click(object sender, EventArgs e)
     {
-        ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), ႣႨ, 'Ș', 600);
+        ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), ExportValue6, 'Ș', 600);
         ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), Importer.ႠႳ(2, 74297085, '\u0016'), 'Ο', 990);
         ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), Importer.ႠႳ(1, 74297061, '8'), 'Ͻ', 959);
         ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), string.Empty, '6', 9);
         ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), Importer.ႠႳ(3, 74297026, 'r'), 'Ʉ', 519);
         if (ႠႠႥ().ShowDialog() == DialogResult.OK)
         {
-            ႣႨ = ႠႠႥ().FileName;
+            ExportValue6 = ႠႠႥ().FileName;
             ႠႨႳ(false);
         }
     }
 
     private void BrowseFileInFolder_Click(object sender, EventArgs e)
     {
-        ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), ႣႨ, '͞', 798);
+        ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), ExportValue6, '͞', 798);
         ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), Importer.ႠႳ(3, 74297084, 'M'), 'Į', 367);
         ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), Importer.ႠႳ(6, 74297058, '\u0080'), '̯', 877);
         ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), string.Empty, 'ù', 198);
         ႠႰ.ႼႰ.ႨႤ<string, FileDialog>(ႠႠႥ(), Importer.ႠႳ(7, 74297030, '7'), '˰', 691);
-        ႠႠႥ().InitialDirectory = ႣႨ;
+        ႠႠႥ().InitialDirectory = ExportValue6;
         if (ႠႠႥ().ShowDialog() == DialogResult.OK)
         {
-            ႣႨ = ႠႠႥ().FileName;
+            ExportValue6 = ႠႠႥ().FileName;
             ႠႨႳ(true);
         }
     }

@@ -22,43 +22,43 @@ namespace beeImportExport
 			ufnNode.Text = "Funzioni Definite dall'Utente";
 			NTreeList1.Nodes.Add(ufnNode);
 
-			ႣႷ = "ALERT";
+			ExportValue1 = "ALERT";
 			NTreeListNode alertNode = new NTreeListNode();
 			alertNode.Image = ImageList1.Images[3];
 			alertNode.CheckStyle = ItemCheckStyle.CheckBox;
 			alertNode.Text = "Alert Personalizzati";
 			NTreeList1.Nodes.Add(alertNode);
 
-			ႣႷ = "EXPERT";
+			ExportValue1 = "EXPERT";
 			NTreeListNode expertNode = new NTreeListNode();
 			expertNode.Image = ImageList1.Images[4];
 			expertNode.CheckStyle = ItemCheckStyle.CheckBox;
 			expertNode.Text = "Programmi di Trading Automatici";
 			NTreeList1.Nodes.Add(expertNode);
 
-			ႣႷ = "STRATEGIA";
+			ExportValue1 = "STRATEGIA";
 			NTreeListNode ssNode = new NTreeListNode();
 			ssNode.Image = ImageList1.Images[7];
 			ssNode.CheckStyle = ItemCheckStyle.CheckBox;
 			ssNode.Text = "Campioni di Strategia";
 			NTreeList1.Nodes.Add(ssNode);
 
-			ႣႷ = "INDICATORE";
+			ExportValue1 = "INDICATORE";
 			NTreeListNode indicatorNode = new NTreeListNode();
 			indicatorNode.Image = ImageList1.Images[6];
 			indicatorNode.CheckStyle = ItemCheckStyle.CheckBox;
 			indicatorNode.Text = "Indicatori Personalizzati";
 			NTreeList1.Nodes.Add(indicatorNode);
 
-			ႣႷ = "UFN";
+			ExportValue1 = "UFN";
 			List<string> list = new List<string>();
-			list.Add(ႠႥ);
+			list.Add(ExportValue7);
 
 			if (ႳႥ.ExportThis is UfnScript)
 			{
 				try
 				{
-					LoadScripts<UfnScript>(ufnNode, ႥႼ, list);
+					LoadScripts<UfnScript>(ufnNode, ExportValue2, list);
 				}
 				catch (Exception ex)
 				{
@@ -82,7 +82,7 @@ namespace beeImportExport
 			{
 				try
 				{
-					LoadScripts<ExpertScript>(expertNode, ႣႥ, list);
+					LoadScripts<ExpertScript>(expertNode, ExportValue3, list);
 				}
 				catch (Exception ex5)
 				{
@@ -94,7 +94,7 @@ namespace beeImportExport
 			{
 				try
 				{
-					LoadScripts<StrategyScript>(ssNode, ႣႣ, list);
+					LoadScripts<StrategyScript>(ssNode, ExportValue4, list);
 				}
 				catch (Exception ex7)
 				{
@@ -106,7 +106,7 @@ namespace beeImportExport
 			{
 				try
 				{
-					LoadScripts<IndicatorScript>(indicatorNode, ႣႠ, list);
+					LoadScripts<IndicatorScript>(indicatorNode, ExportValue5, list);
 				}
 				catch (Exception ex9)
 				{
@@ -116,7 +116,7 @@ namespace beeImportExport
 			}
 			try
 			{
-				LoadScripts<UfnScript>(ufnNode, ႥႼ, ႣႼ);
+				LoadScripts<UfnScript>(ufnNode, ExportValue2, ExportItems);
 			}
 			catch (Exception ex11)
 			{

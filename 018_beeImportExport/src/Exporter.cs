@@ -26,8 +26,8 @@ namespace beeImportExport {
             uFunctions.CheckStyle = ItemCheckStyle.CheckBox;
             uFunctions.Text = "Funzioni Utente";
             TreeListResources.Nodes.Add(uFunctions);
-            ႣႷ = Importer.ႠႳ(0, 74295726, '\u0092');
-            this.AddFilesTreeNode<UfnScript>(uFunctions, ႥႼ);
+            ExportValue1 = Importer.ႠႳ(0, 74295726, '\u0092');
+            this.AddFilesTreeNode<UfnScript>(uFunctions, ExportValue2);
             uFunctions.Expand();
 
             var altri = new NTreeListNode();
@@ -35,7 +35,7 @@ namespace beeImportExport {
             altri.CheckStyle = ItemCheckStyle.CheckBox;
             altri.Text = Importer.ႠႳ(3, 74295697, 'æ');
             TreeListResources.Nodes.Add(altri);
-            ႣႷ = Importer.ႠႳ(3, 74295686, '8');
+            ExportValue1 = Importer.ႠႳ(3, 74295686, '8');
             this.AddFilesTreeNode<AlertScript>(altri, ႳႥ._AlertsPath);
             altri.Expand();
 
@@ -44,8 +44,8 @@ namespace beeImportExport {
             experts.CheckStyle = ItemCheckStyle.CheckBox;
             experts.Text = "Expert Advisors";
             TreeListResources.Nodes.Add(experts);
-            ႣႷ = Importer.ႠႳ(0, 74295399, 'À');
-            this.AddFilesTreeNode<ExpertScript>(experts, ႣႥ);
+            ExportValue1 = Importer.ႠႳ(0, 74295399, 'À');
+            this.AddFilesTreeNode<ExpertScript>(experts, ExportValue3);
             experts.Expand();
 
             var strategie = new NTreeListNode();
@@ -53,8 +53,8 @@ namespace beeImportExport {
             strategie.CheckStyle = ItemCheckStyle.CheckBox;
             strategie.Text = "Strategie";
             TreeListResources.Nodes.Add(strategie);
-            ႣႷ = Importer.ႠႳ(4, 74295384, 'ò');
-            this.AddFilesTreeNode<StrategyScript>(strategie, ႣႣ);
+            ExportValue1 = Importer.ႠႳ(4, 74295384, 'ò');
+            this.AddFilesTreeNode<StrategyScript>(strategie, ExportValue4);
             strategie.Expand();
 
             var indicatori = new NTreeListNode();
@@ -62,8 +62,8 @@ namespace beeImportExport {
             indicatori.CheckStyle = ItemCheckStyle.CheckBox;
             indicatori.Text = Importer.ႠႳ(5, 74295364, '¢');
             TreeListResources.Nodes.Add(indicatori);
-            ႣႷ = Importer.ႠႳ(5, 74295345, 'Ë');
-            this.AddFilesTreeNode<IndicatorScript>(indicatori, ႣႠ);
+            ExportValue1 = Importer.ႠႳ(5, 74295345, 'Ë');
+            this.AddFilesTreeNode<IndicatorScript>(indicatori, ExportValue5);
             indicatori.Expand();
             TreeListResources.ExpandAll();
 
