@@ -13,7 +13,7 @@ namespace PortfolioCharts
         // Fields ApplyChartStyling and SaveChartImage (ChartPartControl.Styling.cs) read under obfuscated
         // names that no piece declares; they stand here as their own fields. The portfolio is the one the Portfolio
         // setter keeps (ChartPartControl.cs), read here under another name.
-        private PortfolioData Ⴈ => this.portfolioData;
+        private PortfolioData PortfolioData => this.portfolioData;
         private Color ႰႨ;
         private ChartViewSet jx;
         private Series Ⴍ;

@@ -17,15 +17,15 @@ namespace PortfolioCharts
 		#region Methods
 		public void ApplyChartStyling()
 		{
-			if (this.Ⴈ == null)
+			if (this.PortfolioData == null)
 				return;
 
 			// Returns before styling when no chart view settings exist, so nothing is half
 			// applied.
-			if (PortfolioSettingsForm.GetChartsViewSettings(this.Ⴈ, 757, 652) == null)
+			if (PortfolioSettingsForm.GetChartsViewSettings(this.PortfolioData, 757, 652) == null)
 				return;
 
-			var settings = GallalorImport.GetMarginsHistogramSettings(PortfolioSettingsForm.GetChartsViewSettings(this.Ⴈ, 341, 300), 775, 838);
+			var settings = GallalorImport.GetMarginsHistogramSettings(PortfolioSettingsForm.GetChartsViewSettings(this.PortfolioData, 341, 300), 775, 838);
 
 			// Any other settings type leaves the chart unchanged.
 			if (settings is PortfolioViewMarginsHistogramSettings)
@@ -108,8 +108,8 @@ namespace PortfolioCharts
 			var name = HedgeSettingsPanel.DecryptString(1272594096, 4, typeof(PortfolioChartPart.StrategyExposureAccumulator)) + PortfolioWorkspaceControl.FormatDate(ref now, ctlViewHistoryMesh.ResolveCachedText(8, 1365469638, typeof(RenameStrategyDialog)), '̠', 798);
 
 			// A non-empty portfolio name replaces the date-based default.
-			if (this.Ⴈ != null && !string.IsNullOrEmpty(FormRenameStrategy.GetPortfolioName(this.Ⴈ, 411, 443)))
-				name = FormRenameStrategy.GetPortfolioName(this.Ⴈ, 227, 195);
+			if (this.PortfolioData != null && !string.IsNullOrEmpty(FormRenameStrategy.GetPortfolioName(this.PortfolioData, 411, 443)))
+				name = FormRenameStrategy.GetPortfolioName(this.PortfolioData, 227, 195);
 
 			// The enum name gives the extension, so "Growth" becomes "Growth.Png".
 			name = name + "." + ChartImageFormat.Png.ToString();
