@@ -311,7 +311,7 @@ namespace Charting
             if (this.GetSeries().Count < 1) return null;
             if (this.Chart == null) return null;
 
-            string pointInfo = string.Format("{0}", this.Chart.ႠႠႤ);
+            string pointInfo = string.Format("{0}", this.Chart.PrecisionDigits);
 
             Dictionary<string, string> info = new Dictionary<string, string>();
             string tab = string.IsNullOrWhiteSpace(this.Label) ? this.Name : this.Label;

@@ -39,7 +39,7 @@ namespace Charting
             lastMousePoint = new D2DPoint(float.NaN, float.NaN);
             Chart.ႠႥႣ = false;
             Chart.ႷႷႰ();
-            Chart.ႠႠႳ = true;
+            Chart.NeedsRedraw = true;
             HasChanged = false;
             ConvertPixelsToValues();
             IsHidden = false;
@@ -130,7 +130,7 @@ namespace Charting
             // just off the line would always count as inactive.
             bool stillActive = HitTest(point) || Chart.ႠႥႣ;
 
-            Chart.ႠႣႼ.ႠႭ(MouseCursorEnum.MOUSE_DEFAULT);
+            Chart.CursorManager.ႠႭ(MouseCursorEnum.MOUSE_DEFAULT);
             Chart.ႠႥႣ = false;
             isDragging = false;
             lastMousePoint = new D2DPoint(float.NaN, float.NaN);
@@ -140,7 +140,7 @@ namespace Charting
                 HasChanged = false;
             }
             Chart.ႷႷႤ();
-            Chart.ႠႠႳ = true;
+            Chart.NeedsRedraw = true;
 
             if (stillActive)
             {
@@ -163,7 +163,7 @@ namespace Charting
             // overwrite them. The line always runs from 0 to the right edge, whatever x was
             // stored.
             StartPoint.x = 0f;
-            EndPoint.x = Chart.ႠႥႤ - Chart.ႠႰႣ;
+            EndPoint.x = Chart.ႠႥႤ - Chart.RightPadding;
         }
 
         public override void ConvertValuesToPixels()
@@ -172,7 +172,7 @@ namespace Charting
             // As in ConvertPixelsToValues, x is forced after the base call, so only the price
             // decides where the line sits.
             StartPoint.x = 0f;
-            EndPoint.x = Chart.ႠႥႤ - Chart.ႠႰႣ;
+            EndPoint.x = Chart.ႠႥႤ - Chart.RightPadding;
         }
 
         public void SetPrice(double price)
@@ -181,11 +181,11 @@ namespace Charting
             EndValue.Y = price;
             string format = OpenPositionSettingsExtensions.DecodeString(5, 8L, 1323761959);
             // A positive decimal count builds a format with that many zero places.
-            if (Chart.ႠႠႤ > 0)
+            if (Chart.PrecisionDigits > 0)
             {
                 format = VolumeByPriceParameters.BarColoringEnumExtensions.ConcatText<string, string>(
                     OpenPositionSettingsExtensions.DecodeString(4, 3L, 1323761962),
-                    new string('0', Chart.ႠႠႤ), 'Λ', 931);
+                    new string('0', Chart.PrecisionDigits), 'Λ', 931);
             }
             priceText = price.ToString(format, DrawingTool.GetCulture(554, 593));
         }

@@ -90,15 +90,15 @@ namespace StockChartDX
         // names the horizontal line and symbol drawings use
         internal void ႷႤႼ(global::Charting.ChartMode mode, bool enabled) => ApplyToggle(mode, enabled);
         internal D2DSize ႷႠႣ(D2DGraphics graphics, string text, System.Drawing.Font font) => MeasureText(graphics, text, font);
-        internal global::Charting.CursorController ႠႣႼ => cursorManager;
+        internal global::Charting.CursorController CursorManager => cursorManager;
         internal global::Charting.CursorController MouseCursor => cursorManager;
-        internal int ႠႠႤ => precisionDigits;
+        internal int PrecisionDigits => precisionDigits;
         internal int ႠႥႤ => plotWidth;
-        internal int ႠႰႣ => rightPadding;
+        internal int RightPadding => rightPadding;
         internal int ႠႭႭ => ChartWidth;
         internal bool ႠႥႣ { get => isDragging; set => isDragging = value; }
         internal bool IsObjectDragging { get => isDragging; set => isDragging = value; }
-        internal bool ႠႠႳ { get => needsRedraw; set => needsRedraw = value; }
+        internal bool NeedsRedraw { get => needsRedraw; set => needsRedraw = value; }
         internal int ႷႷႷ() => CountIndicatorEntries();
         internal void ႷႷႤ() => Invalidate();
         internal void ႷႷႰ() => Update();
