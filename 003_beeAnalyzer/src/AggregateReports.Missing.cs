@@ -34,7 +34,7 @@ namespace beeAnalyzer
 
         // the window's documents bar the constructor stores (its name hides the base's label-font proxy Ⴜ,
         // which no piece of this class calls unqualified)
-        internal new Bar Ⴜ;
+        internal new Bar _barraDeiDocumentiCheContieneIReport;
 
         // the strip of the reset-zoom button: hidden by the constructor after drawing, by ResetZoom, and shown
         // by Chart_SelectionRangeChanged (.7.cs) on a range: ButtonX2 (as ButtonX2.Visible = false in the

@@ -63,8 +63,8 @@ public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity : BackTestRepor
 		ႠႷ().Visible = false;
 		ႠႤ().Visible = false;
 		ႠႰ().Visible = false;
-		Tools.Ⴀ(ႭႰ(), Ⴄ.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings, false);
-		Tools.Chart_Insert_TradeMarkTitle(ႭႰ(), Ⴄ.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings.Text_color, true, "", 20);
+		Tools.Ⴀ(ႭႰ(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings, false);
+		Tools.Chart_Insert_TradeMarkTitle(ႭႰ(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings.Text_color, true, "", 20);
 		Tools.ႨႤ(ႭႰ());
 	}
 

@@ -133,8 +133,8 @@ namespace beeAnalyzer
         public override void RefreshTemplate()
         {
             RedrawChart();
-            Tools.Ⴀ(ႭႰ(), Ⴄ.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings, false);
-            Tools.Chart_Insert_TradeMarkTitle(ႭႰ(), Ⴄ.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings.Text_color, true, "PORTFOLIO EQUITY CURVE", 20);
+            Tools.Ⴀ(ႭႰ(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings, false);
+            Tools.Chart_Insert_TradeMarkTitle(ႭႰ(), _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Settings.Text_color, true, "PORTFOLIO EQUITY CURVE", 20);
         }
 
 

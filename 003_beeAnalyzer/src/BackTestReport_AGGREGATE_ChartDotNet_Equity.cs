@@ -176,14 +176,14 @@ namespace beeAnalyzer
             // above wire its events.
             ႭႳ();
             MyPropertygridForm.Ⴈ<Chart>(EquityChart, 350, 347);
-            Ⴄ = AnalyzerUI;
-            Ⴜ = barraDeiDocumentiCheContieneIReport;
+            _AnalyzerUI = AnalyzerUI;
+            _barraDeiDocumentiCheContieneIReport = barraDeiDocumentiCheContieneIReport;
             _MyNode = (MyNTreeNode)MyNode;
             ႷႠ = MyAggregatePerfomanceReport;
             _ListaVarTest = results_NONEspansi;
-            ႷႭ = Lingua;
-            ႷႣ = AggreateSummaryNode;
-            ႷႨ = ListaNodiDeireport;
+            _Lingua = Lingua;
+            _AggreateSummaryNode = AggreateSummaryNode;
+            _ListaNodiDeireport = ListaNodiDeireport;
             // The checked and unchecked legend tags are built once and then shared through static
             // members of TagPerLegendAggregateChart, so the most recently constructed report
             // decides what every aggregate legend uses.

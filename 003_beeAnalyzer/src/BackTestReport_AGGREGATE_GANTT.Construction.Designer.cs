@@ -36,7 +36,7 @@ namespace beeAnalyzer
 			ႥႤ();
 			MyPropertygridForm.Ⴈ<Chart>(MyChart, 789, 784);
 			_Controlli_Agg_ = AnalyzerUI;
-			Ⴀ = barraDeiDocumentiCheContieneIReport;
+			_barraDeiDocumentiCheContieneIReport = barraDeiDocumentiCheContieneIReport;
 			ww.Ⴅ = MyNode;
             ww._MyBackTestResults = MyAggregatePerfomanceReport as AggregatePerfomanceReport;
             _MyBackTestResultsCollection = results_NonEspansi;

@@ -84,11 +84,11 @@ namespace beeAnalyzer
             withBlock.ႣႷ.Ⴃ = false;
             RedoAnnotationList = new System.Collections.Generic.List<System.Collections.Generic.List<Annotation>>();
             ႭႳ();
-            Ⴄ = myAggregatePerfomanceReport;
-            Ⴈ = AnalyzerUI;
+            _myAggregatePerfomanceReport = myAggregatePerfomanceReport;
+            _AnalyzerUI = AnalyzerUI;
             var withBlock1 = this;
             withBlock1.ႣႷ.Ⴅ = ValoriX;
-            ႠႰ = valoriY;
+            _valoriY = valoriY;
             var withBlock2 = this;
             {
                 var withBlock3 = Labels;
@@ -100,7 +100,7 @@ namespace beeAnalyzer
                 withBlock4.ႣႷ.Ⴓ = Titolo;
             }
 
-            ႠႣ = GrandezzaMisurata;
+            _GrandezzaMisurata = GrandezzaMisurata;
             {
                 var withBlock5 = this;
                 withBlock5.ႣႷ.Ⴍ = ChartType.Signal_GenericMeasure;

@@ -104,7 +104,7 @@ namespace beeAnalyzer
 				{
 					seriesChartType = SeriesChartType.Spline;
 				}
-				AssegnaGrafico_MisuraGenerica(seriesChartType, ႣႷ.Ⴈ, ႣႷ.Ⴅ, ႠႰ, ႣႷ.Ⴀ, ႣႷ.Ⴓ, ႠႣ);
+				AssegnaGrafico_MisuraGenerica(seriesChartType, ႣႷ.Ⴈ, ႣႷ.Ⴅ, _valoriY, ႣႷ.Ⴀ, ႣႷ.Ⴓ, _GrandezzaMisurata);
 				break;
 			}
 		}

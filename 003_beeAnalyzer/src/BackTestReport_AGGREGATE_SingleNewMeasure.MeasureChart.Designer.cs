@@ -54,8 +54,8 @@ namespace beeAnalyzer {
 			ႨႭ.ChartAreas[0].AxisY.IntervalAutoMode = IntervalAutoMode.VariableCount;
 			SetNumberDimension(GraphDimensions);
 			MyUiController.CambiaStatoSwitchPerNumberDimension(GraphDimensions);
-			Tools.Ⴓ(ႨႭ, Ⴈ.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
-			Tools.Chart_Insert_TradeMarkTitle(ႨႭ, Ⴈ.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Charts_Settings.Text_color, true, "bramedor.net tools", 32);
+			Tools.Ⴓ(ႨႭ, _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
+			Tools.Chart_Insert_TradeMarkTitle(ႨႭ, _AnalyzerUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Charts_Settings.Text_color, true, "bramedor.net tools", 32);
 			ႨႭ.Update();
 		}
 		public void SetNumberDimension(GraphDimensions GraphDimensions) {

@@ -44,10 +44,10 @@ namespace beeAnalyzer
 
     public partial class BackTestReport_AGGREGATE_SingleNewMeasure
     {
-        internal AggregatePerfomanceReport Ⴄ;
-        internal beeAnalyzerUI Ⴈ;
-        internal List<double> ႠႰ;
-        internal string ႠႣ;
+        internal AggregatePerfomanceReport _myAggregatePerfomanceReport;
+        internal beeAnalyzerUI _AnalyzerUI;
+        internal List<double> _valoriY;
+        internal string _GrandezzaMisurata;
     }
 
     public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity

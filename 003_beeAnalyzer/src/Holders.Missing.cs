@@ -170,11 +170,11 @@ namespace beeAnalyzer
         internal DevComponents.DotNetBar.ButtonItem ey;
         internal DevComponents.DotNetBar.ButtonItem ႭႭ;
         internal DevComponents.DotNetBar.ButtonItem ႭႠ;
-        internal beeAnalyzerUI Ⴄ;
+        internal beeAnalyzerUI _AnalyzerUI;
         internal fenviLin.AggregatePerfomanceReport ႷႠ;
-        internal Lingua ႷႭ;
-        internal MyNTreeNode ႷႣ;
-        internal System.Collections.Generic.Dictionary<fenviLin.BackTestResults, MyNTreeNode> ႷႨ;
+        internal Lingua _Lingua;
+        internal MyNTreeNode _AggreateSummaryNode;
+        internal System.Collections.Generic.Dictionary<fenviLin.BackTestResults, MyNTreeNode> _ListaNodiDeireport;
         internal bool ႷႰ;
     }
 
@@ -186,7 +186,7 @@ namespace beeAnalyzer
         internal DevComponents.DotNetBar.ButtonItem ႷႼ;
         internal DevComponents.DotNetBar.ButtonItem ew;
         internal beeAnalyzerUI _Controlli_Agg_;
-        internal DevComponents.DotNetBar.Bar Ⴀ;
+        internal DevComponents.DotNetBar.Bar _barraDeiDocumentiCheContieneIReport;
         internal Lingua eu;
         internal bool ev;
     }
