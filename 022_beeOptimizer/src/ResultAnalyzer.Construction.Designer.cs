@@ -65,7 +65,7 @@ namespace beeOptimizer
                 MyGridGaugeRenderControl.Ⴃ<Control>(ႭႠႭ(), trailingSize, 930, 974);
                 beeOptimizerBase.ႰႠႤႰ.Ⴀ<Control>(ႭႠႭ(), 438, 'ǉ').Add(m.ႳႼ);
             }
-            ႰႣႷ = DefaultSaveFolder;
+            _DefaultSaveFolder = DefaultSaveFolder;
             if (beeOptimizer.My.Resources.FormResultAnalyzer.Ⴐ<string>(DefaultSaveFolder, 137, 186))
             {
                 beeOptimizerBase.Ⴜ<BaseItem>(ႭႰႭ(), false, 'ŝ', 'Č');

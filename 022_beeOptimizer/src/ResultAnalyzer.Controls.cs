@@ -39,7 +39,7 @@ namespace beeOptimizer
 
         // The window's state the constructor and handlers set and read under obfuscated names.
         private bool ႰႣႳ;
-        private string ႰႣႷ;
+        private string _DefaultSaveFolder;
         private string ႰႣႼ;
         private int ႰႥႤ;
         private bool ႰႳႭ;

@@ -108,7 +108,7 @@ namespace beeOptimizer
 
             dt = _CurrentLoaded.CreationDate;
             s = _CurrentLoaded._NomeSottostante + "" + _CurrentLoaded._SignalName + "" + dt.ToString("yyyyMMdd");
-            SalvaRisultatoCorrente(s as string, _CurrentLoaded, ႰႣႷ);
+            SalvaRisultatoCorrente(s as string, _CurrentLoaded, _DefaultSaveFolder);
         }
         private void apriFileStorico1_Click(object sender, EventArgs e)
         {
